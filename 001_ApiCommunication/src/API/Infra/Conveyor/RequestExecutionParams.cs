@@ -1,0 +1,32 @@
+namespace ApiCommunication.API.Infra.Conveyor
+{
+  /// <summary>
+  /// Params class for Request Execution - to not clutter method signatures.
+  /// </summary>
+  public struct RequestExecutionParams
+  {
+    /// <summary>
+    /// When false, the retry step calls the function exactly once.
+    /// </summary>
+    public readonly bool IsRetryAllowed;
+    /// <summary>
+    ///   Represents if "session token" and "DeviceId" will not be sent with a request
+    /// </summary>
+    public bool IsSessionLess;
+
+    /// <summary>
+    /// Session data is sent by default with this constructor.
+    /// </summary>
+    public RequestExecutionParams(bool wrapWithRetry) : this()
+    {
+      IsRetryAllowed = wrapWithRetry;
+      IsSessionLess = false;
+    }
+
+    public RequestExecutionParams(bool wrapWithRetry, bool ignoreSessionRestore)
+    {
+      IsRetryAllowed = wrapWithRetry;
+      IsSessionLess = ignoreSessionRestore;
+    }
+  }
+}

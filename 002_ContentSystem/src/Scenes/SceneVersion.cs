@@ -1,0 +1,11 @@
+namespace ContentSystem.Scenes
+{
+	/// <summary>
+	/// Scene format; the UI factory defaults to V3.
+	/// </summary>
+	public enum SceneVersion
+	{
+		V2,
+		V3
+	}
+}

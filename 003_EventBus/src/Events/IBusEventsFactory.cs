@@ -1,0 +1,10 @@
+namespace EventBus.Events
+{
+    /// <summary>
+    /// Creates events for publishing.
+    /// </summary>
+    internal interface IBusEventsFactory
+    {
+        IBusEvent Create<TData>(string eventName, TData data);
+    }
+}

@@ -1,0 +1,10 @@
+namespace JsonParser.Contract
+{
+    public interface IJsonArray : IJsonToken
+    {
+        /// <summary>
+        /// An integer position into the array.
+        /// </summary>
+        IJsonToken this[int index] { get; }
+    }
+}

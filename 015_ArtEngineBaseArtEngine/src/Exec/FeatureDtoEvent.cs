@@ -1,0 +1,22 @@
+using ArtEngine.Core.ArtEngine.Implementation;
+using Core;
+using SM.CommonViews.Contracts;
+using SM.SlotEventDispatcher;
+
+namespace ArtEngine.Base.ArtEngine.Exec
+{
+    /// <summary>
+    /// Payload sent on the feature start event and received on the finish event; Hash pairs the
+    /// two.
+    /// </summary>
+    public class FeatureDtoEvent
+    {
+        public SimpleEventWithId SimpleEventData;
+        public string Hash;
+        public string DDFeatureId;
+        public string FeatureId;
+        public string AnimationSet;
+        public string TriggerId;
+        public OperationResult<SharingPopupResult> Result;
+    }
+}

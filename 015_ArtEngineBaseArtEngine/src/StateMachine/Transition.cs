@@ -1,0 +1,13 @@
+namespace ArtEngine.Base.ArtEngine.StateMachine {
+    /// <summary>
+    /// Transition with no condition: IsActive always returns true, so it fires whenever it is
+    /// checked. Override IsActive to add a condition.
+    /// </summary>
+    public class Transition {
+        public readonly State State;
+
+        public virtual bool IsActive() {
+            return true;
+        }
+    }
+}

@@ -1,0 +1,30 @@
+using System.Linq;
+using ArtEngine.Base.ArtEngine.Exec;
+using ArtEngine.Platform.Contracts;
+using EventBus;
+using JsonParser.Implementation;
+using Monosyne.Ext;
+
+namespace ArtEngine.Platform.AutomationApi {
+/// <summary>
+/// Same routing as the graph handler but asks for "GetMessages"; blocks until the engine replies.
+/// </summary>
+public class AutomationApiArtEngineMessages : IAutomationApiHandler {
+    private readonly IEventBusService _eventBusService;
+
+    public AutomationApiArtEngineMessages(IEventBusService eventBusService) {
+        _eventBusService = eventBusService;
+    }
+    public bool IsMatched(string path) {
+        return path == "/messages";
+    }
+
+    public string HandleRequestData(string data) {
+        var triggerDto = JsonConvert.DeserializeObject<TriggerDto>(data);
+        var isMachine = triggerDto.Identifier.ResourceTag == "Machine";
+        var graph = _eventBusService.PublishRequest<UniversalEventBusDto>(string.Concat("SM.ArtEngine", (isMachine ? "Machine" : "Platform")), "GetMessages", triggerDto).Task.Result;
+        // Output is a concatenation of "{'key':'value'}" fragments, not a JSON array.
+        return graph.Serialize().Aggregate(string.Empty, (a, b) => a + "{'" + b.Key + "':'" + b.Value + "'}");
+    }
+}
+}

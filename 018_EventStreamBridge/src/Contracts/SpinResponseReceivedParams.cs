@@ -1,0 +1,19 @@
+using System.Collections.Generic;
+using EventBus.Events.Data;
+
+namespace EventStreamBridge.Contracts
+{
+    /// <summary>
+    /// Read-only payload that identifies only the machine.
+    /// </summary>
+    public class SpinResponseReceivedParams : IFastDeserializable
+    {
+        public int MachineId;
+        
+        public void Deserialize(IDictionary<string, object> data)
+        {
+            // MachineId must be a boxed int exactly.
+            MachineId = (int)data["MachineId"];
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Melretix.Missions.Dtos.Campaigns
+{
+    public class StartCampaignDto
+    {
+        public CampaignInfoDto campaign;
+    }
+}

@@ -1,0 +1,7 @@
+namespace Melretix.Missions.Dtos.Milestones
+{
+    public class GoalDto
+    {
+        public GoalValueDto[] values;
+    }
+}

@@ -1,0 +1,8 @@
+namespace Melretix.Missions.Dtos.Milestones
+{
+    public class MilestoneIdDto
+    {
+        public string milestoneId;
+        public string milestoneConfigurationId;
+    }
+}

@@ -1,0 +1,8 @@
+namespace Melretix.Missions.Dtos.Milestones
+{
+    public class RuleMappingDto
+    {
+        public string ruleId;
+        public string laneId;
+    }
+}

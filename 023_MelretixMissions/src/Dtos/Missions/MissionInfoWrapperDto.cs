@@ -1,0 +1,7 @@
+namespace Melretix.Missions.Dtos.Missions
+{
+    public class MissionInfoWrapperDto
+    {
+        public MissionInfoDto mission;
+    }
+}

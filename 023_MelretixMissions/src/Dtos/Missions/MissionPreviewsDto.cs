@@ -1,0 +1,7 @@
+namespace Melretix.Missions.Dtos.Missions
+{
+    public class MissionPreviewsDto
+    {
+        public MissionInfoDto[] missions;
+    }
+}

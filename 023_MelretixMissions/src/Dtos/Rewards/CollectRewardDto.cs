@@ -1,0 +1,7 @@
+namespace Melretix.Missions.Dtos.Rewards
+{
+    public class CollectRewardDto
+    {
+        public RewardDto reward;
+    }
+}

@@ -1,0 +1,7 @@
+namespace Melretix.Missions.Models.Milestones
+{
+    public class Goal
+    {
+        public GoalValue[] Values { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Melretix.Missions.Models.Milestones
+{
+    public class MilestoneProgress
+    {
+        public TaskInfo[] Tasks { get; set; }
+    }
+}

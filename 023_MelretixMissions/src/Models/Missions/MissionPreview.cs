@@ -1,0 +1,7 @@
+namespace Melretix.Missions.Models.Missions
+{
+    public class MissionPreview
+    {
+        public MissionInfo[] Missions { get; set; }
+    }
+}

@@ -1,0 +1,14 @@
+namespace BRITEVEX.ClansChallenges.API.Public.Model
+{
+    /// <summary>
+    /// Per-reward collection state for display.
+    /// </summary>
+    public enum ChallengeRewardState
+    {
+        Unknown,
+        Missed,
+        InProgress,
+        ReadyToCollect,
+        Collected
+    }
+}

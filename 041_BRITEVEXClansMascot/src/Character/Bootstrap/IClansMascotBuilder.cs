@@ -1,0 +1,13 @@
+using BRITEVEX.ClansMascot.Character.Context;
+using SM.Viper;
+
+namespace BRITEVEX.ClansMascot.Character.Bootstrap
+{
+    /// <summary>
+    /// Creates one mascot presentation for the given context.
+    /// </summary>
+    internal interface IClansMascotBuilder
+    {
+        PresentationRoot Build(IClansMascotCharacterContext characterContext);
+    }
+}

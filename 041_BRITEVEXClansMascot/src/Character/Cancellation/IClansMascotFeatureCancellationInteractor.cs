@@ -1,0 +1,10 @@
+namespace BRITEVEX.ClansMascot.Character.Cancellation
+{
+    internal interface IClansMascotFeatureCancellationInteractor
+    {
+        /// <summary>
+        /// Ends the running mascot presentation.
+        /// </summary>
+        void KillPresentation();
+    }
+}

@@ -1,0 +1,50 @@
+using System.Threading.Tasks;
+using BRITEVEX.ClansMascot.Character.Loading.Interactor;
+using SM.Viper;
+using XLog;
+
+namespace BRITEVEX.ClansMascot.Character.Loading.Presenter
+{
+    /// <summary>
+    /// Loads the main clan lobby mascot assets and completes with whether the load succeeded.
+    /// </summary>
+    internal class ClansMascotMainAssetsLoadingPresenter : PresenterBase<bool>
+    {
+        private readonly IClansMascotMainAssetsLoadingInteractor _assetsLoadingInteractor;
+
+
+        public ClansMascotMainAssetsLoadingPresenter(IClansMascotMainAssetsLoadingInteractor assetsLoadingInteractor)
+        {
+            _assetsLoadingInteractor = assetsLoadingInteractor;
+        }
+
+        protected override async Task OnInitialize()
+        {
+            var result = await LoadAssets();
+
+            // The failure is only logged; the false result is still passed on to the caller.
+            if (result == false) {
+                Log.Error("Resources did not loaded.");
+            }
+
+            Complete(result);
+        }
+
+
+        protected override void OnDispose()
+        {
+        }
+
+        private Task<bool> LoadAssets()
+        {
+            return _assetsLoadingInteractor.LoadClansMascotAssets(DisposeToken);
+        }
+
+
+        #region Constants
+
+        private static readonly Logger Log = LogManager.Default.GetLogger(nameof(ClansMascotMainAssetsLoadingPresenter));
+
+        #endregion
+    }
+}

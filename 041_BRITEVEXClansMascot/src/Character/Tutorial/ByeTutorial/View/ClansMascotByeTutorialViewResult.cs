@@ -1,0 +1,11 @@
+namespace BRITEVEX.ClansMascot.Character.Tutorial.ByeTutorial.View
+{
+    public enum ClansMascotByeTutorialViewResult
+    {
+        /// <summary>
+        /// Result of the bye tutorial view: the player either stays or leaves.
+        /// </summary>
+        Stay,
+        Leave
+    }
+}

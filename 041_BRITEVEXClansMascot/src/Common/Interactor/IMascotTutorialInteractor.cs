@@ -1,0 +1,7 @@
+namespace BRITEVEX.ClansMascot.Common.Interactor
+{
+    public interface IMascotTutorialInteractor
+    {
+        bool IsByeByeStep();
+    }
+}

@@ -1,0 +1,9 @@
+namespace BRITEVEX.ClansMascot.Common.Model
+{
+    public enum MascotAccessoryType
+    {
+        Unknown,
+        Basic,
+        Extended
+    }
+}

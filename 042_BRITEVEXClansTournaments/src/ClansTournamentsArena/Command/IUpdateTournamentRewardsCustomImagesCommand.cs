@@ -1,0 +1,13 @@
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace BRITEVEX.ClansTournaments.ClansTournamentsArena.Command
+{
+  public interface IUpdateTournamentRewardsCustomImagesCommand
+  {
+    /// <summary>
+    /// Returns true on success.
+    /// </summary>
+    Task<bool> Execute( CancellationToken stopToken );
+  }
+}

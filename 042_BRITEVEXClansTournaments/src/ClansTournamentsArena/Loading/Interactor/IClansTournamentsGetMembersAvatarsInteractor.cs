@@ -1,0 +1,10 @@
+namespace BRITEVEX.ClansTournaments.ClansTournamentsArena.Loading.Interactor
+{
+  public interface IClansTournamentsGetMembersAvatarsInteractor
+  {
+    /// <summary>
+    /// Gives the member avatar urls.
+    /// </summary>
+    string[] GetAvatars();
+  }
+}

@@ -1,0 +1,22 @@
+using Autofac;
+using BRITEVEX.ClansTournaments.ErrorHandling.Presenter;
+using SM.CommonViews.Popups;
+using SM.Viper.Extensions;
+
+namespace BRITEVEX.ClansTournaments.ErrorHandling.Bootstrap
+{
+    /// <summary>
+    /// Registers the error presenter and the generic error popup view.
+    /// </summary>
+    public class ErrorHandlingConfiguration
+    {
+        public static void ConfigureBuilder(ContainerBuilder builder)
+        {
+            builder.RegisterType<ClansTournamentsErrorPresenter>();
+
+            builder
+                .Register(c => ViewUtilities.CreateView<GenericErrorPopup>(c))
+                .As<IGenericErrorPopup>();
+        }
+    }
+}

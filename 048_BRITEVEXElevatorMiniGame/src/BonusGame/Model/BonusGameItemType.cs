@@ -1,0 +1,9 @@
+namespace BRITEVEX.ElevatorMiniGame.BonusGame.Model
+{
+    public enum BonusGameItemType
+    {
+        Free,
+        Paid,
+        Undefined
+    }
+}

@@ -1,0 +1,7 @@
+namespace BRITEVEX.ElevatorMiniGame.Game.BombScreen.Interactor
+{
+    internal interface IElevatorMiniGameBombInteractor
+    {
+        bool IsLastLevel();
+    }
+}

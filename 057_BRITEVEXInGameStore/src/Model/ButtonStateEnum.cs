@@ -1,0 +1,13 @@
+namespace BRITEVEX.InGameStore.Model
+{
+	/// <summary>
+	/// Button display states set from store model parameters.
+	/// </summary>
+	public enum ButtonStateEnum
+	{
+		Active,
+		Inactive,
+		Disabled,
+		Hide
+	}
+}

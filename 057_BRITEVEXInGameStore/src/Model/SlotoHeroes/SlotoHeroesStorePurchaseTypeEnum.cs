@@ -1,0 +1,10 @@
+namespace BRITEVEX.InGameStore.Model.SlotoHeroes {
+	/// <summary>
+	/// Int values follow declaration order; reordering changes purchase type numbers.
+	/// </summary>
+	public enum SlotoHeroesStorePurchaseTypeEnum
+	{
+		SilverLionBox,
+		ComingSoonBox
+	}
+}

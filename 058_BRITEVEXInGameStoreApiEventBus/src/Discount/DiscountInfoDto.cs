@@ -1,0 +1,24 @@
+using EventBus.Events.Data;
+using System.Collections.Generic;
+
+namespace BRITEVEX.InGameStore.Api.EventBus.Discount
+{
+	public class DiscountInfoDto : IFastSerializable
+	{
+		public double Discount;
+
+		/// <summary>
+		/// The key must stay "Discount", since receivers read it by that name.
+		/// </summary>
+		public IDictionary<string, object> Serialize()
+		{
+			return new Dictionary<string, object>
+			{
+				{
+					"Discount",
+					Discount
+				}
+			};
+		}
+	}
+}

@@ -1,0 +1,104 @@
+using System;
+using System.Threading.Tasks;
+using EventBus;
+using Monosyne;
+using Monosyne.Threading;
+using SM.Analytics;
+using SM.Analytics.EventStreaming.EventAttributeBuilder;
+using SM.Analytics.EventStreaming.Events;
+using SM.AutofacExtensions.Controllers;
+using SM.AutofacExtensions.Factories;
+using SM.CommonViews.Popups;
+using BRITEVEX.Games.API.Model;
+using BRITEVEX.MfeSlot.UI;
+using SM.Shared;
+using SM.Shared.Navigation.Controller;
+using SM.TextResources;
+using SF.Common.Controllers.Infra;
+using SF.Common.Navigation;
+using SF.Common.View;
+using XLog;
+
+namespace BRITEVEX.MfeSlot.Controllers
+{
+    /// <summary>
+    /// Launches the machine through a child GameLaunchController and publishes
+    /// "MfeSlotLaunchComplete" once it is added.
+    /// </summary>
+    public class MfeSlotLaunchGameController : UIControllerBase
+    {
+        private static readonly Logger Logger = LogManager.Default.GetLogger(nameof(MfeSlotLaunchGameController));
+        
+        private readonly IEventBusPublisher _eventBusPublisher;
+        private readonly IControllerFactory _controllerFactory;
+        private readonly IOverlayFactory _overlayFactory;
+        private readonly IThreadEnvironment _threadEnvironment;
+        private readonly INavigationStack _navigationStack;
+        
+        private GameIconViewModel _gameIconViewModel;
+
+        public MfeSlotLaunchGameController(IUIFactory uiFactory, IOverlayFactory overlayFactory,
+            IEventBusPublisher eventBusPublisher, IControllerFactory controllerFactory, IThreadEnvironment threadEnvironment, 
+            INavigationStack navigationStack)
+            : base(uiFactory, overlayFactory)
+        {
+            _overlayFactory = overlayFactory;
+            _eventBusPublisher = eventBusPublisher;
+            _controllerFactory = controllerFactory;
+            _threadEnvironment = threadEnvironment;
+            _navigationStack = navigationStack;
+        }
+        
+        public void InitData(GameIconViewModel gameIconViewModel)
+        {
+            _gameIconViewModel = gameIconViewModel;
+        }
+
+        protected override void OnInitialize()
+        {
+        }
+
+        protected override void OnStart()
+        {
+            if (_gameIconViewModel != null)
+            {
+                // The launch is marshalled onto the thread environment and not awaited, so OnStart
+                // returns before the game controller exists.
+                _threadEnvironment.MarshalAsync(() => { PlayMfe(); });
+            }
+            else
+            {
+                Logger.Error("Initial data not initialized");
+            }
+        }
+
+        protected override void OnStop()
+        {
+        }
+
+        protected override void OnDispose()
+        {
+        }
+
+        private async Task PlayMfe()
+        {
+            try
+            {
+                await this.CreateAndAddController<GameLaunchController, Unit>(_controllerFactory, _overlayFactory,
+                    c =>
+                    {
+                        c.Game = _gameIconViewModel;
+                        c.LaunchSource = GameLaunchSource.MfeSlot;
+                        c.LaunchSourceAdditionalId = _gameIconViewModel.GameModel.GameId.ToString();
+                    }, viewContext: ViewContext);
+                
+                // Published only when creating the child controller did not throw.
+                _eventBusPublisher.PublishSimple("MfeSlotFlow", "MfeSlotLaunchComplete");
+            }
+            catch (Exception)
+            {
+                Logger.Error("Something went wrong during the creation of the GameLaunchController");
+            }
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using SYDENOR.Common.Dal.Model.UniformRequest;
+
+namespace BRITEVEX.Mobile.Authentication.Facebook.Registration.Model
+{
+	/// <summary>
+	/// Returns a new registration body on each call.
+	/// </summary>
+	public interface IFacebookRegisterRequestFactory
+	{
+        UniformRequest Create();
+    }
+}

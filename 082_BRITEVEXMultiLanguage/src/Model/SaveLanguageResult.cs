@@ -1,0 +1,11 @@
+namespace BRITEVEX.MultiLanguage.Model
+{
+    public enum SaveLanguageResult
+    {
+        Success,
+        /// <summary>
+        /// Returned for recoverable failures instead of an exception.
+        /// </summary>
+        Fail
+    }
+}

@@ -1,0 +1,16 @@
+namespace BRITEVEX.MultiLanguage.View
+{
+    using System;
+    using Monosyne.Scene.V3;
+    using SYDENOR.Common.UI;
+    using BRITEVEX.MultiLanguage.Model;
+
+    public interface ILanguageSelectorView : IContentViewWithResult<Monosyne.Unit, AbstractNode>
+    {
+        void Init(UserLanguages userLanguages);
+        /// <summary>
+        /// Raised when the user confirms a choice.
+        /// </summary>
+        event Action<UserChoice> ChoiceConfirmed;
+    }
+}

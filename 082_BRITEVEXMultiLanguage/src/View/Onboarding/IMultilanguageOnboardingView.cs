@@ -1,0 +1,11 @@
+namespace BRITEVEX.MultiLanguage.View.Onboarding
+{
+    using System;
+    using Monosyne.Scene.V3;
+    using SYDENOR.Common.UI;
+
+    public interface IMultilanguageOnboardingView : IContentViewWithResult<Monosyne.Unit, AbstractNode>
+    {
+        event Action Clicked;
+    }
+}

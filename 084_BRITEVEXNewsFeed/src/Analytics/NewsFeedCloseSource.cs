@@ -1,0 +1,11 @@
+namespace BRITEVEX.NewsFeed.Analytics
+{
+    /// <summary>
+    /// Sent to analytics as an integer; keep the member order.
+    /// </summary>
+    public enum NewsFeedCloseSource
+    {
+        XButton,
+        UserAction
+    }
+}

@@ -1,0 +1,13 @@
+namespace BRITEVEX.NewsFeed.Analytics
+{
+    /// <summary>
+    /// Sent to analytics as an integer; keep the member order.
+    /// </summary>
+    public enum NewsFeedFailReason
+    {
+        CreationStopped,
+        NoMessages,
+        AssetsFailed,
+        PopupFailed
+    }
+}

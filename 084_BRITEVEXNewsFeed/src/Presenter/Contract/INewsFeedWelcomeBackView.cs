@@ -1,0 +1,14 @@
+using Monosyne.Glyph;
+using SM.Presenters.Presenter;
+
+namespace BRITEVEX.NewsFeed.Presenter.Contract
+{
+    public interface INewsFeedWelcomeBackView : IPresenterView
+    {
+        void SetWelcomeText(string text);
+        /// <summary>
+        /// Exposes the glyph map used for the welcome text.
+        /// </summary>
+        AbstractGlyphMap WelcomeTextGlyphsMap { get; }
+    }
+}

@@ -1,0 +1,15 @@
+using Monosyne.Sprite;
+using SM.Presenters.Presenter;
+
+namespace BRITEVEX.NewsFeed.Presenter.Contract.Item
+{
+    public interface INewsFeedImageContentView
+        : INewsFeedItemPresenterView, IPresenterView
+    {
+        /// <summary>
+        /// CleanImage clears an image set here.
+        /// </summary>
+        void SetImage(SpriteFrameSheet spriteSheet);
+        void CleanImage();
+    }
+}

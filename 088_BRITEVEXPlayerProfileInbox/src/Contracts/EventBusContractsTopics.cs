@@ -1,0 +1,13 @@
+namespace BRITEVEX.PlayerProfile.Inbox.Contracts
+{
+    /// <summary>
+    /// Event bus topic names; the values must match the topics the other features publish and
+    /// subscribe on.
+    /// </summary>
+    internal static class EventBusContractsTopics
+    {
+        public const string SMMfeSlotTopic = "SM.MfeSlot";
+        public const string SMSecondCurrencyTopic = "SM.SecondCurrency";
+        public const string SMPlayerProfileTopic = "SM.PlayerProfile";
+    }
+}

@@ -1,0 +1,15 @@
+namespace BRITEVEX.PlayerProfile.Stash.Contracts
+{
+    /// <summary>
+    /// Topic and event names must match the subscriber's exactly.
+    /// </summary>
+    internal static class EventBusContractsTopics
+    {
+        public const string SMSlotoBucksTopic = "SM.SlotoBucks";
+    }
+
+    internal static class EventBusContractsEvents
+    {
+        public const string ShowInfoPagesNotification = "ShowInfoPages";
+    }
+}

@@ -1,0 +1,10 @@
+namespace BRITEVEX.PlayerProfile.UiCommon.Model.Dto
+{
+    /// <summary>
+    /// Empty base for detail data payloads.
+    /// </summary>
+    public class PlayerProfileDetailsDataBaseDto
+    {
+        public PlayerProfileDetailsDataBaseDto() { }
+    }
+}

@@ -1,0 +1,248 @@
+namespace BRITEVEX.Segmentation.API
+{
+    /// <summary>
+    /// Numeric segment ids. Each value is the id itself, not a position, so entries are neither
+    /// sequential nor sorted, and renumbering one changes which segment it refers to.
+    /// </summary>
+    public enum GameFeature
+    {
+        /// <summary>
+        /// 0 is default(GameFeature), which an unset field or a failed Enum parse also produces.
+        /// </summary>
+        None = 0,
+
+        NewRateUsPopup = 3,
+
+        Reminders = 4,
+        Tournamania = 5,
+
+        IsUserInDevList = 7,
+
+        AutoSpin = 26,
+
+        SpecialBonusShorterIteration = 57,
+
+        MiniGameAfterPurchase = 72,
+
+        ClassicRoom = 76,
+
+        PiggyBank = 78,
+        PiggyBankCap = 79,
+
+        LottoBonus = 81,
+
+        LucyBonus = 90,
+
+        TotalRewardsSystemOneClient = 92,
+
+        GoldenSpin = 113,
+
+        InviteFriendsSendGiftsTriggers = 126,
+
+        CollectAllFunctionality = 133,
+
+        Jackpot = 159,
+        JackpotMiniGame = 161,
+        JackpotEligibilityScreen = 162,
+
+        DeleteGamesAutomatically = 167,
+
+        MiniGameAfterPersonalOffer = 168,
+
+        BlackDiamond = 173,
+
+        InviteFriendsInGCP = 179,
+        DynamicSplash = 180,
+
+        LottoBonusPremium = 181,
+
+        SupriseFriendsWithMysteryGift = 183,
+        MysteryGift = 184,
+
+        PushEnable = 185,
+        DisableAllowNotificationsOnStart = 187,
+
+        JackpotEligiblityArrows = 188,
+
+        DrinksOnUs = 190,
+
+        DrinksOnUsMessaging = 192,
+
+        Collectibles = 204,
+
+        CollectiblesTellMeIndication = 235,
+
+        TrsRebranding = 213,
+        CollectiblesGifting = 216,
+        StarDiceBooster = 217,
+
+        Scoreboard = 220,
+
+        NewBooster = 221,
+        NewIndicatorOnTellMeButton = 223,
+
+        SuperJackpot = 225,
+        SuperJackpotEligibilityScreen = 228,
+
+        BiggerIndicationOnMegaBonusStatusBadge = 230,
+
+        NoCapOnGifts = 231,
+        VipBox = 245,
+        DirectToMachineAfterLoadingForNewUsers = 250,
+        SnakesAndLadders = 258,
+        /// <summary>
+        /// This value sits next to its related feature here, not in numeric order, so the order of
+        /// entries says nothing about the values.
+        /// </summary>
+        SnakesAndLaddersShield = 1322,
+        MergeFlow = 259,
+
+        ObsoleteMachinesCleaner = 278,
+        HigherMaxBet = 325,
+
+        CollectiblesHiddenMode = 326,
+
+        GiftAfterPurchase = 329,
+        SupriseFriendsWithCollectiblesGift = 332,
+
+        Adventures = 351,
+
+        MegaBonusBoostMePopup = 364,
+
+        LottoBonusWithTRSMultiplier = 369,
+
+        PromoCodes = 400,
+
+        XMasDecoration = 414,
+        ExtraLottoBonusTooltip = 417,
+
+        SlotoClub = 419,
+        VipBoxMaintenance = 424,
+
+        FaceliftInSlots = 434,
+        Cashback = 429,
+        Favorites = 448,
+        InApps = 455,
+        LobbyDynamicBackground = 483,
+
+        TournamentsWinningHistoryAsyncFlow = 487,
+        SuggestToAddGameToFavorites = 488,
+        LevelUpNotification = 493,
+        SecondCurrency = 496,
+        CraftingBottomPromoIndication = 529,
+        CollectiblesAceCardNotification = 530,
+        MachineUnlockedNotification = 532,
+
+        InGameRateUs = 545,
+
+        NInRowNotification = 549,
+        CollectiblesCardsReceivedNotification = 550,
+
+        TournamentWonNotification = 553,
+
+        PaymentPageReminder = 555,
+
+        Payback = 556,
+
+        NewRoocBestValue = 558,
+
+        GameMania = 559,
+
+        OnBoardingTutorial = 563,
+
+        RoocFlowOnlyPiggy = 565,
+
+        SlotoCardsCollection = 567,
+
+        OnBoarding = 599,
+        Journey = 600,
+        ProgressiveBlackWedges = 613,
+        MultiplierLottoBonus = 614,
+
+        CrashLogSending = 618,
+
+        ChoseYouPromoAfterPurchase = 620,
+
+        PaymentsV3 = 635,
+
+        BlastGame = 636,
+        BlastGameTrigger = 637,
+        GSPopupRealTotalValue = 645,
+        BuyButtonNewIndication = 667,
+        ExtraPicksIndication = 670,
+        HiddenObject = 671,
+        DashPoints = 673,
+        TutorialFeature = 648,
+        Gdpr = 697,
+
+        GoldenBonus = 713,
+
+        OnBoardingPushNotificationStep = 781,
+        BlastGameTutorial = 782,
+
+        Clans = 783,
+
+        Wall = 800,
+        WebPrasPayments = 806,
+        Widgets = 819,
+        Heroes = 826,
+        SlotoCardsCollectionHeroes = 827,
+        StampCards = 832,
+        FarmMarketPayments = 884,
+        PiggyPinata = 891,
+        WidgetsNotifications = 893,
+        SicBo = 897,
+        RollingOffer = 898,
+        RollingOfferFirstOption = 909,
+        RollingOfferSecondOption = 910,
+        RollingOfferThirdOption = 911,
+        ChallengesExtendedDependOnProgression = 917,
+
+        Leprechaun = 920,
+        BonusRecovery = 921,
+        RollingOfferPurchaseTrigger = 922,
+        Profile = 933,
+        ClanPointsMachineAnimation = 938,
+        TurboSpin = 952,
+
+        ClanUpdateVersion = 954,
+
+        SlotoCardsBingo = 962,
+
+        RewardedVideos = 963,
+        PlayOnLowBet = 964,
+
+        Pachinko = 968,
+        GenericRecoveryBonus = 972,
+        SecureCustomerSupportPortal = 992,
+        Scf = 999,
+        ShowGalleryAlbumExpiration = 1300,
+        LevelRush = 1302,
+        ClanWidgetWithMessagesCounter = 1316,
+        PachinkoDeluxe = 1328,
+        WallCardTrade = 1335,
+        DoorsGame = 1336,
+        DoorsOfferPayment = 1338,
+        DoorsGameCabinsIndication = 1339,
+        PersonalOffersFacelift = 1350,
+        JackpotPopupCustomSound = 1356,
+        PuzzleGameGemsBalance = 1362,
+        PlayerProfile = 1345,
+        PlayerProfileMaintenanceMode = 1346,
+        ChallengesPointsBarPlus = 1373,
+        PaymentPageTutorial = 1382,
+        NewsFeed = 1383,
+        WallStickers = 1384,
+        MachineEligibility = 1428,
+        Stash = 1474,
+        MgapJackpot = 1450,
+        DrinkOnUs3Cocktails = 1452,
+        DrinkOnUs7Cocktails = 1451,
+        RewardedVideosAfterSpecialBonus = 1609,
+        CollectiblesFTUE = 1323670,
+        /// <summary>
+        /// Every value must fit in int, the enum's underlying type.
+        /// </summary>
+        InnerPower = 114581969,
+    }
+}

@@ -1,0 +1,11 @@
+namespace BRITEVEX.SocialLift.Emoji.Model
+{
+    /// <summary>
+    /// Where the emoji panel is shown.
+    /// </summary>
+    public enum SocialLiftEmojiPanelOwner
+    {
+        Room = 0,
+        Machine = 1
+    }
+}

@@ -1,0 +1,12 @@
+namespace BRITEVEX.SocialLift.Model
+{
+    /// <summary>
+    /// Where the lift was opened from.
+    /// </summary>
+    public enum SocialLiftLaunchSource
+    {
+        Unknown = 0,
+        Arena = 1,
+        Machine = 2
+    }
+}

@@ -1,0 +1,12 @@
+namespace BRITEVEX.SocialLift.Room.Model
+{
+    /// <summary>
+    /// What a grid cell holds; Unknown is the value 0 default.
+    /// </summary>
+    public enum CellContentType
+    {
+        Unknown = 0,
+        Hall = 1,
+        SlotMachine = 2
+    }
+}

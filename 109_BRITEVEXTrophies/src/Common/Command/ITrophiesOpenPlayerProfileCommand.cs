@@ -1,0 +1,12 @@
+using SYDENOR.Common.UI;
+
+namespace BRITEVEX.Trophies.Common.Command
+{
+    /// <summary>
+    /// Opens the player profile from the given view context.
+    /// </summary>
+    public interface ITrophiesOpenPlayerProfileCommand
+    {
+        void Execute(IViewContext viewContext);
+    }
+}

@@ -1,0 +1,10 @@
+using System.Threading.Tasks;
+
+namespace BRITEVEX.WelcomeBonus.Service
+{
+    public interface IWelcomeBonusService
+    {
+        Task<bool> IsWelcomeBonusEligible();
+        Task CreateWelcomeBonus();
+    }
+}

@@ -1,0 +1,24 @@
+using EventBus;
+using SM.EventBusExtensions.Commands;
+
+namespace BRITEVEX.WheelOfStarsV2.Bootstrap.Command
+{
+    internal class WOSCommandsBinder : GenericCommandBinder
+    {
+        /// <summary>
+        /// Requests sent to the "SM.WheelOfStarsV2" topic are routed by command name to the
+        /// matching handler type.
+        /// </summary>
+        public WOSCommandsBinder(IEventBusSubscriber subscriber) : base(subscriber, "SM.WheelOfStarsV2")
+        {
+            
+            Bind("OpenWOS")
+                .To<OpenWOSEventBusCommand>()
+                .Build();
+
+            Bind("GetWOSAvailability")
+                .To<GetWOSAvailabilityEventBusCommand>()
+                .Build();
+        }
+    }
+}

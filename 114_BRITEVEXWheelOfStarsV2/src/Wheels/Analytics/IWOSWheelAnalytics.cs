@@ -1,0 +1,7 @@
+namespace BRITEVEX.WheelOfStarsV2.Wheels.Analytics
+{
+    public interface IWOSWheelAnalytics
+    {
+        void LogClosePopup();
+    }
+}

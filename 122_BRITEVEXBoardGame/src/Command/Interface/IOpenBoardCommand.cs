@@ -1,0 +1,15 @@
+using System.Threading.Tasks;
+using SYDENOR.Common.Controllers.Infra;
+using SYDENOR.Common.UI;
+using BRITEVEX.BoardGame.Model.Enum;
+
+namespace BRITEVEX.BoardGame.Command.Interface
+{
+	public interface IOpenBoardCommand
+	{
+		/// <summary>
+		/// Opens the board and resolves with the result the controller should act on next.
+		/// </summary>
+		Task<BoardControllerResult> Execute(IControllerBase controller, IViewContext context);
+	}
+}

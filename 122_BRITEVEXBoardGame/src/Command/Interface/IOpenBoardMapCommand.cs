@@ -1,0 +1,15 @@
+using System.Threading.Tasks;
+using SYDENOR.Common.Controllers.Infra;
+using SYDENOR.Common.UI;
+using BRITEVEX.BoardGame.Model.Enum;
+
+namespace BRITEVEX.BoardGame.Command.Interface
+{
+	public interface IOpenBoardMapCommand
+	{
+		/// <summary>
+		/// Shows the board map, optionally playing an extra action such as an unlock animation.
+		/// </summary>
+		Task<BoardMapResult> Execute(ControllerBase controller, IViewContext lockedContext, MapAdditionalAction action = MapAdditionalAction.Nothing);
+	}
+}

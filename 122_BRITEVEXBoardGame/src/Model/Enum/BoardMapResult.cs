@@ -1,0 +1,12 @@
+namespace BRITEVEX.BoardGame.Model.Enum
+{
+	/// <summary>
+	/// What the player chose on the map: nothing, open the board, or end.
+	/// </summary>
+	public enum BoardMapResult
+	{
+		Nothing,
+		OpenBoard,
+		GameOver
+	}
+}

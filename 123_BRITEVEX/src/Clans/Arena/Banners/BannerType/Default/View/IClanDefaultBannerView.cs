@@ -1,0 +1,14 @@
+using Monosyne.Components;
+using Monosyne.Scene.V3;
+using BRITEVEX.Presenters.Presenter;
+
+namespace BRITEVEX.Clans.Arena.Banners.BannerType.Default.View
+{
+	public interface IClanDefaultBannerView: IPresenterView
+	{
+		/// <summary>
+		/// Implementations may ignore null or empty URLs.
+		/// </summary>
+		void SetBackgroundImageUrl(string imageUrl);
+	}
+}

@@ -1,0 +1,28 @@
+using EventBus;
+using BRITEVEX.Clans.API.Events;
+using SM.EventBusExtensions.Commands;
+
+namespace BRITEVEX.Clans.Arena.Commands
+{
+    public class ClansArenaCommandBinder : GenericCommandBinder
+    {
+        /// <summary>
+        /// Binds commands under the "SM.Clan" prefix; the command names must match what senders
+        /// use, including their spelling.
+        /// </summary>
+        public ClansArenaCommandBinder(IEventBusSubscriber subscriber) : base(subscriber, "SM.Clan")
+        {
+            Bind("JoinClanDeeplinkProccesing")
+                .To<ProcessJoinClanDeeplinkCommand>()
+                .Build();
+            
+            Bind("ClanSearch")
+                .To<OpenClanArenaSearchingPopupBusCommand>()
+                .Build();
+
+            Bind(ClanEventBusEvents.OpenClanArena)
+                .To<OpenClanArenaBusCommand>()
+                .Build();
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using BRITEVEX.Viper;
+
+namespace BRITEVEX.EvteriaCardsV2.Album.Command
+{
+    /// <summary>
+    /// Holds the currently open gallery root between OpenGalleryCommand calls.
+    /// </summary>
+    public class GalleryFeatureStorage : IGalleryFeatureStorage
+    {
+        public PresentationRoot Feature { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+using BRITEVEX.EvteriaCardsV2.AlbumCompleted.Common.Storage;
+
+namespace BRITEVEX.EvteriaCardsV2.AlbumCompleted.Regular.Common.Storage
+{
+    /// <summary>
+    /// A separate type gives regular albums their own storage registration, apart from other kinds
+    /// of album.
+    /// </summary>
+    internal class RegularAlbumCompletedStorage : AlbumCompletedStorage, IRegularAlbumCompletedStorage
+    {
+    }
+}

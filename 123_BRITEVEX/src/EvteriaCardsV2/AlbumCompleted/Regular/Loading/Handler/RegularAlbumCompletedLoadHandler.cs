@@ -1,0 +1,25 @@
+using BRITEVEX.EvteriaCardsV2.AlbumCompleted.Common.Handler;
+using BRITEVEX.EvteriaCardsV2.AlbumCompleted.Common.Model;
+using BRITEVEX.EvteriaCardsV2.AlbumCompleted.Regular.Common.Storage;
+
+namespace BRITEVEX.EvteriaCardsV2.AlbumCompleted.Regular.Loading.Handler
+{
+    internal class RegularAlbumCompletedLoadHandler : IRegularAlbumCompletedLoadHandler
+    {
+        private readonly IRegularAlbumCompletedStorage _albumCompletedStorage;
+
+        public RegularAlbumCompletedLoadHandler(IRegularAlbumCompletedStorage albumCompletedStorage)
+        {
+            _albumCompletedStorage = albumCompletedStorage;
+        }
+
+        /// <summary>
+        /// Always reports the album as handled; there is no filtering or deduplication here.
+        /// </summary>
+        public bool HandleCompletedAlbum(AlbumCompletedInfo completedAlbum)
+        {
+            _albumCompletedStorage.AddCompletedAlbum(completedAlbum);
+            return true;
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using EventBus;
+using BRITEVEX.EventBusExtensions.Commands;
+
+namespace BRITEVEX.EvteriaCardsV2.CardsReceived.Command
+{
+    internal class ShowCardsGiftCommandsBinder : GenericCommandBinder
+    {
+        /// <summary>
+        /// Routes the "ShowReceivedGiftedCards" event-bus command in this namespace to
+        /// ShowCardsGiftEventBusCommand.
+        /// </summary>
+        public ShowCardsGiftCommandsBinder(IEventBusSubscriber subscriber) : base(subscriber, "BRITEVEX.EvteriaCardsV2")
+        {
+            Bind("ShowReceivedGiftedCards").To<ShowCardsGiftEventBusCommand>().Build();
+        }
+    }
+}

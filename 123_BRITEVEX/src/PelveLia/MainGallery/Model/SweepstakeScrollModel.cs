@@ -1,0 +1,6 @@
+namespace BRITEVEX.PelveLia.MainGallery.Model
+{
+    public class SweepstakeScrollModel
+    {
+    }
+}

@@ -1,0 +1,14 @@
+using System.Threading.Tasks;
+using BRITEVEX.SlotoCards.Model;
+
+namespace BRITEVEX.SlotoCards.API
+{
+    /// <summary>
+    /// Fetches the archive data transfer object; IArchiveService wraps this with the safe and
+    /// cached variants.
+    /// </summary>
+    public interface IArchiveApi
+    {
+        Task<ArchiveDto> GetArchive();
+    }
+}

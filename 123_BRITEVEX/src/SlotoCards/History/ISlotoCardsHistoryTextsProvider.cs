@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
+
+namespace BRITEVEX.SlotoCards.History
+{
+    public interface ISlotoCardsHistoryTextsProvider
+    {
+        Task<Dictionary<string,string>> GetTriggerTexts();
+    }
+}

@@ -1,0 +1,10 @@
+namespace BRITEVEX.SlotoCardsV2.AceChallengeProgress.Api.Events
+{
+    public static class AceChallengeProgressEventBusTopics
+    {
+        /// <summary>
+        /// Topic string that matches the namespace.
+        /// </summary>
+        public const string AceChallengeProgress = "SM.SlotoCardsV2.AceChallengeProgress";
+    }
+}

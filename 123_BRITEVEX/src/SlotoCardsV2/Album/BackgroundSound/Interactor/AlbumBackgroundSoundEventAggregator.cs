@@ -1,0 +1,16 @@
+namespace BRITEVEX.SlotoCardsV2.Album.BackgroundSound.Interactor
+{
+    using Core.Events;
+
+    public class AlbumBackgroundSoundEventAggregator : IAlbumBackgroundSoundEventAggregator
+    {
+        public AlbumBackgroundSoundEventAggregator()
+        {
+            // Created once and shared by publishers and subscribers. true plays the music and
+            // false pauses it.
+            ToggleSound = new EventSource<bool>();
+        }
+
+        public EventSource<bool> ToggleSound { get; }
+    }
+}

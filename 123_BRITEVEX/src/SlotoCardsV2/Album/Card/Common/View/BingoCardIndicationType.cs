@@ -1,0 +1,14 @@
+namespace BRITEVEX.SlotoCardsV2.Album.Card.Common.View
+{
+    /// <summary>
+    /// None hides the bingo mark; Pending and Collected show its progress.
+    /// </summary>
+    public enum BingoCardIndicationType
+    {
+        None,
+
+        Pending,
+
+        Collected
+    }
+}

@@ -1,0 +1,13 @@
+using BRITEVEX.SlotoCardsV2.API.Card.Info;
+using SM.Viper;
+
+namespace BRITEVEX.SlotoCardsV2.Album.Card.Info.External.Bootstrap
+{
+    /// <summary>
+    /// Builds the card info feature for the given context.
+    /// </summary>
+    internal interface ICardInfoBuilder
+    {
+        PresentationRoot Build(IShowCardInfoContext context);
+    }
+}

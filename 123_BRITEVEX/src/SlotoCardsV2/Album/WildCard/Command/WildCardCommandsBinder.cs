@@ -1,0 +1,15 @@
+using EventBus;
+using SM.EventBusExtensions.Commands;
+
+namespace BRITEVEX.SlotoCardsV2.Album.WildCard.Command
+{
+	internal class WildCardCommandsBinder : GenericCommandBinder
+	{
+		public WildCardCommandsBinder(IEventBusSubscriber subscriber) : base(subscriber, "SM.SlotoCardsV2")
+		{
+			// Registers the command under the "SM.SlotoCardsV2" prefix with the name
+			// "ShowWildCard".
+			Bind("ShowWildCard").To<ShowWildCardEventBusCommand>().Build();
+		}
+	}
+}

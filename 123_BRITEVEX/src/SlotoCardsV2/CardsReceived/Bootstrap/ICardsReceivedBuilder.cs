@@ -1,0 +1,14 @@
+using BRITEVEX.SlotoCardsV2.API.CardsReceived;
+using SM.Viper;
+
+namespace BRITEVEX.SlotoCardsV2.CardsReceived.Bootstrap
+{
+	/// <summary>
+	/// Builds the cards received presentation either from a full context or from a show context.
+	/// </summary>
+	public interface ICardsReceivedBuilder
+	{
+		PresentationRoot Build(ICardsReceivedContext context);
+		PresentationRoot BuildInMagicalScope(ICardsReceivedShowContext context);
+	}
+}

@@ -1,0 +1,8 @@
+namespace BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Messaging.Dto
+{
+  public class AffectedIterationInfo
+  {
+    public int albumId;
+    public int iteration;
+  }
+}

@@ -1,0 +1,8 @@
+namespace BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Messaging.Dto
+{
+  public class CardClientInfo
+  {
+    public int cardId;
+    public string packageType;
+  }
+}

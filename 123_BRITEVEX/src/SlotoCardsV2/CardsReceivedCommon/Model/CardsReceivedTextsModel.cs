@@ -1,0 +1,8 @@
+namespace BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Model
+{
+    public class CardsReceivedTextsModel
+    {
+        public RibbonDefaultTexts TextType;
+        public string TextValue;
+    }
+}

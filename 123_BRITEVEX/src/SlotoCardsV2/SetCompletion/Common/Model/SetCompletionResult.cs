@@ -1,0 +1,11 @@
+namespace BRITEVEX.SlotoCardsV2.SetCompletion.Common.Model
+{
+    /// <summary>
+    /// How a completion popup was closed: plain, or with a share.
+    /// </summary>
+    public enum SetCompletionResult
+    {
+        Close,
+        CloseAndShare
+    }
+}

@@ -1,0 +1,13 @@
+using BRITEVEX.AceMachine.API.Context;
+using SM.Viper;
+
+namespace BRITEVEX.AceMachine.Bootstrap
+{
+    /// <summary>
+    /// Creates the presentation root for a machine context.
+    /// </summary>
+    internal interface IAceMachineBuilder
+    {
+        PresentationRoot Build(IAceMachineContext context);
+    }
+}

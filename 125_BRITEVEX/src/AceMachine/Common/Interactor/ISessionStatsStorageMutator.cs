@@ -1,0 +1,12 @@
+using BRITEVEX.AceMachine.Common.Model.Models;
+
+namespace BRITEVEX.AceMachine.Common.Interactor
+{
+    internal interface ISessionStatsStorageMutator
+    {
+        /// <summary>
+        /// Adds one spin's prizes to the session totals.
+        /// </summary>
+        void AddSpinResult(SpinResultModel spinResult); 
+    }
+}

@@ -1,0 +1,13 @@
+using BRITEVEX.AceMachine.Common.Model.Models;
+using BRITEVEX.AceMachine.Common.Service.Dto;
+
+namespace BRITEVEX.AceMachine.Common.Model.ModelBuilders
+{
+    internal interface IGameStateModelBuilder
+    {
+        /// <summary>
+        /// Maps the state dto to a game state model.
+        /// </summary>
+        GameStateModel Build(StateDto stateDto);
+    }
+}

@@ -1,0 +1,13 @@
+using BRITEVEX.AceMachine.Common.Model.Models;
+using BRITEVEX.AceMachine.Common.Service.Dto;
+
+namespace BRITEVEX.AceMachine.Common.Model.ModelBuilders
+{
+    internal interface IMachineModelBuilder
+    {
+        /// <summary>
+        /// Maps the configuration dto to a machine model.
+        /// </summary>
+        MachineModel Build(ConfigurationDto configurationDto);
+    }
+}

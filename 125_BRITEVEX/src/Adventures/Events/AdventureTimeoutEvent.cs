@@ -1,0 +1,9 @@
+using Core.Controllers.Infra.Events;
+
+namespace BRITEVEX.Adventures.Events {
+    /// <summary>
+    /// Event type with no payload.
+    /// </summary>
+    public class AdventureTimeoutEvent : IEvent {
+    }
+}

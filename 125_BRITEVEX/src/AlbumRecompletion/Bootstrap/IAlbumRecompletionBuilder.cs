@@ -1,0 +1,14 @@
+using BRITEVEX.AlbumRecompletion.API;
+using SM.Viper;
+
+namespace BRITEVEX.AlbumRecompletion.Bootstrap
+{
+    /// <summary>
+    /// Builds the presentation tree for one album recompletion flow.
+    /// </summary>
+    internal interface IAlbumRecompletionBuilder
+    {
+        PresentationRoot Build(
+            IAlbumRecompletionContext context);
+    }
+}

@@ -1,0 +1,14 @@
+using BRITEVEX.AlbumRecompletion.API.LobbyBanner;
+using SM.Viper;
+
+namespace BRITEVEX.AlbumRecompletion.ConversionDuplicatesBanner.Bootstrap
+{
+    /// <summary>
+    /// Builds the lobby banner presentation from its context.
+    /// </summary>
+    public interface ILobbyBannerBuilder
+    {
+        PresentationRoot Build(
+            ILobbyBannerContext context);
+    }
+}

@@ -1,0 +1,23 @@
+namespace BRITEVEX.Auctions.Api.Dto
+{
+    /// <summary>
+    /// Auction state as reported by the server.
+    /// </summary>
+    public enum AuctionsStatus
+    {
+        Collecting,
+        Ready,
+        CollectingError,
+        Expired
+    }
+    
+    /// <summary>
+    /// Kind of auction win.
+    /// </summary>
+    public enum AuctionWinType
+    {
+        Regular,
+        CrazyCoins,
+        CrazySkuReward
+    }
+}

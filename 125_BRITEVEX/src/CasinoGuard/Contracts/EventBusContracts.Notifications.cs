@@ -1,0 +1,10 @@
+namespace BRITEVEX.CasinoGuard.Contracts
+{
+    internal static partial class EventBusContractsEvents
+    {
+        /// <summary>
+        /// The notification string differs from the constant name.
+        /// </summary>
+        public const string JarBoughtNotification = "JarBought";
+    }
+}

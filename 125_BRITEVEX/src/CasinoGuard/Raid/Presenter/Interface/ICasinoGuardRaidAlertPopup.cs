@@ -1,0 +1,9 @@
+namespace BRITEVEX.CasinoGuard.Raid.Presenter.Interface
+{
+    using BRITEVEX.Presenters.Presenter;
+
+    public interface ICasinoGuardRaidAlertPopup : IPresenterView
+    {
+        void ClosePopup();
+    }
+}

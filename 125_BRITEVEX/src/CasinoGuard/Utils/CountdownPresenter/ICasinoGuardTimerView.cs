@@ -1,0 +1,13 @@
+using System;
+using SM.Presenters.Presenter;
+
+namespace BRITEVEX.CasinoGuard.Utils.CountdownPresenter
+{
+    /// <summary>
+    /// Displays the time left on a Casino Guard countdown.
+    /// </summary>
+    public interface ICasinoGuardTimerView : IPresenterView
+    {
+        void SetTimerText(TimeSpan timeLeft);
+    }
+}

@@ -1,0 +1,10 @@
+namespace BRITEVEX.Chips.Contracts
+{
+    /// <summary>
+    /// Event bus topic name for chips messages.
+    /// </summary>
+    static class EventBusContractsTopics
+    {
+        public const string SMChipsTopic = "SM.Chips";
+    }
+}

@@ -1,0 +1,7 @@
+namespace BRITEVEX.Chips.Net.Dto
+{
+    public class AverageBetDto
+    {
+        public double averageBet;
+    }
+}

@@ -1,0 +1,74 @@
+using System;
+using Monosyne;
+using Monosyne.Components;
+using Monosyne.Content;
+using Monosyne.Ext;
+using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Widgets;
+using SF.Common.UI;
+using SF.Common.UI.Controls.V3;
+using BRITEVEX.ChoosePromo.Model;
+using SM.CommonViews.Items;
+
+namespace BRITEVEX.ChoosePromo.View
+{
+	/// <summary>
+	/// Full-screen popup showing one promotion's description picture, fitted to the screen once
+	/// loaded.
+	/// </summary>
+	public class PollVariantInfoView : PopupV3<Unit>, IPollVariantInfoView, IContentViewWithResult<Unit, AbstractNode>, IContentView<AbstractNode>, SF.Common.Navigation.ICancellable, IDisposable
+	{
+		private readonly WebImageNode _imageNode;
+
+		private readonly SquareCloseButton _closeBtn;
+
+		private readonly WidgetNode _touchNode;
+
+		/// <summary>
+		/// Raised after every load attempt, success or not, so callers can stop waiting either way.
+		/// </summary>
+		public event Action<bool> OnLoaded = delegate
+		{
+		};
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+			{
+				_imageNode!.Loaded -= OnImageLoaded;
+			}
+			base.Dispose(disposing);
+		}
+
+		public void SetData(ChoiceVariantModel data)
+		{
+			_imageNode!.Url = data.DescriptionUrl;
+		}
+
+		private void OnImageLoaded(bool success)
+		{
+			if (success)
+			{
+				Monosyne.Graphics.Texture2D texture = _imageNode!.Texture;
+				RectangleF currentProjection = Game!.GetCurrentProjection();
+				// Fit inside 99% of the projection, leaving a small margin on each side.
+				float width = currentProjection.Width * 0.99f;
+				float height = currentProjection.Height * 0.99f;
+				float f = width / (float)(int)texture.Width;
+				float f2 = height / (float)(int)texture.Height;
+				// The smaller scale keeps the aspect ratio: a 2000x1000 texture on a 1000x1000
+				// projection gives 0.495 and a 990x495 image.
+				float num = Math.Min(f, f2);
+				_imageNode!.BoundingRect = new Rectangle(0, 0, (int)((float)(int)texture.Width * num), (int)((float)(int)texture.Height * num));
+				_imageNode!.TransformModel.Origin = new Vector2D((float)_imageNode!.BoundingRect!.Width / 2f, (float)_imageNode!.BoundingRect!.Height / 2f);
+				_imageNode!.TransformModel.Position = currentProjection.GetMidpoint();
+				// The touch area matches the scaled image, so taps outside it fall through.
+				_touchNode!.TouchableArea = new Rectangle(0, 0, _imageNode!.BoundingRect!.Width, _imageNode!.BoundingRect!.Height);
+				// Places the close button in the top-right corner of the scaled image, inset by
+				// half its size.
+				_closeBtn!.TransformModel.Position = new Vector2D(_imageNode!.BoundingRect!.Width - _closeBtn.Button!.BoundingRect!.Width / 2, (float)_closeBtn.Button!.BoundingRect!.Height / 2f);
+			}
+			this.OnLoaded(success);
+		}
+	}
+}

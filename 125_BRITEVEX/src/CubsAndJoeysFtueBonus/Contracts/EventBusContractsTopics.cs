@@ -1,0 +1,10 @@
+namespace BRITEVEX.CubsAndJoeysFtueBonus.Contracts
+{
+    /// <summary>
+    /// Topic of the video player module.
+    /// </summary>
+    static class EventBusContractsTopics
+    {
+        public const string SMVideoPlayerTopic = "SM.VideoPlayer";
+    }
+}

@@ -1,0 +1,34 @@
+namespace BRITEVEX.Dashes.Common.Command
+{
+    /// <summary>
+    /// CurrentDash and TotalDashes default to 0 when the caller has no progress to report.
+    /// </summary>
+    public class DashesCollectParameters
+    {
+        public readonly int CurrentDash;
+
+        public readonly int TotalDashes;
+
+        public readonly DashesSubFeatureType SubFeature;
+        public readonly string ArenaRewardId;
+        /// <summary>
+        /// Unlike the other fields, AssetIds is writable after construction.
+        /// </summary>
+        public string[] AssetIds;
+        
+
+        public DashesCollectParameters(
+            DashesSubFeatureType subFeature,
+            string arenaRewardId,
+            string[] assetIds,
+            int currentDash = 0,
+            int totalDashes = 0)
+        {
+            CurrentDash = currentDash;
+            TotalDashes = totalDashes;
+            SubFeature = subFeature;
+            ArenaRewardId = arenaRewardId;
+            AssetIds = assetIds;
+        }
+    }
+}

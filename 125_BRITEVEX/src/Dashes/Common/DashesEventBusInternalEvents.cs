@@ -1,0 +1,11 @@
+namespace BRITEVEX.Dashes.Common
+{
+    /// <summary>
+    /// Topic and event names for internal dashes messages; the fields are static and mutable.
+    /// </summary>
+    public class DashesEventBusInternalEvents
+    {
+        public static string InternalTopic = "SM.Dashes";
+        public static string ArenaOpened = nameof(ArenaOpened);
+    }
+}

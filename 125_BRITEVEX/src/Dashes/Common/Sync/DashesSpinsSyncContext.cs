@@ -1,0 +1,36 @@
+using EventBus;
+using EventBus.Extensions;
+using SM.EventBusExtensions.Slots;
+
+namespace BRITEVEX.Dashes.Common.Sync
+{
+    /// <summary>
+    /// Keeps dashes waiters blocked from the start of a spin until no bonuses or popups are left.
+    /// </summary>
+    public class DashesSpinsSyncContext : DashesSyncContextBase
+    {
+        public DashesSpinsSyncContext(IEventBusSubscriber subscriber) : base(subscriber)
+        {
+        }
+
+        public override DashesSyncType SyncType => DashesSyncType.SpinInMachine;
+
+        protected override void SubscribeToEvents()
+        {
+            Subscriptions = new[]
+            {
+                Subscriber.SubscribeSimple("SM.Machines:MachinesActivity", "SpinStarted", StartSync),
+                Subscriber.SubscribeSimple("SM.Machines:MachinesActivity", "FreeSpinStarted", StartSync),
+                Subscriber.Subscribe<SlotActivityContext>("SM.Machines:SlotActivities", "SlotActivitiesUpdated", OnSlotActivitiesUpdated),
+            };
+        }
+
+        private void OnSlotActivitiesUpdated(SlotActivityContext context)
+        {
+            if (!context.AreAnyBonusesActive && !context.AreAnyPopupsLeft)
+            {
+                EndSync();
+            }
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace BRITEVEX.Dashes.SuperChallenges.Api.Dto
+{
+	/// <summary>
+	/// Whether a super challenge is blocked or active.
+	/// </summary>
+	public enum DashesSuperChallengesStatus
+	{
+		Blocked,
+		Active
+	}
+}

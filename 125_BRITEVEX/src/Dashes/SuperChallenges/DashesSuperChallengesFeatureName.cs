@@ -1,0 +1,11 @@
+namespace BRITEVEX.Dashes.SuperChallenges
+{
+	/// <summary>
+	/// Feature name keys for super challenges.
+	/// </summary>
+	public static class DashesSuperChallengesFeatureName
+	{
+		public const string TimeSuperChallenges = "super-dash";
+		public const string DashesSuperChallenge = "super";
+	}
+}

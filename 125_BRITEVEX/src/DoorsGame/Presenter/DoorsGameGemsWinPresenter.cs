@@ -1,0 +1,21 @@
+using BRITEVEX.DoorsGame.View.Contract;
+using SM.Presenters.Presenter;
+
+namespace BRITEVEX.DoorsGame.Presenter
+{
+    /// <summary>
+    /// Forwards the gem amount unchanged; any formatting is left to the view.
+    /// </summary>
+    public class DoorsGameGemsWinPresenter : PresenterBase<IDoorsGameGemsWinView>
+    {
+        public DoorsGameGemsWinPresenter(PresenterParameters parameters)
+            : base(parameters)
+        {
+        }
+
+        public void SetAmount(double amount)
+        {
+            View.SetAmount(amount);
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+using BRITEVEX.Presenters.Presenter;
+
+namespace BRITEVEX.DoorsGame.View.Contract
+{
+	public interface IDoorsGamePopupStatusView : IPresenterView, IDisposable
+	{
+		void SetPreviewMode();
+		event Action IntroFinished;
+		event Action InactiveStateClicked;
+	}
+}

@@ -1,0 +1,11 @@
+namespace BRITEVEX.ElevatorMiniGameAsSku.Flow.GameUnavailable.Model
+{
+	/// <summary>
+	/// Which unavailable popup to show.
+	/// </summary>
+	public enum GameUnavailablePopupType
+	{
+		GameUnavailable,
+		SomethingWasWrong
+	}
+}

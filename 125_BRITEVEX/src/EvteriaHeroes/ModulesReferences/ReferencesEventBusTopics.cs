@@ -1,0 +1,12 @@
+namespace BRITEVEX.EvteriaHeroes.ModulesReferences
+{
+    /// <summary>
+    /// Topic names shared with other modules; changing one breaks routing.
+    /// </summary>
+    public class ReferencesEventBusTopics
+    {
+        public const string PetBookTopic = "BRITEVEX.PetBook";
+        public const string InGameStoreTopic = "BRITEVEX.InGameStoreTopic";
+    }
+
+}

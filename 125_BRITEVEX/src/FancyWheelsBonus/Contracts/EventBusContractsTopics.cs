@@ -1,0 +1,10 @@
+namespace BRITEVEX.FancyWheelsBonus.Contracts
+{
+	/// <summary>
+	/// Topic name for vibration.
+	/// </summary>
+	static class EventBusContractsTopics
+	{
+		public const string VibrationTopic = "Vibration";
+	}
+}

@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+using PaymentPageTemplate.API.Model.Benefits;
+
+namespace BRITEVEX.FeatureOffer.View.Customizers.BenefitIndication {
+    /// <summary>
+    /// Customizes a view from all benefits at once.
+    /// </summary>
+    public interface IFeatureOfferBenefitIndicationHolderCustomizer {
+        void Customize(
+            IEnumerable<PaymentPageTemplateBenefitModel> benefitModels,
+            IFeatureOfferBenefitIndicationHolderView view
+        );
+    }
+}

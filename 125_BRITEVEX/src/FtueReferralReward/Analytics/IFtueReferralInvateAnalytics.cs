@@ -1,0 +1,8 @@
+namespace BRITEVEX.FtueReferralReward.Analytics {
+    /// <summary>
+    /// Logs one of the FtueReferralInviteESEvents names.
+    /// </summary>
+    public interface IFtueReferralInvateAnalytics {
+        void LogFtueReferralRewardESEvent(string eventType);
+    }
+}

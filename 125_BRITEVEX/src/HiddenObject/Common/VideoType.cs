@@ -1,0 +1,9 @@
+namespace BRITEVEX.HiddenObject.Common {
+    /// <summary>
+    /// StoryStart is the default value.
+    /// </summary>
+    public enum VideoType {
+        StoryStart,
+        StoryEnd
+    }
+}

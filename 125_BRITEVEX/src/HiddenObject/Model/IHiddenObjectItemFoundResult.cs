@@ -1,0 +1,10 @@
+namespace BRITEVEX.HiddenObject.Model {
+    /// <summary>
+    /// Call IsSuccessfull before applying the result to the round model.
+    /// </summary>
+    public interface IHiddenObjectItemFoundResult {
+        bool IsSuccessfull();
+
+        void ApplyToModel(HiddenObjectRoundModel model);
+    }
+}

@@ -1,0 +1,20 @@
+using BRITEVEX.LevelMap.Api.Builder.Contract;
+using BRITEVEX.LevelMap.Api.Dto;
+using BRITEVEX.LevelMap.Api.Model;
+using BRITEVEX.LevelMap.Api.Model.SkuData;
+
+namespace BRITEVEX.LevelMap.Api.Builder.SkuData
+{
+    /// <summary>
+    /// Open album carries no data; the payload is ignored.
+    /// </summary>
+    public class LevelMapOpenAlbumSkuDataModelBuilder : ILevelMapSkuDataModelBuilder
+    {
+        public LevelMapSkuId SkuId => LevelMapSkuId.OpenAlbum;
+
+        public LevelMapSkuDataModelBase Build(LevelMapSkuDataDto dto)
+        {
+            return new LevelMapOpenAlbumSkuDataModel();
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace BRITEVEX.LevelMap.Api.Dto
+{
+    /// <summary>
+    /// Server payload with a single active flag.
+    /// </summary>
+    public class LevelMapClaimDto
+    {
+        public bool active;
+    }
+}

@@ -1,0 +1,12 @@
+using SM.Presenters.Presenter;
+
+namespace BRITEVEX.LevelMap.MapPopup.Contract
+{
+    /// <summary>
+    /// Exposes the tutorial view to the onboarding presenter.
+    /// </summary>
+    public interface ILevelMapPopupOnBoardingView : IPresenterView, ILevelMapPopupFrameUpdate
+    {
+        ILevelMapOnBoardingView OnBoardingView { get; }
+    }
+}

@@ -1,0 +1,19 @@
+using SF.Common.UI;
+
+namespace BRITEVEX.LevelRushRally.Arena.Bootstrap
+{
+    /// <summary>
+    /// Opening context for the arena and the screen to land on.
+    /// </summary>
+    public interface ILevelRushRallyArenaContext
+    {
+        IViewContext ViewContext { get; }
+        LevelRushRallyArenaTargetScreen Source { get; }
+    }
+
+    public enum LevelRushRallyArenaTargetScreen
+    {
+        Default,
+        MilestoneSucceed
+    }
+}

@@ -1,0 +1,18 @@
+namespace BRITEVEX.LevelRushRally.NotificationMonitoring.Model
+{
+    /// <summary>
+    /// Типы нотификаций активного Level Rush Rally
+    /// </summary>
+    public enum LevelRushRallyNotificationType
+    {
+        /// <summary>
+        /// Нотификация о начале челленджа Level Rush Rally на игроке.
+        /// </summary>
+        ChallengeStarted,
+
+        /// <summary>
+        /// Нотификация успешной победы в челлендже Level Rush Rally.
+        /// </summary>
+        ChallengeSucceed,
+    }
+}

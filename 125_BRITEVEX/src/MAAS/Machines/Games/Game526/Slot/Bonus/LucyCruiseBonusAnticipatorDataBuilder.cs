@@ -1,0 +1,41 @@
+namespace BRITEVEX.MAAS.Machines.Games.Game526.Slot.Bonus
+{
+    using System.Collections.Generic;
+    using System.Linq;
+    using Machines.Slots.Games.Common.Features.Abstract;
+    using Machines.Slots.Games.Common.Features.Behaviours;
+    using Machines.Slots.Games.Common.Features.Dto;
+    using Machines.Slots.Games.Common.Features.Dto.Icons;
+    using Machines.Slots.Games.Common.Features.FeatureEvent;
+    using Machines.Networking.Interfaces;
+    using Machines.Networking.Infos;
+
+    /// <summary>
+    /// Collects the positions of the bonus icons in the current combination for the anticipator.
+    /// </summary>
+    public class LucyCruiseBonusAnticipatorDataBuilder : FeatureDataBuilderBase
+    {
+        private readonly int[] _bonusIcons;
+
+        public LucyCruiseBonusAnticipatorDataBuilder(int[] bonusIcons)
+        {
+            _bonusIcons = bonusIcons;
+        }
+
+        public override IFeatureModelDto CustomCalculateModelDto(IResponseFeatureContext featureContext)
+        {
+            return new LucyCruiseBonusAnticipatorDto(GetIconsInfo(featureContext.CurrentResponse.Combination));
+        }
+
+        public override IFeatureViewDto CustomCalculateViewDto(IFeatureModelDto featureModelDto)
+        {
+            // The same object serves as both model and view DTO.
+            return (LucyCruiseBonusAnticipatorDto) featureModelDto;
+        }
+
+        private IReadOnlyList<ReelLinePositionIconInfo> GetIconsInfo(ICombinationModel combinationModel)
+        {
+            return combinationModel.GetAll().GetIconsByIconIds(_bonusIcons).ToList();
+        }
+    }
+}

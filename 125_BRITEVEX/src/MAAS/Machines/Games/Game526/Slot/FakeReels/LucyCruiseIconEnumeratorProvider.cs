@@ -1,0 +1,29 @@
+namespace BRITEVEX.MAAS.Machines.Games.Game526.Slot.FakeReels
+{
+    using System;
+    using System.Linq;
+    using Machines.Slots.Components.FakeReels.IconEnumeratorProviders;
+    using ReelsEngine;
+
+    /// <summary>
+    /// Fake-reel enumerator whose filler symbol is drawn at random from HiLowIds.
+    /// </summary>
+    internal class LucyCruiseIconEnumeratorProvider : IconEnumeratorProviderBase
+    {
+        private ISlotsComponents526Configuration _configuration;
+
+        public LucyCruiseIconEnumeratorProvider(ISlotsComponents526Configuration configuration)
+        {
+            _configuration = configuration;
+        }
+        
+        public override IIconEnumerator CreateIconEnumerator()
+        {
+            return new SymbolEnumerator(
+                ConfigDataSource.SlotParams.SlotColumns,
+                ConfigDataSource.SlotParams.SlotRows,
+                ConfigDataSource.SlotParams.Symbols,
+                i => _configuration.HiLowIds[new Random().Next(0, _configuration.HiLowIds.Count)]);
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using System.Collections.Generic;
+
+namespace BRITEVEX.Machines.Contracts {
+	public class SkuManiaConfigurationRequestDto : EventBus.Events.Data.IFastDeserializable, EventBus.Events.Data.IFastSerializable {
+		public int MachineId;
+
+		public void Deserialize(IDictionary<string, object> data) {
+			// MachineId must be a boxed int.
+			MachineId = (int) data["MachineId"];
+		}
+		
+		public IDictionary<string, object> Serialize() {
+			return new Dictionary<string, object> {
+				{"MachineId", MachineId}
+			};
+		}
+	}
+}

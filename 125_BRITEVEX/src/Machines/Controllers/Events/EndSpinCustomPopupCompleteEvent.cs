@@ -1,0 +1,14 @@
+using Core.Controllers.Infra.Events;
+
+namespace BRITEVEX.Machines.Controllers.Events
+{
+	/// <summary>
+	/// Marker with a single shared instance, exposed typed as IEvent.
+	/// </summary>
+	public class EndSpinCustomPopupCompleteEvent : IEvent
+	{
+		private EndSpinCustomPopupCompleteEvent()
+		{ }
+		public static readonly IEvent Default = new EndSpinCustomPopupCompleteEvent();
+	}
+}

@@ -1,0 +1,14 @@
+namespace BRITEVEX.Machines.Networking.Model
+{
+    /// <summary>
+    /// Win tiers ordered from Normal (0) up to MegaWin (3). This type is separate from
+    /// MiniGames.Common.Popups.WinType.
+    /// </summary>
+    public enum WinType
+    {
+        Normal,
+        BigWin,
+        BigWinAndDust,
+        MegaWin
+    }
+}

@@ -1,0 +1,70 @@
+using System.Collections.Generic;
+using Monosyne;
+using Monosyne.Actions;
+using Monosyne.Actions.Interval;
+using ReelsEngine;
+using ReelsEngine.BaseGame.Config;
+using ReelsEngine.Components;
+using BRITEVEX.AnimationActions;
+
+namespace BRITEVEX.Machines.Slots.Components.Actions.FreeFall
+{
+	/// <summary>
+	/// Starts one reel's entities from the bottom row up, one SpinStartDelay apart. The action ends
+	/// only when every entity of this reel reports acceleration.
+	/// </summary>
+	internal class StartReelAction : BaseAction
+	{
+		private readonly AbstractIntervalAction _action;
+
+		public StartReelAction(ReelEngine engine, int reel, ISpinConfig spinConfig)
+		{
+			List<AbstractIntervalAction> list = new List<AbstractIntervalAction>();
+			List<AbstractIntervalAction> list2 = list;
+			EmptyIntervalAction emptyIntervalAction = new EmptyIntervalAction(0f);
+			// Reel n waits n * SpinStartDelay before starting. With a 50 ms delay, reel 3 starts
+			// at 150 ms.
+			emptyIntervalAction.DurationInMilliseconds = reel * spinConfig.SpinStartDelay;
+			list2.Add(emptyIntervalAction);
+			List<AbstractIntervalAction> list3 = list;
+			for (int num = engine.ReelConfig.LineCount - 1; num >= 0; num--)
+			{
+				int closureLine = num;
+				list3.Add(new FuncIntervalAction(delegate
+				{
+					engine.StartEntity(reel, closureLine, new Vector2D(0f, spinConfig.SpinSpeed), spinConfig.AccelerationDuration);
+				}, true));
+				List<AbstractIntervalAction> list4 = list3;
+				EmptyIntervalAction emptyIntervalAction2 = new EmptyIntervalAction(0f);
+				emptyIntervalAction2.DurationInMilliseconds = spinConfig.SpinStartDelay;
+				list4.Add(emptyIntervalAction2);
+			}
+			AbstractIntervalAction wait = new EmptyIntervalAction(0f);
+			// The hugely negative duration keeps this wait open until End() is called from the
+			// acceleration handler.
+			wait.DurationInMilliseconds = -2.1474836E+09f;
+			// The countdown starts at one per row. The event fires for entities of all reels, so
+			// other reels are filtered out by ReelIndex.
+			int countEntityInReel = engine.ReelConfig.LineCount;
+			System.Action<Monosyne.Entities.Entity> onEntityAccelerated = null;
+			onEntityAccelerated = delegate(Monosyne.Entities.Entity entity)
+			{
+				Monosyne.Entities.Index componentIndex = engine.EntitiesEngine.GetComponentIndex(ComponentNames.ReelIndex);
+				if (entity.Get<int>(componentIndex) == reel && --countEntityInReel == 0)
+				{
+					wait.End();
+					// The handler unsubscribes itself once its count reaches zero, so it does not
+					// fire again on later spins.
+					engine.EntityAccelerated -= onEntityAccelerated;
+				}
+			};
+			engine.EntityAccelerated += onEntityAccelerated;
+			_action = new ParallelInterval(wait, new SequenceInterval(list));
+		}
+
+		protected override AbstractIntervalAction Build()
+		{
+			return _action;
+		}
+	}
+}

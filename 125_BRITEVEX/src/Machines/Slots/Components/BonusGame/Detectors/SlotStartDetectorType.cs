@@ -1,0 +1,21 @@
+using System;
+
+namespace BRITEVEX.Machines.Slots.Components.BonusGame.Detectors
+{
+    /// <summary>
+    /// None is 1 &lt;&lt; 0, so default(SlotStartDetectorType), which is 0, matches no named
+    /// member.
+    /// </summary>
+    [Flags]
+    public enum SlotStartDetectorType
+    {
+        /// <summary>
+        /// Example: Regular | FreeSpins gives 6.
+        /// </summary>
+        None       = 1 << 0,
+        Regular    = 1 << 1,
+        FreeSpins  = 1 << 2,
+        Respin     = 1 << 3,
+        Bonus      = 1 << 4
+    }
+}

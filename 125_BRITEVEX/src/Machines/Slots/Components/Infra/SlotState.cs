@@ -1,0 +1,36 @@
+using System;
+
+namespace BRITEVEX.Machines.Slots.Components.Infra
+{
+    /// <summary>
+    /// A flags enum, so states can be combined: RegularFreespins | FreespinRespin is 18. Unknown is
+    /// 0.
+    /// </summary>
+    [Flags]
+    public enum SlotState
+    {
+        Unknown = 0,
+        Regular = 1 << 0,
+        RegularFreespins = 1 << 1,
+        GiftFreespins = 1 << 2,
+        RegularRespin = 1 << 3,
+        FreespinRespin = 1 << 4,
+    }
+
+    /// <summary>
+    /// Actions taken when the slot state changes. The General actions are a separate step from the
+    /// specific ones.
+    /// </summary>
+    public enum SlotStateKeyAction
+    {
+        StartGeneralFreeSpins,
+        StartFreeSpins,
+        StartGiftFreeSpins,
+        BeforeStopFreeSpins,
+        StopGeneralFreeSpins,
+        StopFreeSpins,
+        StopGiftFreeSpins,
+        StartGeneralRespin,
+        StopGeneralRespin,
+    }
+}

@@ -1,0 +1,11 @@
+using BRITEVEX.Machines.Slots.Components.SlotActivitiesNotification.Utility;
+
+namespace BRITEVEX.Machines.Slots.Components.SlotActivitiesNotification.NotificationPredicates;
+
+public class IsReelsStoppedPredicate : ISlotActivityEvaluatorPredicate
+{
+    public bool Evaluate(SlotContext slotContext, SlotActivitiesModelDto slotActivitiesModelDto)
+    {
+        return slotActivitiesModelDto.IsReelsStopped;
+    }
+}

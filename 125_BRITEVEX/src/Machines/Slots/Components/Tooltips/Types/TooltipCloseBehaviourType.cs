@@ -1,0 +1,12 @@
+namespace BRITEVEX.Machines.Slots.Components.Tooltips.Types
+{
+    /// <summary>
+    /// None means the tooltip is not closed by touch; the others set where a touch closes it.
+    /// </summary>
+    public enum TooltipCloseBehaviourType
+    {
+        None,
+        OnTooltip,
+        Anywhere
+    }
+}

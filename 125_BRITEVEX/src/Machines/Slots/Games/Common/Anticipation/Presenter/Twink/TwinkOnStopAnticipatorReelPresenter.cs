@@ -1,0 +1,45 @@
+using System;
+using EventBus;
+using Monosyne.Actions.Interval;
+using BRITEVEX.Machines.Slots.Games.Common.Anticipation.Component;
+using BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent;
+
+namespace BRITEVEX.Machines.Slots.Games.Common.Anticipation.Presenter.Twink
+{
+    /// <summary>
+    /// Twink variant that flashes only when a reel stops.
+    /// </summary>
+    public class TwinkOnStopAnticipatorReelPresenter : TwinkAnticipatorReelPresenterBase
+    {
+        public TwinkOnStopAnticipatorReelPresenter(string anticipatorPattern = @"twink_reel_{2}_iconid_{3}", int[] anticipatorsIds = null, bool isWithVibration = false)
+            : base(anticipatorPattern, anticipatorsIds, isWithVibration)
+        {
+        }
+
+        public override AbstractIntervalAction EachReelAnim(
+            int gameFieldIndex,
+            int stoppedReelIndex,
+            IFeatureBuilderViewInfo featureBuilderViewInfo,
+            IActionFeatureContext actionFeatureContext,
+            ReelEventTrigger reelEventTrigger,
+            IEventBusPublisher eventBusPublisher)
+        {
+            // Only ReelStoped builds the flash. Appear and direction-change events return a
+            // zero-length action, and any unlisted trigger throws.
+            switch (reelEventTrigger)
+            {
+                case ReelEventTrigger.ReelStoped:
+                    return EachReelAnimInternal(gameFieldIndex, stoppedReelIndex, featureBuilderViewInfo, actionFeatureContext, eventBusPublisher);
+
+                case ReelEventTrigger.ReelDirectionChange:
+                case ReelEventTrigger.ReelAppear:
+                    return new EmptyIntervalAction(0f);
+
+                default:
+                    // Fails loudly so that a trigger added later to ReelEventTrigger is not
+                    // silently ignored.
+                    throw new ArgumentException("Incorrect ReelEventTrigger. Please configure it properly");
+            }
+        }
+    }
+}

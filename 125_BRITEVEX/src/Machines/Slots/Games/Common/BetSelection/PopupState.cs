@@ -1,0 +1,8 @@
+namespace BRITEVEX.Machines.Slots.Games.Common.BetSelection
+{
+    public enum PopupState
+    {
+        Closed,
+        Shown
+    }
+}

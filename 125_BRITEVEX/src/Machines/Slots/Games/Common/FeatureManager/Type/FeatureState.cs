@@ -1,0 +1,11 @@
+namespace BRITEVEX.Machines.Slots.Games.Common.FeatureManager.Type
+{
+    /// <summary>
+    /// Idle until the feature has run.
+    /// </summary>
+    public enum FeatureState
+    {
+        Idle,
+        Ran
+    }
+}

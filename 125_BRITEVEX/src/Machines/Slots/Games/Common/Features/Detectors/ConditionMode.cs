@@ -1,0 +1,11 @@
+namespace BRITEVEX.Machines.Slots.Games.Common.Features.Detectors
+{
+    /// <summary>
+    /// Sets whether all conditions or any one must be true.
+    /// </summary>
+    public enum ConditionMode
+    {
+        AllReturnTrue,
+        AnyReturnsTrue
+    }
+}

@@ -1,0 +1,12 @@
+namespace BRITEVEX.Machines.Slots.Games.Common.Features.ProgressiveMeter
+{
+    /// <summary>
+    /// Explicit values so stored or serialized statuses keep their meaning if members are
+    /// reordered.
+    /// </summary>
+    public enum ProgressiveConfigStatus
+    {
+        Empty = 0,
+        Existent = 1
+    }
+}

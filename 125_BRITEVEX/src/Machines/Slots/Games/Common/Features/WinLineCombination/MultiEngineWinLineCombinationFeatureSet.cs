@@ -1,0 +1,106 @@
+using System.Collections.Generic;
+using BRITEVEX.Machines.Networking.Infos;
+using BRITEVEX.Machines.Slots.Components.MultiEngine;
+using BRITEVEX.Machines.SlotEngine.Builders;
+using BRITEVEX.Machines.Slots.Games.Common.Features.Abstract;
+using BRITEVEX.Machines.Slots.Games.Common.Features.Builders.MultiEngine;
+using BRITEVEX.Machines.Slots.Games.Common.Features.Builders.WinLines;
+using BRITEVEX.Machines.Slots.Games.Common.Features.Detectors.MultiEngine;
+using BRITEVEX.Machines.Slots.Games.Common.Features.WinLineCombination.Contract;
+
+namespace BRITEVEX.Machines.Slots.Games.Common.Features.WinLineCombination
+{
+	/// <summary>
+	/// Win-lines feature set with one detector, one data builder and one action source per engine.
+	/// Each is keyed by engine index from 0 to EnginesCount-1.
+	/// </summary>
+	public class MultiEngineWinLineCombinationFeatureSet : WinLineCombinationFeatureSet
+	{
+		protected readonly bool WithJoints;
+		protected readonly int EnginesCount;
+		protected readonly WinLinesMapping[] WinLinesMapping;
+		protected readonly IWinLineCombinationFilter Filter;
+		protected readonly IComparer<CombinationInfo> Sorter;
+		/// <summary>
+		/// Public and not readonly. Set it before the action sources are created, or they will
+		/// receive null.
+		/// </summary>
+		public int[] TallIcons;
+		private readonly DataBuilder _mainBuilder;
+
+		public MultiEngineWinLineCombinationFeatureSet( WinLinesMapping[] winLinesMapping, IIconsProvider iconsOnGeneralWin = null, int[] specialIconsWithSound = null, int enginesCount = 1, IWinLineCombinationFilter filter = null, IComparer<CombinationInfo> sorter = null, bool withJoints = true, DataBuilder mainBuilder = null ) : base(iconsOnGeneralWin, specialIconsWithSound)
+		{
+			EnginesCount = enginesCount;
+			WinLinesMapping = winLinesMapping;
+			Filter = filter;
+			Sorter = sorter;
+			WithJoints = withJoints;
+			_mainBuilder = mainBuilder;
+		}
+
+		public override bool ShouldWriteLog
+		{
+			get
+			{
+				return false;
+			}
+		}
+
+		/// <summary>
+		/// Every engine gets an unfiltered detector, so a filter given here affects only the data
+		/// builders, not detection.
+		/// </summary>
+		protected override FeatureDetectorBase CreateFeatureDetector()
+		{
+			Dictionary<int, FeatureDetectorBase> winLineDetectors = new Dictionary<int, FeatureDetectorBase>();
+
+			for(int i = 0; i < EnginesCount; i++)
+			{
+				winLineDetectors.Add(i, CreateCombinationFeatureDetector());
+			}
+
+			return new MultiEngineFeatureDetector(winLineDetectors);
+		}
+
+		protected virtual FeatureDetectorBase CreateCombinationFeatureDetector()
+		{
+			return new WinLineCombinationFeatureDetector();
+		}
+
+		protected override FeatureDataBuilderBase CreateFeatureDataBuilder()
+		{
+			Dictionary<int, FeatureDataBuilderBase> builders = new Dictionary<int, FeatureDataBuilderBase>();
+
+			for(int i = 0; i < EnginesCount; i++)
+			{
+				builders.Add(i, CreateCombinationFeatureDataBuilder(i));
+			}
+
+			return new MultiEngineFeatureDataBuilder<Dto.WinLines.WinLineDto>(builders);
+		}
+
+		protected virtual FeatureDataBuilderBase CreateCombinationFeatureDataBuilder( int engine )
+		{
+			// WinLinesMapping must have at least EnginesCount entries. Otherwise an index outside
+			// the array throws.
+			return new WinLineCombinationDataBuilder(IconsOnGeneralWin, WinLinesMapping[engine], engine, Filter, Sorter, WithJoints, _mainBuilder);
+		}
+
+		protected override FeatureActionSourceBase CreateFeatureActionSource()
+		{
+			Dictionary<int, FeatureActionSourceBase> builders = new Dictionary<int, FeatureActionSourceBase>();
+
+			for(int i = 0; i < EnginesCount; i++)
+			{
+				builders.Add(i, CreateCombinationFeatureActionSource());
+			}
+
+			return new MultiEngineFeatureActionSource<Dto.WinLines.WinLineDto>(builders);
+		}
+
+		protected virtual FeatureActionSourceBase CreateCombinationFeatureActionSource()
+		{
+			return new DefaultWinLinesFeatureActionSource(SpecialIconsWithSound, TallIcons);
+		}
+	}
+}

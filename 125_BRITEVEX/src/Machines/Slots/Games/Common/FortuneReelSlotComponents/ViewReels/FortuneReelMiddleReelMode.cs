@@ -1,0 +1,18 @@
+namespace BRITEVEX.Machines.Slots.Games.Common.FortuneReelSlotComponents.ViewReels
+{
+    /// <summary>
+    /// Selects how the middle reel area is drawn.
+    /// </summary>
+    public enum FortuneReelMiddleReelMode
+    {
+        /// <summary>
+        /// Fortune middle reels is hidden by simple overlap background.
+        /// </summary>
+        Regular,
+        
+        /// <summary>
+        /// Fortune middle reels is shown by displacing Platform And Roof layers.
+        /// </summary>
+        Fortune
+    }
+}

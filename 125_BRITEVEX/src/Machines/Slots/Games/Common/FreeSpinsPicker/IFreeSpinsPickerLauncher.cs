@@ -1,0 +1,7 @@
+namespace BRITEVEX.Machines.Slots.Games.Common.FreeSpinsPicker
+{
+    public interface IFreeSpinsPickerLauncher
+    {
+        void StartPickerGame();
+    }
+}

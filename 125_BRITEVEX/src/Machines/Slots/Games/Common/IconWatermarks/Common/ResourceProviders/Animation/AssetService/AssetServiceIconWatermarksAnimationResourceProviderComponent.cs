@@ -1,0 +1,54 @@
+using EventBus;
+using Monosyne;
+using BRITEVEX.DynamicAssets.API;
+using BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Common.Configurations.Storage;
+using BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Common.ResourceProviders;
+using XLog;
+
+namespace BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Common.ResourceProviders.Animation.AssetService
+{
+	/// <summary>
+	/// Animation provider that loads watermarks through the dynamic assets service.
+	/// </summary>
+	public class AssetServiceIconWatermarksAnimationResourceProviderComponent : IconWatermarksAnimationResourceProviderComponentBase<IconWatermarksAssetServiceResourceProvider>
+	{
+		private readonly Logger _log = LogManager.Default.GetLogger("IconWatermarks|AssetServiceIconWatermarksAnimationResourceProviderComponent");
+		
+		private readonly Game _game;
+		private readonly IDynamicAssetsService _dynamicAssetsService;
+		private readonly IIconWatermarksConfigurationStorage _iconWatermarksConfigurationStorage;
+		private readonly IIconWatermarksReelEngineProxy _iconWatermarksReelEngineProxy;
+
+		public AssetServiceIconWatermarksAnimationResourceProviderComponent(Game game, IDynamicAssetsService dynamicAssetsService, 
+			IIconWatermarksConfigurationStorage iconWatermarksConfigurationStorage, IEventBusPublisher eventBusPublisher,
+			IIconWatermarksReelEngineProxy iconWatermarksReelEngineProxy) 
+				: base(iconWatermarksConfigurationStorage, eventBusPublisher)
+		{
+			_game = game;
+			_dynamicAssetsService = dynamicAssetsService;
+			_iconWatermarksConfigurationStorage = iconWatermarksConfigurationStorage;
+			_iconWatermarksReelEngineProxy = iconWatermarksReelEngineProxy;
+		}
+
+		/// <summary>
+		/// Configurations must carry this exact string as AnimationResourceProviderType to be
+		/// handled here; the static asset-service provider uses the same value under its own field.
+		/// </summary>
+		public override string Type => "AssetServiceResourceProvider";
+		
+		/// <summary>
+		/// DisposeToken is passed so loading can be cancelled when this component is disposed.
+		/// </summary>
+		protected override System.Threading.Tasks.Task<bool> PrepareUpdatedWatermarksInInnerProvider(string watermarkKey, string watermarkName, IconWatermarksAssetServiceResourceProvider resourceProvider) 
+			=> resourceProvider.PrepareUpdatedWatermarks(watermarkKey, watermarkName, DisposeToken);
+
+		/// <summary>
+		/// One inner provider per key, sized to the reel engine count read at creation time.
+		/// </summary>
+		protected override IconWatermarksAssetServiceResourceProvider CreateInnerResourceProvider()
+			=> new IconWatermarksAssetServiceResourceProvider(_iconWatermarksReelEngineProxy.ReelEngineCount, 
+				new IconWatermarksAssetServiceResourceWrapper(_game, _iconWatermarksConfigurationStorage), 
+				_dynamicAssetsService,
+				_log);
+	}
+}

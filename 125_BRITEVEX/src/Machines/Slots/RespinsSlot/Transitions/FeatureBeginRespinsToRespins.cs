@@ -1,0 +1,28 @@
+using ReelsEngine.BaseGame.StateMachine;
+using ReelsEngine.BaseGame.StateMachine.Events;
+using Monosyne.Fsm;
+using BRITEVEX.Machines.Networking.Model;
+using BRITEVEX.Machines.Slots.Games.Common.Commands.Base;
+using BRITEVEX.Machines.Slots.Games.Common.Commands.Predicates;
+
+namespace BRITEVEX.Machines.Slots.RespinsSlot.Transitions
+{
+  /// <summary>
+  /// Same as its base, but respin presence comes from the feature detector command rather than
+  /// RespinCount.
+  /// </summary>
+  public class FeatureBeginRespinsToRespins<TResponse> 
+    : BeginRespinsToRespins<TResponse>
+    where TResponse : SpinResponseEx
+  {
+    public FeatureBeginRespinsToRespins(BaseState targetState, ResponseHolder<TResponse> responseHolder)
+      : base(targetState, responseHolder)
+    {
+    }
+
+    protected override bool ResponseEventTest(ResponseEvent<TResponse> re)
+    {
+      return new FeatureRespinDetectorCommand(re.Response).GetCommandResult<bool>();
+    }
+  }
+}

@@ -1,0 +1,16 @@
+using Melretix.Missions.Dtos;
+using Melretix.Missions.Dtos.Milestones;
+using Melretix.Missions.Statuses;
+using SF.Common.Dto;
+using SM.Contracts.MissionProgress;
+
+namespace BRITEVEX.Missions.Dto
+{
+	/// <summary>
+	/// Holds the milestone's task list.
+	/// </summary>
+	public sealed class MilestoneInfoDto : IDto
+	{
+		public TaskInfoDto[] tasks;
+	}
+}

@@ -1,0 +1,10 @@
+namespace BRITEVEX.Pachinko.Contracts
+{
+    internal static class EventBusContractsTopics
+    {
+        /// <summary>
+        /// Event bus topic for pachinko messages.
+        /// </summary>
+        public const string SMPachinkoTopic = "SM.Pachinko";
+    }
+}

@@ -1,0 +1,11 @@
+namespace BRITEVEX.PaymentPageFacelift.View.Scroll
+{
+    /// <summary>
+    /// Separator rows in the scroll list.
+    /// </summary>
+    public enum SeparatorType
+    {
+        Boosters,
+        Gems,
+    }
+}

@@ -1,0 +1,10 @@
+namespace BRITEVEX.PaymentPageFacelift.View.StoreBonus
+{
+    /// <summary>
+    /// Plays the coin fly animation.
+    /// </summary>
+    public interface ICoinsAnimation
+    {
+        void PlayCoinsAnimation();
+    }
+}

@@ -1,0 +1,29 @@
+using System.Collections.Generic;
+using BRITEVEX.PetBook.API.Dto;
+
+namespace BRITEVEX.PetBook.Models.BookComponentConfigs
+{
+    using Registration;
+
+	/// <summary>
+	/// Has no settings. It is also always included as a core component by
+	/// PetBookInitConfigConverter.
+	/// </summary>
+	public class ChipsServiceConfig : IBookComponentConfig, IConfig
+	{
+		public string GetComponentName()
+		{
+			return "PetBookChipsService";
+		}
+
+		public IBookComponentConfig FromDto(PetBookInitDataDto initDataDto)
+		{
+			return this;
+		}
+
+		public IBookComponentConfig FromMap(IDictionary<string, object> rawData)
+		{
+			return this;
+		}
+	}
+}

@@ -1,0 +1,7 @@
+namespace BRITEVEX.PickGame.Model.Dto.Rewards.RewardResult
+{
+	public class MiniGameRewardResultDto
+	{
+		public string gameId;
+	}
+}

@@ -1,0 +1,11 @@
+namespace BRITEVEX.PlayerProfile.Contracts
+{
+	internal static class EventBusContractsTopics
+	{
+		/// <summary>
+		/// Topic name shared with subscribers; changing it breaks subscribers that listen by this
+		/// name.
+		/// </summary>
+		public const string SMPlayerProfileTopic = "SM.PlayerProfile";
+	}
+}

@@ -1,0 +1,9 @@
+namespace BRITEVEX.PlayerProfile.Model
+{
+	public enum PlayerProfileFeaturePosition
+	{
+		Left,
+		Center,
+		Right
+	}
+}

@@ -1,0 +1,10 @@
+using System.Threading.Tasks;
+using BRITEVEX.Recovery.Dto;
+
+namespace BRITEVEX.Recovery.API
+{
+	public interface IRecoveryApi
+	{
+		Task<RecoveryDto> GetRecoverableTypes();
+	}
+}

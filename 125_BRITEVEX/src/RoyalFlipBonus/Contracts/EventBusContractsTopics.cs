@@ -1,0 +1,7 @@
+namespace BRITEVEX.RoyalFlipBonus.Contracts
+{
+	internal static class EventBusContractsTopics
+	{
+		public const string VibrationTopic = "Vibration";
+	}
+}

@@ -1,0 +1,10 @@
+namespace BRITEVEX.RubyVsPearlSocialBonusGame.Contracts
+{
+	internal static class EventBusContractsEvents
+	{
+		/// <summary>
+		/// Published on the SM.SocialBonus topic when the social bonus game ends.
+		/// </summary>
+		public const string SocialBonusFinishNotification = "SocialBonusFinish";
+	}
+}

@@ -1,0 +1,7 @@
+namespace BRITEVEX.RubyVsPearlSocialBonusGame.Contracts
+{
+	internal static class EventBusContractsTopics
+	{
+		public const string SMSocialBonusTopic = "SM.SocialBonus";
+	}
+}

@@ -1,0 +1,13 @@
+namespace BRITEVEX.Saga.Enum
+{
+	public enum SagaIslandStepType
+	{
+		Unknown,
+		Gate,
+		Prize,
+		Exit,
+		Machine,
+		MandatoryPrize,
+		DashPrize
+	}
+}

@@ -1,0 +1,10 @@
+namespace BRITEVEX.Saga.Enum
+{
+	public enum SagaJackpotType
+	{
+		None,
+		Minor,
+		Major,
+		Grand
+	}
+}

@@ -1,0 +1,8 @@
+namespace BRITEVEX.Saga.Enum
+{
+	public enum SagaViewSceneType
+	{
+		Regular,
+		Pivot
+	}
+}

@@ -1,0 +1,10 @@
+namespace BRITEVEX.Saga
+{
+	public enum SagaPopupResult
+	{
+		Nothing,
+		Success,
+		CloseAll,
+		Error
+	}
+}

@@ -1,0 +1,21 @@
+namespace BRITEVEX.SagaJackpot.Controller
+{
+    using SM.AutofacExtensions.Factories;
+
+    /// <summary>
+    /// Lobby setup: only request handling and prize pools, with no per-machine controller.
+    /// </summary>
+    public class SagaJackpotLobbyMainController : SagaJackpotControllerBase
+    {
+        public SagaJackpotLobbyMainController(IControllerFactory controllerFactory) 
+            : base(controllerFactory)
+        {
+        }
+
+        protected override void AddControllers()
+        {
+            AddController<SagaJackpotExternalCommunicationController>();
+            AddController<SagaJackpotPrizePoolsController>();
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using Autofac;
+using SM.Orchestrator.Registration;
+using SM.AutofacExtensions;
+
+namespace BRITEVEX.SagaJackpot.Registration
+{
+    /// <summary>
+    /// Root registration: exposes the feature starter to the orchestrator and makes the
+    /// bootstrapper resolvable for it.
+    /// </summary>
+    public class SagaJackpotModule : IModuleBootstrapper
+    {
+        public void Register(ContainerBuilder builder)
+        {
+            builder.RegisterType<SagaJackpotFeatureStarter>().As<IFeatureModuleStartable>();
+            builder.RegisterType<SagaJackpotBootstrapper>();
+        }
+    }
+}

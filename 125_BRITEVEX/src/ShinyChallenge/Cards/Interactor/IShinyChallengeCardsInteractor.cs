@@ -1,0 +1,18 @@
+namespace BRITEVEX.ShinyChallenge.Cards.Interactor
+{
+    interface IShinyChallengeCardsInteractor
+    {
+        /// <summary>
+        /// IDs of the cards that count toward the challenge.
+        /// </summary>
+        int[] GetShinyChallengeCardsIds();
+
+        int GetCardsCount();
+
+        int GetNewCardsCount();
+
+        int GetShinyCollectionCardsCount();
+
+        double GetExtraCardReward();
+    }
+}

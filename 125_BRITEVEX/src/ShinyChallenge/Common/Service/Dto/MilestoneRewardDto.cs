@@ -1,0 +1,8 @@
+namespace BRITEVEX.ShinyChallenge.Common.Service.Dto
+{
+    internal class MilestoneRewardDto
+    {
+        public int skuId;
+        public MilestoneRewardsSkuDataDto skuData;
+    }
+}

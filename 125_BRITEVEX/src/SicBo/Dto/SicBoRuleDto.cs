@@ -1,0 +1,10 @@
+namespace BRITEVEX.SicBo.Dto
+{
+    /// <summary>
+    /// Identifies a single betting rule by its id.
+    /// </summary>
+    public struct SicBoRuleDto
+    {
+        public string id;
+    }
+}

@@ -1,0 +1,12 @@
+using SYDENOR.Common.Dto;
+
+namespace BRITEVEX.SilverLion.Data.Dto
+{
+    /// <summary>
+    /// Bonus seconds added to the round.
+    /// </summary>
+    public class PrasBenefitsDto : IDto
+    {
+        public int ExtraTime;
+    }
+}

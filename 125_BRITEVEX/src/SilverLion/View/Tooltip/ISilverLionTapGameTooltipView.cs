@@ -1,0 +1,15 @@
+using System;
+using System.Collections.Generic;
+using SM.Presenters.Presenter;
+
+namespace BRITEVEX.SilverLion.View.Tooltip
+{
+    /// <summary>
+    /// Tooltip of the tap game; a show request carries the item id.
+    /// </summary>
+    public interface ISilverLionTapGameTooltipView : IPresenterView
+    {
+        event Action<int> OnTooltipShowRequested;
+        void ShowTooltip(int itemId, int maxTilesCount, int tilesCount, Dictionary<int, string> tooltipTexts);
+    }
+}

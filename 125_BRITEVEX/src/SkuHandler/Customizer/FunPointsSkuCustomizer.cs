@@ -1,0 +1,23 @@
+using Monosyne.Ext;
+using BRITEVEX.SkuHandler.API.Model;
+using BRITEVEX.SkuHandler.API.Model.Data;
+using BRITEVEX.SkuHandler.API.View;
+
+namespace BRITEVEX.SkuHandler.Customizer
+{
+    /// <summary>
+    /// Shows fun points as the raw amount, without shortening.
+    /// </summary>
+    public class FunPointsSkuCustomizer : SimpleSkuCustomizer
+    {
+        public override string SupportedSku => "157";
+
+        protected override string SkuStateName => "FunPoints";
+
+        public override void CustomizeText(SkuModel skuModel, ISkuOwner rewardView)
+        {
+            // Plain ToString, so the full value is displayed.
+            rewardView.SetText(skuModel.GetData<SkuDataAmountModel>().Amount.ToString());
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using Monosyne.Ext;
+using BRITEVEX.SkuHandler.API.Model;
+using BRITEVEX.SkuHandler.API.Model.Data;
+using BRITEVEX.SkuHandler.API.View;
+
+namespace BRITEVEX.SkuHandler.Customizer
+{
+    /// <summary>
+    /// Shows the time booster count as the raw amount, without shortening.
+    /// </summary>
+    public class HiddenObjectTimeBoosterSkuCustomizer : SimpleSkuCustomizer
+    {
+        public override string SupportedSku => "200001";
+
+        protected override string SkuStateName => "HiddenObjectBooster";
+
+        public override void CustomizeText(SkuModel skuModel, ISkuOwner rewardView)
+        {
+            // Plain ToString, so the full value is displayed.
+            rewardView.SetText(skuModel.GetData<SkuDataAmountModel>().Amount.ToString());
+        }
+    }
+}

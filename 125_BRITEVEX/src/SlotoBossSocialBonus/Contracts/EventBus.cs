@@ -1,0 +1,19 @@
+namespace BRITEVEX.SlotoBossSocialBonus.Contracts
+{
+    /// <summary>
+    /// Bus topics for the social bonus container.
+    /// </summary>
+    internal static class EventBusContractsTopics
+    {
+        public const string SMSocialBonusTopic = "SM.SocialBonus";
+        public const string SMSocialLiftTopic = "SM.SocialLift";
+        public const string SMChipsTopic = "SM.Chips";
+    }
+
+    internal static class EventBusContractsEvents
+    {
+        public const string GetPrizePoolDataNotification = "GetPrizePoolData";
+        public const string SocialBonusFinishNotification = "SocialBonusFinish";
+        public const string UserSelectedItemNotification = "UserSelectedItem";
+    }
+}

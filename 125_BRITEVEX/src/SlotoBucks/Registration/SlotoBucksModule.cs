@@ -1,0 +1,19 @@
+using Autofac;
+using SM.AutofacExtensions;
+using SM.Orchestrator.Registration;
+
+namespace BRITEVEX.SlotoBucks.Registration
+{
+    /// <summary>
+    /// Registers only the starter and bootstrapper; feature types go into the scope the starter
+    /// builds.
+    /// </summary>
+    public class SlotoBucksModule : IModuleBootstrapper
+    {
+        public void Register(ContainerBuilder builder)
+        {
+            builder.RegisterType<SlotoBucksModuleStarter>().As<IFeatureModuleStartable>();
+            builder.RegisterType<SlotoBucksBootstrapper>();
+        }
+    }
+}

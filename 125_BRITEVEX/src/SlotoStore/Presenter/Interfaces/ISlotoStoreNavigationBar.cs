@@ -1,0 +1,16 @@
+using Monosyne.Scene.V3;
+using SM.Presenters.Presenter;
+
+namespace BRITEVEX.SlotoStore.Presenter.Interfaces
+{
+    /// <summary>
+    /// View holding the store's side navigation buttons.
+    /// </summary>
+    public interface ISlotoStoreNavigationBar : IPresenterView
+    {
+        ContainerNode SideBarContainer
+        {
+            get;
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using Monosyne;
+using SM.Presenters.Presenter;
+
+namespace BRITEVEX.SlotoStore.Presenter.Tiles.Interfaces
+{
+    /// <summary>
+    /// Tile whose buy button colour comes from the configuration.
+    /// </summary>
+    public interface ISlotoStoreDynamicContentTileView : IPresenterView
+    {
+        void SetBuyButtonColor(Color color);
+    }
+}

@@ -1,0 +1,9 @@
+namespace BRITEVEX.SlotoStore.ViewModel.Tiles.Info
+{
+    public enum SlotoStoreAdvertisementType
+    {
+        Unknown,
+        Image,
+        Video,
+    }
+}

@@ -1,0 +1,11 @@
+using System.Threading;
+using System.Threading.Tasks;
+using SF.Common.UI;
+
+namespace BRITEVEX.StampCards.Command
+{
+    public interface IStampCardErrorPopupCommand
+    {
+        Task Execute(IViewContext viewContext, CancellationToken stopToken);
+    }
+}

@@ -1,0 +1,9 @@
+namespace BRITEVEX.StampCards.Model
+{
+    public enum StampMiniGameItemType
+    {
+        Unknown,
+        Regular,
+        Gold
+    }
+}

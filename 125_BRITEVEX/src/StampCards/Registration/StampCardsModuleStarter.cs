@@ -1,0 +1,52 @@
+using System;
+using System.Collections.Generic;
+using Autofac;
+using Core.Utils;
+using Monosyne.Components;
+using Monosyne.Threading;
+using Monosyne.Threading.Retry;
+using SF.Common.Action;
+using SF.Common.Controllers.Infra;
+using SF.Common.UI;
+using SF.Common.Utils.DateTimeUtils;
+using SM.AutofacExtensions.Factories;
+using SM.Notification.Api;
+using SM.Orchestrator.ContextFlow.Context;
+using SM.Orchestrator.Registration;
+using SM.Payments.API.Exceptions;
+using BRITEVEX.Segmentation.API;
+using BRITEVEX.StampCards.Controller;
+using BRITEVEX.StampCards.Dto;
+using BRITEVEX.StampCards.Sound;
+using BRITEVEX.StampCards.View.Presenter;
+using BRITEVEX.StampCards.View.StampCardsAutoBet;
+
+namespace BRITEVEX.StampCards.Registration
+{
+    /// <summary>
+    /// Starts the stamp card feature by building its root controller on the given view context.
+    /// </summary>
+    public class StampCardsModuleStarter : FeatureModuleStarterBase
+    {
+        public StampCardsModuleStarter(
+            IModulesOrchestrator modulesOrchestrator,
+            IThreadEnvironment threadEnvironment)
+            : base(modulesOrchestrator, threadEnvironment)
+        {
+        }
+        
+        /// <summary>
+        /// Declares no game features, so the feature list is always empty.
+        /// </summary>
+        public override IEnumerable<GameFeature> Features { get; } = Array<GameFeature>.Empty;
+        protected override string FeatureName => nameof(StampCards);
+
+        protected override ControllerBase BuildRootController(IControllerFactory controllerFactory, IViewContext viewContext)
+        {
+            return controllerFactory
+                .CreateEx<StampCardsRootController>()
+                .WithContext(viewContext)
+                .Build();
+        }
+    }
+}

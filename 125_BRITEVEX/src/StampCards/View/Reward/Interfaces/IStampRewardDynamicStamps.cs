@@ -1,0 +1,16 @@
+using Monosyne.Scene.V3;
+using SM.Presenters.Presenter;
+
+namespace BRITEVEX.StampCards.View.Reward.Interfaces
+{
+    /// <summary>
+    /// Container that holds the stamps added while the reward is shown.
+    /// </summary>
+    public interface IStampRewardDynamicStamps : IPresenterView
+    {
+        ContainerNode StampsContainer
+        {
+            get;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace BRITEVEX.StampCards.View.Reward
+{
+    public enum StampCardsCoinsImageSize
+    {
+        Small,
+        Medium,
+        Big
+    }
+}

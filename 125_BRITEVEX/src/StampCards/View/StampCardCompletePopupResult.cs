@@ -1,0 +1,8 @@
+namespace BRITEVEX.StampCards.View
+{
+    public enum StampCardCompletePopupResult
+    {
+        None,
+        Collect
+    }
+}

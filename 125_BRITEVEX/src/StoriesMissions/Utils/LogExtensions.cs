@@ -1,0 +1,13 @@
+namespace BRITEVEX.StoriesMissions.Utils
+{
+    public static class LogExtensions
+    {
+        /// <summary>
+        /// Gives "is" or "is not" for building log sentences.
+        /// </summary>
+        public static string TrueFalseString(bool comparison)
+        {
+            return comparison ? "is" : "is not";
+        }
+    }
+}

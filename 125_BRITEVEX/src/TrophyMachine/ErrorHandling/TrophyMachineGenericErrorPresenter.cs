@@ -1,0 +1,61 @@
+using Core.Utils;
+using Monosyne;
+using SF.Common;
+using SF.Common.UI;
+using SM.CommonViews.Popups;
+using SM.TextResources;
+using SM.Viper;
+using System.Threading.Tasks;
+
+namespace BRITEVEX.TrophyMachine.ErrorHandling
+{
+    /// <summary>
+    /// Shows a general Oops message
+    /// </summary>
+    internal class TrophyMachineGenericErrorPresenter : PresenterBase
+    {
+        readonly IViewContext _childViewContext;
+
+        readonly IGenericPopup _view;
+        
+        public TrophyMachineGenericErrorPresenter(IViewContext viewContext, IGenericPopup view)
+        {
+            // The popup lives in its own child context, which OnDispose disposes.
+            _childViewContext = viewContext.CreateChild();
+            _view = view;
+        }
+
+        protected override Task OnInitialize()
+        {            
+            ShowPopup(_childViewContext);            
+
+            return TaskUtils.CompletedTask;
+        }
+
+        protected override void OnDispose()
+        {
+            _childViewContext.Dispose();                        
+        }
+
+        void ShowPopup(IViewContext viewContext)
+        {
+            _view.WithOneButton(AppResources.Popups_btnName_Ok, AppResources.Popups_title_OopsEMark, AppResources.TrophyMachineSomethingHappened, AppResources.TrophyMachineRefreshGame);
+
+            // Completes when the popup closes and also when showing it fails.
+            Observable
+                .FromAsync(() => viewContext.ShowModal(_view, DisposeToken))
+                .Then(_ =>
+                     {
+                         Complete();
+                     }, 
+                     DisposeToken, Scheduler)
+                .Catch(
+                     _ =>
+                         {
+                             Complete();
+                         }, 
+                         Unit.Nothing, 
+                         DisposeToken);
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using Autofac;
+using SM.AutofacExtensions;
+
+
+namespace BRITEVEX.WhammyMinigame.Root.Bootstrapper
+{
+    /// <summary>
+    /// Autofac registration entry point for the module.
+    /// </summary>
+    public class WhammyMinigameBootstrapper : IModuleBootstrapper
+    {
+        public void Register(ContainerBuilder builder)
+        {
+            WhammyMinigameConfiguration.ConfigureModule(builder);
+        }
+    }
+}

@@ -1,0 +1,14 @@
+namespace BRITEVEX.WhoWantsToBeAMillionaire.BonusGameContainer.Dto
+{
+    /// <summary>
+    /// Display state of one quiz answer item.
+    /// </summary>
+    public enum WhoWantsToBeMillionaireAnswerItemState
+    {
+        Default,
+        Selected,
+        Win,
+        Lose,
+        Hidden,
+    }
+}

@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using SM.UserBonuses.API.Model.UserBonuses;
+
+namespace BRITEVEX.XHunt.Common.Command
+{
+    /// <summary>
+    /// Gets the user bonuses tied to the given chase.
+    /// </summary>
+    public interface IXHuntGetBonusesCommand
+    {
+        Task<List<UserBonus>> Execute(string chaseId);
+    }
+}

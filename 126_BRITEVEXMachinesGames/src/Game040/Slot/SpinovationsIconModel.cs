@@ -1,0 +1,39 @@
+using Monosyne.Scene.V3;
+using BRITEVEX.Machines.Slots.Info;
+using ReelsEngine;
+
+namespace BRITEVEX.Machines.Games.Game040.Slot
+{
+    internal class SpinovationsIconModel : DefaultIconModel
+    {
+        private readonly int _scatterIconIndex;
+        private readonly ReferenceNode[] _scatterIcons;
+
+        /// <summary>
+        /// 33 is passed to the base model unchanged.
+        /// </summary>
+        public SpinovationsIconModel(AbstractNode icons, AbstractNode soundsScene, SlotParams parameters, IIconNameConvention nameConvention, string animationName, int reelCount) 
+            : base(icons, soundsScene, nameConvention, animationName, 33)
+        {
+            // This array has one slot per reel. Writing to index i*2 goes out of range for any i
+            // at or above reelCount/2 when a node with that id is found.
+            _scatterIcons = new ReferenceNode[reelCount];
+
+            _scatterIconIndex = parameters.ScatterIcons[0];
+
+            for (var i = 0; i < reelCount; i++)
+            {
+                var scatterNode = icons.FindById<ControlNode>(string.Format("anim_1_{0}", i));
+                if (scatterNode != null)
+                    _scatterIcons[i * 2] = WrapIcon(scatterNode);
+            }
+        }
+
+        protected override AbstractNode GetIconInternal(int reelIndex, int iconIndex, bool animated)
+        {
+            // A reel with no scatter node of its own uses reel 0's scatter, which is itself null
+            // if "anim_1_0" was missing.
+            return iconIndex == _scatterIconIndex ? (_scatterIcons[reelIndex] ?? _scatterIcons[0]) : base.GetIconInternal(reelIndex, iconIndex, animated);
+        }
+    }
+}

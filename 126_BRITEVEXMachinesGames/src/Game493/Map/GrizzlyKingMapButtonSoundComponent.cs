@@ -1,0 +1,35 @@
+using BRITEVEX.Machines.Slots.Components;
+using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Widgets;
+
+namespace BRITEVEX.Machines.Games.Game493.Map
+{
+	/// <summary>
+	/// Plays the map button sound when the info button is clicked.
+	/// </summary>
+	public class GrizzlyKingMapButtonSoundComponent : SlotComponentBase
+	{
+		private SoundPlayerNode _buttonSound;
+
+		protected override void OnInitialize()
+		{
+			// Throws if the node is missing or holds no sound player, since element zero is taken.
+			_buttonSound = GameEnvironment.RootScene.FindById("map_i_btn").FindByType<SoundPlayerNode>()[0];
+			// The player is added to the tickable tree so it can update, and is removed again on
+			// dispose.
+			GameEnvironment.TickableObject.AddChild(_buttonSound);
+			GameEnvironment.RootScene.BfSearch<ButtonNode>("i_button").Clicked += PlayWelcomeSound;
+		}
+
+		protected void PlayWelcomeSound()
+		{
+			_buttonSound.Player.Play();
+		}
+
+		protected override void OnDispose()
+		{
+			GameEnvironment.TickableObject.RemoveChild(_buttonSound);
+			base.OnDispose();
+		}
+	}
+}

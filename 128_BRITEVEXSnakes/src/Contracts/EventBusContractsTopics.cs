@@ -1,0 +1,17 @@
+namespace BRITEVEX.Snakes.Contracts
+{
+	/// <summary>
+	/// List of contract topics with external systems.
+	/// </summary>
+	static class EventBusContractsTopics 
+	{
+		/// <summary>
+		/// These topic names are shared with external systems and must match exactly.
+		/// </summary>
+		public const string SMSnakesTopic = "SM.Snakes";
+		
+		public const string SMArenaTopic = "SM.Arena";
+		
+		public const string InAppsTopic = "InApps";
+	}
+}

@@ -1,0 +1,7 @@
+namespace BRITEVEX.Snakes.Shield.Analytics
+{
+	public interface ISnakesShieldAnalytics
+	{
+		void LogSnakesShieldInfoOpenedEvent();
+	}
+}

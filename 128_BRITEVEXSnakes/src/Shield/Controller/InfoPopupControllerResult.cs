@@ -1,0 +1,8 @@
+namespace BRITEVEX.Snakes.Shield.Controller
+{
+	public enum InfoPopupControllerResult
+	{
+		Error,
+		Completed
+	}
+}

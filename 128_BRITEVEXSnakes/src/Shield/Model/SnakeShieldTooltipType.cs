@@ -1,0 +1,10 @@
+namespace BRITEVEX.Snakes.Shield.Model
+{
+	public enum SnakeShieldTooltipType
+	{
+		None,
+		NewFeatureShield,
+		PurchaseShield,
+		SuccessShield,
+	}
+}

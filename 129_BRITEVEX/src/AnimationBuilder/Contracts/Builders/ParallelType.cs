@@ -1,0 +1,14 @@
+namespace BRITEVEX.AnimationBuilder.Contracts.Builders
+{
+	/// <summary>
+	/// Controls when a parallel group completes.
+	/// </summary>
+	public enum ParallelType
+	{
+		WaitAll,
+		/// <summary>
+		/// The group completes when its first child finishes.
+		/// </summary>
+		WaitFirst
+	}
+}

@@ -1,0 +1,13 @@
+namespace BRITEVEX.AnimationPlayer.Types
+{
+	public enum ChannelStatus
+	{
+		/// <summary>
+		/// Idle is the default value.
+		/// </summary>
+		Idle,
+		Playing,
+		Paused,
+		Disposed
+	}
+}

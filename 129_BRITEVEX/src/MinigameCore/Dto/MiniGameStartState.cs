@@ -1,0 +1,12 @@
+namespace BRITEVEX.MinigameCore.Dto
+{
+	public enum MiniGameStartState
+	{
+		/// <summary>
+		/// None means there is neither a start nor a restore.
+		/// </summary>
+		None,
+		Start,
+		Restore
+	}
+}

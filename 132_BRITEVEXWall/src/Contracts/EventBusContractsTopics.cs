@@ -1,0 +1,12 @@
+namespace BRITEVEX.Wall.Contracts
+{
+    /// <summary>
+    /// Event bus topic names; like the notifications, they are matched by exact string.
+    /// </summary>
+    internal static class EventBusContractsTopics
+    {
+        public const string SMWallTopic = "SM.Wall";
+        public const string SMClansTournamentsTopic = "SM.ClansTournaments";
+        public const string SMClansTopic = "SM.Clans";
+    }
+}

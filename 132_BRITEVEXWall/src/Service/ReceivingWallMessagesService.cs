@@ -1,0 +1,53 @@
+using System;
+using System.Threading.Tasks;
+using Messaging;
+using SM.Messaging;
+using BRITEVEX.Wall.Model;
+using BRITEVEX.Wall.Model.Dto;
+
+namespace BRITEVEX.Wall.Service
+{
+    /// <summary>
+    /// Pushes live wall messages from the "wall.messages" topic to listeners.
+    /// </summary>
+    public class ReceivingWallMessagesService : IReceivingWallMessagesService
+    {
+        public event Action<GettingWallMessagesResponseModel> MessagesReceived = b => { };
+
+        private readonly IRenvatraMessagingService _messagingService;
+        private readonly IWallMessageBuildingService _messageBuildingService;
+        private IDisposable _subscriptionToken;
+
+        public ReceivingWallMessagesService(IRenvatraMessagingService messagingService, IWallMessageBuildingService messageBuildingService)
+        {
+            _messagingService = messagingService;
+            _messageBuildingService = messageBuildingService;
+
+            // The subscription starts in the constructor as async void, so Dispose can run before
+            // the token is assigned; the null check there covers that case.
+            Subscribe();
+        }
+
+        private async void Subscribe()
+        {
+            _subscriptionToken = await _messagingService.Messenger.Subscribe<GettingWallMessagesResponseDto>(
+                "wall.messages",
+                HandleNewMessage);
+        }
+
+        private async Task HandleNewMessage(Message<GettingWallMessagesResponseDto> messageInfo)
+        {
+            var model = await _messageBuildingService.CreateModel(messageInfo.Payload);
+            // Empty and error models are dropped so listeners only get real messages.
+            if (model != GettingWallMessagesResponseModel.Empty && model != GettingWallMessagesResponseModel.WithError)
+            {
+                MessagesReceived(model);
+            }
+        }
+
+        public void Dispose()
+        {
+            _subscriptionToken?.Dispose();
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using Android.App;
+using Monosyne;
+using SF.Common;
+using SM.Analytics;
+using SM.Analytics.EventStreaming;
+using SM.Analytics.EventStreaming.Events;
+using SM.Shared.Analytics;
+
+namespace BRITEVEX.XA.Common.Analytics
+{
+    public class AndroidDeviceConfigurationLogger : DeviceConfigurationLogger
+    {
+        private readonly Activity _activity;
+
+        public AndroidDeviceConfigurationLogger(Activity activity, IDeviceRawInfo deviceInfo, Game game, ISlotomaniaAnalytics analytics) : base(deviceInfo, game, analytics)
+        {
+            _activity = activity;
+        }
+
+        /// <summary>
+        /// The installer package is null for sideloaded apps, so the literal text "null" is
+        /// reported to keep the field filled.
+        /// </summary>
+        protected override string GetInstallSource() => _activity.PackageManager.GetInstallerPackageName(_activity.PackageName) ?? "null";
+    }
+}
