@@ -1,6 +1,6 @@
 using SF.Common.Controllers.Infra;
-using SM.AutofacExtensions.Factories;
-using SM.Orchestrator.Registration;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Orchestrator.Registration;
 using Monosyne.Threading;
 using EventStreamBridge.Controller;
 

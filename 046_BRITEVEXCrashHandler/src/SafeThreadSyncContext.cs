@@ -1,4 +1,4 @@
-using SM.Arena;
+using BRITEVEX.Arena;
 
 namespace BRITEVEX.CrashHandler
 {

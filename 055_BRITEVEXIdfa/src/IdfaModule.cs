@@ -1,6 +1,6 @@
 using Autofac;
 using SF.Common.Env;
-using SM.AutofacExtensions;
+using BRITEVEX.AutofacExtensions;
 using BRITEVEX.Idfa.Service;
 using BRITEVEX.Idfa.Command.Binder;
 using BRITEVEX.Idfa.Command;

@@ -18,7 +18,7 @@ namespace BRITEVEX.Machine.SSFF
     using MAAS.Machines.Bets;
     using MAAS.Machines.Command;
 
-    using SM.AutofacExtensions;
+    using BRITEVEX.AutofacExtensions;
     using BRITEVEX.Games.API.Api;
     using BRITEVEX.Games.API.Model;
     using BRITEVEX.MAAS.Core.Migration;
@@ -68,7 +68,7 @@ namespace BRITEVEX.Machine.SSFF
     using BRITEVEX.Machines.UI.Popups.OutOfCoins;
     using BRITEVEX.Machines.UI.Popups.ShareFreespins;
     using BRITEVEX.Segmentation.API;
-    using SM.Shared.GameMode;
+    using BRITEVEX.Shared.GameMode;
 
     #endregion
 

@@ -9,17 +9,17 @@ using SF.Common.Screen;
 using SF.Common.View;
 using SF.Common.View.CanvasFactory;
 using SF.Common.View.CanvasPresenter;
-using SM.Analytics;
-using SM.AutofacExtensions.Factories;
-using SM.CommonViews.Items;
-using SM.Contracts.Balance;
-using SM.Contracts.Property;
-using SM.Contracts.SocialNetwork;
+using BRITEVEX.Analytics;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.CommonViews.Items;
+using BRITEVEX.Contracts.Balance;
+using BRITEVEX.Contracts.Property;
+using BRITEVEX.Contracts.SocialNetwork;
 using BRITEVEX.Games.API.Command;
 using BRITEVEX.Games.API.Games;
-using SM.GameNRE.Model;
-using SM.GameSharing.API.Model;
-using SM.InGameNotifications.API.EventBus.Params;
+using BRITEVEX.GameNRE.Model;
+using BRITEVEX.GameSharing.API.Model;
+using BRITEVEX.InGameNotifications.API.EventBus.Params;
 using BRITEVEX.Machines;
 using BRITEVEX.Machines.Bind;
 using BRITEVEX.Machines.Controllers;
@@ -35,17 +35,17 @@ using BRITEVEX.Machines.PlayOnLowBet.Params;
 using BRITEVEX.Machines.Slots;
 using BRITEVEX.Machines.Slots.Games.Common.ExtendedStateMachine.Component;
 using BRITEVEX.Machines.UI;
-using SM.Orchestrator.Registration;
-using SM.RegistrationReminders.API.Model;
+using BRITEVEX.Orchestrator.Registration;
+using BRITEVEX.RegistrationReminders.API.Model;
 using BRITEVEX.Sharing.API.Command;
-using SM.Shared.GameMode;
+using BRITEVEX.Shared.GameMode;
 using BRITEVEX.Machines.Slots.Games.Common.MiniGame.Bonus;
 using BRITEVEX.Jackpot.API.Events;
 using BRITEVEX.Segmentation.API;
-using SM.SlotEventDispatcher;
+using BRITEVEX.SlotEventDispatcher;
 using BRITEVEX.StampCards.Api;
-using SM.EventBusExtensions.Commands;
-using SM.EventBusExtensions.Params.Cashback;
+using BRITEVEX.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Params.Cashback;
 using ReelsEngine.BaseGame.StateMachine;
 using Core.Controllers.Infra.Events;
 using Core.UI;
@@ -338,10 +338,10 @@ namespace BRITEVEX.Machine.SSFF
                 GameId = _gameId,
                 ViewContext = ViewContext
             };
-            _eventSubscriptions.Add(_eventBusService.Subscribe<bool>("SM.Jackpots", "JackpotPanelVisibilityChanged", JackpotPanelVisibilityChanged));
+            _eventSubscriptions.Add(_eventBusService.Subscribe<bool>("BRITEVEX.Jackpots", "JackpotPanelVisibilityChanged", JackpotPanelVisibilityChanged));
             _eventSubscriptions.Add(_eventBusService.Subscribe<float>("StartStopSlot", "LeftPanelWidthChanged", LeftSidePanelOnWidthChange));
-            _eventBusService.Publish("SM.Machines:MachinesActivity", "Initialized", initializedParams);
-            _eventBusService.Publish("SM.Machines:MachinesActivity", "SceneInitialized", ViewContext);
+            _eventBusService.Publish("BRITEVEX.Machines:MachinesActivity", "Initialized", initializedParams);
+            _eventBusService.Publish("BRITEVEX.Machines:MachinesActivity", "SceneInitialized", ViewContext);
 
             slotData.SlotComponents(Scope);
         }
@@ -388,7 +388,7 @@ namespace BRITEVEX.Machine.SSFF
             if (_featureProvider.IsSegmentIdEnabled(GameFeature.UnlockFeatureSegment))
             {
                 var param = new BRITEVEX.EventBusExtensions.ProxyParams.ControllerCreationParams(ViewContext, ((IViewContext<ContainerNode>)ViewContext).View);
-                await _commandProxy.Execute("SM.UnlockFeature", "CreateUnlockFeatureSubscriptionController", param);
+                await _commandProxy.Execute("BRITEVEX.UnlockFeature", "CreateUnlockFeatureSubscriptionController", param);
             }
         }
 
@@ -418,7 +418,7 @@ namespace BRITEVEX.Machine.SSFF
 
         private async void AddInGameNotifications()
         {
-            await _commandProxy.Execute("SM.InGameNotifications", "AddInGameNotifications",
+            await _commandProxy.Execute("BRITEVEX.InGameNotifications", "AddInGameNotifications",
                 new CreateInGameNotificationsCommandParams(ViewContext, Canvas, false, "SlotController"));
         }
 
@@ -554,9 +554,9 @@ namespace BRITEVEX.Machine.SSFF
                 _gameStateMachine.InitToIdle.Finished += OnMachineInitFinished;
             }
 
-            _eventBusService.PublishSimple("SM.Jackpots", "ShowJackpotAnnouncement");
+            _eventBusService.PublishSimple("BRITEVEX.Jackpots", "ShowJackpotAnnouncement");
 
-            _eventSubscriptions.Add(_eventBusService.Subscribe<bool>("SM.Machines:SlotActivities", "DoSpin", DoSpin));
+            _eventSubscriptions.Add(_eventBusService.Subscribe<bool>("BRITEVEX.Machines:SlotActivities", "DoSpin", DoSpin));
 
             DispatchDivingEvent(StartEvent.Default);
 
@@ -565,7 +565,7 @@ namespace BRITEVEX.Machine.SSFF
 
         private void OnMachineInitFinished()
         {
-            _eventBusService.PublishSimple("SM.Machines:SlotActivities", "MachineInitFinished");
+            _eventBusService.PublishSimple("BRITEVEX.Machines:SlotActivities", "MachineInitFinished");
         }
 
         /// <summary>
@@ -576,7 +576,7 @@ namespace BRITEVEX.Machine.SSFF
         {
             _machinesEventAggregator.SlotReady.Unsubscribe(AddGameViewToCanvas);
             Canvas.AddChild(_gameView);
-            _eventBusService.Publish("SM.Machines:SlotActivities", "SlotReady", _gameId);
+            _eventBusService.Publish("BRITEVEX.Machines:SlotActivities", "SlotReady", _gameId);
             // In full offline mode the jackpot minigame round trip is skipped and the bottom panel
             // is enabled at once.
             if (StandMode.FullOffline)
@@ -631,7 +631,7 @@ namespace BRITEVEX.Machine.SSFF
             {
                 component.ResourcesInitialize();
             }
-            _eventBusService.PublishSimple("SM.Machines:MachinesActivity", "Loaded");
+            _eventBusService.PublishSimple("BRITEVEX.Machines:MachinesActivity", "Loaded");
             DispatchDivingEvent(LoadEvent.Default);
         }
 
@@ -641,7 +641,7 @@ namespace BRITEVEX.Machine.SSFF
             {
                 component.ResourcesDeinitialize();
             }
-            _eventBusService.PublishSimple("SM.Machines:MachinesActivity", "Unloaded");
+            _eventBusService.PublishSimple("BRITEVEX.Machines:MachinesActivity", "Unloaded");
             DispatchDivingEvent(UnloadEvent.Default);
         }
 
@@ -671,7 +671,7 @@ namespace BRITEVEX.Machine.SSFF
         {
 
 
-            _eventBusService.PublishSimple("SM.Machines:MachinesActivity", "Disposed");
+            _eventBusService.PublishSimple("BRITEVEX.Machines:MachinesActivity", "Disposed");
 
             _canvasInSlotInitializer.Deinitialize();
             _orchestrator.UnbindFromTag("SlotController");
@@ -689,8 +689,8 @@ namespace BRITEVEX.Machine.SSFF
             _gameViewContext.Dispose();
 
             _eventSubscriptions.DisposeAll();
-            _eventBusService.PublishSimple("SM.Machines:MachinesActivity", "SceneDeinitialized");
-            _eventBusService.PublishSimple("SM.Machines:SlotActivities", "SlotDisposed");
+            _eventBusService.PublishSimple("BRITEVEX.Machines:MachinesActivity", "SceneDeinitialized");
+            _eventBusService.PublishSimple("BRITEVEX.Machines:SlotActivities", "SlotDisposed");
 
             // Clearing the result source means SlotResult cannot be read after disposal.
             _slotResult = null;
@@ -748,7 +748,7 @@ namespace BRITEVEX.Machine.SSFF
         private void StateMachineDoSpin()
         {
             _gameStateMachine.DoSpin();
-            _eventBusService.PublishSimple("SM.Machines:SlotActivities", "Start");
+            _eventBusService.PublishSimple("BRITEVEX.Machines:SlotActivities", "Start");
         }
 
         /// <summary>
@@ -800,7 +800,7 @@ namespace BRITEVEX.Machine.SSFF
                 sharingInfo.GameName = gameModel.Name;
 
                 await _commandProxy.Execute(
-                    "SM.Sharing",
+                    "BRITEVEX.Sharing",
                     "ShareGiftCoupon",
                     new ShareGiftCouponParams(sharingInfo, ViewContext, stopToken, RegistrationReminderTriggers.BonusGame));
             }
@@ -829,7 +829,7 @@ namespace BRITEVEX.Machine.SSFF
         /// </summary>
         private void SetSlotResult(ResultBase result)
         {
-            _eventBusService.Publish("SM.Machines:MachinesActivity", "OnSlotResult", result);
+            _eventBusService.Publish("BRITEVEX.Machines:MachinesActivity", "OnSlotResult", result);
             _slotResult.TrySetResult(result);
         }
 
@@ -852,7 +852,7 @@ namespace BRITEVEX.Machine.SSFF
                 // listeners read a layout that already uses it.
                 _screenManager.Orientation = orientation;
                 _game.ExecuteOnNextFrame(() => _machinesEventAggregator.OrientationChanged.Raise(orientation));
-                _game.ExecuteOnNextFrame(() => _eventBusService.Publish("SM.Machines:MachinesActivity", "GameOrientationChanged", orientation));
+                _game.ExecuteOnNextFrame(() => _eventBusService.Publish("BRITEVEX.Machines:MachinesActivity", "GameOrientationChanged", orientation));
 
                 // In portrait the reels are offset by zero; the stored left panel width is kept so
                 // landscape can bring it back.
@@ -869,13 +869,13 @@ namespace BRITEVEX.Machine.SSFF
 
             if (e is ClearSlotLayoutEvent)
             {
-                _eventBusService.PublishSimple("SM.Machines:MachinesActivity", "ClearSlotLayout");
+                _eventBusService.PublishSimple("BRITEVEX.Machines:MachinesActivity", "ClearSlotLayout");
                 return true;
             }
 
             if (e is RestoreSlotLayoutEvent)
             {
-                _eventBusService.PublishSimple("SM.Machines:MachinesActivity", "RestoreSlotLayout");
+                _eventBusService.PublishSimple("BRITEVEX.Machines:MachinesActivity", "RestoreSlotLayout");
                 return true;
             }
 

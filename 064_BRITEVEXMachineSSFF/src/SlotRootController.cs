@@ -31,26 +31,26 @@ using SF.Common.UI.Controls;
 using SF.Common.View;
 using SF.Common.View.CanvasFactory;
 using SF.Common.View.Snapshot;
-using SM.Analytics;
-using SM.AutofacExtensions.Commands;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
-using SM.Shared.Navigation.Events;
-using SM.CommonViews.Items;
-using SM.CommonViews.Overlays;
-using SM.Contracts.Arena;
-using SM.Contracts.Balance;
-using SM.Contracts.GameState;
-using SM.Contracts.Slots;
-using SM.EventBusExtensions;
-using SM.EventBusExtensions.Commands;
-using SM.EventBusExtensions.Events;
+using BRITEVEX.Analytics;
+using BRITEVEX.AutofacExtensions.Commands;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Shared.Navigation.Events;
+using BRITEVEX.CommonViews.Items;
+using BRITEVEX.CommonViews.Overlays;
+using BRITEVEX.Contracts.Arena;
+using BRITEVEX.Contracts.Balance;
+using BRITEVEX.Contracts.GameState;
+using BRITEVEX.Contracts.Slots;
+using BRITEVEX.EventBusExtensions;
+using BRITEVEX.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Events;
 using BRITEVEX.Games.API.Events;
 using BRITEVEX.Games.API.Model;
 using BRITEVEX.Jackpot.API.Dto;
 using BRITEVEX.Jackpot.API.Parameters;
 using BRITEVEX.Jackpot.API.Proxy;
-using SM.LeftSideBar;
+using BRITEVEX.LeftSideBar;
 using BRITEVEX.Machine.SSFF.Contracts;
 using BRITEVEX.Machines;
 using BRITEVEX.Machines.Bind;
@@ -69,11 +69,11 @@ using BRITEVEX.Machines.Slots.Games.Common.ExtendedStateMachine.Contracts;
 using BRITEVEX.Machines.Slots.Games.Common.Medals;
 using BRITEVEX.Machines.Tournamania;
 using BRITEVEX.Machines.UI;
-using SM.Orchestrator.Registration;
+using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Segmentation.API;
-using SM.Shared.Games;
-using SM.Shared.GameMode;
-using SM.Shared.Machines.Dto;
+using BRITEVEX.Shared.Games;
+using BRITEVEX.Shared.GameMode;
+using BRITEVEX.Shared.Machines.Dto;
 
 #endregion
 
@@ -196,19 +196,19 @@ namespace BRITEVEX.Machine.SSFF
             _analytics = analytics;
             _eligibilityApiProxy = eligibilityApiProxy;
 
-            _subscriptions.Add(_eventBusService.SubscribeSimple("SM.Machines:MachinesActivity", "Start",
+            _subscriptions.Add(_eventBusService.SubscribeSimple("BRITEVEX.Machines:MachinesActivity", "Start",
                 OnSlotStart));
-            _subscriptions.Add(_eventBusService.SubscribeSimple("SM.Machines:MachinesActivity", "Load",
+            _subscriptions.Add(_eventBusService.SubscribeSimple("BRITEVEX.Machines:MachinesActivity", "Load",
                 OnSlotLoad));
-            _subscriptions.Add(_eventBusService.SubscribeSimple("SM.Machines:MachinesActivity", "Unload",
+            _subscriptions.Add(_eventBusService.SubscribeSimple("BRITEVEX.Machines:MachinesActivity", "Unload",
                 OnSlotUnload));
-            _subscriptions.Add(_eventBusService.SubscribeSimple("SM.Machines:MachinesActivity", "Stop",
+            _subscriptions.Add(_eventBusService.SubscribeSimple("BRITEVEX.Machines:MachinesActivity", "Stop",
                 OnSlotStop));
-            _subscriptions.Add(_eventBusService.SubscribeSimple("SM.Machines:MachinesActivity", "Restart",
+            _subscriptions.Add(_eventBusService.SubscribeSimple("BRITEVEX.Machines:MachinesActivity", "Restart",
                 OnSlotRestart));
-            _subscriptions.Add(_eventBusService.SubscribeSimple("SM.Machines:MachinesActivity", "BackToLobby",
+            _subscriptions.Add(_eventBusService.SubscribeSimple("BRITEVEX.Machines:MachinesActivity", "BackToLobby",
                 () => BackToArena(room: Room)));
-            _subscriptions.Add(_eventBusService.SubscribeSimple("SM.Jackpots", "RunJackpotMinigame",
+            _subscriptions.Add(_eventBusService.SubscribeSimple("BRITEVEX.Jackpots", "RunJackpotMinigame",
                 OnJackpotStart));
         }
 
@@ -225,7 +225,7 @@ namespace BRITEVEX.Machine.SSFF
             // OnDispose disposes both references.
             Scope = _childScope;
             _slotNumber = number;
-            _eventBusService.Publish<StartTournamaniaDto>("SM.Machines:MachinesActivity",
+            _eventBusService.Publish<StartTournamaniaDto>("BRITEVEX.Machines:MachinesActivity",
                 "StartTournamania", new StartTournamaniaDto
                 {
                     GameInfo = GameInfo
@@ -366,7 +366,7 @@ namespace BRITEVEX.Machine.SSFF
             catch (IOException e)
             {
                 _eventBusService.SerializeAndPublish(
-                    "SM.Machine.SSFF", "MachineInitializeError",
+                    "BRITEVEX.Machine.SSFF", "MachineInitializeError",
                     new SlotGameInfoDto()
                         {gameId = GameInfo.GameId});
 
@@ -382,12 +382,12 @@ namespace BRITEVEX.Machine.SSFF
             StartPreloader();
             // The jackpot requestor timeout is read from dynamic config as milliseconds.
             var worstJpRequestTimeout = _dynamicConfig.Get<float>("jackpot:machine_timeout_ms");
-            _commandProxy.Execute("SM.Jackpots", "StartJackpotRequestor",
+            _commandProxy.Execute("BRITEVEX.Jackpots", "StartJackpotRequestor",
                 worstJpRequestTimeout);
-            _eventSubscriptions.Add(_eventBusService.SubscribeSimple("SM.Tournamania",
+            _eventSubscriptions.Add(_eventBusService.SubscribeSimple("BRITEVEX.Tournamania",
                 "BackToTournamaniaArena",
                 () => BackToArena(ArenaDestination.TournamaniaRoom, ArenaRoom.ArenaRoom)));
-            _eventSubscriptions.Add(_eventBusService.Subscribe<SwitchGameEvent>("SM.Shared:Games",
+            _eventSubscriptions.Add(_eventBusService.Subscribe<SwitchGameEvent>("BRITEVEX.Shared:Games",
                 "SwitchGame", OnSwitchGame));
 
             MedalsDataBulder.IsMeritsServiceEnabled = _dynamicConfig.Get<bool>("other:is_merits_service_enabled");
@@ -464,7 +464,7 @@ namespace BRITEVEX.Machine.SSFF
 
 
             _eventBusService.SerializeAndPublish(
-                "SM.Machine.SSFF", "ExceptionDuringMachinePreload",
+                "BRITEVEX.Machine.SSFF", "ExceptionDuringMachinePreload",
                 new SlotGameInfoDto()
                     {gameId = GameInfo.GameId});
 
@@ -503,7 +503,7 @@ namespace BRITEVEX.Machine.SSFF
 
             _slotController = await InitSlotController(result, FindFreeSpinIndicatorInChinlderControllers());
 
-            _eventBusService.Publish<LeftPanelControllerParameters>("SM.Machines:MachinesActivity",
+            _eventBusService.Publish<LeftPanelControllerParameters>("BRITEVEX.Machines:MachinesActivity",
                 "CompositeSlotControllerInitialized",
                 new LeftPanelControllerParameters(GameInfo.GameId, ContestId));
 
@@ -533,12 +533,12 @@ namespace BRITEVEX.Machine.SSFF
                 _slotController.BetManager.TotalBet,
                 response.Respin.RespinLeft > 0, response.FreeSpins.Count > 0,
                 response.IsScatter, response.IsBonus);
-            var jpEligibility = await _eligibilityApiProxy.Execute("SM.Jackpots",
+            var jpEligibility = await _eligibilityApiProxy.Execute("BRITEVEX.Jackpots",
                 "GetJackpotEligibility",
                 request);
             _eventBusService.Publish("StartStopSlot", "JackpotResponse", jpEligibility);
 
-            _eventBusService.PublishSimple("SM.Machines:MachinesActivity", "SetJackpotTotalBet");
+            _eventBusService.PublishSimple("BRITEVEX.Machines:MachinesActivity", "SetJackpotTotalBet");
 
             Log.Info("Run WaitForResult in SlotRootController.Process(PreloaderController<SlotPreloaderResult>.CompleteResult result)");
             // From here the slot's results go to RedirectSlotCompositeControllerResult.
@@ -891,7 +891,7 @@ namespace BRITEVEX.Machine.SSFF
             _topPanelView.Visible = true;
 
             _eventBusService.SerializeAndPublish(
-                "SM.Machine.SSFF", "MachineReadyForSpin",
+                "BRITEVEX.Machine.SSFF", "MachineReadyForSpin",
                 new SlotGameInfoDto()
                     {gameId = GameInfo.GameId});
         }
@@ -903,7 +903,7 @@ namespace BRITEVEX.Machine.SSFF
         private void OnJackpotStart()
         {
             _slotResultToken = _eventBusService.Subscribe<SlotCompositeController.ResultBase>(
-                "SM.Machines:MachinesActivity", "OnSlotResult", OnSlotResult);
+                "BRITEVEX.Machines:MachinesActivity", "OnSlotResult", OnSlotResult);
         }
 
         private void OnSlotResult(SlotCompositeController.ResultBase result)

@@ -1,6 +1,6 @@
 using Autofac;
 using Autofac.Core;
-using SYDENOR.Common.SocialNetwork;
+using SF.Common.SocialNetwork;
 using BRITEVEX.Authentication.Facebook;
 using BRITEVEX.Authentication.Facebook.Connect;
 using BRITEVEX.Authentication.Facebook.Registration;
@@ -36,7 +36,7 @@ namespace BRITEVEX.Mobile.Authentication.Facebook
                 .WithParameter(ResolvedParameter.ForNamed<ApiCommunication.API.Infra.Conveyor.IRequestConveyor>("Unwired"))
                 .WithParameter(new TypedParameter(
                     typeof(ApiCommunication.API.Infra.Communicators.IServerCommunicator),
-                    SYDENOR.Common.Dal.Communicators.ServerCommunicator.FbRegistrationService));
+                    SF.Common.Dal.Communicators.ServerCommunicator.FbRegistrationService));
 
             builder.RegisterType<FacebookConnectRequestFactory>()
                 .As<IFacebookConnectRequestFactory>();
@@ -47,7 +47,7 @@ namespace BRITEVEX.Mobile.Authentication.Facebook
                 .WithParameter(ResolvedParameter.ForNamed<ApiCommunication.API.Infra.Conveyor.IRequestConveyor>("Unwired"))
                 .WithParameter(new TypedParameter(
                     typeof(ApiCommunication.API.Infra.Communicators.IServerCommunicator),
-                    SYDENOR.Common.Dal.Communicators.ServerCommunicator.FbRegistrationConnectService));
+                    SF.Common.Dal.Communicators.ServerCommunicator.FbRegistrationConnectService));
         }
     }
 }

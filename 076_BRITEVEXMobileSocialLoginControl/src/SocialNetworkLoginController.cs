@@ -7,15 +7,15 @@ using SF.Common.UI;
 using SF.Common.UI.ViewContext;
 using SF.Common.Utils;
 using SF.Common.View;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
-using SM.Contracts.Settings;
-using SM.CommonViews.Popups;
-using SM.Common;
-using SM.EventBusExtensions.Commands;
-using SM.EventBusExtensions.Params;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Contracts.Settings;
+using BRITEVEX.CommonViews.Popups;
+using BRITEVEX.Common;
+using BRITEVEX.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Params;
 using BRITEVEX.Social.User;
-using SM.TextResources;
+using BRITEVEX.TextResources;
 using SocialNetwork.Features;
 
 namespace BRITEVEX.Mobile.SocialLogin.Controller

@@ -4,8 +4,8 @@ using Core.Http;
 using DynamicConfig;
 using EventStreaming;
 using Newtonsoft.Json;
-using SM.Analytics.EventStreaming.Events;
-using SM.RemoteResourcesExtensions;
+using BRITEVEX.Analytics.EventStreaming.Events;
+using BRITEVEX.RemoteResourcesExtensions;
 
 namespace BRITEVEX.Network
 {

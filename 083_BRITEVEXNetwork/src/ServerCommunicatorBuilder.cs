@@ -1,7 +1,7 @@
 using ApiCommunication.API.Infra.Communicators;
 using DynamicConfig;
 using SF.Common.Dal.Communicators;
-using SM.Contracts.Api;
+using BRITEVEX.Contracts.Api;
 
 namespace BRITEVEX.Network
 {

@@ -8,8 +8,8 @@ using SF.Common.Dal.Communicators;
 using SF.Common.Env;
 using SF.Common.Model;
 using SF.Common.Screen;
-using SM.RemoteResourcesExtensions.Assets.Logic;
-using SM.RemoteResourcesExtensions.Contracts;
+using BRITEVEX.RemoteResourcesExtensions.Assets.Logic;
+using BRITEVEX.RemoteResourcesExtensions.Contracts;
 
 namespace BRITEVEX.Network
 {

@@ -1,5 +1,5 @@
 using SF.Common.View;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.PlayerProfile.API;
 using BRITEVEX.PlayerProfile.Inbox.Controller;
 using BRITEVEX.PlayerProfile.Inbox.Model;

@@ -1,7 +1,7 @@
 using System;
 using Monosyne.Scene.V3;
-using SYDENOR.Common.UI;
-using SYDENOR.Common.UI.ModelView;
+using SF.Common.UI;
+using SF.Common.UI.ModelView;
 using BRITEVEX.PlayerProfile.API;
 using BRITEVEX.PlayerProfile.UiCommon.Model;
 using BRITEVEX.PlayerProfile.UiCommon.Model.Dto;

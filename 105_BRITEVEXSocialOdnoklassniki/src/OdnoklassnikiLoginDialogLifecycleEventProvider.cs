@@ -3,7 +3,7 @@ namespace BRITEVEX.Social.Odnoklassniki
 	using System;
 	using System.Threading.Tasks;
 	using Core.Utils;
-	using global::SYDENOR.Common.ThridParty;
+	using global::SF.Common.ThridParty;
 	using global::Odnoklassniki.Api;
 
 	/// <summary>

@@ -5,9 +5,9 @@ namespace BRITEVEX.Social.Odnoklassniki
     using global::Odnoklassniki.Api;
     using global::Odnoklassniki.Api.Exceptions;
     using global::Odnoklassniki.Api.Model;
-    using SYDENOR.Common.Logging;
+    using SF.Common.Logging;
     using XLog;
-    using SYDENOR.Common.SocialNetwork;
+    using SF.Common.SocialNetwork;
 
     /// <summary>
     /// Turns Odnoklassniki exceptions into SocialNetworkException, with logging. Only

@@ -1,13 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using SYDENOR.Common.Logging;
-using SYDENOR.Common.SocialNetwork;
+using SF.Common.Logging;
+using SF.Common.SocialNetwork;
 using Vkontakte;
 using Vkontakte.DTOs.Input;
 using Vkontakte.DTOs.Output;
 using Vkontakte.Exceptions;
-using LogCategory = SYDENOR.Common.Logging.LogCategory;
+using LogCategory = SF.Common.Logging.LogCategory;
 
 namespace BRITEVEX.Social.Vkontakte
 {

@@ -1,4 +1,4 @@
-using SYDENOR.Common.Controllers.Infra;
+using SF.Common.Controllers.Infra;
 
 namespace BRITEVEX.SlotoCardsV2. Album.Card.Info.External.Bootstrap {
     /// <summary>

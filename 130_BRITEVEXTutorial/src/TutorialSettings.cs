@@ -5,7 +5,7 @@ namespace BRITEVEX.Tutorial
     /// <inheritdoc cref="ITutorialSettings" />
     public class TutorialSettings : ITutorialSettings
     {
-        /// <see cref="SM.Segmentation.API.IFeatureProvider" />
+        /// <see cref="BRITEVEX.Segmentation.API.IFeatureProvider" />
         private readonly IFeatureProvider _featureProvider;
 
         /// <summary>

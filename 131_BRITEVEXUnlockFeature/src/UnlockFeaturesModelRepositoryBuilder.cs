@@ -1,5 +1,5 @@
 using SF.Common.Logging;
-using SM.Contracts.UserInfo;
+using BRITEVEX.Contracts.UserInfo;
 using System.Collections.Generic;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.UnlockFeature.Model;

@@ -1,8 +1,8 @@
 using BRITEVEX.UnlockFeature.Api;
 using Autofac;
 using EventBus.Extensions.Commands;
-using SM.AutofacExtensions;
-using SM.Contracts.Segments;
+using BRITEVEX.AutofacExtensions;
+using BRITEVEX.Contracts.Segments;
 using BRITEVEX.UnlockFeature.Command;
 using BRITEVEX.UnlockFeature.Controllers;
 using BRITEVEX.UnlockFeature.View;

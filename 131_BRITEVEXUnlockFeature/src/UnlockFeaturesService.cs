@@ -5,7 +5,7 @@ using Core;
 using Core.Utils;
 using SF.Common.Utils;
 using SF.ServerCommunication;
-using SM.Contracts.UserInfo;
+using BRITEVEX.Contracts.UserInfo;
 using BRITEVEX.UnlockFeature.Model;
 using BRITEVEX.UnlockFeature.Model.Dto;
 using XLog;

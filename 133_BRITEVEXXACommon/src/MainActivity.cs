@@ -9,10 +9,10 @@ using Core.Utils;
 using Monosyne.Platform.Android;
 using Monosyne.Src.Utils;
 using Monosyne.Threading;
-using SM.Arena;
+using BRITEVEX.Arena;
 using BRITEVEX.CrashHandler;
 using SM.FakePayments;
-using SM.Shared;
+using BRITEVEX.Shared;
 using BRITEVEX.XA.Common.WebViewPopup;
 using Result = Android.App.Result;
 

@@ -7,13 +7,13 @@ using Android.Runtime;
 using Core.Crashes;
 using SF.Common.Env;
 using SF.Common.Exceptions;
-using SM.Arena.Bootstrap;
-using SM.Arena.PathHelper;
+using BRITEVEX.Arena.Bootstrap;
+using BRITEVEX.Arena.PathHelper;
 using XLog;
 using AndroidLog = Android.Util.Log;
 using static BRITEVEX.Arena.Bootstrap.LoadingTimeTracker;
 using BRITEVEX.CrashHandler;
-using SM.Shared;
+using BRITEVEX.Shared;
 using BRITEVEX.XA.Common.AppCenter;
 
 namespace BRITEVEX.XA.Common

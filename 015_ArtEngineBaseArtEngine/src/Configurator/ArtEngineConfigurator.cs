@@ -6,7 +6,7 @@ using ArtEngine.Core.ArtEngine.Contract;
 using ArtEngine.Core.ArtEngine.Implementation;
 using ArtEngine.Base.ArtEngine.Exec;
 using ArtEngine.Base.ArtEngine.Implementation;
-using SM.Messaging;
+using BRITEVEX.Messaging;
 using SM.Scenes;
 using System;
 using System.Threading;
@@ -14,8 +14,8 @@ using ContentSystem.Scenes;
 using ContentSystem;
 using Monosyne.Content.Loaders;
 using ApiCommunication.API.Conveyor.EventBus;
-using SM.Contracts.Api;
-using SM.Contracts.Session;
+using BRITEVEX.Contracts.Api;
+using BRITEVEX.Contracts.Session;
 using ApiCommunication.API.Infra.Conveyor;
 using SF.Common.Settings;
 using Core.Crashes;
@@ -23,7 +23,7 @@ using EventBus;
 using Monosyne;
 using SF.Common.Utils;
 using SF.Common.View.Communication;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 
 namespace ArtEngine.Base.ArtEngine.Configurator
 {

@@ -3,7 +3,7 @@ using ArtEngine.Core.ArtEngine.Contract;
 using System.Collections.Generic;
 using System;
 using Monosyne.Actions.Interval;
-using SM.Contracts.Session;
+using BRITEVEX.Contracts.Session;
 using ArtEngine.Core.ArtEngine;
 
 namespace ArtEngine.Base.ArtEngine.Configurator

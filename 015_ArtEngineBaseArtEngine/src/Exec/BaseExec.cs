@@ -109,7 +109,7 @@ namespace ArtEngine.Base.ArtEngine.Exec
         /// </summary>
         protected void BackToLobby()
         {
-            _publisher?.PublishSimple("SM.Machines:MachinesActivity", "BackToLobby");
+            _publisher?.PublishSimple("BRITEVEX.Machines:MachinesActivity", "BackToLobby");
         }
 
         /// <summary>

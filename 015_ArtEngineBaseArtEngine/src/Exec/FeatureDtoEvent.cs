@@ -1,7 +1,7 @@
 using ArtEngine.Core.ArtEngine.Implementation;
 using Core;
-using SM.CommonViews.Contracts;
-using SM.SlotEventDispatcher;
+using BRITEVEX.CommonViews.Contracts;
+using BRITEVEX.SlotEventDispatcher;
 
 namespace ArtEngine.Base.ArtEngine.Exec
 {

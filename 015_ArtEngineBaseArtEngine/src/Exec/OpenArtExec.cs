@@ -14,9 +14,9 @@ using SF.Common.Settings;
 using SF.Common.Settings.Contracts;
 using SF.Common.UI;
 using BRITEVEX;
-using SM.CommonViews.ContentViews.Others;
-using SM.CommonViews.Contracts;
-using SM.CommonViews.Contracts.Others;
+using BRITEVEX.CommonViews.ContentViews.Others;
+using BRITEVEX.CommonViews.Contracts;
+using BRITEVEX.CommonViews.Contracts.Others;
 using BRITEVEX.Machines.SlotEngine.Managers;
 using BRITEVEX.Machines.SlotEngine.Properties;
 using Core;
@@ -184,7 +184,7 @@ namespace ArtEngine.Base.ArtEngine.Exec
                 {
                     return;
                 }
-                _eventBus.PublishSimple("SM.Machines:MachinesActivity", "BackToLobby");
+                _eventBus.PublishSimple("BRITEVEX.Machines:MachinesActivity", "BackToLobby");
                 return;
             }
 

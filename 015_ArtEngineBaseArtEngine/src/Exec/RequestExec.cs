@@ -11,8 +11,8 @@ using Core.Http;
 using JsonParser.Implementation;
 using SF.Common;
 using SF.Common.Dal.Model.UniformRequest;
-using SM.Contracts.Api;
-using SM.Contracts.Session;
+using BRITEVEX.Contracts.Api;
+using BRITEVEX.Contracts.Session;
 
 namespace ArtEngine.Base.ArtEngine.Exec
 {

@@ -6,7 +6,7 @@ using ArtEngine.Core.ArtEngine.Implementation;
 using ApiCommunication.Model.Views.CommonViews;
 using EventBus;
 using Monosyne.Ext;
-using SM.CommonViews.Contracts;
+using BRITEVEX.CommonViews.Contracts;
 
 
 namespace ArtEngine.Base.ArtEngine.Exec

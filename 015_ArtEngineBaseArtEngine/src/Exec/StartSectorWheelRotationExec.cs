@@ -9,7 +9,7 @@ using Linq.Extras;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Scene.V3;
-using SM.CommonViews.Rotation;
+using BRITEVEX.CommonViews.Rotation;
 using System.Threading.Tasks;
 
 namespace ArtEngine.Base.ArtEngine.Exec

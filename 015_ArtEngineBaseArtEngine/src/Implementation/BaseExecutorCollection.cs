@@ -11,8 +11,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ApiCommunication.API.Infra.Conveyor;
-using SM.Contracts.Api;
-using SM.Contracts.Session;
+using BRITEVEX.Contracts.Api;
+using BRITEVEX.Contracts.Session;
 using Convert = ArtEngine.Core.ArtEngine.SlotEngineExt;
 
 namespace ArtEngine.Base.ArtEngine.Implementation

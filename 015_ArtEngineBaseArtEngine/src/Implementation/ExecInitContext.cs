@@ -4,8 +4,8 @@ using ArtEngine.Core.ArtEngine.Implementation;
 using ApiCommunication.API.Infra.Conveyor;
 using Monosyne;
 using EventBus;
-using SM.Contracts.Api;
-using SM.Contracts.Session;
+using BRITEVEX.Contracts.Api;
+using BRITEVEX.Contracts.Session;
 
 namespace ArtEngine.Base.ArtEngine.Implementation
 {

@@ -9,10 +9,10 @@ using Monosyne.Components;
 using Monosyne.Ext;
 using Monosyne.Scene;
 using Monosyne.Scene.V3;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using ContentSystem.Scenes;
 using Linq.Extras;
-using SM.RemoteResourcesExtensions;
+using BRITEVEX.RemoteResourcesExtensions;
 
 namespace ArtEngine.Base.ArtEngine.Implementation
 {

@@ -6,7 +6,7 @@ using System.Threading;
 using Core.Utils;
 using Monosyne.Ext; 
 using ArtEngine.Core.ArtEngine.Contract;
-using SM.Messaging;
+using BRITEVEX.Messaging;
 
 namespace ArtEngine.Core.ArtEngine.Implementation
 {

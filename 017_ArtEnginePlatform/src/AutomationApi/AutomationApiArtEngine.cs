@@ -21,7 +21,7 @@ public class AutomationApiArtEngine : IAutomationApiHandler {
     public string HandleRequestData(string data) {
         var animationsDto = JsonConvert.DeserializeObject<UpdateAnimationsDto>(data);
         var isMachine = animationsDto.ArtEngineId.ResourceTag == "Machine";
-        _eventBusService.SerializeAndPublish(string.Concat("SM.ArtEngine", (isMachine ? "Machine" : "Platform")), EventBusContractsEvents.UpdateAnimationsNotification, animationsDto);
+        _eventBusService.SerializeAndPublish(string.Concat("BRITEVEX.ArtEngine", (isMachine ? "Machine" : "Platform")), EventBusContractsEvents.UpdateAnimationsNotification, animationsDto);
         return "Successful!!!";
     }
 }

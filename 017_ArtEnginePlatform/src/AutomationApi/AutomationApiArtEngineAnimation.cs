@@ -24,7 +24,7 @@ public class AutomationApiArtEngineAnimation : IAutomationApiHandler {
     public string HandleRequestData(string data) {
         var triggerDto = JsonConvert.DeserializeObject<TriggerDto>(data);
         var isMachine = triggerDto.Identifier.ResourceTag == "Machine";
-        var animations = _eventBusService.PublishRequest<UniversalEventBusDto>(string.Concat("SM.ArtEngine", (isMachine ? "Machine" : "Platform")), "GetAnimations", triggerDto).Task.Result;
+        var animations = _eventBusService.PublishRequest<UniversalEventBusDto>(string.Concat("BRITEVEX.ArtEngine", (isMachine ? "Machine" : "Platform")), "GetAnimations", triggerDto).Task.Result;
         // Each key/value pair becomes "{'key':'value'}", joined with no separator; values are not
         // escaped.
         return animations.Serialize().Aggregate(string.Empty, (a, b) => a + "{'" + b.Key + "':'" + b.Value + "'}");

@@ -19,7 +19,7 @@ public class AutomationApiArtEngineCollection : IAutomationApiHandler {
     }
 
     public string HandleRequestData(string data) {
-        var animations = _eventBusService.PublishRequest<UniversalEventBusDto>("SM.ArtEnginePlatform", "GetEngines", null).Task.Result;
+        var animations = _eventBusService.PublishRequest<UniversalEventBusDto>("BRITEVEX.ArtEnginePlatform", "GetEngines", null).Task.Result;
         // Pairs are joined as "{'key':'value'}" without separators or escaping.
         return animations.Serialize().Aggregate(string.Empty, (a, b) => a + "{'" + b.Key + "':'" + b.Value + "'}");
     }

@@ -22,7 +22,7 @@ public class AutomationApiArtEngineMessages : IAutomationApiHandler {
     public string HandleRequestData(string data) {
         var triggerDto = JsonConvert.DeserializeObject<TriggerDto>(data);
         var isMachine = triggerDto.Identifier.ResourceTag == "Machine";
-        var graph = _eventBusService.PublishRequest<UniversalEventBusDto>(string.Concat("SM.ArtEngine", (isMachine ? "Machine" : "Platform")), "GetMessages", triggerDto).Task.Result;
+        var graph = _eventBusService.PublishRequest<UniversalEventBusDto>(string.Concat("BRITEVEX.ArtEngine", (isMachine ? "Machine" : "Platform")), "GetMessages", triggerDto).Task.Result;
         // Output is a concatenation of "{'key':'value'}" fragments, not a JSON array.
         return graph.Serialize().Aggregate(string.Empty, (a, b) => a + "{'" + b.Key + "':'" + b.Value + "'}");
     }

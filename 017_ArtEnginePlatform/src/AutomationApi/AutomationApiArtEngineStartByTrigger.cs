@@ -25,7 +25,7 @@ public class AutomationApiArtEngineStartByTrigger : IAutomationApiHandler {
         var isMachine = msgDto.Identifier.ResourceTag == "Machine";
         // The request is not awaited, so the reply text only means the request was published, not
         // that anything started.
-        _eventBusService.PublishRequest<UnitSerializable>(string.Concat("SM.ArtEngine", (isMachine ? "Machine" : "Platform")), EventBusContractsEvents.StartByTriggerNotification, msgDto);
+        _eventBusService.PublishRequest<UnitSerializable>(string.Concat("BRITEVEX.ArtEngine", (isMachine ? "Machine" : "Platform")), EventBusContractsEvents.StartByTriggerNotification, msgDto);
         return "starting!!!";
     }
 }

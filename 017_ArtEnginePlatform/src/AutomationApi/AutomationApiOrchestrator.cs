@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using Monosyne.Threading;
 using Nito.AsyncEx;
-using SM.Contracts.Common;
+using BRITEVEX.Contracts.Common;
 
 namespace ArtEngine.Platform.AutomationApi {
 /// <summary>

@@ -3,6 +3,6 @@ internal static class EventBusContractsTopics {
     /// <summary>
     /// Handlers append "Machine" or "Platform" to this prefix.
     /// </summary>
-    public const string SMArtEngineTopic = "SM.ArtEngine";
+    public const string SMArtEngineTopic = "BRITEVEX.ArtEngine";
 }
 }

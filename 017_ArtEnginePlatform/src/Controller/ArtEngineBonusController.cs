@@ -6,10 +6,10 @@ using EventBus.Events.Data;
 using JsonParser.Implementation;
 using Monosyne.Ext;
 using SF.Common.Controllers.Infra;
-using SM.AutofacExtensions.Controllers;
-using SM.Contracts.Balance;
-using SM.Contracts.Bonus;
-using SM.Shared;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.Contracts.Balance;
+using BRITEVEX.Contracts.Bonus;
+using BRITEVEX.Shared;
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -23,7 +23,7 @@ namespace ArtEngine.Platform.Controller
     /// </summary>
     public class ArtEngineBonusController : ControllerBase
     {
-        private const string ArtEngineTopic = "SM.ArtEnginePlatform";
+        private const string ArtEngineTopic = "BRITEVEX.ArtEnginePlatform";
         private const string ArtEngineBonusRewarded = "ArtEngineBonusRewarded";
 
         private readonly IBalanceProvider _balanceProvider;
@@ -46,8 +46,8 @@ namespace ArtEngine.Platform.Controller
         protected override void OnInitialize()
         {
             _subscriptions = new List<IDisposable>();
-            _subscriptions.Add(_eventBusService.SubscribeRequest<ArtEngineAdditionalBonusDto, UnitSerializable>("SM.ArtEngine", "AwaitAndPlayBonus", WaitPlayBonus));
-            _subscriptions.Add(_eventBusService.SubscribeDeserializableData<UniversalEventBusDto>("SM.ArtEngine", ArtEngineBonusRewarded, OnBonusReward));
+            _subscriptions.Add(_eventBusService.SubscribeRequest<ArtEngineAdditionalBonusDto, UnitSerializable>("BRITEVEX.ArtEngine", "AwaitAndPlayBonus", WaitPlayBonus));
+            _subscriptions.Add(_eventBusService.SubscribeDeserializableData<UniversalEventBusDto>("BRITEVEX.ArtEngine", ArtEngineBonusRewarded, OnBonusReward));
         }
 
         protected override void OnStart()

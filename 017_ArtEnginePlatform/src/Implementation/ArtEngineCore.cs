@@ -9,8 +9,8 @@ using ArtEngine.Core.ArtEngine.Contract;
 using ArtEngine.Core.ArtEngine.Implementation;
 using ArtEngine.Core.ArtEngine;
 using ContentSystem;
-using SM.Contracts.Session;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.Contracts.Session;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using System.Threading.Tasks;
 using System;
 

@@ -30,7 +30,7 @@ namespace ArtEngine.Platform.Implementation
 {
     /// <summary>
     /// Hosts several ArtEngineMain instances keyed by (ResourceTag, ResourcePath) and routes event
-    /// bus messages under the namespace "SM.ArtEngine" + engineKey to them. Initialize must run
+    /// bus messages under the namespace "BRITEVEX.ArtEngine" + engineKey to them. Initialize must run
     /// before any message arrives, because engines are built from the canvas, view context and
     /// overlay factory it stores.
     /// </summary>
@@ -68,10 +68,10 @@ namespace ArtEngine.Platform.Implementation
             _observableViewContext = observableViewContext;
             _overlayFactory = overlayFactory;
             _disposeToken = disposeToken;
-            // With engineKey "A" every channel below lives under "SM.ArtEngine" + "A"; several
+            // With engineKey "A" every channel below lives under "BRITEVEX.ArtEngine" + "A"; several
             // ArtEngineMulti instances with different keys can then share one bus without hearing
             // each other.
-            var engineNamespace = "SM.ArtEngine" + _engineKey;
+            var engineNamespace = "BRITEVEX.ArtEngine" + _engineKey;
             // Each subscription handle is kept so Dispose can detach every handler; a handler left
             // attached would keep reaching this object after disposal.
             _subscriptions.Add(_eventBusService.SubscribeRequest<InitArtEngineDto, UnitSerializable>(engineNamespace,

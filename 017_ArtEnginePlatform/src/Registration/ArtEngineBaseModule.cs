@@ -7,12 +7,12 @@ using ArtEngine.Platform.Builder.JoburgBonus;
 using ArtEngine.Platform.Controller;
 using ArtEngine.Platform.Implementation;
 using Autofac;
-using SM.AutofacExtensions;
-using SM.Orchestrator.Registration;
+using BRITEVEX.AutofacExtensions;
+using BRITEVEX.Orchestrator.Registration;
 using Monosyne.Threading;
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 
 namespace ArtEngine.Platform.Registration
 {

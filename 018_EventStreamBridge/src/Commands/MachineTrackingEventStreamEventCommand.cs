@@ -3,9 +3,9 @@ using System.Threading;
 using System.Threading.Tasks;
 using EventBus.Events.Data;
 using EventStreamBridge.Contracts;
-using SM.Analytics;
-using SM.Analytics.EventStreaming.Events;
-using SM.EventBusExtensions.RequestCommands;
+using BRITEVEX.Analytics;
+using BRITEVEX.Analytics.EventStreaming.Events;
+using BRITEVEX.EventBusExtensions.RequestCommands;
 
 namespace EventStreamBridge.Commands
 {

@@ -7,11 +7,11 @@ namespace EventStreamBridge.Contracts
     internal static class EventBusContractsTopics
     {
         public const string SMEventStreamBridgeTopic = "SM.EventStreamBridge";
-        public const string SMSlotoBucksTopic = "SM.SlotoBucks";
-        public const string SMStoriesTopic = "SM.Stories";
-        public const string SMMachineSSFFTopic = "SM.Machine.SSFF";
-        public const string SMSharedMachinesTopic = "SM.Shared.Machines";
-        public const string SMMachinesTopic = "SM.Machines";
-        public const string SMSocialLiftTopic = "SM.SocialLift";
+        public const string SMSlotoBucksTopic = "BRITEVEX.SlotoBucks";
+        public const string SMStoriesTopic = "BRITEVEX.Stories";
+        public const string SMMachineSSFFTopic = "BRITEVEX.Machine.SSFF";
+        public const string SMSharedMachinesTopic = "BRITEVEX.Shared.Machines";
+        public const string SMMachinesTopic = "BRITEVEX.Machines";
+        public const string SMSocialLiftTopic = "BRITEVEX.SocialLift";
     }
 }

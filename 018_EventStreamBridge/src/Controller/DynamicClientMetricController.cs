@@ -2,8 +2,8 @@ using EventBus;
 using EventStreamBridge.Contracts;
 using Monosyne.Ext;
 using SF.Common.Controllers.Infra;
-using SM.Analytics;
-using SM.Analytics.EventStreaming.Events;
+using BRITEVEX.Analytics;
+using BRITEVEX.Analytics.EventStreaming.Events;
 using System;
 using System.Collections.Generic;
 

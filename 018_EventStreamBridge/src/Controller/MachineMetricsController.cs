@@ -66,72 +66,72 @@ namespace EventStreamBridge.Controller
 
         protected override void OnInitialize()
         {
-            _subscriptions.Add(_eventBusService.SubscribeDeserializableData<SlotGameInfoDto>("SM.Shared.Machines", 
+            _subscriptions.Add(_eventBusService.SubscribeDeserializableData<SlotGameInfoDto>("BRITEVEX.Shared.Machines", 
                 "SlotGameLaunched", OnSlotGameLaunched));
             
-            _subscriptions.Add(_eventBusService.SubscribeDeserializableData<SlotGameInfoDto>("SM.Machine.SSFF", 
+            _subscriptions.Add(_eventBusService.SubscribeDeserializableData<SlotGameInfoDto>("BRITEVEX.Machine.SSFF", 
               "MachineReadyForSpin", OnMachineReadyForSpin));
             
             _subscriptions.Add(_eventBusService.SubscribeDeserializableData<StartGameRequestIsAboutToBeSentParams>(
-                "SM.Machines", "StartGameRequestIsAboutToBeSent", OnStartGameRequestIsAboutToBeSent));
+                "BRITEVEX.Machines", "StartGameRequestIsAboutToBeSent", OnStartGameRequestIsAboutToBeSent));
             
-            _subscriptions.Add(_eventBusService.SubscribeDeserializableData<StartGameResponseReceivedParams>("SM.Machines", 
+            _subscriptions.Add(_eventBusService.SubscribeDeserializableData<StartGameResponseReceivedParams>("BRITEVEX.Machines", 
                 "StartGameResponseReceived", OnStartGameResponseReceived));
             
-            _subscriptions.Add(_eventBusService.SubscribeDeserializableData<StartGameRequestFailedParams>("SM.Machines", 
+            _subscriptions.Add(_eventBusService.SubscribeDeserializableData<StartGameRequestFailedParams>("BRITEVEX.Machines", 
                 "StartGameRequestFailed", OnStartGameRequestFailed));
           
-            _subscriptions.Add(_eventBusService.SubscribeDeserializableData<SpinRequestIsAboutToBeSentParams>("SM.Machines", 
+            _subscriptions.Add(_eventBusService.SubscribeDeserializableData<SpinRequestIsAboutToBeSentParams>("BRITEVEX.Machines", 
                 "SpinRequestIsAboutToBeSent", OnSpinRequestIsAboutToBeSent));
             
-            _subscriptions.Add(_eventBusService.SubscribeDeserializableData<SpinResponseReceivedParams>("SM.Machines", 
+            _subscriptions.Add(_eventBusService.SubscribeDeserializableData<SpinResponseReceivedParams>("BRITEVEX.Machines", 
                 "SpinResponseReceived", OnSpinResponseReceived));
             
-            _subscriptions.Add(_eventBusService.SubscribeDeserializableData<SpinRequestFailedParams>("SM.Machines",
+            _subscriptions.Add(_eventBusService.SubscribeDeserializableData<SpinRequestFailedParams>("BRITEVEX.Machines",
                 "SpinRequestFailed", OnSpinRequestFailed));
             
             // Spin start and stop come from the MachinesActivity sub-channel, while spin failure
             // comes from the plain machines channel.
-            _subscriptions.Add(_eventBusService.SubscribeSimple("SM.Machines:MachinesActivity", 
+            _subscriptions.Add(_eventBusService.SubscribeSimple("BRITEVEX.Machines:MachinesActivity", 
                 "SpinStopped", OnSpinStopped));
             
-            _subscriptions.Add(_eventBusService.SubscribeSimple("SM.Machines:MachinesActivity",
+            _subscriptions.Add(_eventBusService.SubscribeSimple("BRITEVEX.Machines:MachinesActivity",
                 "SpinStarted", OnSpinStarted));
             
-            _subscriptions.Add(_eventBusService.SubscribeSimple("SM.Machines", 
+            _subscriptions.Add(_eventBusService.SubscribeSimple("BRITEVEX.Machines", 
                 "SpinFailed", OnSpinFailed));
             
             // Both initialization errors and preload exceptions count under the same machine-open
             // error key.
-            _subscriptions.Add(_eventBusService.SubscribeDeserializableData<SlotGameInfoDto>("SM.Machine.SSFF",
+            _subscriptions.Add(_eventBusService.SubscribeDeserializableData<SlotGameInfoDto>("BRITEVEX.Machine.SSFF",
                 "MachineInitializeError", OnMachineOpenError));
             
-            _subscriptions.Add(_eventBusService.SubscribeDeserializableData<SlotGameInfoDto>("SM.Machine.SSFF", 
+            _subscriptions.Add(_eventBusService.SubscribeDeserializableData<SlotGameInfoDto>("BRITEVEX.Machine.SSFF", 
                 "ExceptionDuringMachinePreload", OnMachineOpenError));
             
-            _subscriptions.Add(_eventBusService.SubscribeDeserializableData<SlotGameInfoDto>("SM.Shared.Machines", 
+            _subscriptions.Add(_eventBusService.SubscribeDeserializableData<SlotGameInfoDto>("BRITEVEX.Shared.Machines", 
                 "SlotGameResourceDownloadError", OnSlotGameResourceDownloadError));
             
-            _subscriptions.Add(_eventBusService.SubscribeDeserializableData<PrecogErrorDto>("SM.Machines", 
+            _subscriptions.Add(_eventBusService.SubscribeDeserializableData<PrecogErrorDto>("BRITEVEX.Machines", 
                 "PrecogError", OnPrecogError));
 
             // A game launch from SocialLift also starts the open timer, the same as a launch from
             // shared machines.
-            _subscriptions.Add(_eventBusService.SubscribeDeserializableData<SlotGameInfoDto>("SM.SocialLift",
+            _subscriptions.Add(_eventBusService.SubscribeDeserializableData<SlotGameInfoDto>("BRITEVEX.SocialLift",
            "SlotGameLaunched", OnSlotGameLaunched));
             
-            _subscriptions.Add(_eventBusService.SubscribeDeserializableData<SlotGameInfoDto>("SM.Shared.Machines",
+            _subscriptions.Add(_eventBusService.SubscribeDeserializableData<SlotGameInfoDto>("BRITEVEX.Shared.Machines",
                 "SlotGameResourceDownloadStarted", OnSlotGameResourceDownloadStarted));
             
-            _subscriptions.Add(_eventBusService.SubscribeDeserializableData<SlotGameInfoDto>("SM.Shared.Machines",
+            _subscriptions.Add(_eventBusService.SubscribeDeserializableData<SlotGameInfoDto>("BRITEVEX.Shared.Machines",
                 "SlotGameResourceDownloadCancelled", OnSlotGameResourceDownloadCancelled));
             
             // An update start resets the download timer just like a fresh download, so updates
             // report under the download-time key too.
-            _subscriptions.Add(_eventBusService.SubscribeDeserializableData<SlotGameInfoDto>("SM.Shared.Machines",
+            _subscriptions.Add(_eventBusService.SubscribeDeserializableData<SlotGameInfoDto>("BRITEVEX.Shared.Machines",
                 "SlotGameResourceUpdateStarted", OnSlotGameResourceDownloadStarted));
             
-            _subscriptions.Add(_eventBusService.SubscribeDeserializableData<SlotGameInfoDto>("SM.Shared.Machines",
+            _subscriptions.Add(_eventBusService.SubscribeDeserializableData<SlotGameInfoDto>("BRITEVEX.Shared.Machines",
                 "SlotGameResourceReady", OnSlotGameResourceReady));
         }
 

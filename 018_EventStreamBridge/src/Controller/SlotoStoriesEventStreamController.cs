@@ -7,8 +7,8 @@ using EventBus.Serializable.Extensions;
 using EventStreamBridge.Contracts;
 using Monosyne.Ext;
 using SF.Common.Controllers.Infra;
-using SM.Analytics;
-using SM.Analytics.EventStreaming.Events;
+using BRITEVEX.Analytics;
+using BRITEVEX.Analytics.EventStreaming.Events;
 
 namespace EventStreamBridge.Controller
 {

@@ -1,8 +1,8 @@
-using SM.AutofacExtensions;
+using BRITEVEX.AutofacExtensions;
 using Autofac;
 using EventStreamBridge.Controller;
-using SM.Orchestrator.Registration;
-using SM.EventBusExtensions.RequestCommands;
+using BRITEVEX.Orchestrator.Registration;
+using BRITEVEX.EventBusExtensions.RequestCommands;
 using EventBus.Events.Data;
 using EventStreamBridge.Commands;
 using EventStreamBridge;

@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Text.RegularExpressions;
 using ResourceSelector.View.ViewDto.ResourceSelector;
-using SM.RemoteResourcesExtensions.Assets.Model;
+using BRITEVEX.RemoteResourcesExtensions.Assets.Model;
 
 namespace ResourceSelector.Controllers
 {

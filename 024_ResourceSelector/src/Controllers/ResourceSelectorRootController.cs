@@ -8,8 +8,8 @@ using SF.Common.Controllers.Infra;
 using SF.Common.View;
 using SF.Common.View.Communication;
 using SF.Common.Settings;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
 using Core.Utils;
 using ResourceSelector.Contracts;
 

@@ -11,16 +11,16 @@ using SF.Common.Logging;
 using SF.Common.UI;
 using SF.Common.View;
 using SF.Common.View.Communication;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
-using SM.CommonViews.Popups;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.CommonViews.Popups;
 using BRITEVEX.Games.API.Games;
-using SM.RemoteResourcesExtensions;
-using SM.RemoteResourcesExtensions.Assets.Logic;
-using SM.RemoteResourcesExtensions.Assets.Model;
-using SM.TextResources;
+using BRITEVEX.RemoteResourcesExtensions;
+using BRITEVEX.RemoteResourcesExtensions.Assets.Logic;
+using BRITEVEX.RemoteResourcesExtensions.Assets.Model;
+using BRITEVEX.TextResources;
 using XLog;
-using GameAssets = SM.RemoteResourcesExtensions.Assets.Model.Assets;
+using GameAssets = BRITEVEX.RemoteResourcesExtensions.Assets.Model.Assets;
 
 namespace ResourceSelector.Controllers
 {

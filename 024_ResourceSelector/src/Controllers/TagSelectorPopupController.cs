@@ -7,7 +7,7 @@ using SF.Common.Logging;
 using SF.Common.UI;
 using SF.Common.View;
 using SF.Common.View.Communication;
-using SM.RemoteResourcesExtensions.Assets.Logic;
+using BRITEVEX.RemoteResourcesExtensions.Assets.Logic;
 using XLog;
 
 namespace ResourceSelector.Controllers

@@ -5,7 +5,7 @@ using ResourceSelector.Api;
 using ResourceSelector.Service.Model;
 using XLog;
 using ArtifactModel = ResourceSelector.Service.Model.ArtifactModel;
-using SM.Contracts.Settings;
+using BRITEVEX.Contracts.Settings;
 using SF.Common.Logging;
 
 namespace ResourceSelector.Service

@@ -3,8 +3,8 @@ using Monosyne.Threading;
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;
 using BRITEVEX.AdventuresJackpot.Controller;
-using SM.AutofacExtensions.Factories;
-using SM.Orchestrator.Registration;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Segmentation.API;
 
 namespace BRITEVEX.AdventuresJackpot.Registration

@@ -7,8 +7,8 @@ using BRITEVEX.AdventuresJackpot.PrizePools;
 using BRITEVEX.AdventuresJackpot.View.Machine;
 using BRITEVEX.AdventuresJackpot.View.Popup;
 using BRITEVEX.AdventuresJackpot.View.Presenter;
-using SM.AutofacExtensions;
-using SM.Orchestrator.Registration;
+using BRITEVEX.AutofacExtensions;
+using BRITEVEX.Orchestrator.Registration;
 
 namespace BRITEVEX.AdventuresJackpot.Registration
 {

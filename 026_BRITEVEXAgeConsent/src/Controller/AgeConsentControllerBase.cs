@@ -1,11 +1,11 @@
 using Core;
 using Monosyne;
 using BRITEVEX.AgeConsent.View;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using SF.Common.Controllers.Infra;
 using SF.Common.Env;
 using SF.Common.View;
-using SM.CommonViews.Popups;
+using BRITEVEX.CommonViews.Popups;
 using System.Threading.Tasks;
 using XLog;
 using DynamicConfig;

@@ -7,7 +7,7 @@ using SF.Common.Env;
 using SF.Common.UI;
 using SF.Common.View;
 using BRITEVEX.AgeConsent.View;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using Monosyne.Components;
 
 namespace BRITEVEX.AgeConsent.Controller

@@ -8,7 +8,7 @@ using SF.Common.UI;
 using SF.Common.View;
 using BRITEVEX.AgeConsent.Service;
 using BRITEVEX.AgeConsent.View;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using Monosyne.Components;
 using XLog;
 

@@ -1,6 +1,6 @@
 using Autofac;
 using Autofac.Core;
-using SM.AutofacExtensions;
+using BRITEVEX.AutofacExtensions;
 using BRITEVEX.AgeConsent.Service;
 using BRITEVEX.AgeConsent.View;
 using BRITEVEX.AgeConsent.Controller;

@@ -6,7 +6,7 @@ using Newtonsoft.Json;
 using SF.Common.Dto;
 using BRITEVEX.AgeConsent.Dto;
 using BRITEVEX.Authentication.Model;
-using SM.Contracts.Api;
+using BRITEVEX.Contracts.Api;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Core.Http;

@@ -1,8 +1,8 @@
 using System.Threading;
 using System.Threading.Tasks;
 using SF.Common.Logging;
-using SM.Analytics;
-using SM.Analytics.EventStreaming.Events;
+using BRITEVEX.Analytics;
+using BRITEVEX.Analytics.EventStreaming.Events;
 using BRITEVEX.Authentication.Login;
 using BRITEVEX.Authentication.Login.Model;
 using BRITEVEX.Authentication.Model;

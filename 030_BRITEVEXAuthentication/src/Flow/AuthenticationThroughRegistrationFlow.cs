@@ -5,7 +5,7 @@ using BRITEVEX.Authentication.Login;
 using BRITEVEX.Authentication.Login.Model;
 using BRITEVEX.Authentication.Model;
 using BRITEVEX.Authentication.Registration;
-using SM.Contracts.Session;
+using BRITEVEX.Contracts.Session;
 using XLog;
 
 namespace BRITEVEX.Authentication.Flow

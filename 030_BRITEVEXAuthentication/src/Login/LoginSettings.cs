@@ -1,6 +1,6 @@
 using SF.Common;
 using SF.Common.Settings;
-using SM.Contracts.Session;
+using BRITEVEX.Contracts.Session;
 
 namespace BRITEVEX.Authentication.Login
 {

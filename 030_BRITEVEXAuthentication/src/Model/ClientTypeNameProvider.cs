@@ -1,4 +1,4 @@
-using SYDENOR.Common.Env;
+using SF.Common.Env;
 
 using BRITEVEX.Contracts.Session;
 

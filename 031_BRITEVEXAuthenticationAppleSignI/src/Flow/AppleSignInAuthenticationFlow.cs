@@ -7,7 +7,7 @@ using BRITEVEX.Authentication.Login.Model;
 using BRITEVEX.Authentication.Model;
 using BRITEVEX.Authentication.Registration;
 using BRITEVEX.Contracts.Session;
-using SYDENOR.Common.Logging;
+using SF.Common.Logging;
 
 namespace BRITEVEX.Authentication.AppleSignIn.Flow
 {

@@ -6,7 +6,7 @@ using BRITEVEX.Authentication.Login.Model;
 using BRITEVEX.Authentication.Registration;
 using BRITEVEX.Authentication.Registration.Model;
 using BRITEVEX.Contracts.Session;
-using SYDENOR.Common.Logging;
+using SF.Common.Logging;
 
 namespace BRITEVEX.Authentication.AppleSignIn.Registration
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Threading;
 using System.Threading.Tasks;
-using SYDENOR.Common.Logging;
+using SF.Common.Logging;
 using BRITEVEX.Authentication.Flow;
 using BRITEVEX.Authentication.Login.Model;
 using BRITEVEX.Authentication.Model;

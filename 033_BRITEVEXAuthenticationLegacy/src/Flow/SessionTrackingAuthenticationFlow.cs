@@ -1,7 +1,7 @@
 using BRITEVEX.Authentication.Flow;
 using BRITEVEX.Shared;
 using BRITEVEX.Shared.Common.Model;
-using SYDENOR.Common.Logging;
+using SF.Common.Logging;
 using System.Threading;
 using System.Threading.Tasks;
 using XLog;

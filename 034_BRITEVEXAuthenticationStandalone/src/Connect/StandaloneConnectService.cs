@@ -1,7 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using ApiCommunication.Network;
-using SYDENOR.Common.Logging;
+using SF.Common.Logging;
 using BRITEVEX.Authentication.Connect;
 using XLog;
 

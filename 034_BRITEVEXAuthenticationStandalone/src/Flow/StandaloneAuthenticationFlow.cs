@@ -1,5 +1,5 @@
 using BRITEVEX.Authentication.Flow;
-using SYDENOR.Common.Logging;
+using SF.Common.Logging;
 using System.Threading;
 using System.Threading.Tasks;
 using BRITEVEX.Authentication.Login.Model;

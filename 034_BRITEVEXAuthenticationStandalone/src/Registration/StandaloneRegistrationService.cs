@@ -3,7 +3,7 @@ using BRITEVEX.Authentication.Login.Model;
 using BRITEVEX.Authentication.Model;
 using BRITEVEX.Authentication.Registration;
 using BRITEVEX.Authentication.Registration.Model;
-using SYDENOR.Common.Logging;
+using SF.Common.Logging;
 using BRITEVEX.Contracts.Session;
 using XLog;
 

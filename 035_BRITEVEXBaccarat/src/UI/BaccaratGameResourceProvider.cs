@@ -3,7 +3,7 @@ using Monosyne;
 using SF.Common.UI;
 using SF.Common.View;
 using BRITEVEX.Baccarat.UI.View;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 
 namespace BRITEVEX.Baccarat.UI
 {

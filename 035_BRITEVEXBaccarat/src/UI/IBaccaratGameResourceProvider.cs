@@ -36,11 +36,11 @@ namespace BRITEVEX.Baccarat.UI
         /// <summary>
         /// 创建胜利弹出框
         /// </summary>
-        Task<SYDENOR.Common.UI.PopupV3<Monosyne.Unit>> CreateWinPopup(Double winAmount);
+        Task<SF.Common.UI.PopupV3<Monosyne.Unit>> CreateWinPopup(Double winAmount);
 
         /// <summary>
         /// 创建失败弹出框
         /// </summary>
-        Task<SYDENOR.Common.UI.PopupV3<Monosyne.Unit>> CreateLosePopup();
+        Task<SF.Common.UI.PopupV3<Monosyne.Unit>> CreateLosePopup();
     }
 }

@@ -2,10 +2,10 @@ using Autofac;
 
 using SF.Common.Controllers.Infra;
 
-using SM.AutofacExtensions;
+using BRITEVEX.AutofacExtensions;
 using BRITEVEX.BonusAutocollect.Controller;
 using BRITEVEX.BonusAutocollect.Service;
-using SM.Orchestrator.Registration;
+using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Segmentation.API;
 
 namespace BRITEVEX.BonusAutocollect.Registration

@@ -5,9 +5,9 @@ using Monosyne.Threading;
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;
 
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.BonusAutocollect.Controller;
-using SM.Orchestrator.Registration;
+using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Segmentation.API;
 
 namespace BRITEVEX.BonusAutocollect.Registration

@@ -6,8 +6,8 @@ using Monosyne;
 
 using SF.Common;
 
-using SM.UserBonuses.API;
-using SM.UserBonuses.API.Model.UserBonuses;
+using BRITEVEX.UserBonuses.API;
+using BRITEVEX.UserBonuses.API.Model.UserBonuses;
 
 namespace BRITEVEX.BonusAutocollect.Service
 {

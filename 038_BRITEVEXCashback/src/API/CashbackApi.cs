@@ -5,7 +5,7 @@ using SF.Common.Dal.Communicators;
 using SF.Common.Dal.Model.CamelCase;
 using SF.Common.Dal.Model.UniformRequest;
 using BRITEVEX.Cashback.Model.Dto;
-using SM.Shared.Common.Model;
+using BRITEVEX.Shared.Common.Model;
 using System.Threading.Tasks;
 
 namespace BRITEVEX.Cashback.API

@@ -5,7 +5,7 @@ using Core.Http;
 using BRITEVEX.Bundles.API.Model.Dto;
 using BRITEVEX.ClansChallenges.API.Model.Dto;
 using BRITEVEX.ClansChallenges.API.Public;
-using SM.Contracts.Api;
+using BRITEVEX.Contracts.Api;
 using SF.Common.Dal.Model.UniformRequest;
 
 namespace BRITEVEX.ClansChallenges.API.Api

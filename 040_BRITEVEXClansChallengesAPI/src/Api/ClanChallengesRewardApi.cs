@@ -5,7 +5,7 @@ using Core.Http;
 using Newtonsoft.Json;
 using BRITEVEX.Bundles.API.Model.Dto;
 using BRITEVEX.ClansChallenges.API.Model.Dto;
-using SM.Contracts.Api;
+using BRITEVEX.Contracts.Api;
 
 namespace BRITEVEX.ClansChallenges.API.Api
 {

@@ -42,8 +42,8 @@ using BRITEVEX.ClansMascot.PrepareItemReceived.Command;
 using BRITEVEX.ClansMascot.PrepareItemReceived.Model;
 using BRITEVEX.ClansMascot.PrepareItemReceived.Service;
 using BRITEVEX.ClansMascot.PrepareItemReceived.Storage;
-using SM.Orchestrator.Registration;
-using SM.Viper;
+using BRITEVEX.Orchestrator.Registration;
+using BRITEVEX.Viper;
 using BRITEVEX.ClansMascot.Character.Loading.Presenter;
 using BRITEVEX.ClansMascot.Character.Loading.Interactor;
 

@@ -1,10 +1,10 @@
 using System.Collections.Generic;
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.ClansTournaments.Root;
-using SM.Orchestrator;
-using SM.Orchestrator.Registration;
+using BRITEVEX.Orchestrator;
+using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Segmentation.API;
 using XLog;
 

@@ -1,7 +1,7 @@
 using System.Threading.Tasks;
 using BRITEVEX.ClansTournaments.ClansTournamentsMachineWidget.Presenter;
 using BRITEVEX.ClansTournaments.ClansTournamentsWinPopup.Root;
-using SM.Viper;
+using BRITEVEX.Viper;
 
 namespace BRITEVEX.ClansTournaments.Root
 {

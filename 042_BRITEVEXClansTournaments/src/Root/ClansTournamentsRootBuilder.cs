@@ -10,8 +10,8 @@ using BRITEVEX.ClansTournaments.ClansTournamentsWinPopup.Root;
 using BRITEVEX.ClansTournaments.ClansTournamentsWinPopup.Service;
 using BRITEVEX.ClansTournaments.ClansTournamentsWinPopup.Storage;
 using BRITEVEX.ClansTournaments.WinPopupShared.Bootstrap;
-using SM.Viper;
-using SM.Viper.Extensions.Bootstrap;
+using BRITEVEX.Viper;
+using BRITEVEX.Viper.Extensions.Bootstrap;
 
 namespace BRITEVEX.ClansTournaments.Root
 {

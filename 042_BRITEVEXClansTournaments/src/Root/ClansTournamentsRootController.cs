@@ -1,7 +1,7 @@
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;
 using SF.Common.View.Communication;
-using SM.Viper;
+using BRITEVEX.Viper;
 using XLog;
 
 namespace BRITEVEX.ClansTournaments.Root

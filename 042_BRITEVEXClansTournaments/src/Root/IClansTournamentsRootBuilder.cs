@@ -1,4 +1,4 @@
-using SYDENOR.Common.UI;
+using SF.Common.UI;
 using BRITEVEX.Viper;
 namespace BRITEVEX.ClansTournaments.Root
 {

@@ -8,7 +8,7 @@ using Newtonsoft.Json;
 using SF.Common.Dal.Communicators;
 using SF.Common.Dal.Model.UniformRequest;
 using BRITEVEX.Collections.Api.Dto;
-using SM.Contracts.Session;
+using BRITEVEX.Contracts.Session;
 
 namespace BRITEVEX.Collections.Api.Api
 {

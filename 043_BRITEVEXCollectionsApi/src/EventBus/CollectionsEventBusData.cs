@@ -11,36 +11,36 @@ namespace BRITEVEX.Collections.Api.EventBus
         /// Topic the collections events are grouped under; the names below are the event ids within
         /// it.
         /// </summary>
-        public const string CollectionsTopic = "SM.Collections";
+        public const string CollectionsTopic = "BRITEVEX.Collections";
 
-        public const string InitCollections = "SM.InitCollections";
-        public const string InitCollectionsResource = "SM.InitCollectionsResource";
+        public const string InitCollections = "BRITEVEX.InitCollections";
+        public const string InitCollectionsResource = "BRITEVEX.InitCollectionsResource";
 
-        public const string UpdateCollections = "SM.UpdateCollections";
-        public const string SkipUpdateCollections = "SM.SkipUpdateCollections";
-        public const string CollectionsReady = "SM.CollectionsReady";
+        public const string UpdateCollections = "BRITEVEX.UpdateCollections";
+        public const string SkipUpdateCollections = "BRITEVEX.SkipUpdateCollections";
+        public const string CollectionsReady = "BRITEVEX.CollectionsReady";
 
-        public const string UnlockCollections = "SM.UnlockCollections";
+        public const string UnlockCollections = "BRITEVEX.UnlockCollections";
 
         /// <summary>
         /// The constant name and its string value differ, so search by value when tracing a
         /// subscriber.
         /// </summary>
-        public const string TryToUnlockPanel = "SM.TryToUnlockCollectionsPanel";
+        public const string TryToUnlockPanel = "BRITEVEX.TryToUnlockCollectionsPanel";
 
-        public const string TryToResetCollections = "SM.TryToResetCollections";
+        public const string TryToResetCollections = "BRITEVEX.TryToResetCollections";
 
-        public const string HidePanel = "SM.HideCollectionsPanel";
-        public const string ShowPanel = "SM.ShowCollectionsPanel";
+        public const string HidePanel = "BRITEVEX.HideCollectionsPanel";
+        public const string ShowPanel = "BRITEVEX.ShowCollectionsPanel";
 
-        public const string CriticalErrorOccured = "SM.CollectionsCriticalError";
+        public const string CriticalErrorOccured = "BRITEVEX.CollectionsCriticalError";
 
         /// <summary>
         /// Constant name says restored reward but the string says only reward; match on the string.
         /// </summary>
         public const string CollectionsRestoredRewardAvailable = "SM.CollectionsRewardAvailable";
-        public const string CollectionsMiniGameRewardAvailable = "SM.CollectionsMiniGameRewardAvailable";
-        public const string UpdateWatermarkPositionsInfo = "SM.CollectionsUpdateWatermarkPositionsInfo";
+        public const string CollectionsMiniGameRewardAvailable = "BRITEVEX.CollectionsMiniGameRewardAvailable";
+        public const string UpdateWatermarkPositionsInfo = "BRITEVEX.CollectionsUpdateWatermarkPositionsInfo";
 
         public const string StartCollectionsAnim = "SM.StartCollectionsAnim";
         public const string FinishedCollectionsAnim = "SM.FinishedCollectionsAnim";

@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 using ApiCommunication.API.Infra.Conveyor;
 using ApiCommunication.API.Infra.Exceptions;
 using ApiCommunication.Network;
-using SYDENOR.Common.Dal.Model.UniformRequest;
+using SF.Common.Dal.Model.UniformRequest;
 using Core.Http;
 using BRITEVEX.CommunalJackpot.Dto;
 using BRITEVEX.Contracts.Api;

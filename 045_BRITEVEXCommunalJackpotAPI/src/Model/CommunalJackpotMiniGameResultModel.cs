@@ -1,6 +1,6 @@
 using System.Linq;
 using Core.Utils;
-using SYDENOR.Common.Model;
+using SF.Common.Model;
 
 namespace BRITEVEX.CommunalJackpot.API.Model
 {

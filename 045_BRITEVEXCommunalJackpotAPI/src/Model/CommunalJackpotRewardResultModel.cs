@@ -1,4 +1,4 @@
-using SYDENOR.Common.Model;
+using SF.Common.Model;
 
 namespace BRITEVEX.CommunalJackpot.API.Model
 {

@@ -6,11 +6,11 @@ using SF.Common.Controllers.Infra;
 using SF.Common.UI;
 using SF.Common.UI.ViewLifetimeHandler;
 using SF.Common.View;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.DoubleMgap.Model.ViewModel;
 using BRITEVEX.DoubleMgap.Presenters;
 using BRITEVEX.DoubleMgap.View;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.DoubleMgap.Controller
 {

@@ -1,7 +1,7 @@
 using System;
 using Monosyne;
 using BRITEVEX.DoubleMgap.View;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using SM.Scaling;
 
 namespace BRITEVEX.DoubleMgap.Presenters

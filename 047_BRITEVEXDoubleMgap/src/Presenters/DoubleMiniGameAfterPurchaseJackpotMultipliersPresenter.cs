@@ -1,6 +1,6 @@
 using System;
 using Monosyne.Ext;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.DoubleMgap.Configs;
 using System.Linq;
 using BRITEVEX.DoubleMgap.Controller;

@@ -3,7 +3,7 @@ using System.Linq;
 using Monosyne.Ext;
 using BRITEVEX.DoubleMgap.Configs;
 using BRITEVEX.DoubleMgap.View;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.DoubleMgap.Presenters
 {

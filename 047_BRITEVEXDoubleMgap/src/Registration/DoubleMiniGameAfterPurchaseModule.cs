@@ -1,8 +1,8 @@
-using SM.AutofacExtensions;
+using BRITEVEX.AutofacExtensions;
 using Autofac;
 using BRITEVEX.DoubleMgap.Controller;
 using BRITEVEX.DoubleMgap.Service;
-using SM.Orchestrator.Registration;
+using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.DoubleMgap.API;
 using BRITEVEX.DoubleMgap.Storage;
 using BRITEVEX.DoubleMgap.Configs;

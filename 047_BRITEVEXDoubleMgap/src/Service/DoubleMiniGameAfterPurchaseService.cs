@@ -8,17 +8,17 @@ using Core.Utils;
 using Messaging;
 using SF.Common.Navigation;
 using SF.Common.Utils;
-using SM.Analytics;
+using BRITEVEX.Analytics;
 using Monosyne.Content;
 using JetBrains.Annotations;
 using Monosyne.Ext;
 using BRITEVEX.DoubleMgap.API;
 using BRITEVEX.DoubleMgap.Model;
 using BRITEVEX.DoubleMgap.Model.ViewModel;
-using SM.Messaging;
+using BRITEVEX.Messaging;
 using XLog;
 using SF.Common.Serialization;
-using SM.Analytics.EventStreaming.Events;
+using BRITEVEX.Analytics.EventStreaming.Events;
 using Monosyne.Scene.V3;
 
 namespace BRITEVEX.DoubleMgap.Service

@@ -18,7 +18,7 @@ using ContentSystem.Scenes;
 using PaymentPageTemplate.API;
 using Monosyne.Visual.StateMachines;
 using Monosyne.Renderers;
-using SM.Shared.PerksPlus.View;
+using BRITEVEX.Shared.PerksPlus.View;
 
 namespace BRITEVEX.DoubleMgap.View
 {

@@ -6,7 +6,7 @@ using Monosyne.Utils;
 using SF.Common;
 using SF.Common.UI;
 using Monosyne.Content;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using System;
 using System.Collections.Generic;
 using SM.Scaling;

@@ -4,8 +4,8 @@ using System;
 using DynamicConfig;
 using Monosyne.Ext;
 using SF.Common.Controllers.Infra;
-using SM.Contracts.Settings;
-using SM.Contracts.UserInfo;
+using BRITEVEX.Contracts.Settings;
+using BRITEVEX.Contracts.UserInfo;
 using EventBus;
 using EventBus.Extensions;
 
@@ -59,7 +59,7 @@ namespace BRITEVEX.Ftue.Controller
                 {
                     // Subscribe only while the switch is still pending, so a finished player costs
                     // no handler.
-                    _subscription = _eventBusSubscriber.Subscribe<int>("SM.Machines:LevelUp", "LevelUpFinished", OnLevelUpFinished);
+                    _subscription = _eventBusSubscriber.Subscribe<int>("BRITEVEX.Machines:LevelUp", "LevelUpFinished", OnLevelUpFinished);
                 }
                 else
                 {

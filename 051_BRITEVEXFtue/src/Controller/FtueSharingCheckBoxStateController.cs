@@ -2,8 +2,8 @@
 
 using System;
 using SF.Common.Controllers.Infra;
-using SM.Contracts.Session;
-using SM.Contracts.Settings;
+using BRITEVEX.Contracts.Session;
+using BRITEVEX.Contracts.Settings;
 using Monosyne.Ext;
 using EventBus;
 using EventBus.Extensions;
@@ -68,7 +68,7 @@ namespace BRITEVEX.Ftue.Controller
             {
                 // Subscribes both on later connects and when sharing is unavailable, so a reminder
                 // always unticks the box.
-                _regReminderShownToken = _eventBusSubscriber.SubscribeSimple("SM.RegistrationReminders", "RegistrationReminderShown", OnRegistrationReminderShown);
+                _regReminderShownToken = _eventBusSubscriber.SubscribeSimple("BRITEVEX.RegistrationReminders", "RegistrationReminderShown", OnRegistrationReminderShown);
             }
         }
 

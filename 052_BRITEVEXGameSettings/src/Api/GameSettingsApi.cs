@@ -2,11 +2,11 @@ using System.Threading.Tasks;
 using BRITEVEX.GameSettings.Model.Response;
 using ApiCommunication.API.Infra.Conveyor;
 using ApiCommunication.Network;
-using SYDENOR.Common.Dal.Model.UniformRequest;
+using SF.Common.Dal.Model.UniformRequest;
 using Core.Http;
 using BRITEVEX.Contracts.Api;
 using BRITEVEX.GameSettings.Model.Builder;
-using SYDENOR.Common.Utils;
+using SF.Common.Utils;
 
 namespace BRITEVEX.GameSettings.Api
 {

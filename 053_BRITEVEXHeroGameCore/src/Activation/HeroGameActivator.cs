@@ -3,7 +3,7 @@ using Core.Common.Interfaces;
 using System.Threading;
 using System.Threading.Tasks;
 using Core.Utils;
-using SM.Analytics;
+using BRITEVEX.Analytics;
 using BRITEVEX.HeroGameCore.Analytics;
 using BRITEVEX.HeroGameCore.Api.Model;
 using BRITEVEX.HeroGameCore.Common.Configuration;

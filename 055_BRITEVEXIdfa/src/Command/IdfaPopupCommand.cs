@@ -11,10 +11,10 @@ using Monosyne.Scene.V3;
 using SF.Common.Env;
 using SF.Common.UI;
 using SF.Common.View;
-using SM.Analytics;
-using SM.Analytics.EventStreaming.Events;
-using SM.Contracts.Events;
-using SM.EventBusExtensions.Commands;
+using BRITEVEX.Analytics;
+using BRITEVEX.Analytics.EventStreaming.Events;
+using BRITEVEX.Contracts.Events;
+using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.Idfa.API.Events;
 using BRITEVEX.Idfa.Model;
 using BRITEVEX.Idfa.Service;
@@ -109,7 +109,7 @@ namespace BRITEVEX.Idfa.Command
                         {
                             if (param.WithRelogin)
                             {
-                                await _commandProxy.Execute<ReloginCommandParams>("SM.Relogin", "ReloginEvent", new ReloginCommandParams() {Source = "idfa"});
+                                await _commandProxy.Execute<ReloginCommandParams>("BRITEVEX.Relogin", "ReloginEvent", new ReloginCommandParams() {Source = "idfa"});
                             }
                         }
                     }
@@ -190,7 +190,7 @@ namespace BRITEVEX.Idfa.Command
 
                 if (withRelogin)
                 {
-                    await _commandProxy.Execute<ReloginCommandParams>("SM.Relogin", "ReloginEvent", new ReloginCommandParams() {Source = "idfa"});
+                    await _commandProxy.Execute<ReloginCommandParams>("BRITEVEX.Relogin", "ReloginEvent", new ReloginCommandParams() {Source = "idfa"});
                 }
             }
             else

@@ -1,6 +1,6 @@
 using System;
 using DynamicConfig;
-using SM.Contracts.Settings;
+using BRITEVEX.Contracts.Settings;
 using XLog;
 
 namespace BRITEVEX.Idfa.Service

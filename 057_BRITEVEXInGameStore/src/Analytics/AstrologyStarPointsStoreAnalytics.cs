@@ -1,10 +1,10 @@
 namespace BRITEVEX.InGameStore.Analytics
 { 
     using Monosyne.Ext;
-    using SM.Analytics;
-    using SM.Analytics.EventStreaming.Events;
-    using SM.Payments.API;
-    using SM.Payments.API.Model;
+    using BRITEVEX.Analytics;
+    using BRITEVEX.Analytics.EventStreaming.Events;
+    using BRITEVEX.Payments.API;
+    using BRITEVEX.Payments.API.Model;
 
     /// <summary>
     /// Reuses EvroTec failure remapping shape but with Astrology source types and events.

@@ -1,7 +1,7 @@
 namespace BRITEVEX.InGameStore.Analytics
 {
-    using SM.Payments.API;
-    using SM.Payments.API.Model;
+    using BRITEVEX.Payments.API;
+    using BRITEVEX.Payments.API.Model;
 
     /// <summary>
     /// One implementation per store; each chooses its own event names and labels.

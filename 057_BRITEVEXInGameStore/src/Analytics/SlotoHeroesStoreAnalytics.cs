@@ -1,9 +1,9 @@
 namespace BRITEVEX.InGameStore.Analytics
 {
-    using SM.Analytics;
-    using SM.Analytics.EventStreaming.Events;
-    using SM.Payments.API;
-    using SM.Payments.API.Model;
+    using BRITEVEX.Analytics;
+    using BRITEVEX.Analytics.EventStreaming.Events;
+    using BRITEVEX.Payments.API;
+    using BRITEVEX.Payments.API.Model;
 
     /// <summary>
     /// Logs hero store events using raw enum names for source types.

@@ -4,9 +4,9 @@ namespace BRITEVEX.InGameStore.Contracts {
     /// </summary>
     internal static class EventBusContractsTopics 
     {
-        public const string SMLootBoxTopic = "SM.LootBox";
-        public const string SMPetBookTopic = "SM.PetBook";
-        public const string SMStoreTopic = "SM.Store";
-        public const string SMInGameStoreTopic = "SM.InGameStore";
+        public const string SMLootBoxTopic = "BRITEVEX.LootBox";
+        public const string SMPetBookTopic = "BRITEVEX.PetBook";
+        public const string SMStoreTopic = "BRITEVEX.Store";
+        public const string SMInGameStoreTopic = "BRITEVEX.InGameStore";
     }
 }

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using PaymentPageTemplate.API.Model;
-using SM.Payments.API.Model;
+using BRITEVEX.Payments.API.Model;
 
 namespace BRITEVEX.InGameStore.Model
 {

@@ -2,7 +2,7 @@ namespace BRITEVEX.InGameStore.Model
 {
 	using System.Collections.Generic;
 	using PaymentPageTemplate.API.Model;
-	using SM.Payments.API.Model;
+	using BRITEVEX.Payments.API.Model;
 
 	/// <summary>
 	/// Holds offers, button params and per-currency balances for a store.

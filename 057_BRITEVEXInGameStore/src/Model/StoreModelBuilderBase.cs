@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using PaymentPageTemplate.API.Model;
 using PaymentPageTemplate.API.Model.Benefits;
-using SM.Payments.API.Model;
+using BRITEVEX.Payments.API.Model;
 using XLog;
 
 namespace BRITEVEX.InGameStore.Model

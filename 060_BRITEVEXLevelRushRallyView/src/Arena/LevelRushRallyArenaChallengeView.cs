@@ -12,8 +12,8 @@ namespace BRITEVEX.LevelRushRally.View.Arena
     using Monosyne.Content;
     using SF.Common.UI;
     using SF.Common.Utils;
-    using SM.Viper.Extensions;
-    using SM.Viper.Extensions.Timer.View;
+    using BRITEVEX.Viper.Extensions;
+    using BRITEVEX.Viper.Extensions.Timer.View;
     using System.Threading.Tasks;
     using static Monosyne.Tools.TypeHelpers;
 

@@ -3,7 +3,7 @@ namespace BRITEVEX.LevelRushRally.View.Arena
     using Autofac;
     using JetBrains.Annotations;
     using BRITEVEX.LevelRushRally.API.ViewContracts;
-    using SM.Viper.Extensions;
+    using BRITEVEX.Viper.Extensions;
 
     [UsedImplicitly]
     public class LevelRushRallyArenaChallengeViewProvider : ViewProvider<ILevelRushRallyArenaChallengeView, LevelRushRallyArenaChallengeView>, ILevelRushRallyArenaChallengeViewProvider

@@ -16,8 +16,8 @@ namespace BRITEVEX.LevelRushRally.View.Arena
     using SF.Common.UI;
     using SF.Common.UI.EventFilter;
     using SF.Common.View;
-    using SM.Shared.View.Arena;
-    using SM.Viper.Extensions;
+    using BRITEVEX.Shared.View.Arena;
+    using BRITEVEX.Viper.Extensions;
     using View;
     using static Monosyne.Tools.TypeHelpers;
     using Animation;

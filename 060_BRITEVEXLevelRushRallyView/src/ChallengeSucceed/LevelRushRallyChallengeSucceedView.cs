@@ -20,7 +20,7 @@ namespace BRITEVEX.LevelRushRally.View.ChallengeSucceed
     using BRITEVEX.LevelRushRally.View.Arena;
     using Shared.Content.Data;
     using Shared.View.Arena;
-    using SM.Viper.Extensions;
+    using BRITEVEX.Viper.Extensions;
     using View;
     using static Monosyne.Tools.TypeHelpers;
 

@@ -3,7 +3,7 @@ namespace BRITEVEX.LevelRushRally.View.ChallengeSucceed
     using Autofac;
     using JetBrains.Annotations;
     using BRITEVEX.LevelRushRally.API.ViewContracts;
-    using SM.Viper.Extensions;
+    using BRITEVEX.Viper.Extensions;
 
     [UsedImplicitly]
     public class LevelRushRallyChallengeSucceedViewProvider : ViewProvider<ILevelRushRallyChallengeSucceedView, LevelRushRallyChallengeSucceedView>, ILevelRushRallyChallengeSucceedViewProvider

@@ -2,7 +2,7 @@ using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using SF.Common.UI;
 using BRITEVEX.LevelRushRally.API.ViewContracts;
-using SM.Viper.Extensions;
+using BRITEVEX.Viper.Extensions;
 
 namespace BRITEVEX.LevelRushRally.View.Common
 {

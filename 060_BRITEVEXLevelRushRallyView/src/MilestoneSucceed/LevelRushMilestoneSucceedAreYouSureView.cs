@@ -9,7 +9,7 @@ using Monosyne.Scene.V3.Widgets;
 using SF.Common.UI;
 using SF.Common.UI.EventFilter;
 using BRITEVEX.LevelRushRally.API.ViewContracts;
-using SM.Viper.Extensions;
+using BRITEVEX.Viper.Extensions;
 
 namespace BRITEVEX.LevelRushRally.View.MilestoneSucceed
 {

@@ -1,6 +1,6 @@
 using Autofac;
 using BRITEVEX.LevelRushRally.API.ViewContracts;
-using SM.Viper.Extensions;
+using BRITEVEX.Viper.Extensions;
 
 namespace BRITEVEX.LevelRushRally.View.MilestoneSucceed
 {

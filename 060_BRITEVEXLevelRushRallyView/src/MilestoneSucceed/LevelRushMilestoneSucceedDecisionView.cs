@@ -11,7 +11,7 @@ using SF.Common.UI;
 using SF.Common.UI.EventFilter;
 using BRITEVEX.LevelRushRally.API.ViewContracts;
 using BRITEVEX.LevelRushRally.View.Common;
-using SM.Viper.Extensions;
+using BRITEVEX.Viper.Extensions;
 
 namespace BRITEVEX.LevelRushRally.View.MilestoneSucceed
 {

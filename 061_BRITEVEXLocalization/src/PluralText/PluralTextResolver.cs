@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Monosyne.Scene.V3;
 using Core;
-using SYDENOR.Common.Utils;
+using SF.Common.Utils;
 using BRITEVEX.Contracts.Settings;
 using BRITEVEX.Localization.API.PluralText;
 

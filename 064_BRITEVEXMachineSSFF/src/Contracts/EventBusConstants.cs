@@ -7,7 +7,7 @@ namespace BRITEVEX.Machine.SSFF.Contracts
     internal static class EventBusContractsTopics
     {
         public const string SMEventStreamBridgeTopic = "SM.EventStreamBridge"; // topic of SM.EventStreamBridge
-        public const string SMMachineSSFFTopic = "SM.Machine.SSFF";
+        public const string SMMachineSSFFTopic = "BRITEVEX.Machine.SSFF";
     }
 
     internal static class EventBusContractsEvents

@@ -16,9 +16,9 @@ using SF.Common.Controllers.Infra;
 using SF.Common.View;
 using SF.Common.View.Communication;
 using SF.Common.GameState;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Games.API.Model;
-using SM.Messaging;
+using BRITEVEX.Messaging;
 using BRITEVEX.MfeSlot.API;
 using BRITEVEX.MfeSlot.Contracts;
 using BRITEVEX.MfeSlot.Dto;
@@ -128,11 +128,11 @@ namespace BRITEVEX.MfeSlot.Controllers
             _subscriptions.Add(subscribe);
             
             _subscriptions.Add(_eventBusService.SubscribeRequest<MfeMachineSkuData, UserBonusMfeSlotSkuStartCollecting>(
-                "SM.MfeSlot", "UserBonusMfeSlotSkuStartCollecting",
+                "BRITEVEX.MfeSlot", "UserBonusMfeSlotSkuStartCollecting",
                 CollectFromGcp));
 
             _subscriptions.Add(_eventBusService.SubscribeRequest<MfeSlotTryStart, UnitSerializable>(
-                "SM.MfeSlot", "MfeSlotTryStart",
+                "BRITEVEX.MfeSlot", "MfeSlotTryStart",
                 OnTryStartMFESlot));
         }
 

@@ -4,8 +4,8 @@ namespace BRITEVEX.Migration.Bootstrapper
     using Autofac.Builder;
     using Autofac.Core;
 
-    using SM.AutofacExtensions;
-    using SM.Analytics;
+    using BRITEVEX.AutofacExtensions;
+    using BRITEVEX.Analytics;
     using BRITEVEX.Authentication.Login;
     using BRITEVEX.Authentication.Login.Api;
     using BRITEVEX.Authentication.Login.Model;
@@ -23,7 +23,7 @@ namespace BRITEVEX.Migration.Bootstrapper
     using BRITEVEX.Migration.Migration.Api;
     using BRITEVEX.Migration.Migration.Service;
     using BRITEVEX.Migration.View;
-    using SM.Orchestrator.Registration;
+    using BRITEVEX.Orchestrator.Registration;
     using ApiCommunication.API.Infra.Conveyor;
     using BRITEVEX.Authentication.Flow;
     using BRITEVEX.Authentication.Standalone.Flow;

@@ -8,9 +8,9 @@ namespace BRITEVEX.Migration.Command
     using SF.Common.UI;
     using SF.Common.View;
 
-    using SM.AutofacExtensions.Controllers;
-    using SM.AutofacExtensions.Factories;
-    using SM.EventBusExtensions.Commands;
+    using BRITEVEX.AutofacExtensions.Controllers;
+    using BRITEVEX.AutofacExtensions.Factories;
+    using BRITEVEX.EventBusExtensions.Commands;
     using BRITEVEX.Migration.Base.Command;
     using BRITEVEX.Migration.Controller;
 

@@ -1,4 +1,4 @@
-using SYDENOR.Common.Env;
+using SF.Common.Env;
 
 namespace BRITEVEX.Migration.Config
 {

@@ -1,7 +1,7 @@
 namespace BRITEVEX.Migration.Config
 {
     using BRITEVEX.Authentication.Model;
-    using SM.Contracts.Session;
+    using BRITEVEX.Contracts.Session;
     using BRITEVEX.Migration.Config;
 
     /// <summary>

@@ -8,14 +8,14 @@ using SF.Common;
 using SF.Common.Controllers.Infra;
 using SF.Common.Logging;
 using SF.Common.UI;
-using SM.Analytics;
-using SM.Analytics.EventStreaming.Events;
-using SM.Bonuses.API.Models;
+using BRITEVEX.Analytics;
+using BRITEVEX.Analytics.EventStreaming.Events;
+using BRITEVEX.Bonuses.API.Models;
 using BRITEVEX.Migration.Presenter;
 using BRITEVEX.Migration.View;
-using SM.Presenters.Presenter;
-using SM.RemoteResourcesExtensions.Assets;
-using SM.UserBonuses.API;
+using BRITEVEX.Presenters.Presenter;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
+using BRITEVEX.UserBonuses.API;
 using XLog;
 
 namespace BRITEVEX.Migration.Controller

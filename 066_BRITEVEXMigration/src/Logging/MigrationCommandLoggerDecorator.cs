@@ -1,6 +1,6 @@
 using System.Threading.Tasks;
-using SM.Analytics;
-using SM.Analytics.EventStreaming.Events;
+using BRITEVEX.Analytics;
+using BRITEVEX.Analytics.EventStreaming.Events;
 using BRITEVEX.Migration.API.Model;
 using BRITEVEX.Migration.Command;
 

@@ -1,9 +1,9 @@
 using JetBrains.Annotations;
 using Monosyne;
-using SM.Analytics;
-using SM.Analytics.EventStreaming.Events;
+using BRITEVEX.Analytics;
+using BRITEVEX.Analytics.EventStreaming.Events;
 using BRITEVEX.Migration.View;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.Migration.Presenter
 {

@@ -1,6 +1,6 @@
 using JetBrains.Annotations;
 using BRITEVEX.Migration.View;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.Migration.Presenter
 {

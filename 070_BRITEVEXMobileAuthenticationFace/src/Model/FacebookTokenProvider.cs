@@ -1,4 +1,4 @@
-using SYDENOR.Common.SocialNetwork;
+using SF.Common.SocialNetwork;
 
 namespace BRITEVEX.Mobile.Authentication.Facebook.Model
 {

@@ -7,7 +7,7 @@ using Newtonsoft.Json;
 using BRITEVEX.Authentication.Vkontakte.Connect;
 using BRITEVEX.Authentication.Vkontakte.Connect.Model.Dto;
 using BRITEVEX.Authentication.Vkontakte.Registration;
-using SM.Contracts.Api;
+using BRITEVEX.Contracts.Api;
 using BRITEVEX.Mobile.Authentication.Vkontakte.Connect.Model;
 using BRITEVEX.Mobile.Authentication.Vkontakte.Connect.Model.Dto;
 

@@ -6,7 +6,7 @@ using Core.Http;
 using Newtonsoft.Json;
 using BRITEVEX.Authentication.Vkontakte.Registration;
 using BRITEVEX.Authentication.Vkontakte.Registration.Model.Dto;
-using SM.Contracts.Api;
+using BRITEVEX.Contracts.Api;
 using BRITEVEX.Mobile.Authentication.Vkontakte.Registration.Model;
 using BRITEVEX.Mobile.Authentication.Vkontakte.Registration.Model.Dto;
 

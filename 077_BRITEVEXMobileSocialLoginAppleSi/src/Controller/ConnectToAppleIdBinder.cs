@@ -3,7 +3,7 @@ using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.CommonViews.Popups.Social.Contracts;
 using BRITEVEX.SocialLogin.API.Controller;
 using SocialNetwork.Features;
-using SYDENOR.Common.View;
+using SF.Common.View;
 
 namespace BRITEVEX.Mobile.SocialLogin.AppleSignIn.Controller
 {

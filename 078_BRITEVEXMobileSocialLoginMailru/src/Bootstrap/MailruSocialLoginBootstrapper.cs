@@ -1,5 +1,5 @@
 using Autofac;
-using SM.AutofacExtensions;
+using BRITEVEX.AutofacExtensions;
 using BRITEVEX.Mobile.Authentication.Mailru.Model;
 using BRITEVEX.Mobile.SocialLogin.Mailru;
 using BRITEVEX.Mobile.SocialLogin.Mailru.Command;

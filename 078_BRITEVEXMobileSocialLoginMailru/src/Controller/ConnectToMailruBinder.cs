@@ -1,9 +1,9 @@
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
-using SM.CommonViews.Popups.Social.Contracts;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.CommonViews.Popups.Social.Contracts;
 using BRITEVEX.Mobile.SocialLogin.Mailru;
 using SF.Common.View;
-using SM.SocialLogin.API.Controller;
+using BRITEVEX.SocialLogin.API.Controller;
 using SocialNetwork.Features;
 
 namespace BRITEVEX.Mobile.SocialLogin.Mailru.Controller

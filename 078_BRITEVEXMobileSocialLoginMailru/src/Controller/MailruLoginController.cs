@@ -6,18 +6,18 @@ using SF.Common.SocialNetwork;
 using SF.Common.UI.ViewContext;
 using SF.Common.Utils;
 using SF.Common.View;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
-using SM.Analytics;
-using SM.Contracts.Session;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Analytics;
+using BRITEVEX.Contracts.Session;
 using BRITEVEX.Mobile.SocialLogin.Controller;
 using BRITEVEX.Mobile.SocialLogin.Mailru.Analytics;
 using BRITEVEX.Mobile.SocialLogin.Mailru.Command;
 using BRITEVEX.Social.User;
-using SM.Contracts.Settings;
+using BRITEVEX.Contracts.Settings;
 using BRITEVEX.Mobile.SocialLogin.Mailru;
-using SM.EventBusExtensions.Commands;
-using SM.SocialLogin.API.Event;
+using BRITEVEX.EventBusExtensions.Commands;
+using BRITEVEX.SocialLogin.API.Event;
 using SocialNetwork.Features;
 using ViewContext = SF.Common.UI.ViewContext.ViewContext;
 using Core;
@@ -74,7 +74,7 @@ namespace BRITEVEX.Mobile.SocialLogin.Mailru.Controller
             _analytics.LogEvent(MailruLoginEvents.LoadingLoginSucceededEvent());
             // Published before the base handler runs, so subscribers hear about the login before
             // the base completion step.
-            _eventBusPublisher.Publish<SocialLoginEvent>("SM.SocialLogin", "SocialLoginCompleted",
+            _eventBusPublisher.Publish<SocialLoginEvent>("BRITEVEX.SocialLogin", "SocialLoginCompleted",
                 new SocialLoginEvent(LoginMode.Mailru, socialUserInfo));
 
             base.OnLoginFinished(socialUserInfo);

@@ -1,10 +1,10 @@
 using Autofac;
-using SM.AutofacExtensions;
+using BRITEVEX.AutofacExtensions;
 using BRITEVEX.Mobile.Authentication.Odnoklassniki.Model;
 using BRITEVEX.Mobile.SocialLogin.Odnoklassniki.Command;
 using BRITEVEX.Mobile.SocialLogin.Odnoklassniki.Controller;
 using BRITEVEX.Mobile.SocialLogin.Odnoklassniki.Settings;
-using SM.SocialLogin.API.Controller;
+using BRITEVEX.SocialLogin.API.Controller;
 
 namespace BRITEVEX.Mobile.SocialLogin.Odnoklassniki.Bootstrap
 {

@@ -1,9 +1,9 @@
 using System.Diagnostics.CodeAnalysis;
 using SF.Common.View;
-using SM.AutofacExtensions.Factories;
-using SM.AutofacExtensions.Controllers;
-using SM.CommonViews.Popups.Social.Contracts;
-using SM.SocialLogin.API.Controller;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.CommonViews.Popups.Social.Contracts;
+using BRITEVEX.SocialLogin.API.Controller;
 using Core;
 using SocialNetwork.Features;
 

@@ -2,17 +2,17 @@ using System.Threading.Tasks;
 using SF.Common.UI.ViewContext;
 using SF.Common.Utils;
 using SF.Common.View;
-using SM.AutofacExtensions.Factories;
-using SM.Contracts.Settings;
-using SM.EventBusExtensions.Commands;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Contracts.Settings;
+using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.Mobile.SocialLogin.Controller;
 using BRITEVEX.Mobile.SocialLogin.Odnoklassniki.Command;
 using BRITEVEX.Social.User;
-using SM.Analytics;
-using SM.SocialLogin.API.Controller;
+using BRITEVEX.Analytics;
+using BRITEVEX.SocialLogin.API.Controller;
 using SF.Common.Logging;
-using SM.SocialLogin.API.Event;
-using SM.Contracts.Session;
+using BRITEVEX.SocialLogin.API.Event;
+using BRITEVEX.Contracts.Session;
 using Core.Utils;
 using Core;
 using SF.Common.SocialNetwork;
@@ -82,7 +82,7 @@ namespace BRITEVEX.Mobile.SocialLogin.Odnoklassniki.Controller
         {
             // Published before the base handling so subscribers see the login as soon as the
             // controller reports it finished.
-            _eventBusPublisher.Publish("SM.SocialLogin", "SocialLoginCompleted", new SocialLoginEvent(LoginMode.Odnoklassniki, loggedInUser));
+            _eventBusPublisher.Publish("BRITEVEX.SocialLogin", "SocialLoginCompleted", new SocialLoginEvent(LoginMode.Odnoklassniki, loggedInUser));
             base.OnLoginFinished(loggedInUser);
         }
 

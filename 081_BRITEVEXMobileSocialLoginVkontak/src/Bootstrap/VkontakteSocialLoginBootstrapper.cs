@@ -1,9 +1,9 @@
 using Autofac;
-using SM.AutofacExtensions;
+using BRITEVEX.AutofacExtensions;
 using BRITEVEX.Mobile.SocialLogin.Vkontakte.Controller;
 using BRITEVEX.Mobile.SocialLogin.Vkontakte.Settings;
 using BRITEVEX.Mobile.SocialLogin.Vkontakte.Command;
-using SM.SocialLogin.API.Controller;
+using BRITEVEX.SocialLogin.API.Controller;
 using BRITEVEX.Mobile.Authentication.Vkontakte.Model;
 
 namespace BRITEVEX.Mobile.SocialLogin.Vkontakte.Bootstrap

@@ -1,10 +1,10 @@
 using System;
 using SF.Common.Logging;
 using SF.Common.View;
-using SM.AutofacExtensions.Factories;
-using SM.AutofacExtensions.Controllers;
-using SM.CommonViews.Popups.Social.Contracts;
-using SM.SocialLogin.API.Controller;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.CommonViews.Popups.Social.Contracts;
+using BRITEVEX.SocialLogin.API.Controller;
 
 namespace BRITEVEX.Mobile.SocialLogin.Vkontakte.Controller
 {

@@ -1,16 +1,16 @@
 using System.Threading.Tasks;
 using EventBus;
-using SM.Analytics;
-using SM.Contracts.Session;
-using SM.Contracts.Settings;
-using SM.EventBusExtensions.Commands;
+using BRITEVEX.Analytics;
+using BRITEVEX.Contracts.Session;
+using BRITEVEX.Contracts.Settings;
+using BRITEVEX.EventBusExtensions.Commands;
 using SF.Common.View;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Mobile.SocialLogin.Controller;
 using BRITEVEX.Mobile.SocialLogin.Vkontakte.Analytics;
 using BRITEVEX.Mobile.SocialLogin.Vkontakte.Command;
 using BRITEVEX.Social.User;
-using SM.SocialLogin.API.Event;
+using BRITEVEX.SocialLogin.API.Event;
 using SF.Common.UI.ViewContext;
 using Core.Utils;
 using SocialNetwork.Features;
@@ -76,7 +76,7 @@ namespace BRITEVEX.Mobile.SocialLogin.Vkontakte.Controller
 		{
 			// Other modules listen on this topic and name to learn a Vkontakte login finished; it
 			// is published before the base finishes.
-			_eventBusPublisher.Publish("SM.SocialLogin", "SocialLoginCompleted", new SocialLoginEvent(LoginMode.Vkontakte, loggedInUser));
+			_eventBusPublisher.Publish("BRITEVEX.SocialLogin", "SocialLoginCompleted", new SocialLoginEvent(LoginMode.Vkontakte, loggedInUser));
 			base.OnLoginFinished(loggedInUser);
 		}
 

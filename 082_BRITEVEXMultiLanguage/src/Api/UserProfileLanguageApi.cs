@@ -7,8 +7,8 @@ namespace BRITEVEX.MultiLanguage.Api
     using Core.Http;
     using Core.Utils;
     using Newtonsoft.Json;
-    using SYDENOR.Common.Dal.Model.UniformRequest;
-    using SYDENOR.Common.Utils;
+    using SF.Common.Dal.Model.UniformRequest;
+    using SF.Common.Utils;
     using BRITEVEX.Contracts.Api;
     using BRITEVEX.MultiLanguage.Model;
 

@@ -2,7 +2,7 @@ namespace BRITEVEX.MultiLanguage.Bootstrap
 {
     using System.Threading.Tasks;
     using Autofac;
-    using SYDENOR.Common.UI;
+    using SF.Common.UI;
     using BRITEVEX.MultiLanguage.Command;
     using BRITEVEX.MultiLanguage.Presenter;
     using BRITEVEX.MultiLanguage.Presenter.Onboarding;

@@ -2,7 +2,7 @@ using SF.Common.UI;
 using BRITEVEX.MultiLanguage.Model;
 using BRITEVEX.MultiLanguage.Service;
 using BRITEVEX.MultiLanguage.View;
-using SM.Viper;
+using BRITEVEX.Viper;
 using Monosyne.Scene.V3;
 using Monosyne.Utils;
 using Core.Utils;

@@ -1,4 +1,4 @@
-using SM.Contracts.Settings;
+using BRITEVEX.Contracts.Settings;
 using BRITEVEX.MultiLanguage.API.Resolver;
 
 namespace BRITEVEX.MultiLanguage.Resolver

@@ -2,7 +2,7 @@ namespace BRITEVEX.MultiLanguage.View
 {
     using System;
     using Monosyne.Scene.V3;
-    using SYDENOR.Common.UI;
+    using SF.Common.UI;
     using BRITEVEX.MultiLanguage.Model;
 
     public interface ILanguageSelectorView : IContentViewWithResult<Monosyne.Unit, AbstractNode>

@@ -1,7 +1,7 @@
 using System;
 using SF.Common.UI.ModelView;
 using SF.Common.View;
-using SM.CommonViews.Scroll.Factory;
+using BRITEVEX.CommonViews.Scroll.Factory;
 using BRITEVEX.MultiLanguage.Model;
 using Monosyne;
 using Monosyne.Components;

@@ -1,5 +1,5 @@
 using Core.Http;
-using SM.AutofacExtensions;
+using BRITEVEX.AutofacExtensions;
 
 namespace BRITEVEX.Network.Settings
 {

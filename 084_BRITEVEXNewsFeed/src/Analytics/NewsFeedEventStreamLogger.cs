@@ -1,10 +1,10 @@
 using System.Linq;
 using System.Threading;
-using SM.Analytics;
-using SM.Analytics.EventProperties;
-using SM.Analytics.EventStreaming.Events;
-using SM.AutofacExtensions.Factories;
-using SM.Contracts.Settings;
+using BRITEVEX.Analytics;
+using BRITEVEX.Analytics.EventProperties;
+using BRITEVEX.Analytics.EventStreaming.Events;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Contracts.Settings;
 using BRITEVEX.InApp.API.Analytics;
 using BRITEVEX.InApp.API.Interfaces;
 using BRITEVEX.InApp.API.Model;

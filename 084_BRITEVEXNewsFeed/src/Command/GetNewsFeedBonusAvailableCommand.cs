@@ -1,6 +1,6 @@
 using System.Threading.Tasks;
-using SM.Bonuses.API.Models;
-using SM.EventBusExtensions.Commands;
+using BRITEVEX.Bonuses.API.Models;
+using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.RegularBonus.API.Model;
 
 namespace BRITEVEX.NewsFeed.Command

@@ -1,9 +1,9 @@
 using System.Threading.Tasks;
-using SM.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.NewsFeed.Model;
-using SM.UserBonuses.API;
-using SM.UserBonuses.API.Extension;
-using SM.UserBonuses.API.Model;
+using BRITEVEX.UserBonuses.API;
+using BRITEVEX.UserBonuses.API.Extension;
+using BRITEVEX.UserBonuses.API.Model;
 
 
 namespace BRITEVEX.NewsFeed.Command

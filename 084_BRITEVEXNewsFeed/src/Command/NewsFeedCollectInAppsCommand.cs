@@ -4,7 +4,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Monosyne;
 using BRITEVEX.Bundles.API.Model;
-using SM.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.InApp.API.Common;
 using BRITEVEX.InApp.API.Model;
 using BRITEVEX.NewsFeed.Controller;
@@ -56,7 +56,7 @@ namespace BRITEVEX.NewsFeed.Command
                 // command runs once per such message, not once per call.
                 if (messageModel.Data.Action == MessageAction.BonusWithHidePayment)
                 {
-                    if (await _commandProxy.Execute<bool, Unit>("SM.XHunt", "CheckHidePayment", Unit.Nothing))
+                    if (await _commandProxy.Execute<bool, Unit>("BRITEVEX.XHunt", "CheckHidePayment", Unit.Nothing))
                     {
                         continue;
                     }

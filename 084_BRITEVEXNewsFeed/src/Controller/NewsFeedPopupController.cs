@@ -14,10 +14,10 @@ using SF.Common.Logging;
 using SF.Common.Model;
 using SF.Common.UI;
 using SF.Common.View;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
-using SM.Bonuses.API.Models;
-using SM.EventBusExtensions.Commands;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Bonuses.API.Models;
+using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.InApp.API.Common;
 using BRITEVEX.InApp.API.Interfaces;
 using BRITEVEX.InApp.API.Model;
@@ -32,10 +32,10 @@ using BRITEVEX.NewsFeed.Presenter;
 using BRITEVEX.NewsFeed.Presenter.Contract;
 using BRITEVEX.NewsFeed.Presenter.Scroll;
 using BRITEVEX.NewsFeed.View;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.RegularBonus.API.Model;
-using SM.RemoteResourcesExtensions.Assets;
-using SM.UserBonuses.API.Model;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
+using BRITEVEX.UserBonuses.API.Model;
 using XLog;
 using LogCategory = SF.Common.Logging.LogCategory;
 
@@ -396,7 +396,7 @@ namespace BRITEVEX.NewsFeed.Controller
             if (IsControllerAlive && coins > 0)
             {
                 _eventBusPublisher.Publish(
-                    "SM.Arena:Coins", "StartCoinsAnimation", new CoinsFlyAnimation.Api.Settings.CoinsFlyFixedAnimationParameters(_popup.CoinAnimationContainer, coins));
+                    "BRITEVEX.Arena:Coins", "StartCoinsAnimation", new CoinsFlyAnimation.Api.Settings.CoinsFlyFixedAnimationParameters(_popup.CoinAnimationContainer, coins));
             }
         }
 

@@ -7,14 +7,14 @@ using SF.Common;
 using SF.Common.Controllers.Infra;
 using SF.Common.View;
 using SF.Common.View.Communication;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.DynamicFont.API;
 using BRITEVEX.InApp.API.Interfaces;
 using BRITEVEX.InApp.API.Model;
 using BRITEVEX.NewsFeed.Analytics;
 using BRITEVEX.NewsFeed.API.Contracts;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.Segmentation.API;
 using Monosyne.Ext;
 
@@ -106,7 +106,7 @@ namespace BRITEVEX.NewsFeed.Controller
             
             // Waits for the daily treat calendar so both popups do not open over each other.
             await _eventBusService.PublishSimpleRequestSafe(
-                "SM.MyDailyTreat", "WaitUntilCalendarShown", StopToken);
+                "BRITEVEX.MyDailyTreat", "WaitUntilCalendarShown", StopToken);
 
             if (IsControllerAlive)
                 OpenNewsFeed(NewsFeedOpenSource.Login);

@@ -6,14 +6,14 @@ using Monosyne.Scene.V3.Widgets;
 using SF.Common.UI;
 using SF.Common.UI.ModelView;
 using SF.Common.View;
-using SM.CommonViews.Scroll;
+using BRITEVEX.CommonViews.Scroll;
 using BRITEVEX.NewsFeed.Model;
 using BRITEVEX.NewsFeed.Presenter.Contract;
 using BRITEVEX.NewsFeed.Presenter.Contract.Item;
 using BRITEVEX.NewsFeed.Presenter.Item;
 using BRITEVEX.NewsFeed.Presenter.Scroll;
 using BRITEVEX.NewsFeed.View;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.NewsFeed.Presenter
 {

@@ -14,8 +14,8 @@ using Monosyne.Utils;
 using SF.Common.UI.ModelView;
 using SF.Common.Utils;
 using SF.Common.View;
-using SM.AutofacExtensions.Factories;
-using SM.CommonViews.Scroll;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.CommonViews.Scroll;
 using SM.Data.Heap;
 using BRITEVEX.InApp.Actions.DefinitionStrategies.Default;
 using BRITEVEX.InApp.API.Interfaces;
@@ -29,9 +29,9 @@ using BRITEVEX.NewsFeed.Presenter.Contract.Item;
 using BRITEVEX.NewsFeed.Presenter.Item;
 using BRITEVEX.NewsFeed.Presenter.Scroll;
 using BRITEVEX.NewsFeed.View;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using Monosyne.Ext;
-using SM.Presenters.Presenter.Messaging;
+using BRITEVEX.Presenters.Presenter.Messaging;
 
 namespace BRITEVEX.NewsFeed.Presenter
 {

@@ -1,6 +1,6 @@
 using SF.Common.View;
 using BRITEVEX.NewsFeed.Presenter.Scroll;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.NewsFeed.Presenter
 {

@@ -1,6 +1,6 @@
 using Autofac;
 using SF.Common.UI;
-using SM.AutofacExtensions;
+using BRITEVEX.AutofacExtensions;
 using BRITEVEX.NewsFeed.Cache;
 using BRITEVEX.NewsFeed.Command;
 using BRITEVEX.NewsFeed.Controller;

@@ -2,9 +2,9 @@ using System.Collections.Generic;
 using Monosyne.Threading;
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;
-using SM.AutofacExtensions;
-using SM.AutofacExtensions.Factories;
-using SM.Orchestrator.Registration;
+using BRITEVEX.AutofacExtensions;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.NewsFeed.Controller;
 

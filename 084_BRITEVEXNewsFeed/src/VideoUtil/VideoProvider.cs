@@ -1,9 +1,9 @@
 using System.IO;
 using System.Threading;
 using System.Threading.Tasks;
-using SYDENOR.Common.Assets.Factory;
+using SF.Common.Assets.Factory;
 using BRITEVEX.VideoPlayer.Provider;
-using SYDENOR.Common.Network;
+using SF.Common.Network;
 
 
 namespace BRITEVEX.NewsFeed.VideoUtil

@@ -9,8 +9,8 @@ using Monosyne.Scene;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Loader;
 using Monosyne.Scene.V3.Widgets;
-using SYDENOR.Common.UI;
-using SYDENOR.Common.UI.ModelView.V3;
+using SF.Common.UI;
+using SF.Common.UI.ModelView.V3;
 using BRITEVEX.DynamicFont.API;
 using BRITEVEX.NewsFeed.Presenter.Contract;
 

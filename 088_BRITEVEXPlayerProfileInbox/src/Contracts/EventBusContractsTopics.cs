@@ -6,8 +6,8 @@ namespace BRITEVEX.PlayerProfile.Inbox.Contracts
     /// </summary>
     internal static class EventBusContractsTopics
     {
-        public const string SMMfeSlotTopic = "SM.MfeSlot";
-        public const string SMSecondCurrencyTopic = "SM.SecondCurrency";
-        public const string SMPlayerProfileTopic = "SM.PlayerProfile";
+        public const string SMMfeSlotTopic = "BRITEVEX.MfeSlot";
+        public const string SMSecondCurrencyTopic = "BRITEVEX.SecondCurrency";
+        public const string SMPlayerProfileTopic = "BRITEVEX.PlayerProfile";
     }
 }

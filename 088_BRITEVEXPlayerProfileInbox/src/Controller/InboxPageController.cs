@@ -9,20 +9,20 @@ using Monosyne.Scene.V3;
 using Monosyne.Threading;
 using SF.Common.Controllers.Infra;
 using SF.Common.View;
-using SM.AutofacExtensions.Factories;
-using SM.Contracts.Session;
-using SM.EventBusExtensions.Commands;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Contracts.Session;
+using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.GiftCoupons.API.Dto;
-using SM.Payments.API.Model;
+using BRITEVEX.Payments.API.Model;
 using BRITEVEX.PlayerProfile.Inbox.Model;
 using BRITEVEX.PlayerProfile.Inbox.View.Page;
 using BRITEVEX.PlayerProfile.UiCommon.Model;
 using BRITEVEX.PlayerProfile.UiCommon.Navigation.CloseRequests;
 using BRITEVEX.PlayerProfile.UiCommon.Service;
 using BRITEVEX.PlayerProfile.UiCommon.SubFeaturePage;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.Social.Commands;
-using SM.SocialLogin.API.Command;
+using BRITEVEX.SocialLogin.API.Command;
 using XLog;
 
 namespace BRITEVEX.PlayerProfile.Inbox.Controller
@@ -140,7 +140,7 @@ namespace BRITEVEX.PlayerProfile.Inbox.Controller
 
     protected override void OnInitialize()
     {
-      _subscriptions.Add(_eventBusService.SubscribeSimple("SM.PlayerProfile", "RedirectToPaymentPage", RedirectToPaymentPage));
+      _subscriptions.Add(_eventBusService.SubscribeSimple("BRITEVEX.PlayerProfile", "RedirectToPaymentPage", RedirectToPaymentPage));
     }
 
     private void RedirectToPaymentPage()
@@ -155,7 +155,7 @@ namespace BRITEVEX.PlayerProfile.Inbox.Controller
       var dto = data.GetData<CouponUserStatsResponse>("coupons-user-stats-full");
       if (dto != null)
       {
-        await _commandProxy.Execute("SM.GiftCoupons", "InjectStatsResponse", dto);
+        await _commandProxy.Execute("BRITEVEX.GiftCoupons", "InjectStatsResponse", dto);
       }
     }
 

@@ -1,5 +1,5 @@
 using SF.Common.Controllers.Infra;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 
 namespace BRITEVEX.PlayerProfile.Inbox.Controller
 {

@@ -1,10 +1,10 @@
 using System.Threading.Tasks;
 using SF.Common.Controllers.Infra;
 using SF.Common.View;
-using SM.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.GiftCoupons.API.Command;
 using BRITEVEX.GiftCoupons.API.Model;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.PlayerProfile.Inbox.Presenter;
 using BRITEVEX.PlayerProfile.Inbox.View.Page;
 using BRITEVEX.PlayerProfile.Inbox.View.Page.Interface;
@@ -106,7 +106,7 @@ namespace BRITEVEX.PlayerProfile.Inbox.Controller
       
       // The three queries run one after another, and the page stops at the first await that
       // outlives the controller. Buttons then stay disabled.
-      var coins = await _genericCommandProxy.Execute("SM.GiftCoupons", "GetSendingAvailability", 
+      var coins = await _genericCommandProxy.Execute("BRITEVEX.GiftCoupons", "GetSendingAvailability", 
                       new GetSendingAvailabilityParams(CouponType.Coins));
       if (!IsControllerAlive)
       {
@@ -114,7 +114,7 @@ namespace BRITEVEX.PlayerProfile.Inbox.Controller
       }
       
       var mystery = await _genericCommandProxy.Execute(
-                      "SM.GiftCoupons", 
+                      "BRITEVEX.GiftCoupons", 
                       "GetSendingAvailability", 
                       new GetSendingAvailabilityParams(CouponType.Mystery));
       if (!IsControllerAlive)
@@ -123,7 +123,7 @@ namespace BRITEVEX.PlayerProfile.Inbox.Controller
       }
       
       var cards = await _genericCommandProxy.Execute(
-                      "SM.GiftCoupons", 
+                      "BRITEVEX.GiftCoupons", 
                       "GetSendingAvailability", 
                       new GetSendingAvailabilityParams(CouponType.SlotoCard));
       if (!IsControllerAlive)
@@ -155,7 +155,7 @@ namespace BRITEVEX.PlayerProfile.Inbox.Controller
     private async Task RequestSendGiftPopup(SendGiftsCommandParams commandParams)
     {
       // The page is refreshed after the popup closes so that counts reflect what was just sent.
-      await _genericCommandProxy.Execute("SM.GiftCoupons", "ShowSendGiftsPopup", commandParams);
+      await _genericCommandProxy.Execute("BRITEVEX.GiftCoupons", "ShowSendGiftsPopup", commandParams);
       if (IsControllerAlive)
       {
         await ShowSendPage();

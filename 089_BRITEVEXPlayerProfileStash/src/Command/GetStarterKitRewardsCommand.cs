@@ -1,6 +1,6 @@
 using EventBus.Extensions.RemoteApi;
-using SM.AutofacExtensions.Commands;
-using SM.EventBusExtensions.Commands;
+using BRITEVEX.AutofacExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.PlayerProfile.Stash.Model;
 using BRITEVEX.SlotoCards.API.Commands.Params;
 using BRITEVEX.SlotoCards.API.Model;
@@ -41,7 +41,7 @@ namespace BRITEVEX.PlayerProfile.Stash.Command
 
                 // The request is not cancelled by the token; the token only decides whether the
                 // result is used.
-                var task = await ((EventBusCommandsProxy<object, object>)_commandProxy).Execute("SM.SlotoCards", "GetCollectiblesPackagesInfo", getCollectiblesPackagesInfoCommandParams);
+                var task = await ((EventBusCommandsProxy<object, object>)_commandProxy).Execute("BRITEVEX.SlotoCards", "GetCollectiblesPackagesInfo", getCollectiblesPackagesInfoCommandParams);
 
                 if (!cancellationToken.IsCancellationRequested)
                 {

@@ -5,7 +5,7 @@ namespace BRITEVEX.PlayerProfile.Stash.Contracts
     /// </summary>
     internal static class EventBusContractsTopics
     {
-        public const string SMSlotoBucksTopic = "SM.SlotoBucks";
+        public const string SMSlotoBucksTopic = "BRITEVEX.SlotoBucks";
     }
 
     internal static class EventBusContractsEvents

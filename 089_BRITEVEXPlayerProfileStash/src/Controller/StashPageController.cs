@@ -1,7 +1,7 @@
 using SF.Common.View;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
-using SM.Common.Service;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Common.Service;
 using BRITEVEX.DynamicAssets.API;
 using BRITEVEX.PlayerProfile.Stash.Model;
 using BRITEVEX.PlayerProfile.Stash.Model.Builder;
@@ -10,7 +10,7 @@ using BRITEVEX.PlayerProfile.Stash.View.Binding;
 using BRITEVEX.PlayerProfile.UiCommon.Model;
 using BRITEVEX.PlayerProfile.UiCommon.SubFeaturePage;
 using BRITEVEX.PlayerProfile.UiCommon.Views;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using Monosyne.Scene.V3;
 using Monosyne.Threading;
 using Monosyne.Components;
@@ -25,9 +25,9 @@ using SF.Common.Model;
 using EventBus;
 using EventBus.Extensions;
 using BRITEVEX.PlayerProfile.Stash.Contracts;
-using SM.UserBonuses.API.Model.UserBonuses;
-using SM.Analytics;
-using SM.Analytics.EventStreaming.Events;
+using BRITEVEX.UserBonuses.API.Model.UserBonuses;
+using BRITEVEX.Analytics;
+using BRITEVEX.Analytics.EventStreaming.Events;
 using BRITEVEX.PlayerProfile.Stash.Command;
 
 namespace BRITEVEX.PlayerProfile.Stash.Controller
@@ -171,7 +171,7 @@ namespace BRITEVEX.PlayerProfile.Stash.Controller
         protected override void OnInitialize()
         {
             // Disposed in OnDispose, so no gift bonus update reaches a disposed view.
-            _subscriptions.Add(_eventBusService.Subscribe<CollectUserBonusResponse>("SM.Arena:GiftUserBonuses", "UserBonusCollectedWithResult", OnGiftUserBonusCollected));
+            _subscriptions.Add(_eventBusService.Subscribe<CollectUserBonusResponse>("BRITEVEX.Arena:GiftUserBonuses", "UserBonusCollectedWithResult", OnGiftUserBonusCollected));
         }
         
         /// <summary>

@@ -2,8 +2,8 @@ using System.Threading.Tasks;
 using Monosyne.Scene.V3;
 using BRITEVEX.PlayerProfile.UiCommon.Model;
 using BRITEVEX.PlayerProfile.UiCommon.Navigation;
-using SYDENOR.Common.Controllers.Infra;
-using SYDENOR.Common.View;
+using SF.Common.Controllers.Infra;
+using SF.Common.View;
 
 namespace BRITEVEX.PlayerProfile.UiCommon.SubFeaturePage
 {

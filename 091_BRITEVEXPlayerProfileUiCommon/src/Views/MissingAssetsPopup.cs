@@ -3,7 +3,7 @@ using Monosyne.Content;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Monosyne.Ext;
-using SYDENOR.Common.UI;
+using SF.Common.UI;
 using Monosyne;
 
 namespace BRITEVEX.PlayerProfile.UiCommon.Views

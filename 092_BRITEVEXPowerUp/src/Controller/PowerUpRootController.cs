@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using EventBus;
 using SF.Common.Controllers.Infra;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.PowerUp.API;
 using BRITEVEX.PowerUp.API.Contract;
 using BRITEVEX.PowerUp.Model;

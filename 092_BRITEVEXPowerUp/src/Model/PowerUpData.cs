@@ -1,6 +1,6 @@
 using PaymentPageTemplate.API.Model;
 using BRITEVEX.PowerUp.API.Contract;
-using SM.UserBonuses.API.Model.UserBonuses;
+using BRITEVEX.UserBonuses.API.Model.UserBonuses;
 
 namespace BRITEVEX.PowerUp.Model
 {

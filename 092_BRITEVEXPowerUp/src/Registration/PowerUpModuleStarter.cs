@@ -1,7 +1,7 @@
 using Monosyne.Threading;
 using SF.Common.Controllers.Infra;
-using SM.AutofacExtensions.Factories;
-using SM.Orchestrator.Registration;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.PowerUp.Controller;
 using SF.Common.UI;
 

@@ -4,7 +4,7 @@ using ApiCommunication.API.Infra.Communicators;
 using ApiCommunication.API.Infra.Conveyor;
 using ApiCommunication.Network;
 using Core.Http;
-using SYDENOR.Common.Dal.Model.UniformRequest;
+using SF.Common.Dal.Model.UniformRequest;
 using BRITEVEX.Contracts.Api;
 using BRITEVEX.ProgressiveJackpot.Model.Dto;
 

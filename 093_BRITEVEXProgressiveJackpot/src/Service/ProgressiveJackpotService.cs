@@ -1,7 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using Core.Utils;
-using SYDENOR.Common.Utils;
+using SF.Common.Utils;
 using BRITEVEX.ProgressiveJackpot.API.Model;
 using BRITEVEX.ProgressiveJackpot.API.Service;
 using BRITEVEX.ProgressiveJackpot.Api;

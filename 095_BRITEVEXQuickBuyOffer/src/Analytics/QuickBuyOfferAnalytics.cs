@@ -1,10 +1,10 @@
 using System.Globalization;
 using PaymentPageTemplate.API.Model.Benefits;
-using SM.Analytics;
-using SM.Analytics.EventStreaming.Events;
+using BRITEVEX.Analytics;
+using BRITEVEX.Analytics.EventStreaming.Events;
 using BRITEVEX.QuickBuyOffer.Settings;
-using SM.PersonalOffers.API.Model;
-using SM.Payments.API.Model;
+using BRITEVEX.PersonalOffers.API.Model;
+using BRITEVEX.Payments.API.Model;
 
 namespace BRITEVEX.QuickBuyOffer.Analytics
 {

@@ -1,15 +1,15 @@
 using System;
 using System.Threading.Tasks;
-using SM.Payments.API.Model;
+using BRITEVEX.Payments.API.Model;
 using SF.Common.Controllers.Infra;
 using SF.Common.Logging;
-using SM.AutofacExtensions.Factories;
-using SM.PersonalOffers.API.Commands;
-using SM.PersonalOffers.API.Model;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.PersonalOffers.API.Commands;
+using BRITEVEX.PersonalOffers.API.Model;
 using BRITEVEX.QuickBuyOffer.Analytics;
 using BRITEVEX.QuickBuyOffer.Model;
 using BRITEVEX.QuickBuyOffer.View.Presenters;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 
 
 namespace BRITEVEX.QuickBuyOffer.Controller

@@ -1,13 +1,13 @@
 using System.Threading;
 using System.Threading.Tasks;
 using SF.Common.Logging;
-using SM.AutofacExtensions.Factories;
-using SM.PersonalOffers.API.Model;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.PersonalOffers.API.Model;
 using BRITEVEX.QuickBuyOffer.Analytics;
 using BRITEVEX.QuickBuyOffer.Model;
 using BRITEVEX.QuickBuyOffer.View.Presenters;
 using BRITEVEX.QuickBuyOffer.View.Widget;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.Widgets.API;
 using XLog;
 

@@ -1,5 +1,5 @@
 using System;
-using SM.PersonalOffers.API.Model;
+using BRITEVEX.PersonalOffers.API.Model;
 
 namespace BRITEVEX.QuickBuyOffer.Service
 {

@@ -1,5 +1,5 @@
 using System;
-using SM.Payments.API.Model;
+using BRITEVEX.Payments.API.Model;
 
 namespace BRITEVEX.QuickBuyOffer.View
 {

@@ -1,5 +1,5 @@
 using EventStreaming;
-using SYDENOR.Common.Analytics;
+using SF.Common.Analytics;
 using BRITEVEX.Analytics;
 using BRITEVEX.Analytics.Extensions;
 

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using SYDENOR.Common.Model;
+using SF.Common.Model;
 using BRITEVEX.RewardedVideos.Api.Dto;
 
 namespace BRITEVEX.RewardedVideos.Api

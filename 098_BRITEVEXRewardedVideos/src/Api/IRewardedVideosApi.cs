@@ -1,5 +1,5 @@
 using System.Threading.Tasks;
-using SYDENOR.Common.Dal.Model;
+using SF.Common.Dal.Model;
 using BRITEVEX.RewardedVideos.Api.Dto;
 
 namespace BRITEVEX.RewardedVideos.Api

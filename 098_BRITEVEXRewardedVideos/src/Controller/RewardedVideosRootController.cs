@@ -1,11 +1,11 @@
 using System;
 using Autofac;
 using EventBus;
-using SYDENOR.Common.Controllers.Infra;
-using SYDENOR.Common.Exceptions;
-using SYDENOR.Common.ModelAccess;
-using SYDENOR.Common.UI;
-using SYDENOR.Common.View;
+using SF.Common.Controllers.Infra;
+using SF.Common.Exceptions;
+using SF.Common.ModelAccess;
+using SF.Common.UI;
+using SF.Common.View;
 using BRITEVEX.Analytics;
 using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.CommonViews.Loader;

@@ -12,7 +12,7 @@ using Core.Utils;
 using Newtonsoft.Json;
 using SF.Common.Analytics;
 using SF.Common.Dal.Communicators;
-using SM.Contracts.Session;
+using BRITEVEX.Contracts.Session;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.Segmentation.Dto;
 

@@ -1,7 +1,7 @@
 using System.Linq;
 using SF.Common.Analytics;
-using SM.Analytics;
-using SM.Analytics.EventStreaming.Events;
+using BRITEVEX.Analytics;
+using BRITEVEX.Analytics.EventStreaming.Events;
 using BRITEVEX.Segmentation.API;
 
 namespace BRITEVEX.Segmentation.Commands

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using SM.AutofacExtensions.Factories;
-using SM.Orchestrator.Registration;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.Segmentation.API.Commands;
 using BRITEVEX.Segmentation.Service;

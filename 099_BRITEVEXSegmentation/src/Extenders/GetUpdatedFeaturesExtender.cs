@@ -4,9 +4,9 @@ using System.Threading.Tasks;
 using SF.Common.Logging;
 using SF.Common.Utils;
 using SF.Common.Utils.TaskResultNode;
-using SM.Analytics;
-using SM.Analytics.EventStreaming.Events;
-using SM.Contracts.Arena;
+using BRITEVEX.Analytics;
+using BRITEVEX.Analytics.EventStreaming.Events;
+using BRITEVEX.Contracts.Arena;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.Segmentation.Service;
 

@@ -1,6 +1,6 @@
 using System.Threading.Tasks;
 using SF.Common.Utils.TaskResultNode;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.Segmentation.Commands;
 

@@ -1,7 +1,7 @@
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.Segmentation.Api;
 using BRITEVEX.Segmentation.Service;
-using SM.AutofacExtensions;
+using BRITEVEX.AutofacExtensions;
 using BRITEVEX.Segmentation.Settings;
 using BRITEVEX.Segmentation.Commands;
 using BRITEVEX.Segmentation;

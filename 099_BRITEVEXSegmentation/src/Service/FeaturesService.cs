@@ -4,7 +4,7 @@ using Core.Http;
 using Core.Utils;
 using Newtonsoft.Json;
 using SF.Common.Utils;
-using SM.Contracts.UserInfo;
+using BRITEVEX.Contracts.UserInfo;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.Segmentation.Api;
 using BRITEVEX.Segmentation.Dto;

@@ -1,5 +1,5 @@
 using Autofac;
-using SM.AutofacExtensions;
+using BRITEVEX.AutofacExtensions;
 using BRITEVEX.Sharing.Service;
 using BRITEVEX.Sharing.Social.Service;
 using BRITEVEX.Sharing.Social.Settings;

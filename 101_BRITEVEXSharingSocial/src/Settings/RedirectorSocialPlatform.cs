@@ -1,4 +1,4 @@
-using SM.Contracts.Session;
+using BRITEVEX.Contracts.Session;
  
 namespace BRITEVEX.Sharing.Social.Settings
 {

@@ -9,10 +9,10 @@ using BRITEVEX.SlotoCardsV2.WallTrade.Presenter.Component;
 using BRITEVEX.SlotoCardsV2.WallTrade.Provider;
 using BRITEVEX.SlotoCardsV2.WallTrade.Storage;
 using BRITEVEX.SlotoCardsV2.WallTrade.View;
-using SM.Viper;
-using SM.Viper.Extensions;
-using SM.Viper.Extensions.Bootstrap;
-using SM.Viper.Extensions.ErrorHandlingV2.Bootstrap;
+using BRITEVEX.Viper;
+using BRITEVEX.Viper.Extensions;
+using BRITEVEX.Viper.Extensions.Bootstrap;
+using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Bootstrap;
 
 namespace BRITEVEX.SlotoCardsV2.WallTrade.Bootstrap
 {

@@ -5,6 +5,6 @@ namespace BRITEVEX.SlotoCardsV2.WallTrade.Contracts
     /// </summary>
     internal static class EventBusContractsTopics
     {
-        public const string SMSlotoCardsV2Topic = "SM.SlotoCardsV2";
+        public const string SMSlotoCardsV2Topic = "BRITEVEX.SlotoCardsV2";
     }
 }

@@ -1,5 +1,5 @@
 using Autofac;
-using SM.AutofacExtensions;
+using BRITEVEX.AutofacExtensions;
 using BRITEVEX.SlotoCardsV2.WallTrade.Bootstrap;
 using BRITEVEX.SlotoCardsV2.WallTrade.Command;
 using BRITEVEX.Wall.API.WallTrade;

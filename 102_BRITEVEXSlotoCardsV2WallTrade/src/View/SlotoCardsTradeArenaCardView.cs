@@ -6,8 +6,8 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using System;
 using SF.Common.UI;
-using SM.CommonViews.Scroll;
-using SM.Viper.Extensions;
+using BRITEVEX.CommonViews.Scroll;
+using BRITEVEX.Viper.Extensions;
 
 namespace BRITEVEX.SlotoCardsV2.WallTrade.View
 {

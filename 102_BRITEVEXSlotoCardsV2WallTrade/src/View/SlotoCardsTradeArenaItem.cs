@@ -11,7 +11,7 @@ using global::Linq.Extras;
 using SF.Common.UI;
 using SF.Common.UI.ModelView;
 using SF.Common.Utils;
-using SM.Viper.Extensions;
+using BRITEVEX.Viper.Extensions;
 
 namespace BRITEVEX.SlotoCardsV2.WallTrade.View
 {

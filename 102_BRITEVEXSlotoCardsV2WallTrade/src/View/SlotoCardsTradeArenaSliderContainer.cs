@@ -1,7 +1,7 @@
 using Monosyne;
 using Monosyne.Content;
 using Monosyne.Scene.V3;
-using SM.CommonViews.Scroll;
+using BRITEVEX.CommonViews.Scroll;
 using SF.Common.UI;
 
 namespace BRITEVEX.SlotoCardsV2.WallTrade.View

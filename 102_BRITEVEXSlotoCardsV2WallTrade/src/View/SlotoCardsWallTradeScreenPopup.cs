@@ -9,7 +9,7 @@ using Monosyne.Renderers;
 using SF.Common.Time;
 using SF.Common.UI;
 using SF.Common.Utils;
-using SM.Viper.Extensions;
+using BRITEVEX.Viper.Extensions;
 
 namespace BRITEVEX.SlotoCardsV2.WallTrade.View
 {

@@ -8,7 +8,7 @@ using MailRu.Model;
 using Monosyne;
 using Monosyne.Threading;
 using SF.Common.ThridParty;
-using SM.AutofacExtensions;
+using BRITEVEX.AutofacExtensions;
 using BRITEVEX.Social.Mailru.Bootstrap;
 using SocialNetwork;
 using SocialNetwork.MailRu;

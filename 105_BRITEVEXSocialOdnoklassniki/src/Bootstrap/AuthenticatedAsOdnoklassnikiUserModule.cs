@@ -1,6 +1,6 @@
 namespace BRITEVEX.Social.Odnoklassniki.Bootstrap
 {
-    using global::SYDENOR.Common.ThridParty;
+    using global::SF.Common.ThridParty;
     using SocialNetwork;
     using SocialNetwork.Odnoklassniki;
     using AutofacExtensions;

@@ -11,7 +11,7 @@ namespace BRITEVEX.Social.Odnoklassniki.Bootstrap
 	using global::Odnoklassniki.Api.Settings;
 	using ViewSettings = global::Odnoklassniki.Api.Settings.ViewSettings;
     using OdnoklassnikiSettings = global::Odnoklassniki.Api.Settings.OdnoklassnikiSettings;
-    using SYDENOR.Common.ThridParty;
+    using SF.Common.ThridParty;
 
     /// <summary>
     /// Builds the decorator chain by name. A consumer of IOdnoklassniki gets Marshall -&gt;

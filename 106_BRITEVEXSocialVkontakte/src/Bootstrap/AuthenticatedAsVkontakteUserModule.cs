@@ -1,6 +1,6 @@
 using Autofac;
-using SYDENOR.Common.Logging;
-using SYDENOR.Common.ThridParty;
+using SF.Common.Logging;
+using SF.Common.ThridParty;
 using BRITEVEX.AutofacExtensions;
 using SocialNetwork;
 using SocialNetwork.Vkontakte;

@@ -7,14 +7,14 @@ using Monosyne.Ext;
 using Monosyne.Src.Utils;
 using Monosyne.Threading;
 using SF.Common.View;
-using SM.Contracts.Arena;
+using BRITEVEX.Contracts.Arena;
 using SF.Common.Controllers.Infra;
 using BRITEVEX.Games.API.Events;
 using BRITEVEX.Games.API.Games;
 using BRITEVEX.SocialLift.Model;
 using BRITEVEX.Tournamania.API.Contracts;
 using XLog;
-using SM.Contracts;
+using BRITEVEX.Contracts;
 using BRITEVEX.Games.API.Model;
 using BRITEVEX.SocialLift.Contracts;
 
@@ -84,7 +84,7 @@ namespace BRITEVEX.SocialLift.Launch
             // The subscription is disposed in OnStop, so OnStop expects OnStart to have run first.
             _startSocialLiftSubscription = _eventBusService.SubscribeDeserializableData<StartSocialLiftDto>
                 (
-                     "SM.SocialLift",
+                     "BRITEVEX.SocialLift",
                      "StartSocialLift",
                      StartHandler
                 );
@@ -142,7 +142,7 @@ namespace BRITEVEX.SocialLift.Launch
             };
 
             var result = await _eventBusService
-                .PublishRequest<SocialLiftRoomClosedDto>( "SM.SocialLift",
+                .PublishRequest<SocialLiftRoomClosedDto>( "BRITEVEX.SocialLift",
                                                              "OpenRoomWithResult",
                                                              dto,
                                                              _cancellationTokenSource.Token).Task;
@@ -161,10 +161,10 @@ namespace BRITEVEX.SocialLift.Launch
                 // The launch source of the repository model is overwritten before the switch, so
                 // later readers see this launch's origin.
                 model.LaunchSource = ExtensionLaunchGameSource.Create(model.LaunchSource, startSocialLiftDto.machineId, (GameLaunchSource)startSocialLiftDto.launchSource, startSocialLiftDto.launchSourceAdditionalId, startSocialLiftDto.originId);
-                _eventBusService.Publish("SM.Shared:Games",
+                _eventBusService.Publish("BRITEVEX.Shared:Games",
                     "SwitchGame",
                     new SwitchGameEvent(model, currentContestId));
-                _eventBusService.SerializeAndPublish("SM.SocialLift", "SlotGameLaunched", new SlotGameInfoDto {gameId = model.GameId});
+                _eventBusService.SerializeAndPublish("BRITEVEX.SocialLift", "SlotGameLaunched", new SlotGameInfoDto {gameId = model.GameId});
             }
             else
             {

@@ -3,7 +3,7 @@ using ApiCommunication.Network;
 using Core.Http;
 using BRITEVEX.Contracts.Api;
 using BRITEVEX.Store.API;
-using SYDENOR.Common.Dal.Model.UniformRequest;
+using SF.Common.Dal.Model.UniformRequest;
 using System.Threading.Tasks;
 
 namespace BRITEVEX.Store.API

@@ -1,5 +1,5 @@
 using EventBus.Events.Data;
-using SYDENOR.Common.Dal;
+using SF.Common.Dal;
 using System.Collections.Generic;
 
 namespace BRITEVEX.Store.Contracts

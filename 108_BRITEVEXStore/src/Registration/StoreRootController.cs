@@ -1,6 +1,6 @@
 using EventBus;
-using SYDENOR.Common.Controllers.Infra;
-using SYDENOR.Common.UI;
+using SF.Common.Controllers.Infra;
+using SF.Common.UI;
 using BRITEVEX.Store.Contracts;
 using BRITEVEX.Store.Service;
 using System;

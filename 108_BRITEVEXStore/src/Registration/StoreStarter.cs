@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Orchestrator.Registration;
-using SYDENOR.Common.Controllers.Infra;
-using SYDENOR.Common.UI;
+using SF.Common.Controllers.Infra;
+using SF.Common.UI;
 using BRITEVEX.Segmentation.API;
 using Monosyne.Threading;
 using Autofac;

@@ -1,11 +1,11 @@
 using BRITEVEX.Store.API;
 using System.Threading.Tasks;
 using EventBus.Events.Data;
-using SYDENOR.Common.Utils;
+using SF.Common.Utils;
 using Core.Utils;
 using XLog;
 using ApiCommunication.Exceptions;
-using SYDENOR.Common.Logging;
+using SF.Common.Logging;
 using Core;
 
 namespace BRITEVEX.Store.Service

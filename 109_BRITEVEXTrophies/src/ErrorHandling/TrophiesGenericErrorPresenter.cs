@@ -3,12 +3,12 @@ using Monosyne;
 using SF.Common;
 using SF.Common.Network.ErrorHandling;
 using SF.Common.UI;
-using SM.CommonViews.Popups;
-using SM.Viper;
-using SM.Viper.Binding;
+using BRITEVEX.CommonViews.Popups;
+using BRITEVEX.Viper;
+using BRITEVEX.Viper.Binding;
 using System;
 using System.Threading.Tasks;
-using SM.TextResources;
+using BRITEVEX.TextResources;
 using XLog;
 
 namespace BRITEVEX.Trophies.ErrorHandling

@@ -1,4 +1,4 @@
-using SM.Viper;
+using BRITEVEX.Viper;
 using BRITEVEX.WheelOfStarsV2.API.Context;
 
 namespace BRITEVEX.WheelOfStarsV2.Bootstrap

@@ -73,7 +73,7 @@ namespace BRITEVEX.WheelOfStarsV2.Bootstrap
             // runs only for relevant ones.
             _eventBusSubscription = _eventBusService.Subscribe<RecoverableTypesParams>
             (
-                "SM.Recovery",
+                "BRITEVEX.Recovery",
                 "PublishRecoverableTypes",
                 OnRecoveryAvailable,
                 types => types.RecoverableTypes.Contains(WOSRecoveryType)

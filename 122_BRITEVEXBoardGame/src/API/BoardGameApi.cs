@@ -3,7 +3,7 @@ using ApiCommunication.API.Infra.Communicators;
 using ApiCommunication.API.Infra.Conveyor;
 using ApiCommunication.Network;
 using Core.Http;
-using SYDENOR.Common.Dal.Model.UniformRequest;
+using SF.Common.Dal.Model.UniformRequest;
 using BRITEVEX.BoardGame.API.Enum;
 using BRITEVEX.BoardGame.Model.Dto;
 using BRITEVEX.BoardGame.Utils;

@@ -11,9 +11,9 @@ using JetBrains.Annotations;
 using SF.Common.Messenger;
 using SF.Common.View;
 using SF.Common.UI;
-using SM.Analytics;
-using SM.Analytics.EventStreaming.Events;
-using SM.AutofacExtensions.Controllers;
+using BRITEVEX.Analytics;
+using BRITEVEX.Analytics.EventStreaming.Events;
+using BRITEVEX.AutofacExtensions.Controllers;
 using BRITEVEX.BoardGame.API;
 using BRITEVEX.BoardGame.API.Exceptions;
 using BRITEVEX.BoardGame.API.Model;
@@ -24,8 +24,8 @@ using BRITEVEX.BoardGame.API.UI;
 using BRITEVEX.BoardGame.ProcessController;
 using BRITEVEX.BoardGame.Settings;
 using BRITEVEX.BoardGame.View;
-using SM.Messaging;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.Messaging;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using XLog;
 
 namespace BRITEVEX.BoardGame.Controller

@@ -8,10 +8,10 @@ using SF.Common.Controllers.Infra;
 using SF.Common.Messenger;
 using SF.Common.Screen;
 using SF.Common.View;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.BoardGame.API.Settings;
 using BRITEVEX.BoardGame.View;
-using SM.LeftSideBar;
+using BRITEVEX.LeftSideBar;
 using EventBus.Extensions;
 using XLog;
 
@@ -119,13 +119,13 @@ namespace BRITEVEX.BoardGame.Controller
 		private void OnProgressPanelWidthChanged(float width)
 		{
 			// Tells the machines activity the new panel width so it can re-layout.
-			BusService.Publish("SM.Machines:MachinesActivity", "LeftPanelStateChanged", width);
+			BusService.Publish("BRITEVEX.Machines:MachinesActivity", "LeftPanelStateChanged", width);
 		}
 
 		protected virtual void ProcessTournamaniaClick()
 		{
 			HideSnakePanel();
-			BusService.PublishSimple("SM.Machines:MachinesActivity", "OnShowTournamania");
+			BusService.PublishSimple("BRITEVEX.Machines:MachinesActivity", "OnShowTournamania");
 		}
 
 		private void HideSnakePanel()
@@ -139,7 +139,7 @@ namespace BRITEVEX.BoardGame.Controller
 		/// </summary>
 		private void CloseAll()
 		{
-			BusService.PublishSimple("SM.Machines:MachinesActivity", "OnShowTournamania");
+			BusService.PublishSimple("BRITEVEX.Machines:MachinesActivity", "OnShowTournamania");
 			ProgressPanel.Deactivate();
 			Parent.RemoveController(this);
 		}

@@ -4,8 +4,8 @@ using Core;
 using Monosyne;
 using Monosyne.Ext;
 using SF.Common.Controllers.Infra;
-using SM.Analytics;
-using SM.AutofacExtensions.Controllers;
+using BRITEVEX.Analytics;
+using BRITEVEX.AutofacExtensions.Controllers;
 using BRITEVEX.BoardGame.API.Model.Reward;
 using BRITEVEX.BoardGame.Layouts;
 using BRITEVEX.BoardGame.Settings;
@@ -13,7 +13,7 @@ using BRITEVEX.BoardGame.View;
 using JetBrains.Annotations;
 using SF.Common.UI;
 using SF.Common.View;
-using SM.Analytics.EventStreaming.Events;
+using BRITEVEX.Analytics.EventStreaming.Events;
 using BRITEVEX.BoardGame.API.Tutorial;
 using SM.Limits.API.Settings;
 using SM.Limits.View;
@@ -21,7 +21,7 @@ using System;
 using SM.AdvSystemReward.Api;
 using BRITEVEX.ChoosePromo.API;
 using BRITEVEX.CoinsFlyAnimation.Api.Settings;
-using SM.Common.View;
+using BRITEVEX.Common.View;
 using SM.Email.API;
 using SM.Email.View;
 using BRITEVEX.Machines.Shared.Content;
@@ -36,7 +36,7 @@ using SF.Common.Model;
 using SF.RemoteConfig.Model;
 using SM.EntryPoint.Shared.Events;
 using BRITEVEX.Machines.Quest.API.UI;
-using SM.Messaging;
+using BRITEVEX.Messaging;
 using SM.Cards;
 using SM.Cards.API;
 using SM.Cards.Api.Controllers;
@@ -173,11 +173,11 @@ namespace BRITEVEX.BoardGame.Controller
 
 			subscriptions = new IDisposable[]
 			{
-				_eventBusService.SubscribeSimple("SM.Arena:Coins", "CoinsAnimationFinished", finishAnimationHandler),
+				_eventBusService.SubscribeSimple("BRITEVEX.Arena:Coins", "CoinsAnimationFinished", finishAnimationHandler),
 				StopToken.Register(finishAnimationHandler)
 			};
 
-			_eventBusService.Publish("SM.Arena:Coins", "StartCoinsAnimation",
+			_eventBusService.Publish("BRITEVEX.Arena:Coins", "StartCoinsAnimation",
 				new CoinsFlyFixedAnimationParameters(prizePopup.CoinsAnimationContainerNode, coinsAmount));
 		}
 

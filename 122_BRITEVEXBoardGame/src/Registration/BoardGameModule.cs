@@ -6,7 +6,7 @@ using BRITEVEX.BoardGame.Service;
 using BRITEVEX.BoardGame.Settings;
 using BRITEVEX.BoardGame.Sync;
 using BRITEVEX.BoardGame.Utils;
-using SM.AutofacExtensions;
+using BRITEVEX.AutofacExtensions;
 
 namespace BRITEVEX.BoardGame.Registration {
     public class BoardGameModule : IModuleBootstrapper {

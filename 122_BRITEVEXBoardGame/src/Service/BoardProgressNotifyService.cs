@@ -9,7 +9,7 @@ using BRITEVEX.BoardGame.API.Enum;
 using BRITEVEX.BoardGame.API.Model;
 using BRITEVEX.BoardGame.Model.Builder;
 using BRITEVEX.BoardGame.Model.Dto;
-using SM.Messaging;
+using BRITEVEX.Messaging;
 using XLog;
 
 namespace BRITEVEX.BoardGame.Service {

@@ -8,8 +8,8 @@ using ApiCommunication.Network;
 using BRITEVEX.Contracts.Session;
 using Core.Http;
 using Core.Utils;
-using SYDENOR.Common.Dal.Communicators;
-using SYDENOR.Common.Dal.Model.UniformRequest;
+using SF.Common.Dal.Communicators;
+using SF.Common.Dal.Model.UniformRequest;
 using API.Model;
 using System;
 

@@ -8,7 +8,7 @@ namespace BRITEVEX.Games.Api
     using BRITEVEX.Contracts.UserInfo;
     using Core.Http;
     using API.Api;
-    using SYDENOR.Common.Dal.Model.UniformRequest;
+    using SF.Common.Dal.Model.UniformRequest;
     using Monosyne.Ext;
     using API.Model;
     using XLog;

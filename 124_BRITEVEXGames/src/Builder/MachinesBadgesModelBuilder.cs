@@ -6,7 +6,7 @@ namespace BRITEVEX.Games.Builder
     using GameSettings.Model.Builder;
     using Monosyne.Ext;
     using Newtonsoft.Json.Linq;
-    using SYDENOR.Common.Time;
+    using SF.Common.Time;
 
     /// <summary>
     /// Build model for machines badges setting

@@ -9,7 +9,7 @@ namespace BRITEVEX.Games.Service
     using API.Service;
     using Api;
     using Core.Utils;
-    using SYDENOR.Common.Utils;
+    using SF.Common.Utils;
 
     /// <summary>
     /// Fetches machine lists through the API and turns the DTOs into models with the builder.

@@ -1,5 +1,5 @@
-using SM.Orchestrator.Registration;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.Orchestrator.Registration;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Segmentation.API;
 using System.Collections.Generic;
 using BRITEVEX.Adventures.Controller.Machines.Controller;

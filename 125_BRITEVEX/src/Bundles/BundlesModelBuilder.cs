@@ -9,7 +9,7 @@ using Newtonsoft.Json;
 using BRITEVEX.Bundles.API;
 using BRITEVEX.Bundles.API.Model;
 using BRITEVEX.Bundles.API.Model.Dto;
-using SM.Contracts.Rewards;
+using BRITEVEX.Contracts.Rewards;
 using BRITEVEX.SkuHandler.API.Builder;
 using BRITEVEX.SkuHandler.API.Dto;
 using XLog;

@@ -8,7 +8,7 @@ using BRITEVEX.ChoosePromo.Provider;
 using BRITEVEX.ChoosePromo.View;
 using SF.Common.UI;
 using SF.Common.View;
-using SM.Viper;
+using BRITEVEX.Viper;
 
 namespace BRITEVEX.ChoosePromo
 {

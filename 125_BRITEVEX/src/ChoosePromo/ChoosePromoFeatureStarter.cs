@@ -1,9 +1,9 @@
 using Autofac;
 using SF.Common.UI.Assets;
 using SF.Common.Controllers.Infra;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using SM.Misc.Utility;
-using SM.Orchestrator.Registration;
+using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.ChoosePromo;
 using Messaging;
 

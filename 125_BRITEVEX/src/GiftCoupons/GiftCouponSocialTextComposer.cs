@@ -2,7 +2,7 @@ using System;
 using DynamicConfig;
 using SF.Common.SocialNetwork;
 using BRITEVEX.GiftCoupons.API.Model;
-using SM.TextResources;
+using BRITEVEX.TextResources;
 
 namespace BRITEVEX.GiftCoupons
 {

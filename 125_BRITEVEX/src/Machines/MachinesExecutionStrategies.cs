@@ -19,11 +19,11 @@ namespace BRITEVEX.Machines {
   using SF.Common.Utils;
   using SF.Common.View;
 
-  using SM.Analytics;
-  using SM.Analytics.EventStreaming.Events;
-  using SM.AutofacExtensions.Factories;
-  using SM.CommonViews.Contracts.Command;
-  using SM.CommonViews.Popups;
+  using BRITEVEX.Analytics;
+  using BRITEVEX.Analytics.EventStreaming.Events;
+  using BRITEVEX.AutofacExtensions.Factories;
+  using BRITEVEX.CommonViews.Contracts.Command;
+  using BRITEVEX.CommonViews.Popups;
   using BRITEVEX.Machines.MiniGames.Infra;
   using BRITEVEX.Machines.UI.Popups.BonusRestore;
 

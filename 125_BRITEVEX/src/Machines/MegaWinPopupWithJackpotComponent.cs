@@ -7,8 +7,8 @@ namespace BRITEVEX.Machines {
   using global::EventBus;
   using global::EventBus.Extensions;
   using Monosyne.Ext;
-  using SM.AutofacExtensions.Factories;
-  using SM.CommonViews.Overlays;
+  using BRITEVEX.AutofacExtensions.Factories;
+  using BRITEVEX.CommonViews.Overlays;
   using BRITEVEX.Machines.Networking.Interfaces;
   using BRITEVEX.Machines.Networking.Model;
   using BRITEVEX.Machines.Slots.Components.Infra;
@@ -26,7 +26,7 @@ namespace BRITEVEX.Machines {
     : base(controllerFactory, loadingOverlayFactory, null) {
       // Receiving the RunMegaWin event bus message replays HandleEvent with the stored current and
       // previous responses. The subscription is released in OnDispose.
-      _subscriber = eventBusSubscriber.SubscribeSimple("SM.Machines:SlotActivities", "MachinesEventBusConstants.RunMegaWin", ShowWinPopup);
+      _subscriber = eventBusSubscriber.SubscribeSimple("BRITEVEX.Machines:SlotActivities", "MachinesEventBusConstants.RunMegaWin", ShowWinPopup);
       _builder = builder;
       _jackpot = jackpot;
     }

@@ -3,8 +3,8 @@ namespace BRITEVEX.Machines {
   using System.Collections.Generic;
   using global::EventBus;
 
-  using SM.Contracts.UserInfo;
-  using SM.GameNRE.Model;
+  using BRITEVEX.Contracts.UserInfo;
+  using BRITEVEX.GameNRE.Model;
   using BRITEVEX.Machines.BetManagerTools;
   using BRITEVEX.Machines.Controllers.Events;
   using BRITEVEX.Machines.Networking.API;

@@ -1,5 +1,5 @@
 namespace BRITEVEX.Machines {
-  using SM.AutofacExtensions.Factories;
+  using BRITEVEX.AutofacExtensions.Factories;
   using BRITEVEX.Machines.Networking.Model;
   using BRITEVEX.Machines.Resources;
 

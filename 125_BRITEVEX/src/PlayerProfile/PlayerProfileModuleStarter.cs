@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using Monosyne.Threading;
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;
-using SM.AutofacExtensions.Factories;
-using SM.Orchestrator.Registration;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.PlayerProfile.Controller;
 using BRITEVEX.Segmentation.API;
 

@@ -1,7 +1,7 @@
 using Autofac;
 using SF.Common.Extensions;
-using SM.AutofacExtensions;
-using SM.Orchestrator.Registration;
+using BRITEVEX.AutofacExtensions;
+using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.RollingOffer.API;
 
 namespace BRITEVEX.RollingOffer

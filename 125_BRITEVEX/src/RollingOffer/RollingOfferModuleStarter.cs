@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Monosyne.Threading;
-using SM.AutofacExtensions.Factories;
-using SM.Orchestrator.Registration;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Segmentation.API;
 using SF.Common.UI;
 using BRITEVEX.RollingOffer.API;

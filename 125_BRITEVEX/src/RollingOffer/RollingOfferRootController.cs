@@ -4,7 +4,7 @@ using EventBus.Extensions;
 using Monosyne.Ext;
 using BRITEVEX.FeatureOffer;
 using BRITEVEX.FeatureOffer.API;
-using SM.Payments.API.Model;
+using BRITEVEX.Payments.API.Model;
 using BRITEVEX.RollingOffer.API;
 using BRITEVEX.Segmentation.API;
 using SF.Common.Controllers.Infra;
@@ -117,7 +117,7 @@ namespace BRITEVEX.RollingOffer
                 return;
             
             // Wait for the stamp animation so the next offer does not appear on top of it.
-            await _eventBusService.PublishSimpleRequestSafe("SM.StampCards", "WaitUntilStampsReceivingAnimationShown", StopToken);
+            await _eventBusService.PublishSimpleRequestSafe("BRITEVEX.StampCards", "WaitUntilStampsReceivingAnimationShown", StopToken);
 
             // The controller may have stopped during the await; triggering after that would show
             // the offer for a dead controller.

@@ -1,7 +1,7 @@
 using System.Linq;
 using System.Threading.Tasks;
-using SM.AutofacExtensions.Factories;
-using SM.Payments.API.Model;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Payments.API.Model;
 using BRITEVEX.RollingOffer.API;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.Segmentation.API.Commands;

@@ -80,8 +80,8 @@ namespace BRITEVEX.SelfTest
 
 			_machineEnteringCounter = 0;
 
-			_subscriptions.Add(_eventBusSubscriber.SubscribeSimple("SM.Arena", "ArenaReady", ArenaReady));
-			_subscriptions.Add(_eventBusSubscriber.Subscribe<int>("SM.Machines:SlotActivities", "SlotReady",
+			_subscriptions.Add(_eventBusSubscriber.SubscribeSimple("BRITEVEX.Arena", "ArenaReady", ArenaReady));
+			_subscriptions.Add(_eventBusSubscriber.Subscribe<int>("BRITEVEX.Machines:SlotActivities", "SlotReady",
 				MachineReady));
 
 			_isTestRunning = true;
@@ -116,7 +116,7 @@ namespace BRITEVEX.SelfTest
 			// callback.
 			_threadEnvironment.MarshalAsync(() =>
 			{
-				_eventBusPublisher.PublishSimple("SM.Machines:MachinesActivity", "BackToLobby");
+				_eventBusPublisher.PublishSimple("BRITEVEX.Machines:MachinesActivity", "BackToLobby");
 			});
 		}
 
@@ -153,7 +153,7 @@ namespace BRITEVEX.SelfTest
 				GameIconViewModel = _gameIconViewModelBuilder.Build(model),
 				LaunchSource = BRITEVEX.Games.API.Model.GameLaunchSource.ElevatorMachineGame,
 			};
-			_launchGameProxy.Execute("SM.Machines:MachinesActivity", "LaunchGame", launchGameParams);
+			_launchGameProxy.Execute("BRITEVEX.Machines:MachinesActivity", "LaunchGame", launchGameParams);
 		}
 
 		private void SaveMemoryLog(long currentMemoryUsage, long memoryDiff)

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using SM.LeftSideBar;
+using BRITEVEX.LeftSideBar;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.Widgets.API;
 

@@ -62,7 +62,7 @@ using BRITEVEX.Machines.Slots.Components.Merits;
 using BRITEVEX.Machines.Utils;
 using BRITEVEX.MinigameCore.Contracts;
 using BRITEVEX.MinigameCore.Implementation;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 
 namespace BRITEVEX.Machines.Games.Game429
 {

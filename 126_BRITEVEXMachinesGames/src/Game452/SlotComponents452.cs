@@ -17,7 +17,7 @@ using BRITEVEX.Machines.Games.Game452.Slot.MiniGame.Dto;
 using BRITEVEX.Machines.Games.Game452.Slot.WildReel;
 using BRITEVEX.AnimationBuilder.Contracts;
 using BRITEVEX.AnimationBuilder.Implementation;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.MinigameCore.Implementation;
 using BRITEVEX.Machines.Networking.Infos;
 using BRITEVEX.Machines.Slots;

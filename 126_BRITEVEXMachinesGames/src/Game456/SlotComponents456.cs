@@ -202,7 +202,7 @@ namespace BRITEVEX.Machines.Games.Game456
             Configure<PersonalJackpotPanelManagerComponent>(c =>
             {
                 // The jackpot panel reacts only to bonus game topics.
-                c.HandleTopics = new[] { "SM.BonusGame" };
+                c.HandleTopics = new[] { "BRITEVEX.BonusGame" };
             });
 
             Configure<MultiEngineFreespinsBackgroundComponentV3>(c => { c.SetStates(CommonConstants.FreespinsElementsStateNames); });

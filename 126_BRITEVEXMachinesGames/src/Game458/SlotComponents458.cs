@@ -79,7 +79,7 @@ using System.Collections.Generic;
 using BRITEVEX.Machines.Slots.Components.BottomPanelComponents.Buttons;
 using BRITEVEX.Machines.Slots.Components.SeparatedCollectButton.VisabilityLogic;
 using BRITEVEX.Machines.Games.Common;
-using SM.Payments.API.Model;
+using BRITEVEX.Payments.API.Model;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.Machines.Slots.Infra;
 using BRITEVEX.Machines.Games.Game458.Slot.Constants;

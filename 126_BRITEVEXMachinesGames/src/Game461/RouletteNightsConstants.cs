@@ -123,10 +123,10 @@ namespace BRITEVEX.Machines.Games.Game461
         };
 
         public const string StartSlotAnimationComponentTopic                                       = "StartSlotAnimationComponent";
-        public const string CasinoBonusViewTopic                                                   = "SM.CasinoBonusView";
-        public const string MachinesSlotActivitiesTopic                                            = "SM.Machines:SlotActivities";
-        public const string MiniGameTopic                                                          = "SM.MiniGameService";
-        public const string CasinoBonusBLTopic                                                     = "SM.CasinoBonusBL";
+        public const string CasinoBonusViewTopic                                                   = "BRITEVEX.CasinoBonusView";
+        public const string MachinesSlotActivitiesTopic                                            = "BRITEVEX.Machines:SlotActivities";
+        public const string MiniGameTopic                                                          = "BRITEVEX.MiniGameService";
+        public const string CasinoBonusBLTopic                                                     = "BRITEVEX.CasinoBonusBL";
 
         public const string TryToRestoreCasinoBonusEvent                                           = "TryToRestoreCasinoBonusEvent";
         public const string InitBonusViewResourceCompleteEvent                                     = "InitBonusViewResourceComplete";

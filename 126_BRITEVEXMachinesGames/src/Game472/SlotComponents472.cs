@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Autofac;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.Games.Game472.Anticipator;
 using BRITEVEX.Machines.Games.Game472.Slot;
 using BRITEVEX.Machines.Games.Game472.Slot.AnimationComponents;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SM.Bonuses.API.Models;
+using BRITEVEX.Bonuses.API.Models;
 using BRITEVEX.Machines.Games.Game477.Slot;
 using BRITEVEX.Machines.Games.Game477.Slot.AnimationComponents;
 using BRITEVEX.Machines.Games.Game477.Slot.FlySocialCoinsFeature;
@@ -251,7 +251,7 @@ namespace BRITEVEX.Machines.Games.Game477
 			{
 				c.HandleTopics = new[]
 				{
-					"SM.SocialBonus"
+					"BRITEVEX.SocialBonus"
 				};
 			});
 			base.Configure(delegate(BonusGameSlotStartDetectorComponent c)

@@ -4,7 +4,7 @@ namespace BRITEVEX.Machines.Games.Game478
     using JetBrains.Annotations;
     using Machines.Slots.Components.Composite;
     using Machines.Slots.Games.Common.CashSlotComponents.Composite;
-    using SM.SlotEventDispatcher;
+    using BRITEVEX.SlotEventDispatcher;
     internal class MightySilverDeluxeCashSlotPostponedConditionComponent : CashSlotPostponedConditionComponent
     {
         /// <summary>

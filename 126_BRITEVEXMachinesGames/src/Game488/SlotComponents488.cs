@@ -278,7 +278,7 @@ namespace BRITEVEX.Machines.Games.Game488
             Configure<PersonalJackpotsComponent>(c => { c.KeysByMachineId = ChasingFirefliesConstants.PersonalJackpotKeysByMachineId; });
             // The panel manager only handles the topics listed here. A bonus message sent under
             // any other topic is not covered by this setting.
-            Configure<PersonalJackpotPanelManagerComponent>(c => { c.HandleTopics = new[] { "SM.BonusGame" }; });
+            Configure<PersonalJackpotPanelManagerComponent>(c => { c.HandleTopics = new[] { "BRITEVEX.BonusGame" }; });
             #endregion
             #region Bonus Game
             Configure<Slots.Components.BonusGame.Detectors.BonusGameSlotStartDetectorComponent>(c =>

@@ -4,7 +4,7 @@ using System.Linq;
 using Monosyne.Device;
 using Monosyne.Strings.Translations;
 using Monosyne.Strings.Translations.Formatters;
-using SM.Bonuses.API.Models;
+using BRITEVEX.Bonuses.API.Models;
 using BRITEVEX.Machines.Games.Game492.Slot.AnimationComponents;
 using BRITEVEX.Machines.Games.Game492.Slot.CoinsGrab;
 using BRITEVEX.Machines.Games.Game492.Slot.CoinsGrab.IconsAnimation;
@@ -293,8 +293,8 @@ namespace BRITEVEX.Machines.Games.Game492
 
             Configure<PersonalJackpotPanelManagerComponent>(c =>
             {
-                // Panel updates are handled only for messages on the "SM.SocialBonus" topic.
-                c.HandleTopics = new[] { "SM.SocialBonus" };
+                // Panel updates are handled only for messages on the "BRITEVEX.SocialBonus" topic.
+                c.HandleTopics = new[] { "BRITEVEX.SocialBonus" };
             });
 
             Configure<RemoteResourcesRequestorComponent>(c =>

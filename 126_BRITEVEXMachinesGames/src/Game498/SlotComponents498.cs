@@ -106,8 +106,8 @@ namespace BRITEVEX.Machines.Games.Game498
             });
             Configure<PersonalJackpotPanelManagerComponent>(c =>
             {
-                // Only messages on the "SM.BonusGame" topic reach the jackpot panel manager.
-                c.HandleTopics = new[] { "SM.BonusGame" };
+                // Only messages on the "BRITEVEX.BonusGame" topic reach the jackpot panel manager.
+                c.HandleTopics = new[] { "BRITEVEX.BonusGame" };
             });
 
             #region BonusGames

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using BonusGame.Api.Model.Dto;
 using SF.Common.Screen;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.Games.Game502.Slot.AnimationComponents;
 using BRITEVEX.Machines.Games.Game502.Slot.BottomPanel;
 using BRITEVEX.Machines.Games.Game502.Slot.Balance;

@@ -31,8 +31,8 @@ using BRITEVEX.PowerUp.API.Contract;
 using BRITEVEX.Machines.Slots.Components.PowerUps;
 using BRITEVEX.Machines.Slots.Components.Infra.PersonalJackpots;
 using BRITEVEX.Machines.Games.Game502.Slot.Coin;
-using SM.Contracts.Slots;
-using SM.ReelsEngine;
+using BRITEVEX.Contracts.Slots;
+using BRITEVEX.ReelsEngine;
 
 namespace BRITEVEX.Machines.Games.Game502
 {

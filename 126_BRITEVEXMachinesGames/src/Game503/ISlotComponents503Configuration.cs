@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using SM.Contracts.Slots;
+using BRITEVEX.Contracts.Slots;
 using BRITEVEX.Machines.Slots.Components.FakeReels.Config;
 using BRITEVEX.Machines.Slots.Components.FakeReels.Models;
 using BRITEVEX.Machines.Slots.Components.MultiEngine;

@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.Games.Game398.Slot.FakeFlyIcon;
 using BRITEVEX.Machines.Games.Game503.Bonus;
 using BRITEVEX.Machines.Games.Game503.Bonus.Builders;

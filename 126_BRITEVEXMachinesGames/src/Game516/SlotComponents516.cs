@@ -62,7 +62,7 @@ using BRITEVEX.Machines.Slots.Games.Common.ShowPopupComponent.Common;
 using BRITEVEX.Machines.Slots.Games.Common.ShowPopupComponent.Contracts;
 using BRITEVEX.Machines.Slots.Info.FeatureManager;
 using BRITEVEX.Machines.Slots.Components;
-using SM.Shared;
+using BRITEVEX.Shared;
 using BRITEVEX.TextValueFormatter;
 using BRITEVEX.TextValueFormatter.Implementation.Container;
 

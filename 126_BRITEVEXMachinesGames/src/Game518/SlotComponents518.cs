@@ -367,8 +367,8 @@ namespace BRITEVEX.Machines.Games.Game518
 
             Configure<PersonalJackpotPanelManagerComponent>(c =>
             {
-                // The panel manager handles only the SM.SocialBonus topic.
-                c.HandleTopics = new[] { "SM.SocialBonus" };
+                // The panel manager handles only the BRITEVEX.SocialBonus topic.
+                c.HandleTopics = new[] { "BRITEVEX.SocialBonus" };
             });
         }
 

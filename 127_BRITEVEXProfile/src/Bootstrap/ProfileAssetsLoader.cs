@@ -1,8 +1,8 @@
 using System.Threading;
 using System.Threading.Tasks;
 using BRITEVEX.RemoteResourcesExtensions.Assets;
-using SYDENOR.Common.UI;
-using SYDENOR.Common.View;
+using SF.Common.UI;
+using SF.Common.View;
 using BRITEVEX.Profile.Common;
 
 namespace BRITEVEX.Profile.Bootstrap

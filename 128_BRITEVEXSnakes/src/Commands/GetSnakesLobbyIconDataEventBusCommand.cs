@@ -2,7 +2,7 @@ using System;
 using System.Threading;
 using System.Threading.Tasks;
 using EventBus.Events.Data;
-using SM.EventBusExtensions.RequestCommands;
+using BRITEVEX.EventBusExtensions.RequestCommands;
 using BRITEVEX.Snakes.API;
 using BRITEVEX.Snakes.Contracts;
 

@@ -2,11 +2,11 @@ using System.Threading.Tasks;
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;
 using SF.Common.View;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.BoardGame.Command.Interface;
 using BRITEVEX.BoardGame.Model.Enum;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.Snakes.API;
 using BRITEVEX.Snakes.Controllers;
 

@@ -8,9 +8,9 @@ namespace BRITEVEX.Snakes.Contracts
 		/// <summary>
 		/// These topic names are shared with external systems and must match exactly.
 		/// </summary>
-		public const string SMSnakesTopic = "SM.Snakes";
+		public const string SMSnakesTopic = "BRITEVEX.Snakes";
 		
-		public const string SMArenaTopic = "SM.Arena";
+		public const string SMArenaTopic = "BRITEVEX.Arena";
 		
 		public const string InAppsTopic = "InApps";
 	}

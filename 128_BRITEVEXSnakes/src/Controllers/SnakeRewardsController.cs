@@ -7,7 +7,7 @@ using SF.Common.View;
 using BRITEVEX.BoardGame.API.Model.Reward;
 using BRITEVEX.BoardGame.Controller;
 using BRITEVEX.ChoosePromo.API;
-using SM.Messaging;
+using BRITEVEX.Messaging;
 using BRITEVEX.Snakes.Prizes.UI;
 
 namespace BRITEVEX.Snakes.Controllers

@@ -1,7 +1,7 @@
 using EventBus;
 using Monosyne.Threading;
 using SF.Common.Controllers.Infra;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.BoardGame.Controller;
 using BRITEVEX.Snakes.Widget;
 using BRITEVEX.Widgets.API;

@@ -2,7 +2,7 @@ using ContentSystem.Scenes;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
-using SYDENOR.Common.UI;
+using SF.Common.UI;
 using BRITEVEX.TextResources;
 
 namespace BRITEVEX.Snakes.View

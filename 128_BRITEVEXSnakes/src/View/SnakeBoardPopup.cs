@@ -2,7 +2,7 @@ using ContentSystem.Scenes;
 using Monosyne.Content;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
-using SYDENOR.Common.UI;
+using SF.Common.UI;
 using BRITEVEX.BoardGame.View;
 
 namespace BRITEVEX.Snakes.View

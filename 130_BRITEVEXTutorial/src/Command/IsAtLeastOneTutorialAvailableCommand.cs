@@ -1,4 +1,4 @@
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Tutorial.Api.Command;
 
 namespace BRITEVEX.Tutorial.Command

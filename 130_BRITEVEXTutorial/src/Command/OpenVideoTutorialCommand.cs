@@ -1,15 +1,15 @@
 using Autofac;
 using EventBus.Extensions.Commands;
 using SF.Common.View;
-using SM.AutofacExtensions.Factories;
-using SM.EventBusExtensions.Params;
-using SM.Shared.InApp.Views;
-using SM.Shared.VideoPlayer;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.EventBusExtensions.Params;
+using BRITEVEX.Shared.InApp.Views;
+using BRITEVEX.Shared.VideoPlayer;
 using System.Threading.Tasks;
 using SF.Common.UI;
 using SF.Common.Controllers.Infra;
-using SM.AutofacExtensions.Controllers;
-using SM.VideoPlayer.Factory;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.VideoPlayer.Factory;
 
 namespace BRITEVEX.Tutorial.Command
 {

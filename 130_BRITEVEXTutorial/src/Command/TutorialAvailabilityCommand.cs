@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using EventBus.Extensions.Commands;
-using SM.EventBusExtensions.Params;
-using SM.EventBusExtensions.RequestCommands;
+using BRITEVEX.EventBusExtensions.Params;
+using BRITEVEX.EventBusExtensions.RequestCommands;
 using BRITEVEX.Tutorial.Api.Api;
 using BRITEVEX.Tutorial.Contracts;
 using System.Linq;

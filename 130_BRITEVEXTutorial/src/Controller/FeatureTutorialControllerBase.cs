@@ -3,12 +3,12 @@ using System.Linq;
 using System.Threading.Tasks;
 using EventBus;
 using Monosyne.Scene.V3;
-using SM.Analytics;
+using BRITEVEX.Analytics;
 using SF.Common.Controllers.Infra;
 using SF.Common.Logging;
 using SF.Common.View;
-using SM.AutofacExtensions.Factories;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using SM.ServerPublisher.ContentUrlLoadHelper;
 using BRITEVEX.Tutorial.Api.Model;
 using BRITEVEX.Tutorial.Service;
@@ -146,7 +146,7 @@ namespace BRITEVEX.Tutorial.Controller
                 return;
             }
             Log.Info(LogCategory.Feature | LogCategory.Api, $"Tutorial: current step {step.Position} action completed");
-            _eventBusPublisher.Publish("SM.Tutorial", "TutorialStepSaved", step);
+            _eventBusPublisher.Publish("BRITEVEX.Tutorial", "TutorialStepSaved", step);
         }
 
         protected async void OnStepCompleted(TutorialStepModel step)
@@ -161,7 +161,7 @@ namespace BRITEVEX.Tutorial.Controller
         {
             Analytics.LogEvent(BRITEVEX.Analytics.EventStreaming.Events.ES.FinishTutorialStepEvent(Type, step.Position.ToString(CultureInfo.InvariantCulture)));
             Log.Info(LogCategory.Feature | LogCategory.Api, $"Tutorial: current step {step.Position} completed");
-            _eventBusPublisher.Publish("SM.Tutorial", "TutorialStepCompleted", Type);
+            _eventBusPublisher.Publish("BRITEVEX.Tutorial", "TutorialStepCompleted", Type);
             _commandFactory.Get<ISkuHandlerPostProcessorCommand>().Execute(step.Rewards);
             // On the last step, the tutorial completes and the tutorial list is refreshed.
             // Otherwise, the next active step is fetched from the service.
@@ -225,7 +225,7 @@ namespace BRITEVEX.Tutorial.Controller
         private async Task SkipTutorial()
         {
             Log.Info(LogCategory.Feature | LogCategory.Api, $"Tutorial: tutorial {Type} was skiped");
-            _eventBusPublisher.Publish("SM.Tutorial", "TutorialCompleted", Type);
+            _eventBusPublisher.Publish("BRITEVEX.Tutorial", "TutorialCompleted", Type);
             await _tutorialService.Skip(Type);
         }
 
@@ -237,7 +237,7 @@ namespace BRITEVEX.Tutorial.Controller
         {
             Log.Info(LogCategory.Feature | LogCategory.Api, $"Tutorial: tutorial {Type} was completed");
             RemoveTutorial();
-            _eventBusPublisher.Publish("SM.Tutorial", "TutorialCompleted", Type);
+            _eventBusPublisher.Publish("BRITEVEX.Tutorial", "TutorialCompleted", Type);
             Parent?.RemoveController(this);
         }
 

@@ -1,5 +1,5 @@
 using Autofac;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Tutorial.Controller.Challenges;
 using BRITEVEX.Tutorial.Controller.Clans;
 using BRITEVEX.Tutorial.Controller.Hero;

@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Generic;
 using SF.Common.Controllers.Infra;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using EventBus;
-using SM.EventBusExtensions.Params;
+using BRITEVEX.EventBusExtensions.Params;
 using Monosyne.Ext;
-using SM.Shared.EventBus.Events.Tutorial;
+using BRITEVEX.Shared.EventBus.Events.Tutorial;
 
 namespace BRITEVEX.Tutorial.Controller
 {
@@ -35,10 +35,10 @@ namespace BRITEVEX.Tutorial.Controller
 
         protected override void OnInitialize()
         {
-            _subscriptions[0] = _eventBusSubscriber.Subscribe<ShowTutorialData>("SM.Tutorial",
+            _subscriptions[0] = _eventBusSubscriber.Subscribe<ShowTutorialData>("BRITEVEX.Tutorial",
                                                                                 "ShowChallengesTutorial",
                                                                                 AddTutorial);
-            _subscriptions[1] = _eventBusSubscriber.Subscribe<int>("SM.Machines:SlotActivities",
+            _subscriptions[1] = _eventBusSubscriber.Subscribe<int>("BRITEVEX.Machines:SlotActivities",
                                                                    "SlotReady",
                                                                    ShowTutorialWhenSlotReady);
         }

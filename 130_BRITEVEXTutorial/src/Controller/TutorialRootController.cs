@@ -1,6 +1,6 @@
 using SF.Common.Controllers.Infra;
-using SM.AutofacExtensions.Factories;
-using SM.AutofacExtensions.Helpers;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Helpers;
 using BRITEVEX.Tutorial.Controller.OnBoarding;
 
 namespace BRITEVEX.Tutorial.Controller

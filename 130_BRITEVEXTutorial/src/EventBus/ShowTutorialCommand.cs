@@ -4,7 +4,7 @@ using EventBus;
 using EventBus.Extensions.Commands;
 using Nito.AsyncEx;
 using SF.Common.Controllers.Infra;
-using SM.EventBusExtensions.Params;
+using BRITEVEX.EventBusExtensions.Params;
 using BRITEVEX.Tutorial.Controller;
 using BRITEVEX.Tutorial.RulesConfig;
 using XLog;
@@ -54,7 +54,7 @@ namespace BRITEVEX.Tutorial.EventBus
 
             // The subscription is made before Start, so a completion published while starting is
             // still seen.
-            _token = _busService.Subscribe<string>("SM.Tutorial", "TutorialCompleted", passedTutorial => OnTutorialCompleted(param.TutorialType,passedTutorial));
+            _token = _busService.Subscribe<string>("BRITEVEX.Tutorial", "TutorialCompleted", passedTutorial => OnTutorialCompleted(param.TutorialType,passedTutorial));
 
             _tutorialController.SetViewContext(param.Context);
             _tutorialController.Start();

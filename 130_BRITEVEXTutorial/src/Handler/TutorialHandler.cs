@@ -9,14 +9,14 @@ using JetBrains.Annotations;
 using SF.Common;
 using SF.Common.Utils;
 using SF.Common.View;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.Tutorial.Api.Handler;
 using BRITEVEX.Tutorial.Api.Handler.View;
 using BRITEVEX.Tutorial.Api.Model;
 using BRITEVEX.Tutorial.Handler.Presenter;
 using BRITEVEX.Tutorial.Service;
 using XLog;
-using SM.CommonViews.Items;
+using BRITEVEX.CommonViews.Items;
 
 
 namespace BRITEVEX.Tutorial.Handler

@@ -1,16 +1,16 @@
 using EventBus;
-using SM.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.Tutorial.Command;
 using BRITEVEX.Tutorial.EventBus;
 
 namespace BRITEVEX.Tutorial.Registration
 {
     /// <summary>
-    /// Maps the command names in the "SM.Tutorial" event-bus space to their handlers.
+    /// Maps the command names in the "BRITEVEX.Tutorial" event-bus space to their handlers.
     /// </summary>
     public class TutorialCommandBinder : GenericCommandBinder
     {
-        public TutorialCommandBinder(IEventBusSubscriber subscriber) : base(subscriber, "SM.Tutorial")
+        public TutorialCommandBinder(IEventBusSubscriber subscriber) : base(subscriber, "BRITEVEX.Tutorial")
         {
             Bind("HasTutorial").To<CheckTutorialAvailabilityCommand>().Build();
             Bind("ShowTutorial").To<ShowTutorialCommand>().Build();

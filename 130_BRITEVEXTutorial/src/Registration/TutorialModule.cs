@@ -1,7 +1,7 @@
 using Autofac;
-using SM.AutofacExtensions;
-using SM.RemoteResourcesExtensions.Registration;
-using SM.RemoteResourcesExtensions.Repository;
+using BRITEVEX.AutofacExtensions;
+using BRITEVEX.RemoteResourcesExtensions.Registration;
+using BRITEVEX.RemoteResourcesExtensions.Repository;
 using BRITEVEX.Tutorial.Api;
 using BRITEVEX.Tutorial.Api.Api;
 using BRITEVEX.Tutorial.Api.Command;
@@ -33,8 +33,8 @@ using BRITEVEX.Tutorial.Service.GTPC.Tutorial;
 using BRITEVEX.Tutorial.View.Hero;
 using BRITEVEX.Tutorial.View.HiddenObjects;
 using BRITEVEX.Tutorial.View.HiddenObjects.Steps;
-using SM.EventBusExtensions.RequestCommands;
-using SM.Orchestrator.Registration;
+using BRITEVEX.EventBusExtensions.RequestCommands;
+using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Segmentation.API;
 using SM.CommonControllers;
 using SF.Common.Utils;
@@ -174,8 +174,8 @@ namespace BRITEVEX.Tutorial.Registration
 
             // Cross-project commands are addressed by the pair of module name and command name;
             // renaming either breaks remote callers.
-            builder.RegisterCommand<TutorialAvailabilityList, TutorialAvailabilityList, TutorialAvailabilityCommand>("SM.Tutorial", "CheckAvailability");
-            builder.RegisterCommand<ProceedStep, ProceedStepResult, TutorialProceedCommand>("SM.Tutorial", "Proceed");
+            builder.RegisterCommand<TutorialAvailabilityList, TutorialAvailabilityList, TutorialAvailabilityCommand>("BRITEVEX.Tutorial", "CheckAvailability");
+            builder.RegisterCommand<ProceedStep, ProceedStepResult, TutorialProceedCommand>("BRITEVEX.Tutorial", "Proceed");
 
             #endregion
 

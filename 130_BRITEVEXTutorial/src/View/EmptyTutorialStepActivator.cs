@@ -3,7 +3,7 @@ namespace BRITEVEX.Tutorial.View
     using System;
     using Api.Model;
 
-    /// <seealso cref="SM.Tutorial.View.ITutorialStepActivator" />
+    /// <seealso cref="BRITEVEX.Tutorial.View.ITutorialStepActivator" />
     public class EmptyTutorialStepActivator : ITutorialStepActivator
     {
         #region Singleton

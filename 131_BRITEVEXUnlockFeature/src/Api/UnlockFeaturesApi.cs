@@ -4,8 +4,8 @@ using ApiCommunication.Network;
 using Core.Http;
 using SF.Common.Api;
 using SF.Common.Dal.Model.UniformRequest;
-using SM.Contracts.Api;
-using SM.Contracts.Session;
+using BRITEVEX.Contracts.Api;
+using BRITEVEX.Contracts.Session;
 using BRITEVEX.UnlockFeature.Model.Dto;
 
 namespace BRITEVEX.UnlockFeature.Api

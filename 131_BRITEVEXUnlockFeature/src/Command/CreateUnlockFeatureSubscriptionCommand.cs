@@ -5,10 +5,10 @@ using EventBus;
 using EventBus.Extensions.Commands;
 using Monosyne.Scene.V3;
 using SF.Common.Controllers.Infra;
-using SM.AutofacExtensions.Factories;
-using SM.EventBusExtensions;
-using SM.EventBusExtensions.ProxyParams;
-using SM.Orchestrator.Registration;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.EventBusExtensions;
+using BRITEVEX.EventBusExtensions.ProxyParams;
+using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.UnlockFeature.Controllers;
 
 namespace BRITEVEX.UnlockFeature.Command

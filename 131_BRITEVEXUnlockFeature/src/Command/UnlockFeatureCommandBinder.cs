@@ -1,12 +1,12 @@
 using EventBus;
-using SM.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Commands;
 
 namespace BRITEVEX.UnlockFeature.Command
 {
     public class UnlockFeatureCommandBinder : GenericCommandBinder
     {
         /// <summary>
-        /// This evaluates to "SM.UnlockFeature", the folder under which the commands below are
+        /// This evaluates to "BRITEVEX.UnlockFeature", the folder under which the commands below are
         /// bound.
         /// </summary>
         private const string CommandFolder = nameof(SM) + "." + nameof(UnlockFeature);

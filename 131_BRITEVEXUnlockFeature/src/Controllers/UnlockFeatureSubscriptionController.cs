@@ -1,14 +1,14 @@
-using SM.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Controllers;
 using System;
 using System.Collections.Generic;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using Monosyne;
 using Monosyne.Ext;
 using SF.Common.View;
 using Monosyne.Src.Utils;
 using EventBus;
 using SF.Common.Controllers.Infra;
-using SM.Contracts.UserInfo;
+using BRITEVEX.Contracts.UserInfo;
 using BRITEVEX.Tutorial.Api.Command;
 using XLog;
 
@@ -67,11 +67,11 @@ namespace BRITEVEX.UnlockFeature.Controllers
             // The filter restricts handling to the onboarding tutorial type. Other tutorials
             // publish on the same topic.
             _tutorialSubscriptions.Add(_busSubscriber.Subscribe<string>(
-                    "SM.Tutorial", "TutorialStepCompleted",
+                    "BRITEVEX.Tutorial", "TutorialStepCompleted",
                     TutorialStepCompleted, type => type == "OnBoardingProgress"));
 
             _tutorialSubscriptions.Add(_busSubscriber.Subscribe<string>(
-                "SM.Tutorial", "TutorialCompleted", 
+                "BRITEVEX.Tutorial", "TutorialCompleted", 
                 TutorialCompleted, type => type == "OnBoardingProgress"));
         }
 
@@ -115,7 +115,7 @@ namespace BRITEVEX.UnlockFeature.Controllers
             UnSubscribeLevelUpEvent();
 
             // The payload int is the new level, passed straight to the popup controller.
-            _levelUpSubscription = _busSubscriber.Subscribe<int>("SM.Machines:LevelUp", "LevelUpFinished", InitUnlockFeaturePopupController);
+            _levelUpSubscription = _busSubscriber.Subscribe<int>("BRITEVEX.Machines:LevelUp", "LevelUpFinished", InitUnlockFeaturePopupController);
         }
 
         private void UnSubscribeLevelUpEvent()

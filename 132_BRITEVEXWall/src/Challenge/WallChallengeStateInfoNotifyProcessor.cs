@@ -70,7 +70,7 @@ namespace BRITEVEX.Wall.Challenge
             // and "arenas" gives "3/5 arenas done".
             var notificationTitle = string.Format(tittleFormat, arenaCurrentProgressText);
 
-            _eventBusPublisher.SerializeAndPublish("SM.Wall", 
+            _eventBusPublisher.SerializeAndPublish("BRITEVEX.Wall", 
                 "ClanChallengeStateInfo",
                 new ClanChallengeStateInfoDto()
                 {

@@ -70,7 +70,7 @@ namespace BRITEVEX.Wall.Challenge
   
             // The title template is published unformatted, unlike the state-info processor, which
             // fills in the arena progress.
-            _eventBusPublisher.SerializeAndPublish("SM.Wall", 
+            _eventBusPublisher.SerializeAndPublish("BRITEVEX.Wall", 
                 "ClanChallengeStateInfo",
                 new ClanChallengeStateInfoDto()
                 {

@@ -5,8 +5,8 @@ namespace BRITEVEX.Wall.Contracts
     /// </summary>
     internal static class EventBusContractsTopics
     {
-        public const string SMWallTopic = "SM.Wall";
-        public const string SMClansTournamentsTopic = "SM.ClansTournaments";
-        public const string SMClansTopic = "SM.Clans";
+        public const string SMWallTopic = "BRITEVEX.Wall";
+        public const string SMClansTournamentsTopic = "BRITEVEX.ClansTournaments";
+        public const string SMClansTopic = "BRITEVEX.Clans";
     }
 }

@@ -1,5 +1,5 @@
 using System.Linq;
-using SYDENOR.Common.Model;
+using SF.Common.Model;
 using BRITEVEX.Wall.API.Models;
 
 namespace BRITEVEX.Wall.Model {

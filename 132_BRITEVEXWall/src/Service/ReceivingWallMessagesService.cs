@@ -1,7 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using Messaging;
-using SM.Messaging;
+using BRITEVEX.Messaging;
 using BRITEVEX.Wall.Model;
 using BRITEVEX.Wall.Model.Dto;
 

@@ -1,7 +1,7 @@
-using SM.Analytics;
-using SM.Analytics.EventStreaming;
-using SM.Analytics.EventStreaming.Events;
-using SM.Shared.Analytics;
+using BRITEVEX.Analytics;
+using BRITEVEX.Analytics.EventStreaming;
+using BRITEVEX.Analytics.EventStreaming.Events;
+using BRITEVEX.Shared.Analytics;
 using BRITEVEX.XA.Common.Utils;
 
 namespace BRITEVEX.XA.Common.Analytics

@@ -1,10 +1,10 @@
 using System.Globalization;
 using Monosyne;
 using SF.Common.Env;
-using SM.Analytics;
-using SM.Analytics.EventStreaming;
-using SM.Analytics.EventStreaming.Events;
-using SM.Shared.Analytics;
+using BRITEVEX.Analytics;
+using BRITEVEX.Analytics.EventStreaming;
+using BRITEVEX.Analytics.EventStreaming.Events;
+using BRITEVEX.Shared.Analytics;
 
 namespace BRITEVEX.XA.Common.Analytics
 {

@@ -10,8 +10,8 @@ using Core.Utils;
 using SF.Common;
 using SF.Common.Env;
 using SF.Common.Logging;
-using SM.Analytics.AppsFlyer;
-using SM.Analytics.EventStreaming.Events;
+using BRITEVEX.Analytics.AppsFlyer;
+using BRITEVEX.Analytics.EventStreaming.Events;
 using EventStreaming;
 using IDeviceInfo = SF.Common.Env.IDeviceInfo;
 

@@ -1,7 +1,7 @@
 using System;
 using Com.Appsflyer;
 using Java.Lang;
-using SM.Analytics.AppsFlyer;
+using BRITEVEX.Analytics.AppsFlyer;
 
 namespace BRITEVEX.XA.Common.AppsFlyer
 {

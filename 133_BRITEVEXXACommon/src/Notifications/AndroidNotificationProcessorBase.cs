@@ -1,7 +1,7 @@
 using Android.Content;
 using Plugin.Settings;
-using SM.Contracts.Settings;
-using SM.Shared.Notifications;
+using BRITEVEX.Contracts.Settings;
+using BRITEVEX.Shared.Notifications;
 using XLog;
 
 namespace BRITEVEX.XA.Common.Notifications

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using Android.Content;
 using AndroidX.Work;
 using Java.Lang;
-using SM.Contracts.Settings;
-using SM.Shared.Notifications;
+using BRITEVEX.Contracts.Settings;
+using BRITEVEX.Shared.Notifications;
 
 namespace BRITEVEX.XA.Common.Notifications
 {

@@ -1,5 +1,5 @@
 using Android.OS;
-using SM.Shared.Notifications;
+using BRITEVEX.Shared.Notifications;
 using System;
 
 namespace BRITEVEX.XA.Common.Notifications

@@ -5,7 +5,7 @@ using Android.Runtime;
 using Android.Util;
 using Android.Widget;
 using Plugin.Settings;
-using SM.Shared.Notifications;
+using BRITEVEX.Shared.Notifications;
 using Debug = System.Diagnostics.Debug;
 
 namespace BRITEVEX.XA.Common.Notifications

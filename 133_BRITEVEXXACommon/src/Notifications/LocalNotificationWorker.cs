@@ -1,7 +1,7 @@
 using System;
 using Android.Content;
 using AndroidX.Work;
-using SM.Shared.Notifications;
+using BRITEVEX.Shared.Notifications;
 using Worker = AndroidX.Work.Worker;
 
 namespace BRITEVEX.XA.Common.Notifications

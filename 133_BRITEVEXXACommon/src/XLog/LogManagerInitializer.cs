@@ -1,7 +1,7 @@
 using Android.App;
 using Monosyne.Dev;
 using SF.Common.Logging;
-using SM.Shared.Dev.Logging;
+using BRITEVEX.Shared.Dev.Logging;
 using System;
 using System.Diagnostics;
 using System.Linq;

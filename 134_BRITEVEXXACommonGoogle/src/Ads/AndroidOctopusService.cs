@@ -7,8 +7,8 @@ using XLog;
 
 using Com.Telrania.Sdk.Mediation;
 using Newtonsoft.Json;
-using SM.OctopusAds.Service;
-using SM.OctopusAds.Settings;
+using BRITEVEX.OctopusAds.Service;
+using BRITEVEX.OctopusAds.Settings;
 
 namespace BRITEVEX.XA.Common.Google.Ads
 {

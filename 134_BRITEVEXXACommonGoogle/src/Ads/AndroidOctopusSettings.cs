@@ -1,5 +1,5 @@
 using DynamicConfig;
-using SM.OctopusAds.Settings;
+using BRITEVEX.OctopusAds.Settings;
 using XLog;
 
 namespace BRITEVEX.XA.Common.Google.Ads

@@ -2,7 +2,7 @@ using System;
 using Android.Runtime;
 using Com.Telrania.Sdk.Mediation;
 using Monosyne.Threading;
-using SM.OctopusAds.Service;
+using BRITEVEX.OctopusAds.Service;
 using XLog;
 
 namespace BRITEVEX.XA.Common.Google.Ads

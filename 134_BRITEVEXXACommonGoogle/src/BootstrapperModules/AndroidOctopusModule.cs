@@ -1,7 +1,7 @@
 using Autofac;
-using SM.AutofacExtensions;
-using SM.OctopusAds.Service;
-using SM.OctopusAds.Settings;
+using BRITEVEX.AutofacExtensions;
+using BRITEVEX.OctopusAds.Service;
+using BRITEVEX.OctopusAds.Settings;
 using BRITEVEX.XA.Common.Google.Ads;
 
 namespace BRITEVEX.XA.Common.Google.BootstrapperModules

@@ -3,9 +3,9 @@ using DynamicConfig;
 using Monosyne;
 using Monosyne.Threading;
 using SF.Common.Env;
-using SM.Analytics;
-using SM.Analytics.AdWords;
-using SM.AutofacExtensions;
+using BRITEVEX.Analytics;
+using BRITEVEX.Analytics.AdWords;
+using BRITEVEX.AutofacExtensions;
 using BRITEVEX.XA.Common.Google;
 
 // ReSharper disable once CheckNamespace

@@ -6,8 +6,8 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common.UI;
 using BRITEVEX.AdventuresJackpot.View.Interface;
-using SM.Presenters.Presenter;
-using SM.TextResources;
+using BRITEVEX.Presenters.Presenter;
+using BRITEVEX.TextResources;
 
 namespace BRITEVEX.AdventuresJackpot.View.Machine
 {

@@ -10,8 +10,8 @@ namespace BRITEVEX.AdventuresJackpot.View.Popup
     using Monosyne.Scene.V3;
     using Monosyne.Scene.V3.Widgets;
     using Presenters.Presenter;
-    using SYDENOR.Common.UI;
-    using SYDENOR.Common.View.Customization;
+    using SF.Common.UI;
+    using SF.Common.View.Customization;
     using DynamicAssets.API;
     using Interface;
     using TextResources;

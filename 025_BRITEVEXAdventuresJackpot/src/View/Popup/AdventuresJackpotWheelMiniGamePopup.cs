@@ -17,7 +17,7 @@ using BRITEVEX.AdventuresJackpot.View.Interface;
 using BRITEVEX.CommunalJackpot.API.Enum;
 using BRITEVEX.CommunalJackpot.API.Model;
 using BRITEVEX.DynamicAssets.API;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.AdventuresJackpot.View.Popup
 {

@@ -1,4 +1,4 @@
-using SYDENOR.Common.Env;
+using SF.Common.Env;
 using BRITEVEX.Android.Authentication.Standalone.Registration.Model;
 
 namespace BRITEVEX.Android.Authentication.Adapter.Standalone.Model

@@ -8,7 +8,7 @@ using Newtonsoft.Json;
 using BRITEVEX.Authentication.Login.Model;
 using BRITEVEX.Authentication.Login.Model.Dto;
 using BRITEVEX.Authentication.Registration.Model;
-using SM.Contracts.Api;
+using BRITEVEX.Contracts.Api;
 
 namespace BRITEVEX.Authentication.Login.Api
 {

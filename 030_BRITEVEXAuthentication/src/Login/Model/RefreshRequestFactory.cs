@@ -1,6 +1,6 @@
 using BRITEVEX.Authentication.Login.Model.Dto;
 using BRITEVEX.Authentication.Model;
-using SM.Contracts.Session;
+using BRITEVEX.Contracts.Session;
 
 namespace BRITEVEX.Authentication.Login.Model
 {

@@ -4,7 +4,7 @@ using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using ContentSystem.Scenes;
-using SYDENOR.Common.UI;
+using SF.Common.UI;
 using BRITEVEX.Baccarat.Model;
 
 namespace BRITEVEX.Baccarat.UI.View

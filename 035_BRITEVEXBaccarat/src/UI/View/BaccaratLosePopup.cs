@@ -3,7 +3,7 @@ using Monosyne.Content;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using ContentSystem.Scenes;
-using SYDENOR.Common.UI;
+using SF.Common.UI;
 
 namespace BRITEVEX.Baccarat.UI.View
 {

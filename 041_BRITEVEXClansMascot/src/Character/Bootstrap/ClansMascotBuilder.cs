@@ -32,9 +32,9 @@ using BRITEVEX.ClansMascot.Character.View.Presenter.ClanLobbyFlow;
 using BRITEVEX.ClansMascot.Character.View.Presenter.ItemsPageFlow;
 using BRITEVEX.ClansMascot.Character.View.Presenter.PreviewClanFlow;
 using BRITEVEX.ClansMascot.Character.ItemList.Payments.Presenter;
-using SM.Viper;
-using SM.Viper.Extensions;
-using SM.Viper.Extensions.Bootstrap;
+using BRITEVEX.Viper;
+using BRITEVEX.Viper.Extensions;
+using BRITEVEX.Viper.Extensions.Bootstrap;
 
 namespace BRITEVEX.ClansMascot.Character.Bootstrap
 {

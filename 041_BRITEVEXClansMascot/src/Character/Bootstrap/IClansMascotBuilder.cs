@@ -1,5 +1,5 @@
 using BRITEVEX.ClansMascot.Character.Context;
-using SM.Viper;
+using BRITEVEX.Viper;
 
 namespace BRITEVEX.ClansMascot.Character.Bootstrap
 {

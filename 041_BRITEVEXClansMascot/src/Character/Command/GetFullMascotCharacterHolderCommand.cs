@@ -1,7 +1,7 @@
 using Core.UI;
 using Monosyne.Scene.V3;
-using SYDENOR.Common.UI;
-using SYDENOR.Common.View.Communication;
+using SF.Common.UI;
+using SF.Common.View.Communication;
 
 namespace BRITEVEX.ClansMascot.Character.Command
 {

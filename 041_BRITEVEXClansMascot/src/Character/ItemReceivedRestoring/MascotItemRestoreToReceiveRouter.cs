@@ -5,7 +5,7 @@ using BRITEVEX.Bundles.API;
 using BRITEVEX.ClansMascot.Character.Context;
 using BRITEVEX.ClansMascot.ShowItemReceived.Command;
 using BRITEVEX.ClansMascot.ShowItemReceived.Context;
-using SM.Viper;
+using BRITEVEX.Viper;
 using XLog;
 
 namespace BRITEVEX.ClansMascot.Character.ItemReceivedRestoring

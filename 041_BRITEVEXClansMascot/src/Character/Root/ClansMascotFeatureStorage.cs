@@ -1,5 +1,5 @@
 using System.Collections.Concurrent;
-using SM.Viper;
+using BRITEVEX.Viper;
 using XLog;
 
 namespace BRITEVEX.ClansMascot.Character.Root

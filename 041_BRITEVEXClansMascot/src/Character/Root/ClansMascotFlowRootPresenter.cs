@@ -12,7 +12,7 @@ using BRITEVEX.ClansMascot.Character.View.Presenter.ItemsPageFlow;
 using BRITEVEX.ClansMascot.Character.View.Presenter.PreviewClanFlow;
 using BRITEVEX.ClansMascot.Common.Command;
 using BRITEVEX.ClansMascot.Contracts;
-using SM.Viper;
+using BRITEVEX.Viper;
 using XLog;
 
 namespace BRITEVEX.ClansMascot.Character.Root
@@ -85,7 +85,7 @@ namespace BRITEVEX.ClansMascot.Character.Root
                 }
 
                 // The completion event is published only for the error path.
-                _eventBus.SerializeAndPublish("SM.ClansMascot",
+                _eventBus.SerializeAndPublish("BRITEVEX.ClansMascot",
                     "MascotCompleted", new MascotCompletedDto {ViewType = _mascotContext.ViewType, WithError = true});
             }
 

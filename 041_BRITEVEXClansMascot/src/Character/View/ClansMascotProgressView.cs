@@ -1,7 +1,7 @@
 using ContentSystem.Scenes;
 using Lang;
-using SYDENOR.Common.Bootstrap;
-using SYDENOR.Common.Localization.Interaction;
+using SF.Common.Bootstrap;
+using SF.Common.Localization.Interaction;
 using BRITEVEX.Viper.Extensions;
 using Monosyne;
 using Monosyne.Components;
@@ -11,7 +11,7 @@ using Monosyne.Renderers;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
 using Monosyne.Scene.V3.Widgets;
-using SYDENOR.Common.UI;
+using SF.Common.UI;
 using BRITEVEX.ClansMascot.Character.View.Controllers;
 using BRITEVEX.ClansMascot.UserInterface.Components;
 using System;

@@ -2,7 +2,7 @@ using System.Threading.Tasks;
 using ApiCommunication.API.Infra.Conveyor;
 using ApiCommunication.Network;
 using Core.Http;
-using SYDENOR.Common.Dal.Model.UniformRequest;
+using SF.Common.Dal.Model.UniformRequest;
 using BRITEVEX.Contracts.Api;
 using BRITEVEX.ClansMascot.Common.Dto;
 

@@ -5,7 +5,7 @@ using SF.Common.UI;
 using SF.Common.View;
 using BRITEVEX.ClansMascot.Common.Interactor;
 using BRITEVEX.ClansMascot.Common.View;
-using SM.CommonViews.Popups;
+using BRITEVEX.CommonViews.Popups;
 using XLog;
 using static Monosyne.Ext.TypeExtensions;
 

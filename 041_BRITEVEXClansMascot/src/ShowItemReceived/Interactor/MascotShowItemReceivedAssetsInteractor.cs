@@ -1,6 +1,6 @@
 using System.Threading;
 using System.Threading.Tasks;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using XLog;
 
 namespace BRITEVEX.ClansMascot.ShowItemReceived.Interactor

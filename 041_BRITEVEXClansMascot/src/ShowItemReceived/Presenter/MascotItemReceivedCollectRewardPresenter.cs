@@ -1,7 +1,7 @@
 using System.Threading.Tasks;
 using BRITEVEX.ClansMascot.Common.Command;
 using BRITEVEX.ClansMascot.ShowItemReceived.Interactor;
-using SM.Viper;
+using BRITEVEX.Viper;
 using SF.Common.UI;
 using XLog;
 

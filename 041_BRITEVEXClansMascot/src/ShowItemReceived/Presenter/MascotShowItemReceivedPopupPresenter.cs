@@ -14,7 +14,7 @@ using BRITEVEX.ClansMascot.ShowItemReceived.Context;
 using BRITEVEX.ClansMascot.ShowItemReceived.Interactor;
 using BRITEVEX.ClansMascot.ShowItemReceived.View;
 using BRITEVEX.SkuHandler.API.Model;
-using SM.Viper;
+using BRITEVEX.Viper;
 using SF.Common;
 using SF.Common.UI;
 using SF.Common.UI.ViewContext;

@@ -1,6 +1,6 @@
 using System.Threading.Tasks;
 using BRITEVEX.ClansMascot.ShowItemReceived.Interactor;
-using SM.Viper;
+using BRITEVEX.Viper;
 
 namespace BRITEVEX.ClansMascot.ShowItemReceived.Presenter
 {

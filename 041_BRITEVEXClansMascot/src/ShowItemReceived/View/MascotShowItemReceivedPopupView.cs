@@ -9,7 +9,7 @@ using Monosyne.Scene.V3.Widgets;
 using Nito.AsyncEx;
 using SF.Common;
 using SF.Common.UI;
-using SM.Viper.Extensions;
+using BRITEVEX.Viper.Extensions;
 using SF.Common.Navigation;
 using static Monosyne.Ext.NodeExtensions;
 

@@ -1,8 +1,8 @@
 using Autofac;
 using Monosyne.Threading;
-using SM.Viper.Extensions.Bootstrap;
+using BRITEVEX.Viper.Extensions.Bootstrap;
 using System.Threading.Tasks;
-using SM.Viper;
+using BRITEVEX.Viper;
 using BRITEVEX.ClansMascot.ShowXPReceived.Context;
 using BRITEVEX.ClansMascot.ShowXPReceived.Interactor;
 using BRITEVEX.ClansMascot.ShowXPReceived.Presenter;

@@ -35,7 +35,7 @@ namespace BRITEVEX.ClansMascot.ShowXPReceived.Command
             try
             {
                 var response = await _eventBusService.PublishRequest<IsClanLobbyOpenedResponseDto>(
-                    "SM.Clans",
+                    "BRITEVEX.Clans",
                     "IsClanLobbyOpened",
                     UnitSerializable.Nothing).Task;
 

@@ -6,7 +6,7 @@ using Monosyne;
 using Monosyne.Ext;
 using SF.Common.View;
 using BRITEVEX.ClansMascot.Character.View;
-using SM.Viper;
+using BRITEVEX.Viper;
 using BRITEVEX.ClansMascot.Common.SyncViewContext;
 using BRITEVEX.ClansMascot.ShowXPReceived.Context;
 using BRITEVEX.ClansMascot.ShowXPReceived.View;
@@ -127,7 +127,7 @@ namespace BRITEVEX.ClansMascot.ShowXPReceived.Presenter
         {
             // Asks the clans module to open the mascot items page, then closes this popup.
             _eventBus.PublishSimple(
-                "SM.Clans",
+                "BRITEVEX.Clans",
                 "OpenMascotItemsPage");
             
             ClosePopup();

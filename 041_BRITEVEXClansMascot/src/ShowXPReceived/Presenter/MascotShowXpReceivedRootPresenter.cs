@@ -1,5 +1,5 @@
 using System.Threading.Tasks;
-using SM.Viper;
+using BRITEVEX.Viper;
 using BRITEVEX.ClansMascot.ShowXPReceived.Interactor;
 
 namespace BRITEVEX.ClansMascot.ShowXPReceived.Presenter

@@ -8,7 +8,7 @@ using Monosyne.Scene.V3.Widgets;
 using SF.Common;
 using SF.Common.UI;
 using SF.Common.Utils;
-using SM.Viper.Extensions;
+using BRITEVEX.Viper.Extensions;
 
 namespace BRITEVEX.ClansMascot.ShowXPReceived.View
 {

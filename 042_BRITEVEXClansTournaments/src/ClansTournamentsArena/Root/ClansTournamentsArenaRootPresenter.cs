@@ -1,6 +1,6 @@
 using System.Threading.Tasks;
 using ContentSystem;
-using SYDENOR.Common.View;
+using SF.Common.View;
 using BRITEVEX.ClansTournaments.ClansTournamentsArena.Common.Interactor;
 using BRITEVEX.ClansTournaments.ClansTournamentsArena.Loading.Presenter;
 using BRITEVEX.ClansTournaments.ClansTournamentsArena.Popup.Presenter;

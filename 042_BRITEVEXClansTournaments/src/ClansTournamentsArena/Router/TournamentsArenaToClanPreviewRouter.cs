@@ -4,7 +4,7 @@ using EventBus.Extensions;
 using EventBus.Serializable;
 using BRITEVEX.ClansTournaments.Contracts;
 using BRITEVEX.Viper;
-using SYDENOR.Common.UI;
+using SF.Common.UI;
 using BRITEVEX.Segmentation.API;
 
 namespace BRITEVEX.ClansTournaments.ClansTournamentsArena.Router

@@ -2,7 +2,7 @@ using System.Threading.Tasks;
 using EventBus;
 using EventBus.Extensions;
 using BRITEVEX.Viper;
-using SYDENOR.Common.UI;
+using SF.Common.UI;
 
 namespace BRITEVEX.ClansTournaments.ClansTournamentsArena.Router
 {

@@ -13,7 +13,7 @@ using BRITEVEX.ClansTournaments.ClansTournamentsMachineWidget.Model;
 using BRITEVEX.ClansTournaments.ClansTournamentsMachineWidget.Router;
 using BRITEVEX.ClansTournaments.ClansTournamentsMachineWidget.View;
 using BRITEVEX.Localization.API.PluralText;
-using SM.Viper;
+using BRITEVEX.Viper;
 using BRITEVEX.Widgets.API;
 using XLog;
 
@@ -214,7 +214,7 @@ namespace BRITEVEX.ClansTournaments.ClansTournamentsMachineWidget.Presenter
             // Any UserLeftClan event removes the widget; the payload is not checked.
             _subscription =
                 _eventBus.SubscribeDeserializableData<UserLeftClanDto>(
-                    "SM.Clans", "UserLeftClan", id => RemoveWidget());
+                    "BRITEVEX.Clans", "UserLeftClan", id => RemoveWidget());
         }
 
         private Task<bool> PrepareMachineWidgetData()

@@ -2,7 +2,7 @@ using System.Threading.Tasks;
 using SF.Common.UI;
 using BRITEVEX.ClansTournaments.Common.Command;
 using BRITEVEX.ClansTournaments.ErrorHandling.Presenter;
-using SM.Viper;
+using BRITEVEX.Viper;
 
 namespace BRITEVEX.ClansTournaments.ClansTournamentsMachineWidget.Router
 {

@@ -4,7 +4,7 @@ using Monosyne;
 using Monosyne.Components;
 using Monosyne.Threading;
 using BRITEVEX.ClansTournaments.ClansTournamentsMachineWidget.Dto;
-using SM.Messaging;
+using BRITEVEX.Messaging;
 using XLog;
 using static Messaging.MessengerExtensions;
 

@@ -1,4 +1,4 @@
-using SYDENOR.Common.Utils;
+using SF.Common.Utils;
 using BRITEVEX.ClansTournaments.Common.Model;
 
 namespace BRITEVEX.ClansTournaments.ClansTournamentsWinPopup.Model

@@ -2,7 +2,7 @@ using System;
 using System.Threading;
 using System.Threading.Tasks;
 using EventBus;
-using SYDENOR.Common.View.Communication;
+using SF.Common.View.Communication;
 using BRITEVEX.ClansTournaments.ClansTournamentsWinPopup.Interactor;
 using BRITEVEX.ClansTournaments.ClansTournamentsWinPopup.Model;
 using BRITEVEX.ClansTournaments.Common.Service;
@@ -126,7 +126,7 @@ namespace BRITEVEX.ClansTournaments.ClansTournamentsWinPopup.Root
 
 			// Outside the game any state passes; in game the last slot activity notice must report
 			// no activity.
-			return _viewContext.ViewContextApplicationState != SYDENOR.Common.GameState.ApplicationState.InGame || _canShowPopupInSlot;
+			return _viewContext.ViewContextApplicationState != SF.Common.GameState.ApplicationState.InGame || _canShowPopupInSlot;
 		}
 
 		private void OnSlotActivityChanged(SlotActivityContext slotActivityContext)

@@ -6,7 +6,7 @@ using Monosyne.Threading;
 using Monosyne.Threading.Tasks;
 using BRITEVEX.ClansTournaments.ClansTournamentsWinPopup.Dto;
 using BRITEVEX.ClansTournaments.ClansTournamentsWinPopup.Model;
-using SM.Messaging;
+using BRITEVEX.Messaging;
 using SM.ThreadingAPI;
 using XLog;
 

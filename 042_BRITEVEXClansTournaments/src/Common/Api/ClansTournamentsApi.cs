@@ -4,7 +4,7 @@ using ApiCommunication.Network;
 using Core.Http;
 using SF.Common.Api.DTO;
 using SF.Common.Dal.Model.UniformRequest;
-using SM.Contracts.Api;
+using BRITEVEX.Contracts.Api;
 using BRITEVEX.ClansTournaments.Common.Dto;
 using System.Threading.Tasks;
 

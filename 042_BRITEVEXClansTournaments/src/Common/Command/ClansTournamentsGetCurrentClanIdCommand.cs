@@ -26,7 +26,7 @@ namespace BRITEVEX.ClansTournaments.Common.Command
     /// </summary>
     public async Task<string> Execute(CancellationToken stopToken)
     {
-      EventBus.Request.Publish.IRequest<CurrentClanIdDto> request = this._eventBusService.PublishRequest<CurrentClanIdDto>("SM.Clans", "GetCurrentClanId", UnitSerializable.Nothing, stopToken);
+      EventBus.Request.Publish.IRequest<CurrentClanIdDto> request = this._eventBusService.PublishRequest<CurrentClanIdDto>("BRITEVEX.Clans", "GetCurrentClanId", UnitSerializable.Nothing, stopToken);
       CurrentClanIdDto currentClanIdDto1 = await request.Task;
       // The token is checked after the await because the response may arrive after the stop was
       // requested.

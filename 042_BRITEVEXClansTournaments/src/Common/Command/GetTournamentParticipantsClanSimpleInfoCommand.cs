@@ -25,7 +25,7 @@ namespace BRITEVEX.ClansTournaments.Common.Command
     /// </summary>
     public async Task<ClanSimpleInfoDto[]> Execute(string[] clanIds, CancellationToken stopToken)
     {
-      EventBus.Request.Publish.IRequest<ClansListInfoResponseDto> request = this._eventBusService.PublishRequest<ClansListInfoResponseDto>("SM.Clans", "GetClansListInfo", new ClansListInfoRequestArg()
+      EventBus.Request.Publish.IRequest<ClansListInfoResponseDto> request = this._eventBusService.PublishRequest<ClansListInfoResponseDto>("BRITEVEX.Clans", "GetClansListInfo", new ClansListInfoRequestArg()
       {
         ClanIds = clanIds
       }, stopToken);

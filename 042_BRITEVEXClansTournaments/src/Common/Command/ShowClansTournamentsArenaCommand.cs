@@ -4,7 +4,7 @@ using SF.Common.UI.ViewContext;
 using BRITEVEX.ClansTournaments.ClansTournamentsArena.Bootstrap;
 using BRITEVEX.ClansTournaments.ClansTournamentsArena.Context;
 using BRITEVEX.ClansTournaments.ClansTournamentsArena.Root;
-using SM.Viper;
+using BRITEVEX.Viper;
 using System.Threading.Tasks;
 using XLog;
 

@@ -4,7 +4,7 @@ using EventBus.Events.Data;
 using BRITEVEX.ClansTournaments.Bootstrap;
 using BRITEVEX.ClansTournaments.ClansTournamentsArena.Context;
 using BRITEVEX.ClansTournaments.Contracts;
-using SM.EventBusExtensions.RequestCommands;
+using BRITEVEX.EventBusExtensions.RequestCommands;
 using XLog;
 
 namespace BRITEVEX.ClansTournaments.Common.Command

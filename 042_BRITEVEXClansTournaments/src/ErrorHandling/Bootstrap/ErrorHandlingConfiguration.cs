@@ -1,7 +1,7 @@
 using Autofac;
 using BRITEVEX.ClansTournaments.ErrorHandling.Presenter;
-using SM.CommonViews.Popups;
-using SM.Viper.Extensions;
+using BRITEVEX.CommonViews.Popups;
+using BRITEVEX.Viper.Extensions;
 
 namespace BRITEVEX.ClansTournaments.ErrorHandling.Bootstrap
 {

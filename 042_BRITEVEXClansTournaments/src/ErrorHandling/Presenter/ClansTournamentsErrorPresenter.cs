@@ -1,7 +1,7 @@
 using System.Threading.Tasks;
 using SF.Common.UI;
-using SM.CommonViews.Popups;
-using SM.Viper;
+using BRITEVEX.CommonViews.Popups;
+using BRITEVEX.Viper;
 
 namespace BRITEVEX.ClansTournaments.ErrorHandling.Presenter
 {

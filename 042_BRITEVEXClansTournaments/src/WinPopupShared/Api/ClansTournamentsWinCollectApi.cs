@@ -4,7 +4,7 @@ using ApiCommunication.API.Infra.Conveyor;
 using ApiCommunication.Network;
 using Core.Http;
 using SF.Common.Dal.Model.UniformRequest;
-using SM.Contracts.Api;
+using BRITEVEX.Contracts.Api;
 
 namespace BRITEVEX.ClansTournaments.WinPopupShared.Api
 {

@@ -6,7 +6,7 @@ using BRITEVEX.ClansTournaments.WinPopupShared.Loading;
 using BRITEVEX.ClansTournaments.WinPopupShared.Popup.Presenter;
 using BRITEVEX.ClansTournaments.WinPopupShared.Popup.View;
 using BRITEVEX.ClansTournaments.WinPopupShared.Service;
-using SM.Viper.Extensions;
+using BRITEVEX.Viper.Extensions;
 
 namespace BRITEVEX.ClansTournaments.WinPopupShared.Bootstrap
 {

@@ -1,6 +1,6 @@
 using System.Threading.Tasks;
 using Core.Utils;
-using SYDENOR.Common.Utils;
+using SF.Common.Utils;
 using BRITEVEX.ClansTournaments.WinPopupShared.Api;
 using XLog;
 

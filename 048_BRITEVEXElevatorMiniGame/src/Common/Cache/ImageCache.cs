@@ -10,7 +10,7 @@ using Monosyne.Graphics;
 using Monosyne.Images;
 using Monosyne.Media;
 using Monosyne.Sprite;
-using SYDENOR.Common.Network;
+using SF.Common.Network;
 using XLog;
 
 namespace BRITEVEX.ElevatorMiniGame.Common.Cache

@@ -1,4 +1,4 @@
-using SYDENOR.Common;
+using SF.Common;
 using BRITEVEX.ElevatorMiniGame.Api.Model;
 using BRITEVEX.ElevatorMiniGame.Loading.Interactor;
 using BRITEVEX.Viper;

@@ -1,7 +1,7 @@
 using Autofac;
 using Monosyne;
-using SYDENOR.Common.UI;
-using SYDENOR.Common.UI.ViewContext;
+using SF.Common.UI;
+using SF.Common.UI.ViewContext;
 using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.ElevatorMiniGame.Api.Model;
 using BRITEVEX.ElevatorMiniGame.Api.Parameters;

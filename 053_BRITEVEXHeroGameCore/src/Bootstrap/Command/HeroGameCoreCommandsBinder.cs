@@ -1,16 +1,16 @@
 using EventBus;
-using SM.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Commands;
 
 namespace BRITEVEX.HeroGameCore.Bootstrap.Command
 {
 	/// <summary>
-	/// Maps bus command names under the "SM.HeroGameCore" prefix to their handlers; callers must
+	/// Maps bus command names under the "BRITEVEX.HeroGameCore" prefix to their handlers; callers must
 	/// use these exact strings.
 	/// </summary>
 	internal class HeroGameCoreCommandsBinder : GenericCommandBinder
 	{
 		public HeroGameCoreCommandsBinder(IEventBusSubscriber subscriber)
-			: base(subscriber, "SM.HeroGameCore")
+			: base(subscriber, "BRITEVEX.HeroGameCore")
 		{
 			Bind("HeroGameRegister").To<HeroGameRegisterEventBusCommand>().Build();
 			Bind("HeroGameActivate").To<HeroGameActivateEventBusCommand>().Build();

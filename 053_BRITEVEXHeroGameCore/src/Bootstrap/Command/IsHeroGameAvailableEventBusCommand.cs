@@ -5,7 +5,7 @@ using EventBus;
 using EventBus.Extensions.Commands;
 using EventBus.Extensions.RemoteApi;
 using SF.Common.Logging;
-using SM.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.HeroGameCore.Api.Model;
 using BRITEVEX.HeroGameCore.Api.Parameters;
 using BRITEVEX.HeroGameCore.Bootstrap;
@@ -33,7 +33,7 @@ namespace BRITEVEX.HeroGameCore.Bootstrap.Command
 			// Passes false for UseCache so the answer reflects current server state rather than
 			// cached info.
 			var heroGames = (HeroGameInfo[])await _commandProxy.Execute(
-				"SM.HeroGameCore",
+				"BRITEVEX.HeroGameCore",
 				"HeroGameGetAvailableHeroes",
 				new GetAvailableHeroGamesParameters(false));
 

@@ -1,5 +1,5 @@
 using EventBus;
-using SM.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.Idfa.API.Events;
 using BRITEVEX.Idfa.Command;
 

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using PaymentPageTemplate.API.Model;
 using SF.Common.Model;
-using SM.Payments.API.Model;
+using BRITEVEX.Payments.API.Model;
 
 namespace BRITEVEX.InGameStore.Model.EvroTec
 {

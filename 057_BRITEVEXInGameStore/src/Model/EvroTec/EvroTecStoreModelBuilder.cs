@@ -4,7 +4,7 @@ using System.Linq;
 using PaymentPageTemplate.API.Model;
 using PaymentPageTemplate.API.Model.Benefits;
 using SF.Common.Model;
-using SM.Payments.API.Model;
+using BRITEVEX.Payments.API.Model;
 using XLog;
 
 namespace BRITEVEX.InGameStore.Model.EvroTec

@@ -1,5 +1,5 @@
 using SF.Common.Logging;
-using SM.Payments.API.Model;
+using BRITEVEX.Payments.API.Model;
 using XLog;
 
 namespace BRITEVEX.InGameStore.Model.EvroTec

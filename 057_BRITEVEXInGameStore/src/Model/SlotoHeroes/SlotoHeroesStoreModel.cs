@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using PaymentPageTemplate.API.Model;
 using PaymentPageTemplate.API.Model.Benefits;
 using SF.Common.Model;
-using SM.Payments.API.Model;
+using BRITEVEX.Payments.API.Model;
 
 namespace BRITEVEX.InGameStore.Model.SlotoHeroes
 {

@@ -18,7 +18,7 @@ using BRITEVEX.InGameStore.Contracts;
 using BRITEVEX.InGameStore.Model;
 using BRITEVEX.InGameStore.Model.PuzzleStore;
 using BRITEVEX.InGameStore.View.LootBox;
-using SM.Payments.API.Model;
+using BRITEVEX.Payments.API.Model;
 using XLog;
 
 namespace BRITEVEX.InGameStore.View.PuzzleStore

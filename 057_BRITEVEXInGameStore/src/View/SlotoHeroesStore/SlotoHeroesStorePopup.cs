@@ -19,7 +19,7 @@ using BRITEVEX.InGameStore.Contracts;
 using BRITEVEX.InGameStore.Model;
 using BRITEVEX.InGameStore.Model.SlotoHeroes;
 using BRITEVEX.InGameStore.View.LootBox;
-using SM.Payments.API.Model;
+using BRITEVEX.Payments.API.Model;
 using LogLevel = XLog.LogLevel;
 using LogManager = XLog.LogManager;
 using Logger = XLog.Logger;

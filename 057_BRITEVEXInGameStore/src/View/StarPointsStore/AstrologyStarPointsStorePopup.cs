@@ -18,7 +18,7 @@ using BRITEVEX.InGameStore.Model;
 using BRITEVEX.InGameStore.Model.EvroTec;
 using BRITEVEX.InGameStore.View.EvroTec;
 using BRITEVEX.Payments.API.Model;
-using SYDENOR.Common.UI;
+using SF.Common.UI;
 using Monosyne.Content;
 using ContentSystem.Scenes;
 using System;

@@ -1,4 +1,4 @@
-using SYDENOR.Common.Utils;
+using SF.Common.Utils;
 using BRITEVEX.Localization.API.PluralText;
 
 namespace BRITEVEX.Localization.PluralText.CardinalRules

@@ -7,7 +7,7 @@ using JetBrains.Annotations;
 using Newtonsoft.Json;
 using SF.Common.Dal.Model.UniformRequest;
 using BRITEVEX.Authentication.Login.Model;
-using SM.Contracts.Api;
+using BRITEVEX.Contracts.Api;
 using BRITEVEX.Migration.Migration.Dto;
 
 namespace BRITEVEX.Migration.Migration.Api

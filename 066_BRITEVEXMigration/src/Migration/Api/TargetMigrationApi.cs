@@ -5,7 +5,7 @@ using Core.Http;
 using JetBrains.Annotations;
 using Newtonsoft.Json;
 using SF.Common.Dal.Model.UniformRequest;
-using SM.Contracts.Api;
+using BRITEVEX.Contracts.Api;
 using BRITEVEX.Migration.Migration.Dto;
 using System.Threading.Tasks;
 namespace BRITEVEX.Migration.Migration.Api

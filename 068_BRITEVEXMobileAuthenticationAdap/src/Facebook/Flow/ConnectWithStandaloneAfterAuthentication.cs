@@ -1,7 +1,7 @@
 using System;
 using System.Threading;
 using System.Threading.Tasks;
-using SYDENOR.Common.Logging;
+using SF.Common.Logging;
 using BRITEVEX.Authentication.Facebook.Flow;
 using BRITEVEX.Authentication.Login;
 using BRITEVEX.Authentication.Login.Model;

@@ -1,6 +1,6 @@
 using System.Threading;
 using System.Threading.Tasks;
-using SYDENOR.Common.Logging;
+using SF.Common.Logging;
 using BRITEVEX.Authentication.Login.Model;
 using BRITEVEX.Authentication.Model;
 using BRITEVEX.Authentication.OneConnect.Connect.Flow;

@@ -1,4 +1,4 @@
-using SYDENOR.Common.Env;
+using SF.Common.Env;
 using BRITEVEX.Authentication.Standalone.Registration.Model;
 using BRITEVEX.Contracts.Settings;
 

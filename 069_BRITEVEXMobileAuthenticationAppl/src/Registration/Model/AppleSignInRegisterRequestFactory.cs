@@ -1,4 +1,4 @@
-using SYDENOR.Common.Network;
+using SF.Common.Network;
 using BRITEVEX.Mobile.Authentication.AppleSignIn.Registration.Model.Dto;
 using BRITEVEX.Mobile.Authentication.AppleSignIn.Model;
 

@@ -1,4 +1,4 @@
-using SYDENOR.Common.SocialNetwork;
+using SF.Common.SocialNetwork;
 using BRITEVEX.Authentication.Model;
 using BRITEVEX.Mobile.Authentication.Facebook.Connect.Model.Dto;
 

@@ -1,5 +1,5 @@
-using SYDENOR.Common.Dal.Model.UniformRequest;
-using SYDENOR.Common.SocialNetwork;
+using SF.Common.Dal.Model.UniformRequest;
+using SF.Common.SocialNetwork;
 
 namespace BRITEVEX.Mobile.Authentication.Facebook.Registration.Model
 {

@@ -1,4 +1,4 @@
-using SYDENOR.Common.Dal.Model.UniformRequest;
+using SF.Common.Dal.Model.UniformRequest;
 
 namespace BRITEVEX.Mobile.Authentication.Facebook.Registration.Model
 {

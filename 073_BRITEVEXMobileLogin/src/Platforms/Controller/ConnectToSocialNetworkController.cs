@@ -1,7 +1,7 @@
 using System.Threading.Tasks;
 using SF.Common.Controllers.Infra;
 using SF.Common.View;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 
 namespace BRITEVEX.Mobile.Login.Platforms.Controller
 {

@@ -1,12 +1,12 @@
 using Autofac;
-using SM.AutofacExtensions.Bootstrap;
+using BRITEVEX.AutofacExtensions.Bootstrap;
 using SM.Login.API.Command;
 using SM.Login.API.Controller;
 using BRITEVEX.Mobile.Login.Platforms.Command;
 using BRITEVEX.Mobile.Login.Platforms.Controller;
 using BRITEVEX.Mobile.Login.Platforms.View;
 using BRITEVEX.Mobile.Login.RussianPlatforms.Controller;
-using SM.SocialLogin.API.Command;
+using BRITEVEX.SocialLogin.API.Command;
 
 namespace BRITEVEX.Mobile.Login.Platforms.Bootstrap
 {

@@ -1,10 +1,10 @@
 using System.Threading.Tasks;
 using Autofac;
 using SF.Common.Controllers.Infra;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Mobile.Login.Platforms.Controller;
-using SM.SocialLogin.API.Command;
-using SM.Orchestrator.Registration;
+using BRITEVEX.SocialLogin.API.Command;
+using BRITEVEX.Orchestrator.Registration;
 using XLog;
 
 namespace BRITEVEX.Mobile.Login.Platforms.Command

@@ -5,11 +5,11 @@ using Core;
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;
 using SF.Common.View;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Mobile.Login.Platforms.View;
-using SM.SocialLogin.API.Command;
-using SM.SocialLogin.API.Controller;
-using SM.CommonViews.Popups.Social.Contracts;
+using BRITEVEX.SocialLogin.API.Command;
+using BRITEVEX.SocialLogin.API.Controller;
+using BRITEVEX.CommonViews.Popups.Social.Contracts;
 using SocialNetwork.API.Controller.Login;
 using SocialNetwork.Legacy.GateKeeper;
 

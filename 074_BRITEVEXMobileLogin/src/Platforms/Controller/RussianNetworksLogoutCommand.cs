@@ -1,16 +1,16 @@
 using System.Threading.Tasks;
 using Core.Utils;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Authentication.Legacy.Controller;
-using SM.Contracts.Session;
-using SM.Contracts.Settings;
+using BRITEVEX.Contracts.Session;
+using BRITEVEX.Contracts.Settings;
 using SM.Login.API.Command;
 using SM.Login.Controller;
 using BRITEVEX.Mobile.SocialLogin.Mailru.Command;
 using BRITEVEX.Mobile.SocialLogin.Odnoklassniki.Command;
 using BRITEVEX.Mobile.SocialLogin.OneConnect.Command;
 using BRITEVEX.Mobile.SocialLogin.Vkontakte.Command;
-using SM.Orchestrator.Registration;
+using BRITEVEX.Orchestrator.Registration;
 
 
 namespace BRITEVEX.Mobile.Login.Platforms.Controller

@@ -11,9 +11,9 @@ using Monosyne.Ext;
 using OneConnect.Core;
 using SF.Common.Core.Settings;
 using SF.Common.View;
-using SM.CommonViews.Popups.Social;
-using SM.CommonViews.Popups.Social.Contracts;
-using SM.Contracts.Segments;
+using BRITEVEX.CommonViews.Popups.Social;
+using BRITEVEX.CommonViews.Popups.Social.Contracts;
+using BRITEVEX.Contracts.Segments;
 using SocialNetwork.Legacy.GateKeeper;
 using InvalidOperationException = Monosyne.Core.InvalidOperationException;
 

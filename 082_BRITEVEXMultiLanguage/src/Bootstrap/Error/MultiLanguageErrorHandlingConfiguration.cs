@@ -1,7 +1,7 @@
 namespace BRITEVEX.MultiLanguage.Bootstrap.Error
 {
     using Autofac;
-    using SYDENOR.Common.Utils;
+    using SF.Common.Utils;
     using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Bootstrap;
     using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Interactor;
 

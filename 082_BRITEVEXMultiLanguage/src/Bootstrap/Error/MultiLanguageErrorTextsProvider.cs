@@ -1,6 +1,6 @@
 namespace BRITEVEX.MultiLanguage.Bootstrap.Error
 {
-    using SYDENOR.Common.Utils;
+    using SF.Common.Utils;
     using BRITEVEX.TextResources;
     using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Interactor;
 

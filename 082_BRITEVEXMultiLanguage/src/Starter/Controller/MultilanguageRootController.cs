@@ -39,7 +39,7 @@ namespace BRITEVEX.MultiLanguage.Starter.Controller
             if (!_userSettingsProvider.GetProperty<bool>("MultilanguageOnboardingShown").GetValueOrDefault(false))
             {
                 _subscriptions.Add(_eventBusService.SubscribeSimple(
-                    "SM.Arena",
+                    "BRITEVEX.Arena",
                     "FaceliftArenaInitialized", 
                     ShowMultilanguageOnboarding));
             }

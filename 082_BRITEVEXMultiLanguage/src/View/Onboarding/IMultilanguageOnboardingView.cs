@@ -2,7 +2,7 @@ namespace BRITEVEX.MultiLanguage.View.Onboarding
 {
     using System;
     using Monosyne.Scene.V3;
-    using SYDENOR.Common.UI;
+    using SF.Common.UI;
 
     public interface IMultilanguageOnboardingView : IContentViewWithResult<Monosyne.Unit, AbstractNode>
     {

@@ -1,5 +1,5 @@
 using Monosyne;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using Monosyne.Scene.V3;
 
 namespace BRITEVEX.NewsFeed.Presenter.Contract

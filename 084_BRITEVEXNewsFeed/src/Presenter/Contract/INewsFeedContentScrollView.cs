@@ -1,6 +1,6 @@
 using Monosyne;
 using Monosyne.Scene.V3;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.NewsFeed.Presenter.Contract
 {

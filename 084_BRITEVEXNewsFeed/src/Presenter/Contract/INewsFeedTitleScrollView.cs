@@ -1,7 +1,7 @@
 using System;
 using Monosyne;
 using Monosyne.Scene.V3;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.NewsFeed.Presenter.Contract
 {

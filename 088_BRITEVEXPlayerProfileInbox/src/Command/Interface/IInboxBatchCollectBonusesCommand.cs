@@ -3,7 +3,7 @@ using BRITEVEX.PlayerProfile.Inbox.Model;
 using BRITEVEX.PlayerProfile.Inbox.Model.InnerItem;
 using System.Threading;
 using System.Threading.Tasks;
-using SM.UserBonuses.API.Model.UserBonuses;
+using BRITEVEX.UserBonuses.API.Model.UserBonuses;
 
 namespace BRITEVEX.PlayerProfile.Inbox.Command.Interface
 {

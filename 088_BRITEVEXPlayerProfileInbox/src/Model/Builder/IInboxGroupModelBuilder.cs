@@ -2,10 +2,10 @@ using System.Collections.Generic;
 using BRITEVEX.PlayerProfile.Inbox.Dto;
 using BRITEVEX.PlayerProfile.Inbox.Model.Group;
 using BRITEVEX.RewardedVideos.API.Model;
-using SM.UserBonuses.API.Model.UserBonuses;
+using BRITEVEX.UserBonuses.API.Model.UserBonuses;
 using BRITEVEX.XHunt.Api.Model;
 using BRITEVEX.MysteryGift.API.Model;
-using SM.PromoCodes.API.Model;
+using BRITEVEX.PromoCodes.API.Model;
 
 namespace BRITEVEX.PlayerProfile.Inbox.Model.Builder
 {

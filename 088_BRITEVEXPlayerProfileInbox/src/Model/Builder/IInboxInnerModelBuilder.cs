@@ -2,9 +2,9 @@ using BRITEVEX.PlayerProfile.Inbox.Dto;
 using BRITEVEX.PlayerProfile.Inbox.Model.InnerItem;
 using BRITEVEX.MysteryGift.API.Model;
 using BRITEVEX.PlayerProfile.Inbox.Model.InnerItem.InnerTypes;
-using SM.PromoCodes.API.Model;
+using BRITEVEX.PromoCodes.API.Model;
 using BRITEVEX.RewardedVideos.API.Model;
-using SM.UserBonuses.API.Model.UserBonuses;
+using BRITEVEX.UserBonuses.API.Model.UserBonuses;
 using BRITEVEX.XHunt.Api.Model;
 
 namespace BRITEVEX.PlayerProfile.Inbox.Model.Builder

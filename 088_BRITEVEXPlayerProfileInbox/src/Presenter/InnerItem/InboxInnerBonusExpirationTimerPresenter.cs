@@ -1,5 +1,5 @@
 using System;
-using SM.Bonuses.API.Models;
+using BRITEVEX.Bonuses.API.Models;
 using BRITEVEX.PlayerProfile.Inbox.Model.InnerItem;
 using BRITEVEX.PlayerProfile.Inbox.View.Collect.Interface;
 using BRITEVEX.PlayerProfile.Inbox.ViewModel;

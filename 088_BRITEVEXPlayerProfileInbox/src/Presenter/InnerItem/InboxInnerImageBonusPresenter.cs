@@ -1,12 +1,12 @@
 using SF.Common.CasinoConstants.SlotoCasinoContent;
 using SF.Common.Model;
-using SM.Bonuses.API.Models;
-using SM.Bonuses.API.Models.Cashback;
+using BRITEVEX.Bonuses.API.Models;
+using BRITEVEX.Bonuses.API.Models.Cashback;
 using BRITEVEX.PlayerProfile.Inbox.Model.InnerItem;
 using BRITEVEX.PlayerProfile.Inbox.Model.InnerItem.Interface;
 using BRITEVEX.PlayerProfile.Inbox.View.Collect.Interface;
 using BRITEVEX.PlayerProfile.Inbox.ViewModel;
-using SM.UserBonuses.API.Extension;
+using BRITEVEX.UserBonuses.API.Extension;
 
 namespace BRITEVEX.PlayerProfile.Inbox.Presenter.InnerItem
 {

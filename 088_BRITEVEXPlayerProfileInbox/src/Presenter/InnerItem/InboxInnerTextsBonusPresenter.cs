@@ -4,9 +4,9 @@ using BonusGame.Api;
 using Monosyne.Ext;
 using SF.Common.Model;
 using SF.Common.Time;
-using SM.Bonuses.API.Models;
-using SM.Bonuses.API.Models.Pachinko;
-using SM.Bonuses.API.Models.SlotoCardsBingo;
+using BRITEVEX.Bonuses.API.Models;
+using BRITEVEX.Bonuses.API.Models.Pachinko;
+using BRITEVEX.Bonuses.API.Models.SlotoCardsBingo;
 using BRITEVEX.Localization.API.PluralText;
 using BRITEVEX.PlayerProfile.Inbox.Model.InnerItem;
 using BRITEVEX.PlayerProfile.Inbox.Model.InnerItem.Interface;
@@ -14,12 +14,12 @@ using BRITEVEX.PlayerProfile.Inbox.View.Collect.Data;
 using BRITEVEX.PlayerProfile.Inbox.View.Collect.Interface;
 using BRITEVEX.PlayerProfile.Inbox.View.Inner.Data;
 using BRITEVEX.PlayerProfile.Inbox.ViewModel;
-using SM.UserBonuses;
-using SM.UserBonuses.API.Extension;
-using SM.UserBonuses.API.Model.Dto;
-using SM.UserBonuses.API.Model.UserBonuses;
+using BRITEVEX.UserBonuses;
+using BRITEVEX.UserBonuses.API.Extension;
+using BRITEVEX.UserBonuses.API.Model.Dto;
+using BRITEVEX.UserBonuses.API.Model.UserBonuses;
 using Linq.Extras;
-using SM.Contracts.Session;
+using BRITEVEX.Contracts.Session;
 
 namespace BRITEVEX.PlayerProfile.Inbox.Presenter.InnerItem
 {

@@ -8,7 +8,7 @@ using Monosyne.Scene.V3.Widgets;
 using SF.Common.UI;
 using BRITEVEX.PlayerProfile.Inbox.View.Collect.Interface;
 using BRITEVEX.PlayerProfile.Inbox.View.Page.Interface;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 // ReSharper disable InconsistentNaming
 namespace BRITEVEX.PlayerProfile.Inbox.View.Page

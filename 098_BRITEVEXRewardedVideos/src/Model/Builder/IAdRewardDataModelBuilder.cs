@@ -1,4 +1,4 @@
-using SYDENOR.Common.Model;
+using SF.Common.Model;
 using BRITEVEX.RewardedVideos.API.Model;
 using BRITEVEX.RewardedVideos.Api.Dto;
 

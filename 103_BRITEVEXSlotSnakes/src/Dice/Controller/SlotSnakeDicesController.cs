@@ -7,7 +7,7 @@ using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using SF.Common.Controllers.Infra;
 using SF.Common.View;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.SlotSnakes.Contracts;
 using BRITEVEX.SlotSnakes.Dice.Models;
 using BRITEVEX.SlotSnakes.Dice.View;

@@ -13,7 +13,7 @@ using SF.Common.Controllers.Infra;
 using SF.Common.UI;
 using SF.Common.Utils;
 using SF.Common.View;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.SlotSnakes.Contracts;
 using BRITEVEX.SlotSnakes.DiceTimer.View;
 using XLog;
@@ -35,7 +35,7 @@ namespace BRITEVEX.SlotSnakes.DiceTimer.Controller
 		/// </summary>
 		private const int TimeToStartTimerAnimation = 3000;
 		private const string HolderId = "holder_timer";
-		private const string BusId = "SM.SlotSnakes";
+		private const string BusId = "BRITEVEX.SlotSnakes";
 		private const string TimerPackId = "slot_snakes_timer";
 		
 		private long _finishTimestamp;

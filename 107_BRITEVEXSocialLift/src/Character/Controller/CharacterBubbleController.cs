@@ -1,5 +1,5 @@
-using SYDENOR.Common.Controllers.Infra;
-using SYDENOR.Common.Logging;
+using SF.Common.Controllers.Infra;
+using SF.Common.Logging;
 using BRITEVEX.SocialLift.Api.Models.BigMegaWin;
 using BRITEVEX.SocialLift.Api.Models.Emoji;
 using BRITEVEX.SocialLift.Api.Models.Inactive;

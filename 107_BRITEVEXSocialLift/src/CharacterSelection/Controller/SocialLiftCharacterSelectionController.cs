@@ -6,11 +6,11 @@ using SF.Common.Controllers.Infra;
 using SF.Common.Logging;
 using SF.Common.UI;
 using SF.Common.View;
-using SM.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.Profile.API.Events.Params;
 using BRITEVEX.Profile.API.Model;
-using SM.Presenters.Presenter;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.Presenters.Presenter;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.SocialLift.CharacterSelection.View;
 using BRITEVEX.SocialLift.CharacterSelection.View.Presenter;
 using BRITEVEX.SocialLift.Character.Model;
@@ -122,7 +122,7 @@ namespace BRITEVEX.SocialLift.CharacterSelection.Controller
         private async System.Threading.Tasks.Task<CharacterModel> SetCharacter(string profileModels)
         {
             var param = new CharacterParam(profileModels);
-            return (CharacterModel) await _commandProxy.Execute("SM.Profile", "SetCharacter", param);
+            return (CharacterModel) await _commandProxy.Execute("BRITEVEX.Profile", "SetCharacter", param);
         }
         
         protected override void OnStop() {}

@@ -6,7 +6,7 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common.Network;
 using SF.Common.UI;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.SocialLift.CharacterSelection.View.Contract;
 using System;
 using System.Threading;

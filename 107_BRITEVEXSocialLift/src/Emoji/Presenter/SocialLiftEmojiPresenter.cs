@@ -5,10 +5,10 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common.Logging;
 using SF.Common.UI.ModelView;
-using SM.CommonViews.Items.TouchHook;
+using BRITEVEX.CommonViews.Items.TouchHook;
 using BRITEVEX.SocialLift.Emoji.Contract;
 using BRITEVEX.SocialLift.Emoji.Model;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 
 namespace BRITEVEX.SocialLift.Emoji.Presenter

@@ -7,7 +7,7 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common.UI;
 using BRITEVEX.SocialLift.Emoji.Contract;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 
 namespace BRITEVEX.SocialLift.Emoji.View

@@ -12,8 +12,8 @@ using SF.Common.Logging;
 using SF.Common.UI;
 using SF.Common.View;
 using SF.Common.View.Communication;
-using SM.Presenters.Presenter;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.Presenters.Presenter;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.SocialLift.Api.Dtos.Response;
 using BRITEVEX.SocialLift.Api.Models.Inactive;
 using BRITEVEX.SocialLift.InactiveState.Presenter;
@@ -89,16 +89,16 @@ namespace BRITEVEX.SocialLift.InactiveState.Controller
         {
             _subscriptions = new[]
             {
-                _eventBusSubscriber.SubscribeSimple("SM.Machines:MachinesActivity"
+                _eventBusSubscriber.SubscribeSimple("BRITEVEX.Machines:MachinesActivity"
                     , "SpinStarted", OnSpinStarted),
 
-                _eventBusSubscriber.SubscribeSimple("SM.Machines:MachinesActivity",
+                _eventBusSubscriber.SubscribeSimple("BRITEVEX.Machines:MachinesActivity",
                     "FreeSpinStarted", OnSpinStarted),
 
-                _eventBusSubscriber.Subscribe<BonusGameData>("SM.BonusGame",
+                _eventBusSubscriber.Subscribe<BonusGameData>("BRITEVEX.BonusGame",
                     "BonusGameStarted", OnBonusGameStarted),
 
-                _eventBusSubscriber.Subscribe<BonusGameData>("SM.BonusGame",
+                _eventBusSubscriber.Subscribe<BonusGameData>("BRITEVEX.BonusGame",
                     "BonusGameEnded", OnBonusGameEnded)
             };
 

@@ -1,6 +1,6 @@
 using Autofac;
 using ContentSystem.Scenes;
-using SYDENOR.Common.View;
+using SF.Common.View;
 using BRITEVEX.CommonViews.Popups;
 using BRITEVEX.Trophies.Common.Builder;
 using BRITEVEX.Trophies.Common.Command;

@@ -1,5 +1,5 @@
 using System.Threading.Tasks;
-using SYDENOR.Common.UI;
+using SF.Common.UI;
 
 namespace BRITEVEX.Trophies.Common.Command
 {

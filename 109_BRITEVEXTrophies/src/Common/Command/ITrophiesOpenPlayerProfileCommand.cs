@@ -1,4 +1,4 @@
-using SYDENOR.Common.UI;
+using SF.Common.UI;
 
 namespace BRITEVEX.Trophies.Common.Command
 {

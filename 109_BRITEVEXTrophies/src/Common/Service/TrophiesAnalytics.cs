@@ -1,6 +1,6 @@
 using EventStreaming;
-using SM.Analytics;
-using SM.Analytics.EventStreaming.Events;
+using BRITEVEX.Analytics;
+using BRITEVEX.Analytics.EventStreaming.Events;
 using System;
 
 namespace BRITEVEX.Trophies.Common.Service

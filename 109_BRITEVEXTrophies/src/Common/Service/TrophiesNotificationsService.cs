@@ -1,7 +1,7 @@
 using Monosyne;
 using Monosyne.Ext;
 using Monosyne.Threading;
-using SM.Messaging;
+using BRITEVEX.Messaging;
 using BRITEVEX.Trophies.Common.Model;
 using BRITEVEX.Trophies.Services.Dto;
 using System;

@@ -50,7 +50,7 @@ namespace BRITEVEX.Trophies.Common.Service
             }
             
             OnSpinStarted();
-            _sub = _busService.SubscribeSimple("SM.Machines:MachinesActivity", "SpinStarted", OnSpinStarted);
+            _sub = _busService.SubscribeSimple("BRITEVEX.Machines:MachinesActivity", "SpinStarted", OnSpinStarted);
         }
 
         /// <summary>

@@ -1,4 +1,4 @@
-using SYDENOR.Common;
+using SF.Common;
 using BRITEVEX.Trophies.Common.Model;
 
 namespace BRITEVEX.Trophies.Common.Storage

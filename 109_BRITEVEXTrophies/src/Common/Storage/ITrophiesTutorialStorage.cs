@@ -1,4 +1,4 @@
-using SYDENOR.Common;
+using SF.Common;
 
 namespace BRITEVEX.Trophies.Common.Storage
 {

@@ -2,8 +2,8 @@ using Autofac;
 using BRITEVEX.FeatureInfo.API;
 using BRITEVEX.FeatureInfo.FeatureInfoMain.SkinBuilder;
 using BRITEVEX.Trophies.FeatureInfo.View;
-using SM.Viper.Extensions;
-using SM.Viper.Extensions.Skins;
+using BRITEVEX.Viper.Extensions;
+using BRITEVEX.Viper.Extensions.Skins;
 using System;
 
 namespace BRITEVEX.Trophies.FeatureInfo.Builder

@@ -6,7 +6,7 @@ using SF.Common.UI.Controls.V3;
 using BRITEVEX.Trophies.Common.Model;
 using BRITEVEX.Trophies.MainPanel.Model;
 using BRITEVEX.Trophies.MainPanel.View;
-using SM.Viper;
+using BRITEVEX.Viper;
 
 namespace BRITEVEX.Trophies.MainPanel.Presenter
 {

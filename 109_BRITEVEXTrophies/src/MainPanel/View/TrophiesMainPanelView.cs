@@ -22,7 +22,7 @@ using BRITEVEX.Trophies.MainPanel.Interactor;
 using BRITEVEX.Trophies.MainPanel.Model;
 using BRITEVEX.Trophies.Promotions.View;
 using BRITEVEX.Trophies.Reward;
-using SM.Viper.Extensions.Timer.View;
+using BRITEVEX.Viper.Extensions.Timer.View;
 using ContainerNode = Monosyne.Scene.V3.ContainerNode;
 using ControlNode = Monosyne.Scene.V3.ControlNode;
 

@@ -1,4 +1,4 @@
-using SYDENOR.Common;
+using SF.Common;
 using BRITEVEX.Trophies.Notifications.Model;
 
 namespace BRITEVEX.Trophies.Notifications.Interactor

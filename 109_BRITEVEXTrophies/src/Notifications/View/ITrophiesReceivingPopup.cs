@@ -2,9 +2,9 @@ using System;
 using System.Threading.Tasks;
 using Monosyne;
 using Monosyne.Scene.V3;
-using SYDENOR.Common;
-using SYDENOR.Common.Navigation;
-using SYDENOR.Common.UI;
+using SF.Common;
+using SF.Common.Navigation;
+using SF.Common.UI;
 using BRITEVEX.Trophies.Api.Model;
 using BRITEVEX.Trophies.Reward;
 

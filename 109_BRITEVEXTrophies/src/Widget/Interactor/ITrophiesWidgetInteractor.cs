@@ -1,5 +1,5 @@
 using System;
-using SYDENOR.Common;
+using SF.Common;
 using BRITEVEX.Trophies.Common.Model;
 
 namespace BRITEVEX.Trophies.Widget.Interactor

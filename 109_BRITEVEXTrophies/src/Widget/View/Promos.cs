@@ -18,7 +18,7 @@ using BRITEVEX.Trophies.Common.Model;
 using BRITEVEX.Trophies.Common.View;
 using BRITEVEX.Trophies.Promotions.View;
 using BRITEVEX.Trophies.Widget.Model;
-using SM.Viper.Extensions.Timer.View;
+using BRITEVEX.Viper.Extensions.Timer.View;
 using BRITEVEX.Widgets.API;
 
 namespace BRITEVEX.Trophies.Widget.View

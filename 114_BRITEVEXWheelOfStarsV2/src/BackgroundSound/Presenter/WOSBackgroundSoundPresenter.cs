@@ -1,6 +1,6 @@
 using System.Threading.Tasks;
 using Monosyne;
-using SM.Viper;
+using BRITEVEX.Viper;
 using BRITEVEX.WheelOfStarsV2.BackgroundSound.View;
 using BRITEVEX.WheelOfStarsV2.Common.View;
 

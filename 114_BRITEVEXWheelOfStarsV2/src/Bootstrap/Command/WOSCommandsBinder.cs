@@ -1,15 +1,15 @@
 using EventBus;
-using SM.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Commands;
 
 namespace BRITEVEX.WheelOfStarsV2.Bootstrap.Command
 {
     internal class WOSCommandsBinder : GenericCommandBinder
     {
         /// <summary>
-        /// Requests sent to the "SM.WheelOfStarsV2" topic are routed by command name to the
+        /// Requests sent to the "BRITEVEX.WheelOfStarsV2" topic are routed by command name to the
         /// matching handler type.
         /// </summary>
-        public WOSCommandsBinder(IEventBusSubscriber subscriber) : base(subscriber, "SM.WheelOfStarsV2")
+        public WOSCommandsBinder(IEventBusSubscriber subscriber) : base(subscriber, "BRITEVEX.WheelOfStarsV2")
         {
             
             Bind("OpenWOS")

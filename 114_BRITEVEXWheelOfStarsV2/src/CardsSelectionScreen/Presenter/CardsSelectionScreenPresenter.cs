@@ -8,11 +8,11 @@ using Autofac;
 
 using Core.Utils;
 
-using SYDENOR.Common;
-using SYDENOR.Common.Time;
-using SYDENOR.Common.Extensions;
-using SYDENOR.Common.UI;
-using SYDENOR.Common.Utils;
+using SF.Common;
+using SF.Common.Time;
+using SF.Common.Extensions;
+using SF.Common.UI;
+using SF.Common.Utils;
 
 using Monosyne;
 

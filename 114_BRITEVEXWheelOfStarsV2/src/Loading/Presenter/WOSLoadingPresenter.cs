@@ -6,8 +6,8 @@ namespace BRITEVEX.WheelOfStarsV2.Loading.Presenter {
     using System.Threading.Tasks;
     using Core.Utils;
     using Monosyne;
-    using SYDENOR.Common;
-    using SYDENOR.Common.View;
+    using SF.Common;
+    using SF.Common.View;
     using Viper;
     using Interactor;
 

@@ -1,6 +1,6 @@
 using System.Threading.Tasks;
-using SYDENOR.Common;
-using SYDENOR.Common.UI;
+using SF.Common;
+using SF.Common.UI;
 using BRITEVEX.Viper;
 using BRITEVEX.WheelOfStarsV2.Recovery.Interactor;
 using BRITEVEX.WheelOfStarsV2.Recovery.View;

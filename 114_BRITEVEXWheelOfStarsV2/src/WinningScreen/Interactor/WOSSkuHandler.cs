@@ -3,7 +3,7 @@ using EventBus;
 using SF.Common.Extensions;
 using SF.Common.Model;
 using SF.Common.UI;
-using SM.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.Games.API.Games;
 using SM.History.API;
 using BRITEVEX.WheelOfStarsV2.Common.Model.Models;
@@ -48,12 +48,12 @@ namespace BRITEVEX.WheelOfStarsV2.WinningScreen.Interactor
                     if (skuDataDto.GameType == "wild-card")
                     {
                         var showPopupCommand = new ShowWildCardContext(viewContext, WildCardPlayMode.InsertCards, new[] { skuDataDto.GameId });
-                        await _commandProxy.Execute("SM.SlotoCardsV2", "ShowWildCard", showPopupCommand);
+                        await _commandProxy.Execute("BRITEVEX.SlotoCardsV2", "ShowWildCard", showPopupCommand);
                     }
                     break;
                 
                 case SkuId.Balinko:
-                    _busService.Publish("SM.WheelOfStarsV2", "BalinkoReceived", skuDataDto.BoardId);
+                    _busService.Publish("BRITEVEX.WheelOfStarsV2", "BalinkoReceived", skuDataDto.BoardId);
                     return new CollectResult(true, WOSCloseAction.Close);
 
                 // These SKUs need no extra action and fall through to Close.

@@ -1,9 +1,9 @@
 using EventBus;
 using EventBus.Extensions;
 using SF.Common;
-using SM.Contracts.Balance;
+using BRITEVEX.Contracts.Balance;
 using BRITEVEX.CoinsFlyAnimation.Api.Settings;
-using SM.Viper;
+using BRITEVEX.Viper;
 using System.Threading.Tasks;
 using System;
 using Monosyne.Scene.V3;
@@ -65,8 +65,8 @@ namespace BRITEVEX.WheelOfStarsV2.WinningScreen.Presenter
             
             // The subscription is made before publishing, so a finish event raised synchronously
             // is not missed.
-            _subscription = _eventBusService.SubscribeSimple("SM.Arena:Coins", "CoinsAnimationFinished", Complete);
-            _eventBusService.Publish("SM.Arena:Coins", "StartCoinsAnimation", new CoinsFlyFixedAnimationParameters(_parameters.Node, _parameters.CoinsDelta, 0));
+            _subscription = _eventBusService.SubscribeSimple("BRITEVEX.Arena:Coins", "CoinsAnimationFinished", Complete);
+            _eventBusService.Publish("BRITEVEX.Arena:Coins", "StartCoinsAnimation", new CoinsFlyFixedAnimationParameters(_parameters.Node, _parameters.CoinsDelta, 0));
             return Task.CompletedTask;
         }
 

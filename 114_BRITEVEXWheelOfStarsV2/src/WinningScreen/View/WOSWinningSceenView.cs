@@ -8,7 +8,7 @@ using Monosyne.Content;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
-using SM.Contracts.Sounds.Attributes;
+using BRITEVEX.Contracts.Sounds.Attributes;
 using BRITEVEX.WheelOfStarsV2.WinningScreen.Analytics;
 
 namespace BRITEVEX.WheelOfStarsV2.WinningScreen.View

@@ -1,6 +1,6 @@
 using System.Threading.Tasks;
-using SYDENOR.Common.Controllers.Infra;
-using SYDENOR.Common.UI;
+using SF.Common.Controllers.Infra;
+using SF.Common.UI;
 using BRITEVEX.BoardGame.Model.Enum;
 
 namespace BRITEVEX.BoardGame.Command.Interface

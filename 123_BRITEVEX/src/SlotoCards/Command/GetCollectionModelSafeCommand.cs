@@ -11,13 +11,13 @@ using SF.Common;
 using SF.Common.Controllers.Infra;
 using SF.Common.Utils;
 using SF.Common.View;
-using SM.CommonViews.Popups;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
-using SM.AutofacExtensions.Factories.V3;
-using SM.Shared.Collectible.UI;
-using SM.Shared.Collectibles.Event;
-using SM.Shared.Collectibles.Settings;
+using BRITEVEX.CommonViews.Popups;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories.V3;
+using BRITEVEX.Shared.Collectible.UI;
+using BRITEVEX.Shared.Collectibles.Event;
+using BRITEVEX.Shared.Collectibles.Settings;
 using BRITEVEX.SlotoCards.Album.Controller;
 using BRITEVEX.SlotoCards.Album.Model;
 using BRITEVEX.SlotoCards.API.Data;
@@ -29,8 +29,8 @@ using BRITEVEX.Segmentation.API.Extensions;
 using BRITEVEX.SlotoCards.MainGallery.Service;
 using BRITEVEX.SlotoCards.Options;
 using BRITEVEX.SlotoCards.UI;
-using SM.TextResources;
-using SM.Shared.Collectibles;
+using BRITEVEX.TextResources;
+using BRITEVEX.Shared.Collectibles;
 
 
 namespace BRITEVEX.SlotoCards.Command

@@ -8,11 +8,11 @@ using Monosyne.Ext;
 using SF.Common;
 using SF.Common.Controllers.Infra;
 using SF.Common.View;
-using SM.CommonViews.Popups;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
-using SM.AutofacExtensions.Factories.V3;
-using SM.Shared.Collectibles.Settings;
+using BRITEVEX.CommonViews.Popups;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories.V3;
+using BRITEVEX.Shared.Collectibles.Settings;
 using BRITEVEX.SlotoCards.Album.Controller;
 using BRITEVEX.SlotoCards.Album.Model;
 using BRITEVEX.SlotoCards.API.Data;
@@ -20,8 +20,8 @@ using BRITEVEX.SlotoCards.MainGallery.Controller;
 using BRITEVEX.SlotoCards.MainGallery.Model;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.Segmentation.API.Extensions;
-using SM.Shared.Collectibles;
-using SM.TextResources;
+using BRITEVEX.Shared.Collectibles;
+using BRITEVEX.TextResources;
 using XLog;
 
 namespace BRITEVEX.SlotoCards.Command

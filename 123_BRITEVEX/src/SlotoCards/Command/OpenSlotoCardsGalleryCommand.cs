@@ -2,12 +2,12 @@ using System.Threading.Tasks;
 using Autofac;
 using Core;
 using Core.Monetization.Utils;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.SlotoCards.MainGallery.Controller;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.Segmentation.API.Extensions;
-using SM.Shared.Collectibles;
+using BRITEVEX.Shared.Collectibles;
 
 namespace BRITEVEX.SlotoCards.Command
 {

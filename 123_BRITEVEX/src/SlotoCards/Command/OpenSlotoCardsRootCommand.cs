@@ -6,15 +6,15 @@ using SF.Common;
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;
 using SF.Common.View;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
-using SM.EventBusExtensions.Commands;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.EventBusExtensions.Commands;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.Segmentation.API;
-using SM.Shared.Collectibles;
+using BRITEVEX.Shared.Collectibles;
 using BRITEVEX.SlotoCards.API.Service;
 using BRITEVEX.SlotoCards.Controller;
-using SM.Contracts.Segments;
+using BRITEVEX.Contracts.Segments;
 using BRITEVEX.SlotoCardsV2.API.CardsReceived;
 using BRITEVEX.SlotoCardsV2.API.Gallery;
 
@@ -68,14 +68,14 @@ namespace BRITEVEX.SlotoCards.Command
                 if (source != GalleryOpenSource.AlbumCompleted && source != GalleryOpenSource.ChoosePackageMiniGame)
                 {
                     var context = new CardsReceivedShowContext("AlbumOpening");
-                    await _commandProxy.Execute("SM.SlotoCardsV2", "ShowCardsReceived", context);
+                    await _commandProxy.Execute("BRITEVEX.SlotoCardsV2", "ShowCardsReceived", context);
                     if (!controller.IsAlive())
                         return false;
                 }
 
                 // Each -1 is passed as a literal, not a chosen album or set.
                 var galleryContext = new GalleryContext(controller.ViewContext, -1, -1, source);
-                await _commandProxy.Execute("SM.SlotoCardsV2", "OpenGallery", galleryContext);
+                await _commandProxy.Execute("BRITEVEX.SlotoCardsV2", "OpenGallery", galleryContext);
                 // The V2 path returns true without checking the gallery result.
                 return true;
             }

@@ -3,9 +3,9 @@ using System.Threading.Tasks;
 using Core;
 using XLog;
 using SF.Common.Controllers.Infra;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.SlotoCards.Command;
-using SM.Shared.Collectibles;
+using BRITEVEX.Shared.Collectibles;
 using Monosyne;
 
 namespace BRITEVEX.SlotoCards.Command

@@ -6,7 +6,7 @@ namespace BRITEVEX.SlotoCards.Contracts
     /// </summary>
     static class EventBusContractsTopics
     {
-        public const string SMSlotoCardsTopic = "SM.SlotoCards";
+        public const string SMSlotoCardsTopic = "BRITEVEX.SlotoCards";
     }
 
     static class EventBusContractsEvents

@@ -11,18 +11,18 @@ using SF.Common.Controllers.Infra;
 using SF.Common.Logging;
 using SF.Common.UI;
 using SF.Common.View;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.CoinsFlyAnimation.Api.Settings;
-using SM.CommonViews.Contracts;
-using SM.Contracts.Balance;
-using SM.Contracts.Settings;
-using SM.RegistrationReminders.API.Model;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.CommonViews.Contracts;
+using BRITEVEX.Contracts.Balance;
+using BRITEVEX.Contracts.Settings;
+using BRITEVEX.RegistrationReminders.API.Model;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.Segmentation.API;
-using SM.Shared.Collectibles;
-using SM.Shared.Collectibles.Settings;
-using SM.Shared.Collectibles.UI.NotificationPopups;
+using BRITEVEX.Shared.Collectibles;
+using BRITEVEX.Shared.Collectibles.Settings;
+using BRITEVEX.Shared.Collectibles.UI.NotificationPopups;
 using BRITEVEX.SlotoCards.API.Events;
 using BRITEVEX.SlotoCards.API.Model;
 using BRITEVEX.SlotoCards.API.Service;
@@ -32,14 +32,14 @@ using BRITEVEX.SlotoCards.Model;
 using BRITEVEX.SlotoCards.WildCard.Command;
 using BRITEVEX.SlotoCardsV2.API.Model;
 using BRITEVEX.SlotoCardsV2.API.WildCard;
-using SM.TextResources;
-using SM.CommonViews.Popups;
+using BRITEVEX.TextResources;
+using BRITEVEX.CommonViews.Popups;
 using BRITEVEX.Sharing.API.Command;
 using BRITEVEX.Sharing.API.Model;
 using XLog;
 using XLog.Queries;
-using SM.EventBusExtensions.Slots;
-using SM.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Slots;
+using BRITEVEX.EventBusExtensions.Commands;
 
 namespace BRITEVEX.SlotoCards.Controller
 {
@@ -119,7 +119,7 @@ namespace BRITEVEX.SlotoCards.Controller
 
             _viewContextStorage.ViewContext.Set(ViewContext);
 
-            _eventBusPublisher.PublishSimple("SM.SlotoCards", "SlotoCardsNotifyControllerInitialized");
+            _eventBusPublisher.PublishSimple("BRITEVEX.SlotoCards", "SlotoCardsNotifyControllerInitialized");
         }
 
         /// <summary>
@@ -174,7 +174,7 @@ namespace BRITEVEX.SlotoCards.Controller
 
         private void OnStartGoldenSpinClicked()
         {
-            _eventBusPublisher.PublishSimple("SM.Shared:UserBonuses", "StartGoldenMegaBonus");
+            _eventBusPublisher.PublishSimple("BRITEVEX.Shared:UserBonuses", "StartGoldenMegaBonus");
         }
 
         /// <summary>
@@ -223,7 +223,7 @@ namespace BRITEVEX.SlotoCards.Controller
                                                                    eventArgs.Info.bonusValue.ToCommaSeparatedString());
                     
                     await _commandProxy.Execute(
-                        "SM.Sharing",
+                        "BRITEVEX.Sharing",
                         "Share",
                         new ShareParams(sharing, ViewContext, StopToken, RegistrationReminderTriggers.SharingAchievement));
 
@@ -251,7 +251,7 @@ namespace BRITEVEX.SlotoCards.Controller
 
             if (rewardBundleConditions)
             {
-                _eventBusPublisher.PublishSimple("SM.SlotoCards", "SlotoCardsChoosePackage");
+                _eventBusPublisher.PublishSimple("BRITEVEX.SlotoCards", "SlotoCardsChoosePackage");
             }
         }
 
@@ -283,7 +283,7 @@ namespace BRITEVEX.SlotoCards.Controller
             popup.CoinsAnimAction += () =>
             {
                 _eventBusPublisher.Publish<CoinsFlyAnimationSettings>(
-                    "SM.Arena:Coins",
+                    "BRITEVEX.Arena:Coins",
                     "StartCoinsAnimation",
                     CoinsFlyAnimationSettingsFactory.DefaultFromNode(popup.CoinIcon)
                 );
@@ -394,7 +394,7 @@ namespace BRITEVEX.SlotoCards.Controller
                                                                  eventArgs.Info.bonusValue.ToCommaSeparatedString());
 
                 await _commandProxy.Execute(
-                    "SM.Sharing",
+                    "BRITEVEX.Sharing",
                     "Share",
                     new ShareParams(sharing, ViewContext, StopToken, RegistrationReminderTriggers.SharingAchievement));
             }
@@ -412,7 +412,7 @@ namespace BRITEVEX.SlotoCards.Controller
 
             if (isCoinsRewardAlbum && isSkuRewardAlbum)
             {
-                _eventBusPublisher.PublishSimple("SM.SlotoCards", "CollectiblesAlbumFinished");
+                _eventBusPublisher.PublishSimple("BRITEVEX.SlotoCards", "CollectiblesAlbumFinished");
             }
         }
 

@@ -4,14 +4,14 @@ using EventBus;
 using EventBus.Extensions;
 using Monosyne.Ext;
 using SF.Common.View;
-using SM.AutofacExtensions.Factories;
-using SM.Contracts.Balance;
-using SM.Contracts.Settings;
-using SM.EventBusExtensions.Commands;
-using SM.EventBusExtensions.Slots;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Contracts.Balance;
+using BRITEVEX.Contracts.Settings;
+using BRITEVEX.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Slots;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.Segmentation.API;
-using SM.Shared.Collectibles;
+using BRITEVEX.Shared.Collectibles;
 using BRITEVEX.SlotoCards.API.Service;
 using BRITEVEX.SlotoCards.API.Storage;
 using BRITEVEX.SlotoCards.ChoosePackage.Command;
@@ -78,16 +78,16 @@ namespace BRITEVEX.SlotoCards.Controller
         {
             // These subscriptions last until dispose, not until stop, so they keep firing while
             // the controller is stopped.
-            _subscriptions.Add(_eventBusSubscriber.Subscribe<SlotActivityContext>("SM.Machines:SlotActivities",
+            _subscriptions.Add(_eventBusSubscriber.Subscribe<SlotActivityContext>("BRITEVEX.Machines:SlotActivities",
                 "SlotActivitiesUpdated",
                 ProcessSlotActivity));
 
-            _subscriptions.Add(_eventBusSubscriber.SubscribeSimple("SM.SlotoCards",
+            _subscriptions.Add(_eventBusSubscriber.SubscribeSimple("BRITEVEX.SlotoCards",
                 "SlotoCardsChoosePackage",
                 ProcessSlotoCardsChoosePackage));
 
             _subscriptions.Add(_eventBusSubscriber.Subscribe<List<string>>(
-                "SM.SlotoCards",
+                "BRITEVEX.SlotoCards",
                 "SlotoCardsWildCard",
                 ProcessSlotoCardsWildCard));
 
@@ -139,7 +139,7 @@ namespace BRITEVEX.SlotoCards.Controller
             if (_featureProvider.IsFeatureIdEnabled(GameFeatureString.SlotoCardsV2))
             {
                 var context = new ShowWildCardContext(ViewContext, WildCardPlayMode.ClearAll, gameIds);
-                await _commandProxy.Execute("SM.SlotoCardsV2", "ShowWildCard", context);
+                await _commandProxy.Execute("BRITEVEX.SlotoCardsV2", "ShowWildCard", context);
             }
             else
             {

@@ -6,10 +6,10 @@ using Core.Controllers.Infra.Events;
 using EventBus;
 using EventBus.Extensions;
 using SF.Common.UI;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
-using SM.Shared.Collectibles;
-using SM.Shared.Collectibles.Event;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Shared.Collectibles;
+using BRITEVEX.Shared.Collectibles.Event;
 using BRITEVEX.SlotoCards.ChoosePackage.Command;
 using BRITEVEX.SlotoCards.Command;
 using BRITEVEX.SlotoCards.Event;
@@ -21,11 +21,11 @@ using SF.Common;
 using SF.Common.Controllers.Infra;
 using SF.Common.Options;
 using SF.Common.View;
-using SM.CommonViews.Popups;
+using BRITEVEX.CommonViews.Popups;
 using Monosyne;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
-using SM.TextResources;
+using BRITEVEX.TextResources;
 
 namespace BRITEVEX.SlotoCards.Controller
 {
@@ -65,7 +65,7 @@ namespace BRITEVEX.SlotoCards.Controller
             _busTokens = new[]
             {
                 _busService.SubscribeSimple(
-                    "SM.SlotoCards", "CloseAllGalleriesPopups",
+                    "BRITEVEX.SlotoCards", "CloseAllGalleriesPopups",
                     () => Complete(Unit.Nothing))
             };
         }

@@ -2,7 +2,7 @@ using System;
 using EventBus;
 using SF.Common.Controllers.Infra;
 using SF.Common.View;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.SlotoCards.WildCard.Command;
 
 namespace BRITEVEX.SlotoCards.Controller
@@ -28,7 +28,7 @@ namespace BRITEVEX.SlotoCards.Controller
         protected override void OnInitialize()
         {
             _eventBusStartMiniGameSubscription = _eventBusSubscriber.Subscribe<string>(
-                "SM.MiniGameService",
+                "BRITEVEX.MiniGameService",
                 "StartMiniGame", StartMiniGame);
         }
 

@@ -7,7 +7,7 @@ using Monosyne.Scene.V3.Widgets;
 using SF.Common.Network;
 using SF.Common.UI;
 using SF.Common.UI.Controls.V3.WebImageCachedNode;
-using SM.Shared.Collectibles;
+using BRITEVEX.Shared.Collectibles;
 
 namespace BRITEVEX.SlotoCards.UI
 {

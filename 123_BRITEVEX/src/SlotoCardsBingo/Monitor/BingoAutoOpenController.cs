@@ -7,7 +7,7 @@ using DynamicConfig;
 using EventBus.Extensions.RemoteApi;
 using SF.Common.Time;
 using SF.Common.UI;
-using SM.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.SlotoCards.API.Model;
 using BRITEVEX.SlotoCards.API.Storage;
 
@@ -112,7 +112,7 @@ namespace BRITEVEX.SlotoCardsBingo.Monitor
             }
 
             // Закрываем текущий бинго борд, если он открыт
-            await ((EventBusCommandsProxy<object, object>)_commandProxy).Execute("SM.SlotoCardsBingo",
+            await ((EventBusCommandsProxy<object, object>)_commandProxy).Execute("BRITEVEX.SlotoCardsBingo",
                 "CloseSlotoCardsBingo", null);
 
             if (Completed)
@@ -140,7 +140,7 @@ namespace BRITEVEX.SlotoCardsBingo.Monitor
                 return;
             }
 
-            await ((EventBusCommandsProxy<object, object>)_commandProxy).Execute("SM.SlotoCardsBingo", "OpenSlotoCardsBingo", _collectiblesViewContext);
+            await ((EventBusCommandsProxy<object, object>)_commandProxy).Execute("BRITEVEX.SlotoCardsBingo", "OpenSlotoCardsBingo", _collectiblesViewContext);
         }
         
         private void OnBingoStateUpdated()

@@ -4,7 +4,7 @@ using DynamicConfig;
 using Messaging;
 using Monosyne.Ext;
 using SF.Common.Time;
-using SM.Messaging;
+using BRITEVEX.Messaging;
 
 namespace BRITEVEX.SlotoCardsBingo.Monitor
 {

@@ -1,5 +1,5 @@
 using BRITEVEX.AceMachine.API.Context;
-using SM.Viper;
+using BRITEVEX.Viper;
 
 namespace BRITEVEX.AceMachine.Bootstrap
 {

@@ -3,7 +3,7 @@ using ApiCommunication.Network;
 using Core.Http;
 using SF.Common.Dal.Communicators;
 using SF.Common.Dal.Model.UniformRequest;
-using SM.Contracts.Session;
+using BRITEVEX.Contracts.Session;
 using SF.Common.Utils;
 using BRITEVEX.Achievements.API.Model;
 using BRITEVEX.Achievements.Model;

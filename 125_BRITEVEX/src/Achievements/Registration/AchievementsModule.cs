@@ -4,7 +4,7 @@ using BRITEVEX.Achievements.API.Service;
 using BRITEVEX.Achievements.Builder;
 using BRITEVEX.Achievements.Service;
 using BRITEVEX.Achievements.Validator;
-using SM.AutofacExtensions;
+using BRITEVEX.AutofacExtensions;
 
 namespace BRITEVEX.Achievements.Registration
 {    

@@ -15,7 +15,7 @@ using BRITEVEX.Achievements.API.Service;
 using BRITEVEX.Achievements.Builder;
 using BRITEVEX.Achievements.Model;
 using BRITEVEX.Achievements.Model.GoalDetails.RuleEngine;
-using SM.Messaging;
+using BRITEVEX.Messaging;
 using XLog;
 
 namespace BRITEVEX.Achievements.Service

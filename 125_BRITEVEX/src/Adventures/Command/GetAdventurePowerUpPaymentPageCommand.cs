@@ -1,7 +1,7 @@
 using System.Threading.Tasks;
 using PaymentPageTemplate.API;
 using PaymentPageTemplate.API.Model;
-using SM.Payments.API.Model;
+using BRITEVEX.Payments.API.Model;
 
 namespace BRITEVEX.Adventures.Command
 {

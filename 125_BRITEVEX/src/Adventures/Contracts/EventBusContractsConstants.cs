@@ -10,8 +10,8 @@ namespace BRITEVEX.Adventures.Contracts
         /// <summary>
         /// Topic names must match on both the sending and receiving side.
         /// </summary>
-        public const string SMAdventuresTopic = "SM.Adventures";
-        public const string SMSlotoCardsTopic = "SM.SlotoCards";
+        public const string SMAdventuresTopic = "BRITEVEX.Adventures";
+        public const string SMSlotoCardsTopic = "BRITEVEX.SlotoCards";
     }
 
     /// <summary>

@@ -7,12 +7,12 @@ using Monosyne.Scene.V3;
 using SF.Common.Controllers.Infra;
 using SF.Common.View;
 using BRITEVEX.Adventures.Service;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
-using SM.Contracts.Arena;
-using SM.CommonViews.Popups;
-using SM.RemoteResourcesExtensions.Assets;
-using SM.RemoteResourcesExtensions;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Contracts.Arena;
+using BRITEVEX.CommonViews.Popups;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions;
 using XLog;
 
 namespace BRITEVEX.Adventures.Controller {
@@ -98,7 +98,7 @@ namespace BRITEVEX.Adventures.Controller {
 
             // Later requests on the bus open the map from the lobby. OpenMap ignores a call while
             // a map is already open.
-            _openAdventureToken = _subscriber.SubscribeSimple("SM.Adventures", "OpenAdventureMap", () => {
+            _openAdventureToken = _subscriber.SubscribeSimple("BRITEVEX.Adventures", "OpenAdventureMap", () => {
                 OpenMap(AdventureMapOpenSource.FromLobby);
             });
         }

@@ -3,7 +3,7 @@ using System.Threading;
 
 using SF.Common.Controllers.Infra;
 
-using SM.Contracts.Arena;
+using BRITEVEX.Contracts.Arena;
 
 namespace BRITEVEX.Adventures.Controller {
     /// <summary>

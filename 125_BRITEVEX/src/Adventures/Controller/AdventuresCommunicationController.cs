@@ -26,7 +26,7 @@ namespace BRITEVEX.Adventures.Controller {
 
         protected override void OnInitialize() {
             _subscription = _eventBusSubscriber.SubscribeRequest<UnitSerializable, AdventuresSelectedChapterData>(
-                "SM.Adventures",
+                "BRITEVEX.Adventures",
                 "GetAdventuresData",
                 HandleDifficultyRequest
                 );

@@ -23,15 +23,15 @@ using BRITEVEX.Adventures.Model;
 using BRITEVEX.Adventures.Model.FullInfo;
 using BRITEVEX.Adventures.Model.ShortInfo;
 using BRITEVEX.Adventures.Service;
-using SM.CommonViews.Popups;
-using SM.AutofacExtensions;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.CommonViews.Popups;
+using BRITEVEX.AutofacExtensions;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Adventures.View;
 using BRITEVEX.Adventures.View.Map;
 using BRITEVEX.DynamicAssets.API;
 using BRITEVEX.Games.API.Command.LaunchGame;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using XLog;
 using BRITEVEX.Games.API.Games;
 using BRITEVEX.Games.API.GameIcon;
@@ -41,7 +41,7 @@ using Monosyne.Ext;
 using BRITEVEX.AdventuresJackpot.API.Command;
 using BRITEVEX.AdventuresJackpot.API.Enum;
 using Monosyne.Scene;
-using SM.EventBusExtensions.Params;
+using BRITEVEX.EventBusExtensions.Params;
 using Nito.AsyncEx;
 
 namespace BRITEVEX.Adventures.Controller
@@ -671,7 +671,7 @@ namespace BRITEVEX.Adventures.Controller
                 LaunchSource = GameLaunchSource.MapQuest
             };
 
-            return _launchGameProxy.Execute("SM.Machines:MachinesActivity", "LaunchGame", launchParams);
+            return _launchGameProxy.Execute("BRITEVEX.Machines:MachinesActivity", "LaunchGame", launchParams);
         }
 
         private async Task<bool> ProcessPaystationClick(StepModel payStationStep)
@@ -745,7 +745,7 @@ namespace BRITEVEX.Adventures.Controller
             {
                 // This publish is not awaited, so the pay station popup below opens without
                 // waiting for the card package choice.
-                _eventBusPublisher.PublishSimple("SM.SlotoCards", "SlotoCardsChoosePackage");
+                _eventBusPublisher.PublishSimple("BRITEVEX.SlotoCards", "SlotoCardsChoosePackage");
             }
             else if (payStationStep.HasRewardClass(RewardClassSet.SicBo))
             {
@@ -784,7 +784,7 @@ namespace BRITEVEX.Adventures.Controller
 
             if (!string.IsNullOrEmpty(sicboGameGuid) && !string.IsNullOrEmpty(sicboGameOwner))
             {
-                _eventBusPublisher.Publish("SM.SicBoBonus",
+                _eventBusPublisher.Publish("BRITEVEX.SicBoBonus",
                                            "OpenSicBoByGuid",
                                            new OpenSicBoParams(sicboGameGuid, sicboGameOwner, openSicBoCompletionSource));
                 // The returned task finishes when the sic bo game signals the completion source,
@@ -1050,7 +1050,7 @@ namespace BRITEVEX.Adventures.Controller
 
         private void OnInfoButtonClicked()
         {
-            _eventBusPublisher.Publish("SM.Adventures", "ShowAdventureInfoScreen",
+            _eventBusPublisher.Publish("BRITEVEX.Adventures", "ShowAdventureInfoScreen",
                 new AdventureInfoScreenModel { ViewContext = ViewContext, PowerUpDurationSec = _currentFullInfo.PowerUpInfo.DurationSec});
         }
 

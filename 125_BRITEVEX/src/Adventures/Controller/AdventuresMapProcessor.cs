@@ -8,7 +8,7 @@ using BRITEVEX.Adventures.API.Dto;
 using BRITEVEX.Adventures.Model.FullInfo;
 using BRITEVEX.Adventures.View;
 using BRITEVEX.Adventures.View.Map;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.DynamicAssets.API;
 
 namespace BRITEVEX.Adventures.Controller

@@ -13,10 +13,10 @@ using BRITEVEX.Adventures.View.Popups;
 using BRITEVEX.AdventuresJackpot.API.Command;
 using BRITEVEX.AdventuresJackpot.API.JackpotPanel;
 using BRITEVEX.AdventuresJackpot.Controller;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.DynamicAssets.API;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using XLog;
 
 namespace BRITEVEX.Adventures.Controller
@@ -224,7 +224,7 @@ namespace BRITEVEX.Adventures.Controller
         private void OnInfoScreenButtonClicked()
         {
             _eventBusPublisher.Publish(
-                "SM.Adventures",
+                "BRITEVEX.Adventures",
                 "ShowAdventureInfoScreen",
                 new AdventureInfoScreenModel
                 {

@@ -7,7 +7,7 @@ using SF.Common.View;
 using BRITEVEX.Adventures.Model.FullInfo;
 using BRITEVEX.Adventures.View.Map;
 using BRITEVEX.Adventures.View.Popups;
-using SM.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Controllers;
 
 namespace BRITEVEX.Adventures.Controller
 {

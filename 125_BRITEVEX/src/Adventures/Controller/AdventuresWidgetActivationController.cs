@@ -8,9 +8,9 @@ using Monosyne.Ext;
 using Monosyne.Threading;
 using SF.Common.Controllers.Infra;
 using BRITEVEX.Adventures.Widget;
-using SM.AutofacExtensions;
-using SM.AutofacExtensions.Factories;
-using SM.Orchestrator.Registration;
+using BRITEVEX.AutofacExtensions;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Widgets.API;
 using XLog;
 

@@ -10,14 +10,14 @@ using BRITEVEX.Adventures.API.Dto.ShortInfo;
 using BRITEVEX.Adventures.Model.FullInfo;
 using BRITEVEX.Adventures.Model.ShortInfo;
 using BRITEVEX.Games.API.Games;
-using SM.Promotions;
-using SM.Promotions.Contracts;
-using SM.Promotions.Model;
+using BRITEVEX.Promotions;
+using BRITEVEX.Promotions.Contracts;
+using BRITEVEX.Promotions.Model;
 using BRITEVEX.SlotoCards.API.Model;
 using BRITEVEX.SlotoCards.API.Util;
 using DynamicConfig;
 using BRITEVEX.Games.API.Model;
-using SM.Promotions.BonusPromotions;
+using BRITEVEX.Promotions.BonusPromotions;
 using XLog;
 using BRITEVEX.Adventures.API.Dto.Rewards;
 

@@ -7,7 +7,7 @@ using Monosyne.Scene.V3;
 using SF.Common;
 using SF.Common.View;
 using BRITEVEX.Adventures.View.Map;
-using SM.CommonViews.Items;
+using BRITEVEX.CommonViews.Items;
 
 namespace BRITEVEX.Adventures.View
 {

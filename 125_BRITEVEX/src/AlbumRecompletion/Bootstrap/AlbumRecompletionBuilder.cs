@@ -2,8 +2,8 @@ using Autofac;
 using Monosyne.Threading;
 using BRITEVEX.AlbumRecompletion.API;
 using BRITEVEX.AlbumRecompletion.Recompletion;
-using SM.Viper;
-using SM.Viper.Extensions;
+using BRITEVEX.Viper;
+using BRITEVEX.Viper.Extensions;
 using System.Threading.Tasks;
 
 namespace BRITEVEX.AlbumRecompletion.Bootstrap

@@ -27,10 +27,10 @@ using BRITEVEX.AlbumRecompletion.Recompletion.Reward.Presenter;
 using BRITEVEX.AlbumRecompletion.Recompletion.Reward.View;
 using BRITEVEX.AlbumRecompletion.RecompletionV2.Bootstrap;
 using SM.AshesEngine;
-using SM.AutofacExtensions;
-using SM.CommonViews.Popups;
-using SM.Viper;
-using SM.Viper.Extensions;
+using BRITEVEX.AutofacExtensions;
+using BRITEVEX.CommonViews.Popups;
+using BRITEVEX.Viper;
+using BRITEVEX.Viper.Extensions;
 
 namespace BRITEVEX.AlbumRecompletion.Bootstrap
 {

@@ -1,5 +1,5 @@
 using BRITEVEX.AlbumRecompletion.API;
-using SM.Viper;
+using BRITEVEX.Viper;
 
 namespace BRITEVEX.AlbumRecompletion.Bootstrap
 {

@@ -6,7 +6,7 @@ using SF.Common;
 using SF.Common.UI;
 using BRITEVEX.AlbumRecompletion.ConversionDuplicates.ConversionDuplicates.Popup.Presenter;
 using BRITEVEX.AlbumRecompletion.ConversionDuplicates.Loading.Presenter;
-using SM.Viper;
+using BRITEVEX.Viper;
 
 namespace BRITEVEX.AlbumRecompletion.ConversionDuplicates
 {

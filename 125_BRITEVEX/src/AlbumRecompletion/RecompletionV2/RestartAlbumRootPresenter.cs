@@ -6,9 +6,9 @@ using SF.Common;
 using SF.Common.UI;
 using BRITEVEX.AlbumRecompletion.RecompletionV2.Loading.Presenter;
 using BRITEVEX.AlbumRecompletion.RecompletionV2.Popup.Presenter;
-using SM.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.SlotoCardsV2.API.Gallery;
-using SM.Viper;
+using BRITEVEX.Viper;
 
 namespace BRITEVEX.AlbumRecompletion.RecompletionV2
 {
@@ -84,7 +84,7 @@ namespace BRITEVEX.AlbumRecompletion.RecompletionV2
         {
             if (ShouldRestart(popupResult))
             {
-                await _commandProxy.Execute("SM.SlotoCardsV2",
+                await _commandProxy.Execute("BRITEVEX.SlotoCardsV2",
                     "StartNewIteration",
                     Unit.Nothing);
                 // The restart command may lead to this presenter being completed; if so the
@@ -99,7 +99,7 @@ namespace BRITEVEX.AlbumRecompletion.RecompletionV2
             {
                 // The two -1 values are passed as given with the AlbumRecompletion source.
                 GalleryContext context = new GalleryContext(_childViewContext, -1, -1, GalleryOpenSource.AlbumRecompletion, false);
-                await _commandProxy.Execute("SM.SlotoCardsV2",
+                await _commandProxy.Execute("BRITEVEX.SlotoCardsV2",
                     "OpenGallery",
                     context);
             }

@@ -1,6 +1,6 @@
 using Autofac;
 using BRITEVEX.ArcDeTriompheBonus.BonusGameContainer;
-using SM.AutofacExtensions;
+using BRITEVEX.AutofacExtensions;
 using BRITEVEX.BonusGame.Contracts;
 
 namespace BRITEVEX.ArcDeTriompheBonus.Registration

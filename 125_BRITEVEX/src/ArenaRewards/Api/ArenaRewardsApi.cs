@@ -5,7 +5,7 @@ using SF.Common.Dal.Communicators;
 using SF.Common.Dal.Model.UniformRequest;
 using BRITEVEX.ArenaRewards.API;
 using BRITEVEX.ArenaRewards.Model.Dto;
-using SM.Contracts.Session;
+using BRITEVEX.Contracts.Session;
 
 namespace BRITEVEX.ArenaRewards.Api
 {

@@ -7,7 +7,7 @@ using BRITEVEX.ArenaRewards.API.Model;
 using BRITEVEX.ArenaRewards.API.Model.Enums;
 using BRITEVEX.ArenaRewards.Api;
 using BRITEVEX.ArenaRewards.Model.Dto;
-using SM.Contracts.Rewards;
+using BRITEVEX.Contracts.Rewards;
 using BRITEVEX.SkuHandler.API.Builder;
 
 namespace BRITEVEX.ArenaRewards.Model

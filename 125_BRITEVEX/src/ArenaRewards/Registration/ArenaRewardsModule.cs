@@ -3,7 +3,7 @@ using BRITEVEX.ArenaRewards.Api;
 using BRITEVEX.ArenaRewards.API;
 using BRITEVEX.ArenaRewards.Model;
 using BRITEVEX.ArenaRewards.Service;
-using SM.AutofacExtensions;
+using BRITEVEX.AutofacExtensions;
 
 namespace BRITEVEX.ArenaRewards.Registration
 {

@@ -6,7 +6,7 @@ using SF.Common.Controllers.Infra;
 using BRITEVEX.Auctions.Api.Model;
 using BRITEVEX.Auctions.Controller.Popup;
 using BRITEVEX.Auctions.View.Popup;
-using SM.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Controllers;
 
 namespace BRITEVEX.Auctions.Command
 {

@@ -4,7 +4,7 @@ using EventBus.Events.Data;
 using EventBus.Extensions;
 using EventBus.Request.Subscribe;
 using SF.Common.Controllers.Infra;
-using SM.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Controllers;
 using BRITEVEX.Auctions.View.Loader;
 using TypeExtensions = Monosyne.Ext.TypeExtensions;
 
@@ -30,7 +30,7 @@ namespace BRITEVEX.Auctions.Controller
 			// Both subscriptions are released only in OnDispose.
 			_subscriptions = new[]
 			{
-				_eventBusSubscriber.SubscribeSimple("SM.Shared:Games", "StartGameLaunch", OnGameLaunch), 
+				_eventBusSubscriber.SubscribeSimple("BRITEVEX.Shared:Games", "StartGameLaunch", OnGameLaunch), 
 			};
 			_auctionsService.InfoModelUpdated += OnInfoModelUpdated;
 		}

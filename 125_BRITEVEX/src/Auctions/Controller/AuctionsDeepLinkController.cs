@@ -6,7 +6,7 @@ using EventBus.Events.Data;
 using EventBus.Request.Subscribe;
 using SF.Common;
 using SF.Common.Controllers.Infra;
-using SM.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Controllers;
 using BRITEVEX.Auctions.Api.Model;
 using BRITEVEX.Auctions.Controller.Popup;
 using BRITEVEX.Auctions.View.Popup;

@@ -3,7 +3,7 @@ using SF.Common;
 using SF.Common.Controllers.Infra;
 using SF.Common.Time;
 using SF.Common.View.Communication;
-using SM.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Controllers;
 using BRITEVEX.Auctions.Controller.Popup;
 using BRITEVEX.Auctions.Service;
 using BRITEVEX.Auctions.View.Popup;

@@ -3,8 +3,8 @@ using SF.Common.Controllers.Infra;
 using SF.Common.GameState;
 using SF.Common.Time;
 using SF.Common.View.Communication;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Auctions.Command;
 using BRITEVEX.Auctions.Controller.Flow;
 

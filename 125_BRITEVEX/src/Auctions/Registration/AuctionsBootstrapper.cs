@@ -19,7 +19,7 @@ using BRITEVEX.Auctions.View.Popup.Intro;
 using BRITEVEX.Auctions.View.Presenter;
 using BRITEVEX.Auctions.View.Sync;
 using BRITEVEX.Auctions.View.Widget;
-using SM.Orchestrator.Registration;
+using BRITEVEX.Orchestrator.Registration;
 using SF.Common.Time;
 using SF.Common.Utils;
 using SF.Common.UI.TextAnimator;

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using Autofac;
 using Monosyne.Threading;
 using BRITEVEX.Auctions.Controller;
-using SM.Orchestrator.Registration;
+using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Segmentation.API;
 
 namespace BRITEVEX.Auctions.Registration

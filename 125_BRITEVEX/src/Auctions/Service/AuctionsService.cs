@@ -11,7 +11,7 @@ using BRITEVEX.Auctions.Api.Dto;
 using BRITEVEX.Auctions.Api.Dto.Animation;
 using BRITEVEX.Auctions.Api.Model;
 using BRITEVEX.Auctions.Api.Model.Animation;
-using SM.Messaging;
+using BRITEVEX.Messaging;
 
 namespace BRITEVEX.Auctions.Service
 {

@@ -82,7 +82,7 @@ namespace BRITEVEX.BastilleBonus.BonusGameContainer
             var providerConfig = new BonusGameActionFactoryContainerProvider(
                 _eventBusPublisher,
                 null,
-                "SM.BonusGame");
+                "BRITEVEX.BonusGame");
 
             miniGameContainer.SetActionFactoryContainerProvider(providerConfig);
             return miniGameContainer;

@@ -1,5 +1,5 @@
 using Autofac;
-using SM.AutofacExtensions;
+using BRITEVEX.AutofacExtensions;
 using BRITEVEX.BastilleBonus.BonusGameContainer;
 using BRITEVEX.BonusGame.Contracts;
 

@@ -1,4 +1,4 @@
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.DynamicAssets.API;
 using System.Threading;
 using System.Threading.Tasks;

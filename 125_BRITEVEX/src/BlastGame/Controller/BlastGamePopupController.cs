@@ -11,21 +11,21 @@ using SF.Common.Logging;
 using SF.Common.UI;
 using SF.Common.Utils;
 using SF.Common.View;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.BlastGame.Command;
 using BRITEVEX.BlastGame.Enum;
 using BRITEVEX.BlastGame.Model;
 using BRITEVEX.BlastGame.Service;
 using BRITEVEX.BlastGame.UI;
 using BRITEVEX.BlastGame.UI.Popups;
-using SM.Contracts.Balance;
+using BRITEVEX.Contracts.Balance;
 using BRITEVEX.DynamicAssets.API;
-using SM.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.FeatureOffer.API;
 using BRITEVEX.PickGame.API.Enum;
 using BRITEVEX.PickGame.API.Model;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.SlotoCardsV2.API.WildCard;
 using XLog;
 
@@ -421,7 +421,7 @@ namespace BRITEVEX.BlastGame.Controller
             {
                 var gameId = (wildCardRewardModel as PickGameMiniGameRewardModel).RewardResult.GameId;
                 var context = new ShowWildCardContext(ViewContext.CreateChild(), WildCardPlayMode.Default, new [] {gameId});
-                _genericProxy.Execute("SM.SlotoCardsV2", "ShowWildCard", context);
+                _genericProxy.Execute("BRITEVEX.SlotoCardsV2", "ShowWildCard", context);
             }
         }
 

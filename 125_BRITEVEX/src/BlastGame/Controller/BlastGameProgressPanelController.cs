@@ -3,18 +3,18 @@ using EventBus;
 using Monosyne;
 using SF.Common.Controllers.Infra;
 using SF.Common.View;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.BlastGame.Command;
 using BRITEVEX.BlastGame.Tutorial.Command;
 using BRITEVEX.BlastGame.UI.ProgressPanel;
 using BRITEVEX.DynamicAssets.API;
-using SM.EventBusExtensions.Slots;
+using BRITEVEX.EventBusExtensions.Slots;
 using BRITEVEX.FeatureOffer.API;
-using SM.LeftSideBar;
+using BRITEVEX.LeftSideBar;
 using BRITEVEX.PickGame.API.Enum;
 using BRITEVEX.PickGame.API.Model;
 using BRITEVEX.PickGame.API.Service;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.Segmentation.API;
 using System.Collections.Generic;
 using System.IO;
@@ -101,7 +101,7 @@ namespace BRITEVEX.BlastGame.Controller
             _subscriptions = new[]
             {
                 _eventBusService.Subscribe<SlotActivityContext>(
-                    "SM.Machines:SlotActivities",
+                    "BRITEVEX.Machines:SlotActivities",
                     "SlotActivitiesUpdated",
                     HandleSlotActivitiesEvent)
             };

@@ -4,11 +4,11 @@ using EventBus.Extensions;
 using Monosyne.Ext;
 using SF.Common.Controllers.Infra;
 using SF.Common.Logging;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.BlastGame.Widget;
 using BRITEVEX.FeatureOffer.API;
-using SM.LeftSideBar;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.LeftSideBar;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.Widgets.API;
 using System;
@@ -63,12 +63,12 @@ namespace BRITEVEX.BlastGame.Controller
             {
                 _eventBusSubscriber
                     .Subscribe<GetLeftSidePanelRequest>(
-                        "SM.Machines:LeftSidePanel",
+                        "BRITEVEX.Machines:LeftSidePanel",
                         "GetLeftSidePanelPlaceHolderContent",
                         PrepareProgressPanel),
                 _eventBusSubscriber
                     .SubscribeSimple(
-                        "SM.Machines:LeftSidePanel",
+                        "BRITEVEX.Machines:LeftSidePanel",
                         "LeftSidePanelPlaceHolderContentReleased",
                         RemoveProgressPanel),
                 _eventBusSubscriber

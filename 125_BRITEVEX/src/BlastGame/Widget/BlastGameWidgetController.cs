@@ -9,11 +9,11 @@ using XLog;
 using EventBus;
 using RemoteResources;
 using BRITEVEX.DynamicAssets.API;
-using SM.LeftSideBar;
+using BRITEVEX.LeftSideBar;
 using BRITEVEX.PickGame.API.Enum;
 using BRITEVEX.PickGame.API.Model;
 using BRITEVEX.PickGame.API.Service;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.Widgets.API;
 using static SF.Common.Logging.LogCategory;
 
@@ -145,7 +145,7 @@ namespace BRITEVEX.BlastGame.Widget
 
         public void OnWidgetClicked()
         {
-            _eventBusPublisher.Publish("SM.Machines:LeftSidePanel", "LeftPanelTabClicked", LeftPanelType.BlastGame);
+            _eventBusPublisher.Publish("BRITEVEX.Machines:LeftSidePanel", "LeftPanelTabClicked", LeftPanelType.BlastGame);
         }
 
         /// <summary>

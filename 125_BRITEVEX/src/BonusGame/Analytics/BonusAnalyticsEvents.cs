@@ -1,5 +1,5 @@
 using EventStreaming;
-using SM.Analytics.EventStreaming.Events;
+using BRITEVEX.Analytics.EventStreaming.Events;
 
 namespace BRITEVEX.BonusGame.Analytics
 {

@@ -1,6 +1,6 @@
 using Monosyne.Audio;
 using BRITEVEX.BonusGame.Common.Contracts;
-using SM.Contracts.Settings;
+using BRITEVEX.Contracts.Settings;
 using XLog;
 
 namespace BRITEVEX.BonusGame.Common

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using EventBus;
 using Monosyne.Ext;
 using SF.Common.Controllers.Infra;
-using SM.Analytics;
+using BRITEVEX.Analytics;
 using BRITEVEX.BonusGame.Analytics;
 using BonusGame.Api.Model.Dto;
 
@@ -32,13 +32,13 @@ namespace BRITEVEX.BonusGame.Controller
 
         protected override void OnInitialize()
         {
-            _subscriptions.Add(_eventBusService.Subscribe<BonusGameData>("SM.BonusGame", "BonusGameStarted", OnBonusGameStarted));
-            _subscriptions.Add(_eventBusService.Subscribe<BonusGameData>("SM.BonusGame", "BonusGameEnded", OnBonusGameEnded));
+            _subscriptions.Add(_eventBusService.Subscribe<BonusGameData>("BRITEVEX.BonusGame", "BonusGameStarted", OnBonusGameStarted));
+            _subscriptions.Add(_eventBusService.Subscribe<BonusGameData>("BRITEVEX.BonusGame", "BonusGameEnded", OnBonusGameEnded));
             // Service-unavailable, cannot-start and no-bonus events all end tracking the same way
             // as a normal end.
-            _subscriptions.Add(_eventBusService.Subscribe<BonusGameData>("SM.BonusGame", "BonusGameServiceUnavailable", OnBonusGameEnded));
-            _subscriptions.Add(_eventBusService.Subscribe<BonusGameData>("SM.BonusGame", "BonusGameCannotStart", OnBonusGameEnded));
-            _subscriptions.Add(_eventBusService.Subscribe<BonusGameData>("SM.BonusGame", "NoBonusGameStarted", OnBonusGameEnded));
+            _subscriptions.Add(_eventBusService.Subscribe<BonusGameData>("BRITEVEX.BonusGame", "BonusGameServiceUnavailable", OnBonusGameEnded));
+            _subscriptions.Add(_eventBusService.Subscribe<BonusGameData>("BRITEVEX.BonusGame", "BonusGameCannotStart", OnBonusGameEnded));
+            _subscriptions.Add(_eventBusService.Subscribe<BonusGameData>("BRITEVEX.BonusGame", "NoBonusGameStarted", OnBonusGameEnded));
         }
 
         protected override void OnStart()
@@ -69,9 +69,9 @@ namespace BRITEVEX.BonusGame.Controller
 
         private void SubscribeBonusTrackingEvents()
         {
-            _bonusTrackingSubscriptions.Add(_eventBusService.Subscribe<object>("SM.BonusGame", "BonusGameInfoPageOpened", OnInfoPageOpened));
-            _bonusTrackingSubscriptions.Add(_eventBusService.Subscribe<object>("SM.BonusGame", "IsSoundOnBonusStartEnabled", OnSoundUpdateOnBonusStart));
-            _bonusTrackingSubscriptions.Add(_eventBusService.Subscribe<object>("SM.BonusGame", "IsSoundOnBonusEndEnabled", OnSoundUpdateBonusEnd));
+            _bonusTrackingSubscriptions.Add(_eventBusService.Subscribe<object>("BRITEVEX.BonusGame", "BonusGameInfoPageOpened", OnInfoPageOpened));
+            _bonusTrackingSubscriptions.Add(_eventBusService.Subscribe<object>("BRITEVEX.BonusGame", "IsSoundOnBonusStartEnabled", OnSoundUpdateOnBonusStart));
+            _bonusTrackingSubscriptions.Add(_eventBusService.Subscribe<object>("BRITEVEX.BonusGame", "IsSoundOnBonusEndEnabled", OnSoundUpdateBonusEnd));
         }
 
         private void OnSoundUpdateBonusEnd(object data)

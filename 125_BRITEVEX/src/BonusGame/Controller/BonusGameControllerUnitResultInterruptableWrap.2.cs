@@ -1,6 +1,6 @@
 using SF.Common.Controllers.Infra;
 using BRITEVEX.AnimationPlayer.Contracts;
-using SM.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Controllers;
 
 namespace BRITEVEX.BonusGame.Controller
 {

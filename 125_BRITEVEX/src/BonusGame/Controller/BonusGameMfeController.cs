@@ -8,10 +8,10 @@ using SF.Common.UI;
 using EventBus;
 using EventBus.Extensions;
 using Newtonsoft.Json;
-using SM.Contracts.Balance;
+using BRITEVEX.Contracts.Balance;
 using BRITEVEX.BonusGame.Common;
-using SM.AutofacExtensions.Controllers;
-using SM.EventBusExtensions.Dto;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.EventBusExtensions.Dto;
 using BRITEVEX.Recovery.Api.EventBusParams;
 using Monosyne.Ext;
 using Linq.Extras;
@@ -79,35 +79,35 @@ namespace BRITEVEX.BonusGame.Controller
         {
             BonusGameDatas = new List<BonusGameData>();
             Subscriptions.Add(_eventBusService.Subscribe<BonusCollectedItemParams[]>(
-                "SM.Arena:GiftUserBonuses",
+                "BRITEVEX.Arena:GiftUserBonuses",
                 "UserBonusCollected",
                 OnCollectSkuBonusGame));
 
             Subscriptions.Add(_eventBusService.Subscribe<IViewContext>(
-                "SM.Arena:TopPanel",
+                "BRITEVEX.Arena:TopPanel",
                 "TopPanelViewContextUpdated",
                 OnContextUpdated));
 
             Subscriptions.Add(_eventBusService.Subscribe<RecoverableTypesParams>(
-                "SM.Recovery",
+                "BRITEVEX.Recovery",
                 "PublishRecoverableTypes",
                 OnRecoveryBonus));
 
             Subscriptions.Add(_eventBusService.Subscribe<object>(
-                "SM.BonusGame",
+                "BRITEVEX.BonusGame",
                 "BonusGameFinishedWithPrize",
                 BonusGameFinishedWithPrize));
 
             // Held apart from Subscriptions because OnArenaReady disposes it after the first
             // event.
             ArenaReadySubscription = _eventBusService.SubscribeSimple(
-                "SM.Arena",
+                "BRITEVEX.Arena",
                 "ArenaReady",
                 OnArenaReady);
 
             Subscriptions.Add(
                 _eventBusService.Subscribe<BonusGameData>(
-                    "SM.BonusGame",
+                    "BRITEVEX.BonusGame",
                     "BonusGameEnded",
                     BonusGameEnded));
 
@@ -115,19 +115,19 @@ namespace BRITEVEX.BonusGame.Controller
             // game, so the queue moves on in each case.
             Subscriptions.Add(
                 _eventBusService.Subscribe<BonusGameData>(
-                    "SM.BonusGame",
+                    "BRITEVEX.BonusGame",
                     "BonusGameServiceUnavailable",
                     BonusGameEnded));
 
             Subscriptions.Add(
                 _eventBusService.Subscribe<BonusGameData>(
-                    "SM.BonusGame",
+                    "BRITEVEX.BonusGame",
                     "BonusGameCannotStart",
                     BonusGameEnded));
 
             Subscriptions.Add(
                 _eventBusService.Subscribe<BonusGameData>(
-                    "SM.BonusGame",
+                    "BRITEVEX.BonusGame",
                     "NoBonusGameStarted",
                     BonusGameEnded));
         }
@@ -150,7 +150,7 @@ namespace BRITEVEX.BonusGame.Controller
         protected virtual void StartSkuBonus(BonusGameData bonusData)
         {
             _eventBusService.Publish(
-                           "SM.BonusGame",
+                           "BRITEVEX.BonusGame",
                            "StartBonusGame", bonusData);
         }
 
@@ -208,7 +208,7 @@ namespace BRITEVEX.BonusGame.Controller
             if (_wasHandledRecovery == false)
             {
                 _eventBusService.PublishSimple(
-                    "SM.Recovery",
+                    "BRITEVEX.Recovery",
                     "RequestRecoveryFeaturesUpdate");
 
                 return;

@@ -9,7 +9,7 @@ using BRITEVEX.BonusGame.Common;
 using BRITEVEX.BonusGame.Common.Popups;
 using BRITEVEX.BonusGame.Registration;
 using BRITEVEX.BonusGame.Contracts;
-using SM.SlotEventDispatcher.EventData;
+using BRITEVEX.SlotEventDispatcher.EventData;
 
 namespace BRITEVEX.BonusGame.Controller
 {
@@ -54,7 +54,7 @@ namespace BRITEVEX.BonusGame.Controller
                         }
                     }),
                 _eventBusSubscriber.Subscribe<WaitActionAndData>(
-                    "SM.BonusGame",
+                    "BRITEVEX.BonusGame",
                     "ShowBonusGamePopup",
                     OnShowBonusGamePopup));
         }

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Autofac;
 using EventBus.Extensions.RemoteApi;
-using SM.AutofacExtensions;
+using BRITEVEX.AutofacExtensions;
 using BRITEVEX.BonusGame.Backgrounds;
 using BRITEVEX.BonusGame.Common;
 using BRITEVEX.BonusGame.Common.Contracts;
@@ -10,8 +10,8 @@ using BRITEVEX.BonusGame.Contracts;
 using BRITEVEX.BonusGame.Controller;
 using BRITEVEX.BonusGame.Controller.Popups;
 using BRITEVEX.BonusGame.UI;
-using SM.EventBusExtensions.Commands;
-using SM.Orchestrator.Registration;
+using BRITEVEX.EventBusExtensions.Commands;
+using BRITEVEX.Orchestrator.Registration;
 
 namespace BRITEVEX.BonusGame.Registration
 {

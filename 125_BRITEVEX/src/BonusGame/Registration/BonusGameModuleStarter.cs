@@ -5,12 +5,12 @@ using Monosyne;
 using Monosyne.Threading;
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;
-using SM.Analytics;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.Analytics;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.BonusGame.Controller;
 using BRITEVEX.BonusGame.Controller.Popups;
 using BRITEVEX.BonusGame.UI;
-using SM.Orchestrator.Registration;
+using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Segmentation.API;
 
 namespace BRITEVEX.BonusGame.Registration

@@ -1,7 +1,7 @@
 using Autofac;
 using EventBus;
 using SF.Common.Utils;
-using SM.AutofacExtensions;
+using BRITEVEX.AutofacExtensions;
 using BRITEVEX.BoosterBonus.BonusGameContainer;
 using BRITEVEX.BoosterBonus.BonusGameContainer.InputProcessor;
 using BRITEVEX.BoosterBonus.BonusGameContainer.Models;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using BonusGame.Api.Model.Dto;
 using Monosyne.Ext;
 using SF.Common.Controllers.Infra;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using XLog;
 
 namespace BRITEVEX.BoosterBonusEpisodes2.Controllers

@@ -1,9 +1,9 @@
 using Autofac;
-using SM.AutofacExtensions;
+using BRITEVEX.AutofacExtensions;
 using BRITEVEX.BoosterBonusEpisodes2.Controllers;
 using BRITEVEX.BoosterBonusEpisodes2.Services;
 using BRITEVEX.BoosterBonusEpisodes2.Views;
-using SM.Orchestrator.Registration;
+using BRITEVEX.Orchestrator.Registration;
 
 namespace BRITEVEX.BoosterBonusEpisodes2.Registration
 {

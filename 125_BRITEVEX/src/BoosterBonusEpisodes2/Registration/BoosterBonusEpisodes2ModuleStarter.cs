@@ -4,9 +4,9 @@ using Core.Utils;
 using Monosyne.Threading;
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.BoosterBonusEpisodes2.Controllers;
-using SM.Orchestrator.Registration;
+using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Segmentation.API;
 
 namespace BRITEVEX.BoosterBonusEpisodes2.Registration

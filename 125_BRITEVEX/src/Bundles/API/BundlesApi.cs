@@ -6,7 +6,7 @@ using Core.Http;
 using SF.Common.Dal.Communicators;
 using SF.Common.Dal.Model.UniformRequest;
 using BRITEVEX.Bundles.API.Model.Dto;
-using SM.Contracts.Session;
+using BRITEVEX.Contracts.Session;
 
 namespace BRITEVEX.Bundles.API
 {

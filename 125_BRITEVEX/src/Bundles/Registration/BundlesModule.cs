@@ -1,5 +1,5 @@
 using Autofac;
-using SM.AutofacExtensions;
+using BRITEVEX.AutofacExtensions;
 using BRITEVEX.Bundles.API;
 
 namespace BRITEVEX.Bundles.Registration

@@ -15,23 +15,23 @@ using SF.Common.Logging;
 using SF.Common.UI;
 using SF.Common.Utils;
 using SF.Common.View;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Calendar.API.Dto;
 using BRITEVEX.Chips.Api.Service;
 using BRITEVEX.Calendar.Model;
 using BRITEVEX.Calendar.Service;
 using BRITEVEX.Chips.Api.Model;
-using SM.EventBusExtensions.Commands;
-using SM.EventBusExtensions.Events.Minigame;
-using SM.EventBusExtensions.Params;
+using BRITEVEX.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Events.Minigame;
+using BRITEVEX.EventBusExtensions.Params;
 using BRITEVEX.MiniGameService.API;
 using BRITEVEX.MiniGameService.API.Model.Dto;
-using SM.Payments.API.Model;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.Payments.API.Model;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.SecondCurrency.API;
 using BRITEVEX.SecondCurrency.API.Enum;
-using SM.TextResources;
+using BRITEVEX.TextResources;
 
 namespace BRITEVEX.Calendar.Controller
 {
@@ -151,7 +151,7 @@ namespace BRITEVEX.Calendar.Controller
             }
 
             _averageTotalBet = Convert.ToDouble(data.Data[_averageTotalBetKey]);
-            _eventBusService.Publish("SM.Calendar", "SM.CalendarAverageTotalBetUpdated", _averageTotalBet);
+            _eventBusService.Publish("BRITEVEX.Calendar", "BRITEVEX.CalendarAverageTotalBetUpdated", _averageTotalBet);
         }
 
         private async Task CheckForRestoredMiniGame(string miniGameId, int miniGameSkinId)
@@ -172,16 +172,16 @@ namespace BRITEVEX.Calendar.Controller
                     var firstGame = miniGameInfos.games.First();
                     var miniGameEventData = new MiniGameEventData(firstGame.gameId, miniGameSkinId, firstGame.type);
                     OnMiniGameRewardAvailable(miniGameEventData);
-                    _eventBusService.Publish("SM.Calendar", "SM.StartMiniGameAnim", true);
+                    _eventBusService.Publish("BRITEVEX.Calendar", "BRITEVEX.StartMiniGameAnim", true);
                 }
                 else
                 {
-                    _eventBusService.PublishSimple("SM.Calendar", "SM.RestoredMiniGameUnavailable");
+                    _eventBusService.PublishSimple("BRITEVEX.Calendar", "BRITEVEX.RestoredMiniGameUnavailable");
                 }
             }
             catch (NoResponseException)
             {
-                _eventBusService.PublishSimple("SM.Calendar", "SM.FailedMiniGameAnim");
+                _eventBusService.PublishSimple("BRITEVEX.Calendar", "BRITEVEX.FailedMiniGameAnim");
             }
         }
 
@@ -211,7 +211,7 @@ namespace BRITEVEX.Calendar.Controller
             else
             {
                 _calendarModel.ResourcesAreReady = true;
-                _eventBusService.Publish("SM.Calendar", "SM.CalendarAssetsAreLoaded", true);
+                _eventBusService.Publish("BRITEVEX.Calendar", "BRITEVEX.CalendarAssetsAreLoaded", true);
             }
 
             _resourcesAreLoading = false;
@@ -219,14 +219,14 @@ namespace BRITEVEX.Calendar.Controller
 
         protected override void OnInitialize()
         {
-            _subscriptions.Add(_eventBusService.Subscribe<bool>("SM.Calendar", "SM.CalendarButtonPressed", OnCalendarButtonPressed));
-            _subscriptions.Add(_eventBusService.Subscribe<MiniGameEventData>("SM.Collections", "SM.CollectionsMiniGameRewardAvailable", OnMiniGameRewardAvailable));
-            _subscriptions.Add(_eventBusService.Subscribe<bool>("SM.Calendar", "SM.StartMiniGameAnim", OnStartMiniGameAnim));
-            _subscriptions.Add(_eventBusService.Subscribe<MiniGameEventData>("SM.MiniGameService", "OneClickMiniGameEnded", OnMiniGameEnded));
-            _subscriptions.Add(_eventBusService.SubscribeSimple("SM.Calendar", "SM.FailedMiniGameAnim", OnMiniGameFailed));
-            _subscriptions.Add(_eventBusService.Subscribe<bool>("SM.InGameStoreTopic", "SM.InGameStoreClosed", OnStoreClosed));
-            _subscriptions.Add(_eventBusService.Subscribe<double>("SM.InGameStoreTopic", "SM.MinFunPointsPrice", SetMinFunPointsPrice));
-            _subscriptions.Add(_eventBusService.SubscribeSimple("SM.Calendar", "SM.CheckIfAverageTotalBetAvailable", CheckIfAverageTotalBetAvailable));
+            _subscriptions.Add(_eventBusService.Subscribe<bool>("BRITEVEX.Calendar", "BRITEVEX.CalendarButtonPressed", OnCalendarButtonPressed));
+            _subscriptions.Add(_eventBusService.Subscribe<MiniGameEventData>("BRITEVEX.Collections", "BRITEVEX.CollectionsMiniGameRewardAvailable", OnMiniGameRewardAvailable));
+            _subscriptions.Add(_eventBusService.Subscribe<bool>("BRITEVEX.Calendar", "BRITEVEX.StartMiniGameAnim", OnStartMiniGameAnim));
+            _subscriptions.Add(_eventBusService.Subscribe<MiniGameEventData>("BRITEVEX.MiniGameService", "OneClickMiniGameEnded", OnMiniGameEnded));
+            _subscriptions.Add(_eventBusService.SubscribeSimple("BRITEVEX.Calendar", "BRITEVEX.FailedMiniGameAnim", OnMiniGameFailed));
+            _subscriptions.Add(_eventBusService.Subscribe<bool>("BRITEVEX.InGameStoreTopic", "BRITEVEX.InGameStoreClosed", OnStoreClosed));
+            _subscriptions.Add(_eventBusService.Subscribe<double>("BRITEVEX.InGameStoreTopic", "BRITEVEX.MinFunPointsPrice", SetMinFunPointsPrice));
+            _subscriptions.Add(_eventBusService.SubscribeSimple("BRITEVEX.Calendar", "BRITEVEX.CheckIfAverageTotalBetAvailable", CheckIfAverageTotalBetAvailable));
         }
 
         private void CheckIfAverageTotalBetAvailable()
@@ -235,7 +235,7 @@ namespace BRITEVEX.Calendar.Controller
             // value is known.
             if (_averageTotalBet != 0)
             {
-                _eventBusService.Publish("SM.Calendar", "SM.CalendarAverageTotalBetUpdated", _averageTotalBet);
+                _eventBusService.Publish("BRITEVEX.Calendar", "BRITEVEX.CalendarAverageTotalBetUpdated", _averageTotalBet);
             }
         }
 
@@ -267,7 +267,7 @@ namespace BRITEVEX.Calendar.Controller
                 //if it`s MiniGameMode then view is not ready to updateFunPoints yet
                 if (_calendarModel.AvailableMiniGameData == null)
                 {
-                    _eventBusService.PublishSimple("SM.Calendar", "SM.CalendarFunPointsBalanceUpdate");
+                    _eventBusService.PublishSimple("BRITEVEX.Calendar", "BRITEVEX.CalendarFunPointsBalanceUpdate");
                 }
             }
         }
@@ -282,7 +282,7 @@ namespace BRITEVEX.Calendar.Controller
                 await UpdateCalendarState(true, true);
                 if (IsControllerAlive && _calendarModel.StateIsAvailable)
                 {
-                    _eventBusService.Publish("SM.Calendar", "SM.CalendarAfterPurchase", _calendarModel);
+                    _eventBusService.Publish("BRITEVEX.Calendar", "BRITEVEX.CalendarAfterPurchase", _calendarModel);
                 }
             }
         }
@@ -339,7 +339,7 @@ namespace BRITEVEX.Calendar.Controller
             // popup has already been shown.
             if (!_calendarModel.StateIsAvailable)
             {
-                _eventBusService.PublishSimple("SM.Calendar", "SM.CalendarClosed");
+                _eventBusService.PublishSimple("BRITEVEX.Calendar", "BRITEVEX.CalendarClosed");
                 return;
             }
 
@@ -418,7 +418,7 @@ namespace BRITEVEX.Calendar.Controller
             }
             else
             {
-                _eventBusService.Publish("SM.Calendar", "SM.FinishedMiniGameAnim", true);
+                _eventBusService.Publish("BRITEVEX.Calendar", "BRITEVEX.FinishedMiniGameAnim", true);
             }
         }
 
@@ -432,14 +432,14 @@ namespace BRITEVEX.Calendar.Controller
             UpdateGameManiaState();
             if (IsControllerAlive && _calendarModel.StateIsAvailable)
             {
-                _eventBusService.Publish("SM.Calendar", "SM.CalendarUpdated", _calendarModel);
+                _eventBusService.Publish("BRITEVEX.Calendar", "BRITEVEX.CalendarUpdated", _calendarModel);
             }
         }
 
         private void UpdateGameManiaState()
         {
             var gameManiaState = _calendarModel.HaveCurrentDayGameMania();
-            _eventBusService.Publish("SM.Calendar", "SM.UpdateGameManiaStateForCurrentDay", gameManiaState);
+            _eventBusService.Publish("BRITEVEX.Calendar", "BRITEVEX.UpdateGameManiaStateForCurrentDay", gameManiaState);
         }
 
         private async Task<CalendarDto> GetCalendarState(bool shouldShowErrorPopup, bool shouldBackToLobbyOnError)
@@ -473,7 +473,7 @@ namespace BRITEVEX.Calendar.Controller
             // The back-to-lobby event is sent only after the popup's command completes.
             if (IsControllerAlive && shouldBackToLobby)
             {
-                _eventBusService.PublishSimple("SM.Calendar", "SM.CalendarErrorOccured");
+                _eventBusService.PublishSimple("BRITEVEX.Calendar", "BRITEVEX.CalendarErrorOccured");
             }
         }
 

@@ -9,7 +9,7 @@ using SF.Common.Controllers.Infra;
 using SF.Common.Logging;
 using SF.Common.UI;
 using SF.Common.View;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Calendar.API.Dto;
 
 namespace BRITEVEX.Calendar.Controller
@@ -38,11 +38,11 @@ namespace BRITEVEX.Calendar.Controller
 
         protected override void OnInitialize()
         {
-            _subscriptions.Add(_eventBusService.Subscribe<CalendarInitDataDto>("SM.Calendar", "SM.CalendarComponentInitialized", InitCalendar));
-            _subscriptions.Add(_eventBusService.SubscribeSimple("SM.Machines:SlotActivities", "SlotDisposed", OnSlotDisposed));
-            _subscriptions.Add(_eventBusService.Subscribe<IViewContext>("SM.Arena:TopPanel", "TopPanelViewContextUpdated", OnContextUpdated));
+            _subscriptions.Add(_eventBusService.Subscribe<CalendarInitDataDto>("BRITEVEX.Calendar", "BRITEVEX.CalendarComponentInitialized", InitCalendar));
+            _subscriptions.Add(_eventBusService.SubscribeSimple("BRITEVEX.Machines:SlotActivities", "SlotDisposed", OnSlotDisposed));
+            _subscriptions.Add(_eventBusService.Subscribe<IViewContext>("BRITEVEX.Arena:TopPanel", "TopPanelViewContextUpdated", OnContextUpdated));
             // Marks the context stale so inits are ignored until a new context arrives.
-            _subscriptions.Add(_eventBusService.SubscribeSimple("SM.Arena:TopPanel", "TopPanelDeinitialized", () => { _contextReady = false; }));
+            _subscriptions.Add(_eventBusService.SubscribeSimple("BRITEVEX.Arena:TopPanel", "TopPanelDeinitialized", () => { _contextReady = false; }));
         }
 
         protected override void OnStart()

@@ -81,12 +81,12 @@ namespace BRITEVEX.CashOrSmashBonus.BonusGameContainer
                 null
             );
 
-            // Only the event bus and the "SM.BonusGame" name are supplied. The other provider
+            // Only the event bus and the "BRITEVEX.BonusGame" name are supplied. The other provider
             // arguments are null.
             var bonusGameContainerArgs = new BonusGameActionFactoryContainerProvider(
                 _eventBusPublisher,
                 null,
-                "SM.BonusGame",
+                "BRITEVEX.BonusGame",
                 null,
                 null
             );

@@ -10,7 +10,7 @@ using Core;
 using BRITEVEX.CasinoBonusBL.UI.Popups;
 using BRITEVEX.CasinoBonusBL.Service;
 using SF.Common.Controllers.Infra;
-using SM.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Controllers;
 using XLog;
 using SF.Common.View;
 using BRITEVEX.CasinoBonusBL.API.Model;
@@ -19,9 +19,9 @@ using BRITEVEX.CasinoBonusBL.Model.API;
 using BRITEVEX.CasinoBonusBL.View.Abstract;
 using BRITEVEX.Chips.Api.Model;
 using BRITEVEX.Chips.Api.Service;
-using SM.CommonViews.Popups;
-using SM.EventBusExtensions.Events.Minigame;
-using SM.EventBusExtensions.Params;
+using BRITEVEX.CommonViews.Popups;
+using BRITEVEX.EventBusExtensions.Events.Minigame;
+using BRITEVEX.EventBusExtensions.Params;
 using BRITEVEX.MiniGameService.API;
 using BRITEVEX.MiniGameService.API.Model.Dto;
 using SM.Softlaunch;
@@ -32,7 +32,7 @@ namespace BRITEVEX.CasinoBonusBL.Controller
 {
     /// <summary>
     /// Coordinates the casino bonus for one machine. It reacts to event bus messages, loads chips
-    /// and bonus state, and publishes view events on the SM.CasinoBonusBL channel.
+    /// and bonus state, and publishes view events on the BRITEVEX.CasinoBonusBL channel.
     /// </summary>
     public class CasinoBonusBLController : UIControllerWithResultBase<bool>
     {
@@ -72,21 +72,21 @@ namespace BRITEVEX.CasinoBonusBL.Controller
 
         protected override void OnInitialize()
         {
-            Subscriptions.Add(_eventBusService.Subscribe<Tuple<CasinoBonusGameParams, string>>("SM.Machines.Slots.CasinoBonus.BonusComponent",
+            Subscriptions.Add(_eventBusService.Subscribe<Tuple<CasinoBonusGameParams, string>>("BRITEVEX.Machines.Slots.CasinoBonus.BonusComponent",
                 "InitCasinoBonusResource", OnInit));
-            Subscriptions.Add(_eventBusService.SubscribeSimple("SM.Machines.Slots.CasinoBonus.BonusComponent",
+            Subscriptions.Add(_eventBusService.SubscribeSimple("BRITEVEX.Machines.Slots.CasinoBonus.BonusComponent",
                 "CasinoBonusInfoButtonPressed", OnShowInfo));
-            Subscriptions.Add(_eventBusService.SubscribeSimple("SM.Machines.Slots.CasinoBonus.BonusComponent",
+            Subscriptions.Add(_eventBusService.SubscribeSimple("BRITEVEX.Machines.Slots.CasinoBonus.BonusComponent",
                 "HideCasinoBonus", OnHideInfo));
             Subscriptions.Add(_eventBusService.SubscribeSimple("StartSlotAnimationComponent",
                 "TryToRestoreCasinoBonusEvent", OnTryToRestoreCasinoBonus));
-            Subscriptions.Add(_eventBusService.Subscribe<int>("SM.Machines.Slots.CasinoBonus.BonusComponent",
+            Subscriptions.Add(_eventBusService.Subscribe<int>("BRITEVEX.Machines.Slots.CasinoBonus.BonusComponent",
                 "AutoShowCasinoBonusStart", OnAutoShowCasinoBonusStart));
-            Subscriptions.Add(_eventBusService.Subscribe<object>("SM.MiniGameService",
+            Subscriptions.Add(_eventBusService.Subscribe<object>("BRITEVEX.MiniGameService",
                 "OneClickMiniGameBonusGiven", OnBonusInMiniGameGiven));
-            Subscriptions.Add(_eventBusService.Subscribe<string[]>("SM.CasinoBonusView",
+            Subscriptions.Add(_eventBusService.Subscribe<string[]>("BRITEVEX.CasinoBonusView",
                 "OnPlayDelegate", OnPlay));
-            Subscriptions.Add(_eventBusService.SubscribeSimple("SM.CasinoBonusView",
+            Subscriptions.Add(_eventBusService.SubscribeSimple("BRITEVEX.CasinoBonusView",
                 "CasinoBonusAdditionalChipsShowed", OnCasinoBonusAdditionalChipsShowed));
         }
 
@@ -174,7 +174,7 @@ namespace BRITEVEX.CasinoBonusBL.Controller
             {
                 return;
             }
-            _eventBusService.PublishSimple("SM.CasinoBonusBL", "EnableInfoButton");
+            _eventBusService.PublishSimple("BRITEVEX.CasinoBonusBL", "EnableInfoButton");
         }
 
         private Task ShowInternetErrorPopup()
@@ -195,7 +195,7 @@ namespace BRITEVEX.CasinoBonusBL.Controller
 
         private void NavigateToLobby()
         {
-            _eventBusService.PublishSimple("SM.CasinoBonusBL", "BackToLobby");
+            _eventBusService.PublishSimple("BRITEVEX.CasinoBonusBL", "BackToLobby");
         }
 
         private Task ShowGenericErrorPopup(bool navigateToLobby)
@@ -228,7 +228,7 @@ namespace BRITEVEX.CasinoBonusBL.Controller
             }
             _casinoBonusViewDto.identifier = _identifier;
             _casinoBonusViewDto.casinoBonusData = casinoBonusDto;
-            _eventBusService.Publish("SM.CasinoBonusBL", "InitCasinoBonusViewResource", _casinoBonusViewDto);
+            _eventBusService.Publish("BRITEVEX.CasinoBonusBL", "InitCasinoBonusViewResource", _casinoBonusViewDto);
         }
 
         /// <summary>
@@ -261,12 +261,12 @@ namespace BRITEVEX.CasinoBonusBL.Controller
             }
             _casinoBonusViewDto.identifier = _identifier;
             _casinoBonusViewDto.casinoBonusData = casinoBonusDto;
-            _eventBusService.Publish("SM.CasinoBonusBL", "ShowInfo", _casinoBonusViewDto);
+            _eventBusService.Publish("BRITEVEX.CasinoBonusBL", "ShowInfo", _casinoBonusViewDto);
         }
 
         private void OnHideInfo()
         {
-            _eventBusService.PublishSimple("SM.CasinoBonusBL", "HideCasinoBonus");
+            _eventBusService.PublishSimple("BRITEVEX.CasinoBonusBL", "HideCasinoBonus");
         }
 
         /// <summary>
@@ -283,7 +283,7 @@ namespace BRITEVEX.CasinoBonusBL.Controller
             if (hasMiniGame)
             {
                 OpenCasinoBonusWithAdditionalChips();
-                _eventBusService.PublishSimple("SM.CasinoBonusBL", "AddResourceHandler");
+                _eventBusService.PublishSimple("BRITEVEX.CasinoBonusBL", "AddResourceHandler");
             }
             else
             {
@@ -352,7 +352,7 @@ namespace BRITEVEX.CasinoBonusBL.Controller
 
         private void OnCloseCasinoBonus()
         {
-            _eventBusService.PublishSimple("SM.Machines:SlotActivities", "CloseSicBo");
+            _eventBusService.PublishSimple("BRITEVEX.Machines:SlotActivities", "CloseSicBo");
         }
 
         private void OpenCasinoBonusWithAdditionalChips()
@@ -365,7 +365,7 @@ namespace BRITEVEX.CasinoBonusBL.Controller
             CasinoBonusBLInfoModel casinoBonusDtoModel = _casinoBonusService.GetNewCasinoBonus();
             _casinoBonusService.SyncData();
             _chipsAndInfoModel = new Tuple<ChipsDtoModel, CasinoBonusBLInfoModel>(chipsDto, casinoBonusDtoModel);
-            _eventBusService.Publish("SM.CasinoBonusBL", "OpenCasinoBonusWithAdditionalChips",
+            _eventBusService.Publish("BRITEVEX.CasinoBonusBL", "OpenCasinoBonusWithAdditionalChips",
                 _chipsAndInfoModel);
         }
 
@@ -381,7 +381,7 @@ namespace BRITEVEX.CasinoBonusBL.Controller
             if (hasMiniGame || IsWonCasinoBonusWithoutMiniGame())
             {
                 OpenCasinoBonusWithAdditionalChips();
-                _eventBusService.PublishSimple("SM.CasinoBonusBL", "AddResourceHandler");
+                _eventBusService.PublishSimple("BRITEVEX.CasinoBonusBL", "AddResourceHandler");
             }
             else
             {
@@ -391,7 +391,7 @@ namespace BRITEVEX.CasinoBonusBL.Controller
 
         private void OnCloseAutoShow()
         {
-            _eventBusService.PublishSimple("SM.Machines:SlotActivities", "CloseSicBo");
+            _eventBusService.PublishSimple("BRITEVEX.Machines:SlotActivities", "CloseSicBo");
         }
 
         /// <summary>
@@ -408,7 +408,7 @@ namespace BRITEVEX.CasinoBonusBL.Controller
             {
                 MiniGameEventData miniGameEventData = new MiniGameEventData(string.Empty,
                     int.Parse(_identifier.GameId), ChooseMiniGame);
-                _eventBusService.Publish("SM.MiniGameService", "StartMinigameByType", miniGameEventData);
+                _eventBusService.Publish("BRITEVEX.MiniGameService", "StartMinigameByType", miniGameEventData);
             }
         }
 
@@ -466,7 +466,7 @@ namespace BRITEVEX.CasinoBonusBL.Controller
                 {
                     return;
                 }
-                _eventBusService.Publish("SM.CasinoBonusBL", "OpenCasinoBonusByGuid", _casinoBonusBLOpenByGuidDto);
+                _eventBusService.Publish("BRITEVEX.CasinoBonusBL", "OpenCasinoBonusByGuid", _casinoBonusBLOpenByGuidDto);
             } 
             catch (NullReferenceException ex)
             {
@@ -508,7 +508,7 @@ namespace BRITEVEX.CasinoBonusBL.Controller
             CasinoBonusBLInfoModel casinoBonusDtoModel = _casinoBonusService.GetNewCasinoBonus();
             _casinoBonusService.SyncData();
             _chipsAndInfoModel = new Tuple<ChipsDtoModel, CasinoBonusBLInfoModel>(chipsDto, casinoBonusDtoModel);
-            _eventBusService.Publish("SM.CasinoBonusBL", "AutoShowCasinoBonusStart", _chipsAndInfoModel);
+            _eventBusService.Publish("BRITEVEX.CasinoBonusBL", "AutoShowCasinoBonusStart", _chipsAndInfoModel);
         }
 
         private async Task Play(string[] data)
@@ -523,8 +523,8 @@ namespace BRITEVEX.CasinoBonusBL.Controller
                 return;
             }
             // The result is published under the same event name that triggered the play, but on
-            // the SM.CasinoBonusBL channel.
-            _eventBusService.Publish("SM.CasinoBonusBL", "OnPlayDelegate", playModel);
+            // the BRITEVEX.CasinoBonusBL channel.
+            _eventBusService.Publish("BRITEVEX.CasinoBonusBL", "OnPlayDelegate", playModel);
         }
     }
 }

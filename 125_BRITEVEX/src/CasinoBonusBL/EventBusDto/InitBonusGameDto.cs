@@ -1,4 +1,4 @@
-using SM.EventBusExtensions.Params;
+using BRITEVEX.EventBusExtensions.Params;
 
 namespace BRITEVEX.CasinoBonusBL.EventBusDto
 {

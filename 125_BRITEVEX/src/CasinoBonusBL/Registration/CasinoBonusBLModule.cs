@@ -6,9 +6,9 @@ using SF.Common.UI;
 using BRITEVEX.CasinoBonusBL.API;
 using BRITEVEX.CasinoBonusBL.Controller;
 using BRITEVEX.CasinoBonusBL.Service;
-using SM.AutofacExtensions;
-using SM.AutofacExtensions.Factories;
-using SM.Orchestrator.Registration;
+using BRITEVEX.AutofacExtensions;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Segmentation.API;
 
 namespace BRITEVEX.CasinoBonusBL.Registration

@@ -5,7 +5,7 @@ using BRITEVEX.CasinoBonusBL.API;
 using BRITEVEX.CasinoBonusBL.API.Model;
 using BRITEVEX.CasinoBonusBL.Dto;
 using BRITEVEX.CasinoBonusBL.Model.API;
-using SM.Messaging;
+using BRITEVEX.Messaging;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;

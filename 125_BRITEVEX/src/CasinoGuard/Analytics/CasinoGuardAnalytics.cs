@@ -2,7 +2,7 @@ using System;
 using SF.Common.Time;
 using BRITEVEX.CasinoGuard.Service;
 using BRITEVEX.CasinoGuard.Timer.Service;
-using SM.Analytics;
+using BRITEVEX.Analytics;
 
 namespace BRITEVEX.CasinoGuard.Analytics
 {

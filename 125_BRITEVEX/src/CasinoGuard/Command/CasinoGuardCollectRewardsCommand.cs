@@ -9,9 +9,9 @@ using SF.Common.Model;
 using SF.Common.View.Communication;
 using BRITEVEX.CasinoGuard.Model;
 using BRITEVEX.CoinsFlyAnimation.Api.Settings;
-using SM.UserBonuses.API;
-using SM.UserBonuses.API.Extension;
-using SM.UserBonuses.API.Model.UserBonuses;
+using BRITEVEX.UserBonuses.API;
+using BRITEVEX.UserBonuses.API.Extension;
+using BRITEVEX.UserBonuses.API.Model.UserBonuses;
 using XLog;
 using static SF.Common.View.Communication.ViewContextExtensions;
 
@@ -71,12 +71,12 @@ namespace BRITEVEX.CasinoGuard.Command {
             var completionSource = new TaskCompletionSource<Unit>();
             // Subscribing before publishing means a finish event raised during Publish is not
             // missed.
-            var eventBusSubscription = _eventBusService.SubscribeSimple("SM.Arena:Coins", "CoinsAnimationFinished",
+            var eventBusSubscription = _eventBusService.SubscribeSimple("BRITEVEX.Arena:Coins", "CoinsAnimationFinished",
                 () => completionSource.TrySetResult(Unit.Nothing));
             // Cancellation completes the wait normally instead of throwing, so both subscriptions
             // below are still disposed.
             var cancellationSubscription = token.Register(() => completionSource.TrySetResult(Unit.Nothing));
-            _eventBusService.Publish("SM.Arena:Coins",
+            _eventBusService.Publish("BRITEVEX.Arena:Coins",
                 "StartCoinsAnimation",
                 new CoinsFlyFixedAnimationParameters(_observableViewContext.ViewContext.View,
                     coinAmount, 0));

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
 using SF.Common.Controllers.Infra;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.CasinoGuard.Command.TriggeredFlow;
 using BRITEVEX.CasinoGuard.Exception;
 using BRITEVEX.CasinoGuard.Model;
@@ -98,7 +98,7 @@ namespace BRITEVEX.CasinoGuard.Controller
             _timeService.NextRaidTimeReached += TriggerRaid;
             
             _subscriptions.Add(_messageService.ProgressListener.Subscribe(HandleProgressUpdate));
-            _subscriptions.Add(_eventBusService.SubscribeSimple("SM.CasinoGuard", "JarBought", OnJarBought));
+            _subscriptions.Add(_eventBusService.SubscribeSimple("BRITEVEX.CasinoGuard", "JarBought", OnJarBought));
             
             // Registration may already be open before this controller starts, so the widget is
             // built now as well as on the later event.

@@ -2,8 +2,8 @@ using System;
 using System.Threading.Tasks;
 using EventBus;
 using SF.Common.Controllers.Infra;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.CasinoGuard;
 using BRITEVEX.CasinoGuard.ChallengePopup.Controller;
 using BRITEVEX.CasinoGuard.ChallengePopup.Model;
@@ -11,7 +11,7 @@ using BRITEVEX.CasinoGuard.Exception;
 using BRITEVEX.CasinoGuard.Model;
 using BRITEVEX.CasinoGuard.Service.Interface;
 using BRITEVEX.CasinoGuard.Timer.Service;
-using SM.Contracts.GameState;
+using BRITEVEX.Contracts.GameState;
 using XLog;
 using Monosyne.Ext;
 using BRITEVEX.CasinoGuard.Dto.MessagePayload;
@@ -63,10 +63,10 @@ namespace BRITEVEX.CasinoGuard.Controller
             // payload type.
             _subscriptions = new IDisposable[]
             {
-                _eventBusService.SubscribeSimple("SM.Arena", "ArenaReady", OnArenaReady),
-                _eventBusService.SubscribeSimple("SM.Arena", "ArenaComplete", OnArenaClosed),
-                _eventBusService.Subscribe<int>("SM.Machines:SlotActivities", "SlotReady", OnSlotReady),
-                _eventBusService.SubscribeSimple("SM.Machines:SlotActivities", "SlotDisposed", OnSlotClosed),
+                _eventBusService.SubscribeSimple("BRITEVEX.Arena", "ArenaReady", OnArenaReady),
+                _eventBusService.SubscribeSimple("BRITEVEX.Arena", "ArenaComplete", OnArenaClosed),
+                _eventBusService.Subscribe<int>("BRITEVEX.Machines:SlotActivities", "SlotReady", OnSlotReady),
+                _eventBusService.SubscribeSimple("BRITEVEX.Machines:SlotActivities", "SlotDisposed", OnSlotClosed),
                 _eventBusService.Subscribe<CasinoGuardChallengeStartPayload>("CasinoGuard.Topic", 
                     "CasinoGuard.StartChallengeEvent", CasinoGuardChallengeStarted),
                 _eventBusService.Subscribe<CasinoGuardChallengeInProgressPayload>("CasinoGuard.Topic", 

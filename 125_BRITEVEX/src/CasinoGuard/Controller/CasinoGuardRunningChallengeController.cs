@@ -4,7 +4,7 @@ using System.Threading;
 using Monosyne.Ext;
 using SF.Common.Controllers.Infra;
 using SF.Common.GameState;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.CasinoGuard;
 using BRITEVEX.CasinoGuard.Analytics;
 using BRITEVEX.CasinoGuard.Command.TriggeredFlow;
@@ -15,7 +15,7 @@ using BRITEVEX.CasinoGuard.Service;
 using BRITEVEX.CasinoGuard.Service.Interface;
 using BRITEVEX.CasinoGuard.Service.Messaging;
 using BRITEVEX.CasinoGuard.Timer.Service;
-using SM.Contracts.GameState;
+using BRITEVEX.Contracts.GameState;
 using XLog;
 using EventBus;
 using SF.Common.Time;
@@ -92,10 +92,10 @@ namespace BRITEVEX.CasinoGuard.Controller
 
                 // On entering a slot the model is fetched again first, so the in-slot controller
                 // starts from current server state.
-                _subscriptions.Add(_eventBusSubscriber.Subscribe<int>("SM.Machines:SlotActivities", "SlotReady", 
+                _subscriptions.Add(_eventBusSubscriber.Subscribe<int>("BRITEVEX.Machines:SlotActivities", "SlotReady", 
                     _ => UpdateChallengeAndStartSlotController()));
                 
-                _subscriptions.Add(_eventBusSubscriber.SubscribeSimple("SM.Machines:SlotActivities", "SlotDisposed", 
+                _subscriptions.Add(_eventBusSubscriber.SubscribeSimple("BRITEVEX.Machines:SlotActivities", "SlotDisposed", 
                     RemoveSlotController));
                 
                 _subscriptions.Add(_eventBusSubscriber.SubscribeSimple("CasinoGuard.Topic", "CasinoGuard.CompleteChallengeEvent",

@@ -47,12 +47,12 @@ namespace BRITEVEX.CasinoGuard.Controller
                     "WidgetContentReleased", OnWidgetContentReleased
                 ),
                 _eventBusService.Subscribe<double>(
-                    "SM.Machines:MachinesActivity",
+                    "BRITEVEX.Machines:MachinesActivity",
                     "AvailableMaxTotalBetChanged",
                     OnMaxBetChanged
                 ),
                 _eventBusService.Subscribe<double>(
-                    "SM.Machines:MachinesActivity",
+                    "BRITEVEX.Machines:MachinesActivity",
                     "TotalBetChanged",
                     OnTotalBetChanged
                 ),

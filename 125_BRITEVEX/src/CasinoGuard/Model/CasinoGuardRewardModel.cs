@@ -1,4 +1,4 @@
-using SYDENOR.Common.Model;
+using SF.Common.Model;
 using BRITEVEX.SkuHandler.API.Model.Data;
 
 namespace BRITEVEX.CasinoGuard.Model

@@ -10,7 +10,7 @@ using SF.Common.Utils;
 using BRITEVEX.CasinoGuard.Dto.Service;
 using BRITEVEX.CasinoGuard.Dto.Service.Request;
 using BRITEVEX.CasinoGuard.Service.Interface;
-using SM.Contracts.Api;
+using BRITEVEX.Contracts.Api;
 using System.Threading.Tasks;
 
 namespace BRITEVEX.CasinoGuard.Service

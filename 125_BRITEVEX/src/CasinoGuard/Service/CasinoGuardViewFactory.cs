@@ -2,7 +2,7 @@ using ContentSystem.Scenes;
 using SF.Common.View;
 using BRITEVEX.CasinoGuard.Exception;
 using BRITEVEX.CasinoGuard.Service.Interface;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using System;
 using System.Threading;
 using System.Threading.Tasks;

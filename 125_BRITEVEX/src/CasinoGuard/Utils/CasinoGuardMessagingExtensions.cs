@@ -3,7 +3,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Messaging;
 using Monosyne.Dev;
-using SM.Messaging;
+using BRITEVEX.Messaging;
 
 namespace BRITEVEX.CasinoGuard.Utils
 {

@@ -4,7 +4,7 @@ using Monosyne.Components;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using BRITEVEX.CasinoGuard.Model;
-using SM.Payments.API;
+using BRITEVEX.Payments.API;
 using BRITEVEX.SkuHandler.API.Model.Data;
 
 namespace BRITEVEX.CasinoGuard.Utils

@@ -1,7 +1,7 @@
 using System.Threading.Tasks;
 using BRITEVEX.Chips.Api.Service;
 using BRITEVEX.Chips.Contracts;
-using SM.EventBusExtensions.RequestCommands;
+using BRITEVEX.EventBusExtensions.RequestCommands;
 
 namespace BRITEVEX.Chips.Commands
 {

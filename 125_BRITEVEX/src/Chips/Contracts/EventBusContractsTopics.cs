@@ -5,6 +5,6 @@ namespace BRITEVEX.Chips.Contracts
     /// </summary>
     static class EventBusContractsTopics
     {
-        public const string SMChipsTopic = "SM.Chips";
+        public const string SMChipsTopic = "BRITEVEX.Chips";
     }
 }

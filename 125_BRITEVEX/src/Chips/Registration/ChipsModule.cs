@@ -1,11 +1,11 @@
 using Autofac;
-using SM.AutofacExtensions;
+using BRITEVEX.AutofacExtensions;
 using BRITEVEX.Chips.Api.Service;
 using BRITEVEX.Chips.Commands;
 using BRITEVEX.Chips.Contracts;
 using BRITEVEX.Chips.Service;
-using SM.EventBusExtensions.RequestCommands;
-using SM.Orchestrator.Registration;
+using BRITEVEX.EventBusExtensions.RequestCommands;
+using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Chips.Net.API;
 
 namespace BRITEVEX.Chips.Registration
@@ -14,9 +14,9 @@ namespace BRITEVEX.Chips.Registration
         {
                 public void Register(ContainerBuilder builder)
                 {
-                        // Serves "GetPrizePoolData" requests on the "SM.Chips" channel through
+                        // Serves "GetPrizePoolData" requests on the "BRITEVEX.Chips" channel through
                         // GetChipsPrizePoolCommand.
-                        builder.RegisterCommand<RequestPrizePoolDto, ResponsePrizePoolDto, GetChipsPrizePoolCommand>("SM.Chips", "GetPrizePoolData");
+                        builder.RegisterCommand<RequestPrizePoolDto, ResponsePrizePoolDto, GetChipsPrizePoolCommand>("BRITEVEX.Chips", "GetPrizePoolData");
 
                         builder.RegisterType<ChipsStarter>().As<IFeatureModuleStartable>().SingleInstance();
                         // ExternallyOwned: the container does not dispose the controller; its

@@ -14,7 +14,7 @@ using Monosyne;
 using Monosyne.Ext;
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Chips.Api.Model;
 using BRITEVEX.Chips.Api.Service;
 using BRITEVEX.Chips.Contracts;
@@ -58,17 +58,17 @@ namespace BRITEVEX.Chips.Registration
                 protected override void OnInitialize()
                 {
                         _subscriptions.Add(
-                                _eventBusService.SubscribeRequest<ProgressKeysDto, ProgressesDataDto>("SM.Chips", "GetProgressData",
+                                _eventBusService.SubscribeRequest<ProgressKeysDto, ProgressesDataDto>("BRITEVEX.Chips", "GetProgressData",
                                         GetProgressData)
                         );
 
                         _subscriptions.Add(
-                                _eventBusService.SubscribeRequest<ProgressTopicDto, UnitSerializable>("SM.Chips", "SubscribeProgressData",
+                                _eventBusService.SubscribeRequest<ProgressTopicDto, UnitSerializable>("BRITEVEX.Chips", "SubscribeProgressData",
                                         SubscribeProgressData)
                         );
 
                         _subscriptions.Add(
-                                _eventBusService.SubscribeDeserializableData<ProgressTopicDto>("SM.Chips", "UnsubscribeProgressData",
+                                _eventBusService.SubscribeDeserializableData<ProgressTopicDto>("BRITEVEX.Chips", "UnsubscribeProgressData",
                                         UnsubscribeProgressData)
                         );
                 }
@@ -147,9 +147,9 @@ namespace BRITEVEX.Chips.Registration
                         }
                         progressesDataDto.ProgressesData = progressesData.ToArray();
 
-                        // The channel is "SM.Chips" followed by the topic with no separator, so
+                        // The channel is "BRITEVEX.Chips" followed by the topic with no separator, so
                         // topic "x" publishes on "SM.Chipsx".
-                        _eventBusService.SerializeAndPublish("SM.Chips" + progressTopic, "UpdateProgressData", progressesDataDto);
+                        _eventBusService.SerializeAndPublish("BRITEVEX.Chips" + progressTopic, "UpdateProgressData", progressesDataDto);
 
                         return TaskUtils.CompletedTask;
                 }

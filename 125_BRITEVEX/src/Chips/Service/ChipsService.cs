@@ -13,7 +13,7 @@ using BRITEVEX.Chips.Model;
 using BRITEVEX.Chips.Net;
 using BRITEVEX.Chips.Net.API;
 using BRITEVEX.Chips.Net.Dto;
-using SM.Messaging;
+using BRITEVEX.Messaging;
 using Monosyne;
 using AdditionalChipsDto = BRITEVEX.Chips.Net.Dto.AdditionalChipsDto;
 using ChipsAmountDto = BRITEVEX.Chips.Net.Dto.ChipsAmountDto;

@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 using SF.Common.UI;
 using BRITEVEX.ChoosePromo.Interactors;
 using BRITEVEX.ChoosePromo.View;
-using SM.Viper;
+using BRITEVEX.Viper;
 using Core;
 using Core.Utils;
 using Monosyne;

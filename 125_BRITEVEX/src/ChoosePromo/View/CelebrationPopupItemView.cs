@@ -2,7 +2,7 @@ using SF.Common.UI;
 using SF.Common.UI.Controls;
 using SF.Common.UI.Controls.GridControl;
 using BRITEVEX.ChoosePromo.Model;
-using SM.Shared.Misc.Extensions;
+using BRITEVEX.Shared.Misc.Extensions;
 using SF.Common.Network;
 using Monosyne.Content;
 using SF.Common.UI.Controls.V3;

@@ -17,8 +17,8 @@ using SF.Common.UI.ModelView;
 using SF.Common.UI.ModelView.V3;
 using SF.Common.View;
 using BRITEVEX.ChoosePromo.Model;
-using SM.CommonViews;
-using SM.CommonViews.Items;
+using BRITEVEX.CommonViews;
+using BRITEVEX.CommonViews.Items;
 
 namespace BRITEVEX.ChoosePromo.View
 {

@@ -8,7 +8,7 @@ using Monosyne.Scene.V3.Widgets;
 using SF.Common.UI;
 using SF.Common.UI.Controls.V3;
 using BRITEVEX.ChoosePromo.Model;
-using SM.CommonViews.Items;
+using BRITEVEX.CommonViews.Items;
 
 namespace BRITEVEX.ChoosePromo.View
 {

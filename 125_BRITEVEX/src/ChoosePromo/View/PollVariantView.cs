@@ -12,7 +12,7 @@ using SF.Common.UI.Controls.V3;
 using SF.Common.UI.ModelView;
 using SF.Common.UI.ModelView.V3;
 using BRITEVEX.ChoosePromo.Model;
-using SM.CommonViews.Items;
+using BRITEVEX.CommonViews.Items;
 using BRITEVEX.InApp.Layouts.v3;
 
 namespace BRITEVEX.ChoosePromo.View

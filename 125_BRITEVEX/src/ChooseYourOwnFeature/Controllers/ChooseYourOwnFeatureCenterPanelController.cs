@@ -2,7 +2,7 @@ using SF.Common.Controllers.Infra;
 using BRITEVEX.ChooseYourOwnFeature.Model;
 using BRITEVEX.ChooseYourOwnFeature.Presenter;
 using BRITEVEX.ChooseYourOwnFeature.View;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.ChooseYourOwnFeature.Controllers
 {

@@ -13,19 +13,19 @@ using SF.Common.Model;
 using SF.Common.UI;
 using SF.Common.UI.ModelView;
 using SF.Common.View;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.ChooseYourOwnFeature.API;
 using BRITEVEX.ChooseYourOwnFeature.Configurations;
 using BRITEVEX.DynamicAssets.API;
 using Monosyne.Scene.V3;
 using BRITEVEX.ChooseYourOwnFeature.Model;
 using BRITEVEX.ChooseYourOwnFeature.View;
-using SM.Payments.API.Model;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.Payments.API.Model;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using SM.StaticAssetsExtensions.Assets;
 using SM.StaticAssetsExtensions.Sounds;
-using SM.Utils.Extentions;
+using BRITEVEX.Utils.Extentions;
 
 namespace BRITEVEX.ChooseYourOwnFeature.Controllers
 {

@@ -8,8 +8,8 @@ using Monosyne.Ext;
 using SF.Common;
 using SF.Common.View;
 using BRITEVEX.FeatureInfo.API;
-using SM.RemoteResourcesExtensions.Assets;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.TextValueFormatter.API;
 
 namespace BRITEVEX.ChooseYourOwnFeature.Controllers

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.ChooseYourOwnFeature.Model;
 using BRITEVEX.ChooseYourOwnFeature.Presenter;
 using SF.Common.Controllers.Infra;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using SF.Common.Model;
 using BRITEVEX.ChooseYourOwnFeature.Configurations;
-using SM.Payments.API.Model;
+using BRITEVEX.Payments.API.Model;
 using PaymentPageTemplate.API.Model;
 using PaymentPageTemplate.API.Model.Benefits;
 using PaymentPageTemplate.API.PersistentModel.Kvp.Elements;

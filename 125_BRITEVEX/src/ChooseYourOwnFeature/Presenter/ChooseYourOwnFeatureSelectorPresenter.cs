@@ -9,7 +9,7 @@ using SF.Common.UI.ModelView;
 using SF.Common.View;
 using BRITEVEX.ChooseYourOwnFeature.Model;
 using BRITEVEX.ChooseYourOwnFeature.View;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.ChooseYourOwnFeature.Presenter
 {

@@ -1,5 +1,5 @@
 using BRITEVEX.ChooseYourOwnFeature.View;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.ChooseYourOwnFeature.Presenter
 {

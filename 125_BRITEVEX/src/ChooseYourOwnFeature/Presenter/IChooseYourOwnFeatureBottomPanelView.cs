@@ -1,5 +1,5 @@
 using Monosyne.Scene.V3.Widgets;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.ChooseYourOwnFeature.Presenter
 {

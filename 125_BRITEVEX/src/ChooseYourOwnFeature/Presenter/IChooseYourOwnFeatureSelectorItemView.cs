@@ -1,6 +1,6 @@
 using System;
 using BRITEVEX.ChooseYourOwnFeature.Model;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.ChooseYourOwnFeature.Presenter
 {

@@ -2,7 +2,7 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common.UI.ModelView;
 using BRITEVEX.ChooseYourOwnFeature.Model;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using Widget.Scene.Branding;
 
 namespace BRITEVEX.ChooseYourOwnFeature.Presenter

@@ -1,5 +1,5 @@
 using Autofac;
-using SM.AutofacExtensions;
+using BRITEVEX.AutofacExtensions;
 using BRITEVEX.Civil3Map.UI;
 using BRITEVEX.ProgressMap.UI;
 

@@ -14,7 +14,7 @@ namespace BRITEVEX.CoinsFlyAnimation.Command
     /// </summary>
     public class ShowCoinsFlyFixedAnimationCommand : IShowCoinsFlyFixedAnimationCommand
     {
-        private const string NotificationCategoryName = "SM.Arena:Coins";
+        private const string NotificationCategoryName = "BRITEVEX.Arena:Coins";
         private const string NotificationType_CoinAnimation_Start = "StartCoinsAnimation";
         private const string NotificationType_CoinsAnimation_End = "CoinsAnimationFinished";
 

@@ -13,9 +13,9 @@ using SF.Common.UI;
 using SF.Common.View;
 using XLog;
 using BRITEVEX.CoinsFlyAnimation.Api.Settings;
-using SM.Contracts.Balance;
+using BRITEVEX.Contracts.Balance;
 using BRITEVEX.CoinsFlyAnimation.View;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 
 namespace BRITEVEX.CoinsFlyAnimation.Controller
 {
@@ -34,7 +34,7 @@ namespace BRITEVEX.CoinsFlyAnimation.Controller
         /// Category and type strings must match the ones in ShowCoinsFlyFixedAnimationCommand, or
         /// its task never completes.
         /// </summary>
-        private const string NotificationCategoryName = "SM.Arena:Coins";
+        private const string NotificationCategoryName = "BRITEVEX.Arena:Coins";
         private const string NotificationType_CoinAnimation_Start = "StartCoinsAnimation";
         private const string NotificationType_CoinAnimation_Hide = "HideCoinsAnimation";
         private const string NotificationType_SlotoBucksAnimation_Start = "StartSlotoBucksAnimation";

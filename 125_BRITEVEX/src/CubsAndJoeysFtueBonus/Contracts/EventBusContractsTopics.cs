@@ -5,6 +5,6 @@ namespace BRITEVEX.CubsAndJoeysFtueBonus.Contracts
     /// </summary>
     static class EventBusContractsTopics
     {
-        public const string SMVideoPlayerTopic = "SM.VideoPlayer";
+        public const string SMVideoPlayerTopic = "BRITEVEX.VideoPlayer";
     }
 }

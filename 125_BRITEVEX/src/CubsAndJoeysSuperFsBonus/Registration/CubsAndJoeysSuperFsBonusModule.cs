@@ -3,7 +3,7 @@ using BonusGame.Api.Service.V1;
 using ContentSystem.Scenes;
 using EventBus;
 using SF.Common.Utils;
-using SM.AutofacExtensions;
+using BRITEVEX.AutofacExtensions;
 using BRITEVEX.BonusGame.Common;
 using BRITEVEX.BonusGame.Contracts;
 using BRITEVEX.BonusGame.Controller;

@@ -6,8 +6,8 @@ using Core;
 using Core.Attributes;
 using Core.Http;
 using SF.Common.Dal.Model.UniformRequest;
-using SM.Contracts.Api;
-using SM.Contracts.Session;
+using BRITEVEX.Contracts.Api;
+using BRITEVEX.Contracts.Session;
 using BRITEVEX.DashPoints.API.Dto;
 
 namespace BRITEVEX.DashPoints.API

@@ -5,7 +5,7 @@ namespace BRITEVEX.Dashes.Common
     /// </summary>
     public class DashesEventBusInternalEvents
     {
-        public static string InternalTopic = "SM.Dashes";
+        public static string InternalTopic = "BRITEVEX.Dashes";
         public static string ArenaOpened = nameof(ArenaOpened);
     }
 }

@@ -4,14 +4,14 @@ using Core.Attributes;
 using SF.Common.Controllers.Infra;
 using SF.Common.Logging;
 using SF.Common.View;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
-using SM.CommonViews.Popups;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.CommonViews.Popups;
 using BRITEVEX.DoorsGame.Controller;
 using BRITEVEX.PickGame.API.Enum;
 using BRITEVEX.PickGame.API.Model;
 using BRITEVEX.PickGame.API.Service;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 
 namespace BRITEVEX.DoorsGame.Command
 {

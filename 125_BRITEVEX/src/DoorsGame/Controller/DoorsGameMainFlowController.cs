@@ -5,22 +5,22 @@ using SF.Common.Controllers.Infra;
 using SF.Common.Logging;
 using SF.Common.UI;
 using SF.Common.View;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.DoorsGame.API;
 using BRITEVEX.DoorsGame.Presenter;
 using BRITEVEX.DoorsGame.View;
 using BRITEVEX.DoorsGame.View.Contract;
 using BRITEVEX.DynamicAssets.API;
 using BRITEVEX.FeatureOffer.API;
-using SM.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Controllers;
 using BRITEVEX.Bundles.API;
 using BRITEVEX.Bundles.API.Model;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using System.Linq;
 using System.Threading.Tasks;
 using BRITEVEX.PickGame.API.Model.Rewards;
 using Monosyne.Scene.V3;
-using SM.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.SlotoCardsV2.API.WildCard;
 using BRITEVEX.PickGame.API.Model;
 using XLog;
@@ -319,7 +319,7 @@ namespace BRITEVEX.DoorsGame.Controller
 			if (_gameId != string.Empty)
 			{
 				ShowWildCardContext context = new ShowWildCardContext(ViewContext.CreateChild(), WildCardPlayMode.Single, new[] { _gameId });
-				_genericProxy.Execute("SM.SlotoCardsV2", "ShowWildCard", context);
+				_genericProxy.Execute("BRITEVEX.SlotoCardsV2", "ShowWildCard", context);
 			}
 
 			Complete(true);

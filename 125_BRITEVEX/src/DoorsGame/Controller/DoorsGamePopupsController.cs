@@ -10,17 +10,17 @@ using SF.Common.Controllers.Infra;
 using SF.Common.Logging;
 using SF.Common.UI;
 using SF.Common.View;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.CoinsFlyAnimation.Api.Settings;
-using SM.CommonViews.Popups;
+using BRITEVEX.CommonViews.Popups;
 using BRITEVEX.DoorsGame.API;
 using BRITEVEX.DoorsGame.API.Settings;
 using BRITEVEX.DoorsGame.Presenter;
 using BRITEVEX.DoorsGame.View.Contract;
 using BRITEVEX.DoorsGame.View.Popups;
 using BRITEVEX.DynamicAssets.API;
-using SM.Presenters.Presenter;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.Presenters.Presenter;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 
 namespace BRITEVEX.DoorsGame.Controller
 {
@@ -180,14 +180,14 @@ namespace BRITEVEX.DoorsGame.Controller
             // animation reports it finished.
             coinsWinView.CollectButtonClicked += position =>
             {
-                _eventBusService.Publish("SM.Arena:Coins",
+                _eventBusService.Publish("BRITEVEX.Arena:Coins",
                                          "StartCoinsAnimation",
                                          new CoinsFlyFixedAnimationParameters(position, _controllerParameters.RewardAmount, 0));
             };
             
             // The subscription is kept so ClosePopup and OnDispose can release it; otherwise a
             // later animation from elsewhere would try to close an already closed popup.
-            _subscription = _eventBusService.SubscribeSimple("SM.Arena:Coins",
+            _subscription = _eventBusService.SubscribeSimple("BRITEVEX.Arena:Coins",
                                                              "CoinsAnimationFinished",
                                                              () => ClosePopup(_popup));
             

@@ -5,7 +5,7 @@ using EventBus;
 using EventBus.Extensions;
 using SF.Common.Controllers.Infra;
 using SF.Common.Logging;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.FeatureOffer.API;
 
 namespace BRITEVEX.DoorsGame.Controller

@@ -8,7 +8,7 @@ using Monosyne.Ext;
 using Monosyne.Threading;
 using SF.Common.Controllers.Infra;
 using SF.Common.Logging;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.DoorsGame.Widget;
 using BRITEVEX.Widgets.API;
 

@@ -4,7 +4,7 @@ using Monosyne.Ext;
 using BRITEVEX.DoorsGame.View.Contract;
 using BRITEVEX.PickGame.API.Enum;
 using BRITEVEX.PickGame.API.Model;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.DoorsGame.Presenter
 {

@@ -1,5 +1,5 @@
 using BRITEVEX.DoorsGame.View.Contract;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.DoorsGame.Presenter
 {

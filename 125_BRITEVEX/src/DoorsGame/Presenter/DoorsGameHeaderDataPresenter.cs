@@ -2,7 +2,7 @@ using System;
 using Monosyne.Ext;
 using BRITEVEX.DoorsGame.View.Contract;
 using BRITEVEX.PickGame.API.Model;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.DoorsGame.Presenter
 {

@@ -1,7 +1,7 @@
 using System;
 using BRITEVEX.DoorsGame.View.Contract;
 using BRITEVEX.PickGame.API.Enum;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.DoorsGame.Presenter
 {

@@ -1,6 +1,6 @@
 using Autofac;
 using Monosyne.Ext;
-using SM.AutofacExtensions;
+using BRITEVEX.AutofacExtensions;
 using BRITEVEX.DoorsGame.Command;
 using BRITEVEX.DoorsGame.Controller;
 using BRITEVEX.DoorsGame.Presenter;
@@ -10,7 +10,7 @@ using BRITEVEX.DoorsGame.Widget;
 using BRITEVEX.DoorsGame.WallTrade;
 using BRITEVEX.DoorsGame.WallTrade.Command;
 using BRITEVEX.DoorsGame.WallTrade.Provider;
-using SM.Orchestrator.Registration;
+using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Wall.API.WallTrade;
 
 namespace BRITEVEX.DoorsGame.Registration

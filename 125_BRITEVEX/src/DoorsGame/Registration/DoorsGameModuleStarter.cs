@@ -1,9 +1,9 @@
 using Monosyne.Threading;
 using SF.Common.UI;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.DoorsGame.Command;
 using BRITEVEX.DoorsGame.Controller;
-using SM.Orchestrator.Registration;
+using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Segmentation.API;
 using System.Collections.Generic;
 using SF.Common.Controllers.Infra;

@@ -8,13 +8,13 @@ using SF.Common.Logging;
 using SF.Common.UI;
 using SF.Common.UI.ModelView.V3;
 using SF.Common.View;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.DoorsGame.Command;
-using SM.EventBusExtensions.Slots;
+using BRITEVEX.EventBusExtensions.Slots;
 using BRITEVEX.PickGame.API.Enum;
 using BRITEVEX.PickGame.API.Model;
 using BRITEVEX.PickGame.API.Service;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.Widgets.API;
 using XLog;
 
@@ -184,7 +184,7 @@ namespace BRITEVEX.DoorsGame.Widget
 			_pickGameMessagingService.ProgressUpdatedAction += OnProgressUpdated;
 			_pickGameMessagingService.PickGameAvailableAction += OnPickGameAvailable;
 			_pickGameMessagingService.ExtraPicksAddedAction += OnTicketsAdded;
-			_subscription = _eventBusSubscriber.Subscribe<SlotActivityContext>("SM.Machines:SlotActivities", "SlotActivitiesUpdated", HandleSlotActivitiesEvent);
+			_subscription = _eventBusSubscriber.Subscribe<SlotActivityContext>("BRITEVEX.Machines:SlotActivities", "SlotActivitiesUpdated", HandleSlotActivitiesEvent);
 		}
 
 		private void OnTicketsAdded(PickGameExtraPicksAddedMessageModel extraPicksAddedModel)

@@ -1,6 +1,6 @@
 using Autofac;
 using JetBrains.Annotations;
-using SM.AutofacExtensions;
+using BRITEVEX.AutofacExtensions;
 using BRITEVEX.DynamicAssets.API;
 using BRITEVEX.DynamicAssets.Command;
 using BRITEVEX.DynamicAssets.Model;

@@ -17,7 +17,7 @@ using BRITEVEX.EiffelTowerBonus.View.Presentation;
 using BRITEVEX.EiffelTowerBonus.View.View;
 using SM.InapiFromServerGenerated.bonusgame;
 using ContentSystem.Scenes;
-using SM.AutofacExtensions;
+using BRITEVEX.AutofacExtensions;
 using BRITEVEX.MinigameCore.Contracts;
 using BRITEVEX.MinigameCore.Implementation;
 using BonusGame.Api.Service.V1;

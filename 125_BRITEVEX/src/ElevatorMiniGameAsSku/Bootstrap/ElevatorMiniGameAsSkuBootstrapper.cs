@@ -1,5 +1,5 @@
 using Autofac;
-using SM.AutofacExtensions;
+using BRITEVEX.AutofacExtensions;
 using BRITEVEX.ElevatorMiniGameAsSku.Common.AssetsLoading;
 using BRITEVEX.ElevatorMiniGameAsSku.Common.Command;
 using BRITEVEX.ElevatorMiniGameAsSku.Common.Popup;

@@ -9,7 +9,7 @@ using BRITEVEX.ElevatorMiniGameAsSku.Flow.Play.Presenter;
 using BRITEVEX.ElevatorMiniGameAsSku.Root.Content;
 using BRITEVEX.ElevatorMiniGameAsSku.Root.Interactor;
 using BRITEVEX.ElevatorMiniGameAsSku.Root.Presenter;
-using SM.Viper.Extensions.Builder;
+using BRITEVEX.Viper.Extensions.Builder;
 
 namespace BRITEVEX.ElevatorMiniGameAsSku.Bootstrap
 {

@@ -1,10 +1,10 @@
 using System.Collections.Generic;
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.ElevatorMiniGameAsSku.Root.Content;
 using BRITEVEX.Segmentation.API;
-using SM.Orchestrator.Registration;
+using BRITEVEX.Orchestrator.Registration;
 using Monosyne.Threading;
 
 namespace BRITEVEX.ElevatorMiniGameAsSku.Bootstrap

@@ -1,7 +1,7 @@
 using SF.Common.Controllers.Infra;
 using BRITEVEX.ElevatorMiniGameAsSku.Flow.CollectAndPlay.Presenter;
 using BRITEVEX.ElevatorMiniGameAsSku.Root.Content;
-using SM.Viper;
+using BRITEVEX.Viper;
 
 namespace BRITEVEX.ElevatorMiniGameAsSku.Bootstrap
 {

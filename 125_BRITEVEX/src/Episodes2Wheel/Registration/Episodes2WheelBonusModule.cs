@@ -1,7 +1,7 @@
 using Autofac;
 using BonusGame.Api.Service.V1;
 using ContentSystem.Scenes;
-using SM.AutofacExtensions;
+using BRITEVEX.AutofacExtensions;
 using BRITEVEX.BonusGame.Common;
 using BRITEVEX.BonusGame.Common.Contracts;
 using BRITEVEX.BonusGame.Controller;
@@ -39,7 +39,7 @@ namespace BRITEVEX.Episodes2Wheel.Registration
                     bonusGameActionFactoryContainerProvider: new BonusGameActionFactoryContainerProvider(
                         r.Resolve<EventBus.IEventBusPublisher>(),
                         Episodes2WheelBonusConstants.SectorWheelRotationAnimationProvider,
-                        bonusGameActionFactoryExecutor: "SM.BonusGame"),
+                        bonusGameActionFactoryExecutor: "BRITEVEX.BonusGame"),
                     inputProcessorFactory: () =>
                         new Episodes2WheelBonusInputProcessor(),
                     bonusGameSoundSwitcher: r.Resolve<IBonusGameSoundSwitcher>(),
@@ -63,7 +63,7 @@ namespace BRITEVEX.Episodes2Wheel.Registration
                     bonusGameActionFactoryContainerProvider: new BonusGameActionFactoryContainerProvider(
                         r.Resolve<EventBus.IEventBusPublisher>(),
                         Episodes2WheelBonusConstants.SectorWheelRotationAnimationProvider,
-                        bonusGameActionFactoryExecutor: "SM.BonusGame"),
+                        bonusGameActionFactoryExecutor: "BRITEVEX.BonusGame"),
                     inputProcessorFactory: () =>
                         new Episodes2WheelBonusInputProcessor(),
                     bonusGameSoundSwitcher: r.Resolve<IBonusGameSoundSwitcher>(),
@@ -87,7 +87,7 @@ namespace BRITEVEX.Episodes2Wheel.Registration
                     bonusGameActionFactoryContainerProvider: new BonusGameActionFactoryContainerProvider(
                         r.Resolve<EventBus.IEventBusPublisher>(),
                         Episodes2WheelBonusConstants.SectorWheelRotationAnimationProvider,
-                        bonusGameActionFactoryExecutor: "SM.BonusGame"),
+                        bonusGameActionFactoryExecutor: "BRITEVEX.BonusGame"),
                     inputProcessorFactory: () =>
                         new Episodes2WheelBonusInputProcessor(),
                     bonusGameSoundSwitcher: r.Resolve<IBonusGameSoundSwitcher>(),

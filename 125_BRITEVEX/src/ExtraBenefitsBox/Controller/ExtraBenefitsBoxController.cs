@@ -6,15 +6,15 @@ using EventBus.Extensions;
 using EventBus.Serializable;
 using Monosyne;
 using Monosyne.Ext;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.DynamicAssets.API;
 using BRITEVEX.ExtraBenefitsBox.Api.Events;
 using BRITEVEX.ExtraBenefitsBox.Contracts;
 using BRITEVEX.ExtraBenefitsBox.View;
 using BRITEVEX.ExtraBenefitsBox.View.Customizer;
 using BRITEVEX.ExtraBenefitsBox.View.Model;
-using SM.Payments.API.Model;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.Payments.API.Model;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.StampCards.Api.Events;
 using SF.Common.Controllers.Infra;
 using SF.Common.Env;
@@ -198,7 +198,7 @@ namespace BRITEVEX.ExtraBenefitsBox.Controller
                 // The subscription is stored in a single field, so a second event with this sku
                 // replaces the reference and only the newest one is disposed in OnStop.
                 _stampCardsShownSubscription = _eventBusService.SubscribeDeserializableData<ExtraBenefitsBoxStampsShownDto>(
-                    "SM.StampCards",
+                    "BRITEVEX.StampCards",
                     "ExtraBenefitsBoxStampsShown",
                     OnExtraBenefitsBoxStampsShown(taskCompletionSource));
 
@@ -242,7 +242,7 @@ namespace BRITEVEX.ExtraBenefitsBox.Controller
         private void DeinitStampCardController()
         {
             _eventBusService.SerializeAndPublish(
-                "SM.StampCards",
+                "BRITEVEX.StampCards",
                 "RemoveExtraBenefitsBoxStamps",
                 new RemoveExtraBenefitsBoxStampsDto { PaymentPageType = (int)_pageType });
         }

@@ -10,7 +10,7 @@ using Monosyne.Scene.V3.Widgets;
 using SF.Common.UI;
 using SF.Common.UI.ModelView.V3;
 using SF.Common.View;
-using SM.CommonViews.Scroll;
+using BRITEVEX.CommonViews.Scroll;
 using BRITEVEX.ExtraBenefitsBox.View.Customizer;
 using BRITEVEX.ExtraBenefitsBox.View.Elements;
 

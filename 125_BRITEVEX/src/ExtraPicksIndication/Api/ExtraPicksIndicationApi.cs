@@ -6,7 +6,7 @@ using ApiCommunication.Network;
 using Core.Http;
 using Core.Utils;
 using BRITEVEX.ExtraPicksIndication.Model.Dto;
-using SM.Shared.Common.Model;
+using BRITEVEX.Shared.Common.Model;
 
 namespace BRITEVEX.ExtraPicksIndication.Api
 {

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using SM.Shared.ExtraPicksIndication.Model;
+using BRITEVEX.Shared.ExtraPicksIndication.Model;
 using BRITEVEX.ExtraPicksIndication.Model.Dto;
 
 namespace BRITEVEX.ExtraPicksIndication.Model

@@ -1,9 +1,9 @@
 using Autofac;
-using SM.AutofacExtensions;
+using BRITEVEX.AutofacExtensions;
 using BRITEVEX.ExtraPicksIndication.Api;
 using BRITEVEX.ExtraPicksIndication.Model;
 using BRITEVEX.ExtraPicksIndication.Service;
-using SM.Shared.ExtraPicksIndication.Service;
+using BRITEVEX.Shared.ExtraPicksIndication.Service;
 
 namespace BRITEVEX.ExtraPicksIndication.Registration
 {

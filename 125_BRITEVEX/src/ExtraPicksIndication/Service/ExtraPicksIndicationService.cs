@@ -6,9 +6,9 @@ using BRITEVEX.ExtraPicksIndication.Api;
 using BRITEVEX.ExtraPicksIndication.Model;
 using BRITEVEX.ExtraPicksIndication.Model.Dto;
 using BRITEVEX.Segmentation.API;
-using SM.Shared.Common;
-using SM.Shared.ExtraPicksIndication.Model;
-using SM.Shared.ExtraPicksIndication.Service;
+using BRITEVEX.Shared.Common;
+using BRITEVEX.Shared.ExtraPicksIndication.Model;
+using BRITEVEX.Shared.ExtraPicksIndication.Service;
 
 
 namespace BRITEVEX.ExtraPicksIndication.Service

@@ -17,7 +17,7 @@ using BRITEVEX.ProgressMap.UI;
 using BRITEVEX.Chips.Api.Model;
 using XLog;
 using BRITEVEX.ProgressMap.Model;
-using SM.Payments.API.Model;
+using BRITEVEX.Payments.API.Model;
 using PaymentPageTemplate.API.Model;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.FarmMarketMap.UI.Models;

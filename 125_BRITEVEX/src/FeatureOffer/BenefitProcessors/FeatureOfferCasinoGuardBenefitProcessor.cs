@@ -36,7 +36,7 @@
                 {
                     if (benefitModels.Any(b => b.SkuId == 200054))
                     {
-                        _eventBusPublisher.PublishSimple("SM.CasinoGuard", "JarBought");
+                        _eventBusPublisher.PublishSimple("BRITEVEX.CasinoGuard", "JarBought");
                     }
                 }
             }

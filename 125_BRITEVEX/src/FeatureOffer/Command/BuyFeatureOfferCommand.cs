@@ -4,9 +4,9 @@
     using BRITEVEX.FeatureOffer.Analytics;
     using BRITEVEX.FeatureOffer.API;
     using BRITEVEX.FeatureOffer.Model;
-    using SM.Payments.API;
-    using SM.Payments.API.Contracts.Service;
-    using SM.Payments.API.Model.Result;
+    using BRITEVEX.Payments.API;
+    using BRITEVEX.Payments.API.Contracts.Service;
+    using BRITEVEX.Payments.API.Model.Result;
     using PaymentPageTemplate.API.Model;
     using SF.Common.Controllers.Infra;
 

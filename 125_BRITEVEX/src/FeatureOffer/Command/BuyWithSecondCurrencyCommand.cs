@@ -1,9 +1,9 @@
     using System.Threading;
     using System.Threading.Tasks;
     using PaymentPageTemplate.API.Model;
-    using SM.Payments.API;
-    using SM.Payments.API.Contracts.Service;
-    using SM.Payments.API.Model;
+    using BRITEVEX.Payments.API;
+    using BRITEVEX.Payments.API.Contracts.Service;
+    using BRITEVEX.Payments.API.Model;
     using SF.Common.Controllers.Infra;
 
     namespace BRITEVEX.FeatureOffer.Command

@@ -1,6 +1,6 @@
     using PaymentPageTemplate.API.Model;
     using PaymentPageTemplate.API.Model.Benefits;
-    using SM.Payments.API.Model;
+    using BRITEVEX.Payments.API.Model;
     using Monosyne.Scene.V3;
     using Monosyne.Ext;
 

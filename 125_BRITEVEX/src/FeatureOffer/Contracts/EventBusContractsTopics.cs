@@ -3,6 +3,6 @@ namespace BRITEVEX.FeatureOffer.Contracts {
     /// Event bus topic name. It must match the receiver's topic exactly.
     /// </summary>
     internal static class EventBusContractsTopics {
-        public const string SMCasinoGuardTopic = "SM.CasinoGuard";
+        public const string SMCasinoGuardTopic = "BRITEVEX.CasinoGuard";
     }
 }

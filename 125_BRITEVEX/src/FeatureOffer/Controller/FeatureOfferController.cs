@@ -8,13 +8,13 @@
     using Monosyne.Threading;
     using Nito.AsyncEx;
     using XLog;
-    using SM.AutofacExtensions.Controllers;
-    using SM.AutofacExtensions.Factories;
+    using BRITEVEX.AutofacExtensions.Controllers;
+    using BRITEVEX.AutofacExtensions.Factories;
     using BRITEVEX.FeatureOffer.API;
     using BRITEVEX.FeatureOffer.Enum;
     using BRITEVEX.FeatureOffer.Model;
     using BRITEVEX.FeatureOffer.Service;
-    using SM.Payments.API.Model;
+    using BRITEVEX.Payments.API.Model;
     using SF.Common.Controllers.Infra;
     using SF.Common.Logging;
     using SF.Common.Semaphore;

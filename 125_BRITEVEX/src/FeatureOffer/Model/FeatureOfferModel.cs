@@ -1,5 +1,5 @@
 using BRITEVEX.FeatureOffer.API;
-using SM.Payments.API.Model;
+using BRITEVEX.Payments.API.Model;
 using System;
 using PaymentPageTemplate.API.Model;
 using PaymentPageTemplate.API.Model.Benefits;

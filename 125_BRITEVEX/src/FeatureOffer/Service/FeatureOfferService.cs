@@ -8,7 +8,7 @@ namespace BRITEVEX.FeatureOffer.Service {
   using PaymentPageTemplate.API;
   using PaymentPageTemplate.API.Model;
   using BRITEVEX.FeatureOffer.API;
-  using SM.Payments.API.Model;
+  using BRITEVEX.Payments.API.Model;
   using BRITEVEX.Segmentation.API;
   using XLog;
 

@@ -11,8 +11,8 @@ using Monosyne.Scene.V3.Widgets;
 using SF.Common.UI;
 using SF.Common.UI.Controls.V3;
 using SF.Common.UI.Navigation.Contracts.TransitionTiming;
-using SM.Presenters.Presenter;
-using SM.Shared.Benefits;
+using BRITEVEX.Presenters.Presenter;
+using BRITEVEX.Shared.Benefits;
 using ButtonNode = Monosyne.Scene.V3.Widgets.ButtonNode;
 using ControlNode = Monosyne.Scene.V3.ControlNode;
 

@@ -18,10 +18,10 @@ namespace BRITEVEX.FeatureOffer.View
 	using SF.Common.UI;
 	using SF.Common.UI.Controls.V3;
 	using SF.Common.Utils;
-	using SM.AutofacExtensions.Factories;
+	using BRITEVEX.AutofacExtensions.Factories;
 	using BRITEVEX.FeatureOffer.Command;
 	using BRITEVEX.FeatureOffer.Enum;
-	using SM.Payments.API.Model;
+	using BRITEVEX.Payments.API.Model;
 
 	/// <summary>
 	/// The three scene variants are indexed 0 to 2, matching SmallSizeResourceIndex,

@@ -16,7 +16,7 @@ using BRITEVEX.FeatureOffer.Enum;
 using BRITEVEX.FeatureOffer.Interfaces;
 using BRITEVEX.FeatureOffer.View.FeatureOfferPopup;
 using BRITEVEX.Localization.API.PluralText;
-using SM.Shared.Benefits;
+using BRITEVEX.Shared.Benefits;
 
 namespace BRITEVEX.FeatureOffer.View
 {

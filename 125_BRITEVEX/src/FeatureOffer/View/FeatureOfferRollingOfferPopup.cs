@@ -15,7 +15,7 @@ using SF.Common.UI.Controls.V3;
 using SF.Common.Utils;
 using BRITEVEX.FeatureOffer.Interfaces;
 using BRITEVEX.RollingOffer.API;
-using SM.Presenters;
+using BRITEVEX.Presenters;
 
 namespace BRITEVEX.FeatureOffer.View
 {

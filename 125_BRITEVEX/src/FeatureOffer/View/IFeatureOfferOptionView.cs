@@ -3,7 +3,7 @@ using System.IO;
 using PaymentPageTemplate.API.Model;
 using SF.Common.Model;
 using BRITEVEX.FeatureOffer.Enum;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.FeatureOffer.View {
     /// <summary>

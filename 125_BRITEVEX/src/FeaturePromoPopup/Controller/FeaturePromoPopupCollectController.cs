@@ -5,11 +5,11 @@ using SF.Common.Controllers.Infra;
 using SF.Common.Model;
 using SF.Common.View;
 using SF.Common.UI;
-using SM.AutofacExtensions.Factories;
-using SM.AutofacExtensions.Controllers;
-using SM.Bonuses.API.Models;
-using SM.UserBonuses.API.Model.UserBonuses;
-using SM.UserBonuses.API;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.Bonuses.API.Models;
+using BRITEVEX.UserBonuses.API.Model.UserBonuses;
+using BRITEVEX.UserBonuses.API;
 using Nito.AsyncEx;
 using BRITEVEX.Segmentation.API;
 using System.Threading.Tasks;
@@ -70,7 +70,7 @@ namespace BRITEVEX.FeaturePromoPopup.Controller
 
 		protected async override void OnStart()
 		{
-			_topPanelDeintializeSubscription = _eventBusSubscriber.SubscribeSimple("SM.Arena:TopPanel", "TopPanelDeinitialized", OnTopPanelDeinitialized);
+			_topPanelDeintializeSubscription = _eventBusSubscriber.SubscribeSimple("BRITEVEX.Arena:TopPanel", "TopPanelDeinitialized", OnTopPanelDeinitialized);
 
 			// The subscription lives only while the request is published, so only SKUs answered
 			// synchronously during the publish are registered.

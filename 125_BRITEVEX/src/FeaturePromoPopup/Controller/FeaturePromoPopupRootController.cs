@@ -1,6 +1,6 @@
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using Monosyne.Ext;
 using Monosyne.Threading;
 using EventBus;
@@ -37,7 +37,7 @@ namespace BRITEVEX.FeaturePromoPopup.Controller
 
 		protected override void OnStart()
 		{
-			_eventBusSubscription = _eventBusSubscriber.Subscribe<IViewContext>("SM.Arena:TopPanel", "TopPanelViewContextUpdated", OnTopViewContextUpdated);
+			_eventBusSubscription = _eventBusSubscriber.Subscribe<IViewContext>("BRITEVEX.Arena:TopPanel", "TopPanelViewContextUpdated", OnTopViewContextUpdated);
 		}
 
 		private void OnTopViewContextUpdated(IViewContext viewContext)

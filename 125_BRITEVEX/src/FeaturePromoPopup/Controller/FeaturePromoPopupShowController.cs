@@ -5,22 +5,22 @@ using System.Collections.Generic;
 using System.IO;
 using System.Threading.Tasks;
 using BRITEVEX.DynamicAssets.API;
-using SM.UserBonuses.API;
-using SM.UserBonuses.API.Model.UserBonuses;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.UserBonuses.API;
+using BRITEVEX.UserBonuses.API.Model.UserBonuses;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using Core;
 using Core.UI;
 using BRITEVEX.FeaturePromoPopup.View.Contract;
 using Bonuses.API.Models.GeneralBonus;
-using SM.Shared.Common;
-using SM.AutofacExtensions.Controllers;
+using BRITEVEX.Shared.Common;
+using BRITEVEX.AutofacExtensions.Controllers;
 using Core.Utils;
 using Monosyne.Ext;
 using Monosyne;
 using Monosyne.Scene.V3;
 using BRITEVEX.FeaturePromoPopup.View;
-using SM.TextResources;
-using SM.CommonViews.Popups;
+using BRITEVEX.TextResources;
+using BRITEVEX.CommonViews.Popups;
 
 namespace BRITEVEX.FeaturePromoPopup.Controller
 {

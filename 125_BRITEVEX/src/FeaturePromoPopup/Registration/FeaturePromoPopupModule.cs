@@ -1,8 +1,8 @@
 using Autofac;
-using SM.AutofacExtensions;
+using BRITEVEX.AutofacExtensions;
 using BRITEVEX.FeaturePromoPopup.Controller;
 using BRITEVEX.FeaturePromoPopup.View;
-using SM.Orchestrator.Registration;
+using BRITEVEX.Orchestrator.Registration;
 
 namespace BRITEVEX.FeaturePromoPopup.Registration
 {

@@ -5,13 +5,13 @@ using Monosyne.Ext;
 using Monosyne.Input;
 using SF.Common.UI;
 using SF.Common.View;
-using SM.Analytics.AppsFlyer;
-using SM.CommonViews.Popups;
-using SM.Contracts.Session;
+using BRITEVEX.Analytics.AppsFlyer;
+using BRITEVEX.CommonViews.Popups;
+using BRITEVEX.Contracts.Session;
 using BRITEVEX.DynamicAssets.API;
 using BRITEVEX.FtueReferralReward.Analytics;
 using BRITEVEX.Segmentation.API;
-using SM.TextResources;
+using BRITEVEX.TextResources;
 using XLog;
 
 namespace BRITEVEX.FtueReferralReward.Sharing

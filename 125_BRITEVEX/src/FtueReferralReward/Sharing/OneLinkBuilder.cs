@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
-using SM.Analytics.AppsFlyer;
+using BRITEVEX.Analytics.AppsFlyer;
 using BRITEVEX.DynamicAssets.API;
 using BRITEVEX.Segmentation.API;
 

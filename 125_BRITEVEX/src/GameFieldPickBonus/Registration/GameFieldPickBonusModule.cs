@@ -1,7 +1,7 @@
 namespace BRITEVEX.GameFieldPickBonus.Registration
 {
     using Autofac;
-    using SM.AutofacExtensions;
+    using BRITEVEX.AutofacExtensions;
     using BRITEVEX.GameFieldPickBonus.BonusGameContainer;
 
     public class GameFieldPickBonusModule : IModuleBootstrapper

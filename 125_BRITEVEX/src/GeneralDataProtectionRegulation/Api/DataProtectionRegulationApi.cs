@@ -10,7 +10,7 @@ namespace BRITEVEX.GeneralDataProtectionRegulation.Api
     using SF.Common.Dal.Communicators;
     using SF.Common.Dal.Model.UniformRequest;
     using BRITEVEX.GeneralDataProtectionRegulation.Dto;
-    using SM.Shared.Common.Model;
+    using BRITEVEX.Shared.Common.Model;
 
     public class DataProtectionRegulationApi : IDataProtectionRegulationApi
     {

@@ -6,12 +6,12 @@ namespace BRITEVEX.GeneralDataProtectionRegulation.Controller
     using Monosyne;
     using SF.Common.Controllers.Infra;
     using SF.Common.UI;
-    using SM.AutofacExtensions.Factories;
-    using SM.Analytics;
-    using SM.Analytics.EventStreaming.Events;
+    using BRITEVEX.AutofacExtensions.Factories;
+    using BRITEVEX.Analytics;
+    using BRITEVEX.Analytics.EventStreaming.Events;
     using BRITEVEX.GeneralDataProtectionRegulation.Service;
     using BRITEVEX.Segmentation.API;
-    using SM.Shared.TotalRewardsSocial;
+    using BRITEVEX.Shared.TotalRewardsSocial;
     using XLog;
 
     /// <summary>

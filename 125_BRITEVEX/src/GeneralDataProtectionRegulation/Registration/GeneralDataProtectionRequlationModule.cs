@@ -1,7 +1,7 @@
 namespace BRITEVEX.GeneralDataProtectionRegulation.Registration
 {
     using Autofac;
-    using SM.AutofacExtensions;
+    using BRITEVEX.AutofacExtensions;
     using BRITEVEX.GeneralDataProtectionRegulation.Api;
     using BRITEVEX.GeneralDataProtectionRegulation.Controller;
     using BRITEVEX.GeneralDataProtectionRegulation.Service;

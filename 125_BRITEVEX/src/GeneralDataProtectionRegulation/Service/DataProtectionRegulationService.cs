@@ -5,11 +5,11 @@ namespace BRITEVEX.GeneralDataProtectionRegulation.Service
     using Core.Utils;
     using SF.Common.Logging;
     using SF.Common.Utils;
-    using SM.Analytics;
-    using SM.Analytics.EventStreaming.Events;
+    using BRITEVEX.Analytics;
+    using BRITEVEX.Analytics.EventStreaming.Events;
     using BRITEVEX.GeneralDataProtectionRegulation.Api;
     using BRITEVEX.GeneralDataProtectionRegulation.Dto;
-    using SM.Shared.Common;
+    using BRITEVEX.Shared.Common;
     using XLog;
 
     /// <summary>

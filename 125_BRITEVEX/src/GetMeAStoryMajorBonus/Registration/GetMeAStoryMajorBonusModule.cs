@@ -1,5 +1,5 @@
 using Autofac;
-using SM.AutofacExtensions;
+using BRITEVEX.AutofacExtensions;
 using BRITEVEX.BonusGame.Contracts;
 using BRITEVEX.BonusGame.Common;
 using BRITEVEX.BonusGame.Controller;
@@ -28,7 +28,7 @@ namespace BRITEVEX.GetMeAStoryMajorBonus.Registration
                     new MiniGameSceneProvider(),
                     new BonusGameActionFactoryContainerProvider(r.Resolve<IEventBusPublisher>(),
                         GetMeAStoryMajorBonusConstants.SectorWheelRotationAnimationProvider,
-                        "SM.BonusGame"),
+                        "BRITEVEX.BonusGame"),
                     () => new GetMeAStoryMajorBonusInputProcessor(),
                     r.Resolve<IBonusGameServiceV1Api>(),
                     r.Resolve<IExecutionStrategies>(),

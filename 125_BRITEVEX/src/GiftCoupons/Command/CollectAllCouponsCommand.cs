@@ -12,18 +12,18 @@ using JetBrains.Annotations;
 using SF.Common.UI;
 using SF.Common.Utils;
 using SF.Common.View;
-using SM.CommonViews.Popups;
-using SM.EventBusExtensions.Commands;
-using SM.EventBusExtensions.Params;
+using BRITEVEX.CommonViews.Popups;
+using BRITEVEX.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Params;
 using BRITEVEX.GiftCoupons.API;
 using BRITEVEX.GiftCoupons.API.Command;
 using BRITEVEX.GiftCoupons.API.Model;
 using BRITEVEX.GiftCoupons.Dto;
 using BRITEVEX.GiftCoupons.Model;
 using BRITEVEX.GiftCoupons.Service;
-using SM.TextResources;
+using BRITEVEX.TextResources;
 using SM.UIResources;
-using SM.Utils;
+using BRITEVEX.Utils;
 
 namespace BRITEVEX.GiftCoupons.Command
 {

@@ -5,8 +5,8 @@ using EventBus;
 using EventBus.Extensions.Commands;
 using JetBrains.Annotations;
 using Linq.Extras;
-using SM.Contracts.Session;
-using SM.EventBusExtensions.Commands;
+using BRITEVEX.Contracts.Session;
+using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.GiftCoupons.API.Command;
 using BRITEVEX.GiftCoupons.API.Model;
 using BRITEVEX.GiftCoupons.Model;
@@ -136,7 +136,7 @@ namespace BRITEVEX.GiftCoupons.Command
         private async Task HandleNoTradableCards(GetSendingAvailabilityResult result)
         {
             var tradableInfos = await _genericCommandProxy.Execute(
-                "SM.SlotoCardsV2",
+                "BRITEVEX.SlotoCardsV2",
                 "GetTradableInfo", false) as TradableAlbumInfo[];
             // A null result, including a cast failure from "as", counts the same as no tradable
             // cards.

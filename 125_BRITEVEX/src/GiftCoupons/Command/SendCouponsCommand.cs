@@ -1,6 +1,6 @@
 using EventBus;
 using EventBus.Extensions.Commands;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.GiftCoupons.API.Command;
 using BRITEVEX.GiftCoupons.CommandInternal;
 using BRITEVEX.GiftCoupons.Service;

@@ -8,10 +8,10 @@ using Monosyne;
 using SF.Common.Controllers.Infra;
 using SF.Common.Utils;
 using SF.Common.View;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
-using SM.CommonViews.Popups;
-using SM.EventBusExtensions.Commands;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.CommonViews.Popups;
+using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.GiftCoupons.API.Model;
 using BRITEVEX.GiftCoupons.Presenter;
 using BRITEVEX.GiftCoupons.Presenter.SelectCard;
@@ -19,8 +19,8 @@ using BRITEVEX.GiftCoupons.Service;
 using BRITEVEX.GiftCoupons.View.SelectCard;
 using BRITEVEX.GiftCoupons.View.SelectCard.Interface;
 using BRITEVEX.GiftCoupons.ViewModel;
-using SM.Presenters.Presenter;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.Presenters.Presenter;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.SlotoCards.API.API;
 using BRITEVEX.SlotoCardsV2.API.Card;
 using BRITEVEX.SlotoCardsV2.API.Tradable;
@@ -102,7 +102,7 @@ namespace BRITEVEX.GiftCoupons.Controller
         {
             // Tradable albums are fetched fresh at send time, because cards listed when the popup
             // opened may no longer be tradable.
-            var response = await _genericCommandProxy.Execute("SM.SlotoCardsV2", "GetTradableInfo", true);
+            var response = await _genericCommandProxy.Execute("BRITEVEX.SlotoCardsV2", "GetTradableInfo", true);
             var tradable = response as TradableAlbumInfo[];
             // Both a null response and an empty array end the flow with a generic error, but only
             // while the controller is still alive.

@@ -1,4 +1,4 @@
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using System.Linq;
 using System.Threading.Tasks;
 using Core.Utils;
@@ -9,9 +9,9 @@ using BRITEVEX.GiftCoupons.API.Model;
 using BRITEVEX.GiftCoupons.Presenter;
 using BRITEVEX.GiftCoupons.Service;
 using BRITEVEX.GiftCoupons.ViewModel;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using SM.RemoteResources.API.Modules;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.Social.Friends;
 using Monosyne.Debug;
 

@@ -1,12 +1,12 @@
 using System.Threading.Tasks;
 using SF.Common.View;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.GiftCoupons.API.Model;
 using BRITEVEX.GiftCoupons.Presenter;
 using BRITEVEX.GiftCoupons.Service;
 using BRITEVEX.GiftCoupons.ViewModel;
-using SM.Presenters.Presenter;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.Presenters.Presenter;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.Social.Friends;
 
 namespace BRITEVEX.GiftCoupons.Controller

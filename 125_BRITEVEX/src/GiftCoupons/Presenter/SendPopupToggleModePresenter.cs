@@ -1,7 +1,7 @@
 using System.Threading.Tasks;
 using BRITEVEX.GiftCoupons.View.SendGifts.Interface;
 using BRITEVEX.GiftCoupons.ViewModel;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.GiftCoupons.Presenter
 {

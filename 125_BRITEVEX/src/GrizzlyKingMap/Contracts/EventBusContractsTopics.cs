@@ -3,6 +3,6 @@ namespace BRITEVEX.GrizzlyKingMap.Contracts {
     /// Event bus topic. It must match the receiver's topic.
     /// </summary>
     internal static class EventBusContractsTopics {
-        public const string SMChipsProgressBarTopic = "SM.ChipsProgressBar";
+        public const string SMChipsProgressBarTopic = "BRITEVEX.ChipsProgressBar";
     }
 }

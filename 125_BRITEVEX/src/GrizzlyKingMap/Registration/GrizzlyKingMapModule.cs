@@ -1,5 +1,5 @@
 using Autofac;
-using SM.AutofacExtensions;
+using BRITEVEX.AutofacExtensions;
 using BRITEVEX.ProgressMap.UI;
 using BRITEVEX.GrizzlyKingMap.UI;
 

@@ -543,7 +543,7 @@ namespace BRITEVEX.GrizzlyKingMap.UI
         {
             try
             {
-                var chipsProgressStatusRequest = _eventBusService.PublishRequest<ProgressStatusDto>("SM.ChipsProgressBar", "CheckResetedProgress", new ResetedProgressDto());
+                var chipsProgressStatusRequest = _eventBusService.PublishRequest<ProgressStatusDto>("BRITEVEX.ChipsProgressBar", "CheckResetedProgress", new ResetedProgressDto());
                 var progressStatus = await chipsProgressStatusRequest.Task;
                 // The answer is used only if the request completed. Otherwise this falls through
                 // to false.

@@ -2,7 +2,7 @@ using Autofac;
 using BonusGame.Api.Model.Dto;
 using EventBus;
 using SF.Common.Utils;
-using SM.AutofacExtensions;
+using BRITEVEX.AutofacExtensions;
 using BRITEVEX.BonusGame.Common;
 using BRITEVEX.GrizzlyKingSuperCoinGrabBonus.BonusGameContainer;
 using BRITEVEX.GrizzlyKingSuperCoinGrabBonus.BonusGameContainer.Builders;

@@ -54,7 +54,7 @@ namespace BRITEVEX.HeadsOrTailsBonus.BonusGameContainer
 
             // This provider publishes through the injected event bus. The finish event dispatched
             // by the action builder depends on it to reach the framework.
-            var actionFactoryContainerProvider = new BonusGameActionFactoryContainerProvider(_eventBusPublisher, null, "SM.BonusGame");
+            var actionFactoryContainerProvider = new BonusGameActionFactoryContainerProvider(_eventBusPublisher, null, "BRITEVEX.BonusGame");
             container.SetActionFactoryContainerProvider(actionFactoryContainerProvider);
             return container;
         }

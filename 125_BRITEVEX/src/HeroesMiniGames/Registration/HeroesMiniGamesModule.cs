@@ -1,10 +1,10 @@
 using Autofac;
-using SM.AutofacExtensions;
+using BRITEVEX.AutofacExtensions;
 using BRITEVEX.HeroesMiniGames.Controller;
 using BRITEVEX.HeroesMiniGames.Model.Builder;
 using BRITEVEX.HeroesMiniGames.Service;
 using BRITEVEX.HeroesMiniGames.UI;
-using SM.Orchestrator.Registration;
+using BRITEVEX.Orchestrator.Registration;
 
 namespace BRITEVEX.HeroesMiniGames.Registration
 {

@@ -1,9 +1,9 @@
 using System.Collections.Generic;
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.HeroesMiniGames.Controller;
-using SM.Orchestrator.Registration;
+using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Segmentation.API;
 using Core.Utils;
 using Monosyne.Threading;

@@ -1,9 +1,9 @@
 using System.Threading.Tasks;
-using SM.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Controllers;
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;
 using SF.Common.View;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.HiddenObject.Controller;
 using BRITEVEX.HiddenObject.UI;
 

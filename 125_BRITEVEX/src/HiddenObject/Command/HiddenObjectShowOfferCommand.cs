@@ -2,9 +2,9 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
 using Monosyne;
-using SM.Payments.API.Model;
+using BRITEVEX.Payments.API.Model;
 using BRITEVEX.FeatureOffer.API;
-using SM.PersonalOffers.API.Model;
+using BRITEVEX.PersonalOffers.API.Model;
 using BRITEVEX.Segmentation.API;
 
 namespace BRITEVEX.HiddenObject.Command

@@ -2,10 +2,10 @@ using System;
 using System.Threading.Tasks;
 using Monosyne;
 using SF.Common.Controllers.Infra;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.HiddenObject.Common;
-using SM.Shared.FeatureInfoVideo.Controller;
+using BRITEVEX.Shared.FeatureInfoVideo.Controller;
 using SF.Common.View;
 using XLog;
 

@@ -47,7 +47,7 @@ namespace BRITEVEX.HiddenObject.Common
             // Every subscription token is kept so that OnDispose can release all of them.
             _busTokens.Add(_busService.Subscribe<int>("SM.HiddenObjects", "TutorialStepActivated", HighlighStep));
             _busTokens.Add(_busService.Subscribe<int>("SM.HiddenObjects", "HighlighItem", HighlighItem));
-            _busTokens.Add(_busService.Subscribe<string>("SM.Tutorial", "TutorialCompleted", CompleteTutorial));
+            _busTokens.Add(_busService.Subscribe<string>("BRITEVEX.Tutorial", "TutorialCompleted", CompleteTutorial));
         }
 
         protected override void OnStart()

@@ -8,9 +8,9 @@ using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using SF.Common.Controllers.Infra;
 using SF.Common.View;
-using SM.Analytics;
+using BRITEVEX.Analytics;
 using BRITEVEX.ContributiveBonus.Api;
-using SM.Contracts.UserInfo;
+using BRITEVEX.Contracts.UserInfo;
 using BRITEVEX.Games.API.Games;
 using BRITEVEX.Games.API.Model;
 using BRITEVEX.Jackpot.Analytics;
@@ -18,7 +18,7 @@ using BRITEVEX.Jackpot.API.Model;
 using BRITEVEX.Jackpot.Extensions;
 using BRITEVEX.Jackpot.Feature;
 using BRITEVEX.Jackpot.View;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 
 namespace BRITEVEX.Jackpot.Controller
 {
@@ -115,16 +115,16 @@ namespace BRITEVEX.Jackpot.Controller
         {
             _initTask = InitializeAction();
             _subscriptions.Add("UpdateJackpotStagesUI",
-                _eventBusService.Subscribe<JackpotStageDataModel>("SM.ContributiveBonus", "UpdateJackpotStagesUI", UpdateJackpotStage));
+                _eventBusService.Subscribe<JackpotStageDataModel>("BRITEVEX.ContributiveBonus", "UpdateJackpotStagesUI", UpdateJackpotStage));
 
             _subscriptions.Add("CashLinkBetChanged",
-                _eventBusService.Subscribe<int>("SM.Jackpots", "CashLinkBetChanged", ChangeJackpotState));
+                _eventBusService.Subscribe<int>("BRITEVEX.Jackpots", "CashLinkBetChanged", ChangeJackpotState));
 
             // Published after the stage subscription is in place, so the reply reaches
             // UpdateJackpotStage.
-            _eventBusService.PublishSimple("SM.ContributiveBonus", "RequestJackpotStages");
+            _eventBusService.PublishSimple("BRITEVEX.ContributiveBonus", "RequestJackpotStages");
 
-            _subscriptions.Add("GetMaxTotalBet", _eventBusService.Subscribe<double>("SM.Machines:MachinesActivity", "GetMaxTotalBet", SetUserMaxBet));
+            _subscriptions.Add("GetMaxTotalBet", _eventBusService.Subscribe<double>("BRITEVEX.Machines:MachinesActivity", "GetMaxTotalBet", SetUserMaxBet));
 
             var success = await _initTask;
             // Non-short-circuit "&": both operands are already plain bools here, so the result is
@@ -293,7 +293,7 @@ namespace BRITEVEX.Jackpot.Controller
             {
                 // Published on every close, including cancels; only results that met requirements
                 // change the jackpot state.
-                _eventBusService.Publish("SM.Jackpots", "JackpotSelected", result);
+                _eventBusService.Publish("BRITEVEX.Jackpots", "JackpotSelected", result);
                 if (result.Status != EligibilityStatus.DidntMeetRequirements)
                 {
                     ChangeJackpotState(result.Index);
@@ -303,14 +303,14 @@ namespace BRITEVEX.Jackpot.Controller
 
         private void SubscribeHandlers()
         {
-            _subscriptions.Add("CashLinkFreeSpinsEnded", _eventBusService.SubscribeSimple("SM.Jackpots", "CashLinkFreeSpinsEnded", EnableInfoButton));
-            _subscriptions.Add("CashLinkFreeSpinsStarted", _eventBusService.SubscribeSimple("SM.Jackpots", "CashLinkFreeSpinsStarted", DisableInfoButton));
+            _subscriptions.Add("CashLinkFreeSpinsEnded", _eventBusService.SubscribeSimple("BRITEVEX.Jackpots", "CashLinkFreeSpinsEnded", EnableInfoButton));
+            _subscriptions.Add("CashLinkFreeSpinsStarted", _eventBusService.SubscribeSimple("BRITEVEX.Jackpots", "CashLinkFreeSpinsStarted", DisableInfoButton));
             if (_selectionDialogButton != null)
             {
                 _selectionDialogButton.OnButtonClicked += ShowSelectionPopup;
             }
             _jackpotTickerUpdatedSubscription =
-                    _eventBusService.Subscribe<JackpotCollection>("SM.Jackpots", "JackpotTickerUpdated", OnTickerUpdated);
+                    _eventBusService.Subscribe<JackpotCollection>("BRITEVEX.Jackpots", "JackpotTickerUpdated", OnTickerUpdated);
         }
 
         private void SetUserMaxBet(double maxBet)

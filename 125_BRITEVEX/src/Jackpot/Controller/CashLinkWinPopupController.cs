@@ -6,12 +6,12 @@ using Monosyne.Scene.V3;
 using SF.Common.Controllers.Infra;
 using SF.Common.Utils;
 using SF.Common.View;
-using SM.AutofacExtensions.Controllers;
-using SM.Contracts.Balance;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.Contracts.Balance;
 using BRITEVEX.Jackpot.API.Api;
 using BRITEVEX.Jackpot.API.Dto;
 using BRITEVEX.Jackpot.View;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using XLog;
 
 namespace BRITEVEX.Jackpot.Controller

@@ -3,17 +3,17 @@ using EventBus;
 using Monosyne.Ext;
 using SF.Common.Controllers.Infra;
 using SF.Common.View;
-using SM.Analytics;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
-using SM.Contracts.UserInfo;
+using BRITEVEX.Analytics;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Contracts.UserInfo;
 using BRITEVEX.Games.API.Model;
 using BRITEVEX.Jackpot.API.Dto;
 using BRITEVEX.Jackpot.API.Model;
 using BRITEVEX.Jackpot.API.Parameters;
 using BRITEVEX.Jackpot.Extensions;
 using BRITEVEX.Jackpot.Feature;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
@@ -150,7 +150,7 @@ namespace BRITEVEX.Jackpot.Controller
         {
             // Subscribed before EligibilityScreen is set; ApplyEligibilityBets assumes the screen
             // exists when the event arrives.
-            _eventBusSubscriptions.Add(_eventBusService.Subscribe<double[]>("SM.Jackpots", "GetEligibilityBets", ApplyEligibilityBets));
+            _eventBusSubscriptions.Add(_eventBusService.Subscribe<double[]>("BRITEVEX.Jackpots", "GetEligibilityBets", ApplyEligibilityBets));
 
             var jackpotGame = JackpotRepository.Jackpots.GetJackpotGameInfo(GameModel.GameId);
             if (jackpotGame is { } game && game.IsGameWithJackpot())
@@ -176,7 +176,7 @@ namespace BRITEVEX.Jackpot.Controller
                     EligibilityScreen = JackpotGame.GetEligibilityScreen(UserInfoProvider.UserLevel);
                     // Subscribers can reply on "GetEligibilityBets" to replace the screen's bets
                     // before it is shown.
-                    _eventBusService.Publish("SM.Jackpots", "GetAvailableBets", new System.Tuple<List<double>, double[]>(_jackpotPoolsRanges, EligibilityScreen.bets));
+                    _eventBusService.Publish("BRITEVEX.Jackpots", "GetAvailableBets", new System.Tuple<List<double>, double[]>(_jackpotPoolsRanges, EligibilityScreen.bets));
                     return;
                 }
             }

@@ -9,26 +9,26 @@ using BRITEVEX.Jackpot.Feature;
 using BRITEVEX.Jackpot.UI;
 using BRITEVEX.Jackpot.View;
 using BRITEVEX.Localization.API;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using EventBus;
 using Autofac.Core;
 using EventBus.Extensions;
 using SF.Common.UI.ViewContext;
-using SM.Contracts.Machines.Activity;
-using SM.Contracts.UserInfo;
+using BRITEVEX.Contracts.Machines.Activity;
+using BRITEVEX.Contracts.UserInfo;
 using BRITEVEX.Jackpot.Analytics;
 using BRITEVEX.Jackpot.API;
 using BRITEVEX.Jackpot.API.Parameters;
-using SM.Shared.Machines.Dto;
+using BRITEVEX.Shared.Machines.Dto;
 using XLog;
 using Monosyne.Components;
-using SM.EventBusExtensions.Slots;
-using SM.Contracts.Eligibility;
-using SM.Analytics;
-using SM.AutofacExtensions.Factories;
-using SM.CommonViews.Items;
+using BRITEVEX.EventBusExtensions.Slots;
+using BRITEVEX.Contracts.Eligibility;
+using BRITEVEX.Analytics;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.CommonViews.Items;
 
 namespace BRITEVEX.Jackpot.Controller
 {
@@ -167,7 +167,7 @@ namespace BRITEVEX.Jackpot.Controller
             JackpotTickerUpdaterOnTickerUpdated(_jackpotRepository.Jackpots);
             _jackpotTickerUpdatedSubscription =
                 _eventBusSubscriber.Subscribe<JackpotCollection>(
-                    "SM.Jackpots", "JackpotTickerUpdated",
+                    "BRITEVEX.Jackpots", "JackpotTickerUpdated",
                     JackpotTickerUpdaterOnTickerUpdated);
         }
 

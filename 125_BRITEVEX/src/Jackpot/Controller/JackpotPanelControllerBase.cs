@@ -6,7 +6,7 @@ using SF.Common.Logging;
 using SF.Common.UI.ViewContext;
 using SF.Common.View;
 using SF.Common.Controllers.Infra;
-using SM.EventBusExtensions.Slots;
+using BRITEVEX.EventBusExtensions.Slots;
 using BRITEVEX.Jackpot.Analytics;
 using BRITEVEX.Jackpot.API;
 using BRITEVEX.Jackpot.API.Dto;
@@ -15,20 +15,20 @@ using BRITEVEX.Jackpot.API.Parameters;
 using BRITEVEX.Jackpot.Extensions;
 using BRITEVEX.Jackpot.Feature;
 using BRITEVEX.Jackpot.UI;
-using SM.Contracts.UserInfo;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.Contracts.UserInfo;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using EventBus;
 using Core.Utils;
-using SM.Shared.Machines.Dto;
+using BRITEVEX.Shared.Machines.Dto;
 using XLog;
 using Monosyne.Components;
-using SM.CommonViews.Items;
-using SM.Contracts.Eligibility;
+using BRITEVEX.CommonViews.Items;
+using BRITEVEX.Contracts.Eligibility;
 using EventBus.Extensions;
-using SM.AutofacExtensions.Factories;
-using SM.Analytics;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Analytics;
 
 namespace BRITEVEX.Jackpot.Controller
 {
@@ -179,16 +179,16 @@ namespace BRITEVEX.Jackpot.Controller
                 };
                 _panel.HidingPanel += () => IsVisible = false;
 
-                _busTokens.Add(_eventBus.Subscribe<int>("SM.Machines:LevelUp",
+                _busTokens.Add(_eventBus.Subscribe<int>("BRITEVEX.Machines:LevelUp",
                     "LevelUpFinished", OnLevelUp));
-                _busTokens.Add(_eventBus.SubscribeSimple("SM.Machines:MachinesActivity",
+                _busTokens.Add(_eventBus.SubscribeSimple("BRITEVEX.Machines:MachinesActivity",
                     "SpinStarted", OnSpin));
                 _busTokens.Add(
-                    _eventBus.Subscribe<bool>("SM.Machines:MachinesActivity",
+                    _eventBus.Subscribe<bool>("BRITEVEX.Machines:MachinesActivity",
                         "BottomPanelVisibilityChanged", OnBottomPanelVisibilityChanged));
 
                 _busTokens.Add(
-                    _eventBus.Subscribe<SpinResponseResultData>("SM.Machines:MachinesActivity",
+                    _eventBus.Subscribe<SpinResponseResultData>("BRITEVEX.Machines:MachinesActivity",
                         "StartSlotResponseReceived", HandleStartSlotResponseData));
 
                 InfoViewContext = _viewContextFactory(InfoScene, "JackpotInfo");
@@ -210,11 +210,11 @@ namespace BRITEVEX.Jackpot.Controller
                     _panel.HideTooltip();
 
                     _jackpotTickerUpdatedSubscription =
-                        _eventBus.Subscribe<JackpotCollection>("SM.Jackpots",
+                        _eventBus.Subscribe<JackpotCollection>("BRITEVEX.Jackpots",
                             "JackpotTickerUpdated",
                             JackpotTickerUpdaterOnTickerUpdated);
                     _jackpotRepository.Feature.Disabled += FeatureOnDisabled;
-                    _enteringIdleToken = _eventBus.SubscribeSimple("SM.Machines:MachinesActivity",
+                    _enteringIdleToken = _eventBus.SubscribeSimple("BRITEVEX.Machines:MachinesActivity",
                         "SetJackpotTotalBet",
                         ChangeBet);
 
@@ -242,7 +242,7 @@ namespace BRITEVEX.Jackpot.Controller
 
         private void OnJackpotCheatClick()
         {
-            _eventBus.PublishSimple("SM.Jackpots", "JackpotPanelCheatClicked");
+            _eventBus.PublishSimple("BRITEVEX.Jackpots", "JackpotPanelCheatClicked");
         }
 
         private void OnBottomPanelVisibilityChanged(bool isVisible)
@@ -386,7 +386,7 @@ namespace BRITEVEX.Jackpot.Controller
             }
 
             _betChangedToken =
-                _eventBus.Subscribe<double>("SM.Machines:MachinesActivity",
+                _eventBus.Subscribe<double>("BRITEVEX.Machines:MachinesActivity",
                     "TotalBetChanged", BetManagerOnTotalBetChanged);
             // Called once by hand so the panel reflects TotalBet before the first TotalBetChanged
             // arrives.

@@ -5,16 +5,16 @@ using Core;
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;
 using SF.Common.View;
-using SM.Analytics;
-using SM.Contracts.UserInfo;
+using BRITEVEX.Analytics;
+using BRITEVEX.Contracts.UserInfo;
 using BRITEVEX.Games.API.GameIcon;
 using BRITEVEX.Jackpot.Analytics;
 using BRITEVEX.Jackpot.API.Model;
 using BRITEVEX.Jackpot.API.Parameters;
 using BRITEVEX.Jackpot.Extensions;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.Segmentation.API;
-using SM.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Controllers;
 using EventBus;
 using Monosyne.Ext;
 
@@ -82,7 +82,7 @@ namespace BRITEVEX.Jackpot.Controller
 
 						// The handler captures popup, so live ticker updates reach only the popup
 						// built here.
-						_jackpotTickerUpdatedSubscription = _eventBusService.Subscribe<JackpotCollection>("SM.Jackpots", "JackpotTickerUpdated", jpCollection => popup.UpdatePools(jpCollection));
+						_jackpotTickerUpdatedSubscription = _eventBusService.Subscribe<JackpotCollection>("BRITEVEX.Jackpots", "JackpotTickerUpdated", jpCollection => popup.UpdatePools(jpCollection));
 
 						return popup;
 					});
@@ -119,7 +119,7 @@ namespace BRITEVEX.Jackpot.Controller
 
 				// Published after both the completed and the cancelled outcome, but not when the
 				// assets fail to load.
-				_eventBusService.PublishSimple("SM.Jackpots", "EligibilityPopupClosed");
+				_eventBusService.PublishSimple("BRITEVEX.Jackpots", "EligibilityPopupClosed");
 			}
 			else
 			{

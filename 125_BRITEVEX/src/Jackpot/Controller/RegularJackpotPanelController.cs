@@ -2,17 +2,17 @@ using SF.Common.Controllers.Infra;
 using SF.Common.UI;
 using SF.Common.UI.ViewContext;
 using SF.Common.View;
-using SM.Analytics;
-using SM.AutofacExtensions.Controllers;
-using SM.Contracts.UserInfo;
+using BRITEVEX.Analytics;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.Contracts.UserInfo;
 using BRITEVEX.Jackpot.Analytics;
 using BRITEVEX.Jackpot.Extensions;
 using BRITEVEX.Jackpot.View;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using EventBus;
 using Monosyne;
 using Monosyne.Utils;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Jackpot.UI;
 
 namespace BRITEVEX.Jackpot.Controller

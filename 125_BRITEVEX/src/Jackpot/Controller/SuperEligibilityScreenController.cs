@@ -4,16 +4,16 @@ using System.Threading;
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;
 using SF.Common.View;
-using SM.Analytics;
-using SM.Contracts.UserInfo;
+using BRITEVEX.Analytics;
+using BRITEVEX.Contracts.UserInfo;
 using BRITEVEX.Jackpot.Analytics;
 using BRITEVEX.Jackpot.API.Dto;
 using BRITEVEX.Jackpot.API.Model;
 using BRITEVEX.Jackpot.API.Parameters;
 using BRITEVEX.Jackpot.Extensions;
 using BRITEVEX.Jackpot.Model;
-using SM.RemoteResourcesExtensions.Assets;
-using SM.AutofacExtensions.Controllers;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
+using BRITEVEX.AutofacExtensions.Controllers;
 using EventBus;
 using Monosyne.Ext;
 
@@ -76,7 +76,7 @@ namespace BRITEVEX.Jackpot.Controller
 					Cancel();
 				}
 
-				_eventBusService.PublishSimple("SM.Jackpots", "EligibilityPopupClosed");
+				_eventBusService.PublishSimple("BRITEVEX.Jackpots", "EligibilityPopupClosed");
 			}
 			else
 			{
@@ -128,7 +128,7 @@ namespace BRITEVEX.Jackpot.Controller
 			_panel.UpdatePools(JackpotGame.Jackpot.Pools, false);
 
 			// The subscription lives until OnDispose, not until the popup closes.
-			_jackpotTickerUpdatedSubscription = _eventBusService.Subscribe<BRITEVEX.Jackpot.Extensions.JackpotCollection>("SM.Jackpots", "JackpotTickerUpdated", OnTickerUpdated);
+			_jackpotTickerUpdatedSubscription = _eventBusService.Subscribe<BRITEVEX.Jackpot.Extensions.JackpotCollection>("BRITEVEX.Jackpots", "JackpotTickerUpdated", OnTickerUpdated);
 			popup.AddJackpotPanel(_panel);
 		}
 

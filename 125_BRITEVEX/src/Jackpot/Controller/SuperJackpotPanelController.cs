@@ -6,18 +6,18 @@ using SF.Common.UI;
 using SF.Common.UI.ViewContext;
 using SF.Common.Utils;
 using SF.Common.View;
-using SM.Analytics;
-using SM.AutofacExtensions.Controllers;
-using SM.CommonViews.Overlays;
-using SM.Contracts.UserInfo;
+using BRITEVEX.Analytics;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.CommonViews.Overlays;
+using BRITEVEX.Contracts.UserInfo;
 using BRITEVEX.Jackpot.Analytics;
 using BRITEVEX.Jackpot.API.Model;
 using BRITEVEX.Jackpot.Extensions;
 using BRITEVEX.Jackpot.Feature;
 using BRITEVEX.Jackpot.Model;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using EventBus;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Jackpot.UI;
 
 namespace BRITEVEX.Jackpot.Controller

@@ -5,8 +5,8 @@ namespace BRITEVEX.Jackpot.UI
     using System.Linq;
     using API.Model;
     using CommonViews.Items;
-    using SYDENOR.Common;
-    using SYDENOR.Common.UI;
+    using SF.Common;
+    using SF.Common.UI;
     using Extensions;
     using Monosyne;
     using Monosyne.Content;

@@ -1,6 +1,6 @@
 using SF.Common;
 using SF.Common.UI;
-using SM.CommonViews.Items;
+using BRITEVEX.CommonViews.Items;
 using BRITEVEX.Jackpot.API.Dto;
 using BRITEVEX.Jackpot.API.Model;
 using BRITEVEX.Jackpot.UI;

@@ -69,9 +69,9 @@ namespace BRITEVEX.JackpotPickBonus.BonusGameContainer
                                                                                     new JackpotPickBonusGameActionBuilder(1200),
                                                                                     new MiniGameMultiClickInputProcessor<JackpotPickBonusGameStartModel, JackpotPickBonusGameClickModel>("item_{0}", "game"));
 
-            // Action logging goes to the event bus under the SM.BonusGame tag. The second argument
+            // Action logging goes to the event bus under the BRITEVEX.BonusGame tag. The second argument
             // is passed as null on purpose.
-            var actionFactoryContainerProvider = new BonusGameActionFactoryContainerProvider(_eventBusPublisher, null, "SM.BonusGame");
+            var actionFactoryContainerProvider = new BonusGameActionFactoryContainerProvider(_eventBusPublisher, null, "BRITEVEX.BonusGame");
 
             var container = new MiniGameContainer<BonusGameApiPreviewDto, BonusGameApiPlayDto, JackpotPickBonusGameStartModel, JackpotPickBonusGameClickModel>(set);
             // The provider has to be attached before the container is returned; a container

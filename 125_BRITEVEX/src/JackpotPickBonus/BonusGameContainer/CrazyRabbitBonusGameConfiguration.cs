@@ -69,9 +69,9 @@ namespace BRITEVEX.JackpotPickBonus.BonusGameContainer
                                                                                     new JackpotPickBonusGameActionBuilder(1200),
                                                                                     new MiniGameMultiClickInputProcessor<JackpotPickBonusGameStartModel, JackpotPickBonusGameClickModel>("item_{0}", "game"));
 
-            // Actions are logged to the event bus under the SM.BonusGame tag, like the other pick
+            // Actions are logged to the event bus under the BRITEVEX.BonusGame tag, like the other pick
             // rounds.
-            var actionFactoryContainerProvider = new BonusGameActionFactoryContainerProvider(_eventBusPublisher, null, "SM.BonusGame");
+            var actionFactoryContainerProvider = new BonusGameActionFactoryContainerProvider(_eventBusPublisher, null, "BRITEVEX.BonusGame");
 
             var container = new MiniGameContainer<BonusGameApiPreviewDto, BonusGameApiPlayDto, JackpotPickBonusGameStartModel, JackpotPickBonusGameClickModel>(set);
             // The provider has to be set before the container is returned so that actions can

@@ -68,8 +68,8 @@ namespace BRITEVEX.JackpotPickBonus.BonusGameContainer
                                                                                     new JackpotPickBonusGameActionBuilder(1200),
                                                                                     new MiniGameMultiClickInputProcessor<JackpotPickBonusGameStartModel, JackpotPickBonusGameClickModel>("item_{0}", "game"));
 
-            // Actions are logged to the event bus with the SM.BonusGame tag.
-            var actionFactoryContainerProvider = new BonusGameActionFactoryContainerProvider(_eventBusPublisher, null, "SM.BonusGame");
+            // Actions are logged to the event bus with the BRITEVEX.BonusGame tag.
+            var actionFactoryContainerProvider = new BonusGameActionFactoryContainerProvider(_eventBusPublisher, null, "BRITEVEX.BonusGame");
 
             var container = new MiniGameContainer<BonusGameApiPreviewDto, BonusGameApiPlayDto, JackpotPickBonusGameStartModel, JackpotPickBonusGameClickModel>(set);
             // The container needs this provider attached before it is used.

@@ -67,8 +67,8 @@ namespace BRITEVEX.JackpotPickBonus.BonusGameContainer
                                                                                     new JackpotPickBonusGameActionBuilder(400),
                                                                                     new MiniGameMultiClickInputProcessor<JackpotPickBonusGameStartModel, JackpotPickBonusGameClickModel>("item_{0}", "game"));
 
-            // Actions are logged to the event bus under the SM.BonusGame tag.
-            var actionFactoryContainerProvider = new BonusGameActionFactoryContainerProvider(_eventBusPublisher, null, "SM.BonusGame");
+            // Actions are logged to the event bus under the BRITEVEX.BonusGame tag.
+            var actionFactoryContainerProvider = new BonusGameActionFactoryContainerProvider(_eventBusPublisher, null, "BRITEVEX.BonusGame");
 
             var container = new MiniGameContainer<BonusGameApiPreviewDto, BonusGameApiPlayDto, JackpotPickBonusGameStartModel, JackpotPickBonusGameClickModel>(set);
             // The provider has to be attached before the container is returned.

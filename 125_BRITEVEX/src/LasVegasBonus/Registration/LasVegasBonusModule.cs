@@ -13,9 +13,9 @@ using BRITEVEX.LasVegasBonus.BonusGameContainer;
 using BRITEVEX.LasVegasBonus.BonusGameContainer.Models;
 using BRITEVEX.MinigameCore.Contracts;
 using BRITEVEX.MinigameCore.Implementation;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BonusGame.Api.Service.V1;
-using SM.AutofacExtensions;
+using BRITEVEX.AutofacExtensions;
 
 namespace BRITEVEX.LasVegasBonus.Registration
 {

@@ -1,6 +1,6 @@
 using System.Threading.Tasks;
 using SF.Common.Controllers.Infra;
-using SM.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Controllers;
 using BRITEVEX.LevelMap.Api.Model;
 using BRITEVEX.LevelMap.NewFeature;
 using BRITEVEX.LevelMap.OpenMachines;

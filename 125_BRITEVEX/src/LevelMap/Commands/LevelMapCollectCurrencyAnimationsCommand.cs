@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 using Monosyne;
 using BRITEVEX.CoinsFlyAnimation.Api.Settings;
 using BRITEVEX.LevelMap.SurpriseGift.Contract;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.SecondCurrency.API;
 using Monosyne.Content;
 using EventBus;
@@ -35,9 +35,9 @@ namespace BRITEVEX.LevelMap.Commands
                 0);
             // Subscribes before publishing the start event so a finish raised synchronously is not
             // missed.
-            var subscription = _eventBusService.SubscribeSimple("SM.Arena:Coins", "CoinsAnimationFinished",
+            var subscription = _eventBusService.SubscribeSimple("BRITEVEX.Arena:Coins", "CoinsAnimationFinished",
                 () => taskSource.SetResult(Unit.Nothing));
-            _eventBusService.Publish("SM.Arena:Coins", "StartCoinsAnimation", coinsFixedAnimationParameters);
+            _eventBusService.Publish("BRITEVEX.Arena:Coins", "StartCoinsAnimation", coinsFixedAnimationParameters);
             // ConfigureAwait(false) lets the continuation, including Dispose, run off the original
             // context.
             await taskSource.Task.ConfigureAwait(false);

@@ -1,6 +1,6 @@
 using SF.Common.View;
 using SF.Common.View.Communication;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using System;
 using System.Threading;
 using System.Threading.Tasks;

@@ -4,7 +4,7 @@ using Monosyne.Scene.V3;
 using Monosyne.Threading;
 using SF.Common.UI;
 using SF.Common.View;
-using SM.CommonViews.Popups;
+using BRITEVEX.CommonViews.Popups;
 using System;
 using System.Diagnostics;
 using System.Threading;

@@ -5,7 +5,7 @@ using Monosyne.Ext;
 using SF.Common.Controllers.Infra;
 using SF.Common.GameState;
 using SF.Common.View.Communication;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.LevelMap.API;
 using BRITEVEX.LevelMap.Commands;
 using BRITEVEX.LevelMap.MapPopup;
@@ -59,7 +59,7 @@ namespace BRITEVEX.LevelMap.Controller
             _levelMapSubscriptions = new[]
             {
                 _eventBusService.SubscribeSimple(
-                    "SM.Arena",
+                    "BRITEVEX.Arena",
                     "BackToLobbySuccess",
                     OnBackToLobbySuccess),
                 _eventBusService.Subscribe<LevelMapOpenSource>(
@@ -103,7 +103,7 @@ namespace BRITEVEX.LevelMap.Controller
         {
             if (_levelMapRepository.HasTargetMachineId)
             {
-                _eventBusService.Publish("SM.Arena", "ScrollToMachine", _levelMapRepository.TargetMachineId);
+                _eventBusService.Publish("BRITEVEX.Arena", "ScrollToMachine", _levelMapRepository.TargetMachineId);
                 _levelMapRepository.ResetTargetMachineId();
             }
         }

@@ -7,7 +7,7 @@ using BRITEVEX.LevelMap.MapPopup;
 using BRITEVEX.LevelMap.MapPopup.View;
 using BRITEVEX.LevelMap.MapPopup.ViewModel;
 using BRITEVEX.LevelMap.Util;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.LevelMap.Dev
 {

@@ -7,7 +7,7 @@ using Monosyne.Ext;
 using SF.Common.Controllers.Infra.Cancellable;
 using SF.Common.View;
 using SF.Common.View.Communication;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.LevelMap.Analytics;
 using BRITEVEX.LevelMap.Api.Model;
 using BRITEVEX.LevelMap.API;
@@ -18,7 +18,7 @@ using BRITEVEX.LevelMap.MapPopup.Contract;
 using BRITEVEX.LevelMap.MapPopup.Presenter;
 using BRITEVEX.LevelMap.MapPopup.ViewModel;
 using BRITEVEX.LevelMap.Repository;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.LevelMap.MapPopup
 {

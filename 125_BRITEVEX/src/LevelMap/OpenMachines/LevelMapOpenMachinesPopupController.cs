@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using SF.Common.Controllers.Infra.Cancellable;
 using EventBus;
 using EventBus.Extensions;
@@ -132,7 +132,7 @@ namespace BRITEVEX.LevelMap.OpenMachines
 			// should open.
 			int machineId = machinesSkuData.MachineIds.First();
 			_levelMapRepository.TargetMachineId = machineId;
-			_eventBusPublisher.PublishSimple("SM.Machines:MachinesActivity", "BackToLobby");
+			_eventBusPublisher.PublishSimple("BRITEVEX.Machines:MachinesActivity", "BackToLobby");
 
 			CompleteAndHide(LevelMapMilestonePopupResult.Success);
 		}

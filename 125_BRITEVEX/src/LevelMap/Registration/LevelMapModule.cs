@@ -1,5 +1,5 @@
 using Autofac;
-using SM.AutofacExtensions;
+using BRITEVEX.AutofacExtensions;
 using BRITEVEX.LevelMap.Api;
 using BRITEVEX.LevelMap.Api.Builder;
 using BRITEVEX.LevelMap.Api.Builder.Contract;
@@ -35,7 +35,7 @@ using BRITEVEX.LevelMap.OpenMachines.SceneFactory;
 using BRITEVEX.LevelMap.OpenMachines.View;
 using BRITEVEX.LevelMap.Util;
 using BRITEVEX.LevelMap.Widget;
-using SM.Orchestrator.Registration;
+using BRITEVEX.Orchestrator.Registration;
 
 namespace BRITEVEX.LevelMap.Registration
 {

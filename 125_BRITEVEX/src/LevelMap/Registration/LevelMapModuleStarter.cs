@@ -1,9 +1,9 @@
 using System.Collections.Generic;
 using Monosyne.Threading;
-using SM.AutofacExtensions;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.LevelMap.Controller;
-using SM.Orchestrator.Registration;
+using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Segmentation.API;
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;

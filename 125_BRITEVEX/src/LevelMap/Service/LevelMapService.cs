@@ -7,7 +7,7 @@ using BRITEVEX.LevelMap.Api.Dto;
 using BRITEVEX.LevelMap.Api.Model;
 using BRITEVEX.LevelMap.Repository;
 using Messaging;
-using SM.Messaging;
+using BRITEVEX.Messaging;
 using Monosyne.Ext;
 
 namespace BRITEVEX.LevelMap.Service

@@ -3,12 +3,12 @@ using System.Threading.Tasks;
 using Monosyne.Ext;
 using SF.Common.Controllers.Infra.Cancellable;
 using SF.Common.View;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.LevelMap.Api.Model;
 using BRITEVEX.LevelMap.Api.Model.SkuData;
 using BRITEVEX.LevelMap.Commands;
 using BRITEVEX.LevelMap.SurpriseGift.Contract;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.LevelMap.SurpriseGift
 {

@@ -2,7 +2,7 @@ using System;
 using SF.Common.Utils;
 using BRITEVEX.LevelMap.Api.Model;
 using BRITEVEX.LevelMap.SurpriseGift.Contract;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using System.Linq;
 
 namespace BRITEVEX.LevelMap.SurpriseGift

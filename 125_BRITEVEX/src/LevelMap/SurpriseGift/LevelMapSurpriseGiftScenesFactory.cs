@@ -1,7 +1,7 @@
 using System.Threading;
 using System.Threading.Tasks;
 using SF.Common.View;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.LevelMap.Factory;
 using BRITEVEX.LevelMap.SurpriseGift.Contract;
 using BRITEVEX.LevelMap.SurpriseGift.View;

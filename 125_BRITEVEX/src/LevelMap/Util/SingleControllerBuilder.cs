@@ -1,6 +1,6 @@
 using SF.Common.Controllers.Infra;
 using SF.Common.Controllers.Infra.Cancellable;
-using SM.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Controllers;
 using System.Threading;
 using System.Threading.Tasks;
 

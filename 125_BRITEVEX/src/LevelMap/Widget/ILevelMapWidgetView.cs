@@ -1,6 +1,6 @@
 using System;
 using System.Threading.Tasks;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.LevelMap.Widget
 {

@@ -1,9 +1,9 @@
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using System.Threading;
 using System.Threading.Tasks;
 using Monosyne.Dev;
 using BRITEVEX.LevelMap.Commands;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.LevelMap.Widget
 {

@@ -3,7 +3,7 @@ using EventBus.Extensions;
 using Monosyne.Ext;
 using SF.Common.Controllers.Infra.Cancellable;
 using Service;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.LevelMap.API;
 using BRITEVEX.LevelMap.Api.Model;
 using BRITEVEX.LevelMap.Service;

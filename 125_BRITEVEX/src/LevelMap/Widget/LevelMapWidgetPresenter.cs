@@ -1,10 +1,10 @@
 using Monosyne;
 using Monosyne.Components;
-using SM.Contracts.UserInfo;
+using BRITEVEX.Contracts.UserInfo;
 using BRITEVEX.LevelMap.Api.Model;
 using BRITEVEX.LevelMap.Customizing;
 using BRITEVEX.LevelMap.Settings;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using System;
 
 namespace BRITEVEX.LevelMap.Widget

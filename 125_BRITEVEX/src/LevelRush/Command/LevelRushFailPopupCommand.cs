@@ -10,10 +10,10 @@ using Monosyne.Ext;
 using SF.Common.UI;
 using SF.Common.View;
 
-using SM.Analytics;
-using SM.Analytics.EventStreaming.Events;
+using BRITEVEX.Analytics;
+using BRITEVEX.Analytics.EventStreaming.Events;
 using BRITEVEX.LevelRush.View;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 
 #endregion
 

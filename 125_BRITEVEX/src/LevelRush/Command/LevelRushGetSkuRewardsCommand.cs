@@ -4,7 +4,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using EventBus.Extensions;
 using SF.Common.Model;
-using SM.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.LevelRush.API.Model;
 using BRITEVEX.Pachinko.API.Dto;
 using BRITEVEX.Pachinko.API.Model;

@@ -2,8 +2,8 @@ using System.Threading;
 using System.Threading.Tasks;
 using EventBus.Extensions;
 using SF.Common.UI;
-using SM.EventBusExtensions.Commands;
-using SM.EventBusExtensions.Events.FeatureInfo;
+using BRITEVEX.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Events.FeatureInfo;
 
 namespace BRITEVEX.LevelRush.Command
 {

@@ -5,7 +5,7 @@ using EventBus.Extensions;
 using Monosyne.Ext;
 using SF.Common.Controllers.Infra;
 using SF.Common.GameState;
-using SM.EventBusExtensions.Slots;
+using BRITEVEX.EventBusExtensions.Slots;
 using BRITEVEX.LevelRush.Trigger;
 
 namespace BRITEVEX.LevelRush.Controller
@@ -52,11 +52,11 @@ namespace BRITEVEX.LevelRush.Controller
             _subscriptionTokens = new List<IDisposable>
             {
                 _eventBusSubscriber.Subscribe<SlotActivityContext>(
-                    "SM.Machines:SlotActivities", 
+                    "BRITEVEX.Machines:SlotActivities", 
                     "SlotActivitiesUpdated", 
                     ProcessSlotActivity),
                 _eventBusSubscriber.SubscribeSimple(
-                    "SM.Machines:MachinesActivity",
+                    "BRITEVEX.Machines:MachinesActivity",
                     "SpinStarted",
                     OnSpinStarted),
                 _eventBusSubscriber.Subscribe<bool>(

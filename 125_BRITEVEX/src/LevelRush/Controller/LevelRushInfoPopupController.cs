@@ -10,16 +10,16 @@ using SF.Common.Controllers.Infra;
 using SF.Common.Model;
 using SF.Common.UI;
 using SF.Common.View;
-using SM.Analytics;
-using SM.Analytics.EventStreaming.Events;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
-using SM.EventBusExtensions.Commands;
+using BRITEVEX.Analytics;
+using BRITEVEX.Analytics.EventStreaming.Events;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.LevelRush.API.Model;
 using BRITEVEX.LevelRush.Command;
 using BRITEVEX.LevelRush.View;
 using BRITEVEX.Pachinko.API.Model;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.Tutorial.Api.EventBus;
 using XLog;
 
@@ -222,12 +222,12 @@ namespace BRITEVEX.LevelRush.Controller
             // The result is also false if the controller stopped while the check ran, and then the
             // tutorial is skipped.
             if (await _genericCommandProxy.Execute<bool, string>(
-                    "SM.Tutorial",
+                    "BRITEVEX.Tutorial",
                     "HasTutorial",
                     TutorialType) && IsControllerAlive)
             {
                 await _genericCommandProxy.Execute<ProcessTutorialParams>(
-                    "SM.Tutorial",
+                    "BRITEVEX.Tutorial",
                     "ProccedTutorial",
                     new ProcessTutorialParams(TutorialType, StopToken));
                 return true;

@@ -17,8 +17,8 @@ using Messaging;
 using SF.Common.Controllers.Infra;
 using SF.Common.View;
 using SF.Common.View.Communication;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.LevelRush.API.Model;
 using BRITEVEX.LevelRush.Command;
 
@@ -106,18 +106,18 @@ namespace BRITEVEX.LevelRush.Controller
             _subscriptionTokens = new List<IDisposable>
             {
                 _eventBusService.SubscribeSimple(
-                    "SM.Arena",
+                    "BRITEVEX.Arena",
                     "ArenaReady",
                     OnArenaReady),
                 _eventBusService.SubscribeSimple(
-                    "SM.Arena",
+                    "BRITEVEX.Arena",
                     "ArenaComplete",
                     OnArenaClosed),
                 _eventBusService.Subscribe<int>(
-                    "SM.Machines:SlotActivities", "SlotReady", 
+                    "BRITEVEX.Machines:SlotActivities", "SlotReady", 
                     OnSlotReady),
                 _eventBusService.SubscribeSimple(
-                    "SM.Machines:SlotActivities", "SlotDisposed",
+                    "BRITEVEX.Machines:SlotActivities", "SlotDisposed",
                     OnSlotClosed),
                 _eventBusService.Subscribe<LevelRushModel>(
                     "LevelRushTopic",

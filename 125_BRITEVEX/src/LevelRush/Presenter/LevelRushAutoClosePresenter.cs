@@ -1,7 +1,7 @@
 using Monosyne;
 using BRITEVEX.LevelRush.Controller;
 using BRITEVEX.LevelRush.Trigger;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using XLog;
 
 namespace BRITEVEX.LevelRush.Presenter

@@ -1,5 +1,5 @@
 using Autofac;
-using SM.Orchestrator.Registration;
+using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.LevelRush.Controller;
 using BRITEVEX.LevelRush.Presenter;
 using BRITEVEX.LevelRush.Trigger;

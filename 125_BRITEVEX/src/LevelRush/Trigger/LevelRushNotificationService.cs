@@ -11,7 +11,7 @@ using BRITEVEX.LevelRush.API.Model;
 using BRITEVEX.LevelRush.Service;
 using BRITEVEX.LevelRush.Service.Dto;
 using BRITEVEX.LevelRush.Service.Model;
-using SM.Messaging;
+using BRITEVEX.Messaging;
 using XLog;
 
 namespace BRITEVEX.LevelRush.Trigger

@@ -12,7 +12,7 @@ using BRITEVEX.LevelRush.API.Model;
 using BRITEVEX.LevelRush.Presenter;
 using BRITEVEX.LevelRush.View.Customizer;
 using BRITEVEX.Pachinko.API.Tooltip;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using SF.Common;
 using SF.Common.UI;
 using System.Linq;

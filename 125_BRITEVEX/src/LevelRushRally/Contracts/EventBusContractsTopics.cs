@@ -5,6 +5,6 @@ namespace BRITEVEX.LevelRushRally.Contracts
     /// </summary>
     static class EventBusContractsTopics
     {
-        public const string SMLevelRushRallyTopic = "SM.LevelRushRally";
+        public const string SMLevelRushRallyTopic = "BRITEVEX.LevelRushRally";
     }
 }

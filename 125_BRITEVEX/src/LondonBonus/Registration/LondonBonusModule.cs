@@ -5,8 +5,8 @@ using ContentSystem.Scenes;
 using RemoteResources;
 using SF.Common.View;
 using BRITEVEX.AnimationBuilder.Implementation;
-using SM.AutofacExtensions;
-using SM.Bonus.Foundation.Common.Client;
+using BRITEVEX.AutofacExtensions;
+using BRITEVEX.Bonus.Foundation.Common.Client;
 using BRITEVEX.BonusGame.Common;
 using BRITEVEX.BonusGame.Contracts;
 using BRITEVEX.BonusGame.Controller;
@@ -19,7 +19,7 @@ using BRITEVEX.MinigameCore.Implementation;
 using EventBus;
 using Monosyne;
 using Monosyne.Scene.V3;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using SF.Common.UI.ViewContext.Showing.Behaviors;
 
 namespace BRITEVEX.LondonBonus.Registration

@@ -11,35 +11,35 @@ using Monosyne.Ext;
 using SF.Common.Controllers.Infra;
 using SF.Common.Utils;
 using SF.Common.View;
-using SM.Analytics;
-using SM.Analytics.EventStreaming.Events;
-using SM.Analytics.FeaturesTracking;
-using SM.AutofacExtensions.Factories;
-using SM.Bonuses.API.Models;
+using BRITEVEX.Analytics;
+using BRITEVEX.Analytics.EventStreaming.Events;
+using BRITEVEX.Analytics.FeaturesTracking;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Bonuses.API.Models;
 using BRITEVEX.CoinsFlyAnimation.Api.Settings;
-using SM.Contracts.Balance;
-using SM.Contracts.GameState;
-using SM.Contracts.Notifications;
+using BRITEVEX.Contracts.Balance;
+using BRITEVEX.Contracts.GameState;
+using BRITEVEX.Contracts.Notifications;
 using BRITEVEX.LottoBonus.Animation;
 using BRITEVEX.LottoBonus.Settings;
 using BRITEVEX.LottoBonus.View;
-using SM.Payments.API.Analytics;
-using SM.Payments.API.Model;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.Payments.API.Analytics;
+using BRITEVEX.Payments.API.Model;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.Segmentation.API;
-using SM.Shared;
-using SM.Shared.Common.Model;
-using SM.Shared.ContactSupport;
-using SM.TimeBonuses.API.Model.LottoBonus.Shuffle;
-using SM.TimeBonuses.API.Model.LottoBonus.Settings;
-using SM.TimeBonuses.API.Service;
-using SM.Trs.API.Contracts.Service;
-using SM.Trs.API.Model.Loyalty;
-using SM.Trs.API.Settings;
-using SM.UserBonuses.API;
-using SM.UserBonuses.API.Model.UserBonuses;
-using SM.Promotions.Contracts;
-using SM.Promotions.Model;
+using BRITEVEX.Shared;
+using BRITEVEX.Shared.Common.Model;
+using BRITEVEX.Shared.ContactSupport;
+using BRITEVEX.TimeBonuses.API.Model.LottoBonus.Shuffle;
+using BRITEVEX.TimeBonuses.API.Model.LottoBonus.Settings;
+using BRITEVEX.TimeBonuses.API.Service;
+using BRITEVEX.Trs.API.Contracts.Service;
+using BRITEVEX.Trs.API.Model.Loyalty;
+using BRITEVEX.Trs.API.Settings;
+using BRITEVEX.UserBonuses.API;
+using BRITEVEX.UserBonuses.API.Model.UserBonuses;
+using BRITEVEX.Promotions.Contracts;
+using BRITEVEX.Promotions.Model;
 using TaskExtensions = Core.Utils.TaskUtils;
 
 namespace BRITEVEX.LottoBonus.Controller
@@ -297,10 +297,10 @@ namespace BRITEVEX.LottoBonus.Controller
 			// Publish is not missed. Either the finish event or stop token completes the task, but
 			// SetResult throws if both fire, since a completion source can only be completed once.
 			subscriptions = new[] {
-				_eventBusService.SubscribeSimple("SM.Arena:Coins", "CoinsAnimationFinished", closeAction),
+				_eventBusService.SubscribeSimple("BRITEVEX.Arena:Coins", "CoinsAnimationFinished", closeAction),
 				StopToken.Register(closeAction)
 			};
-			_eventBusService.Publish("SM.Arena:Coins",
+			_eventBusService.Publish("BRITEVEX.Arena:Coins",
 				"StartCoinsAnimation",
 				new CoinsFlyFixedAnimationParameters(Screen.CoinsAnimationContainerNode, bonusValue, realBalance));
 

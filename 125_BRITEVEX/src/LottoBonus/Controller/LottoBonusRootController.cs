@@ -5,8 +5,8 @@ using EventBus.Request.Subscribe;
 using SF.Common.Controllers.Infra;
 using SF.Common.View;
 using SF.Common.View.Communication;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.LottoBonus.Contracts;
 using XLog;
 using Monosyne;
@@ -44,8 +44,8 @@ namespace BRITEVEX.LottoBonus.Controller
             // Both subscriptions live in one CompositeDisposable so that OnStop releases them
             // together; requests that arrive before OnStart or after OnStop are not handled here.
             _eventBusSubscriptions = new CompositeDisposable(
-                _eventBusSubscriber.SubscribeRequest<LottoBonusFreeData, UnitSerializable>("SM.LottoBonus", "PlayLottoBonusFree", OnGetFreeLottoBonus),
-                _eventBusSubscriber.SubscribeRequest<LottoBonusPremiumData, UnitSerializable>("SM.LottoBonus", "PlayLottoBonusPremium", OnGetPremiumLottoBonus));
+                _eventBusSubscriber.SubscribeRequest<LottoBonusFreeData, UnitSerializable>("BRITEVEX.LottoBonus", "PlayLottoBonusFree", OnGetFreeLottoBonus),
+                _eventBusSubscriber.SubscribeRequest<LottoBonusPremiumData, UnitSerializable>("BRITEVEX.LottoBonus", "PlayLottoBonusPremium", OnGetPremiumLottoBonus));
         }
 
         /// <summary>

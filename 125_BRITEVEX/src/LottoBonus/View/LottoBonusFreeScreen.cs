@@ -15,11 +15,11 @@ using SF.Common;
 using SF.Common.Navigation;
 using SF.Common.UI;
 using SF.Common.View;
-using SM.CommonViews.BalanceAnimation;
-using SM.CommonViews.Items.TouchHook;
+using BRITEVEX.CommonViews.BalanceAnimation;
+using BRITEVEX.CommonViews.Items.TouchHook;
 using BRITEVEX.LottoBonus.Settings;
 using BRITEVEX.LottoBonus.View.Item;
-using SM.TimeBonuses.API.Model.LottoBonus.Settings;
+using BRITEVEX.TimeBonuses.API.Model.LottoBonus.Settings;
 
 namespace BRITEVEX.LottoBonus.View
 {

@@ -18,10 +18,10 @@ using SF.Common;
 using SF.Common.SceneView;
 using SF.Common.UI;
 using SF.Common.View;
-using SM.CommonViews.BalanceAnimation;
-using SM.CommonViews.Items;
+using BRITEVEX.CommonViews.BalanceAnimation;
+using BRITEVEX.CommonViews.Items;
 using BRITEVEX.LottoBonus.Settings;
-using SM.TimeBonuses.API.Model.LottoBonus.Settings;
+using BRITEVEX.TimeBonuses.API.Model.LottoBonus.Settings;
 using Monosyne.Content;
 using SF.Common.Navigation;
 

@@ -8,7 +8,7 @@ using BRITEVEX.AnimationBuilder.Implementation.Builders;
 using BRITEVEX.AnimationBuilder.Implementation.Data;
 using BRITEVEX.AnimationBuilder.Implementation.Extensions;
 using BRITEVEX.AnimationBuilder.Implementation.InitializationData;
-using SM.Contracts.Slots;
+using BRITEVEX.Contracts.Slots;
 using BRITEVEX.Lucky8DiceBonus.BonusGameContainer.Dto;
 using BRITEVEX.MinigameCore.Contracts;
 using BRITEVEX.MinigameCore.Dto;

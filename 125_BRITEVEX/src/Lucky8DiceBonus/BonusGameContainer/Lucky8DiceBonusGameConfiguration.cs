@@ -8,7 +8,7 @@ using BRITEVEX.AnimationBuilder.Implementation;
 using BRITEVEX.BonusGame.Backgrounds;
 using BRITEVEX.BonusGame.Common;
 using BRITEVEX.BonusGame.Controller;
-using SM.Contracts.Slots;
+using BRITEVEX.Contracts.Slots;
 using BRITEVEX.Lucky8DiceBonus.BonusGameContainer.Dto;
 using BRITEVEX.MinigameCore.Contracts;
 using BRITEVEX.MinigameCore.Implementation;
@@ -51,9 +51,9 @@ namespace BRITEVEX.Lucky8DiceBonus.BonusGameContainer
       {
         this._resourcePath
       }, ResourceMappingUtils.ParseDictionary(Lucky8DiceBonusGameConstants.GetResourceMapping(this._resourcePath)), (IMinigameDataBuilder<BonusGameApiPreviewDto, BonusGameApiPlayDto, Lucky8DiceBonusStartModel, Lucky8DiceBonusClickModel>) new Lucky8DiceBonusGameDataBuilder(bonusGameData, 8), (IMinigameActionBuilder<Lucky8DiceBonusStartModel, Lucky8DiceBonusClickModel>) new Lucky8DiceBonusGameActionBuilder(this._personalJackpotPanelInfo), (IInputProcessor<Lucky8DiceBonusStartModel, Lucky8DiceBonusClickModel>) new Lucky8DiceBonusInputProcessor("btn_item_{0}", "root", "interact_item_{0}"));
-      // Animation actions are published through the injected event bus under the SM.BonusGame
+      // Animation actions are published through the injected event bus under the BRITEVEX.BonusGame
       // source; the remaining arguments are left null.
-      BonusGameActionFactoryContainerProvider factoryContainerProvider = new BonusGameActionFactoryContainerProvider(this._eventBusPublisher, null, "SM.BonusGame", null, null);
+      BonusGameActionFactoryContainerProvider factoryContainerProvider = new BonusGameActionFactoryContainerProvider(this._eventBusPublisher, null, "BRITEVEX.BonusGame", null, null);
       MiniGameContainer<BonusGameApiPreviewDto, BonusGameApiPlayDto, Lucky8DiceBonusStartModel, Lucky8DiceBonusClickModel> bonusGameContainer = new MiniGameContainer<BonusGameApiPreviewDto, BonusGameApiPlayDto, Lucky8DiceBonusStartModel, Lucky8DiceBonusClickModel>((IMinigameSet<BonusGameApiPreviewDto, BonusGameApiPlayDto, Lucky8DiceBonusStartModel, Lucky8DiceBonusClickModel>) gameSet, (IMiniGameSceneProvider) null);
       // The action factory provider must be set before the container plays any animation, since
       // the action builder draws every builder from it.

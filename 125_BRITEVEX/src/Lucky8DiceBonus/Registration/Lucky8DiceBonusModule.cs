@@ -1,5 +1,5 @@
 using Autofac;
-using SM.AutofacExtensions;
+using BRITEVEX.AutofacExtensions;
 using BRITEVEX.BonusGame.Contracts;
 using BRITEVEX.Lucky8DiceBonus.BonusGameContainer;
 

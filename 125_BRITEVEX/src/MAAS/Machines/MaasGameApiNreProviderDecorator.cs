@@ -1,6 +1,6 @@
 using System.Linq;
 using System.Threading.Tasks;
-using SYDENOR.Common.Model.Game;
+using SF.Common.Model.Game;
 using BRITEVEX.GameNRE.Model;
 using BRITEVEX.MAAS.Machines.Bets;
 using BRITEVEX.Machines.Networking.API;

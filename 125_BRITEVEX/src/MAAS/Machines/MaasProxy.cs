@@ -6,7 +6,7 @@ using EventBus;
 using EventBus.Serializable;
 using JsonParser.Implementation;
 using Linq.Extras;
-using SYDENOR.Common.Dal.Model.UniformRequest;
+using SF.Common.Dal.Model.UniformRequest;
 using BRITEVEX.MAAS.Core.Networking.API;
 using BRITEVEX.MAAS.Core.Networking.Dto;
 using BRITEVEX.MAAS.Core.Pipe;

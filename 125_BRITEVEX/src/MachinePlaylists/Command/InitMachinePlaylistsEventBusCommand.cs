@@ -34,7 +34,7 @@ namespace BRITEVEX.MachinePlaylists.Command
             }
 
             binder.TryAddBinding<MachinePlaylistViewModel, MachinePlaylistView>();
-            _eventBusService.PublishSimple("SM.MachinePlaylists", "CreateMachinePlaylists");
+            _eventBusService.PublishSimple("BRITEVEX.MachinePlaylists", "CreateMachinePlaylists");
             return Task.CompletedTask;
         }
     }

@@ -71,9 +71,9 @@ namespace BRITEVEX.MachinePlaylists.Controllers
 
         protected override void OnStart()
         {
-            _subscriptions.Add(_eventBusService.SubscribeSimple("SM.MachinePlaylists", "CreateMachinePlaylists",
+            _subscriptions.Add(_eventBusService.SubscribeSimple("BRITEVEX.MachinePlaylists", "CreateMachinePlaylists",
                 CreateMachinePlaylists));
-            _subscriptions.Add(_eventBusService.SubscribeSimple("SM.MachinePlaylists", "ClearMachinePlaylists",
+            _subscriptions.Add(_eventBusService.SubscribeSimple("BRITEVEX.MachinePlaylists", "ClearMachinePlaylists",
                 ClearMachinePlaylists));
         }
 
@@ -157,7 +157,7 @@ namespace BRITEVEX.MachinePlaylists.Controllers
             if (_playlists.Count > 0)
             {
                 // Published only when at least one banner loaded.
-                _eventBusService.Publish("SM.MachinePlaylists", "AddMachinePlaylists", _playlists);
+                _eventBusService.Publish("BRITEVEX.MachinePlaylists", "AddMachinePlaylists", _playlists);
             }
         }
 
@@ -205,7 +205,7 @@ namespace BRITEVEX.MachinePlaylists.Controllers
         private void OnPlaylistExpand(int index, int machinesCount)
         {
             TrackMachinePlaylistsBannerClickAction(_playlists[index].PlaylistId, "EXPAND");
-            _eventBusService.Publish("SM.MachinePlaylists", "MachinePlaylistsAnimationPlay",
+            _eventBusService.Publish("BRITEVEX.MachinePlaylists", "MachinePlaylistsAnimationPlay",
                 _playlists[index].IntroDuration);
             Stick(index);
         }
@@ -213,7 +213,7 @@ namespace BRITEVEX.MachinePlaylists.Controllers
         private void OnPlaylistCollapse(int index, int machinesCount)
         {
             TrackMachinePlaylistsBannerClickAction(_playlists[index].PlaylistId, "COLLAPSE");
-            _eventBusService.Publish("SM.MachinePlaylists", "MachinePlaylistsAnimationPlay",
+            _eventBusService.Publish("BRITEVEX.MachinePlaylists", "MachinePlaylistsAnimationPlay",
                 _playlists[index].OutroDuration);
             Stick(index);
         }
@@ -230,7 +230,7 @@ namespace BRITEVEX.MachinePlaylists.Controllers
                 itemsSizeX += _playlists[i].Width;
             }
 
-            _eventBusService.Publish("SM.MachinePlaylists", "StickMachinePlaylist", itemsSizeX);
+            _eventBusService.Publish("BRITEVEX.MachinePlaylists", "StickMachinePlaylist", itemsSizeX);
         }
 
         private void OnGameIconClick(int index, int gameId)
@@ -248,7 +248,7 @@ namespace BRITEVEX.MachinePlaylists.Controllers
                 GameIconViewModel = gameIconViewModel,
                 LaunchSource = GameLaunchSource.MachinePlaylist
             };
-            _launchGameProxy.Execute("SM.Machines:MachinesActivity", "LaunchGame", launchGameParams);
+            _launchGameProxy.Execute("BRITEVEX.Machines:MachinesActivity", "LaunchGame", launchGameParams);
         }
 
         private void TrackMachinePlaylistsBannerClickAction(string playlistId, string clickActionType,

@@ -1,6 +1,6 @@
 using Autofac;
 using EventBus.Extensions.Commands;
-using SM.AutofacExtensions;
+using BRITEVEX.AutofacExtensions;
 using BRITEVEX.MachinePlaylists.API;
 using BRITEVEX.MachinePlaylists.Command;
 using BRITEVEX.MachinePlaylists.Controllers;
@@ -9,7 +9,7 @@ using BRITEVEX.MachinePlaylists.Service;
 using BRITEVEX.MachinePlaylists.Service.Analytics;
 using BRITEVEX.MachinePlaylists.Service.AssetsLoader;
 using BRITEVEX.MachinePlaylists.View;
-using SM.Orchestrator.Registration;
+using BRITEVEX.Orchestrator.Registration;
 
 namespace BRITEVEX.MachinePlaylists.Registration
 {

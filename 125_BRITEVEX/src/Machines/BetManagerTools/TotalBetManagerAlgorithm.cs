@@ -4,7 +4,7 @@ using System.Linq;
 using EventBus;
 using Monosyne;
 using Monosyne.Ext;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.Controllers.Events;
 using BRITEVEX.Machines.Networking.API;
 using BRITEVEX.Machines.Networking.Model;
@@ -296,7 +296,7 @@ namespace BRITEVEX.Machines.BetManagerTools
         {
             // Publishes the bet value, a spin DTO carrying it, then the max bet, so anyone
             // listening gets all three together.
-            _eventBusService.Publish("SM.Machines:MachinesActivity", "TotalBetChanged", TotalBet);
+            _eventBusService.Publish("BRITEVEX.Machines:MachinesActivity", "TotalBetChanged", TotalBet);
             _eventBusService.Publish("TotalBet", "GetTotalBet", new BRITEVEX.Shared.Machines.Dto.SlotSpinDto
             {
                 TotalBet = TotalBet
@@ -306,8 +306,8 @@ namespace BRITEVEX.Machines.BetManagerTools
         
         private void PublishMaxTotalBetChanges()
         {
-            _eventBusService.Publish("SM.Machines:MachinesActivity", "MaxTotalBetChanged", MaxTotalBet);
-            _eventBusService.Publish("SM.Machines:MachinesActivity", "AvailableMaxTotalBetChanged", MaxTotalBet);
+            _eventBusService.Publish("BRITEVEX.Machines:MachinesActivity", "MaxTotalBetChanged", MaxTotalBet);
+            _eventBusService.Publish("BRITEVEX.Machines:MachinesActivity", "AvailableMaxTotalBetChanged", MaxTotalBet);
         }
 
         private void OnTotalBetChanged()
@@ -319,7 +319,7 @@ namespace BRITEVEX.Machines.BetManagerTools
         
         public void SubscribeOnBetRequest()
         {
-            _eventBusSubscribes.Add(_eventBusService.SubscribeSimple("SM.Machines:MachinesActivity", "TotalBetRequest", PublishTotalBetChanges));
+            _eventBusSubscribes.Add(_eventBusService.SubscribeSimple("BRITEVEX.Machines:MachinesActivity", "TotalBetRequest", PublishTotalBetChanges));
             // Publishes once right away so listeners that subscribed earlier get the current bet
             // without asking.
             PublishTotalBetChanges();
@@ -327,7 +327,7 @@ namespace BRITEVEX.Machines.BetManagerTools
 
         public void SubscribeOnMaxBetRequest()
         {
-            _eventBusSubscribes.Add(_eventBusService.SubscribeSimple("SM.Machines:MachinesActivity", "MaxTotalBetRequest", PublishMaxTotalBetChanges));
+            _eventBusSubscribes.Add(_eventBusService.SubscribeSimple("BRITEVEX.Machines:MachinesActivity", "MaxTotalBetRequest", PublishMaxTotalBetChanges));
         }
      
         public void Dispose()

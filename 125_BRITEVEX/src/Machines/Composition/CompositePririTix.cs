@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SM.Contracts.Slots;
+using BRITEVEX.Contracts.Slots;
 using BRITEVEX.Machines.Bind;
 
 namespace BRITEVEX.Machines.Composition

@@ -179,29 +179,29 @@ namespace BRITEVEX.Machines.Contracts
         /// The dot-separated values are opaque strings. Nothing here treats the dots as a
         /// hierarchy.
         /// </summary>
-        public const string SMArenaTopic = "SM.Arena";
-        public const string SMSocialLiftTopic = "SM.SocialLift";
-        public const string SMMachinesTopic = "SM.Machines";
-        public const string SMArtEngineTopic = "SM.ArtEngine";
-        public const string SMSlotSnakesTopic = "SM.SlotSnakes";
-        public const string SMChipsProgressBarTopic = "SM.ChipsProgressBar";
-        public const string SMChipsTopic = "SM.Chips";
+        public const string SMArenaTopic = "BRITEVEX.Arena";
+        public const string SMSocialLiftTopic = "BRITEVEX.SocialLift";
+        public const string SMMachinesTopic = "BRITEVEX.Machines";
+        public const string SMArtEngineTopic = "BRITEVEX.ArtEngine";
+        public const string SMSlotSnakesTopic = "BRITEVEX.SlotSnakes";
+        public const string SMChipsProgressBarTopic = "BRITEVEX.ChipsProgressBar";
+        public const string SMChipsTopic = "BRITEVEX.Chips";
         /// <summary>
         /// InternalSlot and Vibration carry no SM. prefix, unlike the other topics.
         /// </summary>
         public const string InternalSlotTopic = "InternalSlot";
 
-        public const string SMMfeSlotTopic = "SM.MfeSlot";
-        public const string SMSocialBonusTopic = "SM.SocialBonus";
-        public const string SMStoriesSlotTopic = "SM.StoriesSlot";
-        public const string SMIconWatermarksTopic = "SM.IconWatermarks";
+        public const string SMMfeSlotTopic = "BRITEVEX.MfeSlot";
+        public const string SMSocialBonusTopic = "BRITEVEX.SocialBonus";
+        public const string SMStoriesSlotTopic = "BRITEVEX.StoriesSlot";
+        public const string SMIconWatermarksTopic = "BRITEVEX.IconWatermarks";
         public const string SMEventStreamBridgeTopic = "SM.EventStreamBridge";
-        public const string SMSkuManiaTopic = "SM.SkuMania";
+        public const string SMSkuManiaTopic = "BRITEVEX.SkuMania";
         public const string VibrationTopic = "Vibration";
         /// <summary>
         /// This is a separate topic from SMSkuManiaTopic. Subscribing to one does not receive
         /// messages on the other.
         /// </summary>
-        public const string SMMachinesSkuManiaTopic = "SM.Machines.SkuMania";
+        public const string SMMachinesSkuManiaTopic = "BRITEVEX.Machines.SkuMania";
     }
 }

@@ -15,12 +15,12 @@ using SF.Common.Utils;
 using SF.Common.XLog;
 
 
-using SM.AutofacExtensions.Factories;
-using SM.Contracts.Balance;
-using SM.EventBusExtensions.Commands;
-using SM.EventBusExtensions.Events;
-using SM.EventBusExtensions.Params;
-using SM.GameNRE.Model;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Contracts.Balance;
+using BRITEVEX.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Events;
+using BRITEVEX.EventBusExtensions.Params;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.Controllers.Events;
 using BRITEVEX.Machines.Controllers.PreloaderResults;
 using BRITEVEX.Machines.MiniGames;
@@ -31,7 +31,7 @@ using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Games.Common.ExtendedStateMachine.Component;
 using BRITEVEX.Machines.UI;
 using BRITEVEX.Machines.Utils;
-using SM.TextResources;
+using BRITEVEX.TextResources;
 using Autofac;
 
 

@@ -3,10 +3,10 @@ using Monosyne.Content;
 using Monosyne.Scene.V3;
 using SF.Common.UI;
 using SF.Common.View;
-using SM.CommonViews.Overlays;
+using BRITEVEX.CommonViews.Overlays;
 using BRITEVEX.Machines.UI;
 using BRITEVEX.Machines.UI.Controls;
-using SM.TextResources;
+using BRITEVEX.TextResources;
 
 namespace BRITEVEX.Machines.Controllers
 {

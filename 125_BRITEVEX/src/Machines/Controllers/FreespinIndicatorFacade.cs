@@ -1,4 +1,4 @@
-using SM.Contracts.Slots;
+using BRITEVEX.Contracts.Slots;
 
 namespace BRITEVEX.Machines.Controllers
 {

@@ -6,7 +6,7 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Monosyne.Content;
 using SF.Common.UI;
-using SM.CommonViews.Overlays;
+using BRITEVEX.CommonViews.Overlays;
 using BRITEVEX.Machines.UI.Controls;
 using SF.Common.View;
 using SF.Common.View.CanvasFactory;

@@ -1,6 +1,6 @@
 using System.Diagnostics.CodeAnalysis;
 using EventStreaming;
-using SM.Analytics.EventStreaming.Events;
+using BRITEVEX.Analytics.EventStreaming.Events;
 
 namespace BRITEVEX.Machines.Events
 {

@@ -11,18 +11,18 @@ using Monosyne.Ext;
 using SF.Common.Network;
 using SF.Common.View;
 using SF.Extensions.Autofac.Factories;
-using SM.Analytics;
-using SM.AutofacExtensions.Factories;
-using SM.Contracts.Settings;
-using SM.Contracts.UserInfo;
-using SM.EventBusExtensions.Commands;
-using SM.EventBusExtensions.Slots;
+using BRITEVEX.Analytics;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Contracts.Settings;
+using BRITEVEX.Contracts.UserInfo;
+using BRITEVEX.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Slots;
 using BRITEVEX.InApp.API.Common;
 using BRITEVEX.InApp.API.Interfaces;
 using BRITEVEX.InApp.API.Model;
-using SM.Shared.InApp;
-using SM.Shared.InApp.Providers;
-using SM.Shared.UserMessages;
+using BRITEVEX.Shared.InApp;
+using BRITEVEX.Shared.InApp.Providers;
+using BRITEVEX.Shared.UserMessages;
 
 namespace BRITEVEX.Machines.InApps
 {
@@ -69,8 +69,8 @@ namespace BRITEVEX.Machines.InApps
 			base.OnInitialize();
 			_subscriptions = new IDisposable[2]
 			{
-				_eventBusSubscriber.SubscribeSimple("SM.Machines:SlotActivities", "Start", OnSpinStared),
-				_eventBusSubscriber.Subscribe<SlotActivityContext>("SM.Machines:SlotActivities", "SlotActivitiesUpdated", ProcessSlotActivity, (Predicate<SlotActivityContext>)null)
+				_eventBusSubscriber.SubscribeSimple("BRITEVEX.Machines:SlotActivities", "Start", OnSpinStared),
+				_eventBusSubscriber.Subscribe<SlotActivityContext>("BRITEVEX.Machines:SlotActivities", "SlotActivitiesUpdated", ProcessSlotActivity, (Predicate<SlotActivityContext>)null)
 			};
 		}
 

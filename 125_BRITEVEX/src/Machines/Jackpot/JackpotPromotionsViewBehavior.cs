@@ -1,5 +1,5 @@
 using System;
-using SM.Promotions.Contracts.View;
+using BRITEVEX.Promotions.Contracts.View;
 
 namespace BRITEVEX.Machines.Jackpot
 {

@@ -13,18 +13,18 @@ using SF.Common.UI;
 using SF.Common.Utils;
 using SF.Common.View;
 using SF.Extensions.Autofac.Factories;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
-using SM.Contracts.Balance;
-using SM.Contracts.Notifications;
-using SM.Contracts.UserInfo;
-using SM.GameNRE.Model;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Contracts.Balance;
+using BRITEVEX.Contracts.Notifications;
+using BRITEVEX.Contracts.UserInfo;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Games.API.Games;
 using BRITEVEX.Games.API.Model;
-using SM.GameSharing.API.Model;
+using BRITEVEX.GameSharing.API.Model;
 using BRITEVEX.LevelMap.API.Provider;
-using SM.LevelUp.API.Command;
-using SM.LevelUp.API.Model;
+using BRITEVEX.LevelUp.API.Command;
+using BRITEVEX.LevelUp.API.Model;
 using BRITEVEX.Machines.Controllers.Popups;
 using BRITEVEX.Machines.Events;
 using BRITEVEX.Machines.Inbox;
@@ -32,13 +32,13 @@ using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Components;
 using BRITEVEX.Machines.Slots.Components.Composite;
 using BRITEVEX.PaymentPageFacelift.API.Model;
-using SM.PersonalOffers.API.Service;
-using SM.Promotions.Contracts.Command;
-using SM.Promotions.Contracts.Components;
-using SM.Promotions.Contracts.Model;
+using BRITEVEX.PersonalOffers.API.Service;
+using BRITEVEX.Promotions.Contracts.Command;
+using BRITEVEX.Promotions.Contracts.Components;
+using BRITEVEX.Promotions.Contracts.Model;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.Sharing.API.Model;
-using SM.Trs.API.Contracts.Service;
+using BRITEVEX.Trs.API.Contracts.Service;
 using XLog;
 
 namespace BRITEVEX.Machines.LevelUp
@@ -117,7 +117,7 @@ namespace BRITEVEX.Machines.LevelUp
 
 		protected override void OnInitialize()
 		{
-			_spinSubscription = _eventBusService.SubscribeSimple("SM.Machines:MachinesActivity", "SpinStarted", DefineEligibleLevelForLevelUp);
+			_spinSubscription = _eventBusService.SubscribeSimple("BRITEVEX.Machines:MachinesActivity", "SpinStarted", DefineEligibleLevelForLevelUp);
 			StateMachine.MakeRequest.ParamedEntered += MakeRequestOnParamEntered;
 			// When the state machine has a Stop state, popups are allowed on Stop and blocked
 			// again when the next request begins. Without it, the eligible level comes from the
@@ -275,7 +275,7 @@ namespace BRITEVEX.Machines.LevelUp
 
 		private async Task StartLevelUp(LevelUpPopupInfo levelUpInfo)
 		{
-			_eventBusService.Publish("SM.Machines:LevelUp", "LevelUpStarted", levelUpInfo.Level);
+			_eventBusService.Publish("BRITEVEX.Machines:LevelUp", "LevelUpStarted", levelUpInfo.Level);
 			await _levelUpModelBuilder.UpdateLevelUpInfo(levelUpInfo, base.StopToken);
 			if (!base.IsControllerAlive)
 			{
@@ -333,7 +333,7 @@ namespace BRITEVEX.Machines.LevelUp
 				if (base.IsControllerAlive)
 				{
 					Log.Info("LevelUpFinished for level " + levelUpInfo.Level, (Exception)null);
-					_eventBusService.Publish("SM.Machines:LevelUp", "LevelUpFinished", levelUpInfo.Level);
+					_eventBusService.Publish("BRITEVEX.Machines:LevelUp", "LevelUpFinished", levelUpInfo.Level);
 				}
 			}
 		}

@@ -1191,12 +1191,12 @@ namespace BRITEVEX.Machines.SlotEngine
                     },    
 
                     {
-                        "SM.Machines.Slots.Components.Actions.NoWinLines.Animations.RegularSpinAnimationWildsComponent", 
+                        "BRITEVEX.Machines.Slots.Components.Actions.NoWinLines.Animations.RegularSpinAnimationWildsComponent", 
                         new Tuple<int, Type, Type, Type[]>(0, typeof(BRITEVEX.Machines.Slots.Components.Actions.NoWinLines.Animations.RegularSpinAnimationWildsComponent), null, null)
                     },    
 
                     {
-                        "SM.Machines.Slots.Components.Actions.NoWinLines.Animations.FreespinAnimationWildsComponent", 
+                        "BRITEVEX.Machines.Slots.Components.Actions.NoWinLines.Animations.FreespinAnimationWildsComponent", 
                         new Tuple<int, Type, Type, Type[]>(0, typeof(BRITEVEX.Machines.Slots.Components.Actions.NoWinLines.Animations.FreespinAnimationWildsComponent), null, null)
                     },    
 
@@ -1349,7 +1349,7 @@ namespace BRITEVEX.Machines.SlotEngine
                     },    
 
                     {
-                        "SM.Machines.Slots.FreeFallSlot.Components.PopupsComponents.StartFreeSpinsPopupComponent", 
+                        "BRITEVEX.Machines.Slots.FreeFallSlot.Components.PopupsComponents.StartFreeSpinsPopupComponent", 
                         new Tuple<int, Type, Type, Type[]>(0, typeof(BRITEVEX.Machines.Slots.FreeFallSlot.Components.PopupsComponents.StartFreeSpinsPopupComponent), null, null)
                     },    
 

@@ -2,18 +2,18 @@ using System;
 using System.Threading.Tasks;
 using Autofac;
 using EventBus;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using Monosyne.Scene.V3;
 using SF.Common.API;
 using SF.Common.View.CanvasFactory;
 using SF.Common.Web;
 using BRITEVEX.Games.API.Model;
-using SM.LeftSideBar;
-using SM.Orchestrator.Registration;
+using BRITEVEX.LeftSideBar;
+using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.Tournamania.API.Contracts;
 using BRITEVEX.Tournamania.API.Contest.Dto;
-using SM.Contracts.Segments;
+using BRITEVEX.Contracts.Segments;
 
 namespace BRITEVEX.Machines.Tournamania
 {
@@ -36,7 +36,7 @@ namespace BRITEVEX.Machines.Tournamania
             _unlockFeaturesChecker = unlockFeaturesChecker;
             // Caches the game info from the latest StartTournamania event so the next panel built
             // can use it; the subscription is released in OnDispose.
-            _subscriber = eventBusService.Subscribe<StartTournamaniaDto>("SM.Machines:MachinesActivity", "StartTournamania", SetGameInfo);
+            _subscriber = eventBusService.Subscribe<StartTournamaniaDto>("BRITEVEX.Machines:MachinesActivity", "StartTournamania", SetGameInfo);
         }
 
         private void SetGameInfo(StartTournamaniaDto dto)

@@ -4,7 +4,7 @@ using BRITEVEX.AnimationBuilder.Contracts.ActionFactories;
 using BRITEVEX.AnimationBuilder.Contracts.Builders;
 using BRITEVEX.AnimationBuilder.Implementation.Builders;
 using BRITEVEX.BonusGame.Common;
-using SM.Contracts.Slots;
+using BRITEVEX.Contracts.Slots;
 using BRITEVEX.TextValueFormatter.Contracts;
 using BRITEVEX.MatchThreeRapidChili.BonusGameContainer.Models;
 using BRITEVEX.MinigameCore.Contracts;

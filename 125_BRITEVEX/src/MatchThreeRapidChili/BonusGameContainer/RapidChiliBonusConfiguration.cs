@@ -18,7 +18,7 @@ using BRITEVEX.MinigameCore.Implementation;
 using BRITEVEX.TextValueFormatter.Contracts;
 using BRITEVEX.TextValueFormatter.Implementation.Container;
 using JetBrains.Annotations;
-using SM.Contracts.Slots;
+using BRITEVEX.Contracts.Slots;
 
 namespace BRITEVEX.MatchThreeRapidChili.BonusGameContainer
 {

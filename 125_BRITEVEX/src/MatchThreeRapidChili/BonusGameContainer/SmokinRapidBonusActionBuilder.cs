@@ -3,7 +3,7 @@ using Monosyne.Actions.Interval;
 using BRITEVEX.AnimationBuilder.Contracts.ActionFactories;
 using BRITEVEX.AnimationBuilder.Contracts.Builders;
 using BRITEVEX.AnimationBuilder.Implementation.Builders;
-using SM.Contracts.Slots;
+using BRITEVEX.Contracts.Slots;
 using BRITEVEX.MatchThreeRapidChili.BonusGameContainer.Models;
 using BRITEVEX.TextValueFormatter.Contracts;
 

@@ -8,7 +8,7 @@ using BRITEVEX.AnimationBuilder.Contracts.Builders;
 using BRITEVEX.AnimationBuilder.Implementation.Builders;
 using BRITEVEX.AnimationBuilder.Implementation.ResourceProviders;
 using BRITEVEX.BonusGame.Controller;
-using SM.Contracts.Slots;
+using BRITEVEX.Contracts.Slots;
 using BRITEVEX.MatchThreeRapidChili.BonusGameContainer.Models;
 using BRITEVEX.MinigameCore.Contracts;
 using BRITEVEX.TextValueFormatter.Contracts;

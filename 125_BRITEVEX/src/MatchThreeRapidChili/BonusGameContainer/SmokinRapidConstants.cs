@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using BRITEVEX.AnimationBuilder.Implementation.ResourceProviders;
-using SM.Contracts.Slots;
+using BRITEVEX.Contracts.Slots;
 using BRITEVEX.MatchThreeRapidChili.BonusGameContainer.Dto;
 
 namespace BRITEVEX.MatchThreeRapidChili.BonusGameContainer

@@ -2,10 +2,10 @@ using System.Threading.Tasks;
 using ApiCommunication.Network;
 using Core.Functional.LinqExtentions;
 using Core.Http;
-using SM.Bonuses.API.Contracts;
-using SM.Bonuses.API.Models;
-using SM.Bonuses.API.Models.MegaBonus;
-using SM.Contracts.Balance;
+using BRITEVEX.Bonuses.API.Contracts;
+using BRITEVEX.Bonuses.API.Models;
+using BRITEVEX.Bonuses.API.Models.MegaBonus;
+using BRITEVEX.Contracts.Balance;
 
 
 namespace BRITEVEX.MegaBonus.Api

@@ -1,4 +1,4 @@
-using SM.Bonuses.API.Models;
+using BRITEVEX.Bonuses.API.Models;
 using BRITEVEX.MegaBonus.Api.Dto;
 using BRITEVEX.MegaBonus.Api.Model;
 

@@ -1,11 +1,11 @@
 using SF.Common.Exceptions;
 using SF.Common.Logging;
-using SM.Bonuses.API.Models;
+using BRITEVEX.Bonuses.API.Models;
 using BRITEVEX.MegaBonus.Api.Dto;
 using BRITEVEX.MegaBonus.Api.Model;
 using System.Linq;
 using XLog;
-using SM.Bonuses.API.Models.MegaBonus;
+using BRITEVEX.Bonuses.API.Models.MegaBonus;
 
 namespace BRITEVEX.MegaBonus.Api
 {

@@ -36,33 +36,33 @@ using SF.Common.Utils;
 using SF.Common.View;
 using SF.Common.View.FullScreen;
 using SF.Common.View.FullScreen.Events;
-using SM.EventBusExtensions.Commands;
-using SM.EventBusExtensions.Params;
-using SM.Trs.API.Contracts.Service;
-using SM.Trs.API.Model.Loyalty;
-using SM.Trs.API.Settings;
+using BRITEVEX.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Params;
+using BRITEVEX.Trs.API.Contracts.Service;
+using BRITEVEX.Trs.API.Model.Loyalty;
+using BRITEVEX.Trs.API.Settings;
 using Sm.UISounds.Behaviours.Common;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
-using SM.Boosters.API.Service;
-using SM.Bonuses.API.Contracts;
-using SM.Bonuses.API.Models;
-using SM.Bonuses.API.Models.MegaBonus;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Boosters.API.Service;
+using BRITEVEX.Bonuses.API.Contracts;
+using BRITEVEX.Bonuses.API.Models;
+using BRITEVEX.Bonuses.API.Models.MegaBonus;
 using BRITEVEX.CoinsFlyAnimation.Api;
 using BRITEVEX.CoinsFlyAnimation.Api.CommandProxies;
 using BRITEVEX.CoinsFlyAnimation.Api.Settings;
-using SM.Analytics;
+using BRITEVEX.Analytics;
 using SM.BonusShared.Enums;
 using BRITEVEX.Collections.Rewards.Api.Model;
 using BRITEVEX.Collections.Rewards.API.Model.Jackpot;
 using BRITEVEX.Collections.Rewards.Communication.Attributes;
 using BRITEVEX.Collections.Rewards.Communication.Model;
-using SM.CommonViews.Overlays;
-using SM.Contracts.Balance;
-using SM.Contracts.Currency;
-using SM.Contracts.Settings;
-using SM.Contracts.SocialNetwork;
-using SM.Contracts.Views;
+using BRITEVEX.CommonViews.Overlays;
+using BRITEVEX.Contracts.Balance;
+using BRITEVEX.Contracts.Currency;
+using BRITEVEX.Contracts.Settings;
+using BRITEVEX.Contracts.SocialNetwork;
+using BRITEVEX.Contracts.Views;
 using SM.Currency.API.Settings;
 using BRITEVEX.DynamicAssets.API;
 using BRITEVEX.InApp.API.Interfaces;
@@ -73,88 +73,88 @@ using BRITEVEX.MegaBonus.Model.Sharing;
 using BRITEVEX.MegaBonus.Protocol.DrarevelModel;
 using BRITEVEX.MegaBonus.View;
 using SM.MultiplierBonus;
-using SM.Payments.API.Contracts.Benefits;
-using SM.Payments.API.Model;
-using SM.Promotions;
-using SM.Promotions.Model;
-using SM.RegistrationReminders.API.Command.Params;
-using SM.RegistrationReminders.API.Model;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.Payments.API.Contracts.Benefits;
+using BRITEVEX.Payments.API.Model;
+using BRITEVEX.Promotions;
+using BRITEVEX.Promotions.Model;
+using BRITEVEX.RegistrationReminders.API.Command.Params;
+using BRITEVEX.RegistrationReminders.API.Model;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.Segmentation.API.Segmentation;
 using SM.Service.Currency;
 using BRITEVEX.Sharing.API;
 using BRITEVEX.Sharing.API.Command;
 using BRITEVEX.Sharing.API.Model;
-using SM.Shared.Analytics.Events;
-using SM.Shared.Animations;
-using SM.Shared.Casino.Common.Jackpot;
-using SM.Shared.Common.Extensions;
-using SM.Shared.Common.Model;
-using SM.Shared.Common.Services;
-using SM.Shared.Common.Services.Logout;
-using SM.Shared.Common.Unity.Scripts.UI;
-using SM.Shared.Common.Unity.Scripts.UI.Components.Extensions;
-using SM.Shared.Gifts.View;
-using SM.Shared.Payments.CrossPurchase;
-using SM.Shared.Payments.Popup;
-using SM.Shared.MegaBonus;
-using SM.Shared.SlotoClub.Model;
-using SM.Shared.Common.Events.CommandProxies;
-using SM.Shared.Beta.Events;
-using SM.Shared.Payments.Events;
-using SM.Shared.Balance.Events;
-using SM.Shared.Feature.Data;
-using SM.Shared.Feature.Data.Interface;
-using SM.Shared.FeatureSettings.Achievements;
-using SM.Shared.FeatureSettings.AdventuresJackpot;
-using SM.Shared.FeatureSettings.Calendar;
-using SM.Shared.FeatureSettings.ContributiveBonus;
-using SM.Shared.FeatureSettings.ElevatorMinigame;
-using SM.Shared.FeatureSettings.EliteClub;
-using SM.Shared.FeatureSettings.Guilds;
-using SM.Shared.FeatureSettings.JackpotBonuses;
-using SM.Shared.FeatureSettings.InApp;
-using SM.Shared.FeatureSettings.FlyingChip;
-using SM.Shared.FeatureSettings.Missions;
-using SM.Shared.FeatureSettings.PachinkoMiniGame;
-using SM.Shared.FeatureSettings.Promo;
-using SM.Shared.FeatureSettings.TimeResource;
-using SM.Shared.FeatureSettings.Upgradability;
-using SM.Shared.FeatureSettings.VipClub;
-using SM.Shared.Payments.Controller;
-using SM.Shared.Payments.CrossPurchase.Events;
-using SM.Shared.Payments.EventStamps;
-using SM.Shared.Payments.SmsMessage;
-using SM.Shared.PetBook.API;
-using SM.Shared.Preload.LoginToMainScene;
-using SM.Shared.Preview.Popup;
-using SM.Shared.Preview.StaticSessionData;
-using SM.Shared.Registration.EventTypes;
-using SM.Shared.RegistrationReminders;
-using SM.Shared.Stash.Popup.Animation;
-using SM.Shared.Stash.ProfessionsData;
-using SM.Shared.SlotoClub;
-using SM.Shared.Social;
-using SM.Shared.Social.Facebook;
-using SM.Shared.StatusBar;
-using SM.Shared.Config.Statuses;
-using SM.Shared.Unity.Scripts.UI.CoinFly;
-using SM.Shared.Unity.Scripts.UI.Coins;
-using SM.Shared.VipClub;
-using SM.Shared.VipClub.Model;
+using BRITEVEX.Shared.Analytics.Events;
+using BRITEVEX.Shared.Animations;
+using BRITEVEX.Shared.Casino.Common.Jackpot;
+using BRITEVEX.Shared.Common.Extensions;
+using BRITEVEX.Shared.Common.Model;
+using BRITEVEX.Shared.Common.Services;
+using BRITEVEX.Shared.Common.Services.Logout;
+using BRITEVEX.Shared.Common.Unity.Scripts.UI;
+using BRITEVEX.Shared.Common.Unity.Scripts.UI.Components.Extensions;
+using BRITEVEX.Shared.Gifts.View;
+using BRITEVEX.Shared.Payments.CrossPurchase;
+using BRITEVEX.Shared.Payments.Popup;
+using BRITEVEX.Shared.MegaBonus;
+using BRITEVEX.Shared.SlotoClub.Model;
+using BRITEVEX.Shared.Common.Events.CommandProxies;
+using BRITEVEX.Shared.Beta.Events;
+using BRITEVEX.Shared.Payments.Events;
+using BRITEVEX.Shared.Balance.Events;
+using BRITEVEX.Shared.Feature.Data;
+using BRITEVEX.Shared.Feature.Data.Interface;
+using BRITEVEX.Shared.FeatureSettings.Achievements;
+using BRITEVEX.Shared.FeatureSettings.AdventuresJackpot;
+using BRITEVEX.Shared.FeatureSettings.Calendar;
+using BRITEVEX.Shared.FeatureSettings.ContributiveBonus;
+using BRITEVEX.Shared.FeatureSettings.ElevatorMinigame;
+using BRITEVEX.Shared.FeatureSettings.EliteClub;
+using BRITEVEX.Shared.FeatureSettings.Guilds;
+using BRITEVEX.Shared.FeatureSettings.JackpotBonuses;
+using BRITEVEX.Shared.FeatureSettings.InApp;
+using BRITEVEX.Shared.FeatureSettings.FlyingChip;
+using BRITEVEX.Shared.FeatureSettings.Missions;
+using BRITEVEX.Shared.FeatureSettings.PachinkoMiniGame;
+using BRITEVEX.Shared.FeatureSettings.Promo;
+using BRITEVEX.Shared.FeatureSettings.TimeResource;
+using BRITEVEX.Shared.FeatureSettings.Upgradability;
+using BRITEVEX.Shared.FeatureSettings.VipClub;
+using BRITEVEX.Shared.Payments.Controller;
+using BRITEVEX.Shared.Payments.CrossPurchase.Events;
+using BRITEVEX.Shared.Payments.EventStamps;
+using BRITEVEX.Shared.Payments.SmsMessage;
+using BRITEVEX.Shared.PetBook.API;
+using BRITEVEX.Shared.Preload.LoginToMainScene;
+using BRITEVEX.Shared.Preview.Popup;
+using BRITEVEX.Shared.Preview.StaticSessionData;
+using BRITEVEX.Shared.Registration.EventTypes;
+using BRITEVEX.Shared.RegistrationReminders;
+using BRITEVEX.Shared.Stash.Popup.Animation;
+using BRITEVEX.Shared.Stash.ProfessionsData;
+using BRITEVEX.Shared.SlotoClub;
+using BRITEVEX.Shared.Social;
+using BRITEVEX.Shared.Social.Facebook;
+using BRITEVEX.Shared.StatusBar;
+using BRITEVEX.Shared.Config.Statuses;
+using BRITEVEX.Shared.Unity.Scripts.UI.CoinFly;
+using BRITEVEX.Shared.Unity.Scripts.UI.Coins;
+using BRITEVEX.Shared.VipClub;
+using BRITEVEX.Shared.VipClub.Model;
 using BRITEVEX.StaticAssetsLoadingSettings;
 using BRITEVEX.TextValueFormatter;
-using SM.TimeBonuses.API;
-using SM.TimeBonuses.API.Model;
-using SM.TimeBonuses.API.Model.MegaBonus.Settings;
-using SM.TimeBonuses.API.Model.MegaBonus.Spin;
-using SM.TimeBonuses.API.Service;
+using BRITEVEX.TimeBonuses.API;
+using BRITEVEX.TimeBonuses.API.Model;
+using BRITEVEX.TimeBonuses.API.Model.MegaBonus.Settings;
+using BRITEVEX.TimeBonuses.API.Model.MegaBonus.Spin;
+using BRITEVEX.TimeBonuses.API.Service;
 using BRITEVEX.TimeMachine.API;
-using SM.UserBonuses.API;
-using SM.UserBonuses.API.Events;
-using SM.UserBonuses.API.Extension;
-using SM.UserBonuses.API.Model.UserBonuses;
+using BRITEVEX.UserBonuses.API;
+using BRITEVEX.UserBonuses.API.Events;
+using BRITEVEX.UserBonuses.API.Extension;
+using BRITEVEX.UserBonuses.API.Model.UserBonuses;
 using SocialNetwork.Permissions;
 using Transitions;
 using VersionComparison;
@@ -323,7 +323,7 @@ namespace BRITEVEX.MegaBonus.Controller
         {
             _esFbMegaBonusReminder = FbDialogTypes.FbDialogTypeMegabonusReminder;
             _esFbMegaBonus = FbDialogTypes.FbDialogTypeMegabonus;
-            _subscription = _eventBusService.Subscribe<bool>("SM.SecondCurrency", "RewardPopupStateChanged", OnRewardPopupStateChanged);
+            _subscription = _eventBusService.Subscribe<bool>("BRITEVEX.SecondCurrency", "RewardPopupStateChanged", OnRewardPopupStateChanged);
         }
 
         /// <summary>
@@ -1303,7 +1303,7 @@ namespace BRITEVEX.MegaBonus.Controller
 
         private void StartGemsCoinsAnimation(double balance, double bonusValue)
         {
-            _eventBusService.Publish("SM.Arena:Coins", "StartCoinsAnimation",
+            _eventBusService.Publish("BRITEVEX.Arena:Coins", "StartCoinsAnimation",
                 new CoinsFlyFixedAnimationParameters(_screen.CoinsAnimationContainer, bonusValue, balance));
         }
 
@@ -1459,14 +1459,14 @@ namespace BRITEVEX.MegaBonus.Controller
 
         private Task ShowRegistrationInfoPopup()
         {
-            return _commandProxy.Execute("SM.RegistrationReminders",
+            return _commandProxy.Execute("BRITEVEX.RegistrationReminders",
                 "ShowRegistrationReminder",
                 new ShowRegistrationReminderParams(RegistrationReminderTriggers.WinMegabonus, ViewContext, StopToken));
         }
 
         private Task ShareBonus(ISharingWithGiftCoupon sharing)
         {
-            return _commandProxy.Execute("SM.Sharing",
+            return _commandProxy.Execute("BRITEVEX.Sharing",
                 "ShareGiftCoupon",
                 new ShareGiftCouponParams(sharing, ViewContext, StopToken, RegistrationReminderTriggers.RewardShare));
         }

@@ -1,6 +1,6 @@
 using System.Linq;
-using SM.Bonuses.API.Models.MegaBonus;
-using SM.TextResources;
+using BRITEVEX.Bonuses.API.Models.MegaBonus;
+using BRITEVEX.TextResources;
 
 namespace BRITEVEX.MegaBonus.Controller
 {

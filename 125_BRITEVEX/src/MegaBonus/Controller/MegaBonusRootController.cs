@@ -3,16 +3,16 @@ using EventBus.Extensions;
 using SF.Common.Controllers;
 using SF.Common.Controllers.Infra;
 using SF.Common.GameState;
-using SM.Bonuses.API.Models;
-using SM.Bonuses.API.Models.MegaBonus;
-using SM.EventBusExtensions.Slots;
-using SM.Orchestrator.Registration;
+using BRITEVEX.Bonuses.API.Models;
+using BRITEVEX.Bonuses.API.Models.MegaBonus;
+using BRITEVEX.EventBusExtensions.Slots;
+using BRITEVEX.Orchestrator.Registration;
 using SM.Rewards.Api.Contracts;
 using Monosyne.Tools;
 using Core.Utils;
-using SM.Orchestrator.Internal;
-using SM.AutofacExtensions.Factories;
-using SM.AutofacExtensions.Controllers;
+using BRITEVEX.Orchestrator.Internal;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Controllers;
 using SF.Common.View;
 
 namespace BRITEVEX.MegaBonus.Controller
@@ -57,9 +57,9 @@ namespace BRITEVEX.MegaBonus.Controller
         {
             _eventBusSubscriptions = new CompositeDisposable
             (
-                _eventBusSubscriber.Subscribe<ApplicationState>("SM.Arena:TopPanel", "TopPanelLocationUpdated", TopPanelLocationChanged),
-                _eventBusSubscriber.Subscribe<SlotActivityContext>("SM.Machines:SlotActivities", "SlotActivitiesUpdated", HandleSlotActivityEventHandler),
-                _eventBusSubscriber.SubscribeSimple("SM.Shared:UserBonuses", "StartGoldenMegaBonus", OnGetFreeGoldenSpin)
+                _eventBusSubscriber.Subscribe<ApplicationState>("BRITEVEX.Arena:TopPanel", "TopPanelLocationUpdated", TopPanelLocationChanged),
+                _eventBusSubscriber.Subscribe<SlotActivityContext>("BRITEVEX.Machines:SlotActivities", "SlotActivitiesUpdated", HandleSlotActivityEventHandler),
+                _eventBusSubscriber.SubscribeSimple("BRITEVEX.Shared:UserBonuses", "StartGoldenMegaBonus", OnGetFreeGoldenSpin)
             );
         }
 

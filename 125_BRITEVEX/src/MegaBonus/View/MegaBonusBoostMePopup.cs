@@ -7,10 +7,10 @@ using Monosyne.Scene.V3;
 using Monosyne.Content;
 using Monosyne.Scene.V3.Widgets;
 using Monosyne.Unit;
-using SM.Animation.AnimationControllers;
-using SM.Payments.API;
+using BRITEVEX.Animation.AnimationControllers;
+using BRITEVEX.Payments.API;
 using SM.ResourceUi;
-using SM.TextResources;
+using BRITEVEX.TextResources;
 using static Monosyne.Ext.NodeExtensions;
 using static Monosyne.Ext.TypeExtensions;
 

@@ -1,12 +1,12 @@
 using Monosyne;
 using Monosyne.Ext;
-using SM.Analytics;
-using SM.Shared.Analytics.Events;
+using BRITEVEX.Analytics;
+using BRITEVEX.Shared.Analytics.Events;
 using Monosyne.Scene.V3;
 using Monosyne.Content;
 using Monosyne.Renderers;
-using SM.Shared;
-using SM.TextResources;
+using BRITEVEX.Shared;
+using BRITEVEX.TextResources;
 using SF.Common.UI;
 using Monosyne.Scene.V3.Widgets;
 

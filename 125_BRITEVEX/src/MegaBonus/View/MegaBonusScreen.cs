@@ -26,18 +26,18 @@ using SF.Common.Network;
 using SF.Common.UI;
 using SF.Common.UI.Controls.V3;
 using SF.Common.View;
-using SM.Promotions.Model;
-using SM.Bonuses.API.Models;
-using SM.CommonViews.Items;
+using BRITEVEX.Promotions.Model;
+using BRITEVEX.Bonuses.API.Models;
+using BRITEVEX.CommonViews.Items;
 using BRITEVEX.MegaBonus.Model;
 using BRITEVEX.MegaBonus.Tools;
 using BRITEVEX.MegaBonus.View.Wheel;
-using SM.Shared.Common.Model;
-using SM.Shared.MegaBonus;
-using SM.TimeBonuses.API.Model;
-using SM.TimeBonuses.API.Model.MegaBonus.Spin;
-using SM.Trs.API.Contracts.UI;
-using SM.Trs.API.Model.Loyalty;
+using BRITEVEX.Shared.Common.Model;
+using BRITEVEX.Shared.MegaBonus;
+using BRITEVEX.TimeBonuses.API.Model;
+using BRITEVEX.TimeBonuses.API.Model.MegaBonus.Spin;
+using BRITEVEX.Trs.API.Contracts.UI;
+using BRITEVEX.Trs.API.Model.Loyalty;
 
 namespace BRITEVEX.MegaBonus.View
 {

@@ -5,7 +5,7 @@ using System;
 using System.Threading.Tasks;
 using SF.Common.Dal.Communicators;
 using SF.Common.Dal.Model.UniformRequest;
-using SM.Contracts.Session;
+using BRITEVEX.Contracts.Session;
 using BRITEVEX.MiniGameService.API.Model.Dto;
 
 namespace BRITEVEX.MiniGameService.API

@@ -8,8 +8,8 @@ using Core.Http;
 using SF.Common.Dal.Model.UniformRequest;
 using SF.Common.Utils;
 using Monosyne.Ext;
-using SM.Contracts.Api;
-using SM.Contracts.Session;
+using BRITEVEX.Contracts.Api;
+using BRITEVEX.Contracts.Session;
 using BRITEVEX.Missions.Dto;
 
 namespace BRITEVEX.Missions.API

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Core.Utils;
 using Newtonsoft.Json;
-using SM.Contracts.Logging;
+using BRITEVEX.Contracts.Logging;
 using BRITEVEX.Missions.API.Models;
 using BRITEVEX.Missions.Dto;
 using BRITEVEX.Missions.Validator;

@@ -2,7 +2,7 @@ using Melretix.Missions.Dtos;
 using Melretix.Missions.Dtos.Milestones;
 using Melretix.Missions.Statuses;
 using SF.Common.Dto;
-using SM.Contracts.MissionProgress;
+using BRITEVEX.Contracts.MissionProgress;
 
 namespace BRITEVEX.Missions.Dto
 {

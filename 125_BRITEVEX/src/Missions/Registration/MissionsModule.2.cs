@@ -1,5 +1,5 @@
 using Autofac;
-using SM.AutofacExtensions;
+using BRITEVEX.AutofacExtensions;
 using BRITEVEX.Missions.API;
 using BRITEVEX.Missions.API.Service;
 using BRITEVEX.Missions.Service;

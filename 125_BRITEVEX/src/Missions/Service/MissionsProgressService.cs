@@ -3,13 +3,13 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using SF.Common.Utils;
 using Messaging;
-using SM.Contracts.Logging;
+using BRITEVEX.Contracts.Logging;
 using BRITEVEX.Missions.API;
 using BRITEVEX.Missions.API.Models;
 using BRITEVEX.Missions.API.Service;
 using BRITEVEX.Missions.Builder;
 using BRITEVEX.Missions.Dto;
-using SM.Messaging;
+using BRITEVEX.Messaging;
 using Monosyne.Ext;
 
 namespace BRITEVEX.Missions.Service

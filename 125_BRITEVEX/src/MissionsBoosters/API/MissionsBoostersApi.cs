@@ -6,8 +6,8 @@ using SF.Common.Dal.Model.UniformRequest;
 using SF.Common.Utils;
 using Core.Http;
 using Monosyne.Ext;
-using SM.Contracts.Api;
-using SM.Contracts.Session;
+using BRITEVEX.Contracts.Api;
+using BRITEVEX.Contracts.Session;
 using BRITEVEX.MissionsBoosters.Dto;
 
 namespace BRITEVEX.MissionsBoosters.API

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json;
-using SM.Contracts.Logging;
+using BRITEVEX.Contracts.Logging;
 using BRITEVEX.MissionsBoosters.API.Model;
 using BRITEVEX.MissionsBoosters.Dto;
 using BRITEVEX.MissionsBoosters.Dto.GoalDetails;

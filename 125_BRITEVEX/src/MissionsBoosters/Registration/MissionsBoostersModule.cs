@@ -1,5 +1,5 @@
 using Autofac;
-using SM.AutofacExtensions;
+using BRITEVEX.AutofacExtensions;
 using BRITEVEX.MissionsBoosters.API;
 using BRITEVEX.MissionsBoosters.Builder;
 using BRITEVEX.MissionsBoosters.Service;

@@ -5,6 +5,6 @@ namespace BRITEVEX.MolezillaSocialBonusGame.Contracts
 	/// </summary>
 	static class EventBusContractsTopics
 	{
-		public const string SMSocialBonusTopic = "SM.SocialBonus";
+		public const string SMSocialBonusTopic = "BRITEVEX.SocialBonus";
 	}
 }

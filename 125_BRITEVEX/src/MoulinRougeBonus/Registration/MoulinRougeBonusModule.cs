@@ -1,6 +1,6 @@
 using Autofac;
 
-using SM.AutofacExtensions;
+using BRITEVEX.AutofacExtensions;
 using BRITEVEX.BonusGame.Contracts;
 using BRITEVEX.MoulinRougeBonus.BonusGameContainer;
 

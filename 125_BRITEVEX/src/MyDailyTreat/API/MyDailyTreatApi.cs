@@ -6,8 +6,8 @@ using ApiCommunication.AutoJsonParser.Production.Attributes;
 using ApiCommunication.Network;
 using Core.Http;
 using SF.Common.Dal.Model.UniformRequest;
-using SM.Contracts.Api;
-using SM.Contracts.Session;
+using BRITEVEX.Contracts.Api;
+using BRITEVEX.Contracts.Session;
 using BRITEVEX.MyDailyTreat.Dto;
 
 namespace BRITEVEX.MyDailyTreat.API

@@ -1,8 +1,8 @@
 using System;
-using SM.Analytics;
-using SM.Analytics.EventStreaming.Events;
+using BRITEVEX.Analytics;
+using BRITEVEX.Analytics.EventStreaming.Events;
 using BRITEVEX.MyDailyTreat.Service;
-using AnalyticsES = SM.Analytics.EventStreaming.Events.ES;
+using AnalyticsES = BRITEVEX.Analytics.EventStreaming.Events.ES;
 
 
 namespace BRITEVEX.MyDailyTreat.Analytics

@@ -8,18 +8,18 @@ using SF.Common.Controllers.Infra;
 using SF.Common.Logging;
 using SF.Common.Model;
 using SF.Common.View;
-using SM.AutofacExtensions.Factories;
-using SM.Boosters.API.Service;
-using SM.Bonuses.API.Models;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Boosters.API.Service;
+using BRITEVEX.Bonuses.API.Models;
 using BRITEVEX.CoinsFlyAnimation.Api.Settings;
 using BRITEVEX.Collections.API.Gift;
-using SM.Contracts.Balance;
-using SM.EventBusExtensions.Commands;
+using BRITEVEX.Contracts.Balance;
+using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.MyDailyTreat.Presenter.CollectRewardPopup.Contract;
 using BRITEVEX.Pachinko.API.Model;
-using SM.UserBonuses.API;
-using SM.UserBonuses.API.Extension;
-using SM.UserBonuses.API.Model.UserBonuses;
+using BRITEVEX.UserBonuses.API;
+using BRITEVEX.UserBonuses.API.Extension;
+using BRITEVEX.UserBonuses.API.Model.UserBonuses;
 using XLog;
 
 namespace BRITEVEX.MyDailyTreat.Command
@@ -153,10 +153,10 @@ namespace BRITEVEX.MyDailyTreat.Command
             var taskSource = new TaskCompletionSource<Monosyne.Unit>();
 
             var settings = CoinsFlyAnimationSettingsFactory.DefaultFromWorldPoint(coinsStartPoint);
-            var subscription = _eventBusService.SubscribeSimple("SM.Arena:Coins", "CoinsAnimationFinished",
+            var subscription = _eventBusService.SubscribeSimple("BRITEVEX.Arena:Coins", "CoinsAnimationFinished",
                 () => { taskSource.SetResult(Monosyne.Unit.Nothing); });
             
-            _eventBusService.Publish("SM.Arena:Coins", "StartCoinsAnimation", settings);
+            _eventBusService.Publish("BRITEVEX.Arena:Coins", "StartCoinsAnimation", settings);
             
             await taskSource.Task.ConfigureAwait(false);
             subscription.Dispose();

@@ -1,7 +1,7 @@
 using System.Threading;
 using System.Threading.Tasks;
 using SF.Common.View;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using SF.Common.UI;
 using SF.Common.Logging;
 using XLog;

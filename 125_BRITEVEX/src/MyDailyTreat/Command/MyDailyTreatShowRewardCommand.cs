@@ -5,8 +5,8 @@ using SF.Common.View;
 using BRITEVEX.MyDailyTreat.Command.Result;
 using BRITEVEX.MyDailyTreat.Model;
 using BRITEVEX.MyDailyTreat.View;
-using SM.AutofacExtensions.Factories;
-using SM.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Controllers;
 using BRITEVEX.MyDailyTreat.Controller;
 
 namespace BRITEVEX.MyDailyTreat.Command

@@ -2,10 +2,10 @@ using JetBrains.Annotations;
 using SF.Common.Controllers.Infra;
 using SF.Common.Disposables;
 using SF.Common.View;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using System;
 using EventBus;
-using SM.Contracts.UserInfo;
+using BRITEVEX.Contracts.UserInfo;
 
 namespace BRITEVEX.MyDailyTreat.Controller
 {
@@ -32,7 +32,7 @@ namespace BRITEVEX.MyDailyTreat.Controller
         {
             // Subscribed in OnInitialize so that level-ups after start are caught; OnStart checks
             // the current level in case it is already high enough.
-            _levelUpSubscription = _busSubscriber.Subscribe<int>("SM.Machines:LevelUp", "LevelUpFinished", CheckPreloadingAssets);
+            _levelUpSubscription = _busSubscriber.Subscribe<int>("BRITEVEX.Machines:LevelUp", "LevelUpFinished", CheckPreloadingAssets);
         }
 
         protected override void OnStart()

@@ -13,7 +13,7 @@ using BRITEVEX.MyDailyTreat.Model;
 using BRITEVEX.MyDailyTreat.Presenter.Calendar;
 using BRITEVEX.MyDailyTreat.Presenter.Calendar.Contract;
 using BRITEVEX.MyDailyTreat.View;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using XLog;
 
 

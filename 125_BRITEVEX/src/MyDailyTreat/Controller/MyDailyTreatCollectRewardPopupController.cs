@@ -7,14 +7,14 @@ using SF.Common.Controllers.Infra.Cancellable;
 using SF.Common.TaskExtensions;
 using SF.Common.UI;
 using SF.Common.View;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.MyDailyTreat.Analytics;
 using BRITEVEX.MyDailyTreat.Command;
 using BRITEVEX.MyDailyTreat.Model;
 using BRITEVEX.MyDailyTreat.Presenter.CollectRewardPopup;
 using BRITEVEX.MyDailyTreat.Presenter.CollectRewardPopup.Contract;
 using BRITEVEX.MyDailyTreat.View;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.MyDailyTreat.Controller
 {

@@ -9,8 +9,8 @@ using SF.Common.Controllers.Infra;
 using SF.Common.Logging;
 using SF.Common.View;
 using SF.Common.View.Communication;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.MyDailyTreat.Command;
 using BRITEVEX.MyDailyTreat.Model;
 using BRITEVEX.MyDailyTreat.Service;
@@ -61,10 +61,10 @@ namespace BRITEVEX.MyDailyTreat.Controller
 
         protected override void OnStart()
         {
-            _arenaReadySubscription = _eventBusSubscriber.SubscribeSimple("SM.Arena", "ArenaReady", OnArenaReady);
+            _arenaReadySubscription = _eventBusSubscriber.SubscribeSimple("BRITEVEX.Arena", "ArenaReady", OnArenaReady);
             // Other features can await this request to hold their own popups until the calendar
             // flow is done.
-            _calendarShownRequestSubscription = _eventBusSubscriber.SubscribeSimpleRequest("SM.MyDailyTreat", "WaitUntilCalendarShown", OnWaitUntilCalendarShownRequest);
+            _calendarShownRequestSubscription = _eventBusSubscriber.SubscribeSimpleRequest("BRITEVEX.MyDailyTreat", "WaitUntilCalendarShown", OnWaitUntilCalendarShownRequest);
             // The claim starts here, before the arena is ready, so the server round trip overlaps
             // with loading. OnArenaReady awaits the same task.
             _claimTask = _myDailyTreatService.Claim(StopToken);
@@ -112,7 +112,7 @@ namespace BRITEVEX.MyDailyTreat.Controller
             // if tutorial in progress - subscribe for proper flow start
             if (hasCompletedTutorial)
             {
-                _backToLobbySubscription = _eventBusSubscriber.SubscribeSimple("SM.Arena", "BackToLobbySuccess", OnBackToLobbySuccess);
+                _backToLobbySubscription = _eventBusSubscriber.SubscribeSimple("BRITEVEX.Arena", "BackToLobbySuccess", OnBackToLobbySuccess);
             }
             else
             {

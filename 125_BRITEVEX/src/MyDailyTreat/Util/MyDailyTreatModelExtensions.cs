@@ -2,8 +2,8 @@ using System;
 using System.Linq;
 using Monosyne.Ext;
 using BRITEVEX.MyDailyTreat.Model;
-using SM.UserBonuses.API.Model.Dto;
-using SM.UserBonuses.API.Model.UserBonuses;
+using BRITEVEX.UserBonuses.API.Model.Dto;
+using BRITEVEX.UserBonuses.API.Model.UserBonuses;
 
 namespace BRITEVEX.MyDailyTreat.Util
 {

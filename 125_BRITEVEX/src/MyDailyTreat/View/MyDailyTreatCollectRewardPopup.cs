@@ -12,7 +12,7 @@ using SF.Common.Navigation;
 using SF.Common.UI;
 using BRITEVEX.Localization.API.PluralText;
 using BRITEVEX.MyDailyTreat.Presenter.CollectRewardPopup.Contract;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.MyDailyTreat.View
 {

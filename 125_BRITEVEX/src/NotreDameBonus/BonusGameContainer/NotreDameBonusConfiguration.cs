@@ -64,7 +64,7 @@ namespace BRITEVEX.NotreDameBonus.BonusGameContainer
             var provider = new BonusGameActionFactoryContainerProvider(
                 _eventBusPublisher,
                 NotreDameBonusConstants.SectorWheelRotationAnimationProvider,
-                "SM.BonusGame");
+                "BRITEVEX.BonusGame");
             container.SetActionFactoryContainerProvider(provider);
             return container;
         }

@@ -1,7 +1,7 @@
 using System.Runtime.CompilerServices;
 using Autofac;
 using JetBrains.Annotations;
-using SM.AutofacExtensions;
+using BRITEVEX.AutofacExtensions;
 using BRITEVEX.BonusGame.Contracts;
 
 namespace BRITEVEX.NotreDameBonus.Registration

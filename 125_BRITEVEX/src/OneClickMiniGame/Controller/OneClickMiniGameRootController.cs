@@ -22,14 +22,14 @@ using SF.Common.Utils;
 using SF.Common.View;
 using BRITEVEX.AnimationPlayer.Contracts;
 using BRITEVEX.AnimationPlayer.Implementations;
-using SM.EventBusExtensions.Commands;
-using SM.EventBusExtensions.Events.Minigame;
-using SM.EventBusExtensions.Params;
+using BRITEVEX.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Events.Minigame;
+using BRITEVEX.EventBusExtensions.Params;
 using BRITEVEX.MiniGameService.API;
 using BRITEVEX.MiniGameService.API.Model.Dto;
 using BRITEVEX.MinigameCore.Contracts;
 using BRITEVEX.MinigameCore.Controller;
-using SM.TextResources;
+using BRITEVEX.TextResources;
 using Monosyne.Scene.V3;
 using XLog;
 using static Core.Utils.TaskUtils;
@@ -40,7 +40,7 @@ namespace OneClickMiniGame.Controller
 {
     /// <summary>
     /// Hosts one-tap mini-games: subscribes to start requests on the event bus, shows the game over
-    /// a placeholder node and publishes lifecycle events on the "SM.MiniGameService" channel.
+    /// a placeholder node and publishes lifecycle events on the "BRITEVEX.MiniGameService" channel.
     /// </summary>
     public class OneClickMiniGameRootController : ControllerBase
     {
@@ -97,10 +97,10 @@ namespace OneClickMiniGame.Controller
                     }
                 }));
             
-            _eventSubscriptions.Add(_eventBusService.Subscribe<MiniGameEventData>("SM.MiniGameService", "StartMinigameByGuid",
+            _eventSubscriptions.Add(_eventBusService.Subscribe<MiniGameEventData>("BRITEVEX.MiniGameService", "StartMinigameByGuid",
                 StartMiniGameByGuid));
             
-            _eventSubscriptions.Add(_eventBusService.Subscribe<MiniGameEventData>("SM.MiniGameService", "StartMinigameByType",
+            _eventSubscriptions.Add(_eventBusService.Subscribe<MiniGameEventData>("BRITEVEX.MiniGameService", "StartMinigameByType",
                 StartMiniGameByType));
         }
 
@@ -134,7 +134,7 @@ namespace OneClickMiniGame.Controller
                                     Array.Empty<MiniGamesInfoDto>();
                 if (miniGameInfos.Length == 0)
                 {
-                    _eventBusService.Publish("SM.MiniGameService", "NoOneClickMiniGameStartedByType", miniGameEventTypeData);
+                    _eventBusService.Publish("BRITEVEX.MiniGameService", "NoOneClickMiniGameStartedByType", miniGameEventTypeData);
                     return;
                 }
                 // When several games match the skin, the first one returned by the service wins.
@@ -219,7 +219,7 @@ namespace OneClickMiniGame.Controller
             if (placeHolder == null)
             {
                 Log.Error($"Can't find holder '{miniGameResourceHandler.HolderId}' for MiniGame with guid '{guid}' type '{type}' and skin id '{skinId}. MiniGame will be canceled.");
-                _eventBusService.Publish("SM.MiniGameService", "OneClickMiniGameCanceled", new MiniGameEventData(guid, skinId, type));
+                _eventBusService.Publish("BRITEVEX.MiniGameService", "OneClickMiniGameCanceled", new MiniGameEventData(guid, skinId, type));
                 return;
             }
             
@@ -233,7 +233,7 @@ namespace OneClickMiniGame.Controller
             
             // The started event is published before the download, so listeners will also receive a
             // resources-unavailable, canceled or ended event afterward.
-            _eventBusService.Publish("SM.MiniGameService", "OneClickMiniGameStarted", new MiniGameEventData(guid, skinId, type));
+            _eventBusService.Publish("BRITEVEX.MiniGameService", "OneClickMiniGameStarted", new MiniGameEventData(guid, skinId, type));
 
             using (var lockedContext = await ViewContext.Lock())
             {
@@ -264,7 +264,7 @@ namespace OneClickMiniGame.Controller
                     _oneClickMiniGameResourceContainer.RemoveResourceHandler(miniGameConfiguration.ResourceHandlerId);
                     animationPlayer.Dispose();
                     miniGameHolder.Dispose();
-                    _eventBusService.Publish("SM.MiniGameService", "OneClickMiniGameResourcesUnavailable", new MiniGameEventData(guid, skinId, type));
+                    _eventBusService.Publish("BRITEVEX.MiniGameService", "OneClickMiniGameResourcesUnavailable", new MiniGameEventData(guid, skinId, type));
                     return;
                 }
                 
@@ -285,7 +285,7 @@ namespace OneClickMiniGame.Controller
                         _oneClickMiniGameResourceContainer.RemoveResourceHandler(miniGameConfiguration.ResourceHandlerId);
                         animationPlayer.Dispose();
                         miniGameHolder.Dispose();
-                        _eventBusService.Publish("SM.MiniGameService", "OneClickMiniGameCanceled", new MiniGameEventData(guid, skinId, type));
+                        _eventBusService.Publish("BRITEVEX.MiniGameService", "OneClickMiniGameCanceled", new MiniGameEventData(guid, skinId, type));
                     });
                     
                     AddController(miniGameController);
@@ -310,7 +310,7 @@ namespace OneClickMiniGame.Controller
                     // a NoResponseException still falls through to cleanup without it.
                     if (result != null && result.IsCompleted)
                     {
-                        _eventBusService.Publish("SM.MiniGameService", "OneClickMiniGameEnded", new MiniGameEventData(guid, skinId, type));
+                        _eventBusService.Publish("BRITEVEX.MiniGameService", "OneClickMiniGameEnded", new MiniGameEventData(guid, skinId, type));
                     }
                     
                     RemoveController(miniGameController);
@@ -353,7 +353,7 @@ namespace OneClickMiniGame.Controller
                 await ShowErrorPopup(ViewContext.CreateChild());
             }
             
-            _eventBusService.Publish("SM.MiniGameService", "OneClickMiniGameServiceUnavailable", new MiniGameEventData(guid, skinId, type));   
+            _eventBusService.Publish("BRITEVEX.MiniGameService", "OneClickMiniGameServiceUnavailable", new MiniGameEventData(guid, skinId, type));   
         }
     }
 }

@@ -1,12 +1,12 @@
 using System.Collections.Generic;
 using EventStreaming;
 using SF.Common.Model;
-using SM.Analytics;
-using SM.Analytics.EventStreaming;
-using SM.Analytics.EventStreaming.Events;
-using SM.Contracts.GameState;
-using SM.Payments.API.Analytics;
-using SM.Payments.API.Model;
+using BRITEVEX.Analytics;
+using BRITEVEX.Analytics.EventStreaming;
+using BRITEVEX.Analytics.EventStreaming.Events;
+using BRITEVEX.Contracts.GameState;
+using BRITEVEX.Payments.API.Analytics;
+using BRITEVEX.Payments.API.Model;
 
 namespace BRITEVEX.Pachinko.Analytics
 {

@@ -1,5 +1,5 @@
 using BRITEVEX.Pachinko.View;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using System.Threading;
 using System.Threading.Tasks;
 using Monosyne.Ext;

@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 using DynamicConfig;
 using Linq.Extras;
 using Monosyne.Ext;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Pachinko.DataStorage;
 using BRITEVEX.Pachinko.Model.Config;
 using BRITEVEX.Pachinko.Model.Path;

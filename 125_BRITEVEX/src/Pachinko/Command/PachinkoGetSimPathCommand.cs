@@ -1,7 +1,7 @@
 using System;
 using System.Threading;
 using System.Threading.Tasks;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Pachinko.DataStorage;
 using BRITEVEX.Pachinko.Service;
 using BRITEVEX.Pachinko.Service.Model;

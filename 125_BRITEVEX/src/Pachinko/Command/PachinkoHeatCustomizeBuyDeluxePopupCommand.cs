@@ -3,7 +3,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Pachinko.Command.Startup;
 using BRITEVEX.Pachinko.Service.Model;
 using BRITEVEX.Pachinko.View;

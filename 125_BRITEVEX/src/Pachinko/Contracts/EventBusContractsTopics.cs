@@ -5,6 +5,6 @@ namespace BRITEVEX.Pachinko.Contracts
         /// <summary>
         /// Event bus topic for pachinko messages.
         /// </summary>
-        public const string SMPachinkoTopic = "SM.Pachinko";
+        public const string SMPachinkoTopic = "BRITEVEX.Pachinko";
     }
 }

@@ -1,7 +1,7 @@
 using Autofac;
 using EventBus.Extensions.Commands;
-using SM.AutofacExtensions;
-using SM.Orchestrator.Registration;
+using BRITEVEX.AutofacExtensions;
+using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Pachinko.Analytics;
 using BRITEVEX.Pachinko.API.Tooltip;
 using BRITEVEX.Pachinko.Command;

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using SM.Orchestrator.Registration;
+using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Pachinko.Controller;
 using BRITEVEX.Segmentation.API;
 using SF.Common.Controllers.Infra;

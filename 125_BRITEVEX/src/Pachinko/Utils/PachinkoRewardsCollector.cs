@@ -4,11 +4,11 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using EventBus;
-using SM.Boosters.API.Service;
-using SM.Bonuses.API.Models;
-using SM.Bonuses.API.Models.Pachinko;
-using SM.UserBonuses.API;
-using SM.UserBonuses.API.Model.UserBonuses;
+using BRITEVEX.Boosters.API.Service;
+using BRITEVEX.Bonuses.API.Models;
+using BRITEVEX.Bonuses.API.Models.Pachinko;
+using BRITEVEX.UserBonuses.API;
+using BRITEVEX.UserBonuses.API.Model.UserBonuses;
 using Core.Utils;
 using SF.Common.Model;
 using SF.Common.Utils;
@@ -22,7 +22,7 @@ namespace BRITEVEX.Pachinko.Utils
     /// </summary>
     public class PachinkoRewardsCollector
     {
-        private const string BonusCollectedChannel = "SM.Arena:GiftUserBonuses";
+        private const string BonusCollectedChannel = "BRITEVEX.Arena:GiftUserBonuses";
         private const string BonusCollectedTopic = "UserBonusCollectedWithResult";
 
         private readonly IUserBonusService _userBonusService;

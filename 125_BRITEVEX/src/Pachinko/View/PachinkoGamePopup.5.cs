@@ -28,7 +28,7 @@ using BRITEVEX.Pachinko.View.Sound;
 using BRITEVEX.Machines.Pachinko.Managers.EventStreams.V2;
 using BRITEVEX.Pachinko.View.Events;
 using BRITEVEX.Pachinko.View.MathEngine;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.TimeMachine.BLogic.Manager;
 using BRITEVEX.Machines.Pachinko.Model.ServerCommunication.Events;
 using SM.Classic.Model.MachineLayout.Impl;

@@ -16,7 +16,7 @@ using BRITEVEX.Pachinko.Api;
 using BRITEVEX.Pachinko.Api.Messages;
 using BRITEVEX.Pachinko.View.Presenter.Interface;
 using BRITEVEX.PlayerProfile.Dynamics;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using SM.RuntimeSceneDescription.Extensions;
 using BRITEVEX.Segmentation.API.Constants;
 using SM.Sounds;

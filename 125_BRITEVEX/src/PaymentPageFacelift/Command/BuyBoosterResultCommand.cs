@@ -2,11 +2,11 @@ using System;
 using System.Threading.Tasks;
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;
-using SM.Boosters.API.Model;
-using SM.Boosters.API.Service;
+using BRITEVEX.Boosters.API.Model;
+using BRITEVEX.Boosters.API.Service;
 using BRITEVEX.PaymentPageFacelift.Command;
-using SM.Payments.API.Contracts.View;
-using SM.Payments.API.Model;
+using BRITEVEX.Payments.API.Contracts.View;
+using BRITEVEX.Payments.API.Model;
 
 namespace BRITEVEX.PaymentPageFacelift.Command
 {

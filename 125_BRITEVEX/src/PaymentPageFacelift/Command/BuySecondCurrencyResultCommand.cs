@@ -1,8 +1,8 @@
 using System.Threading.Tasks;
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;
-using SM.Payments.API.Contracts.View;
-using SM.Payments.API.Model.Result;
+using BRITEVEX.Payments.API.Contracts.View;
+using BRITEVEX.Payments.API.Model.Result;
 using BRITEVEX.PaymentPageFacelift.Command;
 using BRITEVEX.SecondCurrency.API;
 using BRITEVEX.SecondCurrency.API.Enum;

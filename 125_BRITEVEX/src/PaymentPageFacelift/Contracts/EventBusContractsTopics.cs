@@ -5,8 +5,8 @@ namespace BRITEVEX.PaymentPageFacelift.Contracts
     /// </summary>
     internal static class EventBusContractsTopics
     {
-        public const string SMStampCardsTopic = "SM.StampCards";
-        public const string SMPaymentPageTopic = "SM.PaymentPage";
-        public const string SMSlotoStoreTopic = "SM.SlotoStore";
+        public const string SMStampCardsTopic = "BRITEVEX.StampCards";
+        public const string SMPaymentPageTopic = "BRITEVEX.PaymentPage";
+        public const string SMSlotoStoreTopic = "BRITEVEX.SlotoStore";
     }
 }

@@ -3,32 +3,32 @@ using System.Linq;
 using SF.Common.Controllers.Infra;
 using SF.Common.Utils;
 using SF.Common.View;
-using SM.AutofacExtensions.Factories;
-using SM.Bonuses.API.Models;
-using SM.Bonuses.API.Models.StoreBonus;
-using SM.CommonViews.BalanceAnimation;
-using SM.CommonViews.Contracts.Parameters;
-using SM.CommonViews.Overlays;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Bonuses.API.Models;
+using BRITEVEX.Bonuses.API.Models.StoreBonus;
+using BRITEVEX.CommonViews.BalanceAnimation;
+using BRITEVEX.CommonViews.Contracts.Parameters;
+using BRITEVEX.CommonViews.Overlays;
 using BRITEVEX.CoinsFlyAnimation.Api.Settings;
-using SM.Contracts.Balance;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.Contracts.Balance;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.PaymentPageFacelift.EventStream;
 using BRITEVEX.PaymentPageFacelift.View;
 using Messaging;
 using Monosyne.Scene.V3;
 using BRITEVEX.PaymentPageFacelift.View.StoreBonus;
-using SM.Promotions.Contracts;
-using SM.Promotions.Model;
-using SM.Shared;
-using SM.Shared.ContactSupport;
-using SM.Shared.Gifts.View;
-using SM.TextResources;
-using SM.UserBonuses.API;
-using SM.UserBonuses.API.Extension;
-using SM.UserBonuses.API.Model.UserBonuses;
+using BRITEVEX.Promotions.Contracts;
+using BRITEVEX.Promotions.Model;
+using BRITEVEX.Shared;
+using BRITEVEX.Shared.ContactSupport;
+using BRITEVEX.Shared.Gifts.View;
+using BRITEVEX.TextResources;
+using BRITEVEX.UserBonuses.API;
+using BRITEVEX.UserBonuses.API.Extension;
+using BRITEVEX.UserBonuses.API.Model.UserBonuses;
 using SF.Common.UI;
 using ApiCommunication.Exceptions;
-using SM.Analytics;
+using BRITEVEX.Analytics;
 using Core.Utils;
 
 namespace BRITEVEX.PaymentPageFacelift.Controller
@@ -226,7 +226,7 @@ namespace BRITEVEX.PaymentPageFacelift.Controller
                         await _collectStoreBonusArea.StartCollectStoreBonusAnimation(() =>
                         {
                             _eventBusPublisher
-                                .Publish("SM.Arena:Coins", "StartCoinsAnimation",
+                                .Publish("BRITEVEX.Arena:Coins", "StartCoinsAnimation",
                                     CoinsFlyAnimationSettingsFactory.DefaultFromNode(_collectStoreBonusArea.CoinIcon));
                         });
                     }

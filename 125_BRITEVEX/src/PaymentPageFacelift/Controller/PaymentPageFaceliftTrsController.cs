@@ -2,9 +2,9 @@
 
 using SF.Common.Controllers.Infra;
 using SF.Common.View;
-using SM.Contracts.UserInfo;
+using BRITEVEX.Contracts.UserInfo;
 using BRITEVEX.PaymentPageFacelift.View;
-using SM.Trs.API.Contracts.Service;
+using BRITEVEX.Trs.API.Contracts.Service;
 
 #endregion
 

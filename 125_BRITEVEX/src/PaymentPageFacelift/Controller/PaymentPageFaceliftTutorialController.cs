@@ -5,10 +5,10 @@ using PaymentPageTemplate.API.Model;
 using BRITEVEX.PaymentPageFacelift.FeatureInfo.Command;
 using BRITEVEX.PaymentPageFacelift.Provider;
 using BRITEVEX.PaymentPageFacelift.View;
-using SM.Contracts.Settings;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.Contracts.Settings;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.Segmentation.API;
-using SM.Shared.FeatureInfoVideo.Controller;
+using BRITEVEX.Shared.FeatureInfoVideo.Controller;
 
 namespace BRITEVEX.PaymentPageFacelift.Controller
 {

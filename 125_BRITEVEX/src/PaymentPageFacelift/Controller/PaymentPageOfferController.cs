@@ -10,13 +10,13 @@ using SF.Common;
 using SF.Common.Controllers.Infra;
 using SF.Common.Logging;
 using SF.Common.UI;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.PaymentPageFacelift.View;
-using SM.PersonalOffers.API.Commands;
-using SM.PersonalOffers.API.Model;
-using SM.PersonalOffers.API.Service;
+using BRITEVEX.PersonalOffers.API.Commands;
+using BRITEVEX.PersonalOffers.API.Model;
+using BRITEVEX.PersonalOffers.API.Service;
 using BRITEVEX.Segmentation.API;
-using SM.Payments.API.Model;
+using BRITEVEX.Payments.API.Model;
 using XLog;
 
 namespace BRITEVEX.PaymentPageFacelift.Controller

@@ -1,11 +1,11 @@
 using Core;
 using SF.Common.Controllers.Infra;
 using Monosyne;
-using SM.Shared.FeatureInfoVideo.Controller;
+using BRITEVEX.Shared.FeatureInfoVideo.Controller;
 using System;
 using System.Threading.Tasks;
-using SM.Payments.API.Model;
-using SM.Payments.API.Model.Result;
+using BRITEVEX.Payments.API.Model;
+using BRITEVEX.Payments.API.Model.Result;
 using PaymentPageTemplate.API.Model;
 using BRITEVEX.PaymentPageFacelift.Controller;
 using BRITEVEX.PaymentPageFacelift.View;

@@ -3,7 +3,7 @@ using PaymentPageFacelift.Presenter;
 using PaymentPageFacelift.View.Scaleform;
 using PaymentPageTemplate.API.Model;
 using PaymentPageTemplate.Presenter;
-using SM.Trs.API.Model.Loyalty;
+using BRITEVEX.Trs.API.Model.Loyalty;
 
 namespace BRITEVEX.PaymentPageFacelift.View
 {

@@ -1,5 +1,5 @@
 using System.Threading.Tasks;
-using SM.Contracts.Session;
+using BRITEVEX.Contracts.Session;
 using BRITEVEX.PersonalJackpots.API.Data;
 
 namespace BRITEVEX.PersonalJackpots.API

@@ -14,7 +14,7 @@ using EventBus;
 using Monosyne.Scene.V3;
 using BRITEVEX.PersonalJackpots.Model;
 using BRITEVEX.PersonalJackpots.Service;
-using SM.CommonViews.Popups;
+using BRITEVEX.CommonViews.Popups;
 using BonusGame.Api.Model.Dto;
 using System.Diagnostics;
 using System.Linq;
@@ -24,7 +24,7 @@ namespace BRITEVEX.PersonalJackpots.Controller
 {
     /// <summary>
     /// Bridges event-bus requests to per-key jackpot models and publishes results and errors under
-    /// "SM.PersonalJackpots".
+    /// "BRITEVEX.PersonalJackpots".
     /// </summary>
     public class PersonalJackpotsController: UIControllerWithResultBase<Monosyne.Unit>
     {
@@ -56,16 +56,16 @@ namespace BRITEVEX.PersonalJackpots.Controller
         protected override void OnInitialize()
         {
             _subscriptions.Add(_eventBusService
-                .Subscribe<PersonalJackpotsData>("SM.PersonalJackpots", "PersonalJackpots.AddKeys", OnAddKeys));
+                .Subscribe<PersonalJackpotsData>("BRITEVEX.PersonalJackpots", "PersonalJackpots.AddKeys", OnAddKeys));
 
             _subscriptions.Add(_eventBusService
-                .Subscribe<PersonalJackpotsData>("SM.PersonalJackpots", "PersonalJackpots.RequestGetDataFromServer", OnGetDataFromServer));
+                .Subscribe<PersonalJackpotsData>("BRITEVEX.PersonalJackpots", "PersonalJackpots.RequestGetDataFromServer", OnGetDataFromServer));
 
             _subscriptions.Add(_eventBusService
-                .Subscribe<PersonalJackpotsData>("SM.PersonalJackpots", "PersonalJackpots.RequestChangeBet", OnChangeBet));
+                .Subscribe<PersonalJackpotsData>("BRITEVEX.PersonalJackpots", "PersonalJackpots.RequestChangeBet", OnChangeBet));
 
             _subscriptions.Add(_eventBusService
-                .Subscribe<string>("SM.PersonalJackpots", "PersonalJackpots.RequestRemoveKeys", OnRemoveKeys));
+                .Subscribe<string>("BRITEVEX.PersonalJackpots", "PersonalJackpots.RequestRemoveKeys", OnRemoveKeys));
 
             // Server pushes for subscribed group keys arrive here, separate from bus requests.
             _personalJackpotsService.UpdatePersonalJackpotsAction += OnUpdatePersonalJackpotsAction;
@@ -128,7 +128,7 @@ namespace BRITEVEX.PersonalJackpots.Controller
                     // The key is written onto the DTO before publishing, so subscribers can tell
                     // which component it belongs to.
                     personalJackpotsModel.PersonalJackpotsInfo.Key = initData.Key;
-                    _eventBusService.Publish("SM.PersonalJackpots", "PersonalJackpots.InitializedModel", personalJackpotsModel.PersonalJackpotsInfo);
+                    _eventBusService.Publish("BRITEVEX.PersonalJackpots", "PersonalJackpots.InitializedModel", personalJackpotsModel.PersonalJackpotsInfo);
                     Log.Info("Initialized personal jackpots with " + initData.Key);
 
                     TryRestoreBonusGame(personalJackpotsModel.PersonalJackpotsInfo.clientInfo, initData.Key);
@@ -146,7 +146,7 @@ namespace BRITEVEX.PersonalJackpots.Controller
                         Key = initData.Key,
                         StatusCode = StatusCodeDto.ServiceNotAvailable
                     };
-                    _eventBusService.Publish("SM.PersonalJackpots", "PersonalJackpots.Error", errorMessage);
+                    _eventBusService.Publish("BRITEVEX.PersonalJackpots", "PersonalJackpots.Error", errorMessage);
                 }
             }
             catch (Exception ex)
@@ -163,7 +163,7 @@ namespace BRITEVEX.PersonalJackpots.Controller
                         Key = initData.Key,
                         StatusCode = StatusCodeDto.ServiceWrongResponce
                     };
-                    _eventBusService.Publish("SM.PersonalJackpots", "PersonalJackpots.Error", errorMessage);
+                    _eventBusService.Publish("BRITEVEX.PersonalJackpots", "PersonalJackpots.Error", errorMessage);
                 }
             }
         }
@@ -208,7 +208,7 @@ namespace BRITEVEX.PersonalJackpots.Controller
                         Key = data.Key,
                         StatusCode = StatusCodeDto.ServiceNotAvailable
                     };
-                    _eventBusService.Publish("SM.PersonalJackpots", "PersonalJackpots.Error", errorMessage);
+                    _eventBusService.Publish("BRITEVEX.PersonalJackpots", "PersonalJackpots.Error", errorMessage);
                 }
                 else
                 {
@@ -228,7 +228,7 @@ namespace BRITEVEX.PersonalJackpots.Controller
                         Key = data.Key,
                         JackpotsData = personalJackpotsModel.PersonalJackpotsInfo.jackpots
                     };
-                    _eventBusService.Publish("SM.PersonalJackpots", "PersonalJackpots.ResponseUpdatedModelFromServer", newDataToUpdate);
+                    _eventBusService.Publish("BRITEVEX.PersonalJackpots", "PersonalJackpots.ResponseUpdatedModelFromServer", newDataToUpdate);
                     Log.Info("Won personal jackpots with " + data.Key);
                 }
             }
@@ -249,7 +249,7 @@ namespace BRITEVEX.PersonalJackpots.Controller
                 Key = data.Key,
                 JackpotsData = _personalJackpotsModels[data.Key].PersonalJackpotsInfo.jackpots
             };
-            _eventBusService.Publish("SM.PersonalJackpots", "PersonalJackpots.ResponseUpdatedModelWithNewBet", personalJackpotsData);
+            _eventBusService.Publish("BRITEVEX.PersonalJackpots", "PersonalJackpots.ResponseUpdatedModelWithNewBet", personalJackpotsData);
         }
 
         /// <summary>
@@ -281,7 +281,7 @@ namespace BRITEVEX.PersonalJackpots.Controller
 
             if (string.IsNullOrEmpty(modelKey))
             {
-                _eventBusService.Publish("SM.PersonalJackpots", "PersonalJackpots.Error", new ErrorInfoDto { StatusCode = StatusCodeDto.WrongWonData });
+                _eventBusService.Publish("BRITEVEX.PersonalJackpots", "PersonalJackpots.Error", new ErrorInfoDto { StatusCode = StatusCodeDto.WrongWonData });
                 Log.Error($"GroupKey: " + $"NULL: '{updateData == null}' or " + $"'{updateData?.groupId}' not found for update");
                 return;
             }
@@ -299,7 +299,7 @@ namespace BRITEVEX.PersonalJackpots.Controller
                 JackpotsData = _personalJackpotsModels[modelKey].PersonalJackpotsInfo.jackpots
             };
 
-            _eventBusService.Publish("SM.PersonalJackpots", "PersonalJackpots.MessageUpdatePrizePool", jackpotData);
+            _eventBusService.Publish("BRITEVEX.PersonalJackpots", "PersonalJackpots.MessageUpdatePrizePool", jackpotData);
             Log.Info("Jackpot with '" + modelKey + "' updated");
         }
 
@@ -316,7 +316,7 @@ namespace BRITEVEX.PersonalJackpots.Controller
                     var bonusKey = bonusInfo.value.ToString();
                     // The other bonus fields are zero, empty and the enum default.
                     var bonusGameData = new BonusGameData(bonusKey, 0, string.Empty, default(BonusLaunchModes));
-                    _eventBusService.Publish<object>("SM.PersonalJackpots", "PersonalJackpots.AdditionalRewardsExist", bonusGameData);
+                    _eventBusService.Publish<object>("BRITEVEX.PersonalJackpots", "PersonalJackpots.AdditionalRewardsExist", bonusGameData);
                     Log.Info("Jackpot with '" + key + "' restored bonus game with id: '" + bonusKey + "'");
                 }
             }
@@ -344,7 +344,7 @@ namespace BRITEVEX.PersonalJackpots.Controller
             if (data == null)
             {
                 // Here the payload is a bare StatusCodeDto, not an ErrorInfoDto with a key.
-                _eventBusService.Publish("SM.PersonalJackpots", "PersonalJackpots.Error", StatusCodeDto.ReceivedDataError);
+                _eventBusService.Publish("BRITEVEX.PersonalJackpots", "PersonalJackpots.Error", StatusCodeDto.ReceivedDataError);
                 Log.Error("Received data is null!");
                 return true;
             }
@@ -368,7 +368,7 @@ namespace BRITEVEX.PersonalJackpots.Controller
                 if (_personalJackpotsModels.ContainsKey(key))
                 {
                     errorMessage.StatusCode = StatusCodeDto.KeyAlreadyExist;
-                    _eventBusService.Publish("SM.PersonalJackpots", "PersonalJackpots.Error", errorMessage);
+                    _eventBusService.Publish("BRITEVEX.PersonalJackpots", "PersonalJackpots.Error", errorMessage);
                     Log.Error($"Key '{key}' already existed!");
                     return true;
                 }
@@ -376,7 +376,7 @@ namespace BRITEVEX.PersonalJackpots.Controller
             else if (!_personalJackpotsModels.ContainsKey(key))
             {
                 errorMessage.StatusCode = StatusCodeDto.KeyNotExist;
-                _eventBusService.Publish("SM.PersonalJackpots", "PersonalJackpots.Error", errorMessage);
+                _eventBusService.Publish("BRITEVEX.PersonalJackpots", "PersonalJackpots.Error", errorMessage);
                 Log.Error($"Key '{key}' not found!");
                 return true;
             }

@@ -1,8 +1,8 @@
 using Autofac;
 using SF.Common.Configs;
-using SM.AutofacExtensions;
-using SM.Contracts.Session;
-using SM.Orchestrator.Registration;
+using BRITEVEX.AutofacExtensions;
+using BRITEVEX.Contracts.Session;
+using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.PersonalJackpots.API;
 using BRITEVEX.PersonalJackpots.Controller;
 using BRITEVEX.PersonalJackpots.Service;

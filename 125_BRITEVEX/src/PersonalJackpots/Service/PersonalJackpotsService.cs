@@ -5,18 +5,18 @@ using BRITEVEX.PersonalJackpots.Model;
 using System;
 using System.Threading.Tasks;
 using SF.Common.Utils;
-using SM.Core.Utils.Collections;
+using BRITEVEX.Core.Utils.Collections;
 using Core.Utils;
 using System.Collections.Generic;
 using Monosyne.Ext;
-using SM.Core.Messaging;
+using BRITEVEX.Core.Messaging;
 using Messaging;
 using Xl.Utils;
 using SF.Common.Logging;
-using Constants = SM.Messaging.Constants;
+using Constants = BRITEVEX.Messaging.Constants;
 using Logger = XLog.Logger;
 using XLog.Helpers;
-using SM.Messaging;
+using BRITEVEX.Messaging;
 using XLog;
 
 namespace BRITEVEX.PersonalJackpots.Service

@@ -8,14 +8,14 @@ using EventBus.Request.Publish;
 using Monosyne.Ext;
 using SF.Common.Controllers.Infra;
 using SF.Common.Logging;
-using SM.Analytics;
-using SM.Analytics.EventStreaming.Events;
+using BRITEVEX.Analytics;
+using BRITEVEX.Analytics.EventStreaming.Events;
 using BRITEVEX.PetBook;
 using BRITEVEX.PetBook.API.Dto;
 using BRITEVEX.PetBook.Controllers;
 using BRITEVEX.PetBook.Models.BookComponentConfigs;
 using BRITEVEX.PetBook.View;
-using SM.TextResources;
+using BRITEVEX.TextResources;
 using XLog;
 
 namespace BRITEVEX.PetBook.BookComponents
@@ -67,14 +67,14 @@ namespace BRITEVEX.PetBook.BookComponents
 
             // The "finished" event is published only after every page has been handled; an early
             // return sends the "started" event with no matching "finished".
-            _eventBusService.PublishSimple("SM.PetBook", "SM.PetBookBonusesStarted");
+            _eventBusService.PublishSimple("BRITEVEX.PetBook", "BRITEVEX.PetBookBonusesStarted");
 
             foreach (var guid in completedPagesGuids)
             {
                 // Locks the bottom panel and cheat area while the album is being opened or brought
                 // to the completed page.
-                _eventBusService.Publish("SM.Machines:BottomPanel", "BottomPanelLockByManager", "PetBook");
-                _eventBusService.Publish("SM.Machines:BottomPanel", "CheatAreaLockByManager", "PetBook");
+                _eventBusService.Publish("BRITEVEX.Machines:BottomPanel", "BottomPanelLockByManager", "PetBook");
+                _eventBusService.Publish("BRITEVEX.Machines:BottomPanel", "CheatAreaLockByManager", "PetBook");
 
                 var pageModel = _pagesController.GetPageByGuid(guid);
                 // A missing page is only logged. pageModel stays null and is still passed on to
@@ -98,8 +98,8 @@ namespace BRITEVEX.PetBook.BookComponents
 
                 openedPetBookPopup.AnimatePagesCounters();
 
-                _eventBusService.Publish("SM.Machines:BottomPanel", "BottomPanelUnlockByManager", "PetBook");
-                _eventBusService.Publish("SM.Machines:BottomPanel", "CheatAreaUnLockByManager", "PetBook");
+                _eventBusService.Publish("BRITEVEX.Machines:BottomPanel", "BottomPanelUnlockByManager", "PetBook");
+                _eventBusService.Publish("BRITEVEX.Machines:BottomPanel", "CheatAreaUnLockByManager", "PetBook");
 
                 var bonusGameData = new BonusGameDataDto
                 {
@@ -153,7 +153,7 @@ namespace BRITEVEX.PetBook.BookComponents
                 pageModel.Reset();
             }
 
-            _eventBusService.PublishSimple("SM.PetBook", "SM.PetBookBonusesFinished");
+            _eventBusService.PublishSimple("BRITEVEX.PetBook", "BRITEVEX.PetBookBonusesFinished");
 
             return false;
         }

@@ -27,15 +27,15 @@ namespace BRITEVEX.PetBook.BookComponents
         {
             // The subscription is stored so OnDispose can remove it; without that, OpenStore would
             // keep firing after disposal.
-            _subscriptions.Add(_eventBusService.SubscribeSimple("SM.PetBook",
-                "SM.OpenPetStore", OpenStore));
+            _subscriptions.Add(_eventBusService.SubscribeSimple("BRITEVEX.PetBook",
+                "BRITEVEX.OpenPetStore", OpenStore));
         }
 
         void OpenStore()
         {
             // The store event has no payload, so UnitSerializable.Nothing is sent as its body.
             _eventBusService.SerializeAndPublish(
-                "SM.InGameStore", "ShowInGameStoreDirectly", UnitSerializable.Nothing);
+                "BRITEVEX.InGameStore", "ShowInGameStoreDirectly", UnitSerializable.Nothing);
         }
         
         protected override void OnDispose()

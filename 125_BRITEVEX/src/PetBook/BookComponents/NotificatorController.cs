@@ -70,7 +70,7 @@ namespace BRITEVEX.PetBook.BookComponents
                 pagesDataDto.PagesData[i] = pageData;
             }
             
-            _eventBusPublisher.SerializeAndPublish("SM.PetBook", "PagesDataUpdated",
+            _eventBusPublisher.SerializeAndPublish("BRITEVEX.PetBook", "PagesDataUpdated",
                 pagesDataDto);
         }
 

@@ -2,7 +2,7 @@ using System.Threading.Tasks;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using SF.Common.Controllers.Infra;
-using SM.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Controllers;
 using BRITEVEX.PetBook.Controllers;
 using BRITEVEX.PetBook.Models.BookComponentConfigs;
 using BRITEVEX.PetBook.View;

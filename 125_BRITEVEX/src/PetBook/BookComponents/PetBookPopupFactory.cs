@@ -19,11 +19,11 @@ namespace BRITEVEX.PetBook.BookComponents
     using Monosyne.Scene.V3.NodeExtenders;
     using Monosyne.Scene.V3.Widgets;
     using Monosyne.Scene.V3.Widgets.Factories;
-    using SM.AutofacExtensions.Controllers;
-    using SM.EventBusExtensions.Collections;
-    using SM.EventBusExtensions.Commands;
-    using SM.EventBusExtensions.Common;
-    using SM.EventBusExtensions.Params;
+    using BRITEVEX.AutofacExtensions.Controllers;
+    using BRITEVEX.EventBusExtensions.Collections;
+    using BRITEVEX.EventBusExtensions.Commands;
+    using BRITEVEX.EventBusExtensions.Common;
+    using BRITEVEX.EventBusExtensions.Params;
     using BRITEVEX.Missions;
     using BRITEVEX.Missions.Controllers;
     using BRITEVEX.PetBook.Controllers;
@@ -32,8 +32,8 @@ namespace BRITEVEX.PetBook.BookComponents
     using BRITEVEX.PetBook.Models.BookComponentConfigs;
     using BRITEVEX.PetBook.Utils;
     using BRITEVEX.PetBook.View;
-    using SM.RemoteResourcesExtensions.Assets;
-    using SM.TextResources;
+    using BRITEVEX.RemoteResourcesExtensions.Assets;
+    using BRITEVEX.TextResources;
     using Slotomania;
     using System;
     using System.Threading.Tasks;
@@ -165,7 +165,7 @@ namespace BRITEVEX.PetBook.BookComponents
                 // On a failed refresh the book is reported closed even though it was never shown,
                 // so listeners can leave the album state.
                 if (!isCollectionsUpdatingDone || !isChipsUpdatingDone) {
-                    _eventBusService.PublishSimple("SM.PetBook", "SM.PetBookClosed");
+                    _eventBusService.PublishSimple("BRITEVEX.PetBook", "BRITEVEX.PetBookClosed");
                     return;
                 }
             }
@@ -199,7 +199,7 @@ namespace BRITEVEX.PetBook.BookComponents
                         }
                     }
                 }
-                _eventBusService.PublishSimple("SM.PetBook", "SM.PetBookClosed");
+                _eventBusService.PublishSimple("BRITEVEX.PetBook", "BRITEVEX.PetBookClosed");
             }
 
             // Runs on every path that reaches it, including the paths where the popup was not
@@ -221,7 +221,7 @@ namespace BRITEVEX.PetBook.BookComponents
             // Only a fatal error asks the game to leave the album, and only while the controller
             // is alive.
             if (IsControllerAlive && shouldBackToLobby) {
-                _eventBusService.PublishSimple("SM.PetBook", "SM.PetBookErrorOccured");
+                _eventBusService.PublishSimple("BRITEVEX.PetBook", "BRITEVEX.PetBookErrorOccured");
             }
         }
 

@@ -10,7 +10,7 @@ namespace BRITEVEX.PetBook.BookComponents
     using BRITEVEX.PetBook.View;
     using BRITEVEX.SecondCurrency.API.Enum;
     using BRITEVEX.TextValueFormatter.Implementation;
-    using SM.Payments.API.Model;
+    using BRITEVEX.Payments.API.Model;
     using Monosyne.Ext;
     using Monosyne.Scene.V3;
     using SF.Common.UI;

@@ -7,7 +7,7 @@ namespace BRITEVEX.PetBook.BookComponents
     using EventBus.Events.Data;
     using Linq.Extras;
     using Monosyne.Ext;
-    using SM.AutofacExtensions.Controllers;
+    using BRITEVEX.AutofacExtensions.Controllers;
     using BRITEVEX.PetBook.Controllers;
     using BRITEVEX.PetBook.Contracts;
     using BRITEVEX.PetBook.Models;
@@ -59,7 +59,7 @@ namespace BRITEVEX.PetBook.BookComponents
         protected override void OnInitialize()
         {
             _subscriptions.Add(_eventBusService.SubscribeDeserializableData<SlotoHeroesLootBoxGiftedDto>(
-                "SM.SlotoHeroes"
+                "BRITEVEX.SlotoHeroes"
                 , "LootBoxCreated"
                 , OnLootBoxGifted));
 
@@ -109,7 +109,7 @@ namespace BRITEVEX.PetBook.BookComponents
             petBookPopup.EnableButtons();
             petBookPopup.ForceEnableStoreButton();
             _eventBusService.SerializeAndPublish(
-                "SM.InGameStore"
+                "BRITEVEX.InGameStore"
                 , "ShowInGameStoreDirectly"
                 , UnitSerializable.Nothing);
             return true;

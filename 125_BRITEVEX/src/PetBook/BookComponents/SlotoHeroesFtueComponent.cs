@@ -5,7 +5,7 @@ namespace BRITEVEX.PetBook.BookComponents
     using Monosyne.Ext;
     using SF.Common.Dispatching.RequestDispatching.Api;
     using SF.Common.Logging;
-    using SM.AutofacExtensions.Controllers;
+    using BRITEVEX.AutofacExtensions.Controllers;
     using BRITEVEX.PetBook.Controllers;
     using BRITEVEX.PetBook.Models.BookComponentConfigs;
     using BRITEVEX.PetBook.Tutorial.View;

@@ -4,20 +4,20 @@ using System.Threading.Tasks;
 using Autofac;
 using EventBus;
 using Monosyne.Ext;
-using SM.AutofacExtensions.BaseControllers.Auto.Loadable;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Launcher;
-using SM.AutofacExtensions.UiLoading;
-using SM.Core.Messaging;
+using BRITEVEX.AutofacExtensions.BaseControllers.Auto.Loadable;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Launcher;
+using BRITEVEX.AutofacExtensions.UiLoading;
+using BRITEVEX.Core.Messaging;
 using BRITEVEX.PetBook.Controllers;
 using BRITEVEX.PetBook.Models.BookComponentConfigs;
 using BRITEVEX.PetBook.View;
-using SM.Shared.Coroutines;
-using SM.Shared.Logic.Reward;
-using SM.Shared.Slot.Reels;
-using SM.Shared.Slot.Run.Round;
-using SM.Shared.Subscription.Interface;
-using SM.Shared.Utils;
+using BRITEVEX.Shared.Coroutines;
+using BRITEVEX.Shared.Logic.Reward;
+using BRITEVEX.Shared.Slot.Reels;
+using BRITEVEX.Shared.Slot.Run.Round;
+using BRITEVEX.Shared.Subscription.Interface;
+using BRITEVEX.Shared.Utils;
 using SF.Common.Logging;
 using Core;
 using System;
@@ -55,7 +55,7 @@ namespace BRITEVEX.PetBook.BookComponents
 
         protected override void OnInitialize()
         {
-            _subscriptions.Add(_eventBusService.SubscribeSimple("SM.PetBook", "SM.PetBookInitialized",
+            _subscriptions.Add(_eventBusService.SubscribeSimple("BRITEVEX.PetBook", "BRITEVEX.PetBookInitialized",
                 TryRestoreCompletedPageReward));
         }
 
@@ -70,7 +70,7 @@ namespace BRITEVEX.PetBook.BookComponents
 
             Log.Info(LogCategory.Feature, nameof(TryRestoreCompletedPageReward));
             _isRestored = true;
-            _eventBusService.Publish("SM.PetBook", "SM.PetBookRestorePageCompleteBonus", string.Empty);
+            _eventBusService.Publish("BRITEVEX.PetBook", "BRITEVEX.PetBookRestorePageCompleteBonus", string.Empty);
         }
 
         public Task<bool> TryApplyReward(bool isRestoring, CancellationToken cancellationToken)
@@ -164,7 +164,7 @@ namespace BRITEVEX.PetBook.BookComponents
         {
             // The page items key is sent as the reward key and the call waits for the request's
             // reply before returning.
-            await _eventBusService.PublishRequest<UnitSerializable>("SM.SlotoHeroes", "ApplySlotoHeroesReward", new SlotoHeroesRewardDto()
+            await _eventBusService.PublishRequest<UnitSerializable>("BRITEVEX.SlotoHeroes", "ApplySlotoHeroesReward", new SlotoHeroesRewardDto()
             {
                 RewardKey = pageGuid,
             }).Task;

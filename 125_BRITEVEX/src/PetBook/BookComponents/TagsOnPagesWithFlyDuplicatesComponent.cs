@@ -2,21 +2,21 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Autofac;
-using SM.Core.Messaging;
+using BRITEVEX.Core.Messaging;
 using BRITEVEX.PetBook.Models;
 using BRITEVEX.PetBook.Models.BookComponentConfigs;
-using SM.Shared.Coroutines;
-using SM.Shared.Slot.Run.Round;
-using SM.Shared.Subscription.Interface;
-using SM.Shared.Slot.Spin;
-using SM.Shared.Reels;
-using SM.Shared.Slot.Spin.Interface;
+using BRITEVEX.Shared.Coroutines;
+using BRITEVEX.Shared.Slot.Run.Round;
+using BRITEVEX.Shared.Subscription.Interface;
+using BRITEVEX.Shared.Slot.Spin;
+using BRITEVEX.Shared.Reels;
+using BRITEVEX.Shared.Slot.Spin.Interface;
 using SF.Common.Controllers.Infra;
 using BRITEVEX.PetBook.Controllers;
 using BRITEVEX.PetBook.View;
 using Monosyne.Scene.V3;
 using Monosyne.Widgets.CommonWidgets.Util;
-using SM.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Controllers;
 using System.Linq;
 using Monosyne.Ext;
 using Monosyne.Scene.V3.Widgets;
@@ -54,14 +54,14 @@ namespace BRITEVEX.PetBook.BookComponents
         protected override void OnInitialize()
         {
             _subscriptions.Add(_eventBusService.SubscribeDeserializableData<UnitSerializable>(
-                "SM.InGameStore", "ShowInGameStoreDirectly",
+                "BRITEVEX.InGameStore", "ShowInGameStoreDirectly",
                 unit => { OnShowInGameStore(); }));
 
-            _subscriptions.Add(_eventBusService.Subscribe<bool>("SM.InGameStoreTopic",
-                "SM.InGameStoreClosed", OnStoreClosed));
+            _subscriptions.Add(_eventBusService.Subscribe<bool>("BRITEVEX.InGameStoreTopic",
+                "BRITEVEX.InGameStoreClosed", OnStoreClosed));
 
             _subscriptions.Add(_eventBusService.SubscribeDeserializableData<LootBoxPurchasedDto>(
-                "SM.InGameStore", "LootBoxPurchasedItems",
+                "BRITEVEX.InGameStore", "LootBoxPurchasedItems",
                 OnLootBoxPurchasedItems));
 
             _collectionService.OnDataUpdated += OnCollectionsDataUpdated;

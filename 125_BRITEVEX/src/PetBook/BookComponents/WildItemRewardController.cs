@@ -1,9 +1,9 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using SM.Core.Messaging;
+using BRITEVEX.Core.Messaging;
 using BRITEVEX.PetBook.Models.BookComponentConfigs;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Launcher;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Launcher;
 using BRITEVEX.PetBook.Controllers;
 using BRITEVEX.PetBook.Models;
 using System.Threading;
@@ -51,7 +51,7 @@ namespace BRITEVEX.PetBook.BookComponents
             _observableViewContext = observableViewContext;
 
             _subscriptions.Add(eventBusService.SubscribeRequest<UnitSerializable, WildItemRewardsDto>(
-                "SM.PetBook", "GetWildItemRewards",
+                "BRITEVEX.PetBook", "GetWildItemRewards",
                 GetWildRewards)
             );
         }

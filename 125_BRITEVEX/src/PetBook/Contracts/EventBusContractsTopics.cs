@@ -5,8 +5,8 @@ namespace BRITEVEX.PetBook.Contracts
     /// </summary>
     internal static class EventBusContractsTopics
     {
-        public const string SMPetBookTopic = "SM.PetBook";
-        public const string SMInGameStoreTopic = "SM.InGameStore";
-        public const string SMSlotoHeroesTopic = "SM.SlotoHeroes";
+        public const string SMPetBookTopic = "BRITEVEX.PetBook";
+        public const string SMInGameStoreTopic = "BRITEVEX.InGameStore";
+        public const string SMSlotoHeroesTopic = "BRITEVEX.SlotoHeroes";
     }
 }

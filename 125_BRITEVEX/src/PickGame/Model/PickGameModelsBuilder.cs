@@ -12,7 +12,7 @@ using BRITEVEX.PickGame.API.Model.Rewards;
 using System;
 using BRITEVEX.PickGame.API.Enum.PickGame;
 using BRITEVEX.PickGame.API.Model.Rewards.RewardResult;
-using SM.Shared.Extensions;
+using BRITEVEX.Shared.Extensions;
 using System.Collections.Generic;
 using BRITEVEX.PickGame.Model.Dto.Rewards.SkuData;
 using BRITEVEX.Localization.API.Model;

@@ -1,7 +1,7 @@
 using Newtonsoft.Json;
 using BRITEVEX.PickGame.Model.Dto.Converter;
 using BRITEVEX.PickGame.Model.Dto.Progress;
-using SM.Shared.Extensions;
+using BRITEVEX.Shared.Extensions;
 
 namespace BRITEVEX.PickGame.Model {
 	/// <summary>

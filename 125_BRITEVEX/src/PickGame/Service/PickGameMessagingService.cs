@@ -1,7 +1,7 @@
 using Core.Utils;
 using Messaging;
 using Monosyne.Ext;
-using SM.Messaging;
+using BRITEVEX.Messaging;
 using BRITEVEX.PickGame.API.Model;
 using BRITEVEX.PickGame.API.Service;
 using BRITEVEX.PickGame.Model;

@@ -1,7 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using SF.Common.Dal.Model.UniformRequest;
-using SM.Contracts.Session;
+using BRITEVEX.Contracts.Session;
 using BRITEVEX.PiggyBank.Api;
 using BRITEVEX.PiggyBank.API.Api;
 using BRITEVEX.PiggyBank.API.Api.Dto;

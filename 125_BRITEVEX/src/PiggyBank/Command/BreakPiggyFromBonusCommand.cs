@@ -2,11 +2,11 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using SF.Common.Model;
-using SM.AutofacExtensions.Factories;
-using SM.Contracts.Balance;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Contracts.Balance;
 using BRITEVEX.PiggyBank.API.Model;
 using BRITEVEX.PiggyBank.API.Service;
-using SM.UserBonuses.API.Model.UserBonuses;
+using BRITEVEX.UserBonuses.API.Model.UserBonuses;
 using XLog;
 
 namespace BRITEVEX.PiggyBank.Command

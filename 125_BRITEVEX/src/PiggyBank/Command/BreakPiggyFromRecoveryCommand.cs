@@ -1,7 +1,7 @@
 using System;
-using SM.AutofacExtensions.Factories;
-using SM.Payments.API.Model;
-using SM.Payments.API.Model.TransactionStatus;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Payments.API.Model;
+using BRITEVEX.Payments.API.Model.TransactionStatus;
 using BRITEVEX.PiggyBank.API.Command;
 using BRITEVEX.PiggyBank.API.Model;
 using SF.Common.Model;

@@ -1,10 +1,10 @@
 using System;
 using System.Threading.Tasks;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.PiggyBank.API.Command;
 using BRITEVEX.PiggyBank.API.Model;
 using SM.UserProfile.Common.Logger;
-using SM.Utils.Logger;
+using BRITEVEX.Utils.Logger;
 using SF.Common.UI;
 
 namespace BRITEVEX.PiggyBank.Command

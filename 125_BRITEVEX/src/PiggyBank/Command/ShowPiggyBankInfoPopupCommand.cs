@@ -1,11 +1,11 @@
 using System;
 using System.Threading.Tasks;
 using SM.UserProfile.Common.Logger;
-using SM.Utils.Logger;
-using SM.AutofacExtensions.Controllers;
+using BRITEVEX.Utils.Logger;
+using BRITEVEX.AutofacExtensions.Controllers;
 using BRITEVEX.PiggyBank.API.Command;
 using BRITEVEX.PiggyBank.View;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using SF.Common.Controllers.Infra;
 using SF.Common.View;
 

@@ -2,9 +2,9 @@ using System;
 using System.Threading;
 using System.Threading.Tasks;
 using SF.Common.UI;
-using SM.AutofacExtensions.Factories;
-using SM.EventBusExtensions.Commands;
-using SM.EventBusExtensions.Events.FeatureInfo;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Events.FeatureInfo;
 
 namespace BRITEVEX.PiggyBank.Command
 {

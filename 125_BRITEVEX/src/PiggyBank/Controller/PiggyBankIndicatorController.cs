@@ -8,15 +8,15 @@ using EventBus.Extensions;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using SF.Common.Controllers.Infra;
-using SM.AutofacExtensions.Factories;
-using SM.EventBusExtensions.Slots;
-using SM.Payments.API.Model;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.EventBusExtensions.Slots;
+using BRITEVEX.Payments.API.Model;
 using BRITEVEX.PiggyBank.API.Command;
 using BRITEVEX.PiggyBank.API.Events;
 using BRITEVEX.PiggyBank.API.Service;
 using BRITEVEX.PiggyBank.View.Factory;
 using BRITEVEX.PiggyBank.View.Indicator;
-using SM.Promotions.Contracts.View;
+using BRITEVEX.Promotions.Contracts.View;
 using XLog;
 
 namespace BRITEVEX.PiggyBank.Controller
@@ -98,7 +98,7 @@ namespace BRITEVEX.PiggyBank.Controller
             // The level-up subscription is made in both branches, so a locked piggy can still
             // become unlocked during this session.
             _levelUpSubscription = _eventBusService.Subscribe<int>(
-                "SM.Machines:LevelUp",
+                "BRITEVEX.Machines:LevelUp",
                 "LevelUpFinished",
                 OnLevelUp);
         }
@@ -187,7 +187,7 @@ namespace BRITEVEX.PiggyBank.Controller
                     "HidePiggyBadge",
                     ()=> UpdateIndication(_piggyPromo.HidePiggyBadge)),
                 _eventBusService.Subscribe<SpinResponseResultData>(
-                    "SM.Machines:MachinesActivity",
+                    "BRITEVEX.Machines:MachinesActivity",
                     "SpinResponseDataUpdated",
                     evt => UpdateIndicationWithArgument(HandleSlotSpin, evt.IsFreeSpin))
             };
@@ -246,7 +246,7 @@ namespace BRITEVEX.PiggyBank.Controller
                 SubscribeForService();
                 SubscribeForEventBus();
                 _piggyBankButton.ShowUnlockedPiggy();
-                _eventBusService.PublishSimple("SM.PiggyBank.API", "PiggyLockedStateChanged");
+                _eventBusService.PublishSimple("BRITEVEX.PiggyBank.API", "PiggyLockedStateChanged");
                 _wasShownUnlockedState = true;
             }
 
@@ -256,7 +256,7 @@ namespace BRITEVEX.PiggyBank.Controller
         private async void OnPiggyBankClick()
         {
             Log.Info("Begin handle PiggyBankClick");
-            _eventBusService.PublishSimple("SM.PiggyBank.API", "PiggyButtonClicked");
+            _eventBusService.PublishSimple("BRITEVEX.PiggyBank.API", "PiggyButtonClicked");
             Log.Info("PiggyButtonClicked published");
             // PiggyButtonClicked is published even while the piggy is locked. The buy-and-break
             // command only runs once it is unlocked.

@@ -8,32 +8,32 @@ using EventBus.Extensions;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using PaymentPageTemplate.API;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using SF.Common.Controllers.Infra;
 using SF.Common.Logging;
 using SF.Common.UI;
 using SF.Common.UI.ViewContext;
 using SF.Common.Utils;
 using SF.Common.View;
-using SM.AutofacExtensions.Factories;
-using SM.Analytics;
-using SM.AutofacExtensions.Controller.Infra;
-using SM.Contracts.Balance;
-using SM.Contracts.GameState;
-using SM.EventBusExtensions.Commands;
-using SM.EventBusExtensions.Slots;
-using SM.Payments.API.Analytics;
-using SM.Payments.API.Contracts.Service;
-using SM.Payments.API.Contracts.View;
-using SM.Payments.API.Model;
-using SM.Payments.API.Model.Result;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Analytics;
+using BRITEVEX.AutofacExtensions.Controller.Infra;
+using BRITEVEX.Contracts.Balance;
+using BRITEVEX.Contracts.GameState;
+using BRITEVEX.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Slots;
+using BRITEVEX.Payments.API.Analytics;
+using BRITEVEX.Payments.API.Contracts.Service;
+using BRITEVEX.Payments.API.Contracts.View;
+using BRITEVEX.Payments.API.Model;
+using BRITEVEX.Payments.API.Model.Result;
 using BRITEVEX.PiggyBank.API.Events;
 using BRITEVEX.PiggyBank.API.Model;
 using BRITEVEX.PiggyBank.API.Service;
 using BRITEVEX.PiggyBank.View;
 using BRITEVEX.PiggyBank.View.Factory;
 using BRITEVEX.PiggyBank.View.Utils;
-using SM.Trs.API.Contracts.Service;
+using BRITEVEX.Trs.API.Contracts.Service;
 using XLog;
 
 namespace BRITEVEX.PiggyBank.Controller
@@ -166,12 +166,12 @@ namespace BRITEVEX.PiggyBank.Controller
                 .ApplyFunnel("transaction")
                 .Build());
 
-            _eventBusService.Publish("SM.PiggyBank.API", "ShowPiggyQuickBuy",
+            _eventBusService.Publish("BRITEVEX.PiggyBank.API", "ShowPiggyQuickBuy",
                 new PiggyTooltipData(_piggyBankService.Value.Data.TotalCoins, _piggyPaymentOption.cost));
             // The subscription listens for a single result. OnPiggyQuickBuyResult disposes it as
             // soon as the first answer arrives.
             _quickBuyResultSubscription =
-                _eventBusService.Subscribe("SM.PiggyBank.API", "QuickBuyResult",
+                _eventBusService.Subscribe("BRITEVEX.PiggyBank.API", "QuickBuyResult",
                     (bool isBought) => OnPiggyQuickBuyResult(isBought));
         }
 

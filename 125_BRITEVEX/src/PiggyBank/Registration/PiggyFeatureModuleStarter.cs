@@ -12,13 +12,13 @@ using SF.Common.Logging;
 using SF.Common.UI;
 using SF.Common.Utils;
 using Core = Monosyne.Core.Core;
-using SM.AutofacExtensions.Factories;
-using SM.Contracts.Arena;
-using SM.Orchestrator.Registration;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Contracts.Arena;
+using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.PiggyBank.Controller;
 using BRITEVEX.Segmentation.API;
-using SM.Shared.Common.Model;
-using SM.UserBonuses.API.Model.UserBonuses;
+using BRITEVEX.Shared.Common.Model;
+using BRITEVEX.UserBonuses.API.Model.UserBonuses;
 using XLog;
 
 namespace BRITEVEX.PiggyBank.Registration
@@ -64,11 +64,11 @@ namespace BRITEVEX.PiggyBank.Registration
 
             _eventBusSubscriptions = new[]
             {
-                _eventBusSubscriber.Subscribe<Dictionary<string, ContainerNode>>("SM.Arena:TopPanel", "TopPanelInitialized", OnTopPanelInitialized),
-                _eventBusSubscriber.SubscribeSimple("SM.Arena:TopPanel", "TopPanelDeinitialized", OnTopPanelDeinitialized),
+                _eventBusSubscriber.Subscribe<Dictionary<string, ContainerNode>>("BRITEVEX.Arena:TopPanel", "TopPanelInitialized", OnTopPanelInitialized),
+                _eventBusSubscriber.SubscribeSimple("BRITEVEX.Arena:TopPanel", "TopPanelDeinitialized", OnTopPanelDeinitialized),
                 _eventBusSubscriber.Subscribe<GameSession>("General", "GameSessionReady", OnGameSessionReady),
-                _eventBusSubscriber.Subscribe<IViewContext>("SM.Arena:TopPanel", "TopPanelViewContextUpdated", OnTopViewContextUpdated),
-                _eventBusSubscriber.Subscribe<CollectUserBonusResponse>("SM.Arena:GiftUserBonuses", "UserBonusCollectedWithResult", OnBonusCollected)
+                _eventBusSubscriber.Subscribe<IViewContext>("BRITEVEX.Arena:TopPanel", "TopPanelViewContextUpdated", OnTopViewContextUpdated),
+                _eventBusSubscriber.Subscribe<CollectUserBonusResponse>("BRITEVEX.Arena:GiftUserBonuses", "UserBonusCollectedWithResult", OnBonusCollected)
             };
             // Covers the case where the top panel and session were ready before this module
             // started, since their events would already have fired and not be seen again.

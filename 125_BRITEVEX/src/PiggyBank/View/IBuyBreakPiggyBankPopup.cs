@@ -1,7 +1,7 @@
 using Monosyne.Scene.V3;
 using SF.Common.UI;
 using BRITEVEX.PiggyBank.API.Model;
-using SM.Shared.PerksPlus.View;
+using BRITEVEX.Shared.PerksPlus.View;
 using Monosyne;
 using System;
 using System.IO;

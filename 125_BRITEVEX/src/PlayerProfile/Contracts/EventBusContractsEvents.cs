@@ -3,7 +3,7 @@ namespace BRITEVEX.PlayerProfile.Contracts
 	internal static class EventBusContractsEvents
 	{
 		/// <summary>
-		/// Notification names published on the SM.PlayerProfile topic; other modules match them by
+		/// Notification names published on the BRITEVEX.PlayerProfile topic; other modules match them by
 		/// string.
 		/// </summary>
 		public const string NavigatedToPageNotification = "NavigatedToPage";

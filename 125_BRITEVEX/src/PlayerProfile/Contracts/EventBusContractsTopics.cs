@@ -6,6 +6,6 @@ namespace BRITEVEX.PlayerProfile.Contracts
 		/// Topic name shared with subscribers; changing it breaks subscribers that listen by this
 		/// name.
 		/// </summary>
-		public const string SMPlayerProfileTopic = "SM.PlayerProfile";
+		public const string SMPlayerProfileTopic = "BRITEVEX.PlayerProfile";
 	}
 }

@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
-using SM.AutofacExtensions.Factories;
-using SM.Contracts.Notifications;
-using SM.Contracts.Session;
-using SM.Contracts.Settings;
-using SM.EventBusExtensions.Commands;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Contracts.Notifications;
+using BRITEVEX.Contracts.Session;
+using BRITEVEX.Contracts.Settings;
+using BRITEVEX.EventBusExtensions.Commands;
 using SF.Common.Controllers.Infra;
 using SF.Common.Env;
 using SF.Common.View;
@@ -15,8 +15,8 @@ using BRITEVEX.PlayerProfile.View;
 using BRITEVEX.PlayerProfile.View.Binding;
 using BRITEVEX.PlayerProfile.View.Interface;
 using System.Threading.Tasks;
-using SM.AutofacExtensions.Controllers;
-using SM.CommonViews.Popups;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.CommonViews.Popups;
 using BRITEVEX.Clans.API.Events;
 using BRITEVEX.PlayerProfile.InnerCircleBenefits.Command;
 using BRITEVEX.PlayerProfile.API;
@@ -26,12 +26,12 @@ using BRITEVEX.PlayerProfile.UiCommon;
 using BRITEVEX.PlayerProfile.UiCommon.Model;
 using System.Linq;
 using EventBus;
-using SM.Shared;
-using SM.Shared.TotalRewardsSocial;
+using BRITEVEX.Shared;
+using BRITEVEX.Shared.TotalRewardsSocial;
 using DynamicConfig;
 using Monosyne;
 using Monosyne.Ext;
-using SM.SocialLogin.API.Command;
+using BRITEVEX.SocialLogin.API.Command;
 using BRITEVEX.StaticAssetsLoadingSettings;
 
 namespace BRITEVEX.PlayerProfile.Controller
@@ -256,11 +256,11 @@ namespace BRITEVEX.PlayerProfile.Controller
         {
             if (!_model.IsUserInClan)
             {
-                await _commandProxy.Execute("SM.Clan", "ClanSearch", this);
+                await _commandProxy.Execute("BRITEVEX.Clan", "ClanSearch", this);
             }
             else
             {
-                await _commandProxy.Execute("SM.Clan", ClanEventBusEvents.OpenClanArena, this);
+                await _commandProxy.Execute("BRITEVEX.Clan", ClanEventBusEvents.OpenClanArena, this);
             }
 
             // The controller can be disposed while the clan screen is open; past this point the
@@ -307,7 +307,7 @@ namespace BRITEVEX.PlayerProfile.Controller
             using (OverlayFactory.Show(ViewContext))
             {
                 await _commandProxy.Execute<SocialNetwork.Features.SocialNetworkUser, SocialLoginParams>(
-                    "SM.SocialLogin", "LoginToFacebook",
+                    "BRITEVEX.SocialLogin", "LoginToFacebook",
                     new SocialLoginParams(ParentName, InAppSource));
             }
         }

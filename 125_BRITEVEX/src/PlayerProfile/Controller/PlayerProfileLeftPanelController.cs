@@ -8,7 +8,7 @@ using Monosyne.Ext;
 using SF.Common.Controllers.Infra;
 using SF.Common.Logging;
 using SF.Common.View;
-using SM.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.PlayerProfile.API;
 using BRITEVEX.PlayerProfile.Model;
 using BRITEVEX.PlayerProfile.Service;
@@ -21,7 +21,7 @@ using BRITEVEX.PlayerProfile.View.Binding;
 using BRITEVEX.PlayerProfile.View.Interface;
 using BRITEVEX.Profile.API.Events.Params;
 using BRITEVEX.StaticAssetsLoadingSettings;
-using SM.UserBonuses.API.Model.UserBonuses;
+using BRITEVEX.UserBonuses.API.Model.UserBonuses;
 using XLog;
 
 namespace BRITEVEX.PlayerProfile.Controller
@@ -101,7 +101,7 @@ namespace BRITEVEX.PlayerProfile.Controller
 			// The subscription lives in _subscriptions and is disposed only in OnDispose, so it
 			// outlasts OnStop.
 			_subscriptions.Add(
-				_eventBusService.Subscribe<CollectUserBonusResponse>("SM.Arena:GiftUserBonuses",
+				_eventBusService.Subscribe<CollectUserBonusResponse>("BRITEVEX.Arena:GiftUserBonuses",
 					"UserBonusCollectedWithResult",
 					OnGiftUserBonusCollected));
 		}
@@ -181,7 +181,7 @@ namespace BRITEVEX.PlayerProfile.Controller
 			// PageChanged from OnStart stays attached here.
 			_profileView.EditPlayerProfileClicked -= EditPlayerProfileClicked;
 			_model.AvatarChanged -= OnAvatarChanged;
-			_eventBusService.PublishSimple("SM.PlayerProfile", "PlayerProfileClosed");
+			_eventBusService.PublishSimple("BRITEVEX.PlayerProfile", "PlayerProfileClosed");
 		}
 
 		protected override void OnDispose()
@@ -205,7 +205,7 @@ namespace BRITEVEX.PlayerProfile.Controller
 		{
 			_analyticsService.SendEditClicked();
 
-			var openProfile = _commandProxy.Execute("SM.Profile", "OpenProfile",
+			var openProfile = _commandProxy.Execute("BRITEVEX.Profile", "OpenProfile",
 				new ProfileOpeningParams(ViewContext.CreateChild(), new ProfileOpeningCondition(OpeningCondition.None)));
 
 			// Waits for the editor or for SecondsTimeout seconds, whichever comes first. On

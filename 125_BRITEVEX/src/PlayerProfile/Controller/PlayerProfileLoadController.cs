@@ -7,14 +7,14 @@ using Monosyne.Scene.V3;
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;
 using SF.Common.View;
-using SM.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Controllers;
 using BRITEVEX.PlayerProfile.API;
 using BRITEVEX.PlayerProfile.Model;
 using BRITEVEX.PlayerProfile.Service;
 using BRITEVEX.PlayerProfile.UiCommon;
 using BRITEVEX.PlayerProfile.UiCommon.Views;
 using BRITEVEX.PlayerProfile.View;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using XLog;
 
 namespace BRITEVEX.PlayerProfile.Controller

@@ -9,8 +9,8 @@ using EventBus.Serializable;
 using Monosyne.Ext;
 using SF.Common.Controllers.Infra;
 using SF.Common.View;
-using SM.AutofacExtensions.Factories;
-using SM.FunnelService.Contracts;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.FunnelService.Contracts;
 using BRITEVEX.PlayerProfile.API;
 using BRITEVEX.PlayerProfile.Contracts;
 using BRITEVEX.PlayerProfile.Model;
@@ -195,7 +195,7 @@ namespace BRITEVEX.PlayerProfile.Controller
 				}
 
 				RemoveCurrentPageController();
-				_eventBusService.SerializeAndPublish("SM.PlayerProfile", "NavigationToPageStarted",
+				_eventBusService.SerializeAndPublish("BRITEVEX.PlayerProfile", "NavigationToPageStarted",
 					new NavigationToPageStartedInfo
 					{
 						PageName = newPage.ToString()
@@ -218,7 +218,7 @@ namespace BRITEVEX.PlayerProfile.Controller
 					_viewPopup.ShowFeatureContainer();
 				}
 
-				_eventBusService.SerializeAndPublish("SM.PlayerProfile", "NavigatedToPage",
+				_eventBusService.SerializeAndPublish("BRITEVEX.PlayerProfile", "NavigatedToPage",
 					new NavigatedToPageInfo
 					{
 						PageName = newPage.ToString(),

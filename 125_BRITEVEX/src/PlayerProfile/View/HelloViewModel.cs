@@ -1,5 +1,5 @@
 using System;
-using SM.Contracts.Session;
+using BRITEVEX.Contracts.Session;
 using BRITEVEX.PlayerProfile.UiCommon.Model;
 
 namespace BRITEVEX.PlayerProfile.View

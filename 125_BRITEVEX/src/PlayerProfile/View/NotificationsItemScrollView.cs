@@ -8,7 +8,7 @@ using Monosyne.Scene.V3.Widgets;
 using SF.Common.UI;
 using SF.Common.UI.ModelView;
 using SF.Common.UI.ModelView.V3;
-using SM.Contracts.Settings;
+using BRITEVEX.Contracts.Settings;
 using BRITEVEX.PlayerProfile.API;
 using BRITEVEX.PlayerProfile.UiCommon.Model;
 using BRITEVEX.PlayerProfile.UiCommon.Views;

@@ -11,7 +11,7 @@ using SF.Common.UI.Controls.V3.WebImageCachedNode;
 using SF.Common.UI.ModelView;
 using SF.Common.UI.ModelView.V3;
 using SF.Common.View;
-using SM.CommonViews.Scroll.Factory;
+using BRITEVEX.CommonViews.Scroll.Factory;
 using BRITEVEX.PlayerProfile.API;
 using BRITEVEX.PlayerProfile.Trophies.UI;
 using BRITEVEX.PlayerProfile.UiCommon.Model;

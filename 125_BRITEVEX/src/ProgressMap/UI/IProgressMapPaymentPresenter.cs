@@ -1,4 +1,4 @@
-using SM.Payments.API.Model;
+using BRITEVEX.Payments.API.Model;
 using PaymentPageTemplate.API.Model;
 using BRITEVEX.ProgressMap.Model;
 using BRITEVEX.Segmentation.API;

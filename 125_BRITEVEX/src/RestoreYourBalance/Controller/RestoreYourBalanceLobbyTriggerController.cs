@@ -1,7 +1,7 @@
 using System.Threading.Tasks;
 using Core.Utils;
 using SF.Common.Controllers.Infra;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.RestoreYourBalance.Command;
 using BRITEVEX.RestoreYourBalance.Model;
 using BRITEVEX.RestoreYourBalance.Service;

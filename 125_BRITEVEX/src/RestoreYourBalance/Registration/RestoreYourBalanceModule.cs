@@ -1,5 +1,5 @@
 using Autofac;
-using SM.AutofacExtensions;
+using BRITEVEX.AutofacExtensions;
 using BRITEVEX.RestoreYourBalance.API;
 using BRITEVEX.RestoreYourBalance.Command;
 using BRITEVEX.RestoreYourBalance.Controller;

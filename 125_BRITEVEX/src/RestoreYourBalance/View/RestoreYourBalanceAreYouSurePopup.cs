@@ -5,7 +5,7 @@ using Monosyne.Scene.V3.Widgets;
 using SF.Common.UI;
 using ContentSystem.Scenes;
 using Monosyne.Content;
-using SM.CommonViews.Contracts;
+using BRITEVEX.CommonViews.Contracts;
 using BRITEVEX.Localization.API.PluralText;
 using PaymentPageTemplate.API;
 using PaymentPageTemplate.API.Model;

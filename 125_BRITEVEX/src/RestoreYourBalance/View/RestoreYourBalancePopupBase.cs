@@ -3,7 +3,7 @@ using Monosyne.Scene.V3;
 using PaymentPageTemplate.API;
 using PaymentPageTemplate.API.Model;
 using SF.Common.UI;
-using SM.CommonViews.Contracts;
+using BRITEVEX.CommonViews.Contracts;
 using BRITEVEX.RestoreYourBalance.Model;
 
 namespace BRITEVEX.RestoreYourBalance.View

@@ -4,14 +4,14 @@ using Monosyne;
 using Monosyne.Content;
 using Monosyne.Ext;
 using Monosyne.Ext.Utils;
-using SM.CommonViews.BalanceAnimation;
-using SM.CommonViews.CoinsAnimation;
-using SM.Contracts.Balance;
+using BRITEVEX.CommonViews.BalanceAnimation;
+using BRITEVEX.CommonViews.CoinsAnimation;
+using BRITEVEX.Contracts.Balance;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common.UI;
 using SF.Common.View;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 
 namespace BRITEVEX.RestoreYourBalance.View
 {

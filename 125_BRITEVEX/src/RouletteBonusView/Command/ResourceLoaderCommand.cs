@@ -5,7 +5,7 @@ using ContentSystem.Scenes;
 using Core;
 using Monosyne.Dev;
 using Monosyne.Scene.V3;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using XLog;
 
 namespace BRITEVEX.RouletteBonusView.Command

@@ -19,15 +19,15 @@ using SF.Common.Navigation;
 using SF.Common.UI;
 using SF.Common.UI.ViewContext;
 using SF.Common.View;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.CasinoBonusBL.API.Model;
 using BRITEVEX.CasinoBonusBL.API.Service;
 using BRITEVEX.CasinoBonusBL.Model.API;
 using BRITEVEX.Chips.Api.Model;
 using BRITEVEX.Chips.Api.Service;
-using SM.CommonViews.Popups;
-using SM.Contracts.Balance;
+using BRITEVEX.CommonViews.Popups;
+using BRITEVEX.Contracts.Balance;
 using BRITEVEX.Machines;
 using SM.MiniGame.API.Helpers.UiScene;
 using BRITEVEX.RouletteBonusView.Command;
@@ -98,28 +98,28 @@ namespace BRITEVEX.RouletteBonusView.Controller
         protected override void OnInitialize()
         {
             _subscriptions.Add(_eventBusService
-                .Subscribe<CasinoBonusBLViewDtoModel>("SM.CasinoBonusBL", "InitCasinoBonusViewResource", InitResources));
+                .Subscribe<CasinoBonusBLViewDtoModel>("BRITEVEX.CasinoBonusBL", "InitCasinoBonusViewResource", InitResources));
             _subscriptions.Add(_eventBusService
-                .Subscribe<CasinoBonusBLViewDtoModel>("SM.CasinoBonusBL", "ShowInfo", ShowInfo));
+                .Subscribe<CasinoBonusBLViewDtoModel>("BRITEVEX.CasinoBonusBL", "ShowInfo", ShowInfo));
             _subscriptions.Add(_eventBusService
-                .SubscribeSimple("SM.CasinoBonusBL", "HideCasinoBonus", HideInfo));
+                .SubscribeSimple("BRITEVEX.CasinoBonusBL", "HideCasinoBonus", HideInfo));
             _subscriptions.Add(_eventBusService
-                .Subscribe<Tuple<ChipsDtoModel, CasinoBonusBLInfoModel>>("SM.CasinoBonusBL",
+                .Subscribe<Tuple<ChipsDtoModel, CasinoBonusBLInfoModel>>("BRITEVEX.CasinoBonusBL",
                     "OpenCasinoBonusWithAdditionalChips", OnCasinoBonusOpenBonusWithAdditionalChips));
             _subscriptions.Add(_eventBusService
-                .Subscribe<Tuple<ChipsDtoModel, CasinoBonusBLInfoModel>>("SM.CasinoBonusBL",
+                .Subscribe<Tuple<ChipsDtoModel, CasinoBonusBLInfoModel>>("BRITEVEX.CasinoBonusBL",
                     "AutoShowCasinoBonusStart", OnAutoShowCasinoBonusStart));
             _subscriptions.Add(_eventBusService
-                .SubscribeSimple("SM.Machines:SlotActivities", "SlotDisposed", OnSlotDisposed));
+                .SubscribeSimple("BRITEVEX.Machines:SlotActivities", "SlotDisposed", OnSlotDisposed));
             _subscriptions.Add(_eventBusService
-                .SubscribeSimple("SM.CasinoBonusBL", "AddResourceHandler", AddResourceHandler));
+                .SubscribeSimple("BRITEVEX.CasinoBonusBL", "AddResourceHandler", AddResourceHandler));
             _subscriptions.Add(_eventBusService
-                .Subscribe<CasinoBonusBLOpenByGuidDtoModel>("SM.CasinoBonusBL", "OpenCasinoBonusByGuid",
+                .Subscribe<CasinoBonusBLOpenByGuidDtoModel>("BRITEVEX.CasinoBonusBL", "OpenCasinoBonusByGuid",
                     OnCasinoBonusOpenBonusByGuid));
             _subscriptions.Add(_eventBusService
-                .Subscribe<CasinoBonusBLResultModel>("SM.CasinoBonusBL", "OnPlayDelegate", OnPlayAfterResponse));
+                .Subscribe<CasinoBonusBLResultModel>("BRITEVEX.CasinoBonusBL", "OnPlayDelegate", OnPlayAfterResponse));
             _subscriptions.Add(_eventBusService
-                .SubscribeSimple("SM.CasinoBonusBL", "HideCasinoBonusInfo", HideInfo));
+                .SubscribeSimple("BRITEVEX.CasinoBonusBL", "HideCasinoBonusInfo", HideInfo));
         }
 
         /// <summary>
@@ -187,7 +187,7 @@ namespace BRITEVEX.RouletteBonusView.Controller
             container.Dispose();
 
             // Listeners get the resource id so they can tell which bonus finished loading.
-            _eventBusService.Publish("SM.CasinoBonusView", "InitBonusViewResourceComplete",
+            _eventBusService.Publish("BRITEVEX.CasinoBonusView", "InitBonusViewResourceComplete",
                 casinoBonusViewDto.identifier.ResourceId);
         }
 
@@ -234,7 +234,7 @@ namespace BRITEVEX.RouletteBonusView.Controller
 
         private void NavigateToLobby()
         {
-            _eventBusService.PublishSimple("SM.CasinoBonusBL", "BackToLobby");
+            _eventBusService.PublishSimple("BRITEVEX.CasinoBonusBL", "BackToLobby");
         }
 
         /// <summary>
@@ -523,7 +523,7 @@ namespace BRITEVEX.RouletteBonusView.Controller
 
         private void OnPlay(string[] data)
         {
-            _eventBusService.Publish("SM.CasinoBonusView", "OnPlayDelegate", data);
+            _eventBusService.Publish("BRITEVEX.CasinoBonusView", "OnPlayDelegate", data);
         }
 
         private async void OnPlayAfterResponse(CasinoBonusBLResultModel response)
@@ -564,17 +564,17 @@ namespace BRITEVEX.RouletteBonusView.Controller
 
         private void OnCloseInfoPanel()
         {
-            _eventBusService.PublishSimple("SM.CasinoBonusView", "EnableInfoButton");
+            _eventBusService.PublishSimple("BRITEVEX.CasinoBonusView", "EnableInfoButton");
         }
 
         private void OnCloseAutoShow()
         {
-            _eventBusService.PublishSimple("SM.Machines:SlotActivities", "CloseSicBo");
+            _eventBusService.PublishSimple("BRITEVEX.Machines:SlotActivities", "CloseSicBo");
         }
 
         private void OnAdditionalChipsShowed()
         {
-            _eventBusService.PublishSimple("SM.CasinoBonusView", "CasinoBonusAdditionalChipsShowed");
+            _eventBusService.PublishSimple("BRITEVEX.CasinoBonusView", "CasinoBonusAdditionalChipsShowed");
         }
     }
 }

@@ -8,8 +8,8 @@ using SF.Common.Controllers;
 using SF.Common.Controllers.Infra;
 using SF.Common.View;
 using SF.Common.View.Communication;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
 
 namespace BRITEVEX.RouletteBonusView.Controller
 {
@@ -40,16 +40,16 @@ namespace BRITEVEX.RouletteBonusView.Controller
             // The create event is listened for on two channels, and either one builds a fresh
             // controller.
             Subscriptions.Add(_eventBusSubscriber
-                .SubscribeSimple("SM.Machines.Slots.CasinoBonus.BonusComponent", "CreateRouletteViewController", CreateRouletteViewController));
+                .SubscribeSimple("BRITEVEX.Machines.Slots.CasinoBonus.BonusComponent", "CreateRouletteViewController", CreateRouletteViewController));
             
             Subscriptions.Add(_eventBusSubscriber
-                .SubscribeSimple("SM.CasinoBonusBL", "CreateRouletteViewController", CreateRouletteViewController));
+                .SubscribeSimple("BRITEVEX.CasinoBonusBL", "CreateRouletteViewController", CreateRouletteViewController));
             
             Subscriptions.Add(_eventBusSubscriber
-                .SubscribeSimple("SM.Machines.Slots.CasinoBonus.BonusComponent", "DisposeRouletteViewController", DisposeRouletteViewController));
+                .SubscribeSimple("BRITEVEX.Machines.Slots.CasinoBonus.BonusComponent", "DisposeRouletteViewController", DisposeRouletteViewController));
             
             Subscriptions.Add(_eventBusSubscriber
-                .SubscribeSimple("SM.Machines:SlotActivities", "SlotDisposed", OnSlotDisposed));
+                .SubscribeSimple("BRITEVEX.Machines:SlotActivities", "SlotDisposed", OnSlotDisposed));
         }
 
         /// <summary>

@@ -2,6 +2,6 @@ namespace BRITEVEX.RubyVsPearlSocialBonusGame.Contracts
 {
 	internal static class EventBusContractsTopics
 	{
-		public const string SMSocialBonusTopic = "SM.SocialBonus";
+		public const string SMSocialBonusTopic = "BRITEVEX.SocialBonus";
 	}
 }

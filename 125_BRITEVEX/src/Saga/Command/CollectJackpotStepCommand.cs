@@ -1,7 +1,7 @@
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using SYDENOR.Common;
+using SF.Common;
 using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Saga.Model;
 using BRITEVEX.Saga.Service;

@@ -5,7 +5,7 @@ using Monosyne.Content;
 using Monosyne.Images;
 using Monosyne.Scene.V3;
 using Monosyne.Sprite;
-using SYDENOR.Common.Network;
+using SF.Common.Network;
 using BRITEVEX.DynamicAssets.API;
 using BRITEVEX.Saga.Model;
 

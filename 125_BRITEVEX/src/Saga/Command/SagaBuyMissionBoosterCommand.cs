@@ -1,7 +1,7 @@
 using System.Threading;
 using System.Threading.Tasks;
-using SYDENOR.Common;
-using SYDENOR.Common.Controllers.Infra;
+using SF.Common;
+using SF.Common.Controllers.Infra;
 using BRITEVEX.Payments.API;
 using BRITEVEX.Payments.API.Contracts.Service;
 using BRITEVEX.Payments.API.Model;

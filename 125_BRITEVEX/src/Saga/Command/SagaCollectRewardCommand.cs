@@ -1,7 +1,7 @@
 using System.Threading.Tasks;
-using SYDENOR.Common;
-using SYDENOR.Common.Controllers.Infra;
-using SYDENOR.Common.View.Communication;
+using SF.Common;
+using SF.Common.Controllers.Infra;
+using SF.Common.View.Communication;
 using BRITEVEX.AutofacExtensions.Controllers;
 using BRITEVEX.Saga.Controller;
 using BRITEVEX.Saga.Model;

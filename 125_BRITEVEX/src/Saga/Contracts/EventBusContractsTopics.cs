@@ -6,11 +6,11 @@ namespace BRITEVEX.Saga.Contracts
 		/// Saga sends on the topics of other modules too, so each name must match what that module
 		/// uses.
 		/// </summary>
-		public const string SMSagaTopic = "SM.Saga";
-		public const string SMMachinesTopic = "SM.Machines";
-		public const string SMArenaTopic = "SM.Arena";
-		public const string SMTutorialTopic = "SM.Tutorial";
-		public const string SMSocialLiftTopic = "SM.SocialLift";
-		public const string SMSagaJackpotTopic = "SM.SagaJackpot";
+		public const string SMSagaTopic = "BRITEVEX.Saga";
+		public const string SMMachinesTopic = "BRITEVEX.Machines";
+		public const string SMArenaTopic = "BRITEVEX.Arena";
+		public const string SMTutorialTopic = "BRITEVEX.Tutorial";
+		public const string SMSocialLiftTopic = "BRITEVEX.SocialLift";
+		public const string SMSagaJackpotTopic = "BRITEVEX.SagaJackpot";
 	}
 }

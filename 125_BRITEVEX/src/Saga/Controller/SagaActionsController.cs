@@ -10,7 +10,7 @@ using SF.Common.UI;
 using SF.Common.UI.ViewContext;
 using SF.Common.View;
 using SF.Common.View.Communication;
-using SM.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Controllers;
 using BRITEVEX.DynamicAssets.API;
 using BRITEVEX.Saga.Contracts;
 using BRITEVEX.Saga.Controller.Island;
@@ -26,7 +26,7 @@ using System.Threading.Tasks;
 namespace BRITEVEX.Saga.Controller
 {
     /// <summary>
-    /// Subscribes to navigation and machine-artwork requests on the "SM.Saga" bus and opens the map
+    /// Subscribes to navigation and machine-artwork requests on the "BRITEVEX.Saga" bus and opens the map
     /// screens; every subscription is kept in one list and disposed together on dispose.
     /// </summary>
     public class SagaActionsController : ControllerBase
@@ -73,9 +73,9 @@ namespace BRITEVEX.Saga.Controller
         {
             _subscriptions.AddRange(new[]
             {
-                _eventBusService.SubscribeRequest<SagaNavigationParameters, UnitSerializable>("SM.Saga", "ChangeNavigationType", ChangeNavigationType),
-                _eventBusService.SubscribeRequest<UnitSerializable, SagaNavigationParameters>("SM.Saga", "GetNavigationType", GetNavigationType),
-                _eventBusService.SubscribeRequest<GetSagaMachineUrlRequest, GetSagaMachineUrlResponse>("SM.Saga", "GetMachineUrl", GetMachineUrl),
+                _eventBusService.SubscribeRequest<SagaNavigationParameters, UnitSerializable>("BRITEVEX.Saga", "ChangeNavigationType", ChangeNavigationType),
+                _eventBusService.SubscribeRequest<UnitSerializable, SagaNavigationParameters>("BRITEVEX.Saga", "GetNavigationType", GetNavigationType),
+                _eventBusService.SubscribeRequest<GetSagaMachineUrlRequest, GetSagaMachineUrlResponse>("BRITEVEX.Saga", "GetMachineUrl", GetMachineUrl),
             });
 
             // The open-screen request and any pending navigation are only set up when the view
@@ -130,7 +130,7 @@ namespace BRITEVEX.Saga.Controller
         private void SubscribeOpenSagaScreenEvents()
         {
             _subscriptions.Add(_eventBusService.SubscribeRequest<SagaNavigationParameters, UnitSerializable>(
-                "SM.Saga",
+                "BRITEVEX.Saga",
                 "OpenSagaScreen",
                 OpenSagaScreen));
         }

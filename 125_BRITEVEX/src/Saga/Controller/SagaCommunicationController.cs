@@ -34,7 +34,7 @@ namespace BRITEVEX.Saga.Controller
             // Subscribed at initialize rather than start, so requests are answered even before
             // OnStart; the subscription lives until dispose.
             _subscription = _eventBusSubscriber.SubscribeRequest<UnitSerializable, SagaJackpotData>(
-                "SM.Saga",
+                "BRITEVEX.Saga",
                 "GetSagaDataForJackpot",
                 HandleSagaJackpotData);
         }

@@ -1,4 +1,4 @@
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.Saga.View.Popup.SagaComplete;
 using XLog;
 

@@ -2,7 +2,7 @@ using Linq.Extras;
 using SF.Common;
 using SF.Common.Utils;
 using BRITEVEX.DynamicAssets.API;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.Saga.Assets;
 using BRITEVEX.Saga.View.Info;
 using System.Collections.Generic;

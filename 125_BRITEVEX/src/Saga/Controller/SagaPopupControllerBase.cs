@@ -7,8 +7,8 @@ using Monosyne.Scene.V3;
 using SF.Common;
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;
-using SM.Presenters.Presenter;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.Presenters.Presenter;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using XLog;
 
 namespace BRITEVEX.Saga.Controller

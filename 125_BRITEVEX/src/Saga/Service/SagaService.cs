@@ -10,7 +10,7 @@ using BRITEVEX.Saga.Builder;
 using BRITEVEX.Saga.Dto;
 using BRITEVEX.Saga.Model;
 using BRITEVEX.DynamicAssets.API;
-using SM.Messaging;
+using BRITEVEX.Messaging;
 using BRITEVEX.Saga.Storage;
 using XLog;
 

@@ -2,7 +2,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using EventBus;
 using EventBus.Extensions;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.Saga.Contracts;
 
 namespace BRITEVEX.Saga.Tutorial
@@ -39,7 +39,7 @@ namespace BRITEVEX.Saga.Tutorial
 				Steps = steps
 			};
 
-			var response = await _eventBusPublisher.PublishRequestSafe<TutorialAvailabilityList>("SM.Tutorial", "CheckAvailability", request, token);
+			var response = await _eventBusPublisher.PublishRequestSafe<TutorialAvailabilityList>("BRITEVEX.Tutorial", "CheckAvailability", request, token);
 
 			// The assets are requested only when the request was not cancelled and at least one
 			// step is available, so they are never downloaded when no tutorial will run.

@@ -1,6 +1,6 @@
 using System;
 using System.IO;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.Saga.View.Interface.Step;
 
 namespace BRITEVEX.Saga.View

@@ -1,10 +1,10 @@
 using XLog;
-using SM.AutofacExtensions.Factories;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.SagaJackpot.View.Interface;
 using BRITEVEX.SagaJackpot.View.Popup;
 using BRITEVEX.SagaJackpot.View.Presenter;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.SagaJackpot.Controller
 {

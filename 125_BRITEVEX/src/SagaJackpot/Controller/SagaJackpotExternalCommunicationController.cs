@@ -13,7 +13,7 @@ namespace BRITEVEX.SagaJackpot.Controller
     using SF.Common.Controllers.Infra;
     using SF.Common.UI.ViewContext;
     using SF.Common.View.CanvasFactory;
-    using SM.AutofacExtensions.Factories;
+    using BRITEVEX.AutofacExtensions.Factories;
     using Command;
     using Monosyne.Components;
     using Monosyne.Ext;
@@ -57,12 +57,12 @@ namespace BRITEVEX.SagaJackpot.Controller
             // being served between stop and dispose.
             _subscriptions = new IDisposable[]
             {
-                _subscriber.SubscribeRequest<SagaJackpotPanelData, SagaJackpotPanelCreationResult>("SM.Saga",
+                _subscriber.SubscribeRequest<SagaJackpotPanelData, SagaJackpotPanelCreationResult>("BRITEVEX.Saga",
                     RequestKeys.CreateSagaJackpotPanel, OnCreatePanelRequest),
-                _subscriber.SubscribeSimple("SM.Saga", RequestKeys.RemoveSagaJackpotPanel, OnRemovePanelRequest),
-                _subscriber.SubscribeRequest<SagaJackpotPlayMiniGameData, UnitSerializable>("SM.SagaJackpot",
+                _subscriber.SubscribeSimple("BRITEVEX.Saga", RequestKeys.RemoveSagaJackpotPanel, OnRemovePanelRequest),
+                _subscriber.SubscribeRequest<SagaJackpotPlayMiniGameData, UnitSerializable>("BRITEVEX.SagaJackpot",
                     RequestKeys.PlayJackpotMiniGame, OnPlayMiniGame),
-                _subscriber.SubscribeSimple("SM.Saga", RequestKeys.StartSagaJackpotRestoring, OnStartRecoveryFlow),
+                _subscriber.SubscribeSimple("BRITEVEX.Saga", RequestKeys.StartSagaJackpotRestoring, OnStartRecoveryFlow),
             };
         }
 

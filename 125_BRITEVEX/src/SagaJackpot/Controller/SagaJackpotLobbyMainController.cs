@@ -1,6 +1,6 @@
 namespace BRITEVEX.SagaJackpot.Controller
 {
-    using SM.AutofacExtensions.Factories;
+    using BRITEVEX.AutofacExtensions.Factories;
 
     /// <summary>
     /// Lobby setup: only request handling and prize pools, with no per-machine controller.

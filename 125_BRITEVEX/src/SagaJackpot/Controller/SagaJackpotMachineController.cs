@@ -16,7 +16,7 @@ namespace BRITEVEX.SagaJackpot.Controller
     using SF.Common.Controllers.Infra;
     using SF.Common.UI.ViewContext;
     using SF.Common.View.CanvasFactory;
-    using SM.AutofacExtensions.Factories;
+    using BRITEVEX.AutofacExtensions.Factories;
     using Games.API.Games;
     using Games.API.Command;
     using CommunalJackpot.API.Service;
@@ -94,7 +94,7 @@ namespace BRITEVEX.SagaJackpot.Controller
                 Source = (byte)LockOwnerType.Machine,
                 MachineId = gameId
             };
-            return _eventBusService.PublishRequestSafe<SagaJackpotPanelCreationResult>("SM.Saga", RequestKeys.CreateSagaJackpotPanel, sagaJackpotPanelData);
+            return _eventBusService.PublishRequestSafe<SagaJackpotPanelCreationResult>("BRITEVEX.Saga", RequestKeys.CreateSagaJackpotPanel, sagaJackpotPanelData);
         }
 
         private void CreateSyncController()

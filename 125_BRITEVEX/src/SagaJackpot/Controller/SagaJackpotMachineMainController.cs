@@ -1,6 +1,6 @@
 namespace BRITEVEX.SagaJackpot.Controller
 {
-    using SM.AutofacExtensions.Factories;
+    using BRITEVEX.AutofacExtensions.Factories;
 
     /// <summary>
     /// Machine setup: request handling and prize pools as in the lobby, plus the controller that

@@ -12,7 +12,7 @@ namespace BRITEVEX.SagaJackpot.Controller
     using Monosyne.Ext;
     using SF.Common;
     using SF.Common.Controllers.Infra;
-    using SM.AutofacExtensions.Factories;
+    using BRITEVEX.AutofacExtensions.Factories;
     using XLog;
 
     /// <summary>

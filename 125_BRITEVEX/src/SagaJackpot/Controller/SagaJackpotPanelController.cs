@@ -77,7 +77,7 @@ namespace BRITEVEX.SagaJackpot.Controller
                 _eventBusService.Subscribe<double>(WorldAddressesWrapper.MachinesActivityAddress, MachinesActivityKeys.TotalBetChanged, OnTotalBetChanged),
                 _eventBusService.Subscribe<SlotSpinDto>(WorldAddressesWrapper.TotalBetAddress, TotalBetKeys.GetTotalBet, SetTotalBet),
                 _eventBusService.SubscribeSimple(WorldAddressesWrapper.MachinesActivityAddress, MachinesActivityKeys.SpinStarted, OnSpinStarted),
-                _eventBusService.Subscribe<int>("SM.Machines:LevelUp", LevelUpKeys.LevelUpStarted, OnLevelUp)
+                _eventBusService.Subscribe<int>("BRITEVEX.Machines:LevelUp", LevelUpKeys.LevelUpStarted, OnLevelUp)
             };
         }
 
@@ -182,7 +182,7 @@ namespace BRITEVEX.SagaJackpot.Controller
         private Task<AvailableTotalBetsDto> GetMachineBetRanges()
         {
             return _eventBusService.PublishRequestSafe<AvailableTotalBetsDto>(
-                "SM.Machines",
+                "BRITEVEX.Machines",
                 "GetAvailableTotalBets",
                 UnitSerializable.Nothing
             );
@@ -230,7 +230,7 @@ namespace BRITEVEX.SagaJackpot.Controller
         private async Task<SagaJackpotData> GetSagaData()
         {
             return await _eventBusService.PublishRequestSafe<SagaJackpotData>(
-                "SM.Saga", 
+                "BRITEVEX.Saga", 
                 RequestKeys.GetSagaDataForJackpot,
                 new UnitSerializable(),
                 StopToken);

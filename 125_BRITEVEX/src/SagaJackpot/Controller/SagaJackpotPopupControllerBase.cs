@@ -3,8 +3,8 @@ using Core;
 using JetBrains.Annotations;
 using Monosyne.Scene.V3;
 using SF.Common.UI;
-using SM.Presenters.Presenter;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.Presenters.Presenter;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using SM.RemoteResurces.AssetsAbstraction;
 using BRITEVEX.SagaJackpot.Enum;
 

@@ -51,13 +51,13 @@ namespace BRITEVEX.SagaJackpot.Controller
 			// Lets other modules request a refresh; the handler returns at once and the reload
 			// runs in the background.
 			_subscription = _eventBusService.SubscribeRequestWithoutParam<UnitSerializable>(
-				"SM.SagaJackpot", "RefreshDataInPrizePoolRepository",
+				"BRITEVEX.SagaJackpot", "RefreshDataInPrizePoolRepository",
 				RefreshPrizePools);
 		}
 		
 		private async Task<SagaJackpotData> GetSagaData()
 		{
-			return await _eventBusService.PublishRequestSafe<SagaJackpotData>("SM.Saga", 
+			return await _eventBusService.PublishRequestSafe<SagaJackpotData>("BRITEVEX.Saga", 
 				"GetSagaDataForJackpot", new UnitSerializable(), StopToken);
 		}
 		

@@ -1,12 +1,12 @@
 using System.Threading.Tasks;
 using JetBrains.Annotations;
 using SF.Common.Logging;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.CommunalJackpot.API.Enum;
 using BRITEVEX.CommunalJackpot.API.Model;
 using BRITEVEX.DynamicAssets.API;
-using SM.Presenters.Presenter;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.Presenters.Presenter;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using SM.RemoteResurces.AssetsAbstraction;
 using BRITEVEX.SagaJackpot.Enum;
 using BRITEVEX.SagaJackpot.View.Interface;

@@ -3,7 +3,7 @@ using JetBrains.Annotations;
 using SF.Common;
 using SF.Common.Controllers.Infra;
 using SF.Common.View.Communication;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 
 namespace BRITEVEX.SagaJackpot.Controller
 {

@@ -3,7 +3,7 @@ using System.Linq;
 using Linq.Extras;
 using SF.Common.Time;
 using BRITEVEX.CommunalJackpot.API.Model;
-using SM.Contracts.Session;
+using BRITEVEX.Contracts.Session;
 using BRITEVEX.SagaJackpot.Model;
 
 namespace BRITEVEX.SagaJackpot.PrizePools

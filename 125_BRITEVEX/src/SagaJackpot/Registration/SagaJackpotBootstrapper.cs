@@ -1,5 +1,5 @@
 using Autofac;
-using SM.Orchestrator.Registration;
+using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.SagaJackpot.API;
 using BRITEVEX.SagaJackpot.Builder;
 using BRITEVEX.SagaJackpot.Command;

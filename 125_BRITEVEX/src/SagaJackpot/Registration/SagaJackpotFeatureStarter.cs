@@ -1,6 +1,6 @@
 using Autofac;
 using Monosyne.Threading;
-using SM.Orchestrator.Registration;
+using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.SagaJackpot.Controller;
 

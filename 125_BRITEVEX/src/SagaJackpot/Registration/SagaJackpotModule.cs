@@ -1,6 +1,6 @@
 using Autofac;
-using SM.Orchestrator.Registration;
-using SM.AutofacExtensions;
+using BRITEVEX.Orchestrator.Registration;
+using BRITEVEX.AutofacExtensions;
 
 namespace BRITEVEX.SagaJackpot.Registration
 {

@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 using Core.Utils;
 using Messaging;
 using SF.Common.Utils;
-using SM.Messaging;
+using BRITEVEX.Messaging;
 using BRITEVEX.SagaJackpot.API;
 using BRITEVEX.SagaJackpot.Builder;
 using BRITEVEX.SagaJackpot.Extensions;

@@ -1,7 +1,7 @@
 using Autofac;
 using SF.Common.Controllers.Infra;
-using SM.AutofacExtensions.Factories;
-using SM.Orchestrator.Registration;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.SecondCurrency.Controller;
 using System;
 

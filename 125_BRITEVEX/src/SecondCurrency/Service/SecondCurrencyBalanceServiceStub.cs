@@ -1,7 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using Core.Utils;
-using SM.Payments.API.Model;
+using BRITEVEX.Payments.API.Model;
 using BRITEVEX.SecondCurrency.API;
 using BRITEVEX.SecondCurrency.API.Enum;
 using BRITEVEX.SecondCurrency.API.Model;

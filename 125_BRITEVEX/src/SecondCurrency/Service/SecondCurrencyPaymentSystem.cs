@@ -1,10 +1,10 @@
 using System.Threading;
 using System.Threading.Tasks;
-using SM.Payments.API;
-using SM.Payments.API.Model;
+using BRITEVEX.Payments.API;
+using BRITEVEX.Payments.API.Model;
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.SecondCurrency.API;
 using BRITEVEX.SecondCurrency.Command;
 

@@ -1,6 +1,6 @@
 using System.Threading.Tasks;
-using SM.Payments.API;
-using SM.Payments.API.Model;
+using BRITEVEX.Payments.API;
+using BRITEVEX.Payments.API.Model;
 using BRITEVEX.SecondCurrency.API;
 using BRITEVEX.SecondCurrency.API.Model;
 using BRITEVEX.SecondCurrency.Interface;

@@ -1,6 +1,6 @@
 using Autofac;
-using SM.AutofacExtensions;
-using SM.Orchestrator.Registration;
+using BRITEVEX.AutofacExtensions;
+using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.SelfTest;
 
 namespace BRITEVEX.SelfTest.Registration

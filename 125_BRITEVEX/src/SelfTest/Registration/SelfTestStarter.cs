@@ -1,8 +1,8 @@
 using Autofac;
 using Monosyne.Threading;
 using SF.Common.Controllers.Infra;
-using SM.AutofacExtensions.Factories;
-using SM.Orchestrator.Registration;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Orchestrator.Registration;
 using System;
 
 namespace BRITEVEX.SelfTest.Registration

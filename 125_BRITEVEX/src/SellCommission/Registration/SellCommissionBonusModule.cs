@@ -1,6 +1,6 @@
 using Autofac;
 
-using SM.AutofacExtensions;
+using BRITEVEX.AutofacExtensions;
 using BRITEVEX.SellCommission.BonusGameContainer;
 
 namespace BRITEVEX.SellCommission.Registration

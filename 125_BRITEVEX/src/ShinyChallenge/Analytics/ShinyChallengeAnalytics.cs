@@ -1,5 +1,5 @@
-using SM.Analytics.EventStreaming.Events;
-using SM.Analytics;
+using BRITEVEX.Analytics.EventStreaming.Events;
+using BRITEVEX.Analytics;
 
 namespace BRITEVEX.ShinyChallenge.Analytics
 {

@@ -1,8 +1,8 @@
 using Autofac;
 using EventBus.Extensions.Bootstrap;
 using EventBus.Extensions.Commands;
-using SM.AutofacExtensions;
-using SM.AutofacExtensions.DependencyInjection;
+using BRITEVEX.AutofacExtensions;
+using BRITEVEX.AutofacExtensions.DependencyInjection;
 using BRITEVEX.FeatureInfo.FeatureInfoMain.SkinBuilder;
 using BRITEVEX.ShinyChallenge.Bootstrap.Command;
 using BRITEVEX.ShinyChallenge.Cards.Presenter;
@@ -17,7 +17,7 @@ using BRITEVEX.ShinyChallenge.FeatureInfo;
 using BRITEVEX.ShinyChallenge.Header.Default.View;
 using BRITEVEX.ShinyChallenge.Header.Milestones.View;
 using BRITEVEX.ShinyChallenge.Winning.View;
-using SM.Viper.Extensions.Storage;
+using BRITEVEX.Viper.Extensions.Storage;
 
 namespace BRITEVEX.ShinyChallenge.Bootstrap
 {

@@ -2,7 +2,7 @@ using Autofac;
 using Monosyne.Threading;
 using BRITEVEX.ShinyChallenge.Api.Context;
 using BRITEVEX.ShinyChallenge.Root.Presenter;
-using SM.Viper;
+using BRITEVEX.Viper;
 using System.Threading.Tasks;
 
 namespace BRITEVEX.ShinyChallenge.Bootstrap

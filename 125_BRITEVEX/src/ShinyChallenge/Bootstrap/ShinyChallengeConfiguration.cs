@@ -27,8 +27,8 @@ using BRITEVEX.ShinyChallenge.Timer.Presenter;
 using BRITEVEX.ShinyChallenge.Winning.Interactor;
 using BRITEVEX.ShinyChallenge.Winning.Presenter;
 using BRITEVEX.ShinyChallenge.Winning.View;
-using SM.Viper.Extensions;
-using SM.Viper.Extensions.ErrorHandlingV2.Bootstrap;
+using BRITEVEX.Viper.Extensions;
+using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Bootstrap;
 
 namespace BRITEVEX.ShinyChallenge.Bootstrap
 {

@@ -3,8 +3,8 @@ using Monosyne.Content;
 using SF.Common.UI;
 using BRITEVEX.FeatureInfo.API;
 using BRITEVEX.FeatureInfo.FeatureInfoMain.SkinBuilder;
-using SM.Viper.Extensions;
-using SM.Viper.Extensions.Skins;
+using BRITEVEX.Viper.Extensions;
+using BRITEVEX.Viper.Extensions.Skins;
 using System;
 
 namespace BRITEVEX.ShinyChallenge.FeatureInfo

@@ -3,7 +3,7 @@ using ContentSystem.Scenes;
 using Monosyne.Dev;
 using Monosyne.Scene.V3;
 using System.Threading.Tasks;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 
 namespace BRITEVEX.SicBo.Command
 {

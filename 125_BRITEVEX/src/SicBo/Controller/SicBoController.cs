@@ -10,19 +10,19 @@ using Monosyne.Threading;
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;
 using SF.Common.View;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Chips.Api.Model;
 using BRITEVEX.Chips.Api.Service;
-using SM.CommonViews.Popups;
-using SM.EventBusExtensions.Params;
+using BRITEVEX.CommonViews.Popups;
+using BRITEVEX.EventBusExtensions.Params;
 using BRITEVEX.SicBo.Command;
 using BRITEVEX.SicBo.Contract;
 using BRITEVEX.SicBo.Model;
 using BRITEVEX.SicBo.Service;
 using BRITEVEX.SicBo.UI;
 using BRITEVEX.SicBo.UI.Popup;
-using SM.Contracts.Balance;
+using BRITEVEX.Contracts.Balance;
 using XLog;
 
 namespace BRITEVEX.SicBo.Controller
@@ -110,13 +110,13 @@ namespace BRITEVEX.SicBo.Controller
         protected override void OnInitialize()
         {
             // Every subscription is collected so that OnDispose can release them all at once.
-            Subscriptions.Add(_eventBusService.Subscribe<int>("SM.SicBoBonus", "SicBoButtonPressed", OnShowInfo));
-            Subscriptions.Add(_eventBusService.Subscribe<int>("SM.SicBoBonus", "HideSicBo", OnHideInfo));
-            Subscriptions.Add(_eventBusService.Subscribe<int>("SM.SicBoBonus", "AutoShowSicBoStart", OnAutoShowSicBoStart));
-            Subscriptions.Add(_eventBusService.SubscribeSimple("SM.Machines:SlotActivities", "SlotDisposed", OnSlotDisposed));
-            Subscriptions.Add(_eventBusService.SubscribeSimple("SM.SicBoBonus", "SicBoOpenBonusWithAdditionalChips", OnSicBoOpenBonusWithAdditionalChips));
-            Subscriptions.Add(_eventBusService.Subscribe<SicBoGameParams>("SM.SicBoBonus", "SicBoOpenBonus", OnSicBoOpenBonus));
-            Subscriptions.Add(_eventBusService.Subscribe<SicBoGameParams>("SM.SicBoBonus", "SicBoPlayBonusAfterMiniGame", OnSicBoOpenBonusAfterMinigame));
+            Subscriptions.Add(_eventBusService.Subscribe<int>("BRITEVEX.SicBoBonus", "SicBoButtonPressed", OnShowInfo));
+            Subscriptions.Add(_eventBusService.Subscribe<int>("BRITEVEX.SicBoBonus", "HideSicBo", OnHideInfo));
+            Subscriptions.Add(_eventBusService.Subscribe<int>("BRITEVEX.SicBoBonus", "AutoShowSicBoStart", OnAutoShowSicBoStart));
+            Subscriptions.Add(_eventBusService.SubscribeSimple("BRITEVEX.Machines:SlotActivities", "SlotDisposed", OnSlotDisposed));
+            Subscriptions.Add(_eventBusService.SubscribeSimple("BRITEVEX.SicBoBonus", "SicBoOpenBonusWithAdditionalChips", OnSicBoOpenBonusWithAdditionalChips));
+            Subscriptions.Add(_eventBusService.Subscribe<SicBoGameParams>("BRITEVEX.SicBoBonus", "SicBoOpenBonus", OnSicBoOpenBonus));
+            Subscriptions.Add(_eventBusService.Subscribe<SicBoGameParams>("BRITEVEX.SicBoBonus", "SicBoPlayBonusAfterMiniGame", OnSicBoOpenBonusAfterMinigame));
         }
 
         public void OnSicBoOpenBonus(SicBoGameParams identifier)
@@ -277,7 +277,7 @@ namespace BRITEVEX.SicBo.Controller
         }
         protected void OnCloseAutoShow()
         {
-            _eventBusService.PublishSimple("SM.SicBoWrapper", "CloseSicBo");
+            _eventBusService.PublishSimple("BRITEVEX.SicBoWrapper", "CloseSicBo");
         }
 
         protected void OnPlay(string[] data)
@@ -310,7 +310,7 @@ namespace BRITEVEX.SicBo.Controller
 
         protected void OnAdditionalChipsShowed()
         {
-            _eventBusService.PublishSimple("SM.SicBoWrapper", "SicBoAdditionalChipsShowed");
+            _eventBusService.PublishSimple("BRITEVEX.SicBoWrapper", "SicBoAdditionalChipsShowed");
         }
 
         protected void OnSlotDisposed()

@@ -12,12 +12,12 @@ using SF.Common.UI;
 using SF.Common.View;
 using SF.Common.View.Communication;
 using Linq.Extras;
-using SM.EventBusExtensions.Dto;
-using SM.EventBusExtensions.Params;
+using BRITEVEX.EventBusExtensions.Dto;
+using BRITEVEX.EventBusExtensions.Params;
 using BRITEVEX.Recovery.Api.EventBusParams;
 using BRITEVEX.SicBo.EventBusDto;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
 
 namespace BRITEVEX.SicBo.Controller
 {
@@ -55,9 +55,9 @@ namespace BRITEVEX.SicBo.Controller
 
         protected override void OnInitialize()
         {
-            Subscriptions.Add(_eventBusSubscriber.Subscribe<BonusCollectedItemParams[]>("SM.Arena:GiftUserBonuses", "UserBonusCollected", OnSicBoOpenSkuBonus));
-            Subscriptions.Add(_eventBusSubscriber.Subscribe<RecoverableTypesParams>("SM.Recovery", "PublishRecoverableTypes", OnRecoverySicBoBonus));
-            Subscriptions.Add(_eventBusSubscriber.Subscribe<OpenSicBoParams>("SM.SicBoBonus", "OpenSicBoByGuid", OnSicBoOpenByGuid));
+            Subscriptions.Add(_eventBusSubscriber.Subscribe<BonusCollectedItemParams[]>("BRITEVEX.Arena:GiftUserBonuses", "UserBonusCollected", OnSicBoOpenSkuBonus));
+            Subscriptions.Add(_eventBusSubscriber.Subscribe<RecoverableTypesParams>("BRITEVEX.Recovery", "PublishRecoverableTypes", OnRecoverySicBoBonus));
+            Subscriptions.Add(_eventBusSubscriber.Subscribe<OpenSicBoParams>("BRITEVEX.SicBoBonus", "OpenSicBoByGuid", OnSicBoOpenByGuid));
         }
 
         /// <summary>

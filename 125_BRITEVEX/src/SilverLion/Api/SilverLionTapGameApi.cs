@@ -3,8 +3,8 @@
 using ApiCommunication.API.Infra.Conveyor;
 using ApiCommunication.Network;
 using SF.Common.Dal.Model.UniformRequest;
-using SM.Contracts.Api;
-using SM.Contracts.Session;
+using BRITEVEX.Contracts.Api;
+using BRITEVEX.Contracts.Session;
 using BRITEVEX.SilverLion.Data.Dto;
 using System.Threading.Tasks;
 

@@ -4,7 +4,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using SF.Common.UnityServices.Utils;
 using SM.RemoteResources.Assets;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using XLog;
 
 #endregion

@@ -4,7 +4,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using SF.Common.UnityServices.Utils;
 using SF.Common.View;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.SilverLion.View.AdditionalResources;
 using BRITEVEX.SilverLion.View.Game;
 using XLog;

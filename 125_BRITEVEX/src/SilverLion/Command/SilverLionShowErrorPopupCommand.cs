@@ -9,7 +9,7 @@ using SF.Common.UI;
 using SF.Common.UnityServices.Utils;
 using SF.Common.View;
 using SF.Common.View.V3;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.SilverLion.View.Popup;
 using XLog;
 

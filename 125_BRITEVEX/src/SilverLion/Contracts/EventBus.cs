@@ -5,7 +5,7 @@ namespace BRITEVEX.SilverLion.Contracts
     /// </summary>
     internal static class EventBusContractsTopics
     {
-        public const string SMSilverLionTopic = "SM.SilverLion";
+        public const string SMSilverLionTopic = "BRITEVEX.SilverLion";
     }
 
     /// <summary>

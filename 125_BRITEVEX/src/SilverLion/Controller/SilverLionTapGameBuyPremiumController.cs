@@ -9,13 +9,13 @@ using SF.Common.UI;
 using PaymentPageTemplate.API;
 using PaymentPageTemplate.API.Model;
 using SF.Common.View;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.ExtraBenefitsBox.Api.Events;
-using SM.Payments.API.Contracts.Service;
-using SM.Payments.API.Contracts.View;
-using SM.Payments.API.Model;
-using SM.Payments.API.Model.Result;
-using SM.Presenters.Presenter;
+using BRITEVEX.Payments.API.Contracts.Service;
+using BRITEVEX.Payments.API.Contracts.View;
+using BRITEVEX.Payments.API.Model;
+using BRITEVEX.Payments.API.Model.Result;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.SilverLion.Presenter;
 using BRITEVEX.SilverLion.Service;
@@ -29,7 +29,7 @@ using EventBus;
 using BRITEVEX.SilverLion.View.Game.Bonus;
 using Facebook.Common;
 using Monosyne.Scene.V3;
-using SM.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Controllers;
 
 namespace BRITEVEX.SilverLion.Controller
 {

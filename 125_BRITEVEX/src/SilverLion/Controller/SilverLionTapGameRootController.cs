@@ -8,7 +8,7 @@ using SF.Common.UI;
 using SF.Common.UnityServices.Utils;
 using SF.Common.View;
 using SF.Common.View.Communication;
-using SM.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Controllers;
 using BRITEVEX.SilverLion.Data;
 using BRITEVEX.SilverLion.Service;
 using XLog;
@@ -156,7 +156,7 @@ namespace BRITEVEX.SilverLion.Controller
 
         private void NotifySilverLionTapGameEnded()
         {
-            _eventBusService.SerializeAndPublish("SM.SilverLion","SilverLionTapGameClosed",UnitSerializable.Nothing);
+            _eventBusService.SerializeAndPublish("BRITEVEX.SilverLion","SilverLionTapGameClosed",UnitSerializable.Nothing);
         }
 
         /// <summary>

@@ -11,14 +11,14 @@ using SF.Common.Model;
 using SF.Common.UI;
 using SF.Common.UnityServices.Utils;
 using SF.Common.View;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
-using SM.Bonuses.API.Models;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Bonuses.API.Models;
 using BRITEVEX.SilverLion.Command;
 using BRITEVEX.SilverLion.Data;
 using BRITEVEX.SilverLion.Service;
 using BRITEVEX.SilverLion.View.Popup;
-using SM.UserBonuses.API;
+using BRITEVEX.UserBonuses.API;
 using XLog;
 
 #endregion

@@ -2,7 +2,7 @@ using System;
 using System.Threading.Tasks;
 using PaymentPageTemplate.API;
 using SF.Common.Blocks.V3;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.SilverLion.View.AdditionalResources;
 using BRITEVEX.SilverLion.View.Game;
 using BRITEVEX.StaticAssetsLoadingSettings;

@@ -5,7 +5,7 @@ using SF.Common;
 using BRITEVEX.DynamicAssets.API;
 using System.Collections.Generic;
 using System.Linq;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.SkuHandler.API.Model;
 using BRITEVEX.SkuHandler.Assets.Storage;
 using System.Threading;

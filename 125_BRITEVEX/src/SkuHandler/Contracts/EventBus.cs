@@ -5,11 +5,11 @@ namespace BRITEVEX.SkuHandler.Contracts
     /// </summary>
     internal static class EventBusContractsTopics
     {
-        public const string SMPachinkoTopic = "SM.Pachinko";
+        public const string SMPachinkoTopic = "BRITEVEX.Pachinko";
         public const string BoostersTopic = "Boosters";
-        public const string SMSlotoCardsTopic = "SM.SlotoCards";
-        public const string SMSagaJackpotTopic = "SM.SagaJackpot";
-        public const string SMSharedCollectiblesTopic = "SM.Shared.Collectibles";
+        public const string SMSlotoCardsTopic = "BRITEVEX.SlotoCards";
+        public const string SMSagaJackpotTopic = "BRITEVEX.SagaJackpot";
+        public const string SMSharedCollectiblesTopic = "BRITEVEX.Shared.Collectibles";
     }
 
     /// <summary>

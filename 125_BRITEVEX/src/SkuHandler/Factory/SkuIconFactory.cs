@@ -5,7 +5,7 @@ using Monosyne.V3.Scenes;
 using SF.Common;
 using SF.Common.Localization.Provider;
 using SF.Common.View;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.SkuHandler.API.Factory;
 using BRITEVEX.SkuHandler.API.Model;
 using BRITEVEX.SkuHandler.API.View;

@@ -1,4 +1,4 @@
-using SM.Contracts.Balance;
+using BRITEVEX.Contracts.Balance;
 using BRITEVEX.SkuHandler.API.Model;
 using System.Linq;
 using System.Threading.Tasks;

@@ -24,7 +24,7 @@ namespace BRITEVEX.SkuHandler.PostProcessor
         {
             // One event is published no matter how many models arrive, and the models themselves
             // are never read.
-            _eventBusPublisher.PublishSimple("SM.SlotoCards", "SlotoCardsChoosePackage");
+            _eventBusPublisher.PublishSimple("BRITEVEX.SlotoCards", "SlotoCardsChoosePackage");
             
             return TaskUtils.CompletedTask;
         }

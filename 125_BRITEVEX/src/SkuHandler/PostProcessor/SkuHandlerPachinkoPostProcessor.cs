@@ -31,7 +31,7 @@ namespace BRITEVEX.SkuHandler.PostProcessor
             {
                 var modelData = skuModel.GetData<SkuDataPachinkoModel>();
 
-                ((IEventBusSerializablePublisher)_eventBusPublisher).SerializeAndPublish("SM.Pachinko", "OpenPachinko", new OpenPachinkoParameters
+                ((IEventBusSerializablePublisher)_eventBusPublisher).SerializeAndPublish("BRITEVEX.Pachinko", "OpenPachinko", new OpenPachinkoParameters
                 {
                     BoardId = modelData.BoardId
                 });

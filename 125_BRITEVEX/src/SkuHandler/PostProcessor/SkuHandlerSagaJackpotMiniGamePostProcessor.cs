@@ -34,7 +34,7 @@ namespace BRITEVEX.SkuHandler.PostProcessor
                     // Each request is awaited before the next starts, so mini-games are requested
                     // one at a time in model order.
                     await _eventBusPublisher.PublishRequestWithoutResponseSafe(
-                        "SM.SagaJackpot",
+                        "BRITEVEX.SagaJackpot",
                         "PlayJackpotMiniGame",
                         new SagaJackpotPlayMiniGameData { JackpotWheelId = jwId });
                 }

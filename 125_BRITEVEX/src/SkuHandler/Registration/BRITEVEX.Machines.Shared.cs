@@ -14,10 +14,10 @@ using Newtonsoft.Json;
 using SF.Common;
 using SF.Common.View;
 using SF.Common.Utils;
-using SM.AutofacExtensions;
+using BRITEVEX.AutofacExtensions;
 using BRITEVEX.Localization.API.PluralText;
-using SM.RemoteResourcesExtensions.Assets;
-using SM.Shared.Utility;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
+using BRITEVEX.Shared.Utility;
 using BRITEVEX.SkuHandler.API.Factory;
 using BRITEVEX.SkuHandler.API.Builder;
 using BRITEVEX.SkuHandler.Assets;
@@ -420,7 +420,7 @@ namespace BRITEVEX.SkuHandler.Provider.Data
           .Distinct()
           .ToArray()
       };
-      var response = await _eventBusPublisher.PublishRequestSafe<SlotoCardsPackagesInfoDto>("SM.Shared.Collectibles", "GetPackagesInfo", request, token);
+      var response = await _eventBusPublisher.PublishRequestSafe<SlotoCardsPackagesInfoDto>("BRITEVEX.Shared.Collectibles", "GetPackagesInfo", request, token);
 
       // On cancellation or an empty response, no item is changed, and their additional data stays
       // null. A later load will therefore try again.

@@ -7,8 +7,8 @@ namespace BRITEVEX.SkuMania.Api
     using Core.Http;
     using Newtonsoft.Json;
     using SF.Common.Dal.Model.UniformRequest;
-    using SM.Contracts.Api;
-    using SM.Contracts.Session;
+    using BRITEVEX.Contracts.Api;
+    using BRITEVEX.Contracts.Session;
     using BRITEVEX.SkuMania.Dto;
     using ServiceCallDto = BRITEVEX.SkuMania.Dto.ServiceCallDto;
 

@@ -5,8 +5,8 @@ namespace BRITEVEX.SkuMania.Contracts
     /// </summary>
     internal static class EventBusContractsTopics
     {
-        public const string SMSkuManiaTopic = "SM.SkuMania";
-        public const string SMArenaTopic = "SM.Arena";
+        public const string SMSkuManiaTopic = "BRITEVEX.SkuMania";
+        public const string SMArenaTopic = "BRITEVEX.Arena";
     }
 
     /// <summary>

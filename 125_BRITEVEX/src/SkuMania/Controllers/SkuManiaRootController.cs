@@ -13,7 +13,7 @@ namespace BRITEVEX.SkuMania.Controllers
     using global::Messaging;
     using Monosyne.Ext;
     using SF.Common.Controllers.Infra;
-    using SM.Messaging;
+    using BRITEVEX.Messaging;
     using BRITEVEX.SkuMania.Contracts;
     using BRITEVEX.SkuMania.Dto;
     using BRITEVEX.SkuMania.Dto.ServiceCallDto;
@@ -101,9 +101,9 @@ namespace BRITEVEX.SkuMania.Controllers
 
             // The event-bus subscriptions are synchronous and come last, after all messenger
             // subscriptions have succeeded.
-            _subscriptions.Add(_eventBusService.SubscribeSimple("SM.Arena", "FaceliftArenaInitialized", UpdateArenaSkuManiaIcons));
-            _subscriptions.Add(_eventBusService.SubscribeRequest<SkuManiaConfigurationRequestDto, SkuManiaConfigurationDto>("SM.SkuMania", "SkuManiaConfiguration", HandleConfigurationRequest));
-            _subscriptions.Add(_eventBusService.SubscribeRequest<UnitSerializable, SkuManiaRewardUserResponseDto>("SM.SkuMania", "SkuManiaRewardUser", HandleRewardUserRequest));
+            _subscriptions.Add(_eventBusService.SubscribeSimple("BRITEVEX.Arena", "FaceliftArenaInitialized", UpdateArenaSkuManiaIcons));
+            _subscriptions.Add(_eventBusService.SubscribeRequest<SkuManiaConfigurationRequestDto, SkuManiaConfigurationDto>("BRITEVEX.SkuMania", "SkuManiaConfiguration", HandleConfigurationRequest));
+            _subscriptions.Add(_eventBusService.SubscribeRequest<UnitSerializable, SkuManiaRewardUserResponseDto>("BRITEVEX.SkuMania", "SkuManiaRewardUser", HandleRewardUserRequest));
         }
 
         /// <summary>
@@ -170,7 +170,7 @@ namespace BRITEVEX.SkuMania.Controllers
         /// </summary>
         private void UpdateArenaSkuManiaIcons()
         {
-            _eventBusService.SerializeAndPublish("SM.Arena", "SkuManiaMachines", _skuManiaMachinesDto);
+            _eventBusService.SerializeAndPublish("BRITEVEX.Arena", "SkuManiaMachines", _skuManiaMachinesDto);
         }
 
         private Task OnSpinMessageReceived(Message<SkuManiaSpinDto> message)
@@ -202,7 +202,7 @@ namespace BRITEVEX.SkuMania.Controllers
             var watermarkDto = message.Payload.watermarks?.FirstOrDefault();
             if (watermarkDto != null && !watermarkDto.probabilities.IsNullOrEmpty() && watermarkDto.assetId != null)
             {
-                _eventBusService.SerializeAndPublish("SM.SkuMania", "SkuManiaConfigurationUpdate", new SkuManiaConfigurationDto
+                _eventBusService.SerializeAndPublish("BRITEVEX.SkuMania", "SkuManiaConfigurationUpdate", new SkuManiaConfigurationDto
                 {
                     AssetsId = watermarkDto.assetId,
                     LowBet = watermarkDto.lowBet,
@@ -221,7 +221,7 @@ namespace BRITEVEX.SkuMania.Controllers
                 if (!message.Payload.clientGameFieldDetails.IsNullOrEmpty() && !message.Payload.clientGameFieldDetails[0].positions.IsNullOrEmpty())
                 {
                     _spinDto = message.Payload;
-                    _eventBusService.SerializeAndPublish("SM.SkuMania", "SkuManiaSpin", new SkuManiaWatermarkSpinDto
+                    _eventBusService.SerializeAndPublish("BRITEVEX.SkuMania", "SkuManiaSpin", new SkuManiaWatermarkSpinDto
                     {
                         Positions = message.Payload.clientGameFieldDetails.First().positions,
                         WithReward = !message.Payload.rewardDetails.IsNullOrEmpty()

@@ -1,7 +1,7 @@
 namespace BRITEVEX.SkuMania.Registration
 {
     using Autofac;
-    using SM.Orchestrator.Registration;
+    using BRITEVEX.Orchestrator.Registration;
     using BRITEVEX.SkuMania.Api;
     using BRITEVEX.SkuMania.Controllers;
     using BRITEVEX.SkuMania.Service;

@@ -5,9 +5,9 @@ namespace BRITEVEX.SlotoBossSocialBonus.Contracts
     /// </summary>
     internal static class EventBusContractsTopics
     {
-        public const string SMSocialBonusTopic = "SM.SocialBonus";
-        public const string SMSocialLiftTopic = "SM.SocialLift";
-        public const string SMChipsTopic = "SM.Chips";
+        public const string SMSocialBonusTopic = "BRITEVEX.SocialBonus";
+        public const string SMSocialLiftTopic = "BRITEVEX.SocialLift";
+        public const string SMChipsTopic = "BRITEVEX.Chips";
     }
 
     internal static class EventBusContractsEvents

@@ -109,7 +109,7 @@ namespace BRITEVEX.SlotoBossSocialBonus.GameContainer
         private void SendSelectedItem(int itemId, IAnimationBuilder builder)
         {
             builder.Event.SerializeAndPublishEvent("UserSelectedItem",
-            new UserSelectedItemDto() { BonusType = _bonusType, ItemId = itemId }, "SM.SocialLift");
+            new UserSelectedItemDto() { BonusType = _bonusType, ItemId = itemId }, "BRITEVEX.SocialLift");
         }
 
         /// <summary>

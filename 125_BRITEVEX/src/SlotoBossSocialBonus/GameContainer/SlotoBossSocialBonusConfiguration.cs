@@ -3,7 +3,7 @@ using BRITEVEX.AnimationBuilder.Contracts.ActionFactories;
 using BRITEVEX.AnimationBuilder.Implementation;
 using BRITEVEX.AnimationPlayer.Contracts;
 using BRITEVEX.BonusGame.Controller;
-using SM.Contracts.Session;
+using BRITEVEX.Contracts.Session;
 using BRITEVEX.MinigameCore.Contracts;
 using BRITEVEX.MinigameCore.Implementation;
 using BRITEVEX.SlotoBossSocialBonus.GameContainer.Models;

@@ -1,5 +1,5 @@
 using BRITEVEX.BonusGame.Common;
-using SM.Contracts.Session;
+using BRITEVEX.Contracts.Session;
 using BRITEVEX.MinigameCore.Contracts;
 using BRITEVEX.SlotoBossSocialBonus.GameContainer.Dtos;
 using BRITEVEX.SlotoBossSocialBonus.GameContainer.Models;

@@ -2,13 +2,13 @@ using Autofac;
 using EventBus;
 using SF.Common.Network;
 using SF.Common.Utils;
-using SM.AutofacExtensions;
+using BRITEVEX.AutofacExtensions;
 using BRITEVEX.BonusGame.Controller;
-using SM.Contracts.Session;
+using BRITEVEX.Contracts.Session;
 using BRITEVEX.MinigameCore.Implementation;
 using BRITEVEX.SlotoBossSocialBonus.GameContainer;
 using BRITEVEX.SocialBonus.Common;
-using SM.Contracts.Settings;
+using BRITEVEX.Contracts.Settings;
 
 namespace BRITEVEX.SlotoBossSocialBonus.Registration
 {

@@ -5,8 +5,8 @@ using Monosyne.Components;
 using SF.Common.UI;
 using SF.Common.UI.ViewContext;
 using SF.Common.View;
-using SM.EventBusExtensions.RequestCommands;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.EventBusExtensions.RequestCommands;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.SlotoBucks.Contracts;
 using BRITEVEX.SlotoBucks.View;
 
@@ -93,7 +93,7 @@ namespace BRITEVEX.SlotoBucks.Commands
 
         private void OnInfoOpened()
         {
-            _eventBusPublisher.SerializeAndPublish("SM.SlotoBucks",
+            _eventBusPublisher.SerializeAndPublish("BRITEVEX.SlotoBucks",
                 "SlotoBucksInfoPageOpened",
                 new BRITEVEX.SlotoBucks.Contracts.SlotoBucksInfoPageDto() { openedFrom = _infoPagesArg.OpenedFrom });
         }
@@ -103,7 +103,7 @@ namespace BRITEVEX.SlotoBucks.Commands
         /// </summary>
         private void OnInfoClosed(Core.OperationResult<Monosyne.Unit> obj)
         {
-            _eventBusPublisher.SerializeAndPublish("SM.SlotoBucks",
+            _eventBusPublisher.SerializeAndPublish("BRITEVEX.SlotoBucks",
                 "SlotoBucksInfoPageClosed",
                 new BRITEVEX.SlotoBucks.Contracts.SlotoBucksInfoPageDto() { openedFrom = _infoPagesArg.OpenedFrom });
         }

@@ -5,10 +5,10 @@ namespace BRITEVEX.SlotoBucks.Contracts
     /// </summary>
     internal static class EventBusContractsTopics
     {
-        public const string SMSlotoBucksTopic = "SM.SlotoBucks";
-        public const string SMPlayerProfileTopic = "SM.PlayerProfile";
-        public const string SMPaymentPageTopic = "SM.PaymentPage";
-        public const string SMPaymentsTopic = "SM.Payments";
+        public const string SMSlotoBucksTopic = "BRITEVEX.SlotoBucks";
+        public const string SMPlayerProfileTopic = "BRITEVEX.PlayerProfile";
+        public const string SMPaymentPageTopic = "BRITEVEX.PaymentPage";
+        public const string SMPaymentsTopic = "BRITEVEX.Payments";
     }
 
     /// <summary>

@@ -8,15 +8,15 @@ using SF.Common.Navigation;
 using SF.Common.UI;
 using SF.Common.UI.ViewContext;
 using SF.Common.View;
-using SM.AutofacExtensions.Controllers;
-using SM.Bonuses.API.Models;
-using SM.Payments.API.Model;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.Bonuses.API.Models;
+using BRITEVEX.Payments.API.Model;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.SecondCurrency.API;
 using BRITEVEX.SlotoBucks.Contracts;
 using BRITEVEX.SlotoBucks.Settings;
-using SM.UserBonuses.API;
-using SM.UserBonuses.API.Model.UserBonuses;
+using BRITEVEX.UserBonuses.API;
+using BRITEVEX.UserBonuses.API.Model.UserBonuses;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -86,8 +86,8 @@ namespace BRITEVEX.SlotoBucks.Controller
 
             // The subscriptions are made before the asset check, so the tutorial can still be
             // shown when its assets are already on the device.
-            _onBoardingSubscriptionTokens.Add(_eventBusService.SubscribeDeserializableData<NavigatedToPageInfo>("SM.PlayerProfile", "NavigatedToPage", OnNavigatedToPageNotification));
-            _onBoardingSubscriptionTokens.Add(_eventBusService.SubscribeSimple("SM.SlotoBucks", "MainOnboardingShown", OnMainOnboardingShownNotification));
+            _onBoardingSubscriptionTokens.Add(_eventBusService.SubscribeDeserializableData<NavigatedToPageInfo>("BRITEVEX.PlayerProfile", "NavigatedToPage", OnNavigatedToPageNotification));
+            _onBoardingSubscriptionTokens.Add(_eventBusService.SubscribeSimple("BRITEVEX.SlotoBucks", "MainOnboardingShown", OnMainOnboardingShownNotification));
 
             // The assets are cached already, so there is nothing to prefetch and no need to watch
             // for bonuses.
@@ -125,7 +125,7 @@ namespace BRITEVEX.SlotoBucks.Controller
 
             // The payment page tutorial is shown only when the page reports an option the player
             // can afford. See OnPaymentPageWasOpened.
-            _onBoardingPaymentPageSubscriptionTokens.Add(_eventBusService.SubscribeSimple("SM.PaymentPage", "PaymentPageWasOpened", OnPaymentPageWasOpened));
+            _onBoardingPaymentPageSubscriptionTokens.Add(_eventBusService.SubscribeSimple("BRITEVEX.PaymentPage", "PaymentPageWasOpened", OnPaymentPageWasOpened));
 
             if (_remoteAssetsHandler.IsAssetsAvailable(OnBoardingPaymentPageAssetTag))
             {
@@ -247,7 +247,7 @@ namespace BRITEVEX.SlotoBucks.Controller
         
         private async void OnPaymentPageWasOpened()
         {
-            var result = await _eventBusService.PublishRequestSafe<IsAnyOptionForOptionalCurrencyResult>("SM.PaymentPage", "IsAnyOptionForOptionalCurrency",
+            var result = await _eventBusService.PublishRequestSafe<IsAnyOptionForOptionalCurrencyResult>("BRITEVEX.PaymentPage", "IsAnyOptionForOptionalCurrency",
                                                                                                          new IsAnyOptionForOptionalCurrencyDto { currencyId = (int)CurrencyId.SlotoBucks });
             
             // The tutorial is shown only if the cheapest currency option costs no more than the

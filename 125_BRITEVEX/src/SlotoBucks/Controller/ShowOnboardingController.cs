@@ -6,7 +6,7 @@ using SF.Common.Controllers.Infra;
 using SF.Common.UI;
 using SF.Common.UI.ViewContext;
 using SF.Common.View;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.SlotoBucks.Contracts;
 using BRITEVEX.SlotoBucks.View;
 using System;
@@ -45,10 +45,10 @@ namespace BRITEVEX.SlotoBucks.Controller
         {
             // Closing the profile marks the flow as broken. It is only checked after the view is
             // created, so it does not close an open view.
-            _subscriptionTokens.Add(_eventBusService.SubscribeSimple("SM.PlayerProfile", "PlayerProfileClosed", () => { _isNormalOnboardingFlowBroken = true; }));
-            _subscriptionTokens.Add(_eventBusService.SubscribeDeserializableData<NavigationToPageStartedInfo>("SM.PlayerProfile", "NavigationToPageStarted",
+            _subscriptionTokens.Add(_eventBusService.SubscribeSimple("BRITEVEX.PlayerProfile", "PlayerProfileClosed", () => { _isNormalOnboardingFlowBroken = true; }));
+            _subscriptionTokens.Add(_eventBusService.SubscribeDeserializableData<NavigationToPageStartedInfo>("BRITEVEX.PlayerProfile", "NavigationToPageStarted",
                                                                                                               OnStartNavigateToPageNotification));
-            _subscriptionTokens.Add(_eventBusService.SubscribeSimple("SM.PlayerProfile", "CollectSlotoBucksGiftWasFailed", OnFailedCollectSlotoBucksGift));
+            _subscriptionTokens.Add(_eventBusService.SubscribeSimple("BRITEVEX.PlayerProfile", "CollectSlotoBucksGiftWasFailed", OnFailedCollectSlotoBucksGift));
         }
 
         private void CloseView()
@@ -98,7 +98,7 @@ namespace BRITEVEX.SlotoBucks.Controller
                 // again on the next inbox visit.
                 if (!_isNormalOnboardingFlowBroken)
                 {
-                    _eventBusService.PublishSimple("SM.SlotoBucks", "MainOnboardingShown");
+                    _eventBusService.PublishSimple("BRITEVEX.SlotoBucks", "MainOnboardingShown");
                 }
             }
 
@@ -131,7 +131,7 @@ namespace BRITEVEX.SlotoBucks.Controller
 
         private void OnBuyNowClicked()
         {
-            _eventBusService.PublishSimple("SM.PlayerProfile", "RedirectToPaymentPage");
+            _eventBusService.PublishSimple("BRITEVEX.PlayerProfile", "RedirectToPaymentPage");
         }
 
         protected override void OnStop()

@@ -7,7 +7,7 @@ using SF.Common.Controllers.Infra;
 using SF.Common.UI;
 using SF.Common.UI.ViewContext;
 using SF.Common.View;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.SecondCurrency.API;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.SlotoBucks.Contracts;

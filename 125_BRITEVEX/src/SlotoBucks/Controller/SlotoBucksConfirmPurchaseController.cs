@@ -7,9 +7,9 @@ using SF.Common.Controllers.Infra;
 using SF.Common.UI;
 using SF.Common.UI.ViewContext;
 using SF.Common.View;
-using SM.AutofacExtensions.Controllers;
-using SM.Payments.API.Model;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.Payments.API.Model;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.SecondCurrency.API;
 using BRITEVEX.SlotoBucks.Contracts;
 using BRITEVEX.SlotoBucks.View;
@@ -161,7 +161,7 @@ namespace BRITEVEX.SlotoBucks.Controller
             Log.Info("InfoPage will be shown.");
             // DisposeToken is used rather than StopToken, so the request survives the controller
             // stopping and is cut only on dispose.
-            await _eventBusPublisher.PublishRequestWithoutResponseSafe("SM.SlotoBucks",
+            await _eventBusPublisher.PublishRequestWithoutResponseSafe("BRITEVEX.SlotoBucks",
                                                                        "ShowInfoPages",
                                                                        new ShowInfoPagesArg
                                                                        {
@@ -173,7 +173,7 @@ namespace BRITEVEX.SlotoBucks.Controller
         
         private void OnConfirmOpened()
         {
-            _eventBusPublisher.PublishSimple("SM.SlotoBucks", "ConfirmSlotoBucksPopupWasOpened");
+            _eventBusPublisher.PublishSimple("BRITEVEX.SlotoBucks", "ConfirmSlotoBucksPopupWasOpened");
         }
         
         private void OnConfirmClosed(Core.OperationResult<ConfirmationDialogResult> result)
@@ -186,7 +186,7 @@ namespace BRITEVEX.SlotoBucks.Controller
                                     ? "sloto_bucks"
                                     : "coins";
 
-            ((IEventBusSerializablePublisher)_eventBusPublisher).SerializeAndPublish("SM.SlotoBucks", "UserMadeChoiceOnSlotoBucksConfirmPopup",
+            ((IEventBusSerializablePublisher)_eventBusPublisher).SerializeAndPublish("BRITEVEX.SlotoBucks", "UserMadeChoiceOnSlotoBucksConfirmPopup",
                                                                                      new UserChoiceOnConfirmPopupDto {choice = choice});
         }
 

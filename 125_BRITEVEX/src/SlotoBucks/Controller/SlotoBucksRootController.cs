@@ -8,9 +8,9 @@ using Monosyne.Ext;
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;
 using SF.Common.UI.ViewContext;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
-using SM.Payments.API.Model;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Payments.API.Model;
 using BRITEVEX.SecondCurrency.API;
 using BRITEVEX.SlotoBucks.Contracts;
 using XLog;
@@ -61,11 +61,11 @@ namespace BRITEVEX.SlotoBucks.Controller
             AddController(_controllerFactory.CreateEx<OnboardingController>().Build());
             _subscriptions.Add(_eventBusService.SubscribeRequest
             <PurchaseForOptionalCurrencyDto, PurchaseForOptionalCurrencyResult>(
-                "SM.Payments",
+                "BRITEVEX.Payments",
                 "TryToPurchaseForOptionalCurrency",
                 TryToRunConfirmPurchaseController));
             _subscriptions.Add(_eventBusService.SubscribeSimple(
-                "SM.PaymentPage",
+                "BRITEVEX.PaymentPage",
                 "PaymentPageWasOpened",
                 OnPaymentPageWasOpened
             ));
@@ -145,7 +145,7 @@ namespace BRITEVEX.SlotoBucks.Controller
         {
             IsAnyOptionForOptionalCurrencyResult isAnyOptionForOptionalResult = await _eventBusService
                 .PublishRequestSafe<IsAnyOptionForOptionalCurrencyResult>(
-                    "SM.PaymentPage",
+                    "BRITEVEX.PaymentPage",
                     "IsAnyOptionForOptionalCurrency",
                     new IsAnyOptionForOptionalCurrencyDto()
                     {
@@ -159,7 +159,7 @@ namespace BRITEVEX.SlotoBucks.Controller
                 _balanceService.GetCurrencyBalance((CurrencyId)SlotoBucksCurrencyId) / isAnyOptionForOptionalResult.MinCost >= ToMinPriceRatioForDisplayingBalance)
             {
                 _eventBusService.Publish(
-                    "SM.SecondCurrency",
+                    "BRITEVEX.SecondCurrency",
                     "UpdateCurrencyViewById",
                     (CurrencyId)SlotoBucksCurrencyId
                 );

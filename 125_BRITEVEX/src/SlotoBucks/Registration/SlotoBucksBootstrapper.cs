@@ -1,7 +1,7 @@
 using Autofac;
 using EventBus.Events.Data;
-using SM.EventBusExtensions.RequestCommands;
-using SM.Orchestrator.Registration;
+using BRITEVEX.EventBusExtensions.RequestCommands;
+using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.SlotoBucks.Commands;
 using BRITEVEX.SlotoBucks.Contracts;
 using BRITEVEX.SlotoBucks.Controller;
@@ -30,8 +30,8 @@ namespace BRITEVEX.SlotoBucks.Registration
             builder.RegisterType<OnboardingPaymentPageView>().ExternallyOwned();
             builder.RegisterType<OnboardingSlotoStoreView>().ExternallyOwned();
             
-            // Exposes opening the info pages as a request command under the "SM.SlotoBucks" name.
-            builder.RegisterCommand<ShowInfoPagesArg, UnitSerializable, OpenInfoPagesCommand>("SM.SlotoBucks", "ShowInfoPages", scope);
+            // Exposes opening the info pages as a request command under the "BRITEVEX.SlotoBucks" name.
+            builder.RegisterCommand<ShowInfoPagesArg, UnitSerializable, OpenInfoPagesCommand>("BRITEVEX.SlotoBucks", "ShowInfoPages", scope);
 
             // One settings instance per matching scope, so a module restart re-reads the stored
             // flags.

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Autofac;
 using Monosyne.Threading;
-using SM.Orchestrator.Registration;
+using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.SlotoBucks.Controller;
 

@@ -10,7 +10,7 @@ using Monosyne.Scene.V3.Widgets;
 using SF.Common;
 using SF.Common.UI;
 using BRITEVEX.AnimationActions.StateMachine;
-using SM.CommonViews.Items;
+using BRITEVEX.CommonViews.Items;
 using BRITEVEX.TextValueFormatter.Implementation.Container;
 using BRITEVEX.TextValueFormatter.Model;
 using static BRITEVEX.TextValueFormatter.RangeFormatterInfoPresets;

@@ -11,7 +11,7 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common;
 using SF.Common.UI;
-using SM.CommonViews.Items;
+using BRITEVEX.CommonViews.Items;
 
 namespace BRITEVEX.SlotoBucks.View
 {

@@ -6,14 +6,14 @@ namespace BRITEVEX.SlotoHeroes.Contracts
     /// </summary>
     internal static class EventBusContractsTopics
     {
-        public const string SMMfeSlotTopic = "SM.MfeSlot";
+        public const string SMMfeSlotTopic = "BRITEVEX.MfeSlot";
         public const string SMCheatTopic = "SM.Cheat";
-        public const string SMIconWatermarksTopic = "SM.IconWatermarks";
-        public const string SMInGameStoreTopic = "SM.InGameStore";
-        public const string SMArenaTopic = "SM.Arena";
-        public const string SMPetBookTopic = "SM.PetBook";
-        public const string SMSlotoHeroesTopic = "SM.SlotoHeroes";
-        public const string SMSilverLionTopic = "SM.SilverLion";
+        public const string SMIconWatermarksTopic = "BRITEVEX.IconWatermarks";
+        public const string SMInGameStoreTopic = "BRITEVEX.InGameStore";
+        public const string SMArenaTopic = "BRITEVEX.Arena";
+        public const string SMPetBookTopic = "BRITEVEX.PetBook";
+        public const string SMSlotoHeroesTopic = "BRITEVEX.SlotoHeroes";
+        public const string SMSilverLionTopic = "BRITEVEX.SilverLion";
     }
 
     /// <summary>

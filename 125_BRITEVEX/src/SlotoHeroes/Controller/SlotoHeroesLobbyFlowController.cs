@@ -48,7 +48,7 @@ namespace BRITEVEX.SlotoHeroes.Controller
         protected override void OnInitialize()
         {
             Log.Info(LogCategory.Feature, "SlotoHeroesLobbyFlowController - OnInitialize");
-            _subscriptions.Add(_eventBusService.SubscribeSimple("SM.Arena", "FaceliftArenaInitialized", OnFaceliftArenaInitialized));
+            _subscriptions.Add(_eventBusService.SubscribeSimple("BRITEVEX.Arena", "FaceliftArenaInitialized", OnFaceliftArenaInitialized));
             
             // Subscribing first and then checking the cache means data that came in before this
             // controller started is still used.

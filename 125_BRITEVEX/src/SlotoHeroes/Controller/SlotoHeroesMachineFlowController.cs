@@ -82,12 +82,12 @@ namespace BRITEVEX.SlotoHeroes.Controller
         protected override void OnInitialize()
         {
             _subscriptions.Add(_eventBusService.SubscribeDeserializableData<ConfirmWatermarkByGuidDto>(
-                "SM.IconWatermarks",
+                "BRITEVEX.IconWatermarks",
                 "ConfirmWatermarkByGuid",
                 OnConfirmWatermarkByGuidNotification
             ));
             
-            _subscriptions.Add(_eventBusService.Subscribe<BRITEVEX.EventBusExtensions.BetInfo.DefaultTotalBetDto>("SM.Machines:MachinesActivity", "BetInfoUpdated", OnReceiveCurrentTotalBet));
+            _subscriptions.Add(_eventBusService.Subscribe<BRITEVEX.EventBusExtensions.BetInfo.DefaultTotalBetDto>("BRITEVEX.Machines:MachinesActivity", "BetInfoUpdated", OnReceiveCurrentTotalBet));
             
             // This and the bus subscriptions above are added at initialize and removed only in
             // OnDispose, so they keep running between stop and start.
@@ -125,7 +125,7 @@ namespace BRITEVEX.SlotoHeroes.Controller
             try
             {
                 await _eventBusService.PublishRequest<UnitSerializable>(
-                    "SM.IconWatermarks",
+                    "BRITEVEX.IconWatermarks",
                     "UpdateIconWatermarks",
                     new UpdateIconWatermarksDto()
                     {
@@ -165,7 +165,7 @@ namespace BRITEVEX.SlotoHeroes.Controller
             dto.fakeReelsProbavility = fakeReelsWatermarksProbavility;
             
             _eventBusService.SerializeAndPublish(
-                "SM.IconWatermarks",
+                "BRITEVEX.IconWatermarks",
                 "UpdateWatermarksFakeReelsProbability",
                 dto
             );		
@@ -179,7 +179,7 @@ namespace BRITEVEX.SlotoHeroes.Controller
            iconWatermarksValuesDto.IconWatermarksValues = watermarksDto.watermarks.Select(o => o.value).ToArray();
 
             _eventBusService.SerializeAndPublish(
-                "SM.IconWatermarks",
+                "BRITEVEX.IconWatermarks",
                 "PrepareDynamicValuesIconWatermarksPositions",
                 iconWatermarksValuesDto
             );
@@ -191,7 +191,7 @@ namespace BRITEVEX.SlotoHeroes.Controller
             slotoHeroesLootBoxGiftedDto.Collection = lootBoxCreatedDto.clientInfo.collection;
 
             _eventBusService.SerializeAndPublish(
-                "SM.SlotoHeroes",
+                "BRITEVEX.SlotoHeroes",
                 "LootBoxCreated",
                 slotoHeroesLootBoxGiftedDto
             );
@@ -221,7 +221,7 @@ namespace BRITEVEX.SlotoHeroes.Controller
             if (machineIndex == -1)
             {
                 UpdateWatermarksFakeReelsProbability(0);
-                _eventBusService.PublishSimple("SM.SlotoHeroes", "RemoveSlotoHeroesWidget");
+                _eventBusService.PublishSimple("BRITEVEX.SlotoHeroes", "RemoveSlotoHeroesWidget");
             }
         }
     }

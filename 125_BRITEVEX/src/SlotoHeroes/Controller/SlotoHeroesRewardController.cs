@@ -11,8 +11,8 @@ using Monosyne.Ext;
 using SF.Common.Controllers.Infra;
 using SF.Common.Logging;
 using BRITEVEX.SlotoHeroes.Contracts;
-using SM.UserBonuses.API;
-using SM.UserBonuses.API.Model.UserBonuses;
+using BRITEVEX.UserBonuses.API;
+using BRITEVEX.UserBonuses.API.Model.UserBonuses;
 using XLog;
 
 namespace BRITEVEX.SlotoHeroes.Controller
@@ -44,13 +44,13 @@ namespace BRITEVEX.SlotoHeroes.Controller
         protected override void OnInitialize()
         {
             _subscriptions.Add(_eventBusService.SubscribeRequest<SlotoHeroesRewardDto, EventBus.Events.Data.UnitSerializable>(
-                "SM.SlotoHeroes",
+                "BRITEVEX.SlotoHeroes",
                 "ApplySlotoHeroesReward",
                 OnApplyRewardNotification));
 
             // Fires for every SilverLion tap game close, including ones not started by this
             // feature; the flag decides whether anything happens.
-            _subscriptions.Add(_eventBusService.SubscribeDeserializableData<EventBus.Events.Data.UnitSerializable>("SM.SilverLion", "SilverLionTapGameClosed", _ => OnExternalRewardCompleted()));
+            _subscriptions.Add(_eventBusService.SubscribeDeserializableData<EventBus.Events.Data.UnitSerializable>("BRITEVEX.SilverLion", "SilverLionTapGameClosed", _ => OnExternalRewardCompleted()));
         }
 
         private async Task<EventBus.Events.Data.UnitSerializable> OnApplyRewardNotification(SlotoHeroesRewardDto dto,
@@ -82,7 +82,7 @@ namespace BRITEVEX.SlotoHeroes.Controller
             if (IsMFeSlotReward(bonusInfo))
             {
                 _eventBusService.PublishRequest<EventBus.Events.Data.UnitSerializable>(
-                    "SM.MfeSlot",
+                    "BRITEVEX.MfeSlot",
                     "MfeSlotTryStart",
                     new MfeSlotTryStart
                     {
@@ -101,7 +101,7 @@ namespace BRITEVEX.SlotoHeroes.Controller
         {
             if (ShouldRestoreAfterRewardCompletion)
             {
-                _eventBusService.Publish("SM.PetBook", "SM.PetBookRestorePageCompleteBonus", string.Empty);
+                _eventBusService.Publish("BRITEVEX.PetBook", "BRITEVEX.PetBookRestorePageCompleteBonus", string.Empty);
                 ShouldRestoreAfterRewardCompletion = false;
             }
         }

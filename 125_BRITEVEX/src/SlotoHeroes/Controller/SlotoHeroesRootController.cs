@@ -5,7 +5,7 @@ using EventBus.Extensions;
 using Monosyne.Ext;
 using SF.Common.Controllers.Infra;
 using SF.Common.Logging;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using XLog;
 
 namespace BRITEVEX.SlotoHeroes.Controller
@@ -41,8 +41,8 @@ namespace BRITEVEX.SlotoHeroes.Controller
         {
             // SlotReady carries the machine id and creates the machine flow controller;
             // SlotDisposed tears it down.
-            _subscriptions.Add(_eventBusSubscriber.Subscribe<int>("SM.Machines:SlotActivities", "SlotReady", InitMachineController));
-            _subscriptions.Add(_eventBusSubscriber.SubscribeSimple("SM.Machines:SlotActivities", "SlotDisposed", OnSlotDisposed));
+            _subscriptions.Add(_eventBusSubscriber.Subscribe<int>("BRITEVEX.Machines:SlotActivities", "SlotReady", InitMachineController));
+            _subscriptions.Add(_eventBusSubscriber.SubscribeSimple("BRITEVEX.Machines:SlotActivities", "SlotDisposed", OnSlotDisposed));
         }
 
         protected override void OnStart()

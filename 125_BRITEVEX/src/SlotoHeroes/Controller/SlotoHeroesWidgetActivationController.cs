@@ -12,8 +12,8 @@ using Monosyne.Ext;
 using Monosyne.Threading;
 using SF.Common.Controllers.Infra;
 using SF.Common.Logging;
-using SM.AutofacExtensions.Factories;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.SlotoHeroes.Contracts;
 using BRITEVEX.SlotoHeroes.Data;
 using BRITEVEX.SlotoHeroes.Data.Messaging;
@@ -74,7 +74,7 @@ namespace BRITEVEX.SlotoHeroes.Controller
             _subscriptions.Add(_eventBusService.SubscribeSimple("Widgets",
                 "WidgetContentReleased", RemoveWidget));
 
-            _subscriptions.Add(_eventBusService.SubscribeSimple("SM.SlotoHeroes",
+            _subscriptions.Add(_eventBusService.SubscribeSimple("BRITEVEX.SlotoHeroes",
                 "RemoveSlotoHeroesWidget", RemoveWidget));
         }
 
@@ -152,7 +152,7 @@ namespace BRITEVEX.SlotoHeroes.Controller
             Log.Info(LogCategory.Feature | LogCategory.Init, "Init PetBook.");
             var bookAndComponents = new PetBookAndComponentsConfig(new PetBookConfigDto());
             bookAndComponents.BookComponents = petBookConfig.GetBookComponents();
-            _eventBusService.SerializeAndPublish("SM.PetBook", "InitializePetBookByConfig", bookAndComponents);
+            _eventBusService.SerializeAndPublish("BRITEVEX.PetBook", "InitializePetBookByConfig", bookAndComponents);
         }
         
         private void InitStore(SlotoHeroesStoreConfigModel storeConfig)
@@ -161,7 +161,7 @@ namespace BRITEVEX.SlotoHeroes.Controller
             InGameStoreInitDto dto = new InGameStoreInitDto();
             dto.AssetsTag = storeConfig.PetStoreResourceTag;
             dto.StoreId = storeConfig.PetStoreId;
-            _eventBusService.SerializeAndPublish("SM.InGameStore", "InitInGameStore", dto);
+            _eventBusService.SerializeAndPublish("BRITEVEX.InGameStore", "InitInGameStore", dto);
         }
 
         /// <summary>

@@ -6,14 +6,14 @@ using Core.UI;
 using Core.Utils;
 using SF.Common.View;
 using SF.Common.View.Communication;
-using SM.AutofacExtensions.Factories;
-using SM.Bonuses.API.Models;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Bonuses.API.Models;
 using BRITEVEX.CoinsFlyAnimation.Api.Command;
 using BRITEVEX.CoinsFlyAnimation.Api.Settings;
-using SM.CommonViews.Overlays;
+using BRITEVEX.CommonViews.Overlays;
 using BRITEVEX.SlotoStore.Service.Interfaces;
-using SM.UserBonuses.API;
-using SM.UserBonuses.API.Model.UserBonuses;
+using BRITEVEX.UserBonuses.API;
+using BRITEVEX.UserBonuses.API.Model.UserBonuses;
 
 namespace BRITEVEX.SlotoStore.Commands
 {

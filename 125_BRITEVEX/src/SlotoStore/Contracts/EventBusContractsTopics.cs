@@ -6,14 +6,14 @@ namespace BRITEVEX.SlotoStore.Contracts
     /// </summary>
     internal static class EventBusContractsTopics
     {
-        public const string SMSlotoStoreTopic = "SM.SlotoStore";
+        public const string SMSlotoStoreTopic = "BRITEVEX.SlotoStore";
 
         /// <summary>
         /// Same value as the topic in the stamp cards contracts, so both features talk on one
         /// channel.
         /// </summary>
-        public const string SMStampCardsTopic = "SM.StampCards";
+        public const string SMStampCardsTopic = "BRITEVEX.StampCards";
 
-        public const string SMPaymentPageTopic = "SM.PaymentPage";
+        public const string SMPaymentPageTopic = "BRITEVEX.PaymentPage";
     }
 }

@@ -1,8 +1,8 @@
 using EventBus;
 using SF.Common.Controllers.Infra;
 using SF.Common.Logging;
-using SM.AutofacExtensions.Controllers;
-using SM.Payments.API.Model.Result;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.Payments.API.Model.Result;
 using BRITEVEX.SlotoStore.Purchase.Commands;
 using BRITEVEX.SlotoStore.Purchase.Result.Commands;
 using BRITEVEX.SlotoStore.Service.Interfaces;

@@ -8,12 +8,12 @@ using Monosyne;
 using Monosyne.Ext;
 using SF.Common.Controllers.Infra;
 using SF.Common.Logging;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
-using SM.Payments.API;
-using SM.Payments.API.Model;
-using SM.Payments.API.Model.Result;
-using SM.Presenters.Presenter;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Payments.API;
+using BRITEVEX.Payments.API.Model;
+using BRITEVEX.Payments.API.Model.Result;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.SlotoStore.Contracts;
 using BRITEVEX.SlotoStore.Presenter;
 using BRITEVEX.SlotoStore.Presenter.Interfaces;
@@ -72,7 +72,7 @@ namespace BRITEVEX.SlotoStore.Controller
             // Answers optional-currency queries while the popup is open; the subscription is
             // released in OnStop.
             _subscriptions.Add(_eventBusService.SubscribeRequest<IsAnyOptionForOptionalCurrencyDto,IsAnyOptionForOptionalCurrencyResult>(
-                "SM.PaymentPage","IsAnyOptionForOptionalCurrency",CheckIfExistAnyOptionForOptionalCurrency));
+                "BRITEVEX.PaymentPage","IsAnyOptionForOptionalCurrency",CheckIfExistAnyOptionForOptionalCurrency));
 
             _mainPresenter = _presenterFactory.Create<SlotoStorePopupPresenter, ISlotoStorePopup>(_popup);
             _navigationPresenter = _presenterFactory.Create<SlotoStoreNavigationBarPresenter, ISlotoStoreNavigationBar>(_popup);
@@ -162,7 +162,7 @@ namespace BRITEVEX.SlotoStore.Controller
         private void SlotoStorePopupWasShown()
         {
             ShowStampsAnimation();
-            _eventBusService.PublishSimple("SM.PaymentPage", "PaymentPageWasOpened");
+            _eventBusService.PublishSimple("BRITEVEX.PaymentPage", "PaymentPageWasOpened");
         }
 
         private async Task<IsAnyOptionForOptionalCurrencyResult> CheckIfExistAnyOptionForOptionalCurrency(IsAnyOptionForOptionalCurrencyDto dataArg, System.Threading.CancellationTokenSource token)
@@ -253,12 +253,12 @@ namespace BRITEVEX.SlotoStore.Controller
 
         private void ShowStampsAnimation()
         {
-            _eventBusService.PublishSimple("SM.StampCards", "ShowPaymentPageFaceliftStampAnimations");
+            _eventBusService.PublishSimple("BRITEVEX.StampCards", "ShowPaymentPageFaceliftStampAnimations");
         }
 
         private void StopStampCardController()
         {
-            _eventBusService.PublishSimple("SM.StampCards", "RemovePaymentPageFaceliftStamps");
+            _eventBusService.PublishSimple("BRITEVEX.StampCards", "RemovePaymentPageFaceliftStamps");
         }
     }
 }

@@ -7,8 +7,8 @@ using Monosyne.Ext;
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;
 using SF.Common.UI.ViewContext;
-using SM.AutofacExtensions.Controllers;
-using SM.Payments.API.Model.Result;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.Payments.API.Model.Result;
 using BRITEVEX.SlotoStore.Contracts;
 using XLog;
 
@@ -52,7 +52,7 @@ namespace BRITEVEX.SlotoStore.Controller
             {
                 _eventBusService.SubscribeRequest<SlotoStoreParameters, PaymentPageResult>
                 (
-                    "SM.SlotoStore",
+                    "BRITEVEX.SlotoStore",
                     "OpenSlotoStore",
                     OnOpenSlotoStore
                 )

@@ -2,9 +2,9 @@ using SF.Common.Controllers.Eventually;
 using SF.Common.Controllers.Infra;
 using SF.Common.View;
 using SF.Common.View.UiCommands;
-using SM.Contracts.UserInfo;
+using BRITEVEX.Contracts.UserInfo;
 using BRITEVEX.SlotoStore.View;
-using SM.Trs.API.Contracts.Service;
+using BRITEVEX.Trs.API.Contracts.Service;
 
 namespace BRITEVEX.SlotoStore.Controller
 {

@@ -5,7 +5,7 @@ using JetBrains.Annotations;
 using Linq.Extras;
 using Monosyne.Scene.V3;
 using SF.Common.Utils;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.SlotoStore.Presenter.Interfaces;
 using BRITEVEX.SlotoStore.ViewModel;
 using BRITEVEX.SlotoStore.ViewModel.NavigationBar;

@@ -4,7 +4,7 @@ using JetBrains.Annotations;
 using SF.Common.Network;
 using SF.Common.UI.Controls.V3.WebImageCachedNode;
 using SF.Common.Validation;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.SlotoStore.Presenter.Interfaces;
 using BRITEVEX.SlotoStore.ViewModel;
 using BRITEVEX.SlotoStore.ViewModel.NavigationBar;

@@ -8,8 +8,8 @@ using SF.Common.Network;
 using SF.Common.UI.Controls.V3.WebImageCachedNode;
 using SF.Common.Utils;
 using SF.Common.Validation;
-using SM.AutofacExtensions.Factories;
-using SM.Presenters.Presenter;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.SlotoStore.Commands;
 using BRITEVEX.SlotoStore.DynamicAssets;
 using BRITEVEX.SlotoStore.Presenter.Interfaces;
@@ -19,8 +19,8 @@ using BRITEVEX.SlotoStore.View.Scroll;
 using BRITEVEX.SlotoStore.View.Scroll.Factory;
 using BRITEVEX.SlotoStore.ViewModel;
 using BRITEVEX.StampCards.Api;
-using SM.Trs.API.Contracts.UI;
-using SM.Trs.API.Model.Loyalty;
+using BRITEVEX.Trs.API.Contracts.UI;
+using BRITEVEX.Trs.API.Model.Loyalty;
 
 namespace BRITEVEX.SlotoStore.Presenter
 {

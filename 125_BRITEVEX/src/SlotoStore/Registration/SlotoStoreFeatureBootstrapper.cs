@@ -1,5 +1,5 @@
 using Autofac;
-using SM.Orchestrator.Registration;
+using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.SlotoStore.Commands;
 using BRITEVEX.SlotoStore.Service;
 using BRITEVEX.SlotoStore.Service.Interfaces;

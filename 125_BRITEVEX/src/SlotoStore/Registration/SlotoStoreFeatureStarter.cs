@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using Autofac;
-using SM.Orchestrator.Registration;
+using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.SlotoStore.Controller;
 

@@ -1,4 +1,4 @@
-using SM.Trs.API.Model.Loyalty;
+using BRITEVEX.Trs.API.Model.Loyalty;
 
 namespace BRITEVEX.SlotoStore.View
 {

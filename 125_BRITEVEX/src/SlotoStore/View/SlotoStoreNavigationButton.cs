@@ -3,7 +3,7 @@ using Monosyne.Ext;
 using SF.Common.UI;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.SlotoStore.Presenter.Interfaces;
 using BRITEVEX.SlotoStore.ViewModel;
 using System;

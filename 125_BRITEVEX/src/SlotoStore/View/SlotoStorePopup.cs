@@ -12,7 +12,7 @@ using SF.Common.UI.Controls.V3.WebImageCachedNode;
 using SF.Common.UI.Text;
 using BRITEVEX.Machines.Shared;
 using BRITEVEX.SlotoStore.Presenter.Interfaces;
-using SM.Trs.API.Model.Loyalty;
+using BRITEVEX.Trs.API.Model.Loyalty;
 
 namespace BRITEVEX.SlotoStore.View
 {

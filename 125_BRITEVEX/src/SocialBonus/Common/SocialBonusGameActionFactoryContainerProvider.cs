@@ -6,7 +6,7 @@ using BRITEVEX.AnimationBuilder.Implementation.ActionFactories;
 using BRITEVEX.AnimationBuilder.Implementation.ActionFactories.State;
 using BRITEVEX.AnimationBuilder.Implementation.ActionFactories.Text;
 using BRITEVEX.AnimationBuilder.Implementation.ResourceProviders;
-using SM.Contracts.Settings;
+using BRITEVEX.Contracts.Settings;
 using System.Collections.Generic;
 using ButtonActionFactory = BRITEVEX.AnimationBuilder.Implementation.ActionFactories.ButtonActionFactory;
 using ProgressBarActionFactory = BRITEVEX.AnimationBuilder.Implementation.ActionFactories.ProgressBarActionFactory;
@@ -47,9 +47,9 @@ namespace BRITEVEX.SocialBonus.Common
             // through the same mapping.
             IResourceProvider resourceProvider = GetResourceProvider("BonusGameDefaultResourceProvider", resourceProviders, resourceIdMapping);
             GeneralActionFactory generalActionFactory = new GeneralActionFactory(resourceProvider);
-            // Events raised by animations go out on the "SM.SocialBonus" channel, which the
+            // Events raised by animations go out on the "BRITEVEX.SocialBonus" channel, which the
             // controller also listens on.
-            EventBusEventActionFactory eventActionFactory = new EventBusEventActionFactory("SM.SocialBonus", _eventBusPublisher);
+            EventBusEventActionFactory eventActionFactory = new EventBusEventActionFactory("BRITEVEX.SocialBonus", _eventBusPublisher);
             GroupActionFactory groupActionFactory = new GroupActionFactory();
             PositionActionFactory positionActionFactory = new PositionActionFactory(resourceProvider);
             // The cast gives both branches of the conditional a common type. The stub never reads

@@ -2,7 +2,7 @@ namespace BRITEVEX.SocialBonus.Contracts
 {
     internal static class EventBusContractsTopics
     {
-        public const string SMSocialBonusTopic = "SM.SocialBonus";
-        public const string SMSocialLiftTopic = "SM.SocialLift";
+        public const string SMSocialBonusTopic = "BRITEVEX.SocialBonus";
+        public const string SMSocialLiftTopic = "BRITEVEX.SocialLift";
     }
 }

@@ -9,7 +9,7 @@ using SF.Common.GameState;
 using SF.Common.Navigation;
 using SF.Common.UI;
 using SF.Common.View.Communication;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.SocialBonus.Contracts;
 using Monosyne.Ext;
 
@@ -47,9 +47,9 @@ namespace BRITEVEX.SocialBonus.Controller
         {
             // A step that arrives while the flow is running goes straight to the flow controller.
             // Before the flow starts, the step only updates StepData.
-            _eventSubscriptions.Add(_eventBusService.SubscribeDeserializableData<SocialBonusStepData>("SM.SocialBonus", "SocialBonusStep", OnSocialBonusPlay));
-            _eventSubscriptions.Add(_eventBusService.SubscribeDeserializableData<SocialBonusFinishData>("SM.SocialBonus", "SocialBonusFinish", OnSocialBonusFinished));
-            _eventSubscriptions.Add(_eventBusService.SubscribeSimple("SM.SocialLift", "SocialRoomClosed", OnSocialRoomClosed));
+            _eventSubscriptions.Add(_eventBusService.SubscribeDeserializableData<SocialBonusStepData>("BRITEVEX.SocialBonus", "SocialBonusStep", OnSocialBonusPlay));
+            _eventSubscriptions.Add(_eventBusService.SubscribeDeserializableData<SocialBonusFinishData>("BRITEVEX.SocialBonus", "SocialBonusFinish", OnSocialBonusFinished));
+            _eventSubscriptions.Add(_eventBusService.SubscribeSimple("BRITEVEX.SocialLift", "SocialRoomClosed", OnSocialRoomClosed));
             _eventSubscriptions.Add(_eventBusService.Subscribe<int>("General", "BackToLobby", OnBackToLobby));
         }
 

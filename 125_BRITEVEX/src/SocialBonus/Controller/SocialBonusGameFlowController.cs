@@ -8,7 +8,7 @@ using Monosyne.Actions.Interval;
 using SF.Common.Controllers.Infra;
 using SF.Common.Navigation;
 using BRITEVEX.AnimationPlayer.Contracts;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.BonusGame.Controller;
 using BRITEVEX.MinigameCore.Contracts;
 using BRITEVEX.SocialBonus.Contracts;
@@ -20,8 +20,8 @@ using Monosyne.Scene.V3;
 using SF.Common.GameState;
 using SF.Common.View.Communication;
 using BRITEVEX.AnimationPlayer;
-using SM.Contracts.Session;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.Contracts.Session;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.SocialBonus.Common;
 using BRITEVEX.SocialBonus.Registration;
 using BRITEVEX.SocialBonus.View;
@@ -185,7 +185,7 @@ namespace BRITEVEX.SocialBonus.Controller
                     Log.Error("Unknown mini game start state");
                     // An unknown state is reported to listeners, but the flow still continues with
                     // the empty animation.
-                    _eventBusService.PublishSimple("SM.SocialBonus", $"SocialBonusStartFailed");
+                    _eventBusService.PublishSimple("BRITEVEX.SocialBonus", $"SocialBonusStartFailed");
                     break;
             }
 

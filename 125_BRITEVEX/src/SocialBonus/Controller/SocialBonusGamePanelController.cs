@@ -3,7 +3,7 @@ using SF.Common.Controllers.Infra;
 using SF.Common.View;
 using BRITEVEX.SocialBonus.Contracts;
 using BRITEVEX.SocialBonus.View;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using XLog;
 using System.Threading;
 

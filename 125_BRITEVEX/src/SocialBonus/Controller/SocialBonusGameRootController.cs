@@ -13,10 +13,10 @@ using SF.Common.Controllers.Infra;
 using SF.Common.Inventories.API;
 using SF.Common.View;
 using SF.Common.View.Communication;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
-using SM.Contracts.Session;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Contracts.Session;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.SocialBonus.Common;
 using BRITEVEX.SocialBonus.Contracts;
 using BRITEVEX.SocialBonus.Registration;
@@ -83,21 +83,21 @@ namespace BRITEVEX.SocialBonus.Controller
 
         protected override void OnInitialize()
         {
-            _eventSubscriptions.Add(_eventBusService.SubscribeDeserializableData<SocialLiftRoomStateDto>("SM.SocialLift", "SocialLiftRoomState", OnSocialRoomStateChanged));            
-            _eventSubscriptions.Add(_eventBusService.SubscribeSimple("SM.SocialLift", "SocialRoomOpened", () =>
+            _eventSubscriptions.Add(_eventBusService.SubscribeDeserializableData<SocialLiftRoomStateDto>("BRITEVEX.SocialLift", "SocialLiftRoomState", OnSocialRoomStateChanged));            
+            _eventSubscriptions.Add(_eventBusService.SubscribeSimple("BRITEVEX.SocialLift", "SocialRoomOpened", () =>
             {
                 _socialBonusLocation = SocialBonusLocation.SocialRoom;
             }));
-            _eventSubscriptions.Add(_eventBusService.SubscribeDeserializableData<SocialBonusStepData>("SM.SocialBonus", "SocialBonusStep", (data) => OnSocialBonusPlay(data)));
-            _eventSubscriptions.Add(_eventBusService.SubscribeSimple("SM.SocialLift", "SocialRoomClosed", () =>
+            _eventSubscriptions.Add(_eventBusService.SubscribeDeserializableData<SocialBonusStepData>("BRITEVEX.SocialBonus", "SocialBonusStep", (data) => OnSocialBonusPlay(data)));
+            _eventSubscriptions.Add(_eventBusService.SubscribeSimple("BRITEVEX.SocialLift", "SocialRoomClosed", () =>
             {
                 _socialBonusLocation = SocialBonusLocation.Undefined;
             }));
-            _eventSubscriptions.Add(_eventBusService.Subscribe<int>("SM.Machines:SlotActivities", "SlotReady", (id) =>
+            _eventSubscriptions.Add(_eventBusService.Subscribe<int>("BRITEVEX.Machines:SlotActivities", "SlotReady", (id) =>
             {
                 _socialBonusLocation = SocialBonusLocation.Slot;
             }));
-            _eventSubscriptions.Add(_eventBusService.SubscribeSimple("SM.Machines:SlotActivities", "SlotDisposed", () =>
+            _eventSubscriptions.Add(_eventBusService.SubscribeSimple("BRITEVEX.Machines:SlotActivities", "SlotDisposed", () =>
             {
                 _socialBonusLocation = SocialBonusLocation.Undefined;
             }));
@@ -261,7 +261,7 @@ namespace BRITEVEX.SocialBonus.Controller
                 if (!resourcesLoaded)
                 {
                     Log.Error($"No resources loaded for tag {gameConfiguration.AssetsTag}");
-                    _eventBusService.PublishSimple("SM.SocialBonus", "SocialBonusStartFailed");
+                    _eventBusService.PublishSimple("BRITEVEX.SocialBonus", "SocialBonusStartFailed");
                     return false;
                 }
 

@@ -39,16 +39,16 @@ namespace BRITEVEX.SocialBonus.Controller
         protected override void OnInitialize()
         {
             _eventSubscriptions.Add(
-                _eventBusService.SubscribeDeserializableData<SocialLiftRoomJoinAcceptedDto>("SM.SocialLift",
+                _eventBusService.SubscribeDeserializableData<SocialLiftRoomJoinAcceptedDto>("BRITEVEX.SocialLift",
                     "SocialLiftRoomJoinAccepted", OnSocialRoomJoinAccepted));
             _eventSubscriptions.Add(
-                _eventBusService.SubscribeDeserializableData<SocialBonusStepData>("SM.SocialBonus",
+                _eventBusService.SubscribeDeserializableData<SocialBonusStepData>("BRITEVEX.SocialBonus",
                     "SocialBonusStep", OnSocialBonusPlay));
             _eventSubscriptions.Add(
-                _eventBusService.SubscribeDeserializableData<SocialBonusWonDto>("SM.SocialBonus",
+                _eventBusService.SubscribeDeserializableData<SocialBonusWonDto>("BRITEVEX.SocialBonus",
                     "SocialBonusWasWon", OnBonusGameTriggered));
             _eventSubscriptions.Add(
-                _eventBusService.SubscribeRequest<SocialBonusStateRequest, SocialBonusState>("SM.SocialBonus",
+                _eventBusService.SubscribeRequest<SocialBonusStateRequest, SocialBonusState>("BRITEVEX.SocialBonus",
                     nameof(SocialBonusState), SocialBonusStateRequestHandler));
         }
 

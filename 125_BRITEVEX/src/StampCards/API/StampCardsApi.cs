@@ -1,6 +1,6 @@
 using System;
 using System.Threading.Tasks;
-using SM.Contracts.Session;
+using BRITEVEX.Contracts.Session;
 using BRITEVEX.StampCards.Api;
 using ApiCommunication.API.Infra.Conveyor;
 using ApiCommunication.Network;

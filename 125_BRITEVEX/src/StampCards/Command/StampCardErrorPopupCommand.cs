@@ -2,7 +2,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using SF.Common.UI;
 using SF.Common.View;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.StampCards.View.Error;
 using XLog;
 

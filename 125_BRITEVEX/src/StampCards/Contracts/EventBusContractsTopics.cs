@@ -5,6 +5,6 @@ namespace BRITEVEX.StampCards.Contracts
     /// </summary>
     internal static class EventBusContractsTopics
     {
-        public const string SMStampCardsTopic = "SM.StampCards";
+        public const string SMStampCardsTopic = "BRITEVEX.StampCards";
     }
 }

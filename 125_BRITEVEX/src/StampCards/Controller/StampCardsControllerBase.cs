@@ -11,11 +11,11 @@ using Monosyne.Utils;
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;
 using SF.Common.View;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
-using SM.Payments.API.Model;
-using SM.Presenters.Presenter;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Payments.API.Model;
+using BRITEVEX.Presenters.Presenter;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.StampCards.Api;
 using BRITEVEX.StampCards.Command;
@@ -27,7 +27,7 @@ using BRITEVEX.StampCards.View;
 using BRITEVEX.StampCards.View.Presenter;
 using BRITEVEX.StampCards.View.Presenter.Interfaces;
 using EventBus;
-using SM.Payments.FaceliftApi;
+using BRITEVEX.Payments.FaceliftApi;
 
 namespace BRITEVEX.StampCards.Controller
 {

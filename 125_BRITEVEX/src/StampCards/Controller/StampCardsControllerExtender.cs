@@ -1,7 +1,7 @@
 using Autofac;
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.StampCards.Api;
 using BRITEVEX.StampCards.Controller.PaymentPageFacelift;

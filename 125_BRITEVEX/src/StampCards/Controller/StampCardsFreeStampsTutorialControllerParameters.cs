@@ -1,4 +1,4 @@
-using SM.Payments.API.Model;
+using BRITEVEX.Payments.API.Model;
 using BRITEVEX.StampCards.Model;
 
 namespace BRITEVEX.StampCards.Controller

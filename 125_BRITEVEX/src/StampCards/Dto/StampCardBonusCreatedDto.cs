@@ -1,4 +1,4 @@
-using SM.Bonuses.API.Models;
+using BRITEVEX.Bonuses.API.Models;
 
 namespace BRITEVEX.StampCards.Dto
 {

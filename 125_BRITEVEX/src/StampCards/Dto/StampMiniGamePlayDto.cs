@@ -1,6 +1,6 @@
 using BonusGame.Api.Model.Dto.V2;
 using SF.Common.Dto;
-using SM.Payments.API.Services.Dtos;
+using BRITEVEX.Payments.API.Services.Dtos;
 
 namespace BRITEVEX.StampCards.Dto
 {

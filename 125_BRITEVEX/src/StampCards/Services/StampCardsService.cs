@@ -12,18 +12,18 @@ using Messaging;
 using JetBrains.Annotations;
 using Monosyne;
 using Monosyne.Ext;
-using SM.Bonuses.API.Models;
-using SM.EventBusExtensions.Commands;
-using SM.EventBusExtensions.Params;
-using SM.Messaging;
-using SM.Payments.API.Facade;
+using BRITEVEX.Bonuses.API.Models;
+using BRITEVEX.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Params;
+using BRITEVEX.Messaging;
+using BRITEVEX.Payments.API.Facade;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.StampCards.Api;
 using BRITEVEX.StampCards.Api.Dto;
 using BRITEVEX.StampCards.Dto;
 using BRITEVEX.StampCards.Model;
 using BRITEVEX.StampCards.Model.Builder;
-using SM.TextResources;
+using BRITEVEX.TextResources;
 using XLog;
 
 namespace BRITEVEX.StampCards.Services

@@ -20,36 +20,36 @@ using SF.Common.UI.Controls.V3;
 using SF.Common.UI.ViewContext;
 using SF.Common.Utils;
 using SF.Common.View;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
-using SM.Bonuses.API.Contracts;
-using SM.Bonuses.API.Models;
-using SM.Bonuses.API.Models.DiceBonus;
-using SM.CommonViews.Popups;
-using SM.Contracts.Balance;
-using SM.Contracts.Settings;
-using SM.EventBusExtensions.Commands;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Bonuses.API.Contracts;
+using BRITEVEX.Bonuses.API.Models;
+using BRITEVEX.Bonuses.API.Models.DiceBonus;
+using BRITEVEX.CommonViews.Popups;
+using BRITEVEX.Contracts.Balance;
+using BRITEVEX.Contracts.Settings;
+using BRITEVEX.EventBusExtensions.Commands;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.Segmentation.API;
-using SM.Shared;
-using SM.Shared.Common.Model;
-using SM.Shared.ContactSupport;
-using SM.Shared.Gifts.View;
-using SM.Shared.SlotoClub.Model.Interfaces;
+using BRITEVEX.Shared;
+using BRITEVEX.Shared.Common.Model;
+using BRITEVEX.Shared.ContactSupport;
+using BRITEVEX.Shared.Gifts.View;
+using BRITEVEX.Shared.SlotoClub.Model.Interfaces;
 using BRITEVEX.Sharing.API;
 using BRITEVEX.Sharing.API.Command;
-using SM.Promotions.Model;
-using SM.Promotions.Repository;
-using SM.RegistrationReminders.API.Model;
+using BRITEVEX.Promotions.Model;
+using BRITEVEX.Promotions.Repository;
+using BRITEVEX.RegistrationReminders.API.Model;
 using BRITEVEX.StarDiceBonus.Model;
 using BRITEVEX.StarDiceBonus.View;
-using SM.TextResources;
-using SM.TimeBonuses.API.Model.StarDiceBonus.Settings;
-using SM.TimeBonuses.API.Model.StarDiceBonus.Roll;
-using SM.TimeBonuses.API.Service;
-using SM.UserBonuses.API;
-using SM.UserBonuses.API.Extension;
-using SM.UserBonuses.API.Model.UserBonuses;
+using BRITEVEX.TextResources;
+using BRITEVEX.TimeBonuses.API.Model.StarDiceBonus.Settings;
+using BRITEVEX.TimeBonuses.API.Model.StarDiceBonus.Roll;
+using BRITEVEX.TimeBonuses.API.Service;
+using BRITEVEX.UserBonuses.API;
+using BRITEVEX.UserBonuses.API.Extension;
+using BRITEVEX.UserBonuses.API.Model.UserBonuses;
 using XLog;
 
 namespace BRITEVEX.StarDiceBonus.Controller
@@ -406,7 +406,7 @@ namespace BRITEVEX.StarDiceBonus.Controller
             if (isShare && IsControllerAlive)
             {
                 var sharing = new StarDiceBonusSharing(bonusValue);
-                await _commandProxy.Execute("SM.Sharing", "Share", new ShareParams(sharing, ViewContext, StopToken, RegistrationReminderTriggers.BuySuccess));
+                await _commandProxy.Execute("BRITEVEX.Sharing", "Share", new ShareParams(sharing, ViewContext, StopToken, RegistrationReminderTriggers.BuySuccess));
             }
 
             Complete(Unit.Nothing);

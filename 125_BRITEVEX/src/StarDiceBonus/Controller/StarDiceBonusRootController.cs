@@ -14,11 +14,11 @@ using Autofac;
 using ApiCommunication.Common;
 using Core.Utils;
 using SF.Common;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
-using SM.Bonuses.API.Contracts;
-using SM.Bonuses.API;
-using SM.Shared.Controllers;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Bonuses.API.Contracts;
+using BRITEVEX.Bonuses.API;
+using BRITEVEX.Shared.Controllers;
 
 namespace BRITEVEX.StarDiceBonus.Controller
 {
@@ -58,14 +58,14 @@ namespace BRITEVEX.StarDiceBonus.Controller
         /// </summary>
         protected override void OnStart()
         {
-            // Requests use the "SM.StarDiceBonus" channel; a caller must use the same channel and
+            // Requests use the "BRITEVEX.StarDiceBonus" channel; a caller must use the same channel and
             // names "PlayStarDiceBonus" or "PlayFakeStarDiceBonus" to reach these handlers.
             _eventBusSubscriptions = new CompositeDisposable(
                 _eventBusSubscriber.SubscribeRequest<UnitSerializable, UnitSerializable>(
-                    "SM.StarDiceBonus",
+                    "BRITEVEX.StarDiceBonus",
                     "PlayStarDiceBonus", OnGetStarDiceBonus),
                 _eventBusSubscriber.SubscribeRequest<UnitSerializable, UnitSerializable>(
-                    "SM.StarDiceBonus",
+                    "BRITEVEX.StarDiceBonus",
                     "PlayFakeStarDiceBonus", OnGetFakeStarDiceBonus));
         }
 

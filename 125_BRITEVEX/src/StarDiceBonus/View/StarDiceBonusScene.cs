@@ -2,7 +2,7 @@ using Monosyne.Content;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common.UI;
-using SM.CommonViews.BalanceAnimation;
+using BRITEVEX.CommonViews.BalanceAnimation;
 using BRITEVEX.CoinsFlyAnimation.Api;
 using BRITEVEX.CoinsFlyAnimation.Api.Settings;
 using Monosyne.Ext;
@@ -168,7 +168,7 @@ namespace BRITEVEX.StarDiceBonus.View
             // Deferred one frame before the coin animation starts from the coin icon's node.
             Game.ExecuteOnNextFrame(() =>
             {
-                _eventBusPublisher.Publish("SM.Arena:Coins", "StartCoinsAnimation", CoinsFlyAnimationSettingsFactory.DefaultFromNode(_coinIcon));
+                _eventBusPublisher.Publish("BRITEVEX.Arena:Coins", "StartCoinsAnimation", CoinsFlyAnimationSettingsFactory.DefaultFromNode(_coinIcon));
             });
         }
 

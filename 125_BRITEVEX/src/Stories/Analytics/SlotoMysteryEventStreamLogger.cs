@@ -1,13 +1,13 @@
 using EventBus;
 using EventBus.Serializable;
-using SM.Analytics;
+using BRITEVEX.Analytics;
 using BRITEVEX.Stories.Contracts;
 using BRITEVEX.Stories.Model.CutScene;
 
 namespace BRITEVEX.Stories.Analytics
 {
     /// <summary>
-    /// Sends cut-scene analytics as events on the "SM.Stories" channel instead of through the base
+    /// Sends cut-scene analytics as events on the "BRITEVEX.Stories" channel instead of through the base
     /// analytics.
     /// </summary>
     public class SlotoMysteryEventStreamLogger : SlotoStoriesEventStreamLogger
@@ -28,7 +28,7 @@ namespace BRITEVEX.Stories.Analytics
             int time)
         {
             _publisher.SerializeAndPublish(
-                namespaceKey: "SM.Stories",
+                namespaceKey: "BRITEVEX.Stories",
                 eventName: "StoriesCutSceneLoaded",
                 new StoriesCutSceneLoaded
                 {
@@ -47,7 +47,7 @@ namespace BRITEVEX.Stories.Analytics
             int totalChoices)
         {
             _publisher.SerializeAndPublish(
-                namespaceKey: "SM.Stories",
+                namespaceKey: "BRITEVEX.Stories",
                 eventName: "StoriesCutSceneSelection",
                 new StoriesCutSceneSelection
                 {
@@ -66,7 +66,7 @@ namespace BRITEVEX.Stories.Analytics
             int time)
         {
             _publisher.SerializeAndPublish(
-                namespaceKey: "SM.Stories",
+                namespaceKey: "BRITEVEX.Stories",
                 eventName: "StoriesCutSceneViewing",
                 new StoriesCutSceneViewing
                 {

@@ -9,7 +9,7 @@ using Monosyne.Threading;
 using SF.Common.UI;
 using SF.Common.UI.Controls.V3.Factory;
 using SF.Common.View;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.Stories.Model.CutScene;
 using BRITEVEX.Stories.Views.Common;
 using XLog;

@@ -6,7 +6,7 @@ using Newtonsoft.Json;
 using SF.Common.Model;
 using SF.Common.UI;
 using SF.Common.View;
-using SM.Contracts.Balance;
+using BRITEVEX.Contracts.Balance;
 using BRITEVEX.Stories.Model.Service;
 using BRITEVEX.Stories.SceneProvider;
 

@@ -61,7 +61,7 @@ namespace BRITEVEX.Stories.Command
                 // start it, then we wait for the cut scene to close.
                 _eventBusService.Publish(
                     // Namespace of the BonusGame EventBus channel
-                    "SM.BonusGame",
+                    "BRITEVEX.BonusGame",
                     
                     // Name of the BonusGame event to mark it as Postponed
                     "PostponedStartBonusGame",
@@ -71,14 +71,14 @@ namespace BRITEVEX.Stories.Command
 
                 _eventBusService.PublishSimple(
                     // Namespace of the StoriesSlot EventBus channel
-                    "SM.StoriesSlot",
+                    "BRITEVEX.StoriesSlot",
                     
                     // Name of the StoriesSlot event to mark it as ready to start BonusGame coming next
                     "StartBonusGameRequest");
 
                 await _eventBusService.PublishRequest<UnitSerializable>(
                     // Namespace of the StoriesSlot EventBus channel
-                    "SM.StoriesSlot",
+                    "BRITEVEX.StoriesSlot",
 
                     // Name of the StoriesSlot event to mark it as closed after start of the BonusGame
                     "CutSceneFinished")

@@ -2,11 +2,11 @@ using System;
 using System.Threading.Tasks;
 using SF.Common.Controllers.Infra;
 using SF.Common.View;
-using SM.AutofacExtensions.Controllers;
-using SM.CommonViews.Popups;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.CommonViews.Popups;
 using BRITEVEX.Stories.Model.Service;
 using BRITEVEX.Stories.Service;
-using SM.TextResources;
+using BRITEVEX.TextResources;
 
 namespace BRITEVEX.Stories.Command
 {

@@ -23,7 +23,7 @@ namespace BRITEVEX.Stories.Command
             string panelAsset, string panelCharacterAsset, bool isPostponed)
         {
             _eventBusService.SerializeAndPublish(
-                "SM.StoriesMissions",
+                "BRITEVEX.StoriesMissions",
                 
                 "ShowMissionPanel",
                 

@@ -13,18 +13,18 @@ using SF.Common.Utils;
 using SF.Common.View;
 using SF.Common.View.Communication;
 using SF.Common.View.Transitions.View;
-using SM.AutofacExtensions.Factories;
-using SM.CommonViews.Popups;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.CommonViews.Popups;
 using BRITEVEX.DynamicAssets.API;
-using SM.EventBusExtensions.Commands;
-using SM.EventBusExtensions.Params;
+using BRITEVEX.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Params;
 using BRITEVEX.Stories.Command;
 using BRITEVEX.Stories.Contracts;
 using BRITEVEX.Stories.Model.CutScene;
 using BRITEVEX.Stories.Model.Service;
 using BRITEVEX.Stories.Service;
 using BRITEVEX.Stories.Utils;
-using SM.TextResources;
+using BRITEVEX.TextResources;
 using XLog;
 
 namespace BRITEVEX.Stories.Controller
@@ -121,8 +121,8 @@ namespace BRITEVEX.Stories.Controller
             // value of _cutSceneInProgress.
             _subscriptions = new IDisposable[]
             {
-                _eventBusService.SubscribeSimple("SM.StoriesMissions", "MissionPanelFail", StopFeature),
-                _eventBusService.SubscribeRequest<UnitSerializable, CutSceneStatus>("SM.StoriesSlot", "CutSceneInProgress", IsCutSceneInProgress)
+                _eventBusService.SubscribeSimple("BRITEVEX.StoriesMissions", "MissionPanelFail", StopFeature),
+                _eventBusService.SubscribeRequest<UnitSerializable, CutSceneStatus>("BRITEVEX.StoriesSlot", "CutSceneInProgress", IsCutSceneInProgress)
             };
 
             _messagingService.ChoiceUnlocked += HandleChoiceUnlocked;
@@ -449,7 +449,7 @@ namespace BRITEVEX.Stories.Controller
 
             // Closing the machine is published only after the popup is dismissed and the
             // controller is still alive.
-            _eventBusService.PublishSimple("SM.Machines", "CloseMachine");
+            _eventBusService.PublishSimple("BRITEVEX.Machines", "CloseMachine");
         }
     }
 }

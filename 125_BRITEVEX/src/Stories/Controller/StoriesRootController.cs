@@ -6,8 +6,8 @@ using Monosyne.Ext;
 using SF.Common.Controllers.Infra;
 using SF.Common.Utils;
 using SF.Common.View.Communication;
-using SM.AutofacExtensions.Factories;
-using SM.EventBusExtensions.Commands;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.Stories.Contracts;
 using BRITEVEX.Stories.Service;
 using XLog;
@@ -61,11 +61,11 @@ namespace BRITEVEX.Stories.Controller
         {
             _subscriptions = new IDisposable[]
             {
-                _eventBusService.Subscribe<int>("SM.Machines:SlotActivities", "SlotReady", HandleMachineStarted),
-                _eventBusService.SubscribeSimple("SM.Machines:SlotActivities", "SlotDisposed", OnSlotDisposedHandler),
+                _eventBusService.Subscribe<int>("BRITEVEX.Machines:SlotActivities", "SlotReady", HandleMachineStarted),
+                _eventBusService.SubscribeSimple("BRITEVEX.Machines:SlotActivities", "SlotDisposed", OnSlotDisposedHandler),
                 _eventBusService.Subscribe<int>("StartStopSlot", "SlotRootControllerStarted", OnSlotRootControllerStarted),
                 _eventBusService.Subscribe<int>("StartStopSlot", "SlotRootControllerStopped", OnSlotRootControllerStopped),
-                _eventBusService.SubscribeDeserializableData<MissionPanelHolderDto>("SM.StoriesSlot", "MissionPanelHolder", OnSlotPanelReceivedHandler)
+                _eventBusService.SubscribeDeserializableData<MissionPanelHolderDto>("BRITEVEX.StoriesSlot", "MissionPanelHolder", OnSlotPanelReceivedHandler)
             };
         }
 

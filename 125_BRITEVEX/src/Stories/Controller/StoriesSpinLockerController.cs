@@ -160,7 +160,7 @@ namespace BRITEVEX.Stories.Controller
             {
                 Log.Debug("Lock machine panel");
                 _isLocked = true;
-                _eventBusService.PublishSimple("SM.StoriesSlot", "LockBottomPanel");
+                _eventBusService.PublishSimple("BRITEVEX.StoriesSlot", "LockBottomPanel");
             }
         }
 
@@ -170,7 +170,7 @@ namespace BRITEVEX.Stories.Controller
             {
                 Log.Debug("Unlock machine panel");
                 _isLocked = false;
-                _eventBusService.PublishSimple("SM.StoriesSlot", "UnlockBottomPanel");
+                _eventBusService.PublishSimple("BRITEVEX.StoriesSlot", "UnlockBottomPanel");
             }
         }
 

@@ -2,7 +2,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using SF.Common.UI;
 using SF.Common.View;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.Stories.Model.CutScene;
 using BRITEVEX.Stories.Presenters.Common;
 using BRITEVEX.Stories.Presenters.SlotoStories;

@@ -2,7 +2,7 @@ using System;
 using System.Threading;
 using System.Threading.Tasks;
 using Messaging;
-using SM.Messaging;
+using BRITEVEX.Messaging;
 using BRITEVEX.Stories.Dto.Service;
 using BRITEVEX.Stories.Model.Builder;
 using BRITEVEX.Stories.Model.Service;

@@ -15,10 +15,10 @@ using Monosyne.Scene.V3.Operations;
 using Newtonsoft.Json;
 using SF.Common.Dal.Model.UniformRequest;
 using SF.Common.Utils;
-using SM.AutofacExtensions.Factories;
-using SM.Contracts.Api;
-using SM.Contracts.Session;
-using SM.EventBusExtensions.Slots;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Contracts.Api;
+using BRITEVEX.Contracts.Session;
+using BRITEVEX.EventBusExtensions.Slots;
 using BRITEVEX.Stories.Command;
 using BRITEVEX.Stories.Contracts;
 using BRITEVEX.Stories.Dto.Service;
@@ -207,19 +207,19 @@ namespace BRITEVEX.Stories.Service
         {
             _subscriptions = new[]
             {
-                eventBusService.SubscribeSimple("SM.Machines:MachinesActivity", 
+                eventBusService.SubscribeSimple("BRITEVEX.Machines:MachinesActivity", 
                     "SpinStarted", OnSpinStarted),
-                eventBusService.SubscribeSimple("SM.Machines:MachinesActivity", 
+                eventBusService.SubscribeSimple("BRITEVEX.Machines:MachinesActivity", 
                     "FreeSpinStarted", OnSpinStarted),
-                eventBusService.SubscribeSimple("SM.StoriesSlot", "EndFreeSpins", OnFreeSpinsEnded),
-                eventBusService.Subscribe<BonusGameData>("SM.Machines:MachinesActivity", 
+                eventBusService.SubscribeSimple("BRITEVEX.StoriesSlot", "EndFreeSpins", OnFreeSpinsEnded),
+                eventBusService.Subscribe<BonusGameData>("BRITEVEX.Machines:MachinesActivity", 
                     "BonusGameStarted", OnBonusStarted),
-                eventBusService.Subscribe<BonusGameData>("SM.Machines:MachinesActivity", 
+                eventBusService.Subscribe<BonusGameData>("BRITEVEX.Machines:MachinesActivity", 
                     "BonusGameEnded", OnBonusEnded),
-                eventBusService.Subscribe<SlotActivityContext>("SM.Machines:SlotActivities", 
+                eventBusService.Subscribe<SlotActivityContext>("BRITEVEX.Machines:SlotActivities", 
                     "SlotActivitiesUpdated", OnSpinEnded),
-                eventBusService.SubscribeSimple("SM.Machines", "StartFlyIconWatermark", OnStartWatermarksFly),
-                eventBusService.SubscribeSimple("SM.StoriesMissions", "ProgressUpdatedOnPanel", 
+                eventBusService.SubscribeSimple("BRITEVEX.Machines", "StartFlyIconWatermark", OnStartWatermarksFly),
+                eventBusService.SubscribeSimple("BRITEVEX.StoriesMissions", "ProgressUpdatedOnPanel", 
                     OnFinishWatermarksProgressUpdate),
             };
             GetInitialSlotActivities(eventBusService);
@@ -231,7 +231,7 @@ namespace BRITEVEX.Stories.Service
         /// </summary>
         private async void GetInitialSlotActivities(IEventBusService eventBusService)
         {
-            var response = await eventBusService.PublishRequest<SlotActivitiesDto>("SM.Machines", "GetInitialSlotActivities",
+            var response = await eventBusService.PublishRequest<SlotActivitiesDto>("BRITEVEX.Machines", "GetInitialSlotActivities",
                 cancellationToken: CancellationToken.None).Task;
             Log.Debug($"Get initial slot activities, no activities = {response.NoSlotActivities}");
             _canBeShown = response.NoSlotActivities;

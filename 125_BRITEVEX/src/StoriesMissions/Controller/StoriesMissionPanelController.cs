@@ -7,7 +7,7 @@ using SF.Common.Controllers.Infra;
 using SF.Common.UI;
 using SF.Common.View;
 using SF.Common.View.Communication;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.StoriesMissions.Contracts;
 using BRITEVEX.StoriesMissions.Model.Assets;
 using BRITEVEX.StoriesMissions.Model.ViewModel;
@@ -107,14 +107,14 @@ namespace BRITEVEX.StoriesMissions.Controller
             // down this controller and the monitor.
             if (!creationResult)
             {
-                _eventBusService.PublishSimple("SM.StoriesMissions", "MissionPanelFail");
+                _eventBusService.PublishSimple("BRITEVEX.StoriesMissions", "MissionPanelFail");
                 return;
             }
 
             Log.Info($"Send watermark data");
             // The watermark update is sent only after the panel is shown successfully.
             await _eventBusService.PublishRequest<EventBus.Events.Data.UnitSerializable>(
-                "SM.IconWatermarks",
+                "BRITEVEX.IconWatermarks",
                 "UpdateSlotoStoriesIconWatermarks",
                 new UpdateSlotoStoriesIconWatermarksDto
                 {

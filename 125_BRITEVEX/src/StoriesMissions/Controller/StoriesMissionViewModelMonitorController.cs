@@ -6,7 +6,7 @@ using EventBus.Serializable;
 using Monosyne.Ext;
 using SF.Common.Controllers.Infra;
 using SF.Common.View.Communication;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.StoriesMissions.Contracts;
 using BRITEVEX.StoriesMissions.Model.Assets;
 using BRITEVEX.StoriesMissions.Provider.Assets;
@@ -62,9 +62,9 @@ namespace BRITEVEX.StoriesMissions.Controller
         {
             _subscriptions = new[]
             {
-                _eventBusService.SubscribeDeserializableData<PanelInfoDto>("SM.StoriesMissions", "ShowMissionPanel", OnPanelInfoReceivedHandler),
-                _eventBusService.SubscribeSimple("SM.StoriesSlot", "BeginFreeSpins", OnBeginFreeSpins),
-                _eventBusService.SubscribeSimple("SM.StoriesSlot", "EndFreeSpins", OnEndFreeSpins)
+                _eventBusService.SubscribeDeserializableData<PanelInfoDto>("BRITEVEX.StoriesMissions", "ShowMissionPanel", OnPanelInfoReceivedHandler),
+                _eventBusService.SubscribeSimple("BRITEVEX.StoriesSlot", "BeginFreeSpins", OnBeginFreeSpins),
+                _eventBusService.SubscribeSimple("BRITEVEX.StoriesSlot", "EndFreeSpins", OnEndFreeSpins)
             };
 
             // Initial free-spin state is requested after subscribing, so a change arriving in
@@ -88,7 +88,7 @@ namespace BRITEVEX.StoriesMissions.Controller
         private async Task GetInitialSlotActivities()
         {
             var slotActivities = await _eventBusService.PublishRequest<SlotActivitiesDto>(
-                "SM.Machines", 
+                "BRITEVEX.Machines", 
                 "GetInitialSlotActivities").Task;
             _viewModel.UpdateSlotState(StoriesMissionsModelsBuilder.BuildMissionSlotState(slotActivities));
         }

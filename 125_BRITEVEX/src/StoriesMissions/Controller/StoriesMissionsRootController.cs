@@ -5,7 +5,7 @@ using EventBus;
 using Monosyne.Ext;
 using SF.Common.Controllers.Infra;
 using SF.Common.View.Communication;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.StoriesMissions.Model.ViewModel;
 using BRITEVEX.StoriesMissions.Utils;
 using XLog;
@@ -59,12 +59,12 @@ namespace BRITEVEX.StoriesMissions.Controller
             // controllers.
             _subscriptions = new[]
             {
-                _eventBusService.SubscribeSimple("SM.StoriesMissions", "MissionPanelFail", OnMissionPanelFailed),
+                _eventBusService.SubscribeSimple("BRITEVEX.StoriesMissions", "MissionPanelFail", OnMissionPanelFailed),
                 _eventBusService.SubscribeSimple(
-                    "SM.Machines:SlotActivities",
+                    "BRITEVEX.Machines:SlotActivities",
                     "SlotDisposed",
                     OnSlotDisposedHandler),
-                _eventBusService.Subscribe("SM.Machines:SlotActivities", "SlotReady", (int machineId) => OnSlotReady(machineId))
+                _eventBusService.Subscribe("BRITEVEX.Machines:SlotActivities", "SlotReady", (int machineId) => OnSlotReady(machineId))
             };
         }
 
@@ -187,7 +187,7 @@ namespace BRITEVEX.StoriesMissions.Controller
 
         private void StopPanelFlow()
         {
-            _eventBusService.PublishSimple("SM.StoriesMissions", "MissionPanelFail");
+            _eventBusService.PublishSimple("BRITEVEX.StoriesMissions", "MissionPanelFail");
         }
 
         private bool IsMachineSupported(int machineId)

@@ -7,8 +7,8 @@ using EventBus.Serializable;
 using Monosyne.Ext;
 using SF.Common.UI.Controls.V3;
 using SF.Common.UI.Controls.V3.Factory;
-using SM.Presenters.Presenter;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.Presenters.Presenter;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.StoriesMissions.Contracts;
 using BRITEVEX.StoriesMissions.Model.ViewModel;
 using BRITEVEX.StoriesMissions.Presenter.ViewContract;
@@ -40,8 +40,8 @@ namespace BRITEVEX.StoriesMissions.Presenter {
             _remoteAssetsHandler = remoteAssetsHandler;
 			_disposeTokenSource = new CancellationTokenSource();
             _subscriptions = new[] {
-                eventBusSubscriber.SubscribeDeserializableData<FirstFlyIconWatermarkLandedDto>("SM.IconWatermarks", "FirstFlyIconWatermarkLanded", OnFirstWatermarkLanded),
-                eventBusSubscriber.SubscribeSimple("SM.IconWatermarks", "LastFlyIconWatermarkLanded", OnLastWatermarkLanded)
+                eventBusSubscriber.SubscribeDeserializableData<FirstFlyIconWatermarkLandedDto>("BRITEVEX.IconWatermarks", "FirstFlyIconWatermarkLanded", OnFirstWatermarkLanded),
+                eventBusSubscriber.SubscribeSimple("BRITEVEX.IconWatermarks", "LastFlyIconWatermarkLanded", OnLastWatermarkLanded)
             };
         }
         private void OnLastWatermarkLanded() {

@@ -4,7 +4,7 @@ using EventBus.Extensions;
 using Monosyne.Ext;
 using SF.Common.UI.Controls.V3.Factory;
 using SF.Common.UI.Progress;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.StoriesMissions.Presenter.ViewContract;
 using BRITEVEX.StoriesMissions.Provider.Progress;
 using BRITEVEX.StoriesMissions.Utils;
@@ -90,7 +90,7 @@ namespace BRITEVEX.StoriesMissions.Presenter {
         }
 
         private void SendProgressUpdatedNotification() {
-            _eventBusService.PublishSimple("SM.StoriesMissions", "ProgressUpdatedOnPanel");
+            _eventBusService.PublishSimple("BRITEVEX.StoriesMissions", "ProgressUpdatedOnPanel");
         }
     }
 }

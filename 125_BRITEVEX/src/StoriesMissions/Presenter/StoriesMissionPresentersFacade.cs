@@ -1,7 +1,7 @@
 using System;
 using System.Threading;
 using System.Threading.Tasks;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.StoriesMissions.Model.ViewModel;
 using BRITEVEX.StoriesMissions.Presenter.ViewContract;
 using BRITEVEX.StoriesMissions.Provider.Progress;

@@ -1,5 +1,5 @@
 using Autofac;
-using SM.AutofacExtensions;
+using BRITEVEX.AutofacExtensions;
 using BRITEVEX.StoriesMissions.Controller;
 using BRITEVEX.StoriesMissions.Presenter;
 using BRITEVEX.StoriesMissions.Provider.Assets;

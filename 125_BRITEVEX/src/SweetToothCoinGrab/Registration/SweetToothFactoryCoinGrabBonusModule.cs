@@ -7,7 +7,7 @@ using EventBus;
 using SF.Common.Utils;
 using BRITEVEX.AnimationBuilder.Implementation;
 using BRITEVEX.AnimationBuilder.Implementation.ResourceProviders;
-using SM.AutofacExtensions;
+using BRITEVEX.AutofacExtensions;
 using BRITEVEX.BonusGame.Common;
 using BRITEVEX.BonusGame.Contracts;
 using BRITEVEX.BonusGame.Controller;

@@ -1,5 +1,5 @@
 using Autofac;
-using SM.AutofacExtensions;
+using BRITEVEX.AutofacExtensions;
 using BRITEVEX.TimeChallenges.API;
 using BRITEVEX.TimeChallenges.API.Service;
 using BRITEVEX.TimeChallenges.Builder;

@@ -10,7 +10,7 @@ using BRITEVEX.TimeChallenges.API.Model;
 using BRITEVEX.TimeChallenges.API.Service;
 using BRITEVEX.TimeChallenges.Builder;
 using BRITEVEX.TimeChallenges.Dto;
-using SM.Messaging;
+using BRITEVEX.Messaging;
 using XLog;
 using Messaging;
 

@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
-using SYDENOR.Common.UI;
+using SF.Common.UI;
 using BRITEVEX.AnimationPlayer;
 using BRITEVEX.AnimationPlayer.Contracts;
 using BRITEVEX.TimeMachine.Api;

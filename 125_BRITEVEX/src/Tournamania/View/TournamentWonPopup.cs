@@ -5,9 +5,9 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common;
 using SF.Common.UI;
-using SM.CommonViews;
-using SM.CommonViews.BalanceAnimation;
-using SM.CommonViews.Contracts;
+using BRITEVEX.CommonViews;
+using BRITEVEX.CommonViews.BalanceAnimation;
+using BRITEVEX.CommonViews.Contracts;
 using BRITEVEX.Tournamania.API.Contest.Dto;
 
 namespace BRITEVEX.Tournamania.View

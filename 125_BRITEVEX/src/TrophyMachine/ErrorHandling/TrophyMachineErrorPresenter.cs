@@ -5,9 +5,9 @@ using Core.Utils;
 using JetBrains.Annotations;
 using Monosyne;
 using SF.Common;
-using SM.FeatureMachineCommon.ErrorHandling;
-using SM.Viper;
-using SM.Viper.Extensions.ErrorHandling;
+using BRITEVEX.FeatureMachineCommon.ErrorHandling;
+using BRITEVEX.Viper;
+using BRITEVEX.Viper.Extensions.ErrorHandling;
 
 namespace BRITEVEX.TrophyMachine.ErrorHandling
 {

@@ -2,9 +2,9 @@ using Core.Utils;
 using Monosyne;
 using SF.Common;
 using SF.Common.UI;
-using SM.CommonViews.Popups;
-using SM.TextResources;
-using SM.Viper;
+using BRITEVEX.CommonViews.Popups;
+using BRITEVEX.TextResources;
+using BRITEVEX.Viper;
 using System.Threading.Tasks;
 
 namespace BRITEVEX.TrophyMachine.ErrorHandling

@@ -4,7 +4,7 @@ using EventBus;
 using EventBus.Extensions;
 using Monosyne.Ext;
 using SF.Common.Controllers.Infra;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Games.API.Command;
 using BRITEVEX.TurboSpin.Settings;
 
@@ -48,8 +48,8 @@ namespace BRITEVEX.TurboSpin.Controller
             // can release them.
             _subscriptionTokens = new IDisposable[]
                 {
-                    _eventBusSubscriber.Subscribe<SlotInitializedParams>("SM.Machines:MachinesActivity", "Initialized", OnMachineSceneInitialized),
-                    _eventBusSubscriber.SubscribeSimple("SM.Machines:MachinesActivity", "SceneDeinitialized", OnMachineSceneDeInitialized),
+                    _eventBusSubscriber.Subscribe<SlotInitializedParams>("BRITEVEX.Machines:MachinesActivity", "Initialized", OnMachineSceneInitialized),
+                    _eventBusSubscriber.SubscribeSimple("BRITEVEX.Machines:MachinesActivity", "SceneDeinitialized", OnMachineSceneDeInitialized),
                 };
         }
 

@@ -1,5 +1,5 @@
 using System.Threading.Tasks;
-using SM.Contracts.UserInfo;
+using BRITEVEX.Contracts.UserInfo;
 
 namespace BRITEVEX.UserInfo.Commands
 {

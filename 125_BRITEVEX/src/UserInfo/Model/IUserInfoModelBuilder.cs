@@ -1,4 +1,4 @@
-using SM.Contracts.UserInfo;
+using BRITEVEX.Contracts.UserInfo;
 using BRITEVEX.UserInfo.Api.Dto;
 
 namespace BRITEVEX.UserInfo.Model

@@ -1,4 +1,4 @@
-using SM.Contracts.UserInfo;
+using BRITEVEX.Contracts.UserInfo;
 using System;
 using System.Globalization;
 using SF.Common.Model;

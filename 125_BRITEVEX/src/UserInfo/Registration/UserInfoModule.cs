@@ -1,5 +1,5 @@
 using Autofac;
-using SM.AutofacExtensions;
+using BRITEVEX.AutofacExtensions;
 using BRITEVEX.UserInfo.Api;
 using BRITEVEX.UserInfo.Commands;
 using BRITEVEX.UserInfo.Model;

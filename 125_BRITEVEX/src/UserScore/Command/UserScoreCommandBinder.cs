@@ -1,4 +1,4 @@
-using SM.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Commands;
 using EventBus;
 
 namespace BRITEVEX.UserScore.Command

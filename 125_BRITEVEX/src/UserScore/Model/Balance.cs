@@ -6,9 +6,9 @@ namespace BRITEVEX.UserScore.Model
     using System.Diagnostics;
     using System.Globalization;
     using SF.Common.Utils;
-    using SM.AutofacExtensions.Factories;
-    using SM.Contracts.Balance;
-    using SM.Analytics.ExtraExceptions;
+    using BRITEVEX.AutofacExtensions.Factories;
+    using BRITEVEX.Contracts.Balance;
+    using BRITEVEX.Analytics.ExtraExceptions;
 
     using XLog;
 

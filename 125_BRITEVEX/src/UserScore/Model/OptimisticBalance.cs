@@ -5,7 +5,7 @@ namespace BRITEVEX.UserScore.Model
     using System.Diagnostics;
     using System.Linq;
 
-    using SM.Contracts.Balance;
+    using BRITEVEX.Contracts.Balance;
 
     using XLog;
 

@@ -1,13 +1,13 @@
 using Autofac;
-using SM.AutofacExtensions;
-using SM.Contracts.Balance;
+using BRITEVEX.AutofacExtensions;
+using BRITEVEX.Contracts.Balance;
 using BRITEVEX.UserScore.Api;
 using BRITEVEX.UserScore.Command;
 using BRITEVEX.UserScore.Model;
 using BRITEVEX.UserScore.Service;
 using DynamicConfig;
 using EventBus.Extensions.Commands;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 
 namespace BRITEVEX.UserScore.Registration
 {

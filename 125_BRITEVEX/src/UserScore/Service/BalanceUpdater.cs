@@ -2,7 +2,7 @@ namespace BRITEVEX.UserScore.Service
 {
     using System;
 
-    using SM.Contracts.Balance;
+    using BRITEVEX.Contracts.Balance;
     /// <summary>
     /// Relays balance changes with an animation duration attached. The duration passed to
     /// DecreaseDelta applies only to the next Changed event, then falls back to DefaultDuration.

@@ -1,4 +1,4 @@
-using SM.Contracts.Balance;
+using BRITEVEX.Contracts.Balance;
 using System.Threading.Tasks;
 
 namespace BRITEVEX.UserScore.Service

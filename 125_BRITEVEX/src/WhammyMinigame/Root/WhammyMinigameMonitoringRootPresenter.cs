@@ -3,7 +3,7 @@ using Autofac;
 using BRITEVEX.WhammyMinigame.Root.Command;
 using BRITEVEX.WhammyMinigame.Monitoring.Notification.Presenter;
 using Core.Utils;
-using SM.Viper;
+using BRITEVEX.Viper;
 #pragma warning disable 1998
 
 namespace BRITEVEX.WhammyMinigame.Root

@@ -1,5 +1,5 @@
 using Autofac;
-using SM.AutofacExtensions;
+using BRITEVEX.AutofacExtensions;
 using BRITEVEX.WheelFreeSpins.BonusGameContainer.Configurations;
 using BRITEVEX.WheelFreeSpins.Registration;
 

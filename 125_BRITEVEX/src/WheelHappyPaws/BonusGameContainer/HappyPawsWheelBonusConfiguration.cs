@@ -65,7 +65,7 @@ namespace BRITEVEX.WheelHappyPaws.BonusGameContainer
 
             // Uses the shared static rotation dictionary, so every container built here shares the
             // same factory instance.
-            var actionFactoryContainerProvider = new BonusGameActionFactoryContainerProvider(_eventBusPublisher, HappyPawsWheelBonusConstants.SectorWheelRotationAnimationProvider, "SM.BonusGame");
+            var actionFactoryContainerProvider = new BonusGameActionFactoryContainerProvider(_eventBusPublisher, HappyPawsWheelBonusConstants.SectorWheelRotationAnimationProvider, "BRITEVEX.BonusGame");
             bonusGameContainer.SetActionFactoryContainerProvider(actionFactoryContainerProvider);
             return bonusGameContainer;
         }

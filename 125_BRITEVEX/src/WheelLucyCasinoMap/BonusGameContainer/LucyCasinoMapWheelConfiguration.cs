@@ -58,7 +58,7 @@ namespace BRITEVEX.WheelLucyCasinoMap.BonusGameContainer
             
             // The rotation factory dictionary is keyed by the wheel object id; the action builder
             // finds the wheel animation by that key.
-            var actionFactoryContainerProvider = new BonusGameActionFactoryContainerProvider(_eventBusPublisher, SectorWheelRotationAnimationProvider(), "SM.BonusGame");
+            var actionFactoryContainerProvider = new BonusGameActionFactoryContainerProvider(_eventBusPublisher, SectorWheelRotationAnimationProvider(), "BRITEVEX.BonusGame");
             bonusGameContainer.SetActionFactoryContainerProvider(actionFactoryContainerProvider);
             return bonusGameContainer;
         }

@@ -5,7 +5,7 @@ using ApiCommunication.Network;
 using Core.Http;
 using SF.Common.Dal.Communicators;
 using SF.Common.Dal.Model.UniformRequest;
-using SM.Contracts.Session;
+using BRITEVEX.Contracts.Session;
 using BRITEVEX.Widgets.Model.Dto;
 
 namespace BRITEVEX.Widgets.Api

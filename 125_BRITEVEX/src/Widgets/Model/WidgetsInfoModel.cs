@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using SM.LeftSideBar;
+using BRITEVEX.LeftSideBar;
 using BRITEVEX.Widgets.API;
 
 namespace BRITEVEX.Widgets.Model

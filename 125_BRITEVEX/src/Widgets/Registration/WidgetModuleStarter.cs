@@ -1,9 +1,9 @@
 using System.Collections.Generic;
 using Monosyne.Threading;
 using SF.Common.Controllers.Infra;
-using SM.AutofacExtensions.Factories;
-using SM.Orchestrator.API.Modules;
-using SM.Orchestrator.Registration;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Orchestrator.API.Modules;
+using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.Widgets.Controller.Machines;
 

@@ -13,7 +13,7 @@ namespace BRITEVEX.Wolf3Map.UI
     using Monosyne;
     using ContentSystem.Scenes;
     using System.Collections.Generic;
-	using SM.Bonuses.Mars.Utils;
+	using BRITEVEX.Bonuses.Mars.Utils;
     using BRITEVEX.Clans.SideGames;
     using ContentSystem.Bridge;
     using BRITEVEX.ProgressMap;

@@ -24,9 +24,9 @@ namespace BRITEVEX.Wolf3Map.UI
     using ProgressMap.UI;
     using SF;
     using SF.Common.UI;
-    using SM.Shared.API;
-    using SM.Shared.API.Clan;
-    using SM.Shared.Contracts.Actions.Navigation;
+    using BRITEVEX.Shared.API;
+    using BRITEVEX.Shared.API.Clan;
+    using BRITEVEX.Shared.Contracts.Actions.Navigation;
     using Data.GameContext;
     using static BRITEVEX.Wolf3Map.UI.Wolf3MapSelectionPopup;
 

@@ -17,7 +17,7 @@ namespace BRITEVEX.Wolf3Map.UI
     using Monosyne.Scene.V3;
     using Monosyne.Scene.V3.Visitors;
     using Monosyne.Scene.V3.Widgets;
-    using SM.Shared;
+    using BRITEVEX.Shared;
     using Nito.AsyncEx;
     using System;
     using XLog;

@@ -1,4 +1,4 @@
-using SM.Viper;
+using BRITEVEX.Viper;
 using BRITEVEX.XHunt.API.Context;
 
 namespace BRITEVEX.XHunt.Bootstrap

@@ -1,5 +1,5 @@
 using Autofac;
-using SM.AutofacExtensions;
+using BRITEVEX.AutofacExtensions;
 using BRITEVEX.Machines.Bind;
 using BRITEVEX.Machines.MiniGames.Infra;
 using BRITEVEX.Machines.Slots;

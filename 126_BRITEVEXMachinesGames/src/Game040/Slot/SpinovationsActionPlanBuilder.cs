@@ -12,7 +12,7 @@ using Monosyne.Fsm;
 using Monosyne.Scene.V3;
 using BRITEVEX.Machines.Slots.Games.Common;
 using BRITEVEX.Machines.Slots.Games.Common.Bonus;
-using SM.ReelsEngine;
+using BRITEVEX.ReelsEngine;
 
 
 namespace BRITEVEX.Machines.Games.Game040.Slot

@@ -1,6 +1,6 @@
 using ReelsEngine.BaseGame;
 using ReelsEngine.BaseGame.Config;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.Slots.Components;
 
 namespace BRITEVEX.Machines.Games.Game040.Slot

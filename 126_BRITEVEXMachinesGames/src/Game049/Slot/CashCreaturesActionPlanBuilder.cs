@@ -11,7 +11,7 @@ using ReelsEngine.BaseGame.Config;
 using ReelsEngine.BaseGame.ReelNetAPI;
 using ReelsEngine.Lines;
 
-using SM.ReelsEngine;
+using BRITEVEX.ReelsEngine;
 using BRITEVEX.Machines.Slots;
 using BRITEVEX.Machines.Slots.Components.Infra;
 using BRITEVEX.Machines.Slots.Components.Infra.ReelsEngine;

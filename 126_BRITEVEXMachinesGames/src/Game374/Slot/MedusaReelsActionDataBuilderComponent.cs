@@ -12,7 +12,7 @@ using BRITEVEX.Machines.Slots.Games.Common.Features.Dto.Reels;
 using Monosyne;
 using Monosyne.Scene.V3;
 using System.Collections.Generic;
-using SM.ReelsEngine;
+using BRITEVEX.ReelsEngine;
 using System;
 using BRITEVEX.Machines.Networking.Model;
 using Monosyne.Ext;
@@ -21,7 +21,7 @@ using System.Linq;
 using Monosyne.Scene.V3.Core;
 using SM.RG.Builders;
 using BRITEVEX.Machines.Slots.Games.Common.ReelActions.Dto.Builders;
-using SM.GameNRE.ParsingResult;
+using BRITEVEX.GameNRE.ParsingResult;
 using BRITEVEX.Machines.Games.Game374;
 
 namespace BRITEVEX.Machines.Games.Game374.Slot

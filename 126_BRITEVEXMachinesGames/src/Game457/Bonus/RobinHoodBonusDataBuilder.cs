@@ -1,4 +1,4 @@
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.Games.Game423.Bonus;
 using BRITEVEX.Machines.MiniGames.Common.DataDrivenMiniGame;
 using System;

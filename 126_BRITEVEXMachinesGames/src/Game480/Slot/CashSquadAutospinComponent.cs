@@ -1,5 +1,5 @@
 using System.Threading.Tasks;
-using SM.Analytics;
+using BRITEVEX.Analytics;
 using BRITEVEX.Machines.Slots.Components.Autospins;
 using BRITEVEX.Machines.Networking.Model;
 

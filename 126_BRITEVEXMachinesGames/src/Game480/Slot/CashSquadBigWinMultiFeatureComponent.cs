@@ -6,8 +6,8 @@ using BRITEVEX.Machines.Slots.Components.PopupsComponents.LobbyPopups;
 using BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.UIComponents.FS;
 using BRITEVEX.Machines.Slots.Games.Common.Sounds.Abstract;
 using BRITEVEX.Machines.Slots.IG.Common;
-using SM.SlotEventDispatcher;
-using SM.SlotEventDispatcher.EventData;
+using BRITEVEX.SlotEventDispatcher;
+using BRITEVEX.SlotEventDispatcher.EventData;
 using SM.Xsolla.GameAssets.Result;
 
 namespace BRITEVEX.Machines.Games.Game480.Slot

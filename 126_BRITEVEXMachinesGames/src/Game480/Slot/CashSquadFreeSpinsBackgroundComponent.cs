@@ -5,13 +5,13 @@ using EventBus.Extensions;
 using BRITEVEX.Machines.Slots.Geometry;
 using BRITEVEX.Machines.Slots.IG.Common;
 using System;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.UIComponents;
 using BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.UIComponents.FS;
 using Core.Controllers.Infra.Events;
-using SM.SlotEventDispatcher;
-using SM.SlotEventDispatcher.EventData;
+using BRITEVEX.SlotEventDispatcher;
+using BRITEVEX.SlotEventDispatcher.EventData;
 
 namespace BRITEVEX.Machines.Games.Game480.Slot
 {

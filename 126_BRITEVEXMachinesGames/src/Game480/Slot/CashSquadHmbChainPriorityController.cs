@@ -1,12 +1,12 @@
 using ReelsEngine.BaseGame.ReelNetAPI;
 using SF.Common.View;
-using SM.AutofacExtensions.Factories;
-using SM.CommonViews.Items;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.CommonViews.Items;
 using BRITEVEX.Machines.Bind;
 using BRITEVEX.Machines.Games.Game089;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Components.HigherMaxBet;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 
 namespace BRITEVEX.Machines.Games.Game480.Slot
 {

@@ -7,7 +7,7 @@ using BRITEVEX.Machines.Games.Game480.Slot.Icons;
 using BRITEVEX.Machines.Games.Game480.Slot.MultiFeature;
 using BRITEVEX.Machines.Games.Game480.Slot.Results;
 using BRITEVEX.Machines.Networking.Model;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 
 namespace BRITEVEX.Machines.Games.Game480.Slot
 {

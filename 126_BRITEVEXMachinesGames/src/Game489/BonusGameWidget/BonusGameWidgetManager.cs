@@ -31,15 +31,15 @@ namespace BRITEVEX.Machines.Games.Game489.BonusGameWidget
         {
             base.OnInitialize();
 
-            _subscriptions.Add(_eventBusService.Subscribe<BonusGameData>("SM.BonusGame", "BonusGameStarted", OnBonusGameStarted));
-            _subscriptions.Add(_eventBusService.Subscribe<BonusGameData>("SM.BonusGame", "BonusGameEnded", BonusGameEnded));
+            _subscriptions.Add(_eventBusService.Subscribe<BonusGameData>("BRITEVEX.BonusGame", "BonusGameStarted", OnBonusGameStarted));
+            _subscriptions.Add(_eventBusService.Subscribe<BonusGameData>("BRITEVEX.BonusGame", "BonusGameEnded", BonusGameEnded));
         }
 
         private void OnBonusGameStarted(BonusGameData bonusGameData)
         {
             if (bonusGameData.Type == "SmokinRapid")
             {
-                _eventBusService.PublishSimple("SM.Machines:LeftSidePanel", "LeftPanelHideAllPanel");
+                _eventBusService.PublishSimple("BRITEVEX.Machines:LeftSidePanel", "LeftPanelHideAllPanel");
             }
         }
 
@@ -49,7 +49,7 @@ namespace BRITEVEX.Machines.Games.Game489.BonusGameWidget
             // paired with a show.
             if (bonusGameData.Type == "SmokinRapid")
             {
-                _eventBusService.PublishSimple("SM.Machines:LeftSidePanel", "LeftPanelShowPanel");
+                _eventBusService.PublishSimple("BRITEVEX.Machines:LeftSidePanel", "LeftPanelShowPanel");
             }
         }
 

@@ -13,7 +13,7 @@ using Monosyne.Scene.V3.Widgets;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Components;
 using BRITEVEX.Machines.Renvatra.Contracts;
-using SM.SlotEventDispatcher;
+using BRITEVEX.SlotEventDispatcher;
 using BRITEVEX.StaticAssetsLoadingSettings;
 
 namespace BRITEVEX.Machines.Games.Game491.BaccaratGame
@@ -61,9 +61,9 @@ namespace BRITEVEX.Machines.Games.Game491.BaccaratGame
             GameEnvironment.SlotState.StopGeneralFreeSpins += FreeSpinsEnded;
         
             _subscriptions.Add(_eventBusService.SubscribeSimple("InternalSlot", "WelcomeSoundFinished", WelcomeSoundFinished));
-            _subscriptions.Add(_eventBusService.SubscribeSimple("SM.Baccarat", "BaccaratRestoreAvailable", BaccaratRestoreAvailable));
-            _subscriptions.Add(_eventBusService.SubscribeSimple("SM.Baccarat", "BaccaratInitialized", BaccaratInitialized));
-            _subscriptions.Add(_eventBusService.SubscribeSimple("SM.Baccarat", "BaccaratPopupClosed", ResetBaccaratIndication));
+            _subscriptions.Add(_eventBusService.SubscribeSimple("BRITEVEX.Baccarat", "BaccaratRestoreAvailable", BaccaratRestoreAvailable));
+            _subscriptions.Add(_eventBusService.SubscribeSimple("BRITEVEX.Baccarat", "BaccaratInitialized", BaccaratInitialized));
+            _subscriptions.Add(_eventBusService.SubscribeSimple("BRITEVEX.Baccarat", "BaccaratPopupClosed", ResetBaccaratIndication));
         }
         
         protected override void OnStart()
@@ -80,7 +80,7 @@ namespace BRITEVEX.Machines.Games.Game491.BaccaratGame
         protected override void OnStop()
         {
             // The card game is closed before the base stop so it does not outlive the slot.
-            _eventBusService.PublishSimple("SM.Baccarat", "BaccaratClose");
+            _eventBusService.PublishSimple("BRITEVEX.Baccarat", "BaccaratClose");
             base.OnStop();
         }
 
@@ -135,7 +135,7 @@ namespace BRITEVEX.Machines.Games.Game491.BaccaratGame
 
             if (IsControllerAlive)
             {
-                _eventBusService.PublishSimple("SM.Baccarat", "BaccaratNewCoin");
+                _eventBusService.PublishSimple("BRITEVEX.Baccarat", "BaccaratNewCoin");
             }
         }
         
@@ -155,7 +155,7 @@ namespace BRITEVEX.Machines.Games.Game491.BaccaratGame
                 ResId = 242
             };
 
-            _eventBusService.SerializeAndPublish("SM.Baccarat", "BaccaratInit", baccaratData);
+            _eventBusService.SerializeAndPublish("BRITEVEX.Baccarat", "BaccaratInit", baccaratData);
         }
 
         private void BaccaratInitialized()
@@ -185,7 +185,7 @@ namespace BRITEVEX.Machines.Games.Game491.BaccaratGame
                 return;
             }
 
-            _eventBusService.PublishSimple("SM.Baccarat", "BaccaratRestore");
+            _eventBusService.PublishSimple("BRITEVEX.Baccarat", "BaccaratRestore");
 
             // Cleared after publishing so later welcome or free-spin-end events never restore a
             // second time.
@@ -219,14 +219,14 @@ namespace BRITEVEX.Machines.Games.Game491.BaccaratGame
 
         private void OnInfoButtonClicked()
         {
-            _eventBusService.PublishSimple("SM.Baccarat", "BaccaratInfo");
+            _eventBusService.PublishSimple("BRITEVEX.Baccarat", "BaccaratInfo");
         }
 
         private void FreeSpinsEnded(SpinResponseEx response)
         {
             if (_showNewCoinAddedAfterFreeSpins)
             {
-                _eventBusService.PublishSimple("SM.Baccarat", "BaccaratNewCoin");
+                _eventBusService.PublishSimple("BRITEVEX.Baccarat", "BaccaratNewCoin");
                 _showNewCoinAddedAfterFreeSpins = false;
             }
             

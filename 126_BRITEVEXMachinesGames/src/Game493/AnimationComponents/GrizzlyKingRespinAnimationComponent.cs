@@ -17,7 +17,7 @@ using BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.AnimationComponent
 using BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.MultiReelTypes;
 using BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.Shared;
 using BRITEVEX.Machines.Slots.Games.Common.ReelActions;
-using SM.SlotEventDispatcher;
+using BRITEVEX.SlotEventDispatcher;
 using BRITEVEX.Machines.Slots.Games.Common.DataDrivenAnimationComponents;
 
 namespace BRITEVEX.Machines.Games.Game493.AnimationComponents

@@ -26,7 +26,7 @@ namespace BRITEVEX.Machines.Games.Game493.FlyIcons
         protected override FeatureActionSourceBase CreateFeatureActionSource()
         {
             return new SendEventBusNotificationActionSource(
-                fromModalName: "SM.ChipsProgressBar",
+                fromModalName: "BRITEVEX.ChipsProgressBar",
                 eventName: "UpdateProgress");
         }
     }

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
-using SM.Contracts.Slots;
-using SM.ReelsEngine.Api;
+using BRITEVEX.Contracts.Slots;
+using BRITEVEX.ReelsEngine.Api;
 
 namespace BRITEVEX.Machines.Games.Game502.Slot
 {

@@ -10,7 +10,7 @@ namespace BRITEVEX.Machines.Games.Game507.FlyIcon
 	using BRITEVEX.Machines.Slots.Games.Common.AnimationPlayer;
 	using BRITEVEX.Machines.Slots.Games.Common.Features.Dto.Icons;
 	using BRITEVEX.Machines.Slots.Games.Common.Features.FlyIcon;
-	using SM.SlotEventDispatcher;
+	using BRITEVEX.SlotEventDispatcher;
 	using System.Collections.Generic;
 	using EventBus;
 	using Monosyne.Threading;

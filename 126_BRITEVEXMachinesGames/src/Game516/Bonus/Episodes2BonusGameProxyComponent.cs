@@ -51,8 +51,8 @@ namespace BRITEVEX.Machines.Games.Game516.Bonus
 
         protected override void OnInitialize()
         {
-            _subscriptions.Add(_eventBusService.Subscribe<BonusGameData>("SM.BonusGame", "PostponedStartBonusGame", OnPostponedStartBonusGame));
-            _subscriptions.Add(_eventBusService.SubscribeSimple("SM.BonusGame", "BoosterEpisodes2BonusGameRejected", OnBoosterEpisodes2BonusGameRejected));
+            _subscriptions.Add(_eventBusService.Subscribe<BonusGameData>("BRITEVEX.BonusGame", "PostponedStartBonusGame", OnPostponedStartBonusGame));
+            _subscriptions.Add(_eventBusService.SubscribeSimple("BRITEVEX.BonusGame", "BoosterEpisodes2BonusGameRejected", OnBoosterEpisodes2BonusGameRejected));
 
             base.OnInitialize();
         }

@@ -1,8 +1,8 @@
 using System;
 using System.Threading.Tasks;
-using SYDENOR.Common;
-using SYDENOR.Common.UI;
-using SYDENOR.Common.View;
+using SF.Common;
+using SF.Common.UI;
+using SF.Common.View;
 using BRITEVEX.Profile.API.Events.Params;
 using BRITEVEX.Profile.Profile.Interactor;
 using BRITEVEX.Profile.Profile.Presenter;

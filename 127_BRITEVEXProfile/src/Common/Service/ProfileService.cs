@@ -8,16 +8,16 @@ using Core.Http;
 using Core.Utils;
 using Linq.Extras;
 using Newtonsoft.Json;
-using SYDENOR.Common;
-using SYDENOR.Common.Dto;
-using SYDENOR.Common.Utils;
+using SF.Common;
+using SF.Common.Dto;
+using SF.Common.Utils;
 using BRITEVEX.Contracts.Session;
 using BRITEVEX.Profile.API.Model;
 using BRITEVEX.Profile.Common.Model;
 using BRITEVEX.Profile.Common.Service.Dto;
 using BRITEVEX.Contracts.Api;
 using XLog;
-using Observable = SYDENOR.Common.Observable;
+using Observable = SF.Common.Observable;
 
 namespace BRITEVEX.Profile.Common.Service
 {
@@ -79,7 +79,7 @@ namespace BRITEVEX.Profile.Common.Service
             var rpc = new RpcAddress(_serverCommunicator, "public/profiles", RequestPlacement.Url, HttpMethod.Get, GetHeaders());
             // The ids go comma-joined in one field, e.g. ["5","9"] becomes "5,9". A null array
             // sends a null ids field.
-            object Request() => new SYDENOR.Common.Dal.Model.UniformRequest.UniformRequest()
+            object Request() => new SF.Common.Dal.Model.UniformRequest.UniformRequest()
                 .WithField("ids", ids != null ? string.Join(",", ids) : null)
                 .WithField("fields", string.Join(",", new[] {"userName", "userId", "avatarImageCustom"}))
                 .Fields;
@@ -95,7 +95,7 @@ namespace BRITEVEX.Profile.Common.Service
         {
             var rpc = new RpcAddress(_serverCommunicator, "v2/public/profile", RequestPlacement.Url, HttpMethod.Get, GetHeaders());
             object Request() =>
-                new SYDENOR.Common.Dal.Model.UniformRequest.UniformRequest()
+                new SF.Common.Dal.Model.UniformRequest.UniformRequest()
                 .WithField("fields", string.Join(",", new[] {"userName", "userId", "avatarImageCustom"}))
                 .Fields;
 

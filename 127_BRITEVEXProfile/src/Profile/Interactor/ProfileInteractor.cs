@@ -3,7 +3,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using JetBrains.Annotations;
 using Monosyne;
-using SYDENOR.Common;
+using SF.Common;
 using BRITEVEX.Contracts.SocialNetwork;
 using BRITEVEX.DynamicAssets.API;
 using BRITEVEX.Profile.Common.Service;

@@ -1,6 +1,6 @@
 using System.Threading.Tasks;
 using Monosyne;
-using SYDENOR.Common.UI;
+using SF.Common.UI;
 using SYDENOR.Popups;
 using BRITEVEX.CommonViews.Popups;
 using BRITEVEX.Viper;

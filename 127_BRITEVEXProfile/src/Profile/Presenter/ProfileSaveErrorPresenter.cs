@@ -1,7 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using Monosyne;
-using SYDENOR.Common.UI;
+using SF.Common.UI;
 using SYDENOR.Popups;
 using BRITEVEX.CommonViews.Popups;
 using BRITEVEX.Viper;

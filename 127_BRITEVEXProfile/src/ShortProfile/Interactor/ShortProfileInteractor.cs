@@ -1,7 +1,7 @@
 using System;
 using System.Threading;
 using System.Threading.Tasks;
-using SYDENOR.Common;
+using SF.Common;
 using BRITEVEX.Contracts.Session;
 using BRITEVEX.DynamicAssets.API;
 using BRITEVEX.Profile.API.Model;

@@ -1,14 +1,14 @@
 using System;
 using System.Threading.Tasks;
 using SF.Common.View;
-using SM.AutofacExtensions.Factories;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.Tutorial.Api.Command;
 using BRITEVEX.Tutorial.Service;
 using BRITEVEX.Tutorial.View;
 using BRITEVEX.Tutorial.View.Hero;
 using XLog;
-using SM.Analytics;
+using BRITEVEX.Analytics;
 using EventBus;
 
 namespace BRITEVEX.Tutorial.Controller.Hero

@@ -1,5 +1,5 @@
 using System.Threading.Tasks;
-using SM.Contracts.Routing;
+using BRITEVEX.Contracts.Routing;
 using BRITEVEX.Tutorial.Api.Dto.StepData;
 using BRITEVEX.Tutorial.Api.Model;
 using BRITEVEX.Tutorial.Service;

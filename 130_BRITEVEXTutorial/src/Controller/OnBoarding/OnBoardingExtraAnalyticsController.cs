@@ -2,9 +2,9 @@ using System;
 using EventBus;
 using EventBus.Extensions;
 using SF.Common.Controllers.Infra;
-using SM.Analytics;
-using SM.Analytics.EventStreaming;
-using SM.Analytics.EventStreaming.Events;
+using BRITEVEX.Analytics;
+using BRITEVEX.Analytics.EventStreaming;
+using BRITEVEX.Analytics.EventStreaming.Events;
 using BRITEVEX.Games.API.Command;
 
 namespace BRITEVEX.Tutorial.Controller.OnBoarding
@@ -33,7 +33,7 @@ namespace BRITEVEX.Tutorial.Controller.OnBoarding
         {
             _tutorialCompleteSubscription = _eventBus
                 .Subscribe<string>(
-                    sender: "SM.Tutorial",
+                    sender: "BRITEVEX.Tutorial",
                     name: "TutorialCompleted",
                     action: OnTutorialComplete);
         }
@@ -50,13 +50,13 @@ namespace BRITEVEX.Tutorial.Controller.OnBoarding
 
                 _machineStartSubscription = _eventBus
                     .Subscribe<SlotInitializedParams>(
-                        sender: "SM.Machines:MachinesActivity",
+                        sender: "BRITEVEX.Machines:MachinesActivity",
                         name: "Initialized",
                         action: OnMachineInitialized);
 
                 _spinStartSubscription = _eventBus
                     .SubscribeSimple(
-                        sender: "SM.Machines:SlotActivities",
+                        sender: "BRITEVEX.Machines:SlotActivities",
                         name: "Start",
                         action: OnSpinStared);
             }

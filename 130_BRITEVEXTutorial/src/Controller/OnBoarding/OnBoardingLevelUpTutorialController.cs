@@ -4,8 +4,8 @@ using EventBus;
 using EventBus.Extensions;
 using SF.Common.Utils;
 using SF.Common.View;
-using SM.AutofacExtensions.Factories;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.Tutorial.Api.Model;
 using BRITEVEX.Tutorial.Service;
 using BRITEVEX.Tutorial.View;
@@ -13,7 +13,7 @@ using BRITEVEX.Tutorial.View.OnBoarding;
 using XLog;
 using Monosyne.Ext;
 using Monosyne.Components;
-using SM.Analytics;
+using BRITEVEX.Analytics;
 
 namespace BRITEVEX.Tutorial.Controller.OnBoarding
 {
@@ -48,7 +48,7 @@ namespace BRITEVEX.Tutorial.Controller.OnBoarding
             // is still recorded in _levelUpPopupWasClosed.
             _levelUpPopupCollectClickedSubscription = eventBusSubscriber
                 .SubscribeSimple(
-                    sender: "SM.Machines:LevelUp",
+                    sender: "BRITEVEX.Machines:LevelUp",
                     name: "LevelUpPopupCollectAction",
                     OnLevelUpPopupCollectClicked);
         }

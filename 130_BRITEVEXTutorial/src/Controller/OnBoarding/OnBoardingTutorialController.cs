@@ -7,23 +7,23 @@ using Monosyne;
 using Monosyne.Scene.V3;
 using SF.Common.Utils;
 using SF.Common.View;
-using SM.Analytics;
-using SM.Analytics.EventStreaming;
-using SM.Analytics.EventStreaming.Events;
-using SM.AutofacExtensions.Factories;
-using SM.AutofacExtensions.Controllers;
+using BRITEVEX.Analytics;
+using BRITEVEX.Analytics.EventStreaming;
+using BRITEVEX.Analytics.EventStreaming.Events;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Controllers;
 using BRITEVEX.CoinsFlyAnimation.Api.Command;
 using BRITEVEX.CoinsFlyAnimation.Api.Settings;
-using SM.Contracts.Balance;
-using SM.Contracts.Notifications;
-using SM.Contracts.Settings;
+using BRITEVEX.Contracts.Balance;
+using BRITEVEX.Contracts.Notifications;
+using BRITEVEX.Contracts.Settings;
 using BRITEVEX.Games.API.Command.OpenGameCancelReasons;
 using BRITEVEX.Games.API.GameIcon;
 using BRITEVEX.Games.API.Games;
 using BRITEVEX.Games.API.Model;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.Segmentation.API;
-using SM.Shared.Navigation.Events;
+using BRITEVEX.Shared.Navigation.Events;
 using BRITEVEX.Tutorial.Api.Dto.DigitalCamp;
 using BRITEVEX.Tutorial.Api.Model;
 using BRITEVEX.Tutorial.Service;
@@ -31,7 +31,7 @@ using BRITEVEX.Tutorial.View;
 using BRITEVEX.Tutorial.View.OnBoarding;
 using BRITEVEX.WelcomeBonus.API.Model;
 using XLog;
-using SM.CommonViews.Contracts;
+using BRITEVEX.CommonViews.Contracts;
 
 namespace BRITEVEX.Tutorial.Controller.OnBoarding
 {
@@ -305,7 +305,7 @@ namespace BRITEVEX.Tutorial.Controller.OnBoarding
                 Analytics.CreateEventBuilder(ES.Event("ONBOARDING_COLLECT_SPECIAL_BONUS_ACTION"))
                     .Build());
             
-            EventBusPublisher.PublishSimple("SM.Shared:UserBonuses", "CollectSpecialBonus");
+            EventBusPublisher.PublishSimple("BRITEVEX.Shared:UserBonuses", "CollectSpecialBonus");
         }
 
         protected virtual async void OnPushNotificationClicked(TutorialStepModel step, YesNoPopupResult result)

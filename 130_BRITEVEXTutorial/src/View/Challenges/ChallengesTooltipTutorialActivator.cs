@@ -1,7 +1,7 @@
 using System;
 using EventBus;
 using EventBus.Extensions;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Tutorial.Api.Model;
 using Monosyne.Ext;
 
@@ -26,7 +26,7 @@ namespace BRITEVEX.Tutorial.View.Challenges
 
 		public void ActivateStep(TutorialStepModel stepData)
 		{
-			_subscriptionToken = _eventBusService.SubscribeSimple("SM.Tutorial", 
+			_subscriptionToken = _eventBusService.SubscribeSimple("BRITEVEX.Tutorial", 
 				"ClaimChallengesTooltipTutorial", 
 			() =>
 			{
@@ -44,7 +44,7 @@ namespace BRITEVEX.Tutorial.View.Challenges
 
 			// Published after subscribing, so a claim raised in reply to the show event is not
 			// missed.
-			_eventBusService.Publish("SM.Tutorial", "ShowChallengesTooltipTutorial", stepData.Position);
+			_eventBusService.Publish("BRITEVEX.Tutorial", "ShowChallengesTooltipTutorial", stepData.Position);
 		}
 
 		public void Remove()

@@ -1,5 +1,5 @@
 using BRITEVEX.Tutorial.Api.Model;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using System;
 
 namespace BRITEVEX.Tutorial.View.Clans

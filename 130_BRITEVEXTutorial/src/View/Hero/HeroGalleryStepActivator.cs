@@ -1,6 +1,6 @@
 using EventBus;
 using BRITEVEX.Tutorial.Api.Model;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using System;
 
 namespace BRITEVEX.Tutorial.View.Hero

@@ -3,9 +3,9 @@ using BRITEVEX.Tutorial.Api.Model;
 using System;
 using System.Threading;
 using SF.Common.UI;
-using SM.EventBusExtensions.Commands;
-using SM.EventBusExtensions.Events.FeatureInfo;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Events.FeatureInfo;
+using BRITEVEX.AutofacExtensions.Factories;
 
 namespace BRITEVEX.Tutorial.View.Hero
 {

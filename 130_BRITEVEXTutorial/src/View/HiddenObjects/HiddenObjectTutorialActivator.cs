@@ -1,4 +1,4 @@
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Tutorial.Api.Model;
 using System;
 using System.Collections.Generic;
@@ -35,7 +35,7 @@ namespace BRITEVEX.Tutorial.View.HiddenObjects
 			_controllerFactory = controllerFactory;
 			_busService = busService;
 
-			_busTokens.Add(busService.Subscribe<TutorialStepModel>("SM.Tutorial", "TutorialStepSaved", OnStepSaved));
+			_busTokens.Add(busService.Subscribe<TutorialStepModel>("BRITEVEX.Tutorial", "TutorialStepSaved", OnStepSaved));
 		}
 
 		/// <summary>

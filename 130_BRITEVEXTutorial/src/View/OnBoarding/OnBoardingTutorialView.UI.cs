@@ -4,7 +4,7 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common;
 using SF.Common.UI;
-using SM.Analytics;
+using BRITEVEX.Analytics;
 using BRITEVEX.Tutorial.Api.Model;
 
 namespace BRITEVEX.Tutorial.View.OnBoarding

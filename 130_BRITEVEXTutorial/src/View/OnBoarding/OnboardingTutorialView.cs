@@ -10,9 +10,9 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common;
 using SF.Common.UI;
-using SM.Analytics;
-using SM.Analytics.EventStreaming.Events;
-using SM.CommonViews.Contracts;
+using BRITEVEX.Analytics;
+using BRITEVEX.Analytics.EventStreaming.Events;
+using BRITEVEX.CommonViews.Contracts;
 using BRITEVEX.Tutorial.Api.Model;
 
 namespace BRITEVEX.Tutorial.View.OnBoarding

@@ -1,4 +1,4 @@
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.SkuHandler.API.Model;
 using BRITEVEX.SkuHandler.API.TextProvider;
 using BRITEVEX.Wall.Challenge.UI;

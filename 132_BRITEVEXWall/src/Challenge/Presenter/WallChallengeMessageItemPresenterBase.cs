@@ -4,7 +4,7 @@ using SF.Common.UI.ModelView;
 using SF.Common.Utils;
 using BRITEVEX.Localization.API;
 using BRITEVEX.Localization.API.PluralText;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.Wall.Challenge.UI;
 using BRITEVEX.Wall.Model;
 using BRITEVEX.Wall.Model.Challenge;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using BRITEVEX.Localization.API.PluralText;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using Monosyne;
 using Monosyne.Scene.V3;
 

@@ -4,7 +4,7 @@ using System.Threading.Tasks;
 using Monosyne.MVC;
 using Monosyne.Scene.V3;
 using SF.Common.UI.ModelView;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.Wall.API;
 using BRITEVEX.Wall.ClansMascot.UI;
 using BRITEVEX.Wall.Model.ClansMascot.Model;

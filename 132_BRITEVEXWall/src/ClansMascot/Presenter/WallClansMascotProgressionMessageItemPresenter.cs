@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using Monosyne.Ext;
 using Monosyne.MVC;
 using SF.Common.UI.ModelView;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.Wall.ClansMascot.UI;
 using BRITEVEX.Wall.Model.ClansMascot.Model;
 

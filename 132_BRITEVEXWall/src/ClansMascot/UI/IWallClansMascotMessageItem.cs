@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using Monosyne;
 using Monosyne.Scene.V3;
 

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using Monosyne;
 
 namespace BRITEVEX.Wall.ClansMascot.UI

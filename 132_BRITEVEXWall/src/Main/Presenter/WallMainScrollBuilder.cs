@@ -4,7 +4,7 @@ using System.Linq;
 using SF.Common.UI.ModelView;
 using SF.Common.View;
 using BRITEVEX.Clans.API.Model;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.SkuHandler.API.Factory;
 using BRITEVEX.SkuHandler.API.TextProvider;
 using BRITEVEX.Wall.API;

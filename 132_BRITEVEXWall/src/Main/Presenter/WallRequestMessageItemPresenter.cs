@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Monosyne.Components;
 using Monosyne.MVC;
-using SYDENOR.Common.UI.ModelView;
+using SF.Common.UI.ModelView;
 using BRITEVEX.Clans.API.Model;
 using BRITEVEX.Clans.API.Model.Comparable;
 using BRITEVEX.Presenters.Presenter;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Monosyne.Components;
 using Monosyne.MVC;
-using SYDENOR.Common.UI.ModelView;
+using SF.Common.UI.ModelView;
 using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.Wall.Main.UI;
 using BRITEVEX.Wall.Model;

@@ -1,5 +1,5 @@
 using BRITEVEX.Clans.API.Model;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using System;
 using System.Collections.Generic;
 using Monosyne;

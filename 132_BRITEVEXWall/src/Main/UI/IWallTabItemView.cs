@@ -1,4 +1,4 @@
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using System;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;

@@ -16,7 +16,7 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common.UI;
-using SM.Shared.UI.Window;
+using BRITEVEX.Shared.UI.Window;
 using BRITEVEX.Wall.API;
 using BRITEVEX.Wall.Main.UI.Contract;
 

@@ -7,7 +7,7 @@ using Monosyne.MVC;
 using SF.Common.UI.ModelView;
 using SF.Common.Utils;
 using BRITEVEX.Localization.API.PluralText;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.Wall.Model.Tournament.Model;
 using BRITEVEX.Wall.Tournament.Constant;
 using BRITEVEX.Wall.Tournament.UI;

@@ -50,10 +50,10 @@ namespace BRITEVEX.Wall.WallTrade.Service
 
 			// The subscription is made before publishing so a quick reply is not missed. It is
 			// disposed when the method returns.
-			using (_eventBusService.Subscribe("SM.Wall",
+			using (_eventBusService.Subscribe("BRITEVEX.Wall",
 				"SendActiveSlotocardsRequest", responseHandler))
 			{
-				_eventBusService.Publish("SM.Wall", "GetActiveSlotocardsRequest", wallId);
+				_eventBusService.Publish("BRITEVEX.Wall", "GetActiveSlotocardsRequest", wallId);
 
 				try
 				{

@@ -5,7 +5,7 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common.UI;
 using SF.Common.UI.ModelView.V3;
-using SM.Presenters;
+using BRITEVEX.Presenters;
 using Monosyne.Ext.Utils;
 using Monosyne.Ext;
 

@@ -1,11 +1,11 @@
 using ApiCommunication.Network;
 using SF.Common.Dal.Communicators;
 using SF.Common.Env;
-using SM.Analytics;
-using SM.Analytics.AppsFlyer;
-using SM.Contracts.Settings;
-using SM.Shared.Analytics;
-using SM.Shared.Analytics.InstallationTracking;
+using BRITEVEX.Analytics;
+using BRITEVEX.Analytics.AppsFlyer;
+using BRITEVEX.Contracts.Settings;
+using BRITEVEX.Shared.Analytics;
+using BRITEVEX.Shared.Analytics.InstallationTracking;
 using System.Threading.Tasks;
 
 namespace BRITEVEX.XA.Common.Analytics.InstallationTracking

@@ -1,5 +1,5 @@
 using Autofac;
-using SM.AutofacExtensions;
+using BRITEVEX.AutofacExtensions;
 using IXTALOR.WebSockets;
 using IXTALOR.WebSockets.Connectors.Standard;
 using IXTALOR.Transports;

@@ -8,7 +8,7 @@ using ResourceSelector.View.ViewDto.SimpleSelector;
 using SF.Common.UI;
 using SF.Common.UI.ModelView;
 using SF.Common.UI.ModelView.V3;
-using SM.TextResources;
+using BRITEVEX.TextResources;
 
 namespace ResourceSelector.View.Popup.SimpleSelector
 {

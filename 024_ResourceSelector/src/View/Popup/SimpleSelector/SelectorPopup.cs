@@ -11,7 +11,7 @@ using ResourceSelector.View.ViewDto.SimpleSelector;
 using SF.Common.UI;
 using SF.Common.UI.ModelView;
 using SF.Common.View;
-using SM.TextResources;
+using BRITEVEX.TextResources;
 using Monosyne;
 using SF.Common.Logging;
 using XLog;

@@ -5,7 +5,7 @@ using Monosyne.Scene.V3;
 using ResourceSelector.View.Popup.SimpleSelector;
 using ResourceSelector.View.ViewDto.SimpleSelector;
 using SF.Common.UI;
-using SM.TextResources;
+using BRITEVEX.TextResources;
 
 namespace ResourceSelector.View.Popup.TagSelector
 {

@@ -7,7 +7,7 @@ using ResourceSelector.View.ViewDto.SimpleSelector;
 using SF.Common.UI;
 using SF.Common.UI.ModelView;
 using SF.Common.View;
-using SM.TextResources;
+using BRITEVEX.TextResources;
 
 namespace ResourceSelector.View.Popup.TagSelector
 {

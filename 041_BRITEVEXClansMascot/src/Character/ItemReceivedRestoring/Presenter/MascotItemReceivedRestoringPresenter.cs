@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 using Monosyne.Ext;
 using BRITEVEX.ClansChallenges.API.Public.Model;
 using BRITEVEX.ClansMascot.Character.ItemReceivedRestoring.Interactor;
-using SM.Viper;
+using BRITEVEX.Viper;
 using XLog;
 
 namespace BRITEVEX.ClansMascot.Character.ItemReceivedRestoring.Presenter

@@ -1,7 +1,7 @@
 using System.Threading;
 using System.Threading.Tasks;
-using SM.RemoteResourcesExtensions;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 
 namespace BRITEVEX.ClansMascot.Character.Loading.Interactor
 {

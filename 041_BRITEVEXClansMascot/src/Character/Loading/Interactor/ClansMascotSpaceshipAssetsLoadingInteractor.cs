@@ -1,6 +1,6 @@
 using System.Threading;
 using System.Threading.Tasks;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 
 namespace BRITEVEX.ClansMascot.Character.Loading.Interactor
 {

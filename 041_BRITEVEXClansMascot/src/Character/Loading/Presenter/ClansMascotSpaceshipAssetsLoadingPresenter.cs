@@ -1,6 +1,6 @@
 using System.Threading.Tasks;
 using BRITEVEX.ClansMascot.Character.Loading.Interactor;
-using SM.Viper;
+using BRITEVEX.Viper;
 using XLog;
 
 namespace BRITEVEX.ClansMascot.Character.Loading.Presenter

@@ -2,7 +2,7 @@ using System.Threading.Tasks;
 using BRITEVEX.ClansChallenges.API.Public.Model;
 using BRITEVEX.ClansMascot.Character.Data.Interactor;
 using BRITEVEX.ClansMascot.Character.State.Model;
-using SM.Viper;
+using BRITEVEX.Viper;
 using XLog;
 
 namespace BRITEVEX.ClansMascot.Character.State.Presenter

@@ -8,7 +8,7 @@ using Monosyne.Ext.Utils;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common.UI;
-using SM.Viper.Extensions;
+using BRITEVEX.Viper.Extensions;
 
 namespace BRITEVEX.ClansMascot.Character.Tutorial.View
 {

@@ -1,7 +1,7 @@
 using System.Threading.Tasks;
 using Monosyne.Components;
 using Monosyne.Scene.V3;
-using SM.Viper;
+using BRITEVEX.Viper;
 
 namespace BRITEVEX.ClansMascot.Character.View.Presenter
 {

@@ -2,9 +2,9 @@ using System;
 using System.Threading.Tasks;
 using Monosyne.Events;
 using Monosyne.Scene.V3.Widgets;
-using SM.Analytics;
-using SM.Analytics.EventStreaming.Events;
-using SM.Viper;
+using BRITEVEX.Analytics;
+using BRITEVEX.Analytics.EventStreaming.Events;
+using BRITEVEX.Viper;
 
 namespace BRITEVEX.ClansMascot.Character.View.Presenter
 {

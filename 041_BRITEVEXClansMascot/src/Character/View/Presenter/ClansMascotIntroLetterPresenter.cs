@@ -5,7 +5,7 @@ using Monosyne.Scene.V3;
 using SF.Common.View;
 using BRITEVEX.ClansMascot.Character.Context;
 using BRITEVEX.ClansMascot.Character.View;
-using SM.Viper;
+using BRITEVEX.Viper;
 using XLog;
 
 namespace BRITEVEX.ClansMascot.Character.View.Presenter

@@ -1,8 +1,8 @@
 using System.Threading.Tasks;
-using SM.Analytics;
-using SM.Analytics.EventStreaming.Events;
+using BRITEVEX.Analytics;
+using BRITEVEX.Analytics.EventStreaming.Events;
 using BRITEVEX.ClansMascot.Character.ItemList.View;
-using SM.Viper;
+using BRITEVEX.Viper;
 
 namespace BRITEVEX.ClansMascot.Character.View.Presenter
 {

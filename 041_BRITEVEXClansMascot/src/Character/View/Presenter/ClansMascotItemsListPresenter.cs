@@ -9,7 +9,7 @@ using BRITEVEX.ClansMascot.Character.ItemList.Model;
 using BRITEVEX.ClansMascot.Character.ItemList.View;
 using BRITEVEX.ClansMascot.Character.Tutorial.View.Presenter;
 using BRITEVEX.ClansMascot.Common.Interactor;
-using SM.Viper;
+using BRITEVEX.Viper;
 using XLog;
 
 namespace BRITEVEX.ClansMascot.Character.View.Presenter

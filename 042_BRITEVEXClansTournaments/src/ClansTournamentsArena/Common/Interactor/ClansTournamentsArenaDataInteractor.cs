@@ -1,5 +1,5 @@
 using System.Linq;
-using SYDENOR.Common.Time;
+using SF.Common.Time;
 using BRITEVEX.ClansTournaments.ClansTournamentsArena.Context;
 using BRITEVEX.ClansTournaments.ClansTournamentsWinPopup.Model;
 using BRITEVEX.ClansTournaments.Common.Model;

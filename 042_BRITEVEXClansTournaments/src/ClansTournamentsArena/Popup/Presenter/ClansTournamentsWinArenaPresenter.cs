@@ -1,6 +1,6 @@
 using System.Threading;
 using System.Threading.Tasks;
-using SYDENOR.Common.View;
+using SF.Common.View;
 using BRITEVEX.ClansTournaments.ClansTournamentsArena.Common.Interactor;
 using BRITEVEX.ClansTournaments.ClansTournamentsArena.Loading.Presenter;
 using BRITEVEX.ClansTournaments.ClansTournamentsWinPopup.Model;

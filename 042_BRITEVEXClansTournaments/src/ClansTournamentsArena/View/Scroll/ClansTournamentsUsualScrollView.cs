@@ -6,10 +6,10 @@ using JetBrains.Annotations;
 using Monosyne.Content;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
-using SYDENOR.Common.Network;
-using SYDENOR.Common.UI;
-using SYDENOR.Common.UI.Controls.V3;
-using SYDENOR.Common.UI.ModelView.V3;
+using SF.Common.Network;
+using SF.Common.UI;
+using SF.Common.UI.Controls.V3;
+using SF.Common.UI.ModelView.V3;
 
 namespace BRITEVEX.ClansTournaments.ClansTournamentsArena.View.Scroll
 {

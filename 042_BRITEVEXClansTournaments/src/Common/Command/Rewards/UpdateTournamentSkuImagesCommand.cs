@@ -46,7 +46,7 @@ namespace BRITEVEX.ClansTournaments.Common.Command.Rewards
       {
         // Keys are SKU ids turned into strings. Duplicate SKU ids make ToDictionary throw, which
         // the catch below turns into an empty map.
-        return (await this._eventBusService.PublishRequest<ClanSkuImagesDto>("SM.Clans", "GetClansSkuImages", (IFastSerializable) UnitSerializable.Nothing, stopToken).Task).SkuImagesList.ToDictionary<SkuToUrlDto, string, string>((Func<SkuToUrlDto, string>) (dto => ((SkuId) dto.SkuId).ToStringSku()), (Func<SkuToUrlDto, string>) (dto => dto.LogoUrl));
+        return (await this._eventBusService.PublishRequest<ClanSkuImagesDto>("BRITEVEX.Clans", "GetClansSkuImages", (IFastSerializable) UnitSerializable.Nothing, stopToken).Task).SkuImagesList.ToDictionary<SkuToUrlDto, string, string>((Func<SkuToUrlDto, string>) (dto => ((SkuId) dto.SkuId).ToStringSku()), (Func<SkuToUrlDto, string>) (dto => dto.LogoUrl));
       }
       catch (Exception ex)
       {

@@ -1,5 +1,5 @@
-using SYDENOR.Common.Navigation;
-using SYDENOR.Common.UI;
+using SF.Common.Navigation;
+using SF.Common.UI;
 using Monosyne.Scene.V3;
 using System;
 namespace BRITEVEX.ClansTournaments.WinPopupShared.Popup.View

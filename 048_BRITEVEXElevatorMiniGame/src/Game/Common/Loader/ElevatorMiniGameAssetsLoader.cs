@@ -5,7 +5,7 @@ namespace BRITEVEX.ElevatorMiniGame.Game.Common.Loader
     using System.Threading;
     using System.Threading.Tasks;
     using Monosyne;
-    using SYDENOR.Common;
+    using SF.Common;
     using BRITEVEX.ElevatorMiniGame.BonusGame.Model;
     using BRITEVEX.ElevatorMiniGame.Common.Loader;
     using BRITEVEX.ElevatorMiniGame.Common.Model;

@@ -2,8 +2,8 @@ namespace BRITEVEX.ElevatorMiniGame.Game.FeatureInfo.Router
 {
     using System.Threading.Tasks;
     using Monosyne;
-    using SYDENOR.Common;
-    using SYDENOR.Common.UI;
+    using SF.Common;
+    using SF.Common.UI;
     using BRITEVEX.EventBusExtensions.Commands;
     using BRITEVEX.ElevatorMiniGame.Game.FeatureInfo.Interactor;
     using BRITEVEX.FeatureInfo.API.Context;

@@ -1,7 +1,7 @@
 using System;
 using Monosyne;
-using SYDENOR.Common;
-using SYDENOR.Common.View;
+using SF.Common;
+using SF.Common.View;
 using BRITEVEX.ElevatorMiniGame.Game.Loading.Interactor;
 using BRITEVEX.Viper;
 using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Presenter;

@@ -1,8 +1,8 @@
 using System;
 using System.Threading.Tasks;
 using Monosyne;
-using SYDENOR.Common;
-using SYDENOR.Common.View;
+using SF.Common;
+using SF.Common.View;
 using BRITEVEX.ElevatorMiniGame.Common.Model;
 using BRITEVEX.ElevatorMiniGame.Game.Loading.Interactor;
 using BRITEVEX.Viper;

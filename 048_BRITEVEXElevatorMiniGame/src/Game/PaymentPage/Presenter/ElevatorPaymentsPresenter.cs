@@ -1,8 +1,8 @@
 using System;
 using Monosyne;
-using SYDENOR.Common;
-using SYDENOR.Common.UI;
-using SYDENOR.Common.View;
+using SF.Common;
+using SF.Common.UI;
+using SF.Common.View;
 using BRITEVEX.ElevatorMiniGame.Game.Common.Model;
 using BRITEVEX.ElevatorMiniGame.Game.PaymentPage.Interactor;
 using BRITEVEX.Viper;

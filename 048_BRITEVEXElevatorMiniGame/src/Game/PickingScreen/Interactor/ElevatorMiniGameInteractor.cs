@@ -6,7 +6,7 @@ using BRITEVEX.ElevatorMiniGame.BonusGame.Model;
 using BRITEVEX.ElevatorMiniGame.BonusGame.Root;
 using BRITEVEX.ElevatorMiniGame.Common.Settings;
 using System.Threading.Tasks;
-using SYDENOR.Common.Async.Utils;
+using SF.Common.Async.Utils;
 using BRITEVEX.ElevatorMiniGame.Game.Common.DynamicAssets;
 using BRITEVEX.ElevatorMiniGame.Game.Common.Interactor;
 using BRITEVEX.ElevatorMiniGame.Game.Common.Storage;

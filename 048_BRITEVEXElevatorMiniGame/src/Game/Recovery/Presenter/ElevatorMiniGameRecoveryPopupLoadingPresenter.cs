@@ -5,7 +5,7 @@ using SF.Common;
 using BRITEVEX.ElevatorMiniGame.Common.Model;
 using BRITEVEX.ElevatorMiniGame.Game.Recovery.Interactor;
 using SF.Common.View;
-using SM.Viper;
+using BRITEVEX.Viper;
 
 namespace BRITEVEX.ElevatorMiniGame.Game.Recovery.Presenter
 {

@@ -3,7 +3,7 @@ using Monosyne;
 using SF.Common;
 using BRITEVEX.ElevatorMiniGame.Game.Recovery.View;
 using SF.Common.UI;
-using SM.Viper;
+using BRITEVEX.Viper;
 
 namespace BRITEVEX.ElevatorMiniGame.Game.Recovery.Presenter
 {

@@ -4,7 +4,7 @@ using Monosyne.Scene.V3;
 using BRITEVEX.ElevatorMiniGame.Game.Rewards.Component;
 using BRITEVEX.ElevatorMiniGame.Game.Rewards.Interactor;
 using BRITEVEX.ElevatorMiniGame.Game.Rewards.View;
-using SM.Viper;
+using BRITEVEX.Viper;
 
 namespace BRITEVEX.ElevatorMiniGame.Game.Rewards.Presenter
 {

@@ -4,7 +4,7 @@ using Monosyne.Content;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
-using SYDENOR.Common.UI;
+using SF.Common.UI;
 using BRITEVEX.ElevatorMiniGame.Game.Rewards.View;
 using BRITEVEX.Viper.Extensions;
 using System;

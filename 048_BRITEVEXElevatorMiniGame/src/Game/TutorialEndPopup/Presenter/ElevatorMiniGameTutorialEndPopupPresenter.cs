@@ -1,10 +1,10 @@
 using Monosyne;
 using Monosyne.Scene.V3;
-using SYDENOR.Common;
-using SYDENOR.Common.Navigation;
-using SYDENOR.Common.Network;
-using SYDENOR.Common.UI;
-using SYDENOR.Common.UI.Controls.V3;
+using SF.Common;
+using SF.Common.Navigation;
+using SF.Common.Network;
+using SF.Common.UI;
+using SF.Common.UI.Controls.V3;
 using BRITEVEX.ElevatorMiniGame.Game.TutorialEndPopup.Interactor;
 using BRITEVEX.ElevatorMiniGame.Game.TutorialEndPopup.View;
 using BRITEVEX.Viper;

@@ -3,8 +3,8 @@ using Monosyne.Content;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
-using SYDENOR.Common.UI;
-using SYDENOR.Common.UI.Controls.V3;
+using SF.Common.UI;
+using SF.Common.UI.Controls.V3;
 using BRITEVEX.ElevatorMiniGame.Game.TutorialEndPopup.Presenter;
 
 namespace BRITEVEX.ElevatorMiniGame.Game.TutorialEndPopup.View

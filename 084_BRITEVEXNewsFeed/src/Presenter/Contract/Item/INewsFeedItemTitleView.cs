@@ -1,6 +1,6 @@
 using System;
 using BRITEVEX.NewsFeed.Model;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using Monosyne;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;

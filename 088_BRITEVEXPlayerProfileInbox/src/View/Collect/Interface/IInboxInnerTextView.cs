@@ -1,5 +1,5 @@
 using BRITEVEX.Localization.API.PluralText;
-using SM.PromoCodes.API.Model;
+using BRITEVEX.PromoCodes.API.Model;
 
 namespace BRITEVEX.PlayerProfile.Inbox.View.Collect.Interface
 {

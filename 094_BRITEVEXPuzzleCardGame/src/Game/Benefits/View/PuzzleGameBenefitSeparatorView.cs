@@ -4,7 +4,7 @@ using Monosyne.Ext;
 using Monosyne.Layouts;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
-using SYDENOR.Common.UI;
+using SF.Common.UI;
 
 namespace BRITEVEX.PuzzleCardGame.Game.Benefits.View
 {

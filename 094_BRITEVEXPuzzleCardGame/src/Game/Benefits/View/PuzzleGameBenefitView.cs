@@ -5,8 +5,8 @@ using Monosyne.Layouts;
 using Monosyne.Scene;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
-using SYDENOR.Common.UI;
-using SYDENOR.Common.View;
+using SF.Common.UI;
+using SF.Common.View;
 using BRITEVEX.PuzzleCardGame.Game.Common.Model;
 
 namespace BRITEVEX.PuzzleCardGame.Game.Benefits.View

@@ -5,8 +5,8 @@ using Monosyne.Ext;
 using Monosyne.Layouts;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
-using SYDENOR.Common.UI;
-using SYDENOR.Common.View;
+using SF.Common.UI;
+using SF.Common.View;
 using BRITEVEX.PuzzleCardGame.Game.Common.Model;
 using BRITEVEX.PuzzleCardGame.Game.Common.View;
 

@@ -18,13 +18,13 @@ using SF.Common.UI;
 using SF.Common.UI.ModelView;
 using SF.Common.UI.ModelView.V3;
 using SF.Common.View;
-using SM.CommonViews.Scroll;
+using BRITEVEX.CommonViews.Scroll;
 using BRITEVEX.HeroGameCore.Api;
 using BRITEVEX.PuzzleCardGame.Game.Common.View;
 using BRITEVEX.PuzzleCardGame.Game.Minigame.Presenter;
 using BRITEVEX.Segmentation.API;
 using SM.StateMachineExtensions;
-using SM.Viper.Extensions;
+using BRITEVEX.Viper.Extensions;
 using BRITEVEX.ElevatorMiniGame.Api;
 
 namespace BRITEVEX.PuzzleCardGame.Game.Minigame.View

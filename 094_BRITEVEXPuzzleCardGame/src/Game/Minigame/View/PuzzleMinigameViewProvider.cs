@@ -1,5 +1,5 @@
 using Autofac;
-using SM.Viper.Extensions;
+using BRITEVEX.Viper.Extensions;
 using XLog;
 using BRITEVEX.PuzzleCardGame.Game.Common.View;
 

@@ -1,5 +1,5 @@
 using System.Threading.Tasks;
-using SYDENOR.Common.Utils;
+using SF.Common.Utils;
 using BRITEVEX.PuzzleCardGame.Game.Common.View;
 using BRITEVEX.PuzzleCardGame.Game.OutOfPicks.Interactor;
 using BRITEVEX.PuzzleCardGame.Game.OutOfPicks.View;

@@ -1,7 +1,7 @@
 using Monosyne;
 using Monosyne.Ext;
 using Monosyne.Scene.V3.Widgets;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.SlotSnakes.Rewards.View.Contract;
 
 namespace BRITEVEX.SlotSnakes.Rewards.View.Presenter

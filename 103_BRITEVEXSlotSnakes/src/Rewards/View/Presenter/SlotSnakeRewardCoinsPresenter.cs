@@ -4,7 +4,7 @@ using Monosyne.Ext;
 using Monosyne.Ext.Utils;
 using SF.Common;
 using SF.Common.Time;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.SlotSnakes.Rewards.View.Contract;
 using static Monosyne.Ext.Utils.TextHelpers;
 

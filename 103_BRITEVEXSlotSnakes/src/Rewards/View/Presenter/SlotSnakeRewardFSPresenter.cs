@@ -1,7 +1,7 @@
 using System;
 using Monosyne.Ext;
 using Monosyne.Utils;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.SlotSnakes.Rewards.View.Contract;
 using static Monosyne.Ext.Utils.TextHelpers;
 

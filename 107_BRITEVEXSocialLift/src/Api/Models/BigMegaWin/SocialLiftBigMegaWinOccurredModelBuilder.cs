@@ -1,5 +1,5 @@
 using System.Linq;
-using SYDENOR.Common.Logging;
+using SF.Common.Logging;
 using BRITEVEX.SocialLift.Api.Dtos.Compatible;
 using BRITEVEX.SocialLift.Character.Model;
 using XLog;

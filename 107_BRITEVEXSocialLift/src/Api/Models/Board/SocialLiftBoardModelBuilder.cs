@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using SYDENOR.Common.Logging;
+using SF.Common.Logging;
 using BRITEVEX.SocialLift.Api.Dtos.Response.Board;
 using BRITEVEX.SocialLift.Contracts;
 using XLog;

@@ -1,5 +1,5 @@
 using System.Threading.Tasks;
-using SYDENOR.Common.Logging;
+using SF.Common.Logging;
 using BRITEVEX.SocialLift.Api.Dtos.Compatible;
 using XLog;
 using BRITEVEX.DynamicAssets.API;

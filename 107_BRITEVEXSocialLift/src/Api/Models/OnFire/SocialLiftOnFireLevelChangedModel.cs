@@ -1,4 +1,4 @@
-using SYDENOR.Common.Logging;
+using SF.Common.Logging;
 using BRITEVEX.SocialLift.Api.Dtos.Compatible;
 using Linq.Extras;
 using XLog;

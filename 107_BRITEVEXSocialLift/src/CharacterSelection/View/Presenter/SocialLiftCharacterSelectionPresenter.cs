@@ -1,5 +1,5 @@
 using System;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.SocialLift.Character.Model;
 using BRITEVEX.SocialLift.CharacterSelection.Model;
 using BRITEVEX.SocialLift.CharacterSelection.View.Contract;

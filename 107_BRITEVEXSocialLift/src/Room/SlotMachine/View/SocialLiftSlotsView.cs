@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using SYDENOR.Common.UI;
+using SF.Common.UI;
 using XLog;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
@@ -11,7 +11,7 @@ using Monosyne.Content;
 using BRITEVEX.SocialLift.Room.View.Contract;
 using ContentSystem.Scenes;
 using BRITEVEX.Presenters.Presenter;
-using SYDENOR.Common.Utils;
+using SF.Common.Utils;
 using BRITEVEX.SocialLift.Room.Model;
 
 namespace BRITEVEX.SocialLift.Room.SlotMachine.View

@@ -2,7 +2,7 @@ using BRITEVEX.Contracts.Session;
 using BRITEVEX.SocialLift.Room.Model;
 using BRITEVEX.SocialLift.Room.Tutorial.Presenter;
 using BRITEVEX.SocialLift.Room.Tutorial.Service;
-using SYDENOR.Common.Controllers.Infra;
+using SF.Common.Controllers.Infra;
 using BRITEVEX.SocialLift.Character.Repository;
 using BRITEVEX.SocialLift.Service;
 using Monosyne.Scene.V3;

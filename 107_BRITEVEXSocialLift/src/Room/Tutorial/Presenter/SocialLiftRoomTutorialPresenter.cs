@@ -6,7 +6,7 @@ using Monosyne.Scene.V3;
 using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.SocialLift.Room.View.Contract;
 using BRITEVEX.SocialLift.Room.View.Presenter;
-using SYDENOR.Common.Utils;
+using SF.Common.Utils;
 using System.Collections.Generic;
 
 namespace BRITEVEX.SocialLift.Room.Tutorial.Presenter

@@ -1,7 +1,7 @@
 using BRITEVEX.Presenters.Presenter;
 using Monosyne.Scene.V3.Widgets;
 using System;
-using SYDENOR.Common.UI.Controls.V3;
+using SF.Common.UI.Controls.V3;
 
 namespace BRITEVEX.SocialLift.Room.View.Contract
 {

@@ -1,9 +1,9 @@
 using System.Threading.Tasks;
 using Monosyne;
 using Monosyne.Scene.V3;
-using SYDENOR.Common;
-using SYDENOR.Common.UI;
-using SYDENOR.Common.UI.ViewContext;
+using SF.Common;
+using SF.Common.UI;
+using SF.Common.UI.ViewContext;
 using BRITEVEX.Viper;
 using BRITEVEX.WheelOfStarsV2.CardsSelectionScreen.TitleScreen.Interactor;
 using BRITEVEX.WheelOfStarsV2.CardsSelectionScreen.TitleScreen.Model;

@@ -3,7 +3,7 @@ using Monosyne.Content;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
-using SYDENOR.Common.UI;
+using SF.Common.UI;
 using BRITEVEX.WheelOfStarsV2.CardsSelectionScreen.TitleScreen.Presenter;
 
 namespace BRITEVEX.WheelOfStarsV2.CardsSelectionScreen.TitleScreen.View

@@ -1,8 +1,8 @@
 using System.Threading.Tasks;
 using Monosyne.Scene.V3;
-using SYDENOR.Common;
-using SYDENOR.Common.UI;
-using SYDENOR.Common.UI.ViewContext;
+using SF.Common;
+using SF.Common.UI;
+using SF.Common.UI.ViewContext;
 using BRITEVEX.Viper;
 using BRITEVEX.WheelOfStarsV2.CardsSelectionScreen.Event;
 using BRITEVEX.WheelOfStarsV2.CardsSelectionScreen.Tutorial.Interactor;

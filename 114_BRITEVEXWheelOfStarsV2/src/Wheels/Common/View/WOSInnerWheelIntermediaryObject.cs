@@ -3,7 +3,7 @@ using Monosyne;
 using Monosyne.Content;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
-using SYDENOR.Common.UI;
+using SF.Common.UI;
 
 namespace BRITEVEX.WheelOfStarsV2.Wheels.Common.View
 {

@@ -3,7 +3,7 @@ using ApiCommunication.API.Infra.Conveyor;
 using ApiCommunication.Network;
 using Core.Http;
 using Newtonsoft.Json;
-using SYDENOR.Common.Dal.Communicators;
+using SF.Common.Dal.Communicators;
 using BRITEVEX.Clans.Arena.Interfaces.Api;
 using BRITEVEX.Clans.Arena.Model.ContentModerate.Dto;
 using System.Threading.Tasks;

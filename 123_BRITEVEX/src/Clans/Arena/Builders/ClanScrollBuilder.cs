@@ -1,8 +1,8 @@
 using ContentSystem.Scenes;
 using Monosyne;
 using Monosyne.Scene.V3.Widgets;
-using SYDENOR.Common.UI.ModelView;
-using SYDENOR.Common.View;
+using SF.Common.UI.ModelView;
+using SF.Common.View;
 
 namespace BRITEVEX.Clans.Arena.Builders
 {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using Monosyne.Scene.V3;
-using SYDENOR.Common.UI;
+using SF.Common.UI;
 using BRITEVEX.Clans.API.Model;
 using BRITEVEX.Clans.Arena.Builders.Wall.Channel;
 using BRITEVEX.Wall.API.Models;

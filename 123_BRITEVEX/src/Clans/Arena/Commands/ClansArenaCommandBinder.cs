@@ -1,16 +1,16 @@
 using EventBus;
 using BRITEVEX.Clans.API.Events;
-using SM.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Commands;
 
 namespace BRITEVEX.Clans.Arena.Commands
 {
     public class ClansArenaCommandBinder : GenericCommandBinder
     {
         /// <summary>
-        /// Binds commands under the "SM.Clan" prefix; the command names must match what senders
+        /// Binds commands under the "BRITEVEX.Clan" prefix; the command names must match what senders
         /// use, including their spelling.
         /// </summary>
-        public ClansArenaCommandBinder(IEventBusSubscriber subscriber) : base(subscriber, "SM.Clan")
+        public ClansArenaCommandBinder(IEventBusSubscriber subscriber) : base(subscriber, "BRITEVEX.Clan")
         {
             Bind("JoinClanDeeplinkProccesing")
                 .To<ProcessJoinClanDeeplinkCommand>()

@@ -2,13 +2,13 @@ using System.Threading.Tasks;
 using Monosyne;
 using SF.Common.Controllers.Infra;
 using SF.Common.View;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Clans.API.Interfaces.Command;
 using BRITEVEX.Clans.Arena.Controller;
 using BRITEVEX.Clans.Arena.Controller.Params;
-using SM.Shared;
-using IControllerFactory = SM.AutofacExtensions.Factories.IControllerFactory;
+using BRITEVEX.Shared;
+using IControllerFactory = BRITEVEX.AutofacExtensions.Factories.IControllerFactory;
 
 namespace BRITEVEX.Clans.Arena.Commands
 {

@@ -2,8 +2,8 @@ using System.Threading;
 using System.Threading.Tasks;
 using SF.Common.UI;
 using SF.Common.View;
-using SM.CommonViews.Popups;
-using SM.Shared;
+using BRITEVEX.CommonViews.Popups;
+using BRITEVEX.Shared;
 
 namespace BRITEVEX.Clans.Arena.Commands
 {

@@ -7,7 +7,7 @@ using Monosyne.Ext;
 using Monosyne.Threading;
 using SF.Common.Controllers.Infra;
 using SF.Common.Logging;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Clans.API.Model;
 using BRITEVEX.Clans.Arena.Widget;
 using BRITEVEX.Clans.API;

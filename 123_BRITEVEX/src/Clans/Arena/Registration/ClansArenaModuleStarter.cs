@@ -4,9 +4,9 @@ using Monosyne.Threading;
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;
 using SF.Common.View;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Clans.Arena.Controller;
-using SM.Orchestrator.Registration;
+using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Segmentation.API;
 
 #pragma warning disable 1998

@@ -4,7 +4,7 @@ using BRITEVEX.Clans.API.Interfaces.Service;
 using BRITEVEX.Clans.API.Model;
 using BRITEVEX.Clans.Arena.Config;
 using BRITEVEX.Clans.Arena.Interfaces.Api;
-using SYDENOR.Common.Utils;
+using SF.Common.Utils;
 using XLog;
 
 namespace BRITEVEX.Clans.Arena.Service

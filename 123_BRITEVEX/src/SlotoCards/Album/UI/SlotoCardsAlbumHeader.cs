@@ -6,10 +6,10 @@ using Monosyne.Scene.V3.Widgets;
 using SF.Common.Network;
 using SF.Common.UI;
 using SF.Common.UI.Controls.V3;
-using SM.Shared.Collectibles;
-using SM.Shared.Collectibles.Settings;
+using BRITEVEX.Shared.Collectibles;
+using BRITEVEX.Shared.Collectibles.Settings;
 using BRITEVEX.SlotoCards.API.Model;
-using SM.TextResources;
+using BRITEVEX.TextResources;
 
 namespace BRITEVEX.SlotoCards.Album.UI
 {

@@ -23,12 +23,12 @@ using SF.Common.UI.Configuration;
 using SF.Common.UI.Controls.V3;
 using SF.Common.Utils;
 using SF.Common.View;
-using SM.CommonViews.BalanceAnimation;
-using SM.CommonViews.Rotation;
-using SM.Shared.UI;
-using SM.Shared.Utils;
+using BRITEVEX.CommonViews.BalanceAnimation;
+using BRITEVEX.CommonViews.Rotation;
+using BRITEVEX.Shared.UI;
+using BRITEVEX.Shared.Utils;
 using BRITEVEX.SlotoCards.Crafting.Model;
-using SM.TextResources;
+using BRITEVEX.TextResources;
 
 namespace BRITEVEX.SlotoCards.Crafting.UI
 {

@@ -1,5 +1,5 @@
 using System;
-using SM.Shared.Cashback.Model.Dto;
+using BRITEVEX.Shared.Cashback.Model.Dto;
 
 namespace BRITEVEX.SlotoCards.GoldenBonus.Service
 {

@@ -9,7 +9,7 @@ using Monosyne.Scene.V3.Widgets;
 using Monosyne.Utils;
 using SF.Common.UI;
 using SF.Common.Utils;
-using SM.Shared.Common;
+using BRITEVEX.Shared.Common;
 
 namespace BRITEVEX.SlotoCards.MainGallery.UI
 {

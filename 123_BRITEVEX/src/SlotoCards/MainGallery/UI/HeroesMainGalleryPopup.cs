@@ -3,11 +3,11 @@ using Monosyne.Content;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
-using SM.Analytics;
+using BRITEVEX.Analytics;
 using SF.Common.UI;
 using System;
-using SM.Analytics.EventStreaming;
-using SM.Shared.Collectibles;
+using BRITEVEX.Analytics.EventStreaming;
+using BRITEVEX.Shared.Collectibles;
 
 namespace BRITEVEX.SlotoCards.MainGallery.UI
 {

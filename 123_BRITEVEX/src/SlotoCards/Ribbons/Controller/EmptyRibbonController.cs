@@ -1,8 +1,8 @@
 using System.Threading.Tasks;
 using Core.Utils;
-using SM.Shared.Collectibles;
-using SM.Shared.Collectibles.API.Context;
-using SM.Shared.Collectibles.Ribbons.Controller;
+using BRITEVEX.Shared.Collectibles;
+using BRITEVEX.Shared.Collectibles.API.Context;
+using BRITEVEX.Shared.Collectibles.Ribbons.Controller;
 using BRITEVEX.SlotoCards.API.Model.Pack;
 
 namespace BRITEVEX.SlotoCards.Ribbons.Controller

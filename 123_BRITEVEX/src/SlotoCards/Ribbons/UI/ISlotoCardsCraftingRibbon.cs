@@ -1,5 +1,5 @@
 using System;
-using SM.Shared.Collectibles.Ribbons.UI;
+using BRITEVEX.Shared.Collectibles.Ribbons.UI;
 
 namespace BRITEVEX.SlotoCards.Ribbons.UI
 {

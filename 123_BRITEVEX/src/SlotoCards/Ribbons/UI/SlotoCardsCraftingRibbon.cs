@@ -8,8 +8,8 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common.UI;
 using SF.Common.Utils;
-using SM.Shared.Collectibles.Ribbons.Controller;
-using SM.Shared.Collectibles.Ribbons.UI;
+using BRITEVEX.Shared.Collectibles.Ribbons.Controller;
+using BRITEVEX.Shared.Collectibles.Ribbons.UI;
 using Monosyne.Ext;
 
 namespace BRITEVEX.SlotoCards.Ribbons.UI

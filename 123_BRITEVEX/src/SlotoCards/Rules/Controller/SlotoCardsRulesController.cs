@@ -3,10 +3,10 @@ using System.IO;
 using System.Threading.Tasks;
 using SF.Common.Controllers.Infra;
 using SF.Common.View;
-using SM.AutofacExtensions.Controllers;
-using SM.CommonViews.Popups;
-using SM.RemoteResourcesExtensions.Assets;
-using SM.Shared.Collectibles;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.CommonViews.Popups;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
+using BRITEVEX.Shared.Collectibles;
 using BRITEVEX.SlotoCards.Rules.UI;
 
 namespace BRITEVEX.SlotoCards.Rules.Controller

@@ -1,4 +1,4 @@
-using SM.Core.json;
+using BRITEVEX.Core.json;
 
 namespace BRITEVEX.SlotoCards.Rules.Model
 {

@@ -12,8 +12,8 @@ using SF.Common.Network;
 using SF.Common.Network.UrlTweak;
 using SF.Common.UI;
 using SF.Common.UI.Controls.V3;
-using SM.Core.ext;
-using SM.Shared.Collectibles;
+using BRITEVEX.Core.ext;
+using BRITEVEX.Shared.Collectibles;
 using BRITEVEX.SlotoCards.UI;
 
 namespace BRITEVEX.SlotoCards.Rules.UI

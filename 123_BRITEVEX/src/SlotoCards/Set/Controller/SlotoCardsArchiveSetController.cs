@@ -3,10 +3,10 @@ using Core.Utils;
 using SF.Common.Controllers.Infra;
 using SF.Common.Utils;
 using SF.Common.View;
-using SM.AutofacExtensions.Factories;
-using SM.Shared.Collectibles;
-using SM.Shared.Collectibles.UI.Card;
-using SM.Shared.Collectibles.ViewModel;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Shared.Collectibles;
+using BRITEVEX.Shared.Collectibles.UI.Card;
+using BRITEVEX.Shared.Collectibles.ViewModel;
 using BRITEVEX.SlotoCards.Set.UI;
 using BRITEVEX.Wall.API.WallTrade;
 

@@ -13,12 +13,12 @@ using SF.Common.UI.ModelView;
 using SF.Common.UI.ModelView.Binding;
 using SF.Common.Utils;
 using SF.Common.View;
-using SM.AutofacExtensions.Controllers;
-using SM.CommonViews.Popups;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.CommonViews.Popups;
 using BRITEVEX.Segmentation.API;
-using SM.Shared.Collectibles;
-using SM.Shared.Collectibles.UI.Card;
-using SM.Shared.Collectibles.ViewModel;
+using BRITEVEX.Shared.Collectibles;
+using BRITEVEX.Shared.Collectibles.UI.Card;
+using BRITEVEX.Shared.Collectibles.ViewModel;
 using BRITEVEX.Wall.API.WallTrade;
 using BRITEVEX.Wall.API.WallTrade.Models;
 

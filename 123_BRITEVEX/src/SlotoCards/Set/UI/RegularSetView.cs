@@ -7,13 +7,13 @@ using Monosyne.Scene.V3.Widgets;
 using SF.Common.UI;
 using SF.Common.UI.ModelView;
 using SF.Common.View;
-using SM.Shared.Collectibles.UI.Card;
-using SM.Shared.Collectibles.ViewModel;
-using SM.Shared.Common;
-using SM.Shared.Gifts.View.FriendsPicker;
-using SM.CommonViews.Scroll;
+using BRITEVEX.Shared.Collectibles.UI.Card;
+using BRITEVEX.Shared.Collectibles.ViewModel;
+using BRITEVEX.Shared.Common;
+using BRITEVEX.Shared.Gifts.View.FriendsPicker;
+using BRITEVEX.CommonViews.Scroll;
 using BRITEVEX.SlotoCards.API.Model;
-using SM.TextResources;
+using BRITEVEX.TextResources;
 
 namespace BRITEVEX.SlotoCards.Set.UI
 {

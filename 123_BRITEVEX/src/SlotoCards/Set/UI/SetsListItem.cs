@@ -9,11 +9,11 @@ using SF.Common.Network;
 using SF.Common.UI;
 using SF.Common.UI.Controls.V3.WebImageCachedNode;
 using SF.Common.UI.ModelView;
-using SM.Shared.Collectibles;
-using SM.Shared.Collectibles.Settings;
-using SM.Shared.Collectibles.ViewModel;
+using BRITEVEX.Shared.Collectibles;
+using BRITEVEX.Shared.Collectibles.Settings;
+using BRITEVEX.Shared.Collectibles.ViewModel;
 using BRITEVEX.SlotoCards.API.Model;
-using SM.TextResources;
+using BRITEVEX.TextResources;
 
 namespace BRITEVEX.SlotoCards.Set.UI
 {

@@ -2,9 +2,9 @@ using Monosyne.Content;
 using Monosyne.Scene.V3;
 using SF.Common.Network;
 using SF.Common.UI;
-using SM.Shared.Collectibles;
+using BRITEVEX.Shared.Collectibles;
 using BRITEVEX.SlotoCards.API.Model;
-using SM.TextResources;
+using BRITEVEX.TextResources;
 
 namespace BRITEVEX.SlotoCards.Set.UI
 {

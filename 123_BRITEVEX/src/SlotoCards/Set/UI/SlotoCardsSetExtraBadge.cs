@@ -2,7 +2,7 @@ using Monosyne.Content;
 using Monosyne.Scene.V3;
 using SF.Common.UI;
 using BRITEVEX.SlotoCards.API.Model;
-using SM.TextResources;
+using BRITEVEX.TextResources;
 
 namespace BRITEVEX.SlotoCards.Set.UI
 {

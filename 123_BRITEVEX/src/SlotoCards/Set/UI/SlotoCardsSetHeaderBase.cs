@@ -4,7 +4,7 @@ using Monosyne.Scene.V3;
 using SF.Common.Network;
 using SF.Common.UI;
 using SF.Common.UI.Controls.V3;
-using SM.Shared.Collectibles;
+using BRITEVEX.Shared.Collectibles;
 using BRITEVEX.SlotoCards.API.Model;
 
 namespace BRITEVEX.SlotoCards.Set.UI

@@ -17,16 +17,16 @@ using SF.Common.Utils;
 using SF.Common.UI;
 using SF.Common.UI.Controls.V3;
 using SF.Common.View;
-using SM.Shared.Collectibles;
-using SM.Shared.Collectibles.UI.Card;
-using SM.Shared.Collectibles.UI.Card.Tooltip;
-using SM.Shared.Collectibles.ViewModel;
+using BRITEVEX.Shared.Collectibles;
+using BRITEVEX.Shared.Collectibles.UI.Card;
+using BRITEVEX.Shared.Collectibles.UI.Card.Tooltip;
+using BRITEVEX.Shared.Collectibles.ViewModel;
 using BRITEVEX.SlotoCards.API.Model;
-using SM.CommonViews.Items;
-using SM.Presenters.Presenter;
-using SM.TextResources;
-using SM.Analytics;
-using SM.Analytics.EventStreaming.Events;
+using BRITEVEX.CommonViews.Items;
+using BRITEVEX.Presenters.Presenter;
+using BRITEVEX.TextResources;
+using BRITEVEX.Analytics;
+using BRITEVEX.Analytics.EventStreaming.Events;
 
 namespace BRITEVEX.SlotoCards.UI.Card
 {

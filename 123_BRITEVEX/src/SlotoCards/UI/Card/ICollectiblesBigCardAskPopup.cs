@@ -1,6 +1,6 @@
 using System;
-using SM.Shared.Collectibles.ViewModel;
-using SM.Presenters.Presenter;
+using BRITEVEX.Shared.Collectibles.ViewModel;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.SlotoCards.UI.Card
 {

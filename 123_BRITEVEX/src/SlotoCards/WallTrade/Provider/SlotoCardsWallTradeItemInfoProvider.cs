@@ -9,7 +9,7 @@ using BRITEVEX.SlotoCards.WallTrade.Model;
 using BRITEVEX.SlotoCardsV2.API.Card;
 using BRITEVEX.Wall.API.Models;
 using BRITEVEX.Wall.API.WallTrade;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 
 namespace BRITEVEX.SlotoCards.WallTrade.Provider
 {

@@ -1,6 +1,6 @@
 using Autofac;
-using SYDENOR.Common.UI;
-using SYDENOR.Common.UI.ViewContext;
+using SF.Common.UI;
+using SF.Common.UI.ViewContext;
 using BRITEVEX.SlotoCardsV2.AceChallenge.Builder;
 using BRITEVEX.SlotoCardsV2.AceChallenge.Interactor;
 using BRITEVEX.SlotoCardsV2.AceChallenge.Presenter;

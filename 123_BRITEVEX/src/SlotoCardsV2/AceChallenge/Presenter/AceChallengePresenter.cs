@@ -5,13 +5,13 @@ using Autofac;
 using Core;
 using Monosyne;
 using SF.Common;
-using SM.Contracts.Balance;
+using BRITEVEX.Contracts.Balance;
 using BRITEVEX.SlotoCardsV2.AceChallenge.Builder;
 using BRITEVEX.SlotoCardsV2.AceChallenge.Interactor;
 using BRITEVEX.SlotoCardsV2.AceChallenge.Model;
 using BRITEVEX.SlotoCardsV2.AceChallenge.View;
 using BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Messaging.Model;
-using SM.Viper;
+using BRITEVEX.Viper;
 using XLog;
 using SF.Common.UI.Controls.V3;
 

@@ -6,7 +6,7 @@ using BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Loader;
 using BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Messaging.Model;
 using BRITEVEX.SlotoCardsV2.AceChallenge.Common.Helper;
 using BRITEVEX.SlotoCardsV2.AceMachine.Command;
-using SM.Viper;
+using BRITEVEX.Viper;
 using SF.Common;
 using System;
 using Monosyne;

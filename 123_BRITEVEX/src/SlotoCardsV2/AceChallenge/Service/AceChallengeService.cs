@@ -6,9 +6,9 @@ using ApiCommunication.Exceptions;
 using ApiCommunication.Network;
 using Core.Http;
 using Core.Utils;
-using SYDENOR.Common.Dal.Communicators;
-using SYDENOR.Common.Dal.Model.UniformRequest;
-using SYDENOR.Common.Utils;
+using SF.Common.Dal.Communicators;
+using SF.Common.Dal.Model.UniformRequest;
+using SF.Common.Utils;
 using BRITEVEX.Contracts.Session;
 using BRITEVEX.SlotoCardsV2.AceChallenge.Service.Dto;
 

@@ -17,9 +17,9 @@ using SF.Common.Content;
 using SF.Common.Navigation;
 using SF.Common.UI;
 using BRITEVEX.SlotoCardsV2.AceChallenge.Model;
-using SM.Utils;
-using SM.Viper.Extensions;
-using Timer = SM.Utils.Timer;
+using BRITEVEX.Utils;
+using BRITEVEX.Viper.Extensions;
+using Timer = BRITEVEX.Utils.Timer;
 
 namespace BRITEVEX.SlotoCardsV2.AceChallenge.View
 {

@@ -5,8 +5,8 @@ using Monosyne.Ext;
 using Monosyne.Ext.Utils;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
-using SYDENOR.Common.UI;
-using SYDENOR.Common.UI.View;
+using SF.Common.UI;
+using SF.Common.UI.View;
 using ContentSystem.Scenes;
 
 namespace BRITEVEX.SlotoCardsV2.AceChallenge.View

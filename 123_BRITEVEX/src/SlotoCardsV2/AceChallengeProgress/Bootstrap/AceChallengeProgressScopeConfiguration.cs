@@ -1,6 +1,6 @@
 using Autofac;
-using SM.Viper.Extensions;
-using SM.Viper.Extensions.ErrorHandlingV2.Bootstrap;
+using BRITEVEX.Viper.Extensions;
+using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Bootstrap;
 using SF.Common.View;
 using BRITEVEX.SlotoCardsV2.AceChallengeProgress.Bootstrap.Command;
 using BRITEVEX.SlotoCardsV2.AceChallengeProgress.Common.Configuration;

@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 using EventBus.Extensions.RemoteApi;
 using Monosyne;
 using SF.Common.UI;
-using SM.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Commands;
 
 namespace BRITEVEX.SlotoCardsV2.AceMachine.Command
 {
@@ -37,7 +37,7 @@ namespace BRITEVEX.SlotoCardsV2.AceMachine.Command
             var acemachineParams = new global::BRITEVEX.AceMachine.API.Context.AceMachineContext(viewContext, albumId, albumInfo.Name, isCurrentAlbum);
             // The proxy is cast to the event bus proxy type. This cast throws if the injected
             // instance is not that type. The cancellation token is not passed on.
-            await ((EventBusCommandsProxy<object, object>)_commandProxy).Execute("SM.AceMachine", "OpenAceMachine", acemachineParams);
+            await ((EventBusCommandsProxy<object, object>)_commandProxy).Execute("BRITEVEX.AceMachine", "OpenAceMachine", acemachineParams);
 
             return Unit.Nothing;
         }

@@ -59,7 +59,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.RecompletionV2
 			}
 
             // Published only after the reload, so listeners see the new round's ids.
-            this._eventBusPublisher.Publish("SM.SlotoCardsV2", "NewIterationStarted", currentAlbumInfo);
+            this._eventBusPublisher.Publish("BRITEVEX.SlotoCardsV2", "NewIterationStarted", currentAlbumInfo);
 		}
 	}
 }

@@ -1,5 +1,5 @@
 using Autofac;
-using SM.Viper.Extensions;
+using BRITEVEX.Viper.Extensions;
 using BRITEVEX.SlotoCardsV2.AlbumCompleted.AlbumCompletedCollect.Interactor;
 using BRITEVEX.SlotoCardsV2.AlbumCompleted.AlbumCompletedCollect.Presenter;
 using BRITEVEX.SlotoCardsV2.AlbumCompleted.Common.Analytics;

@@ -1,8 +1,8 @@
 using System;
 using EventStreaming;
-using SM.Analytics;
-using SM.Analytics.EventStreaming.Events;
-using SM.Analytics.FeaturesTracking;
+using BRITEVEX.Analytics;
+using BRITEVEX.Analytics.EventStreaming.Events;
+using BRITEVEX.Analytics.FeaturesTracking;
 using BRITEVEX.SlotoCardsV2.CardsReceived.View;
 
 namespace BRITEVEX.SlotoCardsV2.CardsReceived.Analytics

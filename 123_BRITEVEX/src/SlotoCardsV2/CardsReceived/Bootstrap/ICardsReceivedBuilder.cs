@@ -1,5 +1,5 @@
 using BRITEVEX.SlotoCardsV2.API.CardsReceived;
-using SM.Viper;
+using BRITEVEX.Viper;
 
 namespace BRITEVEX.SlotoCardsV2.CardsReceived.Bootstrap
 {

@@ -27,7 +27,7 @@ using BRITEVEX.SlotoCardsV2.CardsReceived.View.ViewData;
 using BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Model;
 using BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Util;
 using BRITEVEX.SlotoCardsV2.Common.Model.Config;
-using SM.Viper.Extensions;
+using BRITEVEX.Viper.Extensions;
 
 namespace BRITEVEX.SlotoCardsV2.CardsReceived.View
 {

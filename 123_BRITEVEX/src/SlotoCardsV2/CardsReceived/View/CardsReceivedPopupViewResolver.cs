@@ -2,8 +2,8 @@ using Autofac;
 using SF.Common.UI;
 using BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Messaging.Model;
 using BRITEVEX.SlotoCardsV2.Album.Common.Model;
-using SM.Viper.Extensions;
-using SM.Viper.Extensions.Lifetime;
+using BRITEVEX.Viper.Extensions;
+using BRITEVEX.Viper.Extensions.Lifetime;
 using System.Collections.Generic;
 using System.Linq;
 

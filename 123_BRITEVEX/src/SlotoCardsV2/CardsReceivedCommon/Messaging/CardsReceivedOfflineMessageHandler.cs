@@ -2,7 +2,7 @@ using System;
 using System.Threading.Tasks;
 using System.Linq;
 using Monosyne;
-using SM.Contracts.Balance;
+using BRITEVEX.Contracts.Balance;
 using BRITEVEX.SlotoCardsV2.API.Model;
 using SF.Common;
 using BRITEVEX.SlotoCardsV2.CardsReceived.Analytics;

@@ -79,7 +79,7 @@ namespace BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Notifier
                 };
             }
 
-            _eventBusService.SerializeAndPublish("SM.SlotoCardsV2", "OnCardReceived",
+            _eventBusService.SerializeAndPublish("BRITEVEX.SlotoCardsV2", "OnCardReceived",
                 cardReceiveInfo);
         }
     }

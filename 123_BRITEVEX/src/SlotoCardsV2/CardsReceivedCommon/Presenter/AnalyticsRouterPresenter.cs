@@ -2,7 +2,7 @@ using System.Threading.Tasks;
 using SF.Common;
 using BRITEVEX.SlotoCardsV2.CardsReceived.Analytics;
 using BRITEVEX.SlotoCardsV2.CardsReceived.View;
-using SM.Viper;
+using BRITEVEX.Viper;
 
 namespace BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Presenter
 {

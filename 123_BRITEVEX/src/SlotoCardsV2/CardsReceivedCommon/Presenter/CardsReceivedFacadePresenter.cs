@@ -2,13 +2,13 @@ using System;
 using System.Threading.Tasks;
 using Monosyne;
 using SF.Common;
-using SM.Contracts.Balance;
+using BRITEVEX.Contracts.Balance;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Interactor;
 using BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Restoring.Presenter;
-using SM.Viper;
-using SM.Viper.Extensions.ErrorHandlingV2.Presenter;
-using SM.Viper.Extensions.GuardedOverlay;
+using BRITEVEX.Viper;
+using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Presenter;
+using BRITEVEX.Viper.Extensions.GuardedOverlay;
 using XLog;
 
 namespace BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Presenter

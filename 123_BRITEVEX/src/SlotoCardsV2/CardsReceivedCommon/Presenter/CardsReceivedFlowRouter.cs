@@ -5,7 +5,7 @@ using EventBus.Extensions.EnvelopedCommandMessages;
 using Monosyne;
 using SF.Common;
 using SF.Common.UI;
-using SM.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.SlotoCardsV2.CardsReceivedAccumulation.Api.Model;
 using BRITEVEX.SlotoCardsV2.CardsReceivedAccumulation.Root.Router;
 using BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Interactor;
@@ -16,7 +16,7 @@ using BRITEVEX.SlotoCardsV2.UnlockShinySets.Api;
 using BRITEVEX.SlotoCardsV2.UnlockShinySets.Api.Model;
 using BRITEVEX.SlotoCardsV2.UnlockShinySets.Api.Parameters;
 using BRITEVEX.SlotoCardsV2.UnlockShinySets.Api.Result;
-using SM.Viper;
+using BRITEVEX.Viper;
 using XLog;
 
 namespace BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Presenter
@@ -196,7 +196,7 @@ namespace BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Presenter
         private async Task<Unit> RestoreUnlockedShinySets(string viewContextId)
         {
             var checkResult =
-                await _commandProxy.Execute<CheckUnlockedShinySetsResult, object>("SM.SlotoCardsV2.UnlockShinySets",
+                await _commandProxy.Execute<CheckUnlockedShinySetsResult, object>("BRITEVEX.SlotoCardsV2.UnlockShinySets",
                     "CheckUnlockedShinySets",
                     (object)null);
 
@@ -215,7 +215,7 @@ namespace BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Presenter
             var restoreParameters =
                 new UnlockShinySetsShowParameters(viewContextId, UnlockShinySetsShowMode.FromRestore);
 
-            await _commandProxy.Execute("SM.SlotoCardsV2.UnlockShinySets", "ShowUnlockedShinySets",
+            await _commandProxy.Execute("BRITEVEX.SlotoCardsV2.UnlockShinySets", "ShowUnlockedShinySets",
                 (object)restoreParameters);
 
             return Unit.Nothing;

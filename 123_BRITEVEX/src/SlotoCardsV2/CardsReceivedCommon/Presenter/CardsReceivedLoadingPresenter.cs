@@ -5,8 +5,8 @@ using SF.Common.UI;
 using SF.Common.View;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Interactor;
-using SM.Viper;
-using SM.Viper.Extensions.ErrorHandlingV2.Presenter;
+using BRITEVEX.Viper;
+using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Presenter;
 
 namespace BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Presenter
 {

@@ -7,9 +7,9 @@ using BRITEVEX.SlotoCardsV2.CardsReceived.View;
 using BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Completion.Router;
 using BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Messaging.Model;
 using BRITEVEX.SlotoCardsV2.Contracts;
-using SM.Viper;
-using SM.Viper.Extensions.ErrorHandlingV2.Presenter;
-using SM.Viper.Extensions.ResultFlow;
+using BRITEVEX.Viper;
+using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Presenter;
+using BRITEVEX.Viper.Extensions.ResultFlow;
 using XLog;
 
 namespace BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Presenter

@@ -8,8 +8,8 @@ using BRITEVEX.SlotoCardsV2.CardsReceived.Presenter;
 using BRITEVEX.SlotoCardsV2.CardsReceived.View;
 using BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Helper;
 using BRITEVEX.SlotoCardsV2.Gallery.Gallery.Presenter;
-using SM.Viper;
-using SM.Viper.Extensions.ErrorHandlingV2.Presenter;
+using BRITEVEX.Viper;
+using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Presenter;
 
 namespace BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Presenter
 {

@@ -7,8 +7,8 @@ using SF.Common.UI;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Messaging.Model;
 using BRITEVEX.SlotoCardsV2.ShinyChallenge.Presenter;
-using SM.Viper;
-using SM.Viper.Extensions.ErrorHandlingV2.Presenter;
+using BRITEVEX.Viper;
+using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Presenter;
 
 namespace BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Presenter
 {

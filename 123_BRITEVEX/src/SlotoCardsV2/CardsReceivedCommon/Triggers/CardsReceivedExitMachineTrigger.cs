@@ -48,8 +48,8 @@ namespace BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Triggers
 
             _subscriptions = new[]
             {
-                _eventBusService.SubscribeSimple("SM.Machines:MachinesActivity", "Disposed", OnMachineExit),
-                _eventBusService.SubscribeSimple("SM.Arena", "ArenaReady", OnArenaReady)
+                _eventBusService.SubscribeSimple("BRITEVEX.Machines:MachinesActivity", "Disposed", OnMachineExit),
+                _eventBusService.SubscribeSimple("BRITEVEX.Arena", "ArenaReady", OnArenaReady)
             };
             _allowRestoreSubscription = true;
         }

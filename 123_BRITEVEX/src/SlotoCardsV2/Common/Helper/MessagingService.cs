@@ -1,7 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using Monosyne.Threading;
-using SM.Messaging;
+using BRITEVEX.Messaging;
 
 namespace BRITEVEX.SlotoCardsV2.Common.Helper
 {

@@ -1,8 +1,8 @@
 using Autofac;
 using BRITEVEX.SlotoCardsV2.ErrorHandling.Presenter;
 using SF.Common.Utils;
-using SM.Viper.Extensions.ErrorHandlingV2.Bootstrap;
-using SM.Viper.Extensions.ErrorHandlingV2.Interactor;
+using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Bootstrap;
+using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Interactor;
 
 namespace BRITEVEX.SlotoCardsV2.ErrorHandling.Bootstrap
 {

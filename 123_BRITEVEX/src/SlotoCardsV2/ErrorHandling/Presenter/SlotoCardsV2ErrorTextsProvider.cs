@@ -1,6 +1,6 @@
 using SF.Common.Utils;
-using SM.TextResources;
-using SM.Viper.Extensions.ErrorHandlingV2.Interactor;
+using BRITEVEX.TextResources;
+using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Interactor;
 
 namespace BRITEVEX.SlotoCardsV2.ErrorHandling.Presenter
 {

@@ -1,7 +1,7 @@
 using Autofac;
 using SF.Common.Time;
-using SM.Viper.Extensions;
-using SM.Viper.Extensions.ErrorHandlingV2.Bootstrap;
+using BRITEVEX.Viper.Extensions;
+using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Bootstrap;
 using BRITEVEX.SlotoCardsV2.SetCompletion.Restoring.Command;
 using BRITEVEX.SlotoCardsV2.SetCompletion.Api.Command;
 using BRITEVEX.SlotoCardsV2.SetCompletion.Common.Service;

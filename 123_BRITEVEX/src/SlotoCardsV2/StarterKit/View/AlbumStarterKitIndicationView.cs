@@ -11,7 +11,7 @@ using SF.Common.UI;
 using SF.Common.UI.Controls;
 using SF.Common.View;
 using BRITEVEX.SlotoCardsV2.StarterKit.View.ViewData;
-using SM.Viper.Extensions;
+using BRITEVEX.Viper.Extensions;
 using UIControlV3 = SF.Common.UI.UIControlV3;
 using SF.Common.UI.Controls.V3;
 using Monosyne.Ext;

@@ -8,7 +8,7 @@ using SF.Common.Utils;
 using SF.Common.Utils.Views;
 using SF.Common.UI;
 using SF.Common.UI.Controls;
-using SM.Viper.Extensions;
+using BRITEVEX.Viper.Extensions;
 using System;
 using SF.Common.UI.Controls.V3;
 using UIControlV3 = SF.Common.UI.UIControlV3;

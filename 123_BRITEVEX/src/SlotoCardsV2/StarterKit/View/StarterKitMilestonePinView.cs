@@ -5,7 +5,7 @@ using Monosyne.Scene.V3;
 using SF.Common.Utils.Views;
 using SF.Common.UI;
 using SF.Common.UI.Controls;
-using SM.Viper.Extensions;
+using BRITEVEX.Viper.Extensions;
 using UIControlV3 = SF.Common.UI.UIControlV3;
 using SF.Common.UI.Controls.V3;
 

@@ -5,7 +5,7 @@ using BRITEVEX.AceMachine.Common.Interactor;
 using BRITEVEX.AceMachine.Common.Model.Models;
 using BRITEVEX.AceMachine.Game.Interactor;
 using BRITEVEX.AceMachine.Game.View;
-using SM.Viper;
+using BRITEVEX.Viper;
 using Core.Utils;
 
 namespace BRITEVEX.AceMachine.Game.Presenter

@@ -1,7 +1,7 @@
 using System.Threading.Tasks;
 using Core.Utils;
 using BRITEVEX.AceMachine.Game.View;
-using SM.Viper;
+using BRITEVEX.Viper;
 
 namespace BRITEVEX.AceMachine.Game.Presenter
 {

@@ -1,5 +1,5 @@
 using BRITEVEX.AceMachine.Game.View;
-using SM.Viper;
+using BRITEVEX.Viper;
 using System.Threading.Tasks;
 using Core.Utils;
 

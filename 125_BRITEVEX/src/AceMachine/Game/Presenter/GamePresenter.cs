@@ -14,7 +14,7 @@ using BRITEVEX.AceMachine.Game.Model;
 using BRITEVEX.AceMachine.Game.View;
 using BRITEVEX.AceMachine.Reel.Presenter;
 using BRITEVEX.AceMachine.WinningScreen.Presenter;
-using SM.Viper;
+using BRITEVEX.Viper;
 using XLog;
 using Core.Utils;
 using BRITEVEX.AceMachine.AlbumIndication.Presenter;

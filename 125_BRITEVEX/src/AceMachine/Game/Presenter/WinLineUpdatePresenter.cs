@@ -6,7 +6,7 @@ using BRITEVEX.AceMachine.Common.Interactor;
 using BRITEVEX.AceMachine.Game.Interactor;
 using BRITEVEX.AceMachine.Game.View;
 using BRITEVEX.AceMachine.Common.Utils;
-using SM.Viper;
+using BRITEVEX.Viper;
 using BRITEVEX.AceMachine.Common.Model.Models;
 using Monosyne.Sprite;
 using SF.Common.Model;

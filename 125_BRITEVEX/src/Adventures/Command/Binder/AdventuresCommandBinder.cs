@@ -1,14 +1,14 @@
 using EventBus;
-using SM.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Commands;
 
 namespace BRITEVEX.Adventures.Command.Binder
 {
 	public class AdventuresCommandBinder : GenericCommandBinder
 	{
 		public AdventuresCommandBinder(IEventBusSubscriber subscriber)
-			: base(subscriber, "SM.Adventures")
+			: base(subscriber, "BRITEVEX.Adventures")
 		{
-			// Routes the GetAdventuresMachineIconUrl command on the SM.Adventures topic to its
+			// Routes the GetAdventuresMachineIconUrl command on the BRITEVEX.Adventures topic to its
 			// handler.
 			Bind("GetAdventuresMachineIconUrl")
 				.To<GetAdventuresMachineIconUrlCommand>()

@@ -5,8 +5,8 @@ using SF.Common.Controllers.Infra;
 using SF.Common.View;
 using BRITEVEX.Adventures.API.Model;
 using BRITEVEX.Adventures.View.Popups;
-using SM.AutofacExtensions.Controllers;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using XLog;
 
 namespace BRITEVEX.Adventures.Controller.Popups
@@ -47,7 +47,7 @@ namespace BRITEVEX.Adventures.Controller.Popups
             _tutorialResourceDownloading = _assetsHandler.RequestAndWait("adventures_tutorial", StopToken);
             
             _subscription = _eventBusSubscriber.Subscribe<AdventureInfoScreenModel>(
-                "SM.Adventures",
+                "BRITEVEX.Adventures",
                 "ShowAdventureInfoScreen", OnShowAdventureInfoScreen);
         }
 

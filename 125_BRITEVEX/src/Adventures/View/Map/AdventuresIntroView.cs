@@ -9,7 +9,7 @@ using SF.Common.UI;
 using SF.Common.Utils;
 using SF.Common.View.Customization;
 using BRITEVEX.DynamicAssets.API;
-using SM.TextResources;
+using BRITEVEX.TextResources;
 
 namespace BRITEVEX.Adventures.View.Map
 {

@@ -22,7 +22,7 @@ using SF.Common.View.Customization;
 using BRITEVEX.Adventures.Data;
 using BRITEVEX.Adventures.View.Resources;
 using BRITEVEX.DynamicAssets.API;
-using SM.TextResources;
+using BRITEVEX.TextResources;
 using ContentSystem.Scenes;
 
 namespace BRITEVEX.Adventures.View.Map

@@ -11,7 +11,7 @@ using SF.Common.UI;
 using BRITEVEX.Adventures.API.Dto;
 using BRITEVEX.Adventures.Model.FullInfo;
 using BRITEVEX.SlotoCards.API.Model;
-using SM.TextResources;
+using BRITEVEX.TextResources;
 using ContainerNode = Monosyne.Scene.V3.ContainerNode;
 using ControlNode = Monosyne.Scene.V3.ControlNode;
 

@@ -16,7 +16,7 @@ using SF.Common.View.Customization;
 using SM.Achievement;
 using Monosyne.Components;
 using Monosyne.Scene.V3.BackgroundImage;
-using SM.TextResources;
+using BRITEVEX.TextResources;
 
 namespace BRITEVEX.Adventures.View.Popups
 {

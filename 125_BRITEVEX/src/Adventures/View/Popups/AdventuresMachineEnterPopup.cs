@@ -9,7 +9,7 @@ using Monosyne.Scene.V3.Widgets;
 using BRITEVEX.Adventures.Model;
 using BRITEVEX.Adventures.Model.FullInfo;
 using BRITEVEX.DynamicAssets.API;
-using SM.TextResources;
+using BRITEVEX.TextResources;
 using Monosyne.Ext;
 using Monosyne.Renderers;
 using System;

@@ -9,7 +9,7 @@ using SF.Common.UI;
 using SF.Common.View.Customization;
 using BRITEVEX.Adventures.Model.ShortInfo;
 using BRITEVEX.DynamicAssets.API;
-using SM.TextResources;
+using BRITEVEX.TextResources;
 
 namespace BRITEVEX.Adventures.View.Popups
 {

@@ -1,5 +1,5 @@
 using BRITEVEX.AlbumRecompletion.API.ConversionDuplicates;
-using SM.Viper;
+using BRITEVEX.Viper;
 
 namespace BRITEVEX.AlbumRecompletion.ConversionDuplicates.Bootstrap
 {

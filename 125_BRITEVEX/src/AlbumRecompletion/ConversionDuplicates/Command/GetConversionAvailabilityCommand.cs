@@ -1,7 +1,7 @@
 using Linq.Extras;
 using BRITEVEX.AlbumRecompletion.API.ConversionDuplicates;
 using BRITEVEX.AlbumRecompletion.ConversionDuplicates.ConversionDuplicates.Popup.Service;
-using SM.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.SlotoCardsV2.API.AlbumInfo;
 using BRITEVEX.SlotoCardsV2.API.Model;
 using System;
@@ -44,7 +44,7 @@ namespace BRITEVEX.AlbumRecompletion.ConversionDuplicates.Command
             // The album status comes from the SlotoCardsV2 module through the command proxy, and
             // the result is cast to CurrentAlbumInfo.
             var statusInfo = (CurrentAlbumInfo)await _commandProxy.Execute(
-                "SM.SlotoCardsV2",
+                "BRITEVEX.SlotoCardsV2",
                 "GetAlbumsStatuses",
                 new GetAlbumInfoContext(false));
             return statusInfo.CurrentAlbumId;

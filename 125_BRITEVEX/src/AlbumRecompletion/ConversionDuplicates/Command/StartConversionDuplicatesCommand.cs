@@ -2,7 +2,7 @@ using System.Threading.Tasks;
 using BRITEVEX.AlbumRecompletion.API.ConversionDuplicates;
 using BRITEVEX.AlbumRecompletion.ConversionDuplicates.Bootstrap;
 using BRITEVEX.AlbumRecompletion.ConversionDuplicates.Command.Storage;
-using SM.Viper;
+using BRITEVEX.Viper;
 using XLog;
 
 namespace BRITEVEX.AlbumRecompletion.ConversionDuplicates.Command

@@ -2,10 +2,10 @@ using System.Threading.Tasks;
 using EventBus.Extensions.RemoteApi;
 using SF.Common.Controllers.Infra;
 using BRITEVEX.AlbumRecompletion.API.ConversionDuplicates;
-using SM.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.InApp.API.Model;
 using BRITEVEX.InApp.API.UserMessages;
-using SM.Shared.UserMessages;
+using BRITEVEX.Shared.UserMessages;
 using BRITEVEX.SlotoCardsV2.API.AlbumInfo;
 using BRITEVEX.SlotoCardsV2.API.Model;
 
@@ -37,7 +37,7 @@ namespace BRITEVEX.AlbumRecompletion.ConversionDuplicates.UserActions
             // The result is cast straight to CurrentAlbumInfo, so another result type throws an
             // InvalidCastException here.
             var albumInfo = (CurrentAlbumInfo)await _commandProxy.Execute(
-                "SM.SlotoCardsV2",
+                "BRITEVEX.SlotoCardsV2",
                 "GetAlbumsStatuses",
                 new GetAlbumInfoContext(false));
 
@@ -49,7 +49,7 @@ namespace BRITEVEX.AlbumRecompletion.ConversionDuplicates.UserActions
                 // records no event.
                 _analytics.LogOnBannerClickEvent();
                 var conversionPopupContext = new ConversionDuplicatesContext(childViewContext, albumInfo.CurrentAlbumId);
-                await _commandProxy.Execute("SM.AlbumRecompletion", "StartConversionDuplicates", conversionPopupContext);
+                await _commandProxy.Execute("BRITEVEX.AlbumRecompletion", "StartConversionDuplicates", conversionPopupContext);
             }
 
             return ActionResult.Default;

@@ -1,5 +1,5 @@
 using BRITEVEX.AlbumRecompletion.API.LobbyBanner;
-using SM.Viper;
+using BRITEVEX.Viper;
 
 namespace BRITEVEX.AlbumRecompletion.ConversionDuplicatesBanner.Bootstrap
 {

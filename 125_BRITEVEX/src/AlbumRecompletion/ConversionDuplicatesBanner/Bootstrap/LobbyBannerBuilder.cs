@@ -1,7 +1,7 @@
 using Autofac;
 using BRITEVEX.AlbumRecompletion.API.LobbyBanner;
 using BRITEVEX.AlbumRecompletion.ConversionDuplicatesBanner.Root.Presenter;
-using SM.Viper;
+using BRITEVEX.Viper;
 using System.Threading.Tasks;
 
 namespace BRITEVEX.AlbumRecompletion.ConversionDuplicatesBanner.Bootstrap

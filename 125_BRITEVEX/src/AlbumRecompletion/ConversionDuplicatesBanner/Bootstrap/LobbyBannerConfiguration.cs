@@ -10,10 +10,10 @@ using BRITEVEX.AlbumRecompletion.ConversionDuplicatesBanner.Provider;
 using BRITEVEX.AlbumRecompletion.ConversionDuplicatesBanner.Root.Interactor;
 using BRITEVEX.AlbumRecompletion.ConversionDuplicatesBanner.Root.Presenter;
 using BRITEVEX.InApp.API.Common;
-using SM.Viper.Extensions;
-using SM.Viper.Extensions.Bootstrap;
-using SM.Viper.Extensions.Timer.Presenter;
-using SM.Viper.Extensions.Timer.View;
+using BRITEVEX.Viper.Extensions;
+using BRITEVEX.Viper.Extensions.Bootstrap;
+using BRITEVEX.Viper.Extensions.Timer.Presenter;
+using BRITEVEX.Viper.Extensions.Timer.View;
 
 namespace BRITEVEX.AlbumRecompletion.ConversionDuplicatesBanner.Bootstrap
 {

@@ -1,5 +1,5 @@
-using SM.Analytics;
-using SM.Analytics.EventStreaming.Events;
+using BRITEVEX.Analytics;
+using BRITEVEX.Analytics.EventStreaming.Events;
 
 namespace BRITEVEX.AlbumRecompletion.Recompletion.Analytics
 {

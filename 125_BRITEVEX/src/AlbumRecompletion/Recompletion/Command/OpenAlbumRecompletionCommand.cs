@@ -3,7 +3,7 @@ using Core.Utils;
 using BRITEVEX.AlbumRecompletion.API;
 using BRITEVEX.AlbumRecompletion.Bootstrap;
 using BRITEVEX.AlbumRecompletion.Recompletion.Command.Storage;
-using SM.Viper;
+using BRITEVEX.Viper;
 using XLog;
 
 namespace BRITEVEX.AlbumRecompletion.Recompletion.Command

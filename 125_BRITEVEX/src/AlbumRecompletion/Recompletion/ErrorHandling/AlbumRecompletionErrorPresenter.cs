@@ -2,8 +2,8 @@ using System.Threading.Tasks;
 using Monosyne;
 using SF.Common;
 using SF.Common.UI;
-using SM.CommonViews.Popups;
-using SM.Viper;
+using BRITEVEX.CommonViews.Popups;
+using BRITEVEX.Viper;
 
 namespace BRITEVEX.AlbumRecompletion.Recompletion.ErrorHandling
 {

@@ -1,5 +1,5 @@
 using BRITEVEX.AlbumRecompletion.API.Restart;
-using SM.Viper;
+using BRITEVEX.Viper;
 
 namespace BRITEVEX.AlbumRecompletion.RecompletionV2.Bootstrap
 {

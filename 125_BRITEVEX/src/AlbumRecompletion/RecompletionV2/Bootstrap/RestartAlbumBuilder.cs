@@ -11,8 +11,8 @@ using BRITEVEX.AlbumRecompletion.RecompletionV2.Popup.Interactor;
 using BRITEVEX.AlbumRecompletion.RecompletionV2.Popup.Presenter;
 using BRITEVEX.AlbumRecompletion.RecompletionV2.Popup.Service;
 using BRITEVEX.AlbumRecompletion.RecompletionV2.Popup.View;
-using SM.Viper;
-using SM.Viper.Extensions;
+using BRITEVEX.Viper;
+using BRITEVEX.Viper.Extensions;
 
 namespace BRITEVEX.AlbumRecompletion.RecompletionV2.Bootstrap
 {

@@ -1,5 +1,5 @@
-using SYDENOR.Common.Dto;
-using SYDENOR.Common.Model;
+using SF.Common.Dto;
+using SF.Common.Model;
 using BRITEVEX.UserBonuses.API.Model.Dto;
 
 namespace BRITEVEX.Auctions.Api.Dto

@@ -1,4 +1,4 @@
-using SYDENOR.Common.Utils;
+using SF.Common.Utils;
 
 namespace BRITEVEX.Auctions.Api.Model
 {

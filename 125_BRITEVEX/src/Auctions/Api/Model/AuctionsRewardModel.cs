@@ -1,4 +1,4 @@
-using SYDENOR.Common.Model;
+using SF.Common.Model;
 using BRITEVEX.UserBonuses.API.Model.Dto;
 
 namespace BRITEVEX.Auctions.Api.Model

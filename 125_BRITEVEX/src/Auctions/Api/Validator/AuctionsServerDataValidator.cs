@@ -1,9 +1,9 @@
 using System.Linq;
-using SYDENOR.Common.Validation;
+using SF.Common.Validation;
 using BRITEVEX.UserBonuses.API.Model.Dto;
 using EventBus.Events.Data;
-using SYDENOR.Common.Dto;
-using SYDENOR.Common.Model;
+using SF.Common.Dto;
+using SF.Common.Model;
 using BRITEVEX.Auctions.Api.Dto;
 using BRITEVEX.Auctions.Api.Dto.Animation;
 

@@ -21,12 +21,12 @@ using BRITEVEX.Auctions.Service;
 using BRITEVEX.Auctions.View.Loader;
 using BRITEVEX.Auctions.View.Popup;
 using BRITEVEX.Auctions.View.Sync;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.TimeChallenges.API.Model;
 using BRITEVEX.TimeChallenges.API.ModelDeserializers;
 using BRITEVEX.TimeChallenges.API.Service;
-using ICommandFactory = SM.AutofacExtensions.Factories.ICommandFactory;
+using ICommandFactory = BRITEVEX.AutofacExtensions.Factories.ICommandFactory;
 using Unit = Monosyne.Unit;
 
 namespace BRITEVEX.Auctions.Controller.Flow

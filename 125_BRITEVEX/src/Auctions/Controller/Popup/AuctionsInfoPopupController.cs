@@ -8,7 +8,7 @@ using SF.Common.Controllers.Infra;
 using SF.Common.UI;
 using SF.Common.Utils;
 using SF.Common.View;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Auctions.Helpers;
 using BRITEVEX.Auctions.Service;
 using BRITEVEX.Auctions.View.AssetConfigs;
@@ -17,8 +17,8 @@ using BRITEVEX.Auctions.View.Popup.Info;
 using BRITEVEX.Auctions.View.Popup.Interface;
 using BRITEVEX.Auctions.View.Presenter;
 using BRITEVEX.DynamicAssets.API;
-using SM.Presenters.Presenter;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.Presenters.Presenter;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 
 namespace BRITEVEX.Auctions.Controller.Popup
 {

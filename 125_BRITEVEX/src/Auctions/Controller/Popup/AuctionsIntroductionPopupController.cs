@@ -1,9 +1,9 @@
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Auctions.View.Popup.Intro;
 using BRITEVEX.Auctions.View.Popup.Interface;
 using BRITEVEX.Auctions.View.Presenter;
-using SM.Presenters.Presenter;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.Presenters.Presenter;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 
 namespace BRITEVEX.Auctions.Controller.Popup
 {

@@ -8,9 +8,9 @@ using SF.Common.Logging;
 using SF.Common.UI;
 using SF.Common.Utils;
 using SF.Common.View;
-using SM.AutofacExtensions.Commands;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Commands;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Auctions.Api.Model;
 using BRITEVEX.Auctions.Helpers;
 using BRITEVEX.Auctions.Service;
@@ -20,8 +20,8 @@ using BRITEVEX.Auctions.View.Popup;
 using BRITEVEX.Auctions.View.Popup.Interface;
 using BRITEVEX.Auctions.View.Presenter;
 using BRITEVEX.DynamicAssets.API;
-using SM.Presenters.Presenter;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.Presenters.Presenter;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 
 namespace BRITEVEX.Auctions.Controller.Popup
 {

@@ -2,7 +2,7 @@ using System.Threading.Tasks;
 using SF.Common;
 using SF.Common.UI;
 using SF.Common.View;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Auctions.Api.Model;
 using BRITEVEX.Auctions.Service;
 using BRITEVEX.Auctions.View.AssetConfigs;
@@ -10,11 +10,11 @@ using BRITEVEX.Auctions.View.Popup;
 using BRITEVEX.Auctions.View.Popup.Interface;
 using BRITEVEX.Auctions.View.Presenter;
 using BRITEVEX.DynamicAssets.API;
-using SM.Payments.API;
-using SM.Payments.API.Contracts.Service;
-using SM.Payments.API.Model;
-using SM.Presenters.Presenter;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.Payments.API;
+using BRITEVEX.Payments.API.Contracts.Service;
+using BRITEVEX.Payments.API.Model;
+using BRITEVEX.Presenters.Presenter;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 
 namespace BRITEVEX.Auctions.Controller.Popup
 {

@@ -18,12 +18,12 @@ using BRITEVEX.Auctions.Service;
 using BRITEVEX.Auctions.View.Popup;
 using BRITEVEX.Auctions.View.Popup.Interface;
 using BRITEVEX.Auctions.View.Presenter;
-using SM.RemoteResourcesExtensions.Assets;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.DynamicAssets.API;
-using SM.Presenters.Presenter;
-using SM.UserBonuses.API.Model.Dto;
+using BRITEVEX.Presenters.Presenter;
+using BRITEVEX.UserBonuses.API.Model.Dto;
 
 namespace BRITEVEX.Auctions.Controller.Popup
 {

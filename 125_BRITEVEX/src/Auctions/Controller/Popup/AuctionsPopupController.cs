@@ -8,9 +8,9 @@ using SF.Common.Controllers.Infra;
 using SF.Common.UI;
 using SF.Common.View;
 using BRITEVEX.Auctions.View.Popup;
-using SM.Presenters.Presenter;
-using SM.RemoteResourcesExtensions.Assets;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.Presenters.Presenter;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.DynamicAssets.API;
 using XLog;
 

@@ -6,11 +6,11 @@ using SF.Common.View;
 using BRITEVEX.Auctions.Api.Dto;
 using BRITEVEX.Auctions.Api.Model;
 using BRITEVEX.Auctions.Service;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
-using SM.Presenters.Presenter;
-using SM.RemoteResourcesExtensions.Assets;
-using SM.UserBonuses.API.Model.Dto;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Presenters.Presenter;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
+using BRITEVEX.UserBonuses.API.Model.Dto;
 
 namespace BRITEVEX.Auctions.Controller.Popup
 {

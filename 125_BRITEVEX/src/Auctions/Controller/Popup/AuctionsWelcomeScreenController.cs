@@ -3,10 +3,10 @@ using SF.Common.UI;
 using SF.Common.UI.Animations;
 using BRITEVEX.Auctions.Api.Model;
 using BRITEVEX.Auctions.View.Popup.Interface;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Auctions.View.Popup.Intro;
-using SM.Presenters.Presenter;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.Presenters.Presenter;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.Auctions.View.Presenter;
 
 namespace BRITEVEX.Auctions.Controller.Popup

@@ -7,7 +7,7 @@ using BRITEVEX.Auctions.Helpers;
 using BRITEVEX.Auctions.Service;
 using BRITEVEX.DynamicAssets.API;
 using Monosyne.Ext;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using static System.String;
 
 namespace BRITEVEX.Auctions.View.Loader

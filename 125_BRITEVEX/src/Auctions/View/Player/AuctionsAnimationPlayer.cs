@@ -9,7 +9,7 @@ using BRITEVEX.Auctions.View.Popup.Interface;
 using Monosyne;
 using Monosyne.Ext;
 using Monosyne.Input;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.Auctions.View.Player
 {

@@ -6,7 +6,7 @@ using Monosyne.Scene.V3.Widgets;
 using SF.Common;
 using SF.Common.UI;
 using BRITEVEX.Auctions.View.Popup.Interface;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.Auctions.View.Popup
 {

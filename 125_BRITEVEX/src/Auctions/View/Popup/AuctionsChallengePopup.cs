@@ -12,9 +12,9 @@ using Monosyne.Ext.Utils;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 
-using SYDENOR.Common;
-using SYDENOR.Common.UI;
-using SYDENOR.Common.View.Customization;
+using SF.Common;
+using SF.Common.UI;
+using SF.Common.View.Customization;
 
 using BRITEVEX.Auctions.View.Popup.Interface;
 using BRITEVEX.Contracts.Common;

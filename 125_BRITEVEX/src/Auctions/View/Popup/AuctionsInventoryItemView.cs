@@ -15,7 +15,7 @@ using SF.Common;
 using SF.Common.UI;
 using SF.Common.View.Customization;
 using BRITEVEX.Auctions.View.Popup.Interface;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using Monosyne.Tools;
 using Monosyne.Events;
 using Monosyne.Scene.V3.Interactions;

@@ -15,7 +15,7 @@ using SF.Common.UI;
 using Monosyne.Events.Filters;
 using Monosyne.Scene.V3.Events;
 using BRITEVEX.Auctions.View.Popup.Interface;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using Monosyne.Tools;
 using Monosyne.Events;
 

@@ -12,7 +12,7 @@ using Monosyne.Scene.V3;
 using SF.Common.UI;
 using SF.Common.View.Customization;
 using BRITEVEX.Auctions.View.Popup.Interface;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using XLog;
 
 #endregion

@@ -13,7 +13,7 @@ using SF.Common.UI.TextAnimator;
 using SF.Common.View.Customization;
 using BRITEVEX.Auctions.View.Popup.Interface;
 using SM.Average;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.Auctions.View.Popup
 {

@@ -3,7 +3,7 @@ using PaymentPageTemplate.API.Model;
 using SF.Common;
 using BRITEVEX.Auctions.Api.Model;
 using BRITEVEX.Auctions.View.Popup.Interface;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.Auctions.View.Presenter
 {

@@ -14,7 +14,7 @@ using BRITEVEX.Auctions.View.Player;
 using BRITEVEX.Auctions.View.Popup;
 using BRITEVEX.Auctions.View.Popup.Interface;
 using BRITEVEX.DynamicAssets.API;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.Auctions.View.Presenter
 {

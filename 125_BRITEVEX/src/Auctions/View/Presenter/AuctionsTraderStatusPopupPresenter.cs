@@ -4,7 +4,7 @@ using System.IO;
 using SF.Common.Utils;
 using BRITEVEX.Auctions.Api.Model;
 using BRITEVEX.DynamicAssets.API;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.Auctions.View.Presenter
 {

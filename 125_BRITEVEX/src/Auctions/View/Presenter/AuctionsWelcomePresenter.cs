@@ -1,7 +1,7 @@
 using BRITEVEX.Auctions.Api.Model;
 using BRITEVEX.Auctions.Settings;
 using BRITEVEX.Auctions.View.Popup.Interface;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.Auctions.View.Presenter
 {

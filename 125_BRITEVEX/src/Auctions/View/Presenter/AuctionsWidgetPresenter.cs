@@ -9,7 +9,7 @@ using BRITEVEX.Auctions.View.Popup;
 using BRITEVEX.Auctions.View.Popup.Interface;
 using BRITEVEX.Auctions.View.Widget;
 using BRITEVEX.TimeChallenges.API.Model;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.Auctions.View.Presenter
 {

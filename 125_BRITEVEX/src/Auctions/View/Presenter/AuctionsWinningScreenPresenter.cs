@@ -14,7 +14,7 @@ using BRITEVEX.Auctions.Api.Model.Extension;
 using BRITEVEX.Auctions.View.AssetConfigs;
 using BRITEVEX.Auctions.View.Popup.Interface;
 using BRITEVEX.DynamicAssets.API;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.Auctions.View.Presenter
 {

@@ -2,9 +2,9 @@ using System.Threading.Tasks;
 using Monosyne;
 using SF.Common.Controllers.Infra;
 using SF.Common.View;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.BlastGame.Tutorial.Controller;
-using SM.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Controllers;
 
 namespace BRITEVEX.BlastGame.Tutorial.Command
 {

@@ -7,15 +7,15 @@ using XLog;
 using SF.Common.Logging;
 using SF.Common.UI;
 using SF.Common.View;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.BlastGame.Command;
 using BRITEVEX.BlastGame.Model;
 using BRITEVEX.BlastGame.Model.Dto;
 using BRITEVEX.BlastGame.Tutorial.UI;
 using BRITEVEX.BlastGame.Service;
 using BRITEVEX.DynamicAssets.API;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using Monosyne.Scene.V3;
 
 namespace BRITEVEX.BlastGame.Tutorial.Controller

@@ -13,7 +13,7 @@ using Monosyne.Scene.V3.Widgets;
 using SF.Common.UI;
 using SF.Common.UI.Controls.V3;
 using SF.Common.Utils;
-using SM.LeftSideBar;
+using BRITEVEX.LeftSideBar;
 using BRITEVEX.Localization.API.PluralText;
 using BRITEVEX.PickGame.API.Model;
 using XLog;

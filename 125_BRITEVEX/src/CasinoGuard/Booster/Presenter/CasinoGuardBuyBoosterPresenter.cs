@@ -3,7 +3,7 @@ using SF.Common.Time;
 using SF.Common.Utils;
 using BRITEVEX.CasinoGuard.Booster.Presenter.Interface;
 using BRITEVEX.CasinoGuard.Booster.Util;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.CasinoGuard.Service.Interface;
 using Monosyne;
 

@@ -6,8 +6,8 @@ using SF.Common.Controllers.Infra;
 using SF.Common.Model;
 using SF.Common.UI;
 using SF.Common.View.Communication;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.CasinoGuard.Analytics;
 using BRITEVEX.CasinoGuard.ChallengePopup.DynamicAsset.Model;
 using BRITEVEX.CasinoGuard.ChallengePopup.DynamicAsset.Provider;
@@ -23,7 +23,7 @@ using BRITEVEX.CasinoGuard.PopupAllowance.Service.Interface;
 using BRITEVEX.CasinoGuard.Service.Interface;
 using BRITEVEX.CasinoGuard.Utils.AutoClosePresenter;
 using BRITEVEX.CasinoGuard.Utils.BubbleSpeechPresenter;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using XLog;
 
 namespace BRITEVEX.CasinoGuard.ChallengePopup.Controller

@@ -16,7 +16,7 @@ using BRITEVEX.CasinoGuard.ChallengePopup.DynamicAsset.Model;
 using BRITEVEX.CasinoGuard.Model;
 using BRITEVEX.CasinoGuard.Service.Interface;
 using BRITEVEX.CasinoGuard.Utils;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.CasinoGuard.ChallengePopup.Presenter
 {

@@ -4,7 +4,7 @@ using SF.Common.UI.Controls.V3.Factory;
 using BRITEVEX.CasinoGuard.ChallengePopup.DynamicAsset.Model;
 using BRITEVEX.CasinoGuard.ChallengePopup.Presenter.Interface;
 using BRITEVEX.CasinoGuard.Service.Interface;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.CasinoGuard.ChallengePopup.Presenter
 {

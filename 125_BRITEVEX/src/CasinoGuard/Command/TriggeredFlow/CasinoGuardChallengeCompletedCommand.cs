@@ -3,7 +3,7 @@ using EventBus;
 using EventBus.Extensions;
 using Monosyne;
 using SF.Common.Controllers.Infra;
-using SM.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Controllers;
 using BRITEVEX.CasinoGuard.ChallengePopup.Controller;
 using BRITEVEX.CasinoGuard.ChallengePopup.Model;
 using BRITEVEX.CasinoGuard.Dto.MessagePayload;

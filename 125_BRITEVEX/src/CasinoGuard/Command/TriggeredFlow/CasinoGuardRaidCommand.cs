@@ -4,7 +4,7 @@ using EventBus;
 using EventBus.Extensions;
 using Monosyne;
 using SF.Common.Controllers.Infra;
-using SM.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Controllers;
 using BRITEVEX.CasinoGuard.Raid.Controller;
 using BRITEVEX.CasinoGuard.Raid.Controller.Param;
 using BRITEVEX.CasinoGuard.Raid.Model;

@@ -1,4 +1,4 @@
-using SYDENOR.Common.Dto;
+using SF.Common.Dto;
 using BRITEVEX.CasinoGuard.Dto.Service;
 
 namespace BRITEVEX.CasinoGuard.Dto.MessagePayload

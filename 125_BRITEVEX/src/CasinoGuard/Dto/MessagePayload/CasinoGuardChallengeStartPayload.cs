@@ -1,4 +1,4 @@
-using SYDENOR.Common.Dto;
+using SF.Common.Dto;
 
 namespace BRITEVEX.CasinoGuard.Dto.MessagePayload
 {

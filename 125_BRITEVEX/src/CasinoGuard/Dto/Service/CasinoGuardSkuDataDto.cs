@@ -1,4 +1,4 @@
-using SYDENOR.Common.Dto;
+using SF.Common.Dto;
 using BRITEVEX.SkuHandler.API.Dto;
 
 namespace BRITEVEX.CasinoGuard.Dto.Service

@@ -2,9 +2,9 @@ using System;
 using EventBus;
 using EventBus.Extensions;
 using Monosyne.Ext;
-using SYDENOR.Common.Controllers.Infra;
-using SYDENOR.Common.GameState;
-using SYDENOR.Common.View.Communication;
+using SF.Common.Controllers.Infra;
+using SF.Common.GameState;
+using SF.Common.View.Communication;
 using BRITEVEX.CasinoGuard.PopupAllowance.Service.Interface;
 using BRITEVEX.EventBusExtensions.Slots;
 

@@ -2,7 +2,7 @@ using System;
 using System.Threading;
 using System.Threading.Tasks;
 using Monosyne;
-using SYDENOR.Common.View.Communication;
+using SF.Common.View.Communication;
 using BRITEVEX.CasinoGuard.PopupAllowance.Service.Interface;
 
 namespace BRITEVEX.CasinoGuard.PopupAllowance.Service

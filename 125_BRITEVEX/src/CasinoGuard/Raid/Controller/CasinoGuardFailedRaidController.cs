@@ -8,7 +8,7 @@ using BRITEVEX.CasinoGuard.PopupAllowance.Service.Interface;
 using BRITEVEX.CasinoGuard.Raid.View;
 using BRITEVEX.CasinoGuard.Service.Interface;
 using BRITEVEX.CasinoGuard.Utils.AutoClosePresenter;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using XLog;
 
 namespace BRITEVEX.CasinoGuard.Raid.Controller

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using Monosyne.Scene.V3;
 using BRITEVEX.CasinoGuard.Raid.Model;
 using BRITEVEX.CasinoGuard.Utils;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.CasinoGuard.Raid.Presenter.Interface;
 
 namespace BRITEVEX.CasinoGuard.Raid.Presenter

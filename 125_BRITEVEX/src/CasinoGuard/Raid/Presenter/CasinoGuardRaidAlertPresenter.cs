@@ -1,5 +1,5 @@
 using BRITEVEX.CasinoGuard.Raid.Presenter.Interface;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.CasinoGuard.Raid.Presenter
 {

@@ -3,7 +3,7 @@ using Monosyne.Scene.V3;
 using BRITEVEX.CasinoGuard.Model;
 using BRITEVEX.CasinoGuard.Raid.Presenter.Interface;
 using BRITEVEX.CasinoGuard.Utils;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.CasinoGuard.Raid.Presenter
 {

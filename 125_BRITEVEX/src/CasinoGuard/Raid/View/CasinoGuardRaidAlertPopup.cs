@@ -9,7 +9,7 @@ using BRITEVEX.CasinoGuard.Raid.Presenter.Interface;
 using BRITEVEX.CasinoGuard.Timer.View.Interface;
 using BRITEVEX.CasinoGuard.Utils;
 using BRITEVEX.CasinoGuard.Utils.AutoClosePresenter;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;

@@ -1,5 +1,5 @@
 using SF.Common.Utils;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.CasinoGuard.Utils.InfoPagePresenter
 {

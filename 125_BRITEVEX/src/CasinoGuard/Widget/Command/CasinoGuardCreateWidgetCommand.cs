@@ -1,6 +1,6 @@
 using System.Threading;
 using System.Threading.Tasks;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.CasinoGuard.Service.Interface;
 using BRITEVEX.CasinoGuard.Timer.View;
 using BRITEVEX.CasinoGuard.Timer.View.Interface;

@@ -1,5 +1,5 @@
 using System;
-using SM.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Controllers;
 using BRITEVEX.CasinoGuard.Analytics;
 using BRITEVEX.CasinoGuard.Model;
 using BRITEVEX.CasinoGuard.Service;

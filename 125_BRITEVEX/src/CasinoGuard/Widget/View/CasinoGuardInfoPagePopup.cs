@@ -3,7 +3,7 @@ using SF.Common.UI;
 using Monosyne;
 using Monosyne.Content;
 using Monosyne.Scene.V3;
-using SM.Presenters;
+using BRITEVEX.Presenters;
 using Monosyne.Scene.V3.Widgets;
 using Monosyne.Events;
 using BRITEVEX.CasinoGuard.Utils.InfoPagePresenter;

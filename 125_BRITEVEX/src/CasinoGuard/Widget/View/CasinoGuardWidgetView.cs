@@ -21,8 +21,8 @@ using BRITEVEX.CasinoGuard.Widget.Presenter.Interface;
 using BRITEVEX.GameSettings;
 using BRITEVEX.Localization.API;
 using BRITEVEX.Localization.API.PluralText;
-using SM.Scene.V3.PresenterTemplates;
-using SM.Scene.V3.TemplateApi;
+using BRITEVEX.Scene.V3.PresenterTemplates;
+using BRITEVEX.Scene.V3.TemplateApi;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.Widgets.API;
 

@@ -17,7 +17,7 @@ using BRITEVEX.DashPoints.API.Model;
 using BRITEVEX.DashPoints.API.Service.Provider;
 using BRITEVEX.DashPoints.API.Validator;
 using BRITEVEX.SlotoCards.API.Service;
-using SM.Messaging;
+using BRITEVEX.Messaging;
 using BRITEVEX.SlotoCards.API.Model;
 using SF.Common;
 using SF.Common.Dto;

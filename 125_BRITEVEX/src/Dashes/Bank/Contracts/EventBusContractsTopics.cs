@@ -5,6 +5,6 @@ namespace BRITEVEX.Dashes.Bank.Contracts
     /// </summary>
     static class EventBusContractsTopics
     {
-        public const string SMDashesBarTopic = "SM.Dashes.Bar";
+        public const string SMDashesBarTopic = "BRITEVEX.Dashes.Bar";
     }
 }

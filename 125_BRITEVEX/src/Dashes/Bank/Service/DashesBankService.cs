@@ -11,7 +11,7 @@ using BRITEVEX.Dashes.Bank.Api;
 using BRITEVEX.Dashes.Bank.Builder;
 using BRITEVEX.Dashes.Bank.Model;
 using BRITEVEX.Dashes.Bank.Model.Dto;
-using SM.Messaging;
+using BRITEVEX.Messaging;
 using XLog;
 
 namespace BRITEVEX.Dashes.Bank.Service

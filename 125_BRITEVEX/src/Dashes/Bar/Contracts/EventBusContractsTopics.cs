@@ -5,10 +5,10 @@ namespace BRITEVEX.Dashes.Bar.Contracts
     /// </summary>
     static class EventBusContractsTopics
     {
-        public const string SMDashesTopic = "SM.Dashes";
+        public const string SMDashesTopic = "BRITEVEX.Dashes";
         /// <summary>
         /// Same string as the bank's topic, so both send on one topic.
         /// </summary>
-        public const string SMDashesBarTopic = "SM.Dashes.Bar";
+        public const string SMDashesBarTopic = "BRITEVEX.Dashes.Bar";
     }
 }

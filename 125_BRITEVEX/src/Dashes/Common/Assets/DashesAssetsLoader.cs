@@ -5,7 +5,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using SF.Common;
 using BRITEVEX.DynamicAssets.API;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 
 namespace BRITEVEX.Dashes.Common.Assets
 {

@@ -2,7 +2,7 @@ using System;
 using Autofac;
 using SF.Common.Controllers.Infra;
 using SF.Common.View;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 
 namespace BRITEVEX.Dashes.Common.Controller
 {

@@ -5,8 +5,8 @@ using Monosyne.Ext;
 using SF.Common;
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;
-using SM.Presenters.Presenter;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.Presenters.Presenter;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 
 namespace BRITEVEX.Dashes.Common.Controller
 {

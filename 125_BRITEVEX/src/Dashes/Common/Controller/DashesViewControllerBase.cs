@@ -3,8 +3,8 @@ using Monosyne.Ext;
 using SF.Common;
 using SF.Common.Controllers.Infra;
 using BRITEVEX.Dashes.Common.View;
-using SM.Presenters.Presenter;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.Presenters.Presenter;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 
 namespace BRITEVEX.Dashes.Common.Controller
 {

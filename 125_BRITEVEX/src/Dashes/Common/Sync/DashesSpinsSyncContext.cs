@@ -1,6 +1,6 @@
 using EventBus;
 using EventBus.Extensions;
-using SM.EventBusExtensions.Slots;
+using BRITEVEX.EventBusExtensions.Slots;
 
 namespace BRITEVEX.Dashes.Common.Sync
 {
@@ -19,9 +19,9 @@ namespace BRITEVEX.Dashes.Common.Sync
         {
             Subscriptions = new[]
             {
-                Subscriber.SubscribeSimple("SM.Machines:MachinesActivity", "SpinStarted", StartSync),
-                Subscriber.SubscribeSimple("SM.Machines:MachinesActivity", "FreeSpinStarted", StartSync),
-                Subscriber.Subscribe<SlotActivityContext>("SM.Machines:SlotActivities", "SlotActivitiesUpdated", OnSlotActivitiesUpdated),
+                Subscriber.SubscribeSimple("BRITEVEX.Machines:MachinesActivity", "SpinStarted", StartSync),
+                Subscriber.SubscribeSimple("BRITEVEX.Machines:MachinesActivity", "FreeSpinStarted", StartSync),
+                Subscriber.Subscribe<SlotActivityContext>("BRITEVEX.Machines:SlotActivities", "SlotActivitiesUpdated", OnSlotActivitiesUpdated),
             };
         }
 

@@ -3,7 +3,7 @@ using Monosyne;
 using Monosyne.Content;
 using Monosyne.Scene.V3;
 using SF.Common.UI;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.Dashes.Common.View
 {

@@ -10,15 +10,15 @@ using SF.Common.UI;
 using SF.Common.Utils;
 using SF.Common.View;
 using BRITEVEX.ChallengeRules.API;
-using SM.CommonViews.Extensions;
+using BRITEVEX.CommonViews.Extensions;
 using BRITEVEX.Dashes.Common.Controller;
 using BRITEVEX.Dashes.MachineIcon.Contracts;
 using BRITEVEX.Dashes.MachineIcon.View;
 using BRITEVEX.Dashes.MachineIcon.View.Presenter;
 using BRITEVEX.DynamicAssets.API;
-using SM.EventBusExtensions.Params.MachineBottomPanel;
-using SM.Presenters.Presenter;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.EventBusExtensions.Params.MachineBottomPanel;
+using BRITEVEX.Presenters.Presenter;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using XLog;
 
 namespace BRITEVEX.Dashes.MachineIcon.Controller
@@ -97,7 +97,7 @@ namespace BRITEVEX.Dashes.MachineIcon.Controller
         /// </summary>
         private async void UpdateWidget()
         {
-            _eventBusPublisher.PublishSimple("SM.Dashes.MachineIcon",
+            _eventBusPublisher.PublishSimple("BRITEVEX.Dashes.MachineIcon",
                 "MachineIconUpdateStarted");
             Stream customIcon = null;
             // The custom icon is fetched only for real progress with valid asset keys; otherwise a
@@ -118,7 +118,7 @@ namespace BRITEVEX.Dashes.MachineIcon.Controller
                 await Presenter.SetData(Progress, customIcon);
             }
 
-            _eventBusPublisher.PublishSimple("SM.Dashes.MachineIcon",
+            _eventBusPublisher.PublishSimple("BRITEVEX.Dashes.MachineIcon",
                 "MachineIconUpdateFinished");
         }
 
@@ -133,14 +133,14 @@ namespace BRITEVEX.Dashes.MachineIcon.Controller
         private async Task TryShowExtendSpinsTooltip(ChallengeRulesModel model, Vector2D position)
         {
             var dto = new ExtendedSpinsRequestDto {X = position.X, Y = position.Y};
-            await _eventBusPublisher.PublishRequestWithoutResponseSafe("SM.Dashes.RegularChallenges",
+            await _eventBusPublisher.PublishRequestWithoutResponseSafe("BRITEVEX.Dashes.RegularChallenges",
                 "HandleExtendedSpins", dto);
         }
 
         private Task PrepareExtraSpinsPaymentPage()
         {
             var dto = new ExtendedSpinsPageRequestDto {Progress = Progress.Percentage};
-            return _eventBusPublisher.PublishRequestWithoutResponseSafe("SM.Dashes.RegularChallenges",
+            return _eventBusPublisher.PublishRequestWithoutResponseSafe("BRITEVEX.Dashes.RegularChallenges",
                 "PrepareExtendedSpinsPaymentPageData", dto);
         }
 
@@ -230,7 +230,7 @@ namespace BRITEVEX.Dashes.MachineIcon.Controller
             // throws.
             using (_overlayFactory.Show(ViewContext))
             {
-                await _eventBusPublisher.PublishRequestWithoutResponseSafe("SM.Dashes",
+                await _eventBusPublisher.PublishRequestWithoutResponseSafe("BRITEVEX.Dashes",
                     "OpenDashesArena", new OpenDashesArenaDto());
             }
         }

@@ -8,8 +8,8 @@ using BRITEVEX.Dashes.Common.Controller;
 using BRITEVEX.Dashes.Momentum.Api.Model;
 using BRITEVEX.Dashes.Momentum.Service;
 using BRITEVEX.Dashes.Momentum.View.Arena;
-using SM.Presenters.Presenter;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.Presenters.Presenter;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 
 namespace BRITEVEX.Dashes.Momentum.Controller
 {

@@ -11,7 +11,7 @@ using SF.Common.Utils.Polling;
 using BRITEVEX.Dashes.Momentum.Api;
 using BRITEVEX.Dashes.Momentum.Api.Dto;
 using BRITEVEX.Dashes.Momentum.Api.Model;
-using SM.Messaging;
+using BRITEVEX.Messaging;
 using Messaging;
 using XLog;
 

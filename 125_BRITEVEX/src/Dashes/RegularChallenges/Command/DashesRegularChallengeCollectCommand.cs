@@ -1,7 +1,7 @@
 using System.Threading.Tasks;
 using SF.Common;
 using SF.Common.Controllers.Infra;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Dashes.Common;
 using BRITEVEX.Dashes.Common.Command;
 using BRITEVEX.Dashes.RegularChallenges.Api.Challenges.Model;

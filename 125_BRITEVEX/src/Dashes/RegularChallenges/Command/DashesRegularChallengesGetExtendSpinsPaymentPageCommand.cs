@@ -2,7 +2,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using PaymentPageTemplate.API;
 using PaymentPageTemplate.API.Model;
-using SM.Payments.API.Model;
+using BRITEVEX.Payments.API.Model;
 
 namespace BRITEVEX.Dashes.RegularChallenges.Command
 {

@@ -39,7 +39,7 @@ namespace BRITEVEX.Dashes.RegularChallenges.Controller
         protected override void OnStart()
         {
             _subscription = _eventBusService.SubscribeRequestWithoutParam<DashesRegularChallengesDataDto>(
-                "SM.Dashes.RegularChallenges", "GetData", OnDashesRegularChallengesDataRequested);
+                "BRITEVEX.Dashes.RegularChallenges", "GetData", OnDashesRegularChallengesDataRequested);
 
             _regularChallengesService.ChallengesUpdated += OnChallengesUpdated;
         }
@@ -72,7 +72,7 @@ namespace BRITEVEX.Dashes.RegularChallenges.Controller
         {
             // Publishes only a signal with no data; listeners are expected to request GetData
             // again.
-            _eventBusService.PublishSimple("SM.Dashes.RegularChallenges", "DataUpdated");
+            _eventBusService.PublishSimple("BRITEVEX.Dashes.RegularChallenges", "DataUpdated");
         }
 
         protected override void OnStop()

@@ -11,15 +11,15 @@ using PaymentPageTemplate.API.Model;
 using SF.Common;
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Dashes.Common;
 using BRITEVEX.Dashes.RegularChallenges.Api.Challenges.Model;
 using BRITEVEX.Dashes.RegularChallenges.Command;
 using BRITEVEX.Dashes.RegularChallenges.Contracts;
 using BRITEVEX.Dashes.RegularChallenges.Service;
 using BRITEVEX.Dashes.RegularChallenges.Settings;
-using SM.Payments.API;
+using BRITEVEX.Payments.API;
 using XLog;
 
 namespace BRITEVEX.Dashes.RegularChallenges.Controller
@@ -62,8 +62,8 @@ namespace BRITEVEX.Dashes.RegularChallenges.Controller
             // controller runs.
             _subscriptions = new[]
             {
-                _subscriber.SubscribeRequestWithoutResponse<ExtendedSpinsPageRequestDto>("SM.Dashes.RegularChallenges", "PrepareExtendedSpinsPaymentPageData", OnGetPaymentPage),
-                _subscriber.SubscribeRequestWithoutResponse<ExtendedSpinsRequestDto>("SM.Dashes.RegularChallenges", "HandleExtendedSpins", OnHandleExtendedSpins)
+                _subscriber.SubscribeRequestWithoutResponse<ExtendedSpinsPageRequestDto>("BRITEVEX.Dashes.RegularChallenges", "PrepareExtendedSpinsPaymentPageData", OnGetPaymentPage),
+                _subscriber.SubscribeRequestWithoutResponse<ExtendedSpinsRequestDto>("BRITEVEX.Dashes.RegularChallenges", "HandleExtendedSpins", OnHandleExtendedSpins)
             };
         }
 

@@ -4,7 +4,7 @@ using Monosyne;
 using SF.Common;
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Dashes.RegularChallenges.Api.Challenges.Model;
 using BRITEVEX.Dashes.RegularChallenges.Command;
 using BRITEVEX.Dashes.RegularChallenges.Service;

@@ -1,6 +1,6 @@
 using System.Threading.Tasks;
 using Core.Utils;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using SF.Common;
 using SF.Common.Utils;
 using BRITEVEX.ChallengeRules.API;

@@ -121,9 +121,9 @@ namespace BRITEVEX.Dashes.RegularChallenges.Provider
             
             // The start and finish events bracket the serialized update, so listeners can tell
             // when the state is being recalculated.
-            _publisher.PublishSimple("SM.Dashes.RegularChallenges", "StateUpdateStarted");
+            _publisher.PublishSimple("BRITEVEX.Dashes.RegularChallenges", "StateUpdateStarted");
             await _semaphore.ExecuteConcurrently(() => ProcessData(_service.ChallengesStorage), DisposeToken);
-            _publisher.PublishSimple("SM.Dashes.RegularChallenges", "StateUpdateFinished");
+            _publisher.PublishSimple("BRITEVEX.Dashes.RegularChallenges", "StateUpdateFinished");
         }
 
         public override void Dispose()

@@ -15,7 +15,7 @@ using BRITEVEX.ArenaRewards.API.Model;
 using BRITEVEX.Dashes.RegularChallenges.Api.Challenges;
 using BRITEVEX.Dashes.RegularChallenges.Api.Challenges.Dto;
 using BRITEVEX.Dashes.RegularChallenges.Api.Challenges.Model;
-using SM.Messaging;
+using BRITEVEX.Messaging;
 using XLog;
 
 namespace BRITEVEX.Dashes.RegularChallenges.Service

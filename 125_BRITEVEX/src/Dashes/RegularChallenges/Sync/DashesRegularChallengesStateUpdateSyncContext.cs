@@ -16,9 +16,9 @@ namespace BRITEVEX.Dashes.RegularChallenges.Sync
             // kept so they can be disposed together.
             Subscriptions = new IDisposable[]
             {
-                Subscriber.SubscribeSimple("SM.Dashes.RegularChallenges",
+                Subscriber.SubscribeSimple("BRITEVEX.Dashes.RegularChallenges",
                     "StateUpdateStarted", StartSync),
-                Subscriber.SubscribeSimple("SM.Dashes.RegularChallenges",
+                Subscriber.SubscribeSimple("BRITEVEX.Dashes.RegularChallenges",
                     "StateUpdateFinished", EndSync)
             };
         }

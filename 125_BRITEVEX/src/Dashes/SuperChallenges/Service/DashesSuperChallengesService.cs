@@ -13,7 +13,7 @@ using SF.Common.Utils.Polling;
 using BRITEVEX.Dashes.SuperChallenges.Api;
 using BRITEVEX.Dashes.SuperChallenges.Api.Dto;
 using BRITEVEX.Dashes.SuperChallenges.Api.Model;
-using SM.Messaging;
+using BRITEVEX.Messaging;
 using XLog;
 using Messaging;
 

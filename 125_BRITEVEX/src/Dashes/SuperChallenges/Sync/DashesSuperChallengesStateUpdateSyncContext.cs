@@ -21,8 +21,8 @@ namespace BRITEVEX.Dashes.SuperChallenges.Sync
         {  
             Subscriptions = new IDisposable[]
             {
-                Subscriber.SubscribeSimple("SM.Dashes.SuperChallenges", "StateUpdateStarted", StartSync),
-                Subscriber.SubscribeSimple("SM.Dashes.SuperChallenges", "StateUpdateFinished", EndSync)
+                Subscriber.SubscribeSimple("BRITEVEX.Dashes.SuperChallenges", "StateUpdateStarted", StartSync),
+                Subscriber.SubscribeSimple("BRITEVEX.Dashes.SuperChallenges", "StateUpdateFinished", EndSync)
             };
         }
     }

@@ -12,9 +12,9 @@ using SF.Common;
 using SF.Common.UI;
 using SF.Common.UI.Controls.V3.Factory;
 using SF.Common.View.Customization;
-using SM.Contracts.Common;
+using BRITEVEX.Contracts.Common;
 using BRITEVEX.Dashes.Common.View;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.Dashes.SuperChallenges.View;
 

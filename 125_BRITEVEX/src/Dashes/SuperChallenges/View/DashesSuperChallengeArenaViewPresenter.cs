@@ -10,14 +10,14 @@ using SF.Common.Logging;
 using SF.Common.Time;
 using SF.Common.Utils;
 using Monosyne.Scene.V3.Widgets;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Bundles.API.Model;
 using BRITEVEX.Dashes.Common.Command;
 using BRITEVEX.Dashes.SuperChallenges.Api.Model;
 using BRITEVEX.Dashes.SuperChallenges.Settings;
 using SM.Domain;
-using SM.Platform.UI;
-using SM.Presenters.Presenter;
+using BRITEVEX.Platform.UI;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.TimeChallenges.API.Model;
 using XLog;
 

@@ -14,7 +14,7 @@ using BRITEVEX.Dashes.Bar.View.Timer;
 using BRITEVEX.DynamicAssets.API;
 using BRITEVEX.Dashes.Common.View;
 using BRITEVEX.Dashes.SuperChallenges.View;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.Dashes.View.Arena
 {

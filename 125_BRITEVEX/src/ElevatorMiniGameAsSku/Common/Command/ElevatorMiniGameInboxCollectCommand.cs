@@ -1,4 +1,4 @@
-using SM.Bonuses.API.Models;
+using BRITEVEX.Bonuses.API.Models;
 using System;
 using System.Linq;
 using System.Threading;
@@ -6,13 +6,13 @@ using System.Threading.Tasks;
 using SF.Common.UI;
 using BRITEVEX.ElevatorMiniGameAsSku.Flow.GameUnavailable.Command;
 using BRITEVEX.ElevatorMiniGameAsSku.Flow.GameUnavailable.Model;
-using SM.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.HeroGameCore.Api;
 using BRITEVEX.HeroGameCore.Api.Command;
 using BRITEVEX.PlayerProfile.API.Interface;
 using BRITEVEX.Segmentation.API;
-using SM.UserBonuses.API;
-using SM.UserBonuses.API.Model.UserBonuses;
+using BRITEVEX.UserBonuses.API;
+using BRITEVEX.UserBonuses.API.Model.UserBonuses;
 
 namespace BRITEVEX.ElevatorMiniGameAsSku.Common.Command
 {
@@ -61,7 +61,7 @@ namespace BRITEVEX.ElevatorMiniGameAsSku.Common.Command
             }
             // Availability is queried by module and command name through the proxy, so the strings
             // must match the command that module registers.
-            var isHeroGameAvailable = await _commandProxy.Execute<bool, int>("SM.HeroGameCore", "IsHeroGameAvailable", sku.skuData.heroId);
+            var isHeroGameAvailable = await _commandProxy.Execute<bool, int>("BRITEVEX.HeroGameCore", "IsHeroGameAvailable", sku.skuData.heroId);
             // Cancellation is only checked after the availability call; returning here keeps a
             // cancelled flow from showing a popup or collecting.
             if (stopToken.IsCancellationRequested)

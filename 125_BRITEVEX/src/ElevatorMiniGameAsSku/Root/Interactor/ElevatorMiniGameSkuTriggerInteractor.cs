@@ -5,10 +5,10 @@ using EventBus.Extensions.RemoteApi;
 using Messaging.Cmd;
 using Newtonsoft.Json;
 using BRITEVEX.ElevatorMiniGameAsSku.Root.Model;
-using SM.EventBusExtensions.Commands;
-using SM.UserBonuses.API;
-using SM.UserBonuses.API.Constants;
-using SM.UserBonuses.API.Model.UserBonuses;
+using BRITEVEX.EventBusExtensions.Commands;
+using BRITEVEX.UserBonuses.API;
+using BRITEVEX.UserBonuses.API.Constants;
+using BRITEVEX.UserBonuses.API.Model.UserBonuses;
 using XLog;
 
 namespace BRITEVEX.ElevatorMiniGameAsSku.Root.Interactor
@@ -34,7 +34,7 @@ namespace BRITEVEX.ElevatorMiniGameAsSku.Root.Interactor
             _userBonusService.BonusReady += OnBonusReady;
             // The collected result arrives as a remote event bus message rather than from the
             // bonus service. It is kept so Dispose can end the subscription.
-            _eventBusSubscription = eventBusSubscriber.Subscribe<CollectUserBonusResponse>("SM.Arena:GiftUserBonuses", "UserBonusCollectedWithResult", OnBonusCollected);
+            _eventBusSubscription = eventBusSubscriber.Subscribe<CollectUserBonusResponse>("BRITEVEX.Arena:GiftUserBonuses", "UserBonusCollectedWithResult", OnBonusCollected);
         }
 
         private void OnBonusReady(UserBonus userBonus)

@@ -5,7 +5,7 @@ using BRITEVEX.ElevatorMiniGameAsSku.Flow.Play.Presenter;
 using BRITEVEX.ElevatorMiniGameAsSku.Root.Content;
 using BRITEVEX.ElevatorMiniGameAsSku.Root.Interactor;
 using BRITEVEX.ElevatorMiniGameAsSku.Root.Model;
-using SM.Viper;
+using BRITEVEX.Viper;
 using XLog;
 
 namespace BRITEVEX.ElevatorMiniGameAsSku.Root.Presenter

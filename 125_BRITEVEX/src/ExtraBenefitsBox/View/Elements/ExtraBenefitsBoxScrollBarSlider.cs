@@ -1,6 +1,6 @@
 using Monosyne.Content;
 using Monosyne.Scene.V3;
-using SM.CommonViews.Scroll;
+using BRITEVEX.CommonViews.Scroll;
 
 namespace BRITEVEX.ExtraBenefitsBox.View.Elements
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using Monosyne.Scene.V3;
-using SM.CommonViews.Items;
+using BRITEVEX.CommonViews.Items;
 using Monosyne;
 using SF.Common;
 

@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 using BRITEVEX.DynamicAssets.API;
 using BRITEVEX.FeatureInfo.Common.Storage;
 using BRITEVEX.FeatureInfo.FeatureInfoLoading.Service;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 
 using SF.Common;
 using SF.Common.Network;

@@ -2,7 +2,7 @@ using System.Threading.Tasks;
 
 using BRITEVEX.FeatureInfo.API;
 using BRITEVEX.FeatureInfo.FeatureInfoMain.Interactor;
-using SM.Viper;
+using BRITEVEX.Viper;
 
 using Core.Utils;
 

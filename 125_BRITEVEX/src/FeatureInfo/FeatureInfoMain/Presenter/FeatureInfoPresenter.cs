@@ -3,8 +3,8 @@ using System.Threading.Tasks;
 
 using BRITEVEX.FeatureInfo.API;
 using BRITEVEX.FeatureInfo.API.Context;
-using SM.Viper;
-using SM.Viper.Extensions.ErrorHandlingV2.Presenter;
+using BRITEVEX.Viper;
+using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Presenter;
 
 using Core.Utils;
 

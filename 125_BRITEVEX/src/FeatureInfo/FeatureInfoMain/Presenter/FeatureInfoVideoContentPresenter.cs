@@ -1,11 +1,11 @@
 using System.Threading.Tasks;
 
-using SM.EventBusExtensions.Commands;
-using SM.EventBusExtensions.Events.FeatureInfo;
+using BRITEVEX.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Events.FeatureInfo;
 using BRITEVEX.FeatureInfo.API;
 using BRITEVEX.FeatureInfo.FeatureInfoMain.Interactor;
-using SM.RemoteResourcesExtensions.RequestsDefinition;
-using SM.Viper;
+using BRITEVEX.RemoteResourcesExtensions.RequestsDefinition;
+using BRITEVEX.Viper;
 
 using EventBus.Extensions.RemoteApi;
 

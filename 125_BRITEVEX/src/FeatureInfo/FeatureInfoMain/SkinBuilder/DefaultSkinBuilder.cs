@@ -2,8 +2,8 @@
     using Autofac;
     using BRITEVEX.FeatureInfo.API;
     using BRITEVEX.FeatureInfo.FeatureInfoMain.View;
-    using SM.Viper.Extensions;
-    using SM.Viper.Extensions.Skins;
+    using BRITEVEX.Viper.Extensions;
+    using BRITEVEX.Viper.Extensions.Skins;
     using static BRITEVEX.Viper.Extensions.AutofacExtensions;
 
     namespace BRITEVEX.FeatureInfo.FeatureInfoMain.SkinBuilder

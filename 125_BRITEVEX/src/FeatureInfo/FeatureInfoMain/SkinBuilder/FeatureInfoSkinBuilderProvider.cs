@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-using SM.Viper.Extensions.Skins;
+using BRITEVEX.Viper.Extensions.Skins;
 
 namespace BRITEVEX.FeatureInfo.FeatureInfoMain.SkinBuilder
 {

@@ -1,6 +1,6 @@
 using EventStreaming;
-using SM.Analytics.EventStreaming.Events;
-using SM.Payments.API.Model;
+using BRITEVEX.Analytics.EventStreaming.Events;
+using BRITEVEX.Payments.API.Model;
 
 namespace BRITEVEX.FeatureOffer.Model.Builder
 {

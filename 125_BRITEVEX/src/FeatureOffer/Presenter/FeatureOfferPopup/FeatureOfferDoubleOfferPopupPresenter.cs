@@ -1,4 +1,4 @@
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using PaymentPageTemplate.API.Model;
 using BRITEVEX.FeatureOffer.Model;
 using BRITEVEX.FeatureOffer.View;

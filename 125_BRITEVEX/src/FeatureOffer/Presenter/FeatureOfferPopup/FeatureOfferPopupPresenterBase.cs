@@ -1,6 +1,6 @@
 using System.Threading;
 using System.Threading.Tasks;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using PaymentPageTemplate.API.Model;
 using PaymentPageTemplate.API.Model.Benefits;
 using BRITEVEX.FeatureOffer.API;

@@ -3,10 +3,10 @@ using ContentSystem.Scenes;
 using Monosyne.Scene.V3;
 using SF.Common.Navigation;
 using SF.Common.UI;
-using SM.Shared.Benefits;
+using BRITEVEX.Shared.Benefits;
 using BRITEVEX.FeatureOffer.Enum;
 using BRITEVEX.FeatureOffer.Interfaces;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.FeatureOffer.View.FeatureOfferPopup {
     /// <summary>

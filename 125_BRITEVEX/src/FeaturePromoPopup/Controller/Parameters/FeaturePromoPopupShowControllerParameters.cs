@@ -1,5 +1,5 @@
 using System.Threading;
-using SM.UserBonuses.API.Model.UserBonuses;
+using BRITEVEX.UserBonuses.API.Model.UserBonuses;
 
 namespace BRITEVEX.FeaturePromoPopup.Controller.Parameters
 {

@@ -7,7 +7,7 @@ using SF.Common.Utils;
 using SF.Common.View;
 using BRITEVEX.GiftCoupons.View.SelectCard.Interface;
 using BRITEVEX.GiftCoupons.ViewModel;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.SlotoCardsV2.API.Tradable;
 
 

@@ -8,7 +8,7 @@ using SF.Common.UI.Controls.V3;
 using SF.Common.UI.ModelView;
 using SF.Common.UI.ModelView.V3;
 using BRITEVEX.GiftCoupons.ViewModel;
-using SM.TextResources;
+using BRITEVEX.TextResources;
 using Monosyne.Ext;
 
 namespace BRITEVEX.GiftCoupons.View.SendGifts

@@ -3,7 +3,7 @@ using Monosyne;
 using SF.Common.Storage.Model;
 using BRITEVEX.LevelMap.Api.Model;
 using BRITEVEX.LevelMap.MapPopup.ViewModel;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.LevelMap.MapPopup.Contract
 {

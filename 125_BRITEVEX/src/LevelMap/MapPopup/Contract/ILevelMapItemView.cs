@@ -2,7 +2,7 @@ using System;
 using ContentSystem.Scenes;
 using BRITEVEX.LevelMap.Api.Model;
 using BRITEVEX.LevelMap.MapPopup.ViewModel;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.LevelMap.MapPopup.Contract
 {

@@ -1,7 +1,7 @@
 using System;
 using ContentSystem.Scenes;
 using Monosyne.Scene.V3.Widgets;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.LevelMap.MapPopup.Contract
 {

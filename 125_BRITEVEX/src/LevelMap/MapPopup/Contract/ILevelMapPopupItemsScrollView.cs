@@ -1,6 +1,6 @@
 using System;
 using Monosyne;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.LevelMap.MapPopup.Contract
 {

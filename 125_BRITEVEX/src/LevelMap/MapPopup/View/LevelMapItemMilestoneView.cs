@@ -5,7 +5,7 @@ using Monosyne.Ext.Utils;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Monosyne.Utils;
-using SYDENOR.Common.UI;
+using SF.Common.UI;
 using BRITEVEX.CommonViews.Items.TouchHook;
 using BRITEVEX.LevelMap.MapPopup.Contract;
 using BRITEVEX.LevelMap.MapPopup.ViewModel;

@@ -1,7 +1,7 @@
 using System;
 using Monosyne.Content;
 using Monosyne.Scene.V3;
-using SYDENOR.Common.UI;
+using SF.Common.UI;
 using BRITEVEX.LevelMap.MapPopup.ViewModel;
 
 namespace BRITEVEX.LevelMap.MapPopup.View

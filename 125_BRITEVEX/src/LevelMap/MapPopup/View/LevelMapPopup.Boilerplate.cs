@@ -12,7 +12,7 @@ using Monosyne.Scene.V3.Widgets;
 using BRITEVEX.LevelMap.MapPopup.Contract;
 using BRITEVEX.LevelMap.MapPopup.Helper.FramePulse;
 using BRITEVEX.LevelMap.Util;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 //------------------------------------------------------------------------------
 //

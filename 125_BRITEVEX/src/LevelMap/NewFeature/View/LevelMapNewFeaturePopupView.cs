@@ -10,7 +10,7 @@ namespace BRITEVEX.LevelMap.NewFeature.View
     using Monosyne.Scene.V3.Widgets;
     using SF.Common.UI;
     using BRITEVEX.LevelMap.NewFeature.Contract;
-    using SM.Presenters.Presenter;
+    using BRITEVEX.Presenters.Presenter;
 
     /// <summary>
     /// The scene at this resource path is loaded for this view, and every id looked up in

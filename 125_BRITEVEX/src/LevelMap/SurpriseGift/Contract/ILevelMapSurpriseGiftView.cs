@@ -3,7 +3,7 @@ using ContentSystem.Scenes;
 using Monosyne.Scene.V3;
 using SF.Common.Navigation;
 using SF.Common.UI;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.LevelMap.SurpriseGift.Contract
 {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Monosyne;
 using Monosyne.Ext;
-using SM.Contracts.UserInfo;
+using BRITEVEX.Contracts.UserInfo;
 using BRITEVEX.LevelRush.API.Model;
 using BRITEVEX.LevelRush.Service.Dto;
 using XLog;

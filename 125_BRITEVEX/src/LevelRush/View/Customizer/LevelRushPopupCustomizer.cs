@@ -1,6 +1,6 @@
 using BRITEVEX.LevelRush.API.Model;
 using BRITEVEX.LevelRush.Presenter;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using Monosyne.Utils;
 
 namespace BRITEVEX.LevelRush.View.Customizer

@@ -2,8 +2,8 @@ namespace BRITEVEX.LevelRushRally.TopPanelIndication.Storage
 {
     using System;
     using SF.Common.Time;
-    using SM.Promotions.Indications;
-    using SM.Promotions.Model;
+    using BRITEVEX.Promotions.Indications;
+    using BRITEVEX.Promotions.Model;
     using BRITEVEX.Segmentation.API;
 
     /// <summary>

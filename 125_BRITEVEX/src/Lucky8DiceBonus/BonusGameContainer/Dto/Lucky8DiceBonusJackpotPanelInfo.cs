@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using SM.Contracts.Slots;
+using BRITEVEX.Contracts.Slots;
 
 namespace BRITEVEX.Lucky8DiceBonus.BonusGameContainer.Dto
 {

@@ -1,5 +1,5 @@
 using System;
-using SYDENOR.Common.Dal.Model.UniformRequest;
+using SF.Common.Dal.Model.UniformRequest;
 using BRITEVEX.MAAS.Core.Networking.Provider;
 using BRITEVEX.MAAS.Machines.Bets;
 using BRITEVEX.Machines;

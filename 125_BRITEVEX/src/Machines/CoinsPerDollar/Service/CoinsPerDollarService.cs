@@ -8,10 +8,10 @@ using PaymentPageTemplate.API.Model.Benefits;
 using PaymentPageTemplate.API.Model.Const;
 using BRITEVEX.PiggyBank.API.Service;
 using SF.Common.UI;
-using SM.Payments.API.Contracts.Service;
-using SM.Payments.API.Model;
-using SM.Contracts.UserInfo;
-using SM.PersonalOffers.API.Service;
+using BRITEVEX.Payments.API.Contracts.Service;
+using BRITEVEX.Payments.API.Model;
+using BRITEVEX.Contracts.UserInfo;
+using BRITEVEX.PersonalOffers.API.Service;
 
 namespace BRITEVEX.Machines.CoinsPerDollar.Service
 {

@@ -1,6 +1,6 @@
 using System.Threading;
 using Core.Controllers.Infra.Events;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.Networking.Model;
 
 namespace BRITEVEX.Machines.Controllers.Events

@@ -1,5 +1,5 @@
 using Core.Controllers.Infra.Events;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.Controllers.PreloaderResults;
 using BRITEVEX.Machines.Controllers.PreloaderStrategy;
 using BRITEVEX.Machines.Slots.Games.Common.ExtendedStateMachine.Component;

@@ -3,8 +3,8 @@ using System.Threading.Tasks;
 using Core;
 using SF.Common.Controllers.Infra;
 using SF.Common.View;
-using SM.AutofacExtensions.Controllers;
-using SM.Shared.Sounds;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.Shared.Sounds;
 using Monosyne;
 
 namespace BRITEVEX.Machines.Controllers.JackpotCheat

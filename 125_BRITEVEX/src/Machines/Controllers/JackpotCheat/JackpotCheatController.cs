@@ -8,11 +8,11 @@ using EventBus.Extensions;
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;
 using SF.Common.View;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using Monosyne;
 using SF.Common.Model.Game;
 using BRITEVEX.Machines.Slots.Components;
-using SM.TextResources;
+using BRITEVEX.TextResources;
 
 namespace BRITEVEX.Machines.Controllers.JackpotCheat
 {
@@ -46,7 +46,7 @@ namespace BRITEVEX.Machines.Controllers.JackpotCheat
 			_cheatsConfig.Add(AppResources.JackpotCheat_StopOnWheel, SpinCheat.StopOnWheel);
 
 			// Disposed in OnDispose, so the handler is not called after disposal.
-			_onCheatClicked = _busService.SubscribeSimple("SM.Jackpots", "JackpotPanelCheatClicked", OnJackpotCheatClick);
+			_onCheatClicked = _busService.SubscribeSimple("BRITEVEX.Jackpots", "JackpotPanelCheatClicked", OnJackpotCheatClick);
 		}
 
 		protected override void OnStart()

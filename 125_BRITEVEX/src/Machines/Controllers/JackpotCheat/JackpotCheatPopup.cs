@@ -5,7 +5,7 @@ using Monosyne.Content;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
-using SM.TextResources;
+using BRITEVEX.TextResources;
 
 namespace BRITEVEX.Machines.Controllers.JackpotCheat
 {

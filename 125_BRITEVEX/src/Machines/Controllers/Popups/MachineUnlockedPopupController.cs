@@ -7,27 +7,27 @@ using EventBus.Services;
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;
 using SF.Common.View;
-using SM.Events.Machines;
-using SM.Events.PurchaseCash;
+using BRITEVEX.Events.Machines;
+using BRITEVEX.Events.PurchaseCash;
 using SM.EventWrappers;
 using SM.EventWrappers.Machines;
 using SM.EventWrappers.Machines.Events;
-using SM.Facebook;
+using BRITEVEX.Facebook;
 using BRITEVEX.Games.API.Command.LaunchGame;
 using BRITEVEX.Games.API.GameIcon;
 using BRITEVEX.Games.API.Model;
 using BRITEVEX.Machines.Settings.API;
 using BRITEVEX.Machines.UI.Popups.MachineUnlocked;
-using SM.Model;
+using BRITEVEX.Model;
 using BRITEVEX.PlayerProfile;
 using Monosyne;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
-using SM.RemoteResourcesExtensions;
+using BRITEVEX.RemoteResourcesExtensions;
 using BRITEVEX.Social.Base.Events.Friends;
 using BRITEVEX.Social.Base.Events.User;
 using EventBus.Extensions.RemoteApi;
-using SM.EventBusExtensions.Events;
+using BRITEVEX.EventBusExtensions.Events;
 
 namespace BRITEVEX.Machines.Controllers.Popups
 {
@@ -184,7 +184,7 @@ namespace BRITEVEX.Machines.Controllers.Popups
 				LaunchSource = GameLaunchSource.UnlockPopup
 			};
 
-			return _launchGameProxy.Execute("SM.Machines:MachinesActivity", "LaunchGame", parameters);
+			return _launchGameProxy.Execute("BRITEVEX.Machines:MachinesActivity", "LaunchGame", parameters);
 		}
 	}
 }

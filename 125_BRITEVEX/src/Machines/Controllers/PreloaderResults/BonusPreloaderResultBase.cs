@@ -1,4 +1,4 @@
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.MiniGames.Infra;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Games.Common.ExtendedStateMachine.Component;

@@ -4,7 +4,7 @@ using System.Threading.Tasks;
 using SF.Common.Logging;
 using SF.Common.UI;
 using SF.Common.Utils;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.Controllers.PreloaderResults;
 using BRITEVEX.Machines.MiniGames.Events;
 using BRITEVEX.Machines.MiniGames.Infra;

@@ -5,7 +5,7 @@ using Monosyne;
 using SF.Common.UI;
 using BRITEVEX.Machines.Controllers.PreloaderResults;
 using BRITEVEX.Machines.Networking.Common;
-using SM.Utils;
+using BRITEVEX.Utils;
 
 namespace BRITEVEX.Machines.Controllers.PreloaderStrategy
 {

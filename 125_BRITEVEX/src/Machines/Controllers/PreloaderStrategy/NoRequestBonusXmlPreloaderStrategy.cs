@@ -3,7 +3,7 @@ using DynamicConfig.API;
 using MinigameEngine.Core.Configuration;
 using MinigameEngine.Infrastructure.Configuration;
 using SF.Common.Utils;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.MiniGames.Events;
 using BRITEVEX.Machines.MiniGames.Infra;
 using BRITEVEX.Machines.Networking.API;

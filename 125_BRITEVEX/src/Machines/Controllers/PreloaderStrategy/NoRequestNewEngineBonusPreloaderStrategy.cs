@@ -1,7 +1,7 @@
 using System.Threading.Tasks;
 using Autofac;
 using SF.Common.Utils;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.MiniGames.Infra;
 using BRITEVEX.Machines.Networking.API;
 using BRITEVEX.Machines.Networking.Common;

@@ -17,7 +17,7 @@ using ResourceInfo = SF.Common.Resource.ResourceInfo;
 using MinigameEngine.Core.Configuration;
 using MinigameEngine.Infrastructure.Configuration;
 using MinigameEngine.Infrastructure.Enums;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using System.Linq;
 using static System.String;
 using BRITEVEX.Machines.Networking.Common;

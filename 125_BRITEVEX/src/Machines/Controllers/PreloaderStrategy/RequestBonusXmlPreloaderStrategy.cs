@@ -5,7 +5,7 @@ using MinigameEngine.Core.Configuration;
 using MinigameEngine.Infrastructure.Configuration;
 using SF.Common.UI;
 using SF.Common.Utils;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.MiniGames.Events;
 using BRITEVEX.Machines.MiniGames.Infra;
 using BRITEVEX.Machines.Networking.API;

@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 using Autofac;
 using SF.Common.UI;
 using SF.Common.Utils;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.MiniGames.Infra;
 using BRITEVEX.Machines.Networking.API;
 using BRITEVEX.Machines.Networking.Common;

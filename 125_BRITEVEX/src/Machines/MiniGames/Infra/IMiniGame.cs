@@ -1,6 +1,6 @@
 using System;
 using System.Threading.Tasks;
-using SM.Utils;
+using BRITEVEX.Utils;
 
 namespace BRITEVEX.Machines.MiniGames.Infra
 {

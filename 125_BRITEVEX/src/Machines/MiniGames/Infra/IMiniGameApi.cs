@@ -1,7 +1,7 @@
 using System.Threading.Tasks;
 using BRITEVEX.Machines.Networking.Common;
 using BRITEVEX.Machines.Networking.Model;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 
 namespace BRITEVEX.Machines.MiniGames.Infra
 {

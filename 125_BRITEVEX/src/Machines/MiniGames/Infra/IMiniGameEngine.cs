@@ -1,7 +1,7 @@
 using System;
 using Monosyne.Scene.V3;
 using SF.Common.View;
-using SM.CommonViews.Items;
+using BRITEVEX.CommonViews.Items;
 using BRITEVEX.Machines.Controllers.PreloaderResults;
 
 namespace BRITEVEX.Machines.MiniGames.Infra

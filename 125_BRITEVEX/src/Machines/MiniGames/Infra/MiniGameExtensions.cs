@@ -1,4 +1,4 @@
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using System.Linq;
 
 namespace BRITEVEX.Machines.MiniGames.Infra

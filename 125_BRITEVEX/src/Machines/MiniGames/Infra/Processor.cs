@@ -1,6 +1,6 @@
 using System.Threading.Tasks;
 
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 
 using NewMinigameEngine.Core;
 using NewMinigameEngine.Exceptions;

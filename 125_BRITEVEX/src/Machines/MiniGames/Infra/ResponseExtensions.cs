@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using Linq.Extras;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Networking.Providers;

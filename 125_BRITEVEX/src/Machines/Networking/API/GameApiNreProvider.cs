@@ -7,8 +7,8 @@ namespace BRITEVEX.Machines.Networking.API
     using EventBus.Serializable;
     using Linq.Extras;
     using SF.Common.Model.Game;
-    using SM.GameNRE;
-    using SM.GameNRE.Model;
+    using BRITEVEX.GameNRE;
+    using BRITEVEX.GameNRE.Model;
     using BRITEVEX.Machines.Contracts;
     using BRITEVEX.Machines.Networking.API.StartGameValidator;
     using BRITEVEX.Machines.Networking.Model;
@@ -76,7 +76,7 @@ namespace BRITEVEX.Machines.Networking.API
             // Every attempt publishes this event first, followed by exactly one of
             // StartGameRequestFailed or StartGameResponseReceived unless another exception type
             // escapes.
-            _eventBusService.SerializeAndPublish("SM.Machines",
+            _eventBusService.SerializeAndPublish("BRITEVEX.Machines",
                 "StartGameRequestIsAboutToBeSent",
                 new StartGameRequestIsAboutToBeSentParams { MachineId = gameTypeId });
 
@@ -87,7 +87,7 @@ namespace BRITEVEX.Machines.Networking.API
             }
             catch (ApiResponseException)
             {
-                _eventBusService.SerializeAndPublish("SM.Machines",
+                _eventBusService.SerializeAndPublish("BRITEVEX.Machines",
                     "StartGameRequestFailed",
                     new StartGameResponseReceivedParams { MachineId = gameTypeId });
 
@@ -97,14 +97,14 @@ namespace BRITEVEX.Machines.Networking.API
             }
             catch (NoResponseException)
             {
-                _eventBusService.SerializeAndPublish("SM.Machines",
+                _eventBusService.SerializeAndPublish("BRITEVEX.Machines",
                     "StartGameRequestFailed",
                     new StartGameResponseReceivedParams { MachineId = gameTypeId });
 
                 throw;
             }
 
-            _eventBusService.SerializeAndPublish("SM.Machines",
+            _eventBusService.SerializeAndPublish("BRITEVEX.Machines",
                 "StartGameResponseReceived",
                 new StartGameResponseReceivedParams { MachineId = gameTypeId });
 
@@ -128,7 +128,7 @@ namespace BRITEVEX.Machines.Networking.API
             int[][] cheatLinesConfig = null,
             String specialConfig = null)
         {
-            _eventBusService.SerializeAndPublish("SM.Machines",
+            _eventBusService.SerializeAndPublish("BRITEVEX.Machines",
                 "SpinRequestIsAboutToBeSent",
                 new SpinRequestIsAboutToBeSentParams { MachineId = gameSubTypeId });
 
@@ -139,7 +139,7 @@ namespace BRITEVEX.Machines.Networking.API
             }
             catch (NoResponseException)
             {
-                _eventBusService.SerializeAndPublish("SM.Machines",
+                _eventBusService.SerializeAndPublish("BRITEVEX.Machines",
                     "SpinRequestFailed",
                     new SpinResponseReceivedParams { MachineId = gameSubTypeId });
 
@@ -147,7 +147,7 @@ namespace BRITEVEX.Machines.Networking.API
             }
             catch (ApiResponseException)
             {
-                _eventBusService.SerializeAndPublish("SM.Machines",
+                _eventBusService.SerializeAndPublish("BRITEVEX.Machines",
                     "SpinRequestFailed",
                     new SpinResponseReceivedParams { MachineId = gameSubTypeId });
 
@@ -158,7 +158,7 @@ namespace BRITEVEX.Machines.Networking.API
             // above.
             _responseTracker.ProcessResponse(response);
 
-            _eventBusService.SerializeAndPublish("SM.Machines",
+            _eventBusService.SerializeAndPublish("BRITEVEX.Machines",
                 "SpinResponseReceived",
                 new SpinResponseReceivedParams { MachineId = gameSubTypeId });
 

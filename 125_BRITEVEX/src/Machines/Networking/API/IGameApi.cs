@@ -1,7 +1,7 @@
 using System.Threading.Tasks;
 using BRITEVEX.Machines.Networking.Model;
 using SF.Common.Model.Game;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 
 namespace BRITEVEX.Machines.Networking.API
 {

@@ -5,7 +5,7 @@ namespace BRITEVEX.Machines.Networking.API
     using System;
     using BRITEVEX.Machines.Slots.Components.HigherMaxBet;
     using EventBus;
-    using SM.GameNRE.Model;
+    using BRITEVEX.GameNRE.Model;
     using Monosyne.Threading;
     using Monosyne.Ext;
     using EventBus.Extensions;
@@ -16,7 +16,7 @@ namespace BRITEVEX.Machines.Networking.API
     /// </summary>
     public class ResponseTracker : IResponseTracker, IResponseTrackerEvent, IDisposable
     {
-        private const string TopicName = "SM.Machines:ResponseTracker";
+        private const string TopicName = "BRITEVEX.Machines:ResponseTracker";
 
         private readonly IThreadEnvironment _gameThreadEnvironment;
         private readonly IEventBusService _eventBusService;

@@ -4,7 +4,7 @@ namespace BRITEVEX.Machines.Networking.Collection
     using System.Collections.Generic;
     using System.Linq;
     using Linq.Extras;
-    using SM.GameNRE.Model;
+    using BRITEVEX.GameNRE.Model;
     using BRITEVEX.Machines.Networking.Model;
 
     /// <summary>

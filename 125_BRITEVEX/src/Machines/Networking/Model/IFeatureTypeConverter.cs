@@ -1,4 +1,4 @@
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 
 namespace BRITEVEX.Machines.Networking.Model
 {

@@ -4,7 +4,7 @@ using Monosyne.Ext;
 using Monosyne.Json;
 using Newtonsoft.Json.Linq;
 using ReelsEngine.BaseGame.ReelNetAPI;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 
 namespace BRITEVEX.Machines.Networking.Model
 {

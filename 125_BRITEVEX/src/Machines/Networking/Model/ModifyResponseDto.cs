@@ -1,4 +1,4 @@
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.Slots.Components.Composite.Contracts;
 
 namespace BRITEVEX.Machines.Networking.Model

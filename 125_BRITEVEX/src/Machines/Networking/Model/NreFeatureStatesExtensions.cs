@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 
 namespace BRITEVEX.Machines.Networking.Model
 {

@@ -1,7 +1,7 @@
 using BRITEVEX.Machines.Slots.Games.Common.Features.Dto.Icons;
 using ReelsEngine.Engine.Feature;
-using SM.GameNRE.Model;
-using SM.GameSharing.API.Model;
+using BRITEVEX.GameNRE.Model;
+using BRITEVEX.GameSharing.API.Model;
 
 namespace BRITEVEX.Machines.Networking.Model
 {

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using ReelsEngine.BaseGame.ReelNetAPI;
-using SM.GameNRE.Model;
-using SM.GameSharing.API.Model;
+using BRITEVEX.GameNRE.Model;
+using BRITEVEX.GameSharing.API.Model;
 using BRITEVEX.Machines.Networking.ExtensionModels;
 using BRITEVEX.Machines.Networking.Infos;
 using BRITEVEX.Machines.Networking.Interfaces;

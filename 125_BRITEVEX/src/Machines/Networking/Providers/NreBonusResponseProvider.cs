@@ -1,5 +1,5 @@
 using ReelsEngine.BaseGame.ReelNetAPI;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 
 namespace BRITEVEX.Machines.Networking.Providers
 {

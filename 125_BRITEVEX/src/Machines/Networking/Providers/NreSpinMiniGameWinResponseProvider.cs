@@ -1,10 +1,10 @@
 using System;
 using System.Linq;
 using ReelsEngine.BaseGame.ReelNetAPI;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using Core.Utils;
 using BRITEVEX.Machines.Networking.Model;
-using SM.GameSharing.API.Model;
+using BRITEVEX.GameSharing.API.Model;
 
 namespace BRITEVEX.Machines.Networking.Providers
 {

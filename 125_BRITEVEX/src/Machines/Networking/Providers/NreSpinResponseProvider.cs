@@ -6,7 +6,7 @@ using ReelsEngine.BaseGame.ReelNetAPI;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Components;
 using BRITEVEX.Machines.Utils;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using XLog;
 using SF.Common.Logging;
 

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using ReelsEngine.BaseGame.ReelNetAPI;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.Networking.Model;
 using Newtonsoft.Json;
 using Monosyne.Core;

@@ -1,9 +1,9 @@
 using System;
 using System.Threading.Tasks;
 using Core.Controllers.Infra;
-using SYDENOR.Common.Controllers.Infra;
-using SYDENOR.Common.Screen;
-using SYDENOR.Common.View;
+using SF.Common.Controllers.Infra;
+using SF.Common.Screen;
+using SF.Common.View;
 using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Machines.OnBoarding.View;
 using BRITEVEX.Tutorial.Api.Command;

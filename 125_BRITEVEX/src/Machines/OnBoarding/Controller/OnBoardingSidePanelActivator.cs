@@ -1,7 +1,7 @@
 using System.Threading.Tasks;
 using Autofac;
 using EventBus;
-using SYDENOR.Common.View.CanvasFactory;
+using SF.Common.View.CanvasFactory;
 using BRITEVEX.AutofacExtensions.Controllers;
 using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.LeftSideBar;

@@ -2,7 +2,7 @@ using System;
 using System.Threading.Tasks;
 using Monosyne.Content;
 using Monosyne.Scene.V3;
-using SYDENOR.Common.UI;
+using SF.Common.UI;
 using BRITEVEX.LeftSideBar;
 namespace BRITEVEX.Machines.OnBoarding.View
 {

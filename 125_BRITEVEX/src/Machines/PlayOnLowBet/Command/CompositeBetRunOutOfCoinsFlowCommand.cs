@@ -1,8 +1,8 @@
 using System.Threading.Tasks;
 using Autofac;
 using EventBus.Extensions.Commands;
-using SYDENOR.Common.Controllers.Infra;
-using SYDENOR.Common.View;
+using SF.Common.Controllers.Infra;
+using SF.Common.View;
 using BRITEVEX.AutofacExtensions.Controllers;
 using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Contracts.Balance;

@@ -1,7 +1,7 @@
 using System.Threading.Tasks;
 using EventBus;
-using SYDENOR.Common.Controllers.Infra;
-using SYDENOR.Common.View;
+using SF.Common.Controllers.Infra;
+using SF.Common.View;
 using BRITEVEX.AutofacExtensions.Controllers;
 using BRITEVEX.Contracts.Balance;
 using BRITEVEX.CoinsFlyAnimation.Api.Settings;

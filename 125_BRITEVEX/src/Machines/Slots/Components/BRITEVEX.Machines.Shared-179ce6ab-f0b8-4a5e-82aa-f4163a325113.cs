@@ -23,11 +23,11 @@ namespace BRITEVEX.Machines.Slots.Components
     using SF.Common.UI;
     using SF.Common.Utils;
     using SF.Common.View;
-    using SM.AutofacExtensions.Factories;
-    using SM.EventBusExtensions.Events;
+    using BRITEVEX.AutofacExtensions.Factories;
+    using BRITEVEX.EventBusExtensions.Events;
     using SM.GameCommon.CanvasScrollRectRenderTarget;
     using SM.GameCommon.Reels;
-    using SM.GameNRE.Model;
+    using BRITEVEX.GameNRE.Model;
     using BRITEVEX.MAAS.Core.Migration;
     using BRITEVEX.Machines.Controllers.Events;
     using BRITEVEX.Machines.Networking.Common;
@@ -44,7 +44,7 @@ namespace BRITEVEX.Machines.Slots.Components
     using BRITEVEX.Machines.UI.Controls;
     using BRITEVEX.Machines.Users.Models;
     using BRITEVEX.Machines.Utils;
-    using SM.Shared.Machines.Dto;
+    using BRITEVEX.Shared.Machines.Dto;
     using System;
     using System.Collections.Generic;
     using System.Diagnostics;

@@ -1,4 +1,4 @@
-using SM.Contracts.Arena;
+using BRITEVEX.Contracts.Arena;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Games.Common.Commands;
 using BRITEVEX.Machines.Slots.Games.Common.ExtendedStateMachine.GameStateMachine.Respin;

@@ -1,4 +1,4 @@
-using SM.Contracts.Arena;
+using BRITEVEX.Contracts.Arena;
 using BRITEVEX.Games.API.Events;
 using BRITEVEX.Machines.Slots.Games.Common.Commands;
 using BRITEVEX.Machines.Slots.Games.Common.ProtocolGameApiProvider;
@@ -52,7 +52,7 @@ namespace BRITEVEX.Machines.Slots.Components
             {
                 var tournamentId = _tournamaniaService.GetContestForGame(lastGameId);
                 var gameModel = _gamesProvider.GamesRepository.GetById(lastGameId);
-                _eventBusService.Publish("SM.Shared:Games", "SwitchGame",
+                _eventBusService.Publish("BRITEVEX.Shared:Games", "SwitchGame",
                     new SwitchGameEvent(gameModel, tournamentId));
             }
             else

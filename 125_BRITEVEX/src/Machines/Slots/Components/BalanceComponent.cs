@@ -2,16 +2,16 @@ using System.Diagnostics;
 using Core.Controllers.Infra.Events;
 using SF.Common.Controllers.Infra;
 using SF.Common.Utils;
-using SM.AutofacExtensions.Factories;
-using SM.Contracts.Balance;
-using SM.Contracts.UserInfo;
-using SM.CommonViews.Contracts.Command;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Contracts.Balance;
+using BRITEVEX.Contracts.UserInfo;
+using BRITEVEX.CommonViews.Contracts.Command;
 using BRITEVEX.Machines.Controllers.Events;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Components.Infra;
 using XLog;
 using Monosyne.Ext;
-using SM.TextResources;
+using BRITEVEX.TextResources;
 
 
 namespace BRITEVEX.Machines.Slots.Components

@@ -4,7 +4,7 @@ using Monosyne.Ext.Utils;
 using Monosyne.Scene.V3;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Games.Common.FixedFreeSpinsIndicator;
-using SM.TextResources;
+using BRITEVEX.TextResources;
 
 namespace BRITEVEX.Machines.Slots.Components
 {

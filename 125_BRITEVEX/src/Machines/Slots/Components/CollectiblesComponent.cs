@@ -1,7 +1,7 @@
 using Monosyne.Fsm;
 using BRITEVEX.Games.API.Games;
-using SM.InGameNotifications.API.Contracts.Repository;
-using SM.InGameNotifications.API.Model;
+using BRITEVEX.InGameNotifications.API.Contracts.Repository;
+using BRITEVEX.InGameNotifications.API.Model;
 
 namespace BRITEVEX.Machines.Slots.Components
 {

@@ -1,7 +1,7 @@
 using System.Linq;
 using BRITEVEX.Games.API.Games;
-using SM.RemoteResourcesExtensions;
-using SM.Trs.API.Model.Loyalty;
+using BRITEVEX.RemoteResourcesExtensions;
+using BRITEVEX.Trs.API.Model.Loyalty;
 
 namespace BRITEVEX.Machines.Slots.Components
 {

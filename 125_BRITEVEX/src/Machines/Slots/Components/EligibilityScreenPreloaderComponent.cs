@@ -29,7 +29,7 @@ namespace BRITEVEX.Machines.Slots.Components
 			base.OnInitialize();
 			//Список всех номеналов монет, которые возможно присутствуют в этой игре
 			_eventBusSubscriptions.Add(_eventBusService.Subscribe<Tuple<List<double>, double[]>>(
-					"SM.Jackpots",
+					"BRITEVEX.Jackpots",
 					"GetAvailableBets",
 					GetAvailableTotalBets
 				));
@@ -41,7 +41,7 @@ namespace BRITEVEX.Machines.Slots.Components
 			_jackpotPoolsRanges = eligibilityScreenData.Item1;
 			// Read on each request, so the bets reflect the manager's current list.
 			_totalBets = _betManager.TotalBets;
-			_eventBusService.Publish("SM.Jackpots",
+			_eventBusService.Publish("BRITEVEX.Jackpots",
 			                         "GetEligibilityBets",
 			                         CheckEligibilityValues(eligibilityScreenData.Item2));
 		}

@@ -40,7 +40,7 @@ namespace BRITEVEX.Machines.Slots.Components
             base.OnInitialize();
 
             _subscriptionToken = _eventBusSubscriber.SubscribeDeserializableData<RewardFreeSpinsDto>(
-                "SM.Machines", "RewardFreeSpin",
+                "BRITEVEX.Machines", "RewardFreeSpin",
                Handle);
         }
 

@@ -2,7 +2,7 @@ using System;
 using System.Threading.Tasks;
 using EventBus.Extensions;
 using SF.Common.Model.Game;
-using SM.EventBusExtensions.Events;
+using BRITEVEX.EventBusExtensions.Events;
 using BRITEVEX.Machines.Networking.API;
 using BRITEVEX.Machines.Networking.Common;
 using BRITEVEX.Machines.Networking.Model;

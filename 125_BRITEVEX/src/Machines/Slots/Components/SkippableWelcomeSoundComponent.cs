@@ -39,7 +39,7 @@ namespace BRITEVEX.Machines.Slots.Components
 
         protected override void SubscribePlayWelcomeSoundTrigger()
         {
-            _subscriptions.Add(_eventBusSubscriber.Subscribe<BonusGameData>("SM.BonusGame",
+            _subscriptions.Add(_eventBusSubscriber.Subscribe<BonusGameData>("BRITEVEX.BonusGame",
                 "NoBonusGameStarted", NoOneClickMiniGameStartedByType));
         }
 

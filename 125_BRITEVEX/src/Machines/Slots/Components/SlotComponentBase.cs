@@ -8,7 +8,7 @@ using BRITEVEX.Machines.Resources;
 using BRITEVEX.Machines.Slots.Components.Infra;
 using BRITEVEX.Machines.Slots.Info;
 using BRITEVEX.Machines.SlotEngine;
-using SM.Shared.GameMode;
+using BRITEVEX.Shared.GameMode;
 using SF.Common.UI;
 using SF.Common.Utils;
 using BRITEVEX.Machines.Controllers;
@@ -27,7 +27,7 @@ using SF.Common;
 using BRITEVEX.Machines.Slots.Components.Tooltips.Implementations.Events;
 using BRITEVEX.Machines.Slots.Components.Tooltips.Types;
 using BRITEVEX.Machines.Slots.Games.Common.GameViewController;
-using SM.Messaging;
+using BRITEVEX.Messaging;
 
 namespace BRITEVEX.Machines.Slots.Components
 {

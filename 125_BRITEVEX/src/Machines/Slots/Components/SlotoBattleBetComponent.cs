@@ -7,7 +7,7 @@ using Monosyne;
 using Monosyne.Ext;
 using BRITEVEX.Machines.Slots.Components.Tooltips.Implementations.Events;
 using BRITEVEX.Machines.Slots.Components.Tooltips.Types;
-using SM.Messaging;
+using BRITEVEX.Messaging;
 
 namespace BRITEVEX.Machines.Slots.Components
 {
@@ -70,7 +70,7 @@ namespace BRITEVEX.Machines.Slots.Components
                 TryToShowTooltip();
             }
             
-            _eventBusPublisher.PublishSimple("SM.Machines:ResponseTracker", "ReloadBetsRequest");
+            _eventBusPublisher.PublishSimple("BRITEVEX.Machines:ResponseTracker", "ReloadBetsRequest");
             return Task.FromResult(Unit.Nothing);
         }
 

@@ -15,9 +15,9 @@ using SF.Common.Screen;
 using SF.Common.UI;
 using SF.Common.UI.ModelView;
 using SF.Common.View;
-using SM.CommonViews.Scroll;
+using BRITEVEX.CommonViews.Scroll;
 using BRITEVEX.Games.API.Model;
-using SM.LeftSideBar;
+using BRITEVEX.LeftSideBar;
 using BRITEVEX.Tournamania.API.Model;
 using BRITEVEX.Tournamania.View;
 

@@ -11,8 +11,8 @@ using Monosyne.Scene.V3.Widgets;
 using SF.Common.Network;
 using SF.Common.UI;
 using SF.Common.UI.Controls.V3;
-using SM.Contracts.Session;
-using SM.Contracts.Settings;
+using BRITEVEX.Contracts.Session;
+using BRITEVEX.Contracts.Settings;
 using BRITEVEX.Tournamania.API.Model;
 
 namespace BRITEVEX.Machines.Tournamania.View

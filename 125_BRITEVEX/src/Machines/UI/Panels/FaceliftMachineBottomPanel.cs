@@ -15,7 +15,7 @@ namespace BRITEVEX.Machines.UI.Panels
     using Monosyne.Scene.V3.Widgets;
     using SF.Common.Screen;
     using SF.Common.UI;
-    using SM.CommonViews.Items;
+    using BRITEVEX.CommonViews.Items;
     using BRITEVEX.Machines.Slots.Components.Autospins;
     using BRITEVEX.Machines.UI.Panels.BottomPanelItems;
 

@@ -1,6 +1,6 @@
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
-using SM.TextResources;
+using BRITEVEX.TextResources;
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -5,7 +5,7 @@ using Monosyne.Ext.Utils;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common.Utils;
-using SM.Contracts.Slots;
+using BRITEVEX.Contracts.Slots;
 
 namespace BRITEVEX.Machines.UI.Panels
 {

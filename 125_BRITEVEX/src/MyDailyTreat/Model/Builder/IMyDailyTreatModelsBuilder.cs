@@ -1,5 +1,5 @@
 using BRITEVEX.MyDailyTreat.Dto;
-using SM.UserBonuses.API.Model.UserBonuses;
+using BRITEVEX.UserBonuses.API.Model.UserBonuses;
 
 namespace BRITEVEX.MyDailyTreat.Model.Builder
 {

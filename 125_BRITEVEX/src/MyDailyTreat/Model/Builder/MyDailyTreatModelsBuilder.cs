@@ -3,7 +3,7 @@ using System.Linq;
 using Monosyne.Ext;
 using BRITEVEX.MyDailyTreat.Dto;
 using BRITEVEX.MyDailyTreat.Dto.Validator;
-using SM.UserBonuses.API.Model.UserBonuses;
+using BRITEVEX.UserBonuses.API.Model.UserBonuses;
 
 
 namespace BRITEVEX.MyDailyTreat.Model.Builder

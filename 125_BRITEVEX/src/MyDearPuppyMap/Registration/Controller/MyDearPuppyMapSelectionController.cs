@@ -31,7 +31,7 @@ namespace BRITEVEX.MyDearPuppyMap.Registration.Controller
     using Core.Utils;
     using UI;
     using UI.Configuration;
-    using SM.Contracts.Balance;
+    using BRITEVEX.Contracts.Balance;
     using UI.Models;
     using UI.View;
     using XLog;
@@ -146,47 +146,47 @@ namespace BRITEVEX.MyDearPuppyMap.Registration.Controller
             _subscription = new CompositeDisposable
             {
                 _eventBusSubscriber.Subscribe<object>(
-                    "SM.MiniGameService",
+                    "BRITEVEX.MiniGameService",
                     "ProgressMapSkipStep",
                     TaxiWasWonHandler),
                 _eventBusSubscriber.Subscribe<object>(
-                    "SM.BonusGame",
+                    "BRITEVEX.BonusGame",
                     "ProgressMapSkipStep",
                     TaxiWasWonHandler),
                 _eventBusSubscriber.Subscribe<object>(
-                    "SM.BonusGame",
+                    "BRITEVEX.BonusGame",
                     "ProgressMapLevelUp",
                     TicketWasWonHandler),
                 _eventBusSubscriber.SubscribeSimple(
-                    "SM.BonusGame",
+                    "BRITEVEX.BonusGame",
                     "ProgressMapLevelUp",
                     TicketWasWonHandler),
                 _eventBusSubscriber.Subscribe<BonusGameData>(
-                    "SM.BonusGame",
+                    "BRITEVEX.BonusGame",
                     "BonusGameEnded",
                     BonusGameEnded),
                 _eventBusSubscriber.Subscribe<MiniGameEventData>(
-                    "SM.MiniGameService",
+                    "BRITEVEX.MiniGameService",
                     "OneClickMiniGameEnded",
                     OnOneClickMiniGameEnded),
                 _eventBusSubscriber.Subscribe<object>(
-                    "SM.BonusGame",
+                    "BRITEVEX.BonusGame",
                     "BonusGameFinishedWithPrize",
                     BonusGameFinishedWithPrize),
                 _eventBusSubscriber.Subscribe<MiniGameEventData>(
-                    "SM.MiniGameService",
+                    "BRITEVEX.MiniGameService",
                     "OneClickMiniGameServiceUnavailable",
                     OnMiniGameFailed),
                 _eventBusSubscriber.Subscribe<MiniGameEventData>(
-                    "SM.MiniGameService",
+                    "BRITEVEX.MiniGameService",
                     "OneClickMiniGameCanceled",
                     OnMiniGameFailed),
                 _eventBusSubscriber.Subscribe<BonusGameData>(
-                    "SM.BonusGame",
+                    "BRITEVEX.BonusGame",
                     "BonusGameServiceUnavailable",
                     OnBonusGameFailed),
                 _eventBusSubscriber.Subscribe<BonusGameData>(
-                    "SM.BonusGame",
+                    "BRITEVEX.BonusGame",
                     "NoBonusGameStarted",
                     OnBonusGameFailed)
             };
@@ -213,7 +213,7 @@ namespace BRITEVEX.MyDearPuppyMap.Registration.Controller
                         Logger.Error(
                             LogCategory.Api | LogCategory.Machine,
                             "MapService returned incorrect data. OnStart method. _model == MapModel.Empty");
-                        _publisher.Publish("SM.ProgressMap", "MapServiceUnavailable", _skinId);
+                        _publisher.Publish("BRITEVEX.ProgressMap", "MapServiceUnavailable", _skinId);
                         Complete(false);
                         return;
                     }
@@ -339,7 +339,7 @@ namespace BRITEVEX.MyDearPuppyMap.Registration.Controller
                 Logger.Error(
                     LogCategory.Api | LogCategory.Machine,
                     "MapService returned incorrect data. AutoSelectLocation method. _model == MapModel.Empty");
-                _publisher.Publish("SM.ProgressMap", "MapServiceUnavailable", _skinId);
+                _publisher.Publish("BRITEVEX.ProgressMap", "MapServiceUnavailable", _skinId);
                 Complete(false);
                 return;
             }
@@ -362,7 +362,7 @@ namespace BRITEVEX.MyDearPuppyMap.Registration.Controller
                 Logger.Error(
                     LogCategory.Api | LogCategory.Machine,
                     "MapService returned incorrect data. AutoSelectPath method. _model == MapModel.Empty");
-                _publisher.Publish("SM.ProgressMap", "MapServiceUnavailable", _skinId);
+                _publisher.Publish("BRITEVEX.ProgressMap", "MapServiceUnavailable", _skinId);
                 Complete(false);
                 return;
             }
@@ -415,7 +415,7 @@ namespace BRITEVEX.MyDearPuppyMap.Registration.Controller
                         miniGame.id,
                         _skinId,
                         miniGame.type);
-                    _publisher.Publish("SM.BonusGame", "StartBonusGame", bonusGameData);
+                    _publisher.Publish("BRITEVEX.BonusGame", "StartBonusGame", bonusGameData);
                     _activeBonusGameData.Add(bonusGameData.Guid);
                 }
                 else
@@ -424,7 +424,7 @@ namespace BRITEVEX.MyDearPuppyMap.Registration.Controller
                         miniGame.id,
                         _skinId,
                         miniGame.type);
-                    _publisher.Publish("SM.MiniGameService", "StartMinigameByGuid", miniGameData);
+                    _publisher.Publish("BRITEVEX.MiniGameService", "StartMinigameByGuid", miniGameData);
                     _activeMiniGameData.Add(miniGameData.Guid);
                 }
 
@@ -437,7 +437,7 @@ namespace BRITEVEX.MyDearPuppyMap.Registration.Controller
             Logger.Error(
                 LogCategory.Api | LogCategory.Machine,
                 "MapService returned incorrect data. OpenMiniGame method. MiniGame couldn't be null");
-            _publisher.Publish("SM.ProgressMap", "MapServiceUnavailable", _skinId);
+            _publisher.Publish("BRITEVEX.ProgressMap", "MapServiceUnavailable", _skinId);
             Complete(false);
         }
 
@@ -540,7 +540,7 @@ namespace BRITEVEX.MyDearPuppyMap.Registration.Controller
                 return;
             } 
             
-            _publisher.Publish("SM.ProgressMap", "MapServiceUnavailable", _skinId);
+            _publisher.Publish("BRITEVEX.ProgressMap", "MapServiceUnavailable", _skinId);
         }
         
         private void OnBonusGameFailed(
@@ -551,7 +551,7 @@ namespace BRITEVEX.MyDearPuppyMap.Registration.Controller
                 return;
             } 
 
-            _publisher.Publish("SM.ProgressMap", "MapServiceUnavailable", _skinId);
+            _publisher.Publish("BRITEVEX.ProgressMap", "MapServiceUnavailable", _skinId);
         }
     }
 }

@@ -6,7 +6,7 @@ using BRITEVEX.AnimationBuilder.Implementation.ActionFactories;
 using BRITEVEX.AnimationBuilder.Implementation.ActionFactories.State;
 using BRITEVEX.AnimationBuilder.Implementation.ActionFactories.Text;
 using BRITEVEX.AnimationBuilder.Implementation.ResourceProviders;
-using SM.Contracts.Settings;
+using BRITEVEX.Contracts.Settings;
 
 namespace OneClickMiniGame.MiniGameContainers.Common
 {
@@ -37,7 +37,7 @@ namespace OneClickMiniGame.MiniGameContainers.Common
             var resourceProvider = GetResourceProvider("OneClickMiniGameResourceProvider", resourceProviders, resourceIdMapping);
             return new ActionFactoryContainer(
                 new GeneralActionFactory(resourceProvider),
-                new EventBusEventActionFactory("SM.MiniGameService", _eventBusPublisher),
+                new EventBusEventActionFactory("BRITEVEX.MiniGameService", _eventBusPublisher),
                 new GroupActionFactory(),
                 new PositionActionFactory(resourceProvider),
                 new SoundActionFactory(resourceProvider, (IGamerSettings) null),

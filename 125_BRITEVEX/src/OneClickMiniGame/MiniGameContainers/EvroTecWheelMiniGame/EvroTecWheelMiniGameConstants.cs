@@ -36,7 +36,7 @@ namespace OneClickMiniGame.MiniGameContainers.EvroTecWheelMiniGame {
         /// <summary>
         /// Event name dispatched last in the click response, carrying the reward JSON.
         /// </summary>
-        public const string EvroTecWheelMiniGameFinished = "SM.EvroTecWheelMiniGameFinished";
+        public const string EvroTecWheelMiniGameFinished = "BRITEVEX.EvroTecWheelMiniGameFinished";
 
         /// <summary>
         /// Keys are the ids the action builder passes to its state and sound calls; every id used

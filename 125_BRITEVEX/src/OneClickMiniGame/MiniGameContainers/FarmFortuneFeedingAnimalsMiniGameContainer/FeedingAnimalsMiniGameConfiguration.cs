@@ -12,7 +12,7 @@ using BRITEVEX.AnimationBuilder.Implementation.ResourceProviders;
 using BRITEVEX.MiniGameService.API.Model.Dto;
 using BRITEVEX.MinigameCore.Contracts;
 using BRITEVEX.MinigameCore.Implementation;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 
 namespace OneClickMiniGame.MiniGameContainers.FarmFortuneFeedingAnimalsMiniGameContainer
 {

@@ -13,7 +13,7 @@ using BRITEVEX.AnimationBuilder.Implementation.ResourceProviders;
 using BRITEVEX.MinigameCore.Contracts;
 using BRITEVEX.MinigameCore.Implementation;
 using BRITEVEX.MiniGameService.API.Model.Dto;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 
 namespace OneClickMiniGame.MiniGameContainers.SellFarmMiniGameContainer {
     /// <summary>

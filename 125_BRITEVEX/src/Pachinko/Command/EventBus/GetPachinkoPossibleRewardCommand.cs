@@ -15,8 +15,8 @@ using BRITEVEX.Pachinko.Service;
 using BRITEVEX.Pachinko.Service.Model;
 using BRITEVEX.Pachinko.Service.Model.Rewards;
 using BRITEVEX.Pachinko.View.Tooltips;
-using SM.RemoteResourcesExtensions.Assets;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Pachinko.Command.Startup;
 
 namespace BRITEVEX.Pachinko.Command.EventBus

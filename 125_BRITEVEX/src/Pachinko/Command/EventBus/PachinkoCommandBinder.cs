@@ -1,7 +1,7 @@
 using System.Runtime.CompilerServices;
 using EventBus;
 using JetBrains.Annotations;
-using SM.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Commands;
 
 namespace BRITEVEX.Pachinko.Command.EventBus
 {

@@ -7,8 +7,8 @@ using Monosyne.Scene.V3;
 using SF.Common.View;
 using BRITEVEX.Pachinko.API.Model;
 using BRITEVEX.Pachinko.Controller;
-using SM.AutofacExtensions.Factories;
-using SM.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Controllers;
 
 namespace BRITEVEX.Pachinko.Command.EventBus
 {

@@ -8,7 +8,7 @@ using SF.Common.View;
 using BRITEVEX.Pachinko.API.Model;
 using BRITEVEX.Pachinko.Command.Startup;
 using BRITEVEX.Pachinko.View;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 
 namespace BRITEVEX.Pachinko.Command.EventBus
 {

@@ -5,7 +5,7 @@ using BRITEVEX.Pachinko.DataStorage;
 using BRITEVEX.Pachinko.Service;
 using BRITEVEX.Pachinko.Service.Model;
 using static BRITEVEX.RemoteResourcesExtensions.Assets.RemoteAssetsHandlerExtensions;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 
 namespace BRITEVEX.Pachinko.Command.Startup
 {

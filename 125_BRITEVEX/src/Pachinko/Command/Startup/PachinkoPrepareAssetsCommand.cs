@@ -3,8 +3,8 @@ using System.Threading;
 using System.Threading.Tasks;
 using Monosyne.Ext;
 using SF.Common.View;
-using SM.AutofacExtensions.Factories;
-using SM.EventBusExtensions.Commands;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.Pachinko.Analytics;
 using BRITEVEX.Pachinko.DataStorage;
 using BRITEVEX.Pachinko.Model.Config;
@@ -13,8 +13,8 @@ using BRITEVEX.Pachinko.Simulation;
 using BRITEVEX.Pachinko.View;
 using BRITEVEX.Pachinko.View.Presenter;
 using BRITEVEX.Pachinko.View.Presenter.Interface;
-using SM.Presenters.Presenter;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.Presenters.Presenter;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.Tutorial.Api.EventBus;
 using static BRITEVEX.RemoteResourcesExtensions.Assets.RemoteAssetsHandlerExtensions;
 using static BRITEVEX.EventBusExtensions.Commands.GenericProxyExtensions;
@@ -206,7 +206,7 @@ namespace BRITEVEX.Pachinko.Command.Startup
         /// </summary>
         private async Task<PachinkoHeatTutorialPopup> GetHeatTutorialPopup(CancellationToken token)
         {
-            var hasTutorial = await _genericCommandProxy.Execute<bool, string>("SM.Tutorial",
+            var hasTutorial = await _genericCommandProxy.Execute<bool, string>("BRITEVEX.Tutorial",
                                                                                "HasTutorial",
                                                                                HeatTutorialType);
 
@@ -218,7 +218,7 @@ namespace BRITEVEX.Pachinko.Command.Startup
 
             var heatTutorialPopup = await _commandFactory.Get<PachinkoGetHeatTutorialPopupCommand>().Execute(token);
             // The tutorial is marked as processed only after the popup has been obtained.
-            await _genericCommandProxy.Execute("SM.Tutorial", "ProccedTutorial",
+            await _genericCommandProxy.Execute("BRITEVEX.Tutorial", "ProccedTutorial",
                                                new ProcessTutorialParams(HeatTutorialType, token));
             return heatTutorialPopup;
         }
@@ -279,7 +279,7 @@ namespace BRITEVEX.Pachinko.Command.Startup
         private async Task<IPachinkoGameTutorialPresenter> GetTutorialPresenter(
             CancellationToken cancellationToken)
         {
-            var hasTutorial = await _genericCommandProxy.Execute<bool, string>("SM.Tutorial",
+            var hasTutorial = await _genericCommandProxy.Execute<bool, string>("BRITEVEX.Tutorial",
                                                                                "HasTutorial",
                                                                                RegularTutorialType);
 
@@ -315,7 +315,7 @@ namespace BRITEVEX.Pachinko.Command.Startup
                         .CreateWithParam<PachinkoGameTutorialPresenter, IPachinkoGameTutorialView,
                              IPachinkoGameTutorialContainerView>(tutorialView, _popup);
 
-            await _genericCommandProxy.Execute("SM.Tutorial",
+            await _genericCommandProxy.Execute("BRITEVEX.Tutorial",
                                                "ProccedTutorial",
                                                new ProcessTutorialParams(RegularTutorialType,
                                                                          cancellationToken));

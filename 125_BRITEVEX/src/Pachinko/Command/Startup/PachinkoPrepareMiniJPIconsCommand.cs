@@ -5,7 +5,7 @@ using System.Threading.Tasks;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using SF.Common.View;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Pachinko.Service.Model;
 using BRITEVEX.Pachinko.View;
 using BRITEVEX.Pachinko.View.IconCustomizer;

@@ -1,5 +1,5 @@
 using BRITEVEX.Pachinko.API.Tooltip;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.Pachinko.View.Pins
 {

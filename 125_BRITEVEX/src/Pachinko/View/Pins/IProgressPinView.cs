@@ -1,7 +1,7 @@
 using Monosyne;
 using Monosyne.Scene.V3;
 using Monosyne.Ext;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.Pachinko.View.Pins
 {

@@ -13,7 +13,7 @@ using Monosyne.Components;
 
 using BRITEVEX.Pachinko.API.Tooltip;
 using BRITEVEX.Pachinko.API.Tooltip.Config;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.Localization.API.PluralText;
 
 using System;

@@ -1,6 +1,6 @@
 using PaymentPageFacelift.Model;
 using SF.Common.UI;
-using SM.Payments.API.Model;
+using BRITEVEX.Payments.API.Model;
 using PaymentPageTemplate.API.Model;
 using System;
 

@@ -15,7 +15,7 @@ using SF.Common.UI.Controls.V3.Factory;
 using SF.Common.Utils;
 using BRITEVEX.Localization.API.PluralText;
 using BRITEVEX.Pachinko.API.Tooltip;
-using SM.Payments.API.Model;
+using BRITEVEX.Payments.API.Model;
 
 namespace BRITEVEX.Pachinko.View.Popups
 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using BRITEVEX.Pachinko.Service.Model;
 using BRITEVEX.Pachinko.View.Presenter.Interface;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.Pachinko.View.Presenter
 {

@@ -2,7 +2,7 @@ using System.Threading.Tasks;
 using BRITEVEX.Pachinko.Service;
 using BRITEVEX.Pachinko.Service.Model;
 using BRITEVEX.Pachinko.View.Presenter.Interface;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using System.Collections.Generic;
 using System.Linq;
 using Monosyne.Ext;

@@ -3,8 +3,8 @@ using System.Threading.Tasks;
 using Core.Utils;
 using BRITEVEX.Pachinko.Service.Model;
 using BRITEVEX.Pachinko.View.Presenter.Interface;
-using SM.Presenters.Presenter;
-using SM.Presenters.ViewModel;
+using BRITEVEX.Presenters.Presenter;
+using BRITEVEX.Presenters.ViewModel;
 
 namespace BRITEVEX.Pachinko.View.Presenter
 {

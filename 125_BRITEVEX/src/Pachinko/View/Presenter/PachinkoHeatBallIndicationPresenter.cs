@@ -5,8 +5,8 @@ using SF.Common.UI.Progress;
 using BRITEVEX.Pachinko.Service.Model;
 using BRITEVEX.Pachinko.Service.Model.Rewards;
 using BRITEVEX.Pachinko.View.Presenter.Interface;
-using SM.Presenters.Presenter;
-using SM.Presenters.ViewModel;
+using BRITEVEX.Presenters.Presenter;
+using BRITEVEX.Presenters.ViewModel;
 
 namespace BRITEVEX.Pachinko.View.Presenter
 {

@@ -6,8 +6,8 @@ using BRITEVEX.Pachinko.Service.Model.Reels;
 using BRITEVEX.Pachinko.Service.Model.Rewards;
 using BRITEVEX.Pachinko.View.Pins;
 using BRITEVEX.Pachinko.View.Presenter.Interface;
-using SM.Presenters.Presenter;
-using SM.Presenters.ViewModel;
+using BRITEVEX.Presenters.Presenter;
+using BRITEVEX.Presenters.ViewModel;
 
 namespace BRITEVEX.Pachinko.View.Presenter
 {

@@ -5,13 +5,13 @@ using System.Threading.Tasks;
 using Monosyne.Ext;
 using SF.Common.UI.Controls.V3.Factory;
 using SF.Common.UI.Progress;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Pachinko.Command.Startup;
 using BRITEVEX.Pachinko.Service.Model;
 using BRITEVEX.Pachinko.Service.Model.Reels;
 using BRITEVEX.Pachinko.View.Pins;
-using SM.Presenters.Presenter;
-using SM.Presenters.ViewModel;
+using BRITEVEX.Presenters.Presenter;
+using BRITEVEX.Presenters.ViewModel;
 
 namespace BRITEVEX.Pachinko.View.Presenter
 {

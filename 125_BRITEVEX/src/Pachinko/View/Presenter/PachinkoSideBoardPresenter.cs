@@ -2,8 +2,8 @@ using System;
 using System.Linq;
 using BRITEVEX.Pachinko.Service.Model;
 using BRITEVEX.Pachinko.View.Presenter.Interface;
-using SM.Presenters.Presenter;
-using SM.Presenters.ViewModel;
+using BRITEVEX.Presenters.Presenter;
+using BRITEVEX.Presenters.ViewModel;
 
 namespace BRITEVEX.Pachinko.View.Presenter
 {

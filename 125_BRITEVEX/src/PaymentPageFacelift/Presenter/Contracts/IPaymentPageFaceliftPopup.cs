@@ -1,12 +1,12 @@
 using SF.Common.UI;
 using Monosyne.Events.Filters;
-using SM.Trs.API.Model.Loyalty;
+using BRITEVEX.Trs.API.Model.Loyalty;
 using System.Collections.Generic;
 using Monosyne;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using BRITEVEX.PaymentPageFacelift.Enum;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.PaymentPageFacelift.Presenter.Contracts
 {

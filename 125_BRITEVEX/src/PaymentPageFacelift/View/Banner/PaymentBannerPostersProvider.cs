@@ -5,7 +5,7 @@ using System.Threading;
 using XLog;
 using Monosyne;
 using SF.Common.Network;
-using SM.Analytics;
+using BRITEVEX.Analytics;
 using BRITEVEX.InApp.API.Common;
 using BRITEVEX.InApp.API.Model;
 using SF.Common.UI.Controls.V3;

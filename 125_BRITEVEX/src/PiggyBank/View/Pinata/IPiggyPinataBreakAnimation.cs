@@ -1,7 +1,7 @@
 using Monosyne;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using System;
 
 namespace BRITEVEX.PiggyBank.View.Pinata

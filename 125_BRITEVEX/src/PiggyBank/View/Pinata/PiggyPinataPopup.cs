@@ -14,7 +14,7 @@ namespace BRITEVEX.PiggyBank.View.Pinata
     using Monosyne.Utils;
     using SF.Common;
     using SF.Common.UI;
-    using SM.Presenters.Presenter;
+    using BRITEVEX.Presenters.Presenter;
 
     /// <summary>
     /// The scene file named here must contain every node id looked up in InitializeComponents. This

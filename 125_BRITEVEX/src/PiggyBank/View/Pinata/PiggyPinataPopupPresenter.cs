@@ -10,8 +10,8 @@ using SF.Common.Network;
 using SF.Common.UI;
 using SF.Common.UI.Controls.V3;
 using BRITEVEX.PiggyBank.API.Model;
-using SM.Presenters.Presenter;
-using SM.Shared.PerksPlus.View;
+using BRITEVEX.Presenters.Presenter;
+using BRITEVEX.Shared.PerksPlus.View;
 
 namespace BRITEVEX.PiggyBank.View.Pinata
 {

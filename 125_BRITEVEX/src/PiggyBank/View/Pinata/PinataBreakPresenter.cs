@@ -5,7 +5,7 @@ using Monosyne.Ext;
 using Monosyne.Ext.Utils;
 using BRITEVEX.PiggyBank.API.Model;
 using BRITEVEX.PiggyBank.View.Utils;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.PiggyBank.View.Pinata
 {

@@ -1,7 +1,7 @@
 using Monosyne.Ext;
 using SF.Common.Controllers.Infra;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.PlayerProfile.InnerCircleBenefits.Controller;
 using System.Threading.Tasks;
 

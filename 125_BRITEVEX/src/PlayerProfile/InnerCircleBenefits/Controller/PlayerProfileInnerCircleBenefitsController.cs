@@ -8,7 +8,7 @@ using BRITEVEX.DynamicAssets.API;
 using BRITEVEX.PlayerProfile.InnerCircleBenefits.Bootstrapper;
 using BRITEVEX.PlayerProfile.InnerCircleBenefits.Model;
 using BRITEVEX.PlayerProfile.InnerCircleBenefits.View;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 
 namespace BRITEVEX.PlayerProfile.InnerCircleBenefits.Controller
 {

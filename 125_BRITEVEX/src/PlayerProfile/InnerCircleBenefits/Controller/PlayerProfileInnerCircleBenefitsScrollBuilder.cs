@@ -10,7 +10,7 @@ using Monosyne.Scene.V3.Widgets;
 using Monosyne.Utils;
 using SF.Common.UI.ModelView;
 using SF.Common.View;
-using SM.CommonViews.Scroll.Factory;
+using BRITEVEX.CommonViews.Scroll.Factory;
 using BRITEVEX.PlayerProfile.InnerCircleBenefits.Model;
 using BRITEVEX.PlayerProfile.InnerCircleBenefits.View;
 using Size = Monosyne.Size;

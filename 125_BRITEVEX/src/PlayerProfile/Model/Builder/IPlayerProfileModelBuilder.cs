@@ -1,5 +1,5 @@
 using Monosyne.JSON.Parser;
-using SM.Contracts.Session;
+using BRITEVEX.Contracts.Session;
 using BRITEVEX.PlayerProfile.Api.Dto;
 
 namespace BRITEVEX.PlayerProfile.Model.Builder

@@ -3,13 +3,13 @@ using Monosyne.MVC;
 using SF.Common.UI;
 using SF.Common.UI.ModelView;
 using SF.Common.View;
-using SM.Common.Profile.Model;
+using BRITEVEX.Common.Profile.Model;
 using BRITEVEX.PlayerProfile.Model;
 using BRITEVEX.PlayerProfile.UiCommon;
 using BRITEVEX.PlayerProfile.UiCommon.Model;
 using BRITEVEX.PlayerProfile.UiCommon.Views;
-using SM.Shared;
-using SM.Shared.Sound;
+using BRITEVEX.Shared;
+using BRITEVEX.Shared.Sound;
 using System;
 
 namespace BRITEVEX.PlayerProfile.View.Binding

@@ -1,6 +1,6 @@
 using SF.Common.Utils;
 using BRITEVEX.DynamicAssets.API;
-using SM.RemoteResourcesExtensions.Assets.Cache;
+using BRITEVEX.RemoteResourcesExtensions.Assets.Cache;
 using BRITEVEX.Saga.Assets;
 using BRITEVEX.Saga.Assets.Settings;
 
@@ -31,7 +31,7 @@ namespace BRITEVEX.Saga.Assets.Cache
             // WorldMapOpened is registered twice: once to cache the info popup tag and once to
             // fetch the info page media.
             _cachingService
-                .CacheOnEventWithDelay("SM.Arena", "ArenaReady", SagaAssetTags.Island, WorldAssetsCacheDelayMs)
+                .CacheOnEventWithDelay("BRITEVEX.Arena", "ArenaReady", SagaAssetTags.Island, WorldAssetsCacheDelayMs)
                 .CacheOnEvent("SagaTopicInternal", "WidgetOpenedInSimpleMachine", SagaAssetTags.Island)
                 .CacheOnEvent("SagaTopicInternal", "WorldMapOpened", SagaAssetTags.InfoPopup)
                 .CacheOnEvent("SagaTopicInternal", "WorldMapOpened", CacheInfoPages);

@@ -13,13 +13,13 @@ using SF.Common;
 using SF.Common.Controllers.Infra;
 using SF.Common.Time;
 using SF.Common.View.Communication;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Bundles.API;
 using BRITEVEX.Bundles.API.Model;
 using BRITEVEX.DashPoints.API.Model;
-using SM.Presenters.Presenter;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.Presenters.Presenter;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.Saga.Command;
 using BRITEVEX.Saga.Contracts;
 using BRITEVEX.Saga.Controller.Popup;
@@ -152,7 +152,7 @@ namespace BRITEVEX.Saga.Controller.Island
         private Task<bool> RefreshJackpotsPrizePoolData()
         {
             _refreshSagaJackpotTask = _eventBusService.PublishRequestSafe<UnitSerializable>(
-                "SM.SagaJackpot",
+                "BRITEVEX.SagaJackpot",
                 "RefreshDataInPrizePoolRepository",
                 UnitSerializable.Nothing,
                 default);
@@ -189,7 +189,7 @@ namespace BRITEVEX.Saga.Controller.Island
         private Task<bool> CreateJackpotPanelController()
         {
             _eventBusService.PublishRequestSafe<SagaJackpotPanelCreationResult>(
-                    "SM.Saga", 
+                    "BRITEVEX.Saga", 
                     "CreateSagaJackpotPanel",
                     new SagaJackpotPanelData
                     {
@@ -205,7 +205,7 @@ namespace BRITEVEX.Saga.Controller.Island
         private Task<UnitSerializable> UpdateSagaMachinesIfNeeded()
         {
             return _eventBusService.PublishRequestSafe<UnitSerializable>(
-                "SM.Machines",
+                "BRITEVEX.Machines",
                 "UpdateMachinesByGroupId",
                 new UpdateMachinesByTypeCommandParams { MachineType = "adventures" },
                 default);
@@ -329,8 +329,8 @@ namespace BRITEVEX.Saga.Controller.Island
         {
             _subscriptions = new IDisposable[]
             {
-                _eventBusService.SubscribeSimple("SM.Machines", "StartSwitchingGame", OnStartMachine),
-                _eventBusService.SubscribeSimple("SM.Saga", "IslandExpired", OnIslandExpired),
+                _eventBusService.SubscribeSimple("BRITEVEX.Machines", "StartSwitchingGame", OnStartMachine),
+                _eventBusService.SubscribeSimple("BRITEVEX.Saga", "IslandExpired", OnIslandExpired),
             };
             return Task.FromResult(true);
         }
@@ -361,7 +361,7 @@ namespace BRITEVEX.Saga.Controller.Island
         private void OnStartMachine()
         {
             var param = new SagaNavigationParameters { NavigationType = SagaNavigationType.OtherIsland };
-            _eventBusService.PublishRequestWithoutResponseSafe("SM.Saga", 
+            _eventBusService.PublishRequestWithoutResponseSafe("BRITEVEX.Saga", 
                 "ChangeNavigationType", 
                 param,
                 default);
@@ -720,7 +720,7 @@ namespace BRITEVEX.Saga.Controller.Island
         private Task<bool> StartJackpotRecoveryFlow()
         {
             _eventBusService.PublishSimple(
-                "SM.Saga", 
+                "BRITEVEX.Saga", 
                 "StartSagaJackpotRestoring");
 
             return Task.FromResult(true);
@@ -789,7 +789,7 @@ namespace BRITEVEX.Saga.Controller.Island
 
             _sagaUserState.StepId = step.StepId;
             await _eventBusService.PublishRequestSafe<UnitSerializable>(
-                "SM.Machines",
+                "BRITEVEX.Machines",
                 "LaunchMachine",
                 launchMachineParams,
                 StopToken);
@@ -1044,7 +1044,7 @@ namespace BRITEVEX.Saga.Controller.Island
         /// </summary>
         protected override void OnStop()
         {
-            _eventBusService.PublishSimple("SM.Saga", "RemoveSagaJackpotPanel");
+            _eventBusService.PublishSimple("BRITEVEX.Saga", "RemoveSagaJackpotPanel");
             if (IsPopupCreated)
             {
                 Presenter.View.AutoScrollFinished -= OnAutoScrollFinished;

@@ -1,6 +1,6 @@
 using JetBrains.Annotations;
 using SF.Common.Controllers.Infra;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Saga.Controller.Island;
 using BRITEVEX.Saga.Controller.Machine.Panel;
 using BRITEVEX.Saga.Controller.Machine.Widget;

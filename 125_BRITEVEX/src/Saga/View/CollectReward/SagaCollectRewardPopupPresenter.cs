@@ -4,7 +4,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using SF.Common;
 using SF.Common.Utils;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.SkuHandler.API.Factory;
 using BRITEVEX.SkuHandler.API.Model;
 using BRITEVEX.SkuHandler.API.View;

@@ -3,7 +3,7 @@ using Monosyne.Content;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using SF.Common.UI;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.Saga.View.Interface.Step;
 
 namespace BRITEVEX.Saga.View.Island

@@ -12,7 +12,7 @@ using SF.Common.Utils;
 using SF.Common.View;
 using SF.Common.View.Customization;
 using SF.Resource;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.Saga.Enum;
 using BRITEVEX.Saga.View.Background;
 using BRITEVEX.Saga.View.Fog;

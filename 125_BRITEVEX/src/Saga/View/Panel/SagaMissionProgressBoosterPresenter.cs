@@ -6,7 +6,7 @@ using BRITEVEX.ChallengeRules.API;
 using BRITEVEX.Localization.API.PluralText;
 using BRITEVEX.MissionsBoosters.API;
 using BRITEVEX.MissionsBoosters.API.Model;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.Saga.Sync;
 
 namespace BRITEVEX.Saga.View.Panel

@@ -9,11 +9,11 @@ using SF.Common;
 using SF.Common.UI.Controls.V3.Factory;
 using SF.Common.Utils;
 using BRITEVEX.DynamicAssets.API;
-using SM.DynamicConfigConstants;
+using BRITEVEX.DynamicConfigConstants;
 using BRITEVEX.Missions.API.Models;
 using BRITEVEX.MissionsBoosters.API;
 using BRITEVEX.MissionsBoosters.API.Model;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.Saga.Enum;
 using BRITEVEX.Saga.Model;
 

@@ -12,7 +12,7 @@ using Monosyne.Scene.V3.Widgets;
 using SF.Common.UI;
 using SF.Common.Utils;
 using SF.Common.View.Customization;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.Saga.View;
 
 namespace BRITEVEX.Saga.View.Panel

@@ -6,7 +6,7 @@ using SF.Common.UI;
 using ContentSystem.Scenes;
 using Monosyne.Ext;
 using Monosyne.Scene.V3.Widgets;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.Saga.View.Popup
 {

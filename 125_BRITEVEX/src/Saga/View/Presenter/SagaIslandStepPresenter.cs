@@ -4,7 +4,7 @@ using System.IO;
 using System.Threading.Tasks;
 using Monosyne;
 using BRITEVEX.DynamicAssets.API;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.Saga.Model;
 using BRITEVEX.Saga.View.Interface.Step;
 using BRITEVEX.Saga.View.Island;

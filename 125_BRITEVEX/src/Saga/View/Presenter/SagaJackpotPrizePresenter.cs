@@ -9,7 +9,7 @@ using BRITEVEX.Saga.Enum;
 using BRITEVEX.Saga.Model;
 using BRITEVEX.Saga.View.Interface.Step;
 using BRITEVEX.Saga.View.Island;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.Saga.View.Presenter
 {

@@ -5,7 +5,7 @@ using Monosyne.Scene.V3;
 using RemoteResources;
 using SM.Features.API;
 using BRITEVEX.Games.API.Games;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using XLog;
 using BRITEVEX.Games.API.Model;
 using BRITEVEX.Saga.Enum;

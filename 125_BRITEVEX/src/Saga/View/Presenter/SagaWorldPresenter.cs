@@ -1,4 +1,4 @@
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.Saga.Model;
 using BRITEVEX.Saga.Model.World;
 using BRITEVEX.Saga.Rewards;

@@ -9,7 +9,7 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common.UI;
 using SF.Common.UI.Controls.V3;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.Saga.View.Interface;
 
 namespace BRITEVEX.Saga.View.World

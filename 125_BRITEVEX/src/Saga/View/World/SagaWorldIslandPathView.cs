@@ -5,7 +5,7 @@ using Monosyne.Content;
 using Monosyne.Scene.V3;
 using Monosyne.Utils;
 using SF.Common.UI;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.Saga.View.Interface;
 
 namespace BRITEVEX.Saga.View.World

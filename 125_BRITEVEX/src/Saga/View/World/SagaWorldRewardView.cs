@@ -4,7 +4,7 @@ using Monosyne.Content;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using SF.Common.UI;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.Saga.View.Interface;
 using BRITEVEX.SkuHandler.API.Model;
 using BRITEVEX.SkuHandler.API.View;

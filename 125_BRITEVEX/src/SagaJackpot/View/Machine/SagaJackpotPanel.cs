@@ -9,10 +9,10 @@ using Monosyne.Ext.Utils;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common.UI;
-using SM.Contracts.Common;
+using BRITEVEX.Contracts.Common;
 using BRITEVEX.SagaJackpot.Enum;
 using BRITEVEX.SagaJackpot.View.Interface;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 // ReSharper disable InconsistentNaming
 
 namespace BRITEVEX.SagaJackpot.View.Machine

@@ -7,7 +7,7 @@ using BRITEVEX.SagaJackpot.Enum;
 using BRITEVEX.SagaJackpot.Model;
 using BRITEVEX.SagaJackpot.View.Interface;
 using BRITEVEX.CommunalJackpot.API.Model;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.SagaJackpot.View.Popup
 {

@@ -2,7 +2,7 @@ using System;
 using Monosyne.Content;
 using SF.Common.UI;
 using SF.Common.Utils;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using Monosyne.Scene.V3;
 using BRITEVEX.SagaJackpot.Enum;
 

@@ -8,10 +8,10 @@ using BRITEVEX.SagaJackpot.Interface;
 using BRITEVEX.SagaJackpot.Model;
 using BRITEVEX.SagaJackpot.View;
 using BRITEVEX.SagaJackpot.View.Interface;
-using SM.Presenters.Presenter;
-using SM.Presenters.UIPopups;
-using SM.Presenters.View;
-using SM.Shared.Results;
+using BRITEVEX.Presenters.Presenter;
+using BRITEVEX.Presenters.UIPopups;
+using BRITEVEX.Presenters.View;
+using BRITEVEX.Shared.Results;
 namespace BRITEVEX.SagaJackpot.View.Popup
 {
     public partial class SagaJackpotWheelMiniGamePopup : SagaJackpotPopupBase, ISagaJackpotWheelMiniGamePopup, IPresenterView, ICustomizableViewItem

@@ -15,7 +15,7 @@ namespace BRITEVEX.SagaJackpot.View.Popup
     using SF.Common.UI;
     using SF.Common.View.Customization;
     using BRITEVEX.DynamicAssets.API;
-    using SM.Presenters.Presenter;
+    using BRITEVEX.Presenters.Presenter;
     using BRITEVEX.SagaJackpot.PrizePools;
     using BRITEVEX.SagaJackpot.View.Interface;
 

@@ -1,6 +1,6 @@
 using Monosyne.Ext;
 using BRITEVEX.DynamicAssets.API;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.SagaJackpot.View.Interface;
 
 namespace BRITEVEX.SagaJackpot.View.Popup

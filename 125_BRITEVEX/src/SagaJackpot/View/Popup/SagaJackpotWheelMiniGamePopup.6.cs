@@ -1,6 +1,6 @@
 using Monosyne.Scene.V3;
 using BRITEVEX.DynamicAssets.API;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.SagaJackpot.View.Interface;
 using Monosyne.Ext;
 

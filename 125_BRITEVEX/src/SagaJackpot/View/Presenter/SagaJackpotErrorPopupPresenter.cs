@@ -1,4 +1,4 @@
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.SagaJackpot.View.Interface;
 
 namespace BRITEVEX.SagaJackpot.View.Presenter

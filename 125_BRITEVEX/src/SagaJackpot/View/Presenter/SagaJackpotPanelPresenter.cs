@@ -9,7 +9,7 @@ using BRITEVEX.SagaJackpot.Enum;
 using BRITEVEX.SagaJackpot.Model;
 using BRITEVEX.SagaJackpot.PrizePools;
 using BRITEVEX.SagaJackpot.View.Interface;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.SagaJackpot.View.Presenter
 {

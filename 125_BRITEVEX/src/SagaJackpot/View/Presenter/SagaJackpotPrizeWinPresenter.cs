@@ -1,6 +1,6 @@
 using System.Linq;
 using BRITEVEX.CommunalJackpot.API.Enum;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.SagaJackpot.View.Interface;
 using BRITEVEX.CommunalJackpot.API.Model;
 

@@ -7,7 +7,7 @@ using SF.Common.Time;
 using SF.Common.Utils;
 using BRITEVEX.CommunalJackpot.API.Enum;
 using BRITEVEX.CommunalJackpot.API.Model;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.SagaJackpot.View.Interface;
 
 namespace BRITEVEX.SagaJackpot.View.Presenter

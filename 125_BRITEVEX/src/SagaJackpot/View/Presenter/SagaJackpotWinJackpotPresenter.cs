@@ -1,5 +1,5 @@
 using BRITEVEX.CommunalJackpot.API.Enum;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.SagaJackpot.View.Interface;
 
 namespace BRITEVEX.SagaJackpot.View.Presenter

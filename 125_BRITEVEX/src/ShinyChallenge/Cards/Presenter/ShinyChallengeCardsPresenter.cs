@@ -1,12 +1,12 @@
 using SF.Common.Time;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.CoinsFlyAnimation.Api.Command;
 using BRITEVEX.CoinsFlyAnimation.Api.Settings;
 using BRITEVEX.ShinyChallenge.Common.View;
 using System;
 using BRITEVEX.ShinyChallenge.Cards.Interactor;
 using BRITEVEX.ShinyChallenge.Cards.View;
-using SM.Viper;
+using BRITEVEX.Viper;
 using System.Linq;
 using System.Threading.Tasks;
 using Core.Utils;

@@ -9,12 +9,12 @@ using BRITEVEX.ElevatorMiniGame.Api;
 using BRITEVEX.ElevatorMiniGame.Api.Constants;
 using BRITEVEX.ElevatorMiniGame.Api.Model;
 using BRITEVEX.ElevatorMiniGame.Api.Parameters;
-using SM.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.FeatureInfo.API.Context;
 using BRITEVEX.SlotoCardsV2.API.Card;
 using BRITEVEX.SlotoCardsV2.API.Card.Info;
-using SM.Viper;
-using SM.Viper.Extensions.ErrorHandlingV2.Presenter;
+using BRITEVEX.Viper;
+using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Presenter;
 using BRITEVEX.ShinyChallenge.Challenge.Interactor;
 using BRITEVEX.ShinyChallenge.Challenge.View;
 using BRITEVEX.ShinyChallenge.Cards.Presenter;
@@ -145,14 +145,14 @@ namespace BRITEVEX.ShinyChallenge.Challenge.Presenter
             // source.
             PuzzleGameContext parameters = new PuzzleGameContext(_viewContext, heroId, "ShinyCollection",
                 DisposeToken);
-            return _commandProxy.Execute("SM.PuzzleCardGame", "ActivateAndStartPuzzleCardGame", parameters);
+            return _commandProxy.Execute("BRITEVEX.PuzzleCardGame", "ActivateAndStartPuzzleCardGame", parameters);
         }
 
         private Task<object> RestoreAndPlayShinyMiniGame()
         {
             HeroGameRestoreParameters parameters =
                 new HeroGameRestoreParameters(_interactor.GetHeroGameId(), _viewContext, DisposeToken);
-            return _commandProxy.Execute("SM.PuzzleCardGame", "HeroGameRestore", parameters);
+            return _commandProxy.Execute("BRITEVEX.PuzzleCardGame", "HeroGameRestore", parameters);
         }
 
         private async Task<Unit> PlayElevatorMiniGame(int heroId)
@@ -163,7 +163,7 @@ namespace BRITEVEX.ShinyChallenge.Challenge.Presenter
             {
                 ElevatorMiniGamePlayParameters parameters = new ElevatorMiniGamePlayParameters(viewContext.Id, heroId,
                     _interactor.GetHeroGameType(), "ShinyCollection", ElevatorMiniGamePlayMode.HeroActivation);
-                await _commandProxy.Execute("SM.ElevatorMiniGame", "ShowElevatorMiniGame", parameters);
+                await _commandProxy.Execute("BRITEVEX.ElevatorMiniGame", "ShowElevatorMiniGame", parameters);
             }
 
             return Unit.Nothing;
@@ -214,7 +214,7 @@ namespace BRITEVEX.ShinyChallenge.Challenge.Presenter
         {
             FeatureInfoContext parameters = new FeatureInfoContext(_viewContext, "shiny_collection");
 
-            await _commandProxy.Execute("SM.FeatureInfo", "OpenFeatureInfo", parameters)
+            await _commandProxy.Execute("BRITEVEX.FeatureInfo", "OpenFeatureInfo", parameters)
                 .Catch(ex => {}, Unit.Nothing, DisposeToken);
         }
 
@@ -267,7 +267,7 @@ namespace BRITEVEX.ShinyChallenge.Challenge.Presenter
         {
             Observable
                 .FromAsync(() =>
-                    _commandProxy.Execute("SM.SlotoCardsV2", "ShowCardInfo",
+                    _commandProxy.Execute("BRITEVEX.SlotoCardsV2", "ShowCardInfo",
                         new ShowCardInfoContext(_interactor.AlbumId, cardId, _viewContext)))
                 .Catch(OnError, Unit.Nothing, DisposeToken);
         }

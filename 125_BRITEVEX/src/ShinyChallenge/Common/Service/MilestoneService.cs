@@ -1,7 +1,7 @@
 using ApiCommunication.Network;
 using SF.Common.Dal.Communicators;
-using SM.Contracts.Api;
-using SM.Contracts.Session;
+using BRITEVEX.Contracts.Api;
+using BRITEVEX.Contracts.Session;
 using ApiCommunication.API.Infra.Communicators;
 using ApiCommunication.API.Infra.Conveyor;
 using SF.Common.Dal.Model.UniformRequest;

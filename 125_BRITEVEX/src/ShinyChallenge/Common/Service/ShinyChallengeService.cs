@@ -2,7 +2,7 @@ using ApiCommunication.API.Infra.Conveyor;
 using ApiCommunication.Network;
 using SF.Common.Dal.Communicators;
 using SF.Common.Dal.Model.UniformRequest;
-using SM.Contracts.Session;
+using BRITEVEX.Contracts.Session;
 using BRITEVEX.ShinyChallenge.Common.Service.Dto;
 using System.Threading.Tasks;
 using System;

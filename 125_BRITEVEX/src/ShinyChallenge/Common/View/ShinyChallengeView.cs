@@ -18,7 +18,7 @@ using BRITEVEX.ShinyChallenge.Common.Model;
 using BRITEVEX.ShinyChallenge.Common.View.CardItemView;
 using BRITEVEX.ShinyChallenge.Common.View.ItemsView;
 using BRITEVEX.ShinyChallenge.Timer.View;
-using SM.Viper.Extensions;
+using BRITEVEX.Viper.Extensions;
 using Widgets = Monosyne.Scene.V3.Widgets;
 
 namespace BRITEVEX.ShinyChallenge.Common.View

@@ -5,11 +5,11 @@ using System.Threading;
 using System.Threading.Tasks;
 using Monosyne;
 using SF.Logging.Interface;
-using SM.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.HeroGameCore.Api;
 using BRITEVEX.HeroGameCore.Api.Model;
 using BRITEVEX.HeroGameCore.Api.Parameters;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.ShinyChallenge.Common.Interactor;
 using BRITEVEX.ShinyChallenge.Common.Model;
 using BRITEVEX.ShinyChallenge.Common.Service;
@@ -96,7 +96,7 @@ namespace BRITEVEX.ShinyChallenge.Loading.Interactor
         {
             // The album id comes from GetAlbumWithMinigame, which can differ from AlbumId.
             var criteria = new GetHeroGameInfoParameters(new GetHeroGameInfoParameters.AlbumCriteria(GetAlbumWithMinigame()), false);
-            return _commandProxy.Execute<HeroGameInfo, GetHeroGameInfoParameters>("SM.HeroGameCore", "HeroGameGetHeroInfo", criteria)
+            return _commandProxy.Execute<HeroGameInfo, GetHeroGameInfoParameters>("BRITEVEX.HeroGameCore", "HeroGameGetHeroInfo", criteria)
                 .Then(UpdateHeroGameInfo, stopToken);
         }
 

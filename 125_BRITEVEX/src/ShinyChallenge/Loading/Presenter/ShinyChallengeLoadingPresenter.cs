@@ -6,8 +6,8 @@ using BRITEVEX.ShinyChallenge.Loading.Interactor;
 using BRITEVEX.SlotoCardsV2.API.Card;
 using System.Threading.Tasks;
 using BRITEVEX.ShinyChallenge.Common.View.ShinyChallengeSkin.Skins;
-using SM.Viper;
-using SM.Viper.Extensions.ErrorHandlingV2.Presenter;
+using BRITEVEX.Viper;
+using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Presenter;
 
 namespace BRITEVEX.ShinyChallenge.Loading.Presenter
 {

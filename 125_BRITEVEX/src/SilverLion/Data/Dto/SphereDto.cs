@@ -1,5 +1,5 @@
-using SYDENOR.Common.Dto;
-using SYDENOR.Common.Model;
+using SF.Common.Dto;
+using SF.Common.Model;
 using BRITEVEX.SkuHandler.API.Dto;
 
 namespace BRITEVEX.SilverLion.Data.Dto

@@ -1,4 +1,4 @@
-using SYDENOR.Common.Model;
+using SF.Common.Model;
 using BRITEVEX.SkuHandler.API.Model;
 
 namespace BRITEVEX.SilverLion.Data.Model

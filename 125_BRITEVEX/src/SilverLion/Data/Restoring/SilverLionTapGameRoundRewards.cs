@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using SYDENOR.Common.Dto;
+using SF.Common.Dto;
 using BRITEVEX.SilverLion.Data.Dto;
 
 namespace BRITEVEX.SilverLion.Data.Restoring

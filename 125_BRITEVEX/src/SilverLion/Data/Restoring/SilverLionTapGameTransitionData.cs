@@ -1,4 +1,4 @@
-using SYDENOR.Common.Dto;
+using SF.Common.Dto;
 using BRITEVEX.SilverLion.Data.Dto;
 
 namespace BRITEVEX.SilverLion.Data.Restoring

@@ -1,6 +1,6 @@
 using System.Threading.Tasks;
 using Monosyne;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.SilverLion.Data.Model;
 using System.Collections.Generic;
 

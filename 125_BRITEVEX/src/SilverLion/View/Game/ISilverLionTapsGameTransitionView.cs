@@ -1,6 +1,6 @@
 using System.Threading.Tasks;
 using Monosyne.Scene.V3;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.SilverLion.View.AdditionalResources;
 using System;
 

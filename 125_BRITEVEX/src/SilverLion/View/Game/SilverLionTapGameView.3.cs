@@ -11,7 +11,7 @@ using Monosyne.Utils;
 using Melretix.Common.PluralTextManager.Resolver;
 using SF.Common;
 using SF.Common.UI;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.SilverLion.Data;
 using BRITEVEX.SilverLion.View.AdditionalResources;
 using BRITEVEX.SilverLion.View.Tooltip;

@@ -6,7 +6,7 @@ using Monosyne.Scene.V3.Zones;
 using Monosyne.Utils;
 using SF.Common.UI;
 using SM.Long;
-using SM.Presenters;
+using BRITEVEX.Presenters;
 using BRITEVEX.Segmentation.MachineUtils.Machines;
 using BRITEVEX.SilverLion.Machine.Reward;
 using BRITEVEX.SilverLion.View.Game;

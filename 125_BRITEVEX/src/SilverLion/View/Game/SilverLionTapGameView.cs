@@ -11,7 +11,7 @@ using Monosyne.Scene.V3.Widgets;
 using SF.Common;
 using SF.Common.UI;
 using BRITEVEX.Localization.API.PluralText;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.SilverLion.Data;
 using BRITEVEX.SilverLion.View.Tooltip;
 

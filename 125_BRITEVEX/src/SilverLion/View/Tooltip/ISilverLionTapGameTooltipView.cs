@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.SilverLion.View.Tooltip
 {

@@ -8,7 +8,7 @@ namespace BRITEVEX.SlotoBossSocialBonus.GameContainer.AnimationBuilders
     {
         protected readonly NumberFormatter Formatter = new NumberFormatter(FormatterType.Chips);
         protected readonly IValueFormatter MultiplierFormatter = new SlotoBossMultiplierFormatter();
-        private const string UiChipsStat = "SM.Chips";
+        private const string UiChipsStat = "BRITEVEX.Chips";
 
         /// <summary>
         /// Timer is hidden when no picks remain, reset during auto pick, and only counts down for

@@ -230,7 +230,7 @@ namespace BRITEVEX.SlotoBossSocialBonus.GameContainer.AnimationBuilders
         /// <summary>
         /// A player who is active, or in a room, sees the live offer; anyone else sees the
         /// accepted-offer formula, built from their own multiplier. The prize pool comes from an
-        /// async request to "SM.Chips", and the texts are written only when the response arrives.
+        /// async request to "BRITEVEX.Chips", and the texts are written only when the response arrives.
         /// </summary>
         private void UpdateOfferFormula(SlotoBossData data, IAnimationBuilder builder, IActionFactoryContainer actionFactory)
         {
@@ -244,7 +244,7 @@ namespace BRITEVEX.SlotoBossSocialBonus.GameContainer.AnimationBuilders
                          MachineId = _machineId,
                          StateKey = _chipsStateKey,
                      },
-                     "SM.Chips",
+                     "BRITEVEX.Chips",
                      response => GetUpdateOfferFormulaAction(response, isPlayerActiveOrInRoom ? data.Offer : data.CurrentPlayer.Multiplier, actionFactory));
         }
 

@@ -1,6 +1,6 @@
 using System;
 using Monosyne.Scene.V3;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.SlotoStore.ViewModel;
 
 namespace BRITEVEX.SlotoStore.Presenter.Interfaces

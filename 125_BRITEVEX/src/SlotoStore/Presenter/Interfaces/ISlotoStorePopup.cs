@@ -3,8 +3,8 @@ using Monosyne;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common.UI.Controls.V3.WebImageCachedNode;
-using SM.Presenters.Presenter;
-using SM.Trs.API.Model.Loyalty;
+using BRITEVEX.Presenters.Presenter;
+using BRITEVEX.Trs.API.Model.Loyalty;
 
 namespace BRITEVEX.SlotoStore.Presenter.Interfaces
 {

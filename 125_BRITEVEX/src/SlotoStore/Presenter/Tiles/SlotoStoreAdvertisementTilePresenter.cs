@@ -10,18 +10,18 @@ using Monosyne.Scene.V3.Widgets;
 using SF.Common.Network;
 using SF.Common.UI.Controls.V3.WebImageCachedNode;
 using Linq.Extras;
-using SM.AutofacExtensions.Factories;
-using SM.Contracts.Settings;
-using SM.EventBusExtensions.Commands;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Contracts.Settings;
+using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.InApp.API.Model;
-using SM.Presenters.Presenter;
-using SM.Shared.VideoPlayer;
-using SM.Shared.VideoPlayer.AssetServiceVideo;
+using BRITEVEX.Presenters.Presenter;
+using BRITEVEX.Shared.VideoPlayer;
+using BRITEVEX.Shared.VideoPlayer.AssetServiceVideo;
 using BRITEVEX.SlotoStore.Presenter.Tiles.Interfaces;
 using BRITEVEX.SlotoStore.ViewModel.Tiles;
 using BRITEVEX.SlotoStore.ViewModel.Tiles.Info;
-using SM.VideoPlayer.Factory;
-using SM.VideoPlayer.View;
+using BRITEVEX.VideoPlayer.Factory;
+using BRITEVEX.VideoPlayer.View;
 
 namespace BRITEVEX.SlotoStore.Presenter.Tiles
 {

@@ -1,7 +1,7 @@
 using JetBrains.Annotations;
 using Monosyne;
 using SF.Common.Utils;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.SlotoStore.Presenter.Tiles.Interfaces;
 using BRITEVEX.SlotoStore.ViewModel.Tiles;
 

@@ -1,8 +1,8 @@
 using System;
 using System.Threading.Tasks;
 using SF.Common.Utils;
-using SM.AutofacExtensions.Factories;
-using SM.Presenters.Presenter;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.SlotoStore.Commands;
 using BRITEVEX.SlotoStore.Presenter.Tiles.Interfaces;
 using BRITEVEX.SlotoStore.Service.StoreBonus.Model;

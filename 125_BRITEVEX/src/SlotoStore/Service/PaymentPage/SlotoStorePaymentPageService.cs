@@ -4,7 +4,7 @@ using Core.Utils;
 using Monosyne;
 using Monosyne.Ext;
 using SF.Common.Di;
-using SM.Payments.API.Model;
+using BRITEVEX.Payments.API.Model;
 using BRITEVEX.SlotoStore.Core.Model.PaymentPage;
 using BRITEVEX.SlotoStore.Service.PaymentPage.Api;
 using BRITEVEX.SlotoStore.Service.PaymentPage.Dto;

@@ -1,12 +1,12 @@
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using SM.Bonuses.API.Models;
-using SM.EventBusExtensions.Commands;
+using BRITEVEX.Bonuses.API.Models;
+using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.RegularBonus.API.Model;
 using BRITEVEX.SlotoStore.Service.StoreBonus.Model;
 using BRITEVEX.SlotoStore.Service.StoreBonus.Model.Builder;
-using SM.UserBonuses.API;
+using BRITEVEX.UserBonuses.API;
 
 namespace BRITEVEX.SlotoStore.Service.StoreBonus
 {

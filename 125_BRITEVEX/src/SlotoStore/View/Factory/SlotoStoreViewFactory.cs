@@ -1,6 +1,6 @@
 using Monosyne.Ext;
 using SF.Common.View;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using System;
 using System.Threading;
 using System.Threading.Tasks;

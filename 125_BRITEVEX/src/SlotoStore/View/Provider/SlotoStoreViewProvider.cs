@@ -1,4 +1,4 @@
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.SlotoStore.View.Factory;
 using System;
 using System.Threading;

@@ -8,7 +8,7 @@ using Monosyne.Renderers;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common.UI;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.SlotoStore.Presenter.Tiles.Interfaces;
 using BRITEVEX.SlotoStore.Service.StoreBonus.Model;
 using BRITEVEX.SlotoStore.ViewModel.Tiles;

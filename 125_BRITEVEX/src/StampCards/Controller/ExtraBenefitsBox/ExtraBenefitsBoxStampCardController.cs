@@ -7,9 +7,9 @@ using Monosyne.Utils;
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;
 using SF.Common.View;
-using SM.AutofacExtensions.Factories;
-using SM.Payments.API.Model;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Payments.API.Model;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.StampCards.Api;
 using BRITEVEX.StampCards.Api.Events;
@@ -18,7 +18,7 @@ using BRITEVEX.StampCards.Services;
 using BRITEVEX.StampCards.View;
 using BRITEVEX.StampCards.View.Presenter;
 using BRITEVEX.StampCards.View.Presenter.Interfaces;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.StampCards.Controller.ExtraBenefitsBox
 {
@@ -63,7 +63,7 @@ namespace BRITEVEX.StampCards.Controller.ExtraBenefitsBox
             await base.OnStartAsync();
             // Published only after the base start finishes, so the shown event goes out once the
             // card view exists and not for a start that threw.
-            _eventBusPublisher.SerializeAndPublish("SM.StampCards", "ExtraBenefitsBoxStampsShown", new ExtraBenefitsBoxStampsShownDto
+            _eventBusPublisher.SerializeAndPublish("BRITEVEX.StampCards", "ExtraBenefitsBoxStampsShown", new ExtraBenefitsBoxStampsShownDto
             {
                 PaymentPageType = (int)_stampCardProgressEventData.PaymentPageType
             });

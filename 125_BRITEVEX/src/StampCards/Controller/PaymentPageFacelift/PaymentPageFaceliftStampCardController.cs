@@ -8,14 +8,14 @@ using SF.Common.Controllers.Infra;
 using SF.Common.Model;
 using SF.Common.UI;
 using SF.Common.View;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
-using SM.Payments.API.Model;
-using SM.Presenters.Presenter;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Payments.API.Model;
+using BRITEVEX.Presenters.Presenter;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.Segmentation.API;
-using SM.Shared.FeatureInfoVideo.Controller;
-using SM.Shared.FeatureInfoVideo.View;
+using BRITEVEX.Shared.FeatureInfoVideo.Controller;
+using BRITEVEX.Shared.FeatureInfoVideo.View;
 using BRITEVEX.StampCards.Api;
 using BRITEVEX.StampCards.Controller.Commands;
 using BRITEVEX.StampCards.Feature;
@@ -95,7 +95,7 @@ namespace BRITEVEX.StampCards.Controller.PaymentPageFacelift
             
             // This event is the only place that sets _isContainerShown, which enables the stamp
             // animations.
-            EventBusSubscriptions.Add(EventBusSubscriber.SubscribeSimple("SM.StampCards", "ShowPaymentPageFaceliftStampAnimations", OnShowStampsAnimations));
+            EventBusSubscriptions.Add(EventBusSubscriber.SubscribeSimple("BRITEVEX.StampCards", "ShowPaymentPageFaceliftStampAnimations", OnShowStampsAnimations));
         }
 
         private void OnPurchaseStarted(PaymentPageTemplateCardModel card)

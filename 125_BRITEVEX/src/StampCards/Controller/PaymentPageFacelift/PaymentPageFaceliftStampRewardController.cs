@@ -11,21 +11,21 @@ using SF.Common.UI;
 using SF.Common.Utils;
 using SF.Common.View;
 using SF.Common.View.Communication;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
-using SM.Bonuses.API.Models;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Bonuses.API.Models;
 using BRITEVEX.CoinsFlyAnimation.Api.Command;
 using BRITEVEX.CoinsFlyAnimation.Api.Settings;
-using SM.Presenters.Presenter;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.Presenters.Presenter;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.StampCards.Model;
 using BRITEVEX.StampCards.Services;
 using BRITEVEX.StampCards.View;
 using BRITEVEX.StampCards.View.Reward;
 using BRITEVEX.StampCards.View.Reward.Interfaces;
 using BRITEVEX.StampCards.View.Reward.Presenter;
-using SM.UserBonuses.API;
-using SM.UserBonuses.API.Model.UserBonuses;
+using BRITEVEX.UserBonuses.API;
+using BRITEVEX.UserBonuses.API.Model.UserBonuses;
 using UIControllerWithResultBase = SF.Common.Controllers.Infra.UIControllerWithResultBase;
 using XDebug.Levels;
 using XLog;
@@ -92,7 +92,7 @@ namespace BRITEVEX.StampCards.Controller.PaymentPageFacelift
         protected override void OnInitialize()
         {
             _stampRewardShownRequestSubscription = _eventBusSubscriber.SubscribeSimpleRequest(
-                "SM.StampCards",
+                "BRITEVEX.StampCards",
                 "WaitUntilStampsReceivingAnimationShown",
                 OnWaitUntilStampsReceivingAnimationShown);
         }

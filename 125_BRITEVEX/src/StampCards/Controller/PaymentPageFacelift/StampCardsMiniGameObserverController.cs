@@ -7,8 +7,8 @@ using SF.Common.Controllers.Infra;
 using SF.Common.UI;
 using SF.Common.View;
 using SF.Common.View.Communication;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.StampCards.Model;
 using BRITEVEX.StampCards.MiniGame.Controller;
 using BRITEVEX.StampCards.Storage;
@@ -59,7 +59,7 @@ public class StampCardsMiniGameObserverController : ControllerBase {
 
     protected override void OnInitialize() {
         _stampRewardShownRequestSubscription = _eventBusSubscriber.SubscribeSimpleRequest(
-            "SM.StampCards",
+            "BRITEVEX.StampCards",
             "WaitUntilStampsReceivingAnimationShown",
             OnWaitUntilStampsReceivingAnimationShown);
     }

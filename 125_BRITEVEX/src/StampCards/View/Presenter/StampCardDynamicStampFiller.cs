@@ -8,7 +8,7 @@ namespace BRITEVEX.StampCards.View.Presenter
     using BRITEVEX.StampCards.Api;
     using BRITEVEX.StampCards.View.PaymentPageFacelift;
     using BRITEVEX.StampCards.View.Presenter.Interfaces;
-    using SM.Shared.Utils;
+    using BRITEVEX.Shared.Utils;
 
     /// <summary>
     /// Builds one view per stamp slot plus a trailing coin view, then spreads them evenly across

@@ -7,7 +7,7 @@ namespace BRITEVEX.StampCards.View.Presenter
     using Monosyne.Events.Filters;
     using SF.Common;
     using BRITEVEX.StampCards.View.Presenter.Interfaces;
-    using SM.Presenters.Presenter;
+    using BRITEVEX.Presenters.Presenter;
 
     public class StampCardProgressPresenter : PresenterBase<IStampCardProgressView>
     {

@@ -16,11 +16,11 @@ namespace BRITEVEX.StampCards.View.Presenter
     using SF.Common.View;
 
     using BRITEVEX.Localization.API.PluralText;
-    using SM.Shared.Utils;
+    using BRITEVEX.Shared.Utils;
     using BRITEVEX.StampCards.Api;
     using BRITEVEX.StampCards.Model;
     using BRITEVEX.StampCards.View.Presenter.Interfaces;
-    using SM.Presenters.Presenter;
+    using BRITEVEX.Presenters.Presenter;
 
     /// <summary>
     /// Shows the stamp card indication: the stamps, the expiry countdown and the estimated prize,

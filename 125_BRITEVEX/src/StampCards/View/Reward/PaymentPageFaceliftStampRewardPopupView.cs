@@ -11,7 +11,7 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common;
 using SF.Common.UI;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.StampCards.Api;
 using BRITEVEX.StampCards.View.Reward.Interfaces;
 

@@ -18,7 +18,7 @@ namespace BRITEVEX.StampCards.View.Reward
     using SF.Common.UI;
     using SF.Common.Utils;
     using BRITEVEX.Localization.API.PluralText;
-    using SM.Presenters.Presenter;
+    using BRITEVEX.Presenters.Presenter;
     using BRITEVEX.StampCards.View.Reward.Interfaces;
     using BRITEVEX.StampCards.Configuration.Configuration;
     using BRITEVEX.StampCards.Model;

@@ -2,7 +2,7 @@ using System;
 using Autofac;
 using Monosyne.Ext;
 using BRITEVEX.Collections.Client.Album.Common.Presenter;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.Stories.Factory.Question;
 using BRITEVEX.Stories.Presenters.Common;
 using BRITEVEX.Stories.View.Player;

@@ -5,7 +5,7 @@ using Monosyne.Ext;
 using Monosyne.Threading;
 using SF.Common.UI;
 using SF.Common.View;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.Stories.Model.CutScene;
 using BRITEVEX.Stories.Registration;
 using BRITEVEX.Stories.Views.Common;

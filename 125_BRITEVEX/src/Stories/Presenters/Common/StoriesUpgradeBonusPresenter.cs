@@ -4,8 +4,8 @@ using System.Threading;
 using System.Threading.Tasks;
 using JetBrains.Annotations;
 using Monosyne.Scene.V3;
-using SM.Platform;
-using SM.Presenters.Presenter;
+using BRITEVEX.Platform;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.Stories.Presenters.Common.Views;
 using BRITEVEX.Stories.Views.Common;
 

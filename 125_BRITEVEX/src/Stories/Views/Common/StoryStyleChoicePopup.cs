@@ -7,9 +7,9 @@ using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common.UI;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.Stories.Presenters.Common.Views;
-using SM.TextResources;
+using BRITEVEX.TextResources;
 
 namespace BRITEVEX.Stories.Views.Common
 {

@@ -8,7 +8,7 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common.UI;
 using SF.Common.Utils;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.Stories.Presenters.SlotoStories;
 using BRITEVEX.Stories.Presenters.SlotoStories.View;
 using System;

@@ -29,9 +29,9 @@ namespace BRITEVEX.StoriesMissions.Provider.Progress
             _subscriptions = new IDisposable[]
             {
                 eventBusSubscriber.Subscribe<PanelInfoDto>(
-                    "SM.StoriesMissions", "ShowMissionPanel", OnPanelInfoReceivedHandler),
+                    "BRITEVEX.StoriesMissions", "ShowMissionPanel", OnPanelInfoReceivedHandler),
                 ((IEventBusDeserializableSubscriber)eventBusSubscriber).SubscribeDeserializableData<FirstFlyIconWatermarkLandedDto>(
-                    "SM.IconWatermarks", "FirstFlyIconWatermarkLanded", OnWatermarkLanded)
+                    "BRITEVEX.IconWatermarks", "FirstFlyIconWatermarkLanded", OnWatermarkLanded)
             };
         }
 

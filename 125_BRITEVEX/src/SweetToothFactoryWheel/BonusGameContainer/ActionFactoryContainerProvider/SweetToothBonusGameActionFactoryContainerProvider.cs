@@ -8,7 +8,7 @@ using BRITEVEX.AnimationBuilder.Implementation.ActionFactories;
 using BRITEVEX.AnimationBuilder.Implementation.ActionFactories.State;
 using BRITEVEX.AnimationBuilder.Implementation.ResourceProviders;
 using BRITEVEX.BonusGame.Common;
-using SM.Contracts.Settings;
+using BRITEVEX.Contracts.Settings;
 using BRITEVEX.SweetToothFactoryWheel.BonusGameContainer.TextActionFactory;
 
 namespace BRITEVEX.SweetToothFactoryWheel.BonusGameContainer.ActionFactoryContainerProvider
@@ -31,7 +31,7 @@ namespace BRITEVEX.SweetToothFactoryWheel.BonusGameContainer.ActionFactoryContai
         /// </summary>
         public SweetToothBonusGameActionFactoryContainerProvider(IEventBusPublisher eventBusPublisher,
             IDictionary<string, ISectorWheelRotationAnimationFactory> sectorWheelRotationAnimationProviders = null,
-            string eventBusTopic = "SM.BonusGame", IWebImageLoader webImageLoader = null,
+            string eventBusTopic = "BRITEVEX.BonusGame", IWebImageLoader webImageLoader = null,
             IGamerSettings gamerSettings = null) : base(eventBusPublisher, sectorWheelRotationAnimationProviders,
             eventBusTopic, webImageLoader, gamerSettings)
         {

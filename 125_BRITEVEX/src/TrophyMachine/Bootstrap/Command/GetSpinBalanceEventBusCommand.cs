@@ -2,8 +2,8 @@ using System.Threading.Tasks;
 using SF.Common.Utils;
 using EventBus;
 using EventBus.Extensions.Commands;
-using SM.FeatureMachineCommon.Common.Service.Dto;
-using SM.FeatureMachineCommon.Common.Service.Services;
+using BRITEVEX.FeatureMachineCommon.Common.Service.Dto;
+using BRITEVEX.FeatureMachineCommon.Common.Service.Services;
 using ApiCommunication.Exceptions;
 using Core.Utils;
 

@@ -1,7 +1,7 @@
 using System.Threading.Tasks;
 using EventBus;
 using EventBus.Extensions.Commands;
-using SM.FeatureMachineCommon.Api;
+using BRITEVEX.FeatureMachineCommon.Api;
 using BRITEVEX.TrophyMachine.Root.Command;
 
 namespace BRITEVEX.TrophyMachine.Bootstrap.Command

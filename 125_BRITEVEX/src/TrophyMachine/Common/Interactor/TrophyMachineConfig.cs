@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using SM.FeatureMachineCommon.Common.Interactor;
+using BRITEVEX.FeatureMachineCommon.Common.Interactor;
 using SF.Common.Model;
 
 namespace BRITEVEX.TrophyMachine.Common.Interactor

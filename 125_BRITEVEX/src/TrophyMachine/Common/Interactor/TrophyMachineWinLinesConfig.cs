@@ -1,4 +1,4 @@
-using SM.FeatureMachineCommon.Common.Interactor;
+using BRITEVEX.FeatureMachineCommon.Common.Interactor;
 using System.Collections.Generic;
 
 namespace BRITEVEX.TrophyMachine.Common.Interactor

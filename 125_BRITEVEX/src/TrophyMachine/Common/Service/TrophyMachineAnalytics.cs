@@ -1,6 +1,6 @@
 using System;
-using SM.Analytics;
-using SM.Analytics.EventStreaming.Events;
+using BRITEVEX.Analytics;
+using BRITEVEX.Analytics.EventStreaming.Events;
 
 namespace BRITEVEX.TrophyMachine.Common.Service
 {

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using SM.FeatureMachineCommon.Common.Storage;
+using BRITEVEX.FeatureMachineCommon.Common.Storage;
 
 namespace BRITEVEX.TrophyMachine.Game.Interactor
 {

@@ -1,4 +1,4 @@
-using SM.FeatureMachineCommon.Game.Interactor;
+using BRITEVEX.FeatureMachineCommon.Game.Interactor;
 
 namespace BRITEVEX.TrophyMachine.Game.Interactor
 {

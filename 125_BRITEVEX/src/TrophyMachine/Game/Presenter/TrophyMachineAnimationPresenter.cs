@@ -3,11 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Linq.Extras;
-using SM.FeatureMachineCommon.Common.Interactor;
-using SM.FeatureMachineCommon.Common.Model.Models;
-using SM.FeatureMachineCommon.Game.Interactor;
+using BRITEVEX.FeatureMachineCommon.Common.Interactor;
+using BRITEVEX.FeatureMachineCommon.Common.Model.Models;
+using BRITEVEX.FeatureMachineCommon.Game.Interactor;
 using BRITEVEX.TrophyMachine.Game.View;
-using SM.Viper;
+using BRITEVEX.Viper;
 
 namespace BRITEVEX.TrophyMachine.Game.Presenter
 {

@@ -1,6 +1,6 @@
 using System.Threading.Tasks;
 using BRITEVEX.TrophyMachine.Game.View;
-using SM.Viper;
+using BRITEVEX.Viper;
 
 namespace BRITEVEX.TrophyMachine.Game.Presenter
 {

@@ -1,8 +1,8 @@
 using System.Threading.Tasks;
 using Monosyne.Ext;
 using BRITEVEX.TrophyMachine.Game.View;
-using SM.FeatureMachineCommon.Game.Interactor;
-using SM.Viper;
+using BRITEVEX.FeatureMachineCommon.Game.Interactor;
+using BRITEVEX.Viper;
 
 namespace BRITEVEX.TrophyMachine.Game.Presenter
 {

@@ -3,7 +3,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using BRITEVEX.TrophyMachine.Game.Interactor;
 using BRITEVEX.TrophyMachine.Game.View;
-using SM.Viper;
+using BRITEVEX.Viper;
 
 namespace BRITEVEX.TrophyMachine.Game.Presenter
 {

@@ -4,7 +4,7 @@ using System.Threading.Tasks;
 using Monosyne.Ext;
 using BRITEVEX.TrophyMachine.Game.Interactor;
 using BRITEVEX.TrophyMachine.Game.View;
-using SM.Viper;
+using BRITEVEX.Viper;
 
 namespace BRITEVEX.TrophyMachine.Game.Presenter
 {

@@ -6,14 +6,14 @@ using System.Threading.Tasks;
 using SF.Common;
 using SF.Common.Model;
 using SF.Common.Utils;
-using SM.FeatureMachineCommon.Bootstrap.Factories;
-using SM.FeatureMachineCommon.Common.Interactor;
-using SM.FeatureMachineCommon.Common.Model.Models;
-using SM.FeatureMachineCommon.Common.Utils;
-using SM.FeatureMachineCommon.Game.Interactor;
-using SM.TextResources;
+using BRITEVEX.FeatureMachineCommon.Bootstrap.Factories;
+using BRITEVEX.FeatureMachineCommon.Common.Interactor;
+using BRITEVEX.FeatureMachineCommon.Common.Model.Models;
+using BRITEVEX.FeatureMachineCommon.Common.Utils;
+using BRITEVEX.FeatureMachineCommon.Game.Interactor;
+using BRITEVEX.TextResources;
 using BRITEVEX.TrophyMachine.Game.View;
-using SM.Viper;
+using BRITEVEX.Viper;
 
 namespace BRITEVEX.TrophyMachine.Game.Presenter
 {

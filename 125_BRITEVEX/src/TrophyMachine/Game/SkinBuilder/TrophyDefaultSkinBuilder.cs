@@ -1,6 +1,6 @@
 using System;
 using Autofac;
-using SM.Viper.Extensions.Skins;
+using BRITEVEX.Viper.Extensions.Skins;
 using BRITEVEX.TrophyMachine.Game.Skins;
 
 namespace BRITEVEX.TrophyMachine.Game.SkinBuilder

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using SM.Viper.Extensions.Skins;
+using BRITEVEX.Viper.Extensions.Skins;
 
 namespace BRITEVEX.TrophyMachine.Game.SkinBuilder
 {

@@ -1,10 +1,10 @@
 using Core.Utils;
 using SF.Common;
 using SF.Common.UI;
-using SM.FeatureMachineCommon.Common.Interactor;
-using SM.FeatureMachineCommon.InfoScreen.Interactor;
+using BRITEVEX.FeatureMachineCommon.Common.Interactor;
+using BRITEVEX.FeatureMachineCommon.InfoScreen.Interactor;
 using BRITEVEX.TrophyMachine.InfoScreen.View;
-using SM.Viper;
+using BRITEVEX.Viper;
 using System.Threading.Tasks;
 using XLog;
 

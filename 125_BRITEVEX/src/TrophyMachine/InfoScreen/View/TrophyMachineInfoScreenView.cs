@@ -1,6 +1,6 @@
 using SF.Common.UI;
-using SM.FeatureMachineCommon.Common.View;
-using SM.Viper;
+using BRITEVEX.FeatureMachineCommon.Common.View;
+using BRITEVEX.Viper;
 using System;
 using System.Collections.Generic;
 using ContentSystem.Scenes;

@@ -1,5 +1,5 @@
 using System.Threading.Tasks;
-using SM.FeatureMachineCommon.Api;
+using BRITEVEX.FeatureMachineCommon.Api;
 
 namespace BRITEVEX.TrophyMachine.Root.Command
 {

@@ -1,9 +1,9 @@
 using System.Threading.Tasks;
 using SF.Common.Model;
 using SF.Common.Time;
-using SM.FeatureMachineCommon.Api;
+using BRITEVEX.FeatureMachineCommon.Api;
 using BRITEVEX.TrophyMachine.Bootstrap;
-using SM.Viper;
+using BRITEVEX.Viper;
 using XLog;
 
 namespace BRITEVEX.TrophyMachine.Root.Command

@@ -6,13 +6,13 @@ using SF.Common;
 using SF.Common.UI;
 using SF.Common.View;
 using Monosyne;
-using SM.FeatureMachineCommon.ErrorHandling;
+using BRITEVEX.FeatureMachineCommon.ErrorHandling;
 using BRITEVEX.TrophyMachine.ErrorHandling;
 using BRITEVEX.TrophyMachine.Game.Presenter;
 using BRITEVEX.TrophyMachine.Game.SkinBuilder;
 using BRITEVEX.TrophyMachine.Loading.Presenter;
 using BRITEVEX.TrophyMachine.WinningScreen.Presenter;
-using SM.Viper;
+using BRITEVEX.Viper;
 using XLog;
 
 namespace BRITEVEX.TrophyMachine.Root.Presenter

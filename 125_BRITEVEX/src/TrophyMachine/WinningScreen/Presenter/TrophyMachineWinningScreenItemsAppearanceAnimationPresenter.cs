@@ -6,7 +6,7 @@ using SF.Common.Time;
 using SF.Common.Utils;
 using SF.Common.View;
 using BRITEVEX.TrophyMachine.WinningScreen.View;
-using SM.Viper;
+using BRITEVEX.Viper;
 
 namespace BRITEVEX.TrophyMachine.WinningScreen.Presenter
 {

@@ -4,10 +4,10 @@ using System.Linq;
 using System.Threading.Tasks;
 using Autofac;
 using Linq.Extras;
-using SM.Boosters.API.Service;
-using SM.FeatureMachineCommon.Common.Interactor;
-using SM.FeatureMachineCommon.Common.Model.Models;
-using SM.FeatureMachineCommon.WinningScreen.Interactor;
+using BRITEVEX.Boosters.API.Service;
+using BRITEVEX.FeatureMachineCommon.Common.Interactor;
+using BRITEVEX.FeatureMachineCommon.Common.Model.Models;
+using BRITEVEX.FeatureMachineCommon.WinningScreen.Interactor;
 using SF.Common;
 using SF.Common.Model;
 using SF.Common.UI;
@@ -15,7 +15,7 @@ using SF.Common.Utils;
 using SF.Common.View;
 using Monosyne.Scene.V3;
 using Monosyne.Ext;
-using SM.Viper;
+using BRITEVEX.Viper;
 using BRITEVEX.TrophyMachine.WinningScreen.View;
 
 namespace BRITEVEX.TrophyMachine.WinningScreen.Presenter

@@ -7,7 +7,7 @@ using Monosyne.Scene.V3.Layout;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common.UI;
 using BRITEVEX.AnimationBuilder.Contracts.Builders;
-using SM.Viper.Extensions;
+using BRITEVEX.Viper.Extensions;
 
 namespace BRITEVEX.TrophyMachine.WinningScreen.View
 {

@@ -1,5 +1,5 @@
 using SF.Common.Model;
-using SM.UserBonuses.API.Model.Dto;
+using BRITEVEX.UserBonuses.API.Model.Dto;
 
 namespace BRITEVEX.UserInfo.Api.Dto
 {

@@ -1,4 +1,4 @@
-using SM.Analytics;
+using BRITEVEX.Analytics;
 using static BRITEVEX.Analytics.EventStreaming.Events.ES;
 
 namespace BRITEVEX.WhammyMinigame.Game.Analytics

@@ -1,4 +1,4 @@
-using SM.Viper;
+using BRITEVEX.Viper;
 using BRITEVEX.WhammyMinigame.Api.Context;
 
 namespace BRITEVEX.WhammyMinigame.Root.Bootstrapper

@@ -2,7 +2,7 @@ using System.Threading.Tasks;
 using Autofac;
 using BRITEVEX.WhammyMinigame.Api.Context;
 using BRITEVEX.WhammyMinigame.Game.MainScreen.Presenter;
-using SM.Viper;
+using BRITEVEX.Viper;
 using Monosyne.Threading;
 
 namespace BRITEVEX.WhammyMinigame.Root.Bootstrapper

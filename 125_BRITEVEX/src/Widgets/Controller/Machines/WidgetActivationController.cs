@@ -1,11 +1,11 @@
 using Autofac;
 using EventBus;
 using SF.Common.View.CanvasFactory;
-using SM.LeftSideBar;
-using SM.Orchestrator.Registration;
+using BRITEVEX.LeftSideBar;
+using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Segmentation.API;
-using SM.AutofacExtensions;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions;
+using BRITEVEX.AutofacExtensions.Factories;
 using Monosyne.Scene.V3;
 
 namespace BRITEVEX.Widgets.Controller.Machines

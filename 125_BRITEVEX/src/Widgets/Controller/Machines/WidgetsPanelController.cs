@@ -5,10 +5,10 @@ using Monosyne.Ext;
 using Monosyne.Threading;
 using SF.Common.Logging;
 using SF.Common.View;
-using SM.Analytics;
-using SM.Analytics.EventStreaming.Events;
-using SM.LeftSideBar;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.Analytics;
+using BRITEVEX.Analytics.EventStreaming.Events;
+using BRITEVEX.LeftSideBar;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.Widgets.API;
 using BRITEVEX.Widgets.Model;
 using BRITEVEX.Widgets.Service;
@@ -132,7 +132,7 @@ namespace BRITEVEX.Widgets.Controller.Machines
             if (_widgetsInfoModel.ForcedPanelType != LeftPanelType.None && widgetFlow != WidgetFlow.ADVENTURE)
             {
                 _eventBusService.Publish(
-                    "SM.Machines:LeftSidePanel",
+                    "BRITEVEX.Machines:LeftSidePanel",
                     "SetHighestPriorityForLeftSidePanel",
                     _widgetsInfoModel.ForcedPanelType);
             }

@@ -8,7 +8,7 @@ using Monosyne.Scene.V3.Widgets;
 using SF.Common.Screen;
 using SF.Common.UI;
 using Core.Utils;
-using SM.LeftSideBar;
+using BRITEVEX.LeftSideBar;
 
 namespace BRITEVEX.Widgets.View.Machines
 {

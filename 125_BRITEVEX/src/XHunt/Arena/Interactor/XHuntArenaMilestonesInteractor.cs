@@ -5,13 +5,13 @@ using System.Threading.Tasks;
 using SF.Common.Utils;
 using SF.Common.View.ParallaxLayout.Data;
 using BRITEVEX.SkuHandler.API.Model.Data;
-using SM.UserBonuses.API;
+using BRITEVEX.UserBonuses.API;
 using BRITEVEX.XHunt.API.Context;
 using BRITEVEX.XHunt.Common.Config;
 using BRITEVEX.XHunt.Common.Interactor;
 using BRITEVEX.XHunt.Common.Model;
 using BRITEVEX.XHunt.Common.Storage;
-using UserBonusModel = SM.UserBonuses.API.Model.UserBonuses;
+using UserBonusModel = BRITEVEX.UserBonuses.API.Model.UserBonuses;
 
 
 namespace BRITEVEX.XHunt.Arena.Interactor

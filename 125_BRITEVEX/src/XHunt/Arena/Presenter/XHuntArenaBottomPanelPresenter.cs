@@ -8,8 +8,8 @@ using Autofac;
 using SF.Common;
 using BRITEVEX.XHunt.Arena.Interactor;
 using BRITEVEX.XHunt.Arena.View;
-using SM.Viper;
-using SM.Viper.Extensions.ErrorHandlingV2.Presenter;
+using BRITEVEX.Viper;
+using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Presenter;
 
 namespace BRITEVEX.XHunt.Arena.Presenter
 {

@@ -8,9 +8,9 @@ using SF.Common;
 using BRITEVEX.XHunt.Arena.Common;
 using BRITEVEX.XHunt.Arena.Interactor;
 using BRITEVEX.XHunt.Arena.View;
-using SM.Viper;
-using SM.Viper.Extensions.Timer.Presenter;
-using SM.Viper.Extensions.Timer.View;
+using BRITEVEX.Viper;
+using BRITEVEX.Viper.Extensions.Timer.Presenter;
+using BRITEVEX.Viper.Extensions.Timer.View;
 using BRITEVEX.XHunt.Common.Presenter;
 
 namespace BRITEVEX.XHunt.Arena.Presenter

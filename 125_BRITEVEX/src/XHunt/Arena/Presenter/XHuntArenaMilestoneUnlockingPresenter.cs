@@ -7,8 +7,8 @@ using SF.Common.Time;
 using SF.Common.UI;
 using BRITEVEX.XHunt.Arena.Interactor;
 using BRITEVEX.XHunt.Arena.View;
-using SM.Viper;
-using SM.Viper.Extensions.ErrorHandlingV2.Presenter;
+using BRITEVEX.Viper;
+using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Presenter;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -51,7 +51,7 @@ namespace BRITEVEX.XHunt.Arena.Presenter
         {
             // Listens for the pass purchase event on the bus; the subscription is released on
             // dispose.
-            _purchasedSub = _busService.SubscribeSimple("SM.XHunt", "PassPurchased", OnPurchased);
+            _purchasedSub = _busService.SubscribeSimple("BRITEVEX.XHunt", "PassPurchased", OnPurchased);
             return CompletedTask;
         }
 

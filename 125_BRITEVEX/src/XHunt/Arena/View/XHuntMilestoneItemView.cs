@@ -11,7 +11,7 @@ using SF.Common.UI;
 using SF.Common.View.Sprite;
 using BRITEVEX.XHunt.Arena.View.Data;
 using BRITEVEX.XHunt.Common.Model;
-using SM.Viper.Extensions;
+using BRITEVEX.Viper.Extensions;
 
 namespace BRITEVEX.XHunt.Arena.View
 {

@@ -1,6 +1,6 @@
 using SF.Common;
 using BRITEVEX.Bundles.API.Model;
-using SM.UserBonuses.API.Model.UserBonuses;
+using BRITEVEX.UserBonuses.API.Model.UserBonuses;
 
 namespace BRITEVEX.XHunt.Common.Model
 {

@@ -1,6 +1,6 @@
 using SF.Common.Utils;
 using BRITEVEX.Localization.API.PluralText;
-using SM.Viper.Extensions.Timer.Presenter;
+using BRITEVEX.Viper.Extensions.Timer.Presenter;
 
 namespace BRITEVEX.XHunt.Common.Presenter
 {

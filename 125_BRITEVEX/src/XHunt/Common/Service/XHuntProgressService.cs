@@ -5,7 +5,7 @@ using System.Threading.Tasks;
 using Monosyne;
 using SF.Common;
 using SF.Common.Time;
-using SM.Viper.Common;
+using BRITEVEX.Viper.Common;
 using BRITEVEX.XHunt.Common.Command;
 using BRITEVEX.XHunt.Common.Model;
 using BRITEVEX.XHunt.Common.Service.Dto;

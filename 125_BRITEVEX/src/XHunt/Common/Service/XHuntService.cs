@@ -6,8 +6,8 @@ using Core.Http;
 using Core.Network;
 using Core.Utils;
 using SF.Common.Dal.Model.UniformRequest;
-using SM.Contracts.Api;
-using SM.Contracts.Session;
+using BRITEVEX.Contracts.Api;
+using BRITEVEX.Contracts.Session;
 using BRITEVEX.XHunt.Common.Service.Dto;
 
 namespace BRITEVEX.XHunt.Common.Service

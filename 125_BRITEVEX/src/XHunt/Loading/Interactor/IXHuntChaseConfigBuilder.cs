@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using BRITEVEX.Bundles.API.Model;
-using SM.UserBonuses.API.Model.UserBonuses;
+using BRITEVEX.UserBonuses.API.Model.UserBonuses;
 using BRITEVEX.XHunt.Common.Model;
 using BRITEVEX.XHunt.Common.Service.Dto;
 

@@ -1,4 +1,4 @@
-using SM.UserBonuses.API.Model.UserBonuses;
+using BRITEVEX.UserBonuses.API.Model.UserBonuses;
 using BRITEVEX.XHunt.Common.Model;
 using BRITEVEX.XHunt.Common.Service.Dto;
 using System.Collections.Generic;

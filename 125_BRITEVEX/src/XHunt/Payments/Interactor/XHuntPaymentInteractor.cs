@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
-using SM.Payments.API.Contracts.Service;
-using SM.Payments.API.Model;
+using BRITEVEX.Payments.API.Contracts.Service;
+using BRITEVEX.Payments.API.Model;
 using BRITEVEX.XHunt.Common.Interactor;
 using BRITEVEX.XHunt.Payments.Model;
 using BRITEVEX.XHunt.Payments.Storage;

@@ -3,7 +3,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using BRITEVEX.DynamicAssets.API;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.XHunt.Common.Command;
 using BRITEVEX.XHunt.Common.Config;
 using BRITEVEX.XHunt.API.Context;
@@ -11,7 +11,7 @@ using BRITEVEX.XHunt.Payments.Service;
 using BRITEVEX.XHunt.Payments.Storage;
 using PaymentPageTemplate.API;
 using PaymentPageTemplate.API.Model;
-using SM.Payments.API.Model;
+using BRITEVEX.Payments.API.Model;
 
 namespace BRITEVEX.XHunt.Payments.Interactor
 {

@@ -2,7 +2,7 @@ using System.Threading.Tasks;
 using Monosyne;
 using SF.Common;
 using SF.Common.View;
-using SM.Viper;
+using BRITEVEX.Viper;
 using BRITEVEX.XHunt.Payments.Interactor;
 
 namespace BRITEVEX.XHunt.Payments.Presenter

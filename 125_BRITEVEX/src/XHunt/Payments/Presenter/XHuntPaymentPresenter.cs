@@ -8,8 +8,8 @@ using Monosyne.Logging;
 using SF.Common;
 using SF.Common.View;
 using SF.UI;
-using SM.Viper;
-using SM.Viper.Extensions.ErrorHandlingV2.Presenter;
+using BRITEVEX.Viper;
+using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Presenter;
 using BRITEVEX.XHunt.API.Context;
 using BRITEVEX.XHunt.Arena.Interactor;
 using BRITEVEX.XHunt.Arena.View;
@@ -98,7 +98,7 @@ namespace BRITEVEX.XHunt.Payments.Presenter
             _arenaEventAggregator.PaymentDone.Raise();
             // Other game parts learn of the purchase only through this bus message under this
             // topic and name.
-            _busService.PublishSimple("SM.XHunt", "PassPurchased");
+            _busService.PublishSimple("BRITEVEX.XHunt", "PassPurchased");
         }
         
         private Task<Unit> OnException(Exception ex)

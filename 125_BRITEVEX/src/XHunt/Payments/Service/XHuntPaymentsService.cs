@@ -2,8 +2,8 @@ using System;
 using ApiCommunication.API.Infra.Conveyor;
 using ApiCommunication.Network;
 using SF.Common.Dal.Model.UniformRequest;
-using SM.Contracts.Api;
-using SM.Contracts.Session;
+using BRITEVEX.Contracts.Api;
+using BRITEVEX.Contracts.Session;
 using System.Threading.Tasks;
 
 namespace BRITEVEX.XHunt.Payments.Service

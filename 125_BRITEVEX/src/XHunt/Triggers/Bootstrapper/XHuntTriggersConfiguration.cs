@@ -1,5 +1,5 @@
 using Autofac;
-using SM.Viper.Extensions;
+using BRITEVEX.Viper.Extensions;
 using BRITEVEX.XHunt.Triggers.Interactor;
 using BRITEVEX.XHunt.Triggers.Presenter;
 using BRITEVEX.XHunt.Triggers.View;

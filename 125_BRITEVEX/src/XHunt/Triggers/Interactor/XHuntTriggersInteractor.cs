@@ -5,7 +5,7 @@ using System.Threading.Tasks;
 using Monosyne;
 using Monosyne.Sprite;
 using BRITEVEX.DynamicAssets.API;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.XHunt.Common.Config;
 using BRITEVEX.XHunt.Common.Interactor;
 using BRITEVEX.XHunt.Common.Model;

@@ -3,7 +3,7 @@ using SF.XHunt.Resources.GameAssets;
 using BRITEVEX.XHunt.BottomPanel.Presenter;
 using BRITEVEX.XHunt.BottomPanel.View;
 using BRITEVEX.XHunt.Triggers.View;
-using SM.Viper;
+using BRITEVEX.Viper;
 using Core.Utils;
 using BRITEVEX.XHunt.Triggers.Interactor;
 

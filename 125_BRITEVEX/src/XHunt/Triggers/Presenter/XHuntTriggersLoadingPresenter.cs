@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 using SF.Common;
 using SF.Common.View;
 using BRITEVEX.XHunt.Triggers.Interactor;
-using SM.Viper;
+using BRITEVEX.Viper;
 using Monosyne;
 
 namespace BRITEVEX.XHunt.Triggers.Presenter

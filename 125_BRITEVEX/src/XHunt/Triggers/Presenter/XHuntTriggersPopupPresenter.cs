@@ -11,7 +11,7 @@ using BRITEVEX.XHunt.Arena.Presenter;
 using BRITEVEX.XHunt.Arena.View;
 using BRITEVEX.XHunt.Triggers.Utils;
 using BRITEVEX.XHunt.Triggers.View;
-using SM.Viper;
+using BRITEVEX.Viper;
 using Monosyne;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
@@ -60,7 +60,7 @@ namespace BRITEVEX.XHunt.Triggers.Presenter
             _overlay.ShowOverlay();
             // A PassPurchased event completes this presenter at any point, and OnDispose releases
             // the subscription.
-            _passPurchasedSub = _busService.SubscribeSimple("SM.XHunt", "PassPurchased", OnPassPurchased);
+            _passPurchasedSub = _busService.SubscribeSimple("BRITEVEX.XHunt", "PassPurchased", OnPassPurchased);
             Observable.FromAsync(() => _interactor.LoadData(DisposeToken))
                 .Then(data => _interactor.LoadDynamicAssets(data, DisposeToken), DisposeToken)
                 .Then(ShowPopup, DisposeToken)

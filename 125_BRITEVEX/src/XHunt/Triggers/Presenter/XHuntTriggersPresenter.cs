@@ -6,7 +6,7 @@ using SF.Common.UI;
 using SF.Common.View;
 using BRITEVEX.XHunt.Triggers.Utils;
 using BRITEVEX.XHunt.Triggers.View;
-using SM.Viper;
+using BRITEVEX.Viper;
 using Monosyne;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;

@@ -3,7 +3,7 @@ using ContentSystem.Scenes;
 using SF.Common.UI;
 using SF.Common.UI.ModelView;
 using SF.Common.UI.SceneContent;
-using SM.CommonViews.Scroll.Factory;
+using BRITEVEX.CommonViews.Scroll.Factory;
 using BRITEVEX.XHunt.Triggers.View.Data;
 using BRITEVEX.XHunt.Triggers.View.Utils;
 using Monosyne.Content;

@@ -1,5 +1,5 @@
 using SF.Common.UI;
-using SM.Viper;
+using BRITEVEX.Viper;
 
 namespace BRITEVEX.XHunt.Widget.Bootstrap
 {

@@ -3,7 +3,7 @@ using Monosyne.Scene.V3;
 using Monosyne.Sprite;
 using SF.Common.UI;
 using BRITEVEX.Localization.API.PluralText;
-using SM.Viper.Extensions.Timer.View;
+using BRITEVEX.Viper.Extensions.Timer.View;
 using System;
 
 namespace BRITEVEX.XHunt.Widget.View

@@ -13,8 +13,8 @@ using BRITEVEX.Machines.Slots.Components.Tooltips.Types;
 using BRITEVEX.Machines.Slots.Games.Common.BetRanges.Contracts;
 using BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent;
 using BRITEVEX.Machines.Slots.Games.Common.ReelActions;
-using SM.SlotEventDispatcher;
-using SM.SlotEventDispatcher.EventData;
+using BRITEVEX.SlotEventDispatcher;
+using BRITEVEX.SlotEventDispatcher.EventData;
 using BRITEVEX.TextValueFormatter.Implementation.Container;
 using BRITEVEX.TextValueFormatter.Implementation.Implementation.JustContainCreator;
 

@@ -1,11 +1,11 @@
 using SF.Common.UI;
 using SF.Common.View;
 using BRITEVEX.Machines.Networking.Model;
-using SM.SlotEventDispatcher;
+using BRITEVEX.SlotEventDispatcher;
 using System.Linq;
-using SM.AutofacExtensions.Controllers;
-using SM.CommonViews.Contracts;
-using SM.GameNRE.Model;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.CommonViews.Contracts;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.Slots.Games.Common;
 using BRITEVEX.Machines.Slots.Games.Common.Commands;
 using BRITEVEX.Machines.UI.Popups;

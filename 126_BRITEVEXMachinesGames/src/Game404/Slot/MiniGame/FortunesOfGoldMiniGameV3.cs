@@ -1,11 +1,11 @@
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.Networking.Interfaces;
 using BRITEVEX.Machines.Slots.Components.Promotions;
 using BRITEVEX.Machines.Slots.Games.Common.BetRanges.Contracts;
 using BRITEVEX.Machines.Slots.Games.Common.CompositeTotalBet.Contracts;
 using BRITEVEX.Machines.Slots.Games.Common.MinigameSet;
 using BRITEVEX.Machines.Slots.Games.Common.MinigameSet.Dto;
-using SM.SlotEventDispatcher;
+using BRITEVEX.SlotEventDispatcher;
 
 namespace BRITEVEX.Machines.Games.Game404.Slot.MiniGame
 {

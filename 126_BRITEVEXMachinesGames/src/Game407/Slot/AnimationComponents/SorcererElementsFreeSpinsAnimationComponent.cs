@@ -7,7 +7,7 @@ using BRITEVEX.Machines.Slots.Games.Common.AnimationPlayer;
 using BRITEVEX.Machines.Slots.Games.Common.DataDrivenAnimationComponents;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Games.Common.ReelActions;
-using SM.SlotEventDispatcher;
+using BRITEVEX.SlotEventDispatcher;
 using BRITEVEX.Machines.Slots;
 using BRITEVEX.Machines.Games.Game407.Slot.MultiEngine;
 using BRITEVEX.Machines.Games.Game407.Slot.MultiEngine.Transitions;

@@ -1,7 +1,7 @@
 using System.Linq;
 using Linq.Extras;
 using Monosyne.Scene.Common;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Games.Common.Features.Abstract;
 using BRITEVEX.Machines.Slots.Games.Common.Features.Dto;

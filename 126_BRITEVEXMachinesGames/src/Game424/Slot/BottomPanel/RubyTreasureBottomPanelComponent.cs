@@ -4,9 +4,9 @@ using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Components.Autospins;
 using BRITEVEX.Machines.Slots.Components.BottomPanelComponents;
 using BRITEVEX.Machines.Slots.Games.Common.CompositeTotalBet.Contracts;
-using SM.SlotEventDispatcher;
+using BRITEVEX.SlotEventDispatcher;
 using BRITEVEX.StaticAssetsLoadingSettings;
-using SM.TextResources;
+using BRITEVEX.TextResources;
 
 using Core.Controllers.Infra.Events;
 

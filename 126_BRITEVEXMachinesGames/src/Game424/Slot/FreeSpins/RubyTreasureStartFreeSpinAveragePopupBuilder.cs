@@ -1,6 +1,6 @@
 using SF.Common.UI;
 
-using SM.CommonViews.Contracts;
+using BRITEVEX.CommonViews.Contracts;
 using BRITEVEX.Machines.MiniGames.Infra;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Resources;

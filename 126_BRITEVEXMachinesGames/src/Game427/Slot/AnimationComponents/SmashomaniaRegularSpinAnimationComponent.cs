@@ -10,7 +10,7 @@ using BRITEVEX.Machines.Slots.Games.Common.AnimationPlayer;
 using BRITEVEX.Machines.Slots.Games.Common.Commands;
 using BRITEVEX.Machines.Slots.Games.Common.DataDrivenAnimationComponents;
 using BRITEVEX.Machines.Slots.Games.Common.ReelActions;
-using SM.SlotEventDispatcher;
+using BRITEVEX.SlotEventDispatcher;
 using BonusGame.Api.Model.Dto;
 using EventBus;
 using Monosyne.Actions;
@@ -72,7 +72,7 @@ namespace BRITEVEX.Machines.Games.Game427.Slot.AnimationComponents
             (
                 _eventBusService.Subscribe<BonusGameData>
                 (
-                    "SM.BonusGame",
+                    "BRITEVEX.BonusGame",
                     "BonusGameServiceUnavailable",
                     OnBonusGameServiceUnavailable
                 )
@@ -82,7 +82,7 @@ namespace BRITEVEX.Machines.Games.Game427.Slot.AnimationComponents
             (
                 _eventBusService.Subscribe<BonusGameData>
                 (
-                    "SM.BonusGame",
+                    "BRITEVEX.BonusGame",
                     "BonusGameResourcesUnavailable",
                     OnBonusGameServiceUnavailable
                 )

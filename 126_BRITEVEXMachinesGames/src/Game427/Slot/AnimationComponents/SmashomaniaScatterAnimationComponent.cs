@@ -11,7 +11,7 @@ using BRITEVEX.Machines.Slots.Games.Common.Actions.Builders;
 
 namespace BRITEVEX.Machines.Games.Game427.Slot.AnimationComponents
 {
-    using SM.SlotEventDispatcher;
+    using BRITEVEX.SlotEventDispatcher;
     /// <summary>
     /// Scatter counterpart of the regular spin component; it has no bonus storage and subscribes to
     /// no events.

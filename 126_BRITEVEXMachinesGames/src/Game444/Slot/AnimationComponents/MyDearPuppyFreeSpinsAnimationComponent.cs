@@ -10,7 +10,7 @@ using BRITEVEX.Machines.Slots.Games.Common.Actions.Builders;
 using BRITEVEX.Machines.Slots.Games.Common.Commands;
 using BRITEVEX.Machines.Slots.Games.Common.DataDrivenAnimationComponents;
 using BRITEVEX.Machines.Slots.Games.Common.FeatureManager.AbstractAction;
-using SM.SlotEventDispatcher;
+using BRITEVEX.SlotEventDispatcher;
 using SlotEventDispatcher.Contracts;
 using StateMachineExtensions = BRITEVEX.Machines.Slots.StateMachineExtensions;
 

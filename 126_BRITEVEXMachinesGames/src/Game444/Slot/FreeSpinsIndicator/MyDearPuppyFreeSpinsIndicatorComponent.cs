@@ -4,7 +4,7 @@ using Monosyne.Scene.V3;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Components;
 using BRITEVEX.Machines.Slots.Games.Common.Commands;
-using SM.SlotEventDispatcher;
+using BRITEVEX.SlotEventDispatcher;
 
 namespace BRITEVEX.Machines.Games.Game444.Slot.FreeSpinsIndicator
 {

@@ -10,8 +10,8 @@ using Monosyne.Ext;
 using BRITEVEX.AnimationActions;
 using BRITEVEX.AnimationActions.StateMachine;
 using BRITEVEX.AnimationPlayer.Contracts;
-using SM.Contracts.EventBus;
-using SM.GameNRE.Model;
+using BRITEVEX.Contracts.EventBus;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.Games.Game447.Slot.NpJackpotState;
 using BRITEVEX.Machines.Slots;
 using BRITEVEX.Machines.Slots.Components.PersonalJackpots.EventInfoType;
@@ -24,7 +24,7 @@ using BRITEVEX.Machines.Slots.Games.Common.FeatureManager.AbstractAction;
 using BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent;
 using BRITEVEX.Machines.Slots.Games.Common.ShowPopupComponent;
 using BRITEVEX.Machines.Networking.Model;
-using SM.SlotEventDispatcher;
+using BRITEVEX.SlotEventDispatcher;
 
 namespace BRITEVEX.Machines.Games.Game447.Slot.AnimationComponents
 {
@@ -81,7 +81,7 @@ namespace BRITEVEX.Machines.Games.Game447.Slot.AnimationComponents
                 ? _fsBonusTypeByMachineId[gameId]
                 : RapidChiliConstants.FsBonusTypeByMachineId[gameId];
             BonusGameData bonusData = GetBonusGameData(response, gameId, bonusType);
-            _eventBusService.Publish("SM.BonusGame", "StartBonusGame", bonusData);
+            _eventBusService.Publish("BRITEVEX.BonusGame", "StartBonusGame", bonusData);
         }
 
         /// <summary>

@@ -12,7 +12,7 @@ using ReelsEngine.BaseGame;
 using BRITEVEX.AnimationPlayer.Contracts;
 using BRITEVEX.BonusGame.Common;
 using BRITEVEX.BonusGame.Contracts;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.Games.Game447.Slot.AnimationComponents;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots;
@@ -28,7 +28,7 @@ using BRITEVEX.Machines.SlotEngine.ArtEngine.Core;
 using BRITEVEX.Machines.Slots.Games.Common.ReelActions;
 using Monosyne.Scene.V3;
 using BRITEVEX.AnimationActions.StateMachine;
-using SM.Contracts.Arena;
+using BRITEVEX.Contracts.Arena;
 
 namespace BRITEVEX.Machines.Games.Game447.Slot.AnimationComponents
 {
@@ -76,26 +76,26 @@ namespace BRITEVEX.Machines.Games.Game447.Slot.AnimationComponents
             // The payload is cast to BonusFreeSpinsRewardDataDto in the handler, so any other
             // payload type throws.
             _subscriptions.Add(_eventBusService.Subscribe<object>(
-                "SM.BonusGame",
+                "BRITEVEX.BonusGame",
                 "BonusGameFreeSpinsGiven",
                 OnBonusGameFreeSpinsGiven));
 
             _subscriptions.Add(_eventBusService.Subscribe<BonusGameData>(
-                "SM.BonusGame",
+                "BRITEVEX.BonusGame",
                 "NoBonusGameStarted",
                 OnNoBonusGameStartedByType));
             _subscriptions.Add(_eventBusService.Subscribe<BonusGameData>(
-                "SM.BonusGame",
+                "BRITEVEX.BonusGame",
                 "BonusGameEnded",
                 OnBonusGameEnded));
 
             _subscriptions.Add(_eventBusService.Subscribe<BonusGameData>(
-                "SM.BonusGame",
+                "BRITEVEX.BonusGame",
                 "BonusGameServiceUnavailable",
                 OnBonusGameServiceUnavailable));
             // Resource and service unavailability are handled alike, by returning to the lobby.
             _subscriptions.Add(_eventBusService.Subscribe<BonusGameData>(
-                "SM.BonusGame",
+                "BRITEVEX.BonusGame",
                 "BonusGameResourcesUnavailable",
                 OnBonusGameServiceUnavailable));
         }

@@ -2,7 +2,7 @@ namespace BRITEVEX.Machines.Games.Game447.Slot.JackpotPanelAnimation
 {
     using BRITEVEX.Machines.Slots.Games.Common.Features.Abstract;
     using BRITEVEX.Machines.Slots.Games.Common.Features.Detectors;
-    using SM.GameNRE.Model;
+    using BRITEVEX.GameNRE.Model;
 
     /// <summary>
     /// Jackpot panel animation feature set

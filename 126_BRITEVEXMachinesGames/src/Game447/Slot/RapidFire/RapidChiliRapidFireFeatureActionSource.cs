@@ -20,7 +20,7 @@ using BRITEVEX.Machines.Slots.Games.Common.GameFieldPresenter.Resource;
 using BRITEVEX.Machines.Slots.Games.Common.ResourceManagement_new;
 using BRITEVEX.Machines.Slots.Games.Common.ResourceManagement_new.Actions;
 using BRITEVEX.Machines.Slots.Games.Common.Vibration;
-using SM.SlotEventDispatcher;
+using BRITEVEX.SlotEventDispatcher;
 
 
 namespace BRITEVEX.Machines.Games.Game447.Slot.RapidFire

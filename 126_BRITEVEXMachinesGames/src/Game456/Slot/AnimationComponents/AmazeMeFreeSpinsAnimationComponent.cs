@@ -15,7 +15,7 @@ using BRITEVEX.Machines.Slots.Games.Common.ReelActions;
 using BRITEVEX.Machines.Slots.Games.Common.SimpleAmimationComponents.BonusComponents;
 using BRITEVEX.Machines.SlotEngine.ArtEngine.Core;
 using Monosyne.Actions.Interval;
-using SM.SlotEventDispatcher;
+using BRITEVEX.SlotEventDispatcher;
 using BRITEVEX.Machines.Slots.Games.Common.Actions;
 using BRITEVEX.Machines.Slots.Games.Common.Actions.AnimationPlayer;
 

@@ -13,7 +13,7 @@ using BRITEVEX.Machines.Slots.Games.Common.FeatureManager.AbstractAction;
 using BRITEVEX.Machines.Slots.Games.Common.ReelActions;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
-using SM.SlotEventDispatcher;
+using BRITEVEX.SlotEventDispatcher;
 using BRITEVEX.Machines.Slots.Games.Common.Actions.AnimationPlayer;
 using BRITEVEX.Machines.SlotEngine.ArtEngine.Core;
 

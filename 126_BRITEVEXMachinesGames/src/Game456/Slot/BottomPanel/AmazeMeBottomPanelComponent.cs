@@ -5,7 +5,7 @@ using Monosyne;
 using Monosyne.Ext;
 using SF.Common.View;
 using BRITEVEX.BonusGame.Common;
-using SM.Contracts.Property;
+using BRITEVEX.Contracts.Property;
 using BRITEVEX.Machines.Slots.Components.Autospins;
 using BRITEVEX.Machines.Slots.Components.BottomPanelComponents;
 using BRITEVEX.Machines.Slots.Games.Common.CompositeTotalBet.Contracts;
@@ -46,7 +46,7 @@ namespace BRITEVEX.Machines.Games.Game456.Slot.BottomPanel
             
             // The subscription is stored so it can be released on dispose. Without that, handlers
             // would fire on a disposed panel.
-            _subscriptions.Add(_eventBusService.Subscribe<object>("SM.BonusGame", "BonusGameFinishedWithPrize",
+            _subscriptions.Add(_eventBusService.Subscribe<object>("BRITEVEX.BonusGame", "BonusGameFinishedWithPrize",
                 BonusGameFinishedWithPrize, null));
         }
 

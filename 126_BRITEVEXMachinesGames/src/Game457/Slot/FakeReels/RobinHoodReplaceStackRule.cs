@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Components.FakeReels.Models;
 using BRITEVEX.Machines.Slots.Components.FakeReels.RulesChain.Dto;

@@ -4,7 +4,7 @@ using Monosyne.Ext.Utils;
 using Monosyne.Ext.Utils.TextLocalizationProvider;
 using Monosyne.Scene.V3;
 using SF.Common.View;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Games.Common;
 using BRITEVEX.Machines.UI.Popups;

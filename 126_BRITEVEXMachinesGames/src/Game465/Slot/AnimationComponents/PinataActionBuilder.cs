@@ -10,7 +10,7 @@ using EventBus.Extensions;
 using BRITEVEX.AnimationActions;
 using BRITEVEX.AnimationPlayer.Actions;
 using BRITEVEX.AnimationPlayer.Contracts;
-using SM.Contracts.Arena;
+using BRITEVEX.Contracts.Arena;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots;
 using BRITEVEX.Machines.Slots.Games.Common.Actions.AnimationPlayer;
@@ -20,7 +20,7 @@ using BRITEVEX.Machines.Slots.Games.Common.DataDrivenAnimationComponents;
 using BRITEVEX.Machines.Slots.Games.Common.FeatureManager.AbstractAction;
 using BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent;
 using BRITEVEX.Machines.SlotEngine.Results;
-using SM.SlotEventDispatcher;
+using BRITEVEX.SlotEventDispatcher;
 
 
 namespace BRITEVEX.Machines.Games.Game465.Slot.AnimationComponents

@@ -15,7 +15,7 @@ using Core.Controllers.Infra.Events;
 using EventBus;
 using EventBus.Extensions;
 using BRITEVEX.Machines.Slots.Games.Common.Commands;
-using SM.Contracts.Arena;
+using BRITEVEX.Contracts.Arena;
 using BRITEVEX.Machines.Slots.Games.Common.Actions.AnimationPlayer;
 using QuickSeriesAction = BRITEVEX.AnimationActions.QuickSeriesAction;
 using static BRITEVEX.SlotEventDispatcher.SimpleEventWithId;
@@ -70,8 +70,8 @@ namespace BRITEVEX.Machines.Games.Game465.Slot.AnimationComponents
 
             // Both bonus events share one handler; the disposables are kept so OnDispose can
             // remove the subscriptions.
-            _subscriptions.Add(_eventBusService.Subscribe<global::BonusGame.Api.Model.Dto.BonusGameData>("SM.BonusGame", "BonusGameServiceUnavailable", OnBonusGameServiceUnavailable));
-            _subscriptions.Add(_eventBusService.Subscribe<global::BonusGame.Api.Model.Dto.BonusGameData>("SM.BonusGame", "BonusGameResourcesUnavailable", OnBonusGameServiceUnavailable));
+            _subscriptions.Add(_eventBusService.Subscribe<global::BonusGame.Api.Model.Dto.BonusGameData>("BRITEVEX.BonusGame", "BonusGameServiceUnavailable", OnBonusGameServiceUnavailable));
+            _subscriptions.Add(_eventBusService.Subscribe<global::BonusGame.Api.Model.Dto.BonusGameData>("BRITEVEX.BonusGame", "BonusGameResourcesUnavailable", OnBonusGameServiceUnavailable));
         }
 
         protected override void OnDispose()

@@ -15,7 +15,7 @@ using BRITEVEX.Machines.Slots;
 using EventBus;
 using EventBus.Extensions;
 using BRITEVEX.Machines.Slots.Games.Common.Commands;
-using SM.Contracts.Arena;
+using BRITEVEX.Contracts.Arena;
 
 namespace BRITEVEX.Machines.Games.Game465.Slot.AnimationComponents
 {
@@ -59,8 +59,8 @@ namespace BRITEVEX.Machines.Games.Game465.Slot.AnimationComponents
 
             StateMachine.Stop.Entered += OnStopEntered;
 
-            _subscriptions.Add(_eventBusService.Subscribe<global::BonusGame.Api.Model.Dto.BonusGameData>("SM.BonusGame", "BonusGameServiceUnavailable", OnBonusGameServiceUnavailable));
-            _subscriptions.Add(_eventBusService.Subscribe<global::BonusGame.Api.Model.Dto.BonusGameData>("SM.BonusGame", "BonusGameResourcesUnavailable", OnBonusGameServiceUnavailable));
+            _subscriptions.Add(_eventBusService.Subscribe<global::BonusGame.Api.Model.Dto.BonusGameData>("BRITEVEX.BonusGame", "BonusGameServiceUnavailable", OnBonusGameServiceUnavailable));
+            _subscriptions.Add(_eventBusService.Subscribe<global::BonusGame.Api.Model.Dto.BonusGameData>("BRITEVEX.BonusGame", "BonusGameResourcesUnavailable", OnBonusGameServiceUnavailable));
         }
 
         protected override void OnDispose()

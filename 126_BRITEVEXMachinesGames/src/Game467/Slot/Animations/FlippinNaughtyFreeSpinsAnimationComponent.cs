@@ -10,7 +10,7 @@ using BRITEVEX.Machines.Slots.Games.Common.Actions.Builders;
 using BRITEVEX.Machines.Slots.Games.Common.DataDrivenAnimationComponents;
 using BRITEVEX.Machines.Slots.Games.Common.FeatureManager.AbstractAction;
 using BRITEVEX.Machines.Slots.Games.Common.ReelActions;
-using SM.SlotEventDispatcher;
+using BRITEVEX.SlotEventDispatcher;
 
 namespace BRITEVEX.Machines.Games.Game467.Slot.Animations
 {

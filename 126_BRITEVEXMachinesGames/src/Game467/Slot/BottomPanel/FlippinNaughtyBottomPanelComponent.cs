@@ -4,7 +4,7 @@ using EventBus;
 using EventBus.Extensions;
 using Monosyne.Ext;
 using BRITEVEX.BonusGame.Common;
-using SM.Contracts.Property;
+using BRITEVEX.Contracts.Property;
 using BRITEVEX.Machines.Controllers.Events;
 using BRITEVEX.Machines.Slots.Components.Autospins;
 using BRITEVEX.Machines.Slots.Components.BottomPanelComponents;
@@ -56,7 +56,7 @@ namespace BRITEVEX.Machines.Games.Game467.Slot.BottomPanel
             base.OnInitialize();
 
             // The subscription is kept so it can be disposed along with the panel.
-            _subscriptions.Add(_eventBusService.Subscribe<object>("SM.BonusGame",
+            _subscriptions.Add(_eventBusService.Subscribe<object>("BRITEVEX.BonusGame",
                                                                   "BonusGameFinishedWithPrize",
                                                                   BonusGameFinishedWithPrize,
                                                                   null));

@@ -1,7 +1,7 @@
 using Core.Controllers.Infra.Events;
 using BRITEVEX.Machines.Slots.Components.BonusGame.Contracts;
 using BRITEVEX.Machines.Slots.Components.Sounds;
-using SM.SlotEventDispatcher;
+using BRITEVEX.SlotEventDispatcher;
 
 namespace BRITEVEX.Machines.Games.Game467.Slot.Sounds
 {

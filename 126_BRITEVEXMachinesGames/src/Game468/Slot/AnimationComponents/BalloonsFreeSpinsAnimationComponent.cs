@@ -9,7 +9,7 @@ using BRITEVEX.Machines.Slots.Games.Common.Actions.Builders;
 using BRITEVEX.Machines.Slots.Games.Common.AnimationPlayer;
 using BRITEVEX.Machines.Slots.Games.Common.DataDrivenAnimationComponents;
 using BRITEVEX.Machines.Slots.Games.Common.ReelActions;
-using SM.SlotEventDispatcher;
+using BRITEVEX.SlotEventDispatcher;
 using BackgroundSoundConstants = BRITEVEX.Machines.Slots.Components.Sounds.BackgroundSound.BackgroundSoundConstants;
 
 namespace BRITEVEX.Machines.Games.Game468.Slot.AnimationComponents

@@ -17,7 +17,7 @@ namespace BRITEVEX.Machines.Games.Game469.Slot.AnimationComponents
     using Slots.Games.Common.FeatureManager.AbstractAction;
     using AnimationActions.StateMachine;
     using Slots;
-    using SM.Contracts.Arena;
+    using BRITEVEX.Contracts.Arena;
     using Slots.Components.Promotions;
     using GameStateMachine;
     using Ext;

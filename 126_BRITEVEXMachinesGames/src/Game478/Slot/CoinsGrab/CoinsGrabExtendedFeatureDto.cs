@@ -1,5 +1,5 @@
 using Monosyne.Actions.Interval;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.CoinsGrabFeature;
 using BRITEVEX.Machines.Slots.Games.Common.Features.Dto;
 using BRITEVEX.Machines.Slots.Games.Common.ShowPopupComponent.Contracts;

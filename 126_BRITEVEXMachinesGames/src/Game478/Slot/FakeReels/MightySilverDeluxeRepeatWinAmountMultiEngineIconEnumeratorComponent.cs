@@ -2,7 +2,7 @@ using JetBrains.Annotations;
 using Monosyne.Ext.Utils;
 using Monosyne.Scene.V3;
 using Monosyne.Utils.Extensions;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.Games.Game478.Slot.Icons;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Components.MultiEngine;

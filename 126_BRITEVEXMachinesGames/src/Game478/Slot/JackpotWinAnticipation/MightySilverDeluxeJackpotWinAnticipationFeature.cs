@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.Games.Game478.Slot.CoinsGrab;
 using BRITEVEX.Machines.Slots.Components.PersonalJackpots;
 using BRITEVEX.Machines.Slots.Games.Common.Features.Abstract;

@@ -27,7 +27,7 @@ namespace BRITEVEX.Machines.Games.Game480.Slot.Animation
     using BRITEVEX.AnimationActions;
     using BRITEVEX.AnimationActions.StateMachine;
     using BRITEVEX.AnimationActions.Text;
-    using SM.SlotEventDispatcher;
+    using BRITEVEX.SlotEventDispatcher;
     /// <summary>
     /// Respin animations for this machine: shows the respin indicator when respins begin, plays
     /// expanding wild and win lines before the first respin, and starts the multi feature and

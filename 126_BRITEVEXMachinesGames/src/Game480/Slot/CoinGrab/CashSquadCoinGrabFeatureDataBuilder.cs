@@ -1,7 +1,7 @@
 namespace BRITEVEX.Machines.Games.Game480.Slot.CoinGrab
 {
     using ReelsEngine.BaseGame.ReelNetAPI;
-    using SM.GameNRE.Model;
+    using BRITEVEX.GameNRE.Model;
     using BRITEVEX.Machines.Networking.Infos;
     using BRITEVEX.Machines.Networking.Model;
     using BRITEVEX.Machines.Networking.Model.Interface;

@@ -1,6 +1,6 @@
 namespace BRITEVEX.Machines.Games.Game480.Slot.GameStateMachine
 {
-    using SM.AutofacExtensions.Factories;
+    using BRITEVEX.AutofacExtensions.Factories;
     using BRITEVEX.Machines.Slots.Components;
     using BRITEVEX.Machines.Slots.Components.MultiEngine;
     using BRITEVEX.Machines.Slots.Games.Common;

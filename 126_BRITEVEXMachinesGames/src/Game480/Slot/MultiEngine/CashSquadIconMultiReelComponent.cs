@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Linq.Extras;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Components.MultiEngine;
 using BRITEVEX.Machines.Slots.Games.Common;

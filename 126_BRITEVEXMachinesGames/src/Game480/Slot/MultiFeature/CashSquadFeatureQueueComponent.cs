@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Monosyne.Scene.V3;
 using ReelsEngine.BaseGame.StateMachine.States;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.Games.Game480.Slot.Popups;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Components;

@@ -17,7 +17,7 @@ using BRITEVEX.AnimationActions.ConditionalActions;
 using BRITEVEX.AnimationActions.StateMachine;
 using BRITEVEX.AnimationActions.Text;
 using BRITEVEX.AnimationPlayer.Contracts;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.Games.Game480.Slot.GameStateMachine;
 using BRITEVEX.Machines.Games.Game480.Slot.MultiFeature;
 using BRITEVEX.Machines.Models;
@@ -30,7 +30,7 @@ using BRITEVEX.Machines.Slots.Games.Common.AnimationPlayer;
 using BRITEVEX.Machines.Slots.Games.Common.FeatureManager;
 using BRITEVEX.Machines.Slots.Games.Common.FeatureManager.Contracts;
 using BRITEVEX.Machines.Slots.Games.Common.FeatureManager.Type;
-using SM.SlotEventDispatcher;
+using BRITEVEX.SlotEventDispatcher;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -152,7 +152,7 @@ namespace BRITEVEX.Machines.Games.Game480.Slot.Popups
             // animation channel.
             if (_dto.IsAnyPopupAvailable)
             {
-                _eventBusService.PublishSimple("SM.Machines:MachinesActivity", "ClearSlotLayout");
+                _eventBusService.PublishSimple("BRITEVEX.Machines:MachinesActivity", "ClearSlotLayout");
 
                 PrepareResource(_dto);
                 // The action is queued before the finish callback is registered and before the
@@ -607,7 +607,7 @@ namespace BRITEVEX.Machines.Games.Game480.Slot.Popups
                     // The holder is detached but not recreated. PrepareResource adds the same
                     // instance back on the next run.
                     Scenes.FeatureTopMost.RemoveChild(_featureTopMostHolder, ComponentRemoveMode.Dispose);
-                    _eventBusService.PublishSimple("SM.Machines:MachinesActivity", "RestoreSlotLayout");
+                    _eventBusService.PublishSimple("BRITEVEX.Machines:MachinesActivity", "RestoreSlotLayout");
                 }
             }
 
@@ -658,8 +658,8 @@ namespace BRITEVEX.Machines.Games.Game480.Slot.Popups
             // free spins unlocks them.
             if (appliedFreeSpins != null || appliedRespins != null || appliedNodeRespins != null)
             {
-                _eventBusService.Publish("SM.Machines:BottomPanel", lockBottomPanel ? "BottomPanelLockByManager" : "BottomPanelUnlockByManager", "CashSquadMultiPopupFeatureId");
-                _eventBusService.Publish("SM.Machines:BottomPanel", lockBottomPanel ? "CheatAreaLockByManager" : "CheatAreaUnLockByManager", "CashSquadMultiPopupFeatureId");
+                _eventBusService.Publish("BRITEVEX.Machines:BottomPanel", lockBottomPanel ? "BottomPanelLockByManager" : "BottomPanelUnlockByManager", "CashSquadMultiPopupFeatureId");
+                _eventBusService.Publish("BRITEVEX.Machines:BottomPanel", lockBottomPanel ? "CheatAreaLockByManager" : "CheatAreaUnLockByManager", "CashSquadMultiPopupFeatureId");
             }
         }
 

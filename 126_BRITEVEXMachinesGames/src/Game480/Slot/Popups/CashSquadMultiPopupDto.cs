@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.Games.Game480.Slot.MultiFeature;
 
 namespace BRITEVEX.Machines.Games.Game480.Slot.Popups

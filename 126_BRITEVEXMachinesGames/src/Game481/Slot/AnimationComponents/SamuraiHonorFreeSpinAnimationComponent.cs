@@ -44,9 +44,9 @@ using BRITEVEX.Machines.Slots.Games.Common.TimerActions;
 using BRITEVEX.Machines.Slots.Games.Common.TimerActions.Components;
 using BRITEVEX.Machines.Slots.Messages;
 using BRITEVEX.Machines.Slots.StateMachine;
-using SM.SlotEventDispatcher;
-using SM.Shared.Dev.Infrastructure.Common;
-using SM.Sound;
+using BRITEVEX.SlotEventDispatcher;
+using BRITEVEX.Shared.Dev.Infrastructure.Common;
+using BRITEVEX.Sound;
 
 namespace BRITEVEX.Machines.Games.Game481.Slot.AnimationComponents {
     /// <summary>

@@ -25,8 +25,8 @@ using BRITEVEX.Machines.Slots.Games.Common.ReelActions.Completed.Collector;
 using BRITEVEX.Machines.Slots.Games.Common.ReelActions.Completed.CoreReelAnimationStateMachine;
 using BRITEVEX.Machines.Slots.Games.Common.WinCollector;
 using BRITEVEX.Machines.Slots.StateMachine;
-using SM.SlotEventDispatcher;
-using SM.Shared.Dev.Infrastructure.Common;
+using BRITEVEX.SlotEventDispatcher;
+using BRITEVEX.Shared.Dev.Infrastructure.Common;
 
 namespace BRITEVEX.Machines.Games.Game481.Slot.AnimationComponents {
     /// <summary>

@@ -8,7 +8,7 @@ using BRITEVEX.Machines.Slots.Games.Common.AnimationPlayer;
 using BRITEVEX.Machines.Slots.Games.Common.FreeSpinsPicker;
 using BRITEVEX.Machines.Slots.Games.Common.ReelActions;
 using BRITEVEX.Machines.Slots.Games.Common.ReelActions.AnimationBuilders;
-using SM.SlotEventDispatcher;
+using BRITEVEX.SlotEventDispatcher;
 using Monosyne.Actions.Interval;
 using BRITEVEX.Machines.SlotEngine.ArtEngine.Core;
 

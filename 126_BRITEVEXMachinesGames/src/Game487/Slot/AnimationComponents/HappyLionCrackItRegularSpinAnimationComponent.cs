@@ -9,7 +9,7 @@ using BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.AnimationComponent
 using BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.CashSlotBaseComponents.ICashSlot;
 using BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.MultiReelTypes;
 using BRITEVEX.Machines.Slots.Games.Common.ReelActions;
-using SM.SlotEventDispatcher;
+using BRITEVEX.SlotEventDispatcher;
 using Core.Controllers.Infra.Events;
 using BRITEVEX.Machines.Slots.Games.Common.Actions.Builders;
 

@@ -11,7 +11,7 @@ using BRITEVEX.Machines.Slots.Components.Promotions;
 using BRITEVEX.Machines.Slots.Games.Common.Actions.Builders;
 using BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.AnimationComponents;
 using BRITEVEX.Machines.Slots.Games.Common.ReelActions;
-using SM.SlotEventDispatcher;
+using BRITEVEX.SlotEventDispatcher;
 using Core.Controllers.Infra.Events;
 using BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.MultiReelTypes;
 

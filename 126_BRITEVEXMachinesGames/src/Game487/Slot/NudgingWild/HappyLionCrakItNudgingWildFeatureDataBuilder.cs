@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Monosyne.Ext;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.Games.Game487.Slot.NudgingWild.Dto;
 using BRITEVEX.Machines.Networking.Infos;
 using BRITEVEX.Machines.Networking.Model;

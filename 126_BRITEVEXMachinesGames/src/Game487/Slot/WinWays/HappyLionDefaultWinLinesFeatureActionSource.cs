@@ -15,7 +15,7 @@ using BRITEVEX.Machines.Slots.Games.Common.Features.Dto.WinLines;
 using BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent;
 using BRITEVEX.Machines.Slots.Games.Common.ResourceManagement_new;
 using BRITEVEX.Machines.Slots.Games.Common.ResourceManagement_new.Actions;
-using SM.ReelsEngine;
+using BRITEVEX.ReelsEngine;
 
 namespace BRITEVEX.Machines.Games.Game487.Slot.WinWays
 {

@@ -7,7 +7,7 @@ using BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent;
 using BRITEVEX.Machines.Slots.Games.Common.Features.WinLineCombination;
 using BRITEVEX.Machines.Slots.Games.Common.Features.WinLineCombination.Contract;
 using BRITEVEX.Machines.Networking.Infos;
-using NreCombinationInfo = SM.GameNRE.Model.NreCombinationInfo;
+using NreCombinationInfo = BRITEVEX.GameNRE.Model.NreCombinationInfo;
 
 namespace BRITEVEX.Machines.Games.Game487.Slot.WinWays
 {

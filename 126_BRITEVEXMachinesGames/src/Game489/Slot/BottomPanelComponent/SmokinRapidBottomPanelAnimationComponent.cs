@@ -9,14 +9,14 @@ namespace BRITEVEX.Machines.Games.Game489.Slot.BottomPanelComponent
     using global::BonusGame.Api.Model.Dto;
 
     using Monosyne;
-    using SM.TextResources;
+    using BRITEVEX.TextResources;
     using BRITEVEX.Machines;
     using Machines.Games.Game489.GameMania;
     using Machines.Games.Game447.Slot.BottomPanel;
     using Machines.Networking.Model;
     using Machines.Slots.Components.Autospins;
     using Machines.Slots.Games.Common.CompositeTotalBet.Contracts;
-    using SM.Contracts.Property;
+    using BRITEVEX.Contracts.Property;
     using SF.Common.View;
     using BRITEVEX.StaticAssetsLoadingSettings;
 

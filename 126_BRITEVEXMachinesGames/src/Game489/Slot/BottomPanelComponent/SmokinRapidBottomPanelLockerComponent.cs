@@ -50,8 +50,8 @@ namespace BRITEVEX.Machines.Games.Game489.Slot.BottomPanelComponent
 
             IsLocked = true;
 
-            _eventBusService.Publish("SM.Machines:BottomPanel", "BottomPanelLockByManager", LockerFeatureId);
-            _eventBusService.Publish("SM.Machines:BottomPanel", "CheatAreaLockByManager", LockerFeatureId);
+            _eventBusService.Publish("BRITEVEX.Machines:BottomPanel", "BottomPanelLockByManager", LockerFeatureId);
+            _eventBusService.Publish("BRITEVEX.Machines:BottomPanel", "CheatAreaLockByManager", LockerFeatureId);
         }
 
         private void UnLockPanel()
@@ -60,8 +60,8 @@ namespace BRITEVEX.Machines.Games.Game489.Slot.BottomPanelComponent
             // lock this component never placed.
             if (IsLocked)
             {
-                _eventBusService.Publish("SM.Machines:BottomPanel", "BottomPanelUnlockByManager", LockerFeatureId);
-                _eventBusService.Publish("SM.Machines:BottomPanel", "CheatAreaUnLockByManager", LockerFeatureId);
+                _eventBusService.Publish("BRITEVEX.Machines:BottomPanel", "BottomPanelUnlockByManager", LockerFeatureId);
+                _eventBusService.Publish("BRITEVEX.Machines:BottomPanel", "CheatAreaUnLockByManager", LockerFeatureId);
 
                 IsLocked = false;
             }

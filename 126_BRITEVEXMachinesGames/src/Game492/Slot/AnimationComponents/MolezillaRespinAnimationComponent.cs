@@ -22,7 +22,7 @@ using SM.SharedTypes.Contracts.ReelsEngine;
 using Monosyne.Ext;
 using EventBus;
 using EventBus.Extensions;
-using SM.SlotEventDispatcher;
+using BRITEVEX.SlotEventDispatcher;
 
 namespace BRITEVEX.Machines.Games.Game492.Slot.AnimationComponents
 {

@@ -1,6 +1,6 @@
 using EventBus;
 using EventBus.Extensions;
-using SM.Contracts.Slots;
+using BRITEVEX.Contracts.Slots;
 using BRITEVEX.Machines.Slots.Games.Common.Actions.Builders;
 using BRITEVEX.Machines.Slots.Games.Common.DataDrivenAnimationComponents;
 using BRITEVEX.Machines.Slots.Games.Common.ManualBalance;
@@ -11,7 +11,7 @@ using BRITEVEX.Machines.Slots;
 using BRITEVEX.Machines.Slots.Games.Common.Features.Detectors;
 using BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent;
 using BRITEVEX.AnimationActions;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Scene.V3;
@@ -102,7 +102,7 @@ namespace BRITEVEX.Machines.Games.Game502.Slot.AnimationComponents
                 _repeatWinPanel.ToState(_configuration.AnimDefaultState);
             }
             ChangeAllNodesState(AnimationStaticCoinGrabId);
-            _eventBusService.Publish("SM.PersonalJackpots", "PersonalJackpots.AddAdditionalPanel", _configuration.JackpotPanelInfo);
+            _eventBusService.Publish("BRITEVEX.PersonalJackpots", "PersonalJackpots.AddAdditionalPanel", _configuration.JackpotPanelInfo);
 
             // Clears the bottom-panel total win to 0 at respin start through ManualWinAmountEvent.
             builder.Add(new DispatchEventAction(GameEnvironment.SlotEventDispatcher, new ManualWinAmountEvent(0), true));

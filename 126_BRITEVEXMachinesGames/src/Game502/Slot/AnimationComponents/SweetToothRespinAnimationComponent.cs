@@ -16,7 +16,7 @@ using BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.AnimationComponent
 using BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.MultiReelTypes;
 using BRITEVEX.Machines.Slots.Games.Common.ManualBalance;
 using BRITEVEX.Machines.Slots.Games.Common.ReelActions;
-using SM.SlotEventDispatcher;
+using BRITEVEX.SlotEventDispatcher;
 
 namespace BRITEVEX.Machines.Games.Game502.Slot.AnimationComponents
 {
@@ -132,7 +132,7 @@ namespace BRITEVEX.Machines.Games.Game502.Slot.AnimationComponents
             actionBuilder.AddSetIfFeatureAvailable("CoinsGrabFeature", "Intro Set");           
 
             // Published at build time on every reels start, not in step with the animation.
-            _eventBusService.Publish("SM.PersonalJackpots", "PersonalJackpots.AddAdditionalPanel", _configuration.JackpotPanelInfo);
+            _eventBusService.Publish("BRITEVEX.PersonalJackpots", "PersonalJackpots.AddAdditionalPanel", _configuration.JackpotPanelInfo);
 
             return actionBuilder.Build();
         }
@@ -210,7 +210,7 @@ namespace BRITEVEX.Machines.Games.Game502.Slot.AnimationComponents
 
             // Published while building, so the panel is removed before the queued animation
             // reaches this point.
-            _eventBusService.Publish("SM.PersonalJackpots", "PersonalJackpots.RemoveAdditionalPanel", new[] { _configuration.DisposeJackpotPanelEvent });
+            _eventBusService.Publish("BRITEVEX.PersonalJackpots", "PersonalJackpots.RemoveAdditionalPanel", new[] { _configuration.DisposeJackpotPanelEvent });
 
             actionBuilder.Add(new FuncIntervalAction(() =>
                                                      Parent.DispatchDivingEvent(

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using EventBus;
 using Monosyne.Ext;
 using BRITEVEX.BonusGame.Common;
-using SM.Contracts.Balance;
+using BRITEVEX.Contracts.Balance;
 using BRITEVEX.Machines.Slots.Components;
 
 namespace BRITEVEX.Machines.Games.Game502.Slot.Balance
@@ -26,7 +26,7 @@ namespace BRITEVEX.Machines.Games.Game502.Slot.Balance
             base.OnInitialize();
             // Only one topic/event pair is handled. The subscription is kept so OnDispose can
             // release it.
-            _subscriptions.Add(_eventBusSubscriber.Subscribe<object>("SM.BonusGame", "BonusGameFinishedWithPrize", BonusGameFinishedWithPrize));
+            _subscriptions.Add(_eventBusSubscriber.Subscribe<object>("BRITEVEX.BonusGame", "BonusGameFinishedWithPrize", BonusGameFinishedWithPrize));
         }
 
         protected override void OnDispose()

@@ -2,7 +2,7 @@ using Core.Controllers.Infra.Events;
 using EventBus;
 using Monosyne;
 using SF.Common.View;
-using SM.Contracts.Property;
+using BRITEVEX.Contracts.Property;
 using BRITEVEX.Machines.Games.Common.BetControl.MobileBetPanel.Model;
 using BRITEVEX.Machines.Slots.Components.Autospins;
 using BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.BottomPanel;

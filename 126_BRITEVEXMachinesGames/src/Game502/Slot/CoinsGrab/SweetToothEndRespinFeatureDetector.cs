@@ -1,5 +1,5 @@
 using System.Linq;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.CoinsGrabFeature;
 using BRITEVEX.Machines.Slots.Games.Common.Features.Detectors.Respin.Contracts;
 using BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent;

@@ -5,7 +5,7 @@ using Newtonsoft.Json.Linq;
 using BRITEVEX.Machines.Networking.Model;
 using Monosyne.Json;
 using BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using ReelsEngine.BaseGame.ReelNetAPI;
 using JsonParser.Implementation;
 using EventBus;

@@ -3,7 +3,7 @@ using EventBus;
 using Monosyne.Scene.V3;
 using BRITEVEX.AnimationActions.StateMachine;
 using BRITEVEX.AnimationPlayer.Contracts;
-using SM.Common.ClientMessages;
+using BRITEVEX.Common.ClientMessages;
 using BRITEVEX.Machines.Games.Game502.Slot.CoinsGrab;
 using BRITEVEX.Machines.Slots.Components;
 using BRITEVEX.Machines.Slots.Components.Segmentation;

@@ -22,8 +22,8 @@ using BRITEVEX.Machines.Slots.Components;
 using BRITEVEX.Machines.Slots.Components.Segmentation;
 using BRITEVEX.Machines.Slots.Games.Common.AnimationPlayer;
 using BRITEVEX.Machines.Utils;
-using SM.Messaging;
-using SM.SlotEventDispatcher.EventData;
+using BRITEVEX.Messaging;
+using BRITEVEX.SlotEventDispatcher.EventData;
 using Core.Controllers.Infra.Events;
 
 namespace BRITEVEX.Machines.Games.Game502.Slot.Components

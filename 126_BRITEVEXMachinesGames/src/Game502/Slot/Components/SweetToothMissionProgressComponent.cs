@@ -19,7 +19,7 @@ using BRITEVEX.Machines.Slots.Components.Actions;
 using BRITEVEX.Machines.Slots.Games.Common.Actions.Builders;
 using BRITEVEX.Machines.Slots.Games.Common.AnimationPlayer;
 using BRITEVEX.Machines.Slots.Games.Common.FeatureManager.AbstractAction;
-using SM.Messaging;
+using BRITEVEX.Messaging;
 using XLog;
 
 namespace BRITEVEX.Machines.Games.Game502.Slot.Components

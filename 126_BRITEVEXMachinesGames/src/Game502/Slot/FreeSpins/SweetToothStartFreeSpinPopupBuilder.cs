@@ -1,6 +1,6 @@
 using Monosyne.Ext.Utils;
 using Monosyne.Scene.V3;
-using SM.CommonViews.Contracts;
+using BRITEVEX.CommonViews.Contracts;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Resources;
 using BRITEVEX.Machines.Slots.Games.Common.FreeSpinsPopups;

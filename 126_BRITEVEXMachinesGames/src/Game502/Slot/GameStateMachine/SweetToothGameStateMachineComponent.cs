@@ -1,6 +1,6 @@
 using Monosyne;
 using Monosyne.Scene.V3;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Machines.Slots.Components;
 using BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.GameStateMachine;
 using BRITEVEX.Machines.Slots.Games.Common.CompositeTotalBet.Contracts;

@@ -4,8 +4,8 @@ using PaymentPageTemplate.API.Model;
 using PaymentPageTemplate.API.Model.Benefits;
 using SF.Common.UI.Controls.V3.Factory;
 using SF.Scene.Segmentation;
-using SM.Bonuses.API.Models.PowerUp;
-using SM.EventBusExtensions.Slots;
+using BRITEVEX.Bonuses.API.Models.PowerUp;
+using BRITEVEX.EventBusExtensions.Slots;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Components.Behaviors;
 using BRITEVEX.Machines.Slots.Components.Common.Segmentation;
@@ -24,12 +24,12 @@ using Monosyne.Ext.Utils;
 using Monosyne.Fsm;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
-using SM.Bonuses.API.Models;
+using BRITEVEX.Bonuses.API.Models;
 using BRITEVEX.Machines.Slots.Components.AssetsBinding;
 using BRITEVEX.Machines.Slots.Components;
 using BRITEVEX.Machines.Slots.Components.Factories;
 using BRITEVEX.Machines.Slots.Components.Segmentation.Events;
-using SM.Payments.API.Model;
+using BRITEVEX.Payments.API.Model;
 using BRITEVEX.Segmentation.API;
 
 namespace BRITEVEX.Machines.Games.Game502.Slot.PowerUp
@@ -98,9 +98,9 @@ namespace BRITEVEX.Machines.Games.Game502.Slot.PowerUp
             
             _subscriptions.Add(_eventBusService.Subscribe<IPowerUpData>("PowerUpTopic", "Initialized", OnPowerUpInitialized));
             _subscriptions.Add(_eventBusService.Subscribe<IPowerUpData>("PowerUpTopic", "Updated", OnPowerUpUpdated));
-            _subscriptions.Add(_eventBusService.Subscribe<SlotActivityContext>("SM.Machines:SlotActivities", "SlotActivitiesUpdated", OnSlotActivitiesUpdated));
-            _subscriptions.Add(_eventBusService.SubscribeSimple("SM.Machines:MachinesActivity", "SpinStarted", OnSlotSpinActivities));
-            _subscriptions.Add(_eventBusService.SubscribeSimple("SM.Machines:MachinesActivity", "FreeSpinStarted", OnSlotSpinActivities));
+            _subscriptions.Add(_eventBusService.Subscribe<SlotActivityContext>("BRITEVEX.Machines:SlotActivities", "SlotActivitiesUpdated", OnSlotActivitiesUpdated));
+            _subscriptions.Add(_eventBusService.SubscribeSimple("BRITEVEX.Machines:MachinesActivity", "SpinStarted", OnSlotSpinActivities));
+            _subscriptions.Add(_eventBusService.SubscribeSimple("BRITEVEX.Machines:MachinesActivity", "FreeSpinStarted", OnSlotSpinActivities));
         }
 
         /// <summary>

@@ -35,7 +35,7 @@ namespace BRITEVEX.Machines.Games.Game502.Slot.Sound
             _multiEngineReelEngineComponent.ReelStarting += OnReelStarting;
             // The subscription is kept in a list so OnDispose can release it; OnStop leaves it in
             // place, so it outlives a stop and only ends on dispose.
-            _subscribers.Add(_eventBusService.Subscribe<object>("SM.BonusGame", BackgroundSoundConstants.ForceStopSound, OnBonusReceived));
+            _subscribers.Add(_eventBusService.Subscribe<object>("BRITEVEX.BonusGame", BackgroundSoundConstants.ForceStopSound, OnBonusReceived));
         }
 
         private void OnBonusReceived(object obj)

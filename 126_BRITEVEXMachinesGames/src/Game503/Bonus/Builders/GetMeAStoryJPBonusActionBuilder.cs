@@ -10,7 +10,7 @@ using Monosyne.Scene.V3;
 using BRITEVEX.AnimationBuilder.Contracts.ActionFactories;
 using BRITEVEX.AnimationBuilder.Contracts.Builders;
 using BRITEVEX.AnimationBuilder.Implementation.Builders;
-using SM.GameNRE.Model.Data;
+using BRITEVEX.GameNRE.Model.Data;
 using BRITEVEX.Machines.Common.NRE.Contracts.Bonus.Dto;
 using BRITEVEX.Machines.Common.NRE.MachineFlow.MiniGameFlow.Common.Dto;
 using BRITEVEX.Machines.Games.Game503.Bonus.Dto;

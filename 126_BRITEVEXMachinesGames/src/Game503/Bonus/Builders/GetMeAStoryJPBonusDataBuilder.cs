@@ -1,7 +1,7 @@
 using System.Linq;
 using Core.Utils;
-using SM.GameNRE.Model;
-using SM.GameNRE.Model.Data;
+using BRITEVEX.GameNRE.Model;
+using BRITEVEX.GameNRE.Model.Data;
 using BRITEVEX.Machines.Games.Game503.Bonus.Dto;
 using BRITEVEX.Machines.Slots.Games.Common.MiniGame.Bonus;
 using BRITEVEX.MinigameCore.Contracts;

@@ -1,4 +1,4 @@
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.MinigameCore.Contracts;
 
 namespace BRITEVEX.Machines.Games.Game503.Bonus.Builders

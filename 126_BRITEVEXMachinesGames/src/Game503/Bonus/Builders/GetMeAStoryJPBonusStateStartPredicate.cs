@@ -1,5 +1,5 @@
 using Monosyne.Ext;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.MinigameCore.Contracts;
 
 namespace BRITEVEX.Machines.Games.Game503.Bonus.Builders

@@ -17,7 +17,7 @@ using BRITEVEX.Machines.Slots.Games.Common.AnimationPlayer;
 using BRITEVEX.Machines.Slots;
 using BRITEVEX.Machines.Slots.Games.Common.ReelActions;
 using BRITEVEX.Machines.Utils;
-using SM.SlotEventDispatcher;
+using BRITEVEX.SlotEventDispatcher;
 
 using EventBus;
 

@@ -1,12 +1,12 @@
 using Monosyne;
 using Core.Controllers.Infra.Events;
-using SM.Contracts.Property;
+using BRITEVEX.Contracts.Property;
 using BRITEVEX.Machines.Slots.Components.Autospins;
 using BRITEVEX.Machines.Slots.Components.BottomPanelComponents;
 using BRITEVEX.Machines.Slots.Components.BottomPanelComponents.Factory;
 using BRITEVEX.Machines.Slots.Components.BottomPanelComponents.Provider;
 using BRITEVEX.Machines.Slots.Games.Common.CompositeTotalBet.Contracts;
-using SM.SlotEventDispatcher;
+using BRITEVEX.SlotEventDispatcher;
 using BRITEVEX.StaticAssetsLoadingSettings;
 using EventBus;
 

@@ -2,7 +2,7 @@ using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Components.BottomPanelBlocks;
 using BRITEVEX.Machines.Slots.Components.BottomPanelBlocks.Interfaces;
 using BRITEVEX.Machines.UI.Panels.BottomPanelItems;
-using SM.Contracts.Property;
+using BRITEVEX.Contracts.Property;
 
 namespace BRITEVEX.Machines.Games.Game503.Slot.BottomPanel
 {

@@ -38,7 +38,7 @@ namespace BRITEVEX.Machines.Games.Game503.Slot.FreeSpins
             base.OnInitialize();
             // The subscription must exist before a popup is built, because popup creation reads
             // the reward data the event stores.
-            _subscription = _eventBusSubscriber.Subscribe<object>("SM.BonusGame", "BonusGameFreeSpinsGiven", OnBonusGameFreeSpinsGiven);
+            _subscription = _eventBusSubscriber.Subscribe<object>("BRITEVEX.BonusGame", "BonusGameFreeSpinsGiven", OnBonusGameFreeSpinsGiven);
         }
 
         protected override void OnDispose()

@@ -1,4 +1,4 @@
-using SM.Contracts.Balance;
+using BRITEVEX.Contracts.Balance;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Components;
 using BRITEVEX.Machines.Slots.Games.Common.CompositeTotalBet.Contracts;
@@ -9,8 +9,8 @@ using BRITEVEX.Machines.Slots.Games.Common.GameStateMachine.FeatureManager;
 using BRITEVEX.Machines.PlayOnLowBet.Params;
 
 using EventBus;
-using SM.AutofacExtensions.Factories;
-using SM.EventBusExtensions.Commands;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.EventBusExtensions.Commands;
 using SF.Common.Controllers.Infra;
 
 namespace BRITEVEX.Machines.Games.Game503.Slot.GamestateMachine

@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Games.Common.GameStateMachine;
 using BRITEVEX.Machines.Slots.Games.Common.GameStateMachine.ResponseIconReplacement;

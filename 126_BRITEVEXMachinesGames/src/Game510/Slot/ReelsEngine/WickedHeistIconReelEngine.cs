@@ -5,7 +5,7 @@ namespace BRITEVEX.Machines.Games.Game510.Slot.ReelsEngine
     using global::ReelsEngine;
     using global::ReelsEngine.Systems;
     using SF.Common;
-    using SM.ReelsEngine;
+    using BRITEVEX.ReelsEngine;
 
     /// <summary>
     /// Reel engine that swaps in a render system able to draw a scatter highlight while reels move.

@@ -6,7 +6,7 @@ namespace BRITEVEX.Machines.Games.Game510.Slot.ReelsEngine
     using Monosyne.Entities;
     using global::ReelsEngine;
     using global::ReelsEngine.Systems;
-    using SM.ReelsEngine;
+    using BRITEVEX.ReelsEngine;
 
     /// <summary>
     /// Render system that draws a static highlight icon under scatters on reels that can still win.

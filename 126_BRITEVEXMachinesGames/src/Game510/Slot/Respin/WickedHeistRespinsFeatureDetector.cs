@@ -2,7 +2,7 @@ namespace BRITEVEX.Machines.Games.Game510.Slot.Respin
 {
     using System;
     using System.Linq;
-    using SM.GameNRE.Model;
+    using BRITEVEX.GameNRE.Model;
     using BRITEVEX.Machines.Networking.Model;
     using BRITEVEX.Machines.Slots.Games.Common.Features.Detectors.Respin;
     using BRITEVEX.Machines.Slots.Games.Common.Features.Detectors.Respin.Contracts;

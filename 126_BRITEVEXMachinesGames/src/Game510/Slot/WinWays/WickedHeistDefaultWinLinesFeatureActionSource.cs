@@ -12,14 +12,14 @@ using BRITEVEX.Machines.Slots.Games.Common.Features.Dto.WinLines;
 using BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent;
 using BRITEVEX.Machines.Slots.Games.Common.ResourceManagement_new;
 using BRITEVEX.Machines.Slots.Games.Common.ResourceManagement_new.Actions;
-using SM.ReelsEngine;
+using BRITEVEX.ReelsEngine;
 using ReelsEngine.BaseGame.ActionPlans;
 using Monosyne.Scene.V3.Animation;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using Monosyne;
-using SM.ReelsEngine.BaseGame;
+using BRITEVEX.ReelsEngine.BaseGame;
 
 namespace BRITEVEX.Machines.Games.Game510.Slot.WinWays
 {

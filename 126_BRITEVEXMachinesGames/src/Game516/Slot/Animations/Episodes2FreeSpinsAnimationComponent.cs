@@ -11,7 +11,7 @@ using BRITEVEX.Machines.Slots.Games.Common.ExtendedStateMachine.GameStateMachine
 using BRITEVEX.Machines.Slots.Games.Common.Features.Dto.Icons;
 using BRITEVEX.Machines.Slots.Games.Common.ReelActions;
 using BRITEVEX.Machines.SlotEngine.ArtEngine.Core;
-using SM.SlotEventDispatcher;
+using BRITEVEX.SlotEventDispatcher;
 using System;
 using System.Collections.Generic;
 using System.Linq;

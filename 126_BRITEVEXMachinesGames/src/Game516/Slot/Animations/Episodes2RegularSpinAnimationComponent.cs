@@ -6,7 +6,7 @@ using BRITEVEX.Machines.Slots.Games.Common.Actions.Builders;
 using BRITEVEX.Machines.Slots.Games.Common.DataDrivenAnimationComponents;
 using BRITEVEX.Machines.Slots.Games.Common.ReelActions;
 using BRITEVEX.Machines.SlotEngine.ArtEngine.Core;
-using SM.SlotEventDispatcher;
+using BRITEVEX.SlotEventDispatcher;
 
 
 namespace BRITEVEX.Machines.Games.Game516.Slot.Animations

@@ -18,7 +18,7 @@ using BRITEVEX.Machines.Slots.Games.Common.ShowPopupComponent;
 using BRITEVEX.Machines.Slots.Games.Common.ShowPopupComponent.CounterPopup;
 using BRITEVEX.Machines.SlotEngine.ArtEngine.Core;
 using BRITEVEX.Machines.SlotEngine.Definitions.Network.Model.Features;
-using SM.SlotEventDispatcher;
+using BRITEVEX.SlotEventDispatcher;
 using Core.Events;
 using System.Collections.Generic;
 using System.Linq;

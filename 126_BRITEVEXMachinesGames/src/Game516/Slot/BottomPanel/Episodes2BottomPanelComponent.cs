@@ -1,5 +1,5 @@
 using Monosyne;
-using SM.Contracts.Property;
+using BRITEVEX.Contracts.Property;
 using EventBus;
 using BRITEVEX.Machines.Slots.Components.Autospins;
 using BRITEVEX.Machines.Slots.Games.Common.CompositeTotalBet.Contracts;
@@ -9,7 +9,7 @@ using BRITEVEX.Machines.Games.Game503.Slot.BottomPanel;
 using BRITEVEX.Machines.Networking.Model;
 using System.Linq;
 using ReelsEngine.BaseGame.StateMachine.States;
-using SM.TextResources;
+using BRITEVEX.TextResources;
 
 
 namespace BRITEVEX.Machines.Games.Game516.Slot.BottomPanel

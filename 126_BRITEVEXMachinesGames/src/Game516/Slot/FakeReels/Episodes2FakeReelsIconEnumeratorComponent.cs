@@ -2,7 +2,7 @@ using System.Linq;
 using Core.Controllers.Infra.Events;
 using EventBus;
 using Monosyne;
-using SM.SlotEventDispatcher;
+using BRITEVEX.SlotEventDispatcher;
 using BRITEVEX.Machines.Slots.Components.MultiEngine;
 using BRITEVEX.Machines.Slots.Components.Promotions;
 using BRITEVEX.Machines.Slots.Components.FakeReels;

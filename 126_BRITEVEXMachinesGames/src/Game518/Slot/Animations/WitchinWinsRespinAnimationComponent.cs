@@ -30,7 +30,7 @@ namespace BRITEVEX.Machines.Games.Game518.Slot.Animations
 	using BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.AnimationComponents;
 	using BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.MultiReelTypes;
 	using BRITEVEX.Machines.Slots.Games.Common.ExtendedStateMachine.GameStateMachine.Respin;
-	using SM.Shared.Common;
+	using BRITEVEX.Shared.Common;
 
 	/// <summary>
 	/// Respin animations for game 518: panel state switching, prediction and coin-grab icon sets,

@@ -8,7 +8,7 @@ namespace BRITEVEX.Machines.Games.Game518.Slot.Animations
 	using Monosyne.Scene.V3;
 	using ReelsEngine;
 	using ReelsEngine.BaseGame;
-	using SM.GameNRE.Model;
+	using BRITEVEX.GameNRE.Model;
 	using BRITEVEX.Machines.Controllers.Events;
 	using BRITEVEX.Machines.Slots;
 	using BRITEVEX.Machines.Slots.Components.Actions.Sounds;
@@ -22,7 +22,7 @@ namespace BRITEVEX.Machines.Games.Game518.Slot.Animations
 	using BRITEVEX.Machines.Slots.Games.Common.Features.Dto.Icons;
 	using BRITEVEX.Machines.Slots.Games.Common.ReelActions;
 	using BRITEVEX.Machines.Networking.Model;
-	using SM.Shared.Common;
+	using BRITEVEX.Shared.Common;
 	using EventBus;
 	using EventBus.Extensions;
 

@@ -17,8 +17,8 @@ using BRITEVEX.Machines.Slots.Games.Common.ExtendedStateMachine.GameStateMachine
 using BRITEVEX.Machines.Slots.Games.Common.ExtendedStateMachine.GameStateMachine.Respin.Transitions;
 using BRITEVEX.Machines.Slots.Games.Common.ReelActions;
 using BRITEVEX.Machines.Slots.StateMachine.GameStateMachine;
-using SM.SlotEventDispatcher;
-using SM.SlotEventDispatcher.EventData;
+using BRITEVEX.SlotEventDispatcher;
+using BRITEVEX.SlotEventDispatcher.EventData;
 using BRITEVEX.Machines.SlotEngine.ArtEngine.Machine;
 using ReelsEngine.BaseGame.StateMachine.States;
 using Monosyne.Scene;

@@ -12,7 +12,7 @@ using BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.AnimationComponent
 using BRITEVEX.Machines.Slots.Games.Common.Commands.BottomPanel;
 using BRITEVEX.Machines.Slots.Games.Common.DataDrivenAnimation;
 using BRITEVEX.Machines.Slots.Games.Common.ReelActions;
-using SM.SlotEventDispatcher;
+using BRITEVEX.SlotEventDispatcher;
 
 namespace BRITEVEX.Machines.Games.Game520.Slot.AnimationComponents
 {

@@ -1,5 +1,5 @@
 using Linq.Extras;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.Slots.Games.Common;
 using BRITEVEX.Machines.Slots.Games.Common.Features.ExpandingWild;
 using BRITEVEX.Machines.Slots.Games.Common.GameStateMachine.ResponseIconReplacement;

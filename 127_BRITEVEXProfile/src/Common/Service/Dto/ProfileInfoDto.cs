@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using SYDENOR.Common.Dto;
+using SF.Common.Dto;
 
 namespace BRITEVEX.Profile.Common.Service.Dto
 {

@@ -1,5 +1,5 @@
 using System;
-using SM.TextResources;
+using BRITEVEX.TextResources;
 
 namespace BRITEVEX.Tutorial.Controller.HiddenObjects.Utils
 {

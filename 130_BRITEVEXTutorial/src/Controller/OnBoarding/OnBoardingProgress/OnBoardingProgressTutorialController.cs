@@ -6,17 +6,17 @@ using Monosyne.Scene.V3;
 using SF.Common.Logging;
 using SF.Common.UI;
 using SF.Common.View;
-using SM.AutofacExtensions.Factories;
-using SM.Analytics;
-using SM.Analytics.EventStreaming.Events;
-using SM.CommonViews.Popups;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Analytics;
+using BRITEVEX.Analytics.EventStreaming.Events;
+using BRITEVEX.CommonViews.Popups;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.Tutorial.Api.Dto.StepData;
 using BRITEVEX.Tutorial.Api.Model;
 using BRITEVEX.Tutorial.Service;
 using BRITEVEX.Tutorial.View;
 using BRITEVEX.Tutorial.View.OnBoarding;
-using SM.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Controllers;
 using XLog;
 
 namespace BRITEVEX.Tutorial.Controller.OnBoarding.OnBoardingProgress

@@ -2,7 +2,7 @@ using System;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using SF.Common.View;
-using SM.Analytics;
+using BRITEVEX.Analytics;
 using BRITEVEX.Tutorial.Api.Model;
 using SF.Common.UI;
 
@@ -31,7 +31,7 @@ namespace BRITEVEX.Tutorial.Controller.OnBoarding.OnBoardingProgress
             ShowLevelUpFasterHint(Step.Position);
 
             _levelUpStartedSubscription = EventBusSubscriber.Subscribe<int>(
-                "SM.Machines:LevelUp", 
+                "BRITEVEX.Machines:LevelUp", 
                 "LevelUpStarted",
                 LevelUpStarted);
         }
@@ -57,7 +57,7 @@ namespace BRITEVEX.Tutorial.Controller.OnBoarding.OnBoardingProgress
             _levelUpStartedSubscription.DisposeIfNotNull();
 
             _levelUpCompletedSubscription = EventBusSubscriber.Subscribe<int>(
-                "SM.Machines:LevelUp",
+                "BRITEVEX.Machines:LevelUp",
                 "LevelUpFinished",
                 OnLevelUpCompleted);
 

@@ -1,6 +1,6 @@
 using Autofac;
 using SF.Common.Logging;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using XLog;
 
 namespace BRITEVEX.Tutorial.Controller.OnBoarding.OnBoardingProgress

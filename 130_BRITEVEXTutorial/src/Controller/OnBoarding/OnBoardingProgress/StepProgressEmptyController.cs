@@ -1,5 +1,5 @@
 using SF.Common.View;
-using SM.Analytics;
+using BRITEVEX.Analytics;
 using BRITEVEX.Tutorial.Api.Model;
 using SF.Common.UI;
 

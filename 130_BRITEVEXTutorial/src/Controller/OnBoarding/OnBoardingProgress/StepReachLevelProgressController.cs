@@ -3,9 +3,9 @@ using System.Threading.Tasks;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using SF.Common.View;
-using SM.Analytics;
-using SM.Analytics.EventStreaming.Events;
-using SM.Contracts.UserInfo;
+using BRITEVEX.Analytics;
+using BRITEVEX.Analytics.EventStreaming.Events;
+using BRITEVEX.Contracts.UserInfo;
 using BRITEVEX.Tutorial.Api.Dto.StepData;
 using BRITEVEX.Tutorial.Api.Model;
 using BRITEVEX.Tutorial.View.OnBoarding;
@@ -48,7 +48,7 @@ namespace BRITEVEX.Tutorial.Controller.OnBoarding.OnBoardingProgress
             }
 
             _levelUpStartedSubscription = EventBusSubscriber.Subscribe<int>(
-                "SM.Machines:LevelUp", 
+                "BRITEVEX.Machines:LevelUp", 
                 "LevelUpStarted",
                 LevelUpStarted);
         }
@@ -60,7 +60,7 @@ namespace BRITEVEX.Tutorial.Controller.OnBoarding.OnBoardingProgress
             // Each level-up start subscribes for its finish; only a level-up that reaches the
             // target stops the start subscription.
             _levelUpCompletedSubscription = EventBusSubscriber.Subscribe<int>(
-                "SM.Machines:LevelUp",
+                "BRITEVEX.Machines:LevelUp",
                 "LevelUpFinished",
                 OnLevelUpCompleted);
 

@@ -7,8 +7,8 @@ using Monosyne.Ext.Scene;
 using Core.Controllers.Infra.Events;
 using SF.Common.Events;
 using SF.Common.View;
-using SM.EventBusExtensions.Slots;
-using SM.Analytics;
+using BRITEVEX.EventBusExtensions.Slots;
+using BRITEVEX.Analytics;
 using BRITEVEX.Tutorial.Api.Model;
 using BRITEVEX.Tutorial.View.OnBoarding;
 using Monosyne.Input;
@@ -81,7 +81,7 @@ namespace BRITEVEX.Tutorial.Controller.OnBoarding.OnBoardingProgress
 
             // A button click also triggers a spin; the Space or S key path below only dismisses
             // the intro, presumably relying on the game's own key handling to spin.
-            _eventBusPublisher.Publish("SM.Machines:SlotActivities",
+            _eventBusPublisher.Publish("BRITEVEX.Machines:SlotActivities",
                 "DoSpin", false);
         }
 
@@ -133,7 +133,7 @@ namespace BRITEVEX.Tutorial.Controller.OnBoarding.OnBoardingProgress
             if (_spinResponseSubscription == null)
             {
                 _spinResponseSubscription = EventBusSubscriber.Subscribe<SpinResponseResultData>(
-                    "SM.Machines:MachinesActivity", 
+                    "BRITEVEX.Machines:MachinesActivity", 
                     "SpinResponseDataUpdated",
                     OnSpinResponse);
             }
@@ -145,7 +145,7 @@ namespace BRITEVEX.Tutorial.Controller.OnBoarding.OnBoardingProgress
             _spinResponseSubscription = null;
 
             _spinCompleteSubscription = EventBusSubscriber.Subscribe<SlotActivityContext>(
-                "SM.Machines:SlotActivities",
+                "BRITEVEX.Machines:SlotActivities",
                 "SlotActivitiesUpdated",
                 OnSpinCompleted);
 

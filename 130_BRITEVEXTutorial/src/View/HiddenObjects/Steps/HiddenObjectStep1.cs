@@ -1,4 +1,4 @@
-using SM.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.Tutorial.Controller.HiddenObjects.Utils;
 using System;
 using System.Threading.Tasks;

@@ -1,9 +1,9 @@
 using System;
 using SF.Common.UI.Controls.V3;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.Wall.Main.UI.ContextMenu;
 using Monosyne.Scene.V3.Widgets;
-using SM.CommonViews.Items;
+using BRITEVEX.CommonViews.Items;
 
 namespace BRITEVEX.Wall.Main.Presenter.ContextMenu
 {

@@ -1,6 +1,6 @@
 using SF.Common.Logging;
 using SF.Common.Utils;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.Wall.Main.UI.Contract;
 using BRITEVEX.Wall.Model.Stickers;
 using Monosyne.Components;

@@ -4,7 +4,7 @@ using Monosyne;
 using SF.Common.Logging;
 using SF.Common.UI.ModelView;
 using SF.Common.Utils;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.Wall.Main.UI.Contract;
 using BRITEVEX.Wall.Model.Stickers;
 using Monosyne.Scene.V3.Widgets;

@@ -4,7 +4,7 @@ using Monosyne;
 using SF.Common.Logging;
 using SF.Common.Time;
 using SF.Common.UI.ModelView;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.Wall.API.WallTrade;
 using BRITEVEX.Wall.Main.UI.TradeContainer;
 using BRITEVEX.Wall.Model.Trade;

@@ -1,5 +1,5 @@
 using BRITEVEX.Localization.API;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using System;
 using Monosyne;
 using Monosyne.Content;

@@ -1,4 +1,4 @@
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using System.Collections.Generic;
 using Monosyne;
 using Monosyne.Scene.V3;

@@ -1,6 +1,6 @@
 using System.Threading;
 using System.Threading.Tasks;
-using SYDENOR.Common.Utils;
+using SF.Common.Utils;
 using BRITEVEX.ClansMascot.Character.ItemList.Payments.Interactor;
 using BRITEVEX.ClansMascot.Character.ItemList.Payments.Storage;
 using XLog;

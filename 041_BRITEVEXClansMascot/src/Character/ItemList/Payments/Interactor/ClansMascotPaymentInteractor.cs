@@ -1,5 +1,5 @@
 using System.Threading.Tasks;
-using SYDENOR.Common.UI;
+using SF.Common.UI;
 using BRITEVEX.ClansMascot.Character.ItemList.Payments.Model;
 using BRITEVEX.ClansMascot.Character.ItemList.Payments.Storage;
 

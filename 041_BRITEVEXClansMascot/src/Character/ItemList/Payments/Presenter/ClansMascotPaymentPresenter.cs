@@ -1,5 +1,5 @@
 using System.Threading.Tasks;
-using SYDENOR.Common.UI.ViewContext;
+using SF.Common.UI.ViewContext;
 using BRITEVEX.ClansMascot.Character.Context;
 using BRITEVEX.ClansMascot.Character.ItemList.Payments.Interactor;
 using BRITEVEX.ClansMascot.Character.ItemList.Payments.Model;

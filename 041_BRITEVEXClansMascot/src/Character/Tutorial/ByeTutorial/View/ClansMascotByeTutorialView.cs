@@ -6,7 +6,7 @@ using Monosyne.Content;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
-using SYDENOR.Common.UI;
+using SF.Common.UI;
 using BRITEVEX.Contracts.Common;
 using BRITEVEX.Ext.Common.UI;
 using BRITEVEX.Viper.Extensions;

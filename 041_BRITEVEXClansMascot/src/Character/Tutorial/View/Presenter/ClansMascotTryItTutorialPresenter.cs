@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Monosyne.Scene.V3;
-using SYDENOR.Common.Utils;
+using SF.Common.Utils;
 using BRITEVEX.ClansMascot.Character.ItemList.Model;
 using BRITEVEX.ClansMascot.Character.ItemList.View;
 using BRITEVEX.ClansMascot.Character.Tutorial.Interactor;

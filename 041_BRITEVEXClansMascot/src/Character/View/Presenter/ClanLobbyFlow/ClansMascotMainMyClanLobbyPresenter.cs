@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 using XLog;
 using Autofac;
 using Monosyne.Scene.V3;
-using SYDENOR.Common.Utils;
+using SF.Common.Utils;
 using BRITEVEX.ClansMascot.Character.Context;
 using BRITEVEX.ClansMascot.Character.Tutorial.View.Presenter;
 using BRITEVEX.ClansMascot.Common.View.Presenter;

@@ -8,8 +8,8 @@ using SF.Common.Controllers.Infra;
 using SF.Common.Navigation;
 using SF.Common.UI;
 using BRITEVEX.ElevatorMiniGame.Game.PaymentPage.Presenter;
-using SM.Viper;
-using SM.Viper.Extensions.ErrorHandlingV2.Presenter;
+using BRITEVEX.Viper;
+using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Presenter;
 using SF.Common.View;
 using BRITEVEX.ElevatorMiniGame.Game.BombScreen.Common.Presenter;
 using BRITEVEX.ElevatorMiniGame.Game.BombScreen.ShowMustGoOnScreen.Interactor;
@@ -18,8 +18,8 @@ using BRITEVEX.ElevatorMiniGame.Game.Common.DynamicAssets;
 using BRITEVEX.ElevatorMiniGame.Game.Common.Model;
 using BRITEVEX.ElevatorMiniGame.Game.Analytics;
 using BRITEVEX.ElevatorMiniGame.Game.PaymentPage.Controller;
-using SM.Viper.Extensions.GemsBalance.Presenter;
-using SM.Viper.Extensions.GemsBalance.View;
+using BRITEVEX.Viper.Extensions.GemsBalance.Presenter;
+using BRITEVEX.Viper.Extensions.GemsBalance.View;
 
 
 namespace BRITEVEX.ElevatorMiniGame.Game.BombScreen.ShowMustGoOnScreen.Presenter

@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using XLog;
-using SYDENOR.Common.Logging;
-using SYDENOR.Common.Time;
+using SF.Common.Logging;
+using SF.Common.Time;
 using BRITEVEX.InApp.API.Model;
 using Monosyne;
 using Monosyne.Ext;
@@ -21,7 +21,7 @@ namespace BRITEVEX.Clans.Arena.Banners.Model
 
         public event Action BannerExpired = () => { };
 
-        private readonly SYDENOR.Common.Time.IDateTimeService _dateTimeService;
+        private readonly SF.Common.Time.IDateTimeService _dateTimeService;
         private readonly object _monitoredBannersLocker = new object();
 
         private readonly GameTimer _bannerCheckerTimer;

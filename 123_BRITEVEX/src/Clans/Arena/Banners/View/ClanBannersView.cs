@@ -13,7 +13,7 @@ using Monosyne.Scene.V3.Layout;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common.UI;
 using BRITEVEX.Localization.API.PluralText;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 #endregion
 

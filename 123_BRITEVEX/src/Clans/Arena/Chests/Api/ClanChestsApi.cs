@@ -32,4 +32,4 @@ namespace BRITEVEX.Clans.Arena.Chests.Api {
       return _requestConveyor.MakeRequest<ClanChestsDto>(request, () => new UniformRequest(), new RequestExecutionParams(true));
     }
   }
-} // namespace SM.Clans.Arena.Chests.Api
+} // namespace BRITEVEX.Clans.Arena.Chests.Api

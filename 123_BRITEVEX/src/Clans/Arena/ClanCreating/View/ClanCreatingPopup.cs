@@ -21,7 +21,7 @@ using SF.Common.UI.Controls.V3;
 using SF.Common.UI.ModelView;
 using BRITEVEX.Clans.API.Model;
 using BRITEVEX.Clans.Arena.ClanCreating.Model;
-using SM.Trs.API.Model.Loyalty;
+using BRITEVEX.Trs.API.Model.Loyalty;
 
 namespace BRITEVEX.Clans.Arena.ClanCreating.View
 {

@@ -12,8 +12,8 @@ using SF.Common.UI.Controls.V3.WebImageCachedNode;
 using SF.Common.UI.ModelView;
 using SF.Common.UI.ModelView.V3;
 using BRITEVEX.Clans.API.Model;
-using SM.CommonViews.OldUI;
-using SM.Trs.API.Model.Loyalty;
+using BRITEVEX.CommonViews.OldUI;
+using BRITEVEX.Trs.API.Model.Loyalty;
 
 namespace BRITEVEX.Clans.Arena.ClanSearching.View
 {

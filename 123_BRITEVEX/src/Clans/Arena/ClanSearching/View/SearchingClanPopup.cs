@@ -11,7 +11,7 @@ using Monosyne.Scene.V3.Widgets;
 using SF.Common.UI;
 using SF.Common.UI.ModelView;
 using SF.Common.View;
-using SM.CommonViews.Items;
+using BRITEVEX.CommonViews.Items;
 using Monosyne.Ext;
 using Monosyne.Ext.Utils;
 using Monosyne.Renderers;

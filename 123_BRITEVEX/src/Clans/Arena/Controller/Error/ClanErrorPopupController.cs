@@ -8,7 +8,7 @@ using SF.Common.UI;
 using SF.Common.View;
 using BRITEVEX.Clans.API.Model;
 using BRITEVEX.Clans.Arena.View.JoinClanErrorPopup;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using XLog;
 using LogManager = XLog.LogManager;
 using Logger = XLog.Logger;

@@ -13,9 +13,9 @@ using SF.Common.UI;
 using SF.Common.UI.Controls.V3;
 using SF.Common.UI.Controls.V3.Factory;
 using BRITEVEX.Clans.Arena.Lobby.View.Interface;
-using SM.Presenters.Presenter;
-using SM.Trs.API.Model.Loyalty;
-using SM.Viper.Extensions;
+using BRITEVEX.Presenters.Presenter;
+using BRITEVEX.Trs.API.Model.Loyalty;
+using BRITEVEX.Viper.Extensions;
 
 namespace BRITEVEX.Clans.Arena.Lobby.View
 {

@@ -7,12 +7,12 @@ using SF.Common.GameState;
 using SF.Common.UI.Transitions;
 using SF.Common.View;
 using SF.Common.View.Communication;
-using SM.Analytics;
+using BRITEVEX.Analytics;
 using BRITEVEX.Clans.API.Interfaces.Command;
 using BRITEVEX.Clans.API.Interfaces.Service;
 using BRITEVEX.Clans.Arena.Messages.Interface;
 using BRITEVEX.Clans.Arena.Messages.Model;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 
 namespace BRITEVEX.Clans.Arena.Messages.Controller
 {
@@ -40,8 +40,8 @@ namespace BRITEVEX.Clans.Arena.Messages.Controller
             base.OnStart();
             // Arena start and stop toggle message delivery; both tokens are disposed together in
             // OnStop, so the list is sized for exactly these two.
-            _disposableTokens.Add(_eventBusSubscriber.SubscribeSimple("SM.Clan", "ClanArenaStarted", UnsubscribeFromMessages));
-            _disposableTokens.Add(_eventBusSubscriber.SubscribeSimple("SM.Clan", "ClanArenaStopped", ResubscribeMessages));
+            _disposableTokens.Add(_eventBusSubscriber.SubscribeSimple("BRITEVEX.Clan", "ClanArenaStarted", UnsubscribeFromMessages));
+            _disposableTokens.Add(_eventBusSubscriber.SubscribeSimple("BRITEVEX.Clan", "ClanArenaStopped", ResubscribeMessages));
             _observableViewContext.ViewContextChanged += OnViewContextChanged;
         }
         /// <summary>

@@ -15,8 +15,8 @@ using BRITEVEX.Clans.Arena.Questions.View;
 using BRITEVEX.Clans.Arena.Questions.View.Interface;
 using BRITEVEX.Clans.Arena.Questions.View.Presenter;
 using BRITEVEX.DynamicAssets.API;
-using SM.Presenters.Presenter;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.Presenters.Presenter;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using XLog;
 
 namespace BRITEVEX.Clans.Arena.Questions.Controller

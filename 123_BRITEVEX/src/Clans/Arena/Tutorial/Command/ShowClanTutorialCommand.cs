@@ -3,10 +3,10 @@ using System.Threading.Tasks;
 using Monosyne;
 using Monosyne.Scene.V3;
 using BRITEVEX.AutofacExtensions.Factories;
-using SYDENOR.Common.Controllers.Infra;
+using SF.Common.Controllers.Infra;
 using BRITEVEX.Clans.Arena.Tutorial.Controller;
 using BRITEVEX.AutofacExtensions.Controllers;
-using SYDENOR.Common.View;
+using SF.Common.View;
 using BRITEVEX.Clans.Arena.Commands;
 
 namespace BRITEVEX.Clans.Arena.Tutorial.Command

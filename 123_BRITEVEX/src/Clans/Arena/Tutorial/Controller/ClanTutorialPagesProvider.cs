@@ -6,8 +6,8 @@ using Linq.Extras;
 using BRITEVEX.DynamicAssets.API;
 using BRITEVEX.Clans.Arena.Config;
 using BRITEVEX.Clans.Arena.Tutorial.Model;
-using SYDENOR.Common.Utils;
-using SYDENOR.Common.Network;
+using SF.Common.Utils;
+using SF.Common.Network;
 using XLog;
 
 namespace BRITEVEX.Clans.Arena.Tutorial.Controller

@@ -1,8 +1,8 @@
 using Autofac;
 using Core;
 using SF.Common.View;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Clans.Arena.Controller;
 using BRITEVEX.Clans.Arena.Welcome.Controller;
 using System.Threading.Tasks;

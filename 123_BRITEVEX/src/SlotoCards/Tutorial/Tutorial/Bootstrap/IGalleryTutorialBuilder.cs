@@ -1,4 +1,4 @@
-using SM.Viper;
+using BRITEVEX.Viper;
 using BRITEVEX.SlotoCards.Tutorial.API;
 
 namespace BRITEVEX.SlotoCards.Tutorial.Tutorial.Bootstrap

@@ -9,9 +9,9 @@ using Monosyne.Content;
 using Monosyne.Ext;
 using SF.Common.UI.Controls.V3;
 using SF.Common.Network;
-using SM.Shared.Collectibles.ViewModel;
+using BRITEVEX.Shared.Collectibles.ViewModel;
 using BRITEVEX.SlotoCards.API.Model;
-using SM.Shared.Collectibles;
+using BRITEVEX.Shared.Collectibles;
 
 namespace BRITEVEX.SlotoCardsBingo.Bingo.Common.View
 {

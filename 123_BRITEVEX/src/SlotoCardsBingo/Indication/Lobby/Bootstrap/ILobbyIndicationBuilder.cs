@@ -1,5 +1,5 @@
 using BRITEVEX.SlotoCardsBingo.API.Context;
-using SM.Viper;
+using BRITEVEX.Viper;
 
 namespace BRITEVEX.SlotoCardsBingo.Indication.Lobby.Bootstrap
 {

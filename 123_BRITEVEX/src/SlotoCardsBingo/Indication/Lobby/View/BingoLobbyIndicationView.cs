@@ -5,7 +5,7 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Monosyne.Utils;
 using SF.Common.UI;
-using SM.Viper.Extensions;
+using BRITEVEX.Viper.Extensions;
 
 namespace BRITEVEX.SlotoCardsBingo.Indication.Lobby.View
 {

@@ -12,8 +12,8 @@ using BRITEVEX.SlotoCardsBingo.Indication.Common.Service;
 using BRITEVEX.SlotoCardsBingo.Indication.Widget.Interactor;
 using BRITEVEX.SlotoCardsBingo.Indication.Widget.Presenter;
 using BRITEVEX.SlotoCardsBingo.Indication.Widget.View;
-using SM.Viper;
-using SM.Viper.Extensions;
+using BRITEVEX.Viper;
+using BRITEVEX.Viper.Extensions;
 
 namespace BRITEVEX.SlotoCardsBingo.Indication.Widget.Bootstrap
 {

@@ -37,9 +37,9 @@ namespace BRITEVEX.SlotoCardsBingo.Indication.Widget.ExternalListeners
             // Drops any earlier subscriptions so a repeated call cannot subscribe twice.
             Unsubscribe();
 
-            var disposable1 = eventBusService.Subscribe<IViewContext>("SM.Machines:MachinesActivity", "SceneInitialized",
+            var disposable1 = eventBusService.Subscribe<IViewContext>("BRITEVEX.Machines:MachinesActivity", "SceneInitialized",
                 OnGameInitialized);
-            var disposable2 = eventBusService.SubscribeSimple("SM.Machines:MachinesActivity", "SceneDeinitialized", OnGameDeInitialized);
+            var disposable2 = eventBusService.SubscribeSimple("BRITEVEX.Machines:MachinesActivity", "SceneDeinitialized", OnGameDeInitialized);
             _eventSubscriptions = new CompositeDisposable(disposable1, disposable2);
         }
 

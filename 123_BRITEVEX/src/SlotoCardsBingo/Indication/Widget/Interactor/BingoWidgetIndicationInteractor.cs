@@ -1,7 +1,7 @@
 using System;
 using SF.Common.Time;
 using SF.Common.Utils;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.SlotoCardsBingo.API.Helpers;
 using BRITEVEX.SlotoCardsBingo.Indication.Common.Cache;
 using BRITEVEX.SlotoCardsBingo.Indication.Common.Helper;

@@ -4,7 +4,7 @@ using EventBus;
 using EventBus.Extensions.Commands;
 using Monosyne.Ext;
 using SF.Common.UI;
-using SM.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.SlotoCardsBingo.API.Commands;
 using BRITEVEX.SlotoCardsBingo.API.Context;
 using BRITEVEX.SlotoCardsBingo.Indication.Widget.ExternalListeners;
@@ -69,7 +69,7 @@ namespace BRITEVEX.SlotoCardsBingo.Indication.Widget.Monitor
             // The dispose token travels with the context; the show command registers its teardown
             // on it.
             var widgetContext = new BingoIndicationContext(context, null, _disposeToken);
-            await _commandProxy.Execute("SM.SlotoCardsBingo", "ShowBingoWidget", widgetContext);
+            await _commandProxy.Execute("BRITEVEX.SlotoCardsBingo", "ShowBingoWidget", widgetContext);
         }
 
         private void OnGameUnLoaded()

@@ -2,7 +2,7 @@ using System.Threading.Tasks;
 using BRITEVEX.SlotoCardsBingo.Indication.Common.View;
 using BRITEVEX.SlotoCardsBingo.Indication.Widget.ExternalListeners;
 using BRITEVEX.SlotoCardsBingo.Indication.Widget.View;
-using SM.Viper;
+using BRITEVEX.Viper;
 using BRITEVEX.Widgets.API;
 
 namespace BRITEVEX.SlotoCardsBingo.Indication.Widget.Presenter

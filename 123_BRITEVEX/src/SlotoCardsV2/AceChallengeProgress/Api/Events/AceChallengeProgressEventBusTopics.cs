@@ -5,6 +5,6 @@ namespace BRITEVEX.SlotoCardsV2.AceChallengeProgress.Api.Events
         /// <summary>
         /// Topic string that matches the namespace.
         /// </summary>
-        public const string AceChallengeProgress = "SM.SlotoCardsV2.AceChallengeProgress";
+        public const string AceChallengeProgress = "BRITEVEX.SlotoCardsV2.AceChallengeProgress";
     }
 }

@@ -4,7 +4,7 @@ using EventBus;
 using EventBus.Extensions.Commands;
 using BRITEVEX.SlotoCardsV2.AceChallengeProgress.Api.Context;
 using BRITEVEX.SlotoCardsV2.AceChallengeProgress.Common.Verification;
-using SM.Viper;
+using BRITEVEX.Viper;
 
 namespace BRITEVEX.SlotoCardsV2.AceChallengeProgress.Bootstrap.Command
 {

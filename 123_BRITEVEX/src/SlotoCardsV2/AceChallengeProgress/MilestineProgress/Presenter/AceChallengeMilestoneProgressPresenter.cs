@@ -1,8 +1,8 @@
 using System.Threading.Tasks;
 using Monosyne;
 using Monosyne.Scene.V3;
-using SYDENOR.Common;
-using SYDENOR.Common.UI;
+using SF.Common;
+using SF.Common.UI;
 using BRITEVEX.SlotoCardsV2.AceChallengeProgress.MilestineProgress.Interactor;
 using BRITEVEX.SlotoCardsV2.AceChallengeProgress.MilestineProgress.View;
 using BRITEVEX.Viper;

@@ -4,10 +4,10 @@ using Monosyne.Content;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
-using SYDENOR.Common;
-using SYDENOR.Common.Network;
-using SYDENOR.Common.UI;
-using SYDENOR.Common.UI.Controls.V3;
+using SF.Common;
+using SF.Common.Network;
+using SF.Common.UI;
+using SF.Common.UI.Controls.V3;
 using ContentSystem.Scenes;
 
 namespace BRITEVEX.SlotoCardsV2.AceChallengeProgress.MilestineProgress.View

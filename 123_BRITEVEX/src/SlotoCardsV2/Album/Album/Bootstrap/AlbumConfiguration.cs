@@ -29,7 +29,7 @@ using BRITEVEX.SlotoCardsV2.Album.Common.Interactor;
 using BRITEVEX.SlotoCardsV2.Album.Album.Commands;
 using BRITEVEX.SlotoCardsV2.Album.Album.Storage;
 using BRITEVEX.SlotoCardsV2.Album.Album.Indications.ConversionDuplicates.Storage;
-using SM.Viper.Extensions;
+using BRITEVEX.Viper.Extensions;
 
 namespace BRITEVEX.SlotoCardsV2.Album.Album.Bootstrap
 {

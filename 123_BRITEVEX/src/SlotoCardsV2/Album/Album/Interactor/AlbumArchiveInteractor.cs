@@ -1,8 +1,8 @@
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.SlotoCards.API.Commands.Params;
 using SF.Common.UI;
-using SM.EventBusExtensions.Commands;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.EventBusExtensions.Commands;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.SlotoCardsV2.Album.Archive.Provider;
 using BRITEVEX.SlotoCardsV2.Album.Common.Storage;
 using System.Threading;
@@ -48,7 +48,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.Album.Interactor
                 return false;
             }
 
-            return await _genericCommandProxy.Execute<bool, CancellationToken>("SM.SlotoCards", "PreloadArchivedAlbums", cancellationToken);
+            return await _genericCommandProxy.Execute<bool, CancellationToken>("BRITEVEX.SlotoCards", "PreloadArchivedAlbums", cancellationToken);
         }
 
         /// <summary>
@@ -63,12 +63,12 @@ namespace BRITEVEX.SlotoCardsV2.Album.Album.Interactor
                 return archivedAlbums.ArchivedAlbums.Any();
             }
 
-            return await _genericCommandProxy.Execute<bool, bool>("SM.SlotoCards", "HasArchivedAlbums", false);
+            return await _genericCommandProxy.Execute<bool, bool>("BRITEVEX.SlotoCards", "HasArchivedAlbums", false);
         }
 
         public Task<bool> OpenArchive(IViewContext viewContext, int albumId, CancellationToken cancellationToken)
         {
-            return _genericCommandProxy.Execute<bool, ShowAlbumsArchiveParams>("SM.SlotoCards", "ShowAlbumsArchive",
+            return _genericCommandProxy.Execute<bool, ShowAlbumsArchiveParams>("BRITEVEX.SlotoCards", "ShowAlbumsArchive",
                 new ShowAlbumsArchiveParams(viewContext, cancellationToken, albumId));        
         }
 

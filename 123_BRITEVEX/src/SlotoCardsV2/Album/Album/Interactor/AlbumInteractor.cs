@@ -94,7 +94,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.Album.Interactor
     private void Subscribe()
     {
       var disposable = _eventBusService.SubscribeDeserializableData<CardReceiveInfoSubscribeData>(
-        "SM.SlotoCardsV2",
+        "BRITEVEX.SlotoCardsV2",
         "OnCardReceived",
         CardReceivedInfo);
 

@@ -17,10 +17,10 @@ using BRITEVEX.SlotoCardsV2.Tutorial.Onboarding.Steps.Common.Model;
 using BRITEVEX.SlotoCardsV2.Tutorial.Onboarding.Steps.Model;
 using BRITEVEX.SlotoCardsV2.Tutorial.Onboarding.Steps.SetIcon.Model;
 using BRITEVEX.SlotoCardsV2.Tutorial.Onboarding.Steps.SetIndication.Model;
-using SM.Viper;
-using SM.Viper.Extensions.ErrorHandlingV2.Presenter;
-using SM.Viper.Extensions.Lifetime;
-using SM.Viper.Extensions.ViewProvider;
+using BRITEVEX.Viper;
+using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Presenter;
+using BRITEVEX.Viper.Extensions.Lifetime;
+using BRITEVEX.Viper.Extensions.ViewProvider;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
@@ -210,7 +210,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.Album.Presenter
                     ChildContextId = albumContext.Id
                 };
 
-                _eventBusService.SerializeAndPublish("SM.SlotoCardsV2", "GalleryOpened", data);
+                _eventBusService.SerializeAndPublish("BRITEVEX.SlotoCardsV2", "GalleryOpened", data);
             }
         }
 

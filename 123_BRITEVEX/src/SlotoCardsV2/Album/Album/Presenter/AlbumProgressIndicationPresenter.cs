@@ -1,7 +1,7 @@
 using SF.Common;
 using BRITEVEX.SlotoCardsV2.Album.Album.Interactor;
 using BRITEVEX.SlotoCardsV2.Album.Album.View;
-using SM.Viper;
+using BRITEVEX.Viper;
 using System.Threading.Tasks;
 
 namespace BRITEVEX.SlotoCardsV2.Album.Album.Presenter

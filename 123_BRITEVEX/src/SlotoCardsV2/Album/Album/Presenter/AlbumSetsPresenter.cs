@@ -4,7 +4,7 @@ using BRITEVEX.SlotoCardsV2.Album.Common.Model;
 using BRITEVEX.SlotoCardsV2.Album.Root.Interactor;
 using BRITEVEX.SlotoCardsV2.Album.Album.Interactor;
 using BRITEVEX.SlotoCardsV2.Album.Analytics;
-using SM.Viper;
+using BRITEVEX.Viper;
 using System.Linq;
 using System.Threading.Tasks;
 using Core.Utils;

@@ -1,8 +1,8 @@
 using Monosyne.Scene.V3;
 using BRITEVEX.SlotoCardsV2.Album.Album.View;
 using BRITEVEX.SlotoCardsV2.Album.Common.View.AlbumSkin.Skins;
-using SM.Viper.Extensions.Lifetime;
-using SM.Viper.Extensions.ViewProvider;
+using BRITEVEX.Viper.Extensions.Lifetime;
+using BRITEVEX.Viper.Extensions.ViewProvider;
 using System.Threading;
 using System.Threading.Tasks;
 

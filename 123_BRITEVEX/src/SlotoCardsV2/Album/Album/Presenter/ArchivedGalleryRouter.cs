@@ -1,7 +1,7 @@
 using SF.Common.View.Communication;
 using BRITEVEX.SlotoCardsV2.API.Gallery;
 using BRITEVEX.SlotoCardsV2.Album.Command;
-using SM.Viper;
+using BRITEVEX.Viper;
 using System.Threading.Tasks;
 
 namespace BRITEVEX.SlotoCardsV2.Album.Album.Presenter

@@ -5,7 +5,7 @@ using Monosyne.Scene.V3;
 using SF.Common.UI;
 using BRITEVEX.Localization.API.PluralText;
 using BRITEVEX.SlotoCardsV2.Album.Card.Timer.View;
-using SM.Viper.Extensions;
+using BRITEVEX.Viper.Extensions;
 
 namespace BRITEVEX.SlotoCardsV2.Album.Album.View
 {

@@ -8,7 +8,7 @@ using SF.Common.UI;
 using SF.Common.UI.EventFilter;
 using BRITEVEX.SlotoCardsV2.Album.Common.Header.View;
 using BRITEVEX.SlotoCardsV2.Album.Common.Utils;
-using SM.Viper.Extensions;
+using BRITEVEX.Viper.Extensions;
 
 namespace BRITEVEX.SlotoCardsV2.Album.Album.View
 {

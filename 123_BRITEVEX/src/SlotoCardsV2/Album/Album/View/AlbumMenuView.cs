@@ -12,7 +12,7 @@ using SF.Common.Network;
 using SF.Common.UI;
 using SF.Common.UI.Controls.V3;
 using BRITEVEX.SlotoCardsV2.Album.Album.View;
-using SM.Viper.Extensions;
+using BRITEVEX.Viper.Extensions;
 using ContainerNode = Monosyne.Scene.V3.ContainerNode;
 
 namespace BRITEVEX.SlotoCardsV2.Album.Album.View

@@ -6,7 +6,7 @@ using Monosyne.Scene.V3;
 using Monosyne.Ext;
 using SF.Common.UI;
 using BRITEVEX.SlotoCardsV2.Album.Album.View;
-using SM.Viper.Extensions;
+using BRITEVEX.Viper.Extensions;
 using ContainerNode = Monosyne.Scene.V3.ContainerNode;
 
 namespace BRITEVEX.SlotoCardsV2.Album.Album.View

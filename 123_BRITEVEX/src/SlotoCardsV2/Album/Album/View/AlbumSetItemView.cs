@@ -10,7 +10,7 @@ using BRITEVEX.SlotoCardsV2.Album.Album.View;
 using BRITEVEX.SlotoCardsV2.Album.Common.Model;
 using System;
 using Monosyne.Ext;
-using SM.Viper.Extensions;
+using BRITEVEX.Viper.Extensions;
 using ContainerNode = Monosyne.Scene.V3.ContainerNode;
 
 namespace BRITEVEX.SlotoCardsV2.Album.Album.View

@@ -3,7 +3,7 @@ using Monosyne.Components;
 using Monosyne.Content;
 using Monosyne.Scene.V3;
 using SF.Common.UI;
-using SM.Viper.Extensions;
+using BRITEVEX.Viper.Extensions;
 
 namespace BRITEVEX.SlotoCardsV2.Album.Album.View
 {

@@ -23,7 +23,7 @@ using SF.Common.UI.Controls.V3;
 using SF.Common.UI.ModelView;
 using SF.Common.Utils;
 using SF.Common.View;
-using SM.CommonViews.Scroll.Factory;
+using BRITEVEX.CommonViews.Scroll.Factory;
 using BRITEVEX.SlotoCardsV2.Album.Album.Indications.AceMachine.View;
 using BRITEVEX.SlotoCardsV2.Album.Album.Indications.Common.View;
 using BRITEVEX.SlotoCardsV2.Album.Album.Indications.Common.ViewData;
@@ -31,7 +31,7 @@ using BRITEVEX.SlotoCardsV2.Album.Album.Indications.WOS.View;
 using BRITEVEX.SlotoCardsV2.Album.Common.Model;
 using BRITEVEX.SlotoCardsV2.Album.Common.View.AlbumSkin.Skins;
 using BRITEVEX.SlotoCardsV2.Album.Common.View.CircleLayout;
-using SM.Viper.Extensions;
+using BRITEVEX.Viper.Extensions;
 using MarginSize = BRITEVEX.SlotoCardsV2.Album.Album.View.AlbumSetItemMargin.MarginSize;
 
 namespace BRITEVEX.SlotoCardsV2.Album.Album.View

@@ -2,7 +2,7 @@ using System.Threading.Tasks;
 using BRITEVEX.SlotoCardsV2.Album.AlbumSet.Interactor;
 using BRITEVEX.SlotoCardsV2.Album.AlbumSet.View.Abstraction;
 using BRITEVEX.SlotoCardsV2.Album.Common.Model;
-using SM.Viper;
+using BRITEVEX.Viper;
 
 namespace BRITEVEX.SlotoCardsV2.Album.AlbumSet.Presenter
 {

@@ -13,7 +13,7 @@ using BRITEVEX.SlotoCardsV2.Album.Card.Common.View;
 using BRITEVEX.SlotoCardsV2.Album.Card.Info.Presenter;
 using BRITEVEX.SlotoCardsV2.Album.Common.Model;
 using BRITEVEX.SlotoCardsV2.Album.Common.View.AlbumSkin.Skins;
-using SM.Viper;
+using BRITEVEX.Viper;
 
 namespace BRITEVEX.SlotoCardsV2.Album.AlbumSet.Presenter
 {

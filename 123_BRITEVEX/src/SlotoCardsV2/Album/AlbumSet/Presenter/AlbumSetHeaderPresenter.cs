@@ -8,7 +8,7 @@ using BRITEVEX.SlotoCardsV2.Tutorial.Onboarding.Common;
 using BRITEVEX.SlotoCardsV2.Tutorial.Onboarding.Steps.Common.Model;
 using BRITEVEX.SlotoCardsV2.Tutorial.Onboarding.Steps.Model;
 using BRITEVEX.SlotoCardsV2.Tutorial.Onboarding.Steps.SetHeaderPrize.Model;
-using SM.Viper;
+using BRITEVEX.Viper;
 
 namespace BRITEVEX.SlotoCardsV2.Album.AlbumSet.Presenter
 {

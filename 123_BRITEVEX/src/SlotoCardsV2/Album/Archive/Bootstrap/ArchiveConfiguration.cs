@@ -4,7 +4,7 @@ using BRITEVEX.SlotoCardsV2.Album.Archive.Presenter;
 using BRITEVEX.SlotoCardsV2.Album.Archive.Provider;
 using BRITEVEX.SlotoCardsV2.Album.Archive.Service;
 using BRITEVEX.SlotoCardsV2.Album.Archive.View;
-using SM.Viper.Extensions;
+using BRITEVEX.Viper.Extensions;
 
 namespace BRITEVEX.SlotoCardsV2.Album.Archive.Bootstrap
 {

@@ -2,7 +2,7 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common.UI;
 using SF.Common.UI.Controls.V3;
-using SM.Viper.Extensions;
+using BRITEVEX.Viper.Extensions;
 using SF.Common.UI.ModelView;
 using System;
 using Monosyne.Ext;

@@ -8,7 +8,7 @@ using Monosyne.Ext;
 using SF.Common.UI.ModelView;
 using System.Linq;
 using Monosyne.Content;
-using SM.Viper.Extensions;
+using BRITEVEX.Viper.Extensions;
 
 namespace  BRITEVEX.SlotoCardsV2.Album.Archive.View
 {

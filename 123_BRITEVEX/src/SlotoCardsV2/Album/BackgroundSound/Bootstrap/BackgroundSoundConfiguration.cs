@@ -3,7 +3,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.BackgroundSound.Bootstrap
     using Autofac;
     using BRITEVEX.SlotoCardsV2.Album.BackgroundSound.Presenter;
     using BRITEVEX.SlotoCardsV2.Album.BackgroundSound.View;
-    using SM.Viper.Extensions;
+    using BRITEVEX.Viper.Extensions;
 
     public static class BackgroundSoundConfiguration
     {

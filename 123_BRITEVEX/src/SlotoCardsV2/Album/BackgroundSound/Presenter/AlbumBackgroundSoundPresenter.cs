@@ -4,7 +4,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.BackgroundSound.Presenter
     using SF.Common.UI;
     using BRITEVEX.SlotoCardsV2.Album.BackgroundSound.Interactor;
     using BRITEVEX.SlotoCardsV2.Album.BackgroundSound.View;
-    using SM.Viper;
+    using BRITEVEX.Viper;
     using System;
     using System.Threading.Tasks;
 

@@ -7,7 +7,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.Loading.Interactor
 
 	using DynamicConfig;
 
-	using SM.RemoteResourcesExtensions.Assets;
+	using BRITEVEX.RemoteResourcesExtensions.Assets;
 	using BRITEVEX.SlotoCardsV2.Album.Common.Command;
 	using BRITEVEX.SlotoCardsV2.Album.Common.Interactor;
 	using BRITEVEX.SlotoCardsV2.Album.Common.Model;

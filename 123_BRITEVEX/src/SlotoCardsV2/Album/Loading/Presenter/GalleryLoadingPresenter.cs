@@ -6,8 +6,8 @@ namespace BRITEVEX.SlotoCardsV2.Album.Loading.Presenter
 	using SF.Common;
 
 	using BRITEVEX.SlotoCardsV2.Album.Loading.Interactor;
-	using SM.Viper;
-	using SM.Viper.Extensions.ErrorHandlingV2.Presenter;
+	using BRITEVEX.Viper;
+	using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Presenter;
 
 	using SF.Common.View;
 

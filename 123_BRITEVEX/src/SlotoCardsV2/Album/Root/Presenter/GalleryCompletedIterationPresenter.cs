@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 using Autofac;
 using Core.Utils;
 using Monosyne;
-using SYDENOR.Common;
+using SF.Common;
 using BRITEVEX.SlotoCardsV2.Album.Common.Storage;
 using BRITEVEX.SlotoCardsV2.Album.Loading.Presenter;
 using BRITEVEX.SlotoCardsV2.Album.Root.Interactor;

@@ -4,7 +4,7 @@ using DynamicConfig;
 using BRITEVEX.DynamicAssets.API;
 using BRITEVEX.SlotoCardsV2.Album.Rules.Model;
 using BRITEVEX.SlotoCardsV2.Album.Rules.Storage;
-using SYDENOR.Common.Network;
+using SF.Common.Network;
 using Unit = Monosyne.Unit;
 using System.Threading;
 using System.Linq;

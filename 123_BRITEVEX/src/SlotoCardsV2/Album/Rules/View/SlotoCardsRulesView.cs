@@ -3,10 +3,10 @@ using Monosyne;
 using Monosyne.Content;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
-using SYDENOR.Common.Network;
-using SYDENOR.Common.UI;
-using SYDENOR.Common.UI.Controls.V3;
-using WebImageLoader = SYDENOR.Common.Network.WebImageLoader;
+using SF.Common.Network;
+using SF.Common.UI;
+using SF.Common.UI.Controls.V3;
+using WebImageLoader = SF.Common.Network.WebImageLoader;
 
 namespace BRITEVEX.SlotoCardsV2.Album.Rules.View
 {

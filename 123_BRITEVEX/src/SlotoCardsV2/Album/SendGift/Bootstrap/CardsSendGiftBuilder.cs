@@ -1,8 +1,8 @@
 using System.Threading.Tasks;
 using Autofac;
 using Monosyne.Threading;
-using SYDENOR.Common.Controllers.Infra;
-using SYDENOR.Common.UI;
+using SF.Common.Controllers.Infra;
+using SF.Common.UI;
 using BRITEVEX.SlotoCardsV2.Album.Common.Bootstrap;
 using BRITEVEX.SlotoCardsV2.Album.Card.Bootstrap;
 using BRITEVEX.SlotoCardsV2.Album.SendGift.Common;
@@ -19,7 +19,7 @@ using BRITEVEX.SlotoCardsV2.API.SendGift;
 using BRITEVEX.SlotoCardsV2.ErrorHandling.Bootstrap;
 using BRITEVEX.Viper;
 using BRITEVEX.Viper.Extensions;
-using SYDENOR.Common.Utils;
+using SF.Common.Utils;
 
 namespace BRITEVEX.SlotoCardsV2.Album.SendGift.Bootstrap
 {

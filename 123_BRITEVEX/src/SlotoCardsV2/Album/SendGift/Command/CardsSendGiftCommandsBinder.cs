@@ -1,14 +1,14 @@
 using EventBus;
-using SM.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Commands;
 
 namespace BRITEVEX.SlotoCardsV2.Album.SendGift.Command
 {
     /// <summary>
-    /// Maps event-bus command names in the SM.SlotoCardsV2 scope to their handlers.
+    /// Maps event-bus command names in the BRITEVEX.SlotoCardsV2 scope to their handlers.
     /// </summary>
     internal class CardsSendGiftCommandsBinder : GenericCommandBinder
     {
-        public CardsSendGiftCommandsBinder(IEventBusSubscriber subscriber) : base(subscriber, "SM.SlotoCardsV2")
+        public CardsSendGiftCommandsBinder(IEventBusSubscriber subscriber) : base(subscriber, "BRITEVEX.SlotoCardsV2")
         {
             Bind("ShowCardsDuplicatesForGift").To<ShowCardsGiftDuplicatesEventBusCommand>().Build();
             Bind("GetTradableInfo").To<GetTradableInfoEventBusCommand>().Build();

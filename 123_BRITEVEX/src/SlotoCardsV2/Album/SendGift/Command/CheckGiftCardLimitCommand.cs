@@ -1,6 +1,6 @@
 using System.Threading.Tasks;
-using SM.Shared.API.Model.Gifts;
-using SM.Shared.Gifts;
+using BRITEVEX.Shared.API.Model.Gifts;
+using BRITEVEX.Shared.Gifts;
 using BRITEVEX.SlotoCardsV2.Album.SendGift.Common.Storage;
 
 namespace BRITEVEX.SlotoCardsV2.Album.SendGift.Command

@@ -1,5 +1,5 @@
-using SM.EventBusExtensions.Commands;
-using SM.Viper;
+using BRITEVEX.EventBusExtensions.Commands;
+using BRITEVEX.Viper;
 
 namespace BRITEVEX.SlotoCardsV2.Album.SendGift.Command
 {

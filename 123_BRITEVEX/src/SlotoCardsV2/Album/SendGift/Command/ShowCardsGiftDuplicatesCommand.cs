@@ -2,7 +2,7 @@ using System;
 using System.Threading.Tasks;
 using BRITEVEX.SlotoCardsV2.Album.SendGift.Bootstrap;
 using BRITEVEX.SlotoCardsV2.API.SendGift;
-using SM.Viper;
+using BRITEVEX.Viper;
 using XLog;
 
 namespace BRITEVEX.SlotoCardsV2.Album.SendGift.Command

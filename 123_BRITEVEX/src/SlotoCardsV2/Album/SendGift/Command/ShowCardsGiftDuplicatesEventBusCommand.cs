@@ -2,11 +2,11 @@ using System;
 using System.Threading.Tasks;
 using EventBus.Extensions.Commands;
 using Monosyne.Utils;
-using SM.Contracts.Gifts.SendGift;
+using BRITEVEX.Contracts.Gifts.SendGift;
 using EventBus;
 using BRITEVEX.SlotoCardsV2.Album.SendGift.Bootstrap;
 using BRITEVEX.SlotoCardsV2.API.SendGift;
-using SM.Viper;
+using BRITEVEX.Viper;
 
 namespace BRITEVEX.SlotoCardsV2.Album.SendGift.Command
 {

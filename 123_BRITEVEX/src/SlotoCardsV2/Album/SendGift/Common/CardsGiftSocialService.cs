@@ -6,7 +6,7 @@ using DynamicConfig;
 using Monosyne;
 using SF.Common.Logging;
 using SF.Common.SocialNetwork;
-using SM.Shared.API.Model.Gifts;
+using BRITEVEX.Shared.API.Model.Gifts;
 using SocialNetwork;
 using SocialNetwork.Features;
 using XLog;

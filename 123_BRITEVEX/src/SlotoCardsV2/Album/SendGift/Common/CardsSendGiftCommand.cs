@@ -4,9 +4,9 @@ using ApiCommunication.API.Infra.Communicators;
 using ApiCommunication.API.Infra.Conveyor;
 using ApiCommunication.Network;
 using SF.Common.Dal.Model.UniformRequest;
-using SM.Contracts.Api;
-using SM.Contracts.Session;
-using SM.Contracts.SocialNetwork;
+using BRITEVEX.Contracts.Api;
+using BRITEVEX.Contracts.Session;
+using BRITEVEX.Contracts.SocialNetwork;
 using BRITEVEX.Segmentation.API;
 
 namespace BRITEVEX.SlotoCardsV2.Album.SendGift.Common

@@ -1,5 +1,5 @@
 using SF.Common.Utils;
-using SM.TextResources;
+using BRITEVEX.TextResources;
 
 namespace BRITEVEX.SlotoCardsV2.Album.SendGift.Error
 {

@@ -8,7 +8,7 @@ using SF.Common.UI;
 using BRITEVEX.SlotoCardsV2.Album.SendGift.Gift.Presenter;
 using BRITEVEX.SlotoCardsV2.Album.SendGift.Loading.Presenter;
 using BRITEVEX.SlotoCardsV2.Album.SendGift.Popup.Presenter;
-using SM.Viper;
+using BRITEVEX.Viper;
 
 namespace BRITEVEX.SlotoCardsV2.Album.SendGift.Root
 {

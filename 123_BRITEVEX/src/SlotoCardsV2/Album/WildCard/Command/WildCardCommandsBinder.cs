@@ -1,13 +1,13 @@
 using EventBus;
-using SM.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Commands;
 
 namespace BRITEVEX.SlotoCardsV2.Album.WildCard.Command
 {
 	internal class WildCardCommandsBinder : GenericCommandBinder
 	{
-		public WildCardCommandsBinder(IEventBusSubscriber subscriber) : base(subscriber, "SM.SlotoCardsV2")
+		public WildCardCommandsBinder(IEventBusSubscriber subscriber) : base(subscriber, "BRITEVEX.SlotoCardsV2")
 		{
-			// Registers the command under the "SM.SlotoCardsV2" prefix with the name
+			// Registers the command under the "BRITEVEX.SlotoCardsV2" prefix with the name
 			// "ShowWildCard".
 			Bind("ShowWildCard").To<ShowWildCardEventBusCommand>().Build();
 		}

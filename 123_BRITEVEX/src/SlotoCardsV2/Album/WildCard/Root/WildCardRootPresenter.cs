@@ -5,7 +5,7 @@ using SF.Common;
 using SF.Common.UI;
 using BRITEVEX.SlotoCardsV2.Album.WildCard.Loading.Presenter;
 using BRITEVEX.SlotoCardsV2.Album.WildCard.WildCard.Presenter;
-using SM.Viper;
+using BRITEVEX.Viper;
 
 namespace BRITEVEX.SlotoCardsV2.Album.WildCard.Root
 {

@@ -1,6 +1,6 @@
 using SF.Common.Utils;
-using SM.Viper.Extensions.ErrorHandlingV2.Interactor;
-using SM.TextResources;
+using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Interactor;
+using BRITEVEX.TextResources;
 
 namespace BRITEVEX.SlotoCardsV2.AlbumCompleted.AlbumCompletedCollect.Interactor
 {

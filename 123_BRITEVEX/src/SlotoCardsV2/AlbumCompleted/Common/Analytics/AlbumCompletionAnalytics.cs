@@ -1,6 +1,6 @@
 using EventStreaming;
-using SM.Analytics;
-using SM.Analytics.EventStreaming;
+using BRITEVEX.Analytics;
+using BRITEVEX.Analytics.EventStreaming;
 
 namespace BRITEVEX.SlotoCardsV2.AlbumCompleted.Common.Analytics
 {

@@ -1,7 +1,7 @@
 using System.Threading.Tasks;
 using Monosyne;
-using SM.Bonuses.API.Models;
-using SM.Bonuses.API.Models.SlotoCards;
+using BRITEVEX.Bonuses.API.Models;
+using BRITEVEX.Bonuses.API.Models.SlotoCards;
 using BRITEVEX.SkuHandler.API.Model;
 using BRITEVEX.SlotoCardsV2.Completion.Common.Service;
 

@@ -1,6 +1,6 @@
 using System.Threading.Tasks;
 using Monosyne;
-using SM.Bonuses.API.Models.SlotoCards;
+using BRITEVEX.Bonuses.API.Models.SlotoCards;
 using BRITEVEX.SkuHandler.API.Model;
 
 namespace BRITEVEX.SlotoCardsV2.AlbumCompleted.Common.Service

@@ -1,7 +1,7 @@
 using System.Threading;
 using System.Threading.Tasks;
 using Monosyne;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.SlotoCardsV2.AlbumCompleted.Api.Context;
 using BRITEVEX.SlotoCardsV2.AlbumCompleted.Common.Factory;
 using BRITEVEX.SlotoCardsV2.AlbumCompleted.Common.Model;

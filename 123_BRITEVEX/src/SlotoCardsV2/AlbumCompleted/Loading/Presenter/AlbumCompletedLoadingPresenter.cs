@@ -5,7 +5,7 @@ using SF.Common;
 using SF.Common.View;
 using BRITEVEX.SlotoCardsV2.AlbumCompleted.Api.Context;
 using BRITEVEX.SlotoCardsV2.AlbumCompleted.Loading.Interactor;
-using SM.Viper;
+using BRITEVEX.Viper;
 using XLog;
 
 namespace BRITEVEX.SlotoCardsV2.AlbumCompleted.Loading.Presenter

@@ -1,5 +1,5 @@
 using JetBrains.Annotations;
-using SM.Contracts.Settings;
+using BRITEVEX.Contracts.Settings;
 using BRITEVEX.SlotoCardsBingo.API;
 using BRITEVEX.SlotoCardsV2.Album.Card.Common.View;
 using BRITEVEX.SlotoCardsV2.Album.Common.Model;

@@ -1,7 +1,7 @@
 using SF.Common;
 using BRITEVEX.SlotoCardsV2.Completion.Restoring.Presenter;
 using BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Restoring.Interactor;
-using SM.Viper;
+using BRITEVEX.Viper;
 
 namespace BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Restoring.Presenter
 {

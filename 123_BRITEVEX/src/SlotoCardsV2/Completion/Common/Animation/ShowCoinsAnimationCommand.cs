@@ -6,7 +6,7 @@ using Monosyne;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using SF.Common.Utils;
-using SM.Contracts.Balance;
+using BRITEVEX.Contracts.Balance;
 using BRITEVEX.CoinsFlyAnimation.Api.Settings;
 
 namespace BRITEVEX.SlotoCardsV2.Completion.Common.Animation
@@ -47,10 +47,10 @@ namespace BRITEVEX.SlotoCardsV2.Completion.Common.Animation
             }
 
             // Subscribed before publishing so a finish event sent right away is not missed.
-            _token = _busService.SubscribeSimple("SM.Arena:Coins",
+            _token = _busService.SubscribeSimple("BRITEVEX.Arena:Coins",
                                                  "CoinsAnimationFinished",
                                                  OnCoinsFinished);
-            _busService.Publish("SM.Arena:Coins",
+            _busService.Publish("BRITEVEX.Arena:Coins",
                                 "StartCoinsAnimation",
                                 new CoinsFlyFixedAnimationParameters(node,
                                                                      delta,

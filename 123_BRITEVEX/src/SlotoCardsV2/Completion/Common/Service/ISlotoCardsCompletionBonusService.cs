@@ -1,8 +1,8 @@
 using System.Threading.Tasks;
-using SM.Bonuses.API.Models;
-using SM.Bonuses.API.Models.SlotoCards;
+using BRITEVEX.Bonuses.API.Models;
+using BRITEVEX.Bonuses.API.Models.SlotoCards;
 using BRITEVEX.SkuHandler.API.Model;
-using SM.UserBonuses.API.Model.UserBonuses;
+using BRITEVEX.UserBonuses.API.Model.UserBonuses;
 
 namespace BRITEVEX.SlotoCardsV2.Completion.Common.Service
 {

@@ -4,11 +4,11 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Monosyne;
-using SM.Bonuses.API.Models;
-using SM.Bonuses.API.Models.SlotoCards;
-using SM.UserBonuses.API;
-using SM.UserBonuses.API.Model.UserBonuses;
-using SM.UserBonuses.API.SkuModelConverter;
+using BRITEVEX.Bonuses.API.Models;
+using BRITEVEX.Bonuses.API.Models.SlotoCards;
+using BRITEVEX.UserBonuses.API;
+using BRITEVEX.UserBonuses.API.Model.UserBonuses;
+using BRITEVEX.UserBonuses.API.SkuModelConverter;
 using BRITEVEX.SlotoCardsV2.Completion.Common.Verification;
 
 namespace BRITEVEX.SlotoCardsV2.Completion.Common.Service

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using SM.Bonuses.API.Models.SlotoCards;
+using BRITEVEX.Bonuses.API.Models.SlotoCards;
 
 namespace BRITEVEX.SlotoCardsV2.Completion.Restoring.Interactor
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SM.Bonuses.API.Models.SlotoCards;
+using BRITEVEX.Bonuses.API.Models.SlotoCards;
 using BRITEVEX.SlotoCardsV2.AlbumCompleted.Api.Command;
 using BRITEVEX.SlotoCardsV2.AlbumCompleted.Api.Context;
 using BRITEVEX.SlotoCardsV2.Completion.Common.Verification;

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using SM.Bonuses.API.Models.SlotoCards;
+using BRITEVEX.Bonuses.API.Models.SlotoCards;
 using BRITEVEX.SlotoCardsV2.AlbumCompleted.Api.Context;
 using BRITEVEX.SlotoCardsV2.SetCompletion.Api.Context;
 

@@ -5,13 +5,13 @@ using System.Threading.Tasks;
 using Monosyne;
 using SF.Common;
 using SF.Common.UI;
-using SM.Bonuses.API.Models.SlotoCards;
+using BRITEVEX.Bonuses.API.Models.SlotoCards;
 using BRITEVEX.SlotoCardsV2.Completion.Restoring.Interactor;
 using BRITEVEX.SlotoCardsV2.SetCompletion.Api.Context;
 using BRITEVEX.SlotoCardsV2.AlbumCompleted.Api.Context;
 using BRITEVEX.SlotoCardsV2.AlbumCompleted.Restoring.Presenter;
 using BRITEVEX.SlotoCardsV2.SetCompletion.Restoring.Presenter;
-using SM.Viper;
+using BRITEVEX.Viper;
 using XLog;
 
 namespace BRITEVEX.SlotoCardsV2.Completion.Restoring.Presenter

@@ -8,8 +8,8 @@ using BRITEVEX.SlotoCardsV2.SetCompletion.ClansSetCompleted.Root.Interactor;
 using BRITEVEX.SlotoCardsV2.SetCompletion.ClansSetCompleted.Single.Presenter;
 using BRITEVEX.SlotoCardsV2.SetCompletion.Common.Model;
 using BRITEVEX.SlotoCardsV2.SetCompletion.SetCompletedResult.Presenter;
-using SM.Viper.Extensions.ErrorHandlingV2.Presenter;
-using SM.Viper;
+using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Presenter;
+using BRITEVEX.Viper;
 using BRITEVEX.SlotoCardsV2.SetCompletion.ClansSetCompleted.Accumulated.Presenter;
 
 namespace BRITEVEX.SlotoCardsV2.SetCompletion.ClansSetCompleted.Router

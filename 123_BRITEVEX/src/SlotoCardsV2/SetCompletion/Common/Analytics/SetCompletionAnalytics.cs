@@ -1,7 +1,7 @@
 namespace BRITEVEX.SlotoCardsV2.SetCompletion.Common.Analytics
 {
-    using SM.Analytics;
-    using SM.Analytics.EventStreaming;
+    using BRITEVEX.Analytics;
+    using BRITEVEX.Analytics.EventStreaming;
 
     internal class SetCompletionAnalytics : ISetCompletionAnalytics
     {

@@ -1,8 +1,8 @@
 using System.Threading.Tasks;
-using SM.Bonuses.API.Models.SlotoCards;
+using BRITEVEX.Bonuses.API.Models.SlotoCards;
 using BRITEVEX.SlotoCardsV2.SetCompletion.Common.Model;
 using BRITEVEX.SkuHandler.API.Model;
-using SM.UserBonuses.API.Model.UserBonuses;
+using BRITEVEX.UserBonuses.API.Model.UserBonuses;
 
 namespace BRITEVEX.SlotoCardsV2.SetCompletion.Common.Service
 {

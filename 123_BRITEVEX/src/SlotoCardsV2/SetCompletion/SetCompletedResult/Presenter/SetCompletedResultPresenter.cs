@@ -1,12 +1,12 @@
 using SF.Common;
 using SF.Common.UI;
-using SM.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.SlotoCardsV2.Album.Common.Model;
 using BRITEVEX.SlotoCardsV2.API.WildCard;
 using BRITEVEX.SlotoCardsV2.Integration.WildCard;
 using BRITEVEX.SlotoCardsV2.SetCompletion.Common.Model;
 using BRITEVEX.SlotoCardsV2.SetCompletion.Common.Routing;
-using SM.Viper;
+using BRITEVEX.Viper;
 using Monosyne;
 using System.Collections.Generic;
 using System.Threading.Tasks;
@@ -91,7 +91,7 @@ namespace BRITEVEX.SlotoCardsV2.SetCompletion.SetCompletedResult.Presenter
                 return Unit.Nothing;
             }
 
-            await _commandProxy.Execute("SM.SlotoCardsV2", "ShowWildCard", 
+            await _commandProxy.Execute("BRITEVEX.SlotoCardsV2", "ShowWildCard", 
                 new ShowWildCardContext(viewContext, WildCardPlayMode.DontMutePlayers, new List<string>()));
             
             return Unit.Nothing;

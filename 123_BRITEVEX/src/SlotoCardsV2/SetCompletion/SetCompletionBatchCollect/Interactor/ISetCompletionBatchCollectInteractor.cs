@@ -1,6 +1,6 @@
 using System.Threading.Tasks;
 using BRITEVEX.SlotoCardsV2.SetCompletion.Common.Model;
-using SM.UserBonuses.API.Model.UserBonuses;
+using BRITEVEX.UserBonuses.API.Model.UserBonuses;
 
 namespace BRITEVEX.SlotoCardsV2.SetCompletion.SetCompletionBatchCollect.Interactor
 {

@@ -1,5 +1,5 @@
 using SF.Common.Utils;
-using SM.Viper.Extensions.ErrorHandlingV2.Interactor;
+using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Interactor;
 
 namespace BRITEVEX.SlotoCardsV2.SetCompletion.SetCompletionBatchCollect.Presenter
 {

@@ -1,16 +1,16 @@
 using JetBrains.Annotations;
 using SF.Common.View;
-using SM.Contracts.Balance;
+using BRITEVEX.Contracts.Balance;
 using BRITEVEX.SlotoCardsV2.SetCompletion.Common.Model;
 using BRITEVEX.SlotoCardsV2.SetCompletion.SetCompletionBatchCollect.Interactor;
-using SM.Viper;
-using SM.Viper.Extensions.ErrorHandlingV2.Presenter;
+using BRITEVEX.Viper;
+using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Presenter;
 using System;
 using System.Threading.Tasks;
 using XLog;
 using SM.Utility;
 using Autofac;
-using SM.UserBonuses.API.Model.UserBonuses;
+using BRITEVEX.UserBonuses.API.Model.UserBonuses;
 using Monosyne;
 
 namespace BRITEVEX.SlotoCardsV2.SetCompletion.SetCompletionBatchCollect.Presenter

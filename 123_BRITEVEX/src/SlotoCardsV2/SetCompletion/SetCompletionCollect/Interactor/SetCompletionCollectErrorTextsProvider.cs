@@ -1,5 +1,5 @@
 using BRITEVEX.SlotoCardsV2.SetCompletion.Common.Model;
-using SM.Viper.Extensions.ErrorHandlingV2.Interactor;
+using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Interactor;
 using Monosyne;
 
 namespace BRITEVEX.SlotoCardsV2.SetCompletion.SetCompletionCollect.Interactor

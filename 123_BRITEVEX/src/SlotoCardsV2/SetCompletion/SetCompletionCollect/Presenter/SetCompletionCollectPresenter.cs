@@ -4,17 +4,17 @@ using SF.Common.View;
 using BRITEVEX.SlotoCardsV2.Completion.Common.Animation;
 using BRITEVEX.SlotoCardsV2.SetCompletion.Common.Model;
 using BRITEVEX.SlotoCardsV2.SetCompletion.SetCompletionCollect.Interactor;
-using SM.Viper;
-using SM.Viper.Extensions.ErrorHandlingV2.Interactor;
-using SM.Viper.Extensions.ErrorHandlingV2.Presenter;
-using SM.Viper.Flow;
+using BRITEVEX.Viper;
+using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Interactor;
+using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Presenter;
+using BRITEVEX.Viper.Flow;
 using Monosyne;
 using Monosyne.Scene.V3;
 using System;
 using System.Threading.Tasks;
 using XLog;
 using JetBrains.Annotations;
-using SM.UserBonuses.API.Extension;
+using BRITEVEX.UserBonuses.API.Extension;
 
 namespace BRITEVEX.SlotoCardsV2.SetCompletion.SetCompletionCollect.Presenter
 {

@@ -1,6 +1,6 @@
 using JetBrains.Annotations;
 using SF.Common;
-using SM.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Commands;
 using SM.Progression.UI.Presenters.Interactors;
 using BRITEVEX.SlotoCardsV2.SetCompletion.Common.Model;
 using BRITEVEX.SlotoCardsV2.SetCompletion.SetCompletionCollect.Presenter;
@@ -10,7 +10,7 @@ using BRITEVEX.SlotoCardsV2.UnlockShinySets.Api;
 using BRITEVEX.SlotoCardsV2.UnlockShinySets.Api.Model;
 using BRITEVEX.SlotoCardsV2.UnlockShinySets.Api.Parameters;
 using BRITEVEX.SlotoCardsV2.UnlockShinySets.Api.Result;
-using SM.Viper;
+using BRITEVEX.Viper;
 using Monosyne;
 using System;
 using System.Threading;
@@ -77,7 +77,7 @@ namespace BRITEVEX.SlotoCardsV2.SetCompletion.ShinySetCompleted.Collect
         private async Task<Unit> UnlockedShinySetsFlow()
         {
             var result = await _commandProxy.Execute<CheckUnlockedShinySetsResult, object>(
-                "SM.SlotoCardsV2.UnlockShinySets",
+                "BRITEVEX.SlotoCardsV2.UnlockShinySets",
                 "CheckUnlockedShinySets",
                 null);
 
@@ -106,7 +106,7 @@ namespace BRITEVEX.SlotoCardsV2.SetCompletion.ShinySetCompleted.Collect
                 UnlockShinySetsShowMode.UnlockedShinySets);
 
             await _commandProxy.Execute(
-                "SM.SlotoCardsV2.UnlockShinySets",
+                "BRITEVEX.SlotoCardsV2.UnlockShinySets",
                 "ShowUnlockedShinySets",
                 param);
             

@@ -1,8 +1,8 @@
 using System;
 using SF.Common.Controllers.Infra;
-using SM.Contracts.Segments;
-using SM.Contracts.UserInfo;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.Contracts.Segments;
+using BRITEVEX.Contracts.UserInfo;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.Segmentation.API;
 using EventBus;
 using EventBus.Extensions;
@@ -45,13 +45,13 @@ namespace BRITEVEX.Adventures.Controller.Machines.Controller
         {
             // Level-up events keep the check running until the assets have been requested once.
             _levelUpSubscription = _eventBus.Subscribe<int>(
-                machineForName: "SM.Machines:LevelUp",
+                machineForName: "BRITEVEX.Machines:LevelUp",
                 destinationName: "LevelUpFinished",
                 action: CheckPreloadingAssets,
                 filter: null
             );
             _unlockRequestSubscription = _eventBus.SubscribeSimple(
-                machineToName: "SM.Adventures",
+                machineToName: "BRITEVEX.Adventures",
                 destinationName: "RequestFeatureUnlockValue",
                 OnRequestFeatureUnlocked
             );
@@ -62,7 +62,7 @@ namespace BRITEVEX.Adventures.Controller.Machines.Controller
             var featureUnlocked = IsFeatureUnlocked(_userInfoProvider.UserLevel);
             // The reply uses the same advance margin as preloading, so it becomes true two levels
             // before the real unlock level.
-            _eventBus.Publish(machineFrom: "SM.Adventures", destinationName: "FeatureUnlockValue", data: featureUnlocked);
+            _eventBus.Publish(machineFrom: "BRITEVEX.Adventures", destinationName: "FeatureUnlockValue", data: featureUnlocked);
         }
 
         protected override void OnStart()

@@ -4,9 +4,9 @@ using SF.Common.Controllers.Infra;
 using SF.Common.View;
 using BRITEVEX.Adventures.Model.FullInfo;
 using BRITEVEX.Adventures.View.Popups;
-using SM.AutofacExtensions.Factories;
-using SM.AutofacExtensions.Controllers;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using Monosyne.Ext;
 using BRITEVEX.DynamicAssets.API;
 

@@ -22,12 +22,12 @@ using BRITEVEX.Adventures.View.Machine;
 using BRITEVEX.Adventures.View.Popups;
 using AutofacExtensions.Controllers;
 using BRITEVEX.Adventures.Contracts;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
-using SM.EventBusExtensions;
-using SM.EventBusExtensions.Commands;
-using SM.EventBusExtensions.Slots;
-using SM.LeftSideBar;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.EventBusExtensions;
+using BRITEVEX.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Slots;
+using BRITEVEX.LeftSideBar;
 using XLog;
 using SF.Common.Controllers.Infra;
 using SF.Common.Logging;
@@ -136,8 +136,8 @@ namespace BRITEVEX.Adventures.Controller.Machines.Controller
 
 			_subscriptions = new[]
 			{
-				_eventBusService.SubscribeSimple("SM.Machines:MachinesActivity", "SpinStarted", OnSpinStarted),
-				_eventBusService.Subscribe<SlotActivityContext>("SM.Machines:SlotActivities",
+				_eventBusService.SubscribeSimple("BRITEVEX.Machines:MachinesActivity", "SpinStarted", OnSpinStarted),
+				_eventBusService.Subscribe<SlotActivityContext>("BRITEVEX.Machines:SlotActivities",
 					"SlotActivitiesUpdated", HandleSlotActivitiesEvent)
 			};
 
@@ -365,7 +365,7 @@ namespace BRITEVEX.Adventures.Controller.Machines.Controller
 
 			if (anyRuleInProgress)
 			{
-				await _commandProxy.Execute("SM.Machines:MachinesActivity", "SetBottomPanelEnabledState", false);
+				await _commandProxy.Execute("BRITEVEX.Machines:MachinesActivity", "SetBottomPanelEnabledState", false);
 			}
 		}
 
@@ -431,7 +431,7 @@ namespace BRITEVEX.Adventures.Controller.Machines.Controller
 			}
 			// The bottom panel stays disabled between these two calls, while the plates animate to
 			// completion.
-			await _commandProxy.Execute("SM.Machines:MachinesActivity", "SetBottomPanelEnabledState", false);
+			await _commandProxy.Execute("BRITEVEX.Machines:MachinesActivity", "SetBottomPanelEnabledState", false);
 
 			if (!IsControllerAlive)
 			{
@@ -447,7 +447,7 @@ namespace BRITEVEX.Adventures.Controller.Machines.Controller
 			{
 				return;
 			}
-			await _commandProxy.Execute("SM.Machines:MachinesActivity", "SetBottomPanelEnabledState", true);
+			await _commandProxy.Execute("BRITEVEX.Machines:MachinesActivity", "SetBottomPanelEnabledState", true);
 		}
 
 		private async Task ShowStepCompletedPopup()
@@ -465,10 +465,10 @@ namespace BRITEVEX.Adventures.Controller.Machines.Controller
 
 				if (IsControllerAlive)
 				{
-					await _commandProxy.Execute("SM.Machines:MachinesActivity", "SetBottomPanelEnabledState", true);
+					await _commandProxy.Execute("BRITEVEX.Machines:MachinesActivity", "SetBottomPanelEnabledState", true);
 					if (IsControllerAlive)
 					{
-						_eventBusService.PublishSimple("SM.Adventures", "AdventureStepCompleted");
+						_eventBusService.PublishSimple("BRITEVEX.Adventures", "AdventureStepCompleted");
 					}
 				}
 			}
@@ -505,7 +505,7 @@ namespace BRITEVEX.Adventures.Controller.Machines.Controller
 
 			if (e is AdventureTimeoutGoToLobbyEvent)
 			{
-				_eventBusService.PublishSimple("SM.Adventures", "AdventureFinished");
+				_eventBusService.PublishSimple("BRITEVEX.Adventures", "AdventureFinished");
 
 				isHandled = true;
 			}

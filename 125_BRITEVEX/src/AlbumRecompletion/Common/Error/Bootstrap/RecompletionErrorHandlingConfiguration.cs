@@ -1,12 +1,12 @@
 using Autofac;
 using SF.Common.Utils;
 using BRITEVEX.AlbumRecompletion.Common.Error.Presenter;
-using SM.Viper.Extensions.AsyncTask;
-using SM.Viper.Extensions.Bootstrap;
-using SM.Viper.Extensions.Error;
-using SM.Viper.Extensions.ErrorHandlingV2.Bootstrap;
-using SM.Viper.Extensions.ErrorHandlingV2.Interactor;
-using SM.Viper.Extensions.ErrorHandlingV2.Presenter;
+using BRITEVEX.Viper.Extensions.AsyncTask;
+using BRITEVEX.Viper.Extensions.Bootstrap;
+using BRITEVEX.Viper.Extensions.Error;
+using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Bootstrap;
+using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Interactor;
+using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Presenter;
 
 namespace BRITEVEX.AlbumRecompletion.Common.Error.Bootstrap
 {

@@ -1,5 +1,5 @@
 using SF.Common.Utils;
-using SM.Viper.Extensions.ErrorHandlingV2.Interactor;
+using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Interactor;
 using static BRITEVEX.TextResources.AppResources;
 
 namespace BRITEVEX.AlbumRecompletion.Common.Error.Presenter

@@ -1,5 +1,5 @@
 using JetBrains.Annotations;
-using SM.Viper;
+using BRITEVEX.Viper;
 
 namespace BRITEVEX.AlbumRecompletion.ConversionDuplicates.Command.Storage
 {

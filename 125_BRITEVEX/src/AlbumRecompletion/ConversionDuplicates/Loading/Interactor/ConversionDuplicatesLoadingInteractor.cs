@@ -1,7 +1,7 @@
 using System.Threading;
 using System.Threading.Tasks;
 using Monosyne;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 
 namespace BRITEVEX.AlbumRecompletion.ConversionDuplicates.Loading.Interactor
 {

@@ -4,8 +4,8 @@ using Monosyne;
 using SF.Common;
 using SF.Common.View;
 using BRITEVEX.AlbumRecompletion.ConversionDuplicates.Loading.Interactor;
-using SM.Viper;
-using SM.Viper.Extensions.ErrorHandlingV2.Presenter;
+using BRITEVEX.Viper;
+using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Presenter;
 
 namespace BRITEVEX.AlbumRecompletion.ConversionDuplicates.Loading.Presenter
 {

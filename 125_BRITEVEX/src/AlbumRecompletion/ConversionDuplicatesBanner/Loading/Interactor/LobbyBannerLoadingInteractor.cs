@@ -1,5 +1,5 @@
 using System.Threading.Tasks;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using System.Threading;
 
 namespace BRITEVEX.AlbumRecompletion.ConversionDuplicatesBanner.Loading.Interactor

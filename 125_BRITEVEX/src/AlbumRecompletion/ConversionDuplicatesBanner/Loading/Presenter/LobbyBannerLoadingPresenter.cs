@@ -2,7 +2,7 @@ using System;
 using System.Threading.Tasks;
 using SF.Common;
 using BRITEVEX.AlbumRecompletion.ConversionDuplicatesBanner.Loading.Interactor;
-using SM.Viper;
+using BRITEVEX.Viper;
 using Monosyne;
 
 namespace BRITEVEX.AlbumRecompletion.ConversionDuplicatesBanner.Loading.Presenter

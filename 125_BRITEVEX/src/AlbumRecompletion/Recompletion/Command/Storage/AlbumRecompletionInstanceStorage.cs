@@ -1,4 +1,4 @@
-using SM.Viper;
+using BRITEVEX.Viper;
 
 namespace BRITEVEX.AlbumRecompletion.Recompletion.Command.Storage
 {

@@ -6,7 +6,7 @@ using SF.Common.UI;
 using BRITEVEX.AlbumRecompletion.Recompletion.ErrorHandling;
 using BRITEVEX.AlbumRecompletion.Recompletion.Info.Interactor;
 using BRITEVEX.AlbumRecompletion.Recompletion.Info.View;
-using SM.Viper;
+using BRITEVEX.Viper;
 
 namespace BRITEVEX.AlbumRecompletion.Recompletion.Info.Presenter
 {

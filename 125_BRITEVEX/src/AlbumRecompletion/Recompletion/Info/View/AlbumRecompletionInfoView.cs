@@ -8,7 +8,7 @@ using Monosyne.Scene.V3.Widgets;
 using SF.Common.Network;
 using SF.Common.UI;
 using SF.Common.UI.Controls.V3;
-using SM.Viper.Extensions;
+using BRITEVEX.Viper.Extensions;
 
 namespace BRITEVEX.AlbumRecompletion.Recompletion.Info.View
 {

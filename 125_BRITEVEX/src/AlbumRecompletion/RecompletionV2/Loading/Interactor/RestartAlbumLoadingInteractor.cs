@@ -1,4 +1,4 @@
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using System.Threading;
 using System.Threading.Tasks;
 

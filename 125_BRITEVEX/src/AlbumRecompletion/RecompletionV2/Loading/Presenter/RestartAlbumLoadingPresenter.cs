@@ -2,7 +2,7 @@ using SF.Common;
 using SF.Common.View;
 using BRITEVEX.AlbumRecompletion.Recompletion.ErrorHandling;
 using BRITEVEX.AlbumRecompletion.RecompletionV2.Loading.Interactor;
-using SM.Viper;
+using BRITEVEX.Viper;
 using System;
 using System.Threading.Tasks;
 

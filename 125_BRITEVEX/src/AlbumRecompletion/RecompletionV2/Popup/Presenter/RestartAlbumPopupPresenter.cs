@@ -5,14 +5,14 @@ using SF.Common.UI;
 using SF.Common.View;
 using BRITEVEX.AlbumRecompletion.RecompletionV2.Popup.Interactor;
 using BRITEVEX.AlbumRecompletion.RecompletionV2.Popup.View;
-using SM.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.SlotoCardsV2.API.AlbumInfo;
 using BRITEVEX.SlotoCardsV2.API.Model;
-using SM.Viper;
-using SM.Viper.Extensions.ErrorHandlingV2.Presenter;
+using BRITEVEX.Viper;
+using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Presenter;
 using System;
 using System.Threading.Tasks;
-using SM.EventBusExtensions.RemoteApi;
+using BRITEVEX.EventBusExtensions.RemoteApi;
 
 namespace BRITEVEX.AlbumRecompletion.RecompletionV2.Popup.Presenter
 {
@@ -86,7 +86,7 @@ namespace BRITEVEX.AlbumRecompletion.RecompletionV2.Popup.Presenter
         private async Task<Unit> GetCurrentAlbumInfo()
         {
             var result = await _commandProxy.Execute(
-                    "SM.SlotoCardsV2",
+                    "BRITEVEX.SlotoCardsV2",
                     "GetAlbumsStatuses",
                     new GetAlbumInfoContext(false));
             

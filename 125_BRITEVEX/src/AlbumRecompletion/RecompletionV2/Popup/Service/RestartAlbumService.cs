@@ -3,8 +3,8 @@ using ApiCommunication.Network;
 using Core.Http;
 using Monosyne;
 using SF.Common.Dal.Model.UniformRequest;
-using SM.Contracts.Api;
-using SM.Contracts.Session;
+using BRITEVEX.Contracts.Api;
+using BRITEVEX.Contracts.Session;
 using System.Threading.Tasks;
 
 namespace BRITEVEX.AlbumRecompletion.RecompletionV2.Popup.Service

@@ -4,8 +4,8 @@ using Monosyne.Scene.V3;
 using SF.Common.Network;
 using SF.Common.UI;
 using SF.Common.UI.Controls.V3;
-using SM.Scene.Common;
-using SM.Viper.Extensions;
+using BRITEVEX.Scene.Common;
+using BRITEVEX.Viper.Extensions;
 using System;
 
 namespace BRITEVEX.AlbumRecompletion.RecompletionV2.Popup.View

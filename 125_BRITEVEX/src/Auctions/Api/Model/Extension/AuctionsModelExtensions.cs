@@ -1,6 +1,6 @@
 using System.Linq;
-using SYDENOR.Common.Model;
-using SYDENOR.Common.Utils;
+using SF.Common.Model;
+using SF.Common.Utils;
 using BRITEVEX.UserBonuses.API.Model.Dto;
 
 namespace BRITEVEX.Auctions.Api.Model.Extension

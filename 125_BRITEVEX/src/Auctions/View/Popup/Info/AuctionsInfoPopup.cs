@@ -12,7 +12,7 @@ using Monosyne.Ext;
 using Monosyne.Input;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.Auctions.View.Popup.Info
 {

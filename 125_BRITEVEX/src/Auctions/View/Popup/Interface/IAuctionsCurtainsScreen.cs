@@ -1,5 +1,5 @@
 using System.Threading.Tasks;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.Auctions.View.Popup.Interface
 {

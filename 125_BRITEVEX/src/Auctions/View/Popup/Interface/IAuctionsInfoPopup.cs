@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using Monosyne.Input;
 using BRITEVEX.Auctions.View.Popup.Info;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.Auctions.View.Popup.Interface
 {

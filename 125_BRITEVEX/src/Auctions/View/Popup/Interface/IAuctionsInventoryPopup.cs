@@ -1,7 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using Monosyne.Scene.V3;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.Auctions.View.Popup.Interface
 {

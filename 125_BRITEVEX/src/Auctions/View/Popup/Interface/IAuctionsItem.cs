@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using Monosyne;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.Auctions.View.Popup.Interface
 {

@@ -3,7 +3,7 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common.UI;
 using BRITEVEX.Auctions.View.Popup.Interface;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using Monosyne.Ext;
 
 namespace BRITEVEX.Auctions.View.Popup.Intro

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Monosyne.Scene.V3;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.CasinoGuard.Widget.Presenter.Interface
 {

@@ -1,7 +1,7 @@
 using System.Threading;
 using System.Threading.Tasks;
 using Monosyne;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.CasinoGuard.Widget.Presenter.Interface
 {

@@ -1,5 +1,5 @@
 using System;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.CasinoGuard.Widget.Presenter.Interface
 {

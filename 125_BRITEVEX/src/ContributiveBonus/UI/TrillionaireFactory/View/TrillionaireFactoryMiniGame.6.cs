@@ -10,13 +10,13 @@ using SM.ArtEngineBridge.AssetPropertyAccessors;
 using BRITEVEX.AnimationPlayer.Contracts;
 using SM.ArtEngineBridge.PlayerControllers;
 using SM.ArtEngineBridge.ArtEngineObjectProviders;
-using SM.Audio;
+using BRITEVEX.Audio;
 using BRITEVEX.ContributiveBonus.Api;
 using BRITEVEX.ContributiveBonus.Api.Models;
 using BRITEVEX.ContributiveBonus.Api.Services;
 using BRITEVEX.ContributiveBonus.Api.UI;
 using BRITEVEX.ContributiveBonus.UI.TrillionaireFactory.View;
-using SM.Sound;
+using BRITEVEX.Sound;
 
 namespace BRITEVEX.ContributiveBonus.UI.TrillionaireFactory.View
 {

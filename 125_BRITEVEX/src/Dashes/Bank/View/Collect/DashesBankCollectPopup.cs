@@ -6,7 +6,7 @@ using Monosyne.Scene.V3.Widgets;
 using SF.Common.UI;
 using BRITEVEX.Dashes.Common;
 using BRITEVEX.Dashes.Common.View;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.Dashes.Bank.View.Collect
 {

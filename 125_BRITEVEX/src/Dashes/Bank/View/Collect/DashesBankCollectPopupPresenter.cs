@@ -1,7 +1,7 @@
 using System.Threading.Tasks;
 using Monosyne.Ext;
 using BRITEVEX.ArenaRewards.API.Model;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.SkuHandler.API.Extension;
 
 namespace BRITEVEX.Dashes.Bank.View.Collect

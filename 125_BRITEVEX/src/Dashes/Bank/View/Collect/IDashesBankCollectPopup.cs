@@ -1,5 +1,5 @@
 using System;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.Dashes.Bank.View.Collect
 {

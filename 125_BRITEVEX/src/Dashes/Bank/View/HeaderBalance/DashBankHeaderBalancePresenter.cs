@@ -1,6 +1,6 @@
 using Monosyne.Ext;
 using BRITEVEX.Dashes.Bank.Model;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.Dashes.Bank.View.HeaderBalance
 {

@@ -2,7 +2,7 @@ using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using SF.Common.UI;
 using BRITEVEX.Dashes.Common.View;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.Dashes.Bank.View.HeaderBalance
 {

@@ -5,10 +5,10 @@ using Monosyne.Ext.Utils;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common.UI;
-using SM.Contracts.Common;
+using BRITEVEX.Contracts.Common;
 using BRITEVEX.Dashes.Common;
 using BRITEVEX.Dashes.Common.View;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.Dashes.Bank.View.InfoPopup
 {

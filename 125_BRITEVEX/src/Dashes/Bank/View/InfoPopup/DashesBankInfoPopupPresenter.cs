@@ -1,7 +1,7 @@
 using Monosyne.Ext;
 using BRITEVEX.Dashes.Bank.Model;
 using BRITEVEX.Localization.API.PluralText;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.Dashes.Bank.View.InfoPopup
 {

@@ -1,4 +1,4 @@
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using System;
 using System.Threading.Tasks;
 using Monosyne.Scene.V3;

@@ -1,6 +1,6 @@
 using System;
 using Monosyne.Input;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.Dashes.Bar.View.InfoPopup
 {

@@ -1,6 +1,6 @@
 using System;
 using BRITEVEX.DashPoints.API.Model;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 
 namespace BRITEVEX.Dashes.Bar.View.PurchasePanel

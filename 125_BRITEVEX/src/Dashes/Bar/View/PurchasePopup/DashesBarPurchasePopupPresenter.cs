@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using BRITEVEX.DynamicAssets.API;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using SF.Common.View.Customization;
 using PaymentPageTemplate.API;
 using PaymentPageTemplate.API.Model;

@@ -3,7 +3,7 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using BRITEVEX.Dashes.Common;
 using SM.KoinProgressBar.API.Model;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using SM.OfferProvider.API;
 
 namespace BRITEVEX.Dashes.Bar.View.PurchasePopup

@@ -9,13 +9,13 @@ using Monosyne.Utils;
 using SF.Common.UI;
 using SF.Common.UI.ModelView;
 using SF.Common.View;
-using SM.CommonViews.Scroll.Factory;
+using BRITEVEX.CommonViews.Scroll.Factory;
 using BRITEVEX.DashPoints.API.Enum;
 using BRITEVEX.DashPoints.API.Model;
 using BRITEVEX.Dashes.Bar.Model;
 using BRITEVEX.Dashes.Bar.View.RewardsScroll.ScrollItem;
 using BRITEVEX.Dashes.Common.View;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.Dashes.Bar.View.RewardsScroll
 {

@@ -3,11 +3,11 @@ using Monosyne.Content;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using SF.Common.UI;
-using SM.CommonViews.Images;
+using BRITEVEX.CommonViews.Images;
 using BRITEVEX.Dashes.Common.View;
 using BRITEVEX.Dashes.Navigation.Controller;
 using BRITEVEX.DashPoints.API;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.Dashes.Bar.View.RewardsScroll
 {

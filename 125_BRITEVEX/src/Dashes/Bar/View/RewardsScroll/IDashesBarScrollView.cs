@@ -1,5 +1,5 @@
 using Monosyne.Scene.V3;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.Dashes.Bar.View.RewardsScroll
 {

@@ -1,7 +1,7 @@
 using System;
 using SF.Common.UI;
 using BRITEVEX.Dashes.Momentum.Api.Model;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.Dashes.Momentum.View.Arena {
 	public class DashesMomentumArenaViewPresenter : PresenterBase<IDashesMomentumArenaView> {

@@ -16,13 +16,13 @@ using SF.Common.UI;
 using SF.Common.View.Customization;
 using SF.Core;
 using SF.Missions;
-using SM.Contracts.Common;
+using BRITEVEX.Contracts.Common;
 using BRITEVEX.Dashes.Common.View;
 using BRITEVEX.Localization.Api;
 using BRITEVEX.Missions.Common;
-using SM.Presenters.Presenter;
-using SM.Shared;
-using SM.Shared.Localization;
+using BRITEVEX.Presenters.Presenter;
+using BRITEVEX.Shared;
+using BRITEVEX.Shared.Localization;
 
 namespace BRITEVEX.Dashes.RegularChallenges.View.Arena
 {

@@ -12,8 +12,8 @@ using Monosyne.Scene.V3.Widgets;
 using SF.Common;
 using SF.Common.Time;
 using SF.Common.Utils;
-using SM.AutofacExtensions.Extensions;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Extensions;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Bundles.API.Model;
 using BRITEVEX.Dashes.Common.Command;
 using BRITEVEX.Dashes.RegularChallenges.Api.Achievement;
@@ -21,7 +21,7 @@ using BRITEVEX.Dashes.RegularChallenges.Api.Challenges.Model;
 using BRITEVEX.Dashes.RegularChallenges.Api.Challenges.Model.State;
 using BRITEVEX.Dashes.RegularChallenges.Settings;
 using BRITEVEX.Localization.API.PluralText;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using XLog;
 
 namespace BRITEVEX.Dashes.RegularChallenges.View.Arena

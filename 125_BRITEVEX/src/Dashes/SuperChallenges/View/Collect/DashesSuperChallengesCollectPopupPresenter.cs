@@ -2,7 +2,7 @@ using System.Threading.Tasks;
 using Monosyne;
 using SF.Common;
 using SF.Common.Time;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Dashes.Common;
 using BRITEVEX.Dashes.Common.View.Collect;
 using BRITEVEX.Dashes.SuperChallenges.Command;

@@ -4,7 +4,7 @@ using Monosyne.Ext;
 using Monosyne.Ext.Utils;
 using SF.Common.UI;
 using SF.Common.View;
-using SM.CommonViews.Popups;
+using BRITEVEX.CommonViews.Popups;
 using BRITEVEX.ElevatorMiniGameAsSku.Common.AssetsLoading;
 using BRITEVEX.ElevatorMiniGameAsSku.Common.Popup;
 using BRITEVEX.ElevatorMiniGameAsSku.Flow.GameUnavailable.Model;

@@ -10,8 +10,8 @@ using BRITEVEX.ElevatorMiniGame.Api.Model;
 using BRITEVEX.ElevatorMiniGame.Api.Parameters;
 using BRITEVEX.ElevatorMiniGameAsSku.Common.Popup;
 using BRITEVEX.ElevatorMiniGameAsSku.Root.Model;
-using SM.EventBusExtensions.Commands;
-using SM.Viper;
+using BRITEVEX.EventBusExtensions.Commands;
+using BRITEVEX.Viper;
 using XLog;
 
 namespace BRITEVEX.ElevatorMiniGameAsSku.Flow.Play.Presenter
@@ -60,7 +60,7 @@ namespace BRITEVEX.ElevatorMiniGameAsSku.Flow.Play.Presenter
                 // The play mode is always FreeSkip. The locked context's Id tells the mini game
                 // which view it should attach to.
                 ElevatorMiniGamePlayParameters parameters = new ElevatorMiniGamePlayParameters(lockedContext.Id, _triggerData.HeroId, _triggerData.GameType, _triggerData.ActivationSource, ElevatorMiniGamePlayMode.FreeSkip);
-                await _commandProxy.Execute("SM.ElevatorMiniGame", "ShowElevatorMiniGame", parameters);
+                await _commandProxy.Execute("BRITEVEX.ElevatorMiniGame", "ShowElevatorMiniGame", parameters);
             }
 
             return Unit.Nothing;

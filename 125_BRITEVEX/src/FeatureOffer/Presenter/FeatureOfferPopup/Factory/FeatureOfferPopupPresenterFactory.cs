@@ -1,4 +1,4 @@
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.FeatureOffer.API;
 using BRITEVEX.FeatureOffer.Model;
 using BRITEVEX.FeatureOffer.View.FeatureOfferPopup;

@@ -1,7 +1,7 @@
 namespace BRITEVEX.FeatureOffer.View.Customizers.BenefitIndication {
   using PaymentPageTemplate.API.Model.Benefits;
   using SF.Common.Model;
-  using SM.Shared.Benefits;
+  using BRITEVEX.Shared.Benefits;
 
   /// <summary>
   /// Shows the coin amount of a COINS benefit.

@@ -2,7 +2,7 @@ namespace BRITEVEX.FeatureOffer.View.Customizers.BenefitIndication {
   using System;
   using PaymentPageTemplate.API.Model.Benefits;
   using SF.Common.Model;
-  using SM.Shared.Benefits;
+  using BRITEVEX.Shared.Benefits;
 
   /// <summary>
   /// Shows the ticket count of a DOORS_TICKETS benefit.

@@ -1,7 +1,7 @@
 namespace BRITEVEX.FeatureOffer.View.Customizers.BenefitIndication {
   using PaymentPageTemplate.API.Model.Benefits;
   using SF.Common.Model;
-  using SM.Shared.Benefits;
+  using BRITEVEX.Shared.Benefits;
 
   /// <summary>
   /// Shows Sloto cards, or hides the card indication when the data is missing or Empty.

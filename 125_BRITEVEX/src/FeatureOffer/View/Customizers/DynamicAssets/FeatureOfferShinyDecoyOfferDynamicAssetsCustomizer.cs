@@ -1,8 +1,8 @@
 namespace BRITEVEX.FeatureOffer.View.Customizers.DynamicAssets {
   using JetBrains.Annotations;
   using SF.DenPopup.Views;
-  using SM.AutofacExtensions.Factories;
-  using SM.Core;
+  using BRITEVEX.AutofacExtensions.Factories;
+  using BRITEVEX.Core;
   using SM.DenPopup.Api;
   using BRITEVEX.DynamicAssets.API;
   using BRITEVEX.FeatureOffer.API;

@@ -3,7 +3,7 @@ using Monosyne;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using BRITEVEX.GiftCoupons.ViewModel;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.GiftCoupons.View.SelectCard.Interface {
     /// <summary>

@@ -2,7 +2,7 @@ using System;
 using Monosyne;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.GiftCoupons.View.SendGifts.Interface {
     /// <summary>

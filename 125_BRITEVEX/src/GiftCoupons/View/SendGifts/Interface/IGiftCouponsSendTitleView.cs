@@ -1,5 +1,5 @@
 using BRITEVEX.Localization.API.PluralText;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.GiftCoupons.View.SendGifts.Interface {
     /// <summary>

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.MAAS.Machines.Adapter.Converter;
 using System.Linq;
 using JsonParser.Contract;

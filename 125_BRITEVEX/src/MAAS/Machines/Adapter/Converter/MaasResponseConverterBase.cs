@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using JsonParser.Contract;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 
 namespace BRITEVEX.MAAS.Machines.Adapter.Converter
 {

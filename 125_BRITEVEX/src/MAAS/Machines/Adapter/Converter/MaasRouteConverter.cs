@@ -1,4 +1,4 @@
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using JsonParser.Contract;
 
 namespace BRITEVEX.MAAS.Machines.Adapter.Converter

@@ -1,7 +1,7 @@
 using System.Linq;
 using JsonParser.Contract;
-using SM.GameNRE.Model;
-using SM.GameNRE.Model.Converters;
+using BRITEVEX.GameNRE.Model;
+using BRITEVEX.GameNRE.Model.Converters;
 
 namespace BRITEVEX.MAAS.Machines.Adapter.Converter
 {

@@ -4,7 +4,7 @@ using JsonParser.Contract;
 using XLog;
 using System;
 using Newtonsoft.Json.Linq;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 
 namespace BRITEVEX.MAAS.Machines.Adapter.Converter
 {

@@ -1,5 +1,5 @@
 using EventBus;
-using SM.Contracts.Session;
+using BRITEVEX.Contracts.Session;
 using BRITEVEX.Games.API.Command;
 
 namespace BRITEVEX.MAAS.Machines.Bets.Service
@@ -26,7 +26,7 @@ namespace BRITEVEX.MAAS.Machines.Bets.Service
             _eventBusService = eventBusService;
             // The subscription is never disposed, so it lasts as long as the event bus keeps this
             // handler.
-            _eventBusService.Subscribe<SlotInitializedParams>("SM.Machines:MachinesActivity", "Initialized",
+            _eventBusService.Subscribe<SlotInitializedParams>("BRITEVEX.Machines:MachinesActivity", "Initialized",
                     UpdateGameId);
         }
 

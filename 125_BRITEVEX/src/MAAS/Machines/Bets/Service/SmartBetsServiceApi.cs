@@ -4,7 +4,7 @@ using ApiCommunication.API.Infra.Conveyor;
 using ApiCommunication.Network;
 using Core.Http;
 using Newtonsoft.Json;
-using SM.Contracts.Api;
+using BRITEVEX.Contracts.Api;
 using BRITEVEX.MAAS.Machines.Bets.Model;
 
 namespace BRITEVEX.MAAS.Machines.Bets.Service

@@ -1,5 +1,5 @@
 using Core.Controllers.Infra.Events;
-using SM.CommonViews.Items;
+using BRITEVEX.CommonViews.Items;
 using BRITEVEX.Machines.Slots.Components;
 using BRITEVEX.Machines.Slots.Games.Common.SlotState.Events;
 

@@ -1,8 +1,8 @@
 using Monosyne.Core.Kernel.Container.Autofac;
 using SF.Common.Screen;
 using SM.B2B.Core.Services.Currency;
-using SM.EventBus;
-using SM.GameNRE.Model;
+using BRITEVEX.EventBus;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines;
 using BRITEVEX.Machines.Components.Animation;
 using BRITEVEX.Machines.Components.Animation.Context;

@@ -1,7 +1,7 @@
 using System.Threading.Tasks;
 using SF.Common.Controllers.Infra;
-using SM.AutofacExtensions.Factories;
-using SM.Contracts.RateUs;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Contracts.RateUs;
 using SM.Gifts.API.Contracts.Command;
 using SM.Gifts.API.Model;
 

@@ -9,16 +9,16 @@ using EventBus.Extensions;
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;
 using SF.Common.View;
-using SM.AutofacExtensions.Controllers;
-using SM.AutofacExtensions.Factories;
-using SM.CommonViews.Overlays;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.CommonViews.Overlays;
 using BRITEVEX.Machines.Constants;
 using BRITEVEX.Machines.Contracts;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Components;
 using BRITEVEX.Machines.UI.Popups.MegaWin;
-using SM.RemoteResourcesExtensions.Assets;
-using SM.Shared.RateUs;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
+using BRITEVEX.Shared.RateUs;
 using Monosyne;
 using EventBus.Extensions.Infra;
 
@@ -192,12 +192,12 @@ namespace BRITEVEX.Machines.Controllers.Popups.MegaWin
 				return;
 			}
 
-			_eventBusService.PublishSimple("SM.Machines", "BigMegaWinPopupShown");
+			_eventBusService.PublishSimple("BRITEVEX.Machines", "BigMegaWinPopupShown");
 		}
 
 		private void SendBigMegaWinNotification(string type)
 		{
-			_eventBusService.SerializeAndPublish("SM.Machines", "UserGotBigMegaWin", new UserGotBigMegaWinDto{ WinType = type });
+			_eventBusService.SerializeAndPublish("BRITEVEX.Machines", "UserGotBigMegaWin", new UserGotBigMegaWinDto{ WinType = type });
 		}
 
 		/// <summary>

@@ -6,7 +6,7 @@ namespace BRITEVEX.Machines.EventBus.SlotSyncPoints.Contract
     public interface IEventBusPublisherAccessor
     {
        /// <summary>
-       /// Written with global:: because SM.Machines.EventBus would otherwise shadow the root
+       /// Written with global:: because BRITEVEX.Machines.EventBus would otherwise shadow the root
        /// EventBus namespace.
        /// </summary>
        global::EventBus.IEventBusPublisher GetPublisher();

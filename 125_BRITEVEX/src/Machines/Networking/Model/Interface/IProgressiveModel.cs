@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 
 namespace BRITEVEX.Machines.Networking.Model.Interface
 {

@@ -19,7 +19,7 @@ namespace BRITEVEX.Machines.SlotEngine.ArtEngine.Exec
     using SF.Common.View;
     using SF.Segmentation;
     using Shared.Data;
-    using SM.GameNRE.Model;
+    using BRITEVEX.GameNRE.Model;
     using BRITEVEX.Localization.API;
     using BRITEVEX.Machines.Slots.Common;
     using XLog;

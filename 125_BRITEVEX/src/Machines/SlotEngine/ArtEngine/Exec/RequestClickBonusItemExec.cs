@@ -8,7 +8,7 @@ namespace BRITEVEX.Machines.SlotEngine.ArtEngine.Exec
     using Core.Extensions;
     using Core.Utils;
     using JetBrains.Annotations;
-    using SM.Contracts.Balance;
+    using BRITEVEX.Contracts.Balance;
     using BRITEVEX.MAAS.Core.Migration;
     using BRITEVEX.Machines.MiniGames.Infra;
     using BRITEVEX.Machines.Networking.API;

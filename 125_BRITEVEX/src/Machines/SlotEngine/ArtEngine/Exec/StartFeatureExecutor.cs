@@ -6,7 +6,7 @@ namespace BRITEVEX.Machines.SlotEngine.ArtEngine.Exec
     using Monosyne.Actions.Interval;
     using SF.Common.Validation;
     using BRITEVEX.Machines.Slots.Games.Common.FeatureManager.AbstractAction;
-    using SM.SlotEventDispatcher;
+    using BRITEVEX.SlotEventDispatcher;
 
     /// <summary>
     /// Step that starts a named feature action when its condition holds.

@@ -5,7 +5,7 @@ using BRITEVEX.AnimationBuilder.Implementation.Builders;
 using BRITEVEX.MinigameCore.Contracts;
 using BRITEVEX.MinigameCore.Dto;
 using BRITEVEX.Machines.Slots.Bonus.DiceBonus.Dto;
-using SM.SlotEventDispatcher.EventData;
+using BRITEVEX.SlotEventDispatcher.EventData;
 using BRITEVEX.TextValueFormatter;
 using BRITEVEX.TextValueFormatter.Contracts;
 using BRITEVEX.TextValueFormatter.Implementation;

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.Slots.Bonus.DiceBonus.Dto;
 using BRITEVEX.MinigameCore.Contracts;
 using BRITEVEX.Machines.Slots.Games.Common.MiniGame.Bonus;

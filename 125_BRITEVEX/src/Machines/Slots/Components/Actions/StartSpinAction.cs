@@ -6,7 +6,7 @@ using ReelsEngine.BaseGame.Config;
 using BRITEVEX.AnimationActions;
 using BRITEVEX.Machines.Slots.Components.Actions.Lines;
 using BRITEVEX.Machines.Slots.Components.Actions.Sounds;
-using SM.ReelsEngine;
+using BRITEVEX.ReelsEngine;
 
 namespace BRITEVEX.Machines.Slots.Components.Actions
 {

@@ -11,7 +11,7 @@ using BRITEVEX.AnimationActions;
 using BRITEVEX.Machines.Slots.Components.Actions.Lines;
 using BRITEVEX.Machines.Slots.Components.Actions.NoWinLines;
 using BRITEVEX.Machines.Slots.Components.Actions.Sounds;
-using SM.ReelsEngine;
+using BRITEVEX.ReelsEngine;
 
 namespace BRITEVEX.Machines.Slots.Components.Actions
 {

@@ -3,7 +3,7 @@ using Core.Events;
 using EventBus;
 using XLog;
 using SF.Common.Logging;
-using SM.Analytics;
+using BRITEVEX.Analytics;
 using BRITEVEX.Machines.Events;
 using ReelsEngine.BaseGame.StateMachine.States;
 using BonusGame.Api.Model.Dto;

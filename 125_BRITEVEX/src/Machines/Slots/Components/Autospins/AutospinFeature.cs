@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using SM.Analytics;
+using BRITEVEX.Analytics;
 using BRITEVEX.Machines.MiniGames.Infra;
 using BRITEVEX.Segmentation.API;
 using SF.Common.View;

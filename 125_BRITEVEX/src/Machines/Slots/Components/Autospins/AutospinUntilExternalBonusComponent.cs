@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using EventBus;
 using BonusGame.Api.Model.Dto;
 using BRITEVEX.Machines.Slots.Components.BonusGame.Contracts;
-using SM.Analytics;
+using BRITEVEX.Analytics;
 using System;
 
 namespace BRITEVEX.Machines.Slots.Components.Autospins

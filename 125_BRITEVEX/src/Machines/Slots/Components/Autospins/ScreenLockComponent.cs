@@ -1,5 +1,5 @@
 using Monosyne;
-using SM.Contracts.Settings;
+using BRITEVEX.Contracts.Settings;
 
 namespace BRITEVEX.Machines.Slots.Components.Autospins
 {

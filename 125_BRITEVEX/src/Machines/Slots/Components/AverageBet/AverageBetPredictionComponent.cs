@@ -21,8 +21,8 @@ using XLog;
 using BRITEVEX.Machines.Slots.Components;
 using BRITEVEX.Machines.Slots.Components.AverageBet.Dto;
 using BRITEVEX.Machines.Slots.Games.Common.AnimationPlayer;
-using SM.Messaging;
-using SM.EventBusExtensions.BetInfo;
+using BRITEVEX.Messaging;
+using BRITEVEX.EventBusExtensions.BetInfo;
 using BRITEVEX.AnimationPlayer.Contracts;
 using BRITEVEX.Machines.Slots.Games.Common.ExtendedStateMachine.GameStateMachine.Respin;
 using BRITEVEX.Machines.Networking.Model;
@@ -97,7 +97,7 @@ namespace BRITEVEX.Machines.Slots.Components.AverageBet
             }
             
             this._subscriptions.Add(
-                _eventBusService.Subscribe("SM.Machines:MachinesActivity", "BetInfoUpdated",
+                _eventBusService.Subscribe("BRITEVEX.Machines:MachinesActivity", "BetInfoUpdated",
                     (Action<DefaultTotalBetDto>) OnReceiveCurrentTotalBet));
         }
         

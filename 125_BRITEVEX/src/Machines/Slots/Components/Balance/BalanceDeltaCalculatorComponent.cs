@@ -1,10 +1,10 @@
 using Core.Controllers.Infra.Events;
 using Monosyne.Ext;
 using SF.Common.Utils;
-using SM.SlotEventDispatcher;
-using SM.SlotEventDispatcher.EventData;
-using SM.Contracts.Balance;
-using SM.Contracts.UserInfo;
+using BRITEVEX.SlotEventDispatcher;
+using BRITEVEX.SlotEventDispatcher.EventData;
+using BRITEVEX.Contracts.Balance;
+using BRITEVEX.Contracts.UserInfo;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Games.Common.SlotState.Events;

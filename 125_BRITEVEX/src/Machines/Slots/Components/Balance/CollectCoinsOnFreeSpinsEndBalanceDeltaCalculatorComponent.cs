@@ -1,5 +1,5 @@
-using SM.Contracts.Balance;
-using SM.Contracts.UserInfo;
+using BRITEVEX.Contracts.Balance;
+using BRITEVEX.Contracts.UserInfo;
 using BRITEVEX.Machines.Networking.Model;
 
 namespace BRITEVEX.Machines.Slots.Components.Balance

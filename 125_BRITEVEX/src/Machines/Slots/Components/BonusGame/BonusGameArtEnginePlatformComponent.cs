@@ -11,7 +11,7 @@ using JsonParser.Contract;
 using Monosyne.Actions.Interval;
 using Monosyne.Ext;
 using ReelsEngine;
-using SYDENOR.Common.Logging;
+using SF.Common.Logging;
 using BRITEVEX.AnimationPlayer.Contracts;
 using BRITEVEX.AnimationActions;
 using BRITEVEX.Machines.Contracts;

@@ -9,7 +9,7 @@ using System;
 using System.Collections.Generic;
 using Linq.Extras;
 using Monosyne.Ext;
-using SM.EventBusExtensions.Events;
+using BRITEVEX.EventBusExtensions.Events;
 using XLog;
 using Monosyne.Components;
 using Core;
@@ -92,12 +92,12 @@ namespace BRITEVEX.Machines.Slots.Components.BonusGame
         {
             base.OnInitialize();
 
-            _eventSubscriptions.Add(_eventBusService.Subscribe<BonusGameData>("SM.BonusGame", "BonusGameEnded", OnBonusGameFinished));
-            _eventSubscriptions.Add(_eventBusService.Subscribe<BonusGameData>("SM.BonusGame", "BonusGameStarted", OnBonusGameStarted));
-            _eventSubscriptions.Add(_eventBusService.Subscribe<BonusGameData>("SM.BonusGame", "NoBonusGameStarted", OnNoBonusGameStarted));
-            _eventSubscriptions.Add(_eventBusService.Subscribe<BonusGameData>("SM.BonusGame", "BonusGameServiceUnavailable", OnBonusGameServiceUnavailable));
+            _eventSubscriptions.Add(_eventBusService.Subscribe<BonusGameData>("BRITEVEX.BonusGame", "BonusGameEnded", OnBonusGameFinished));
+            _eventSubscriptions.Add(_eventBusService.Subscribe<BonusGameData>("BRITEVEX.BonusGame", "BonusGameStarted", OnBonusGameStarted));
+            _eventSubscriptions.Add(_eventBusService.Subscribe<BonusGameData>("BRITEVEX.BonusGame", "NoBonusGameStarted", OnNoBonusGameStarted));
+            _eventSubscriptions.Add(_eventBusService.Subscribe<BonusGameData>("BRITEVEX.BonusGame", "BonusGameServiceUnavailable", OnBonusGameServiceUnavailable));
             // Missing resources are handled exactly like an unavailable service.
-            _eventSubscriptions.Add(_eventBusService.Subscribe<BonusGameData>("SM.BonusGame", "BonusGameResourcesUnavailable", OnBonusGameServiceUnavailable));
+            _eventSubscriptions.Add(_eventBusService.Subscribe<BonusGameData>("BRITEVEX.BonusGame", "BonusGameResourcesUnavailable", OnBonusGameServiceUnavailable));
         }
 
         protected override void OnDispose()
@@ -155,11 +155,11 @@ namespace BRITEVEX.Machines.Slots.Components.BonusGame
             if (StartBonusByGuidIfPossible && !string.IsNullOrEmpty(_currentBonusGameData.Guid))
             {
                 // A clone is published so listeners can't change the stored current data.
-                _eventBusService.Publish("SM.BonusGame", "StartBonusGameByGuid", _currentBonusGameData.Clone());
+                _eventBusService.Publish("BRITEVEX.BonusGame", "StartBonusGameByGuid", _currentBonusGameData.Clone());
                 return;
             }
 
-            _eventBusService.Publish("SM.BonusGame", "StartBonusGame", _currentBonusGameData.Clone());
+            _eventBusService.Publish("BRITEVEX.BonusGame", "StartBonusGame", _currentBonusGameData.Clone());
         }
 
         /// <summary>
@@ -179,7 +179,7 @@ namespace BRITEVEX.Machines.Slots.Components.BonusGame
 
                 // The Guid here is the one taken from the started event when the queued entry had
                 // none.
-                _eventBusService.Publish("SM.MiniGameService", "ModuleMiniGameFinished", _currentBonusGameData.Guid);
+                _eventBusService.Publish("BRITEVEX.MiniGameService", "ModuleMiniGameFinished", _currentBonusGameData.Guid);
 
                 if (StartBonusGameAfterLastEnd)
                 {

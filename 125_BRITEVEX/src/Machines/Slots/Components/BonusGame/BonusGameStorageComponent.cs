@@ -66,7 +66,7 @@ namespace BRITEVEX.Machines.Slots.Components.BonusGame
             // Only entries with a Guid are announced to the mini game service.
             if (!string.IsNullOrEmpty(bonusGameData.Guid))
             {
-                _publisher.Publish("SM.MiniGameService", "HasModuleMiniGame", bonusGameData.Guid);
+                _publisher.Publish("BRITEVEX.MiniGameService", "HasModuleMiniGame", bonusGameData.Guid);
             }
         }
     }

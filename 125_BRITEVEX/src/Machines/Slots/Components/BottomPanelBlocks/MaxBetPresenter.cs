@@ -2,7 +2,7 @@ namespace BRITEVEX.Machines.Slots.Components.BottomPanelBlocks
 {
     using Core.Events;
 
-    using SM.Contracts.Property;
+    using BRITEVEX.Contracts.Property;
     using BRITEVEX.Machines.Networking.Model;
     using BRITEVEX.Machines.Slots.Components.BottomPanelBlocks.Interfaces;
     using BRITEVEX.Machines.UI.Panels.BottomPanelItems;

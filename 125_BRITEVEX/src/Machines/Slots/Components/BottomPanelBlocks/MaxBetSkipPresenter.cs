@@ -1,6 +1,6 @@
 namespace BRITEVEX.Machines.Slots.Components.BottomPanelBlocks
 {
-    using SM.Contracts.Property;
+    using BRITEVEX.Contracts.Property;
     using BRITEVEX.Machines.Networking.Model;
     using BRITEVEX.Machines.Slots.Components.BottomPanelBlocks.Interfaces;
     using BRITEVEX.Machines.UI.Panels.BottomPanelItems;

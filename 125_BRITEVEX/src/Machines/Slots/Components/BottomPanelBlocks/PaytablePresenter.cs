@@ -5,7 +5,7 @@ namespace BRITEVEX.Machines.Slots.Components.BottomPanelBlocks
     using BRITEVEX.Machines.Slots.Components.BottomPanelBlocks.Interfaces;
     using BRITEVEX.Machines.Slots.Components.PayTable;
     using BRITEVEX.Machines.UI.Panels.BottomPanelItems;
-    using SM.SlotEventDispatcher;
+    using BRITEVEX.SlotEventDispatcher;
 
     /// <summary>
     /// Presents the paytable button: plays the click sound and dispatches an OpenPayTableEvent

@@ -8,7 +8,7 @@ namespace BRITEVEX.Machines.Slots.Components.BottomPanelBlocks
     using BRITEVEX.Machines.UI.Panels.BottomPanelItems;
 
     using Monosyne;
-    using SM.EventBusExtensions.Params.SlotSyncEvents;
+    using BRITEVEX.EventBusExtensions.Params.SlotSyncEvents;
 
     /// <summary>
     /// Free-spin presenter for retriggers that only adds to the running total and never resets it

@@ -4,9 +4,9 @@ namespace BRITEVEX.Machines.Slots.Components.BottomPanelBlocks
 
     using Monosyne;
 
-    using SM.Shared.Dev.Infrastructure.Common;
+    using BRITEVEX.Shared.Dev.Infrastructure.Common;
 
-    using SM.EventBusExtensions.Params.SlotSyncEvents;
+    using BRITEVEX.EventBusExtensions.Params.SlotSyncEvents;
     using BRITEVEX.Machines.Networking.Model;
     using BRITEVEX.Machines.Slots.Components.BottomPanelBlocks.Interfaces;
     using BRITEVEX.Machines.UI.Panels.BottomPanelItems;

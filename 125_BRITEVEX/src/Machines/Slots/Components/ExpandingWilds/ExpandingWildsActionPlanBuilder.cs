@@ -14,7 +14,7 @@ using SM.ExperimentalNewMinigame.Actions.NewMinigame;
 using BRITEVEX.Machines.Slots.Common;
 using BRITEVEX.Machines.Slots.Components.Actions.SkipAnimationComponents;
 using BRITEVEX.Machines.SlotEngine.ArtEngine.Core;
-using SM.ReelsEngine;
+using BRITEVEX.ReelsEngine;
 using AbstractIntervalAction = Monosyne.Actions.Interval.AbstractIntervalAction;
 using BRITEVEX.Machines.Slots.Games.Common;
 

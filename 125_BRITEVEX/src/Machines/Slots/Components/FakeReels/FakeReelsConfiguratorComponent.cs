@@ -66,7 +66,7 @@ namespace BRITEVEX.Machines.Slots.Components.FakeReels
             }
             // The bonus-game subscription lasts from initialization until disposal, unlike the
             // state machine handlers, which are added in OnStart and removed in OnStop.
-            _subscriptions.Add(_service.Subscribe<object>("SM.BonusGame", "BonusGameInfo", ReceiveBonusGameInfo));
+            _subscriptions.Add(_service.Subscribe<object>("BRITEVEX.BonusGame", "BonusGameInfo", ReceiveBonusGameInfo));
         }
 
         protected override void OnStart()

@@ -1,6 +1,6 @@
-using SM.AutofacExtensions.Factories;
-using SM.Contracts.Balance;
-using SM.Contracts.UserInfo;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Contracts.Balance;
+using BRITEVEX.Contracts.UserInfo;
 using BRITEVEX.Machines.Slots.Games.Common.CompositeTotalBet.Contracts;
 
 namespace BRITEVEX.Machines.Slots.Components.FeatureBet

@@ -1,5 +1,5 @@
 using SF.Common.Controllers.Infra;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 
 namespace BRITEVEX.Machines.Slots.Components.HigherMaxBet
 {

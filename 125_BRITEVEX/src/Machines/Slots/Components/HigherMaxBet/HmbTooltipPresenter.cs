@@ -6,9 +6,9 @@ using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using SF.Common;
 using SF.Common.View;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Machines.Slots.Components.HigherMaxBet.Tooltips;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 
 namespace BRITEVEX.Machines.Slots.Components.HigherMaxBet
 {

@@ -10,11 +10,11 @@ using SF.Common.Controllers.Infra;
 using SF.Common.UI;
 using SF.Common.UI.ViewContext;
 using SF.Common.View;
-using SM.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Controllers;
 using BRITEVEX.Machines.Resources;
 using BRITEVEX.Machines.Slots.Components.PayTable.PayTableAssistant;
 using BRITEVEX.Machines.UI.Popups;
-using SM.SlotEventDispatcher;
+using BRITEVEX.SlotEventDispatcher;
 
 namespace BRITEVEX.Machines.Slots.Components.PayTable
 {
@@ -65,7 +65,7 @@ namespace BRITEVEX.Machines.Slots.Components.PayTable
         {
             // The subscription is kept so that OnStop can release it; otherwise the handler would
             // outlive the component.
-            _subscription = _eventBusSubscriber.SubscribeSimple("SM.Arena:TopPanel", "OpenPayTable", HandleOpenPayTableEvent);
+            _subscription = _eventBusSubscriber.SubscribeSimple("BRITEVEX.Arena:TopPanel", "OpenPayTable", HandleOpenPayTableEvent);
             base.OnStart();
         }
         

@@ -8,7 +8,7 @@ using BRITEVEX.Machines.Slots.Components.PayTable;
 using BRITEVEX.Machines.Slots.Components.PayTable.GenericPayTable;
 using BRITEVEX.Machines.Slots.Components.PayTable.PayTableAssistant;
 using BRITEVEX.Machines.UI.Popups;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 
 namespace BRITEVEX.Machines.Slots.Components.PayTable
 {

@@ -6,7 +6,7 @@ using BRITEVEX.Machines.Resources;
 using BRITEVEX.Machines.Slots.Components.Promotions;
 using BRITEVEX.Machines.Slots.Components.PayTable.PayTableAssistant;
 using BRITEVEX.Machines.UI.Popups;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 
 namespace BRITEVEX.Machines.Slots.Components.PayTable
 {

@@ -7,7 +7,7 @@ using BRITEVEX.Machines.Slots.Components.PayTable.GenericPayTable;
 using BRITEVEX.Machines.Slots.Components.PayTable.PayTableAssistant;
 using BRITEVEX.Machines.Slots.Components.Promotions;
 using BRITEVEX.Machines.UI.Popups;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 
 namespace BRITEVEX.Machines.Slots.Components.PayTable
 {

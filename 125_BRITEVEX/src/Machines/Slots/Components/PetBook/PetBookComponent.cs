@@ -15,7 +15,7 @@ using Monosyne.Ext.Utils;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Monosyne.Utils.Ext;
-using SM.Contracts.Arena;
+using BRITEVEX.Contracts.Arena;
 using BRITEVEX.Games.API.Games;
 using BRITEVEX.Games.API.Model;
 using BRITEVEX.Machines.Controllers;
@@ -24,7 +24,7 @@ using BRITEVEX.Machines.Slots.Components.BottomPanelBlocks.Interfaces;
 using BRITEVEX.Machines.Slots.Components.PetBook.ModulesReferences;
 using BRITEVEX.Machines.Slots.Components.PetBook.ModulesReferences.Dto;
 using BRITEVEX.Machines.Slots.Games.Common.Commands;
-using SM.Payments.API.Model;
+using BRITEVEX.Payments.API.Model;
 using BRITEVEX.SecondCurrency.API;
 using BRITEVEX.StaticAssetsLoadingSettings;
 using BRITEVEX.TextValueFormatter;
@@ -434,7 +434,7 @@ namespace BRITEVEX.Machines.Slots.Components.PetBook
 
             // Subscriptions are registered before InitializePetBook is published so the
             // PetBookInitialized reply is not missed.
-            _subscriptions.Add(_eventBusService.Subscribe<object>("SM.BonusGame", "SecondCurrencyUpdated", OnBonusGameUpdatedSecondCurrency));
+            _subscriptions.Add(_eventBusService.Subscribe<object>("BRITEVEX.BonusGame", "SecondCurrencyUpdated", OnBonusGameUpdatedSecondCurrency));
             _subscriptions.Add(_eventBusService.SubscribeSimple(ReferencesEventBusTopics.PetBookTopic, ReferencesEventBusEvents.PetBookInitialized, PetBookInitialized));
             _subscriptions.Add(_eventBusService.SubscribeSimple(ReferencesEventBusTopics.PetBookTopic, ReferencesEventBusEvents.PetBookClosed, PetBookClosed));
             _subscriptions.Add(_eventBusService.SubscribeSimple(ReferencesEventBusTopics.PetBookTopic, ReferencesEventBusEvents.PetBookErrorOccured, ReturnToLobby));
@@ -445,10 +445,10 @@ namespace BRITEVEX.Machines.Slots.Components.PetBook
 
             _subscriptions.Add(_eventBusService.SubscribeDeserializableData(ReferencesEventBusTopics.InGameStoreTopic, ReferencesEventBusEvents.CalculatedAvailablePrice, (AvailablePriceDto availablePriceDto) => PreparePriceToolTipOnStart(availablePriceDto)));
             _subscriptions.Add(_eventBusService.SubscribeDeserializableData(ReferencesEventBusTopics.InGameStoreTopic, ReferencesEventBusEvents.CalculatedDiscount, (DiscountInfoDto discountInfoDto) => OnUpdateDiscountData(discountInfoDto)));
-            _subscriptions.Add(_eventBusService.Subscribe<bool>(ReferencesEventBusTopics.InGameStoreTopic, "SM.InGameStoreClosed", OnInGameStoreClosed));
-            _subscriptions.Add(_eventBusService.SubscribeSimple("SM.Machines:SlotActivities", "MachinesEventBusConstants.ShowSecondCurrencyTooltip", OnShowSecondCurrencyTooltip));
-            _subscriptions.Add(_eventBusService.Subscribe<string>("SM.Machines:BottomPanel", "BottomPanelLockByManager", BottomPanelLockByManager));
-            _subscriptions.Add(_eventBusService.Subscribe<string>("SM.Machines:BottomPanel", "BottomPanelUnlockByManager", BottomPanelUnLockByManager));
+            _subscriptions.Add(_eventBusService.Subscribe<bool>(ReferencesEventBusTopics.InGameStoreTopic, "BRITEVEX.InGameStoreClosed", OnInGameStoreClosed));
+            _subscriptions.Add(_eventBusService.SubscribeSimple("BRITEVEX.Machines:SlotActivities", "MachinesEventBusConstants.ShowSecondCurrencyTooltip", OnShowSecondCurrencyTooltip));
+            _subscriptions.Add(_eventBusService.Subscribe<string>("BRITEVEX.Machines:BottomPanel", "BottomPanelLockByManager", BottomPanelLockByManager));
+            _subscriptions.Add(_eventBusService.Subscribe<string>("BRITEVEX.Machines:BottomPanel", "BottomPanelUnlockByManager", BottomPanelUnLockByManager));
 
             _petBookInitDataDto = ParseConfig(_config);
             _eventBusService.SerializeAndPublish(ReferencesEventBusTopics.PetBookTopic, ReferencesEventBusEvents.InitializePetBook, _petBookInitDataDto);

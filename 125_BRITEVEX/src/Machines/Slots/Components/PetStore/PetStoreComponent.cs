@@ -8,7 +8,7 @@ namespace BRITEVEX.Machines.Slots.Components.PetStore
 {
     /// <summary>
     /// Sends the in-game store its init data when the slot leaves init, and opens the store on
-    /// "SM.OpenPetStore".
+    /// "BRITEVEX.OpenPetStore".
     /// </summary>
     public class PetStoreComponent : SlotComponentBase
     {
@@ -39,7 +39,7 @@ namespace BRITEVEX.Machines.Slots.Components.PetStore
             this.StateMachine.InitToIdle.Triggered+= OnInitTriggered;
             this.StateMachine.InitToFreeSpinRecovery.Triggered+= OnInitTriggered;
             this.StateMachine.InitToBonusRecovery.Triggered+= OnInitTriggered;
-            _subscribes.Add(_eventBusService.SubscribeSimple("SM.PetBook", "SM.OpenPetStore", OpenPetStore));
+            _subscribes.Add(_eventBusService.SubscribeSimple("BRITEVEX.PetBook", "BRITEVEX.OpenPetStore", OpenPetStore));
         }
 
         protected override void OnDispose()
@@ -54,12 +54,12 @@ namespace BRITEVEX.Machines.Slots.Components.PetStore
         
         private void OpenPetStore()
         {
-            _eventBusService.PublishSimple("SM.InGameStoreTopic", "SM.ShowInGameStore");
+            _eventBusService.PublishSimple("BRITEVEX.InGameStoreTopic", "BRITEVEX.ShowInGameStore");
         }
 
         private void OnInitTriggered(Monosyne.Events.Event e)
         {
-            _eventBusService.SerializeAndPublish("SM.InGameStoreTopic", "SM.InitInGameStore", _inGameStoreInitDto);
+            _eventBusService.SerializeAndPublish("BRITEVEX.InGameStoreTopic", "BRITEVEX.InitInGameStore", _inGameStoreInitDto);
         }
 
         private BRITEVEX.Machines.Slots.Components.Calendar.ModulesReferences.Dto.InGameStoreInitDto ParseConfig(System.Collections.Generic.Dictionary<string, object> data)

@@ -3,7 +3,7 @@ using Monosyne.Scene.V3;
 using ReelsEngine.BaseGame.StateMachine.States;
 using SF.Common.UI;
 using SF.Common.View;
-using SM.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Controllers;
 using BRITEVEX.Machines.Controllers.Infra;
 using BRITEVEX.Machines.Controllers.Slots.PopupControllers;
 using BRITEVEX.Machines.Controllers.Slots.PopupControllers.Lobby;

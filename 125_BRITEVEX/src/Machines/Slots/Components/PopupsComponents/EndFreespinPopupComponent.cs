@@ -5,7 +5,7 @@ using Monosyne.Scene.V3;
 using ReelsEngine.BaseGame.StateMachine.States;
 using SF.Common.UI;
 using SF.Common.View;
-using SM.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Controllers;
 using BRITEVEX.Machines.Contracts.Operations;
 using BRITEVEX.Machines.Controllers.Events;
 using BRITEVEX.Machines.Controllers.Infra;

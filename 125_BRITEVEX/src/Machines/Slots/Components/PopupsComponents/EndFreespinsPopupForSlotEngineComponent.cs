@@ -3,7 +3,7 @@ using Core;
 using Monosyne;
 using Monosyne.Components;
 using Monosyne.Threading;
-using SM.CommonViews.Contracts;
+using BRITEVEX.CommonViews.Contracts;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.SlotEngine.ArtEngine.Core;
 using BRITEVEX.Machines.Slots.Components.PopupsComponents.LobbyPopups;

@@ -7,12 +7,12 @@ using Monosyne.Ext;
 using ReelsEngine.BaseGame.StateMachine.States;
 using SF.Common.View;
 using BRITEVEX.AnimationActions;
-using SM.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Controllers;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Components.PopupsComponents;
 using BRITEVEX.Machines.SlotEngine.ArtEngine.Core;
 using BRITEVEX.Machines.UI.Popups.FreeSpinsGift;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 
 namespace BRITEVEX.Machines.Slots.Components.PopupsComponents
 {

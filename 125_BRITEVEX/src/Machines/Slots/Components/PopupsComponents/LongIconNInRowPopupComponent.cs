@@ -1,8 +1,8 @@
 using System.Linq;
 using SF.Common.View;
-using SM.AutofacExtensions.Factories;
-using SM.EventBusExtensions.Commands;
-using SM.InGameNotifications.API.Contracts.Repository;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.EventBusExtensions.Commands;
+using BRITEVEX.InGameNotifications.API.Contracts.Repository;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Components.PopupsComponents.LobbyPopups;
 using BRITEVEX.Machines.UI;

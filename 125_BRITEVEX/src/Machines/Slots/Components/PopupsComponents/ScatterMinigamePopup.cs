@@ -11,7 +11,7 @@ using SM.AssetsCache;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Components.Balance;
 using BRITEVEX.Machines.UI;
-using SM.EventBusExtensions.Events;
+using BRITEVEX.EventBusExtensions.Events;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -14,7 +14,7 @@ using Monosyne.Tween;
 using SF.Common.UI;
 using BRITEVEX.AnimationActions;
 using SM.AssetsCache;
-using SM.EventBusExtensions.Events;
+using BRITEVEX.EventBusExtensions.Events;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Components.Balance;
 using BRITEVEX.Machines.Slots.Components.PopupsComponents.LobbyPopups;

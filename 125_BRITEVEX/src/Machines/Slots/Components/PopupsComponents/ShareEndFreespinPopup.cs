@@ -8,7 +8,7 @@ using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common.UI;
-using SM.CommonViews.Contracts;
+using BRITEVEX.CommonViews.Contracts;
 using BRITEVEX.Machines.UI;
 
 namespace BRITEVEX.Machines.Slots.Components.PopupsComponents

@@ -1,5 +1,5 @@
 using System.Linq;
-using SYDENOR.Common.View;
+using SF.Common.View;
 using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.InGameNotifications.API.Contracts.Repository;
 using BRITEVEX.Machines.UI;

@@ -1,5 +1,5 @@
 using System.Linq;
-using SYDENOR.Common.View;
+using SF.Common.View;
 using BRITEVEX.Machines.SlotsTime;
 using BRITEVEX.Machines.UI.Popups;
 using Monosyne.Scene.V3;

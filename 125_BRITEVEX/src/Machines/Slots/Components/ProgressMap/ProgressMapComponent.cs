@@ -11,12 +11,12 @@ using Monosyne.Utils;
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;
 using SF.Common.View;
-using SM.AutofacExtensions.Controllers;
-using SM.CommonViews.Popups;
-using SM.EventBusExtensions;
-using SM.EventBusExtensions.Events;
-using SM.EventBusExtensions.Events.Minigame;
-using SM.EventBusExtensions.Params;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.CommonViews.Popups;
+using BRITEVEX.EventBusExtensions;
+using BRITEVEX.EventBusExtensions.Events;
+using BRITEVEX.EventBusExtensions.Events.Minigame;
+using BRITEVEX.EventBusExtensions.Params;
 using BRITEVEX.Machines.Slots.Components.BottomPanelBlocks;
 using BRITEVEX.Machines.Slots.Components.BottomPanelBlocks.Interfaces;
 using BRITEVEX.Machines.Slots.Games.Common.SlotState.Events;
@@ -91,12 +91,12 @@ namespace BRITEVEX.Machines.Slots.Components.ProgressMap
             if (_openMapOnInit) DisableBottomPanel();
 
             _subscribe = new CompositeDisposable(
-                _eventBusSubscriber.Subscribe<int>("SM.ProgressMap", "ActiveProgressMap", skinId => EnableBottomPanel()),
-                _eventBusSubscriber.Subscribe<MiniGameEventData>("SM.MiniGameService",
+                _eventBusSubscriber.Subscribe<int>("BRITEVEX.ProgressMap", "ActiveProgressMap", skinId => EnableBottomPanel()),
+                _eventBusSubscriber.Subscribe<MiniGameEventData>("BRITEVEX.MiniGameService",
                     "OneClickMiniGameServiceUnavailable", OnMiniGameFailed),
-                _eventBusSubscriber.Subscribe<MiniGameEventData>("SM.MiniGameService",
+                _eventBusSubscriber.Subscribe<MiniGameEventData>("BRITEVEX.MiniGameService",
                     "OneClickMiniGameResourcesUnavailable", OnMiniGameResourcesUnavailable),
-                _eventBusSubscriber.Subscribe<int>("SM.ProgressMap", "MapServiceUnavailable", MapServiceUnavailable)
+                _eventBusSubscriber.Subscribe<int>("BRITEVEX.ProgressMap", "MapServiceUnavailable", MapServiceUnavailable)
             );
         }
 
@@ -122,7 +122,7 @@ namespace BRITEVEX.Machines.Slots.Components.ProgressMap
             _reelStateProvider.StopAutospins -= ForcedEnableInfoButton;
 
             // Tells the map service to drop cached data for this game on dispose.
-            _publisher.Publish("SM.ProgressMap", "CleanProgressMapCache", GameId);
+            _publisher.Publish("BRITEVEX.ProgressMap", "CleanProgressMapCache", GameId);
             _subscribe.Dispose();
         }
 
@@ -133,7 +133,7 @@ namespace BRITEVEX.Machines.Slots.Components.ProgressMap
             // The open request waits for the slot state init event rather than OnInitialize, so
             // the map opens only once the slot state exists.
             if (_openMapOnInit && stateEvent != null)
-                _publisher.Publish("SM.ProgressMap", "OpenProgressMap",
+                _publisher.Publish("BRITEVEX.ProgressMap", "OpenProgressMap",
                     new OpenProgressMapParams(GameId, false));
 
             return base.HandleEvent(e);
@@ -161,7 +161,7 @@ namespace BRITEVEX.Machines.Slots.Components.ProgressMap
             // Locked to stop repeat taps while the info view opens; the shown code does not unlock
             // it here.
             DisableInfoButton();
-            _publisher.Publish("SM.ProgressMap", "OpenProgressMapInfo", GameId);
+            _publisher.Publish("BRITEVEX.ProgressMap", "OpenProgressMapInfo", GameId);
         }
 
         private void DisableBottomPanel()

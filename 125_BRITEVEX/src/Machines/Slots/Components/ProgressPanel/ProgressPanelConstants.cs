@@ -1,5 +1,5 @@
 using BRITEVEX.Machines.Slots.Games.Common;
-using SM.ReelsEngine;
+using BRITEVEX.ReelsEngine;
 
 namespace BRITEVEX.Machines.Slots.Components.ProgressPanel
 {

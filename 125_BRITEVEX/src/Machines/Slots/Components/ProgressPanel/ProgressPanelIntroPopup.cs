@@ -7,7 +7,7 @@ using Monosyne.Fsm;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
-using SM.EventBusExtensions.Events;
+using BRITEVEX.EventBusExtensions.Events;
 
 namespace BRITEVEX.Machines.Slots.Components.ProgressPanel
 {

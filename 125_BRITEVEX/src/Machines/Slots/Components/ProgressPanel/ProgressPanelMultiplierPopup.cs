@@ -7,7 +7,7 @@ using Monosyne.Ext;
 using Monosyne.Renderers;
 using SF.Common.Model.Game;
 using SF.Common.UI;
-using SM.EventBusExtensions.Events;
+using BRITEVEX.EventBusExtensions.Events;
 using SM.Json;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Components.Balance;

@@ -1,4 +1,4 @@
-using SM.EventStreaming.Infra.Model;using BRITEVEX.Machines.UI.Panels.BottomPanelItems;
+using BRITEVEX.EventStreaming.Infra.Model;using BRITEVEX.Machines.UI.Panels.BottomPanelItems;
 using System;
 
 namespace BRITEVEX.Machines.Slots.Components.ProgressPanel

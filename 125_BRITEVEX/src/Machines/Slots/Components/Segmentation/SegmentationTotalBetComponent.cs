@@ -7,11 +7,11 @@ using Linq.Extras;
 using Core.Controllers.Infra.Events;
 using Core.Utils;
 using System.Collections.Concurrent;
-using SM.Eligibility.API.Model;
+using BRITEVEX.Eligibility.API.Model;
 using BRITEVEX.Machines.Slots.Games.Common.BetRanges.Contracts;
 using BRITEVEX.Machines.Slots.Games.Common.CompositeTotalBet.Contracts;
 using BRITEVEX.Segmentation.API;
-using SM.SlotEventDispatcher;
+using BRITEVEX.SlotEventDispatcher;
 using Core;
 
 namespace BRITEVEX.Machines.Slots.Components.Segmentation
@@ -126,7 +126,7 @@ namespace BRITEVEX.Machines.Slots.Components.Segmentation
             _subscriptions = new CompositeDisposable
             {
                 _eventBusService.Subscribe<EligibilityModel>(
-                    "SM.Eligibility",
+                    "BRITEVEX.Eligibility",
                     "EligibilityTotalBetsUpdated",
                     UpdateFeatureStatesByEligibility)
             };
@@ -200,7 +200,7 @@ namespace BRITEVEX.Machines.Slots.Components.Segmentation
             }
             else
             {
-                _eventBusService.Publish("SM.Eligibility", "RequestEligibilityTotalBets", GameId);
+                _eventBusService.Publish("BRITEVEX.Eligibility", "RequestEligibilityTotalBets", GameId);
             }
         }
 

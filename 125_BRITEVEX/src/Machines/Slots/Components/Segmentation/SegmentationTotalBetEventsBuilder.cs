@@ -1,5 +1,5 @@
 using BRITEVEX.Machines.Slots.Games.Common.RetriggerEventsSystem;
-using SM.SlotEventDispatcher;
+using BRITEVEX.SlotEventDispatcher;
 using Core.Controllers.Infra.Events;
 
 namespace BRITEVEX.Machines.Slots.Components.Segmentation

@@ -107,9 +107,9 @@ namespace BRITEVEX.Machines.Slots.Components.SkuMania
                 // Only this subscription leads to the image downloads and to completing the
                 // initialization task; without a configuration event, startup waits for the full
                 // timeout.
-                _subscriptions.Add(_eventBusService.SubscribeDeserializableData<SkuManiaConfigurationDto>("SM.Machines.SkuMania", "SkuManiaConfigurationUpdated", OnConfigurationUpdated));
-                _subscriptions.Add(_eventBusService.SubscribeSimple("SM.Machines.SkuMania", "SkuManiaWelcomePopupClosed", OnWelcomeScreenHidden));
-                _subscriptions.Add(_eventBusService.SubscribeSimple("SM.Machines.SkuMania", "SkuManiaWelcomePopupOpened", OnWelcomePopupOpened));
+                _subscriptions.Add(_eventBusService.SubscribeDeserializableData<SkuManiaConfigurationDto>("BRITEVEX.Machines.SkuMania", "SkuManiaConfigurationUpdated", OnConfigurationUpdated));
+                _subscriptions.Add(_eventBusService.SubscribeSimple("BRITEVEX.Machines.SkuMania", "SkuManiaWelcomePopupClosed", OnWelcomeScreenHidden));
+                _subscriptions.Add(_eventBusService.SubscribeSimple("BRITEVEX.Machines.SkuMania", "SkuManiaWelcomePopupOpened", OnWelcomePopupOpened));
                 _eventFilter = new TooltipTouchEventFilter();
                 FeatureTopMost.EventFilters.Add(_eventFilter);
 

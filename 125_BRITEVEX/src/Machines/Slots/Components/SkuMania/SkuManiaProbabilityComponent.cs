@@ -47,8 +47,8 @@ namespace BRITEVEX.Machines.Slots.Components.SkuMania
 
             if (_skuManiaActivation.IsEnabled)
             {
-                _subscriptions.Add(_eventBusService.Subscribe<double>("SM.Machines:MachinesActivity", "TotalBetChanged", OnBetChanged));
-                _subscriptions.Add(_eventBusService.SubscribeDeserializableData<SkuManiaConfigurationDto>("SM.Machines.SkuMania", "SkuManiaConfigurationUpdated", OnConfigurationUpdated));
+                _subscriptions.Add(_eventBusService.Subscribe<double>("BRITEVEX.Machines:MachinesActivity", "TotalBetChanged", OnBetChanged));
+                _subscriptions.Add(_eventBusService.SubscribeDeserializableData<SkuManiaConfigurationDto>("BRITEVEX.Machines.SkuMania", "SkuManiaConfigurationUpdated", OnConfigurationUpdated));
                 _skuManiaActivation.Disabled += DisableSkuMania;
             }
         }
@@ -114,7 +114,7 @@ namespace BRITEVEX.Machines.Slots.Components.SkuMania
                     UpdatedByConfiguration = updatedByConfiguration,
                 };
 
-                _eventBusService.SerializeAndPublish("SM.Machines.SkuMania", "SkuManiaUpdateIconProbability", updateIconProbabilityData);
+                _eventBusService.SerializeAndPublish("BRITEVEX.Machines.SkuMania", "SkuManiaUpdateIconProbability", updateIconProbabilityData);
         }
 
         /// <summary>

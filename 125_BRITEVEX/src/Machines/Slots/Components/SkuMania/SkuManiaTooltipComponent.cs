@@ -12,7 +12,7 @@ using SF.Common.View;
 using BRITEVEX.DynamicAssets.API;
 using BRITEVEX.Machines.Contracts;
 using BRITEVEX.Machines.Slots.Components.SkuMania.UI;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -70,9 +70,9 @@ namespace BRITEVEX.Machines.Slots.Components.SkuMania
             if (!_skuManiaActivation.IsEnabled) return;
             _watermarkImageNode = new ImageStreamNode(GameViewContext.View.Game);
             _tooltipHolder = Scenes.PopupsScene;
-            _subscriptions.Add(_eventBusService.SubscribeDeserializableData<SkuManiaUpdateIconProbabilityDto>("SM.Machines.SkuMania", "SkuManiaUpdateIconProbability", OnProbabilityChanged));
-            _subscriptions.Add(_eventBusService.SubscribeDeserializableData<SkuManiaConfigurationDto>("SM.Machines.SkuMania", "SkuManiaConfigurationUpdated", OnConfigurationUpdated));
-            _subscriptions.Add(_eventBusService.SubscribeSimple("SM.Machines.SkuMania", "SkuManiaWelcomePopupClosed", OnWelcomeScreenHidden));
+            _subscriptions.Add(_eventBusService.SubscribeDeserializableData<SkuManiaUpdateIconProbabilityDto>("BRITEVEX.Machines.SkuMania", "SkuManiaUpdateIconProbability", OnProbabilityChanged));
+            _subscriptions.Add(_eventBusService.SubscribeDeserializableData<SkuManiaConfigurationDto>("BRITEVEX.Machines.SkuMania", "SkuManiaConfigurationUpdated", OnConfigurationUpdated));
+            _subscriptions.Add(_eventBusService.SubscribeSimple("BRITEVEX.Machines.SkuMania", "SkuManiaWelcomePopupClosed", OnWelcomeScreenHidden));
             // Not awaited; the tooltip arrives later, so every handler below must allow
             // _skuManiaTooltip to still be null.
             CreateAndInitializeTooltip();   

@@ -11,7 +11,7 @@ using SF.Common.View;
 using BRITEVEX.DynamicAssets.API;
 using BRITEVEX.Machines.Contracts;
 using BRITEVEX.Machines.Slots.Components.SkuMania.UI;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -76,7 +76,7 @@ namespace BRITEVEX.Machines.Slots.Components.SkuMania
         {
             base.OnInitialize();
             if (!_skuManiaActivation.IsEnabled) return;
-            _subscriptions.Add(_eventBusService.SubscribeDeserializableData<SkuManiaConfigurationDto>("SM.Machines.SkuMania", "SkuManiaConfigurationUpdated", OnConfigurationUpdated));
+            _subscriptions.Add(_eventBusService.SubscribeDeserializableData<SkuManiaConfigurationDto>("BRITEVEX.Machines.SkuMania", "SkuManiaConfigurationUpdated", OnConfigurationUpdated));
             _popupScene = Scenes.PopupsScene;
             CreatePopupImageNodes();
             CreateAndInitializeWelcomePopup();
@@ -118,7 +118,7 @@ namespace BRITEVEX.Machines.Slots.Components.SkuMania
             base.OnStart();
             if (!_skuManiaActivation.IsEnabled) return;
             // The left panel is hidden at start; NotifyWelcomePopupCompleted shows it again.
-            _eventBusService.PublishSimple("SM.Machines:LeftSidePanel", "LeftPanelHideAllPanel");
+            _eventBusService.PublishSimple("BRITEVEX.Machines:LeftSidePanel", "LeftPanelHideAllPanel");
             StateMachine.InitToIdle.Triggered += ShowWelcomeScreenPopup;
             StateMachine.BeginMakeRequest.Entering += HideWelcomePopup;
         }
@@ -213,7 +213,7 @@ namespace BRITEVEX.Machines.Slots.Components.SkuMania
         }
         private void ShowWelcomePopup()
         {
-            _eventBusService.PublishSimple("SM.Machines.SkuMania", "SkuManiaWelcomePopupOpened");
+            _eventBusService.PublishSimple("BRITEVEX.Machines.SkuMania", "SkuManiaWelcomePopupOpened");
             _skuManiaWelcomePopup.PopUp_Show();
         }
 
@@ -250,8 +250,8 @@ namespace BRITEVEX.Machines.Slots.Components.SkuMania
 
         private void NotifyWelcomePopupCompleted()
         {
-            _eventBusService.PublishSimple("SM.Machines:LeftSidePanel", "LeftPanelShowPanel");
-            _eventBusService.PublishSimple("SM.Machines.SkuMania", "SkuManiaWelcomePopupClosed");
+            _eventBusService.PublishSimple("BRITEVEX.Machines:LeftSidePanel", "LeftPanelShowPanel");
+            _eventBusService.PublishSimple("BRITEVEX.Machines.SkuMania", "SkuManiaWelcomePopupClosed");
         }
     }
 }

@@ -5,10 +5,10 @@ using Monosyne.Ext.Utils;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common.UI;
-using SM.CommonViews.Contracts;
+using BRITEVEX.CommonViews.Contracts;
 using BRITEVEX.Machines.Slots.Components.Infra.Interfaces;
 using BRITEVEX.Machines.UI;
-using SM.UserBonuses.API.Extension;
+using BRITEVEX.UserBonuses.API.Extension;
 
 namespace BRITEVEX.Machines.Slots.Components.SocialLiftFeature
 {

@@ -5,14 +5,14 @@ using Core.Utils;
 using SF.Common;
 using SF.Common.UI;
 using SF.Common.View.Communication;
-using SM.AutofacExtensions.Controllers;
-using SM.CommonViews.Contracts;
-using SM.Contracts.Balance;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.CommonViews.Contracts;
+using BRITEVEX.Contracts.Balance;
 using BRITEVEX.Machines.Slots.Components.Infra.Interfaces;
-using SM.SlotEventDispatcher;
-using SM.UserBonuses.API;
-using SM.UserBonuses.API.Extension;
-using SM.UserBonuses.API.Model.UserBonuses;
+using BRITEVEX.SlotEventDispatcher;
+using BRITEVEX.UserBonuses.API;
+using BRITEVEX.UserBonuses.API.Extension;
+using BRITEVEX.UserBonuses.API.Model.UserBonuses;
 using SF.Common.Utils;
 
 namespace BRITEVEX.Machines.Slots.Components.SocialLiftFeature

@@ -58,11 +58,11 @@ namespace BRITEVEX.Machines.Slots.Components.Stories
             // at that point.
             _subscriptions = new IDisposable[]
             {
-                _eventBusService.SubscribeSimple("SM.StoriesSlot", "StartBonusGameRequest", OnStartBonusGameRequest),
-                _eventBusService.SubscribeRequest<UnitSerializable, UnitSerializable>("SM.StoriesSlot", "CutSceneFinished",
+                _eventBusService.SubscribeSimple("BRITEVEX.StoriesSlot", "StartBonusGameRequest", OnStartBonusGameRequest),
+                _eventBusService.SubscribeRequest<UnitSerializable, UnitSerializable>("BRITEVEX.StoriesSlot", "CutSceneFinished",
                                                                                       OnCutSceneFinishedHandler),
-                _eventBusService.SubscribeSimple("SM.StoriesSlot", "LockBottomPanel", LockBottomPanel),
-                _eventBusService.SubscribeSimple("SM.StoriesSlot", "UnlockBottomPanel", UnlockBottomPanel)
+                _eventBusService.SubscribeSimple("BRITEVEX.StoriesSlot", "LockBottomPanel", LockBottomPanel),
+                _eventBusService.SubscribeSimple("BRITEVEX.StoriesSlot", "UnlockBottomPanel", UnlockBottomPanel)
             };
         }
 
@@ -139,7 +139,7 @@ namespace BRITEVEX.Machines.Slots.Components.Stories
                     if (_iconWatermarksConfigurationStorage
                        .GetConfigurationByKey(watermarkKey).AnimationType == "Fly")
                     {
-                        _eventBusService.PublishSimple("SM.Machines", "StartFlyIconWatermark");
+                        _eventBusService.PublishSimple("BRITEVEX.Machines", "StartFlyIconWatermark");
                         return;
                     }
                 }
@@ -151,14 +151,14 @@ namespace BRITEVEX.Machines.Slots.Components.Stories
             // Autospins stop before locking so no automatic spin starts while the panel is locked.
             StopAutoSpins();
 
-            _eventBusService.Publish("SM.Machines:BottomPanel", "BottomPanelLockByManager", FeatureId);
-            _eventBusService.Publish("SM.Machines:BottomPanel", "CheatAreaLockByManager", FeatureId);
+            _eventBusService.Publish("BRITEVEX.Machines:BottomPanel", "BottomPanelLockByManager", FeatureId);
+            _eventBusService.Publish("BRITEVEX.Machines:BottomPanel", "CheatAreaLockByManager", FeatureId);
         }
 
         private void UnlockBottomPanel()
         {
-            _eventBusService.Publish("SM.Machines:BottomPanel", "BottomPanelUnlockByManager", FeatureId);
-            _eventBusService.Publish("SM.Machines:BottomPanel", "CheatAreaUnLockByManager", FeatureId);
+            _eventBusService.Publish("BRITEVEX.Machines:BottomPanel", "BottomPanelUnlockByManager", FeatureId);
+            _eventBusService.Publish("BRITEVEX.Machines:BottomPanel", "CheatAreaUnLockByManager", FeatureId);
         }
 
         private void StopAutoSpins()

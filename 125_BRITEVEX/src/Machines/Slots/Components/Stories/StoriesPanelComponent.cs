@@ -43,7 +43,7 @@ namespace BRITEVEX.Machines.Slots.Components.Stories
         protected override void OnInitialize()
         {
             // передается для открытия бокового меню миссий
-            _eventBusPublisher.SerializeAndPublish("SM.StoriesSlot", "MissionPanelHolder", new MissionPanelHolderDto() {HolderId = _storiesHolderId});
+            _eventBusPublisher.SerializeAndPublish("BRITEVEX.StoriesSlot", "MissionPanelHolder", new MissionPanelHolderDto() {HolderId = _storiesHolderId});
 
         }
 
@@ -65,13 +65,13 @@ namespace BRITEVEX.Machines.Slots.Components.Stories
 
         private void OnBeginFreeSpins(SpinResponseEx current, SpinResponseEx previous)
         {
-            _eventBusPublisher.PublishSimple("SM.StoriesSlot", "BeginFreeSpins");
+            _eventBusPublisher.PublishSimple("BRITEVEX.StoriesSlot", "BeginFreeSpins");
             ChangePanelVisibilityByFsMode(current);
         }
 
         private void OnEndFreeSpins(SpinResponseEx current, SpinResponseEx previous)
         {
-            _eventBusPublisher.PublishSimple("SM.StoriesSlot", "EndFreeSpins");
+            _eventBusPublisher.PublishSimple("BRITEVEX.StoriesSlot", "EndFreeSpins");
             ChangePanelVisibilityByFsMode(current);
         }
 

@@ -10,14 +10,14 @@ using Monosyne.Ext.Utils;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using ReelsEngine.BaseGame;
-using SM.AutofacExtensions.Controllers;
-using SM.Contracts.Balance;
-using SM.EventBusExtensions.Events;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.Contracts.Balance;
+using BRITEVEX.EventBusExtensions.Events;
 using BRITEVEX.Machines.EventBus;
 using BRITEVEX.Machines.Slots.Games.Common;
 using BRITEVEX.Machines.Slots.Games.Common.SlotState.Events;
-using SM.SlotEventDispatcher;
-using SM.SlotEventDispatcher.EventData;
+using BRITEVEX.SlotEventDispatcher;
+using BRITEVEX.SlotEventDispatcher.EventData;
 using BRITEVEX.TimeMachine.Api;
 using XLog;
 
@@ -25,7 +25,7 @@ namespace BRITEVEX.Machines.Slots.Components.TimeMachine
 {
     /// <summary>
     /// Shows the time machine button, countdown and battery gauge, and forwards open, cancel and
-    /// reward actions to the SM.TimeMachine event-bus service.
+    /// reward actions to the BRITEVEX.TimeMachine event-bus service.
     /// </summary>
     public class TimeMachineComponent : SlotComponentBase, ITimeMachineSlotComponent, Components.EarlyInitialization.IEarlyInitialization
     {
@@ -68,7 +68,7 @@ namespace BRITEVEX.Machines.Slots.Components.TimeMachine
         async Task BRITEVEX.Machines.Slots.Components.EarlyInitialization.IEarlyInitialization.Initialize(int machineId, CancellationToken token)
         {
             await _eventBusService.RequestWithResult<TimeMachineInputModel, TimeMachineModel>(
-                "SM.TimeMachine",
+                "BRITEVEX.TimeMachine",
                 "InitTimeMachine",
                 "Initialized",
                 new TimeMachineInputModel(machineId, ModuleResourceId, TriggerType.ModuleExecute), TimeMachineModel.Empty, token);
@@ -125,32 +125,32 @@ namespace BRITEVEX.Machines.Slots.Components.TimeMachine
 
             // Every subscription is kept so OnDispose can release all of them together.
             _subscriptions.Add(_eventBusService.Subscribe<TimeMachineModel>(
-                                   "SM.TimeMachine",
+                                   "BRITEVEX.TimeMachine",
                                    "PublishState",
                                    UpdateTimeMachineState));
             
             _subscriptions.Add(_eventBusService.Subscribe<TimeMachineModel>(
-                                   "SM.TimeMachine",
+                                   "BRITEVEX.TimeMachine",
                                    "TimeMachineClosed",
                                    OnClosedTimeMachine));
             
             _subscriptions.Add(_eventBusService.Subscribe<TimeSpan>(
-                                   "SM.TimeMachine",
+                                   "BRITEVEX.TimeMachine",
                                    "TimerTick",
                                    OnTimerTick));
             
             _subscriptions.Add(_eventBusService.Subscribe<TimeMachineRewardModel>(
-                             "SM.TimeMachine",
+                             "BRITEVEX.TimeMachine",
                              "Rewarded",
                              OnTimeTravelRewarded));
             
             _subscriptions.Add(_eventBusService.Subscribe<TimeMachineModel>(
-                                   "SM.TimeMachine",
+                                   "BRITEVEX.TimeMachine",
                                    "TimerElapsed",
                                    OnTimeElapsed));
             
             _subscriptions.Add(_eventBusService.SubscribeSimple(
-                                   "SM.TimeMachine",
+                                   "BRITEVEX.TimeMachine",
                                    "ServiceUnavailable",
                                    ShowErrorPopup));
             
@@ -164,7 +164,7 @@ namespace BRITEVEX.Machines.Slots.Components.TimeMachine
 
         public Task<TimeMachineModel> GetTimeMachineState()
         {
-            return _eventBusService.RequestWithResult<int, TimeMachineModel>("SM.TimeMachine",
+            return _eventBusService.RequestWithResult<int, TimeMachineModel>("BRITEVEX.TimeMachine",
                                                                              "GetState",
                                                                              "PublishState",
                                                                              GameId,
@@ -173,7 +173,7 @@ namespace BRITEVEX.Machines.Slots.Components.TimeMachine
 
         public void CancelPayment(TimeMachinePaymentInfo paymentInfo)
         {
-            _eventBusService.Publish("SM.TimeMachine", "TimeMachineCancelPayment",
+            _eventBusService.Publish("BRITEVEX.TimeMachine", "TimeMachineCancelPayment",
                                  paymentInfo);
         }
 
@@ -252,7 +252,7 @@ namespace BRITEVEX.Machines.Slots.Components.TimeMachine
                 _timeMachineButton.Disabled = true;
             }
 
-            _eventBusService.Publish("SM.TimeMachine", "ShowTimeMachine",
+            _eventBusService.Publish("BRITEVEX.TimeMachine", "ShowTimeMachine",
                                  new TimeMachineInputModel(GameId, ModuleResourceId, triggerType));
         }
         
@@ -266,7 +266,7 @@ namespace BRITEVEX.Machines.Slots.Components.TimeMachine
             // Completes when the service publishes TimeMachineOpening, or yields Empty if
             // StopToken cancels it.
             return _eventBusService.RequestWithResult<TimeMachineInputModel, TimeMachineModel>(
-                "SM.TimeMachine",
+                "BRITEVEX.TimeMachine",
                 "ShowTimeMachine",
                 "TimeMachineOpening",
                 new TimeMachineInputModel(GameId, ModuleResourceId, triggerType),

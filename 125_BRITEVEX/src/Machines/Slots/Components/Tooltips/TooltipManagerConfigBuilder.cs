@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using ArtEngine;
-using SYDENOR.Common.Utils;
+using SF.Common.Utils;
 using BRITEVEX.Machines.Slots.Components.Tooltips.Contracts;
 using BRITEVEX.Machines.Slots.Components.Tooltips.Implementations;
 using BRITEVEX.Machines.Slots.Components.Tooltips.Implementations.Resource;

@@ -3,7 +3,7 @@ using BRITEVEX.Machines.Slots.Games.Common.Commands.Base;
 using BRITEVEX.Machines.Slots.Games.Common.Commands.Icon;
 using BRITEVEX.Machines.Slots.Games.Common.Features.Dto.Icons;
 using BRITEVEX.TextValueFormatter.Implementation.Container;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using System.Collections.Generic;
 using System.Linq;
 using ReelsEngine.BaseGame.StateMachine.States;

@@ -1,6 +1,6 @@
 using System.Threading.Tasks;
 using ReelsEngine.BaseGame.StateMachine.States;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Engines.Empire.ReelConfig;
 using BRITEVEX.Machines.Slots.Games.Common.FeatureManager.Components;

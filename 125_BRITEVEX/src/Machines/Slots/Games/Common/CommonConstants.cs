@@ -1,7 +1,7 @@
 namespace BRITEVEX.Machines.Slots.Games.Common
 {
-	using SM.GameNRE.Model;
-	using SM.TextResources;
+	using BRITEVEX.GameNRE.Model;
+	using BRITEVEX.TextResources;
 	using System.Collections.Generic;
 
 	/// <summary>

@@ -13,7 +13,7 @@ using System.Threading.Tasks;
 using Core.Controllers.Infra.Events;
 using ReelsEngine.BaseGame.StateMachine.States;
 using SF.Common.Model.Game;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Machines.BurstSpins;
 using BRITEVEX.Machines.Libraries.Anticipators.Components;
 using BRITEVEX.Machines.Slots.Games.Common.ExtendedStateMachine.Components;

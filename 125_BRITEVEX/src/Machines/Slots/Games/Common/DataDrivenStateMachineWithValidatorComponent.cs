@@ -10,7 +10,7 @@ using BRITEVEX.Machines.Utils;
 using BRITEVEX.Machines.Slots.Games.Common.ExtendedStateMachine.Contracts;
 using BRITEVEX.Machines.Slots.Games.Common.ExtendedStateMachine.Helpers;
 using SF.Common.Logging;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Machines.Slots.Games.Common.ExtendedStateMachine.Components;
 
 namespace BRITEVEX.Machines.Slots.Games.Common

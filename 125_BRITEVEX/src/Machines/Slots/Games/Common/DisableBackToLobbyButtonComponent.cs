@@ -18,7 +18,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common
         {
             // Hides the top panel's back-to-lobby button once, at initialization. Nothing here
             // shows it again.
-            _eventBusService.PublishSimple("SM.Machines:TopPanel", "HideTopPanelBackToLobbyButton");
+            _eventBusService.PublishSimple("BRITEVEX.Machines:TopPanel", "HideTopPanelBackToLobbyButton");
         }
     }
 }

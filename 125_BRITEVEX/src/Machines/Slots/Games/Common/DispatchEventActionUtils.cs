@@ -5,7 +5,7 @@ using BRITEVEX.Machines.Controllers.Events;
 using BRITEVEX.Machines.Slots.Components;
 using BRITEVEX.Machines.Slots.Components.Composite;
 using BRITEVEX.Machines.SlotEngine;
-using SM.SlotEventDispatcher;
+using BRITEVEX.SlotEventDispatcher;
 
 namespace BRITEVEX.Machines.Slots.Games.Common
 {

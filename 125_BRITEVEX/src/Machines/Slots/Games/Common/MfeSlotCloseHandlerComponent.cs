@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using EventBus;
 using EventBus.Extensions;
 using Monosyne.Ext;
-using SM.EventBusExtensions.Events;
+using BRITEVEX.EventBusExtensions.Events;
 using BRITEVEX.Games.API.Events;
 using BRITEVEX.Machines.Slots.Components;
 using BRITEVEX.Machines.SlotEngine;
@@ -33,7 +33,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common
             // The payload of both subscriptions is ignored; each one triggers the same
             // notification.
             _subscriptions.Add(_eventBusService.Subscribe<int>("General", "BackToLobby", OnBackToLobby));
-            _subscriptions.Add(_eventBusService.Subscribe<SwitchGameEvent>("SM.Shared:Games", "SwitchGame", OnSwitchGameEvent));
+            _subscriptions.Add(_eventBusService.Subscribe<SwitchGameEvent>("BRITEVEX.Shared:Games", "SwitchGame", OnSwitchGameEvent));
         }
 
         private void OnBackToLobby(int obj)
@@ -67,7 +67,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common
 
         private void SendNofitication()
         {
-            _eventBusService.PublishSimple("SM.MfeSlot", "MfeSlotCloseRequest");
+            _eventBusService.PublishSimple("BRITEVEX.MfeSlot", "MfeSlotCloseRequest");
         }
     }
 }

@@ -4,7 +4,7 @@ using ReelsEngine.BaseGame.StateMachine.States;
 
 using SF.Common.UI;
 
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.Localization;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Components.PopupsComponents;

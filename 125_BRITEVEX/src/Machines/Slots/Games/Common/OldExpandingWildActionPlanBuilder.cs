@@ -10,7 +10,7 @@ using ReelsEngine.Lines;
 using BRITEVEX.Machines.SlotEngine.ArtEngine.Core;
 using BRITEVEX.Machines.Slots.Components.Actions.SkipAnimationComponents;
 using BRITEVEX.Machines.Slots.Impl;
-using SM.ReelsEngine;
+using BRITEVEX.ReelsEngine;
 
 using System;
 using System.Collections.Generic;

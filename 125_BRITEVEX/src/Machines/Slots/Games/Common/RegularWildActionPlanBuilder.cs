@@ -13,8 +13,8 @@ using ReelsEngine.BaseGame.ReelNetAPI;
 using ReelsEngine.Lines;
 using BRITEVEX.AnimationActions;
 using BRITEVEX.Machines.Slots.Games.Common.Vibration;
-using SM.ReelsEngine;
-using SM.SlotEventDispatcher;
+using BRITEVEX.ReelsEngine;
+using BRITEVEX.SlotEventDispatcher;
 
 namespace BRITEVEX.Machines.Slots.Games.Common
 {

@@ -6,7 +6,7 @@ using Monosyne.Actions.Interval;
 using Monosyne.Scene.V3;
 using ReelsEngine;
 using ReelsEngine.BaseGame;
-using SM.ReelsEngine;
+using BRITEVEX.ReelsEngine;
 using LineRenderUtils = BRITEVEX.Machines.Slots.Components.Utils.LineRenderUtils;
 
 namespace BRITEVEX.Machines.Slots.Games.Common

@@ -4,7 +4,7 @@ using ArtEngine.Core;
 using ArtEngine.Core.ArtEngine;
 using BRITEVEX.Machines.Slots;
 using BRITEVEX.Machines.Slots.Components;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 
 namespace BRITEVEX.Machines.Slots.Games.Common
 {

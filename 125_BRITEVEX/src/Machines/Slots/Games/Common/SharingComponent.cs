@@ -1,11 +1,11 @@
 using EventBus.Extensions.RemoteApi;
-using SM.Contracts.SocialNetwork;
-using SM.EventBusExtensions.Commands;
-using SM.GameSharing.API.Model;
+using BRITEVEX.Contracts.SocialNetwork;
+using BRITEVEX.EventBusExtensions.Commands;
+using BRITEVEX.GameSharing.API.Model;
 using BRITEVEX.Games.API.Games;
 using BRITEVEX.Machines.Slots.Components;
 using Core.Controllers.Infra.Events;
-using SM.RegistrationReminders.API.Model;
+using BRITEVEX.RegistrationReminders.API.Model;
 using BRITEVEX.Sharing.API.Command;
 using BRITEVEX.Sharing.API.Model;
 
@@ -84,7 +84,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common
 			var couponSharing = sharing as ISharingWithGiftCoupon;
 			if (couponSharing != null)
 			{
-				var result = await _commandProxy.Execute("SM.Sharing", "ShareGiftCoupon",
+				var result = await _commandProxy.Execute("BRITEVEX.Sharing", "ShareGiftCoupon",
 					new ShareGiftCouponParams(couponSharing, ViewContext, StopToken, RegistrationReminderTriggers.SPIN));
 				// The cast expects the command result to be a ShareResult; any other type makes it
 				// throw.
@@ -92,7 +92,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common
 			}
 			else
 			{
-				var result = await _commandProxy.Execute("SM.Sharing", "Share",
+				var result = await _commandProxy.Execute("BRITEVEX.Sharing", "Share",
 					new ShareParams(sharing, ViewContext, StopToken, RegistrationReminderTriggers.SPIN));
 				sharingEvent.ShareTask.SetResult((ShareResult)result);
 			}

@@ -3,7 +3,7 @@ using Core;
 using Monosyne.Scene.V3;
 using ReelsEngine.BaseGame.StateMachine.States;
 using SF.Common.View;
-using SM.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Controllers;
 using BRITEVEX.Machines.Controllers.Events;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Settings;

@@ -5,7 +5,7 @@ using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common.UI;
-using SM.TextResources;
+using BRITEVEX.TextResources;
 
 namespace BRITEVEX.Machines.UI.Popups.FreeSpinsGift
 {

@@ -5,7 +5,7 @@ using Monosyne.Sprite;
 using SF.Common;
 using SF.Common.UI;
 using BRITEVEX.Machines;
-using SM.TextResources;
+using BRITEVEX.TextResources;
 using System;
 using Monosyne;
 using Monosyne.Ext;

@@ -4,7 +4,7 @@ namespace BRITEVEX.Machines.UI.Popups.MegaWin
     using Monosyne.Content;
     using Monosyne.Scene.V3;
     using SF.Common.UI;
-    using SM.CommonViews.Items;
+    using BRITEVEX.CommonViews.Items;
 
 
     [SceneResource("Popups/MegaWin/sceneBigWinPopup@.object", ScreenConstructor.V2, SceneVersion.V1)]

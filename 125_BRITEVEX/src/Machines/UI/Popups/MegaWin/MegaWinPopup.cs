@@ -2,7 +2,7 @@ using ContentSystem.Components;
 using Monosyne.Content;
 using Monosyne.Scene.V3;
 using SF.Common.UI;
-using SM.CommonViews.Items;
+using BRITEVEX.CommonViews.Items;
 
 namespace BRITEVEX.Machines.UI.Popups.MegaWin {
     [SceneResource("Popups/MegaWin/sceneMegaWinPopup@.object")]

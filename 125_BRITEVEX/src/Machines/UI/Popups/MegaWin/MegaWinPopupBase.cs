@@ -8,7 +8,7 @@ using Monosyne.Utils;
 using SF.Common;
 using SF.Common.Navigation;
 using SF.Common.UI;
-using SM.CommonViews.Items;
+using BRITEVEX.CommonViews.Items;
 using BRITEVEX.Machines.UI.Popups.Model;
 
 namespace BRITEVEX.Machines.UI.Popups.MegaWin {

@@ -11,7 +11,7 @@ namespace BRITEVEX.Machines.UI.Popups.NInRow
     using SF.Common.UI;
     using SF.Common.UI.Behaviors;
     using SF.Common.Utils;
-    using SM.CommonViews.Contracts;
+    using BRITEVEX.CommonViews.Contracts;
     using TextResources;
 
     /// <summary>

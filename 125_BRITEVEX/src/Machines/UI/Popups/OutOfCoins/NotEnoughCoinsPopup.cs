@@ -8,7 +8,7 @@ namespace BRITEVEX.Machines.UI.Popups.OutOfCoins
     using Monosyne.Scene.V3;
     using Monosyne.Scene.V3.Widgets;
     using SF.Common.UI;
-    using SM.TextResources;
+    using BRITEVEX.TextResources;
     /// <summary>
     /// Shown when the balance is above zero but below the current bet; both ways out return
     /// OutOfCoinsResult.

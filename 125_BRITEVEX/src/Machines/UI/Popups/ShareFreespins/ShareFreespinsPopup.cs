@@ -8,8 +8,8 @@ namespace BRITEVEX.Machines.UI.Popups.ShareFreespins
     using Monosyne.Scene.V3;
     using Monosyne.Scene.V3.Widgets;
     using SF.Common.UI;
-    using SM.CommonViews.Contracts;
-    using SM.TextResources;
+    using BRITEVEX.CommonViews.Contracts;
+    using BRITEVEX.TextResources;
 
     /// <summary>
     /// Fields are public and filled by InitializeComponents, which the base constructor is expected

@@ -1,4 +1,4 @@
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using System;
 
 namespace BRITEVEX.MyDailyTreat.Presenter.Calendar.Contract

@@ -1,7 +1,7 @@
 using Monosyne.Scene.V3;
 using SF.Common.Navigation;
 using SF.Common.UI;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using System;
 
 namespace BRITEVEX.MyDailyTreat.Presenter.CollectRewardPopup.Contract

@@ -3,7 +3,7 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common.UI;
 using BRITEVEX.AnimationPlayer.Contracts;
-using SM.Shared;
+using BRITEVEX.Shared;
 
 namespace BRITEVEX.MyDearPuppyMap.UI.View.LucyCasino
 {

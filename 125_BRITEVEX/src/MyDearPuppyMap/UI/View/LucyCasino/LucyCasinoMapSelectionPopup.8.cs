@@ -7,7 +7,7 @@ using BRITEVEX.AnimationPlayer.Contracts;
 using Monosyne.Content;
 using Monosyne.Scene.V3.Actions;
 using BRITEVEX.MyDearPuppyMap.Client.MachineLogic;
-using SM.Utils;
+using BRITEVEX.Utils;
 using Com.Alravex.SM.Machines.MyDearPuppyServer.Animations;
 using Monosyne.Components;
 using SF.Common.UI.Scene;

@@ -12,10 +12,10 @@ namespace BRITEVEX.MyDearPuppyMap.UI.View.MyDearPuppy
     using SF.Common.UI;
 
     using BRITEVEX.AnimationPlayer.Contracts;
-    using SM.Core.Errors;
-    using SM.Shared;
-    using SM.Shared.UiHelpers;
-    using SM.Shared.UiV3;
+    using BRITEVEX.Core.Errors;
+    using BRITEVEX.Shared;
+    using BRITEVEX.Shared.UiHelpers;
+    using BRITEVEX.Shared.UiV3;
 
     using ContentSystem.Scenes;
     

@@ -8,7 +8,7 @@ using Monosyne.Utils;
 using SF.Common.Extensions;
 using SF.Common.UI;
 using BRITEVEX.MyDearPuppyMap.Api;
-using SM.Shared;
+using BRITEVEX.Shared;
 using BRITEVEX.Tutorial.Elements;
 using BRITEVEX.Tutorial.FeaturesSequence;
 using Newtonsoft.Json;

@@ -15,7 +15,7 @@ namespace BRITEVEX.MyDearPuppyMap.UI.View.MyDearPuppy {
     using BRITEVEX.MyDearPuppyMap.UI.View.MyDearPuppy.Ticket;
     using BRITEVEX.MyDearPuppyMap.UI.View.MyDearPuppy.Way;
     using BRITEVEX.FeatureInfo.API;
-    using SM.Utils;
+    using BRITEVEX.Utils;
 
     // desc: MyDearPuppyMapSelectionPopup
     [SceneResource("ProgressMapsModule/progressMap_1/scene@.object", ScreenConstructor.AllScreensButAudio)]

@@ -4,11 +4,11 @@ using Monosyne.Scene.V3.Widgets;
 using Monosyne.Components;
 using Monosyne.Ext;
 using BRITEVEX.TextValueFormatter;
-using SM.Common.UI;
-using SM.Common.UI.UiCommon;
+using BRITEVEX.Common.UI;
+using BRITEVEX.Common.UI.UiCommon;
 using BRITEVEX.AnimationPlayer.Contracts;
 using SM.TextFormatter.Contracts;
-using SM.Common.Carousels;
+using BRITEVEX.Common.Carousels;
 
 namespace BRITEVEX.MyDearPuppyMap.UI.View.MyDearPuppy
 {

@@ -7,7 +7,7 @@ using BRITEVEX.EventBusExtensions.Events;
 using BRITEVEX.EventBusExtensions.Events.Minigame;
 using BRITEVEX.MinigameCore.Contracts;
 using BRITEVEX.MinigameCore.Dto;
-using SYDENOR.Common.Utils;
+using SF.Common.Utils;
 
 namespace OneClickMiniGame.MiniGameContainers.TimeCashFreeSpinsPicker.Builders
 {

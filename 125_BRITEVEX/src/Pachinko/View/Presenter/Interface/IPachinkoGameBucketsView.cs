@@ -1,6 +1,6 @@
 using Monosyne.Scene.V3;
 using BRITEVEX.Pachinko.Service.Model;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using System;
 using System.Threading.Tasks;
 

@@ -1,4 +1,4 @@
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using System.Threading.Tasks;
 
 namespace BRITEVEX.Pachinko.View.Presenter.Interface

@@ -1,5 +1,5 @@
 using Monosyne.Scene.V3;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using System;
 
 namespace BRITEVEX.Pachinko.View.Presenter.Interface

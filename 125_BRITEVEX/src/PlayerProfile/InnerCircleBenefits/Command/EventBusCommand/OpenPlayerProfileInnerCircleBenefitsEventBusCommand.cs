@@ -2,8 +2,8 @@ using System.Threading.Tasks;
 using EventBus;
 using EventBus.Extensions.Commands;
 using SF.Common.Controllers.Infra;
-using SM.AutofacExtensions.Controllers;
-using SM.EventBusExtensions.Commands;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.StaticAssetsLoadingSettings;
 
 namespace BRITEVEX.PlayerProfile.InnerCircleBenefits.Command.EventBusCommand
@@ -40,13 +40,13 @@ namespace BRITEVEX.PlayerProfile.InnerCircleBenefits.Command.EventBusCommand
 
 
     /// <summary>
-    /// Routes the "OpenInnerCircleBenefits" message on the "SM.PlayerProfile" topic to the
+    /// Routes the "OpenInnerCircleBenefits" message on the "BRITEVEX.PlayerProfile" topic to the
     /// event-bus command above.
     /// </summary>
     public class PlayerProfileInnerCircleBenefitsCommandsBinder : GenericCommandBinder
     {
         public PlayerProfileInnerCircleBenefitsCommandsBinder(IEventBusSubscriber subscriber)
-            : base(subscriber, "SM.PlayerProfile")
+            : base(subscriber, "BRITEVEX.PlayerProfile")
         {
             Bind("OpenInnerCircleBenefits").To<OpenPlayerProfileInnerCircleBenefitsEventBusCommand>().Build();
         }

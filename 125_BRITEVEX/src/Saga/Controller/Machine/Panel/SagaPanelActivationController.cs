@@ -1,8 +1,8 @@
 using SF.Common.View.CanvasFactory;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Games.API.Games;
-using SM.LeftSideBar;
-using SM.Orchestrator.Registration;
+using BRITEVEX.LeftSideBar;
+using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Saga.Controller.Machine.Panel;
 using BRITEVEX.Segmentation.API;
 using EventBus;

@@ -7,7 +7,7 @@ using XLog;
 using EventBus;
 using EventBus.Extensions;
 using SF.Common.Controllers.Infra;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Saga.Model;
 using BRITEVEX.Saga.Service;
 using BRITEVEX.Widgets.API;

@@ -6,11 +6,11 @@ using EventBus;
 using EventBus.Extensions;
 using SF.Common.Controllers.Infra;
 using SF.Common.View;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.DynamicAssets.API;
-using SM.LeftSideBar;
-using SM.Presenters.Presenter;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.LeftSideBar;
+using BRITEVEX.Presenters.Presenter;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.Saga.Contracts;
 using BRITEVEX.Saga.Model;
 using BRITEVEX.Saga.Service;
@@ -229,16 +229,16 @@ namespace BRITEVEX.Saga.Controller.Machine.Widget
         {
             if (_widgetRequest.WidgetFlow == WidgetFlow.SimpleMachine)
             {
-                _eventBusService.Publish<LeftPanelType>("SM.Machines:LeftSidePanel", 
+                _eventBusService.Publish<LeftPanelType>("BRITEVEX.Machines:LeftSidePanel", 
                                                         "LeftPanelTabClicked",
                                                         LeftPanelType.SagaMachine);
             }
             else
             {
-                _eventBusService.PublishSimple("SM.Machines",
+                _eventBusService.PublishSimple("BRITEVEX.Machines",
                                                "CloseMachine");
                 await _eventBusService.PublishRequestWithoutResponseSafe(
-                    "SM.Saga",
+                    "BRITEVEX.Saga",
                     "ChangeNavigationType",
                     new SagaNavigationParameters { NavigationType = _sagaSettings.IsOnlyIslandsFlow 
                                                                         ? SagaNavigationType.Islands 

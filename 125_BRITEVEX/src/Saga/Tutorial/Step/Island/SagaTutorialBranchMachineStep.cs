@@ -9,7 +9,7 @@ namespace BRITEVEX.Saga.Tutorial.Step.Island
     using Monosyne.Scene.V3;
     using SF.Common.UI;
     using SF.Common.View;
-    using SM.Presenters.Presenter;
+    using BRITEVEX.Presenters.Presenter;
     using BRITEVEX.Saga.Tutorial.Model;
     using BRITEVEX.Saga.Tutorial.Presenters;
     using BRITEVEX.Saga.Tutorial.View;

@@ -7,7 +7,7 @@ using EventBus.Extensions;
 using Monosyne.Ext;
 using SF.Common.UI;
 using SF.Common.View;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.Saga.Contracts;
 using BRITEVEX.Saga.Enum;
 using BRITEVEX.Saga.Tutorial.Model;
@@ -68,7 +68,7 @@ namespace BRITEVEX.Saga.Tutorial.Step.World
             // The server is told the step was reached before any view is built, so a later failure
             // or cancellation does not undo that report.
             var serverRequest = new ProceedStep {Id = "saga_tutorial.new_island"};
-            await _eventBusPublisher.PublishRequestSafe<ProceedStepResult>("SM.Tutorial", "Proceed", serverRequest, token);
+            await _eventBusPublisher.PublishRequestSafe<ProceedStepResult>("BRITEVEX.Tutorial", "Proceed", serverRequest, token);
 
             // Cancellation during the request returns null before anything needs disposing.
             if (token.IsCancellationRequested)

@@ -6,7 +6,7 @@ using Monosyne.Graphics;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common.UI;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.Saga.Tutorial.Presenters.Interface;
 
 namespace BRITEVEX.Saga.Tutorial.View.Island

@@ -5,7 +5,7 @@ using Monosyne.Ext;
 using Monosyne.Graphics;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.Saga.Tutorial.Presenters.Interface;
 using SF.Common.UI;
 

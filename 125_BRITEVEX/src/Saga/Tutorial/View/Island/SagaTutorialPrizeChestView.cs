@@ -11,7 +11,7 @@ namespace BRITEVEX.Saga.Tutorial.View.Island
     using Monosyne.Scene.V3.Widgets;
 
     using SF.Common.UI;
-    using SM.Presenters.Presenter;
+    using BRITEVEX.Presenters.Presenter;
     using BRITEVEX.Saga.API.Dto.TutorialSteps.CollectChest;
     using BRITEVEX.Saga.Tutorial.Presenters.Interface;
 

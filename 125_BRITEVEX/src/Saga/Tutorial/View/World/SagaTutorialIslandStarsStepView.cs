@@ -5,7 +5,7 @@ using Monosyne.Content;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common.UI;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.Saga.Tutorial.Presenters;
 using BRITEVEX.Saga.Tutorial.Presenters.Interface;
 using System;

@@ -9,7 +9,7 @@ using BRITEVEX.Saga.Tutorial.Presenters.Interface;
 using Monosyne.Graphics;
 using Monosyne.Scene.V3.Controls;
 using BRITEVEX.Saga.View;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using Monosyne.Ext;
 
 namespace BRITEVEX.Saga.Tutorial.View.World

@@ -1,8 +1,8 @@
 using JetBrains.Annotations;
 using Monosyne;
 using Monosyne.Scene.V3;
-using SM.Contracts.Common;
-using SM.Presenters.Presenter;
+using BRITEVEX.Contracts.Common;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.Saga.View.Island.Tooltip;
 
 namespace BRITEVEX.Saga.View.Island.Tooltip

@@ -6,7 +6,7 @@ using Monosyne.Scene.V3;
 using Monosyne.Utils;
 using Newtonsoft.Json.Linq;
 using SF.Common.UI;
-using SM.Contracts.Common;
+using BRITEVEX.Contracts.Common;
 using BRITEVEX.Saga.View.Island.Tooltip;
 using BRITEVEX.SkuHandler.API.Model;
 using BRITEVEX.SkuHandler.API.View;

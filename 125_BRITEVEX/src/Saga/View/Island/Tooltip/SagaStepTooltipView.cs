@@ -8,7 +8,7 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
 using Monosyne.Utils;
 using SF.Common.UI;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using System.IO;
 using Monosyne.Components;
 using SF.Common.View.Customization;

@@ -1,5 +1,5 @@
 using System.Linq;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.Saga.Enum;
 using BRITEVEX.DashPoints.API.Model;
 using BRITEVEX.Saga.Model;

@@ -2,7 +2,7 @@ using System.Threading.Tasks;
 using BRITEVEX.ShinyChallenge.Common.View.ShinyChallengeSkin.Skins;
 using BRITEVEX.ShinyChallenge.Header.Common.Interactor;
 using BRITEVEX.ShinyChallenge.Header.Default.Presenter;
-using SM.Viper;
+using BRITEVEX.Viper;
 
 namespace BRITEVEX.ShinyChallenge.Header.Common.Presenter
 {

@@ -4,7 +4,7 @@ using SF.Common.Utils;
 using BRITEVEX.ShinyChallenge.Common.Model;
 using BRITEVEX.ShinyChallenge.Header.Default.Interactor;
 using BRITEVEX.ShinyChallenge.Header.Default.View;
-using SM.Viper;
+using BRITEVEX.Viper;
 
 namespace BRITEVEX.ShinyChallenge.Header.Default.Presenter
 {

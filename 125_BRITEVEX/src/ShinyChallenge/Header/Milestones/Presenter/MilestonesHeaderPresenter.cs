@@ -5,7 +5,7 @@ using BRITEVEX.ShinyChallenge.Challenge.View;
 using BRITEVEX.ShinyChallenge.Common.Model;
 using BRITEVEX.ShinyChallenge.Header.Milestones.Interactor;
 using BRITEVEX.ShinyChallenge.Header.Milestones.View;
-using SM.Viper;
+using BRITEVEX.Viper;
 
 namespace BRITEVEX.ShinyChallenge.Header.Milestones.Presenter
 {

@@ -5,10 +5,10 @@ using Monosyne.Scene.V3;
 using ContentSystem.Scenes;
 using Monosyne.Content;
 using SF.Common.UI;
-using SM.Viper;
-using SM.Viper.HierarchicPresentation;
+using BRITEVEX.Viper;
+using BRITEVEX.Viper.HierarchicPresentation;
 using SF.Common.View;
-using SM.Viper.Utils;
+using BRITEVEX.Viper.Utils;
 using XLog;
 
 namespace BRITEVEX.ShinyChallenge.Header.Milestones.View

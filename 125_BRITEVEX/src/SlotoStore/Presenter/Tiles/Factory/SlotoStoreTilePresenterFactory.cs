@@ -1,4 +1,4 @@
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.SlotoStore.Presenter.Tiles.Interfaces;
 using BRITEVEX.SlotoStore.ViewModel.Tiles;
 

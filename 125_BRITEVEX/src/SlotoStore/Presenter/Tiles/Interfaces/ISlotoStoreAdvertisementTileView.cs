@@ -1,6 +1,6 @@
 using System;
 using Monosyne.Scene.V3;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.SlotoStore.ViewModel.Tiles;
 
 namespace BRITEVEX.SlotoStore.Presenter.Tiles.Interfaces

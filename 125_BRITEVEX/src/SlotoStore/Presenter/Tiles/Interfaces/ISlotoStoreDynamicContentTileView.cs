@@ -1,5 +1,5 @@
 using Monosyne;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.SlotoStore.Presenter.Tiles.Interfaces
 {

@@ -1,5 +1,5 @@
 using System;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.SlotoStore.ViewModel.Tiles;
 
 namespace BRITEVEX.SlotoStore.Presenter.Tiles.Interfaces

@@ -1,5 +1,5 @@
 using System;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.SlotoStore.Service.StoreBonus.Model;
 
 namespace BRITEVEX.SlotoStore.Presenter.Tiles.Interfaces

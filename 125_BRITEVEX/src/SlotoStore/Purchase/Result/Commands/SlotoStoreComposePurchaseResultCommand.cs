@@ -1,6 +1,6 @@
 using System.Linq;
 using SF.Common.Model;
-using SM.Payments.API.Model.Result;
+using BRITEVEX.Payments.API.Model.Result;
 using BRITEVEX.SlotoStore.Purchase.Result.Composer;
 using BRITEVEX.SlotoStore.ViewModel.Tiles;
 using BRITEVEX.SlotoStore.ViewModel.Tiles.Info;

@@ -1,11 +1,11 @@
 using System.Threading.Tasks;
 using SF.Common.Controllers.Infra;
-using SM.AutofacExtensions.Factories;
-using SM.Boosters.API.Model;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Boosters.API.Model;
 using BRITEVEX.FeatureOffer.API;
-using SM.Payments.API.Model.Result;
-using SM.PersonalOffers.API.Model;
-using SM.PersonalOffers.API.Service;
+using BRITEVEX.Payments.API.Model.Result;
+using BRITEVEX.PersonalOffers.API.Model;
+using BRITEVEX.PersonalOffers.API.Service;
 using BRITEVEX.SlotoStore.Purchase.Result.Commands.Handlers;
 
 namespace BRITEVEX.SlotoStore.Purchase.Result.Commands

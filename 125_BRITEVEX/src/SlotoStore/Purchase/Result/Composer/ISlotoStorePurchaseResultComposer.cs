@@ -1,5 +1,5 @@
 using SF.Common.Model;
-using SM.Payments.API.Model.Result;
+using BRITEVEX.Payments.API.Model.Result;
 using BRITEVEX.SlotoStore.ViewModel.Tiles.Info;
 
 namespace BRITEVEX.SlotoStore.Purchase.Result.Composer

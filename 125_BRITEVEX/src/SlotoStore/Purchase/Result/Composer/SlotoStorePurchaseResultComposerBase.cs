@@ -1,8 +1,8 @@
 using System.Linq;
 using SF.Common.Model;
-using SM.Payments.API.Model;
-using SM.Payments.API.Model.Result;
-using SM.Payments.API.Model.TransactionStatus;
+using BRITEVEX.Payments.API.Model;
+using BRITEVEX.Payments.API.Model.Result;
+using BRITEVEX.Payments.API.Model.TransactionStatus;
 using BRITEVEX.SkuHandler.API.Model.Data;
 using BRITEVEX.SlotoStore.ViewModel.Tiles.Info;
 

@@ -1,7 +1,7 @@
 using System.Linq;
 using SF.Common.Model;
-using SM.Payments.API.Model.Result;
-using SM.Payments.API.Model.TransactionStatus;
+using BRITEVEX.Payments.API.Model.Result;
+using BRITEVEX.Payments.API.Model.TransactionStatus;
 using BRITEVEX.SkuHandler.API.Model.Data;
 using BRITEVEX.SlotoStore.ViewModel.Tiles.Info;
 

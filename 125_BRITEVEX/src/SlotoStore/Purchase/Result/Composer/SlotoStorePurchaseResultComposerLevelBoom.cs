@@ -1,7 +1,7 @@
 using System.Linq;
 using SF.Common.Model;
-using SM.Boosters.API.Model;
-using SM.Payments.API.Model.Result;
+using BRITEVEX.Boosters.API.Model;
+using BRITEVEX.Payments.API.Model.Result;
 using BRITEVEX.SkuHandler.API.Model.Data;
 using BRITEVEX.SlotoStore.ViewModel.Tiles.Info;
 

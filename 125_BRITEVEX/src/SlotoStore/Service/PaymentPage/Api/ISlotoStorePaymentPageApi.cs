@@ -1,5 +1,5 @@
 using System.Threading.Tasks;
-using SM.Payments.API.Model;
+using BRITEVEX.Payments.API.Model;
 using BRITEVEX.SlotoStore.Service.PaymentPage.Dto;
 
 namespace BRITEVEX.SlotoStore.Service.PaymentPage.Api

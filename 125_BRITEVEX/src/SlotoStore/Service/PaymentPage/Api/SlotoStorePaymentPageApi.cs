@@ -10,7 +10,7 @@ using SF.Common.Dal.Model.UniformRequest;
 using SF.Common.Di;
 using SF.Common.Dto;
 using SF.Common.Utils;
-using SM.Contracts.Api;
+using BRITEVEX.Contracts.Api;
 using BRITEVEX.SlotoStore.Service.PaymentPage.Dto;
 
 namespace BRITEVEX.SlotoStore.Service.PaymentPage.Api

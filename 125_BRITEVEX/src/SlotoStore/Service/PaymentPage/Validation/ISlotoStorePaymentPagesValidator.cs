@@ -1,4 +1,4 @@
-using SM.Payments.API.Model;
+using BRITEVEX.Payments.API.Model;
 using BRITEVEX.SlotoStore.Service.PaymentPage.Dto;
 
 namespace BRITEVEX.SlotoStore.Service.PaymentPage.Validation

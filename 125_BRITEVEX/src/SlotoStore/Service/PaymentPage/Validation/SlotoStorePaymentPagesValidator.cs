@@ -1,6 +1,6 @@
 using System.Linq;
 using Monosyne.Ext;
-using SM.Payments.API.Model;
+using BRITEVEX.Payments.API.Model;
 using BRITEVEX.SlotoStore.Service.PaymentPage.Dto;
 using XLog;
 

@@ -1,4 +1,4 @@
-using SM.Payments.API.Model;
+using BRITEVEX.Payments.API.Model;
 using BRITEVEX.SlotoStore.ViewModel.Builder.Interfaces;
 using BRITEVEX.SlotoStore.ViewModel.Tiles;
 using SF.Common.Model;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using SM.Payments.API.Model;
+using BRITEVEX.Payments.API.Model;
 using BRITEVEX.SlotoStore.Core.Model.PaymentPage;
 using BRITEVEX.SlotoStore.DynamicAssets.Dto;
 using BRITEVEX.SlotoStore.Service.StoreBonus.Model;

@@ -1,4 +1,4 @@
-using SM.Payments.API.Model;
+using BRITEVEX.Payments.API.Model;
 using BRITEVEX.SlotoStore.ViewModel.Tiles.Info.Benefits;
 
 namespace BRITEVEX.SlotoStore.ViewModel.Tiles.Info

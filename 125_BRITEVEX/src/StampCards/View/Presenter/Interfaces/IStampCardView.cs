@@ -4,7 +4,7 @@ using System.Threading.Tasks;
 using Monosyne.Events;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.StampCards.View.Presenter.Interfaces
 {

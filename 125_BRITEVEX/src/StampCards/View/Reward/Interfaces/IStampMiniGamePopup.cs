@@ -1,6 +1,6 @@
 using System;
 using SF.Common.UI;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.StampCards.Model;
 using Monosyne;
 using Monosyne.Scene.V3;

@@ -6,7 +6,7 @@ using Monosyne.Scene.V3;
 using SF.Common.UI;
 using SF.Common.UI.Controls.V3.Factory;
 using SF.Common.Utils;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.StampCards.Api;
 using BRITEVEX.StampCards.Model;
 using BRITEVEX.StampCards.View.Reward.Interfaces;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.StampCards.View.Reward.Interfaces;
 
 namespace BRITEVEX.StampCards.View.Reward.Presenter

@@ -5,10 +5,10 @@ namespace BRITEVEX.StampCards.View.Reward.Presenter
 
     using SF.Common.Utils;
 
-    using SM.Shared.Utils;
+    using BRITEVEX.Shared.Utils;
     using BRITEVEX.StampCards.Api;
     using BRITEVEX.StampCards.View.Reward.Interfaces;
-    using SM.Presenters.Presenter;
+    using BRITEVEX.Presenters.Presenter;
 
     using Monosyne.Scene.V3;
 

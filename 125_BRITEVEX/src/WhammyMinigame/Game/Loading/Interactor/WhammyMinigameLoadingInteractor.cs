@@ -1,6 +1,6 @@
 using System.Threading;
 using System.Threading.Tasks;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.WhammyMinigame.Game.Service.Storage;
 
 namespace BRITEVEX.WhammyMinigame.Game.Loading.Interactor

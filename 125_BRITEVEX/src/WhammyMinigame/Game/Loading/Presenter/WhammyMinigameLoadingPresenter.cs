@@ -1,7 +1,7 @@
 using System.Threading.Tasks;
 using Core.Utils;
 using SF.Common;
-using SM.Viper;
+using BRITEVEX.Viper;
 using BRITEVEX.WhammyMinigame.Game.Loading.Interactor;
 
 namespace BRITEVEX.WhammyMinigame.Game.Loading.Presenter

@@ -1,5 +1,5 @@
 using Autofac;
-using SM.Viper.Extensions;
+using BRITEVEX.Viper.Extensions;
 using BRITEVEX.WhammyMinigame.Game.MainScreen.Interactor;
 using BRITEVEX.WhammyMinigame.Game.MainScreen.Presenter;
 using BRITEVEX.WhammyMinigame.Game.MainScreen.View;

@@ -1,6 +1,6 @@
 using System.Threading.Tasks;
 using SF.Common;
-using SM.Viper;
+using BRITEVEX.Viper;
 using BRITEVEX.WhammyMinigame.Api.Context;
 using BRITEVEX.WhammyMinigame.Game.Common;
 using BRITEVEX.WhammyMinigame.Game.ErrorHandling;

@@ -1,4 +1,4 @@
-using SM.Viper;
+using BRITEVEX.Viper;
 using BRITEVEX.XHunt.RewardNotification.Common.Presenter.Context;
 
 namespace BRITEVEX.XHunt.RewardNotification.Common.Builder

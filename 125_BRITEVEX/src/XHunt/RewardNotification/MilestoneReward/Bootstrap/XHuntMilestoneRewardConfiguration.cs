@@ -5,7 +5,7 @@ using BRITEVEX.XHunt.Common.Storage;
 using BRITEVEX.XHunt.RewardNotification.MilestoneReward.Builder;
 using BRITEVEX.XHunt.RewardNotification.MilestoneReward.Presenter;
 using BRITEVEX.XHunt.RewardNotification.MilestoneReward.View;
-using SM.Viper.Extensions;
+using BRITEVEX.Viper.Extensions;
 
 namespace BRITEVEX.XHunt.RewardNotification.MilestoneReward.Bootstrap
 {

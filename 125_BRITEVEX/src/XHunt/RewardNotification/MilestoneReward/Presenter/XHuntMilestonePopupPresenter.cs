@@ -7,8 +7,8 @@ using Monosyne;
 using SF.Common;
 using SF.Common.View.Communication;
 using BRITEVEX.Bundles.API.Model;
-using SM.EventBusExtensions.Commands;
-using SM.Viper;
+using BRITEVEX.EventBusExtensions.Commands;
+using BRITEVEX.Viper;
 using BRITEVEX.XHunt.API.Context;
 using BRITEVEX.XHunt.Arena.View.Data;
 using BRITEVEX.XHunt.Common.Interactor;
@@ -199,7 +199,7 @@ namespace BRITEVEX.XHunt.RewardNotification.MilestoneReward.Presenter
             // The popup completes before the arena opens, so the parent's result does not wait on
             // the arena command.
             Complete();
-            await _commandProxy.Execute<IXHuntContext>("SM.XHunt", "OpenXHunt", new XHuntContext(_viewContext.ViewContext, "x-hunt-milestone-reward"));
+            await _commandProxy.Execute<IXHuntContext>("BRITEVEX.XHunt", "OpenXHunt", new XHuntContext(_viewContext.ViewContext, "x-hunt-milestone-reward"));
             return Unit.Nothing;
         }
 

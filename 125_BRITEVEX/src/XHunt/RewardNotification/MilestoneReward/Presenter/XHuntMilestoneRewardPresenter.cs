@@ -2,7 +2,7 @@ using System.Threading.Tasks;
 using Core;
 using Monosyne;
 using SF.Common;
-using SM.Viper;
+using BRITEVEX.Viper;
 using BRITEVEX.XHunt.Common.Model;
 using BRITEVEX.XHunt.RewardNotification.MilestoneReward.Builder;
 using BRITEVEX.XHunt.RewardNotification.MilestoneReward.Model;

@@ -1,5 +1,5 @@
 using Autofac;
-using SM.Viper.Extensions;
+using BRITEVEX.Viper.Extensions;
 using BRITEVEX.XHunt.RewardNotification.StepNotification.Interactor;
 using BRITEVEX.XHunt.RewardNotification.StepNotification.View;
 using BRITEVEX.XHunt.RewardNotification.StepNotification.Storage;

@@ -3,7 +3,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using SF.Common.Network;
 using BRITEVEX.DynamicAssets.API;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.XHunt.Common.Config;
 using BRITEVEX.XHunt.Common.Model;
 using BRITEVEX.XHunt.RewardNotification.StepNotification.Storage;

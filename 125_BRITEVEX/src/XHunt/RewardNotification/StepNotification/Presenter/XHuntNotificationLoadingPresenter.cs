@@ -1,14 +1,14 @@
 using System.Threading.Tasks;
 using SF.Common;
 using SF.Common.View.Communication;
-using SM.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.XHunt.API.Context;
 using BRITEVEX.XHunt.Api.Context;
 using BRITEVEX.XHunt.Common.Model;
 using BRITEVEX.XHunt.RewardNotification.StepNotification.Interactor;
 using BRITEVEX.XHunt.RewardNotification.StepNotification.View;
 using BRITEVEX.XHunt.RewardNotification.StepNotification.View.Data;
-using SM.Viper;
+using BRITEVEX.Viper;
 
 namespace BRITEVEX.XHunt.RewardNotification.StepNotification.Presenter
 {

@@ -3,12 +3,12 @@ using JetBrains.Annotations;
 using Monosyne;
 using SF.Common.Navigation;
 using SF.Common.View.Communication;
-using SM.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.XHunt.API.Context;
 using BRITEVEX.XHunt.Api.Context;
 using BRITEVEX.XHunt.RewardNotification.StepNotification.Interactor;
 using BRITEVEX.XHunt.RewardNotification.StepNotification.View;
-using SM.Viper;
+using BRITEVEX.Viper;
 
 namespace BRITEVEX.XHunt.RewardNotification.StepNotification.Presenter
 {
@@ -102,7 +102,7 @@ namespace BRITEVEX.XHunt.RewardNotification.StepNotification.Presenter
                 "x-hunt-step-notification",
                 _chaseId);
             
-            _commandProxy.Execute("SM.XHunt", 
+            _commandProxy.Execute("BRITEVEX.XHunt", 
                 "OpenXHunt", 
                 (IXHuntContext)xHuntContext);
 

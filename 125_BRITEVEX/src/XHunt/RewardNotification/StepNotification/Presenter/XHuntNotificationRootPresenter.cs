@@ -5,7 +5,7 @@ using JetBrains.Annotations;
 using Monosyne;
 using SF.Common;
 using BRITEVEX.XHunt.Common.Model;
-using SM.Viper;
+using BRITEVEX.Viper;
 
 namespace BRITEVEX.XHunt.RewardNotification.StepNotification.Presenter
 {

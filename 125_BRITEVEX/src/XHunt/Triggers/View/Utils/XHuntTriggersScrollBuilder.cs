@@ -1,6 +1,6 @@
 using SF.Common.UI.ModelView;
 using SF.Common.View;
-using SM.CommonViews.Scroll.Factory;
+using BRITEVEX.CommonViews.Scroll.Factory;
 using BRITEVEX.XHunt.Triggers.View.Data;
 using Monosyne;
 using Monosyne.Scene.V3;

@@ -34,7 +34,7 @@ namespace BRITEVEX.Machines.MfeSlotGames.Game13488
             // session.
             if (current.Spin.WasFreeSpinsLastRound)
             {
-                _eventBusPublisher.PublishSimple("SM.MfeSlot", "MfeSpinSessionComplete");
+                _eventBusPublisher.PublishSimple("BRITEVEX.MfeSlot", "MfeSpinSessionComplete");
             }
         }
 

@@ -8,8 +8,8 @@ using BRITEVEX.DynamicAssets.API;
 using BRITEVEX.Machines.Constants.DynamicAssets;
 using BRITEVEX.Machines.Slots.Components.PayTable;
 using BRITEVEX.Machines.Slots.Components.PayTable.PayTableAssistant;
-using SM.RemoteResourcesExtensions.Assets;
-using SM.RemoteResourcesExtensions.Extensions;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Extensions;
 
 namespace BRITEVEX.Machines.MfeSlotGames.Game13488
 {

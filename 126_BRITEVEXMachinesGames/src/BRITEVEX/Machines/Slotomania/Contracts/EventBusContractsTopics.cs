@@ -6,10 +6,10 @@ namespace BRITEVEX.Machines.Slotomania.Contracts
     /// </summary>
     internal static class EventBusContractsTopics
     {
-        public const string SMSocialLiftTopic = "SM.SocialLift";
-        public const string SMBaccaratTopic = "SM.Baccarat";
-        public const string SMChipsProgressBarTopic = "SM.ChipsProgressBar";
-        public const string SMMfeSlotTopic = "SM.MfeSlot";
+        public const string SMSocialLiftTopic = "BRITEVEX.SocialLift";
+        public const string SMBaccaratTopic = "BRITEVEX.Baccarat";
+        public const string SMChipsProgressBarTopic = "BRITEVEX.ChipsProgressBar";
+        public const string SMMfeSlotTopic = "BRITEVEX.MfeSlot";
         public const string VibrationTopic = "Vibration";
     }
 }

@@ -13,7 +13,7 @@ using BRITEVEX.Machines.Slots.Games.Common.Commands;
 using BRITEVEX.Machines.Slots.Games.Common.Commands.Base;
 using BRITEVEX.TextValueFormatter.Contracts;
 using BRITEVEX.TextValueFormatter.Implementation;
-using SM.TextResources;
+using BRITEVEX.TextResources;
 using BRITEVEX.Machines.Games.Game478.Slot.CoinsGrab;
 using Monosyne.Ext.Utils;
 

@@ -4,7 +4,7 @@ using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Components.BonusGame.Contracts;
 using BRITEVEX.Machines.Slots.Games.Common.Actions.Builders;
 using BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent;
-using SM.Shared.Dev.Infrastructure.Common;
+using BRITEVEX.Shared.Dev.Infrastructure.Common;
 
 namespace BRITEVEX.Machines.Games.Game481.Slot.AnimationComponents.Statements
 {

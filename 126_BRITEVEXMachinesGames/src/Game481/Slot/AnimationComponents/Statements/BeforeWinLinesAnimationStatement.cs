@@ -10,8 +10,8 @@ using BRITEVEX.Machines.Slots.Components.BonusGame.Contracts;
 using BRITEVEX.Machines.Slots.Games.Common.Actions.AnimationPlayer;
 using BRITEVEX.Machines.Slots.Games.Common.Actions.Builders;
 using BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent;
-using SM.SlotEventDispatcher;
-using SM.Shared.Dev.Infrastructure.Common;
+using BRITEVEX.SlotEventDispatcher;
+using BRITEVEX.Shared.Dev.Infrastructure.Common;
 
 namespace BRITEVEX.Machines.Games.Game481.Slot.AnimationComponents.Statements
 {

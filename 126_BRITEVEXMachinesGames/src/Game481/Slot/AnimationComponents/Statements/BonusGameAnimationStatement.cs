@@ -7,8 +7,8 @@ using BRITEVEX.Machines.Slots.Components.Sounds.BackgroundSound;
 using BRITEVEX.Machines.Slots.Games.Common.Actions.Builders;
 using BRITEVEX.Machines.Slots.Games.Common.FeatureManager.AbstractAction;
 using BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent;
-using SM.SlotEventDispatcher;
-using SM.Shared.Dev.Infrastructure.Common;
+using BRITEVEX.SlotEventDispatcher;
+using BRITEVEX.Shared.Dev.Infrastructure.Common;
 
 namespace BRITEVEX.Machines.Games.Game481.Slot.AnimationComponents.Statements
 {

@@ -10,9 +10,9 @@ using BRITEVEX.ClansMascot.Character.Holder;
 using BRITEVEX.ClansMascot.Character.Tutorial.Interactor;
 using BRITEVEX.ClansMascot.Common.Storage;
 using BRITEVEX.ClansMascot.Common.View.Presenter;
-using SM.Viper;
-using SM.Analytics;
-using SM.Analytics.EventStreaming.Events;
+using BRITEVEX.Viper;
+using BRITEVEX.Analytics;
+using BRITEVEX.Analytics.EventStreaming.Events;
 using XLog;
 using Monosyne.Scene.V3;
 

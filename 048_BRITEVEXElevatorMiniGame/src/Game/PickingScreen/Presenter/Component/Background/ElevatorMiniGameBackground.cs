@@ -1,7 +1,7 @@
 using JetBrains.Annotations;
 using Monosyne.Components;
-using SYDENOR.Common.Network;
-using SYDENOR.Common.UI.Controls.V3;
+using SF.Common.Network;
+using SF.Common.UI.Controls.V3;
 using BRITEVEX.ElevatorMiniGame.BonusGame.Model;
 using BRITEVEX.ElevatorMiniGame.Game.Common.DynamicAssets;
 using BRITEVEX.ElevatorMiniGame.Game.Common.Utils;

@@ -5,7 +5,7 @@ using Monosyne;
 using Monosyne.Scene.V3;
 using BRITEVEX.Clans.API.ClanBanner.Presenter;
 using BRITEVEX.Clans.Arena.Utils.Animation;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using Monosyne.Ext;
 
 namespace BRITEVEX.Clans.Arena.Banners.View.Presenter

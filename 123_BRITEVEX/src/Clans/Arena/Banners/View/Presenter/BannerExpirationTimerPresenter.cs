@@ -3,7 +3,7 @@ using System.Threading;
 using Monosyne;
 using SF.Common.Time;
 using SF.Common.Utils;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.Clans.Arena.Banners.View.Presenter
 {

@@ -3,7 +3,7 @@ using Monosyne;
 using Monosyne.Events;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common.Utils;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using Linq.Extras;
 
 namespace BRITEVEX.Clans.Arena.Banners.View.Presenter

@@ -4,8 +4,8 @@ using System.Threading;
 using Monosyne;
 using Monosyne.Scene.V3;
 using SF.Common.View;
-using SM.CommonViews.Overlays;
-using SM.Presenters.Presenter;
+using BRITEVEX.CommonViews.Overlays;
+using BRITEVEX.Presenters.Presenter;
 using Monosyne.Ext;
 
 namespace BRITEVEX.Clans.Arena.Banners.View.Presenter

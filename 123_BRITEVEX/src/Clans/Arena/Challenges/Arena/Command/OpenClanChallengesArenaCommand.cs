@@ -1,7 +1,7 @@
 using System.Linq;
 using System.Threading.Tasks;
-using SYDENOR.Common.Controllers.Infra;
-using SYDENOR.Common.View;
+using SF.Common.Controllers.Infra;
+using SF.Common.View;
 using BRITEVEX.AutofacExtensions.Controllers;
 using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Clans.Arena.Challenges.Arena.Controller;

@@ -1,6 +1,6 @@
 using System.Threading.Tasks;
-using SYDENOR.Common.Controllers.Infra;
-using SYDENOR.Common.Logging;
+using SF.Common.Controllers.Infra;
+using SF.Common.Logging;
 using BRITEVEX.AutofacExtensions.Controllers;
 using BRITEVEX.Clans.API.ClanBanner.Command;
 using BRITEVEX.Clans.API.ClanBanner.Model;

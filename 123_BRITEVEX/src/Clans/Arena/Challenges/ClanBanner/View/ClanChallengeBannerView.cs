@@ -4,9 +4,9 @@ using Monosyne.Content;
 using Monosyne.Ext.Utils;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
-using SYDENOR.Common.Network;
-using SYDENOR.Common.UI;
-using SYDENOR.Common.UI.Controls.V3.WebImageCachedNode;
+using SF.Common.Network;
+using SF.Common.UI;
+using SF.Common.UI.Controls.V3.WebImageCachedNode;
 using BRITEVEX.Presenters.Presenter;
 
 using Monosyne.Core;

@@ -39,4 +39,4 @@ namespace BRITEVEX.Clans.Arena.Chests.ClanChestsCycleFinish.Api {
       return _requestConveyor.MakeRequestSafe<object>(requestAddress, () => new UniformRequest(), new RequestExecutionParams(true), 2860002);
     }
   }
-} // namespace SM.Clans.Arena.Chests.ClanChestsCycleFinish.Api
+} // namespace BRITEVEX.Clans.Arena.Chests.ClanChestsCycleFinish.Api

@@ -81,7 +81,7 @@ namespace BRITEVEX.Clans.Arena.Chests.ClanChestsCycleFinish.Controller {
     private void Subscribe() {
       _observableViewContext.ViewContextChanged += OnViewContextChanged;
       _cycleFinishMessageService.ReceivedNewMessage += ReceivedNewMessage;
-      _subscription = _eventBusSubscriber.Subscribe<SlotActivityContext>("SM.Machines:SlotActivities", "SlotActivitiesUpdated", ProcessSlotActivity);
+      _subscription = _eventBusSubscriber.Subscribe<SlotActivityContext>("BRITEVEX.Machines:SlotActivities", "SlotActivitiesUpdated", ProcessSlotActivity);
     }
     
     /// <summary>

@@ -6,7 +6,7 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using XLog;
 
 namespace BRITEVEX.Clans.Arena.Chests.ClanChestsCycleFinish.UI

@@ -1,7 +1,7 @@
 using System;
 using Monosyne.Ext;
 using BRITEVEX.Clans.API.Chests.ClanChestsCycleFinish.Model;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using XLog;
 
 namespace BRITEVEX.Clans.Arena.Chests.ClanChestsCycleFinish.UI

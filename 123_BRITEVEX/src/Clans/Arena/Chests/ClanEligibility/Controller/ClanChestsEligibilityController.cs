@@ -13,9 +13,9 @@ using BRITEVEX.Clans.API.Chests.ClanChestEligibility.Service;
 using BRITEVEX.Clans.API.Interfaces.Service;
 using BRITEVEX.Clans.API.Model;
 using BRITEVEX.Clans.Arena.Chests.ClanEligibility.UI;
-using SM.EventBusExtensions.Slots;
-using SM.Presenters.Presenter;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.EventBusExtensions.Slots;
+using BRITEVEX.Presenters.Presenter;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using XLog;
 
 namespace BRITEVEX.Clans.Arena.Chests.ClanEligibility.Controller
@@ -77,7 +77,7 @@ namespace BRITEVEX.Clans.Arena.Chests.ClanEligibility.Controller
 		{
 			_observableViewContext.ViewContextChanged += OnViewContextChanged;
 			_clanChestsEligibilityMessageService.ReceivedNewMessage += HandleMessage;
-			_subscription = _eventBusSubscriber.Subscribe<SlotActivityContext>("SM.Machines:SlotActivities", "SlotActivitiesUpdated", ProcessSlotActivity);
+			_subscription = _eventBusSubscriber.Subscribe<SlotActivityContext>("BRITEVEX.Machines:SlotActivities", "SlotActivitiesUpdated", ProcessSlotActivity);
 		}
 
 		private async void HandleMessage()

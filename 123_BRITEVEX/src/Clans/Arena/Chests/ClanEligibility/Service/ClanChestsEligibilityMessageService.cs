@@ -8,7 +8,7 @@ using BRITEVEX.Clans.API.Chests.ClanChestEligibility.Model;
 using BRITEVEX.Clans.API.Chests.ClanChestEligibility.Service;
 using BRITEVEX.Clans.Arena.Chests.ClanEligibility.Dto;
 using BRITEVEX.Clans.Arena.Chests.ClanEligibility.Model;
-using SM.Messaging;
+using BRITEVEX.Messaging;
 using XLog;
 
 namespace BRITEVEX.Clans.Arena.Chests.ClanEligibility.Service

@@ -10,7 +10,7 @@ using Monosyne.Scene.V3.Widgets;
 using SF.Common;
 using SF.Common.UI;
 using BRITEVEX.Localization.API.PluralText;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.Clans.Arena.Chests.ClanEligibility.UI
 {

@@ -7,7 +7,7 @@ using SF.Common.UI.Controls.V3;
 using SF.Common.UI.Controls.V3.Factory;
 using SF.Common.Utils;
 using BRITEVEX.Clans.API.Chests.ClanChestEligibility.Model;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.Clans.Arena.Chests.ClanEligibility.UI
 {

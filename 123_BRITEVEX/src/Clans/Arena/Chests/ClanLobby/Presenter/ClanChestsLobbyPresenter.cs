@@ -4,7 +4,7 @@ using System;
 using System.Threading;
 using Monosyne.Ext;
 using Monosyne.Ext.Assets;
-using SYDENOR.Common.Utils;
+using SF.Common.Utils;
 using BRITEVEX.Clans.API.Chests.Model;
 using BRITEVEX.Clans.API.Chests.Model.Config;
 using BRITEVEX.Clans.API.Model;

@@ -9,9 +9,9 @@ using Monosyne.Ext;
 using Monosyne.Ext.Utils;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
-using SYDENOR.Common.Network;
-using SYDENOR.Common.UI;
-using SYDENOR.Common.UI.Controls.V3;
+using SF.Common.Network;
+using SF.Common.UI;
+using SF.Common.UI.Controls.V3;
 using BRITEVEX.Presenters.Presenter;
 
 #endregion

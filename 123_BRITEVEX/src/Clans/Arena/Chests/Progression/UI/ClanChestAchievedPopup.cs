@@ -9,7 +9,7 @@ using SF.Common.Network;
 using SF.Common.UI;
 using SF.Common.UI.Controls.V3;
 using SF.Common.UI.V3;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.Clans.Arena.Chests.Progression.UI
 {

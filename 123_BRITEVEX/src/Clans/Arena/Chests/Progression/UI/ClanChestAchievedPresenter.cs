@@ -1,6 +1,6 @@
 using System;
 using BRITEVEX.Clans.Arena.Chests.Model;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.Clans.Arena.Chests.Progression.UI
 {

@@ -1,7 +1,7 @@
 using System.Threading.Tasks;
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;
-using SM.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Controllers;
 using BRITEVEX.Clans.Arena.Commands;
 using BRITEVEX.Clans.Arena.Navigation;
 using XLog;

@@ -19,8 +19,8 @@ using BRITEVEX.Clans.Arena.Chests.RewardPage.Presenter;
 using BRITEVEX.Clans.Arena.Chests.RewardPage.UI;
 using BRITEVEX.DynamicAssets;
 using BRITEVEX.DynamicAssets.API;
-using SM.Presenters.Presenter;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.Presenters.Presenter;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.SkuHandler.API.Factory;
 using XLog;
 

@@ -5,16 +5,16 @@ using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Utils;
 using SF.Common.UI.Controls.V3.Factory;
-using SM.Analytics;
-using SM.Analytics.EventStreaming.Events;
+using BRITEVEX.Analytics;
+using BRITEVEX.Analytics.EventStreaming.Events;
 using BRITEVEX.Clans.API.Model;
 using BRITEVEX.Clans.Arena.Lobby.Model;
 using BRITEVEX.Clans.Arena.Lobby.Model.UserList;
 using BRITEVEX.Clans.Arena.Lobby.View.Interface;
 using BRITEVEX.Clans.Arena.Lobby.View.Presenter.Interface;
 using BRITEVEX.Clans.Arena.Lobby.ViewModel;
-using SM.CommonViews.Items;
-using SM.Presenters.Presenter;
+using BRITEVEX.CommonViews.Items;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.Clans.Arena.Lobby.View.Presenter
 {

@@ -9,7 +9,7 @@ using BRITEVEX.Clans.Arena.Lobby.View.Interface;
 using BRITEVEX.Clans.Arena.Lobby.View.Presenter.Interface;
 using BRITEVEX.Clans.Arena.Lobby.View.UserList;
 using BRITEVEX.Clans.Arena.Model;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.Clans.Arena.Lobby.View.Presenter
 {

@@ -10,7 +10,7 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common.UI;
 using BRITEVEX.Clans.Arena.Lobby.Model.UserList;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.Clans.Arena.Lobby.View.UserList
 {

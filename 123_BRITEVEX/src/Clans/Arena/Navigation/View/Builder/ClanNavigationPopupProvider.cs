@@ -11,8 +11,8 @@ using BRITEVEX.Clans.Arena.Navigation.Interface;
 using BRITEVEX.Clans.Arena.Navigation.Model;
 using BRITEVEX.Clans.Arena.Navigation.View.Buttons;
 using BRITEVEX.Clans.Arena.Navigation.View.Presenter;
-using SM.Presenters.Presenter;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.Presenters.Presenter;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using XLog;
 
 namespace BRITEVEX.Clans.Arena.Navigation.View.Builder

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Monosyne;
 using Monosyne.Components;
 using Monosyne.MVC;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.Clans.Arena.Questions.View.Interface
 {

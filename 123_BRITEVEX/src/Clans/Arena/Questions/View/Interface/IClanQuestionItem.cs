@@ -1,7 +1,7 @@
 using System;
 using Monosyne;
 using SF.Common.UI;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.Clans.Arena.Questions.View.Interface
 {

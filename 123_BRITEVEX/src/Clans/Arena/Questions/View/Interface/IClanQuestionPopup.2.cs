@@ -1,6 +1,6 @@
 using Monosyne;
 using Monosyne.Scene.V3.Widgets;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.Clans.Arena.Questions.View.Interface
 {

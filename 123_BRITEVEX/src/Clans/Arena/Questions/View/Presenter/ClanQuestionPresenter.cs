@@ -8,7 +8,7 @@ using SF.Common.Utils;
 using SF.Common.View;
 using BRITEVEX.Clans.Arena.Questions.Model;
 using BRITEVEX.Clans.Arena.Questions.View.Interface;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.Clans.Arena.Questions.View.Presenter
 {

@@ -1,7 +1,7 @@
 using System;
 using Monosyne.Input;
 using Monosyne.Scene.V3.Widgets;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.Clans.Arena.Tutorial.View.Interface
 {

@@ -1,10 +1,10 @@
 using System.Threading.Tasks;
 using EventBus;
 using EventBus.Extensions.Commands;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.SlotoCardsBingo.API.Context;
-using SM.Viper;
+using BRITEVEX.Viper;
 
 namespace BRITEVEX.SlotoCardsBingo.Indication.Widget.Bootstrap.Command
 {

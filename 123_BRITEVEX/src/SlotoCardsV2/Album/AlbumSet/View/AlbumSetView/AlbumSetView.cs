@@ -13,7 +13,7 @@ using BRITEVEX.SlotoCardsV2.Album.AlbumSet.View.Abstraction;
 using BRITEVEX.SlotoCardsV2.Album.AlbumSet.View.HeaderView;
 using BRITEVEX.SlotoCardsV2.Album.Album.Indications.Common.View;
 using BRITEVEX.SlotoCardsV2.Album.Common.View.AlbumSkin.Skins;
-using SM.Viper.Extensions;
+using BRITEVEX.Viper.Extensions;
 
 namespace BRITEVEX.SlotoCardsV2.Album.AlbumSet.View.AlbumSetView
 {

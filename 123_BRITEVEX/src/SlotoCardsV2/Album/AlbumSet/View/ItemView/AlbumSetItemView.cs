@@ -10,13 +10,13 @@ using Monosyne.Scene.V3.Layout;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common.UI;
 using SF.Common.Utils;
-using SM.Client.Core.ContentSystem.SceneResource.Extensions;
+using BRITEVEX.Client.Core.ContentSystem.SceneResource.Extensions;
 using BRITEVEX.SlotoCardsV2.Album.Card.Common.Factory;
 using BRITEVEX.SlotoCardsV2.Album.Card.Common.View;
 using BRITEVEX.SlotoCardsV2.Album.Card.Trading.View;
 using BRITEVEX.SlotoCardsV2.Album.Common.View.AlbumSkin.Skins;
 using BRITEVEX.SlotoCardsV2.Common.Model.Config;
-using SM.Viper.Extensions;
+using BRITEVEX.Viper.Extensions;
 using System.Linq;
 
 namespace BRITEVEX.SlotoCardsV2.Album.AlbumSet.View.ItemView

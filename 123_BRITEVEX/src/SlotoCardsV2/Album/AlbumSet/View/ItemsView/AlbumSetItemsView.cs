@@ -5,7 +5,7 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
 using SF.Common.UI;
 using BRITEVEX.SlotoCardsV2.Album.AlbumSet.View.ItemView;
-using SM.Viper.Extensions;
+using BRITEVEX.Viper.Extensions;
 
 namespace BRITEVEX.SlotoCardsV2.Album.AlbumSet.View.ItemsView
 {

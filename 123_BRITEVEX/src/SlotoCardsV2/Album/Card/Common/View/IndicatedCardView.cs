@@ -1,7 +1,7 @@
 using Monosyne;
 using Monosyne.Content;
 using Monosyne.Scene.V3;
-using SYDENOR.Common.UI;
+using SF.Common.UI;
 using BRITEVEX.Viper.Extensions;
 
 

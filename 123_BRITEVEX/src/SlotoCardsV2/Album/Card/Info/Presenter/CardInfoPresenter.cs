@@ -18,7 +18,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.Card.Info.Presenter
 	using BRITEVEX.SlotoCardsV2.Album.Card.Trading.Interactor;
 	using BRITEVEX.SlotoCardsV2.Album.Card.Trading.Presenter;
 	using BRITEVEX.SlotoCardsV2.Album.Common.Model;
-	using SM.Viper;
+	using BRITEVEX.Viper;
 	using BRITEVEX.SlotoCardsV2.Album.Card.Info.View;
 	using BRITEVEX.SlotoCardsV2.Album.Card.Timer;
 	using BRITEVEX.SlotoCardsV2.Album.Common.View.AlbumSkin.Skins;
@@ -122,7 +122,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.Card.Info.Presenter
 				// The gift limit is checked only when a spare copy exists (Count > 1). A true
 				// result from the command turns gifting off.
 				if(_cardState.Count > 1)
-					isGiftingEnabled = ((bool)await _commandProxy.Execute("SM.SlotoCardsV2","CheckGiftCardLimit", null))==false;
+					isGiftingEnabled = ((bool)await _commandProxy.Execute("BRITEVEX.SlotoCardsV2","CheckGiftCardLimit", null))==false;
 			}
 						
 			CardInfoViewData viewData = _cardInfoViewDataFactory.CreateCardInfoViewData(_cardState, tradingState, isGiftingEnabled, isRequested, _skin.IsPossibleShinyCardIndicationEnabled);

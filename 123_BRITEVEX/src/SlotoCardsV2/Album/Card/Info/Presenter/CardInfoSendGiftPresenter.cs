@@ -12,7 +12,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.Card.Info.Presenter
 	using GiftCoupons.API.Command;
 	using GiftCoupons.API.Model;
 	using BRITEVEX.SlotoCardsV2.Album.Card.Info.Interactor;
-	using SM.Viper;
+	using BRITEVEX.Viper;
 
 	/// <summary>
 	/// Opens the shared send-gifts popup for card coupons, then refreshes the album state after
@@ -62,7 +62,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.Card.Info.Presenter
 
 		private async Task<bool> SendGift()
 		{
-			await _genericCommandProxy.Execute("SM.GiftCoupons", "ShowSendGiftsPopup", new SendGiftsCommandParams(
+			await _genericCommandProxy.Execute("BRITEVEX.GiftCoupons", "ShowSendGiftsPopup", new SendGiftsCommandParams(
 				_controller,
 				CouponType.Card,
 				null,

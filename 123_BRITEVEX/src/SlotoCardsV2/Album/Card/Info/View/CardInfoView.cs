@@ -17,7 +17,7 @@ using BRITEVEX.SlotoCardsV2.Album.Card.Common.Factory;
 using BRITEVEX.SlotoCardsV2.Album.Card.Common.View;
 using BRITEVEX.SlotoCardsV2.Album.Card.Timer.Presentation;
 using BRITEVEX.SlotoCardsV2.Album.Card.Timer.View;
-using SM.Viper.Extensions;
+using BRITEVEX.Viper.Extensions;
 using System;
 
 namespace BRITEVEX.SlotoCardsV2.Album.Card.Info.View

@@ -10,7 +10,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.History.Popup.View
 	using SF.Common.UI;
 	using SF.Common.UI.Controls.V3;
 
-	using SM.Viper.Extensions;
+	using BRITEVEX.Viper.Extensions;
 
 	/// <summary>
 	/// Popup with a web-loaded background and a scrolling history list.

@@ -9,8 +9,8 @@ namespace BRITEVEX.SlotoCardsV2.Album.History.Root.Presenter
 
 	using BRITEVEX.SlotoCardsV2.Album.History.Loading.Presenter;
 	using BRITEVEX.SlotoCardsV2.Album.History.Popup.Presenter;
-	using SM.Viper;
-	using SM.Viper.Extensions.ErrorHandlingV2.Presenter;
+	using BRITEVEX.Viper;
+	using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Presenter;
 
 	/// <summary>
 	/// Loads the history assets, then shows either the history popup or an error.

@@ -1,7 +1,7 @@
 using System.Threading;
 using System.Threading.Tasks;
 using SF.Common;
-using SM.Shared.Gifts;
+using BRITEVEX.Shared.Gifts;
 using BRITEVEX.SlotoCardsV2.Album.SendGift.Common;
 using BRITEVEX.SlotoCardsV2.Album.SendGift.Common.Storage;
 

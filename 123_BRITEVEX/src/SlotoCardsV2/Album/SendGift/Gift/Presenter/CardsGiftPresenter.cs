@@ -7,8 +7,8 @@ using SF.Common;
 using SF.Common.View;
 using BRITEVEX.SlotoCardsV2.Album.SendGift.Gift.Interactor;
 using BRITEVEX.SlotoCardsV2.API.SendGift;
-using SM.Viper;
-using SM.Viper.Extensions.ErrorHandlingV2.Presenter;
+using BRITEVEX.Viper;
+using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Presenter;
 
 namespace BRITEVEX.SlotoCardsV2.Album.SendGift.Gift.Presenter
 {

@@ -3,8 +3,8 @@ using Monosyne;
 using SF.Common;
 using SF.Common.View;
 using BRITEVEX.SlotoCardsV2.Album.SendGift.Loading.Interactor;
-using SM.Viper;
-using SM.Viper.Extensions.ErrorHandlingV2.Presenter;
+using BRITEVEX.Viper;
+using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Presenter;
 using System.Threading.Tasks;
 
 namespace BRITEVEX.SlotoCardsV2.Album.SendGift.Loading.Presenter

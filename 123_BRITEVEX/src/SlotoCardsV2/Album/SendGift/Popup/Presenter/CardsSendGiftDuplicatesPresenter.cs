@@ -12,8 +12,8 @@ using BRITEVEX.SlotoCardsV2.Album.SendGift.Popup.Model;
 using BRITEVEX.SlotoCardsV2.Album.SendGift.Popup.View;
 using BRITEVEX.SlotoCardsV2.Album.SendGift.Popup.View.ViewData;
 using BRITEVEX.SlotoCardsV2.API.SendGift;
-using SM.Viper;
-using SM.Viper.Extensions.ErrorHandlingV2.Presenter;
+using BRITEVEX.Viper;
+using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Presenter;
 
 namespace BRITEVEX.SlotoCardsV2.Album.SendGift.Popup.Presenter
 {

@@ -6,7 +6,7 @@ using JetBrains.Annotations;
 using SF.Common.Dal.Communicators;
 using SF.Common.Dal.Model.UniformRequest;
 using SF.Common.Utils;
-using SM.Contracts.Session;
+using BRITEVEX.Contracts.Session;
 using BRITEVEX.SlotoCardsV2.Album.SendGift.Popup.Service.Dto;
 using Core.Utils;
 

@@ -14,11 +14,11 @@ using SF.Common.UI;
 using SF.Common.UI.ModelView;
 using SF.Common.UI.ModelView.V3;
 using SF.Common.View;
-using SM.CommonViews.Items;
-using SM.CommonViews.Scroll;
+using BRITEVEX.CommonViews.Items;
+using BRITEVEX.CommonViews.Scroll;
 using BRITEVEX.SlotoCardsV2.Album.Card.Common.View;
 using BRITEVEX.SlotoCardsV2.Album.SendGift.Popup.View.ViewData;
-using SM.Viper.Extensions;
+using BRITEVEX.Viper.Extensions;
 using Core.Utils.Math;
 
 namespace BRITEVEX.SlotoCardsV2.Album.SendGift.Popup.View

@@ -1,5 +1,5 @@
 using DynamicConfig;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using System;
 using System.Threading;
 using System.Threading.Tasks;

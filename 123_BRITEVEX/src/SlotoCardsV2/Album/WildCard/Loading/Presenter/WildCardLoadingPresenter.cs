@@ -4,8 +4,8 @@ using Monosyne;
 using SF.Common;
 using SF.Common.View;
 using BRITEVEX.SlotoCardsV2.Album.WildCard.Loading.Interactor;
-using SM.Viper;
-using SM.Viper.Extensions.ErrorHandlingV2.Presenter;
+using BRITEVEX.Viper;
+using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Presenter;
 
 namespace BRITEVEX.SlotoCardsV2.Album.WildCard.Loading.Presenter
 {

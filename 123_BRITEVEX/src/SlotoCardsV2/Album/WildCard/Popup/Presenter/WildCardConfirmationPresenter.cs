@@ -6,7 +6,7 @@ using SF.Common.UI;
 using SF.Common.Utils;
 using BRITEVEX.SlotoCardsV2.Album.Card.Common.View;
 using BRITEVEX.SlotoCardsV2.Album.WildCard.Popup.View;
-using SM.Viper;
+using BRITEVEX.Viper;
 using Monosyne.Scene.V3;
 
 namespace BRITEVEX.SlotoCardsV2.Album.WildCard.Popup.Presenter

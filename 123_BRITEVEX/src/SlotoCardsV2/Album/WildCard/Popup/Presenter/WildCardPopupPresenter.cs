@@ -12,8 +12,8 @@ using BRITEVEX.SlotoCardsV2.Album.WildCard.Popup.View;
 using BRITEVEX.SlotoCardsV2.Album.WildCard.Popup.View.ViewData;
 using BRITEVEX.SlotoCardsV2.Album.WildCard.WildCard.Model;
 using BRITEVEX.SlotoCardsV2.Album.WildCard.WildCard.Presenter;
-using SM.Viper;
-using SM.Viper.Extensions.ErrorHandlingV2.Presenter;
+using BRITEVEX.Viper;
+using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Presenter;
 
 namespace BRITEVEX.SlotoCardsV2.Album.WildCard.Popup.Presenter
 {

@@ -12,8 +12,8 @@ using BRITEVEX.SlotoCardsV2.Album.Card.Timer.Presenter;
 using BRITEVEX.SlotoCardsV2.Album.Card.Timer.View;
 using BRITEVEX.SlotoCardsV2.Album.Common.Interactor;
 using BRITEVEX.SlotoCardsV2.Album.WildCard.Popup.View;
-using SM.Viper;
-using SM.Viper.Extensions.ErrorHandlingV2.Presenter;
+using BRITEVEX.Viper;
+using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Presenter;
 
 namespace BRITEVEX.SlotoCardsV2.Album.WildCard.Popup.Presenter
 {

@@ -4,7 +4,7 @@ using BRITEVEX.SlotoCardsV2.Album.Card.Common.View;
 using BRITEVEX.SlotoCardsV2.Album.Common.Interactor;
 using BRITEVEX.SlotoCardsV2.Album.WildCard.Popup.View.ViewData;
 using BRITEVEX.SlotoCardsV2.Album.WildCard.WildCard.Model;
-using SM.TextResources;
+using BRITEVEX.TextResources;
 using BRITEVEX.TextValueFormatter.Contracts;
 using BRITEVEX.TextValueFormatter.Implementation;
 

@@ -7,7 +7,7 @@ using Monosyne.Components;
 using Monosyne.Content;
 using BRITEVEX.SlotoCardsV2.Album.Card.Common.Factory;
 using BRITEVEX.SlotoCardsV2.Album.Card.Common.View;
-using SM.Viper.Extensions;
+using BRITEVEX.Viper.Extensions;
 
 namespace BRITEVEX.SlotoCardsV2.Album.WildCard.Popup.View
 {

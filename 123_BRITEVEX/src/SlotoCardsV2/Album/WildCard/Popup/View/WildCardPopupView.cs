@@ -21,14 +21,14 @@ using SF.Common.UI.ModelView.V3;
 using SF.Common.UI.Popups.Chests.Common.View;
 using SF.Common.Utils;
 using SF.Common.View;
-using SM.CommonViews.Scroll;
+using BRITEVEX.CommonViews.Scroll;
 using BRITEVEX.SlotoCardsV2.Album.Card.Common.View;
 using Monosyne.Content;
 using SF.Common.Navigation;
 using SF.Common.UI.Controls;
 using BRITEVEX.SlotoCardsV2.Album.Card.Timer.View;
 using BRITEVEX.SlotoCardsV2.Album.WildCard.Popup.View.ViewData;
-using SM.Viper.Extensions;
+using BRITEVEX.Viper.Extensions;
 
 namespace BRITEVEX.SlotoCardsV2.Album.WildCard.Popup.View
 {

@@ -17,7 +17,7 @@ using SF.Common.UI.ModelView;
 using SF.Common.UI.ModelView.V3;
 using SF.Common.Utils;
 using SF.Common.View;
-using SM.CommonViews.Scroll;
+using BRITEVEX.CommonViews.Scroll;
 using Monosyne.MVC;
 using BRITEVEX.SlotoCardsV2.Album.Card.Common.View;
 using BRITEVEX.SlotoCardsV2.Album.WildCard.Popup.View.ViewData;

@@ -7,8 +7,8 @@ using FarApi.SlotoCards_Ver2.Contracts;
 using Monosyne.Content;
 using Monosyne.Scene.V3;
 using SF.Common.UI;
-using SM.CommonViews.Scroll;
-using SM.Viper.Extensions;
+using BRITEVEX.CommonViews.Scroll;
+using BRITEVEX.Viper.Extensions;
 
 namespace BRITEVEX.SlotoCardsV2.Album.WildCard.Popup.View
 {

@@ -9,7 +9,7 @@ using Monosyne.Scene.V3;
 using SF.Common.UI;
 using BRITEVEX.SlotoCardsV2.Album.Card.Timer.View;
 using BRITEVEX.SlotoCardsV2.Album.WildCard.Popup.Presenter;
-using SM.Viper.Extensions;
+using BRITEVEX.Viper.Extensions;
 using Monosyne.Ext;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common.Navigation;

@@ -95,7 +95,7 @@ namespace BRITEVEX.SlotoCardsV2.Clans.CardsReceived.Root.Interactor
                     Height = 75
                 }
             };
-            var response = await _eventBusService.PublishRequest<ClanInfoResponseDto>("SM.Clans", "GetCurrentClanInfo", request).Task;
+            var response = await _eventBusService.PublishRequest<ClanInfoResponseDto>("BRITEVEX.Clans", "GetCurrentClanInfo", request).Task;
             // An empty clan id means the player has no clan; the cache is then cleared so no stale
             // logo or members remain.
             if (!string.IsNullOrEmpty(response.ClanId))

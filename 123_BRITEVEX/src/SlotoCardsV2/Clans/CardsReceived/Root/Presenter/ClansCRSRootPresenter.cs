@@ -13,8 +13,8 @@ using BRITEVEX.SlotoCardsV2.Clans.CardsReceived.Root.Interactor;
 using BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Messaging;
 using BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Messaging.Model;
 using BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Presenter;
-using SM.Viper;
-using SM.Viper.Extensions.ErrorHandlingV2.Presenter;
+using BRITEVEX.Viper;
+using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Presenter;
 using XLog;
 
 namespace BRITEVEX.SlotoCardsV2.Clans.CardsReceived.Root.Presenter

@@ -13,8 +13,8 @@ using BRITEVEX.SlotoCardsV2.SetCompletion.ClansSetCompleted.Accumulated.View;
 using BRITEVEX.SlotoCardsV2.SetCompletion.Common.Enum;
 using BRITEVEX.SlotoCardsV2.SetCompletion.Common.Model;
 using BRITEVEX.SlotoCardsV2.SetCompletion.SetCompletionBatchCollect.Presenter;
-using SM.Viper;
-using SM.Viper.Extensions.ErrorHandlingV2.Presenter;
+using BRITEVEX.Viper;
+using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Presenter;
 
 namespace BRITEVEX.SlotoCardsV2.SetCompletion.ClansSetCompleted.Accumulated.Presenter
 {

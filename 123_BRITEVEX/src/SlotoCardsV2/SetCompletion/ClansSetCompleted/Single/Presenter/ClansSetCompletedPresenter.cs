@@ -6,15 +6,15 @@ namespace BRITEVEX.SlotoCardsV2.SetCompletion.ClansSetCompleted.Single.Presenter
     using SF.Common;
     using SF.Common.Time;
     using SF.Common.UI;
-    using SM.Contracts.Balance;
-    using SM.Contracts.Settings;
-    using SM.Ext;
+    using BRITEVEX.Contracts.Balance;
+    using BRITEVEX.Contracts.Settings;
+    using BRITEVEX.Ext;
     using BRITEVEX.SkuHandler.API.Extension;
     using BRITEVEX.SlotoCardsV2.Completion.Component;
     using BRITEVEX.SlotoCardsV2.SetCompletion.ClansSetCompleted.Single.View;
     using BRITEVEX.SlotoCardsV2.SetCompletion.Common.Model;
     using BRITEVEX.SlotoCardsV2.SetCompletion.SetCompletionCollect.Presenter;
-    using SM.Viper;
+    using BRITEVEX.Viper;
 
     internal class ClansSetCompletedPresenter : PresenterBase<SetCompletionResult>
     {

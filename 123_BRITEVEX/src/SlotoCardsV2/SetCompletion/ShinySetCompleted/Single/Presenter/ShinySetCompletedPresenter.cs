@@ -13,7 +13,7 @@ using BRITEVEX.SlotoCardsV2.SetCompletion.ShinySetCompleted.Collect;
 using BRITEVEX.SlotoCardsV2.SetCompletion.ShinySetCompleted.Common.Component.Collect;
 using BRITEVEX.SlotoCardsV2.SetCompletion.ShinySetCompleted.Common.Component.Collect.View;
 using BRITEVEX.SlotoCardsV2.SetCompletion.ShinySetCompleted.Single.View;
-using SM.Viper;
+using BRITEVEX.Viper;
 using System;
 using System.Threading.Tasks;
 using XLog;

@@ -4,7 +4,7 @@ using JetBrains.Annotations;
 using BRITEVEX.SlotoCardsV2.Tutorial.Onboarding.Common;
 using BRITEVEX.SlotoCardsV2.Tutorial.Onboarding.Presenter;
 using BRITEVEX.SlotoCardsV2.Tutorial.Onboarding.Steps.Common.Model;
-using SM.Viper;
+using BRITEVEX.Viper;
 
 namespace BRITEVEX.SlotoCardsV2.Tutorial.Onboarding.Steps.Common
 {

@@ -2,7 +2,7 @@ using System.Threading.Tasks;
 using SF.Common.UI;
 using BRITEVEX.AlbumRecompletion.ConversionDuplicates.ConversionDuplicates.Confirmation.View;
 using BRITEVEX.AlbumRecompletion.ConversionDuplicates.ConversionDuplicates.RecompletionDuplicates.Modal.View;
-using SM.Viper;
+using BRITEVEX.Viper;
 
 namespace BRITEVEX.AlbumRecompletion.ConversionDuplicates.ConversionDuplicates.Confirmation.Presenter
 {

@@ -6,8 +6,8 @@ using SF.Common.UI;
 using BRITEVEX.AlbumRecompletion.API.ConversionDuplicates;
 using BRITEVEX.AlbumRecompletion.ConversionDuplicates.ConversionDuplicates.Info.Interactor;
 using BRITEVEX.AlbumRecompletion.ConversionDuplicates.ConversionDuplicates.Info.View;
-using SM.Viper;
-using SM.Viper.Extensions.ErrorHandlingV2.Presenter;
+using BRITEVEX.Viper;
+using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Presenter;
 
 namespace BRITEVEX.AlbumRecompletion.ConversionDuplicates.ConversionDuplicates.Info.Presenter
 {

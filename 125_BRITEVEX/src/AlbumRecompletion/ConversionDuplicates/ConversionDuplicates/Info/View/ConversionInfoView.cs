@@ -6,7 +6,7 @@ using SF.Common.Navigation;
 using SF.Common.Network;
 using SF.Common.UI;
 using SF.Common.UI.Controls.V3;
-using SM.Viper.Extensions;
+using BRITEVEX.Viper.Extensions;
 using System;
 using Linq.Extras;
 using Monosyne.Ext;

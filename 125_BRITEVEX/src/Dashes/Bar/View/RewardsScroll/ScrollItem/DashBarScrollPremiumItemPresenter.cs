@@ -1,5 +1,5 @@
 using BRITEVEX.DashPoints.API.Model;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 
 namespace BRITEVEX.Dashes.Bar.View.RewardsScroll.ScrollItem

@@ -1,6 +1,6 @@
 using SF.Common.UI.Controls.V3;
 using BRITEVEX.DashPoints.API.Model;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.Dashes.Bar.View.RewardsScroll.ScrollItem
 {

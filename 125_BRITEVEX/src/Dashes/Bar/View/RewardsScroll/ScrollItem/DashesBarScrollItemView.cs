@@ -9,7 +9,7 @@ using SF.Common.UI.Controls.V3;
 using SF.Common.UI.ModelView;
 using SF.Common.UI.ModelView.V3;
 using SF.Common.Utils;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.Dashes.Common.View;
 using SF.Common.UI;
 using TouchEvent = Monosyne.Events.TouchEvent;

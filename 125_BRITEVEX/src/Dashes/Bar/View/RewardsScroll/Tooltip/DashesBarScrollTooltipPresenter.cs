@@ -1,11 +1,11 @@
 using System;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
-using SM.Contracts.Common;
+using BRITEVEX.Contracts.Common;
 using BRITEVEX.DashPoints.API.Enum;
 using BRITEVEX.DashPoints.API.Model;
 using BRITEVEX.Dashes.Bar.TextProvider;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.Dashes.Bar.View.RewardsScroll.Tooltip
 {

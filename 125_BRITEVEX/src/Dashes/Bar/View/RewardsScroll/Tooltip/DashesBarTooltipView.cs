@@ -6,9 +6,9 @@ using Monosyne.Ext;
 using Monosyne.Ext.Utils;
 using Monosyne.Scene.V3;
 using SF.Common.UI;
-using SM.Contracts.Common;
+using BRITEVEX.Contracts.Common;
 using BRITEVEX.Dashes.Common.View;
-using SM.Presenters.Presenter;
+using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.Dashes.Bar.View.RewardsScroll.Tooltip
 {

@@ -1,5 +1,5 @@
 using System.Linq;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.MAAS.Machines.Adapter.Converter;
 using JsonParser.Contract;
 

@@ -1,4 +1,4 @@
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.MAAS.Machines.Adapter.Converter;
 using JsonParser.Contract;
 

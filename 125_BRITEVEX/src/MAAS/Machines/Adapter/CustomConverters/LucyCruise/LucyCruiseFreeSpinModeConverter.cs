@@ -1,5 +1,5 @@
 using JsonParser.Contract;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.MAAS.Machines.Adapter.Converter;
 using BRITEVEX.MAAS.Machines.Games.Game526.Slot;
 

@@ -1,6 +1,6 @@
 using System.Linq;
 using JsonParser.Contract;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.MAAS.Machines.Adapter.Converter;
 
 namespace BRITEVEX.MAAS.Machines.Adapter.CustomConverters.LucyCruise

@@ -1,5 +1,5 @@
 using BRITEVEX.Machines.Networking.Model;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.Slots.Games.Common.Features.Dto.Icons;
 using System.Linq;
 using System.Collections.Generic;

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Monosyne.Actions.Interval;
 using BRITEVEX.AnimationPlayer.Contracts;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Components;
 using BRITEVEX.Machines.Slots.Components.Actions.Sounds;

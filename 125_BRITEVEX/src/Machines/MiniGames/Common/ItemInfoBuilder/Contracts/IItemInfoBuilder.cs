@@ -1,4 +1,4 @@
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.MiniGames.Common.ItemInfoBuilder.Dtos;
 
 namespace BRITEVEX.Machines.MiniGames.Common.ItemInfoBuilder.Contracts

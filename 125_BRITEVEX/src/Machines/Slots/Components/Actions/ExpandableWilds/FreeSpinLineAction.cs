@@ -6,7 +6,7 @@ using ReelsEngine.BaseGame.Config;
 using ReelsEngine.BaseGame.ReelNetAPI;
 using ReelsEngine.Lines;
 using BRITEVEX.Machines.Slots.Components.Actions.Lines;
-using SM.ReelsEngine;
+using BRITEVEX.ReelsEngine;
 
 namespace BRITEVEX.Machines.Slots.Components.Actions.ExpandableWilds
 {

@@ -6,7 +6,7 @@ using ReelsEngine.BaseGame.Config;
 using ReelsEngine.BaseGame.ReelNetAPI;
 using ReelsEngine.Lines;
 using BRITEVEX.Machines.Slots.Components.Actions.Lines;
-using SM.ReelsEngine;
+using BRITEVEX.ReelsEngine;
 using Monosyne.Scene.V3;
 
 namespace BRITEVEX.Machines.Slots.Components.Actions.ExpandableWilds

@@ -7,7 +7,7 @@ using BRITEVEX.AnimationActions;
 using BRITEVEX.Machines.Slots.Components;
 using BRITEVEX.Machines.Slots.Components.Actions.Lines;
 using BRITEVEX.Machines.Slots.Components.Actions.Sounds;
-using SM.ReelsEngine;
+using BRITEVEX.ReelsEngine;
 
 namespace BRITEVEX.Machines.Slots.Components.Actions.FreeFall
 {

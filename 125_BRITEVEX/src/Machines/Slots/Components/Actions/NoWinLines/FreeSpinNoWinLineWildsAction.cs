@@ -7,7 +7,7 @@ using ReelsEngine.BaseGame.Config;
 using ReelsEngine.BaseGame.ReelNetAPI;
 using ReelsEngine.Lines;
 using BRITEVEX.Machines.Slots.Components.Actions.Sounds;
-using SM.ReelsEngine;
+using BRITEVEX.ReelsEngine;
 
 namespace BRITEVEX.Machines.Slots.Components.Actions.NoWinLines
 {

@@ -12,7 +12,7 @@ using BRITEVEX.AnimationActions;
 using BRITEVEX.Machines.Slots.Components.Actions.Lines;
 using BRITEVEX.Machines.Slots.Components.Actions.Sounds;
 using BRITEVEX.Machines.Slots.Games.Common;
-using SM.ReelsEngine;
+using BRITEVEX.ReelsEngine;
 
 namespace BRITEVEX.Machines.Slots.Components.Actions.NoWinLines
 {

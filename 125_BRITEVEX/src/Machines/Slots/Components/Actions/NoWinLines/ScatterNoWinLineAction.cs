@@ -9,7 +9,7 @@ using ReelsEngine.BaseGame.ReelNetAPI;
 using ReelsEngine.Lines;
 using BRITEVEX.Machines.Slots.Components.Actions.Lines;
 using BRITEVEX.Machines.Slots.Components.Actions.Sounds;
-using SM.ReelsEngine;
+using BRITEVEX.ReelsEngine;
 
 namespace BRITEVEX.Machines.Slots.Components.Actions.NoWinLines
 {

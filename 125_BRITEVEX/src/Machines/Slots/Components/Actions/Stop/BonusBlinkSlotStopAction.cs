@@ -7,7 +7,7 @@ using Monosyne.Scene.V3;
 using ReelsEngine;
 using ReelsEngine.BaseGame.Config;
 using BRITEVEX.AnimationActions;
-using SM.SlotEventDispatcher;
+using BRITEVEX.SlotEventDispatcher;
 
 namespace BRITEVEX.Machines.Slots.Components.Actions.Stop
 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using BonusGame.Api.Model.Dto;
 using Core.Controllers.Infra.Events;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Components.BonusGame.Contracts;
 using BRITEVEX.Machines.Slots.Components.BonusGame.Detectors.ConfigBuilder;

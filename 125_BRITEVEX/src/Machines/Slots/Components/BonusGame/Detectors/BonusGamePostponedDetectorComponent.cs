@@ -24,7 +24,7 @@ namespace BRITEVEX.Machines.Slots.Components.BonusGame.Detectors
 		protected override void OnInitialize()
 		{
 			base.OnInitialize();
-			_subscriptionToken = _eventBusSubscriber.Subscribe<BonusGameData>("SM.BonusGame",
+			_subscriptionToken = _eventBusSubscriber.Subscribe<BonusGameData>("BRITEVEX.BonusGame",
 				"PostponedStartBonusGame", OnPostponedStartBonusGame);
 		}
 

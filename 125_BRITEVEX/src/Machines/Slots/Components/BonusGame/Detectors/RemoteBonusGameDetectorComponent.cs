@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using Core.Controllers.Infra.Events;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Components.BonusGame.Contracts;
 using BRITEVEX.Machines.Slots.Games.Common.SlotState.Events;

@@ -7,7 +7,7 @@ using System;
 using Monosyne.Ext;
 using BRITEVEX.Machines.Slots.Games.Common.SlotState.Events;
 using Core.Controllers.Views.Contracts;
-using SM.Contracts.Balance;
+using BRITEVEX.Contracts.Balance;
 using Monosyne.Components;
 
 namespace BRITEVEX.Machines.Slots.Components.BonusGame.Rewards
@@ -47,7 +47,7 @@ namespace BRITEVEX.Machines.Slots.Components.BonusGame.Rewards
         protected override void OnInitialize()
         {
             base.OnInitialize();
-            _subscriptionToken = _eventBusSubscriber.Subscribe<object>("SM.BonusGame", "BonusGameFinishedWithPrize", OnBonusGameFinishedWithPrize);
+            _subscriptionToken = _eventBusSubscriber.Subscribe<object>("BRITEVEX.BonusGame", "BonusGameFinishedWithPrize", OnBonusGameFinishedWithPrize);
         }
 
         protected override void OnDispose()

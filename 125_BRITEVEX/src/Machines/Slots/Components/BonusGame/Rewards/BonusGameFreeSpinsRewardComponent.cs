@@ -2,7 +2,7 @@ using BonusGame.Api.Model.Dto;
 using EventBus;
 using ReelsEngine.BaseGame.StateMachine.States;
 using BRITEVEX.BonusGame.Common;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Components.BonusGame.Contracts;
 using BRITEVEX.Machines.SlotEngine.Builders;
@@ -109,7 +109,7 @@ namespace BRITEVEX.Machines.Slots.Components.BonusGame.Rewards
         protected override void OnInitialize()
         {
             base.OnInitialize();
-            _subscriptionToken = _eventBusSubscriber.Subscribe<object>("SM.BonusGame", "BonusGameFreeSpinsGiven", OnBonusGameFreeSpinsGiven);
+            _subscriptionToken = _eventBusSubscriber.Subscribe<object>("BRITEVEX.BonusGame", "BonusGameFreeSpinsGiven", OnBonusGameFreeSpinsGiven);
         }
 
         protected override void OnStart()

@@ -1,6 +1,6 @@
 using BonusGame.Api.Model.Dto;
 using EventBus;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Components.BonusGame.Contracts;
 using BRITEVEX.BonusGame.Common;
@@ -51,7 +51,7 @@ namespace BRITEVEX.Machines.Slots.Components.BonusGame.Rewards
         protected override void OnInitialize()
         {
             base.OnInitialize();
-            _subscriptionToken = _eventBusSubscriber.Subscribe<object>("SM.BonusGame", "BonusGameReelsArrayGiven", OnBonusGameReelArraysGiven);
+            _subscriptionToken = _eventBusSubscriber.Subscribe<object>("BRITEVEX.BonusGame", "BonusGameReelsArrayGiven", OnBonusGameReelArraysGiven);
         }
 
         protected override void OnDispose()

@@ -1,7 +1,7 @@
 using EventBus;
 using Monosyne.Ext;
 using BRITEVEX.BonusGame.Common;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Components.BonusGame.Contracts;
 using BRITEVEX.Machines.Slots.Games.Common.SlotState.Events;
@@ -61,7 +61,7 @@ namespace BRITEVEX.Machines.Slots.Components.BonusGame.Rewards
 		protected override void OnInitialize()
 		{
 			base.OnInitialize();
-			_subscriptionToken = _eventBusSubscriber.Subscribe<object>("SM.BonusGame",
+			_subscriptionToken = _eventBusSubscriber.Subscribe<object>("BRITEVEX.BonusGame",
 				"BonusGameRespinsGiven", OnBonusGameRespinsGiven);
 		}
 

@@ -1,4 +1,4 @@
-using SM.ReelsEngine;
+using BRITEVEX.ReelsEngine;
 using System;
 using System.Collections.Generic;
 

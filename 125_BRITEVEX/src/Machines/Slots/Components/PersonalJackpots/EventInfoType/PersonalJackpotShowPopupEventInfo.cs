@@ -1,7 +1,7 @@
 using Monosyne.Ext;
 using BRITEVEX.Machines.Slots.Games.Common.ShowPopupComponent.Contracts;
 using BRITEVEX.PersonalJackpots.API;
-using SM.SlotEventDispatcher;
+using BRITEVEX.SlotEventDispatcher;
 
 namespace BRITEVEX.Machines.Slots.Components.PersonalJackpots.EventInfoType
 {

@@ -6,34 +6,34 @@ namespace BRITEVEX.Machines.Slots.Components.PetBook.ModulesReferences
     /// </summary>
     public class ReferencesEventBusEvents
     {
-        public const string PetBookClosed = "SM.PetBookClosed";
+        public const string PetBookClosed = "BRITEVEX.PetBookClosed";
 
-        public const string OpenPetBook = "SM.OpenPetBook";
-        public const string OpenPetBookAndPetStore = "SM.OpenPetBookAndPetStore";
+        public const string OpenPetBook = "BRITEVEX.OpenPetBook";
+        public const string OpenPetBookAndPetStore = "BRITEVEX.OpenPetBookAndPetStore";
 
-        public const string InitializePetBook = "SM.InitializePetBook";
-        public const string PetBookInitialized = "SM.PetBookInitialized";
+        public const string InitializePetBook = "BRITEVEX.InitializePetBook";
+        public const string PetBookInitialized = "BRITEVEX.PetBookInitialized";
 
         /// <summary>
         /// Store-only event; this component opens the store through OpenPetBookAndPetStore instead.
         /// </summary>
-        public const string OpenPetStore = "SM.OpenPetStore";
+        public const string OpenPetStore = "BRITEVEX.OpenPetStore";
 
-        public const string PetBookErrorOccured = "SM.PetBookErrorOccured";
-        public const string PetBookRestorePageCompleteBonus = "SM.PetBookRestorePageCompleteBonus";
-        public const string PetBookRestorePageCompleteBonusFinished = "SM.PetBookRestorePageCompleteBonusFinished";
-        public const string PetBookRestorePageCompleteBonusStarted = "SM.PetBookRestorePageCompleteBonusStarted";
+        public const string PetBookErrorOccured = "BRITEVEX.PetBookErrorOccured";
+        public const string PetBookRestorePageCompleteBonus = "BRITEVEX.PetBookRestorePageCompleteBonus";
+        public const string PetBookRestorePageCompleteBonusFinished = "BRITEVEX.PetBookRestorePageCompleteBonusFinished";
+        public const string PetBookRestorePageCompleteBonusStarted = "BRITEVEX.PetBookRestorePageCompleteBonusStarted";
 
-        public const string PetBookBonusesStarted = "SM.PetBookBonusesStarted";
-        public const string PetBookBonusesFinished = "SM.PetBookBonusesFinished";
+        public const string PetBookBonusesStarted = "BRITEVEX.PetBookBonusesStarted";
+        public const string PetBookBonusesFinished = "BRITEVEX.PetBookBonusesFinished";
 
         /// <summary>
         /// Request/response pair: CheckAvailablePrice is sent as a request,
         /// CalculatedAvailablePrice arrives as a separate notification.
         /// </summary>
-        public const string CheckAvailablePrice = "SM.CheckAvailablePrice";
-        public const string CalculatedAvailablePrice = "SM.CalculatedAvailablePrice";
+        public const string CheckAvailablePrice = "BRITEVEX.CheckAvailablePrice";
+        public const string CalculatedAvailablePrice = "BRITEVEX.CalculatedAvailablePrice";
 
-        public const string CalculatedDiscount = "SM.CalculatedDiscount";
+        public const string CalculatedDiscount = "BRITEVEX.CalculatedDiscount";
     }
 }

@@ -6,7 +6,7 @@ namespace BRITEVEX.Machines.Slots.Components.PetBook.ModulesReferences
     /// </summary>
     public class ReferencesEventBusTopics
     {
-        public const string PetBookTopic = "SM.PetBook";
-        public const string InGameStoreTopic = "SM.InGameStoreTopic";
+        public const string PetBookTopic = "BRITEVEX.PetBook";
+        public const string InGameStoreTopic = "BRITEVEX.InGameStoreTopic";
     }
 }

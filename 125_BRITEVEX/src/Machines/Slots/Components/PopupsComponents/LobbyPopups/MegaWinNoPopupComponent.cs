@@ -23,7 +23,7 @@ namespace BRITEVEX.Machines.Slots.Components.PopupsComponents.LobbyPopups
         {
         }
 
-        protected override Task ShowPopupInternal(WinType winType, double winAmount, SYDENOR.Common.UI.IViewContext viewContext = null)
+        protected override Task ShowPopupInternal(WinType winType, double winAmount, SF.Common.UI.IViewContext viewContext = null)
         {
             // Completes with a Unit result at once, so ShowPopup still dispatches
             // MegaWinShownEvent when the controller is alive.

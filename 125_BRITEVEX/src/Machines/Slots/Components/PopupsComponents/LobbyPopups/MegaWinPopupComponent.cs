@@ -26,7 +26,7 @@ namespace BRITEVEX.Machines.Slots.Components.PopupsComponents.LobbyPopups
         private readonly List<IDisposable> _subscriptions;
 
         private readonly ControllerFactory _controllerFactory;
-        private readonly SYDENOR.Common.View.IOverlayFactory _loadingOverlayFactory;
+        private readonly SF.Common.View.IOverlayFactory _loadingOverlayFactory;
 
         public bool IgnoreMegaWinPopup;
 
@@ -90,7 +90,7 @@ namespace BRITEVEX.Machines.Slots.Components.PopupsComponents.LobbyPopups
             _subscriptions.Add(_eventBusService?.SubscribeSimple("MegaWinPopup", "ShowMegaWinPopupEvent", HandleMegaWinPopupEvent));
         }
 
-        public async Task ShowPopup(WinType winType, double winAmount, SYDENOR.Common.UI.IViewContext viewContext = null)
+        public async Task ShowPopup(WinType winType, double winAmount, SF.Common.UI.IViewContext viewContext = null)
         {
             if (winType != WinType.None)
             {
@@ -105,7 +105,7 @@ namespace BRITEVEX.Machines.Slots.Components.PopupsComponents.LobbyPopups
             }
         }
 
-        protected virtual Task ShowPopupInternal(WinType winType, double winAmount, SYDENOR.Common.UI.IViewContext viewContext = null)
+        protected virtual Task ShowPopupInternal(WinType winType, double winAmount, SF.Common.UI.IViewContext viewContext = null)
         {
             return this.CreateAndAddControllerWithScope<MegaWinController, Monosyne.Unit>(
                 _controllerFactory,

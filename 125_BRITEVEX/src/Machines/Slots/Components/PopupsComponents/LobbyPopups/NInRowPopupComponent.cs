@@ -1,8 +1,8 @@
 using System;
 using System.Linq;
 using System.Collections.Generic;
-using SYDENOR.Common.Utils;
-using SYDENOR.Common.View;
+using SF.Common.Utils;
+using SF.Common.View;
 using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Common;
 using BRITEVEX.Factories;

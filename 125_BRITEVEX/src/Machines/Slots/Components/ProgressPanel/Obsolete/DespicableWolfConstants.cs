@@ -3,7 +3,7 @@ using Monosyne.Renderers.Model;
 using BRITEVEX.Machines.Slots.Components.Infra.ReelsEngine;
 using BRITEVEX.Machines.Slots.Games.Common;
 using BRITEVEX.Machines.Slots.Games.Common.IconComparers;
-using SM.ReelsEngine;
+using BRITEVEX.ReelsEngine;
 
 
 namespace BRITEVEX.Machines.Slots.Components.ProgressPanel.Obsolete

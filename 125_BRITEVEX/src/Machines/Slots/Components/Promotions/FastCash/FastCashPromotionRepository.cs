@@ -1,5 +1,5 @@
 using BRITEVEX.Machines.Networking.Model;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 
 namespace BRITEVEX.Machines.Slots.Components.Promotions.FastCash
 {

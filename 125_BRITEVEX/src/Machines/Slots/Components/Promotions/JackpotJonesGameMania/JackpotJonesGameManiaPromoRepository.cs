@@ -1,6 +1,6 @@
 using Monosyne.Content;
-using SM.AutofacExtensions.Collections;
-using SM.GameNRE.Model;
+using BRITEVEX.AutofacExtensions.Collections;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Components.Promotions.Common;
 using BRITEVEX.Machines.Slots.Info;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-using SM.AutofacExtensions.Factories;
-using SM.Contracts.Balance;
-using SM.Contracts.UserInfo;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Contracts.Balance;
+using BRITEVEX.Contracts.UserInfo;
 using BRITEVEX.Machines.Slots.Components.Infra;
 using BRITEVEX.Machines.Slots.Components.ProgressPanel;
 

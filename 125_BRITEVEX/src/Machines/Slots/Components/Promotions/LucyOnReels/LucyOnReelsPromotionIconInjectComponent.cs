@@ -6,7 +6,7 @@ using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using ReelsEngine;
 using ReelsEngine.Components;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Games.Common;
 using BRITEVEX.Machines.Slots.Info;

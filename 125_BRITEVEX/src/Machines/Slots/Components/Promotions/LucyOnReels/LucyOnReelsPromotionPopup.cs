@@ -4,7 +4,7 @@ using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common.UI;
-using SM.CommonViews.Contracts;
+using BRITEVEX.CommonViews.Contracts;
 
 namespace BRITEVEX.Machines.Slots.Components.Promotions.LucyOnReels
 {

@@ -4,7 +4,7 @@ using SF.Meta;
 using BRITEVEX.AnimationActions;
  using BRITEVEX.Machines.Slots.Games.Common.Actions;
 using BRITEVEX.Machines.Slots.Games.Common.StickyIcons;
-using SM.SlotEventDispatcher;
+using BRITEVEX.SlotEventDispatcher;
  using global::ReelsEngine;
 
 namespace BRITEVEX.Machines.Slots.Components.Promotions.StickyScatter

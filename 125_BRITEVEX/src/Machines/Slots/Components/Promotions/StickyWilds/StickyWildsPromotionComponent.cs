@@ -16,7 +16,7 @@ using BRITEVEX.Machines.Slots.Components.Infra.ReelsEngine;
 using BRITEVEX.Machines.Slots.Games.Common;
 using BRITEVEX.Machines.Slots.Games.Common.StickyIcons;
 using BRITEVEX.Machines.UI;
-using SM.ReelsEngine;
+using BRITEVEX.ReelsEngine;
 
 namespace BRITEVEX.Machines.Slots.Components.Promotions.StickyWilds
 {

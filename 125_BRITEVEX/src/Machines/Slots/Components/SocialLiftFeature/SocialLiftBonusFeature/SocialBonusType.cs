@@ -2,7 +2,7 @@ namespace BRITEVEX.Machines.Slots.Components.SocialLiftFeature.SocialLiftBonusFe
 {
     using System;
     using SF.Common.Dto;
-    using SM.Bonuses.API.Models;
+    using BRITEVEX.Bonuses.API.Models;
 
     /// <summary>
     /// Field names are kept lowercase, matching the serialized payload.

@@ -21,11 +21,11 @@ using SF.Common.Logging;
 using SF.Common.UI.Controllers;
 using SF.Common.Utils;
 using SF.Common.View.Communication;
-using SM.AutofacExtensions.Controllers;
-using SM.Bonuses.API.Models;
-using SM.Bonuses.API.Models.SocialBonus;
-using SM.Contracts.Balance;
-using SM.Contracts.Settings;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.Bonuses.API.Models;
+using BRITEVEX.Bonuses.API.Models.SocialBonus;
+using BRITEVEX.Contracts.Balance;
+using BRITEVEX.Contracts.Settings;
 using BRITEVEX.Machines.Contracts;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Components;
@@ -33,9 +33,9 @@ using BRITEVEX.Machines.Slots.Games.Common.FeatureManager;
 using BRITEVEX.Machines.Slots.Games.Common.FeatureManager.Contracts;
 using BRITEVEX.Machines.Slots.Games.Common.FeatureManager.Type;
 using BRITEVEX.Machines.UI;
-using SM.UserBonuses.API;
-using SM.UserBonuses.API.Extension;
-using SM.UserBonuses.API.Model.UserBonuses;
+using BRITEVEX.UserBonuses.API;
+using BRITEVEX.UserBonuses.API.Extension;
+using BRITEVEX.UserBonuses.API.Model.UserBonuses;
 using XLog;
 
 namespace BRITEVEX.Machines.Slots.Components.SocialLiftFeature.SocialLiftBonusFeature
@@ -116,18 +116,18 @@ namespace BRITEVEX.Machines.Slots.Components.SocialLiftFeature.SocialLiftBonusFe
             base.OnInitialize();
             // Room state keeps _users filled so a later trigger can map winning user ids to their
             // avatars and seats.
-            _subscriptions.Add(_eventBusService.SubscribeDeserializableData<SocialLiftRoomStateDto>("SM.SocialLift",
+            _subscriptions.Add(_eventBusService.SubscribeDeserializableData<SocialLiftRoomStateDto>("BRITEVEX.SocialLift",
                 "SocialLiftRoomState",
                 UpdateUserPanelStateHandler));
-            _subscriptions.Add(_eventBusService.SubscribeDeserializableData<SocialBonusFinishData>("SM.SocialBonus",
+            _subscriptions.Add(_eventBusService.SubscribeDeserializableData<SocialBonusFinishData>("BRITEVEX.SocialBonus",
                 "SocialBonusFinish",
                 OnBonusGameFinished));
-            _subscriptions.Add(_eventBusService.SubscribeSimple("SM.SocialBonus",
+            _subscriptions.Add(_eventBusService.SubscribeSimple("BRITEVEX.SocialBonus",
                 "SocialBonusGameCantBeStarted",
                 OnSocialBonusGameCantBeStarted));
             
             // Asks for the room state right away so _users is filled before any trigger arrives.
-            _eventBusService.SerializeAndPublish("SM.SocialLift", "GetRoomState", new GetRoomStateDto()
+            _eventBusService.SerializeAndPublish("BRITEVEX.SocialLift", "GetRoomState", new GetRoomStateDto()
             {
                 MachineId = GameId,
             });
@@ -149,10 +149,10 @@ namespace BRITEVEX.Machines.Slots.Components.SocialLiftFeature.SocialLiftBonusFe
             // event fires more than once, each time adds another set of handlers.
             if (SlotEventDispatcher.SimpleEventWithId.IsSimpleEvent(e, "AddInitAnimationsEvent"))
             {
-                _subscriptions.Add(_eventBusService.SubscribeDeserializableData<SocialBonusWonDto>("SM.SocialBonus",
+                _subscriptions.Add(_eventBusService.SubscribeDeserializableData<SocialBonusWonDto>("BRITEVEX.SocialBonus",
                     "SocialBonusWasWon",
                     OnBonusGameTriggered));
-                _subscriptions.Add(_eventBusService.SubscribeDeserializableData<SocialBonusStartGameData>("SM.SocialBonus",
+                _subscriptions.Add(_eventBusService.SubscribeDeserializableData<SocialBonusStartGameData>("BRITEVEX.SocialBonus",
                     "SocialBonusStart",
                     OnBonusGameStart));
                 _subscriptions.Add(_eventBusService.Subscribe<int>("General",
@@ -171,8 +171,8 @@ namespace BRITEVEX.Machines.Slots.Components.SocialLiftFeature.SocialLiftBonusFe
             // the bonus. UnLockBottomPanel is the only place that undoes it.
             if (_isWonBonus)
             {
-                _eventBusService.Publish("SM.Machines:BottomPanel", "BottomPanelLockByManager","SocialBonusGameFeature");
-                _eventBusService.Publish("SM.Machines:BottomPanel", "CheatAreaLockByManager","SocialBonusGameFeature");
+                _eventBusService.Publish("BRITEVEX.Machines:BottomPanel", "BottomPanelLockByManager","SocialBonusGameFeature");
+                _eventBusService.Publish("BRITEVEX.Machines:BottomPanel", "CheatAreaLockByManager","SocialBonusGameFeature");
             }
         }
 
@@ -184,7 +184,7 @@ namespace BRITEVEX.Machines.Slots.Components.SocialLiftFeature.SocialLiftBonusFe
             // on.
             if (_isWonBonus)
             {
-                _eventBusService.SerializeAndPublish("SM.SocialLift", "UserReadyForSocialBonus", new UserReadyForBonusDto()
+                _eventBusService.SerializeAndPublish("BRITEVEX.SocialLift", "UserReadyForSocialBonus", new UserReadyForBonusDto()
                 {
                     BonusType = _socialBonusConfig.Type,
                 });
@@ -382,8 +382,8 @@ namespace BRITEVEX.Machines.Slots.Components.SocialLiftFeature.SocialLiftBonusFe
             if (_isWonBonus)
             {
                 _isWonBonus = false;
-                _eventBusService.Publish("SM.Machines:BottomPanel", "BottomPanelUnlockByManager","SocialBonusGameFeature");
-                _eventBusService.Publish("SM.Machines:BottomPanel", "CheatAreaUnLockByManager","SocialBonusGameFeature");
+                _eventBusService.Publish("BRITEVEX.Machines:BottomPanel", "BottomPanelUnlockByManager","SocialBonusGameFeature");
+                _eventBusService.Publish("BRITEVEX.Machines:BottomPanel", "CheatAreaUnLockByManager","SocialBonusGameFeature");
             }
             Status.State = FeatureState.Idle;
         }

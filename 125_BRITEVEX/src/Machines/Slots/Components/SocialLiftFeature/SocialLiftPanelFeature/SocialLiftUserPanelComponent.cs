@@ -16,7 +16,7 @@ namespace BRITEVEX.Machines.Slots.Components.SocialLiftFeature.SocialLiftPanelFe
     using Machines.Contracts;
     using BRITEVEX.Machines.Controllers;
     using SF.Common.Network;
-    using SM.Contracts.Session;
+    using BRITEVEX.Contracts.Session;
     using SF.Common.View;
     using Monosyne;
     using Monosyne.Ext;
@@ -73,19 +73,19 @@ namespace BRITEVEX.Machines.Slots.Components.SocialLiftFeature.SocialLiftPanelFe
             // The repository must exist before any subscription, because every handler reads it.
             userItemsRepository = await CreateUserItemsRepository();
             _subscriptions.Add(_eventBusService.SubscribeDeserializableData<SocialLiftRoomStateDto>(
-                "SM.SocialLift", "SocialLiftRoomState", UpdateUserPanelStateHandler));
+                "BRITEVEX.SocialLift", "SocialLiftRoomState", UpdateUserPanelStateHandler));
             _subscriptions.Add(_eventBusService.SubscribeDeserializableData<BigMegaWinOccurredDto>(
-                "SM.SocialLift", "BigMegaWinOccurredOverall", OnBigMegaWinNotification));
+                "BRITEVEX.SocialLift", "BigMegaWinOccurredOverall", OnBigMegaWinNotification));
             _subscriptions.Add(_eventBusService.SubscribeDeserializableData<EmojiReceivedDto>(
-                "SM.SocialLift", "EmojiReceived", OnEmojiReceived));
+                "BRITEVEX.SocialLift", "EmojiReceived", OnEmojiReceived));
             _subscriptions.Add(_eventBusService.SubscribeDeserializableData<OnFireLevelChangedDto>(
-                "SM.SocialLift", "OnFireLevelChanged", OnFireLevelChanged));
-            _subscriptions.Add(_eventBusService.SubscribeSimple("SM.Machines", "BigMegaWinPopupShown", OnBigMegaWinPopupShown));
+                "BRITEVEX.SocialLift", "OnFireLevelChanged", OnFireLevelChanged));
+            _subscriptions.Add(_eventBusService.SubscribeSimple("BRITEVEX.Machines", "BigMegaWinPopupShown", OnBigMegaWinPopupShown));
             // Asks for the current room state only after the room-state handler is subscribed, so
             // the reply is not missed.
-            _eventBusService.SerializeAndPublish("SM.SocialLift", "GetRoomState", new GetRoomStateDto(){MachineId = GameId});
+            _eventBusService.SerializeAndPublish("BRITEVEX.SocialLift", "GetRoomState", new GetRoomStateDto(){MachineId = GameId});
             _subscriptions.Add(_eventBusService.SubscribeDeserializableData<SpecialSignalData>(
-                "SM.SlotSnakes", "SpecialSignal", OnSpecialSignal));
+                "BRITEVEX.SlotSnakes", "SpecialSignal", OnSpecialSignal));
             return Unit.Nothing;
         }
 

@@ -8,7 +8,7 @@ using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Monosyne.Utils;
-using SYDENOR.Common.Utils;
+using SF.Common.Utils;
 using BRITEVEX.AnimationActions;
 using BRITEVEX.AnimationActions.StateMachine;
 using BRITEVEX.AnimationPlayer.Contracts;

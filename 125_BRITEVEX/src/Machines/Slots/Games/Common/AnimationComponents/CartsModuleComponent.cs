@@ -10,12 +10,12 @@ namespace BRITEVEX.Machines.Slots.Games.Common.AnimationComponents
     using global::EventBus.Extensions;
     using Monosyne.Ext;
     using SF.Common.View;
-    using SM.AutofacExtensions.Controllers;
-    using SM.CommonViews.Popups;
-    using SM.EventBusExtensions.Events;
+    using BRITEVEX.AutofacExtensions.Controllers;
+    using BRITEVEX.CommonViews.Popups;
+    using BRITEVEX.EventBusExtensions.Events;
     using BRITEVEX.Machines.Networking.Model;
     using BRITEVEX.Machines.Slots.Components;
-    using SM.Shared.EventBus.Events.Carts;
+    using BRITEVEX.Shared.EventBus.Events.Carts;
 
     #endregion Namespaces.
 
@@ -47,7 +47,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.AnimationComponents
             StateMachine.InitToFreeSpinRecovery.Triggered += OnInitTriggered;
             StateMachine.MakeRequest.ParamedExited += DetectCartsReset;
 
-            _cartsModuleSubscription = _eventBusService.SubscribeSimple("SM.Carts", "CartsModuleFailed", OnCartsModuleFailed);
+            _cartsModuleSubscription = _eventBusService.SubscribeSimple("BRITEVEX.Carts", "CartsModuleFailed", OnCartsModuleFailed);
         }
 
         /// <summary>
@@ -84,7 +84,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.AnimationComponents
         {
             if (current.FeaturesTrigger.ByTargetType("CARTS").Any())
             {
-                _eventBusService.PublishSimple("SM.Carts", "CartsRequestReset");
+                _eventBusService.PublishSimple("BRITEVEX.Carts", "CartsRequestReset");
             }
         }
 
@@ -95,7 +95,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.AnimationComponents
         private void OnInitTriggered(Monosyne.Events.Event e)
         {
             var initData = new CartsData("holder_feature", GameId, 1);
-            _eventBusService.Publish("SM.Carts", "InitCarts", initData);
+            _eventBusService.Publish("BRITEVEX.Carts", "InitCarts", initData);
         }
 
         /// <summary>

@@ -4,7 +4,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.AnimationComponents
 
     using System;
     using Core.Controllers.Infra.Events;
-    using SM.SlotEventDispatcher;
+    using BRITEVEX.SlotEventDispatcher;
     #pragma warning disable SA1304 // NonPrivateReadonlyFieldsMustBeginWithUpperCaseLetter
 
     using _AbstractInterval = global::Monosyne.Actions.Interval.AbstractIntervalAction;

@@ -4,7 +4,7 @@ using Monosyne.Scene.V3.Widgets;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Components;
 using BRITEVEX.Machines.Slots.Games.Common.Commands;
-using SM.SlotEventDispatcher;
+using BRITEVEX.SlotEventDispatcher;
 using Core.Controllers.Infra.Events;
 using BRITEVEX.Machines.Slots.Games.Common.ReelActions;
 

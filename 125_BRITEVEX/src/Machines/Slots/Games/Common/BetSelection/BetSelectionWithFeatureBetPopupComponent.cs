@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using EventBus;
 using SF.Common.View;
-using SM.Contracts.Balance;
+using BRITEVEX.Contracts.Balance;
 using BRITEVEX.Machines.Slots.Games.Common.BetRanges.Contracts;
 using BRITEVEX.Machines.Slots.Games.Common.CompositeTotalBet.Contracts;
 

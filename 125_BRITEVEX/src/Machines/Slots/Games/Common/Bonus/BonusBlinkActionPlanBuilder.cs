@@ -14,12 +14,12 @@ using BRITEVEX.Machines.Slots.Components.Actions.Lines;
 using BRITEVEX.Machines.Slots.Components.Actions.Stop;
 using BRITEVEX.Machines.Slots.Components.Animations;
 using BRITEVEX.Machines.Slots.Games.Common.Bonus;
-using SM.SlotEventDispatcher;
+using BRITEVEX.SlotEventDispatcher;
 using System.Collections.Generic;
 using System.Linq;
 using Monosyne;
 using BRITEVEX.Machines.Networking.Model;
-using SM.ReelsEngine;
+using BRITEVEX.ReelsEngine;
 using Monosyne.Scene.V3;
 
 namespace BRITEVEX.Machines.Slots.Games.Common.Bonus

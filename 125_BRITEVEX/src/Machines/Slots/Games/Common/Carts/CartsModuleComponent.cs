@@ -11,9 +11,9 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Carts
     using Machines.Networking.Model;
     using Monosyne.Ext;
     using SF.Common.View;
-    using SM.EventBusExtensions.Events;
+    using BRITEVEX.EventBusExtensions.Events;
     using BRITEVEX.Machines.Slots.Components;
-    using SM.Shared.EventBus.Events.Carts;
+    using BRITEVEX.Shared.EventBus.Events.Carts;
     using Monosyne.Events;
 
     #endregion
@@ -54,7 +54,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Carts
             StateMachine.InitToFreeSpinRecovery.Triggered += OnInitTriggered;
             StateMachine.MakeRequest.ParamedExited += DetectCartsReset;
 
-            _cartsModuleSubscription = _eventBusService.SubscribeSimple("SM.Carts", "CartsModuleFailed", OnCartsModuleFailed);
+            _cartsModuleSubscription = _eventBusService.SubscribeSimple("BRITEVEX.Carts", "CartsModuleFailed", OnCartsModuleFailed);
         }
 
         /// <summary>
@@ -102,13 +102,13 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Carts
 
         private void ResetCarts()
         {
-            _eventBusService.PublishSimple("SM.Carts", "CartsRequestReset");
+            _eventBusService.PublishSimple("BRITEVEX.Carts", "CartsRequestReset");
         }
 
         private void OnInitTriggered(Monosyne.Events.Event e)
         {
             var initData = new CartsData("holder_feature", GameId, _resourceId);
-            _eventBusService.Publish("SM.Carts", "InitCarts", initData);
+            _eventBusService.Publish("BRITEVEX.Carts", "InitCarts", initData);
         }
 
         /// <summary>

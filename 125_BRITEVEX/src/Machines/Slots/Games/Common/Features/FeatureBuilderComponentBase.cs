@@ -13,7 +13,7 @@ using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Ext;
 using SF.Common.Logging;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Components;
 using BRITEVEX.Machines.Slots.Components.MultiEngine;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Monosyne;
 using Monosyne.Graphics;
-using SM.ReelsEngine;
+using BRITEVEX.ReelsEngine;
 
 namespace BRITEVEX.Machines.Slots.Games.Common.IconReels
 {

@@ -1,5 +1,5 @@
 using System;
-using SYDENOR.Common.UI;
+using SF.Common.UI;
 using BRITEVEX.Machines.Resources;
 
 namespace BRITEVEX.Machines.Slots.Games.Common.ResourceManagement

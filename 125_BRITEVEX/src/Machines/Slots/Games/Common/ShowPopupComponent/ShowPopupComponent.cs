@@ -12,10 +12,10 @@ using BRITEVEX.Machines.Slots.Components;
 using BRITEVEX.Machines.Slots.Games.Common.Commands.Base;
 using BRITEVEX.Machines.Slots.Games.Common.ShowPopupComponent.Contracts;
 using BRITEVEX.Machines.SlotEngine;
-using SM.RegistrationReminders.API.Model;
+using BRITEVEX.RegistrationReminders.API.Model;
 using BRITEVEX.Sharing.API.Command;
 using BRITEVEX.Sharing.API.Model;
-using SM.GameSharing.API.Model;
+using BRITEVEX.GameSharing.API.Model;
 using Core.Controllers.Infra.Events;
 using System.Threading.Tasks;
 

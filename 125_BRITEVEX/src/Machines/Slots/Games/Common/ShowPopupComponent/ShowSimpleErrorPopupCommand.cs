@@ -4,9 +4,9 @@ using Monosyne.Ext;
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;
 using SF.Common.View;
-using SM.AutofacExtensions.Controllers;
-using SM.CommonViews.Popups;
-using SM.TextResources;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.CommonViews.Popups;
+using BRITEVEX.TextResources;
 
 namespace BRITEVEX.Machines.Slots.Games.Common.ShowPopupComponent
 {

@@ -3,7 +3,7 @@ using SF.Common.Controllers.Infra;
 using SF.Common.UI;
 using SF.Common.View;
 using BRITEVEX.Machines.Slots.Games.Common.Commands.Base;
-using SM.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Controllers;
 using System.Threading.Tasks;
 
 namespace BRITEVEX.Machines.Slots.Games.Common.ShowPopupComponent

@@ -1,7 +1,7 @@
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;
 using SF.Common.View;
-using SM.CommonViews.Contracts;
+using BRITEVEX.CommonViews.Contracts;
 using SM.PayTableOverWork.New;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;

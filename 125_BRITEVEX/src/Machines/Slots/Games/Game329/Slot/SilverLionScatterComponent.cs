@@ -1,5 +1,5 @@
 using Monosyne.Events;
-using SYDENOR.Common.View;
+using SF.Common.View;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Components;
 using BRITEVEX.Machines.Slots.Components.ScatterMinigame.FreeSpins;

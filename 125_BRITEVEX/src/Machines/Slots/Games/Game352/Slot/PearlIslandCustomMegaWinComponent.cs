@@ -1,5 +1,5 @@
-using SM.AutofacExtensions.Factories;
-using SM.CommonViews.Overlays;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.CommonViews.Overlays;
 using BRITEVEX.Machines.Slots.Components.CustomWinPopup;
 using SF.Common.View;
 using ReelsEngine.BaseGame.StateMachine.States;

@@ -1,11 +1,11 @@
-using SM.CommonViews.Contracts;
+using BRITEVEX.CommonViews.Contracts;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Components.PopupsComponents;
 using BRITEVEX.Machines.Slots.Components.SeparatedFreespinsPopup;
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;
 using Core.Controllers.Infra.Events;
-using SM.SlotEventDispatcher;
+using BRITEVEX.SlotEventDispatcher;
 using BRITEVEX.Machines.Slots.Games.Game352.Slot.Popups;
 using BRITEVEX.Machines.Slots.Components;
 

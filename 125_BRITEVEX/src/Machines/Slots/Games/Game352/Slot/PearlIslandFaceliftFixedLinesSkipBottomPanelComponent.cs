@@ -1,4 +1,4 @@
-using SM.EventStreaming;
+using BRITEVEX.EventStreaming;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Components.Autospins;
 using BRITEVEX.Machines.Slots.Components.BottomPanelComponents;
@@ -14,7 +14,7 @@ using Monosyne.Scene.V3;
 using Core.Controllers.Infra.Events;
 using ReelsEngine.BaseGame.StateMachine.States;
 using SF.Common.View;
-using SM.Contracts.Property;
+using BRITEVEX.Contracts.Property;
 using StateEvent = BRITEVEX.Machines.Networking.State.StateEvent;
 using BRITEVEX.StaticAssetsLoadingSettings;
 

@@ -1,6 +1,6 @@
 using NewMinigameEngine.Core;
 using BRITEVEX.Machines.MiniGames.Infra;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 
 namespace BRITEVEX.Machines.Slots.Games.Game357.MiniGame
 {

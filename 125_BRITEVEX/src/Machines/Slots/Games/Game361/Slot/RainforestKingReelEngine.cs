@@ -1,6 +1,6 @@
 using Monosyne;
 using ReelsEngine;
-using SM.ReelsEngine;
+using BRITEVEX.ReelsEngine;
 
 namespace BRITEVEX.Machines.Slots.Games.Game361.Slot
 {

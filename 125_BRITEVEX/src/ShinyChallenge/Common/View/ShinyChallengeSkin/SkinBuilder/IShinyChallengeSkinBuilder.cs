@@ -1,4 +1,4 @@
-using SM.Viper.Extensions.Skins;
+using BRITEVEX.Viper.Extensions.Skins;
 
 namespace BRITEVEX.ShinyChallenge.Common.View.ShinyChallengeSkin.SkinBuilder
 {

@@ -1,5 +1,5 @@
 using JetBrains.Annotations;
-using SM.Viper.Extensions.Skins;
+using BRITEVEX.Viper.Extensions.Skins;
 
 namespace BRITEVEX.ShinyChallenge.Common.View.ShinyChallengeSkin.SkinProvider
 {

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using SM.Viper.Extensions.Skins;
+using BRITEVEX.Viper.Extensions.Skins;
 using BRITEVEX.ShinyChallenge.Common.View.ShinyChallengeSkin.SkinBuilder;
 
 namespace BRITEVEX.ShinyChallenge.Common.View.ShinyChallengeSkin.SkinProvider

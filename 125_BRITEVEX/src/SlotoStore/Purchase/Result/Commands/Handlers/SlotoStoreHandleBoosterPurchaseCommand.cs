@@ -1,10 +1,10 @@
 using System;
 using System.Threading.Tasks;
 using SF.Common.Controllers.Infra;
-using SM.Boosters.API.Model;
-using SM.Payments.API.Contracts.View;
-using SM.Payments.API.Model.Result;
-using SM.Boosters.API.Service;
+using BRITEVEX.Boosters.API.Model;
+using BRITEVEX.Payments.API.Contracts.View;
+using BRITEVEX.Payments.API.Model.Result;
+using BRITEVEX.Boosters.API.Service;
 
 namespace BRITEVEX.SlotoStore.Purchase.Result.Commands.Handlers
 {

@@ -1,7 +1,7 @@
 using System.Linq;
 using Monosyne.Ext;
 using SF.Common.Di;
-using SM.Payments.API.Model;
+using BRITEVEX.Payments.API.Model;
 using BRITEVEX.SkuHandler.API.Builder;
 using BRITEVEX.SkuHandler.API.Model;
 using BRITEVEX.SlotoStore.Core.Model.PaymentPage;

@@ -3,9 +3,9 @@ using System.Threading;
 using System.Threading.Tasks;
 using Monosyne;
 using Monosyne.Scene.V3;
-using SYDENOR.Common.Time;
-using SYDENOR.Common.UI;
-using SYDENOR.Common.View;
+using SF.Common.Time;
+using SF.Common.UI;
+using SF.Common.View;
 using BRITEVEX.ElevatorMiniGame.Common.Cache;
 using XLog;
 

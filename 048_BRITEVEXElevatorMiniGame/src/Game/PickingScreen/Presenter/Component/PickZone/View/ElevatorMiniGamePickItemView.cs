@@ -2,7 +2,7 @@ using Monosyne.Content;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
-using SYDENOR.Common.UI;
+using SF.Common.UI;
 
 
 namespace BRITEVEX.ElevatorMiniGame.Game.PickingScreen.Presenter.Component.PickZone.View

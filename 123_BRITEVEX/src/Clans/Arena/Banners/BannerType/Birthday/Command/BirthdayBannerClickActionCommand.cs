@@ -13,7 +13,7 @@ namespace BRITEVEX.Clans.Arena.Banners.BannerType.Birthday.Command
     /// <summary>
     /// Tapping the birthday banner does nothing, and it completes synchronously.
     /// </summary>
-    public Task<ClanBannerClickActionResult> Execute(SYDENOR.Common.Controllers.Infra.IControllerBase baseController, string clanId, IBannerModel model)
+    public Task<ClanBannerClickActionResult> Execute(SF.Common.Controllers.Infra.IControllerBase baseController, string clanId, IBannerModel model)
     {
       return Task.FromResult(ClanBannerClickActionResult.NoAction);
     }

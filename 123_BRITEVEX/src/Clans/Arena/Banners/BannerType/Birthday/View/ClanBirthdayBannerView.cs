@@ -3,9 +3,9 @@ using ContentSystem.Scenes;
 using Monosyne.Content;
 using Monosyne.Ext.Utils;
 using Monosyne.Scene.V3;
-using SYDENOR.Common.Network;
-using SYDENOR.Common.UI;
-using SYDENOR.Common.UI.Controls.V3.WebImageCachedNode;
+using SF.Common.Network;
+using SF.Common.UI;
+using SF.Common.UI.Controls.V3.WebImageCachedNode;
 using BRITEVEX.Localization.API.PluralText;
 using BRITEVEX.Presenters.Presenter;
 

@@ -1,6 +1,6 @@
 using System.Threading.Tasks;
 using EventBus.Extensions.RemoteApi;
-using SM.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.SlotoCardsV2.AceChallengeProgress.Api.Context;
 using BRITEVEX.SlotoCardsV2.API.Gallery;
 using BRITEVEX.SlotoCardsV2.Album.Common.Storage;
@@ -38,7 +38,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.Album.Indications.AceMachine.Interactor
             // The empty view context id marks this as an availability query only; no view is
             // opened.
             var context = new AceChallengeProgressContext(AlbumId, Iteration, string.Empty);
-            var result = await _commandProxy.Execute<AceChallengeProgressAvailability, AceChallengeProgressContext>("SM.SlotoCardsV2.AceChallengeProgress", "CheckAvailabilityAceChallengeProgress", context);
+            var result = await _commandProxy.Execute<AceChallengeProgressAvailability, AceChallengeProgressContext>("BRITEVEX.SlotoCardsV2.AceChallengeProgress", "CheckAvailabilityAceChallengeProgress", context);
 
             return result.IsAvailable;
         }

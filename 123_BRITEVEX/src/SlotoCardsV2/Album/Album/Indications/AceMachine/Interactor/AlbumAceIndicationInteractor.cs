@@ -1,7 +1,7 @@
 using System.Threading.Tasks;
 using EventBus.Extensions.RemoteApi;
 using BRITEVEX.Segmentation.API;
-using SM.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.SlotoCardsV2.Album.Common.Storage;
 
 namespace BRITEVEX.SlotoCardsV2.Album.Album.Indications.AceMachine.Interactor
@@ -38,7 +38,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.Album.Indications.AceMachine.Interactor
         public Task<int> GetSpinBalance()
         {
             var albumId = _collectionInfo.AlbumId;
-            return _commandProxy.Execute<int, int>("SM.AceMachine", "GetAceMachineBalance", albumId);
+            return _commandProxy.Execute<int, int>("BRITEVEX.AceMachine", "GetAceMachineBalance", albumId);
         }
     }
 }

@@ -10,9 +10,9 @@ using BRITEVEX.SlotoCardsV2.Album.Analytics;
 using SF.Common;
 using SF.Common.UI;
 using SF.Common.UI.ViewContext;
-using SM.EventBusExtensions.Commands;
-using SM.Viper;
-using SM.Viper.Extensions.ErrorHandlingV2.Presenter;
+using BRITEVEX.EventBusExtensions.Commands;
+using BRITEVEX.Viper;
+using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Presenter;
 using XLog;
 
 namespace BRITEVEX.SlotoCardsV2.Album.Album.Indications.AceMachine.Presenter
@@ -137,7 +137,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.Album.Indications.AceMachine.Presenter
             {
                 _viewContextRegister.Register(childViewContext);
                 var context = new AceChallengeProgressContext(albumId, iteration, childViewContext.Id);
-                await _commandProxy.Execute("SM.SlotoCardsV2.AceChallengeProgress", "ShowAceChallengeProgress", context);
+                await _commandProxy.Execute("BRITEVEX.SlotoCardsV2.AceChallengeProgress", "ShowAceChallengeProgress", context);
             }
             finally
             {

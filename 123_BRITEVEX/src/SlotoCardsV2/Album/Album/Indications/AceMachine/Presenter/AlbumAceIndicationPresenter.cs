@@ -5,8 +5,8 @@ using SF.Common;
 using BRITEVEX.SlotoCardsV2.Album.Album.Indications.AceMachine.Interactor;
 using BRITEVEX.SlotoCardsV2.Album.Album.Indications.AceMachine.View;
 using BRITEVEX.SlotoCardsV2.Album.BackgroundSound.Interactor;
-using SM.Viper;
-using SM.Viper.Extensions.ErrorHandlingV2.Presenter;
+using BRITEVEX.Viper;
+using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Presenter;
 
 namespace BRITEVEX.SlotoCardsV2.Album.Album.Indications.AceMachine.Presenter
 {

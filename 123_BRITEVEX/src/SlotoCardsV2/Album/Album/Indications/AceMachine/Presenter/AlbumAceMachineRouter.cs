@@ -5,8 +5,8 @@ using SF.Common;
 using SF.Common.UI;
 using BRITEVEX.SlotoCardsV2.AceMachine.Command;
 using BRITEVEX.SlotoCardsV2.Album.Common.Storage;
-using SM.Viper;
-using SM.Viper.Extensions.ErrorHandlingV2.Presenter;
+using BRITEVEX.Viper;
+using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Presenter;
 
 namespace BRITEVEX.SlotoCardsV2.Album.Album.Indications.AceMachine.Presenter
 {

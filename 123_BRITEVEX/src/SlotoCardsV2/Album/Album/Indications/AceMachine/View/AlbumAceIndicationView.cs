@@ -7,7 +7,7 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common.UI;
 using BRITEVEX.Localization.API.PluralText;
-using SM.Viper.Extensions;
+using BRITEVEX.Viper.Extensions;
 
 namespace BRITEVEX.SlotoCardsV2.Album.Album.Indications.AceMachine.View
 {

@@ -6,7 +6,7 @@ using Monosyne.Layouts;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
 using SF.Common.UI;
-using SM.Viper.Extensions;
+using BRITEVEX.Viper.Extensions;
 
 namespace BRITEVEX.SlotoCardsV2.Album.Album.Indications.Common.View
 {

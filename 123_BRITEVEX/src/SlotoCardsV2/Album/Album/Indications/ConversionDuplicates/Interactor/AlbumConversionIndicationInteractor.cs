@@ -1,7 +1,7 @@
 using System.Threading.Tasks;
 using EventBus.Extensions.RemoteApi;
 using BRITEVEX.AlbumRecompletion.API.ConversionDuplicates;
-using SM.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.SlotoCardsV2.Album.Album.Indications.ConversionDuplicates.Storage;
 using BRITEVEX.SlotoCardsV2.Album.Common.Storage;
 
@@ -47,7 +47,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.Album.Indications.ConversionDuplicates.Int
                 // A response of another type becomes null through as, and then stays uncached, so
                 // the next call asks again.
                 var response = await _commandProxy
-                    .Execute("SM.AlbumRecompletion", "GetConversionDuplicatesInfo", ctx) as ConversionAvailabilityInfo;
+                    .Execute("BRITEVEX.AlbumRecompletion", "GetConversionDuplicatesInfo", ctx) as ConversionAvailabilityInfo;
                 _storage.SetInfo(response);
             }
 

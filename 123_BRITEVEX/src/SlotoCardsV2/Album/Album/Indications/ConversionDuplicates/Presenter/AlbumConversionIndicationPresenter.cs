@@ -9,7 +9,7 @@ using SF.Common.Semaphore;
 using SF.Common.UI;
 using SF.Common.Utils;
 using BRITEVEX.AlbumRecompletion.API.ConversionDuplicates;
-using SM.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.SlotoCardsV2.Album.Album.Indications.Common.View;
 using BRITEVEX.SlotoCardsV2.Album.Album.Indications.ConversionDuplicates.Interactor;
 using BRITEVEX.SlotoCardsV2.Album.Album.Indications.ConversionDuplicates.View;
@@ -18,7 +18,7 @@ using BRITEVEX.SlotoCardsV2.Album.Card.Timer.Presenter;
 using BRITEVEX.SlotoCardsV2.Album.Card.Timer.View;
 using BRITEVEX.SlotoCardsV2.Album.Common.View.AlbumSkin.Skins;
 using BRITEVEX.SlotoCardsV2.Album.Root.Interactor;
-using SM.Viper;
+using BRITEVEX.Viper;
 using XLog;
 
 namespace BRITEVEX.SlotoCardsV2.Album.Album.Indications.ConversionDuplicates.Presenter
@@ -180,7 +180,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.Album.Indications.ConversionDuplicates.Pre
                 _view.SetConversionButtonActive(false);
                 var ctx = new ConversionDuplicatesContext(childViewContext, _interactor.CurrentAlbumId);
                 var result = (bool)await _commandProxy
-                    .Execute("SM.AlbumRecompletion", "StartConversionDuplicates", ctx);
+                    .Execute("BRITEVEX.AlbumRecompletion", "StartConversionDuplicates", ctx);
 
                 // Cleared so UpdateConversionInfo below queries the server again instead of
                 // reading cached data.

@@ -14,7 +14,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.Album.Indications.Recompletion.Presenter
     using Root.Interactor;
     using Viper;
     using View;
-    using SYDENOR.Common.UI;
+    using SF.Common.UI;
     using Common.View;
 
     /// <summary>

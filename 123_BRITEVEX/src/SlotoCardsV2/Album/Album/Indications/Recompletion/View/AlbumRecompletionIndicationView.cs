@@ -7,7 +7,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.Album.Indications.Recompletion.View
     using Monosyne.Content;
     using Monosyne.Scene.V3;
     using Monosyne.Scene.V3.Widgets;
-    using SYDENOR.Common.UI;
+    using SF.Common.UI;
     using Viper.Extensions;
     using Monosyne.Ext;
 

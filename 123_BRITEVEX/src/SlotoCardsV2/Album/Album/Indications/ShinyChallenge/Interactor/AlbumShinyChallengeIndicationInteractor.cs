@@ -12,8 +12,8 @@ namespace BRITEVEX.SlotoCardsV2.Album.Album.Indications.ShinyChallenge.Interacto
     using ElevatorMiniGame.Api.Model;
     using ElevatorMiniGame.Api.Parameters;
     using PuzzleCardGame.API.Commands;        
-    using SYDENOR.Common.UI;
-    using SYDENOR.Common.Time;
+    using SF.Common.UI;
+    using SF.Common.Time;
     using EventBus.Extensions.RemoteApi;
     using EventBusExtensions.Commands;
     using Album.Storage;

@@ -5,8 +5,8 @@ namespace BRITEVEX.SlotoCardsV2.Album.Album.Indications.ShinyChallenge.Presenter
     using System.Threading.Tasks;
     using Analytics;
     using BackgroundSound.Interactor;
-    using SYDENOR.Common;
-    using SYDENOR.Common.Utils;
+    using SF.Common;
+    using SF.Common.Utils;
     using EventBus.Extensions.RemoteApi;
     using EventBusExtensions.Commands;
     using Viper.Extensions.ErrorHandlingV2.Presenter;
@@ -18,12 +18,12 @@ namespace BRITEVEX.SlotoCardsV2.Album.Album.Indications.ShinyChallenge.Presenter
     using PuzzleCardGame.API.Commands;
     using BRITEVEX.ShinyChallenge.Api.Context;
     using View;
-    using SYDENOR.Common.UI;
+    using SF.Common.UI;
     using XLog;
     using Viper;
     using Common.View;
-    using SYDENOR.Common.View;
-    using SYDENOR.Common.UI.ViewContext;
+    using SF.Common.View;
+    using SF.Common.UI.ViewContext;
     
     /// <summary>
     /// Presenter for the album indication that shows either the shiny challenge, the hero mini-game

@@ -9,7 +9,7 @@ using BRITEVEX.SlotoCardsV2.Album.Album.Indications.WOS.Interactor;
 using BRITEVEX.SlotoCardsV2.Album.Album.Indications.WOS.View;
 using BRITEVEX.SlotoCardsV2.Album.Card.Timer.Presenter;
 using BRITEVEX.SlotoCardsV2.Album.Card.Timer.View;
-using SM.Viper;
+using BRITEVEX.Viper;
 
 namespace BRITEVEX.SlotoCardsV2.Album.Album.Indications.WOS.Presenter
 {

@@ -8,7 +8,7 @@ using Monosyne.Scene.V3.Widgets;
 using SF.Common.UI;
 using BRITEVEX.SlotoCardsV2.Album.Analytics;
 using BRITEVEX.SlotoCardsV2.Album.Card.Timer.View;
-using SM.Viper.Extensions;
+using BRITEVEX.Viper.Extensions;
 
 namespace BRITEVEX.SlotoCardsV2.Album.Album.Indications.WOS.View
 {

@@ -4,7 +4,7 @@ using Monosyne.Ext;
 using Monosyne.Renderers;
 using Monosyne.Scene.V3;
 using SF.Common.UI;
-using SM.Viper.Extensions;
+using BRITEVEX.Viper.Extensions;
 
 namespace BRITEVEX.SlotoCardsV2.Album.Card.Common.View.Small
 {

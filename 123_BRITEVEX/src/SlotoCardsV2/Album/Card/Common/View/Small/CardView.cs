@@ -10,7 +10,7 @@ using SF.Common.UI;
 using SF.Common.UI.Controls.V3;
 using BRITEVEX.DynamicFont.API;
 using BRITEVEX.SlotoCardsV2.Common.Model.Config;
-using SM.Viper.Extensions;
+using BRITEVEX.Viper.Extensions;
 
 namespace BRITEVEX.SlotoCardsV2.Album.Card.Common.View.Small
 {

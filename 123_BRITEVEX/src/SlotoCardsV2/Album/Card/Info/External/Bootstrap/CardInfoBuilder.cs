@@ -2,7 +2,7 @@ using System.Threading.Tasks;
 using Autofac;
 using Monosyne.Scene.V3;
 using Monosyne.Threading;
-using SYDENOR.Common.Controllers.Infra;
+using SF.Common.Controllers.Infra;
 using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.SlotoCardsV2.Album.Card.Info.External.Root;
 using BRITEVEX.SlotoCardsV2.Album.Card.Info.Interactor;
@@ -20,9 +20,9 @@ using BRITEVEX.SlotoCardsV2.API.Card.Info;
 using BRITEVEX.Viper;
 using BRITEVEX.Viper.Extensions;
 using BRITEVEX.Viper.Extensions.Bootstrap;
-using SYDENOR.Common.UI;
-using SYDENOR.Common.View;
-using IViewContext = SYDENOR.Common.UI.IViewContext;
+using SF.Common.UI;
+using SF.Common.View;
+using IViewContext = SF.Common.UI.IViewContext;
 using SlotoCardsV2Settings = BRITEVEX.SlotoCardsV2.API.Model.SlotoCardsV2Settings;
 
 

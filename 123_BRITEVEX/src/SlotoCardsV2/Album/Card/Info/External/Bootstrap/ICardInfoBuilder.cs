@@ -1,5 +1,5 @@
 using BRITEVEX.SlotoCardsV2.API.Card.Info;
-using SM.Viper;
+using BRITEVEX.Viper;
 
 namespace BRITEVEX.SlotoCardsV2.Album.Card.Info.External.Bootstrap
 {

@@ -1,4 +1,4 @@
-using SM.Viper;
+using BRITEVEX.Viper;
 
 namespace BRITEVEX.SlotoCardsV2.Album.Card.Info.External.Command
 {

@@ -1,7 +1,7 @@
 using System.Threading.Tasks;
 using Core.Utils;
 using BRITEVEX.SlotoCardsV2.Album.Card.Info.External.Bootstrap;
-using SYDENOR.Common.UI;
+using SF.Common.UI;
 using BRITEVEX.SlotoCardsV2.API.Card.Info;
 
 namespace BRITEVEX.SlotoCardsV2.Album.Card.Info.External.Command {

@@ -2,14 +2,14 @@ using System;
 using System.Threading.Tasks;
 using Core.Utils;
 using Monosyne;
-using SYDENOR.Common;
+using SF.Common;
 using BRITEVEX.SlotoCardsV2.Album.Card.Info.External.Root.Interactor;
 using BRITEVEX.SlotoCardsV2.Album.Card.Info.Presenter;
 using BRITEVEX.SlotoCardsV2.API.Card.Info;
 using BRITEVEX.Viper;
 using BRITEVEX.Viper.Extensions;
 using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Presenter;
-using SFTaskExtensions = SYDENOR.Common.TaskExtensions;
+using SFTaskExtensions = SF.Common.TaskExtensions;
 
 namespace BRITEVEX.SlotoCardsV2.Album.Card.Info.External.Root {
     /// <summary>

@@ -4,7 +4,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.History.Popup.View.ViewData
 
 	using BRITEVEX.SlotoCardsV2.Album.Card.Common.View;
 	using BRITEVEX.SlotoCardsV2.Album.History.Common.Model;
-	using SM.TextResources;
+	using BRITEVEX.TextResources;
 
 	internal class CardHistoryViewDataFactory : ICardHistoryViewDataFactory
 	{

@@ -1,7 +1,7 @@
 using System.Threading.Tasks;
 using JetBrains.Annotations;
 using BRITEVEX.SlotoCardsV2.Tutorial.Onboarding.Common;
-using SM.Viper;
+using BRITEVEX.Viper;
 
 namespace BRITEVEX.SlotoCardsV2.Tutorial.Onboarding.Steps.Common.Presenter
 {

@@ -11,7 +11,7 @@ using BRITEVEX.SlotoCardsV2.Tutorial.Onboarding.Common;
 using BRITEVEX.SlotoCardsV2.Tutorial.Onboarding.Steps.Common.Presenter;
 using BRITEVEX.SlotoCardsV2.Tutorial.Onboarding.Steps.SetIcon.Model;
 using BRITEVEX.SlotoCardsV2.Tutorial.Onboarding.Steps.SetIcon.View;
-using SM.Viper;
+using BRITEVEX.Viper;
 
 namespace BRITEVEX.SlotoCardsV2.Tutorial.Onboarding.Steps.SetIcon.Presenter
 {

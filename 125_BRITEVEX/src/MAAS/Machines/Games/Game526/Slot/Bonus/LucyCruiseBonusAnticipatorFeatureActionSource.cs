@@ -15,7 +15,7 @@ using BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent;
 using BRITEVEX.Machines.Slots.Games.Common.GameFieldPresenter;
 using BRITEVEX.Machines.Slots.Games.Common.GameFieldPresenter.Resource;
 using BRITEVEX.Machines.Slots.Games.Common.ResourceManagement_new;
-using SM.SlotEventDispatcher;
+using BRITEVEX.SlotEventDispatcher;
 
 namespace BRITEVEX.MAAS.Machines.Games.Game526.Slot.Bonus
 {

@@ -9,7 +9,7 @@ namespace BRITEVEX.MAAS.Machines.Games.Game531.Slot.ExtraFreeSpins
     using BRITEVEX.Machines.Slots.Games.Common.Features.Dto;
     using BRITEVEX.Machines.Slots.Games.Common.Features.Dto.Icons;
     using BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent;
-    using SM.GameNRE.Model;
+    using BRITEVEX.GameNRE.Model;
     using BRITEVEX.Machines.Slots.Games.Common.Features.FreeSpins;
 
     /// <summary>

@@ -7,7 +7,7 @@ using ReelsEngine.BaseGame.StateMachine.Transitions;
 using BRITEVEX.AnimationActions;
 using BRITEVEX.Machines.Slots.Components.Actions.Animations;
 using BRITEVEX.Machines.SlotEngine.ArtEngine.Core;
-using SM.ReelsEngine;
+using BRITEVEX.ReelsEngine;
 
 namespace BRITEVEX.Machines.Slots.Components.Actions.NoWinLines.Animations
 {

@@ -11,7 +11,7 @@ using BRITEVEX.AnimationActions;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Components.Actions.Animations;
 using BRITEVEX.Machines.SlotEngine.ArtEngine.Core;
-using SM.ReelsEngine;
+using BRITEVEX.ReelsEngine;
 using GameStateMachine = ReelsEngine.BaseGame.StateMachine.GameStateMachine<BRITEVEX.Machines.Networking.Model.SpinResponseEx>;
 
 namespace BRITEVEX.Machines.Slots.Components.Actions.NoWinLines.Animations

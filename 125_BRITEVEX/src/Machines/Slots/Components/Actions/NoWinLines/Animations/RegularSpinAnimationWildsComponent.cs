@@ -10,7 +10,7 @@ using ReelsEngine.BaseGame.StateMachine.Transitions;
 using BRITEVEX.AnimationActions;
 using BRITEVEX.Machines.Slots.Components.Actions.Animations;
 using BRITEVEX.Machines.SlotEngine;
-using SM.ReelsEngine;
+using BRITEVEX.ReelsEngine;
 using GameStateMachine = ReelsEngine.BaseGame.StateMachine.GameStateMachine<BRITEVEX.Machines.Networking.Model.SpinResponseEx>;
 namespace BRITEVEX.Machines.Slots.Components.Actions.NoWinLines.Animations
 {

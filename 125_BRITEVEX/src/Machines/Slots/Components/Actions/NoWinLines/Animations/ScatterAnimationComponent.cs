@@ -5,7 +5,7 @@ using ReelsEngine.Lines;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Components.Animations;
 using BRITEVEX.Machines.SlotEngine.ArtEngine.Core;
-using SM.ReelsEngine;
+using BRITEVEX.ReelsEngine;
 
 namespace BRITEVEX.Machines.Slots.Components.Actions.NoWinLines.Animations
 {

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Linq.Extras;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.Slots.Components.BonusGame.Detectors.Sorter.Contract;
 
 namespace BRITEVEX.Machines.Slots.Components.BonusGame.Detectors.Sorter

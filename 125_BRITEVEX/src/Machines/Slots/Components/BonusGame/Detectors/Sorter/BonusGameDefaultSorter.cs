@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.Slots.Components.BonusGame.Detectors.Sorter.Contract;
 
 namespace BRITEVEX.Machines.Slots.Components.BonusGame.Detectors.Sorter

@@ -9,7 +9,7 @@ using Monosyne.Scene.Common;
 using SF.Common.FeatureView;
 using SF.Common.UI;
 using ContentSystem.Scenes;
-using SM.CommonViews.Popups;
+using BRITEVEX.CommonViews.Popups;
 
 namespace BRITEVEX.Machines.Slots.Components.SocialLiftFeature.OnFire.LeavePopup
 {

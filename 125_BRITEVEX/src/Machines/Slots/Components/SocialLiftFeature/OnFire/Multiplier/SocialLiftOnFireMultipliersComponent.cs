@@ -27,14 +27,14 @@ using SF.Segmentation;
 using SM.Autofac.Containers.Slot;
 using BRITEVEX.Chips.Api.Model;
 using BRITEVEX.Chips.Api.Service;
-using SM.EventBus.Networking;
-using SM.CommonViews.Popups;
-using SM.Contracts.Session;
-using SM.Controllers.Common;
-using SM.Controllers.Common.PrizeDropV2.Collectors;
-using SM.Controllers.Common.PrizeDropV2.Inboxes;
-using SM.Controllers.Common.SlotDataLoadControllerX;
-using SM.Controllers.MachineView;
+using BRITEVEX.EventBus.Networking;
+using BRITEVEX.CommonViews.Popups;
+using BRITEVEX.Contracts.Session;
+using BRITEVEX.Controllers.Common;
+using BRITEVEX.Controllers.Common.PrizeDropV2.Collectors;
+using BRITEVEX.Controllers.Common.PrizeDropV2.Inboxes;
+using BRITEVEX.Controllers.Common.SlotDataLoadControllerX;
+using BRITEVEX.Controllers.MachineView;
 using SM.Device;
 using SM.Features.Common;
 using BRITEVEX.Machines.Contracts;
@@ -57,7 +57,7 @@ using BRITEVEX.Machines.Slots.SideBonusV2.Scorecard.Main;
 using BRITEVEX.Machines.SlotStates.Base;
 using BRITEVEX.Machines.Util;
 using BRITEVEX.PlayerProfile.Model;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.Segmentation.API;
 using SM.Slots.Graphics.Graph.Sound;
 using SM.Slots.Graphics.Graph.Sound.Controller;
@@ -67,21 +67,21 @@ using SM.VirtualGoods.API.Model;
 using SM.VirtualGoods.API.Service;
 using XLog;
 using Core;
-using SM.Controllers.MachineView.SpinV2.Strategy;
+using BRITEVEX.Controllers.MachineView.SpinV2.Strategy;
 using SF.Slots.Components.FreeSpin.Notification;
-using SM.Controllers.SpinStrategy;
+using BRITEVEX.Controllers.SpinStrategy;
 using BRITEVEX.Machines.Slots.SideBetV2.ControllerWrapper;
-using SM.Controllers.MachineView.Win;
-using SM.Controllers.MachineView.RollUpHandler;
+using BRITEVEX.Controllers.MachineView.Win;
+using BRITEVEX.Controllers.MachineView.RollUpHandler;
 using BRITEVEX.Machines.Managers.SmsBonus.Machine;
-using SM.Controllers.MachineView.SingleWheelBonus;
-using SM.Controllers.MachineView.MegaWinV2;
-using SM.Controllers.MachineView.MegaWinV2.Pager;
-using SM.Controllers.MachineView.MegaWinV2.Multiplier;
-using SM.Controllers.MachineView.RollupV2;
-using SM.Controllers.MachineView.FreeSpinV2;
+using BRITEVEX.Controllers.MachineView.SingleWheelBonus;
+using BRITEVEX.Controllers.MachineView.MegaWinV2;
+using BRITEVEX.Controllers.MachineView.MegaWinV2.Pager;
+using BRITEVEX.Controllers.MachineView.MegaWinV2.Multiplier;
+using BRITEVEX.Controllers.MachineView.RollupV2;
+using BRITEVEX.Controllers.MachineView.FreeSpinV2;
 using BRITEVEX.Machines.Personalization.SFPlayFields;
-using SM.Controllers.MachineView.Spin;
+using BRITEVEX.Controllers.MachineView.Spin;
 using SM.Instrumentator.Sequence.Sample;
 using BRITEVEX.Machines.Slots.AutoSpinV2.Event;
 using Monosyne.Scene.Common;
@@ -156,10 +156,10 @@ namespace BRITEVEX.Machines.Slots.Components.SocialLiftFeature.OnFire.Multiplier
                 return;
             }
             _subscriptions.Add(_eventBusService.SubscribeDeserializableData<OnFireLevelChangedDto>(
-                "SM.SocialLift", 
+                "BRITEVEX.SocialLift", 
                 "OnFireLevelChanged", 
                 OnFireLevelChanged));
-            _subscriptions.Add(_eventBusService.SubscribeSimple("SM.Machines", "BigMegaWinPopupShown", OnShowMegaWinPopup));
+            _subscriptions.Add(_eventBusService.SubscribeSimple("BRITEVEX.Machines", "BigMegaWinPopupShown", OnShowMegaWinPopup));
         }
 
         protected override void OnStart()

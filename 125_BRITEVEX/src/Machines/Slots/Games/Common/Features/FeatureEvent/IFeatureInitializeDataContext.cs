@@ -12,7 +12,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent
     using Monosyne.Game.GameStates;
     using global::ReelsEngine.BaseGame.Config;
     using global::ReelsEngine.Lines;
-    using global::SM.Shared.GameMode;
+    using global::BRITEVEX.Shared.GameMode;
     using global::BRITEVEX.Machines.Slots.Info;
     using SlotState;
     using ViewContextDrivenFramePulse;
@@ -61,7 +61,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent
         IReadOnlyList<ILineModel> LineModels { get; }
         IReadOnlyList<SlotParams> SlotParameters { get; }
         /// <summary>
-        /// Line renders and icon objects come from the SM.ReelsEngine namespace, not the global
+        /// Line renders and icon objects come from the BRITEVEX.ReelsEngine namespace, not the global
         /// ReelsEngine one.
         /// </summary>
         IReadOnlyList<global::BRITEVEX.ReelsEngine.IReelsLinesObject> LineRenders { get; }

@@ -11,7 +11,7 @@ using BRITEVEX.AnimationActions.Hierarchy;
 using BRITEVEX.AnimationActions.StateMachine;
 using BRITEVEX.AnimationActions.Text;
 using BRITEVEX.AnimationPlayer.Contracts;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Components;
 using BRITEVEX.Machines.Slots.Components.Actions.Sounds;
@@ -422,11 +422,11 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.NudgingIcon
                 return;
             }
 
-            _eventBusService.Publish("SM.Machines:BottomPanel", 
+            _eventBusService.Publish("BRITEVEX.Machines:BottomPanel", 
                 !_isBottomPanelLocked ? "BottomPanelLockByManager" : "BottomPanelUnlockByManager"
                 , NudgingIconsFeatureId);
             
-            _eventBusService.Publish("SM.Machines:BottomPanel", 
+            _eventBusService.Publish("BRITEVEX.Machines:BottomPanel", 
                 !_isBottomPanelLocked ? "CheatAreaLockByManager" : "CheatAreaUnLockByManager"
                 , NudgingIconsFeatureId);
             

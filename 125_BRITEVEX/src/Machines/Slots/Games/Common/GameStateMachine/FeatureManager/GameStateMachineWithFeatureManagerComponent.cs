@@ -1,7 +1,7 @@
 using System.Threading.Tasks;
 using Autofac;
 using Monosyne.Ext;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Components;
 using BRITEVEX.Machines.Slots.Games.Common.ExtendedStateMachine.Contracts;

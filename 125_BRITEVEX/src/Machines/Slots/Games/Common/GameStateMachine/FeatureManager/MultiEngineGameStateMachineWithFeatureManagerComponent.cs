@@ -12,7 +12,7 @@ using BRITEVEX.Machines.Slots.Games.Common.GameStateMachine;
 using BRITEVEX.Machines.Slots.Games.Common.SlotState.Events;
 using Core.Controllers.Infra.Events;
 using ReelsEngine.BaseGame.StateMachine;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Machines.Slots.Games.Common.CompositeTotalBet.Contracts;
 using BRITEVEX.Machines.Slots.Games.Common.ExtendedStateMachine.GameStateMachine.Respin;
 using BRITEVEX.Machines.Slots.Games.Common.ExtendedStateMachine.GameStateMachine.IdleToBeginFreeSpins;

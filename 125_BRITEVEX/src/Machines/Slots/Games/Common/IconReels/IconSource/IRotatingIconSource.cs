@@ -1,5 +1,5 @@
 using Monosyne;
-using SM.ReelsEngine;
+using BRITEVEX.ReelsEngine;
 
 namespace BRITEVEX.Machines.Slots.Games.Common.IconReels.IconSource
 {

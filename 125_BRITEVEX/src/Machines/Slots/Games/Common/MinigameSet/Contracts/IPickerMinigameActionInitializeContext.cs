@@ -1,6 +1,6 @@
 using EventBus;
 using BRITEVEX.Machines.Slots.Components.Promotions;
-using SM.SlotEventDispatcher;
+using BRITEVEX.SlotEventDispatcher;
 
 namespace BRITEVEX.Machines.Slots.Games.Common.MinigameSet.Contracts
 {

@@ -1,4 +1,4 @@
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.Slots.Games.Common.CompositeTotalBet.Contracts;
 
 namespace BRITEVEX.Machines.Slots.Games.Common.MinigameSet.Contracts

@@ -109,7 +109,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.PrecogAnimations.DetectorManager
                 else
                 {
                     _eventBusService.SerializeAndPublish(
-                        "SM.Machines",
+                        "BRITEVEX.Machines",
                         "PrecogError",
                         new PrecogErrorDto {GameId = GameId, Message = "unknown_detector"});
                     Log.Error($"Unavailable detector for type: '{config.detectorType}'");

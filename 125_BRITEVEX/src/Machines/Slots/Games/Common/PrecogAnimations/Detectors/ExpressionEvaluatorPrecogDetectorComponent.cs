@@ -65,7 +65,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.PrecogAnimations.Detectors
             catch (Exception e)
             {
                 _eventBusService.SerializeAndPublish(
-                    "SM.Machines",
+                    "BRITEVEX.Machines",
                     "PrecogError",
                     new PrecogErrorDto {GameId = GameId, Message = $"invalid_expression '{expression}'. Message: {e.Message}"});
             }

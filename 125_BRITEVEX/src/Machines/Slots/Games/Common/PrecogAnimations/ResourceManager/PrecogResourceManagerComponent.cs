@@ -97,7 +97,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.PrecogAnimations.ResourceManager
             if (assetNames.Length == 0)
             {
                 _eventBusService.SerializeAndPublish(
-                    "SM.Machines",
+                    "BRITEVEX.Machines",
                     "PrecogError",
                     new PrecogErrorDto {GameId = GameId, Message = "assets_names_not_configured"});
             }
@@ -114,7 +114,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.PrecogAnimations.ResourceManager
                     else
                     {
                         _eventBusService.SerializeAndPublish(
-                            "SM.Machines",
+                            "BRITEVEX.Machines",
                             "PrecogError",
                             new PrecogErrorDto {GameId = GameId, Message = "resource_not_ready"});
                     }
@@ -144,7 +144,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.PrecogAnimations.ResourceManager
                 }
 
                 _eventBusService.SerializeAndPublish(
-                    "SM.Machines",
+                    "BRITEVEX.Machines",
                     "PrecogError",
                     new PrecogErrorDto {GameId = GameId, Message = "invalid_resource_structure"});
             }

@@ -6,7 +6,7 @@ using Newtonsoft.Json.Linq;
 using SF.Common.UI;
 using SF.Common.View;
 using BRITEVEX.Machines.Contracts;
-using SM.RemoteResourcesExtensions.Assets;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.Machines.Slots.Components;
 using BRITEVEX.Machines.Slots.Games.Common.PrecogAnimations.View;
 using System;
@@ -86,7 +86,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.PrecogAnimations.ResourceProvider
                 }
 
                 _eventBusService.SerializeAndPublish(
-                    "SM.Machines",
+                    "BRITEVEX.Machines",
                     "PrecogError",
                     new PrecogErrorDto {GameId = GameId, Message = "resource_not_created"});
 
@@ -97,7 +97,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.PrecogAnimations.ResourceProvider
             }
 
             _eventBusService.SerializeAndPublish(
-                "SM.Machines",
+                "BRITEVEX.Machines",
                 "PrecogError",
                 new PrecogErrorDto {GameId = GameId, Message = "asset_path_not_configured"});
             Log.Error(
@@ -122,7 +122,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.PrecogAnimations.ResourceProvider
             }
 
             _eventBusService.SerializeAndPublish(
-                "SM.Machines",
+                "BRITEVEX.Machines",
                 "PrecogError",
                 new PrecogErrorDto {GameId = GameId, Message = "invalid_resource_tag"});
             Log.Error(

@@ -16,7 +16,7 @@ using BRITEVEX.Machines.Slots.Components.Actions.Stop;
 using BRITEVEX.Machines.Slots.Games.Common.BigVideo;
 using BRITEVEX.Machines.Slots.Games.Common.SuperStacks;
 using BRITEVEX.Machines.Slots.Games.Game351.Slot;
-using SM.SlotEventDispatcher;
+using BRITEVEX.SlotEventDispatcher;
 
 namespace BRITEVEX.Machines.Slots.Games.Game351.Slot.Animations
 {

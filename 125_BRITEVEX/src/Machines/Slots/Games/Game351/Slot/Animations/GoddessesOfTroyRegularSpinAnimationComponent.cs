@@ -18,7 +18,7 @@ namespace BRITEVEX.Machines.Slots.Games.Game351.Slot.Animations
     using BRITEVEX.Machines.Slots.Games.Common.BigVideo;
     using BRITEVEX.Machines.Slots.Games.Common.SuperStacks;
     using BRITEVEX.Machines.Slots.Games.Game351.Slot;
-    using SM.SlotEventDispatcher;
+    using BRITEVEX.SlotEventDispatcher;
     using BRITEVEX.Machines.Slots.Games.Common.Vibration;
     using System;
 

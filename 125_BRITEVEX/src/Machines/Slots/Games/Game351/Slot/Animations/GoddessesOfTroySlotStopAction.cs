@@ -15,7 +15,7 @@ namespace BRITEVEX.Machines.Slots.Games.Game351.Slot.Animations
     using BRITEVEX.Machines.Slots.Games.Common.BigVideo;
     using BRITEVEX.Machines.Slots.Games.Common.SuperStacks;
     using BRITEVEX.Machines.Slots.Games.Common.Vibration;
-    using SM.SlotEventDispatcher;
+    using BRITEVEX.SlotEventDispatcher;
     using System.Collections.Generic;
     using System.Linq;
 

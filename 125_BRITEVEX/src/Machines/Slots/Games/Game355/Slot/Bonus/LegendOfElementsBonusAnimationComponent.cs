@@ -16,9 +16,9 @@ using BRITEVEX.Machines.Slots.Components.Actions.Animations;
 using BRITEVEX.Machines.Slots.Components.Actions.Stop;
 using BRITEVEX.Machines.Slots.Games.Game355.Slot.RegularSpins;
 using BRITEVEX.Machines.Slots.Games.Game355.Slot.SuperStack;
-using SM.Shared.Common;
-using SM.SlotEventDispatcher;
-using SM.Utils.Extensions;
+using BRITEVEX.Shared.Common;
+using BRITEVEX.SlotEventDispatcher;
+using BRITEVEX.Utils.Extensions;
 
 namespace BRITEVEX.Machines.Slots.Games.Game355.Slot.Bonus
 {

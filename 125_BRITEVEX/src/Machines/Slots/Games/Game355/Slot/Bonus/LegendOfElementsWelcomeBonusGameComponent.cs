@@ -11,7 +11,7 @@ using BRITEVEX.Machines.Slots.Components;
 using BRITEVEX.Machines.UI.Popups;
 using BRITEVEX.AnimationActions.StateMachine;
 using SM.MachineFacades;
-using SM.Utils.Extensions;
+using BRITEVEX.Utils.Extensions;
 
 namespace BRITEVEX.Machines.Slots.Games.Game355.Slot.Bonus
 {

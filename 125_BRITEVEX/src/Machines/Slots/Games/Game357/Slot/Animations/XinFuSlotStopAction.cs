@@ -6,7 +6,7 @@ using BRITEVEX.Machines.Slots.Components.Actions;
 using BRITEVEX.Machines.Slots.Components.Actions.Stop;
 using BRITEVEX.Machines.Slots.Components.Actions.Sounds;
 using BRITEVEX.Machines.Slots.Games.Common.Vibration;
-using SM.SlotEventDispatcher;
+using BRITEVEX.SlotEventDispatcher;
 using ReelsEngine;
 using ReelsEngine.BaseGame.Config;
 using Monosyne.Scene.V3;

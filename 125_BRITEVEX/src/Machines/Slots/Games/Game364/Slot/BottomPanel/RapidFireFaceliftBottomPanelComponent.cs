@@ -1,5 +1,5 @@
 using SF.Common.View;
-using SM.Contracts.Property;
+using BRITEVEX.Contracts.Property;
 using EventBus;
 using BRITEVEX.Machines.Slots.Components.Autospins;
 using BRITEVEX.Machines.Slots.Components.BottomPanelBlocks;
@@ -14,7 +14,7 @@ using BRITEVEX.Machines.Slots.Games.Common.CompositeTotalBet.Contracts;
 using BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent;
 using BRITEVEX.Machines.Slots.Games.Common.SlotState;
 using BRITEVEX.StaticAssetsLoadingSettings;
-using SM.Contracts.Slots;
+using BRITEVEX.Contracts.Slots;
 using Core.Controllers.Infra.Events;
 
 namespace BRITEVEX.Machines.Slots.Games.Game364.Slot.BottomPanel

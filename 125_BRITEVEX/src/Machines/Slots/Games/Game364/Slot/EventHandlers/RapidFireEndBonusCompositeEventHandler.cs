@@ -1,12 +1,12 @@
-using SM.AutofacExtensions.Factories;
-using SM.GameNRE.Model;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.Controllers.Events;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Components.Composite;
 using BRITEVEX.Machines.Slots.Components.PopupsComponents.LobbyPopups;
 using BRITEVEX.Machines.Slots.Games.Common.SlotState;
 using BRITEVEX.Machines.Slots.Games.Common.SlotState.Events;
-using SM.SlotEventDispatcher;
+using BRITEVEX.SlotEventDispatcher;
 using Core.Controllers.Infra.Events;
 using System;
 using System.Linq;

@@ -1,9 +1,9 @@
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Components.PopupsComponents;
 using BRITEVEX.Machines.Slots.Components.SeparatedFreespinsPopup;
 using BRITEVEX.Machines.Slots.Games.Common.SlotState.Events;
-using SM.SlotEventDispatcher;
+using BRITEVEX.SlotEventDispatcher;
 using Core.Controllers.Infra.Events;
 using ReelsEngine.BaseGame.StateMachine.States;
 

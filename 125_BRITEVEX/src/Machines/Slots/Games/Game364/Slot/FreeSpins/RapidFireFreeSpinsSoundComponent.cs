@@ -1,5 +1,5 @@
 using BRITEVEX.Machines.Slots.Components;
-using SM.SlotEventDispatcher;
+using BRITEVEX.SlotEventDispatcher;
 using BRITEVEX.Machines.Slots.Components.FreeSpinsSound.Events;
 
 namespace BRITEVEX.Machines.Slots.Games.Game364.Slot.FreeSpins

@@ -1,5 +1,5 @@
 using SF.Common.View;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.Controllers.Events;
 using BRITEVEX.Machines.Slots.Components.SeparatedFreespinsPopup;
 using BRITEVEX.Machines.Slots.Games.Game364.Slot.FreeSpins.Popups;

@@ -11,7 +11,7 @@ using Monosyne.Fsm;
 using Monosyne.Ext;
 using BRITEVEX.Machines.Slots.Games.Game375.Slot.StateMachine.Transitions;
 using BRITEVEX.Machines.Slots.Components;
-using SM.AutofacExtensions.Factories;
+using BRITEVEX.AutofacExtensions.Factories;
 
 namespace BRITEVEX.Machines.Slots.Games.Game375.Slot.StateMachine
 {

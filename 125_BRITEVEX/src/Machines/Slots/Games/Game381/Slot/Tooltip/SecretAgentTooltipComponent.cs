@@ -6,7 +6,7 @@ namespace BRITEVEX.Machines.Slots.Games.Game381.Slot.Tooltip
     using BRITEVEX.Machines.Slots.Components;
     using BRITEVEX.Machines.Slots.Components.Infra;
     using BRITEVEX.Machines.Slots.Games.Common.Commands;
-    using SM.SlotEventDispatcher;
+    using BRITEVEX.SlotEventDispatcher;
 
     using Scenes = BRITEVEX.Machines.Slots.Games.Common.Scenes;
 

@@ -90,8 +90,8 @@ namespace BRITEVEX.Machines.MfeSlotGames.Game13522.Slot.AnimationComponents
         {
             if (FeaturesEventDto.IsFeatureAvailable("Random Wild"))
             {
-                _eventBusPublisher.Publish("SM.Machines:BottomPanel", "BottomPanelLockByManager", "Random Wild");
-                _eventBusPublisher.Publish("SM.Machines:BottomPanel", "CheatAreaLockByManager", "Random Wild");
+                _eventBusPublisher.Publish("BRITEVEX.Machines:BottomPanel", "BottomPanelLockByManager", "Random Wild");
+                _eventBusPublisher.Publish("BRITEVEX.Machines:BottomPanel", "CheatAreaLockByManager", "Random Wild");
             }
         }
     }

@@ -8,7 +8,7 @@ using BRITEVEX.Machines.Slots.Games.Common.Anticipation.Data;
 using BRITEVEX.Machines.Slots.Games.Common.Anticipation.Logic;
 using BRITEVEX.Machines.Slots.Games.Common.Anticipation.Presenter.Contract;
 using BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent;
-using SM.SlotEventDispatcher;
+using BRITEVEX.SlotEventDispatcher;
 using System;
 using System.Linq;
 using XLog;

@@ -19,7 +19,7 @@ using BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent;
 using BRITEVEX.Machines.Slots.Games.Common.GameFieldIconsComponents;
 using BRITEVEX.Machines.Slots.Games.Common.GameFieldPresenter;
 using BRITEVEX.Machines.Slots.Games.Common.GameFieldPresenter.Resource;
-using SM.SlotEventDispatcher;
+using BRITEVEX.SlotEventDispatcher;
 using XLog;
 
 namespace BRITEVEX.Machines.Slots.Games.Common.Anticipation.Presenter.Twink

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using SF.Common.Utils;
 using BRITEVEX.BonusGame.Common;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Games.Common.Features.Dto.Icons;
 

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.Networking.Model;
 
 namespace BRITEVEX.Machines.Slots.Games.Common.GameStateMachine.ResponseIconReplacement.NudgingIcon

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using SM.ReelsEngine;
+using BRITEVEX.ReelsEngine;
 using BRITEVEX.Machines.Slots.Info;
 
 namespace BRITEVEX.Machines.Slots.Games.Common.IconComparers.IconComparerFactory.Contracts

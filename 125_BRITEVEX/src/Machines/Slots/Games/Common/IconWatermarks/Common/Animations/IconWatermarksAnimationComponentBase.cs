@@ -84,7 +84,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Common.Animations
             var viewReelsWatermarkIconLocation = GetViewReelsWatermarkIconLocation(watermarkKey);
             if (viewReelsWatermarkIconLocation.Count == 0)
             {
-                _eventBusPublisher.Publish("SM.IconWatermarks", "HideIconWatermarks", watermarkKey);
+                _eventBusPublisher.Publish("BRITEVEX.IconWatermarks", "HideIconWatermarks", watermarkKey);
                 return;
             }
 
@@ -209,7 +209,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Common.Animations
             {
                 var message = $"Cannot parse animation configuration for key '{watermarkKey}' and watermark name '{iconWatermarksConfiguration.WatermarkName}'. Exception: '{exception.Message}'";
                 _log.Error(SF.Common.Logging.LogCategory.Machine, message);
-                _eventBusPublisher.Publish("SM.IconWatermarks", "InvalidConfiguration", watermarkKey);
+                _eventBusPublisher.Publish("BRITEVEX.IconWatermarks", "InvalidConfiguration", watermarkKey);
                 return;
             }
 
@@ -217,7 +217,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Common.Animations
             {
                 var message = $"IconWatermarks configuration for key '{watermarkKey}' and watermark name '{iconWatermarksConfiguration.WatermarkName}' has wrong animation configuration";
                 _log.Error(SF.Common.Logging.LogCategory.Machine, message);
-                _eventBusPublisher.Publish("SM.IconWatermarks", "InvalidConfiguration", watermarkKey);
+                _eventBusPublisher.Publish("BRITEVEX.IconWatermarks", "InvalidConfiguration", watermarkKey);
                 return;
             }
 

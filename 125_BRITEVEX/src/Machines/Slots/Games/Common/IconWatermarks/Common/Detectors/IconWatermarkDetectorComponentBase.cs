@@ -174,7 +174,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Common.Detectors
                 this._log.Error(SF.Common.Logging.LogCategory.Machine, errorMessage);
                 // Both failures publish InvalidConfiguration with the key so the bad rule is
                 // reported, and the previously stored configuration is kept.
-                this._eventBusPublisher.Publish("SM.IconWatermarks", "InvalidConfiguration", watermarkKey);
+                this._eventBusPublisher.Publish("BRITEVEX.IconWatermarks", "InvalidConfiguration", watermarkKey);
                 return;
             }
 
@@ -182,7 +182,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Common.Detectors
             {
                 string errorMessage = "IconWatermarks configuration for key '" + watermarkKey + "' and watermark name '" + iconWatermarksConfiguration.WatermarkName + "' has wrong detector configuration";
                 this._log.Error(SF.Common.Logging.LogCategory.Machine, errorMessage);
-                this._eventBusPublisher.Publish("SM.IconWatermarks", "InvalidConfiguration", watermarkKey);
+                this._eventBusPublisher.Publish("BRITEVEX.IconWatermarks", "InvalidConfiguration", watermarkKey);
                 return;
             }
 

@@ -7,7 +7,7 @@ using ReelsEngine.Lines;
 using BRITEVEX.AnimationActions;
 using BRITEVEX.Machines.Slots.Components.Actions.Lines;
 using BRITEVEX.Machines.Slots.Games.Common.FreeFallComponents.Actions;
-using SM.ReelsEngine;
+using BRITEVEX.ReelsEngine;
 using Monosyne.Scene.V3;
 
 namespace BRITEVEX.Machines.Slots.Games.Game352.Slot.Actions.LineActions

@@ -5,7 +5,7 @@ using ReelsEngine.BaseGame.Config;
 using ReelsEngine.BaseGame.ReelNetAPI;
 using ReelsEngine.Lines;
 using BRITEVEX.Machines.Slots.Games.Common.FreeFallComponents.Actions;
-using SM.ReelsEngine;
+using BRITEVEX.ReelsEngine;
 using Monosyne.Scene.V3;
 
 namespace BRITEVEX.Machines.Slots.Games.Game352.Slot.Actions.LineActions

@@ -2,7 +2,7 @@ using Monosyne.Content;
 using Monosyne.Ext.Utils;
 using Monosyne.Scene.V3;
 using SF.Common.View;
-using SM.GameNRE.Model;
+using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.Controllers.Events;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Components.SeparatedFreespinsPopup;

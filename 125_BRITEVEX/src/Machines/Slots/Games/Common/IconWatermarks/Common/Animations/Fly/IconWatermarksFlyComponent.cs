@@ -54,7 +54,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Common.Animations.
             {
                 return new FuncIntervalAction(() =>
                 {
-                    _eventBusService.Publish("SM.IconWatermarks", "HideIconWatermarks", watermarkKey);
+                    _eventBusService.Publish("BRITEVEX.IconWatermarks", "HideIconWatermarks", watermarkKey);
                 });
             }
 
@@ -78,7 +78,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Common.Animations.
             // Static watermarks are hidden at the same moment the animated copies are shown, so
             // the badge does not appear twice.
             seriesActionBuilder.Add(new QuickSeriesAction(
-                new FuncIntervalAction(() => { _eventBusService.Publish("SM.IconWatermarks", "HideIconWatermarks", watermarkKey);}),
+                new FuncIntervalAction(() => { _eventBusService.Publish("BRITEVEX.IconWatermarks", "HideIconWatermarks", watermarkKey);}),
                 parallelShowFlyActionBuilder.Build()));
 
             var parallelFlyActionBuilder = ParallelActionBuilder.CreateActionBuilder();
@@ -146,7 +146,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Common.Animations.
                 {
                     seriesAnimationBuilder.Add(new FuncIntervalAction(() =>
                     {
-                        _eventBusService.SerializeAndPublish("SM.IconWatermarks", "FirstFlyIconWatermarkLanded",
+                        _eventBusService.SerializeAndPublish("BRITEVEX.IconWatermarks", "FirstFlyIconWatermarkLanded",
                             new FirstFlyIconWatermarkLandedDto { ItemsAmount = watermarksAmount });
                     }));
                 }
@@ -156,7 +156,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Common.Animations.
                 {
                     seriesAnimationBuilder.Add(new FuncIntervalAction(() =>
                     {
-                        _eventBusService.PublishSimple("SM.IconWatermarks", "LastFlyIconWatermarkLanded");
+                        _eventBusService.PublishSimple("BRITEVEX.IconWatermarks", "LastFlyIconWatermarkLanded");
                     }));
                 }
                 seriesAnimationBuilder.Add(gameFieldPresenter.Hide(viewReelWatermarksLocation));

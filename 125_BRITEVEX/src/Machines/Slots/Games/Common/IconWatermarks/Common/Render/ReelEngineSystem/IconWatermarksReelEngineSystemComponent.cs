@@ -103,8 +103,8 @@ namespace BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Common.Render.Reel
             // Both events carry a watermark key; showing and hiding switch that key on or off in
             // every reel engine's update system at once.
             this._subscriptionDisposable = new CompositeDisposable(
-                this._eventBusSubscriber.Subscribe<string>("SM.IconWatermarks", "ShowIconWatermarks", this.EnableAddingIconWatermarkRenderInfo),
-                this._eventBusSubscriber.Subscribe<string>("SM.IconWatermarks", "HideIconWatermarks", this.DisableAddingIconWatermarkRenderInfo));
+                this._eventBusSubscriber.Subscribe<string>("BRITEVEX.IconWatermarks", "ShowIconWatermarks", this.EnableAddingIconWatermarkRenderInfo),
+                this._eventBusSubscriber.Subscribe<string>("BRITEVEX.IconWatermarks", "HideIconWatermarks", this.DisableAddingIconWatermarkRenderInfo));
         }
 
         protected override void OnStart()
