@@ -396,7 +396,7 @@ namespace Facebook.XA
 
                 return AsyncUtil.Asynchronize(_activeSharerCallback, clb =>
                 {
-                    var mode = Com.Facebook.Share.Widget.ShareDialog.Mode.ValueOf(_settings.PostOgDialogBehavior.ToString().ToUpper());
+                    var mode = Com.Facebook.Share.Widget.ShareDialog.Mode.ValueOf(_settings.PostDialogBehavior.ToString().ToUpper());
                     shareDialog.RegisterCallback(_callbackManager, clb);
                     shareDialog.Show(linkContent, mode);
                 });

@@ -22,6 +22,10 @@ namespace Facebook.XA
             return await clb.Result;
         }
 
+        public static Task<TResult> Asynchronize<TResult>(FacebookCallback<TResult> clb, Action<FacebookCallback<TResult>> func)
+            where TResult : Java.Lang.Object
+            => Asynchronize<FacebookCallback<TResult>, TResult>(clb, func);
+
         public static async Task<TResponse> AsynchronizeWithTimeout<TCallback, TResponse>(TimeSpan timeout,
                                                                                         TCallback clb,
                                                                                         Action<TCallback> func)

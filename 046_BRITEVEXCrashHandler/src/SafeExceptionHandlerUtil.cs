@@ -144,7 +144,7 @@ namespace BRITEVEX.CrashHandler
             Collector.LastCrashParameters.Type = HandledType.Handled;
             if (Tracker == null)
             {
-                Collector.Collect(ex, needCrashReport: false, restart: false);
+                Collector.Collect(ex, isCustom: false);
             }
             else
             {

@@ -15,6 +15,7 @@ using SM.FakePayments;
 using BRITEVEX.Shared;
 using BRITEVEX.XA.Common.WebViewPopup;
 using Result = Android.App.Result;
+using Activity = Android.App.Activity;
 
 namespace BRITEVEX.XA.Common
 {

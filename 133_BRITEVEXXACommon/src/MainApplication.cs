@@ -106,7 +106,7 @@ namespace BRITEVEX.XA.Common
 
 			// A low-memory warning is reported as an unhandled fatal crash. The stack text starts
 			// with a made-up frame so the report groups under that name.
-			CrashCollector.Current?.Collect(ex, isUnhandled: true, isFatal: true);
+			CrashCollector.Current?.Collect(ex, isCustom: false);
 		}
 
 		private static void UpdateTargets()

@@ -9,7 +9,7 @@ namespace BRITEVEX.XA.Common.AppCenter
         /// <summary>
         /// Thin Android entry point that delegates to the shared App Center tracker factory.
         /// </summary>
-        public static ICrashTracker GetInstance(CrashCollector collector) => AppCenterCrashTracker.GetInstance(collector);
+        public static ICrashTracker GetInstance(CrashCollector collector) => BRITEVEX.AppCenterCrashTracker.AppCenterCrashTracker.GetInstance(collector);
     }
     
 }

@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using Android.App;
 using Android.Content;
 using Com.Appsflyer;
-using Com.Appsflyer.CreateOneLinkHttpTask;
 using Com.Appsflyer.Share;
 using Core.Utils;
 using SF.Common;

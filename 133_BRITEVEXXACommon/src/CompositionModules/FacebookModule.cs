@@ -16,6 +16,7 @@ using BRITEVEX.Social.Facebook;
 using BRITEVEX.Social.Facebook.Permissions.Events;
 using BRITEVEX.XA.Common.Utils;
 using SocialNetwork.Facebook;
+using SocialNetwork.Facebook.Features;
 using AndroidLoginBehavior = Facebook.XA.Enumerations.AndroidLoginBehavior;
 
 namespace BRITEVEX.XA.Common.CompositionModules
@@ -70,7 +71,7 @@ namespace BRITEVEX.XA.Common.CompositionModules
 					androidFacebookSettings.EnforceSessionChecking,
 					ShareDialogMode.Native,
 					ShareDialogMode.Feed,
-					AndroidLoginBehavior.NativeWebFallback,
+					AndroidLoginBehavior.NATIVE_WITH_FALLBACK,
 					true);
 
 				return new AndroidFacebook(c.Resolve<Android.App.Activity>(),

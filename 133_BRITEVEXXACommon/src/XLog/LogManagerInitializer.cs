@@ -30,7 +30,7 @@ namespace XLog
 
         public static Target[] Targets { get; private set; }
 
-        public static void Initialize(Target[] targets)
+        public static void Initialize(params Target[] targets)
         {
             Stopwatch stopwatch = new Stopwatch();
             stopwatch.Start();

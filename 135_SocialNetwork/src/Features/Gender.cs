@@ -10,6 +10,7 @@ namespace SocialNetwork.Features
         /// </summary>
         Male,
         Female,
-        Other
+        Other,
+        Undefined
     }
 }

@@ -17,6 +17,8 @@ namespace SocialNetwork.Permissions
         /// <summary>
         /// Represents any unrecognized permission; it should never be requested from the network.
         /// </summary>
-        Undefined // default for unknown permissions. Shouldn't be used in facebook calls
+        Undefined, // default for unknown permissions. Shouldn't be used in facebook calls
+        UserFriends, // Facebook's user_friends
+        PublishActions // Facebook's publish_actions
     }
 }

@@ -45,6 +45,8 @@ namespace SocialNetwork.Facebook.Utils
 					return Gender.Male;
 				case global::Facebook.Common.Model.Gender.Female:
 					return Gender.Female;
+				case global::Facebook.Common.Model.Gender.Other:
+					return Gender.Other;
 				default:
 					// Any Gender value added later must get a case here, or conversion fails for
 					// that user.

@@ -1,0 +1,52 @@
+using System.Collections.Generic;
+using System.IO;
+using Android.App;
+using Android.Content;
+using BRITEVEX.Arena;
+using BRITEVEX.Arena.PathHelper;
+using BRITEVEX.AutofacExtensions;
+using BRITEVEX.XA.Common;
+using BRITEVEX.XA.Common.CompositionModules;
+using Core.Storage;
+using Monosyne;
+using XLog;
+
+namespace BRITEVEX.App
+{
+    /// <summary>
+    /// The launcher activity: the game with the Android composition modules.
+    /// </summary>
+    [Activity(Label = "Game", MainLauncher = true)]
+    public class GameActivity : MainActivity
+    {
+        protected override void OnHandleIntent(Intent intent)
+        {
+            Log.Info($"GameActivity#{ActivityIndex}.OnHandleIntent: {intent}");
+        }
+
+        protected override AndroidBootstrapperBase CreateBootstrapper(IEnumerable<IModuleBootstrapper> additionalModules) =>
+            new GameBootstrapper(this, additionalModules);
+    }
+
+    /// <summary>
+    /// Builds the container with 133's Android composition modules for this activity and game.
+    /// </summary>
+    public class GameBootstrapper : AndroidBootstrapperBase
+    {
+        private readonly MainActivity _activity;
+
+        public GameBootstrapper(MainActivity activity, IEnumerable<IModuleBootstrapper> additionalModules) : base(additionalModules)
+        {
+            _activity = activity;
+        }
+
+        protected override IEnumerable<IModuleBootstrapper> CreatePlatformModules(Game game)
+        {
+            yield return new AndroidBasicModule(_activity, game);
+            yield return new AndroidCoreModule(game.Platform.MainThreadEnvironment);
+            yield return new AndroidDirectoriesModule(() => new FileSystemDirectory(GamePathHelper.GetPaths().Game));
+            yield return new AndroidOneConnectModule(game.Platform.MainThreadEnvironment.TaskScheduler);
+            yield return new AndroidThirdPartiesModule(game, _activity.ApplicationContext);
+        }
+    }
+}

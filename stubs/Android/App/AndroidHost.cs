@@ -1,0 +1,145 @@
+// Stand-in for the Android OS host: the process entry point that plays Android's part. It creates the app's
+// Application subclass ([Application]) and its launcher Activity ([Activity(MainLauncher = true)]), drives
+// their lifecycle on the main looper, delivers the launch deep link and later links as VIEW intents, and
+// takes the app through OnPause, OnStop and OnDestroy when the player leaves.
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using Android.Content;
+using Android.OS;
+
+namespace Android.App
+{
+    public sealed class AndroidHost
+    {
+        private readonly Thread _mainThread;
+        private readonly ManualResetEventSlim _looperReady = new ManualResetEventSlim();
+
+        public static AndroidHost Current { get; private set; }
+
+        public Looper MainLooper { get; private set; }
+        public Application Application { get; private set; }
+        public Activity Activity { get; private set; }
+
+        private AndroidHost()
+        {
+            _mainThread = new Thread(() =>
+            {
+                MainLooper = Looper.PrepareMainLooper();
+                _looperReady.Set();
+                MainLooper.Loop();
+            }) { Name = "main", IsBackground = true };
+            _mainThread.Start();
+            _looperReady.Wait();
+        }
+
+        public static int Main(string[] args)
+        {
+            var host = Launch(args.Length > 0 ? args[0] : null);
+            string line;
+            while ((line = Console.In.ReadLine()) != null)
+            {
+                if (line.Trim().Length > 0)
+                    host.OpenLink(line.Trim());
+            }
+            host.Leave();
+            return 0;
+        }
+
+        /// <summary>Starts the app as the launcher does; a deep link is the launch intent's data.</summary>
+        public static AndroidHost Launch(string deepLink = null, Assembly appAssembly = null)
+        {
+            appAssembly = appAssembly ?? Assembly.GetEntryAssembly();
+            var types = appAssembly.GetTypes();
+            var applicationType = types.Single(t => t.GetCustomAttribute<ApplicationAttribute>() != null);
+            var activityType = types.Single(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
+
+            // Each app gets its own data folder as its home; .NET's personal folder is its Documents.
+            var dataFolder = Path.Combine(Path.GetTempPath(), "android-host", "data", applicationType.Namespace ?? "app");
+            Directory.CreateDirectory(Path.Combine(dataFolder, "Documents"));
+            System.Environment.SetEnvironmentVariable("HOME", dataFolder);
+
+            var host = new AndroidHost();
+            Current = host;
+            host.Run(() =>
+            {
+                host.Application = (Application)Activator.CreateInstance(applicationType, IntPtr.Zero, Android.Runtime.JniHandleOwnership.DoNotTransfer);
+                host.Application.OnCreate();
+
+                var intent = deepLink == null
+                    ? new Intent(Intent.ActionMain).AddCategory(Intent.CategoryLauncher)
+                    : new Intent(Intent.ActionView, Android.Net.Uri.Parse(deepLink)).AddCategory(Intent.CategoryBrowsable);
+                host.Activity = (Activity)Activator.CreateInstance(activityType);
+                host.Activity.Application = host.Application;
+                host.Activity.Intent = intent;
+                host.Activity.PerformCreate(null);
+                host.Activity.PerformStart();
+                host.Activity.PerformResume();
+            });
+            return host;
+        }
+
+        /// <summary>A link opened while the app runs arrives as a new VIEW intent.</summary>
+        public void OpenLink(string link) => DeliverIntent(new Intent(Intent.ActionView, Android.Net.Uri.Parse(link)).AddCategory(Intent.CategoryBrowsable));
+
+        public void DeliverIntent(Intent intent) => Run(() => Activity.PerformNewIntent(intent));
+
+        /// <summary>The player switches to another app (the activity is paused and stopped).</summary>
+        public void MoveToBackground() => Run(() =>
+        {
+            Activity.PerformPause();
+            Activity.PerformSaveInstanceState(new Bundle());
+            Activity.PerformStop();
+        });
+
+        /// <summary>The player comes back to the app.</summary>
+        public void BringToForeground() => Run(() =>
+        {
+            Activity.PerformStart();
+            Activity.PerformResume();
+        });
+
+        /// <summary>The player leaves the app: OnPause, OnStop, OnDestroy, then the process ends.</summary>
+        public void Leave()
+        {
+            Run(() =>
+            {
+                Activity.PerformPause();
+                Activity.PerformStop();
+                Activity.PerformDestroy();
+            });
+            MainLooper.Quit();
+            _mainThread.Join();
+            if (Current == this)
+                Current = null;
+        }
+
+        /// <summary>Other apps are not installed here: an intent for another package finds no activity.</summary>
+        public void StartActivity(Intent intent)
+        {
+            if (intent.Package != null && intent.Package != Application?.PackageName)
+                throw new ActivityNotFoundException($"No Activity found to handle {intent}");
+            Android.Util.Log.Info("ActivityManager", $"START {intent}");
+        }
+
+        /// <summary>Runs an action on the main thread and waits for it, as the system does.</summary>
+        public void Run(Action action) => MainLooper.Send(_ => action(), null);
+
+        public T Run<T>(Func<T> func)
+        {
+            T result = default(T);
+            Run(() => { result = func(); });
+            return result;
+        }
+
+        /// <summary>Waits until every message already due on the main thread has run.</summary>
+        public void Idle(int delayMillis = 0)
+        {
+            if (delayMillis > 0)
+                Thread.Sleep(delayMillis);
+            Run(() => { });
+        }
+    }
+}

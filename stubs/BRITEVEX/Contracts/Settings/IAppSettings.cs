@@ -1,0 +1,78 @@
+// Stand-in for the maker's BRITEVEX.Contracts.Settings.IAppSettings (not in the tree): the player's app settings,
+// each an AppSetting<T> that remembers whether it was ever set and tells subscribers when it changes. AppSettings
+// keeps them in memory (each launch of the Android host is a fresh install); AppSettingsModule registers it.
+using System;
+using Autofac;
+using BRITEVEX.AutofacExtensions;
+
+namespace BRITEVEX.Contracts.Settings
+{
+    public partial interface IAppSettings
+    {
+        /// <summary>The install's own id, made once.</summary>
+        AppSetting<string> Guid { get; }
+        AppSetting<bool> NotificationsEnabled { get; }
+        AppSetting<string> Udid { get; }
+    }
+
+    public sealed class AppSetting<T>
+    {
+        private readonly object _lock = new object();
+        private T _value;
+
+        public AppSetting()
+        {
+        }
+
+        public AppSetting(T value)
+        {
+            _value = value;
+            HasValue = true;
+        }
+
+        public event Action<T> ValueChanged;
+
+        public bool HasValue { get; private set; }
+
+        /// <summary>default(T) until set. Setting a different value (or the first one) raises ValueChanged.</summary>
+        public T Value
+        {
+            get
+            {
+                lock (_lock)
+                    return _value;
+            }
+            set
+            {
+                bool changed;
+                lock (_lock)
+                {
+                    changed = !HasValue || !Equals(_value, value);
+                    _value = value;
+                    HasValue = true;
+                }
+                if (changed)
+                    ValueChanged?.Invoke(value);
+            }
+        }
+
+        public static implicit operator T(AppSetting<T> setting) => setting == null ? default(T) : setting.Value;
+
+        public override string ToString() => HasValue ? Convert.ToString(Value) : "<unset>";
+    }
+
+    public class AppSettings : IAppSettings
+    {
+        public AppSetting<string> Guid { get; } = new AppSetting<string>(System.Guid.NewGuid().ToString("N"));
+        public AppSetting<bool> NotificationsEnabled { get; } = new AppSetting<bool>();
+        public AppSetting<string> Udid { get; } = new AppSetting<string>();
+    }
+
+    public class AppSettingsModule : IModuleBootstrapper
+    {
+        public void Register(ContainerBuilder builder)
+        {
+            builder.RegisterType<AppSettings>().As<IAppSettings>().SingleInstance();
+        }
+    }
+}

@@ -1,0 +1,84 @@
+// Stand-in for the framework's device services (Core.Network, Core.Device, Core.Settings): network status,
+// proxy, accelerometer, vibrator and secure storage of this host; only the network status is read.
+using Core.Threading;
+
+namespace Core.Network
+{
+    public class NetworkStatus
+    {
+        public NetworkStatus(bool isConnected)
+        {
+            IsConnected = isConnected;
+        }
+
+        public bool IsConnected { get; }
+    }
+
+    public interface INetworkStatusMonitor
+    {
+        NetworkStatus Status { get; }
+    }
+
+    /// <summary>This host is always online.</summary>
+    public class NetworkStatusMonitor : INetworkStatusMonitor
+    {
+        public NetworkStatusMonitor(IThreadEnvironment mainThreadEnvironment) { }
+
+        public NetworkStatus Status { get; } = new NetworkStatus(true);
+    }
+
+    public interface IProxyStatusMonitor
+    {
+    }
+
+    /// <summary>No proxy is set on this host.</summary>
+    public class ProxyStatusMonitor : IProxyStatusMonitor
+    {
+        public ProxyStatusMonitor(IThreadEnvironment mainThreadEnvironment) { }
+    }
+
+    public interface IProxyConfigurator
+    {
+    }
+
+    public class ProxyConfigurator : IProxyConfigurator
+    {
+    }
+}
+
+namespace Core.Device.Sensors
+{
+    public interface IAccelerometerFactory
+    {
+    }
+
+    /// <summary>This host has no accelerometer.</summary>
+    public class AccelerometerFactory : IAccelerometerFactory
+    {
+        public AccelerometerFactory(IThreadEnvironment mainThreadEnvironment) { }
+    }
+}
+
+namespace Core.Device
+{
+    public interface IVibrator
+    {
+    }
+
+    /// <summary>This host has no vibrator.</summary>
+    public class Vibrator : IVibrator
+    {
+        public Vibrator(IThreadEnvironment mainThreadEnvironment) { }
+    }
+}
+
+namespace Core.Settings
+{
+    public interface ISecureKeyValueStorage
+    {
+    }
+
+    public class SecuredStorageStub : ISecureKeyValueStorage
+    {
+    }
+}

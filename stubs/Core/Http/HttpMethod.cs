@@ -1,0 +1,11 @@
+// Stand-in for the framework's Core.Http.HttpMethod (no part declares it): the verbs RpcAddress values
+// name.
+namespace Core.Http
+{
+    public enum HttpMethod
+    {
+        Get,
+        Post,
+        Put
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the framework's HTTP settings (Core.Http.HttpSettings); no setting is read yet.
+namespace Core.Http
+{
+    public class HttpSettings
+    {
+    }
+}

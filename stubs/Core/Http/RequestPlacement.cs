@@ -1,0 +1,14 @@
+// Stand-in for the framework's Core.Http.RequestPlacement (no part declares it): where an RpcAddress
+// puts the request's fields.
+namespace Core.Http
+{
+    public enum RequestPlacement
+    {
+        /// <summary>The fields are the request's body (a GET sends them in the query string).</summary>
+        Body,
+        /// <summary>The fields go into the URL's query string.</summary>
+        Url,
+        Path,
+        Query
+    }
+}

@@ -1,0 +1,32 @@
+// Stand-in for the framework's URI helpers (Core.Http.UriUtil): query strings parsed into decoded pairs.
+using System;
+using System.Collections.Generic;
+
+namespace Core.Http
+{
+    public static class UriUtil
+    {
+        public static string Decode(string text) => text == null ? null : Uri.UnescapeDataString(text.Replace('+', ' '));
+
+        /// <summary>The pairs of a URI's query, or of a bare query string; the first of a repeated key wins.</summary>
+        public static Dictionary<string, string> ParseQueryString(string text)
+        {
+            var result = new Dictionary<string, string>();
+            if (string.IsNullOrEmpty(text))
+                return result;
+            var start = text.IndexOf('?');
+            var query = start >= 0 ? text.Substring(start + 1) : text.Contains("=") ? text : string.Empty;
+            var fragment = query.IndexOf('#');
+            if (fragment >= 0)
+                query = query.Substring(0, fragment);
+            foreach (var pair in query.Split(new[] { '&' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                var equals = pair.IndexOf('=');
+                var key = Decode(equals < 0 ? pair : pair.Substring(0, equals));
+                if (!result.ContainsKey(key))
+                    result.Add(key, equals < 0 ? string.Empty : Decode(pair.Substring(equals + 1)));
+            }
+            return result;
+        }
+    }
+}

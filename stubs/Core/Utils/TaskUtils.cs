@@ -1,0 +1,16 @@
+// Stand-in for the framework's task helpers (Core.Utils.TaskUtils): work run on the thread pool.
+using System;
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace Core.Utils
+{
+    public static class TaskUtils
+    {
+        public static Task CompletedTask => Task.CompletedTask;
+
+        public static Task Run(Action action) => Task.Run(action);
+
+        public static Task<T> Run<T>(Func<Task<T>> function, CancellationToken token) => Task.Run(function, token);
+    }
+}

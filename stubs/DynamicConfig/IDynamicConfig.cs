@@ -1,0 +1,101 @@
+// Stand-in for the maker's DynamicConfig library (not in the tree): the server-pushed key/value configuration
+// ("section:key" names). A plain in-memory store: nothing loads it from the server yet, the program (or a test,
+// through the container's DynamicConfigStore) sets its values.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using Autofac;
+using BRITEVEX.AutofacExtensions;
+using Newtonsoft.Json.Linq;
+
+namespace DynamicConfig
+{
+    public partial interface IDynamicConfig
+    {
+        /// <summary>The value under the key; default(T) when the key is absent.</summary>
+        T Get<T>(string key);
+
+        bool TryGet<T>(string key, out T value);
+
+        /// <summary>The value under the key, or null when it is absent.</summary>
+        T? TryGet<T>(string key) where T : struct;
+    }
+
+    public class DynamicConfigStore : IDynamicConfig
+    {
+        private readonly object _lock = new object();
+        private readonly Dictionary<string, object> _values = new Dictionary<string, object>(StringComparer.Ordinal);
+
+        public void Set(string key, object value)
+        {
+            lock (_lock)
+                _values[key] = value;
+        }
+
+        public bool Remove(string key)
+        {
+            lock (_lock)
+                return _values.Remove(key);
+        }
+
+        public T Get<T>(string key) => TryGet(key, out T value) ? value : default(T);
+
+        public T? TryGet<T>(string key) where T : struct => TryGet(key, out T value) ? value : (T?)null;
+
+        public bool TryGet<T>(string key, out T value)
+        {
+            object raw;
+            lock (_lock)
+            {
+                if (!_values.TryGetValue(key, out raw))
+                {
+                    value = default(T);
+                    return false;
+                }
+            }
+            return TryConvert(raw, out value);
+        }
+
+        /// <summary>Values keep the type they were set with; strings and JSON values convert to the type asked for.</summary>
+        private static bool TryConvert<T>(object raw, out T value)
+        {
+            try
+            {
+                switch (raw)
+                {
+                    case T typed:
+                        value = typed;
+                        return true;
+                    case null:
+                        value = default(T);
+                        return !typeof(T).IsValueType || Nullable.GetUnderlyingType(typeof(T)) != null;
+                    case JToken token:
+                        value = token.ToObject<T>();
+                        return true;
+                }
+                var target = Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T);
+                if (raw is IConvertible && typeof(IConvertible).IsAssignableFrom(target) && !target.IsEnum)
+                {
+                    value = (T)Convert.ChangeType(raw, target, CultureInfo.InvariantCulture);
+                    return true;
+                }
+                value = JToken.FromObject(raw).ToObject<T>();
+                return true;
+            }
+            catch (Exception e) when (e is FormatException || e is InvalidCastException || e is OverflowException || e is Newtonsoft.Json.JsonException || e is ArgumentException)
+            {
+                value = default(T);
+                return false;
+            }
+        }
+    }
+
+    /// <summary>Registers the one dynamic config of the program.</summary>
+    public class DynamicConfigModule : IModuleBootstrapper
+    {
+        public void Register(ContainerBuilder builder)
+        {
+            builder.RegisterType<DynamicConfigStore>().As<IDynamicConfig>().AsSelf().SingleInstance();
+        }
+    }
+}

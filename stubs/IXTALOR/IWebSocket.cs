@@ -1,0 +1,7 @@
+// Stand-in for IXTALOR's web socket contract.
+namespace IXTALOR
+{
+    public interface IWebSocket
+    {
+    }
+}

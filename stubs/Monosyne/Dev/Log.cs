@@ -1,0 +1,25 @@
+// Stand-in for the Monosyne engine's developer log: the engine's own messages go to the handler the app sets.
+namespace Monosyne.Dev
+{
+    public interface ILogOuput
+    {
+        void WriteLine(string format, params object[] args);
+    }
+
+    public class DefaultLogHandler
+    {
+        private readonly ILogOuput _output;
+
+        public DefaultLogHandler(ILogOuput output)
+        {
+            _output = output;
+        }
+
+        public void Write(string format, params object[] args) => _output.WriteLine(format, args);
+    }
+
+    public static class Log
+    {
+        public static DefaultLogHandler Handler { get; set; }
+    }
+}

@@ -1,0 +1,88 @@
+// Stand-in for the Monosyne engine's game base class, state, events and render context. The engine calls
+// Launch once after CreateGame, then renders a frame on each tick while the activity is resumed.
+using System;
+using Monosyne.Platform;
+
+namespace Monosyne
+{
+    public enum GameState
+    {
+        Created,
+        Running,
+        Paused,
+        Destroyed
+    }
+
+    public abstract class Game : IDisposable
+    {
+        private readonly Graphics.RenderContext _renderContext = new Graphics.RenderContext();
+
+        protected Game(IPlatform platform)
+        {
+            Platform = platform;
+        }
+
+        public IPlatform Platform { get; }
+
+        public IGameView GameView => Platform.GameView;
+
+        public virtual GameState GameState { get; protected set; } = GameState.Created;
+
+        public Graphics.RenderContext RenderContext => _renderContext;
+
+        /// <summary>Called by the engine once the game exists and its view is ready.</summary>
+        public void Launch()
+        {
+            GameState = GameState.Running;
+            OnLaunched();
+        }
+
+        protected virtual void OnLaunched() { }
+
+        /// <summary>One frame: the engine renders the game's scene.</summary>
+        public void RenderFrame()
+        {
+            _renderContext.FrameNumber++;
+            OnRenderFrame(_renderContext);
+        }
+
+        /// <summary>An input or system event translated for the game.</summary>
+        public void Translate(Events.Event e) => OnTranslated(e);
+
+        protected virtual void OnRenderFrame(Graphics.RenderContext renderSupport) { }
+
+        protected virtual void OnTranslated(Events.Event e) { }
+
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+
+        protected virtual void Dispose(bool disposing)
+        {
+            GameState = GameState.Destroyed;
+        }
+    }
+}
+
+namespace Monosyne.Graphics
+{
+    public class RenderContext
+    {
+        public long FrameNumber { get; internal set; }
+    }
+}
+
+namespace Monosyne.Events
+{
+    public class Event
+    {
+        public Event(string name)
+        {
+            Name = name;
+        }
+
+        public string Name { get; }
+    }
+}

@@ -1,0 +1,144 @@
+// Stand-in for the Monosyne engine's Android activity: on create it builds the platform and asks the
+// subclass for the GL view context; once the view is up (after onCreate) it asks for the game and launches
+// it; while resumed it renders a frame every FrameIntervalMs on the main looper (the GL thread of a
+// device), processing queued game work first.
+using System;
+using System.Threading;
+using Android.App;
+using Android.Content;
+using Android.OS;
+using Core.Events;
+using Monosyne.Threading;
+
+namespace Monosyne.Platform.Android
+{
+    public class AndroidPlatformOptions
+    {
+        public int FrameIntervalMs { get; set; } = 16;
+    }
+
+    public class AndroidPlatform : IPlatform
+    {
+        public AndroidPlatform(AndroidPlatformOptions options)
+        {
+            Options = options;
+        }
+
+        public AndroidPlatformOptions Options { get; }
+        public ThreadEnvironment MainThread { get; } = new ThreadEnvironment();
+        public ThreadEnvironment GameThread { get; } = new ThreadEnvironment();
+        public IThreadEnvironment MainThreadEnvironment => MainThread;
+        public IThreadEnvironment GameThreadEnvironment => GameThread;
+        public IGameView GameView { get; } = new GameView();
+    }
+
+    public abstract class AndroidActivity : Activity
+    {
+        private ThreadSyncContext _glViewContext;
+        private Game _game;
+        private Handler _handler;
+        private Java.Lang.Runnable _frame;
+        private bool _resumed;
+
+        public IPlatform Platform => AndroidPlatform;
+
+        protected AndroidPlatform AndroidPlatform { get; private set; }
+
+        public abstract Game CreateGame(IPlatform platform);
+
+        public virtual AndroidPlatformOptions CreatePlatformOptions() => new AndroidPlatformOptions();
+
+        protected virtual ThreadSyncContext CreateGlViewContext() => new ThreadSyncContext();
+
+        protected override void OnCreate(Bundle savedInstanceState)
+        {
+            base.OnCreate(savedInstanceState);
+            AndroidPlatform = new AndroidPlatform(CreatePlatformOptions());
+            _handler = new Handler();
+            _glViewContext = CreateGlViewContext();
+            AndroidPlatform.GameThread.Assign(_glViewContext, Thread.CurrentThread);
+            // The GL view starts after onCreate returns; the game is created and launched then.
+            _handler.Post(() =>
+            {
+                _game = CreateGame(Platform);
+                _game.Launch();
+            });
+        }
+
+        protected override void OnResume()
+        {
+            base.OnResume();
+            _resumed = true;
+            if (_frame == null)
+                ScheduleFrame();
+        }
+
+        protected override void OnPause()
+        {
+            _resumed = false;
+            if (_frame != null)
+                _handler.RemoveCallbacks(_frame);
+            _frame = null;
+            base.OnPause();
+        }
+
+        protected override void OnDestroy()
+        {
+            base.OnDestroy();
+            _game?.Dispose();
+        }
+
+        /// <summary>Queued game work, then the frame; an exception escaping either ends the process.</summary>
+        private void ScheduleFrame()
+        {
+            _handler.PostDelayed(_frame = new Java.Lang.Runnable(() =>
+            {
+                _frame = null;
+                if (!_resumed)
+                    return;
+                if (_game != null && _game.GameState != GameState.Destroyed)
+                {
+                    _glViewContext.Process();
+                    _game.RenderFrame();
+                }
+                ScheduleFrame();
+            }), AndroidPlatform.Options.FrameIntervalMs);
+        }
+    }
+
+    /// <summary>The activity's lifecycle as engine events.</summary>
+    public class AndroidEventAggregator : IDisposable
+    {
+        public EventSource<Tuple<Activity, Bundle>> OnCreate { get; } = new EventSource<Tuple<Activity, Bundle>>();
+        public EventSource OnStart { get; } = new EventSource();
+        public EventSource OnResume { get; } = new EventSource();
+        public EventSource OnPause { get; } = new EventSource();
+        public EventSource OnStop { get; } = new EventSource();
+        public EventSource OnDestroy { get; } = new EventSource();
+        public EventSource<Intent> OnNewIntent { get; } = new EventSource<Intent>();
+
+        public void Dispose()
+        {
+            OnCreate.Dispose();
+            OnStart.Dispose();
+            OnResume.Dispose();
+            OnPause.Dispose();
+            OnStop.Dispose();
+            OnDestroy.Dispose();
+            OnNewIntent.Dispose();
+        }
+    }
+
+    /// <summary>Leaves the app by finishing its activity.</summary>
+    public class AndroidApplicationExit : SF.Common.IApplicationExit
+    {
+        private readonly Activity _activity;
+
+        public AndroidApplicationExit(Activity activity)
+        {
+            _activity = activity;
+        }
+
+        public void Exit() => _activity.Finish();
+    }
+}

@@ -1,0 +1,22 @@
+// Stand-in for the Monosyne engine's Guard: checks that engine calls come from the game thread.
+using System;
+using Core.Threading;
+
+namespace Monosyne.Src.Utils
+{
+    public static class Guard
+    {
+        private static IThreadEnvironment _gameThread;
+
+        public static void Initialize(IThreadEnvironment gameThread)
+        {
+            _gameThread = gameThread;
+        }
+
+        public static void IsGameThread()
+        {
+            if (_gameThread != null && !_gameThread.IsCurrentThread)
+                throw new InvalidOperationException("Called outside the game thread.");
+        }
+    }
+}

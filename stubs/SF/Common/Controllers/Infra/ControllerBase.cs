@@ -1,0 +1,8 @@
+// Stand-in written from the program's callers: SF.Common.Controllers.Infra.ControllerBase is used here but not held by this program.
+
+namespace SF.Common.Controllers.Infra
+{
+    public partial class ControllerBase
+    {
+    }
+}

@@ -1,0 +1,16 @@
+// Stand-in for the framework's device kinds (SF.Common.Env: DeviceType, ResourceFormat) that IDeviceInfo
+// implementations report.
+namespace SF.Common.Env
+{
+    public enum DeviceType
+    {
+        Phone,
+        Tablet
+    }
+
+    /// <summary>The texture format the device's resources are loaded in.</summary>
+    public enum ResourceFormat
+    {
+        Rgb
+    }
+}

@@ -1,0 +1,127 @@
+// Stand-in for the framework's platform service contracts (SF.Common.Env) and their Android pieces that no
+// part holds: browser, text, share and web view services, full screen, user agent, AES helper and the
+// OneReward bridge. They act through the Android host (activities started are logged by it).
+using System.Threading.Tasks;
+using Android.App;
+using Android.Content;
+using Monosyne.Platform;
+
+namespace SF.Common.Env
+{
+    public interface IBrowser
+    {
+        void BrowseUri(string uri);
+    }
+
+    public interface ITextCommunicator
+    {
+        bool CanSendSms { get; }
+        bool CanSendEmail { get; }
+        bool CanSendWhatsApp { get; }
+        bool IsWhatsAppSupported { get; }
+        Task SendSms(string text);
+        Task SendEmail(string title, string body);
+        Task SendWhatsApp(string message);
+    }
+
+    public interface IShareCommunicator
+    {
+    }
+
+    public interface IWebViewPopup
+    {
+    }
+
+    public interface IFullScreen
+    {
+    }
+
+    public interface IUserAgentProvider
+    {
+        string UserAgent { get; }
+    }
+
+    public interface IAesHelper
+    {
+    }
+
+    public class NoFullScreen : IFullScreen
+    {
+    }
+
+    public class AesHelper : IAesHelper
+    {
+    }
+
+    public static class AndroidWebdView
+    {
+        public static bool IsInitialized { get; private set; }
+
+        public static void Initialize() => IsInitialized = true;
+    }
+}
+
+namespace BRITEVEX.XA.Common.Browser
+{
+    /// <summary>Opens a page with a VIEW intent.</summary>
+    public class AndroidBrowser : SF.Common.Env.IBrowser
+    {
+        private readonly Activity _activity;
+
+        public AndroidBrowser(Activity activity)
+        {
+            _activity = activity;
+        }
+
+        public void BrowseUri(string uri) => _activity.StartActivity(new Intent(Intent.ActionView, Android.Net.Uri.Parse(uri)));
+    }
+}
+
+namespace BRITEVEX.XA.Common.Network
+{
+    /// <summary>The user agent of the app's HTTP calls: package, version of the OS and game view size.</summary>
+    public class AndroidUserAgentProvider : SF.Common.Env.IUserAgentProvider
+    {
+        public AndroidUserAgentProvider(Activity activity, IPlatform platform)
+        {
+            var mode = platform.GameView.CurrentDisplayMode;
+            UserAgent = $"{activity.PackageName} (Android; {System.Environment.OSVersion.VersionString}; {mode.Width}x{mode.Height})";
+        }
+
+        public string UserAgent { get; }
+    }
+}
+
+namespace BRITEVEX.XA.Common.WebViewPopup
+{
+    public class AndroidWebViewPopup : SF.Common.Env.IWebViewPopup
+    {
+    }
+}
+
+namespace BRITEVEX.Shared.TotalRewardsSocial.Communicator
+{
+    public interface IOneReward
+    {
+    }
+}
+
+namespace BRITEVEX.XA.Common.TRS
+{
+    public class AndroidOneReward : BRITEVEX.Shared.TotalRewardsSocial.Communicator.IOneReward
+    {
+        public AndroidOneReward(Monosyne.Threading.IThreadEnvironment mainThreadEnvironment) { }
+    }
+}
+
+namespace BRITEVEX.Shared.Common
+{
+    public class AndroidShareCommunicator : SF.Common.Env.IShareCommunicator
+    {
+    }
+}
+
+// Imported by the Android composition modules; nothing in the build declares a type there yet.
+namespace SF.Common.Browser
+{
+}

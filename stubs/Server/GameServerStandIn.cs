@@ -1,0 +1,195 @@
+// Stand-in for the game's server: an HTTP server on 127.0.0.1 that answers only from what it is given
+// (responses queued for a path) or stores (a value put at a path), and records each request it gets.
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Text.Json;
+using System.Threading.Tasks;
+
+namespace Server
+{
+    /// <summary>
+    /// A path's answer, in order of precedence: the next response queued for it; for a PUT, the body
+    /// is stored and echoed; the value stored at it; otherwise 404. Paths are matched without the
+    /// query string and without surrounding slashes.
+    /// Tests call Store/Enqueue/RequestsTo; over HTTP the same is reached under /_standin/:
+    /// PUT /_standin/store/{path} (body = value), POST /_standin/queue/{path}
+    /// (body = {"status":429,"headers":{"Retry-After":"1"},"body":"..."}), GET /_standin/requests.
+    /// </summary>
+    public sealed class GameServerStandIn : IDisposable
+    {
+        private const string AdminPrefix = "_standin/";
+
+        private readonly HttpListener _listener = new HttpListener();
+        private readonly ConcurrentDictionary<string, string> _store = new ConcurrentDictionary<string, string>();
+        private readonly ConcurrentDictionary<string, ConcurrentQueue<ScriptedResponse>> _queues = new ConcurrentDictionary<string, ConcurrentQueue<ScriptedResponse>>();
+        private readonly ConcurrentQueue<ReceivedRequest> _requests = new ConcurrentQueue<ReceivedRequest>();
+
+        private GameServerStandIn(string baseUrl)
+        {
+            BaseUrl = baseUrl.EndsWith("/") ? baseUrl : baseUrl + "/";
+            _listener.Prefixes.Add(BaseUrl);
+            _listener.Start();
+            Task.Run(Listen);
+        }
+
+        /// <summary>Starts listening at baseUrl (like http://127.0.0.1:5080/), or on a free port when null.</summary>
+        public static GameServerStandIn Start(string baseUrl = null)
+        {
+            return new GameServerStandIn(baseUrl ?? $"http://127.0.0.1:{FreePort()}/");
+        }
+
+        public string BaseUrl { get; }
+
+        public void Store(string path, string json)
+        {
+            _store[Key(path)] = json;
+        }
+
+        public void Enqueue(string path, int status, string body = null, IDictionary<string, string> headers = null)
+        {
+            _queues.GetOrAdd(Key(path), _ => new ConcurrentQueue<ScriptedResponse>())
+                .Enqueue(new ScriptedResponse { Status = status, Body = body, Headers = headers ?? new Dictionary<string, string>() });
+        }
+
+        public IReadOnlyList<ReceivedRequest> RequestsTo(string path)
+        {
+            return _requests.Where(r => r.Path == Key(path)).ToList();
+        }
+
+        private async Task Listen()
+        {
+            while (_listener.IsListening)
+            {
+                HttpListenerContext context;
+                try
+                {
+                    context = await _listener.GetContextAsync().ConfigureAwait(false);
+                }
+                catch (Exception) when (!_listener.IsListening)
+                {
+                    return;
+                }
+                _ = Task.Run(() => Answer(context));
+            }
+        }
+
+        private void Answer(HttpListenerContext context)
+        {
+            var request = context.Request;
+            string body;
+            using (var reader = new StreamReader(request.InputStream, request.ContentEncoding ?? Encoding.UTF8))
+            {
+                body = reader.ReadToEnd();
+            }
+            var path = Key(request.Url.AbsolutePath);
+            var answer = path.StartsWith(AdminPrefix) ? Administer(request.HttpMethod, path.Substring(AdminPrefix.Length), body) : Serve(request, path, body);
+
+            var response = context.Response;
+            response.StatusCode = answer.Status;
+            foreach (var header in answer.Headers)
+            {
+                response.AddHeader(header.Key, header.Value);
+            }
+            var bytes = Encoding.UTF8.GetBytes(answer.Body ?? string.Empty);
+            response.ContentType = "application/json";
+            response.ContentLength64 = bytes.Length;
+            response.OutputStream.Write(bytes, 0, bytes.Length);
+            response.Close();
+        }
+
+        private ScriptedResponse Serve(HttpListenerRequest request, string path, string body)
+        {
+            _requests.Enqueue(new ReceivedRequest(request.HttpMethod, path, request.Url.Query.TrimStart('?'), body, DateTime.UtcNow));
+            if (_queues.TryGetValue(path, out var queue) && queue.TryDequeue(out var scripted))
+            {
+                return scripted;
+            }
+            if (request.HttpMethod == "PUT")
+            {
+                _store[path] = body;
+                return Ok(body);
+            }
+            return _store.TryGetValue(path, out var value)
+                ? Ok(value)
+                : new ScriptedResponse { Status = 404, Body = JsonSerializer.Serialize(new { code = "404", message = $"Nothing stored at {path}" }), Headers = new Dictionary<string, string>() };
+        }
+
+        private ScriptedResponse Administer(string method, string command, string body)
+        {
+            if (method == "PUT" && command.StartsWith("store/"))
+            {
+                Store(command.Substring("store/".Length), body);
+                return Ok(body);
+            }
+            if (method == "POST" && command.StartsWith("queue/"))
+            {
+                var scripted = JsonDocument.Parse(body).RootElement;
+                Enqueue(command.Substring("queue/".Length),
+                    scripted.GetProperty("status").GetInt32(),
+                    scripted.TryGetProperty("body", out var text) ? (text.ValueKind == JsonValueKind.String ? text.GetString() : text.GetRawText()) : null,
+                    scripted.TryGetProperty("headers", out var headers) ? headers.EnumerateObject().ToDictionary(h => h.Name, h => h.Value.ToString()) : null);
+                return Ok("{}");
+            }
+            if (method == "GET" && command == "requests")
+            {
+                return Ok(JsonSerializer.Serialize(_requests.ToArray()));
+            }
+            return new ScriptedResponse { Status = 400, Body = "{\"message\":\"unknown stand-in command\"}", Headers = new Dictionary<string, string>() };
+        }
+
+        private static ScriptedResponse Ok(string body)
+        {
+            return new ScriptedResponse { Status = 200, Body = body, Headers = new Dictionary<string, string>() };
+        }
+
+        private static string Key(string path)
+        {
+            return Uri.UnescapeDataString(path.Split('?')[0]).Trim('/');
+        }
+
+        private static int FreePort()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
+
+        public void Dispose()
+        {
+            _listener.Close();
+        }
+
+        private class ScriptedResponse
+        {
+            public int Status;
+            public string Body;
+            public IDictionary<string, string> Headers;
+        }
+
+        public class ReceivedRequest
+        {
+            public ReceivedRequest(string method, string path, string query, string body, DateTime receivedAt)
+            {
+                Method = method;
+                Path = path;
+                Query = query;
+                Body = body;
+                ReceivedAt = receivedAt;
+            }
+
+            public string Method { get; }
+            public string Path { get; }
+            public string Query { get; }
+            public string Body { get; }
+            public DateTime ReceivedAt { get; }
+        }
+    }
+}
