@@ -104,8 +104,8 @@ namespace BRITEVEX.XA.Common
 			var message = "   at LowMemoryWarningException()\n" + System.Environment.StackTrace;
 			var ex = new LowMemoryWarningException("Device low memory", null, message);
 
-			// A low-memory warning is reported as an unhandled fatal crash. The stack text starts
-			// with a made-up frame so the report groups under that name.
+			// A low-memory warning is collected as a crash. The stack text starts with a made-up
+			// frame so the report groups under that name.
 			CrashCollector.Current?.Collect(ex, isCustom: false);
 		}
 
