@@ -72,11 +72,11 @@ namespace Game.Tests
                 Assert.True(app.Resolve<IAppSettings>().NotificationsEnabled.Value);
                 var processor = app.Resolve<INotificationProcessor>();
 
-                processor.ScheduleNotifications(new[] { Gift("Free coins", "Your gift is waiting", 300) });
+                processor.ScheduleNotifications(new[] { Gift("Free coins", "Your gift is waiting", 1000) });
 
                 var pending = Work(app).Single();
                 Assert.Equal(WorkInfo.State.Enqueued, pending.GetState());
-                Assert.InRange(pending.InitialDelayMillis, 1, 300);
+                Assert.InRange(pending.InitialDelayMillis, 1, 1000);
                 Assert.Empty(Notifications(app).GetActiveNotifications());
 
                 WaitUntil(() => Notifications(app).GetActiveNotifications().Length > 0);
@@ -129,7 +129,8 @@ namespace Game.Tests
             using (var app = StartFreshProcess())
             {
                 var processor = app.Resolve<INotificationProcessor>();
-                processor.ScheduleNotifications(Enumerable.Range(1, 6).Select(i => Gift("Gift " + i, "text", 400 + i * 10)).ToArray());
+                var sinceScheduled = Stopwatch.StartNew();
+                processor.ScheduleNotifications(Enumerable.Range(1, 6).Select(i => Gift("Gift " + i, "text", 800 + i * 10)).ToArray());
                 // Only the first four are scheduled.
                 Assert.Equal(4, Work(app).Count);
 
@@ -139,7 +140,8 @@ namespace Game.Tests
                 processor.ScheduleNotifications(new[] { Gift("Later", "text", 60000) });
                 processor.ScheduleNotifications(new[] { Gift("Soon", "text", 50) });
                 WaitUntil(() => AllFinished(Work(app)));
-                Thread.Sleep(500);
+                // Past the time the cancelled ones were due.
+                Thread.Sleep(Math.Max(0, 1200 - (int)sinceScheduled.ElapsedMilliseconds));
 
                 Assert.Equal("Soon", Notifications(app).GetActiveNotifications().Single().Notification.Extras.GetString(Notification.ExtraTitle));
                 Assert.Equal(WorkInfo.State.Succeeded, Work(app).Single().GetState());
@@ -214,12 +216,10 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// On a ZUK phone with the ZUI launcher, ZukBadgeProvider should call the launcher's badge provider
-        /// ("setAppBadgeCount" on content://com.android.badge/badge). ZukBadgeProvider.cs:25 creates the generic
-        /// broadcast provider from Honeycomb on (every device), so the ZUI call at line 38 is never made and the
-        /// generic broadcast, which the ZUI launcher does not declare, is not sent.
+        /// On a ZUK phone with the ZUI launcher, the count goes to the launcher's badge provider
+        /// ("setAppBadgeCount" on content://com.android.badge/badge).
         /// </summary>
-        [Fact(Skip = "Fault in 133: ZukBadgeProvider.cs:25 uses the generic broadcast on every Android since Honeycomb, so the ZUI launcher's provider is never called")]
+        [Fact]
         public void On_a_ZUK_phone_the_count_reaches_the_ZUI_launcher_provider()
         {
             using (var app = StartFreshProcess())

@@ -17,12 +17,12 @@ namespace BRITEVEX.XA.Common.Badges.Providers
         };
 
         /// <summary>
-        /// From Honeycomb on, the default broadcast provider handles every update, and
-        /// SetBadgeCount never reaches the provider call.
+        /// Before Honeycomb, which has no ContentResolver.Call, the default broadcast provider
+        /// handles every update.
         /// </summary>
         public ZukBadgeProvider(Context context, ComponentName componentName) : base(context, componentName)
         {
-            if (Build.VERSION.SdkInt >= BuildVersionCodes.Honeycomb)
+            if (Build.VERSION.SdkInt < BuildVersionCodes.Honeycomb)
                 _defaultBadgeProvider = new DefaultBadgeProvider(context, componentName);
         }
 

@@ -1,5 +1,3 @@
-// The program's own class, missing from 133 (BadgeProvidersFactory lists it): the HTC Sense launcher's two badge
-// broadcasts. It belongs with 133's other providers (137_App/src by the guide); written here from the launcher's protocol.
 using System.Collections.Generic;
 using Android.Content;
 
