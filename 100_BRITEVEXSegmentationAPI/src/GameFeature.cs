@@ -239,6 +239,13 @@ namespace BRITEVEX.Segmentation.API
         DrinkOnUs3Cocktails = 1452,
         DrinkOnUs7Cocktails = 1451,
         RewardedVideosAfterSpecialBonus = 1609,
+        /// <summary>
+        /// The segments the lobby refresh updates (099's GetUpdatedFeaturesExtender). Their ids are not in
+        /// the tree: numbered after 1609, where no other id is.
+        /// </summary>
+        BeforeLevelPromoId = 1610,
+        ShareButton = 1611,
+        OutstreamVideo = 1612,
         CollectiblesFTUE = 1323670,
         /// <summary>
         /// Every value must fit in int, the enum's underlying type.

@@ -214,6 +214,12 @@ namespace BRITEVEX.Segmentation.API
         public static GameFeatureString SlotoStore = new GameFeatureString("sloto-store.feature-available");
 
         /// <summary>
+        /// The keys the lobby refresh updates (099's GetUpdatedFeaturesExtender); their keys are not in the tree.
+        /// </summary>
+        public static GameFeatureString BeforeLevelPromoId = new GameFeatureString("before-level-promo.promo-id");
+        public static GameFeatureString ShareButtonId = new GameFeatureString("share-button.feature-available");
+
+        /// <summary>
         /// Static fields are initialised in the order they appear in the file. This list must stay
         /// below every field it names; if it moved above them, those entries would still be null
         /// when the list is built. A new key is added here only if it is listed by hand.
@@ -338,6 +344,8 @@ namespace BRITEVEX.Segmentation.API
             CubsAndJoeysPremiumIndication,
             SagaJackpot,
             SlotoStore,
+            BeforeLevelPromoId,
+            ShareButtonId,
         };
     }
 }

@@ -1,3 +1,4 @@
+using Autofac;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.Segmentation.Api;
 using BRITEVEX.Segmentation.Service;

@@ -9,6 +9,8 @@ namespace Core.Http
         /// <summary>The fields go into the URL's query string.</summary>
         Url,
         Path,
-        Query
+        Query,
+        /// <summary>As Url for a form request; a JSON request's object is its body.</summary>
+        Header
     }
 }

@@ -35,6 +35,15 @@ namespace BRITEVEX.Analytics.EventStreaming.Events
         public static EventStreamEvent AppsFlyerInstallConversionDataLoadedEvent(string conversionData) =>
             Event(nameof(AppsFlyerInstallConversionDataLoadedEvent), ("conversionData", conversionData));
 
+        public static EventStreamEvent GetAvailableFeaturesLoginEvent(string features) =>
+            Event(nameof(GetAvailableFeaturesLoginEvent), ("features", features));
+
+        public static EventStreamEvent GetAvailableFeaturesBackToLobbyEvent(string featuresAdded, string featuresRemoved) =>
+            Event(nameof(GetAvailableFeaturesBackToLobbyEvent), ("featuresAdded", featuresAdded), ("featuresRemoved", featuresRemoved));
+
+        public static EventStreamEvent HttpRequestTimeEvent(string endpoint, string status, string exception, string timeMs) =>
+            Event(nameof(HttpRequestTimeEvent), ("endpoint", endpoint), ("status", status), ("exception", exception), ("timeMs", timeMs));
+
         private static EventStreamEvent Event(string name, params (string Name, string Value)[] fields) =>
             new EventStreamEvent(name) { Fields = fields.Select(f => new KeyValuePair<string, string>(f.Name, f.Value)).ToArray() };
     }

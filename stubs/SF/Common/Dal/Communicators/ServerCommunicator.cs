@@ -12,6 +12,9 @@ namespace SF.Common.Dal.Communicators
         /// <summary>Installation tracking, on the game server's own address.</summary>
         public static readonly ServerCommunicator InstallationTrackingService = new ServerCommunicator(nameof(InstallationTrackingService), string.Empty);
 
+        /// <summary>The player's feature and segment flags (083's UriResolver reads its path from stage_data:game_features_server_path).</summary>
+        public static readonly ServerCommunicator FeatureSegmentation = new ServerCommunicator(nameof(FeatureSegmentation), "game_features");
+
         public ServerCommunicator(string name, string baseUrl)
         {
             Name = name;

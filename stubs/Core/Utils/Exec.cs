@@ -1,0 +1,26 @@
+// Stand-in for the framework's execution blocks (Core.Utils.Exec, ExecBuilder): a call wrapped in execution
+// strategies (each With wraps the call built so far); Build runs the wrapped call.
+using System;
+using System.Threading.Tasks;
+
+namespace Core.Utils
+{
+    public static class Exec
+    {
+        public static ExecBuilder<T> AsyncBlock<T>(Func<Task<T>> block) => new ExecBuilder<T>(block);
+    }
+
+    public class ExecBuilder<T>
+    {
+        private readonly Func<Task<T>> _block;
+
+        public ExecBuilder(Func<Task<T>> block)
+        {
+            _block = block;
+        }
+
+        public ExecBuilder<T> With(Func<Func<Task<T>>, Func<Task<T>>> strategy) => new ExecBuilder<T>(strategy(_block));
+
+        public Task<T> Build() => _block();
+    }
+}

@@ -1,0 +1,42 @@
+// Stand-in for the framework's execution strategies (SF.Common.Utils.ExecutionStrategies): a recoverable failure is
+// a server call that got no usable answer (ApiCommunication's NoResponseException, InvalidResponseException); an
+// error code the server answered (ApiResponseException) and other exceptions are not recoverable.
+using System;
+using System.Threading.Tasks;
+using ApiCommunication.Exceptions;
+using ApiCommunication.Network;
+using Autofac;
+using BRITEVEX.AutofacExtensions;
+using XLog;
+
+namespace SF.Common.Utils
+{
+    public class ExecutionStrategies : IExecutionStrategies
+    {
+        private static readonly Logger Log = LogManager.Default.GetLogger(nameof(ExecutionStrategies));
+
+        public Func<Task<T>> ReturnOnRecoverableException<T>(Func<Task<T>> func, T defaultValue = default(T))
+        {
+            return async () =>
+            {
+                try
+                {
+                    return await func().ConfigureAwait(false);
+                }
+                catch (Exception e) when (e is NoResponseException || e is InvalidResponseException)
+                {
+                    Log.Warn($"Recovered from a failed call: {e.Message}");
+                    return defaultValue;
+                }
+            };
+        }
+    }
+
+    public class ExecutionStrategiesModule : IModuleBootstrapper
+    {
+        public void Register(ContainerBuilder builder)
+        {
+            builder.RegisterType<ExecutionStrategies>().As<IExecutionStrategies>().SingleInstance();
+        }
+    }
+}
