@@ -7,8 +7,10 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Net.WebSockets;
 using System.Text;
 using System.Text.Json;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace Server
@@ -20,6 +22,8 @@ namespace Server
     /// Tests call Store/Enqueue/RequestsTo; over HTTP the same is reached under /_standin/:
     /// PUT /_standin/store/{path} (body = value), POST /_standin/queue/{path}
     /// (body = {"status":429,"headers":{"Retry-After":"1"},"body":"..."}), GET /_standin/requests.
+    /// A WebSocket opened at a path gets the text frames pushed to that path (Push, or POST
+    /// /_standin/push/{path} with the frame as body); frames it sends are recorded as "WS" requests to it.
     /// </summary>
     public sealed class GameServerStandIn : IDisposable
     {
@@ -29,6 +33,7 @@ namespace Server
         private readonly ConcurrentDictionary<string, string> _store = new ConcurrentDictionary<string, string>();
         private readonly ConcurrentDictionary<string, ConcurrentQueue<ScriptedResponse>> _queues = new ConcurrentDictionary<string, ConcurrentQueue<ScriptedResponse>>();
         private readonly ConcurrentQueue<ReceivedRequest> _requests = new ConcurrentQueue<ReceivedRequest>();
+        private readonly ConcurrentDictionary<string, PushChannel> _channels = new ConcurrentDictionary<string, PushChannel>();
 
         private GameServerStandIn(string baseUrl)
         {
@@ -62,6 +67,33 @@ namespace Server
             return _requests.Where(r => r.Path == Key(path)).ToList();
         }
 
+        /// <summary>
+        /// Sends a text frame to each WebSocket open at the path; with none open, the frame waits for the
+        /// next one that opens there. Frames go out in the order they are pushed.
+        /// </summary>
+        public void Push(string path, string text)
+        {
+            var channel = _channels.GetOrAdd(Key(path), _ => new PushChannel());
+            channel.Gate.Wait();
+            try
+            {
+                var open = channel.Sockets.Where(s => s.State == WebSocketState.Open).ToList();
+                if (open.Count == 0)
+                {
+                    channel.Pending.Enqueue(text);
+                    return;
+                }
+                foreach (var socket in open)
+                {
+                    SendText(socket, text).GetAwaiter().GetResult();
+                }
+            }
+            finally
+            {
+                channel.Gate.Release();
+            }
+        }
+
         private async Task Listen()
         {
             while (_listener.IsListening)
@@ -74,6 +106,11 @@ namespace Server
                 catch (Exception) when (!_listener.IsListening)
                 {
                     return;
+                }
+                if (context.Request.IsWebSocketRequest)
+                {
+                    _ = Task.Run(() => Converse(context));
+                    continue;
                 }
                 _ = Task.Run(() => Answer(context));
             }
@@ -101,6 +138,69 @@ namespace Server
             response.ContentLength64 = bytes.Length;
             response.OutputStream.Write(bytes, 0, bytes.Length);
             response.Close();
+        }
+
+        private async Task Converse(HttpListenerContext context)
+        {
+            var path = Key(context.Request.Url.AbsolutePath);
+            WebSocket socket;
+            try
+            {
+                socket = (await context.AcceptWebSocketAsync(null).ConfigureAwait(false)).WebSocket;
+            }
+            catch (Exception)
+            {
+                return;
+            }
+            var channel = _channels.GetOrAdd(path, _ => new PushChannel());
+            await channel.Gate.WaitAsync().ConfigureAwait(false);
+            try
+            {
+                channel.Sockets.Add(socket);
+                while (channel.Pending.Count > 0)
+                {
+                    await SendText(socket, channel.Pending.Dequeue()).ConfigureAwait(false);
+                }
+            }
+            finally
+            {
+                channel.Gate.Release();
+            }
+            try
+            {
+                var buffer = new byte[8192];
+                var frame = new MemoryStream();
+                while (socket.State == WebSocketState.Open)
+                {
+                    var result = await socket.ReceiveAsync(new ArraySegment<byte>(buffer), CancellationToken.None).ConfigureAwait(false);
+                    if (result.MessageType == WebSocketMessageType.Close)
+                    {
+                        await socket.CloseOutputAsync(WebSocketCloseStatus.NormalClosure, null, CancellationToken.None).ConfigureAwait(false);
+                        break;
+                    }
+                    frame.Write(buffer, 0, result.Count);
+                    if (result.EndOfMessage)
+                    {
+                        _requests.Enqueue(new ReceivedRequest("WS", path, string.Empty, Encoding.UTF8.GetString(frame.ToArray()), DateTime.UtcNow));
+                        frame.SetLength(0);
+                    }
+                }
+            }
+            catch (Exception)
+            {
+                // The client went away or the server was disposed.
+            }
+            finally
+            {
+                await channel.Gate.WaitAsync().ConfigureAwait(false);
+                channel.Sockets.Remove(socket);
+                channel.Gate.Release();
+            }
+        }
+
+        private static Task SendText(WebSocket socket, string text)
+        {
+            return socket.SendAsync(new ArraySegment<byte>(Encoding.UTF8.GetBytes(text)), WebSocketMessageType.Text, true, CancellationToken.None);
         }
 
         private ScriptedResponse Serve(HttpListenerRequest request, string path, string body)
@@ -136,6 +236,11 @@ namespace Server
                     scripted.TryGetProperty("headers", out var headers) ? headers.EnumerateObject().ToDictionary(h => h.Name, h => h.Value.ToString()) : null);
                 return Ok("{}");
             }
+            if (method == "POST" && command.StartsWith("push/"))
+            {
+                Push(command.Substring("push/".Length), body);
+                return Ok("{}");
+            }
             if (method == "GET" && command == "requests")
             {
                 return Ok(JsonSerializer.Serialize(_requests.ToArray()));
@@ -164,7 +269,15 @@ namespace Server
 
         public void Dispose()
         {
+            // Closing the listener also closes the connections of open WebSockets.
             _listener.Close();
+        }
+
+        private class PushChannel
+        {
+            public readonly SemaphoreSlim Gate = new SemaphoreSlim(1, 1);
+            public readonly List<WebSocket> Sockets = new List<WebSocket>();
+            public readonly Queue<string> Pending = new Queue<string>();
         }
 
         private class ScriptedResponse

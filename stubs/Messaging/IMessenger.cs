@@ -1,0 +1,18 @@
+// Stand-in for the messaging library's messenger contract: keyed subscriptions to server-pushed messages.
+using System;
+using System.Threading.Tasks;
+
+namespace Messaging
+{
+    public interface IMessenger : IDisposable
+    {
+        /// <summary>
+        /// The handler gets each message of the kind; returning true marks it handled (and acknowledged).
+        /// The token's Dispose unsubscribes the handler.
+        /// </summary>
+        Task<IDisposable> Subscribe<TPayload>(Func<Message<TPayload>, Task<bool>> asyncHandler, string subscriptionKey,
+            MessageReplayMode replayMode);
+
+        void Unsubscribe<TPayload>(Func<Message<TPayload>, Task<bool>> asyncHandler);
+    }
+}

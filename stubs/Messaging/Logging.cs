@@ -1,0 +1,10 @@
+// Stand-in for the messaging library's log category.
+using SF.Common.Logging;
+
+namespace Messaging
+{
+    internal static class Logging
+    {
+        public const int Category = LogCategory.Api;
+    }
+}

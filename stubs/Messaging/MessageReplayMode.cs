@@ -1,0 +1,10 @@
+// Stand-in for the messaging library's replay modes: what a new subscriber gets of the messages already received.
+namespace Messaging
+{
+    public enum MessageReplayMode
+    {
+        NoReplay,
+        ReplayAll,
+        ReplayLast
+    }
+}
