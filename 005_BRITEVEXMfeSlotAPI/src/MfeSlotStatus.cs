@@ -11,6 +11,11 @@ namespace BRITEVEX.MfeSlot.API
 		NOK,
 		RESTORE,
 		CLOSED,
-		RESTORE_ALREADY_OPEN
+		RESTORE_ALREADY_OPEN,
+		LAUNCHED,
+		Requested,
+		SpinningFinished,
+		CanPlay,
+		CannotPlay
 	}
 }

@@ -40,6 +40,7 @@ namespace BRITEVEX.Authentication
       builder.RegisterType<RefreshTokenStorage>().As<IRefreshTokenStorage>().InstancePerLifetimeScope();
       builder.RegisterType<SessionTokenStorage>().As<ISessionTokenStorage>().As<ISessionTokenProvider>().InstancePerLifetimeScope();
       builder.RegisterType<TargetLoginModeProvider>().As<ITargetLoginModeProvider>().InstancePerLifetimeScope();
+      builder.RegisterType<ClientTypeNameProvider>().As<IClientTypeNameProvider>();
     }
 
     private static void RegisterLoginServices(ContainerBuilder builder)

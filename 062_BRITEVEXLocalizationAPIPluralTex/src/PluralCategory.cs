@@ -3,9 +3,9 @@ namespace BRITEVEX.Localization.API.PluralText
 	public enum PluralCategory
 	{
 		/// <summary>
-		/// Other comes first, so it is the default value.
+		/// Default comes first, so it is the default value.
 		/// </summary>
-		Other,
+		Default,
 		Zero,
 		One,
 		Two,

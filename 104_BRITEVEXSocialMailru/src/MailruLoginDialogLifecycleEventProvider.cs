@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using Core.Utils;
 using MailRu;
 using SF.Common.ThridParty;
+using AsyncEvent = Core.Utils.AsyncEvent;
 
 namespace BRITEVEX.Social.Mailru
 {

@@ -12,6 +12,10 @@ namespace Vkontakte
     /// </summary>
     public interface IVkontakteSdk
     {
+        /// <summary>
+        /// Raised around the browser dialog so the host can react, for example by pausing its own
+        /// UI.
+        /// </summary>
         event Func<Task> DialogOpened;
         event Func<Task> DialogClosed;
         /// <summary>
@@ -22,7 +26,7 @@ namespace Vkontakte
         Task Logout();
         Task<User> GetCurrentUser();
         /// <summary>
-        /// Synchronous; may return null when nothing is stored.
+        /// Synchronous, without a network call; may return null when nothing is stored.
         /// </summary>
         UserSession GetCurrentSession();
         Task<User> GetUserById(long userId);

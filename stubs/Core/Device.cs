@@ -17,6 +17,9 @@ namespace Core.Network
     public interface INetworkStatusMonitor
     {
         NetworkStatus Status { get; }
+
+        /// <summary>Raised with the previous and the new status when the network changes.</summary>
+        event System.Action<NetworkStatus, NetworkStatus> InfoChanged;
     }
 
     /// <summary>This host is always online.</summary>
@@ -25,6 +28,9 @@ namespace Core.Network
         public NetworkStatusMonitor(IThreadEnvironment mainThreadEnvironment) { }
 
         public NetworkStatus Status { get; } = new NetworkStatus(true);
+
+        /// <summary>This host's network never changes, so it is never raised.</summary>
+        public event System.Action<NetworkStatus, NetworkStatus> InfoChanged;
     }
 
     public interface IProxyStatusMonitor

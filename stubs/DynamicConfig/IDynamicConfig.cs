@@ -19,6 +19,9 @@ namespace DynamicConfig
 
         /// <summary>The value under the key, or null when it is absent.</summary>
         T? TryGet<T>(string key) where T : struct;
+
+        /// <summary>The array under the key; empty when the key is absent.</summary>
+        T[] GetArrayOf<T>(string key);
     }
 
     public class DynamicConfigStore : IDynamicConfig
@@ -41,6 +44,8 @@ namespace DynamicConfig
         public T Get<T>(string key) => TryGet(key, out T value) ? value : default(T);
 
         public T? TryGet<T>(string key) where T : struct => TryGet(key, out T value) ? value : (T?)null;
+
+        public T[] GetArrayOf<T>(string key) => TryGet(key, out T[] value) && value != null ? value : new T[0];
 
         public bool TryGet<T>(string key, out T value)
         {

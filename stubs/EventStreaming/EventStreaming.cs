@@ -25,6 +25,9 @@ namespace EventStreaming
     public partial interface IEventStreaming
     {
         void SendEvent(EventStreamEvent evt);
+
+        /// <summary>As SendEvent(evt); immediately asks for the upload to be started at once, which changes nothing here.</summary>
+        void SendEvent(EventStreamEvent evt, bool immediately);
     }
 
     public class EventStreamingService : IEventStreaming
@@ -41,6 +44,8 @@ namespace EventStreaming
                     return _sent.ToArray();
             }
         }
+
+        public void SendEvent(EventStreamEvent evt, bool immediately) => SendEvent(evt);
 
         public void SendEvent(EventStreamEvent evt)
         {

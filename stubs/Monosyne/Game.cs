@@ -1,5 +1,6 @@
 // Stand-in for the Monosyne engine's game base class, state, events and render context. The engine calls
-// Launch once after CreateGame, then renders a frame on each tick while the activity is resumed.
+// Launch once after CreateGame, then renders a frame on each tick while the activity is resumed; each frame first
+// pulses the frame pulse (the game clock's time since the previous frame).
 using System;
 using Monosyne.Platform;
 
@@ -16,6 +17,8 @@ namespace Monosyne
     public abstract class Game : IDisposable
     {
         private readonly Graphics.RenderContext _renderContext = new Graphics.RenderContext();
+        private readonly FramePulse _framePulse = new FramePulse();
+        private readonly System.Diagnostics.Stopwatch _frameClock = new System.Diagnostics.Stopwatch();
 
         protected Game(IPlatform platform)
         {
@@ -30,6 +33,11 @@ namespace Monosyne
 
         public Graphics.RenderContext RenderContext => _renderContext;
 
+        /// <summary>Raised once a frame, before the frame renders, with the milliseconds since the previous one.</summary>
+        public IFramePulse FramePulse => _framePulse;
+
+        public GameTime GameTime { get; } = new GameTime();
+
         /// <summary>Called by the engine once the game exists and its view is ready.</summary>
         public void Launch()
         {
@@ -43,6 +51,10 @@ namespace Monosyne
         public void RenderFrame()
         {
             _renderContext.FrameNumber++;
+            var frameTimeMs = _frameClock.IsRunning ? (float)_frameClock.Elapsed.TotalMilliseconds : 0f;
+            _frameClock.Restart();
+            GameTime.Advance(frameTimeMs);
+            _framePulse.Pulse(frameTimeMs);
             OnRenderFrame(_renderContext);
         }
 

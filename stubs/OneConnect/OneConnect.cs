@@ -1,6 +1,9 @@
 // Stand-in for the maker's OneConnect sign-in browser layer (Browser.Ng, OneConnect.Session,
-// BRITEVEX.Shared.CompositionModules.OneConnectModuleBase): sessions kept in memory under a key, browser
-// services that open pages through the Android host.
+// BRITEVEX.Shared.CompositionModules.OneConnectModuleBase): sessions kept in memory under a key (Browser.Ng's
+// SessionStorage), browser services that open pages through the Android host.
+using System;
+using System.Linq;
+using System.Net;
 using System.Threading.Tasks;
 using Autofac;
 using BRITEVEX.AutofacExtensions;
@@ -9,6 +12,11 @@ namespace Browser.Ng
 {
     public interface IBrowserPlatformServices
     {
+        /// <summary>A browser dialog that loads the URL once shown; the timeout bounds each page load.</summary>
+        Dialogs.IBrowserDialog CreateBrowserDialog(string url, TimeSpan timeout, Dialogs.DialogMessages messages);
+
+        /// <summary>Forgets the cookies the browser holds for the URL.</summary>
+        Task ClearCookies(string url);
     }
 }
 
@@ -23,6 +31,20 @@ namespace Browser.Ng.Android
 {
     public class AndroidBrowserPlatformService : Browser.Ng.IBrowserPlatformServices
     {
+        /// <summary>The screen the dialogs are shown on (this host's is 1080x1920).</summary>
+        private static readonly Browser.Ng.Models.Size Screen = new Browser.Ng.Models.Size(1080, 1920);
+
+        private readonly CookieContainer _cookies = new CookieContainer();
+
+        public Browser.Ng.Dialogs.IBrowserDialog CreateBrowserDialog(string url, TimeSpan timeout, Browser.Ng.Dialogs.DialogMessages messages) =>
+            new AndroidBrowserDialog(url, timeout, messages, _cookies, Screen);
+
+        public Task ClearCookies(string url)
+        {
+            foreach (var cookie in _cookies.GetCookies(new Uri(url)).Cast<Cookie>())
+                cookie.Expired = true;
+            return Task.CompletedTask;
+        }
     }
 
     public class AndroidExternalBrowser : Browser.Ng.Dialogs.IExternalBrowser
@@ -32,22 +54,9 @@ namespace Browser.Ng.Android
 
 namespace OneConnect.Session
 {
-    public class OneSession
+    public class OneSession : Browser.Ng.ISession
     {
-    }
-
-    public interface ISessionStorage<T>
-    {
-    }
-
-    public class SessionStorage<T> : ISessionStorage<T>
-    {
-        public SessionStorage(string key)
-        {
-            Key = key;
-        }
-
-        public string Key { get; }
+        public string PathKey { get; set; }
     }
 }
 

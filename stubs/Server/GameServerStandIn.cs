@@ -16,9 +16,9 @@ using System.Threading.Tasks;
 namespace Server
 {
     /// <summary>
-    /// A path's answer, in order of precedence: the next response queued for it; for a PUT, the body
-    /// is stored and echoed; the value stored at it; otherwise 404. Paths are matched without the
-    /// query string and without surrounding slashes.
+    /// A path's answer, in order of precedence: the next response queued for it; a login service call's
+    /// answer (Login); for a PUT, the body is stored and echoed; the value stored at it; otherwise 404.
+    /// Paths are matched without the query string and without surrounding slashes.
     /// Tests call Store/Enqueue/RequestsTo; over HTTP the same is reached under /_standin/:
     /// PUT /_standin/store/{path} (body = value), POST /_standin/queue/{path}
     /// (body = {"status":429,"headers":{"Retry-After":"1"},"body":"..."}), GET /_standin/requests.
@@ -50,6 +50,9 @@ namespace Server
         }
 
         public string BaseUrl { get; }
+
+        /// <summary>The login service's calls, answered from the accounts it stores (LoginService).</summary>
+        public LoginService Login { get; } = new LoginService();
 
         public void Store(string path, string json)
         {
@@ -209,6 +212,10 @@ namespace Server
             if (_queues.TryGetValue(path, out var queue) && queue.TryDequeue(out var scripted))
             {
                 return scripted;
+            }
+            if (Login.TryAnswer(request.HttpMethod, path, request.Url.Query.TrimStart('?'), body, out var status, out var answer))
+            {
+                return new ScriptedResponse { Status = status, Body = answer, Headers = new Dictionary<string, string>() };
             }
             if (request.HttpMethod == "PUT")
             {

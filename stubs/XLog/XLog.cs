@@ -114,6 +114,12 @@ namespace XLog
 
         public Logger GetLogger(string tag) => new Logger(this, tag);
 
+        /// <summary>A logger tagged with the type's name.</summary>
+        public Logger GetLogger<T>() => GetLogger(typeof(T).Name);
+
+        /// <summary>A logger tagged with the tag; the category name is not used by this library's targets.</summary>
+        public Logger GetLogger(string tag, string categoryName) => GetLogger(tag);
+
         internal void Write(Entry entry)
         {
             var config = Config;

@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using ApiCommunication.API.Infra.Communicators;
 using ApiCommunication.API.Infra.Conveyor;
 using ApiCommunication.Network;
+using SF.Common.Dal.Communicators;
 using Server;
 using Xunit;
 
@@ -16,7 +16,8 @@ namespace Game.Tests
     [Collection("App")]
     public sealed class ServerCallTests : IDisposable
     {
-        private static readonly RpcAddress ProfileRpc = new RpcAddress(new ProfileCommunicator(), "profile");
+        // A service at the server's root whose answers are the data itself; its address is the program's server:base_url.
+        private static readonly RpcAddress ProfileRpc = new RpcAddress(ServerCommunicator.Infrastructure, "profile");
 
         private readonly GameServerStandIn _server = GameServerStandIn.Start();
         private readonly TestApp _app;
@@ -69,24 +70,6 @@ namespace Game.Tests
         public class ProfileDto
         {
             public string name;
-        }
-
-        /// <summary>A service at the server's root whose answers are the data itself.</summary>
-        private class ProfileCommunicator : IServerCommunicator
-        {
-            public bool SupportsErrorResponse => false;
-            public string Name => "Profile";
-            public string BaseUrl => null;
-
-            public UniformResponse<T> ProcessResponse<T>(Func<Type, object> responseDataDelegate)
-            {
-                return new UniformResponse<T>((T)responseDataDelegate(typeof(T)));
-            }
-
-            public UniformResponse<T> ProcessErrorResponse<T>(Func<Type, object> responseDataDelegate)
-            {
-                return ProcessResponse<T>(responseDataDelegate);
-            }
         }
     }
 }

@@ -72,8 +72,8 @@ namespace ContentSystem.Resources
 		{
 			var node = GetContentNode(path);
 			object loaded;
-			// The exception is logged with the manager tag and rethrown, and the node usage taken
-			// above is not released on this path.
+			// The exception is logged with the manager tag and rethrown, after the node usage taken
+			// above is released, since no Resource will own it.
 			try
 			{
 				loaded = node.ContentManager.Load(typeof(T), Path.GetFileName(path));
@@ -81,6 +81,7 @@ namespace ContentSystem.Resources
 			catch(System.Exception ex)
 			{
 				Log.Warn($"Exception with path: {path} and ContentManagerTag: {node.ContentManager.Tag}", ex);
+				node.Free();
 				throw;
 			}
 			if (loaded == null)

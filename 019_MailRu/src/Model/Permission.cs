@@ -10,6 +10,8 @@ namespace MailRu.Model
         Stream,
         Messages,
         Events,
-        Widget
+        Widget,
+        Default,
+        Friends
     }
 }

@@ -8,6 +8,13 @@ namespace BRITEVEX.ElevatorMiniGame.Api.Model
         Play,
         PlayDirectly,
         Restore,
-        RestoreAndPlay
+        RestoreAndPlay,
+        Grab,
+        Recovery,
+        GoToPickState,
+        FreeSkip,
+        HeroActivation,
+        Activation,
+        Challenge
     }
 }

@@ -134,6 +134,9 @@ namespace BRITEVEX.Social.Mailru.Bootstrap
 
             builder.RegisterType<MailRuSocialNetworkFeatures>()
                 .As<IMailRuFeatures>();
+
+            builder.RegisterType<global::SocialNetwork.MailRu.Permissions.MailRuPermissionsManager>()
+                .As<global::SocialNetwork.Permissions.IPermissionsManager>();
         }
     }
 }

@@ -10,6 +10,11 @@ namespace BRITEVEX.AnimationActions
     {
         private readonly AbstractIntervalAction[] _childActions;
 
+        public ParallelUntilFirsAction(AbstractIntervalAction[] childActions)
+        {
+            _childActions = childActions;
+        }
+
         /// <summary>
         /// Every child begins with this action, so each one must be ready to begin when this action
         /// does.

@@ -85,14 +85,14 @@ namespace BRITEVEX.XA.Common.Badges
 
 		private ResolveInfo GetResolveInfo()
 		{
-			var intent = new Android.Content.Intent(Android.Content.Intent.ActionMain);
-			intent.AddCategory(Android.Content.Intent.CategoryHome);
+			var intent = new global::Android.Content.Intent(global::Android.Content.Intent.ActionMain);
+			intent.AddCategory(global::Android.Content.Intent.CategoryHome);
 			var resolveInfo = _context.PackageManager.ResolveActivity(intent, 
-				Android.Content.PM.PackageInfoFlags.MatchDefaultOnly);
+				global::Android.Content.PM.PackageInfoFlags.MatchDefaultOnly);
 			return resolveInfo;
 		}
 
-		private IBadgeProvider GetBadgeProviderByLauncher(Android.Content.ComponentName componentName,
+		private IBadgeProvider GetBadgeProviderByLauncher(global::Android.Content.ComponentName componentName,
 			string currentHomePackage)
 		{
 			foreach (var providerClass in BadgeProvidersList)
@@ -121,23 +121,23 @@ namespace BRITEVEX.XA.Common.Badges
 			return null;
 		}
 		
-		private IBadgeProvider GetBadgeProviderByManufacturer(Android.Content.ComponentName componentName)
+		private IBadgeProvider GetBadgeProviderByManufacturer(global::Android.Content.ComponentName componentName)
 		{
 			// These manufacturers get their providers even when the launcher package did not
 			// match.
-			if (Android.OS.Build.Manufacturer.Equals("ZUK", System.StringComparison.OrdinalIgnoreCase))
+			if (global::Android.OS.Build.Manufacturer.Equals("ZUK", System.StringComparison.OrdinalIgnoreCase))
 			{
 				Log.Debug("Create instance of ZukHomeBadgeProvider");
 				return new ZukBadgeProvider(_context, componentName);
 			}
 
-			if (Android.OS.Build.Manufacturer.Equals("VIVO", System.StringComparison.OrdinalIgnoreCase))
+			if (global::Android.OS.Build.Manufacturer.Equals("VIVO", System.StringComparison.OrdinalIgnoreCase))
 			{
 				Log.Debug("Create instance of VivoHomeBadgeProvider");
 				return new VivoBadgeProvider(_context, componentName);
 			}
 
-			if (Android.OS.Build.Manufacturer.Equals("ZTE", System.StringComparison.OrdinalIgnoreCase))
+			if (global::Android.OS.Build.Manufacturer.Equals("ZTE", System.StringComparison.OrdinalIgnoreCase))
 			{
 				Log.Debug("Create instance of ZTEHomeBadgeProvider");
 				return new ZteBadgeProvider(_context, componentName);

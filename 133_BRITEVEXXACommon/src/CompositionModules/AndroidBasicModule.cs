@@ -66,7 +66,7 @@ namespace BRITEVEX.XA.Common.CompositionModules
 				.As<InAppPurchases.Android.Common.IActivity>()
 				.As<Core.App.IActivity>()
 				.As<IActivityLifecycle>()
-				.As<Android.App.Activity>()
+				.As<global::Android.App.Activity>()
 				.As<Context>()
 				.ExternallyOwned();
 			

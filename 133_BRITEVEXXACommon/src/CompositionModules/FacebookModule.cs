@@ -74,7 +74,7 @@ namespace BRITEVEX.XA.Common.CompositionModules
 					AndroidLoginBehavior.NATIVE_WITH_FALLBACK,
 					true);
 
-				return new AndroidFacebook(c.Resolve<Android.App.Activity>(),
+				return new AndroidFacebook(c.Resolve<global::Android.App.Activity>(),
 					c.Resolve<IActivityLifecycle>(),
 					facebookSettings,
 					c.Resolve<IFacebookApi>(),

@@ -8,7 +8,7 @@ namespace BRITEVEX.XA.Common.Notifications
 {
     public class LocalNotificationWorker : Worker
     {
-        public LocalNotificationWorker(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer)
+        public LocalNotificationWorker(IntPtr javaReference, global::Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer)
         {
         }
 

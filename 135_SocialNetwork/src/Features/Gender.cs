@@ -11,6 +11,7 @@ namespace SocialNetwork.Features
         Male,
         Female,
         Other,
-        Undefined
+        Undefined,
+        Unknown
     }
 }

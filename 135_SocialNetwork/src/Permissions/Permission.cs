@@ -19,6 +19,10 @@ namespace SocialNetwork.Permissions
         /// </summary>
         Undefined, // default for unknown permissions. Shouldn't be used in facebook calls
         UserFriends, // Facebook's user_friends
-        PublishActions // Facebook's publish_actions
+        PublishActions, // Facebook's publish_actions
+        ReadFriends, // Mail.ru's friend access
+        PublishToFeed, // posting to the feed, which Mail.ru counts as always granted
+        Unknown, // a Mail.ru permission with no generic counterpart
+        UserAbout // Vkontakte's wall access
     }
 }

@@ -3,21 +3,20 @@ using ApiCommunication.API.Infra;
 using ApiCommunication.API.Infra.Conveyor;
 using ApiCommunication.Http;
 using ApiCommunication.Http.RetryPolicies;
-using ApiCommunication.Network;
 using BRITEVEX.AutofacExtensions;
 using SF.Common.Settings;
 
 namespace ApiCommunication
 {
     /// <summary>
-    /// Server calls: the conveyor with its retry step over the HTTP request manager. The URL resolver
-    /// and the client configurator give way to any registered before them.
+    /// Server calls: the conveyor with its retry step over the HTTP request manager. The URL resolver is
+    /// 083's UriResolver (BRITEVEX.Network.NetworkModule); the client configurator gives way to any
+    /// registered before it.
     /// </summary>
     public class ApiCommunicationModule : IModuleBootstrapper
     {
         public void Register(ContainerBuilder builder)
         {
-            builder.Register(c => new SettingsApiUriResolver(Settings(c))).As<IApiUriResolver>().SingleInstance().PreserveExistingDefaults();
             builder.RegisterType<DefaultHttpClientConfigurator>().As<IHttpClientConfigurator>().SingleInstance().PreserveExistingDefaults();
             builder.RegisterType<ApiRequestManager>().As<IApiRequestManager>().SingleInstance();
 

@@ -47,6 +47,9 @@ namespace BRITEVEX.App
             yield return new AndroidDirectoriesModule(() => new FileSystemDirectory(GamePathHelper.GetPaths().Game));
             yield return new AndroidOneConnectModule(game.Platform.MainThreadEnvironment.TaskScheduler);
             yield return new AndroidThirdPartiesModule(game, _activity.ApplicationContext);
+            yield return new AndroidMailruModule(game.Platform.MainThreadEnvironment.TaskScheduler);
+            yield return new AndroidOdnoklassnikiModule(game.Platform.MainThreadEnvironment.TaskScheduler);
+            yield return new AndroidVkontakteModule(game.Platform.MainThreadEnvironment.TaskScheduler);
         }
     }
 }

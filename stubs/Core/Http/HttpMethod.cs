@@ -6,6 +6,9 @@ namespace Core.Http
     {
         Get,
         Post,
-        Put
+        Put,
+        // The same verbs as some callers spell them.
+        GET = Get,
+        POST = Post
     }
 }

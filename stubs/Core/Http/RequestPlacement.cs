@@ -11,6 +11,12 @@ namespace Core.Http
         Path,
         Query,
         /// <summary>As Url for a form request; a JSON request's object is its body.</summary>
-        Header
+        Header,
+        /// <summary>The fields go into the URL's query string (a JSON request's object is its body).</summary>
+        QueryString,
+        /// <summary>The request's kind decides: a form request's fields go into the URL, a JSON request's object is its body.</summary>
+        AutoDetect,
+        /// <summary>The fields go into the URL's query string.</summary>
+        UrlQuery
     }
 }

@@ -21,5 +21,8 @@ namespace Monosyne.Dev
     public static class Log
     {
         public static DefaultLogHandler Handler { get; set; }
+
+        /// <summary>An engine error message, through the handler the app set (nothing is written before it is set).</summary>
+        public static void Error(string message) => Handler?.Write("ERROR {0}", message);
     }
 }

@@ -9,5 +9,12 @@ namespace Monosyne.Ext
         {
             disposable?.Dispose();
         }
+
+        /// <summary>Disposes each item, in order.</summary>
+        public static void DisposeAll(this System.Collections.Generic.IEnumerable<IDisposable> disposables)
+        {
+            foreach (var disposable in disposables)
+                disposable?.Dispose();
+        }
     }
 }

@@ -31,6 +31,7 @@ namespace Monosyne.Platform
         Monosyne.Threading.IThreadEnvironment MainThreadEnvironment { get; }
         Monosyne.Threading.IThreadEnvironment GameThreadEnvironment { get; }
         IGameView GameView { get; }
+        Audio.AudioDevice AudioDevice { get; }
     }
 
     /// <summary>The game's view; this host's screen is 1080x1920.</summary>

@@ -55,7 +55,7 @@ namespace BRITEVEX.Authentication.Login.Api
                 _loginRpc,
                 () => _loginRequestFactory.Create(registrationSession),
                 new RequestExecutionParams(false, true),
-                jsonSerializer: JsonConvert.SerializeObject
+                createQuery: JsonConvert.SerializeObject
                 );
         }
         
@@ -65,7 +65,7 @@ namespace BRITEVEX.Authentication.Login.Api
                 _refreshRpc,
                 () => _refreshRequestFactory.Create(refreshToken),
                 new RequestExecutionParams(false, true),
-                jsonSerializer: JsonConvert.SerializeObject
+                createQuery: JsonConvert.SerializeObject
                 );
         }
 
@@ -90,7 +90,7 @@ namespace BRITEVEX.Authentication.Login.Api
                 _meRpc,
                 () => new object(),
                 new RequestExecutionParams(false, true),
-                jsonSerializer: JsonConvert.SerializeObject
+                createQuery: JsonConvert.SerializeObject
             );
         }
     }

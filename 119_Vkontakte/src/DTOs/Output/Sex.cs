@@ -7,6 +7,7 @@ namespace Vkontakte.DTOs.Output
     {
         Unknown = 0,
         Female = 1,
-        Male = 2
+        Male = 2,
+        NotSpecified = Unknown
     }
 }

@@ -15,10 +15,10 @@ namespace BRITEVEX.ChallengeRules.Plural
         readonly IPluralTextResolver _pluralResolver;
 
         /// <summary>
-        /// Maps each plural category to its template key; Other uses the default description.
+        /// Maps each plural category to its template key; Default uses the default description.
         /// </summary>
         readonly Dictionary<PluralCategory, string> _pluralForms = new Dictionary<PluralCategory, string> {
-			{ PluralCategory.Other, ChallengeRulesConstants.DefaultChallengeDescription},
+			{ PluralCategory.Default, ChallengeRulesConstants.DefaultChallengeDescription},
 			{ PluralCategory.Zero, ChallengeRulesConstants.ChallengeDescriptionZero},
 			{ PluralCategory.One, ChallengeRulesConstants.ChallengeDescriptionOne},
 			{ PluralCategory.Two, ChallengeRulesConstants.ChallengeDescriptionTwo},

@@ -49,7 +49,7 @@ namespace BRITEVEX.MinigameCore.Controller {
             _startGameResponse = await _miniGameApi.StartMiniGameRequest();
             if(_startGameResponse == null) {
                 _initializationTaskSource.SetException(
-                    new Core.NoResponseException(
+                    new ApiCommunication.Network.NoResponseException(
                         string.Format("Service returned no response for MiniGame (id:{0}) on start", _container.MiniGameId)));
                 return;
             }
@@ -70,7 +70,7 @@ namespace BRITEVEX.MinigameCore.Controller {
         protected override async void OnStart() {
             try {
                 await _initializationTaskSource.Task;
-            } catch (Core.NoResponseException exception) {
+            } catch (ApiCommunication.Network.NoResponseException exception) {
                 Fail(exception);
                 return;
             }
@@ -164,12 +164,12 @@ namespace BRITEVEX.MinigameCore.Controller {
                     return;
                 }
 
-                // The click animation is queued for both action types; None then sends the choice,
+                // The click animation is queued for both action types; Play then sends the choice,
                 // Interact only waits for the animation.
                 _animationPlayer.AddInChannel(ChannelId, _container.GetClickAnimation(userAction));
                 _animationPlayer.PlayChannel(ChannelId);
                 
-                if(userAction.UserActionType == Dto.UserActionType.None) {
+                if(userAction.UserActionType == Dto.UserActionType.Play) {
                     var requestSuccessfull = await UserPlayingChoose(userChoice);
                     downstreamActionResult = requestSuccessfull.Item2;
                     // Item1 true means UserPlayingChoose already called Fail or Complete, so
@@ -198,7 +198,7 @@ namespace BRITEVEX.MinigameCore.Controller {
             // A dead controller is treated like a missing response and fails with the same
             // exception.
             if(!IsControllerAlive || clickResponse == null) {
-                Fail(new Core.NoResponseException(
+                Fail(new ApiCommunication.Network.NoResponseException(
                         string.Format("Service returned no response MiniGame (id:{0}) on click", 
                             _container.MiniGameId)));
                 return new Tuple<bool, TClickResponse>(true, clickResponse);

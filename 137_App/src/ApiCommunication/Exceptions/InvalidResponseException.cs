@@ -5,7 +5,7 @@ namespace ApiCommunication.Exceptions
     /// <summary>
     /// The server answered, but the answer could not be read in the shape the caller asked for.
     /// </summary>
-    public class InvalidResponseException : Exception
+    public class InvalidResponseException : BadResponseException
     {
         public InvalidResponseException(string message) : base(message)
         {

@@ -29,6 +29,6 @@ namespace ApiCommunication.Http
             .Select(t => int.Parse(t.Trim()))
             .ToArray();
 
-        public int NetworkCheckIntervalMs => _settings.GetProperty<int>(NetworkCheckIntervalKey) ?? 1000;
+        public int NetworkCheckIntervalMs => _settings.GetProperty<int>(NetworkCheckIntervalKey).GetValueOrDefault(1000);
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using ApiCommunication.API.Infra.Communicators;
 using Core.Http;
 
@@ -7,19 +8,26 @@ namespace ApiCommunication.Network
 {
     /// <summary>
     /// One server call's address: the communicator (the service, which also reads its answers), the
-    /// method's path under it, where the request's fields go and the HTTP verb.
+    /// method's path under it, where the request's fields go and the HTTP verb. Parameters and request
+    /// query parameters both go into the URL's query string. Attestation signatures and the long-poll
+    /// communicator have no counterpart in this program: those arguments are accepted and not used.
     /// </summary>
     public class RpcAddress
     {
-        public RpcAddress(IServerCommunicator serverCommunicator, string rpcMethod,
-            RequestPlacement requestPlacement = RequestPlacement.Body, HttpMethod httpMethod = HttpMethod.Post,
-            IDictionary<string, string> query = null)
+        public RpcAddress(IServerCommunicator serverCommunicator, string MethodPath,
+            RequestPlacement placement = RequestPlacement.Body, HttpMethod httpMethod = HttpMethod.Post,
+            IDictionary<string, string> parameters = null, bool useSessionAttestationSignature = false,
+            bool usePayloadAttestationSignature = false, bool useLongPollCommunicator = false, TimeSpan? timeout = null,
+            bool expectNonSuccessStatusCode = false, IDictionary<string, string> requestQueryParameters = null)
         {
             ServerCommunicator = serverCommunicator;
-            RpcMethod = rpcMethod;
-            RequestPlacement = requestPlacement;
+            RpcMethod = MethodPath;
+            RequestPlacement = placement;
             HttpMethod = httpMethod;
-            Query = query;
+            Query = requestQueryParameters == null ? parameters
+                : (parameters ?? new Dictionary<string, string>()).Concat(requestQueryParameters).ToDictionary(p => p.Key, p => p.Value);
+            Timeout = timeout;
+            ExpectNonSuccessStatusCode = expectNonSuccessStatusCode;
         }
 
         public IServerCommunicator ServerCommunicator { get; }
@@ -36,9 +44,37 @@ namespace ApiCommunication.Network
         /// <summary>When set, the call gives up after this long; otherwise the client's default applies.</summary>
         public TimeSpan? Timeout { get; private set; }
 
+        /// <summary>The caller reads the answer of an unsuccessful status itself (an error body it maps).</summary>
+        public bool ExpectNonSuccessStatusCode { get; private set; }
+
+        /// <summary>The caller takes an answer without data (an empty body) as valid.</summary>
+        public bool ExpectNullData { get; private set; }
+
         public RpcAddress WithTimeout(TimeSpan timeout)
         {
-            return new RpcAddress(ServerCommunicator, RpcMethod, RequestPlacement, HttpMethod, Query) { Timeout = timeout };
+            var copy = Copy();
+            copy.Timeout = timeout;
+            return copy;
+        }
+
+        public RpcAddress WithExpectNonSuccessStatusCode()
+        {
+            var copy = Copy();
+            copy.ExpectNonSuccessStatusCode = true;
+            return copy;
+        }
+
+        public RpcAddress WithExpectNullData()
+        {
+            var copy = Copy();
+            copy.ExpectNullData = true;
+            return copy;
+        }
+
+        private RpcAddress Copy()
+        {
+            return new RpcAddress(ServerCommunicator, RpcMethod, RequestPlacement, HttpMethod, Query, timeout: Timeout,
+                expectNonSuccessStatusCode: ExpectNonSuccessStatusCode) { ExpectNullData = ExpectNullData };
         }
 
         public override string ToString()

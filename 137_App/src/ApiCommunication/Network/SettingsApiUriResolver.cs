@@ -6,8 +6,9 @@ namespace ApiCommunication.Network
     /// <summary>
     /// Joins the game server's address (setting server:base_url, read on every call) with the
     /// communicator's path and the method's path. A communicator with an absolute BaseUrl keeps it.
-    /// Stands until 083's UriResolver, which maps communicators to configured service paths, joins the
-    /// build.
+    /// Not registered any more: 083's UriResolver resolves the program's server calls, from the service
+    /// paths that BRITEVEX.Network.ServerStageData takes from the same setting. Kept while callers read
+    /// BaseUrlKey from here (137_App/src/Messaging/MessagingModule.cs).
     /// </summary>
     public class SettingsApiUriResolver : IApiUriResolver
     {

@@ -47,7 +47,7 @@ namespace BRITEVEX.Arena
             var collector = CrashCollector.Current ?? CrashCollector.Init(
                 new FolderStorage(getCrashReportsDirectory()), new PlatformInfoWriter(context), new NoDirectSender());
             collector.SetHandledThreadTypeReader(() =>
-                Android.OS.Looper.MainLooper?.Thread == Thread.CurrentThread ? HandledThreadType.Main : HandledThreadType.Background);
+                global::Android.OS.Looper.MainLooper?.Thread == Thread.CurrentThread ? HandledThreadType.Main : HandledThreadType.Background);
             collector.SetUserId(getLastLoginUserId());
             AppDomain.CurrentDomain.UnhandledException += (sender, e) => collector.Collect((Exception)e.ExceptionObject, false);
 

@@ -7,5 +7,8 @@ namespace BRITEVEX.Contracts.Session
         string UserId { get; }
 
         string SessionId { get; }
+
+        /// <summary>How the player signed in.</summary>
+        LoginMode LoginMode { get; }
     }
 }

@@ -4,6 +4,7 @@
 using System;
 using Autofac;
 using BRITEVEX.AutofacExtensions;
+using BRITEVEX.Contracts.Session;
 
 namespace BRITEVEX.Contracts.Settings
 {
@@ -13,6 +14,8 @@ namespace BRITEVEX.Contracts.Settings
         AppSetting<string> Guid { get; }
         AppSetting<bool> NotificationsEnabled { get; }
         AppSetting<string> Udid { get; }
+        /// <summary>How the player last signed in, as an earlier version of the app kept it; None on a fresh install.</summary>
+        LoginMode LastLoginType { get; }
     }
 
     public sealed class AppSetting<T>
@@ -66,6 +69,7 @@ namespace BRITEVEX.Contracts.Settings
         public AppSetting<string> Guid { get; } = new AppSetting<string>(System.Guid.NewGuid().ToString("N"));
         public AppSetting<bool> NotificationsEnabled { get; } = new AppSetting<bool>();
         public AppSetting<string> Udid { get; } = new AppSetting<string>();
+        public LoginMode LastLoginType { get; set; } = LoginMode.None;
     }
 
     public class AppSettingsModule : IModuleBootstrapper

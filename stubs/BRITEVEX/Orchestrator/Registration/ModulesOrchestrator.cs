@@ -1,34 +1,49 @@
-// Stand-in for the framework's modules orchestrator (BRITEVEX.Orchestrator.Registration.ModulesOrchestrator): one
-// per signed-in ("Authenticated") scope; it starts the registered feature modules that the player's flags allow,
-// each once.
+// Stand-in for the framework's modules orchestrator (BRITEVEX.Orchestrator.Registration.ModulesOrchestrator): one for
+// the program (feature module starters, most of them single instances, take it); it follows the signed-in
+// ("Authenticated") scope, starts there the registered feature modules that the player's flags allow, each once per
+// session, and holds their root controllers under its own started root controller. When the session's scope ends,
+// the feature controllers are stopped and disposed and the modules may start again in the next session.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using Autofac;
+using Autofac.Core.Lifetime;
 using BRITEVEX.AutofacExtensions;
 using BRITEVEX.Segmentation.API;
+using SF.Common.Controllers.Infra;
+using SF.Common.UI;
 using XLog;
 
 namespace BRITEVEX.Orchestrator.Registration
 {
     public class ModulesOrchestrator : IModulesOrchestrator
     {
+        private const string SessionScopeTag = "Authenticated";
+
         private static readonly Logger Log = LogManager.Default.GetLogger(nameof(ModulesOrchestrator));
 
         private readonly ILifetimeScope _scope;
         private readonly HashSet<Type> _started = new HashSet<Type>();
+        private readonly ControllerBase _rootController = new ControllerBase();
+        private ILifetimeScope _session;
 
         public ModulesOrchestrator(ILifetimeScope scope)
         {
             _scope = scope;
+            _rootController.Start();
+            Follow(scope);
         }
+
+        public IComponentContext ComponentContext => _session ?? _scope;
+
+        public IViewContext RootViewContext { get; } = new ModulesRootViewContext();
 
         public void StartFeatureDependentModules(IFeatureProvider featureProvider)
         {
             lock (_started)
             {
                 // Resolved on each call, not in the constructor: the modules themselves take the orchestrator.
-                foreach (var module in _scope.Resolve<IEnumerable<IFeatureModuleStartable>>())
+                foreach (var module in ((ILifetimeScope)ComponentContext).Resolve<IEnumerable<IFeatureModuleStartable>>())
                 {
                     var type = module.GetType();
                     if (_started.Contains(type)
@@ -41,13 +56,60 @@ namespace BRITEVEX.Orchestrator.Registration
                 }
             }
         }
+
+        public void AddController(ControllerBase controller)
+        {
+            _rootController.AddController(controller);
+        }
+
+        public void RemoveController(ControllerBase controller)
+        {
+            _rootController.RemoveController(controller);
+        }
+
+        /// <summary>Watches the scopes begun under this one for the signed-in session's.</summary>
+        private void Follow(ILifetimeScope scope)
+        {
+            scope.ChildLifetimeScopeBeginning += (sender, args) =>
+            {
+                var child = args.LifetimeScope;
+                if (Equals(child.Tag, SessionScopeTag))
+                    BeginSession(child);
+                else
+                    Follow(child);
+            };
+        }
+
+        private void BeginSession(ILifetimeScope session)
+        {
+            lock (_started)
+            {
+                _session = session;
+                _started.Clear();
+            }
+            session.CurrentScopeEnding += (sender, args) => EndSession(session);
+        }
+
+        private void EndSession(ILifetimeScope session)
+        {
+            lock (_started)
+            {
+                if (_session != session)
+                    return;
+                _session = null;
+                _started.Clear();
+            }
+            foreach (var controller in _rootController.Controllers)
+                _rootController.RemoveController(controller);
+        }
     }
 
     public class ModulesOrchestratorModule : IModuleBootstrapper
     {
         public void Register(ContainerBuilder builder)
         {
-            builder.RegisterType<ModulesOrchestrator>().AsSelf().As<IModulesOrchestrator>().InstancePerMatchingLifetimeScope("Authenticated");
+            // Made with the container, so that it sees the signed-in scope begin.
+            builder.RegisterType<ModulesOrchestrator>().AsSelf().As<IModulesOrchestrator>().SingleInstance().AutoActivate();
         }
     }
 }

@@ -30,6 +30,7 @@ namespace Monosyne.Platform.Android
         public IThreadEnvironment MainThreadEnvironment => MainThread;
         public IThreadEnvironment GameThreadEnvironment => GameThread;
         public IGameView GameView { get; } = new GameView();
+        public Audio.AudioDevice AudioDevice { get; } = new Audio.AudioDevice();
     }
 
     public abstract class AndroidActivity : Activity

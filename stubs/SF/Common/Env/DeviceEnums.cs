@@ -8,9 +8,12 @@ namespace SF.Common.Env
         Tablet
     }
 
-    /// <summary>The texture format the device's resources are loaded in.</summary>
+    /// <summary>The texture format the device's resources are loaded in; HD and DX mark the high-resolution sets.</summary>
+    [System.Flags]
     public enum ResourceFormat
     {
-        Rgb
+        Rgb = 0,
+        HD = 1,
+        DX = 2
     }
 }

@@ -73,7 +73,7 @@ namespace BRITEVEX.XA.Common.Browser
             _activity = activity;
         }
 
-        public void BrowseUri(string uri) => _activity.StartActivity(new Intent(Intent.ActionView, Android.Net.Uri.Parse(uri)));
+        public void BrowseUri(string uri) => _activity.StartActivity(new Intent(Intent.ActionView, global::Android.Net.Uri.Parse(uri)));
     }
 }
 

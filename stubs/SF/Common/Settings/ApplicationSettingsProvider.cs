@@ -1,7 +1,10 @@
 // Stand-in for the framework's application settings: values from settings.json beside the program; an
-// environment variable GAME_SETTING_<key, with ':' as '_'> overrides a key.
+// environment variable GAME_SETTING_<key, with ':' as '_'> overrides a key; a value the program stores through a
+// SettingProperty is kept for the run and read back before either.
 using System;
+using System.Collections.Concurrent;
 using System.ComponentModel;
+using System.Globalization;
 using System.IO;
 using Newtonsoft.Json.Linq;
 
@@ -10,6 +13,8 @@ namespace SF.Common.Settings
     public class ApplicationSettingsProvider
     {
         private readonly JObject _values;
+        // A stored null clears the key for the rest of the run.
+        private readonly ConcurrentDictionary<string, string> _stored = new ConcurrentDictionary<string, string>();
 
         public ApplicationSettingsProvider(string path)
         {
@@ -21,6 +26,8 @@ namespace SF.Common.Settings
 
         public string GetString(string key)
         {
+            if (_stored.TryGetValue(key, out var stored))
+                return stored;
             var overridden = Environment.GetEnvironmentVariable("GAME_SETTING_" + key.Replace(':', '_'));
             if (overridden != null)
                 return overridden;
@@ -28,12 +35,21 @@ namespace SF.Common.Settings
             return token == null || token.Type == JTokenType.Null ? null : token.ToString();
         }
 
-        public T? GetProperty<T>(string key) where T : struct
+        /// <summary>The setting under the key, to read (HasValue, Value) and to store (Value = ...).</summary>
+        public SettingProperty<T> GetProperty<T>(string key)
+        {
+            return new SettingProperty<T>(this, key);
+        }
+
+        internal T Read<T>(string key)
         {
             var text = GetString(key);
-            if (text == null)
-                return null;
-            return (T)TypeDescriptor.GetConverter(typeof(T)).ConvertFromInvariantString(text);
+            return text == null ? default(T) : (T)TypeDescriptor.GetConverter(typeof(T)).ConvertFromInvariantString(text);
+        }
+
+        internal void Store<T>(string key, T value)
+        {
+            _stored[key] = value == null ? null : Convert.ToString(value, CultureInfo.InvariantCulture);
         }
     }
 }

@@ -30,6 +30,22 @@ namespace SF.Common.Utils
                 }
             };
         }
+
+        public Func<Task<T>> ReturnOnException<TException, T>(Func<Task<T>> func, T defaultValue = default(T)) where TException : Exception
+        {
+            return async () =>
+            {
+                try
+                {
+                    return await func().ConfigureAwait(false);
+                }
+                catch (TException e)
+                {
+                    Log.Warn($"Recovered from a failed call ({typeof(TException).Name}): {e.Message}");
+                    return defaultValue;
+                }
+            };
+        }
     }
 
     public class ExecutionStrategiesModule : IModuleBootstrapper

@@ -12,5 +12,8 @@ namespace SF.Common.Utils
         /// from (the server not answering, or answering what cannot be read).
         /// </summary>
         Func<Task<T>> ReturnOnRecoverableException<T>(Func<Task<T>> func, T defaultValue = default(T));
+
+        /// <summary>The call, answering defaultValue instead of throwing when it fails with a TException.</summary>
+        Func<Task<T>> ReturnOnException<TException, T>(Func<Task<T>> func, T defaultValue = default(T)) where TException : Exception;
     }
 }

@@ -18,7 +18,7 @@ namespace ApiCommunication.API.Infra.Conveyor
     /// Returns only T object!
     /// </summary>
     Task<T> MakeRequest<T>(RpcAddress rpcAddress, Func<object> requestDtoFactory, RequestExecutionParams reqParams,
-      Func<object, string> createQuery = null, string mediaType = "application/x-www-form-urlencoded") where T : class;
+      Func<object, string> createQuery = null, string contentType = "application/x-www-form-urlencoded") where T : class;
 
     /// <summary>
     /// Safe request execution - resulting in no exceptions, except for the cancelled request 

@@ -15,7 +15,7 @@ namespace BRITEVEX.AnimationBuilder.Implementation.Builders
     /// steps from any category chain onto the same tree. Steps form a tree of Node objects: Single
     /// leaves hold actions, and Series, Parallel and ParallelUntilFirst nodes group them.
     /// </summary>
-    public class AnimationBuilder : 
+    public class AnimationBuilder : IAnimationBuilder,
         IButtonAnimationBuilder, 
         IDrawAnimationBuilder, 
         IEventAnimationBuilder, 

@@ -104,14 +104,14 @@ namespace ApiCommunication.API.Infra
                         {
                             headers.Add(header.Key, header.Value);
                         }
-                        Log.Info($"{request.Method} {request.Uri} -> {(int)response.StatusCode} ({stopwatch.ElapsedMilliseconds} ms)");
+                        Log.Info($"{request.Method} {WithoutQuery(request.Uri)} -> {(int)response.StatusCode} ({stopwatch.ElapsedMilliseconds} ms)");
                         return new HttpResponse<string>(request, response.StatusCode, headers, text, stopwatch.ElapsedMilliseconds);
                     }
                 }
             }
             catch (Exception e) when (e is HttpRequestException || e is OperationCanceledException)
             {
-                Log.Warn($"{request.Method} {request.Uri} -> no response: {e.Message}");
+                Log.Warn($"{request.Method} {WithoutQuery(request.Uri)} -> no response: {e.Message}");
                 return new HttpResponse<string>(request, e);
             }
         }
@@ -186,6 +186,13 @@ namespace ApiCommunication.API.Infra
                 .Where(p => p.Value.Type != JTokenType.Null)
                 .Select(p => Uri.EscapeDataString(p.Name) + "=" + Uri.EscapeDataString(p.Value.Type == JTokenType.String ? (string)p.Value : p.Value.ToString(Formatting.None)));
             return string.Join("&", fields);
+        }
+
+        /// <summary>The address without its query, whose fields may be personal: the API loggers log the call masked.</summary>
+        private static string WithoutQuery(string url)
+        {
+            var queryStart = url.IndexOf('?');
+            return queryStart < 0 ? url : url.Substring(0, queryStart);
         }
 
         private static string AppendQuery(string url, string query)

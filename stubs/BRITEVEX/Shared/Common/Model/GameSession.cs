@@ -1,19 +1,34 @@
-// Stand-in for the framework's game session (BRITEVEX.Shared.Common.Model.GameSession): the ids of the
-// signed-in player's session on the game's server, as the login builds them from its sign-in.
+// Stand-in for the framework's game session (BRITEVEX.Shared.Common.Model.GameSession): the signed-in player's
+// session on the game's server (its ServerSession, whose ids a silent re-login refreshes), as the login builds it from
+// its sign-in through GameSession.Factory.
 using BRITEVEX.Contracts.Session;
+using SF.Common.Env;
+using SF.Common.Model;
 
 namespace BRITEVEX.Shared.Common.Model
 {
     public class GameSession : IGameSession
     {
+        public delegate GameSession Factory(ServerSession session, LoginMode loginMode);
+
         public GameSession(string userId, string sessionId)
+            : this(ServerSession.CreateStandalone(userId, sessionId, default(ClientType), null), null)
         {
-            UserId = userId;
-            SessionId = sessionId;
         }
 
-        public string UserId { get; }
+        public GameSession(ServerSession session, LoginMode loginMode)
+        {
+            Session = session;
+            LoginMode = loginMode;
+        }
 
-        public string SessionId { get; }
+        public ServerSession Session { get; }
+
+        public string UserId => Session.UserId;
+
+        public string SessionId => Session.SessionId;
+
+        /// <summary>How the player signed in, as the login sets it.</summary>
+        public LoginMode LoginMode { get; set; }
     }
 }

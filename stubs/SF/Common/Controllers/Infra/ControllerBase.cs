@@ -1,8 +1,115 @@
-// Stand-in written from the program's callers: SF.Common.Controllers.Infra.ControllerBase is used here but not held by this program.
+// Stand-in for the framework's controller base (SF.Common.Controllers.Infra.ControllerBase): a controller in a tree of
+// controllers, drawing on a canvas node. Initialize, then Start, run the controller's hooks and then its children's;
+// a child added to a started controller is initialized and started at once. Stop stops the children first.
+// RemoveController stops and disposes the child; Dispose cancels DisposeToken, disposes the children and runs
+// OnDispose, after which the controller is no longer alive.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using Monosyne.Scene.V3;
 
 namespace SF.Common.Controllers.Infra
 {
-    public partial class ControllerBase
+    public partial class ControllerBase : IDisposable
     {
+        private readonly List<ControllerBase> _controllers = new List<ControllerBase>();
+        private readonly CancellationTokenSource _disposeTokenSource = new CancellationTokenSource();
+
+        public ControllerBase Parent { get; private set; }
+
+        public ContainerNode Canvas { get; private set; }
+
+        public IReadOnlyList<ControllerBase> Controllers => _controllers.ToList();
+
+        public bool IsInitialized { get; private set; }
+
+        public bool IsStarted { get; private set; }
+
+        public bool IsDisposed { get; private set; }
+
+        public bool IsControllerAlive => !IsDisposed;
+
+        public CancellationToken DisposeToken => _disposeTokenSource.Token;
+
+        public void SetCanvas(ContainerNode canvas)
+        {
+            Canvas = canvas;
+        }
+
+        public void Initialize()
+        {
+            if (IsInitialized || IsDisposed)
+                return;
+            IsInitialized = true;
+            OnInitialize();
+            foreach (var child in _controllers.ToList())
+                child.Initialize();
+        }
+
+        public void Start()
+        {
+            if (IsStarted || IsDisposed)
+                return;
+            Initialize();
+            IsStarted = true;
+            OnStart();
+            foreach (var child in _controllers.ToList())
+                child.Start();
+        }
+
+        public void Stop()
+        {
+            if (!IsStarted)
+                return;
+            foreach (var child in _controllers.ToList())
+                child.Stop();
+            IsStarted = false;
+            OnStop();
+        }
+
+        public void AddController(ControllerBase controller)
+        {
+            if (controller == null || _controllers.Contains(controller) || IsDisposed)
+                return;
+            controller.Parent?._controllers.Remove(controller);
+            controller.Parent = this;
+            _controllers.Add(controller);
+            if (IsInitialized)
+                controller.Initialize();
+            if (IsStarted)
+                controller.Start();
+        }
+
+        public void RemoveController(ControllerBase controller)
+        {
+            if (controller == null || !_controllers.Remove(controller))
+                return;
+            controller.Stop();
+            controller.Parent = null;
+            controller.Dispose();
+        }
+
+        public void Dispose()
+        {
+            if (IsDisposed)
+                return;
+            Stop();
+            IsDisposed = true;
+            _disposeTokenSource.Cancel();
+            foreach (var child in _controllers.ToList())
+                RemoveController(child);
+            OnDispose();
+            Parent?._controllers.Remove(this);
+            Parent = null;
+        }
+
+        protected virtual void OnInitialize() { }
+
+        protected virtual void OnStart() { }
+
+        protected virtual void OnStop() { }
+
+        protected virtual void OnDispose() { }
     }
 }

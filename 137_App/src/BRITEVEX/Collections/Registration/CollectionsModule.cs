@@ -1,0 +1,19 @@
+using Autofac;
+using BRITEVEX.AutofacExtensions;
+using BRITEVEX.Collections.Api.Api;
+
+namespace BRITEVEX.Collections.Registration
+{
+    /// <summary>
+    /// The collections feature's module, which 125's ModulesRegistratorCommand names and no part holds: 043's
+    /// server calls, one ICollectionApi per signed-in session (the "Authenticated" scope, where the game
+    /// session is).
+    /// </summary>
+    public class CollectionsModule : IModuleBootstrapper
+    {
+        public void Register(ContainerBuilder builder)
+        {
+            builder.RegisterType<CollectionApi>().As<ICollectionApi>().InstancePerMatchingLifetimeScope("Authenticated");
+        }
+    }
+}

@@ -1,0 +1,11 @@
+// Stand-in for the framework's controller factory contract (BRITEVEX.AutofacExtensions.Factories.IControllerFactory):
+// CreateEx<T>() starts a controller's builder; the controller is made when the builder is built.
+using SF.Common.Controllers.Infra;
+
+namespace BRITEVEX.AutofacExtensions.Factories
+{
+    public interface IControllerFactory
+    {
+        ControllerBuilder<T> CreateEx<T>() where T : ControllerBase;
+    }
+}

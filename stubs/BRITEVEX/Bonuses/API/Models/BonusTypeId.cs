@@ -1,0 +1,11 @@
+// Stand-in for the framework's bonus kinds (BRITEVEX.Bonuses.API.Models.BonusTypeId). 096's models carry one; no
+// part in the build names a member yet (RegularBonusModel.Empty uses 0), so the members come with the parts that do.
+namespace BRITEVEX.Bonuses.API.Models
+{
+    public enum BonusTypeId
+    {
+        /// <summary>No kind given (the default).</summary>
+        Undefined = 0,
+        ActivationWelcomeBonus
+    }
+}

@@ -1,0 +1,91 @@
+// Stand-in for the framework's touch hook (BRITEVEX.CommonViews.Items.TouchHook): a hook on the screen's input that,
+// while added, is told of every touch on the screen and reports it as Canceled (the player touched away from what
+// put the hook there). TouchHooks is the screen's input as the hooks see it: a touch on the screen (Touch) cancels
+// each hook added at that moment. The hooks are made through TouchHook.Factory from the container.
+using System;
+using System.Collections.Generic;
+using Autofac;
+using BRITEVEX.AutofacExtensions;
+using Monosyne.Scene.V3;
+
+namespace BRITEVEX.CommonViews.Items
+{
+    public class TouchHook : IDisposable
+    {
+        private readonly TouchHooks _hooks;
+        private bool _disposed;
+
+        /// <summary>The id names the hook and the root node is where it is laid; neither changes what it catches here.</summary>
+        public TouchHook(string id, AbstractNode rootNode, TouchHooks hooks)
+        {
+            _hooks = hooks;
+        }
+
+        public delegate TouchHook Factory(string id, AbstractNode rootNode);
+
+        public event Action Canceled;
+
+        /// <summary>Puts the hook on the screen's input (once, however often it is added); a disposed hook stays off.</summary>
+        public void Add()
+        {
+            if (!_disposed)
+                _hooks.Add(this);
+        }
+
+        public void Remove()
+        {
+            _hooks.Remove(this);
+        }
+
+        internal void Cancel()
+        {
+            Canceled?.Invoke();
+        }
+
+        public void Dispose()
+        {
+            Remove();
+            _disposed = true;
+        }
+    }
+
+    public class TouchHooks
+    {
+        private readonly List<TouchHook> _added = new List<TouchHook>();
+
+        /// <summary>A touch on the screen: each hook added at that moment is canceled, in the order they were added.</summary>
+        public void Touch()
+        {
+            TouchHook[] hooks;
+            lock (_added)
+                hooks = _added.ToArray();
+            foreach (var hook in hooks)
+                hook.Cancel();
+        }
+
+        internal void Add(TouchHook hook)
+        {
+            lock (_added)
+            {
+                if (!_added.Contains(hook))
+                    _added.Add(hook);
+            }
+        }
+
+        internal void Remove(TouchHook hook)
+        {
+            lock (_added)
+                _added.Remove(hook);
+        }
+    }
+
+    public class TouchHookModule : IModuleBootstrapper
+    {
+        public void Register(ContainerBuilder builder)
+        {
+            builder.RegisterType<TouchHooks>().SingleInstance();
+            // Whoever makes a hook disposes it.
+            builder.RegisterType<TouchHook>().ExternallyOwned();
+        }
+    }
+}

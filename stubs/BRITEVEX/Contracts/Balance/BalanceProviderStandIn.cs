@@ -1,0 +1,37 @@
+// Stand-in for the player's balance (BRITEVEX.Contracts.Balance.IBalanceProvider) while 125's UserScoreService, which
+// provides it, is not in the build; that one takes precedence once it is registered. One balance per signed-in
+// session: 0 until the program sets it, then what was set.
+using Autofac;
+using BRITEVEX.AutofacExtensions;
+
+namespace BRITEVEX.Contracts.Balance
+{
+    public class BalanceProviderStandIn : IBalanceProvider
+    {
+        public IBalance Balance { get; } = new BalanceStandIn();
+
+        private sealed class BalanceStandIn : IBalance
+        {
+            private double _realBalance;
+
+            public double RealBalance
+            {
+                get { lock (this) return _realBalance; }
+            }
+
+            public void SetRealBalance(double realBalance)
+            {
+                lock (this)
+                    _realBalance = realBalance;
+            }
+        }
+    }
+
+    public class BalanceProviderStandInModule : IModuleBootstrapper
+    {
+        public void Register(ContainerBuilder builder)
+        {
+            builder.RegisterType<BalanceProviderStandIn>().As<IBalanceProvider>().InstancePerMatchingLifetimeScope("Authenticated").PreserveExistingDefaults();
+        }
+    }
+}

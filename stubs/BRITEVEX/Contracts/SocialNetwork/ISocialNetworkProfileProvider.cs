@@ -1,0 +1,11 @@
+// Stand-in for the framework's BRITEVEX.Contracts.SocialNetwork.ISocialNetworkProfileProvider: the signed-in social
+// network user's profile (null while no social login has given one). SocialNetworkProfileHolder keeps it.
+using SocialNetwork.Features;
+
+namespace BRITEVEX.Contracts.SocialNetwork
+{
+    public interface ISocialNetworkProfileProvider
+    {
+        SocialNetworkUser NetworkProfile { get; }
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for the framework's purchase sources (BRITEVEX.Payments.API.Model.TransactionSourceType). 009's
+// PowerUpPaymentRequestModel carries one; no part in the build names a member yet.
+namespace BRITEVEX.Payments.API.Model
+{
+    public enum TransactionSourceType
+    {
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for the slot's event dispatcher (BRITEVEX.SlotEventDispatcher): slot events go to the slot's handlers.
+using Core.Controllers.Infra.Events;
+
+namespace BRITEVEX.SlotEventDispatcher
+{
+    public interface ISlotEventDispatcher
+    {
+        void Dispatch(IEvent e);
+    }
+}

@@ -1,0 +1,32 @@
+// Stand-in for the framework's user bonus service contract (BRITEVEX.UserBonuses.API.IUserBonusService): the bonuses
+// waiting for the signed-in player, refreshed from the server and collected there.
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using BRITEVEX.Bonuses.API.Models;
+using BRITEVEX.UserBonuses.API.Model.UserBonuses;
+
+namespace BRITEVEX.UserBonuses.API
+{
+    public interface IUserBonusService
+    {
+        /// <summary>Raised when the list of bonuses changes (a refresh brings other bonuses, or one is collected).</summary>
+        event Action OnBonusesChanged;
+
+        /// <summary>The bonuses that can be collected now (none whose collect is under way).</summary>
+        IEnumerable<UserBonus> AvailableBonuses { get; }
+
+        bool IsBonusAvailable(BonusTypeId bonusType);
+
+        IEnumerable<UserBonus> GetBonusesInfo(BonusTypeId bonusType);
+
+        /// <summary>Reads the player's bonuses from the server.</summary>
+        Task Refresh();
+
+        /// <summary>Collects the bonus at the server and gives what it granted; fails as the server call fails.</summary>
+        Task<CollectUserBonusResponse> Collect(string bonusId, BonusTypeId bonusType = BonusTypeId.Undefined, bool receivedFromNewBonusFrontend = false);
+
+        /// <summary>Collects the bonus with its own kind.</summary>
+        Task<CollectUserBonusResponse> CollectBonusAsync(string bonusId);
+    }
+}

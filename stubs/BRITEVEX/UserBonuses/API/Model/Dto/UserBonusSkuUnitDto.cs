@@ -1,0 +1,20 @@
+// Stand-in for the framework's granted-goods unit of a user bonus (BRITEVEX.UserBonuses.API.Model.Dto): which goods
+// (skuId) and how many (skuData.amount), as the server sends them.
+using Newtonsoft.Json;
+using Newtonsoft.Json.Converters;
+using SF.Common.Model;
+
+namespace BRITEVEX.UserBonuses.API.Model.Dto
+{
+    public class UserBonusSkuUnitDto
+    {
+        [JsonConverter(typeof(StringEnumConverter))]
+        public SkuId skuId;
+        public UserBonusSkuDataDto skuData;
+    }
+
+    public class UserBonusSkuDataDto
+    {
+        public double amount;
+    }
+}

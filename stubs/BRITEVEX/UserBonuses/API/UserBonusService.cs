@@ -1,0 +1,123 @@
+// Stand-in for the framework's user bonus service (BRITEVEX.UserBonuses.API): one per signed-in session. The player's
+// bonuses are the game server's (client API service): Refresh reads the list (GET user_bonuses with the session's
+// user_id and session_id), Collect collects one (POST user_bonuses/{bonusId}/collect) and reads what it granted. A
+// collected bonus leaves the list. Nothing is granted here: only what the server answers.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using ApiCommunication.API.Infra.Conveyor;
+using ApiCommunication.Network;
+using Autofac;
+using BRITEVEX.AutofacExtensions;
+using BRITEVEX.Bonuses.API.Models;
+using BRITEVEX.Contracts.Session;
+using BRITEVEX.UserBonuses.API.Model.UserBonuses;
+using Core.Http;
+using Newtonsoft.Json;
+using SF.Common.Dal.Communicators;
+using SF.Common.Dal.Model.UniformRequest;
+using XLog;
+
+namespace BRITEVEX.UserBonuses.API
+{
+    public class UserBonusService : IUserBonusService
+    {
+        private static readonly Logger Log = LogManager.Default.GetLogger(nameof(UserBonusService));
+
+        private readonly IRequestConveyor _requestConveyor;
+        private readonly IGameSession _gameSession;
+        private readonly object _lock = new object();
+        private List<UserBonus> _bonuses = new List<UserBonus>();
+        private readonly HashSet<string> _collecting = new HashSet<string>();
+
+        public UserBonusService(IRequestConveyor requestConveyor, IGameSession gameSession)
+        {
+            _requestConveyor = requestConveyor;
+            _gameSession = gameSession;
+        }
+
+        public event Action OnBonusesChanged;
+
+        public IEnumerable<UserBonus> AvailableBonuses
+        {
+            get
+            {
+                lock (_lock)
+                    return _bonuses.Where(b => !_collecting.Contains(b.BonusId)).ToList();
+            }
+        }
+
+        public bool IsBonusAvailable(BonusTypeId bonusType) => AvailableBonuses.Any(b => b.BonusType == bonusType);
+
+        public IEnumerable<UserBonus> GetBonusesInfo(BonusTypeId bonusType) => AvailableBonuses.Where(b => b.BonusType == bonusType).ToList();
+
+        public async Task Refresh()
+        {
+            var list = await _requestConveyor.MakeRequest<UserBonusesList>(
+                new RpcAddress(ServerCommunicator.Infrastructure, "user_bonuses", RequestPlacement.Url, HttpMethod.Get),
+                SessionFields, new RequestExecutionParams(true));
+            var bonuses = (list?.Bonuses ?? new UserBonus[0]).Where(b => b?.BonusId != null).ToList();
+            bool changed;
+            lock (_lock)
+            {
+                changed = !bonuses.Select(b => b.BonusId).SequenceEqual(_bonuses.Select(b => b.BonusId));
+                _bonuses = bonuses;
+            }
+            if (changed)
+                OnBonusesChanged?.Invoke();
+        }
+
+        public Task<CollectUserBonusResponse> CollectBonusAsync(string bonusId)
+        {
+            UserBonus bonus;
+            lock (_lock)
+                bonus = _bonuses.FirstOrDefault(b => b.BonusId == bonusId);
+            return Collect(bonusId, bonus?.BonusType ?? BonusTypeId.Undefined, bonus?.ReceivedFromNewBonusFrontend ?? false);
+        }
+
+        public async Task<CollectUserBonusResponse> Collect(string bonusId, BonusTypeId bonusType = BonusTypeId.Undefined, bool receivedFromNewBonusFrontend = false)
+        {
+            lock (_lock)
+                _collecting.Add(bonusId);
+            bool removed;
+            try
+            {
+                var response = await _requestConveyor.MakeRequest<CollectUserBonusResponse>(
+                    new RpcAddress(ServerCommunicator.Infrastructure, $"user_bonuses/{Uri.EscapeDataString(bonusId)}/collect", RequestPlacement.Body, HttpMethod.Post),
+                    () => SessionFields()
+                        .WithField("bonusType", bonusType.ToString())
+                        .WithField("receivedFromNewBonusFrontend", receivedFromNewBonusFrontend),
+                    new RequestExecutionParams(false));
+                Log.Info($"Bonus {bonusId} collected");
+                lock (_lock)
+                    removed = _bonuses.RemoveAll(b => b.BonusId == bonusId) > 0;
+                if (removed)
+                    OnBonusesChanged?.Invoke();
+                return response;
+            }
+            finally
+            {
+                lock (_lock)
+                    _collecting.Remove(bonusId);
+            }
+        }
+
+        private UniformRequest SessionFields() =>
+            new UniformRequest().WithUserIdUnderscore(_gameSession.UserId).WithSessionIdUnderscore(_gameSession.SessionId);
+
+        private class UserBonusesList
+        {
+            [JsonProperty("bonuses")]
+            public UserBonus[] Bonuses { get; set; }
+        }
+    }
+
+    public class UserBonusServiceModule : IModuleBootstrapper
+    {
+        public void Register(ContainerBuilder builder)
+        {
+            builder.RegisterType<UserBonusService>().As<IUserBonusService>().InstancePerMatchingLifetimeScope("Authenticated");
+        }
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the framework's controller event marker (Core.Controllers.Infra.Events.IEvent).
+namespace Core.Controllers.Infra.Events
+{
+    public interface IEvent
+    {
+    }
+}

@@ -1,0 +1,25 @@
+// Stand-in for the framework's operation result (Core.OperationResult<T>): completed with a value, or empty when
+// the operation was cancelled.
+namespace Core
+{
+    public class OperationResult<T>
+    {
+        /// <summary>A cancelled operation: no value.</summary>
+        public OperationResult()
+        {
+            IsCancelled = true;
+        }
+
+        public OperationResult(T value)
+        {
+            Value = value;
+            IsCompleted = true;
+        }
+
+        public bool IsCompleted { get; }
+
+        public bool IsCancelled { get; }
+
+        public T Value { get; }
+    }
+}

@@ -1,0 +1,22 @@
+// Stand-in for the Monosyne engine's action: begun, then stepped once a frame with the frame time (milliseconds)
+// until it is done; End finishes it (applying its final effect) whether or not it ran to the end.
+namespace Monosyne.Actions
+{
+    public abstract class AbstractAction
+    {
+        public bool IsDone { get; protected set; }
+
+        public virtual void Begin()
+        {
+            IsDone = false;
+        }
+
+        public virtual void End()
+        {
+            IsDone = true;
+        }
+
+        /// <summary>Advances the action by the frame time; true once it is done.</summary>
+        public abstract bool Step(float lastUpdateTime);
+    }
+}

@@ -1,0 +1,11 @@
+// Stand-in for the Monosyne engine's empty action: does nothing for its duration.
+namespace Monosyne.Actions.Interval
+{
+    public class EmptyIntervalAction : AbstractIntervalAction
+    {
+        public EmptyIntervalAction(float durationInMilliseconds)
+        {
+            DurationInMilliseconds = durationInMilliseconds;
+        }
+    }
+}

@@ -1,0 +1,72 @@
+// Stand-in for the Monosyne engine's component base: belongs to a game, is initialized before use and owns
+// disposables (such as the content it was loaded from) that it disposes with itself.
+using System;
+using System.Collections.Generic;
+
+namespace Monosyne.Components
+{
+    public abstract class GameComponent : IDisposable
+    {
+        private readonly List<IDisposable> _owned = new List<IDisposable>();
+
+        protected GameComponent(Game game)
+        {
+            Game = game;
+        }
+
+        public Game Game { get; }
+
+        public bool IsInitialized { get; private set; }
+
+        public bool IsDisposed { get; private set; }
+
+        public void Initialize()
+        {
+            if (IsInitialized)
+                return;
+            IsInitialized = true;
+            OnInitialize();
+        }
+
+        public void Deinitialize()
+        {
+            if (!IsInitialized)
+                return;
+            IsInitialized = false;
+            OnDeinitialize();
+        }
+
+        protected virtual void OnInitialize() { }
+
+        protected virtual void OnDeinitialize() { }
+
+        /// <summary>The object is disposed when this component is.</summary>
+        public T AddOwnership<T>(T obj) where T : IDisposable
+        {
+            if (obj != null && !_owned.Contains(obj))
+                _owned.Add(obj);
+            return obj;
+        }
+
+        public T RemoveOwnership<T>(T obj) where T : IDisposable
+        {
+            _owned.Remove(obj);
+            return obj;
+        }
+
+        public virtual void Dispose()
+        {
+            if (IsDisposed)
+                return;
+            IsDisposed = true;
+            Deinitialize();
+            OnDispose();
+            // Owned objects go last, so what the component was loaded from outlives it.
+            for (var i = _owned.Count - 1; i >= 0; i--)
+                _owned[i].Dispose();
+            _owned.Clear();
+        }
+
+        protected virtual void OnDispose() { }
+    }
+}

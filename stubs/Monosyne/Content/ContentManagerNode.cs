@@ -1,0 +1,135 @@
+// Stand-in for the Monosyne engine's content manager over one storage folder. Text, bytes and streams come from the
+// folder's files; a scene (any scene node type) is not written here, so a scene file loads as a blank placeholder
+// scene (see AbstractNode), a new one each time, for the game the manager was made for. Loaded text and bytes are
+// kept until unloaded.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using Monosyne.Scene.V3;
+using Monosyne.Storage;
+
+namespace Monosyne.Content
+{
+    public class ContentManagerNode : IHierarchicContentManager
+    {
+        private readonly IFileStorage _storage;
+        private readonly Game _game;
+        private readonly List<ContentManagerNode> _children = new List<ContentManagerNode>();
+        private readonly Dictionary<string, object> _loaded = new Dictionary<string, object>();
+        private IHierarchicContentManager _parent;
+
+        public ContentManagerNode(IFileStorage storage, Game game = null)
+        {
+            _storage = storage;
+            _game = game;
+            Tag = storage?.RootDirectory;
+        }
+
+        public string Tag { get; set; }
+
+        public bool IsDisposed { get; private set; }
+
+        /// <summary>The names of the assets loaded and kept, until unloaded.</summary>
+        public IReadOnlyCollection<string> LoadedAssets => _loaded.Keys.ToList();
+
+        public IReadOnlyList<ContentManagerNode> Children => _children.ToList();
+
+        public IHierarchicContentManager Parent
+        {
+            get => _parent;
+            set
+            {
+                if (value == _parent)
+                    return;
+                (_parent as ContentManagerNode)?._children.Remove(this);
+                _parent = value;
+                (_parent as ContentManagerNode)?._children.Add(this);
+            }
+        }
+
+        private Game Game => _game ?? (_parent as ContentManagerNode)?.Game;
+
+        public object Load(Type type, string name)
+        {
+            if (IsDisposed)
+                throw new ObjectDisposedException(Tag, "The content manager is disposed.");
+            if (_storage == null || string.IsNullOrEmpty(name) || !_storage.Exists(name))
+                return null;
+            if (typeof(AbstractNode).IsAssignableFrom(type))
+                return MakePlaceholderScene(type, name);
+            if (type == typeof(Stream))
+                return _storage.OpenRead(name);
+            if (_loaded.TryGetValue(name, out var kept) && type.IsInstanceOfType(kept))
+                return kept;
+            object asset;
+            if (type == typeof(string))
+                asset = ReadText(name);
+            else if (type == typeof(byte[]))
+                asset = ReadBytes(name);
+            else
+                return null;
+            _loaded[name] = asset;
+            return asset;
+        }
+
+        public Stream OpenStream(string name)
+        {
+            if (_storage == null || !_storage.Exists(name))
+                throw new FileNotFoundException($"No '{name}' in {Tag}");
+            return _storage.OpenRead(name);
+        }
+
+        public void UnLoad()
+        {
+            foreach (var asset in _loaded.Values.OfType<IDisposable>())
+                asset.Dispose();
+            _loaded.Clear();
+        }
+
+        public void UnloadHierarchy()
+        {
+            UnLoad();
+            foreach (var child in _children.ToList())
+                child.UnloadHierarchy();
+        }
+
+        public void Dispose()
+        {
+            if (IsDisposed)
+                return;
+            UnLoad();
+            IsDisposed = true;
+        }
+
+        private AbstractNode MakePlaceholderScene(Type type, string name)
+        {
+            var game = Game;
+            // Any control will do for an abstract or general request; the scene root is a control node.
+            var nodeType = type.IsAbstract || type.IsAssignableFrom(typeof(ControlNode)) ? typeof(ControlNode) : type;
+            if (nodeType.GetConstructor(new[] { typeof(Game) }) == null)
+                return null;
+            var scene = (AbstractNode)Activator.CreateInstance(nodeType, game);
+            scene.Id = Path.GetFileNameWithoutExtension(name);
+            scene.IsPlaceholder = true;
+            return scene;
+        }
+
+        private string ReadText(string name)
+        {
+            using (var reader = new StreamReader(_storage.OpenRead(name), Encoding.UTF8))
+                return reader.ReadToEnd();
+        }
+
+        private byte[] ReadBytes(string name)
+        {
+            using (var stream = _storage.OpenRead(name))
+            using (var memory = new MemoryStream())
+            {
+                stream.CopyTo(memory);
+                return memory.ToArray();
+            }
+        }
+    }
+}

@@ -1,0 +1,14 @@
+// Stand-in for the Monosyne engine's collection helpers.
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Monosyne.Ext
+{
+    public static class CollectionExtensions
+    {
+        /// <summary>The sequence as an array, without a copy when it is one already.</summary>
+        public static T[] ToArrayOrSelf<T>(this IEnumerable<T> source) => source as T[] ?? source.ToArray();
+
+        public static bool IsNullOrEmpty<T>(this T[] array) => array == null || array.Length == 0;
+    }
+}

@@ -1,0 +1,84 @@
+// Stand-in for the Monosyne engine's state machine (a state holding states): an event named after a state makes
+// that state the active one and plays its EnterAction on the game's frame pulse. It starts in the state "default".
+// A placeholder control's machine (see AbstractNode) has every state it is asked for.
+using System.Collections.Generic;
+using Monosyne.Events;
+
+namespace Monosyne.Fsm
+{
+    public class BaseState : AbstractState
+    {
+        public const string DefaultStateId = "default";
+
+        private readonly Dictionary<string, AbstractState> _states = new Dictionary<string, AbstractState>();
+        private readonly IFramePulse _framePulse;
+        private AbstractState _active;
+        private bool _stepping;
+
+        public BaseState(string id, IFramePulse framePulse = null) : base(id)
+        {
+            _framePulse = framePulse;
+            _active = AddState(new AbstractState(DefaultStateId));
+        }
+
+        public bool IsPlaceholder { get; set; }
+
+        public AbstractState ActiveState => _active;
+
+        public AbstractState AddState(AbstractState state)
+        {
+            _states[state.Id] = state;
+            return state;
+        }
+
+        public AbstractState FindStateById(string id)
+        {
+            if (id == null)
+                return null;
+            if (!_states.TryGetValue(id, out var state) && IsPlaceholder)
+                state = AddState(new AbstractState(id));
+            return state;
+        }
+
+        public IEnumerable<AbstractState> GetActiveStates()
+        {
+            yield return _active;
+        }
+
+        /// <summary>Goes to the state the event names (when there is one); the previous state's action is ended.</summary>
+        public void SendEvent(Event e)
+        {
+            var target = FindStateById(e?.Name);
+            if (target == null)
+                return;
+            var previous = _active;
+            if (previous.EnterAction != null && !previous.EnterAction.IsDone && previous != target)
+                previous.EnterAction.End();
+            _active = target;
+            var action = target.EnterAction;
+            if (action == null)
+                return;
+            action.Begin();
+            if (_framePulse == null)
+            {
+                action.End();
+                return;
+            }
+            if (!_stepping)
+            {
+                _framePulse.FramePulsate += OnFrame;
+                _stepping = true;
+            }
+        }
+
+        private void OnFrame(float frameTimeMs)
+        {
+            var action = _active.EnterAction;
+            if (action == null || action.IsDone || action.Step(frameTimeMs))
+            {
+                _framePulse.FramePulsate -= OnFrame;
+                _stepping = false;
+            }
+        }
+    }
+}

@@ -1,0 +1,73 @@
+// Stand-in for the Monosyne engine's node transform: local position, scale and angle (degrees) relative to the
+// parent node's transform, and the world transform worked out from the chain of parents.
+using System;
+
+namespace Monosyne.Models
+{
+    public class TransformModel
+    {
+        [Flags]
+        public enum DirtyFlags
+        {
+            None = 0,
+            Position = 1,
+            Scale = 2,
+            Angle = 4,
+            All = Position | Scale | Angle
+        }
+
+        public Vector2D Position { get; set; }
+
+        public Vector2D Scale { get; set; } = Vector2D.One;
+
+        public float Angle { get; set; }
+
+        public DirtyFlags Dirty { get; set; } = DirtyFlags.All;
+
+        public DirtyFlags WorldDirty { get; set; } = DirtyFlags.All;
+
+        /// <summary>The parent node's transform; null for a root.</summary>
+        public TransformModel Parent { get; set; }
+
+        public WorldTransform WorldTransform { get; } = new WorldTransform();
+
+        /// <summary>Works out the world transform from the parents' current transforms.</summary>
+        public void CalculateWorldParams()
+        {
+            Parent?.CalculateWorldParams();
+            CalculateWorldParams(Parent);
+        }
+
+        /// <summary>Works out the world transform against the given parent transform, taken as already current.</summary>
+        public void CalculateWorldParams(TransformModel parent)
+        {
+            var local = Matrix2D.CreateTransform(Scale, Angle);
+            if (parent == null)
+            {
+                WorldTransform.Set(Position, local, Scale, Angle);
+            }
+            else
+            {
+                var pw = parent.WorldTransform;
+                WorldTransform.Set(pw.Position + Matrix2D.Multiply(pw.Transform, Position), Matrix2D.Multiply(pw.Transform, local),
+                    new Vector2D(pw.Scale.X * Scale.X, pw.Scale.Y * Scale.Y), pw.Angle + Angle);
+            }
+            Dirty = DirtyFlags.None;
+            WorldDirty = DirtyFlags.None;
+        }
+
+        /// <summary>A world point in this transform's own space.</summary>
+        public Vector2D InvertTransformVector(ref Vector2D worldPosition)
+        {
+            CalculateWorldParams();
+            return Matrix2D.Multiply(WorldTransform.Transform.Invert(), worldPosition - WorldTransform.Position);
+        }
+
+        /// <summary>A point in this transform's own space, in world space.</summary>
+        public Vector2D TransformVector(Vector2D localPosition)
+        {
+            CalculateWorldParams();
+            return WorldTransform.Position + Matrix2D.Multiply(WorldTransform.Transform, localPosition);
+        }
+    }
+}

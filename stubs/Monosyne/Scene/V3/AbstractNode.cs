@@ -1,0 +1,154 @@
+// Stand-in for the Monosyne engine's scene node: an id, a parent, visibility, draw order and a transform, with
+// lookups over its subtree. A node of a placeholder scene (a scene loaded from content, which is not written here)
+// makes the named child a lookup asks for when it has none, so the views and animations that look children up
+// find them; nodes the code creates itself never do.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Monosyne.Components;
+using Monosyne.Graphics;
+using Monosyne.Models;
+using Monosyne.Scene.V3.Widgets;
+
+namespace Monosyne.Scene.V3
+{
+    public abstract class AbstractNode : GameComponent
+    {
+        private ContainerNode _parent;
+
+        protected AbstractNode(Game game) : base(game)
+        {
+        }
+
+        public string Id { get; set; }
+
+        public bool Visible { get; set; } = true;
+
+        public int DrawOrder { get; set; }
+
+        public TransformModel TransformModel { get; } = new TransformModel();
+
+        /// <summary>True for the nodes of a scene loaded from content (a blank placeholder).</summary>
+        public bool IsPlaceholder { get; set; }
+
+        public ContainerNode Parent
+        {
+            get => _parent;
+            internal set
+            {
+                _parent = value;
+                TransformModel.Parent = value?.TransformModel;
+            }
+        }
+
+        protected ModelCollection EmptyModelCollection => ModelCollection.Empty;
+
+        protected virtual IEnumerable<AbstractNode> ChildNodes => Enumerable.Empty<AbstractNode>();
+
+        /// <summary>Breadth-first over the subtree below this node: the match nearest this node.</summary>
+        public T BfSearch<T>(string id) where T : class
+        {
+            var found = Descendants().Where(n => n.Id == id).OfType<T>().FirstOrDefault();
+            return found ?? MakePlaceholderChild<T>(id);
+        }
+
+        public IReadOnlyList<T> FindAllById<T>(string id) where T : class
+        {
+            var found = Descendants().Where(n => n.Id == id).OfType<T>().ToList();
+            if (found.Count == 0)
+            {
+                var made = MakePlaceholderChild<T>(id);
+                if (made != null)
+                    found.Add(made);
+            }
+            return found;
+        }
+
+        public IEnumerable<T> FindByType<T>() where T : class
+        {
+            var found = Descendants().OfType<T>().ToList();
+            if (found.Count == 0)
+            {
+                var made = MakePlaceholderChild<T>(typeof(T).Name);
+                if (made != null)
+                    found.Add(made);
+            }
+            return found;
+        }
+
+        /// <summary>
+        /// The nodes below this one whose id fits the pattern, "{0}" standing for a number (item_{0}: item_0,
+        /// item_1, ...), in number order.
+        /// </summary>
+        public IEnumerable<T> GetAllChildByPattern<T>(string pattern) where T : class
+        {
+            var parts = pattern.Split(new[] { "{0}" }, StringSplitOptions.None);
+            var regex = new Regex("^" + string.Join("(\\d+)", parts.Select(Regex.Escape)) + "$");
+            return Descendants()
+                .Select(n => new { Node = n, Match = n.Id == null ? null : regex.Match(n.Id) })
+                .Where(x => x.Match != null && x.Match.Success && x.Node is T)
+                .OrderBy(x => x.Match.Groups.Count > 1 ? long.Parse(x.Match.Groups[1].Value) : 0)
+                .Select(x => (T)(object)x.Node)
+                .ToList();
+        }
+
+        /// <summary>Places this node, in its parent's space, where the other node is in world space.</summary>
+        public void SetLocalFromWorldPosition(AbstractNode other)
+        {
+            var world = other.TransformModel.TransformVector(Vector2D.Zero);
+            var parentTransform = Parent?.TransformModel ?? new TransformModel();
+            TransformModel.Position = parentTransform.InvertTransformVector(ref world);
+        }
+
+        /// <summary>One update of the node against the given parent transform.</summary>
+        public virtual void Update(GameTime time, TransformModel parentTransform, ModelCollection models)
+        {
+            TransformModel.CalculateWorldParams(parentTransform);
+        }
+
+        public virtual void Draw(RenderContext renderContext)
+        {
+        }
+
+        protected override void OnDispose()
+        {
+            Parent?.RemoveChild(this);
+        }
+
+        internal IEnumerable<AbstractNode> Descendants()
+        {
+            var queue = new Queue<AbstractNode>(ChildNodes);
+            while (queue.Count > 0)
+            {
+                var node = queue.Dequeue();
+                yield return node;
+                foreach (var child in node.ChildNodes)
+                    queue.Enqueue(child);
+            }
+        }
+
+        /// <summary>
+        /// A placeholder scene's node has every child it is asked for: a missing one is made (as a button when
+        /// any kind of control will do, so later lookups as any control type find it) and added below it.
+        /// </summary>
+        private T MakePlaceholderChild<T>(string id) where T : class
+        {
+            if (!IsPlaceholder || !(this is ContainerNode container))
+                return null;
+            AbstractNode node;
+            if (typeof(T).IsAssignableFrom(typeof(ButtonNode)))
+                node = new ButtonNode(Game);
+            else if (typeof(AbstractNode).IsAssignableFrom(typeof(T)) && !typeof(T).IsAbstract && typeof(T).GetConstructor(new[] { typeof(Game) }) != null)
+                node = (AbstractNode)Activator.CreateInstance(typeof(T), Game);
+            else
+                return null;
+            node.Id = id;
+            node.IsPlaceholder = true;
+            container.AddChild(node);
+            if (IsInitialized)
+                node.Initialize();
+            return node as T;
+        }
+    }
+}

@@ -1,0 +1,15 @@
+// Stand-in for the Monosyne engine's base of the text nodes (Monosyne.Scene.V3.AbstractTextRendererNode): a node that
+// draws its text through its TextRenderer.
+using Monosyne.Renderers;
+
+namespace Monosyne.Scene.V3
+{
+    public abstract class AbstractTextRendererNode : AbstractNode
+    {
+        protected AbstractTextRendererNode(Game game) : base(game)
+        {
+        }
+
+        public ITextRenderer TextRenderer { get; } = new TextRenderer();
+    }
+}

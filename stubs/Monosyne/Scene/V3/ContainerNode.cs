@@ -1,0 +1,84 @@
+// Stand-in for the Monosyne engine's container node: a node with ordered children.
+using System.Collections.Generic;
+using System.Linq;
+using Monosyne.Components;
+
+namespace Monosyne.Scene.V3
+{
+    public class ContainerNode : AbstractNode
+    {
+        private readonly List<AbstractNode> _children = new List<AbstractNode>();
+
+        public ContainerNode(Game game) : base(game)
+        {
+        }
+
+        public IReadOnlyList<AbstractNode> Children => _children.ToList();
+
+        protected override IEnumerable<AbstractNode> ChildNodes => _children.ToList();
+
+        /// <summary>Adds the node as the last child, taking it from its previous parent.</summary>
+        public void AddChild(AbstractNode node)
+        {
+            if (node == null || node.Parent == this)
+                return;
+            node.Parent?.RemoveChild(node);
+            _children.Add(node);
+            node.Parent = this;
+            if (IsInitialized)
+                node.Initialize();
+        }
+
+        public void RemoveChild(AbstractNode node) => RemoveChild(node, ComponentRemoveMode.Scene);
+
+        /// <summary>Takes the child out; Exit and Deactivate also deinitialize it, Delete and UnloadTexture dispose it.</summary>
+        public void RemoveChild(AbstractNode node, ComponentRemoveMode mode)
+        {
+            if (node == null || !_children.Remove(node))
+                return;
+            node.Parent = null;
+            switch (mode)
+            {
+                case ComponentRemoveMode.Exit:
+                case ComponentRemoveMode.Deactivate:
+                    node.Deinitialize();
+                    break;
+                case ComponentRemoveMode.Delete:
+                case ComponentRemoveMode.UnloadTexture:
+                    node.Dispose();
+                    break;
+            }
+        }
+
+        public void RemoveAllChildren(ComponentRemoveMode mode)
+        {
+            foreach (var child in _children.ToList())
+                RemoveChild(child, mode);
+        }
+
+        /// <summary>A point in this node's space, in world space.</summary>
+        public Vector2D CalculateLocalToWorld(Vector2D localPosition) => TransformModel.TransformVector(localPosition);
+
+        /// <summary>A world point in this node's space.</summary>
+        public Vector2D CalculateWorldToLocal(Vector2D worldPosition) => TransformModel.InvertTransformVector(ref worldPosition);
+
+        protected override void OnInitialize()
+        {
+            foreach (var child in _children.ToList())
+                child.Initialize();
+        }
+
+        protected override void OnDeinitialize()
+        {
+            foreach (var child in _children.ToList())
+                child.Deinitialize();
+        }
+
+        protected override void OnDispose()
+        {
+            foreach (var child in _children.ToList())
+                child.Dispose();
+            base.OnDispose();
+        }
+    }
+}

@@ -1,0 +1,72 @@
+// Stand-in for the Monosyne engine's sound node: there is no audio output here, so a sound plays for its
+// duration (none by default, so it ends as it starts) counted on the game's frame pulse; Finished is raised when
+// it ends by itself.
+using System;
+
+namespace Monosyne.Scene.V3
+{
+    public class SoundPlayerNode : AbstractNode
+    {
+        private float _playedMs;
+        private bool _subscribed;
+
+        public SoundPlayerNode(Game game) : base(game)
+        {
+        }
+
+        public float DurationInMilliseconds { get; set; }
+
+        public bool IsPlaying { get; private set; }
+
+        public event Action Finished;
+
+        public void Play()
+        {
+            IsPlaying = true;
+            _playedMs = 0;
+            if (DurationInMilliseconds <= 0 || Game == null)
+            {
+                Complete();
+                return;
+            }
+            if (!_subscribed)
+            {
+                Game.FramePulse.FramePulsate += OnFrame;
+                _subscribed = true;
+            }
+        }
+
+        public void Stop()
+        {
+            Unsubscribe();
+            IsPlaying = false;
+        }
+
+        protected override void OnDispose()
+        {
+            Stop();
+            base.OnDispose();
+        }
+
+        private void OnFrame(float frameTimeMs)
+        {
+            _playedMs += frameTimeMs;
+            if (_playedMs >= DurationInMilliseconds)
+                Complete();
+        }
+
+        private void Complete()
+        {
+            Unsubscribe();
+            IsPlaying = false;
+            Finished?.Invoke();
+        }
+
+        private void Unsubscribe()
+        {
+            if (_subscribed)
+                Game.FramePulse.FramePulsate -= OnFrame;
+            _subscribed = false;
+        }
+    }
+}

@@ -1,0 +1,28 @@
+// Stand-in for the Monosyne engine's progress bar: its numeric model holds the range and the value shown.
+namespace Monosyne.Scene.V3.Widgets
+{
+    public class ProgressBarNode : WidgetNode
+    {
+        public ProgressBarNode(Game game) : base(game)
+        {
+        }
+
+        public ProgressBarNumeric Numeric { get; } = new ProgressBarNumeric();
+    }
+
+    public class ProgressBarNumeric
+    {
+        public float Min { get; private set; }
+
+        public float Max { get; private set; } = 1f;
+
+        public float Value { get; set; }
+
+        public void SetValues(float min, float value, float max)
+        {
+            Min = min;
+            Value = value;
+            Max = max;
+        }
+    }
+}

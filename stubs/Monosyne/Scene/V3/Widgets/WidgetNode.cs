@@ -1,0 +1,48 @@
+// Stand-in for the Monosyne engine's widget: a control that takes touches. A disabled widget takes none. Tap is a
+// player's press on it (down, up, tap), as the engine delivers it.
+using System;
+using Monosyne.Events;
+
+namespace Monosyne.Scene.V3.Widgets
+{
+    public class WidgetNode : ControlNode
+    {
+        public WidgetNode(Game game) : base(game)
+        {
+        }
+
+        public bool Disabled { get; set; }
+
+        public event Action<WidgetNode, AbstractTouchEvent> TouchEvent;
+
+        /// <summary>The widget's events other than touches (a pointer hovering, soft input...).</summary>
+        public event Action<WidgetNode, Event> EventOccured;
+
+        /// <summary>An event other than a touch reaching this widget, as the engine delivers it.</summary>
+        public void RaiseEvent(Event e)
+        {
+            EventOccured?.Invoke(this, e);
+        }
+
+        /// <summary>A touch reaching this widget; ignored while it is disabled or hidden.</summary>
+        public void Touch(AbstractTouchEvent touchEvent)
+        {
+            if (Disabled || !Visible || IsDisposed)
+                return;
+            TouchEvent?.Invoke(this, touchEvent);
+            OnTouch(touchEvent);
+        }
+
+        /// <summary>A player's short press on the widget.</summary>
+        public void Tap()
+        {
+            Touch(new DownEvent());
+            Touch(new UpEvent());
+            Touch(new TapEvent());
+        }
+
+        protected virtual void OnTouch(AbstractTouchEvent touchEvent)
+        {
+        }
+    }
+}

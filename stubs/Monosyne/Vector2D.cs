@@ -1,0 +1,51 @@
+// Stand-in for the Monosyne engine's 2D vector: a value pair with the arithmetic, interpolation and angle the
+// engine's callers use.
+using System;
+
+namespace Monosyne
+{
+    public struct Vector2D : IEquatable<Vector2D>
+    {
+        public float X;
+        public float Y;
+
+        public Vector2D(float x, float y)
+        {
+            X = x;
+            Y = y;
+        }
+
+        public static Vector2D Zero => new Vector2D(0, 0);
+
+        public static Vector2D One => new Vector2D(1, 1);
+
+        /// <summary>Both coordinates infinite: callers use it to mean "not set".</summary>
+        public static Vector2D Infinity => new Vector2D(float.PositiveInfinity, float.PositiveInfinity);
+
+        public static Vector2D operator +(Vector2D a, Vector2D b) => new Vector2D(a.X + b.X, a.Y + b.Y);
+
+        public static Vector2D operator -(Vector2D a, Vector2D b) => new Vector2D(a.X - b.X, a.Y - b.Y);
+
+        public static Vector2D operator *(Vector2D a, float k) => new Vector2D(a.X * k, a.Y * k);
+
+        public static Vector2D operator *(float k, Vector2D a) => a * k;
+
+        public static bool operator ==(Vector2D a, Vector2D b) => a.Equals(b);
+
+        public static bool operator !=(Vector2D a, Vector2D b) => !a.Equals(b);
+
+        /// <summary>The point at fraction t of the way from a to b.</summary>
+        public static Vector2D LinearInterpolation(Vector2D a, Vector2D b, float t) => a + (b - a) * t;
+
+        /// <summary>The direction from a to b, in radians.</summary>
+        public static float Angle(ref Vector2D a, ref Vector2D b) => (float)Math.Atan2(b.Y - a.Y, b.X - a.X);
+
+        public bool Equals(Vector2D other) => X.Equals(other.X) && Y.Equals(other.Y);
+
+        public override bool Equals(object obj) => obj is Vector2D other && Equals(other);
+
+        public override int GetHashCode() => (X.GetHashCode() * 397) ^ Y.GetHashCode();
+
+        public override string ToString() => $"({X}, {Y})";
+    }
+}

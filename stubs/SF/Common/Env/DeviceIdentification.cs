@@ -1,0 +1,27 @@
+// Stand-in for the framework's device identification (SF.Common.Env): the device's ids for the program, filled in by
+// the id service (IIdService) when first asked for; DeviceIdentificationModule registers the one instance.
+using Autofac;
+using BRITEVEX.AutofacExtensions;
+using BRITEVEX.Contracts.Settings;
+
+namespace SF.Common.Env
+{
+    public class DeviceIdentification : IDeviceIdentification
+    {
+        public string Udid { get; set; }
+        public string OUid { get; set; }
+        public string IMEI { get; set; }
+        public string AndroidId { get; set; }
+        public string SerialNumber { get; set; }
+        public string IdForAdvertiser { get; set; }
+    }
+
+    public class DeviceIdentificationModule : IModuleBootstrapper
+    {
+        public void Register(ContainerBuilder builder)
+        {
+            builder.RegisterType<DeviceIdentification>().As<IDeviceIdentification>().SingleInstance()
+                .OnActivated(e => e.Context.Resolve<IIdService>().FillIdentificationAsync(e.Instance).GetAwaiter().GetResult());
+        }
+    }
+}

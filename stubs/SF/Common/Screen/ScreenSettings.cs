@@ -1,0 +1,38 @@
+// Stand-in for the framework's screen settings (SF.Common.Screen.ScreenSettings): the screen the game is drawn for,
+// from the engine's game view. The game is laid out in landscape, so its resolution height (the assets' resolution
+// folder) is the view's shorter side.
+using System;
+using Autofac;
+using BRITEVEX.AutofacExtensions;
+using Monosyne;
+
+namespace SF.Common.Screen
+{
+    public class ScreenSettings
+    {
+        private readonly Game _game;
+
+        public ScreenSettings(Game game)
+        {
+            _game = game;
+        }
+
+        public int ResolutionHeight
+        {
+            get
+            {
+                var mode = _game.GameView.CurrentDisplayMode;
+                return Math.Min(mode.Width, mode.Height);
+            }
+        }
+    }
+
+    /// <summary>Registers the program's one screen settings.</summary>
+    public class ScreenSettingsModule : IModuleBootstrapper
+    {
+        public void Register(ContainerBuilder builder)
+        {
+            builder.RegisterType<ScreenSettings>().SingleInstance();
+        }
+    }
+}

@@ -1,0 +1,32 @@
+// Stand-in for the framework's SF.Common.Settings.SettingProperty<T>: one application setting, read from and
+// stored into its ApplicationSettingsProvider under its key.
+namespace SF.Common.Settings
+{
+    public class SettingProperty<T>
+    {
+        private readonly ApplicationSettingsProvider _provider;
+        private readonly string _key;
+
+        internal SettingProperty(ApplicationSettingsProvider provider, string key)
+        {
+            _provider = provider;
+            _key = key;
+        }
+
+        /// <summary>False while the key holds no value (never set, or cleared with null).</summary>
+        public bool HasValue => _provider.GetString(_key) != null;
+
+        /// <summary>default(T) without a value; setting it stores the value for the run.</summary>
+        public T Value
+        {
+            get => _provider.Read<T>(_key);
+            set => _provider.Store(_key, value);
+        }
+
+        public T GetValueOrDefault(T defaultValue) => HasValue ? Value : defaultValue;
+
+        public static implicit operator T(SettingProperty<T> property) => property == null ? default(T) : property.Value;
+
+        public override string ToString() => HasValue ? System.Convert.ToString(Value) : "<unset>";
+    }
+}

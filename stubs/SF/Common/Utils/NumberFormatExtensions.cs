@@ -1,0 +1,26 @@
+// Stand-in for the framework's number shorthand (SF.Common.Utils): a number with at least startAt whole digits is
+// shown in thousands (K), millions (M), billions (B) or trillions (T), its fraction cut to at most digitsAfterComa
+// places ("1.234K"); a shorter one is shown in full with thousands separators.
+using System;
+using System.Globalization;
+
+namespace SF.Common.Utils
+{
+    public static class NumberFormatExtensions
+    {
+        private static readonly string[] Suffixes = { "", "K", "M", "B", "T" };
+
+        public static string ToShorthandStringWithFractional(this double value, int startAt, int digitsAfterComa)
+        {
+            var whole = Math.Truncate(Math.Abs(value));
+            var digits = whole < 1 ? 1 : (int)Math.Floor(Math.Log10(whole)) + 1;
+            if (digits < startAt)
+                return value.ToString("#,0.##", CultureInfo.InvariantCulture);
+            var scale = Math.Min((digits - 1) / 3, Suffixes.Length - 1);
+            var scaled = value / Math.Pow(1000, scale);
+            var factor = Math.Pow(10, digitsAfterComa);
+            var cut = Math.Truncate(scaled * factor) / factor;
+            return cut.ToString("0." + new string('#', Math.Max(0, digitsAfterComa)), CultureInfo.InvariantCulture) + Suffixes[scale];
+        }
+    }
+}

@@ -1,0 +1,16 @@
+// Stand-in for the framework's value helpers (SF.Common.Utils.TypeExtensions): doubles are equal when they differ by
+// less than the tolerance.
+using System;
+
+namespace SF.Common.Utils
+{
+    public static partial class TypeExtensions
+    {
+        public const double DefaultTolerance = 1e-6;
+
+        public static bool IsEqual(this double value, double other, double tolerance = DefaultTolerance)
+        {
+            return Math.Abs(value - other) < tolerance;
+        }
+    }
+}
