@@ -5,6 +5,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using ArtEngine.Core.ArtEngine.Contract;
 using ArtEngine.Core.ArtEngine.Implementation;
+using ArtEngine.Core.ArtEngine.Implementation.Math;
 using JsonParser.Contract;
 using JsonParser.Enums;
 using JsonParser.Implementation;

@@ -4,6 +4,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using ArtEngine.Core.ArtEngine.Contract;
 using ArtEngine.Core.ArtEngine.Implementation;
+using ArtEngine.Core.ArtEngine.Implementation.Math;
 using ArtEngine.Core.ArtEngine.Parser;
 using JsonParser.Contract;
 using JsonParser.Implementation;
@@ -524,20 +525,16 @@ namespace ArtEngine.Core.ArtEngine
                 : container[0].ToString();
         }
 
-        /// <summary>
-        /// The math is processed before the functions are registered, so the first call in a
-        /// process runs without them.
-        /// </summary>
         public static string CalculateMath(string expr)
         {
-            var value = MathParser.Process(expr);
-
             ParserFunction.AddFunction("pi", new PiFunction());
             ParserFunction.AddFunction("exp", new ExpFunction());
             ParserFunction.AddFunction("pow", new PowFunction());
             ParserFunction.AddFunction("sin", new SinFunction());
             ParserFunction.AddFunction("abs", new AbsFunction());
             ParserFunction.AddFunction("sqrt", new SqrtFunction());
+
+            var value = MathParser.Process(expr);
 
             return Convert.ToString(value, CultureInfo.InvariantCulture);
         }

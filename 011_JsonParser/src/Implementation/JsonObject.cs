@@ -72,7 +72,7 @@ namespace JsonParser.Implementation
             return ConvertObject(value) is T result ? result : default(T);
         }
 
-        public static IJsonToken ConvertObject(object value)
+        public static IJsonToken ConvertObject(this object value)
         {
             switch (value)
             {

@@ -10,5 +10,7 @@ namespace Monosyne.Ext
         public static T[] ToArrayOrSelf<T>(this IEnumerable<T> source) => source as T[] ?? source.ToArray();
 
         public static bool IsNullOrEmpty<T>(this T[] array) => array == null || array.Length == 0;
+
+        public static bool IsNullOrEmpty<T>(this ICollection<T> collection) => collection == null || collection.Count == 0;
     }
 }

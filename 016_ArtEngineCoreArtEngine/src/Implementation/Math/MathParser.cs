@@ -41,7 +41,7 @@ namespace ArtEngine.Core.ArtEngine.Implementation.Math
         public static double Process(string data)
         {
             //make sure the expression is not empty and its parenthesis are balanced
-            Preprocess(data);
+            data = Preprocess(data);
 
             //since there are not parenthesis at the beginning, we must provide a startnig point for the parser
             var index = 0;
@@ -55,7 +55,7 @@ namespace ArtEngine.Core.ArtEngine.Implementation.Math
         public static bool ProcessIf(string data)
         {
             //make sure the expression is not empty and its parenthesis are balanced
-            Preprocess(data);
+            data = Preprocess(data);
 
             //since there are not parenthesis at the beginning, we must provide a startnig point for the parser
             var index = 0;
@@ -64,9 +64,10 @@ namespace ArtEngine.Core.ArtEngine.Implementation.Math
         }
 
         /// <summary>
-        /// Validates that the expression is not empty and that its parenthesis are balanced.
+        /// Validates that the expression is not empty and that its parenthesis are balanced, and
+        /// returns it without whitespace.
         /// </summary>
-        private static void Preprocess(string data)
+        private static string Preprocess(string data)
         {
             //making sure it is valid data to work with
             if (string.IsNullOrEmpty(data))
@@ -110,6 +111,7 @@ namespace ArtEngine.Core.ArtEngine.Implementation.Math
             {
                 throw new ArgumentException("Uneven parenthesis");
             }
+            return s.ToString();
         }
 
         /// <summary>

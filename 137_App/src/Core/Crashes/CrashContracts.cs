@@ -26,6 +26,8 @@ namespace Core.Crashes
     public interface IExceptionReporter
     {
         event Action<Exception> ExceptionReporting;
+
+        void ReportException(Exception e);
     }
 
     /// <summary>

@@ -1,0 +1,24 @@
+// Stand-in for the game framework's messenger extensions: subscribing by message type with a handler that
+// handles every message it is given.
+using System;
+using System.Threading.Tasks;
+using Messaging;
+
+namespace BRITEVEX.Messaging
+{
+    public static class MessengerExtensions
+    {
+        /// <summary>
+        /// A message is handled (and so acknowledged) once the handler's task completes.
+        /// </summary>
+        public static Task<IDisposable> Subscribe<TPayload>(this IMessenger messenger, string messageType,
+            Func<Message<TPayload>, Task> handler, MessageReplayMode replayMode = MessageReplayMode.ReplayAll)
+        {
+            return messenger.Subscribe<TPayload>(async message =>
+            {
+                await handler(message);
+                return true;
+            }, messageType, replayMode);
+        }
+    }
+}
