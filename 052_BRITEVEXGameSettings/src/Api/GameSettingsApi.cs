@@ -66,7 +66,7 @@ namespace BRITEVEX.GameSettings.Api
       );
 
       // The body is sent form-encoded, not as JSON.
-      return await this._requestConveyor.MakeRequest<ValuesModel>(rpcAddress, reqBodyGenerator, new RequestExecutionParams(true), requestContentType: "application/x-www-form-urlencoded");
+      return await this._requestConveyor.MakeRequest<ValuesModel>(rpcAddress, reqBodyGenerator, new RequestExecutionParams(true), contentType: "application/x-www-form-urlencoded");
     }
     #endregion Methods
   }

@@ -1,3 +1,4 @@
+using Autofac;
 using BRITEVEX.AutofacExtensions;
 using BRITEVEX.GameSettings.Api;
 using BRITEVEX.GameSettings.Model.Setting.Language;

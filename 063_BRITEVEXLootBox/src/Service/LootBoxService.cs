@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using ApiCommunication.Exceptions;
+using ApiCommunication.Network;
 using Core;
 using Core.Utils;
 using SF.Common.Utils;

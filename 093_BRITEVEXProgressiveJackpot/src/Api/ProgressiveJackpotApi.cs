@@ -37,14 +37,14 @@ namespace BRITEVEX.ProgressiveJackpot.Api
                                                                 .WithField("jackpotId", jackpotId)
                                                                 .Fields;
 
-            // The jackpot id is sent as a form-encoded POST body, not a query string. No request
-            // body is logged. ConfigureAwait(false) keeps the continuation off the caller's
+            // The jackpot id is sent as a form-encoded POST body, not a query string. No query
+            // writer is passed. ConfigureAwait(false) keeps the continuation off the caller's
             // context.
             return await _requestConveyor.MakeRequest<ProgressiveJackpotProgressDto>(
                                                 _address,
                                                 uniformRequestProducer,
                                                 new RequestExecutionParams(true),
-                                                requestBodyLog: null,
+                                                createQuery: null,
                                                 contentType: "application/x-www-form-urlencoded"
             ).ConfigureAwait(false);
         }

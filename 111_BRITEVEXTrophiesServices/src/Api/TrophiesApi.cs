@@ -45,7 +45,7 @@ namespace BRITEVEX.Trophies.Services.Api
                  () => new UniformRequest()
                      .WithUserIdUnderscore(_gameSession.UserId)
                      .WithSessionIdUnderscore(_gameSession.SessionId).Fields,
-                 new RequestExecutionParams(errorPresentSupported: false));
+                 new RequestExecutionParams(wrapWithRetry: false));
         }
         
         public Task<TrophiesMachineInfoDto> GetMachineInfo(int machineId)
@@ -59,7 +59,7 @@ namespace BRITEVEX.Trophies.Services.Api
                 () => new UniformRequest()
                     .WithUserIdUnderscore(_gameSession.UserId)
                     .WithSessionIdUnderscore(_gameSession.SessionId).Fields,
-                new RequestExecutionParams(errorPresentSupported: false));
+                new RequestExecutionParams(wrapWithRetry: false));
         }
         
         public Task<TrophiesMachinesDto> GetMachines()
@@ -74,7 +74,7 @@ namespace BRITEVEX.Trophies.Services.Api
                 () => new UniformRequest()
                     .WithUserIdUnderscore(_gameSession.UserId)
                     .WithSessionIdUnderscore(_gameSession.SessionId).Fields,
-                new RequestExecutionParams(errorPresentSupported: false));
+                new RequestExecutionParams(wrapWithRetry: false));
         }
     }
 }

@@ -49,7 +49,7 @@ namespace BRITEVEX.HeroGameCore.Common.ModelBuilder
         {
             // Only the exact string FROZEN locks a hero; any other or missing state counts as
             // available.
-            var availability = heroGameDto.ActualityState == StateFrozen ? HeroAvailability.Locked : HeroAvailability.None;
+            var availability = heroGameDto.ActualityState == StateFrozen ? HeroAvailability.Frozen : HeroAvailability.Available;
 
             // Cooldown is added to the current UTC time, e.g. 90000 gives now plus 90 seconds;
             // zero or negative gives a time at or before now.
@@ -79,7 +79,7 @@ namespace BRITEVEX.HeroGameCore.Common.ModelBuilder
         private bool IsInCooldown(HeroInfoDto heroGameDto, HeroAvailability availability)
         {
             return heroGameDto.Cooldown > 0
-                   && availability == HeroAvailability.None;
+                   && availability == HeroAvailability.Available;
         }
 
         /// <summary>
@@ -90,7 +90,7 @@ namespace BRITEVEX.HeroGameCore.Common.ModelBuilder
         {
             return heroGameDto.Level > 0
                    && heroGameDto.Cooldown <= 0
-                   && availability == HeroAvailability.None;
+                   && availability == HeroAvailability.Available;
         }
 
         private HeroGameInfo[] FilterEnabledHeroGames(HeroGameInfo[] allHeroes)

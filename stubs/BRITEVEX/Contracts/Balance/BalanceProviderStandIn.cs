@@ -1,6 +1,7 @@
 // Stand-in for the player's balance (BRITEVEX.Contracts.Balance.IBalanceProvider) while 125's UserScoreService, which
 // provides it, is not in the build; that one takes precedence once it is registered. One balance per signed-in
-// session: 0 until the program sets it, then what was set.
+// session: 0 until the program sets it, then what was set; a silent set also grows the part not yet shown (the
+// delta), which DecreaseDelta shows.
 using Autofac;
 using BRITEVEX.AutofacExtensions;
 
@@ -13,6 +14,7 @@ namespace BRITEVEX.Contracts.Balance
         private sealed class BalanceStandIn : IBalance
         {
             private double _realBalance;
+            private double _delta;
 
             public double RealBalance
             {
@@ -23,6 +25,21 @@ namespace BRITEVEX.Contracts.Balance
             {
                 lock (this)
                     _realBalance = realBalance;
+            }
+
+            public void SetRealBalanceSilent(double realBalance, double delta)
+            {
+                lock (this)
+                {
+                    _realBalance = realBalance;
+                    _delta += delta;
+                }
+            }
+
+            public void DecreaseDelta(double delta)
+            {
+                lock (this)
+                    _delta -= delta;
             }
         }
     }

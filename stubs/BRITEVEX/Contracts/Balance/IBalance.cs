@@ -7,5 +7,11 @@ namespace BRITEVEX.Contracts.Balance
         double RealBalance { get; }
 
         void SetRealBalance(double realBalance);
+
+        /// <summary>Sets the real balance without telling anyone, with the part of it still to be shown (the delta) grown by delta.</summary>
+        void SetRealBalanceSilent(double realBalance, double delta);
+
+        /// <summary>Shows delta of the part still to be shown.</summary>
+        void DecreaseDelta(double delta);
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for the maker's player game settings (BRITEVEX.Contracts.Settings.IGamerSettings): kept in memory like
 // AppSettings (each launch of the Android host is a fresh install); sounds are on and the rest unset until set.
+using System.Collections.Generic;
 using Autofac;
 using BRITEVEX.AutofacExtensions;
 
@@ -10,6 +11,7 @@ namespace BRITEVEX.Contracts.Settings
         public AppSetting<bool> SoundsEnabled { get; } = new AppSetting<bool>(true);
         public AppSetting<bool> WelcomeBonusCollected { get; } = new AppSetting<bool>();
         public AppSetting<bool> HasSeenWelcomeScreen { get; } = new AppSetting<bool>();
+        public ICollection<long> SeenUserPosters { get; } = new HashSet<long>();
     }
 
     public class GamerSettingsModule : IModuleBootstrapper

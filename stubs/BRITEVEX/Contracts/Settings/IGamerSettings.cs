@@ -1,4 +1,6 @@
 // Stand-in for the maker's BRITEVEX.Contracts.Settings.IGamerSettings (not in the tree): the player's game settings.
+using System.Collections.Generic;
+
 namespace BRITEVEX.Contracts.Settings
 {
     public interface IGamerSettings
@@ -9,5 +11,8 @@ namespace BRITEVEX.Contracts.Settings
         AppSetting<bool> WelcomeBonusCollected { get; }
 
         AppSetting<bool> HasSeenWelcomeScreen { get; }
+
+        /// <summary>The ids of the in-app posters (banners) the player has seen.</summary>
+        ICollection<long> SeenUserPosters { get; }
     }
 }

@@ -13,11 +13,13 @@ namespace BRITEVEX.UserBonuses.API
         /// <summary>Raised when the list of bonuses changes (a refresh brings other bonuses, or one is collected).</summary>
         event Action OnBonusesChanged;
 
-        /// <summary>The bonuses that can be collected now (none whose collect is under way).</summary>
+        /// <summary>The bonuses available to collect as they are (none whose collect is under way).</summary>
         IEnumerable<UserBonus> AvailableBonuses { get; }
 
+        /// <summary>Whether a bonus of the kind waits for the player (none whose collect is under way).</summary>
         bool IsBonusAvailable(BonusTypeId bonusType);
 
+        /// <summary>The bonuses of the kind waiting for the player (none whose collect is under way).</summary>
         IEnumerable<UserBonus> GetBonusesInfo(BonusTypeId bonusType);
 
         /// <summary>Reads the player's bonuses from the server.</summary>

@@ -39,18 +39,18 @@ namespace BRITEVEX.UserBonuses.API
 
         public event Action OnBonusesChanged;
 
-        public IEnumerable<UserBonus> AvailableBonuses
+        public IEnumerable<UserBonus> AvailableBonuses => Waiting().Where(b => b.IsAvailableToCollect).ToList();
+
+        public bool IsBonusAvailable(BonusTypeId bonusType) => Waiting().Any(b => b.BonusType == bonusType);
+
+        public IEnumerable<UserBonus> GetBonusesInfo(BonusTypeId bonusType) => Waiting().Where(b => b.BonusType == bonusType).ToList();
+
+        /// <summary>The bonuses not being collected.</summary>
+        private List<UserBonus> Waiting()
         {
-            get
-            {
-                lock (_lock)
-                    return _bonuses.Where(b => !_collecting.Contains(b.BonusId)).ToList();
-            }
+            lock (_lock)
+                return _bonuses.Where(b => !_collecting.Contains(b.BonusId)).ToList();
         }
-
-        public bool IsBonusAvailable(BonusTypeId bonusType) => AvailableBonuses.Any(b => b.BonusType == bonusType);
-
-        public IEnumerable<UserBonus> GetBonusesInfo(BonusTypeId bonusType) => AvailableBonuses.Where(b => b.BonusType == bonusType).ToList();
 
         public async Task Refresh()
         {

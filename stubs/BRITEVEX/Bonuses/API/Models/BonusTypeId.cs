@@ -6,6 +6,10 @@ namespace BRITEVEX.Bonuses.API.Models
     {
         /// <summary>No kind given (the default).</summary>
         Undefined = 0,
-        ActivationWelcomeBonus
+        ActivationWelcomeBonus,
+        /// <summary>No bonus kind at all (a power-up with no bonus page).</summary>
+        NULL,
+        /// <summary>The bonus for a player whose account was migrated (066's migration intro).</summary>
+        Migration
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for the framework's player bonus (BRITEVEX.UserBonuses.API.Model.UserBonuses.UserBonus). 009's
-// IPowerUpData exposes one. A bonus waiting for the player: its id, its kind and whether it came from the new bonus
-// frontend, as the user bonus service reads them from the server's list.
+// IPowerUpData exposes one. A bonus waiting for the player: its id, its kind, whether it came from the new bonus
+// frontend and whether it is available to collect as it is (with no game of its own to play first), as the user
+// bonus service reads them from the server's list, with what the bonus carries for its kind (GetBonusInfo).
 using BRITEVEX.Bonuses.API.Models;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
@@ -17,5 +18,14 @@ namespace BRITEVEX.UserBonuses.API.Model.UserBonuses
 
         [JsonProperty("receivedFromNewBonusFrontend")]
         public bool ReceivedFromNewBonusFrontend { get; set; }
+
+        [JsonProperty("isAvailableToCollect")]
+        public bool IsAvailableToCollect { get; set; }
+
+        [JsonProperty("bonusInfo")]
+        private Newtonsoft.Json.Linq.JObject _bonusInfo;
+
+        /// <summary>What the bonus carries for its kind, as T (default when it carries nothing).</summary>
+        public T GetBonusInfo<T>() => _bonusInfo == null ? default(T) : _bonusInfo.ToObject<T>();
     }
 }
