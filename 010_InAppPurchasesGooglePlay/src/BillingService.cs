@@ -58,7 +58,7 @@ namespace InAppPurchases.GooglePlay
 
             // A client without in-app support still lets the subscription check run.
             if (client.IsReadyAndInAppsSupported()) {
-                Capabilities |= BillingServiceCapabilities.Purchase;
+                Capabilities |= BillingServiceCapabilities.InApps;
             } else {
                 Log.Error("Billing is not supported for type 'inapp'.");
             }

@@ -5,6 +5,7 @@ using System.Threading.Tasks;
 using Android.BillingClient.Api;
 
 using InAppPurchases.Android.Common;
+using InAppPurchases.GooglePlay.Adapters;
 using InAppPurchases.GooglePlay.Exceptions;
 using InAppPurchases.GooglePlay.Extension;
 using InAppPurchases.GooglePlay.Model;
@@ -61,12 +62,11 @@ namespace InAppPurchases.GooglePlay
                 throw new BillingException($"Purchase request failed for sku '{sku}'", e);
             }
 
-            // A cancel is reported before the generic failure check, so it throws plain
-            // BillingException. The UserCanceled case below is reached only when IsUserCancelled
-            // and the response code disagree.
+            // A cancel is reported before the generic failure check, so the observer hears a cancel
+            // rather than a failure.
             if (result.IsUserCancelled()) {
                 _purchaseObserver.OnPurchaseCanceled(result.BillingResult.DebugMessage);
-                throw new BillingException("Purchase canceled");
+                throw new PurchaseCanceledException("Purchase canceled", result);
             }
 
             if (!result.IsOk()) {

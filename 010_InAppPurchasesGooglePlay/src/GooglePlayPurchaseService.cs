@@ -44,7 +44,7 @@ namespace InAppPurchases.GooglePlay
                 }
 
                 var capabilities = await _initializationTask.ConfigureAwait(false);
-                return capabilities.HasFlag(BillingServiceCapabilities.Inapp);
+                return capabilities.HasFlag(BillingServiceCapabilities.InApps);
             }
             catch (Exception e)
             {
@@ -60,11 +60,11 @@ namespace InAppPurchases.GooglePlay
             try
             {
                 payment.SkuType = await _skuTypeProvider.GetSkuType(productName).ConfigureAwait(false);
-                var capability = BillingServiceCapabilities.NoBilling;
+                var capability = BillingServiceCapabilities.None;
                 switch (payment.SkuType)
                 {
                     case SkuType.Inapp:
-                        capability = BillingServiceCapabilities.Inapp;
+                        capability = BillingServiceCapabilities.InApps;
                         break;
                     case SkuType.Subs:
                         capability = BillingServiceCapabilities.Subscriptions;
@@ -174,14 +174,14 @@ namespace InAppPurchases.GooglePlay
                 return false;
             }
 
-            if (itemType == ItemType.Inapp)
+            if (itemType == ItemType.inapp)
             {
                 Log.Info($"Consuming {itemType} {purchase.ProductName}");
                 var responseCode = await _billingService.ConsumePurchase(purchaseToken).ConfigureAwait(false);
                 return IsFullFillSuccessful(responseCode, recovery, purchase.ProductName);
             }
 
-            if (itemType == ItemType.Subs)
+            if (itemType == ItemType.subs)
             {
                 Log.Info($"Acknowledging {itemType} {purchase.ProductName}");
                 var responseCode = await _billingService.AcknowledgePurchase(purchaseToken).ConfigureAwait(false);
@@ -211,7 +211,7 @@ namespace InAppPurchases.GooglePlay
         /// <inheritdoc />
         public Task<IList<GooglePlayPurchase>> GetPurchases(bool recovery)
         {
-            return GetPurchases(ItemType.Inapp, recovery);
+            return GetPurchases(ItemType.inapp, recovery);
         }
 
         /// <inheritdoc />
@@ -233,7 +233,7 @@ namespace InAppPurchases.GooglePlay
         /// <inheritdoc />
         public Task<IList<GooglePlayPurchase>> GetSubscriptions()
         {
-            return GetPurchases(ItemType.Subs, false);
+            return GetPurchases(ItemType.subs, false);
         }
 
         /// <inheritdoc />

@@ -72,10 +72,10 @@ namespace InAppPurchases.GooglePlay
             ConcurrentDictionary<string, SkuDetails> cache;
             switch (type)
             {
-                case ItemType.Inapp:
+                case ItemType.inapp:
                     cache = _inappDetails;
                     break;
-                case ItemType.Subs:
+                case ItemType.subs:
                     cache = _subsDetails;
                     break;
                 default:

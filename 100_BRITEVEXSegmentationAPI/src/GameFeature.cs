@@ -246,6 +246,11 @@ namespace BRITEVEX.Segmentation.API
         BeforeLevelPromoId = 1610,
         ShareButton = 1611,
         OutstreamVideo = 1612,
+        /// <summary>
+        /// The clan lobby's in-app image banners (056's ClanImageBannerSettings). Its id is not in the tree:
+        /// numbered after 1612, where no other id is.
+        /// </summary>
+        ClanLobbyImageBanner = 1613,
         CollectiblesFTUE = 1323670,
         /// <summary>
         /// Every value must fit in int, the enum's underlying type.

@@ -10,6 +10,7 @@ using Monosyne.Utils;
 
 namespace BRITEVEX.Social.Mailru
 {
+    using User = global::MailRu.Model.User;
     /// <summary>
     /// Outermost IMailRu layer. Only Authenticate changes thread; every other member forwards
     /// directly on the caller's thread.

@@ -11,6 +11,7 @@ using SF.Common.SocialNetwork;
 
 namespace BRITEVEX.Social.Mailru
 {
+    using User = global::MailRu.Model.User;
     /// <summary>
     /// Turns Mail.Ru exceptions into SocialNetworkException. Cancellation maps to Auth and
     /// everything else to NetworkError. Some read and post calls are retried on browser or HTTP

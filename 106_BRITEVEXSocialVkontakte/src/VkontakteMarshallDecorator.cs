@@ -8,6 +8,7 @@ using Task = System.Threading.Tasks.Task;
 
 namespace BRITEVEX.Social.Vkontakte
 {
+    using User = global::Vkontakte.DTOs.Output.User;
     /// <summary>
     /// Decorator over IVkontakteSdk: each async call first moves onto the given thread, then
     /// forwards unchanged; results and exceptions from the inner SDK pass straight back.

@@ -11,6 +11,7 @@ using LogCategory = SF.Common.Logging.LogCategory;
 
 namespace BRITEVEX.Social.Vkontakte
 {
+    using User = global::Vkontakte.DTOs.Output.User;
     /// <summary>
     /// Decorates an IVkontakteSdk so SDK exceptions are logged and rethrown as
     /// SocialNetworkException; GetUserById and GetCurrentUserProfile also retry on browser or HTTP

@@ -2,11 +2,11 @@ namespace BRITEVEX.XA.Common.Google
 {
 
 	using XLog;
-	using Android.Content;
-	using Android.Gms.Common;
+	using global::Android.Content;
+	using global::Android.Gms.Common;
 	using System;
 	using Com.Google.Ads.Conversiontracking;
-	using Analytics.AdWords;
+	using global::BRITEVEX.Analytics.AdWords;
 
 	/// <summary>
 	/// Reports ad conversions through the AdWords conversion SDK, using the conversion ID and sale

@@ -3,7 +3,7 @@ namespace BRITEVEX.XA.Common.Google
 	using Entity;
 	using Native;
 	using System.Threading.Tasks;
-	using Android.Content;
+	using global::Android.Content;
 	using SF.Common.Env;
 	using Contracts.Settings;
 

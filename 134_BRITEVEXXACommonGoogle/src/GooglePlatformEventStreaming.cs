@@ -1,15 +1,15 @@
 namespace BRITEVEX.XA.Common.Google
 {
-	using Analytics;
-	using Analytics.AdWords;
-	using Analytics.EventStreaming.Events;
+	using global::BRITEVEX.Analytics;
+	using global::BRITEVEX.Analytics.AdWords;
+	using global::BRITEVEX.Analytics.EventStreaming.Events;
 	using Common;
 	using Contracts.Settings;
 	using Core.Http;
 	using EventStreaming;
 	using Shared.Deeplinking;
 	using System.Threading.Tasks;
-	using Android.Content;
+	using global::Android.Content;
 	
 
 	public class GooglePlatformEventStreaming : IPlatformEventStreaming

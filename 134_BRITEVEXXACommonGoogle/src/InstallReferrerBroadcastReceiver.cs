@@ -1,10 +1,10 @@
 namespace BRITEVEX.XA.Common.Google
 {
-	using Android.App;
-	using Android.Content;
-	using Android.OS;
+	using global::Android.App;
+	using global::Android.Content;
+	using global::Android.OS;
 	using System;
-	using Android.Util;
+	using global::Android.Util;
 	using Com.Google.Ads.Conversiontracking;
 
 	/// <summary>

@@ -21,5 +21,8 @@ namespace Core
         public bool IsCancelled { get; }
 
         public T Value { get; }
+
+        /// <summary>The value (the name the controllers read it by).</summary>
+        public T Result => Value;
     }
 }

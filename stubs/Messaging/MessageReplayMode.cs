@@ -5,6 +5,9 @@ namespace Messaging
     {
         NoReplay,
         ReplayAll,
-        ReplayLast
+        ReplayLast,
+
+        /// <summary>The name some subscribers give ReplayLast.</summary>
+        LastReceived = ReplayLast
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for the Monosyne engine's game base class, state, events and render context. The engine calls
 // Launch once after CreateGame, then renders a frame on each tick while the activity is resumed; each frame first
-// pulses the frame pulse (the game clock's time since the previous frame).
+// pulses the frame pulse (the game clock's time since the previous frame). The engine pauses the game (Paused) when
+// the activity pauses and resumes it when the activity resumes.
 using System;
 using Monosyne.Platform;
 
@@ -38,6 +39,14 @@ namespace Monosyne
 
         public GameTime GameTime { get; } = new GameTime();
 
+        /// <summary>The game's random numbers.</summary>
+        public Random Random { get; } = new Random();
+
+        /// <summary>The pass of the next frame: work switched to it runs on the game thread when the next frame starts.</summary>
+        public ActionCollectionPass NextFrameActionPass => _nextFrameActionPass ?? (_nextFrameActionPass = new ActionCollectionPass(_framePulse));
+
+        private ActionCollectionPass _nextFrameActionPass;
+
         /// <summary>Called by the engine once the game exists and its view is ready.</summary>
         public void Launch()
         {
@@ -46,6 +55,25 @@ namespace Monosyne
         }
 
         protected virtual void OnLaunched() { }
+
+        /// <summary>Raised when the engine pauses the running game (the activity goes to the background).</summary>
+        public event Action Paused;
+
+        /// <summary>The engine pauses a running game when its activity pauses.</summary>
+        public void Pause()
+        {
+            if (GameState != GameState.Running)
+                return;
+            GameState = GameState.Paused;
+            Paused?.Invoke();
+        }
+
+        /// <summary>The engine resumes a paused game when its activity resumes.</summary>
+        public void Resume()
+        {
+            if (GameState == GameState.Paused)
+                GameState = GameState.Running;
+        }
 
         /// <summary>One frame: the engine renders the game's scene.</summary>
         public void RenderFrame()
@@ -93,6 +121,12 @@ namespace Monosyne.Events
         public Event(string name)
         {
             Name = name;
+        }
+
+        /// <summary>An event named after its type (a touch event).</summary>
+        protected Event()
+        {
+            Name = GetType().Name;
         }
 
         public string Name { get; }

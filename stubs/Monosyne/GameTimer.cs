@@ -1,5 +1,6 @@
 // Stand-in for the Monosyne engine's timer: Elapsed is raised after the interval (once, or every interval) on the
-// thread that started it, when that thread has a synchronization context (the game thread does).
+// thread that started it, when that thread has a synchronization context (the game thread does). A timer made with
+// a frame pulse counts the frames' time instead (Loop and Repeating go on every interval).
 using System;
 using System.Threading;
 
@@ -10,7 +11,31 @@ namespace Monosyne
         public enum TimerMode
         {
             OneShot,
-            Periodic
+            Periodic,
+            Loop,
+            Repeating
+        }
+
+        private readonly IFramePulse _framePulse;
+        private float _counted;
+        private bool _counting;
+
+        public GameTimer(float intervalMs, IFramePulse framePulse, TimerMode mode)
+        {
+            _intervalMs = (int)intervalMs;
+            _framePulse = framePulse;
+            _mode = mode;
+        }
+
+        private void OnFrame(float frameTimeMs)
+        {
+            _counted += frameTimeMs;
+            if (_counted < _intervalMs)
+                return;
+            _counted = 0;
+            if (_mode == TimerMode.OneShot)
+                Stop();
+            Elapsed?.Invoke();
         }
 
         private readonly int _intervalMs;
@@ -29,6 +54,13 @@ namespace Monosyne
         public void Start()
         {
             Stop();
+            if (_framePulse != null)
+            {
+                _counted = 0;
+                _counting = true;
+                _framePulse.FramePulsate += OnFrame;
+                return;
+            }
             var context = SynchronizationContext.Current;
             var generation = ++_generation;
             _timer = new Timer(_ =>
@@ -37,11 +69,23 @@ namespace Monosyne
                     context.Post(__ => Fire(generation), null);
                 else
                     Fire(generation);
-            }, null, Math.Max(0, _intervalMs), _mode == TimerMode.Periodic ? Math.Max(1, _intervalMs) : Timeout.Infinite);
+            }, null, Math.Max(0, _intervalMs), _mode != TimerMode.OneShot ? Math.Max(1, _intervalMs) : Timeout.Infinite);
+        }
+
+        /// <summary>Counts the interval again from now.</summary>
+        public void Reset()
+        {
+            if (_counting)
+                _counted = 0;
         }
 
         public void Stop()
         {
+            if (_counting)
+            {
+                _counting = false;
+                _framePulse.FramePulsate -= OnFrame;
+            }
             _generation++;
             _timer?.Dispose();
             _timer = null;
@@ -55,6 +99,25 @@ namespace Monosyne
             if (_mode == TimerMode.OneShot)
                 Stop();
             Elapsed?.Invoke();
+        }
+
+        /// <summary>Completes once the frames' time has reached the interval (cancelled with the token).</summary>
+        public static System.Threading.Tasks.Task Wait(int intervalMs, IFramePulse framePulse, CancellationToken cancellationToken = default(CancellationToken))
+        {
+            var done = new System.Threading.Tasks.TaskCompletionSource<bool>(System.Threading.Tasks.TaskCreationOptions.RunContinuationsAsynchronously);
+            var timer = new GameTimer(intervalMs, framePulse, TimerMode.OneShot);
+            var registration = cancellationToken.Register(() =>
+            {
+                timer.Stop();
+                done.TrySetCanceled(cancellationToken);
+            });
+            timer.Elapsed += () =>
+            {
+                registration.Dispose();
+                done.TrySetResult(true);
+            };
+            timer.Start();
+            return done.Task;
         }
     }
 }

@@ -18,7 +18,7 @@ namespace Server
     /// signs in to that account. Tests set the rules: Block a user, ConnectLimit (the links an account may take),
     /// MinimumClientVersion; OpenSession signs in an account of another device, as a sign-in elsewhere would.
     /// </summary>
-    public sealed class LoginService
+    public sealed partial class LoginService
     {
         // Login service codes (the client's BaseLoginAndRefreshResponseProcessor).
         private const string InvalidRequestParams = "10100";
@@ -97,8 +97,17 @@ namespace Server
                     case "POST secure/android/forceLink":
                         reply = Connect(HttpUtility.ParseQueryString(query ?? string.Empty)["sessionToken"], Parse(body), true);
                         break;
+                    case "POST odnoklassniki/register/mobile":
+                    case "POST vkontakte/register/mobile":
+                        reply = RegisterWithNetwork(path.Split('/')[0], Parse(body));
+                        break;
+                    case "POST odnoklassniki/connect/mobile":
+                    case "POST vkontakte/connect/mobile":
+                        reply = ConnectWithNetwork(path.Split('/')[0], Parse(body));
+                        break;
                 }
 
+                reply = reply ?? AnswerFacebookOrApple(method, path, Parse(body));
                 status = reply?.Status ?? 0;
                 answer = reply?.Body == null ? null : JsonSerializer.Serialize(reply.Value.Body);
                 return reply.HasValue;

@@ -6,6 +6,8 @@ namespace ContentSystem.Scenes
 	public enum SceneVersion
 	{
 		V2,
-		V3
+		V3,
+		Undefined,
+		v3 = V3
 	}
 }

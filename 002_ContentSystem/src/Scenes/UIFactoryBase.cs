@@ -63,7 +63,7 @@ namespace ContentSystem.Scenes
 		public T CreateAndInitialize<T>()
 			where T : IDisposableOwner
 		{
-			return CreateAndInitialize<T>(null);
+			return CreateAndInitialize<T>(tag: null);
 		}
 
 		public T CreateAndInitialize<T>(object tag)

@@ -5,6 +5,8 @@ using System.Collections.Generic;
 
 namespace InAppPurchases.GooglePlay.Adapters
 {
+    using Purchase = global::Android.BillingClient.Api.Purchase;
+
     internal class BillingClientStateListener : Java.Lang.Object, IBillingClientStateListener
     {
         public event Action BillingServiceDisconnected = () => { };

@@ -5,6 +5,8 @@ using InAppPurchases.GooglePlay.Extension;
 
 namespace InAppPurchases.GooglePlay.Adapters
 {
+    using Purchase = global::Android.BillingClient.Api.Purchase;
+
     /// <summary>
     /// Wraps billing-library operation result. Stores billing result code and
     /// debug message provided by Google Play billing service.

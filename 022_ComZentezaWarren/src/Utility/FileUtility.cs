@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 
 using Android.Runtime;
+using Java.Interop;
 
 namespace Com.Zenteza.Warren.Utility {
 	[Register ("com/zenteza/warren/utility/FileUtility", DoNotGenerateAcw=true)]

@@ -1,5 +1,6 @@
 using System;
 using Android.Runtime;
+using Java.Interop;
 
 namespace Com.Zenteza.Warren.Utility {
 	[Register ("com/zenteza/warren/utility/HandlerScheduler", DoNotGenerateAcw=true)]

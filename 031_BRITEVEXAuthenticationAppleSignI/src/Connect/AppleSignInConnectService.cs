@@ -36,6 +36,7 @@ namespace BRITEVEX.Authentication.AppleSignIn.Connect
             catch(Exception ex)
             {
                 Log.Error(LogCategory.Application | LogCategory.Social | LogCategory.Api, "Failed to connect Apple Sign In user via connect service.", ex);
+                throw;
             }
         }
     }

@@ -11,7 +11,7 @@ namespace BRITEVEX.InApp.View
     /// Binds this control to the in-app coins field scene in the UI screen. Its child nodes are
     /// looked up by id in InitializeComponents.
     /// </summary>
-    [SceneResource("Popups/LobbyPopups/sceneInAppCoinsField@.object", ScreenConstructor.UI, SceneVersion.v3)]
+    [SceneResource("Popups/LobbyPopups/sceneInAppCoinsField@.object", ScreenConstructor.UI, SceneVersion.V3)]
     public class InAppCoinsContainerItem : UIControlV3, IInAppCoinsContainerItem
     {
         public BitmapTextNode _coinsTxt;

@@ -39,9 +39,9 @@ namespace BRITEVEX.Mobile.Authentication.Vkontakte.Connect
 
 		public Task<ApiResponse<ConnectResponse>> Connect()
 		{
-			// The session token goes in the body, not in authentication, hence noAuthentication is
-			// true.
-			return _requestConveyor.MakeRawRequest<ConnectResponse>(_registerRpc, _connectRequestFactory.Create, new RequestExecutionParams(noAuthentication: true), serializer: JsonConvert.SerializeObject);
+			// The session token goes in the body, not in authentication, hence the request is
+			// session-less.
+			return _requestConveyor.MakeRawRequest<ConnectResponse>(_registerRpc, _connectRequestFactory.Create, new RequestExecutionParams(false, true), createQuery: JsonConvert.SerializeObject);
 		}
 	}
 }

@@ -43,7 +43,7 @@ namespace BRITEVEX.Mobile.Authentication.Vkontakte.Registration
 			// The factory's Create is handed over as a delegate, so the request body is built when
 			// the conveyor runs it and picks up the provider's current values. No authentication
 			// is attached because the user has no session yet.
-			return _requestConveyor.MakeRawRequest<RegisterResponse>(_registerRpc, _registerRequestFactory.Create, new RequestExecutionParams(noAuthentication: true), serializer: JsonConvert.SerializeObject);
+			return _requestConveyor.MakeRawRequest<RegisterResponse>(_registerRpc, _registerRequestFactory.Create, new RequestExecutionParams(false, true), createQuery: JsonConvert.SerializeObject);
 		}
 	}
 }

@@ -19,7 +19,7 @@ using BRITEVEX.Mobile.SocialLogin.Mailru;
 using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.SocialLogin.API.Event;
 using SocialNetwork.Features;
-using ViewContext = SF.Common.UI.ViewContext.ViewContext;
+using ViewContext = SF.Common.View.ViewContext;
 using Core;
 using EventBus;
 

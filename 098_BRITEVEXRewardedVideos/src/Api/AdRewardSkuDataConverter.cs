@@ -14,7 +14,7 @@ namespace BRITEVEX.RewardedVideos.Api
     {
         private static readonly Dictionary<SkuId, Type> AdRewardTypeMap = new Dictionary<SkuId, Type>()
         {
-            {SkuId.Undefined, typeof(AdRewardCoinsDataDto)},
+            {SkuId.Coins, typeof(AdRewardCoinsDataDto)},
         };
 
         public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)

@@ -5,6 +5,7 @@ using SF.Common.Utils;
 using Core.Utils;
 using XLog;
 using ApiCommunication.Exceptions;
+using ApiCommunication.Network;
 using SF.Common.Logging;
 using Core;
 

@@ -7,6 +7,7 @@ using BRITEVEX.Arena.PathHelper;
 using BRITEVEX.AutofacExtensions;
 using BRITEVEX.XA.Common;
 using BRITEVEX.XA.Common.CompositionModules;
+using BRITEVEX.XA.Common.Google.BootstrapperModules;
 using Core.Storage;
 using Monosyne;
 using XLog;
@@ -29,7 +30,9 @@ namespace BRITEVEX.App
     }
 
     /// <summary>
-    /// Builds the container with 133's Android composition modules for this activity and game.
+    /// Builds the container with 133's Android composition modules for this activity and game, and 134's Google Play
+    /// services module (the advertising id, the Google id service, AdWords) for the game. (134's AndroidOctopusModule
+    /// needs no arguments; the start finds it with the parts' modules.)
     /// </summary>
     public class GameBootstrapper : AndroidBootstrapperBase
     {
@@ -50,6 +53,7 @@ namespace BRITEVEX.App
             yield return new AndroidMailruModule(game.Platform.MainThreadEnvironment.TaskScheduler);
             yield return new AndroidOdnoklassnikiModule(game.Platform.MainThreadEnvironment.TaskScheduler);
             yield return new AndroidVkontakteModule(game.Platform.MainThreadEnvironment.TaskScheduler);
+            yield return new GooglePlayServicesModule(game);
         }
     }
 }

@@ -27,14 +27,16 @@ namespace BRITEVEX.App
     }
 
     /// <summary>
-    /// The app's device services: its device info and the Android id service.
+    /// The app's device services: its device info, and the device id service as the parts chain it: the Google id
+    /// service (134, keyed "IIdService"), handed on under "IdServiceWithNetworkDecorator" (the network decorator of
+    /// that name is not in the tree) to the tracking-consent decorator (055), which is the IIdService the program gets.
     /// </summary>
     public class GameDeviceModule : IModuleBootstrapper
     {
         public void Register(ContainerBuilder builder)
         {
             builder.RegisterType<GameDeviceInfo>().AsSelf().As<AndroidDeviceInfo>().As<IDeviceInfo>().As<IDeviceRawInfo>().SingleInstance();
-            builder.RegisterType<AndroidIdService>().As<IIdService>().SingleInstance();
+            builder.RegisterDecorator<IIdService>((c, inner) => inner, "IIdService", "IdServiceWithNetworkDecorator");
         }
     }
 }

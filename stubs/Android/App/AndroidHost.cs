@@ -1,7 +1,7 @@
 // Stand-in for the Android OS host: the process entry point that plays Android's part. It creates the app's
 // Application subclass ([Application]) and its launcher Activity ([Activity(MainLauncher = true)]), drives
 // their lifecycle on the main looper, delivers the launch deep link and later links as VIEW intents, and
-// takes the app through OnPause, OnStop and OnDestroy when the player leaves.
+// takes the app through OnPause, OnStop and OnDestroy when the player leaves. It keeps the activities the app starts.
 using System;
 using System.IO;
 using System.Linq;
@@ -16,6 +16,7 @@ namespace Android.App
     {
         private readonly Thread _mainThread;
         private readonly ManualResetEventSlim _looperReady = new ManualResetEventSlim();
+        private readonly System.Collections.Generic.List<Intent> _startedActivities = new System.Collections.Generic.List<Intent>();
 
         public static AndroidHost Current { get; private set; }
 
@@ -116,12 +117,24 @@ namespace Android.App
                 Current = null;
         }
 
+        /// <summary>The activities the app started (a page it opened is a VIEW intent with the page's address), in order.</summary>
+        public System.Collections.Generic.IReadOnlyList<Intent> StartedActivities
+        {
+            get
+            {
+                lock (_startedActivities)
+                    return _startedActivities.ToList();
+            }
+        }
+
         /// <summary>Other apps are not installed here: an intent for another package finds no activity.</summary>
         public void StartActivity(Intent intent)
         {
             if (intent.Package != null && intent.Package != Application?.PackageName)
                 throw new ActivityNotFoundException($"No Activity found to handle {intent}");
             Android.Util.Log.Info("ActivityManager", $"START {intent}");
+            lock (_startedActivities)
+                _startedActivities.Add(intent);
         }
 
         /// <summary>Runs an action on the main thread and waits for it, as the system does.</summary>

@@ -7,7 +7,7 @@ using EventStreaming;
 
 namespace BRITEVEX.Analytics
 {
-    public partial class RenvatraAnalytics
+    public partial class RenvatraAnalytics : IRenvatraAnalytics
     {
         private readonly IEventStreaming _eventStreaming;
 
@@ -25,7 +25,7 @@ namespace BRITEVEX.Analytics
     {
         public void Register(ContainerBuilder builder)
         {
-            builder.RegisterType<RenvatraAnalytics>().AsSelf().SingleInstance();
+            builder.RegisterType<RenvatraAnalytics>().AsSelf().As<IRenvatraAnalytics>().SingleInstance();
         }
     }
 }

@@ -1,9 +1,11 @@
 // Stand-in for the framework's mobile user info request (BRITEVEX.Analytics.UpdateMobileUserInfoDto), its advertising
-// id, as IDeviceIdentification has it.
+// ids, as IDeviceIdentification has them.
 namespace BRITEVEX.Analytics
 {
     public partial class UpdateMobileUserInfoDto
     {
         public string IdForAdvertiser { get; set; }
+        public string IdAdvertiser { get; set; }
+        public string AdvertisingId { get; set; }
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for the framework's Autofac extensions (BRITEVEX.AutofacExtensions): a part's module contract,
 // nesting modules, registration chosen by a condition, and hooks on components registered later.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Autofac;
 using Autofac.Builder;
@@ -15,8 +16,25 @@ namespace BRITEVEX.AutofacExtensions
 
     public static class ContainerBuilderExtensions
     {
-        /// <summary>Registers a nested module's components in the same builder.</summary>
-        public static void RegisterModule(this ContainerBuilder builder, IModuleBootstrapper module) => module.Register(builder);
+        private const string ComposedModulesKey = "BRITEVEX.AutofacExtensions.ComposedModules";
+
+        /// <summary>Registers a nested module's components in the same builder, and notes the module's type there.</summary>
+        public static void RegisterModule(this ContainerBuilder builder, IModuleBootstrapper module)
+        {
+            builder.ComposedModules().Add(module.GetType());
+            module.Register(builder);
+        }
+
+        /// <summary>The types of the modules nested in others on this builder (RegisterModule).</summary>
+        public static ISet<Type> ComposedModules(this ContainerBuilder builder)
+        {
+            if (!builder.Properties.TryGetValue(ComposedModulesKey, out var composed))
+            {
+                composed = new HashSet<Type>();
+                builder.Properties[ComposedModulesKey] = composed;
+            }
+            return (ISet<Type>)composed;
+        }
 
         /// <summary>
         /// TService resolves to TImplementation while the condition holds and to TStub otherwise; the

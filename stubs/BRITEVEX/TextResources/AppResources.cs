@@ -5,5 +5,36 @@ namespace BRITEVEX.TextResources
     {
         /// <summary>A dollar amount; {0} is the number.</summary>
         public static string DollarAmountTemplate => "${0}";
+
+        public static string Popups_title_OopsWithDots => "Oops...";
+
+        public static string Popups_title_OopsEMark => "Oops!";
+
+        /// <summary>The language could not be switched.</summary>
+        public static string Language_Switching_Error => "The language could not be changed. Please try again later.";
+
+        public static string SomethingWentWrong => "Something went wrong";
+
+        public static string Popups_btnName_Ok => "OK";
+
+        public static string Popups_btnName_Go => "Go";
+
+        /// <summary>The player's login is restricted; {0} is a line break.</summary>
+        public static string Popups_loginRestricted => "Your login has been restricted.{0}Please contact support.";
+
+        public static string Popups_socialNetworkProblem => "We could not reach the social network. Please try again later.";
+
+        public static string Popups_connectionLost => "Connection lost";
+
+        public static string Popups_genericError => "Something went wrong. Please try again.";
+
+        public static string Popups_localConnectionError => "Please check your internet connection and try again.";
+
+        public static string Popups_btnName_Okay => "Okay";
+
+        /// <summary>A watched video's reward is late.</summary>
+        public static string RewardedVideos_RewardDelay_Title => "Your reward is on its way";
+
+        public static string RewardedVideos_RewardDelay_Text => "Your video reward is taking longer than usual. It will arrive shortly.";
     }
 }

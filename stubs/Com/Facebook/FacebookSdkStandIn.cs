@@ -105,6 +105,16 @@ namespace Com.Facebook
             return token;
         }
 
+        /// <summary>
+        /// Facebook's answer to a server asking whose a token is (the game's login service checks the tokens it is
+        /// sent this way): the id of the account the token was issued to, or null for a token Facebook never issued.
+        /// </summary>
+        public static string UserOfToken(string token)
+        {
+            lock (Sync)
+                return token != null && Tokens.TryGetValue(token, out var owner) ? owner.Id : null;
+        }
+
         internal static string NextId(string prefix)
         {
             lock (Sync) return prefix + (++_sequence);

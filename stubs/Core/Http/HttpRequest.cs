@@ -14,6 +14,12 @@ namespace Core.Http
             ResponseContentType = responseContentType;
         }
 
+        /// <summary>A request whose content type is given as its type (024's Artifactory search).</summary>
+        public HttpRequest(HttpMethod method, string uri, string type)
+            : this(method, uri, null, type)
+        {
+        }
+
         public HttpMethod Method { get; }
         public string Uri { get; }
         public string Data { get; }

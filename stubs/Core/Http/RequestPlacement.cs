@@ -17,6 +17,16 @@ namespace Core.Http
         /// <summary>The request's kind decides: a form request's fields go into the URL, a JSON request's object is its body.</summary>
         AutoDetect,
         /// <summary>The fields go into the URL's query string.</summary>
-        UrlQuery
+        UrlQuery,
+        /// <summary>The request's object is its body, as with Body (072's mobile register and connect calls).</summary>
+        Answer = Body,
+        /// <summary>The request's fields are its body, as with Body (066's migrate call).</summary>
+        Args = Body,
+        /// <summary>The fields go into the URL's query string, as with Url (038's cashback calls).</summary>
+        Get = Url,
+        /// <summary>The request's fields are its body, as with Body (098's placements and view calls).</summary>
+        RequestBody = Body,
+        /// <summary>The fields go into the URL's query string, as with Url (098's personalized-ads call).</summary>
+        RequestUrl = Url
     }
 }

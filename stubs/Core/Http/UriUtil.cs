@@ -1,4 +1,5 @@
-// Stand-in for the framework's URI helpers (Core.Http.UriUtil): query strings parsed into decoded pairs.
+// Stand-in for the framework's URI helpers (Core.Http.UriUtil): query strings parsed into pairs (decoded, or as
+// written), and text percent-encoded.
 using System;
 using System.Collections.Generic;
 
@@ -27,6 +28,38 @@ namespace Core.Http
                     result.Add(key, equals < 0 ? string.Empty : Decode(pair.Substring(equals + 1)));
             }
             return result;
+        }
+
+        /// <summary>The same, with the pairs decoded or kept as written (decode false).</summary>
+        public static Dictionary<string, string> ParseQueryString(string text, bool decode)
+        {
+            if (decode)
+                return ParseQueryString(text);
+            var result = new Dictionary<string, string>();
+            if (string.IsNullOrEmpty(text))
+                return result;
+            var start = text.IndexOf('?');
+            var query = start >= 0 ? text.Substring(start + 1) : text.Contains("=") ? text : string.Empty;
+            var fragment = query.IndexOf('#');
+            if (fragment >= 0)
+                query = query.Substring(0, fragment);
+            foreach (var pair in query.Split(new[] { '&' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                var equals = pair.IndexOf('=');
+                var key = equals < 0 ? pair : pair.Substring(0, equals);
+                if (!result.ContainsKey(key))
+                    result.Add(key, equals < 0 ? string.Empty : pair.Substring(equals + 1));
+            }
+            return result;
+        }
+
+        /// <summary>The text percent-encoded for a URI; a space as "+" when spaceAsPlus, else as "%20".</summary>
+        public static string Encode(string text, bool spaceAsPlus)
+        {
+            if (text == null)
+                return null;
+            var encoded = Uri.EscapeDataString(text);
+            return spaceAsPlus ? encoded.Replace("%20", "+") : encoded;
         }
     }
 }

@@ -8,6 +8,23 @@ namespace Core.Utils
     public static class Exec
     {
         public static ExecBuilder<T> AsyncBlock<T>(Func<Task<T>> block) => new ExecBuilder<T>(block);
+
+        public static ExecBuilder AsyncBlock(Func<Task> block) => new ExecBuilder(block);
+    }
+
+    /// <summary>A block with no result, run with the strategies applied.</summary>
+    public class ExecBuilder
+    {
+        private readonly Func<Task> _block;
+
+        public ExecBuilder(Func<Task> block)
+        {
+            _block = block;
+        }
+
+        public ExecBuilder With(Func<Func<Task>, Func<Task>> strategy) => new ExecBuilder(strategy(_block));
+
+        public Task Build() => _block();
     }
 
     public class ExecBuilder<T>

@@ -18,5 +18,11 @@ namespace Java.Util
 
         /// <summary>The ISO 639 language code, e.g. "en".</summary>
         public virtual string Language => _culture.TwoLetterISOLanguageName;
+
+        /// <summary>The locales the device has: this host's cultures with a country.</summary>
+        public static Locale[] GetAvailableLocales() =>
+            System.Array.ConvertAll(CultureInfo.GetCultures(CultureTypes.SpecificCultures), c => new Locale(c));
+
+        internal CultureInfo Culture => _culture;
     }
 }

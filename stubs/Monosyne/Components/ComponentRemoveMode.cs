@@ -1,5 +1,6 @@
-// Stand-in for the Monosyne engine's child removal modes: Delete and UnloadTexture dispose the removed child (the
-// latter also unloads what it loaded); Exit and Deactivate deinitialize it; Scene only takes it out of the scene.
+// Stand-in for the Monosyne engine's child removal modes: Delete, UnloadTexture and Dispose dispose the removed child (the
+// latter also unloads what it loaded), as Destroy does; Exit and Deactivate deinitialize it; Scene and DoNotDispose only
+// take it out of the scene.
 namespace Monosyne.Components
 {
     public enum ComponentRemoveMode
@@ -8,6 +9,9 @@ namespace Monosyne.Components
         Exit,
         Deactivate,
         Delete,
-        UnloadTexture
+        UnloadTexture,
+        Dispose,
+        Destroy,
+        DoNotDispose
     }
 }

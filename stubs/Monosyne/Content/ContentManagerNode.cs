@@ -1,6 +1,7 @@
 // Stand-in for the Monosyne engine's content manager over one storage folder. Text, bytes and streams come from the
 // folder's files; a scene (any scene node type) is not written here, so a scene file loads as a blank placeholder
-// scene (see AbstractNode), a new one each time, for the game the manager was made for. Loaded text and bytes are
+// scene (see AbstractNode), a new one each time, for the game the manager was made for; the lines of the scene file
+// name its root's children. Loaded text and bytes are
 // kept until unloaded.
 using System;
 using System.Collections.Generic;
@@ -113,6 +114,13 @@ namespace Monosyne.Content
             var scene = (AbstractNode)Activator.CreateInstance(nodeType, game);
             scene.Id = Path.GetFileNameWithoutExtension(name);
             scene.IsPlaceholder = true;
+            // A scene file may name the children of its root, one id a line (views that walk a scene's children, rather
+            // than look one up by id, find them there).
+            if (scene is ContainerNode root)
+            {
+                foreach (var id in ReadText(name).Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0))
+                    root.AddChild(new ControlNode(game) { Id = id, IsPlaceholder = true });
+            }
             return scene;
         }
 

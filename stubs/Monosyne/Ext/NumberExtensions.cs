@@ -12,6 +12,8 @@ namespace Monosyne.Ext
 
         public static string ToCommaSeparatedString(this long value) => value.ToString("#,0", CultureInfo.InvariantCulture);
 
+        public static string ToCommaSeparatedString(this int value) => value.ToString("#,0", CultureInfo.InvariantCulture);
+
         public static string ToCommaSeparatedStringWithFractional(this double value) =>
             (Math.Truncate(value * 100) / 100).ToString("#,0.##", CultureInfo.InvariantCulture);
     }

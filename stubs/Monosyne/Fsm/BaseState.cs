@@ -1,6 +1,6 @@
 // Stand-in for the Monosyne engine's state machine (a state holding states): an event named after a state makes
 // that state the active one and plays its EnterAction on the game's frame pulse. It starts in the state "default".
-// A placeholder control's machine (see AbstractNode) has every state it is asked for.
+// A placeholder control's machine (see AbstractNode) has every state it is asked for (each a machine of its own).
 using System.Collections.Generic;
 using Monosyne.Events;
 
@@ -21,9 +21,37 @@ namespace Monosyne.Fsm
             _active = AddState(new AbstractState(DefaultStateId));
         }
 
-        public bool IsPlaceholder { get; set; }
+        /// <summary>
+        /// A placeholder machine's states are machines too (as a spine's are), each in its own "default" state; the
+        /// state it starts in counts as entered.
+        /// </summary>
+        public bool IsPlaceholder
+        {
+            get => _isPlaceholder;
+            set
+            {
+                _isPlaceholder = value;
+                if (value && _states.Count == 1 && _active.Id == DefaultStateId && !(_active is BaseState))
+                {
+                    _active = AddState(NewPlaceholderState(DefaultStateId));
+                    _active.EnterAction.End();
+                }
+            }
+        }
+
+        private bool _isPlaceholder;
+
+        private BaseState NewPlaceholderState(string id)
+        {
+            var state = new BaseState(id, _framePulse) { _isPlaceholder = true };
+            state._active.EnterAction.End();
+            return state;
+        }
 
         public AbstractState ActiveState => _active;
+
+        /// <summary>The machine's states.</summary>
+        public IReadOnlyList<AbstractState> Children => new List<AbstractState>(_states.Values);
 
         public AbstractState AddState(AbstractState state)
         {
@@ -36,7 +64,7 @@ namespace Monosyne.Fsm
             if (id == null)
                 return null;
             if (!_states.TryGetValue(id, out var state) && IsPlaceholder)
-                state = AddState(new AbstractState(id));
+                state = AddState(NewPlaceholderState(id));
             return state;
         }
 

@@ -1,4 +1,4 @@
-// Stand-in for the Monosyne engine platform: the game view and the main and game thread environments.
+// Stand-in for the Monosyne engine platform: the game view, the soft keyboard and the main and game thread environments.
 // On this host the game thread is the main looper's thread; game-thread work is queued to the GL view
 // context, which the engine processes once a frame.
 using System;
@@ -32,6 +32,9 @@ namespace Monosyne.Platform
         Monosyne.Threading.IThreadEnvironment GameThreadEnvironment { get; }
         IGameView GameView { get; }
         Audio.AudioDevice AudioDevice { get; }
+
+        /// <summary>The device's on-screen keyboard.</summary>
+        Input.ISoftInput SoftInput { get; }
     }
 
     /// <summary>The game's view; this host's screen is 1080x1920.</summary>

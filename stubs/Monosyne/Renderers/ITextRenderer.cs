@@ -1,14 +1,48 @@
 // Stand-in for the Monosyne engine's text renderer (Monosyne.Renderers.ITextRenderer): what a text node draws; it
-// keeps the text set on it.
+// keeps the text set on it (telling each change), cut to MaxLength characters when a limit is set (0: none).
 namespace Monosyne.Renderers
 {
     public interface ITextRenderer
     {
         string Text { get; set; }
+
+        int MaxLength { get; set; }
+
+        /// <summary>Raised with the new text when it changes.</summary>
+        event System.Action<string> TextChanged;
     }
 
     public class TextRenderer : ITextRenderer
     {
-        public string Text { get; set; } = string.Empty;
+        private string _text = string.Empty;
+        private int _maxLength;
+
+        public string Text
+        {
+            get => _text;
+            set
+            {
+                var text = Cut(value);
+                if (_text == text)
+                    return;
+                _text = text;
+                TextChanged?.Invoke(text);
+            }
+        }
+
+        public event System.Action<string> TextChanged;
+
+        public int MaxLength
+        {
+            get => _maxLength;
+            set
+            {
+                _maxLength = value;
+                _text = Cut(_text);
+            }
+        }
+
+        private string Cut(string text) =>
+            text != null && _maxLength > 0 && text.Length > _maxLength ? text.Substring(0, _maxLength) : text;
     }
 }

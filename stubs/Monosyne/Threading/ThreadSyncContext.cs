@@ -37,7 +37,7 @@ namespace Monosyne.Threading.Invocations
 namespace Monosyne.Threading
 {
     /// <summary>The engine's view of a thread environment.</summary>
-    public interface IThreadEnvironment : Core.Threading.IThreadEnvironment
+    public interface IThreadEnvironment : global::Core.Threading.IThreadEnvironment
     {
     }
 }

@@ -8,5 +8,8 @@ namespace Monosyne.Utils
         public static float Clamp(float value, float min, float max) => Math.Max(min, Math.Min(max, value));
 
         public static float ToDegrees(this float radians) => (float)(radians * 180.0 / Math.PI);
+
+        /// <summary>The value at the part (0 to 1) of the way from one value to another, in a straight line.</summary>
+        public static double LinearInterpolation(double from, double to, float part) => from + (to - from) * part;
     }
 }

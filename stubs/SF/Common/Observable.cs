@@ -1,6 +1,6 @@
 // Stand-in for the framework's task flow helpers (SF.Common.Observable and its task extensions): FromAsync starts the
-// work at once and gives its task; Then runs the next step on the result; Catch hands a failure to a handler
-// instead of letting it escape.
+// work at once and gives its task; Then runs the next step on the result, ThenIf only when the result allows it; Catch
+// hands a failure to a handler instead of letting it escape.
 using System;
 using System.Threading;
 using System.Threading.Tasks;
@@ -44,6 +44,114 @@ namespace SF.Common
             {
                 onError(e);
                 return default(T);
+            }
+        }
+
+        /// <summary>
+        /// The next step when the predicate holds for the task's result, else the given value; skipped (the task is
+        /// cancelled) once the token is cancelled.
+        /// </summary>
+        public static async Task<TResult> ThenIf<T, TResult>(this Task<T> task, Func<T, bool> predicate, Func<Task<TResult>> next,
+            TResult otherwise, CancellationToken token = default(CancellationToken))
+        {
+            var result = await task;
+            token.ThrowIfCancellationRequested();
+            return predicate(result) ? await next() : otherwise;
+        }
+
+        /// <summary>The last step, run on the task's result; skipped (the task is cancelled) once the token is cancelled.</summary>
+        public static async Task<Monosyne.Unit> Then<T>(this Task<T> task, Action<T> last, CancellationToken token = default(CancellationToken))
+        {
+            var result = await task;
+            token.ThrowIfCancellationRequested();
+            last(result);
+            return Monosyne.Unit.Nothing;
+        }
+
+        /// <summary>
+        /// The task's result, or the given value after its failure has been handed to onError; once the token is
+        /// cancelled (the flow's owner has stopped), a failure gives the value without onError.
+        /// </summary>
+        public static async Task<T> Catch<T>(this Task<T> task, Action<Exception> onError, T otherwise, CancellationToken token)
+        {
+            try
+            {
+                return await task;
+            }
+            catch (Exception e)
+            {
+                if (!token.IsCancellationRequested)
+                    onError(e);
+                return otherwise;
+            }
+        }
+
+        /// <summary>The value the selector gives once the task is done; skipped (the task is cancelled) once the token is cancelled.</summary>
+        public static async Task<TResult> Select<TResult>(this Task task, Func<TResult> selector, CancellationToken token = default(CancellationToken))
+        {
+            await task;
+            token.ThrowIfCancellationRequested();
+            return selector();
+        }
+
+        /// <summary>The next asynchronous step on the task's result; skipped (the task is cancelled) once the token is cancelled.</summary>
+        public static async Task<TResult> Then<T, TResult>(this Task<T> task, Func<T, Task<TResult>> next, CancellationToken token = default(CancellationToken))
+        {
+            var result = await task;
+            token.ThrowIfCancellationRequested();
+            return await next(result);
+        }
+
+        /// <summary>The last asynchronous step on the task's result; skipped (the task is cancelled) once the token is cancelled.</summary>
+        public static async Task<Monosyne.Unit> Then<T>(this Task<T> task, Func<T, Task> last, CancellationToken token = default(CancellationToken))
+        {
+            var result = await task;
+            token.ThrowIfCancellationRequested();
+            await last(result);
+            return Monosyne.Unit.Nothing;
+        }
+
+        /// <summary>The next asynchronous step once the task is done (its result not needed); skipped once the token is cancelled.</summary>
+        public static async Task<TResult> Then<T, TResult>(this Task<T> task, Func<Task<TResult>> next, CancellationToken token = default(CancellationToken))
+        {
+            await task;
+            token.ThrowIfCancellationRequested();
+            return await next();
+        }
+
+        /// <summary>The last step once the task is done (its result not needed); skipped once the token is cancelled.</summary>
+        public static async Task<Monosyne.Unit> Then<T>(this Task<T> task, Action last, CancellationToken token = default(CancellationToken))
+        {
+            await task;
+            token.ThrowIfCancellationRequested();
+            last();
+            return Monosyne.Unit.Nothing;
+        }
+
+        /// <summary>The last step once the task is done; skipped once the token is cancelled.</summary>
+        public static async Task<Monosyne.Unit> Then(this Task task, Action last, CancellationToken token = default(CancellationToken))
+        {
+            await task;
+            token.ThrowIfCancellationRequested();
+            last();
+            return Monosyne.Unit.Nothing;
+        }
+
+        /// <summary>
+        /// The task's result, or what the handler gives for its failure; once the token is cancelled (the flow's owner
+        /// has stopped), a failure gives default without the handler.
+        /// </summary>
+        public static async Task<T> Catch<T>(this Task<T> task, Func<Exception, Task<T>> onError, CancellationToken token)
+        {
+            try
+            {
+                return await task;
+            }
+            catch (Exception e)
+            {
+                if (token.IsCancellationRequested)
+                    return default(T);
+                return await onError(e);
             }
         }
     }

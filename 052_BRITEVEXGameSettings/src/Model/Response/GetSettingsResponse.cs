@@ -3,7 +3,8 @@ namespace BRITEVEX.GameSettings.Model.Response
   public enum SettingsResponseStatus
   {
     Success,
-    Fail
+    Fail,
+    ValidationError
   }
 
   /// <summary>

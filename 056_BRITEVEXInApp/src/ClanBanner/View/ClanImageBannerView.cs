@@ -15,7 +15,7 @@ namespace BRITEVEX.InApp.ClanBanner.View
     /// Loads the image container scene for the clans lobby and adds a web image node inside its
     /// holder.
     /// </summary>
-    [SceneResource("Clans/ImageContainer/sceneImageContainer.object", ScreenConstructor.ClansLobby, SceneVersion.v3)]
+    [SceneResource("Clans/ImageContainer/sceneImageContainer.object", ScreenConstructor.ClansLobby, SceneVersion.V3)]
     public class ClanImageBannerView : UIControlV3, IClanImageBannerView
     {
         private readonly WebImageNode _bannerBackgroundImage;

@@ -1,6 +1,7 @@
 using System.Threading;
 using SF.Common.Logging;
 using BRITEVEX.Authentication.AppleSignIn.Flow;
+using BRITEVEX.Authentication.Connect.Exceptions;
 using BRITEVEX.Authentication.Flow;
 using BRITEVEX.Authentication.Login;
 using BRITEVEX.Authentication.Login.Model;
@@ -89,22 +90,22 @@ namespace BRITEVEX.Mobile.Authentication.Adapter.AppleSignIn.Flow
         {
             try
             {
-                await _standaloneConnectFlow.ConnectStandalone(token);
+                await _standaloneConnectFlow.Connect(token);
             }
             catch (Exception e)
             {
                 Log.Debug(LogCategory.Account, $"Exception on standalone connect: {e}", e);
 
-                // Only the "cannot connect automatically" case falls back to force-linking; any
-                // other failure, cancellation included, is rethrown to the caller.
-                if (!(e is UnableAutomaticallyEstablishConnectionException unableAutomaticallyEstablishConnectionException))
+                // Only a guest account already linked to another account falls back to force-linking;
+                // any other failure, cancellation included, is rethrown to the caller.
+                if (!(e is ConnectedToAnotherAccountException))
                 {
                     throw;
                 }
 
-                // The exception carries the connect data that the force-link needs, so linking can
-                // still go ahead when the automatic connect is refused.
-                await _standaloneForceConnectFlow.ForceConnectStandalone(unableAutomaticallyEstablishConnectionException.ConnectData);
+                // The force-link takes the guest account from the account it was linked to, so linking
+                // can still go ahead when the automatic connect is refused.
+                await _standaloneForceConnectFlow.Connect(token);
             }
         }
 

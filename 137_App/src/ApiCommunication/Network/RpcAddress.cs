@@ -9,8 +9,9 @@ namespace ApiCommunication.Network
     /// <summary>
     /// One server call's address: the communicator (the service, which also reads its answers), the
     /// method's path under it, where the request's fields go and the HTTP verb. Parameters and request
-    /// query parameters both go into the URL's query string. Attestation signatures and the long-poll
-    /// communicator have no counterpart in this program: those arguments are accepted and not used.
+    /// query parameters both go into the URL's query string; headers go with the request. Attestation
+    /// signatures, the long-poll communicator, the bearer token and the response scheme check have no
+    /// counterpart in this program: those arguments are accepted and not used.
     /// </summary>
     public class RpcAddress
     {
@@ -18,7 +19,9 @@ namespace ApiCommunication.Network
             RequestPlacement placement = RequestPlacement.Body, HttpMethod httpMethod = HttpMethod.Post,
             IDictionary<string, string> parameters = null, bool useSessionAttestationSignature = false,
             bool usePayloadAttestationSignature = false, bool useLongPollCommunicator = false, TimeSpan? timeout = null,
-            bool expectNonSuccessStatusCode = false, IDictionary<string, string> requestQueryParameters = null)
+            bool expectNonSuccessStatusCode = false, IDictionary<string, string> requestQueryParameters = null,
+            bool responseCheckScheme = false, bool withBearerToken = false, bool expectAnyNonSuccessStatusCode = false,
+            IDictionary<string, string> headers = null)
         {
             ServerCommunicator = serverCommunicator;
             RpcMethod = MethodPath;
@@ -27,7 +30,8 @@ namespace ApiCommunication.Network
             Query = requestQueryParameters == null ? parameters
                 : (parameters ?? new Dictionary<string, string>()).Concat(requestQueryParameters).ToDictionary(p => p.Key, p => p.Value);
             Timeout = timeout;
-            ExpectNonSuccessStatusCode = expectNonSuccessStatusCode;
+            ExpectNonSuccessStatusCode = expectNonSuccessStatusCode || expectAnyNonSuccessStatusCode;
+            Headers = headers;
         }
 
         public IServerCommunicator ServerCommunicator { get; }
@@ -40,6 +44,9 @@ namespace ApiCommunication.Network
 
         /// <summary>Parameters always sent in the URL's query string, whatever the placement.</summary>
         public IDictionary<string, string> Query { get; }
+
+        /// <summary>Headers sent with the request (a service that reads the session token from one).</summary>
+        public IDictionary<string, string> Headers { get; }
 
         /// <summary>When set, the call gives up after this long; otherwise the client's default applies.</summary>
         public TimeSpan? Timeout { get; private set; }
@@ -74,7 +81,7 @@ namespace ApiCommunication.Network
         private RpcAddress Copy()
         {
             return new RpcAddress(ServerCommunicator, RpcMethod, RequestPlacement, HttpMethod, Query, timeout: Timeout,
-                expectNonSuccessStatusCode: ExpectNonSuccessStatusCode) { ExpectNullData = ExpectNullData };
+                expectNonSuccessStatusCode: ExpectNonSuccessStatusCode, headers: Headers) { ExpectNullData = ExpectNullData };
         }
 
         public override string ToString()

@@ -73,6 +73,11 @@ namespace BRITEVEX.Network
             { "stage_data:one_registration_service_connect_path", ServerCommunicator.OneRegistrationConnectService },
             { "stage_data:fb_registration_service_path", ServerCommunicator.FbRegistrationService },
             { "stage_data:fb_registration_service_connect_path", ServerCommunicator.FbRegistrationConnectService },
+            // The Odnoklassniki and Vkontakte registration services (their host resolvers' keys; not in UriResolver).
+            { "stage_data:odnoklassniki_registration_service_path", ServerCommunicator.OdnoklassnikiRegistrationService },
+            { "stage_data:vkontakte_registration_service_path", ServerCommunicator.VkontakteRegistrationService },
+            // The Apple sign-in's registration service (069's register and connect calls; not in UriResolver).
+            { "stage_data:applesignin_registration_service_path", ServerCommunicator.AppleSignInRegistrationService },
             { "stage_data:login_service_path", ServerCommunicator.LoginService },
             // The login service's second version (030's login and refresh calls), on the same service.
             { "stage_data:login_service_path_v2", ServerCommunicator.LoginService },
@@ -92,6 +97,10 @@ namespace BRITEVEX.Network
             { "stage_data:eligibility_service_path", ServerCommunicator.Eligibility },
             { "stage_data:ace_machine_service_path", ServerCommunicator.AceMachine },
             { "stage_data:collectibles_shiny_service_path", ServerCommunicator.CollectiblesShiny },
+            // The baccarat game service (035's BaccaratApi builds its communicator from this key; not in UriResolver).
+            { "stage_data:baccarat_service_path", ServerCommunicator.Baccarat },
+            // The store service (108's payment page reset; not in UriResolver).
+            { "stage_data:store_service_path", ServerCommunicator.Store },
         };
 
         public static void Apply(DynamicConfigStore dynamicConfig, ApplicationSettingsProvider settings)

@@ -20,7 +20,7 @@ namespace BRITEVEX.AutofacExtensions.Factories
     {
         public void Register(ContainerBuilder builder)
         {
-            builder.RegisterType<CommandFactory>().As<ICommandFactory>().InstancePerLifetimeScope();
+            builder.RegisterType<CommandFactory>().AsSelf().As<ICommandFactory>().InstancePerLifetimeScope();
         }
     }
 }

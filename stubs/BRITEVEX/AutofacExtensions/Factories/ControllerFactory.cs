@@ -1,6 +1,8 @@
 // Stand-in for the framework's controller factory (BRITEVEX.AutofacExtensions.Factories.ControllerFactory) and its
 // builder: a controller is resolved from the lifetime scope the factory was resolved in (so it gets that scope's
-// services, e.g. a session's), with the view context it is built with handed to its constructor.
+// services, e.g. a session's), or from the scope it is created with, with the view context it is built with handed to
+// its constructor and set as its ViewContext; an argument it is created with (other than a scope) goes to its
+// constructor; Set runs an action on it once it is made.
 using System.Collections.Generic;
 using Autofac;
 using Autofac.Core;
@@ -19,16 +21,28 @@ namespace BRITEVEX.AutofacExtensions.Factories
         }
 
         public ControllerBuilder<T> CreateEx<T>() where T : ControllerBase => new ControllerBuilder<T>(_scope);
+
+        public ControllerBuilder<T> CreateEx<T>(object parameter) where T : ControllerBase =>
+            parameter is ILifetimeScope scope ? new ControllerBuilder<T>(scope) : new ControllerBuilder<T>(_scope, parameter);
     }
 
     public class ControllerBuilder<T> where T : ControllerBase
     {
         private readonly ILifetimeScope _scope;
+        private readonly object _parameter;
+        private readonly List<System.Action<T>> _setters = new List<System.Action<T>>();
         private IViewContext _viewContext;
 
-        public ControllerBuilder(ILifetimeScope scope)
+        public ControllerBuilder(ILifetimeScope scope, object parameter = null)
         {
             _scope = scope;
+            _parameter = parameter;
+        }
+
+        public ControllerBuilder<T> Set(System.Action<T> setter)
+        {
+            _setters.Add(setter);
+            return this;
         }
 
         public ControllerBuilder<T> WithContext(IViewContext viewContext)
@@ -42,7 +56,14 @@ namespace BRITEVEX.AutofacExtensions.Factories
             var parameters = new List<Parameter>();
             if (_viewContext != null)
                 parameters.Add(new TypedParameter(typeof(IViewContext), _viewContext));
-            return _scope.Resolve<T>(parameters);
+            if (_parameter != null)
+                parameters.Add(new TypedParameter(_parameter.GetType(), _parameter));
+            var controller = _scope.Resolve<T>(parameters);
+            if (_viewContext != null)
+                controller.ViewContext = _viewContext as SF.Common.View.ViewContext;
+            foreach (var setter in _setters)
+                setter(controller);
+            return controller;
         }
     }
 

@@ -7,5 +7,8 @@ namespace BRITEVEX.AutofacExtensions.Factories
     public interface IControllerFactory
     {
         ControllerBuilder<T> CreateEx<T>() where T : ControllerBase;
+
+        /// <summary>The argument goes to the controller's constructor; a lifetime scope is where it is resolved.</summary>
+        ControllerBuilder<T> CreateEx<T>(object parameter) where T : ControllerBase;
     }
 }

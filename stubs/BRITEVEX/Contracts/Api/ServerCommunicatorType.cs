@@ -15,6 +15,22 @@ namespace BRITEVEX.Contracts.Api
         /// <summary>The device registration service.</summary>
         RegistrationService,
         General,
-        HttpRegional
+        HttpRegional,
+        /// <summary>A REST service (071's Odnoklassniki register and connect calls).</summary>
+        Rest,
+        /// <summary>A service of the mobile clients (072's Vkontakte register and connect calls).</summary>
+        Mobile,
+        /// <summary>A data access service (070's Facebook register and connect calls).</summary>
+        Dalc,
+        /// <summary>A service that keeps no session of its own (069's Apple sign-in register and connect calls).</summary>
+        Stateless,
+        /// <summary>A file service (108's store service, which resets payment pages).</summary>
+        FileServer,
+        /// <summary>A service of the game's UGS backend (035's baccarat service).</summary>
+        UGS,
+        /// <summary>A service inside the game's back end (026's age consent answers).</summary>
+        Internal,
+        /// <summary>A stage service that asks for credentials only in development (082's language save).</summary>
+        StageFilterCredentialsInDev
     }
 }

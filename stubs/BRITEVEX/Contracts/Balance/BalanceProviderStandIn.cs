@@ -41,6 +41,18 @@ namespace BRITEVEX.Contracts.Balance
                 lock (this)
                     _delta -= delta;
             }
+
+            public void SetRealBalanceSilent(double realBalance)
+            {
+                lock (this)
+                    _realBalance = realBalance;
+            }
+
+            public void UpdateBalance()
+            {
+                lock (this)
+                    _delta = 0;
+            }
         }
     }
 
@@ -49,6 +61,8 @@ namespace BRITEVEX.Contracts.Balance
         public void Register(ContainerBuilder builder)
         {
             builder.RegisterType<BalanceProviderStandIn>().As<IBalanceProvider>().InstancePerMatchingLifetimeScope("Authenticated").PreserveExistingDefaults();
+            // The session's balance, as the parts take it directly.
+            builder.Register(c => c.Resolve<IBalanceProvider>().Balance).As<IBalance>().InstancePerMatchingLifetimeScope("Authenticated").PreserveExistingDefaults();
         }
     }
 }

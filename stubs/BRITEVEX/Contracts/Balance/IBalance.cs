@@ -13,5 +13,11 @@ namespace BRITEVEX.Contracts.Balance
 
         /// <summary>Shows delta of the part still to be shown.</summary>
         void DecreaseDelta(double delta);
+
+        /// <summary>Sets the real balance without telling anyone; UpdateBalance shows it.</summary>
+        void SetRealBalanceSilent(double realBalance);
+
+        /// <summary>Shows the real balance (nothing of it is left to be shown).</summary>
+        void UpdateBalance();
     }
 }

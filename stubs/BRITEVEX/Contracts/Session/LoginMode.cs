@@ -14,7 +14,28 @@ namespace BRITEVEX.Contracts.Session
         /// <summary>The guest sign-in: the device's own account.</summary>
         public static readonly LoginMode Standalone = new LoginMode(1, nameof(Standalone), SocialPlatform.StandaloneRuWebFb, false);
 
-        private static readonly LoginMode[] All = { None, Standalone };
+        /// <summary>Signed in with an Odnoklassniki account (071's register call), which brings its social profile.</summary>
+        public static readonly LoginMode Odnoklassniki = new LoginMode(6, nameof(Odnoklassniki), SocialPlatform.Od, true);
+
+        /// <summary>Signed in with a Vkontakte account (072's register call), which brings its social profile.</summary>
+        public static readonly LoginMode Vkontakte = new LoginMode(7, nameof(Vkontakte), SocialPlatform.Vk, true);
+
+        /// <summary>Signed in with a Facebook account (070's register call), which brings its social profile.</summary>
+        public static readonly LoginMode Facebook = new LoginMode(2, nameof(Facebook), SocialPlatform.Fb, true);
+
+        /// <summary>Signed in with a Facebook account on a standalone platform (032's standalone Facebook flow).</summary>
+        public static readonly LoginMode FacebookStandalone = new LoginMode(3, nameof(FacebookStandalone), SocialPlatform.Fb, true);
+
+        /// <summary>Signed in with an Apple ID (069's register call); Apple gives no social network profile.</summary>
+        public static readonly LoginMode AppleSignIn = new LoginMode(4, nameof(AppleSignIn), SocialPlatform.Ac, false);
+
+        /// <summary>Signed in with a Mail.ru account (068's Mail.ru adapter).</summary>
+        public static readonly LoginMode Mailru = new LoginMode(5, nameof(Mailru), SocialPlatform.Mm, true);
+
+        /// <summary>Signed in with the OneConnect account (068's OneConnect adapter).</summary>
+        public static readonly LoginMode OneConnect = new LoginMode(8, nameof(OneConnect), SocialPlatform.Oc, false);
+
+        private static readonly LoginMode[] All = { None, Standalone, Odnoklassniki, Vkontakte, Facebook, FacebookStandalone, AppleSignIn, Mailru, OneConnect };
 
         private readonly string _name;
 

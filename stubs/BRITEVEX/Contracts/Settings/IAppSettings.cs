@@ -16,6 +16,8 @@ namespace BRITEVEX.Contracts.Settings
         AppSetting<string> Udid { get; }
         /// <summary>How the player last signed in, as an earlier version of the app kept it; None on a fresh install.</summary>
         LoginMode LastLoginType { get; }
+        /// <summary>The resolution (height) of the asset packages the install loads, once the assets set it.</summary>
+        AppSetting<int> ResourceResolution { get; }
     }
 
     public sealed class AppSetting<T>
@@ -70,6 +72,7 @@ namespace BRITEVEX.Contracts.Settings
         public AppSetting<bool> NotificationsEnabled { get; } = new AppSetting<bool>();
         public AppSetting<string> Udid { get; } = new AppSetting<string>();
         public LoginMode LastLoginType { get; set; } = LoginMode.None;
+        public AppSetting<int> ResourceResolution { get; } = new AppSetting<int>();
     }
 
     public class AppSettingsModule : IModuleBootstrapper

@@ -2,6 +2,7 @@
 // part's command binder over the bus and waits for its reply (003's EventBusCommandsProxy with untyped payload and
 // result). Made in the lifetime scope it is resolved in, so the commands it sends are made there too.
 using System.Collections.Generic;
+using System.Threading.Tasks;
 using Autofac;
 using BRITEVEX.AutofacExtensions;
 using EventBus;
@@ -17,6 +18,13 @@ namespace BRITEVEX.EventBusExtensions.Commands
             : base(busService, bindings, factory, storage)
         {
         }
+
+        /// <summary>Sends the command and gives its reply as the type the caller expects.</summary>
+        public async Task<TResult> Execute<TResult, TParam>(string topic, string requestEvent, TParam payload) =>
+            (TResult)await Execute(topic, requestEvent, (object)payload);
+
+        /// <summary>Sends the command with a typed payload and gives its untyped reply (as the untyped Execute).</summary>
+        public Task<object> Execute<TParam>(string topic, string requestEvent, TParam payload) => base.Execute(topic, requestEvent, payload);
     }
 
     public class GenericCommandProxyModule : IModuleBootstrapper

@@ -30,5 +30,14 @@ namespace BRITEVEX.UserBonuses.API
 
         /// <summary>Collects the bonus with its own kind.</summary>
         Task<CollectUserBonusResponse> CollectBonusAsync(string bonusId);
+
+        /// <summary>Raised for each bonus that a refresh brings and that was not waiting before.</summary>
+        event Action<UserBonus> BonusReady;
+
+        /// <summary>The waiting bonus of the kind with the id, or null.</summary>
+        UserBonus GetBonusInfo(BonusTypeId bonusType, string bonusId);
+
+        /// <summary>Takes a collected bonus off the list.</summary>
+        void RemoveBonus(BonusTypeId bonusType, string bonusId);
     }
 }

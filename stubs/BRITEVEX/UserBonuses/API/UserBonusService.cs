@@ -1,7 +1,8 @@
 // Stand-in for the framework's user bonus service (BRITEVEX.UserBonuses.API): one per signed-in session. The player's
 // bonuses are the game server's (client API service): Refresh reads the list (GET user_bonuses with the session's
 // user_id and session_id), Collect collects one (POST user_bonuses/{bonusId}/collect) and reads what it granted. A
-// collected bonus leaves the list. Nothing is granted here: only what the server answers.
+// collected bonus leaves the list. A refresh announces each bonus it brings (BonusReady). Nothing is granted here:
+// only what the server answers.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -39,6 +40,20 @@ namespace BRITEVEX.UserBonuses.API
 
         public event Action OnBonusesChanged;
 
+        public event Action<UserBonus> BonusReady;
+
+        public UserBonus GetBonusInfo(BonusTypeId bonusType, string bonusId) =>
+            Waiting().FirstOrDefault(b => b.BonusType == bonusType && b.BonusId == bonusId);
+
+        public void RemoveBonus(BonusTypeId bonusType, string bonusId)
+        {
+            bool removed;
+            lock (_lock)
+                removed = _bonuses.RemoveAll(b => b.BonusType == bonusType && b.BonusId == bonusId) > 0;
+            if (removed)
+                OnBonusesChanged?.Invoke();
+        }
+
         public IEnumerable<UserBonus> AvailableBonuses => Waiting().Where(b => b.IsAvailableToCollect).ToList();
 
         public bool IsBonusAvailable(BonusTypeId bonusType) => Waiting().Any(b => b.BonusType == bonusType);
@@ -59,13 +74,17 @@ namespace BRITEVEX.UserBonuses.API
                 SessionFields, new RequestExecutionParams(true));
             var bonuses = (list?.Bonuses ?? new UserBonus[0]).Where(b => b?.BonusId != null).ToList();
             bool changed;
+            List<UserBonus> arrived;
             lock (_lock)
             {
                 changed = !bonuses.Select(b => b.BonusId).SequenceEqual(_bonuses.Select(b => b.BonusId));
+                arrived = bonuses.Where(b => _bonuses.All(known => known.BonusId != b.BonusId)).ToList();
                 _bonuses = bonuses;
             }
             if (changed)
                 OnBonusesChanged?.Invoke();
+            foreach (var bonus in arrived)
+                BonusReady?.Invoke(bonus);
         }
 
         public Task<CollectUserBonusResponse> CollectBonusAsync(string bonusId)
@@ -90,6 +109,12 @@ namespace BRITEVEX.UserBonuses.API
                         .WithField("receivedFromNewBonusFrontend", receivedFromNewBonusFrontend),
                     new RequestExecutionParams(false));
                 Log.Info($"Bonus {bonusId} collected");
+                if (response != null)
+                {
+                    response.BonusId = response.BonusId ?? bonusId;
+                    if (response.BonusType == BonusTypeId.Undefined)
+                        response.BonusType = bonusType;
+                }
                 lock (_lock)
                     removed = _bonuses.RemoveAll(b => b.BonusId == bonusId) > 0;
                 if (removed)

@@ -1,5 +1,6 @@
 // Stand-in for the Monosyne engine's interval action: it counts its elapsed time and is done when Update says so
-// (by default once its duration has elapsed); an action that finishes by itself is ended by its last Step.
+// (by default once its duration has elapsed); an action that finishes by itself is ended by its last Step. Done is
+// raised when it ends.
 using System;
 using System.Collections.Generic;
 
@@ -8,6 +9,15 @@ namespace Monosyne.Actions.Interval
     public abstract class AbstractIntervalAction : AbstractAction
     {
         public float DurationInMilliseconds { get; set; }
+
+        /// <summary>Raised when the action ends.</summary>
+        public event Action Done;
+
+        public override void End()
+        {
+            base.End();
+            Done?.Invoke();
+        }
 
         public float ElapsedTime { get; protected set; }
 

@@ -1,5 +1,5 @@
 // Stand-in for the Monosyne engine's text helper: sets the text of a text node, or of the first text node below
-// the given node.
+// the given node; the visual text of a text node is the text it shows.
 using System.Linq;
 using Monosyne.Scene.V3;
 
@@ -7,11 +7,13 @@ namespace Monosyne.Ext.Utils
 {
     public static class TextHelpers
     {
-        public static void ChangeText(AbstractNode node, string text)
+        public static void ChangeText(this AbstractNode node, string text)
         {
-            var textNode = node as BitmapTextNode ?? node?.FindByType<BitmapTextNode>().FirstOrDefault();
+            var textNode = node as AbstractTextRendererNode ?? node?.FindByType<BitmapTextNode>().FirstOrDefault();
             if (textNode != null)
-                textNode.Text = text;
+                textNode.TextRenderer.Text = text;
         }
+
+        public static string GetVisualText(this AbstractTextRendererNode node) => node?.TextRenderer.Text ?? string.Empty;
     }
 }

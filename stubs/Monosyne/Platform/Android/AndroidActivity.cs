@@ -1,7 +1,7 @@
 // Stand-in for the Monosyne engine's Android activity: on create it builds the platform and asks the
 // subclass for the GL view context; once the view is up (after onCreate) it asks for the game and launches
 // it; while resumed it renders a frame every FrameIntervalMs on the main looper (the GL thread of a
-// device), processing queued game work first.
+// device), processing queued game work first. Pausing the activity pauses the game; resuming it resumes the game.
 using System;
 using System.Threading;
 using Android.App;
@@ -31,6 +31,7 @@ namespace Monosyne.Platform.Android
         public IThreadEnvironment GameThreadEnvironment => GameThread;
         public IGameView GameView { get; } = new GameView();
         public Audio.AudioDevice AudioDevice { get; } = new Audio.AudioDevice();
+        public Input.ISoftInput SoftInput { get; } = new Input.SoftInput();
     }
 
     public abstract class AndroidActivity : Activity
@@ -70,6 +71,7 @@ namespace Monosyne.Platform.Android
         {
             base.OnResume();
             _resumed = true;
+            _game?.Resume();
             if (_frame == null)
                 ScheduleFrame();
         }
@@ -77,6 +79,7 @@ namespace Monosyne.Platform.Android
         protected override void OnPause()
         {
             _resumed = false;
+            _game?.Pause();
             if (_frame != null)
                 _handler.RemoveCallbacks(_frame);
             _frame = null;

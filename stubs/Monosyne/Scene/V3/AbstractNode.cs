@@ -29,6 +29,12 @@ namespace Monosyne.Scene.V3
 
         public TransformModel TransformModel { get; } = new TransformModel();
 
+        /// <summary>The node's bounds in world space, as its scene lays it out (empty for a node nothing sizes).</summary>
+        public Rectangle BoundingRect { get; set; }
+
+        /// <summary>Whether a world point falls inside the node's bounds.</summary>
+        public bool IsInPoint(Vector2D point) => BoundingRect.Contains(new Point((int)point.X, (int)point.Y));
+
         /// <summary>True for the nodes of a scene loaded from content (a blank placeholder).</summary>
         public bool IsPlaceholder { get; set; }
 
@@ -130,7 +136,8 @@ namespace Monosyne.Scene.V3
 
         /// <summary>
         /// A placeholder scene's node has every child it is asked for: a missing one is made (as a button when
-        /// any kind of control will do, so later lookups as any control type find it) and added below it.
+        /// any kind of control will do, so later lookups as any control type find it; as a text node when any
+        /// kind of text node will do) and added below it.
         /// </summary>
         private T MakePlaceholderChild<T>(string id) where T : class
         {
@@ -139,6 +146,8 @@ namespace Monosyne.Scene.V3
             AbstractNode node;
             if (typeof(T).IsAssignableFrom(typeof(ButtonNode)))
                 node = new ButtonNode(Game);
+            else if (typeof(T).IsAssignableFrom(typeof(BitmapTextNode)))
+                node = new BitmapTextNode(Game);
             else if (typeof(AbstractNode).IsAssignableFrom(typeof(T)) && !typeof(T).IsAbstract && typeof(T).GetConstructor(new[] { typeof(Game) }) != null)
                 node = (AbstractNode)Activator.CreateInstance(typeof(T), Game);
             else

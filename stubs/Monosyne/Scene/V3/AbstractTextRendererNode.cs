@@ -11,5 +11,8 @@ namespace Monosyne.Scene.V3
         }
 
         public ITextRenderer TextRenderer { get; } = new TextRenderer();
+
+        /// <summary>The renderer of the node's line of text (the same renderer).</summary>
+        public ITextRenderer TextLineRenderer => TextRenderer;
     }
 }

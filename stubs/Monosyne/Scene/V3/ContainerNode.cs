@@ -31,7 +31,7 @@ namespace Monosyne.Scene.V3
 
         public void RemoveChild(AbstractNode node) => RemoveChild(node, ComponentRemoveMode.Scene);
 
-        /// <summary>Takes the child out; Exit and Deactivate also deinitialize it, Delete and UnloadTexture dispose it.</summary>
+        /// <summary>Takes the child out; Exit and Deactivate also deinitialize it, Delete, UnloadTexture and Dispose dispose it.</summary>
         public void RemoveChild(AbstractNode node, ComponentRemoveMode mode)
         {
             if (node == null || !_children.Remove(node))
@@ -45,10 +45,14 @@ namespace Monosyne.Scene.V3
                     break;
                 case ComponentRemoveMode.Delete:
                 case ComponentRemoveMode.UnloadTexture:
+                case ComponentRemoveMode.Destroy:
+                case ComponentRemoveMode.Dispose:
                     node.Dispose();
                     break;
             }
         }
+
+        public void RemoveAllChildren() => RemoveAllChildren(ComponentRemoveMode.Scene);
 
         public void RemoveAllChildren(ComponentRemoveMode mode)
         {

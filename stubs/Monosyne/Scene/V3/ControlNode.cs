@@ -1,4 +1,9 @@
-// Stand-in for the Monosyne engine's control node: a container with a state machine (its visual states).
+// Stand-in for the Monosyne engine's control node: a container with a state machine (its visual states). Posting an
+// event sends it to the machine; the async form completes when the state's action has played (or the handle is
+// cancelled).
+using System.Threading;
+using System.Threading.Tasks;
+using Monosyne.Events;
 using Monosyne.Fsm;
 
 namespace Monosyne.Scene.V3
@@ -14,5 +19,34 @@ namespace Monosyne.Scene.V3
         /// <summary>Made on first use; a placeholder control's machine has every state it is asked for.</summary>
         public BaseState StateMachine =>
             _stateMachine ?? (_stateMachine = new BaseState(Id, Game?.FramePulse) { IsPlaceholder = IsPlaceholder });
+
+        public void PostStateMachineEvent(string eventName)
+        {
+            StateMachine.SendEvent(new Event(eventName));
+        }
+
+        public Task PostStateMachineEventAsync(string eventName, CancellationToken crossSceneHandle = default(CancellationToken))
+        {
+            PostStateMachineEvent(eventName);
+            var action = StateMachine.ActiveState.EnterAction;
+            var framePulse = Game?.FramePulse;
+            if (action == null || action.IsDone || framePulse == null || crossSceneHandle.IsCancellationRequested)
+                return Task.CompletedTask;
+            var played = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+            System.Action<float> check = null;
+            check = _ =>
+            {
+                if (action.IsDone || crossSceneHandle.IsCancellationRequested || StateMachine.ActiveState.EnterAction != action)
+                {
+                    framePulse.FramePulsate -= check;
+                    played.TrySetResult(true);
+                }
+            };
+            framePulse.FramePulsate += check;
+            return played.Task;
+        }
+
+        /// <summary>Whether the machine is in the state.</summary>
+        public bool IsInState(string stateId) => StateMachine.ActiveState.Id == stateId;
     }
 }

@@ -18,5 +18,17 @@ namespace Monosyne.Src.Utils
             if (_gameThread != null && !_gameThread.IsCurrentThread)
                 throw new InvalidOperationException("Called outside the game thread.");
         }
+
+        /// <summary>The threads a call may be bound to; Main is the engine's main (game) thread.</summary>
+        public enum ThreadType
+        {
+            Main
+        }
+
+        public static void EnsureThread(ThreadType threadType)
+        {
+            if (threadType == ThreadType.Main)
+                IsGameThread();
+        }
     }
 }

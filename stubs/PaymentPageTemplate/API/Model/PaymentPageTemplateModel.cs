@@ -1,8 +1,17 @@
-// Stand-in for the framework's payment page (PaymentPageTemplate.API.Model.PaymentPageTemplateModel). 009's
-// IPowerUpData exposes one; no part in the build reads a member.
+// Stand-in for the framework's payment page (PaymentPageTemplate.API.Model.PaymentPageTemplateModel): a page of offers
+// as the payment page template service reads it; its first option is the page's main offer.
+using System.Collections.Generic;
+using System.Linq;
+using Newtonsoft.Json;
+
 namespace PaymentPageTemplate.API.Model
 {
     public class PaymentPageTemplateModel
     {
+        [JsonProperty("options")]
+        public List<PaymentPageTemplateOptionModel> Options { get; set; } = new List<PaymentPageTemplateOptionModel>();
+
+        [JsonIgnore]
+        public PaymentPageTemplateOptionModel FirstPaymentOption => Options?.FirstOrDefault();
     }
 }

@@ -14,6 +14,14 @@ namespace SF.Common.Env
             {
                 case SocialPlatform.StandaloneRuWebFb:
                     return ClientType.AndroidGoogleStandalone;
+                case SocialPlatform.Od:
+                    return ClientType.AndroidGoogleOdnoklassniki;
+                case SocialPlatform.Vk:
+                    return ClientType.AndroidGoogleVkontakte;
+                case SocialPlatform.Fb:
+                    return ClientType.AndroidGoogleFacebook;
+                case SocialPlatform.Ac:
+                    return ClientType.AndroidGoogleAppleSignIn;
                 default:
                     throw new InvalidOperationException($"No Android client type for social platform {socialPlatform}.");
             }

@@ -7,14 +7,22 @@ namespace SF.Common.Env
 {
     public enum ClientType
     {
-        AndroidGoogleStandalone
+        AndroidGoogleStandalone,
+        AndroidGoogleOdnoklassniki,
+        AndroidGoogleVkontakte,
+        AndroidGoogleFacebook,
+        AndroidGoogleAppleSignIn
     }
 
     public static class ClientTypeToNameConverter
     {
         private static readonly IReadOnlyDictionary<ClientType, string> Names = new Dictionary<ClientType, string>
         {
-            { ClientType.AndroidGoogleStandalone, "Android Google SA" }
+            { ClientType.AndroidGoogleStandalone, "Android Google SA" },
+            { ClientType.AndroidGoogleOdnoklassniki, "Android Google OD" },
+            { ClientType.AndroidGoogleVkontakte, "Android Google VK" },
+            { ClientType.AndroidGoogleFacebook, "Android Google FB" },
+            { ClientType.AndroidGoogleAppleSignIn, "Android Google AC" }
         };
 
         public static string ToClientTypeName(ClientType clientType)

@@ -14,6 +14,8 @@ namespace SF.Common.Env
         public string AndroidId { get; set; }
         public string SerialNumber { get; set; }
         public string IdForAdvertiser { get; set; }
+        public string IdAdvertiser { get; set; }
+        public string AdvertisingId { get; set; }
     }
 
     public class DeviceIdentificationModule : IModuleBootstrapper

@@ -1,9 +1,12 @@
 // Stand-in for the framework's device identification contract (SF.Common.Env.IDeviceIdentification), its advertising
-// id: the id for advertisers that the Google id service fills in (055 empties it when tracking is refused).
+// ids: the id for advertisers and the advertising id that the Google id service fills in, and the advertiser id
+// (055 empties the advertiser ids when tracking is refused).
 namespace SF.Common.Env
 {
     public partial interface IDeviceIdentification
     {
         string IdForAdvertiser { get; set; }
+        string IdAdvertiser { get; set; }
+        string AdvertisingId { get; set; }
     }
 }

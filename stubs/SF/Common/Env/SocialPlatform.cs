@@ -6,6 +6,16 @@ namespace SF.Common.Env
     public enum SocialPlatform
     {
         None,
-        StandaloneRuWebFb
+        StandaloneRuWebFb,
+        // The networks as 066's client type resolvers name them: Facebook, Apple sign-in, Mail.ru, Odnoklassniki,
+        // the OneConnect sign-in, Vkontakte, and two web portals' own sign-ins.
+        Fb,
+        Ac,
+        Mm,
+        Od,
+        Oc,
+        Vk,
+        Spil,
+        Yj
     }
 }

@@ -14,5 +14,7 @@ namespace SF.Common.Logging
         public const int Payments = 9;
         public const int Event = 10;
         public const int Resources = 11;
+        /// <summary>The player's account: sign-in and linking (068's adapters).</summary>
+        public const int Account = 12;
     }
 }

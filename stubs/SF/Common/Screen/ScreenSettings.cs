@@ -25,6 +25,16 @@ namespace SF.Common.Screen
                 return Math.Min(mode.Width, mode.Height);
             }
         }
+
+        /// <summary>The view's size in landscape, in pixels: the longer side across, the shorter one down.</summary>
+        public Size LandscapeSize
+        {
+            get
+            {
+                var mode = _game.GameView.CurrentDisplayMode;
+                return new Size(Math.Max(mode.Width, mode.Height), Math.Min(mode.Width, mode.Height));
+            }
+        }
     }
 
     /// <summary>Registers the program's one screen settings.</summary>

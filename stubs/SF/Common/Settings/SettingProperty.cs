@@ -25,6 +25,8 @@ namespace SF.Common.Settings
 
         public T GetValueOrDefault(T defaultValue) => HasValue ? Value : defaultValue;
 
+        public T GetValueOrDefault() => GetValueOrDefault(default(T));
+
         public static implicit operator T(SettingProperty<T> property) => property == null ? default(T) : property.Value;
 
         public override string ToString() => HasValue ? System.Convert.ToString(Value) : "<unset>";

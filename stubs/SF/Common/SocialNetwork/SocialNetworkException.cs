@@ -14,7 +14,16 @@ namespace SF.Common.SocialNetwork
         NetworkError,
         Auth,
         UserCanceled,
-        UserCancelled = UserCanceled
+        UserCancelled = UserCanceled,
+        // The names the login controllers (076-081) use: a cancel and a network failure under their other names, and the
+        // network's service failing, a request it could not process, and the network being unavailable.
+        Cancelled = UserCanceled,
+        UserCancel = UserCanceled,
+        LoginCanceledByUser = UserCanceled,
+        NetworkConnectionError = NetworkError,
+        Service,
+        Processed,
+        UnavailableSocialNetwork
     }
 
     public class SocialNetworkException : Exception

@@ -9,6 +9,7 @@ namespace SF.Common.UI
     {
         public abstract string GetPath(object tag);
 
-        public virtual SceneVersion Version => SceneVersion.V3;
+        /// <summary>The scene format; an attribute may name it (Version = ...).</summary>
+        public virtual SceneVersion Version { get; set; } = SceneVersion.V3;
     }
 }

@@ -1,72 +1,56 @@
-// Stand-in for the framework's UI control base (SF.Common.UI.UIControlV3): a control over a scene's root node and the
-// content manager of the scene's folder. Initialize runs InitializeComponents once (where a control looks up its
-// scene's children); disposing the control disposes what it owns (such as the scene's content) and the scene.
-using System;
-using System.Collections.Generic;
+// Stand-in for the framework's UI control base (SF.Common.UI.UIControlV3): a node that holds a scene's root node (its
+// one child) and the content manager of the scene's folder. The constructor runs InitializeComponents, where a control
+// looks up its scene's children, so a control's constructor finds them set. Initializing the control initializes the
+// scene; disposing it (Dispose(bool)) disposes the scene and what it owns (such as the scene's content).
 using ContentSystem.Scenes;
 using Monosyne.Content;
 using Monosyne.Scene.V3;
 
 namespace SF.Common.UI
 {
-    public abstract class UIControlV3 : IDisposableOwner, IDisposable
+    public abstract class UIControlV3 : ContainerNode, IDisposableOwner
     {
         protected readonly ContainerNode _sceneObject;
-        private readonly List<IDisposable> _owned = new List<IDisposable>();
 
         protected UIControlV3(ContainerNode rootNode, IHierarchicContentManager contentManager)
+            : base(rootNode?.Game)
         {
             _sceneObject = rootNode;
             ContentManager = contentManager;
+            if (rootNode != null)
+            {
+                Id = rootNode.Id;
+                // A control over a placeholder scene has every child it looks up, as its scene does.
+                IsPlaceholder = rootNode.IsPlaceholder;
+                AddChild(rootNode);
+            }
+            InitializeComponents();
         }
 
         public ContainerNode SceneObject => _sceneObject;
 
-        protected IHierarchicContentManager ContentManager { get; }
+        public ContainerNode Scene => _sceneObject;
 
-        public bool IsInitialized { get; private set; }
+        public IHierarchicContentManager ContentManager { get; }
 
-        public bool IsDisposed { get; private set; }
-
-        public void Initialize()
-        {
-            if (IsInitialized || IsDisposed)
-                return;
-            IsInitialized = true;
-            InitializeComponents();
-        }
+        /// <summary>The game's frame pulse, which the control's timers and animations run on.</summary>
+        protected Monosyne.IFramePulse FramePulse => Game?.FramePulse;
 
         protected virtual void InitializeComponents()
         {
         }
 
-        public T AddOwnership<T>(T obj) where T : IDisposable
-        {
-            if (obj != null && !_owned.Contains(obj))
-                _owned.Add(obj);
-            return obj;
-        }
-
-        public T RemoveOwnership<T>(T obj) where T : IDisposable
-        {
-            _owned.Remove(obj);
-            return obj;
-        }
-
-        public void Dispose()
+        public override void Dispose()
         {
             if (IsDisposed)
                 return;
-            IsDisposed = true;
-            OnDispose();
-            _sceneObject?.Dispose();
-            for (var i = _owned.Count - 1; i >= 0; i--)
-                _owned[i].Dispose();
-            _owned.Clear();
+            Dispose(true);
         }
 
-        protected virtual void OnDispose()
+        protected virtual void Dispose(bool disposing)
         {
+            if (disposing)
+                base.Dispose();
         }
     }
 }

@@ -11,9 +11,21 @@ using XLog;
 
 namespace SF.Common.Utils
 {
-    public class ExecutionStrategies : IExecutionStrategies
+    public partial class ExecutionStrategies : IExecutionStrategies
     {
         private static readonly Logger Log = LogManager.Default.GetLogger(nameof(ExecutionStrategies));
+
+        private readonly SF.Common.View.IUIFactory _uiFactory;
+
+        public ExecutionStrategies()
+        {
+        }
+
+        /// <summary>With the UI factory that makes the connection lost popup.</summary>
+        public ExecutionStrategies(SF.Common.View.IUIFactory uiFactory)
+        {
+            _uiFactory = uiFactory;
+        }
 
         public Func<Task<T>> ReturnOnRecoverableException<T>(Func<Task<T>> func, T defaultValue = default(T))
         {

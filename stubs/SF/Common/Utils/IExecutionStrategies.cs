@@ -15,5 +15,29 @@ namespace SF.Common.Utils
 
         /// <summary>The call, answering defaultValue instead of throwing when it fails with a TException.</summary>
         Func<Task<T>> ReturnOnException<TException, T>(Func<Task<T>> func, T defaultValue = default(T)) where TException : Exception;
+
+        /// <summary>
+        /// The call; when it fails with a TException that the filter (if any) accepts, the handler runs and the call
+        /// answers defaultValue.
+        /// </summary>
+        Func<Task<T>> ExecuteOnException<TException, T>(Func<Task<T>> func, Func<Task> handler,
+            Func<TException, bool> filter = null, T defaultValue = default(T)) where TException : Exception;
+
+        /// <summary>The call, answering defaultValue when it fails with a TException that the filter (if any) accepts.</summary>
+        Func<Task<T>> IgnoreException<TException, T>(Func<Task<T>> func, T defaultValue, Func<TException, bool> filter = null)
+            where TException : Exception;
+
+        /// <summary>The call; when it fails in a way the app recovers from, the handler runs and the call answers defaultValue.</summary>
+        Func<Task<T>> ExecuteOnRecoverableException<T>(Func<Task<T>> func, Func<Task> handler, T defaultValue = default(T));
+
+        /// <summary>The call with no result; when it fails in a way the app recovers from, the handler runs instead of throwing.</summary>
+        Func<Task> ExecuteOnRecoverableException(Func<Task> func, Action handler);
+
+        /// <summary>
+        /// The call; while it fails because the device has no connection, the connection lost popup is shown on the view
+        /// context and the call is made again once the player closes it. Answers defaultValue when the token ends the wait.
+        /// </summary>
+        Func<Task<T>> RetryIfNoInternetWithPopup<T>(Func<Task<T>> func, SF.Common.UI.IViewContext viewContext, T defaultValue,
+            System.Threading.CancellationToken cancellationToken);
     }
 }

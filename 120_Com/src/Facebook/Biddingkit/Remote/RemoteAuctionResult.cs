@@ -58,7 +58,7 @@ namespace Com.Facebook.Biddingkit.Remote {
 		/// <para>Get all the bids in the auction.</para>
 		/// </summary>
 		/// <java-name>getBids</java-name>
-		public virtual global::System.Collections.Generic.IList<global::Com.Facebook.Biddingkit.Remote.RemoteBid> Bids {
+		public virtual unsafe global::System.Collections.Generic.IList<global::Com.Facebook.Biddingkit.Remote.RemoteBid> Bids {
 			[global::Android.Runtime.Register ("getBids", "()Ljava/util/List;", "GetGetBidsHandler")]
 			get {
 				// Method name plus JNI signature; it must match the Java method exactly or the
@@ -89,7 +89,7 @@ namespace Com.Facebook.Biddingkit.Remote {
 		/// <para>Get latency value.</para>
 		/// </summary>
 		/// <java-name>getLatency</java-name>
-		public virtual long Latency {
+		public virtual unsafe long Latency {
 			[global::Android.Runtime.Register ("getLatency", "()J", "GetGetLatencyHandler")]
 			get {
 				const string __id = "getLatency.()J";
@@ -116,7 +116,7 @@ namespace Com.Facebook.Biddingkit.Remote {
 		/// <para>Get all the winning bidder notification data.</para>
 		/// </summary>
 		/// <java-name>getNotificationData</java-name>
-		public virtual string? NotificationData {
+		public virtual unsafe string? NotificationData {
 			[global::Android.Runtime.Register ("getNotificationData", "()Ljava/lang/String;", "GetGetNotificationDataHandler")]
 			get {
 				const string __id = "getNotificationData.()Ljava/lang/String;";

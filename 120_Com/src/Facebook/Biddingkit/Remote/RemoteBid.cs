@@ -61,7 +61,7 @@ namespace Com.Facebook.Biddingkit.Remote {
 		/// <para>The name of the bidder as reported by the server. </para>
 		/// </summary>
 		/// <java-name>getBidderName</java-name>
-		public virtual string? BidderName {
+		public virtual unsafe string? BidderName {
 			[global::Android.Runtime.Register ("getBidderName", "()Ljava/lang/String;", "GetGetBidderNameHandler")]
 			get {
 				const string __id = "getBidderName.()Ljava/lang/String;";
@@ -91,7 +91,7 @@ namespace Com.Facebook.Biddingkit.Remote {
 		/// <para>The currency of the bid that was reported by the server.</para>
 		/// </summary>
 		/// <java-name>getCurrency</java-name>
-		public virtual string? Currency {
+		public virtual unsafe string? Currency {
 			[global::Android.Runtime.Register ("getCurrency", "()Ljava/lang/String;", "GetGetCurrencyHandler")]
 			get {
 				const string __id = "getCurrency.()Ljava/lang/String;";
@@ -117,7 +117,7 @@ namespace Com.Facebook.Biddingkit.Remote {
 #pragma warning restore 0169
 
 		/// <java-name>getPayload</java-name>
-		public virtual string? Payload {
+		public virtual unsafe string? Payload {
 			[global::Android.Runtime.Register ("getPayload", "()Ljava/lang/String;", "GetGetPayloadHandler")]
 			get {
 				const string __id = "getPayload.()Ljava/lang/String;";
@@ -148,7 +148,7 @@ namespace Com.Facebook.Biddingkit.Remote {
 		/// <para>The price of the bid that was reported by the server.</para>
 		/// </summary>
 		/// <java-name>getPrice</java-name>
-		public virtual double Price {
+		public virtual unsafe double Price {
 			[global::Android.Runtime.Register ("getPrice", "()D", "GetGetPriceHandler")]
 			get {
 				const string __id = "getPrice.()D";

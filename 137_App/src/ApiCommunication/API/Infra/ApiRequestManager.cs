@@ -17,7 +17,7 @@ namespace ApiCommunication.API.Infra
 {
     /// <summary>
     /// Sends a call over HTTP: the URL comes from the IApiUriResolver, the client is prepared by the
-    /// IHttpClientConfigurator, the request object is sent form-encoded (or as createQuery writes it)
+    /// IHttpClientConfigurator (and the address's headers), the request object is sent form-encoded (or as createQuery writes it)
     /// and the answer is read as JSON into T by the address's communicator. Failures come back inside
     /// the ApiResponse, never thrown: no answer or an unsuccessful status as NoResponseException (with
     /// the status code), an unreadable answer as InvalidResponseException, a server error code that is
@@ -92,6 +92,10 @@ namespace ApiCommunication.API.Infra
                 using (var message = new HttpRequestMessage(new System.Net.Http.HttpMethod(request.Method.ToString().ToUpperInvariant()), request.Uri))
                 {
                     _clientConfigurator.Configure(client, rpcAddress);
+                    foreach (var header in rpcAddress.Headers ?? new Dictionary<string, string>())
+                    {
+                        message.Headers.TryAddWithoutValidation(header.Key, header.Value);
+                    }
                     if (request.Data != null)
                     {
                         message.Content = new StringContent(request.Data, Encoding.UTF8, request.ContentType);

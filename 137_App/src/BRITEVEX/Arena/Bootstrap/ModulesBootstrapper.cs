@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using Autofac;
 using BRITEVEX.AutofacExtensions;
 using XLog;
 
@@ -10,7 +11,10 @@ namespace BRITEVEX.Arena.Bootstrap
     /// <summary>
     /// Finds the modules of every part in the program: each IModuleBootstrapper and Autofac module that
     /// can be made without arguments. Modules that need the running platform (the activity, the game)
-    /// are made by the platform's bootstrapper instead.
+    /// are made by the platform's bootstrapper instead. A module that another found module composes (a
+    /// base class it extends, or a module it registers inside its own Register, as 027's Android
+    /// composition of the sign-in modules does) is left to that module, so it is registered once and in
+    /// the composing module's order.
     /// </summary>
     public class ModulesBootstrapper
     {
@@ -32,13 +36,39 @@ namespace BRITEVEX.Arena.Bootstrap
         {
             if (IsCompleted)
                 return;
-            _modules = typeof(ModulesBootstrapper).Assembly.GetTypes()
+            var found = typeof(ModulesBootstrapper).Assembly.GetTypes()
                 .Where(IsModule)
                 .Where(t => t.GetConstructor(Type.EmptyTypes) != null)
                 .OrderBy(t => t.FullName, StringComparer.Ordinal)
                 .Select(Activator.CreateInstance)
                 .ToList();
-            Log.Info($"Found {_modules.Count} modules (stand mode: {_standMode})");
+            var composed = ComposedModules(found);
+            _modules = found.Where(m => !composed.Contains(m.GetType())).ToList();
+            Log.Info($"Found {_modules.Count} modules (stand mode: {_standMode}); registered by the modules that compose them: " +
+                string.Join(", ", found.Where(m => composed.Contains(m.GetType())).Select(m => m.GetType().Name)));
+        }
+
+        /// <summary>
+        /// The types that the modules compose: their base classes, and the modules each registers inside its
+        /// Register (a trial registration on a builder of its own shows them).
+        /// </summary>
+        private static ISet<Type> ComposedModules(IEnumerable<object> modules)
+        {
+            var composed = new HashSet<Type>();
+            foreach (var module in modules)
+            {
+                for (var baseType = module.GetType().BaseType; baseType != null; baseType = baseType.BaseType)
+                {
+                    composed.Add(baseType);
+                }
+                if (module is IModuleBootstrapper bootstrapper)
+                {
+                    var trial = new ContainerBuilder();
+                    bootstrapper.Register(trial);
+                    composed.UnionWith(trial.ComposedModules());
+                }
+            }
+            return composed;
         }
 
         internal static bool IsModule(Type type) =>

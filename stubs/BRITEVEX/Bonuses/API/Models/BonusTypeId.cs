@@ -10,6 +10,8 @@ namespace BRITEVEX.Bonuses.API.Models
         /// <summary>No bonus kind at all (a power-up with no bonus page).</summary>
         NULL,
         /// <summary>The bonus for a player whose account was migrated (066's migration intro).</summary>
-        Migration
+        Migration,
+        /// <summary>The reward of a watched rewarded video (098, 088).</summary>
+        RewardedVideo
     }
 }

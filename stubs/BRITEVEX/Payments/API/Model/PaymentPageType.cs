@@ -1,8 +1,9 @@
 // Stand-in for the framework's payment page kinds (BRITEVEX.Payments.API.Model.PaymentPageType). 009's
-// IPowerUpConfiguration names one; no part in the build names a member yet.
+// IPowerUpConfiguration names one; NULL is none.
 namespace BRITEVEX.Payments.API.Model
 {
     public enum PaymentPageType
     {
+        NULL
     }
 }

@@ -1,8 +1,9 @@
 // Stand-in for the framework's purchase sources (BRITEVEX.Payments.API.Model.TransactionSourceType). 009's
-// PowerUpPaymentRequestModel carries one; no part in the build names a member yet.
+// PowerUpPaymentRequestModel carries one.
 namespace BRITEVEX.Payments.API.Model
 {
     public enum TransactionSourceType
     {
+        CashbackIcon
     }
 }

@@ -30,5 +30,8 @@ namespace BRITEVEX.Shared.Common.Model
 
         /// <summary>How the player signed in, as the login sets it.</summary>
         public LoginMode LoginMode { get; set; }
+
+        /// <summary>The session's club model.</summary>
+        public BRITEVEX.Shared.SlotoClub.SlotoClubModelRepository SlotoClubModelRepository { get; } = new BRITEVEX.Shared.SlotoClub.SlotoClubModelRepository();
     }
 }

@@ -2,7 +2,7 @@
 // controllers, drawing on a canvas node. Initialize, then Start, run the controller's hooks and then its children's;
 // a child added to a started controller is initialized and started at once. Stop stops the children first.
 // RemoveController stops and disposes the child; Dispose cancels DisposeToken, disposes the children and runs
-// OnDispose, after which the controller is no longer alive.
+// OnDispose, after which the controller is no longer alive. ControllerBase.View.cs holds its view context and StopToken.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -65,6 +65,7 @@ namespace SF.Common.Controllers.Infra
             foreach (var child in _controllers.ToList())
                 child.Stop();
             IsStarted = false;
+            CancelStopToken();
             OnStop();
         }
 

@@ -1,6 +1,6 @@
 // Stand-in for the framework's controller with a result (SF.Common.Controllers.Infra.ControllerWithResultBase<T>):
-// Result completes with the value the controller completes with, or fails with the error it fails with (the first
-// of the two wins).
+// Result completes with the value the controller completes with, fails with the error it fails with, or is cancelled
+// when the controller cancels (the first of these wins). The non-generic one completes with Monosyne.Unit.
 using System;
 using System.Threading.Tasks;
 
@@ -12,6 +12,9 @@ namespace SF.Common.Controllers.Infra
 
         public Task<T> Result => _result.Task;
 
+        /// <summary>True for a controller whose views need no long loading before they show.</summary>
+        public virtual bool HasFastInitialization => false;
+
         protected void Complete(T result)
         {
             _result.TrySetResult(result);
@@ -21,5 +24,15 @@ namespace SF.Common.Controllers.Infra
         {
             _result.TrySetException(exception);
         }
+
+        /// <summary>Ends the result as cancelled (unless it has already ended).</summary>
+        public void Cancel()
+        {
+            _result.TrySetCanceled();
+        }
+    }
+
+    public abstract class ControllerWithResultBase : ControllerWithResultBase<Monosyne.Unit>
+    {
     }
 }

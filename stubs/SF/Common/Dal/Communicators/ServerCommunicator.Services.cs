@@ -73,5 +73,15 @@ namespace SF.Common.Dal.Communicators
         public static readonly ServerCommunicator Eligibility = new ServerCommunicator(nameof(Eligibility), string.Empty);
         public static readonly ServerCommunicator AceMachine = new ServerCommunicator(nameof(AceMachine), string.Empty);
         public static readonly ServerCommunicator CollectiblesShiny = new ServerCommunicator(nameof(CollectiblesShiny), string.Empty);
+        // The registration services of the Odnoklassniki and Vkontakte sign-ins (071, 072: register/mobile and
+        // connect/mobile each), one path each on the game server.
+        public static readonly ServerCommunicator OdnoklassnikiRegistrationService = new ServerCommunicator(nameof(OdnoklassnikiRegistrationService), "odnoklassniki");
+        public static readonly ServerCommunicator VkontakteRegistrationService = new ServerCommunicator(nameof(VkontakteRegistrationService), "vkontakte");
+        // The Apple sign-in's registration service (069: registration/ and connect/ calls), on its own path.
+        public static readonly ServerCommunicator AppleSignInRegistrationService = new ServerCommunicator(nameof(AppleSignInRegistrationService), "applesignin");
+        // The store service (108's payment page reset), on its own path.
+        public static readonly ServerCommunicator Store = new ServerCommunicator(nameof(Store), "store");
+        // The baccarat game service (035: games, games/guid/{guid} and its start, ignore and play calls), on its own path.
+        public static readonly ServerCommunicator Baccarat = new ServerCommunicator(nameof(Baccarat), "baccarat");
     }
 }

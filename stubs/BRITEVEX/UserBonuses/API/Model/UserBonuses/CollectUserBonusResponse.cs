@@ -1,5 +1,5 @@
 // Stand-in for the framework's answer to a bonus collect (BRITEVEX.UserBonuses.API.Model.UserBonuses
-// .CollectUserBonusResponse): what the server granted, unit by unit.
+// .CollectUserBonusResponse): what the server granted, unit by unit, the balance after it, and the collected bonus.
 using Newtonsoft.Json;
 
 namespace BRITEVEX.UserBonuses.API.Model.UserBonuses
@@ -8,5 +8,16 @@ namespace BRITEVEX.UserBonuses.API.Model.UserBonuses
     {
         [JsonProperty("skuUnitResults")]
         public UserBonusSkuUnitResultModel[] SkuUnitResults { get; set; } = new UserBonusSkuUnitResultModel[0];
+
+        /// <summary>The player's balance after the collect.</summary>
+        [JsonProperty("balance")]
+        public double balance;
+
+        /// <summary>The collected bonus (the one asked for when the server does not name it).</summary>
+        [JsonProperty("bonusId")]
+        public string BonusId { get; set; }
+
+        [JsonProperty("bonusType"), JsonConverter(typeof(Newtonsoft.Json.Converters.StringEnumConverter))]
+        public BRITEVEX.Bonuses.API.Models.BonusTypeId BonusType { get; set; }
     }
 }

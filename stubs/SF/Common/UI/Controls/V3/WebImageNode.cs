@@ -13,8 +13,22 @@ namespace SF.Common.UI.Controls.V3
             Loader = loader;
         }
 
+        /// <summary>A node that fits its picture to its parent's size, or keeps the picture's own size.</summary>
+        public WebImageNode(Game game, IWebImageLoader loader, bool fitToParent) : this(game, loader)
+        {
+            FitToParent = fitToParent;
+        }
+
         public IWebImageLoader Loader { get; }
 
         public string Url { get; set; }
+
+        public bool FitToParent { get; }
+
+        /// <summary>Shows the picture at the url (the loader fetches it).</summary>
+        public void LoadImageAsync(string url)
+        {
+            Url = url;
+        }
     }
 }

@@ -1,0 +1,9 @@
+using BRITEVEX.Authentication.Flow;
+
+namespace BRITEVEX.Authentication.Vkontakte.Flow
+{
+    /// <summary>Signs in with the player's Vkontakte account.</summary>
+    public interface IVkontakteAuthenticationFlow : ITargetAuthenticationFlow
+    {
+    }
+}

@@ -1,0 +1,92 @@
+// Stand-in for the framework's controller helpers (BRITEVEX.AutofacExtensions.Controllers.ControllerExtensions): show a
+// popup for a controller (on its view context unless another is given; the popup is disposed once it is off screen),
+// and make a child controller with a result, run it under a parent and wait for it (removed when it completes or when
+// the token, the parent's end or its own end cuts it short, which gives a cancelled result).
+using System;
+using System.Threading;
+using System.Threading.Tasks;
+using BRITEVEX.AutofacExtensions.Factories;
+using Core;
+using Monosyne.Scene.V3;
+using SF.Common.Controllers.Infra;
+using SF.Common.UI;
+using SF.Common.View;
+
+namespace BRITEVEX.AutofacExtensions.Controllers
+{
+    public static class ControllerExtensions
+    {
+        public static async Task<OperationResult<T>> ShowPopup<T>(this ControllerBase controller, PopupV3<T> popup,
+            IViewContext viewContext = null, IShowingBehavior<AbstractNode> showingBehavior = null)
+        {
+            try
+            {
+                return await (viewContext ?? controller.ViewContext).Show(popup, controller.StopToken, showingBehavior);
+            }
+            finally
+            {
+                popup.Dispose();
+            }
+        }
+
+        public static bool IsAlive(this ControllerBase controller) => controller.IsControllerAlive;
+
+        public static Task<OperationResult<TResult>> CreateAndAddController<TController, TResult>(this ControllerBase parent,
+            IControllerFactory controllerFactory, IOverlayFactory overlayFactory, Action<TController> initializeAction,
+            object parameter = null, IViewContext viewContext = null, CancellationToken stopToken = default(CancellationToken))
+            where TController : ControllerWithResultBase<TResult>
+        {
+            return controllerFactory.CreateAndAddController<TController, TResult>(parent, overlayFactory, initializeAction, parameter,
+                viewContext, stopToken);
+        }
+
+        /// <summary>The same, under a parent handed on as IControllerBase (a controller).</summary>
+        public static Task<OperationResult<TResult>> CreateAndAddController<TController, TResult>(this IControllerBase parent,
+            IControllerFactory controllerFactory, IOverlayFactory overlayFactory, Action<TController> initializeAction,
+            object parameter = null, IViewContext viewContext = null, CancellationToken stopToken = default(CancellationToken))
+            where TController : ControllerWithResultBase<TResult>
+        {
+            return controllerFactory.CreateAndAddController<TController, TResult>((ControllerBase)parent, overlayFactory, initializeAction, parameter,
+                viewContext, stopToken);
+        }
+
+        /// <summary>The same, the token named as some callers name it.</summary>
+        public static Task<OperationResult<TResult>> CreateAndAddController<TController, TResult>(this ControllerBase parent,
+            IControllerFactory controllerFactory, IOverlayFactory overlayFactory, Action<TController> initializeAction,
+            IViewContext viewContext, CancellationToken cancellationToken)
+            where TController : ControllerWithResultBase<TResult>
+        {
+            return controllerFactory.CreateAndAddController<TController, TResult>(parent, overlayFactory, initializeAction, null,
+                viewContext, cancellationToken);
+        }
+
+        public static Task<OperationResult<TResult>> CreateAndAddController<TController, TResult>(this IControllerFactory controllerFactory,
+            ControllerBase parent, IOverlayFactory overlayFactory, Action<TController> initializeAction,
+            object parameter = null, IViewContext viewContext = null, CancellationToken cancellationToken = default(CancellationToken))
+            where TController : ControllerWithResultBase<TResult>
+        {
+            var controller = controllerFactory.CreateEx<TController>(parameter)
+                .WithContext(viewContext ?? parent.ViewContext)
+                .Set(c => initializeAction?.Invoke(c))
+                .Build();
+            return RunUnder(parent, controller, cancellationToken);
+        }
+
+        internal static async Task<OperationResult<TResult>> RunUnder<TResult>(ControllerBase parent,
+            ControllerWithResultBase<TResult> controller, CancellationToken cancellationToken)
+        {
+            var cut = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+            using (cancellationToken.Register(() => cut.TrySetResult(true)))
+            using (parent.DisposeToken.Register(() => cut.TrySetResult(true)))
+            using (controller.DisposeToken.Register(() => cut.TrySetResult(true)))
+            {
+                parent.AddController(controller);
+                var ended = await Task.WhenAny(controller.Result, cut.Task);
+                parent.RemoveController(controller);
+                return ended == controller.Result && controller.Result.Status == TaskStatus.RanToCompletion
+                    ? new OperationResult<TResult>(controller.Result.Result)
+                    : new OperationResult<TResult>();
+            }
+        }
+    }
+}

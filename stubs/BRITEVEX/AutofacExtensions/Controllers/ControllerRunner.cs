@@ -1,0 +1,40 @@
+// Stand-in for the framework's controller runner (BRITEVEX.AutofacExtensions.Controllers.ControllerRunner): controllers
+// are made by the controller factory of the scope the runner was resolved in.
+using System.Threading;
+using System.Threading.Tasks;
+using Autofac;
+using BRITEVEX.AutofacExtensions.Factories;
+using SF.Common.Controllers.Infra;
+using SF.Common.UI;
+
+namespace BRITEVEX.AutofacExtensions.Controllers
+{
+    public class ControllerRunner : IControllerRunner
+    {
+        private readonly IControllerFactory _controllerFactory;
+
+        public ControllerRunner(IControllerFactory controllerFactory)
+        {
+            _controllerFactory = controllerFactory;
+        }
+
+        public async Task<TResult> Run<TController, TParam, TResult>(ControllerBase parent, TParam parameter, IViewContext viewContext = null,
+            CancellationToken cancellationToken = default(CancellationToken))
+            where TController : ControllerWithResultBase<TResult>
+        {
+            var controller = _controllerFactory.CreateEx<TController>(parameter)
+                .WithContext(viewContext ?? parent.ViewContext)
+                .Build();
+            var result = await ControllerExtensions.RunUnder(parent, controller, cancellationToken);
+            return result.IsCompleted ? result.Value : default(TResult);
+        }
+    }
+
+    public class ControllerRunnerModule : IModuleBootstrapper
+    {
+        public void Register(ContainerBuilder builder)
+        {
+            builder.RegisterType<ControllerRunner>().As<IControllerRunner>().InstancePerLifetimeScope();
+        }
+    }
+}

@@ -1,0 +1,21 @@
+// Stand-in for the framework's controller runner contract (BRITEVEX.AutofacExtensions.Controllers.IControllerRunner):
+// runs a controller with a result under a parent and gives its result.
+using System.Threading;
+using System.Threading.Tasks;
+using SF.Common.Controllers.Infra;
+using SF.Common.UI;
+
+namespace BRITEVEX.AutofacExtensions.Controllers
+{
+    public interface IControllerRunner
+    {
+        /// <summary>
+        /// Builds the controller with the argument, on the view context (else the parent's), adds it under the parent
+        /// and waits for its result; it is removed when it completes. A run that the token or the parent's end cuts
+        /// short gives the default result.
+        /// </summary>
+        Task<TResult> Run<TController, TParam, TResult>(ControllerBase parent, TParam parameter, IViewContext viewContext = null,
+            CancellationToken cancellationToken = default(CancellationToken))
+            where TController : ControllerWithResultBase<TResult>;
+    }
+}

@@ -1,0 +1,50 @@
+// Stand-in for the framework's generic popup (BRITEVEX.CommonViews.Popups.GenericPopup): a title, a text and one
+// button (WithOneButton sets them on txt_title, txt_message and btn_ok's txt_btn); the button closes it with Ok, the
+// close button (btn_close) with Close.
+using BRITEVEX.Common;
+using Monosyne.Content;
+using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Widgets;
+using SF.Common.UI;
+
+namespace BRITEVEX.CommonViews.Popups
+{
+    [SceneResource("Popups/Generic/sceneGenericPopup.object")]
+    public class GenericPopup : PopupV3<GenericPopupResult>
+    {
+        public GenericPopup(ContainerNode rootNode, IHierarchicContentManager contentManager)
+            : base(rootNode, contentManager)
+        {
+            ButtonOk.Clicked += () => DoClose(GenericPopupResult.Ok);
+            ButtonClose.Clicked += () => DoClose(GenericPopupResult.Close);
+        }
+
+        public ButtonNode ButtonOk { get; private set; }
+
+        public ButtonNode ButtonClose { get; private set; }
+
+        public BitmapTextNode Title { get; private set; }
+
+        public BitmapTextNode Message { get; private set; }
+
+        public BitmapTextNode ButtonText { get; private set; }
+
+        public GenericPopup WithOneButton(string buttonText, string title, string message)
+        {
+            ButtonText.Text = buttonText;
+            Title.Text = title;
+            Message.Text = message;
+            return this;
+        }
+
+        protected override void InitializeComponents()
+        {
+            ButtonOk = _sceneObject.FindById<ButtonNode>("btn_ok");
+            ButtonClose = _sceneObject.FindById<ButtonNode>("btn_close");
+            Title = _sceneObject.FindById<BitmapTextNode>("txt_title");
+            Message = _sceneObject.FindById<BitmapTextNode>("txt_message");
+            ButtonText = ButtonOk.FindById<BitmapTextNode>("txt_btn");
+            base.InitializeComponents();
+        }
+    }
+}

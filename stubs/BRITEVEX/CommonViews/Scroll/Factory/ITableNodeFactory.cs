@@ -1,0 +1,13 @@
+// Stand-in for the framework's table factory contract (BRITEVEX.CommonViews.Scroll.Factory.ITableNodeFactory): a table
+// over a binding (a DataViewBinding), with the cell size and columns given.
+using Monosyne;
+using Monosyne.MVC;
+using Monosyne.Scene.V3.Widgets;
+
+namespace BRITEVEX.CommonViews.Scroll.Factory
+{
+    public interface ITableNodeFactory
+    {
+        TableNode Create(IDataViewBinding binding, Size itemSize, int columnsCount);
+    }
+}

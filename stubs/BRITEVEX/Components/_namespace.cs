@@ -1,0 +1,4 @@
+// Stand-in for the framework's namespace BRITEVEX.Components: 060 names it; nothing it uses from it is in the build.
+namespace BRITEVEX.Components
+{
+}

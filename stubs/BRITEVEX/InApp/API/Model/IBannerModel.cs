@@ -1,0 +1,8 @@
+// Stand-in for the in-app API's banner model contract (BRITEVEX.InApp.API.Model.IBannerModel): what a banner (an
+// in-app message, a clan tournament, a challenge...) shows from.
+namespace BRITEVEX.InApp.API.Model
+{
+    public interface IBannerModel
+    {
+    }
+}

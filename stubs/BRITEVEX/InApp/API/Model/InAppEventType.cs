@@ -1,0 +1,14 @@
+// Stand-in for the in-app API's triggers (BRITEVEX.InApp.API.Model.InAppEventType, where its callers read it): the moments of the game at
+// which the user messages service may have in-app messages for the player.
+namespace BRITEVEX.InApp.API.Model
+{
+    public enum InAppEventType
+    {
+        /// <summary>The game (or a machine) became active.</summary>
+        BecomeActive = 0,
+        /// <summary>The player opened the clan lobby.</summary>
+        ClanLobby,
+        /// <summary>The player's deposits reached the cashback's goal.</summary>
+        DepositAchieved,
+    }
+}

@@ -1,0 +1,15 @@
+// Stand-in for the in-app API's message actions (BRITEVEX.InApp.API.Model.MessageAction): what tapping an in-app
+// message (or one of its calls to action) does.
+namespace BRITEVEX.InApp.API.Model
+{
+    public enum MessageAction
+    {
+        None = 0,
+        Close,
+        DoNothing,
+        /// <summary>Opens the message's own in-app popup.</summary>
+        OpenInAppPopUp,
+        /// <summary>Opens the in-apps whose ids the message's ActionData lists.</summary>
+        OpenInAppAction,
+    }
+}

@@ -1,0 +1,14 @@
+// Stand-in for the framework's payment flow contract (BRITEVEX.Payments.API.Contracts.Service.IPaymentFlow): buying an
+// offer of a payment page with the second currency, from a view context (where the flow's own popups would show).
+using System.Threading.Tasks;
+using BRITEVEX.Payments.API.Model;
+using SF.Common.UI;
+
+namespace BRITEVEX.Payments.API.Contracts.Service
+{
+    public interface IPaymentFlow
+    {
+        Task<SecondCurrencySpendingResultType> BuyWithSecondCurrencyInViewContext(IViewContext viewContext, int pageAttributeId,
+            double cost, TransactionSourceType sourceType, int currencyId, bool withConfirmation = false, bool withResultPopup = false);
+    }
+}

@@ -1,0 +1,20 @@
+// Stand-in for the framework's presenter factory contract (BRITEVEX.Presenters.Presenter.IPresenterFactory): makes a
+// presenter with a new view over the view's scene, and the presenter's own parameter.
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace BRITEVEX.Presenters.Presenter
+{
+    public interface IPresenterFactory
+    {
+        /// <summary>The presenter, or null when the view could not be made (or the token was cancelled).</summary>
+        Task<TPresenter> CreateWithViewWithParamAsync<TPresenter, TView, TParam>(TParam param, CancellationToken cancellationToken)
+            where TPresenter : class
+            where TView : class, IPresenterView;
+
+        /// <summary>The presenter over a new view, or null when the view could not be made (or the token was cancelled).</summary>
+        Task<TPresenter> CreateWithViewAsync<TPresenter, TView>(CancellationToken cancellationToken)
+            where TPresenter : class
+            where TView : class, IPresenterView;
+    }
+}

@@ -1,0 +1,76 @@
+// Stand-in for the framework's presenter factory (BRITEVEX.Presenters.Presenter.PresenterFactory): the view is made and
+// initialized by the UI factory over its scene (a blank placeholder scene in this program), and the presenter by the
+// container of the scope the factory was resolved in, with the view in its parameters (and its own parameter, when
+// given). A view whose scene cannot be had gives no presenter.
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Threading.Tasks;
+using Autofac;
+using Autofac.Core;
+using BRITEVEX.AutofacExtensions;
+using ContentSystem;
+using SF.Common.View;
+
+namespace BRITEVEX.Presenters.Presenter
+{
+    public class PresenterFactory : IPresenterFactory
+    {
+        private static readonly MethodInfo CreateView = typeof(IUIFactory).GetMethod(nameof(IUIFactory.CreateAndInitializeAsync), new[] { typeof(CancellationToken) });
+
+        private readonly ILifetimeScope _scope;
+        private readonly IUIFactory _uiFactory;
+
+        public PresenterFactory(ILifetimeScope scope, IUIFactory uiFactory)
+        {
+            _scope = scope;
+            _uiFactory = uiFactory;
+        }
+
+        public Task<TPresenter> CreateWithViewAsync<TPresenter, TView>(CancellationToken cancellationToken)
+            where TPresenter : class
+            where TView : class, IPresenterView
+        {
+            return Create<TPresenter, TView>(cancellationToken);
+        }
+
+        public Task<TPresenter> CreateWithViewWithParamAsync<TPresenter, TView, TParam>(TParam param, CancellationToken cancellationToken)
+            where TPresenter : class
+            where TView : class, IPresenterView
+        {
+            return Create<TPresenter, TView>(cancellationToken, new TypedParameter(typeof(TParam), param));
+        }
+
+        private async Task<TPresenter> Create<TPresenter, TView>(CancellationToken cancellationToken, params Parameter[] parameters)
+            where TPresenter : class
+            where TView : class, IPresenterView
+        {
+            if (cancellationToken.IsCancellationRequested)
+                return null;
+            TView view;
+            try
+            {
+                view = await (Task<TView>)CreateView.MakeGenericMethod(typeof(TView)).Invoke(_uiFactory, new object[] { cancellationToken });
+            }
+            catch (TargetInvocationException e) when (e.InnerException is ContentException || e.InnerException is OperationCanceledException)
+            {
+                return null;
+            }
+            catch (Exception e) when (e is ContentException || e is OperationCanceledException)
+            {
+                return null;
+            }
+            var viewParameter = new TypedParameter(typeof(PresenterParameters), new PresenterParameters(view));
+            return _scope.Resolve<TPresenter>(new Parameter[] { viewParameter }.Concat(parameters));
+        }
+    }
+
+    public class PresenterFactoryModule : IModuleBootstrapper
+    {
+        public void Register(ContainerBuilder builder)
+        {
+            builder.RegisterType<PresenterFactory>().As<IPresenterFactory>();
+        }
+    }
+}

@@ -1,0 +1,18 @@
+// Stand-in for the framework's remote assets handler contract (BRITEVEX.RemoteResourcesExtensions.Assets.IRemoteAssetsHandler):
+// a feature's remote assets, by tag: requested (the download starts), then waited for (true once they are ready).
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace BRITEVEX.RemoteResourcesExtensions.Assets
+{
+    public interface IRemoteAssetsHandler
+    {
+        void RequestResources(string tag);
+
+        /// <summary>True once the tag's assets are ready (after they were requested).</summary>
+        Task<bool> Wait(string tag);
+
+        /// <summary>Requests the tag's assets and waits for them; false when the token ends the wait first.</summary>
+        Task<bool> RequestAndWait(string tag, CancellationToken cancellationToken);
+    }
+}

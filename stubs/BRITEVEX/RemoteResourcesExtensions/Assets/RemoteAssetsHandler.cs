@@ -1,0 +1,50 @@
+// Stand-in for the framework's remote assets handler (BRITEVEX.RemoteResourcesExtensions.Assets.RemoteAssetsHandler):
+// there is no remote download here (the scenes a feature loads are placeholders in the content), so a tag's assets are
+// ready as soon as they are requested; a wait for a tag not requested yet goes on until it is. A tag whose download
+// fails (FailDownload, as a lost connection makes it) gives false instead.
+using System.Collections.Concurrent;
+using System.Threading;
+using System.Threading.Tasks;
+using Autofac;
+using BRITEVEX.AutofacExtensions;
+
+namespace BRITEVEX.RemoteResourcesExtensions.Assets
+{
+    public class RemoteAssetsHandler : IRemoteAssetsHandler
+    {
+        private readonly ConcurrentDictionary<string, TaskCompletionSource<bool>> _tags =
+            new ConcurrentDictionary<string, TaskCompletionSource<bool>>();
+
+        public void RequestResources(string tag)
+        {
+            Ready(tag).TrySetResult(true);
+        }
+
+        public Task<bool> Wait(string tag) => Ready(tag).Task;
+
+        /// <summary>The tag's download fails (as a lost connection makes it): waiting for the tag gives false.</summary>
+        public void FailDownload(string tag)
+        {
+            Ready(tag).TrySetResult(false);
+        }
+
+        public async Task<bool> RequestAndWait(string tag, CancellationToken cancellationToken)
+        {
+            RequestResources(tag);
+            var cancelled = new TaskCompletionSource<bool>();
+            using (cancellationToken.Register(() => cancelled.TrySetResult(false)))
+                return await await Task.WhenAny(Wait(tag), cancelled.Task);
+        }
+
+        private TaskCompletionSource<bool> Ready(string tag) =>
+            _tags.GetOrAdd(tag ?? string.Empty, _ => new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously));
+    }
+
+    public class RemoteAssetsHandlerModule : IModuleBootstrapper
+    {
+        public void Register(ContainerBuilder builder)
+        {
+            builder.RegisterType<RemoteAssetsHandler>().As<IRemoteAssetsHandler>().SingleInstance();
+        }
+    }
+}

@@ -1,0 +1,12 @@
+// Stand-in for the framework's user bonus kinds under the names the user bonus code gives them
+// (BRITEVEX.UserBonuses.API.Model.UserBonuses.BonusType): the same kinds as BonusTypeId, which a UserBonus carries.
+using BRITEVEX.Bonuses.API.Models;
+
+namespace BRITEVEX.UserBonuses.API.Model.UserBonuses
+{
+    public static class BonusType
+    {
+        /// <summary>The reward of a watched rewarded video (098's collect controller).</summary>
+        public const BonusTypeId RewardVideo = BonusTypeId.RewardedVideo;
+    }
+}

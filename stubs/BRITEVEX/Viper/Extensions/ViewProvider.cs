@@ -1,0 +1,31 @@
+// Stand-in for the framework's view provider (BRITEVEX.Viper.Extensions.ViewProvider<TView, TImplementation>): the view
+// is the UI control TImplementation, made over its scene (for the tag, when given) and initialized by the UI factory of
+// the scope the provider was resolved in.
+using System.Threading;
+using System.Threading.Tasks;
+using Autofac;
+using ContentSystem.Scenes;
+using SF.Common.View;
+
+namespace BRITEVEX.Viper.Extensions
+{
+    public class ViewProvider<TView, TImplementation> : IViewProvider<TView>
+        where TImplementation : class, TView, IDisposableOwner
+    {
+        private readonly IComponentContext _context;
+
+        public ViewProvider(IComponentContext context)
+        {
+            _context = context;
+        }
+
+        public Task<TView> ResolveViewAsync(object parameters, CancellationToken cancellationToken, object tag = null)
+        {
+            if (cancellationToken.IsCancellationRequested)
+                return Task.FromResult(default(TView));
+            var factory = _context.Resolve<UIFactory>();
+            TView view = tag == null ? factory.CreateAndInitialize<TImplementation>() : factory.CreateAndInitialize<TImplementation>(tag);
+            return Task.FromResult(view);
+        }
+    }
+}

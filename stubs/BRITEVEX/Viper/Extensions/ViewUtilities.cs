@@ -1,0 +1,14 @@
+// Stand-in for the framework's view helpers (BRITEVEX.Viper.Extensions.ViewUtilities): a presentation's view is a UI
+// control made, over its scene, by the UI factory of the scope it is resolved in, and initialized.
+using Autofac;
+using ContentSystem.Scenes;
+using SF.Common.View;
+
+namespace BRITEVEX.Viper.Extensions
+{
+    public static class ViewUtilities
+    {
+        public static T CreateView<T>(this IComponentContext context) where T : IDisposableOwner =>
+            context.Resolve<IUIFactory>().CreateAndInitialize<T>();
+    }
+}

@@ -1,0 +1,60 @@
+// Stand-in for the framework's presentation builder (BRITEVEX.Viper.PresentationBuilder): builds a presentation in its
+// own lifetime scope below the parent one (with the configuration's registrations, tagged with the root presenter's
+// type), makes the root presenter there (with the given value registered as its declared type) and starts it on the
+// given scheduler (the game thread's). The scope ends with the root presenter.
+using System;
+using System.Threading;
+using System.Threading.Tasks;
+using Autofac;
+
+namespace BRITEVEX.Viper
+{
+    public class PresentationBuilder
+    {
+        private readonly ILifetimeScope _parentScope;
+        private readonly TaskScheduler _scheduler;
+        private Action<ContainerBuilder> _configuration = b => { };
+
+        public PresentationBuilder(ILifetimeScope parentScope, TaskScheduler scheduler)
+        {
+            _parentScope = parentScope;
+            _scheduler = scheduler ?? TaskScheduler.Default;
+        }
+
+        public PresentationBuilder SetConfiguration(Action<ContainerBuilder> configuration)
+        {
+            _configuration = configuration ?? (b => { });
+            return this;
+        }
+
+        public PresentationRoot Build<TRoot>() where TRoot : PresenterBase => Start<TRoot>(b => { });
+
+        public PresentationRoot BuildWithParam<TRoot, TParam>(TParam param) where TRoot : PresenterBase =>
+            Start<TRoot>(b => PresenterBase.Provide(b, param));
+
+        private PresentationRoot Start<TRoot>(Action<ContainerBuilder> provide) where TRoot : PresenterBase
+        {
+            var root = Task.Factory.StartNew(() =>
+            {
+                var scope = _parentScope.BeginLifetimeScope(typeof(TRoot), b =>
+                {
+                    _configuration(b);
+                    provide(b);
+                });
+                TRoot presenter;
+                try
+                {
+                    presenter = scope.Resolve<TRoot>();
+                }
+                catch
+                {
+                    scope.Dispose();
+                    throw;
+                }
+                presenter.Start(scope);
+                return presenter.Observe();
+            }, CancellationToken.None, TaskCreationOptions.None, _scheduler).Unwrap();
+            return new PresentationRoot(root);
+        }
+    }
+}

@@ -1,0 +1,151 @@
+// Stand-in for the framework's presenter base (BRITEVEX.Viper.PresenterBase and PresenterBase<TResult>): a step of a
+// presentation (a feature's flow of popups and work). Initializing runs OnInitialize; a failure there ends the
+// presenter with that failure. Complete ends it (with a result for PresenterBase<TResult>) and disposes it: DisposeToken
+// is cancelled, its children are disposed, OnDispose runs and the lifetime scope it was made in ends. A child
+// (AddChild) is made in its own lifetime scope below the parent's, tagged with the child's type (so a registration
+// InScopeOf that type is one per child), with the given values registered there as their declared types; it is
+// initialized at once and disposed with the parent. Observe / ObserveWithResult give the task that ends with the
+// presenter (cancelled when it is disposed before it completes).
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using System.Threading.Tasks;
+using Autofac;
+
+namespace BRITEVEX.Viper
+{
+    public abstract class PresenterBase : IDisposable
+    {
+        private readonly CancellationTokenSource _dispose = new CancellationTokenSource();
+        private readonly TaskCompletionSource<object> _completion =
+            new TaskCompletionSource<object>(TaskCreationOptions.RunContinuationsAsynchronously);
+        private readonly List<PresenterBase> _children = new List<PresenterBase>();
+        private ILifetimeScope _scope;
+        private PresenterBase _parent;
+
+        /// <summary>Cancelled once the presenter is disposed (after it completes, or with its parent).</summary>
+        protected CancellationToken DisposeToken => _dispose.Token;
+
+        public bool IsDisposed => _dispose.IsCancellationRequested;
+
+        protected abstract Task OnInitialize();
+
+        protected abstract void OnDispose();
+
+        /// <summary>The task that ends when the presenter completes (faulted when it failed).</summary>
+        public Task Observe() => _completion.Task;
+
+        protected void Complete() => Finish(() => _completion.TrySetResult(null));
+
+        protected TChild AddChild<TChild>() where TChild : PresenterBase =>
+            AddChild<TChild>(b => { });
+
+        protected TChild AddChild<TChild, TParam>(TParam param) where TChild : PresenterBase =>
+            AddChild<TChild>(b => Provide(b, param));
+
+        protected TChild AddChild<TChild, TParam1, TParam2>(TParam1 param1, TParam2 param2) where TChild : PresenterBase =>
+            AddChild<TChild>(b =>
+            {
+                Provide(b, param1);
+                Provide(b, param2);
+            });
+
+        internal static void Provide<T>(ContainerBuilder builder, T value)
+        {
+            if (value != null)
+                builder.RegisterInstance((object)value).As<T>().ExternallyOwned();
+        }
+
+        /// <summary>Starts the presenter made in the scope (the scope ends with it).</summary>
+        internal void Start(ILifetimeScope scope)
+        {
+            _scope = scope;
+            Task initialized;
+            try
+            {
+                initialized = OnInitialize() ?? Task.CompletedTask;
+            }
+            catch (Exception e)
+            {
+                initialized = Task.FromException(e);
+            }
+            initialized.ContinueWith(t => Fail(t.Exception.GetBaseException()),
+                CancellationToken.None, TaskContinuationOptions.OnlyOnFaulted | TaskContinuationOptions.ExecuteSynchronously,
+                TaskScheduler.Default);
+        }
+
+        /// <summary>Ends the presenter with the failure.</summary>
+        internal void Fail(Exception exception) => Finish(() => _completion.TrySetException(exception));
+
+        protected void Finish(Func<bool> complete)
+        {
+            if (IsDisposed || !complete())
+                return;
+            Dispose();
+        }
+
+        protected TaskCompletionSource<object> Completion => _completion;
+
+        private TChild AddChild<TChild>(Action<ContainerBuilder> provide) where TChild : PresenterBase
+        {
+            if (IsDisposed)
+                throw new ObjectDisposedException(GetType().Name);
+            var scope = _scope.BeginLifetimeScope(typeof(TChild), provide);
+            TChild child;
+            try
+            {
+                child = scope.Resolve<TChild>();
+            }
+            catch
+            {
+                scope.Dispose();
+                throw;
+            }
+            child._parent = this;
+            lock (_children)
+                _children.Add(child);
+            child.Start(scope);
+            return child;
+        }
+
+        public void Dispose()
+        {
+            if (IsDisposed)
+                return;
+            _dispose.Cancel();
+            List<PresenterBase> children;
+            lock (_children)
+            {
+                children = new List<PresenterBase>(_children);
+                _children.Clear();
+            }
+            foreach (var child in children)
+                child.Dispose();
+            if (_parent != null)
+                lock (_parent._children)
+                    _parent._children.Remove(this);
+            try
+            {
+                OnDispose();
+            }
+            finally
+            {
+                // Disposed before it completed: whoever waits for it learns it ended without a result.
+                _completion.TrySetCanceled();
+                _scope?.Dispose();
+            }
+        }
+    }
+
+    public abstract class PresenterBase<TResult> : PresenterBase
+    {
+        /// <summary>The task that ends with the presenter's result.</summary>
+        public async Task<TResult> ObserveWithResult()
+        {
+            await Observe();
+            return (TResult)Completion.Task.Result;
+        }
+
+        protected void Complete(TResult result) => Finish(() => Completion.TrySetResult(result));
+    }
+}

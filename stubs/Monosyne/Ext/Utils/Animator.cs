@@ -1,0 +1,59 @@
+// Stand-in for the Monosyne engine's value animator: on the frame pulse it moves a value from one number to another
+// over the duration (milliseconds) along the interpolation, reporting each value and the last one exactly. Dispose
+// stops what runs; a new Interpolation replaces it.
+using System;
+
+namespace Monosyne.Ext.Utils
+{
+    public class Animator : IDisposable
+    {
+        private readonly IFramePulse _framePulse;
+        private Action<float> _step;
+
+        public Animator(IFramePulse framePulse)
+        {
+            _framePulse = framePulse;
+        }
+
+        public bool IsRunning => _step != null;
+
+        public void Interpolation(float durationMs, double from, double to, Action<double> valueChanged,
+            Func<double, double, float, double> interpolation)
+        {
+            Dispose();
+            if (_framePulse == null || durationMs <= 0)
+            {
+                valueChanged(to);
+                return;
+            }
+            var elapsed = 0f;
+            Action<float> step = null;
+            step = frameTimeMs =>
+            {
+                elapsed += frameTimeMs;
+                if (elapsed >= durationMs)
+                {
+                    Stop(step);
+                    valueChanged(to);
+                    return;
+                }
+                valueChanged(interpolation(from, to, elapsed / durationMs));
+            };
+            _step = step;
+            _framePulse.FramePulsate += step;
+        }
+
+        private void Stop(Action<float> step)
+        {
+            _framePulse.FramePulsate -= step;
+            if (_step == step)
+                _step = null;
+        }
+
+        public void Dispose()
+        {
+            if (_step != null)
+                Stop(_step);
+        }
+    }
+}

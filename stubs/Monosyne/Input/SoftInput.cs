@@ -1,0 +1,43 @@
+// Stand-in for the Monosyne engine's Android on-screen keyboard (Monosyne.Input.SoftInput): opening it raises its
+// height (KeyboardHeight pixels, the device's keyboard), closing it raises 0.
+using System;
+
+namespace Monosyne.Input
+{
+    public class SoftInput : ISoftInput
+    {
+        /// <summary>The height, in pixels, the keyboard takes when open.</summary>
+        public int KeyboardHeight { get; set; } = 600;
+
+        public bool IsOpened { get; private set; }
+
+        public SoftInputType InputType { get; private set; }
+
+        public event Action<int> KeyboardHeightChanged;
+
+        public event Action<string> Typed;
+
+        public void Show(SoftInputType inputType)
+        {
+            InputType = inputType;
+            if (IsOpened)
+                return;
+            IsOpened = true;
+            KeyboardHeightChanged?.Invoke(KeyboardHeight);
+        }
+
+        public void Hide()
+        {
+            if (!IsOpened)
+                return;
+            IsOpened = false;
+            KeyboardHeightChanged?.Invoke(0);
+        }
+
+        public void Type(string text)
+        {
+            if (IsOpened && !string.IsNullOrEmpty(text))
+                Typed?.Invoke(text);
+        }
+    }
+}

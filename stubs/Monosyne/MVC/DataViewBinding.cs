@@ -1,0 +1,15 @@
+// Stand-in for the Monosyne engine's item-to-view binding (Monosyne.MVC.DataViewBinding): gives a table the view that
+// shows an item (bound to it), and takes a view back when the table no longer shows it.
+using Monosyne.Scene.V3;
+
+namespace Monosyne.MVC
+{
+    public abstract class DataViewBinding : IDataViewBinding
+    {
+        /// <summary>A view showing the item; tag is the item's place in the table.</summary>
+        public abstract AbstractNode GetView(object item, int tag);
+
+        /// <summary>The view is no longer shown; it may be given again for another item.</summary>
+        public abstract void ReleaseView(AbstractNode view);
+    }
+}

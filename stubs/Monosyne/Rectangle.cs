@@ -1,0 +1,31 @@
+// Stand-in for the Monosyne engine's integer rectangle: a position and a size in whole pixels; it contains the points
+// from its left/top edge up to, not including, its right/bottom edge.
+namespace Monosyne
+{
+    public struct Rectangle
+    {
+        public int X;
+        public int Y;
+        public int Width;
+        public int Height;
+
+        public Rectangle(int x, int y, int width, int height)
+        {
+            X = x;
+            Y = y;
+            Width = width;
+            Height = height;
+        }
+
+        /// <summary>The rectangle at the position with the size, both cut to whole pixels.</summary>
+        public Rectangle(Vector2D position, Size size)
+            : this((int)position.X, (int)position.Y, (int)size.Width, (int)size.Height)
+        {
+        }
+
+        public bool Contains(Point point) =>
+            X <= point.X && point.X < X + Width && Y <= point.Y && point.Y < Y + Height;
+
+        public override string ToString() => $"{{X:{X} Y:{Y} Width:{Width} Height:{Height}}}";
+    }
+}

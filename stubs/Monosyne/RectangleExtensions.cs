@@ -1,0 +1,12 @@
+// Stand-in for the Monosyne engine's rectangle helpers (Monosyne): a rectangle's size and its position (top-left).
+namespace Monosyne
+{
+    public static class RectangleExtensions
+    {
+        public static Size Size(this Rectangle rectangle) => new Size(rectangle.Width, rectangle.Height);
+
+        public static void ToSize(this Rectangle rectangle, out Size size) => size = rectangle.Size();
+
+        public static Vector2D Position(this Rectangle rectangle) => new Vector2D(rectangle.X, rectangle.Y);
+    }
+}

@@ -1,0 +1,11 @@
+// Stand-in for the Monosyne engine's layout element (Monosyne.Scene.V3.Layout.BoundsLayoutElementNode): a control whose
+// bounds a layout group places.
+namespace Monosyne.Scene.V3.Layout
+{
+    public class BoundsLayoutElementNode : ControlNode
+    {
+        public BoundsLayoutElementNode(Game game) : base(game)
+        {
+        }
+    }
+}

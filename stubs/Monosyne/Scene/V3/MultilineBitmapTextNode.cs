@@ -1,0 +1,10 @@
+// Stand-in for the Monosyne engine's multi-line text node: keeps the text it shows, as the one-line text node does.
+namespace Monosyne.Scene.V3
+{
+    public class MultilineBitmapTextNode : AbstractTextRendererNode
+    {
+        public MultilineBitmapTextNode(Game game) : base(game)
+        {
+        }
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for the Monosyne engine's table row sizing (Monosyne.Scene.V3.Widgets.ResizeMode).
+namespace Monosyne.Scene.V3.Widgets
+{
+    public enum ResizeMode
+    {
+        Fixed,
+        Expanding,
+        None
+    }
+}

@@ -1,0 +1,4 @@
+// Stand-in for the framework's namespace Monosyne.Utils.Input: 060 names it; nothing it uses from it is in the build.
+namespace Monosyne.Utils.Input
+{
+}

@@ -1,0 +1,14 @@
+// Stand-in for the framework's payment page template service contract (PaymentPageTemplate.API.IPaymentPageTemplateService):
+// the payment page the server offers the player for the first of the page kinds it has, else for the fallback kind.
+using System.Threading.Tasks;
+using BRITEVEX.Payments.API.Model;
+using PaymentPageTemplate.API.Model;
+
+namespace PaymentPageTemplate.API
+{
+    public interface IPaymentPageTemplateService
+    {
+        /// <summary>The page, or null when the server offers none.</summary>
+        Task<PaymentPageTemplateModel> GetPaymentPage(PaymentPageType[] pageTypes, PaymentPageType fallbackPageType = PaymentPageType.NULL);
+    }
+}

@@ -1,0 +1,41 @@
+// Stand-in for the framework's controller base (SF.Common.Controllers.Infra.ControllerBase), the rest of it: the view
+// context a controller shows its views on (the one it was built with, else its parent's) and StopToken, cancelled
+// when the controller stops or is disposed.
+using System.Threading;
+
+namespace SF.Common.Controllers.Infra
+{
+    public partial class ControllerBase : IControllerBase
+    {
+        private SF.Common.View.ViewContext _viewContext;
+        private CancellationTokenSource _stopTokenSource;
+
+        public SF.Common.View.ViewContext ViewContext
+        {
+            get => _viewContext ?? Parent?.ViewContext;
+            set => _viewContext = value;
+        }
+
+        /// <summary>The view context the controller shows its views on from now on.</summary>
+        public void SetViewContext(SF.Common.UI.IViewContext viewContext) => ViewContext = (SF.Common.View.ViewContext)viewContext;
+
+        /// <summary>Cancelled when the controller stops or is disposed.</summary>
+        public CancellationToken StopToken
+        {
+            get
+            {
+                // A stopped controller's token stays cancelled until it starts again.
+                if (_stopTokenSource == null || (_stopTokenSource.IsCancellationRequested && IsStarted && !IsDisposed))
+                    _stopTokenSource = CancellationTokenSource.CreateLinkedTokenSource(DisposeToken);
+                return _stopTokenSource.Token;
+            }
+        }
+
+        private void CancelStopToken()
+        {
+            if (_stopTokenSource == null)
+                _stopTokenSource = CancellationTokenSource.CreateLinkedTokenSource(DisposeToken);
+            _stopTokenSource.Cancel();
+        }
+    }
+}

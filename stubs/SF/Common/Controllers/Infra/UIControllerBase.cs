@@ -1,0 +1,26 @@
+// Stand-in for the framework's UI controller (SF.Common.Controllers.Infra.UIControllerBase): a controller that makes its
+// views with the UI factory, shows the waiting overlay with the overlay factory, and shows its popups on its view
+// context (each popup is disposed once it is off screen).
+using System.Threading.Tasks;
+using BRITEVEX.AutofacExtensions.Controllers;
+using Core;
+using SF.Common.UI;
+using SF.Common.View;
+
+namespace SF.Common.Controllers.Infra
+{
+    public abstract class UIControllerBase : ControllerBase
+    {
+        protected UIControllerBase(IUIFactory uiFactory, IOverlayFactory overlayFactory)
+        {
+            UIFactory = uiFactory;
+            OverlayFactory = overlayFactory;
+        }
+
+        protected IUIFactory UIFactory { get; }
+
+        protected IOverlayFactory OverlayFactory { get; }
+
+        protected Task<OperationResult<T>> ShowPopup<T>(PopupV3<T> popup) => ControllerExtensions.ShowPopup(this, popup);
+    }
+}

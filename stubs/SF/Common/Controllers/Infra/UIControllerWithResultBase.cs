@@ -1,0 +1,35 @@
+// Stand-in for the framework's UI controller with a result (SF.Common.Controllers.Infra.UIControllerWithResultBase<T>): a controller
+// with a result that makes its views with the UI factory and shows the waiting overlay with the overlay factory. The
+// non-generic one completes with Monosyne.Unit.
+using SF.Common.View;
+
+namespace SF.Common.Controllers.Infra
+{
+    public abstract class UIControllerWithResultBase<T> : ControllerWithResultBase<T>
+    {
+        protected UIControllerWithResultBase(IUIFactory uiFactory, IOverlayFactory overlayFactory)
+        {
+            UIFactory = uiFactory;
+            OverlayFactory = overlayFactory;
+        }
+
+        protected IUIFactory UIFactory { get; }
+
+        protected IOverlayFactory OverlayFactory { get; }
+
+        /// <summary>True for a controller whose views need no long loading before they show.</summary>
+        public virtual bool HasFastInitialization => false;
+
+        protected new void Complete(T complete)
+        {
+            base.Complete(complete);
+        }
+    }
+
+    public abstract class UIControllerWithResultBase : UIControllerWithResultBase<Monosyne.Unit>
+    {
+        protected UIControllerWithResultBase(IUIFactory uiFactory, IOverlayFactory overlayFactory) : base(uiFactory, overlayFactory)
+        {
+        }
+    }
+}

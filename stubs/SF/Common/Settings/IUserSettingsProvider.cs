@@ -1,0 +1,9 @@
+// Stand-in for the framework's player settings contract (SF.Common.Settings.IUserSettingsProvider): a setting of the
+// player on this device, to read (HasValue, Value) and to store (Value = ...).
+namespace SF.Common.Settings
+{
+    public interface IUserSettingsProvider
+    {
+        SettingProperty<T> GetProperty<T>(string key);
+    }
+}

@@ -1,0 +1,29 @@
+// Stand-in for the framework's player settings (SF.Common.Settings.UserSettingsProvider): the player's settings are kept
+// with the application settings, under "User.<key>" (a value stored is kept for the run; settings.json can give one).
+using Autofac;
+using BRITEVEX.AutofacExtensions;
+
+namespace SF.Common.Settings
+{
+    public class UserSettingsProvider : IUserSettingsProvider
+    {
+        public const string KeyPrefix = "User.";
+
+        private readonly ApplicationSettingsProvider _settings;
+
+        public UserSettingsProvider(ApplicationSettingsProvider settings)
+        {
+            _settings = settings;
+        }
+
+        public SettingProperty<T> GetProperty<T>(string key) => _settings.GetProperty<T>(KeyPrefix + key);
+    }
+
+    public class UserSettingsProviderModule : IModuleBootstrapper
+    {
+        public void Register(ContainerBuilder builder)
+        {
+            builder.RegisterType<UserSettingsProvider>().AsSelf().As<IUserSettingsProvider>().SingleInstance();
+        }
+    }
+}

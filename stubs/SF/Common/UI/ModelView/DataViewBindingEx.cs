@@ -1,0 +1,70 @@
+// Stand-in for the framework's item-to-view binding (SF.Common.UI.ModelView.DataViewBindingEx): each item type is bound
+// to a view type (an IDataView of it) made by that view type's factory; views given back are kept and given again
+// (PreCacheItem makes some up front). A view given for an item is set to show it (SetData).
+using System;
+using System.Collections.Generic;
+using Monosyne.MVC;
+using Monosyne.Scene.V3;
+
+namespace SF.Common.UI.ModelView
+{
+    public class DataViewBindingEx : DataViewBinding
+    {
+        private readonly Dictionary<Type, Type> _viewTypes = new Dictionary<Type, Type>();
+        private readonly Dictionary<Type, Action<AbstractNode, object, int>> _setters = new Dictionary<Type, Action<AbstractNode, object, int>>();
+        private readonly Dictionary<Type, Func<AbstractNode>> _factories = new Dictionary<Type, Func<AbstractNode>>();
+        private readonly Dictionary<Type, Stack<AbstractNode>> _cache = new Dictionary<Type, Stack<AbstractNode>>();
+
+        public void Bind<TModel, TView>() where TView : AbstractNode, IDataView<TModel>
+        {
+            _viewTypes[typeof(TModel)] = typeof(TView);
+            _setters[typeof(TModel)] = (view, item, tag) => ((TView)view).SetData((TModel)item, tag);
+        }
+
+        public void RegisterViewFactory<TView>(Func<TView> factory) where TView : AbstractNode
+        {
+            _factories[typeof(TView)] = () => factory();
+        }
+
+        /// <summary>Makes the views now, to be given later.</summary>
+        public void PreCacheItem<TView>(int count) where TView : AbstractNode
+        {
+            for (var i = 0; i < count; i++)
+                Cache(typeof(TView)).Push(Make(typeof(TView)));
+        }
+
+        public override AbstractNode GetView(object item, int tag)
+        {
+            var modelType = item.GetType();
+            while (modelType != null && !_viewTypes.ContainsKey(modelType))
+                modelType = modelType.BaseType;
+            if (modelType == null)
+                throw new InvalidOperationException($"No view is bound to {item.GetType().Name}");
+            var viewType = _viewTypes[modelType];
+            var cache = Cache(viewType);
+            var view = cache.Count > 0 ? cache.Pop() : Make(viewType);
+            _setters[modelType](view, item, tag);
+            return view;
+        }
+
+        public override void ReleaseView(AbstractNode view)
+        {
+            view.Parent?.RemoveChild(view);
+            Cache(view.GetType()).Push(view);
+        }
+
+        private AbstractNode Make(Type viewType)
+        {
+            if (!_factories.TryGetValue(viewType, out var factory))
+                throw new InvalidOperationException($"No factory is registered for {viewType.Name}");
+            return factory();
+        }
+
+        private Stack<AbstractNode> Cache(Type viewType)
+        {
+            if (!_cache.TryGetValue(viewType, out var cache))
+                _cache[viewType] = cache = new Stack<AbstractNode>();
+            return cache;
+        }
+    }
+}

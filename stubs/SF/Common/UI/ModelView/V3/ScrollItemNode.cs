@@ -1,0 +1,38 @@
+// Stand-in for the framework's scroll item (SF.Common.UI.ModelView.V3.ScrollItemNode): a UI control over its scene that
+// a table shows as a cell; ItemSize is the size of its scene, Views its scene's views.
+using Monosyne;
+using Monosyne.Content;
+using Monosyne.Scene.V3;
+
+namespace SF.Common.UI.ModelView.V3
+{
+    public abstract class ScrollItemNode : UIControlV3
+    {
+        protected ScrollItemNode(ContainerNode rootNode, IHierarchicContentManager contentManager)
+            : base(rootNode, contentManager)
+        {
+        }
+
+        protected ScrollItemNode(AbstractNode rootNode, IHierarchicContentManager contentManager)
+            : this(AsContainer(rootNode), contentManager)
+        {
+        }
+
+        /// <summary>The scene's views (its root's children).</summary>
+        public System.Collections.Generic.IEnumerable<AbstractNode> Views =>
+            _sceneObject?.Children ?? (System.Collections.Generic.IReadOnlyList<AbstractNode>)new AbstractNode[0];
+
+        private static ContainerNode AsContainer(AbstractNode node)
+        {
+            if (node == null || node is ContainerNode container)
+                return (ContainerNode)node;
+            var holder = new ContainerNode(node.Game) { Id = node.Id, IsPlaceholder = node.IsPlaceholder };
+            holder.AddChild(node);
+            return holder;
+        }
+
+        public virtual Size ItemSize => _sceneObject == null
+            ? new Size()
+            : new Size(_sceneObject.BoundingRect.Width, _sceneObject.BoundingRect.Height);
+    }
+}

@@ -1,0 +1,33 @@
+// Stand-in for the framework's wrapped list (SF.Common.UI.ModelView.WrappedListModel<T>): a list of items laid out in
+// rows of the given number of columns, left to right, then top to bottom.
+using System.Collections.Generic;
+using System.Linq;
+using Monosyne.MVC;
+
+namespace SF.Common.UI.ModelView
+{
+    public class WrappedListModel<T> : IDataModel
+    {
+        private readonly IReadOnlyList<T> _items;
+
+        public WrappedListModel(IEnumerable<T> items, int columnsCount)
+        {
+            _items = (items ?? Enumerable.Empty<T>()).ToList();
+            ColumnsCount = columnsCount < 1 ? 1 : columnsCount;
+        }
+
+        public int ColumnsCount { get; }
+
+        public event System.Action Invalidated;
+
+        public void Invalidate() => Invalidated?.Invoke();
+
+        public int RowsCount => (_items.Count + ColumnsCount - 1) / ColumnsCount;
+
+        public object Data(int row, int column)
+        {
+            var index = row * ColumnsCount + column;
+            return column < ColumnsCount && index >= 0 && index < _items.Count ? (object)_items[index] : null;
+        }
+    }
+}

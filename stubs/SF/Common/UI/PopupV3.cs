@@ -1,0 +1,72 @@
+// Stand-in for the framework's popup (SF.Common.UI.PopupV3<T>): a UI control shown on a view context that ends with a
+// result. DoClose completes Result (once) and cancels CloseToken; OnShow raises Opened. The back button (BackButton,
+// as the engine delivers it) goes to OnBackButton, which closes with the default result unless the popup overrides it.
+using System;
+using System.Threading;
+using System.Threading.Tasks;
+using Monosyne.Content;
+using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Widgets;
+
+namespace SF.Common.UI
+{
+    public abstract class PopupV3<T> : UIControlV3, IContentViewWithResult<T, AbstractNode>
+    {
+        private readonly TaskCompletionSource<T> _result = new TaskCompletionSource<T>(TaskCreationOptions.RunContinuationsAsynchronously);
+        private readonly CancellationTokenSource _close = new CancellationTokenSource();
+
+        protected PopupV3(ContainerNode node, IHierarchicContentManager contentManager) : base(node, contentManager)
+        {
+        }
+
+        /// <summary>Raised when the popup is on screen.</summary>
+        public event Action Opened;
+
+        public AbstractNode View => this;
+
+        public Task<T> Result => _result.Task;
+
+        public bool IsClosed => _result.Task.IsCompleted;
+
+        /// <summary>Cancelled when the popup closes.</summary>
+        public CancellationToken CloseToken => _close.Token;
+
+        public virtual void OnShow()
+        {
+            Opened?.Invoke();
+        }
+
+        public virtual void DoClose(T result)
+        {
+            if (!_result.TrySetResult(result))
+                return;
+            _close.Cancel();
+        }
+
+        /// <summary>The device's back button, pressed while the popup is shown.</summary>
+        public void BackButton() => OnBackButton();
+
+        protected virtual void OnBackButton()
+        {
+            DoClose(default(T));
+        }
+
+        /// <summary>A click on the button closes the popup with the default result.</summary>
+        protected void HandleCloseButton(ButtonNode closeButton)
+        {
+            if (closeButton != null)
+                closeButton.Clicked += () => DoClose(default(T));
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                // A popup disposed before it closed ends without a result.
+                _close.Cancel();
+                _result.TrySetCanceled();
+            }
+            base.Dispose(disposing);
+        }
+    }
+}

@@ -1,0 +1,21 @@
+// Stand-in for the framework's ways a control's scene is put together (SF.Common.UI.ScreenConstructor), which a scene
+// resource attribute names.
+namespace SF.Common.UI
+{
+    public enum ScreenConstructor
+    {
+        Automatic,
+        Fhd,
+        FromFile,
+        Generated,
+        Popup,
+        QueenSlots,
+        V3,
+        UI,
+        ClansLobby,
+        CreateWithUIContainer,
+        Scripted,
+        Default,
+        Preload
+    }
+}

@@ -1,0 +1,18 @@
+// Stand-in for the framework's modal showing (SF.Common.UI, ShowModal on a view context): the view is shown on the
+// context, above what is there, until it closes or the token ends it; the task gives its result (none when ended by
+// the token).
+using System.Threading;
+using System.Threading.Tasks;
+using Core;
+using Monosyne.Scene.V3;
+
+namespace SF.Common.UI
+{
+    public static class ViewContextModalExtensions
+    {
+        public static Task<OperationResult<T>> ShowModal<T, TContentScene>(this IViewContext viewContext,
+            IContentViewWithResult<T, TContentScene> view, CancellationToken cancellationToken)
+            where TContentScene : AbstractNode =>
+            viewContext.Show(view, cancellationToken);
+    }
+}

@@ -1,0 +1,29 @@
+// Stand-in for the framework's current view context (SF.Common.View.Communication.ObservableViewContext): the screen on
+// top is the machine screen's view context (the lobby is not in the build); views may be shown on it unless the
+// screen says otherwise (CanViewContextShow is set false while it cannot show, e.g. during loading).
+using Autofac;
+using BRITEVEX.AutofacExtensions;
+using SF.Common.UI;
+
+namespace SF.Common.View.Communication
+{
+    public class ObservableViewContext : IObservableViewContext
+    {
+        public ObservableViewContext(IObservableMachineViewContext machineViewContext)
+        {
+            ViewContext = machineViewContext.ViewContext;
+        }
+
+        public IViewContext ViewContext { get; }
+
+        public bool CanViewContextShow { get; set; } = true;
+    }
+
+    public class ObservableViewContextModule : IModuleBootstrapper
+    {
+        public void Register(ContainerBuilder builder)
+        {
+            builder.RegisterType<ObservableViewContext>().AsSelf().As<IObservableViewContext>().SingleInstance();
+        }
+    }
+}

@@ -1,0 +1,24 @@
+// Stand-in for the framework's UI factory contract (SF.Common.View.IUIFactory): makes a UI control over its scene (the
+// scene its resource attribute names, for a tag or for the arguments of a path pattern), initialized or not, at
+// once or as a task.
+using System.Threading;
+using System.Threading.Tasks;
+using ContentSystem.Scenes;
+using SF.Common.UI;
+
+namespace SF.Common.View
+{
+    public interface IUIFactory
+    {
+        T Create<T>(bool initialize = false, object tag = null) where T : IDisposableOwner;
+
+        T CreateAndInitialize<T>() where T : IDisposableOwner;
+
+        Task<T> CreateAndInitializeAsync<T>(CancellationToken cancellationToken = default(CancellationToken)) where T : IDisposableOwner;
+
+        Task<T> CreateAndInitializeAsync<T>(string path) where T : IDisposableOwner;
+
+        Task<T> CreateAsync<T, TAttribute>(params object[] resourcePathBuilderArguments)
+            where T : IDisposableOwner where TAttribute : ResourcePathAttribute;
+    }
+}

@@ -1,0 +1,29 @@
+// Stand-in for the framework's machine view context (SF.Common.View.ObservableMachineViewContext): the machine screen's
+// view context, over a node of the game that the machine's views are shown on (the machine screen is not in the build,
+// so it is one node for the program).
+using Autofac;
+using BRITEVEX.AutofacExtensions;
+using Monosyne.Scene.V3;
+
+namespace SF.Common.View
+{
+    public class ObservableMachineViewContext : IObservableMachineViewContext
+    {
+        public ObservableMachineViewContext(Monosyne.Game game)
+        {
+            var canvas = new ContainerNode(game) { Id = "MachineView" };
+            canvas.Initialize();
+            ViewContext = new ViewContext(canvas, "MachineViewContext");
+        }
+
+        public ViewContext ViewContext { get; }
+    }
+
+    public class ObservableMachineViewContextModule : IModuleBootstrapper
+    {
+        public void Register(ContainerBuilder builder)
+        {
+            builder.RegisterType<ObservableMachineViewContext>().As<IObservableMachineViewContext>().SingleInstance();
+        }
+    }
+}

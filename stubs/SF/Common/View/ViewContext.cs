@@ -1,0 +1,108 @@
+// Stand-in for the framework's view context (SF.Common.View.ViewContext): shows views on its node (View), one above
+// the other; a shown view is taken off when it closes or the show is cancelled. Lock is one holder at a time, in
+// turn; the locked context and the children share the node. A child or a locked context ends with its token or when
+// disposed (disposing a locked one frees the lock). Controllers hold their context as this type; its ShowingBehaviors
+// are the framework's presets (SF.Common.UI.ViewContext.ShowingBehaviors<T>), reached from a controller as
+// ViewContext.ShowingBehaviors<T>.
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using System.Threading.Tasks;
+using Core;
+using Monosyne.Scene.V3;
+using SF.Common.UI;
+using SF.Common.UI.ViewContext;
+
+namespace SF.Common.View
+{
+    public class ViewContext : IViewContext
+    {
+        private readonly SemaphoreSlim _lock;
+        private readonly CancellationTokenSource _life;
+        private readonly bool _holdsLock;
+        private int _disposed;
+
+        public ViewContext(ContainerNode view, string id)
+            : this(view, id, new SemaphoreSlim(1, 1), CancellationToken.None, false)
+        {
+        }
+
+        private ViewContext(ContainerNode view, string id, SemaphoreSlim lockGate, CancellationToken parentLife, bool holdsLock)
+        {
+            View = view;
+            Id = id;
+            _lock = lockGate;
+            _holdsLock = holdsLock;
+            _life = CancellationTokenSource.CreateLinkedTokenSource(parentLife);
+        }
+
+        /// <summary>Makes a view context on a node (a controller's canvas) under an id, as the container builds it.</summary>
+        public delegate ViewContext Factory(ContainerNode view, string id);
+
+        /// <summary>The node the views are shown on.</summary>
+        public ContainerNode View { get; }
+
+        public string Id { get; }
+
+        public bool IsAlive => !_life.IsCancellationRequested;
+
+        public bool IsLocked => _lock.CurrentCount == 0;
+
+        /// <summary>The views shown on this node now, the last shown last.</summary>
+        public IReadOnlyList<AbstractNode> ShownViews => View.Children;
+
+        public async Task<OperationResult<T>> Show<T, TContentScene>(IContentViewWithResult<T, TContentScene> contentViewWithResult,
+            CancellationToken cancellationToken, IShowingBehavior<AbstractNode> showingBehavior = null)
+            where TContentScene : AbstractNode
+        {
+            var node = contentViewWithResult.View;
+            View.AddChild(node);
+            contentViewWithResult.OnShow();
+            var cancelled = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+            using (cancellationToken.Register(() => cancelled.TrySetResult(true)))
+            using (_life.Token.Register(() => cancelled.TrySetResult(true)))
+            {
+                var ended = await Task.WhenAny(contentViewWithResult.Result, cancelled.Task);
+                if (node.Parent == View)
+                    View.RemoveChild(node);
+                return ended == contentViewWithResult.Result && contentViewWithResult.Result.Status == TaskStatus.RanToCompletion
+                    ? new OperationResult<T>(contentViewWithResult.Result.Result)
+                    : new OperationResult<T>();
+            }
+        }
+
+        public async Task<IViewContext> Lock(CancellationToken cancellationToken = default(CancellationToken))
+        {
+            await _lock.WaitAsync(cancellationToken);
+            return new ViewContext(View, Id, _lock, _life.Token, true);
+        }
+
+        public IViewContext CreateChild(CancellationToken cancellationToken = default(CancellationToken))
+        {
+            var child = new ViewContext(View, Id, _lock, _life.Token, false);
+            if (cancellationToken.CanBeCanceled)
+                cancellationToken.Register(child.Dispose);
+            return child;
+        }
+
+        public static class ShowingBehaviors<T>
+        {
+            public static GenericShowingBehavior<T> EmptyShowingBehavior() => UI.ViewContext.ShowingBehaviors<T>.EmptyShowingBehavior();
+
+            public static GenericShowingBehavior<T> SnapshotBackShowingBehavior() => UI.ViewContext.ShowingBehaviors<T>.SnapshotBackShowingBehavior();
+
+            public static GenericShowingBehavior<T> DefaultShowingBehavior() => UI.ViewContext.ShowingBehaviors<T>.DefaultShowingBehavior();
+
+            public static GenericShowingBehavior<T> NoFadeShowingBehavior() => UI.ViewContext.ShowingBehaviors<T>.NoFadeShowingBehavior();
+        }
+
+        public void Dispose()
+        {
+            if (Interlocked.Exchange(ref _disposed, 1) == 1)
+                return;
+            _life.Cancel();
+            if (_holdsLock)
+                _lock.Release();
+        }
+    }
+}
