@@ -1,5 +1,6 @@
 // Stand-in for the framework's device services (Core.Network, Core.Device, Core.Settings): network status,
-// proxy, accelerometer, vibrator and secure storage of this host; only the network status is read.
+// proxy, accelerometer, vibrator and secure storage of this host; the network status is read, the secure storage keeps
+// values in memory.
 using Core.Threading;
 
 namespace Core.Network
@@ -82,9 +83,35 @@ namespace Core.Settings
 {
     public interface ISecureKeyValueStorage
     {
+        /// <summary>The value under the key; default(T) when there is none.</summary>
+        T Get<T>(string key);
+
+        void Put<T>(string key, T value);
+
+        void Remove(string key);
     }
 
+    /// <summary>The device's secure store, kept in memory for the app's life.</summary>
     public class SecuredStorageStub : ISecureKeyValueStorage
     {
+        private readonly System.Collections.Generic.Dictionary<string, object> _values = new System.Collections.Generic.Dictionary<string, object>();
+
+        public T Get<T>(string key)
+        {
+            lock (_values)
+                return _values.TryGetValue(key, out var value) ? (T)value : default(T);
+        }
+
+        public void Put<T>(string key, T value)
+        {
+            lock (_values)
+                _values[key] = value;
+        }
+
+        public void Remove(string key)
+        {
+            lock (_values)
+                _values.Remove(key);
+        }
     }
 }

@@ -13,9 +13,10 @@ using BRITEVEX.Authentication.Odnoklassniki.Flow;
 using BRITEVEX.Authentication.Standalone.Flow;
 using BRITEVEX.Contracts.Session;
 using BRITEVEX.Mobile.Authentication.Odnoklassniki.Model;
+using BRITEVEX.Mobile.SocialLogin.Odnoklassniki.Command;
+using BRITEVEX.Mobile.SocialLogin.Odnoklassniki.Settings;
 using DynamicConfig;
 using Newtonsoft.Json.Linq;
-using Odnoklassniki.Api;
 using Server;
 using SocialNetworks;
 using Xunit;
@@ -24,8 +25,8 @@ namespace Game.Tests
 {
     /// <summary>
     /// The Odnoklassniki sign-in in the started program (071's register and connect calls under the Odnoklassniki
-    /// flows, 068's adapter keeping the guest's progress): the player signs in to the network with 021's client, as the
-    /// login does, and the game server stand-in's login service asks the network's stand-in whose token it is.
+    /// flows, 068's adapter keeping the guest's progress): the player signs in to the network through 079's login
+    /// command, as the login screen does, and the game server stand-in's login service asks the network's stand-in whose token it is.
     /// </summary>
     [Collection("App")]
     public sealed class MobileAuthenticationOdnoklassnikiTests : IDisposable
@@ -57,14 +58,8 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_SETTING_social_odnoklassniki_base_url", null);
         }
 
-        /// <summary>The player signs in to Odnoklassniki; the login keeps the token and user id for the game's calls.</summary>
-        private async Task SignInToTheNetwork()
-        {
-            var session = await _app.Resolve<IOdnoklassniki>().Authorize();
-            var data = _app.Resolve<OdnoklassnikiAuthenticationMobileDataProvider>();
-            data.AccessToken = session.AccessToken.Token;
-            data.Uid = PlayerId;
-        }
+        /// <summary>The player signs in to Odnoklassniki through 079's login command, which keeps the token and user id for the game's calls.</summary>
+        private Task SignInToTheNetwork() => _app.Resolve<ILoginToOdnoklassnikiCommand>().Login();
 
         private Task<LoginSession> SignInAsGuest() => _app.Resolve<IStandaloneAuthenticationFlow>().Authenticate();
 
@@ -84,7 +79,7 @@ namespace Game.Tests
             Assert.Single(_server.RequestsTo("register/android"));
             var link = JObject.Parse(_server.RequestsTo("odnoklassniki/connect/mobile").Single().Body);
             var registration = JObject.Parse(_server.RequestsTo("odnoklassniki/register/mobile").Single().Body);
-            Assert.Equal((PlayerId, _app.Resolve<OdnoklassnikiAuthenticationMobileDataProvider>().AccessToken), ((string)link["uid"], (string)link["okAccessToken"]));
+            Assert.Equal((PlayerId, _app.Resolve<IOdnoklassnikiAuthenticationMobileDataProvider>().AccessToken), ((string)link["uid"], (string)link["okAccessToken"]));
             Assert.Equal(((string)link["uid"], (string)link["okAccessToken"]), ((string)registration["uid"], (string)registration["accessToken"]));
             Assert.False(string.IsNullOrEmpty((string)link["sessionToken"]));
             Assert.Equal(session.SessionToken, _app.Resolve<ISessionTokenProvider>().SessionToken);
@@ -117,14 +112,14 @@ namespace Game.Tests
         {
             // A token the network did not issue.
             await SignInToTheNetwork();
-            var data = _app.Resolve<OdnoklassnikiAuthenticationMobileDataProvider>();
+            var data = _app.Resolve<OdnoklassnikiCachingStorage>();
             var token = data.AccessToken;
-            data.AccessToken = "t-made-up";
+            data.RefreshLastOdnoklassnikiAuthParams(PlayerId, "t-made-up");
             await Assert.ThrowsAsync<SocialReauthenticationException>(SignInWithOdnoklassnikiOnly);
             // A token of another network user than the one named.
-            (data.AccessToken, data.Uid) = (token, "9002");
+            data.RefreshLastOdnoklassnikiAuthParams("9002", token);
             await Assert.ThrowsAsync<SocialReauthenticationException>(SignInWithOdnoklassnikiOnly);
-            data.Uid = PlayerId;
+            data.RefreshLastOdnoklassnikiAuthParams(PlayerId, token);
 
             var guest = await SignInAsGuest();
             _server.Login.ConnectLimit = 0;

@@ -13,19 +13,19 @@ using BRITEVEX.Authentication.Vkontakte.Connect.Flow;
 using BRITEVEX.Authentication.Vkontakte.Flow;
 using BRITEVEX.Contracts.Session;
 using BRITEVEX.Mobile.Authentication.Vkontakte.Model;
+using BRITEVEX.Mobile.SocialLogin.Vkontakte.Command;
+using BRITEVEX.Mobile.SocialLogin.Vkontakte.Settings;
 using DynamicConfig;
 using Newtonsoft.Json.Linq;
 using Server;
 using SocialNetworks;
-using Vkontakte;
-using Vkontakte.DTOs.Input;
 using Xunit;
 
 namespace Game.Tests
 {
     /// <summary>
     /// The Vkontakte sign-in in the started program (072's register and connect calls under the Vkontakte flows, 068's
-    /// adapter keeping the guest's progress): the player signs in to the network with 119's SDK, as the login does, and
+    /// adapter keeping the guest's progress): the player signs in to the network through 081's login command, as the login screen does, and
     /// the game server stand-in's login service asks the network's stand-in whose token it is.
     /// </summary>
     [Collection("App")]
@@ -55,14 +55,8 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_SETTING_social_vkontakte_base_url", null);
         }
 
-        /// <summary>The player signs in to Vkontakte; the login keeps the token and user id for the game's calls.</summary>
-        private async Task SignInToTheNetwork()
-        {
-            var session = await _app.Resolve<IVkontakteSdk>().Login(VkontaktePermissions.Friends);
-            var data = _app.Resolve<VkontakteAuthenticationMobileDataProvider>();
-            data.AccessToken = session.AccessToken;
-            data.UserSnId = PlayerId;
-        }
+        /// <summary>The player signs in to Vkontakte through 081's login command, which keeps the token and user id for the game's calls.</summary>
+        private Task SignInToTheNetwork() => _app.Resolve<ILoginToVkontakteCommand>().Login();
 
         private Task<LoginSession> SignInAsGuest() => _app.Resolve<IStandaloneAuthenticationFlow>().Authenticate();
 
@@ -82,7 +76,7 @@ namespace Game.Tests
             Assert.Single(_server.RequestsTo("register/android"));
             var link = JObject.Parse(_server.RequestsTo("vkontakte/connect/mobile").Single().Body);
             var registration = JObject.Parse(_server.RequestsTo("vkontakte/register/mobile").Single().Body);
-            Assert.Equal((PlayerId, _app.Resolve<VkontakteAuthenticationMobileDataProvider>().AccessToken), ((string)link["userSnId"], (string)link["accessToken"]));
+            Assert.Equal((PlayerId, _app.Resolve<IVkontakteAuthenticationMobileDataProvider>().AccessToken), ((string)link["userSnId"], (string)link["accessToken"]));
             Assert.Equal(((string)link["userSnId"], (string)link["accessToken"]), ((string)registration["userSnId"], (string)registration["accessToken"]));
             Assert.False(string.IsNullOrEmpty((string)link["sessionToken"]));
             Assert.Equal(session.SessionToken, _app.Resolve<ISessionTokenProvider>().SessionToken);
@@ -99,12 +93,12 @@ namespace Game.Tests
         public async Task Refused_sign_ins_and_links_raise_the_mapped_errors()
         {
             await SignInToTheNetwork();
-            var data = _app.Resolve<VkontakteAuthenticationMobileDataProvider>();
+            var data = _app.Resolve<VkontakteCachingStorage>();
             var token = data.AccessToken;
-            data.AccessToken = "t-made-up";
+            data.RefreshLastVkontakteAuthParams(PlayerId, "t-made-up");
             await Assert.ThrowsAsync<SocialReauthenticationException>(SignInWithVkontakteOnly);
             _network.ExpireTokens();
-            data.AccessToken = token;
+            data.RefreshLastVkontakteAuthParams(PlayerId, token);
             await Assert.ThrowsAsync<SocialReauthenticationException>(SignInWithVkontakteOnly);
 
             // The Vkontakte account has a game account of its own: the guest is not linked to it.

@@ -5,6 +5,7 @@ using Vkontakte;
 using Vkontakte.DTOs.Output;
 using SF.Common.Logging;
 using SocialNetwork.Features;
+using SocialNetwork.Vkontakte;
 using SocialNetwork.Vkontakte.Utils;
 using BRITEVEX.Mobile.SocialLogin.Vkontakte.Settings;
 
@@ -32,20 +33,20 @@ namespace BRITEVEX.Mobile.SocialLogin.Vkontakte.Command
         {
             Log.Info(LogCategory.Social | LogCategory.ThirdParty, "Do login on Vkontakte.");
             // ConfigureAwait(false) means the rest of this method may run off the UI thread.
-            var vkontakteSession = await _vkontakte.Login().ConfigureAwait(false);
-            var vkontakteUser = await _vkontakte.Social.GetUser(vkontakteSession).ConfigureAwait(false);
+            var vkontakteSession = await _vkontakte.Login(global::Vkontakte.DTOs.Input.VkontaktePermissions.Friends | global::Vkontakte.DTOs.Input.VkontaktePermissions.Wall).ConfigureAwait(false);
+            var vkontakteUser = await _vkontakte.GetCurrentUser().ConfigureAwait(false);
 
             // Credentials are stored only once both the session and the user lookup succeeded; a
             // failure in either leaves the previous values.
             PersistGeneratedAuthParams(vkontakteUser, vkontakteSession);
 
             Log.Info(LogCategory.Social | LogCategory.ThirdParty, "Do login on Vkontakte.");
-            return _userConverter.Convert(vkontakteUser);
+            return _userConverter.Convert(vkontakteUser, vkontakteSession.AccessToken);
         }
 
         private void PersistGeneratedAuthParams(User vkontakteUser, UserSession vkontakteSession)
         {
-            _vkontakteCachingStorage.RefreshLastVkontakteAuthParams(vkontakteUser.Uid, vkontakteSession.AccessToken);
+            _vkontakteCachingStorage.RefreshLastVkontakteAuthParams(vkontakteUser.Id.ToString(), vkontakteSession.AccessToken);
         }
     }
 }

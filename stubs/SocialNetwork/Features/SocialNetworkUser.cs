@@ -17,5 +17,7 @@ namespace SocialNetwork.Features
         public string AvatarUrl { get; set; }
         public string AccessToken { get; set; }
         public string AuthorizationToken { get; set; }
+        /// <summary>The authorization code a sign-in gave (077's Apple sign-in).</summary>
+        public string AuthCode { get; set; }
     }
 }

@@ -16,5 +16,6 @@ namespace SF.Common.Logging
         public const int Resources = 11;
         /// <summary>The player's account: sign-in and linking (068's adapters).</summary>
         public const int Account = 12;
+        public const int Network = 13;
     }
 }
