@@ -48,12 +48,12 @@ namespace ResourceSelector.Controllers
             // removes both.
             _subscriptionTokens = new CompositeDisposable(
                 _eventBusSubscriber.SubscribeRequest<SlotResourceSelectorArg, UnitSerializable>(
-                    uri: "ResourceSelector",
-                    requestName: "ShowSlotResourceSelector",
+                    topic: "ResourceSelector",
+                    eventName: "ShowSlotResourceSelector",
                     handler: OnShowSlotResourceSelectorNotification),
                 _eventBusSubscriber.SubscribeRequest<UnitSerializable, UnitSerializable>(
-                    uri: "ResourceSelector",
-                    requestName: "ShowExternalResourceSelector",
+                    topic: "ResourceSelector",
+                    eventName: "ShowExternalResourceSelector",
                     handler: OnShowExternalResourceSelectorNotification)
             );
         }

@@ -198,7 +198,7 @@ namespace BRITEVEX.Baccarat.Controller
             }
 
             _baccaratView.SetSoundButtonState(_gamerSettings.SoundsEnabled.Value);
-            await _baccaratView.Show(skipPrelude: _mfeMode);
+            await _baccaratView.Show(allowClose: _mfeMode);
 
             if(IsControllerAlive)
             {

@@ -37,7 +37,7 @@ namespace BRITEVEX.Cashback.API
                 .Fields;
             
             return _requestConveyor.MakeRequest<CashbackStatusDto>(CashbackStatusRpc, request,
-                new RequestExecutionParams(true, true), formContentType: "application/x-www-form-urlencoded");
+                new RequestExecutionParams(true, true), contentType: "application/x-www-form-urlencoded");
         }
         
         public Task<CashbackDataDto> GetCashbackData()
@@ -48,7 +48,7 @@ namespace BRITEVEX.Cashback.API
                 .Fields;
             
             return _requestConveyor.MakeRequest<CashbackDataDto>(CashbackDataRpc, request,
-                new RequestExecutionParams(true, true), formContentType: "application/x-www-form-urlencoded");
+                new RequestExecutionParams(true, true), contentType: "application/x-www-form-urlencoded");
         }
     }
 }

@@ -14,6 +14,19 @@ namespace BRITEVEX.Cashback.API.Model
 	    RegularCachbackAndActivePayback = 4,
 	    RegularCachbackAndDisabledPayback = 5,
 	    RegularCachbackAndGoldenBonus = 6,
-	    OnlyGoldenBonus = 7
+	    OnlyGoldenBonus = 7,
+
+	    NoCashback = 8,
+	    RegularCashback = 9,
+	    Payback = 10,
+	    PaybackUnavailable = 11,
+	    PaybackUnavailableActiveCashback = 12,
+	    RegularCashbackWithPayback = 13,
+	    RegularCashbackWithPaybackUnavailable = 14,
+	    RegularCashbackWithGoldenBonusAndPayback = 15,
+	    UncompletedWagerTooltip = 16,
+	    CompletedWagerTooltip = 17,
+	    UncompletedWagerIcon = 18,
+	    CompletedWagerIcon = 19
     }
 }

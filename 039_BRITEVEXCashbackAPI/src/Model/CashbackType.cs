@@ -10,6 +10,9 @@ namespace BRITEVEX.Cashback.API.Model
         Payback,
         GoldenBonus,
         Gorilla,
-        Leprechaun
+        Leprechaun,
+        Wager,
+        Income,
+        Loss
     }
 }

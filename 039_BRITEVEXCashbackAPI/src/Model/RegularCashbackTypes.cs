@@ -9,6 +9,11 @@ namespace BRITEVEX.Cashback.API.Model
         Club,
         ClubTwoPasses,
         ClubVip,
-        Vip
+        Vip,
+        None,
+        PrasInClub,
+        TwoPasses,
+        PrasInClubCashback,
+        PrasCashback
     }
 }

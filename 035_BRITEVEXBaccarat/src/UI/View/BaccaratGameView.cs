@@ -591,7 +591,7 @@ public BaccaratGameView(ContainerNode node, IHierarchicContentManager contentMan
 			if (data.WinBets.Any())
 			{
 				actions.Add(new ChangeStateAction("win", () => _bet_sound.StateMachine, false));				
-				actions.Add(new AnimateTextProgressAction(_txt_won, data.TotalWin - data.RoundWin, data.TotalWin, 2000f, inDigitalMode: true, shouldDimZeroes: true));
+				actions.Add(new AnimateTextProgressAction(_txt_won, data.TotalWin - data.RoundWin, data.TotalWin, 2000f));
 			}
 
 			// The 1500 ms hold lets the win and lose states show before ResetRound hides them.

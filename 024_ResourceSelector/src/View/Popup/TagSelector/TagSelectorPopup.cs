@@ -19,5 +19,11 @@ namespace ResourceSelector.View.Popup.TagSelector
         public TagSelectorPopup(ContainerNode rootNode, UIFactory uiFactory, IHierarchicContentManager contentManager) : base(rootNode, uiFactory, contentManager)
         {
         }
+
+        protected override void PrepareBinding(DataViewBindingEx binding, UIFactory uiFactory)
+        {
+            binding.Bind<SelectableModel<SelectItemModel>, SelectorItem<SelectItemModel>>();
+            binding.RegisterViewFactory<SelectorItem<SelectItemModel>>(() => uiFactory.CreateAndInitialize<TagSelectorItem>());
+        }
     }
 }

@@ -20,5 +20,11 @@ namespace ResourceSelector.View.Popup.VersionSelector
             : base(rootNode, uiFactory, contentManager)
         {
         }
+
+        protected override void PrepareBinding(DataViewBindingEx binding, UIFactory uiFactory)
+        {
+            binding.Bind<ViewDto.SimpleSelector.SelectableModel<VersionItemModel>, SelectorItem<VersionItemModel>>();
+            binding.RegisterViewFactory<SelectorItem<VersionItemModel>>(() => uiFactory.CreateAndInitialize<VersionSelectorItem>());
+        }
     }
 }

@@ -1,0 +1,14 @@
+namespace BRITEVEX.LevelRushRally.API.ViewContracts
+{
+    /// <summary>
+    /// The rally's root popup, which holds its screens (each shown in its place on it).
+    /// </summary>
+    public interface ILevelRushRallyCommonView
+    {
+        void SetActive(bool active);
+
+        void ShowView<T>(T partialView) where T : class;
+
+        void HideView<T>(T partialView) where T : class;
+    }
+}

@@ -1,0 +1,4 @@
+// The rally's ArenaChallenge screen namespace, which 060's common view imports; its screens come with 125.
+namespace BRITEVEX.LevelRushRally.View.ArenaChallenge
+{
+}
