@@ -108,6 +108,7 @@ namespace Server
                 }
 
                 reply = reply ?? AnswerFacebookOrApple(method, path, Parse(body));
+                reply = reply ?? AnswerMailruOrOneConnect(method, path, Parse(body));
                 status = reply?.Status ?? 0;
                 answer = reply?.Body == null ? null : JsonSerializer.Serialize(reply.Value.Body);
                 return reply.HasValue;

@@ -160,7 +160,8 @@ namespace Game.Tests
 
         public void Dispose()
         {
-            _session.Dispose();
+            // The session ends on the game thread, as in the program, so no feature work is cut off half way.
+            _app.Host.Run(() => _session.Dispose());
             _app.Dispose();
             _server.Dispose();
             _artifactory.Dispose();

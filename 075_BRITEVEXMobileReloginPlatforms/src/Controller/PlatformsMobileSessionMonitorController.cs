@@ -68,7 +68,7 @@ namespace BRITEVEX.Mobile.Relogin.Platforms.Controller
                 loginMode = this.CurrentLoginMode;
                 switch (loginMode)
                 {
-                    case LoginMode.Mailru:
+                    case var _ when loginMode == LoginMode.Mailru:
                         result = await this.CreateAndAddController<MailruLoginController, SocialNetworkUser>(
                             this._controllerFactory,
                             this.OverlayFactory,
@@ -76,7 +76,7 @@ namespace BRITEVEX.Mobile.Relogin.Platforms.Controller
                             null,
                             viewContext);
                         break;
-                    case LoginMode.Odnoklassniki:
+                    case var _ when loginMode == LoginMode.Odnoklassniki:
                         result = await this.CreateAndAddController<OdnoklassnikiLoginController, SocialNetworkUser>(
                             this._controllerFactory,
                             this.OverlayFactory,
@@ -84,7 +84,7 @@ namespace BRITEVEX.Mobile.Relogin.Platforms.Controller
                             null,
                             viewContext);
                         break;
-                    case LoginMode.Vkontakte:
+                    case var _ when loginMode == LoginMode.Vkontakte:
                         result = await this.CreateAndAddController<VkontakteLoginController, SocialNetworkUser>(
                             this._controllerFactory,
                             this.OverlayFactory,

@@ -1,7 +1,8 @@
 // Stand-in for the framework's controller helpers (BRITEVEX.AutofacExtensions.Controllers.ControllerExtensions): show a
 // popup for a controller (on its view context unless another is given; the popup is disposed once it is off screen),
 // and make a child controller with a result, run it under a parent and wait for it (removed when it completes or when
-// the token, the parent's end or its own end cuts it short, which gives a cancelled result).
+// the token, the parent's end or its own end cuts it short, which gives a cancelled result; under a disposed parent none
+// is made).
 using System;
 using System.Threading;
 using System.Threading.Tasks;
@@ -65,6 +66,9 @@ namespace BRITEVEX.AutofacExtensions.Controllers
             object parameter = null, IViewContext viewContext = null, CancellationToken cancellationToken = default(CancellationToken))
             where TController : ControllerWithResultBase<TResult>
         {
+            // Nothing runs under a parent that has been disposed (its session may be gone): no result.
+            if (parent.IsDisposed)
+                return Task.FromResult(new OperationResult<TResult>());
             var controller = controllerFactory.CreateEx<TController>(parameter)
                 .WithContext(viewContext ?? parent.ViewContext)
                 .Set(c => initializeAction?.Invoke(c))

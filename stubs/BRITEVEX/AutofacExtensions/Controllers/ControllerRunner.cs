@@ -1,5 +1,5 @@
 // Stand-in for the framework's controller runner (BRITEVEX.AutofacExtensions.Controllers.ControllerRunner): controllers
-// are made by the controller factory of the scope the runner was resolved in.
+// are made by the controller factory of the scope the runner was resolved in; none is made under a disposed parent.
 using System.Threading;
 using System.Threading.Tasks;
 using Autofac;
@@ -22,6 +22,9 @@ namespace BRITEVEX.AutofacExtensions.Controllers
             CancellationToken cancellationToken = default(CancellationToken))
             where TController : ControllerWithResultBase<TResult>
         {
+            // Nothing runs under a parent that has been disposed (its session may be gone): no result.
+            if (parent.IsDisposed)
+                return default(TResult);
             var controller = _controllerFactory.CreateEx<TController>(parameter)
                 .WithContext(viewContext ?? parent.ViewContext)
                 .Build();

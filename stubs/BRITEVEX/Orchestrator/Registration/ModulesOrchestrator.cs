@@ -1,15 +1,18 @@
 // Stand-in for the framework's modules orchestrator (BRITEVEX.Orchestrator.Registration.ModulesOrchestrator): one for
 // the program (feature module starters, most of them single instances, take it); it follows the signed-in
 // ("Authenticated") scope, starts there the registered feature modules that the player's flags allow, each once per
-// session, and holds their root controllers under its own started root controller. When the session's scope ends,
-// the feature controllers are stopped and disposed and the modules may start again in the next session.
+// session, and holds their root controllers under its own started root controller (GetByTag finds one by its name). When the session's scope ends,
+// the feature controllers are stopped and disposed, on the game thread, and the modules may start again in the next
+// session.
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using Autofac;
 using Autofac.Core.Lifetime;
 using BRITEVEX.AutofacExtensions;
 using BRITEVEX.Segmentation.API;
+using Monosyne.Threading;
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;
 using XLog;
@@ -23,13 +26,15 @@ namespace BRITEVEX.Orchestrator.Registration
         private static readonly Logger Log = LogManager.Default.GetLogger(nameof(ModulesOrchestrator));
 
         private readonly ILifetimeScope _scope;
+        private readonly IThreadEnvironment _threadEnvironment;
         private readonly HashSet<Type> _started = new HashSet<Type>();
         private readonly ControllerBase _rootController = new ControllerBase();
         private ILifetimeScope _session;
 
-        public ModulesOrchestrator(ILifetimeScope scope)
+        public ModulesOrchestrator(ILifetimeScope scope, IThreadEnvironment threadEnvironment)
         {
             _scope = scope;
+            _threadEnvironment = threadEnvironment;
             _rootController.Start();
             Follow(scope);
         }
@@ -67,6 +72,24 @@ namespace BRITEVEX.Orchestrator.Registration
             _rootController.RemoveController(controller);
         }
 
+        /// <summary>
+        /// The feature root controller of the given name (its class name, as "AuthenticatedRootController"), found among the
+        /// controllers the orchestrator holds and their children; null when there is none.
+        /// </summary>
+        public ControllerBase GetByTag(string tag)
+        {
+            var pending = new Queue<ControllerBase>(_rootController.Controllers);
+            while (pending.Count > 0)
+            {
+                var controller = pending.Dequeue();
+                if (controller.GetType().Name == tag)
+                    return controller;
+                foreach (var child in controller.Controllers)
+                    pending.Enqueue(child);
+            }
+            return null;
+        }
+
         /// <summary>Watches the scopes begun under this one for the signed-in session's.</summary>
         private void Follow(ILifetimeScope scope)
         {
@@ -99,6 +122,24 @@ namespace BRITEVEX.Orchestrator.Registration
                 _session = null;
                 _started.Clear();
             }
+            if (_threadEnvironment.IsCurrentThread)
+            {
+                RemoveFeatureControllers();
+                return;
+            }
+            // The session ended on another thread: the feature controllers end on the game thread, as they run there
+            // (the wait is bounded for a game thread that no longer runs).
+            var removed = new ManualResetEventSlim();
+            _threadEnvironment.Post(() =>
+            {
+                RemoveFeatureControllers();
+                removed.Set();
+            });
+            removed.Wait(TimeSpan.FromSeconds(5));
+        }
+
+        private void RemoveFeatureControllers()
+        {
             foreach (var controller in _rootController.Controllers)
                 _rootController.RemoveController(controller);
         }

@@ -22,6 +22,10 @@ namespace SF.Common.Env
                     return ClientType.AndroidGoogleFacebook;
                 case SocialPlatform.Ac:
                     return ClientType.AndroidGoogleAppleSignIn;
+                case SocialPlatform.Mm:
+                    return ClientType.AndroidGoogleMailru;
+                case SocialPlatform.Oc:
+                    return ClientType.AndroidGoogleOneConnect;
                 default:
                     throw new InvalidOperationException($"No Android client type for social platform {socialPlatform}.");
             }

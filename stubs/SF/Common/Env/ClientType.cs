@@ -11,7 +11,9 @@ namespace SF.Common.Env
         AndroidGoogleOdnoklassniki,
         AndroidGoogleVkontakte,
         AndroidGoogleFacebook,
-        AndroidGoogleAppleSignIn
+        AndroidGoogleAppleSignIn,
+        AndroidGoogleMailru,
+        AndroidGoogleOneConnect
     }
 
     public static class ClientTypeToNameConverter
@@ -22,7 +24,9 @@ namespace SF.Common.Env
             { ClientType.AndroidGoogleOdnoklassniki, "Android Google OD" },
             { ClientType.AndroidGoogleVkontakte, "Android Google VK" },
             { ClientType.AndroidGoogleFacebook, "Android Google FB" },
-            { ClientType.AndroidGoogleAppleSignIn, "Android Google AC" }
+            { ClientType.AndroidGoogleAppleSignIn, "Android Google AC" },
+            { ClientType.AndroidGoogleMailru, "Android Google MM" },
+            { ClientType.AndroidGoogleOneConnect, "Android Google OC" }
         };
 
         public static string ToClientTypeName(ClientType clientType)

@@ -16,6 +16,12 @@ namespace SF.Common.Env
         Oc,
         Vk,
         Spil,
-        Yj
+        Yj,
+        // The same platforms under the names 075's relogin executor reads them by.
+        Standalone = StandaloneRuWebFb,
+        Mailru = Mm,
+        Odnoklassniki = Od,
+        OneConnect = Oc,
+        Vkontakte = Vk
     }
 }
