@@ -1,5 +1,6 @@
 // Stand-in for the framework's execution blocks (Core.Utils.Exec, ExecBuilder): a call wrapped in execution
-// strategies (each With wraps the call built so far); Build runs the wrapped call.
+// strategies (each With wraps the call built so far); Build runs the wrapped call. CreateStrategy makes a reusable
+// strategy (ExecStrategy) from a list of them.
 using System;
 using System.Threading.Tasks;
 
@@ -10,6 +11,9 @@ namespace Core.Utils
         public static ExecBuilder<T> AsyncBlock<T>(Func<Task<T>> block) => new ExecBuilder<T>(block);
 
         public static ExecBuilder AsyncBlock(Func<Task> block) => new ExecBuilder(block);
+
+        /// <summary>A strategy made of the given ones: the first wraps the call, each next one wraps the call built so far.</summary>
+        public static ExecStrategy CreateStrategy(params Func<Func<Task>, Func<Task>>[] strategies) => new ExecStrategy(strategies);
     }
 
     /// <summary>A block with no result, run with the strategies applied.</summary>

@@ -2,7 +2,7 @@
 // popup for a controller (on its view context unless another is given; the popup is disposed once it is off screen),
 // and make a child controller with a result, run it under a parent and wait for it (removed when it completes or when
 // the token, the parent's end or its own end cuts it short, which gives a cancelled result; under a disposed parent none
-// is made).
+// is made); the child's builder may be started by the caller's own function.
 using System;
 using System.Threading;
 using System.Threading.Tasks;
@@ -39,6 +39,27 @@ namespace BRITEVEX.AutofacExtensions.Controllers
         {
             return controllerFactory.CreateAndAddController<TController, TResult>(parent, overlayFactory, initializeAction, parameter,
                 viewContext, stopToken);
+        }
+
+        /// <summary>The same, with nothing to set on the child before it starts.</summary>
+        public static Task<OperationResult<TResult>> CreateAndAddController<TController, TResult>(this ControllerBase parent,
+            IControllerFactory controllerFactory, IOverlayFactory overlayFactory)
+            where TController : ControllerWithResultBase<TResult>
+        {
+            return controllerFactory.CreateAndAddController<TController, TResult>(parent, overlayFactory, null);
+        }
+
+        /// <summary>The same, the child's builder started by the given function (create) before initializeAction is set on it.</summary>
+        public static Task<OperationResult<TResult>> CreateAndAddController<TController, TResult>(this ControllerBase parent,
+            IControllerFactory controllerFactory, IOverlayFactory overlayFactory, Func<IControllerFactory, ControllerBuilder<TController>> create,
+            Action<TController> initializeAction)
+            where TController : ControllerWithResultBase<TResult>
+        {
+            var controller = create(controllerFactory)
+                .WithContext(parent.ViewContext)
+                .Set(c => initializeAction?.Invoke(c))
+                .Build();
+            return RunUnder(parent, controller, default(CancellationToken));
         }
 
         /// <summary>The same, under a parent handed on as IControllerBase (a controller).</summary>

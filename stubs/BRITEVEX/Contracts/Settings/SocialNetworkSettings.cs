@@ -1,5 +1,5 @@
 // Stand-in for the framework's social network settings (BRITEVEX.Contracts.Settings.SocialNetworkSettings): the network
-// user last signed in, stored in the application settings so the next run reads it back.
+// user last signed in and a pending network login, stored in the application settings so the next run reads them back.
 using Autofac;
 using BRITEVEX.AutofacExtensions;
 using SF.Common.Settings;
@@ -21,6 +21,7 @@ namespace BRITEVEX.Contracts.Settings
             _firstName = settingsProvider.GetProperty<string>(Prefix + nameof(FirstName));
             _lastName = settingsProvider.GetProperty<string>(Prefix + nameof(LastName));
             _avatarUrl = settingsProvider.GetProperty<string>(Prefix + nameof(AvatarUrl));
+            PendingLoginMode = settingsProvider.GetProperty<int>(Prefix + nameof(PendingLoginMode));
         }
 
         public string UserId => _userId.Value;
@@ -30,6 +31,8 @@ namespace BRITEVEX.Contracts.Settings
         public string LastName => _lastName.Value;
 
         public string AvatarUrl => _avatarUrl.Value;
+
+        public SettingProperty<int> PendingLoginMode { get; }
 
         public bool IsAssociatedUser(string userId) => userId != null && userId == UserId;
 

@@ -39,5 +39,26 @@ namespace SF.Common.Utils
         /// </summary>
         Func<Task<T>> RetryIfNoInternetWithPopup<T>(Func<Task<T>> func, SF.Common.UI.IViewContext viewContext, T defaultValue,
             System.Threading.CancellationToken cancellationToken);
+
+        /// <summary>The call with no result; when it fails with a TException that the filter (if any) accepts, the handler runs.</summary>
+        Func<Task> ExecuteOnException<TException>(Func<Task> func, Func<Task> handler, Func<TException, bool> filter = null)
+            where TException : Exception;
+
+        /// <summary>The same, the handler given the failure.</summary>
+        Func<Task> ExecuteOnException<TException>(Func<Task> func, Func<TException, Task> handler, Func<TException, bool> filter = null)
+            where TException : Exception;
+
+        /// <summary>The call with no result; when it fails in a way the app recovers from, the handler runs.</summary>
+        Func<Task> ExecuteOnRecoverableException(Func<Task> func, Func<Task> handler);
+
+        /// <summary>
+        /// The call with no result; while it fails because the device has no connection, the connection lost popup is shown
+        /// and the call is made again once the player closes it; ends quietly when the token ends the wait.
+        /// </summary>
+        Func<Task> RetryIfNoInternetWithReconnectPopup(Func<Task> func, SF.Common.UI.IViewContext viewContext,
+            System.Threading.CancellationToken cancellationToken);
+
+        /// <summary>The call with no result; a cancellation (OperationCanceledException) ends it quietly.</summary>
+        Func<Task> IgnoreCancellation(Func<Task> func);
     }
 }

@@ -1,6 +1,6 @@
 // Stand-in for the Monosyne engine's widget: a control that takes touches. A disabled widget takes none. Tap is a
 // player's press on it (down, up, tap), as the engine delivers it. A widget that does not accept touches takes none
-// either.
+// either, nor does an inactive one.
 using System;
 using Monosyne.Events;
 
@@ -17,6 +17,9 @@ namespace Monosyne.Scene.V3.Widgets
         /// <summary>A widget that does not accept touches ignores them (false while a button is greyed out).</summary>
         public bool AcceptTouch { get; set; } = true;
 
+        /// <summary>An inactive widget takes no input (false while it is switched off).</summary>
+        public bool Active { get; set; } = true;
+
         public event Action<WidgetNode, AbstractTouchEvent> TouchEvent;
 
         /// <summary>The widget's events other than touches (a pointer hovering, soft input...).</summary>
@@ -28,10 +31,10 @@ namespace Monosyne.Scene.V3.Widgets
             EventOccured?.Invoke(this, e);
         }
 
-        /// <summary>A touch reaching this widget; ignored while it is disabled, takes no touches or is hidden.</summary>
+        /// <summary>A touch reaching this widget; ignored while it is disabled, takes no touches, is inactive or is hidden.</summary>
         public void Touch(AbstractTouchEvent touchEvent)
         {
-            if (Disabled || !AcceptTouch || !Visible || IsDisposed)
+            if (Disabled || !AcceptTouch || !Active || !Visible || IsDisposed)
                 return;
             TouchEvent?.Invoke(this, touchEvent);
             OnTouch(touchEvent);
