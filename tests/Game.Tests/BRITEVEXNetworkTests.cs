@@ -5,6 +5,7 @@ using System.Threading.Tasks;
 using ApiCommunication.API.Infra.Communicators;
 using ApiCommunication.API.Infra.Conveyor;
 using ApiCommunication.Network;
+using Autofac;
 using BRITEVEX.Contracts.Api;
 using BRITEVEX.Network;
 using BRITEVEX.RemoteResourcesExtensions.Assets.Logic;
@@ -26,7 +27,7 @@ namespace Game.Tests
     public sealed class BRITEVEXNetworkTests : IDisposable
     {
         private readonly GameServerStandIn _server = GameServerStandIn.Start();
-        private readonly TestApp _app;
+        private TestApp _app;
 
         public BRITEVEXNetworkTests()
         {
@@ -60,8 +61,7 @@ namespace Game.Tests
         [Fact]
         public void AssetUrlsAreForTheDeviceResolutionAndCarryTheCacheId()
         {
-            SetAssetPaths();
-            _app.Resolve<DownloadAssetsSettings>().RemoteAssetsVersion = "12";
+            SetAssetPaths(assetsVersion: "12");
             var assets = _app.Resolve<IAssetsUrlResolver>();
 
             // The host's game view is 1080x1920: the landscape height is 1080, and the device has no HD or DX set.
@@ -77,10 +77,7 @@ namespace Game.Tests
         [Fact]
         public void TheAssetsMapOfLocalizedAssetsIsUnderTheirLocale()
         {
-            SetAssetPaths();
-            Config.Set("stage_data:assets_map_path_localized", "https://cdn.test/maps/{0}/v{1}/{2}");
-            _app.Resolve<DownloadAssetsSettings>().RemoteAssetsVersion = "12";
-            _app.Resolve<AssetsLocaleReader>().AssetsLocale = "de";
+            SetAssetPaths(assetsVersion: "12", assetsLocale: "de", localizedMapPath: "https://cdn.test/maps/{0}/v{1}/{2}");
 
             Assert.Equal("https://cdn.test/maps/1080/v12/de/android/map.json?cache_id=c7",
                 _app.Resolve<IAssetsUrlResolver>().ResolveAssetsMap("map.json"));
@@ -175,7 +172,7 @@ namespace Game.Tests
         [Fact]
         public async Task RequestTimeIsNotSentForAnExcludedEndpoint()
         {
-            Config.Set("event_streaming:request_time_exclusions", new[] { "127.0.0.1/profile" });
+            StartAgainWith(new Dictionary<string, object> { ["event_streaming:request_time_exclusions"] = new[] { "127.0.0.1/profile" } });
             _server.Store("profile", "{\"coins\":5}");
 
             await _app.Resolve<IRequestConveyor>().MakeRequest<ProfileDto>(
@@ -192,14 +189,35 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
         }
 
-        private void SetAssetPaths()
+        /// <summary>The asset paths, and the assets' version and locale as the assets loader set them, from the start.</summary>
+        private void SetAssetPaths(string assetsVersion, string assetsLocale = null, string localizedMapPath = null)
         {
-            Config.Set("other:assets_cache_id", "c7");
-            Config.Set("stage_data:data_path", "https://cdn.test/");
-            Config.Set("stage_data:icons_path", "icons/{0}/{1}.png");
-            Config.Set("stage_data:machine_unlock_background_path", "unlock/{0}/{1}.jpg");
-            Config.Set("stage_data:remote_resources_path", "res/");
-            Config.Set("stage_data:assets_map_path", "https://cdn.test/maps/{0}/v{1}");
+            var config = new Dictionary<string, object>
+            {
+                ["other:assets_cache_id"] = "c7",
+                ["stage_data:data_path"] = "https://cdn.test/",
+                ["stage_data:icons_path"] = "icons/{0}/{1}.png",
+                ["stage_data:machine_unlock_background_path"] = "unlock/{0}/{1}.jpg",
+                ["stage_data:remote_resources_path"] = "res/",
+                ["stage_data:assets_map_path"] = "https://cdn.test/maps/{0}/v{1}",
+            };
+            if (localizedMapPath != null)
+                config["stage_data:assets_map_path_localized"] = localizedMapPath;
+            StartAgainWith(config, b =>
+            {
+                b.RegisterInstance(new DownloadAssetsSettings { RemoteAssetsVersion = assetsVersion }).As<IDownloadAssetsSettings>().AsSelf();
+                b.RegisterInstance(new AssetsLocaleReader { AssetsLocale = assetsLocale }).As<IAssetsLocaleReader>().AsSelf();
+            });
+        }
+
+        /// <summary>
+        /// The login at start makes the network services, which read the dynamic config once when made: the app starts
+        /// again holding the test's config from the start.
+        /// </summary>
+        private void StartAgainWith(IDictionary<string, object> config, Action<ContainerBuilder> beforeStart = null)
+        {
+            _app.Dispose();
+            _app = TestApp.Start(dynamicConfig: config, beforeStart: beforeStart);
         }
 
         private static string Field(EventStreamEvent e, string name) => e.Fields.Single(f => f.Key == name).Value;

@@ -1,9 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.Threading;
 using Android.App;
 using Autofac;
 using BRITEVEX.App;
 using BRITEVEX.Arena;
+using BRITEVEX.AutofacExtensions;
+using DynamicConfig;
 using BRITEVEX.XA.Common;
 using Xunit;
 
@@ -18,12 +21,15 @@ namespace Game.Tests
     {
         private static readonly SemaphoreSlim Gate = new SemaphoreSlim(1, 1);
 
-        private TestApp(string deepLink)
+        private TestApp(string deepLink, IDictionary<string, object> dynamicConfig, Action<ContainerBuilder> beforeStart)
         {
             Gate.Wait();
             try
             {
-                Host = AndroidHost.Launch(deepLink, typeof(GameApplication).Assembly);
+                CopyProgramContent();
+                Host = AndroidHost.Launch(deepLink, typeof(GameApplication).Assembly,
+                    dynamicConfig == null && beforeStart == null ? null : (Action<Application>)(app =>
+                        ((GameApplication)app).EarlyBootstrapper.AppConfig.AdditionalModules = new[] { new BeforeStartModule(dynamicConfig, beforeStart) }));
                 // The engine launches the game once the activity's view is up, right after the start.
                 Host.Idle();
             }
@@ -34,7 +40,61 @@ namespace Game.Tests
             }
         }
 
-        public static TestApp Start(string deepLink = null) => new TestApp(deepLink);
+        /// <summary>
+        /// Starts the program. What the start-up login and the services it makes read at once must be in place before
+        /// the start: dynamicConfig gives the values the program's dynamic config holds from the start (as the config
+        /// the server pushed before); beforeStart registers the test's own instances over the program's (the container
+        /// takes the last registration), as the device's state before the app starts.
+        /// </summary>
+        public static TestApp Start(string deepLink = null, IDictionary<string, object> dynamicConfig = null, Action<ContainerBuilder> beforeStart = null) =>
+            new TestApp(deepLink, dynamicConfig, beforeStart);
+
+        private sealed class BeforeStartModule : IModuleBootstrapper
+        {
+            private readonly IDictionary<string, object> _dynamicConfig;
+            private readonly Action<ContainerBuilder> _beforeStart;
+
+            public BeforeStartModule(IDictionary<string, object> dynamicConfig, Action<ContainerBuilder> beforeStart)
+            {
+                _dynamicConfig = dynamicConfig;
+                _beforeStart = beforeStart;
+            }
+
+            public void Register(ContainerBuilder builder)
+            {
+                if (_dynamicConfig != null)
+                    builder.Register(c =>
+                        {
+                            var store = new DynamicConfigStore();
+                            foreach (var value in _dynamicConfig)
+                                store.Set(value.Key, value.Value);
+                            return store;
+                        })
+                        .As<IDynamicConfig>().AsSelf().SingleInstance();
+                _beforeStart?.Invoke(builder);
+            }
+        }
+
+        /// <summary>
+        /// A test that gives the program its own content folder (GAME_SETTING_content_root) gets the program's shipped
+        /// content in it too (the login screen's scenes), without overwriting the test's own files.
+        /// </summary>
+        private static void CopyProgramContent()
+        {
+            var root = Environment.GetEnvironmentVariable("GAME_SETTING_content_root");
+            var shipped = System.IO.Path.Combine(AppContext.BaseDirectory, "Content");
+            if (string.IsNullOrEmpty(root) || !System.IO.Directory.Exists(shipped)
+                || System.IO.Path.GetFullPath(root).TrimEnd('/', '\\') == System.IO.Path.GetFullPath(shipped).TrimEnd('/', '\\'))
+                return;
+            foreach (var file in System.IO.Directory.GetFiles(shipped, "*", System.IO.SearchOption.AllDirectories))
+            {
+                var target = System.IO.Path.Combine(root, System.IO.Path.GetRelativePath(shipped, file));
+                if (System.IO.File.Exists(target))
+                    continue;
+                System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(target));
+                System.IO.File.Copy(file, target);
+            }
+        }
 
         public AndroidHost Host { get; }
 

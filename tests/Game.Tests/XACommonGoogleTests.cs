@@ -21,7 +21,7 @@ namespace Game.Tests
     [Collection("App")]
     public sealed class XACommonGoogleTests : IDisposable
     {
-        private readonly TestApp _app;
+        private TestApp _app;
 
         public XACommonGoogleTests()
         {
@@ -36,6 +36,10 @@ namespace Game.Tests
         {
             PlayServicesStandIn.AdvertisingId = "38400000-8cf0-11bd-b23e-10b96e40000d";
             PlayServicesStandIn.LimitAdTracking = true;
+            // The device's ids are filled once, when first made, and the login makes them at start: the app starts again
+            // on a device whose play services have the id.
+            _app.Dispose();
+            _app = TestApp.Start();
             var playServices = _app.Resolve<IGooglePlayServices>();
 
             var info = await playServices.GetAdvertisingIdInfo();

@@ -49,8 +49,11 @@ namespace Android.App
             return 0;
         }
 
-        /// <summary>Starts the app as the launcher does; a deep link is the launch intent's data.</summary>
-        public static AndroidHost Launch(string deepLink = null, Assembly appAssembly = null)
+        /// <summary>
+        /// Starts the app as the launcher does; a deep link is the launch intent's data. An instrumentation callback, when
+        /// given, runs once the Application's OnCreate has run and before the launcher activity is made.
+        /// </summary>
+        public static AndroidHost Launch(string deepLink = null, Assembly appAssembly = null, Action<Application> onApplicationCreated = null)
         {
             appAssembly = appAssembly ?? Assembly.GetEntryAssembly();
             var types = appAssembly.GetTypes();
@@ -68,6 +71,7 @@ namespace Android.App
             {
                 host.Application = (Application)Activator.CreateInstance(applicationType, IntPtr.Zero, Android.Runtime.JniHandleOwnership.DoNotTransfer);
                 host.Application.OnCreate();
+                onApplicationCreated?.Invoke(host.Application);
 
                 var intent = deepLink == null
                     ? new Intent(Intent.ActionMain).AddCategory(Intent.CategoryLauncher)

@@ -5,6 +5,7 @@ using BRITEVEX.Shared.ApplicationLoading;
 using Core.Events;
 using Monosyne;
 using Monosyne.Platform;
+using Monosyne.Scene.V3;
 using SF.Common;
 using XLog;
 
@@ -48,12 +49,17 @@ namespace BRITEVEX.Arena
             Bootstrapper = bootstrapper;
             _modulesBootstrapper = modulesBootstrapper;
             _earlyBootstrapper = earlyBootstrapper;
+            RootCanvas = new ContainerNode(this) { Id = "Root" };
+            RootCanvas.Initialize();
             Log.Info("Game created");
         }
 
         public GameEventAggregator EventAggregator { get; } = new GameEventAggregator();
 
         public BootstrapperBase Bootstrapper { get; }
+
+        /// <summary>The game's root canvas: the screens the start shows (the login screen) are its children.</summary>
+        public ContainerNode RootCanvas { get; }
 
         protected override void OnLaunched()
         {

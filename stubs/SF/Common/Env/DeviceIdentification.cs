@@ -1,5 +1,6 @@
 // Stand-in for the framework's device identification (SF.Common.Env): the device's ids for the program, filled in by
 // the id service (IIdService) when first asked for; DeviceIdentificationModule registers the one instance.
+using System.Threading.Tasks;
 using Autofac;
 using BRITEVEX.AutofacExtensions;
 using BRITEVEX.Contracts.Settings;
@@ -23,7 +24,12 @@ namespace SF.Common.Env
         public void Register(ContainerBuilder builder)
         {
             builder.RegisterType<DeviceIdentification>().As<IDeviceIdentification>().SingleInstance()
-                .OnActivated(e => e.Context.Resolve<IIdService>().FillIdentificationAsync(e.Instance).GetAwaiter().GetResult());
+                .OnActivated(e =>
+                {
+                    // Filled off the calling thread: made on the game thread, the id service's awaits would wait for it.
+                    var ids = e.Context.Resolve<IIdService>();
+                    Task.Run(() => ids.FillIdentificationAsync(e.Instance)).GetAwaiter().GetResult();
+                });
         }
     }
 }

@@ -1,0 +1,118 @@
+using System;
+using System.Threading.Tasks;
+using Autofac;
+using BRITEVEX.AutofacExtensions;
+using BRITEVEX.Contracts.Session;
+using BRITEVEX.Orchestrator.Registration;
+using BRITEVEX.Segmentation.API;
+using BRITEVEX.Segmentation.Extenders;
+using BRITEVEX.Shared.Common.Model;
+using Monosyne.Threading;
+using SF.Common.Utils.TaskResultNode;
+using SM.Login.API.Controller;
+using SM.Login.API.Model;
+using XLog;
+
+namespace BRITEVEX.Arena.Login
+{
+    /// <summary>
+    /// The program's start-up login: once the game has launched it runs the login controller on the game's root canvas;
+    /// a run that ends with the player's choice (RequiresSilentLoginToUserServiceLoginResult) is followed by a new run
+    /// that takes the choice over; a signed-in run opens the "Authenticated" scope with the game session, loads the
+    /// player's feature flags and has the modules orchestrator start the feature modules on the game thread. The scope
+    /// is kept until the app ends.
+    /// </summary>
+    public class StartupLogin : IDisposable
+    {
+        public const string AuthenticatedScopeTag = "Authenticated";
+
+        private static readonly Logger Log = LogManager.Default.GetLogger(nameof(StartupLogin));
+
+        private readonly ILifetimeScope _scope;
+        private readonly SlotomaniaGame _game;
+
+        public StartupLogin(ILifetimeScope scope, SlotomaniaGame game)
+        {
+            _scope = scope;
+            _game = game;
+            _game.EventAggregator.Launched.Subscribe(OnLaunched);
+        }
+
+        /// <summary>The signed-in session's scope, once the login has signed the player in.</summary>
+        public ILifetimeScope AuthenticatedScope { get; private set; }
+
+        private void OnLaunched()
+        {
+            _game.EventAggregator.Launched.Unsubscribe(OnLaunched);
+            RunLogin(null);
+        }
+
+        private async void RunLogin(RequiresSilentLoginToUserServiceLoginResult previous)
+        {
+            LoginBaseController controller = null;
+            LoginResult result;
+            try
+            {
+                controller = _scope.Resolve<LoginBaseController>();
+                if (previous != null)
+                    controller.ContinueWith(previous);
+                controller.SetCanvas(_game.RootCanvas);
+                controller.Start();
+                result = await controller.Result;
+            }
+            catch (Exception e)
+            {
+                Log.Error($"Login failed: {e}");
+                return;
+            }
+            finally
+            {
+                controller?.Dispose();
+            }
+            switch (result)
+            {
+                case RequiresSilentLoginToUserServiceLoginResult relogin:
+                    RunLogin(relogin);
+                    break;
+                case LoggedInLoginResult loggedIn:
+                    await OpenSession(loggedIn.Session);
+                    break;
+            }
+        }
+
+        private async Task OpenSession(GameSession session)
+        {
+            try
+            {
+                var scope = _scope.BeginLifetimeScope(AuthenticatedScopeTag, b =>
+                {
+                    b.RegisterInstance(session).AsSelf().As<IGameSession>();
+                    b.RegisterType<GetGameFeaturesExtender>();
+                    b.RegisterType<SaveGameFeaturesExtender>();
+                });
+                AuthenticatedScope = scope;
+                await new TaskResultNodeChain(scope.Resolve<GetGameFeaturesExtender>(), scope.Resolve<SaveGameFeaturesExtender>()).Execute();
+                scope.Resolve<IThreadEnvironment>().Post(() =>
+                    scope.Resolve<IModulesOrchestrator>().StartFeatureDependentModules(scope.Resolve<IFeatureProvider>()));
+            }
+            catch (Exception e)
+            {
+                Log.Error($"Opening the signed-in session failed: {e}");
+            }
+        }
+
+        public void Dispose()
+        {
+            _game.EventAggregator.Launched.Unsubscribe(OnLaunched);
+            AuthenticatedScope?.Dispose();
+        }
+    }
+
+    public class StartupLoginModule : IModuleBootstrapper
+    {
+        public void Register(ContainerBuilder builder)
+        {
+            builder.RegisterType<StartupLogin>().AsSelf().SingleInstance().AutoActivate();
+        }
+    }
+}
