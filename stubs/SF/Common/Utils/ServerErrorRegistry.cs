@@ -4,7 +4,10 @@ namespace SF.Common.Utils
 {
     public static class ServerErrorRegistry
     {
-        /// <summary>The maintenance code of the server stand-in (the real server's table is not in the tree).</summary>
+        /// <summary>
+        /// The maintenance code, named to fit: no maintenance code is in the tree (the real server's table is not), so it
+        /// is the HTTP status 503 Service Unavailable, which the server stand-in answers when a test enqueues it.
+        /// </summary>
         public const long MaintenanceErrorCode = 503;
 
         public static bool IsMaintenanceError(long errorCode) => errorCode == MaintenanceErrorCode;

@@ -1,22 +1,32 @@
 // Stand-in for the maker's login framework (SM.Login.Controller.LoginController): the common login flow. Started, it
 // makes its own view context on its canvas (a blank node when none was given), runs OnControllerInitialization
-// (install tracking, maintenance check), reports the initial login-mode selection, then ProcessLoginScreenMode(Mode):
+// (install tracking, maintenance check; on a Normal run, the optional update popup when the app store has a newer
+// version), reports the initial login-mode selection, then ProcessLoginScreenMode(Mode):
 // Normal goes to ProcessLoginScreenModeNormal, which shows the login screen; the Choose* modes are the platform's.
 // A signed-in session goes through CompleteLogin: the event stream and session tracking under GetSessionCredential, OnLoginComplete, then the
-// controller completes with LoggedInLoginResult. The failure handlers the platforms map their login errors to
-// show the login screen again; a maintenance error waits for WaitForMaintenanceFinished and runs the mode again.
+// controller completes with LoggedInLoginResult. The failure handlers the platforms map their login errors to show
+// the popup their name says (contact support on the "ServicePopups" bus topic for a restricted or banned user, the
+// social network problem popup), then the login screen again; a maintenance error waits for WaitForMaintenanceFinished
+// and runs the mode again.
 using System;
 using System.Threading.Tasks;
 using BRITEVEX.Analytics;
 using BRITEVEX.Arena;
+using BRITEVEX.AutofacExtensions.Controllers;
 using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Common;
+using BRITEVEX.CommonViews.Popups;
 using BRITEVEX.Contracts.Session;
 using BRITEVEX.Contracts.Settings;
+using BRITEVEX.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Params;
 using BRITEVEX.Shared.Analytics;
 using BRITEVEX.Shared.ApplicationLoading;
 using BRITEVEX.Shared.Common.Model;
 using BRITEVEX.Social.User;
+using BRITEVEX.TextResources;
 using Monosyne.Scene.V3;
+using SF.Common.Env;
 using SF.Common.Utils;
 using SF.Common.View;
 using SM.Login.API.Controller;
@@ -41,6 +51,7 @@ namespace SM.Login.Controller
         protected readonly ApplicationLoadingEventAggregator _appLoadingEventAggregator;
         protected readonly Lazy<IGamerSettings> _gamerSettings;
         protected readonly ISocialNetworkProfileMutator _profileMutator;
+        private GenericCommandProxy _commandProxy;
 
         protected LoginController(
             UIFactory uiFactory,
@@ -94,8 +105,14 @@ namespace SM.Login.Controller
             if (Canvas == null)
                 SetCanvas(new ContainerNode(_game));
             ViewContext = _viewContextFactory(Canvas, nameof(LoginController));
+            // Taken from the controller's scope while it starts (the platform controllers do not hand them to this base).
+            var store = _commandFactory.Get<IApplicationMarketplace>();
+            _commandProxy = _commandFactory.Get<GenericCommandProxy>();
             await TrackInstallation();
             await CheckMaintenanceEnabled();
+            // Asked on the run that shows the login screen, not again on the silent run that follows the player's choice.
+            if (Mode == LoginScreenMode.Normal && store.IsNewerVersionAvailable)
+                await ShowSlotomaniaUpdateAvailableOnPossibleUpdate();
         }
 
         protected virtual Task TrackInstallation() => Task.CompletedTask;
@@ -152,15 +169,33 @@ namespace SM.Login.Controller
             await ProcessLoginScreenMode(Mode);
         }
 
-        protected Task ShowContactSupportOnLoginRestricted() => ShowLoginScreenAfter("login is restricted for this user");
+        protected async Task ShowContactSupportOnLoginRestricted()
+        {
+            Log.Warn("Login is restricted for this user; asking the player to contact support.");
+            await ShowContactSupport(new PopupTextDescriptor("", string.Format(AppResources.Popups_loginRestricted, "\r\n"), ""));
+            ShowLoginScreen(false);
+        }
 
-        protected Task ShowErrorPopupOnSocialNetworkError() => ShowLoginScreenAfter("the social network failed");
+        protected async Task ShowErrorPopupOnSocialNetworkError()
+        {
+            Log.Warn("The social network failed; telling the player.");
+            await this.CreateAndShowPopup<GenericPopupResult, AbstractNode>(OverlayFactory, () => UIFactory.CreateAndInitialize<SocialNetworkProblemPopup>());
+            ShowLoginScreen(false);
+        }
 
         protected Task ShowLoginScreenOnUserCancelledSocialLogin() => ShowLoginScreenAfter("the player cancelled the network login");
 
-        protected Task ShowUserBannedPopup() => ShowLoginScreenAfter("the user is banned");
+        protected async Task ShowUserBannedPopup()
+        {
+            Log.Warn("The user is banned; asking the player to contact support.");
+            await ShowContactSupport(null);
+            ShowLoginScreen(false);
+        }
 
         protected Task ShowLoginScreenOnRecoverableError() => ShowLoginScreenAfter("login failed");
+
+        private Task ShowContactSupport(PopupTextDescriptor texts) =>
+            _commandProxy.Execute("ServicePopups", "ContactSupport", new ContactSupportBusCommandParams(ViewContext, texts));
 
         private Task ShowLoginScreenAfter(string reason)
         {
