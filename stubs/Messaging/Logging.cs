@@ -5,6 +5,6 @@ namespace Messaging
 {
     internal static class Logging
     {
-        public const int Category = LogCategory.Api;
+        public const LogCategory Category = LogCategory.Api;
     }
 }

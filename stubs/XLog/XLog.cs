@@ -176,6 +176,13 @@ namespace XLog
         public void Error(int category, string message, Exception e = null) => Write(LogLevel.Error, category, message, e);
         public void Fatal(int category, string message, Exception e = null) => Write(LogLevel.Fatal, category, message, e);
 
+        public void Trace(SF.Common.Logging.LogCategory category, string message, Exception e = null) => Write(LogLevel.Trace, (int)category, message, e);
+        public void Debug(SF.Common.Logging.LogCategory category, string message, Exception e = null) => Write(LogLevel.Debug, (int)category, message, e);
+        public void Info(SF.Common.Logging.LogCategory category, string message, Exception e = null) => Write(LogLevel.Info, (int)category, message, e);
+        public void Warn(SF.Common.Logging.LogCategory category, string message, Exception e = null) => Write(LogLevel.Warn, (int)category, message, e);
+        public void Error(SF.Common.Logging.LogCategory category, string message, Exception e = null) => Write(LogLevel.Error, (int)category, message, e);
+        public void Fatal(SF.Common.Logging.LogCategory category, string message, Exception e = null) => Write(LogLevel.Fatal, (int)category, message, e);
+
         private void Write(LogLevel level, int category, string message, Exception e) =>
             _manager.Write(new Entry(level, Tag, category, message, e));
     }

@@ -41,7 +41,7 @@ namespace BRITEVEX.Authentication.Facebook.Registration
         /// </summary>
         public async Task<RegistrationSession> Register()
         {
-            const int logCategory = LogCategory.Application | LogCategory.Social | LogCategory.Api;
+            const LogCategory logCategory = LogCategory.Application | LogCategory.Social | LogCategory.Api;
             Log.Debug(logCategory, "Start to register Facebook user via registration service.");
 
             // Limited login depends on AuthorizationToken and regular login on AccessToken; only

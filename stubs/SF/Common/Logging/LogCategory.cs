@@ -1,21 +1,22 @@
-// Stand-in for the framework's log categories (SF.Common.Logging).
+// Stand-in for the framework's log categories (SF.Common.Logging): flags, so that a message may be filed under several.
 namespace SF.Common.Logging
 {
-    public static class LogCategory
+    [System.Flags]
+    public enum LogCategory
     {
-        public const int Application = 1;
-        public const int ThirdParty = 2;
-        public const int UiEngine = 3;
-        public const int Feature = 4;
-        public const int Api = 5;
-        public const int Social = 6;
-        public const int Machine = 7;
-        public const int Init = 8;
-        public const int Payments = 9;
-        public const int Event = 10;
-        public const int Resources = 11;
+        Application = 1,
+        ThirdParty = 1 << 1,
+        UiEngine = 1 << 2,
+        Feature = 1 << 3,
+        Api = 1 << 4,
+        Social = 1 << 5,
+        Machine = 1 << 6,
+        Init = 1 << 7,
+        Payments = 1 << 8,
+        Event = 1 << 9,
+        Resources = 1 << 10,
         /// <summary>The player's account: sign-in and linking (068's adapters).</summary>
-        public const int Account = 12;
-        public const int Network = 13;
+        Account = 1 << 11,
+        Network = 1 << 12
     }
 }
