@@ -48,7 +48,7 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
-            _session = PlayerSession.LogIn(_app, _server).GetAwaiter().GetResult();
+            _session = FeatureLogin.LogIn(_app, _server).GetAwaiter().GetResult();
             var bus = _app.Resolve<IEventBusService>();
             foreach (var name in new[] { "BaccaratInitialized", "BaccaratRestoreAvailable", "BaccaratPopupClosed" })
                 bus.SubscribeSimple(Topic, name, () => _announced.Add(name));
@@ -65,7 +65,7 @@ namespace Game.Tests
             _app.Host.Run(() => _app.Resolve<IEventBusService>().PublishSimple(Topic, "BaccaratInfo"));
 
             var info = WaitFor<BaccaratInfoView>(Machine);
-            PlayerSession.WaitUntil(() => _app.Host.Run(() => info._txt_avarage.TextRenderer.Text != string.Empty));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => info._txt_avarage.TextRenderer.Text != string.Empty));
             _app.Host.Run(() =>
             {
                 Assert.Equal("5", info._txt_chips.TextRenderer.Text);
@@ -73,7 +73,7 @@ namespace Game.Tests
                 Assert.Equal("20,000", info._txt_chipValue.TextRenderer.Text);
                 info._close_button.Tap();
             });
-            PlayerSession.WaitUntil(() => _app.Host.Run(() => Find<BaccaratInfoView>(Machine)) == null);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Find<BaccaratInfoView>(Machine)) == null);
         }
 
         [Fact]
@@ -92,7 +92,7 @@ namespace Game.Tests
             PressWhenIn(game._tooltips, "show_0", game._btn_start);
             // Eight chips: five bets in the first round, the three left in the second.
             Deal(game, game._player_btn, game._banker_btn, game._tie_btn, game._player_pair_btn, game._banker_pair_btn);
-            PlayerSession.WaitUntil(() => _app.Host.Run(() => !game._btn_deal.Disabled), 15000);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => !game._btn_deal.Disabled), 15000);
             Deal(game, game._player_btn, game._banker_btn, game._tie_btn);
 
             var win = WaitFor<BaccaratWinPopup>(Machine, 15000);
@@ -106,8 +106,8 @@ namespace Game.Tests
                 win._btn_backToGame.Tap();
             });
             var balance = _session.Resolve<IBalanceProvider>().Balance;
-            PlayerSession.WaitUntil(() => balance.RealBalance == 300);
-            PlayerSession.WaitUntil(() => _app.Host.Run(() => Find<BaccaratGameView>(Machine)) == null);
+            FeatureLogin.WaitUntil(() => balance.RealBalance == 300);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Find<BaccaratGameView>(Machine)) == null);
             Assert.Equal("BaccaratPopupClosed", Next());
         }
 
@@ -124,8 +124,8 @@ namespace Game.Tests
             PressWhenIn(game._tooltips, "show_2", game._btn_play);
 
             var popups = _app.Resolve<ServicePopupsStandIn>();
-            PlayerSession.WaitUntil(() => popups.Requests.Count == 1);
-            PlayerSession.WaitUntil(() => _app.Host.Run(() => Find<BaccaratGameView>(Machine)) == null);
+            FeatureLogin.WaitUntil(() => popups.Requests.Count == 1);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Find<BaccaratGameView>(Machine)) == null);
         }
 
         [Fact]
@@ -140,7 +140,7 @@ namespace Game.Tests
             var game = WaitFor<BaccaratGameView>(Machine);
             PressWhenIn(game._tooltips, "show_3", game._btn_collect, 10000);
 
-            PlayerSession.WaitUntil(() => _app.Host.Run(() => Find<BaccaratGameView>(Machine)) == null);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Find<BaccaratGameView>(Machine)) == null);
             Assert.Single(_server.RequestsTo("baccarat/games/guid/g-1/ignore"));
             Assert.Empty(_server.RequestsTo("baccarat/games/guid/g-1/start"));
         }
@@ -218,13 +218,13 @@ namespace Game.Tests
         private T WaitFor<T>(Func<ContainerNode> canvas, int timeoutMillis = 5000) where T : class
         {
             T view = null;
-            PlayerSession.WaitUntil(() => (view = _app.Host.Run(() => Find<T>(canvas))) != null, timeoutMillis);
+            FeatureLogin.WaitUntil(() => (view = _app.Host.Run(() => Find<T>(canvas))) != null, timeoutMillis);
             return view;
         }
 
         private void PressWhenIn(ControlNode node, string state, Monosyne.Scene.V3.Widgets.ButtonNode button, int timeoutMillis = 5000)
         {
-            PlayerSession.WaitUntil(() => _app.Host.Run(() => node.IsInState(state)), timeoutMillis);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => node.IsInState(state)), timeoutMillis);
             _app.Host.Run(button.Tap);
         }
 

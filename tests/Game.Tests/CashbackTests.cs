@@ -41,7 +41,7 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
-            _session = PlayerSession.LogIn(_app, _server).GetAwaiter().GetResult();
+            _session = FeatureLogin.LogIn(_app, _server).GetAwaiter().GetResult();
             _server.Store("users/v2/balance", "{\"balances\":{\"regular\":2500,\"payback\":700,\"goldenBonus\":0}}");
         }
 
@@ -67,7 +67,7 @@ namespace Game.Tests
             // Nothing stored: the stand-in answers 404, which the conveyor does not retry (no call outlives the test).
             Publish(42);
 
-            PlayerSession.WaitUntil(() => _server.RequestsTo("users/v2/status").Count > 0);
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("users/v2/status").Count > 0);
             _app.Host.Idle(300);
             Assert.Null(_app.Host.Run(FindPanel));
         }
@@ -81,7 +81,7 @@ namespace Game.Tests
 
             _app.Host.Run(() => panel._cashbackBtn.Tap());
 
-            PlayerSession.WaitUntil(() => _server.RequestsTo("users/v2/balance").Count == 1);
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("users/v2/balance").Count == 1);
             _app.Host.Run(() => Assert.True(panel._cashbackTooltip.IsInState("ShowTooltip")));
         }
 
@@ -94,7 +94,7 @@ namespace Game.Tests
             _server.Push(MessagingPath, Frame("s1", "cashback.status.updated", "{\"type\":\"Payback\"}"));
             _server.Push(MessagingPath, Frame("s2", "cashback.status.updated", "{\"type\":\"Wager\"}"));
 
-            PlayerSession.WaitUntil(() => _server.RequestsTo("users/v2/status").Count == 2);
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("users/v2/status").Count == 2);
             _app.Host.Idle(200);
             Assert.Equal(2, _server.RequestsTo("users/v2/status").Count);
         }
@@ -108,7 +108,7 @@ namespace Game.Tests
             _app.Host.Run(() => panel._cashbackTooltipBtn.Tap());
 
             var paymentPage = _app.Resolve<PaymentPageStandIn>();
-            PlayerSession.WaitUntil(() => paymentPage.Opened.Count == 1);
+            FeatureLogin.WaitUntil(() => paymentPage.Opened.Count == 1);
             Assert.Equal(TransactionSourceType.CashbackIcon, paymentPage.Opened[0].Source);
         }
 
@@ -134,7 +134,7 @@ namespace Game.Tests
         {
             Publish(gameId);
             CashbackInSlotPanel panel = null;
-            PlayerSession.WaitUntil(() => (panel = _app.Host.Run(FindPanel)) != null);
+            FeatureLogin.WaitUntil(() => (panel = _app.Host.Run(FindPanel)) != null);
             return panel;
         }
 

@@ -1,13 +1,16 @@
 using System;
 using System.Diagnostics;
+using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Autofac;
+using BRITEVEX.Arena.Login;
 using BRITEVEX.Contracts.Session;
 using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.Segmentation.Extenders;
 using BRITEVEX.Shared.Common.Model;
+using Monosyne.Scene.V3;
 using Newtonsoft.Json.Linq;
 using Server;
 using SF.Common.Utils.TaskResultNode;
@@ -15,10 +18,11 @@ using SF.Common.Utils.TaskResultNode;
 namespace Game.Tests
 {
     /// <summary>
-    /// Signs a player in as the login does (the login itself is not in the build): opens the "Authenticated" scope
-    /// with the game session, loads the player's flags from the server stand-in with 099's loading steps, then has
-    /// the modules orchestrator start the feature modules those flags allow, on the game thread, as the program does
-    /// once the flags are in.
+    /// Signs a player in as the login does, without going through the login screen: opens the "Authenticated" scope
+    /// with the game session (as GameSession and IGameSession), loads the player's flags from the server stand-in with
+    /// 099's loading steps, then has the modules orchestrator start the feature modules those flags allow, on the game
+    /// thread, as the program does once the flags are in. Also: waiting for the program, and finding a node in a
+    /// scene graph.
     /// </summary>
     internal static class FeatureLogin
     {
@@ -31,7 +35,7 @@ namespace Game.Tests
 
             var scope = app.Container.BeginLifetimeScope("Authenticated", b =>
             {
-                b.RegisterInstance(new GameSession("7", "s-1")).As<IGameSession>();
+                b.RegisterInstance(new GameSession("7", "s-1")).AsSelf().As<IGameSession>();
                 b.RegisterType<GetGameFeaturesExtender>();
                 b.RegisterType<SaveGameFeaturesExtender>();
             });
@@ -50,6 +54,22 @@ namespace Game.Tests
                     throw new TimeoutException("The condition was not met in time");
                 Thread.Sleep(10);
             }
+        }
+
+        /// <summary>Waits for the start-up login to sign the player in, and gives the signed-in session.</summary>
+        public static GameSession WaitForSession(TestApp app)
+        {
+            var login = app.Resolve<StartupLogin>();
+            WaitUntil(() => login.AuthenticatedScope != null);
+            return login.AuthenticatedScope.Resolve<GameSession>();
+        }
+
+        /// <summary>The first node of this type (with this id, when one is given) under the node, depth first.</summary>
+        public static T Find<T>(AbstractNode node, string id = null) where T : AbstractNode
+        {
+            if (node is T found && (id == null || found.Id == id))
+                return found;
+            return (node as ContainerNode)?.Children.Select(c => Find<T>(c, id)).FirstOrDefault(n => n != null);
         }
     }
 }

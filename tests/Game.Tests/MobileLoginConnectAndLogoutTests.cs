@@ -69,7 +69,7 @@ namespace Game.Tests
             Assert.Equal("show", _app.Host.Run(() => popup._closeBtnStatus.StateMachine.ActiveState.Id));
             _app.Host.Run(() => Button(popup, "btn_mailru").Tap());
 
-            PlayerSession.WaitUntil(() => _server.RequestsTo("mailru/connect/mobile").Count == 1);
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("mailru/connect/mobile").Count == 1);
             var link = JObject.Parse(_server.RequestsTo("mailru/connect/mobile").Single().Body);
             Assert.Equal(guestSession, (string)link["sessionToken"]);
             Assert.Equal("501", (string)link["vid"]);
@@ -88,7 +88,7 @@ namespace Game.Tests
             var popup = WaitForConnectPopup();
             _app.Host.Run(() => popup._closeBtn.Tap());
 
-            PlayerSession.WaitUntil(() => FindConnectPopup() == null);
+            FeatureLogin.WaitUntil(() => FindConnectPopup() == null);
             Assert.Null(_app.Resolve<IMailRu>().CurrentSession);
             Assert.Empty(_server.RequestsTo("mailru/connect/mobile"));
         }
@@ -116,16 +116,16 @@ namespace Game.Tests
         {
             var root = _app.Game.RootCanvas;
             LoginScreenWithOneConnect screen = null;
-            PlayerSession.WaitUntil(() => (screen = _app.Host.Run(() => Find<LoginScreenWithOneConnect>(root))) != null);
+            FeatureLogin.WaitUntil(() => (screen = _app.Host.Run(() => FeatureLogin.Find<LoginScreenWithOneConnect>(root))) != null);
             _app.Host.Run(() => button(screen).Tap());
             var orchestrator = _app.Resolve<ModulesOrchestrator>();
-            PlayerSession.WaitUntil(() => _app.Host.Run(() => orchestrator.GetByTag(FeatureRoot)) != null, 10000);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => orchestrator.GetByTag(FeatureRoot)) != null, 10000);
         }
 
         private LoginScreenWithOneConnect WaitForConnectPopup()
         {
             LoginScreenWithOneConnect popup = null;
-            PlayerSession.WaitUntil(() => (popup = FindConnectPopup()) != null);
+            FeatureLogin.WaitUntil(() => (popup = FindConnectPopup()) != null);
             return popup;
         }
 
@@ -133,7 +133,7 @@ namespace Game.Tests
         private LoginScreenWithOneConnect FindConnectPopup()
         {
             var featureView = _app.Resolve<ModulesOrchestrator>().RootViewContext.View;
-            return _app.Host.Run(() => Find<LoginScreenWithOneConnect>(featureView));
+            return _app.Host.Run(() => FeatureLogin.Find<LoginScreenWithOneConnect>(featureView));
         }
 
         private async Task<JObject> Post(string path, JObject body)
@@ -145,20 +145,7 @@ namespace Game.Tests
             }
         }
 
-        private static ButtonNode Button(AbstractNode node, string id) => Find<ButtonNode>(node, id);
+        private static ButtonNode Button(AbstractNode node, string id) => FeatureLogin.Find<ButtonNode>(node, id);
 
-        private static T Find<T>(AbstractNode node, string id = null) where T : AbstractNode
-        {
-            if (node is T found && (id == null || found.Id == id))
-                return found;
-            if (node is ContainerNode container)
-                foreach (var child in container.Children)
-                {
-                    var inChild = Find<T>(child, id);
-                    if (inChild != null)
-                        return inChild;
-                }
-            return null;
-        }
     }
 }

@@ -70,7 +70,7 @@ namespace Game.Tests
             PickGuest();
 
             var popups = _app.Resolve<ServicePopupsStandIn>();
-            PlayerSession.WaitUntil(() => popups.Requests.Count == 1);
+            FeatureLogin.WaitUntil(() => popups.Requests.Count == 1);
             Assert.Equal(message, popups.Requests.Single().Texts?.Message);
             Assert.NotNull(WaitFor<LoginScreenWithOneConnect>());
             Assert.Null(_app.Resolve<StartupLogin>().AuthenticatedScope);
@@ -88,7 +88,7 @@ namespace Game.Tests
             Assert.False(_app.Host.Run(() => popup.CloseButton.Visible));
             _app.Host.Run(() => popup.UpdateButton.Tap());
             var store = _app.Resolve<ApplicationMarketplace>();
-            PlayerSession.WaitUntil(() => store.UpdatePageOpenings == 1);
+            FeatureLogin.WaitUntil(() => store.UpdatePageOpenings == 1);
             Assert.Null(_app.Resolve<StartupLogin>().AuthenticatedScope);
         }
 
@@ -104,7 +104,7 @@ namespace Game.Tests
 
             PickGuest();
 
-            WaitForSession();
+            FeatureLogin.WaitForSession(_app);
             Assert.Equal(0, _app.Resolve<ApplicationMarketplace>().UpdatePageOpenings);
         }
 
@@ -117,7 +117,7 @@ namespace Game.Tests
 
             PickGuest();
 
-            WaitForSession();
+            FeatureLogin.WaitForSession(_app);
             Assert.Equal(2, _server.RequestsTo(LoginPath).Count);
         }
 
@@ -141,7 +141,7 @@ namespace Game.Tests
             });
             _app.Host.Run(() => popup._btn_confirm.Tap());
 
-            WaitForSession();
+            FeatureLogin.WaitForSession(_app);
             Assert.Equal("21", (string)JObject.Parse(_server.RequestsTo(AgeConsentPath).Single().Body)["parameters"]["age"]);
         }
 
@@ -158,29 +158,17 @@ namespace Game.Tests
             _app.Host.Run(() => screen._laterBtn.Tap());
         }
 
-        private GameSession WaitForSession()
-        {
-            var login = _app.Resolve<StartupLogin>();
-            PlayerSession.WaitUntil(() => login.AuthenticatedScope != null);
-            return login.AuthenticatedScope.Resolve<GameSession>();
-        }
 
         private T WaitFor<T>() where T : AbstractNode
         {
             T found = null;
-            PlayerSession.WaitUntil(() => (found = Find<T>()) != null);
+            FeatureLogin.WaitUntil(() => (found = Find<T>()) != null);
             return found;
         }
 
         /// <summary>The node of this type on the game's scene graph, as the player sees it.</summary>
-        private T Find<T>() where T : AbstractNode => _app.Host.Run(() => Find<T>(_app.Game.RootCanvas));
+        private T Find<T>() where T : AbstractNode => _app.Host.Run(() => FeatureLogin.Find<T>(_app.Game.RootCanvas));
 
-        private static T Find<T>(AbstractNode node) where T : AbstractNode
-        {
-            if (node is T found)
-                return found;
-            return (node as ContainerNode)?.Children.Select(Find<T>).FirstOrDefault(n => n != null);
-        }
 
         private static string Error(string code) => new JObject { ["code"] = code, ["message"] = "error " + code }.ToString();
     }

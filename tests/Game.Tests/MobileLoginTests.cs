@@ -77,7 +77,7 @@ namespace Game.Tests
 
             _app.Host.Run(() => screen._laterBtn.Tap());
 
-            var session = WaitForSession();
+            var session = FeatureLogin.WaitForSession(_app);
             Assert.Same(LoginMode.Standalone, session.LoginMode);
             Assert.False(string.IsNullOrEmpty(session.UserId));
         }
@@ -90,7 +90,7 @@ namespace Game.Tests
 
             _app.Host.Run(() => screen._oneConnectBtn.Tap());
 
-            Assert.Same(LoginMode.OneConnect, WaitForSession().LoginMode);
+            Assert.Same(LoginMode.OneConnect, FeatureLogin.WaitForSession(_app).LoginMode);
             Assert.Single(_server.RequestsTo("oneconnect/register/mobile"));
         }
 
@@ -106,9 +106,9 @@ namespace Game.Tests
             standIn.RegisterPlayer(Player);
             var screen = WaitForLoginScreen();
 
-            _app.Host.Run(() => FindById<ButtonNode>(screen, "btn_" + network).Tap());
+            _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(screen, "btn_" + network).Tap());
 
-            Assert.Same(mode, WaitForSession().LoginMode);
+            Assert.Same(mode, FeatureLogin.WaitForSession(_app).LoginMode);
             Assert.NotEmpty(_server.RequestsTo(network + "/register/mobile"));
         }
 
@@ -120,31 +120,17 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_SETTING_SocialNetworkSettings.PendingLoginMode", LoginMode.Mailru.Id.ToString());
             Start();
 
-            Assert.Same(LoginMode.Mailru, WaitForSession().LoginMode);
+            Assert.Same(LoginMode.Mailru, FeatureLogin.WaitForSession(_app).LoginMode);
             Assert.NotEmpty(_server.RequestsTo("mailru/register/mobile"));
         }
 
         private LoginScreenWithOneConnect WaitForLoginScreen()
         {
             LoginScreenWithOneConnect screen = null;
-            PlayerSession.WaitUntil(() => (screen = _app.Host.Run(() => Find<LoginScreenWithOneConnect>(_app.Game.RootCanvas, n => true))) != null);
+            FeatureLogin.WaitUntil(() => (screen = _app.Host.Run(() => FeatureLogin.Find<LoginScreenWithOneConnect>(_app.Game.RootCanvas))) != null);
             return screen;
         }
 
-        private GameSession WaitForSession()
-        {
-            var login = _app.Resolve<StartupLogin>();
-            PlayerSession.WaitUntil(() => login.AuthenticatedScope != null);
-            return login.AuthenticatedScope.Resolve<GameSession>();
-        }
 
-        private static T FindById<T>(AbstractNode root, string id) where T : AbstractNode => Find<T>(root, n => n.Id == id);
-
-        private static T Find<T>(AbstractNode node, Func<T, bool> match) where T : AbstractNode
-        {
-            if (node is T found && match(found))
-                return found;
-            return (node as ContainerNode)?.Children.Select(c => Find(c, match)).FirstOrDefault(n => n != null);
-        }
     }
 }

@@ -161,7 +161,7 @@ namespace Game.Tests
 
         private (string Event, IPowerUpData Data) Start(IPowerUpConfiguration configuration)
         {
-            _session = PlayerSession.LogIn(_app, _server, Feature).GetAwaiter().GetResult();
+            _session = FeatureLogin.LogIn(_app, _server, new GameFeatureString(Feature)).GetAwaiter().GetResult();
             var bus = _app.Resolve<IEventBusService>();
             bus.Subscribe<IPowerUpData>("PowerUpTopic", "Initialized", d => _published.Add(("Initialized", d)));
             bus.Subscribe<IPowerUpData>("PowerUpTopic", "Updated", d => _published.Add(("Updated", d)));

@@ -153,7 +153,7 @@ namespace Game.Tests
                 _app.Host.Run(() => scope.Resolve<UnauthorizedSessionHandler>().Handle("api"));
 
                 // 081's login controller announces the login, and the session monitor does too once it has the user.
-                PlayerSession.WaitUntil(() => _announced.Count == 2, (int)Timeout.TotalMilliseconds);
+                FeatureLogin.WaitUntil(() => _announced.Count == 2, (int)Timeout.TotalMilliseconds);
                 Assert.All(_announced, login => Assert.Same(LoginMode.Vkontakte, login.LoginMode));
                 Assert.All(_announced, login => Assert.Equal(PlayerId, login.User.Id));
                 Assert.Equal(signIns + 1, _network.SignIns);

@@ -50,7 +50,7 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_SETTING_hosts_artifactory.example", _artifactory.BaseUrl);
             Environment.SetEnvironmentVariable("GAME_SETTING_User.IsResourceSelectorEnabled", "true");
             _app = TestApp.Start();
-            _session = PlayerSession.LogIn(_app, _server).GetAwaiter().GetResult();
+            _session = FeatureLogin.LogIn(_app, _server).GetAwaiter().GetResult();
             // The program's remote assets directory (133's), with the slot's installed assets map.
             RemoteAssets = _app.Container.ResolveNamed<Core.Storage.IDirectory>("RemoteAssetsDirectory").Path;
             Directory.CreateDirectory(RemoteAssets);
@@ -83,7 +83,7 @@ namespace Game.Tests
                 table.TouchUpRow(0);
                 versions.SceneObject.FindById<Monosyne.Scene.V3.Widgets.ButtonNode>("MainButton").Tap();
             });
-            PlayerSession.WaitUntil(() => _app.Host.Run(() => Find<VersionSelectorPopup>()) == null);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Find<VersionSelectorPopup>()) == null);
             _app.Host.Run(() =>
             {
                 Assert.Equal("1.1 (en) (changed)", TextOf(Row(popup, "Desc")));
@@ -145,7 +145,7 @@ namespace Game.Tests
         private T WaitFor<T>() where T : class
         {
             T view = null;
-            PlayerSession.WaitUntil(() => (view = _app.Host.Run(Find<T>)) != null);
+            FeatureLogin.WaitUntil(() => (view = _app.Host.Run(Find<T>)) != null);
             return view;
         }
 
