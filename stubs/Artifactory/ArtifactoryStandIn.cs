@@ -12,7 +12,6 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Text.Json;
 using System.Text.RegularExpressions;
@@ -37,7 +36,7 @@ namespace Artifactory
         }
 
         /// <summary>Starts listening on 127.0.0.1, at the given port or a free one.</summary>
-        public static ArtifactoryStandIn Start(int port = 0) => new ArtifactoryStandIn($"http://127.0.0.1:{(port == 0 ? FreePort() : port)}/");
+        public static ArtifactoryStandIn Start(int port = 0) => new ArtifactoryStandIn($"http://127.0.0.1:{(port == 0 ? Server.GameServerStandIn.FreePort() : port)}/");
 
         public string BaseUrl { get; }
 
@@ -121,14 +120,6 @@ namespace Artifactory
             }
         }
 
-        private static int FreePort()
-        {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            return port;
-        }
 
         public void Dispose()
         {

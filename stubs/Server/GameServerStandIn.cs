@@ -265,7 +265,8 @@ namespace Server
             return Uri.UnescapeDataString(path.Split('?')[0]).Trim('/');
         }
 
-        private static int FreePort()
+        /// <summary>A free port on this machine (the other stand-ins listen on one too).</summary>
+        internal static int FreePort()
         {
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();

@@ -26,8 +26,6 @@ namespace Server
         // Registration service codes (the client's Facebook and Apple sign-in register and connect processors).
         private const string SignInTokenExpired = "10101";
         private const string SignInUserDoesNotExist = "10106";
-        private const string SignInConnectLimitReached = "10107";
-        private const string SignInConnectedToAnotherAccount = "10200";
         private const string SignInReauthenticationRequired = "20101";
 
         private readonly Dictionary<string, Func<string, string>> _signInIssuers = new Dictionary<string, Func<string, string>>();
@@ -90,16 +88,7 @@ namespace Server
                     : Error(400, SignInTokenExpired, "Token has expired.");
             }
 
-            var identity = service + ":" + userId;
-            var known = AccountOfDevice(identity);
-            var account = Final(known ?? NewAccount(identity));
-            if (account.Blocked)
-            {
-                return Error(403, UserIsBlocked, "User is blocked.");
-            }
-            var loginToken = NewToken("lt");
-            _loginTokens[loginToken] = account;
-            return (200, new { loginToken, firstRegistration = known == null, code = "0" });
+            return LoginTokenFor(service + ":" + userId);
         }
 
         private (int, object) ConnectWithSignIn(string service, string application, string sessionToken, string token)
@@ -120,25 +109,7 @@ namespace Server
                     : Error(400, InvalidRequestParams, "The identity token is not valid.");
             }
 
-            var target = Final(session.Account);
-            if (target.Blocked)
-            {
-                return Error(403, UserIsBlocked, "User is blocked.");
-            }
-            var identity = service + ":" + userId;
-            var linked = AccountOfDevice(identity);
-            if (linked != null)
-            {
-                return Final(linked) == target ? (204, null) : Error(400, SignInConnectedToAnotherAccount, "Already connected to another account.");
-            }
-            if (target.Links >= ConnectLimit)
-            {
-                return Error(400, SignInConnectLimitReached, "User reached connect limit.");
-            }
-
-            _devices[identity] = target;
-            target.Links++;
-            return (204, null);
+            return Link(session, service + ":" + userId);
         }
 
         private string SignInUserOfToken(string service, string token) =>

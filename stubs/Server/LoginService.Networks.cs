@@ -43,20 +43,24 @@ namespace Server
             }
         }
 
-        private (int, object) RegisterWithNetwork(string network, JsonElement? request)
+        /// <summary>A network's registration: the token must be the named user's (OneConnect names none: the token's owner is the user).</summary>
+        private (int, object) RegisterWithNetwork(string network, string accessToken, string userId)
         {
-            var accessToken = Text(request, "accessToken");
-            var userId = Text(request, NetworkUserField(network));
-            if (string.IsNullOrEmpty(accessToken) || string.IsNullOrEmpty(userId))
+            if (string.IsNullOrEmpty(accessToken) || (network != OneConnect && string.IsNullOrEmpty(userId)))
             {
                 return Error(400, InvalidRequestParams, "Invalid request parameters.");
             }
-            if (NetworkUserOfToken(network, accessToken) != userId)
+            var owner = NetworkUserOfToken(network, accessToken);
+            if (owner == null || (userId != null && owner != userId))
             {
                 return Error(400, NetworkTokenIsInvalid, "The network's token is not valid.");
             }
+            return LoginTokenFor(network + ":" + owner);
+        }
 
-            var identity = network + ":" + userId;
+        /// <summary>A login token for the account of the identity (made on its first registration), unless it is blocked.</summary>
+        private (int, object) LoginTokenFor(string identity)
+        {
             var known = AccountOfDevice(identity);
             var account = Final(known ?? NewAccount(identity));
             if (account.Blocked)
@@ -68,12 +72,9 @@ namespace Server
             return (200, new { loginToken, firstRegistration = known == null, code = "0" });
         }
 
-        private (int, object) ConnectWithNetwork(string network, JsonElement? request)
+        private (int, object) ConnectWithNetwork(string network, string sessionToken, string accessToken, string userId)
         {
-            var sessionToken = Text(request, "sessionToken");
-            var accessToken = Text(request, network == Odnoklassniki ? "okAccessToken" : "accessToken");
-            var userId = Text(request, NetworkUserField(network));
-            if (string.IsNullOrEmpty(sessionToken) || string.IsNullOrEmpty(accessToken) || string.IsNullOrEmpty(userId))
+            if (string.IsNullOrEmpty(sessionToken) || string.IsNullOrEmpty(accessToken) || (network != OneConnect && string.IsNullOrEmpty(userId)))
             {
                 return Error(400, InvalidRequestParams, "Invalid request parameters.");
             }
@@ -81,17 +82,22 @@ namespace Server
             {
                 return Error(400, UserDoesNotExist, "User does not exist.");
             }
-            if (NetworkUserOfToken(network, accessToken) != userId)
+            var owner = NetworkUserOfToken(network, accessToken);
+            if (owner == null || (userId != null && owner != userId))
             {
                 return Error(400, NetworkTokenIsInvalid, "The network's token is not valid.");
             }
+            return Link(session, network + ":" + owner);
+        }
 
+        /// <summary>Links the identity to the session's account, unless it is blocked, the identity has an account of its own or the links are used up.</summary>
+        private (int, object) Link(Session session, string identity)
+        {
             var target = Final(session.Account);
             if (target.Blocked)
             {
                 return Error(403, UserIsBlocked, "User is blocked.");
             }
-            var identity = network + ":" + userId;
             var linked = AccountOfDevice(identity);
             if (linked != null)
             {
@@ -109,7 +115,10 @@ namespace Server
 
         private static string NetworkUserField(string network) => network == Odnoklassniki ? "uid" : "userSnId";
 
-        /// <summary>The network's id of the user the token belongs to, as the network answers; null when it does not know the token.</summary>
+        /// <summary>
+        /// The network's id of the user the token belongs to, as the network answers (Mail.ru: users.getInfo of the token's
+        /// own user; OneConnect: the account service's userinfo); null when it does not know the token.
+        /// </summary>
         private string NetworkUserOfToken(string network, string accessToken)
         {
             if (!_networkAddresses.TryGetValue(network, out var baseUrl))
@@ -117,9 +126,10 @@ namespace Server
                 return null;
             }
             var token = Uri.EscapeDataString(accessToken);
-            var url = network == Odnoklassniki
-                ? baseUrl + "api.ok.ru/fb.do?method=users.getCurrentUser&access_token=" + token
-                : baseUrl + "api.vk.com/method/users.get?access_token=" + token;
+            var url = network == Odnoklassniki ? baseUrl + "api.ok.ru/fb.do?method=users.getCurrentUser&access_token=" + token
+                : network == Vkontakte ? baseUrl + "api.vk.com/method/users.get?access_token=" + token
+                : network == Mailru ? baseUrl + "www.appsmail.ru/platform/api?method=users.getInfo&session_key=" + token
+                : baseUrl + "userinfo?token=" + token;
             try
             {
                 using (var response = NetworkClient.GetAsync(url).GetAwaiter().GetResult())
@@ -132,6 +142,16 @@ namespace Server
                     if (network == Odnoklassniki)
                     {
                         return answer.ValueKind == JsonValueKind.Object && answer.TryGetProperty("uid", out var uid) ? uid.ToString() : null;
+                    }
+                    if (network == Mailru)
+                    {
+                        return answer.ValueKind == JsonValueKind.Array && answer.GetArrayLength() > 0 && answer[0].TryGetProperty("uid", out var mailruUid)
+                            ? mailruUid.ToString()
+                            : null;
+                    }
+                    if (network == OneConnect)
+                    {
+                        return answer.ValueKind == JsonValueKind.Object && answer.TryGetProperty("id", out var owner) ? owner.ToString() : null;
                     }
                     return answer.ValueKind == JsonValueKind.Object && answer.TryGetProperty("response", out var users)
                         && users.ValueKind == JsonValueKind.Array && users.GetArrayLength() > 0 && users[0].TryGetProperty("id", out var id)

@@ -76,39 +76,44 @@ namespace Server
         {
             lock (_lock)
             {
+                var request = Parse(body);
+                var sessionToken = HttpUtility.ParseQueryString(query ?? string.Empty)["sessionToken"];
                 (int Status, object Body)? reply = null;
                 switch ($"{method} {path}")
                 {
                     case "POST register/android":
-                        reply = Register(Parse(body));
+                        reply = Register(request);
                         break;
                     case "POST login":
-                        reply = Login(Parse(body));
+                        reply = Login(request);
                         break;
                     case "POST refresh":
-                        reply = Refresh(Parse(body));
+                        reply = Refresh(request);
                         break;
                     case "GET me":
-                        reply = Me(HttpUtility.ParseQueryString(query ?? string.Empty)["sessionToken"]);
+                        reply = Me(sessionToken);
                         break;
                     case "POST secure/android/connect":
-                        reply = Connect(HttpUtility.ParseQueryString(query ?? string.Empty)["sessionToken"], Parse(body), false);
+                        reply = Connect(sessionToken, request, false);
                         break;
                     case "POST secure/android/forceLink":
-                        reply = Connect(HttpUtility.ParseQueryString(query ?? string.Empty)["sessionToken"], Parse(body), true);
+                        reply = Connect(sessionToken, request, true);
                         break;
                     case "POST odnoklassniki/register/mobile":
                     case "POST vkontakte/register/mobile":
-                        reply = RegisterWithNetwork(path.Split('/')[0], Parse(body));
+                        var network = path.Split('/')[0];
+                        reply = RegisterWithNetwork(network, Text(request, "accessToken"), Text(request, NetworkUserField(network)));
                         break;
                     case "POST odnoklassniki/connect/mobile":
                     case "POST vkontakte/connect/mobile":
-                        reply = ConnectWithNetwork(path.Split('/')[0], Parse(body));
+                        network = path.Split('/')[0];
+                        reply = ConnectWithNetwork(network, Text(request, "sessionToken"),
+                            Text(request, network == Odnoklassniki ? "okAccessToken" : "accessToken"), Text(request, NetworkUserField(network)));
                         break;
                 }
 
-                reply = reply ?? AnswerFacebookOrApple(method, path, Parse(body));
-                reply = reply ?? AnswerMailruOrOneConnect(method, path, Parse(body));
+                reply = reply ?? AnswerFacebookOrApple(method, path, request);
+                reply = reply ?? AnswerMailruOrOneConnect(method, path, request);
                 status = reply?.Status ?? 0;
                 answer = reply?.Body == null ? null : JsonSerializer.Serialize(reply.Value.Body);
                 return reply.HasValue;

@@ -9,7 +9,6 @@ using System.Collections.Specialized;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
 using System.Web;
@@ -31,7 +30,7 @@ namespace SocialNetworks
         /// <summary>Listens at baseUrl (like http://127.0.0.1:5091/), or on a free port when null.</summary>
         protected SocialNetworkStandIn(string baseUrl)
         {
-            BaseUrl = baseUrl == null ? $"http://127.0.0.1:{FreePort()}/" : baseUrl.TrimEnd('/') + "/";
+            BaseUrl = baseUrl == null ? $"http://127.0.0.1:{Server.GameServerStandIn.FreePort()}/" : baseUrl.TrimEnd('/') + "/";
             _listener.Prefixes.Add(BaseUrl);
             _listener.Start();
             Task.Run(Listen);
@@ -226,14 +225,6 @@ namespace SocialNetworks
             response.Close();
         }
 
-        private static int FreePort()
-        {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            return port;
-        }
 
         public void Dispose()
         {

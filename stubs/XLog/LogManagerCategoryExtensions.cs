@@ -1,11 +1,9 @@
 // Stand-in for the XLog library's LogManager.GetLogger(tag, category) (XLog): a logger tagged with the tag, for a log
-// category (SF.Common.Logging.LogCategory, or its number); the category is not used by this library's targets.
+// category (SF.Common.Logging.LogCategory); the category is not used by this library's targets.
 namespace XLog
 {
     public static class LogManagerCategoryExtensions
     {
-        public static Logger GetLogger(this LogManager logManager, string tag, int category) => logManager.GetLogger(tag);
-
         public static Logger GetLogger(this LogManager logManager, string tag, SF.Common.Logging.LogCategory category) => logManager.GetLogger(tag);
     }
 }

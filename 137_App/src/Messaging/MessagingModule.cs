@@ -15,7 +15,6 @@ namespace Messaging
     /// </summary>
     public class MessagingModule : IModuleBootstrapper
     {
-        public const string ServerBaseUrlKey = "server:base_url";
         public const string MessagingPath = "messaging";
 
         public void Register(ContainerBuilder builder)
@@ -36,7 +35,7 @@ namespace Messaging
 
         private static Uri MessagingUri(ApplicationSettingsProvider settings)
         {
-            var baseUrl = new UriBuilder(settings.GetString(ServerBaseUrlKey));
+            var baseUrl = new UriBuilder(settings.GetString(BRITEVEX.Network.ServerStageData.BaseUrlKey));
             baseUrl.Scheme = baseUrl.Scheme == Uri.UriSchemeHttps ? "wss" : "ws";
             baseUrl.Path = baseUrl.Path.TrimEnd('/') + "/" + MessagingPath;
             return baseUrl.Uri;

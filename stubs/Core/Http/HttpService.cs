@@ -17,6 +17,9 @@ namespace Core.Http
     {
         public const string HostRedirectKeyPrefix = "hosts:";
 
+        private static readonly Lazy<ApplicationSettingsProvider> Settings =
+            new Lazy<ApplicationSettingsProvider>(ApplicationSettingsProvider.FromProgramFolder);
+
         private readonly Func<HttpClient> _clientFactory;
         private readonly HttpThrottler _throttler;
         private readonly IHttpResponseHeadersProvider _headersProvider;
@@ -70,7 +73,7 @@ namespace Core.Http
         private static string Redirected(string uri)
         {
             var address = new Uri(uri);
-            var target = ApplicationSettingsProvider.FromProgramFolder().GetString(HostRedirectKeyPrefix + address.Host);
+            var target = Settings.Value.GetString(HostRedirectKeyPrefix + address.Host);
             if (string.IsNullOrEmpty(target))
                 return uri;
             return new Uri(target).GetLeftPart(UriPartial.Authority) + address.PathAndQuery;

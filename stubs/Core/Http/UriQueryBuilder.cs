@@ -21,11 +21,7 @@ namespace Core.Http
 
         public static string Build(IDictionary<string, string> parameters, bool escape)
         {
-            if (parameters == null)
-                return string.Empty;
-            return string.Join("&", parameters.Select(pair => escape
-                ? Uri.EscapeDataString(pair.Key) + "=" + Uri.EscapeDataString(pair.Value ?? string.Empty)
-                : pair.Key + "=" + pair.Value));
+            return parameters == null ? string.Empty : Join(parameters, escape);
         }
 
         public UriQueryBuilder AppendArgument(string key, string value)
@@ -41,11 +37,13 @@ namespace Core.Http
         {
             if (_arguments.Count == 0)
                 return _baseUri;
-            var query = string.Join("&", _arguments.Select(pair => _escape
+            return _baseUri + (_baseUri.Contains("?") ? "&" : "?") + Join(_arguments, _escape);
+        }
+
+        private static string Join(IEnumerable<KeyValuePair<string, string>> pairs, bool escape) =>
+            string.Join("&", pairs.Select(pair => escape
                 ? Uri.EscapeDataString(pair.Key) + "=" + Uri.EscapeDataString(pair.Value ?? string.Empty)
                 : pair.Key + "=" + pair.Value));
-            return _baseUri + (_baseUri.Contains("?") ? "&" : "?") + query;
-        }
 
         public void Dispose()
         {

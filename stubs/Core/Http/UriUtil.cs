@@ -10,34 +10,15 @@ namespace Core.Http
         public static string Decode(string text) => text == null ? null : Uri.UnescapeDataString(text.Replace('+', ' '));
 
         /// <summary>The pairs of a URI's query, or of a bare query string; the first of a repeated key wins.</summary>
-        public static Dictionary<string, string> ParseQueryString(string text)
-        {
-            var result = new Dictionary<string, string>();
-            if (string.IsNullOrEmpty(text))
-                return result;
-            var start = text.IndexOf('?');
-            var query = start >= 0 ? text.Substring(start + 1) : text.Contains("=") ? text : string.Empty;
-            var fragment = query.IndexOf('#');
-            if (fragment >= 0)
-                query = query.Substring(0, fragment);
-            foreach (var pair in query.Split(new[] { '&' }, StringSplitOptions.RemoveEmptyEntries))
-            {
-                var equals = pair.IndexOf('=');
-                var key = Decode(equals < 0 ? pair : pair.Substring(0, equals));
-                if (!result.ContainsKey(key))
-                    result.Add(key, equals < 0 ? string.Empty : Decode(pair.Substring(equals + 1)));
-            }
-            return result;
-        }
+        public static Dictionary<string, string> ParseQueryString(string text) => ParseQueryString(text, true);
 
         /// <summary>The same, with the pairs decoded or kept as written (decode false).</summary>
         public static Dictionary<string, string> ParseQueryString(string text, bool decode)
         {
-            if (decode)
-                return ParseQueryString(text);
             var result = new Dictionary<string, string>();
             if (string.IsNullOrEmpty(text))
                 return result;
+            Func<string, string> read = decode ? Decode : (Func<string, string>)(part => part);
             var start = text.IndexOf('?');
             var query = start >= 0 ? text.Substring(start + 1) : text.Contains("=") ? text : string.Empty;
             var fragment = query.IndexOf('#');
@@ -46,9 +27,9 @@ namespace Core.Http
             foreach (var pair in query.Split(new[] { '&' }, StringSplitOptions.RemoveEmptyEntries))
             {
                 var equals = pair.IndexOf('=');
-                var key = equals < 0 ? pair : pair.Substring(0, equals);
+                var key = read(equals < 0 ? pair : pair.Substring(0, equals));
                 if (!result.ContainsKey(key))
-                    result.Add(key, equals < 0 ? string.Empty : pair.Substring(equals + 1));
+                    result.Add(key, equals < 0 ? string.Empty : read(pair.Substring(equals + 1)));
             }
             return result;
         }

@@ -59,13 +59,6 @@ namespace Java.Interop
             }
         }
 
-        /// <summary>Declares the enum constants of this class, in order.</summary>
-        protected void DeclareEnum(params string[] names)
-        {
-            foreach (var name in names)
-                EnumConstant(name);
-        }
-
         public object GetStatic(string name)
         {
             lock (_statics)

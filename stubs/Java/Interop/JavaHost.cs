@@ -240,14 +240,6 @@ namespace Java.Interop
             }
         }
 
-        public static JavaObject New(string className, string signature, object[] args)
-        {
-            var javaClass = Class(className);
-            var instance = javaClass.Allocate();
-            javaClass.Construct(instance, signature, args);
-            return instance;
-        }
-
         // ---- calls from Java code into managed peers ----
 
         /// <summary>

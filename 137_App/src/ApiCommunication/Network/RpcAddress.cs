@@ -54,9 +54,6 @@ namespace ApiCommunication.Network
         /// <summary>The caller reads the answer of an unsuccessful status itself (an error body it maps).</summary>
         public bool ExpectNonSuccessStatusCode { get; private set; }
 
-        /// <summary>The caller takes an answer without data (an empty body) as valid.</summary>
-        public bool ExpectNullData { get; private set; }
-
         public RpcAddress WithTimeout(TimeSpan timeout)
         {
             var copy = Copy();
@@ -71,17 +68,16 @@ namespace ApiCommunication.Network
             return copy;
         }
 
-        public RpcAddress WithExpectNullData()
-        {
-            var copy = Copy();
-            copy.ExpectNullData = true;
-            return copy;
-        }
+        /// <summary>
+        /// The caller takes an answer without data (an empty body) as valid; the request manager reads every answer the
+        /// same way, so the address needs no mark.
+        /// </summary>
+        public RpcAddress WithExpectNullData() => Copy();
 
         private RpcAddress Copy()
         {
             return new RpcAddress(ServerCommunicator, RpcMethod, RequestPlacement, HttpMethod, Query, timeout: Timeout,
-                expectNonSuccessStatusCode: ExpectNonSuccessStatusCode, headers: Headers) { ExpectNullData = ExpectNullData };
+                expectNonSuccessStatusCode: ExpectNonSuccessStatusCode, headers: Headers);
         }
 
         public override string ToString()

@@ -1,23 +1,18 @@
 using Autofac;
-using BRITEVEX.Android.Authentication.Standalone.Registration.Model;
 using BRITEVEX.Authentication.Login.Model;
-using BRITEVEX.Authentication.Standalone.Registration.Model;
 using BRITEVEX.AutofacExtensions;
 
 namespace BRITEVEX.Authentication
 {
     /// <summary>
-    /// What the sign-in requests say about the client and the device: the login requests' client
-    /// details, and the device ids of the guest registration. The device ids give way to the adapters'
-    /// own providers (068's DeviceInfoProvider, 027's AndroidDeviceInfoProvider) once those parts
-    /// register theirs.
+    /// What the login requests say about the client (the device ids of the guest registration come from
+    /// the adapters' own providers, 068's DeviceInfoProvider and 027's AndroidDeviceInfoProvider).
     /// </summary>
     public class AuthenticationDeviceModule : IModuleBootstrapper
     {
         public void Register(ContainerBuilder builder)
         {
             builder.RegisterType<LoginRequestDataProvider>().As<ILoginRequestDataProvider>();
-            builder.RegisterType<GuestDeviceInfoProvider>().As<IDeviceInfoProvider>().As<IAndroidDeviceInfoProvider>().PreserveExistingDefaults();
         }
     }
 }

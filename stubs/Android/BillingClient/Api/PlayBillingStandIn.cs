@@ -60,13 +60,6 @@ namespace Android.BillingClient.Api
             }
         }
 
-        /// <summary>The next purchase dialog ends with this error (e.g. BillingUnavailable).</summary>
-        public static void FailNextPurchase(BillingResponseCode code)
-        {
-            lock (Sync)
-                _nextAnswer = code;
-        }
-
         /// <summary>The purchases the player owns (bought and not consumed), as Play reports them.</summary>
         public static IReadOnlyList<Purchase> OwnedPurchases
         {

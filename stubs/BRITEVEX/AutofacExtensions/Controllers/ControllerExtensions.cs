@@ -17,17 +17,10 @@ namespace BRITEVEX.AutofacExtensions.Controllers
 {
     public static class ControllerExtensions
     {
-        public static async Task<OperationResult<T>> ShowPopup<T>(this ControllerBase controller, PopupV3<T> popup,
+        public static Task<OperationResult<T>> ShowPopup<T>(this ControllerBase controller, PopupV3<T> popup,
             IViewContext viewContext = null, IShowingBehavior<AbstractNode> showingBehavior = null)
         {
-            try
-            {
-                return await (viewContext ?? controller.ViewContext).Show(popup, controller.StopToken, showingBehavior);
-            }
-            finally
-            {
-                popup.Dispose();
-            }
+            return (viewContext ?? controller.ViewContext).CreateAndShowPopup<T, AbstractNode>(() => popup, controller.StopToken, showingBehavior);
         }
 
         public static bool IsAlive(this ControllerBase controller) => controller.IsControllerAlive;

@@ -1,5 +1,6 @@
 // Stand-in for the framework's controller runner (BRITEVEX.AutofacExtensions.Controllers.ControllerRunner): controllers
-// are made by the controller factory of the scope the runner was resolved in; none is made under a disposed parent.
+// are made by the controller factory of the scope the runner was resolved in and run as ControllerExtensions runs a child
+// (none under a disposed parent).
 using System.Threading;
 using System.Threading.Tasks;
 using Autofac;
@@ -22,13 +23,8 @@ namespace BRITEVEX.AutofacExtensions.Controllers
             CancellationToken cancellationToken = default(CancellationToken))
             where TController : ControllerWithResultBase<TResult>
         {
-            // Nothing runs under a parent that has been disposed (its session may be gone): no result.
-            if (parent.IsDisposed)
-                return default(TResult);
-            var controller = _controllerFactory.CreateEx<TController>(parameter)
-                .WithContext(viewContext ?? parent.ViewContext)
-                .Build();
-            var result = await ControllerExtensions.RunUnder(parent, controller, cancellationToken);
+            var result = await _controllerFactory.CreateAndAddController<TController, TResult>(parent, null, null, parameter, viewContext,
+                cancellationToken);
             return result.IsCompleted ? result.Value : default(TResult);
         }
     }

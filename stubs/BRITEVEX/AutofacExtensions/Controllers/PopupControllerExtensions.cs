@@ -13,25 +13,17 @@ namespace BRITEVEX.AutofacExtensions.Controllers
 {
     public static class PopupControllerExtensions
     {
-        public static async Task<OperationResult<T>> CreateAndShowPopup<T, TScene>(this ControllerBase controller,
+        public static Task<OperationResult<T>> CreateAndShowPopup<T, TScene>(this ControllerBase controller,
             IOverlayFactory overlayFactory, Func<IContentViewWithResult<T, TScene>> createPopup,
             IViewContext viewContext = null, IShowingBehavior<AbstractNode> showingBehavior = null)
             where TScene : AbstractNode
         {
             var context = viewContext ?? controller.ViewContext;
-            IContentViewWithResult<T, TScene> popup;
-            using (overlayFactory?.Show(context))
+            return context.CreateAndShowPopup(() =>
             {
-                popup = createPopup();
-            }
-            try
-            {
-                return await context.Show(popup, controller.StopToken, showingBehavior);
-            }
-            finally
-            {
-                (popup as IDisposable)?.Dispose();
-            }
+                using (overlayFactory?.Show(context))
+                    return createPopup();
+            }, controller.StopToken, showingBehavior);
         }
     }
 }

@@ -59,7 +59,7 @@ namespace SF.Common.Utils
                 {
                     return await func();
                 }
-                catch (Exception e) when (e is NoResponseException || e is InvalidResponseException)
+                catch (Exception e) when (IsRecoverable(e))
                 {
                     Log.Warn($"Handling a recoverable failure: {e.Message}");
                     await handler();

@@ -2,27 +2,16 @@
 // when it fails in a way the app recovers from (see ExecutionStrategies), the handler runs instead of the failure.
 using System;
 using System.Threading.Tasks;
-using ApiCommunication.Exceptions;
-using ApiCommunication.Network;
 
 namespace SF.Common.Utils
 {
     public partial class ExecutionStrategies
     {
-        public Func<Task> ExecuteOnRecoverableException(Func<Task> func, Action handler)
-        {
-            return async () =>
+        public Func<Task> ExecuteOnRecoverableException(Func<Task> func, Action handler) =>
+            ExecuteOnRecoverableException(func, () =>
             {
-                try
-                {
-                    await func();
-                }
-                catch (Exception e) when (e is NoResponseException || e is InvalidResponseException)
-                {
-                    Log.Warn($"Handling a recoverable failure: {e.Message}");
-                    handler();
-                }
-            };
-        }
+                handler();
+                return Task.CompletedTask;
+            });
     }
 }

@@ -42,7 +42,7 @@ namespace SF.Common.Utils
                 {
                     await func();
                 }
-                catch (Exception e) when (e is NoResponseException || e is InvalidResponseException)
+                catch (Exception e) when (IsRecoverable(e))
                 {
                     Log.Warn($"Handling a recoverable failure: {e.Message}");
                     await handler();

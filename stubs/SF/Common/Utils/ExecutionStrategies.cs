@@ -27,6 +27,9 @@ namespace SF.Common.Utils
             _uiFactory = uiFactory;
         }
 
+        /// <summary>A failure the app recovers from: no answer from the server, or an answer it cannot read.</summary>
+        private static bool IsRecoverable(Exception e) => e is NoResponseException || e is InvalidResponseException;
+
         public Func<Task<T>> ReturnOnRecoverableException<T>(Func<Task<T>> func, T defaultValue = default(T))
         {
             return async () =>
@@ -35,7 +38,7 @@ namespace SF.Common.Utils
                 {
                     return await func().ConfigureAwait(false);
                 }
-                catch (Exception e) when (e is NoResponseException || e is InvalidResponseException)
+                catch (Exception e) when (IsRecoverable(e))
                 {
                     Log.Warn($"Recovered from a failed call: {e.Message}");
                     return defaultValue;

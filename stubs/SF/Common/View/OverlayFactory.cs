@@ -12,12 +12,24 @@ namespace SF.Common.View
     {
         public const string OverlayId = "overlay";
 
+        private readonly string _overlayId;
+
+        public OverlayFactory() : this(OverlayId)
+        {
+        }
+
+        /// <summary>An overlay under another node name (the invisible overlay).</summary>
+        protected OverlayFactory(string overlayId)
+        {
+            _overlayId = overlayId;
+        }
+
         public IDisposable Show(IViewContext viewContext)
         {
             var canvas = (viewContext as ViewContext)?.View;
             if (canvas == null)
                 return new Overlay(null);
-            var overlay = new ContainerNode(canvas.Game) { Id = OverlayId };
+            var overlay = new ContainerNode(canvas.Game) { Id = _overlayId };
             canvas.AddChild(overlay);
             return new Overlay(overlay);
         }

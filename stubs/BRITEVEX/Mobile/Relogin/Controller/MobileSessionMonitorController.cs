@@ -53,9 +53,6 @@ namespace BRITEVEX.Mobile.Relogin.Controller
         /// <summary>Who reported the dead session.</summary>
         public string Source { get; private set; }
 
-        /// <summary>The last request to log in again: true when it gave a user.</summary>
-        public Task<bool> LastLogin { get; private set; }
-
         protected abstract Task<bool> LoginToSocialNetwork();
 
         protected override void OnStart()
@@ -68,17 +65,12 @@ namespace BRITEVEX.Mobile.Relogin.Controller
             _unauthorizedSessionHandler.SessionUnauthorized -= OnSessionUnauthorized;
         }
 
-        protected override void OnDispose()
-        {
-            _unauthorizedSessionHandler.SessionUnauthorized -= OnSessionUnauthorized;
-        }
-
         private void OnSessionUnauthorized(string source)
         {
             if (_pendingLogin != null && !_pendingLogin.IsCompleted)
                 return;
             Source = source;
-            LastLogin = _pendingLogin = LoginToSocialNetwork();
+            _pendingLogin = LoginToSocialNetwork();
         }
     }
 }

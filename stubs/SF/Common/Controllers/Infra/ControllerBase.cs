@@ -30,6 +30,9 @@ namespace SF.Common.Controllers.Infra
 
         public bool IsControllerAlive => !IsDisposed;
 
+        /// <summary>True for a controller whose views need no long loading before they show.</summary>
+        public virtual bool HasFastInitialization => false;
+
         public CancellationToken DisposeToken => _disposeTokenSource.Token;
 
         public void SetCanvas(ContainerNode canvas)

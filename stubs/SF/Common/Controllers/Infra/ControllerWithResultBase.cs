@@ -12,9 +12,6 @@ namespace SF.Common.Controllers.Infra
 
         public Task<T> Result => _result.Task;
 
-        /// <summary>True for a controller whose views need no long loading before they show.</summary>
-        public virtual bool HasFastInitialization => false;
-
         protected void Complete(T result)
         {
             _result.TrySetResult(result);

@@ -21,9 +21,6 @@ namespace SF.Common.Controllers.Infra
 
         protected IOverlayFactory OverlayFactory { get; }
 
-        /// <summary>True for a controller whose views need no long loading before they show.</summary>
-        public virtual bool HasFastInitialization => false;
-
         protected Task<OperationResult<T>> ShowPopup<T>(PopupV3<T> popup) => ControllerExtensions.ShowPopup(this, popup);
     }
 }

@@ -17,9 +17,6 @@ namespace SF.Common.Controllers.Infra
 
         protected IOverlayFactory OverlayFactory { get; }
 
-        /// <summary>True for a controller whose views need no long loading before they show.</summary>
-        public virtual bool HasFastInitialization => false;
-
         protected new void Complete(T complete)
         {
             base.Complete(complete);

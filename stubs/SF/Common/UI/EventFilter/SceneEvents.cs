@@ -34,27 +34,11 @@ namespace SF.Common.UI.EventFilter
             var entry = (eventName, handler);
             lock (listeners)
                 listeners.Add(entry);
-            return new Listening(() =>
+            return new Monosyne.MVC.DisposableSource(() =>
             {
                 lock (listeners)
                     listeners.Remove(entry);
             });
-        }
-
-        private sealed class Listening : IDisposable
-        {
-            private Action _stop;
-
-            public Listening(Action stop)
-            {
-                _stop = stop;
-            }
-
-            public void Dispose()
-            {
-                _stop?.Invoke();
-                _stop = null;
-            }
         }
     }
 
