@@ -87,7 +87,7 @@ namespace BRITEVEX.UserScore.Service
         {
             string error = $"Failed to get balance from user score service with exception: {exception.Message}";
             Log.Error(LogCategory.Feature | LogCategory.Api, error);
-            _analytics.LogEvent(Events.ES.UserScoreServiceRequestErrorEvent(exception.Message, exception.StackTrace));
+            _analytics.LogEvent(ES.UserScoreServiceRequestErrorEvent(exception.Message, exception.StackTrace));
         }
     }
 }

@@ -101,6 +101,14 @@ namespace BRITEVEX.Network
             { "stage_data:baccarat_service_path", ServerCommunicator.Baccarat },
             // The store service (108's payment page reset; not in UriResolver).
             { "stage_data:store_service_path", ServerCommunicator.Store },
+            // 125's player data services (not in UriResolver): the coin balance, the level, missions, mission boosters,
+            // time challenges and challenge points.
+            { "stage_data:user_score_service_path", ServerCommunicator.UserScore },
+            { "stage_data:level_up_server_path", ServerCommunicator.LevelUp },
+            { "stage_data:missions_service_path", ServerCommunicator.Missions },
+            { "stage_data:mission_boosters_service_path", ServerCommunicator.MissionBoosters },
+            { "stage_data:time_challenges_service_path", ServerCommunicator.TimeChallenges },
+            { "stage_data:challenges_points_server_path", ServerCommunicator.ChallengesPoints },
         };
 
         public static void Apply(DynamicConfigStore dynamicConfig, ApplicationSettingsProvider settings)

@@ -6,6 +6,9 @@ namespace BRITEVEX.Contracts.Balance
     {
         double RealBalance { get; }
 
+        /// <summary>Raised with the shown balance before and after each change.</summary>
+        event System.Action<double, double> Changed;
+
         void SetRealBalance(double realBalance);
 
         /// <summary>Sets the real balance without telling anyone, with the part of it still to be shown (the delta) grown by delta.</summary>

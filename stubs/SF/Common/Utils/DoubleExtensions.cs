@@ -6,6 +6,6 @@ namespace SF.Common.Utils
     public static class DoubleExtensions
     {
         /// <summary>True when the value is no more than tolerance away from zero (e.g. 0.004 with 0.01).</summary>
-        public static bool IsInsignificant(this double value, double tolerance) => Math.Abs(value) <= tolerance;
+        public static bool IsInsignificant(this double value, double tolerance = TypeExtensions.DefaultTolerance) => Math.Abs(value) <= tolerance;
     }
 }

@@ -61,6 +61,22 @@ namespace SF.Common.Utils
                 }
             };
         }
+
+        public Func<Task<T>> ReturnOnException<TException, T>(Func<Task<T>> func, Action<TException> handler, T defaultValue = default(T)) where TException : Exception
+        {
+            return async () =>
+            {
+                try
+                {
+                    return await func().ConfigureAwait(false);
+                }
+                catch (TException e)
+                {
+                    handler(e);
+                    return defaultValue;
+                }
+            };
+        }
     }
 
     public class ExecutionStrategiesModule : IModuleBootstrapper
