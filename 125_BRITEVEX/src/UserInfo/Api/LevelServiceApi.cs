@@ -45,7 +45,7 @@ namespace BRITEVEX.UserInfo.Api
             var rpcAddress = new RpcAddress(_levelService, GetUserLevelInfoEndpoint, RequestPlacement.Path, HttpMethod.Get);
 
             var userLevelInfoDto = await _requestConveyor.MakeRequest<UserLevelInfoDto>(rpcAddress, 
-                requestFields, new RequestExecutionParams(redirectOnPhpError: true), null, "application/x-www-form-urlencoded")
+                requestFields, new RequestExecutionParams(true), null, "application/x-www-form-urlencoded")
                 .ConfigureAwait(continueOnCapturedContext: false);
 
             return userLevelInfoDto;
@@ -68,7 +68,7 @@ namespace BRITEVEX.UserInfo.Api
                 HttpMethod.Post);
 
             var userLevelInfoDto = await _requestConveyor.MakeRequest<UserLevelUpDto>(rpcAddress,
-                requestFields, new RequestExecutionParams(redirectOnPhpError: true), null, "application/x-www-form-urlencoded")
+                requestFields, new RequestExecutionParams(true), null, "application/x-www-form-urlencoded")
                 .ConfigureAwait(continueOnCapturedContext: false);
 
             return userLevelInfoDto;
