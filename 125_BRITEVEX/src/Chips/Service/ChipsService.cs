@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using ApiCommunication.Network;
 using Core;
 using Core.Utils;
 using JetBrains.Annotations;

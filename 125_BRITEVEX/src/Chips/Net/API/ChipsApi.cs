@@ -128,7 +128,7 @@ namespace BRITEVEX.Chips.Net.API
         /// Builds the keyData array; a machineId of 0 leaves out gameId, so the keys are scoped to
         /// the user only.
         /// </summary>
-        private Dictionary<string, string> GetRequestFields(string[] keys, int machineId)
+        private IDictionary<string, object> GetRequestFields(string[] keys, int machineId)
         {
             List<string> serializedKeys = new List<string>();
             foreach (var key in keys)

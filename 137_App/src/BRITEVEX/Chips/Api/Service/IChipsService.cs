@@ -1,13 +1,21 @@
+using System;
 using System.Threading.Tasks;
 using BRITEVEX.Chips.Api.Model;
 
 namespace BRITEVEX.Chips.Api.Service
 {
     /// <summary>
-    /// The player's server-side counters (chips), read by their names, for one machine or (machine 0) for the player.
+    /// The player's server-side counters (chips), read by their names, for one machine or (machine 0) for the player,
+    /// and followed as the server pushes them.
     /// </summary>
     public interface IChipsService
     {
         Task<ChipsRawDataDto> GetRawDataByNativeName(string[] keys, int machineId = 0, bool makeRetry = false);
+
+        /// <summary>The counters read as TData; null when the read failed.</summary>
+        Task<TData> GetData<TData>(string[] keys, int machineId = 0, bool makeRetry = false) where TData : class;
+
+        /// <summary>Hands each pushed message of this type to the handler as raw counters, until the subscription is disposed.</summary>
+        Task<IDisposable> SubscribeForRawData(string messageType, Func<ChipsRawDataDto, Task> asyncHandler);
     }
 }
