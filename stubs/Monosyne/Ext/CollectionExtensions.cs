@@ -12,5 +12,9 @@ namespace Monosyne.Ext
         public static bool IsNullOrEmpty<T>(this T[] array) => array == null || array.Length == 0;
 
         public static bool IsNullOrEmpty<T>(this ICollection<T> collection) => collection == null || collection.Count == 0;
+
+        /// <summary>The value under the key, or the default given when the key is absent.</summary>
+        public static TValue GetWithDefault<TKey, TValue>(this IDictionary<TKey, TValue> dictionary, TKey key, TValue defaultValue) =>
+            dictionary.TryGetValue(key, out var value) ? value : defaultValue;
     }
 }

@@ -12,6 +12,9 @@ namespace SF.Common.Env
 
         ServerPlatformType ServerPlatformType { get; }
 
+        /// <summary>The app's version name, as the store shows it.</summary>
+        string ApplicationVersion { get; }
+
         /// <summary>The device's language (two letters).</summary>
         string ClientLanguage { get; }
     }

@@ -26,6 +26,16 @@ namespace SF.Common.Screen
             }
         }
 
+        /// <summary>The view's aspect ratio in landscape: its longer side over its shorter one.</summary>
+        public AspectRatio ScreenRatio
+        {
+            get
+            {
+                var size = LandscapeSize;
+                return new AspectRatio((float)size.Width / size.Height);
+            }
+        }
+
         /// <summary>The view's size in landscape, in pixels: the longer side across, the shorter one down.</summary>
         public Size LandscapeSize
         {
@@ -35,6 +45,17 @@ namespace SF.Common.Screen
                 return new Size(Math.Max(mode.Width, mode.Height), Math.Min(mode.Width, mode.Height));
             }
         }
+    }
+
+    /// <summary>A screen's width over its height.</summary>
+    public class AspectRatio
+    {
+        public AspectRatio(float ratio)
+        {
+            Ratio = ratio;
+        }
+
+        public float Ratio { get; }
     }
 
     /// <summary>Registers the program's one screen settings.</summary>

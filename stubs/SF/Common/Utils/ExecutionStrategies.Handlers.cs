@@ -17,6 +17,10 @@ namespace SF.Common.Utils
     public partial class ExecutionStrategies
     {
         public Func<Task<T>> ExecuteOnException<TException, T>(Func<Task<T>> func, Func<Task> handler,
+            Func<TException, bool> filter = null, T defaultValue = default(T)) where TException : Exception =>
+            ExecuteOnException<TException, T>(func, _ => handler(), filter, defaultValue);
+
+        public Func<Task<T>> ExecuteOnException<TException, T>(Func<Task<T>> func, Func<TException, Task> handler,
             Func<TException, bool> filter = null, T defaultValue = default(T)) where TException : Exception
         {
             return async () =>
@@ -28,7 +32,7 @@ namespace SF.Common.Utils
                 catch (TException e) when (filter == null || filter(e))
                 {
                     Log.Warn($"Handling a failed call ({typeof(TException).Name}): {e.Message}");
-                    await handler();
+                    await handler(e);
                     return defaultValue;
                 }
             };

@@ -23,6 +23,10 @@ namespace SF.Common.Utils
         Func<Task<T>> ExecuteOnException<TException, T>(Func<Task<T>> func, Func<Task> handler,
             Func<TException, bool> filter = null, T defaultValue = default(T)) where TException : Exception;
 
+        /// <summary>The same, the handler given the failure.</summary>
+        Func<Task<T>> ExecuteOnException<TException, T>(Func<Task<T>> func, Func<TException, Task> handler,
+            Func<TException, bool> filter = null, T defaultValue = default(T)) where TException : Exception;
+
         /// <summary>The call, answering defaultValue when it fails with a TException that the filter (if any) accepts.</summary>
         Func<Task<T>> IgnoreException<TException, T>(Func<Task<T>> func, T defaultValue, Func<TException, bool> filter = null)
             where TException : Exception;
