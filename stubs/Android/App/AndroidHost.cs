@@ -1,7 +1,9 @@
 // Stand-in for the Android OS host: the process entry point that plays Android's part. It creates the app's
 // Application subclass ([Application]) and its launcher Activity ([Activity(MainLauncher = true)]), drives
 // their lifecycle on the main looper, delivers the launch deep link and later links as VIEW intents, and
-// takes the app through OnPause, OnStop and OnDestroy when the player leaves. It keeps the activities the app starts.
+// takes the app through OnPause, OnStop and OnDestroy when the player leaves (or the activity finishes). It keeps
+// the activities the app starts. On the console, standard input carries the player's touches on the screen, the back
+// button, switching apps, a look at the screen, and deep links (HandleLine).
 using System;
 using System.IO;
 using System.Linq;
@@ -9,6 +11,8 @@ using System.Reflection;
 using System.Threading;
 using Android.Content;
 using Android.OS;
+using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Widgets;
 
 namespace Android.App
 {
@@ -17,6 +21,7 @@ namespace Android.App
         private readonly Thread _mainThread;
         private readonly ManualResetEventSlim _looperReady = new ManualResetEventSlim();
         private readonly System.Collections.Generic.List<Intent> _startedActivities = new System.Collections.Generic.List<Intent>();
+        private bool _inBackground;
 
         public static AndroidHost Current { get; private set; }
 
@@ -40,13 +45,91 @@ namespace Android.App
         {
             var host = Launch(args.Length > 0 ? args[0] : null);
             string line;
-            while ((line = Console.In.ReadLine()) != null)
+            while ((line = Console.In.ReadLine()) != null && host.HandleLine(line, Console.Out))
             {
-                if (line.Trim().Length > 0)
-                    host.OpenLink(line.Trim());
             }
             host.Leave();
             return 0;
+        }
+
+        /// <summary>
+        /// One line of the console, as the player's hand on the device: "tap &lt;node id&gt;" touches the first visible,
+        /// enabled widget of that id on the screen; "back" presses the back button; "background" and "foreground"
+        /// switch to another app and back; "screen" prints what is shown; any other line is a deep link. False once
+        /// the activity has finished (the system then destroys it, and the app leaves).
+        /// </summary>
+        public bool HandleLine(string line, TextWriter output)
+        {
+            line = line.Trim();
+            if (line == "screen")
+                output.Write(Run(() => Screen()));
+            else if (line.StartsWith("tap ", StringComparison.Ordinal))
+            {
+                var id = line.Substring(4).Trim();
+                if (!Run(() => Tap(id)))
+                    output.WriteLine($"Nothing shown holds a visible, enabled widget \"{id}\"");
+            }
+            else if (line == "back")
+                Run(() => Activity.OnBackPressed());
+            else if (line == "background" || line == "foreground")
+            {
+                if (_inBackground == (line == "background"))
+                    output.WriteLine($"The app is already in the {line}");
+                else if (line == "background")
+                    MoveToBackground();
+                else
+                    BringToForeground();
+            }
+            else if (line.Length > 0)
+                OpenLink(line);
+            return !Activity.IsFinishing;
+        }
+
+        /// <summary>What the game shows: its root canvas and what lies on it, one node a line, indented by depth.</summary>
+        private string Screen()
+        {
+            var text = new System.Text.StringBuilder();
+            void Print(AbstractNode node, int depth)
+            {
+                text.Append(' ', depth * 2).Append(node.Id ?? "-").Append(' ').Append(node.GetType().Name)
+                    .Append(node.Visible ? " visible" : " hidden");
+                if (node is AbstractTextRendererNode textNode)
+                    text.Append(" \"").Append(textNode.TextRenderer.Text).Append('"');
+                text.AppendLine();
+                if (node is ContainerNode container)
+                    foreach (var child in container.Children)
+                        Print(child, depth + 1);
+            }
+            var root = RootCanvas();
+            if (root == null)
+                text.AppendLine("Nothing is shown yet");
+            else
+                Print(root, 0);
+            return text.ToString();
+        }
+
+        /// <summary>Taps the first visible, enabled widget of that id on the screen (depth first), as the tests do.</summary>
+        private bool Tap(string id)
+        {
+            WidgetNode Find(AbstractNode node)
+            {
+                if (!node.Visible)
+                    return null;
+                if (node is WidgetNode widget && widget.Id == id && !widget.Disabled && widget.AcceptTouch && widget.Active)
+                    return widget;
+                return (node as ContainerNode)?.Children.Select(Find).FirstOrDefault(found => found != null);
+            }
+            var root = RootCanvas();
+            var target = root == null ? null : Find(root);
+            target?.Tap();
+            return target != null;
+        }
+
+        /// <summary>The game's root canvas (the game's RootCanvas), once the engine's activity has made the game.</summary>
+        private ContainerNode RootCanvas()
+        {
+            var game = (Activity as Monosyne.Platform.Android.AndroidActivity)?.Game;
+            return game?.GetType().GetProperty("RootCanvas")?.GetValue(game) as ContainerNode;
         }
 
         /// <summary>
@@ -94,6 +177,7 @@ namespace Android.App
         /// <summary>The player switches to another app (the activity is paused and stopped).</summary>
         public void MoveToBackground() => Run(() =>
         {
+            _inBackground = true;
             Activity.PerformPause();
             Activity.PerformSaveInstanceState(new Bundle());
             Activity.PerformStop();
@@ -102,17 +186,21 @@ namespace Android.App
         /// <summary>The player comes back to the app.</summary>
         public void BringToForeground() => Run(() =>
         {
+            _inBackground = false;
             Activity.PerformStart();
             Activity.PerformResume();
         });
 
-        /// <summary>The player leaves the app: OnPause, OnStop, OnDestroy, then the process ends.</summary>
+        /// <summary>The player leaves the app: OnPause, OnStop (unless it is in the background already), OnDestroy, then the process ends.</summary>
         public void Leave()
         {
             Run(() =>
             {
-                Activity.PerformPause();
-                Activity.PerformStop();
+                if (!_inBackground)
+                {
+                    Activity.PerformPause();
+                    Activity.PerformStop();
+                }
                 Activity.PerformDestroy();
             });
             MainLooper.Quit();

@@ -44,6 +44,9 @@ namespace Monosyne.Platform.Android
 
         public IPlatform Platform => AndroidPlatform;
 
+        /// <summary>The game the activity made once its view was up (null before).</summary>
+        public Game Game => _game;
+
         protected AndroidPlatform AndroidPlatform { get; private set; }
 
         public abstract Game CreateGame(IPlatform platform);
