@@ -26,7 +26,11 @@ namespace Game.Tests
     /// </summary>
     internal static class FeatureLogin
     {
-        public static async Task<ILifetimeScope> LogIn(TestApp app, GameServerStandIn server, params GameFeatureString[] features)
+        public static Task<ILifetimeScope> LogIn(TestApp app, GameServerStandIn server, params GameFeatureString[] features) =>
+            LogIn(app, server, LoginMode.Standalone, features);
+
+        /// <summary>Signs in with the given login mode (a guest's, Standalone, by default).</summary>
+        public static async Task<ILifetimeScope> LogIn(TestApp app, GameServerStandIn server, LoginMode loginMode, params GameFeatureString[] features)
         {
             var featureIds = new JArray();
             foreach (var feature in features)
@@ -35,7 +39,7 @@ namespace Game.Tests
 
             var scope = app.Container.BeginLifetimeScope("Authenticated", b =>
             {
-                b.RegisterInstance(new GameSession("7", "s-1")).AsSelf().As<IGameSession>();
+                b.RegisterInstance(new GameSession("7", "s-1") { LoginMode = loginMode }).AsSelf().As<IGameSession>();
                 b.RegisterType<GetGameFeaturesExtender>();
                 b.RegisterType<SaveGameFeaturesExtender>();
             });

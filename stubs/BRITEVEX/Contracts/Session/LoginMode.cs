@@ -53,6 +53,9 @@ namespace BRITEVEX.Contracts.Session
 
         public bool HasSocialProfile { get; }
 
+        /// <summary>Whether the player can share to the network signed in with: a mode that brings a social profile.</summary>
+        public bool SupportsSharing => HasSocialProfile;
+
         public static LoginMode GetById(int id) =>
             All.FirstOrDefault(mode => mode.Id == id) ?? throw new ArgumentOutOfRangeException(nameof(id), id, "No login mode has this id.");
 

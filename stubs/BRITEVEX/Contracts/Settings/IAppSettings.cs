@@ -18,6 +18,10 @@ namespace BRITEVEX.Contracts.Settings
         LoginMode LastLoginType { get; }
         /// <summary>The resolution (height) of the asset packages the install loads, once the assets set it.</summary>
         AppSetting<int> ResourceResolution { get; }
+        /// <summary>Whether crash reporting uses the regular app secret instead of the first-time players' one.</summary>
+        AppSetting<bool> UseRegularAppSecret { get; }
+        /// <summary>Whether the player has ever signed in with a mode that can share.</summary>
+        AppSetting<bool> HasUserEverLoggedIn { get; }
     }
 
     public sealed class AppSetting<T>
@@ -73,6 +77,8 @@ namespace BRITEVEX.Contracts.Settings
         public AppSetting<string> Udid { get; } = new AppSetting<string>();
         public LoginMode LastLoginType { get; set; } = LoginMode.None;
         public AppSetting<int> ResourceResolution { get; } = new AppSetting<int>();
+        public AppSetting<bool> UseRegularAppSecret { get; } = new AppSetting<bool>();
+        public AppSetting<bool> HasUserEverLoggedIn { get; } = new AppSetting<bool>();
     }
 
     public class AppSettingsModule : IModuleBootstrapper

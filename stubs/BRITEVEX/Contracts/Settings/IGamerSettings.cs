@@ -14,5 +14,8 @@ namespace BRITEVEX.Contracts.Settings
 
         /// <summary>The ids of the in-app posters (banners) the player has seen.</summary>
         ICollection<long> SeenUserPosters { get; }
+
+        /// <summary>Whether the "share" checkbox of the win and completion popups starts ticked.</summary>
+        AppSetting<bool> ShareCheckboxStateChecked { get; }
     }
 }
