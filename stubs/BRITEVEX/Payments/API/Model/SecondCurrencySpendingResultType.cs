@@ -1,10 +1,18 @@
 // Stand-in for the framework's second-currency purchase results (BRITEVEX.Payments.API.Model.SecondCurrencySpendingResultType):
-// OK when the purchase went through, Failed when it did not.
+// Failed (the default) when a purchase did not go through, OK or Success when it did; the spending service's own
+// outcomes: NotEnoughBalance (short balance), PurchaseFailed (the server refused), GeneralError; the payment flow's
+// Error and AcquireMoreCurrencyAndRetry (the player topped up the balance and the purchase is to be tried again).
 namespace BRITEVEX.Payments.API.Model
 {
     public enum SecondCurrencySpendingResultType
     {
         Failed,
-        OK
+        OK,
+        Success,
+        NotEnoughBalance,
+        PurchaseFailed,
+        GeneralError,
+        Error,
+        AcquireMoreCurrencyAndRetry
     }
 }

@@ -1,9 +1,13 @@
 // Stand-in for the framework's purchase sources (BRITEVEX.Payments.API.Model.TransactionSourceType). 009's
-// PowerUpPaymentRequestModel carries one.
+// PowerUpPaymentRequestModel carries one; the gem indicator opens the gems page with one; the profile's inbox buys
+// with one.
 namespace BRITEVEX.Payments.API.Model
 {
     public enum TransactionSourceType
     {
-        CashbackIcon
+        CashbackIcon,
+        GemIndicator,
+        Inbox,
+        InboxExtendGiftCards
     }
 }
