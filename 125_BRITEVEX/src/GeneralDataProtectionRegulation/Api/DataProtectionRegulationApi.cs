@@ -36,7 +36,7 @@ namespace BRITEVEX.GeneralDataProtectionRegulation.Api
             Func<object> requestParams = () => new UniformRequest().WithSessionIdCamelCase(_gameSession.Session.SessionId).Fields;
 
             return await _requestConveyor.MakeRequest<ConsentStatusDto>(_getConsentStatusRpc,
-                requestParams, new RequestExecutionParams(userContext: true))
+                requestParams, new RequestExecutionParams(wrapWithRetry: true))
                 .ConfigureAwait(false);
         }
     }

@@ -9,6 +9,7 @@ namespace BRITEVEX.GeneralDataProtectionRegulation.Controller
     using BRITEVEX.AutofacExtensions.Factories;
     using BRITEVEX.Analytics;
     using BRITEVEX.Analytics.EventStreaming.Events;
+    using Events = BRITEVEX.Analytics.EventStreaming.Events;
     using BRITEVEX.GeneralDataProtectionRegulation.Service;
     using BRITEVEX.Segmentation.API;
     using BRITEVEX.Shared.TotalRewardsSocial;

@@ -7,6 +7,7 @@ namespace BRITEVEX.GeneralDataProtectionRegulation.Service
     using SF.Common.Utils;
     using BRITEVEX.Analytics;
     using BRITEVEX.Analytics.EventStreaming.Events;
+    using Events = BRITEVEX.Analytics.EventStreaming.Events;
     using BRITEVEX.GeneralDataProtectionRegulation.Api;
     using BRITEVEX.GeneralDataProtectionRegulation.Dto;
     using BRITEVEX.Shared.Common;

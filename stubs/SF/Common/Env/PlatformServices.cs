@@ -1,6 +1,6 @@
 // Stand-in for the framework's platform service contracts (SF.Common.Env) and their Android pieces that no
 // part holds: browser, text, share and web view services, full screen, user agent, AES helper and the
-// OneReward bridge. They act through the Android host (activities started are logged by it).
+// OneReward bridge (its web widgets). They act through the Android host (activities started are logged by it).
 using System.Threading.Tasks;
 using Android.App;
 using Android.Content;
@@ -103,14 +103,32 @@ namespace BRITEVEX.Shared.TotalRewardsSocial.Communicator
 {
     public interface IOneReward
     {
+        /// <summary>Shows the OneReward web widget of the name; completes when the player closes it.</summary>
+        Task ShowWidget(string widget);
     }
 }
 
 namespace BRITEVEX.XA.Common.TRS
 {
+    // The OneReward SDK's web widget screen: the widget shown last stays open until the player closes it.
     public class AndroidOneReward : BRITEVEX.Shared.TotalRewardsSocial.Communicator.IOneReward
     {
+        private TaskCompletionSource<bool> _closed;
+
         public AndroidOneReward(Monosyne.Threading.IThreadEnvironment mainThreadEnvironment) { }
+
+        /// <summary>The widgets shown, in order.</summary>
+        public System.Collections.Generic.List<string> ShownWidgets { get; } = new System.Collections.Generic.List<string>();
+
+        public Task ShowWidget(string widget)
+        {
+            ShownWidgets.Add(widget);
+            _closed = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+            return _closed.Task;
+        }
+
+        /// <summary>The player closes the open widget.</summary>
+        public void CloseWidget() => _closed?.TrySetResult(true);
     }
 }
 

@@ -44,7 +44,7 @@ namespace BRITEVEX.Analytics.EventStreaming.Events
         public static EventStreamEvent HttpRequestTimeEvent(string endpoint, string status, string exception, string timeMs) =>
             Event(nameof(HttpRequestTimeEvent), ("endpoint", endpoint), ("status", status), ("exception", exception), ("timeMs", timeMs));
 
-        private static EventStreamEvent Event(string name, params (string Name, string Value)[] fields) =>
+        public static EventStreamEvent Event(string name, params (string Name, string Value)[] fields) =>
             new EventStreamEvent(name) { Fields = fields.Select(f => new KeyValuePair<string, string>(f.Name, f.Value)).ToArray() };
     }
 }
