@@ -20,5 +20,12 @@ namespace BRITEVEX.Messaging
                 return true;
             }, messageType, replayMode);
         }
+
+        /// <summary>The handler first, as some subscribers give it; its answer marks a message handled.</summary>
+        public static Task<IDisposable> Subscribe<TPayload>(this IMessenger messenger, Func<Message<TPayload>, Task<bool>> handler,
+            string messageType, MessageReplayMode replayMode = MessageReplayMode.ReplayAll)
+        {
+            return messenger.Subscribe(handler, messageType, replayMode);
+        }
     }
 }

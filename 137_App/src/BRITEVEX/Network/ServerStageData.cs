@@ -101,6 +101,8 @@ namespace BRITEVEX.Network
             { "stage_data:baccarat_service_path", ServerCommunicator.Baccarat },
             // The store service (108's payment page reset; not in UriResolver).
             { "stage_data:store_service_path", ServerCommunicator.Store },
+            // The features management service (125/FeaturesManagement builds its communicator from this key; not in UriResolver).
+            { "stage_data:features_management_service_path", ServerCommunicator.FeaturesManagement },
         };
 
         public static void Apply(DynamicConfigStore dynamicConfig, ApplicationSettingsProvider settings)

@@ -31,6 +31,8 @@ namespace BRITEVEX.Contracts.Api
         /// <summary>A service inside the game's back end (026's age consent answers).</summary>
         Internal,
         /// <summary>A stage service that asks for credentials only in development (082's language save).</summary>
-        StageFilterCredentialsInDev
+        StageFilterCredentialsInDev,
+        /// <summary>A service that is called with the player's session (125/FeaturesManagement's active features).</summary>
+        Authenticated
     }
 }

@@ -1,0 +1,13 @@
+// Stand-in for the framework's data validation rules (SF.Common.Validation.ValidationRules): checks that DTO
+// validators combine; each answers whether the value passes.
+using System.Collections;
+
+namespace SF.Common.Validation
+{
+    public static class ValidationRules
+    {
+        public static bool CheckNotNull(object value) => value != null;
+
+        public static bool CheckArrayNotEmpty(IEnumerable values) => values != null && values.GetEnumerator().MoveNext();
+    }
+}
