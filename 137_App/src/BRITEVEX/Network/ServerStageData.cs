@@ -109,6 +109,8 @@ namespace BRITEVEX.Network
             { "stage_data:mission_boosters_service_path", ServerCommunicator.MissionBoosters },
             { "stage_data:time_challenges_service_path", ServerCommunicator.TimeChallenges },
             { "stage_data:challenges_points_server_path", ServerCommunicator.ChallengesPoints },
+            // The features management service (125/FeaturesManagement builds its communicator from this key; not in UriResolver).
+            { "stage_data:features_management_service_path", ServerCommunicator.FeaturesManagement },
         };
 
         public static void Apply(DynamicConfigStore dynamicConfig, ApplicationSettingsProvider settings)

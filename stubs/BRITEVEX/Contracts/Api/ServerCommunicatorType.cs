@@ -32,6 +32,8 @@ namespace BRITEVEX.Contracts.Api
         Internal,
         /// <summary>A stage service that asks for credentials only in development (082's language save).</summary>
         StageFilterCredentialsInDev,
+        /// <summary>A service that is called with the player's session (125/FeaturesManagement's active features).</summary>
+        Authenticated,
         /// <summary>The level service (125's UserInfo level info and level-up calls).</summary>
         Seoinsights
     }
