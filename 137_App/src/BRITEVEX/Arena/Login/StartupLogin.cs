@@ -36,6 +36,9 @@ namespace BRITEVEX.Arena.Login
             _scope = scope;
             _game = game;
             _game.EventAggregator.Launched.Subscribe(OnLaunched);
+            // The signed-in session ends first when the program's container ends, while the services its own
+            // services hold on to (the messenger, the event bus) are still there.
+            _scope.CurrentScopeEnding += (sender, e) => AuthenticatedScope?.Dispose();
         }
 
         /// <summary>The signed-in session's scope, once the login has signed the player in.</summary>
