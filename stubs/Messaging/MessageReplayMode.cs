@@ -8,6 +8,9 @@ namespace Messaging
         ReplayLast,
 
         /// <summary>The name some subscribers give ReplayLast.</summary>
-        LastReceived = ReplayLast
+        LastReceived = ReplayLast,
+
+        /// <summary>The messages received in this session: all that the messenger holds, as ReplayAll.</summary>
+        CurrentSession = ReplayAll
     }
 }

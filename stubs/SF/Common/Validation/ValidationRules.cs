@@ -9,5 +9,13 @@ namespace SF.Common.Validation
         public static bool CheckNotNull(object value) => value != null;
 
         public static bool CheckArrayNotEmpty(IEnumerable values) => values != null && values.GetEnumerator().MoveNext();
+
+        public static bool CheckStringNotEmpty(string value) => !string.IsNullOrEmpty(value);
+
+        /// <summary>True when the value is at least min.</summary>
+        public static bool CheckDoubleNotLess(double value, double min) => value >= min;
+
+        /// <summary>True when the value is at least min.</summary>
+        public static bool CheckLongNotLess(long value, long min) => value >= min;
     }
 }

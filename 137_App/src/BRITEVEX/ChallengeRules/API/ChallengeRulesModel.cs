@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 namespace BRITEVEX.ChallengeRules.API
@@ -5,6 +6,7 @@ namespace BRITEVEX.ChallengeRules.API
     /// <summary>
     /// A challenge whose rules text is asked for: its progress towards the target, the asset packs holding its
     /// description templates, and the values of its conditions by name (what a template's "[name]" marker shows).
+    /// The progress moves as the rule engine reports it (UpdateProgress), which ProgressUpdated tells.
     /// </summary>
     public class ChallengeRulesModel
     {
@@ -19,16 +21,28 @@ namespace BRITEVEX.ChallengeRules.API
             Conditions = conditions;
         }
 
+        public event Action ProgressUpdated = () => { };
+
         public string UniqueId { get; }
 
-        public double Progress { get; }
+        public double Progress { get; private set; }
 
-        public int EventsCount { get; }
+        public int EventsCount { get; private set; }
 
-        public double Target { get; }
+        public double Target { get; private set; }
 
         public string[] AssetKeys { get; }
 
-        public Dictionary<string, double> Conditions { get; }
+        public Dictionary<string, double> Conditions { get; private set; }
+
+        /// <summary>Takes the progress, events count, target and conditions of the other model.</summary>
+        public void UpdateProgress(ChallengeRulesModel model)
+        {
+            Progress = model.Progress;
+            EventsCount = model.EventsCount;
+            Target = model.Target;
+            Conditions = model.Conditions;
+            ProgressUpdated();
+        }
     }
 }
