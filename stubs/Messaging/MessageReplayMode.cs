@@ -11,6 +11,9 @@ namespace Messaging
         LastReceived = ReplayLast,
 
         /// <summary>The messages received in this session: all that the messenger holds, as ReplayAll.</summary>
-        CurrentSession = ReplayAll
+        CurrentSession = ReplayAll,
+
+        /// <summary>The messages waiting are handed over once the subscriber is in, as ReplayAll (125's mission progress).</summary>
+        QueryDeferred = ReplayAll
     }
 }

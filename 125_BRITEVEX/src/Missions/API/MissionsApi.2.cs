@@ -57,7 +57,7 @@ namespace BRITEVEX.Missions.API
             return _requestConveyor.MakeRequest<MilestoneWrapperDto>(
                 address,
                 requestConfiguration,
-                new RequestExecutionParams(isCacheEnable: true),
+                new RequestExecutionParams(true),
                 contentType: "application/x-www-form-urlencoded");
         }
 
@@ -70,7 +70,7 @@ namespace BRITEVEX.Missions.API
             return _requestConveyor.MakeRequest<MilestoneProgressDto>(
                 address,
                 requestConfiguration,
-                new RequestExecutionParams(isCacheEnable: true),
+                new RequestExecutionParams(true),
                 contentType: "application/x-www-form-urlencoded");
         }
         #endregion Public Methods

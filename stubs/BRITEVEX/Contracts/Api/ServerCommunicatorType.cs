@@ -35,6 +35,8 @@ namespace BRITEVEX.Contracts.Api
         /// <summary>A service that is called with the player's session (125/FeaturesManagement's active features).</summary>
         Authenticated,
         /// <summary>The level service (125's UserInfo level info and level-up calls).</summary>
-        Seoinsights
+        Seoinsights,
+        /// <summary>A service with the default settings, as Common (125's missions service).</summary>
+        Defaults
     }
 }

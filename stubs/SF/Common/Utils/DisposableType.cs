@@ -5,7 +5,7 @@ using System.Threading;
 
 namespace SF.Common.Utils
 {
-    public abstract class DisposableType : IDisposable
+    public abstract class DisposableType : IDisposableType
     {
         private readonly CancellationTokenSource _dispose = new CancellationTokenSource();
 
