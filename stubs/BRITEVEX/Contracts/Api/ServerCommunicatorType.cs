@@ -37,6 +37,8 @@ namespace BRITEVEX.Contracts.Api
         /// <summary>The level service (125's UserInfo level info and level-up calls).</summary>
         Seoinsights,
         /// <summary>A service with the default settings, as Common (125's missions service).</summary>
-        Defaults
+        Defaults,
+        /// <summary>A service whose address is a stage_data path, as Common (125's mission boosters service).</summary>
+        StageData
     }
 }
