@@ -39,6 +39,8 @@ namespace BRITEVEX.Contracts.Api
         /// <summary>A service with the default settings, as Common (125's missions service).</summary>
         Defaults,
         /// <summary>A service whose address is a stage_data path, as Common (125's mission boosters service).</summary>
-        StageData
+        StageData,
+        /// <summary>A game API service, as Common (125's time challenges service).</summary>
+        GameApi
     }
 }

@@ -17,5 +17,14 @@ namespace SF.Common.Validation
 
         /// <summary>True when the value is at least min.</summary>
         public static bool CheckLongNotLess(long value, long min) => value >= min;
+
+        /// <summary>True when the value is at least min.</summary>
+        public static bool CheckIntNotLess(int value, int min) => value >= min;
+
+        /// <summary>True when the value is none of the given ones.</summary>
+        public static bool CheckNotInArray<T>(T value, T[] values) => System.Array.IndexOf(values, value) < 0;
+
+        /// <summary>True when the value is at most max.</summary>
+        public static bool CheckLongNotMore(long value, long max) => value <= max;
     }
 }

@@ -1,0 +1,13 @@
+namespace BRITEVEX.TimeChallenges.API.Model
+{
+    /// <summary>A time challenge's state, as the time challenges service names it.</summary>
+    public enum TimeChallengeStatus
+    {
+        Locked,
+        Launch,
+        InProgress,
+        Completed,
+        Finished,
+        Collected
+    }
+}
