@@ -137,6 +137,22 @@ namespace SF.Common
             return Monosyne.Unit.Nothing;
         }
 
+        /// <summary>The next step when the task's result is true, else the given value; skipped once the token is cancelled.</summary>
+        public static Task<TResult> ThenIfTrue<TResult>(this Task<bool> task, Func<Task<TResult>> next, TResult otherwise,
+            CancellationToken token = default(CancellationToken))
+        {
+            return task.ThenIf(result => result, next, otherwise, token);
+        }
+
+        /// <summary>The next asynchronous step once the task is done; skipped (the task is cancelled) once the token is cancelled.</summary>
+        public static async Task<Monosyne.Unit> ThenAsync(this Task task, Func<Task> next, CancellationToken token = default(CancellationToken))
+        {
+            await task;
+            token.ThrowIfCancellationRequested();
+            await next();
+            return Monosyne.Unit.Nothing;
+        }
+
         /// <summary>
         /// The task's result, or what the handler gives for its failure; once the token is cancelled (the flow's owner
         /// has stopped), a failure gives default without the handler.

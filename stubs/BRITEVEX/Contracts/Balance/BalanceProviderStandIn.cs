@@ -27,6 +27,12 @@ namespace BRITEVEX.Contracts.Balance
                     _realBalance = realBalance;
             }
 
+            public void IncreaseBalance(double coins)
+            {
+                lock (this)
+                    _realBalance += coins;
+            }
+
             public void SetRealBalanceSilent(double realBalance, double delta)
             {
                 lock (this)

@@ -8,6 +8,9 @@ namespace BRITEVEX.Contracts.Balance
 
         void SetRealBalance(double realBalance);
 
+        /// <summary>Adds coins to the balance and shows them.</summary>
+        void IncreaseBalance(double coins);
+
         /// <summary>Sets the real balance without telling anyone, with the part of it still to be shown (the delta) grown by delta.</summary>
         void SetRealBalanceSilent(double realBalance, double delta);
 

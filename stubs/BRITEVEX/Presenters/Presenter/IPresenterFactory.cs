@@ -1,5 +1,6 @@
 // Stand-in for the framework's presenter factory contract (BRITEVEX.Presenters.Presenter.IPresenterFactory): makes a
-// presenter with a new view over the view's scene, and the presenter's own parameter.
+// presenter with a new view over the view's scene (initialized unless the caller says not), and the presenter's own
+// parameter.
 using System.Threading;
 using System.Threading.Tasks;
 
@@ -8,7 +9,12 @@ namespace BRITEVEX.Presenters.Presenter
     public interface IPresenterFactory
     {
         /// <summary>The presenter, or null when the view could not be made (or the token was cancelled).</summary>
-        Task<TPresenter> CreateWithViewWithParamAsync<TPresenter, TView, TParam>(TParam param, CancellationToken cancellationToken)
+        Task<TPresenter> CreateWithViewWithParamAsync<TPresenter, TView, TParam>(TParam param, CancellationToken cancellationToken, bool initialize = true)
+            where TPresenter : class
+            where TView : class, IPresenterView;
+
+        /// <summary>The presenter over a new view (initialized or not), made at once; null when the view could not be made.</summary>
+        TPresenter CreateWithViewWithParam<TPresenter, TView, TParam>(TParam param, bool initialize = true)
             where TPresenter : class
             where TView : class, IPresenterView;
 

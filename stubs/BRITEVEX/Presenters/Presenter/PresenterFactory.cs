@@ -1,7 +1,7 @@
-// Stand-in for the framework's presenter factory (BRITEVEX.Presenters.Presenter.PresenterFactory): the view is made and
-// initialized by the UI factory over its scene (a blank placeholder scene in this program), and the presenter by the
-// container of the scope the factory was resolved in, with the view in its parameters (and its own parameter, when
-// given). A view whose scene cannot be had gives no presenter.
+// Stand-in for the framework's presenter factory (BRITEVEX.Presenters.Presenter.PresenterFactory): the view is made (and
+// initialized, unless the caller says not) by the UI factory over its scene (a blank placeholder scene in this program),
+// and the presenter by the container of the scope the factory was resolved in, with the view in its parameters (and its
+// own parameter, when given). A view whose scene cannot be had gives no presenter.
 using System;
 using System.Linq;
 using System.Reflection;
@@ -18,6 +18,7 @@ namespace BRITEVEX.Presenters.Presenter
     public class PresenterFactory : IPresenterFactory
     {
         private static readonly MethodInfo CreateView = typeof(IUIFactory).GetMethod(nameof(IUIFactory.CreateAndInitializeAsync), new[] { typeof(CancellationToken) });
+        private static readonly MethodInfo CreateViewUninitialized = typeof(IUIFactory).GetMethod(nameof(IUIFactory.Create));
 
         private readonly ILifetimeScope _scope;
         private readonly IUIFactory _uiFactory;
@@ -32,17 +33,25 @@ namespace BRITEVEX.Presenters.Presenter
             where TPresenter : class
             where TView : class, IPresenterView
         {
-            return Create<TPresenter, TView>(cancellationToken);
+            return Create<TPresenter, TView>(cancellationToken, true);
         }
 
-        public Task<TPresenter> CreateWithViewWithParamAsync<TPresenter, TView, TParam>(TParam param, CancellationToken cancellationToken)
+        public Task<TPresenter> CreateWithViewWithParamAsync<TPresenter, TView, TParam>(TParam param, CancellationToken cancellationToken, bool initialize = true)
             where TPresenter : class
             where TView : class, IPresenterView
         {
-            return Create<TPresenter, TView>(cancellationToken, new TypedParameter(typeof(TParam), param));
+            return Create<TPresenter, TView>(cancellationToken, initialize, new TypedParameter(typeof(TParam), param));
         }
 
-        private async Task<TPresenter> Create<TPresenter, TView>(CancellationToken cancellationToken, params Parameter[] parameters)
+        public TPresenter CreateWithViewWithParam<TPresenter, TView, TParam>(TParam param, bool initialize = true)
+            where TPresenter : class
+            where TView : class, IPresenterView
+        {
+            // The UI factory makes views at once, so the task is done here.
+            return Create<TPresenter, TView>(CancellationToken.None, initialize, new TypedParameter(typeof(TParam), param)).GetAwaiter().GetResult();
+        }
+
+        private async Task<TPresenter> Create<TPresenter, TView>(CancellationToken cancellationToken, bool initialize, params Parameter[] parameters)
             where TPresenter : class
             where TView : class, IPresenterView
         {
@@ -51,7 +60,9 @@ namespace BRITEVEX.Presenters.Presenter
             TView view;
             try
             {
-                view = await (Task<TView>)CreateView.MakeGenericMethod(typeof(TView)).Invoke(_uiFactory, new object[] { cancellationToken });
+                view = initialize
+                    ? await (Task<TView>)CreateView.MakeGenericMethod(typeof(TView)).Invoke(_uiFactory, new object[] { cancellationToken })
+                    : (TView)CreateViewUninitialized.MakeGenericMethod(typeof(TView)).Invoke(_uiFactory, new object[] { false, null });
             }
             catch (TargetInvocationException e) when (e.InnerException is ContentException || e.InnerException is OperationCanceledException)
             {

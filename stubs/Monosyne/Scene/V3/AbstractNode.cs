@@ -52,6 +52,9 @@ namespace Monosyne.Scene.V3
 
         protected virtual IEnumerable<AbstractNode> ChildNodes => Enumerable.Empty<AbstractNode>();
 
+        /// <summary>The node's direct children (none for a node that holds none).</summary>
+        public IReadOnlyList<AbstractNode> Children => ChildNodes.ToList();
+
         /// <summary>Breadth-first over the subtree below this node: the match nearest this node.</summary>
         public T BfSearch<T>(string id) where T : class
         {

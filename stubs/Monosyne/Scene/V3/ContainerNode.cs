@@ -13,7 +13,6 @@ namespace Monosyne.Scene.V3
         {
         }
 
-        public IReadOnlyList<AbstractNode> Children => _children.ToList();
 
         protected override IEnumerable<AbstractNode> ChildNodes => _children.ToList();
 

@@ -16,6 +16,8 @@ namespace SF.Common.UI
         CreateWithUIContainer,
         Scripted,
         Default,
-        Preload
+        Preload,
+        SlotoCardTable,
+        Child
     }
 }

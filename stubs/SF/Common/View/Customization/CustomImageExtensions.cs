@@ -1,0 +1,25 @@
+// Stand-in for the framework's custom image helpers (SF.Common.View.Customization): a downloaded image (a stream) shown
+// inside a holder node, as a sprite sheet node made from the stream's bytes and added below the holder (nothing is drawn
+// here).
+using System.IO;
+using Monosyne.Scene.V3;
+using SF.Common.View.Sprite;
+
+namespace SF.Common.View.Customization
+{
+    public static class CustomImageExtensions
+    {
+        public const string CustomImageId = "customImage";
+
+        public static void AddCustomImage(this Stream stream, ContainerNode holder)
+        {
+            // A stream kept for later icons is read from its start each time.
+            if (stream.CanSeek)
+                stream.Position = 0;
+            var image = new SpriteFrameSheetReferenceNode(holder.Game) { Id = CustomImageId };
+            image.SetSpriteFrameSheet(new SpriteFrameSheetFactory().Create(stream));
+            image.BoundingRect = holder.BoundingRect;
+            holder.AddChild(image);
+        }
+    }
+}
