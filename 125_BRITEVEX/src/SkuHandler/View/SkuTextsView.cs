@@ -182,7 +182,7 @@ namespace BRITEVEX.SkuHandler.View
                     FindTextNodes(texts, child.Children);
 
                     // Select children with type TextRenderer
-                    var textNode = child as TextRendererNode;
+                    var textNode = child as AbstractTextRendererNode;
 
                     // Nodes without an id cannot be keyed, so they are skipped. Nodes with empty
                     // or null text are skipped too. A plural form left blank in the scene

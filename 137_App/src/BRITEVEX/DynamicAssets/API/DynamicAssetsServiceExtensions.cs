@@ -11,6 +11,12 @@ namespace BRITEVEX.DynamicAssets.API
 {
     public static class DynamicAssetsServiceExtensions
     {
+        public static Task UpdateAssetsCacheIfNeeded(this IDynamicAssetsService service, string assetId) =>
+            service.UpdateAssetsCacheIfNeeded(new[] { assetId });
+
+        public static Task<T> GetAssetWithCache<T>(this IDynamicAssetsService service, string assetId, string assetName, CancellationToken token = default(CancellationToken)) where T : class =>
+            service.GetAssetWithCache<T>(new[] { assetId }, assetName, token);
+
         public static Task<string> GetTextAssetWithCache(this IDynamicAssetsService service, string assetId, string assetName, CancellationToken token = default(CancellationToken)) =>
             service.GetAssetWithCache<string>(new[] { assetId }, assetName, token);
 
