@@ -45,7 +45,7 @@ namespace BRITEVEX.MiniGameService.API
                 ServerCommunicator.MiniGame, $"{MiniGameEndPoint}/{gameType}", Query, GET);
             return _requestConveyor.MakeRequest<MiniGameServiceApiDescriptionDto>(
                 address, GetCommonRequestConfig(),
-                new RequestExecutionParams(isCacheEnable: true),
+                new RequestExecutionParams(wrapWithRetry: true),
                 contentType: "application/x-www-form-urlencoded");
         }
         
@@ -59,7 +59,7 @@ namespace BRITEVEX.MiniGameService.API
                 ServerCommunicator.MiniGame, $"{MiniGameEndPoint}/{gameType}/{gameId}", Query, GET);
             return _requestConveyor.MakeRequest<MiniGameServiceApiPreviewDto>(
                 address, GetCommonRequestConfig(),
-                new RequestExecutionParams(isCacheEnable: true),
+                new RequestExecutionParams(wrapWithRetry: true),
                 contentType: "application/x-www-form-urlencoded");
         }
         
@@ -73,7 +73,7 @@ namespace BRITEVEX.MiniGameService.API
                 ServerCommunicator.MiniGame, $"{MiniGameEndPoint}/{gameType}/{gameId}", Body, POST);
             return _requestConveyor.MakeRequest<MiniGameServiceApiPlayDto>(
                 address, GetCommonRequestConfig(),
-                new RequestExecutionParams(isCacheEnable: true),
+                new RequestExecutionParams(wrapWithRetry: true),
                 contentType: "application/x-www-form-urlencoded");
         }
 
@@ -86,7 +86,7 @@ namespace BRITEVEX.MiniGameService.API
                 ServerCommunicator.MiniGame, $"{MiniGameEndPoint}/{gameType}/{gameId}/{pickedItemId}", Body, POST);
             return _requestConveyor.MakeRequest<MiniGameServiceApiPlayDto>(
                 address, GetCommonRequestConfig(), 
-                new RequestExecutionParams(isCacheEnable: true),
+                new RequestExecutionParams(wrapWithRetry: true),
                 contentType: "application/x-www-form-urlencoded");
         }
         #endregion Public Methods

@@ -67,7 +67,7 @@ namespace SF.Common.Utils
     {
         public void Register(ContainerBuilder builder)
         {
-            builder.RegisterType<ExecutionStrategies>().As<IExecutionStrategies>().SingleInstance();
+            builder.RegisterType<ExecutionStrategies>().AsSelf().As<IExecutionStrategies>().SingleInstance();
         }
     }
 }
