@@ -27,6 +27,8 @@ namespace Core.Http
         /// <summary>The request's fields are its body, as with Body (098's placements and view calls).</summary>
         RequestBody = Body,
         /// <summary>The fields go into the URL's query string, as with Url (098's personalized-ads call).</summary>
-        RequestUrl = Url
+        RequestUrl = Url,
+        /// <summary>The fields go into the URL's query string, as with Url (125's SkuMania configuration call).</summary>
+        QueryParameter = Url
     }
 }

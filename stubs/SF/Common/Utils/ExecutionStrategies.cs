@@ -46,6 +46,11 @@ namespace SF.Common.Utils
             };
         }
 
+        public Func<Task<T>> ReturnOnException<T>(Func<Task<T>> func, T defaultValue = default(T))
+        {
+            return ReturnOnException<Exception, T>(func, defaultValue);
+        }
+
         public Func<Task<T>> ReturnOnException<TException, T>(Func<Task<T>> func, T defaultValue = default(T)) where TException : Exception
         {
             return async () =>

@@ -13,6 +13,9 @@ namespace SF.Common.Utils
         /// </summary>
         Func<Task<T>> ReturnOnRecoverableException<T>(Func<Task<T>> func, T defaultValue = default(T));
 
+        /// <summary>The call, answering defaultValue instead of throwing when it fails.</summary>
+        Func<Task<T>> ReturnOnException<T>(Func<Task<T>> func, T defaultValue = default(T));
+
         /// <summary>The call, answering defaultValue instead of throwing when it fails with a TException.</summary>
         Func<Task<T>> ReturnOnException<TException, T>(Func<Task<T>> func, T defaultValue = default(T)) where TException : Exception;
 
