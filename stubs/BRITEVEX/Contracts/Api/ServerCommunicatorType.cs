@@ -33,6 +33,8 @@ namespace BRITEVEX.Contracts.Api
         /// <summary>A stage service that asks for credentials only in development (082's language save).</summary>
         StageFilterCredentialsInDev,
         /// <summary>A service of its own, at the address its stage data path gives (125's SkuMania service).</summary>
-        Custom
+        Custom,
+        /// <summary>A service that is called with the player's session (125/FeaturesManagement's active features).</summary>
+        Authenticated
     }
 }
