@@ -1,0 +1,12 @@
+using BRITEVEX.GiftCoupons.API.Model;
+
+namespace BRITEVEX.GiftCoupons.API.Dto
+{
+    public class CouponKindDailyStatusDto
+    {
+        public CouponType typeId;
+        public int sent;
+        public int collected;
+        public string[] receivers;
+    }
+}
