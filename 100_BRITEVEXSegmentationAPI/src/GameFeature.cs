@@ -28,6 +28,11 @@ namespace BRITEVEX.Segmentation.API
 
         PiggyBank = 78,
         PiggyBankCap = 79,
+        /// <summary>
+        /// SlotoBucks, the second currency (125's SecondCurrency balance service). Its id is not in the tree: 1620 is
+        /// named to fit, where no other id is.
+        /// </summary>
+        SlotoBucks = 1620,
 
         LottoBonus = 81,
 

@@ -8,6 +8,9 @@ namespace Messaging
         ReplayLast,
 
         /// <summary>The name some subscribers give ReplayLast.</summary>
-        LastReceived = ReplayLast
+        LastReceived = ReplayLast,
+
+        /// <summary>The name 125's second currency balance service gives ReplayLast.</summary>
+        ReplayLastMessage = ReplayLast
     }
 }

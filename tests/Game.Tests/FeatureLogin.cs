@@ -10,6 +10,7 @@ using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.Segmentation.Extenders;
 using BRITEVEX.Shared.Common.Model;
+using EventBus;
 using Monosyne.Scene.V3;
 using Newtonsoft.Json.Linq;
 using Server;
@@ -21,7 +22,7 @@ namespace Game.Tests
     /// Signs a player in as the login does, without going through the login screen: opens the "Authenticated" scope
     /// with the game session (as GameSession and IGameSession), loads the player's flags from the server stand-in with
     /// 099's loading steps, then has the modules orchestrator start the feature modules those flags allow, on the game
-    /// thread, as the program does once the flags are in. Also: waiting for the program, and finding a node in a
+    /// thread, and tells the bus the session is ready, as the program does once the flags are in. Also: waiting for the program, and finding a node in a
     /// scene graph.
     /// </summary>
     internal static class FeatureLogin
@@ -30,12 +31,19 @@ namespace Game.Tests
             LogIn(app, server, LoginMode.Standalone, features);
 
         /// <summary>Signs in with the given login mode (a guest's, Standalone, by default).</summary>
-        public static async Task<ILifetimeScope> LogIn(TestApp app, GameServerStandIn server, LoginMode loginMode, params GameFeatureString[] features)
+        public static Task<ILifetimeScope> LogIn(TestApp app, GameServerStandIn server, LoginMode loginMode, params GameFeatureString[] features) =>
+            LogIn(app, server, loginMode, new GameFeature[0], features);
+
+        /// <summary>Signs in a player whose segments have the given features.</summary>
+        public static async Task<ILifetimeScope> LogIn(TestApp app, GameServerStandIn server, LoginMode loginMode, GameFeature[] segments, params GameFeatureString[] features)
         {
             var featureIds = new JArray();
             foreach (var feature in features)
                 featureIds.Add(feature.Id);
-            server.Store("game_features/v2", new JObject { ["segmentIds"] = new JArray(), ["featureIds"] = featureIds }.ToString());
+            var segmentIds = new JArray();
+            foreach (var segment in segments)
+                segmentIds.Add((int)segment);
+            server.Store("game_features/v2", new JObject { ["segmentIds"] = segmentIds, ["featureIds"] = featureIds }.ToString());
 
             var scope = app.Container.BeginLifetimeScope("Authenticated", b =>
             {
@@ -44,7 +52,11 @@ namespace Game.Tests
                 b.RegisterType<SaveGameFeaturesExtender>();
             });
             await new TaskResultNodeChain(scope.Resolve<GetGameFeaturesExtender>(), scope.Resolve<SaveGameFeaturesExtender>()).Execute();
-            app.Host.Run(() => scope.Resolve<IModulesOrchestrator>().StartFeatureDependentModules(scope.Resolve<IFeatureProvider>()));
+            app.Host.Run(() =>
+            {
+                scope.Resolve<IModulesOrchestrator>().StartFeatureDependentModules(scope.Resolve<IFeatureProvider>());
+                scope.Resolve<IEventBusService>().Publish("General", "GameSessionReady", scope.Resolve<GameSession>());
+            });
             return scope;
         }
 

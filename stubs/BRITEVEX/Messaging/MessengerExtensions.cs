@@ -1,5 +1,5 @@
 // Stand-in for the game framework's messenger extensions: subscribing by message type with a handler that
-// handles every message it is given.
+// handles every message it is given (or those a filter lets through).
 using System;
 using System.Threading.Tasks;
 using Messaging;
@@ -26,6 +26,19 @@ namespace BRITEVEX.Messaging
             string messageType, MessageReplayMode replayMode = MessageReplayMode.ReplayAll)
         {
             return messenger.Subscribe(handler, messageType, replayMode);
+        }
+
+        /// <summary>As the first, for the messages the filter lets through (none is filtered out when it is null).</summary>
+        public static Task<IDisposable> Subscribe<TPayload>(this IMessenger messenger, string messageType,
+            Func<Message<TPayload>, Task> handler, Func<Message<TPayload>, bool> filter, MessageReplayMode replayMode = MessageReplayMode.ReplayAll)
+        {
+            return messenger.Subscribe<TPayload>(async message =>
+            {
+                if (filter != null && !filter(message))
+                    return false;
+                await handler(message);
+                return true;
+            }, messageType, replayMode);
         }
     }
 }

@@ -29,6 +29,8 @@ namespace Core.Http
         /// <summary>The fields go into the URL's query string, as with Url (098's personalized-ads call).</summary>
         RequestUrl = Url,
         /// <summary>The request's fields are its body, as with Body (125's user score call).</summary>
-        HttpBody = Body
+        HttpBody = Body,
+        /// <summary>The request's fields are its body, as with Body (125's second currency calls).</summary>
+        Context = Body
     }
 }

@@ -16,6 +16,11 @@ namespace Monosyne.Ext
             StartActionAsync(node, action, CancellationToken.None);
         }
 
+        public static Task<bool> StartActionAsync(this AbstractNode node, AbstractAction action)
+        {
+            return StartActionAsync(node, action, CancellationToken.None);
+        }
+
         public static Task<bool> StartActionAsync(this AbstractNode node, AbstractAction action, CancellationToken cancellationToken)
         {
             var played = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);

@@ -1,5 +1,6 @@
 using System;
 using Monosyne.Ext;
+using Monosyne.Scene.V3;
 using BRITEVEX.SecondCurrency.Controller;
 
 namespace BRITEVEX.SecondCurrency.Command

@@ -2,7 +2,7 @@ using Autofac;
 
 using BRITEVEX.AutofacExtensions;
 using BRITEVEX.AutofacExtensions.Factories;
-using BRITEVEX.EventBusExtensions.Modules;
+using BRITEVEX.EventBusExtensions.RequestCommands;
 using BRITEVEX.SecondCurrency.API;
 using BRITEVEX.SecondCurrency.Command;
 using BRITEVEX.SecondCurrency.Contracts;

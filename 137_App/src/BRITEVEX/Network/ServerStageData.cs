@@ -111,6 +111,8 @@ namespace BRITEVEX.Network
             { "stage_data:challenges_points_server_path", ServerCommunicator.ChallengesPoints },
             // The features management service (125/FeaturesManagement builds its communicator from this key; not in UriResolver).
             { "stage_data:features_management_service_path", ServerCommunicator.FeaturesManagement },
+            // The internal purchase service (125/SecondCurrency's balances and purchases; not in UriResolver).
+            { "stage_data:ips_server_path", ServerCommunicator.InternalPurchaseService },
         };
 
         public static void Apply(DynamicConfigStore dynamicConfig, ApplicationSettingsProvider settings)

@@ -24,6 +24,8 @@ namespace BRITEVEX.AutofacExtensions.Factories
 
         public ControllerBuilder<T> CreateEx<T>(object parameter) where T : ControllerBase =>
             parameter is ILifetimeScope scope ? new ControllerBuilder<T>(scope) : new ControllerBuilder<T>(_scope, parameter);
+
+        public ControllerBuilder<T> CreateEx<T, TParameter>(TParameter parameter) where T : ControllerBase => CreateEx<T>((object)parameter);
     }
 
     public class ControllerBuilder<T> where T : ControllerBase

@@ -33,6 +33,8 @@ namespace BRITEVEX.Contracts.Api
         /// <summary>A stage service that asks for credentials only in development (082's language save).</summary>
         StageFilterCredentialsInDev,
         /// <summary>A service that is called with the player's session (125/FeaturesManagement's active features).</summary>
-        Authenticated
+        Authenticated,
+        /// <summary>The internal purchase service over HTTP (125's second currency balances and purchases).</summary>
+        IpsHttp
     }
 }

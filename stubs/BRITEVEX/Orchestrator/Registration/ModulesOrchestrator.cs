@@ -1,7 +1,7 @@
 // Stand-in for the framework's modules orchestrator (BRITEVEX.Orchestrator.Registration.ModulesOrchestrator): one for
 // the program (feature module starters, most of them single instances, take it); it follows the signed-in
-// ("Authenticated") scope, starts there the registered feature modules that the player's flags allow, each once per
-// session, and holds their root controllers under its own started root controller (GetByTag finds one by its name). When the session's scope ends,
+// ("Authenticated") scope, starts there the registered feature modules that the player's flags allow and the modules
+// that start whatever the flags, each once per session, and holds their root controllers under its own started root controller (GetByTag finds one by its name). When the session's scope ends,
 // the feature controllers are stopped and disposed, on the game thread, and the modules may start again in the next
 // session.
 using System;
@@ -57,6 +57,14 @@ namespace BRITEVEX.Orchestrator.Registration
                         continue;
                     _started.Add(type);
                     Log.Info($"Starting feature module {type.Name}");
+                    module.Start();
+                }
+                foreach (var module in ((ILifetimeScope)ComponentContext).Resolve<IEnumerable<IModuleStartable>>())
+                {
+                    var type = module.GetType();
+                    if (!_started.Add(type))
+                        continue;
+                    Log.Info($"Starting module {type.Name}");
                     module.Start();
                 }
             }

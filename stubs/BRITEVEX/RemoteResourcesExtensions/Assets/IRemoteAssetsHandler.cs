@@ -14,5 +14,8 @@ namespace BRITEVEX.RemoteResourcesExtensions.Assets
 
         /// <summary>Requests the tag's assets and waits for them; false when the token ends the wait first.</summary>
         Task<bool> RequestAndWait(string tag, CancellationToken cancellationToken);
+
+        /// <summary>As RequestAndWait, also false when the assets are not ready within the timeout (seconds).</summary>
+        Task<bool> RequestAndWait(string tag, CancellationToken cancellationToken, int timeoutSeconds);
     }
 }

@@ -36,6 +36,15 @@ namespace BRITEVEX.RemoteResourcesExtensions.Assets
                 return await await Task.WhenAny(Wait(tag), cancelled.Task);
         }
 
+        public async Task<bool> RequestAndWait(string tag, CancellationToken cancellationToken, int timeoutSeconds)
+        {
+            using (var timeout = CancellationTokenSource.CreateLinkedTokenSource(cancellationToken))
+            {
+                timeout.CancelAfter(System.TimeSpan.FromSeconds(timeoutSeconds));
+                return await RequestAndWait(tag, timeout.Token);
+            }
+        }
+
         private TaskCompletionSource<bool> Ready(string tag) =>
             _tags.GetOrAdd(tag ?? string.Empty, _ => new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously));
     }

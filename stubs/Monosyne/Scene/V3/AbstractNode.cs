@@ -25,6 +25,9 @@ namespace Monosyne.Scene.V3
 
         public bool Visible { get; set; } = true;
 
+        /// <summary>Kept hidden by the code (beside Visible, which a scene's states also set).</summary>
+        public bool Hidden { get; set; }
+
         public int DrawOrder { get; set; }
 
         public TransformModel TransformModel { get; } = new TransformModel();

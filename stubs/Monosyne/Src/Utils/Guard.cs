@@ -30,5 +30,11 @@ namespace Monosyne.Src.Utils
             if (threadType == ThreadType.Main)
                 IsGameThread();
         }
+
+        /// <summary>As EnsureThread, with the caller's note on what is checked.</summary>
+        public static void EnsureThread(ThreadType threadType, string message)
+        {
+            EnsureThread(threadType);
+        }
     }
 }

@@ -1,9 +1,13 @@
-// Stand-in for the framework's kinds of granted goods (SF.Common.Model.SkuId). 096's models carry one; no part in
-// the build names a member yet, so the members come with the parts that do.
+// Stand-in for the framework's kinds of granted goods (SF.Common.Model.SkuId). 096's models carry one; the members
+// come with the parts that name them.
 namespace SF.Common.Model
 {
     public enum SkuId
     {
-        Coins = 0
+        Coins = 0,
+        /// <summary>Experience points (125's level-up rewards); its number is not in the tree, 1 is named to fit.</summary>
+        Xp = 1,
+        /// <summary>SlotoBucks (125's second currency), the SKU 088 and 089 number 200031.</summary>
+        SlotoBucksSync = 200031
     }
 }

@@ -6,6 +6,7 @@ namespace SF.Common.UI
     {
         Automatic,
         Fhd,
+        New,
         FromFile,
         Generated,
         Popup,

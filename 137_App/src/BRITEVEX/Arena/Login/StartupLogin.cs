@@ -1,6 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using Autofac;
+using EventBus;
 using BRITEVEX.AutofacExtensions;
 using BRITEVEX.Contracts.Session;
 using BRITEVEX.Orchestrator.Registration;
@@ -19,7 +20,8 @@ namespace BRITEVEX.Arena.Login
     /// The program's start-up login: once the game has launched it runs the login controller on the game's root canvas;
     /// a run that ends with the player's choice (RequiresSilentLoginToUserServiceLoginResult) is followed by a new run
     /// that takes the choice over; a signed-in run opens the "Authenticated" scope with the game session, loads the
-    /// player's feature flags and has the modules orchestrator start the feature modules on the game thread. The scope
+    /// player's feature flags and has the modules orchestrator start the feature modules on the game thread, then tells
+    /// the bus the session is ready ("General"/"GameSessionReady", with the GameSession). The scope
     /// is kept until the app ends.
     /// </summary>
     public class StartupLogin : IDisposable
@@ -93,7 +95,11 @@ namespace BRITEVEX.Arena.Login
                 AuthenticatedScope = scope;
                 await new TaskResultNodeChain(scope.Resolve<GetGameFeaturesExtender>(), scope.Resolve<SaveGameFeaturesExtender>()).Execute();
                 scope.Resolve<IThreadEnvironment>().Post(() =>
-                    scope.Resolve<IModulesOrchestrator>().StartFeatureDependentModules(scope.Resolve<IFeatureProvider>()));
+                {
+                    scope.Resolve<IModulesOrchestrator>().StartFeatureDependentModules(scope.Resolve<IFeatureProvider>());
+                    // The session is ready: the feature controllers that wait for it (125's second currency) go on.
+                    scope.Resolve<IEventBusService>().Publish("General", "GameSessionReady", session);
+                });
             }
             catch (Exception e)
             {

@@ -12,6 +12,8 @@ namespace BRITEVEX.Bonuses.API.Models
         /// <summary>The bonus for a player whose account was migrated (066's migration intro).</summary>
         Migration,
         /// <summary>The reward of a watched rewarded video (098, 088).</summary>
-        RewardedVideo
+        RewardedVideo,
+        /// <summary>The daily games' new day bonus (its second currency update plays no animation, 125).</summary>
+        NewDailyGames
     }
 }

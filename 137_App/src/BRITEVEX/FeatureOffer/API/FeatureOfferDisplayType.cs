@@ -1,0 +1,7 @@
+namespace BRITEVEX.FeatureOffer.API
+{
+    public enum FeatureOfferDisplayType
+    {
+        Default
+    }
+}

@@ -1,0 +1,8 @@
+namespace BRITEVEX.FeatureOffer.API
+{
+    public enum FeatureOfferTrigger
+    {
+        Invalid,
+        GemsPackRunOutDuringPurchase
+    }
+}

@@ -1,0 +1,15 @@
+// Stand-in for the Monosyne engine's touch event filter (FilterEvent on a touch event): runs the action only for a
+// touch event of the given kind (a widget's up or tap, not its down).
+using System;
+
+namespace Monosyne.Events
+{
+    public static class TouchEventFilterExtensions
+    {
+        public static void FilterEvent<T>(this AbstractTouchEvent touchEvent, Action action) where T : AbstractTouchEvent
+        {
+            if (touchEvent is T)
+                action?.Invoke();
+        }
+    }
+}
