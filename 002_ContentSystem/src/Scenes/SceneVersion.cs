@@ -8,6 +8,7 @@ namespace ContentSystem.Scenes
 		V2,
 		V3,
 		Undefined,
-		v3 = V3
+		v3 = V3,
+		VersionTow = V2
 	}
 }

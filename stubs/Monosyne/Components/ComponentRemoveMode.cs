@@ -12,6 +12,8 @@ namespace Monosyne.Components
         UnloadTexture,
         Dispose,
         Destroy,
-        DoNotDispose
+        DoNotDispose,
+        /// <summary>Disposed with its removal, as Dispose (125's coin fly animation removes its animations so).</summary>
+        DisposeIfNotChild = Dispose
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for the Monosyne engine's text renderer (Monosyne.Renderers.ITextRenderer): what a text node draws; it
-// keeps the text set on it (telling each change), cut to MaxLength characters when a limit is set (0: none).
+// keeps the text set on it (telling each change), cut to MaxLength characters when a limit is set (0: none), and the
+// glyphs it draws with (its own font's until another font's are given to it).
 namespace Monosyne.Renderers
 {
     public interface ITextRenderer
@@ -10,6 +11,9 @@ namespace Monosyne.Renderers
 
         /// <summary>Raised with the new text when it changes.</summary>
         event System.Action<string> TextChanged;
+
+        /// <summary>The glyphs of the font it draws with.</summary>
+        Monosyne.Glyph.AbstractGlyphMap GlyphMap { get; set; }
     }
 
     public class TextRenderer : ITextRenderer
@@ -31,6 +35,8 @@ namespace Monosyne.Renderers
         }
 
         public event System.Action<string> TextChanged;
+
+        public Monosyne.Glyph.AbstractGlyphMap GlyphMap { get; set; } = new Monosyne.Glyph.GlyphMap();
 
         public int MaxLength
         {

@@ -1,6 +1,7 @@
 using System;
 using Autofac;
 using EventBus;
+using EventBus.Extensions;
 using Monosyne;
 using Monosyne.Components;
 using Monosyne.Content;

@@ -6,6 +6,9 @@ namespace BRITEVEX.Contracts.Balance
     {
         double RealBalance { get; }
 
+        /// <summary>The shown balance less the part of it reserved (125's coin fly animation counts from it).</summary>
+        double DisplayBalanceWithoutReservedDelta { get; }
+
         /// <summary>Raised with the shown balance before and after each change.</summary>
         event System.Action<double, double> Changed;
 

@@ -9,6 +9,9 @@ namespace BRITEVEX.RemoteResourcesExtensions.Assets
     {
         void RequestResources(string tag);
 
+        /// <summary>Whether the tag's assets are ready now.</summary>
+        bool IsAssetsAvailable(string tag);
+
         /// <summary>True once the tag's assets are ready (after they were requested).</summary>
         Task<bool> Wait(string tag);
 

@@ -22,6 +22,12 @@ namespace BRITEVEX.RemoteResourcesExtensions.Assets
 
         public Task<bool> Wait(string tag) => Ready(tag).Task;
 
+        public bool IsAssetsAvailable(string tag)
+        {
+            var ready = Ready(tag).Task;
+            return ready.IsCompleted && ready.Result;
+        }
+
         /// <summary>The tag's download fails (as a lost connection makes it): waiting for the tag gives false.</summary>
         public void FailDownload(string tag)
         {

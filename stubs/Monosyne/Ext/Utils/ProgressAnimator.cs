@@ -28,7 +28,20 @@ namespace Monosyne.Ext.Utils
             _isAlwaysAnim = isAlwaysAnim;
         }
 
+        /// <summary>A counter with no easing and nothing to call at the end.</summary>
+        public ProgressAnimator(IFramePulse framePulse, double value, Action<double> valueChanged)
+            : this(framePulse, value, valueChanged, null, null)
+        {
+        }
+
         public double Value { get; private set; }
+
+        /// <summary>Counts from the given value to the target over the duration.</summary>
+        public void Animate(double from, double to, float durationInMilliseconds)
+        {
+            Value = from;
+            Animate(to, durationInMilliseconds);
+        }
 
         public void Animate(double to, float durationInMilliseconds)
         {

@@ -7,6 +7,7 @@ namespace SF.Common.UI
         Automatic,
         Fhd,
         New,
+        One,
         FromFile,
         Generated,
         Popup,
