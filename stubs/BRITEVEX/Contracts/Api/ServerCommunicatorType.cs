@@ -35,6 +35,8 @@ namespace BRITEVEX.Contracts.Api
         /// <summary>A service of its own, at the address its stage data path gives (125's SkuMania service).</summary>
         Custom,
         /// <summary>A service that is called with the player's session (125/FeaturesManagement's active features).</summary>
-        Authenticated
+        Authenticated,
+        /// <summary>The internal purchase service over HTTP (125's second currency balances and purchases).</summary>
+        IpsHttp
     }
 }

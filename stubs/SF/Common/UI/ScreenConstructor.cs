@@ -6,6 +6,8 @@ namespace SF.Common.UI
     {
         Automatic,
         Fhd,
+        New,
+        One,
         FromFile,
         Generated,
         Popup,
