@@ -7,6 +7,7 @@ using Artifactory;
 using Autofac;
 using BRITEVEX.Contracts.Settings;
 using BRITEVEX.Games.API.Games;
+using BRITEVEX.Games.API.Model;
 using BRITEVEX.RemoteResourcesExtensions.Assets.Logic;
 using BRITEVEX.RemoteResourcesExtensions.Assets.Model;
 using EventBus;
@@ -57,7 +58,8 @@ namespace Game.Tests
             File.WriteAllText(Path.Combine(RemoteAssets, "game42.json"),
                 "{\"Packages\":[{\"Id\":\"ui\",\"Version\":\"1.0\",\"Locale\":\"en\",\"Crc32\":\"aa\",\"Size\":10}]}");
             _app.Resolve<IAppSettings>().ResourceResolution.Value = 1080;
-            _app.Resolve<IGamesProvider>().GamesRepository.Add(new GameModel(42, "Lucky Sevens"));
+            _app.Resolve<IGamesProvider>().GamesRepository.UpdateMachinesByType(
+                new[] { new MachineModel(new MachineDto { id = 42, name = "Lucky Sevens" }) }, MachineType.Lobby);
             _app.Resolve<ExtendedRemoteAssetsProvider>().Add(42, Package());
             _app.Resolve<RemoteResourceBundleRepository<string, RemoteAssetsPackage>>()
                 .Add(new RemoteResourceBundle<string, RemoteAssetsPackage>("game42/ui", new[] { Package() }));

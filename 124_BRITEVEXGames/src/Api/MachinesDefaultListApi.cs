@@ -37,13 +37,12 @@ namespace BRITEVEX.Games.Api
             _communicatorBuilder = communicatorBuilder;
             _settings = settings;
         }
-        public Task<MachineDto[]> GetMachines(string type, UpdateMachinesParams parameters)
+        public async Task<MachineDto[]> GetMachines(string type, UpdateMachinesParams parameters)
         {
-            // Only exceptions thrown while the call starts are caught here; a task that faults
-            // later is returned as it is and gets no fallback.
+            // The request is awaited here, so a request that fails on the way gets the fallback too.
             try
             {
-                return _machinesApi.GetMachines(type, parameters);
+                return await _machinesApi.GetMachines(type, parameters);
             }
             catch (Exception exception)
             {
@@ -54,7 +53,7 @@ namespace BRITEVEX.Games.Api
                 if (type == MachineType.Lobby && _settings.IsValidLevel(_userInfoProvider.UserLevel))
                 {
                     Log.Info("Trying to get default machines list");
-                    return GetDefaultMachines(parameters.WithRetry);
+                    return await GetDefaultMachines(parameters.WithRetry);
                 }
 
                 throw;

@@ -74,6 +74,14 @@ namespace ApiCommunication.Network
         /// </summary>
         public RpcAddress WithExpectNullData() => Copy();
 
+        /// <summary>The answer is not taken from a cache on the way: the request says so in its Cache-Control header.</summary>
+        public RpcAddress WithNoCache()
+        {
+            var headers = new Dictionary<string, string>(Headers ?? new Dictionary<string, string>()) { ["Cache-Control"] = "no-cache" };
+            return new RpcAddress(ServerCommunicator, RpcMethod, RequestPlacement, HttpMethod, Query, timeout: Timeout,
+                expectNonSuccessStatusCode: ExpectNonSuccessStatusCode, headers: headers);
+        }
+
         private RpcAddress Copy()
         {
             return new RpcAddress(ServerCommunicator, RpcMethod, RequestPlacement, HttpMethod, Query, timeout: Timeout,

@@ -4,5 +4,7 @@ namespace BRITEVEX.Contracts.UserInfo
 {
     public interface IUserInfoProvider
     {
+        /// <summary>The player's level.</summary>
+        int UserLevel { get; }
     }
 }

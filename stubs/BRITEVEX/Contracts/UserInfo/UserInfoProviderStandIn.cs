@@ -7,6 +7,8 @@ namespace BRITEVEX.Contracts.UserInfo
 {
     public class UserInfoProviderStandIn : IUserInfoProvider
     {
+        /// <summary>A new player's level, as the level service holds it before its first read.</summary>
+        public int UserLevel => 1;
     }
 
     public class UserInfoProviderStandInModule : IModuleBootstrapper

@@ -1,0 +1,21 @@
+using System;
+using System.Collections.Generic;
+using BRITEVEX.Games.API.Model;
+
+namespace BRITEVEX.Games.API.Games
+{
+    /// <summary>The games the lobby lists, by machine type, with their badges.</summary>
+    public interface IGamesRepository
+    {
+        /// <summary>The game of the id (null when there is none).</summary>
+        GameModel GetById(int id);
+
+        IEnumerable<GameModel> GetGameModelsByType(string type);
+
+        /// <summary>Replaces the games of the type with these machines.</summary>
+        void UpdateMachinesByType(MachineModel[] machines, string type);
+
+        /// <summary>Sets the badges: (machine id, badge type) pairs; games left out lose their badge.</summary>
+        void UpdateBadges(List<Tuple<int, string>> badges);
+    }
+}

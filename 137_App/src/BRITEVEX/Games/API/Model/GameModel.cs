@@ -1,0 +1,35 @@
+namespace BRITEVEX.Games.API.Model
+{
+    /// <summary>A game of the games repository: a machine of one of the lists, with the badge the settings give it.</summary>
+    public class GameModel
+    {
+        /// <summary>No game: what is shown for a game id the repository does not hold.</summary>
+        public static readonly GameModel Empty = new GameModel(new MachineModel(new MachineDto { name = string.Empty }), string.Empty);
+
+        public GameModel(MachineModel machine, string type)
+        {
+            GameId = machine.Id;
+            Name = machine.Name;
+            Type = type;
+            IsAdventureRoom = machine.IsAdventureRoom;
+            IsEvteriaClub = machine.IsEvteriaClub;
+            IsLocked = machine.IsLocked;
+        }
+
+        public int GameId { get; }
+
+        public string Name { get; }
+
+        /// <summary>The list (machine type) the game came in.</summary>
+        public string Type { get; }
+
+        public bool IsAdventureRoom { get; }
+
+        public bool IsEvteriaClub { get; }
+
+        public bool IsLocked { get; }
+
+        /// <summary>The badge type shown on the game's icon; null when it has none.</summary>
+        public string Badge { get; set; }
+    }
+}
