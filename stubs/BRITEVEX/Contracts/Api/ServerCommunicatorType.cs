@@ -38,5 +38,7 @@ namespace BRITEVEX.Contracts.Api
         Authenticated,
         /// <summary>The internal purchase service over HTTP (125's second currency balances and purchases).</summary>
         IpsHttp
+        /// <summary>A static file on a file host (124's default machines list).</summary>
+        StaticFile
     }
 }
