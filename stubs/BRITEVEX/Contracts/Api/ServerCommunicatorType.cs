@@ -40,5 +40,11 @@ namespace BRITEVEX.Contracts.Api
         IpsHttp
         /// <summary>A static file on a file host (124's default machines list).</summary>
         StaticFile
+        /// <summary>The level service (125's UserInfo level info and level-up calls).</summary>
+        Seoinsights,
+        /// <summary>A service with the default settings, as Common (125's missions service).</summary>
+        Defaults,
+        /// <summary>A service whose address is a stage_data path, as Common (125's mission boosters service).</summary>
+        StageData
     }
 }
