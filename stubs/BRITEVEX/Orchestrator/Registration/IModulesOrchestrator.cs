@@ -8,7 +8,7 @@ namespace BRITEVEX.Orchestrator.Registration
 {
     public interface IModulesOrchestrator
     {
-        /// <summary>Starts each feature module not started yet whose segments and feature keys are all on.</summary>
+        /// <summary>Starts each module not started yet in the session, and each feature module whose segments and feature keys are all on.</summary>
         void StartFeatureDependentModules(IFeatureProvider featureProvider);
 
         /// <summary>The signed-in session's scope, where feature modules make their controllers.</summary>

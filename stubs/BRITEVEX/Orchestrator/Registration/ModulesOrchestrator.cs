@@ -1,7 +1,7 @@
 // Stand-in for the framework's modules orchestrator (BRITEVEX.Orchestrator.Registration.ModulesOrchestrator): one for
 // the program (feature module starters, most of them single instances, take it); it follows the signed-in
-// ("Authenticated") scope, starts there the registered feature modules that the player's flags allow, each once per
-// session, and holds their root controllers under its own started root controller (GetByTag finds one by its name). When the session's scope ends,
+// ("Authenticated") scope, starts there the registered modules (IModuleStartable) and the feature modules that the
+// player's flags allow, each once per session, and holds their root controllers under its own started root controller (GetByTag finds one by its name). When the session's scope ends,
 // the feature controllers are stopped and disposed, on the game thread, and the modules may start again in the next
 // session.
 using System;
@@ -48,6 +48,14 @@ namespace BRITEVEX.Orchestrator.Registration
             lock (_started)
             {
                 // Resolved on each call, not in the constructor: the modules themselves take the orchestrator.
+                // The modules that no flag gates start with the first call of the session.
+                foreach (var module in ((ILifetimeScope)ComponentContext).Resolve<IEnumerable<IModuleStartable>>())
+                {
+                    if (!_started.Add(module.GetType()))
+                        continue;
+                    Log.Info($"Starting module {module.GetType().Name}");
+                    module.Start();
+                }
                 foreach (var module in ((ILifetimeScope)ComponentContext).Resolve<IEnumerable<IFeatureModuleStartable>>())
                 {
                     var type = module.GetType();

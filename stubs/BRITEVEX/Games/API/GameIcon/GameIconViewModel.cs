@@ -1,0 +1,10 @@
+// Stand-in for the framework's game icon view model (BRITEVEX.Games.API.GameIcon.GameIconViewModel): the game an icon shows.
+using BRITEVEX.Games.API.Games;
+
+namespace BRITEVEX.Games.API.GameIcon
+{
+    public class GameIconViewModel
+    {
+        public GameModel GameModel { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for the framework's game launch sources (BRITEVEX.Games.API.Model.GameLaunchSource): where a game launch came from.
+namespace BRITEVEX.Games.API.Model
+{
+    public enum GameLaunchSource
+    {
+        ElevatorMachineGame
+    }
+}
