@@ -32,6 +32,8 @@ namespace BRITEVEX.TextResources
 
         public static string Popups_btnName_Okay => "Okay";
 
+        public static string FeatureCurrentlyNotAvailable => "This feature is currently not available.";
+
         /// <summary>A watched video's reward is late.</summary>
         public static string RewardedVideos_RewardDelay_Title => "Your reward is on its way";
 

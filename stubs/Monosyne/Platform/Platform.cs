@@ -35,6 +35,9 @@ namespace Monosyne.Platform
 
         /// <summary>The device's on-screen keyboard.</summary>
         Input.ISoftInput SoftInput { get; }
+
+        /// <summary>The device's clipboard.</summary>
+        Input.IClipBoard ClipBoard { get; }
     }
 
     /// <summary>The game's view; this host's screen is 1080x1920.</summary>

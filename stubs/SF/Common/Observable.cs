@@ -23,7 +23,7 @@ namespace SF.Common
         }
     }
 
-    public static class ObservableTaskExtensions
+    public static class TaskExtensions
     {
         /// <summary>The next step on the task's result; skipped (the task is cancelled) once the token is cancelled.</summary>
         public static async Task<TResult> Then<T, TResult>(this Task<T> task, Func<T, TResult> next, CancellationToken token = default(CancellationToken))
@@ -66,6 +66,14 @@ namespace SF.Common
             token.ThrowIfCancellationRequested();
             last(result);
             return Monosyne.Unit.Nothing;
+        }
+
+        /// <summary>As Catch with the token, its handling run on the given scheduler (on the caller's when none is given).</summary>
+        public static Task<T> Catch<T>(this Task<T> task, Action<Exception> onError, T otherwise, CancellationToken token, TaskScheduler scheduler)
+        {
+            if (scheduler == null)
+                return task.Catch(onError, otherwise, token);
+            return Task.Factory.StartNew(() => task.Catch(onError, otherwise, token), CancellationToken.None, TaskCreationOptions.None, scheduler).Unwrap();
         }
 
         /// <summary>

@@ -10,7 +10,7 @@ using SF.Common.UI;
 namespace BRITEVEX.CommonViews.Popups
 {
     [SceneResource("Popups/Generic/sceneGenericPopup.object")]
-    public class GenericPopup : PopupV3<GenericPopupResult>
+    public class GenericPopup : PopupV3<GenericPopupResult>, IGenericPopup
     {
         public GenericPopup(ContainerNode rootNode, IHierarchicContentManager contentManager)
             : base(rootNode, contentManager)
@@ -36,6 +36,9 @@ namespace BRITEVEX.CommonViews.Popups
             Message.Text = message;
             return this;
         }
+
+        /// <summary>A text and one button, no title.</summary>
+        public GenericPopup WithOneButton(string buttonText, string message) => WithOneButton(buttonText, string.Empty, message);
 
         protected override void InitializeComponents()
         {

@@ -32,6 +32,8 @@ namespace Monosyne.Platform.Android
         public IGameView GameView { get; } = new GameView();
         public Audio.AudioDevice AudioDevice { get; } = new Audio.AudioDevice();
         public Input.ISoftInput SoftInput { get; } = new Input.SoftInput();
+
+        public Input.IClipBoard ClipBoard { get; } = new Input.ClipBoard();
     }
 
     public abstract class AndroidActivity : Activity

@@ -26,6 +26,11 @@ namespace SF.Common.Env
 
     public interface IShareCommunicator
     {
+        /// <summary>Whether the device can share to other apps.</summary>
+        bool CanShare { get; }
+
+        /// <summary>Shares a text with a subject and the image file named, from the folder given; true once the share sheet is open.</summary>
+        System.Threading.Tasks.Task<bool> ShareTextWithImage(string subject, string text, string imageDirectory, string imageFileName);
     }
 
     public interface IWebViewPopup
@@ -134,8 +139,20 @@ namespace BRITEVEX.XA.Common.TRS
 
 namespace BRITEVEX.Shared.Common
 {
+    // Android's share sheet: a SEND intent with the text, its subject and the image's file.
     public class AndroidShareCommunicator : SF.Common.Env.IShareCommunicator
     {
+        public bool CanShare => true;
+
+        public Task<bool> ShareTextWithImage(string subject, string text, string imageDirectory, string imageFileName)
+        {
+            var send = new Intent(Intent.ActionSend).SetType("image/*");
+            send.PutExtra(Intent.ExtraSubject, subject);
+            send.PutExtra(Intent.ExtraText, text);
+            send.PutExtra("android.intent.extra.STREAM", System.IO.Path.Combine(imageDirectory, imageFileName));
+            Application.Context.StartActivity(send);
+            return Task.FromResult(true);
+        }
     }
 }
 

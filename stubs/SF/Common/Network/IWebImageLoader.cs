@@ -1,7 +1,13 @@
 // Stand-in for the framework's web image loader (SF.Common.Network): what web image nodes load their picture with.
+using System.IO;
+using System.Threading;
+using System.Threading.Tasks;
+
 namespace SF.Common.Network
 {
     public interface IWebImageLoader
     {
+        /// <summary>The picture's file at the URL.</summary>
+        Task<Stream> Load(string url, CancellationToken token);
     }
 }

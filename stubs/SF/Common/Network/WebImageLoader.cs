@@ -1,20 +1,40 @@
 // Stand-in for the framework's web image loader (SF.Common.Network.WebImageLoader): loads a picture's file from its URL
-// through the web loader (no image is decoded here).
+// through the web loader (no image is decoded here); Load also keeps the file in the image cache, under the hash of its URL.
 using System.IO;
+using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
+using Core.Cache;
 
 namespace SF.Common.Network
 {
     public class WebImageLoader : IWebImageLoader
     {
         private readonly IWebLoader _webLoader;
+        private readonly CacheManager _imageCache;
 
         public WebImageLoader(IWebLoader webLoader)
         {
             _webLoader = webLoader;
         }
 
+        public WebImageLoader(IWebLoader webLoader, CacheManager imageCache) : this(webLoader)
+        {
+            _imageCache = imageCache;
+        }
+
         public Task<Stream> LoadInQueue(string url, CancellationToken token) => _webLoader.LoadInQueue(url, token);
+
+        public async Task<Stream> Load(string url, CancellationToken token)
+        {
+            var picture = await _webLoader.LoadInQueue(url, token);
+            if (_imageCache == null)
+                return picture;
+            var bytes = new MemoryStream();
+            await picture.CopyToAsync(bytes, token);
+            await _imageCache.Store(new ByteArrayContent(bytes.ToArray()), _imageCache.CreateHash(url));
+            bytes.Position = 0;
+            return bytes;
+        }
     }
 }

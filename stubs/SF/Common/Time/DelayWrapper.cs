@@ -1,0 +1,8 @@
+// Stand-in for the framework's delay (SF.Common.Time.DelayWrapper), which 125/FtueReferralReward registers; none of its
+// members are used in the build.
+namespace SF.Common.Time
+{
+    public class DelayWrapper : IDelayWrapper
+    {
+    }
+}

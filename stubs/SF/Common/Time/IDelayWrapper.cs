@@ -1,0 +1,8 @@
+// Stand-in for the framework's delay contract (SF.Common.Time.IDelayWrapper), which 125/FtueReferralReward registers;
+// none of its members are used in the build.
+namespace SF.Common.Time
+{
+    public interface IDelayWrapper
+    {
+    }
+}
