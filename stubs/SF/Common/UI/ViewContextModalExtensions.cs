@@ -14,5 +14,11 @@ namespace SF.Common.UI
             IContentViewWithResult<T, TContentScene> view, CancellationToken cancellationToken)
             where TContentScene : AbstractNode =>
             viewContext.Show(view, cancellationToken);
+
+        /// <summary>As ShowModal, shown with the given behaviour.</summary>
+        public static Task<OperationResult<T>> ShowModal<T, TContentScene>(this IViewContext viewContext,
+            IContentViewWithResult<T, TContentScene> view, CancellationToken cancellationToken, IShowingBehavior<AbstractNode> showingBehavior)
+            where TContentScene : AbstractNode =>
+            viewContext.Show(view, cancellationToken, showingBehavior);
     }
 }

@@ -25,6 +25,9 @@ namespace SF.Common.UI.Controls.V3
 
         public bool FitToParent { get; }
 
+        /// <summary>Whether the node keeps its picture when it leaves the scene before it is shown.</summary>
+        public bool SuppressEarlyClean { get; set; }
+
         /// <summary>Shows the picture at the url (the loader fetches it).</summary>
         public void LoadImageAsync(string url)
         {

@@ -1,0 +1,10 @@
+using Monosyne.Scene.V3;
+using SF.Common.UI;
+
+namespace BRITEVEX.FeatureInfo.API
+{
+    /// <summary>The feature info popup: shown until closed, with its pages, arrows and video button.</summary>
+    public interface IFeatureInfoView : IContentViewWithResult<bool, AbstractNode>, IPaginatorView, IFeatureInfoContentView, IFeatureInfoVideoContentView
+    {
+    }
+}

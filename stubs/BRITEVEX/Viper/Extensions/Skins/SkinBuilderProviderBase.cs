@@ -1,0 +1,22 @@
+// Stand-in for the framework's skin choice (BRITEVEX.Viper.Extensions.Skins.SkinBuilderProviderBase): the skin builder
+// of the id asked for, else the "Default" one.
+using System.Collections.Generic;
+using System.Linq;
+
+namespace BRITEVEX.Viper.Extensions.Skins
+{
+    public abstract class SkinBuilderProviderBase
+    {
+        private const string DefaultSkinId = "Default";
+
+        private readonly IReadOnlyList<ISkinBuilder> _skins;
+
+        protected SkinBuilderProviderBase(IEnumerable<ISkinBuilder> skins)
+        {
+            _skins = skins.ToList();
+        }
+
+        public ISkinBuilder GetSkinBuilder(string skinId) =>
+            _skins.FirstOrDefault(s => s.SkinId == skinId) ?? _skins.FirstOrDefault(s => s.SkinId == DefaultSkinId);
+    }
+}
