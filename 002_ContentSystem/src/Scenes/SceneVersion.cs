@@ -10,5 +10,7 @@ namespace ContentSystem.Scenes
 		Undefined,
 		v3 = V3,
 		VersionTow = V2
+		V1,
+		v3 = V3
 	}
 }

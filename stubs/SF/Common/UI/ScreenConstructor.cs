@@ -21,5 +21,7 @@ namespace SF.Common.UI
         Preload,
         SlotoCardTable,
         Child
+        Classic,
+        Preload
     }
 }
