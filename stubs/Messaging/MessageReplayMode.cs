@@ -11,7 +11,8 @@ namespace Messaging
         LastReceived = ReplayLast,
 
         /// <summary>The name 125's second currency balance service gives ReplayLast.</summary>
-        ReplayLastMessage = ReplayLast
+        ReplayLastMessage = ReplayLast,
+
         /// <summary>The messages received in this session: all that the messenger holds, as ReplayAll.</summary>
         CurrentSession = ReplayAll,
 

@@ -72,8 +72,11 @@ namespace Game.Tests
         [Fact]
         public void CyclesTheMachineBetweenTheArenaAndTheLobbyOnceStarted()
         {
-            _app.Resolve<IGamesProvider>().GamesRepository.Add(new GameModel(382, "Machine 382"));
-            _app.Resolve<IGamesProvider>().GamesRepository.Add(new GameModel(17, "Machine 17"));
+            _app.Resolve<IGamesProvider>().GamesRepository.UpdateMachinesByType(new[]
+            {
+                new MachineModel(new MachineDto { id = 382, name = "Machine 382" }),
+                new MachineModel(new MachineDto { id = 17, name = "Machine 17" })
+            }, MachineType.Lobby);
             var bus = _app.Resolve<IEventBusService>();
             var backToLobby = 0;
             using var subscription = bus.SubscribeSimple(Machines, "BackToLobby", () => backToLobby++);
@@ -87,7 +90,7 @@ namespace Game.Tests
             bus.PublishSimple("BRITEVEX.Arena", "ArenaReady");
 
             FeatureLogin.WaitUntil(() => Launches.Count == 2);
-            Assert.Equal(new[] { 382, 17 }, Launches.Select(l => l.GameIconViewModel.GameModel.Id));
+            Assert.Equal(new[] { 382, 17 }, Launches.Select(l => l.GameIconViewModel.GameModel.GameId));
             Assert.All(Launches, l => Assert.Equal(GameLaunchSource.ElevatorMachineGame, l.LaunchSource));
         }
 

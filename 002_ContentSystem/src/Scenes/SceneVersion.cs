@@ -8,9 +8,8 @@ namespace ContentSystem.Scenes
 		V2,
 		V3,
 		Undefined,
+		V1,
 		v3 = V3,
 		VersionTow = V2
-		V1,
-		v3 = V3
 	}
 }

@@ -21,21 +21,6 @@ namespace BRITEVEX.Messaging
             }, messageType, replayMode);
         }
 
-        /// <summary>
-        /// As the first; a message the filter (when one is given) turns down is left unhandled, for other subscribers.
-        /// </summary>
-        public static Task<IDisposable> Subscribe<TPayload>(this IMessenger messenger, string messageType,
-            Func<Message<TPayload>, Task> handler, Func<Message<TPayload>, bool> filter, MessageReplayMode replayMode)
-        {
-            return messenger.Subscribe<TPayload>(async message =>
-            {
-                if (filter != null && !filter(message))
-                    return false;
-                await handler(message);
-                return true;
-            }, messageType, replayMode);
-        }
-
         /// <summary>The handler first, as some subscribers give it; its answer marks a message handled.</summary>
         public static Task<IDisposable> Subscribe<TPayload>(this IMessenger messenger, Func<Message<TPayload>, Task<bool>> handler,
             string messageType, MessageReplayMode replayMode = MessageReplayMode.ReplayAll)
@@ -43,7 +28,10 @@ namespace BRITEVEX.Messaging
             return messenger.Subscribe(handler, messageType, replayMode);
         }
 
-        /// <summary>As the first, for the messages the filter lets through (none is filtered out when it is null).</summary>
+        /// <summary>
+        /// As the first, for the messages the filter lets through (none is filtered out when it is null); a message the
+        /// filter turns down is left unhandled, for other subscribers.
+        /// </summary>
         public static Task<IDisposable> Subscribe<TPayload>(this IMessenger messenger, string messageType,
             Func<Message<TPayload>, Task> handler, Func<Message<TPayload>, bool> filter, MessageReplayMode replayMode = MessageReplayMode.ReplayAll)
         {

@@ -37,9 +37,9 @@ namespace BRITEVEX.Contracts.Api
         /// <summary>A service that is called with the player's session (125/FeaturesManagement's active features).</summary>
         Authenticated,
         /// <summary>The internal purchase service over HTTP (125's second currency balances and purchases).</summary>
-        IpsHttp
+        IpsHttp,
         /// <summary>A static file on a file host (124's default machines list).</summary>
-        StaticFile
+        StaticFile,
         /// <summary>The level service (125's UserInfo level info and level-up calls).</summary>
         Seoinsights,
         /// <summary>A service with the default settings, as Common (125's missions service).</summary>

@@ -9,6 +9,5 @@ namespace SF.Common.Model
         Xp = 1,
         /// <summary>SlotoBucks (125's second currency), the SKU 088 and 089 number 200031.</summary>
         SlotoBucksSync = 200031
-        Xp = 1
     }
 }

@@ -20,8 +20,7 @@ namespace SF.Common.UI
         Default,
         Preload,
         SlotoCardTable,
-        Child
-        Classic,
-        Preload
+        Child,
+        Classic
     }
 }

@@ -67,8 +67,6 @@ namespace SF.Common.Utils
             };
         }
 
-        public Func<Task<T>> ReturnOnException<T>(Func<Task<T>> func, T defaultValue = default(T)) => ReturnOnException<Exception, T>(func, defaultValue);
-
         public Func<Task<T>> ReturnOnException<TException, T>(Func<Task<T>> func, Action<TException> handler, T defaultValue = default(T)) where TException : Exception
         {
             return async () =>

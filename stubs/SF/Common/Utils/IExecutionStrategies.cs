@@ -19,9 +19,6 @@ namespace SF.Common.Utils
         /// <summary>The call, answering defaultValue instead of throwing when it fails with a TException.</summary>
         Func<Task<T>> ReturnOnException<TException, T>(Func<Task<T>> func, T defaultValue = default(T)) where TException : Exception;
 
-        /// <summary>The call, answering defaultValue instead of throwing when it fails in any way.</summary>
-        Func<Task<T>> ReturnOnException<T>(Func<Task<T>> func, T defaultValue = default(T));
-
         /// <summary>The same; the handler is given the failure first.</summary>
         Func<Task<T>> ReturnOnException<TException, T>(Func<Task<T>> func, Action<TException> handler, T defaultValue = default(T)) where TException : Exception;
 

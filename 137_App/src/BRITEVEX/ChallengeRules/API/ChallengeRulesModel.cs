@@ -24,11 +24,17 @@ namespace BRITEVEX.ChallengeRules.API
         public event Action ProgressUpdated = () => { };
 
         public string UniqueId { get; }
+
         public double Progress { get; private set; }
+
         public int EventsCount { get; private set; }
+
         public double Target { get; private set; }
+
         public string[] AssetKeys { get; }
+
         public Dictionary<string, double> Conditions { get; private set; }
+
         /// <summary>Takes the progress, events count, target and conditions of the other model.</summary>
         public void UpdateProgress(ChallengeRulesModel model)
         {
@@ -38,9 +44,5 @@ namespace BRITEVEX.ChallengeRules.API
             Conditions = model.Conditions;
             ProgressUpdated();
         }
-        public double Progress { get; }
-        public int EventsCount { get; }
-        public double Target { get; }
-        public Dictionary<string, double> Conditions { get; }
     }
 }

@@ -2,6 +2,7 @@
 using Autofac;
 using BRITEVEX.AutofacExtensions;
 using BRITEVEX.Games.API.Games;
+using BRITEVEX.Games.API.Model;
 
 namespace BRITEVEX.Games.API.GameIcon
 {
