@@ -10,6 +10,9 @@ namespace Messaging
         /// <summary>The name some subscribers give ReplayLast.</summary>
         LastReceived = ReplayLast,
 
+        /// <summary>The name 125's second currency balance service gives ReplayLast.</summary>
+        ReplayLastMessage = ReplayLast,
+
         /// <summary>The messages received in this session: all that the messenger holds, as ReplayAll.</summary>
         CurrentSession = ReplayAll,
 

@@ -8,6 +8,8 @@ namespace ContentSystem.Scenes
 		V2,
 		V3,
 		Undefined,
-		v3 = V3
+		V1,
+		v3 = V3,
+		VersionTow = V2
 	}
 }

@@ -1,5 +1,5 @@
 // Stand-in for the game framework's messenger extensions: subscribing by message type with a handler that
-// handles every message it is given.
+// handles every message it is given (or those a filter lets through).
 using System;
 using System.Threading.Tasks;
 using Messaging;
@@ -21,11 +21,19 @@ namespace BRITEVEX.Messaging
             }, messageType, replayMode);
         }
 
+        /// <summary>The handler first, as some subscribers give it; its answer marks a message handled.</summary>
+        public static Task<IDisposable> Subscribe<TPayload>(this IMessenger messenger, Func<Message<TPayload>, Task<bool>> handler,
+            string messageType, MessageReplayMode replayMode = MessageReplayMode.ReplayAll)
+        {
+            return messenger.Subscribe(handler, messageType, replayMode);
+        }
+
         /// <summary>
-        /// As the first; a message the filter (when one is given) turns down is left unhandled, for other subscribers.
+        /// As the first, for the messages the filter lets through (none is filtered out when it is null); a message the
+        /// filter turns down is left unhandled, for other subscribers.
         /// </summary>
         public static Task<IDisposable> Subscribe<TPayload>(this IMessenger messenger, string messageType,
-            Func<Message<TPayload>, Task> handler, Func<Message<TPayload>, bool> filter, MessageReplayMode replayMode)
+            Func<Message<TPayload>, Task> handler, Func<Message<TPayload>, bool> filter, MessageReplayMode replayMode = MessageReplayMode.ReplayAll)
         {
             return messenger.Subscribe<TPayload>(async message =>
             {
@@ -34,13 +42,6 @@ namespace BRITEVEX.Messaging
                 await handler(message);
                 return true;
             }, messageType, replayMode);
-        }
-
-        /// <summary>The handler first, as some subscribers give it; its answer marks a message handled.</summary>
-        public static Task<IDisposable> Subscribe<TPayload>(this IMessenger messenger, Func<Message<TPayload>, Task<bool>> handler,
-            string messageType, MessageReplayMode replayMode = MessageReplayMode.ReplayAll)
-        {
-            return messenger.Subscribe(handler, messageType, replayMode);
         }
     }
 }

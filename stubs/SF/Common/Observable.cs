@@ -23,7 +23,7 @@ namespace SF.Common
         }
     }
 
-    public static class ObservableTaskExtensions
+    public static class TaskExtensions
     {
         /// <summary>The next step on the task's result; skipped (the task is cancelled) once the token is cancelled.</summary>
         public static async Task<TResult> Then<T, TResult>(this Task<T> task, Func<T, TResult> next, CancellationToken token = default(CancellationToken))
@@ -66,6 +66,14 @@ namespace SF.Common
             token.ThrowIfCancellationRequested();
             last(result);
             return Monosyne.Unit.Nothing;
+        }
+
+        /// <summary>As Catch with the token, its handling run on the given scheduler (on the caller's when none is given).</summary>
+        public static Task<T> Catch<T>(this Task<T> task, Action<Exception> onError, T otherwise, CancellationToken token, TaskScheduler scheduler)
+        {
+            if (scheduler == null)
+                return task.Catch(onError, otherwise, token);
+            return Task.Factory.StartNew(() => task.Catch(onError, otherwise, token), CancellationToken.None, TaskCreationOptions.None, scheduler).Unwrap();
         }
 
         /// <summary>
@@ -134,6 +142,22 @@ namespace SF.Common
             await task;
             token.ThrowIfCancellationRequested();
             last();
+            return Monosyne.Unit.Nothing;
+        }
+
+        /// <summary>The next step when the task's result is true, else the given value; skipped once the token is cancelled.</summary>
+        public static Task<TResult> ThenIfTrue<TResult>(this Task<bool> task, Func<Task<TResult>> next, TResult otherwise,
+            CancellationToken token = default(CancellationToken))
+        {
+            return task.ThenIf(result => result, next, otherwise, token);
+        }
+
+        /// <summary>The next asynchronous step once the task is done; skipped (the task is cancelled) once the token is cancelled.</summary>
+        public static async Task<Monosyne.Unit> ThenAsync(this Task task, Func<Task> next, CancellationToken token = default(CancellationToken))
+        {
+            await task;
+            token.ThrowIfCancellationRequested();
+            await next();
             return Monosyne.Unit.Nothing;
         }
 

@@ -6,6 +6,8 @@ namespace SF.Common.UI
     {
         Automatic,
         Fhd,
+        New,
+        One,
         FromFile,
         Generated,
         Popup,
@@ -16,6 +18,9 @@ namespace SF.Common.UI
         CreateWithUIContainer,
         Scripted,
         Default,
-        Preload
+        Preload,
+        SlotoCardTable,
+        Child,
+        Classic
     }
 }
