@@ -35,6 +35,8 @@ namespace Core.Http
         /// <summary>The address is the path as given; a form request's fields go into the URL, as with Url (125's time challenges calls).</summary>
         Absolute = Url,
         /// <summary>The request's fields are its body, as with Body (125's second currency calls).</summary>
-        Context = Body
+        Context = Body,
+        /// <summary>The fields go into the URL's query string, as with Url (125's bundles call).</summary>
+        Uri = Url
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for the framework's server communicators (SF.Common.Dal.Communicators.ServerCommunicator), continued: the
 // rest of the game's services that 083's UriResolver maps to stage_data service paths; each is on the game server's
-// own address (an empty path) until a part that calls it needs another.
+// own address (an empty path) until a part that calls it needs another (the bundles service, whose call names no
+// path of its own, is on "bundles").
 namespace SF.Common.Dal.Communicators
 {
     public partial class ServerCommunicator
@@ -35,7 +36,7 @@ namespace SF.Common.Dal.Communicators
         public static readonly ServerCommunicator BonusGame = new ServerCommunicator(nameof(BonusGame), string.Empty);
         public static readonly ServerCommunicator Contests = new ServerCommunicator(nameof(Contests), string.Empty);
         public static readonly ServerCommunicator Achievements = new ServerCommunicator(nameof(Achievements), string.Empty);
-        public static readonly ServerCommunicator Bundles = new ServerCommunicator(nameof(Bundles), string.Empty);
+        public static readonly ServerCommunicator Bundles = new ServerCommunicator(nameof(Bundles), "bundles");
         public static readonly ServerCommunicator PersonalOffers = new ServerCommunicator(nameof(PersonalOffers), string.Empty);
         public static readonly ServerCommunicator Assets = new ServerCommunicator(nameof(Assets), string.Empty);
         public static readonly ServerCommunicator RestoreYourBalance = new ServerCommunicator(nameof(RestoreYourBalance), string.Empty);

@@ -1,0 +1,25 @@
+using BRITEVEX.SkuHandler.API.Model;
+using BRITEVEX.SkuHandler.API.Model.Data;
+
+namespace BRITEVEX.Bundles.API.Model
+{
+    /// <summary>
+    /// One SKU of a bundle: the unit's id, how many times the SKU is given, and whether the reward filters keep it from
+    /// the player (IsFiltered).
+    /// </summary>
+    public class BundleSkuUnitModel : SkuModel
+    {
+        public BundleSkuUnitModel(SkuDataModelBase data, string id, int multiplier, string skuId, bool isFiltered) : base(skuId, data)
+        {
+            Id = id;
+            Multiplier = multiplier;
+            IsFiltered = isFiltered;
+        }
+
+        public string Id { get; }
+
+        public int Multiplier { get; }
+
+        public bool IsFiltered { get; }
+    }
+}
