@@ -36,5 +36,37 @@ namespace BRITEVEX.TextResources
         public static string RewardedVideos_RewardDelay_Title => "Your reward is on its way";
 
         public static string RewardedVideos_RewardDelay_Text => "Your video reward is taking longer than usual. It will arrive shortly.";
+            // 125's gift coupons: collect errors and the social requests that tell friends of a gift.
+        public static string Popups_title_Oops => "Oops";
+
+        public static string Popups_title_Sorry => "Sorry";
+
+        public static string Popups_title_SorryEMark => "Sorry!";
+
+        public static string Popups_message_AnErrorOccurred => "An error occurred.";
+
+        public static string Popups_message_WeAreWorking => "We are working on it. Please come back soon.";
+
+        public static string Popups_line_WeUnableCollectGift => "We were unable to collect your gift.";
+
+        public static string Popups_line_PleaseTryAgainLater => "Please try again later.";
+
+        public static string Popups_line_TryAgain_upper => "TRY AGAIN";
+
+        public static string Popups_line_GiftAlreadyExpired => "This gift has already expired.";
+
+        public static string Popups_line_GiftCouldNotBeCollected => "This gift could not be collected.";
+
+        public static string GiftManager_text_ThankYouCoins => "Thank you for the coins! Here are some back.";
+
+        public static string GiftManager_text_ThankYouMysteryGift => "Thank you for the mystery gift! Here is one back.";
+
+        public static string GiftManager_text_FreeCoinsForYou => "Free coins for you!";
+
+        public static string GiftManager_text_MysteryGift => "A mystery gift for you!";
+
+        public static string GiftManager_text_Title_CollectiblesCard => "A card for you";
+
+        public static string GiftManager_text_Body_CollectiblesCard => "I sent you a card for your album!";
     }
 }

@@ -4,6 +4,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using ApiCommunication;
 using ApiCommunication.Exceptions;
+using ApiCommunication.Network;
 using Core;
 using Core.Utils;
 using EventBus;
@@ -22,7 +23,7 @@ using BRITEVEX.GiftCoupons.Dto;
 using BRITEVEX.GiftCoupons.Model;
 using BRITEVEX.GiftCoupons.Service;
 using BRITEVEX.TextResources;
-using SM.UIResources;
+using BRITEVEX.UIResources;
 using BRITEVEX.Utils;
 
 namespace BRITEVEX.GiftCoupons.Command

@@ -22,5 +22,8 @@ namespace ApiCommunication.Network
         }
 
         public HttpStatusCode? StatusCode { get; }
+
+        /// <summary>True when the request got no answer at all (it failed on this side), false when the server answered.</summary>
+        public bool IsLocal => StatusCode == null;
     }
 }

@@ -35,6 +35,8 @@ namespace BRITEVEX.Contracts.Api
         /// <summary>A service that is called with the player's session (125/FeaturesManagement's active features).</summary>
         Authenticated,
         /// <summary>The internal purchase service over HTTP (125's second currency balances and purchases).</summary>
-        IpsHttp
+        IpsHttp,
+        /// <summary>A service on the stage's own path (125's coupon create and collect calls).</summary>
+        Staging
     }
 }

@@ -8,6 +8,12 @@ namespace BRITEVEX.Contracts.Session
 
         string SessionId { get; }
 
+        /// <summary>The player's id on the social network signed in with (none for a guest).</summary>
+        string UserSnId { get; }
+
+        /// <summary>The kind of client the player signed in from.</summary>
+        SF.Common.Env.ClientType ClientType { get; }
+
         /// <summary>How the player signed in.</summary>
         LoginMode LoginMode { get; }
     }

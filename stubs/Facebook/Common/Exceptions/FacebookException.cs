@@ -1,9 +1,10 @@
-// Stand-in for Facebook.Common.Exceptions (the maker's Facebook framework, not in the tree): the app's own Facebook failure types.
+// Stand-in for Facebook.Common.Exceptions (the maker's Facebook framework, not in the tree): the app's own Facebook failure types,
+// application exceptions (Core.AppException) as the social requests that catch them (125's gift coupons, 123's cards) show.
 using System;
 
 namespace Facebook.Common.Exceptions
 {
-    public class FacebookException : Exception
+    public class FacebookException : Core.AppException
     {
         public FacebookException(string message = null, Exception exception = null) : base(message ?? exception?.Message ?? "Facebook error", exception) { }
     }

@@ -47,6 +47,13 @@ namespace SF.Common.Utils
         Func<Task<T>> RetryIfNoInternetWithPopup<T>(Func<Task<T>> func, SF.Common.UI.IViewContext viewContext, T defaultValue,
             System.Threading.CancellationToken cancellationToken);
 
+        /// <summary>
+        /// The call; while it fails with a TException the filter (if any) accepts, a popup with the texts is shown on the
+        /// view context and the call is made again when the player taps its button. Answers defaultValue otherwise.
+        /// </summary>
+        Func<Task<T>> RetryWithServiceErrorPopup<T, TException>(Func<Task<T>> func, SF.Common.UI.IViewContext viewContext, T defaultValue,
+            System.Threading.CancellationToken cancellationToken, PopupTextDescriptor texts, Func<TException, bool> filter = null) where TException : Exception;
+
         /// <summary>The call with no result; when it fails with a TException that the filter (if any) accepts, the handler runs.</summary>
         Func<Task> ExecuteOnException<TException>(Func<Task> func, Func<Task> handler, Func<TException, bool> filter = null)
             where TException : Exception;

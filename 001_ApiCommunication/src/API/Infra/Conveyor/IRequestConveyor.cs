@@ -36,7 +36,7 @@ namespace ApiCommunication.API.Infra.Conveyor
     /// Can be used for general queries, when we can not control if for example service is available or not.
     /// </summary>
     Task<UniformResponse<T>> MakeRequestSafe<T>(RpcAddress rpcAddress, Func<object> requestDtoFactory, RequestExecutionParams reqParams, 
-      Func<object, string> createQuery = null, string mediaType = "application/x-www-form-urlencoded", long[] allowedErrorCodes = null) where T : class;
+      Func<object, string> createQuery = null, string contentType = "application/x-www-form-urlencoded", long[] allowedErrorCodes = null) where T : class;
 
     /// <summary>
     /// Execution of the request - having all control of the response result. 

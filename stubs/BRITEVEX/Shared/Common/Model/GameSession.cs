@@ -28,6 +28,10 @@ namespace BRITEVEX.Shared.Common.Model
 
         public string SessionId => Session.SessionId;
 
+        public string UserSnId => Session.UserSnId;
+
+        public ClientType ClientType => Session.ClientType;
+
         /// <summary>How the player signed in, as the login sets it.</summary>
         public LoginMode LoginMode { get; set; }
 

@@ -25,5 +25,7 @@ namespace SF.Common.Dal.Model.UniformRequest
         public UniformRequest WithSessionIdCamelCase(string sessionId) => WithField("sessionId", sessionId);
 
         public UniformRequest WithSessionIdUnderscore(string sessionId) => WithField("session_id", sessionId);
+
+        public UniformRequest WithUserSnIdCamelCase(string userSnId) => WithField("userSnId", userSnId);
     }
 }
