@@ -18,6 +18,9 @@ namespace SF.Common.UI
         CreateWithUIContainer,
         Scripted,
         Default,
-        Preload
+        Preload,
+        SlotoCardTable,
+        Child,
+        Classic
     }
 }
