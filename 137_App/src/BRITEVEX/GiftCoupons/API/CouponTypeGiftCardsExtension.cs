@@ -1,9 +1,10 @@
 using BRITEVEX.GiftCoupons.API.Model;
 
-namespace BRITEVEX.GiftCoupons.API.Model.GiftCardsExtension
+namespace BRITEVEX.GiftCoupons.API
 {
     /// <summary>
-    /// Gift cards: coupons for a store's gift card rather than for coins, gems or cards.
+    /// Gift cards: coupons for a store's gift card rather than for coins, gems or cards (the inbox reads it with the coupon
+    /// API).
     /// </summary>
     public static class CouponTypeGiftCardsExtension
     {
