@@ -37,6 +37,8 @@ namespace Core.Http
         /// <summary>The request's fields are its body, as with Body (125's second currency calls).</summary>
         Context = Body,
         /// <summary>The fields go into the URL's query string, as with Url (125's bundles call).</summary>
-        Uri = Url
+        Uri = Url,
+        /// <summary>The request's fields are its body, as with Body (125's coupon calls).</summary>
+        Prod = Body
     }
 }

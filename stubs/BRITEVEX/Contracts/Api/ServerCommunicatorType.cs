@@ -47,6 +47,8 @@ namespace BRITEVEX.Contracts.Api
         /// <summary>A service whose address is a stage_data path, as Common (125's mission boosters service).</summary>
         StageData,
         /// <summary>A game API service, as Common (125's time challenges service).</summary>
-        GameApi
+        GameApi,
+        /// <summary>A service on the stage's own path (125's coupon create and collect calls).</summary>
+        Staging
     }
 }
