@@ -251,6 +251,12 @@ namespace BRITEVEX.Segmentation.API
         /// numbered after 1612, where no other id is.
         /// </summary>
         ClanLobbyImageBanner = 1613,
+        /// <summary>
+        /// The profile's character choice and its short profiles (127). Their ids are not in the tree: numbered after
+        /// 1630, where no other id is.
+        /// </summary>
+        CharacterChoice = 1631,
+        ProfileShortProfileAndEventIndex = 1632,
         CollectiblesFTUE = 1323670,
         /// <summary>
         /// Every value must fit in int, the enum's underlying type.

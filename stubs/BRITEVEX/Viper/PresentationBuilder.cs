@@ -32,9 +32,23 @@ namespace BRITEVEX.Viper
         public PresentationRoot BuildWithParam<TRoot, TParam>(TParam param) where TRoot : PresenterBase =>
             Start<TRoot>(b => PresenterBase.Provide(b, param));
 
-        private PresentationRoot Start<TRoot>(Action<ContainerBuilder> provide) where TRoot : PresenterBase
+        /// <summary>As Build; the presentation's task gives the root presenter's result.</summary>
+        public PresentationRootWithResult<TResult> BuildWithResult<TRoot, TResult>() where TRoot : PresenterBase<TResult> =>
+            new PresentationRootWithResult<TResult>(ObserveResult<TRoot, TResult>(Run<TRoot>(b => { })));
+
+        private PresentationRoot Start<TRoot>(Action<ContainerBuilder> provide) where TRoot : PresenterBase =>
+            new PresentationRoot(Observe(Run<TRoot>(provide)));
+
+        private static async Task Observe<TRoot>(Task<TRoot> root) where TRoot : PresenterBase =>
+            await (await root.ConfigureAwait(false)).Observe().ConfigureAwait(false);
+
+        private static async Task<TResult> ObserveResult<TRoot, TResult>(Task<TRoot> root) where TRoot : PresenterBase<TResult> =>
+            await (await root.ConfigureAwait(false)).ObserveWithResult().ConfigureAwait(false);
+
+        /// <summary>Makes and starts the root presenter on the scheduler; the task gives the started presenter.</summary>
+        private Task<TRoot> Run<TRoot>(Action<ContainerBuilder> provide) where TRoot : PresenterBase
         {
-            var root = Task.Factory.StartNew(() =>
+            return Task.Factory.StartNew(() =>
             {
                 var scope = _parentScope.BeginLifetimeScope(typeof(TRoot), b =>
                 {
@@ -52,9 +66,8 @@ namespace BRITEVEX.Viper
                     throw;
                 }
                 presenter.Start(scope);
-                return presenter.Observe();
-            }, CancellationToken.None, TaskCreationOptions.None, _scheduler).Unwrap();
-            return new PresentationRoot(root);
+                return presenter;
+            }, CancellationToken.None, TaskCreationOptions.None, _scheduler);
         }
     }
 }

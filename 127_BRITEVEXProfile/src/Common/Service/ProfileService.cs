@@ -158,7 +158,7 @@ namespace BRITEVEX.Profile.Common.Service
 
             return _requestConveyor
                 .MakeRequest<ProfileInfoDto>(rpc, request, new RequestExecutionParams(avoidRedirectToLoginPage: false),
-                    serializer: JsonConvert.SerializeObject, contentType: "application/json")
+                    createQuery: JsonConvert.SerializeObject, contentType: "application/json")
                 .Then(CreateProfileInfo);
         }
 
@@ -192,7 +192,7 @@ namespace BRITEVEX.Profile.Common.Service
             };
             return _requestConveyor
                 .MakeRequest<UserProfileDto>(rpc, Request, new RequestExecutionParams(avoidRedirectToLoginPage: false),
-                        serializer: JsonConvert.SerializeObject, contentType: "application/json");
+                        createQuery: JsonConvert.SerializeObject, contentType: "application/json");
         }
         /// <summary>
         /// Keeps only name and avatar; the user id is dropped.

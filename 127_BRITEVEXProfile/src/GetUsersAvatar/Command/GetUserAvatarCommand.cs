@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 using EventBus;
 using EventBus.Extensions.Commands;
 using Linq.Extras;
-using BRITEVEX.ApiCommunication.Exceptions;
+using ApiCommunication.Exceptions;
 using BRITEVEX.DynamicAssets.API;
 using BRITEVEX.Profile.API.Events.Params;
 using BRITEVEX.Profile.API.Model;

@@ -43,9 +43,9 @@ namespace BRITEVEX.Profile.Profile.Interactor
 
             switch (status)
             {
-                case UserProfileStatus.Created:
+                case UserProfileStatus.HasProfile:
                     return ProfileOpeningResult.ProfileCreated;
-                case UserProfileStatus.NotCreated:
+                case UserProfileStatus.HasNoProfile:
                     return ProfileOpeningResult.ForceOpened;
                 case UserProfileStatus.Error:
                     return ProfileOpeningResult.Error;

@@ -3,7 +3,7 @@ using System.Net.Http;
 using System.Threading.Tasks;
 using EventBus;
 using EventBus.Extensions.Commands;
-using BRITEVEX.ApiCommunication.Exceptions;
+using ApiCommunication.Exceptions;
 using BRITEVEX.Profile.API.Events.Params;
 using BRITEVEX.Profile.API.Model;
 using BRITEVEX.Profile.ShortProfile.Bootstrap;

@@ -35,6 +35,8 @@ namespace BRITEVEX.Contracts.Api
         /// <summary>A service that is called with the player's session (125/FeaturesManagement's active features).</summary>
         Authenticated,
         /// <summary>A static file on a file host (124's default machines list).</summary>
-        StaticFile
+        StaticFile,
+        /// <summary>A service on HTTPS that takes the session token in a header (127's profile service).</summary>
+        Https
     }
 }

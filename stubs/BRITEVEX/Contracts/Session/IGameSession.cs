@@ -8,6 +8,12 @@ namespace BRITEVEX.Contracts.Session
 
         string SessionId { get; }
 
+        /// <summary>The session's token, which services that read it from a header take.</summary>
+        string SessionToken { get; }
+
+        /// <summary>The player's id on the social network signed in with (none for a standalone player).</summary>
+        string UserSnId { get; }
+
         /// <summary>How the player signed in.</summary>
         LoginMode LoginMode { get; }
     }

@@ -7,5 +7,8 @@ namespace BRITEVEX.Contracts.SocialNetwork
     public interface ISocialNetworkProfileProvider
     {
         SocialNetworkUser NetworkProfile { get; }
+
+        /// <summary>The social user's photo URL (null while there is no social profile).</summary>
+        string AvatarUrl { get; }
     }
 }

@@ -11,6 +11,8 @@ namespace BRITEVEX.Contracts.SocialNetwork
     {
         public SocialNetworkUser NetworkProfile { get; set; }
 
+        public string AvatarUrl => NetworkProfile?.AvatarUrl;
+
         public void UpdateProfile(SocialNetworkUser profile) => NetworkProfile = profile;
     }
 

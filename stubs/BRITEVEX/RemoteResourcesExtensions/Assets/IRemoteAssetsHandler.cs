@@ -9,10 +9,20 @@ namespace BRITEVEX.RemoteResourcesExtensions.Assets
     {
         void RequestResources(string tag);
 
+        /// <summary>Whether the tag's assets are ready now.</summary>
+        bool IsAssetsAvailable(string tag);
+
         /// <summary>True once the tag's assets are ready (after they were requested).</summary>
         Task<bool> Wait(string tag);
 
         /// <summary>Requests the tag's assets and waits for them; false when the token ends the wait first.</summary>
         Task<bool> RequestAndWait(string tag, CancellationToken cancellationToken);
+
+        /// <summary>As RequestAndWait, also false when the assets are not ready within the timeout (seconds).</summary>
+        Task<bool> RequestAndWait(string tag, CancellationToken cancellationToken, int timeoutSeconds);
+
+        /// <summary>As RequestAndWait, showing the factory's overlay in the view context while it waits.</summary>
+        Task<bool> RequestAndWait(string tag, CancellationToken cancellationToken, SF.Common.UI.IViewContext viewContext,
+            SF.Common.View.IOverlayFactory overlayFactory);
     }
 }

@@ -22,6 +22,12 @@ namespace BRITEVEX.RemoteResourcesExtensions.Assets
 
         public Task<bool> Wait(string tag) => Ready(tag).Task;
 
+        public bool IsAssetsAvailable(string tag)
+        {
+            var ready = Ready(tag).Task;
+            return ready.IsCompleted && ready.Result;
+        }
+
         /// <summary>The tag's download fails (as a lost connection makes it): waiting for the tag gives false.</summary>
         public void FailDownload(string tag)
         {
@@ -34,6 +40,22 @@ namespace BRITEVEX.RemoteResourcesExtensions.Assets
             var cancelled = new TaskCompletionSource<bool>();
             using (cancellationToken.Register(() => cancelled.TrySetResult(false)))
                 return await await Task.WhenAny(Wait(tag), cancelled.Task);
+        }
+
+        public async Task<bool> RequestAndWait(string tag, CancellationToken cancellationToken, int timeoutSeconds)
+        {
+            using (var timeout = CancellationTokenSource.CreateLinkedTokenSource(cancellationToken))
+            {
+                timeout.CancelAfter(System.TimeSpan.FromSeconds(timeoutSeconds));
+                return await RequestAndWait(tag, timeout.Token);
+            }
+        }
+
+        public async Task<bool> RequestAndWait(string tag, CancellationToken cancellationToken, SF.Common.UI.IViewContext viewContext,
+            SF.Common.View.IOverlayFactory overlayFactory)
+        {
+            using (overlayFactory.Show(viewContext))
+                return await RequestAndWait(tag, cancellationToken);
         }
 
         private TaskCompletionSource<bool> Ready(string tag) =>

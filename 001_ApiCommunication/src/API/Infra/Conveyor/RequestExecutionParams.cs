@@ -28,5 +28,13 @@ namespace ApiCommunication.API.Infra.Conveyor
       IsRetryAllowed = wrapWithRetry;
       IsSessionLess = ignoreSessionRestore;
     }
+
+    /// <summary>
+    /// The program has no login page to redirect to on an expired session, so avoidRedirectToLoginPage changes nothing.
+    /// </summary>
+    public RequestExecutionParams(bool wrapWithRetry = true, bool ignoreSessionRestore = false, bool avoidRedirectToLoginPage = false)
+      : this(wrapWithRetry, ignoreSessionRestore)
+    {
+    }
   }
 }

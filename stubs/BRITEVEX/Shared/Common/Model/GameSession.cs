@@ -28,6 +28,10 @@ namespace BRITEVEX.Shared.Common.Model
 
         public string SessionId => Session.SessionId;
 
+        public string SessionToken => Session.SessionToken;
+
+        public string UserSnId => Session.UserSnId;
+
         /// <summary>How the player signed in, as the login sets it.</summary>
         public LoginMode LoginMode { get; set; }
 

@@ -1,0 +1,23 @@
+using BRITEVEX.EventBusExtensions.Commands;
+using BRITEVEX.Profile.Character.Command;
+using BRITEVEX.Profile.GetUsersAvatar.Command;
+using BRITEVEX.Profile.ShortProfile.Command;
+using EventBus;
+
+namespace BRITEVEX.Profile.Bootstrap.Command
+{
+    /// <summary>
+    /// The profile's commands on its topic ("BRITEVEX.Profile"), under the names its callers send (107, 123): one
+    /// player's avatar URL, several players' avatar URLs, short profiles, and the character choice.
+    /// </summary>
+    public class ProfileCommandsBinder : GenericCommandBinder
+    {
+        public ProfileCommandsBinder(IEventBusSubscriber subscriber) : base(subscriber, "BRITEVEX.Profile")
+        {
+            Bind("GetUserAvatarList").To<GetUserAvatarCommand>().Build();
+            Bind("GetUsersAvatarList").To<GetUsersAvatarListCommand>().Build();
+            Bind("GetShortProfileList").To<GetShortProfileListCommand>().Build();
+            Bind("SetCharacter").To<CharacterCommand>().Build();
+        }
+    }
+}

@@ -1,0 +1,159 @@
+using System;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using Autofac;
+using BRITEVEX.EventBusExtensions.Commands;
+using BRITEVEX.Profile.API.Events.Params;
+using BRITEVEX.Profile.API.Model;
+using BRITEVEX.Profile.Common;
+using BRITEVEX.Profile.Profile.Interactor;
+using BRITEVEX.Segmentation.API;
+using BRITEVEX.Segmentation.Extenders;
+using DynamicConfig;
+using EventBus;
+using Newtonsoft.Json.Linq;
+using Server;
+using SF.Common.UI;
+using SF.Common.View.Communication;
+using SF.Common.Utils.TaskResultNode;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// 127's profile in the signed-in program: avatar URLs and short profiles asked on "BRITEVEX.Profile" (as 107 and 123
+    /// do), the character choice saved, the decision to force the profile editor open, the name and avatar edited and
+    /// saved on the profile server (the server stand-in), and the profile's assets loaded.
+    /// </summary>
+    [Collection("App")]
+    public sealed class ProfileTests : IDisposable
+    {
+        private const string Profiles = "profile/public/profiles";
+        private const string Profile = "profile/v2/public/profile";
+
+        private readonly GameServerStandIn _server = GameServerStandIn.Start();
+        private readonly TestApp _app;
+        private readonly ILifetimeScope _session;
+
+        public ProfileTests()
+        {
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
+            _app = TestApp.Start();
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:user_profile_service_path", _server.BaseUrl + "profile/");
+            _session = FeatureLogin.LogIn(_app, _server).GetAwaiter().GetResult();
+            _server.Store("assets", new JArray(new JObject
+            {
+                ["id"] = "9",
+                ["data"] = new JArray(new JObject { ["name"] = "avatar3", ["type"] = 1, ["data"] = "http://cdn/avatar3.png" })
+            }).ToString());
+        }
+
+        private Task<object> Send(string eventName, object param) =>
+            _session.Resolve<GenericCommandProxy>().Execute("BRITEVEX.Profile", eventName, param);
+
+        private async Task EnableSegments(params GameFeature[] segments)
+        {
+            _server.Store("game_features/v2", new JObject { ["segmentIds"] = new JArray(segments.Select(s => (int)s)), ["featureIds"] = new JArray() }.ToString());
+            await new TaskResultNodeChain(_session.Resolve<GetGameFeaturesExtender>(), _session.Resolve<SaveGameFeaturesExtender>()).Execute();
+        }
+
+        [Fact]
+        public async Task Avatar_urls_come_from_the_avatar_pack_or_else_the_social_photo()
+        {
+            var one = (UserAvatarInfo)await Send("GetUserAvatarList", new UserAvatarGettingParam("5", "avatar3", "http://social/5.png"));
+            var list = (UserAvatarInfoList)await Send("GetUsersAvatarList", new[]
+            {
+                new UserAvatarGettingParam("5", "avatar3", null),
+                new UserAvatarGettingParam("6", null, "http://social/6.png")
+            });
+
+            Assert.Equal(("5", "http://cdn/avatar3.png"), (one.UserId, one.AvatarUrl));
+            Assert.Equal(new[] { ("5", "http://cdn/avatar3.png"), ("6", "http://social/6.png") }, list.UserProfiles.Select(p => (p.UserId, p.AvatarUrl)));
+        }
+
+        [Fact]
+        public async Task Short_profiles_are_fetched_with_their_avatar_urls_only_for_the_segment()
+        {
+            _server.Store(Profiles, "[{\"userId\":5,\"userName\":\"Ann\",\"avatarImageCustom\":\"avatar3\"}," +
+                "{\"userId\":6,\"userName\":\"Bob\",\"avatarImageCustom\":\"http://social/6.png\"}]");
+            var ask = new ShortProfileGettingParams(new[] { "5", "6" });
+
+            Assert.Same(ShortProfileInfoList.Empty, await Send("GetShortProfileList", ask));
+            await EnableSegments(GameFeature.ProfileShortProfileAndEventIndex);
+            var profiles = (ShortProfileInfoList)await Send("GetShortProfileList", ask);
+
+            Assert.Equal(new[] { (5L, "Ann", "http://cdn/avatar3.png"), (6L, "Bob", "http://social/6.png") },
+                profiles.ShortProfiles.Select(p => (p.UserId, p.Name, p.AvatarUrl)));
+            var request = Assert.Single(_server.RequestsTo(Profiles));
+            Assert.Equal("GET", request.Method);
+            Assert.Contains("ids=5%2C6", request.Query);
+        }
+
+        [Fact]
+        public async Task A_chosen_character_is_saved_on_the_profile()
+        {
+            await EnableSegments(GameFeature.CharacterChoice);
+            _server.Enqueue(Profile, 200, "{\"userId\":\"7\",\"characterId\":\"3\"}");
+
+            var character = (CharacterModel)await Send("SetCharacter", new CharacterParam("3"));
+
+            Assert.Equal(("7", "3"), (character.UserId, character.CharacterId));
+            var request = Assert.Single(_server.RequestsTo(Profile));
+            Assert.Equal("PUT", request.Method);
+            Assert.Equal("3", (string)JObject.Parse(request.Body)["entity"]["characterId"]);
+        }
+
+        [Fact]
+        public async Task The_editor_is_forced_open_only_for_a_player_without_a_profile()
+        {
+            var opening = _session.Resolve<IProfileOpeningInteractor>();
+
+            Assert.Equal(ProfileOpeningResult.Error, await opening.GetResult(OpeningCondition.IfNotFilled));
+            _server.Store(Profiles, "[{\"userId\":5,\"userName\":\"Ann\"}]");
+            Assert.Equal(ProfileOpeningResult.ForceOpened, await opening.GetResult(OpeningCondition.IfNotFilled));
+            _server.Store(Profiles, "[{\"userId\":7,\"userName\":\"Me\"}]");
+            Assert.Equal(ProfileOpeningResult.ProfileCreated, await opening.GetResult(OpeningCondition.IfNotFilled));
+            Assert.Equal(ProfileOpeningResult.ForceOpened, await opening.GetResult(OpeningCondition.Forced));
+        }
+
+        [Fact]
+        public async Task An_edited_name_is_cut_to_ten_allowed_characters_and_saved()
+        {
+            _server.Store(Profile, "{\"userId\":7,\"userName\":\"Me\",\"avatarImageCustom\":\"avatar3\"}");
+            var saved = new TaskCompletionSource<string>();
+            _app.Resolve<IEventBusService>().Subscribe<string>("BRITEVEX.Profile", "ProfileSaved", url => saved.TrySetResult(url));
+            var profile = _session.Resolve<IProfileInteractor>();
+
+            await profile.GetProfile();
+            profile.SetUserName("Mary Jane Watson");
+            Assert.True(profile.HasChanges.Value);
+            _server.Enqueue(Profile, 200, "{\"userId\":7,\"userName\":\"Mary Jane \",\"avatarImageCustom\":\"avatar3\"}");
+            var result = await profile.SaveProfile();
+
+            Assert.Equal("Mary Jane ", result.Name);
+            Assert.False(profile.HasChanges.Value);
+            var put = _server.RequestsTo(Profile).Last();
+            Assert.Equal("PUT", put.Method);
+            Assert.Equal("Mary Jane ", (string)JObject.Parse(put.Body)["entity"]["userName"]);
+            Assert.Null(JObject.Parse(put.Body)["entity"]["avatarImageCustom"]);
+            Assert.Equal("http://cdn/avatar3.png", await saved.Task.WaitAsync(TimeSpan.FromSeconds(5)));
+        }
+
+        [Fact]
+        public async Task The_profile_assets_are_loaded()
+        {
+            var viewContext = _app.Resolve<IObservableViewContext>().ViewContext;
+
+            Assert.True(await _session.Resolve<IProfileAssetsLoader>().LoadAssets(viewContext, CancellationToken.None));
+        }
+
+        public void Dispose()
+        {
+            _app.Host.Run(() => _session.Dispose());
+            _app.Dispose();
+            _server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+        }
+    }
+}
