@@ -6,7 +6,10 @@ using Autofac;
 using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.Games.API.Command.UpdateMachines;
 using BRITEVEX.Games.API.Games;
+using BRITEVEX.Games.API.Model;
 using BRITEVEX.Games.API.Overlay;
+using BRITEVEX.Games.API.Service;
+using BRITEVEX.RemoteResourcesExtensions.Assets.Logic;
 using BRITEVEX.Games.Contracts;
 using DynamicConfig;
 using EventBus;
@@ -77,6 +80,20 @@ namespace Game.Tests
 
             Assert.Equal("Classic Sevens", Games.GetGameModelsByType("lobby").Single().Name);
             Assert.Single(_server.RequestsTo("lobby"));
+        }
+
+        [Fact]
+        public async Task The_lobby_and_classic_lists_are_fetched_together_as_machine_models()
+        {
+            Start();
+            _app.Resolve<AssetsLocaleReader>().AssetsLocale = "de";
+            _server.Store("groups", "{\"lobby\":[{\"id\":1,\"name\":\"A\",\"resourceVersion\":\"0\"}],\"classic\":[{\"id\":2,\"name\":\"B\",\"resourceVersion\":\"1.2.3\"}]}");
+
+            var machines = await _session.Resolve<IMachinesService>().GetMachinesByTypes(new[] { "lobby", "classic" }, new UpdateMachinesParams(false, 0));
+
+            Assert.Equal(("A", "0.0.0", "de"), (machines["lobby"].Single().Name, machines["lobby"].Single().ResourceVersion, machines["lobby"].Single().Locale));
+            Assert.Equal("1.2.3", machines["classic"].Single().ResourceVersion);
+            Assert.Contains("groups=lobby,classic", Assert.Single(_server.RequestsTo("groups")).Query);
         }
 
         [Fact]
