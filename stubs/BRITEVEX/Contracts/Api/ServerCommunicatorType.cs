@@ -32,11 +32,21 @@ namespace BRITEVEX.Contracts.Api
         Internal,
         /// <summary>A stage service that asks for credentials only in development (082's language save).</summary>
         StageFilterCredentialsInDev,
+        /// <summary>A service of its own, at the address its stage data path gives (125's SkuMania service).</summary>
+        Custom,
         /// <summary>A service that is called with the player's session (125/FeaturesManagement's active features).</summary>
         Authenticated,
+        /// <summary>The internal purchase service over HTTP (125's second currency balances and purchases).</summary>
+        IpsHttp,
         /// <summary>A static file on a file host (124's default machines list).</summary>
         StaticFile,
         /// <summary>A service on HTTPS that takes the session token in a header (127's profile service).</summary>
-        Https
+        Https,
+        /// <summary>The level service (125's UserInfo level info and level-up calls).</summary>
+        Seoinsights,
+        /// <summary>A service with the default settings, as Common (125's missions service).</summary>
+        Defaults,
+        /// <summary>A service whose address is a stage_data path, as Common (125's mission boosters service).</summary>
+        StageData
     }
 }

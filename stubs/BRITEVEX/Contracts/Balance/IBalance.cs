@@ -6,10 +6,16 @@ namespace BRITEVEX.Contracts.Balance
     {
         double RealBalance { get; }
 
+        /// <summary>The shown balance less the part of it reserved (125's coin fly animation counts from it).</summary>
+        double DisplayBalanceWithoutReservedDelta { get; }
+
         /// <summary>Raised with the shown balance before and after each change.</summary>
         event System.Action<double, double> Changed;
 
         void SetRealBalance(double realBalance);
+
+        /// <summary>Adds coins to the balance and shows them.</summary>
+        void IncreaseBalance(double coins);
 
         /// <summary>Sets the real balance without telling anyone, with the part of it still to be shown (the delta) grown by delta.</summary>
         void SetRealBalanceSilent(double realBalance, double delta);
