@@ -7,7 +7,7 @@ namespace SF.Common
 {
     public class ReactiveProperty<T> : IReadOnlyProperty<T>
     {
-        public ReactiveProperty(T value)
+        public ReactiveProperty(T value = default(T))
         {
             Value = value;
         }

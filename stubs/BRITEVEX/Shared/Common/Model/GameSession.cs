@@ -32,6 +32,9 @@ namespace BRITEVEX.Shared.Common.Model
 
         public ClientType ClientType => Session.ClientType;
 
+        public string SessionToken => Session.SessionToken;
+
+
         /// <summary>How the player signed in, as the login sets it.</summary>
         public LoginMode LoginMode { get; set; }
 
