@@ -256,6 +256,17 @@ namespace BRITEVEX.Segmentation.API
         /// numbered after 1612, where no other id is.
         /// </summary>
         ClanLobbyImageBanner = 1613,
+        /// <summary>
+        /// The machine's widgets panel and the segments its settings read (125/Widgets). Their ids are not in the tree:
+        /// numbered from 1701, where no other id is.
+        /// </summary>
+        InAppWidgets = 1701,
+        InAppInboxPanelGreenDot = 1702,
+        InboxButton = 1703,
+        ToastButton = 1704,
+        CashbackBonusButton = 1705,
+        ShoppingButton = 1706,
+        ShopButton = 1707,
         CollectiblesFTUE = 1323670,
         /// <summary>
         /// Every value must fit in int, the enum's underlying type.

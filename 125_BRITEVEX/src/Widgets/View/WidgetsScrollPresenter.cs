@@ -14,10 +14,12 @@ using SF.Common.UI.ModelView.V3;
 using SF.Common.Utils;
 using BRITEVEX.Analytics;
 using BRITEVEX.Analytics.EventStreaming;
+using Events = BRITEVEX.Analytics.EventStreaming.Events;
 using BRITEVEX.CommonViews.Scroll.Factory;
 using BRITEVEX.LeftSideBar;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.Widgets.API;
+using BRITEVEX.Widgets.Model;
 using BRITEVEX.Widgets.Model.Json;
 
 namespace BRITEVEX.Widgets.View
@@ -269,7 +271,7 @@ namespace BRITEVEX.Widgets.View
 
         public void SetDefaultTouchableArea()
         {
-            TrySetScrollTouchableAreaWidth(_defaultScrollTouchableAreaSize.Width);
+            TrySetScrollTouchableAreaWidth((int)_defaultScrollTouchableAreaSize.Width);
         }
 
         public void ChangeWidgetTouchableAreaWidth(int width)

@@ -34,6 +34,7 @@ namespace BRITEVEX.AutofacExtensions.Factories
         private readonly object _parameter;
         private readonly List<System.Action<T>> _setters = new List<System.Action<T>>();
         private IViewContext _viewContext;
+        private Monosyne.Scene.V3.ContainerNode _canvas;
 
         public ControllerBuilder(ILifetimeScope scope, object parameter = null)
         {
@@ -44,6 +45,16 @@ namespace BRITEVEX.AutofacExtensions.Factories
         public ControllerBuilder<T> Set(System.Action<T> setter)
         {
             _setters.Add(setter);
+            return this;
+        }
+
+        public ControllerBuilder<T> Set<TController>(System.Action<TController> setter) where TController : T =>
+            Set(controller => setter((TController)controller));
+
+        /// <summary>The canvas the controller's views go on.</summary>
+        public ControllerBuilder<T> WithCanvas(Monosyne.Scene.V3.ContainerNode canvas)
+        {
+            _canvas = canvas;
             return this;
         }
 
@@ -63,6 +74,8 @@ namespace BRITEVEX.AutofacExtensions.Factories
             var controller = _scope.Resolve<T>(parameters);
             if (_viewContext != null)
                 controller.ViewContext = _viewContext as SF.Common.View.ViewContext;
+            if (_canvas != null)
+                controller.SetCanvas(_canvas);
             foreach (var setter in _setters)
                 setter(controller);
             return controller;

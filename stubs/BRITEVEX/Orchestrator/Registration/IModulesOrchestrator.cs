@@ -14,6 +14,9 @@ namespace BRITEVEX.Orchestrator.Registration
         /// <summary>The signed-in session's scope, where feature modules make their controllers.</summary>
         IComponentContext ComponentContext { get; }
 
+        /// <summary>The scope of the machine being played, where machine features make their controllers.</summary>
+        IComponentContext MachinesComponentContext { get; }
+
         /// <summary>The view context that feature root controllers are built with.</summary>
         IViewContext RootViewContext { get; }
 

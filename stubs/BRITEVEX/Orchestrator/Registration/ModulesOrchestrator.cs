@@ -41,6 +41,9 @@ namespace BRITEVEX.Orchestrator.Registration
 
         public IComponentContext ComponentContext => _session ?? _scope;
 
+        /// <summary>The machines part, which begins a machine's scope, is not in the build: machine features use the session's.</summary>
+        public IComponentContext MachinesComponentContext => ComponentContext;
+
         public IViewContext RootViewContext { get; } = new ModulesRootViewContext();
 
         public void StartFeatureDependentModules(IFeatureProvider featureProvider)

@@ -56,6 +56,9 @@ namespace SF.Common.Screen
         }
 
         public float Ratio { get; }
+
+        /// <summary>A 5:3 screen.</summary>
+        public static readonly AspectRatio Aspect5X3 = new AspectRatio(5f / 3f);
     }
 
     /// <summary>Registers the program's one screen settings.</summary>

@@ -9,5 +9,7 @@ namespace SF.Common.Validation
         public static bool CheckNotNull(object value) => value != null;
 
         public static bool CheckArrayNotEmpty(IEnumerable values) => values != null && values.GetEnumerator().MoveNext();
+
+        public static bool CheckIntNotLess(int value, int minimum) => value >= minimum;
     }
 }

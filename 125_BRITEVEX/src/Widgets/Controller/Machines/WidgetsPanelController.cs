@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using EventBus;
+using EventBus.Extensions;
 using Monosyne.Ext;
 using Monosyne.Threading;
 using SF.Common.Logging;

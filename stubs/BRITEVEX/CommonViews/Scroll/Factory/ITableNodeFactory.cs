@@ -9,5 +9,8 @@ namespace BRITEVEX.CommonViews.Scroll.Factory
     public interface ITableNodeFactory
     {
         TableNode Create(IDataViewBinding binding, Size itemSize, int columnsCount);
+
+        /// <summary>A table of one column in a viewport of the size given, each row as tall as its view.</summary>
+        TableNode Create(IDataViewBinding binding, Size viewportSize);
     }
 }

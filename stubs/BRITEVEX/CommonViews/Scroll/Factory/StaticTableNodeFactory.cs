@@ -19,6 +19,14 @@ namespace BRITEVEX.CommonViews.Scroll.Factory
 
         public TableNode Create(IDataViewBinding binding, Size itemSize, int columnsCount) => Create((DataViewBinding)binding, itemSize, columnsCount);
 
+        public TableNode Create(IDataViewBinding binding, Size viewportSize) =>
+            new TableNode(_game, (DataViewBinding)binding)
+            {
+                ViewportSize = viewportSize,
+                DefaultColumnWidth = viewportSize.Width,
+                TouchableArea = new Rectangle(0, 0, (int)viewportSize.Width, (int)viewportSize.Height)
+            };
+
         public TableNode Create(DataViewBinding binding, Size itemSize, int columnsCount) =>
             new TableNode(_game, binding)
             {

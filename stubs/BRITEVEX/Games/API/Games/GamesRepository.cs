@@ -30,6 +30,9 @@ namespace BRITEVEX.Games.API.Games
         public int Id { get; }
 
         public string Name { get; }
+
+        /// <summary>Whether the machine is an adventure room.</summary>
+        public bool IsAdventureRoom { get; set; }
     }
 
     public class GamesProvider : IGamesProvider

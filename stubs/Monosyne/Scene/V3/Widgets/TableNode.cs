@@ -10,6 +10,7 @@ namespace Monosyne.Scene.V3.Widgets
     {
         private readonly DataViewBinding _binding;
         private IDataModel _dataModel;
+        private readonly System.Collections.Generic.List<(int Row, AbstractNode View)> _cells = new System.Collections.Generic.List<(int Row, AbstractNode View)>();
 
         public TableNode(Game game, DataViewBinding binding) : base(game)
         {
@@ -32,6 +33,50 @@ namespace Monosyne.Scene.V3.Widgets
         /// <summary>How far the cells are scrolled (there is no scrolling here: it is only kept).</summary>
         public Vector2D ContentOffset { get; set; }
 
+        /// <summary>Raised with the new offset when the cells are scrolled.</summary>
+        public event System.Action<Vector2D> Scroll;
+
+        /// <summary>The area that takes the player's touches (the viewport's, unless narrowed).</summary>
+        public Rectangle TouchableArea;
+
+        /// <summary>Scrolls the cells to the offset.</summary>
+        public void ScrollTo(Vector2D offset)
+        {
+            ContentOffset = offset;
+            Scroll?.Invoke(offset);
+        }
+
+        /// <summary>The height of the row: the default row height, else its cells' tallest view.</summary>
+        public int RowHeight(int row)
+        {
+            if (DefaultRowHeight > 0)
+                return (int)DefaultRowHeight;
+            var height = 0f;
+            foreach (var cell in _cells)
+                if (cell.Row == row)
+                    height = System.Math.Max(height, cell.View.BoundingRect.Height);
+            return (int)height;
+        }
+
+        /// <summary>The bounds of all the rows.</summary>
+        public Rectangle ContentSize
+        {
+            get
+            {
+                var height = 0;
+                for (var row = 0; row < (_dataModel?.RowsCount ?? 0); row++)
+                    height += RowHeight(row);
+                return new Rectangle(0, 0, (int)ViewportSize.Width, height);
+            }
+        }
+
+        /// <summary>The cells shown, by their row (every cell is shown here: there is no scrolling).</summary>
+        public System.Collections.Generic.IEnumerable<(System.Index Index, AbstractNode View)> VisibleIndexes()
+        {
+            foreach (var cell in _cells)
+                yield return (new System.Index(cell.Row), cell.View);
+        }
+
         /// <summary>The player lifts a touch on the cell of the row.</summary>
         public void TouchUpRow(int row) => IndexTouchUp?.Invoke(new System.Index(row));
 
@@ -53,6 +98,7 @@ namespace Monosyne.Scene.V3.Widgets
         {
             foreach (var cell in Children)
                 _binding.ReleaseView(cell);
+            _cells.Clear();
             var value = _dataModel;
             if (value == null)
                 return;
@@ -65,6 +111,7 @@ namespace Monosyne.Scene.V3.Widgets
                 var view = _binding.GetView(item, row * value.ColumnsCount + column);
                 view.TransformModel.Position = new Vector2D(column * DefaultColumnWidth, row * DefaultRowHeight);
                 AddChild(view);
+                _cells.Add((row, view));
             }
         }
     }

@@ -21,6 +21,18 @@ namespace SF.Common.UI.ModelView
             _setters[typeof(TModel)] = (view, item, tag) => ((TView)view).SetData((TModel)item, tag);
         }
 
+        /// <summary>Whether a view type is bound to the item type.</summary>
+        public bool HasBinding(Type modelType) => _viewTypes.ContainsKey(modelType);
+
+        /// <summary>Forgets its bindings and the views it keeps.</summary>
+        public void Dispose()
+        {
+            _viewTypes.Clear();
+            _setters.Clear();
+            _factories.Clear();
+            _cache.Clear();
+        }
+
         public void RegisterViewFactory<TView>(Func<TView> factory) where TView : AbstractNode
         {
             _factories[typeof(TView)] = () => factory();

@@ -8,7 +8,12 @@ namespace SF.Common.UI.ModelView
 {
     public class WrappedListModel<T> : IDataModel
     {
-        private readonly IReadOnlyList<T> _items;
+        private IReadOnlyList<T> _items;
+
+        /// <summary>A list of one column.</summary>
+        public WrappedListModel(IEnumerable<T> items) : this(items, 1)
+        {
+        }
 
         public WrappedListModel(IEnumerable<T> items, int columnsCount)
         {
@@ -21,6 +26,13 @@ namespace SF.Common.UI.ModelView
         public event System.Action Invalidated;
 
         public void Invalidate() => Invalidated?.Invoke();
+
+        /// <summary>Takes the items given instead, and tells its table.</summary>
+        public void Update(IEnumerable<T> items)
+        {
+            _items = (items ?? Enumerable.Empty<T>()).ToList();
+            Invalidate();
+        }
 
         public int RowsCount => (_items.Count + ColumnsCount - 1) / ColumnsCount;
 

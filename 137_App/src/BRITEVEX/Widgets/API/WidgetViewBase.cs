@@ -1,0 +1,47 @@
+using System;
+using System.Threading.Tasks;
+using BRITEVEX.Segmentation.API;
+using Monosyne.Content;
+using Monosyne.Scene.V3;
+using SF.Common.UI;
+using SF.Common.UI.ModelView;
+
+namespace BRITEVEX.Widgets.API
+{
+    /// <summary>
+    /// A widget's view in the panel's scroll: shows its model, reports clicks and its requests to be focused (the work to
+    /// run while it is, and the panel of the feature it must not cover), and is told when it can be scrolled to.
+    /// </summary>
+    public abstract class WidgetViewBase<TModel> : UIControlV3, IDataView<TModel> where TModel : WidgetModelBase
+    {
+        protected WidgetViewBase(ContainerNode node, IHierarchicContentManager contentManager) : base(node, contentManager)
+        {
+        }
+
+        public TModel Model { get; private set; }
+
+        public Action WidgetClicked { get; set; } = () => { };
+
+        public Action<Func<Task>, GameFeature> WidgetAskForFocus { get; set; } = (focused, feature) => { };
+
+        public Action<Func<Task>, GameFeature> WidgetAskForPermanentFocus { get; set; } = (focused, feature) => { };
+
+        /// <summary>True once the panel's scroll holds the widget.</summary>
+        public bool IsReadyForFocusing { get; private set; }
+
+        public void SetData(TModel model, int tag)
+        {
+            Model = model;
+            UpdateView();
+        }
+
+        public void WidgetReadyForFocusing()
+        {
+            IsReadyForFocusing = true;
+        }
+
+        protected virtual void UpdateView()
+        {
+        }
+    }
+}

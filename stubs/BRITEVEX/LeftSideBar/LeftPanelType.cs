@@ -1,0 +1,15 @@
+// Stand-in for the framework's machine left panel kinds (BRITEVEX.LeftSideBar.LeftPanelType).
+namespace BRITEVEX.LeftSideBar
+{
+    public enum LeftPanelType
+    {
+        None,
+        Undefined,
+        Widgets,
+        Inbox,
+        Messenger,
+        Cashback,
+        Sales,
+        Shop
+    }
+}
