@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using Autofac;
 using BRITEVEX.Contracts.Session;
 using BRITEVEX.Games.API.Games;
+using BRITEVEX.Games.API.Model;
 using BRITEVEX.LeftSideBar;
 using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Segmentation.API;
@@ -67,7 +68,7 @@ namespace Game.Tests
             _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone,
                 new[] { GameFeature.InAppWidgets, GameFeature.Widgets, GameFeature.InAppInboxPanelGreenDot }).GetAwaiter().GetResult();
             _app.Resolve<IEventBusService>().Subscribe<GetWidgetRequest>("Widgets", "GetWidgetContent", _widgetRequests.Enqueue);
-            _app.Resolve<IGamesProvider>().GamesRepository.Add(new GameModel(42, "Machine 42"));
+            _app.Resolve<IGamesProvider>().GamesRepository.UpdateMachinesByType(new[] { new MachineModel(new MachineDto { id = 42, name = "Machine 42" }) }, "slots");
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => _app.Resolve<ModulesOrchestrator>().GetByTag("WidgetActivationController")) != null);
         }
 

@@ -7,6 +7,7 @@ namespace SF.Common.UI
         Automatic,
         Fhd,
         New,
+        One,
         FromFile,
         Generated,
         Popup,
@@ -17,7 +18,9 @@ namespace SF.Common.UI
         CreateWithUIContainer,
         Scripted,
         Default,
-        Classic,
-        Preload
+        Preload,
+        SlotoCardTable,
+        Child,
+        Classic
     }
 }
