@@ -39,6 +39,8 @@ namespace Core.Http
         /// <summary>The fields go into the URL's query string, as with Url (125's bundles call).</summary>
         Uri = Url,
         /// <summary>The request's fields are its body, as with Body (125's coupon calls).</summary>
-        Prod = Body
+        Prod = Body,
+        /// <summary>The fields go into the URL's query string, as with Url (125's widgets call).</summary>
+        LangUrl = Url
     }
 }

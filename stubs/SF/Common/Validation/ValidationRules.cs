@@ -10,6 +10,8 @@ namespace SF.Common.Validation
 
         public static bool CheckArrayNotEmpty(IEnumerable values) => values != null && values.GetEnumerator().MoveNext();
 
+        public static bool CheckIntNotLess(int value, int minimum) => value >= minimum;
+
         public static bool CheckStringNotEmpty(string value) => !string.IsNullOrEmpty(value);
 
         /// <summary>True when the value is at least min.</summary>
