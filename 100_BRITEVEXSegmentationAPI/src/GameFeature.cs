@@ -262,8 +262,10 @@ namespace BRITEVEX.Segmentation.API
         /// </summary>
         CharacterChoice = 1631,
         ProfileShortProfileAndEventIndex = 1632,
+        /// <summary>
         /// The machine's widgets panel and the segments its settings read (125/Widgets). Their ids are not in the tree:
         /// numbered from 1701, where no other id is.
+        /// </summary>
         InAppWidgets = 1701,
         InAppInboxPanelGreenDot = 1702,
         InboxButton = 1703,

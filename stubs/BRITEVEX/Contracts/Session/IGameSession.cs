@@ -17,8 +17,6 @@ namespace BRITEVEX.Contracts.Session
         /// <summary>The session's token, which services that read it from a header take.</summary>
         string SessionToken { get; }
 
-        /// <summary>The player's id on the social network signed in with (none for a standalone player).</summary>
-
         /// <summary>How the player signed in.</summary>
         LoginMode LoginMode { get; }
     }

@@ -20,9 +20,6 @@ namespace SF.Common.Validation
         /// <summary>True when the value is at least min.</summary>
         public static bool CheckLongNotLess(long value, long min) => value >= min;
 
-        /// <summary>True when the value is at least min.</summary>
-        public static bool CheckIntNotLess(int value, int min) => value >= min;
-
         /// <summary>True when the value is none of the given ones.</summary>
         public static bool CheckNotInArray<T>(T value, T[] values) => System.Array.IndexOf(values, value) < 0;
 

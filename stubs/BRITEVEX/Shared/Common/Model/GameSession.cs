@@ -34,7 +34,6 @@ namespace BRITEVEX.Shared.Common.Model
 
         public string SessionToken => Session.SessionToken;
 
-
         /// <summary>How the player signed in, as the login sets it.</summary>
         public LoginMode LoginMode { get; set; }
 
