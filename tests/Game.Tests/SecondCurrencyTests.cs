@@ -133,6 +133,24 @@ namespace Game.Tests
             Assert.Equal(150, answer.Balance);
         }
 
+        [Fact]
+        public async Task TheFlyAnimationCountsUpToTheRefreshedBalanceAndLeaves()
+        {
+            var balance = _session.Resolve<ISecondCurrencyBalanceService>();
+            FeatureLogin.WaitUntil(() => balance.GetCurrencyBalance(CurrencyId.Gems) == 150);
+            _server.Store(Balances, "{\"balances\":[{\"currencyId\":2,\"balance\":180}]}");
+            var placeholder = _app.Host.Run(() => new ContainerNode(_app.Game));
+            SecondCurrencyBalanceView shown = null;
+            var animation = _app.Host.Run(() => _session.Resolve<ISecondCurrencyFlyAnimationCommand>().Execute(placeholder, 30, CancellationToken.None));
+
+            FeatureLogin.WaitUntil(() => (shown = _app.Host.Run(() => placeholder.Children.OfType<SecondCurrencyBalanceView>().FirstOrDefault())) != null);
+            await animation;
+
+            Assert.Equal("180", _app.Host.Run(() => shown._txtGemsBalance.TextLineRenderer.Text));
+            Assert.Empty(_app.Host.Run(() => placeholder.Children.ToList()));
+            Assert.Equal(180, balance.GetCurrencyBalance(CurrencyId.Gems));
+        }
+
         public void Dispose()
         {
             _app.Host.Run(() => _session.Dispose());
