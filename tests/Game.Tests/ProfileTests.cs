@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
@@ -6,15 +7,23 @@ using Autofac;
 using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.Profile.API.Events.Params;
 using BRITEVEX.Profile.API.Model;
+using BRITEVEX.Profile.Bootstrap;
 using BRITEVEX.Profile.Common;
+using BRITEVEX.Profile.Common.Service;
+using BRITEVEX.Profile.Common.Storage;
+using BRITEVEX.Profile.Common.View;
 using BRITEVEX.Profile.Profile.Interactor;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.Segmentation.Extenders;
 using DynamicConfig;
 using EventBus;
+using Monosyne.Input;
+using Monosyne.Scene.V3.Widgets;
 using Newtonsoft.Json.Linq;
 using Server;
 using SF.Common.UI;
+using SF.Common.UI.ModelView;
+using SF.Common.View;
 using SF.Common.View.Communication;
 using SF.Common.Utils.TaskResultNode;
 using Xunit;
@@ -24,7 +33,9 @@ namespace Game.Tests
     /// <summary>
     /// 127's profile in the signed-in program: avatar URLs and short profiles asked on "BRITEVEX.Profile" (as 107 and 123
     /// do), the character choice saved, the decision to force the profile editor open, the name and avatar edited and
-    /// saved on the profile server (the server stand-in), and the profile's assets loaded.
+    /// saved on the profile server (the server stand-in), through the editor opened on "BRITEVEX.Profile"/"OpenProfile" (as
+    /// 123 and 125/PlayerProfile do), and the profile's assets loaded. The editor's parts live in the presentation that
+    /// ProfileBuilder makes; the tests that use them alone register them as it does.
     /// </summary>
     [Collection("App")]
     public sealed class ProfileTests : IDisposable
@@ -32,12 +43,19 @@ namespace Game.Tests
         private const string Profiles = "profile/public/profiles";
         private const string Profile = "profile/v2/public/profile";
 
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "profile-tests-" + Guid.NewGuid().ToString("N"));
         private readonly GameServerStandIn _server = GameServerStandIn.Start();
         private readonly TestApp _app;
         private readonly ILifetimeScope _session;
 
         public ProfileTests()
         {
+            foreach (var scene in new[] { "BadgeBook/Profile/sceneBBProfile", "BadgeBook/Profile/sceneAvatarsWidget", "Popups/GenericError/sceneGenericErrorPopup" })
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(_root, scene)));
+                File.WriteAllText(Path.Combine(_root, scene + ".object"), "");
+            }
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
             _app.Resolve<DynamicConfigStore>().Set("stage_data:user_profile_service_path", _server.BaseUrl + "profile/");
@@ -48,6 +66,17 @@ namespace Game.Tests
                 ["data"] = new JArray(new JObject { ["name"] = "avatar3", ["type"] = 1, ["data"] = "http://cdn/avatar3.png" })
             }).ToString());
         }
+
+        /// <summary>The editor's services, registered as ProfileBuilder registers them for its presentation.</summary>
+        private ILifetimeScope Editor() => _session.BeginLifetimeScope(b =>
+        {
+            b.RegisterType<ProfileService>().As<IProfileService>();
+            b.RegisterType<ProfileOpeningInteractor>().As<IProfileOpeningInteractor>();
+            b.RegisterType<ProfileAssetsLoader>().As<IProfileAssetsLoader>();
+            b.RegisterType<ProfileNameFilter>().As<IProfileNameFilter>();
+            b.RegisterType<ProfileStorage>().As<IProfileStorage>().As<IProfileStorageMutator>().SingleInstance();
+            b.RegisterType<ProfileInteractor>().As<IProfileInteractor>();
+        });
 
         private Task<object> Send(string eventName, object param) =>
             _session.Resolve<GenericCommandProxy>().Execute("BRITEVEX.Profile", eventName, param);
@@ -107,7 +136,7 @@ namespace Game.Tests
         [Fact]
         public async Task The_editor_is_forced_open_only_for_a_player_without_a_profile()
         {
-            var opening = _session.Resolve<IProfileOpeningInteractor>();
+            var opening = Editor().Resolve<IProfileOpeningInteractor>();
 
             Assert.Equal(ProfileOpeningResult.Error, await opening.GetResult(OpeningCondition.IfNotFilled));
             _server.Store(Profiles, "[{\"userId\":5,\"userName\":\"Ann\"}]");
@@ -123,7 +152,7 @@ namespace Game.Tests
             _server.Store(Profile, "{\"userId\":7,\"userName\":\"Me\",\"avatarImageCustom\":\"avatar3\"}");
             var saved = new TaskCompletionSource<string>();
             _app.Resolve<IEventBusService>().Subscribe<string>("BRITEVEX.Profile", "ProfileSaved", url => saved.TrySetResult(url));
-            var profile = _session.Resolve<IProfileInteractor>();
+            var profile = Editor().Resolve<IProfileInteractor>();
 
             await profile.GetProfile();
             profile.SetUserName("Mary Jane Watson");
@@ -141,11 +170,46 @@ namespace Game.Tests
         }
 
         [Fact]
+        public async Task The_editor_opened_on_the_bus_saves_a_typed_name_and_a_tapped_avatar()
+        {
+            _server.Store(Profile, "{\"userId\":7,\"userName\":\"Me\",\"avatarImageCustom\":\"avatar1\"}");
+            _server.Store("assets", new JArray(new JObject
+            {
+                ["id"] = "9",
+                ["data"] = new JArray(
+                    new JObject { ["name"] = "avatar3", ["type"] = 1, ["data"] = "http://cdn/avatar3.png" },
+                    new JObject { ["name"] = "avatar1", ["type"] = 1, ["data"] = "http://cdn/avatar1.png" })
+            }).ToString());
+            var published = new System.Collections.Concurrent.ConcurrentQueue<string>();
+            _app.Resolve<IEventBusService>().Subscribe<string>("BRITEVEX.Profile", "ProfileSaved", published.Enqueue);
+            var screen = (ViewContext)_app.Resolve<IObservableViewContext>().ViewContext;
+
+            var open = Send("OpenProfile", new ProfileOpeningParams(screen.CreateChild(), new ProfileOpeningCondition(OpeningCondition.None)));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<CheckBoxNode>(screen.View, "avatarObject")) != null);
+            _app.Host.Run(() =>
+            {
+                FeatureLogin.Find<TextLineEditorNode>(screen.View, "inputTxt").Tap();
+                _app.Game.Platform.SoftInput.Type(" Jane Watson");
+                FeatureLogin.Find<CheckBoxNode>(screen.View, "avatarObject").Tap();
+            });
+            FeatureLogin.WaitUntil(() => published.Contains("http://cdn/avatar3.png"));
+            _server.Enqueue(Profile, 200, "{\"userId\":7,\"userName\":\"Me Jane Wa\",\"avatarImageCustom\":\"avatar3\"}");
+            _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(screen.View, "okBtn").Tap());
+
+            Assert.Equal(ProfileOpeningResult.Saved, await open.WaitAsync(TimeSpan.FromSeconds(5)));
+            var put = _server.RequestsTo(Profile).Last();
+            Assert.Equal("PUT", put.Method);
+            var entity = JObject.Parse(put.Body)["entity"];
+            Assert.Equal(("Me Jane Wa", "avatar3"), ((string)entity["userName"], (string)entity["avatarImageCustom"]));
+            Assert.Null(_app.Host.Run(() => FeatureLogin.Find<ProfileView>(screen.View)));
+        }
+
+        [Fact]
         public async Task The_profile_assets_are_loaded()
         {
             var viewContext = _app.Resolve<IObservableViewContext>().ViewContext;
 
-            Assert.True(await _session.Resolve<IProfileAssetsLoader>().LoadAssets(viewContext, CancellationToken.None));
+            Assert.True(await Editor().Resolve<IProfileAssetsLoader>().LoadAssets(viewContext, CancellationToken.None));
         }
 
         public void Dispose()
@@ -154,6 +218,8 @@ namespace Game.Tests
             _app.Dispose();
             _server.Dispose();
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            try { Directory.Delete(_root, true); } catch (IOException) { }
         }
     }
 }

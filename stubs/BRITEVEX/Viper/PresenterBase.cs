@@ -5,7 +5,8 @@
 // (AddChild) is made in its own lifetime scope below the parent's, tagged with the child's type (so a registration
 // InScopeOf that type is one per child), with the given values registered there as their declared types; it is
 // initialized at once and disposed with the parent. Observe / ObserveWithResult give the task that ends with the
-// presenter (cancelled when it is disposed before it completes).
+// presenter (cancelled when it is disposed before it completes). Scheduler is the one the presentation was started on
+// (the game thread's); HasChild tells whether a child of a type is running.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -27,6 +28,9 @@ namespace BRITEVEX.Viper
         protected CancellationToken DisposeToken => _dispose.Token;
 
         public bool IsDisposed => _dispose.IsCancellationRequested;
+
+        /// <summary>The scheduler the presentation runs on (the one it was started on; a child's is its parent's).</summary>
+        protected TaskScheduler Scheduler { get; private set; } = TaskScheduler.Default;
 
         protected abstract Task OnInitialize();
 
@@ -60,6 +64,7 @@ namespace BRITEVEX.Viper
         internal void Start(ILifetimeScope scope)
         {
             _scope = scope;
+            Scheduler = _parent?.Scheduler ?? TaskScheduler.Current;
             Task initialized;
             try
             {
@@ -85,6 +90,13 @@ namespace BRITEVEX.Viper
         }
 
         protected TaskCompletionSource<object> Completion => _completion;
+
+        /// <summary>Whether a child of the type is running.</summary>
+        protected bool HasChild<TChild>() where TChild : PresenterBase
+        {
+            lock (_children)
+                return _children.Exists(child => child is TChild);
+        }
 
         private TChild AddChild<TChild>(Action<ContainerBuilder> provide) where TChild : PresenterBase
         {

@@ -20,6 +20,9 @@ namespace Monosyne.Input
 
         public EditableText EditableText { get; } = new EditableText();
 
+        /// <summary>The text node it shows its text in (the first text node below it).</summary>
+        public BitmapTextNode View => Descendants().OfType<BitmapTextNode>().FirstOrDefault();
+
         public SoftInputType SoftInputType { get; set; } = SoftInputType.Text;
 
         protected override void OnTouch(AbstractTouchEvent touchEvent)
@@ -68,7 +71,7 @@ namespace Monosyne.Input
 
         private void ShowText(string text)
         {
-            var textNode = Descendants().OfType<BitmapTextNode>().FirstOrDefault();
+            var textNode = View;
             if (textNode != null)
                 textNode.Text = text;
         }

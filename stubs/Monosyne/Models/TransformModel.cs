@@ -18,6 +18,13 @@ namespace Monosyne.Models
 
         public Vector2D Position { get; set; }
 
+        /// <summary>The local position's Y.</summary>
+        public float PositionY
+        {
+            get => Position.Y;
+            set => Position = new Vector2D(Position.X, value);
+        }
+
         public Vector2D Scale { get; set; } = Vector2D.One;
 
         public float Angle { get; set; }

@@ -1,6 +1,6 @@
 // Stand-in for the Monosyne engine's text renderer (Monosyne.Renderers.ITextRenderer): what a text node draws; it
 // keeps the text set on it (telling each change), cut to MaxLength characters when a limit is set (0: none), and the
-// glyphs it draws with (its own font's until another font's are given to it).
+// glyphs it draws with (its own font's until another font's are given to it), and its watermark.
 namespace Monosyne.Renderers
 {
     public interface ITextRenderer
@@ -8,6 +8,9 @@ namespace Monosyne.Renderers
         string Text { get; set; }
 
         int MaxLength { get; set; }
+
+        /// <summary>The hint shown while the text is empty (only kept: nothing is drawn here).</summary>
+        string Watermark { get; set; }
 
         /// <summary>Raised with the new text when it changes.</summary>
         event System.Action<string> TextChanged;
@@ -37,6 +40,8 @@ namespace Monosyne.Renderers
         public event System.Action<string> TextChanged;
 
         public Monosyne.Glyph.AbstractGlyphMap GlyphMap { get; set; } = new Monosyne.Glyph.GlyphMap();
+
+        public string Watermark { get; set; }
 
         public int MaxLength
         {

@@ -11,6 +11,7 @@ using Monosyne.Scene.V3.Widgets;
 using SF.Common.UI.Controls.V3;
 using Monosyne.Scene.V3;
 using Monosyne.Glyph;
+using Monosyne.Input;
 using SF.Common.Network;
 using Monosyne;
 using BRITEVEX.Profile.Common.View.AvatarsGallery;

@@ -1,7 +1,8 @@
 using System.Threading.Tasks;
 using Monosyne;
+using SF.Common;
 using SF.Common.UI;
-using SYDENOR.Popups;
+using SF.Popups;
 using BRITEVEX.CommonViews.Popups;
 using BRITEVEX.Viper;
 

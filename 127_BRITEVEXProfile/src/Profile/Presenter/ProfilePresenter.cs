@@ -11,6 +11,7 @@ using BRITEVEX.Profile.Common.Model;
 using BRITEVEX.Profile.Common.View;
 using BRITEVEX.Profile.Profile.Interactor;
 using BRITEVEX.Viper;
+using Core;
 using XLog;
 
 namespace BRITEVEX.Profile.Profile.Presenter

@@ -2,7 +2,7 @@ using System;
 using System.Threading.Tasks;
 using Monosyne;
 using SF.Common.UI;
-using SYDENOR.Popups;
+using SF.Popups;
 using BRITEVEX.CommonViews.Popups;
 using BRITEVEX.Viper;
 

@@ -1,5 +1,5 @@
 // Stand-in for the framework's popup (SF.Common.UI.PopupV3<T>): a UI control shown on a view context that ends with a
-// result. DoClose completes Result (once) and cancels CloseToken; OnShow raises Opened. The back button (BackButton,
+// result. DoClose completes Result (once), cancels CloseToken and raises Closed; OnShow raises Opened. The back button (BackButton,
 // as the engine delivers it) goes to OnBackButton, which closes with the default result unless the popup overrides it.
 using System;
 using System.Threading;
@@ -18,6 +18,9 @@ namespace SF.Common.UI
         protected PopupV3(ContainerNode node, IHierarchicContentManager contentManager) : base(node, contentManager)
         {
         }
+
+        /// <summary>Raised once the popup closes, with its result.</summary>
+        public event Action<global::Core.OperationResult<T>> Closed;
 
         /// <summary>Raised when the popup is on screen.</summary>
         public event Action Opened;
@@ -41,6 +44,7 @@ namespace SF.Common.UI
             if (!_result.TrySetResult(result))
                 return;
             _close.Cancel();
+            Closed?.Invoke(new global::Core.OperationResult<T>(result));
         }
 
         /// <summary>The device's back button, pressed while the popup is shown.</summary>

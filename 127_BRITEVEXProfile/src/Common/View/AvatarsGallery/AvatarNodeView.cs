@@ -19,6 +19,7 @@ using SF.Common.UI.V3;
 using BRITEVEX.Profile.Common.View.ColorButtonVariants;
 using BRITEVEX.Profile.AvatarsGallery.Model;
 using SF.Common.UI;
+using SF.Common.UI.ModelView;
 
 namespace BRITEVEX.Profile.Common.View.AvatarsGallery
 {

@@ -1,12 +1,12 @@
 // Stand-in for the framework's wrapped list (SF.Common.UI.ModelView.WrappedListModel<T>): a list of items laid out in
-// rows of the given number of columns, left to right, then top to bottom.
+// rows of the given number of columns, left to right, then top to bottom; it enumerates its items.
 using System.Collections.Generic;
 using System.Linq;
 using Monosyne.MVC;
 
 namespace SF.Common.UI.ModelView
 {
-    public class WrappedListModel<T> : IDataModel
+    public class WrappedListModel<T> : IDataModel, IEnumerable<T>
     {
         private IReadOnlyList<T> _items;
 
@@ -35,6 +35,10 @@ namespace SF.Common.UI.ModelView
         }
 
         public int RowsCount => (_items.Count + ColumnsCount - 1) / ColumnsCount;
+
+        public IEnumerator<T> GetEnumerator() => _items.GetEnumerator();
+
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
 
         public object Data(int row, int column)
         {
