@@ -50,7 +50,7 @@ namespace BRITEVEX.ArenaRewards.Api
 
             // Both calls are signed and sent form-encoded even though the fields sit in the URL.
             return _requestConveyor.MakeRequest<ActiveArenaRewardResponseDto[]>(GetActiveArenaRewardsRpc, BodyPreset, 
-                new RequestExecutionParams(signRequest: true), bodyJsonFilter: null, contentType: "application/x-www-form-urlencoded");
+                new RequestExecutionParams(true), createQuery: null, contentType: "application/x-www-form-urlencoded");
         }
 
         public Task<CollectArenaRewardResponseDto> Collect(string rewardId)
@@ -63,7 +63,7 @@ namespace BRITEVEX.ArenaRewards.Api
                     .Fields;
 
             return _requestConveyor.MakeRequest<CollectArenaRewardResponseDto>(CollectArenaRewardsRpc, BodyPreset, 
-                new RequestExecutionParams(signRequest: true), bodyJsonFilter: null, contentType: "application/x-www-form-urlencoded");
+                new RequestExecutionParams(true), createQuery: null, contentType: "application/x-www-form-urlencoded");
         }
     }
 }

@@ -37,8 +37,8 @@ namespace BRITEVEX.ArenaRewards.Service
             // The handlers are layered: the API exception handler records the server code, the
             // outer one records UnknownError for anything else.
             var collectArenaRewardResponseDto = await Exec.AsyncBlock(() => _api.Collect(rewardId))
-                .With(func => _executionStrategies.ExecuteOnException(func, LogCollectArenaRewardsException))
-                .With(func => _executionStrategies.ExecuteOnException(func, LogCollectArenaRewardsUnknownException))
+                .With(func => _executionStrategies.ExecuteOnException<ApiResponseException, CollectArenaRewardResponseDto>(func, LogCollectArenaRewardsException))
+                .With(func => _executionStrategies.ExecuteOnException<Exception, CollectArenaRewardResponseDto>(func, LogCollectArenaRewardsUnknownException))
                 .Build();
             // On failure the response is whatever the execution strategy returns; the builder
             // treats a null or empty response as an error status.
@@ -75,7 +75,7 @@ namespace BRITEVEX.ArenaRewards.Service
             
             ResetErrorCode();
             var responseDto = await Exec.AsyncBlock(() => _api.GetActive(rewardIds))
-                .With(func => _executionStrategies.ExecuteOnException(func, LogGetActiveArenaRewardsException))
+                .With(func => _executionStrategies.ExecuteOnException<Exception, ActiveArenaRewardResponseDto[]>(func, LogGetActiveArenaRewardsException))
                 .Build();
             return _modelBuilder.Build(responseDto);
         }
