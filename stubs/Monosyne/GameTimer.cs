@@ -43,6 +43,10 @@ namespace Monosyne
         private Timer _timer;
         private int _generation;
 
+        public GameTimer(float intervalMs, TimerMode mode) : this((int)intervalMs, mode)
+        {
+        }
+
         public GameTimer(int intervalMs, TimerMode mode)
         {
             _intervalMs = intervalMs;

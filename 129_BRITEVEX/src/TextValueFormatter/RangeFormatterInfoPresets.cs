@@ -94,6 +94,11 @@ namespace BRITEVEX.TextValueFormatter
             new RangeFormatterInfo(new FormatRangeInfo(1000000000000, double.MaxValue), new FormatStringWithDividerFormatter("{0:#.###}T", 1000000000000)),
         };
 
+        /// <summary>Every value with two fixed decimals.</summary>
+        public static readonly RangeFormatterInfo[] Fixed2DecimalsRangeFormatterInfos = {
+            new RangeFormatterInfo(new FormatRangeInfo(double.MinValue, double.MaxValue), new FormatStringWithDividerFormatter("{0:0.00}", 1)),
+        };
+
         public static readonly RangeFormatterInfo[] SimpleRangeFormatContainer = {
             new RangeFormatterInfo(new FormatRangeInfo(double.MinValue, double.MaxValue), new SimpleDigitRangeFormatter()),
         };

@@ -20,6 +20,11 @@ namespace Monosyne.Events
     {
     }
 
+    /// <summary>A touch moving over the node.</summary>
+    public class MoveEvent : AbstractTouchEvent
+    {
+    }
+
     public class UpEvent : AbstractTouchEvent
     {
         /// <summary>The touch that was lifted, at Position.</summary>

@@ -11,5 +11,12 @@ namespace Monosyne.Events
             if (touchEvent is T)
                 action?.Invoke();
         }
+
+        /// <summary>As FilterEvent, the action given the event.</summary>
+        public static void FilterEvent<T>(this AbstractTouchEvent touchEvent, Action<T> action) where T : AbstractTouchEvent
+        {
+            if (touchEvent is T typed)
+                action?.Invoke(typed);
+        }
     }
 }

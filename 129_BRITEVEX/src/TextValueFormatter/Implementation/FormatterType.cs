@@ -98,5 +98,11 @@ namespace BRITEVEX.TextValueFormatter.Implementation
         /// Ex. 1,2K -> 1.20K
         /// </summary>
         ShortDoubleDefault,
+
+        /// <summary>
+        /// Two fixed decimals (the NordaTra widget's default).
+        /// Ex. '12.50'
+        /// </summary>
+        Fixed2Decimals,
 	}
 }

@@ -54,6 +54,8 @@ namespace BRITEVEX.TextValueFormatter.Implementation
 					return RangeFormatterInfoPresets.ShortRangeTruncatedFormatterInfos;
                 case FormatterType.ShortOneFractionalTruncated:
                     return RangeFormatterInfoPresets.ShortWithOneFractionalTruncatedRangeFormatterInfos;
+                case FormatterType.Fixed2Decimals:
+                    return RangeFormatterInfoPresets.Fixed2DecimalsRangeFormatterInfos;
                 default:
                     return RangeFormatterInfoPresets.SimpleRangeFormatContainer;
             }

@@ -8,6 +8,10 @@ namespace Monosyne.Scene.V3.Widgets
         }
 
         public ProgressBarNumeric Numeric { get; } = new ProgressBarNumeric();
+
+        /// <summary>An action that moves the bar's value from one value to another over the time given.</summary>
+        public Monosyne.Actions.Interval.AbstractIntervalAction GetAnimateProgressBarValueAction(float from, float to, float durationMs) =>
+            new ProgressBarValueAction(Numeric, from, to).WithDuration(durationMs);
     }
 
     public class ProgressBarNumeric

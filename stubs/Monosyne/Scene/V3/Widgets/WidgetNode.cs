@@ -14,6 +14,9 @@ namespace Monosyne.Scene.V3.Widgets
 
         public bool Disabled { get; set; }
 
+        /// <summary>The area that takes the player's touches.</summary>
+        public Rectangle TouchableArea;
+
         /// <summary>A widget that does not accept touches ignores them (false while a button is greyed out).</summary>
         public bool AcceptTouch { get; set; } = true;
 
