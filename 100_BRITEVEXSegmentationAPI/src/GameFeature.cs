@@ -257,6 +257,12 @@ namespace BRITEVEX.Segmentation.API
         /// </summary>
         ClanLobbyImageBanner = 1613,
         /// <summary>
+        /// The profile's character choice and its short profiles (127). Their ids are not in the tree: numbered after
+        /// 1630, where no other id is.
+        /// </summary>
+        CharacterChoice = 1631,
+        ProfileShortProfileAndEventIndex = 1632,
+        /// <summary>
         /// The machine's widgets panel and the segments its settings read (125/Widgets). Their ids are not in the tree:
         /// numbered from 1701, where no other id is.
         /// </summary>

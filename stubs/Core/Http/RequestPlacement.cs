@@ -32,8 +32,14 @@ namespace Core.Http
         QueryParameter = Url,
         /// <summary>The request's fields are its body, as with Body (125's user score call).</summary>
         HttpBody = Body,
+        /// <summary>The address is the path as given; a form request's fields go into the URL, as with Url (125's time challenges calls).</summary>
+        Absolute = Url,
         /// <summary>The request's fields are its body, as with Body (125's second currency calls).</summary>
         Context = Body,
+        /// <summary>The fields go into the URL's query string, as with Url (125's bundles call).</summary>
+        Uri = Url,
+        /// <summary>The request's fields are its body, as with Body (125's coupon calls).</summary>
+        Prod = Body,
         /// <summary>The fields go into the URL's query string, as with Url (125's widgets call).</summary>
         LangUrl = Url
     }

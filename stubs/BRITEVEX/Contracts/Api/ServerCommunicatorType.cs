@@ -40,11 +40,17 @@ namespace BRITEVEX.Contracts.Api
         IpsHttp,
         /// <summary>A static file on a file host (124's default machines list).</summary>
         StaticFile,
+        /// <summary>A service on HTTPS that takes the session token in a header (127's profile service).</summary>
+        Https,
         /// <summary>The level service (125's UserInfo level info and level-up calls).</summary>
         Seoinsights,
         /// <summary>A service with the default settings, as Common (125's missions service).</summary>
         Defaults,
         /// <summary>A service whose address is a stage_data path, as Common (125's mission boosters service).</summary>
-        StageData
+        StageData,
+        /// <summary>A game API service, as Common (125's time challenges service).</summary>
+        GameApi,
+        /// <summary>A service on the stage's own path (125's coupon create and collect calls).</summary>
+        Staging
     }
 }
