@@ -11,6 +11,9 @@ namespace BRITEVEX.Segmentation.API
         /// </summary>
         None = 0,
 
+        /// <summary>No feature: what a lookup that finds none gives (131's unlock table).</summary>
+        Unknown = -1,
+
         NewRateUsPopup = 3,
 
         Reminders = 4,
@@ -251,6 +254,17 @@ namespace BRITEVEX.Segmentation.API
         /// numbered after 1612, where no other id is.
         /// </summary>
         ClanLobbyImageBanner = 1613,
+        /// <summary>
+        /// The ids of the tutorials (130), the unlocked-feature popups (131) and the features those popups name are
+        /// not in the tree: numbered after 1613, where no other id is.
+        /// </summary>
+        Tutorial = 1614,
+        FtrTutorial = 1615,
+        PushNotifications = 1616,
+        UnlockFeaturesModal = 1617,
+        Competitions = 1618,
+        CollectAllStickers = 1619,
+        BreakPiggyBank = 1620,
         CollectiblesFTUE = 1323670,
         /// <summary>
         /// Every value must fit in int, the enum's underlying type.

@@ -8,6 +8,7 @@ namespace ContentSystem.Scenes
 		V2,
 		V3,
 		Undefined,
+		Small,
 		v3 = V3
 	}
 }

@@ -9,7 +9,7 @@ namespace BRITEVEX.UnlockFeature.Command
         /// This evaluates to "BRITEVEX.UnlockFeature", the folder under which the commands below are
         /// bound.
         /// </summary>
-        private const string CommandFolder = nameof(SM) + "." + nameof(UnlockFeature);
+        private const string CommandFolder = nameof(BRITEVEX) + "." + nameof(UnlockFeature);
 
         /// <summary>
         /// The bound names are the public command ids. Renaming one breaks any caller that sends

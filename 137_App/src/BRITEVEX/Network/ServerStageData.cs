@@ -101,6 +101,8 @@ namespace BRITEVEX.Network
             { "stage_data:baccarat_service_path", ServerCommunicator.Baccarat },
             // The store service (108's payment page reset; not in UriResolver).
             { "stage_data:store_service_path", ServerCommunicator.Store },
+            // The level service (131's feature unlock levels; not in UriResolver).
+            { "stage_data:level_up_server_path", ServerCommunicator.LevelUp },
         };
 
         public static void Apply(DynamicConfigStore dynamicConfig, ApplicationSettingsProvider settings)

@@ -1,7 +1,7 @@
 // Stand-in for the framework's controller factory (BRITEVEX.AutofacExtensions.Factories.ControllerFactory) and its
 // builder: a controller is resolved from the lifetime scope the factory was resolved in (so it gets that scope's
 // services, e.g. a session's), or from the scope it is created with, with the view context it is built with handed to
-// its constructor and set as its ViewContext; an argument it is created with (other than a scope) goes to its
+// its constructor and set as its ViewContext, and the canvas it is built with set as its Canvas; an argument it is created with (other than a scope) goes to its
 // constructor; Set runs an action on it once it is made.
 using System.Collections.Generic;
 using Autofac;
@@ -32,6 +32,7 @@ namespace BRITEVEX.AutofacExtensions.Factories
         private readonly object _parameter;
         private readonly List<System.Action<T>> _setters = new List<System.Action<T>>();
         private IViewContext _viewContext;
+        private Monosyne.Scene.V3.ContainerNode _canvas;
 
         public ControllerBuilder(ILifetimeScope scope, object parameter = null)
         {
@@ -51,6 +52,13 @@ namespace BRITEVEX.AutofacExtensions.Factories
             return this;
         }
 
+        /// <summary>The node the controller draws on.</summary>
+        public ControllerBuilder<T> WithCanvas(Monosyne.Scene.V3.ContainerNode canvas)
+        {
+            _canvas = canvas;
+            return this;
+        }
+
         public T Build()
         {
             var parameters = new List<Parameter>();
@@ -61,6 +69,8 @@ namespace BRITEVEX.AutofacExtensions.Factories
             var controller = _scope.Resolve<T>(parameters);
             if (_viewContext != null)
                 controller.ViewContext = _viewContext as SF.Common.View.ViewContext;
+            if (_canvas != null)
+                controller.SetCanvas(_canvas);
             foreach (var setter in _setters)
                 setter(controller);
             return controller;

@@ -31,6 +31,8 @@ namespace BRITEVEX.Contracts.Api
         /// <summary>A service inside the game's back end (026's age consent answers).</summary>
         Internal,
         /// <summary>A stage service that asks for credentials only in development (082's language save).</summary>
-        StageFilterCredentialsInDev
+        StageFilterCredentialsInDev,
+        /// <summary>A service of the game's own back end reached by its config key (131's feature unlock levels).</summary>
+        Generic
     }
 }

@@ -16,6 +16,7 @@ namespace SF.Common.UI
         CreateWithUIContainer,
         Scripted,
         Default,
-        Preload
+        Preload,
+        View
     }
 }

@@ -15,9 +15,9 @@ namespace ApiCommunication.API.Infra.Conveyor
     /// If there is any not success response - it will throw an exception.
     /// Can be used for content that has to be of certain quality - like tokens, serverTime, etc. 
     /// (info queries that are critical) 
-    /// Returns only T object!
+    /// Returns only T object! Without execution params the request is made once, with the session.
     /// </summary>
-    Task<T> MakeRequest<T>(RpcAddress rpcAddress, Func<object> requestDtoFactory, RequestExecutionParams reqParams,
+    Task<T> MakeRequest<T>(RpcAddress rpcAddress, Func<object> requestDtoFactory, RequestExecutionParams reqParams = default,
       Func<object, string> createQuery = null, string contentType = "application/x-www-form-urlencoded") where T : class;
 
     /// <summary>

@@ -4,6 +4,8 @@ namespace BRITEVEX.Payments.API.Model
 {
     public enum TransactionSourceType
     {
-        CashbackIcon
+        CashbackIcon,
+        PIGGYBANK,
+        PiggyBankPopup
     }
 }

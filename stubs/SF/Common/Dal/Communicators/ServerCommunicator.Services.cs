@@ -83,5 +83,7 @@ namespace SF.Common.Dal.Communicators
         public static readonly ServerCommunicator Store = new ServerCommunicator(nameof(Store), "store");
         // The baccarat game service (035: games, games/guid/{guid} and its start, ignore and play calls), on its own path.
         public static readonly ServerCommunicator Baccarat = new ServerCommunicator(nameof(Baccarat), "baccarat");
+        // The level service (131's feature unlock levels: features).
+        public static readonly ServerCommunicator LevelUp = new ServerCommunicator(nameof(LevelUp), string.Empty);
     }
 }

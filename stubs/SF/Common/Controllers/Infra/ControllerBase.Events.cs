@@ -1,0 +1,19 @@
+// Stand-in for the framework's controller base (SF.Common.Controllers.Infra.ControllerBase), its events: a bubbling
+// event goes from the controller up through its parents until one handles it.
+using Core.Controllers.Infra.Events;
+
+namespace SF.Common.Controllers.Infra
+{
+    public partial class ControllerBase
+    {
+        public void DispatchBubblingEvent(IEvent e)
+        {
+            for (var controller = this; controller != null; controller = controller.Parent)
+                if (controller.HandleEvent(e))
+                    return;
+        }
+
+        /// <summary>True when the controller has handled the event, which then goes no further.</summary>
+        protected virtual bool HandleEvent(IEvent e) => false;
+    }
+}
