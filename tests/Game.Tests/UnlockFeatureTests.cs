@@ -41,13 +41,13 @@ namespace Game.Tests
         public async Task LoadsTheUnlockTableAndAnswersByThePlayersLevel()
         {
             // The player (the level stand-in) is at level 1.
-            _server.Store("features", "[{\"featureId\":" + (int)GameFeature.Competitions + ",\"featureName\":\"competitions\",\"unlockLevelId\":5}," +
+            _server.Store("level_up/features", "[{\"featureId\":" + (int)GameFeature.Competitions + ",\"featureName\":\"competitions\",\"unlockLevelId\":5}," +
                                       "{\"featureId\":" + (int)GameFeature.PiggyBank + ",\"featureName\":\"piggy\",\"unlockLevelId\":1}," +
                                       "{\"featureId\":999999,\"featureName\":\"unknown to the client\",\"unlockLevelId\":2}]");
 
             await _session.Resolve<GenericCommandProxy>().Execute(Topic, "InitUnlockFeaturesData", null);
 
-            var request = Assert.Single(_server.RequestsTo("features"));
+            var request = Assert.Single(_server.RequestsTo("level_up/features"));
             Assert.Contains("user_id=7", request.Body + request.Query);
             var checker = _session.Resolve<IUnlockFeatureChecker>();
             Assert.False(checker.IsFeatureUnlock(GameFeature.Competitions));
@@ -64,7 +64,7 @@ namespace Game.Tests
             // Nothing stored: the service answers 404 and the command gives no reply.
             _ = _session.Resolve<GenericCommandProxy>().Execute(Topic, "InitUnlockFeaturesData", null);
 
-            FeatureLogin.WaitUntil(() => _server.RequestsTo("features").Count == 1);
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("level_up/features").Count == 1);
             _app.Host.Idle(100);
             var checker = _session.Resolve<IUnlockFeatureChecker>();
             Assert.True(checker.IsFeatureUnlock(GameFeature.Competitions));

@@ -8,7 +8,9 @@ namespace ContentSystem.Scenes
 		V2,
 		V3,
 		Undefined,
+		V1,
 		Small,
-		v3 = V3
+		v3 = V3,
+		VersionTow = V2
 	}
 }

@@ -32,6 +32,8 @@ namespace Monosyne.Platform.Android
         public IGameView GameView { get; } = new GameView();
         public Audio.AudioDevice AudioDevice { get; } = new Audio.AudioDevice();
         public Input.ISoftInput SoftInput { get; } = new Input.SoftInput();
+
+        public Input.IClipBoard ClipBoard { get; } = new Input.ClipBoard();
     }
 
     public abstract class AndroidActivity : Activity
@@ -43,6 +45,9 @@ namespace Monosyne.Platform.Android
         private bool _resumed;
 
         public IPlatform Platform => AndroidPlatform;
+
+        /// <summary>The game the activity made once its view was up (null before).</summary>
+        public Game Game => _game;
 
         protected AndroidPlatform AndroidPlatform { get; private set; }
 

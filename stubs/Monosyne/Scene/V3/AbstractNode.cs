@@ -25,6 +25,9 @@ namespace Monosyne.Scene.V3
 
         public bool Visible { get; set; } = true;
 
+        /// <summary>Kept hidden by the code (beside Visible, which a scene's states also set).</summary>
+        public bool Hidden { get; set; }
+
         public int DrawOrder { get; set; }
 
         public TransformModel TransformModel { get; } = new TransformModel();
@@ -51,6 +54,9 @@ namespace Monosyne.Scene.V3
         protected ModelCollection EmptyModelCollection => ModelCollection.Empty;
 
         protected virtual IEnumerable<AbstractNode> ChildNodes => Enumerable.Empty<AbstractNode>();
+
+        /// <summary>The node's direct children (none for a node that holds none).</summary>
+        public IReadOnlyList<AbstractNode> Children => ChildNodes.ToList();
 
         /// <summary>Breadth-first over the subtree below this node: the match nearest this node.</summary>
         public T BfSearch<T>(string id) where T : class

@@ -1,6 +1,6 @@
 // Stand-in for the framework's platform service contracts (SF.Common.Env) and their Android pieces that no
 // part holds: browser, text, share and web view services, full screen, user agent, AES helper and the
-// OneReward bridge. They act through the Android host (activities started are logged by it).
+// OneReward bridge (its web widgets). They act through the Android host (activities started are logged by it).
 using System.Threading.Tasks;
 using Android.App;
 using Android.Content;
@@ -26,6 +26,11 @@ namespace SF.Common.Env
 
     public interface IShareCommunicator
     {
+        /// <summary>Whether the device can share to other apps.</summary>
+        bool CanShare { get; }
+
+        /// <summary>Shares a text with a subject and the image file named, from the folder given; true once the share sheet is open.</summary>
+        System.Threading.Tasks.Task<bool> ShareTextWithImage(string subject, string text, string imageDirectory, string imageFileName);
     }
 
     public interface IWebViewPopup
@@ -103,21 +108,51 @@ namespace BRITEVEX.Shared.TotalRewardsSocial.Communicator
 {
     public interface IOneReward
     {
+        /// <summary>Shows the OneReward web widget of the name; completes when the player closes it.</summary>
+        Task ShowWidget(string widget);
     }
 }
 
 namespace BRITEVEX.XA.Common.TRS
 {
+    // The OneReward SDK's web widget screen: the widget shown last stays open until the player closes it.
     public class AndroidOneReward : BRITEVEX.Shared.TotalRewardsSocial.Communicator.IOneReward
     {
+        private TaskCompletionSource<bool> _closed;
+
         public AndroidOneReward(Monosyne.Threading.IThreadEnvironment mainThreadEnvironment) { }
+
+        /// <summary>The widgets shown, in order.</summary>
+        public System.Collections.Generic.List<string> ShownWidgets { get; } = new System.Collections.Generic.List<string>();
+
+        public Task ShowWidget(string widget)
+        {
+            ShownWidgets.Add(widget);
+            _closed = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+            return _closed.Task;
+        }
+
+        /// <summary>The player closes the open widget.</summary>
+        public void CloseWidget() => _closed?.TrySetResult(true);
     }
 }
 
 namespace BRITEVEX.Shared.Common
 {
+    // Android's share sheet: a SEND intent with the text, its subject and the image's file.
     public class AndroidShareCommunicator : SF.Common.Env.IShareCommunicator
     {
+        public bool CanShare => true;
+
+        public Task<bool> ShareTextWithImage(string subject, string text, string imageDirectory, string imageFileName)
+        {
+            var send = new Intent(Intent.ActionSend).SetType("image/*");
+            send.PutExtra(Intent.ExtraSubject, subject);
+            send.PutExtra(Intent.ExtraText, text);
+            send.PutExtra("android.intent.extra.STREAM", System.IO.Path.Combine(imageDirectory, imageFileName));
+            Application.Context.StartActivity(send);
+            return Task.FromResult(true);
+        }
     }
 }
 

@@ -6,6 +6,8 @@ namespace SF.Common.UI
     {
         Automatic,
         Fhd,
+        New,
+        One,
         FromFile,
         Generated,
         Popup,
@@ -17,6 +19,9 @@ namespace SF.Common.UI
         Scripted,
         Default,
         Preload,
+        SlotoCardTable,
+        Child,
+        Classic,
         View
     }
 }
