@@ -260,16 +260,13 @@ namespace BRITEVEX.Segmentation.API
         /// </summary>
         ClanLobbyImageBanner = 1613,
         /// <summary>
-        /// The ids of the tutorials (130), the unlocked-feature popups (131) and the features those popups name are
-        /// not in the tree: numbered after 1613, where no other id is.
+        /// The unlocked-feature popups' segment (131) and the features those popups name: their ids are not in the
+        /// tree; numbered from 1631, where no other id is.
         /// </summary>
-        Tutorial = 1614,
-        FtrTutorial = 1615,
-        PushNotifications = 1616,
-        UnlockFeaturesModal = 1617,
-        Competitions = 1618,
-        CollectAllStickers = 1619,
-        BreakPiggyBank = 1620,
+        UnlockFeaturesModal = 1631,
+        Competitions = 1632,
+        CollectAllStickers = 1633,
+        BreakPiggyBank = 1634,
         CollectiblesFTUE = 1323670,
         /// <summary>
         /// Every value must fit in int, the enum's underlying type.
