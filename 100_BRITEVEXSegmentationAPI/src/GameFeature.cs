@@ -11,6 +11,9 @@ namespace BRITEVEX.Segmentation.API
         /// </summary>
         None = 0,
 
+        /// <summary>No feature: what a lookup that finds none gives (131's unlock table).</summary>
+        Unknown = -1,
+
         NewRateUsPopup = 3,
 
         Reminders = 4,
@@ -273,6 +276,13 @@ namespace BRITEVEX.Segmentation.API
         CashbackBonusButton = 1705,
         ShoppingButton = 1706,
         ShopButton = 1707,
+        /// The unlocked-feature popups' segment (131) and the features those popups name: their ids are not in the
+        /// tree; numbered from 1631, where no other id is.
+        /// </summary>
+        UnlockFeaturesModal = 1631,
+        Competitions = 1632,
+        CollectAllStickers = 1633,
+        BreakPiggyBank = 1634,
         CollectiblesFTUE = 1323670,
         /// <summary>
         /// Every value must fit in int, the enum's underlying type.

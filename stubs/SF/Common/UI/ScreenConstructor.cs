@@ -22,6 +22,7 @@ namespace SF.Common.UI
         SlotoCardTable,
         Child,
         Classic,
-        NodeContentManagerEventBus
+        NodeContentManagerEventBus,
+        View
     }
 }
