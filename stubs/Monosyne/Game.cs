@@ -1,6 +1,6 @@
 // Stand-in for the Monosyne engine's game base class, state, events and render context. The engine calls
 // Launch once after CreateGame, then renders a frame on each tick while the activity is resumed; each frame first
-// pulses the frame pulse (the game clock's time since the previous frame). The engine pauses the game (Paused) when
+// pulses the frame pulse (the game clock's time since the previous frame, scaled by the game's time scale). The engine pauses the game (Paused) when
 // the activity pauses and resumes it when the activity resumes.
 using System;
 using Monosyne.Platform;
@@ -38,6 +38,9 @@ namespace Monosyne
         public IFramePulse FramePulse => _framePulse;
 
         public GameTime GameTime { get; } = new GameTime();
+
+        /// <summary>How fast game time runs against the clock (1: as the clock); each frame's time is scaled by it.</summary>
+        public float TimeScale { get; set; } = 1f;
 
         /// <summary>The game's random numbers.</summary>
         public Random Random { get; } = new Random();
@@ -79,7 +82,7 @@ namespace Monosyne
         public void RenderFrame()
         {
             _renderContext.FrameNumber++;
-            var frameTimeMs = _frameClock.IsRunning ? (float)_frameClock.Elapsed.TotalMilliseconds : 0f;
+            var frameTimeMs = (_frameClock.IsRunning ? (float)_frameClock.Elapsed.TotalMilliseconds : 0f) * TimeScale;
             _frameClock.Restart();
             GameTime.Advance(frameTimeMs);
             _framePulse.Pulse(frameTimeMs);

@@ -1,5 +1,5 @@
 // Stand-in for the Monosyne engine's node transform: local position, scale and angle (degrees) relative to the
-// parent node's transform, and the world transform worked out from the chain of parents.
+// parent node's transform, and the world transform worked out from the chain of parents; and the node's tint colour.
 using System;
 
 namespace Monosyne.Models
@@ -21,6 +21,9 @@ namespace Monosyne.Models
         public Vector2D Scale { get; set; } = Vector2D.One;
 
         public float Angle { get; set; }
+
+        /// <summary>The colour the node is tinted with (opaque white: none).</summary>
+        public Color Color { get; set; } = new Color(new ColorF(1f, 1f, 1f, 1f));
 
         public DirtyFlags Dirty { get; set; } = DirtyFlags.All;
 

@@ -1,6 +1,6 @@
 // Stand-in for the Monosyne engine's text renderer (Monosyne.Renderers.ITextRenderer): what a text node draws; it
 // keeps the text set on it (telling each change), cut to MaxLength characters when a limit is set (0: none), and the
-// glyphs it draws with (its own font's until another font's are given to it).
+// glyphs it draws with (its own font's until another font's are given to it), and its horizontal alignment.
 namespace Monosyne.Renderers
 {
     public interface ITextRenderer
@@ -8,6 +8,9 @@ namespace Monosyne.Renderers
         string Text { get; set; }
 
         int MaxLength { get; set; }
+
+        /// <summary>Where the text lines up in its box.</summary>
+        HAlignment HorizontalAlignment { get; set; }
 
         /// <summary>Raised with the new text when it changes.</summary>
         event System.Action<string> TextChanged;
@@ -37,6 +40,8 @@ namespace Monosyne.Renderers
         public event System.Action<string> TextChanged;
 
         public Monosyne.Glyph.AbstractGlyphMap GlyphMap { get; set; } = new Monosyne.Glyph.GlyphMap();
+
+        public HAlignment HorizontalAlignment { get; set; }
 
         public int MaxLength
         {

@@ -21,6 +21,7 @@ namespace SF.Common.UI
         Preload,
         SlotoCardTable,
         Child,
-        Classic
+        Classic,
+        SemiReusable
     }
 }

@@ -1,0 +1,18 @@
+using Autofac;
+using BRITEVEX.AutofacExtensions;
+using BRITEVEX.Tournamania.View;
+
+namespace BRITEVEX.Tournamania
+{
+    /// <summary>
+    /// Registers the contest popups' device behaviour, which the popups (TournamaniaGenericPopup) take from the
+    /// container when the UI factory builds them. The contest endpoints (IContestApi) have no implementation in the tree.
+    /// </summary>
+    public class TournamaniaModule : IModuleBootstrapper
+    {
+        public void Register(ContainerBuilder builder)
+        {
+            builder.RegisterType<TournamaniaPopupBehavior>().SingleInstance();
+        }
+    }
+}

@@ -1,0 +1,24 @@
+// Stand-in for the Monosyne engine's colour (Monosyne.Color): red, green, blue and alpha bytes.
+namespace Monosyne
+{
+    public struct Color
+    {
+        public Color(ColorF color)
+        {
+            R = ToByte(color.R);
+            G = ToByte(color.G);
+            B = ToByte(color.B);
+            A = ToByte(color.A);
+        }
+
+        public byte R { get; }
+        public byte G { get; }
+        public byte B { get; }
+        public byte A { get; }
+
+        private static byte ToByte(float value)
+        {
+            return (byte)System.Math.Round(System.Math.Clamp(value, 0f, 1f) * 255f);
+        }
+    }
+}
