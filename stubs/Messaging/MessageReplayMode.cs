@@ -17,6 +17,9 @@ namespace Messaging
         CurrentSession = ReplayAll,
 
         /// <summary>The messages waiting are handed over once the subscriber is in, as ReplayAll (125's mission progress).</summary>
-        QueryDeferred = ReplayAll
+        QueryDeferred = ReplayAll,
+
+        /// <summary>The name 125's personal jackpots service gives ReplayLast: the last prize-pool update of the group.</summary>
+        LastAndPreRelease = ReplayLast
     }
 }

@@ -19,6 +19,14 @@ namespace BRITEVEX.TextResources
 
         public static string Popups_btnName_Go => "Go";
 
+        public static string Popups_btnName_BackToLobby => "Back to lobby";
+
+        /// <summary>The personal jackpots could not be loaded (the popup's title).</summary>
+        public static string PersonalJackpotsErrorMessage => "Jackpots are not available right now";
+
+        /// <summary>The personal jackpots could not be loaded (the popup's message).</summary>
+        public static string PersonalJackpotsInfoMessage => "Please try again later.";
+
         /// <summary>The player's login is restricted; {0} is a line break.</summary>
         public static string Popups_loginRestricted => "Your login has been restricted.{0}Please contact support.";
 

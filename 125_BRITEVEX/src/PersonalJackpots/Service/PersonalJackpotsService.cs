@@ -5,11 +5,9 @@ using BRITEVEX.PersonalJackpots.Model;
 using System;
 using System.Threading.Tasks;
 using SF.Common.Utils;
-using BRITEVEX.Core.Utils.Collections;
 using Core.Utils;
 using System.Collections.Generic;
 using Monosyne.Ext;
-using BRITEVEX.Core.Messaging;
 using Messaging;
 using Xl.Utils;
 using SF.Common.Logging;
@@ -57,7 +55,7 @@ namespace BRITEVEX.PersonalJackpots.Service
 
             var personalJackpotsInfoDto = await Exec.AsyncBlock
                 (() => _api.GetPersonalJackpotsStateByKey(data.Key)).With(func =>
-                        _executionStrategies.ReturnOnException<Core.NoResponseException, PersonalJackpotsInfoDto>(func,
+                        _executionStrategies.ReturnOnException<global::ApiCommunication.Network.NoResponseException, PersonalJackpotsInfoDto>(func,
                             default(PersonalJackpotsInfoDto)))
                     .Build();
 

@@ -1,5 +1,6 @@
 // Stand-in for the framework's view context helper (SF.Common.View, CreateAndShowPopup on a view context): makes the
-// popup, shows it on the context until it closes or the token ends, and disposes it once it is off screen.
+// popup, shows it on the context until it closes or the token (when one is given) ends, and disposes it once it is off
+// screen.
 using System;
 using System.Threading;
 using System.Threading.Tasks;
@@ -12,7 +13,7 @@ namespace SF.Common.View
     public static class ViewContextPopupExtensions
     {
         public static async Task<OperationResult<T>> CreateAndShowPopup<T, TScene>(this IViewContext viewContext,
-            Func<IContentViewWithResult<T, TScene>> createPopup, CancellationToken cancellationToken,
+            Func<IContentViewWithResult<T, TScene>> createPopup, CancellationToken cancellationToken = default,
             IShowingBehavior<AbstractNode> showingBehavior = null)
             where TScene : AbstractNode
         {
