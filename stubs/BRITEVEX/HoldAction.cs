@@ -11,14 +11,15 @@ namespace BRITEVEX
         private int _holds;
 
         /// <summary>
-        /// availabilityByDefault false: the owner is locked until it is released once (one hold is taken at the start,
-        /// without running the lock handler).
+        /// Nothing holds it at first. availabilityByDefault: the owner is made available (the unlock handler runs) at
+        /// once; without it, the handlers run only on holds and releases.
         /// </summary>
         public HoldAction(Action lockHandler, Action unlockHandler, bool availabilityByDefault = true)
         {
             _lockHandler = lockHandler;
             _unlockHandler = unlockHandler;
-            _holds = availabilityByDefault ? 0 : 1;
+            if (availabilityByDefault)
+                _unlockHandler?.Invoke();
         }
 
         public bool IsReleased => _holds == 0;
