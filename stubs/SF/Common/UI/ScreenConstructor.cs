@@ -23,6 +23,7 @@ namespace SF.Common.UI
         Child,
         Classic,
         NodeContentManagerEventBus,
-        View
+        View,
+        SemiReusable
     }
 }
