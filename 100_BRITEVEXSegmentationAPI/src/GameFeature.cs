@@ -276,13 +276,14 @@ namespace BRITEVEX.Segmentation.API
         CashbackBonusButton = 1705,
         ShoppingButton = 1706,
         ShopButton = 1707,
+        /// <summary>
         /// The unlocked-feature popups' segment (131) and the features those popups name: their ids are not in the
-        /// tree; numbered from 1631, where no other id is.
+        /// tree; numbered from 1641, where no other id is.
         /// </summary>
-        UnlockFeaturesModal = 1631,
-        Competitions = 1632,
-        CollectAllStickers = 1633,
-        BreakPiggyBank = 1634,
+        UnlockFeaturesModal = 1641,
+        Competitions = 1642,
+        CollectAllStickers = 1643,
+        BreakPiggyBank = 1644,
         CollectiblesFTUE = 1323670,
         /// <summary>
         /// Every value must fit in int, the enum's underlying type.

@@ -64,13 +64,6 @@ namespace BRITEVEX.AutofacExtensions.Factories
             return this;
         }
 
-        /// <summary>The node the controller draws on.</summary>
-        public ControllerBuilder<T> WithCanvas(Monosyne.Scene.V3.ContainerNode canvas)
-        {
-            _canvas = canvas;
-            return this;
-        }
-
         public T Build()
         {
             var parameters = new List<Parameter>();
