@@ -1,6 +1,7 @@
 // Stand-in for the Monosyne engine's text renderer (Monosyne.Renderers.ITextRenderer): what a text node draws; it
 // keeps the text set on it (telling each change), cut to MaxLength characters when a limit is set (0: none), and the
-// glyphs it draws with (its own font's until another font's are given to it), and its watermark.
+// glyphs it draws with (its own font's until another font's are given to it), its horizontal alignment, and its
+// watermark.
 namespace Monosyne.Renderers
 {
     public interface ITextRenderer
@@ -8,6 +9,9 @@ namespace Monosyne.Renderers
         string Text { get; set; }
 
         int MaxLength { get; set; }
+
+        /// <summary>Where the text lines up in its box.</summary>
+        HAlignment HorizontalAlignment { get; set; }
 
         /// <summary>The hint shown while the text is empty (only kept: nothing is drawn here).</summary>
         string Watermark { get; set; }
@@ -40,6 +44,8 @@ namespace Monosyne.Renderers
         public event System.Action<string> TextChanged;
 
         public Monosyne.Glyph.AbstractGlyphMap GlyphMap { get; set; } = new Monosyne.Glyph.GlyphMap();
+
+        public HAlignment HorizontalAlignment { get; set; }
 
         public string Watermark { get; set; }
 

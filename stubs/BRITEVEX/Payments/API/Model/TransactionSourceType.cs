@@ -8,6 +8,8 @@ namespace BRITEVEX.Payments.API.Model
         CashbackIcon,
         GemIndicator,
         Inbox,
-        InboxExtendGiftCards
+        InboxExtendGiftCards,
+        PIGGYBANK,
+        PiggyBankPopup
     }
 }
