@@ -15,6 +15,7 @@ namespace BRITEVEX.PlayerProfile.UiCommon
         Notifications,
         ProfileData,
         Trophies,
-        InnerCircle
+        InnerCircle,
+        VIPProgram
     }
 }

@@ -215,6 +215,8 @@ namespace BRITEVEX.Segmentation.API
         SlotoCardsBingo = 962,
 
         RewardedVideos = 963,
+        /// <summary>The rewarded videos segment, as the profile's Inbox names it.</summary>
+        InboxRewardedVideo = RewardedVideos,
         PlayOnLowBet = 964,
 
         Pachinko = 968,

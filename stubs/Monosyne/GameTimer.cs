@@ -13,7 +13,11 @@ namespace Monosyne
             OneShot,
             Periodic,
             Loop,
-            Repeating
+            Repeating,
+            /// <summary>As Repeating (088's send button and gift timers).</summary>
+            Repeat = Repeating,
+            /// <summary>Every interval from the start, as Repeating (088's item timers).</summary>
+            FromNow = Repeating
         }
 
         private readonly IFramePulse _framePulse;

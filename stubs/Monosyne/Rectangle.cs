@@ -23,6 +23,18 @@ namespace Monosyne
         {
         }
 
+        /// <summary>The rectangle at the origin with the size, cut to whole pixels.</summary>
+        public Rectangle(Size size)
+            : this(0, 0, (int)size.Width, (int)size.Height)
+        {
+        }
+
+        /// <summary>Writes the rectangle's size into size.</summary>
+        public static void ToSize(ref Rectangle rectangle, ref Size size)
+        {
+            size = new Size(rectangle.Width, rectangle.Height);
+        }
+
         public bool Contains(Point point) =>
             X <= point.X && point.X < X + Width && Y <= point.Y && point.Y < Y + Height;
 

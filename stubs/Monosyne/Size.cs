@@ -1,15 +1,21 @@
-// Stand-in for the Monosyne engine's size value.
+// Stand-in for the Monosyne engine's size value: a width and a height in whole pixels (a size given in fractions is cut
+// to whole pixels).
 namespace Monosyne
 {
     public struct Size
     {
-        public float Width;
-        public float Height;
+        public int Width;
+        public int Height;
 
-        public Size(float width, float height)
+        public Size(int width, int height)
         {
             Width = width;
             Height = height;
+        }
+
+        public Size(float width, float height)
+            : this((int)width, (int)height)
+        {
         }
     }
 }

@@ -8,7 +8,10 @@ namespace ContentSystem.Scenes
 		V2,
 		V3,
 		Undefined,
+		V1,
+		HD,
 		v3 = V3,
-		VersionTow = V2
+		VersionTow = V2,
+		Version3 = V3
 	}
 }

@@ -1,5 +1,4 @@
 using Core.Utils;
-using Facebook.Common;
 
 namespace BRITEVEX.PlayerProfile.Trophies.Services
 {

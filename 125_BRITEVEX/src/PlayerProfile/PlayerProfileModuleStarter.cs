@@ -17,7 +17,7 @@ namespace BRITEVEX.PlayerProfile
 		/// </summary>
 		public override IEnumerable<GameFeature> Features => new GameFeature[1]
 		{
-			GameFeature.PlayerProfileUi
+			GameFeature.PlayerProfile
 		};
 		public PlayerProfileModuleStarter(IModulesOrchestrator modulesOrchestrator, IThreadEnvironment threadEnvironment)
 			: base(modulesOrchestrator, threadEnvironment)

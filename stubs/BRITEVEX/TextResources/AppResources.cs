@@ -22,6 +22,12 @@ namespace BRITEVEX.TextResources
         /// <summary>The player's login is restricted; {0} is a line break.</summary>
         public static string Popups_loginRestricted => "Your login has been restricted.{0}Please contact support.";
 
+        public static string Popups_PlayerProfileMaintenance_title => "Profile under maintenance";
+
+        public static string Popups_PlayerProfileMaintenance_line1 => "The profile is being improved.";
+
+        public static string Popups_PlayerProfileMaintenance_line2 => "Please come back later.";
+
         public static string Popups_socialNetworkProblem => "We could not reach the social network. Please try again later.";
 
         public static string Popups_connectionLost => "Connection lost";

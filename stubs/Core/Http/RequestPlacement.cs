@@ -31,6 +31,8 @@ namespace Core.Http
         /// <summary>The request's fields are its body, as with Body (125's user score call).</summary>
         HttpBody = Body,
         /// <summary>The request's fields are its body, as with Body (125's second currency calls).</summary>
-        Context = Body
+        Context = Body,
+        /// <summary>The fields go into the URL's query string, as with Url (125's player profile calls).</summary>
+        Uri = Url
     }
 }

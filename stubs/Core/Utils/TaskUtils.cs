@@ -7,7 +7,8 @@ namespace Core.Utils
 {
     public static class TaskUtils
     {
-        public static Task CompletedTask => Task.CompletedTask;
+        /// <summary>A task done with no result (a null object, so it stands for a command's task too).</summary>
+        public static Task<object> CompletedTask { get; } = Task.FromResult<object>(null);
 
         public static Task Run(Action action) => Task.Run(action);
 

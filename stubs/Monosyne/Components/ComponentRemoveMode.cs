@@ -13,6 +13,12 @@ namespace Monosyne.Components
         Dispose,
         Destroy,
         DoNotDispose,
+        /// <summary>Disposed with its removal, as Dispose (088's Inbox removes its rows so).</summary>
+        Immediate = Dispose,
+        /// <summary>Only taken out, as DoNotDispose (088's Inbox rows keep their views so).</summary>
+        Manual = DoNotDispose,
+        /// <summary>Only taken out, as DoNotDispose (the profile's pages are added again later).</summary>
+        NoDispose = DoNotDispose,
         /// <summary>Disposed with its removal, as Dispose (125's coin fly animation removes its animations so).</summary>
         DisposeIfNotChild = Dispose
     }

@@ -10,6 +10,12 @@ namespace Monosyne.Ext
             disposable?.Dispose();
         }
 
+        /// <summary>Disposes the object when it is disposable (a view known by an interface of its own).</summary>
+        public static void DisposeIfNotNull(this object obj)
+        {
+            (obj as IDisposable)?.Dispose();
+        }
+
         /// <summary>Disposes each item, in order.</summary>
         public static void DisposeAll(this System.Collections.Generic.IEnumerable<IDisposable> disposables)
         {

@@ -6,6 +6,10 @@ namespace Monosyne.Ext
 {
     public static class TypeExtensions
     {
+        /// <summary>The time as seconds since the Unix epoch.</summary>
+        public static long ToUnixTime(this DateTime time) =>
+            new DateTimeOffset(time.Kind == DateTimeKind.Unspecified ? DateTime.SpecifyKind(time, DateTimeKind.Utc) : time).ToUnixTimeSeconds();
+
         public static long ToUnixTimeTotalMilliseconds(this DateTime time) =>
             (long)(time.ToUniversalTime() - DateTime.UnixEpoch).TotalMilliseconds;
     }

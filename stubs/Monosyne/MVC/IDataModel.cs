@@ -15,5 +15,8 @@ namespace Monosyne.MVC
         event System.Action Invalidated;
 
         void Invalidate();
+
+        /// <summary>The item of the row changed (the table shows its items again).</summary>
+        void Invalidate(int row) => Invalidate();
     }
 }

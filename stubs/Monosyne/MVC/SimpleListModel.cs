@@ -25,6 +25,9 @@ namespace Monosyne.MVC
 
         public void Invalidate() => Invalidated?.Invoke();
 
+        /// <summary>The item of the row changed (the table shows its items again).</summary>
+        public void Invalidate(int row) => Invalidated?.Invoke();
+
         public IEnumerator<T> GetEnumerator() => _items.GetEnumerator();
 
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();

@@ -6,7 +6,6 @@ using BRITEVEX.Bonuses.API.Models;
 using BRITEVEX.Bonuses.API.Models.DynamicTextInGifts;
 using BRITEVEX.Contracts.Session;
 using BRITEVEX.Contracts.SocialNetwork;
-using BRITEVEX.EventBus.API;
 using BRITEVEX.Games.API.Games;
 using BRITEVEX.Games.API.Model;
 using BRITEVEX.GiftCoupons.API;

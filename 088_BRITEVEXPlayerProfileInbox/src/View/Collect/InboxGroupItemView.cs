@@ -29,7 +29,7 @@ namespace BRITEVEX.PlayerProfile.Inbox.View.Collect
 		/// view interfaces, and it reports its height back through OnSizeChanged whenever it
 		/// expands or collapses.
 		/// </summary>
-		private readonly XLog.Logger Log = XLog.GetLogger("InboxGroupItemView");
+		private readonly XLog.Logger Log = XLog.LogManager.Default.GetLogger("InboxGroupItemView");
 
 		private readonly IPluralTextResolver _textResolver;
 		private TableNode _innerItemsTableNode;
@@ -432,7 +432,7 @@ namespace BRITEVEX.PlayerProfile.Inbox.View.Collect
         {
 			var newTable = new InboxGroupInnerScroll(_sceneObject.Game, innerBinding, 0);
 
-			newTable.DefaultRowResizeMode = Monosyne.Utils.ResizeMode.Shrink;
+			newTable.DefaultRowResizeMode = ResizeMode.Shrink;
 			newTable.SizeMode = Monosyne.Scene.SizeMode.Shrink;
 			newTable.ScrollBehaviour = null;
 

@@ -59,7 +59,7 @@ namespace BRITEVEX.PlayerProfile.Api
                 () => new UniformRequest()
                    .WithSessionIdCamelCase(_gameSession.SessionId)
                    .WithUserIdCamelCase(_gameSession.UserId),
-                new RequestExecutionParams(waitForSession: true));
+                new RequestExecutionParams(true));
         }
 
         /// <summary>
@@ -89,7 +89,7 @@ namespace BRITEVEX.PlayerProfile.Api
                    .WithField("subFeature", pageParameter)
                    .WithSessionIdCamelCase(_gameSession.SessionId)
                    .WithUserIdCamelCase(_gameSession.UserId),
-                new RequestExecutionParams(waitForSession: true));
+                new RequestExecutionParams(true));
         }
     }
 }

@@ -8,7 +8,7 @@ using BRITEVEX.Games.API;
 using BRITEVEX.Games.API.Command.LaunchGame;
 using BRITEVEX.Games.API.Model;
 
-using EventBusServiceExtensions = EventBus.Extensions.EventBusServiceExtensions;
+using EventBus.Extensions;
 
 namespace BRITEVEX.PlayerProfile.Command
 {

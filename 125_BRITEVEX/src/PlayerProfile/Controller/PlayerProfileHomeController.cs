@@ -137,8 +137,8 @@ namespace BRITEVEX.PlayerProfile.Controller
         /// </summary>
         private List<PlayerProfileFeatureShortModelBase> GetPlayerProfileScrollModels()
         {
-            // Entries with type None or whose Info is the shared Empty instance are dropped first.
-            var filter = _model.SubFeatures.Where(s => s.Type != PlayerProfileFeatureType.None && s.Info != PlayerProfileFeatureShortModelBase.Empty);
+            // Entries with type Unknown or whose Info is the shared Empty instance are dropped first.
+            var filter = _model.SubFeatures.Where(s => s.Type != PlayerProfileFeatureType.Unknown && s.Info != PlayerProfileFeatureShortModelBase.Empty);
             // Players who log in with a social profile do not see the VIP program entry.
             if (_gameSession.LoginMode.HasSocialProfile)
             {
@@ -147,12 +147,12 @@ namespace BRITEVEX.PlayerProfile.Controller
 
             if (!IsInnerCircleEnabled)
             {
-                filter = filter.Where(s => s.Type != PlayerProfileFeatureType.InnerCircleBenefits);
+                filter = filter.Where(s => s.Type != PlayerProfileFeatureType.InnerCircle);
             }
 
             if (!_isCustomerSupportEnabled)
             {
-                filter = filter.Where(s => s.Type != PlayerProfileFeatureType.Support);
+                filter = filter.Where(s => s.Type != PlayerProfileFeatureType.ContactSupport);
             }
 
             // The filters stay deferred until ToList, so they read the current settings at the

@@ -237,6 +237,19 @@ namespace BRITEVEX.PlayerProfile.Controller
 			}
 		}
 
+		/// <summary>
+		/// A collected gift can change the player's profile (an avatar, a name), so the profile is read again and the
+		/// panel shows it, if the controller is still alive by then.
+		/// </summary>
+		private async void OnGiftUserBonusCollected(CollectUserBonusResponse response)
+		{
+			await UpdatePlayerInfo();
+			if (IsControllerAlive)
+			{
+				UpdateView(_model.AvatarUrl);
+			}
+		}
+
 		private async Task UpdatePlayerInfo()
 		{
 			PlayerProfileModel profileModel = await _service.GetPlayerProfileModel();

@@ -52,7 +52,7 @@ namespace BRITEVEX.PlayerProfile.Controller
             _playerProfilePageTypeMap = subFeatures.ToDictionary(sf => sf.PageType, sf => sf.FeatureSegment);
             // The map has been done in this way to avoid config updates in case in a release in which we need the segment,
             //but we are not updating the client configuration.
-            _playerProfilePageTypeMap.Add(PlayerProfilePageType.Empty, GameFeatureString.PlayerProfile);
+            _playerProfilePageTypeMap.Add(PlayerProfilePageType.Home, GameFeatureString.PlayerProfile);
         }
 
         protected override void OnInitialize()
@@ -108,13 +108,13 @@ namespace BRITEVEX.PlayerProfile.Controller
         {
             // The maintenance switch comes before every page check, so while it is on, no page
             // opens, even a known one.
-            if (_featureProvider.IsSegmentIdEnabled(GameFeature.SafePlayerProfileMaintenance))
+            if (_featureProvider.IsSegmentIdEnabled(GameFeature.PlayerProfileMaintenanceMode))
             {
                 await _commandFactory.Get<IShowMaintenancePopupCommand>().Execute(this);
             }
             else
             {
-                // Page types with no registered sub-feature and no Empty fallback are logged and
+                // Page types with no registered sub-feature and no Home fallback are logged and
                 // ignored.
                 if (!_playerProfilePageTypeMap.TryGetValue(pageType, out GameFeatureString pageFeatureId))
                 {

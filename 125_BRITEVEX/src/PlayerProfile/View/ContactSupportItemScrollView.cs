@@ -27,7 +27,7 @@ namespace BRITEVEX.PlayerProfile.View
 			// InitializeComponents; ButtonClicked throws if nobody has subscribed.
 			_supportPanel.Clicked += delegate
 			{
-				ButtonClicked(new PlayerProfileButtonActionModel(PlayerProfileButtonActionType.ContactSupport));
+				ButtonClicked(new PlayerProfileButtonActionModel(PlayerProfileButtonActionType.Support));
 			};
 		}
 		public void SetData(ContactSupportModel model, int tag)

@@ -28,7 +28,7 @@ namespace BRITEVEX.PlayerProfile.View
 			// subscriber; otherwise it throws.
 			_btnFbBg.Clicked += delegate
 			{
-				ButtonClicked(new PlayerProfileButtonActionModel(PlayerProfileButtonActionType.FacebookConnect));
+				ButtonClicked(new PlayerProfileButtonActionModel(PlayerProfileButtonActionType.ConnectionFacebook));
 			};
 		}
 		public void SetData(FacebookConnectModel model, int tag)

@@ -42,7 +42,7 @@ namespace BRITEVEX.PlayerProfile.View
             {
                 // Raises the event without a null check, so a click before anyone subscribes
                 // throws.
-                ButtonClicked(new PlayerProfileButtonActionModel(PlayerProfileButtonActionType.ButtonFindAOut, true));
+                ButtonClicked(new PlayerProfileButtonActionModel(PlayerProfileButtonActionType.InnerCircleBenefits, true));
             };
         }
 

@@ -60,7 +60,7 @@ namespace BRITEVEX.PlayerProfile.View
         {
             // Sends the checkbox state as read at click time; it is not written to the settings
             // here. With no subscriber the call throws.
-            ButtonClicked(new PlayerProfileButtonActionModel(PlayerProfileButtonActionType.NotificationsCheckBoxClick,
+            ButtonClicked(new PlayerProfileButtonActionModel(PlayerProfileButtonActionType.PushNotifications,
                 _notificationsCheckbox.Checked));
         }
 

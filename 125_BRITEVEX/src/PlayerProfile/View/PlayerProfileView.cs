@@ -3,6 +3,7 @@ using Monosyne.Content;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
+using Monosyne.MVC;
 using Monosyne.Utils;
 using SF.Common.Network;
 using SF.Common.Time;

@@ -34,7 +34,7 @@ namespace BRITEVEX.PlayerProfile.View
             {
                 // Always requests the profile page, whatever the model says; the event has no
                 // default handler, so tapping before anyone subscribes throws.
-                ChangePageButtonClicked(PlayerProfilePageType.ProfilePage);
+                ChangePageButtonClicked(PlayerProfilePageType.Home);
             });
         }
 

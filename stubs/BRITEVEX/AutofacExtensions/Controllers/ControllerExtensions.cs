@@ -25,6 +25,9 @@ namespace BRITEVEX.AutofacExtensions.Controllers
 
         public static bool IsAlive(this ControllerBase controller) => controller.IsControllerAlive;
 
+        /// <summary>Whether the controller, known by its contract, is alive.</summary>
+        public static bool IsAlive(this IControllerBase controller) => (controller as ControllerBase)?.IsControllerAlive ?? false;
+
         public static Task<OperationResult<TResult>> CreateAndAddController<TController, TResult>(this ControllerBase parent,
             IControllerFactory controllerFactory, IOverlayFactory overlayFactory, Action<TController> initializeAction,
             object parameter = null, IViewContext viewContext = null, CancellationToken stopToken = default(CancellationToken))

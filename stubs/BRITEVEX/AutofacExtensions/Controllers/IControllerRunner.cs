@@ -17,5 +17,10 @@ namespace BRITEVEX.AutofacExtensions.Controllers
         Task<TResult> Run<TController, TParam, TResult>(ControllerBase parent, TParam parameter, IViewContext viewContext = null,
             CancellationToken cancellationToken = default(CancellationToken))
             where TController : ControllerWithResultBase<TResult>;
+
+        /// <summary>The same, the controller set up by the action before it starts.</summary>
+        Task<TResult> Run<TController, TResult>(ControllerBase parent, System.Action<TController> setup, object parameter = null,
+            IViewContext viewContext = null, CancellationToken cancellationToken = default(CancellationToken))
+            where TController : ControllerWithResultBase<TResult>;
     }
 }

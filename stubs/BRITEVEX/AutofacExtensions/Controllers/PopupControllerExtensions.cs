@@ -25,5 +25,13 @@ namespace BRITEVEX.AutofacExtensions.Controllers
                     return createPopup();
             }, controller.StopToken, showingBehavior);
         }
+
+        /// <summary>Shows the popup in the view context (a child of the controller's) until it closes.</summary>
+        public static Task<OperationResult<T>> CreateAndShowPopup<T, TScene>(this ControllerBase controller,
+            Func<IContentViewWithResult<T, TScene>> createPopup, IViewContext viewContext)
+            where TScene : AbstractNode
+        {
+            return (viewContext ?? controller.ViewContext).CreateAndShowPopup(createPopup, controller.StopToken);
+        }
     }
 }

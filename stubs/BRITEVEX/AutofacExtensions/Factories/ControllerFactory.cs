@@ -53,6 +53,13 @@ namespace BRITEVEX.AutofacExtensions.Factories
             return this;
         }
 
+        /// <summary>The node the controller puts its views in.</summary>
+        public ControllerBuilder<T> WithCanvas(Monosyne.Scene.V3.ContainerNode canvas)
+        {
+            _setters.Add(controller => controller.SetCanvas(canvas));
+            return this;
+        }
+
         public T Build()
         {
             var parameters = new List<Parameter>();

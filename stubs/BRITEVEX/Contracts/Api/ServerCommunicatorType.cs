@@ -37,6 +37,8 @@ namespace BRITEVEX.Contracts.Api
         /// <summary>The internal purchase service over HTTP (125's second currency balances and purchases).</summary>
         IpsHttp,
         /// <summary>A static file on a file host (124's default machines list).</summary>
-        StaticFile
+        StaticFile,
+        /// <summary>A public service of the game's back end (125's player profile service).</summary>
+        PublicService
     }
 }

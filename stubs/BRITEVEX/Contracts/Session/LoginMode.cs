@@ -56,6 +56,9 @@ namespace BRITEVEX.Contracts.Session
         /// <summary>Whether the player can share to the network signed in with: a mode that brings a social profile.</summary>
         public bool SupportsSharing => HasSocialProfile;
 
+        /// <summary>Whether the player can send gifts to friends (a social network profile gives friends).</summary>
+        public bool SupportsFriendGifts => HasSocialProfile;
+
         public static LoginMode GetById(int id) =>
             All.FirstOrDefault(mode => mode.Id == id) ?? throw new ArgumentOutOfRangeException(nameof(id), id, "No login mode has this id.");
 

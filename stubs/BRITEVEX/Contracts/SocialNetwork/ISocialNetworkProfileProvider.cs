@@ -7,5 +7,8 @@ namespace BRITEVEX.Contracts.SocialNetwork
     public interface ISocialNetworkProfileProvider
     {
         SocialNetworkUser NetworkProfile { get; }
+
+        /// <summary>The signed-in network user's first name (none without a network profile).</summary>
+        string FirstName => NetworkProfile?.FirstName;
     }
 }

@@ -12,6 +12,11 @@ namespace BRITEVEX.Presenters.Presenter
             where TPresenter : class
             where TView : class, IPresenterView;
 
+        /// <summary>The presenter over a view that is already there, with its own parameter.</summary>
+        TPresenter CreateWithParam<TPresenter, TView, TParam>(TView view, TParam param)
+            where TPresenter : class
+            where TView : class, IPresenterView;
+
         /// <summary>The presenter over a new view, or null when the view could not be made (or the token was cancelled).</summary>
         Task<TPresenter> CreateWithViewAsync<TPresenter, TView>(CancellationToken cancellationToken)
             where TPresenter : class

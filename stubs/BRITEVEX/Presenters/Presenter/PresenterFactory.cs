@@ -42,6 +42,15 @@ namespace BRITEVEX.Presenters.Presenter
             return Create<TPresenter, TView>(cancellationToken, new TypedParameter(typeof(TParam), param));
         }
 
+        public TPresenter CreateWithParam<TPresenter, TView, TParam>(TView view, TParam param)
+            where TPresenter : class
+            where TView : class, IPresenterView
+        {
+            return _scope.Resolve<TPresenter>(
+                new TypedParameter(typeof(PresenterParameters), new PresenterParameters(view)),
+                new TypedParameter(typeof(TParam), param));
+        }
+
         private async Task<TPresenter> Create<TPresenter, TView>(CancellationToken cancellationToken, params Parameter[] parameters)
             where TPresenter : class
             where TView : class, IPresenterView

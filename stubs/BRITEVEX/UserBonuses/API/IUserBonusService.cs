@@ -28,6 +28,9 @@ namespace BRITEVEX.UserBonuses.API
         /// <summary>Collects the bonus at the server and gives what it granted; fails as the server call fails.</summary>
         Task<CollectUserBonusResponse> Collect(string bonusId, BonusTypeId bonusType = BonusTypeId.Undefined, bool receivedFromNewBonusFrontend = false);
 
+        /// <summary>Collects the bonuses at the server one after another, with their own kinds; one answer a bonus collected.</summary>
+        Task<CollectUserBonusResponse[]> BatchCollect(string[] bonusIds);
+
         /// <summary>Collects the bonus with its own kind.</summary>
         Task<CollectUserBonusResponse> CollectBonusAsync(string bonusId);
 

@@ -18,11 +18,12 @@ using Core.Http;
 using Newtonsoft.Json;
 using SF.Common.Dal.Communicators;
 using SF.Common.Dal.Model.UniformRequest;
+using BRITEVEX.UserBonuses.API.Frontend.Dto;
 using XLog;
 
 namespace BRITEVEX.UserBonuses.API
 {
-    public class UserBonusService : IUserBonusService
+    public class UserBonusService : IUserBonusServiceInjectable
     {
         private static readonly Logger Log = LogManager.Default.GetLogger(nameof(UserBonusService));
 
@@ -128,6 +129,42 @@ namespace BRITEVEX.UserBonuses.API
             }
         }
 
+        public Task RefreshInjected(UserBonusDto[] bonuses)
+        {
+            var injected = (bonuses ?? new UserBonusDto[0]).Where(b => b?.BonusId != null).Cast<UserBonus>().ToList();
+            bool changed;
+            List<UserBonus> arrived;
+            lock (_lock)
+            {
+                changed = !injected.Select(b => b.BonusId).SequenceEqual(_bonuses.Select(b => b.BonusId));
+                arrived = injected.Where(b => _bonuses.All(known => known.BonusId != b.BonusId)).ToList();
+                _bonuses = injected;
+            }
+            if (changed)
+                OnBonusesChanged?.Invoke();
+            foreach (var bonus in arrived)
+                BonusReady?.Invoke(bonus);
+            return Task.CompletedTask;
+        }
+
+        public IEnumerable<UserBonus> GetBonusesByTypes(BonusTypeId[] bonusTypes, bool onlyAvailable) =>
+            Waiting().Where(b => bonusTypes.Contains(b.BonusType) && (!onlyAvailable || b.IsAvailableToCollect)).ToList();
+
+        public async Task<CollectUserBonusResponse[]> BatchCollect(string[] bonusIds)
+        {
+            var responses = new List<CollectUserBonusResponse>();
+            foreach (var bonusId in bonusIds)
+            {
+                UserBonus bonus;
+                lock (_lock)
+                    bonus = _bonuses.FirstOrDefault(b => b.BonusId == bonusId);
+                var response = await Collect(bonusId, bonus?.BonusType ?? BonusTypeId.Undefined, bonus?.ReceivedFromNewBonusFrontend ?? false);
+                if (response != null)
+                    responses.Add(response);
+            }
+            return responses.ToArray();
+        }
+
         private UniformRequest SessionFields() =>
             new UniformRequest().WithUserIdUnderscore(_gameSession.UserId).WithSessionIdUnderscore(_gameSession.SessionId);
 
@@ -142,7 +179,7 @@ namespace BRITEVEX.UserBonuses.API
     {
         public void Register(ContainerBuilder builder)
         {
-            builder.RegisterType<UserBonusService>().As<IUserBonusService>().InstancePerMatchingLifetimeScope("Authenticated");
+            builder.RegisterType<UserBonusService>().As<IUserBonusService>().As<IUserBonusServiceInjectable>().InstancePerMatchingLifetimeScope("Authenticated");
         }
     }
 }

@@ -33,7 +33,7 @@ namespace Monosyne.Scene.V3
         public TransformModel TransformModel { get; } = new TransformModel();
 
         /// <summary>The node's bounds in world space, as its scene lays it out (empty for a node nothing sizes).</summary>
-        public Rectangle BoundingRect { get; set; }
+        public Rectangle BoundingRect;
 
         /// <summary>Whether a world point falls inside the node's bounds.</summary>
         public bool IsInPoint(Vector2D point) => BoundingRect.Contains(new Point((int)point.X, (int)point.Y));
@@ -114,6 +114,11 @@ namespace Monosyne.Scene.V3
         public virtual void Update(GameTime time, TransformModel parentTransform, ModelCollection models)
         {
             TransformModel.CalculateWorldParams(parentTransform);
+        }
+
+        /// <summary>An input event the engine hands to the node (a wheel turn over it); plain nodes do nothing with it.</summary>
+        public virtual void DispatchEvent(Monosyne.Events.Event e)
+        {
         }
 
         public virtual void Draw(RenderContext renderContext)

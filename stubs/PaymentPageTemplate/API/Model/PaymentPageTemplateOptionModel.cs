@@ -15,5 +15,17 @@ namespace PaymentPageTemplate.API.Model
 
         [JsonProperty("currencyId")]
         public int CurrencyId { get; set; }
+
+        /// <summary>The payment page the option belongs to.</summary>
+        [JsonProperty("paymentPageId")]
+        public int PaymentPageId { get; set; }
+
+        /// <summary>What the option gives besides its price's worth, by SKU.</summary>
+        [JsonProperty("mainBenefits")]
+        public PaymentPageTemplateBenefitModel[] MainBenefits { get; set; } = new PaymentPageTemplateBenefitModel[0];
+
+        /// <summary>The data of the main benefits that are of the kind T.</summary>
+        public System.Collections.Generic.IEnumerable<T> GetMainBenefits<T>() where T : class =>
+            System.Linq.Enumerable.Where(System.Linq.Enumerable.Select(MainBenefits, b => b.GetBenefitData<T>()), d => d != null);
     }
 }

@@ -10,15 +10,22 @@ namespace SF.Common.UI
     {
         private SceneVersion _version;
 
-        public SceneResourceAttribute(string path, SceneVersion version = SceneVersion.V3)
+        public SceneResourceAttribute(string path, SceneVersion version = SceneVersion.V3, ScreenConstructor constructor = default)
         {
             Path = path;
             _version = version;
+            Constructor = constructor;
+        }
+
+        /// <summary>The scene by its resource name and how its control is put together (given by name).</summary>
+        public SceneResourceAttribute(ScreenConstructor screenName, string resourceName)
+            : this(resourceName, SceneVersion.V3, screenName)
+        {
         }
 
         /// <summary>The scene and how its control is put together (the stand-in scenes are all built alike).</summary>
         public SceneResourceAttribute(string path, ScreenConstructor screenConstructor, SceneVersion version)
-            : this(path, version)
+            : this(path, version, screenConstructor)
         {
         }
 

@@ -18,6 +18,12 @@ namespace SF.Common.UI
         CreateWithUIContainer,
         Scripted,
         Default,
-        Preload
+        Preload,
+        CONSTR_1,
+        Custom,
+        Full,
+        Local,
+        NodeAndContentManager,
+        Hall
     }
 }

@@ -15,7 +15,7 @@ using SF.Common.UI.ViewContext;
 
 namespace SF.Common.View
 {
-    public class ViewContext : IViewContext
+    public class ViewContext : IViewContext, global::Core.UI.IViewContext<ContainerNode>
     {
         private readonly SemaphoreSlim _lock;
         private readonly CancellationTokenSource _life;

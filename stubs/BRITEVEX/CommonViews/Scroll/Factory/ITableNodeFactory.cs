@@ -9,5 +9,11 @@ namespace BRITEVEX.CommonViews.Scroll.Factory
     public interface ITableNodeFactory
     {
         TableNode Create(IDataViewBinding binding, Size itemSize, int columnsCount);
+
+        /// <summary>A table of one column.</summary>
+        TableNode Create(IDataViewBinding binding, Size itemSize);
+
+        /// <summary>A table of one column, its cells scaled (only kept: nothing is drawn here).</summary>
+        TableNode Create(IDataViewBinding binding, Size itemSize, float scale);
     }
 }

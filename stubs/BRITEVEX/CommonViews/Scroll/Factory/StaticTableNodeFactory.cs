@@ -19,8 +19,12 @@ namespace BRITEVEX.CommonViews.Scroll.Factory
 
         public TableNode Create(IDataViewBinding binding, Size itemSize, int columnsCount) => Create((DataViewBinding)binding, itemSize, columnsCount);
 
+        public TableNode Create(IDataViewBinding binding, Size itemSize) => Create(binding, itemSize, 1);
+
+        public TableNode Create(IDataViewBinding binding, Size itemSize, float scale) => Create(binding, itemSize, 1);
+
         public TableNode Create(DataViewBinding binding, Size itemSize, int columnsCount) =>
-            new TableNode(_game, binding)
+            new ScrollAreaNode(_game, binding)
             {
                 DefaultColumnWidth = itemSize.Width,
                 DefaultRowHeight = itemSize.Height

@@ -4,6 +4,17 @@ namespace BRITEVEX.Payments.API.Model
 {
     public enum PaymentPageType
     {
-        NULL
+        NULL,
+        // The pages the player profile (125, 088) opens; numbered apart so that a page number others use stays unnamed.
+        AssistantStarterPack = 100,
+        Coins,
+        Default,
+        FamilyMemberLimitIncrease,
+        GemOffer,
+        GemOfferFromSlot,
+        RewardPiggyBank,
+        VideoBundlePurchase,
+        WheelSpinStarterPack,
+        WizardEnergyRush
     }
 }

@@ -8,6 +8,7 @@ namespace BRITEVEX.Payments.API.Model
         CashbackIcon,
         GemIndicator,
         Inbox,
-        InboxExtendGiftCards
+        InboxExtendGiftCards,
+        OpenedFromQrCodePopup
     }
 }

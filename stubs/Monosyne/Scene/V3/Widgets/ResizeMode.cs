@@ -5,6 +5,10 @@ namespace Monosyne.Scene.V3.Widgets
     {
         Fixed,
         Expanding,
-        None
+        None,
+        CropOrExpand,
+        PercentFromViewport,
+        Shrink,
+        Strong
     }
 }

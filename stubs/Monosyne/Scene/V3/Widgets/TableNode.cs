@@ -16,7 +16,34 @@ namespace Monosyne.Scene.V3.Widgets
             _binding = binding;
         }
 
+        /// <summary>A table of the binding's views, with room for capacity cells.</summary>
+        public TableNode(Game game, IDataViewBinding binding = null, int capacity = 0) : base(game)
+        {
+            _binding = binding as DataViewBinding;
+        }
+
         public Size ViewportSize { get; set; }
+
+        /// <summary>The size of all the cells (only kept: there is no scrolling here).</summary>
+        public Size ContentSize { get; set; }
+
+        /// <summary>How the table sizes itself to its cells (only kept).</summary>
+        public Monosyne.Scene.SizeMode SizeMode { get; set; }
+
+        /// <summary>How the table scrolls (none: it does not; only kept).</summary>
+        public IScrollBehaviour ScrollBehaviour { get; set; }
+
+        /// <summary>Scrolls the cells to the offset (only kept as ContentOffset).</summary>
+        public void ScrollTo(Vector2D offset) => ContentOffset = offset;
+
+        /// <summary>Scrolls the cells to the offset over the time given (only kept as ContentOffset).</summary>
+        public void ScrollToPosition(Vector2D offset, int durationMs) => ContentOffset = offset;
+
+        /// <summary>The bar that shows the scroll position (only kept: there is no scrolling here).</summary>
+        public AbstractScrollBarNode VerticalBar { get; set; }
+
+        /// <summary>How far a mouse wheel step scrolls (only kept).</summary>
+        public float WheelSensitivity { get; set; }
 
         public float DefaultRowHeight { get; set; }
 

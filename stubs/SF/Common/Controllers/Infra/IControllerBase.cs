@@ -8,5 +8,7 @@ namespace SF.Common.Controllers.Infra
         SF.Common.View.ViewContext ViewContext { get; }
 
         void AddController(ControllerBase controller);
+
+        void RemoveController(ControllerBase controller);
     }
 }

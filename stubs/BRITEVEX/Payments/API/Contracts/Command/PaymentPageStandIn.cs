@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using Autofac;
 using BRITEVEX.AutofacExtensions;
+using BRITEVEX.PaymentPageFacelift.API.Command;
 using BRITEVEX.Payments.API.Model;
 using SF.Common.Controllers.Infra;
 
@@ -52,6 +53,11 @@ namespace BRITEVEX.Payments.API.Contracts.Command
         {
             _paymentPage.Add(new OpenedPaymentPage(source, (controller as ControllerBase)?.ViewContext?.Id));
             return Task.CompletedTask;
+        }
+
+        public Task Execute(IControllerBase controller, TransactionSourceType source, PaymentPageTabs tab)
+        {
+            return Execute(controller, source);
         }
     }
 

@@ -9,6 +9,12 @@ namespace BRITEVEX.Payments.API.Contracts.Service
     public interface IPaymentFlow
     {
         Task<SecondCurrencySpendingResultType> BuyWithSecondCurrencyInViewContext(IViewContext viewContext, int pageAttributeId,
-            double cost, TransactionSourceType sourceType, int currencyId, bool withConfirmation = false, bool withResultPopup = false);
+            double cost, TransactionSourceType sourceType, int currencyId, bool withConfirmation = false, bool withResultPopup = false,
+            bool waitForClosingWindow = false, bool shouldRestartGame = false);
+
+        /// <summary>The same, the currency given by its id.</summary>
+        Task<SecondCurrencySpendingResultType> BuyWithSecondCurrencyInViewContext(IViewContext viewContext, int pageAttributeId,
+            double cost, TransactionSourceType sourceType, CurrencyId currencyId, bool withConfirmation = false, bool withResultPopup = false,
+            bool waitForClosingWindow = false, bool shouldRestartGame = false);
     }
 }

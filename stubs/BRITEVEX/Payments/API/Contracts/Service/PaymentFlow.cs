@@ -32,8 +32,15 @@ namespace BRITEVEX.Payments.API.Contracts.Service
             _gameSession = gameSession;
         }
 
+        public Task<SecondCurrencySpendingResultType> BuyWithSecondCurrencyInViewContext(IViewContext viewContext, int pageAttributeId,
+            double cost, TransactionSourceType sourceType, CurrencyId currencyId, bool withConfirmation = false, bool withResultPopup = false,
+            bool waitForClosingWindow = false, bool shouldRestartGame = false) =>
+            BuyWithSecondCurrencyInViewContext(viewContext, pageAttributeId, cost, sourceType, (int)currencyId, withConfirmation,
+                withResultPopup, waitForClosingWindow, shouldRestartGame);
+
         public async Task<SecondCurrencySpendingResultType> BuyWithSecondCurrencyInViewContext(IViewContext viewContext, int pageAttributeId,
-            double cost, TransactionSourceType sourceType, int currencyId, bool withConfirmation = false, bool withResultPopup = false)
+            double cost, TransactionSourceType sourceType, int currencyId, bool withConfirmation = false, bool withResultPopup = false,
+            bool waitForClosingWindow = false, bool shouldRestartGame = false)
         {
             try
             {

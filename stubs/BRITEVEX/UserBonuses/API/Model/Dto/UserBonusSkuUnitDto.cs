@@ -16,5 +16,10 @@ namespace BRITEVEX.UserBonuses.API.Model.Dto
     public class UserBonusSkuDataDto
     {
         public double amount;
+        public long duration;
+        public string machineName;
+        public string machineId;
+        public int machine;
+        public int pickAmount;
     }
 }

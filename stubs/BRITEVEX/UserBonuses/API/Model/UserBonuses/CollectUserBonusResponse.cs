@@ -17,6 +17,10 @@ namespace BRITEVEX.UserBonuses.API.Model.UserBonuses
         [JsonProperty("bonusId")]
         public string BonusId { get; set; }
 
+        /// <summary>What the bonus gave (its first SKU).</summary>
+        [JsonProperty("bonusSkuId")]
+        public int BonusSkuId { get; set; }
+
         [JsonProperty("bonusType"), JsonConverter(typeof(Newtonsoft.Json.Converters.StringEnumConverter))]
         public BRITEVEX.Bonuses.API.Models.BonusTypeId BonusType { get; set; }
     }

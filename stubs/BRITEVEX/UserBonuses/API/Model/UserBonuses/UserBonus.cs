@@ -22,6 +22,18 @@ namespace BRITEVEX.UserBonuses.API.Model.UserBonuses
         [JsonProperty("isAvailableToCollect")]
         public bool IsAvailableToCollect { get; set; }
 
+        /// <summary>When the bonus was given (ms since the epoch).</summary>
+        [JsonProperty("createdTs")]
+        public long CreatedTs { get; set; }
+
+        /// <summary>When the bonus expires (ms since the epoch; 0: it does not).</summary>
+        [JsonProperty("expirationTs")]
+        public long ExpirationTs { get; set; }
+
+        /// <summary>What the bonus gives, by SKU.</summary>
+        [JsonProperty("skuUnits")]
+        public BRITEVEX.UserBonuses.API.Model.Dto.UserBonusSkuUnitDto[] SkuUnits { get; set; } = new BRITEVEX.UserBonuses.API.Model.Dto.UserBonusSkuUnitDto[0];
+
         [JsonProperty("bonusInfo")]
         private Newtonsoft.Json.Linq.JObject _bonusInfo;
 

@@ -9,5 +9,9 @@ namespace BRITEVEX.UserBonuses.API.Model.UserBonuses
     {
         [JsonProperty("skuUnit")]
         public UserBonusSkuUnitDto SkuUnit { get; set; }
+
+        /// <summary>What the server did for the unit (a game's result, a prize), as it sent it.</summary>
+        [JsonProperty("rewardResult")]
+        public UserBonusRewardResult RewardResult { get; set; }
     }
 }

@@ -25,10 +25,46 @@ namespace SF.Common.UI.Controls.V3
 
         public bool FitToParent { get; }
 
-        /// <summary>Shows the picture at the url (the loader fetches it).</summary>
-        public void LoadImageAsync(string url)
+        /// <summary>Whether a failed load keeps the picture shown before (only kept).</summary>
+        public bool SetOnlySuccessfulResults { get; set; }
+
+        /// <summary>Raised when a load ends: whether the picture was had.</summary>
+        public event System.Action<bool> Loaded;
+
+        /// <summary>The picture's size (none before a load; nothing is decoded here).</summary>
+        public ImageTexture Texture { get; } = new ImageTexture();
+
+        /// <summary>Fits the sprite to the node's bounds (nothing is drawn here).</summary>
+        public void UpdateSpriteSize()
+        {
+        }
+
+        /// <summary>Shows the picture at the url (the loader fetches it) and tells whether it was had.</summary>
+        public async void LoadImageAsync(string url)
         {
             Url = url;
+            var loaded = false;
+            if (Loader is WebImageLoader loader && !string.IsNullOrEmpty(url))
+            {
+                try
+                {
+                    using (var stream = await loader.LoadInQueue(url, System.Threading.CancellationToken.None))
+                        loaded = stream != null;
+                }
+                catch (System.Exception)
+                {
+                    loaded = false;
+                }
+            }
+            Loaded?.Invoke(loaded);
         }
+    }
+
+    /// <summary>The size of a web image's picture.</summary>
+    public class ImageTexture
+    {
+        public int Width { get; set; }
+
+        public int Height { get; set; }
     }
 }

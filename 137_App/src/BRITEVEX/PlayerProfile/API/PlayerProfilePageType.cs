@@ -1,0 +1,14 @@
+namespace BRITEVEX.PlayerProfile.API
+{
+    /// <summary>
+    /// The pages of the player profile: the home page (the page of a bare open request) and the pages of its
+    /// sub-features (each sub-feature's facade names its page).
+    /// </summary>
+    public enum PlayerProfilePageType
+    {
+        Home,
+        Inbox,
+        Stash,
+        Trophies
+    }
+}

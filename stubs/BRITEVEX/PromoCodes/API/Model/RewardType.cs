@@ -1,0 +1,15 @@
+// Stand-in for the promo codes service's reward kinds (BRITEVEX.PromoCodes.API.Model.RewardType): what a promo code
+// gives when it is redeemed.
+namespace BRITEVEX.PromoCodes.API.Model
+{
+    public enum RewardType
+    {
+        Coin,
+        MultiCoins,
+        Gem,
+        Gems,
+        LuckySpinStarterPack,
+        AssistantStarterPack,
+        WizardEnergyRush
+    }
+}

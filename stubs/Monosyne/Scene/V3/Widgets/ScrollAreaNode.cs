@@ -1,0 +1,13 @@
+// Stand-in for the Monosyne engine's scroll area (Monosyne.Scene.V3.Widgets.ScrollAreaNode): a table whose cells scroll
+// in its viewport (there is no scrolling here: it is a table).
+using Monosyne.MVC;
+
+namespace Monosyne.Scene.V3.Widgets
+{
+    public class ScrollAreaNode : TableNode
+    {
+        public ScrollAreaNode(Game game, DataViewBinding binding) : base(game, binding)
+        {
+        }
+    }
+}

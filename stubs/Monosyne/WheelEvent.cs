@@ -1,0 +1,19 @@
+// Stand-in for the Monosyne engine's mouse wheel event (Monosyne.WheelEvent): a wheel turn at a touch's location.
+using Monosyne.Events;
+using Monosyne.Input;
+
+namespace Monosyne
+{
+    public class WheelEvent : Event
+    {
+        public WheelEvent(Touch touch, float delta)
+        {
+            Touch = touch;
+            Delta = delta;
+        }
+
+        public Touch Touch { get; }
+
+        public float Delta { get; }
+    }
+}

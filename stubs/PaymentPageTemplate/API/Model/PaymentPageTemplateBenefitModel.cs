@@ -1,0 +1,20 @@
+// Stand-in for the payment page template library's benefit (PaymentPageTemplate.API.Model): one thing an option gives,
+// by SKU, with its data as the server sent it.
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using SF.Common.Model;
+
+namespace PaymentPageTemplate.API.Model
+{
+    public class PaymentPageTemplateBenefitModel
+    {
+        [JsonProperty("skuId")]
+        public SkuId SkuId { get; set; }
+
+        [JsonProperty("data")]
+        public JObject Data { get; set; }
+
+        /// <summary>The benefit's data as T (null when it has none).</summary>
+        public T GetBenefitData<T>() where T : class => Data?.ToObject<T>();
+    }
+}
