@@ -2,14 +2,25 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading.Tasks;
 using Autofac;
+using BRITEVEX.CommonViews.Popups;
+using BRITEVEX.Games.API.Command.LaunchGame;
+using BRITEVEX.Games.API.Games;
+using BRITEVEX.Games.API.Model;
 using BRITEVEX.PlayerProfile.API;
+using BRITEVEX.PlayerProfile.Trophies.UI.View;
 using BRITEVEX.PlayerProfile.Trophies.UI;
 using BRITEVEX.PlayerProfile.View;
+using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Segmentation.API;
 using DynamicConfig;
 using EventBus;
+using BRITEVEX.EventBusExtensions.Commands;
+using EventBus.Extensions;
+using EventBus.Extensions.Commands;
 using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Widgets;
 using Server;
 using SF.Common.UI;
 using SF.Common.View.Communication;
@@ -28,23 +39,37 @@ namespace Game.Tests
         private readonly string _root = Path.Combine(Path.GetTempPath(), "player-profile-tests-" + Guid.NewGuid().ToString("N"));
         private readonly GameServerStandIn _server = GameServerStandIn.Start();
         private readonly TestApp _app;
-        private readonly ILifetimeScope _session;
+        private ILifetimeScope _session;
 
         public PlayerProfileTests()
         {
             WriteScenes();
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
-            _app = TestApp.Start();
+            // The trophy machine (125/TrophyMachine) and the machines (125/Machines) are not in the build: the trophy
+            // machine's balance is answered here, and a machine launch is kept, as they would answer them.
+            _app = TestApp.Start(beforeStart: b =>
+            {
+                b.RegisterType<TrophyMachineStandInBinder>().As<IEventBusCommandsBinder>().SingleInstance();
+                b.RegisterType<MachinesStandInBinder>().As<IEventBusCommandsBinder>().SingleInstance();
+                b.RegisterType<TrophyMachineBalanceCommand>().As<IEventBusCommand>().AsSelf();
+                b.RegisterType<LaunchGameCommand>().As<IEventBusCommand>().AsSelf();
+            });
             _app.Resolve<DynamicConfigStore>().Set("stage_data:player_profile_service_path", _server.BaseUrl + "player_profile/");
+        }
+
+        /// <summary>Signs the player in with the profile (and the segments given) and its tabs' features.</summary>
+        private void LogIn(params GameFeature[] segments)
+        {
             _session = FeatureLogin.LogIn(_app, _server, BRITEVEX.Contracts.Session.LoginMode.Standalone,
-                new[] { GameFeature.PlayerProfile },
+                new[] { GameFeature.PlayerProfile }.Concat(segments).ToArray(),
                 GameFeatureString.PlayerProfile, GameFeatureString.Trophies, GameFeatureString.Inbox).GetAwaiter().GetResult();
         }
 
         [Fact]
         public void Opens_on_the_home_page_with_the_tabs_of_its_sub_features()
         {
+            LogIn();
             _server.Store("player_profile/info", Info(Trophies("GOLD", 3)));
 
             var view = Open(PlayerProfilePageType.Home);
@@ -55,6 +80,64 @@ namespace Game.Tests
                 Assert.NotNull(view.FindByType<TrophiesNavigationView>().SingleOrDefault());
                 Assert.Equal("3", view.FindByType<TrophiesHomeScrollView>().Single()._txtGold.Text);
             });
+        }
+
+        [Fact]
+        public void The_trophies_tab_shows_the_medals_and_the_machines_that_can_be_opened()
+        {
+            LogIn();
+            _server.Store("player_profile/info", Info(Trophies("GOLD", 3)));
+            _server.Store("player_profile/details", "{\"aggregate\":[{\"service\":{\"code\":0},\"source\":\"trophies-full\"," +
+                                                    "\"data\":{\"medals\":[{\"type\":\"SILVER\",\"amount\":2}],\"machines\":[42,43,44]}}]}");
+            _app.Resolve<IGamesProvider>().GamesRepository.UpdateMachinesByType(new[]
+            {
+                new MachineModel(new MachineDto { id = 42, name = "Sevens" }),
+                new MachineModel(new MachineDto { id = 43, name = "Locked", isLocked = true })
+            }, "lobby");
+            var view = Open(PlayerProfilePageType.Home);
+
+            _app.Host.Run(() => view.FindByType<TrophiesNavigationView>().Single()._btnTabTrophies.Tap());
+
+            TrophiesEligibleMachinesView machines = null;
+            FeatureLogin.WaitUntil(() => (machines = _app.Host.Run(() => view.FindByType<TrophiesEligibleMachinesView>().FirstOrDefault())) != null);
+            Assert.Contains("subFeature=trophies", _server.RequestsTo("player_profile/details").Single().Query);
+            _app.Host.Run(() =>
+            {
+                Assert.Equal("2", view.FindByType<TrophiesEarnedInfoView>().Single()._txtSilver.Text);
+                Assert.Equal(new[] { 42 }, machines.ShownMachines);
+            });
+        }
+
+        [Fact]
+        public void A_machine_tapped_on_the_trophies_page_closes_the_profile_to_open_it()
+        {
+            LogIn();
+            _server.Store("player_profile/info", Info(Trophies("GOLD", 3)));
+            _server.Store("player_profile/details", "{\"aggregate\":[{\"service\":{\"code\":0},\"source\":\"trophies-full\"," +
+                                                    "\"data\":{\"medals\":[],\"machines\":[42]}}]}");
+            _app.Resolve<IGamesProvider>().GamesRepository.UpdateMachinesByType(new[] { new MachineModel(new MachineDto { id = 42, name = "Sevens" }) }, "lobby");
+            Launched.Clear();
+            var view = Open(PlayerProfilePageType.Trophies);
+            TrophiesEligibleMachinesView machines = null;
+            FeatureLogin.WaitUntil(() => (machines = _app.Host.Run(() => view.FindByType<TrophiesEligibleMachinesView>().FirstOrDefault())) != null);
+
+            _app.Host.Run(() => machines._machinesContainer.FindById<ButtonNode>("machine_42").Tap());
+
+            FeatureLogin.WaitUntil(() => Launched.Contains(42));
+            Assert.Null(_app.Host.Run(() => _app.Resolve<IObservableViewContext>().ViewContext.View.FindByType<PlayerProfileView>().FirstOrDefault()));
+        }
+
+        [Fact]
+        public void In_maintenance_the_profile_shows_the_maintenance_popup_instead()
+        {
+            LogIn(GameFeature.PlayerProfileMaintenanceMode);
+
+            _app.Host.Run(() => _session.Resolve<IEventBusService>().Publish("BRITEVEX.PlayerProfile", "OpenPlayerProfile", PlayerProfilePageType.Home));
+
+            // The popup is shown over the profile feature's own view context (the modules' root).
+            var root = (SF.Common.View.ViewContext)_session.Resolve<IModulesOrchestrator>().RootViewContext;
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => root.View.FindByType<UnderMaintenancePopup>().Any()));
+            Assert.Empty(_server.RequestsTo("player_profile/info"));
         }
 
         private PlayerProfileView Open(PlayerProfilePageType page)
@@ -88,9 +171,55 @@ namespace Game.Tests
             }
         }
 
+        private class TrophyMachineStandInBinder : GenericCommandBinder
+        {
+            public TrophyMachineStandInBinder(IEventBusSubscriber subscriber) : base(subscriber, "BRITEVEX.TrophyMachine")
+            {
+                Bind("GetTrophyMachineBalance").To<TrophyMachineBalanceCommand>().Build();
+            }
+        }
+
+        private class MachinesStandInBinder : GenericCommandBinder
+        {
+            public MachinesStandInBinder(IEventBusSubscriber subscriber) : base(subscriber, "BRITEVEX.Machines:MachinesActivity")
+            {
+                Bind("LaunchGame").To<LaunchGameCommand>().Build();
+            }
+        }
+
+        private class LaunchGameCommand : EventBusCommand<LaunchGameParams>
+        {
+            public LaunchGameCommand(ResponseWithTopic responseWithTopic, IEventBusService busService)
+                : base(responseWithTopic, busService)
+            {
+            }
+
+            protected override Task ProcessCommand(LaunchGameParams launch)
+            {
+                Launched.Add(launch.GameIconViewModel.GameId);
+                return Task.CompletedTask;
+            }
+        }
+
+        private static readonly System.Collections.Concurrent.ConcurrentBag<int> Launched = new System.Collections.Concurrent.ConcurrentBag<int>();
+
+        private class TrophyMachineBalanceCommand : EventBusCommand<string>
+        {
+            public TrophyMachineBalanceCommand(ResponseWithTopic responseWithTopic, IEventBusService busService)
+                : base(responseWithTopic, busService)
+            {
+            }
+
+            protected override Task ProcessCommand(string machineKind)
+            {
+                Result = 5;
+                return Task.CompletedTask;
+            }
+        }
+
         public void Dispose()
         {
-            _app.Host.Run(() => _session.Dispose());
+            _app.Host.Run(() => _session?.Dispose());
             _app.Dispose();
             _server.Dispose();
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);

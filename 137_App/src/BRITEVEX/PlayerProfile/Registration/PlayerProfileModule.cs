@@ -1,6 +1,7 @@
 using Autofac;
 using BRITEVEX.AutofacExtensions;
 using BRITEVEX.Orchestrator.Registration;
+using BRITEVEX.Games.API.GameIcon;
 using BRITEVEX.PlayerProfile.Api;
 using BRITEVEX.PlayerProfile.API;
 using BRITEVEX.PlayerProfile.Command;
@@ -23,8 +24,9 @@ namespace BRITEVEX.PlayerProfile.Registration
 {
     /// <summary>
     /// The player profile (125's PlayerProfile and its shared tab contracts, 091): the starter that opens the profile on
-    /// "PlayerProfile"/"OpenPlayerProfile", its controllers, the profile service and its api, the left panel's and home
-    /// page's bindings, the inner-circle benefits page, and the trophies tab (090), whose part registers nothing.
+    /// "BRITEVEX.PlayerProfile"/"OpenPlayerProfile", its controllers, the profile service and its api, the left panel's and home
+    /// page's bindings, the inner-circle benefits page, and the trophies tab (090), whose part registers nothing (with the
+    /// game icons its machines are opened by).
     /// </summary>
     public class PlayerProfileModule : IModuleBootstrapper
     {
@@ -70,6 +72,7 @@ namespace BRITEVEX.PlayerProfile.Registration
             builder.RegisterType<GetTrophiesMachineBalance>().As<IGetTrophiesMachineBalance>();
             builder.RegisterType<OpenTrophiesMachineCommand>().As<IOpenTrophiesMachineCommand>();
             builder.RegisterType<OpenInfoScreenCommand>().As<IOpenInfoScreenCommand>();
+            builder.RegisterType<GameIconViewModelBuilder>().As<IGameIconViewModelBuilder>().PreserveExistingDefaults();
         }
     }
 }
