@@ -9,11 +9,13 @@ using BRITEVEX.Games.API.Command.LaunchGame;
 using BRITEVEX.Games.API.Games;
 using BRITEVEX.Games.API.Model;
 using BRITEVEX.PlayerProfile.API;
+using BRITEVEX.PlayerProfile.Inbox.View.Collect;
 using BRITEVEX.PlayerProfile.Trophies.UI.View;
 using BRITEVEX.PlayerProfile.Trophies.UI;
 using BRITEVEX.PlayerProfile.View;
 using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Segmentation.API;
+using BRITEVEX.UserBonuses.API.Model.UserBonuses;
 using DynamicConfig;
 using EventBus;
 using BRITEVEX.EventBusExtensions.Commands;
@@ -128,6 +130,37 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void The_inbox_tab_shows_a_gift_and_collects_it_at_the_bonus_service()
+        {
+            LogIn();
+            _server.Store("player_profile/info", Info(Inbox()));
+            _server.Store("player_profile/details", "{\"aggregate\":[{\"service\":{\"code\":0},\"source\":\"bonus-frontend-full\"," +
+                                                    "\"data\":{\"aggregate\":[{\"bonusId\":\"b1\",\"bonusType\":\"COMPENSATION\",\"isAvailableToCollect\":false," +
+                                                    "\"skuUnits\":[{\"skuId\":\"Coins\",\"skuData\":{\"amount\":500}}]}]}}]}");
+            _server.Store("user_bonuses/b1/collect", "{\"bonusId\":\"b1\",\"balance\":1500,\"bonusSkuId\":0,\"skuUnitResults\":[" +
+                                                     "{\"skuUnit\":{\"skuId\":\"Coins\",\"skuData\":{\"amount\":500}},\"rewardResult\":{\"result\":\"granted\"}}]}");
+            var view = Open(PlayerProfilePageType.Inbox);
+
+            InboxGroupItemView group = null;
+            FeatureLogin.WaitUntil(() => (group = _app.Host.Run(() => view.FindByType<InboxGroupItemView>().FirstOrDefault())) != null);
+            _app.Host.Run(() => group._expandButton.Tap());
+            InboxInnerItemView gift = null;
+            FeatureLogin.WaitUntil(() => (gift = _app.Host.Run(() => view.FindByType<InboxInnerItemView>().FirstOrDefault())) != null);
+            Assert.Contains("subFeature=inbox", _server.RequestsTo("player_profile/details").Single().Query);
+
+            var collected = new System.Collections.Concurrent.ConcurrentQueue<CollectUserBonusResponse>();
+            using (_app.Host.Run(() => _session.Resolve<IEventBusService>().Subscribe<CollectUserBonusResponse>(
+                       "BRITEVEX.Arena:GiftUserBonuses", "UserBonusCollectedWithResult", collected.Enqueue)))
+            {
+                _app.Host.Run(() => gift._collectBtn.Tap());
+
+                FeatureLogin.WaitUntil(() => collected.Count == 1);
+            }
+            Assert.Equal("b1", collected.Single().BonusId);
+            Assert.Single(_server.RequestsTo("user_bonuses/b1/collect"));
+        }
+
+        [Fact]
         public void In_maintenance_the_profile_shows_the_maintenance_popup_instead()
         {
             LogIn(GameFeature.PlayerProfileMaintenanceMode);
@@ -151,6 +184,8 @@ namespace Game.Tests
 
         private static string Info(params string[] subFeatures) =>
             "{\"name\":\"Bob\",\"subFeatures\":[" + string.Join(",", subFeatures) + "]}";
+
+        private static string Inbox() => "{\"name\":\"inbox\",\"priority\":2,\"position\":\"Left\",\"info\":{}}";
 
         private static string Trophies(string type, int amount) =>
             "{\"name\":\"trophies\",\"priority\":1,\"position\":\"Left\",\"info\":{\"data\":{\"aggregate\":[" +

@@ -15,7 +15,7 @@ namespace BRITEVEX.UserBonuses
         /// <summary>Takes the bonuses as the player's waiting bonuses.</summary>
         Task RefreshInjected(UserBonusDto[] bonuses);
 
-        /// <summary>The waiting bonuses of the kinds (only those available to collect, when asked).</summary>
-        IEnumerable<UserBonus> GetBonusesByTypes(BonusTypeId[] bonusTypes, bool onlyAvailable);
+        /// <summary>The waiting bonuses of the kinds (with those another service sent, when asked).</summary>
+        IEnumerable<UserBonus> GetBonusesByTypes(BonusTypeId[] bonusTypes, bool includeInjected);
     }
 }

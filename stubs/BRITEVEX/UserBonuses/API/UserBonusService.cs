@@ -129,26 +129,26 @@ namespace BRITEVEX.UserBonuses.API
             }
         }
 
+        /// <summary>
+        /// Takes the bonuses another service sent (the profile's Inbox details) as the waiting ones; they are there for
+        /// the player to collect, so none is told as newly ready.
+        /// </summary>
         public Task RefreshInjected(UserBonusDto[] bonuses)
         {
             var injected = (bonuses ?? new UserBonusDto[0]).Where(b => b?.BonusId != null).Cast<UserBonus>().ToList();
             bool changed;
-            List<UserBonus> arrived;
             lock (_lock)
             {
                 changed = !injected.Select(b => b.BonusId).SequenceEqual(_bonuses.Select(b => b.BonusId));
-                arrived = injected.Where(b => _bonuses.All(known => known.BonusId != b.BonusId)).ToList();
                 _bonuses = injected;
             }
             if (changed)
                 OnBonusesChanged?.Invoke();
-            foreach (var bonus in arrived)
-                BonusReady?.Invoke(bonus);
             return Task.CompletedTask;
         }
 
-        public IEnumerable<UserBonus> GetBonusesByTypes(BonusTypeId[] bonusTypes, bool onlyAvailable) =>
-            Waiting().Where(b => bonusTypes.Contains(b.BonusType) && (!onlyAvailable || b.IsAvailableToCollect)).ToList();
+        public IEnumerable<UserBonus> GetBonusesByTypes(BonusTypeId[] bonusTypes, bool includeInjected) =>
+            Waiting().Where(b => bonusTypes.Contains(b.BonusType)).ToList();
 
         public async Task<CollectUserBonusResponse[]> BatchCollect(string[] bonusIds)
         {

@@ -1,9 +1,12 @@
+using System.Linq;
 using Monosyne.Content;
+using Monosyne.MVC;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
 using Monosyne.Scene.V3.Widgets;
 using BRITEVEX.Localization.API.PluralText;
 using BRITEVEX.PlayerProfile.Inbox.Presenter;
+using BRITEVEX.PlayerProfile.Inbox.ViewModel;
 
 namespace BRITEVEX.PlayerProfile.Inbox.View.Collect
 {
@@ -27,9 +30,15 @@ namespace BRITEVEX.PlayerProfile.Inbox.View.Collect
             _acceptBtn.Clicked += OnFriendsPermissionClicked;
         }
 
-        /// <summary>Shows the group's inner items under its header.</summary>
+        /// <summary>Shows the group's inner items (its model's, in the inner table) under its header.</summary>
         private void ShowItemExpanded()
         {
+            if (_innerItemsTableNode != null)
+            {
+                if (_innerItemsTableNode.Parent != _itemGroup)
+                    _itemGroup.AddChild(_innerItemsTableNode);
+                _innerItemsTableNode.DataModel = new SimpleListModel<InboxInnerViewModel>(_model.InnerItems.ToList());
+            }
             _itemGroup.Visible = true;
             ExpandArrow_Open();
         }
