@@ -29,6 +29,9 @@ namespace Monosyne
         {
         }
 
+        /// <summary>The rectangle at the origin with the size.</summary>
+        public static implicit operator Rectangle(Size size) => new Rectangle(size);
+
         /// <summary>Writes the rectangle's size into size.</summary>
         public static void ToSize(ref Rectangle rectangle, ref Size size)
         {

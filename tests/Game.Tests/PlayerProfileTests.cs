@@ -231,7 +231,7 @@ namespace Game.Tests
 
             protected override Task ProcessCommand(LaunchGameParams launch)
             {
-                Launched.Add(launch.GameIconViewModel.GameId);
+                Launched.Add(launch.GameIconViewModel.GameModel.GameId);
                 return Task.CompletedTask;
             }
         }

@@ -28,7 +28,10 @@ namespace BRITEVEX.Messaging
             return messenger.Subscribe(handler, messageType, replayMode);
         }
 
-        /// <summary>As the first, for the messages the filter lets through (none is filtered out when it is null).</summary>
+        /// <summary>
+        /// As the first, for the messages the filter lets through (none is filtered out when it is null); a message the
+        /// filter turns down is left unhandled, for other subscribers.
+        /// </summary>
         public static Task<IDisposable> Subscribe<TPayload>(this IMessenger messenger, string messageType,
             Func<Message<TPayload>, Task> handler, Func<Message<TPayload>, bool> filter, MessageReplayMode replayMode = MessageReplayMode.ReplayAll)
         {

@@ -6,6 +6,7 @@ using BRITEVEX.Contracts.GameState;
 using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.Games.API;
 using BRITEVEX.Games.API.Command.LaunchGame;
+using BRITEVEX.Games.API.GameIcon;
 using BRITEVEX.Games.API.Model;
 
 using EventBus.Extensions;

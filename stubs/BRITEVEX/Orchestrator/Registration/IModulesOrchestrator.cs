@@ -8,11 +8,14 @@ namespace BRITEVEX.Orchestrator.Registration
 {
     public interface IModulesOrchestrator
     {
-        /// <summary>Starts each feature module not started yet whose segments and feature keys are all on.</summary>
+        /// <summary>Starts each module not started yet in the session, and each feature module whose segments and feature keys are all on.</summary>
         void StartFeatureDependentModules(IFeatureProvider featureProvider);
 
         /// <summary>The signed-in session's scope, where feature modules make their controllers.</summary>
         IComponentContext ComponentContext { get; }
+
+        /// <summary>The scope of the machine being played, where machine features make their controllers.</summary>
+        IComponentContext MachinesComponentContext { get; }
 
         /// <summary>The view context that feature root controllers are built with.</summary>
         IViewContext RootViewContext { get; }

@@ -51,6 +51,13 @@ namespace BRITEVEX.RemoteResourcesExtensions.Assets
             }
         }
 
+        public async Task<bool> RequestAndWait(string tag, CancellationToken cancellationToken, SF.Common.UI.IViewContext viewContext,
+            SF.Common.View.IOverlayFactory overlayFactory)
+        {
+            using (overlayFactory.Show(viewContext))
+                return await RequestAndWait(tag, cancellationToken);
+        }
+
         private TaskCompletionSource<bool> Ready(string tag) =>
             _tags.GetOrAdd(tag ?? string.Empty, _ => new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously));
     }

@@ -1,7 +1,6 @@
 using Autofac;
 using BRITEVEX.AutofacExtensions;
 using BRITEVEX.Orchestrator.Registration;
-using BRITEVEX.Games.API.GameIcon;
 using BRITEVEX.PlayerProfile.Api;
 using BRITEVEX.PlayerProfile.API;
 using BRITEVEX.PlayerProfile.Command;
@@ -25,8 +24,7 @@ namespace BRITEVEX.PlayerProfile.Registration
     /// <summary>
     /// The player profile (125's PlayerProfile and its shared tab contracts, 091): the starter that opens the profile on
     /// "BRITEVEX.PlayerProfile"/"OpenPlayerProfile", its controllers, the profile service and its api, the left panel's and home
-    /// page's bindings, the inner-circle benefits page, and the trophies tab (090), whose part registers nothing (with the
-    /// game icons its machines are opened by).
+    /// page's bindings, the inner-circle benefits page, and the trophies tab (090), whose part registers nothing.
     /// </summary>
     public class PlayerProfileModule : IModuleBootstrapper
     {
@@ -53,7 +51,7 @@ namespace BRITEVEX.PlayerProfile.Registration
             builder.RegisterType<PlayerProfileAnalyticsService>().As<IPlayerProfileAnalyticsService>();
             builder.RegisterType<PlayerProfileHomeItemsBindingBuilder>().As<IPlayerProfileHomeItemsBindingBuilder>();
             builder.RegisterType<PlayerProfileNavigationBindingBuilder>().As<IPlayerProfileNavigationBindingBuilder>();
-            builder.RegisterType<DelayWrapper>().As<IDelayWrapper>();
+            builder.RegisterType<SF.Common.Time.DelayWrapper>().As<SF.Common.Time.IDelayWrapper>();
 
             PlayerProfileInnerCircleBenefitsConfiguration.ConfigureBuilder(builder);
 
@@ -72,7 +70,6 @@ namespace BRITEVEX.PlayerProfile.Registration
             builder.RegisterType<GetTrophiesMachineBalance>().As<IGetTrophiesMachineBalance>();
             builder.RegisterType<OpenTrophiesMachineCommand>().As<IOpenTrophiesMachineCommand>();
             builder.RegisterType<OpenInfoScreenCommand>().As<IOpenInfoScreenCommand>();
-            builder.RegisterType<GameIconViewModelBuilder>().As<IGameIconViewModelBuilder>().PreserveExistingDefaults();
         }
     }
 }

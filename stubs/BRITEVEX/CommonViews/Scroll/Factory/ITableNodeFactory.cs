@@ -10,10 +10,10 @@ namespace BRITEVEX.CommonViews.Scroll.Factory
     {
         TableNode Create(IDataViewBinding binding, Size itemSize, int columnsCount);
 
-        /// <summary>A table of one column.</summary>
-        TableNode Create(IDataViewBinding binding, Size itemSize);
+        /// <summary>A table of one column in a viewport of the size given, each row as tall as its view.</summary>
+        TableNode Create(IDataViewBinding binding, Size viewportSize);
 
-        /// <summary>A table of one column, its cells scaled (only kept: nothing is drawn here).</summary>
-        TableNode Create(IDataViewBinding binding, Size itemSize, float scale);
+        /// <summary>The same, its cells scaled (only kept: nothing is drawn here).</summary>
+        TableNode Create(IDataViewBinding binding, Size viewportSize, float scale);
     }
 }

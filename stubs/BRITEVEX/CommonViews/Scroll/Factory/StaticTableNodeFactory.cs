@@ -19,9 +19,15 @@ namespace BRITEVEX.CommonViews.Scroll.Factory
 
         public TableNode Create(IDataViewBinding binding, Size itemSize, int columnsCount) => Create((DataViewBinding)binding, itemSize, columnsCount);
 
-        public TableNode Create(IDataViewBinding binding, Size itemSize) => Create(binding, itemSize, 1);
+        public TableNode Create(IDataViewBinding binding, Size viewportSize) =>
+            new ScrollAreaNode(_game, (DataViewBinding)binding)
+            {
+                ViewportSize = viewportSize,
+                DefaultColumnWidth = viewportSize.Width,
+                TouchableArea = new Rectangle(0, 0, (int)viewportSize.Width, (int)viewportSize.Height)
+            };
 
-        public TableNode Create(IDataViewBinding binding, Size itemSize, float scale) => Create(binding, itemSize, 1);
+        public TableNode Create(IDataViewBinding binding, Size viewportSize, float scale) => Create(binding, viewportSize);
 
         public TableNode Create(DataViewBinding binding, Size itemSize, int columnsCount) =>
             new ScrollAreaNode(_game, binding)

@@ -10,6 +10,7 @@ namespace Monosyne.Scene.V3.Widgets
     {
         private readonly DataViewBinding _binding;
         private IDataModel _dataModel;
+        private readonly System.Collections.Generic.List<(int Row, AbstractNode View)> _cells = new System.Collections.Generic.List<(int Row, AbstractNode View)>();
 
         public TableNode(Game game, DataViewBinding binding) : base(game)
         {
@@ -24,20 +25,14 @@ namespace Monosyne.Scene.V3.Widgets
 
         public Size ViewportSize { get; set; }
 
-        /// <summary>The size of all the cells (only kept: there is no scrolling here).</summary>
-        public Size ContentSize { get; set; }
-
         /// <summary>How the table sizes itself to its cells (only kept).</summary>
         public Monosyne.Scene.SizeMode SizeMode { get; set; }
 
         /// <summary>How the table scrolls (none: it does not; only kept).</summary>
         public IScrollBehaviour ScrollBehaviour { get; set; }
 
-        /// <summary>Scrolls the cells to the offset (only kept as ContentOffset).</summary>
-        public void ScrollTo(Vector2D offset) => ContentOffset = offset;
-
-        /// <summary>Scrolls the cells to the offset over the time given (only kept as ContentOffset).</summary>
-        public void ScrollToPosition(Vector2D offset, int durationMs) => ContentOffset = offset;
+        /// <summary>Scrolls the cells to the offset over the time given (at once here).</summary>
+        public void ScrollToPosition(Vector2D offset, int durationMs) => ScrollTo(offset);
 
         /// <summary>The bar that shows the scroll position (only kept: there is no scrolling here).</summary>
         public AbstractScrollBarNode VerticalBar { get; set; }
@@ -58,6 +53,55 @@ namespace Monosyne.Scene.V3.Widgets
 
         /// <summary>How far the cells are scrolled (there is no scrolling here: it is only kept).</summary>
         public Vector2D ContentOffset { get; set; }
+
+        /// <summary>Raised with the new offset when the cells are scrolled.</summary>
+        public event System.Action<Vector2D> Scroll;
+
+        /// <summary>The area that takes the player's touches (the viewport's, unless narrowed).</summary>
+        public Rectangle TouchableArea;
+
+        /// <summary>Scrolls the cells to the offset.</summary>
+        public void ScrollTo(Vector2D offset)
+        {
+            ContentOffset = offset;
+            Scroll?.Invoke(offset);
+        }
+
+        /// <summary>The height of the row: the default row height, else its cells' tallest view.</summary>
+        public int RowHeight(int row)
+        {
+            if (DefaultRowHeight > 0)
+                return (int)DefaultRowHeight;
+            var height = 0f;
+            foreach (var cell in _cells)
+                if (cell.Row == row)
+                    height = System.Math.Max(height, cell.View.BoundingRect.Height);
+            return (int)height;
+        }
+
+        private Rectangle? _contentSize;
+
+        /// <summary>The bounds of all the rows (unless a size is set: a list that knows its rows' size sets it).</summary>
+        public Rectangle ContentSize
+        {
+            set => _contentSize = value;
+            get
+            {
+                if (_contentSize.HasValue)
+                    return _contentSize.Value;
+                var height = 0;
+                for (var row = 0; row < (_dataModel?.RowsCount ?? 0); row++)
+                    height += RowHeight(row);
+                return new Rectangle(0, 0, (int)ViewportSize.Width, height);
+            }
+        }
+
+        /// <summary>The cells shown, by their row (every cell is shown here: there is no scrolling).</summary>
+        public System.Collections.Generic.IEnumerable<(System.Index Index, AbstractNode View)> VisibleIndexes()
+        {
+            foreach (var cell in _cells)
+                yield return (new System.Index(cell.Row), cell.View);
+        }
 
         /// <summary>The player lifts a touch on the cell of the row.</summary>
         public void TouchUpRow(int row) => IndexTouchUp?.Invoke(new System.Index(row));
@@ -80,6 +124,7 @@ namespace Monosyne.Scene.V3.Widgets
         {
             foreach (var cell in Children)
                 _binding.ReleaseView(cell);
+            _cells.Clear();
             var value = _dataModel;
             if (value == null)
                 return;
@@ -92,6 +137,7 @@ namespace Monosyne.Scene.V3.Widgets
                 var view = _binding.GetView(item, row * value.ColumnsCount + column);
                 view.TransformModel.Position = new Vector2D(column * DefaultColumnWidth, row * DefaultRowHeight);
                 AddChild(view);
+                _cells.Add((row, view));
             }
         }
     }

@@ -25,6 +25,9 @@ namespace SF.Common.UI.Controls.V3
 
         public bool FitToParent { get; }
 
+        /// <summary>Whether the node keeps its picture when it leaves the scene before it is shown.</summary>
+        public bool SuppressEarlyClean { get; set; }
+
         /// <summary>Whether a failed load keeps the picture shown before (only kept).</summary>
         public bool SetOnlySuccessfulResults { get; set; }
 

@@ -2,17 +2,17 @@ using SF.Common.UI;
 
 namespace BRITEVEX.Profile.API.Events.Params
 {
-    /// <summary>A request to open the profile editor ("BRITEVEX.Profile"/"OpenProfile") in a view context, on a condition.</summary>
+    /// <summary>"BRITEVEX.Profile"/"OpenProfile": where the profile editor is shown and under which condition.</summary>
     public class ProfileOpeningParams
     {
-        public ProfileOpeningParams(IViewContext viewContext, IProfileOpeningCondition openingCondition)
+        public ProfileOpeningParams(IViewContext viewContext, IProfileOpeningCondition condition)
         {
             ViewContext = viewContext;
-            OpeningCondition = openingCondition;
+            Condition = condition;
         }
 
         public IViewContext ViewContext { get; }
 
-        public IProfileOpeningCondition OpeningCondition { get; }
+        public IProfileOpeningCondition Condition { get; }
     }
 }

@@ -1,0 +1,10 @@
+// Stand-in for the framework's game launch sources (BRITEVEX.Games.API.Model.GameLaunchSource): where a game launch came from.
+namespace BRITEVEX.Games.API.Model
+{
+    public enum GameLaunchSource
+    {
+        ElevatorMachineGame,
+        /// <summary>A screen that has made sure the lobby is shown first (125's player profile).</summary>
+        Safe
+    }
+}
