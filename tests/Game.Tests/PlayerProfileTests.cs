@@ -9,6 +9,7 @@ using BRITEVEX.Games.API.Command.LaunchGame;
 using BRITEVEX.Games.API.Games;
 using BRITEVEX.Games.API.Model;
 using BRITEVEX.PlayerProfile.API;
+using BRITEVEX.PlayerProfile.Inbox.API.Model;
 using BRITEVEX.PlayerProfile.Inbox.View.Collect;
 using BRITEVEX.PlayerProfile.Trophies.UI.View;
 using BRITEVEX.PlayerProfile.Trophies.UI;
@@ -134,9 +135,7 @@ namespace Game.Tests
         {
             LogIn();
             _server.Store("player_profile/info", Info(Inbox()));
-            _server.Store("player_profile/details", "{\"aggregate\":[{\"service\":{\"code\":0},\"source\":\"bonus-frontend-full\"," +
-                                                    "\"data\":{\"aggregate\":[{\"bonusId\":\"b1\",\"bonusType\":\"COMPENSATION\",\"isAvailableToCollect\":false," +
-                                                    "\"skuUnits\":[{\"skuId\":\"Coins\",\"skuData\":{\"amount\":500}}]}]}}]}");
+            _server.Store("player_profile/details", InboxGift("b1"));
             _server.Store("user_bonuses/b1/collect", "{\"bonusId\":\"b1\",\"balance\":1500,\"bonusSkuId\":0,\"skuUnitResults\":[" +
                                                      "{\"skuUnit\":{\"skuId\":\"Coins\",\"skuData\":{\"amount\":500}},\"rewardResult\":{\"result\":\"granted\"}}]}");
             var view = Open(PlayerProfilePageType.Inbox);
@@ -158,6 +157,21 @@ namespace Game.Tests
             }
             Assert.Equal("b1", collected.Single().BonusId);
             Assert.Single(_server.RequestsTo("user_bonuses/b1/collect"));
+        }
+
+        [Fact]
+        public void The_lobby_inbox_icon_is_told_how_many_gifts_wait()
+        {
+            LogIn();
+            _server.Store("player_profile/details", InboxGift("b1"));
+            var icons = new System.Collections.Concurrent.ConcurrentQueue<InboxIconViewModel>();
+            using (_app.Host.Run(() => _session.Resolve<IEventBusService>().Subscribe<InboxIconViewModel>("Inbox", "InboxIconModelUpdated", icons.Enqueue)))
+            {
+                _app.Host.Run(() => _session.Resolve<IEventBusService>().PublishSimple("BRITEVEX.Arena", "InboxIconInitialized"));
+
+                FeatureLogin.WaitUntil(() => icons.Any(i => i.GiftsCount == 1));
+            }
+            Assert.Contains("subFeature=inbox", _server.RequestsTo("player_profile/details").Single().Query);
         }
 
         [Fact]
@@ -184,6 +198,11 @@ namespace Game.Tests
 
         private static string Info(params string[] subFeatures) =>
             "{\"name\":\"Bob\",\"subFeatures\":[" + string.Join(",", subFeatures) + "]}";
+
+        /// <summary>The Inbox page's details: one support gift of coins (a bonus the player collects in the Inbox).</summary>
+        private static string InboxGift(string bonusId) =>
+            "{\"aggregate\":[{\"service\":{\"code\":0},\"source\":\"bonus-frontend-full\",\"data\":{\"aggregate\":[{\"bonusId\":\"" + bonusId +
+            "\",\"bonusType\":\"COMPENSATION\",\"isAvailableToCollect\":false,\"skuUnits\":[{\"skuId\":\"Coins\",\"skuData\":{\"amount\":500}}]}]}}]}";
 
         private static string Inbox() => "{\"name\":\"inbox\",\"priority\":2,\"position\":\"Left\",\"info\":{}}";
 
