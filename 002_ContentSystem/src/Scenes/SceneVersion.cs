@@ -10,6 +10,7 @@ namespace ContentSystem.Scenes
 		Undefined,
 		V1,
 		HD,
+		Small,
 		v3 = V3,
 		VersionTow = V2,
 		Version3 = V3

@@ -1,5 +1,4 @@
-// Stand-in for the maker's typed view context (Core.UI.IViewContext<T>): a view context with the view it shows its
-// views in.
+// Stand-in for the framework's typed view context (Core.UI.IViewContext<T>): the node a view context shows its views on.
 namespace Core.UI
 {
     public interface IViewContext<out T>

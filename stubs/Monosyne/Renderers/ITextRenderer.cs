@@ -1,6 +1,6 @@
 // Stand-in for the Monosyne engine's text renderer (Monosyne.Renderers.ITextRenderer): what a text node draws; it
 // keeps the text set on it (telling each change), cut to MaxLength characters when a limit is set (0: none), and the
-// glyphs it draws with (its own font's until another font's are given to it).
+// glyphs it draws with (its own font's until another font's are given to it), and its horizontal alignment.
 namespace Monosyne.Renderers
 {
     public interface ITextRenderer
@@ -8,6 +8,9 @@ namespace Monosyne.Renderers
         string Text { get; set; }
 
         int MaxLength { get; set; }
+
+        /// <summary>Where the text lines up in its box.</summary>
+        HAlignment HorizontalAlignment { get; set; }
 
         /// <summary>The text's format as the scene gives it (the text when none was set).</summary>
         string Format { get; set; }
@@ -43,6 +46,8 @@ namespace Monosyne.Renderers
         public event System.Action<string> TextChanged;
 
         public Monosyne.Glyph.AbstractGlyphMap GlyphMap { get; set; } = new Monosyne.Glyph.GlyphMap();
+
+        public HAlignment HorizontalAlignment { get; set; }
 
         private string _format;
 

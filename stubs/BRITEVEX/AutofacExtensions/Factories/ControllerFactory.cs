@@ -1,7 +1,7 @@
 // Stand-in for the framework's controller factory (BRITEVEX.AutofacExtensions.Factories.ControllerFactory) and its
 // builder: a controller is resolved from the lifetime scope the factory was resolved in (so it gets that scope's
 // services, e.g. a session's), or from the scope it is created with, with the view context it is built with handed to
-// its constructor and set as its ViewContext; an argument it is created with (other than a scope) goes to its
+// its constructor and set as its ViewContext, and the canvas it is built with set as its Canvas; an argument it is created with (other than a scope) goes to its
 // constructor; Set runs an action on it once it is made.
 using System.Collections.Generic;
 using Autofac;

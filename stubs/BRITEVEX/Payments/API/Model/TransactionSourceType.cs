@@ -9,6 +9,8 @@ namespace BRITEVEX.Payments.API.Model
         GemIndicator,
         Inbox,
         InboxExtendGiftCards,
+        PIGGYBANK,
+        PiggyBankPopup,
         OpenedFromQrCodePopup
     }
 }

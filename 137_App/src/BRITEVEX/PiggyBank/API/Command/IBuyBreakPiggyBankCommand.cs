@@ -1,12 +1,14 @@
+// The piggy bank's purchase-and-break command contract (125's BuyBreakPiggyBankCommand implements it).
 using System.Threading.Tasks;
 using BRITEVEX.Payments.API.Model;
 using SF.Common.Controllers.Infra;
 
 namespace BRITEVEX.PiggyBank.API.Command
 {
-    /// <summary>Buys and breaks the piggy bank from a controller (the reward piggy bank's payment page).</summary>
     public interface IBuyBreakPiggyBankCommand
     {
-        Task Execute(IControllerBase controller, bool isReward, bool showPaymentPage, TransactionSourceType source);
+        /// <summary>Buys and breaks the piggy bank; true once it is bought.</summary>
+        Task<bool> Execute(IControllerBase controller, bool refresh = true, bool silent = true,
+            TransactionSourceType transactionSourceType = TransactionSourceType.PiggyBankPopup);
     }
 }
