@@ -15,6 +15,11 @@ namespace Monosyne.Renderers
 
         /// <summary>The hint shown while the text is empty (only kept: nothing is drawn here).</summary>
         string Watermark { get; set; }
+        /// <summary>The text's format as the scene gives it (the text when none was set).</summary>
+        string Format { get; set; }
+
+        /// <summary>The bounds of the text drawn (nothing is drawn here: none).</summary>
+        Rectangle TextBounds { get; }
 
         /// <summary>Raised with the new text when it changes.</summary>
         event System.Action<string> TextChanged;
@@ -48,6 +53,15 @@ namespace Monosyne.Renderers
         public HAlignment HorizontalAlignment { get; set; }
 
         public string Watermark { get; set; }
+        private string _format;
+
+        public string Format
+        {
+            get => _format ?? _text;
+            set => _format = value;
+        }
+
+        public Rectangle TextBounds => new Rectangle();
 
         public int MaxLength
         {

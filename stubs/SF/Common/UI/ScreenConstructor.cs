@@ -25,6 +25,12 @@ namespace SF.Common.UI
         NodeContentManagerEventBus,
         View,
         SemiReusable,
-        LayoutCentred
+        LayoutCentred,
+        CONSTR_1,
+        Custom,
+        Full,
+        Local,
+        NodeAndContentManager,
+        Hall
     }
 }

@@ -3,6 +3,8 @@ namespace BRITEVEX.Games.API.Model
 {
     public enum GameLaunchSource
     {
-        ElevatorMachineGame
+        ElevatorMachineGame,
+        /// <summary>A screen that has made sure the lobby is shown first (125's player profile).</summary>
+        Safe
     }
 }

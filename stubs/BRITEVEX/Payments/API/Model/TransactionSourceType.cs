@@ -10,6 +10,7 @@ namespace BRITEVEX.Payments.API.Model
         Inbox,
         InboxExtendGiftCards,
         PIGGYBANK,
-        PiggyBankPopup
+        PiggyBankPopup,
+        OpenedFromQrCodePopup
     }
 }

@@ -1,0 +1,284 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading.Tasks;
+using Autofac;
+using BRITEVEX.CommonViews.Popups;
+using BRITEVEX.Games.API.Command.LaunchGame;
+using BRITEVEX.Games.API.Games;
+using BRITEVEX.Games.API.Model;
+using BRITEVEX.PlayerProfile.API;
+using BRITEVEX.PlayerProfile.Inbox.API.Model;
+using BRITEVEX.PlayerProfile.Inbox.View.Collect;
+using BRITEVEX.PlayerProfile.Trophies.UI.View;
+using BRITEVEX.PlayerProfile.Trophies.UI;
+using BRITEVEX.PlayerProfile.View;
+using BRITEVEX.Orchestrator.Registration;
+using BRITEVEX.Segmentation.API;
+using BRITEVEX.UserBonuses.API.Model.UserBonuses;
+using DynamicConfig;
+using EventBus;
+using BRITEVEX.EventBusExtensions.Commands;
+using EventBus.Extensions;
+using EventBus.Extensions.Commands;
+using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Widgets;
+using Server;
+using SF.Common.UI;
+using SF.Common.View.Communication;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// 125's player profile with its tabs (091, 090 trophies, 088 inbox) in the running program: opened on
+    /// "BRITEVEX.PlayerProfile"/"OpenPlayerProfile" it reads its layout from the profile service ("info") and shows the
+    /// home page and the left panel's tabs; a tab reads its page's data ("details") and shows the page.
+    /// </summary>
+    [Collection("App")]
+    public sealed class PlayerProfileTests : IDisposable
+    {
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "player-profile-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly GameServerStandIn _server = GameServerStandIn.Start();
+        private readonly TestApp _app;
+        private ILifetimeScope _session;
+
+        public PlayerProfileTests()
+        {
+            WriteScenes();
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
+            // The trophy machine (125/TrophyMachine) and the machines (125/Machines) are not in the build: the trophy
+            // machine's balance is answered here, and a machine launch is kept, as they would answer them.
+            _app = TestApp.Start(beforeStart: b =>
+            {
+                b.RegisterType<TrophyMachineStandInBinder>().As<IEventBusCommandsBinder>().SingleInstance();
+                b.RegisterType<MachinesStandInBinder>().As<IEventBusCommandsBinder>().SingleInstance();
+                b.RegisterType<TrophyMachineBalanceCommand>().As<IEventBusCommand>().AsSelf();
+                b.RegisterType<LaunchGameCommand>().As<IEventBusCommand>().AsSelf();
+            });
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:player_profile_service_path", _server.BaseUrl + "player_profile/");
+        }
+
+        /// <summary>Signs the player in with the profile (and the segments given) and its tabs' features.</summary>
+        private void LogIn(params GameFeature[] segments)
+        {
+            _session = FeatureLogin.LogIn(_app, _server, BRITEVEX.Contracts.Session.LoginMode.Standalone,
+                new[] { GameFeature.PlayerProfile }.Concat(segments).ToArray(),
+                GameFeatureString.PlayerProfile, GameFeatureString.Trophies, GameFeatureString.Inbox).GetAwaiter().GetResult();
+        }
+
+        [Fact]
+        public void Opens_on_the_home_page_with_the_tabs_of_its_sub_features()
+        {
+            LogIn();
+            _server.Store("player_profile/info", Info(Trophies("GOLD", 3)));
+
+            var view = Open(PlayerProfilePageType.Home);
+
+            Assert.Contains("userId=7", _server.RequestsTo("player_profile/info").Single().Query);
+            _app.Host.Run(() =>
+            {
+                Assert.NotNull(view.FindByType<TrophiesNavigationView>().SingleOrDefault());
+                Assert.Equal("3", view.FindByType<TrophiesHomeScrollView>().Single()._txtGold.Text);
+            });
+        }
+
+        [Fact]
+        public void The_trophies_tab_shows_the_medals_and_the_machines_that_can_be_opened()
+        {
+            LogIn();
+            _server.Store("player_profile/info", Info(Trophies("GOLD", 3)));
+            _server.Store("player_profile/details", "{\"aggregate\":[{\"service\":{\"code\":0},\"source\":\"trophies-full\"," +
+                                                    "\"data\":{\"medals\":[{\"type\":\"SILVER\",\"amount\":2}],\"machines\":[42,43,44]}}]}");
+            _app.Resolve<IGamesProvider>().GamesRepository.UpdateMachinesByType(new[]
+            {
+                new MachineModel(new MachineDto { id = 42, name = "Sevens" }),
+                new MachineModel(new MachineDto { id = 43, name = "Locked", isLocked = true })
+            }, "lobby");
+            var view = Open(PlayerProfilePageType.Home);
+
+            _app.Host.Run(() => view.FindByType<TrophiesNavigationView>().Single()._btnTabTrophies.Tap());
+
+            TrophiesEligibleMachinesView machines = null;
+            FeatureLogin.WaitUntil(() => (machines = _app.Host.Run(() => view.FindByType<TrophiesEligibleMachinesView>().FirstOrDefault())) != null);
+            Assert.Contains("subFeature=trophies", _server.RequestsTo("player_profile/details").Single().Query);
+            _app.Host.Run(() =>
+            {
+                Assert.Equal("2", view.FindByType<TrophiesEarnedInfoView>().Single()._txtSilver.Text);
+                Assert.Equal(new[] { 42 }, machines.ShownMachines);
+            });
+        }
+
+        [Fact]
+        public void A_machine_tapped_on_the_trophies_page_closes_the_profile_to_open_it()
+        {
+            LogIn();
+            _server.Store("player_profile/info", Info(Trophies("GOLD", 3)));
+            _server.Store("player_profile/details", "{\"aggregate\":[{\"service\":{\"code\":0},\"source\":\"trophies-full\"," +
+                                                    "\"data\":{\"medals\":[],\"machines\":[42]}}]}");
+            _app.Resolve<IGamesProvider>().GamesRepository.UpdateMachinesByType(new[] { new MachineModel(new MachineDto { id = 42, name = "Sevens" }) }, "lobby");
+            Launched.Clear();
+            var view = Open(PlayerProfilePageType.Trophies);
+            TrophiesEligibleMachinesView machines = null;
+            FeatureLogin.WaitUntil(() => (machines = _app.Host.Run(() => view.FindByType<TrophiesEligibleMachinesView>().FirstOrDefault())) != null);
+
+            _app.Host.Run(() => machines._machinesContainer.FindById<ButtonNode>("machine_42").Tap());
+
+            FeatureLogin.WaitUntil(() => Launched.Contains(42));
+            Assert.Null(_app.Host.Run(() => _app.Resolve<IObservableViewContext>().ViewContext.View.FindByType<PlayerProfileView>().FirstOrDefault()));
+        }
+
+        [Fact]
+        public void The_inbox_tab_shows_a_gift_and_collects_it_at_the_bonus_service()
+        {
+            LogIn();
+            _server.Store("player_profile/info", Info(Inbox()));
+            _server.Store("player_profile/details", InboxGift("b1"));
+            _server.Store("user_bonuses/b1/collect", "{\"bonusId\":\"b1\",\"balance\":1500,\"bonusSkuId\":0,\"skuUnitResults\":[" +
+                                                     "{\"skuUnit\":{\"skuId\":\"Coins\",\"skuData\":{\"amount\":500}},\"rewardResult\":{\"result\":\"granted\"}}]}");
+            var view = Open(PlayerProfilePageType.Inbox);
+
+            InboxGroupItemView group = null;
+            FeatureLogin.WaitUntil(() => (group = _app.Host.Run(() => view.FindByType<InboxGroupItemView>().FirstOrDefault())) != null);
+            _app.Host.Run(() => group._expandButton.Tap());
+            InboxInnerItemView gift = null;
+            FeatureLogin.WaitUntil(() => (gift = _app.Host.Run(() => view.FindByType<InboxInnerItemView>().FirstOrDefault())) != null);
+            Assert.Contains("subFeature=inbox", _server.RequestsTo("player_profile/details").Single().Query);
+
+            var collected = new System.Collections.Concurrent.ConcurrentQueue<CollectUserBonusResponse>();
+            using (_app.Host.Run(() => _session.Resolve<IEventBusService>().Subscribe<CollectUserBonusResponse>(
+                       "BRITEVEX.Arena:GiftUserBonuses", "UserBonusCollectedWithResult", collected.Enqueue)))
+            {
+                _app.Host.Run(() => gift._collectBtn.Tap());
+
+                FeatureLogin.WaitUntil(() => collected.Count == 1);
+            }
+            Assert.Equal("b1", collected.Single().BonusId);
+            Assert.Single(_server.RequestsTo("user_bonuses/b1/collect"));
+        }
+
+        [Fact]
+        public void The_lobby_inbox_icon_is_told_how_many_gifts_wait()
+        {
+            LogIn();
+            _server.Store("player_profile/details", InboxGift("b1"));
+            var icons = new System.Collections.Concurrent.ConcurrentQueue<InboxIconViewModel>();
+            using (_app.Host.Run(() => _session.Resolve<IEventBusService>().Subscribe<InboxIconViewModel>("Inbox", "InboxIconModelUpdated", icons.Enqueue)))
+            {
+                _app.Host.Run(() => _session.Resolve<IEventBusService>().PublishSimple("BRITEVEX.Arena", "InboxIconInitialized"));
+
+                FeatureLogin.WaitUntil(() => icons.Any(i => i.GiftsCount == 1));
+            }
+            Assert.Contains("subFeature=inbox", _server.RequestsTo("player_profile/details").Single().Query);
+        }
+
+        [Fact]
+        public void In_maintenance_the_profile_shows_the_maintenance_popup_instead()
+        {
+            LogIn(GameFeature.PlayerProfileMaintenanceMode);
+
+            _app.Host.Run(() => _session.Resolve<IEventBusService>().Publish("BRITEVEX.PlayerProfile", "OpenPlayerProfile", PlayerProfilePageType.Home));
+
+            // The popup is shown over the profile feature's own view context (the modules' root).
+            var root = (SF.Common.View.ViewContext)_session.Resolve<IModulesOrchestrator>().RootViewContext;
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => root.View.FindByType<UnderMaintenancePopup>().Any()));
+            Assert.Empty(_server.RequestsTo("player_profile/info"));
+        }
+
+        private PlayerProfileView Open(PlayerProfilePageType page)
+        {
+            _app.Host.Run(() => _session.Resolve<IEventBusService>().Publish("BRITEVEX.PlayerProfile", "OpenPlayerProfile", page));
+            PlayerProfileView view = null;
+            FeatureLogin.WaitUntil(() => (view = _app.Host.Run(() =>
+                _app.Resolve<IObservableViewContext>().ViewContext.View.FindByType<PlayerProfileView>().FirstOrDefault())) != null);
+            return view;
+        }
+
+        private static string Info(params string[] subFeatures) =>
+            "{\"name\":\"Bob\",\"subFeatures\":[" + string.Join(",", subFeatures) + "]}";
+
+        /// <summary>The Inbox page's details: one support gift of coins (a bonus the player collects in the Inbox).</summary>
+        private static string InboxGift(string bonusId) =>
+            "{\"aggregate\":[{\"service\":{\"code\":0},\"source\":\"bonus-frontend-full\",\"data\":{\"aggregate\":[{\"bonusId\":\"" + bonusId +
+            "\",\"bonusType\":\"COMPENSATION\",\"isAvailableToCollect\":false,\"skuUnits\":[{\"skuId\":\"Coins\",\"skuData\":{\"amount\":500}}]}]}}]}";
+
+        private static string Inbox() => "{\"name\":\"inbox\",\"priority\":2,\"position\":\"Left\",\"info\":{}}";
+
+        private static string Trophies(string type, int amount) =>
+            "{\"name\":\"trophies\",\"priority\":1,\"position\":\"Left\",\"info\":{\"data\":{\"aggregate\":[" +
+            "{\"service\":{\"code\":0},\"source\":\"trophies-short\",\"data\":{\"medals\":[{\"type\":\"" + type + "\",\"amount\":" + amount + "}]}}]}}}";
+
+        /// <summary>The profile's scenes, as blank placeholders in the content.</summary>
+        private void WriteScenes()
+        {
+            var types = typeof(PlayerProfileView).Assembly.GetTypes()
+                .Where(t => t.Namespace != null && (t.Namespace.StartsWith("BRITEVEX.PlayerProfile") ||
+                                                    t.Namespace.StartsWith("BRITEVEX.Common.Profile") ||
+                                                    t.Namespace.StartsWith("BRITEVEX.CommonViews.Popups")));
+            foreach (var attribute in types.Select(t => t.GetCustomAttribute<SceneResourceAttribute>(false)).Where(a => a != null))
+            {
+                var file = Path.Combine(_root, attribute.Path);
+                Directory.CreateDirectory(Path.GetDirectoryName(file));
+                File.WriteAllText(file, "");
+            }
+        }
+
+        private class TrophyMachineStandInBinder : GenericCommandBinder
+        {
+            public TrophyMachineStandInBinder(IEventBusSubscriber subscriber) : base(subscriber, "BRITEVEX.TrophyMachine")
+            {
+                Bind("GetTrophyMachineBalance").To<TrophyMachineBalanceCommand>().Build();
+            }
+        }
+
+        private class MachinesStandInBinder : GenericCommandBinder
+        {
+            public MachinesStandInBinder(IEventBusSubscriber subscriber) : base(subscriber, "BRITEVEX.Machines:MachinesActivity")
+            {
+                Bind("LaunchGame").To<LaunchGameCommand>().Build();
+            }
+        }
+
+        private class LaunchGameCommand : EventBusCommand<LaunchGameParams>
+        {
+            public LaunchGameCommand(ResponseWithTopic responseWithTopic, IEventBusService busService)
+                : base(responseWithTopic, busService)
+            {
+            }
+
+            protected override Task ProcessCommand(LaunchGameParams launch)
+            {
+                Launched.Add(launch.GameIconViewModel.GameModel.GameId);
+                return Task.CompletedTask;
+            }
+        }
+
+        private static readonly System.Collections.Concurrent.ConcurrentBag<int> Launched = new System.Collections.Concurrent.ConcurrentBag<int>();
+
+        private class TrophyMachineBalanceCommand : EventBusCommand<string>
+        {
+            public TrophyMachineBalanceCommand(ResponseWithTopic responseWithTopic, IEventBusService busService)
+                : base(responseWithTopic, busService)
+            {
+            }
+
+            protected override Task ProcessCommand(string machineKind)
+            {
+                Result = 5;
+                return Task.CompletedTask;
+            }
+        }
+
+        public void Dispose()
+        {
+            _app.Host.Run(() => _session?.Dispose());
+            _app.Dispose();
+            _server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+            try { Directory.Delete(_root, true); } catch (IOException) { }
+        }
+    }
+}
