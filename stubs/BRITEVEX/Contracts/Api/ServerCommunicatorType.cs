@@ -51,6 +51,8 @@ namespace BRITEVEX.Contracts.Api
         /// <summary>A game API service, as Common (125's time challenges service).</summary>
         GameApi,
         /// <summary>A service on the stage's own path (125's coupon create and collect calls).</summary>
-        Staging
+        Staging,
+        /// <summary>A private service of the player's own data (125/DashPoints' points-bar state).</summary>
+        Private
     }
 }

@@ -1,18 +1,18 @@
 // Stand-in for the framework's data validation rules (SF.Common.Validation.ValidationRules): checks that DTO
-// validators combine; each answers whether the value passes.
+// validators combine, called as static methods or on the value as extensions; each answers whether the value passes.
 using System.Collections;
 
 namespace SF.Common.Validation
 {
     public static class ValidationRules
     {
-        public static bool CheckNotNull(object value) => value != null;
+        public static bool CheckNotNull(this object value) => value != null;
 
-        public static bool CheckArrayNotEmpty(IEnumerable values) => values != null && values.GetEnumerator().MoveNext();
+        public static bool CheckArrayNotEmpty(this IEnumerable values) => values != null && values.GetEnumerator().MoveNext();
 
-        public static bool CheckIntNotLess(int value, int minimum) => value >= minimum;
+        public static bool CheckIntNotLess(this int value, int minimum) => value >= minimum;
 
-        public static bool CheckStringNotEmpty(string value) => !string.IsNullOrEmpty(value);
+        public static bool CheckStringNotEmpty(this string value) => !string.IsNullOrEmpty(value);
 
         /// <summary>True when the value is at least min.</summary>
         public static bool CheckDoubleNotLess(double value, double min) => value >= min;

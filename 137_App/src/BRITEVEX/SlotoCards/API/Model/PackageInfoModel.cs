@@ -1,0 +1,24 @@
+namespace BRITEVEX.SlotoCards.API.Model
+{
+    /// <summary>
+    /// A card pack as the cards feature describes it: its id, its rareness and how many cards it holds. Empty is the
+    /// one instance of no pack.
+    /// </summary>
+    public class PackageInfoModel
+    {
+        public static readonly PackageInfoModel Empty = new PackageInfoModel(string.Empty, 0, 0);
+
+        public PackageInfoModel(string packageId, int rareness, int count)
+        {
+            PackageId = packageId;
+            Rareness = rareness;
+            Count = count;
+        }
+
+        public string PackageId { get; }
+
+        public int Rareness { get; }
+
+        public int Count { get; }
+    }
+}
