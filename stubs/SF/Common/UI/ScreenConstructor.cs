@@ -21,6 +21,9 @@ namespace SF.Common.UI
         Preload,
         SlotoCardTable,
         Child,
-        Classic
+        Classic,
+        NodeContentManagerEventBus,
+        View,
+        SemiReusable
     }
 }
