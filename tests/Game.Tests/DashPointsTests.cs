@@ -41,8 +41,8 @@ namespace Game.Tests
             _app = TestApp.Start();
         }
 
-        private static string State(int points, bool purchased) =>
-            $"{{\"points\":{points},\"ttl\":3600000,\"purchased\":{(purchased ? "true" : "false")},\"assetId\":\"a-1\",\"rewards\":[" +
+        private static string State(int points, bool purchased, int ttl = 3600000) =>
+            $"{{\"points\":{points},\"ttl\":{ttl},\"purchased\":{(purchased ? "true" : "false")},\"assetId\":\"a-1\",\"rewards\":[" +
             "{\"points\":300,\"bundle\":\"b-2\",\"type\":\"Free\",\"collected\":false,\"reward\":\"r-3\"}," +
             "{\"points\":100,\"bundle\":\"b-1\",\"type\":\"Free\",\"collected\":false,\"reward\":\"r-1\"}," +
             "{\"points\":100,\"bundle\":\"b-2\",\"type\":\"Purchasable\",\"collected\":false,\"reward\":\"r-2\"}]}";
@@ -122,6 +122,25 @@ namespace Game.Tests
             var fetched = await service.GetData(CancellationToken.None);
             Assert.Equal(310, fetched.CurrentPoints);
             Assert.Single(_server.RequestsTo("challenges_points/dashes/state"));
+        }
+
+        [Fact]
+        public async Task AnExpiredStateIsMarkedExpiredAndFetchedAgain()
+        {
+            _server.Enqueue("challenges_points/dashes/state", 200, State(120, false, 300));
+            _server.Store("challenges_points/dashes/state", State(40, false));
+            var service = await StartFeature();
+            var seen = new BlockingCollection<DashPointsStateModel>();
+            service.DashesBarModelUpdated += () => seen.Add(service.DashPointsStateModel);
+
+            var first = await service.RefreshDashesBarData("");
+
+            Assert.Equal(120, first.CurrentPoints);
+            Assert.True(seen.TryTake(out var built, TimeSpan.FromSeconds(5)));
+            Assert.True(seen.TryTake(out var expired, TimeSpan.FromSeconds(5)));
+            Assert.True(seen.TryTake(out var fetched, TimeSpan.FromSeconds(5)));
+            Assert.Equal((first, DashPointsStateModel.Expired, 40), (built, expired, fetched.CurrentPoints));
+            Assert.Equal(2, _server.RequestsTo("challenges_points/dashes/state").Count);
         }
 
         /// <summary>The dashes bar's names for its points, as its own provider gives them.</summary>
