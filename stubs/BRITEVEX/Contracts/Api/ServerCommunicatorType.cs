@@ -55,6 +55,8 @@ namespace BRITEVEX.Contracts.Api
         /// <summary>A service of the game's own back end reached by its config key (131's feature unlock levels).</summary>
         Generic,
         /// <summary>A public service of the game's back end (125's player profile service).</summary>
-        PublicService
+        PublicService,
+        /// <summary>A private service of the player's own data (125/DashPoints' points-bar state).</summary>
+        Private
     }
 }
