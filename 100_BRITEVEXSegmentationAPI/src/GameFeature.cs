@@ -286,6 +286,11 @@ namespace BRITEVEX.Segmentation.API
         Competitions = 1642,
         CollectAllStickers = 1643,
         BreakPiggyBank = 1644,
+        /// <summary>
+        /// The trophies (109), which its widget names when it asks the widgets panel for focus; its id is not in the
+        /// tree: numbered 1671, where no other id is.
+        /// </summary>
+        Trophies = 1671,
         CollectiblesFTUE = 1323670,
         /// <summary>
         /// Every value must fit in int, the enum's underlying type.

@@ -20,6 +20,9 @@ namespace Messaging
         QueryDeferred = ReplayAll,
 
         /// <summary>The name 125's personal jackpots service gives ReplayLast: the last prize-pool update of the group.</summary>
-        LastAndPreRelease = ReplayLast
+        LastAndPreRelease = ReplayLast,
+
+        /// <summary>No replay asked: only messages from now on, as NoReplay (109's trophies notifications).</summary>
+        Undefined = NoReplay
     }
 }

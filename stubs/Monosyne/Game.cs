@@ -30,6 +30,9 @@ namespace Monosyne
 
         public IGameView GameView => Platform.GameView;
 
+        /// <summary>The game thread (the platform's).</summary>
+        public Threading.IThreadEnvironment GameThreadEnvironment => Platform.GameThreadEnvironment;
+
         public virtual GameState GameState { get; protected set; } = GameState.Created;
 
         public Graphics.RenderContext RenderContext => _renderContext;

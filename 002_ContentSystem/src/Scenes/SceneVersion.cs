@@ -14,6 +14,7 @@ namespace ContentSystem.Scenes
 		v3 = V3,
 		VersionTow = V2,
 		UiV2,
-		Version3 = V3
+		Version3 = V3,
+		PlatformV3
 	}
 }

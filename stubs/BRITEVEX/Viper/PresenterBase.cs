@@ -32,6 +32,9 @@ namespace BRITEVEX.Viper
         /// <summary>The scheduler the presentation runs on (the one it was started on; a child's is its parent's).</summary>
         protected TaskScheduler Scheduler { get; private set; } = TaskScheduler.Default;
 
+        /// <summary>A task already done (what an OnInitialize with nothing to wait for returns).</summary>
+        protected static Task CompletedTask => Task.CompletedTask;
+
         protected abstract Task OnInitialize();
 
         protected abstract void OnDispose();
@@ -98,7 +101,32 @@ namespace BRITEVEX.Viper
                 return _children.Exists(child => child is TChild);
         }
 
-        private TChild AddChild<TChild>(Action<ContainerBuilder> provide) where TChild : PresenterBase
+        /// <summary>Whether the presenter has ended (completed, failed or disposed).</summary>
+        protected bool Completed => IsDisposed || _completion.Task.IsCompleted;
+
+        /// <summary>The children running now.</summary>
+        protected IReadOnlyList<PresenterBase> Children
+        {
+            get
+            {
+                lock (_children)
+                    return _children.ToArray();
+            }
+        }
+
+        /// <summary>Ends the child (it is disposed).</summary>
+        protected void RemoveChild(PresenterBase child) => child?.Dispose();
+
+        /// <summary>As AddChild with the value, with the configuration's registrations in the child's scope too.</summary>
+        protected TChild AddChild<TChild, TParam>(TParam param, Action<ContainerBuilder> configuration) where TChild : PresenterBase =>
+            AddChild<TChild>(b =>
+            {
+                configuration?.Invoke(b);
+                Provide(b, param);
+            });
+
+        /// <summary>Adds a child made in its own scope with the configuration's registrations.</summary>
+        protected TChild AddChild<TChild>(Action<ContainerBuilder> provide) where TChild : PresenterBase
         {
             if (IsDisposed)
                 throw new ObjectDisposedException(GetType().Name);

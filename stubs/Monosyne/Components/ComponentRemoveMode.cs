@@ -20,6 +20,10 @@ namespace Monosyne.Components
         /// <summary>Only taken out, as DoNotDispose (the profile's pages are added again later).</summary>
         NoDispose = DoNotDispose,
         /// <summary>Disposed with its removal, as Dispose (125's coin fly animation removes its animations so).</summary>
-        DisposeIfNotChild = Dispose
+        DisposeIfNotChild = Dispose,
+        /// <summary>Disposed with its removal, as Dispose (109's trophies widget removes its machine icon so).</summary>
+        RemoveAndDispose = Dispose,
+        /// <summary>Disposed with its removal, unloading what it loaded, as Dispose (109's trophies scroll).</summary>
+        Unload = Dispose
     }
 }

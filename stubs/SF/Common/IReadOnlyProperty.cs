@@ -7,6 +7,9 @@ namespace SF.Common
     {
         T Value { get; }
 
+        /// <summary>Whether a value was given (at creation or by a change).</summary>
+        bool HasValue { get; }
+
         /// <summary>Raised with the new value when it changes.</summary>
         event Action<T> ValueChanged;
     }

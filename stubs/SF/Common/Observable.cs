@@ -81,6 +81,19 @@ namespace SF.Common
             return Monosyne.Unit.Nothing;
         }
 
+        /// <summary>As Then, after a task with no result, the last step run on the given scheduler (on the caller's when none is given).</summary>
+        public static async Task<Monosyne.Unit> Then(this Task task, Action last, CancellationToken token, TaskScheduler scheduler)
+        {
+            await task;
+            token.ThrowIfCancellationRequested();
+            await Task.Factory.StartNew(() =>
+            {
+                token.ThrowIfCancellationRequested();
+                last();
+            }, CancellationToken.None, TaskCreationOptions.None, scheduler ?? TaskScheduler.Current);
+            return Monosyne.Unit.Nothing;
+        }
+
         /// <summary>As Catch with the token, its handling run on the given scheduler (on the caller's when none is given).</summary>
         public static Task<T> Catch<T>(this Task<T> task, Action<Exception> onError, T otherwise, CancellationToken token, TaskScheduler scheduler)
         {

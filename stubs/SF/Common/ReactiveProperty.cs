@@ -7,18 +7,27 @@ namespace SF.Common
 {
     public class ReactiveProperty<T> : IReadOnlyProperty<T>
     {
-        public ReactiveProperty(T value = default(T))
+        public ReactiveProperty()
+        {
+        }
+
+        public ReactiveProperty(T value)
         {
             Value = value;
+            HasValue = true;
         }
 
         public T Value { get; private set; }
+
+        public bool HasValue { get; private set; }
 
         public event Action<T> ValueChanged;
 
         public void Set(T value)
         {
-            if (EqualityComparer<T>.Default.Equals(Value, value))
+            var had = HasValue;
+            HasValue = true;
+            if (had && EqualityComparer<T>.Default.Equals(Value, value))
                 return;
             Value = value;
             ValueChanged?.Invoke(value);

@@ -158,7 +158,7 @@ namespace BRITEVEX.Trophies.FeatureInfo.View
         /// </summary>
         private void OnTouch(WidgetNode node, Monosyne.Events.AbstractTouchEvent e)
         {
-            if (e is Monosyne.Events.SwipeEvent swipeEvent)
+            if (e is Monosyne.Input.SwipeEvent swipeEvent)
             {
                 if (swipeEvent.Direction == Monosyne.Input.SwipeDirection.Right)
                 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Monosyne;
-using SF.Common.System.Disposable;
 using SF.Common.Time;
 using BRITEVEX.Trophies.Common.Model;
 using BRITEVEX.Trophies.MainPanel.Model;

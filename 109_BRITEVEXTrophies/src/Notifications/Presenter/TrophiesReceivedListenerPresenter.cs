@@ -78,7 +78,7 @@ namespace BRITEVEX.Trophies.Notifications.Presenter
 
             // While attached to a game, popups wait until the machine is idle; the BecomeIdle
             // event will call this again later.
-            if (_viewContext.ViewContextApplicationState == GameState.ApplicationState.Attached &&
+            if (_viewContext.ViewContextApplicationState == SF.Common.GameState.ApplicationState.Attached &&
                 !_machineActivityInteractor.IsIdle) return;
 
             if (!_viewContext.CanViewContextShow || _gameSwitching) return;
@@ -101,7 +101,7 @@ namespace BRITEVEX.Trophies.Notifications.Presenter
         private void OnPendingTrophiesUpdated()
         {
             //when loaded - process trophies immediately
-            if (_viewContext.ViewContextApplicationState == GameState.ApplicationState.Loading)
+            if (_viewContext.ViewContextApplicationState == SF.Common.GameState.ApplicationState.Loading)
             {
                 ProcessNewTrophiesInternal();
             }

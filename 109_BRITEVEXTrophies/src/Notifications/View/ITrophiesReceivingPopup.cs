@@ -5,6 +5,7 @@ using Monosyne.Scene.V3;
 using SF.Common;
 using SF.Common.Navigation;
 using SF.Common.UI;
+using SF.Common.Settings;
 using BRITEVEX.Trophies.Api.Model;
 using BRITEVEX.Trophies.Reward;
 
@@ -25,6 +26,11 @@ namespace BRITEVEX.Trophies.Notifications.View
         event Action CollectSpins;
 
         event Action CloseClicked;
+
+        /// <summary>
+        /// Raised once the popup is on screen.
+        /// </summary>
+        event Action Opened;
         event Action SpinNowClicked;
 
         /// <summary>

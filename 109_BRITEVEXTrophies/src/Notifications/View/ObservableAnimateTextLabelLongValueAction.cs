@@ -17,7 +17,7 @@ namespace BRITEVEX.Trophies.Notifications.View
 
         private long _lastValue;
 
-        public ObservableAnimateTextLabelLongValueAction(IEnumerable<TextRendererNode> texts, long end, int duration,
+        public ObservableAnimateTextLabelLongValueAction(IEnumerable<AbstractTextRendererNode> texts, long end, int duration,
             string template = null)
             : base(texts, end, duration, template)
         {

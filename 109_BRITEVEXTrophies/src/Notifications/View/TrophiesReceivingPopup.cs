@@ -10,6 +10,7 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common;
 using SF.Common.UI;
+using SF.Common.Settings;
 using BRITEVEX.Trophies.Api.Model;
 using BRITEVEX.Trophies.Reward;
 

@@ -56,7 +56,7 @@ namespace BRITEVEX.Trophies.Root.Bootstrapper
             builder.RegisterType<TrophiesPromoStorage>().As<ITrophiesPromoStorage>().InstancePerMatchingLifetimeScope("Authenticated");
 
             builder.RegisterType<EventFilterSubscriber>().As<IEventFilterSubscriber>();
-            builder.RegisterType<EventFilterSubscriberFactory>().As<IEventFilterSubscriptionFactory>();
+            builder.RegisterType<EventFilterSubscriptionFactory>().As<IEventFilterSubscriptionFactory>();
 
             builder.RegisterType<SF.Common.Time.DelayWrapper>().As<SF.Common.Time.IDelayWrapper>();
 

@@ -10,7 +10,7 @@ using SF.Common.UI;
 namespace BRITEVEX.CommonViews.Popups
 {
     [SceneResource("Popups/ConnectionLost/sceneConnectionLostPopup.object")]
-    public class ConnectionLostPopup : PopupV3<Unit>
+    public class ConnectionLostPopup : PopupV3<Unit>, IConnectionLostPopup
     {
         public ConnectionLostPopup(ContainerNode rootNode, IHierarchicContentManager contentManager)
             : base(rootNode, contentManager)

@@ -38,6 +38,10 @@ namespace BRITEVEX.CommonViews.Popups
         }
 
         /// <summary>A text and one button, no title.</summary>
+        /// <summary>One button, with the message's two lines (the second below the first).</summary>
+        public GenericPopup WithOneButton(string buttonText, string title, string message, string secondLine) =>
+            WithOneButton(buttonText, title, message + "\n" + secondLine);
+
         public GenericPopup WithOneButton(string buttonText, string message) => WithOneButton(buttonText, string.Empty, message);
 
         protected override void InitializeComponents()

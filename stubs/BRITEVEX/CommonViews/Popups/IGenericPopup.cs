@@ -9,5 +9,7 @@ namespace BRITEVEX.CommonViews.Popups
 {
     public interface IGenericPopup : IContentViewWithResult<GenericPopupResult, AbstractNode>, IDisposable
     {
+        /// <summary>One button, with the message's two lines.</summary>
+        GenericPopup WithOneButton(string buttonText, string title, string message, string secondLine);
     }
 }

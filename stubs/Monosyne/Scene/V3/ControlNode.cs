@@ -20,6 +20,10 @@ namespace Monosyne.Scene.V3
         public BaseState StateMachine =>
             _stateMachine ?? (_stateMachine = new BaseState(Id, Game?.FramePulse) { IsPlaceholder = IsPlaceholder });
 
+        /// <summary>The filters that hear the scene events the control raises.</summary>
+        public System.Collections.Generic.List<EventFilterByEventName> EventFilters { get; } =
+            new System.Collections.Generic.List<EventFilterByEventName>();
+
         public void PostStateMachineEvent(string eventName)
         {
             StateMachine.SendEvent(new Event(eventName));

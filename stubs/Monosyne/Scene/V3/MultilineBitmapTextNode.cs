@@ -3,6 +3,9 @@ namespace Monosyne.Scene.V3
 {
     public class MultilineBitmapTextNode : AbstractTextRendererNode
     {
+        /// <summary>The renderer of the node's block of text (its text renderer).</summary>
+        public Monosyne.Renderers.ITextRenderer TextBlockRenderer => TextRenderer;
+
         public MultilineBitmapTextNode(Game game) : base(game)
         {
         }

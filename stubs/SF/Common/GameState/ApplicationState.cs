@@ -4,6 +4,10 @@ namespace SF.Common.GameState
 {
     public enum ApplicationState
     {
-        Lobby
+        Lobby,
+        /// <summary>The view context is attached to a running game (a machine's screen).</summary>
+        Attached,
+        /// <summary>The view context's screen is loading.</summary>
+        Loading
     }
 }

@@ -31,6 +31,7 @@ namespace SF.Common.UI
         Full,
         Local,
         NodeAndContentManager,
-        Hall
+        Hall,
+        Widget
     }
 }

@@ -11,5 +11,15 @@ namespace SF.Common.Utils
             var left = TimeSpan.FromTicks(Math.Max(0, ticks));
             return left.ToString(parameters.TimeFormat);
         }
+
+        /// <summary>A time left of a day or more is written as its days with the resolver's plural word for them
+        /// ("2 days"), a shorter one as hh:mm:ss.</summary>
+        public static string FormatTimeToEnd(this long ticks, BRITEVEX.Localization.API.PluralText.IPluralTextResolver dayTextResolver)
+        {
+            var left = TimeSpan.FromTicks(Math.Max(0, ticks));
+            if (left.TotalDays >= 1)
+                return $"{left.Days} {dayTextResolver.Resolve(left.Days)}";
+            return left.ToString(@"hh\:mm\:ss");
+        }
     }
 }

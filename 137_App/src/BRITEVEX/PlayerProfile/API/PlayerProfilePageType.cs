@@ -9,6 +9,7 @@ namespace BRITEVEX.PlayerProfile.API
         Home,
         Inbox,
         Stash,
-        Trophies
+        Trophies,
+        TrophiesMedals
     }
 }

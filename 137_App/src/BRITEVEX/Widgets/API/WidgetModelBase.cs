@@ -8,9 +8,16 @@ namespace BRITEVEX.Widgets.API
             Type = type;
         }
 
+        protected WidgetModelBase(WidgetType type, WidgetClickActionType clickActionType) : this(type)
+        {
+            _clickActionType = clickActionType;
+        }
+
+        private readonly WidgetClickActionType _clickActionType = WidgetClickActionType.Open;
+
         public WidgetType Type { get; }
 
-        public virtual WidgetClickActionType ClickActionType => WidgetClickActionType.Open;
+        public virtual WidgetClickActionType ClickActionType => _clickActionType;
 
         public bool IsActive { get; private set; }
 

@@ -20,6 +20,10 @@ namespace BRITEVEX.Widgets.API
 
         public TModel Model { get; private set; }
 
+        /// <summary>The scene's views (its root's children).</summary>
+        public System.Collections.Generic.IEnumerable<AbstractNode> Views =>
+            _sceneObject?.Children ?? (System.Collections.Generic.IReadOnlyList<AbstractNode>)new AbstractNode[0];
+
         public Action WidgetClicked { get; set; } = () => { };
 
         public Action<Func<Task>, GameFeature> WidgetAskForFocus { get; set; } = (focused, feature) => { };
@@ -35,7 +39,7 @@ namespace BRITEVEX.Widgets.API
             UpdateView();
         }
 
-        public void WidgetReadyForFocusing()
+        public virtual void WidgetReadyForFocusing()
         {
             IsReadyForFocusing = true;
         }

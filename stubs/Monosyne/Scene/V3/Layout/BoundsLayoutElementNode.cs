@@ -10,5 +10,8 @@ namespace Monosyne.Scene.V3.Layout
 
         /// <summary>How the node takes part in its layout group.</summary>
         public LayoutElement LayoutElement { get; } = new LayoutElement();
+
+        /// <summary>The same layout element, as its holders hand it on.</summary>
+        public Monosyne.Layouts.ILayoutElement LayoutElementInterface => LayoutElement;
     }
 }

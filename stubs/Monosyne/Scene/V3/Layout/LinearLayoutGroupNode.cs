@@ -7,5 +7,11 @@ namespace Monosyne.Scene.V3.Layout
         public LinearLayoutGroupNode(Game game) : base(game)
         {
         }
+
+        /// <summary>Adds the view as a child that the group lays out (through its layout element).</summary>
+        public void AddLayoutElementAsChild<T>(T element) where T : AbstractNode, Monosyne.Layouts.ILayoutElementHolder
+        {
+            AddChild(element);
+        }
     }
 }

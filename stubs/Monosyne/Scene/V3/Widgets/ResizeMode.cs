@@ -9,6 +9,7 @@ namespace Monosyne.Scene.V3.Widgets
         CropOrExpand,
         PercentFromViewport,
         Shrink,
-        Strong
+        Strong,
+        Scale
     }
 }

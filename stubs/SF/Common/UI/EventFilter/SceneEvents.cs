@@ -19,6 +19,9 @@ namespace SF.Common.UI.EventFilter
         /// <summary>The node raises the scene event.</summary>
         public static void Raise(AbstractNode node, string eventName)
         {
+            if (node is ControlNode control)
+                foreach (var filter in control.EventFilters.ToList())
+                    filter.Filter(eventName);
             if (!Listeners.TryGetValue(node, out var listeners))
                 return;
             List<Action> handlers;

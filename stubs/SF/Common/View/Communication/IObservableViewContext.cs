@@ -9,5 +9,11 @@ namespace SF.Common.View.Communication
         IViewContext ViewContext { get; }
 
         bool CanViewContextShow { get; }
+
+        /// <summary>Where the app is on the current view context's screen.</summary>
+        SF.Common.GameState.ApplicationState ViewContextApplicationState { get; }
+
+        /// <summary>Raised when the screen on top (its view context) changes.</summary>
+        event System.Action ViewContextChanged;
     }
 }

@@ -17,6 +17,17 @@ namespace SF.Common.View.Communication
         public IViewContext ViewContext { get; }
 
         public bool CanViewContextShow { get; set; } = true;
+
+        /// <summary>The machine screen's view context is attached to its game.</summary>
+        public SF.Common.GameState.ApplicationState ViewContextApplicationState { get; set; } =
+            SF.Common.GameState.ApplicationState.Attached;
+
+        /// <summary>The machine screen stays on top, so its view context does not change.</summary>
+        public event System.Action ViewContextChanged
+        {
+            add { }
+            remove { }
+        }
     }
 
     public class ObservableViewContextModule : IModuleBootstrapper

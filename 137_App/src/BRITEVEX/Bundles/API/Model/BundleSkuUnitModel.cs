@@ -21,5 +21,11 @@ namespace BRITEVEX.Bundles.API.Model
         public int Multiplier { get; }
 
         public bool IsFiltered { get; }
+
+        /// <summary>The unit's SKU type: its SKU id.</summary>
+        public string Type => SkuId;
+
+        /// <summary>The amount the unit's data gives (0 for data with no amount).</summary>
+        public double Amount => Data is BRITEVEX.SkuHandler.API.Model.Data.SkuDataAmountModel amount ? amount.Amount : 0;
     }
 }

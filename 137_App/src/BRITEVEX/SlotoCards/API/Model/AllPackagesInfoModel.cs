@@ -13,5 +13,8 @@ namespace BRITEVEX.SlotoCards.API.Model
         }
 
         public PackageInfoModel[] Info { get; }
+
+        /// <summary>The same packs, as the trophies read them.</summary>
+        public PackageInfoModel[] Packages => Info;
     }
 }

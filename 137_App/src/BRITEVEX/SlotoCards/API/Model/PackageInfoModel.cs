@@ -20,5 +20,8 @@ namespace BRITEVEX.SlotoCards.API.Model
         public int Rareness { get; }
 
         public int Count { get; }
+
+        /// <summary>How many of the pack the player holds (Count).</summary>
+        public int TotalCount => Count;
     }
 }

@@ -22,6 +22,9 @@ namespace BRITEVEX.SlotoCards.API.Service
             _eventBusPublisher = eventBusPublisher;
         }
 
+        /// <summary>The same request naming no pack: the cards feature answers with all of them.</summary>
+        public Task<AllPackagesInfoModel> GetAllPackagesInfo() => GetPackagesInfo(new string[0]);
+
         public async Task<AllPackagesInfoModel> GetPackagesInfo(string[] packageIds)
         {
             var request = new SlotoCardsPackagesDto

@@ -10,5 +10,8 @@ namespace BRITEVEX.SlotoCards.API.Service
     {
         /// <summary>The packs with the given ids, in that order.</summary>
         Task<AllPackagesInfoModel> GetPackagesInfo(string[] packageIds);
+
+        /// <summary>Every pack the player holds.</summary>
+        Task<AllPackagesInfoModel> GetAllPackagesInfo();
     }
 }

@@ -1,0 +1,35 @@
+// Stand-in for the framework's slot activity message (BRITEVEX.EventBusExtensions.Slots.SlotActivityContext): what a
+// slot is busy with, published on "BRITEVEX.Machines:SlotActivities"/"SlotActivitiesUpdated" (in the order the slot's
+// activity component gives them).
+namespace BRITEVEX.EventBusExtensions.Slots
+{
+    public class SlotActivityContext
+    {
+        public SlotActivityContext(bool areFreespinsActive, bool areRespinsActive, bool areAnyBonusesActive,
+            bool areAnyMinigamesActive, bool areAnyPopupsLeft, bool areAnyModulesMinigameActive, bool isReelsStopped)
+        {
+            AreFreespinsActive = areFreespinsActive;
+            AreRespinsActive = areRespinsActive;
+            AreAnyBonusesActive = areAnyBonusesActive;
+            AreAnyMinigamesActive = areAnyMinigamesActive;
+            AreAnyPopupsLeft = areAnyPopupsLeft;
+            AreAnyModulesMinigameActive = areAnyModulesMinigameActive;
+            IsReelsStopped = isReelsStopped;
+        }
+
+        public bool AreFreespinsActive { get; }
+        public bool AreRespinsActive { get; }
+        public bool AreAnyBonusesActive { get; }
+        public bool AreAnyMinigamesActive { get; }
+        public bool AreAnyPopupsLeft { get; }
+        public bool AreAnyModulesMinigameActive { get; }
+        public bool IsReelsStopped { get; }
+
+        /// <summary>The reels still turn, or free spins or respins go on.</summary>
+        public bool HasSpinActivity => !IsReelsStopped || AreFreespinsActive || AreRespinsActive;
+
+        /// <summary>Nothing goes on in the slot: no spin, bonus, mini-game or popup left.</summary>
+        public bool NoSlotActivity => !HasSpinActivity && !AreAnyBonusesActive && !AreAnyMinigamesActive &&
+                                      !AreAnyPopupsLeft && !AreAnyModulesMinigameActive;
+    }
+}
