@@ -6,16 +6,23 @@ namespace Monosyne.Input
 {
     public class EditableText
     {
-        public string Text { get; private set; } = string.Empty;
+        private string _text = string.Empty;
+
+        /// <summary>Setting it is SetText.</summary>
+        public string Text
+        {
+            get => _text;
+            set => SetText(value);
+        }
 
         public event Action<string> TextChanged;
 
         public void SetText(string text)
         {
             text = text ?? string.Empty;
-            if (text == Text)
+            if (text == _text)
                 return;
-            Text = text;
+            _text = text;
             TextChanged?.Invoke(text);
         }
     }

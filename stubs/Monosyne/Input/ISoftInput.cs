@@ -17,6 +17,12 @@ namespace Monosyne.Input
         /// <summary>Text the player types on the open keyboard.</summary>
         event Action<string> Typed;
 
+        /// <summary>Raised when the keyboard opens.</summary>
+        event Action ShowingKeyboard;
+
+        /// <summary>Raised when the keyboard closes.</summary>
+        event Action HidingKeyboard;
+
         void Show(SoftInputType inputType);
 
         void Hide();

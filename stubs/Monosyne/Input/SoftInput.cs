@@ -1,5 +1,5 @@
 // Stand-in for the Monosyne engine's Android on-screen keyboard (Monosyne.Input.SoftInput): opening it raises its
-// height (KeyboardHeight pixels, the device's keyboard), closing it raises 0.
+// height (KeyboardHeight pixels, the device's keyboard) after ShowingKeyboard, closing it raises HidingKeyboard and 0.
 using System;
 
 namespace Monosyne.Input
@@ -17,12 +17,17 @@ namespace Monosyne.Input
 
         public event Action<string> Typed;
 
+        public event Action ShowingKeyboard;
+
+        public event Action HidingKeyboard;
+
         public void Show(SoftInputType inputType)
         {
             InputType = inputType;
             if (IsOpened)
                 return;
             IsOpened = true;
+            ShowingKeyboard?.Invoke();
             KeyboardHeightChanged?.Invoke(KeyboardHeight);
         }
 
@@ -31,6 +36,7 @@ namespace Monosyne.Input
             if (!IsOpened)
                 return;
             IsOpened = false;
+            HidingKeyboard?.Invoke();
             KeyboardHeightChanged?.Invoke(0);
         }
 

@@ -9,6 +9,15 @@ namespace Monosyne.Renderers
 
         int MaxLength { get; set; }
 
+        /// <summary>The text's format as the scene gives it (the text when none was set).</summary>
+        string Format { get; set; }
+
+        /// <summary>The text shown while the line is empty (only kept).</summary>
+        string Watermark { get; set; }
+
+        /// <summary>The bounds of the text drawn (nothing is drawn here: none).</summary>
+        Rectangle TextBounds { get; }
+
         /// <summary>Raised with the new text when it changes.</summary>
         event System.Action<string> TextChanged;
 
@@ -37,6 +46,18 @@ namespace Monosyne.Renderers
         public event System.Action<string> TextChanged;
 
         public Monosyne.Glyph.AbstractGlyphMap GlyphMap { get; set; } = new Monosyne.Glyph.GlyphMap();
+
+        private string _format;
+
+        public string Format
+        {
+            get => _format ?? _text;
+            set => _format = value;
+        }
+
+        public Rectangle TextBounds => new Rectangle();
+
+        public string Watermark { get; set; }
 
         public int MaxLength
         {

@@ -162,7 +162,7 @@ namespace BRITEVEX.GiftCoupons.Controller
             Complete(Unit.Nothing);
         }
 
-        private Task<OperationResult<Unit>> ShowGenericError()
+        private Task ShowGenericError()
         {
             return this.CreateAndShowPopup(OverlayFactory,
                 () => UIFactory.CreateAndInitialize<GenericErrorPopup>(),

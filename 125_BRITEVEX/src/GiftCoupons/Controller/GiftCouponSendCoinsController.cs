@@ -10,7 +10,7 @@ using BRITEVEX.GiftCoupons.Presenter;
 using BRITEVEX.GiftCoupons.Service;
 using BRITEVEX.GiftCoupons.ViewModel;
 using BRITEVEX.Presenters.Presenter;
-using SM.RemoteResources.API.Modules;
+using BRITEVEX.RemoteResources.API.Modules;
 using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.Social.Friends;
 using Monosyne.Debug;

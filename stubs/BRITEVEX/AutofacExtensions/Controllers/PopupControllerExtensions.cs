@@ -25,5 +25,19 @@ namespace BRITEVEX.AutofacExtensions.Controllers
                     return createPopup();
             }, controller.StopToken, showingBehavior);
         }
+
+        /// <summary>The same, until the popup closes or the token given ends.</summary>
+        public static Task<OperationResult<T>> CreateAndShowPopup<T, TScene>(this ControllerBase controller,
+            IOverlayFactory overlayFactory, Func<IContentViewWithResult<T, TScene>> createPopup,
+            IViewContext viewContext, IShowingBehavior<AbstractNode> showingBehavior, System.Threading.CancellationToken cancellationToken)
+            where TScene : AbstractNode
+        {
+            var context = viewContext ?? controller.ViewContext;
+            return context.CreateAndShowPopup(() =>
+            {
+                using (overlayFactory?.Show(context))
+                    return createPopup();
+            }, cancellationToken, showingBehavior);
+        }
     }
 }

@@ -15,13 +15,13 @@ namespace BRITEVEX.CommonViews.Items
         private readonly TouchHooks _hooks;
         private bool _disposed;
 
-        /// <summary>The id names the hook and the root node is where it is laid; neither changes what it catches here.</summary>
+        /// <summary>The id names the hook and the root node (if any) is where it is laid; neither changes what it catches here.</summary>
         public TouchHook(string id, AbstractNode rootNode, TouchHooks hooks)
         {
             _hooks = hooks;
         }
 
-        public delegate TouchHook Factory(string id, AbstractNode rootNode);
+        public delegate TouchHook Factory(string id, AbstractNode rootNode = null);
 
         public event Action Canceled;
 

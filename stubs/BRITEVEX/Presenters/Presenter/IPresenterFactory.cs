@@ -22,5 +22,10 @@ namespace BRITEVEX.Presenters.Presenter
         Task<TPresenter> CreateWithViewAsync<TPresenter, TView>(CancellationToken cancellationToken)
             where TPresenter : class
             where TView : class, IPresenterView;
+
+        /// <summary>The presenter over a view that is already there.</summary>
+        TPresenter Create<TPresenter, TView>(TView view)
+            where TPresenter : class
+            where TView : class, IPresenterView;
     }
 }

@@ -51,6 +51,13 @@ namespace BRITEVEX.Presenters.Presenter
             return Create<TPresenter, TView>(CancellationToken.None, initialize, new TypedParameter(typeof(TParam), param)).GetAwaiter().GetResult();
         }
 
+        public TPresenter Create<TPresenter, TView>(TView view)
+            where TPresenter : class
+            where TView : class, IPresenterView
+        {
+            return _scope.Resolve<TPresenter>(new TypedParameter(typeof(PresenterParameters), new PresenterParameters(view)));
+        }
+
         private async Task<TPresenter> Create<TPresenter, TView>(CancellationToken cancellationToken, bool initialize, params Parameter[] parameters)
             where TPresenter : class
             where TView : class, IPresenterView

@@ -21,6 +21,8 @@ namespace SF.Common.UI
         Preload,
         SlotoCardTable,
         Child,
-        Classic
+        Classic,
+        PlayerScreen,
+        PerOrientation
     }
 }

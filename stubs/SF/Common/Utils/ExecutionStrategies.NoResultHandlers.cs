@@ -74,5 +74,20 @@ namespace SF.Common.Utils
                 }
             };
         }
+
+        public Func<Task> IgnoreException(Func<Task> func)
+        {
+            return async () =>
+            {
+                try
+                {
+                    await func();
+                }
+                catch (Exception e)
+                {
+                    Log.Info($"Ignored a failed call ({e.GetType().Name}): {e.Message}");
+                }
+            };
+        }
     }
 }

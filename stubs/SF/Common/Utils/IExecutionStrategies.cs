@@ -77,5 +77,8 @@ namespace SF.Common.Utils
 
         /// <summary>The call with no result; a cancellation (OperationCanceledException) ends it quietly.</summary>
         Func<Task> IgnoreCancellation(Func<Task> func);
+
+        /// <summary>The call with no result; any failure is logged and ends it quietly.</summary>
+        Func<Task> IgnoreException(Func<Task> func);
     }
 }

@@ -9,6 +9,7 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Monosyne.Utils;
 using SF.Common.UI;
+using SF.Common.UI.ModelView;
 using SF.Common.UI.ModelView.V3;
 using BRITEVEX.GiftCoupons.ViewModel;
 using BRITEVEX.SlotoCardsV2.API.Card;

@@ -9,7 +9,7 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Monosyne.Utils;
 using SF.Common.UI;
-using BRITEVEX.CommonViews.Items.TouchHook;
+using BRITEVEX.CommonViews.Items;
 using BRITEVEX.GiftCoupons.View.SelectCard.Interface;
 using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.GiftCoupons.ViewModel;

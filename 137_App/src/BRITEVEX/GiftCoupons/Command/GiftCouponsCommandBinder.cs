@@ -21,6 +21,7 @@ namespace BRITEVEX.GiftCoupons.Command
             Bind("SendGiftCoupons").To<SendCouponsCommand>().Build();
             Bind("InjectStatsResponse").To<InjectStatsResponseCommand>().Build();
             Bind("CreateGiftCoupon").To<CreateGiftCouponCommand>().Build();
+            Bind("ShowSendGiftsPopup").To<SendGiftsPopupCommand>().Build();
         }
     }
 }

@@ -3,7 +3,10 @@ using BRITEVEX.AutofacExtensions;
 using BRITEVEX.GiftCoupons.API;
 using BRITEVEX.GiftCoupons.Command;
 using BRITEVEX.GiftCoupons.CommandInternal;
+using BRITEVEX.GiftCoupons.Controller;
 using BRITEVEX.GiftCoupons.Model;
+using BRITEVEX.GiftCoupons.Presenter;
+using BRITEVEX.GiftCoupons.Presenter.SelectCard;
 using BRITEVEX.GiftCoupons.Service;
 using EventBus.Extensions.Commands;
 
@@ -11,7 +14,8 @@ namespace BRITEVEX.GiftCoupons.Registration
 {
     /// <summary>
     /// The gift coupons (125/GiftCoupons): the coupon server's calls, the coupon service and today's statistics for the
-    /// signed-in session, the social request that tells friends of a gift, and the commands on the bus.
+    /// signed-in session, the social request that tells friends of a gift, the send gifts popup (its controllers for coins, cards and mystery
+    /// gifts, and its presenters), and the commands on the bus.
     /// </summary>
     public class GiftCouponsModule : IModuleBootstrapper
     {
@@ -32,6 +36,18 @@ namespace BRITEVEX.GiftCoupons.Registration
             builder.RegisterType<SendCouponsCommand>().AsSelf();
             builder.RegisterType<InjectStatsResponseCommand>().AsSelf();
             builder.RegisterType<CreateGiftCouponCommand>().AsSelf();
+            builder.RegisterType<SendGiftsPopupCommand>().AsSelf();
+
+            builder.RegisterType<GiftCouponSendCoinsController>().ExternallyOwned();
+            builder.RegisterType<GiftCouponSendCardsController>().ExternallyOwned();
+            builder.RegisterType<GiftCouponSendMysteryController>().ExternallyOwned();
+            builder.RegisterType<SendPopupTitleTextPresenter>();
+            builder.RegisterType<SendPopupScrollPresenter>();
+            builder.RegisterType<SendPopupSendButtonPresenter>();
+            builder.RegisterType<SendPopupSelectionLimitPresenter>();
+            builder.RegisterType<SendPopupSelectAllPresenter>();
+            builder.RegisterType<SendPopupToggleModePresenter>();
+            builder.RegisterType<SelectCardPopupPresenter>();
             builder.RegisterType<GiftCouponsCommandBinder>().As<IEventBusCommandsBinder>().SingleInstance();
         }
     }

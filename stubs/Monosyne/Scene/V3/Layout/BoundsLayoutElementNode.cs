@@ -7,5 +7,8 @@ namespace Monosyne.Scene.V3.Layout
         public BoundsLayoutElementNode(Game game) : base(game)
         {
         }
+
+        /// <summary>How the node takes part in its layout group.</summary>
+        public LayoutElement LayoutElement { get; } = new LayoutElement();
     }
 }

@@ -12,5 +12,18 @@ namespace SF.Common.UI.ModelView
         }
 
         public bool Checked { get; set; }
+
+        /// <summary>Raised when the player taps the box (it has turned over: Checked is the new state).</summary>
+        public event System.Action Clicked;
+
+        protected override void OnTouch(Monosyne.Events.AbstractTouchEvent touchEvent)
+        {
+            base.OnTouch(touchEvent);
+            if (touchEvent is Monosyne.Events.TapEvent)
+            {
+                Checked = !Checked;
+                Clicked?.Invoke();
+            }
+        }
     }
 }

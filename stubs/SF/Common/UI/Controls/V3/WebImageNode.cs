@@ -28,6 +28,12 @@ namespace SF.Common.UI.Controls.V3
         /// <summary>Whether the node keeps its picture when it leaves the scene before it is shown.</summary>
         public bool SuppressEarlyClean { get; set; }
 
+        /// <summary>Raised when a load ends: whether the picture was had.</summary>
+        public event System.Action<bool> Loaded;
+
+        /// <summary>The node that draws the picture (the sheet it holds once one was loaded).</summary>
+        public Monosyne.Scene.V3.Widgets.SpriteReferenceNode SpriteReferenceNode { get; } = new Monosyne.Scene.V3.Widgets.SpriteReferenceNode();
+
         /// <summary>Shows the picture at the url (the loader fetches it).</summary>
         public void LoadImageAsync(string url)
         {
