@@ -9,6 +9,7 @@ namespace ContentSystem.Scenes
 		V3,
 		Undefined,
 		V1,
+		Small,
 		v3 = V3,
 		VersionTow = V2
 	}

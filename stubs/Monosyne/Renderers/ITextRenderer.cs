@@ -1,6 +1,6 @@
 // Stand-in for the Monosyne engine's text renderer (Monosyne.Renderers.ITextRenderer): what a text node draws; it
 // keeps the text set on it (telling each change), cut to MaxLength characters when a limit is set (0: none), and the
-// glyphs it draws with (its own font's until another font's are given to it).
+// glyphs it draws with (its own font's until another font's are given to it), and its horizontal alignment.
 namespace Monosyne.Renderers
 {
     public interface ITextRenderer
@@ -17,6 +17,9 @@ namespace Monosyne.Renderers
 
         /// <summary>The bounds of the text drawn (nothing is drawn here: none).</summary>
         Rectangle TextBounds { get; }
+
+        /// <summary>Where the text lines up in its box.</summary>
+        HAlignment HorizontalAlignment { get; set; }
 
         /// <summary>Raised with the new text when it changes.</summary>
         event System.Action<string> TextChanged;
@@ -58,6 +61,8 @@ namespace Monosyne.Renderers
         public Rectangle TextBounds => new Rectangle();
 
         public string Watermark { get; set; }
+
+        public HAlignment HorizontalAlignment { get; set; }
 
         public int MaxLength
         {

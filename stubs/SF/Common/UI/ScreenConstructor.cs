@@ -22,6 +22,9 @@ namespace SF.Common.UI
         SlotoCardTable,
         Child,
         Classic,
+        NodeContentManagerEventBus,
+        View,
+        SemiReusable,
         PlayerScreen,
         PerOrientation
     }
