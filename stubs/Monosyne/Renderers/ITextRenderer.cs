@@ -22,14 +22,6 @@ namespace Monosyne.Renderers
         /// <summary>Where the text lines up in its box.</summary>
         HAlignment HorizontalAlignment { get; set; }
 
-        /// <summary>The hint shown while the text is empty (only kept: nothing is drawn here).</summary>
-        string Watermark { get; set; }
-        /// <summary>The text's format as the scene gives it (the text when none was set).</summary>
-        string Format { get; set; }
-
-        /// <summary>The bounds of the text drawn (nothing is drawn here: none).</summary>
-        Rectangle TextBounds { get; }
-
         /// <summary>Raised with the new text when it changes.</summary>
         event System.Action<string> TextChanged;
 
@@ -72,17 +64,6 @@ namespace Monosyne.Renderers
         public string Watermark { get; set; }
 
         public HAlignment HorizontalAlignment { get; set; }
-
-        public string Watermark { get; set; }
-        private string _format;
-
-        public string Format
-        {
-            get => _format ?? _text;
-            set => _format = value;
-        }
-
-        public Rectangle TextBounds => new Rectangle();
 
         public int MaxLength
         {

@@ -60,9 +60,6 @@ namespace Monosyne.Scene.V3.Widgets
         /// <summary>The area that takes the player's touches (the viewport's, unless narrowed).</summary>
         public Rectangle TouchableArea;
 
-        /// <summary>The bar that shows the scroll position (only kept: there is no scrolling here).</summary>
-        public AbstractScrollBarNode VerticalBar { get; set; }
-
         /// <summary>Scrolls the cells to the offset over the time given (at once here).</summary>
         public System.Threading.Tasks.Task ScrollToPositionAsync(Vector2D offset, int durationMs)
         {
