@@ -3,6 +3,14 @@ namespace Monosyne
 {
     public struct Color
     {
+        public Color(byte r, byte g, byte b, byte a)
+        {
+            R = r;
+            G = g;
+            B = b;
+            A = a;
+        }
+
         public Color(ColorF color)
         {
             R = ToByte(color.R);

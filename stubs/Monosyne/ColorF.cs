@@ -11,6 +11,10 @@ namespace Monosyne
             A = a;
         }
 
+        public ColorF(Color color) : this(color.R / 255f, color.G / 255f, color.B / 255f, color.A / 255f)
+        {
+        }
+
         public float R { get; }
         public float G { get; }
         public float B { get; }

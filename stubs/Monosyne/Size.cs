@@ -1,12 +1,12 @@
-// Stand-in for the Monosyne engine's size value.
+// Stand-in for the Monosyne engine's size value: a whole number of pixels each way (as the engine's rectangles are).
 namespace Monosyne
 {
     public struct Size
     {
-        public float Width;
-        public float Height;
+        public int Width;
+        public int Height;
 
-        public Size(float width, float height)
+        public Size(int width, int height)
         {
             Width = width;
             Height = height;

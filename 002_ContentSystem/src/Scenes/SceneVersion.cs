@@ -10,6 +10,7 @@ namespace ContentSystem.Scenes
 		Undefined,
 		V1,
 		v3 = V3,
-		VersionTow = V2
+		VersionTow = V2,
+		Default = V3
 	}
 }

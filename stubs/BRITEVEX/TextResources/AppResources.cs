@@ -10,6 +10,11 @@ namespace BRITEVEX.TextResources
 
         public static string Popups_title_OopsEMark => "Oops!";
 
+        public static string Popups_line_SomethingBadHappened => "Something bad happened. Please try again later.";
+
+        /// <summary>A bonus game could not be started or played.</summary>
+        public static string MiniGame_ErrorPopup_Text => "The bonus game is not available right now. Please try again later.";
+
         /// <summary>The language could not be switched.</summary>
         public static string Language_Switching_Error => "The language could not be changed. Please try again later.";
 

@@ -14,6 +14,8 @@ namespace Monosyne.Components
         Destroy,
         DoNotDispose,
         /// <summary>Disposed with its removal, as Dispose (125's coin fly animation removes its animations so).</summary>
-        DisposeIfNotChild = Dispose
+        DisposeIfNotChild = Dispose,
+        /// <summary>Only taken out of the scene, kept for reuse (125's machine playlist banner clears its holders so).</summary>
+        Hide = Scene
     }
 }

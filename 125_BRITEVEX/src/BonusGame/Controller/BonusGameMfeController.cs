@@ -221,7 +221,7 @@ namespace BRITEVEX.BonusGame.Controller
         {
             // Only checks that some item is DailyTreat; the loop below still queues every item in
             // the batch that parses.
-            var skuBonusCollected = userBonusSkuUnits.Where(sku => sku.SkuId == SkuId.DailyTreat).ToList();
+            var skuBonusCollected = userBonusSkuUnits.Where(sku => (SkuId)sku.SkuId == SkuId.DailyTreat).ToList();
 
             if (skuBonusCollected.Any() == false)
             {

@@ -5,6 +5,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using BonusGame.Api.Model.Dto;
 using BonusGame.Api.Service.V1;
+using ApiCommunication.Network;
 using Core;
 using Core.Utils;
 using DynamicConfig;

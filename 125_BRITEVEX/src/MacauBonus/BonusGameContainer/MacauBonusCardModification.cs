@@ -49,5 +49,10 @@ namespace BRITEVEX.MacauBonus.BonusGameContainer
         /// Совершить 1 волчок.
         /// </summary>
         Spin,
+
+        /// <summary>
+        /// The action builder's name for None: no modification.
+        /// </summary>
+        NoModification = None,
     }
 }

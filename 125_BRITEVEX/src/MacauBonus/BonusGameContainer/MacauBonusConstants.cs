@@ -629,33 +629,33 @@ namespace BRITEVEX.MacauBonus.BonusGameContainer {
                         sectorsCount => (ISectorWheelRotationAnimationFactory)new SectorWheelRotationAnimationFactory(
                                             WheelItemId,
                                             sectorsCount,
-                                            loop: true,
-                                            duration: 4000f,
-                                            animStartDelay: 2000f,
-                                            startSpeedPercentage: .36f,
-                                            accelerateTimeScale: 3f,
-                                            deccelerateTimeScale: 2f,
-                                            maxSpinCount: 10f,
-                                            skipDeceleration: false,
-                                            arrowOffset: 60f / sectorsCount,
-                                            arrowOffsetTarget: 5f / sectorsCount,
-                                            backwardsSpeed: false));
+                                            true,
+                                            4000f,
+                                            2000f,
+                                            .36f,
+                                            3f,
+                                            2f,
+                                            10f,
+                                            false,
+                                            60f / sectorsCount,
+                                            5f / sectorsCount,
+                                            false));
 
                     //Base animation
                     dic.Add(WheelSpinAnimId, new SectorWheelRotationAnimationFactory(
                                                 WheelSpinAnimId,
                                                 WheelSectorMaxCount,
-                                                loop: false,
-                                                duration: 4000f,
-                                                animStartDelay: 2000f,
-                                                startSpeedPercentage: .36f,
-                                                accelerateTimeScale: 3f,
-                                                deccelerateTimeScale: 2f,
-                                                maxSpinCount: 10f,
-                                                skipDeceleration: false,
-                                                arrowOffset: 0f,
-                                                arrowOffsetTarget: 0f,
-                                                backwardsSpeed: false));
+                                                false,
+                                                4000f,
+                                                2000f,
+                                                .36f,
+                                                3f,
+                                                2f,
+                                                10f,
+                                                false,
+                                                0f,
+                                                0f,
+                                                false));
                 // The returned dictionary holds 18 entries: the 17 sized wheel factories plus the
                 // base spin animation.
                 return dic;

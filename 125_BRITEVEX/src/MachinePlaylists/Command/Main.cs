@@ -100,10 +100,10 @@ namespace BRITEVEX.MachinePlaylists.API
             // session when the conveyor builds the request, not when this method is called.
             return _requestConveyor.MakeRequest<MachinePlaylistsDto>(
                 address,
-                payload: () =>
+                requestDtoFactory: () =>
                     new UniformRequest().WithUserIdCamelCase(_gameSession.UserId)
                                         .WithSessionIdCamelCase(_gameSession.SessionId),
-                executionParams: new RequestExecutionParams(true));
+                reqParams: new RequestExecutionParams(true));
         }
     }
 }

@@ -6,7 +6,7 @@ namespace BRITEVEX.MinigameCore.Dto
         /// One flag per item in item order; false disables that item on first start.
         /// </summary>
         public bool[] AllItemsActivityStates;
-        public BonusGameStartModel(MiniGameStartState state, bool[] allItemsActivityStates) : base(state)
+        public BonusGameStartModel(MiniGameStartState state, bool[] allItemsActivityStates = null) : base(state)
         {
             AllItemsActivityStates = allItemsActivityStates;
         }

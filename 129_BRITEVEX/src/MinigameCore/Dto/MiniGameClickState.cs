@@ -10,6 +10,14 @@ namespace BRITEVEX.MinigameCore.Dto
     {
         None = 0,
         Click = 1,
-        Finish = 2
+        Finish = 2,
+        // The names 125's bonus games give the same states: a click the game goes on after, and the last one.
+        ClickThrough = Click,
+        LoseAndContinue = Click,
+        BonusGamePickEvent = Click,
+        Last = Finish,
+        GameOver = Finish,
+        Win = Finish,
+        BonusGameEnd = Finish
     }
 }

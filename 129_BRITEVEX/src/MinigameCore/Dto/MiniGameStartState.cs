@@ -7,6 +7,11 @@ namespace BRITEVEX.MinigameCore.Dto
 		/// </summary>
 		None,
 		Start,
-		Restore
+		Restore,
+		// The names 125's bonus games give the same states.
+		New = Start,
+		BonusGamePickAvailable = Start,
+		Resume = Restore,
+		RestoreState = Restore
 	}
 }

@@ -113,6 +113,8 @@ namespace BRITEVEX.Network
             { "stage_data:features_management_service_path", ServerCommunicator.FeaturesManagement },
             // The internal purchase service (125/SecondCurrency's balances and purchases; not in UriResolver).
             { "stage_data:ips_server_path", ServerCommunicator.InternalPurchaseService },
+            // The machine playlists service (125/MachinePlaylists builds its communicator from this key; not in UriResolver).
+            { "stage_data:machine_playlists_service_path", ServerCommunicator.MachinePlaylists },
         };
 
         public static void Apply(DynamicConfigStore dynamicConfig, ApplicationSettingsProvider settings)

@@ -45,6 +45,8 @@ namespace BRITEVEX.Contracts.Api
         /// <summary>A service with the default settings, as Common (125's missions service).</summary>
         Defaults,
         /// <summary>A service whose address is a stage_data path, as Common (125's mission boosters service).</summary>
-        StageData
+        StageData,
+        /// <summary>A service of the second framework version, at its stage data path (125's machine playlists service).</summary>
+        FrameworkV2
     }
 }

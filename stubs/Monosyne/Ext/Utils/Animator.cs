@@ -1,6 +1,6 @@
 // Stand-in for the Monosyne engine's value animator: on the frame pulse it moves a value from one number to another
-// over the duration (milliseconds) along the interpolation, reporting each value and the last one exactly. Dispose
-// stops what runs; a new Interpolation replaces it.
+// over the duration (milliseconds) along the interpolation (and the easing of time, when given), reporting each value
+// and the last one exactly. Dispose stops what runs; a new Interpolation replaces it.
 using System;
 
 namespace Monosyne.Ext.Utils
@@ -41,6 +41,14 @@ namespace Monosyne.Ext.Utils
             };
             _step = step;
             _framePulse.FramePulsate += step;
+        }
+
+        /// <summary>As Interpolation, the time's part (0 to 1) first passed through the time function (an easing).</summary>
+        public void Interpolation(float durationMs, double from, double to, Action<double> valueChanged,
+            Func<double, double, float, double> interpolation, Func<float, float> timeFunction)
+        {
+            Interpolation(durationMs, from, to, valueChanged,
+                timeFunction == null ? interpolation : (a, b, part) => interpolation(a, b, timeFunction(part)));
         }
 
         private void Stop(Action<float> step)

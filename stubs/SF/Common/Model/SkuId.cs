@@ -7,6 +7,8 @@ namespace SF.Common.Model
         Coins = 0,
         /// <summary>Experience points (125's level-up rewards); its number is not in the tree, 1 is named to fit.</summary>
         Xp = 1,
+        /// <summary>A daily treat (125's gifted bonus games come with it); its number is not in the tree, 2 is named to fit.</summary>
+        DailyTreat = 2,
         /// <summary>SlotoBucks (125's second currency), the SKU 088 and 089 number 200031.</summary>
         SlotoBucksSync = 200031
     }

@@ -22,6 +22,8 @@ namespace SF.Common.UI
         SlotoCardTable,
         Child,
         Classic,
-        SemiReusable
+        SemiReusable,
+        Simple,
+        BasicElement
     }
 }

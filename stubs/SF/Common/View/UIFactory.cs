@@ -37,6 +37,14 @@ namespace SF.Common.View
             return Task.FromResult(new System.Collections.Generic.KeyValuePair<bool, T>(made, control));
         }
 
+        /// <summary>Key: whether the control was made over the scene at the path (the scene is in the content); Value: the control.</summary>
+        public Task<System.Collections.Generic.KeyValuePair<bool, T>> TryCreateAndInitializeWithPathAsync<T>(string path, SceneVersion version,
+            CancellationToken cancellationToken = default(CancellationToken)) where T : IDisposableOwner
+        {
+            var made = TryCreateAndInitializeWithPath<T>(path, out var control, version);
+            return Task.FromResult(new System.Collections.Generic.KeyValuePair<bool, T>(made, control));
+        }
+
         public Task<T> CreateAsync<T, TAttribute>(params object[] resourcePathBuilderArguments)
             where T : IDisposableOwner where TAttribute : ResourcePathAttribute
         {

@@ -91,6 +91,8 @@ namespace SF.Common.View
 
             public static GenericShowingBehavior<T> SnapshotBackShowingBehavior() => UI.ViewContext.ShowingBehaviors<T>.SnapshotBackShowingBehavior();
 
+            public static GenericShowingBehavior<T> SnapshotWithFadeBackShowingBehavior() => UI.ViewContext.ShowingBehaviors<T>.SnapshotWithFadeBackShowingBehavior();
+
             public static GenericShowingBehavior<T> DefaultShowingBehavior() => UI.ViewContext.ShowingBehaviors<T>.DefaultShowingBehavior();
 
             public static GenericShowingBehavior<T> NoFadeShowingBehavior() => UI.ViewContext.ShowingBehaviors<T>.NoFadeShowingBehavior();

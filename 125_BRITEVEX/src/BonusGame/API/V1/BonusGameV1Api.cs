@@ -1,6 +1,7 @@
 using System.Threading.Tasks;
 using BonusGame.Api.Model.Dto.V1;
 using BonusGame.Api.Service.V1;
+using ApiCommunication.Network;
 using Core;
 using Core.Utils;
 using SF.Common.Utils;

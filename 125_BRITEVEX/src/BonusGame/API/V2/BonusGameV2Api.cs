@@ -5,6 +5,7 @@ using BRITEVEX.MinigameCore.Contracts;
 using System.Threading.Tasks;
 using BonusGame.Api.Model.Dto.V2;
 using BonusGame.Api.Service.V2;
+using ApiCommunication.Network;
 using SF.Common.Network;
 using SF.Common.UI.Controls.V3;
 using SF.Common.Utils;

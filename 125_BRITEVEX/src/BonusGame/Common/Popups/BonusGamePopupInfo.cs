@@ -9,7 +9,7 @@ namespace BRITEVEX.BonusGame.Common.Popups
         public readonly string GameType;
         public readonly object Data;
 
-        public BonusGamePopupInfo(string id, string gameType, object data)
+        public BonusGamePopupInfo(string id, string gameType, object data = null)
         {
             Id = id;
             GameType = gameType;

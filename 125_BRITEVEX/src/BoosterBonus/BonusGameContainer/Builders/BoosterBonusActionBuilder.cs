@@ -13,6 +13,8 @@ using BRITEVEX.TextValueFormatter.Implementation.Container;
 
 namespace BRITEVEX.BoosterBonus.BonusGameContainer.Builders
 {
+	using AnimationBuilder = BRITEVEX.AnimationBuilder.Implementation.Builders.AnimationBuilder;
+
 	/// <summary>
 	/// Builds the animations for start, restore, taps and server replies; keeps the start model and
 	/// selection items between calls.

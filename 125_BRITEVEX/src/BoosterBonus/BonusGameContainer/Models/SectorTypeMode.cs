@@ -7,6 +7,8 @@ namespace BRITEVEX.BoosterBonus.BonusGameContainer.Models
     {
         TextType,
         StateType,
-        NoneType
+        NoneType,
+        // The action builder's name for the text mode: sector values written as text.
+        ItemsType = TextType
     }
 }

@@ -1,4 +1,6 @@
-// Stand-in for the framework's game icon view model (BRITEVEX.Games.API.GameIcon.GameIconViewModel): the game an icon shows.
+// Stand-in for the framework's game icon view model (BRITEVEX.Games.API.GameIcon.GameIconViewModel): the game an icon shows,
+// and the player's click on the icon (raised by the icon's node).
+using System;
 using BRITEVEX.Games.API.Games;
 using BRITEVEX.Games.API.Model;
 
@@ -7,5 +9,9 @@ namespace BRITEVEX.Games.API.GameIcon
     public class GameIconViewModel
     {
         public GameModel GameModel { get; set; }
+
+        public event Action<GameIconViewModel> Clicked;
+
+        internal void OnClicked() => Clicked?.Invoke(this);
     }
 }

@@ -3,6 +3,8 @@ namespace BRITEVEX.Games.API.Model
 {
     public enum GameLaunchSource
     {
-        ElevatorMachineGame
+        ElevatorMachineGame,
+        /// <summary>A game of a lobby machine playlist (125/MachinePlaylists).</summary>
+        MachinePlaylist
     }
 }

@@ -85,5 +85,7 @@ namespace SF.Common.Dal.Communicators
         public static readonly ServerCommunicator Baccarat = new ServerCommunicator(nameof(Baccarat), "baccarat");
         // The features management service (125/FeaturesManagement's active-features call), on its own path.
         public static readonly ServerCommunicator FeaturesManagement = new ServerCommunicator(nameof(FeaturesManagement), "features-management");
+        // The machine playlists service (125/MachinePlaylists' users call), on its own path.
+        public static readonly ServerCommunicator MachinePlaylists = new ServerCommunicator(nameof(MachinePlaylists), "machine-playlists");
     }
 }

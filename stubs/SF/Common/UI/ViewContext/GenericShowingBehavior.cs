@@ -1,8 +1,39 @@
 // Stand-in for the framework's configurable showing behaviour (SF.Common.UI.ViewContext.GenericShowingBehavior<T>):
-// a showing behaviour that the preset factory (ShowingBehaviors<T>) hands out.
+// a showing behaviour that the preset factory (ShowingBehaviors<T>) hands out, with its options (Flags). Show puts a
+// view on a holder node until the returned token is disposed (the effects around it are not drawn).
+using System;
+using Monosyne.Scene.V3;
+
 namespace SF.Common.UI.ViewContext
 {
     public class GenericShowingBehavior<T> : IShowingBehavior<T>
     {
+        public ShowingBehaviorOptions Flags { get; set; }
+
+        public IDisposable Show(ContainerNode holder, T view)
+        {
+            var node = view as AbstractNode;
+            holder.AddChild(node);
+            return new Shown(holder, node);
+        }
+
+        private sealed class Shown : IDisposable
+        {
+            private readonly ContainerNode _holder;
+            private AbstractNode _node;
+
+            public Shown(ContainerNode holder, AbstractNode node)
+            {
+                _holder = holder;
+                _node = node;
+            }
+
+            public void Dispose()
+            {
+                if (_node != null && _node.Parent == _holder)
+                    _holder.RemoveChild(_node);
+                _node = null;
+            }
+        }
     }
 }

@@ -12,5 +12,7 @@ namespace SF.Common.UI.ViewContext
         public static GenericShowingBehavior<T> NoFadeShowingBehavior() => new GenericShowingBehavior<T>();
 
         public static GenericShowingBehavior<T> SnapshotBackShowingBehavior() => new GenericShowingBehavior<T>();
+
+        public static GenericShowingBehavior<T> SnapshotWithFadeBackShowingBehavior() => new GenericShowingBehavior<T>();
     }
 }

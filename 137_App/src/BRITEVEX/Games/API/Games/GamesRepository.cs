@@ -22,6 +22,15 @@ namespace BRITEVEX.Games.API.Games
                 return _gamesById.TryGetValue(id, out var game) ? game : null;
         }
 
+        public IEnumerable<GameModel> All
+        {
+            get
+            {
+                lock (_lock)
+                    return _gamesById.Values.ToArray();
+            }
+        }
+
         public IEnumerable<GameModel> GetGameModelsByType(string type)
         {
             lock (_lock)

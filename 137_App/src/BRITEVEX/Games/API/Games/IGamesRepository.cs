@@ -10,6 +10,9 @@ namespace BRITEVEX.Games.API.Games
         /// <summary>The game of the id (null when there is none).</summary>
         GameModel GetById(int id);
 
+        /// <summary>Every game of every type, each once.</summary>
+        IEnumerable<GameModel> All { get; }
+
         IEnumerable<GameModel> GetGameModelsByType(string type);
 
         /// <summary>Replaces the games of the type with these machines.</summary>

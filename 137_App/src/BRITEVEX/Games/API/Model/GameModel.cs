@@ -31,5 +31,8 @@ namespace BRITEVEX.Games.API.Model
 
         /// <summary>The badge type shown on the game's icon; null when it has none.</summary>
         public string Badge { get; set; }
+
+        /// <summary>Whether the game is being launched from a lobby machine playlist.</summary>
+        public bool IsPartOfMachinePlaylist { get; set; }
     }
 }

@@ -1,5 +1,9 @@
 // Stand-in for the framework's web image node (SF.Common.UI.Controls.V3): a node showing the picture at its Url,
-// loaded with the given loader.
+// loaded with the given loader when the Url is set (no picture is decoded or drawn here); Loaded tells whether the
+// picture's file came.
+using System;
+using System.Threading;
+using System.Threading.Tasks;
 using Monosyne;
 using Monosyne.Scene.V3;
 using SF.Common.Network;
@@ -8,6 +12,9 @@ namespace SF.Common.UI.Controls.V3
 {
     public class WebImageNode : AbstractNode
     {
+        private string _url;
+        private Task<bool> _loading = Task.FromResult(false);
+
         public WebImageNode(Game game, IWebImageLoader loader) : base(game)
         {
             Loader = loader;
@@ -19,19 +26,49 @@ namespace SF.Common.UI.Controls.V3
             FitToParent = fitToParent;
         }
 
+        /// <summary>Raised when the picture set by Url has loaded (true) or could not be (false).</summary>
+        public event Action<bool> Loaded;
+
         public IWebImageLoader Loader { get; }
 
-        public string Url { get; set; }
+        public string Url
+        {
+            get => _url;
+            set
+            {
+                _url = value;
+                _loading = Load(value);
+            }
+        }
 
         public bool FitToParent { get; }
 
         /// <summary>Whether the node keeps its picture when it leaves the scene before it is shown.</summary>
         public bool SuppressEarlyClean { get; set; }
 
-        /// <summary>Shows the picture at the url (the loader fetches it).</summary>
-        public void LoadImageAsync(string url)
+        /// <summary>Shows the picture at the url; the task tells whether it loaded.</summary>
+        public Task<bool> LoadImageAsync(string url)
         {
             Url = url;
+            return _loading;
+        }
+
+        private async Task<bool> Load(string url)
+        {
+            bool loaded;
+            try
+            {
+                using (await Loader.Load(url, CancellationToken.None))
+                {
+                }
+                loaded = true;
+            }
+            catch (Exception)
+            {
+                loaded = false;
+            }
+            Loaded?.Invoke(loaded);
+            return loaded;
         }
     }
 }

@@ -1,0 +1,13 @@
+namespace BonusGame.Api.Model.Dto.V1
+{
+    /// <summary>
+    /// A combination of item features and what it rewards.
+    /// </summary>
+    public class CombinationDto
+    {
+        public int combinationId;
+        public FeaturesDto[] features;
+        public RewardDto[] rewards;
+        public object info;
+    }
+}

@@ -1,0 +1,14 @@
+// Stand-in for the framework's showing behaviour options (SF.Common.UI.ViewContext.ShowingBehaviorOptions): how a view
+// is shown, at once or under the popup already shown.
+using System;
+
+namespace SF.Common.UI.ViewContext
+{
+    [Flags]
+    public enum ShowingBehaviorOptions
+    {
+        None = 0,
+        Immediate = 1,
+        UnderPopup = 2
+    }
+}
