@@ -5,7 +5,6 @@ using Monosyne.Scene.V3;
 using SF.Common.UI;
 using SF.Common.UI.ViewContext;
 using SF.Common.View;
-using BRITEVEX.Common;
 using BRITEVEX.CommonViews.Popups;
 using BRITEVEX.TextResources;
 
