@@ -1,0 +1,80 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Autofac;
+using BonusGame.Api.Model.Dto;
+using BRITEVEX.BonusGame.Common;
+using BRITEVEX.Contracts.Balance;
+using BRITEVEX.EventBusExtensions.Dto;
+using EventBus;
+using Server;
+using SF.Common.Model;
+using SF.Common.View.Communication;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// 125's bonus game host in the signed-in program: gifted bonus games (a daily treat's) queued and started one at a
+    /// time, each when the one before has ended, by asking the bonus game service for the type's open games; a gifted
+    /// game's prize credited to the balance.
+    /// </summary>
+    [Collection("App")]
+    public sealed class BonusGameTests : IDisposable
+    {
+        private readonly GameServerStandIn _server = GameServerStandIn.Start();
+        private readonly TestApp _app;
+        private readonly ILifetimeScope _session;
+        private readonly List<string> _events = new List<string>();
+        private readonly List<IDisposable> _subscriptions = new List<IDisposable>();
+
+        public BonusGameTests()
+        {
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
+            _app = TestApp.Start();
+            // Heard before the session's controllers hear them, so the events are listed in the order they happen.
+            var bus = _app.Resolve<IEventBusService>();
+            _subscriptions.Add(bus.Subscribe<BonusGameData>("BRITEVEX.BonusGame", "StartBonusGame", d => _events.Add($"start {d.Guid} {d.Type} {d.LaunchMode}")));
+            _subscriptions.Add(bus.Subscribe<BonusGameData>("BRITEVEX.BonusGame", "NoBonusGameStarted", d => _events.Add("none " + d.Type)));
+            _session = FeatureLogin.LogIn(_app, _server).GetAwaiter().GetResult();
+        }
+
+        [Fact]
+        public void GiftedGamesStartOneAtATimeAndAGiftedPrizeIsCredited()
+        {
+            _server.Store("bonusgame/games/Macau_mfe", "{\"games\":[]}");
+            _server.Store("bonusgame/games/LondonBonus", "{\"games\":[]}");
+            var bus = _session.Resolve<IEventBusService>();
+            _app.Host.Run(() =>
+            {
+                bus.Publish("BRITEVEX.Arena:TopPanel", "TopPanelViewContextUpdated", _app.Resolve<IObservableViewContext>().ViewContext);
+                bus.Publish("BRITEVEX.Arena:GiftUserBonuses", "UserBonusCollected", new[]
+                {
+                    new BonusCollectedItemParams { SkuId = (int)SkuId.DailyTreat, Result = "{\"gameUid\":\"g-1\",\"gameType\":\"Macau_mfe\"}" },
+                    new BonusCollectedItemParams { SkuId = (int)SkuId.DailyTreat, Result = "{\"gameUid\":\"g-2\",\"gameType\":\"LondonBonus\"}" }
+                });
+            });
+            FeatureLogin.WaitUntil(() => _events.Count == 4);
+
+            // The service has neither game open, so each ends at once and the next starts after it.
+            Assert.Equal(new[] { "start g-1 Macau_mfe SkuBonus", "none Macau_mfe", "start g-2 LondonBonus SkuBonus", "none LondonBonus" }, _events);
+
+            var balance = _session.Resolve<IBalanceProvider>().Balance;
+            var before = balance.RealBalance;
+            _app.Host.Run(() => bus.Publish<object>("BRITEVEX.BonusGame", "BonusGameFinishedWithPrize",
+                new BonusGameWinDataDto(new BonusGameData("g-1", 0, "Macau_mfe", BonusLaunchModes.SkuBonus), 500)));
+            _app.Host.Run(() => bus.Publish<object>("BRITEVEX.BonusGame", "BonusGameFinishedWithPrize",
+                new BonusGameWinDataDto(new BonusGameData("s-1", 0, "Macau", BonusLaunchModes.Slot), 70)));
+            Assert.Equal(before + 500, balance.RealBalance);
+        }
+
+        public void Dispose()
+        {
+            _subscriptions.ForEach(s => s.Dispose());
+            _app.Host.Run(() => _session.Dispose());
+            _app.Dispose();
+            _server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+        }
+    }
+}
