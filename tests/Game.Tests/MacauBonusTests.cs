@@ -1,0 +1,102 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Autofac;
+using BonusGame.Api.Model.Dto;
+using BRITEVEX.BonusGame.Common;
+using EventBus;
+using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Widgets;
+using Server;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// 125's Macau bonus in the signed-in program, resumed in its wheel round: the picked cards shown and the wheel
+    /// spun by itself, the spin sent to the bonus game service, the wheel stopped on the server's sector and the prize
+    /// (the server's multiplier times the game's bet) shown in the end popup and handed on once the player closes it.
+    /// </summary>
+    [Collection("App")]
+    public sealed class MacauBonusTests : IDisposable
+    {
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "macau-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly GameServerStandIn _server = GameServerStandIn.Start();
+        private readonly TestApp _app;
+        private readonly ILifetimeScope _session;
+
+        public MacauBonusTests()
+        {
+            foreach (var scene in new[] { "WheelGameModule/LucyCasinoMacau/game/scene@.object", "PickBonus/LucyCasinoBonusPopups/scene_start@.object", "PickBonus/LucyCasinoBonusPopups/scene_end@.object" })
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(_root, scene)));
+                File.WriteAllText(Path.Combine(_root, scene), "");
+            }
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
+            _app = TestApp.Start(dynamicConfig: new Dictionary<string, object> { ["external_game:default_download_timeout_sec"] = 10 });
+            _session = FeatureLogin.LogIn(_app, _server).GetAwaiter().GetResult();
+        }
+
+        [Fact]
+        public void TheResumedWheelRoundSpinsStopsOnTheServersSectorAndPaysTheMultipliedBet()
+        {
+            _server.Store("bonusgame/games/Macau", "{\"games\":[{\"gameId\":\"m-1\",\"type\":\"Macau\"}]}");
+            _server.Store("bonusgame/game/m-1", "{\"info\":{\"roundId\":3,\"picksLeft\":1,\"gameRound\":1,\"seed\":200,\"simpleValues\":{\"winMultiplier\":2}}," +
+                "\"items\":[" + Items(-1) + "],\"combinations\":[" + Combinations + "]}");
+            _server.Store("bonusgame/game/m-1/20", "{\"gameOver\":true,\"info\":{\"picksLeft\":0,\"gameRound\":1,\"simpleValues\":{\"winMultiplier\":5}}," +
+                "\"selectedItems\":[" + Items(22) + "],\"combinations\":[" + Combinations + "]}");
+            var bus = _session.Resolve<IEventBusService>();
+            var events = new List<string>();
+            BonusGameWinDataDto prize = null;
+            using (bus.Subscribe<BonusGameData>("BRITEVEX.BonusGame", "BonusGameEnded", d => events.Add("ended " + d.Type)))
+            using (bus.Subscribe<object>("BRITEVEX.BonusGame", "BonusGameFinishedWithPrize", p => prize = (BonusGameWinDataDto)p))
+            {
+                _app.Host.Run(() => bus.Publish("BRITEVEX.BonusGame", "StartBonusGame", new BonusGameData(string.Empty, 0, "Macau", BonusLaunchModes.Mfe)));
+                FeatureLogin.WaitUntil(() => _server.RequestsTo("bonusgame/game/m-1/20").Count == 1, 10000);
+                // The end popup shows the prize until the player goes back to the game.
+                FeatureLogin.WaitUntil(() => _app.Host.Run(() => Lobby().BfSearch<ControlNode>("end_popup")?.StateMachine.ActiveState?.Id == "show"), 20000);
+                Assert.Equal("1,000", _app.Host.Run(() => TextOf("txt_totalWin")));
+                FeatureLogin.WaitUntil(() =>
+                {
+                    _app.Host.Run(() => Lobby().BfSearch<ButtonNode>("btn_backToGame")?.Tap());
+                    return events.Count == 1;
+                }, 10000);
+            }
+
+            Assert.Equal((1000.0, "Macau"), (prize.WinAmount, prize.BonusGameInfo.Type));
+            Assert.Contains("isFree=true", _server.RequestsTo("bonusgame/game/m-1/20").Single().Body);
+        }
+
+        /// <summary>Two picked cards and four active wheel sectors (item ids 20 to 23); selected is the sector the spin stopped on.</summary>
+        private static string Items(int selectedSector) =>
+            string.Join(",", new[] { Item(0, 0, 1, true), Item(1, 0, 1, false) }
+                .Concat(Enumerable.Range(20, 4).Select(id => Item(id, 1, 20, id == selectedSector))));
+
+        private static string Item(int id, int group, int feature, bool selected) =>
+            $"{{\"itemId\":{id},\"info\":{{\"groupId\":{group},\"feature\":{feature},\"active\":true,\"selected\":{selected.ToString().ToLowerInvariant()}}}}}";
+
+        private const string Combinations =
+            "{\"combinationId\":1,\"features\":[{\"id\":1}],\"rewards\":[{\"type\":\"NEW_SLICE\"}],\"info\":{\"subType\":\"NEW_SLICE\",\"value\":1}}," +
+            "{\"combinationId\":20,\"features\":[{\"id\":20}],\"rewards\":[{\"type\":\"COINS_MULTIPLIER\",\"value\":3}]}";
+
+        private string TextOf(string id)
+        {
+            var node = Lobby().BfSearch<AbstractNode>(id);
+            return (node as BitmapTextNode ?? node.FindByType<BitmapTextNode>().First()).Text;
+        }
+
+        private ContainerNode Lobby() => _app.Resolve<SF.Common.View.Communication.IObservableViewContext>().ViewContext.View;
+
+        public void Dispose()
+        {
+            _app.Host.Run(() => _session.Dispose());
+            _app.Dispose();
+            _server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+            try { Directory.Delete(_root, true); } catch (IOException) { }
+        }
+    }
+}
