@@ -1,12 +1,19 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using Autofac;
 using BonusGame.Api.Model.Dto;
 using BRITEVEX.BonusGame.Common;
+using BRITEVEX.BonusGame.Common.Popups;
+using BRITEVEX.BonusGame.Controller.Popups;
+using BRITEVEX.SlotEventDispatcher.EventData;
 using BRITEVEX.Contracts.Balance;
 using BRITEVEX.EventBusExtensions.Dto;
 using EventBus;
+using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Widgets;
+using ReelsEngine.BaseGame;
 using Server;
 using SF.Common.Model;
 using SF.Common.View.Communication;
@@ -22,6 +29,7 @@ namespace Game.Tests
     [Collection("App")]
     public sealed class BonusGameTests : IDisposable
     {
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "bonusgame-tests-" + Guid.NewGuid().ToString("N"));
         private readonly GameServerStandIn _server = GameServerStandIn.Start();
         private readonly TestApp _app;
         private readonly ILifetimeScope _session;
@@ -30,6 +38,9 @@ namespace Game.Tests
 
         public BonusGameTests()
         {
+            Directory.CreateDirectory(Path.Combine(_root, "WheelGameModule/LucyCasinoMacau/helpPage/game"));
+            File.WriteAllText(Path.Combine(_root, "WheelGameModule/LucyCasinoMacau/helpPage/game/scene_infoBtn@.object"), "");
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
             // Heard before the session's controllers hear them, so the events are listed in the order they happen.
@@ -68,13 +79,32 @@ namespace Game.Tests
             Assert.Equal(before + 500, balance.RealBalance);
         }
 
+        [Fact]
+        public void AGamesHelpPageAskedForByTheGameIsShownAndReleasesTheGameWhenClosed()
+        {
+            var bus = _session.Resolve<IEventBusService>();
+            var wait = new WaitAction();
+            _app.Host.Run(() => bus.Publish("BRITEVEX.BonusGame", "ShowBonusGamePopup",
+                new WaitActionAndData(new BonusGamePopupInfo("help_page", "Macau"), wait)));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Lobby().FindByType<RulesInfoPopup>().Any()));
+            Assert.False(wait.Skip);
+
+            _app.Host.Run(() => Lobby().FindByType<RulesInfoPopup>().Single().BfSearch<ButtonNode>("btn_close").Tap());
+            FeatureLogin.WaitUntil(() => wait.Skip);
+            Assert.Empty(_app.Host.Run(() => Lobby().FindByType<RulesInfoPopup>().ToList()));
+        }
+
+        private ContainerNode Lobby() => _app.Resolve<IObservableViewContext>().ViewContext.View;
+
         public void Dispose()
         {
             _subscriptions.ForEach(s => s.Dispose());
             _app.Host.Run(() => _session.Dispose());
             _app.Dispose();
             _server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+            try { Directory.Delete(_root, true); } catch (IOException) { }
         }
     }
 }
