@@ -15,6 +15,7 @@ namespace ContentSystem.Scenes
 		VersionTow = V2,
 		UiV2,
 		Version3 = V3,
-		PlatformV3
+		PlatformV3,
+		Default = V3
 	}
 }

@@ -24,6 +24,8 @@ namespace Monosyne.Components
         /// <summary>Disposed with its removal, as Dispose (109's trophies widget removes its machine icon so).</summary>
         RemoveAndDispose = Dispose,
         /// <summary>Disposed with its removal, unloading what it loaded, as Dispose (109's trophies scroll).</summary>
-        Unload = Dispose
+        Unload = Dispose,
+        /// <summary>Only taken out of the scene, kept for reuse (125's machine playlist banner clears its holders so).</summary>
+        Hide = Scene
     }
 }

@@ -32,6 +32,10 @@ namespace SF.Common.UI
         Local,
         NodeAndContentManager,
         Hall,
-        Widget
+        Widget,
+        PlayerScreen,
+        PerOrientation,
+        Simple,
+        BasicElement
     }
 }
