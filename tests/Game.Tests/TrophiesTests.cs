@@ -1,6 +1,20 @@
 using System;
+using System.Collections.Concurrent;
+using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
 using Autofac;
+using BRITEVEX.Contracts.Session;
+using BRITEVEX.Games.API.Games;
+using BRITEVEX.Games.API.Model;
+using BRITEVEX.LeftSideBar;
+using BRITEVEX.Orchestrator.Registration;
+using BRITEVEX.Segmentation.API;
+using BRITEVEX.Trophies.Widget.View;
+using BRITEVEX.Tutorial.Api.Api;
+using BRITEVEX.Widgets.View.Machines;
+using EventBus;
+using Monosyne.Scene.V3.Widgets;
 using DynamicConfig;
 using BRITEVEX.EventBusExtensions.Commands;
 using Server;
@@ -16,14 +30,67 @@ namespace Game.Tests
     [Collection("App")]
     public sealed class TrophiesTests : IDisposable
     {
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "trophies-tests-" + Guid.NewGuid().ToString("N"));
         private readonly GameServerStandIn _server = GameServerStandIn.Start();
         private readonly TestApp _app;
 
+        /// <summary>
+        /// The tutorials (130) are not in the build: whether the trophies' tutorial is to be shown is answered here, as
+        /// their proxy would answer it (none left to show).
+        /// </summary>
+        private class NoTutorials : ITutorialServiceProxy
+        {
+            public Task<bool> HasTutorial(string type, bool cache = false) => Task.FromResult(false);
+
+            public Task<bool> ProcessStep(string type) => Task.FromResult(true);
+        }
+
         public TrophiesTests()
         {
+            foreach (var scene in new[] { "WidgetsPanel/sceneWidgetsPanel@.object", "Trophies/Widget/sceneTrophiesWidget@.object" })
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(_root, scene)));
+                File.WriteAllText(Path.Combine(_root, scene), "");
+            }
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
-            _app = TestApp.Start();
+            _app = TestApp.Start(beforeStart: b => b.RegisterType<NoTutorials>().As<ITutorialServiceProxy>());
             _app.Resolve<DynamicConfigStore>().Set("stage_data:trophies_service_path", _server.BaseUrl + "trophies/");
+        }
+
+        /// <summary>Signs in with the trophies and the machines' widgets panel.</summary>
+        private ILifetimeScope LogIn()
+        {
+            var session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone,
+                new[] { GameFeature.InAppWidgets, GameFeature.Widgets }, GameFeatureString.Trophies).GetAwaiter().GetResult();
+            _app.Resolve<IGamesProvider>().GamesRepository.UpdateMachinesByType(new[] { new MachineModel(new MachineDto { id = 42, name = "Machine 42" }) }, "slots");
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => _app.Resolve<ModulesOrchestrator>().GetByTag("WidgetActivationController")) != null);
+            return session;
+        }
+
+        /// <summary>The machine 42 asks for its left panels, as a machine's screen does when it opens.</summary>
+        private GetLeftSidePanelRequest OpenMachine()
+        {
+            var request = new GetLeftSidePanelRequest(_app.Resolve<IModulesOrchestrator>().RootViewContext, 42);
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("BRITEVEX.Machines:LeftSidePanel", "GetLeftSidePanelPlaceHolderContent", request));
+            return request;
+        }
+
+        [Fact]
+        public void The_trophies_widget_is_shown_in_an_eligible_slot()
+        {
+            _server.Store("widgets", "{\"widgetsList\":[{\"id\":0,\"priority\":1}],\"forcedFeatureId\":0}");
+            _server.Store("trophies/regular/machine-info/42", "{\"group\":\"ACE1\",\"status\":\"active\",\"minBetAmount\":2000,\"total\":40,\"earned\":10}");
+            using (LogIn())
+            {
+                var request = OpenMachine();
+
+                FeatureLogin.WaitUntil(() => request.Panels.Count == 1);
+                var panel = Assert.IsType<WidgetsPanelView>(request.Panels[0]);
+                TrophiesWidgetView widget = null;
+                FeatureLogin.WaitUntil(() => (widget = _app.Host.Run(() => FeatureLogin.Find<TableNode>(panel.ScrollArea).Children.OfType<TrophiesWidgetView>().FirstOrDefault())) != null);
+                Assert.Contains("user_id=7", _server.RequestsTo("trophies/regular/machine-info/42").Single().Query);
+            }
         }
 
         [Fact]
@@ -44,6 +111,9 @@ namespace Game.Tests
         {
             _app.Dispose();
             _server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+            try { Directory.Delete(_root, true); } catch (IOException) { }
         }
     }
 }
