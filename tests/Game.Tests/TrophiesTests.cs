@@ -10,6 +10,7 @@ using BRITEVEX.Games.API.Model;
 using BRITEVEX.LeftSideBar;
 using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Segmentation.API;
+using BRITEVEX.Trophies.MainPanel.View;
 using BRITEVEX.Trophies.Widget.View;
 using BRITEVEX.Tutorial.Api.Api;
 using BRITEVEX.Widgets.View.Machines;
@@ -47,7 +48,12 @@ namespace Game.Tests
 
         public TrophiesTests()
         {
-            foreach (var scene in new[] { "WidgetsPanel/sceneWidgetsPanel@.object", "Trophies/Widget/sceneTrophiesWidget@.object" })
+            foreach (var scene in new[]
+                     {
+                         "WidgetsPanel/sceneWidgetsPanel@.object", "Trophies/Widget/sceneTrophiesWidget@.object",
+                         "Trophies/MainScene/sceneTrophiesMainScreen.object", "Trophies/MainScene/sceneTrophiesPanel.object",
+                         "Trophies/MainScene/sceneItemWrapper.object", "Trophies/Popups/ReceivingPopup/sceneTrophyReceivingPopup.object"
+                     })
             {
                 Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(_root, scene)));
                 File.WriteAllText(Path.Combine(_root, scene), "");
@@ -76,20 +82,44 @@ namespace Game.Tests
             return request;
         }
 
-        [Fact]
-        public void The_trophies_widget_is_shown_in_an_eligible_slot()
+        /// <summary>Opens the machine 42 and waits for the trophies widget in its widgets panel.</summary>
+        private TrophiesWidgetView ShowWidget()
         {
             _server.Store("widgets", "{\"widgetsList\":[{\"id\":0,\"priority\":1}],\"forcedFeatureId\":0}");
             _server.Store("trophies/regular/machine-info/42", "{\"group\":\"ACE1\",\"status\":\"active\",\"minBetAmount\":2000,\"total\":40,\"earned\":10}");
+            var request = OpenMachine();
+            FeatureLogin.WaitUntil(() => request.Panels.Count == 1);
+            var panel = Assert.IsType<WidgetsPanelView>(request.Panels[0]);
+            TrophiesWidgetView widget = null;
+            FeatureLogin.WaitUntil(() => (widget = _app.Host.Run(() => FeatureLogin.Find<TableNode>(panel.ScrollArea).Children.OfType<TrophiesWidgetView>().FirstOrDefault())) != null);
+            return widget;
+        }
+
+        [Fact]
+        public void The_trophies_widget_is_shown_in_an_eligible_slot()
+        {
             using (LogIn())
             {
-                var request = OpenMachine();
+                ShowWidget();
 
-                FeatureLogin.WaitUntil(() => request.Panels.Count == 1);
-                var panel = Assert.IsType<WidgetsPanelView>(request.Panels[0]);
-                TrophiesWidgetView widget = null;
-                FeatureLogin.WaitUntil(() => (widget = _app.Host.Run(() => FeatureLogin.Find<TableNode>(panel.ScrollArea).Children.OfType<TrophiesWidgetView>().FirstOrDefault())) != null);
                 Assert.Contains("user_id=7", _server.RequestsTo("trophies/regular/machine-info/42").Single().Query);
+            }
+        }
+
+        [Fact]
+        public void A_click_on_the_widget_opens_the_machines_trophy_panel()
+        {
+            _server.Store("trophies/regular/state/42", "{\"group\":\"ACE1\",\"status\":\"active\",\"total\":60,\"earned\":23," +
+                "\"trophies\":[{\"index\":0,\"type\":\"BRONZE\",\"state\":\"red\",\"progress\":0},{\"index\":1,\"type\":\"GOLD\",\"state\":\"gold\",\"earnedTimes\":1,\"earnedTs\":1584079769}]}");
+            using (LogIn())
+            {
+                var widget = ShowWidget();
+
+                _app.Host.Run(() => widget.WidgetClicked());
+
+                FeatureLogin.WaitUntil(() => _app.Host.Run(() =>
+                    _app.Resolve<IModulesOrchestrator>().RootViewContext.View.FindByType<TrophiesMainPanelView>().Any()));
+                Assert.Single(_server.RequestsTo("trophies/regular/state/42"));
             }
         }
 
