@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Autofac;
+using BRITEVEX.Boosters.API.Service;
 using BRITEVEX.Contracts.Session;
 using BRITEVEX.Games.API.Games;
 using BRITEVEX.Games.API.Model;
@@ -11,11 +12,13 @@ using BRITEVEX.LeftSideBar;
 using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.Trophies.MainPanel.View;
+using BRITEVEX.Trophies.Notifications.View;
 using BRITEVEX.Trophies.Widget.View;
 using BRITEVEX.Tutorial.Api.Api;
 using BRITEVEX.Widgets.View.Machines;
 using EventBus;
 using Monosyne.Scene.V3.Widgets;
+using SF.Common.View.Communication;
 using DynamicConfig;
 using BRITEVEX.EventBusExtensions.Commands;
 using Server;
@@ -134,6 +137,33 @@ namespace Game.Tests
                     .Execute<int[], object>("BRITEVEX.Trophies", "GetTrophiesEligibleMachines", null);
 
                 Assert.Equal(new[] { 14, 16 }, machines);
+            }
+        }
+
+        [Fact]
+        public void A_pushed_trophy_is_shown_in_a_popup_and_its_reward_applied_when_collected()
+        {
+            _server.Store("assets", "[]");
+            _server.Store("bundles", "[{\"id\":\"77\",\"name\":\"Trophy\",\"skuUnits\":[{\"id\":\"u-1\",\"skuId\":\"26\",\"multiplier\":1,\"data\":{\"amount\":1}}]}]");
+            using (var session = LogIn())
+            {
+                ShowWidget();
+                var boosters = session.Resolve<BoostersServiceStandIn>();
+
+                _server.Push("messaging", "{\"id\":\"t-1\",\"type\":\"trophies.received\",\"payload\":" +
+                                          "{\"group\":\"ACE1\",\"trophyIndex\":1,\"trophyType\":\"GOLD\",\"bundleId\":77}}");
+                // The machine is idle (loaded, no spin going on): the popup may be shown.
+                _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("BRITEVEX.Machines:SlotActivities", "SlotReady", 42));
+
+                TrophiesReceivingPopup popup = null;
+                FeatureLogin.WaitUntil(() => (popup = _app.Host.Run(() =>
+                    _app.Resolve<IObservableViewContext>().ViewContext.View.FindByType<TrophiesReceivingPopup>().FirstOrDefault())) != null);
+                Assert.Contains("bundleIds=77", Assert.Single(_server.RequestsTo("bundles")).Query);
+                Assert.Equal(0, boosters.Reads);
+
+                _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(popup, "collectBtn").Tap());
+
+                FeatureLogin.WaitUntil(() => boosters.Reads == 1);
             }
         }
 
