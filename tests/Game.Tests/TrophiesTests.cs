@@ -11,12 +11,14 @@ using BRITEVEX.Games.API.Model;
 using BRITEVEX.LeftSideBar;
 using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Segmentation.API;
+using BRITEVEX.Trophies.Common.Storage;
 using BRITEVEX.Trophies.MainPanel.View;
 using BRITEVEX.Trophies.Notifications.View;
 using BRITEVEX.Trophies.Widget.View;
 using BRITEVEX.Tutorial.Api.Api;
 using BRITEVEX.Widgets.View.Machines;
 using EventBus;
+using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common.View.Communication;
 using DynamicConfig;
@@ -86,10 +88,11 @@ namespace Game.Tests
         }
 
         /// <summary>Opens the machine 42 and waits for the trophies widget in its widgets panel.</summary>
-        private TrophiesWidgetView ShowWidget()
+        private TrophiesWidgetView ShowWidget(string purplePromo = null)
         {
             _server.Store("widgets", "{\"widgetsList\":[{\"id\":0,\"priority\":1}],\"forcedFeatureId\":0}");
-            _server.Store("trophies/regular/machine-info/42", "{\"group\":\"ACE1\",\"status\":\"active\",\"minBetAmount\":2000,\"total\":40,\"earned\":10}");
+            _server.Store("trophies/regular/machine-info/42", "{\"group\":\"ACE1\",\"status\":\"active\",\"minBetAmount\":2000,\"total\":40,\"earned\":10" +
+                                                              (purplePromo == null ? "" : ",\"purplePromo\":" + purplePromo) + "}");
             var request = OpenMachine();
             FeatureLogin.WaitUntil(() => request.Panels.Count == 1);
             var panel = Assert.IsType<WidgetsPanelView>(request.Panels[0]);
@@ -164,6 +167,22 @@ namespace Game.Tests
                 _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(popup, "collectBtn").Tap());
 
                 FeatureLogin.WaitUntil(() => boosters.Reads == 1);
+            }
+        }
+
+        [Fact]
+        public void The_purple_promo_counts_down_on_the_widget_and_ends_when_its_time_is_out()
+        {
+            using (var session = LogIn())
+            {
+                var widget = ShowWidget("{\"ttl\":1500,\"limited\":true}");
+                var promo = session.Resolve<ITrophiesPromoStorage>();
+                var timer = _app.Host.Run(() => FeatureLogin.Find<BitmapTextNode>(widget, "timerTxt"));
+                Assert.True(promo.IsActive.Value);
+                FeatureLogin.WaitUntil(() => _app.Host.Run(() => timer.TextRenderer.Text) == "00:00:01");
+
+                FeatureLogin.WaitUntil(() => !promo.IsActive.Value);
+                Assert.Equal("00:00:00", _app.Host.Run(() => timer.TextRenderer.Text));
             }
         }
 
