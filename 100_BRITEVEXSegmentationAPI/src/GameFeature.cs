@@ -157,6 +157,8 @@ namespace BRITEVEX.Segmentation.API
         GameMania = 559,
 
         OnBoardingTutorial = 563,
+        /// <summary>The onboarding tutorial's segment, as 130's OnBoardingEnabledRule names it.</summary>
+        SEGMENTATION_GF_TUTOR_ONBOARDING = OnBoardingTutorial,
 
         RoocFlowOnlyPiggy = 565,
 
@@ -284,6 +286,10 @@ namespace BRITEVEX.Segmentation.API
         Competitions = 1642,
         CollectAllStickers = 1643,
         BreakPiggyBank = 1644,
+        /// <summary>The tutorials' segments and the push notifications segment the onboarding asks (130): numbered after 1644.</summary>
+        Tutorial = 1645,
+        FtrTutorial = 1646,
+        PushNotifications = 1647,
         CollectiblesFTUE = 1323670,
         /// <summary>
         /// Every value must fit in int, the enum's underlying type.

@@ -11,6 +11,14 @@ namespace Monosyne
             A = ToByte(color.A);
         }
 
+        public Color(byte r, byte g, byte b, byte a)
+        {
+            R = r;
+            G = g;
+            B = b;
+            A = a;
+        }
+
         public byte R { get; }
         public byte G { get; }
         public byte B { get; }

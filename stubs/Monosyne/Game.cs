@@ -34,6 +34,11 @@ namespace Monosyne
 
         public Graphics.RenderContext RenderContext => _renderContext;
 
+        public Graphics.RenderSupport RenderSupport { get; } = new Graphics.RenderSupport();
+
+        /// <summary>The projection the current frame draws with (none here: the identity).</summary>
+        public Matrix2D GetCurrentProjection() => Matrix2D.Identity;
+
         /// <summary>Raised once a frame, before the frame renders, with the milliseconds since the previous one.</summary>
         public IFramePulse FramePulse => _framePulse;
 
@@ -114,6 +119,12 @@ namespace Monosyne.Graphics
     public class RenderContext
     {
         public long FrameNumber { get; internal set; }
+
+        public BatchStateManager BatchStateManager { get; } = new BatchStateManager();
+
+        public QuadBatch QuadBatch { get; } = new QuadBatch();
+
+        public DeviceContext DeviceContext { get; } = new DeviceContext();
     }
 }
 
@@ -133,5 +144,13 @@ namespace Monosyne.Events
         }
 
         public string Name { get; }
+
+        /// <summary>A node that takes the event keeps it from the nodes below it.</summary>
+        public bool IsAccepted { get; private set; }
+
+        public void Accept()
+        {
+            IsAccepted = true;
+        }
     }
 }

@@ -20,7 +20,7 @@ namespace Monosyne
         private float _counted;
         private bool _counting;
 
-        public GameTimer(float intervalMs, IFramePulse framePulse, TimerMode mode)
+        public GameTimer(float intervalMs, IFramePulse framePulse, TimerMode mode = TimerMode.OneShot)
         {
             _intervalMs = (int)intervalMs;
             _framePulse = framePulse;
@@ -53,6 +53,16 @@ namespace Monosyne
             _mode = mode;
         }
 
+        /// <summary>A periodic timer that fires first after the initial delay, then every interval.</summary>
+        public GameTimer(int initialDelayMs, int intervalMs)
+        {
+            _initialDelayMs = initialDelayMs;
+            _intervalMs = intervalMs;
+            _mode = TimerMode.Periodic;
+        }
+
+        private readonly int _initialDelayMs = -1;
+
         public event Action Elapsed;
 
         public void Start()
@@ -73,7 +83,7 @@ namespace Monosyne
                     context.Post(__ => Fire(generation), null);
                 else
                     Fire(generation);
-            }, null, Math.Max(0, _intervalMs), _mode != TimerMode.OneShot ? Math.Max(1, _intervalMs) : Timeout.Infinite);
+            }, null, Math.Max(0, _initialDelayMs >= 0 ? _initialDelayMs : _intervalMs), _mode != TimerMode.OneShot ? Math.Max(1, _intervalMs) : Timeout.Infinite);
         }
 
         /// <summary>Counts the interval again from now.</summary>

@@ -30,6 +30,12 @@ namespace Monosyne
             return new Matrix2D(cos * scale.X, -sin * scale.Y, sin * scale.X, cos * scale.Y);
         }
 
+        /// <summary>The scale along each axis that the matrix applies (the lengths of its columns).</summary>
+        public static void ExtractScale(ref Matrix2D m, ref Vector2D scale)
+        {
+            scale = new Vector2D((float)Math.Sqrt(m.M11 * m.M11 + m.M21 * m.M21), (float)Math.Sqrt(m.M12 * m.M12 + m.M22 * m.M22));
+        }
+
         public static Vector2D Multiply(Matrix2D m, Vector2D v) => new Vector2D(m.M11 * v.X + m.M12 * v.Y, m.M21 * v.X + m.M22 * v.Y);
 
         public static Matrix2D Multiply(Matrix2D a, Matrix2D b) => new Matrix2D(

@@ -26,6 +26,9 @@ namespace Monosyne
         public bool Contains(Point point) =>
             X <= point.X && point.X < X + Width && Y <= point.Y && point.Y < Y + Height;
 
+        public bool Contains(ref Vector2D point) =>
+            X <= point.X && point.X < X + Width && Y <= point.Y && point.Y < Y + Height;
+
         public override string ToString() => $"{{X:{X} Y:{Y} Width:{Width} Height:{Height}}}";
     }
 }

@@ -1,4 +1,5 @@
 using Autofac;
+using EventBus;
 using EventBus.Extensions.Commands;
 using SF.Common.View;
 using BRITEVEX.AutofacExtensions.Factories;
@@ -8,6 +9,7 @@ using BRITEVEX.Shared.VideoPlayer;
 using System.Threading.Tasks;
 using SF.Common.UI;
 using SF.Common.Controllers.Infra;
+using SF.Common.Controllers.Extensions;
 using BRITEVEX.AutofacExtensions.Controllers;
 using BRITEVEX.VideoPlayer.Factory;
 

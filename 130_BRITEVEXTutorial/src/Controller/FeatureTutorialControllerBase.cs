@@ -9,7 +9,7 @@ using SF.Common.Logging;
 using SF.Common.View;
 using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.RemoteResourcesExtensions.Assets;
-using SM.ServerPublisher.ContentUrlLoadHelper;
+using BRITEVEX.ServerPublisher.ContentUrlLoadHelper;
 using BRITEVEX.Tutorial.Api.Model;
 using BRITEVEX.Tutorial.Service;
 using BRITEVEX.Tutorial.View;

@@ -5,6 +5,7 @@ using SF.Common.View;
 using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.Tutorial.Service;
 using BRITEVEX.CommonViews.Items;
+using BRITEVEX.Arena;
 using BRITEVEX.Tutorial.Api.Command;
 using BRITEVEX.Tutorial.Api.Handler;
 using BRITEVEX.Segmentation.API;

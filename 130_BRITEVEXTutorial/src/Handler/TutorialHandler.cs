@@ -17,6 +17,7 @@ using BRITEVEX.Tutorial.Handler.Presenter;
 using BRITEVEX.Tutorial.Service;
 using XLog;
 using BRITEVEX.CommonViews.Items;
+using BRITEVEX.Arena;
 
 
 namespace BRITEVEX.Tutorial.Handler

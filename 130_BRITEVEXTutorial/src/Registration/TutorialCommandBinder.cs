@@ -13,7 +13,7 @@ namespace BRITEVEX.Tutorial.Registration
         public TutorialCommandBinder(IEventBusSubscriber subscriber) : base(subscriber, "BRITEVEX.Tutorial")
         {
             Bind("HasTutorial").To<CheckTutorialAvailabilityCommand>().Build();
-            Bind("ShowTutorial").To<ShowTutorialCommand>().Build();
+            Bind("ShowTutorial").To<EventBus.ShowTutorialCommand>().Build();
             // The command name is spelled "ProccedTutorial"; senders must use this exact string.
             Bind("ProccedTutorial").To<ProceedTutorialCommand>().Build();
             Bind("OpenVideoTutorial").To<OpenVideoTutorialCommand>().Build();

@@ -36,7 +36,7 @@ using BRITEVEX.Tutorial.View.HiddenObjects.Steps;
 using BRITEVEX.EventBusExtensions.RequestCommands;
 using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Segmentation.API;
-using SM.CommonControllers;
+using BRITEVEX.CommonControllers;
 using SF.Common.Utils;
 
 namespace BRITEVEX.Tutorial.Registration

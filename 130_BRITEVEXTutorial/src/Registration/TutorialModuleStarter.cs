@@ -3,14 +3,14 @@ using Monosyne.Threading;
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;
 using BRITEVEX.AutofacExtensions.Factories;
-using SM.ClientModuleExtensions;
+using BRITEVEX.ClientModuleExtensions;
 using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.RemoteResourcesExtensions.Registration;
 using BRITEVEX.RemoteResourcesExtensions.Repository;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.Tutorial.Controller;
 using BRITEVEX.Tutorial.Service;
-using SM.CommonControllers;
+using BRITEVEX.CommonControllers;
 
 namespace BRITEVEX.Tutorial.Registration
 {

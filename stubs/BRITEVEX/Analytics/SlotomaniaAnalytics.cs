@@ -49,6 +49,14 @@ namespace BRITEVEX.Analytics
             return this;
         }
 
+        /// <summary>The event starts the funnel (flow), e.g. "ftue".</summary>
+        public AnalyticsEventBuilder StartFunnel(string funnel)
+        {
+            _extraFields.RemoveAll(f => f.Key == "funnel_start");
+            _extraFields.Add(new KeyValuePair<string, string>("funnel_start", funnel));
+            return this;
+        }
+
         public EventStreamEvent Build() =>
             new EventStreamEvent(_event.Name) { Fields = _event.Fields.Concat(_extraFields).ToArray() };
     }

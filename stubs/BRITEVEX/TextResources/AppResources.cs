@@ -15,6 +15,12 @@ namespace BRITEVEX.TextResources
 
         public static string SomethingWentWrong => "Something went wrong";
 
+        public static string Minutes => "minutes";
+
+        public static string Minute => "minute";
+
+        public static string Seconds => "seconds";
+
         public static string Popups_btnName_Ok => "OK";
 
         public static string Popups_btnName_Go => "Go";

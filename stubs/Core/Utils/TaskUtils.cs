@@ -12,5 +12,39 @@ namespace Core.Utils
         public static Task Run(Action action) => Task.Run(action);
 
         public static Task<T> Run<T>(Func<Task<T>> function, CancellationToken token) => Task.Run(function, token);
+
+        /// <summary>Completes when the event (subscribed with subscribe) is next raised; cancelled when the token ends first.
+        /// The handler is unsubscribed either way.</summary>
+        public static Task FromEvent(Action<Action> subscribe, Action<Action> unsubscribe, CancellationToken token)
+        {
+            var done = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+            CancellationTokenRegistration registration = default(CancellationTokenRegistration);
+            Action handler = null;
+            handler = () =>
+            {
+                unsubscribe(handler);
+                registration.Dispose();
+                done.TrySetResult(true);
+            };
+            subscribe(handler);
+            registration = token.Register(() =>
+            {
+                unsubscribe(handler);
+                done.TrySetCanceled(token);
+            });
+            return done.Task;
+        }
+
+        /// <summary>Waits for the task, taking an exception of the given type as its end.</summary>
+        public static async Task Ignore<TException>(this Task task) where TException : Exception
+        {
+            try
+            {
+                await task;
+            }
+            catch (TException)
+            {
+            }
+        }
     }
 }

@@ -13,6 +13,10 @@ namespace Monosyne.Components
         Dispose,
         Destroy,
         DoNotDispose,
+        /// <summary>Only taken out of the scene, as Scene (130's tutorial views, kept to be shown again).</summary>
+        PreservePacking = Scene,
+        /// <summary>Only taken out of its container, as Scene (130's fade node, moved under the highlight masks).</summary>
+        Container = Scene,
         /// <summary>Disposed with its removal, as Dispose (125's coin fly animation removes its animations so).</summary>
         DisposeIfNotChild = Dispose
     }

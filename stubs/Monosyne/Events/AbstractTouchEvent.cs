@@ -4,16 +4,17 @@ using Monosyne.Input;
 
 namespace Monosyne.Events
 {
-    public abstract class AbstractTouchEvent : Event
+    /// <summary>An event of a pointer (a finger or a mouse) on the screen.</summary>
+    public abstract class AbstractPointerEvent : Event
+    {
+    }
+
+    public abstract class AbstractTouchEvent : AbstractPointerEvent
     {
         public Vector2D Position { get; set; }
 
-        public bool IsAccepted { get; private set; }
-
-        public void Accept()
-        {
-            IsAccepted = true;
-        }
+        /// <summary>The touch, at Position.</summary>
+        public Touch Touch => new Touch(Position);
     }
 
     public class DownEvent : AbstractTouchEvent

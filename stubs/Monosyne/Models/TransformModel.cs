@@ -34,6 +34,12 @@ namespace Monosyne.Models
 
         public WorldTransform WorldTransform { get; } = new WorldTransform();
 
+        /// <summary>A transform that moves, scales and turns nothing.</summary>
+        public static TransformModel Identity { get; } = new TransformModel();
+
+        /// <summary>The point of the node that its position places (its top-left: none).</summary>
+        public Vector2D Origin { get; set; }
+
         /// <summary>Works out the world transform from the parents' current transforms.</summary>
         public void CalculateWorldParams()
         {

@@ -7,7 +7,7 @@ namespace Monosyne.Models
         public Vector2D Position { get; private set; }
 
         /// <summary>Rotation and scale; the translation is Position.</summary>
-        public Matrix2D Transform { get; private set; } = Matrix2D.Identity;
+        public Matrix2D Transform = Matrix2D.Identity;
 
         public Vector2D Scale { get; private set; } = Vector2D.One;
 

@@ -6,6 +6,7 @@ using SF.Common.Controllers.Infra;
 using SF.Common.View;
 using BRITEVEX.Analytics;
 using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.Tutorial.Api.Command;
 using BRITEVEX.Tutorial.Api.Model;

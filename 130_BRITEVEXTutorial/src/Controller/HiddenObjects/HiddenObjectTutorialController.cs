@@ -58,7 +58,7 @@ namespace BRITEVEX.Tutorial.Controller.HiddenObjects
         public HiddenObjectTutorialController(UIFactory uiFactory,
             IOverlayFactory overlayFactory,
             ITutorialService tutorialService, IRemoteAssetsHandler assetsHandler,
-            CommandFactory commandFactory, EventBus.IEventBusPublisher eventBusPublisher,
+            CommandFactory commandFactory, global::EventBus.IEventBusPublisher eventBusPublisher,
             SlotomaniaAnalytics analytics, ControllerFactory controllerFactory)
             : base(
                 uiFactory, overlayFactory,

@@ -33,9 +33,9 @@ namespace BRITEVEX.Tutorial.Controller.OnBoarding
         {
             _tutorialCompleteSubscription = _eventBus
                 .Subscribe<string>(
-                    sender: "BRITEVEX.Tutorial",
-                    name: "TutorialCompleted",
-                    action: OnTutorialComplete);
+                    "BRITEVEX.Tutorial",
+                    "TutorialCompleted",
+                    OnTutorialComplete);
         }
 
         private void OnTutorialComplete(string tutorialType)
@@ -50,15 +50,15 @@ namespace BRITEVEX.Tutorial.Controller.OnBoarding
 
                 _machineStartSubscription = _eventBus
                     .Subscribe<SlotInitializedParams>(
-                        sender: "BRITEVEX.Machines:MachinesActivity",
-                        name: "Initialized",
-                        action: OnMachineInitialized);
+                        "BRITEVEX.Machines:MachinesActivity",
+                        "Initialized",
+                        OnMachineInitialized);
 
                 _spinStartSubscription = _eventBus
                     .SubscribeSimple(
-                        sender: "BRITEVEX.Machines:SlotActivities",
-                        name: "Start",
-                        action: OnSpinStared);
+                        "BRITEVEX.Machines:SlotActivities",
+                        "Start",
+                        OnSpinStared);
             }
         }
 

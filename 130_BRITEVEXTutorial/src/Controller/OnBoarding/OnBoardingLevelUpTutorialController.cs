@@ -48,8 +48,8 @@ namespace BRITEVEX.Tutorial.Controller.OnBoarding
             // is still recorded in _levelUpPopupWasClosed.
             _levelUpPopupCollectClickedSubscription = eventBusSubscriber
                 .SubscribeSimple(
-                    sender: "BRITEVEX.Machines:LevelUp",
-                    name: "LevelUpPopupCollectAction",
+                    "BRITEVEX.Machines:LevelUp",
+                    "LevelUpPopupCollectAction",
                     OnLevelUpPopupCollectClicked);
         }
 

@@ -8,7 +8,7 @@ using BRITEVEX.RemoteResourcesExtensions.Assets;
 using EventBus;
 using BRITEVEX.Shared.Collectibles.Settings;
 using BRITEVEX.Shared.FeatureInfoVideo.Controller;
-using SM.ServerPublisher.ContentUrlLoadHelper;
+using BRITEVEX.ServerPublisher.ContentUrlLoadHelper;
 using BRITEVEX.Tutorial.Api.Model;
 using BRITEVEX.Tutorial.Service;
 using BRITEVEX.Tutorial.View;

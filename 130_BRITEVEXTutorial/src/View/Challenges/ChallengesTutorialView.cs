@@ -34,6 +34,7 @@ namespace BRITEVEX.Tutorial.View.Challenges
         private ContainerNode _originalParent;
         private TutorialStepModel _currentStepModel;
         private bool _closed;
+        private readonly System.Threading.Tasks.TaskCompletionSource<Unit> _result = new System.Threading.Tasks.TaskCompletionSource<Unit>();
 
         public event Action Opened = () => { };
         public event Action<OperationResult<Unit>> Closed = _ => { };
@@ -50,6 +51,7 @@ namespace BRITEVEX.Tutorial.View.Challenges
             // area reach HandleTouch.
             _cancelTouch = new WidgetNode(_node.Game){DrawOrder = 1};
             _container.AddChild(_cancelTouch);
+            Closed += result => _result.TrySetResult(Unit.Nothing);
         }
 
         public void Cancel()
@@ -64,6 +66,12 @@ namespace BRITEVEX.Tutorial.View.Challenges
         }
 
         public AbstractNode Content => _container; 
+
+        AbstractNode IContentViewWithResult<Unit, AbstractNode>.View => Content;
+
+        System.Threading.Tasks.Task<Unit> IContentViewWithResult<Unit, AbstractNode>.Result => _result.Task;
+
+        void IContentViewWithResult<Unit, AbstractNode>.OnShow() => DoOpen();
 
         public void DoOpen()
         {

@@ -9,6 +9,16 @@ namespace BRITEVEX.Arena
     /// </summary>
     public class Navigator
     {
+        private readonly Monosyne.Game _game;
+
+        public Navigator(Monosyne.Game game)
+        {
+            _game = game;
+        }
+
+        /// <summary>The game's root canvas, above every screen.</summary>
+        public Monosyne.Scene.V3.ContainerNode Root => ((SlotomaniaGame)_game).RootCanvas;
+
         public ApplicationSplashScreenController ApplicationSplashScreenController { get; } = new ApplicationSplashScreenController();
     }
 

@@ -23,6 +23,14 @@ namespace BRITEVEX.AutofacExtensions.Controllers
             return (viewContext ?? controller.ViewContext).CreateAndShowPopup<T, AbstractNode>(() => popup, controller.StopToken, showingBehavior);
         }
 
+        /// <summary>Shows the view on the controller's context until it closes, the controller stops or the linked token ends.</summary>
+        public static async Task<OperationResult<T>> ShowPopup<T>(this ControllerBase controller, IContentViewWithResult<T, AbstractNode> popup,
+            IShowingBehavior<AbstractNode> behavior = null, CancellationToken linkedToken = default(CancellationToken))
+        {
+            using (var token = CancellationTokenSource.CreateLinkedTokenSource(controller.StopToken, linkedToken))
+                return await controller.ViewContext.Show(popup, token.Token, behavior);
+        }
+
         public static bool IsAlive(this ControllerBase controller) => controller.IsControllerAlive;
 
         public static Task<OperationResult<TResult>> CreateAndAddController<TController, TResult>(this ControllerBase parent,

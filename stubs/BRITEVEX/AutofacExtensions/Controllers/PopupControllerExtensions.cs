@@ -13,6 +13,21 @@ namespace BRITEVEX.AutofacExtensions.Controllers
 {
     public static class PopupControllerExtensions
     {
+        /// <summary>The same, until the given token (or the controller's stop) ends it.</summary>
+        public static async Task<OperationResult<T>> CreateAndShowPopup<T, TScene>(this ControllerBase controller,
+            IOverlayFactory overlayFactory, Func<IContentViewWithResult<T, TScene>> createPopup,
+            IViewContext viewContext, IShowingBehavior<AbstractNode> showingBehavior, System.Threading.CancellationToken cancellationToken)
+            where TScene : AbstractNode
+        {
+            var context = viewContext ?? controller.ViewContext;
+            using (var token = System.Threading.CancellationTokenSource.CreateLinkedTokenSource(controller.StopToken, cancellationToken))
+                return await context.CreateAndShowPopup(() =>
+                {
+                    using (overlayFactory?.Show(context))
+                        return createPopup();
+                }, token.Token, showingBehavior);
+        }
+
         public static Task<OperationResult<T>> CreateAndShowPopup<T, TScene>(this ControllerBase controller,
             IOverlayFactory overlayFactory, Func<IContentViewWithResult<T, TScene>> createPopup,
             IViewContext viewContext = null, IShowingBehavior<AbstractNode> showingBehavior = null)

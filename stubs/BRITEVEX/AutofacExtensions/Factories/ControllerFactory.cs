@@ -64,6 +64,8 @@ namespace BRITEVEX.AutofacExtensions.Factories
             return this;
         }
 
+        public System.Threading.Tasks.Task<T> BuildAsync() => System.Threading.Tasks.Task.FromResult(Build());
+
         public T Build()
         {
             var parameters = new List<Parameter>();

@@ -53,6 +53,10 @@ namespace BRITEVEX.Contracts.Api
         /// <summary>A service on the stage's own path (125's coupon create and collect calls).</summary>
         Staging,
         /// <summary>A service of the game's own back end reached by its config key (131's feature unlock levels).</summary>
-        Generic
+        Generic,
+        /// <summary>A service with the default settings, as Common (130's tutorials service).</summary>
+        Default,
+        /// <summary>The second version of a service, on the same path (130's tutorials state and proceed calls).</summary>
+        V2
     }
 }

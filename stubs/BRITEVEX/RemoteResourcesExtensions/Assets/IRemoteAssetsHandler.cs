@@ -9,6 +9,9 @@ namespace BRITEVEX.RemoteResourcesExtensions.Assets
     {
         void RequestResources(string tag);
 
+        /// <summary>The time (seconds) a download is waited for when the caller names none.</summary>
+        int DefaultDownloadTimeout { get; }
+
         /// <summary>Whether the tag's assets are ready now.</summary>
         bool IsAssetsAvailable(string tag);
 

@@ -22,6 +22,8 @@ namespace BRITEVEX.RemoteResourcesExtensions.Assets
 
         public Task<bool> Wait(string tag) => Ready(tag).Task;
 
+        public int DefaultDownloadTimeout => 60;
+
         public bool IsAssetsAvailable(string tag)
         {
             var ready = Ready(tag).Task;

@@ -28,6 +28,13 @@ namespace Monosyne.Ext.Utils
             _isAlwaysAnim = isAlwaysAnim;
         }
 
+        /// <summary>A counter with no easing, calling onEnd when an animation ends (onCancel is the caller's, for a
+        /// stopped one).</summary>
+        public ProgressAnimator(IFramePulse framePulse, double value, Action<double> valueChanged, Action onEnd, Action onCancel, bool isAlwaysAnim)
+            : this(framePulse, value, valueChanged, null, onEnd, isAlwaysAnim)
+        {
+        }
+
         /// <summary>A counter with no easing and nothing to call at the end.</summary>
         public ProgressAnimator(IFramePulse framePulse, double value, Action<double> valueChanged)
             : this(framePulse, value, valueChanged, null, null)

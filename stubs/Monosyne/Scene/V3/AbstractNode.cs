@@ -38,6 +38,14 @@ namespace Monosyne.Scene.V3
         /// <summary>Whether a world point falls inside the node's bounds.</summary>
         public bool IsInPoint(Vector2D point) => BoundingRect.Contains(new Point((int)point.X, (int)point.Y));
 
+        public Vector2D CalculateLocalToWorld(Vector2D localPosition) => TransformModel.TransformVector(localPosition);
+
+        /// <summary>The game's frame pulse, which the node's timers and animations run on.</summary>
+        public IFramePulse FramePulse => Game?.FramePulse;
+
+        /// <summary>The filters that hear the events reaching the node (its scene's named events among them).</summary>
+        public IList<Monosyne.Events.Filters.IEventFilter> EventFilters { get; } = new List<Monosyne.Events.Filters.IEventFilter>();
+
         /// <summary>True for the nodes of a scene loaded from content (a blank placeholder).</summary>
         public bool IsPlaceholder { get; set; }
 

@@ -14,5 +14,8 @@ namespace Monosyne.Scene.V3
 
         /// <summary>The renderer of the node's line of text (the same renderer).</summary>
         public ITextRenderer TextLineRenderer => TextRenderer;
+
+        /// <summary>The renderer of a text block (the same text).</summary>
+        public ITextRenderer TextBlockRenderer => TextRenderer;
     }
 }

@@ -60,7 +60,6 @@ namespace Monosyne.Scene.V3
         }
 
         /// <summary>A point in this node's space, in world space.</summary>
-        public Vector2D CalculateLocalToWorld(Vector2D localPosition) => TransformModel.TransformVector(localPosition);
 
         /// <summary>A world point in this node's space.</summary>
         public Vector2D CalculateWorldToLocal(Vector2D worldPosition) => TransformModel.InvertTransformVector(ref worldPosition);

@@ -22,7 +22,9 @@ namespace Monosyne.Src.Utils
         /// <summary>The threads a call may be bound to; Main is the engine's main (game) thread.</summary>
         public enum ThreadType
         {
-            Main
+            Main,
+            /// <summary>The game thread, as Main.</summary>
+            Game = Main
         }
 
         public static void EnsureThread(ThreadType threadType)

@@ -24,6 +24,12 @@ namespace SF.Common.UI
         Classic,
         NodeContentManagerEventBus,
         View,
-        SemiReusable
+        SemiReusable,
+        Sync,
+        Act,
+        Static,
+        Buffered,
+        Injected,
+        RootNodeAndContentManager
     }
 }

@@ -33,8 +33,6 @@ namespace SF.Common.UI
 
         public IHierarchicContentManager ContentManager { get; }
 
-        /// <summary>The game's frame pulse, which the control's timers and animations run on.</summary>
-        protected Monosyne.IFramePulse FramePulse => Game?.FramePulse;
 
         protected virtual void InitializeComponents()
         {

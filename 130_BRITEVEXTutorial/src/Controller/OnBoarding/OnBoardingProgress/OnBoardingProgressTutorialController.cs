@@ -40,7 +40,7 @@ namespace BRITEVEX.Tutorial.Controller.OnBoarding.OnBoardingProgress
 
         public OnBoardingProgressTutorialController(UIFactory uiFactory, IOverlayFactory overlayFactory, 
             ITutorialService tutorialService, IRemoteAssetsHandler assetsHandler, 
-            CommandFactory commandFactory, EventBus.IEventBusPublisher eventBusPublisher, 
+            CommandFactory commandFactory, global::EventBus.IEventBusPublisher eventBusPublisher, 
             SlotomaniaAnalytics analytics, StepProgressControllerFactory stepControllerFactory) 
             : base(uiFactory, overlayFactory, tutorialService, assetsHandler, commandFactory, eventBusPublisher, analytics)
         {

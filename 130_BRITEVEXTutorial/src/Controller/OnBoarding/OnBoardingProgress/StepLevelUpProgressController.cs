@@ -18,7 +18,7 @@ namespace BRITEVEX.Tutorial.Controller.OnBoarding.OnBoardingProgress
         private IDisposable _levelUpCompletedSubscription;
 
         public StepLevelUpProgressController(StepProgressParameters parameters,
-            UIFactory uiFactory, IOverlayFactory overlayFactory, EventBus.IEventBusSubscriber eventBusSubscriber,
+            UIFactory uiFactory, IOverlayFactory overlayFactory, global::EventBus.IEventBusSubscriber eventBusSubscriber,
             SlotomaniaAnalytics analytics)
             : base(parameters, uiFactory, overlayFactory, eventBusSubscriber, analytics)
         {

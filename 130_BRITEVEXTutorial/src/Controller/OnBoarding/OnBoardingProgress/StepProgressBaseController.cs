@@ -18,7 +18,7 @@ namespace BRITEVEX.Tutorial.Controller.OnBoarding.OnBoardingProgress
     /// </summary>
     public abstract class StepProgressBaseController : UIControllerBase
     {
-        private readonly EventBus.IEventBusSubscriber _eventBusSubscriber;
+        private readonly global::EventBus.IEventBusSubscriber _eventBusSubscriber;
         private readonly SlotomaniaAnalytics _analytics;
         private readonly StepProgressParameters _parameters;
         private bool _isGroupStepCompletedFlowInProcess;
@@ -27,7 +27,7 @@ namespace BRITEVEX.Tutorial.Controller.OnBoarding.OnBoardingProgress
 
         #region Properties
 
-        public EventBus.IEventBusSubscriber EventBusSubscriber => _eventBusSubscriber;
+        public global::EventBus.IEventBusSubscriber EventBusSubscriber => _eventBusSubscriber;
         protected SlotomaniaAnalytics Analytics => _analytics;
 
         public OnBoardingProgressTutorialView TutorialView => _parameters.TutorialView;
@@ -53,7 +53,7 @@ namespace BRITEVEX.Tutorial.Controller.OnBoarding.OnBoardingProgress
 
         protected StepProgressBaseController(StepProgressParameters parameters,
             UIFactory uiFactory, IOverlayFactory overlayFactory,
-            EventBus.IEventBusSubscriber eventBusSubscriber, SlotomaniaAnalytics analytics)
+            global::EventBus.IEventBusSubscriber eventBusSubscriber, SlotomaniaAnalytics analytics)
             : base(uiFactory, overlayFactory)
         {
             SetViewContext(parameters.ViewContext);

@@ -12,7 +12,7 @@ namespace BRITEVEX.Tutorial.Controller.OnBoarding.OnBoardingProgress
     public class StepProgressEmptyController : StepProgressBaseController
     {
         public StepProgressEmptyController(StepProgressParameters parameters, 
-            UIFactory uiFactory, IOverlayFactory overlayFactory, EventBus.IEventBusSubscriber eventBusSubscriber,
+            UIFactory uiFactory, IOverlayFactory overlayFactory, global::EventBus.IEventBusSubscriber eventBusSubscriber,
             SlotomaniaAnalytics analytics)
             : base(parameters, uiFactory, overlayFactory, eventBusSubscriber, analytics)
         {

@@ -26,7 +26,7 @@ namespace BRITEVEX.Tutorial.Controller.OnBoarding.OnBoardingProgress
 
         public StepReachLevelProgressController(StepProgressParameters parameters, 
             UIFactory uiFactory, IOverlayFactory overlayFactory,
-            IUserInfoProvider userInfoProvider, EventBus.IEventBusSubscriber eventBusSubscriber,
+            IUserInfoProvider userInfoProvider, global::EventBus.IEventBusSubscriber eventBusSubscriber,
             SlotomaniaAnalytics analytics)
             : base(parameters, uiFactory, overlayFactory, eventBusSubscriber, analytics)
         {

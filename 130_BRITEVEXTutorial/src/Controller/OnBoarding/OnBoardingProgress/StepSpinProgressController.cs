@@ -33,7 +33,7 @@ namespace BRITEVEX.Tutorial.Controller.OnBoarding.OnBoardingProgress
 
         public StepSpinProgressController(StepProgressParameters parameters, 
             UIFactory uiFactory, IOverlayFactory overlayFactory,
-            Game game, IEventBusPublisher eventBusPublisher, EventBus.IEventBusSubscriber eventBusSubscriber,
+            Game game, IEventBusPublisher eventBusPublisher, global::EventBus.IEventBusSubscriber eventBusSubscriber,
             SlotomaniaAnalytics analytics)
             : base(parameters, uiFactory, overlayFactory, eventBusSubscriber, analytics)
         {

@@ -1,4 +1,5 @@
 using Monosyne;
+using Monosyne.Components;
 using Monosyne.Content;
 using Monosyne.Graphics;
 using Monosyne.Graphics.Effects;

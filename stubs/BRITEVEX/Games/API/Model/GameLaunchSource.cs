@@ -3,6 +3,7 @@ namespace BRITEVEX.Games.API.Model
 {
     public enum GameLaunchSource
     {
-        ElevatorMachineGame
+        ElevatorMachineGame,
+        TutorialOnboarding
     }
 }

@@ -12,6 +12,11 @@ namespace Monosyne.Scene.V3.Widgets
         {
         }
 
+        public WidgetNode(Game game, int drawOrder) : base(game)
+        {
+            DrawOrder = drawOrder;
+        }
+
         public bool Disabled { get; set; }
 
         /// <summary>The area that takes the player's touches.</summary>
@@ -39,8 +44,17 @@ namespace Monosyne.Scene.V3.Widgets
         {
             if (Disabled || !AcceptTouch || !Active || !Visible || IsDisposed)
                 return;
-            TouchEvent?.Invoke(this, touchEvent);
-            OnTouch(touchEvent);
+            DispatchEvent(touchEvent);
+        }
+
+        /// <summary>An event reaching this widget: a touch goes to its touch handlers.</summary>
+        public virtual void DispatchEvent(Event e)
+        {
+            if (e is AbstractTouchEvent touchEvent)
+            {
+                TouchEvent?.Invoke(this, touchEvent);
+                OnTouch(touchEvent);
+            }
         }
 
         /// <summary>A player's short press on the widget.</summary>

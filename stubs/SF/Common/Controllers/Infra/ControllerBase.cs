@@ -7,6 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
+using Monosyne.Components;
 using Monosyne.Scene.V3;
 
 namespace SF.Common.Controllers.Infra
@@ -27,6 +28,18 @@ namespace SF.Common.Controllers.Infra
         public bool IsStarted { get; private set; }
 
         public bool IsDisposed { get; private set; }
+
+        private bool _stopping;
+        private bool _stopped;
+
+        /// <summary>How the controller takes its views off the scene: they are disposed.</summary>
+        protected ComponentRemoveMode RemoveMode => ComponentRemoveMode.Dispose;
+
+        public ControllerState State =>
+            IsDisposed || _stopped ? ControllerState.Stopped :
+            _stopping ? ControllerState.Stopping :
+            IsStarted ? ControllerState.Started :
+            IsInitialized ? ControllerState.Initialized : ControllerState.Created;
 
         public bool IsControllerAlive => !IsDisposed;
 
@@ -65,11 +78,14 @@ namespace SF.Common.Controllers.Infra
         {
             if (!IsStarted)
                 return;
+            _stopping = true;
             foreach (var child in _controllers.ToList())
                 child.Stop();
             IsStarted = false;
             CancelStopToken();
             OnStop();
+            _stopping = false;
+            _stopped = true;
         }
 
         public void AddController(ControllerBase controller)

@@ -8,5 +8,9 @@ namespace SF.Common.Controllers.Infra
         SF.Common.View.ViewContext ViewContext { get; }
 
         void AddController(ControllerBase controller);
+
+        ControllerState State { get; }
+
+        System.Threading.CancellationToken StopToken { get; }
     }
 }

@@ -19,6 +19,8 @@ namespace SF.Common.UI.EventFilter
         /// <summary>The node raises the scene event.</summary>
         public static void Raise(AbstractNode node, string eventName)
         {
+            foreach (var filter in node.EventFilters.ToList())
+                filter.Handle(new Monosyne.Events.Event(eventName));
             if (!Listeners.TryGetValue(node, out var listeners))
                 return;
             List<Action> handlers;

@@ -12,5 +12,9 @@ namespace SF.Common.UI.ViewContext
         public static GenericShowingBehavior<T> NoFadeShowingBehavior() => new GenericShowingBehavior<T>();
 
         public static GenericShowingBehavior<T> SnapshotBackShowingBehavior() => new GenericShowingBehavior<T>();
+
+        public static GenericShowingBehavior<T> NoScaleShowingBehavior() => new GenericShowingBehavior<T>();
+
+        public static GenericShowingBehavior<T> TutorialShowingBehavior() => new GenericShowingBehavior<T>();
     }
 }

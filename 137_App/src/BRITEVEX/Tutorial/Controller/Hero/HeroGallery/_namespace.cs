@@ -1,0 +1,4 @@
+// The BRITEVEX.Tutorial.Controller.Hero.HeroGallery namespace, which 130's TutorialModule imports; no type of it is used there and no file holds one.
+namespace BRITEVEX.Tutorial.Controller.Hero.HeroGallery
+{
+}

@@ -1,0 +1,12 @@
+// Stand-in for the framework's allow-notifications trigger (BRITEVEX.Contracts.Notifications.IAllowNotificationsTrigger):
+// at the given place, asks the player (under the controller) to allow notifications when it is time to.
+using System.Threading.Tasks;
+using SF.Common.Controllers.Infra;
+
+namespace BRITEVEX.Contracts.Notifications
+{
+    public interface IAllowNotificationsTrigger
+    {
+        Task CheckTrigger(ControllerBase controller, AllowNotificationsSource source, bool forceResetPermissionStatus = false);
+    }
+}

@@ -1,0 +1,17 @@
+// Stand-in for the Monosyne engine's batch state stack (Monosyne.Graphics.BatchStateManager): the states pushed for the
+// draws that follow, the top one read back.
+using System.Collections.Generic;
+
+namespace Monosyne.Graphics
+{
+    public class BatchStateManager
+    {
+        private readonly Stack<BatchStates> _states = new Stack<BatchStates>();
+
+        public BatchStates PeekStates() => _states.Count > 0 ? _states.Peek() : default(BatchStates);
+
+        public void PushStates(BatchStates states) => _states.Push(states);
+
+        public BatchStates PopStates() => _states.Pop();
+    }
+}

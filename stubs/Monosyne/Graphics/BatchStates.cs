@@ -1,0 +1,8 @@
+// Stand-in for the Monosyne engine's batch states (Monosyne.Graphics.BatchStates): the states the next draws use.
+namespace Monosyne.Graphics
+{
+    public struct BatchStates
+    {
+        public BlendState BlendState { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+// Stand-in for the Monosyne engine's render states of a node (Monosyne.Graphics.RenderStates): the effect its children
+// are drawn with.
+namespace Monosyne.Graphics
+{
+    public class RenderStates
+    {
+        public Effects.Effect Effect { get; set; }
+    }
+}

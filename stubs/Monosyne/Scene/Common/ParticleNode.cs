@@ -1,0 +1,13 @@
+// Stand-in for the Monosyne engine's particle emitter node (Monosyne.Scene.Common.ParticleNode): a scene's particles
+// (nothing is drawn here: a blank placeholder).
+using Monosyne.Scene.V3;
+
+namespace Monosyne.Scene.Common
+{
+    public class ParticleNode : ControlNode
+    {
+        public ParticleNode(Game game) : base(game)
+        {
+        }
+    }
+}

@@ -1,0 +1,13 @@
+// Stand-in for the Monosyne engine's render states node (Monosyne.Scene.V3.RenderStatesNode): a container that draws
+// its children with its own render states (blending, masks; nothing is drawn here).
+namespace Monosyne.Scene.V3
+{
+    public class RenderStatesNode : ContainerNode
+    {
+        public RenderStatesNode(Game game) : base(game)
+        {
+        }
+
+        public Graphics.RenderStates RenderStates { get; } = new Graphics.RenderStates();
+    }
+}

@@ -1,0 +1,26 @@
+// Stand-in for the framework's filter that runs an action when an event of the given name reaches the node that holds
+// it (SF.Common.EventFilterByEventName), one of the node's EventFilters.
+using System;
+using Monosyne.Events;
+using Monosyne.Events.Filters;
+
+namespace SF.Common
+{
+    public class EventFilterByEventName : IEventFilter
+    {
+        private readonly string _eventName;
+        private readonly Action _action;
+
+        public EventFilterByEventName(string eventName, Action action)
+        {
+            _eventName = eventName;
+            _action = action;
+        }
+
+        public void Handle(Event e)
+        {
+            if (e.Name == _eventName)
+                _action();
+        }
+    }
+}
