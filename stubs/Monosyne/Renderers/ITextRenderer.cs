@@ -1,6 +1,7 @@
 // Stand-in for the Monosyne engine's text renderer (Monosyne.Renderers.ITextRenderer): what a text node draws; it
 // keeps the text set on it (telling each change), cut to MaxLength characters when a limit is set (0: none), and the
-// glyphs it draws with (its own font's until another font's are given to it), and its horizontal alignment.
+// glyphs it draws with (its own font's until another font's are given to it), its horizontal alignment, and its
+// watermark.
 namespace Monosyne.Renderers
 {
     public interface ITextRenderer
@@ -8,6 +9,15 @@ namespace Monosyne.Renderers
         string Text { get; set; }
 
         int MaxLength { get; set; }
+
+        /// <summary>The text's format as the scene gives it (the text when none was set).</summary>
+        string Format { get; set; }
+
+        /// <summary>The text shown while the line is empty (only kept).</summary>
+        string Watermark { get; set; }
+
+        /// <summary>The bounds of the text drawn (nothing is drawn here: none).</summary>
+        Rectangle TextBounds { get; }
 
         /// <summary>Where the text lines up in its box.</summary>
         HAlignment HorizontalAlignment { get; set; }
@@ -40,6 +50,18 @@ namespace Monosyne.Renderers
         public event System.Action<string> TextChanged;
 
         public Monosyne.Glyph.AbstractGlyphMap GlyphMap { get; set; } = new Monosyne.Glyph.GlyphMap();
+
+        private string _format;
+
+        public string Format
+        {
+            get => _format ?? _text;
+            set => _format = value;
+        }
+
+        public Rectangle TextBounds => new Rectangle();
+
+        public string Watermark { get; set; }
 
         public HAlignment HorizontalAlignment { get; set; }
 

@@ -13,21 +13,6 @@ namespace BRITEVEX.AutofacExtensions.Controllers
 {
     public static class PopupControllerExtensions
     {
-        /// <summary>The same, until the given token (or the controller's stop) ends it.</summary>
-        public static async Task<OperationResult<T>> CreateAndShowPopup<T, TScene>(this ControllerBase controller,
-            IOverlayFactory overlayFactory, Func<IContentViewWithResult<T, TScene>> createPopup,
-            IViewContext viewContext, IShowingBehavior<AbstractNode> showingBehavior, System.Threading.CancellationToken cancellationToken)
-            where TScene : AbstractNode
-        {
-            var context = viewContext ?? controller.ViewContext;
-            using (var token = System.Threading.CancellationTokenSource.CreateLinkedTokenSource(controller.StopToken, cancellationToken))
-                return await context.CreateAndShowPopup(() =>
-                {
-                    using (overlayFactory?.Show(context))
-                        return createPopup();
-                }, token.Token, showingBehavior);
-        }
-
         public static Task<OperationResult<T>> CreateAndShowPopup<T, TScene>(this ControllerBase controller,
             IOverlayFactory overlayFactory, Func<IContentViewWithResult<T, TScene>> createPopup,
             IViewContext viewContext = null, IShowingBehavior<AbstractNode> showingBehavior = null)
@@ -39,6 +24,28 @@ namespace BRITEVEX.AutofacExtensions.Controllers
                 using (overlayFactory?.Show(context))
                     return createPopup();
             }, controller.StopToken, showingBehavior);
+        }
+
+        /// <summary>Shows the popup in the view context (a child of the controller's) until it closes.</summary>
+        public static Task<OperationResult<T>> CreateAndShowPopup<T, TScene>(this ControllerBase controller,
+            Func<IContentViewWithResult<T, TScene>> createPopup, IViewContext viewContext)
+            where TScene : AbstractNode
+        {
+            return (viewContext ?? controller.ViewContext).CreateAndShowPopup(createPopup, controller.StopToken);
+        }
+
+        /// <summary>The same, until the popup closes or the token given ends.</summary>
+        public static Task<OperationResult<T>> CreateAndShowPopup<T, TScene>(this ControllerBase controller,
+            IOverlayFactory overlayFactory, Func<IContentViewWithResult<T, TScene>> createPopup,
+            IViewContext viewContext, IShowingBehavior<AbstractNode> showingBehavior, System.Threading.CancellationToken cancellationToken)
+            where TScene : AbstractNode
+        {
+            var context = viewContext ?? controller.ViewContext;
+            return context.CreateAndShowPopup(() =>
+            {
+                using (overlayFactory?.Show(context))
+                    return createPopup();
+            }, cancellationToken, showingBehavior);
         }
     }
 }

@@ -57,6 +57,10 @@ namespace BRITEVEX.Contracts.Api
         /// <summary>A service with the default settings, as Common (130's tutorials service).</summary>
         Default,
         /// <summary>The second version of a service, on the same path (130's tutorials state and proceed calls).</summary>
-        V2
+        V2,
+        /// <summary>A public service of the game's back end (125's player profile service).</summary>
+        PublicService,
+        /// <summary>A private service of the player's own data (125/DashPoints' points-bar state).</summary>
+        Private
     }
 }

@@ -10,5 +10,8 @@ namespace BRITEVEX.Contracts.SocialNetwork
 
         /// <summary>The social user's photo URL (null while there is no social profile).</summary>
         string AvatarUrl { get; }
+
+        /// <summary>The signed-in network user's first name (none without a network profile).</summary>
+        string FirstName => NetworkProfile?.FirstName;
     }
 }

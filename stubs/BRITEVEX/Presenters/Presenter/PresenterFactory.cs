@@ -43,12 +43,28 @@ namespace BRITEVEX.Presenters.Presenter
             return Create<TPresenter, TView>(cancellationToken, initialize, new TypedParameter(typeof(TParam), param));
         }
 
+        public TPresenter CreateWithParam<TPresenter, TView, TParam>(TView view, TParam param)
+            where TPresenter : class
+            where TView : class, IPresenterView
+        {
+            return _scope.Resolve<TPresenter>(
+                new TypedParameter(typeof(PresenterParameters), new PresenterParameters(view)),
+                new TypedParameter(typeof(TParam), param));
+        }
+
         public TPresenter CreateWithViewWithParam<TPresenter, TView, TParam>(TParam param, bool initialize = true)
             where TPresenter : class
             where TView : class, IPresenterView
         {
             // The UI factory makes views at once, so the task is done here.
             return Create<TPresenter, TView>(CancellationToken.None, initialize, new TypedParameter(typeof(TParam), param)).GetAwaiter().GetResult();
+        }
+
+        public TPresenter Create<TPresenter, TView>(TView view)
+            where TPresenter : class
+            where TView : class, IPresenterView
+        {
+            return _scope.Resolve<TPresenter>(new TypedParameter(typeof(PresenterParameters), new PresenterParameters(view)));
         }
 
         private async Task<TPresenter> Create<TPresenter, TView>(CancellationToken cancellationToken, bool initialize, params Parameter[] parameters)

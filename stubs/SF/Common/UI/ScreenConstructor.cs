@@ -30,6 +30,15 @@ namespace SF.Common.UI
         Static,
         Buffered,
         Injected,
-        RootNodeAndContentManager
+        RootNodeAndContentManager,
+        LayoutCentred,
+        CONSTR_1,
+        Custom,
+        Full,
+        Local,
+        NodeAndContentManager,
+        Hall,
+        PlayerScreen,
+        PerOrientation
     }
 }

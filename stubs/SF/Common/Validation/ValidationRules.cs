@@ -1,5 +1,6 @@
 // Stand-in for the framework's data validation rules (SF.Common.Validation.ValidationRules): checks that DTO
-// validators combine; each answers whether the value passes.
+// validators combine, called as static methods (ValidationRuleExtensions beside it has them on the value as extensions);
+// each answers whether the value passes.
 using System.Collections;
 
 namespace SF.Common.Validation

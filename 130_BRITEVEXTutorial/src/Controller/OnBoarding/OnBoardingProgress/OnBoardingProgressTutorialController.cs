@@ -190,7 +190,7 @@ namespace BRITEVEX.Tutorial.Controller.OnBoarding.OnBoardingProgress
 
         private Task CreateAndShowOopsPopup()
         {
-            return this.CreateAndShowPopup<Unit, AbstractNode>(
+            return this.CreateAndShowPopup<GenericPopupResult, AbstractNode>(
                 OverlayFactory,
                 () => UIFactory.CreateAndInitialize<GenericErrorPopup>().SomethingWentWrong(),
                 ViewContext, SF.Common.UI.ViewContext.ShowingBehaviors<AbstractNode>.SnapshotBackShowingBehavior(),

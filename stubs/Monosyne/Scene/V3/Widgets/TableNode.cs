@@ -17,7 +17,28 @@ namespace Monosyne.Scene.V3.Widgets
             _binding = binding;
         }
 
+        /// <summary>A table of the binding's views, with room for capacity cells.</summary>
+        public TableNode(Game game, IDataViewBinding binding = null, int capacity = 0) : base(game)
+        {
+            _binding = binding as DataViewBinding;
+        }
+
         public Size ViewportSize { get; set; }
+
+        /// <summary>How the table sizes itself to its cells (only kept).</summary>
+        public Monosyne.Scene.SizeMode SizeMode { get; set; }
+
+        /// <summary>How the table scrolls (none: it does not; only kept).</summary>
+        public IScrollBehaviour ScrollBehaviour { get; set; }
+
+        /// <summary>Scrolls the cells to the offset over the time given (at once here).</summary>
+        public void ScrollToPosition(Vector2D offset, int durationMs) => ScrollTo(offset);
+
+        /// <summary>The bar that shows the scroll position (only kept: there is no scrolling here).</summary>
+        public AbstractScrollBarNode VerticalBar { get; set; }
+
+        /// <summary>How far a mouse wheel step scrolls (only kept).</summary>
+        public float WheelSensitivity { get; set; }
 
         public float DefaultRowHeight { get; set; }
 
@@ -39,6 +60,13 @@ namespace Monosyne.Scene.V3.Widgets
         /// <summary>The area that takes the player's touches (the viewport's, unless narrowed).</summary>
         public Rectangle TouchableArea;
 
+        /// <summary>Scrolls the cells to the offset over the time given (at once here).</summary>
+        public System.Threading.Tasks.Task ScrollToPositionAsync(Vector2D offset, int durationMs)
+        {
+            ScrollTo(offset);
+            return System.Threading.Tasks.Task.CompletedTask;
+        }
+
         /// <summary>Scrolls the cells to the offset.</summary>
         public void ScrollTo(Vector2D offset)
         {
@@ -58,11 +86,16 @@ namespace Monosyne.Scene.V3.Widgets
             return (int)height;
         }
 
-        /// <summary>The bounds of all the rows.</summary>
+        private Rectangle? _contentSize;
+
+        /// <summary>The bounds of all the rows (unless a size is set: a list that knows its rows' size sets it).</summary>
         public Rectangle ContentSize
         {
+            set => _contentSize = value;
             get
             {
+                if (_contentSize.HasValue)
+                    return _contentSize.Value;
                 var height = 0;
                 for (var row = 0; row < (_dataModel?.RowsCount ?? 0); row++)
                     height += RowHeight(row);

@@ -12,5 +12,7 @@ namespace SF.Common.Controllers.Infra
         ControllerState State { get; }
 
         System.Threading.CancellationToken StopToken { get; }
+
+        void RemoveController(ControllerBase controller);
     }
 }

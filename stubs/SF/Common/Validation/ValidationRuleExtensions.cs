@@ -1,0 +1,17 @@
+// Stand-in for the framework's data validation rules called on the value (SF.Common.Validation), as 125/DashPoints'
+// validator calls them; the same checks as ValidationRules.
+using System.Collections;
+
+namespace SF.Common.Validation
+{
+    public static class ValidationRuleExtensions
+    {
+        public static bool CheckNotNull(this object value) => ValidationRules.CheckNotNull(value);
+
+        public static bool CheckArrayNotEmpty(this IEnumerable values) => ValidationRules.CheckArrayNotEmpty(values);
+
+        public static bool CheckIntNotLess(this int value, int minimum) => ValidationRules.CheckIntNotLess(value, minimum);
+
+        public static bool CheckStringNotEmpty(this string value) => ValidationRules.CheckStringNotEmpty(value);
+    }
+}
