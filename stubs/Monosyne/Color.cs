@@ -3,20 +3,20 @@ namespace Monosyne
 {
     public struct Color
     {
-        public Color(ColorF color)
-        {
-            R = ToByte(color.R);
-            G = ToByte(color.G);
-            B = ToByte(color.B);
-            A = ToByte(color.A);
-        }
-
         public Color(byte r, byte g, byte b, byte a)
         {
             R = r;
             G = g;
             B = b;
             A = a;
+        }
+
+        public Color(ColorF color)
+        {
+            R = ToByte(color.R);
+            G = ToByte(color.G);
+            B = ToByte(color.B);
+            A = ToByte(color.A);
         }
 
         public byte R { get; }

@@ -39,6 +39,8 @@ namespace SF.Common.UI
         NodeAndContentManager,
         Hall,
         PlayerScreen,
-        PerOrientation
+        PerOrientation,
+        Simple,
+        BasicElement
     }
 }

@@ -16,5 +16,7 @@ namespace SF.Common.UI.ViewContext
         public static GenericShowingBehavior<T> NoScaleShowingBehavior() => new GenericShowingBehavior<T>();
 
         public static GenericShowingBehavior<T> TutorialShowingBehavior() => new GenericShowingBehavior<T>();
+
+        public static GenericShowingBehavior<T> SnapshotWithFadeBackShowingBehavior() => new GenericShowingBehavior<T>();
     }
 }
