@@ -20,6 +20,9 @@ namespace Messaging
         QueryDeferred = ReplayAll,
 
         /// <summary>The name 125's personal jackpots service gives ReplayLast: the last prize-pool update of the group.</summary>
-        LastAndPreRelease = ReplayLast
+        LastAndPreRelease = ReplayLast,
+
+        /// <summary>The name 122's board progress service gives ReplayLast: the latest progress message straight away.</summary>
+        InitialLatest = ReplayLast
     }
 }

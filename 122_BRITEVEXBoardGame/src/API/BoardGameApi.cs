@@ -51,7 +51,7 @@ namespace BRITEVEX.BoardGame.API
 
 			// Retry is off here, unlike the read calls, so a failed play request is not sent a
 			// second time.
-			var executionParams = new RequestExecutionParams(withRetryOnError: false);
+			var executionParams = new RequestExecutionParams(wrapWithRetry: false);
 			return _requestConveyor.MakeRequest<BoardPlayResultDto>(address, dataConstructor, executionParams, contentType: "application/x-www-form-urlencoded");
 		}
 		
@@ -64,7 +64,7 @@ namespace BRITEVEX.BoardGame.API
 				.WithSessionIdUnderscore(_gameSession.SessionId)
 				.Fields);
 
-			var executionParams = new RequestExecutionParams(withRetryOnError: true);
+			var executionParams = new RequestExecutionParams(wrapWithRetry: true);
 			return _requestConveyor.MakeRequest<BoardChallengeWithStateDto>(address, dataConstructor, executionParams, contentType: "application/x-www-form-urlencoded");
 		}
 
@@ -78,7 +78,7 @@ namespace BRITEVEX.BoardGame.API
 				.WithSessionIdUnderscore(_gameSession.SessionId)
 				.Fields);
 			
-			var executionParams = new RequestExecutionParams(withRetryOnError: true);
+			var executionParams = new RequestExecutionParams(wrapWithRetry: true);
 			return _requestConveyor.MakeRequest<UserProgressDto>(address, dataConstructor, executionParams, contentType: "application/x-www-form-urlencoded");
 		}
 		
@@ -90,7 +90,7 @@ namespace BRITEVEX.BoardGame.API
 				.WithSessionIdUnderscore(_gameSession.SessionId)
 				.Fields);
 
-			var executionParams = new RequestExecutionParams(withRetryOnError: true);
+			var executionParams = new RequestExecutionParams(wrapWithRetry: true);
 			return _requestConveyor.MakeRequest<ShortInfoDto>(address, dataConstructor, executionParams, contentType: "application/x-www-form-urlencoded");
 		}
 	}

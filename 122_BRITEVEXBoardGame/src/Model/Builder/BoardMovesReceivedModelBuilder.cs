@@ -83,7 +83,7 @@ namespace BRITEVEX.BoardGame.Model.Builder
 				// Only the Snl board type maps to a known board; every other value becomes
 				// Unknown.
 				case BoardTypeDtoConverter.BoardTypeSnl:
-					return BoardType.Lane;
+					return BoardType.SnakeAndLadders;
 
 				default:
 					return BoardType.Unknown;

@@ -1,4 +1,5 @@
 using Newtonsoft.Json;
+using BRITEVEX.BoardGame.API.Enum;
 using BRITEVEX.BoardGame.API.Model;
 using BRITEVEX.BoardGame.API.Subscription.Messages;
 using BRITEVEX.BoardGame.Model.Dto;

@@ -1,6 +1,8 @@
 using System.Linq;
 using Linq.Extras;
+using BRITEVEX.BoardGame.API.Model;
 using BRITEVEX.BoardGame.Model.Dto;
+using BRITEVEX.BoardGame.Model.Dto.Rewards;
 using XLog;
 
 namespace BRITEVEX.BoardGame.Model.Builder

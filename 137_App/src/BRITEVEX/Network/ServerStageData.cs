@@ -113,6 +113,9 @@ namespace BRITEVEX.Network
             { "stage_data:features_management_service_path", ServerCommunicator.FeaturesManagement },
             // The internal purchase service (125/SecondCurrency's balances and purchases; not in UriResolver).
             { "stage_data:ips_server_path", ServerCommunicator.InternalPurchaseService },
+            // The board games and game tokens services (122's board API; not in UriResolver).
+            { "stage_data:board_games_service_path", ServerCommunicator.BoardGames },
+            { "stage_data:game_tokens_path", ServerCommunicator.GameTokens },
         };
 
         public static void Apply(DynamicConfigStore dynamicConfig, ApplicationSettingsProvider settings)

@@ -52,6 +52,8 @@ namespace BRITEVEX.Contracts.Api
         GameApi,
         /// <summary>A service on the stage's own path (125's coupon create and collect calls).</summary>
         Staging,
+        /// <summary>A service whose address is a stage_data path, as StageData (122's board games service).</summary>
+        Stage,
         /// <summary>A service of the game's own back end reached by its config key (131's feature unlock levels).</summary>
         Generic,
         /// <summary>A public service of the game's back end (125's player profile service).</summary>

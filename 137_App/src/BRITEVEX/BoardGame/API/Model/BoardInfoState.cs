@@ -1,0 +1,14 @@
+namespace BRITEVEX.BoardGame.API.Model
+{
+	/// <summary>
+	/// A map board's place in play order: played (Done), being played (Active) or not reached (Locked).
+	/// </summary>
+	public enum BoardInfoState
+	{
+		Active,
+		Done,
+		Locked,
+		Completed,
+		ToUnlock
+	}
+}
