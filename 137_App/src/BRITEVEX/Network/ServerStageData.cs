@@ -116,6 +116,8 @@ namespace BRITEVEX.Network
             // The board games and game tokens services (122's board API; not in UriResolver).
             { "stage_data:board_games_service_path", ServerCommunicator.BoardGames },
             { "stage_data:game_tokens_path", ServerCommunicator.GameTokens },
+            // The machine playlists service (125/MachinePlaylists builds its communicator from this key; not in UriResolver).
+            { "stage_data:machine_playlists_service_path", ServerCommunicator.MachinePlaylists },
         };
 
         public static void Apply(DynamicConfigStore dynamicConfig, ApplicationSettingsProvider settings)

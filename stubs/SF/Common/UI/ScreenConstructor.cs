@@ -33,6 +33,8 @@ namespace SF.Common.UI
         NodeAndContentManager,
         Hall,
         PlayerScreen,
-        PerOrientation
+        PerOrientation,
+        Simple,
+        BasicElement
     }
 }
