@@ -32,7 +32,7 @@ namespace BRITEVEX.Snakes.Commands
 			_assetsHandler = assetsHandler;
 		}
 
-		public async Task<BoardMapResult> Execute(ControllerBase controller, IViewContext lockedContext, MapAdditionalAction action = MapAdditionalAction.None)
+		public async Task<BoardMapResult> Execute(ControllerBase controller, IViewContext lockedContext, MapAdditionalAction action = MapAdditionalAction.Nothing)
 		{
 			var result = _snakesService.IsBoardEnabled;
 
