@@ -3,6 +3,7 @@ using JetBrains.Annotations;
 using Monosyne;
 using Monosyne.Content;
 using Monosyne.Ext;
+using Monosyne.MVC;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
 using Monosyne.Scene.V3.Widgets;

@@ -20,6 +20,8 @@ namespace Monosyne.Components
         /// <summary>Only taken out, as DoNotDispose (the profile's pages are added again later).</summary>
         NoDispose = DoNotDispose,
         /// <summary>Disposed with its removal, as Dispose (125's coin fly animation removes its animations so).</summary>
-        DisposeIfNotChild = Dispose
+        DisposeIfNotChild = Dispose,
+        /// <summary>Only taken out, as DoNotDispose (089's stash page is hidden so, and added again later).</summary>
+        Hide = DoNotDispose
     }
 }

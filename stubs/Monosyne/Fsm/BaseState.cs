@@ -68,6 +68,9 @@ namespace Monosyne.Fsm
             return state;
         }
 
+        /// <summary>The state of that id when it is of the type asked for.</summary>
+        public T FindStateById<T>(string id) where T : AbstractState => FindStateById(id) as T;
+
         public IEnumerable<AbstractState> GetActiveStates()
         {
             yield return _active;

@@ -8,6 +8,14 @@ using BRITEVEX.PlayerProfile.Controller;
 using BRITEVEX.PlayerProfile.InnerCircleBenefits.Bootstrapper;
 using BRITEVEX.PlayerProfile.Model.Builder;
 using BRITEVEX.PlayerProfile.Service;
+using BRITEVEX.PlayerProfile.Stash;
+using BRITEVEX.PlayerProfile.Stash.Command;
+using BRITEVEX.PlayerProfile.Stash.Common;
+using BRITEVEX.PlayerProfile.Stash.Controller;
+using BRITEVEX.PlayerProfile.Stash.Model.Builder;
+using BRITEVEX.PlayerProfile.Stash.Presenter;
+using BRITEVEX.PlayerProfile.Stash.Presenter.Tooltip;
+using BRITEVEX.PlayerProfile.Stash.View.Binding;
 using BRITEVEX.PlayerProfile.Trophies;
 using BRITEVEX.PlayerProfile.Trophies.Commands;
 using BRITEVEX.PlayerProfile.Trophies.Controller;
@@ -24,7 +32,8 @@ namespace BRITEVEX.PlayerProfile.Registration
     /// <summary>
     /// The player profile (125's PlayerProfile and its shared tab contracts, 091): the starter that opens the profile on
     /// "BRITEVEX.PlayerProfile"/"OpenPlayerProfile", its controllers, the profile service and its api, the left panel's and home
-    /// page's bindings, the inner-circle benefits page, and the trophies tab (090), whose part registers nothing.
+    /// page's bindings, the inner-circle benefits page, and the stash (089) and trophies (090) tabs, whose parts register
+    /// nothing.
     /// </summary>
     public class PlayerProfileModule : IModuleBootstrapper
     {
@@ -54,6 +63,25 @@ namespace BRITEVEX.PlayerProfile.Registration
             builder.RegisterType<SF.Common.Time.DelayWrapper>().As<SF.Common.Time.IDelayWrapper>();
 
             PlayerProfileInnerCircleBenefitsConfiguration.ConfigureBuilder(builder);
+
+            // The stash tab: its page, the presenters that fill its items (by their SKU, a starter kit by its artwork, a
+            // starter kit's tooltip with its cards), and the starter kits' rewards and artwork.
+            builder.RegisterType<StashFacade>().As<ISubFeatureFacade>().InstancePerLifetimeScope();
+            builder.RegisterType<StashPageController>().ExternallyOwned();
+            builder.RegisterType<StashPageModelBuilder>().As<IStashPageModelBuilder>();
+            builder.RegisterType<StarterKitCollectiblesModelBuilder>();
+            builder.RegisterType<PlayerProfileStashDetailedBindingBuilder>();
+            builder.RegisterType<StashRegularItemPresenter>().As<IStashItemPresenter>();
+            builder.RegisterType<StashStarterKitItemPresenter>().As<IStashItemPresenter>();
+            builder.RegisterType<StashStarterKitTooltipPresenter>().As<IStashItemPresenter>();
+            builder.RegisterType<UpdateAssetsStashItemViewPresenter>();
+            builder.RegisterType<PlayerProfileStashTooltipUpdatePresenter>();
+            builder.RegisterType<PlayerProfileStashSlotoCardsTooltipItemPresenter>();
+            builder.RegisterType<GetStarterKitRewardsCommand>();
+            builder.RegisterType<LoadStarterKitAssetsCommand>();
+            builder.RegisterType<LoadStarterKitEssentialAssetsCommand>();
+            builder.RegisterType<StarterKitDynamicAssetsConfig>().SingleInstance();
+            builder.RegisterType<StarterKitDynamicAssetsProvider>().InstancePerMatchingLifetimeScope("Authenticated");
 
             // The trophies tab.
             builder.RegisterType<TrophiesFacade>().As<ISubFeatureFacade>().InstancePerLifetimeScope();

@@ -10,5 +10,8 @@ namespace Monosyne.Scene.V3.Layout
 
         /// <summary>How the node takes part in its layout group.</summary>
         public LayoutElement LayoutElement { get; } = new LayoutElement();
+
+        /// <summary>The node's layout element, as the layout contract (the same element).</summary>
+        public Monosyne.Layouts.ILayoutElement LayoutElementInterface => LayoutElement;
     }
 }

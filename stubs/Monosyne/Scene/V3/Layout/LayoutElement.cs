@@ -2,7 +2,7 @@
 // its layout group (Ignore: left out of the layout).
 namespace Monosyne.Scene.V3.Layout
 {
-    public class LayoutElement
+    public class LayoutElement : Monosyne.Layouts.ILayoutElement
     {
         public bool Ignore { get; set; }
     }
