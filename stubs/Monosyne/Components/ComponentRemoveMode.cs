@@ -21,7 +21,7 @@ namespace Monosyne.Components
         NoDispose = DoNotDispose,
         /// <summary>Disposed with its removal, as Dispose (125's coin fly animation removes its animations so).</summary>
         DisposeIfNotChild = Dispose,
-        /// <summary>Only taken out, as DoNotDispose (089's stash page is hidden so, and added again later).</summary>
-        Hide = DoNotDispose
+        /// <summary>Only taken out of the scene, kept for reuse (125's machine playlist banner clears its holders so).</summary>
+        Hide = Scene
     }
 }

@@ -57,6 +57,8 @@ namespace BRITEVEX.Contracts.Api
         /// <summary>A public service of the game's back end (125's player profile service).</summary>
         PublicService,
         /// <summary>A private service of the player's own data (125/DashPoints' points-bar state).</summary>
-        Private
+        Private,
+        /// <summary>A service of the second framework version, at its stage data path (125's machine playlists service).</summary>
+        FrameworkV2
     }
 }
