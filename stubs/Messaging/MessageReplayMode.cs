@@ -23,6 +23,9 @@ namespace Messaging
         LastAndPreRelease = ReplayLast,
 
         /// <summary>No replay asked: only messages from now on, as NoReplay (109's trophies notifications).</summary>
-        Undefined = NoReplay
+        Undefined = NoReplay,
+
+        /// <summary>The name 122's board progress service gives ReplayLast: the latest progress message straight away.</summary>
+        InitialLatest = ReplayLast
     }
 }

@@ -15,7 +15,6 @@ using BRITEVEX.Trophies.Common.Storage;
 using BRITEVEX.Trophies.MainPanel.View;
 using BRITEVEX.Trophies.Notifications.View;
 using BRITEVEX.Trophies.Widget.View;
-using BRITEVEX.Tutorial.Api.Api;
 using BRITEVEX.Widgets.View.Machines;
 using EventBus;
 using Monosyne.Scene.V3;
@@ -40,17 +39,6 @@ namespace Game.Tests
         private readonly GameServerStandIn _server = GameServerStandIn.Start();
         private readonly TestApp _app;
 
-        /// <summary>
-        /// The tutorials (130) are not in the build: whether the trophies' tutorial is to be shown is answered here, as
-        /// their proxy would answer it (none left to show).
-        /// </summary>
-        private class NoTutorials : ITutorialServiceProxy
-        {
-            public Task<bool> HasTutorial(string type, bool cache = false) => Task.FromResult(false);
-
-            public Task<bool> ProcessStep(string type) => Task.FromResult(true);
-        }
-
         public TrophiesTests()
         {
             foreach (var scene in new[]
@@ -65,7 +53,7 @@ namespace Game.Tests
             }
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
-            _app = TestApp.Start(beforeStart: b => b.RegisterType<NoTutorials>().As<ITutorialServiceProxy>());
+            _app = TestApp.Start();
             _app.Resolve<DynamicConfigStore>().Set("stage_data:trophies_service_path", _server.BaseUrl + "trophies/");
         }
 

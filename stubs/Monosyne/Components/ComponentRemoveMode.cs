@@ -13,6 +13,10 @@ namespace Monosyne.Components
         Dispose,
         Destroy,
         DoNotDispose,
+        /// <summary>Only taken out of the scene, as Scene (130's tutorial views, kept to be shown again).</summary>
+        PreservePacking = Scene,
+        /// <summary>Only taken out of its container, as Scene (130's fade node, moved under the highlight masks).</summary>
+        Container = Scene,
         /// <summary>Disposed with its removal, as Dispose (088's Inbox removes its rows so).</summary>
         Immediate = Dispose,
         /// <summary>Only taken out, as DoNotDispose (088's Inbox rows keep their views so).</summary>

@@ -1,5 +1,5 @@
 // Stand-in for the framework's observable value (SF.Common.ReactiveProperty<T>): Set changes the value and raises
-// ValueChanged when it differs.
+// ValueChanged when it differs; HasValue tells whether a value was given (at creation or by Set).
 using System;
 using System.Collections.Generic;
 
@@ -25,9 +25,8 @@ namespace SF.Common
 
         public void Set(T value)
         {
-            var had = HasValue;
             HasValue = true;
-            if (had && EqualityComparer<T>.Default.Equals(Value, value))
+            if (EqualityComparer<T>.Default.Equals(Value, value))
                 return;
             Value = value;
             ValueChanged?.Invoke(value);

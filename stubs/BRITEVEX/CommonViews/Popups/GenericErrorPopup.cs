@@ -27,6 +27,8 @@ namespace BRITEVEX.CommonViews.Popups
 
         public BitmapTextNode Message { get; private set; }
 
+        public GenericErrorPopup SomethingWentWrong() => With("Oops!", BRITEVEX.TextResources.AppResources.SomethingWentWrong);
+
         public GenericErrorPopup PleaseTryAgainLater() => With("Oops!", "Something went wrong. Please try again later.");
 
         public GenericErrorPopup SlotoBucksGiftUnavailable() => With("Oops!", "This gift cannot be collected right now.");

@@ -52,8 +52,14 @@ namespace BRITEVEX.Contracts.Api
         GameApi,
         /// <summary>A service on the stage's own path (125's coupon create and collect calls).</summary>
         Staging,
+        /// <summary>A service whose address is a stage_data path, as StageData (122's board games service).</summary>
+        Stage,
         /// <summary>A service of the game's own back end reached by its config key (131's feature unlock levels).</summary>
         Generic,
+        /// <summary>A service with the default settings, as Common (130's tutorials service).</summary>
+        Default,
+        /// <summary>The second version of a service, on the same path (130's tutorials state and proceed calls).</summary>
+        V2,
         /// <summary>A public service of the game's back end (125's player profile service).</summary>
         PublicService,
         /// <summary>A private service of the player's own data (125/DashPoints' points-bar state).</summary>

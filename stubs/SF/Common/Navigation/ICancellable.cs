@@ -1,8 +1,9 @@
-// Stand-in for the framework's navigation contract SF.Common.Navigation.ICancellable: marks a view the navigation may
-// cancel; the trophies' panel and popup views carry it, and no member of it is called.
+// Stand-in for the framework's cancellable view (SF.Common.Navigation.ICancellable): one that its owner can close
+// without a result.
 namespace SF.Common.Navigation
 {
     public interface ICancellable
     {
+        void Cancel();
     }
 }

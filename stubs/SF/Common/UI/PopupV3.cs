@@ -47,6 +47,13 @@ namespace SF.Common.UI
             Closed?.Invoke(new global::Core.OperationResult<T>(result));
         }
 
+        /// <summary>Closes the popup without a result (its owner cancels it): Result is cancelled, as is CloseToken.</summary>
+        public void Cancel()
+        {
+            if (_result.TrySetCanceled())
+                _close.Cancel();
+        }
+
         /// <summary>The device's back button, pressed while the popup is shown.</summary>
         public void BackButton() => OnBackButton();
 

@@ -1,6 +1,6 @@
 // Stand-in for the framework's Viper registrations (BRITEVEX.Viper.Extensions.Bootstrap.ViperConfiguration): a feature's
-// presentation adds them to its scope before its own; the stand-in presenters need none of their own, so the
-// presentation's scope gets only the view context's owner lookups its parent scope already holds.
+// presentation adds them to its scope before its own. The stand-in presenter base and view providers need no
+// registration of their own, so it adds none.
 using Autofac;
 
 namespace BRITEVEX.Viper.Extensions.Bootstrap

@@ -9,6 +9,10 @@ namespace SF.Common.Controllers.Infra
 
         void AddController(ControllerBase controller);
 
+        ControllerState State { get; }
+
+        System.Threading.CancellationToken StopToken { get; }
+
         void RemoveController(ControllerBase controller);
     }
 }
