@@ -41,6 +41,10 @@ namespace Core.Http
         /// <summary>The request's fields are its body, as with Body (125's coupon calls).</summary>
         Prod = Body,
         /// <summary>The fields go into the URL's query string, as with Url (125's widgets call).</summary>
-        LangUrl = Url
+        LangUrl = Url,
+        /// <summary>The fields go into the URL's query string, as with Url (040's clan challenges list calls).</summary>
+        Client = Url,
+        /// <summary>The request's object is its body, as with Body (040's challenge reward collect call).</summary>
+        Server = Body
     }
 }

@@ -53,6 +53,8 @@ namespace BRITEVEX.Contracts.Api
         /// <summary>A service on the stage's own path (125's coupon create and collect calls).</summary>
         Staging,
         /// <summary>A service of the game's own back end reached by its config key (131's feature unlock levels).</summary>
-        Generic
+        Generic,
+        /// <summary>A service whose address is an editable stage data path (040's clan challenges service).</summary>
+        Editable
     }
 }

@@ -11,5 +11,7 @@ namespace BRITEVEX.InApp.API.Model
         OpenInAppPopUp,
         /// <summary>Opens the in-apps whose ids the message's ActionData lists.</summary>
         OpenInAppAction,
+        /// <summary>Opens the deep link that the message's ActionData holds.</summary>
+        DEEP_LINK,
     }
 }

@@ -9,6 +9,9 @@ namespace BRITEVEX.Bundles.API.Model
     /// </summary>
     public class BundleSkuUnitModel : SkuModel
     {
+        /// <summary>No unit: what a lookup that finds none answers.</summary>
+        public static readonly BundleSkuUnitModel Empty = new BundleSkuUnitModel(null, string.Empty, 0, string.Empty, false);
+
         public BundleSkuUnitModel(SkuDataModelBase data, string id, int multiplier, string skuId, bool isFiltered) : base(skuId, data)
         {
             Id = id;
