@@ -9,8 +9,11 @@ namespace ContentSystem.Scenes
 		V3,
 		Undefined,
 		V1,
+		HD,
 		Small,
 		v3 = V3,
-		VersionTow = V2
+		VersionTow = V2,
+		UiV2,
+		Version3 = V3
 	}
 }

@@ -1,6 +1,7 @@
 // Stand-in for the Monosyne engine's text renderer (Monosyne.Renderers.ITextRenderer): what a text node draws; it
 // keeps the text set on it (telling each change), cut to MaxLength characters when a limit is set (0: none), and the
-// glyphs it draws with (its own font's until another font's are given to it), and its horizontal alignment.
+// glyphs it draws with (its own font's until another font's are given to it), its horizontal alignment, and its
+// watermark.
 namespace Monosyne.Renderers
 {
     public interface ITextRenderer
@@ -11,6 +12,14 @@ namespace Monosyne.Renderers
 
         /// <summary>Where the text lines up in its box.</summary>
         HAlignment HorizontalAlignment { get; set; }
+
+        /// <summary>The hint shown while the text is empty (only kept: nothing is drawn here).</summary>
+        string Watermark { get; set; }
+        /// <summary>The text's format as the scene gives it (the text when none was set).</summary>
+        string Format { get; set; }
+
+        /// <summary>The bounds of the text drawn (nothing is drawn here: none).</summary>
+        Rectangle TextBounds { get; }
 
         /// <summary>Raised with the new text when it changes.</summary>
         event System.Action<string> TextChanged;
@@ -42,6 +51,17 @@ namespace Monosyne.Renderers
         public Monosyne.Glyph.AbstractGlyphMap GlyphMap { get; set; } = new Monosyne.Glyph.GlyphMap();
 
         public HAlignment HorizontalAlignment { get; set; }
+
+        public string Watermark { get; set; }
+        private string _format;
+
+        public string Format
+        {
+            get => _format ?? _text;
+            set => _format = value;
+        }
+
+        public Rectangle TextBounds => new Rectangle();
 
         public int MaxLength
         {

@@ -1,3 +1,4 @@
+using BRITEVEX.Games.API.GameIcon;
 using BRITEVEX.Games.API.Model;
 using BRITEVEX.Payments.API.Model;
 

@@ -6,9 +6,10 @@ using BRITEVEX.Contracts.GameState;
 using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.Games.API;
 using BRITEVEX.Games.API.Command.LaunchGame;
+using BRITEVEX.Games.API.GameIcon;
 using BRITEVEX.Games.API.Model;
 
-using EventBusServiceExtensions = EventBus.Extensions.EventBusServiceExtensions;
+using EventBus.Extensions;
 
 namespace BRITEVEX.PlayerProfile.Command
 {

@@ -54,6 +54,10 @@ namespace BRITEVEX.Contracts.Api
         Staging,
         /// <summary>A service of the game's own back end reached by its config key (131's feature unlock levels).</summary>
         Generic,
+        /// <summary>A public service of the game's back end (125's player profile service).</summary>
+        PublicService,
+        /// <summary>A private service of the player's own data (125/DashPoints' points-bar state).</summary>
+        Private,
         /// <summary>A service whose address is an editable stage data path (040's clan challenges service).</summary>
         Editable
     }

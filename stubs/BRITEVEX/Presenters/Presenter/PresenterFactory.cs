@@ -43,6 +43,15 @@ namespace BRITEVEX.Presenters.Presenter
             return Create<TPresenter, TView>(cancellationToken, initialize, new TypedParameter(typeof(TParam), param));
         }
 
+        public TPresenter CreateWithParam<TPresenter, TView, TParam>(TView view, TParam param)
+            where TPresenter : class
+            where TView : class, IPresenterView
+        {
+            return _scope.Resolve<TPresenter>(
+                new TypedParameter(typeof(PresenterParameters), new PresenterParameters(view)),
+                new TypedParameter(typeof(TParam), param));
+        }
+
         public TPresenter CreateWithViewWithParam<TPresenter, TView, TParam>(TParam param, bool initialize = true)
             where TPresenter : class
             where TView : class, IPresenterView

@@ -4,5 +4,6 @@ namespace SF.Common.Time
 {
     public class DelayWrapper : IDelayWrapper
     {
+        public System.Threading.Tasks.Task Delay(int milliseconds) => System.Threading.Tasks.Task.Delay(milliseconds);
     }
 }

@@ -4,5 +4,7 @@ namespace SF.Common.Time
 {
     public interface IDelayWrapper
     {
+        /// <summary>Waits the milliseconds (the player profile's timed animations).</summary>
+        System.Threading.Tasks.Task Delay(int milliseconds);
     }
 }

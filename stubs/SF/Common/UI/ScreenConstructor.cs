@@ -24,6 +24,13 @@ namespace SF.Common.UI
         Classic,
         NodeContentManagerEventBus,
         View,
-        SemiReusable
+        SemiReusable,
+        LayoutCentred,
+        CONSTR_1,
+        Custom,
+        Full,
+        Local,
+        NodeAndContentManager,
+        Hall
     }
 }

@@ -12,5 +12,8 @@ namespace BRITEVEX.CommonViews.Scroll.Factory
 
         /// <summary>A table of one column in a viewport of the size given, each row as tall as its view.</summary>
         TableNode Create(IDataViewBinding binding, Size viewportSize);
+
+        /// <summary>The same, its cells scaled (only kept: nothing is drawn here).</summary>
+        TableNode Create(IDataViewBinding binding, Size viewportSize, float scale);
     }
 }
