@@ -286,6 +286,12 @@ namespace BRITEVEX.Segmentation.API
         Competitions = 1642,
         CollectAllStickers = 1643,
         BreakPiggyBank = 1644,
+        /// <summary>
+        /// The card album's second version (SlotoCardsV2) and the clan wall's trade arena, where its cards are asked
+        /// for (102): their ids are not in the tree; numbered from 1661, where no other id is.
+        /// </summary>
+        SlotoCardsV2 = 1661,
+        TradeArena = 1662,
         CollectiblesFTUE = 1323670,
         /// <summary>
         /// Every value must fit in int, the enum's underlying type.

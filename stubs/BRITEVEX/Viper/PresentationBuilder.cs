@@ -36,8 +36,12 @@ namespace BRITEVEX.Viper
         public PresentationRootWithResult<TResult> BuildWithResult<TRoot, TResult>() where TRoot : PresenterBase<TResult> =>
             new PresentationRootWithResult<TResult>(ObserveResult<TRoot, TResult>(Run<TRoot>(b => { })));
 
-        private PresentationRoot Start<TRoot>(Action<ContainerBuilder> provide) where TRoot : PresenterBase =>
-            new PresentationRoot(Observe(Run<TRoot>(provide)));
+        private PresentationRoot Start<TRoot>(Action<ContainerBuilder> provide) where TRoot : PresenterBase
+        {
+            var root = Run<TRoot>(provide);
+            return new PresentationRoot(Observe(root), () => root.ContinueWith(made => made.Result.Dispose(),
+                CancellationToken.None, TaskContinuationOptions.OnlyOnRanToCompletion, _scheduler));
+        }
 
         private static async Task Observe<TRoot>(Task<TRoot> root) where TRoot : PresenterBase =>
             await (await root.ConfigureAwait(false)).Observe().ConfigureAwait(false);

@@ -6,7 +6,8 @@
 // InScopeOf that type is one per child), with the given values registered there as their declared types; it is
 // initialized at once and disposed with the parent. Observe / ObserveWithResult give the task that ends with the
 // presenter (cancelled when it is disposed before it completes). Scheduler is the one the presentation was started on
-// (the game thread's); HasChild tells whether a child of a type is running.
+// (the game thread's); HasChild tells whether a child of a type is running. OnException ends it with a failure of its
+// work.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -33,6 +34,12 @@ namespace BRITEVEX.Viper
         protected TaskScheduler Scheduler { get; private set; } = TaskScheduler.Default;
 
         protected abstract Task OnInitialize();
+
+        /// <summary>What OnInitialize returns when it starts its work without waiting for it.</summary>
+        protected static Task<Monosyne.Unit> CompletedTask { get; } = Task.FromResult(Monosyne.Unit.Nothing);
+
+        /// <summary>A failure of the presenter's work: the presenter ends with it.</summary>
+        protected void OnException(Exception exception) => Fail(exception);
 
         protected abstract void OnDispose();
 

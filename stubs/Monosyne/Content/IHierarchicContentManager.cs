@@ -5,7 +5,7 @@ using System.IO;
 
 namespace Monosyne.Content
 {
-    public interface IHierarchicContentManager : IDisposable
+    public interface IHierarchicContentManager : IContentManager, IDisposable
     {
         /// <summary>What the manager loads from, for logs.</summary>
         string Tag { get; set; }

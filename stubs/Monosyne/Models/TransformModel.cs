@@ -18,6 +18,13 @@ namespace Monosyne.Models
 
         public Vector2D Position { get; set; }
 
+        /// <summary>The local position's X.</summary>
+        public float PositionX
+        {
+            get => Position.X;
+            set => Position = new Vector2D(value, Position.Y);
+        }
+
         /// <summary>The local position's Y.</summary>
         public float PositionY
         {

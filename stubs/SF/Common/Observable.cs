@@ -33,6 +33,21 @@ namespace SF.Common
             return next(result);
         }
 
+        /// <summary>The task's result, or default after its failure has been handed to onError (skipped once the token is cancelled).</summary>
+        public static async Task<T> Catch<T>(this Task<T> task, Action<Exception> onError, CancellationToken token)
+        {
+            try
+            {
+                return await task;
+            }
+            catch (Exception e)
+            {
+                if (!token.IsCancellationRequested)
+                    onError(e);
+                return default(T);
+            }
+        }
+
         /// <summary>The task's result, or default after its failure has been handed to onError.</summary>
         public static async Task<T> Catch<T>(this Task<T> task, Action<Exception> onError)
         {
@@ -140,7 +155,11 @@ namespace SF.Common
             return await next();
         }
 
-        /// <summary>The last step once the task is done (its result not needed); skipped once the token is cancelled.</summary>
+        /// <summary>
+        /// The last step once the task is done (its result not needed); skipped once the token is cancelled. A method
+        /// group that also takes the result (a presenter's Complete) goes to the form with the result.
+        /// </summary>
+        [System.Runtime.CompilerServices.OverloadResolutionPriority(-1)]
         public static async Task<Monosyne.Unit> Then<T>(this Task<T> task, Action last, CancellationToken token = default(CancellationToken))
         {
             await task;

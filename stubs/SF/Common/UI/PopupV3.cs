@@ -10,7 +10,7 @@ using Monosyne.Scene.V3.Widgets;
 
 namespace SF.Common.UI
 {
-    public abstract class PopupV3<T> : UIControlV3, IContentViewWithResult<T, AbstractNode>
+    public abstract class PopupV3<T> : UIControlV3, IContentViewWithResult<T, AbstractNode>, SF.Common.Navigation.ICancellable
     {
         private readonly TaskCompletionSource<T> _result = new TaskCompletionSource<T>(TaskCreationOptions.RunContinuationsAsynchronously);
         private readonly CancellationTokenSource _close = new CancellationTokenSource();
@@ -46,6 +46,9 @@ namespace SF.Common.UI
             _close.Cancel();
             Closed?.Invoke(new global::Core.OperationResult<T>(result));
         }
+
+        /// <summary>Navigation cancels the popup: it closes with the default result, as with the back button.</summary>
+        public virtual void Cancel() => DoClose(default(T));
 
         /// <summary>The device's back button, pressed while the popup is shown.</summary>
         public void BackButton() => OnBackButton();

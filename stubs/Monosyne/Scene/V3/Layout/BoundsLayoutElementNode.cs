@@ -10,5 +10,8 @@ namespace Monosyne.Scene.V3.Layout
 
         /// <summary>How the node takes part in its layout group.</summary>
         public LayoutElement LayoutElement { get; } = new LayoutElement();
+
+        /// <summary>Whether the layout group places the node (an inactive one is left out of the layout).</summary>
+        public bool Active { get; set; } = true;
     }
 }

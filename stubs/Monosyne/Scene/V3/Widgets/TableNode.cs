@@ -120,6 +120,17 @@ namespace Monosyne.Scene.V3.Widgets
             }
         }
 
+        /// <summary>The table lets go of its data: it stops following the data model and releases its cells' views.</summary>
+        public void Release()
+        {
+            if (_dataModel != null)
+                _dataModel.Invalidated -= ShowCells;
+            _dataModel = null;
+            foreach (var cell in _cells)
+                _binding.ReleaseView(cell.View);
+            _cells.Clear();
+        }
+
         private void ShowCells()
         {
             foreach (var cell in Children)

@@ -31,8 +31,15 @@ namespace SF.Common.UI.ModelView.V3
             return holder;
         }
 
-        public virtual Size ItemSize => _sceneObject == null
-            ? new Size()
-            : new Size(_sceneObject.BoundingRect.Width, _sceneObject.BoundingRect.Height);
+        private Size? _itemSize;
+
+        /// <summary>The size of its scene, unless the item has set a size of its own (a resizable item).</summary>
+        public virtual Size ItemSize
+        {
+            get => _itemSize ?? (_sceneObject == null
+                ? new Size()
+                : new Size(_sceneObject.BoundingRect.Width, _sceneObject.BoundingRect.Height));
+            protected set => _itemSize = value;
+        }
     }
 }

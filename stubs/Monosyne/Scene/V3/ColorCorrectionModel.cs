@@ -1,0 +1,8 @@
+// Stand-in for the Monosyne engine's color correction of a node: the color offset added to what the node draws.
+namespace Monosyne.Scene.V3
+{
+    public class ColorCorrectionModel
+    {
+        public ColorF ColorOffset { get; set; }
+    }
+}
