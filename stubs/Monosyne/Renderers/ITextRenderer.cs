@@ -10,16 +10,17 @@ namespace Monosyne.Renderers
 
         int MaxLength { get; set; }
 
-        /// <summary>Where the text lines up in its box.</summary>
-        HAlignment HorizontalAlignment { get; set; }
-
-        /// <summary>The hint shown while the text is empty (only kept: nothing is drawn here).</summary>
-        string Watermark { get; set; }
         /// <summary>The text's format as the scene gives it (the text when none was set).</summary>
         string Format { get; set; }
 
+        /// <summary>The text shown while the line is empty (only kept).</summary>
+        string Watermark { get; set; }
+
         /// <summary>The bounds of the text drawn (nothing is drawn here: none).</summary>
         Rectangle TextBounds { get; }
+
+        /// <summary>Where the text lines up in its box.</summary>
+        HAlignment HorizontalAlignment { get; set; }
 
         /// <summary>Raised with the new text when it changes.</summary>
         event System.Action<string> TextChanged;
@@ -50,9 +51,6 @@ namespace Monosyne.Renderers
 
         public Monosyne.Glyph.AbstractGlyphMap GlyphMap { get; set; } = new Monosyne.Glyph.GlyphMap();
 
-        public HAlignment HorizontalAlignment { get; set; }
-
-        public string Watermark { get; set; }
         private string _format;
 
         public string Format
@@ -62,6 +60,10 @@ namespace Monosyne.Renderers
         }
 
         public Rectangle TextBounds => new Rectangle();
+
+        public string Watermark { get; set; }
+
+        public HAlignment HorizontalAlignment { get; set; }
 
         public int MaxLength
         {

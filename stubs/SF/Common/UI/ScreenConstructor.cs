@@ -31,6 +31,8 @@ namespace SF.Common.UI
         Full,
         Local,
         NodeAndContentManager,
-        Hall
+        Hall,
+        PlayerScreen,
+        PerOrientation
     }
 }

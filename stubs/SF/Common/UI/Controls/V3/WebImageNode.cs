@@ -42,6 +42,9 @@ namespace SF.Common.UI.Controls.V3
         {
         }
 
+        /// <summary>The node that draws the picture (the sheet it holds once one was loaded).</summary>
+        public Monosyne.Scene.V3.Widgets.SpriteReferenceNode SpriteReferenceNode { get; } = new Monosyne.Scene.V3.Widgets.SpriteReferenceNode();
+
         /// <summary>Shows the picture at the url (the loader fetches it) and tells whether it was had.</summary>
         public async void LoadImageAsync(string url)
         {
