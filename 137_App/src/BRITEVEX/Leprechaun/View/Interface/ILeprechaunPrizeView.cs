@@ -1,0 +1,7 @@
+namespace BRITEVEX.Leprechaun.View.Interface
+{
+    /// <summary>The Leprechaun views' role: a view that shows the Leprechaun's prize (the widget, the start and reward popups). Nothing in the tree calls it through this role yet.</summary>
+    public interface ILeprechaunPrizeView
+    {
+    }
+}

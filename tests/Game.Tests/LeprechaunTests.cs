@@ -1,0 +1,70 @@
+using System;
+using System.IO;
+using Autofac;
+using BRITEVEX.Leprechaun;
+using BRITEVEX.Leprechaun.View;
+using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Widgets;
+using Server;
+using SF.Common.View;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// 059's Leprechaun views in the started program: the queue popup, made by the UI factory from its scene, answers
+    /// the player's OK or close; the info popup is asked for through the one aggregator the program holds.
+    /// </summary>
+    [Collection("App")]
+    public sealed class LeprechaunTests : IDisposable
+    {
+        private readonly string _content = Path.Combine(Path.GetTempPath(), "leprechaun-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly GameServerStandIn _server = GameServerStandIn.Start();
+        private readonly TestApp _app;
+        private readonly ILifetimeScope _session;
+
+        public LeprechaunTests()
+        {
+            Directory.CreateDirectory(Path.Combine(_content, "Leprechaun/LeprechaunPopups"));
+            File.WriteAllText(Path.Combine(_content, "Leprechaun/LeprechaunPopups/sceneQueuePopup@.object"), "");
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _content);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
+            _app = TestApp.Start();
+            _session = FeatureLogin.LogIn(_app, _server).GetAwaiter().GetResult();
+        }
+
+        [Theory]
+        [InlineData("OkBtn", true)]
+        [InlineData("closeBtn", false)]
+        public void TheQueuePopupAnswersTheButtonThePlayerTaps(string button, bool answer)
+        {
+            var popup = _app.Host.Run(() => _session.Resolve<IUIFactory>().CreateAndInitialize<LeprechaunQueuePopup>());
+
+            _app.Host.Run(() => popup.BfSearch<ButtonNode>(button).Tap());
+
+            Assert.True(popup.Result.IsCompleted);
+            Assert.Equal(answer, popup.Result.Result);
+        }
+
+        [Fact]
+        public void TheInfoPopupIsAskedForThroughTheProgramsOneAggregator()
+        {
+            var asked = 0;
+            _session.Resolve<LeprechaunEventAggregator>().RequestInfoPopup += () => asked++;
+
+            _app.Resolve<LeprechaunEventAggregator>().RequestInfoPopup();
+
+            Assert.Equal(1, asked);
+        }
+
+        public void Dispose()
+        {
+            _app.Host.Run(() => _session.Dispose());
+            _app.Dispose();
+            _server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+            Directory.Delete(_content, true);
+        }
+    }
+}
