@@ -5,6 +5,8 @@ namespace BRITEVEX.Games.API.Model
     {
         ElevatorMachineGame,
         /// <summary>A screen that has made sure the lobby is shown first (125's player profile).</summary>
-        Safe
+        Safe,
+        /// <summary>A game of a lobby machine playlist (125/MachinePlaylists).</summary>
+        MachinePlaylist
     }
 }

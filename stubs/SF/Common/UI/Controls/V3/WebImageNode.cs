@@ -1,5 +1,9 @@
 // Stand-in for the framework's web image node (SF.Common.UI.Controls.V3): a node showing the picture at its Url,
-// loaded with the given loader.
+// loaded with the given loader when the Url is set (no picture is decoded or drawn here); Loaded tells whether the
+// picture's file came.
+using System;
+using System.Threading;
+using System.Threading.Tasks;
 using Monosyne;
 using Monosyne.Scene.V3;
 using SF.Common.Network;
@@ -8,6 +12,9 @@ namespace SF.Common.UI.Controls.V3
 {
     public class WebImageNode : AbstractNode
     {
+        private string _url;
+        private Task<bool> _loading = Task.FromResult(false);
+
         public WebImageNode(Game game, IWebImageLoader loader) : base(game)
         {
             Loader = loader;
@@ -19,9 +26,20 @@ namespace SF.Common.UI.Controls.V3
             FitToParent = fitToParent;
         }
 
+        /// <summary>Raised when the picture set by Url has loaded (true) or could not be (false).</summary>
+        public event Action<bool> Loaded;
+
         public IWebImageLoader Loader { get; }
 
-        public string Url { get; set; }
+        public string Url
+        {
+            get => _url;
+            set
+            {
+                _url = value;
+                _loading = Load(value);
+            }
+        }
 
         public bool FitToParent { get; }
 
@@ -30,9 +48,6 @@ namespace SF.Common.UI.Controls.V3
 
         /// <summary>Whether a failed load keeps the picture shown before (only kept).</summary>
         public bool SetOnlySuccessfulResults { get; set; }
-
-        /// <summary>Raised when a load ends: whether the picture was had.</summary>
-        public event System.Action<bool> Loaded;
 
         /// <summary>The picture's size (none before a load; nothing is decoded here).</summary>
         public ImageTexture Texture { get; } = new ImageTexture();
@@ -45,24 +60,29 @@ namespace SF.Common.UI.Controls.V3
         /// <summary>The node that draws the picture (the sheet it holds once one was loaded).</summary>
         public Monosyne.Scene.V3.Widgets.SpriteReferenceNode SpriteReferenceNode { get; } = new Monosyne.Scene.V3.Widgets.SpriteReferenceNode();
 
-        /// <summary>Shows the picture at the url (the loader fetches it) and tells whether it was had.</summary>
-        public async void LoadImageAsync(string url)
+        /// <summary>Shows the picture at the url; the task tells whether it loaded.</summary>
+        public Task<bool> LoadImageAsync(string url)
         {
             Url = url;
-            var loaded = false;
-            if (Loader is WebImageLoader loader && !string.IsNullOrEmpty(url))
+            return _loading;
+        }
+
+        private async Task<bool> Load(string url)
+        {
+            bool loaded;
+            try
             {
-                try
+                using (await Loader.Load(url, CancellationToken.None))
                 {
-                    using (var stream = await loader.LoadInQueue(url, System.Threading.CancellationToken.None))
-                        loaded = stream != null;
                 }
-                catch (System.Exception)
-                {
-                    loaded = false;
-                }
+                loaded = true;
+            }
+            catch (Exception)
+            {
+                loaded = false;
             }
             Loaded?.Invoke(loaded);
+            return loaded;
         }
     }
 
