@@ -13,7 +13,8 @@ namespace Game.Tests
 {
     /// <summary>
     /// 059's Leprechaun views in the started program: the queue popup, made by the UI factory from its scene, answers
-    /// the player's OK or close; the info popup is asked for through the one aggregator the program holds.
+    /// the player's OK or close; the widget shows
+    /// whether it is locked, the prize and the queue; the info popup is asked for through the one aggregator the program holds.
     /// </summary>
     [Collection("App")]
     public sealed class LeprechaunTests : IDisposable
@@ -27,10 +28,34 @@ namespace Game.Tests
         {
             Directory.CreateDirectory(Path.Combine(_content, "Leprechaun/LeprechaunPopups"));
             File.WriteAllText(Path.Combine(_content, "Leprechaun/LeprechaunPopups/sceneQueuePopup@.object"), "");
+            Directory.CreateDirectory(Path.Combine(_content, "Leprechaun/LeprechaunWidget"));
+            File.WriteAllText(Path.Combine(_content, "Leprechaun/LeprechaunWidget/sceneLeprechaunWidget@.object"), "");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _content);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
             _session = FeatureLogin.LogIn(_app, _server).GetAwaiter().GetResult();
+        }
+
+        [Fact]
+        public void TheWidgetShowsItsStatePrizeAndQueue()
+        {
+            var widget = _app.Host.Run(() => _session.Resolve<IUIFactory>().CreateAndInitialize<LeprechaunWidgetView>());
+
+            _app.Host.Run(() =>
+            {
+                widget.SetState(false);
+                widget.SetPrizeText("250K");
+                widget.SetQueueAmount(2);
+                widget.HideTimer();
+            });
+
+            _app.Host.Run(() =>
+            {
+                Assert.True(widget.BfSearch<ControlNode>("LeprechaunWidget").IsInState("lock"));
+                Assert.Equal("250K", widget.BfSearch<BitmapTextNode>("txtPrize").TextRenderer.Text);
+                Assert.Equal("+2", widget.BfSearch<BitmapTextNode>("queuePlus").TextRenderer.Text);
+                Assert.True(widget.BfSearch<BitmapTextNode>("timerTxt").Hidden);
+            });
         }
 
         [Theory]
