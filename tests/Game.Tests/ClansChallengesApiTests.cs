@@ -80,6 +80,18 @@ namespace Game.Tests
         }
 
         [Fact]
+        public async Task ACommunalChallengesRewardsShowTheirCustomImages()
+        {
+            _server.Store("assets", "[{\"id\":\"9\",\"data\":[{\"name\":\"ChallengeRewardCustomImage\",\"type\":1,\"data\":\"https://cdn.test/r.png\"}]}]");
+            _server.Store(ChallengesPath + "ch-3", "{\"challengeId\":\"ch-3\",\"feature\":\"Communal\",\"position\":1,\"challengeEndsInMillis\":3600000,\"goal\":10,\"progress\":2,\"rewards\":[" +
+                "{\"bundleId\":\"b-1\",\"progressPosition\":10,\"rewardId\":\"r-1\",\"milestoneId\":1,\"assetId\":9}]}");
+
+            var challenge = await _session.Resolve<IClanChallengesService>().GetFullChallenge("clan-7", "ch-3");
+
+            Assert.Equal("https://cdn.test/r.png", challenge.GetFinalReward().CustomIconUrl);
+        }
+
+        [Fact]
         public async Task CollectsAMilestoneRewardAsABundle()
         {
             _server.Store("clans/v2/collect", "{\"id\":\"b-1\",\"name\":\"Milestone\",\"skuUnits\":[{\"id\":\"u-1\",\"skuId\":\"0\",\"multiplier\":1,\"data\":{\"amount\":5000}}]}");
