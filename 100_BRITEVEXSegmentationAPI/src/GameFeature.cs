@@ -292,6 +292,12 @@ namespace BRITEVEX.Segmentation.API
         Tutorial = 1645,
         FtrTutorial = 1646,
         PushNotifications = 1647,
+        /// <summary>
+        /// The card album's second version (SlotoCardsV2) and the clan wall's trade arena, where its cards are asked
+        /// for (102): their ids are not in the tree; numbered from 1661, where no other id is.
+        /// </summary>
+        SlotoCardsV2 = 1661,
+        TradeArena = 1662,
         CollectiblesFTUE = 1323670,
         /// <summary>
         /// Every value must fit in int, the enum's underlying type.

@@ -13,5 +13,8 @@ namespace Monosyne.Scene.V3.Layout
 
         /// <summary>The node's layout element, as the layout contract (the same element).</summary>
         public Monosyne.Layouts.ILayoutElement LayoutElementInterface => LayoutElement;
+
+        /// <summary>Whether the layout group places the node (an inactive one is left out of the layout).</summary>
+        public bool Active { get; set; } = true;
     }
 }
