@@ -293,6 +293,12 @@ namespace BRITEVEX.Segmentation.API
         FtrTutorial = 1646,
         PushNotifications = 1647,
         /// <summary>
+        /// The card album's second version (SlotoCardsV2) and the clan wall's trade arena, where its cards are asked
+        /// for (102): their ids are not in the tree; numbered from 1661, where no other id is.
+        /// </summary>
+        SlotoCardsV2 = 1661,
+        TradeArena = 1662,
+        /// <summary>
         /// The trophies (109), which its widget names when it asks the widgets panel for focus; its id is not in the
         /// tree: numbered 1671, where no other id is.
         /// </summary>

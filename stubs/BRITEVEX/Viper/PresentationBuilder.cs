@@ -39,8 +39,8 @@ namespace BRITEVEX.Viper
         private PresentationRoot Start<TRoot>(Action<ContainerBuilder> provide) where TRoot : PresenterBase
         {
             var root = Run<TRoot>(provide);
-            return new PresentationRoot(Observe(root), root.ContinueWith(t => (PresenterBase)t.Result,
-                CancellationToken.None, TaskContinuationOptions.ExecuteSynchronously, TaskScheduler.Default), _scheduler);
+            return new PresentationRoot(Observe(root), () => root.ContinueWith(made => made.Result.Dispose(),
+                CancellationToken.None, TaskContinuationOptions.OnlyOnRanToCompletion, _scheduler));
         }
 
         private static async Task Observe<TRoot>(Task<TRoot> root) where TRoot : PresenterBase =>

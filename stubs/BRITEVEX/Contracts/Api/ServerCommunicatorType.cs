@@ -65,6 +65,8 @@ namespace BRITEVEX.Contracts.Api
         /// <summary>A private service of the player's own data (125/DashPoints' points-bar state).</summary>
         Private,
         /// <summary>A service of the second framework version, at its stage data path (125's machine playlists service).</summary>
-        FrameworkV2
+        FrameworkV2,
+        /// <summary>A service whose address is an editable stage data path (040's clan challenges service).</summary>
+        Editable
     }
 }
