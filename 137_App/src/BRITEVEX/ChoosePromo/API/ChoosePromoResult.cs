@@ -1,0 +1,14 @@
+namespace BRITEVEX.ChoosePromo.API
+{
+    /// <summary>
+    /// The result of "ChoosePromo"/"ChoosePromoShow".
+    /// </summary>
+    public enum ChoosePromoResult
+    {
+        Showed,
+        Submitted,
+        Skipped,
+        LoadError,
+        LoadingFailed
+    }
+}

@@ -1,0 +1,7 @@
+namespace BRITEVEX.ChoosePromo.API.Dto
+{
+    public class PostedChoiceDto
+    {
+        public int id;
+    }
+}
