@@ -119,7 +119,7 @@ namespace Game.Tests
 
             await facebook.Authenticate(new[] { "public_profile", "user_friends" }, ignoreCachedToken: true);
 
-            Assert.False(await _app.Resolve<IPermissionsManager>().HasPermissionAsync(Permission.UserFriends));
+            Assert.False(await _app.Resolve<IPermissionsManager>().HasPermissionAsync(Permission.Friends));
             var refused = await Assert.ThrowsAsync<FacebookNoPermissionException>(() => facebook.GetFriends());
             Assert.Equal(new[] { "user_friends" }, refused.Permissions);
         }

@@ -18,7 +18,6 @@ namespace SocialNetwork.Permissions
         /// Represents any unrecognized permission; it should never be requested from the network.
         /// </summary>
         Undefined, // default for unknown permissions. Shouldn't be used in facebook calls
-        UserFriends, // Facebook's user_friends
         PublishActions, // Facebook's publish_actions
         ReadFriends, // Mail.ru's friend access
         PublishToFeed, // posting to the feed, which Mail.ru counts as always granted

@@ -16,7 +16,7 @@ namespace SocialNetwork.Facebook.Utils
 			{
 				case Permission.Email:
 					return "email";
-				case Permission.UserFriends:
+				case Permission.Friends:
 					return "user_friends";
 				case Permission.PublicProfile:
 					return "public_profile";
@@ -46,7 +46,7 @@ namespace SocialNetwork.Facebook.Utils
 				case "email":
 					return Permission.Email;
 				case "user_friends":
-					return Permission.UserFriends;
+					return Permission.Friends;
 				case "public_profile":
 					return Permission.PublicProfile;
 				case "publish_actions":

@@ -1,0 +1,120 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Autofac;
+using BRITEVEX.Contracts.Session;
+using BRITEVEX.PlayerProfile.API;
+using BRITEVEX.PlayerProfile.Inbox.View.Collect;
+using BRITEVEX.PlayerProfile.View;
+using BRITEVEX.Segmentation.API;
+using Com.Facebook;
+using DynamicConfig;
+using EventBus;
+using Facebook.Common;
+using Monosyne.Scene.V3;
+using Server;
+using SF.Common.UI;
+using SF.Common.View.Communication;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// 088's Inbox tab of the player profile for a player signed in with Facebook, whose friends' coupon gifts it lists
+    /// from the page's "coupons-full" data and collects through 125's gift coupons ("BRITEVEX.GiftCoupons").
+    /// </summary>
+    [Collection("App")]
+    public sealed class PlayerProfileInboxTests : IDisposable
+    {
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "inbox-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly GameServerStandIn _server = GameServerStandIn.Start();
+        private readonly TestApp _app;
+        private readonly ILifetimeScope _session;
+
+        public PlayerProfileInboxTests()
+        {
+            WriteScenes();
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
+            FacebookSdkStandIn.Reset();
+            FacebookSdkStandIn.RegisterUser(new FacebookAccount
+            {
+                Id = "100", Name = "Ann Lee", FirstName = "Ann", LastName = "Lee",
+                AcceptedPermissions = { "public_profile", "user_friends" }
+            });
+            _server.Store("coupons/userStats", "{\"millisToReset\":3600000,\"dailyStats\":[{\"groupId\":1,\"sendLimit\":5,\"collectLimit\":10," +
+                "\"types\":[{\"typeId\":1,\"sent\":0,\"collected\":0,\"receivers\":[]}]}]}");
+            _app = TestApp.Start();
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:player_profile_service_path", _server.BaseUrl + "player_profile/");
+            _app.Resolve<IFacebook>().Authenticate(new[] { "public_profile", "user_friends" }, ignoreCachedToken: true).GetAwaiter().GetResult();
+            _session = FeatureLogin.LogIn(_app, _server, LoginMode.Facebook, new[] { GameFeature.PlayerProfile },
+                GameFeatureString.PlayerProfile, GameFeatureString.Inbox).GetAwaiter().GetResult();
+            _server.Store("player_profile/info", "{\"name\":\"Ann\",\"subFeatures\":[{\"name\":\"inbox\",\"priority\":2,\"position\":\"Left\",\"info\":{}}]}");
+        }
+
+        [Fact]
+        public void A_friends_coins_gift_is_collected_at_the_coupon_server()
+        {
+            _server.Store("player_profile/details", Coupons("t1"));
+            _server.Store("coupons/collect", "{\"token\":\"t1\",\"giftTypeId\":6,\"quantity\":5000}");
+            var view = Open();
+
+            var gift = FirstGift(view);
+            _app.Host.Run(() => gift._collectBtn.Tap());
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("coupons/collect").Any());
+            Assert.Contains("token=t1", _server.RequestsTo("coupons/collect").Single().Body);
+        }
+
+        private InboxInnerItemView FirstGift(PlayerProfileView view)
+        {
+            InboxGroupItemView group = null;
+            FeatureLogin.WaitUntil(() => (group = _app.Host.Run(() => view.FindByType<InboxGroupItemView>().FirstOrDefault())) != null);
+            _app.Host.Run(() => group._expandButton.Tap());
+            InboxInnerItemView gift = null;
+            FeatureLogin.WaitUntil(() => (gift = _app.Host.Run(() => view.FindByType<InboxInnerItemView>().FirstOrDefault())) != null);
+            return gift;
+        }
+
+        private PlayerProfileView Open()
+        {
+            _app.Host.Run(() => _session.Resolve<IEventBusService>().Publish("BRITEVEX.PlayerProfile", "OpenPlayerProfile", PlayerProfilePageType.Inbox));
+            PlayerProfileView view = null;
+            FeatureLogin.WaitUntil(() => (view = _app.Host.Run(() =>
+                _app.Resolve<IObservableViewContext>().ViewContext.View.FindByType<PlayerProfileView>().FirstOrDefault())) != null);
+            return view;
+        }
+
+        /// <summary>The Inbox page's details: coins coupons a friend sent, one per token.</summary>
+        private static string Coupons(params string[] tokens) =>
+            "{\"aggregate\":[{\"service\":{\"code\":0},\"source\":\"coupons-full\",\"data\":{\"aggregate\":[" +
+            string.Join(",", tokens.Select(t => "{\"createdDate\":1,\"groupId\":1,\"senderSnId\":\"200\",\"senderFirstName\":\"Bob\"," +
+                                                "\"token\":\"" + t + "\",\"typeId\":6,\"quantity\":5000}")) + "]}}]}";
+
+        private void WriteScenes()
+        {
+            var types = typeof(PlayerProfileView).Assembly.GetTypes()
+                .Where(t => t.Namespace != null && (t.Namespace.StartsWith("BRITEVEX.PlayerProfile") ||
+                                                    t.Namespace.StartsWith("BRITEVEX.Common.Profile") ||
+                                                    t.Namespace.StartsWith("BRITEVEX.GiftCoupons") ||
+                                                    t.Namespace.StartsWith("BRITEVEX.CommonViews.Popups")));
+            foreach (var attribute in types.Select(t => t.GetCustomAttribute<SceneResourceAttribute>(false)).Where(a => a != null))
+            {
+                var file = Path.Combine(_root, attribute.Path);
+                Directory.CreateDirectory(Path.GetDirectoryName(file));
+                File.WriteAllText(file, "");
+            }
+        }
+
+        public void Dispose()
+        {
+            _app.Host.Run(() => _session?.Dispose());
+            _app.Dispose();
+            _server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+            try { Directory.Delete(_root, true); } catch (IOException) { }
+        }
+    }
+}
