@@ -67,6 +67,38 @@ namespace Game.Tests
             Assert.Contains("token=t1", _server.RequestsTo("coupons/collect").Single().Body);
         }
 
+        [Fact]
+        public void Collect_all_takes_every_coupon_of_the_group_at_once()
+        {
+            _server.Store("player_profile/details", Coupons("a", "b"));
+            _server.Store("coupons/collectAll", "{\"collectedCoupons\":[{\"token\":\"a\"},{\"token\":\"b\"}]}");
+            var view = Open();
+            FirstGift(view);
+
+            _app.Host.Run(() => view.FindByType<InboxGroupItemView>().First()._collectAllBtn.Tap());
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("coupons/collectAll").Any());
+            Assert.Empty(_server.RequestsTo("coupons/collect"));
+        }
+
+        [Fact]
+        public void Collect_and_gift_back_sends_the_same_gift_to_the_friend_who_sent_it()
+        {
+            _server.Store("player_profile/details", Coupons("t1"));
+            _server.Store("coupons/collect", "{\"token\":\"t1\",\"giftTypeId\":6,\"quantity\":5000}");
+            _server.Store("coupons/createSend", "{}");
+            var view = Open();
+
+            var gift = FirstGift(view);
+            _app.Host.Run(() => gift._collectGiftBackBtn.Tap());
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("coupons/createSend").Any());
+            Assert.Contains("token=t1", _server.RequestsTo("coupons/collect").Single().Body);
+            var sent = _server.RequestsTo("coupons/createSend").Single().Body;
+            Assert.Contains("typeId=6", sent);
+            Assert.Contains("receiver=200", sent);
+        }
+
         private InboxInnerItemView FirstGift(PlayerProfileView view)
         {
             InboxGroupItemView group = null;
