@@ -298,6 +298,11 @@ namespace BRITEVEX.Segmentation.API
         /// </summary>
         SlotoCardsV2 = 1661,
         TradeArena = 1662,
+        /// <summary>
+        /// The trophies (109), which its widget names when it asks the widgets panel for focus; its id is not in the
+        /// tree: numbered 1671, where no other id is.
+        /// </summary>
+        Trophies = 1671,
         CollectiblesFTUE = 1323670,
         /// <summary>
         /// Every value must fit in int, the enum's underlying type.

@@ -22,6 +22,9 @@ namespace Messaging
         /// <summary>The name 125's personal jackpots service gives ReplayLast: the last prize-pool update of the group.</summary>
         LastAndPreRelease = ReplayLast,
 
+        /// <summary>No replay asked: only messages from now on, as NoReplay (109's trophies notifications).</summary>
+        Undefined = NoReplay,
+
         /// <summary>The name 122's board progress service gives ReplayLast: the latest progress message straight away.</summary>
         InitialLatest = ReplayLast
     }

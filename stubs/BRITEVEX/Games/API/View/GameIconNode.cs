@@ -7,7 +7,7 @@ using Monosyne.Scene.V3.Widgets;
 
 namespace BRITEVEX.Games.API.View
 {
-    public class GameIconNode : IGameIconNode
+    public class GameIconNode : IGameIconNode, IGameIconView
     {
         private GameIconViewModel _model;
 
@@ -18,6 +18,11 @@ namespace BRITEVEX.Games.API.View
         }
 
         public ContainerNode ViewContainer { get; }
+
+        public IGameIconView View => this;
+
+        /// <summary>The icon's node (its container).</summary>
+        public AbstractNode GetIconNode() => ViewContainer;
 
         public void SetData(GameIconViewModel model)
         {

@@ -9,6 +9,9 @@ namespace BRITEVEX.Games.API.View
     {
         ContainerNode ViewContainer { get; }
 
+        /// <summary>The icon's view.</summary>
+        IGameIconView View { get; }
+
         void SetData(GameIconViewModel model);
     }
 }
