@@ -35,12 +35,18 @@ namespace Game.Tests
         private readonly TestApp _app;
         private readonly ILifetimeScope _session;
 
+        private readonly string _content = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "tutorial-tests-" + Guid.NewGuid().ToString("N"));
+
         public TutorialTests()
         {
+            // The onboarding's scene, a blank placeholder.
+            System.IO.Directory.CreateDirectory(System.IO.Path.Combine(_content, "Onboarding/Tutorial"));
+            System.IO.File.WriteAllText(System.IO.Path.Combine(_content, "Onboarding/Tutorial/sceneLucy@.object"), "");
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _content);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
             _session = FeatureLogin.LogIn(_app, _server, BRITEVEX.Contracts.Session.LoginMode.Standalone,
-                new[] { GameFeature.Tutorial, GameFeature.FtrTutorial }).GetAwaiter().GetResult();
+                new[] { GameFeature.Tutorial, GameFeature.FtrTutorial, GameFeature.SEGMENTATION_GF_TUTOR_ONBOARDING }).GetAwaiter().GetResult();
         }
 
         public void Dispose()
@@ -48,6 +54,8 @@ namespace Game.Tests
             _app.Dispose();
             _server.Dispose();
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            try { System.IO.Directory.Delete(_content, true); } catch (System.IO.IOException) { }
         }
 
         private void StoreOneStepTutorial(string type, string stepData = "{\"dataType\":\"unknown\"}")
@@ -160,6 +168,32 @@ namespace Game.Tests
             Assert.Equal(PostLoginRoutingTarget.Machine, route.RoutingTarget);
             Assert.Equal(42, route.TargetSlotId);
             FeatureLogin.WaitUntil(() => _server.RequestsTo("public/v2/proceed").Count == 1);
+        }
+
+        [Fact]
+        public async Task TheOnboardingWelcomeStepIsTappedThroughAndProceeded()
+        {
+            // A player with no welcome bonus to collect: the tap finishes the step at once (the collect animation of a
+            // bonus runs in the scene's art).
+            StoreOneStepTutorial("OnBoarding");
+            await AvailableOf("OnBoarding");
+            var settings = _session.Resolve<BRITEVEX.Contracts.Settings.IGamerSettings>();
+            var screen = _app.Host.Run(() =>
+            {
+                var node = new ContainerNode(_app.Game) { Id = "screen" };
+                node.Initialize();
+                return node;
+            });
+            var shown = _app.Host.Run(() => _session.Resolve<GenericCommandProxy>().Execute(Topic, "ShowTutorial",
+                new ShowTutorialParams("OnBoarding", new ViewContext(screen, "screen"))));
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(screen, "touchZone") != null));
+            Assert.False(settings.HasSeenWelcomeScreen.Value);
+            _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(screen, "touchZone").Tap());
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("public/v2/proceed").Count == 1);
+            Assert.Contains("OnBoarding", _server.RequestsTo("public/v2/proceed").Single().Body);
+            Assert.True(settings.HasSeenWelcomeScreen.Value);
         }
 
         private sealed class SourceController : ControllerBase
