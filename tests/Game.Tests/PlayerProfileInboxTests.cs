@@ -41,7 +41,8 @@ namespace Game.Tests
             FacebookSdkStandIn.RegisterUser(new FacebookAccount
             {
                 Id = "100", Name = "Ann Lee", FirstName = "Ann", LastName = "Lee",
-                AcceptedPermissions = { "public_profile", "user_friends" }
+                AcceptedPermissions = { "public_profile", "user_friends" },
+                Friends = { new FacebookAccount { Id = "200", Name = "Bob Doe", FirstName = "Bob", LastName = "Doe", UsesApp = true } }
             });
             _server.Store("coupons/userStats", "{\"millisToReset\":3600000,\"dailyStats\":[{\"groupId\":1,\"sendLimit\":5,\"collectLimit\":10," +
                 "\"types\":[{\"typeId\":1,\"sent\":0,\"collected\":0,\"receivers\":[]}]}]}");
@@ -97,6 +98,23 @@ namespace Game.Tests
             var sent = _server.RequestsTo("coupons/createSend").Single().Body;
             Assert.Contains("typeId=6", sent);
             Assert.Contains("receiver=200", sent);
+        }
+
+        [Fact]
+        public void The_send_tab_opens_the_send_gifts_popup_for_coins()
+        {
+            _server.Store("player_profile/details", Coupons("t1"));
+            FeatureLogin.WaitUntil(() => _session.Resolve<BRITEVEX.Social.Friends.ISocialFriendsCache>().GetAllFriends().Length == 1);
+            var view = Open();
+            FirstGift(view);
+            var page = _app.Host.Run(() => view.FindByType<BRITEVEX.PlayerProfile.Inbox.View.Page.InboxPageView>().Single());
+
+            _app.Host.Run(() => page._sendBtn.Tap());
+            _app.Host.Run(() => page._btnCoins.Tap());
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() =>
+                _app.Resolve<IObservableViewContext>().ViewContext.View.FindByType<BRITEVEX.GiftCoupons.View.SendGifts.GiftCouponSendPopup>().Any() ||
+                _app.Resolve<SF.Common.View.IObservableMachineViewContext>().ViewContext.View.FindByType<BRITEVEX.GiftCoupons.View.SendGifts.GiftCouponSendPopup>().Any()));
         }
 
         private InboxInnerItemView FirstGift(PlayerProfileView view)
