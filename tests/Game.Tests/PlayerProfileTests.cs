@@ -131,6 +131,29 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void The_trophies_info_button_opens_the_trophies_feature_info()
+        {
+            LogIn();
+            _server.Store("cdn/p1.png", "P1");
+            _server.Store("assets", "[{\"id\":\"feature_info_trophies\",\"data\":[" +
+                                    "{\"name\":\"feature_info_manifest\",\"type\":3,\"data\":\"{\\\"pageResources\\\":[\\\"page1\\\"]}\"}," +
+                                    "{\"name\":\"page1\",\"type\":2,\"data\":\"" + _server.BaseUrl.TrimEnd('/') + "/cdn/p1.png\"}]}]");
+            _server.Store("player_profile/info", Info(Trophies("GOLD", 3)));
+            _server.Store("player_profile/details", "{\"aggregate\":[{\"service\":{\"code\":0},\"source\":\"trophies-full\"," +
+                                                    "\"data\":{\"medals\":[],\"machines\":[]}}]}");
+            var view = Open(PlayerProfilePageType.Trophies);
+            TrophiesMedalMachineInfoView info = null;
+            FeatureLogin.WaitUntil(() => (info = _app.Host.Run(() => view.FindByType<TrophiesMedalMachineInfoView>().FirstOrDefault())) != null);
+
+            _app.Host.Run(() => info._btnInfo.Tap());
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() =>
+                new[] { view, _app.Resolve<IObservableViewContext>().ViewContext.View,
+                        ((SF.Common.View.ViewContext)_app.Resolve<IModulesOrchestrator>().RootViewContext).View }
+                    .Select(v => FeatureLogin.Find<BRITEVEX.FeatureInfo.FeatureInfoMain.View.FeatureInfoView>(v)).ToList()).Any(x => x != null));
+        }
+
+        [Fact]
         public void The_inbox_tab_shows_a_gift_and_collects_it_at_the_bonus_service()
         {
             LogIn();
@@ -216,7 +239,8 @@ namespace Game.Tests
             var types = typeof(PlayerProfileView).Assembly.GetTypes()
                 .Where(t => t.Namespace != null && (t.Namespace.StartsWith("BRITEVEX.PlayerProfile") ||
                                                     t.Namespace.StartsWith("BRITEVEX.Common.Profile") ||
-                                                    t.Namespace.StartsWith("BRITEVEX.CommonViews.Popups")));
+                                                    t.Namespace.StartsWith("BRITEVEX.CommonViews.Popups") ||
+                                                    t.Namespace.StartsWith("BRITEVEX.FeatureInfo")));
             foreach (var attribute in types.Select(t => t.GetCustomAttribute<SceneResourceAttribute>(false)).Where(a => a != null))
             {
                 var file = Path.Combine(_root, attribute.Path);
