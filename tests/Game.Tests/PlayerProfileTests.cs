@@ -154,6 +154,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void A_tab_tapped_in_the_left_panel_is_sent_to_analytics()
+        {
+            LogIn();
+            _server.Store("player_profile/info", Info(Trophies("GOLD", 3)));
+            _server.Store("player_profile/details", "{\"aggregate\":[]}");
+            var view = Open(PlayerProfilePageType.Home);
+
+            _app.Host.Run(() => view.FindByType<TrophiesNavigationView>().Single()._btnTabTrophies.Tap());
+
+            var sent = _app.Resolve<EventStreaming.EventStreamingService>().SentEvents
+                .Single(e => e.Name == "ProfileLeftNavigationButtonClickedEvent").Fields.ToDictionary(f => f.Key, f => f.Value);
+            Assert.Equal(("BUSINESS_MONITORING", "Trophies"), (sent["category"], sent["buttonType"]));
+        }
+
+        [Fact]
         public void The_inbox_tab_shows_a_gift_and_collects_it_at_the_bonus_service()
         {
             LogIn();
