@@ -169,6 +169,32 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void The_inner_circle_button_on_the_home_page_shows_the_benefits()
+        {
+            _session = FeatureLogin.LogIn(_app, _server, BRITEVEX.Contracts.Session.LoginMode.Standalone, new[] { GameFeature.PlayerProfile },
+                GameFeatureString.PlayerProfile, GameFeatureString.InnerCircle).GetAwaiter().GetResult();
+            // The inner circle's own assets are loaded by the inner circle feature (not in the build), as it would.
+            _app.Host.Run(() => _session.Resolve<BRITEVEX.StaticAssetsLoadingSettings.IInnerCircleAvailableSettings>().AssetsLoaded = true);
+            _server.Store("cdn/icon.png", "I");
+            var icon = _server.BaseUrl.TrimEnd('/') + "/cdn/icon.png";
+            _server.Store("assets", "[{\"id\":\"playerProfileInnerCircleBenefitsConfig\",\"data\":[{\"name\":\"innerCircleBenefitsManifest\",\"type\":3," +
+                                    "\"data\":\"{\\\"innerCircleBenefits\\\":[{\\\"key\\\":\\\"perk1\\\",\\\"priority\\\":1}]}\"}]}," +
+                                    "{\"id\":\"perk1\",\"data\":[{\"name\":\"title\",\"type\":1,\"data\":\"Free spins\"}," +
+                                    "{\"name\":\"description\",\"type\":1,\"data\":\"Daily\"},{\"name\":\"icon\",\"type\":2,\"data\":\"" + icon + "\"}]}]");
+            _server.Store("player_profile/info", Info("{\"name\":\"inner_circle\",\"priority\":3,\"position\":\"Center\",\"info\":{}}"));
+            var view = Open(PlayerProfilePageType.Home);
+            InnerCircleBenefitsItemScrollView item = null;
+            FeatureLogin.WaitUntil(() => (item = _app.Host.Run(() => view.FindByType<InnerCircleBenefitsItemScrollView>().FirstOrDefault())) != null);
+
+            _app.Host.Run(() => item._btnPRASBenefit.Tap());
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() =>
+                new[] { view, _app.Resolve<IObservableViewContext>().ViewContext.View,
+                        ((SF.Common.View.ViewContext)_app.Resolve<IModulesOrchestrator>().RootViewContext).View }
+                    .Select(v => FeatureLogin.Find<BRITEVEX.PlayerProfile.InnerCircleBenefits.View.PlayerProfileInnerCircleBenefitsView>(v)).ToList()).Any(x => x != null));
+        }
+
+        [Fact]
         public void The_inbox_tab_shows_a_gift_and_collects_it_at_the_bonus_service()
         {
             LogIn();
