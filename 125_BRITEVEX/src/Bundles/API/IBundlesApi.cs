@@ -5,6 +5,7 @@ namespace BRITEVEX.Bundles.API
 {
     /// <summary>
     /// Fetches bundle descriptions from the server.
+    /// Fetches bundles by their ids in a single call.
     /// </summary>
     public interface IBundlesApi
     {
