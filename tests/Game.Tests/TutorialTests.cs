@@ -196,6 +196,37 @@ namespace Game.Tests
             Assert.True(settings.HasSeenWelcomeScreen.Value);
         }
 
+        [Fact]
+        public async Task AChallengesTutorialAskedInAMachineWaitsUntilTheSlotIsReady()
+        {
+            StoreOneStepTutorial("ChallengesIntroMachineTooltip");
+            await AvailableOf("ChallengesIntroMachineTooltip");
+            var bus = _session.Resolve<IEventBusService>();
+            var shown = new TaskCompletionSource<int>();
+            bus.Subscribe<int>(Topic, "ShowChallengesTooltipTutorial", position => shown.TrySetResult(position));
+            var (source, panel) = _app.Host.Run(() =>
+            {
+                var screen = new ContainerNode(_app.Game) { Id = "screen" };
+                screen.Initialize();
+                var node = new ContainerNode(_app.Game) { Id = "panel" };
+                screen.AddChild(node);
+                var controller = new SourceController();
+                controller.SetViewContext(new ViewContext(screen, "screen"));
+                controller.Start();
+                return (controller, node);
+            });
+
+            // As the machine's challenges panel asks it, before the slot has reported ready.
+            _app.Host.Run(() => bus.Publish(Topic, "ShowChallengesTutorial",
+                new BRITEVEX.Shared.EventBus.Events.Tutorial.ShowTutorialData("ChallengesIntroMachineTooltip", source, panel)));
+            _app.Host.Idle(100);
+            Assert.False(shown.Task.IsCompleted);
+
+            _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:SlotActivities", "SlotReady", 42));
+
+            Assert.Equal(1, await shown.Task.WaitAsync(TimeSpan.FromSeconds(5)));
+        }
+
         private sealed class SourceController : ControllerBase
         {
         }
