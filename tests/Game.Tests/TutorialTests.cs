@@ -227,6 +227,53 @@ namespace Game.Tests
             Assert.Equal(1, await shown.Task.WaitAsync(TimeSpan.FromSeconds(5)));
         }
 
+        [Fact]
+        public async Task TheOnboardingProgressRunsItsSpinReachLevelAndLevelUpStepsFromTheMachineEvents()
+        {
+            string Step(int position, string type, int total) => "{\"position\":" + position + ",\"stepData\":{\"dataType\":\"" + type +
+                "\",\"data\":{\"groupId\":1,\"current\":0,\"total\":" + total + ",\"headerText\":\"first\"}},\"rewards\":[]}";
+            _server.Store("tutorials", "{\"available\":[\"OnBoardingProgress\"]}");
+            _server.Store("tutorial/steps", "[" + Step(2, "spin", 9) + "," + Step(3, "reachlevel", 1) + "," + Step(4, "levelup", 9) + "]");
+            _server.Enqueue("tutorial/step", 200, Step(2, "spin", 9));
+            _server.Enqueue("tutorial/step", 200, Step(3, "reachlevel", 1));
+            _server.Store("tutorial/step", Step(4, "levelup", 9));
+            _server.Store("public/v2/proceed", "{\"tutorial\":null,\"stepRewardResults\":[]}");
+            foreach (var scene in new[] { "sceneOnboardingTutorialPanel", "sceneCoinsAnim" })
+                System.IO.File.WriteAllText(System.IO.Path.Combine(_content, "Onboarding/Tutorial/" + scene + "@.object"), "");
+            await AvailableOf("OnBoardingProgress");
+            var bus = _session.Resolve<IEventBusService>();
+            var completed = new TaskCompletionSource<string>();
+            bus.Subscribe<string>(Topic, "TutorialCompleted", type => completed.TrySetResult(type));
+            var screen = _app.Host.Run(() =>
+            {
+                var node = new ContainerNode(_app.Game) { Id = "screen" };
+                node.Initialize();
+                return node;
+            });
+            _app.Host.Run(() => _session.Resolve<GenericCommandProxy>().Execute(Topic, "ShowTutorial",
+                new ShowTutorialParams("OnBoardingProgress", new ViewContext(screen, "screen"), screen)));
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("tutorial/step").Count == 1);
+            _app.Host.Idle(100);
+
+            // The spin step: the spin's answer saves the step, the slot going quiet completes it.
+            _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:MachinesActivity", "SpinResponseDataUpdated",
+                new BRITEVEX.EventBusExtensions.Slots.SpinResponseResultData()));
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("public/v2/proceed").Count == 1);
+            _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:SlotActivities", "SlotActivitiesUpdated",
+                new BRITEVEX.EventBusExtensions.Slots.SlotActivityContext(false, false, false, false, false, false, true)));
+
+            // The reach-level step: a player already at its level passes it at once; the level-up step waits for one.
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("tutorial/step").Count == 3);
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("public/v2/proceed").Count == 2);
+            _app.Host.Idle(100);
+            Assert.False(completed.Task.IsCompleted);
+            _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:LevelUp", "LevelUpStarted", 2));
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("public/v2/proceed").Count == 3);
+            _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:LevelUp", "LevelUpFinished", 2));
+
+            Assert.Equal("OnBoardingProgress", await completed.Task.WaitAsync(TimeSpan.FromSeconds(5)));
+        }
+
         private sealed class SourceController : ControllerBase
         {
         }
