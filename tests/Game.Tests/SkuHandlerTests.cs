@@ -116,6 +116,35 @@ namespace Game.Tests
             Assert.Equal("b-1", boards.Single());
         }
 
+        [Fact]
+        public async Task AGrantOfBoostersAsksTheBoostersFeatureToRefreshAndWaitsForIt()
+        {
+            var asked = 0;
+            var refreshed = new TaskCompletionSource<UnitSerializable>();
+            var bus = _session.Resolve<IEventBusService>();
+            // Answered as the boosters feature answers it.
+            using (bus.SubscribeRequest<UnitSerializable, UnitSerializable>("Boosters", "RefreshBoosters", (_, token) =>
+                   {
+                       asked++;
+                       return refreshed.Task;
+                   }))
+            {
+                var grant = _session.Resolve<ISkuHandlerPostProcessorCommand>().Execute(new[]
+                {
+                    Sku("26", "{\"amount\":2}"),
+                    Sku("35", "{\"amount\":1}")
+                });
+                FeatureLogin.WaitUntil(() => asked == 1);
+                await Task.Delay(100);
+                Assert.False(grant.IsCompleted);
+
+                refreshed.SetResult(new UnitSerializable());
+                await grant.WaitAsync(TimeSpan.FromSeconds(5));
+            }
+
+            Assert.Equal(1, asked);
+        }
+
         private sealed class Board : IFastDeserializable
         {
             public string BoardId;
