@@ -11,6 +11,8 @@ using Newtonsoft.Json.Linq;
 using Server;
 using SF.Common.UI.Controls.V3;
 using SF.Common.View;
+using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Widgets;
 using Xunit;
 
 namespace Game.Tests
@@ -95,6 +97,27 @@ namespace Game.Tests
             _app.Host.Run(() => popup._closeBtn.Tap());
             await open.WaitAsync(TimeSpan.FromSeconds(5));
             Assert.Null(Popup());
+        }
+
+        [Fact]
+        public async Task ThePagesVideoPlaysFromTheVideoButton()
+        {
+            StorePack(Url("cdn/intro.mp4"));
+            var open = Open();
+            FeatureLogin.WaitUntil(() => Popup() != null);
+            var popup = Popup();
+            var root = ((ViewContext)_app.Resolve<IModulesOrchestrator>().RootViewContext).View;
+
+            _app.Host.Run(() => popup._videoBtn.Tap());
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ContainerNode>(root, "InAppVideoPopup") != null));
+            var video = _app.Host.Run(() => FeatureLogin.Find<ContainerNode>(root, "InAppVideoPopup"));
+            _app.Host.Run(() => Assert.True(popup._videoBtn.Disabled));
+            _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(video, "CloseBtn").Tap());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => !popup._videoBtn.Disabled));
+
+            _app.Host.Run(() => popup._closeBtn.Tap());
+            await open.WaitAsync(TimeSpan.FromSeconds(5));
         }
 
         [Fact]

@@ -47,6 +47,8 @@ namespace BRITEVEX.Shared.FeatureInfoVideo.Controller
         public void Register(ContainerBuilder builder)
         {
             builder.RegisterType<FeatureInfoVideoController>().ExternallyOwned();
+            builder.RegisterType<Command.ShowFeatureInfoVideoCommand>().AsSelf().As<global::EventBus.Extensions.Commands.IEventBusCommand>();
+            builder.RegisterType<Registration.FeatureInfoVideoCommandBinder>().As<global::EventBus.Extensions.Commands.IEventBusCommandsBinder>().SingleInstance();
         }
     }
 }
