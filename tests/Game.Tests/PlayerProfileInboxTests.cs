@@ -34,7 +34,7 @@ namespace Game.Tests
 
         public PlayerProfileInboxTests()
         {
-            WriteScenes();
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.PlayerProfile", "BRITEVEX.Common.Profile", "BRITEVEX.GiftCoupons", "BRITEVEX.CommonViews.Popups");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             FacebookSdkStandIn.Reset();
@@ -142,20 +142,6 @@ namespace Game.Tests
             string.Join(",", tokens.Select(t => "{\"createdDate\":1,\"groupId\":1,\"senderSnId\":\"200\",\"senderFirstName\":\"Bob\"," +
                                                 "\"token\":\"" + t + "\",\"typeId\":6,\"quantity\":5000}")) + "]}}]}";
 
-        private void WriteScenes()
-        {
-            var types = typeof(PlayerProfileView).Assembly.GetTypes()
-                .Where(t => t.Namespace != null && (t.Namespace.StartsWith("BRITEVEX.PlayerProfile") ||
-                                                    t.Namespace.StartsWith("BRITEVEX.Common.Profile") ||
-                                                    t.Namespace.StartsWith("BRITEVEX.GiftCoupons") ||
-                                                    t.Namespace.StartsWith("BRITEVEX.CommonViews.Popups")));
-            foreach (var attribute in types.Select(t => t.GetCustomAttribute<SceneResourceAttribute>(false)).Where(a => a != null))
-            {
-                var file = Path.Combine(_root, attribute.Path);
-                Directory.CreateDirectory(Path.GetDirectoryName(file));
-                File.WriteAllText(file, "");
-            }
-        }
 
         public void Dispose()
         {

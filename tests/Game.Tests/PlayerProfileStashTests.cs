@@ -50,7 +50,7 @@ namespace Game.Tests
 
         public PlayerProfileStashTests()
         {
-            WriteScenes();
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.PlayerProfile", "BRITEVEX.Common.Profile", "BRITEVEX.CommonViews.Popups");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             // The cards feature (123's SlotoCards) is not in the build: its packs are described here, as it would.
@@ -199,20 +199,6 @@ namespace Game.Tests
         private static string Pack(string id, params (string name, string url)[] images) =>
             "{\"id\":\"" + id + "\",\"data\":[" + string.Join(",", images.Select(i => "{\"name\":\"" + i.name + "\",\"type\":2,\"data\":\"" + i.url + "\"}")) + "]}";
 
-        /// <summary>The profile's scenes, as blank placeholders in the content.</summary>
-        private void WriteScenes()
-        {
-            var types = typeof(PlayerProfileView).Assembly.GetTypes()
-                .Where(t => t.Namespace != null && (t.Namespace.StartsWith("BRITEVEX.PlayerProfile") ||
-                                                    t.Namespace.StartsWith("BRITEVEX.Common.Profile") ||
-                                                    t.Namespace.StartsWith("BRITEVEX.CommonViews.Popups")));
-            foreach (var attribute in types.Select(t => t.GetCustomAttribute<SceneResourceAttribute>(false)).Where(a => a != null))
-            {
-                var file = Path.Combine(_root, attribute.Path);
-                Directory.CreateDirectory(Path.GetDirectoryName(file));
-                File.WriteAllText(file, "");
-            }
-        }
 
         private sealed class InfoPagesAsked : IFastDeserializable
         {

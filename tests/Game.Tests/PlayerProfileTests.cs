@@ -46,7 +46,7 @@ namespace Game.Tests
 
         public PlayerProfileTests()
         {
-            WriteScenes();
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.PlayerProfile", "BRITEVEX.Common.Profile", "BRITEVEX.CommonViews.Popups", "BRITEVEX.FeatureInfo");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             // The trophy machine (125/TrophyMachine) and the machines (125/Machines) are not in the build: the trophy
@@ -274,21 +274,6 @@ namespace Game.Tests
             "{\"name\":\"trophies\",\"priority\":1,\"position\":\"Left\",\"info\":{\"data\":{\"aggregate\":[" +
             "{\"service\":{\"code\":0},\"source\":\"trophies-short\",\"data\":{\"medals\":[{\"type\":\"" + type + "\",\"amount\":" + amount + "}]}}]}}}";
 
-        /// <summary>The profile's scenes, as blank placeholders in the content.</summary>
-        private void WriteScenes()
-        {
-            var types = typeof(PlayerProfileView).Assembly.GetTypes()
-                .Where(t => t.Namespace != null && (t.Namespace.StartsWith("BRITEVEX.PlayerProfile") ||
-                                                    t.Namespace.StartsWith("BRITEVEX.Common.Profile") ||
-                                                    t.Namespace.StartsWith("BRITEVEX.CommonViews.Popups") ||
-                                                    t.Namespace.StartsWith("BRITEVEX.FeatureInfo")));
-            foreach (var attribute in types.Select(t => t.GetCustomAttribute<SceneResourceAttribute>(false)).Where(a => a != null))
-            {
-                var file = Path.Combine(_root, attribute.Path);
-                Directory.CreateDirectory(Path.GetDirectoryName(file));
-                File.WriteAllText(file, "");
-            }
-        }
 
         private class TrophyMachineStandInBinder : GenericCommandBinder
         {
