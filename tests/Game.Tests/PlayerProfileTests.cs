@@ -46,7 +46,7 @@ namespace Game.Tests
 
         public PlayerProfileTests()
         {
-            WriteScenes();
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.PlayerProfile", "BRITEVEX.Common.Profile", "BRITEVEX.CommonViews.Popups", "BRITEVEX.FeatureInfo");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             // The trophy machine (125/TrophyMachine) and the machines (125/Machines) are not in the build: the trophy
@@ -131,6 +131,70 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void The_trophies_info_button_opens_the_trophies_feature_info()
+        {
+            LogIn();
+            _server.Store("cdn/p1.png", "P1");
+            _server.Store("assets", "[{\"id\":\"feature_info_trophies\",\"data\":[" +
+                                    "{\"name\":\"feature_info_manifest\",\"type\":3,\"data\":\"{\\\"pageResources\\\":[\\\"page1\\\"]}\"}," +
+                                    "{\"name\":\"page1\",\"type\":2,\"data\":\"" + _server.BaseUrl.TrimEnd('/') + "/cdn/p1.png\"}]}]");
+            _server.Store("player_profile/info", Info(Trophies("GOLD", 3)));
+            _server.Store("player_profile/details", "{\"aggregate\":[{\"service\":{\"code\":0},\"source\":\"trophies-full\"," +
+                                                    "\"data\":{\"medals\":[],\"machines\":[]}}]}");
+            var view = Open(PlayerProfilePageType.Trophies);
+            TrophiesMedalMachineInfoView info = null;
+            FeatureLogin.WaitUntil(() => (info = _app.Host.Run(() => view.FindByType<TrophiesMedalMachineInfoView>().FirstOrDefault())) != null);
+
+            _app.Host.Run(() => info._btnInfo.Tap());
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() =>
+                new[] { view, _app.Resolve<IObservableViewContext>().ViewContext.View,
+                        ((SF.Common.View.ViewContext)_app.Resolve<IModulesOrchestrator>().RootViewContext).View }
+                    .Select(v => FeatureLogin.Find<BRITEVEX.FeatureInfo.FeatureInfoMain.View.FeatureInfoView>(v)).ToList()).Any(x => x != null));
+        }
+
+        [Fact]
+        public void A_tab_tapped_in_the_left_panel_is_sent_to_analytics()
+        {
+            LogIn();
+            _server.Store("player_profile/info", Info(Trophies("GOLD", 3)));
+            _server.Store("player_profile/details", "{\"aggregate\":[]}");
+            var view = Open(PlayerProfilePageType.Home);
+
+            _app.Host.Run(() => view.FindByType<TrophiesNavigationView>().Single()._btnTabTrophies.Tap());
+
+            var sent = _app.Resolve<EventStreaming.EventStreamingService>().SentEvents
+                .Single(e => e.Name == "ProfileLeftNavigationButtonClickedEvent").Fields.ToDictionary(f => f.Key, f => f.Value);
+            Assert.Equal(("BUSINESS_MONITORING", "Trophies"), (sent["category"], sent["buttonType"]));
+        }
+
+        [Fact]
+        public void The_inner_circle_button_on_the_home_page_shows_the_benefits()
+        {
+            _session = FeatureLogin.LogIn(_app, _server, BRITEVEX.Contracts.Session.LoginMode.Standalone, new[] { GameFeature.PlayerProfile },
+                GameFeatureString.PlayerProfile, GameFeatureString.InnerCircle).GetAwaiter().GetResult();
+            // The inner circle's own assets are loaded by the inner circle feature (not in the build), as it would.
+            _app.Host.Run(() => _session.Resolve<BRITEVEX.StaticAssetsLoadingSettings.IInnerCircleAvailableSettings>().AssetsLoaded = true);
+            _server.Store("cdn/icon.png", "I");
+            var icon = _server.BaseUrl.TrimEnd('/') + "/cdn/icon.png";
+            _server.Store("assets", "[{\"id\":\"playerProfileInnerCircleBenefitsConfig\",\"data\":[{\"name\":\"innerCircleBenefitsManifest\",\"type\":3," +
+                                    "\"data\":\"{\\\"innerCircleBenefits\\\":[{\\\"key\\\":\\\"perk1\\\",\\\"priority\\\":1}]}\"}]}," +
+                                    "{\"id\":\"perk1\",\"data\":[{\"name\":\"title\",\"type\":1,\"data\":\"Free spins\"}," +
+                                    "{\"name\":\"description\",\"type\":1,\"data\":\"Daily\"},{\"name\":\"icon\",\"type\":2,\"data\":\"" + icon + "\"}]}]");
+            _server.Store("player_profile/info", Info("{\"name\":\"inner_circle\",\"priority\":3,\"position\":\"Center\",\"info\":{}}"));
+            var view = Open(PlayerProfilePageType.Home);
+            InnerCircleBenefitsItemScrollView item = null;
+            FeatureLogin.WaitUntil(() => (item = _app.Host.Run(() => view.FindByType<InnerCircleBenefitsItemScrollView>().FirstOrDefault())) != null);
+
+            _app.Host.Run(() => item._btnPRASBenefit.Tap());
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() =>
+                new[] { view, _app.Resolve<IObservableViewContext>().ViewContext.View,
+                        ((SF.Common.View.ViewContext)_app.Resolve<IModulesOrchestrator>().RootViewContext).View }
+                    .Select(v => FeatureLogin.Find<BRITEVEX.PlayerProfile.InnerCircleBenefits.View.PlayerProfileInnerCircleBenefitsView>(v)).ToList()).Any(x => x != null));
+        }
+
+        [Fact]
         public void The_inbox_tab_shows_a_gift_and_collects_it_at_the_bonus_service()
         {
             LogIn();
@@ -210,20 +274,6 @@ namespace Game.Tests
             "{\"name\":\"trophies\",\"priority\":1,\"position\":\"Left\",\"info\":{\"data\":{\"aggregate\":[" +
             "{\"service\":{\"code\":0},\"source\":\"trophies-short\",\"data\":{\"medals\":[{\"type\":\"" + type + "\",\"amount\":" + amount + "}]}}]}}}";
 
-        /// <summary>The profile's scenes, as blank placeholders in the content.</summary>
-        private void WriteScenes()
-        {
-            var types = typeof(PlayerProfileView).Assembly.GetTypes()
-                .Where(t => t.Namespace != null && (t.Namespace.StartsWith("BRITEVEX.PlayerProfile") ||
-                                                    t.Namespace.StartsWith("BRITEVEX.Common.Profile") ||
-                                                    t.Namespace.StartsWith("BRITEVEX.CommonViews.Popups")));
-            foreach (var attribute in types.Select(t => t.GetCustomAttribute<SceneResourceAttribute>(false)).Where(a => a != null))
-            {
-                var file = Path.Combine(_root, attribute.Path);
-                Directory.CreateDirectory(Path.GetDirectoryName(file));
-                File.WriteAllText(file, "");
-            }
-        }
 
         private class TrophyMachineStandInBinder : GenericCommandBinder
         {

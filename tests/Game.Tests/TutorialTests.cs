@@ -35,12 +35,18 @@ namespace Game.Tests
         private readonly TestApp _app;
         private readonly ILifetimeScope _session;
 
+        private readonly string _content = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "tutorial-tests-" + Guid.NewGuid().ToString("N"));
+
         public TutorialTests()
         {
+            // The onboarding's scene, a blank placeholder.
+            System.IO.Directory.CreateDirectory(System.IO.Path.Combine(_content, "Onboarding/Tutorial"));
+            System.IO.File.WriteAllText(System.IO.Path.Combine(_content, "Onboarding/Tutorial/sceneLucy@.object"), "");
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _content);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
             _session = FeatureLogin.LogIn(_app, _server, BRITEVEX.Contracts.Session.LoginMode.Standalone,
-                new[] { GameFeature.Tutorial, GameFeature.FtrTutorial }).GetAwaiter().GetResult();
+                new[] { GameFeature.Tutorial, GameFeature.FtrTutorial, GameFeature.SEGMENTATION_GF_TUTOR_ONBOARDING }).GetAwaiter().GetResult();
         }
 
         public void Dispose()
@@ -48,6 +54,8 @@ namespace Game.Tests
             _app.Dispose();
             _server.Dispose();
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            try { System.IO.Directory.Delete(_content, true); } catch (System.IO.IOException) { }
         }
 
         private void StoreOneStepTutorial(string type, string stepData = "{\"dataType\":\"unknown\"}")
@@ -160,6 +168,110 @@ namespace Game.Tests
             Assert.Equal(PostLoginRoutingTarget.Machine, route.RoutingTarget);
             Assert.Equal(42, route.TargetSlotId);
             FeatureLogin.WaitUntil(() => _server.RequestsTo("public/v2/proceed").Count == 1);
+        }
+
+        [Fact]
+        public async Task TheOnboardingWelcomeStepIsTappedThroughAndProceeded()
+        {
+            // A player with no welcome bonus to collect: the tap finishes the step at once (the collect animation of a
+            // bonus runs in the scene's art).
+            StoreOneStepTutorial("OnBoarding");
+            await AvailableOf("OnBoarding");
+            var settings = _session.Resolve<BRITEVEX.Contracts.Settings.IGamerSettings>();
+            var screen = _app.Host.Run(() =>
+            {
+                var node = new ContainerNode(_app.Game) { Id = "screen" };
+                node.Initialize();
+                return node;
+            });
+            var shown = _app.Host.Run(() => _session.Resolve<GenericCommandProxy>().Execute(Topic, "ShowTutorial",
+                new ShowTutorialParams("OnBoarding", new ViewContext(screen, "screen"))));
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(screen, "touchZone") != null));
+            Assert.False(settings.HasSeenWelcomeScreen.Value);
+            _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(screen, "touchZone").Tap());
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("public/v2/proceed").Count == 1);
+            Assert.Contains("OnBoarding", _server.RequestsTo("public/v2/proceed").Single().Body);
+            Assert.True(settings.HasSeenWelcomeScreen.Value);
+        }
+
+        [Fact]
+        public async Task AChallengesTutorialAskedInAMachineWaitsUntilTheSlotIsReady()
+        {
+            StoreOneStepTutorial("ChallengesIntroMachineTooltip");
+            await AvailableOf("ChallengesIntroMachineTooltip");
+            var bus = _session.Resolve<IEventBusService>();
+            var shown = new TaskCompletionSource<int>();
+            bus.Subscribe<int>(Topic, "ShowChallengesTooltipTutorial", position => shown.TrySetResult(position));
+            var (source, panel) = _app.Host.Run(() =>
+            {
+                var screen = new ContainerNode(_app.Game) { Id = "screen" };
+                screen.Initialize();
+                var node = new ContainerNode(_app.Game) { Id = "panel" };
+                screen.AddChild(node);
+                var controller = new SourceController();
+                controller.SetViewContext(new ViewContext(screen, "screen"));
+                controller.Start();
+                return (controller, node);
+            });
+
+            // As the machine's challenges panel asks it, before the slot has reported ready.
+            _app.Host.Run(() => bus.Publish(Topic, "ShowChallengesTutorial",
+                new BRITEVEX.Shared.EventBus.Events.Tutorial.ShowTutorialData("ChallengesIntroMachineTooltip", source, panel)));
+            _app.Host.Idle(100);
+            Assert.False(shown.Task.IsCompleted);
+
+            _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:SlotActivities", "SlotReady", 42));
+
+            Assert.Equal(1, await shown.Task.WaitAsync(TimeSpan.FromSeconds(5)));
+        }
+
+        [Fact]
+        public async Task TheOnboardingProgressRunsItsSpinReachLevelAndLevelUpStepsFromTheMachineEvents()
+        {
+            string Step(int position, string type, int total) => "{\"position\":" + position + ",\"stepData\":{\"dataType\":\"" + type +
+                "\",\"data\":{\"groupId\":1,\"current\":0,\"total\":" + total + ",\"headerText\":\"first\"}},\"rewards\":[]}";
+            _server.Store("tutorials", "{\"available\":[\"OnBoardingProgress\"]}");
+            _server.Store("tutorial/steps", "[" + Step(2, "spin", 9) + "," + Step(3, "reachlevel", 1) + "," + Step(4, "levelup", 9) + "]");
+            _server.Enqueue("tutorial/step", 200, Step(2, "spin", 9));
+            _server.Enqueue("tutorial/step", 200, Step(3, "reachlevel", 1));
+            _server.Store("tutorial/step", Step(4, "levelup", 9));
+            _server.Store("public/v2/proceed", "{\"tutorial\":null,\"stepRewardResults\":[]}");
+            foreach (var scene in new[] { "sceneOnboardingTutorialPanel", "sceneCoinsAnim" })
+                System.IO.File.WriteAllText(System.IO.Path.Combine(_content, "Onboarding/Tutorial/" + scene + "@.object"), "");
+            await AvailableOf("OnBoardingProgress");
+            var bus = _session.Resolve<IEventBusService>();
+            var completed = new TaskCompletionSource<string>();
+            bus.Subscribe<string>(Topic, "TutorialCompleted", type => completed.TrySetResult(type));
+            var screen = _app.Host.Run(() =>
+            {
+                var node = new ContainerNode(_app.Game) { Id = "screen" };
+                node.Initialize();
+                return node;
+            });
+            _app.Host.Run(() => _session.Resolve<GenericCommandProxy>().Execute(Topic, "ShowTutorial",
+                new ShowTutorialParams("OnBoardingProgress", new ViewContext(screen, "screen"), screen)));
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("tutorial/step").Count == 1);
+            _app.Host.Idle(100);
+
+            // The spin step: the spin's answer saves the step, the slot going quiet completes it.
+            _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:MachinesActivity", "SpinResponseDataUpdated",
+                new BRITEVEX.EventBusExtensions.Slots.SpinResponseResultData()));
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("public/v2/proceed").Count == 1);
+            _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:SlotActivities", "SlotActivitiesUpdated",
+                new BRITEVEX.EventBusExtensions.Slots.SlotActivityContext(false, false, false, false, false, false, true)));
+
+            // The reach-level step: a player already at its level passes it at once; the level-up step waits for one.
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("tutorial/step").Count == 3);
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("public/v2/proceed").Count == 2);
+            _app.Host.Idle(100);
+            Assert.False(completed.Task.IsCompleted);
+            _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:LevelUp", "LevelUpStarted", 2));
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("public/v2/proceed").Count == 3);
+            _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:LevelUp", "LevelUpFinished", 2));
+
+            Assert.Equal("OnBoardingProgress", await completed.Task.WaitAsync(TimeSpan.FromSeconds(5)));
         }
 
         private sealed class SourceController : ControllerBase
