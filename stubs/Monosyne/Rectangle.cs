@@ -44,6 +44,9 @@ namespace Monosyne
         public bool Contains(ref Vector2D point) =>
             X <= point.X && point.X < X + Width && Y <= point.Y && point.Y < Y + Height;
 
+        /// <summary>The rectangle's centre.</summary>
+        public Vector2D GetMidpoint() => new Vector2D(X + Width / 2f, Y + Height / 2f);
+
         public override string ToString() => $"{{X:{X} Y:{Y} Width:{Width} Height:{Height}}}";
     }
 }

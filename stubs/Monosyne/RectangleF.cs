@@ -18,6 +18,9 @@ namespace Monosyne
             Height = height;
         }
 
+        /// <summary>The rectangle's centre.</summary>
+        public Vector2D GetMidpoint() => new Vector2D(X + Width / 2f, Y + Height / 2f);
+
         /// <summary>The overlap of a and b (empty when they do not overlap).</summary>
         public static void Intersect(ref RectangleF a, ref RectangleF b, ref RectangleF result)
         {

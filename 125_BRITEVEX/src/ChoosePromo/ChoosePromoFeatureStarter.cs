@@ -2,7 +2,7 @@ using Autofac;
 using SF.Common.UI.Assets;
 using SF.Common.Controllers.Infra;
 using BRITEVEX.AutofacExtensions.Factories;
-using SM.Misc.Utility;
+using BRITEVEX.Misc.Utility;
 using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.ChoosePromo;
 using Messaging;

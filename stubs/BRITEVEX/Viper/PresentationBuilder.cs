@@ -33,8 +33,12 @@ namespace BRITEVEX.Viper
             Start<TRoot>(b => PresenterBase.Provide(b, param));
 
         /// <summary>As Build; the presentation's task gives the root presenter's result.</summary>
-        public PresentationRootWithResult<TResult> BuildWithResult<TRoot, TResult>() where TRoot : PresenterBase<TResult> =>
-            new PresentationRootWithResult<TResult>(ObserveResult<TRoot, TResult>(Run<TRoot>(b => { })));
+        public PresentationRootWithResult<TResult> BuildWithResult<TRoot, TResult>() where TRoot : PresenterBase<TResult>
+        {
+            var root = Run<TRoot>(b => { });
+            return new PresentationRootWithResult<TResult>(ObserveResult<TRoot, TResult>(root), () => root.ContinueWith(
+                made => made.Result.Dispose(), CancellationToken.None, TaskContinuationOptions.OnlyOnRanToCompletion, _scheduler));
+        }
 
         private PresentationRoot Start<TRoot>(Action<ContainerBuilder> provide) where TRoot : PresenterBase
         {

@@ -1,7 +1,7 @@
 // Stand-in for the Monosyne engine's content manager over one storage folder. Text, bytes and streams come from the
 // folder's files; a scene (any scene node type) is not written here, so a scene file loads as a blank placeholder
 // scene (see AbstractNode), a new one each time, for the game the manager was made for; the lines of the scene file
-// name its root's children. Loaded text and bytes are
+// name its root's children (or give its size). Loaded text and bytes are
 // kept until unloaded.
 using System;
 using System.Collections.Generic;
@@ -115,11 +115,18 @@ namespace Monosyne.Content
             scene.Id = Path.GetFileNameWithoutExtension(name);
             scene.IsPlaceholder = true;
             // A scene file may name the children of its root, one id a line (views that walk a scene's children, rather
-            // than look one up by id, find them there).
+            // than look one up by id, find them there), and give the root's size in a line "<width>x<height>" (views
+            // that lay out by their scene's size read it).
             if (scene is ContainerNode root)
             {
-                foreach (var id in ReadText(name).Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0))
-                    root.AddChild(new ControlNode(game) { Id = id, IsPlaceholder = true });
+                foreach (var line in ReadText(name).Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0))
+                {
+                    var size = System.Text.RegularExpressions.Regex.Match(line, "^([0-9]+)x([0-9]+)$");
+                    if (size.Success)
+                        root.BoundingRect = new Rectangle(0, 0, int.Parse(size.Groups[1].Value), int.Parse(size.Groups[2].Value));
+                    else
+                        root.AddChild(new ControlNode(game) { Id = line, IsPlaceholder = true });
+                }
             }
             return scene;
         }

@@ -3,6 +3,6 @@ namespace Monosyne.Graphics
 {
     public class RenderSupport
     {
-        public static BlendStatesManager BlendStatesManager { get; } = new BlendStatesManager();
+        public BlendStatesManager BlendStatesManager { get; } = new BlendStatesManager();
     }
 }

@@ -25,6 +25,77 @@ namespace SF.Common
 
     public static class TaskExtensions
     {
+        /// <summary>Runs a step on the given scheduler (on the caller's when none is given), once the token allows it.</summary>
+        private static Task<TResult> OnScheduler<TResult>(Func<Task<TResult>> step, CancellationToken token, TaskScheduler scheduler)
+        {
+            return Task.Factory.StartNew(() =>
+            {
+                token.ThrowIfCancellationRequested();
+                return step();
+            }, CancellationToken.None, TaskCreationOptions.None, scheduler ?? TaskScheduler.Current).Unwrap();
+        }
+
+        /// <summary>As Then with the next asynchronous step, run on the given scheduler.</summary>
+        public static async Task<TResult> Then<T, TResult>(this Task<T> task, Func<T, Task<TResult>> next, CancellationToken token, TaskScheduler scheduler)
+        {
+            var result = await task;
+            token.ThrowIfCancellationRequested();
+            return await OnScheduler(() => next(result), token, scheduler);
+        }
+
+        /// <summary>As Then with the last asynchronous step, run on the given scheduler.</summary>
+        public static async Task<Monosyne.Unit> Then<T>(this Task<T> task, Func<T, Task> last, CancellationToken token, TaskScheduler scheduler)
+        {
+            var result = await task;
+            token.ThrowIfCancellationRequested();
+            return await OnScheduler(async () => { await last(result); return Monosyne.Unit.Nothing; }, token, scheduler);
+        }
+
+        /// <summary>As Then with the last step once the task is done (its result not needed), run on the given scheduler.</summary>
+        [System.Runtime.CompilerServices.OverloadResolutionPriority(-1)]
+        public static async Task<Monosyne.Unit> Then<T>(this Task<T> task, Action last, CancellationToken token, TaskScheduler scheduler)
+        {
+            await task;
+            token.ThrowIfCancellationRequested();
+            return await OnScheduler(() => { last(); return Task.FromResult(Monosyne.Unit.Nothing); }, token, scheduler);
+        }
+
+        /// <summary>As Select, the value made on the given scheduler.</summary>
+        public static async Task<TResult> Select<TResult>(this Task task, Func<TResult> selector, CancellationToken token, TaskScheduler scheduler)
+        {
+            await task;
+            token.ThrowIfCancellationRequested();
+            return await OnScheduler(() => Task.FromResult(selector()), token, scheduler);
+        }
+
+        /// <summary>A failure of the given kind handed to the handler on the given scheduler, whose task stands for the result.</summary>
+        public static async Task<T> Catch<T, TException>(this Task<T> task, Func<TException, Task<T>> onError, CancellationToken token, TaskScheduler scheduler)
+            where TException : Exception
+        {
+            try
+            {
+                return await task;
+            }
+            catch (TException e)
+            {
+                return await OnScheduler(() => onError(e), token, scheduler);
+            }
+        }
+
+        /// <summary>A failure of the given kind handed to the handler on the given scheduler; the task then ends.</summary>
+        public static async Task Catch<TException>(this Task task, Action<TException> onError, CancellationToken token, TaskScheduler scheduler)
+            where TException : Exception
+        {
+            try
+            {
+                await task;
+            }
+            catch (TException e)
+            {
+                await OnScheduler(() => { onError(e); return Task.FromResult(Monosyne.Unit.Nothing); }, token, scheduler);
+            }
+        }
+
         /// <summary>The next step on the task's result; skipped (the task is cancelled) once the token is cancelled.</summary>
         public static async Task<TResult> Then<T, TResult>(this Task<T> task, Func<T, TResult> next, CancellationToken token = default(CancellationToken))
         {

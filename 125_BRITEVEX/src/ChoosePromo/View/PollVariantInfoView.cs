@@ -6,6 +6,7 @@ using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common.UI;
+using SF.Common.Network;
 using SF.Common.UI.Controls.V3;
 using BRITEVEX.ChoosePromo.Model;
 using BRITEVEX.CommonViews.Items;
@@ -30,6 +31,22 @@ namespace BRITEVEX.ChoosePromo.View
 		public event Action<bool> OnLoaded = delegate
 		{
 		};
+
+		/// <summary>
+		/// Built in code (no scene): the picture, with the touch area that holds the player's taps on it and the
+		/// close button over its top-right corner; the close button closes the popup.
+		/// </summary>
+		public PollVariantInfoView(Game game, WebImageLoader webImageLoader) : base(new ContainerNode(game), null)
+		{
+			_imageNode = new WebImageNode(game, webImageLoader);
+			_touchNode = new WidgetNode(game);
+			_closeBtn = new SquareCloseButton(game);
+			_imageNode.AddChild(_touchNode);
+			_imageNode.AddChild(_closeBtn);
+			Scene.AddChild(_imageNode);
+			_imageNode.Loaded += OnImageLoaded;
+			HandleCloseButton(_closeBtn.Button);
+		}
 
 		protected override void Dispose(bool disposing)
 		{

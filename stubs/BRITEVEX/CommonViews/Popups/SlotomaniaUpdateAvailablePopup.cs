@@ -54,9 +54,12 @@ namespace BRITEVEX.CommonViews.Popups
         {
         }
 
+        public event System.Action<global::Core.OperationResult<Unit>> Closed;
+
         public void DoClose(Unit result)
         {
-            _result.TrySetResult(result);
+            if (_result.TrySetResult(result))
+                Closed?.Invoke(new global::Core.OperationResult<Unit>(result));
         }
 
         /// <summary>The device's back button, pressed while the popup is shown.</summary>

@@ -43,6 +43,9 @@ namespace Monosyne.Scene.V3
         /// <summary>The game's frame pulse, which the node's timers and animations run on.</summary>
         public IFramePulse FramePulse => Game?.FramePulse;
 
+        /// <summary>The game's render support.</summary>
+        public Graphics.RenderSupport RenderSupport => Game?.RenderSupport;
+
         /// <summary>The filters that hear the events reaching the node (its scene's named events among them).</summary>
         public IList<Monosyne.Events.Filters.IEventFilter> EventFilters { get; } = new List<Monosyne.Events.Filters.IEventFilter>();
 

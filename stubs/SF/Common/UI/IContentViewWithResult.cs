@@ -17,5 +17,8 @@ namespace SF.Common.UI
 
         /// <summary>Closes the view with the result.</summary>
         void DoClose(T result);
+
+        /// <summary>Raised once the view closes, with its result.</summary>
+        event System.Action<global::Core.OperationResult<T>> Closed;
     }
 }

@@ -56,11 +56,16 @@ namespace BRITEVEX.Shared.InApp.Views
                 VideoPlayer?.Play();
         }
 
+        public event System.Action<global::Core.OperationResult<Unit>> Closed;
+
         public void DoClose(Unit result)
         {
             VideoPlayer?.Stop();
             if (_result.TrySetResult(result))
+            {
                 _onComplete?.Invoke();
+                Closed?.Invoke(new global::Core.OperationResult<Unit>(result));
+            }
         }
 
         public void Dispose()

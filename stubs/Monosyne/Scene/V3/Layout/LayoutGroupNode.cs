@@ -6,6 +6,10 @@ namespace Monosyne.Scene.V3.Layout
     {
         public LayoutGroupNode(Game game) : base(game)
         {
+            AbstractLayoutGroup = new Monosyne.Layouts.AbstractLayoutGroup(this);
         }
+
+        /// <summary>The group's layout logic (the sizes it asks for).</summary>
+        public Monosyne.Layouts.AbstractLayoutGroup AbstractLayoutGroup { get; }
     }
 }

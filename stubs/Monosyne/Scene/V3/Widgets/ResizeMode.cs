@@ -10,6 +10,8 @@ namespace Monosyne.Scene.V3.Widgets
         PercentFromViewport,
         Shrink,
         Strong,
-        Scale
+        Scale,
+        FixedToMinimum,
+        ShrinkToMaximum
     }
 }

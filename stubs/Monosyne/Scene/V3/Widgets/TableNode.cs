@@ -42,7 +42,7 @@ namespace Monosyne.Scene.V3.Widgets
 
         public float DefaultRowHeight { get; set; }
 
-        public float DefaultColumnWidth { get; set; }
+        public int DefaultColumnWidth { get; set; }
 
         public ResizeMode DefaultRowResizeMode { get; set; }
 
@@ -86,10 +86,13 @@ namespace Monosyne.Scene.V3.Widgets
             return (int)height;
         }
 
-        private Rectangle? _contentSize;
+        private Size? _contentSize;
 
-        /// <summary>The bounds of all the rows (unless a size is set: a list that knows its rows' size sets it).</summary>
-        public Rectangle ContentSize
+        /// <summary>
+        /// The size of all the cells: the rows' heights, and the columns' widths (the viewport's width when no column width
+        /// is set); unless a size is set (a list that knows its rows' size sets it).
+        /// </summary>
+        public Size ContentSize
         {
             set => _contentSize = value;
             get
@@ -99,7 +102,8 @@ namespace Monosyne.Scene.V3.Widgets
                 var height = 0;
                 for (var row = 0; row < (_dataModel?.RowsCount ?? 0); row++)
                     height += RowHeight(row);
-                return new Rectangle(0, 0, (int)ViewportSize.Width, height);
+                var width = DefaultColumnWidth > 0 ? (_dataModel?.ColumnsCount ?? 0) * DefaultColumnWidth : ViewportSize.Width;
+                return new Size((int)width, height);
             }
         }
 

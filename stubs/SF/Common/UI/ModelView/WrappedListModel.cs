@@ -34,6 +34,9 @@ namespace SF.Common.UI.ModelView
             Invalidate();
         }
 
+        /// <summary>The number of items.</summary>
+        public int Count => _items.Count;
+
         public int RowsCount => (_items.Count + ColumnsCount - 1) / ColumnsCount;
 
         public IEnumerator<T> GetEnumerator() => _items.GetEnumerator();

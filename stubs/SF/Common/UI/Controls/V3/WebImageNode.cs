@@ -1,6 +1,6 @@
 // Stand-in for the framework's web image node (SF.Common.UI.Controls.V3): a node showing the picture at its Url,
-// loaded with the given loader when the Url is set (no picture is decoded or drawn here); Loaded tells whether the
-// picture's file came.
+// loaded with the given loader when the Url is set (no picture is decoded or drawn here), with the nodes drawn over it as
+// its children; Loaded tells whether the picture's file came.
 using System;
 using System.Threading;
 using System.Threading.Tasks;
@@ -10,7 +10,7 @@ using SF.Common.Network;
 
 namespace SF.Common.UI.Controls.V3
 {
-    public class WebImageNode : AbstractNode
+    public class WebImageNode : ContainerNode
     {
         private string _url;
         private Task<bool> _loading = Task.FromResult(false);
@@ -50,7 +50,10 @@ namespace SF.Common.UI.Controls.V3
         public bool SetOnlySuccessfulResults { get; set; }
 
         /// <summary>The picture's size (none before a load; nothing is decoded here).</summary>
-        public ImageTexture Texture { get; } = new ImageTexture();
+        public Monosyne.Graphics.Texture2D Texture { get; } = new Monosyne.Graphics.Texture2D(0, 0);
+
+        /// <summary>How the picture is drawn (its blend state).</summary>
+        public Monosyne.Graphics.RenderStates RenderStates { get; } = new Monosyne.Graphics.RenderStates();
 
         /// <summary>Fits the sprite to the node's bounds (nothing is drawn here).</summary>
         public void UpdateSpriteSize()
@@ -84,13 +87,5 @@ namespace SF.Common.UI.Controls.V3
             Loaded?.Invoke(loaded);
             return loaded;
         }
-    }
-
-    /// <summary>The size of a web image's picture.</summary>
-    public class ImageTexture
-    {
-        public int Width { get; set; }
-
-        public int Height { get; set; }
     }
 }

@@ -1,0 +1,17 @@
+// Stand-in for the Monosyne engine's layout element info (Monosyne.Layouts.ElementInfo): the sizes a layout element asks
+// for along each axis.
+namespace Monosyne.Layouts
+{
+    public struct ElementInfo
+    {
+        public ElementInfo(AxisInfo width, AxisInfo height)
+        {
+            Width = width;
+            Height = height;
+        }
+
+        public AxisInfo Width;
+
+        public AxisInfo Height;
+    }
+}
