@@ -67,6 +67,8 @@ namespace BRITEVEX.Contracts.Api
         /// <summary>A service of the second framework version, at its stage data path (125's machine playlists service).</summary>
         FrameworkV2,
         /// <summary>A service whose address is an editable stage data path (040's clan challenges service).</summary>
-        Editable
+        Editable,
+        /// <summary>A service of the achievements' progress back end, at its stage data path (125's mystery bonus service).</summary>
+        AchievementsProgress
     }
 }
