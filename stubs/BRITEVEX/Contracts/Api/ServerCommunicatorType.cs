@@ -56,6 +56,10 @@ namespace BRITEVEX.Contracts.Api
         Stage,
         /// <summary>A service of the game's own back end reached by its config key (131's feature unlock levels).</summary>
         Generic,
+        /// <summary>A service with the default settings, as Common (130's tutorials service).</summary>
+        Default,
+        /// <summary>The second version of a service, on the same path (130's tutorials state and proceed calls).</summary>
+        V2,
         /// <summary>A public service of the game's back end (125's player profile service).</summary>
         PublicService,
         /// <summary>A private service of the player's own data (125/DashPoints' points-bar state).</summary>

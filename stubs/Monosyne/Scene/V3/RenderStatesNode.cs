@@ -7,5 +7,7 @@ namespace Monosyne.Scene.V3
         public RenderStatesNode(Game game) : base(game)
         {
         }
+
+        public Graphics.RenderStates RenderStates { get; } = new Graphics.RenderStates();
     }
 }

@@ -4,6 +4,7 @@ namespace BRITEVEX.Games.API.Model
     public enum GameLaunchSource
     {
         ElevatorMachineGame,
+        TutorialOnboarding,
         /// <summary>A screen that has made sure the lobby is shown first (125's player profile).</summary>
         Safe,
         /// <summary>A game of a lobby machine playlist (125/MachinePlaylists).</summary>
