@@ -6,7 +6,8 @@
 // InScopeOf that type is one per child), with the given values registered there as their declared types; it is
 // initialized at once and disposed with the parent. Observe / ObserveWithResult give the task that ends with the
 // presenter (cancelled when it is disposed before it completes). Scheduler is the one the presentation was started on
-// (the game thread's); HasChild tells whether a child of a type is running.
+// (the game thread's); HasChild tells whether a child of a type is running. OnException ends it with a failure of its
+// work.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -33,6 +34,12 @@ namespace BRITEVEX.Viper
         protected TaskScheduler Scheduler { get; private set; } = TaskScheduler.Default;
 
         protected abstract Task OnInitialize();
+
+        /// <summary>What OnInitialize returns when it starts its work without waiting for it.</summary>
+        protected static Task<Monosyne.Unit> CompletedTask { get; } = Task.FromResult(Monosyne.Unit.Nothing);
+
+        /// <summary>A failure of the presenter's work: the presenter ends with it.</summary>
+        protected void OnException(Exception exception) => Fail(exception);
 
         protected abstract void OnDispose();
 
@@ -98,7 +105,32 @@ namespace BRITEVEX.Viper
                 return _children.Exists(child => child is TChild);
         }
 
-        private TChild AddChild<TChild>(Action<ContainerBuilder> provide) where TChild : PresenterBase
+        /// <summary>Whether the presenter has ended (completed, failed or disposed).</summary>
+        protected bool Completed => IsDisposed || _completion.Task.IsCompleted;
+
+        /// <summary>The children running now.</summary>
+        protected IReadOnlyList<PresenterBase> Children
+        {
+            get
+            {
+                lock (_children)
+                    return _children.ToArray();
+            }
+        }
+
+        /// <summary>Ends the child (it is disposed).</summary>
+        protected void RemoveChild(PresenterBase child) => child?.Dispose();
+
+        /// <summary>As AddChild with the value, with the configuration's registrations in the child's scope too.</summary>
+        protected TChild AddChild<TChild, TParam>(TParam param, Action<ContainerBuilder> configuration) where TChild : PresenterBase =>
+            AddChild<TChild>(b =>
+            {
+                configuration?.Invoke(b);
+                Provide(b, param);
+            });
+
+        /// <summary>Adds a child made in its own scope with the configuration's registrations.</summary>
+        protected TChild AddChild<TChild>(Action<ContainerBuilder> provide) where TChild : PresenterBase
         {
             if (IsDisposed)
                 throw new ObjectDisposedException(GetType().Name);

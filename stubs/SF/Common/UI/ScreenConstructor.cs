@@ -38,6 +38,7 @@ namespace SF.Common.UI
         Local,
         NodeAndContentManager,
         Hall,
+        Widget,
         PlayerScreen,
         PerOrientation,
         Simple,

@@ -9,6 +9,9 @@ namespace BRITEVEX.Bundles.API.Model
     /// </summary>
     public class BundleSkuUnitModel : SkuModel
     {
+        /// <summary>No unit: what a lookup that finds none answers.</summary>
+        public static readonly BundleSkuUnitModel Empty = new BundleSkuUnitModel(null, string.Empty, 0, string.Empty, false);
+
         public BundleSkuUnitModel(SkuDataModelBase data, string id, int multiplier, string skuId, bool isFiltered) : base(skuId, data)
         {
             Id = id;
@@ -21,5 +24,11 @@ namespace BRITEVEX.Bundles.API.Model
         public int Multiplier { get; }
 
         public bool IsFiltered { get; }
+
+        /// <summary>The unit's SKU type: its SKU id.</summary>
+        public string Type => SkuId;
+
+        /// <summary>The amount the unit's data gives (0 for data with no amount).</summary>
+        public double Amount => Data is BRITEVEX.SkuHandler.API.Model.Data.SkuDataAmountModel amount ? amount.Amount : 0;
     }
 }
