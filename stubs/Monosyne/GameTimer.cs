@@ -17,7 +17,12 @@ namespace Monosyne
             /// <summary>As Repeating (088's send button and gift timers).</summary>
             Repeat = Repeating,
             /// <summary>Every interval from the start, as Repeating (088's item timers).</summary>
-            FromNow = Repeating
+            FromNow = Repeating,
+            /// <summary>Once, as OneShot (107's emoji bubble and inactivity timers).</summary>
+            OneTime = OneShot,
+            NoRepeat = OneShot,
+            /// <summary>Goes on every interval until stopped, as Repeating (107's avatar spin delay).</summary>
+            Continue = Repeating
         }
 
         private readonly IFramePulse _framePulse;
@@ -42,7 +47,7 @@ namespace Monosyne
             Elapsed?.Invoke();
         }
 
-        private readonly int _intervalMs;
+        private int _intervalMs;
         private readonly TimerMode _mode;
         private Timer _timer;
         private int _generation;
@@ -63,6 +68,11 @@ namespace Monosyne
             _initialDelayMs = initialDelayMs;
             _intervalMs = intervalMs;
             _mode = TimerMode.Periodic;
+        }
+
+        /// <summary>As the periodic timer with an initial delay, the times in fractions of milliseconds.</summary>
+        public GameTimer(float initialDelayMs, float intervalMs) : this((int)initialDelayMs, (int)intervalMs)
+        {
         }
 
         private readonly int _initialDelayMs = -1;
@@ -95,6 +105,16 @@ namespace Monosyne
         {
             if (_counting)
                 _counted = 0;
+        }
+
+        /// <summary>Counts the new interval from now (a running timer goes on with it).</summary>
+        public void ResetTo(int intervalMs)
+        {
+            _intervalMs = intervalMs;
+            if (_counting)
+                _counted = 0;
+            else if (_timer != null)
+                Start();
         }
 
         public void Stop()

@@ -169,6 +169,9 @@ namespace XLog
         public void Error(string message, Exception e = null) => Write(LogLevel.Error, 0, message, e);
         public void Fatal(string message, Exception e = null) => Write(LogLevel.Fatal, 0, message, e);
 
+        /// <summary>A message at the level given.</summary>
+        public void Log(LogLevel level, string message, Exception e = null) => Write(level, 0, message, e);
+
         public void Trace(int category, string message, Exception e = null) => Write(LogLevel.Trace, category, message, e);
         public void Debug(int category, string message, Exception e = null) => Write(LogLevel.Debug, category, message, e);
         public void Info(int category, string message, Exception e = null) => Write(LogLevel.Info, category, message, e);

@@ -16,6 +16,10 @@ namespace ContentSystem.Scenes
 		UiV2,
 		Version3 = V3,
 		PlatformV3,
+		V140,
+		V3EngineScene,
+		CurrentUnlocalized,
+		Latest,
 		Default = V3
 	}
 }

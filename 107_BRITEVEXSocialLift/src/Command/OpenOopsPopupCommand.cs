@@ -22,18 +22,18 @@ namespace BRITEVEX.SocialLift.Command
         }
 
         /// <summary>
-        /// Acts only while the controller is in BeingDisposed; in any other state it returns an
+        /// Acts only while the controller is started; in any other state it returns an
         /// already-completed task and shows nothing. The popup call receives the controller's
         /// StopToken.
         /// </summary>
         public Task Execute(ControllerBase controller)
         {
-            if (controller.State != ControllerState.BeingDisposed)
+            if (controller.State != ControllerState.Started)
             {
                 return Task.CompletedTask;
             }
 
-            return controller.CreateAndShowPopup<Unit, AbstractNode>(
+            return controller.CreateAndShowPopup<GenericPopupResult, AbstractNode>(
                     _overlayFactory, 
                     () => _uiFactory.CreateAndInitialize<BRITEVEX.CommonViews.Popups.GenericErrorPopup>().SomethingWentWrong(),
                     controller.ViewContext,

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using EventBus.Events.Data;
-using BRITEVEX.Shared.Paths;
 
 namespace BRITEVEX.SocialLift.Contracts
 {

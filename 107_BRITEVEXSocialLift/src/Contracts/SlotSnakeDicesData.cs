@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using EventBus.Events.Data;
-using BRITEVEX.Shared.Paths;
 
 namespace BRITEVEX.SocialLift.Contracts
 {

@@ -1,6 +1,7 @@
 using Monosyne;
 using Monosyne.Scene.V3.Widgets;
 using Monosyne.Utils;
+using Monosyne.MVC;
 using SF.Common.UI.ModelView;
 using SF.Common.View;
 using BRITEVEX.SocialLift.Emoji.Model;

@@ -7,6 +7,7 @@ namespace BRITEVEX.SocialLift.Loading
     {
         WithoutAnimations = 0,
         EnteringAnimation = 1,
-        WithClosingAnimation = 2
+        WithClosingAnimation = 2,
+        NoClosingAnimation = WithoutAnimations
     }
 }

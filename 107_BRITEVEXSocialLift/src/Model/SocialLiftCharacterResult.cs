@@ -6,6 +6,7 @@ namespace BRITEVEX.SocialLift.Model
     public enum SocialLiftCharacterResult
     {
         Unknown = 0,
+        None = Unknown,
         PlayMachineGame = 1,
         CloseSocialLift = 2,
         RestartRoom = 3

@@ -6,6 +6,7 @@ namespace BRITEVEX.SocialLift.Model
     public enum SocialLiftLaunchSource
     {
         Unknown = 0,
+        None = Unknown,
         Arena = 1,
         Machine = 2
     }

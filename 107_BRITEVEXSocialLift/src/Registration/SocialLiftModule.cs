@@ -212,7 +212,7 @@ namespace BRITEVEX.SocialLift.Registration
             
             // One instance registration serves both arena contracts, so whoever asks for
             // IArenaComponent or ISlimArenaComponent gets a SocialLiftArenaComponent.
-            builder.RegisterType<SocialLiftArenaComponent>().As<Contracts.Arena.IArenaComponent>().As<Contracts.Arena.ISlimArenaComponent>().ExternallyOwned();
+            builder.RegisterType<SocialLiftArenaComponent>().As<BRITEVEX.Contracts.Arena.IArenaComponent>().As<BRITEVEX.Contracts.Arena.ISlimArenaComponent>().ExternallyOwned();
             builder.RegisterType<SocialLiftConnectionController>().ExternallyOwned();
 
             // Room progress: the controller and view are ExternallyOwned, and the presenter has

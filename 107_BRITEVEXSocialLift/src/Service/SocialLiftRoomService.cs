@@ -9,6 +9,7 @@ using SF.Common.Logging;
 using BRITEVEX.Contracts.Session;
 using BRITEVEX.Ixtalor.Api.Service;
 using BRITEVEX.Profile.API.Model;
+using CharacterModel = BRITEVEX.SocialLift.Character.Model.CharacterModel;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.SocialLift.Api.Dtos.Request;
 using BRITEVEX.SocialLift.Api.Dtos.Response;

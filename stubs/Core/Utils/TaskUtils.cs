@@ -36,6 +36,27 @@ namespace Core.Utils
             return done.Task;
         }
 
+        /// <summary>As FromEvent, for an event with an argument: the task gives the argument it was raised with.</summary>
+        public static Task<T> FromEvent<T>(Action<Action<T>> subscribe, Action<Action<T>> unsubscribe, CancellationToken token)
+        {
+            var done = new TaskCompletionSource<T>(TaskCreationOptions.RunContinuationsAsynchronously);
+            CancellationTokenRegistration registration = default(CancellationTokenRegistration);
+            Action<T> handler = null;
+            handler = value =>
+            {
+                unsubscribe(handler);
+                registration.Dispose();
+                done.TrySetResult(value);
+            };
+            subscribe(handler);
+            registration = token.Register(() =>
+            {
+                unsubscribe(handler);
+                done.TrySetCanceled(token);
+            });
+            return done.Task;
+        }
+
         /// <summary>Waits for the task, taking an exception of the given type as its end.</summary>
         public static async Task Ignore<TException>(this Task task) where TException : Exception
         {

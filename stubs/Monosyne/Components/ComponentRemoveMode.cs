@@ -30,6 +30,8 @@ namespace Monosyne.Components
         /// <summary>Disposed with its removal, unloading what it loaded, as Dispose (109's trophies scroll).</summary>
         Unload = Dispose,
         /// <summary>Only taken out of the scene, kept for reuse (125's machine playlist banner clears its holders so).</summary>
-        Hide = Scene
+        Hide = Scene,
+        /// <summary>Disposed with its removal, as Dispose (107's emoji panel).</summary>
+        DisposeAndDestroy = Dispose
     }
 }

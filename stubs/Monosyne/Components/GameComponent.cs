@@ -20,6 +20,9 @@ namespace Monosyne.Components
 
         public bool IsDisposed { get; private set; }
 
+        /// <summary>Whether the component is shown (a scene node and what it draws).</summary>
+        public bool Visible { get; set; } = true;
+
         public void Initialize()
         {
             if (IsInitialized)

@@ -24,5 +24,8 @@ namespace Monosyne.Dev
 
         /// <summary>An engine error message, through the handler the app set (nothing is written before it is set).</summary>
         public static void Error(string message) => Handler?.Write("ERROR {0}", message);
+
+        /// <summary>An engine information message, through the handler the app set.</summary>
+        public static void Info(string message) => Handler?.Write("INFO {0}", message);
     }
 }

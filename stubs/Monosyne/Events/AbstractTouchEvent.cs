@@ -7,14 +7,14 @@ namespace Monosyne.Events
     /// <summary>An event of a pointer (a finger or a mouse) on the screen.</summary>
     public abstract class AbstractPointerEvent : Event
     {
-    }
-
-    public abstract class AbstractTouchEvent : AbstractPointerEvent
-    {
         public Vector2D Position { get; set; }
 
         /// <summary>The touch, at Position.</summary>
         public Touch Touch => new Touch(Position);
+    }
+
+    public abstract class AbstractTouchEvent : AbstractPointerEvent
+    {
     }
 
     public class DownEvent : AbstractTouchEvent

@@ -1,4 +1,3 @@
-using Monosyne.Attributes;
 using BRITEVEX.SocialLift.Character.Presenter;
 using System;
 

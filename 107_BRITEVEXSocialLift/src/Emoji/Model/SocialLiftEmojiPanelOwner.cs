@@ -6,6 +6,7 @@ namespace BRITEVEX.SocialLift.Emoji.Model
     public enum SocialLiftEmojiPanelOwner
     {
         Room = 0,
+        FloorUI = Room,
         Machine = 1
     }
 }

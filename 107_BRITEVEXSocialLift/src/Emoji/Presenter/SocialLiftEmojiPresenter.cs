@@ -1,11 +1,12 @@
 using System.Linq;
 using Monosyne;
+using Monosyne.Components;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common.Logging;
 using SF.Common.UI.ModelView;
-using BRITEVEX.CommonViews.Items.TouchHook;
+using BRITEVEX.CommonViews.Items;
 using BRITEVEX.SocialLift.Emoji.Contract;
 using BRITEVEX.SocialLift.Emoji.Model;
 using BRITEVEX.Presenters.Presenter;

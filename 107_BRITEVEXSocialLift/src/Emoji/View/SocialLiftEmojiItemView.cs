@@ -1,5 +1,6 @@
 using ContentSystem.Scenes;
 using Monosyne;
+using Monosyne.Components;
 using Monosyne.Content;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
@@ -21,7 +22,7 @@ namespace BRITEVEX.SocialLift.Emoji.View
     [SceneResourceAttribute("SocialLiftModule/FloorFeature/emoji/sceneEmojiItem.object", ScreenConstructor.Width766Height1024,
         SceneVersion.V3EngineScene)]
     public class SocialLiftEmojiItemView : ScrollItemNode,
-        ModelView.IDataView<SocialLiftEmojiScrollItemViewModel>
+        SF.Common.UI.ModelView.IDataView<SocialLiftEmojiScrollItemViewModel>
     {
         private XLog.Logger Log => XLog.LogManager.Default.GetLogger(nameof(SocialLiftEmojiItemView));
 

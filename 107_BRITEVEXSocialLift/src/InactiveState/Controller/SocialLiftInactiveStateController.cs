@@ -7,7 +7,6 @@ using EventBus.Extensions;
 using Monosyne;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
-using SF.Common.Controllers.View;
 using SF.Common.Logging;
 using SF.Common.UI;
 using SF.Common.View;

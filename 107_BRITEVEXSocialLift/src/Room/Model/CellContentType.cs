@@ -6,6 +6,7 @@ namespace BRITEVEX.SocialLift.Room.Model
     public enum CellContentType
     {
         Unknown = 0,
+        None = Unknown,
         Hall = 1,
         SlotMachine = 2
     }

@@ -20,7 +20,7 @@ namespace BRITEVEX.SocialLift.Room.View
   using SF.Common.UI.Controls.V3;
 
   [SceneResource("SocialLiftModule/FloorFeature/game/sceneSocialLift@.object", ScreenConstructor.House, SceneVersion.V3)]
-  public class SocialLiftRoomPopup : PopupV3<Unit>, ISocialLiftRoomView
+  public class SocialLiftRoomPopup : PopupV3<Unit>, ISocialLiftRoomView, CellMap.View.ICellMap, ISocialLiftRoomTutorialView
   {
     #region fields
     public ControlNode _bgContainer;

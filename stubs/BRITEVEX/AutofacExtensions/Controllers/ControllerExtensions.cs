@@ -59,8 +59,17 @@ namespace BRITEVEX.AutofacExtensions.Controllers
             Action<TController> initializeAction)
             where TController : ControllerWithResultBase<TResult>
         {
+            return parent.CreateAndAddController<TController, TResult>(controllerFactory, overlayFactory, create, initializeAction, null, null);
+        }
+
+        /// <summary>The same, on the view context given (else the parent's); the argument is the one create gave the builder.</summary>
+        public static Task<OperationResult<TResult>> CreateAndAddController<TController, TResult>(this ControllerBase parent,
+            IControllerFactory controllerFactory, IOverlayFactory overlayFactory, Func<IControllerFactory, ControllerBuilder<TController>> create,
+            Action<TController> initializeAction, object parameter, IViewContext viewContext)
+            where TController : ControllerWithResultBase<TResult>
+        {
             var controller = create(controllerFactory)
-                .WithContext(parent.ViewContext)
+                .WithContext(viewContext ?? parent.ViewContext)
                 .Set(c => initializeAction?.Invoke(c))
                 .Build();
             return RunUnder(parent, controller, default(CancellationToken));

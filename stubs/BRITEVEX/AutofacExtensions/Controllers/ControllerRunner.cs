@@ -28,6 +28,15 @@ namespace BRITEVEX.AutofacExtensions.Controllers
             return result.IsCompleted ? result.Value : default(TResult);
         }
 
+        public async Task<TResult> Run<TController, TParam, TResult>(ControllerBase parent, TParam parameter, System.Action<TController> setup,
+            IViewContext lockedContext, IViewContext viewContext = null, CancellationToken cancellationToken = default(CancellationToken))
+            where TController : ControllerWithResultBase<TResult>
+        {
+            var result = await _controllerFactory.CreateAndAddController<TController, TResult>(parent, null, setup, parameter,
+                viewContext ?? lockedContext, cancellationToken);
+            return result.IsCompleted ? result.Value : default(TResult);
+        }
+
         public async Task<TResult> Run<TController, TResult>(ControllerBase parent, System.Action<TController> setup, object parameter = null,
             IViewContext viewContext = null, CancellationToken cancellationToken = default(CancellationToken))
             where TController : ControllerWithResultBase<TResult>

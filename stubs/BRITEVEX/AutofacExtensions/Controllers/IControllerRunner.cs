@@ -18,6 +18,12 @@ namespace BRITEVEX.AutofacExtensions.Controllers
             CancellationToken cancellationToken = default(CancellationToken))
             where TController : ControllerWithResultBase<TResult>;
 
+        /// <summary>The same with the action setting the controller up before it starts; on the view context given, else on
+        /// the locked context, else the parent's.</summary>
+        Task<TResult> Run<TController, TParam, TResult>(ControllerBase parent, TParam parameter, System.Action<TController> setup,
+            IViewContext lockedContext, IViewContext viewContext = null, CancellationToken cancellationToken = default(CancellationToken))
+            where TController : ControllerWithResultBase<TResult>;
+
         /// <summary>The same, the controller set up by the action before it starts.</summary>
         Task<TResult> Run<TController, TResult>(ControllerBase parent, System.Action<TController> setup, object parameter = null,
             IViewContext viewContext = null, CancellationToken cancellationToken = default(CancellationToken))

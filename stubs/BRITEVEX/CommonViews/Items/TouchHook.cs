@@ -14,6 +14,7 @@ namespace BRITEVEX.CommonViews.Items
     {
         private readonly TouchHooks _hooks;
         private bool _disposed;
+        private readonly List<AbstractNode> _ignored = new List<AbstractNode>();
 
         /// <summary>The id names the hook and the root node (if any) is where it is laid; neither changes what it catches here.</summary>
         public TouchHook(string id, AbstractNode rootNode, TouchHooks hooks)
@@ -37,8 +38,26 @@ namespace BRITEVEX.CommonViews.Items
             _hooks.Remove(this);
         }
 
-        internal void Cancel()
+        /// <summary>Touches on these nodes do not cancel the hook.</summary>
+        public void AddIgnoredObjects(params AbstractNode[] nodes)
         {
+            _ignored.AddRange(nodes);
+        }
+
+        /// <summary>Touches inside this node count as part of what the hook guards: they do not cancel it.</summary>
+        public void AddCumulative(AbstractNode node)
+        {
+            _ignored.Add(node);
+        }
+
+        /// <summary>Cancels the hook (for a touch on the node given, unless the hook lets that node through).</summary>
+        public void Cancel(AbstractNode touched = null)
+        {
+            for (var node = touched; node != null; node = node.Parent)
+            {
+                if (_ignored.Contains(node))
+                    return;
+            }
             Canceled?.Invoke();
         }
 
@@ -54,13 +73,16 @@ namespace BRITEVEX.CommonViews.Items
         private readonly List<TouchHook> _added = new List<TouchHook>();
 
         /// <summary>A touch on the screen: each hook added at that moment is canceled, in the order they were added.</summary>
-        public void Touch()
+        public void Touch() => Touch(null);
+
+        /// <summary>A touch on the node: as Touch, but a hook that lets the node through is not canceled.</summary>
+        public void Touch(AbstractNode touched)
         {
             TouchHook[] hooks;
             lock (_added)
                 hooks = _added.ToArray();
             foreach (var hook in hooks)
-                hook.Cancel();
+                hook.Cancel(touched);
         }
 
         internal void Add(TouchHook hook)

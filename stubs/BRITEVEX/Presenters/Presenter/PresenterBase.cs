@@ -1,6 +1,8 @@
 // Stand-in for the framework's presenter base (BRITEVEX.Presenters.Presenter.PresenterBase<TView>): a presenter over
-// the view its parameters carry, and the view's container, which disposes the view once the presenter let go of it.
+// the view its parameters carry; the view's container is the view's node, and disposing it lets the presenter go of
+// the view (OnViewDispose).
 using System;
+using Monosyne.Scene.V3;
 
 namespace BRITEVEX.Presenters.Presenter
 {
@@ -9,41 +11,36 @@ namespace BRITEVEX.Presenters.Presenter
         protected PresenterBase(PresenterParameters parameters)
         {
             View = (TView)parameters.View;
-            ViewContainer = new PresenterViewContainer(DisposeView);
+            ViewContainer = View as ContainerNode;
+            ViewContainer?.AddOwnership(new ViewRelease(OnViewDispose));
         }
 
         public TView View { get; }
 
-        /// <summary>The view as its owner holds it: disposing it lets the presenter go of the view (OnViewDispose), then disposes the view.</summary>
-        public PresenterViewContainer ViewContainer { get; }
+        /// <summary>The view's node, as its owner holds it: disposing it disposes the view, and the presenter lets go of it (OnViewDispose).</summary>
+        public ContainerNode ViewContainer { get; }
 
-        /// <summary>The view is about to be disposed.</summary>
+        /// <summary>The view is being disposed.</summary>
         protected virtual void OnViewDispose()
         {
         }
 
-        private void DisposeView()
+        /// <summary>Runs the presenter's release once, when the view that owns it is disposed.</summary>
+        private sealed class ViewRelease : IDisposable
         {
-            OnViewDispose();
-            (View as IDisposable)?.Dispose();
-        }
-    }
+            private Action _release;
 
-    /// <summary>Holds a presenter's view for its owner; disposed once.</summary>
-    public sealed class PresenterViewContainer : IDisposable
-    {
-        private Action _dispose;
+            public ViewRelease(Action release)
+            {
+                _release = release;
+            }
 
-        public PresenterViewContainer(Action dispose)
-        {
-            _dispose = dispose;
-        }
-
-        public void Dispose()
-        {
-            var dispose = _dispose;
-            _dispose = null;
-            dispose?.Invoke();
+            public void Dispose()
+            {
+                var release = _release;
+                _release = null;
+                release?.Invoke();
+            }
         }
     }
 }

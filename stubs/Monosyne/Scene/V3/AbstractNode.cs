@@ -23,8 +23,6 @@ namespace Monosyne.Scene.V3
 
         public string Id { get; set; }
 
-        public bool Visible { get; set; } = true;
-
         /// <summary>Kept hidden by the code (beside Visible, which a scene's states also set).</summary>
         public bool Hidden { get; set; }
 
@@ -39,6 +37,9 @@ namespace Monosyne.Scene.V3
         public bool IsInPoint(Vector2D point) => BoundingRect.Contains(new Point((int)point.X, (int)point.Y));
 
         public Vector2D CalculateLocalToWorld(Vector2D localPosition) => TransformModel.TransformVector(localPosition);
+
+        /// <summary>A world point in the node's own coordinates.</summary>
+        public Vector2D CalculateWorldToLocal(Vector2D worldPosition) => TransformModel.InvertTransformVector(ref worldPosition);
 
         /// <summary>The game's frame pulse, which the node's timers and animations run on.</summary>
         public IFramePulse FramePulse => Game?.FramePulse;

@@ -24,7 +24,11 @@ namespace Monosyne.Src.Utils
         {
             Main,
             /// <summary>The game thread, as Main.</summary>
-            Game = Main
+            Game = Main,
+            /// <summary>The game's logic thread, as Main (107's character presenter).</summary>
+            GameLogic = Main,
+            /// <summary>Any thread: nothing is checked.</summary>
+            AnyThread
         }
 
         public static void EnsureThread(ThreadType threadType)

@@ -9,5 +9,8 @@ namespace SF.Common.Network
     {
         /// <summary>The picture's file at the URL.</summary>
         Task<Stream> Load(string url, CancellationToken token);
+
+        /// <summary>The picture's file at the URL, however long it takes.</summary>
+        Task<Stream> Load(string url) => Load(url, CancellationToken.None);
     }
 }

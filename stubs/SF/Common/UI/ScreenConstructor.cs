@@ -42,6 +42,12 @@ namespace SF.Common.UI
         PlayerScreen,
         PerOrientation,
         Simple,
-        BasicElement
+        BasicElement,
+        House,
+        Unique,
+        GameScene,
+        Width766Height1024,
+        ByArmyLikeVersion,
+        ContentSystem
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the framework's UI control base (SF.Common.UI.UIControlV3): a node that holds a scene's root node (its
+// Stand-in for the framework's UI control base (SF.Common.UI.UIControlV3): a control node that holds a scene's root node (its
 // one child) and the content manager of the scene's folder. The constructor runs InitializeComponents, where a control
 // looks up its scene's children, so a control's constructor finds them set. Initializing the control initializes the
 // scene; disposing it (Dispose(bool)) disposes the scene and what it owns (such as the scene's content).
@@ -8,7 +8,7 @@ using Monosyne.Scene.V3;
 
 namespace SF.Common.UI
 {
-    public abstract class UIControlV3 : ContainerNode, IDisposableOwner
+    public abstract class UIControlV3 : ControlNode, IDisposableOwner
     {
         protected readonly ContainerNode _sceneObject;
 

@@ -20,5 +20,14 @@ namespace SF.Common.View
 
         Task<T> CreateAsync<T, TAttribute>(params object[] resourcePathBuilderArguments)
             where T : IDisposableOwner where TAttribute : ResourcePathAttribute;
+
+        /// <summary>The control over the scene its attribute names for the argument (args), initialized when
+        /// autoNestedPositioning is set; none (null) once the token is cancelled.</summary>
+        Task<T> CreateAsync<T, TAttribute>(bool autoNestedPositioning, object args, CancellationToken token = default(CancellationToken))
+            where T : IDisposableOwner where TAttribute : ResourcePathAttribute;
+
+        /// <summary>The same, the control initialized when immediately is set, for the first argument.</summary>
+        Task<T> CreateAsync<T, TAttribute>(bool immediately, object firstArg, CancellationToken cancellationToken, params object[] otherArgs)
+            where T : IDisposableOwner where TAttribute : ResourcePathAttribute;
     }
 }

@@ -8,7 +8,7 @@ using SF.Common.UI;
 
 namespace SF.Common.View
 {
-    public class OverlayFactory : IOverlayFactory
+    public class OverlayFactory : IOverlayFactoryWithText
     {
         public const string OverlayId = "overlay";
 
@@ -51,7 +51,7 @@ namespace SF.Common.View
     {
         public void Register(ContainerBuilder builder)
         {
-            builder.RegisterType<OverlayFactory>().As<IOverlayFactory>().SingleInstance();
+            builder.RegisterType<OverlayFactory>().As<IOverlayFactory>().As<IOverlayFactoryWithText>().SingleInstance();
         }
     }
 }

@@ -54,6 +54,21 @@ namespace SF.Common.View
             var metadata = ResourceMetadataUtils.GetResourceMetadata<TAttribute>(typeof(T), tag);
             return Task.FromResult(Create<T>(metadata.Path, metadata.Version));
         }
+
+        public Task<T> CreateAsync<T, TAttribute>(bool autoNestedPositioning, object args, CancellationToken token = default(CancellationToken))
+            where T : IDisposableOwner where TAttribute : ResourcePathAttribute
+        {
+            if (token.IsCancellationRequested)
+                return Task.FromResult(default(T));
+            var metadata = ResourceMetadataUtils.GetResourceMetadata<TAttribute>(typeof(T), args);
+            return Task.FromResult(Create<T>(metadata.Path, metadata.Version, autoNestedPositioning));
+        }
+
+        public Task<T> CreateAsync<T, TAttribute>(bool immediately, object firstArg, CancellationToken cancellationToken, params object[] otherArgs)
+            where T : IDisposableOwner where TAttribute : ResourcePathAttribute
+        {
+            return CreateAsync<T, TAttribute>(immediately, firstArg, cancellationToken);
+        }
     }
 
     public class UIFactoryModule : IModuleBootstrapper

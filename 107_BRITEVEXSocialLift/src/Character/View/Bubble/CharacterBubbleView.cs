@@ -1,6 +1,5 @@
 using System;
 using ContentSystem.Scenes;
-using ContentSystem.Unit;
 using Monosyne;
 using Monosyne.Content;
 using Monosyne.Ext;

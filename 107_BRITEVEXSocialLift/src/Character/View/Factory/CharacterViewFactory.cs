@@ -2,6 +2,7 @@ using BRITEVEX.SocialLift.Character.Model;
 using BRITEVEX.SocialLift.Character.View.Bubble;
 using BRITEVEX.SocialLift.Character.View.Sounds;
 using SF.Common.Logging;
+using SF.Common.UI;
 using SF.Common.View;
 using BRITEVEX.RemoteResourcesExtensions.Assets;
 using System.Threading.Tasks;
@@ -37,21 +38,16 @@ namespace BRITEVEX.SocialLift.Character.View.Factory
             // The result of the request is not checked, so creation goes ahead even when the
             // assets did not arrive.
             await RequestResources(param);
-            // Sounds and bubble are created first because the character view takes both as
-            // constructor arguments.
-            var charactersSounds = await _uiFactory.GetAsyncInstance<CharacterSounds>();
-            var characterBubble = await _uiFactory.GetAsyncInstance<CharacterBubbleView>();
-            var characterView = await _uiFactory.GetAsyncInstance<CharacterView>(
-                charactersSounds,
-                characterBubble,
-                param.OnFireLevel,
-                param.AvatarUrl,
-                param.IsOwnCharacter
-            );
+            // Sounds and bubble are created first; the character view, made from the scene of its
+            // character type, holds both.
+            var charactersSounds = await _uiFactory.CreateAndInitializeAsync<CharacterSounds>(param.Token);
+            var characterBubble = await _uiFactory.CreateAndInitializeAsync<CharacterBubbleView>(param.Token);
+            var characterView = await _uiFactory.CreateAsync<CharacterView, MultiSceneResourceAttribute>(true, param.CharacterType, param.Token);
 
             if(CheckIfAnyNull(charactersSounds, characterView, characterBubble))
                 return null;
 
+            characterView.SetSubViews(charactersSounds, characterBubble);
             return characterView;
 		}
 

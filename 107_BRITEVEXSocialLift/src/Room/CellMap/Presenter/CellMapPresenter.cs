@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
-using SF.Common.DebugArea;
 using SF.Common.Logging;
-using BRITEVEX.SocialLift.DI;
 using BRITEVEX.SocialLift.Room.CellMap.Model;
 using BRITEVEX.SocialLift.Room.CellMap.Model.IsometricModel;
 using BRITEVEX.SocialLift.Room.CellMap.PathFinder;

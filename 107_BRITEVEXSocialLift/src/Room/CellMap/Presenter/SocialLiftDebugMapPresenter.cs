@@ -128,8 +128,7 @@ namespace BRITEVEX.SocialLift.Room.CellMap.Presenter
         [Conditional("DEV_BUILD")]
         private void AddCellInfo(string info, Vector2D position, Color color)
         {
-            // The cast throws if the injected factory does not implement ISlotomaniaUIFactoryBase.
-            var content = ((ISlotomaniaUIFactoryBase)_uiFactory).CreateAndInitialize<DebugTextField>();
+            var content = _uiFactory.CreateAndInitialize<DebugTextField>();
             content.SetPosition(position);
             content.SetTextColor(color);
             content.SetText(info);

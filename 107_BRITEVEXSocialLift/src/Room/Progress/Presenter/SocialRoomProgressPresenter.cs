@@ -1,6 +1,6 @@
 using Monosyne.Ext;
-using SF.Common.UI.Controls.V3.Factory;
 using SF.Common.UI.Progress;
+using SF.Common.UI.Controls.V3.Factory;
 using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.SocialLift.Api.Models.RoomProgress;
 using BRITEVEX.SocialLift.Room.Progress.View;

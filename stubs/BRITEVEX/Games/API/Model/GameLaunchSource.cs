@@ -8,6 +8,8 @@ namespace BRITEVEX.Games.API.Model
         /// <summary>A screen that has made sure the lobby is shown first (125's player profile).</summary>
         Safe,
         /// <summary>A game of a lobby machine playlist (125/MachinePlaylists).</summary>
-        MachinePlaylist
+        MachinePlaylist,
+        /// <summary>The lobby arena (107's social room).</summary>
+        Arena
     }
 }

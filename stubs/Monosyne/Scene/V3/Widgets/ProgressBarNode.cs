@@ -18,7 +18,7 @@ namespace Monosyne.Scene.V3.Widgets
     {
         public float Min { get; private set; }
 
-        public float Max { get; private set; } = 1f;
+        public float Max { get; set; } = 1f;
 
         public float Value { get; set; }
 

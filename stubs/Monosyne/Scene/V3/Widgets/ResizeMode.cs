@@ -10,6 +10,7 @@ namespace Monosyne.Scene.V3.Widgets
         PercentFromViewport,
         Shrink,
         Strong,
-        Scale
+        Scale,
+        AspectFit
     }
 }

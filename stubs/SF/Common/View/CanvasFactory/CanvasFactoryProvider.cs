@@ -1,5 +1,5 @@
-// Stand-in for the framework's canvas factories (SF.Common.View.CanvasFactory.CanvasFactoryProvider); none of its
-// members are used in the build.
+// Stand-in for the framework's canvas factories (SF.Common.View.CanvasFactory.CanvasFactoryProvider): the screen
+// controllers that have canvases (the slot machines' screens) are not in this program, so no factory is up.
 using Autofac;
 using BRITEVEX.AutofacExtensions;
 
@@ -7,6 +7,7 @@ namespace SF.Common.View.CanvasFactory
 {
     public class CanvasFactoryProvider : ICanvasFactoryProvider
     {
+        public ICanvasFactory ResolveFactory(string name) => null;
     }
 
     public class CanvasFactoryProviderModule : IModuleBootstrapper

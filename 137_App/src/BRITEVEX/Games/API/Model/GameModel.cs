@@ -34,5 +34,8 @@ namespace BRITEVEX.Games.API.Model
 
         /// <summary>Whether the game is being launched from a lobby machine playlist.</summary>
         public bool IsPartOfMachinePlaylist { get; set; }
+
+        /// <summary>Where the game's latest launch came from; null before one sets it.</summary>
+        public ExtensionLaunchGameSource LaunchSource { get; set; }
     }
 }

@@ -1,6 +1,6 @@
 // Stand-in for the framework's web image node (SF.Common.UI.Controls.V3): a node showing the picture at its Url,
-// loaded with the given loader when the Url is set (no picture is decoded or drawn here); Loaded tells whether the
-// picture's file came.
+// loaded with the given loader when the Url is set, or given as a stream (no picture is decoded or drawn here); Loaded
+// tells whether the picture's file came.
 using System;
 using System.Threading;
 using System.Threading.Tasks;
@@ -56,6 +56,16 @@ namespace SF.Common.UI.Controls.V3
         public void UpdateSpriteSize()
         {
         }
+
+        /// <summary>The sheet the picture is drawn from; cleared (null), the node shows nothing.</summary>
+        public object SpriteFrameSheetReference
+        {
+            get => SpriteReferenceNode.SpriteFrameSheetReference;
+            set => SpriteReferenceNode.SpriteFrameSheetReference = value;
+        }
+
+        /// <summary>The picture's file, when it is given as a stream rather than by Url.</summary>
+        public System.IO.Stream Stream { get; set; }
 
         /// <summary>The node that draws the picture (the sheet it holds once one was loaded).</summary>
         public Monosyne.Scene.V3.Widgets.SpriteReferenceNode SpriteReferenceNode { get; } = new Monosyne.Scene.V3.Widgets.SpriteReferenceNode();

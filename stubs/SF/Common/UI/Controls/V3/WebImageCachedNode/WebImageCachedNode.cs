@@ -1,27 +1,20 @@
-// Stand-in for the framework's cached web image (SF.Common.UI.Controls.V3.WebImageCachedNode): a node that shows a
-// picture loaded from a URL through the web image loader; it keeps the URL it was last asked to show (nothing is
-// downloaded or drawn here).
+// Stand-in for the framework's cached web image (SF.Common.UI.Controls.V3.WebImageCachedNode): a web image node whose
+// pictures the loader may keep; it keeps the URL it was last asked to show.
 using Monosyne;
-using Monosyne.Scene.V3;
 using SF.Common.Network;
 
 namespace SF.Common.UI.Controls.V3.WebImageCachedNode
 {
-    public class WebImageCachedNode : ContainerNode
+    public class WebImageCachedNode : WebImageNode
     {
-        private readonly IWebImageLoader _imageLoader;
-
-        public WebImageCachedNode(Game game, IWebImageLoader imageLoader, bool keepAspectRatio) : base(game)
+        public WebImageCachedNode(Game game, IWebImageLoader imageLoader, bool keepAspectRatio) : base(game, imageLoader, keepAspectRatio)
         {
-            _imageLoader = imageLoader;
             KeepAspectRatio = keepAspectRatio;
         }
 
         public bool KeepAspectRatio { get; }
 
-        /// <summary>The URL of the picture shown.</summary>
-        public string Url { get; private set; }
-
+        /// <summary>Shows the picture at the URL (the requester names who asked).</summary>
         public void LoadAsync(string url, string requester)
         {
             Url = url;

@@ -1,0 +1,13 @@
+using BRITEVEX.Tournamania.API.Contracts;
+
+namespace BRITEVEX.Tournamania
+{
+    /// <summary>
+    /// The tournaments the player takes part in, by game. The contests list (IContestApi) has no implementation in the
+    /// tree and its contests name no game, so no game has a contest running here (0).
+    /// </summary>
+    public class TournamaniaService : ITournamaniaService
+    {
+        public long GetContestForGame(int gameId) => 0;
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for the framework's arena canvas provider (BRITEVEX.Contracts.Arena.ICanvasProvider): the arena's canvases
+// that its components draw on.
+namespace BRITEVEX.Contracts.Arena
+{
+    public interface ICanvasProvider
+    {
+    }
+}

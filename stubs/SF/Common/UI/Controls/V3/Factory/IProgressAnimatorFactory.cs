@@ -1,0 +1,29 @@
+// Stand-in for the framework's progress animator factory (SF.Common.UI.Controls.V3.Factory.IProgressAnimatorFactory)
+// and its registration: an animator on a frame pulse, from an initial value, handing each value to a callback.
+using System;
+using Autofac;
+using BRITEVEX.AutofacExtensions;
+using Monosyne;
+using SF.Common.UI.Progress;
+
+namespace SF.Common.UI.Controls.V3.Factory
+{
+    public interface IProgressAnimatorFactory
+    {
+        IProgressAnimator Create(IFramePulse framePulse, double initialValue, Action<double> onValue);
+    }
+
+    public class ProgressAnimatorFactory : IProgressAnimatorFactory
+    {
+        public IProgressAnimator Create(IFramePulse framePulse, double initialValue, Action<double> onValue) =>
+            new ProgressAnimator(framePulse, initialValue, onValue);
+    }
+
+    public class ProgressAnimatorFactoryModule : IModuleBootstrapper
+    {
+        public void Register(ContainerBuilder builder)
+        {
+            builder.RegisterType<ProgressAnimatorFactory>().As<IProgressAnimatorFactory>().SingleInstance();
+        }
+    }
+}

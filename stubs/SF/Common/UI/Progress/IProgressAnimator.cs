@@ -1,0 +1,11 @@
+// Stand-in for the framework's progress animator contract (SF.Common.UI.Progress.IProgressAnimator): moves a value
+// from one number to another over a time, frame by frame, handing each step to its owner.
+using System;
+
+namespace SF.Common.UI.Progress
+{
+    public interface IProgressAnimator : IDisposable
+    {
+        void Animate(double from, double to, float durationMs);
+    }
+}

@@ -1,0 +1,68 @@
+// Stand-in for the framework's progress animator (SF.Common.UI.Progress.ProgressAnimator): on each frame of its frame
+// pulse it moves the value evenly from the start to the end within the duration and hands the value on; the last
+// step hands the end value.
+using System;
+using Monosyne;
+
+namespace SF.Common.UI.Progress
+{
+    public class ProgressAnimator : IProgressAnimator
+    {
+        private readonly IFramePulse _framePulse;
+        private readonly Action<double> _onValue;
+        private double _from;
+        private double _to;
+        private float _duration;
+        private float _elapsed;
+        private bool _running;
+
+        public ProgressAnimator(IFramePulse framePulse, double initialValue, Action<double> onValue)
+        {
+            _framePulse = framePulse;
+            _onValue = onValue;
+            _from = _to = initialValue;
+        }
+
+        public void Animate(double from, double to, float durationMs)
+        {
+            _from = from;
+            _to = to;
+            _duration = durationMs;
+            _elapsed = 0;
+            if (durationMs <= 0)
+            {
+                Stop();
+                _onValue(to);
+                return;
+            }
+            if (!_running)
+            {
+                _running = true;
+                _framePulse.FramePulsate += OnFrame;
+            }
+        }
+
+        public void Dispose() => Stop();
+
+        private void OnFrame(float frameTimeMs)
+        {
+            _elapsed += frameTimeMs;
+            if (_elapsed >= _duration)
+            {
+                Stop();
+                _onValue(_to);
+                return;
+            }
+            _onValue(_from + (_to - _from) * _elapsed / _duration);
+        }
+
+        private void Stop()
+        {
+            if (_running)
+            {
+                _running = false;
+                _framePulse.FramePulsate -= OnFrame;
+            }
+        }
+    }
+}

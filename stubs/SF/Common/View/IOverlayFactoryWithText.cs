@@ -1,0 +1,8 @@
+// Stand-in for the framework's overlay factory contract whose overlay can carry a text (SF.Common.View); OverlayFactory
+// implements it.
+namespace SF.Common.View
+{
+    public interface IOverlayFactoryWithText : IOverlayFactory
+    {
+    }
+}
