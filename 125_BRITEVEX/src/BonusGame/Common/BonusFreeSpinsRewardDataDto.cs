@@ -25,7 +25,7 @@ namespace BRITEVEX.BonusGame.Common
         /// Optional values default to AddFreeSpins, zero amounts, a null combination list, a zero
         /// total bet and multiplier 1.
         /// </summary>
-        public BonusFreeSpinsRewardDataDto(BonusGameData bonusGameData, int freeSpins, int freeSpinMode, int[] gameFields, double initialFsWinAmount, double betValue, BonusFreeSpinsRewardDataTypes bonusFsRewardType = BonusFreeSpinsRewardDataTypes.AddFreeSpins,
+        public BonusFreeSpinsRewardDataDto(BonusGameData bonusGameData, int freeSpins, int freeSpinMode, int[] gameFields, double initialFsWinAmount = 0, double betValue = 0, BonusFreeSpinsRewardDataTypes bonusFsRewardType = BonusFreeSpinsRewardDataTypes.AddFreeSpins,
                                            double freeSpinsAmount = 0.0, List<double> externalGameCombinationAmounts = null, double totalBetValue = 0, int multiplier = 1)
         {    
             BonusGameData = bonusGameData;

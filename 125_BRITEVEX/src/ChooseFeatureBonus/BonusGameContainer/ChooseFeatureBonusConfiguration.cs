@@ -49,7 +49,7 @@ namespace BRITEVEX.ChooseFeatureBonus.BonusGameContainer
 		{
 			var miniGameContainer = new MiniGameContainer<BonusGameApiPreviewDto, BonusGameApiPlayDto, ChooseFeatureBonusStartModel, ChooseFeatureBonusClickModel>(
 				new MiniGameSet<BonusGameApiPreviewDto, BonusGameApiPlayDto, ChooseFeatureBonusStartModel, ChooseFeatureBonusClickModel>(
-					MiniGameSetOptions.None,
+					0,
 					GetPaths(bonusGameData.Type),
 					GetResourceIdMapping(),
 					new ChooseFeatureBonusDataBuilder(bonusGameData),

@@ -148,26 +148,26 @@ namespace BRITEVEX.Episodes2Wheel.BonusGameContainer
         public static readonly Dictionary<string, ISectorWheelRotationAnimationFactory> SectorWheelRotationAnimationProvider = new Dictionary<string, ISectorWheelRotationAnimationFactory>
         {
             { OuterWheelId, new SectorWheelRotationAnimationFactory(
-                affectedItemId: OuterWheelId,
-                sectorCount: WheelSectorCount,
-                isClockwise: true,
-                equilibriumTimeoutRight: 4000, // 4.0 sec
-                equilibriumTimeoutLeft: 2000, // 2.0 sec
-                beginRightSpeedTime: 0.7f,
-                beginLeftSpeedTime: 3f,
-                endSpeedTime: 1f,
-                additinalSpeed: 10f) }
+                OuterWheelId,
+                WheelSectorCount,
+                true,
+                4000, // 4.0 sec
+                2000, // 2.0 sec
+                0.7f,
+                3f,
+                1f,
+                10f) }
             ,
             { InnerWheelId, new SectorWheelRotationAnimationFactory(
-                affectedItemId: InnerWheelId,
-                sectorCount: WheelSectorCount,
-                isClockwise: false,
-                equilibriumTimeoutRight: 4000, // 4.0 sec
-                equilibriumTimeoutLeft: 2000, // 2.0 sec
-                beginRightSpeedTime: 0.5f,
-                beginLeftSpeedTime: 3f,
-                endSpeedTime: 1f,
-                additinalSpeed: 10f) }
+                InnerWheelId,
+                WheelSectorCount,
+                false,
+                4000, // 4.0 sec
+                2000, // 2.0 sec
+                0.5f,
+                3f,
+                1f,
+                10f) }
         };
     }
 }

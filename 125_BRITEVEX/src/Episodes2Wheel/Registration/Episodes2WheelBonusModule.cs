@@ -28,73 +28,73 @@ namespace BRITEVEX.Episodes2Wheel.Registration
             // providers; only the resolved services come from the container.
             builder.Register(r =>
                 new Episodes2WheelBonusConfiguration(
-                    minigameResourceHolder: "FeatureTopMostHolder",
-                    bonusGameTypeName: "episodes2_wheel_bonus_0",
-                    minigameResourcePaths: new[] {
+                    "FeatureTopMostHolder",
+                    "episodes2_wheel_bonus_0",
+                    new[] {
                         Episodes2WheelBonusConstants.Episodes2WheelBonusResourcePath0,
                         Episodes2WheelBonusConstants.EndPopupResourcePath0
                     },
-                    wheelType: 0,
-                    miniGameSceneProvider: new MiniGameSceneProvider(),
-                    bonusGameActionFactoryContainerProvider: new BonusGameActionFactoryContainerProvider(
+                    0,
+                    new MiniGameSceneProvider(),
+                    new BonusGameActionFactoryContainerProvider(
                         r.Resolve<EventBus.IEventBusPublisher>(),
                         Episodes2WheelBonusConstants.SectorWheelRotationAnimationProvider,
-                        bonusGameActionFactoryExecutor: "BRITEVEX.BonusGame"),
-                    inputProcessorFactory: () =>
+                        "BRITEVEX.BonusGame"),
+                    () =>
                         new Episodes2WheelBonusInputProcessor(),
-                    bonusGameSoundSwitcher: r.Resolve<IBonusGameSoundSwitcher>(),
-                    bonusGameServiceV1Api: r.Resolve<IBonusGameServiceV1Api>(),
-                    executionStrategies: r.Resolve<IExecutionStrategies>(),
-                    sceneFactory: r.Resolve<SceneFactory>(),
-                    bonusGameAnimationPlayerFactory: r.Resolve<IBonusGameAnimationPlayerFactory>()))
+                    r.Resolve<IBonusGameSoundSwitcher>(),
+                    r.Resolve<IBonusGameServiceV1Api>(),
+                    r.Resolve<IExecutionStrategies>(),
+                    r.Resolve<SceneFactory>(),
+                    r.Resolve<IBonusGameAnimationPlayerFactory>()))
                 .As<IBonusGameConfiguration>()
                 .WithMetadata("type", "HighLifeMysteryWheel0");
 
             builder.Register(r =>
                 new Episodes2WheelBonusConfiguration(
-                    minigameResourceHolder: "FeatureTopMostHolder",
-                    bonusGameTypeName: "episodes2_wheel_bonus_1",
-                    minigameResourcePaths: new[] {
+                    "FeatureTopMostHolder",
+                    "episodes2_wheel_bonus_1",
+                    new[] {
                         Episodes2WheelBonusConstants.Episodes2WheelBonusResourcePath1,
                         Episodes2WheelBonusConstants.EndPopupResourcePath1
                     },
-                    wheelType: 1,
-                    miniGameSceneProvider: new MiniGameSceneProvider(),
-                    bonusGameActionFactoryContainerProvider: new BonusGameActionFactoryContainerProvider(
+                    1,
+                    new MiniGameSceneProvider(),
+                    new BonusGameActionFactoryContainerProvider(
                         r.Resolve<EventBus.IEventBusPublisher>(),
                         Episodes2WheelBonusConstants.SectorWheelRotationAnimationProvider,
-                        bonusGameActionFactoryExecutor: "BRITEVEX.BonusGame"),
-                    inputProcessorFactory: () =>
+                        "BRITEVEX.BonusGame"),
+                    () =>
                         new Episodes2WheelBonusInputProcessor(),
-                    bonusGameSoundSwitcher: r.Resolve<IBonusGameSoundSwitcher>(),
-                    bonusGameServiceV1Api: r.Resolve<IBonusGameServiceV1Api>(),
-                    executionStrategies: r.Resolve<IExecutionStrategies>(),
-                    sceneFactory: r.Resolve<SceneFactory>(),
-                    bonusGameAnimationPlayerFactory: r.Resolve<IBonusGameAnimationPlayerFactory>()))
+                    r.Resolve<IBonusGameSoundSwitcher>(),
+                    r.Resolve<IBonusGameServiceV1Api>(),
+                    r.Resolve<IExecutionStrategies>(),
+                    r.Resolve<SceneFactory>(),
+                    r.Resolve<IBonusGameAnimationPlayerFactory>()))
                 .As<IBonusGameConfiguration>()
                 .WithMetadata("type", "HighLifeMysteryWheel1");
 
             builder.Register(r =>
                 new Episodes2WheelBonusConfiguration(
-                    minigameResourceHolder: "FeatureTopMostHolder",
-                    bonusGameTypeName: "episodes2_wheel_bonus_2",
-                    minigameResourcePaths: new[] {
+                    "FeatureTopMostHolder",
+                    "episodes2_wheel_bonus_2",
+                    new[] {
                         Episodes2WheelBonusConstants.Episodes2WheelBonusResourcePath2,
                         Episodes2WheelBonusConstants.EndPopupResourcePath2
                     },
-                    wheelType: 2,
-                    miniGameSceneProvider: new MiniGameSceneProvider(),
-                    bonusGameActionFactoryContainerProvider: new BonusGameActionFactoryContainerProvider(
+                    2,
+                    new MiniGameSceneProvider(),
+                    new BonusGameActionFactoryContainerProvider(
                         r.Resolve<EventBus.IEventBusPublisher>(),
                         Episodes2WheelBonusConstants.SectorWheelRotationAnimationProvider,
-                        bonusGameActionFactoryExecutor: "BRITEVEX.BonusGame"),
-                    inputProcessorFactory: () =>
+                        "BRITEVEX.BonusGame"),
+                    () =>
                         new Episodes2WheelBonusInputProcessor(),
-                    bonusGameSoundSwitcher: r.Resolve<IBonusGameSoundSwitcher>(),
-                    bonusGameServiceV1Api: r.Resolve<IBonusGameServiceV1Api>(),
-                    executionStrategies: r.Resolve<IExecutionStrategies>(),
-                    sceneFactory: r.Resolve<SceneFactory>(),
-                    bonusGameAnimationPlayerFactory: r.Resolve<IBonusGameAnimationPlayerFactory>()))
+                    r.Resolve<IBonusGameSoundSwitcher>(),
+                    r.Resolve<IBonusGameServiceV1Api>(),
+                    r.Resolve<IExecutionStrategies>(),
+                    r.Resolve<SceneFactory>(),
+                    r.Resolve<IBonusGameAnimationPlayerFactory>()))
                 .As<IBonusGameConfiguration>()
                 .WithMetadata("type", "HighLifeMysteryWheel2");
         }

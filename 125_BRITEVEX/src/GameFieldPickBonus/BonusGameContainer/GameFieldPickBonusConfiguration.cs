@@ -42,15 +42,15 @@ namespace BRITEVEX.GameFieldPickBonus.BonusGameContainer
         {
             var container = new MiniGameContainer<BonusGameApiPreviewDto, BonusGameApiPlayDto, GameFieldPickBonusStartModel, GameFieldPickBonusClickModel>(
                 new MiniGameSet<BonusGameApiPreviewDto, BonusGameApiPlayDto, GameFieldPickBonusStartModel, GameFieldPickBonusClickModel>(
-                    priority: 0,
-                    resources: new[] { _resourcePath },
+                    miniGameId: 0,
+                    paths: new[] { _resourcePath },
                     resourceIdMapping: GetResourceIdMapping(),
                     dataBuilder: new GameFieldPickBonusDataBuilder(bonusGameData),
                     actionBuilder: new GameFieldPickBonusActionBuilder(),
                     inputProcessor: new MiniGameOneClickInputProcessor<GameFieldPickBonusStartModel, GameFieldPickBonusClickModel>(
-                        itemIdTemplate: "item_{0}",
-                        enabledStateName: "root",
-                        interactionNameTemplate: "interact_item_{0}")));
+                        buttonGamePlayIdPattern: "item_{0}",
+                        rootObjectId: "root",
+                        buttonInteractIdPattern: "interact_item_{0}")));
             
             var actionFactoryContainerProvider = new BonusGameActionFactoryContainerProvider(_eventBusPublisher);
             container.SetActionFactoryContainerProvider(actionFactoryContainerProvider);

@@ -11,6 +11,8 @@ using BRITEVEX.TextValueFormatter.Implementation;
 
 namespace BRITEVEX.LaMuseumBonus.BonusGameContainer
 {
+	using AnimationBuilder = BRITEVEX.AnimationBuilder.Implementation.Builders.AnimationBuilder;
+
 	/// <summary>
 	/// Builds the animation series for start, restore, each click and the end popup of the bonus.
 	/// </summary>

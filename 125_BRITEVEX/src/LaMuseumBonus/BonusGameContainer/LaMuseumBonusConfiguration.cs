@@ -12,6 +12,7 @@ using SF.Common.Utils;
 using BRITEVEX.MinigameCore.Contracts;
 using BRITEVEX.MinigameCore.Implementation;
 using BRITEVEX.AnimationBuilder.Implementation;
+using BRITEVEX.LaMuseumBonus.BonusGameContainer.Models;
 
 namespace BRITEVEX.LaMuseumBonus.BonusGameContainer
 {

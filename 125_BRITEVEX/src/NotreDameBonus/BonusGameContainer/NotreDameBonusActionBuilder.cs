@@ -10,6 +10,8 @@ using BRITEVEX.TextValueFormatter.Implementation;
 
 namespace BRITEVEX.NotreDameBonus.BonusGameContainer
 {
+	using AnimationBuilder = BRITEVEX.AnimationBuilder.Implementation.Builders.AnimationBuilder;
+
 	/// <summary>
 	/// Builds the wheel bonus animations. It holds state between calls, so one instance must serve
 	/// one game session.

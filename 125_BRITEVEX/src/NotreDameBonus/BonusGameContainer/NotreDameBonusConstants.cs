@@ -62,8 +62,8 @@ namespace BRITEVEX.NotreDameBonus.BonusGameContainer
         /// </summary>
         public static readonly Dictionary<string, ISectorWheelRotationAnimationFactory> SectorWheelRotationAnimationProvider = new Dictionary<string, ISectorWheelRotationAnimationFactory>
         {
-            {"wheel", new SectorWheelRotationAnimationFactory(path: "wheel", sectorCount: WheelSectorCount, 
-            isClockwise: true, baseTime: BaseWheelRotationTime) }
+            {"wheel", new SectorWheelRotationAnimationFactory("wheel", WheelSectorCount, 
+            true, BaseWheelRotationTime) }
         };
 
         /// <summary>

@@ -13,6 +13,8 @@ using BRITEVEX.TextValueFormatter.Implementation.Container;
 
 namespace BRITEVEX.PreciousGemstone.BonusGameContainer
 {
+    using AnimationBuilder = BRITEVEX.AnimationBuilder.Implementation.Builders.AnimationBuilder;
+
     /// <summary>
     /// Builds the animation series for each phase of the pick bonus: start, restore after reload,
     /// navigation clicks and pick responses.

@@ -73,7 +73,7 @@ namespace BRITEVEX.PreciousGemstone.BonusGameContainer
         {
             var minigame = new MiniGameContainer<BonusGameApiPreviewDto, BonusGameApiPlayDto, PreciousGemstoneBonusStartModel, PreciousGemstoneBonusClickModel>(
                 new MiniGameSet<BonusGameApiPreviewDto, BonusGameApiPlayDto, PreciousGemstoneBonusStartModel, PreciousGemstoneBonusClickModel>(
-                        minigameId: 1,
+                        miniGameId: 1,
                         new[] { _resourcePath, _startPopupPath, _endPopupPath },
                         GetResourceIdMapping(),
                         new PreciousGemstoneBonusDataBuilder(bonusGameData, additionalInfo),

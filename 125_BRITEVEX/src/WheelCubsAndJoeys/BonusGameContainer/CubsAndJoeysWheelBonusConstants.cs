@@ -102,8 +102,8 @@ namespace BRITEVEX.WheelCubsAndJoeys.BonusGameContainer
         public static readonly Dictionary<string, ISectorWheelRotationAnimationFactory>
             SectorWheelRotationAnimationProvider = new Dictionary<string, ISectorWheelRotationAnimationFactory>
             {
-                {WheelItemId, new SectorWheelRotationAnimationFactory(resourceId: WheelItemId, amountOfSectors: 7,
-                    isLooping: true)}
+                {WheelItemId, new SectorWheelRotationAnimationFactory(WheelItemId, 7,
+                    true)}
             };
     }
 }

@@ -99,10 +99,10 @@ namespace BRITEVEX.WheelFreeSpins.BonusGameContainer
                     (
                         ExternalWheelId,
                         WheelSectorCount,
-                        IsWinEventSectorId:true,
-                        MinDurationInMilliseconds: 4000f,
-                        DurationStepInMilliseconds: 2000f,
-                        FastRotationCoefficient: 0.36f
+                        true,
+                        4000f,
+                        2000f,
+                        0.36f
                     )
                 },
                 {
@@ -110,10 +110,10 @@ namespace BRITEVEX.WheelFreeSpins.BonusGameContainer
                 (
                     InnerWheelId,
                     WheelSectorCount,
-                        IsWinEventSectorId:false,
-                        MinDurationInMilliseconds: 4000f,
-                        DurationStepInMilliseconds: 2000f,
-                        FastRotationCoefficient: 0.36f
+                        false,
+                        4000f,
+                        2000f,
+                        0.36f
                 )
                 },
             };

@@ -18,6 +18,29 @@ namespace BRITEVEX.MinigameCore.Dto
         Last = Finish,
         GameOver = Finish,
         Win = Finish,
-        BonusGameEnd = Finish
+        BonusGameEnd = Finish,
+        // The names the pick, wheel and popup bonus games give them (a lone popup's only click is its last).
+        InProgress = Click,
+        Continue = Click,
+        Selected = Click,
+        CLICK_ACCEPTED = Click,
+        ProcessingGame = Click,
+        GameInProgress = Click,
+        FreeSpinState = Click,
+        Start = Click,
+        BonusGameOver = Finish,
+        Complete = Finish,
+        Completed = Finish,
+        LAST_CLICK = Finish,
+        MiniGameCompleted = Finish,
+        FinishedGame = Finish,
+        GameOverState = Finish,
+        Done = Finish,
+        BonusGameFinished = Finish,
+        End = Finish,
+        StartState = Finish,
+        Restore = Finish,
+        Response = Finish,
+        Animation = Finish
     }
 }

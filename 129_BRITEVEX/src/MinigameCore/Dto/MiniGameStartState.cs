@@ -12,6 +12,25 @@ namespace BRITEVEX.MinigameCore.Dto
 		New = Start,
 		BonusGamePickAvailable = Start,
 		Resume = Restore,
-		RestoreState = Restore
+		RestoreState = Restore,
+		// The names the pick, wheel and popup bonus games give them: a first start, and a game the server has
+		// rounds of already.
+		Preview = Start,
+		NoInteraction = Start,
+		NormalInGame = Start,
+		UserChoice = Start,
+		Proceed = Start,
+		NOT_INITIALIZED = Start,
+		GameReady = Start,
+		GameStart = Start,
+		NewState = Start,
+		Intro = Start,
+		Started = Start,
+		GAME_IN_PROGRESS = Restore,
+		GameInProgress = Restore,
+		GameReturning = Restore,
+		LoadedState = Restore,
+		Restored = Restore,
+		Continue = Restore
 	}
 }

@@ -13,6 +13,25 @@ namespace BRITEVEX.MinigameCore.Dto
 		Choose = Play,
 		NotSet = Play,
 		Info = Interact,
-		AdditionalWidget = Interact
+		AdditionalWidget = Interact,
+		// The names the pick, wheel and popup bonus games give them: their button or pick, and their info and
+		// help buttons.
+		Button = Play,
+		Canceled = Play,
+		Click = Play,
+		Default = Play,
+		INVALID = Play,
+		Input = Play,
+		Normal = Play,
+		Option1 = Play,
+		Positive = Play,
+		Spin = Play,
+		UserInput = Play,
+		Infobutton = Interact,
+		InfoDialog = Interact,
+		MoreBtnTap = Interact,
+		MoreInfo = Interact,
+		Navigation = Interact,
+		ClickWithMotion = Interact
     }
 }

@@ -3,7 +3,7 @@ namespace Monosyne.Actions.Interval
 {
     public class EmptyIntervalAction : AbstractIntervalAction
     {
-        public EmptyIntervalAction(float durationInMilliseconds)
+        public EmptyIntervalAction(float durationInMilliseconds = 0)
         {
             DurationInMilliseconds = durationInMilliseconds;
         }

@@ -46,6 +46,12 @@ namespace Monosyne.Scene.V3
             return played.Task;
         }
 
+        /// <summary>Sends the machine to the state of that id.</summary>
+        public void ToState(string stateId)
+        {
+            StateMachine.SendEvent(new Event(stateId));
+        }
+
         /// <summary>Whether the machine is in the state.</summary>
         public bool IsInState(string stateId) => StateMachine.ActiveState.Id == stateId;
     }

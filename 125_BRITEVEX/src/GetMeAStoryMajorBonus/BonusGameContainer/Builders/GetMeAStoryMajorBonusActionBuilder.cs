@@ -124,7 +124,7 @@ namespace BRITEVEX.GetMeAStoryMajorBonus.BonusGameContainer.Builders
             {
                 // After 3000 ms the reward event is dispatched, then the game hides.
                 builder.General.Delay(3000);
-                builder.Event.DispatchEvent(nameof(BRITEVEX.BonusGame.Common.Events.BonusGameFreeSpinsGiven), dto.RewardDataDto);
+                builder.Event.DispatchEvent("BonusGameFreeSpinsGiven", dto.RewardDataDto);
                 builder.State.WaitState(RootControlId, HideState);
             }
 

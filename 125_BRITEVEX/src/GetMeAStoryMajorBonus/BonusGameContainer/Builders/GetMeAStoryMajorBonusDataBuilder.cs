@@ -233,12 +233,12 @@ namespace BRITEVEX.GetMeAStoryMajorBonus.BonusGameContainer.Builders
                 // selected has already been read.
                 if (GetMeAStoryMajorBonusConstants.IdItemsForInnerWheel.Contains(item.itemId) & selected)
                 {
-                    // The division is integer division, so 360 / ItemsOnWheelCount truncates when
+                    // The division is integer division, so 360 / WheelSectorCount truncates when
                     // the count does not divide 360. For example, with 8 items and itemId 3, the
                     // angle is -(45*5 % 360) = -225.
-                    return -(360/GetMeAStoryMajorBonusConstants.ItemsOnWheelCount*
-                             (GetMeAStoryMajorBonusConstants.ItemsOnWheelCount - item.itemId%
-                              GetMeAStoryMajorBonusConstants.ItemsOnWheelCount)%360);
+                    return -(360/GetMeAStoryMajorBonusConstants.WheelSectorCount*
+                             (GetMeAStoryMajorBonusConstants.WheelSectorCount - item.itemId%
+                              GetMeAStoryMajorBonusConstants.WheelSectorCount)%360);
                 }
             }
             return 0f;

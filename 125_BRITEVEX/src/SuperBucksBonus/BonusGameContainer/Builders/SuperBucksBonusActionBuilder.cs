@@ -12,6 +12,8 @@ using System.Linq;
 
 namespace BRITEVEX.SuperBucksBonus.BonusGameContainer.Builders
 {
+	using AnimationBuilder = BRITEVEX.AnimationBuilder.Implementation.Builders.AnimationBuilder;
+
 	/// <summary>
 	/// Builds the free-spin choice animations: filling in the option labels, the pick animation,
 	/// and the reward event.

@@ -9,6 +9,8 @@ using BRITEVEX.TextValueFormatter.Implementation.Container;
 
 namespace BRITEVEX.SweetToothCoinGrab.BonusGameContainer.Builders
 {
+	using AnimationBuilder = BRITEVEX.AnimationBuilder.Implementation.Builders.AnimationBuilder;
+
 	/// <summary>
 	/// Builds the repeat-win popup animations; the popup variant depends on whether this was the
 	/// last coin grab.

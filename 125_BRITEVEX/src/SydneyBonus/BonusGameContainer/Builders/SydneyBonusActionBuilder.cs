@@ -13,6 +13,8 @@ using BRITEVEX.TextValueFormatter.Implementation;
 
 namespace BRITEVEX.SydneyBonus.BonusGameContainer.Builders
 {
+    using AnimationBuilder = BRITEVEX.AnimationBuilder.Implementation.Builders.AnimationBuilder;
+
     /// <summary>
     /// Builds the animation series for each phase of the coin-toss ladder bonus from the models the
     /// data builder produces.

@@ -35,8 +35,8 @@ namespace BRITEVEX.WheelCubsAndJoeys.BonusGameContainer.Builders
             // Hiding the button, starting the spin sound and turning the wheel run together.
             return BRITEVEX.AnimationBuilder.Implementation.Builders.AnimationBuilder
                 .CreateParallel(actionFactoryContainer)
-                    .State.ChangeState(CubsAndJoeysWheelBonusConstants.SpinButtonId, "hide", isResetTimer: false)
-                    .State.ChangeState(CubsAndJoeysWheelBonusConstants.SoundWheelSpin, "play", isResetTimer: false)
+                    .State.ChangeState(CubsAndJoeysWheelBonusConstants.SpinButtonId, "hide", false)
+                    .State.ChangeState(CubsAndJoeysWheelBonusConstants.SoundWheelSpin, "play", false)
                     .Wheel.Start(CubsAndJoeysWheelBonusConstants.WheelItemId)
                 .Build();
         }
@@ -48,7 +48,7 @@ namespace BRITEVEX.WheelCubsAndJoeys.BonusGameContainer.Builders
                 .CreateSeries(actionFactoryContainer)
                     .Wheel.Stop(CubsAndJoeysWheelBonusConstants.WheelItemId, dto.BonusSectorInfo.SectorId)
                     .Sound.PlaySound(CubsAndJoeysWheelBonusConstants.SoundWheelStop)
-                    .State.ChangeState(CubsAndJoeysWheelBonusConstants.SoundWheelSpin, "default", isResetTimer: false);
+                    .State.ChangeState(CubsAndJoeysWheelBonusConstants.SoundWheelSpin, "default", false);
 
             if (dto.BonusSectorInfo.IsWinAllSector)
             {

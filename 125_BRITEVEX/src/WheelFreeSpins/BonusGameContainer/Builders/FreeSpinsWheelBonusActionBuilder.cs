@@ -106,7 +106,7 @@ namespace BRITEVEX.WheelFreeSpins.BonusGameContainer.Builders
                 // makes int.Parse throw.
                 animation.Text.AnimateTextProgress("txt_freeSpins", int.Parse(_bonusStartDto.FreeSpinAmount),
                                                    dto.RewardDataDto.FreeSpins, 1000,
-                                                   new SimpleDigitRangeFormatter(), toBoldInTheEnd: true, setStringInTheEnd: false);
+                                                   new SimpleDigitRangeFormatter(), updateOnEnd: false);
                 animation.State.WaitState("free_spins_txt_anim", "anim_1");
                 animation.State.ChangeState("free_spins_txt_anim", "static");
                 animation.Group.End();

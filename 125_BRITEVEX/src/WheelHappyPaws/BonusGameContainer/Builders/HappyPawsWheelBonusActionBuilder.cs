@@ -10,6 +10,8 @@ using Monosyne.Actions.Interval;
 
 namespace BRITEVEX.WheelHappyPaws.BonusGameContainer.Builders
 {
+	using AnimationBuilder = BRITEVEX.AnimationBuilder.Implementation.Builders.AnimationBuilder;
+
 	/// <summary>
 	/// Builds the animations for the Happy Paws wheel: sector values on start and restore, the spin
 	/// on click, and the stop, sounds and win reveal once the server answers.

@@ -6,6 +6,8 @@ namespace BRITEVEX.AnimationBuilder.Contracts.Builders
 	public enum ParallelType
 	{
 		WaitAll,
+		// The name some bonus games give it.
+		All = WaitAll,
 		/// <summary>
 		/// The group completes when its first child finishes.
 		/// </summary>

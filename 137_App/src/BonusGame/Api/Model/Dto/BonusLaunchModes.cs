@@ -9,6 +9,10 @@ namespace BonusGame.Api.Model.Dto
         Slot,
         AutonomousSlot,
         Mfe,
-        SkuBonus
+        SkuBonus,
+        // The names some bonus games give them.
+        fromSlot = Slot,
+        SlotLaunch = Slot,
+        FindMissing = Mfe
     }
 }

@@ -6,5 +6,6 @@ namespace BonusGame.Api.Model.Dto.V1
     public class FeaturesDto
     {
         public int id;
+        public bool matched;
     }
 }
