@@ -25,7 +25,7 @@ namespace BRITEVEX.CubsAndJoeysSuperFsBonus.BonusGameContainer.InputProcessor
             {
                 button.Clicked -= SubscribeAction;
                 button.Disabled = true;
-                completionSource.SetResult(new UserActionResult(0, UserActionType.None));
+                completionSource.SetResult(new UserActionResult(0, UserActionType.Play));
             }
 
             button.Clicked += SubscribeAction;
