@@ -26,13 +26,16 @@ namespace Game.Tests
         private readonly TestApp _app;
         private readonly ILifetimeScope _session;
         private readonly List<string> _ended = new List<string>();
-        private readonly List<object> _freeSpins = new List<object>();
+        private readonly List<(string Name, object Data)> _rewards = new List<(string, object)>();
         private readonly List<IDisposable> _subscriptions = new List<IDisposable>();
 
         /// <summary>The configurations' scenes, written as blank placeholders before the program starts.</summary>
         private static readonly string[] ScenePaths =
         {
             BRITEVEX.CubsAndJoeysSuperFsBonus.BonusGameContainer.CubsAndJoeysSuperFsBonusConstants.BonusResourcePath,
+            BRITEVEX.HappyPawsSuperFsBonus.Registration.HappyPawsSuperFsBonusModule.ResourcePath,
+            BRITEVEX.SweetToothCoinGrab.BonusGameContainer.SweetToothFactoryCoinGrabBonusConstants.BonusPopupResourcePath,
+            BRITEVEX.WheelHappyPaws.BonusGameContainer.HappyPawsWheelBonusConstants.BonusResourcePath,
         };
 
         public BonusGameConfigurationsTests()
@@ -49,7 +52,8 @@ namespace Game.Tests
             _session = FeatureLogin.LogIn(_app, _server).GetAwaiter().GetResult();
             var bus = _session.Resolve<IEventBusService>();
             _subscriptions.Add(bus.Subscribe<BonusGameData>("BRITEVEX.BonusGame", "BonusGameEnded", d => _ended.Add(d.Type)));
-            _subscriptions.Add(bus.Subscribe<object>("BRITEVEX.BonusGame", "BonusGameFreeSpinsGiven", r => _freeSpins.Add(r)));
+            foreach (var reward in new[] { "BonusGameFreeSpinsGiven", "BonusGameRespinsGiven", "SecondCurrencyUpdated", "BonusGameFinishedWithPrize" })
+                _subscriptions.Add(bus.Subscribe<object>("BRITEVEX.BonusGame", reward, r => _rewards.Add((reward, r))));
         }
 
         [Fact]
@@ -62,9 +66,60 @@ namespace Game.Tests
 
             Tap("btn_start");
             FeatureLogin.WaitUntil(() => _ended.Count == 1, 10000);
-            var reward = (BonusFreeSpinsRewardDataDto)_freeSpins.Single();
+            var reward = (BonusFreeSpinsRewardDataDto)_rewards.Single(r => r.Name == "BonusGameFreeSpinsGiven").Data;
             Assert.Equal((12, 2, 5000d), (reward.FreeSpins, reward.FreeSpinMode, reward.TotalBetValue));
             Assert.Single(_server.RequestsTo("bonusgame/game/g-1/0"));
+        }
+
+        [Fact]
+        public void HappyPawsSuperFreeSpinsPopupShowsTheRoundAndGrantsItsSpinsOnStart()
+        {
+            // With no total bet sent, the total is the line bet times the fifty lines.
+            Start(BRITEVEX.HappyPawsSuperFsBonus.Registration.HappyPawsSuperFsBonusModule.BonusType,
+                "{\"info\":{},\"items\":[],\"combinations\":[{\"combinationId\":1,\"features\":[]," +
+                "\"rewards\":[{\"type\":\"FREE_SPINS\",\"info\":{\"fsmode\":3,\"amount\":8,\"betValue\":0.2}}]}]}",
+                (0, GameOver));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => TextOf("free_spins_txt")) == "8", 10000);
+            Assert.Equal("3", _app.Host.Run(() => TextOf("page_txt")));
+
+            Tap("btn_start");
+            FeatureLogin.WaitUntil(() => _ended.Count == 1, 10000);
+            var reward = (BonusFreeSpinsRewardDataDto)_rewards.Single(r => r.Name == "BonusGameFreeSpinsGiven").Data;
+            Assert.Equal((8, 3, 10d, BonusFreeSpinsRewardDataTypes.ReplaceFreeSpins),
+                (reward.FreeSpins, reward.FreeSpinMode, reward.TotalBetValue, reward.BonusFsRewardType));
+        }
+
+        [Fact]
+        public void SweetToothCoinGrabShowsTheRepeatWinAndGrantsTheRespinsOnBackToGame()
+        {
+            Start("SweetToothFactoryCoinGrab", "{\"info\":{\"lastCoinGrab\":true,\"chipValue\":2500},\"items\":[],\"combinations\":[{\"combinationId\":1," +
+                "\"features\":[],\"rewards\":[{\"type\":\"RESPINS\",\"info\":{\"amount\":3,\"totalBetValue\":100}}]}]}",
+                (0, GameOver));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Lobby().BfSearch<ControlNode>("main")?.StateMachine.ActiveState?.Id) == "show1", 10000);
+            Assert.Equal("2.5K", _app.Host.Run(() => TextOf("txt_repeatWin")));
+
+            Tap("btn_backToGame");
+            FeatureLogin.WaitUntil(() => _ended.Count == 1, 10000);
+            var respins = (BonusRespinsRewardDataDto)_rewards.Single(r => r.Name == "BonusGameRespinsGiven").Data;
+            Assert.Equal((3, 3, 2500d), (respins.Total, respins.Current, respins.ExternalGameCombinationAmounts.Single()));
+        }
+
+        [Fact]
+        public void HappyPawsWheelStopsOnTheServersSectorHidesTheOthersAndUpdatesTheCurrency()
+        {
+            var sectors = string.Join(",", Enumerable.Range(0, 7).Select(i =>
+                $"{{\"combinationId\":{i},\"features\":[],\"info\":{{\"isWinAll\":{(i == 6).ToString().ToLowerInvariant()}}},\"rewards\":[{{\"type\":\"PET_COINS\",\"info\":{{\"amount\":{(i + 1) * 10}}}}}]}}"));
+            Start("HappyPawsWheel", "{\"info\":{},\"items\":[],\"combinations\":[" + sectors + "]}",
+                (0, "{\"gameOver\":true,\"selectedItems\":[{\"itemId\":3}],\"combinations\":[]}"));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => TextOf("funPoint_3")) == "40", 10000);
+
+            Tap("item_0");
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Lobby().BfSearch<ControlNode>("win_sector")?.StateMachine.ActiveState?.Id) == "win", 10000);
+            Assert.Equal(new[] { "hide", "hide", "hide", null, "hide", "hide", "hide" },
+                _app.Host.Run(() => Enumerable.Range(0, 7).Select(i => Lobby().BfSearch<ControlNode>("sector_" + i)?.StateMachine.ActiveState?.Id)
+                    .Select(state => state == "hide" ? state : null).ToArray()));
+            FeatureLogin.WaitUntil(() => _ended.Count == 1, 10000);
+            Assert.Contains(_rewards, r => r.Name == "SecondCurrencyUpdated");
         }
 
         private const string GameOver = "{\"gameOver\":true,\"selectedItems\":[],\"combinations\":[]}";
