@@ -26,6 +26,8 @@ namespace Messaging
         Undefined = NoReplay,
 
         /// <summary>The name 122's board progress service gives ReplayLast: the latest progress message straight away.</summary>
-        InitialLatest = ReplayLast
+        InitialLatest = ReplayLast,
+        /// <summary>The name 044's communal jackpot service gives ReplayLast: the last pushed pool update or game-ready notice.</summary>
+        ReplayLastItem = ReplayLast
     }
 }

@@ -67,6 +67,8 @@ namespace BRITEVEX.Contracts.Api
         /// <summary>A service of the second framework version, at its stage data path (125's machine playlists service).</summary>
         FrameworkV2,
         /// <summary>A service whose address is an editable stage data path (040's clan challenges service).</summary>
-        Editable
+        Editable,
+        /// <summary>A service over HTTP at its stage data path, as Common (044's communal jackpot service).</summary>
+        Http
     }
 }
