@@ -155,5 +155,11 @@ namespace Monosyne.Events
         {
             IsAccepted = true;
         }
+
+        /// <summary>Lets the event on to the nodes below (undoes Accept).</summary>
+        public void Ignore()
+        {
+            IsAccepted = false;
+        }
     }
 }

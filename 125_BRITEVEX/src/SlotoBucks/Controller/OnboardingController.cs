@@ -159,7 +159,7 @@ namespace BRITEVEX.SlotoBucks.Controller
         {
             // Only a bonus that carries SKU 200031, the same one IsSlotoBucksRewardAvailable
             // checks, starts the asset download.
-            if (userBonus.SkuUnits.Any(dto => dto.skuId == 200031))
+            if (userBonus.SkuUnits.Any(dto => (int)dto.skuId == 200031))
             {
                 _remoteAssetsHandler.RequestResources(OnBoardingAssetTag);
                 _userBonusService.BonusReady -= UserBonusService_OnBonusReady;
@@ -234,7 +234,7 @@ namespace BRITEVEX.SlotoBucks.Controller
             {
                 // The result is overwritten on each pass, but the loop breaks on the first true,
                 // so any match wins. With no bonuses the result is false.
-                isReady = bonus.SkuUnits.Any(sku => sku.skuId == 200031);
+                isReady = bonus.SkuUnits.Any(sku => (int)sku.skuId == 200031);
 
                 if (isReady)
                 {

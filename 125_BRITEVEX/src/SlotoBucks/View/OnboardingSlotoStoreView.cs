@@ -10,6 +10,7 @@ using Monosyne.Scene.V3.Widgets;
 using SF.Common;
 using SF.Common.UI;
 using BRITEVEX.AnimationActions.StateMachine;
+using BRITEVEX.Arena;
 using BRITEVEX.CommonViews.Items;
 using BRITEVEX.TextValueFormatter.Implementation.Container;
 using BRITEVEX.TextValueFormatter.Model;

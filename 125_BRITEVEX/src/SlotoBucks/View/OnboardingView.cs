@@ -11,6 +11,7 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common;
 using SF.Common.UI;
+using BRITEVEX.Arena;
 using BRITEVEX.CommonViews.Items;
 
 namespace BRITEVEX.SlotoBucks.View

@@ -25,5 +25,27 @@ namespace BRITEVEX.EventBusExtensions.RequestCommands
             });
             return builder;
         }
+
+        /// <summary>
+        /// The command registered in a feature's own lifetime scope (the scope's tag): the bus answers with it while the
+        /// scope lives, each request with a new command made there. With no scope it is the container's, as above.
+        /// </summary>
+        public static ContainerBuilder RegisterCommand<TArg, TResponse, TCommand>(this ContainerBuilder builder, string topic, string eventName, string scope)
+            where TArg : IFastDeserializable, new()
+            where TResponse : IFastSerializable
+            where TCommand : IEventBusRequestCommand<TArg, TResponse>
+        {
+            if (scope == null)
+                return builder.RegisterCommand<TArg, TResponse, TCommand>(topic, eventName);
+            builder.RegisterType<TCommand>();
+            builder.Register(c =>
+                {
+                    var lifetimeScope = c.Resolve<ILifetimeScope>();
+                    return c.Resolve<EventBusService>().SubscribeRequest<TArg, TResponse>(topic, eventName,
+                        (arg, cancellation) => lifetimeScope.Resolve<TCommand>().Execute(arg, cancellation));
+                })
+                .As<System.IDisposable>().InstancePerMatchingLifetimeScope(scope).AutoActivate();
+            return builder;
+        }
     }
 }

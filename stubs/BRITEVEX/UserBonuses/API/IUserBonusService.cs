@@ -22,6 +22,9 @@ namespace BRITEVEX.UserBonuses.API
         /// <summary>The bonuses of the kind waiting for the player (none whose collect is under way).</summary>
         IEnumerable<UserBonus> GetBonusesInfo(BonusTypeId bonusType);
 
+        /// <summary>The bonuses of any of the kinds waiting for the player (none whose collect is under way).</summary>
+        IEnumerable<UserBonus> GetBonuses(BonusTypeId[] bonusTypes);
+
         /// <summary>Reads the player's bonuses from the server.</summary>
         Task Refresh();
 

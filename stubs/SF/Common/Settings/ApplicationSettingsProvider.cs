@@ -41,6 +41,12 @@ namespace SF.Common.Settings
             return new SettingProperty<T>(this, key);
         }
 
+        /// <summary>The setting under the key, read as the default until a value is stored.</summary>
+        public SettingProperty<T> GetProperty<T>(string key, T defaultValue)
+        {
+            return new SettingProperty<T>(this, key, defaultValue);
+        }
+
         internal T Read<T>(string key)
         {
             var text = GetString(key);

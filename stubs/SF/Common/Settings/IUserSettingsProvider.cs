@@ -5,5 +5,8 @@ namespace SF.Common.Settings
     public interface IUserSettingsProvider
     {
         SettingProperty<T> GetProperty<T>(string key);
+
+        /// <summary>The setting under the key, read as the default until a value is stored.</summary>
+        SettingProperty<T> GetProperty<T>(string key, T defaultValue);
     }
 }

@@ -7,10 +7,13 @@ namespace SF.Common.Settings
         private readonly ApplicationSettingsProvider _provider;
         private readonly string _key;
 
-        internal SettingProperty(ApplicationSettingsProvider provider, string key)
+        private readonly T _defaultValue;
+
+        internal SettingProperty(ApplicationSettingsProvider provider, string key, T defaultValue = default(T))
         {
             _provider = provider;
             _key = key;
+            _defaultValue = defaultValue;
         }
 
         /// <summary>False while the key holds no value (never set, or cleared with null).</summary>
@@ -19,7 +22,7 @@ namespace SF.Common.Settings
         /// <summary>default(T) without a value; setting it stores the value for the run.</summary>
         public T Value
         {
-            get => _provider.Read<T>(_key);
+            get => HasValue ? _provider.Read<T>(_key) : _defaultValue;
             set => _provider.Store(_key, value);
         }
 

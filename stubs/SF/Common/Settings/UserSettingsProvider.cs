@@ -17,6 +17,8 @@ namespace SF.Common.Settings
         }
 
         public SettingProperty<T> GetProperty<T>(string key) => _settings.GetProperty<T>(KeyPrefix + key);
+
+        public SettingProperty<T> GetProperty<T>(string key, T defaultValue) => _settings.GetProperty(KeyPrefix + key, defaultValue);
     }
 
     public class UserSettingsProviderModule : IModuleBootstrapper

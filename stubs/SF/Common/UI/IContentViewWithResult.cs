@@ -1,11 +1,12 @@
 // Stand-in for the framework's view-with-result contract (SF.Common.UI.IContentViewWithResult<T, TContentScene>): a
-// view that a view context shows (its node, View) and that ends with a result (Result completes when it closes).
+// view that a view context shows (its node, View) and that ends with a result (Result completes when it closes); its
+// owner disposes it.
 using System.Threading.Tasks;
 using Monosyne.Scene.V3;
 
 namespace SF.Common.UI
 {
-    public interface IContentViewWithResult<T, out TContentScene> where TContentScene : AbstractNode
+    public interface IContentViewWithResult<T, out TContentScene> : System.IDisposable where TContentScene : AbstractNode
     {
         TContentScene View { get; }
 

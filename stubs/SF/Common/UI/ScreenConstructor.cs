@@ -42,6 +42,7 @@ namespace SF.Common.UI
         PlayerScreen,
         PerOrientation,
         Simple,
-        BasicElement
+        BasicElement,
+        Manual
     }
 }

@@ -1,7 +1,9 @@
 // Stand-in for the framework's registration of the view context (SF.Common.View.ViewContext), so that controllers
-// get ViewContext.Factory from the container and make their own context on their canvas.
+// get ViewContext.Factory from the container and make their own context on their canvas; each one made is kept by
+// the view context lookup (IViewContextProvider) under its id.
 using Autofac;
 using BRITEVEX.AutofacExtensions;
+using SF.Common.UI.ViewContext;
 
 namespace SF.Common.View
 {
@@ -9,7 +11,9 @@ namespace SF.Common.View
     {
         public void Register(ContainerBuilder builder)
         {
-            builder.RegisterType<ViewContext>().AsSelf().ExternallyOwned();
+            builder.RegisterType<ViewContextProvider>().As<IViewContextProvider>().AsSelf().SingleInstance();
+            builder.RegisterType<ViewContext>().AsSelf().ExternallyOwned()
+                .OnActivated(e => e.Context.Resolve<ViewContextProvider>().Add(e.Instance));
         }
     }
 }

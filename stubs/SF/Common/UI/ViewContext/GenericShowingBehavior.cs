@@ -10,6 +10,9 @@ namespace SF.Common.UI.ViewContext
     {
         public ShowingBehaviorOptions Flags { get; set; }
 
+        /// <summary>The fade behind the view, once configured (ShowingBehaviorHelper.ConfigureFade).</summary>
+        public FadeSettings Fade { get; set; }
+
         public IDisposable Show(ContainerNode holder, T view)
         {
             var node = view as AbstractNode;

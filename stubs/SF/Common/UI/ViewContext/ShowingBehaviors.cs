@@ -18,5 +18,11 @@ namespace SF.Common.UI.ViewContext
         public static GenericShowingBehavior<T> TutorialShowingBehavior() => new GenericShowingBehavior<T>();
 
         public static GenericShowingBehavior<T> SnapshotWithFadeBackShowingBehavior() => new GenericShowingBehavior<T>();
+
+        public static GenericShowingBehavior<T> FadeShowingBehavior() => new GenericShowingBehavior<T>();
+
+        public static GenericShowingBehavior<T> InvisibleShowingBehavior() => new GenericShowingBehavior<T>();
+
+        public static GenericShowingBehavior<T> NullShowingBehavior() => new GenericShowingBehavior<T>();
     }
 }

@@ -1,0 +1,11 @@
+// Stand-in for the framework's exclusivity of a touch filter (SF.Common.ExclusivityState): how a filter shares the
+// touches with the other filters on the node.
+namespace SF.Common
+{
+    public enum ExclusivityState
+    {
+        Default,
+        Exclusive,
+        ExclusiveOnAllow
+    }
+}

@@ -1,0 +1,60 @@
+// Stand-in for the framework's rectangular touch filter (SF.Common.RectangularTouchFilter): a filter put on a node
+// (its EventFilters) that lets touches through only inside the allowed nodes' bounds; a touch outside them is
+// accepted (kept from the nodes below) and raises TouchOutsideAllowedAreas. The filters are made through
+// RectangularTouchFilter.Factory from the container.
+using System;
+using System.Linq;
+using Autofac;
+using BRITEVEX.AutofacExtensions;
+using Monosyne.Events;
+using Monosyne.Events.Filters;
+using Monosyne.Scene.V3;
+
+namespace SF.Common
+{
+    public class RectangularTouchFilter : IEventFilter
+    {
+        private readonly AbstractNode[] _allowed;
+
+        public RectangularTouchFilter(Mode mode, string name, ExclusivityState exclusivityState, params AbstractNode[] allowed)
+        {
+            FilterMode = mode;
+            Name = name;
+            Exclusivity = exclusivityState;
+            _allowed = allowed ?? new AbstractNode[0];
+        }
+
+        public delegate RectangularTouchFilter Factory(Mode mode, string name, ExclusivityState exclusivityState, params AbstractNode[] allowed);
+
+        public enum Mode
+        {
+            Rectangular,
+            TouchInBlocking
+        }
+
+        public Mode FilterMode { get; }
+
+        public string Name { get; }
+
+        public ExclusivityState Exclusivity { get; }
+
+        public event Action TouchOutsideAllowedAreas;
+
+        public void Handle(Event e)
+        {
+            if (!(e is AbstractTouchEvent touch) || _allowed.Any(n => n != null && n.IsInPoint(touch.Position)))
+                return;
+            touch.Accept();
+            if (touch is UpEvent)
+                TouchOutsideAllowedAreas?.Invoke();
+        }
+    }
+
+    public class RectangularTouchFilterModule : IModuleBootstrapper
+    {
+        public void Register(ContainerBuilder builder)
+        {
+            builder.RegisterType<RectangularTouchFilter>().AsSelf().ExternallyOwned();
+        }
+    }
+}

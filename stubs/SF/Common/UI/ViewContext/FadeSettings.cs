@@ -1,0 +1,9 @@
+// Stand-in for the framework's settings of the fade behind a shown view (SF.Common.UI.ViewContext.FadeSettings): how
+// dark the backdrop is (FadeCoefficient, 0 to 1).
+namespace SF.Common.UI.ViewContext
+{
+    public class FadeSettings
+    {
+        public float FadeCoefficient { get; set; }
+    }
+}
