@@ -20,6 +20,7 @@ namespace ContentSystem.Scenes
 		V3EngineScene,
 		CurrentUnlocalized,
 		Latest,
+		Mobile,
 		Default = V3
 	}
 }

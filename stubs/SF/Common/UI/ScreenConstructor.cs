@@ -48,6 +48,7 @@ namespace SF.Common.UI
         GameScene,
         Width766Height1024,
         ByArmyLikeVersion,
-        ContentSystem
+        ContentSystem,
+        Manual
     }
 }
