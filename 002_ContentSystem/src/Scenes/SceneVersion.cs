@@ -16,6 +16,9 @@ namespace ContentSystem.Scenes
 		UiV2,
 		Version3 = V3,
 		PlatformV3,
-		Default = V3
+		Default = V3,
+		Version1 = V1,
+		Scene2 = V2,
+		Common
 	}
 }

@@ -10,6 +10,9 @@ namespace BRITEVEX.TextResources
 
         public static string Popups_title_OopsEMark => "Oops!";
 
+        /// <summary>The card album cannot be reached (125/AlbumRecompletion's errors, 123's card album).</summary>
+        public static string SlotoCards_ErrorConfig_Line2 => "The card album is under maintenance.";
+
         public static string Popups_line_SomethingBadHappened => "Something bad happened. Please try again later.";
 
         /// <summary>A bonus game could not be started or played.</summary>

@@ -1,18 +1,35 @@
 // Stand-in for the framework's presentation root with a result (BRITEVEX.Viper.PresentationRootWithResult<T>): a built
-// presentation; ObserveWithResult gives the task that ends with its root presenter's result.
+// presentation; ObserveWithResult gives the task that ends with its root presenter's result. A feature's root presenter
+// may derive from it too: it is then a presenter of its own that completes with its result.
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace BRITEVEX.Viper
 {
-    public class PresentationRootWithResult<T>
+    public class PresentationRootWithResult<T> : PresenterBase<T>
     {
-        private readonly Task<T> _root;
-
         public PresentationRootWithResult(Task<T> root)
         {
-            _root = root;
+            root.ContinueWith(ended =>
+            {
+                if (ended.IsFaulted)
+                    Fail(ended.Exception.GetBaseException());
+                else if (ended.IsCanceled)
+                    Dispose();
+                else
+                    Complete(ended.Result);
+            }, CancellationToken.None, TaskContinuationOptions.ExecuteSynchronously, TaskScheduler.Default);
         }
 
-        public Task<T> ObserveWithResult() => _root;
+        /// <summary>A root presenter of a feature's own.</summary>
+        protected PresentationRootWithResult()
+        {
+        }
+
+        protected override Task OnInitialize() => Task.CompletedTask;
+
+        protected override void OnDispose()
+        {
+        }
     }
 }

@@ -9,6 +9,8 @@ namespace Core.Http
         Put,
         // The same verbs as some callers spell them.
         GET = Get,
-        POST = Post
+        POST = Post,
+        /// <summary>A POST (125/AlbumRecompletion's preview call).</summary>
+        xpost = Post
     }
 }

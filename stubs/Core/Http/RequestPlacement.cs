@@ -45,6 +45,8 @@ namespace Core.Http
         /// <summary>The fields go into the URL's query string, as with Url (040's clan challenges list calls).</summary>
         Client = Url,
         /// <summary>The request's object is its body, as with Body (040's challenge reward collect call).</summary>
-        Server = Body
+        Server = Body,
+        /// <summary>The request's fields are its body, as with Body, at the address the server config gives (125/AlbumRecompletion's calls).</summary>
+        ServerConfig = Body
     }
 }

@@ -26,7 +26,7 @@ using BRITEVEX.AlbumRecompletion.Recompletion.Reward.Interactor;
 using BRITEVEX.AlbumRecompletion.Recompletion.Reward.Presenter;
 using BRITEVEX.AlbumRecompletion.Recompletion.Reward.View;
 using BRITEVEX.AlbumRecompletion.RecompletionV2.Bootstrap;
-using SM.AshesEngine;
+using BRITEVEX.AshesEngine;
 using BRITEVEX.AutofacExtensions;
 using BRITEVEX.CommonViews.Popups;
 using BRITEVEX.Viper;

@@ -37,6 +37,9 @@ namespace BRITEVEX.CommonViews.Popups
 
         public GenericErrorPopup SavingProfileError() => With("Oops!", "Your profile could not be saved. Please try again later.");
 
+        public GenericErrorPopup SlotoCardsMaintenance() =>
+            With(BRITEVEX.TextResources.AppResources.Popups_title_OopsEMark, BRITEVEX.TextResources.AppResources.SlotoCards_ErrorConfig_Line2);
+
         private GenericErrorPopup With(string title, string message)
         {
             Title.Text = title;

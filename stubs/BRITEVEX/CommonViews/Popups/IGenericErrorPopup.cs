@@ -11,5 +11,7 @@ namespace BRITEVEX.CommonViews.Popups
         GenericErrorPopup EditProfileError();
 
         GenericErrorPopup SavingProfileError();
+
+        GenericErrorPopup SlotoCardsMaintenance();
     }
 }

@@ -67,6 +67,10 @@ namespace BRITEVEX.Contracts.Api
         /// <summary>A service of the second framework version, at its stage data path (125's machine playlists service).</summary>
         FrameworkV2,
         /// <summary>A service whose address is an editable stage data path (040's clan challenges service).</summary>
-        Editable
+        Editable,
+        /// <summary>The card collectibles storage service (125/AlbumRecompletion's duplicates conversion calls).</summary>
+        CollectiblesStorage,
+        /// <summary>A service called with the player's session (125/AlbumRecompletion's new album round call).</summary>
+        WithUserSession
     }
 }

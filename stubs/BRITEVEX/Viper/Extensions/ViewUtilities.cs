@@ -1,5 +1,6 @@
 // Stand-in for the framework's view helpers (BRITEVEX.Viper.Extensions.ViewUtilities): a presentation's view is a UI
-// control made, over its scene, by the UI factory of the scope it is resolved in, and initialized.
+// control made, over its scene, by the UI factory of the scope it is resolved in, and initialized; given a container,
+// the view is placed in it.
 using Autofac;
 using ContentSystem.Scenes;
 using SF.Common.View;
@@ -10,5 +11,13 @@ namespace BRITEVEX.Viper.Extensions
     {
         public static T CreateView<T>(this IComponentContext context) where T : IDisposableOwner =>
             context.Resolve<IUIFactory>().CreateAndInitialize<T>();
+
+        public static T CreateView<T>(this IComponentContext context, Monosyne.Scene.V3.ContainerNode container)
+            where T : Monosyne.Scene.V3.AbstractNode, IDisposableOwner
+        {
+            var view = context.CreateView<T>();
+            container.AddChild(view);
+            return view;
+        }
     }
 }

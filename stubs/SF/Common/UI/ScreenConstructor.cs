@@ -42,6 +42,9 @@ namespace SF.Common.UI
         PlayerScreen,
         PerOrientation,
         Simple,
-        BasicElement
+        BasicElement,
+        Builder,
+        Forced,
+        PlistBased
     }
 }

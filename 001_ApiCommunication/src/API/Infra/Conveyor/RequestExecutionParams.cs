@@ -31,9 +31,12 @@ namespace ApiCommunication.API.Infra.Conveyor
 
     /// <summary>
     /// The program has no login page to redirect to on an expired session, so avoidRedirectToLoginPage changes nothing.
+    /// Without useSession the request is sent session-less; a failed request always ends in an error, so throwError
+    /// changes nothing either.
     /// </summary>
-    public RequestExecutionParams(bool wrapWithRetry = true, bool ignoreSessionRestore = false, bool avoidRedirectToLoginPage = false)
-      : this(wrapWithRetry, ignoreSessionRestore)
+    public RequestExecutionParams(bool wrapWithRetry = true, bool ignoreSessionRestore = false, bool avoidRedirectToLoginPage = false,
+      bool useSession = true, bool throwError = true)
+      : this(wrapWithRetry, ignoreSessionRestore || !useSession)
     {
     }
   }

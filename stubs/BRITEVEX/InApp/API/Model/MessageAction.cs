@@ -13,5 +13,9 @@ namespace BRITEVEX.InApp.API.Model
         OpenInAppAction,
         /// <summary>Opens the deep link that the message's ActionData holds.</summary>
         DEEP_LINK,
+        /// <summary>Opens the card album's duplicate conversion popup (125/AlbumRecompletion).</summary>
+        OpenConversionPopup,
+        /// <summary>Shown as the duplicate conversion lobby banner (125/AlbumRecompletion).</summary>
+        ConversionDuplicatesBanner,
     }
 }

@@ -35,6 +35,14 @@ namespace BRITEVEX.InApp.API.Model
         [JsonProperty("expirationDate")]
         public DateTime ExpirationDate { get; set; }
 
+        /// <summary>The expiration under the name the lobby banners set it by (125/AlbumRecompletion).</summary>
+        [JsonIgnore]
+        public DateTime Expiration
+        {
+            get => ExpirationDate;
+            set => ExpirationDate = value;
+        }
+
         /// <summary>What the message's action works on (e.g. the in-app ids it opens).</summary>
         [JsonProperty("actionData")]
         public string ActionData { get; set; }

@@ -2,6 +2,7 @@ using System.Threading.Tasks;
 using BRITEVEX.AlbumRecompletion.ConversionDuplicatesBanner.Popup.Interactor;
 using BRITEVEX.AlbumRecompletion.ConversionDuplicatesBanner.Popup.View;
 using SF.Common;
+using Monosyne;
 using Monosyne.Async;
 using SF.Common.UI;
 using BRITEVEX.Viper;

@@ -1,3 +1,4 @@
+using Monosyne;
 using SF.Common;
 using SF.Common.View;
 using BRITEVEX.AlbumRecompletion.Recompletion.ErrorHandling;

@@ -11,7 +11,14 @@ namespace BRITEVEX.AlbumRecompletion.RecompletionV2.Popup.Presenter
         GoToAlbumWithRestart,
         CloseWithRestart,
         GoToAlbumSilent,
-        CloseSilent
+        CloseSilent,
+        // The names the popup and the root presenter give these outcomes: closed after the new round started, closed
+        // without one, the album shown after the new round started, the next album shown with no new round.
+        StartNewCycle = CloseWithRestart,
+        LeaveAlbum = CloseSilent,
+        ShowAlbum = GoToAlbumWithRestart,
+        Discard = GoToAlbumWithRestart,
+        ShowNextAlbum = GoToAlbumSilent
     }
 #pragma warning restore CA1008
 }

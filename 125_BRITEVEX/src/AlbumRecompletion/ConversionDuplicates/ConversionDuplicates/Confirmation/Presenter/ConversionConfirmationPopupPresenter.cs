@@ -1,7 +1,6 @@
 using System.Threading.Tasks;
 using SF.Common.UI;
 using BRITEVEX.AlbumRecompletion.ConversionDuplicates.ConversionDuplicates.Confirmation.View;
-using BRITEVEX.AlbumRecompletion.ConversionDuplicates.ConversionDuplicates.RecompletionDuplicates.Modal.View;
 using BRITEVEX.Viper;
 
 namespace BRITEVEX.AlbumRecompletion.ConversionDuplicates.ConversionDuplicates.Confirmation.Presenter

@@ -1,0 +1,4 @@
+// Stand-in for the BRITEVEX.Viper.Extensions.Error namespace, which 125/AlbumRecompletion's error handling configuration imports; no type of it is used there.
+namespace BRITEVEX.Viper.Extensions.Error
+{
+}

@@ -1,0 +1,220 @@
+using System;
+using System.Collections.Concurrent;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Autofac;
+using BRITEVEX.AlbumRecompletion.API;
+using BRITEVEX.AlbumRecompletion.API.ConversionDuplicates;
+using BRITEVEX.AlbumRecompletion.API.Restart;
+using BRITEVEX.AlbumRecompletion.ConversionDuplicates.ConversionDuplicates.Confirmation.View;
+using BRITEVEX.AlbumRecompletion.ConversionDuplicates.ConversionDuplicates.Popup.View;
+using BRITEVEX.AlbumRecompletion.Recompletion.Intro.View;
+using BRITEVEX.AlbumRecompletion.Recompletion.RecompletionOffer.View;
+using BRITEVEX.AlbumRecompletion.Recompletion.Reward.View;
+using BRITEVEX.AlbumRecompletion.RecompletionV2.Popup.View;
+using BRITEVEX.Contracts.Balance;
+using BRITEVEX.EventBusExtensions.Commands;
+using BRITEVEX.Segmentation.API;
+using BRITEVEX.SlotoCardsV2.API.AlbumInfo;
+using BRITEVEX.SlotoCardsV2.API.Gallery;
+using BRITEVEX.SlotoCardsV2.API.Model;
+using DynamicConfig;
+using EventBus;
+using EventBus.Extensions;
+using EventBus.Extensions.Commands;
+using Monosyne.Scene.V3;
+using Server;
+using SF.Common.UI;
+using SF.Common.View.Communication;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// 125/AlbumRecompletion in the started program: a completed album restarted from its restart popup, a completed
+    /// album recompleted for coins, and duplicate cards converted to coins, each asked on "BRITEVEX.AlbumRecompletion"
+    /// as the album asks it, the server calls going to the server stand-in. The album itself (123's SlotoCardsV2) is not
+    /// in the build: its answers on "BRITEVEX.SlotoCardsV2" are given here.
+    /// </summary>
+    [Collection("App")]
+    public sealed class AlbumRecompletionTests : IDisposable
+    {
+        private const string Topic = "BRITEVEX.AlbumRecompletion";
+
+        private static readonly ConcurrentQueue<string> AlbumAsked = new ConcurrentQueue<string>();
+        private static readonly ConcurrentQueue<IGalleryContext> GalleriesOpened = new ConcurrentQueue<IGalleryContext>();
+        private static CurrentAlbumInfo _currentAlbum;
+
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "album-recompletion-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly GameServerStandIn _server = GameServerStandIn.Start();
+        private readonly TestApp _app;
+        private readonly ILifetimeScope _session;
+
+        public AlbumRecompletionTests()
+        {
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.AlbumRecompletion", "BRITEVEX.CommonViews.Popups");
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
+            while (AlbumAsked.TryDequeue(out _)) { }
+            while (GalleriesOpened.TryDequeue(out _)) { }
+            _app = TestApp.Start(beforeStart: b =>
+            {
+                b.RegisterType<AlbumStandInBinder>().As<IEventBusCommandsBinder>().SingleInstance();
+                b.RegisterType<AlbumStatusCommand>().AsSelf();
+                b.RegisterType<NewIterationCommand>().AsSelf();
+                b.RegisterType<OpenGalleryCommand>().AsSelf();
+            });
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:collectibles_storage_service_path", _server.BaseUrl + "collectibles/");
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:album_recompletion_server_path", _server.BaseUrl + "recompletion/");
+            _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.AlbumRecompletion, GameFeatureString.AlbumRecompletionV2,
+                GameFeatureString.CollectiblesStorageService).GetAwaiter().GetResult();
+            _app.Host.Run(() => _session.Resolve<IBalance>().SetRealBalance(1000));
+        }
+
+        [Fact]
+        public async Task A_limited_album_restarted_from_its_popup_starts_its_next_round_and_opens_the_album()
+        {
+            _currentAlbum = new CurrentAlbumInfo { CurrentAlbumId = 5, CurrentIteration = 2, IsLimited = true };
+            _server.Store("collectibles/recompletion/album/5/next", "{}");
+
+            var restarted = Send("StartNewAlbumRound", new RestartAlbumContext(ViewContext()));
+            var popup = WaitForView<RestartAlbumPopupView>();
+            _app.Host.Run(() => popup._startCollectingBtn.Tap());
+            await Completes(restarted);
+
+            Assert.Equal("POST", _server.RequestsTo("collectibles/recompletion/album/5/next").Single().Method);
+            Assert.Equal(new[] { "GetAlbumsStatuses", "StartNewIteration", "OpenGallery" }, AlbumAsked.ToArray());
+            Assert.Equal(GalleryOpenSource.AlbumRecompletion, GalleriesOpened.Single().Source);
+        }
+
+        [Fact]
+        public async Task A_completed_album_recompleted_from_its_offer_pays_its_coins_when_they_are_collected()
+        {
+            _server.Store("recompletion/preview", "{\"Stars\":40,\"Coins\":250000}");
+            _server.Store("recompletion/restart", "{\"Rewards\":{\"Coins\":{\"Amount\":250000}}}");
+
+            var opened = Send("OpenAlbumRecompletion", new AlbumRecompletionContext(ViewContext()));
+            var intro = WaitForView<AlbumRecompletionIntroView>();
+            _app.Host.Run(() => intro._tellMeMoreBtn.Tap());
+            var offer = WaitForView<AlbumRecompletionView>();
+            Assert.Equal("250,000", _app.Host.Run(() => offer._cardPriceTxt.TextLineRenderer.Text));
+            _app.Host.Run(() => offer._convertNowBtn.Tap());
+            var reward = WaitForView<AlbumRecompletionRewardView>();
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => reward._coinsRewardTxt.TextLineRenderer.Text) == "250,000");
+            Assert.Equal(1000, _session.Resolve<IBalance>().RealBalance);
+            _app.Host.Run(() => reward._collectBtn.Tap());
+            await Completes(opened);
+
+            Assert.Single(_server.RequestsTo("recompletion/restart"));
+            Assert.Equal(251000, _session.Resolve<IBalance>().RealBalance);
+        }
+
+        [Fact]
+        public async Task Duplicates_converted_after_the_confirmation_pay_their_coins_and_tell_the_album()
+        {
+            _server.Store("collectibles/convert/check/5", "{\"available\":true,\"duplicates\":3,\"remainingTime\":90000}");
+            _server.Store("collectibles/convert/preview/5", "{\"duplicates\":3,\"compensationAmount\":25000}");
+            _server.Store("collectibles/convert/perform/5", "{\"rewards\":{\"coins\":{\"amount\":25000}}}");
+            var updated = 0;
+            using (_app.Host.Run(() => _session.Resolve<IEventBusService>().SubscribeSimple(Topic, "ConversionDuplicatesUpdated", () => updated++)))
+            {
+                var info = (ConversionAvailabilityInfo)await _session.Resolve<GenericCommandProxy>()
+                    .Execute(Topic, "GetConversionDuplicatesInfo", new GetConversionDuplicatesInfoContext(5));
+                Assert.True(info.ConversionAvailable);
+                Assert.Equal(90000f, info.ConversionTime);
+
+                var converted = Send("StartConversionDuplicates", new ConversionDuplicatesContext(ViewContext(), 5));
+                var popup = WaitForView<ConversionDuplicatesPopup>();
+                Assert.Equal("+  25K", _app.Host.Run(() => popup._coinPrizeTxt.TextLineRenderer.Text));
+                _app.Host.Run(() => popup._claimBundleBtn.Tap());
+                var confirmation = WaitForView<ConversionConfirmationPopup>();
+                _app.Host.Run(() => confirmation._iWaitItBtn.Tap());
+                await Completes(converted);
+
+                Assert.Single(_server.RequestsTo("collectibles/convert/perform/5"));
+                Assert.Equal(1, updated);
+                Assert.Equal(26000, _session.Resolve<IBalance>().RealBalance);
+            }
+        }
+
+        private IViewContext ViewContext() => _app.Resolve<IObservableViewContext>().ViewContext;
+
+        private Task<object> Send(string name, object context) =>
+            _app.Host.Run(() => _session.Resolve<GenericCommandProxy>().Execute(Topic, name, context));
+
+        private static async Task Completes(Task task)
+        {
+            Assert.Same(task, await Task.WhenAny(task, Task.Delay(5000)));
+            await task;
+        }
+
+        private T WaitForView<T>() where T : AbstractNode
+        {
+            T view = null;
+            FeatureLogin.WaitUntil(() => (view = _app.Host.Run(() => FeatureLogin.Find<T>(ViewContext().View))) != null);
+            return view;
+        }
+
+        public void Dispose()
+        {
+            _app.Host.Run(() => _session.Dispose());
+            _app.Dispose();
+            _server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+            try { Directory.Delete(_root, true); } catch (IOException) { }
+        }
+
+        private class AlbumStandInBinder : GenericCommandBinder
+        {
+            public AlbumStandInBinder(IEventBusSubscriber subscriber) : base(subscriber, "BRITEVEX.SlotoCardsV2")
+            {
+                Bind("GetAlbumsStatuses").To<AlbumStatusCommand>().Build();
+                Bind("StartNewIteration").To<NewIterationCommand>().Build();
+                Bind("OpenGallery").To<OpenGalleryCommand>().Build();
+            }
+        }
+
+        private class AlbumStatusCommand : EventBusCommand<IGetAlbumInfoContext>
+        {
+            public AlbumStatusCommand(ResponseWithTopic responseWithTopic, IEventBusService busService) : base(responseWithTopic, busService)
+            {
+            }
+
+            protected override Task ProcessCommand(IGetAlbumInfoContext context)
+            {
+                AlbumAsked.Enqueue("GetAlbumsStatuses");
+                Result = _currentAlbum;
+                return Task.CompletedTask;
+            }
+        }
+
+        private class NewIterationCommand : EventBusCommand<Monosyne.Unit>
+        {
+            public NewIterationCommand(ResponseWithTopic responseWithTopic, IEventBusService busService) : base(responseWithTopic, busService)
+            {
+            }
+
+            protected override Task ProcessCommand(Monosyne.Unit nothing)
+            {
+                AlbumAsked.Enqueue("StartNewIteration");
+                return Task.CompletedTask;
+            }
+        }
+
+        private class OpenGalleryCommand : EventBusCommand<IGalleryContext>
+        {
+            public OpenGalleryCommand(ResponseWithTopic responseWithTopic, IEventBusService busService) : base(responseWithTopic, busService)
+            {
+            }
+
+            protected override Task ProcessCommand(IGalleryContext context)
+            {
+                AlbumAsked.Enqueue("OpenGallery");
+                GalleriesOpened.Enqueue(context);
+                return Task.CompletedTask;
+            }
+        }
+    }
+}
