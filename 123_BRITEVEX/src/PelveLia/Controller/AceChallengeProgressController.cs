@@ -7,11 +7,11 @@ using SF.Common.Controllers.Infra;
 using SF.Common.Logging;
 using SF.Common.UI;
 using SF.Common.View;
-using BRITEVEX.PelveLia.API.Model;
-using BRITEVEX.PelveLia.NotificationPopups;
+using BRITEVEX.SlotoCards.API.Model;
+using BRITEVEX.SlotoCards.NotificationPopups;
 using XLog;
 
-namespace BRITEVEX.PelveLia.Controller
+namespace BRITEVEX.SlotoCards.Controller
 {
     /// <summary>
     /// Popup showing how many unique ace cards the user holds against all configured ones, with an

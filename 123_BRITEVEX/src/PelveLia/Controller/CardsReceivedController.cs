@@ -22,16 +22,16 @@ using BRITEVEX.Segmentation.API.Model.Battle;
 using BRITEVEX.Sharing.API.Command;
 using BRITEVEX.Shared.Collectibles;
 using BRITEVEX.Shared.Collectibles.UI.NotificationPopups;
-using BRITEVEX.PelveLia.API.Events;
-using BRITEVEX.PelveLia.API.Model;
-using BRITEVEX.PelveLia.API.Service;
-using BRITEVEX.PelveLia.Command;
-using BRITEVEX.PelveLia.Model;
-using BRITEVEX.PelveLiaBingo.API;
-using BRITEVEX.PelveLiaBingo.API.Model;
+using BRITEVEX.SlotoCards.API.Events;
+using BRITEVEX.SlotoCards.API.Model;
+using BRITEVEX.SlotoCards.API.Service;
+using BRITEVEX.SlotoCards.Command;
+using BRITEVEX.SlotoCards.Model;
+using BRITEVEX.SlotoCardsBingo.API;
+using BRITEVEX.SlotoCardsBingo.API.Model;
 using XLog;
 
-namespace BRITEVEX.PelveLia.Controller
+namespace BRITEVEX.SlotoCards.Controller
 {
     /// <summary>
     /// Listens for received cards while started and shows either an in-game notification or the
@@ -128,7 +128,7 @@ namespace BRITEVEX.PelveLia.Controller
 
             if (cardIds.Length != 0)
             {
-                _eventBusPublisher.Publish("BRITEVEX.PelveLia", "CardsReceivedWasShown", cardIds);
+                _eventBusPublisher.Publish("BRITEVEX.SlotoCards", "CardsReceivedWasShown", cardIds);
             }
         }
 
@@ -167,7 +167,7 @@ namespace BRITEVEX.PelveLia.Controller
             // null.
             var bingoCardsProvider =
                 await _commandProxy.Execute(
-                    "BRITEVEX.PelveLiaBingo", "GetBingoCards",
+                    "BRITEVEX.SlotoCardsBingo", "GetBingoCards",
                     Unit.Nothing) as IBingoCardsProvider;
                         
             if (!IsControllerAlive)
@@ -216,7 +216,7 @@ namespace BRITEVEX.PelveLia.Controller
                     ? CollectiblesOpenAlbumSetting.ToAceSet(eventArgs.CardModels, CollectiblesOpenAlbumSource.CardsReceived)
                     : CollectiblesOpenAlbumSetting.ToGallery(CollectiblesOpenAlbumSource.CardsReceived);
 
-                await _commandFactory.Get<OpenPelveLiaRootCommand>().Execute(this,
+                await _commandFactory.Get<OpenSlotoCardsRootCommand>().Execute(this,
                     openSetting.WithAffectedAlbums(eventArgs.AffectedAlbumIds));
             }
         }

@@ -1,6 +1,6 @@
 using BRITEVEX.Viper;
 
-namespace BRITEVEX.EvteriaCardsV2.Album.Command
+namespace BRITEVEX.SlotoCardsV2.Album.Command
 {
     /// <summary>
     /// Holds the currently open gallery root between OpenGalleryCommand calls.

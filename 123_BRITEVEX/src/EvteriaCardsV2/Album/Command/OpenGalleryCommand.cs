@@ -1,12 +1,12 @@
-using BRITEVEX.EvteriaCardsV2.API.Gallery;
+using BRITEVEX.SlotoCardsV2.API.Gallery;
 using SF.Common.UI;
 using BRITEVEX.Viper;
 using XLog;
 using Core.Utils;
 using System.Threading.Tasks;
-using BRITEVEX.EvteriaCardsV2.Album.Root.Bootstrap;
+using BRITEVEX.SlotoCardsV2.Album.Root.Bootstrap;
 
-namespace BRITEVEX.EvteriaCardsV2.Album.Command
+namespace BRITEVEX.SlotoCardsV2.Album.Command
 {
     public class OpenGalleryCommand : IOpenGalleryCommand
     {

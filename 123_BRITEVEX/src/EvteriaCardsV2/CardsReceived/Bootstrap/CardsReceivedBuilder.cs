@@ -2,26 +2,26 @@ using System;
 using System.Threading.Tasks;
 using Autofac;
 using SF.Common.UI;
-using BRITEVEX.EvteriaCardsV2.AceChallenge.Bootstrap;
-using BRITEVEX.EvteriaCardsV2.AceChallenge.Command;
-using BRITEVEX.EvteriaCardsV2.Album.Common.Bootstrap;
-using BRITEVEX.EvteriaCardsV2.AlbumCompleted.Bootstrap;
-using BRITEVEX.EvteriaCardsV2.API.CardsReceived;
-using BRITEVEX.EvteriaCardsV2.CardsReceivedAccumulation.Bootstrap;
-using BRITEVEX.EvteriaCardsV2.CardsReceivedCommon.Bootstrap;
-using BRITEVEX.EvteriaCardsV2.CardsReceivedCommon.Presenter;
-using BRITEVEX.EvteriaCardsV2.Clans.CardsReceived.Bootstrap;
-using BRITEVEX.EvteriaCardsV2.Completion.Bootstrap;
-using BRITEVEX.EvteriaCardsV2.ErrorHandling.Bootstrap;
-using BRITEVEX.EvteriaCardsV2.SetCompletion.Bootstrap;
-using BRITEVEX.EvteriaCardsV2.ShinyChallenge.Interactor;
-using BRITEVEX.EvteriaCardsV2.ShinyChallenge.Presenter;
+using BRITEVEX.SlotoCardsV2.AceChallenge.Bootstrap;
+using BRITEVEX.SlotoCardsV2.AceChallenge.Command;
+using BRITEVEX.SlotoCardsV2.Album.Common.Bootstrap;
+using BRITEVEX.SlotoCardsV2.AlbumCompleted.Bootstrap;
+using BRITEVEX.SlotoCardsV2.API.CardsReceived;
+using BRITEVEX.SlotoCardsV2.CardsReceivedAccumulation.Bootstrap;
+using BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Bootstrap;
+using BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Presenter;
+using BRITEVEX.SlotoCardsV2.Clans.CardsReceived.Bootstrap;
+using BRITEVEX.SlotoCardsV2.Completion.Bootstrap;
+using BRITEVEX.SlotoCardsV2.ErrorHandling.Bootstrap;
+using BRITEVEX.SlotoCardsV2.SetCompletion.Bootstrap;
+using BRITEVEX.SlotoCardsV2.ShinyChallenge.Interactor;
+using BRITEVEX.SlotoCardsV2.ShinyChallenge.Presenter;
 using BRITEVEX.Viper;
 using BRITEVEX.Viper.Extensions.Bootstrap;
 using Monosyne.Threading;
 using XLog;
 
-namespace BRITEVEX.EvteriaCardsV2.CardsReceived.Bootstrap
+namespace BRITEVEX.SlotoCardsV2.CardsReceived.Bootstrap
 {
     /// <summary>
     /// Owns one feature lifetime scope at a time and builds presentations inside it.
@@ -83,7 +83,7 @@ namespace BRITEVEX.EvteriaCardsV2.CardsReceived.Bootstrap
             // === Common === //
             AlbumCommonConfiguration.ConfigureBuilder(builder);
             AceChallengeConfiguration.ConfigureBuilder(builder);
-            EvteriaCardsCompletionConfiguration.ConfigureBuilder(builder);
+            SlotoCardsCompletionConfiguration.ConfigureBuilder(builder);
             SetCompletionConfiguration.ConfigureBuilder(builder);
             AlbumCompletedConfiguration.ConfigureBuilder(builder);
 
@@ -98,7 +98,7 @@ namespace BRITEVEX.EvteriaCardsV2.CardsReceived.Bootstrap
             ClansCRSConfiguration.ConfigureFeatureScope(builder);
             CardsReceivedAccumulationScopeConfiguration.ConfigureFeatureScope(builder);
             
-            EvteriaCardsV2ErrorHandlingConfiguration.ConfigureBuilder(builder);
+            SlotoCardsV2ErrorHandlingConfiguration.ConfigureBuilder(builder);
 
             #region Per module component registrations
 

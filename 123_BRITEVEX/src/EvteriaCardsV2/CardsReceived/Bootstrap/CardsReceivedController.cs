@@ -7,13 +7,13 @@ using SF.Common.UI;
 using SF.Common.View;
 using SF.Common.View.Communication;
 using BRITEVEX.Feature;
-using BRITEVEX.EvteriaCardsV2.API.CardsReceived;
-using BRITEVEX.EvteriaCardsV2.CardsReceivedCommon.Command;
-using BRITEVEX.EvteriaCardsV2.CardsReceivedCommon.Storage;
+using BRITEVEX.SlotoCardsV2.API.CardsReceived;
+using BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Command;
+using BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Storage;
 using BRITEVEX.Viper;
 using XLog;
 
-namespace BRITEVEX.EvteriaCardsV2.CardsReceived.Bootstrap
+namespace BRITEVEX.SlotoCardsV2.CardsReceived.Bootstrap
 {
     /// <summary>
     /// Recreates the cards-received presentation whenever the view context changes while started.

@@ -1,21 +1,21 @@
 using Autofac;
-using BRITEVEX.EvteriaCardsV2.CardsReceived.Analytics;
-using BRITEVEX.EvteriaCardsV2.CardsReceived.Flow;
-using BRITEVEX.EvteriaCardsV2.CardsReceived.Flow.Interactor;
-using BRITEVEX.EvteriaCardsV2.CardsReceived.Interactor;
-using BRITEVEX.EvteriaCardsV2.CardsReceived.Messaging;
-using BRITEVEX.EvteriaCardsV2.CardsReceived.Presenter;
-using BRITEVEX.EvteriaCardsV2.CardsReceived.Root.Interactor;
-using BRITEVEX.EvteriaCardsV2.CardsReceived.Root.Router;
-using BRITEVEX.EvteriaCardsV2.CardsReceived.Storage;
-using BRITEVEX.EvteriaCardsV2.CardsReceived.Triggers;
-using BRITEVEX.EvteriaCardsV2.CardsReceived.View;
-using BRITEVEX.EvteriaCardsV2.CardsReceived.View.ViewData;
-using BRITEVEX.EvteriaCardsV2.CardsReceivedCommon.Messaging;
-using BRITEVEX.EvteriaCardsV2.CardsReceivedCommon.Storage;
-using BRITEVEX.EvteriaCardsV2.CardsReceivedCommon.Triggers;
+using BRITEVEX.SlotoCardsV2.CardsReceived.Analytics;
+using BRITEVEX.SlotoCardsV2.CardsReceived.Flow;
+using BRITEVEX.SlotoCardsV2.CardsReceived.Flow.Interactor;
+using BRITEVEX.SlotoCardsV2.CardsReceived.Interactor;
+using BRITEVEX.SlotoCardsV2.CardsReceived.Messaging;
+using BRITEVEX.SlotoCardsV2.CardsReceived.Presenter;
+using BRITEVEX.SlotoCardsV2.CardsReceived.Root.Interactor;
+using BRITEVEX.SlotoCardsV2.CardsReceived.Root.Router;
+using BRITEVEX.SlotoCardsV2.CardsReceived.Storage;
+using BRITEVEX.SlotoCardsV2.CardsReceived.Triggers;
+using BRITEVEX.SlotoCardsV2.CardsReceived.View;
+using BRITEVEX.SlotoCardsV2.CardsReceived.View.ViewData;
+using BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Messaging;
+using BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Storage;
+using BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Triggers;
 
-namespace BRITEVEX.EvteriaCardsV2.CardsReceived.Bootstrap
+namespace BRITEVEX.SlotoCardsV2.CardsReceived.Bootstrap
 {
     public static class CardsReceivedRegularScopeConfiguration
     {

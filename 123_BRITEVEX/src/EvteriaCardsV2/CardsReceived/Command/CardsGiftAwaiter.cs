@@ -3,11 +3,11 @@ using System.Linq;
 using System.Threading.Tasks;
 using Core.Utils;
 using BRITEVEX.Segmentation.API;
-using BRITEVEX.EvteriaCardsV2.API.Model;
-using BRITEVEX.EvteriaCardsV2.CardsReceivedCommon.Messaging.Dto;
-using BRITEVEX.EvteriaCardsV2.Common.Helper;
+using BRITEVEX.SlotoCardsV2.API.Model;
+using BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Messaging.Dto;
+using BRITEVEX.SlotoCardsV2.Common.Helper;
 
-namespace BRITEVEX.EvteriaCardsV2.CardsReceived.Command
+namespace BRITEVEX.SlotoCardsV2.CardsReceived.Command
 {
     /// <summary>
     /// Waits for the first GIFT cards message on the messaging service, or throws TimeoutException
@@ -34,7 +34,7 @@ namespace BRITEVEX.EvteriaCardsV2.CardsReceived.Command
             {
                 // Messages touching any album below the minimum supported album are ignored, even
                 // when they are GIFT messages.
-                if (message.affectedAlbums.Any(a => a < EvteriaCardsV2Settings.MinimumSupportedAlbum))
+                if (message.affectedAlbums.Any(a => a < SlotoCardsV2Settings.MinimumSupportedAlbum))
                     return false;
 
                 if (message.triggerType != "GIFT") //We are interested only on GIFT

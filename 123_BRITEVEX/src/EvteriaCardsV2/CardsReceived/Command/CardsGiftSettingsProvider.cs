@@ -4,7 +4,7 @@ using DynamicConfig.DocExample;
 using DynamicConfig.Runtime;
 using BRITEVEX.DynamicConfigConstants;
 
-namespace BRITEVEX.EvteriaCardsV2.CardsReceived.Command
+namespace BRITEVEX.SlotoCardsV2.CardsReceived.Command
 {
     internal class CardsGiftSettingsProvider : ICardsGiftSettingsProvider
     {

@@ -1,7 +1,7 @@
 using EventBus;
 using BRITEVEX.EventBusExtensions.Commands;
 
-namespace BRITEVEX.EvteriaCardsV2.CardsReceived.Command
+namespace BRITEVEX.SlotoCardsV2.CardsReceived.Command
 {
     internal class ShowCardsGiftCommandsBinder : GenericCommandBinder
     {
@@ -9,7 +9,7 @@ namespace BRITEVEX.EvteriaCardsV2.CardsReceived.Command
         /// Routes the "ShowReceivedGiftedCards" event-bus command in this namespace to
         /// ShowCardsGiftEventBusCommand.
         /// </summary>
-        public ShowCardsGiftCommandsBinder(IEventBusSubscriber subscriber) : base(subscriber, "BRITEVEX.EvteriaCardsV2")
+        public ShowCardsGiftCommandsBinder(IEventBusSubscriber subscriber) : base(subscriber, "BRITEVEX.SlotoCardsV2")
         {
             Bind("ShowReceivedGiftedCards").To<ShowCardsGiftEventBusCommand>().Build();
         }

@@ -2,7 +2,7 @@ using System.Threading.Tasks;
 using EventBus;
 using EventBus.Extensions.Commands;
 
-namespace BRITEVEX.EvteriaCardsV2.CardsReceived.Command
+namespace BRITEVEX.SlotoCardsV2.CardsReceived.Command
 {
     /// <summary>
     /// Event-bus entry point that ignores its parameter and runs the gift-storing command.

@@ -1,10 +1,10 @@
 using System;
 using System.Threading.Tasks;
-using BRITEVEX.EvteriaCardsV2.CardsReceived.Storage;
-using BRITEVEX.EvteriaCardsV2.CardsReceivedCommon.Messaging;
+using BRITEVEX.SlotoCardsV2.CardsReceived.Storage;
+using BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Messaging;
 using XLog;
 
-namespace BRITEVEX.EvteriaCardsV2.CardsReceived.Command
+namespace BRITEVEX.SlotoCardsV2.CardsReceived.Command
 {
     /// <summary>
     /// Waits for gifted cards and queues them in storage to be shown later.

@@ -3,15 +3,15 @@ using System.Threading.Tasks;
 using Core;
 using Monosyne;
 using SF.Common;
-using BRITEVEX.EvteriaCardsV2.CardsReceived.Flow.Interactor;
-using BRITEVEX.EvteriaCardsV2.CardsReceived.Presenter;
-using BRITEVEX.EvteriaCardsV2.CardsReceivedCommon.Completion.Router;
-using BRITEVEX.EvteriaCardsV2.CardsReceivedCommon.Messaging.Model;
-using BRITEVEX.EvteriaCardsV2.CardsReceivedCommon.Presenter;
+using BRITEVEX.SlotoCardsV2.CardsReceived.Flow.Interactor;
+using BRITEVEX.SlotoCardsV2.CardsReceived.Presenter;
+using BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Completion.Router;
+using BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Messaging.Model;
+using BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Presenter;
 using BRITEVEX.Viper;
 using XLog;
 
-namespace BRITEVEX.EvteriaCardsV2.CardsReceived.Flow
+namespace BRITEVEX.SlotoCardsV2.CardsReceived.Flow
 {
     /// <summary>
     /// Shows each received-cards message in order, either as a card popup or as a completion-only

@@ -1,9 +1,9 @@
 using System.Linq;
 using Core.Utils;
 using Linq.Extras;
-using BRITEVEX.PelveLia.API.Model;
+using BRITEVEX.SlotoCards.API.Model;
 
-namespace BRITEVEX.PelveLia.MainGallery.Model
+namespace BRITEVEX.SlotoCards.MainGallery.Model
 {
     /// <summary>
     /// Immutable snapshot of an album collection, built only through Builder; Empty stands for "no

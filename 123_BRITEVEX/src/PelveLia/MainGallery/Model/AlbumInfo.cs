@@ -1,6 +1,6 @@
-using BRITEVEX.PelveLia.API.Model;
+using BRITEVEX.SlotoCards.API.Model;
 
-namespace BRITEVEX.PelveLia.MainGallery.Model
+namespace BRITEVEX.SlotoCards.MainGallery.Model
 {
     /// <summary>
     /// One album of the collection with its state flags, cover, rewards, sets and card progress.

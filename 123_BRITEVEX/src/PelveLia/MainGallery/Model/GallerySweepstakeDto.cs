@@ -1,6 +1,6 @@
 using Core.Utils;
 
-namespace BRITEVEX.PelveLia.MainGallery.Model
+namespace BRITEVEX.SlotoCards.MainGallery.Model
 {
     /// <summary>
     /// Shape of the remote sweepstakes asset; lower-case field names match the incoming data keys.

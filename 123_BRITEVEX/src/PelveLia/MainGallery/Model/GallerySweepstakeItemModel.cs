@@ -1,4 +1,4 @@
-namespace BRITEVEX.PelveLia.MainGallery.Model
+namespace BRITEVEX.SlotoCards.MainGallery.Model
 {
     /// <summary>
     /// Display data for one sweepstake entry in the gallery scroll, with its type already parsed

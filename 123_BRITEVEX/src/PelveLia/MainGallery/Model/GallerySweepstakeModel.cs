@@ -1,6 +1,6 @@
 using Core.Utils;
 
-namespace BRITEVEX.PelveLia.MainGallery.Model
+namespace BRITEVEX.SlotoCards.MainGallery.Model
 {
     /// <summary>
     /// Ordered list of sweepstake items; Empty stands for a missing or unusable asset.

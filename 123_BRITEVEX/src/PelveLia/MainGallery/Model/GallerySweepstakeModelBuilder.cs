@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using XLog;
 
-namespace BRITEVEX.PelveLia.MainGallery.Model
+namespace BRITEVEX.SlotoCards.MainGallery.Model
 {
     /// <summary>
     /// Turns the sweepstakes asset into a model, dropping entries whose type does not parse and

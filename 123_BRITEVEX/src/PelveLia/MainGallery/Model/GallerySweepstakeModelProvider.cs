@@ -4,7 +4,7 @@ using BRITEVEX.DynamicAssets.API;
 using DynamicConfig;
 using XLog;
 
-namespace BRITEVEX.PelveLia.MainGallery.Model
+namespace BRITEVEX.SlotoCards.MainGallery.Model
 {
     /// <summary>
     /// Loads the sweepstakes asset through the dynamic assets service, using an asset id read once

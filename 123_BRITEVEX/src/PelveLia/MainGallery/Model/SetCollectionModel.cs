@@ -1,6 +1,6 @@
-using BRITEVEX.PelveLia.API.Model;
+using BRITEVEX.SlotoCards.API.Model;
 
-namespace BRITEVEX.PelveLia.MainGallery.Model
+namespace BRITEVEX.SlotoCards.MainGallery.Model
 {
     /// <summary>
     /// Rewards tied to one set inside an album; built only through Builder.

@@ -1,4 +1,4 @@
-namespace BRITEVEX.PelveLia.MainGallery.Model
+namespace BRITEVEX.SlotoCards.MainGallery.Model
 {
     public class SweepstakeScrollModel
     {

@@ -2,11 +2,11 @@ using System;
 using System.Threading.Tasks;
 using Monosyne;
 using SF.Common;
-using BRITEVEX.PelveLiaV2.StarterKit.View;
+using BRITEVEX.SlotoCardsV2.StarterKit.View;
 using BRITEVEX.Viper;
 using XLog;
 
-namespace BRITEVEX.PelveLiaV2.StarterKit.Presenter
+namespace BRITEVEX.SlotoCardsV2.StarterKit.Presenter
 {
     /// <summary>
     /// Hosts the progress bar, which stays hidden until the user state presenter finishes, and

@@ -3,12 +3,12 @@ using System.Linq;
 using System.Threading.Tasks;
 using Monosyne;
 using SF.Common;
-using BRITEVEX.PelveLiaV2.Album.Common.View.AlbumSkin.Skins;
-using BRITEVEX.PelveLiaV2.StarterKit.Interactor;
+using BRITEVEX.SlotoCardsV2.Album.Common.View.AlbumSkin.Skins;
+using BRITEVEX.SlotoCardsV2.StarterKit.Interactor;
 using BRITEVEX.Viper;
 using XLog;
 
-namespace BRITEVEX.PelveLiaV2.StarterKit.Presenter
+namespace BRITEVEX.SlotoCardsV2.StarterKit.Presenter
 {
     /// <summary>
     /// Completes with true only when the album supports the bar, is not an archive, the feature is

@@ -2,14 +2,14 @@ using System;
 using System.Threading.Tasks;
 using Monosyne;
 using SF.Common;
-using BRITEVEX.PelveLiaV2.Album.Album.View;
-using BRITEVEX.PelveLiaV2.StarterKit.Interactor;
-using BRITEVEX.PelveLiaV2.StarterKit.View;
+using BRITEVEX.SlotoCardsV2.Album.Album.View;
+using BRITEVEX.SlotoCardsV2.StarterKit.Interactor;
+using BRITEVEX.SlotoCardsV2.StarterKit.View;
 using BRITEVEX.Viper;
 using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Presenter;
 using XLog;
 
-namespace BRITEVEX.PelveLiaV2.StarterKit.Presenter
+namespace BRITEVEX.SlotoCardsV2.StarterKit.Presenter
 {
     /// <summary>
     /// Attaches the indication view to the container and completes once the indication presenter

@@ -1,12 +1,12 @@
 using System.Threading.Tasks;
 using Monosyne;
-using BRITEVEX.PelveLiaV2.StarterKit.Interactor;
-using BRITEVEX.PelveLiaV2.StarterKit.Model.Models;
-using BRITEVEX.PelveLiaV2.StarterKit.View;
+using BRITEVEX.SlotoCardsV2.StarterKit.Interactor;
+using BRITEVEX.SlotoCardsV2.StarterKit.Model.Models;
+using BRITEVEX.SlotoCardsV2.StarterKit.View;
 using BRITEVEX.Viper;
 using XLog;
 
-namespace BRITEVEX.PelveLiaV2.StarterKit.Presenter
+namespace BRITEVEX.SlotoCardsV2.StarterKit.Presenter
 {
     /// <summary>
     /// Expanded milestone panel that opens a prize preview for the current milestone and for boxes

@@ -1,13 +1,13 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Monosyne.Ext;
-using BRITEVEX.PelveLiaV2.StarterKit.Interactor;
-using BRITEVEX.PelveLiaV2.StarterKit.Model.Models;
-using BRITEVEX.PelveLiaV2.StarterKit.View;
-using BRITEVEX.PelveLiaV2.StarterKit.View.ViewData;
+using BRITEVEX.SlotoCardsV2.StarterKit.Interactor;
+using BRITEVEX.SlotoCardsV2.StarterKit.Model.Models;
+using BRITEVEX.SlotoCardsV2.StarterKit.View;
+using BRITEVEX.SlotoCardsV2.StarterKit.View.ViewData;
 using BRITEVEX.Viper;
 
-namespace BRITEVEX.PelveLiaV2.StarterKit.Presenter
+namespace BRITEVEX.SlotoCardsV2.StarterKit.Presenter
 {
     /// <summary>
     /// Fills one prize preview from a milestone model, then completes at once; the view keeps what

@@ -1,11 +1,11 @@
 using System.Threading.Tasks;
 using Monosyne;
 using Monosyne.Ext;
-using BRITEVEX.PelveLiaV2.StarterKit.Interactor;
-using BRITEVEX.PelveLiaV2.StarterKit.View;
+using BRITEVEX.SlotoCardsV2.StarterKit.Interactor;
+using BRITEVEX.SlotoCardsV2.StarterKit.View;
 using BRITEVEX.Viper;
 
-namespace BRITEVEX.PelveLiaV2.StarterKit.Presenter
+namespace BRITEVEX.SlotoCardsV2.StarterKit.Presenter
 {
     /// <summary>
     /// Recompletion panel that shows only the coin prize amount and collapses again when disposed.

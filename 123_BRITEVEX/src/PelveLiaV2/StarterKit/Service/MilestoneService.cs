@@ -9,9 +9,9 @@ using SF.Common.Dal.Model.UniformRequest;
 using SF.Common.Utils;
 using BRITEVEX.Contracts.Api;
 using BRITEVEX.Contracts.Session;
-using BRITEVEX.PelveLiaV2.StarterKit.Service.Dto;
+using BRITEVEX.SlotoCardsV2.StarterKit.Service.Dto;
 
-namespace BRITEVEX.PelveLiaV2.StarterKit.Service
+namespace BRITEVEX.SlotoCardsV2.StarterKit.Service
 {
     /// <summary>
     /// Fetches the player's milestone progress from the game server over the configured application

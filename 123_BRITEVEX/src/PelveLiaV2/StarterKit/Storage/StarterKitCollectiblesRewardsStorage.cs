@@ -1,6 +1,6 @@
-using BRITEVEX.PelveLiaV2.StarterKit.Model.Models;
+using BRITEVEX.SlotoCardsV2.StarterKit.Model.Models;
 
-namespace BRITEVEX.PelveLiaV2.StarterKit.Storage
+namespace BRITEVEX.SlotoCardsV2.StarterKit.Storage
 {
     /// <summary>
     /// Holds the latest rewards model and album reward amount; each update replaces the previous

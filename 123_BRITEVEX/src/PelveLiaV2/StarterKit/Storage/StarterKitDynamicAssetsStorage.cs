@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using XLog;
 
-namespace BRITEVEX.PelveLiaV2.StarterKit.Storage
+namespace BRITEVEX.SlotoCardsV2.StarterKit.Storage
 {
     internal class StarterKitDynamicAssetsStorage : IStarterKitDynamicAssetsStorage,
         IStarterKitDynamicAssetsStorageMutable

@@ -1,6 +1,6 @@
-using BRITEVEX.PelveLiaV2.StarterKit.Model.Models;
+using BRITEVEX.SlotoCardsV2.StarterKit.Model.Models;
 
-namespace BRITEVEX.PelveLiaV2.StarterKit.Storage
+namespace BRITEVEX.SlotoCardsV2.StarterKit.Storage
 {
     /// <summary>
     /// Holds the latest user state model; it stays null until the first update, and readers such as

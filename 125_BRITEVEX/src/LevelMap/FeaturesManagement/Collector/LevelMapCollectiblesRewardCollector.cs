@@ -6,7 +6,7 @@ using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.LevelMap.Api.Model;
 using BRITEVEX.Segmentation.API;
-using BRITEVEX.EvteriaCardsV2.API.Gallery;
+using BRITEVEX.SlotoCardsV2.API.Gallery;
 
 namespace BRITEVEX.LevelMap.FeaturesManagement.Collector
 {
@@ -37,7 +37,7 @@ namespace BRITEVEX.LevelMap.FeaturesManagement.Collector
             // The -1 values are passed to the gallery unchanged, with the source set to the level
             // map rewards.
             var parameters = new GalleryContext(controller.ViewContext, -1, -1, GalleryOpenSource.LevelMapRewards, false);
-            await _commandProxy.Execute("BRITEVEX.EvteriaCardsV2", "OpenGallery", parameters);
+            await _commandProxy.Execute("BRITEVEX.SlotoCardsV2", "OpenGallery", parameters);
         }
     }
 }

@@ -1,19 +1,19 @@
 using System;
 using System.Threading.Tasks;
 using SF.Common;
-using BRITEVEX.EvteriaCardsBingo.ErrorHandling.Model;
-using BRITEVEX.EvteriaCardsBingo.ErrorHandling.Presenter;
-using BRITEVEX.EvteriaCardsBingo.Analytics;
-using BRITEVEX.EvteriaCardsBingo.Bingo.Board.Interactor;
-using BRITEVEX.EvteriaCardsBingo.Bingo.Board.Presenter.Dto;
-using BRITEVEX.EvteriaCardsBingo.Bingo.Board.View;
-using BRITEVEX.EvteriaCardsBingo.Bingo.Common.Model;
-using BRITEVEX.EvteriaCardsBingo.Bingo.Expired.Presenter;
-using BRITEVEX.EvteriaCardsBingo.Bingo.Welcome.Presenter;
+using BRITEVEX.SlotoCardsBingo.ErrorHandling.Model;
+using BRITEVEX.SlotoCardsBingo.ErrorHandling.Presenter;
+using BRITEVEX.SlotoCardsBingo.Analytics;
+using BRITEVEX.SlotoCardsBingo.Bingo.Board.Interactor;
+using BRITEVEX.SlotoCardsBingo.Bingo.Board.Presenter.Dto;
+using BRITEVEX.SlotoCardsBingo.Bingo.Board.View;
+using BRITEVEX.SlotoCardsBingo.Bingo.Common.Model;
+using BRITEVEX.SlotoCardsBingo.Bingo.Expired.Presenter;
+using BRITEVEX.SlotoCardsBingo.Bingo.Welcome.Presenter;
 using BRITEVEX.Viper;
 using Monosyne;
 
-namespace BRITEVEX.EvteriaCardsBingo.Bingo.Board.Presenter
+namespace BRITEVEX.SlotoCardsBingo.Bingo.Board.Presenter
 {
     public class BingoBoardPresenter : PresenterBase
     {

@@ -2,11 +2,11 @@ using System;
 using Monosyne.MVC;
 using SF.Common.UI.ModelView;
 using SF.Common.View;
-using BRITEVEX.EvteriaCardsBingo.Bingo.Common.Model;
-using BRITEVEX.EvteriaCardsBingo.Bingo.Common.View;
-using BRITEVEX.EvteriaCardsV2.API.Card;
+using BRITEVEX.SlotoCardsBingo.Bingo.Common.Model;
+using BRITEVEX.SlotoCardsBingo.Bingo.Common.View;
+using BRITEVEX.SlotoCardsV2.API.Card;
 
-namespace BRITEVEX.EvteriaCardsBingo.Bingo.Board.Presenter
+namespace BRITEVEX.SlotoCardsBingo.Bingo.Board.Presenter
 {
     public class BingoCardBindingFactory : IBingoCardBindingFactory
     {

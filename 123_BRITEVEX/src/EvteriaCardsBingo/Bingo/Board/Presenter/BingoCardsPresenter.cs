@@ -4,22 +4,22 @@ using Linq.Extras;
 using SF.Common;
 using SF.Common.UI.ModelView;
 using SF.Common.View;
-using BRITEVEX.EvteriaCardsBingo.API.Model;
-using BRITEVEX.EvteriaCardsBingo.ErrorHandling.Model;
-using BRITEVEX.EvteriaCardsBingo.ErrorHandling.Presenter;
-using BRITEVEX.EvteriaCardsBingo.Analytics;
-using BRITEVEX.EvteriaCardsBingo.Bingo.Board.Context;
-using BRITEVEX.EvteriaCardsBingo.Bingo.Board.Interactor;
-using BRITEVEX.EvteriaCardsBingo.Bingo.Board.View;
-using BRITEVEX.EvteriaCardsBingo.Bingo.Common.Model;
-using BRITEVEX.EvteriaCardsBingo.Bingo.Common.View;
-using BRITEVEX.EvteriaCardsBingo.Bingo.Completion.Presenter;
-using BRITEVEX.EvteriaCardsV2.API.Card;
+using BRITEVEX.SlotoCardsBingo.API.Model;
+using BRITEVEX.SlotoCardsBingo.ErrorHandling.Model;
+using BRITEVEX.SlotoCardsBingo.ErrorHandling.Presenter;
+using BRITEVEX.SlotoCardsBingo.Analytics;
+using BRITEVEX.SlotoCardsBingo.Bingo.Board.Context;
+using BRITEVEX.SlotoCardsBingo.Bingo.Board.Interactor;
+using BRITEVEX.SlotoCardsBingo.Bingo.Board.View;
+using BRITEVEX.SlotoCardsBingo.Bingo.Common.Model;
+using BRITEVEX.SlotoCardsBingo.Bingo.Common.View;
+using BRITEVEX.SlotoCardsBingo.Bingo.Completion.Presenter;
+using BRITEVEX.SlotoCardsV2.API.Card;
 using BRITEVEX.Viper;
 using Monosyne;
 using Monosyne.MVC;
 
-namespace BRITEVEX.EvteriaCardsBingo.Bingo.Board.Presenter
+namespace BRITEVEX.SlotoCardsBingo.Bingo.Board.Presenter
 {
     public class BingoCardsPresenter : PresenterBase
     {

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace BRITEVEX.EvteriaCardsV2.Album.Archive.Model
+namespace BRITEVEX.SlotoCardsV2.Album.Archive.Model
 {
     /// <summary>
     /// An album in the archive, with its listed rounds in ascending order.

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace BRITEVEX.EvteriaCardsV2.Album.Archive.Model
+namespace BRITEVEX.SlotoCardsV2.Album.Archive.Model
 {
     /// <summary>
     /// Holds the archived albums, already filtered and sorted by the provider.

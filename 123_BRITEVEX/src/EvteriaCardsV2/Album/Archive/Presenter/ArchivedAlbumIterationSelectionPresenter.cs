@@ -5,11 +5,11 @@ using Monosyne.Scene.V3;
 using SF.Common;
 using SF.Common.Time;
 using SF.Common.UI;
-using BRITEVEX.EvteriaCardsV2.Album.Archive.View;
-using BRITEVEX.EvteriaCardsV2.Album.Archive.Model;
+using BRITEVEX.SlotoCardsV2.Album.Archive.View;
+using BRITEVEX.SlotoCardsV2.Album.Archive.Model;
 using BRITEVEX.Viper;
 
-namespace BRITEVEX.EvteriaCardsV2.Album.Archive.Presenter
+namespace BRITEVEX.SlotoCardsV2.Album.Archive.Presenter
 {
     /// <summary>
     /// Lets the player pick a single round of one archived album, and returns the chosen album and

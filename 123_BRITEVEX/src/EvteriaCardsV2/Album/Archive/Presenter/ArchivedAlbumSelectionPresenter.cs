@@ -5,14 +5,14 @@ using SF.Common.UI;
 using SF.Common.View;
 using BRITEVEX.Viper;
 using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Presenter;
-using BRITEVEX.EvteriaCardsV2.Album.Archive.Interactor;
-using BRITEVEX.EvteriaCardsV2.Album.Archive.View;
+using BRITEVEX.SlotoCardsV2.Album.Archive.Interactor;
+using BRITEVEX.SlotoCardsV2.Album.Archive.View;
 using SF.Common.Extensions;
 using Monosyne;
-using BRITEVEX.EvteriaCardsV2.Album.Archive.Model;
+using BRITEVEX.SlotoCardsV2.Album.Archive.Model;
 using Monosyne.Utils;
 
-namespace BRITEVEX.EvteriaCardsV2.Album.Archive.Presenter
+namespace BRITEVEX.SlotoCardsV2.Album.Archive.Presenter
 {
     /// <summary>
     /// Shows the archived albums and completes with the album and round the player picks.

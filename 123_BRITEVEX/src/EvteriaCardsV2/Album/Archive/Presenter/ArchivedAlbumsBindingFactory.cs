@@ -1,11 +1,11 @@
 using System;
 using Monosyne.MVC;
 using BRITEVEX.Utils;
-using BRITEVEX.EvteriaCardsV2.Album.Archive.View;
+using BRITEVEX.SlotoCardsV2.Album.Archive.View;
 using SF.Common.UI.ModelView;
 using SF.Common.View;
 
-namespace BRITEVEX.EvteriaCardsV2.Album.Archive.Presenter
+namespace BRITEVEX.SlotoCardsV2.Album.Archive.Presenter
 {    
     /// <summary>
     /// Builds the list binding for archived-album items and lets callers hook into view creation

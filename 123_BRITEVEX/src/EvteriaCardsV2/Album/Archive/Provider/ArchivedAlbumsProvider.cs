@@ -5,18 +5,18 @@ using System.Threading.Tasks;
 using DynamicConfig;
 using Messages.Platform.Logging;
 using BRITEVEX.Segmentation.API;
-using BRITEVEX.EvteriaCardsV2.Album.Archive.Model;
-using BRITEVEX.EvteriaCardsV2.Album.Archive.Service;
-using BRITEVEX.EvteriaCardsV2.Album.Archive.Service.Dto;
-using BRITEVEX.EvteriaCardsV2.Album.Common.Interactor;
-using BRITEVEX.EvteriaCardsV2.Album.Common.Model;
-using BRITEVEX.EvteriaCardsV2.Album.Common.Storage;
-using BRITEVEX.EvteriaCardsV2.Album.Shiny.Model;
-using BRITEVEX.EvteriaCardsV2.Album.Shiny.Provider;
+using BRITEVEX.SlotoCardsV2.Album.Archive.Model;
+using BRITEVEX.SlotoCardsV2.Album.Archive.Service;
+using BRITEVEX.SlotoCardsV2.Album.Archive.Service.Dto;
+using BRITEVEX.SlotoCardsV2.Album.Common.Interactor;
+using BRITEVEX.SlotoCardsV2.Album.Common.Model;
+using BRITEVEX.SlotoCardsV2.Album.Common.Storage;
+using BRITEVEX.SlotoCardsV2.Album.Shiny.Model;
+using BRITEVEX.SlotoCardsV2.Album.Shiny.Provider;
 using BRITEVEX.Utils;
 using SF.Common;
 
-namespace BRITEVEX.EvteriaCardsV2.Album.Archive.Provider
+namespace BRITEVEX.SlotoCardsV2.Album.Archive.Provider
 {
     /// <summary>
     /// Builds the archive list of past albums and their rounds, leaving out albums that have shiny

@@ -1,15 +1,15 @@
 using Autofac;
 using BRITEVEX.EventBusExtensions.RequestCommands;
-using BRITEVEX.EvteriaCardsV2.Album.Common.Command;
-using BRITEVEX.EvteriaCardsV2.Album.Common.Interactor;
-using BRITEVEX.EvteriaCardsV2.Album.Common.Loader;
-using BRITEVEX.EvteriaCardsV2.Album.Common.Model;
-using BRITEVEX.EvteriaCardsV2.Album.Common.Service;
-using BRITEVEX.EvteriaCardsV2.Album.Common.Service.Builders;
-using BRITEVEX.EvteriaCardsV2.Album.Shiny.Bootstrap;
-using BRITEVEX.EvteriaCardsV2.Contracts;
+using BRITEVEX.SlotoCardsV2.Album.Common.Command;
+using BRITEVEX.SlotoCardsV2.Album.Common.Interactor;
+using BRITEVEX.SlotoCardsV2.Album.Common.Loader;
+using BRITEVEX.SlotoCardsV2.Album.Common.Model;
+using BRITEVEX.SlotoCardsV2.Album.Common.Service;
+using BRITEVEX.SlotoCardsV2.Album.Common.Service.Builders;
+using BRITEVEX.SlotoCardsV2.Album.Shiny.Bootstrap;
+using BRITEVEX.SlotoCardsV2.Contracts;
 
-namespace BRITEVEX.EvteriaCardsV2.Album.Common.Bootstrap
+namespace BRITEVEX.SlotoCardsV2.Album.Common.Bootstrap
 {
 	/// <summary>
 	/// Registers the album's common services into the Autofac container. Call once per builder;
@@ -76,7 +76,7 @@ namespace BRITEVEX.EvteriaCardsV2.Album.Common.Bootstrap
             // namespace and name. Callers on the bus address it by these strings, so renaming them
             // breaks those callers.
             builder.RegisterCommand<GetAlbumStateAndConfigRequest, AlbumStateAndConfigResponse,
-                GetAlbumStateAndConfigCommand>("BRITEVEX.EvteriaCardsV2", "GetAlbumStateAndConfig");
+                GetAlbumStateAndConfigCommand>("BRITEVEX.SlotoCardsV2", "GetAlbumStateAndConfig");
         }
     }
 }

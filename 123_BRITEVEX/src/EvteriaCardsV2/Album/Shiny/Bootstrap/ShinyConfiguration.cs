@@ -1,11 +1,11 @@
 using Autofac;
-using BRITEVEX.EvteriaCardsV2.Album.Shiny.Command;
-using BRITEVEX.EvteriaCardsV2.Album.Shiny.Interactor;
-using BRITEVEX.EvteriaCardsV2.Album.Shiny.Provider;
-using BRITEVEX.EvteriaCardsV2.Album.Shiny.Service;
-using BRITEVEX.EvteriaCardsV2.Album.Shiny.Storage;
+using BRITEVEX.SlotoCardsV2.Album.Shiny.Command;
+using BRITEVEX.SlotoCardsV2.Album.Shiny.Interactor;
+using BRITEVEX.SlotoCardsV2.Album.Shiny.Provider;
+using BRITEVEX.SlotoCardsV2.Album.Shiny.Service;
+using BRITEVEX.SlotoCardsV2.Album.Shiny.Storage;
 
-namespace BRITEVEX.EvteriaCardsV2.Album.Shiny.Bootstrap
+namespace BRITEVEX.SlotoCardsV2.Album.Shiny.Bootstrap
 {
     public class ShinyConfiguration
     {

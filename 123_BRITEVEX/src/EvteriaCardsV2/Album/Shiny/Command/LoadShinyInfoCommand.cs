@@ -1,8 +1,8 @@
 using System.Threading.Tasks;
-using BRITEVEX.EvteriaCardsV2.Album.Shiny.Model;
-using BRITEVEX.EvteriaCardsV2.Album.Shiny.Provider;
+using BRITEVEX.SlotoCardsV2.Album.Shiny.Model;
+using BRITEVEX.SlotoCardsV2.Album.Shiny.Provider;
 
-namespace BRITEVEX.EvteriaCardsV2.Album.Shiny.Command
+namespace BRITEVEX.SlotoCardsV2.Album.Shiny.Command
 {
     /// <summary>
     /// Thin wrapper over the provider. It inherits the provider's caching and its null result when

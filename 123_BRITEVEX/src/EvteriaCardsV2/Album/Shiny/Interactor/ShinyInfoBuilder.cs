@@ -1,9 +1,9 @@
 using System.Collections.Generic;
 using System.Linq;
-using BRITEVEX.EvteriaCardsV2.Album.Shiny.Model;
-using BRITEVEX.EvteriaCardsV2.Album.Shiny.Service.Dto;
+using BRITEVEX.SlotoCardsV2.Album.Shiny.Model;
+using BRITEVEX.SlotoCardsV2.Album.Shiny.Service.Dto;
 
-namespace BRITEVEX.EvteriaCardsV2.Album.Shiny.Interactor
+namespace BRITEVEX.SlotoCardsV2.Album.Shiny.Interactor
 {
     /// <summary>
     /// Maps the server DTO into lookup maps. A null Albums, Cards or Sets array throws in Select

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-namespace BRITEVEX.EvteriaCardsV2.Album.Shiny.Model
+namespace BRITEVEX.SlotoCardsV2.Album.Shiny.Model
 {
     /// <summary>
     /// Root of the shiny mapping, keyed both by regular and by shiny album id.

@@ -1,10 +1,10 @@
 using System.Threading.Tasks;
-using BRITEVEX.EvteriaCardsV2.Album.Shiny.Interactor;
-using BRITEVEX.EvteriaCardsV2.Album.Shiny.Model;
-using BRITEVEX.EvteriaCardsV2.Album.Shiny.Service;
-using BRITEVEX.EvteriaCardsV2.Album.Shiny.Storage;
+using BRITEVEX.SlotoCardsV2.Album.Shiny.Interactor;
+using BRITEVEX.SlotoCardsV2.Album.Shiny.Model;
+using BRITEVEX.SlotoCardsV2.Album.Shiny.Service;
+using BRITEVEX.SlotoCardsV2.Album.Shiny.Storage;
 
-namespace BRITEVEX.EvteriaCardsV2.Album.Shiny.Provider
+namespace BRITEVEX.SlotoCardsV2.Album.Shiny.Provider
 {
     /// <summary>
     /// Lazily loads the shiny mapping and caches it in the shared storage.

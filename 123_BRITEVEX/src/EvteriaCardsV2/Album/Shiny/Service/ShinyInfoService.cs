@@ -5,10 +5,10 @@ using SF.Common.Utils;
 using BRITEVEX.Contracts.Session;
 using ApiCommunication.API.Infra.Conveyor;
 using SF.Common.Dal.Model.UniformRequest;
-using BRITEVEX.EvteriaCardsV2.Album.Shiny.Service.Dto;
+using BRITEVEX.SlotoCardsV2.Album.Shiny.Service.Dto;
 using Core.Http;
 
-namespace BRITEVEX.EvteriaCardsV2.Album.Shiny.Service
+namespace BRITEVEX.SlotoCardsV2.Album.Shiny.Service
 {
     /// <summary>
     /// Requests the regular-to-shiny mapping from the server.

@@ -1,6 +1,6 @@
-using BRITEVEX.EvteriaCardsV2.Album.Shiny.Model;
+using BRITEVEX.SlotoCardsV2.Album.Shiny.Model;
 
-namespace BRITEVEX.EvteriaCardsV2.Album.Shiny.Storage
+namespace BRITEVEX.SlotoCardsV2.Album.Shiny.Storage
 {
     /// <summary>
     /// Holds the last ShinyInfo set; it stays null until a successful load.

@@ -3,28 +3,28 @@ using Autofac;
 using Monosyne.Threading;
 using SF.Common.UI;
 using SF.Common.Utils;
-using BRITEVEX.EvteriaCardsV2.Album.Card.Bootstrap;
-using BRITEVEX.EvteriaCardsV2.API.WildCard;
-using BRITEVEX.EvteriaCardsV2.Album.Common.Bootstrap;
-using BRITEVEX.EvteriaCardsV2.Album.Common.Interactor;
-using BRITEVEX.EvteriaCardsV2.Album.WildCard.Error;
-using BRITEVEX.EvteriaCardsV2.Album.WildCard.Loading.Interactor;
-using BRITEVEX.EvteriaCardsV2.Album.WildCard.Loading.Presenter;
-using BRITEVEX.EvteriaCardsV2.Album.WildCard.Popup.Presenter;
-using BRITEVEX.EvteriaCardsV2.Album.WildCard.Popup.View;
-using BRITEVEX.EvteriaCardsV2.Album.WildCard.Root;
-using BRITEVEX.EvteriaCardsV2.Album.WildCard.WildCard.Interactor;
-using BRITEVEX.EvteriaCardsV2.Album.WildCard.WildCard.Presenter;
-using BRITEVEX.EvteriaCardsV2.Album.WildCard.WildCard.Service;
-using BRITEVEX.EvteriaCardsV2.Album.WildCard.WildCard.View;
+using BRITEVEX.SlotoCardsV2.Album.Card.Bootstrap;
+using BRITEVEX.SlotoCardsV2.API.WildCard;
+using BRITEVEX.SlotoCardsV2.Album.Common.Bootstrap;
+using BRITEVEX.SlotoCardsV2.Album.Common.Interactor;
+using BRITEVEX.SlotoCardsV2.Album.WildCard.Error;
+using BRITEVEX.SlotoCardsV2.Album.WildCard.Loading.Interactor;
+using BRITEVEX.SlotoCardsV2.Album.WildCard.Loading.Presenter;
+using BRITEVEX.SlotoCardsV2.Album.WildCard.Popup.Presenter;
+using BRITEVEX.SlotoCardsV2.Album.WildCard.Popup.View;
+using BRITEVEX.SlotoCardsV2.Album.WildCard.Root;
+using BRITEVEX.SlotoCardsV2.Album.WildCard.WildCard.Interactor;
+using BRITEVEX.SlotoCardsV2.Album.WildCard.WildCard.Presenter;
+using BRITEVEX.SlotoCardsV2.Album.WildCard.WildCard.Service;
+using BRITEVEX.SlotoCardsV2.Album.WildCard.WildCard.View;
 using BRITEVEX.Viper;
 using BRITEVEX.Viper.Extensions;
 using BRITEVEX.Viper.Extensions.Bootstrap;
-using BRITEVEX.EvteriaCardsV2.ErrorHandling.Bootstrap;
-using BRITEVEX.EvteriaCardsV2.Album.Card.Timer.Presenter;
-using BRITEVEX.EvteriaCardsV2.Album.Card.Timer.View;
+using BRITEVEX.SlotoCardsV2.ErrorHandling.Bootstrap;
+using BRITEVEX.SlotoCardsV2.Album.Card.Timer.Presenter;
+using BRITEVEX.SlotoCardsV2.Album.Card.Timer.View;
 
-namespace BRITEVEX.EvteriaCardsV2.Album.WildCard.Bootstrap
+namespace BRITEVEX.SlotoCardsV2.Album.WildCard.Bootstrap
 {
     /// <summary>
     /// Builds a fresh container configuration for each wild card flow, so every presentation gets
@@ -119,7 +119,7 @@ namespace BRITEVEX.EvteriaCardsV2.Album.WildCard.Bootstrap
                 .InScopeOf(typeof(WildCardWarningPresenter));
 
             //errors
-            EvteriaCardsV2ErrorHandlingConfiguration.ConfigureBuilder(builder);
+            SlotoCardsV2ErrorHandlingConfiguration.ConfigureBuilder(builder);
             builder.RegisterType<WildCardErrorTextsProvider>()
                 .As<IWildCardErrorTextsProvider>();
             // Exposes the descriptor from the texts provider as its own service; resolving it

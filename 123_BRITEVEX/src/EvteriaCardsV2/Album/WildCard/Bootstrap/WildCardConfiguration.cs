@@ -1,8 +1,8 @@
 using Autofac;
-using BRITEVEX.EvteriaCardsV2.Album.WildCard.Popup.View;
-using BRITEVEX.EvteriaCardsV2.Album.WildCard.WildCard.View;
+using BRITEVEX.SlotoCardsV2.Album.WildCard.Popup.View;
+using BRITEVEX.SlotoCardsV2.Album.WildCard.WildCard.View;
 
-namespace BRITEVEX.EvteriaCardsV2.Album.WildCard.Bootstrap
+namespace BRITEVEX.SlotoCardsV2.Album.WildCard.Bootstrap
 {
     /// <summary>
     /// Registers only the concrete view types, with no interfaces and no scoping; the InScopeOf

@@ -2,12 +2,12 @@ using System.Threading.Tasks;
 using Monosyne;
 using SF.Common;
 using SF.Common.Navigation;
-using BRITEVEX.EvteriaCardsV2.AlbumCompleted.Regular.Router.Interactor;
-using BRITEVEX.EvteriaCardsV2.AlbumCompleted.Regular.Single.Presenter;
+using BRITEVEX.SlotoCardsV2.AlbumCompleted.Regular.Router.Interactor;
+using BRITEVEX.SlotoCardsV2.AlbumCompleted.Regular.Single.Presenter;
 using BRITEVEX.Viper;
 using XLog;
 
-namespace BRITEVEX.EvteriaCardsV2.AlbumCompleted.Regular.Router
+namespace BRITEVEX.SlotoCardsV2.AlbumCompleted.Regular.Router
 {
     /// <summary>
     /// Shows each stored regular completed album in turn, one popup at a time, then completes.

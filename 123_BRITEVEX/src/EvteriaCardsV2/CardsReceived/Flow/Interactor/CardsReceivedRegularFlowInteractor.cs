@@ -1,8 +1,8 @@
 using System.Linq;
-using BRITEVEX.EvteriaCardsV2.CardsReceivedCommon.Messaging;
-using BRITEVEX.EvteriaCardsV2.CardsReceivedCommon.Messaging.Model;
+using BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Messaging;
+using BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Messaging.Model;
 
-namespace BRITEVEX.EvteriaCardsV2.CardsReceived.Flow.Interactor
+namespace BRITEVEX.SlotoCardsV2.CardsReceived.Flow.Interactor
 {
     internal class CardsReceivedRegularFlowInteractor : ICardsReceivedRegularFlowInteractor
     {

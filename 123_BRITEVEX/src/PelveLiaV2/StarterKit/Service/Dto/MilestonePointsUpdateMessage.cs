@@ -1,4 +1,4 @@
-namespace BRITEVEX.PelveLiaV2.StarterKit.Service.Dto
+namespace BRITEVEX.SlotoCardsV2.StarterKit.Service.Dto
 {
     /// <summary>
     /// Field names mirror the server message, so renaming them changes JSON mapping.

@@ -1,4 +1,4 @@
-namespace BRITEVEX.PelveLiaV2.StarterKit.Service.Dto
+namespace BRITEVEX.SlotoCardsV2.StarterKit.Service.Dto
 {
     /// <summary>
     /// Field names mirror the server JSON; the nesting runs milestone, reward sku, inner reward sku

@@ -8,17 +8,17 @@ using SF.Common;
 using SF.Common.Linq;
 using SF.Common.Utils;
 using BRITEVEX.Bonuses.API.Models;
-using BRITEVEX.Bonuses.API.Models.RaldaLin;
+using BRITEVEX.Bonuses.API.Models.SlotoCardsBingo;
 using BRITEVEX.Contracts.Balance;
-using BRITEVEX.RaldaLin.Bingo.Common.Model;
-using BRITEVEX.RaldaLin.Bingo.Common.Storage;
-using BRITEVEX.RaldaLin.Bingo.Completion.Model;
-using BRITEVEX.RaldaLin.Bingo.Completion.Storage;
+using BRITEVEX.SlotoCardsBingo.Bingo.Common.Model;
+using BRITEVEX.SlotoCardsBingo.Bingo.Common.Storage;
+using BRITEVEX.SlotoCardsBingo.Bingo.Completion.Model;
+using BRITEVEX.SlotoCardsBingo.Bingo.Completion.Storage;
 using BRITEVEX.UserBonuses.API;
 using BRITEVEX.UserBonuses.API.Extension;
 using BRITEVEX.UserBonuses.API.Model.UserBonuses;
 
-namespace BRITEVEX.RaldaLin.Bingo.Completion.Interactor
+namespace BRITEVEX.SlotoCardsBingo.Bingo.Completion.Interactor
 {
     /// <summary>
     /// Collects every bonus of the stored reward and credits the coins to the balance.
@@ -58,23 +58,23 @@ namespace BRITEVEX.RaldaLin.Bingo.Completion.Interactor
 
         /// <summary>
         /// FULL is excluded from both lists, so the full-card bonus counts only once, as FullBonus.
-        /// These filters assume every stored bonus has RaldaLin bonus info.
+        /// These filters assume every stored bonus has card bingo bonus info.
         /// </summary>
-        public IReadOnlyCollection<RaldaLinUserBonus> SpecialBonuses =>
+        public IReadOnlyCollection<SlotoCardsBingoUserBonus> SpecialBonuses =>
             _bingoRewardStorage.Reward.Bonuses.Where
-                    (ub => ub.Bonus.GetBonusInfo<RaldaLinBonusInfo>().combination.isSpecial
-                           && ub.Bonus.GetBonusInfo<RaldaLinBonusInfo>().combination.type != "FULL").ToArray();
-        public IReadOnlyCollection<RaldaLinUserBonus> RegularBonuses =>
+                    (ub => ub.Bonus.GetBonusInfo<SlotoCardsBingoBonusInfo>().combination.isSpecial
+                           && ub.Bonus.GetBonusInfo<SlotoCardsBingoBonusInfo>().combination.type != "FULL").ToArray();
+        public IReadOnlyCollection<SlotoCardsBingoUserBonus> RegularBonuses =>
             _bingoRewardStorage.Reward.Bonuses.Where
-                    (ub => !ub.Bonus.GetBonusInfo<RaldaLinBonusInfo>().combination.isSpecial
-                           && ub.Bonus.GetBonusInfo<RaldaLinBonusInfo>().combination.type != "FULL").ToArray();
+                    (ub => !ub.Bonus.GetBonusInfo<SlotoCardsBingoBonusInfo>().combination.isSpecial
+                           && ub.Bonus.GetBonusInfo<SlotoCardsBingoBonusInfo>().combination.type != "FULL").ToArray();
         
         /// <summary>
         /// Null when no FULL combination was earned; the animator then skips the full item.
         /// </summary>
-        public RaldaLinUserBonus FullBonus =>
+        public SlotoCardsBingoUserBonus FullBonus =>
             _bingoRewardStorage.Reward.Bonuses.FirstOrDefault(ub =>
-                    ub.Bonus.GetBonusInfo<RaldaLinBonusInfo>().combination.type == "FULL");
+                    ub.Bonus.GetBonusInfo<SlotoCardsBingoBonusInfo>().combination.type == "FULL");
 
         public float RewardValue => (float) _bingoRewardStorage.Reward.Bonuses.Sum(b => b.Bonus.GetBonusValue());
 
@@ -110,8 +110,8 @@ namespace BRITEVEX.RaldaLin.Bingo.Completion.Interactor
             return true;
         }
 
-        private Task<CollectUserBonusResponse> CollectBonus(RaldaLinUserBonus bonus) => 
-                Exec.AsyncBlock(() => _userBonusService.Collect(bonus.Bonus.BonusId, BonusTypeId.RaldaLin))
+        private Task<CollectUserBonusResponse> CollectBonus(SlotoCardsBingoUserBonus bonus) => 
+                Exec.AsyncBlock(() => _userBonusService.Collect(bonus.Bonus.BonusId, BonusTypeId.BingoCards))
                     .With(f => _executionStrategies.RetryOnException<CollectUserBonusResponse, Exception>(f, ex => { throw ex; }, null, DisposeToken, 1))
                     .Build();
     }

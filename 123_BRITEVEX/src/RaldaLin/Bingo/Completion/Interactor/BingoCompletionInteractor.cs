@@ -1,7 +1,7 @@
-using BRITEVEX.RaldaLin.Bingo.Common.Model;
-using BRITEVEX.RaldaLin.Bingo.Common.Storage;
+using BRITEVEX.SlotoCardsBingo.Bingo.Common.Model;
+using BRITEVEX.SlotoCardsBingo.Bingo.Common.Storage;
 
-namespace BRITEVEX.RaldaLin.Bingo.Completion.Interactor
+namespace BRITEVEX.SlotoCardsBingo.Bingo.Completion.Interactor
 {
     /// <summary>
     /// Gives access to the completion stored for the current board.

@@ -4,15 +4,15 @@ using System.Threading.Tasks;
 using System.Linq;
 using SF.Common.Linq;
 using BRITEVEX.Bonuses.API.Models;
-using BRITEVEX.Bonuses.API.Models.RaldaLin;
-using BRITEVEX.RaldaLin.Bingo.Common.Model;
-using BRITEVEX.RaldaLin.Bingo.Common.Storage;
-using BRITEVEX.RaldaLin.Bingo.Completion.Model;
-using BRITEVEX.RaldaLin.Bingo.Completion.Storage;
+using BRITEVEX.Bonuses.API.Models.SlotoCardsBingo;
+using BRITEVEX.SlotoCardsBingo.Bingo.Common.Model;
+using BRITEVEX.SlotoCardsBingo.Bingo.Common.Storage;
+using BRITEVEX.SlotoCardsBingo.Bingo.Completion.Model;
+using BRITEVEX.SlotoCardsBingo.Bingo.Completion.Storage;
 using BRITEVEX.UserBonuses.API;
 using BRITEVEX.UserBonuses.API.Model.UserBonuses;
 
-namespace BRITEVEX.RaldaLin.Bingo.Completion.Interactor
+namespace BRITEVEX.SlotoCardsBingo.Bingo.Completion.Interactor
 {
     /// <summary>
     /// Loads the bonuses that match the current board's completed combinations and stores them.
@@ -89,20 +89,20 @@ namespace BRITEVEX.RaldaLin.Bingo.Completion.Interactor
         private BingoBoardReward GetCurrentReward()
         {
             var completion = _bingoStorage.CurrentBoardCompletion;
-            // Keeps only RaldaLin bonuses for this board whose combination appears in the
+            // Keeps only card bingo bonuses for this board whose combination appears in the
             // completion.
             return new BingoBoardReward
             (
-                _userBonusService.GetBonusesInfo(BonusTypeId.RaldaLin)
+                _userBonusService.GetBonusesInfo(BonusTypeId.BingoCards)
                     .Where
                     (
-                        ub => ub.GetBonusInfo<RaldaLinBonusInfo>() != null
-                              && ub.GetBonusInfo<RaldaLinBonusInfo>().boardId == BoardId &&
+                        ub => ub.GetBonusInfo<SlotoCardsBingoBonusInfo>() != null
+                              && ub.GetBonusInfo<SlotoCardsBingoBonusInfo>().boardId == BoardId &&
                               completion.Combinations.Any(c => c.CombinationId == ub
-                                                                   .GetBonusInfo<RaldaLinBonusInfo>().combination
+                                                                   .GetBonusInfo<SlotoCardsBingoBonusInfo>().combination
                                                                    .combinationId)
                     )
-                    .Select(ub => new RaldaLinUserBonus(ub))
+                    .Select(ub => new SlotoCardsBingoUserBonus(ub))
                     .ToList()
             );
         }
@@ -113,7 +113,7 @@ namespace BRITEVEX.RaldaLin.Bingo.Completion.Interactor
         /// </summary>
         private static bool AreAllBonusesLoaded(BingoBoardCompletion completion, BingoBoardReward reward) =>
             completion.Combinations.All(c => reward.Bonuses
-                                                .Any(r => r.Bonus.GetBonusInfo<RaldaLinBonusInfo>()
+                                                .Any(r => r.Bonus.GetBonusInfo<SlotoCardsBingoBonusInfo>()
                                                               .combination.combinationId == c.CombinationId));
     }
 }

@@ -1,19 +1,19 @@
 using System.Collections.Generic;
 
-namespace BRITEVEX.RaldaLin.Bingo.Completion.Model
+namespace BRITEVEX.SlotoCardsBingo.Bingo.Completion.Model
 {
     /// <summary>
     /// Bonuses earned on one completed board.
     /// </summary>
     public class BingoBoardReward
     {
-        public BingoBoardReward(IEnumerable<RaldaLinUserBonus> bonuses)
+        public BingoBoardReward(IEnumerable<SlotoCardsBingoUserBonus> bonuses)
         {
             Bonuses = bonuses;
         }
         /// <summary>
         /// Stored as passed; it may be enumerated more than once.
         /// </summary>
-        public IEnumerable<RaldaLinUserBonus> Bonuses { get; }
+        public IEnumerable<SlotoCardsBingoUserBonus> Bonuses { get; }
     }
 }

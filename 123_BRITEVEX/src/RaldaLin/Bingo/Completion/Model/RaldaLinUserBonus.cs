@@ -1,13 +1,13 @@
 using BRITEVEX.UserBonuses.API.Model.UserBonuses;
 
-namespace BRITEVEX.RaldaLin.Bingo.Completion.Model
+namespace BRITEVEX.SlotoCardsBingo.Bingo.Completion.Model
 {
     /// <summary>
     /// Wraps a user bonus returned by the bonus service for this board.
     /// </summary>
-    public class RaldaLinUserBonus
+    public class SlotoCardsBingoUserBonus
     {
-        public RaldaLinUserBonus(UserBonus userBonus)
+        public SlotoCardsBingoUserBonus(UserBonus userBonus)
         {
             Bonus = userBonus;
         }

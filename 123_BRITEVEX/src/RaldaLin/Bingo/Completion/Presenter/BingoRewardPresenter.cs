@@ -5,14 +5,14 @@ using SF.Common;
 using SF.Common.UI;
 using SF.Common.Utils;
 using SF.Common.View;
-using BRITEVEX.RaldaLin.Analytics;
-using BRITEVEX.RaldaLin.Bingo.Completion.Interactor;
-using BRITEVEX.RaldaLin.Bingo.Completion.View;
-using BRITEVEX.RaldaLin.ErrorHandling.Model;
-using BRITEVEX.RaldaLin.ErrorHandling.Presenter;
+using BRITEVEX.SlotoCardsBingo.Analytics;
+using BRITEVEX.SlotoCardsBingo.Bingo.Completion.Interactor;
+using BRITEVEX.SlotoCardsBingo.Bingo.Completion.View;
+using BRITEVEX.SlotoCardsBingo.ErrorHandling.Model;
+using BRITEVEX.SlotoCardsBingo.ErrorHandling.Presenter;
 using BRITEVEX.Viper;
 
-namespace BRITEVEX.RaldaLin.Bingo.Completion.Presenter
+namespace BRITEVEX.SlotoCardsBingo.Bingo.Completion.Presenter
 {
     /// <summary>
     /// Loads the reward for the completed board, then shows the reward modal or, when loading

@@ -9,10 +9,10 @@ using SF.Common;
 using SF.Common.Linq;
 using SF.Common.Time;
 using SF.Common.Utils;
-using BRITEVEX.RaldaLin.Bingo.Completion.Model;
-using BRITEVEX.RaldaLin.Bingo.Completion.View;
+using BRITEVEX.SlotoCardsBingo.Bingo.Completion.Model;
+using BRITEVEX.SlotoCardsBingo.Bingo.Completion.View;
 
-namespace BRITEVEX.RaldaLin.Bingo.Completion.Presenter
+namespace BRITEVEX.SlotoCardsBingo.Bingo.Completion.Presenter
 {
     /// <summary>
     /// Counts up the coin total item by item: regular, then special, then full. It stops at any
@@ -31,9 +31,9 @@ namespace BRITEVEX.RaldaLin.Bingo.Completion.Presenter
         private readonly IDelayWrapper _delayWrapper;
         private readonly IBingoRewardView _view;
 
-        private IReadOnlyCollection<RaldaLinUserBonus> _regularBonuses;
-        private IReadOnlyCollection<RaldaLinUserBonus> _specialBonuses;
-        private RaldaLinUserBonus _fullBonus;
+        private IReadOnlyCollection<SlotoCardsBingoUserBonus> _regularBonuses;
+        private IReadOnlyCollection<SlotoCardsBingoUserBonus> _specialBonuses;
+        private SlotoCardsBingoUserBonus _fullBonus;
 
         /// <summary>
         /// Running total across all three groups; it is never reset, so Animate is meant to run
@@ -72,9 +72,9 @@ namespace BRITEVEX.RaldaLin.Bingo.Completion.Presenter
             _disposeCts.Dispose();
         }
 
-        public void Initialize(IReadOnlyCollection<RaldaLinUserBonus> regularBonuses,
-                               IReadOnlyCollection<RaldaLinUserBonus> specialBonuses,
-                               RaldaLinUserBonus fullBonus)
+        public void Initialize(IReadOnlyCollection<SlotoCardsBingoUserBonus> regularBonuses,
+                               IReadOnlyCollection<SlotoCardsBingoUserBonus> specialBonuses,
+                               SlotoCardsBingoUserBonus fullBonus)
         {
             _regularBonuses = regularBonuses;
             _specialBonuses = specialBonuses;
@@ -126,7 +126,7 @@ namespace BRITEVEX.RaldaLin.Bingo.Completion.Presenter
             _view.SetCollectButtonActive(true);
         }
 
-        private async Task AnimateRewardItem(RewardItemViewType type, IReadOnlyCollection<RaldaLinUserBonus> bonuses)
+        private async Task AnimateRewardItem(RewardItemViewType type, IReadOnlyCollection<SlotoCardsBingoUserBonus> bonuses)
         {
             var rewardViewItem = _view.GetRewardItem(type);
             var itemsCount = bonuses.Count;

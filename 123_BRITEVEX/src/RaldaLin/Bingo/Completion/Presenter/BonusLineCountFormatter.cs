@@ -1,4 +1,4 @@
-namespace BRITEVEX.RaldaLin.Bingo.Completion.Presenter
+namespace BRITEVEX.SlotoCardsBingo.Bingo.Completion.Presenter
 {
     public class BonusLineCountFormatter : IBonusLineCountFormatter
     {

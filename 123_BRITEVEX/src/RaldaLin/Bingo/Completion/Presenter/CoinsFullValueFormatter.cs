@@ -1,7 +1,7 @@
 using System;
 using Monosyne.Ext;
 
-namespace BRITEVEX.RaldaLin.Bingo.Completion.Presenter
+namespace BRITEVEX.SlotoCardsBingo.Bingo.Completion.Presenter
 {
     public class CoinsFullValueFormatter : ICoinsFullValueFormatter
     {

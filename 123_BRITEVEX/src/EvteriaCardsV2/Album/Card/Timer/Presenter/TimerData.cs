@@ -1,4 +1,4 @@
-namespace BRITEVEX.EvteriaCardsV2.Album.Card.Timer.Presenter
+namespace BRITEVEX.SlotoCardsV2.Album.Card.Timer.Presenter
 {
     /// <summary>
     /// The duration is in milliseconds, as TimerPresenter reads it.

@@ -2,12 +2,12 @@ using System;
 using System.Threading.Tasks;
 using SF.Common.Time;
 using SF.Common.Utils;
-using BRITEVEX.EvteriaCardsV2.Album.Card.Timer.View;
-using BRITEVEX.EvteriaCardsV2.Album.Common.Service;
-using BRITEVEX.EvteriaCardsV2.Album.Settings;
+using BRITEVEX.SlotoCardsV2.Album.Card.Timer.View;
+using BRITEVEX.SlotoCardsV2.Album.Common.Service;
+using BRITEVEX.SlotoCardsV2.Album.Settings;
 using BRITEVEX.Viper;
 
-namespace BRITEVEX.EvteriaCardsV2.Album.Card.Timer.Presenter
+namespace BRITEVEX.SlotoCardsV2.Album.Card.Timer.Presenter
 {
     internal class TimerPresenter : PresenterBase
     {

@@ -1,4 +1,4 @@
-namespace BRITEVEX.EvteriaCardsV2.Album.Card.Trading.Interactor
+namespace BRITEVEX.SlotoCardsV2.Album.Card.Trading.Interactor
 {
     /// <summary>
     /// The result of a single card ask, together with the trading state that followed it.

@@ -1,4 +1,4 @@
-namespace BRITEVEX.EvteriaCardsV2.Album.Card.Trading.Interactor
+namespace BRITEVEX.SlotoCardsV2.Album.Card.Trading.Interactor
 {
     internal class TradingState
     {

@@ -6,17 +6,17 @@ using SF.Common;
 using SF.Common.Controllers;
 using SF.Common.UI;
 using BRITEVEX.Contracts.Session;
-using BRITEVEX.EvteriaCardsV2.Album.Card.Trading.Service;
-using BRITEVEX.EvteriaCardsV2.Album.Card.Trading.Presenter;
-using BRITEVEX.EvteriaCardsV2.Album.Card.Trading.Storage;
-using BRITEVEX.EvteriaCardsV2.Settings;
-using BRITEVEX.EvteriaCardsV2.Tutorial.Step;
+using BRITEVEX.SlotoCardsV2.Album.Card.Trading.Service;
+using BRITEVEX.SlotoCardsV2.Album.Card.Trading.Presenter;
+using BRITEVEX.SlotoCardsV2.Album.Card.Trading.Storage;
+using BRITEVEX.SlotoCardsV2.Settings;
+using BRITEVEX.SlotoCardsV2.Tutorial.Step;
 using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Presenter;
 using BRITEVEX.Wall.API.WallTrade;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.Wall.API.WallTrade.Models;
 
-namespace BRITEVEX.EvteriaCardsV2.Album.Card.Trading.Interactor
+namespace BRITEVEX.SlotoCardsV2.Album.Card.Trading.Interactor
 {
     internal class TradingStateInteractor : ITradeStateInteractor
     {

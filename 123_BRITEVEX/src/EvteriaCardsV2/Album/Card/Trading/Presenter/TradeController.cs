@@ -1,7 +1,7 @@
 using SF.Common.Controllers;
 using SF.Common.Controllers.Infra;
 
-namespace BRITEVEX.EvteriaCardsV2.Album.Card.Trading.Presenter
+namespace BRITEVEX.SlotoCardsV2.Album.Card.Trading.Presenter
 {
     /// <summary>
     /// An empty controller. It exists only as a parent for the view context that the join-clan

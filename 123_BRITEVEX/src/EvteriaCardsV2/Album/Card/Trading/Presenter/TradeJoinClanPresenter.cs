@@ -6,13 +6,13 @@ using SF.Common.Controllers.Infra;
 using SF.Common.UI;
 using BRITEVEX.AutofacContainer;
 using BRITEVEX.AutofacExtensions.Factories;
-using BRITEVEX.EvteriaCardsV2.Album.Settings;
+using BRITEVEX.SlotoCardsV2.Album.Settings;
 using BRITEVEX.Viper;
 using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Presenter;
 using BRITEVEX.Wall.API.WallTrade;
 using Monosyne;
 
-namespace BRITEVEX.EvteriaCardsV2.Album.Card.Trading.Presenter
+namespace BRITEVEX.SlotoCardsV2.Album.Card.Trading.Presenter
 {
     internal class TradeJoinClanPresenter : PresenterBase
     {

@@ -4,13 +4,13 @@ using System.Threading.Tasks;
 using Core;
 using Core.Utils;
 using SF.Common.Utils;
-using BRITEVEX.EvteriaCardsV2.Album.Card.Trading.Interactor;
+using BRITEVEX.SlotoCardsV2.Album.Card.Trading.Interactor;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.Wall.API.WallTrade;
 using BRITEVEX.Wall.API.WallTrade.Models;
 using SF.Common.Time;
 
-namespace BRITEVEX.EvteriaCardsV2.Album.Card.Trading.Service
+namespace BRITEVEX.SlotoCardsV2.Album.Card.Trading.Service
 {
     internal class CardTradingService : ICardTradingService
     {

@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using SF.Common;
-using BRITEVEX.EvteriaCardsV2.Album.Card.Trading.Interactor;
+using BRITEVEX.SlotoCardsV2.Album.Card.Trading.Interactor;
 
-namespace BRITEVEX.EvteriaCardsV2.Album.Card.Trading.Storage
+namespace BRITEVEX.SlotoCardsV2.Album.Card.Trading.Storage
 {
     /// <summary>
     /// In-memory trade state. Requested card ids keep their order and may repeat, because nothing

@@ -1,4 +1,4 @@
-namespace BRITEVEX.EvteriaCardsV2.Album.Shiny.Service.Dto
+namespace BRITEVEX.SlotoCardsV2.Album.Shiny.Service.Dto
 {
     /// <summary>
     /// Field names must match the server payload. Any array may be missing; Cards and Sets are

@@ -1,6 +1,6 @@
-using BRITEVEX.EvteriaCardsV2.AlbumCompleted.Common.Storage;
+using BRITEVEX.SlotoCardsV2.AlbumCompleted.Common.Storage;
 
-namespace BRITEVEX.EvteriaCardsV2.AlbumCompleted.Regular.Common.Storage
+namespace BRITEVEX.SlotoCardsV2.AlbumCompleted.Regular.Common.Storage
 {
     /// <summary>
     /// A separate type gives regular albums their own storage registration, apart from other kinds

@@ -1,8 +1,8 @@
-using BRITEVEX.EvteriaCardsV2.AlbumCompleted.Common.Handler;
-using BRITEVEX.EvteriaCardsV2.AlbumCompleted.Common.Model;
-using BRITEVEX.EvteriaCardsV2.AlbumCompleted.Regular.Common.Storage;
+using BRITEVEX.SlotoCardsV2.AlbumCompleted.Common.Handler;
+using BRITEVEX.SlotoCardsV2.AlbumCompleted.Common.Model;
+using BRITEVEX.SlotoCardsV2.AlbumCompleted.Regular.Common.Storage;
 
-namespace BRITEVEX.EvteriaCardsV2.AlbumCompleted.Regular.Loading.Handler
+namespace BRITEVEX.SlotoCardsV2.AlbumCompleted.Regular.Loading.Handler
 {
     internal class RegularAlbumCompletedLoadHandler : IRegularAlbumCompletedLoadHandler
     {

@@ -1,8 +1,8 @@
 using System.Linq;
-using BRITEVEX.EvteriaCardsV2.AlbumCompleted.Common.Model;
-using BRITEVEX.EvteriaCardsV2.AlbumCompleted.Regular.Common.Storage;
+using BRITEVEX.SlotoCardsV2.AlbumCompleted.Common.Model;
+using BRITEVEX.SlotoCardsV2.AlbumCompleted.Regular.Common.Storage;
 
-namespace BRITEVEX.EvteriaCardsV2.AlbumCompleted.Regular.Router.Interactor
+namespace BRITEVEX.SlotoCardsV2.AlbumCompleted.Regular.Router.Interactor
 {
     internal class AlbumCompletedRegularRouterInteractor : IAlbumCompletedRegularRouterInteractor
     {

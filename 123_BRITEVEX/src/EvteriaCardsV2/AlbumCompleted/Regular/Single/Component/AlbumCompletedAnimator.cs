@@ -5,11 +5,11 @@ using Monosyne;
 using Monosyne.Ext;
 using SF.Common;
 using SF.Common.Time;
-using BRITEVEX.EvteriaCardsV2.AlbumCompleted.Regular.Single.View;
-using BRITEVEX.EvteriaCardsV2.Completion.Component;
+using BRITEVEX.SlotoCardsV2.AlbumCompleted.Regular.Single.View;
+using BRITEVEX.SlotoCardsV2.Completion.Component;
 using BRITEVEX.TextResources;
 
-namespace BRITEVEX.EvteriaCardsV2.AlbumCompleted.Regular.Single.Component
+namespace BRITEVEX.SlotoCardsV2.AlbumCompleted.Regular.Single.Component
 {
     /// <summary>
     /// Runs the reward sequence: a static album, a 1.7 s pause, then a 3 s count-up of the coins,

@@ -7,9 +7,9 @@ using SF.Common.Navigation;
 using SF.Common.UI;
 using SF.Common.UI.Controls.V3;
 using BRITEVEX.EventBusExtensions.Commands;
-using BRITEVEX.EvteriaCardsV2.AlbumCompleted.Common.Model;
-using BRITEVEX.EvteriaCardsV2.AlbumCompleted.Regular.Single.Component;
-using BRITEVEX.EvteriaCardsV2.AlbumCompleted.Regular.Single.View;
+using BRITEVEX.SlotoCardsV2.AlbumCompleted.Common.Model;
+using BRITEVEX.SlotoCardsV2.AlbumCompleted.Regular.Single.Component;
+using BRITEVEX.SlotoCardsV2.AlbumCompleted.Regular.Single.View;
 using BRITEVEX.Viper;
 using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Presenter;
 using BRITEVEX.Sharing.API;
@@ -17,12 +17,12 @@ using BRITEVEX.Contracts.Settings;
 using SF.Common.View;
 using ApiCommunication.API.Common;
 using SF.Common.Network;
-using BRITEVEX.EvteriaCardsV2.AlbumCompleted.AlbumCompletedCollect.Presenter;
+using BRITEVEX.SlotoCardsV2.AlbumCompleted.AlbumCompletedCollect.Presenter;
 using XLog;
 using BRITEVEX.Contracts.Balance;
 using BRITEVEX.TextResources;
 
-namespace BRITEVEX.EvteriaCardsV2.AlbumCompleted.Regular.Single.Presenter
+namespace BRITEVEX.SlotoCardsV2.AlbumCompleted.Regular.Single.Presenter
 {
     /// <summary>
     /// Shows one completed album: it opens the modal, runs the coin animation in parallel and, on

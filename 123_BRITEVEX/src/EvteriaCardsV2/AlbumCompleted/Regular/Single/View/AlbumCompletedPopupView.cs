@@ -10,7 +10,7 @@ using Monosyne.Scene.V3.Widgets;
 using Monosyne.Content;
 using SF.Common.Navigation;
 
-namespace BRITEVEX.EvteriaCardsV2.AlbumCompleted.Regular.Single.View
+namespace BRITEVEX.SlotoCardsV2.AlbumCompleted.Regular.Single.View
 {
     /// <summary>
     /// Binds this view to the finish-album scene; the nodes below are looked up by id inside that

@@ -1,10 +1,10 @@
 using System.Threading.Tasks;
 using BRITEVEX.Analytics;
-using BRITEVEX.EvteriaCardsV2.Tutorial.Intro.API;
-using BRITEVEX.EvteriaCardsV2.Tutorial.Intro.Content.Interactor;
+using BRITEVEX.SlotoCardsV2.Tutorial.Intro.API;
+using BRITEVEX.SlotoCardsV2.Tutorial.Intro.Content.Interactor;
 using BRITEVEX.Viper;
 
-namespace BRITEVEX.EvteriaCardsV2.Tutorial.Intro.Content.Presenter
+namespace BRITEVEX.SlotoCardsV2.Tutorial.Intro.Content.Presenter
 {
     internal class TutorialContentPresenter : PresenterBase
     {

@@ -2,7 +2,7 @@ using System.Threading.Tasks;
 using BRITEVEX.Tutorial.Api.Api;
 using SF.Common.Utils.Extension;
 
-namespace BRITEVEX.EvteriaCardsV2.Tutorial.Intro.Content.Service
+namespace BRITEVEX.SlotoCardsV2.Tutorial.Intro.Content.Service
 {
    internal class GalleryTutorialService : IGalleryTutorialService
    {

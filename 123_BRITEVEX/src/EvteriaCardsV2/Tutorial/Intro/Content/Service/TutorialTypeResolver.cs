@@ -1,6 +1,6 @@
 using DynamicConfig;
 
-namespace BRITEVEX.EvteriaCardsV2.Tutorial.Intro.Content.Service
+namespace BRITEVEX.SlotoCardsV2.Tutorial.Intro.Content.Service
 {
     internal class TutorialTypeResolver : ITutorialTypeResolver
     {

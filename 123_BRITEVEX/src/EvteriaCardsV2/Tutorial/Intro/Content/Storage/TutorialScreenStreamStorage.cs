@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 
-namespace BRITEVEX.EvteriaCardsV2.Tutorial.Intro.Content.Storage
+namespace BRITEVEX.SlotoCardsV2.Tutorial.Intro.Content.Storage
 {
     /// <summary>
     /// Holds the page streams between loading and display; ScreensStreams stays null until

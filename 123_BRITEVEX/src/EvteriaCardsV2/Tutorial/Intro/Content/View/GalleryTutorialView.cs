@@ -8,11 +8,11 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common.Network;
 using SF.Common.UI;
-using BRITEVEX.EvteriaCardsV2.Tutorial.Intro.View.G;
+using BRITEVEX.SlotoCardsV2.Tutorial.Intro.View.G;
 using SF.Common.UI.Controls.V3.WebImageCachedNode;
 using BRITEVEX.Viper.Extensions;
 
-namespace BRITEVEX.EvteriaCardsV2.Tutorial.Intro.Content.View
+namespace BRITEVEX.SlotoCardsV2.Tutorial.Intro.Content.View
 {
     /// <summary>
     /// Binds this view to the scene resource at Path, built as a V4 popup.

@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 using BRITEVEX.DynamicAssets.API;
 using BRITEVEX.Segmentation.API;
 
-namespace BRITEVEX.EvteriaCardsV2.Tutorial.Intro.Loading.Interactor
+namespace BRITEVEX.SlotoCardsV2.Tutorial.Intro.Loading.Interactor
 {
     public class AlbumTutorialDynamicAssetsProvider : IAlbumTutorialDynamicAssetsProvider
     {

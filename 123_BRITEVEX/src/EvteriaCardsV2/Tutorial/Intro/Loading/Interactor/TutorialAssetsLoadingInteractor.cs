@@ -6,9 +6,9 @@ using Linq.Extras;
 using Monosyne.Ext;
 using SF.Common.Network;
 using BRITEVEX.RemoteResourcesExtensions.Assets;
-using BRITEVEX.EvteriaCardsV2.Tutorial.Intro.Content.Storage;
+using BRITEVEX.SlotoCardsV2.Tutorial.Intro.Content.Storage;
 
-namespace BRITEVEX.EvteriaCardsV2.Tutorial.Intro.Loading.Interactor
+namespace BRITEVEX.SlotoCardsV2.Tutorial.Intro.Loading.Interactor
 {
     internal class TutorialAssetsLoadingInteractor : ITutorialAssetsLoadingInteractor
     {

@@ -1,6 +1,6 @@
 using DynamicConfig;
 
-namespace BRITEVEX.EvteriaCardsV2.Tutorial.Intro.Loading.Interactor
+namespace BRITEVEX.SlotoCardsV2.Tutorial.Intro.Loading.Interactor
 {
     /// <summary>
     /// Values are read once from dynamic config when the object is built.

@@ -2,7 +2,7 @@ using SF.Common.Screen;
 using SF.Common.Utils;
 using BRITEVEX.Segmentation.API;
 
-namespace BRITEVEX.EvteriaCardsV2.Tutorial.Intro.Loading.Interactor
+namespace BRITEVEX.SlotoCardsV2.Tutorial.Intro.Loading.Interactor
 {
     internal class TutorialUrlResolver : ImageUrlResolverBase, ITutorialUrlResolver
     {

@@ -1,11 +1,11 @@
 using System.Threading.Tasks;
 using SF.Common;
 using SF.Common.View;
-using BRITEVEX.EvteriaCardsV2.Tutorial.Intro.API;
-using BRITEVEX.EvteriaCardsV2.Tutorial.Intro.Loading.Interactor;
+using BRITEVEX.SlotoCardsV2.Tutorial.Intro.API;
+using BRITEVEX.SlotoCardsV2.Tutorial.Intro.Loading.Interactor;
 using BRITEVEX.Viper;
 
-namespace BRITEVEX.EvteriaCardsV2.Tutorial.Intro.Loading.Presenter
+namespace BRITEVEX.SlotoCardsV2.Tutorial.Intro.Loading.Presenter
 {
     /// <summary>
     /// Its bool result reports whether at least one page image was loaded.

@@ -1,4 +1,4 @@
-namespace BRITEVEX.EvteriaCardsV2.Tutorial.Intro.Root.Interactor
+namespace BRITEVEX.SlotoCardsV2.Tutorial.Intro.Root.Interactor
 {
     /// <summary>
     /// In-memory flag that stops the intro from being offered again once it has been finished.

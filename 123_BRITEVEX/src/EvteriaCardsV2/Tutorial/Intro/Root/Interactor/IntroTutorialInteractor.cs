@@ -1,7 +1,7 @@
 using System.Threading.Tasks;
-using BRITEVEX.EvteriaCardsV2.Tutorial.Intro.Content.Service;
+using BRITEVEX.SlotoCardsV2.Tutorial.Intro.Content.Service;
 
-namespace BRITEVEX.EvteriaCardsV2.Tutorial.Intro.Root.Interactor
+namespace BRITEVEX.SlotoCardsV2.Tutorial.Intro.Root.Interactor
 {
     internal class IntroTutorialInteractor : IIntroTutorialInteractor
     {

@@ -5,13 +5,13 @@ using Monosyne;
 using SF.Common;
 using SF.Common.UI;
 using SF.Common.Utils.Observing;
-using BRITEVEX.EvteriaCardsV2.Tutorial.Intro.API;
-using BRITEVEX.EvteriaCardsV2.Tutorial.Intro.Loading.Presenter;
-using BRITEVEX.EvteriaCardsV2.Tutorial.Intro.Root.Interactor;
+using BRITEVEX.SlotoCardsV2.Tutorial.Intro.API;
+using BRITEVEX.SlotoCardsV2.Tutorial.Intro.Loading.Presenter;
+using BRITEVEX.SlotoCardsV2.Tutorial.Intro.Root.Interactor;
 using BRITEVEX.Viper;
-using BRITEVEX.EvteriaCardsV2.Tutorial.Intro.Content.Presenter;
+using BRITEVEX.SlotoCardsV2.Tutorial.Intro.Content.Presenter;
 
-namespace BRITEVEX.EvteriaCardsV2.Tutorial.Intro.Root.Presenter
+namespace BRITEVEX.SlotoCardsV2.Tutorial.Intro.Root.Presenter
 {
     internal class TutorialRootPresenter : PresentationRoot
     {

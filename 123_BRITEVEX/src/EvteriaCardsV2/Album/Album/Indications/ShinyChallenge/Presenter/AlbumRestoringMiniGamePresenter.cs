@@ -1,4 +1,4 @@
-namespace BRITEVEX.EvteriaCardsV2.Album.Album.Indications.ShinyChallenge.Presenter
+namespace BRITEVEX.SlotoCardsV2.Album.Album.Indications.ShinyChallenge.Presenter
 {
     #region Using Directives
 
@@ -17,7 +17,7 @@ namespace BRITEVEX.EvteriaCardsV2.Album.Album.Indications.ShinyChallenge.Present
     using BRITEVEX.ElevatorMiniGame.Api.Constants;
     using BRITEVEX.ElevatorMiniGame.Api.Model;
     using BRITEVEX.ElevatorMiniGame.Api.Parameters;
-    using BRITEVEX.EvteriaCardsV2.Album.Album.Indications.ShinyChallenge.Interactor;
+    using BRITEVEX.SlotoCardsV2.Album.Album.Indications.ShinyChallenge.Interactor;
     using BRITEVEX.EventBusExtensions.Commands;
     using BRITEVEX.HeroGameCore.Api.Model;
 

@@ -1,4 +1,4 @@
-namespace BRITEVEX.EvteriaCardsV2.Album.Album.Indications.ShinyChallenge.View
+namespace BRITEVEX.SlotoCardsV2.Album.Album.Indications.ShinyChallenge.View
 {
     #region Using Directives
 
@@ -6,8 +6,8 @@ namespace BRITEVEX.EvteriaCardsV2.Album.Album.Indications.ShinyChallenge.View
     using ContentSystem.Scenes;
     using Monosyne.Scene.V3;
     using Monosyne.Scene.V3.Widgets;
-    using BRITEVEX.EvteriaCardsV2.Album.Field4x4.View;
-    using BRITEVEX.EvteriaCardsV2.Album.Field6x9.View;
+    using BRITEVEX.SlotoCardsV2.Album.Field4x4.View;
+    using BRITEVEX.SlotoCardsV2.Album.Field6x9.View;
     using BRITEVEX.Viper.Extensions;
 
     using Monosyne;

@@ -1,4 +1,4 @@
-namespace BRITEVEX.EvteriaCardsV2.Album.Album.Indications.ShinyWand.Interactor
+namespace BRITEVEX.SlotoCardsV2.Album.Album.Indications.ShinyWand.Interactor
 {
     #region Using Directives
 
@@ -11,12 +11,12 @@ namespace BRITEVEX.EvteriaCardsV2.Album.Album.Indications.ShinyWand.Interactor
     using EventBus.Request.Publish;
     using SF.Common.Logging;
     using SF.Common.Time;
-    using BRITEVEX.EvteriaCardsV2.Album.Album.Storage;
-    using BRITEVEX.EvteriaCardsV2.Album.Common.Model;
-    using BRITEVEX.EvteriaCardsV2.Album.Root.Interactor;
-    using BRITEVEX.EvteriaCardsV2.API;
-    using BRITEVEX.EvteriaCardsV2.API.Gallery;
-    using BRITEVEX.EvteriaCardsV2.Contracts;
+    using BRITEVEX.SlotoCardsV2.Album.Album.Storage;
+    using BRITEVEX.SlotoCardsV2.Album.Common.Model;
+    using BRITEVEX.SlotoCardsV2.Album.Root.Interactor;
+    using BRITEVEX.SlotoCardsV2.API;
+    using BRITEVEX.SlotoCardsV2.API.Gallery;
+    using BRITEVEX.SlotoCardsV2.Contracts;
     using BRITEVEX.ClansChallenges.API.Contracts;
     using Monosyne.Ext;
 

@@ -1,4 +1,4 @@
-namespace BRITEVEX.EvteriaCardsV2.Album.Album.Indications.ShinyWand.Presenter
+namespace BRITEVEX.SlotoCardsV2.Album.Album.Indications.ShinyWand.Presenter
 {
     #region Using Directives
 
@@ -11,17 +11,17 @@ namespace BRITEVEX.EvteriaCardsV2.Album.Album.Indications.ShinyWand.Presenter
     using SF.Common.Time;
     using SF.Common.UI;
     using SF.Common.Utils;
-    using BRITEVEX.EvteriaCardsV2.Album.Album.Indications.Common.View;
-    using BRITEVEX.EvteriaCardsV2.Album.Album.Indications.ShinyWand.Common;
-    using BRITEVEX.EvteriaCardsV2.Album.Album.Indications.ShinyWand.Interactor;
-    using BRITEVEX.EvteriaCardsV2.Album.Album.Indications.ShinyWand.Model;
-    using BRITEVEX.EvteriaCardsV2.Album.Album.Indications.ShinyWand.View;
-    using BRITEVEX.EvteriaCardsV2.Album.AlbumSet.Interactor;
-    using BRITEVEX.EvteriaCardsV2.Album.AlbumSet.Presenter;
-    using BRITEVEX.EvteriaCardsV2.Album.Card.Timer.Presenter;
-    using BRITEVEX.EvteriaCardsV2.Album.Card.Timer.View;
-    using BRITEVEX.EvteriaCardsV2.Album.Common.Model;
-    using BRITEVEX.EvteriaCardsV2.Album.Root.Interactor;
+    using BRITEVEX.SlotoCardsV2.Album.Album.Indications.Common.View;
+    using BRITEVEX.SlotoCardsV2.Album.Album.Indications.ShinyWand.Common;
+    using BRITEVEX.SlotoCardsV2.Album.Album.Indications.ShinyWand.Interactor;
+    using BRITEVEX.SlotoCardsV2.Album.Album.Indications.ShinyWand.Model;
+    using BRITEVEX.SlotoCardsV2.Album.Album.Indications.ShinyWand.View;
+    using BRITEVEX.SlotoCardsV2.Album.AlbumSet.Interactor;
+    using BRITEVEX.SlotoCardsV2.Album.AlbumSet.Presenter;
+    using BRITEVEX.SlotoCardsV2.Album.Card.Timer.Presenter;
+    using BRITEVEX.SlotoCardsV2.Album.Card.Timer.View;
+    using BRITEVEX.SlotoCardsV2.Album.Common.Model;
+    using BRITEVEX.SlotoCardsV2.Album.Root.Interactor;
     using BRITEVEX.Viper;
     using BRITEVEX.Viper.Extensions;
 
