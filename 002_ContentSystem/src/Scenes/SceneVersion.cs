@@ -21,6 +21,9 @@ namespace ContentSystem.Scenes
 		CurrentUnlocalized,
 		Latest,
 		Mobile,
+		Common,
+		Version1 = V1,
+		Scene2 = V2,
 		Default = V3
 	}
 }

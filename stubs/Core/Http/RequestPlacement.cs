@@ -47,6 +47,8 @@ namespace Core.Http
         /// <summary>The request's object is its body, as with Body (040's challenge reward collect call).</summary>
         Server = Body,
         /// <summary>The request's fields are its body, as with Body (044's communal jackpot calls).</summary>
-        BODY = Body
+        BODY = Body,
+        /// <summary>The request's fields are its body, as with Body, at the address the server config gives (125/AlbumRecompletion's calls).</summary>
+        ServerConfig = Body
     }
 }

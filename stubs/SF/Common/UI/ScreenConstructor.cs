@@ -49,6 +49,9 @@ namespace SF.Common.UI
         Width766Height1024,
         ByArmyLikeVersion,
         ContentSystem,
-        Manual
+        Manual,
+        Builder,
+        Forced,
+        PlistBased
     }
 }
