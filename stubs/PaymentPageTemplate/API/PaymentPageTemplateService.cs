@@ -1,7 +1,8 @@
 // Stand-in for the framework's payment page template service (PaymentPageTemplate.API.PaymentPageTemplateService): one
 // per signed-in session. A page is read from the payment page template service (stage_data:payment_page_template_path),
 // GET payment_pages/{kind} with the session's user_id and session_id, for each kind asked in turn and then the
-// fallback kind (unless NULL); the first page the server has is the answer (none: null).
+// fallback kind (unless NULL); the first page the server has is the answer (none: null). A page by its id is read
+// at payment_pages/by_id/{id} (none: Empty).
 using System;
 using System.Linq;
 using System.Threading.Tasks;
@@ -44,18 +45,23 @@ namespace PaymentPageTemplate.API
             return null;
         }
 
-        private async Task<PaymentPageTemplateModel> Read(PaymentPageType kind)
+        public async Task<PaymentPageTemplateModel> GetPaymentPageById(int paymentPageId) =>
+            await Read($"payment_pages/by_id/{paymentPageId}") ?? PaymentPageTemplateModel.Empty;
+
+        private Task<PaymentPageTemplateModel> Read(PaymentPageType kind) => Read($"payment_pages/{kind}");
+
+        private async Task<PaymentPageTemplateModel> Read(string path)
         {
             try
             {
                 return await _requestConveyor.MakeRequest<PaymentPageTemplateModel>(
-                    new RpcAddress(ServerCommunicator.PaymentPageTemplate, $"payment_pages/{kind}", RequestPlacement.Url, HttpMethod.Get),
+                    new RpcAddress(ServerCommunicator.PaymentPageTemplate, path, RequestPlacement.Url, HttpMethod.Get),
                     () => new UniformRequest().WithUserIdUnderscore(_gameSession.UserId).WithSessionIdUnderscore(_gameSession.SessionId).Fields,
                     new RequestExecutionParams(false));
             }
             catch (Exception e)
             {
-                Log.Info($"No payment page {kind}: {e.Message}");
+                Log.Info($"No payment page at {path}: {e.Message}");
                 return null;
             }
         }

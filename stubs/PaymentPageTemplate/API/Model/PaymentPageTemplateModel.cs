@@ -8,6 +8,9 @@ namespace PaymentPageTemplate.API.Model
 {
     public class PaymentPageTemplateModel
     {
+        /// <summary>No page (callers compare with it).</summary>
+        public static readonly PaymentPageTemplateModel Empty = new PaymentPageTemplateModel();
+
         [JsonProperty("options")]
         public List<PaymentPageTemplateOptionModel> Options { get; set; } = new List<PaymentPageTemplateOptionModel>();
 

@@ -1,6 +1,6 @@
 // Stand-in for the framework's payment page option (PaymentPageTemplate.API.Model.PaymentPageTemplateOptionModel): one
 // offer a payment page shows: its page attribute (the offer's id at the payment service; 0 is no offer), its price and
-// the currency it is paid in.
+// the currency it is paid in (and the store product that sells it).
 using Newtonsoft.Json;
 
 namespace PaymentPageTemplate.API.Model
@@ -15,6 +15,10 @@ namespace PaymentPageTemplate.API.Model
 
         [JsonProperty("currencyId")]
         public int CurrencyId { get; set; }
+
+        /// <summary>The product the device's store sells for the option (a real-money option).</summary>
+        [JsonProperty("mobileProductName")]
+        public string MobileProductName { get; set; }
 
         /// <summary>The payment page the option belongs to.</summary>
         [JsonProperty("paymentPageId")]

@@ -1,0 +1,24 @@
+// Stand-in for the framework's payment flow status (BRITEVEX.Payments.API.Model.PaymentFlowStatus): how a purchase
+// flow ended. A bought purchase is Success, which the callers also read as Purchased, Paid, Completed, Complete or OK.
+namespace BRITEVEX.Payments.API.Model
+{
+    public enum PaymentFlowStatus
+    {
+        Failed = 0,
+        Success,
+        Cancelled,
+        Pending,
+        Restricted,
+        Blocked,
+        PurchaseFailed,
+        PaymentFailed,
+        PurchaseOrVerifyFailed,
+        UnknownByNetwork,
+        HandleManually,
+        Purchased = Success,
+        Paid = Success,
+        Completed = Success,
+        Complete = Success,
+        OK = Success,
+    }
+}
