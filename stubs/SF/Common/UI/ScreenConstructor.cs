@@ -44,6 +44,16 @@ namespace SF.Common.UI
         Simple,
         BasicElement,
         Var16X9,
-        p1024x768
+        p1024x768,
+        House,
+        Unique,
+        GameScene,
+        Width766Height1024,
+        ByArmyLikeVersion,
+        ContentSystem,
+        Manual,
+        Builder,
+        Forced,
+        PlistBased
     }
 }

@@ -12,6 +12,7 @@ namespace Monosyne.Scene.V3.Widgets
         Strong,
         Scale,
         FixedToMinimum,
-        ShrinkToMaximum
+        ShrinkToMaximum,
+        AspectFit
     }
 }
