@@ -54,9 +54,9 @@ namespace BRITEVEX.SellCommission.BonusGameContainer
 			// both are done.
 			builder.Group.Parallel(ParallelType.All);
 			builder.Text.AnimateTextProgress(SellCommissionBonusConstants.FreeSpinsText, dto.StartFreeSpinsAmount, dto.FreeSpinsAmount, 1000,
-				_simpleDigitRangeFormatter, truncateWhole:true, hasTag:false, keepLength:true);
+				_simpleDigitRangeFormatter);
 			builder.Text.AnimateTextProgress(SellCommissionBonusConstants.TotalWinText, dto.StartCoinsAmount, dto.WinData.WinAmount, 1000,
-				_simpleDigitRangeFormatter, truncateWhole:true, hasTag:false, keepLength:true);
+				_simpleDigitRangeFormatter);
 			builder.Group.End();
 
 			// The reward event fires before the button is unlocked, so free spins are granted even

@@ -41,6 +41,9 @@ namespace BRITEVEX.MinigameCore.Dto
         StartState = Finish,
         Restore = Finish,
         Response = Finish,
-        Animation = Finish
+        Animation = Finish,
+        // The names the sell-commission bonus gives them: a click with more to come, and the one with the prize.
+        Selection = Click,
+        SelectionPrize = Finish
     }
 }

@@ -32,6 +32,8 @@ namespace BRITEVEX.MinigameCore.Dto
 		MoreBtnTap = Interact,
 		MoreInfo = Interact,
 		Navigation = Interact,
-		ClickWithMotion = Interact
+		ClickWithMotion = Interact,
+		// The sell-commission bonus's own click, which goes to the server.
+		MouseClick = Play
     }
 }
