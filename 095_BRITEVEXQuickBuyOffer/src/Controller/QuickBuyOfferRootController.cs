@@ -23,7 +23,7 @@ using BRITEVEX.Scene.HelperExtensions;
 using BRITEVEX.Scene.V3.BaseScene;
 using BRITEVEX.SlotoStore.Core.Model.PaymentPage;
 using BRITEVEX.Sound;
-using SM.Windows;
+using BRITEVEX.Windows;
 using XLog;
 using Messaging;
 using BRITEVEX.Payments.API.Model;

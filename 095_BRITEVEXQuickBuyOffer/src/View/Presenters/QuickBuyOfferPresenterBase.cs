@@ -8,7 +8,6 @@ using PaymentPageTemplate.API;
 using PaymentPageTemplate.API.Model;
 using PaymentPageTemplate.API.Model.Benefits;
 using Monosyne.Ext;
-using SF.Common.Monosyne;
 using System;
 using System.Globalization;
 

@@ -28,6 +28,11 @@ namespace BRITEVEX.Presenters.Presenter
             where TPresenter : class
             where TView : class, IPresenterView;
 
+        /// <summary>As CreateWithViewAsync; whether the view may come from a cache of views.</summary>
+        Task<TPresenter> CreateWithViewAsync<TPresenter, TView>(CancellationToken cancellationToken, bool withCache)
+            where TPresenter : class
+            where TView : class, IPresenterView;
+
         /// <summary>The presenter over a view that is already there.</summary>
         TPresenter Create<TPresenter, TView>(TView view)
             where TPresenter : class

@@ -36,6 +36,14 @@ namespace BRITEVEX.Presenters.Presenter
             return Create<TPresenter, TView>(cancellationToken, true);
         }
 
+        /// <summary>There is no cache of views here: the view is always new.</summary>
+        public Task<TPresenter> CreateWithViewAsync<TPresenter, TView>(CancellationToken cancellationToken, bool withCache)
+            where TPresenter : class
+            where TView : class, IPresenterView
+        {
+            return Create<TPresenter, TView>(cancellationToken, true);
+        }
+
         public Task<TPresenter> CreateWithViewWithParamAsync<TPresenter, TView, TParam>(TParam param, CancellationToken cancellationToken, bool initialize = true)
             where TPresenter : class
             where TView : class, IPresenterView

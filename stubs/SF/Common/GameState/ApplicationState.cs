@@ -8,6 +8,10 @@ namespace SF.Common.GameState
         /// <summary>The view context is attached to a running game (a machine's screen).</summary>
         Attached,
         /// <summary>The view context's screen is loading.</summary>
-        Loading
+        Loading,
+        /// <summary>A machine's screen is ready to play.</summary>
+        MachineReady,
+        /// <summary>A machine's screen was closed.</summary>
+        MachineClosed
     }
 }

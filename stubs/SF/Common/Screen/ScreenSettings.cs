@@ -8,7 +8,7 @@ using Monosyne;
 
 namespace SF.Common.Screen
 {
-    public class ScreenSettings
+    public class ScreenSettings : IScreenSettings
     {
         private readonly Game _game;
 
@@ -36,6 +36,9 @@ namespace SF.Common.Screen
             }
         }
 
+        /// <summary>As ScreenRatio.</summary>
+        public AspectRatio AspectRatio => ScreenRatio;
+
         /// <summary>The view's size in landscape, in pixels: the longer side across, the shorter one down.</summary>
         public Size LandscapeSize
         {
@@ -59,6 +62,9 @@ namespace SF.Common.Screen
 
         /// <summary>A 5:3 screen.</summary>
         public static readonly AspectRatio Aspect5X3 = new AspectRatio(5f / 3f);
+
+        /// <summary>A 4:3 screen.</summary>
+        public static readonly AspectRatio Aspect4X3 = new AspectRatio(4f / 3f);
     }
 
     /// <summary>Registers the program's one screen settings.</summary>
@@ -66,7 +72,7 @@ namespace SF.Common.Screen
     {
         public void Register(ContainerBuilder builder)
         {
-            builder.RegisterType<ScreenSettings>().SingleInstance();
+            builder.RegisterType<ScreenSettings>().AsSelf().As<IScreenSettings>().SingleInstance();
         }
     }
 }

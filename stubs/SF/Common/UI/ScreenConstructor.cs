@@ -42,6 +42,8 @@ namespace SF.Common.UI
         PlayerScreen,
         PerOrientation,
         Simple,
-        BasicElement
+        BasicElement,
+        OrthographicByWidth,
+        DefaultScene
     }
 }

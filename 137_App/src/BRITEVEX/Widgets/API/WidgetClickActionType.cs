@@ -4,6 +4,8 @@ namespace BRITEVEX.Widgets.API
     public enum WidgetClickActionType
     {
         Open,
-        UrlLink
+        UrlLink,
+        /// <summary>The click is the widget's own (the quick-buy offer buys).</summary>
+        WidgetOnly
     }
 }

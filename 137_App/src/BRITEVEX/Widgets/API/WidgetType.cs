@@ -4,5 +4,6 @@ namespace BRITEVEX.Widgets.API
     public enum WidgetType
     {
         Trophies,
+        QuickBuyOffer,
     }
 }

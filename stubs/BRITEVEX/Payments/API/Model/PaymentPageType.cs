@@ -15,6 +15,10 @@ namespace BRITEVEX.Payments.API.Model
         RewardPiggyBank,
         VideoBundlePurchase,
         WheelSpinStarterPack,
-        WizardEnergyRush
+        WizardEnergyRush,
+        // The pages that hold back the quick-buy offer (095) while open.
+        SlotoStore,
+        VipIntroOffer,
+        ToOpenOrderSlot
     }
 }

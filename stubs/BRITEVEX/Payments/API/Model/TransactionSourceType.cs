@@ -11,6 +11,13 @@ namespace BRITEVEX.Payments.API.Model
         InboxExtendGiftCards,
         PIGGYBANK,
         PiggyBankPopup,
-        OpenedFromQrCodePopup
+        OpenedFromQrCodePopup,
+        // The quick-buy offer (095): its widget, its collapsed popup and expanded widget, its first (impression) screen.
+        QuickBuyOffer,
+        CollapsedOfferPopup,
+        ExpandedOfferWidget,
+        ImpressionPayment,
+        /// <summary>The payment page's personal offer (125/PaymentPageFacelift).</summary>
+        PaymentPage
     }
 }

@@ -25,6 +25,9 @@ namespace Monosyne.Scene.V3.Widgets
         /// <summary>A widget that does not accept touches ignores them (false while a button is greyed out).</summary>
         public bool AcceptTouch { get; set; } = true;
 
+        /// <summary>The pointer shown while hovering over the widget.</summary>
+        public Monosyne.Input.PointerType HoverPointerType { get; set; }
+
         /// <summary>An inactive widget takes no input (false while it is switched off).</summary>
         public bool Active { get; set; } = true;
 

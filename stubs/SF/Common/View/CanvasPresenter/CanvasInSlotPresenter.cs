@@ -31,6 +31,10 @@ namespace SF.Common.View.CanvasPresenter
             return new RequestToShowViewToken(layerNode);
         }
 
+        /// <summary>Shown on the overlay layer (the priority orders nothing here).</summary>
+        public IRequestToShowViewToken RequestToShowView(int priority, GameFeatureString feature) =>
+            RequestToShowView(ViewLayer.Overlay, default(GameFeature));
+
         private sealed class RequestToShowViewToken : IRequestToShowViewToken
         {
             private readonly ContainerNode _layer;

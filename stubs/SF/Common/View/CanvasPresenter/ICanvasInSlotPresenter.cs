@@ -8,5 +8,8 @@ namespace SF.Common.View.CanvasPresenter
     public interface ICanvasInSlotPresenter
     {
         IRequestToShowViewToken RequestToShowView(ViewLayer layer, GameFeature feature);
+
+        /// <summary>A view of a feature, by its priority on the slot's screen.</summary>
+        IRequestToShowViewToken RequestToShowView(int priority, GameFeatureString feature);
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for the framework's current view context (SF.Common.View.Communication.ObservableViewContext): the screen on
 // top is the machine screen's view context (the lobby is not in the build); views may be shown on it unless the
-// screen says otherwise (CanViewContextShow is set false while it cannot show, e.g. during loading).
+// screen says otherwise (CanViewContextShow is set false while it cannot show, e.g. during loading); the screen's state
+// (a machine ready or closed) is set by the screen, and its change raised.
 using Autofac;
 using BRITEVEX.AutofacExtensions;
 using SF.Common.UI;
@@ -18,16 +19,24 @@ namespace SF.Common.View.Communication
 
         public bool CanViewContextShow { get; set; } = true;
 
-        /// <summary>The machine screen's view context is attached to its game.</summary>
-        public SF.Common.GameState.ApplicationState ViewContextApplicationState { get; set; } =
-            SF.Common.GameState.ApplicationState.Attached;
+        private SF.Common.GameState.ApplicationState _state = SF.Common.GameState.ApplicationState.Attached;
 
-        /// <summary>The machine screen stays on top, so its view context does not change.</summary>
-        public event System.Action ViewContextChanged
+        /// <summary>The machine screen's view context is attached to its game; the screen sets its state (a machine
+        /// ready, closed), and a change is told to ViewContextChanged.</summary>
+        public SF.Common.GameState.ApplicationState ViewContextApplicationState
         {
-            add { }
-            remove { }
+            get => _state;
+            set
+            {
+                if (_state == value)
+                    return;
+                _state = value;
+                ViewContextChanged();
+            }
         }
+
+        /// <summary>The machine screen stays on top; its state changed.</summary>
+        public event System.Action ViewContextChanged = () => { };
     }
 
     public class ObservableViewContextModule : IModuleBootstrapper

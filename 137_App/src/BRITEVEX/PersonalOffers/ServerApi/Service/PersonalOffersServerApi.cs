@@ -5,6 +5,7 @@ using BRITEVEX.Contracts.Session;
 using BRITEVEX.PersonalOffers.API.Requests;
 using BRITEVEX.PersonalOffers.ServerApi.Dto;
 using Core.Http;
+using Newtonsoft.Json;
 using SF.Common.Dal.Communicators;
 using SF.Common.Dal.Model.UniformRequest;
 
@@ -13,7 +14,7 @@ namespace BRITEVEX.PersonalOffers.ServerApi.Service
     /// <summary>
     /// The personal offers service: POST offers/trigger (the session's user and the trigger id; the answer is whether a
     /// new offer was made and the active offers) and POST offers/buy (the offer, its page option and the store purchase's
-    /// values, which the service verifies before it grants the offer).
+    /// values as JSON, which the service verifies before it grants the offer).
     /// </summary>
     public class PersonalOffersServerApi : IPersonalOffersServerApi
     {
@@ -44,7 +45,7 @@ namespace BRITEVEX.PersonalOffers.ServerApi.Service
                     .WithSessionIdUnderscore(_gameSession.SessionId)
                     .WithField("offer_id", request.OfferId)
                     .WithField("page_attribute_id", request.PageAttributeId)
-                    .WithField("purchase", request.Purchase)
+                    .WithField("purchase", JsonConvert.SerializeObject(request.Purchase))
                     .Fields,
                 new RequestExecutionParams(false));
     }
