@@ -22,6 +22,7 @@ namespace ContentSystem.Scenes
 		Latest,
 		Mobile,
 		Common,
+		Epsilon,
 		Version1 = V1,
 		Scene2 = V2,
 		Default = V3

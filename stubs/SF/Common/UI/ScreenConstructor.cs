@@ -54,6 +54,8 @@ namespace SF.Common.UI
         Manual,
         Builder,
         Forced,
-        PlistBased
+        PlistBased,
+        OrthographicByWidth,
+        DefaultScene
     }
 }
