@@ -76,8 +76,11 @@ namespace BRITEVEX.RollingOffer
             _offerSubscription.DisposeIfNotNull();
             Log.Info("Try to show Rolling Offer popup on login");
             
-            // FeaturesConfig is read here without being refreshed, so it must have been filled
-            // before this point; with no true entry the popup is skipped.
+            // FeaturesConfig is read fresh (nothing fills it before the first login offers); with
+            // no true entry the popup is skipped.
+            await _rollingOfferService.UpdateFeaturesConfiguration();
+            if (!IsControllerAlive)
+                return;
             if (_rollingOfferService.HasActiveOffer)
             {
                 var data = new FeatureOfferData(FeatureOfferTrigger.LogInInAppsEvent, FeatureOfferType.RollingOffer, -1,

@@ -20,6 +20,16 @@ namespace BRITEVEX.RollingOffer
         private readonly ICommandFactory _commandFactory;
         private readonly GameFeature[] _relatedFeatureIds;
 
+        public RollingOfferService(ICommandFactory commandFactory)
+        {
+            _commandFactory = commandFactory;
+            // One segment for each card of the offer, in card order.
+            _relatedFeatureIds = new[]
+            {
+                GameFeature.RollingOfferFirstOption, GameFeature.RollingOfferSecondOption, GameFeature.RollingOfferThirdOption
+            };
+        }
+
         /// <summary>
         /// Throws if FeaturesConfig has not been set by UpdateFeaturesConfiguration yet.
         /// </summary>

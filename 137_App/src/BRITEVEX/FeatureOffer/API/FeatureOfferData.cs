@@ -9,6 +9,10 @@ namespace BRITEVEX.FeatureOffer.API
         public FeatureOfferType Type { get; }
         public FeatureOfferDisplayType DisplayType { get; }
         public long TransactionSourceId { get; }
+        /// <summary>The offer's payment page, for an offer that names its page (-1: the page of its type).</summary>
+        public long PaymentPageId { get; } = -1;
+        /// <summary>The text the trigger gives with the offer ("" where it gives none).</summary>
+        public string Tag { get; } = "";
 
         public FeatureOfferData(FeatureOfferTrigger trigger, FeatureOfferType type,
             FeatureOfferDisplayType displayTrigger = FeatureOfferDisplayType.Default, long transactionSourceId = -1)
@@ -17,6 +21,14 @@ namespace BRITEVEX.FeatureOffer.API
             Type = type;
             DisplayType = displayTrigger;
             TransactionSourceId = transactionSourceId;
+        }
+
+        public FeatureOfferData(FeatureOfferTrigger trigger, FeatureOfferType type, long paymentPageId,
+            FeatureOfferDisplayType displayTrigger, string tag, long transactionSourceId)
+            : this(trigger, type, displayTrigger, transactionSourceId)
+        {
+            PaymentPageId = paymentPageId;
+            Tag = tag;
         }
     }
 }

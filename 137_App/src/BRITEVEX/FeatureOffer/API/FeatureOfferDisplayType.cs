@@ -2,6 +2,8 @@ namespace BRITEVEX.FeatureOffer.API
 {
     public enum FeatureOfferDisplayType
     {
-        Default
+        Default,
+        Undefined,
+        Rolling
     }
 }

@@ -3,6 +3,8 @@ namespace BRITEVEX.FeatureOffer.API
     public enum FeatureOfferTrigger
     {
         Invalid,
-        GemsPackRunOutDuringPurchase
+        GemsPackRunOutDuringPurchase,
+        None,
+        LogInInAppsEvent
     }
 }

@@ -3,6 +3,7 @@ namespace BRITEVEX.FeatureOffer.API
     public enum FeatureOfferType
     {
         Default,
-        GemsPackRunOut
+        GemsPackRunOut,
+        RollingOffer
     }
 }

@@ -15,6 +15,7 @@ namespace BRITEVEX.Payments.API.Model
         RewardPiggyBank,
         VideoBundlePurchase,
         WheelSpinStarterPack,
-        WizardEnergyRush
+        WizardEnergyRush,
+        RollingOffer
     }
 }
