@@ -9,7 +9,6 @@ using BRITEVEX.Contracts.Session;
 using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.SlotoBucks.Contracts;
-using BRITEVEX.SlotoBucks.Settings;
 using BRITEVEX.SlotoBucks.View;
 using BRITEVEX.Shared.Common.Model;
 using EventBus;
@@ -26,7 +25,8 @@ namespace Game.Tests
     /// 125/SlotoBucks in the signed-in program: a payment page asks over the bus whether the player pays with the bonus
     /// currency, and the confirmation popup answers with the player's choice (pay with it, pay in coins, or nothing when
     /// the page goes away); its info button opens the info pages; the payment page's one-time tutorial shows the balance
-    /// when the page has an option the player can afford.
+    /// when the page has an option the player can afford; the inbox's one-time tutorial walks through a bonus currency
+    /// gift, its info and the stash.
     /// </summary>
     [Collection("App")]
     public sealed class SlotoBucksTests : IDisposable
@@ -156,6 +156,37 @@ namespace Game.Tests
             Assert.Equal(3, asked);
             Assert.Null(_app.Host.Run(() => FeatureLogin.Find<OnboardingPaymentPageView>(_paymentPage.View)));
         }
+
+        [Fact]
+        public void TheInboxTutorialWalksThroughTheGiftInfoAndStashOnce()
+        {
+            // A gift carrying the bonus currency waits in the player's inbox.
+            _server.Store("user_bonuses", "{\"bonuses\":[{\"bonusId\":\"g-1\",\"skuUnits\":[{\"skuId\":200031,\"skuData\":{\"amount\":25}}]}]}");
+            _session.Resolve<BRITEVEX.UserBonuses.API.IUserBonusService>().Refresh().GetAwaiter().GetResult();
+            var inbox = new System.Collections.Generic.Dictionary<string, object> { ["PageName"] = "Inbox", ["ViewContextId"] = _paymentPage.Id };
+            var shownOnce = 0;
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().SubscribeSimple("BRITEVEX.SlotoBucks", "MainOnboardingShown", () => shownOnce++));
+
+            Publish(inbox);
+            var tutorial = Shown<OnboardingView>();
+            _app.Host.Run(() => Assert.True(tutorial._tutorialTooltips.IsInState("ShowGCPTooltip")));
+            _app.Host.Run(() => tutorial._shadowMobbtnGCPCollectAll.Tap());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => tutorial._tutorialTooltips.IsInState("ShowPopupTooltip")));
+            _app.Host.Run(() => tutorial._btnClose.Tap());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => tutorial._tutorialTooltips.IsInState("ShowStashTooltip")));
+            _app.Host.Run(() => tutorial._shadowMobbtnStash.Tap());
+
+            FeatureLogin.WaitUntil(() => shownOnce == 1);
+            Assert.Null(_app.Host.Run(() => FeatureLogin.Find<OnboardingView>(_paymentPage.View)));
+            // Kept in the player's settings, so a later session skips it too.
+            Assert.True(_session.Resolve<SF.Common.Settings.IUserSettingsProvider>().GetProperty<bool>("IsSlotoBucksOnboardingShown").Value);
+            Publish(inbox);
+            _app.Host.Idle(300);
+            Assert.Null(_app.Host.Run(() => FeatureLogin.Find<OnboardingView>(_paymentPage.View)));
+        }
+
+        private void Publish(System.Collections.Generic.IDictionary<string, object> navigatedToPage) =>
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("BRITEVEX.PlayerProfile", "NavigatedToPage", navigatedToPage));
 
         public void Dispose()
         {
