@@ -16,7 +16,14 @@ namespace ContentSystem.Scenes
 		UiV2,
 		Version3 = V3,
 		PlatformV3,
-		Default = V3,
-		Mobile
+		V140,
+		V3EngineScene,
+		CurrentUnlocalized,
+		Latest,
+		Mobile,
+		Common,
+		Version1 = V1,
+		Scene2 = V2,
+		Default = V3
 	}
 }

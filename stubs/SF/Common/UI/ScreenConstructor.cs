@@ -43,6 +43,15 @@ namespace SF.Common.UI
         PerOrientation,
         Simple,
         BasicElement,
-        Manual
+        House,
+        Unique,
+        GameScene,
+        Width766Height1024,
+        ByArmyLikeVersion,
+        ContentSystem,
+        Manual,
+        Builder,
+        Forced,
+        PlistBased
     }
 }
