@@ -5,14 +5,22 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Autofac;
+using BRITEVEX.Contracts.Arena;
+using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.SocialLift.Api.Models.BonusGame;
 using BRITEVEX.SocialLift.Api.Models.Emoji;
 using BRITEVEX.SocialLift.Api.Models.Join;
 using BRITEVEX.SocialLift.Model;
 using BRITEVEX.SocialLift.Service;
+using EventBus;
+using EventBus.Events.Data;
+using EventBus.Extensions;
+using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Widgets;
 using Newtonsoft.Json.Linq;
 using Server;
+using SF.Common.View;
 using Xunit;
 
 namespace Game.Tests
@@ -28,6 +36,7 @@ namespace Game.Tests
     {
         private const string RoomPath = "ixtalor/social-lift";
 
+        private readonly string _root = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "social-lift-tests-" + Guid.NewGuid().ToString("N"));
         private readonly GameServerStandIn _server = GameServerStandIn.Start();
         private readonly TestApp _app;
         private ILifetimeScope _session;
@@ -35,6 +44,9 @@ namespace Game.Tests
 
         public SocialLiftTests()
         {
+            System.IO.Directory.CreateDirectory(System.IO.Path.Combine(_root, "Popups/GenericError"));
+            System.IO.File.WriteAllText(System.IO.Path.Combine(_root, "Popups/GenericError/sceneGenericErrorPopup.object"), "");
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start(dynamicConfig: new Dictionary<string, object>
             {
@@ -131,6 +143,63 @@ namespace Game.Tests
             Assert.Equal(3, (int)frames.Single(f => (string)f["type"] == "USER_SELECTED_ITEM")["data"]["itemId"]);
         }
 
+        [Fact]
+        public async Task TheRoomStartedFromTheLobbyIsAskedOfTheRoomAndTheLobbyComesBackWhenNoGameIsChosen()
+        {
+            // The room's layout is missing: the room cannot be matched, and the player is told so.
+            _session = await FeatureLogin.LogIn(_app, _server);
+            var bus = _app.Resolve<IEventBusService>();
+            var events = new BlockingCollection<string>();
+            var component = _session.Resolve<ISlimArenaComponent>();
+            component.OnHideUi += () => events.Add("hide");
+            component.OnShowUi += () => events.Add("show");
+            component.ComponentCompleted += () => events.Add("completed");
+            component.ArenaDestination = ArenaDestination.Arena;
+            _app.Host.Run(() =>
+            {
+                bus.SubscribeSimple("BRITEVEX.SocialLift", "SocialLiftClosed", () => events.Add("closed"));
+                bus.Subscribe<object>("BRITEVEX.Shared:Games", "SwitchGame", _ => events.Add("switch"));
+                _session.Resolve<IModulesOrchestrator>().AddController(component.Controller);
+                bus.SerializeAndPublish("BRITEVEX.SocialLift", "StartSocialLift", new StartData(477));
+            });
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(Root(), "btn_ok")) != null);
+            _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(Root(), "btn_ok").Tap());
+
+            var seen = new List<string>();
+            while (!seen.Contains("completed") && events.TryTake(out var e, TimeSpan.FromSeconds(5)))
+                seen.Add(e);
+            Assert.Equal(new[] { "hide", "closed", "show", "completed" }, seen);
+            var state = await _app.Host.Run(() => bus.PublishRequest<State>("BRITEVEX.SocialLift", "SocialLiftStateRequest", new UnitSerializable()).Task);
+            Assert.False(state.IsActive);
+        }
+
+        private ContainerNode Root() => ((ViewContext)_app.Resolve<IModulesOrchestrator>().RootViewContext).View;
+
+        /// <summary>The room's state as a feature asking for it reads it.</summary>
+        private sealed class State : IFastDeserializable
+        {
+            public bool IsActive;
+
+            public void Deserialize(IDictionary<string, object> data) => IsActive = (bool)data["IsActive"];
+        }
+
+        /// <summary>What the lobby sends to start the room for a machine.</summary>
+        private sealed class StartData : IFastSerializable
+        {
+            private readonly int _machineId;
+
+            public StartData(int machineId)
+            {
+                _machineId = machineId;
+            }
+
+            public IDictionary<string, object> Serialize() => new Dictionary<string, object>
+            {
+                ["machineId"] = _machineId, ["launchSource"] = 1, ["launchSourceAdditionalId"] = null, ["originId"] = "lobby"
+            };
+        }
+
         private async Task Match()
         {
             _service = _session.Resolve<ISocialLiftService>();
@@ -179,6 +248,7 @@ namespace Game.Tests
             _app.Dispose();
             _server.Dispose();
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
         }
     }
 }
