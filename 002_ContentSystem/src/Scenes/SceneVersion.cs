@@ -20,6 +20,10 @@ namespace ContentSystem.Scenes
 		V3EngineScene,
 		CurrentUnlocalized,
 		Latest,
+		Mobile,
+		Common,
+		Version1 = V1,
+		Scene2 = V2,
 		Default = V3
 	}
 }

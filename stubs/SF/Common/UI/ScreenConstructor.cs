@@ -48,6 +48,10 @@ namespace SF.Common.UI
         GameScene,
         Width766Height1024,
         ByArmyLikeVersion,
-        ContentSystem
+        ContentSystem,
+        Manual,
+        Builder,
+        Forced,
+        PlistBased
     }
 }
