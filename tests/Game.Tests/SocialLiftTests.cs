@@ -11,7 +11,10 @@ using BRITEVEX.Segmentation.API;
 using BRITEVEX.SocialLift.Api.Models.BonusGame;
 using BRITEVEX.SocialLift.Api.Models.Emoji;
 using BRITEVEX.SocialLift.Api.Models.Join;
+using BRITEVEX.SocialLift.Character.Model;
+using BRITEVEX.SocialLift.Contracts;
 using BRITEVEX.SocialLift.Model;
+using BRITEVEX.SocialLift.Room.CellMap.Model;
 using BRITEVEX.SocialLift.Service;
 using EventBus;
 using EventBus.Events.Data;
@@ -77,10 +80,58 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _service.Room.RoomModel.IsUserExistInRoom("8"));
 
             await _service.LeaveRoom(CancellationToken.None, SocialLiftLeaveReasons.Leave);
-            var leave = SentFrames().Single(f => (string)f["type"] == "LEAVE_ROOM");
+            var leave = Sent("LEAVE_ROOM");
             Assert.Equal("7", (string)leave["data"]["userId"]);
             await _service.Disconnect();
             Assert.False(_service.Matched);
+        }
+
+        [Fact]
+        public async Task ThePlayersStepIsAskedOfTheRoomAndTheAvatarsGoWhereTheRoomSeatsThem()
+        {
+            StoreRoom();
+            _session = await FeatureLogin.LogIn(_app, _server);
+            var moved = new BlockingCollection<string>();
+
+            await Match();
+            _service.Room.UserPositionHasChanged += moved.Add;
+            await _service.Room.ChangeCurrentUserPosition(new CellPosition(1, 1), CancellationToken.None);
+            // The room seats the player where asked, and a room mate on the other hall cell.
+            _server.Push(RoomPath, Frame("USER_PROFILE", new JObject { ["userId"] = "7", ["profile"] = new JObject { ["userName"] = "me", ["characterId"] = "2" } }));
+            _server.Push(RoomPath, Frame("POSITION_HAS_CHANGED", new JObject { ["userId"] = "7", ["target"] = new JObject { ["type"] = "HALL", ["id"] = 2 } }));
+            _server.Push(RoomPath, Frame("POSITION_HAS_CHANGED", new JObject { ["userId"] = "8", ["target"] = new JObject { ["type"] = "HALL", ["id"] = 1 } }));
+
+            var step = Sent("CHANGE_POSITION");
+            Assert.Equal(("7", "HALL", 2), ((string)step["data"]["userId"], (string)step["data"]["position"]["type"], (int)step["data"]["position"]["id"]));
+            Assert.True(moved.TryTake(out var first, TimeSpan.FromSeconds(5)) && moved.TryTake(out var second, TimeSpan.FromSeconds(5)));
+            var users = _service.Room.RoomModel.Users;
+            Assert.Equal((new CellPosition(1, 1), true, CharacterType.LightMale), (users["7"].Position, users["7"].IsOwnCharacter, users["7"].CharacterType));
+            Assert.Equal((new CellPosition(0, 1), false), (users["8"].Position, users["8"].IsOwnCharacter));
+        }
+
+        [Fact]
+        public async Task ACharacterPickedIsSentToTheRoom()
+        {
+            StoreRoom();
+            _session = await FeatureLogin.LogIn(_app, _server);
+            var updated = new BlockingCollection<string>();
+
+            await Match();
+            _service.Room.UserPositionHasChanged += updated.Add;
+            _server.Push(RoomPath, Frame("POSITION_HAS_CHANGED", new JObject { ["userId"] = "7", ["target"] = new JObject { ["type"] = "HALL", ["id"] = 2 } }));
+            Assert.True(updated.TryTake(out _, TimeSpan.FromSeconds(5)));
+            _service.Room.UserProfileUpdated += updated.Add;
+            await _app.Host.Run(() => _service.Room.UpdateOwnCharacter(CharacterType.AfricanMale, true, CancellationToken.None));
+
+            Assert.True(updated.TryTake(out var user, TimeSpan.FromSeconds(5)));
+            Assert.Equal(("7", CharacterType.AfricanMale), (user, _service.Room.RoomModel.Users["7"].CharacterType));
+            var picked = Sent("USER_PROFILE_CHANGED");
+            Assert.Equal(("7", "4"), ((string)picked["data"]["userId"], (string)picked["data"]["characterId"]));
+
+            // The same character again is no change: nothing more is sent.
+            await _app.Host.Run(() => _service.Room.UpdateOwnCharacter(CharacterType.AfricanMale, true, CancellationToken.None));
+            Thread.Sleep(200);
+            Assert.Single(SentFrames(), f => (string)f["type"] == "USER_PROFILE_CHANGED");
         }
 
         [Fact]
@@ -110,7 +161,7 @@ namespace Game.Tests
 
             Assert.True(received.TryTake(out var emoji, TimeSpan.FromSeconds(5)));
             Assert.Equal(("8", "http://cdn/smile.png"), (emoji.UserId, emoji.Url));
-            var sent = SentFrames().Single(f => (string)f["type"] == "EMOJI_HAS_SENT");
+            var sent = Sent("EMOJI_HAS_SENT");
             Assert.Equal(("7", "smile"), ((string)sent["data"]["userId"], (string)sent["data"]["type"]));
         }
 
@@ -138,9 +189,8 @@ namespace Game.Tests
             Assert.True(won.TryTake(out var bonus, TimeSpan.FromSeconds(5)));
             Assert.Equal(("8", "Ann", 15), (bonus.UserId, bonus.UserName, bonus.Waiting));
             Assert.False(won.TryTake(out _, TimeSpan.FromMilliseconds(300)));
-            var frames = SentFrames();
-            Assert.Equal("7", (string)frames.Single(f => (string)f["type"] == "USER_READY_FOR_SOCIAL_BONUS")["data"]["userId"]);
-            Assert.Equal(3, (int)frames.Single(f => (string)f["type"] == "USER_SELECTED_ITEM")["data"]["itemId"]);
+            Assert.Equal("7", (string)Sent("USER_READY_FOR_SOCIAL_BONUS")["data"]["userId"]);
+            Assert.Equal(3, (int)Sent("USER_SELECTED_ITEM")["data"]["itemId"]);
         }
 
         [Fact]
@@ -172,6 +222,35 @@ namespace Game.Tests
             Assert.Equal(new[] { "hide", "closed", "show", "completed" }, seen);
             var state = await _app.Host.Run(() => bus.PublishRequest<State>("BRITEVEX.SocialLift", "SocialLiftStateRequest", new UnitSerializable()).Task);
             Assert.False(state.IsActive);
+        }
+
+        [Fact]
+        public async Task AnOpenRoomRelaysTheRoomsEventsToTheOtherFeatures()
+        {
+            StoreRoom();
+            _session = await FeatureLogin.LogIn(_app, _server);
+            var bus = _app.Resolve<IEventBusService>();
+            var relayed = new BlockingCollection<(string, IDictionary<string, object>)>();
+            _app.Host.Run(() =>
+            {
+                bus.Subscribe<IDictionary<string, object>>("BRITEVEX.SocialBonus", "SocialBonusWasWon", d => relayed.Add(("bonus", d)));
+                bus.Subscribe<IDictionary<string, object>>("BRITEVEX.SlotSnakes", "SlotSnakeDicesUpdated", d => relayed.Add(("dices", d)));
+                bus.PublishRequest<SocialLiftOpenRoomDto>("BRITEVEX.SocialLift", "OpenRoomWithResult",
+                    new SocialLiftOpenRoomDto { LaunchSource = "Arena", MachineId = 477 });
+            });
+
+            // The room's messages are given until the open room hears them (it subscribes once matched).
+            (string, IDictionary<string, object>) bonus = default;
+            for (var i = 0; i < 25 && !relayed.TryTake(out bonus, TimeSpan.FromMilliseconds(200)); i++)
+                _server.Push(RoomPath, Frame("USER_TRIGGERED_SOCIAL_BONUS", new JObject
+                {
+                    ["UserId"] = "8", ["UserName"] = "Ann", ["UserInSlotIds"] = new JArray("8"), ["Waiting"] = 15, ["BonusType"] = "sloto-boss"
+                }));
+            Assert.Equal(("bonus", "Ann"), (bonus.Item1, (string)bonus.Item2?["UserName"]));
+            _server.Push(RoomPath, Frame("DICES_ROLLING", new JObject { ["firstDiceResult"] = 2, ["secondDiceResult"] = 3, ["total"] = 5 }));
+
+            var dices = relayed.GetConsumingEnumerable(new CancellationTokenSource(5000).Token).First(r => r.Item1 == "dices");
+            Assert.Equal(5, (int)dices.Item2["total"]);
         }
 
         private ContainerNode Root() => ((ViewContext)_app.Resolve<IModulesOrchestrator>().RootViewContext).View;
@@ -235,6 +314,14 @@ namespace Game.Tests
         };
 
         private static string Frame(string type, JObject data) => new JObject { ["type"] = type, ["data"] = data }.ToString();
+
+        /// <summary>The frame of the type the client sent to the room (waiting for it to arrive).</summary>
+        private JObject Sent(string type)
+        {
+            JObject frame = null;
+            FeatureLogin.WaitUntil(() => (frame = SentFrames().FirstOrDefault(f => (string)f["type"] == type)) != null);
+            return frame;
+        }
 
         private List<JObject> SentFrames() =>
             _server.RequestsTo(RoomPath).Where(r => r.Method == "WS").Select(r => JObject.Parse(r.Body)).ToList();
