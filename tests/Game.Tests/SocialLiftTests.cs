@@ -49,6 +49,7 @@ namespace Game.Tests
         {
             System.IO.Directory.CreateDirectory(System.IO.Path.Combine(_root, "Popups/GenericError"));
             System.IO.File.WriteAllText(System.IO.Path.Combine(_root, "Popups/GenericError/sceneGenericErrorPopup.object"), "");
+            WriteRoomScenes();
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start(dynamicConfig: new Dictionary<string, object>
@@ -253,6 +254,119 @@ namespace Game.Tests
             Assert.Equal(5, (int)dices.Item2["total"]);
         }
 
+        [Fact]
+        public async Task TheRoomOpensAndThePlayersChosenMachineIsReturned()
+        {
+            await OpenRoom();
+            var bus = _app.Resolve<IEventBusService>();
+
+            var closed = _app.Host.Run(() => bus.PublishRequest<RoomClosed>("BRITEVEX.SocialLift", "OpenRoomWithResult",
+                new SocialLiftOpenRoomDto { LaunchSource = "Arena", MachineId = 477 }).Task);
+            SitAtTheFirstMachine();
+
+            Assert.True(closed.Wait(10000));
+            Assert.Equal((1, 477), (closed.Result.Result, closed.Result.MachineId));
+            // The player plays on: the room stays active.
+            var state = await _app.Host.Run(() => bus.PublishRequest<State>("BRITEVEX.SocialLift", "SocialLiftStateRequest", new UnitSerializable()).Task);
+            Assert.True(state.IsActive);
+        }
+
+        [Fact]
+        public async Task TheSlotChosenInTheRoomStartedFromTheLobbyIsLaunched()
+        {
+            _server.Store("lobby", "[{\"id\":477,\"name\":\"Lift\"}]");
+            await OpenRoom();
+            var bus = _app.Resolve<IEventBusService>();
+            await _app.Host.Run(() => bus.PublishRequest<UnitSerializable>("BRITEVEX.Machines", "UpdateMachinesByGroupId",
+                new BRITEVEX.Games.Contracts.UpdateMachinesByTypeCommandParams { MachineType = "lobby", WithRetry = false }).Task);
+            var events = new BlockingCollection<(string, object)>();
+            var component = _session.Resolve<ISlimArenaComponent>();
+            component.OnShowUi += () => events.Add(("show", null));
+            component.ComponentCompleted += () => events.Add(("completed", null));
+            component.ArenaDestination = ArenaDestination.Arena;
+            _app.Host.Run(() =>
+            {
+                bus.Subscribe<BRITEVEX.Games.API.Events.SwitchGameEvent>("BRITEVEX.Shared:Games", "SwitchGame", e => events.Add(("switch", e)));
+                bus.Subscribe<IDictionary<string, object>>("BRITEVEX.SocialLift", "SlotGameLaunched", d => events.Add(("launched", d)));
+                _session.Resolve<IModulesOrchestrator>().AddController(component.Controller);
+                bus.SerializeAndPublish("BRITEVEX.SocialLift", "StartSocialLift", new StartData(477));
+            });
+            SitAtTheFirstMachine();
+
+            var seen = new List<(string, object)>();
+            while (!seen.Any(e => e.Item1 == "completed") && events.TryTake(out var e, TimeSpan.FromSeconds(10)))
+                seen.Add(e);
+            Assert.Equal(new[] { "switch", "launched", "completed" }, seen.Select(e => e.Item1));
+            var game = ((BRITEVEX.Games.API.Events.SwitchGameEvent)seen[0].Item2).Game;
+            Assert.Equal((477, "Lift", "lobby"), (game.GameId, game.Name, game.LaunchSource.OriginId));
+            Assert.Equal(477, (int)((IDictionary<string, object>)seen[1].Item2)["gameId"]);
+        }
+
+        /// <summary>
+        /// Signs in with the room of machine 477 in place, its pictures on the stand-in, and the room's answers to the
+        /// player's joining given: the join accepted, the player's profile and their seat at the entry.
+        /// </summary>
+        private async Task OpenRoom()
+        {
+            StoreRoom();
+            _server.Store("cdn/bg.png", "BG");
+            _server.Store("cdn/screen.png", "SCREEN");
+            _session = await FeatureLogin.LogIn(_app, _server);
+            _server.Push(RoomPath, Frame("USER_JOIN_ACCEPTED", new JObject { ["userId"] = "7", ["gameId"] = "477", ["roomNumber"] = "12", ["users"] = new JArray() }));
+            _server.Push(RoomPath, Frame("USER_PROFILE", new JObject { ["userId"] = "7", ["profile"] = new JObject { ["userName"] = "me", ["characterId"] = "2" } }));
+            _server.Push(RoomPath, Frame("POSITION_HAS_CHANGED", new JObject { ["userId"] = "7", ["target"] = new JObject { ["type"] = "HALL", ["id"] = 0 } }));
+        }
+
+        /// <summary>The player taps the room's first machine; the room seats them there.</summary>
+        private void SitAtTheFirstMachine()
+        {
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(Screen(), "enterMaschineBtn1") != null), 10000);
+            _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(Screen(), "enterMaschineBtn1").Tap());
+            var step = Sent("CHANGE_POSITION");
+            Assert.Equal(("SLOT_MACHINES", 0), ((string)step["data"]["position"]["type"], (int)step["data"]["position"]["id"]));
+            _server.Push(RoomPath, Frame("POSITION_HAS_CHANGED", new JObject { ["userId"] = "7", ["target"] = new JObject { ["type"] = "SLOT_MACHINES", ["id"] = 0 } }));
+        }
+
+        /// <summary>The room's answer to the request that opened it.</summary>
+        private sealed class RoomClosed : IFastDeserializable
+        {
+            public int Result;
+            public int MachineId;
+
+            public void Deserialize(IDictionary<string, object> data)
+            {
+                Result = (int)data["Result"];
+                MachineId = (int)data["MachineId"];
+            }
+        }
+
+        /// <summary>Blank placeholder scenes for the room's views, for each scene their attributes name.</summary>
+        private void WriteRoomScenes()
+        {
+            var types = typeof(SocialLiftOpenRoomDto).Assembly.GetTypes().Where(t => t.Namespace != null && t.Namespace.StartsWith("BRITEVEX.SocialLift"));
+            var paths = new List<string>();
+            foreach (var type in types)
+            {
+                foreach (var attribute in type.GetCustomAttributes(typeof(SF.Common.UI.ResourcePathAttribute), false))
+                {
+                    if (attribute is SF.Common.UI.SceneResourceAttribute scene)
+                        paths.Add(scene.Path);
+                    else if (attribute is SF.Common.UI.MultiSceneResourceAttribute multi)
+                        paths.AddRange(multi.Paths);
+                    else if (attribute is SF.Common.UI.SceneResourcePathPatternAttribute pattern)
+                        paths.AddRange(new[] { "Gold", "blue" }.Select(a => string.Format(pattern.Pattern, a)));
+                }
+            }
+            foreach (var path in paths)
+            {
+                var file = System.IO.Path.Combine(_root, path);
+                System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(file));
+                System.IO.File.WriteAllText(file, "");
+            }
+        }
+
+        private ContainerNode Screen() => _app.Resolve<SF.Common.View.Communication.IObservableViewContext>().ViewContext.View;
+
         private ContainerNode Root() => ((ViewContext)_app.Resolve<IModulesOrchestrator>().RootViewContext).View;
 
         /// <summary>The room's state as a feature asking for it reads it.</summary>
@@ -291,11 +405,11 @@ namespace Game.Tests
         {
             var items = new[]
             {
-                ("social_lift_game_id_477", "background_url", 2, "http://cdn/bg.png"),
-                ("social_lift_game_id_477", "screen_url", 2, "http://cdn/screen.png"),
+                ("social_lift_game_id_477", "background_url", 2, _server.BaseUrl + "cdn/bg.png"),
+                ("social_lift_game_id_477", "screen_url", 2, _server.BaseUrl + "cdn/screen.png"),
                 ("social_lift_game_id_477", "slots_teams", 1, "blue"),
                 ("social_lift_game_id_477", "room_map_config", 3,
-                    "{\"mapSize\":4,\"hallCells\":[{\"row\":0,\"column\":1},{\"row\":1,\"column\":1}],\"entryCells\":[{\"row\":0,\"column\":0}]," +
+                    "{\"mapSize\":4,\"hallCells\":[{\"row\":0,\"column\":1},{\"row\":1,\"column\":1},{\"row\":0,\"column\":2},{\"row\":0,\"column\":3},{\"row\":1,\"column\":0},{\"row\":1,\"column\":2},{\"row\":1,\"column\":3},{\"row\":2,\"column\":0},{\"row\":2,\"column\":1},{\"row\":2,\"column\":2},{\"row\":2,\"column\":3},{\"row\":3,\"column\":0},{\"row\":3,\"column\":1},{\"row\":3,\"column\":2}],\"entryCells\":[{\"row\":0,\"column\":0}]," +
                     "\"slotMachineCells\":[{\"row\":3,\"column\":3}]}")
             }.Concat(more);
             var packs = new JArray(items.GroupBy(i => i.Item1).Select(pack => new JObject
