@@ -138,6 +138,38 @@ namespace Game.Tests
             }
         }
 
+        [Fact]
+        public async Task Duplicates_kept_with_later_are_rejected_on_the_server_and_pay_nothing()
+        {
+            _server.Store("collectibles/convert/check/5", "{\"available\":true,\"duplicates\":3,\"remainingTime\":90000}");
+            _server.Store("collectibles/convert/preview/5", "{\"duplicates\":3,\"compensationAmount\":25000}");
+            _server.Store("collectibles/convert/reject/5", "{}");
+
+            var converted = Send("StartConversionDuplicates", new ConversionDuplicatesContext(ViewContext(), 5));
+            var popup = WaitForView<ConversionDuplicatesPopup>();
+            _app.Host.Run(() => popup._laterBtn.Tap());
+            await Completes(converted);
+
+            Assert.False((bool)await converted);
+            Assert.Single(_server.RequestsTo("collectibles/convert/reject/5"));
+            Assert.Empty(_server.RequestsTo("collectibles/convert/perform/5"));
+            Assert.Equal(1000, _session.Resolve<IBalance>().RealBalance);
+        }
+
+        [Fact]
+        public async Task The_conversion_info_of_no_given_album_is_the_current_albums()
+        {
+            _currentAlbum = new CurrentAlbumInfo { CurrentAlbumId = 8, CurrentIteration = 1 };
+            _server.Store("collectibles/convert/check/8", "{\"available\":false,\"remainingTime\":0}");
+
+            var info = (ConversionAvailabilityInfo)await _session.Resolve<GenericCommandProxy>()
+                .Execute(Topic, "GetConversionDuplicatesInfo", new GetConversionDuplicatesInfoContext(-1));
+
+            Assert.False(info.ConversionAvailable);
+            Assert.Equal(new[] { "GetAlbumsStatuses" }, AlbumAsked.ToArray());
+            Assert.Single(_server.RequestsTo("collectibles/convert/check/8"));
+        }
+
         private IViewContext ViewContext() => _app.Resolve<IObservableViewContext>().ViewContext;
 
         private Task<object> Send(string name, object context) =>
