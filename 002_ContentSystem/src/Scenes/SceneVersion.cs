@@ -16,6 +16,8 @@ namespace ContentSystem.Scenes
 		UiV2,
 		Version3 = V3,
 		PlatformV3,
-		Default = V3
+		Default = V3,
+		New,
+		Version1 = V1
 	}
 }

@@ -6,7 +6,7 @@ using Monosyne.Events.Filters;
 
 namespace SF.Common
 {
-    public class EventFilterByEventName : IEventFilter
+    public class EventFilterByEventName : AbstractEventFilter
     {
         private readonly string _eventName;
         private readonly Action _action;
@@ -17,7 +17,7 @@ namespace SF.Common
             _action = action;
         }
 
-        public void Handle(Event e)
+        public override void Handle(Event e)
         {
             if (e.Name == _eventName)
                 _action();

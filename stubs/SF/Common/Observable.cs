@@ -25,6 +25,24 @@ namespace SF.Common
 
     public static class TaskExtensions
     {
+        /// <summary>The task's result; once the token is cancelled, an OperationCanceledException instead (without waiting for the task).</summary>
+        public static async Task<T> ThrowIfCancelled<T>(this Task<T> task, CancellationToken token)
+        {
+            var cancelled = new TaskCompletionSource<bool>();
+            using (token.Register(() => cancelled.TrySetResult(true)))
+            {
+                await Task.WhenAny(task, cancelled.Task);
+            }
+            token.ThrowIfCancellationRequested();
+            return await task;
+        }
+
+        /// <summary>The task done; once the token is cancelled, an OperationCanceledException instead (without waiting for the task).</summary>
+        public static async Task ThrowIfCancelled(this Task task, CancellationToken token)
+        {
+            await ThrowIfCancelled(task.ContinueWith(t => { t.GetAwaiter().GetResult(); return true; }, TaskScheduler.Default), token);
+        }
+
         /// <summary>The next step on the task's result; skipped (the task is cancelled) once the token is cancelled.</summary>
         public static async Task<TResult> Then<T, TResult>(this Task<T> task, Func<T, TResult> next, CancellationToken token = default(CancellationToken))
         {

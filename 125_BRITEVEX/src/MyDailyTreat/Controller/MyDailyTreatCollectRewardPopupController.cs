@@ -4,7 +4,7 @@ using JetBrains.Annotations;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using SF.Common.Controllers.Infra.Cancellable;
-using SF.Common.TaskExtensions;
+using static SF.Common.TaskExtensions;
 using SF.Common.UI;
 using SF.Common.View;
 using BRITEVEX.AutofacExtensions.Factories;

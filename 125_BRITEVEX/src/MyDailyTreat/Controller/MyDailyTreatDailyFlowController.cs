@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 using Monosyne;
 using Monosyne.Threading;
 using SF.Common.Controllers.Infra.Cancellable;
-using SF.Common.TaskExtensions;
+using static SF.Common.TaskExtensions;
 using SF.Common.UI;
 using SF.Common.View;
 using BRITEVEX.AutofacExtensions.Factories;

@@ -101,6 +101,29 @@ namespace BRITEVEX.AutofacExtensions.Controllers
             return RunUnder(parent, controller, cancellationToken);
         }
 
+        /// <summary>
+        /// The same with the child's parameter typed, under a parent handed on as IControllerBase (a controller); the
+        /// child's builder started by the given function (create) when one is given, else made with the parameter.
+        /// </summary>
+        public static Task<OperationResult<TResult>> CreateAndAddController<TController, TParameter, TResult>(this IControllerBase parent,
+            IControllerFactory controllerFactory, IOverlayFactory overlayFactory, TParameter parameter,
+            Action<TController> initializeAction = null, Func<IControllerFactory, ControllerBuilder<TController>> create = null,
+            IViewContext viewContext = null, CancellationToken cancellationToken = default(CancellationToken))
+            where TController : ControllerWithResultBase<TResult>
+        {
+            var parentController = (ControllerBase)parent;
+            if (create == null)
+                return controllerFactory.CreateAndAddController<TController, TResult>(parentController, overlayFactory, initializeAction,
+                    parameter, viewContext, cancellationToken);
+            if (parentController.IsDisposed)
+                return Task.FromResult(new OperationResult<TResult>());
+            var controller = create(controllerFactory)
+                .WithContext(viewContext ?? parentController.ViewContext)
+                .Set(c => initializeAction?.Invoke(c))
+                .Build();
+            return RunUnder(parentController, controller, cancellationToken);
+        }
+
         internal static async Task<OperationResult<TResult>> RunUnder<TResult>(ControllerBase parent,
             ControllerWithResultBase<TResult> controller, CancellationToken cancellationToken)
         {

@@ -69,6 +69,8 @@ namespace BRITEVEX.Contracts.Api
         /// <summary>A service whose address is an editable stage data path (040's clan challenges service).</summary>
         Editable,
         /// <summary>A service over HTTP at its stage data path, as Common (044's communal jackpot service).</summary>
-        Http
+        Http,
+        /// <summary>A service of the game world, at its stage data path, as Common (125's daily treats service).</summary>
+        World
     }
 }

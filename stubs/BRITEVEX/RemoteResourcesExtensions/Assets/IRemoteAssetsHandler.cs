@@ -27,5 +27,9 @@ namespace BRITEVEX.RemoteResourcesExtensions.Assets
         /// <summary>As RequestAndWait, showing the factory's overlay in the view context while it waits.</summary>
         Task<bool> RequestAndWait(string tag, CancellationToken cancellationToken, SF.Common.UI.IViewContext viewContext,
             SF.Common.View.IOverlayFactory overlayFactory);
+
+        /// <summary>As RequestAndWait with the overlay, also false when the assets are not ready within the timeout (seconds).</summary>
+        Task<bool> RequestAndWait(string tag, CancellationToken cancellationToken, SF.Common.UI.IViewContext viewContext,
+            SF.Common.View.IOverlayFactory overlayFactory, int timeoutSeconds);
     }
 }

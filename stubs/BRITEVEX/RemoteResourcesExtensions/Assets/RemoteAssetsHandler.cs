@@ -60,6 +60,14 @@ namespace BRITEVEX.RemoteResourcesExtensions.Assets
                 return await RequestAndWait(tag, cancellationToken);
         }
 
+        /// <summary>As with the overlay, given up (false) after the timeout.</summary>
+        public async Task<bool> RequestAndWait(string tag, CancellationToken cancellationToken, SF.Common.UI.IViewContext viewContext,
+            SF.Common.View.IOverlayFactory overlayFactory, int timeoutSeconds)
+        {
+            using (overlayFactory.Show(viewContext))
+                return await RequestAndWait(tag, cancellationToken, timeoutSeconds);
+        }
+
         private TaskCompletionSource<bool> Ready(string tag) =>
             _tags.GetOrAdd(tag ?? string.Empty, _ => new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously));
     }

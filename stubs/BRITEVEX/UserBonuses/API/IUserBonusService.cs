@@ -22,6 +22,9 @@ namespace BRITEVEX.UserBonuses.API
         /// <summary>The bonuses of the kind waiting for the player (none whose collect is under way).</summary>
         IEnumerable<UserBonus> GetBonusesInfo(BonusTypeId bonusType);
 
+        /// <summary>The waiting bonuses of that kind, as GetBonusesInfo (125's daily treats read their gifts so).</summary>
+        IEnumerable<UserBonus> GetBonuses(BonusTypeId bonusType);
+
         /// <summary>Reads the player's bonuses from the server.</summary>
         Task Refresh();
 

@@ -61,6 +61,8 @@ namespace BRITEVEX.UserBonuses.API
 
         public IEnumerable<UserBonus> GetBonusesInfo(BonusTypeId bonusType) => Waiting().Where(b => b.BonusType == bonusType).ToList();
 
+        public IEnumerable<UserBonus> GetBonuses(BonusTypeId bonusType) => GetBonusesInfo(bonusType);
+
         /// <summary>The bonuses not being collected.</summary>
         private List<UserBonus> Waiting()
         {

@@ -1,5 +1,5 @@
 // Stand-in for the Monosyne engine's text helper: sets the text of a text node, or of the first text node below
-// the given node; the visual text of a text node is the text it shows.
+// the given node; the visual text of a text node is the text it shows, and a value is put in its place holder.
 using System.Linq;
 using Monosyne.Scene.V3;
 
@@ -15,5 +15,12 @@ namespace Monosyne.Ext.Utils
         }
 
         public static string GetVisualText(this AbstractTextRendererNode node) => node?.TextRenderer.Text ?? string.Empty;
+
+        /// <summary>The text node's text with the value in its place holder ({0}); the value alone when the text has none.</summary>
+        public static string GetFormattedText(AbstractTextRendererNode node, string value)
+        {
+            var format = node.GetVisualText();
+            return format.Contains("{0}") ? string.Format(format, value) : value;
+        }
     }
 }

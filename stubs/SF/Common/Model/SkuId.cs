@@ -58,6 +58,20 @@ namespace SF.Common.Model
         WelcomeReward,
         WhammyPicks,
         WheelMfe,
-        WildCard
+        WildCard,
+        /// <summary>Cashback boosters, 1x and 2x (125's daily treats refresh the active boosters on them).</summary>
+        CASH_BACK_1X,
+        CASH_BACK_2X,
+        /// <summary>The 1% loyalty booster of the payment pages (125's daily treats refresh the active boosters on it).</summary>
+        PP_LOYALTY_BOOSTER_1_PERCENT,
+        LevelBoom,
+        DashPoints,
+        LottoBonus,
+        SlotoClubPoints,
+        /// <summary>Coins, as 125's daily treats name them.</summary>
+        NONE = Coins,
+        /// <summary>A Pachinko (Ballinko) game on a board (the SKU 044's wheel wedges name 146).</summary>
+        PACHINKO_CHIPS = 146,
+        Ballinko = PACHINKO_CHIPS
     }
 }

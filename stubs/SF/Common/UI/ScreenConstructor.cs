@@ -42,6 +42,12 @@ namespace SF.Common.UI
         PlayerScreen,
         PerOrientation,
         Simple,
-        BasicElement
+        BasicElement,
+        V2,
+        ProgressMap,
+        Screen,
+        Native,
+        Common,
+        FromSceneVersionSuffix
     }
 }

@@ -96,6 +96,8 @@ namespace SF.Common.View
             public static GenericShowingBehavior<T> DefaultShowingBehavior() => UI.ViewContext.ShowingBehaviors<T>.DefaultShowingBehavior();
 
             public static GenericShowingBehavior<T> NoFadeShowingBehavior() => UI.ViewContext.ShowingBehaviors<T>.NoFadeShowingBehavior();
+
+            public static GenericShowingBehavior<T> InvisibleShowingBehavior() => UI.ViewContext.ShowingBehaviors<T>.InvisibleShowingBehavior();
         }
 
         public void Dispose()

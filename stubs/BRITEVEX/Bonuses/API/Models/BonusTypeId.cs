@@ -111,6 +111,10 @@ namespace BRITEVEX.Bonuses.API.Models
         Trophies,
         WAITED_STATER,
         WHAMMY_MINIGAME,
-        WhammyMinigame
+        WhammyMinigame,
+        /// <summary>A daily treat collected from the daily treats calendar (125's MyDailyTreat).</summary>
+        DailyTreats,
+        /// <summary>The gift bonuses of the daily treats calendar, one a day (125's MyDailyTreat).</summary>
+        MyDailyTreatGift
     }
 }

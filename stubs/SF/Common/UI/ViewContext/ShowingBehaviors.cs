@@ -18,5 +18,7 @@ namespace SF.Common.UI.ViewContext
         public static GenericShowingBehavior<T> TutorialShowingBehavior() => new GenericShowingBehavior<T>();
 
         public static GenericShowingBehavior<T> SnapshotWithFadeBackShowingBehavior() => new GenericShowingBehavior<T>();
+
+        public static GenericShowingBehavior<T> InvisibleShowingBehavior() => new GenericShowingBehavior<T>();
     }
 }

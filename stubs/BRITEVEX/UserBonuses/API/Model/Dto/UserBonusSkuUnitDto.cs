@@ -21,5 +21,7 @@ namespace BRITEVEX.UserBonuses.API.Model.Dto
         public string machineId;
         public int machine;
         public int pickAmount;
+        /// <summary>The board of a Pachinko (Ballinko) reward (125's daily treats start their game on it).</summary>
+        public string boardId;
     }
 }
