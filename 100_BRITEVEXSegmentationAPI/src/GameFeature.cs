@@ -303,6 +303,11 @@ namespace BRITEVEX.Segmentation.API
         /// tree: numbered 1671, where no other id is.
         /// </summary>
         Trophies = 1671,
+        /// <summary>
+        /// Pachinko rewards of the heroes' games (125's level rush shows their possible rewards); its id is not in the
+        /// tree: numbered 1672, where no other id is.
+        /// </summary>
+        PachinkoHeroGame = 1672,
         CollectiblesFTUE = 1323670,
         /// <summary>
         /// Every value must fit in int, the enum's underlying type.

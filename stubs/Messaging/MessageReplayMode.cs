@@ -28,6 +28,8 @@ namespace Messaging
         /// <summary>The name 122's board progress service gives ReplayLast: the latest progress message straight away.</summary>
         InitialLatest = ReplayLast,
         /// <summary>The name 044's communal jackpot service gives ReplayLast: the last pushed pool update or game-ready notice.</summary>
-        ReplayLastItem = ReplayLast
+        ReplayLastItem = ReplayLast,
+        /// <summary>The messages already received are handed over once the subscriber is in, as ReplayAll (125's level rush).</summary>
+        AwaitReplayed = ReplayAll
     }
 }

@@ -17,7 +17,9 @@ namespace Monosyne
             /// <summary>As Repeating (088's send button and gift timers).</summary>
             Repeat = Repeating,
             /// <summary>Every interval from the start, as Repeating (088's item timers).</summary>
-            FromNow = Repeating
+            FromNow = Repeating,
+            /// <summary>Every interval until stopped, as Repeating (125's level rush countdown).</summary>
+            SingleRunTimer = Repeating
         }
 
         private readonly IFramePulse _framePulse;

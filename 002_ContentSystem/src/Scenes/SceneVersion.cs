@@ -18,6 +18,7 @@ namespace ContentSystem.Scenes
 		PlatformV3,
 		Default = V3,
 		New,
-		Version1 = V1
+		Version1 = V1,
+		SD = Small
 	}
 }

@@ -1,5 +1,6 @@
 // Stand-in for the Monosyne engine's number text helpers: whole numbers with thousands separators ("1,234,567";
-// the fraction is cut off), or with the fraction kept to two places, cut rather than rounded ("1,234.5").
+// the fraction is cut off), or with the fraction kept to two places, cut rather than rounded ("1,234.5"), or shortened
+// to thousands, millions... ("12K").
 using System;
 using System.Globalization;
 
@@ -13,6 +14,23 @@ namespace Monosyne.Ext
         public static string ToCommaSeparatedString(this long value) => value.ToString("#,0", CultureInfo.InvariantCulture);
 
         public static string ToCommaSeparatedString(this int value) => value.ToString("#,0", CultureInfo.InvariantCulture);
+
+        /// <summary>
+        /// The value in the given format when its whole part has at most maxDigits digits; else in thousands (K),
+        /// millions (M), billions (B) or trillions (T), the first whose whole part fits, cut rather than rounded.
+        /// </summary>
+        public static string ToShortenedString(this double value, int maxDigits, string format)
+        {
+            var suffixes = new[] { "", "K", "M", "B", "T" };
+            var shortened = Math.Truncate(value);
+            var step = 0;
+            while (step < suffixes.Length - 1 && Math.Abs(shortened).ToString("0", CultureInfo.InvariantCulture).Length > maxDigits)
+            {
+                shortened = Math.Truncate(shortened / 1000);
+                step++;
+            }
+            return shortened.ToString(format, CultureInfo.InvariantCulture) + suffixes[step];
+        }
 
         public static string ToCommaSeparatedStringWithFractional(this double value) =>
             (Math.Truncate(value * 100) / 100).ToString("#,0.##", CultureInfo.InvariantCulture);

@@ -43,6 +43,30 @@ namespace SF.Common
             await ThrowIfCancelled(task.ContinueWith(t => { t.GetAwaiter().GetResult(); return true; }, TaskScheduler.Default), token);
         }
 
+        /// <summary>
+        /// The task's result, the task run again after the timeout (seconds) while it gives nothing (null), as many times
+        /// as the retries allow; null when every run gave nothing or once the token is cancelled.
+        /// </summary>
+        public static async Task<T> ExecuteTaskWithRetriesAfterTimeout<T>(Func<Task<T>> task, int retries, int timeoutSec,
+            CancellationToken token, XLog.Logger log) where T : class
+        {
+            for (var attempt = 0; ; attempt++)
+            {
+                var result = await task();
+                if (result != null || attempt >= retries || token.IsCancellationRequested)
+                    return token.IsCancellationRequested ? null : result;
+                log?.Info($"Nothing yet, trying again in {timeoutSec} s ({attempt + 1} of {retries}).");
+                try
+                {
+                    await Task.Delay(TimeSpan.FromSeconds(timeoutSec), token);
+                }
+                catch (OperationCanceledException)
+                {
+                    return null;
+                }
+            }
+        }
+
         /// <summary>The next step on the task's result; skipped (the task is cancelled) once the token is cancelled.</summary>
         public static async Task<TResult> Then<T, TResult>(this Task<T> task, Func<T, TResult> next, CancellationToken token = default(CancellationToken))
         {

@@ -15,6 +15,7 @@ using Monosyne.Ext;
 using Messaging;
 
 using SF.Common.Controllers.Infra;
+using SF.Common.Utils;
 using SF.Common.View;
 using SF.Common.View.Communication;
 using BRITEVEX.AutofacExtensions.Controllers;

@@ -35,7 +35,7 @@ namespace BRITEVEX.LevelRush.Service
         {
             // Codes in AllowedCodes come back as a response with an ErrorCode instead of a
             // failure, so the service can tell them apart.
-            return _requestConveyor.MakeRequestSafe<LevelRushDto>(_paramsRpc, () => GetRequestFunc(),
+            return _requestConveyor.MakeRequestSafe<LevelRushDto>(_paramsRpc, GetRequestFunc(),
                                                                   new RequestExecutionParams(false), LevelRushErrorCodes.AllowedCodes);
         }
 

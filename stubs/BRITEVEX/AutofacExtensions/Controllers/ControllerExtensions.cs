@@ -124,6 +124,16 @@ namespace BRITEVEX.AutofacExtensions.Controllers
             return RunUnder(parentController, controller, cancellationToken);
         }
 
+        /// <summary>The same, the token named as 125's level rush names it.</summary>
+        public static Task<OperationResult<TResult>> CreateAndAddController<TController, TResult>(this ControllerBase parent,
+            IControllerFactory controllerFactory, IOverlayFactory overlayFactory, Action<TController> initializeAction,
+            IViewContext viewContext, CancellationToken token, object parameter = null)
+            where TController : ControllerWithResultBase<TResult>
+        {
+            return controllerFactory.CreateAndAddController<TController, TResult>(parent, overlayFactory, initializeAction, parameter,
+                viewContext, token);
+        }
+
         internal static async Task<OperationResult<TResult>> RunUnder<TResult>(ControllerBase parent,
             ControllerWithResultBase<TResult> controller, CancellationToken cancellationToken)
         {

@@ -71,6 +71,8 @@ namespace BRITEVEX.Contracts.Api
         /// <summary>A service over HTTP at its stage data path, as Common (044's communal jackpot service).</summary>
         Http,
         /// <summary>A service of the game world, at its stage data path, as Common (125's daily treats service).</summary>
-        World
+        World,
+        /// <summary>A service of the main platform that is called with the player's id, as Common (125's level rush service).</summary>
+        MainPlatformWithUserId
     }
 }

@@ -28,6 +28,9 @@ namespace BRITEVEX.EventBusExtensions.Slots
         /// <summary>The reels still turn, or free spins or respins go on.</summary>
         public bool HasSpinActivity => !IsReelsStopped || AreFreespinsActive || AreRespinsActive;
 
+        /// <summary>Something goes on in the slot: a spin, a bonus, a mini-game or a popup left.</summary>
+        public bool HasSlotActivity => !NoSlotActivity;
+
         /// <summary>Nothing goes on in the slot: no spin, bonus, mini-game or popup left.</summary>
         public bool NoSlotActivity => !HasSpinActivity && !AreAnyBonusesActive && !AreAnyMinigamesActive &&
                                       !AreAnyPopupsLeft && !AreAnyModulesMinigameActive;

@@ -66,6 +66,9 @@ namespace Monosyne.Scene.V3
         /// <summary>The node's direct children (none for a node that holds none).</summary>
         public IReadOnlyList<AbstractNode> Children => ChildNodes.ToList();
 
+        /// <summary>The node of that id and type nearest below this one (as BfSearch).</summary>
+        public T FindById<T>(string id) where T : class => BfSearch<T>(id);
+
         /// <summary>Breadth-first over the subtree below this node: the match nearest this node.</summary>
         public T BfSearch<T>(string id) where T : class
         {

@@ -8,6 +8,8 @@ namespace SF.Common.GameState
         /// <summary>The view context is attached to a running game (a machine's screen).</summary>
         Attached,
         /// <summary>The view context's screen is loading.</summary>
-        Loading
+        Loading,
+        /// <summary>As Attached: a machine's screen is shown (125's level rush).</summary>
+        Machine = Attached
     }
 }

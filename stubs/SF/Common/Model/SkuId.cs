@@ -68,10 +68,14 @@ namespace SF.Common.Model
         DashPoints,
         LottoBonus,
         SlotoClubPoints,
+        /// <summary>A Pachinko game as a mini slot's reward (125's level rush; its board tells a heat one).</summary>
+        SlotSpinsMini,
         /// <summary>Coins, as 125's daily treats name them.</summary>
         NONE = Coins,
         /// <summary>A Pachinko (Ballinko) game on a board (the SKU 044's wheel wedges name 146).</summary>
         PACHINKO_CHIPS = 146,
-        Ballinko = PACHINKO_CHIPS
+        Ballinko = PACHINKO_CHIPS,
+        /// <summary>A hero mini-game (the SKU 045's wheel wedges name 200002).</summary>
+        HeroGame = 200002
     }
 }

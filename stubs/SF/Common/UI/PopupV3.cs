@@ -65,6 +65,13 @@ namespace SF.Common.UI
                 closeButton.Clicked += () => DoClose(default(T));
         }
 
+        /// <summary>A click on the button closes the popup with the given result.</summary>
+        protected void HandleCloseButton(ButtonNode closeButton, T result)
+        {
+            if (closeButton != null)
+                closeButton.Clicked += () => DoClose(result);
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing)

@@ -29,6 +29,12 @@ namespace SF.Common.UI
         {
         }
 
+        /// <summary>The scene, how its control is put together and the scene version, as callers name them (path, constructor, sceneVersion).</summary>
+        public SceneResourceAttribute(ScreenConstructor constructor, SceneVersion sceneVersion, string path)
+            : this(path, sceneVersion, constructor)
+        {
+        }
+
         /// <summary>The scene and how its control is put together, for the scene version V3.</summary>
         public SceneResourceAttribute(string path, ScreenConstructor screenConstructor)
             : this(path, screenConstructor, SceneVersion.V3)

@@ -48,6 +48,8 @@ namespace SF.Common.UI
         Screen,
         Native,
         Common,
-        FromSceneVersionSuffix
+        FromSceneVersionSuffix,
+        LevelRush,
+        InMemoryAccess
     }
 }

@@ -115,6 +115,8 @@ namespace BRITEVEX.Bonuses.API.Models
         /// <summary>A daily treat collected from the daily treats calendar (125's MyDailyTreat).</summary>
         DailyTreats,
         /// <summary>The gift bonuses of the daily treats calendar, one a day (125's MyDailyTreat).</summary>
-        MyDailyTreatGift
+        MyDailyTreatGift,
+        /// <summary>A level rush challenge's reward (its bonus info names the challenge, 125's LevelRush).</summary>
+        LevelUp
     }
 }

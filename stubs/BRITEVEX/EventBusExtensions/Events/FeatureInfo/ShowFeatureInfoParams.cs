@@ -1,5 +1,6 @@
 // Stand-in for the framework's feature info video request ("FeatureInfo"/"ShowFeatureInfoVideo",
-// BRITEVEX.EventBusExtensions.Events.FeatureInfo.ShowFeatureInfoParams): the video to play and where.
+// BRITEVEX.EventBusExtensions.Events.FeatureInfo.ShowFeatureInfoParams): the video to play (its address, or the dynamic
+// asset that holds it) and where.
 using System.Threading;
 using SF.Common.UI;
 
@@ -15,7 +16,16 @@ namespace BRITEVEX.EventBusExtensions.Events.FeatureInfo
             ViewContext = viewContext;
         }
 
+        /// <summary>The video held by a dynamic asset's item (its address is the asset's).</summary>
+        public ShowFeatureInfoParams(FeatureAssetInfo assetInfo, bool closable, CancellationToken cancellationToken, IViewContext viewContext)
+            : this((string)null, closable, cancellationToken, viewContext)
+        {
+            AssetInfo = assetInfo;
+        }
+
         public string VideoUrl { get; }
+
+        public FeatureAssetInfo AssetInfo { get; }
 
         public bool Closable { get; }
 

@@ -1,7 +1,9 @@
 // Stand-in for the framework's feature info video command ("FeatureInfo"/"ShowFeatureInfoVideo"): plays the video at the
-// request's address in the in-app video popup, shown in the request's view context, and ends when the popup closes.
+// request's address (or its dynamic asset's) in the in-app video popup, shown in the request's view context, and ends when the popup closes.
 using System.Threading.Tasks;
 using Autofac;
+using BRITEVEX.DynamicAssets.API;
+using BRITEVEX.DynamicAssets.Model;
 using BRITEVEX.EventBusExtensions.Events.FeatureInfo;
 using BRITEVEX.Shared.InApp.Views;
 using BRITEVEX.VideoPlayer.Factory;
@@ -22,7 +24,11 @@ namespace BRITEVEX.Shared.FeatureInfoVideo.Command
 
         protected override async Task ProcessCommand(ShowFeatureInfoParams param)
         {
-            var player = await _componentContext.Resolve<CreateVideoPlayerCommand>().Execute(param.ViewContext, param.CancellationToken, param.VideoUrl);
+            var videoUrl = param.VideoUrl;
+            if (videoUrl == null && param.AssetInfo != null)
+                videoUrl = (await _componentContext.Resolve<IDynamicAssetsService>().GetAsset<DynamicAssetVideoItemModel>(
+                    new[] { param.AssetInfo.AssetId }, param.AssetInfo.AssetName, param.CancellationToken))?.Url;
+            var player = await _componentContext.Resolve<CreateVideoPlayerCommand>().Execute(param.ViewContext, param.CancellationToken, videoUrl);
             if (!player.IsSuccess || param.CancellationToken.IsCancellationRequested)
                 return;
 

@@ -1,0 +1,109 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Autofac;
+using BRITEVEX.Contracts.Session;
+using BRITEVEX.LevelRush.View;
+using BRITEVEX.Segmentation.API;
+using BRITEVEX.UserBonuses.API.Model.UserBonuses;
+using EventBus;
+using EventBus.Extensions;
+using Monosyne.Scene.V3;
+using Server;
+using SF.Common.View;
+using SF.Common.View.Communication;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// 125's level rush in the started program, started by its feature starter in the signed-in session of a player in
+    /// the level rush segment: the challenge pushed by the server shown in its info popup once the lobby is ready, its
+    /// success pushed and shown, the level-up bonus it granted collected; a challenge whose time has run out (by the
+    /// service too) shown as lost.
+    /// </summary>
+    [Collection("App")]
+    public sealed class LevelRushTests : IDisposable
+    {
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "level-rush-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly GameServerStandIn _server = GameServerStandIn.Start();
+        private readonly TestApp _app;
+        private ILifetimeScope _session;
+
+        public LevelRushTests()
+        {
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.LevelRush", "BRITEVEX.CommonViews.Popups");
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
+            _app = TestApp.Start();
+        }
+
+        private ContainerNode Screen => _app.Resolve<IObservableViewContext>().ViewContext is ViewContext context ? context.View : null;
+
+        private T Find<T>(string id = null) where T : AbstractNode => _app.Host.Run(() => FeatureLogin.Find<T>(Screen, id));
+
+        private static string Challenge(double timeLeftSec) =>
+            "{\"id\":\"c-1\",\"startLevel\":4,\"finishLevel\":6,\"timeLeftSec\":" + timeLeftSec + ",\"levelRewards\":[" +
+            "{\"level\":5,\"rewards\":[{\"skuId\":0,\"data\":{\"mode\":\"fixed\"}}]}," +
+            "{\"level\":6,\"rewards\":[{\"skuId\":0,\"data\":{\"mode\":\"fixed\",\"coinsBucketMultiplier\":2}}]}]}";
+
+        /// <summary>Signs in a player in the level rush segment, whose lobby is ready and shows the challenge's top panel indication.</summary>
+        private async Task EnterTheLobby()
+        {
+            _session = await FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.LevelRush });
+            var bus = _session.Resolve<IEventBusService>();
+            _app.Host.Run(() =>
+            {
+                bus.Publish("LevelRushTopic", "LevelRushPanelIndicationReady", true);
+                bus.PublishSimple("BRITEVEX.Arena", "ArenaReady");
+            });
+        }
+
+        [Fact]
+        public async Task AStartedChallengeIsShownAndItsSuccessCollectsTheLevelUpBonus()
+        {
+            _server.Store("user_bonuses", "{\"bonuses\":[{\"bonusId\":\"lu-1\",\"bonusType\":\"LevelUp\",\"bonusInfo\":{\"levelUpChallengeId\":\"c-1\"}}]}");
+            _server.Store("user_bonuses/lu-1/collect", "{\"skuUnitResults\":[{\"skuUnit\":{\"skuId\":\"Coins\",\"skuData\":{\"amount\":9000}}}]}");
+            await EnterTheLobby();
+            CollectUserBonusResponse collected = null;
+            using var subscription = _session.Resolve<IEventBusService>().Subscribe<CollectUserBonusResponse>("LevelRushTopic", "LevelRushBonusCollectedEvent", r => collected = r);
+
+            _server.Push("messaging", "{\"id\":\"m1\",\"type\":\"levelRush.started\",\"payload\":" + Challenge(3600) + "}");
+            FeatureLogin.WaitUntil(() => Find<LevelRushPopup>() != null);
+
+            _server.Push("messaging", "{\"id\":\"m2\",\"type\":\"levelRush.succeed\",\"payload\":{\"levelUpChallengeId\":\"c-1\",\"rewards\":[{\"skuId\":0,\"data\":{\"mode\":\"fixed\"}}]}}");
+            FeatureLogin.WaitUntil(() => Find<LevelRushSuccessPopup>() != null);
+            Assert.Null(Find<LevelRushPopup>());
+            _app.Host.Run(() => Find<LevelRushSuccessPopup>()._btnPlay.Tap());
+
+            FeatureLogin.WaitUntil(() => collected != null);
+            Assert.Equal("lu-1", collected.BonusId);
+            Assert.Contains("bonusType=LevelUp", _server.RequestsTo("user_bonuses/lu-1/collect").Single().Body);
+        }
+
+        [Fact]
+        public async Task AChallengeWhoseTimeRanOutIsShownAsLost()
+        {
+            _server.Store("level_rush/challenge", Challenge(0));
+            await EnterTheLobby();
+
+            _server.Push("messaging", "{\"id\":\"m1\",\"type\":\"levelRush.started\",\"payload\":" + Challenge(1) + "}");
+
+            FeatureLogin.WaitUntil(() => Find<LevelRushFailPopup>() != null, 8000);
+            Assert.Single(_server.RequestsTo("level_rush/challenge"));
+            Assert.Null(Find<LevelRushPopup>());
+        }
+
+        public void Dispose()
+        {
+            if (_session != null)
+                _app.Host.Run(() => _session.Dispose());
+            _app.Dispose();
+            _server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            Directory.Delete(_root, true);
+        }
+    }
+}
