@@ -16,9 +16,16 @@ namespace ContentSystem.Scenes
 		UiV2,
 		Version3 = V3,
 		PlatformV3,
-		Default = V3,
+		V140,
+		V3EngineScene,
+		CurrentUnlocalized,
+		Latest,
+		Mobile,
+		Common,
 		New,
 		Version1 = V1,
+		Scene2 = V2,
+		Default = V3,
 		SD = Small
 	}
 }

@@ -63,6 +63,8 @@ namespace BRITEVEX.UserBonuses.API
 
         public IEnumerable<UserBonus> GetBonuses(BonusTypeId bonusType) => GetBonusesInfo(bonusType);
 
+        public IEnumerable<UserBonus> GetBonuses(BonusTypeId[] bonusTypes) => Waiting().Where(b => bonusTypes.Contains(b.BonusType)).ToList();
+
         /// <summary>The bonuses not being collected.</summary>
         private List<UserBonus> Waiting()
         {

@@ -1,5 +1,5 @@
-// Stand-in for the Monosyne engine's screen alignment node: a container that keeps its children aligned to an edge of
-// the screen (the stand-in screen does not move, so it holds them as a container does).
+// Stand-in for the Monosyne engine's screen alignment node: a container that keeps its children aligned to a side of
+// the screen.
 namespace Monosyne.Scene.V3
 {
     public class ScreenAlignmentNode : ContainerNode
