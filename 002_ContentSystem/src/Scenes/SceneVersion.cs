@@ -23,8 +23,10 @@ namespace ContentSystem.Scenes
 		Mobile,
 		Common,
 		Epsilon,
+		New,
 		Version1 = V1,
 		Scene2 = V2,
-		Default = V3
+		Default = V3,
+		SD = Small
 	}
 }

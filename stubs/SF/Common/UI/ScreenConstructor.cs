@@ -56,6 +56,14 @@ namespace SF.Common.UI
         Forced,
         PlistBased,
         OrthographicByWidth,
-        DefaultScene
+        DefaultScene,
+        V2,
+        ProgressMap,
+        Screen,
+        Native,
+        Common,
+        FromSceneVersionSuffix,
+        LevelRush,
+        InMemoryAccess
     }
 }
