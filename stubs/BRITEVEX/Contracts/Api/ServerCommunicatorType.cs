@@ -75,6 +75,10 @@ namespace BRITEVEX.Contracts.Api
         /// <summary>The card collectibles storage service (125/AlbumRecompletion's duplicates conversion calls).</summary>
         CollectiblesStorage,
         /// <summary>A service called with the player's session (125/AlbumRecompletion's new album round call).</summary>
-        WithUserSession
+        WithUserSession,
+        /// <summary>A service of the game world, at its stage data path, as Common (125's daily treats service).</summary>
+        World,
+        /// <summary>A service of the main platform that is called with the player's id, as Common (125's level rush service).</summary>
+        MainPlatformWithUserId
     }
 }

@@ -58,6 +58,24 @@ namespace SF.Common.Model
         WelcomeReward,
         WhammyPicks,
         WheelMfe,
-        WildCard
+        WildCard,
+        /// <summary>Cashback boosters, 1x and 2x (125's daily treats refresh the active boosters on them).</summary>
+        CASH_BACK_1X,
+        CASH_BACK_2X,
+        /// <summary>The 1% loyalty booster of the payment pages (125's daily treats refresh the active boosters on it).</summary>
+        PP_LOYALTY_BOOSTER_1_PERCENT,
+        LevelBoom,
+        DashPoints,
+        LottoBonus,
+        SlotoClubPoints,
+        /// <summary>A Pachinko game as a mini slot's reward (125's level rush; its board tells a heat one).</summary>
+        SlotSpinsMini,
+        /// <summary>Coins, as 125's daily treats name them.</summary>
+        NONE = Coins,
+        /// <summary>A Pachinko (Ballinko) game on a board (the SKU 044's wheel wedges name 146).</summary>
+        PACHINKO_CHIPS = 146,
+        Ballinko = PACHINKO_CHIPS,
+        /// <summary>A hero mini-game (the SKU 045's wheel wedges name 200002).</summary>
+        HeroGame = 200002
     }
 }

@@ -54,6 +54,16 @@ namespace SF.Common.UI
         Manual,
         Builder,
         Forced,
-        PlistBased
+        PlistBased,
+        OrthographicByWidth,
+        DefaultScene,
+        V2,
+        ProgressMap,
+        Screen,
+        Native,
+        Common,
+        FromSceneVersionSuffix,
+        LevelRush,
+        InMemoryAccess
     }
 }
