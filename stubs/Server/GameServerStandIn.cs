@@ -23,7 +23,8 @@ namespace Server
     /// PUT /_standin/store/{path} (body = value), POST /_standin/queue/{path}
     /// (body = {"status":429,"headers":{"Retry-After":"1"},"body":"..."}), GET /_standin/requests.
     /// A WebSocket opened at a path gets the text frames pushed to that path (Push, or POST
-    /// /_standin/push/{path} with the frame as body); frames it sends are recorded as "WS" requests to it.
+    /// /_standin/push/{path} with the frame as body); frames it sends are recorded as "WS" requests to it. A WebSocket
+    /// opened at a path with a response queued for it gets that response instead (its handshake is refused).
     /// </summary>
     public sealed class GameServerStandIn : IDisposable
     {
@@ -110,7 +111,8 @@ namespace Server
                 {
                     return;
                 }
-                if (context.Request.IsWebSocketRequest)
+                if (context.Request.IsWebSocketRequest
+                    && !(_queues.TryGetValue(Key(context.Request.Url.AbsolutePath), out var refusals) && !refusals.IsEmpty))
                 {
                     _ = Task.Run(() => Converse(context));
                     continue;

@@ -136,6 +136,28 @@ namespace Game.Tests
         }
 
         [Fact]
+        public async Task AMatchTheRoomRefusesIsTriedAgain()
+        {
+            StoreRoom();
+            _session = await FeatureLogin.LogIn(_app, _server);
+            _server.Enqueue(RoomPath, 503);
+
+            await Match();
+
+            Assert.True(_service.Matched);
+            Assert.Single(_server.RequestsTo(RoomPath), r => r.Method == "GET");
+
+            // With every try refused (two, as the dynamic config says), the room is not matched.
+            await _service.Disconnect();
+            _app.Host.Run(() => ((IDisposable)_service).Dispose());
+            _server.Enqueue(RoomPath, 503);
+            _server.Enqueue(RoomPath, 503);
+            await Match();
+            Assert.False(_service.Matched);
+            Assert.Equal(3, _server.RequestsTo(RoomPath).Count(r => r.Method == "GET"));
+        }
+
+        [Fact]
         public async Task ARoomWithoutItsLayoutIsNotMatched()
         {
             _session = await FeatureLogin.LogIn(_app, _server);

@@ -5,8 +5,9 @@ namespace BRITEVEX.SocialLift.Model
     /// </summary>
     public enum SocialLiftCharacterResult
     {
+        /// <summary>No result: none has been made.</summary>
+        None = -1,
         Unknown = 0,
-        None = Unknown,
         PlayMachineGame = 1,
         CloseSocialLift = 2,
         RestartRoom = 3
