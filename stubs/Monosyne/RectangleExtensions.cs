@@ -8,5 +8,8 @@ namespace Monosyne
         public static void ToSize(this Rectangle rectangle, out Size size) => size = rectangle.Size();
 
         public static Vector2D Position(this Rectangle rectangle) => new Vector2D(rectangle.X, rectangle.Y);
+
+        /// <summary>The rectangle's top left corner.</summary>
+        public static Vector2D GetLeftTop(this Rectangle rectangle) => new Vector2D(rectangle.X, rectangle.Y);
     }
 }

@@ -46,10 +46,10 @@ namespace Game.Tests
             var dto = await _session.Resolve<IBoardGameApi>().GetMovesResult(BoardType.SnakeAndLadders, 2);
             var moves = _session.Resolve<BoardMovesModelBuilder>().BuildMovesModel(dto, 6);
 
-            Assert.Equal((3, 4, 5, 6, 77L), (moves.StartPosition, moves.WedgeId, moves.WedgeValue, moves.Tokens, moves.Timestamp));
-            Assert.Equal(new[] { BoardRewardSourceType.MidBoard, BoardRewardSourceType.Final }, moves.Rewards.Rewards.Select(r => r.Source));
-            Assert.Equal(500d, moves.Rewards.Rewards[0].Sku.GetData<CoinsSkuDataDto>().amount);
-            Assert.Equal("p-1", moves.Rewards.Rewards[1].Sku.GetData<CardSkuDataDto>().packageId);
+            Assert.Equal((3, 4, 5, 6, 77L), (moves.StartPosition, moves.WedgeId, moves.WedgeValue, moves.MovesLeft, moves.Timestamp));
+            Assert.Equal(new[] { BoardRewardSourceType.MidBoard, BoardRewardSourceType.Final }, moves.BoardRewardsListModel.Rewards.Select(r => r.Source));
+            Assert.Equal(500d, moves.BoardRewardsListModel.Rewards[0].Sku.GetData<CoinsSkuDataDto>().amount);
+            Assert.Equal("p-1", moves.BoardRewardsListModel.Rewards[1].Sku.GetData<CardSkuDataDto>().packageId);
             var request = Assert.Single(_server.RequestsTo("board_games/snl/2/play"));
             Assert.Equal("POST", request.Method);
             Assert.Contains("user_id=7", request.Body);
@@ -72,8 +72,8 @@ namespace Game.Tests
 
             Assert.Equal(new[] { BoardInfoState.Done, BoardInfoState.Active, BoardInfoState.Locked }, info.Storage.Maps.Select(m => m.State));
             Assert.Equal((1000d, "c-1"), (info.Storage.ChallengeCoins, info.GameModel.ChallengeId));
-            Assert.Equal((2, 6, 4, 7), (info.GameModel.BoardState.Id, info.GameModel.BoardState.Rows, info.GameModel.UserState.Tokens, info.GameModel.UserState.Position));
-            Assert.Equal((200d, "pack-2"), (info.GameModel.BoardState.Reward.Coins, info.GameModel.BoardState.Reward.CardPackage));
+            Assert.Equal((2, 6, 4, 7), (info.GameModel.BoardState.StageNumber, info.GameModel.BoardState.RowsQuantity, info.GameModel.UserState.MovesCount, info.GameModel.UserState.BoardPosition));
+            Assert.Equal((200d, "pack-2"), (info.GameModel.BoardState.Reward.Coins, info.GameModel.BoardState.Reward.SlotoCardPackageId));
             Assert.InRange(info.Storage.ExpiredDateTimeUtc, DateTime.UtcNow.AddSeconds(60), DateTime.UtcNow.AddSeconds(91));
         }
 

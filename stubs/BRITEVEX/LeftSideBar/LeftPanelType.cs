@@ -10,6 +10,11 @@ namespace BRITEVEX.LeftSideBar
         Messenger,
         Cashback,
         Sales,
-        Shop
+        Shop,
+        ShowingEvent,
+        Tournamania,
+        Widget,
+        Invites,
+        Neighbours
     }
 }

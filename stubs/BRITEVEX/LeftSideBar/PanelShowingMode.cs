@@ -3,6 +3,8 @@ namespace BRITEVEX.LeftSideBar
 {
     public enum PanelShowingMode
     {
-        Default
+        Default,
+        Widget,
+        MachinesPanel
     }
 }

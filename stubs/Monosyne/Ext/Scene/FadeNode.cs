@@ -13,5 +13,8 @@ namespace Monosyne.Ext.Scene
         }
 
         public float Fade { get; }
+
+        /// <summary>Whether the layer dims what lies below it (it still holds its children when it does not).</summary>
+        public bool FadeEnabled { get; set; } = true;
     }
 }

@@ -26,6 +26,9 @@ namespace SF.Common.Screen
             }
         }
 
+        /// <summary>The landscape screen as a rectangle from the top left corner, in pixels.</summary>
+        public Rectangle LandscapeCoordinateSystem => new Rectangle(0, 0, LandscapeSize.Width, LandscapeSize.Height);
+
         /// <summary>The view's aspect ratio in landscape: its longer side over its shorter one.</summary>
         public AspectRatio ScreenRatio
         {

@@ -9,7 +9,18 @@ namespace BRITEVEX.BoardGame.Settings
 	{
 		public BoardSettings(UserSettingsProvider provider)
 		{
+			IsBoardInDebugMode = provider.GetProperty<bool>("BoardInDebugMode");
 		}
+
+		/// <summary>
+		/// The stage (board) the player is on, as the board screen last loaded it.
+		/// </summary>
+		public int CurrentBoardStage { get; set; }
+
+		/// <summary>
+		/// Whether the board screen draws its cells' numbers over the board (a developer's setting).
+		/// </summary>
+		public SettingProperty<bool> IsBoardInDebugMode { get; }
 
 		/// <summary>
 		/// Whether moves-received popups show; each board type reads it under its own key.

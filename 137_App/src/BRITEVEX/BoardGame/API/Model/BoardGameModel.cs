@@ -8,6 +8,10 @@ namespace BRITEVEX.BoardGame.API.Model
 	/// </summary>
 	public class BoardGameModel
 	{
+		public static readonly BoardGameModel Empty = new BoardGameModel(null, null, DateTime.MinValue, string.Empty, default(BoardStatus));
+
+		public bool IsEmpty => this == Empty;
+
 		public UserState UserState { get; }
 		public BoardState BoardState { get; }
 		public DateTime ExpiredDateTimeUtc { get; }

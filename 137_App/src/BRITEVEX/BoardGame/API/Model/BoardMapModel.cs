@@ -1,3 +1,5 @@
+using BRITEVEX.BoardGame.API.Model.Reward;
+
 namespace BRITEVEX.BoardGame.API.Model
 {
 	/// <summary>

@@ -1,3 +1,4 @@
+using BRITEVEX.BoardGame.API.Enum;
 using BRITEVEX.BoardGame.API.Model.Reward;
 
 namespace BRITEVEX.BoardGame.API.Model
@@ -13,11 +14,19 @@ namespace BRITEVEX.BoardGame.API.Model
 		public int WedgeId { get; }
 		public int WedgeValue { get; }
 		public int[] Checkpoints { get; }
-		public BoardRewardsListModel Rewards { get; }
-		public int Tokens { get; }
+		public BoardRewardsListModel BoardRewardsListModel { get; }
+		public int MovesLeft { get; }
 		public long Timestamp { get; }
 		public string ShieldState { get; }
 		public bool ShieldOffer { get; }
+
+		public bool IsEmpty => this == Empty;
+
+		/// <summary>
+		/// What the shield did on this roll, from its state ("used", "wasted"); None without one.
+		/// </summary>
+		public ShieldStatus Shield =>
+			System.Enum.TryParse(ShieldState, true, out ShieldStatus status) ? status : ShieldStatus.None;
 
 		public BoardMovesModel(int startPosition, int wedgeId, int wedgeValue, int[] checkpoints, BoardRewardsListModel rewards,
 			int tokens, long timestamp, string shieldState, bool shieldOffer)
@@ -26,8 +35,8 @@ namespace BRITEVEX.BoardGame.API.Model
 			WedgeId = wedgeId;
 			WedgeValue = wedgeValue;
 			Checkpoints = checkpoints;
-			Rewards = rewards;
-			Tokens = tokens;
+			BoardRewardsListModel = rewards;
+			MovesLeft = tokens;
 			Timestamp = timestamp;
 			ShieldState = shieldState;
 			ShieldOffer = shieldOffer;

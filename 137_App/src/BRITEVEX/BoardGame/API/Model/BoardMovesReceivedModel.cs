@@ -9,20 +9,28 @@ namespace BRITEVEX.BoardGame.API.Model
 	{
 		public static readonly BoardMovesReceivedModel Empty = new BoardMovesReceivedModel(0, 0, 0, MovesReceivedSourceType.Common, string.Empty, BoardType.Unknown);
 
-		public int Tokens { get; }
-		public int MaxTokens { get; }
+		public int MovesCount { get; }
+		public int MaxMovesCount { get; }
 		public long Timestamp { get; }
-		public MovesReceivedSourceType Source { get; }
-		public string SourceId { get; }
+		public MovesReceivedSourceType SourceType { get; }
+		/// <summary>
+		/// The id of what granted the moves (the message's sourceId).
+		/// </summary>
+		public string EventId { get; }
 		public BoardType BoardType { get; }
+
+		/// <summary>
+		/// The moves reached their cap.
+		/// </summary>
+		public bool IsReachedMaximumMoves => MovesCount >= MaxMovesCount;
 
 		public BoardMovesReceivedModel(int tokens, int maxTokens, long timestamp, MovesReceivedSourceType source, string sourceId, BoardType boardType)
 		{
-			Tokens = tokens;
-			MaxTokens = maxTokens;
+			MovesCount = tokens;
+			MaxMovesCount = maxTokens;
 			Timestamp = timestamp;
-			Source = source;
-			SourceId = sourceId;
+			SourceType = source;
+			EventId = sourceId;
 			BoardType = boardType;
 		}
 	}

@@ -1,3 +1,5 @@
+using BRITEVEX.BoardGame.API.Model.Reward;
+
 namespace BRITEVEX.BoardGame.API.Model
 {
 	/// <summary>
@@ -5,24 +7,29 @@ namespace BRITEVEX.BoardGame.API.Model
 	/// </summary>
 	public class BoardState
 	{
-		public int Id { get; }
-		public string Name { get; }
+		public int StageNumber { get; }
+		public string BoardName { get; }
 		public BoardRewardCombinedModel Reward { get; }
 		public double CoinsMultiplier { get; }
-		public int Columns { get; }
-		public int Rows { get; }
+		public int ColumnsQuantity { get; }
+		public int RowsQuantity { get; }
 		public BoardWedgeModel[] Wedges { get; }
 		public string AssetId { get; }
+
+		/// <summary>
+		/// Rows of the background above the cells; the server sends none, so the cells fill it.
+		/// </summary>
+		public int ShiftedRowsQuantity { get; set; }
 
 		public BoardState(int id, string name, BoardRewardCombinedModel reward, double coinsMultiplier, int columns, int rows,
 			BoardWedgeModel[] wedges, string assetId)
 		{
-			Id = id;
-			Name = name;
+			StageNumber = id;
+			BoardName = name;
 			Reward = reward;
 			CoinsMultiplier = coinsMultiplier;
-			Columns = columns;
-			Rows = rows;
+			ColumnsQuantity = columns;
+			RowsQuantity = rows;
 			Wedges = wedges;
 			AssetId = assetId;
 		}

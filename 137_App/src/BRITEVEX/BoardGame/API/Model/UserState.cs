@@ -5,17 +5,17 @@ namespace BRITEVEX.BoardGame.API.Model
 	/// </summary>
 	public class UserState
 	{
-		public int Tokens { get; set; }
+		public int MovesCount { get; set; }
 		public int MaxTokens { get; set; }
-		public int Position { get; set; }
+		public int BoardPosition { get; set; }
 		public bool Shield { get; set; }
 		public bool OfferShield { get; set; }
 
 		public UserState(int tokens, int maxTokens, int position, bool shield, bool offerShield)
 		{
-			Tokens = tokens;
+			MovesCount = tokens;
 			MaxTokens = maxTokens;
-			Position = position;
+			BoardPosition = position;
 			Shield = shield;
 			OfferShield = offerShield;
 		}

@@ -1,6 +1,7 @@
 using BRITEVEX.BoardGame.API.Model.Reward;
+using BRITEVEX.BoardGame.Model.Enum;
 
-namespace BRITEVEX.BoardGame.Model.Enum
+namespace BRITEVEX.BoardGame
 {
 	/// <summary>
 	/// How the board screen ended; a finished challenge carries the map prizes to show.
