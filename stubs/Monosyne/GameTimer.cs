@@ -22,7 +22,9 @@ namespace Monosyne
             OneTime = OneShot,
             NoRepeat = OneShot,
             /// <summary>Goes on every interval until stopped, as Repeating (107's avatar spin delay).</summary>
-            Continue = Repeating
+            Continue = Repeating,
+            /// <summary>Every interval until stopped, as Repeating (125's level rush countdown).</summary>
+            SingleRunTimer = Repeating
         }
 
         private readonly IFramePulse _framePulse;

@@ -5,14 +5,25 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Autofac;
+using BRITEVEX.Contracts.Arena;
+using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.SocialLift.Api.Models.BonusGame;
 using BRITEVEX.SocialLift.Api.Models.Emoji;
 using BRITEVEX.SocialLift.Api.Models.Join;
+using BRITEVEX.SocialLift.Character.Model;
+using BRITEVEX.SocialLift.Contracts;
 using BRITEVEX.SocialLift.Model;
+using BRITEVEX.SocialLift.Room.CellMap.Model;
 using BRITEVEX.SocialLift.Service;
+using EventBus;
+using EventBus.Events.Data;
+using EventBus.Extensions;
+using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Widgets;
 using Newtonsoft.Json.Linq;
 using Server;
+using SF.Common.View;
 using Xunit;
 
 namespace Game.Tests
@@ -28,6 +39,7 @@ namespace Game.Tests
     {
         private const string RoomPath = "ixtalor/social-lift";
 
+        private readonly string _root = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "social-lift-tests-" + Guid.NewGuid().ToString("N"));
         private readonly GameServerStandIn _server = GameServerStandIn.Start();
         private readonly TestApp _app;
         private ILifetimeScope _session;
@@ -35,6 +47,10 @@ namespace Game.Tests
 
         public SocialLiftTests()
         {
+            System.IO.Directory.CreateDirectory(System.IO.Path.Combine(_root, "Popups/GenericError"));
+            System.IO.File.WriteAllText(System.IO.Path.Combine(_root, "Popups/GenericError/sceneGenericErrorPopup.object"), "");
+            WriteRoomScenes();
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start(dynamicConfig: new Dictionary<string, object>
             {
@@ -65,10 +81,58 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _service.Room.RoomModel.IsUserExistInRoom("8"));
 
             await _service.LeaveRoom(CancellationToken.None, SocialLiftLeaveReasons.Leave);
-            var leave = SentFrames().Single(f => (string)f["type"] == "LEAVE_ROOM");
+            var leave = Sent("LEAVE_ROOM");
             Assert.Equal("7", (string)leave["data"]["userId"]);
             await _service.Disconnect();
             Assert.False(_service.Matched);
+        }
+
+        [Fact]
+        public async Task ThePlayersStepIsAskedOfTheRoomAndTheAvatarsGoWhereTheRoomSeatsThem()
+        {
+            StoreRoom();
+            _session = await FeatureLogin.LogIn(_app, _server);
+            var moved = new BlockingCollection<string>();
+
+            await Match();
+            _service.Room.UserPositionHasChanged += moved.Add;
+            await _service.Room.ChangeCurrentUserPosition(new CellPosition(1, 1), CancellationToken.None);
+            // The room seats the player where asked, and a room mate on the other hall cell.
+            _server.Push(RoomPath, Frame("USER_PROFILE", new JObject { ["userId"] = "7", ["profile"] = new JObject { ["userName"] = "me", ["characterId"] = "2" } }));
+            _server.Push(RoomPath, Frame("POSITION_HAS_CHANGED", new JObject { ["userId"] = "7", ["target"] = new JObject { ["type"] = "HALL", ["id"] = 2 } }));
+            _server.Push(RoomPath, Frame("POSITION_HAS_CHANGED", new JObject { ["userId"] = "8", ["target"] = new JObject { ["type"] = "HALL", ["id"] = 1 } }));
+
+            var step = Sent("CHANGE_POSITION");
+            Assert.Equal(("7", "HALL", 2), ((string)step["data"]["userId"], (string)step["data"]["position"]["type"], (int)step["data"]["position"]["id"]));
+            Assert.True(moved.TryTake(out var first, TimeSpan.FromSeconds(5)) && moved.TryTake(out var second, TimeSpan.FromSeconds(5)));
+            var users = _service.Room.RoomModel.Users;
+            Assert.Equal((new CellPosition(1, 1), true, CharacterType.LightMale), (users["7"].Position, users["7"].IsOwnCharacter, users["7"].CharacterType));
+            Assert.Equal((new CellPosition(0, 1), false), (users["8"].Position, users["8"].IsOwnCharacter));
+        }
+
+        [Fact]
+        public async Task ACharacterPickedIsSentToTheRoom()
+        {
+            StoreRoom();
+            _session = await FeatureLogin.LogIn(_app, _server);
+            var updated = new BlockingCollection<string>();
+
+            await Match();
+            _service.Room.UserPositionHasChanged += updated.Add;
+            _server.Push(RoomPath, Frame("POSITION_HAS_CHANGED", new JObject { ["userId"] = "7", ["target"] = new JObject { ["type"] = "HALL", ["id"] = 2 } }));
+            Assert.True(updated.TryTake(out _, TimeSpan.FromSeconds(5)));
+            _service.Room.UserProfileUpdated += updated.Add;
+            await _app.Host.Run(() => _service.Room.UpdateOwnCharacter(CharacterType.AfricanMale, true, CancellationToken.None));
+
+            Assert.True(updated.TryTake(out var user, TimeSpan.FromSeconds(5)));
+            Assert.Equal(("7", CharacterType.AfricanMale), (user, _service.Room.RoomModel.Users["7"].CharacterType));
+            var picked = Sent("USER_PROFILE_CHANGED");
+            Assert.Equal(("7", "4"), ((string)picked["data"]["userId"], (string)picked["data"]["characterId"]));
+
+            // The same character again is no change: nothing more is sent.
+            await _app.Host.Run(() => _service.Room.UpdateOwnCharacter(CharacterType.AfricanMale, true, CancellationToken.None));
+            Thread.Sleep(200);
+            Assert.Single(SentFrames(), f => (string)f["type"] == "USER_PROFILE_CHANGED");
         }
 
         [Fact]
@@ -98,7 +162,7 @@ namespace Game.Tests
 
             Assert.True(received.TryTake(out var emoji, TimeSpan.FromSeconds(5)));
             Assert.Equal(("8", "http://cdn/smile.png"), (emoji.UserId, emoji.Url));
-            var sent = SentFrames().Single(f => (string)f["type"] == "EMOJI_HAS_SENT");
+            var sent = Sent("EMOJI_HAS_SENT");
             Assert.Equal(("7", "smile"), ((string)sent["data"]["userId"], (string)sent["data"]["type"]));
         }
 
@@ -126,9 +190,207 @@ namespace Game.Tests
             Assert.True(won.TryTake(out var bonus, TimeSpan.FromSeconds(5)));
             Assert.Equal(("8", "Ann", 15), (bonus.UserId, bonus.UserName, bonus.Waiting));
             Assert.False(won.TryTake(out _, TimeSpan.FromMilliseconds(300)));
-            var frames = SentFrames();
-            Assert.Equal("7", (string)frames.Single(f => (string)f["type"] == "USER_READY_FOR_SOCIAL_BONUS")["data"]["userId"]);
-            Assert.Equal(3, (int)frames.Single(f => (string)f["type"] == "USER_SELECTED_ITEM")["data"]["itemId"]);
+            Assert.Equal("7", (string)Sent("USER_READY_FOR_SOCIAL_BONUS")["data"]["userId"]);
+            Assert.Equal(3, (int)Sent("USER_SELECTED_ITEM")["data"]["itemId"]);
+        }
+
+        [Fact]
+        public async Task TheRoomStartedFromTheLobbyIsAskedOfTheRoomAndTheLobbyComesBackWhenNoGameIsChosen()
+        {
+            // The room's layout is missing: the room cannot be matched, and the player is told so.
+            _session = await FeatureLogin.LogIn(_app, _server);
+            var bus = _app.Resolve<IEventBusService>();
+            var events = new BlockingCollection<string>();
+            var component = _session.Resolve<ISlimArenaComponent>();
+            component.OnHideUi += () => events.Add("hide");
+            component.OnShowUi += () => events.Add("show");
+            component.ComponentCompleted += () => events.Add("completed");
+            component.ArenaDestination = ArenaDestination.Arena;
+            _app.Host.Run(() =>
+            {
+                bus.SubscribeSimple("BRITEVEX.SocialLift", "SocialLiftClosed", () => events.Add("closed"));
+                bus.Subscribe<object>("BRITEVEX.Shared:Games", "SwitchGame", _ => events.Add("switch"));
+                _session.Resolve<IModulesOrchestrator>().AddController(component.Controller);
+                bus.SerializeAndPublish("BRITEVEX.SocialLift", "StartSocialLift", new StartData(477));
+            });
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(Root(), "btn_ok")) != null);
+            _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(Root(), "btn_ok").Tap());
+
+            var seen = new List<string>();
+            while (!seen.Contains("completed") && events.TryTake(out var e, TimeSpan.FromSeconds(5)))
+                seen.Add(e);
+            Assert.Equal(new[] { "hide", "closed", "show", "completed" }, seen);
+            var state = await _app.Host.Run(() => bus.PublishRequest<State>("BRITEVEX.SocialLift", "SocialLiftStateRequest", new UnitSerializable()).Task);
+            Assert.False(state.IsActive);
+        }
+
+        [Fact]
+        public async Task AnOpenRoomRelaysTheRoomsEventsToTheOtherFeatures()
+        {
+            StoreRoom();
+            _session = await FeatureLogin.LogIn(_app, _server);
+            var bus = _app.Resolve<IEventBusService>();
+            var relayed = new BlockingCollection<(string, IDictionary<string, object>)>();
+            _app.Host.Run(() =>
+            {
+                bus.Subscribe<IDictionary<string, object>>("BRITEVEX.SocialBonus", "SocialBonusWasWon", d => relayed.Add(("bonus", d)));
+                bus.Subscribe<IDictionary<string, object>>("BRITEVEX.SlotSnakes", "SlotSnakeDicesUpdated", d => relayed.Add(("dices", d)));
+                bus.PublishRequest<SocialLiftOpenRoomDto>("BRITEVEX.SocialLift", "OpenRoomWithResult",
+                    new SocialLiftOpenRoomDto { LaunchSource = "Arena", MachineId = 477 });
+            });
+
+            // The room's messages are given until the open room hears them (it subscribes once matched).
+            (string, IDictionary<string, object>) bonus = default;
+            for (var i = 0; i < 25 && !relayed.TryTake(out bonus, TimeSpan.FromMilliseconds(200)); i++)
+                _server.Push(RoomPath, Frame("USER_TRIGGERED_SOCIAL_BONUS", new JObject
+                {
+                    ["UserId"] = "8", ["UserName"] = "Ann", ["UserInSlotIds"] = new JArray("8"), ["Waiting"] = 15, ["BonusType"] = "sloto-boss"
+                }));
+            Assert.Equal(("bonus", "Ann"), (bonus.Item1, (string)bonus.Item2?["UserName"]));
+            _server.Push(RoomPath, Frame("DICES_ROLLING", new JObject { ["firstDiceResult"] = 2, ["secondDiceResult"] = 3, ["total"] = 5 }));
+
+            var dices = relayed.GetConsumingEnumerable(new CancellationTokenSource(5000).Token).First(r => r.Item1 == "dices");
+            Assert.Equal(5, (int)dices.Item2["total"]);
+        }
+
+        [Fact]
+        public async Task TheRoomOpensAndThePlayersChosenMachineIsReturned()
+        {
+            await OpenRoom();
+            var bus = _app.Resolve<IEventBusService>();
+
+            var closed = _app.Host.Run(() => bus.PublishRequest<RoomClosed>("BRITEVEX.SocialLift", "OpenRoomWithResult",
+                new SocialLiftOpenRoomDto { LaunchSource = "Arena", MachineId = 477 }).Task);
+            SitAtTheFirstMachine();
+
+            Assert.True(closed.Wait(10000));
+            Assert.Equal((1, 477), (closed.Result.Result, closed.Result.MachineId));
+            // The player plays on: the room stays active.
+            var state = await _app.Host.Run(() => bus.PublishRequest<State>("BRITEVEX.SocialLift", "SocialLiftStateRequest", new UnitSerializable()).Task);
+            Assert.True(state.IsActive);
+        }
+
+        [Fact]
+        public async Task TheSlotChosenInTheRoomStartedFromTheLobbyIsLaunched()
+        {
+            _server.Store("lobby", "[{\"id\":477,\"name\":\"Lift\"}]");
+            await OpenRoom();
+            var bus = _app.Resolve<IEventBusService>();
+            await _app.Host.Run(() => bus.PublishRequest<UnitSerializable>("BRITEVEX.Machines", "UpdateMachinesByGroupId",
+                new BRITEVEX.Games.Contracts.UpdateMachinesByTypeCommandParams { MachineType = "lobby", WithRetry = false }).Task);
+            var events = new BlockingCollection<(string, object)>();
+            var component = _session.Resolve<ISlimArenaComponent>();
+            component.OnShowUi += () => events.Add(("show", null));
+            component.ComponentCompleted += () => events.Add(("completed", null));
+            component.ArenaDestination = ArenaDestination.Arena;
+            _app.Host.Run(() =>
+            {
+                bus.Subscribe<BRITEVEX.Games.API.Events.SwitchGameEvent>("BRITEVEX.Shared:Games", "SwitchGame", e => events.Add(("switch", e)));
+                bus.Subscribe<IDictionary<string, object>>("BRITEVEX.SocialLift", "SlotGameLaunched", d => events.Add(("launched", d)));
+                _session.Resolve<IModulesOrchestrator>().AddController(component.Controller);
+                bus.SerializeAndPublish("BRITEVEX.SocialLift", "StartSocialLift", new StartData(477));
+            });
+            SitAtTheFirstMachine();
+
+            var seen = new List<(string, object)>();
+            while (!seen.Any(e => e.Item1 == "completed") && events.TryTake(out var e, TimeSpan.FromSeconds(10)))
+                seen.Add(e);
+            Assert.Equal(new[] { "switch", "launched", "completed" }, seen.Select(e => e.Item1));
+            var game = ((BRITEVEX.Games.API.Events.SwitchGameEvent)seen[0].Item2).Game;
+            Assert.Equal((477, "Lift", "lobby"), (game.GameId, game.Name, game.LaunchSource.OriginId));
+            Assert.Equal(477, (int)((IDictionary<string, object>)seen[1].Item2)["gameId"]);
+        }
+
+        /// <summary>
+        /// Signs in with the room of machine 477 in place, its pictures on the stand-in, and the room's answers to the
+        /// player's joining given: the join accepted, the player's profile and their seat at the entry.
+        /// </summary>
+        private async Task OpenRoom()
+        {
+            StoreRoom();
+            _server.Store("cdn/bg.png", "BG");
+            _server.Store("cdn/screen.png", "SCREEN");
+            _session = await FeatureLogin.LogIn(_app, _server);
+            _server.Push(RoomPath, Frame("USER_JOIN_ACCEPTED", new JObject { ["userId"] = "7", ["gameId"] = "477", ["roomNumber"] = "12", ["users"] = new JArray() }));
+            _server.Push(RoomPath, Frame("USER_PROFILE", new JObject { ["userId"] = "7", ["profile"] = new JObject { ["userName"] = "me", ["characterId"] = "2" } }));
+            _server.Push(RoomPath, Frame("POSITION_HAS_CHANGED", new JObject { ["userId"] = "7", ["target"] = new JObject { ["type"] = "HALL", ["id"] = 0 } }));
+        }
+
+        /// <summary>The player taps the room's first machine; the room seats them there.</summary>
+        private void SitAtTheFirstMachine()
+        {
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(Screen(), "enterMaschineBtn1") != null), 10000);
+            _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(Screen(), "enterMaschineBtn1").Tap());
+            var step = Sent("CHANGE_POSITION");
+            Assert.Equal(("SLOT_MACHINES", 0), ((string)step["data"]["position"]["type"], (int)step["data"]["position"]["id"]));
+            _server.Push(RoomPath, Frame("POSITION_HAS_CHANGED", new JObject { ["userId"] = "7", ["target"] = new JObject { ["type"] = "SLOT_MACHINES", ["id"] = 0 } }));
+        }
+
+        /// <summary>The room's answer to the request that opened it.</summary>
+        private sealed class RoomClosed : IFastDeserializable
+        {
+            public int Result;
+            public int MachineId;
+
+            public void Deserialize(IDictionary<string, object> data)
+            {
+                Result = (int)data["Result"];
+                MachineId = (int)data["MachineId"];
+            }
+        }
+
+        /// <summary>Blank placeholder scenes for the room's views, for each scene their attributes name.</summary>
+        private void WriteRoomScenes()
+        {
+            var types = typeof(SocialLiftOpenRoomDto).Assembly.GetTypes().Where(t => t.Namespace != null && t.Namespace.StartsWith("BRITEVEX.SocialLift"));
+            var paths = new List<string>();
+            foreach (var type in types)
+            {
+                foreach (var attribute in type.GetCustomAttributes(typeof(SF.Common.UI.ResourcePathAttribute), false))
+                {
+                    if (attribute is SF.Common.UI.SceneResourceAttribute scene)
+                        paths.Add(scene.Path);
+                    else if (attribute is SF.Common.UI.MultiSceneResourceAttribute multi)
+                        paths.AddRange(multi.Paths);
+                    else if (attribute is SF.Common.UI.SceneResourcePathPatternAttribute pattern)
+                        paths.AddRange(new[] { "Gold", "blue" }.Select(a => string.Format(pattern.Pattern, a)));
+                }
+            }
+            foreach (var path in paths)
+            {
+                var file = System.IO.Path.Combine(_root, path);
+                System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(file));
+                System.IO.File.WriteAllText(file, "");
+            }
+        }
+
+        private ContainerNode Screen() => _app.Resolve<SF.Common.View.Communication.IObservableViewContext>().ViewContext.View;
+
+        private ContainerNode Root() => ((ViewContext)_app.Resolve<IModulesOrchestrator>().RootViewContext).View;
+
+        /// <summary>The room's state as a feature asking for it reads it.</summary>
+        private sealed class State : IFastDeserializable
+        {
+            public bool IsActive;
+
+            public void Deserialize(IDictionary<string, object> data) => IsActive = (bool)data["IsActive"];
+        }
+
+        /// <summary>What the lobby sends to start the room for a machine.</summary>
+        private sealed class StartData : IFastSerializable
+        {
+            private readonly int _machineId;
+
+            public StartData(int machineId)
+            {
+                _machineId = machineId;
+            }
+
+            public IDictionary<string, object> Serialize() => new Dictionary<string, object>
+            {
+                ["machineId"] = _machineId, ["launchSource"] = 1, ["launchSourceAdditionalId"] = null, ["originId"] = "lobby"
+            };
         }
 
         private async Task Match()
@@ -143,11 +405,11 @@ namespace Game.Tests
         {
             var items = new[]
             {
-                ("social_lift_game_id_477", "background_url", 2, "http://cdn/bg.png"),
-                ("social_lift_game_id_477", "screen_url", 2, "http://cdn/screen.png"),
+                ("social_lift_game_id_477", "background_url", 2, _server.BaseUrl + "cdn/bg.png"),
+                ("social_lift_game_id_477", "screen_url", 2, _server.BaseUrl + "cdn/screen.png"),
                 ("social_lift_game_id_477", "slots_teams", 1, "blue"),
                 ("social_lift_game_id_477", "room_map_config", 3,
-                    "{\"mapSize\":4,\"hallCells\":[{\"row\":0,\"column\":1},{\"row\":1,\"column\":1}],\"entryCells\":[{\"row\":0,\"column\":0}]," +
+                    "{\"mapSize\":4,\"hallCells\":[{\"row\":0,\"column\":1},{\"row\":1,\"column\":1},{\"row\":0,\"column\":2},{\"row\":0,\"column\":3},{\"row\":1,\"column\":0},{\"row\":1,\"column\":2},{\"row\":1,\"column\":3},{\"row\":2,\"column\":0},{\"row\":2,\"column\":1},{\"row\":2,\"column\":2},{\"row\":2,\"column\":3},{\"row\":3,\"column\":0},{\"row\":3,\"column\":1},{\"row\":3,\"column\":2}],\"entryCells\":[{\"row\":0,\"column\":0}]," +
                     "\"slotMachineCells\":[{\"row\":3,\"column\":3}]}")
             }.Concat(more);
             var packs = new JArray(items.GroupBy(i => i.Item1).Select(pack => new JObject
@@ -167,6 +429,14 @@ namespace Game.Tests
 
         private static string Frame(string type, JObject data) => new JObject { ["type"] = type, ["data"] = data }.ToString();
 
+        /// <summary>The frame of the type the client sent to the room (waiting for it to arrive).</summary>
+        private JObject Sent(string type)
+        {
+            JObject frame = null;
+            FeatureLogin.WaitUntil(() => (frame = SentFrames().FirstOrDefault(f => (string)f["type"] == type)) != null);
+            return frame;
+        }
+
         private List<JObject> SentFrames() =>
             _server.RequestsTo(RoomPath).Where(r => r.Method == "WS").Select(r => JObject.Parse(r.Body)).ToList();
 
@@ -179,6 +449,7 @@ namespace Game.Tests
             _app.Dispose();
             _server.Dispose();
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
         }
     }
 }

@@ -68,11 +68,17 @@ namespace BRITEVEX.Contracts.Api
         FrameworkV2,
         /// <summary>A service whose address is an editable stage data path (040's clan challenges service).</summary>
         Editable,
+        /// <summary>A service of the achievements' progress back end, at its stage data path (125's mystery bonus service).</summary>
+        AchievementsProgress,
         /// <summary>A service over HTTP at its stage data path, as Common (044's communal jackpot service).</summary>
         Http,
         /// <summary>The card collectibles storage service (125/AlbumRecompletion's duplicates conversion calls).</summary>
         CollectiblesStorage,
         /// <summary>A service called with the player's session (125/AlbumRecompletion's new album round call).</summary>
-        WithUserSession
+        WithUserSession,
+        /// <summary>A service of the game world, at its stage data path, as Common (125's daily treats service).</summary>
+        World,
+        /// <summary>A service of the main platform that is called with the player's id, as Common (125's level rush service).</summary>
+        MainPlatformWithUserId
     }
 }

@@ -43,6 +43,8 @@ namespace SF.Common.UI
         PerOrientation,
         Simple,
         BasicElement,
+        Var16X9,
+        p1024x768,
         House,
         Unique,
         GameScene,
@@ -52,6 +54,16 @@ namespace SF.Common.UI
         Manual,
         Builder,
         Forced,
-        PlistBased
+        PlistBased,
+        OrthographicByWidth,
+        DefaultScene,
+        V2,
+        ProgressMap,
+        Screen,
+        Native,
+        Common,
+        FromSceneVersionSuffix,
+        LevelRush,
+        InMemoryAccess
     }
 }

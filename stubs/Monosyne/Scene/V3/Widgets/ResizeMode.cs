@@ -11,6 +11,8 @@ namespace Monosyne.Scene.V3.Widgets
         Shrink,
         Strong,
         Scale,
+        FixedToMinimum,
+        ShrinkToMaximum,
         AspectFit
     }
 }
