@@ -99,6 +99,11 @@ namespace BRITEVEX.Segmentation.API
         DirectToMachineAfterLoadingForNewUsers = 250,
         SnakesAndLadders = 258,
         /// <summary>
+        /// The Snakes and Ladders feature under the names its wall trade and its machine panel give it.
+        /// </summary>
+        snl = SnakesAndLadders,
+        SnakeChallenge = SnakesAndLadders,
+        /// <summary>
         /// This value sits next to its related feature here, not in numeric order, so the order of
         /// entries says nothing about the values.
         /// </summary>

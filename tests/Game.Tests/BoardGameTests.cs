@@ -70,8 +70,8 @@ namespace Game.Tests
             var dto = await _session.Resolve<IBoardGameApi>().GetBoardChallenge(BoardType.SnakeAndLadders);
             var info = _session.Resolve<BoardFullInfoModelBuilder>().Build(dto);
 
-            Assert.Equal(new[] { BoardInfoState.Done, BoardInfoState.Active, BoardInfoState.Locked }, info.Storage.Maps.Select(m => m.State));
-            Assert.Equal((1000d, "c-1"), (info.Storage.ChallengeCoins, info.GameModel.ChallengeId));
+            Assert.Equal(new[] { BoardInfoState.Completed, BoardInfoState.Active, BoardInfoState.Locked }, info.Storage.MapModels.Select(m => m.State));
+            Assert.Equal((1000d, "c-1"), (info.Storage.ChallengeCompleteReward, info.GameModel.ChallengeId));
             Assert.Equal((2, 6, 4, 7), (info.GameModel.BoardState.StageNumber, info.GameModel.BoardState.RowsQuantity, info.GameModel.UserState.MovesCount, info.GameModel.UserState.BoardPosition));
             Assert.Equal((200d, "pack-2"), (info.GameModel.BoardState.Reward.Coins, info.GameModel.BoardState.Reward.SlotoCardPackageId));
             Assert.InRange(info.Storage.ExpiredDateTimeUtc, DateTime.UtcNow.AddSeconds(60), DateTime.UtcNow.AddSeconds(91));

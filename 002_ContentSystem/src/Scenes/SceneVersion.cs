@@ -27,6 +27,7 @@ namespace ContentSystem.Scenes
 		Version1 = V1,
 		Scene2 = V2,
 		Default = V3,
-		SD = Small
+		SD = Small,
+		Scene1
 	}
 }

@@ -101,6 +101,7 @@ namespace BRITEVEX.BoardGame.Controller
 		protected virtual void AddPanelToCanvas()
 		{
 			IsPanelShouldShow = true;
+			Ready(ProgressPanel);
 		}
 
 		protected abstract void ShowAdditionalIndication();

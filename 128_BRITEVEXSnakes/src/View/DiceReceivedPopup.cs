@@ -3,6 +3,7 @@ using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common.UI;
+using SF.Common.UI.ModelView;
 using BRITEVEX.BoardGame.View;
 using BRITEVEX.TextResources;
 

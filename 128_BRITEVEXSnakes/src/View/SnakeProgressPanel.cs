@@ -10,10 +10,11 @@ using SF.Common;
 using SF.Common.UI;
 using BRITEVEX.BoardGame.View;
 using BRITEVEX.LeftSideBar;
-using Widgets = Monosyne.Scene.V3.Widgets;
 
 namespace BRITEVEX.Snakes.View
 {
+    using Widgets = Monosyne.Scene.V3.Widgets;
+
     /// <summary>
     /// The minimised state is kept on two nodes: Panel hidden and ExpandBtn visible, which
     /// IsMinimized reads.

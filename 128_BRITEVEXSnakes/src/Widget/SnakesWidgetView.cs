@@ -17,7 +17,7 @@ using XLog;
 using BRITEVEX.Snakes.API.Model;
 using BRITEVEX.Widgets.API;
 using BRITEVEX.Widgets.API.ViewLogic;
-using SF.Common.UI.Controls.V3.WebImageNode;
+using SF.Common.UI.Controls.V3;
 using BRITEVEX.DynamicAssets.API;
 
 namespace BRITEVEX.Snakes.Widget

@@ -15,6 +15,8 @@ namespace BRITEVEX.LeftSideBar
         Tournamania,
         Widget,
         Invites,
-        Neighbours
+        Neighbours,
+        Event,
+        Snakes
     }
 }

@@ -98,5 +98,49 @@ namespace BRITEVEX.TextResources
         public static string GiftManager_text_Title_CollectiblesCard => "A card for you";
 
         public static string GiftManager_text_Body_CollectiblesCard => "I sent you a card for your album!";
+    
+
+        public static string Adventures_Lobby_Icon_Timer_Days => "days";
+
+        public static string Adventures_Lobby_Icon_Timer_Day => "day";
+
+        public static string SnakeExpiredPlural => "days";
+
+        public static string SnakeExpiredSingular => "day";
+
+        /// <summary>The Snakes wall trade's item; one dice roll given.</summary>
+        public static string Snake_WallTrade_DiceRoll => "Dice Roll";
+
+        public static string Snake_WallTrade_OneDiceRoll => "1 Dice Roll";
+
+        /// <summary>{0}: the rolls left.</summary>
+        public static string Snake_Map_RollsLeft => "{0} Rolls Left";
+
+        /// <summary>{0}: the rolls kept for later.</summary>
+        public static string Snake_AreYouSure_RollsSaved => "Your {0} rolls will be saved";
+
+        /// <summary>{0}: the rolls won.</summary>
+        public static string Snake_DicePrize_Description => "You won {0} extra rolls!";
+
+        /// <summary>{0}: the amount.</summary>
+        public static string Plus_X => "+{0}";
+
+        /// <summary>{0}: the coins won.</summary>
+        public static string Snake_FinalPrize_WinAmount => "{0}";
+
+        /// <summary>{0}: the rolls received.</summary>
+        public static string Snake_DiceReceived_RollsAmount => "{0} Rolls";
+
+        /// <summary>{0}: the board's coins prize.</summary>
+        public static string Snake_TopPanel_Reward => "{0}";
+
+        /// <summary>{0}: the board completed.</summary>
+        public static string Snake_FinalPrize_BoardName => "{0} Complete!";
+
+        /// <summary>{0}: the challenge's coins prize.</summary>
+        public static string Snake_Map_ChallengeReward => "{0}";
+
+        /// <summary>{0}: the rolls left.</summary>
+        public static string Snake_Dice_LeftRolls => "{0} Rolls Left";
     }
 }

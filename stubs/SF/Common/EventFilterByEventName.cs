@@ -17,10 +17,20 @@ namespace SF.Common
             _action = action;
         }
 
+        /// <summary>A filter whose hearers subscribe to OnEvent.</summary>
+        public EventFilterByEventName(string eventName) : this(eventName, null)
+        {
+        }
+
+        /// <summary>Raised for each event of the name.</summary>
+        public event Action OnEvent;
+
         public override void Handle(Event e)
         {
-            if (e.Name == _eventName)
-                _action();
+            if (e.Name != _eventName)
+                return;
+            _action?.Invoke();
+            OnEvent?.Invoke();
         }
     }
 }

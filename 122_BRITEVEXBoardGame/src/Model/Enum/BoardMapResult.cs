@@ -7,6 +7,10 @@ namespace BRITEVEX.BoardGame.Model.Enum
 	{
 		Nothing,
 		OpenBoard,
-		GameOver
+		GameOver,
+		Expired,
+		Close,
+		Closed,
+		Completed
 	}
 }

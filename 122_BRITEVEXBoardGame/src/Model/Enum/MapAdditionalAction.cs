@@ -6,6 +6,7 @@ namespace BRITEVEX.BoardGame.Model.Enum
 	public enum MapAdditionalAction
 	{
 		Nothing,
-		WithUnlockAnimation
+		WithUnlockAnimation,
+		Unlock = WithUnlockAnimation
 	}
 }

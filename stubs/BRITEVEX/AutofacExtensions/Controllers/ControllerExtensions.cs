@@ -56,7 +56,7 @@ namespace BRITEVEX.AutofacExtensions.Controllers
         /// <summary>The same, the child's builder started by the given function (create) before initializeAction is set on it.</summary>
         public static Task<OperationResult<TResult>> CreateAndAddController<TController, TResult>(this ControllerBase parent,
             IControllerFactory controllerFactory, IOverlayFactory overlayFactory, Func<IControllerFactory, ControllerBuilder<TController>> create,
-            Action<TController> initializeAction)
+            Action<TController> initializeAction = null)
             where TController : ControllerWithResultBase<TResult>
         {
             return parent.CreateAndAddController<TController, TResult>(controllerFactory, overlayFactory, create, initializeAction, null, null);
@@ -141,6 +141,22 @@ namespace BRITEVEX.AutofacExtensions.Controllers
         {
             return controllerFactory.CreateAndAddController<TController, TResult>(parent, overlayFactory, initializeAction, parameter,
                 viewContext, token);
+        }
+
+        /// <summary>The same in the given view context, the context named as some callers name it.</summary>
+        public static Task<OperationResult<TResult>> CreateAndAddController<TController, TResult>(this IControllerBase parent,
+            IControllerFactory controllerFactory, IOverlayFactory overlayFactory, IViewContext context)
+            where TController : ControllerWithResultBase<TResult>
+        {
+            return controllerFactory.CreateAndAddController<TController, TResult>((ControllerBase)parent, overlayFactory, null, null, context);
+        }
+
+        /// <summary>The same with something set on the child before it starts, in the given view context.</summary>
+        public static Task<OperationResult<TResult>> CreateAndAddController<TController, TResult>(this IControllerBase parent,
+            IControllerFactory controllerFactory, IOverlayFactory overlayFactory, Action<TController> initializeAction, IViewContext context)
+            where TController : ControllerWithResultBase<TResult>
+        {
+            return controllerFactory.CreateAndAddController<TController, TResult>((ControllerBase)parent, overlayFactory, initializeAction, null, context);
         }
 
         internal static async Task<OperationResult<TResult>> RunUnder<TResult>(ControllerBase parent,

@@ -25,7 +25,9 @@ namespace BRITEVEX.AutofacExtensions.Factories
         public ControllerBuilder<T> CreateEx<T>(object parameter) where T : ControllerBase =>
             parameter is ILifetimeScope scope ? new ControllerBuilder<T>(scope) : new ControllerBuilder<T>(_scope, parameter);
 
-        public ControllerBuilder<T> CreateEx<T, TParameter>(TParameter parameter) where T : ControllerBase => CreateEx<T>((object)parameter);
+        /// <summary>The parameter is handed to the controller as a TParameter (its constructor asks for that type).</summary>
+        public ControllerBuilder<T> CreateEx<T, TParameter>(TParameter parameter) where T : ControllerBase =>
+            parameter is ILifetimeScope ? CreateEx<T>((object)parameter) : new ControllerBuilder<T>(_scope, parameter, typeof(TParameter));
     }
 
     public class ControllerBuilder<T> where T : ControllerBase
@@ -36,10 +38,13 @@ namespace BRITEVEX.AutofacExtensions.Factories
         private IViewContext _viewContext;
         private Monosyne.Scene.V3.ContainerNode _canvas;
 
-        public ControllerBuilder(ILifetimeScope scope, object parameter = null)
+        private readonly System.Type _parameterType;
+
+        public ControllerBuilder(ILifetimeScope scope, object parameter = null, System.Type parameterType = null)
         {
             _scope = scope;
             _parameter = parameter;
+            _parameterType = parameterType;
         }
 
         public ControllerBuilder<T> Set(System.Action<T> setter)
@@ -72,7 +77,7 @@ namespace BRITEVEX.AutofacExtensions.Factories
             if (_viewContext != null)
                 parameters.Add(new TypedParameter(typeof(IViewContext), _viewContext));
             if (_parameter != null)
-                parameters.Add(new TypedParameter(_parameter.GetType(), _parameter));
+                parameters.Add(new TypedParameter(_parameterType ?? _parameter.GetType(), _parameter));
             var controller = _scope.Resolve<T>(parameters);
             if (_viewContext != null)
                 controller.ViewContext = _viewContext as SF.Common.View.ViewContext;

@@ -18,6 +18,8 @@ namespace SF.Common.Model
         BlastCompensation,
         BoardCompleteMultiplier,
         BoardMoves,
+        /// <summary>A board's re-roll (122's board games); its number is not in the tree.</summary>
+        BoardReRoll,
         BonusReward20_PK,
         BonusReward5_PK,
         BonusSlotPrize300,

@@ -64,6 +64,9 @@ namespace SF.Common.UI
         Common,
         FromSceneVersionSuffix,
         LevelRush,
-        InMemoryAccess
+        InMemoryAccess,
+        GalrorioDialogs,
+        MainScreen,
+        Multi
     }
 }

@@ -21,5 +21,16 @@ namespace SF.Common.Utils
                 return $"{left.Days} {dayTextResolver.Resolve(left.Days)}";
             return left.ToString(@"hh\:mm\:ss");
         }
+    
+
+        /// <summary>A time left of a day or more is written as its days with the word for one day or for several ("1 day",
+        /// "3 days"), a shorter one in the format (hh:mm:ss unless another is given).</summary>
+        public static string FormatTimeToEnd(this long ticks, string daysText, string dayText, string format = @"hh\:mm\:ss")
+        {
+            var left = TimeSpan.FromTicks(Math.Max(0, ticks));
+            if (left.TotalDays >= 1)
+                return $"{left.Days} {(left.Days == 1 ? dayText : daysText)}";
+            return left.ToString(format);
+        }
     }
 }

@@ -70,11 +70,6 @@ namespace BRITEVEX.BoardGame.View
 			};
 		}
 
-		protected void HandleCloseButton(ButtonNode button, Unit result)
-		{
-			button.Clicked += () => DoClose(result);
-		}
-
 		/// <summary>
 		/// Writes the amount into the text in the format (e.g. "{0}" with 25000 gives "25,000").
 		/// </summary>

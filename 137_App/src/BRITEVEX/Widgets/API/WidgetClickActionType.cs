@@ -6,6 +6,7 @@ namespace BRITEVEX.Widgets.API
         Open,
         UrlLink,
         /// <summary>The click is the widget's own (the quick-buy offer buys).</summary>
-        WidgetOnly
+        WidgetOnly,
+        LeftPanelOpening
     }
 }

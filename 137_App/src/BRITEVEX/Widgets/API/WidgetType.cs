@@ -5,5 +5,6 @@ namespace BRITEVEX.Widgets.API
     {
         Trophies,
         QuickBuyOffer,
+        Snakes,
     }
 }

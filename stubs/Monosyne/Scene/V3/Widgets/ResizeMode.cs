@@ -13,6 +13,7 @@ namespace Monosyne.Scene.V3.Widgets
         Scale,
         FixedToMinimum,
         ShrinkToMaximum,
-        AspectFit
+        AspectFit,
+        Auto
     }
 }

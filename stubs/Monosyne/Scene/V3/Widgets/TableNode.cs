@@ -86,6 +86,25 @@ namespace Monosyne.Scene.V3.Widgets
             return (int)height;
         }
 
+        private readonly System.Collections.Generic.Dictionary<int, float> _columnWidths = new System.Collections.Generic.Dictionary<int, float>();
+
+        /// <summary>Gives the column its own width (the others keep the default column width).</summary>
+        public void SetColumnWidth(int column, float width) => _columnWidths[column] = width;
+
+        public float ColumnWidth(int column) => _columnWidths.TryGetValue(column, out var width) ? width : DefaultColumnWidth;
+
+        /// <summary>Where the cell lies in the table's content: after the columns left of it and the rows above it.</summary>
+        public Rectangle VisualRect(int column, int row)
+        {
+            var x = 0f;
+            for (var c = 0; c < column; c++)
+                x += ColumnWidth(c);
+            var y = 0;
+            for (var r = 0; r < row; r++)
+                y += RowHeight(r);
+            return new Rectangle((int)x, y, (int)ColumnWidth(column), RowHeight(row));
+        }
+
         private Size? _contentSize;
 
         /// <summary>

@@ -6,7 +6,7 @@ using Monosyne.MVC;
 
 namespace SF.Common.UI.ModelView
 {
-    public class WrappedListModel<T> : IDataModel, IEnumerable<T>
+    public class WrappedListModel<T> : AbstractModel, IEnumerable<T>
     {
         private IReadOnlyList<T> _items;
 
@@ -21,11 +21,10 @@ namespace SF.Common.UI.ModelView
             ColumnsCount = columnsCount < 1 ? 1 : columnsCount;
         }
 
-        public int ColumnsCount { get; }
+        public override int ColumnsCount { get; }
 
-        public event System.Action Invalidated;
-
-        public void Invalidate() => Invalidated?.Invoke();
+        /// <summary>The item changed: its table shows the items again.</summary>
+        public void Invalidate(T item) => Invalidate();
 
         /// <summary>Takes the items given instead, and tells its table.</summary>
         public void Update(IEnumerable<T> items)
@@ -37,13 +36,13 @@ namespace SF.Common.UI.ModelView
         /// <summary>The number of items.</summary>
         public int Count => _items.Count;
 
-        public int RowsCount => (_items.Count + ColumnsCount - 1) / ColumnsCount;
+        public override int RowsCount => (_items.Count + ColumnsCount - 1) / ColumnsCount;
 
         public IEnumerator<T> GetEnumerator() => _items.GetEnumerator();
 
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
 
-        public object Data(int row, int column)
+        public override object Data(int row, int column)
         {
             var index = row * ColumnsCount + column;
             return column < ColumnsCount && index >= 0 && index < _items.Count ? (object)_items[index] : null;

@@ -6,9 +6,12 @@ namespace BRITEVEX.BoardGame.API.Model
 	public enum BoardInfoState
 	{
 		Active,
-		Done,
 		Locked,
 		Completed,
+		/// <summary>
+		/// A board already played: completed.
+		/// </summary>
+		Done = Completed,
 		ToUnlock
 	}
 }

@@ -10,10 +10,15 @@ namespace BRITEVEX.BoardGame.API.Model
 		public string Name { get; }
 		public int Id { get; }
 		public int CellsQuantity { get; }
-		public BoardRewardCombinedModel Reward { get; }
-		public double CoinsMultiplier { get; }
+		public BoardRewardCombinedModel BoardCompleteBoardRewardCombinedModel { get; }
+		public double BoardCompleteMultiplierPercent { get; }
 		public BoardInfoState State { get; set; }
-		public int Tokens { get; }
+
+		/// <summary>
+		/// The board's preview picture (set once the map's assets came).
+		/// </summary>
+		public string BoardPreviewUrl { get; private set; }
+		public int MovesLeft { get; }
 
 		public BoardMapModel(string name, int id, int cellsQuantity, BoardRewardCombinedModel reward, double coinsMultiplier,
 			BoardInfoState state, int tokens)
@@ -21,10 +26,22 @@ namespace BRITEVEX.BoardGame.API.Model
 			Name = name;
 			Id = id;
 			CellsQuantity = cellsQuantity;
-			Reward = reward;
-			CoinsMultiplier = coinsMultiplier;
+			BoardCompleteBoardRewardCombinedModel = reward;
+			BoardCompleteMultiplierPercent = coinsMultiplier;
 			State = state;
-			Tokens = tokens;
+			MovesLeft = tokens;
 		}
+	
+
+		public void SetPreviewUrl(string url) => BoardPreviewUrl = url;
+
+		public void SetActiveState() => State = BoardInfoState.Active;
+
+		public void SetLockedState() => State = BoardInfoState.Locked;
+
+		/// <summary>
+		/// The board is being unlocked (its map item plays the unlock).
+		/// </summary>
+		public void SetToUnlockState() => State = BoardInfoState.ToUnlock;
 	}
 }

@@ -12,6 +12,8 @@ namespace BRITEVEX.BoardGame.API.Model
 		public DateTime ExpiredDateTimeUtc { get; }
 		public string ChallengeId { get; }
 
+		public bool IsTimeAlreadyExpired => ExpiredDateTimeUtc <= DateTime.UtcNow;
+
 		public BoardShortInfoModel(DateTime expiredDateTimeUtc, string challengeId)
 		{
 			ExpiredDateTimeUtc = expiredDateTimeUtc;

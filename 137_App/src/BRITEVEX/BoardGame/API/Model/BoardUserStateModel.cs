@@ -7,17 +7,19 @@ namespace BRITEVEX.BoardGame.API.Model
 	{
 		public static readonly BoardUserStateModel Empty = new BoardUserStateModel(0, 0, 0, 0);
 
-		public double GoalAmount { get; }
-		public double CurrentAmount { get; }
-		public int Tokens { get; }
-		public int MaxTokens { get; }
+		public double Goal { get; }
+		public double CurrentProgress { get; }
+		public int CurrentMovesCount { get; }
+		public int MaxMovesCount { get; }
+
+		public bool IsReachedMaximumMoves => MaxMovesCount > 0 && CurrentMovesCount >= MaxMovesCount;
 
 		public BoardUserStateModel(double goalAmount, double currentAmount, int tokens, int maxTokens)
 		{
-			GoalAmount = goalAmount;
-			CurrentAmount = currentAmount;
-			Tokens = tokens;
-			MaxTokens = maxTokens;
+			Goal = goalAmount;
+			CurrentProgress = currentAmount;
+			CurrentMovesCount = tokens;
+			MaxMovesCount = maxTokens;
 		}
 	}
 }

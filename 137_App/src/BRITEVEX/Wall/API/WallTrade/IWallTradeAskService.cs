@@ -20,6 +20,6 @@ namespace BRITEVEX.Wall.API.WallTrade
 
         Task<WallTradeFeatureAskInfoModel> GetTradeFeatureInfo();
 
-        Task<WallTradeFeatureAskModel> AskItem(int itemId, int amount = 1);
+        Task<WallTradeFeatureAskModel> AskItem(int itemId, long amount = 1);
     }
 }

@@ -80,12 +80,18 @@ namespace SF.Common.UI.Controls.V3
             return _loading;
         }
 
+        private TimeSpan _httpTimeout = Timeout.InfiniteTimeSpan;
+
+        /// <summary>A picture that does not come within the time is not loaded.</summary>
+        public void SetHttpTimeout(TimeSpan timeout) => _httpTimeout = timeout;
+
         private async Task<bool> Load(string url)
         {
             bool loaded;
             try
             {
-                using (await Loader.Load(url, CancellationToken.None))
+                using (var timeout = new CancellationTokenSource(_httpTimeout))
+                using (await Loader.Load(url, timeout.Token))
                 {
                 }
                 loaded = true;

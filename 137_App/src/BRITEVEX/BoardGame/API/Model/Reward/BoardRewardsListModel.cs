@@ -25,9 +25,10 @@ namespace BRITEVEX.BoardGame.API.Model.Reward
 		public bool HasSlotoCardsReward => Rewards.Any(r => r.Sku.Id == SkuId.Card);
 
 		/// <summary>
-		/// Whether the roll finished the board: its rewards hold the board's finish SKU.
+		/// Whether the roll finished the board: its rewards hold the board's final prize of the board's finish SKU.
 		/// </summary>
-		public bool HasBoardFinishReward(SkuId boardFinishedSkuId) => Rewards.Any(r => r.Sku.Id == boardFinishedSkuId);
+		public bool HasBoardFinishReward(SkuId boardFinishedSkuId) =>
+			Rewards.Any(r => r.Source == BoardRewardSourceType.Final && r.Sku.Id == boardFinishedSkuId);
 
 		public BoardRewardsListModel FilterOnlyMapPrize()
 		{

@@ -1,0 +1,4 @@
+// The BRITEVEX.BoardGame.View.Coins namespace, which 128's snakes feature imports; no type of it is used there.
+namespace BRITEVEX.BoardGame.View.Coins
+{
+}

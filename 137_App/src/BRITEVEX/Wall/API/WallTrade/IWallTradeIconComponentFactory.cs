@@ -1,0 +1,8 @@
+namespace BRITEVEX.Wall.API.WallTrade
+{
+    /// <summary>Makes a feature's icon components for the wall's trades.</summary>
+    public interface IWallTradeIconComponentFactory
+    {
+        IWallTradeFeatureIconComponent CreateIconComponent();
+    }
+}

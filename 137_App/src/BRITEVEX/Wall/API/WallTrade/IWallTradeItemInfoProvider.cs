@@ -1,0 +1,13 @@
+using System.Threading.Tasks;
+
+namespace BRITEVEX.Wall.API.WallTrade
+{
+    /// <summary>
+    /// A feature's description of one item asked for on the wall: its title, how many the player has and its icon. A new
+    /// cache token asks for fresh data.
+    /// </summary>
+    public interface IWallTradeItemInfoProvider
+    {
+        Task<IWallTradeItemInfoModel> GetInfo(int itemId, int itemGroupId, long cacheToken);
+    }
+}

@@ -1,0 +1,17 @@
+// Stand-in for the framework's semaphore helpers (SF.Common.Semaphore): runs the work while holding the semaphore, so
+// callers run it one after another.
+using System;
+using System.Threading.Tasks;
+using Nito.AsyncEx;
+
+namespace SF.Common.Semaphore
+{
+    public static class AsyncSemaphoreExtensions
+    {
+        public static async Task<T> ExecuteConcurrently<T>(this AsyncSemaphore semaphore, Func<Task<T>> work)
+        {
+            using (await semaphore.LockAsync())
+                return await work();
+        }
+    }
+}

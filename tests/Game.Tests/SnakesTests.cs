@@ -1,0 +1,172 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Autofac;
+using BRITEVEX.BoardGame.View;
+using BRITEVEX.CoinsFlyAnimation.Api.Settings;
+using BRITEVEX.Contracts.Session;
+using BRITEVEX.Games.API.GameIcon;
+using BRITEVEX.LeftSideBar;
+using BRITEVEX.Orchestrator.Registration;
+using BRITEVEX.Segmentation.API;
+using BRITEVEX.Snakes.Contracts;
+using BRITEVEX.Snakes.Prizes.UI;
+using BRITEVEX.Snakes.View;
+using DynamicConfig;
+using EventBus;
+using EventBus.Events.Data;
+using EventBus.Extensions;
+using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Widgets;
+using Newtonsoft.Json.Linq;
+using Server;
+using SF.Common.UI;
+using SF.Common.View;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// 128's Snakes and Ladders in the running program, on 122's board engine: the feature started for a player with its
+    /// segment, its lobby icon's time, its arena controller, and its machine panel, from which the board opens, the dice
+    /// roll, the pawn walks and the prizes show. The board server's answers come from the server stand-in.
+    /// </summary>
+    [Collection("App")]
+    public sealed class SnakesTests : IDisposable
+    {
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "snakes-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly GameServerStandIn _server = GameServerStandIn.Start();
+        private readonly TestApp _app;
+        private ILifetimeScope _session;
+
+        public SnakesTests()
+        {
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.Snakes", "BRITEVEX.BoardGame");
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
+            _app = TestApp.Start();
+            _app.Resolve<DynamicConfigStore>().Set("snakes:images_download_timeout_sec", 5);
+        }
+
+        private IModulesOrchestrator Orchestrator => _app.Resolve<IModulesOrchestrator>();
+
+        private void LogIn()
+        {
+            _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.SnakesAndLadders }).GetAwaiter().GetResult();
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => _app.Resolve<ModulesOrchestrator>().GetByTag("SnakePanelActivationController")) != null);
+        }
+
+        /// <summary>The challenge: three boards of 25 cells in 5 columns, the player on the second, at cell 7 with 4 rolls.</summary>
+        private void StoreChallenge(int tokens = 4)
+        {
+            _server.Store("board_games/snl/info", "{\"timeLeft\":3600000,\"challengeId\":\"c-1\"}");
+            _server.Store("board_games/snl/state",
+                "{\"challengeId\":\"c-1\",\"assetId\":\"snakes_1\",\"timeLeft\":3600000,\"rewards\":[{\"id\":\"Coins\",\"data\":{\"amount\":90000}}]," +
+                "\"boards\":[" + Board(1, "Board 1") + "," + Board(2, "Board 2") + "," + Board(3, "Board 3") + "]," +
+                "\"state\":{\"boardId\":2,\"tokens\":" + tokens + ",\"maxTokens\":10,\"position\":7}}");
+            _server.Store("game_tokens/snl/progress", "{\"tokens\":" + tokens + ",\"maxTokens\":10,\"goal\":{\"amount\":50},\"state\":{\"total\":30}}");
+            var image = _server.BaseUrl.TrimEnd('/') + "/cdn/board.png";
+            _server.Store("cdn/board.png", "PNG");
+            _server.Store("assets", new JArray(new JObject
+            {
+                ["id"] = "board_2",
+                ["data"] = new JArray(new JObject { ["name"] = "part1", ["type"] = 2, ["data"] = image },
+                    new JObject { ["name"] = "part2", ["type"] = 2, ["data"] = image })
+            }).ToString());
+        }
+
+        private static string Board(int id, string name) =>
+            $"{{\"id\":{id},\"name\":\"{name}\",\"assetId\":\"board_{id}\",\"cellsQuantity\":25,\"columnsQuantity\":5,\"coinsMultiplier\":150," +
+            $"\"rewards\":[{{\"id\":\"Coins\",\"data\":{{\"amount\":{id * 1000}}}}}]}}";
+
+        /// <summary>The machine 42 asks for its left panels, as its screen does when it opens, and gets the Snakes panel.</summary>
+        private SnakeProgressPanel OpenMachine()
+        {
+            var request = new GetLeftSidePanelRequest(Orchestrator.RootViewContext, 42);
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("BRITEVEX.Machines:LeftSidePanel", "GetLeftSidePanelPlaceHolderContent", request));
+            FeatureLogin.WaitUntil(() => request.Panels.Count == 1);
+            return Assert.IsType<SnakeProgressPanel>(request.Panels[0]);
+        }
+
+        private T Shown<T>() where T : AbstractNode
+        {
+            T found = null;
+            FeatureLogin.WaitUntil(() => (found = _app.Host.Run(() => FeatureLogin.Find<T>(((ViewContext)Orchestrator.RootViewContext).View))) != null, 10000);
+            return found;
+        }
+
+        private string Text(AbstractNode node, string id) => _app.Host.Run(() => FeatureLogin.Find<AbstractTextRendererNode>(node, id).TextRenderer.Text);
+
+        private void Tap(AbstractNode node, string id) => _app.Host.Run(() => FeatureLogin.Find<WidgetNode>(node, id).Tap());
+
+        [Fact]
+        public async Task The_feature_starts_for_its_segment_and_reports_the_lobby_icons_time_left()
+        {
+            StoreChallenge();
+            LogIn();
+
+            var icon = await _app.Host.Run(() => _app.Resolve<IEventBusService>()
+                .PublishRequestSafe<SnakesLobbyIconData>("BRITEVEX.Snakes", "UpdateSnakesLobbyIcon", new UnitSerializable()));
+
+            Assert.InRange(icon.ExpirationTime, 3590000, 3600000);
+            Assert.Contains("user_id=7", _server.RequestsTo("board_games/snl/info").Last().Query);
+
+            // The lobby's arena tells the feature it is up: the feature's arena controller is made.
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("BRITEVEX.Arena", "FaceliftArenaInitialized",
+                Tuple.Create(Orchestrator.RootViewContext, (IGameIconViewModelBuilder)null)));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => _app.Resolve<ModulesOrchestrator>().GetByTag("SnakeArenaController")) != null);
+        }
+
+        [Fact]
+        public void The_machine_panel_shows_the_rolls_and_opens_the_board_where_a_roll_walks_the_pawn_and_shows_its_prize()
+        {
+            StoreChallenge();
+            LogIn();
+            var panel = OpenMachine();
+            FeatureLogin.WaitUntil(() => Text(panel, "DiceRollsTxt") == "4");
+            Assert.Equal("60%", Text(panel, "PercentTxt"));
+
+            Tap(panel, "ProgressionBoardBtn");
+            var board = Shown<SnakeBoardPopup>();
+            var dice = Shown<MovementControl>();
+            Assert.Equal("4 Rolls Left", Text(dice, "RollsTxt"));
+            Assert.Equal("2,000", Text(Shown<SnakeBoardTopPanel>(), "AmountTxt"));
+            var pawn = Shown<SnakePawnItem>();
+            Assert.True(_app.Host.Run(() => FeatureLogin.Find<ControlNode>(pawn, "UserItem").IsInState("Static")));
+
+            _server.Enqueue("board_games/snl/2/play", 200,
+                "{\"startPosition\":7,\"wedge\":{\"id\":3,\"value\":3},\"checkpoints\":[],\"tokens\":3,\"timestamp\":77," +
+                "\"rewards\":[{\"source\":\"MidBoard\",\"sku\":{\"id\":\"Coins\",\"data\":{\"amount\":500}}}]}");
+            CoinsFlyFixedAnimationParameters fly = null;
+            using (_app.Host.Run(() => _app.Resolve<IEventBusService>().Subscribe<CoinsFlyFixedAnimationParameters>("BRITEVEX.Arena:Coins", "StartCoinsAnimation", p => fly = p)))
+            {
+                Tap(dice, "RollButton");
+
+                var prize = Shown<SnakeMidBoardCoinsPrizePopup>();
+                Assert.Equal("500", Text(prize, "RewardAmountTxt"));
+                // The pawn walked its three cells and landed before the prize came.
+                Assert.True(_app.Host.Run(() => FeatureLogin.Find<ControlNode>(pawn, "UserItem").IsInState("FinishAnimation")));
+
+                Tap(prize, "CollectBtn");
+                FeatureLogin.WaitUntil(() => fly != null);
+                _app.Host.Run(() => _app.Resolve<IEventBusService>().PublishSimple("BRITEVEX.Arena:Coins", "CoinsAnimationFinished"));
+                FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<SnakeMidBoardCoinsPrizePopup>(((ViewContext)Orchestrator.RootViewContext).View)) == null);
+            }
+            FeatureLogin.WaitUntil(() => Text(dice, "RollsTxt") == "3 Rolls Left");
+            Assert.Equal("POST", _server.RequestsTo("board_games/snl/2/play").Single().Method);
+            Assert.False(board.IsClosed);
+        }
+
+        public void Dispose()
+        {
+            if (_session != null)
+                _app.Host.Run(() => _session.Dispose());
+            _app.Dispose();
+            _server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            try { Directory.Delete(_root, true); } catch (IOException) { }
+        }
+    }
+}
