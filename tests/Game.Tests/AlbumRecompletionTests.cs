@@ -249,4 +249,49 @@ namespace Game.Tests
             }
         }
     }
+
+    /// <summary>
+    /// 125/AlbumRecompletion for a player without the album's recompletion: asked to open it, the program shows nothing.
+    /// </summary>
+    [Collection("App")]
+    public sealed class AlbumRecompletionOffTests : IDisposable
+    {
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "album-recompletion-off-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly GameServerStandIn _server = GameServerStandIn.Start();
+        private readonly TestApp _app;
+        private readonly ILifetimeScope _session;
+
+        public AlbumRecompletionOffTests()
+        {
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.AlbumRecompletion", "BRITEVEX.CommonViews.Popups");
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
+            _app = TestApp.Start();
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:album_recompletion_server_path", _server.BaseUrl + "recompletion/");
+            _session = FeatureLogin.LogIn(_app, _server).GetAwaiter().GetResult();
+        }
+
+        [Fact]
+        public async Task The_recompletion_asked_for_shows_nothing()
+        {
+            var viewContext = _app.Resolve<IObservableViewContext>().ViewContext;
+
+            var opened = _app.Host.Run(() => _session.Resolve<GenericCommandProxy>()
+                .Execute("BRITEVEX.AlbumRecompletion", "OpenAlbumRecompletion", new AlbumRecompletionContext(viewContext)));
+
+            Assert.Same(opened, await Task.WhenAny(opened, Task.Delay(5000)));
+            Assert.Null(_app.Host.Run(() => FeatureLogin.Find<AlbumRecompletionIntroView>(viewContext.View)));
+            Assert.Empty(_server.RequestsTo("recompletion/preview"));
+        }
+
+        public void Dispose()
+        {
+            _app.Host.Run(() => _session.Dispose());
+            _app.Dispose();
+            _server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+            try { Directory.Delete(_root, true); } catch (IOException) { }
+        }
+    }
 }
