@@ -36,7 +36,9 @@ namespace Game.Tests
             BRITEVEX.HappyPawsSuperFsBonus.Registration.HappyPawsSuperFsBonusModule.ResourcePath,
             BRITEVEX.SweetToothCoinGrab.BonusGameContainer.SweetToothFactoryCoinGrabBonusConstants.BonusPopupResourcePath,
             BRITEVEX.WheelHappyPaws.BonusGameContainer.HappyPawsWheelBonusConstants.BonusResourcePath,
+            BRITEVEX.WheelCubsAndJoeys.BonusGameContainer.CubsAndJoeysWheelBonusConstants.BonusResourcePath,
         };
+
 
         public BonusGameConfigurationsTests()
         {
@@ -122,6 +124,23 @@ namespace Game.Tests
             Assert.Contains(_rewards, r => r.Name == "SecondCurrencyUpdated");
         }
 
+        [Fact]
+        public void CubsAndJoeysWheelSpinsToTheServersSectorAndCountsTheBalanceUpToItsPrize()
+        {
+            Start("CubsAndJoeysWheel", "{\"info\":{},\"items\":[],\"combinations\":[" + Sectors(7, i => i + 1) + "]}",
+                (0, "{\"gameOver\":true,\"selectedItems\":[{\"itemId\":2}],\"combinations\":[]}"));
+
+            Tap("item_0");
+            // The wheel turns for its set time before it stops on the sector.
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => TextOf("currency_txt")) == "3", 25000);
+            FeatureLogin.WaitUntil(() => _ended.Count == 1, 10000);
+            Assert.Contains(_rewards, r => r.Name == "SecondCurrencyUpdated");
+        }
+
+        /// <summary>A wheel's sectors as the service's combinations: sector i pays prize(i).</summary>
+        private static string Sectors(int count, Func<int, int> prize) => string.Join(",", Enumerable.Range(0, count).Select(i =>
+            $"{{\"combinationId\":{i},\"features\":[],\"info\":{{}},\"rewards\":[{{\"type\":\"COINS\",\"info\":{{\"amount\":{prize(i)}}}}}]}}"));
+
         private const string GameOver = "{\"gameOver\":true,\"selectedItems\":[],\"combinations\":[]}";
 
         /// <summary>
@@ -141,7 +160,7 @@ namespace Game.Tests
         /// <summary>Taps the named button once it is shown and can be tapped.</summary>
         private void Tap(string id) => FeatureLogin.WaitUntil(() => _app.Host.Run(() =>
         {
-            var button = Lobby().BfSearch<ButtonNode>(id);
+            var button = Lobby().BfSearch<WidgetNode>(id);
             if (button == null || button.Disabled)
                 return false;
             button.Tap();

@@ -29,8 +29,8 @@ namespace Monosyne.Ext.Utils
         }
 
         /// <summary>A counter with no easing, calling onEnd when an animation ends (onCancel is the caller's, for a
-        /// stopped one).</summary>
-        public ProgressAnimator(IFramePulse framePulse, double value, Action<double> valueChanged, Action onEnd, Action onCancel, bool isAlwaysAnim)
+        /// stopped one; the callers hand the end last: a text counter's and a pachinko counter's finish).</summary>
+        public ProgressAnimator(IFramePulse framePulse, double value, Action<double> valueChanged, Action onCancel, Action onEnd, bool isAlwaysAnim)
             : this(framePulse, value, valueChanged, null, onEnd, isAlwaysAnim)
         {
         }

@@ -44,7 +44,7 @@ namespace BRITEVEX.WheelCubsAndJoeys.BonusGameContainer.Builders
             // Example: balance 120 and sector value 30 give 150.
             var finalSecondCurrency = _secondCurrencyBalance + sectorInfo.Value;
 
-            return new CubsAndJoeysWheelBonusClickModel(MiniGameClickState.Click, sectorInfo,
+            return new CubsAndJoeysWheelBonusClickModel(response.gameOver ? MiniGameClickState.Finish : MiniGameClickState.Click, sectorInfo,
                 bonusStartDto.Balance, finalSecondCurrency);
         }
 
