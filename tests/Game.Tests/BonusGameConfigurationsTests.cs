@@ -39,6 +39,12 @@ namespace Game.Tests
             BRITEVEX.WheelCubsAndJoeys.BonusGameContainer.CubsAndJoeysWheelBonusConstants.BonusResourcePath,
         };
 
+        /// <summary>Scenes whose items the games find by walking them: the ids below the scene's root, one a line.</summary>
+        private static readonly Dictionary<string, string> SceneTrees = new Dictionary<string, string>
+        {
+            [BRITEVEX.SuperBucksBonus.BonusGameContainer.SuperBucksBonusConstants.BonusResourcePath] = "game/item_0\ngame/item_1\ngame/item_2",
+        };
+
 
         public BonusGameConfigurationsTests()
         {
@@ -47,6 +53,12 @@ namespace Game.Tests
                 var file = Path.Combine(_root, path);
                 Directory.CreateDirectory(Path.GetDirectoryName(file));
                 File.WriteAllText(file, "");
+            }
+            foreach (var scene in SceneTrees)
+            {
+                var file = Path.Combine(_root, scene.Key);
+                Directory.CreateDirectory(Path.GetDirectoryName(file));
+                File.WriteAllText(file, scene.Value);
             }
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
@@ -137,6 +149,20 @@ namespace Game.Tests
             Assert.Contains(_rewards, r => r.Name == "SecondCurrencyUpdated");
         }
 
+        [Fact]
+        public void SuperBucksChoiceGrantsTheChosenFreeSpinMode()
+        {
+            Start("SuperBucksFreeSpinMode", "{\"roundId\":0,\"freeSpinModes\":[{\"id\":0,\"amount\":5,\"multiplier\":3}," +
+                "{\"id\":1,\"amount\":10,\"multiplier\":2},{\"id\":2,\"amount\":20,\"multiplier\":1}]}",
+                (1, "{\"gameOver\":true,\"roundId\":1,\"selectedItemId\":1}"));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => TextOf("amount_1")) == "10", 10000);
+
+            TapItem("game", "item_1", 1);
+            FeatureLogin.WaitUntil(() => _ended.Count == 1, 10000);
+            var reward = (BonusFreeSpinsRewardDataDto)_rewards.Single(r => r.Name == "BonusGameFreeSpinsGiven").Data;
+            Assert.Equal((10, 2), (reward.FreeSpins, reward.Multiplier));
+        }
+
         /// <summary>A wheel's sectors as the service's combinations: sector i pays prize(i).</summary>
         private static string Sectors(int count, Func<int, int> prize) => string.Join(",", Enumerable.Range(0, count).Select(i =>
             $"{{\"combinationId\":{i},\"features\":[],\"info\":{{}},\"rewards\":[{{\"type\":\"COINS\",\"info\":{{\"amount\":{prize(i)}}}}}]}}"));
@@ -166,6 +192,13 @@ namespace Game.Tests
             button.Tap();
             return true;
         }), 10000);
+
+        /// <summary>Taps the named item below the parent (as a player does while the game is not yet listening) until the game sends the pick.</summary>
+        private void TapItem(string parent, string id, int pickedItem) => FeatureLogin.WaitUntil(() =>
+        {
+            _app.Host.Run(() => Lobby().BfSearch<ContainerNode>(parent).BfSearch<WidgetNode>(id).Tap());
+            return _server.RequestsTo("bonusgame/game/g-1/" + pickedItem).Count > 0;
+        }, 10000);
 
         private string TextOf(string id)
         {

@@ -115,11 +115,23 @@ namespace Monosyne.Content
             scene.Id = Path.GetFileNameWithoutExtension(name);
             scene.IsPlaceholder = true;
             // A scene file may name the children of its root, one id a line (views that walk a scene's children, rather
-            // than look one up by id, find them there).
+            // than look one up by id, find them there); a line "parent/child" names a touchable widget below a child.
             if (scene is ContainerNode root)
             {
-                foreach (var id in ReadText(name).Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0))
-                    root.AddChild(new ControlNode(game) { Id = id, IsPlaceholder = true });
+                foreach (var line in ReadText(name).Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0))
+                {
+                    var ids = line.Split('/');
+                    ContainerNode parent = root;
+                    for (var i = 0; i < ids.Length; i++)
+                    {
+                        var child = parent.Children.OfType<ContainerNode>().FirstOrDefault(c => c.Id == ids[i]);
+                        if (child == null)
+                            parent.AddChild(child = i > 0 && i == ids.Length - 1
+                                ? new Monosyne.Scene.V3.Widgets.WidgetNode(game) { Id = ids[i], IsPlaceholder = true }
+                                : new ControlNode(game) { Id = ids[i], IsPlaceholder = true });
+                        parent = child;
+                    }
+                }
             }
             return scene;
         }
