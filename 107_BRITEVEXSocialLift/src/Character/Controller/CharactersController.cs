@@ -444,7 +444,7 @@ namespace BRITEVEX.SocialLift.Character.Controller
         {
             // An own user with no chosen type and no presenter gets the selection screen instead
             // of an avatar.
-            if (character.IsOwnCharacter && character.CharacterType == CharacterType.None &&
+            if (character.IsOwnCharacter && character.CharacterType == CharacterType.Unknown &&
                 !_characterRepository.IsExist(character.UserId))
             {
                 ShowSelectionScreen(character.CharacterType);

@@ -6,7 +6,6 @@ namespace BRITEVEX.SocialLift.Character.Model
     public enum CharacterType
     {
         Unknown = 0,
-        None = Unknown,
         LightFemale = 1,
         LightMale = 2,
         AfricanFemale = 3,
