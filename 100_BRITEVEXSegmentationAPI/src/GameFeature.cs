@@ -137,6 +137,8 @@ namespace BRITEVEX.Segmentation.API
         SuggestToAddGameToFavorites = 488,
         LevelUpNotification = 493,
         SecondCurrency = 496,
+        // The name the gift popups give the second currency's segment: its balance comes from the balance service.
+        BalanceServiceIntegration_496 = SecondCurrency,
         CraftingBottomPromoIndication = 529,
         CollectiblesAceCardNotification = 530,
         MachineUnlockedNotification = 532,

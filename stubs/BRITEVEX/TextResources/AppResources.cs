@@ -10,6 +10,20 @@ namespace BRITEVEX.TextResources
 
         public static string Popups_title_OopsEMark => "Oops!";
 
+        public static string Popups_title_OopsEMark_upper => "OOPS!";
+
+        /// <summary>A gift that could not be collected (125's FeaturePromoPopup); {0} is the gift's name.</summary>
+        public static string Feature_promo_collect_error_line0 => "We could not collect your {0}.";
+
+        public static string Feature_promo_collect_error_line1 => "Please try again later.";
+
+        public static string Feature_promo_collect_error_line2 => "If it goes on, contact support.";
+
+        /// <summary>The name of a gift in the collect error (125's FeaturePromoPopup): any gift, and gems.</summary>
+        public static string FeaturePromoErrorGiftName_Default => "gift";
+
+        public static string FeaturePromoErrorGiftName_Gems => "gems";
+
         /// <summary>The card album cannot be reached (125/AlbumRecompletion's errors, 123's card album).</summary>
         public static string SlotoCards_ErrorConfig_Line2 => "The card album is under maintenance.";
 

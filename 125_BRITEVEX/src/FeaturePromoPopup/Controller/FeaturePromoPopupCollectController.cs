@@ -17,6 +17,7 @@ using Monosyne.Ext;
 using BRITEVEX.SecondCurrency.API;
 using BRITEVEX.SecondCurrency.API.Enum;
 using EventBus;
+using EventBus.Extensions;
 using System;
 using Monosyne;
 

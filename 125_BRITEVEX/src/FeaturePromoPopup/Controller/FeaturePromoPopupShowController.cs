@@ -11,7 +11,9 @@ using BRITEVEX.RemoteResourcesExtensions.Assets;
 using Core;
 using Core.UI;
 using BRITEVEX.FeaturePromoPopup.View.Contract;
-using Bonuses.API.Models.GeneralBonus;
+using BRITEVEX.Bonuses.API.Models.GeneralBonus;
+using SF.Common.Utils;
+using SF.Common.View;
 using BRITEVEX.Shared.Common;
 using BRITEVEX.AutofacExtensions.Controllers;
 using Core.Utils;
@@ -40,6 +42,30 @@ namespace BRITEVEX.FeaturePromoPopup.Controller
 
 		private PopupV3<Unit> _popup;
 		private static readonly XLog.Logger Log = XLog.LogManager.Default.GetLogger(nameof(FeaturePromoPopupShowController));
+
+		/// <summary>
+		/// The popup of a bonus is chosen by its SKU: the premium-currency gift's (the SKU the second currency
+		/// registers) shows the gems reward popup, named as gems in the error text.
+		/// </summary>
+		public FeaturePromoPopupShowController(UIFactory uiFactory, IOverlayFactory overlayFactory,
+			Parameters.FeaturePromoPopupShowControllerParameters parameters, IDynamicAssetsService dynamicAssetsService,
+			IUserBonusService bonusService, ExecutionStrategies executionStrategies, IRemoteAssetsHandler assetsHandler)
+			: base(uiFactory, overlayFactory)
+		{
+			_parameters = parameters;
+			_dynamicAssetsService = dynamicAssetsService;
+			_bonusService = bonusService;
+			_executionStrategies = executionStrategies;
+			_assetsHandler = assetsHandler;
+			_popupsFactoriesMap = new Dictionary<SkuId, System.Func<PopupV3<Unit>>>
+			{
+				{ SkuId.SlotoBucksSync, () => UIFactory.CreateAndInitialize<SecondCurrencyCollectBonusPopup>() }
+			};
+			_giftsNamesMap = new Dictionary<SkuId, string>
+			{
+				{ SkuId.SlotoBucksSync, AppResources.FeaturePromoErrorGiftName_Gems }
+			};
+		}
 
 		public override bool HasFastInitialization => true;
 

@@ -62,6 +62,15 @@ namespace BRITEVEX.AutofacExtensions.Controllers
             return parent.CreateAndAddController<TController, TResult>(controllerFactory, overlayFactory, create, initializeAction, null, null);
         }
 
+        /// <summary>The same, on the view context given (else the parent's), with nothing to set on the child.</summary>
+        public static Task<OperationResult<TResult>> CreateAndAddController<TController, TResult>(this ControllerBase parent,
+            IControllerFactory controllerFactory, IOverlayFactory overlayFactory, Func<IControllerFactory, ControllerBuilder<TController>> create,
+            IViewContext viewContext)
+            where TController : ControllerWithResultBase<TResult>
+        {
+            return parent.CreateAndAddController<TController, TResult>(controllerFactory, overlayFactory, create, null, null, viewContext);
+        }
+
         /// <summary>The same, on the view context given (else the parent's); the argument is the one create gave the builder.</summary>
         public static Task<OperationResult<TResult>> CreateAndAddController<TController, TResult>(this ControllerBase parent,
             IControllerFactory controllerFactory, IOverlayFactory overlayFactory, Func<IControllerFactory, ControllerBuilder<TController>> create,

@@ -42,6 +42,17 @@ namespace BRITEVEX.CommonViews.Popups
         public GenericPopup WithOneButton(string buttonText, string title, string message, string secondLine) =>
             WithOneButton(buttonText, title, message + "\n" + secondLine);
 
+        /// <summary>One button, with the message's three lines.</summary>
+        public GenericPopup WithOneButton(string buttonText, string title, string message, string secondLine, string thirdLine) =>
+            WithOneButton(buttonText, title, message + "\n" + secondLine + "\n" + thirdLine);
+
+        /// <summary>The popup has no close button: only its button closes it.</summary>
+        public GenericPopup WithoutCloseButton()
+        {
+            ButtonClose.Visible = false;
+            return this;
+        }
+
         public GenericPopup WithOneButton(string buttonText, string message) => WithOneButton(buttonText, string.Empty, message);
 
         protected override void InitializeComponents()

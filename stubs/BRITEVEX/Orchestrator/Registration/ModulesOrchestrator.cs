@@ -65,6 +65,9 @@ namespace BRITEVEX.Orchestrator.Registration
                 foreach (var module in ((ILifetimeScope)ComponentContext).Resolve<IEnumerable<IModuleStartable>>())
                 {
                     var type = module.GetType();
+                    if (module is IFeatureModuleStartable feature
+                        && (!feature.Features.All(featureProvider.IsSegmentIdEnabled) || !feature.FeaturesString.All(featureProvider.IsFeatureIdEnabled)))
+                        continue;
                     if (!_started.Add(type))
                         continue;
                     Log.Info($"Starting module {type.Name}");

@@ -64,6 +64,7 @@ namespace SF.Common.UI
         Common,
         FromSceneVersionSuffix,
         LevelRush,
-        InMemoryAccess
+        InMemoryAccess,
+        None
     }
 }

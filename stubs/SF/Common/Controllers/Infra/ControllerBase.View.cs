@@ -16,8 +16,17 @@ namespace SF.Common.Controllers.Infra
             set => _viewContext = value;
         }
 
-        /// <summary>The view context the controller shows its views on from now on.</summary>
-        public void SetViewContext(SF.Common.UI.IViewContext viewContext) => ViewContext = (SF.Common.View.ViewContext)viewContext;
+        /// <summary>The view context the controller shows its views on from now on (OnViewContextChanged is told).</summary>
+        public void SetViewContext(SF.Common.UI.IViewContext viewContext)
+        {
+            ViewContext = (SF.Common.View.ViewContext)viewContext;
+            OnViewContextChanged(viewContext);
+        }
+
+        /// <summary>The controller was given another view context to show its views on.</summary>
+        protected virtual void OnViewContextChanged(SF.Common.UI.IViewContext viewContext)
+        {
+        }
 
         /// <summary>Cancelled when the controller stops or is disposed.</summary>
         public CancellationToken StopToken

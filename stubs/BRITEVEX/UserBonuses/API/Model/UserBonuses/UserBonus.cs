@@ -34,6 +34,13 @@ namespace BRITEVEX.UserBonuses.API.Model.UserBonuses
         [JsonProperty("skuUnits")]
         public BRITEVEX.UserBonuses.API.Model.Dto.UserBonusSkuUnitDto[] SkuUnits { get; set; } = new BRITEVEX.UserBonuses.API.Model.Dto.UserBonusSkuUnitDto[0];
 
+        /// <summary>The id that tells this bonus from every other the player was given.</summary>
+        [JsonProperty("uniqueId")]
+        public string UniqueId { get; set; }
+
+        /// <summary>The SKU the bonus gives (that of its first SKU unit).</summary>
+        public SF.Common.Model.SkuId BonusSkuId => SkuUnits != null && SkuUnits.Length > 0 ? SkuUnits[0].skuId : default(SF.Common.Model.SkuId);
+
         [JsonProperty("bonusInfo")]
         private Newtonsoft.Json.Linq.JObject _bonusInfo;
 
