@@ -36,7 +36,15 @@ namespace Game.Tests
             BRITEVEX.HappyPawsSuperFsBonus.Registration.HappyPawsSuperFsBonusModule.ResourcePath,
             BRITEVEX.SweetToothCoinGrab.BonusGameContainer.SweetToothFactoryCoinGrabBonusConstants.BonusPopupResourcePath,
             BRITEVEX.WheelHappyPaws.BonusGameContainer.HappyPawsWheelBonusConstants.BonusResourcePath,
+            BRITEVEX.WheelCubsAndJoeys.BonusGameContainer.CubsAndJoeysWheelBonusConstants.BonusResourcePath,
         };
+
+        /// <summary>Scenes whose items the games find by walking them: the ids below the scene's root, one a line.</summary>
+        private static readonly Dictionary<string, string> SceneTrees = new Dictionary<string, string>
+        {
+            [BRITEVEX.SuperBucksBonus.BonusGameContainer.SuperBucksBonusConstants.BonusResourcePath] = "game/item_0\ngame/item_1\ngame/item_2",
+        };
+
 
         public BonusGameConfigurationsTests()
         {
@@ -45,6 +53,12 @@ namespace Game.Tests
                 var file = Path.Combine(_root, path);
                 Directory.CreateDirectory(Path.GetDirectoryName(file));
                 File.WriteAllText(file, "");
+            }
+            foreach (var scene in SceneTrees)
+            {
+                var file = Path.Combine(_root, scene.Key);
+                Directory.CreateDirectory(Path.GetDirectoryName(file));
+                File.WriteAllText(file, scene.Value);
             }
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
@@ -122,6 +136,37 @@ namespace Game.Tests
             Assert.Contains(_rewards, r => r.Name == "SecondCurrencyUpdated");
         }
 
+        [Fact]
+        public void CubsAndJoeysWheelSpinsToTheServersSectorAndCountsTheBalanceUpToItsPrize()
+        {
+            Start("CubsAndJoeysWheel", "{\"info\":{},\"items\":[],\"combinations\":[" + Sectors(7, i => i + 1) + "]}",
+                (0, "{\"gameOver\":true,\"selectedItems\":[{\"itemId\":2}],\"combinations\":[]}"));
+
+            Tap("item_0");
+            // The wheel turns for its set time before it stops on the sector.
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => TextOf("currency_txt")) == "3", 25000);
+            FeatureLogin.WaitUntil(() => _ended.Count == 1, 10000);
+            Assert.Contains(_rewards, r => r.Name == "SecondCurrencyUpdated");
+        }
+
+        [Fact]
+        public void SuperBucksChoiceGrantsTheChosenFreeSpinMode()
+        {
+            Start("SuperBucksFreeSpinMode", "{\"roundId\":0,\"freeSpinModes\":[{\"id\":0,\"amount\":5,\"multiplier\":3}," +
+                "{\"id\":1,\"amount\":10,\"multiplier\":2},{\"id\":2,\"amount\":20,\"multiplier\":1}]}",
+                (1, "{\"gameOver\":true,\"roundId\":1,\"selectedItemId\":1}"));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => TextOf("amount_1")) == "10", 10000);
+
+            TapItem("game", "item_1", 1);
+            FeatureLogin.WaitUntil(() => _ended.Count == 1, 10000);
+            var reward = (BonusFreeSpinsRewardDataDto)_rewards.Single(r => r.Name == "BonusGameFreeSpinsGiven").Data;
+            Assert.Equal((10, 2), (reward.FreeSpins, reward.Multiplier));
+        }
+
+        /// <summary>A wheel's sectors as the service's combinations: sector i pays prize(i).</summary>
+        private static string Sectors(int count, Func<int, int> prize) => string.Join(",", Enumerable.Range(0, count).Select(i =>
+            $"{{\"combinationId\":{i},\"features\":[],\"info\":{{}},\"rewards\":[{{\"type\":\"COINS\",\"info\":{{\"amount\":{prize(i)}}}}}]}}"));
+
         private const string GameOver = "{\"gameOver\":true,\"selectedItems\":[],\"combinations\":[]}";
 
         /// <summary>
@@ -141,12 +186,19 @@ namespace Game.Tests
         /// <summary>Taps the named button once it is shown and can be tapped.</summary>
         private void Tap(string id) => FeatureLogin.WaitUntil(() => _app.Host.Run(() =>
         {
-            var button = Lobby().BfSearch<ButtonNode>(id);
+            var button = Lobby().BfSearch<WidgetNode>(id);
             if (button == null || button.Disabled)
                 return false;
             button.Tap();
             return true;
         }), 10000);
+
+        /// <summary>Taps the named item below the parent (as a player does while the game is not yet listening) until the game sends the pick.</summary>
+        private void TapItem(string parent, string id, int pickedItem) => FeatureLogin.WaitUntil(() =>
+        {
+            _app.Host.Run(() => Lobby().BfSearch<ContainerNode>(parent).BfSearch<WidgetNode>(id).Tap());
+            return _server.RequestsTo("bonusgame/game/g-1/" + pickedItem).Count > 0;
+        }, 10000);
 
         private string TextOf(string id)
         {

@@ -65,6 +65,9 @@ namespace SF.Common.UI
         FromSceneVersionSuffix,
         LevelRush,
         InMemoryAccess,
-        None
+        None,
+        GalrorioDialogs,
+        MainScreen,
+        Multi
     }
 }
