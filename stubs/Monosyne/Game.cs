@@ -39,8 +39,12 @@ namespace Monosyne
 
         public Graphics.RenderSupport RenderSupport { get; } = new Graphics.RenderSupport();
 
-        /// <summary>The projection the current frame draws with (none here: the identity).</summary>
-        public Matrix2D GetCurrentProjection() => Matrix2D.Identity;
+        /// <summary>The area the current frame draws (the whole game view, in its pixels).</summary>
+        public RectangleF GetCurrentProjection()
+        {
+            var mode = GameView?.CurrentDisplayMode;
+            return mode == null ? new RectangleF() : new RectangleF(0, 0, mode.Width, mode.Height);
+        }
 
         /// <summary>Raised once a frame, before the frame renders, with the milliseconds since the previous one.</summary>
         public IFramePulse FramePulse => _framePulse;

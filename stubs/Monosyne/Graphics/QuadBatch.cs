@@ -11,7 +11,7 @@ namespace Monosyne.Graphics
             QuadCount = 0;
         }
 
-        public void AddQuad(Matrix2D projection, float x, float y, float width, float height, Vector2D origin, Matrix2D transform, Color color)
+        public void AddQuad(RectangleF projection, float x, float y, float width, float height, Vector2D origin, Matrix2D transform, Color color)
         {
             QuadCount++;
         }

@@ -193,7 +193,7 @@ namespace BRITEVEX.ExtraBenefitsBox.Controller
 
             // The task completes only when the stamp cards side reports back for this page type,
             // so without that reply the box is never shown.
-            if (benefits.Any(benefit => benefit.SkuId == 10008))
+            if (benefits.Any(benefit => (int)benefit.SkuId == 10008))
             {
                 // The subscription is stored in a single field, so a second event with this sku
                 // replaces the reference and only the newest one is disposed in OnStop.

@@ -1,5 +1,5 @@
 // Stand-in for the Monosyne engine's fade node (Monosyne.Ext.Scene.FadeNode): a full-screen dimming layer (by the
-// given fade, 0 to 1) that holds its children above the scene and keeps touches from the nodes below (nothing is drawn
+// given fade, 0 to 1, over its rectangle) that holds its children above the scene and keeps touches from the nodes below (nothing is drawn
 // here).
 using Monosyne.Scene.V3.Widgets;
 
@@ -12,6 +12,9 @@ namespace Monosyne.Ext.Scene
             Fade = fade;
         }
 
-        public float Fade { get; }
+        public float Fade { get; set; }
+
+        /// <summary>The area the fade covers.</summary>
+        public RectangleF FadeRectangle { get; set; }
     }
 }

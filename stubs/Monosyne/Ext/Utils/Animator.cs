@@ -51,6 +51,40 @@ namespace Monosyne.Ext.Utils
                 timeFunction == null ? interpolation : (a, b, part) => interpolation(a, b, timeFunction(part)));
         }
 
+        /// <summary>A value moved linearly from one number to the other.</summary>
+        public void LinearInterpolation(float durationMs, float from, float to, Action<float> valueChanged) =>
+            LinearInterpolationWithDone(durationMs, from, to, valueChanged, null, null);
+
+        /// <summary>As LinearInterpolation (the time's part through the easing, when given), then done once the last value is reported.</summary>
+        public void LinearInterpolationWithDone(float durationMs, float from, float to, Action<float> valueChanged, Func<float, float> timeFunction,
+            Action done)
+        {
+            Dispose();
+            if (_framePulse == null || durationMs <= 0)
+            {
+                valueChanged(to);
+                done?.Invoke();
+                return;
+            }
+            var elapsed = 0f;
+            Action<float> step = null;
+            step = frameTimeMs =>
+            {
+                elapsed += frameTimeMs;
+                if (elapsed >= durationMs)
+                {
+                    Stop(step);
+                    valueChanged(to);
+                    done?.Invoke();
+                    return;
+                }
+                var part = elapsed / durationMs;
+                valueChanged(from + (to - from) * (timeFunction == null ? part : timeFunction(part)));
+            };
+            _step = step;
+            _framePulse.FramePulsate += step;
+        }
+
         private void Stop(Action<float> step)
         {
             _framePulse.FramePulsate -= step;

@@ -14,6 +14,9 @@ namespace Monosyne.Ext.Utils
                 textNode.TextRenderer.Text = text;
         }
 
+        /// <summary>Shows the number.</summary>
+        public static void ChangeText(this AbstractNode node, int number) => ChangeText(node, number.ToString());
+
         public static string GetVisualText(this AbstractTextRendererNode node) => node?.TextRenderer.Text ?? string.Empty;
     }
 }

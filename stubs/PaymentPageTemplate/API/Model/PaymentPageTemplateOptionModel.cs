@@ -2,6 +2,7 @@
 // offer a payment page shows: its page attribute (the offer's id at the payment service; 0 is no offer), its price and
 // the currency it is paid in (and the store product that sells it).
 using Newtonsoft.Json;
+using PaymentPageTemplate.API.Model.Benefits;
 
 namespace PaymentPageTemplate.API.Model
 {

@@ -19,6 +19,10 @@ namespace SF.Common.View
         {
         }
 
+        /// <summary>As the content system's Create; a view made to be retained by its caller (autoRetainView) is made alike.</summary>
+        public T Create<T>(bool initialize = false, object tag = null, bool autoRetainView = false) where T : IDisposableOwner =>
+            base.Create<T>(initialize, tag);
+
         public Task<T> CreateAndInitializeAsync<T>(CancellationToken cancellationToken = default(CancellationToken)) where T : IDisposableOwner
         {
             cancellationToken.ThrowIfCancellationRequested();

@@ -4,6 +4,7 @@ using Monosyne.Scene.V3;
 using BRITEVEX.CommonViews.Items;
 using Monosyne;
 using SF.Common;
+using BRITEVEX.Arena;
 
 namespace BRITEVEX.ExtraBenefitsBox.View.Utils
 {
