@@ -39,11 +39,11 @@ namespace Monosyne
 
         public Graphics.RenderSupport RenderSupport { get; } = new Graphics.RenderSupport();
 
-        /// <summary>The area the current frame draws (the whole game view, in its pixels).</summary>
+        /// <summary>The area the current frame draws on: the game view's display mode, from the origin.</summary>
         public RectangleF GetCurrentProjection()
         {
             var mode = GameView?.CurrentDisplayMode;
-            return mode == null ? new RectangleF() : new RectangleF(0, 0, mode.Width, mode.Height);
+            return mode == null ? default(RectangleF) : new RectangleF(0, 0, mode.Width, mode.Height);
         }
 
         /// <summary>Raised once a frame, before the frame renders, with the milliseconds since the previous one.</summary>
@@ -158,6 +158,12 @@ namespace Monosyne.Events
         public void Accept()
         {
             IsAccepted = true;
+        }
+
+        /// <summary>Lets the event on to the nodes below (undoes Accept).</summary>
+        public void Ignore()
+        {
+            IsAccepted = false;
         }
     }
 }

@@ -16,7 +16,17 @@ namespace ContentSystem.Scenes
 		UiV2,
 		Version3 = V3,
 		PlatformV3,
+		V140,
+		V3EngineScene,
+		CurrentUnlocalized,
+		Latest,
+		Mobile,
+		Common,
+		Epsilon,
+		New,
+		Version1 = V1,
+		Scene2 = V2,
 		Default = V3,
-		Epsilon = 10
+		SD = Small
 	}
 }

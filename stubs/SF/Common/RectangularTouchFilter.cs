@@ -1,31 +1,71 @@
-// Stand-in for the framework's rectangular touch filter (SF.Common.RectangularTouchFilter): one of a node's event
-// filters; a touch put down outside every allowed rectangle (in screen coordinates) raises TouchOutsideAllowedAreas.
+// Stand-in for the framework's rectangular touch filter (SF.Common.RectangularTouchFilter): a filter put on a node
+// (its EventFilters) that lets touches through only inside the allowed nodes' bounds (or allowed screen rectangles); a touch outside them is
+// accepted (kept from the nodes below) and raises TouchOutsideAllowedAreas. The filters are made through
+// RectangularTouchFilter.Factory from the container.
 using System;
 using System.Linq;
-using Monosyne;
+using Autofac;
+using BRITEVEX.AutofacExtensions;
 using Monosyne.Events;
 using Monosyne.Events.Filters;
+using Monosyne.Scene.V3;
 
 namespace SF.Common
 {
     public class RectangularTouchFilter : IEventFilter
     {
-        private readonly Rectangle[] _allowedAreas;
+        private readonly AbstractNode[] _allowed;
+        private readonly Monosyne.Rectangle[] _allowedAreas = new Monosyne.Rectangle[0];
 
-        public RectangularTouchFilter(Game game, Rectangle[] allowedAreas)
+        public RectangularTouchFilter(Mode mode, string name, ExclusivityState exclusivityState, params AbstractNode[] allowed)
         {
-            _allowedAreas = allowedAreas ?? new Rectangle[0];
+            FilterMode = mode;
+            Name = name;
+            Exclusivity = exclusivityState;
+            _allowed = allowed ?? new AbstractNode[0];
         }
 
-        public event Action TouchOutsideAllowedAreas = () => { };
+        /// <summary>A filter that lets touches through only inside the rectangles (in screen coordinates).</summary>
+        public RectangularTouchFilter(Monosyne.Game game, Monosyne.Rectangle[] allowedAreas)
+            : this(Mode.Rectangular, null, default(ExclusivityState))
+        {
+            _allowedAreas = allowedAreas ?? new Monosyne.Rectangle[0];
+        }
+
+        public delegate RectangularTouchFilter Factory(Mode mode, string name, ExclusivityState exclusivityState, params AbstractNode[] allowed);
+
+        public enum Mode
+        {
+            Rectangular,
+            TouchInBlocking
+        }
+
+        public Mode FilterMode { get; }
+
+        public string Name { get; }
+
+        public ExclusivityState Exclusivity { get; }
+
+        public event Action TouchOutsideAllowedAreas;
 
         public void Handle(Event e)
         {
-            if (!(e is DownEvent touch))
+            if (!(e is AbstractTouchEvent touch) || _allowed.Any(n => n != null && n.IsInPoint(touch.Position)))
                 return;
             var position = touch.Position;
-            if (!_allowedAreas.Any(area => area.Contains(ref position)))
-                TouchOutsideAllowedAreas();
+            if (_allowedAreas.Any(area => area.Contains(ref position)))
+                return;
+            touch.Accept();
+            if (touch is UpEvent)
+                TouchOutsideAllowedAreas?.Invoke();
+        }
+    }
+
+    public class RectangularTouchFilterModule : IModuleBootstrapper
+    {
+        public void Register(ContainerBuilder builder)
+        {
+            builder.RegisterType<RectangularTouchFilter>().AsSelf().ExternallyOwned();
         }
     }
 }

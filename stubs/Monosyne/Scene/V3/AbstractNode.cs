@@ -23,8 +23,6 @@ namespace Monosyne.Scene.V3
 
         public string Id { get; set; }
 
-        public bool Visible { get; set; } = true;
-
         /// <summary>Kept hidden by the code (beside Visible, which a scene's states also set).</summary>
         public bool Hidden { get; set; }
 
@@ -40,8 +38,14 @@ namespace Monosyne.Scene.V3
 
         public Vector2D CalculateLocalToWorld(Vector2D localPosition) => TransformModel.TransformVector(localPosition);
 
+        /// <summary>A world point in the node's own coordinates.</summary>
+        public Vector2D CalculateWorldToLocal(Vector2D worldPosition) => TransformModel.InvertTransformVector(ref worldPosition);
+
         /// <summary>The game's frame pulse, which the node's timers and animations run on.</summary>
         public IFramePulse FramePulse => Game?.FramePulse;
+
+        /// <summary>The game's render support.</summary>
+        public Graphics.RenderSupport RenderSupport => Game?.RenderSupport;
 
         /// <summary>The filters that hear the events reaching the node (its scene's named events among them).</summary>
         public IList<Monosyne.Events.Filters.IEventFilter> EventFilters { get; } = new List<Monosyne.Events.Filters.IEventFilter>();
@@ -65,6 +69,9 @@ namespace Monosyne.Scene.V3
 
         /// <summary>The node's direct children (none for a node that holds none).</summary>
         public IReadOnlyList<AbstractNode> Children => ChildNodes.ToList();
+
+        /// <summary>The node of that id and type nearest below this one (as BfSearch).</summary>
+        public T FindById<T>(string id) where T : class => BfSearch<T>(id);
 
         /// <summary>Breadth-first over the subtree below this node: the match nearest this node.</summary>
         public T BfSearch<T>(string id) where T : class

@@ -12,6 +12,8 @@ namespace SF.Common.GameState
         /// <summary>A machine's screen is ready to play.</summary>
         MachineReady,
         /// <summary>A machine's screen was closed.</summary>
-        MachineClosed
+        MachineClosed,
+        /// <summary>As Attached: a machine's screen is shown (125's level rush).</summary>
+        Machine = Attached
     }
 }

@@ -43,7 +43,27 @@ namespace SF.Common.UI
         PerOrientation,
         Simple,
         BasicElement,
+        Var16X9,
+        p1024x768,
+        House,
+        Unique,
+        GameScene,
+        Width766Height1024,
+        ByArmyLikeVersion,
+        ContentSystem,
+        Manual,
+        Builder,
+        Forced,
+        PlistBased,
         OrthographicByWidth,
-        DefaultScene
+        DefaultScene,
+        V2,
+        ProgressMap,
+        Screen,
+        Native,
+        Common,
+        FromSceneVersionSuffix,
+        LevelRush,
+        InMemoryAccess
     }
 }

@@ -19,6 +19,7 @@ namespace BRITEVEX.Payments.API.Model
         // The pages that hold back the quick-buy offer (095) while open.
         SlotoStore,
         VipIntroOffer,
-        ToOpenOrderSlot
+        ToOpenOrderSlot,
+        RollingOffer
     }
 }

@@ -10,6 +10,9 @@ namespace Monosyne.Scene.V3.Widgets
         PercentFromViewport,
         Shrink,
         Strong,
-        Scale
+        Scale,
+        FixedToMinimum,
+        ShrinkToMaximum,
+        AspectFit
     }
 }

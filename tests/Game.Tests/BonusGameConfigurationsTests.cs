@@ -1,0 +1,170 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Autofac;
+using BonusGame.Api.Model.Dto;
+using BRITEVEX.BonusGame.Common;
+using EventBus;
+using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Widgets;
+using Server;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// 125's bonus game configurations in the signed-in program, each started by its type through the bonus game host
+    /// (as a machine's feature starts it), shown from the bonus game service's preview, played by tapping its nodes
+    /// as a player would with the service's answers to the picks, and ended with its reward handed on.
+    /// </summary>
+    [Collection("App")]
+    public sealed class BonusGameConfigurationsTests : IDisposable
+    {
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "bonusconfigs-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly GameServerStandIn _server = GameServerStandIn.Start();
+        private readonly TestApp _app;
+        private readonly ILifetimeScope _session;
+        private readonly List<string> _ended = new List<string>();
+        private readonly List<(string Name, object Data)> _rewards = new List<(string, object)>();
+        private readonly List<IDisposable> _subscriptions = new List<IDisposable>();
+
+        /// <summary>The configurations' scenes, written as blank placeholders before the program starts.</summary>
+        private static readonly string[] ScenePaths =
+        {
+            BRITEVEX.CubsAndJoeysSuperFsBonus.BonusGameContainer.CubsAndJoeysSuperFsBonusConstants.BonusResourcePath,
+            BRITEVEX.HappyPawsSuperFsBonus.Registration.HappyPawsSuperFsBonusModule.ResourcePath,
+            BRITEVEX.SweetToothCoinGrab.BonusGameContainer.SweetToothFactoryCoinGrabBonusConstants.BonusPopupResourcePath,
+            BRITEVEX.WheelHappyPaws.BonusGameContainer.HappyPawsWheelBonusConstants.BonusResourcePath,
+        };
+
+        public BonusGameConfigurationsTests()
+        {
+            foreach (var path in ScenePaths)
+            {
+                var file = Path.Combine(_root, path);
+                Directory.CreateDirectory(Path.GetDirectoryName(file));
+                File.WriteAllText(file, "");
+            }
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
+            _app = TestApp.Start(dynamicConfig: new Dictionary<string, object> { ["external_game:default_download_timeout_sec"] = 10 });
+            _session = FeatureLogin.LogIn(_app, _server).GetAwaiter().GetResult();
+            var bus = _session.Resolve<IEventBusService>();
+            _subscriptions.Add(bus.Subscribe<BonusGameData>("BRITEVEX.BonusGame", "BonusGameEnded", d => _ended.Add(d.Type)));
+            foreach (var reward in new[] { "BonusGameFreeSpinsGiven", "BonusGameRespinsGiven", "SecondCurrencyUpdated", "BonusGameFinishedWithPrize" })
+                _subscriptions.Add(bus.Subscribe<object>("BRITEVEX.BonusGame", reward, r => _rewards.Add((reward, r))));
+        }
+
+        [Fact]
+        public void CubsAndJoeysSuperFreeSpinsPopupShowsTheRewardAndGrantsItOnStart()
+        {
+            Start("CubsAndJoeysSuperFreeSpins", "{\"info\":{\"roundId\":0},\"items\":[],\"combinations\":[{\"combinationId\":1,\"features\":[]," +
+                "\"rewards\":[{\"type\":\"FREE_SPINS\",\"info\":{\"fsmode\":2,\"amount\":12,\"totalBetValue\":5000}}]}]}",
+                (0, GameOver));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => TextOf("free_spins_txt")) == "12", 10000);
+
+            Tap("btn_start");
+            FeatureLogin.WaitUntil(() => _ended.Count == 1, 10000);
+            var reward = (BonusFreeSpinsRewardDataDto)_rewards.Single(r => r.Name == "BonusGameFreeSpinsGiven").Data;
+            Assert.Equal((12, 2, 5000d), (reward.FreeSpins, reward.FreeSpinMode, reward.TotalBetValue));
+            Assert.Single(_server.RequestsTo("bonusgame/game/g-1/0"));
+        }
+
+        [Fact]
+        public void HappyPawsSuperFreeSpinsPopupShowsTheRoundAndGrantsItsSpinsOnStart()
+        {
+            // With no total bet sent, the total is the line bet times the fifty lines.
+            Start(BRITEVEX.HappyPawsSuperFsBonus.Registration.HappyPawsSuperFsBonusModule.BonusType,
+                "{\"info\":{},\"items\":[],\"combinations\":[{\"combinationId\":1,\"features\":[]," +
+                "\"rewards\":[{\"type\":\"FREE_SPINS\",\"info\":{\"fsmode\":3,\"amount\":8,\"betValue\":0.2}}]}]}",
+                (0, GameOver));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => TextOf("free_spins_txt")) == "8", 10000);
+            Assert.Equal("3", _app.Host.Run(() => TextOf("page_txt")));
+
+            Tap("btn_start");
+            FeatureLogin.WaitUntil(() => _ended.Count == 1, 10000);
+            var reward = (BonusFreeSpinsRewardDataDto)_rewards.Single(r => r.Name == "BonusGameFreeSpinsGiven").Data;
+            Assert.Equal((8, 3, 10d, BonusFreeSpinsRewardDataTypes.ReplaceFreeSpins),
+                (reward.FreeSpins, reward.FreeSpinMode, reward.TotalBetValue, reward.BonusFsRewardType));
+        }
+
+        [Fact]
+        public void SweetToothCoinGrabShowsTheRepeatWinAndGrantsTheRespinsOnBackToGame()
+        {
+            Start("SweetToothFactoryCoinGrab", "{\"info\":{\"lastCoinGrab\":true,\"chipValue\":2500},\"items\":[],\"combinations\":[{\"combinationId\":1," +
+                "\"features\":[],\"rewards\":[{\"type\":\"RESPINS\",\"info\":{\"amount\":3,\"totalBetValue\":100}}]}]}",
+                (0, GameOver));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Lobby().BfSearch<ControlNode>("main")?.StateMachine.ActiveState?.Id) == "show1", 10000);
+            Assert.Equal("2.5K", _app.Host.Run(() => TextOf("txt_repeatWin")));
+
+            Tap("btn_backToGame");
+            FeatureLogin.WaitUntil(() => _ended.Count == 1, 10000);
+            var respins = (BonusRespinsRewardDataDto)_rewards.Single(r => r.Name == "BonusGameRespinsGiven").Data;
+            Assert.Equal((3, 3, 2500d), (respins.Total, respins.Current, respins.ExternalGameCombinationAmounts.Single()));
+        }
+
+        [Fact]
+        public void HappyPawsWheelStopsOnTheServersSectorHidesTheOthersAndUpdatesTheCurrency()
+        {
+            var sectors = string.Join(",", Enumerable.Range(0, 7).Select(i =>
+                $"{{\"combinationId\":{i},\"features\":[],\"info\":{{\"isWinAll\":{(i == 6).ToString().ToLowerInvariant()}}},\"rewards\":[{{\"type\":\"PET_COINS\",\"info\":{{\"amount\":{(i + 1) * 10}}}}}]}}"));
+            Start("HappyPawsWheel", "{\"info\":{},\"items\":[],\"combinations\":[" + sectors + "]}",
+                (0, "{\"gameOver\":true,\"selectedItems\":[{\"itemId\":3}],\"combinations\":[]}"));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => TextOf("funPoint_3")) == "40", 10000);
+
+            Tap("item_0");
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Lobby().BfSearch<ControlNode>("win_sector")?.StateMachine.ActiveState?.Id) == "win", 10000);
+            Assert.Equal(new[] { "hide", "hide", "hide", null, "hide", "hide", "hide" },
+                _app.Host.Run(() => Enumerable.Range(0, 7).Select(i => Lobby().BfSearch<ControlNode>("sector_" + i)?.StateMachine.ActiveState?.Id)
+                    .Select(state => state == "hide" ? state : null).ToArray()));
+            FeatureLogin.WaitUntil(() => _ended.Count == 1, 10000);
+            Assert.Contains(_rewards, r => r.Name == "SecondCurrencyUpdated");
+        }
+
+        private const string GameOver = "{\"gameOver\":true,\"selectedItems\":[],\"combinations\":[]}";
+
+        /// <summary>
+        /// Stores the service's one open game of the type (g-1) and its preview, answers the picks (item id, answer),
+        /// and starts the type's bonus game as a machine's feature does.
+        /// </summary>
+        private void Start(string type, string preview, params (int Item, string Answer)[] picks)
+        {
+            _server.Store("bonusgame/games/" + type, "{\"games\":[{\"gameId\":\"g-1\",\"type\":\"" + type + "\"}]}");
+            _server.Store("bonusgame/game/g-1", preview);
+            foreach (var pick in picks)
+                _server.Store("bonusgame/game/g-1/" + pick.Item, pick.Answer);
+            var bus = _session.Resolve<IEventBusService>();
+            _app.Host.Run(() => bus.Publish("BRITEVEX.BonusGame", "StartBonusGame", new BonusGameData(string.Empty, 0, type, BonusLaunchModes.Mfe)));
+        }
+
+        /// <summary>Taps the named button once it is shown and can be tapped.</summary>
+        private void Tap(string id) => FeatureLogin.WaitUntil(() => _app.Host.Run(() =>
+        {
+            var button = Lobby().BfSearch<ButtonNode>(id);
+            if (button == null || button.Disabled)
+                return false;
+            button.Tap();
+            return true;
+        }), 10000);
+
+        private string TextOf(string id)
+        {
+            var node = Lobby().BfSearch<AbstractNode>(id);
+            return node == null ? null : (node as BitmapTextNode ?? node.FindByType<BitmapTextNode>().FirstOrDefault())?.Text;
+        }
+
+        private ContainerNode Lobby() => _app.Resolve<SF.Common.View.Communication.IObservableViewContext>().ViewContext.View;
+
+        public void Dispose()
+        {
+            _subscriptions.ForEach(s => s.Dispose());
+            _app.Host.Run(() => _session.Dispose());
+            _app.Dispose();
+            _server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+            try { Directory.Delete(_root, true); } catch (IOException) { }
+        }
+    }
+}
