@@ -55,6 +55,8 @@ namespace BRITEVEX.ExtraBenefitsBox.View.Utils
         {
             if (FadeNode?.Parent != null)
             {
+                // The fade-in may still run: it stops here, so it cannot set the fade of a node let go of later.
+                _fadeAnimator?.Dispose();
                 _fadeAnimator = _viewFactory.CreateAnimator(FadeNode.Game);
                 _fadeAnimator.LinearInterpolationWithDone(_fadeParameters.FadeOutTime, _fadeParameters.FinishFadeCoefficient,
                     _fadeParameters.StartFadeCoefficient, f => { FadeNode.Fade = f; },
