@@ -98,6 +98,26 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void The_loot_box_link_of_the_page_s_art_is_the_list_s_last_row_and_opens_in_the_browser()
+        {
+            _server.Store("assets", "[{\"id\":\"page_art\",\"data\":[{\"name\":\"lootboxUrl\",\"type\":1,\"data\":\"https://lootbox.test/odds\"}]}]");
+            var container = _app.Host.Run(() =>
+            {
+                var node = new ContainerNode(_app.Game);
+                Bus.Publish("Payments.Popup", "PaymentPopupOpened", PaymentPageType.GemOffer);
+                Bus.Publish("ExtraBenefitsBox", "ExtraBenefitsBox.SetExtraBenefitsOnView",
+                    new SetExtraBenefitsBoxEventData { Container = node, Benefits = new[] { Benefit((SkuId)3) }, PaymentPageType = PaymentPageType.GemOffer, AssetId = "page_art" });
+                return node;
+            });
+            var box = WaitForBox(container);
+
+            var moreInfo = _app.Host.Run(() => FeatureLogin.Find<TableNode>(box._indicationContainerBig).Children.Last());
+            _app.Host.Run(() => Assert.IsType<ExtraBenefitsBoxMoreInfoItemView>(moreInfo)._btnMoreInfo.Tap());
+
+            FeatureLogin.WaitUntil(() => _app.Host.StartedActivities.Any(i => i.DataString == "https://lootbox.test/odds"));
+        }
+
+        [Fact]
         public void A_box_with_stamps_waits_for_the_stamp_cards_to_show_them()
         {
             var stampRequests = new List<ExtraBenefitsBoxStampCardProgressEventData>();
