@@ -16,5 +16,8 @@ namespace Monosyne.Ext.Scene
 
         /// <summary>The area the fade covers.</summary>
         public RectangleF FadeRectangle { get; set; }
+
+        /// <summary>Whether the layer dims what lies below it (it still holds its children when it does not).</summary>
+        public bool FadeEnabled { get; set; } = true;
     }
 }
