@@ -13,6 +13,7 @@ using BRITEVEX.Segmentation.API;
 using BRITEVEX.Snakes.Contracts;
 using BRITEVEX.Snakes.Prizes.UI;
 using BRITEVEX.Snakes.View;
+using BRITEVEX.Snakes.View.Map;
 using DynamicConfig;
 using EventBus;
 using EventBus.Events.Data;
@@ -156,6 +157,45 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => Text(dice, "RollsTxt") == "3 Rolls Left");
             Assert.Equal("POST", _server.RequestsTo("board_games/snl/2/play").Single().Method);
             Assert.False(board.IsClosed);
+        }
+
+        [Fact]
+        public void Rolls_received_in_a_machine_show_their_popup_whose_play_button_opens_the_board()
+        {
+            StoreChallenge();
+            LogIn();
+            var panel = OpenMachine();
+            FeatureLogin.WaitUntil(() => Text(panel, "DiceRollsTxt") == "4");
+
+            _server.Push("messaging", "{\"id\":\"m1\",\"type\":\"BoardGame.TokensReceived\",\"payload\":" +
+                "{\"tokens\":6,\"maxTokens\":10,\"timestamp\":5,\"source\":\"spins\",\"sourceId\":\"e-1\",\"type\":\"snl\"}}");
+
+            var popup = Shown<DiceReceivedPopup>();
+            Assert.Equal("6 Rolls", Text(popup, "RollsLeftTxt"));
+            Assert.Equal("6", Text(panel, "DiceRollsTxt"));
+            Tap(popup, "LetsPlayBtn");
+            Shown<SnakeBoardPopup>();
+            Assert.True(popup.IsClosed);
+        }
+
+        [Fact]
+        public void The_boards_map_button_opens_the_map_of_the_challenge_whose_info_button_plays_the_video_tutorial()
+        {
+            StoreChallenge();
+            LogIn();
+            _app.Resolve<DynamicConfigStore>().Set("snakes:video_tutorial_file_name", "snakes.mp4");
+            var panel = OpenMachine();
+            FeatureLogin.WaitUntil(() => Text(panel, "DiceRollsTxt") == "4");
+            Tap(panel, "ProgressionBoardBtn");
+            var board = Shown<SnakeBoardPopup>();
+
+            Tap(Shown<SnakeBoardTopPanel>(), "ProgressionBtn");
+
+            var map = Shown<SnakeMap>();
+            Assert.True(board.IsClosed);
+            Assert.Equal("90,000", Text(_app.Host.Run(() => FeatureLogin.Find<RenderTargetNode>(map, "Amount")), "AmountTxt"));
+            Tap(map, "InfoButton");
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ContainerNode>(((ViewContext)Orchestrator.RootViewContext).View, "InAppVideoPopup")) != null);
         }
 
         public void Dispose()

@@ -5,7 +5,7 @@ namespace BRITEVEX.BoardGame.API.Model
 	/// </summary>
 	public class BoardGameFullInfoModel
 	{
-		public static readonly BoardGameFullInfoModel Empty = new BoardGameFullInfoModel(null, BoardGameModel.Empty);
+		public static readonly BoardGameFullInfoModel Empty = new BoardGameFullInfoModel(BoardStorage.Empty, BoardGameModel.Empty);
 
 		public BoardStorage Storage { get; }
 		public BoardGameModel GameModel { get; }
