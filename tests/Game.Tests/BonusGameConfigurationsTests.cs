@@ -43,6 +43,7 @@ namespace Game.Tests
         private static readonly Dictionary<string, string> SceneTrees = new Dictionary<string, string>
         {
             [BRITEVEX.SuperBucksBonus.BonusGameContainer.SuperBucksBonusConstants.BonusResourcePath] = "game/item_0\ngame/item_1\ngame/item_2",
+            ["ChooseFeatureBonusModule/MoneyCase/game/scene@.object"] = "game/item_0\ngame/item_1",
         };
 
 
@@ -163,6 +164,23 @@ namespace Game.Tests
             Assert.Equal((10, 2), (reward.FreeSpins, reward.Multiplier));
         }
 
+        [Fact]
+        public void ChosenFeatureIsShownOnThePickedItemAndItsFreeSpinsGranted()
+        {
+            // Two previewed features; the service completes the free-spins one (sku 102) for the pick.
+            var preview = "{\"info\":{},\"items\":[],\"combinations\":[" +
+                "{\"combinationId\":0,\"features\":[],\"rewards\":[{\"type\":\"SKU\",\"value\":102,\"info\":{\"amount\":10}}]}," +
+                "{\"combinationId\":1,\"features\":[],\"rewards\":[{\"type\":\"SKU\",\"value\":198,\"info\":{\"amount\":3}}]}]}";
+            Start("CashSquadMoneyCase", preview, (1, "{\"gameOver\":true,\"selectedItems\":[{\"itemId\":1}],\"combinations\":[" +
+                "{\"combinationId\":0,\"complete\":true,\"features\":[],\"rewards\":[{\"type\":\"SKU\",\"value\":102,\"info\":{\"freeSpinAmount\":10,\"fsMode\":2,\"totalBetValue\":300}}]}]}"));
+
+            TapItem("game", "item_1", 1);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => TextOf("txt_freeSpins_1")) == "10", 10000);
+            FeatureLogin.WaitUntil(() => _ended.Count == 1, 10000);
+            var reward = (BonusFreeSpinsRewardDataDto)_rewards.Single(r => r.Name == "BonusGameFreeSpinsGiven").Data;
+            Assert.Equal((10, 2, 300d), (reward.FreeSpins, reward.FreeSpinMode, reward.TotalBetValue));
+        }
+
         /// <summary>A wheel's sectors as the service's combinations: sector i pays prize(i).</summary>
         private static string Sectors(int count, Func<int, int> prize) => string.Join(",", Enumerable.Range(0, count).Select(i =>
             $"{{\"combinationId\":{i},\"features\":[],\"info\":{{}},\"rewards\":[{{\"type\":\"COINS\",\"info\":{{\"amount\":{prize(i)}}}}}]}}"));
@@ -196,7 +214,7 @@ namespace Game.Tests
         /// <summary>Taps the named item below the parent (as a player does while the game is not yet listening) until the game sends the pick.</summary>
         private void TapItem(string parent, string id, int pickedItem) => FeatureLogin.WaitUntil(() =>
         {
-            _app.Host.Run(() => Lobby().BfSearch<ContainerNode>(parent).BfSearch<WidgetNode>(id).Tap());
+            _app.Host.Run(() => Lobby().BfSearch<ContainerNode>(parent)?.BfSearch<WidgetNode>(id)?.Tap());
             return _server.RequestsTo("bonusgame/game/g-1/" + pickedItem).Count > 0;
         }, 10000);
 

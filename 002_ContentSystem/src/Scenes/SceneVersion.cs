@@ -22,8 +22,11 @@ namespace ContentSystem.Scenes
 		Latest,
 		Mobile,
 		Common,
+		Epsilon,
+		New,
 		Version1 = V1,
 		Scene2 = V2,
-		Default = V3
+		Default = V3,
+		SD = Small
 	}
 }

@@ -44,6 +44,9 @@ namespace Monosyne.Scene.V3
         /// <summary>The game's frame pulse, which the node's timers and animations run on.</summary>
         public IFramePulse FramePulse => Game?.FramePulse;
 
+        /// <summary>The game's render support.</summary>
+        public Graphics.RenderSupport RenderSupport => Game?.RenderSupport;
+
         /// <summary>The filters that hear the events reaching the node (its scene's named events among them).</summary>
         public IList<Monosyne.Events.Filters.IEventFilter> EventFilters { get; } = new List<Monosyne.Events.Filters.IEventFilter>();
 
@@ -66,6 +69,9 @@ namespace Monosyne.Scene.V3
 
         /// <summary>The node's direct children (none for a node that holds none).</summary>
         public IReadOnlyList<AbstractNode> Children => ChildNodes.ToList();
+
+        /// <summary>The node of that id and type nearest below this one (as BfSearch).</summary>
+        public T FindById<T>(string id) where T : class => BfSearch<T>(id);
 
         /// <summary>Breadth-first over the subtree below this node: the match nearest this node.</summary>
         public T BfSearch<T>(string id) where T : class
