@@ -115,17 +115,18 @@ namespace Monosyne.Content
             scene.Id = Path.GetFileNameWithoutExtension(name);
             scene.IsPlaceholder = true;
             // A scene file may name the children of its root, one id a line (views that walk a scene's children, rather
-<<<<<<< HEAD
-            // than look one up by id, find them there); a line "parent/child" names a touchable widget below a child.
-=======
             // than look one up by id, find them there), and give the root's size in a line "<width>x<height>" (views
-            // that lay out by their scene's size read it).
->>>>>>> main
+            // that lay out by their scene's size read it); a line "parent/child" names a touchable widget below a child.
             if (scene is ContainerNode root)
             {
                 foreach (var line in ReadText(name).Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0))
                 {
-<<<<<<< HEAD
+                    var size = System.Text.RegularExpressions.Regex.Match(line, "^([0-9]+)x([0-9]+)$");
+                    if (size.Success)
+                    {
+                        root.BoundingRect = new Rectangle(0, 0, int.Parse(size.Groups[1].Value), int.Parse(size.Groups[2].Value));
+                        continue;
+                    }
                     var ids = line.Split('/');
                     ContainerNode parent = root;
                     for (var i = 0; i < ids.Length; i++)
@@ -137,13 +138,6 @@ namespace Monosyne.Content
                                 : new ControlNode(game) { Id = ids[i], IsPlaceholder = true });
                         parent = child;
                     }
-=======
-                    var size = System.Text.RegularExpressions.Regex.Match(line, "^([0-9]+)x([0-9]+)$");
-                    if (size.Success)
-                        root.BoundingRect = new Rectangle(0, 0, int.Parse(size.Groups[1].Value), int.Parse(size.Groups[2].Value));
-                    else
-                        root.AddChild(new ControlNode(game) { Id = line, IsPlaceholder = true });
->>>>>>> main
                 }
             }
             return scene;
