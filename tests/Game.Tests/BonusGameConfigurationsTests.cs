@@ -37,6 +37,7 @@ namespace Game.Tests
             BRITEVEX.SweetToothCoinGrab.BonusGameContainer.SweetToothFactoryCoinGrabBonusConstants.BonusPopupResourcePath,
             BRITEVEX.WheelHappyPaws.BonusGameContainer.HappyPawsWheelBonusConstants.BonusResourcePath,
             BRITEVEX.WheelCubsAndJoeys.BonusGameContainer.CubsAndJoeysWheelBonusConstants.BonusResourcePath,
+            "MultiWheel/RapidChili/game/scene@.object",
         };
 
         /// <summary>Scenes whose items the games find by walking them: the ids below the scene's root, one a line.</summary>
@@ -179,6 +180,24 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _ended.Count == 1, 10000);
             var reward = (BonusFreeSpinsRewardDataDto)_rewards.Single(r => r.Name == "BonusGameFreeSpinsGiven").Data;
             Assert.Equal((10, 2, 300d), (reward.FreeSpins, reward.FreeSpinMode, reward.TotalBetValue));
+        }
+
+        [Fact]
+        public void FreeSpinsWheelSpinsBothWheelsAndGrantsTheWonSpinsOnItsActiveFields()
+        {
+            // Outer sectors 0-7 and inner sectors 8-15, each inner sector a feature paying free spins (goods) on fields.
+            var items = string.Join(",", Enumerable.Range(0, 16).Select(i => $"{{\"itemId\":{i},\"info\":{{\"feature\":{(i < 8 ? 0 : i - 7)}}}}}"));
+            var combinations = string.Join(",", Enumerable.Range(1, 8).Select(f =>
+                $"{{\"combinationId\":{f},\"complete\":{(f == 3).ToString().ToLowerInvariant()},\"features\":[{{\"id\":{f}}}],\"rewards\":[{{\"type\":\"GOODS\",\"info\":{{\"amount\":{f * 5},\"fsMode\":1,\"activeZones\":\"1,3\"}}}}]}}"));
+            Start("RapidChiliWheel", "{\"info\":{\"roundId\":0},\"items\":[" + items + "],\"combinations\":[" + combinations + "]}",
+                (0, "{\"roundId\":0,\"gameOver\":true,\"selectedItems\":[{\"itemId\":5},{\"itemId\":10}],\"combinations\":[" + combinations + "]}"));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => TextOf("txt_freeSpins")) == "5", 10000);
+
+            Tap("btn_start");
+            FeatureLogin.WaitUntil(() => _ended.Count == 1, 30000);
+            var reward = (BonusFreeSpinsRewardDataDto)_rewards.Single(r => r.Name == "BonusGameFreeSpinsGiven").Data;
+            Assert.Equal((15, 1), (reward.FreeSpins, reward.FreeSpinMode));
+            Assert.Equal(new[] { 1, 3 }, reward.GameFields);
         }
 
         /// <summary>A wheel's sectors as the service's combinations: sector i pays prize(i).</summary>
