@@ -38,6 +38,7 @@ namespace Game.Tests
             BRITEVEX.WheelHappyPaws.BonusGameContainer.HappyPawsWheelBonusConstants.BonusResourcePath,
             BRITEVEX.WheelCubsAndJoeys.BonusGameContainer.CubsAndJoeysWheelBonusConstants.BonusResourcePath,
             "MultiWheel/RapidChili/game/scene@.object",
+            BRITEVEX.GetMeAStoryMajorBonus.BonusGameContainer.GetMeAStoryMajorBonusConstants.ResourcePath,
         };
 
         /// <summary>Scenes whose items the games find by walking them: the ids below the scene's root, one a line.</summary>
@@ -198,6 +199,23 @@ namespace Game.Tests
             var reward = (BonusFreeSpinsRewardDataDto)_rewards.Single(r => r.Name == "BonusGameFreeSpinsGiven").Data;
             Assert.Equal((15, 1), (reward.FreeSpins, reward.FreeSpinMode));
             Assert.Equal(new[] { 1, 3 }, reward.GameFields);
+        }
+
+        [Fact]
+        public void StoryMajorBonusSpinsItsWheelsPerTheServersRoundAndGrantsTheReward()
+        {
+            // Outer sectors 0-7 pay spins (features 1-8), inner sectors 8-15 a free-spins mode (features 9-16).
+            var items = string.Join(",", Enumerable.Range(0, 16).Select(i => $"{{\"itemId\":{i},\"info\":{{\"feature\":{i + 1}}}}}"));
+            string Combinations(params int[] complete) => string.Join(",", Enumerable.Range(1, 16).Select(f =>
+                $"{{\"combinationId\":{f},\"complete\":{complete.Contains(f).ToString().ToLowerInvariant()},\"features\":[{{\"id\":{f}}}],\"rewards\":[{{\"type\":\"GOODS\",\"info\":" +
+                (f <= 8 ? $"{{\"amount\":{f * 5}}}" : $"{{\"fsMode\":{f - 8},\"totalBetValue\":200}}") + "}]}"));
+            Start("GetMeAStoryRoyalSpins", "{\"info\":{\"roundId\":0},\"items\":[" + items + "],\"combinations\":[" + Combinations() + "]}",
+                (0, "{\"roundId\":0,\"gameOver\":true,\"selectedItems\":[{\"itemId\":2},{\"itemId\":12}],\"combinations\":[" + Combinations(3, 13) + "]}"));
+
+            Tap("btn_start");
+            FeatureLogin.WaitUntil(() => _ended.Count == 1, 30000);
+            var reward = (BonusFreeSpinsRewardDataDto)_rewards.Single(r => r.Name == "BonusGameFreeSpinsGiven").Data;
+            Assert.Equal((15, 5, 200d), (reward.FreeSpins, reward.FreeSpinMode, reward.TotalBetValue));
         }
 
         /// <summary>A wheel's sectors as the service's combinations: sector i pays prize(i).</summary>
