@@ -16,6 +16,8 @@ namespace BRITEVEX.TextResources
         public static string Popups_line_SomethingBadHappened => "Something bad happened. Please try again later.";
 
         /// <summary>A bonus game could not be started or played.</summary>
+        public static string Calendar_ErrorPopup_Text => "The calendar is not available right now. Please try again later.";
+
         public static string MiniGame_ErrorPopup_Text => "The bonus game is not available right now. Please try again later.";
 
         /// <summary>The language could not be switched.</summary>

@@ -23,6 +23,9 @@ namespace Monosyne.Components
         /// <summary>Whether the component is shown (a scene node and what it draws).</summary>
         public bool Visible { get; set; } = true;
 
+        /// <summary>Where the component is drawn among its siblings (higher above); kept for callers to read back.</summary>
+        public int DrawOrder { get; set; }
+
         public void Initialize()
         {
             if (IsInitialized)

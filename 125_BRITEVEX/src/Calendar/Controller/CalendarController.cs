@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Core;
+using EventBus.Extensions;
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;
 using SF.Common.UI.ViewContext;

@@ -143,6 +143,29 @@ namespace BRITEVEX.AutofacExtensions.Controllers
                 viewContext, token);
         }
 
+        /// <summary>
+        /// The same, the child's builder started by the given function (create) under the given view context (its own
+        /// when none is given), ended by the token.
+        /// </summary>
+        public static Task<OperationResult<TResult>> CreateAndAddController<TController, TResult>(this ControllerBase parent,
+            IControllerFactory controllerFactory, IOverlayFactory overlayFactory, Func<IControllerFactory, ControllerBuilder<TController>> create,
+            Action<TController> initializeAction, object parameter, IViewContext viewContext, CancellationToken cancellationToken)
+            where TController : ControllerWithResultBase<TResult>
+        {
+            if (parent.IsDisposed)
+                return Task.FromResult(new OperationResult<TResult>());
+            var controller = create(controllerFactory)
+                .WithContext(viewContext ?? parent.ViewContext)
+                .Set(c => initializeAction?.Invoke(c))
+                .Build();
+            return RunUnder(parent, controller, cancellationToken);
+        }
+
+        /// <summary>The popup helper's CreateAndShowPopup, as 125's Calendar calls it on this class.</summary>
+        public static Task<OperationResult<T>> CreateAndShowPopup<T>(ControllerBase controller, IOverlayFactory overlayFactory,
+            Func<IContentViewWithResult<T, AbstractNode>> createPopup, IViewContext viewContext, IShowingBehavior<AbstractNode> showingBehavior) =>
+            PopupControllerExtensions.CreateAndShowPopup(controller, overlayFactory, createPopup, viewContext, showingBehavior);
+
         internal static async Task<OperationResult<TResult>> RunUnder<TResult>(ControllerBase parent,
             ControllerWithResultBase<TResult> controller, CancellationToken cancellationToken)
         {

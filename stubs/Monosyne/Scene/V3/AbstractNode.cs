@@ -67,6 +67,9 @@ namespace Monosyne.Scene.V3
         /// <summary>The node's direct children (none for a node that holds none).</summary>
         public IReadOnlyList<AbstractNode> Children => ChildNodes.ToList();
 
+        /// <summary>The node of that id nearest below this one, whatever its type.</summary>
+        public AbstractNode BfSearch(string id) => BfSearch<AbstractNode>(id);
+
         /// <summary>The node of that id and type nearest below this one (as BfSearch).</summary>
         public T FindById<T>(string id) where T : class => BfSearch<T>(id);
 

@@ -45,6 +45,13 @@ namespace SF.Common.View
             return Task.FromResult(new System.Collections.Generic.KeyValuePair<bool, T>(made, control));
         }
 
+        public T Create<T, TAttribute>(bool initialize, object tag)
+            where T : IDisposableOwner where TAttribute : ResourcePathAttribute
+        {
+            var metadata = ResourceMetadataUtils.GetResourceMetadata<TAttribute>(typeof(T), tag);
+            return Create<T>(metadata.Path, metadata.Version, initialize);
+        }
+
         public Task<T> CreateAsync<T, TAttribute>(params object[] resourcePathBuilderArguments)
             where T : IDisposableOwner where TAttribute : ResourcePathAttribute
         {

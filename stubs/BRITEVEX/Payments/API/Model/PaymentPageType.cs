@@ -15,6 +15,8 @@ namespace BRITEVEX.Payments.API.Model
         RewardPiggyBank,
         VideoBundlePurchase,
         WheelSpinStarterPack,
-        WizardEnergyRush
+        WizardEnergyRush,
+        /// <summary>The daily calendar's value pack (125's Calendar closes itself when it opens).</summary>
+        PaymentPageADailyCalendarValuePack
     }
 }

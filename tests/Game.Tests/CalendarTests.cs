@@ -1,0 +1,140 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Autofac;
+using BRITEVEX.Calendar.API.Dto;
+using BRITEVEX.Calendar.View;
+using BRITEVEX.EventBusExtensions.Events.Minigame;
+using EventBus;
+using EventBus.Extensions;
+using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Widgets;
+using Server;
+using SF.Common.UI;
+using SF.Common.View;
+using SF.Common.View.Communication;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// 125's in-slot calendar in the started program, started by its feature starter in the signed-in session: a slot
+    /// whose top panel is up initializes its calendar; a day's mini-game waiting for the player opens the calendar on
+    /// the pin's month and starts the game; once the game ends the calendar's new state (from the calendar service)
+    /// moves the pin to the day reached.
+    /// </summary>
+    [Collection("App")]
+    public sealed class CalendarTests : IDisposable
+    {
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "calendar-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly GameServerStandIn _server = GameServerStandIn.Start();
+        private readonly TestApp _app;
+        private ILifetimeScope _session;
+
+        public CalendarTests()
+        {
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.CommonViews.Popups");
+            // The calendar's scenes (one per skin; skin 0 here).
+            foreach (var type in new[] { typeof(CalendarPopup), typeof(CalendarGirlView) })
+            {
+                var scene = Path.Combine(_root, type.GetCustomAttributes(typeof(MultiSceneResourceAttribute), false).Cast<MultiSceneResourceAttribute>().Single().GetPath(0));
+                Directory.CreateDirectory(Path.GetDirectoryName(scene));
+                File.WriteAllText(scene, "");
+            }
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
+            _app = TestApp.Start();
+        }
+
+        private ContainerNode Screen => _app.Resolve<IObservableViewContext>().ViewContext is ViewContext context ? context.View : null;
+
+        private T Find<T>(string id = null) where T : AbstractNode => _app.Host.Run(() => FeatureLogin.Find<T>(Screen, id));
+
+        private static string State(int pinDayOfMonth) =>
+            "{\"pinDay\":" + (31 + pinDayOfMonth) + ",\"pinMonth\":2,\"pinDayOfMonth\":" + pinDayOfMonth + ",\"dayFeatures\":[" +
+            "{\"day\":45,\"month\":2,\"dayOfMonth\":14,\"features\":[\"YELLOW\"]}]}";
+
+        [Fact]
+        public async Task TheDaysMiniGameIsPlayedInTheCalendarAndThePinMovesToTheDayReached()
+        {
+            _server.Store("client/calendar/year-1", State(3));
+            _server.Store("client/game/calendar-game", "{\"games\":[{\"gameId\":\"mg-1\",\"type\":\"calendar-game\"}]}");
+            _server.Store("state/values", "{\"avg_bet\":25000}");
+            _session = await FeatureLogin.LogIn(_app, _server);
+            var bus = _session.Resolve<IEventBusService>();
+            MiniGameEventData started = null;
+            var finishedAnimation = false;
+            // The mini-game is started by its id, or by its type once the calendar has the average bet it plays for.
+            using var startSubscription = bus.Subscribe<MiniGameEventData>("BRITEVEX.MiniGameService", "StartMinigameByGuid", d => started = d);
+            using var startByTypeSubscription = bus.Subscribe<MiniGameEventData>("BRITEVEX.MiniGameService", "StartMinigameByType", d => started = d);
+            using var finishSubscription = bus.Subscribe<bool>("BRITEVEX.Calendar", "BRITEVEX.FinishedMiniGameAnim", _ => finishedAnimation = true);
+
+            _app.Host.Run(() =>
+            {
+                // The slot's top panel is up, then the slot's calendar component starts.
+                bus.Publish("BRITEVEX.Arena:TopPanel", "TopPanelViewContextUpdated", _app.Resolve<IObservableViewContext>().ViewContext);
+                bus.Publish("BRITEVEX.Calendar", "BRITEVEX.CalendarComponentInitialized",
+                    new CalendarInitDataDto("year-1", "calendar", "calendar_month", 77, "avg_bet", "calendar-game", 5, 0, 0, false));
+            });
+
+            FeatureLogin.WaitUntil(() => started != null);
+            Assert.Equal(("mg-1", 5, "calendar-game"), (started.Guid, started.SkinId, started.Type));
+            var calendar = Find<CalendarPopup>();
+            Assert.Equal((1, 3), (calendar.MonthId, calendar.PinDayOfMonth));
+            Assert.Equal("25,000", Find<BitmapTextNode>("average_bet").TextRenderer.Text);
+
+            _server.Store("client/calendar/year-1", State(9));
+            var stateReads = _server.RequestsTo("client/calendar/year-1").Count;
+            _app.Host.Run(() => bus.Publish("BRITEVEX.MiniGameService", "OneClickMiniGameEnded", started));
+
+            FeatureLogin.WaitUntil(() => finishedAnimation);
+            Assert.Equal(9, calendar.PinDayOfMonth);
+            Assert.Equal(stateReads + 1, _server.RequestsTo("client/calendar/year-1").Count);
+        }
+
+        [Fact]
+        public async Task APurchaseFromTheCalendarsStoreShowsTheDaysItAdded()
+        {
+            _server.Store("client/calendar/year-1", State(3));
+            _server.Store("client/game/calendar-game", "{\"games\":[]}");
+            _server.Store("state/values", "{\"avg_bet\":25000}");
+            _session = await FeatureLogin.LogIn(_app, _server);
+            var bus = _session.Resolve<IEventBusService>();
+            var storeOpened = false;
+            using var storeSubscription = bus.SubscribeSimple("BRITEVEX.InGameStoreTopic", "BRITEVEX.ShowInGameStore", () => storeOpened = true);
+            _app.Host.Run(() =>
+            {
+                bus.Publish("BRITEVEX.Arena:TopPanel", "TopPanelViewContextUpdated", _app.Resolve<IObservableViewContext>().ViewContext);
+                bus.Publish("BRITEVEX.Calendar", "BRITEVEX.CalendarComponentInitialized",
+                    new CalendarInitDataDto("year-1", "calendar", "calendar_month", 77, "avg_bet", "calendar-game", 5, 0, 0, false));
+            });
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("state/values").Any());
+
+            // The player opens the calendar from the slot's top panel, then its store.
+            _app.Host.Run(() => bus.Publish("BRITEVEX.Calendar", "BRITEVEX.CalendarButtonPressed", true));
+            FeatureLogin.WaitUntil(() => Find<CalendarPopup>() != null);
+            _app.Host.Run(() => Find<ButtonNode>("funPoints_button").Tap());
+            FeatureLogin.WaitUntil(() => storeOpened);
+
+            // The purchase adds a special day in the shown month.
+            _server.Store("client/calendar/year-1", "{\"pinDay\":34,\"pinMonth\":2,\"pinDayOfMonth\":3,\"dayFeatures\":[" +
+                "{\"day\":45,\"month\":2,\"dayOfMonth\":14,\"features\":[\"YELLOW\"]},{\"day\":51,\"month\":2,\"dayOfMonth\":20,\"features\":[\"BLUE\"]}]}");
+            _app.Host.Run(() => bus.Publish("BRITEVEX.InGameStoreTopic", "BRITEVEX.InGameStoreClosed", true));
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Find<ControlNode>("day_calendar_20")?.IsInState("special_day") == true));
+            Assert.NotEqual(true, _app.Host.Run(() => Find<ControlNode>("day_calendar_21")?.IsInState("special_day")));
+        }
+
+        public void Dispose()
+        {
+            if (_session != null)
+                _app.Host.Run(() => _session.Dispose());
+            _app.Dispose();
+            _server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            Directory.Delete(_root, true);
+        }
+    }
+}
