@@ -68,6 +68,8 @@ namespace BRITEVEX.Contracts.Api
         FrameworkV2,
         /// <summary>A service whose address is an editable stage data path (040's clan challenges service).</summary>
         Editable,
+        /// <summary>A service of the achievements' progress back end, at its stage data path (125's mystery bonus service).</summary>
+        AchievementsProgress,
         /// <summary>A service over HTTP at its stage data path, as Common (044's communal jackpot service).</summary>
         Http,
         /// <summary>The card collectibles storage service (125/AlbumRecompletion's duplicates conversion calls).</summary>

@@ -9,6 +9,10 @@ namespace SF.Common.GameState
         Attached,
         /// <summary>The view context's screen is loading.</summary>
         Loading,
+        /// <summary>A machine's screen is ready to play.</summary>
+        MachineReady,
+        /// <summary>A machine's screen was closed.</summary>
+        MachineClosed,
         /// <summary>As Attached: a machine's screen is shown (125's level rush).</summary>
         Machine = Attached
     }

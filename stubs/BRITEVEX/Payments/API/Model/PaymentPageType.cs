@@ -16,6 +16,11 @@ namespace BRITEVEX.Payments.API.Model
         VideoBundlePurchase,
         WheelSpinStarterPack,
         WizardEnergyRush,
+        // The pages that hold back the quick-buy offer (095) while open.
+        SlotoStore,
+        VipIntroOffer,
+        ToOpenOrderSlot,
+        RollingOffer,
         /// <summary>The daily calendar's value pack (125's Calendar closes itself when it opens).</summary>
         PaymentPageADailyCalendarValuePack
     }
