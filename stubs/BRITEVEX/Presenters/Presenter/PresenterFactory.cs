@@ -18,7 +18,7 @@ namespace BRITEVEX.Presenters.Presenter
     public class PresenterFactory : IPresenterFactory
     {
         private static readonly MethodInfo CreateView = typeof(IUIFactory).GetMethod(nameof(IUIFactory.CreateAndInitializeAsync), new[] { typeof(CancellationToken) });
-        private static readonly MethodInfo CreateViewUninitialized = typeof(IUIFactory).GetMethod(nameof(IUIFactory.Create));
+        private static readonly MethodInfo CreateViewUninitialized = typeof(IUIFactory).GetMethod(nameof(IUIFactory.Create), 1, new[] { typeof(bool), typeof(object) });
 
         private readonly ILifetimeScope _scope;
         private readonly IUIFactory _uiFactory;
