@@ -20,6 +20,8 @@ namespace BRITEVEX.Payments.API.Model
         SlotoStore,
         VipIntroOffer,
         ToOpenOrderSlot,
-        RollingOffer
+        RollingOffer,
+        /// <summary>The daily calendar's value pack (125's Calendar closes itself when it opens).</summary>
+        PaymentPageADailyCalendarValuePack
     }
 }
