@@ -39,6 +39,8 @@ namespace Game.Tests
             BRITEVEX.WheelCubsAndJoeys.BonusGameContainer.CubsAndJoeysWheelBonusConstants.BonusResourcePath,
             "MultiWheel/RapidChili/game/scene@.object",
             BRITEVEX.GetMeAStoryMajorBonus.BonusGameContainer.GetMeAStoryMajorBonusConstants.ResourcePath,
+            BRITEVEX.Episodes2Wheel.BonusGameContainer.Episodes2WheelBonusConstants.Episodes2WheelBonusResourcePath0,
+            BRITEVEX.Episodes2Wheel.BonusGameContainer.Episodes2WheelBonusConstants.EndPopupResourcePath0,
         };
 
         /// <summary>Scenes whose items the games find by walking them: the ids below the scene's root, one a line.</summary>
@@ -216,6 +218,28 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _ended.Count == 1, 30000);
             var reward = (BonusFreeSpinsRewardDataDto)_rewards.Single(r => r.Name == "BonusGameFreeSpinsGiven").Data;
             Assert.Equal((15, 5, 200d), (reward.FreeSpins, reward.FreeSpinMode, reward.TotalBetValue));
+        }
+
+        [Fact]
+        public void TwoWheelBonusStopsItsWheelsOnTheServersSectorsAndGrantsTheRewardFromItsEndPopup()
+        {
+            // Sectors 0-7 on one wheel (group 0, spins) and 8-15 on the other (group 1, free-spins modes).
+            var items = string.Join(",", Enumerable.Range(0, 16).Select(i => $"{{\"itemId\":{i},\"info\":{{\"feature\":{i + 1},\"groupId\":{i / 8}}}}}"));
+            string Combinations(params int[] complete) => string.Join(",", Enumerable.Range(1, 16).Select(f =>
+                $"{{\"combinationId\":{f},\"complete\":{complete.Contains(f).ToString().ToLowerInvariant()},\"features\":[{{\"id\":{f}}}],\"rewards\":[{{\"type\":\"GOODS\",\"info\":" +
+                (f <= 8 ? $"{{\"amount\":{f * 2}}}" : $"{{\"fsMode\":{f - 8},\"totalBetValue\":100}}") + "}]}"));
+            Start("HighLifeMysteryWheel0", "{\"info\":{\"roundId\":0},\"items\":[" + items + "],\"combinations\":[" + Combinations() + "]}",
+                (0, "{\"gameOver\":true,\"selectedItems\":[{\"itemId\":4,\"info\":{\"feature\":5,\"groupId\":0,\"selected\":true}}," +
+                    "{\"itemId\":11,\"info\":{\"feature\":12,\"groupId\":1,\"selected\":true}}],\"combinations\":[" + Combinations(5, 12) + "]}"));
+
+            Tap("btn_start");
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Lobby().BfSearch<ButtonNode>("btn_backToGame")?.Tap());
+                return _ended.Count == 1;
+            }, 30000);
+            var reward = (BonusFreeSpinsRewardDataDto)_rewards.Single(r => r.Name == "BonusGameFreeSpinsGiven").Data;
+            Assert.Equal((10, 4, 100d), (reward.FreeSpins, reward.FreeSpinMode, reward.TotalBetValue));
         }
 
         /// <summary>A wheel's sectors as the service's combinations: sector i pays prize(i).</summary>
