@@ -41,6 +41,9 @@ namespace Game.Tests
             BRITEVEX.GetMeAStoryMajorBonus.BonusGameContainer.GetMeAStoryMajorBonusConstants.ResourcePath,
             BRITEVEX.Episodes2Wheel.BonusGameContainer.Episodes2WheelBonusConstants.Episodes2WheelBonusResourcePath0,
             BRITEVEX.Episodes2Wheel.BonusGameContainer.Episodes2WheelBonusConstants.EndPopupResourcePath0,
+            "MultiWheel/NotreDame/game/scene@.object",
+            "MultiWheel/NotreDame/game/scene_start@.object",
+            "MultiWheel/NotreDame/game/scene_end@.object",
         };
 
         /// <summary>Scenes whose items the games find by walking them: the ids below the scene's root, one a line.</summary>
@@ -240,6 +243,32 @@ namespace Game.Tests
             }, 30000);
             var reward = (BonusFreeSpinsRewardDataDto)_rewards.Single(r => r.Name == "BonusGameFreeSpinsGiven").Data;
             Assert.Equal((10, 4, 100d), (reward.FreeSpins, reward.FreeSpinMode, reward.TotalBetValue));
+        }
+
+        [Fact]
+        public void NotreDameWheelSpinPaysTheAverageBetTimesTheWonMultiplier()
+        {
+            // Eight sectors, sector i multiplying the average bet (100) by i + 1; one spin left.
+            var items = string.Join(",", Enumerable.Range(0, 8).Select(i => $"{{\"itemId\":{i},\"info\":{{\"feature\":{i + 1}}}}}"));
+            var combinations = string.Join(",", Enumerable.Range(1, 8).Select(f =>
+                $"{{\"combinationId\":{f},\"features\":[{{\"id\":{f}}}],\"info\":{{\"featureId\":{f}}},\"rewards\":[{{\"type\":\"COINS_MULTIPLIER\",\"value\":{f}}}]}}"));
+            Start("NotreDame", "{\"info\":{\"seed\":100,\"roundId\":0,\"picksLeft\":1},\"items\":[" + items + "],\"combinations\":[" + combinations + "]}",
+                (0, "{\"gameOver\":true,\"info\":{\"picksLeft\":0},\"selectedItems\":[{\"itemId\":3,\"info\":{\"selected\":true}}],\"combinations\":[]}"));
+
+            // The start popup's button, then the spin.
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("btn_start")?.Tap());
+                _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("item_0")?.Tap());
+                return _server.RequestsTo("bonusgame/game/g-1/0").Count > 0;
+            }, 10000);
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Lobby().BfSearch<ButtonNode>("btn_backToGame")?.Tap());
+                return _ended.Count == 1;
+            }, 30000);
+            var prize = (BonusGameWinDataDto)_rewards.Single(r => r.Name == "BonusGameFinishedWithPrize").Data;
+            Assert.Equal(400d, prize.WinAmount);
         }
 
         /// <summary>A wheel's sectors as the service's combinations: sector i pays prize(i).</summary>

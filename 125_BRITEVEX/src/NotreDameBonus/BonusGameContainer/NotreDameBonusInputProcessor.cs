@@ -64,7 +64,7 @@ namespace BRITEVEX.NotreDameBonus.BonusGameContainer
                             result = new UserActionResult(1, UserActionType.MoreBtnTap);
                             break;
                         default:
-                            result = new UserActionResult(0, UserActionType.None);
+                            result = new UserActionResult(0, UserActionType.Play);
                             break;
                     }
 
