@@ -10,6 +10,7 @@ using BRITEVEX.UserBonuses.API.Model.UserBonuses;
 using EventBus;
 using EventBus.Extensions;
 using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Widgets;
 using Server;
 using SF.Common.View;
 using SF.Common.View.Communication;
@@ -93,6 +94,23 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => Find<LevelRushFailPopup>() != null, 8000);
             Assert.Single(_server.RequestsTo("level_rush/challenge"));
             Assert.Null(Find<LevelRushPopup>());
+        }
+
+        [Fact]
+        public async Task TheInfoPopupsGoalStarPlaysTheLevelRushInfoVideo()
+        {
+            var videoUrl = _server.BaseUrl.TrimEnd('/') + "/cdn/level-rush.mp4";
+            _server.Store("cdn/level-rush.mp4", "MP4");
+            _server.Store("assets", "[{\"id\":\"31\",\"data\":[{\"name\":\"infoVideoUrl\",\"type\":4,\"data\":\"" + videoUrl + "\"}]}]");
+            await EnterTheLobby();
+
+            _server.Push("messaging", "{\"id\":\"m1\",\"type\":\"levelRush.started\",\"payload\":" + Challenge(3600) + "}");
+            FeatureLogin.WaitUntil(() => Find<LevelRushPopup>() != null);
+            var goal = Find<LevelRushPopup>().StarWithTooltip;
+            _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(goal, "btnTooltipsInfo").Tap());
+
+            FeatureLogin.WaitUntil(() => Find<ContainerNode>("InAppVideoPopup") != null);
+            Assert.Contains("31", Assert.Single(_server.RequestsTo("assets")).Query);
         }
 
         public void Dispose()

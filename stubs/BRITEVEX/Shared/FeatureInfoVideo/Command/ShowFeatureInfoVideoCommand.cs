@@ -3,7 +3,6 @@
 using System.Threading.Tasks;
 using Autofac;
 using BRITEVEX.DynamicAssets.API;
-using BRITEVEX.DynamicAssets.Model;
 using BRITEVEX.EventBusExtensions.Events.FeatureInfo;
 using BRITEVEX.Shared.InApp.Views;
 using BRITEVEX.VideoPlayer.Factory;
@@ -26,8 +25,8 @@ namespace BRITEVEX.Shared.FeatureInfoVideo.Command
         {
             var videoUrl = param.VideoUrl;
             if (videoUrl == null && param.AssetInfo != null)
-                videoUrl = (await _componentContext.Resolve<IDynamicAssetsService>().GetAsset<DynamicAssetVideoItemModel>(
-                    new[] { param.AssetInfo.AssetId }, param.AssetInfo.AssetName, param.CancellationToken))?.Url;
+                videoUrl = await _componentContext.Resolve<IDynamicAssetsService>().GetAsset<string>(
+                    new[] { param.AssetInfo.AssetId }, param.AssetInfo.AssetName, param.CancellationToken);
             var player = await _componentContext.Resolve<CreateVideoPlayerCommand>().Execute(param.ViewContext, param.CancellationToken, videoUrl);
             if (!player.IsSuccess || param.CancellationToken.IsCancellationRequested)
                 return;
