@@ -10,6 +10,13 @@ namespace BRITEVEX.LeftSideBar
         Messenger,
         Cashback,
         Sales,
-        Shop
+        Shop,
+        ShowingEvent,
+        Tournamania,
+        Widget,
+        Invites,
+        Neighbours,
+        Event,
+        Snakes
     }
 }
