@@ -1,5 +1,6 @@
 using System.Threading.Tasks;
 using EventBus;
+using EventBus.Extensions;
 using Monosyne;
 using Monosyne.Scene.V3;
 using Monosyne.Threading;

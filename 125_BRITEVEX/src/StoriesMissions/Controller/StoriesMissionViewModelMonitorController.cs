@@ -2,6 +2,7 @@ using System;
 using System.Threading.Tasks;
 using Autofac;
 using EventBus;
+using EventBus.Extensions;
 using EventBus.Serializable;
 using Monosyne.Ext;
 using SF.Common.Controllers.Infra;

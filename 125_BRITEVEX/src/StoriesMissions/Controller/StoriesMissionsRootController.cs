@@ -2,6 +2,7 @@ using System;
 using Autofac;
 using DynamicConfig;
 using EventBus;
+using EventBus.Extensions;
 using Monosyne.Ext;
 using SF.Common.Controllers.Infra;
 using SF.Common.View.Communication;

@@ -5,7 +5,7 @@ namespace BRITEVEX.StoriesMissions.Utils
         /// <summary>
         /// Gives "is" or "is not" for building log sentences.
         /// </summary>
-        public static string TrueFalseString(bool comparison)
+        public static string TrueFalseString(this bool comparison)
         {
             return comparison ? "is" : "is not";
         }

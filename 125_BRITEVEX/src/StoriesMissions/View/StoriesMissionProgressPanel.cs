@@ -23,7 +23,7 @@ namespace BRITEVEX.StoriesMissions.View
         ScreenConstructor.Auto,
         SceneVersion.V3)]
     [SceneResourcePathPattern("StoriesMissions/ProgressPanel_{0}/sceneMissionPanel.object")]
-    public class StoriesMissionProgressPanel : PopupV3<Unit>, IStoriesMissionPanelView
+    public class StoriesMissionProgressPanel : PopupV3<Unit>, IStoriesMissionPanelView, IStoriesMissionProgressView, IStoriesMissionCharacterView
     {
         /// <summary>
         /// Public fields are filled by InitializeComponents from the scene hierarchy, not by the

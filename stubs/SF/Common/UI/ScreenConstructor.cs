@@ -67,6 +67,7 @@ namespace SF.Common.UI
         InMemoryAccess,
         GalrorioDialogs,
         MainScreen,
-        Multi
+        Multi,
+        Auto
     }
 }

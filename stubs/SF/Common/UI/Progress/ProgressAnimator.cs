@@ -10,6 +10,8 @@ namespace SF.Common.UI.Progress
     {
         private readonly IFramePulse _framePulse;
         private readonly Action<double> _onValue;
+        private readonly Action _onStarted;
+        private readonly Action _onFinished;
         private double _from;
         private double _to;
         private float _duration;
@@ -23,16 +25,25 @@ namespace SF.Common.UI.Progress
             _from = _to = initialValue;
         }
 
+        public ProgressAnimator(IFramePulse framePulse, double initialValue, Action<double> onValue, Action onStarted, Action onFinished)
+            : this(framePulse, initialValue, onValue)
+        {
+            _onStarted = onStarted;
+            _onFinished = onFinished;
+        }
+
         public void Animate(double from, double to, float durationMs)
         {
             _from = from;
             _to = to;
             _duration = durationMs;
             _elapsed = 0;
+            _onStarted?.Invoke();
             if (durationMs <= 0)
             {
                 Stop();
                 _onValue(to);
+                _onFinished?.Invoke();
                 return;
             }
             if (!_running)
@@ -51,6 +62,7 @@ namespace SF.Common.UI.Progress
             {
                 Stop();
                 _onValue(_to);
+                _onFinished?.Invoke();
                 return;
             }
             _onValue(_from + (_to - _from) * _elapsed / _duration);

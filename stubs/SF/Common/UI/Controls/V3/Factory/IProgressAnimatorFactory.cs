@@ -11,12 +11,18 @@ namespace SF.Common.UI.Controls.V3.Factory
     public interface IProgressAnimatorFactory
     {
         IProgressAnimator Create(IFramePulse framePulse, double initialValue, Action<double> onValue);
+
+        /// <summary>An animator that also calls onStarted when an animation begins and onFinished when it reaches its end.</summary>
+        IProgressAnimator Create(IFramePulse framePulse, double initialValue, Action<double> onValue, Action onStarted, Action onFinished);
     }
 
     public class ProgressAnimatorFactory : IProgressAnimatorFactory
     {
         public IProgressAnimator Create(IFramePulse framePulse, double initialValue, Action<double> onValue) =>
             new ProgressAnimator(framePulse, initialValue, onValue);
+
+        public IProgressAnimator Create(IFramePulse framePulse, double initialValue, Action<double> onValue, Action onStarted, Action onFinished) =>
+            new ProgressAnimator(framePulse, initialValue, onValue, onStarted, onFinished);
     }
 
     public class ProgressAnimatorFactoryModule : IModuleBootstrapper
