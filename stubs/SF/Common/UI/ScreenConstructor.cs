@@ -68,6 +68,7 @@ namespace SF.Common.UI
         None,
         GalrorioDialogs,
         MainScreen,
-        Multi
+        Multi,
+        Auto
     }
 }
