@@ -51,6 +51,7 @@ namespace Game.Tests
         {
             [BRITEVEX.SuperBucksBonus.BonusGameContainer.SuperBucksBonusConstants.BonusResourcePath] = "game/item_0\ngame/item_1\ngame/item_2",
             ["ChooseFeatureBonusModule/MoneyCase/game/scene@.object"] = "game/item_0\ngame/item_1",
+            [BRITEVEX.PickWildIconBonus.BonusGameContainer.CalaveraMilestoneConstants.MiniGameResourcePath] = "game/step_0_item_0\ngame/step_0_item_1\ngame/step_0_item_2",
         };
 
 
@@ -74,7 +75,7 @@ namespace Game.Tests
             _session = FeatureLogin.LogIn(_app, _server).GetAwaiter().GetResult();
             var bus = _session.Resolve<IEventBusService>();
             _subscriptions.Add(bus.Subscribe<BonusGameData>("BRITEVEX.BonusGame", "BonusGameEnded", d => _ended.Add(d.Type)));
-            foreach (var reward in new[] { "BonusGameFreeSpinsGiven", "BonusGameRespinsGiven", "SecondCurrencyUpdated", "BonusGameFinishedWithPrize" })
+            foreach (var reward in new[] { "BonusGameFreeSpinsGiven", "BonusGameRespinsGiven", "SecondCurrencyUpdated", "BonusGameFinishedWithPrize", "BonusGameInfo" })
                 _subscriptions.Add(bus.Subscribe<object>("BRITEVEX.BonusGame", reward, r => _rewards.Add((reward, r))));
         }
 
@@ -271,6 +272,22 @@ namespace Game.Tests
             Assert.Equal(400d, prize.WinAmount);
         }
 
+        [Fact]
+        public void MilestonePickTurnsThePickedItemsIconIntoAWild()
+        {
+            // Three items of the first milestone's step; the one picked (1) replaces icon 5 with the wild (0).
+            var items = string.Join(",", Enumerable.Range(0, 3).Select(i => $"{{\"itemId\":{i},\"info\":{{\"feature\":{i + 1},\"selected\":{(i == 1).ToString().ToLowerInvariant()}}}}}"));
+            Start("CalaveraMilestone", "{\"milestone\":0,\"collectedItems\":2}",
+                "{\"info\":{\"picksLeft\":1},\"items\":[" + items.Replace("\"selected\":true", "\"selected\":false") + "],\"combinations\":[]}",
+                (1, "{\"gameOver\":true,\"info\":{\"picksLeft\":0},\"selectedItems\":[" + items + "],\"combinations\":[" +
+                    "{\"combinationId\":2,\"complete\":true,\"features\":[{\"id\":2}],\"info\":{\"from\":5,\"to\":0}}]}"));
+
+            TapItem("game", "step_0_item_1", 1);
+            FeatureLogin.WaitUntil(() => _ended.Count == 1, 15000);
+            var replaced = (Dictionary<int, int>)_rewards.Single(r => r.Name == "BonusGameInfo").Data;
+            Assert.Equal(new Dictionary<int, int> { [5] = 0 }, replaced);
+        }
+
         /// <summary>A wheel's sectors as the service's combinations: sector i pays prize(i).</summary>
         private static string Sectors(int count, Func<int, int> prize) => string.Join(",", Enumerable.Range(0, count).Select(i =>
             $"{{\"combinationId\":{i},\"features\":[],\"info\":{{}},\"rewards\":[{{\"type\":\"COINS\",\"info\":{{\"amount\":{prize(i)}}}}}]}}"));
@@ -281,9 +298,12 @@ namespace Game.Tests
         /// Stores the service's one open game of the type (g-1) and its preview, answers the picks (item id, answer),
         /// and starts the type's bonus game as a machine's feature does.
         /// </summary>
-        private void Start(string type, string preview, params (int Item, string Answer)[] picks)
+        private void Start(string type, string preview, params (int Item, string Answer)[] picks) => Start(type, "{}", preview, picks);
+
+        /// <summary>As above, the service's open game carrying the game's own info (what the machine tells the game).</summary>
+        private void Start(string type, string gameInfo, string preview, params (int Item, string Answer)[] picks)
         {
-            _server.Store("bonusgame/games/" + type, "{\"games\":[{\"gameId\":\"g-1\",\"type\":\"" + type + "\"}]}");
+            _server.Store("bonusgame/games/" + type, "{\"games\":[{\"gameId\":\"g-1\",\"type\":\"" + type + "\",\"info\":" + gameInfo + "}]}");
             _server.Store("bonusgame/game/g-1", preview);
             foreach (var pick in picks)
                 _server.Store("bonusgame/game/g-1/" + pick.Item, pick.Answer);
