@@ -115,8 +115,8 @@ namespace Monosyne.Content
             scene.Id = Path.GetFileNameWithoutExtension(name);
             scene.IsPlaceholder = true;
             // A scene file may name the children of its root, one id a line (views that walk a scene's children, rather
-            // than look one up by id, find them there; a line "parent/child" names a touchable widget below a child), and
-            // give the root's size in a line "<width>x<height>" (views that lay out by their scene's size read it).
+            // than look one up by id, find them there), and give the root's size in a line "<width>x<height>" (views
+            // that lay out by their scene's size read it); a line "parent/child" names a touchable widget below a child.
             if (scene is ContainerNode root)
             {
                 foreach (var line in ReadText(name).Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0))

@@ -65,6 +65,7 @@ namespace SF.Common.UI
         FromSceneVersionSuffix,
         LevelRush,
         InMemoryAccess,
+        None,
         GalrorioDialogs,
         MainScreen,
         Multi

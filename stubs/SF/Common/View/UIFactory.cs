@@ -19,6 +19,10 @@ namespace SF.Common.View
         {
         }
 
+        /// <summary>As the content system's Create; a view made to be retained by its caller (autoRetainView) is made alike.</summary>
+        public T Create<T>(bool initialize = false, object tag = null, bool autoRetainView = false) where T : IDisposableOwner =>
+            base.Create<T>(initialize, tag);
+
         public Task<T> CreateAndInitializeAsync<T>(CancellationToken cancellationToken = default(CancellationToken)) where T : IDisposableOwner
         {
             cancellationToken.ThrowIfCancellationRequested();
@@ -43,6 +47,13 @@ namespace SF.Common.View
         {
             var made = TryCreateAndInitializeWithPath<T>(path, out var control, version);
             return Task.FromResult(new System.Collections.Generic.KeyValuePair<bool, T>(made, control));
+        }
+
+        public T Create<T, TAttribute>(bool initialize, object tag)
+            where T : IDisposableOwner where TAttribute : ResourcePathAttribute
+        {
+            var metadata = ResourceMetadataUtils.GetResourceMetadata<TAttribute>(typeof(T), tag);
+            return Create<T>(metadata.Path, metadata.Version, initialize);
         }
 
         public Task<T> CreateAsync<T, TAttribute>(params object[] resourcePathBuilderArguments)
