@@ -36,6 +36,10 @@ namespace Core.Utils
             return done.Task;
         }
 
+        /// <summary>As FromEvent, with no token: the task ends only when the event is raised.</summary>
+        public static Task FromEvent(Action<Action> subscribe, Action<Action> unsubscribe) =>
+            FromEvent(subscribe, unsubscribe, CancellationToken.None);
+
         /// <summary>As FromEvent, for an event with an argument: the task gives the argument it was raised with.</summary>
         public static Task<T> FromEvent<T>(Action<Action<T>> subscribe, Action<Action<T>> unsubscribe, CancellationToken token)
         {

@@ -32,6 +32,7 @@ namespace Monosyne.Components
         /// <summary>Only taken out of the scene, kept for reuse (125's machine playlist banner clears its holders so).</summary>
         Hide = Scene,
         /// <summary>Disposed with its removal, as Dispose (107's emoji panel).</summary>
-        DisposeAndDestroy = Dispose
+        DisposeAndDestroy = Dispose,
+        CascadeDispose = Dispose
     }
 }

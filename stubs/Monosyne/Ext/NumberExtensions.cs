@@ -32,6 +32,9 @@ namespace Monosyne.Ext
             return shortened.ToString(format, CultureInfo.InvariantCulture) + suffixes[step];
         }
 
+        /// <summary>As ToShortenedString with the whole number format.</summary>
+        public static string ToShortenedString(this double value, int maxDigits) => ToShortenedString(value, maxDigits, "0");
+
         public static string ToCommaSeparatedStringWithFractional(this double value) =>
             (Math.Truncate(value * 100) / 100).ToString("#,0.##", CultureInfo.InvariantCulture);
     }

@@ -76,6 +76,9 @@ namespace Monosyne.Fsm
             yield return _active;
         }
 
+        /// <summary>As SendEvent, for the event of that name.</summary>
+        public void SendEvent(string eventName) => SendEvent(new Event(eventName));
+
         /// <summary>Goes to the state the event names (when there is one); the previous state's action is ended.</summary>
         public void SendEvent(Event e)
         {

@@ -38,6 +38,9 @@ namespace Monosyne.Platform
 
         /// <summary>The device's clipboard.</summary>
         Input.IClipBoard ClipBoard { get; }
+
+        /// <summary>The device's vibration motor.</summary>
+        Device.IVibrationDevice VibrationDevice { get; }
     }
 
     /// <summary>The game's view; this host's screen is 1080x1920.</summary>

@@ -6,6 +6,8 @@ namespace SF.Common
     {
         Default,
         Exclusive,
-        ExclusiveOnAllow
+        ExclusiveOnAllow,
+        Forced,
+        Normal = Default
     }
 }

@@ -273,6 +273,14 @@ namespace SF.Common
             return Monosyne.Unit.Nothing;
         }
 
+        /// <summary>The next asynchronous step once a task without a result is done; skipped once the token is cancelled.</summary>
+        public static async Task<TResult> Then<TResult>(this Task task, Func<Task<TResult>> next, CancellationToken token = default(CancellationToken))
+        {
+            await task;
+            token.ThrowIfCancellationRequested();
+            return await next();
+        }
+
         /// <summary>The next asynchronous step once the task is done (its result not needed); skipped once the token is cancelled.</summary>
         public static async Task<TResult> Then<T, TResult>(this Task<T> task, Func<Task<TResult>> next, CancellationToken token = default(CancellationToken))
         {

@@ -253,7 +253,7 @@ namespace BRITEVEX.WheelOfStarsV2.CardsSelectionScreen.Presenter
             }
             else
             {
-                state = _isShowOnlySelectedButtonSelected ? ShowOnlySelectedButtonState.Selected : ShowOnlySelectedButtonState.Normal;
+                state = _isShowOnlySelectedButtonSelected ? ShowOnlySelectedButtonState.Selected : ShowOnlySelectedButtonState.Unselected;
             }
 
             _view.SetShowOnlySeletedButton(state);

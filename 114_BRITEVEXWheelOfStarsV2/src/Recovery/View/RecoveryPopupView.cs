@@ -3,7 +3,6 @@ using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Services;
 using Monosyne.Scene.V3.Widgets;
-using SF.Common.Math;
 using SF.Common.UI;
 using BRITEVEX.Viper.Extensions.Popup.Components;
 

@@ -135,7 +135,6 @@ namespace BRITEVEX.WheelOfStarsV2.Root.Presenter
 			switch (closeResult.Action)
 			{
 				case WOSCloseAction.None:
-				case WOSCloseAction.Default:
 					Complete();
 					break;
 				case WOSCloseAction.OpenMachine:

@@ -1,6 +1,6 @@
 using BRITEVEX.Analytics;
 using BRITEVEX.Analytics.EventStreaming.Events;
-using BRITEVEX.EventStreaming.ApiClient.Dto.Events;
+using EventStreaming.ApiClient.Dto.Events;
 
 namespace BRITEVEX.WheelOfStarsV2.Wheels.Analytics
 {

@@ -5,7 +5,7 @@ using SF.Common.Model;
 using SF.Common.UI;
 using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.Games.API.Games;
-using SM.History.API;
+using BRITEVEX.History.API;
 using BRITEVEX.WheelOfStarsV2.Common.Model.Models;
 using BRITEVEX.WheelOfStarsV2.WinningScreen.Models;
 using BRITEVEX.SlotoCardsV2.API.WildCard;

@@ -10,7 +10,7 @@ using BRITEVEX.Games.API.Model;
 using BRITEVEX.Bonuses.API.Models;
 using BRITEVEX.WheelOfStarsV2.Common.Service.Dto;
 using BRITEVEX.WheelOfStarsV2.Common.Model.Models;
-using BRITEVEX.WheelOfStarsV2.Common.Model.Models.AssetsManifestModel;
+using static BRITEVEX.WheelOfStarsV2.Common.Model.Models.AssetsManifestModel;
 using SF.Common.Model;
 using SF.Common.UI;
 using System;

@@ -1,6 +1,6 @@
 using Monosyne.Ext;
 using SF.Common.Network;
-using SM.Images.Api;
+using BRITEVEX.Images.Api;
 
 namespace BRITEVEX.WheelOfStarsV2.WinningScreen.Models
 {

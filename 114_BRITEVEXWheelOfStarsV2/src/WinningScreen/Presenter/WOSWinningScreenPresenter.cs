@@ -2,6 +2,7 @@ using SF.Common;
 using SF.Common.Core.Async;
 using SF.Common.UI;
 using SF.Common.View;
+using Monosyne;
 using Monosyne.Scene.V3;
 using BRITEVEX.Viper;
 using BRITEVEX.Viper.Extensions.Error;

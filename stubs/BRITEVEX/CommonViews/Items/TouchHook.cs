@@ -33,6 +33,14 @@ namespace BRITEVEX.CommonViews.Items
                 _hooks.Add(this);
         }
 
+        /// <summary>Puts the hook on the screen's input for the node given: a touch on it lets the hook be, a touch
+        /// elsewhere cancels it (the exclusivity names how the real input ranks the hook; here every hook is told alike).</summary>
+        public void Add(SF.Common.ExclusivityState exclusivity, AbstractNode node)
+        {
+            AddIgnoredObjects(node);
+            Add();
+        }
+
         public void Remove()
         {
             _hooks.Remove(this);

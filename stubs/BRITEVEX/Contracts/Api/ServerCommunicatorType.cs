@@ -79,6 +79,7 @@ namespace BRITEVEX.Contracts.Api
         /// <summary>A service of the game world, at its stage data path, as Common (125's daily treats service).</summary>
         World,
         /// <summary>A service of the main platform that is called with the player's id, as Common (125's level rush service).</summary>
-        MainPlatformWithUserId
+        MainPlatformWithUserId,
+        Service
     }
 }

@@ -34,6 +34,8 @@ namespace Monosyne.Platform.Android
         public Input.ISoftInput SoftInput { get; } = new Input.SoftInput();
 
         public Input.IClipBoard ClipBoard { get; } = new Input.ClipBoard();
+
+        public Device.IVibrationDevice VibrationDevice { get; } = new Device.VibrationDevice();
     }
 
     public abstract class AndroidActivity : Activity

@@ -14,6 +14,7 @@ namespace SF.Common.GameState
         /// <summary>A machine's screen was closed.</summary>
         MachineClosed,
         /// <summary>As Attached: a machine's screen is shown (125's level rush).</summary>
-        Machine = Attached
+        Machine = Attached,
+        ArenaLoaded = Lobby
     }
 }

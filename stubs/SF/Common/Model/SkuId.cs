@@ -76,6 +76,14 @@ namespace SF.Common.Model
         PACHINKO_CHIPS = 146,
         Ballinko = PACHINKO_CHIPS,
         /// <summary>A hero mini-game (the SKU 045's wheel wedges name 200002).</summary>
-        HeroGame = 200002
+        HeroGame = 200002,
+        RegularReward,
+        Collection,
+        Balinko = Ballinko,
+        RuleBook,
+        CustomAppDestination,
+        FreeSpins,
+        MiniGame,
+        GameManiaSku = GameMania
     }
 }

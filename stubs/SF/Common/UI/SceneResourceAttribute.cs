@@ -35,6 +35,12 @@ namespace SF.Common.UI
         {
         }
 
+        /// <summary>The scene by its resource id, how its control is put together and the scene version, as callers name them.</summary>
+        public SceneResourceAttribute(ScreenConstructor constructor, string resourceId, SceneVersion sceneVersion)
+            : this(resourceId, sceneVersion, constructor)
+        {
+        }
+
         /// <summary>The scene and how its control is put together, for the scene version V3.</summary>
         public SceneResourceAttribute(string path, ScreenConstructor screenConstructor)
             : this(path, screenConstructor, SceneVersion.V3)

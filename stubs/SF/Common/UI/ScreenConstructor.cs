@@ -64,6 +64,13 @@ namespace SF.Common.UI
         Common,
         FromSceneVersionSuffix,
         LevelRush,
-        InMemoryAccess
+        InMemoryAccess,
+        Viper,
+        Code,
+        Resource,
+        SceneContainerV3,
+        View3D,
+        Container,
+        ByResourcePath
     }
 }

@@ -15,6 +15,11 @@ namespace SF.Common.UI
             where TContentScene : AbstractNode =>
             viewContext.Show(view, cancellationToken);
 
+        /// <summary>As ShowModal, for a view named by its result type only.</summary>
+        public static Task<OperationResult<T>> ShowModal<T>(this IViewContext viewContext,
+            IContentViewWithResult<T, AbstractNode> view, CancellationToken cancellationToken) =>
+            viewContext.Show(view, cancellationToken);
+
         /// <summary>As ShowModal, shown with the given behaviour.</summary>
         public static Task<OperationResult<T>> ShowModal<T, TContentScene>(this IViewContext viewContext,
             IContentViewWithResult<T, TContentScene> view, CancellationToken cancellationToken, IShowingBehavior<AbstractNode> showingBehavior)

@@ -37,7 +37,7 @@ namespace BRITEVEX.WheelOfStarsV2.Common.Model.ModelBuilders
         {
             // The position is kept apart from the server index so the backend index can still be
             // reported back.
-            return new WedgeModel(multiplier: wedgeDto.multiplier, index: index, backendIndex: wedgeDto.index, _rewardModelBuilder.Build(wedgeDto.rewards));
+            return new WedgeModel(multiplier: wedgeDto.multiplier, viewIndex: index, backendIndex: wedgeDto.index, _rewardModelBuilder.Build(wedgeDto.rewards));
         }
     }
 }

@@ -45,7 +45,7 @@ namespace BRITEVEX.WheelOfStarsV2.Common.Model.ModelBuilders
 				wheel.WheelType,
 				wheel.Price,
 				wheel.Wedges,
-				winningWedgeIndex: wheelDto.winningWedge,
+				winningWedge: wheelDto.winningWedge,
 				index: wheelDto.index);
 		}
 
@@ -58,7 +58,7 @@ namespace BRITEVEX.WheelOfStarsV2.Common.Model.ModelBuilders
 
 			// Enum.Parse throws if the server sends a wheel type name that is not in
 			// WheelTypeEnum.
-			return new WheelModel(wheelDto.id, (WheelTypeEnum)Enum.Parse(typeof(WheelTypeEnum), wheelDto.wheelType), price, wedges, winningWedgeIndex: -1, index: wheelDto.index);
+			return new WheelModel(wheelDto.id, (WheelTypeEnum)Enum.Parse(typeof(WheelTypeEnum), wheelDto.wheelType), price, wedges, winningWedge: -1, index: wheelDto.index);
 		}
 
 		private static int WheelsComparison(WheelModel x, WheelModel y)
@@ -68,8 +68,8 @@ namespace BRITEVEX.WheelOfStarsV2.Common.Model.ModelBuilders
 				return x.Price.Amount.CompareTo(y.Price.Amount);
 			}
 
-			// With unequal types, a non-Next x goes after y; a Next x goes before y.
-			if (x.WheelType != WheelTypeEnum.Next) { return +1; }
+			// With unequal types, a non-regular x goes after y; a regular x goes before y.
+			if (x.WheelType != WheelTypeEnum.REGULAR) { return +1; }
 
 			return -1;
 		}

@@ -117,6 +117,7 @@ namespace BRITEVEX.Bonuses.API.Models
         /// <summary>The gift bonuses of the daily treats calendar, one a day (125's MyDailyTreat).</summary>
         MyDailyTreatGift,
         /// <summary>A level rush challenge's reward (its bonus info names the challenge, 125's LevelRush).</summary>
-        LevelUp
+        LevelUp,
+        SmWheelOfStars2
     }
 }

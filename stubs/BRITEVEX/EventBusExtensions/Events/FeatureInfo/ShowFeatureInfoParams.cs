@@ -16,6 +16,13 @@ namespace BRITEVEX.EventBusExtensions.Events.FeatureInfo
             ViewContext = viewContext;
         }
 
+        /// <summary>The video at an address, with a second flag that 114's and 123's tutorial videos pass as true.</summary>
+        public ShowFeatureInfoParams(string videoUrl, bool closable, bool autoClose, CancellationToken cancellationToken, IViewContext viewContext)
+            : this(videoUrl, closable, cancellationToken, viewContext)
+        {
+            AutoClose = autoClose;
+        }
+
         /// <summary>The video held by a dynamic asset's item (its address is the asset's).</summary>
         public ShowFeatureInfoParams(FeatureAssetInfo assetInfo, bool closable, CancellationToken cancellationToken, IViewContext viewContext)
             : this((string)null, closable, cancellationToken, viewContext)
@@ -28,6 +35,8 @@ namespace BRITEVEX.EventBusExtensions.Events.FeatureInfo
         public FeatureAssetInfo AssetInfo { get; }
 
         public bool Closable { get; }
+
+        public bool AutoClose { get; }
 
         public CancellationToken CancellationToken { get; }
 

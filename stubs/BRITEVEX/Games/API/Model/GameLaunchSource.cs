@@ -10,6 +10,7 @@ namespace BRITEVEX.Games.API.Model
         /// <summary>A game of a lobby machine playlist (125/MachinePlaylists).</summary>
         MachinePlaylist,
         /// <summary>The lobby arena (107's social room).</summary>
-        Arena
+        Arena,
+        FromWheelOfStars
     }
 }

@@ -9,6 +9,13 @@ namespace Monosyne.Scene.V3.Widgets
 
         public ProgressBarNumeric Numeric { get; } = new ProgressBarNumeric();
 
+        /// <summary>Moves the bar to the value over the time given (the stand-in has no frames between: the bar stands at
+        /// the value at once).</summary>
+        public void AnimateValue(float value, float duration)
+        {
+            Numeric.Value = value;
+        }
+
         /// <summary>An action that moves the bar's value from one value to another over the time given.</summary>
         public Monosyne.Actions.Interval.AbstractIntervalAction GetAnimateProgressBarValueAction(float from, float to, float durationMs) =>
             new ProgressBarValueAction(Numeric, from, to).WithDuration(durationMs);

@@ -35,6 +35,14 @@ namespace BRITEVEX.Games.API.Model
         /// <summary>Whether the game is being launched from a lobby machine playlist.</summary>
         public bool IsPartOfMachinePlaylist { get; set; }
 
+        /// <summary>Whether the game's icon is drawn in its Game Mania look (a wheel of stars prize sets it).</summary>
+        public bool IsGameManiaEnabled { get; private set; }
+
+        public void SetGameManiaState(bool enabled)
+        {
+            IsGameManiaEnabled = enabled;
+        }
+
         /// <summary>Where the game's latest launch came from; null before one sets it.</summary>
         public ExtensionLaunchGameSource LaunchSource { get; set; }
     }

@@ -1,3 +1,4 @@
+using System;
 using Monosyne.Scene.V3;
 
 namespace BRITEVEX.SlotoCardsV2.API.Card
@@ -6,7 +7,7 @@ namespace BRITEVEX.SlotoCardsV2.API.Card
     /// A small card view that other features place in their own scenes (its root node); the card view manager sets
     /// which card it shows.
     /// </summary>
-    public interface IExternalCardView
+    public interface IExternalCardView : IDisposable
     {
         AbstractNode RootNode { get; }
     }

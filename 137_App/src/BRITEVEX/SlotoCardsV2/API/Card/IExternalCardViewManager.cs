@@ -13,5 +13,10 @@ namespace BRITEVEX.SlotoCardsV2.API.Card
         IExternalCardView CreateCardView();
 
         void SetupCardView(IExternalCardView view, int cardId, ExternalCardAvailability availability = ExternalCardAvailability.None, bool ignoreShiny = false);
+
+        /// <summary>A card view that also shows the card's indication (the wheel of stars' card selection uses it).</summary>
+        IExternalCardView CreateIndicatedCardView();
+
+        void SetupIndicatedCardView(IExternalCardView view, int cardId, ExternalCardAvailability availability = ExternalCardAvailability.None, bool ignoreShiny = false);
     }
 }

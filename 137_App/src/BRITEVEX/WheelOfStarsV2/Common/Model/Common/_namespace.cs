@@ -1,0 +1,4 @@
+// The program's own namespace BRITEVEX.WheelOfStarsV2.Common.Model.Common, which 114's WOSWheelInteractor import; none of its classes is used in the build.
+namespace BRITEVEX.WheelOfStarsV2.Common.Model.Common
+{
+}

@@ -1,0 +1,9 @@
+// Stand-in for the Monosyne engine's vibration kinds (Monosyne.Device.VibrateType).
+namespace Monosyne.Device
+{
+    public enum VibrateType
+    {
+        Default,
+        Light
+    }
+}
