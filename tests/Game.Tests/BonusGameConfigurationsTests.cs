@@ -36,7 +36,18 @@ namespace Game.Tests
             BRITEVEX.HappyPawsSuperFsBonus.Registration.HappyPawsSuperFsBonusModule.ResourcePath,
             BRITEVEX.SweetToothCoinGrab.BonusGameContainer.SweetToothFactoryCoinGrabBonusConstants.BonusPopupResourcePath,
             BRITEVEX.WheelHappyPaws.BonusGameContainer.HappyPawsWheelBonusConstants.BonusResourcePath,
+            BRITEVEX.WheelCubsAndJoeys.BonusGameContainer.CubsAndJoeysWheelBonusConstants.BonusResourcePath,
+            "MultiWheel/RapidChili/game/scene@.object",
+            BRITEVEX.GetMeAStoryMajorBonus.BonusGameContainer.GetMeAStoryMajorBonusConstants.ResourcePath,
         };
+
+        /// <summary>Scenes whose items the games find by walking them: the ids below the scene's root, one a line.</summary>
+        private static readonly Dictionary<string, string> SceneTrees = new Dictionary<string, string>
+        {
+            [BRITEVEX.SuperBucksBonus.BonusGameContainer.SuperBucksBonusConstants.BonusResourcePath] = "game/item_0\ngame/item_1\ngame/item_2",
+            ["ChooseFeatureBonusModule/MoneyCase/game/scene@.object"] = "game/item_0\ngame/item_1",
+        };
+
 
         public BonusGameConfigurationsTests()
         {
@@ -45,6 +56,12 @@ namespace Game.Tests
                 var file = Path.Combine(_root, path);
                 Directory.CreateDirectory(Path.GetDirectoryName(file));
                 File.WriteAllText(file, "");
+            }
+            foreach (var scene in SceneTrees)
+            {
+                var file = Path.Combine(_root, scene.Key);
+                Directory.CreateDirectory(Path.GetDirectoryName(file));
+                File.WriteAllText(file, scene.Value);
             }
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
@@ -122,6 +139,89 @@ namespace Game.Tests
             Assert.Contains(_rewards, r => r.Name == "SecondCurrencyUpdated");
         }
 
+        [Fact]
+        public void CubsAndJoeysWheelSpinsToTheServersSectorAndCountsTheBalanceUpToItsPrize()
+        {
+            Start("CubsAndJoeysWheel", "{\"info\":{},\"items\":[],\"combinations\":[" + Sectors(7, i => i + 1) + "]}",
+                (0, "{\"gameOver\":true,\"selectedItems\":[{\"itemId\":2}],\"combinations\":[]}"));
+
+            Tap("item_0");
+            // The wheel turns for its set time before it stops on the sector.
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => TextOf("currency_txt")) == "3", 25000);
+            FeatureLogin.WaitUntil(() => _ended.Count == 1, 10000);
+            Assert.Contains(_rewards, r => r.Name == "SecondCurrencyUpdated");
+        }
+
+        [Fact]
+        public void SuperBucksChoiceGrantsTheChosenFreeSpinMode()
+        {
+            Start("SuperBucksFreeSpinMode", "{\"roundId\":0,\"freeSpinModes\":[{\"id\":0,\"amount\":5,\"multiplier\":3}," +
+                "{\"id\":1,\"amount\":10,\"multiplier\":2},{\"id\":2,\"amount\":20,\"multiplier\":1}]}",
+                (1, "{\"gameOver\":true,\"roundId\":1,\"selectedItemId\":1}"));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => TextOf("amount_1")) == "10", 10000);
+
+            TapItem("game", "item_1", 1);
+            FeatureLogin.WaitUntil(() => _ended.Count == 1, 10000);
+            var reward = (BonusFreeSpinsRewardDataDto)_rewards.Single(r => r.Name == "BonusGameFreeSpinsGiven").Data;
+            Assert.Equal((10, 2), (reward.FreeSpins, reward.Multiplier));
+        }
+
+        [Fact]
+        public void ChosenFeatureIsShownOnThePickedItemAndItsFreeSpinsGranted()
+        {
+            // Two previewed features; the service completes the free-spins one (sku 102) for the pick.
+            var preview = "{\"info\":{},\"items\":[],\"combinations\":[" +
+                "{\"combinationId\":0,\"features\":[],\"rewards\":[{\"type\":\"SKU\",\"value\":102,\"info\":{\"amount\":10}}]}," +
+                "{\"combinationId\":1,\"features\":[],\"rewards\":[{\"type\":\"SKU\",\"value\":198,\"info\":{\"amount\":3}}]}]}";
+            Start("CashSquadMoneyCase", preview, (1, "{\"gameOver\":true,\"selectedItems\":[{\"itemId\":1}],\"combinations\":[" +
+                "{\"combinationId\":0,\"complete\":true,\"features\":[],\"rewards\":[{\"type\":\"SKU\",\"value\":102,\"info\":{\"freeSpinAmount\":10,\"fsMode\":2,\"totalBetValue\":300}}]}]}"));
+
+            TapItem("game", "item_1", 1);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => TextOf("txt_freeSpins_1")) == "10", 10000);
+            FeatureLogin.WaitUntil(() => _ended.Count == 1, 10000);
+            var reward = (BonusFreeSpinsRewardDataDto)_rewards.Single(r => r.Name == "BonusGameFreeSpinsGiven").Data;
+            Assert.Equal((10, 2, 300d), (reward.FreeSpins, reward.FreeSpinMode, reward.TotalBetValue));
+        }
+
+        [Fact]
+        public void FreeSpinsWheelSpinsBothWheelsAndGrantsTheWonSpinsOnItsActiveFields()
+        {
+            // Outer sectors 0-7 and inner sectors 8-15, each inner sector a feature paying free spins (goods) on fields.
+            var items = string.Join(",", Enumerable.Range(0, 16).Select(i => $"{{\"itemId\":{i},\"info\":{{\"feature\":{(i < 8 ? 0 : i - 7)}}}}}"));
+            var combinations = string.Join(",", Enumerable.Range(1, 8).Select(f =>
+                $"{{\"combinationId\":{f},\"complete\":{(f == 3).ToString().ToLowerInvariant()},\"features\":[{{\"id\":{f}}}],\"rewards\":[{{\"type\":\"GOODS\",\"info\":{{\"amount\":{f * 5},\"fsMode\":1,\"activeZones\":\"1,3\"}}}}]}}"));
+            Start("RapidChiliWheel", "{\"info\":{\"roundId\":0},\"items\":[" + items + "],\"combinations\":[" + combinations + "]}",
+                (0, "{\"roundId\":0,\"gameOver\":true,\"selectedItems\":[{\"itemId\":5},{\"itemId\":10}],\"combinations\":[" + combinations + "]}"));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => TextOf("txt_freeSpins")) == "5", 10000);
+
+            Tap("btn_start");
+            FeatureLogin.WaitUntil(() => _ended.Count == 1, 30000);
+            var reward = (BonusFreeSpinsRewardDataDto)_rewards.Single(r => r.Name == "BonusGameFreeSpinsGiven").Data;
+            Assert.Equal((15, 1), (reward.FreeSpins, reward.FreeSpinMode));
+            Assert.Equal(new[] { 1, 3 }, reward.GameFields);
+        }
+
+        [Fact]
+        public void StoryMajorBonusSpinsItsWheelsPerTheServersRoundAndGrantsTheReward()
+        {
+            // Outer sectors 0-7 pay spins (features 1-8), inner sectors 8-15 a free-spins mode (features 9-16).
+            var items = string.Join(",", Enumerable.Range(0, 16).Select(i => $"{{\"itemId\":{i},\"info\":{{\"feature\":{i + 1}}}}}"));
+            string Combinations(params int[] complete) => string.Join(",", Enumerable.Range(1, 16).Select(f =>
+                $"{{\"combinationId\":{f},\"complete\":{complete.Contains(f).ToString().ToLowerInvariant()},\"features\":[{{\"id\":{f}}}],\"rewards\":[{{\"type\":\"GOODS\",\"info\":" +
+                (f <= 8 ? $"{{\"amount\":{f * 5}}}" : $"{{\"fsMode\":{f - 8},\"totalBetValue\":200}}") + "}]}"));
+            Start("GetMeAStoryRoyalSpins", "{\"info\":{\"roundId\":0},\"items\":[" + items + "],\"combinations\":[" + Combinations() + "]}",
+                (0, "{\"roundId\":0,\"gameOver\":true,\"selectedItems\":[{\"itemId\":2},{\"itemId\":12}],\"combinations\":[" + Combinations(3, 13) + "]}"));
+
+            Tap("btn_start");
+            FeatureLogin.WaitUntil(() => _ended.Count == 1, 30000);
+            var reward = (BonusFreeSpinsRewardDataDto)_rewards.Single(r => r.Name == "BonusGameFreeSpinsGiven").Data;
+            Assert.Equal((15, 5, 200d), (reward.FreeSpins, reward.FreeSpinMode, reward.TotalBetValue));
+        }
+
+        /// <summary>A wheel's sectors as the service's combinations: sector i pays prize(i).</summary>
+        private static string Sectors(int count, Func<int, int> prize) => string.Join(",", Enumerable.Range(0, count).Select(i =>
+            $"{{\"combinationId\":{i},\"features\":[],\"info\":{{}},\"rewards\":[{{\"type\":\"COINS\",\"info\":{{\"amount\":{prize(i)}}}}}]}}"));
+
         private const string GameOver = "{\"gameOver\":true,\"selectedItems\":[],\"combinations\":[]}";
 
         /// <summary>
@@ -141,12 +241,19 @@ namespace Game.Tests
         /// <summary>Taps the named button once it is shown and can be tapped.</summary>
         private void Tap(string id) => FeatureLogin.WaitUntil(() => _app.Host.Run(() =>
         {
-            var button = Lobby().BfSearch<ButtonNode>(id);
+            var button = Lobby().BfSearch<WidgetNode>(id);
             if (button == null || button.Disabled)
                 return false;
             button.Tap();
             return true;
         }), 10000);
+
+        /// <summary>Taps the named item below the parent (as a player does while the game is not yet listening) until the game sends the pick.</summary>
+        private void TapItem(string parent, string id, int pickedItem) => FeatureLogin.WaitUntil(() =>
+        {
+            _app.Host.Run(() => Lobby().BfSearch<ContainerNode>(parent)?.BfSearch<WidgetNode>(id)?.Tap());
+            return _server.RequestsTo("bonusgame/game/g-1/" + pickedItem).Count > 0;
+        }, 10000);
 
         private string TextOf(string id)
         {

@@ -10,12 +10,28 @@ namespace BRITEVEX.TextResources
 
         public static string Popups_title_OopsEMark => "Oops!";
 
+        public static string Popups_title_OopsEMark_upper => "OOPS!";
+
+        /// <summary>A gift that could not be collected (125's FeaturePromoPopup); {0} is the gift's name.</summary>
+        public static string Feature_promo_collect_error_line0 => "We could not collect your {0}.";
+
+        public static string Feature_promo_collect_error_line1 => "Please try again later.";
+
+        public static string Feature_promo_collect_error_line2 => "If it goes on, contact support.";
+
+        /// <summary>The name of a gift in the collect error (125's FeaturePromoPopup): any gift, and gems.</summary>
+        public static string FeaturePromoErrorGiftName_Default => "gift";
+
+        public static string FeaturePromoErrorGiftName_Gems => "gems";
+
         /// <summary>The card album cannot be reached (125/AlbumRecompletion's errors, 123's card album).</summary>
         public static string SlotoCards_ErrorConfig_Line2 => "The card album is under maintenance.";
 
         public static string Popups_line_SomethingBadHappened => "Something bad happened. Please try again later.";
 
         /// <summary>A bonus game could not be started or played.</summary>
+        public static string Calendar_ErrorPopup_Text => "The calendar is not available right now. Please try again later.";
+
         public static string MiniGame_ErrorPopup_Text => "The bonus game is not available right now. Please try again later.";
 
         /// <summary>The language could not be switched.</summary>
@@ -98,5 +114,49 @@ namespace BRITEVEX.TextResources
         public static string GiftManager_text_Title_CollectiblesCard => "A card for you";
 
         public static string GiftManager_text_Body_CollectiblesCard => "I sent you a card for your album!";
+    
+
+        public static string Adventures_Lobby_Icon_Timer_Days => "days";
+
+        public static string Adventures_Lobby_Icon_Timer_Day => "day";
+
+        public static string SnakeExpiredPlural => "days";
+
+        public static string SnakeExpiredSingular => "day";
+
+        /// <summary>The Snakes wall trade's item; one dice roll given.</summary>
+        public static string Snake_WallTrade_DiceRoll => "Dice Roll";
+
+        public static string Snake_WallTrade_OneDiceRoll => "1 Dice Roll";
+
+        /// <summary>{0}: the rolls left.</summary>
+        public static string Snake_Map_RollsLeft => "{0} Rolls Left";
+
+        /// <summary>{0}: the rolls kept for later.</summary>
+        public static string Snake_AreYouSure_RollsSaved => "Your {0} rolls will be saved";
+
+        /// <summary>{0}: the rolls won.</summary>
+        public static string Snake_DicePrize_Description => "You won {0} extra rolls!";
+
+        /// <summary>{0}: the amount.</summary>
+        public static string Plus_X => "+{0}";
+
+        /// <summary>{0}: the coins won.</summary>
+        public static string Snake_FinalPrize_WinAmount => "{0}";
+
+        /// <summary>{0}: the rolls received.</summary>
+        public static string Snake_DiceReceived_RollsAmount => "{0} Rolls";
+
+        /// <summary>{0}: the board's coins prize.</summary>
+        public static string Snake_TopPanel_Reward => "{0}";
+
+        /// <summary>{0}: the board completed.</summary>
+        public static string Snake_FinalPrize_BoardName => "{0} Complete!";
+
+        /// <summary>{0}: the challenge's coins prize.</summary>
+        public static string Snake_Map_ChallengeReward => "{0}";
+
+        /// <summary>{0}: the rolls left.</summary>
+        public static string Snake_Dice_LeftRolls => "{0} Rolls Left";
     }
 }

@@ -116,16 +116,28 @@ namespace Monosyne.Content
             scene.IsPlaceholder = true;
             // A scene file may name the children of its root, one id a line (views that walk a scene's children, rather
             // than look one up by id, find them there), and give the root's size in a line "<width>x<height>" (views
-            // that lay out by their scene's size read it).
+            // that lay out by their scene's size read it); a line "parent/child" names a touchable widget below a child.
             if (scene is ContainerNode root)
             {
                 foreach (var line in ReadText(name).Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0))
                 {
                     var size = System.Text.RegularExpressions.Regex.Match(line, "^([0-9]+)x([0-9]+)$");
                     if (size.Success)
+                    {
                         root.BoundingRect = new Rectangle(0, 0, int.Parse(size.Groups[1].Value), int.Parse(size.Groups[2].Value));
-                    else
-                        root.AddChild(new ControlNode(game) { Id = line, IsPlaceholder = true });
+                        continue;
+                    }
+                    var ids = line.Split('/');
+                    ContainerNode parent = root;
+                    for (var i = 0; i < ids.Length; i++)
+                    {
+                        var child = parent.Children.OfType<ContainerNode>().FirstOrDefault(c => c.Id == ids[i]);
+                        if (child == null)
+                            parent.AddChild(child = i > 0 && i == ids.Length - 1
+                                ? new Monosyne.Scene.V3.Widgets.WidgetNode(game) { Id = ids[i], IsPlaceholder = true }
+                                : new ControlNode(game) { Id = ids[i], IsPlaceholder = true });
+                        parent = child;
+                    }
                 }
             }
             return scene;

@@ -1,5 +1,5 @@
 // Stand-in for the framework's rectangular touch filter (SF.Common.RectangularTouchFilter): a filter put on a node
-// (its EventFilters) that lets touches through only inside the allowed nodes' bounds; a touch outside them is
+// (its EventFilters) that lets touches through only inside the allowed nodes' bounds (or allowed screen rectangles); a touch outside them is
 // accepted (kept from the nodes below) and raises TouchOutsideAllowedAreas. The filters are made through
 // RectangularTouchFilter.Factory from the container.
 using System;
@@ -15,6 +15,7 @@ namespace SF.Common
     public class RectangularTouchFilter : IEventFilter
     {
         private readonly AbstractNode[] _allowed;
+        private readonly Monosyne.Rectangle[] _allowedAreas = new Monosyne.Rectangle[0];
 
         public RectangularTouchFilter(Mode mode, string name, ExclusivityState exclusivityState, params AbstractNode[] allowed)
         {
@@ -22,6 +23,13 @@ namespace SF.Common
             Name = name;
             Exclusivity = exclusivityState;
             _allowed = allowed ?? new AbstractNode[0];
+        }
+
+        /// <summary>A filter that lets touches through only inside the rectangles (in screen coordinates).</summary>
+        public RectangularTouchFilter(Monosyne.Game game, Monosyne.Rectangle[] allowedAreas)
+            : this(Mode.Rectangular, null, default(ExclusivityState))
+        {
+            _allowedAreas = allowedAreas ?? new Monosyne.Rectangle[0];
         }
 
         public delegate RectangularTouchFilter Factory(Mode mode, string name, ExclusivityState exclusivityState, params AbstractNode[] allowed);
@@ -43,6 +51,9 @@ namespace SF.Common
         public void Handle(Event e)
         {
             if (!(e is AbstractTouchEvent touch) || _allowed.Any(n => n != null && n.IsInPoint(touch.Position)))
+                return;
+            var position = touch.Position;
+            if (_allowedAreas.Any(area => area.Contains(ref position)))
                 return;
             touch.Accept();
             if (touch is UpEvent)

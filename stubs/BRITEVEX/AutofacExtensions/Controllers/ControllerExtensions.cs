@@ -56,10 +56,19 @@ namespace BRITEVEX.AutofacExtensions.Controllers
         /// <summary>The same, the child's builder started by the given function (create) before initializeAction is set on it.</summary>
         public static Task<OperationResult<TResult>> CreateAndAddController<TController, TResult>(this ControllerBase parent,
             IControllerFactory controllerFactory, IOverlayFactory overlayFactory, Func<IControllerFactory, ControllerBuilder<TController>> create,
-            Action<TController> initializeAction)
+            Action<TController> initializeAction = null)
             where TController : ControllerWithResultBase<TResult>
         {
             return parent.CreateAndAddController<TController, TResult>(controllerFactory, overlayFactory, create, initializeAction, null, null);
+        }
+
+        /// <summary>The same, on the view context given (else the parent's), with nothing to set on the child.</summary>
+        public static Task<OperationResult<TResult>> CreateAndAddController<TController, TResult>(this ControllerBase parent,
+            IControllerFactory controllerFactory, IOverlayFactory overlayFactory, Func<IControllerFactory, ControllerBuilder<TController>> create,
+            IViewContext viewContext)
+            where TController : ControllerWithResultBase<TResult>
+        {
+            return parent.CreateAndAddController<TController, TResult>(controllerFactory, overlayFactory, create, null, null, viewContext);
         }
 
         /// <summary>The same, on the view context given (else the parent's); the argument is the one create gave the builder.</summary>
@@ -142,6 +151,45 @@ namespace BRITEVEX.AutofacExtensions.Controllers
             return controllerFactory.CreateAndAddController<TController, TResult>(parent, overlayFactory, initializeAction, parameter,
                 viewContext, token);
         }
+
+        /// <summary>The same in the given view context, the context named as some callers name it.</summary>
+        public static Task<OperationResult<TResult>> CreateAndAddController<TController, TResult>(this IControllerBase parent,
+            IControllerFactory controllerFactory, IOverlayFactory overlayFactory, IViewContext context)
+            where TController : ControllerWithResultBase<TResult>
+        {
+            return controllerFactory.CreateAndAddController<TController, TResult>((ControllerBase)parent, overlayFactory, null, null, context);
+        }
+
+        /// <summary>The same with something set on the child before it starts, in the given view context.</summary>
+        public static Task<OperationResult<TResult>> CreateAndAddController<TController, TResult>(this IControllerBase parent,
+            IControllerFactory controllerFactory, IOverlayFactory overlayFactory, Action<TController> initializeAction, IViewContext context)
+            where TController : ControllerWithResultBase<TResult>
+        {
+            return controllerFactory.CreateAndAddController<TController, TResult>((ControllerBase)parent, overlayFactory, initializeAction, null, context);
+        }
+
+        /// <summary>
+        /// The same, the child's builder started by the given function (create) under the given view context (its own
+        /// when none is given), ended by the token.
+        /// </summary>
+        public static Task<OperationResult<TResult>> CreateAndAddController<TController, TResult>(this ControllerBase parent,
+            IControllerFactory controllerFactory, IOverlayFactory overlayFactory, Func<IControllerFactory, ControllerBuilder<TController>> create,
+            Action<TController> initializeAction, object parameter, IViewContext viewContext, CancellationToken cancellationToken)
+            where TController : ControllerWithResultBase<TResult>
+        {
+            if (parent.IsDisposed)
+                return Task.FromResult(new OperationResult<TResult>());
+            var controller = create(controllerFactory)
+                .WithContext(viewContext ?? parent.ViewContext)
+                .Set(c => initializeAction?.Invoke(c))
+                .Build();
+            return RunUnder(parent, controller, cancellationToken);
+        }
+
+        /// <summary>The popup helper's CreateAndShowPopup, as 125's Calendar calls it on this class.</summary>
+        public static Task<OperationResult<T>> CreateAndShowPopup<T>(ControllerBase controller, IOverlayFactory overlayFactory,
+            Func<IContentViewWithResult<T, AbstractNode>> createPopup, IViewContext viewContext, IShowingBehavior<AbstractNode> showingBehavior) =>
+            PopupControllerExtensions.CreateAndShowPopup(controller, overlayFactory, createPopup, viewContext, showingBehavior);
 
         internal static async Task<OperationResult<TResult>> RunUnder<TResult>(ControllerBase parent,
             ControllerWithResultBase<TResult> controller, CancellationToken cancellationToken)

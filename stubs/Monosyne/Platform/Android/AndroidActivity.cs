@@ -36,6 +36,8 @@ namespace Monosyne.Platform.Android
         public Input.IClipBoard ClipBoard { get; } = new Input.ClipBoard();
 
         public Device.IVibrationDevice VibrationDevice { get; } = new Device.VibrationDevice();
+
+        public Input.TouchPanel TouchPanel { get; } = new Input.TouchPanel();
     }
 
     public abstract class AndroidActivity : Activity

@@ -71,6 +71,10 @@ namespace SF.Common.UI
         SceneContainerV3,
         View3D,
         Container,
-        ByResourcePath
+        ByResourcePath,
+        None,
+        GalrorioDialogs,
+        MainScreen,
+        Multi
     }
 }
