@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Autofac;
@@ -7,8 +8,11 @@ using BRITEVEX.Segmentation.API;
 using BRITEVEX.WheelOfStarsV2.API.Context;
 using BRITEVEX.WheelOfStarsV2.Api.Context;
 using BRITEVEX.WheelOfStarsV2.Api.Model;
+using BRITEVEX.Recovery.Api.EventBusParams;
 using DynamicConfig;
+using EventBus;
 using Server;
+using SF.Common.GameState;
 using SF.Common.UI;
 using SF.Common.View.Communication;
 using Xunit;
@@ -18,7 +22,8 @@ namespace Game.Tests
     /// <summary>
     /// 114 in the started program: the wheel of stars answers the "BRITEVEX.WheelOfStarsV2" commands that the card
     /// album sends (through the command proxy, in the signed-in session): whether a collection's wheel may be spun,
-    /// and opening the wheel for a collection, both only while the feature is on.
+    /// and opening the wheel for a collection, both only while the feature is on; and, once signed in, it asks for the
+    /// unfinished wheels when the recovery lists them and the arena has loaded.
     /// </summary>
     [Collection("App")]
     public sealed class WheelOfStarsV2Tests : IDisposable
@@ -88,6 +93,23 @@ namespace Game.Tests
             Assert.Single(_server.RequestsTo("wos/cooldown"));
             Assert.Empty(_server.RequestsTo("wos/preview"));
             Assert.Empty(_server.RequestsTo("wos/state"));
+        }
+
+        [Fact]
+        public async Task Unfinished_wheels_are_asked_for_once_recovery_lists_them_and_the_arena_has_loaded()
+        {
+            _server.Store("wos/collectionGames", "[]");
+            await SignIn();
+            var screen = _app.Resolve<ObservableViewContext>();
+
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("BRITEVEX.Recovery", "PublishRecoverableTypes",
+                new RecoverableTypesParams { RecoverableTypes = new List<string> { "WoS" } }));
+            _app.Host.Idle(200);
+            Assert.Empty(_server.RequestsTo("wos/collectionGames"));
+
+            _app.Host.Run(() => screen.ViewContextApplicationState = ApplicationState.ArenaLoaded);
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("wos/collectionGames").Any());
+            Assert.Contains("session_id=s-1", _server.RequestsTo("wos/collectionGames").Single().Query);
         }
 
         public void Dispose()
