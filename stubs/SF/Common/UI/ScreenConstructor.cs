@@ -75,6 +75,7 @@ namespace SF.Common.UI
         None,
         GalrorioDialogs,
         MainScreen,
-        Multi
+        Multi,
+        Auto
     }
 }
