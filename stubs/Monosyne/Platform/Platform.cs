@@ -39,6 +39,9 @@ namespace Monosyne.Platform
         /// <summary>The device's clipboard.</summary>
         Input.IClipBoard ClipBoard { get; }
 
+        /// <summary>The device's vibration motor.</summary>
+        Device.IVibrationDevice VibrationDevice { get; }
+
         /// <summary>The device's screen, as touches reach it.</summary>
         Input.TouchPanel TouchPanel { get; }
     }

@@ -35,6 +35,8 @@ namespace Monosyne.Platform.Android
 
         public Input.IClipBoard ClipBoard { get; } = new Input.ClipBoard();
 
+        public Device.IVibrationDevice VibrationDevice { get; } = new Device.VibrationDevice();
+
         public Input.TouchPanel TouchPanel { get; } = new Input.TouchPanel();
     }
 
