@@ -5,5 +5,8 @@ namespace XLog
     public static class LogManagerCategoryExtensions
     {
         public static Logger GetLogger(this LogManager logManager, string tag, SF.Common.Logging.LogCategory category) => logManager.GetLogger(tag);
+
+        /// <summary>A logger tagged with the tag (the manager's own configuration is used).</summary>
+        public static Logger GetLogger(this LogManager logManager, string tag, LogConfig config) => logManager.GetLogger(tag);
     }
 }

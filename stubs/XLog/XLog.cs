@@ -171,6 +171,7 @@ namespace XLog
 
         /// <summary>A message at the level given.</summary>
         public void Log(LogLevel level, string message, Exception e = null) => Write(level, 0, message, e);
+        public void Log(LogLevel level, SF.Common.Logging.LogCategory category, string message, Exception e = null) => Write(level, (int)category, message, e);
 
         public void Trace(int category, string message, Exception e = null) => Write(LogLevel.Trace, category, message, e);
         public void Debug(int category, string message, Exception e = null) => Write(LogLevel.Debug, category, message, e);

@@ -28,6 +28,9 @@ namespace ContentSystem.Scenes
 		Scene2 = V2,
 		Default = V3,
 		SD = Small,
-		Scene1
+		Scene1,
+		Version_3_0 = V3,
+		Ps,
+		Size640x960
 	}
 }

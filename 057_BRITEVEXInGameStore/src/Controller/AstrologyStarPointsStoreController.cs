@@ -1,5 +1,4 @@
 using System.Threading.Tasks;
-using BoardEngine.View.ViewConfig;
 using ContentSystem;
 using EventBus;
 using PaymentPageTemplate.API;
@@ -20,6 +19,7 @@ using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.SecondCurrency.API;
 using BRITEVEX.SecondCurrency.API.Enum;
 using BRITEVEX.TextValueFormatter;
+using SF.Common.Logging;
 using XLog;
 using SF.Common.View.Communication;
 using SF.Common.UI;

@@ -2,12 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using EventBus;
+using Monosyne.Ext;
 using EventBus.Events.Data;
 using EventBus.Request.Publish;
-using Evtero.Ext;
 using SF.Common.Controllers.Infra;
 using BRITEVEX.InGameStore.Api.EventBus.AvailablePages;
 using BRITEVEX.InGameStore.View;
+using SF.Common.Logging;
 using XLog;
 
 namespace BRITEVEX.InGameStore.Controller

@@ -1,6 +1,7 @@
 using System.Threading.Tasks;
 using EventBus;
 using SF.Common.View;
+using SF.Common.UI;
 using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.CommonViews.Overlays;
 using BRITEVEX.InGameStore.Analytics;

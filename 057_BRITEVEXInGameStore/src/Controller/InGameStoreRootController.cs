@@ -7,7 +7,6 @@ using SF.Common.Controllers.Infra;
 using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.InGameStore.Api.EventBus.PetStore;
 using BRITEVEX.InGameStore.Contracts;
-using BRITEVEX.InGameStore.Exceptions;
 using BRITEVEX.InGameStore.Model;
 using BRITEVEX.InGameStore.View;
 using BRITEVEX.Segmentation.API;

@@ -27,7 +27,6 @@ using BRITEVEX.InGameStore.Model.GemsOffer;
 using BRITEVEX.InGameStore.Model.PetStore;
 using BRITEVEX.InGameStore.View;
 using BRITEVEX.InGameStore.View.PetStore;
-using BRITEVEX.Payments.API.Contracts.Model.PaymentSystems;
 using BRITEVEX.Payments.API.Contracts.Service;
 using BRITEVEX.Payments.API.Model;
 using BRITEVEX.RemoteResourcesExtensions.Assets;
@@ -84,7 +83,7 @@ namespace BRITEVEX.InGameStore.Controller
             _lootBoxController.WithData("happyPaws");
 
             _availablePriceCalculatorController = AddController<AvailablePriceCalculatorController>();
-            _availablePriceCalculatorController.WithData(_storeModel, GetCurrentCurrency(), additionalResourcesSupport: false);
+            _availablePriceCalculatorController.WithData(_storeModel, GetCurrentCurrency(), notifyEveryUpdate: false);
 
             _availablePagesInfoProviderController = AddController<AvailablePagesInfoProviderController>();
 

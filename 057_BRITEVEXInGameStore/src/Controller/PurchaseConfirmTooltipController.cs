@@ -10,7 +10,6 @@ using SF.Common.UI;
 using BRITEVEX.InGameStore.View;
 using BRITEVEX.InGameStore.View.PetStore;
 using BRITEVEX.InGameStore.Contracts;
-using BRITEVEX.Payments.API.Contracts.Model.PaymentSystems;
 using BRITEVEX.Payments.API.Model;
 
 namespace BRITEVEX.InGameStore.Controller

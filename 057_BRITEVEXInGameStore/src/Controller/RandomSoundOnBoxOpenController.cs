@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Monosyne.Components.SoundSystem;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using SF.Common.Controllers.Infra;

@@ -17,7 +17,6 @@ using SF.Common.Controllers;
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;
 using SF.Common.View;
-using SF.Common.Views;
 using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.CommonViews.Overlays;
 using BRITEVEX.InGameStore.Analytics;

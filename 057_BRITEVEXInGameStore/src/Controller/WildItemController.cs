@@ -9,7 +9,6 @@ using EventBus.Extensions;
 using EventBus.Subscriptions;
 using Monosyne;
 using Monosyne.Ext;
-using Monosyne.Scene.V3.Node;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common.Controllers.Infra;
 using SF.Common.Logging;

@@ -8,6 +8,8 @@ namespace BRITEVEX.InGameStore.Model
 		Active,
 		Inactive,
 		Disabled,
-		Hide
+		Hide,
+		Bought,
+		NotAvailable
 	}
 }

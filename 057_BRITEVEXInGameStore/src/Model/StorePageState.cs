@@ -8,6 +8,8 @@ namespace BRITEVEX.InGameStore.Model
 		Active,
 		Closing,
 		Inactive,
-		Opening
+		Opening,
+		Open = Active,
+		Closed = Inactive
 	}
 }

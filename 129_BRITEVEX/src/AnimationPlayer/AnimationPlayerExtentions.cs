@@ -14,7 +14,7 @@ namespace BRITEVEX.AnimationPlayer
         /// themselves afterwards.
         /// </summary>
         public static async Task PlayAndWaitForChannelFinished(this IChannelControllable animationPlayer,
-            string channelId, AbstractIntervalAction action, CancellationToken token)
+            string channelId, AbstractIntervalAction action, CancellationToken token = default(CancellationToken))
         {
             var taskCompletionSource = new TaskCompletionSource<bool>();
             animationPlayer.AddInChannel(channelId, action);

@@ -12,7 +12,7 @@ namespace PaymentPageTemplate.API
     public class CurrencyFormatter : ICurrencyFormatter
     {
         public string FormatCostWithSign(PaymentPageTemplateOptionModel option) =>
-            option == null ? string.Empty : FormatWithSign(option.Cost, option.CurrencyId);
+            option == null ? string.Empty : FormatWithSign(option.Cost, (int)option.CurrencyId);
 
         public string FormatWithSign(double cost, int currencyId)
         {

@@ -5,6 +5,8 @@ namespace BRITEVEX.InGameStore.Model.SlotoHeroes {
 	public enum SlotoHeroesStorePurchaseTypeEnum
 	{
 		SilverLionBox,
-		ComingSoonBox
+		ComingSoonBox,
+		SlotoHeroesBlackBox,
+		DecreasedPriceBox
 	}
 }

@@ -6,6 +6,7 @@ using Monosyne.Content;
 using Monosyne.Ext;
 using BRITEVEX.TextValueFormatter.Contracts;
 using BRITEVEX.TextValueFormatter.Implementation;
+using BRITEVEX.AnimationPlayer;
 using BRITEVEX.AnimationPlayer.Contracts;
 using BRITEVEX.AnimationPlayer.Implementations;
 using BRITEVEX.AnimationBuilder.Implementation;

@@ -9,10 +9,11 @@ using Monosyne;
 using Monosyne.Components;
 using Monosyne.Events;
 using Monosyne.Ext;
+using Monosyne.Ext.Utils;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Monosyne.Utils;
-using Monosyne.Utils.Ext;
+using Monosyne.MVC;
 using SF.Common.UI;
 using SF.Common.Logging;
 using BRITEVEX.InGameStore.Contracts;
@@ -332,7 +333,7 @@ namespace BRITEVEX.InGameStore.View.SlotoHeroesStore
             for (var i = 0; i < _storeModel.Offers.Count; i++)
             {
                 var offer = _storeModel.Offers[i];
-                if (offer.BundleItemSkuId != 211)
+                if (offer.BundleItemSkuId != (SF.Common.Model.SkuId) 211)
                 {
                     Logger.Error(LogCategory.Feature | LogCategory.Init, "Incorrect offer.");
                     continue;

@@ -2,9 +2,9 @@ using System;
 using System.Linq;
 using Monosyne.Events;
 using Monosyne.Ext;
+using Monosyne.Ext.Utils;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
-using Monosyne.Utils.Ext;
 using BRITEVEX.InGameStore.Model;
 using BRITEVEX.InGameStore.Model.SlotoHeroes;
 

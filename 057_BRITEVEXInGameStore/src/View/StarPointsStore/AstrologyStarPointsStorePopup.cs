@@ -13,7 +13,6 @@ using BRITEVEX.AnimationBuilder.Implementation.Builders;
 using BRITEVEX.AnimationBuilder.Implementation.ResourceProviders;
 using BRITEVEX.AnimationPlayer;
 using BRITEVEX.AnimationPlayer.Contracts;
-using BRITEVEX.AnimationPlayer.Implementation;
 using BRITEVEX.InGameStore.Model;
 using BRITEVEX.InGameStore.Model.EvroTec;
 using BRITEVEX.InGameStore.View.EvroTec;

@@ -7,10 +7,10 @@ namespace BRITEVEX.EventBusExtensions.Params
 {
     public class ContactSupportBusCommandParams
     {
-        public ContactSupportBusCommandParams(IViewContext viewContext, PopupTextDescriptor texts = null)
+        public ContactSupportBusCommandParams(IViewContext viewContext, PopupTextDescriptor textDescriptor = null)
         {
             ViewContext = viewContext;
-            Texts = texts;
+            Texts = textDescriptor;
         }
 
         public IViewContext ViewContext { get; }

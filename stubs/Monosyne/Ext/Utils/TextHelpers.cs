@@ -14,6 +14,12 @@ namespace Monosyne.Ext.Utils
                 textNode.TextRenderer.Text = text;
         }
 
+        /// <summary>Sets the node's text to the number.</summary>
+        public static void ChangeText(this AbstractNode node, double value)
+        {
+            ChangeText(node, value.ToString(System.Globalization.CultureInfo.InvariantCulture));
+        }
+
         public static string GetVisualText(this AbstractTextRendererNode node) => node?.TextRenderer.Text ?? string.Empty;
 
         /// <summary>The text node's text with the value in its place holder ({0}); the value alone when the text has none.</summary>

@@ -108,7 +108,7 @@ namespace Monosyne.Scene.V3
         /// The nodes below this one whose id fits the pattern, "{0}" standing for a number (item_{0}: item_0,
         /// item_1, ...), in number order.
         /// </summary>
-        public IEnumerable<T> GetAllChildByPattern<T>(string pattern) where T : class
+        public IList<T> GetAllChildByPattern<T>(string pattern) where T : class
         {
             var parts = pattern.Split(new[] { "{0}" }, StringSplitOptions.None);
             var regex = new Regex("^" + string.Join("(\\d+)", parts.Select(Regex.Escape)) + "$");

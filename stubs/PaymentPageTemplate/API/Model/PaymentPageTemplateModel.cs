@@ -14,6 +14,10 @@ namespace PaymentPageTemplate.API.Model
         [JsonProperty("options")]
         public List<PaymentPageTemplateOptionModel> Options { get; set; } = new List<PaymentPageTemplateOptionModel>();
 
+        /// <summary>The page's card holders (its places), each with its cards and their options.</summary>
+        [JsonProperty("cardHolders")]
+        public PaymentPageTemplateCardHolderModel[] CardHolders { get; set; }
+
         [JsonIgnore]
         public PaymentPageTemplateOptionModel FirstPaymentOption => Options?.FirstOrDefault();
     }

@@ -1,6 +1,6 @@
 // Stand-in for the framework's payment page option (PaymentPageTemplate.API.Model.PaymentPageTemplateOptionModel): one
 // offer a payment page shows: its page attribute (the offer's id at the payment service; 0 is no offer), its price and
-// the currency it is paid in (and the store product that sells it).
+// the currency it is paid in, its price before a sale (and the store product that sells it).
 using Newtonsoft.Json;
 
 namespace PaymentPageTemplate.API.Model
@@ -14,7 +14,11 @@ namespace PaymentPageTemplate.API.Model
         public double Cost { get; set; }
 
         [JsonProperty("currencyId")]
-        public int CurrencyId { get; set; }
+        public BRITEVEX.Payments.API.Model.CurrencyId CurrencyId { get; set; }
+
+        /// <summary>The price before the sale (0 when there is none).</summary>
+        [JsonProperty("oldCost")]
+        public double OldCost { get; set; }
 
         /// <summary>The product the device's store sells for the option (a real-money option).</summary>
         [JsonProperty("mobileProductName")]

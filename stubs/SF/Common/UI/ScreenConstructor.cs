@@ -67,6 +67,10 @@ namespace SF.Common.UI
         InMemoryAccess,
         GalrorioDialogs,
         MainScreen,
-        Multi
+        Multi,
+        SceneStack,
+        Attach,
+        Base,
+        Standard
     }
 }

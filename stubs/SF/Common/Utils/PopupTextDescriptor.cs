@@ -4,10 +4,10 @@ namespace SF.Common.Utils
 {
     public class PopupTextDescriptor
     {
-        public PopupTextDescriptor(string title, string message, string buttonText)
+        public PopupTextDescriptor(string title, string text, string buttonText)
         {
             Title = title;
-            Message = message;
+            Message = text;
             ButtonText = buttonText;
         }
 

@@ -20,6 +20,20 @@ namespace BRITEVEX.Payments.API.Model
         SlotoStore,
         VipIntroOffer,
         ToOpenOrderSlot,
-        RollingOffer
+        RollingOffer,
+        /// <summary>The in-game stores' pages (057).</summary>
+        AstrologyGems,
+        AstrologyGmGems,
+        AstrologyPts,
+        Attempted,
+        EvroTec_FunPoints,
+        ExtraPromoVariant,
+        ExtraPromoVariantGm,
+        GameMania_Fun,
+        PackSpecialOffer,
+        Pets_Shop_Gems_Offer,
+        Pets_Shop_Happy_Paws,
+        PuzzleStore,
+        SlotoHeroes
     }
 }

@@ -13,6 +13,9 @@ namespace BRITEVEX.Payments.API.Model
         PurchaseFailed,
         GeneralError,
         Error,
-        AcquireMoreCurrencyAndRetry
+        AcquireMoreCurrencyAndRetry,
+        Successful = Success,
+        InsufficientFunds = NotEnoughBalance,
+        NotEnoughPlayerBalance = NotEnoughBalance
     }
 }
