@@ -37,12 +37,15 @@ namespace Game.Tests
             BRITEVEX.SweetToothCoinGrab.BonusGameContainer.SweetToothFactoryCoinGrabBonusConstants.BonusPopupResourcePath,
             BRITEVEX.WheelHappyPaws.BonusGameContainer.HappyPawsWheelBonusConstants.BonusResourcePath,
             BRITEVEX.WheelCubsAndJoeys.BonusGameContainer.CubsAndJoeysWheelBonusConstants.BonusResourcePath,
+            "MultiWheel/RapidChili/game/scene@.object",
+            BRITEVEX.GetMeAStoryMajorBonus.BonusGameContainer.GetMeAStoryMajorBonusConstants.ResourcePath,
         };
 
         /// <summary>Scenes whose items the games find by walking them: the ids below the scene's root, one a line.</summary>
         private static readonly Dictionary<string, string> SceneTrees = new Dictionary<string, string>
         {
             [BRITEVEX.SuperBucksBonus.BonusGameContainer.SuperBucksBonusConstants.BonusResourcePath] = "game/item_0\ngame/item_1\ngame/item_2",
+            ["ChooseFeatureBonusModule/MoneyCase/game/scene@.object"] = "game/item_0\ngame/item_1",
         };
 
 
@@ -163,6 +166,58 @@ namespace Game.Tests
             Assert.Equal((10, 2), (reward.FreeSpins, reward.Multiplier));
         }
 
+        [Fact]
+        public void ChosenFeatureIsShownOnThePickedItemAndItsFreeSpinsGranted()
+        {
+            // Two previewed features; the service completes the free-spins one (sku 102) for the pick.
+            var preview = "{\"info\":{},\"items\":[],\"combinations\":[" +
+                "{\"combinationId\":0,\"features\":[],\"rewards\":[{\"type\":\"SKU\",\"value\":102,\"info\":{\"amount\":10}}]}," +
+                "{\"combinationId\":1,\"features\":[],\"rewards\":[{\"type\":\"SKU\",\"value\":198,\"info\":{\"amount\":3}}]}]}";
+            Start("CashSquadMoneyCase", preview, (1, "{\"gameOver\":true,\"selectedItems\":[{\"itemId\":1}],\"combinations\":[" +
+                "{\"combinationId\":0,\"complete\":true,\"features\":[],\"rewards\":[{\"type\":\"SKU\",\"value\":102,\"info\":{\"freeSpinAmount\":10,\"fsMode\":2,\"totalBetValue\":300}}]}]}"));
+
+            TapItem("game", "item_1", 1);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => TextOf("txt_freeSpins_1")) == "10", 10000);
+            FeatureLogin.WaitUntil(() => _ended.Count == 1, 10000);
+            var reward = (BonusFreeSpinsRewardDataDto)_rewards.Single(r => r.Name == "BonusGameFreeSpinsGiven").Data;
+            Assert.Equal((10, 2, 300d), (reward.FreeSpins, reward.FreeSpinMode, reward.TotalBetValue));
+        }
+
+        [Fact]
+        public void FreeSpinsWheelSpinsBothWheelsAndGrantsTheWonSpinsOnItsActiveFields()
+        {
+            // Outer sectors 0-7 and inner sectors 8-15, each inner sector a feature paying free spins (goods) on fields.
+            var items = string.Join(",", Enumerable.Range(0, 16).Select(i => $"{{\"itemId\":{i},\"info\":{{\"feature\":{(i < 8 ? 0 : i - 7)}}}}}"));
+            var combinations = string.Join(",", Enumerable.Range(1, 8).Select(f =>
+                $"{{\"combinationId\":{f},\"complete\":{(f == 3).ToString().ToLowerInvariant()},\"features\":[{{\"id\":{f}}}],\"rewards\":[{{\"type\":\"GOODS\",\"info\":{{\"amount\":{f * 5},\"fsMode\":1,\"activeZones\":\"1,3\"}}}}]}}"));
+            Start("RapidChiliWheel", "{\"info\":{\"roundId\":0},\"items\":[" + items + "],\"combinations\":[" + combinations + "]}",
+                (0, "{\"roundId\":0,\"gameOver\":true,\"selectedItems\":[{\"itemId\":5},{\"itemId\":10}],\"combinations\":[" + combinations + "]}"));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => TextOf("txt_freeSpins")) == "5", 10000);
+
+            Tap("btn_start");
+            FeatureLogin.WaitUntil(() => _ended.Count == 1, 30000);
+            var reward = (BonusFreeSpinsRewardDataDto)_rewards.Single(r => r.Name == "BonusGameFreeSpinsGiven").Data;
+            Assert.Equal((15, 1), (reward.FreeSpins, reward.FreeSpinMode));
+            Assert.Equal(new[] { 1, 3 }, reward.GameFields);
+        }
+
+        [Fact]
+        public void StoryMajorBonusSpinsItsWheelsPerTheServersRoundAndGrantsTheReward()
+        {
+            // Outer sectors 0-7 pay spins (features 1-8), inner sectors 8-15 a free-spins mode (features 9-16).
+            var items = string.Join(",", Enumerable.Range(0, 16).Select(i => $"{{\"itemId\":{i},\"info\":{{\"feature\":{i + 1}}}}}"));
+            string Combinations(params int[] complete) => string.Join(",", Enumerable.Range(1, 16).Select(f =>
+                $"{{\"combinationId\":{f},\"complete\":{complete.Contains(f).ToString().ToLowerInvariant()},\"features\":[{{\"id\":{f}}}],\"rewards\":[{{\"type\":\"GOODS\",\"info\":" +
+                (f <= 8 ? $"{{\"amount\":{f * 5}}}" : $"{{\"fsMode\":{f - 8},\"totalBetValue\":200}}") + "}]}"));
+            Start("GetMeAStoryRoyalSpins", "{\"info\":{\"roundId\":0},\"items\":[" + items + "],\"combinations\":[" + Combinations() + "]}",
+                (0, "{\"roundId\":0,\"gameOver\":true,\"selectedItems\":[{\"itemId\":2},{\"itemId\":12}],\"combinations\":[" + Combinations(3, 13) + "]}"));
+
+            Tap("btn_start");
+            FeatureLogin.WaitUntil(() => _ended.Count == 1, 30000);
+            var reward = (BonusFreeSpinsRewardDataDto)_rewards.Single(r => r.Name == "BonusGameFreeSpinsGiven").Data;
+            Assert.Equal((15, 5, 200d), (reward.FreeSpins, reward.FreeSpinMode, reward.TotalBetValue));
+        }
+
         /// <summary>A wheel's sectors as the service's combinations: sector i pays prize(i).</summary>
         private static string Sectors(int count, Func<int, int> prize) => string.Join(",", Enumerable.Range(0, count).Select(i =>
             $"{{\"combinationId\":{i},\"features\":[],\"info\":{{}},\"rewards\":[{{\"type\":\"COINS\",\"info\":{{\"amount\":{prize(i)}}}}}]}}"));
@@ -196,7 +251,7 @@ namespace Game.Tests
         /// <summary>Taps the named item below the parent (as a player does while the game is not yet listening) until the game sends the pick.</summary>
         private void TapItem(string parent, string id, int pickedItem) => FeatureLogin.WaitUntil(() =>
         {
-            _app.Host.Run(() => Lobby().BfSearch<ContainerNode>(parent).BfSearch<WidgetNode>(id).Tap());
+            _app.Host.Run(() => Lobby().BfSearch<ContainerNode>(parent)?.BfSearch<WidgetNode>(id)?.Tap());
             return _server.RequestsTo("bonusgame/game/g-1/" + pickedItem).Count > 0;
         }, 10000);
 

@@ -21,6 +21,8 @@ namespace BRITEVEX.Payments.API.Model
         VipIntroOffer,
         ToOpenOrderSlot,
         RollingOffer,
+        /// <summary>The daily calendar's value pack (125's Calendar closes itself when it opens).</summary>
+        PaymentPageADailyCalendarValuePack,
         /// <summary>The in-game stores' pages (057).</summary>
         AstrologyGems,
         AstrologyGmGems,
