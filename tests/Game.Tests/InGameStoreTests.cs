@@ -9,6 +9,7 @@ using BRITEVEX.SecondCurrency.API;
 using BRITEVEX.Segmentation.API;
 using EventBus;
 using EventBus.Events.Data;
+using EventBus.Extensions;
 using Server;
 using Xunit;
 
@@ -24,11 +25,14 @@ namespace Game.Tests
     {
         private const string PetPage = "payment_pages/Pets_Shop_Happy_Paws";
 
+        private readonly string _root = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "in-game-store-tests-" + Guid.NewGuid().ToString("N"));
         private readonly GameServerStandIn _server = GameServerStandIn.Start();
         private readonly TestApp _app;
 
         public InGameStoreTests()
         {
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.InGameStore");
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
         }
@@ -38,13 +42,15 @@ namespace Game.Tests
             _app.Dispose();
             _server.Dispose();
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            System.IO.Directory.Delete(_root, true);
         }
 
-        /// <summary>A page of three boxes (the pet store's three), each an option at its place, priced in green gems.</summary>
-        private static string Page(params double[] costs) =>
+        /// <summary>A page of three boxes (the pet store's three, at places 1 to 3), each an option priced in the currency.</summary>
+        private static string Page(CurrencyId currency, params double[] costs) =>
             "{\"cardHolders\":[" + string.Join(",", costs.Select((cost, i) =>
-                "{\"positionId\":" + i + ",\"cards\":[{\"options\":[{\"pageAttributeId\":" + (100 + i) + ",\"paymentPageId\":7,\"cost\":" + cost +
-                ",\"currencyId\":" + (int)CurrencyId.GreenGems + "}]}]}")) + "]}";
+                "{\"positionId\":" + (i + 1) + ",\"cards\":[{\"options\":[{\"pageAttributeId\":" + (101 + i) + ",\"paymentPageId\":7,\"cost\":" + cost +
+                ",\"currencyId\":" + (int)currency + "}]}]}")) + "]}";
 
         private async Task<ILifetimeScope> LogInWithGreenGems(double balance)
         {
@@ -84,7 +90,7 @@ namespace Game.Tests
         [Fact]
         public async Task An_opened_store_answers_whether_its_cheapest_offer_is_affordable()
         {
-            _server.Store(PetPage, Page(30, 80, 0));
+            _server.Store(PetPage, Page(CurrencyId.GreenGems, 30, 80, 0));
 
             using (await LogInWithGreenGems(50))
             {
@@ -96,6 +102,78 @@ namespace Game.Tests
                 Assert.True(reply.ContainsAvailableOfferByCurrency);
                 Assert.Contains(_server.RequestsTo(PetPage), r => r.Method == "GET");
             }
+        }
+
+        [Fact]
+        public async Task A_box_bought_in_the_shown_pet_store_with_gems_is_opened_and_the_store_tells_it_closed()
+        {
+            _server.Store(PetPage, Page(CurrencyId.Gems, 30, 80, 120));
+            _server.Store("ips/v2/balances", "{\"balances\":[{\"currencyId\":" + (int)CurrencyId.Gems + ",\"balance\":150}]}");
+            _server.Store("payment_pages/Pets_Shop_Gems_Offer", "{\"cardHolders\":[]}");
+            _server.Store("second_currency/buy", "{\"result\":\"Success\"}");
+            _server.Store("box/g-1/open", "{\"contents\":[{\"id\":3,\"collectionSetName\":\"pets_1\",\"isNew\":true}],\"additionalInfo\":{\"completedSets\":[]}}");
+
+            using (await LogInWithGreenGems(50))
+            {
+                var bus = _app.Resolve<IEventBusService>();
+                var opened = 0;
+                var closed = new List<bool>();
+                // The pet book (125, not in the build) answers the store's questions about its pages.
+                using (bus.SubscribeRequest<UnitSerializable, PetBookPages>("BRITEVEX.PetBook", "GetAvailablePageServerIds",
+                           (_, token) => Task.FromResult(new PetBookPages { Available = new[] { "1" }, All = new[] { "1", "2" } })))
+                using (bus.SubscribeRequest<UnitSerializable, PetBookDuplicates>("BRITEVEX.PetBook", "GetDuplicates",
+                           (_, token) => Task.FromResult(new PetBookDuplicates())))
+                using (bus.SubscribeSimple("BRITEVEX.InGameStoreTopic", "LootBoxOpened", () => opened++))
+                using (bus.Subscribe<bool>("BRITEVEX.InGameStoreTopic", "BRITEVEX.InGameStoreClosed", closed.Add))
+                {
+                    OpenStore("PetStore");
+                    AskAffordable();
+                    // The store looked for a box left unopened by an earlier purchase: there is none.
+                    FeatureLogin.WaitUntil(() => _server.RequestsTo("feature/happyPaws/box/all").Any());
+                    _server.Store("feature/happyPaws/box/all", "[{\"guid\":\"g-1\",\"type\":\"happy_paws_box_bunny\"}]");
+
+                    _app.Host.Run(() => bus.SerializeAndPublish("BRITEVEX.InGameStore", "ShowInGameStoreDirectly", new UnitSerializable()));
+                    var popup = WaitForView<BRITEVEX.InGameStore.View.PetStore.PetStorePopup>();
+                    _app.Host.Run(() => FeatureLogin.Find<Monosyne.Scene.V3.Widgets.WidgetNode>(popup, "item_0").Tap());
+
+                    FeatureLogin.WaitUntil(() => opened == 1);
+                    var buy = Uri.UnescapeDataString(Assert.Single(_server.RequestsTo("second_currency/buy")).Body);
+                    Assert.Contains("page_attribute_id=101", buy);
+                    Assert.Contains("cost=30.0", buy);
+                    Assert.Contains("currency_id=" + (int)CurrencyId.Gems, buy);
+                    Assert.Equal("POST", Assert.Single(_server.RequestsTo("box/g-1/open")).Method);
+
+                    _app.Host.Run(() => popup.BackButton());
+                    FeatureLogin.WaitUntil(() => closed.Count > 0);
+                    Assert.True(closed.Last());
+                }
+            }
+        }
+
+        private T WaitForView<T>() where T : Monosyne.Scene.V3.AbstractNode
+        {
+            T view = null;
+            FeatureLogin.WaitUntil(() => (view = _app.Host.Run(() =>
+                FeatureLogin.Find<T>(_app.Resolve<SF.Common.View.Communication.IObservableViewContext>().ViewContext.View))) != null);
+            return view;
+        }
+
+        private sealed class PetBookPages : IFastSerializable
+        {
+            public string[] Available;
+            public string[] All;
+
+            public IDictionary<string, object> Serialize() =>
+                new Dictionary<string, object> { { "AvailablePageServerIds", Available }, { "PageServerIds", All } };
+        }
+
+        private sealed class PetBookDuplicates : IFastSerializable
+        {
+            public IDictionary<string, object> Serialize() =>
+                new Dictionary<string, object>
+                {
+                    { "Duplicates", new List<IDictionary<string, object>> { new Dictionary<string, object> { { "PageId", "1" }, { "Size", 6 }, { "Progress", 2 } } } }
+                };
         }
 
         private sealed class InitRequest : IFastSerializable

@@ -33,7 +33,9 @@ namespace BRITEVEX.Payments.API.Model
         PetCoins = 22,
         PuzzleCoins = 23,
         PuzzleFragment = 24,
-        PrimeCurrency = 25,
+        // The premium currency: the in-game stores seed its balance (057 StoreControllerBase) for the boxes and
+        // gem offers that their builders price in Gem/Gems.
+        PrimeCurrency = Gems,
         SlotoHeroesCoins = 26,
         LilSuperWood = 27,
         GoldCoins = 28,
