@@ -76,6 +76,10 @@ namespace SF.Common.UI
         GalrorioDialogs,
         MainScreen,
         Multi,
-        Auto
+        Auto,
+        SceneStack,
+        Attach,
+        Base,
+        Standard
     }
 }

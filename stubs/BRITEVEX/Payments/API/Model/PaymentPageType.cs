@@ -22,6 +22,20 @@ namespace BRITEVEX.Payments.API.Model
         ToOpenOrderSlot,
         RollingOffer,
         /// <summary>The daily calendar's value pack (125's Calendar closes itself when it opens).</summary>
-        PaymentPageADailyCalendarValuePack
+        PaymentPageADailyCalendarValuePack,
+        /// <summary>The in-game stores' pages (057).</summary>
+        AstrologyGems,
+        AstrologyGmGems,
+        AstrologyPts,
+        Attempted,
+        EvroTec_FunPoints,
+        ExtraPromoVariant,
+        ExtraPromoVariantGm,
+        GameMania_Fun,
+        PackSpecialOffer,
+        Pets_Shop_Gems_Offer,
+        Pets_Shop_Happy_Paws,
+        PuzzleStore,
+        SlotoHeroes
     }
 }
