@@ -10,6 +10,9 @@ namespace Messaging
         /// <summary>The name some subscribers give ReplayLast.</summary>
         LastReceived = ReplayLast,
 
+        /// <summary>The name 125's restore-your-balance service gives ReplayLast: the most recent offer.</summary>
+        ReplayLatest = ReplayLast,
+
         /// <summary>The name 125's second currency balance service gives ReplayLast.</summary>
         ReplayLastMessage = ReplayLast,
 

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Threading.Tasks;
 using BRITEVEX.RestoreYourBalance.Model;
 using BRITEVEX.RestoreYourBalance.Tracking;
@@ -10,5 +11,10 @@ namespace BRITEVEX.RestoreYourBalance.API
 		/// Reports a declined offer together with its reason.
 		/// </summary>
 		Task<object> SendDeclineOffer(RestoreYourBalanceModel model, OfferDeclineReason declineReason);
+
+		/// <summary>
+		/// Sends a bought offer's store purchase to be verified; the service restores the balance.
+		/// </summary>
+		Task<RestoreYourBalanceBuyResponse> BuyOffer(RestoreYourBalanceModel model, long pageAttributeId, IDictionary<string, string> purchase);
 	}
 }

@@ -12,6 +12,9 @@ namespace BRITEVEX.Contracts.Balance
         /// <summary>Raised with the shown balance before and after each change.</summary>
         event System.Action<double, double> Changed;
 
+        /// <summary>Raised when the balance is updated.</summary>
+        event System.Action Updated;
+
         void SetRealBalance(double realBalance);
 
         /// <summary>Adds coins to the balance and shows them.</summary>

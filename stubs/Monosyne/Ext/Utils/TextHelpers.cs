@@ -20,7 +20,7 @@ namespace Monosyne.Ext.Utils
         public static string GetVisualText(this AbstractTextRendererNode node) => node?.TextRenderer.Text ?? string.Empty;
 
         /// <summary>The text node's text with the value in its place holder ({0}); the value alone when the text has none.</summary>
-        public static string GetFormattedText(AbstractTextRendererNode node, string value)
+        public static string GetFormattedText(this AbstractTextRendererNode node, string value)
         {
             var format = node.GetVisualText();
             return format.Contains("{0}") ? string.Format(format, value) : value;

@@ -14,6 +14,14 @@ namespace PaymentPageTemplate.API.Model
         [JsonProperty("options")]
         public List<PaymentPageTemplateOptionModel> Options { get; set; } = new List<PaymentPageTemplateOptionModel>();
 
+        /// <summary>The page's card holders (its places), each with its cards and their options.</summary>
+        [JsonProperty("cardHolders")]
+        public PaymentPageTemplateCardHolderModel[] CardHolders { get; set; }
+
+        /// <summary>The page's look: the dynamic asset its art comes from.</summary>
+        [JsonProperty("dynamicUi")]
+        public PaymentPageTemplateDynamicUiModel DynamicUi { get; set; } = new PaymentPageTemplateDynamicUiModel();
+
         [JsonIgnore]
         public PaymentPageTemplateOptionModel FirstPaymentOption => Options?.FirstOrDefault();
     }

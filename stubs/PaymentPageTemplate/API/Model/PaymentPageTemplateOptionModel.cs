@@ -11,6 +11,10 @@ namespace PaymentPageTemplate.API.Model
         [JsonProperty("pageAttributeId")]
         public int PageAttributeId { get; set; }
 
+        /// <summary>The option's id on its page.</summary>
+        [JsonProperty("optionId")]
+        public int OptionId { get; set; }
+
         [JsonProperty("cost")]
         public double Cost { get; set; }
 

@@ -68,6 +68,8 @@ namespace SF.Common.UI
         None,
         GalrorioDialogs,
         MainScreen,
-        Multi
+        Multi,
+        RESOLUTION_BASED,
+        Tablet
     }
 }

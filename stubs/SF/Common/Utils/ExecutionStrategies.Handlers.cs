@@ -38,7 +38,7 @@ namespace SF.Common.Utils
             };
         }
 
-        public Func<Task<T>> IgnoreException<TException, T>(Func<Task<T>> func, T defaultValue, Func<TException, bool> filter = null)
+        public Func<Task<T>> IgnoreException<TException, T>(Func<Task<T>> func, T defaultValue = default(T), Func<TException, bool> filter = null)
             where TException : Exception
         {
             return async () =>

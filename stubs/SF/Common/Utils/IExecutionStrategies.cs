@@ -34,7 +34,7 @@ namespace SF.Common.Utils
             Func<TException, bool> filter = null, T defaultValue = default(T)) where TException : Exception;
 
         /// <summary>The call, answering defaultValue when it fails with a TException that the filter (if any) accepts.</summary>
-        Func<Task<T>> IgnoreException<TException, T>(Func<Task<T>> func, T defaultValue, Func<TException, bool> filter = null)
+        Func<Task<T>> IgnoreException<TException, T>(Func<Task<T>> func, T defaultValue = default(T), Func<TException, bool> filter = null)
             where TException : Exception;
 
         /// <summary>The call; when it fails in a way the app recovers from, the handler runs and the call answers defaultValue.</summary>

@@ -22,6 +22,8 @@ namespace BRITEVEX.Payments.API.Model
         ToOpenOrderSlot,
         RollingOffer,
         /// <summary>The daily calendar's value pack (125's Calendar closes itself when it opens).</summary>
-        PaymentPageADailyCalendarValuePack
+        PaymentPageADailyCalendarValuePack,
+        /// <summary>The restore-your-balance offer's page (125's RestoreYourBalance).</summary>
+        RestoreYourBalance
     }
 }

@@ -1,0 +1,15 @@
+// Stand-in for the payment page template library's card holder (PaymentPageTemplate.API.Model): one place on a payment
+// page, by its position, with the cards shown there.
+using Newtonsoft.Json;
+
+namespace PaymentPageTemplate.API.Model
+{
+    public class PaymentPageTemplateCardHolderModel
+    {
+        [JsonProperty("positionId")]
+        public int PositionId { get; set; }
+
+        [JsonProperty("cards")]
+        public PaymentPageTemplateCardModel[] Cards { get; set; } = new PaymentPageTemplateCardModel[0];
+    }
+}

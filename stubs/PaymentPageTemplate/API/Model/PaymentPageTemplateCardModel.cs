@@ -1,0 +1,16 @@
+// Stand-in for the payment page template library's card (PaymentPageTemplate.API.Model): one card of a card holder, with
+// the options it offers and the benefits it grants.
+using Newtonsoft.Json;
+using PaymentPageTemplate.API.Model.Benefits;
+
+namespace PaymentPageTemplate.API.Model
+{
+    public class PaymentPageTemplateCardModel
+    {
+        [JsonProperty("options")]
+        public PaymentPageTemplateOptionModel[] Options { get; set; } = new PaymentPageTemplateOptionModel[0];
+
+        [JsonProperty("benefits")]
+        public PaymentPageTemplateBenefitModel[] Benefits { get; set; } = new PaymentPageTemplateBenefitModel[0];
+    }
+}
