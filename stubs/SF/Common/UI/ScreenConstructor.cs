@@ -69,6 +69,7 @@ namespace SF.Common.UI
         GalrorioDialogs,
         MainScreen,
         Multi,
+        Auto,
         RESOLUTION_BASED,
         Tablet
     }
