@@ -1,6 +1,7 @@
 // Stand-in for the payment page template library's card (PaymentPageTemplate.API.Model): one card of a card holder, with
-// the options it offers.
+// the options it offers and the benefits it grants.
 using Newtonsoft.Json;
+using PaymentPageTemplate.API.Model.Benefits;
 
 namespace PaymentPageTemplate.API.Model
 {
@@ -8,5 +9,8 @@ namespace PaymentPageTemplate.API.Model
     {
         [JsonProperty("options")]
         public PaymentPageTemplateOptionModel[] Options { get; set; } = new PaymentPageTemplateOptionModel[0];
+
+        [JsonProperty("benefits")]
+        public PaymentPageTemplateBenefitModel[] Benefits { get; set; } = new PaymentPageTemplateBenefitModel[0];
     }
 }

@@ -18,6 +18,10 @@ namespace PaymentPageTemplate.API.Model
         [JsonProperty("cardHolders")]
         public PaymentPageTemplateCardHolderModel[] CardHolders { get; set; }
 
+        /// <summary>The page's look: the dynamic asset its art comes from.</summary>
+        [JsonProperty("dynamicUi")]
+        public PaymentPageTemplateDynamicUiModel DynamicUi { get; set; } = new PaymentPageTemplateDynamicUiModel();
+
         [JsonIgnore]
         public PaymentPageTemplateOptionModel FirstPaymentOption => Options?.FirstOrDefault();
     }

@@ -80,6 +80,8 @@ namespace SF.Common.UI
         SceneStack,
         Attach,
         Base,
-        Standard
+        Standard,
+        RESOLUTION_BASED,
+        Tablet
     }
 }

@@ -36,6 +36,8 @@ namespace BRITEVEX.Payments.API.Model
         Pets_Shop_Gems_Offer,
         Pets_Shop_Happy_Paws,
         PuzzleStore,
-        SlotoHeroes
+        SlotoHeroes,
+        /// <summary>The restore-your-balance offer's page (125's RestoreYourBalance).</summary>
+        RestoreYourBalance
     }
 }
