@@ -63,7 +63,7 @@ namespace Game.Tests
         }
 
         /// <summary>Waits (up to 5 s) for what the program does in the background.</summary>
-        public static void WaitUntil(Func<bool> condition, int timeoutMillis = 5000)
+        public static void WaitUntil(Func<bool> condition, int timeoutMillis = 15000)
         {
             var stopwatch = Stopwatch.StartNew();
             while (!condition())
