@@ -150,6 +150,69 @@ namespace Game.Tests
             }
         }
 
+        [Fact]
+        public async Task The_gems_offer_after_a_bought_box_is_paid_with_gems_when_the_player_takes_it()
+        {
+            _server.Store(PetPage, Page(CurrencyId.Gems, 30, 80, 120));
+            _server.Store("ips/v2/balances", "{\"balances\":[{\"currencyId\":" + (int)CurrencyId.Gems + ",\"balance\":150}]}");
+            // The offer's gem option stands at the place of the real-money kind (1).
+            _server.Store("payment_pages/Pets_Shop_Gems_Offer", "{\"cardHolders\":[{\"positionId\":1,\"cards\":[{\"options\":" +
+                "[{\"pageAttributeId\":500,\"paymentPageId\":8,\"cost\":20,\"currencyId\":" + (int)CurrencyId.Gems + "}]}]}]}");
+            _server.Store("second_currency/buy", "{\"result\":\"Success\"}");
+            _server.Store("box/g-1/open", "{\"contents\":[{\"id\":3,\"collectionSetName\":\"pets_1\",\"isNew\":true}],\"additionalInfo\":{\"completedSets\":[]}}");
+
+            using (await LogInWithGreenGems(50))
+            {
+                var bus = _app.Resolve<IEventBusService>();
+                var opened = 0;
+                using (bus.SubscribeRequest<UnitSerializable, PetBookPages>("BRITEVEX.PetBook", "GetAvailablePageServerIds",
+                           (_, token) => Task.FromResult(new PetBookPages { Available = new[] { "1" }, All = new[] { "1", "2" } })))
+                using (bus.SubscribeRequest<UnitSerializable, PetBookDuplicates>("BRITEVEX.PetBook", "GetDuplicates",
+                           (_, token) => Task.FromResult(new PetBookDuplicates())))
+                using (bus.SubscribeSimple("BRITEVEX.InGameStoreTopic", "LootBoxOpened", () => opened++))
+                {
+                    OpenStore("PetStore");
+                    AskAffordable();
+                    FeatureLogin.WaitUntil(() => _server.RequestsTo("feature/happyPaws/box/all").Any());
+                    _server.Store("feature/happyPaws/box/all", "[{\"guid\":\"g-1\",\"type\":\"happy_paws_box_bunny\"}]");
+
+                    _app.Host.Run(() => bus.SerializeAndPublish("BRITEVEX.InGameStore", "ShowInGameStoreDirectly", new UnitSerializable()));
+                    var popup = WaitForView<BRITEVEX.InGameStore.View.PetStore.PetStorePopup>();
+                    _app.Host.Run(() => FeatureLogin.Find<Monosyne.Scene.V3.Widgets.WidgetNode>(popup, "item_0").Tap());
+
+                    // The offer hides the store's close button while it asks.
+                    var close = _app.Host.Run(() => FeatureLogin.Find<Monosyne.Scene.V3.Widgets.ButtonNode>(popup, "closed_btn"));
+                    FeatureLogin.WaitUntil(() => !_app.Host.Run(() => close.Visible));
+                    _app.Host.Run(() => FeatureLogin.Find<Monosyne.Scene.V3.Widgets.ButtonNode>(popup, "btn_yes").Tap());
+
+                    FeatureLogin.WaitUntil(() => opened == 1);
+                    var buys = _server.RequestsTo("second_currency/buy").Select(r => Uri.UnescapeDataString(r.Body)).ToList();
+                    Assert.Equal(2, buys.Count);
+                    Assert.Contains("page_attribute_id=500", buys[1]);
+                    Assert.Contains("cost=20.0", buys[1]);
+                    Assert.Contains("source=PetStoreGemsOffer", buys[1]);
+                }
+            }
+        }
+
+        [Fact]
+        public async Task The_store_closes_when_the_slot_is_disposed()
+        {
+            _server.Store(PetPage, Page(CurrencyId.GreenGems, 30, 80, 120));
+
+            using (await LogInWithGreenGems(50))
+            {
+                OpenStore("PetStore");
+                AskAffordable();
+
+                _app.Host.Run(() => _app.Resolve<IEventBusService>().PublishSimple("BRITEVEX.Machines:SlotActivities", "SlotDisposed"));
+
+                // The store and its answers are gone with the slot.
+                await Assert.ThrowsAsync<EventBus.Request.Exceptions.EventBusNoSubscribersException>(() => _app.Resolve<IEventBusService>()
+                    .PublishRequest<AvailablePriceReply>("BRITEVEX.InGameStoreTopic", "BRITEVEX.CheckAvailablePrice").Task);
+            }
+        }
+
         private T WaitForView<T>() where T : Monosyne.Scene.V3.AbstractNode
         {
             T view = null;
