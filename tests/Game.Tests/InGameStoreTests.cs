@@ -134,7 +134,7 @@ namespace Game.Tests
 
                     _app.Host.Run(() => bus.SerializeAndPublish("BRITEVEX.InGameStore", "ShowInGameStoreDirectly", new UnitSerializable()));
                     var popup = WaitForView<BRITEVEX.InGameStore.View.PetStore.PetStorePopup>();
-                    _app.Host.Run(() => FeatureLogin.Find<Monosyne.Scene.V3.Widgets.WidgetNode>(popup, "item_0").Tap());
+                    TapBoxUntilBought(popup, "item_0");
 
                     FeatureLogin.WaitUntil(() => opened == 1);
                     var buy = Uri.UnescapeDataString(Assert.Single(_server.RequestsTo("second_currency/buy")).Body);
@@ -178,7 +178,7 @@ namespace Game.Tests
 
                     _app.Host.Run(() => bus.SerializeAndPublish("BRITEVEX.InGameStore", "ShowInGameStoreDirectly", new UnitSerializable()));
                     var popup = WaitForView<BRITEVEX.InGameStore.View.PetStore.PetStorePopup>();
-                    _app.Host.Run(() => FeatureLogin.Find<Monosyne.Scene.V3.Widgets.WidgetNode>(popup, "item_0").Tap());
+                    TapBoxUntilBought(popup, "item_0");
 
                     // The offer hides the store's close button while it asks.
                     var close = _app.Host.Run(() => FeatureLogin.Find<Monosyne.Scene.V3.Widgets.ButtonNode>(popup, "closed_btn"));
@@ -191,6 +191,25 @@ namespace Game.Tests
                     Assert.Contains("page_attribute_id=500", buys[1]);
                     Assert.Contains("cost=20.0", buys[1]);
                     Assert.Contains("source=PetStoreGemsOffer", buys[1]);
+                }
+            }
+        }
+
+        [Fact]
+        public async Task An_opened_game_mania_store_tells_its_cheapest_fun_points_price()
+        {
+            // Four offers (its fun-time and game-mania pages); the one at no cost is no offer.
+            _server.Store("payment_pages/EvroTec_FunPoints", Page(CurrencyId.Fun, 50, 20, 70, 0));
+
+            using (await LogInWithGreenGems(50))
+            {
+                var prices = new List<double>();
+                using (_app.Resolve<IEventBusService>().Subscribe<double>("BRITEVEX.InGameStoreTopic", "BRITEVEX.MinFunPointsPrice", prices.Add))
+                {
+                    OpenStore("EvroTecStore");
+
+                    FeatureLogin.WaitUntil(() => prices.Count > 0);
+                    Assert.Equal(20, Assert.Single(prices));
                 }
             }
         }
@@ -211,6 +230,20 @@ namespace Game.Tests
                 await Assert.ThrowsAsync<EventBus.Request.Exceptions.EventBusNoSubscribersException>(() => _app.Resolve<IEventBusService>()
                     .PublishRequest<AvailablePriceReply>("BRITEVEX.InGameStoreTopic", "BRITEVEX.CheckAvailablePrice").Task);
             }
+        }
+
+        /// <summary>
+        /// Taps the box as a player would until its purchase starts: the boxes take taps once the popup's show
+        /// animation has played, and the first purchase stops them taking more.
+        /// </summary>
+        private void TapBoxUntilBought(Monosyne.Scene.V3.AbstractNode popup, string box)
+        {
+            var node = _app.Host.Run(() => FeatureLogin.Find<Monosyne.Scene.V3.Widgets.WidgetNode>(popup, box));
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => node.Tap());
+                return _server.RequestsTo("second_currency/buy").Any();
+            });
         }
 
         private T WaitForView<T>() where T : Monosyne.Scene.V3.AbstractNode
