@@ -10,6 +10,7 @@ using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.RestoreYourBalance.Controller;
 using BRITEVEX.RestoreYourBalance.View;
 using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Widgets;
 using Server;
 using SF.Common.View;
 using Xunit;
@@ -57,6 +58,8 @@ namespace Game.Tests
             return found;
         }
 
+        private void Tap(ButtonNode button) => _app.Host.Run(() => button.Tap());
+
         private double Balance => _app.Host.Run(() => _session.Resolve<IBalanceProvider>().Balance.RealBalance);
 
         private void OfferInTheLobby()
@@ -96,15 +99,16 @@ namespace Game.Tests
         {
             var before = Balance;
             OfferInTheLobby();
-            _app.Host.Run(() => Shown<RestoreYourBalancePopup>()._closeBtn.Tap());
-            _app.Host.Run(() => Shown<RestoreYourBalanceAreYouSurePopup>()._closeBtn.Tap());
+            Tap(Shown<RestoreYourBalancePopup>()._closeBtn);
+            Tap(Shown<RestoreYourBalanceAreYouSurePopup>()._closeBtn);
 
             FeatureLogin.WaitUntil(() => _server.RequestsTo(DeclinePath).Count == 1);
             Assert.Equal("0", HttpUtility.ParseQueryString(_server.RequestsTo(DeclinePath)[0].Body)["decline_reason"]);
 
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<RestoreYourBalancePopupBase>(Root)) == null);
             OfferInTheLobby();
-            _app.Host.Run(() => Shown<RestoreYourBalancePopup>()._closeBtn.Tap());
-            _app.Host.Run(() => Shown<RestoreYourBalanceAreYouSurePopup>()._restoreBtn.Tap());
+            Tap(Shown<RestoreYourBalancePopup>()._closeBtn);
+            Tap(Shown<RestoreYourBalanceAreYouSurePopup>()._restoreBtn);
 
             FeatureLogin.WaitUntil(() => _server.RequestsTo(DeclinePath).Count == 2);
             Assert.Equal("10", HttpUtility.ParseQueryString(_server.RequestsTo(DeclinePath)[1].Body)["decline_reason"]);
