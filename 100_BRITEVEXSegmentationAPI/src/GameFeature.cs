@@ -315,6 +315,12 @@ namespace BRITEVEX.Segmentation.API
         /// tree: numbered 1672, where no other id is.
         /// </summary>
         PachinkoHeroGame = 1672,
+        /// <summary>
+        /// The hero puzzle card game (094) and the gems offer its out-of-picks popup shows: their ids are not in the
+        /// tree; numbered from 1681, where no other id is.
+        /// </summary>
+        PuzzleGame = 1681,
+        PagingWallet_GemsOnSaleV3 = 1682,
         CollectiblesFTUE = 1323670,
         /// <summary>
         /// Every value must fit in int, the enum's underlying type.

@@ -28,6 +28,7 @@ namespace ContentSystem.Scenes
 		Scene2 = V2,
 		Default = V3,
 		SD = Small,
-		Scene1
+		Scene1,
+		Scenes
 	}
 }

@@ -6,6 +6,9 @@ namespace BRITEVEX.HeroGameCore.Api.Model
     public enum HeroAvailability
     {
         Available,
-        Frozen
+        Frozen,
+        /// <summary>The same states under the names the puzzle card game (094) reads.</summary>
+        Enabled = Available,
+        Locked = Frozen
     }
 }

@@ -47,6 +47,11 @@ namespace BRITEVEX.TextResources
 
         public static string Popups_btnName_Ok => "OK";
 
+        /// <summary>The puzzle game's extra-pick rounds left (094's out-of-picks view); {0} is the count.</summary>
+        public static string Puzzlegame_Shiny_OutOfPicks_RoundsLeft_Single => "{0} round left";
+
+        public static string Puzzlegame_Shiny_OutOfPicks_RoundsLeft_Plural => "{0} rounds left";
+
         public static string Popups_btnName_Go => "Go";
 
         public static string Popups_btnName_BackToLobby => "Back to lobby";

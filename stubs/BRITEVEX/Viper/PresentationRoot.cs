@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 
 namespace BRITEVEX.Viper
 {
-    public class PresentationRoot : PresenterBase
+    public class PresentationRoot : HierarchicalContainer<PresenterBase>
     {
         private readonly Action _dispose;
 

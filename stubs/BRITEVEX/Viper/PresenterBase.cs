@@ -106,7 +106,7 @@ namespace BRITEVEX.Viper
         }
 
         /// <summary>Whether the presenter has ended (completed, failed or disposed).</summary>
-        protected bool Completed => IsDisposed || _completion.Task.IsCompleted;
+        public bool Completed => IsDisposed || _completion.Task.IsCompleted;
 
         /// <summary>The children running now.</summary>
         protected IReadOnlyList<PresenterBase> Children

@@ -15,6 +15,8 @@ namespace Monosyne.Components
         DoNotDispose,
         /// <summary>Only taken out of the scene, as Scene (130's tutorial views, kept to be shown again).</summary>
         PreservePacking = Scene,
+        /// <summary>Only taken out of the scene, as Scene (094's puzzle board detaches its cells).</summary>
+        Detach = Scene,
         /// <summary>Only taken out of its container, as Scene (130's fade node, moved under the highlight masks).</summary>
         Container = Scene,
         /// <summary>Disposed with its removal, as Dispose (088's Inbox removes its rows so).</summary>

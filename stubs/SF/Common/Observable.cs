@@ -336,5 +336,29 @@ namespace SF.Common
                 return await onError(e);
             }
         }
+        /// <summary>Runs the action once the task is done, whatever its outcome; the task's result or failure stays.</summary>
+        public static async Task<T> Finally<T>(this Task<T> task, Action action)
+        {
+            try
+            {
+                return await task;
+            }
+            finally
+            {
+                action();
+            }
+        }
+
+        /// <summary>The task's result, or a TimeoutException once the time passes first (cancelled with the token).</summary>
+        public static async Task<T> WithTimeout<T>(this Task<T> task, TimeSpan timeout, CancellationToken token = default(CancellationToken))
+        {
+            var finished = await Task.WhenAny(task, Task.Delay(timeout, token));
+            if (finished != task)
+            {
+                token.ThrowIfCancellationRequested();
+                throw new TimeoutException();
+            }
+            return await task;
+        }
     }
 }

@@ -40,6 +40,9 @@ namespace BRITEVEX.CommonViews.Popups
         public GenericErrorPopup SlotoCardsMaintenance() =>
             With(BRITEVEX.TextResources.AppResources.Popups_title_OopsEMark, BRITEVEX.TextResources.AppResources.SlotoCards_ErrorConfig_Line2);
 
+        /// <summary>The given title and message (the OK button keeps its own text).</summary>
+        public GenericErrorPopup WithText(SF.Common.Utils.PopupTextDescriptor text) => With(text.Title, text.Message);
+
         private GenericErrorPopup With(string title, string message)
         {
             Title.Text = title;

@@ -13,5 +13,7 @@ namespace BRITEVEX.CommonViews.Popups
         GenericErrorPopup SavingProfileError();
 
         GenericErrorPopup SlotoCardsMaintenance();
+
+        GenericErrorPopup WithText(SF.Common.Utils.PopupTextDescriptor text);
     }
 }

@@ -27,5 +27,9 @@ namespace BRITEVEX.Viper.Extensions
             TView view = tag == null ? factory.CreateAndInitialize<TImplementation>() : factory.CreateAndInitialize<TImplementation>(tag);
             return Task.FromResult(view);
         }
+
+        /// <summary>The view made now, over its scene for the tag (when given).</summary>
+        protected TView GetView(object parameters, object tag = null) =>
+            ResolveViewAsync(parameters, CancellationToken.None, tag).Result;
     }
 }

@@ -13,6 +13,8 @@ namespace SF.Common.Model
         DailyTreat = 2,
         /// <summary>SlotoBucks (125's second currency), the SKU 088 and 089 number 200031.</summary>
         SlotoBucksSync = 200031,
+        /// <summary>The second currency (gems) as 094's gems offer names it: the same SKU.</summary>
+        SECOND_CURRENCY = SlotoBucksSync,
         BallinkoCompensation,
         BallinkoCompletion,
         BlastCompensation,

@@ -68,6 +68,11 @@ namespace SF.Common.UI
         None,
         GalrorioDialogs,
         MainScreen,
-        Multi
+        Multi,
+        UpperLevel,
+        Value,
+        Transient,
+        Top,
+        Container
     }
 }

@@ -1,7 +1,7 @@
 namespace BRITEVEX.PuzzleCardGame.Game.Minigame.Interactor {
     using System.Collections.Generic;
     using System.Linq;
-    using BonusGame.Api.Model.Dto.V1;
+    using global::BonusGame.Api.Model.Dto.V1;
     using Common.Model;
     using Newtonsoft.Json;
     using BRITEVEX.PuzzleCardGame.API;

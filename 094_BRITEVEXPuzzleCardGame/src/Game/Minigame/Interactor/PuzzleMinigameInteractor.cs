@@ -2,7 +2,7 @@ namespace BRITEVEX.PuzzleCardGame.Game.Minigame.Interactor {
     using System.Linq;
     using System.Threading.Tasks;
     using ApiCommunication.Exceptions;
-    using BonusGame.Api.Service.V1;
+    using global::BonusGame.Api.Service.V1;
     using Common.Model;
     using Core.Utils;
     using Storage;
@@ -56,7 +56,7 @@ namespace BRITEVEX.PuzzleCardGame.Game.Minigame.Interactor {
             var gameApiState = await Exec.AsyncBlock(
                 () => _service.GetGamePreview(this._gameContext.GameId, false)
             ).With(
-                func => this._executionStrategies.ReturnOnException<ApiResponseException, BonusGame.Api.Model.Dto.V1.BonusGameApiPreviewDto>(func, null)
+                func => this._executionStrategies.ReturnOnException<ApiResponseException, global::BonusGame.Api.Model.Dto.V1.BonusGameApiPreviewDto>(func, null)
             ).With(
                 func => this._executionStrategies.ReturnOnRecoverableException(func, null)
             ).Build();

@@ -1,7 +1,8 @@
 namespace BRITEVEX.PuzzleCardGame.Game.Minigame.Interactor {
     using System.Linq;
     using System.Threading.Tasks;
-    using BonusGame.Api.Service.V1;
+    using global::BonusGame.Api.Service.V1;
+    using ApiCommunication.Network;
     using Common.Model;
     using Core;
     using Core.Utils;
@@ -40,7 +41,7 @@ namespace BRITEVEX.PuzzleCardGame.Game.Minigame.Interactor {
             var gameApiState = await Exec.AsyncBlock(
                 () => _service.PlayBonusGame(this._gameContext.GameId, pickedItemId, false)
             ).With(
-                func => this._executionStrategies.ReturnOnException<NoResponseException, BonusGame.Api.Model.Dto.V1.BonusGameApiPlayDto>(func, null)
+                func => this._executionStrategies.ReturnOnException<NoResponseException, global::BonusGame.Api.Model.Dto.V1.BonusGameApiPlayDto>(func, null)
             ).With(
                 func => this._executionStrategies.ReturnOnRecoverableException(func, null)
             ).Build();

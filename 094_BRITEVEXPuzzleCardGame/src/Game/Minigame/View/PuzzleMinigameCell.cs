@@ -6,7 +6,6 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 
-using static SF.Common.UI.InputHandler;
 
 using Monosyne;
 using Monosyne.Content;

@@ -23,7 +23,7 @@ using BRITEVEX.HeroGameCore.Api;
 using BRITEVEX.PuzzleCardGame.Game.Common.View;
 using BRITEVEX.PuzzleCardGame.Game.Minigame.Presenter;
 using BRITEVEX.Segmentation.API;
-using SM.StateMachineExtensions;
+using BRITEVEX.StateMachineExtensions;
 using BRITEVEX.Viper.Extensions;
 using BRITEVEX.ElevatorMiniGame.Api;
 

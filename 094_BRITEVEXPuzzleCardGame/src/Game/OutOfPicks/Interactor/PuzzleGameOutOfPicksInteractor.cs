@@ -3,10 +3,11 @@ using System.Linq;
 using System.Threading.Tasks;
 
 using ApiCommunication.Exceptions;
+using ApiCommunication.Network;
 
 using Autofac;
 
-using BonusGame.Api.Service.V1;
+using global::BonusGame.Api.Service.V1;
 
 using Core;
 using Core.Utils;
@@ -23,15 +24,11 @@ using BRITEVEX.PuzzleCardGame.Game.Minigame.Storage;
 using BRITEVEX.PuzzleCardGame.Game.OutOfPicks.Service;
 using BRITEVEX.Segmentation.API;
 
-using _DP = BRITEVEX.PuzzleCardGame.Game.Common.Contract.Data;
-using _BP = BonusGame.Api.Model.Dto.V1;
+using _BP = global::BonusGame.Api.Model.Dto.V1;
 
-using BonusGame.Controller;
+using BRITEVEX.BonusGame.Controller;
 
-using static SF.Common.CommonData;
-using static SF.Common.Service.ServiceData;
 
-using InfrastructureObj = SF.Common.Infrastructure.Object.ObjectStorageSharedInstance<SF.Common.Infrastructure.Infrastructure>;
 
 namespace BRITEVEX.PuzzleCardGame.Game.OutOfPicks.Interactor
 {
@@ -67,9 +64,9 @@ namespace BRITEVEX.PuzzleCardGame.Game.OutOfPicks.Interactor
 
         /// <summary>
         /// A completed item counts as a reward only once its reward type has moved past
-        /// Uninitialized.
+        /// None.
         /// </summary>
-        public bool HasAnyReward => _storage.CompletedItems.Any(i => i.Reward.Type != PuzzleGameRewardType.Uninitialized);
+        public bool HasAnyReward => _storage.CompletedItems.Any(i => i.Reward.Type != PuzzleGameRewardType.None);
 
         public bool HasPurchases => _storage.PurchasesLeft.Value > 0;
 

@@ -4,10 +4,7 @@ using BRITEVEX.PuzzleCardGame.Game.Common.Model;
 using BRITEVEX.PuzzleCardGame.Game.Common.View;
 using BRITEVEX.PuzzleCardGame.Game.Minigame.Storage;
 
-using static SF.Common.CommonData;
-using static SF.Common.Service.ServiceData;
 
-using InfrastructureObj = SF.Common.Infrastructure.Object.ObjectStorageSharedInstance<SF.Common.Infrastructure.Infrastructure>;
 using System.Linq;
 
 namespace BRITEVEX.PuzzleCardGame.Game.OutOfPicks.Interactor

@@ -28,7 +28,7 @@ namespace BRITEVEX.PuzzleCardGame.Game.OutOfPicks.View
         void UpdateHeader(bool value);
     }
     
-    public interface IPuzzleGameOutOfPicksViewProvider
+    public partial interface IPuzzleGameOutOfPicksViewProvider
     {
         IPuzzleGameOutOfPicksView GetCurrentView();
     }

@@ -1,7 +1,7 @@
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
-using PuzzleCardGame;
+
 
 namespace BRITEVEX.PuzzleCardGame.Game.OutOfPicks.View
 {

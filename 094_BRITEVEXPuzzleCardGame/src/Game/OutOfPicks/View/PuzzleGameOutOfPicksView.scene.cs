@@ -8,7 +8,7 @@ using Monosyne.Content;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
-using PuzzleCardGame;
+
 using SF.Common.Model;
 using SF.Common.Network;
 using SF.Common.UI;

@@ -8,7 +8,7 @@ namespace BRITEVEX.PuzzleCardGame.Game.OutOfPicks.View
     /// <summary>
     /// Marker interface so the provider can be resolved by its own type.
     /// </summary>
-    public interface IPuzzleGameOutOfPicksViewProvider : IViewProvider<IPuzzleGameOutOfPicksView>
+    public partial interface IPuzzleGameOutOfPicksViewProvider : IViewProvider<IPuzzleGameOutOfPicksView>
     {
     }
 

@@ -3,8 +3,9 @@ namespace BRITEVEX.PuzzleCardGame.Game.Recovery.Command
     using System.Linq;
     using System.Threading;
     using System.Threading.Tasks;
-    using BonusGame.Api.Model.Dto;
-    using BonusGame.Api.Service.V1;
+    using global::BonusGame.Api.Model.Dto;
+    using global::BonusGame.Api.Service.V1;
+    using ApiCommunication.Network;
     using Core;
     using Core.Utils;
     using SF.Common.Utils;

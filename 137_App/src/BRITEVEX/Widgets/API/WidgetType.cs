@@ -6,5 +6,18 @@ namespace BRITEVEX.Widgets.API
         Trophies,
         QuickBuyOffer,
         Snakes,
+        /// <summary>The hero puzzle game's lobby widgets (094's HeroWidgetController and skins), by their looks.</summary>
+        ShinySlotoCity,
+        ShinyTV,
+        ShinyCelebrations,
+        ShinySlotoShow,
+        ShinySlotoShowEntrance,
+        ShinySlotoShowBonusBanner,
+        SlotoCityShiny,
+        TvShiny,
+        CelebrationsOfEuropeaShiny,
+        SlotoShowShiny,
+        SlotoShowCastleShiny,
+        Dummy,
     }
 }

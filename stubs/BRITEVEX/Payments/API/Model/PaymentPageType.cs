@@ -22,6 +22,8 @@ namespace BRITEVEX.Payments.API.Model
         ToOpenOrderSlot,
         RollingOffer,
         /// <summary>The daily calendar's value pack (125's Calendar closes itself when it opens).</summary>
-        PaymentPageADailyCalendarValuePack
+        PaymentPageADailyCalendarValuePack,
+        /// <summary>The store's partner offer page, whose gems options 094's out-of-picks popup offers.</summary>
+        SHOW_STORE_PURCHASE_SLOTOCITY_PARTNER_OFFER_ON_SHOW_STORE
     }
 }

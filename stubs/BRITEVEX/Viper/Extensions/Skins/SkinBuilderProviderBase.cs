@@ -16,7 +16,10 @@ namespace BRITEVEX.Viper.Extensions.Skins
             _skins = skins.ToList();
         }
 
+        /// <summary>The builder given for a skin id none of the skins has (when none is named "Default").</summary>
+        protected virtual ISkinBuilder DefaultSkinBuilder => null;
+
         public ISkinBuilder GetSkinBuilder(string skinId) =>
-            _skins.FirstOrDefault(s => s.SkinId == skinId) ?? _skins.FirstOrDefault(s => s.SkinId == DefaultSkinId);
+            _skins.FirstOrDefault(s => s.SkinId == skinId) ?? _skins.FirstOrDefault(s => s.SkinId == DefaultSkinId) ?? DefaultSkinBuilder;
     }
 }

@@ -1,0 +1,5 @@
+namespace BRITEVEX.PuzzleCardGame.API.Parameters
+{
+    // The puzzle card game API's parameters namespace, which 094's hero widget imports; its parameters are in
+    // BRITEVEX.PuzzleCardGame.API.Commands.
+}

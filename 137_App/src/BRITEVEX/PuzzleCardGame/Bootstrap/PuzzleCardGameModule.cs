@@ -1,0 +1,26 @@
+using Autofac;
+using EventBus.Extensions.Commands;
+using BRITEVEX.PuzzleCardGame.Bootstrap.Command;
+using BRITEVEX.PuzzleCardGame.Game.Recovery.Command;
+using BRITEVEX.PuzzleCardGame.Game.Root.Storage;
+using SF.Common.UI.ViewContext;
+
+namespace BRITEVEX.PuzzleCardGame.Bootstrap
+{
+    /// <summary>
+    /// The hero puzzle card game (094), named by ModulesRegistratorCommand: its commands on "BRITEVEX.PuzzleCardGame"
+    /// and the restore lookup (the ids of a game type's unfinished games), with the feature's storage and the view
+    /// context register its lobby widget keeps its locked contexts in.
+    /// </summary>
+    public class PuzzleCardGameModule : Module
+    {
+        protected override void Load(ContainerBuilder builder)
+        {
+            builder.RegisterType<PuzzleCardGameCommandsBinder>().As<IEventBusCommandsBinder>().AsSelf().SingleInstance();
+            builder.RegisterType<GetPuzzleCardGameIdsToRestoreEventBusCommand>().As<IEventBusCommand>().AsSelf();
+            builder.RegisterType<GetPuzzleCardGameIdsToRestoreCommand>().As<IGetPuzzleCardGameIdsToRestoreCommand>();
+            builder.RegisterType<PuzzleCardGameFeatureStorage>().As<IPuzzleCardGameFeatureStorage>().SingleInstance();
+            builder.RegisterType<ViewContextRegister>().As<IViewContextRegister>().SingleInstance();
+        }
+    }
+}
