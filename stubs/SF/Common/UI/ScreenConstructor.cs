@@ -73,6 +73,7 @@ namespace SF.Common.UI
         Value,
         Transient,
         Top,
-        Container
+        Container,
+        Auto
     }
 }
