@@ -31,6 +31,7 @@ namespace ContentSystem.Scenes
 		Scene1,
 		Version_3_0 = V3,
 		Ps,
-		Size640x960
+		Size640x960,
+		Scenes
 	}
 }

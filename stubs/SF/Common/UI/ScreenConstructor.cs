@@ -82,6 +82,11 @@ namespace SF.Common.UI
         Base,
         Standard,
         RESOLUTION_BASED,
-        Tablet
+        Tablet,
+        UpperLevel,
+        Value,
+        Transient,
+        Top,
+        Container
     }
 }
