@@ -86,7 +86,6 @@ namespace SF.Common.UI
         UpperLevel,
         Value,
         Transient,
-        Top,
-        Container
+        Top
     }
 }
