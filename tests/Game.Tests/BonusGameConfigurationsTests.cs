@@ -44,6 +44,13 @@ namespace Game.Tests
             "MultiWheel/NotreDame/game/scene@.object",
             "MultiWheel/NotreDame/game/scene_start@.object",
             "MultiWheel/NotreDame/game/scene_end@.object",
+            BRITEVEX.SydneyBonus.BonusGameContainer.SydneyBonusConstants.BonusGameWelcomePopupsResourcePath,
+            BRITEVEX.SydneyBonus.BonusGameContainer.SydneyBonusConstants.BonusGameEndPopupsResourcePath,
+            BRITEVEX.LaMuseumBonus.BonusGameContainer.LaMuseumBonusConstants.StartPopupResourcePath,
+            BRITEVEX.LaMuseumBonus.BonusGameContainer.LaMuseumBonusConstants.EndPopupResourcePath,
+            BRITEVEX.LaMuseumBonus.BonusGameContainer.LaMuseumBonusConstants.JackpotPopupResourcePath,
+            "PickBonus/PreciousGems/game/scene_start@.object",
+            "PickBonus/PreciousGems/game/scene_end@.object",
         };
 
         /// <summary>Scenes whose items the games find by walking them: the ids below the scene's root, one a line.</summary>
@@ -52,6 +59,9 @@ namespace Game.Tests
             [BRITEVEX.SuperBucksBonus.BonusGameContainer.SuperBucksBonusConstants.BonusResourcePath] = "game/item_0\ngame/item_1\ngame/item_2",
             ["ChooseFeatureBonusModule/MoneyCase/game/scene@.object"] = "game/item_0\ngame/item_1",
             [BRITEVEX.PickWildIconBonus.BonusGameContainer.CalaveraMilestoneConstants.MiniGameResourcePath] = "game/step_0_item_0\ngame/step_0_item_1\ngame/step_0_item_2",
+            [BRITEVEX.SydneyBonus.BonusGameContainer.SydneyBonusConstants.BonusGameResourcePath] = "main/item_0\nmain/item_1\nmain/item_2",
+            [BRITEVEX.LaMuseumBonus.BonusGameContainer.LaMuseumBonusConstants.BonusResourcePath] = "main/item_0\nmain/item_1\nmain/item_2\nmain/item_3",
+            ["PickBonus/PreciousGems/game/scene@.object"] = "main_mc/item_0\nmain_mc/item_1\nmain_mc/item_2\nmain_mc/item_3",
         };
 
 
@@ -286,6 +296,85 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _ended.Count == 1, 15000);
             var replaced = (Dictionary<int, int>)_rewards.Single(r => r.Name == "BonusGameInfo").Data;
             Assert.Equal(new Dictionary<int, int> { [5] = 0 }, replaced);
+        }
+
+        [Fact]
+        public void SydneyCoinTossClimbsToTheServersStairAndPaysTheBetTimesItsMultiplier()
+        {
+            // Three stairs paying x2, x5 and x10 the bet (100); the toss of heads (item 1) ends on the matched second stair.
+            string Stairs(int matched) => string.Join(",", new[] { 2, 5, 10 }.Select((m, i) =>
+                $"{{\"combinationId\":{i},\"features\":[{{\"id\":{i},\"matched\":{(i == matched).ToString().ToLowerInvariant()}}}],\"rewards\":[{{\"type\":\"COINS_MULTIPLIER\",\"value\":{m}}}]}}"));
+            var items = string.Join(",", Enumerable.Range(0, 3).Select(i => $"{{\"itemId\":{i},\"info\":{{\"selected\":false}}}}"));
+            Start("Sydney", "{\"info\":{\"roundId\":0,\"seed\":100,\"picksLeft\":3,\"gameRound\":0},\"items\":[" + items + "],\"combinations\":[" + Stairs(-1) + "]}",
+                (1, "{\"gameOver\":true,\"info\":{\"picksLeft\":3,\"gameRound\":1},\"selectedItems\":[{\"itemId\":1,\"info\":{\"selected\":true}}],\"combinations\":[" + Stairs(1) + "]}"));
+
+            // The start popup's button, then the heads.
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("btn_start")?.Tap());
+                _app.Host.Run(() => Lobby().BfSearch<ContainerNode>("main")?.BfSearch<WidgetNode>("item_1")?.Tap());
+                return _server.RequestsTo("bonusgame/game/g-1/1").Count > 0;
+            }, 10000);
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("btn_backToGame")?.Tap());
+                return _ended.Count == 1;
+            }, 30000);
+            var prize = (BonusGameWinDataDto)_rewards.Single(r => r.Name == "BonusGameFinishedWithPrize").Data;
+            Assert.Equal(500d, prize.WinAmount);
+        }
+
+        [Fact]
+        public void LaMuseumJackpotSetPaysTheJackpotTheMachineGaveTheGame()
+        {
+            // Set 0 is the jackpot (no multiplier of its own), sets 1-3 pay 5, 10 and 15 times the average bet (2).
+            var sets = string.Join(",", Enumerable.Range(0, 4).Select(i => $"{{\"combinationId\":{i},\"features\":[],\"info\":{{\"featureId\":{i}}},\"rewards\":[" +
+                (i == 0 ? "" : $"{{\"type\":\"COINS_MULTIPLIER\",\"value\":{i * 5}}}") + "]}"));
+            string Items(int selected) => string.Join(",", Enumerable.Range(0, 4).Select(i =>
+                $"{{\"itemId\":{i},\"info\":{{\"selected\":{(i == selected).ToString().ToLowerInvariant()},\"feature\":{(i + 2) % 4}}}}}"));
+            Start("LaMuseum", "{\"jackpot\":5000}", "{\"info\":{\"seed\":2},\"items\":[" + Items(-1) + "],\"combinations\":[" + sets + "]}",
+                (2, "{\"gameOver\":true,\"info\":{},\"selectedItems\":[" + Items(2) + "],\"combinations\":[" + sets + "]}"));
+
+            // The start popup's button, then the picture.
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("btn_start")?.Tap());
+                _app.Host.Run(() => Lobby().BfSearch<ContainerNode>("main")?.BfSearch<WidgetNode>("item_2")?.Tap());
+                return _server.RequestsTo("bonusgame/game/g-1/2").Count > 0;
+            }, 10000);
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("btn_backToGame_JP")?.Tap());
+                return _ended.Count == 1;
+            }, 30000);
+            var prize = (BonusGameWinDataDto)_rewards.Single(r => r.Name == "BonusGameFinishedWithPrize").Data;
+            Assert.Equal(5000d, prize.WinAmount);
+        }
+
+        [Fact]
+        public void PreciousGemstoneClimbsTheCompletedStairAndPaysItsMultiplierOnce()
+        {
+            // Five stairs paying 5, 10, ... 25 times the average bet (100); the last pick completes the second.
+            string Stairs(int complete) => string.Join(",", Enumerable.Range(0, 5).Select(i => $"{{\"combinationId\":{i},\"complete\":{(i == complete).ToString().ToLowerInvariant()}," +
+                $"\"features\":[{{\"id\":{i}}}],\"info\":{{\"featureId\":{i}}},\"rewards\":[{{\"type\":\"COINS_MULTIPLIER\",\"value\":{(i + 1) * 5}}}]}}"));
+            string Items(int selected) => string.Join(",", Enumerable.Range(0, 4).Select(i =>
+                $"{{\"itemId\":{i},\"info\":{{\"selected\":{(i == selected).ToString().ToLowerInvariant()},\"feature\":{(selected < 0 ? -1 : i % 3)}}}}}"));
+            Start("PreciousGemstone", "{\"info\":{\"seed\":100},\"items\":[" + Items(-1) + "],\"combinations\":[" + Stairs(-1) + "]}",
+                (1, "{\"gameOver\":true,\"info\":{},\"selectedItems\":[" + Items(1) + "],\"combinations\":[" + Stairs(1) + "]}"));
+
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("btn_start")?.Tap());
+                _app.Host.Run(() => Lobby().BfSearch<ContainerNode>("main_mc")?.BfSearch<WidgetNode>("item_1")?.Tap());
+                return _server.RequestsTo("bonusgame/game/g-1/1").Count > 0;
+            }, 10000);
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("btn_backToGame")?.Tap());
+                return _ended.Count == 1;
+            }, 30000);
+            var prize = (BonusGameWinDataDto)_rewards.Single(r => r.Name == "BonusGameFinishedWithPrize").Data;
+            Assert.Equal(1000d, prize.WinAmount);
         }
 
         /// <summary>A wheel's sectors as the service's combinations: sector i pays prize(i).</summary>

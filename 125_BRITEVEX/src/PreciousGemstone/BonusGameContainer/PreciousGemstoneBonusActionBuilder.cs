@@ -110,9 +110,6 @@ namespace BRITEVEX.PreciousGemstone.BonusGameContainer
                 builder.Text.ChangeText(PreciousGemstoneBonusConstants.TotalPrizeBottomPanelText, SimpleRangeFormat.Format(clickModel.TotalWin));
                 builder.General.Delay(2000);
                 ShowBonusEndPopup(clickModel, builder);
-                // This event is also dispatched inside ShowBonusEndPopup after the back-to-game
-                // click, so it fires twice on every finished game.
-                builder.Event.DispatchEvent("BonusGameFinishedWithPrize", clickModel.WinData);
             }
 
             return builder.Build();
