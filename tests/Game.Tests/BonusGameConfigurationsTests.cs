@@ -61,6 +61,7 @@ namespace Game.Tests
             [BRITEVEX.PickWildIconBonus.BonusGameContainer.CalaveraMilestoneConstants.MiniGameResourcePath] = "game/step_0_item_0\ngame/step_0_item_1\ngame/step_0_item_2",
             [BRITEVEX.SydneyBonus.BonusGameContainer.SydneyBonusConstants.BonusGameResourcePath] = "main/item_0\nmain/item_1\nmain/item_2",
             [BRITEVEX.LaMuseumBonus.BonusGameContainer.LaMuseumBonusConstants.BonusResourcePath] = "main/item_0\nmain/item_1\nmain/item_2\nmain/item_3",
+            ["FreeSpinsGameModule/FreeSpinsGame_4/scene@.object"] = string.Join("\n", Enumerable.Range(0, 4).Select(i => $"game/item_{i}\ngame/item_{i}/progress_bar:ProgressBarNode")),
             ["PickBonus/PreciousGems/game/scene@.object"] = "main_mc/item_0\nmain_mc/item_1\nmain_mc/item_2\nmain_mc/item_3",
         };
 
@@ -85,7 +86,7 @@ namespace Game.Tests
             _session = FeatureLogin.LogIn(_app, _server).GetAwaiter().GetResult();
             var bus = _session.Resolve<IEventBusService>();
             _subscriptions.Add(bus.Subscribe<BonusGameData>("BRITEVEX.BonusGame", "BonusGameEnded", d => _ended.Add(d.Type)));
-            foreach (var reward in new[] { "BonusGameFreeSpinsGiven", "BonusGameRespinsGiven", "SecondCurrencyUpdated", "BonusGameFinishedWithPrize", "BonusGameInfo" })
+            foreach (var reward in new[] { "BonusGameFreeSpinsGiven", "BonusGameGameFieldPickGiven", "BonusGameRespinsGiven", "SecondCurrencyUpdated", "BonusGameFinishedWithPrize", "BonusGameInfo" })
                 _subscriptions.Add(bus.Subscribe<object>("BRITEVEX.BonusGame", reward, r => _rewards.Add((reward, r))));
         }
 
@@ -375,6 +376,26 @@ namespace Game.Tests
             }, 30000);
             var prize = (BonusGameWinDataDto)_rewards.Single(r => r.Name == "BonusGameFinishedWithPrize").Data;
             Assert.Equal(1000d, prize.WinAmount);
+        }
+
+        [Fact]
+        public void GameFieldPickGrantsTheFreeSpinsOnThePickedFieldWithEachFieldsGoldenIcons()
+        {
+            // Four fields, field i (feature i) paying 5 + i free spins with golden icon i; the player picks field 2.
+            var fields = string.Join(",", Enumerable.Range(0, 4).Select(i => $"{{\"combinationId\":{i},\"features\":[{{\"id\":{i}}}]," +
+                $"\"rewards\":[{{\"type\":\"FREE_SPINS_WITH_GOLDEN_ICONS\",\"value\":{5 + i},\"info\":{{\"goldenIcons\":[{i}]}}}}]}}"));
+            var items = string.Join(",", Enumerable.Range(0, 4).Select(i =>
+                $"{{\"itemId\":{i},\"info\":{{\"selected\":{(i == 2).ToString().ToLowerInvariant()},\"feature\":{i}}}}}"));
+            Start("OpenSesame", "{\"info\":{},\"items\":[],\"combinations\":[]}",
+                (2, "{\"gameOver\":true,\"info\":{},\"selectedItems\":[" + items + "],\"combinations\":[" + fields + "]}"));
+
+            TapItem("game", "item_2", 2);
+            FeatureLogin.WaitUntil(() => _rewards.Any(r => r.Name == "BonusGameGameFieldPickGiven"), 30000);
+            var spins = (BonusFreeSpinsRewardDataDto)_rewards.Single(r => r.Name == "BonusGameFreeSpinsGiven").Data;
+            Assert.Equal((8, 2), (spins.FreeSpins, spins.FreeSpinMode));
+            var picked = (BonusGameFieldPickRewardDataDto)_rewards.Single(r => r.Name == "BonusGameGameFieldPickGiven").Data;
+            Assert.Equal(new[] { (1, 5, false, 0), (2, 6, false, 1), (3, 7, true, 2), (4, 8, false, 3) },
+                picked.BonusGameFieldPickInfos.Select(f => (f.Id, f.Spins, f.IsActive, f.GoldenIcons.Single())).ToArray());
         }
 
         /// <summary>A wheel's sectors as the service's combinations: sector i pays prize(i).</summary>

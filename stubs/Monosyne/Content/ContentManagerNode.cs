@@ -116,7 +116,8 @@ namespace Monosyne.Content
             scene.IsPlaceholder = true;
             // A scene file may name the children of its root, one id a line (views that walk a scene's children, rather
             // than look one up by id, find them there), and give the root's size in a line "<width>x<height>" (views
-            // that lay out by their scene's size read it); a line "parent/child" names a touchable widget below a child.
+            // that lay out by their scene's size read it); a line "parent/child" names a touchable widget below a child,
+            // "parent/child:ProgressBarNode" a widget of that type (Monosyne.Scene.V3.Widgets).
             if (scene is ContainerNode root)
             {
                 foreach (var line in ReadText(name).Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0))
@@ -127,15 +128,22 @@ namespace Monosyne.Content
                         root.BoundingRect = new Rectangle(0, 0, int.Parse(size.Groups[1].Value), int.Parse(size.Groups[2].Value));
                         continue;
                     }
-                    var ids = line.Split('/');
+                    var typed = line.Split(':');
+                    var widgetType = typed.Length > 1 ? typeof(Monosyne.Scene.V3.Widgets.WidgetNode).Assembly.GetType("Monosyne.Scene.V3.Widgets." + typed[1]) : null;
+                    var ids = typed[0].Split('/');
                     ContainerNode parent = root;
                     for (var i = 0; i < ids.Length; i++)
                     {
                         var child = parent.Children.OfType<ContainerNode>().FirstOrDefault(c => c.Id == ids[i]);
                         if (child == null)
-                            parent.AddChild(child = i > 0 && i == ids.Length - 1
-                                ? new Monosyne.Scene.V3.Widgets.WidgetNode(game) { Id = ids[i], IsPlaceholder = true }
-                                : new ControlNode(game) { Id = ids[i], IsPlaceholder = true });
+                        {
+                            child = i > 0 && i == ids.Length - 1
+                                ? (ContainerNode)Activator.CreateInstance(widgetType ?? typeof(Monosyne.Scene.V3.Widgets.WidgetNode), game)
+                                : new ControlNode(game);
+                            child.Id = ids[i];
+                            child.IsPlaceholder = true;
+                            parent.AddChild(child);
+                        }
                         parent = child;
                     }
                 }
