@@ -78,9 +78,11 @@ namespace Game.Tests
             var container = OpenPage(PaymentPageType.GemOffer, coins, Benefit((SkuId)3), gems, Benefit((SkuId)5));
 
             var box = WaitForBox(container);
+            var maximized = false;
 
             _app.Host.Run(() =>
             {
+                box.MaximizeEndEvent += () => maximized = true;
                 Assert.Same(coins, FeatureLogin.Find<PaymentPageTemplateBenefitsHolderView>(box._box1).Benefits.Single());
                 Assert.Same(gems, FeatureLogin.Find<PaymentPageTemplateBenefitsHolderView>(box._box2).Benefits.Single());
                 var rows = FeatureLogin.Find<TableNode>(box._indicationContainerBig).Children;
@@ -93,6 +95,8 @@ namespace Game.Tests
             });
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => container.Children.OfType<FadeNode>().Any()));
 
+            // The close button answers once the box has opened.
+            FeatureLogin.WaitUntil(() => maximized);
             _app.Host.Run(() => box._btnClose.Tap());
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => !container.Children.OfType<FadeNode>().Any()));
         }
