@@ -63,7 +63,7 @@ namespace BRITEVEX.UserBonuses.API
 
         public IEnumerable<UserBonus> GetBonuses(BonusTypeId bonusType) => GetBonusesInfo(bonusType);
 
-        public IEnumerable<UserBonus> GetBonuses(BonusTypeId[] bonusTypes) => Waiting().Where(b => bonusTypes.Contains(b.BonusType)).ToList();
+        public IEnumerable<UserBonus> GetBonuses(BonusTypeId[] bonusTypes) => GetBonusesByTypes(bonusTypes, false);
 
         /// <summary>The bonuses not being collected.</summary>
         private List<UserBonus> Waiting()
