@@ -14,6 +14,8 @@ using System.Collections.Generic;
 
 namespace BRITEVEX.BastilleBonus.BonusGameContainer
 {
+    using AnimationBuilder = BRITEVEX.AnimationBuilder.Implementation.Builders.AnimationBuilder;
+
     /// <summary>
     /// Builds the action sequences for the bonus game's start, restore, click and click-response
     /// phases. It holds per-instance state (_isStartVo and _random), so one instance should serve

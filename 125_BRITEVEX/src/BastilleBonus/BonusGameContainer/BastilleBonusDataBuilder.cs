@@ -4,7 +4,6 @@ using BonusGame.Api.Model.Dto.V1;
 using Newtonsoft.Json;
 using BRITEVEX.BastilleBonus.BonusGameContainer.Models;
 using BRITEVEX.BonusGame.Common;
-using BRITEVEX.BonusGame.Common.Exceptions;
 using BRITEVEX.MinigameCore.Contracts;
 using BRITEVEX.MinigameCore.Dto;
 using BonusGameData = BonusGame.Api.Model.Dto.BonusGameData;

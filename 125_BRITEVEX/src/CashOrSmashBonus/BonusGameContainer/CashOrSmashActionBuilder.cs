@@ -1,5 +1,7 @@
 namespace BRITEVEX.CashOrSmashBonus.BonusGameContainer
 {
+    using AnimationBuilder = BRITEVEX.AnimationBuilder.Implementation.Builders.AnimationBuilder;
+
     using Monosyne.Actions.Interval;
 
     using BRITEVEX.AnimationBuilder.Contracts.ActionFactories;

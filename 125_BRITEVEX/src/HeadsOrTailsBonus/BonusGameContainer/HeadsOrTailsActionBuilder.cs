@@ -12,6 +12,8 @@ using BRITEVEX.TextValueFormatter.Implementation.Container;
 
 namespace BRITEVEX.HeadsOrTailsBonus.BonusGameContainer
 {
+    using AnimationBuilder = BRITEVEX.AnimationBuilder.Implementation.Builders.AnimationBuilder;
+
     /// <summary>
     /// Builds the animation sequences for the heads-or-tails bonus. One instance is created per
     /// container, and it keeps per-game state between calls. Call BuildStartAnimation or

@@ -4,6 +4,7 @@ using Monosyne.Actions.Interval;
 using BRITEVEX.AnimationBuilder.Contracts.ActionFactories;
 using BRITEVEX.AnimationBuilder.Contracts.Builders;
 using BRITEVEX.AnimationBuilder.Implementation.Builders;
+using BRITEVEX.BonusGame.Common;
 using BRITEVEX.BonusGame.Common.Popups;
 using BRITEVEX.BonusGame.Controller;
 using BRITEVEX.LasVegasBonus.BonusGameContainer.Models;
@@ -14,6 +15,8 @@ using BRITEVEX.TextValueFormatter.Implementation;
 
 namespace BRITEVEX.LasVegasBonus.BonusGameContainer
 {
+	using AnimationBuilder = BRITEVEX.AnimationBuilder.Implementation.Builders.AnimationBuilder;
+
 	/// <summary>
 	/// Builds the animation sequences for start, restore, click and click response. Holds per-round
 	/// state: the help popup info set in start or restore and read in BuildClickAnimation.

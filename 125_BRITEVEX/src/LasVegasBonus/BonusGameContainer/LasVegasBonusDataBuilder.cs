@@ -5,7 +5,6 @@ using BonusGame.Api.Model.Dto;
 using BonusGame.Api.Model.Dto.V1;
 using Newtonsoft.Json;
 using SF.Common.Validation;
-using BRITEVEX.Core.Utils;
 using BRITEVEX.LasVegasBonus.BonusGameContainer.Models;
 using BRITEVEX.MinigameCore.Contracts;
 using BRITEVEX.MinigameCore.Dto;

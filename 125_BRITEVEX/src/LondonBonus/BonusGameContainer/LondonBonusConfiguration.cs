@@ -52,9 +52,9 @@ namespace BRITEVEX.LondonBonus.BonusGameContainer
                         global::BonusGame.Api.Model.Dto.V1.BonusGameApiPlayDto,
                         LondonBonusStartModel, 
                         LondonBonusClickModel>(
-                            numberOfClickWithoutHelp: 3,
-                            resourceIDsByLayer: LondonBonusConstants.BonusResourcePaths,
-                            resourceIDsByAnimationObjectUniqueID:
+                            miniGameId: 3,
+                            paths: LondonBonusConstants.BonusResourcePaths,
+                            resourceIdMapping:
                                 ResourceMappingUtils.ParseDictionary(LondonBonusConstants.ResourceIdMapping),
                             dataBuilder: new LondonBonusDataBuilder(bonusGameData, additionalInfo),
                             actionBuilder: new LondonBonusActionBuilder(),

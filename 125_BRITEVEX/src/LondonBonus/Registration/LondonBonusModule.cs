@@ -6,7 +6,6 @@ using RemoteResources;
 using SF.Common.View;
 using BRITEVEX.AnimationBuilder.Implementation;
 using BRITEVEX.AutofacExtensions;
-using BRITEVEX.Bonus.Foundation.Common.Client;
 using BRITEVEX.BonusGame.Common;
 using BRITEVEX.BonusGame.Contracts;
 using BRITEVEX.BonusGame.Controller;
@@ -20,7 +19,6 @@ using EventBus;
 using Monosyne;
 using Monosyne.Scene.V3;
 using BRITEVEX.RemoteResourcesExtensions.Assets;
-using SF.Common.UI.ViewContext.Showing.Behaviors;
 
 namespace BRITEVEX.LondonBonus.Registration
 {

@@ -44,6 +44,13 @@ namespace BRITEVEX.MinigameCore.Dto
         Animation = Finish,
         // The names the sell-commission bonus gives them: a click with more to come, and the one with the prize.
         Selection = Click,
-        SelectionPrize = Finish
+        SelectionPrize = Finish,
+        // The names the tile, dice and popup bonus games give them.
+        OngoingGame = Click,
+        InGame = Click,
+        GameComplete = Finish,
+        GameFinished = Finish,
+        WIN = Finish,
+        ResponseAnimation = Finish
     }
 }

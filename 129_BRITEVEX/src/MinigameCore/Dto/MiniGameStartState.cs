@@ -31,6 +31,12 @@ namespace BRITEVEX.MinigameCore.Dto
 		GameReturning = Restore,
 		LoadedState = Restore,
 		Restored = Restore,
-		Continue = Restore
+		Continue = Restore,
+		// The names the tile, dice and popup bonus games give them: a first start (with its starter pick), and a
+		// game with picks made already.
+		CustomData = Start,
+		WithStarterPick = Start,
+		WithoutStarterPick = Restore,
+		Complete = Restore
 	}
 }

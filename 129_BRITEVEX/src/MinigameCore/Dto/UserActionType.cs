@@ -34,6 +34,14 @@ namespace BRITEVEX.MinigameCore.Dto
 		Navigation = Interact,
 		ClickWithMotion = Interact,
 		// The sell-commission bonus's own click, which goes to the server.
-		MouseClick = Play
+		MouseClick = Play,
+		// The names the tile and dice bonus games give their pick and their info button.
+		Perform = Play,
+		SelectionClick = Play,
+		AdditionalInfoClick = Interact,
+		ShowInfo = Interact,
+		ANIMATION_ACTION = Interact,
+		Action = Interact,
+		SelectItem = Interact
     }
 }

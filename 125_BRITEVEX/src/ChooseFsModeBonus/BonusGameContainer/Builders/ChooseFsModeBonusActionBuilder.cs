@@ -1,5 +1,7 @@
 namespace BRITEVEX.ChooseFsModeBonus.BonusGameContainer.Builders
 {
+	using AnimationBuilder = BRITEVEX.AnimationBuilder.Implementation.Builders.AnimationBuilder;
+
 	using AnimationBuilder.Contracts.ActionFactories;
 	using AnimationBuilder.Contracts.Builders;
 	using AnimationBuilder.Implementation.Builders;

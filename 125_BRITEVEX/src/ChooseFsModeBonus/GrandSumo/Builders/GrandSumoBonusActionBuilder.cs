@@ -1,5 +1,7 @@
 namespace BRITEVEX.ChooseFsModeBonus.GrandSumo.Builders
 {
+    using AnimationBuilder = BRITEVEX.AnimationBuilder.Implementation.Builders.AnimationBuilder;
+
     #region
 
     using Monosyne.Actions.Interval;

@@ -1,5 +1,7 @@
 namespace BRITEVEX.ChooseFsModeBonus.HappyRed.Builders
 {
+    using AnimationBuilder = BRITEVEX.AnimationBuilder.Implementation.Builders.AnimationBuilder;
+
     #region
 
     using Monosyne.Actions.Interval;

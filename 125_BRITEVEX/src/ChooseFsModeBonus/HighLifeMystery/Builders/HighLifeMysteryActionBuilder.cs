@@ -10,6 +10,8 @@ using static BRITEVEX.ChooseFsModeBonus.HighLifeMystery.HighLifeMysterySuperFSCh
 
 namespace BRITEVEX.ChooseFsModeBonus.HighLifeMystery.Builders
 {
+	using AnimationBuilder = BRITEVEX.AnimationBuilder.Implementation.Builders.AnimationBuilder;
+
 	public class HighLifeMysteryActionBuilder : ChooseFsModeBonusActionBuilder
 	{
 		/// <summary>

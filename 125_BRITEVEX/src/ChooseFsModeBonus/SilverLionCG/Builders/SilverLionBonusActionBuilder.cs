@@ -10,6 +10,8 @@ using BRITEVEX.MinigameCore.Dto;
 
 namespace BRITEVEX.ChooseFsModeBonus.SilverLionCG.Builders
 {
+    using AnimationBuilder = BRITEVEX.AnimationBuilder.Implementation.Builders.AnimationBuilder;
+
     public class SilverLionBonusActionBuilder : IMinigameActionBuilder<ChooseFsModeBonusStartModel, ChooseFsModeBonusClickModel>
     {
         /// <summary>

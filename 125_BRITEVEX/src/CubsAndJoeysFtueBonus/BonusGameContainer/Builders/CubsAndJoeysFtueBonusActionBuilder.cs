@@ -1,5 +1,7 @@
 namespace BRITEVEX.CubsAndJoeysFtueBonus.BonusGameContainer.Builders
 {
+	using AnimationBuilder = BRITEVEX.AnimationBuilder.Implementation.Builders.AnimationBuilder;
+
 	using AnimationBuilder.Contracts.ActionFactories;
 	using AnimationBuilder.Implementation.Builders;
 	using BonusGameContainer.Models;

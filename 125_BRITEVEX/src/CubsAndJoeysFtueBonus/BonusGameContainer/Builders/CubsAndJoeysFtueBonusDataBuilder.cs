@@ -1,7 +1,7 @@
 namespace BRITEVEX.CubsAndJoeysFtueBonus.BonusGameContainer.Builders
 {
 	using BonusGameContainer.Models;
-	using BonusGame.Api.Model.Dto;
+	using global::BonusGame.Api.Model.Dto;
 	using MinigameCore.Contracts;
 	using MinigameCore.Dto;
 
@@ -9,7 +9,7 @@ namespace BRITEVEX.CubsAndJoeysFtueBonus.BonusGameContainer.Builders
 
 	using System.Linq;
 
-	using V1 = BonusGame.Api.Model.Dto.V1;
+	using V1 = global::BonusGame.Api.Model.Dto.V1;
 
 	public class CubsAndJoeysFtueBonusDataBuilder : IMinigameDataBuilder<
 		V1.BonusGameApiPreviewDto,

@@ -18,6 +18,8 @@ using BRITEVEX.TextValueFormatter.Implementation.Container;
 
 namespace BRITEVEX.FancyWheelsBonus.BonusGameContainer.Builders
 {
+	using AnimationBuilder = BRITEVEX.AnimationBuilder.Implementation.Builders.AnimationBuilder;
+
 	/// <summary>
 	/// Builds every animation sequence of the wheel bonus. It keeps the index of the active wheel
 	/// between calls, so one instance serves a single round.

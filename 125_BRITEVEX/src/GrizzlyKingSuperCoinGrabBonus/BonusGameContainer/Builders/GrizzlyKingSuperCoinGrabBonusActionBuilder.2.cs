@@ -10,6 +10,8 @@ using BRITEVEX.TextValueFormatter.Implementation;
 
 namespace BRITEVEX.GrizzlyKingSuperCoinGrabBonus.BonusGameContainer.Builders
 {
+    using AnimationBuilder = BRITEVEX.AnimationBuilder.Implementation.Builders.AnimationBuilder;
+
     public class GrizzlyKingSuperCoinGrabBonusActionBuilder :
         IMinigameActionBuilder<GrizzlyKingSuperCoinGrabBonusStartModel, GrizzlyKingSuperCoinGrabBonusClickModel>
     {

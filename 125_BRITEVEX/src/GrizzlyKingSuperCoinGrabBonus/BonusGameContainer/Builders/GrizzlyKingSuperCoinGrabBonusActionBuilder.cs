@@ -9,6 +9,8 @@ using BRITEVEX.AnimationBuilder.Implementation.Parameters.List.Variables;
 using BRITEVEX.BonusGame.Common;
 
 namespace BRITEVEX.GrizzlyKingSuperCoinGrabBonus.BonusGameContainer.Builders {
+    using AnimationBuilder = BRITEVEX.AnimationBuilder.Implementation.Builders.AnimationBuilder;
+
     public class GrizzlyKingSuperCoinGrabBonusActionBuilder :
         IMinigameActionBuilder<GrizzlyKingSuperCoinGrabBonusStartModel, GrizzlyKingSuperCoinGrabBonusClickModel> {
         /// <summary>

@@ -1,5 +1,7 @@
 namespace BRITEVEX.LondonBonus.BonusGameContainer.Builders
 {
+    using AnimationBuilder = BRITEVEX.AnimationBuilder.Implementation.Builders.AnimationBuilder;
+
     using System.Linq;
     using Monosyne.Actions.Interval;
     using SF.Common.Utils;

@@ -2,7 +2,7 @@ namespace BRITEVEX.LondonBonus.BonusGameContainer.Builders
 {
     using System.Collections.Generic;
     using System.Linq;
-    using BonusGame.Api.Model.Dto.V1;
+    using global::BonusGame.Api.Model.Dto.V1;
     using Newtonsoft.Json;
     using SF.Common.Utils;
     using BRITEVEX.BonusGame.Common;

@@ -13,6 +13,9 @@ namespace BonusGame.Api.Model.Dto
         // The names some bonus games give them.
         fromSlot = Slot,
         SlotLaunch = Slot,
-        FindMissing = Mfe
+        FindMissing = Mfe,
+        MFE = Mfe,
+        MfEMain = Mfe,
+        GameManiaBonus = Mfe
     }
 }
