@@ -2,10 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using Autofac;
 using BonusGame.Api.Model.Dto;
 using BRITEVEX.BonusGame.Common;
 using EventBus;
+using EventBus.Events.Data;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Server;
@@ -34,12 +36,19 @@ namespace Game.Tests
         {
             BRITEVEX.BastilleBonus.BonusGameContainer.BastilleBonusConstants.StartPopupResourcePath,
             BRITEVEX.BastilleBonus.BonusGameContainer.BastilleBonusConstants.EndPopupResourcePath,
+            BRITEVEX.CubsAndJoeysFtueBonus.BonusGameContainer.CubsAndJoeysFtueBonusConstants.BonusResourcePath,
+            BRITEVEX.LasVegasBonus.BonusGameContainer.LasVegasBonusConstants.StartPopupResourcePath,
+            BRITEVEX.LasVegasBonus.BonusGameContainer.LasVegasBonusConstants.JackpotPopupResourcePath,
+            BRITEVEX.LasVegasBonus.BonusGameContainer.LasVegasBonusConstants.BonusEndPopup,
+            BRITEVEX.LondonBonus.BonusGameContainer.LondonBonusConstants.BonusEndPopup,
         };
 
         /// <summary>Scenes whose items the games find by walking them: the ids below the scene's root, one a line.</summary>
         private static readonly Dictionary<string, string> SceneTrees = new Dictionary<string, string>
         {
             [BRITEVEX.BastilleBonus.BonusGameContainer.BastilleBonusConstants.BonusResourcePath] = "main/item_0\nmain/item_1\nmain/item_2\nmain/item_3\nmain/item_4",
+            [BRITEVEX.LasVegasBonus.BonusGameContainer.LasVegasBonusConstants.BonusResourcePath] = "main/item_0\nmain/item_1\nmain/item_2\nmain/item_3",
+            [BRITEVEX.LondonBonus.BonusGameContainer.LondonBonusConstants.BonusResourcePath] = "main/dice_0\nmain/dice_1\nmain/dice_2",
         };
 
 
@@ -93,6 +102,79 @@ namespace Game.Tests
             Assert.Equal(400d, prize.WinAmount);
         }
 
+        [Fact]
+        public void CubsAndJoeysFirstTimeRewardShowsItsAmountPlaysItsVideoAndEndsOnClose()
+        {
+            var videos = new List<string>();
+            using (_session.Resolve<IEventBusService>().SubscribeRequest<VideoAsked, UnitSerializable>("BRITEVEX.VideoPlayer", "PlayVideoByAssetsService",
+                (asked, cts) => { videos.Add(asked.AssetKey); return Task.FromResult(new UnitSerializable()); }))
+            {
+                Start("CubsAndJoeysFTUE", "{\"info\":{},\"items\":[],\"combinations\":[{\"combinationId\":0,\"features\":[]," +
+                    "\"rewards\":[{\"type\":\"COINS\",\"info\":{\"amount\":2500}}]}]}", (0, GameOver));
+                FeatureLogin.WaitUntil(() => videos.Count == 1, 10000);
+                Assert.Equal("machineAssets499", videos.Single());
+                Assert.Equal("2,500", _app.Host.Run(() => TextOf("win_txt")));
+
+                Tap("closed_btn");
+                FeatureLogin.WaitUntil(() => _ended.Count == 1, 10000);
+                Assert.Single(_server.RequestsTo("bonusgame/game/g-1/0"));
+            }
+        }
+
+        [Fact]
+        public void LasVegasTilePickPaysTheAverageBetTimesTheWonSetsMultiplier()
+        {
+            // A round after the first (the first is the server's own opening pick). Four sets: 0 the jackpot (no multiplier of its own), 1-3 paying 5, 10 and 15 times the average bet (100).
+            var sets = string.Join(",", Enumerable.Range(0, 4).Select(i => $"{{\"combinationId\":{i},\"features\":[],\"info\":{{\"featureId\":{i}}},\"rewards\":[" +
+                (i == 0 ? "" : $"{{\"type\":\"COINS_MULTIPLIER\",\"value\":{i * 5}}}") + "]}"));
+            string Items(int selected) => string.Join(",", Enumerable.Range(0, 4).Select(i =>
+                $"{{\"itemId\":{i},\"info\":{{\"selected\":{(i == selected).ToString().ToLowerInvariant()},\"feature\":{(selected < 0 ? -1 : 2)}}}}}"));
+            Start("LasVegas", "{\"info\":{\"seed\":100,\"roundId\":1},\"items\":[" + Items(-1) + "],\"combinations\":[" + sets + "]}",
+                (3, "{\"gameOver\":true,\"selectedItems\":[" + Items(3) + "],\"combinations\":[" + sets + "]}"));
+
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("btn_start")?.Tap());
+                _app.Host.Run(() => Lobby().BfSearch<ContainerNode>("main")?.BfSearch<WidgetNode>("item_3")?.Tap());
+                return _server.RequestsTo("bonusgame/game/g-1/3").Count > 0;
+            }, 10000);
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("btn_backToGame")?.Tap());
+                return _ended.Count == 1;
+            }, 30000);
+            var prize = (BonusGameWinDataDto)_rewards.Single(r => r.Name == "BonusGameFinishedWithPrize").Data;
+            Assert.Equal(1000d, prize.WinAmount);
+        }
+
+        [Fact]
+        public void LondonDicePickOnTheNextLinePaysTheServersMultiplierTimesTheAverageBet()
+        {
+            // Three dice on line 1 (the line after the last one played), each paying its own multiplier.
+            string Dice(int selected) => string.Join(",", Enumerable.Range(0, 3).Select(i =>
+                $"{{\"itemId\":{i},\"info\":{{\"selected\":{(i == selected).ToString().ToLowerInvariant()},\"feature\":{i},\"groupId\":1}}}}"));
+            string Combinations(int complete) => string.Join(",", Enumerable.Range(0, 3).Select(i =>
+                $"{{\"combinationId\":{i},\"complete\":{(i == complete).ToString().ToLowerInvariant()},\"features\":[],\"rewards\":[{{\"type\":\"COINS_MULTIPLIER\",\"value\":{i + 2}}}]}}"));
+            Start("London", "{\"info\":{\"seed\":100,\"simpleValues\":{\"winMultiplier\":0,\"selectedDiceId\":-1,\"lineId\":0,\"attempts\":0}}," +
+                "\"items\":[" + Dice(-1) + "],\"combinations\":[" + Combinations(-1) + "]}",
+                (1, "{\"gameOver\":true,\"info\":{\"simpleValues\":{\"winMultiplier\":3,\"selectedDiceId\":1,\"lineId\":1,\"attempts\":1}}," +
+                    "\"selectedItems\":[" + Dice(1) + "],\"combinations\":[" + Combinations(1) + "]}"));
+
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("btn_start")?.Tap());
+                _app.Host.Run(() => Lobby().BfSearch<ContainerNode>("main")?.BfSearch<WidgetNode>("dice_1")?.Tap());
+                return _server.RequestsTo("bonusgame/game/g-1/1").Count > 0;
+            }, 10000);
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("btn_backToGame")?.Tap());
+                return _ended.Count == 1;
+            }, 30000);
+            var prize = (BonusGameWinDataDto)_rewards.Single(r => r.Name == "BonusGameFinishedWithPrize").Data;
+            Assert.Equal(300d, prize.WinAmount);
+        }
+
         /// <summary>A wheel's sectors as the service's combinations: sector i pays prize(i).</summary>
         private static string Sectors(int count, Func<int, int> prize) => string.Join(",", Enumerable.Range(0, count).Select(i =>
             $"{{\"combinationId\":{i},\"features\":[],\"info\":{{}},\"rewards\":[{{\"type\":\"COINS\",\"info\":{{\"amount\":{prize(i)}}}}}]}}"));
@@ -140,6 +222,14 @@ namespace Game.Tests
         }
 
         private ContainerNode Lobby() => _app.Resolve<SF.Common.View.Communication.IObservableViewContext>().ViewContext.View;
+
+        /// <summary>The video the game asks the video player to play, as the player reads it.</summary>
+        private sealed class VideoAsked : IFastDeserializable
+        {
+            public string AssetKey;
+
+            public void Deserialize(IDictionary<string, object> data) => AssetKey = (string)data["AssetKey"];
+        }
 
         public void Dispose()
         {
