@@ -321,6 +321,11 @@ namespace BRITEVEX.Segmentation.API
         /// </summary>
         PuzzleGame = 1681,
         PagingWallet_GemsOnSaleV3 = 1682,
+        /// <summary>
+        /// The focus the card bingo widget (123) asks for to show its tooltip: its id is not in the tree; numbered
+        /// after 1682, where no other id is.
+        /// </summary>
+        HiggsSlotoCardsBingoSessionCardsOpend = 1683,
         CollectiblesFTUE = 1323670,
         /// <summary>
         /// Every value must fit in int, the enum's underlying type.

@@ -33,6 +33,8 @@ namespace Messaging
         /// <summary>The name 044's communal jackpot service gives ReplayLast: the last pushed pool update or game-ready notice.</summary>
         ReplayLastItem = ReplayLast,
         /// <summary>The messages already received are handed over once the subscriber is in, as ReplayAll (125's level rush).</summary>
-        AwaitReplayed = ReplayAll
+        AwaitReplayed = ReplayAll,
+        /// <summary>The name 123's bingo board watch gives ReplayLast: the last stored message of its type.</summary>
+        PersistentAndOnlyLastOne = ReplayLast
     }
 }

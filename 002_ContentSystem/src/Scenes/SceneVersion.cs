@@ -32,6 +32,7 @@ namespace ContentSystem.Scenes
 		Version_3_0 = V3,
 		Ps,
 		Size640x960,
-		Scenes
+		Scenes,
+		First
 	}
 }

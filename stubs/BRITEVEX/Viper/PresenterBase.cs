@@ -121,6 +121,17 @@ namespace BRITEVEX.Viper
         /// <summary>Ends the child (it is disposed).</summary>
         protected void RemoveChild(PresenterBase child) => child?.Dispose();
 
+        /// <summary>Ends the child if it is one of this presenter's running children; whether it was.</summary>
+        protected bool TryRemoveChild(PresenterBase child)
+        {
+            bool running;
+            lock (_children)
+                running = child != null && _children.Contains(child);
+            if (running)
+                child.Dispose();
+            return running;
+        }
+
         /// <summary>As AddChild with the value, with the configuration's registrations in the child's scope too.</summary>
         protected TChild AddChild<TChild, TParam>(TParam param, Action<ContainerBuilder> configuration) where TChild : PresenterBase =>
             AddChild<TChild>(b =>

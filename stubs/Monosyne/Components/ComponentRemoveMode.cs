@@ -35,6 +35,8 @@ namespace Monosyne.Components
         Hide = Scene,
         /// <summary>Disposed with its removal, as Dispose (107's emoji panel).</summary>
         DisposeAndDestroy = Dispose,
-        CascadeDispose = Dispose
+        CascadeDispose = Dispose,
+        /// <summary>Only taken out, as DoNotDispose (123's bingo cell releases the album card view it holds).</summary>
+        Release = DoNotDispose
     }
 }

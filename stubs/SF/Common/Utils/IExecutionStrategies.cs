@@ -78,6 +78,15 @@ namespace SF.Common.Utils
         /// <summary>The call with no result; a cancellation (OperationCanceledException) ends it quietly.</summary>
         Func<Task> IgnoreCancellation(Func<Task> func);
 
+        /// <summary>
+        /// The call; when it fails with a TException that the filter (if any) accepts, it is made again, up to
+        /// retryCount more times while the token has not ended; after the last failure the handler is given it and the
+        /// call answers default.
+        /// </summary>
+        Func<Task<T>> RetryOnException<T, TException>(Func<Task<T>> func, Action<TException> handler,
+            Func<TException, bool> filter, System.Threading.CancellationToken cancellationToken, int retryCount)
+            where TException : Exception;
+
         /// <summary>The call with no result; any failure is logged and ends it quietly.</summary>
         Func<Task> IgnoreException(Func<Task> func);
     }

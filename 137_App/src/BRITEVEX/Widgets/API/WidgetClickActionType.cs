@@ -7,6 +7,8 @@ namespace BRITEVEX.Widgets.API
         UrlLink,
         /// <summary>The click is the widget's own (the quick-buy offer buys).</summary>
         WidgetOnly,
-        LeftPanelOpening
+        LeftPanelOpening,
+        /// <summary>The click does nothing of its own (123's bingo widget opens its board itself).</summary>
+        None
     }
 }

@@ -19,5 +19,8 @@ namespace BRITEVEX.Widgets.API
         SlotoShowShiny,
         SlotoShowCastleShiny,
         Dummy,
+        /// <summary>The card bingo widget (123's SlotoCardsBingo), and the badge kind its listener looks for.</summary>
+        SlotoCardsBingo,
+        SlotoBingoBadge,
     }
 }

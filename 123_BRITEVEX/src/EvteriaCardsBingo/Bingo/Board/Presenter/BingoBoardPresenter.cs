@@ -1,6 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using SF.Common;
+using SF.Common.UI;
 using BRITEVEX.SlotoCardsBingo.ErrorHandling.Model;
 using BRITEVEX.SlotoCardsBingo.ErrorHandling.Presenter;
 using BRITEVEX.SlotoCardsBingo.Analytics;

@@ -10,6 +10,8 @@ namespace BRITEVEX.SlotoCardsBingo.Bingo.Common.View
         Daubing, // When card is going down and daubed by user
         Streak, // Telling that card closes some streak
         FullStreak, // Telling that card closes full streak
-        Completed // When card is down and daubed by user
+        Completed, // When card is down and daubed by user
+        Available = Pending, // The name the board's cards presenter gives a card not collected yet
+        Collected = Completed // The name the board's cards presenter gives a collected card
     }
 }

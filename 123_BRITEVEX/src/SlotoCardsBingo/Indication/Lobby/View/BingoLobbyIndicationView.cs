@@ -1,4 +1,5 @@
 using System;
+using Monosyne.Content;
 using Monosyne.Ext;
 using Monosyne.Ext.Utils;
 using Monosyne.Scene.V3;

@@ -77,7 +77,7 @@ namespace BRITEVEX.SlotoCardsBingo.Indication.Widget.View
         /// </summary>
         private Task ShowWidgetNotification()
         {
-            var source = new Nito.AsyncEx.TaskCompletionSource();
+            var source = new TaskCompletionSource();
             
             Tooltip_Show();
             

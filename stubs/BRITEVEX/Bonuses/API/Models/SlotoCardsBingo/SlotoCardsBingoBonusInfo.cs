@@ -1,9 +1,10 @@
 // Stand-in for the bonuses framework's card bingo bonus info (BRITEVEX.Bonuses.API.Models.SlotoCardsBingo): the bingo
-// combination a bonus pays for (its type, "FULL" for a full card, and whether it is a special one).
+// board and combination a bonus pays for (its id, its type, "FULL" for a full card, and whether it is a special one).
 namespace BRITEVEX.Bonuses.API.Models.SlotoCardsBingo
 {
     public class SlotoCardsBingoBonusInfo : BonusInfoBase
     {
+        public string boardId;
         public SlotoCardsBingoCombination combination;
     }
 
@@ -11,5 +12,6 @@ namespace BRITEVEX.Bonuses.API.Models.SlotoCardsBingo
     {
         public string type;
         public bool isSpecial;
+        public string combinationId;
     }
 }

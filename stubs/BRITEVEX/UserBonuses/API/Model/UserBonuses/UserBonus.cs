@@ -44,6 +44,25 @@ namespace BRITEVEX.UserBonuses.API.Model.UserBonuses
         [JsonProperty("bonusInfo")]
         private Newtonsoft.Json.Linq.JObject _bonusInfo;
 
+        /// <summary>
+        /// The value the bonus gives: its bonus info's "amount" when it carries one (e.g. the coins of a rewarded
+        /// video's reward), else the amount of its coins SKU units (e.g. a card bingo line's coins); 0 when neither.
+        /// </summary>
+        public double GetBonusValue()
+        {
+            var amount = _bonusInfo?.Value<double?>("amount");
+            if (amount.HasValue)
+                return amount.Value;
+            double coins = 0;
+            foreach (var unit in SkuUnits ?? new BRITEVEX.UserBonuses.API.Model.Dto.UserBonusSkuUnitDto[0])
+            {
+                if (unit?.skuId == SF.Common.Model.SkuId.Coins && unit.skuData != null)
+                    coins += unit.skuData.amount;
+            }
+
+            return coins;
+        }
+
         /// <summary>What the bonus carries for its kind, as T (default when it carries nothing).</summary>
         public T GetBonusInfo<T>() => _bonusInfo == null ? default(T) : _bonusInfo.ToObject<T>();
     }

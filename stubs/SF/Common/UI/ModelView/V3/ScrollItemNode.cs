@@ -19,7 +19,7 @@ namespace SF.Common.UI.ModelView.V3
         }
 
         /// <summary>The scene's views (its root's children).</summary>
-        public System.Collections.Generic.IEnumerable<AbstractNode> Views =>
+        public System.Collections.Generic.IReadOnlyList<AbstractNode> Views =>
             _sceneObject?.Children ?? (System.Collections.Generic.IReadOnlyList<AbstractNode>)new AbstractNode[0];
 
         private static ContainerNode AsContainer(AbstractNode node)
