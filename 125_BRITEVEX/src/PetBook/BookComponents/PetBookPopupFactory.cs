@@ -4,6 +4,7 @@ namespace BRITEVEX.PetBook.BookComponents
     using BRITEVEX.Collections.Api.Api;
     using SF.Common.Utils;
     using SF.Common.View;
+    using SF.Common.View.Communication;
     using ContentSystem.Scenes;
     using EventBus;
     using EventBus.Extensions;
@@ -41,7 +42,7 @@ namespace BRITEVEX.PetBook.BookComponents
     using SF.Common.Controllers.Infra;
     using System.Threading;
     using BRITEVEX.SlotoHeroes.StoreRequester;
-    using SM.Inb;
+    using BRITEVEX.Inb;
     using BRITEVEX.PetBook.Tutorial.View;
     using BRITEVEX.PetBook.Utils.Post;
     using BRITEVEX.PetBook.Utils.Post.NewSerialization;
@@ -245,7 +246,7 @@ namespace BRITEVEX.PetBook.BookComponents
             await this.CreateAndShowPopup(
                 _overlayFactory,
                 () => _petBookInfoPopup.WithData(enabledPagesCount, minPagesCount),
-                contextFactory: _observableViewContext.ViewContext.CreateChild(StopToken));
+                viewContext: _observableViewContext.ViewContext.CreateChild(StopToken));
         }
 
         public Task<bool> LoadModuleResources()

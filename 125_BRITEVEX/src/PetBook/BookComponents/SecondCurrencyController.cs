@@ -12,6 +12,7 @@ namespace BRITEVEX.PetBook.BookComponents
     using BRITEVEX.TextValueFormatter.Implementation;
     using BRITEVEX.Payments.API.Model;
     using Monosyne.Ext;
+    using Monosyne.Ext.Utils;
     using Monosyne.Scene.V3;
     using SF.Common.UI;
 

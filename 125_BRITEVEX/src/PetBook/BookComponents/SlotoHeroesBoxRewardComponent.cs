@@ -58,7 +58,7 @@ namespace BRITEVEX.PetBook.BookComponents
 
         protected override void OnInitialize()
         {
-            _subscriptions.Add(_eventBusService.SubscribeDeserializableData<SlotoHeroesLootBoxGiftedDto>(
+            _subscriptions.Add(_eventBusService.SubscribeDeserializableData<EvteriaHeroesLootBoxGiftedDto>(
                 "BRITEVEX.SlotoHeroes"
                 , "LootBoxCreated"
                 , OnLootBoxGifted));
@@ -128,7 +128,7 @@ namespace BRITEVEX.PetBook.BookComponents
             }
         }
 
-        private void OnLootBoxGifted(SlotoHeroesLootBoxGiftedDto dto)
+        private void OnLootBoxGifted(EvteriaHeroesLootBoxGiftedDto dto)
         {
             _hasFreeLootBox = true;
             _giftedLootBoxCollectionName = dto.Collection;

@@ -62,7 +62,7 @@ namespace BRITEVEX.PetBook.BookComponents
                 return;
             }
 
-            await _tutorialHandler.ShowStep<SlotoHeroesBookRewardTutorial>("slotoheroes_ftue", 2, DisposeToken);
+            await _tutorialHandler.ShowStep<EvteriaHeroesBookRewardTutorial>("slotoheroes_ftue", 2, DisposeToken);
             if (!this.IsAlive()) {
                 return;
             }
@@ -72,7 +72,7 @@ namespace BRITEVEX.PetBook.BookComponents
                 return;
             }
 
-            await _tutorialHandler.ShowStep<SlotoHeroesBookStoreBtnTutorial>("slotoheroes_ftue", 4, DisposeToken);
+            await _tutorialHandler.ShowStep<EvteriaHeroesBookStoreBtnTutorial>("slotoheroes_ftue", 4, DisposeToken);
         }
     }
 }

@@ -3,12 +3,13 @@ using System.Threading;
 using System.Threading.Tasks;
 using Autofac;
 using EventBus;
+using EventBus.Events.Data;
+using EventBus.Extensions;
 using Monosyne.Ext;
 using BRITEVEX.AutofacExtensions.BaseControllers.Auto.Loadable;
 using BRITEVEX.AutofacExtensions.Controllers;
 using BRITEVEX.AutofacExtensions.Launcher;
 using BRITEVEX.AutofacExtensions.UiLoading;
-using BRITEVEX.Core.Messaging;
 using BRITEVEX.PetBook.Controllers;
 using BRITEVEX.PetBook.Models.BookComponentConfigs;
 using BRITEVEX.PetBook.View;
@@ -164,7 +165,7 @@ namespace BRITEVEX.PetBook.BookComponents
         {
             // The page items key is sent as the reward key and the call waits for the request's
             // reply before returning.
-            await _eventBusService.PublishRequest<UnitSerializable>("BRITEVEX.SlotoHeroes", "ApplySlotoHeroesReward", new SlotoHeroesRewardDto()
+            await _eventBusService.PublishRequest<UnitSerializable>("BRITEVEX.SlotoHeroes", "ApplySlotoHeroesReward", new EvteriaHeroesRewardDto()
             {
                 RewardKey = pageGuid,
             }).Task;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Autofac;
-using BRITEVEX.Core.Messaging;
 using BRITEVEX.PetBook.Models;
 using BRITEVEX.PetBook.Models.BookComponentConfigs;
 using BRITEVEX.Shared.Coroutines;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using BRITEVEX.Core.Messaging;
 using BRITEVEX.PetBook.Models.BookComponentConfigs;
 using BRITEVEX.AutofacExtensions.Controllers;
 using BRITEVEX.AutofacExtensions.Launcher;

@@ -20,9 +20,9 @@ namespace BRITEVEX.PetBook.Registration
 			builder.RegisterType<PetBookController>().ExternallyOwned();
 			builder.RegisterType<PetBookPopup>().ExternallyOwned();
 			builder.RegisterType<PetBookInfoPopup>().ExternallyOwned();
-			builder.RegisterType<EvteriaHeroesBookCollectionTutorial>().ExternallyOwned();
+			builder.RegisterType<SlotoHeroesBookCollectionTutorial>().ExternallyOwned();
 			builder.RegisterType<EvteriaHeroesBookRewardTutorial>().ExternallyOwned();
-			builder.RegisterType<EvteriaHeroesBookAvgBetTutorial>().ExternallyOwned();
+			builder.RegisterType<SlotoHeroesBookAvgBetTutorial>().ExternallyOwned();
 			builder.RegisterType<EvteriaHeroesBookStoreBtnTutorial>().ExternallyOwned();
 
 			// Only entries that implement IConfig take part; for each config type only the first
@@ -90,7 +90,7 @@ namespace BRITEVEX.PetBook.Registration
 				?.As<IOptionalBookComponent>()
 				.InstancePerLifetimeScope();
 			
-			builder.RegisterTypeByConfig<EvteriaHeroesRewardStarterOnPageCompleteConfig, EvteriaHeroesRewardStarterOnPageCompleteComponent>(configsToList)
+			builder.RegisterTypeByConfig<SlotoHeroesRewardStarterOnPageCompleteConfig, SlotoHeroesRewardStarterOnPageCompleteComponent>(configsToList)
 				?.As<IRewardableBookComponent>()
 				.InstancePerLifetimeScope();
 			
@@ -102,11 +102,11 @@ namespace BRITEVEX.PetBook.Registration
 				?.As<IOptionalBookComponent>()
 				.InstancePerLifetimeScope();
 			
-			builder.RegisterTypeByConfig<EvteriaHeroesBoxRewardConfig, EvteriaHeroesBoxRewardComponent>(configsToList)
+			builder.RegisterTypeByConfig<SlotoHeroesBoxRewardConfig, SlotoHeroesBoxRewardComponent>(configsToList)
 				?.As<IRewardableBookComponent>()
 				.InstancePerLifetimeScope();
 				
-			builder.RegisterTypeByConfig<EvteriaHeroesFtueConfig, EvteriaHeroesFtueComponent>(configsToList)
+			builder.RegisterTypeByConfig<SlotoHeroesFtueConfig, SlotoHeroesFtueComponent>(configsToList)
 				?.As<IOptionalBookComponent>()
 				.InstancePerLifetimeScope();
 

@@ -6,6 +6,7 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common.UI;
 using Monosyne.Ext;
+using Monosyne.Ext.Utils;
 using BRITEVEX.PetBook.Controllers;
 using BRITEVEX.PetBook.Extensions;
 using BRITEVEX.PetBook.Models;

@@ -4,11 +4,12 @@ namespace SF.Common.Utils
 {
     public class PopupTextDescriptor
     {
-        public PopupTextDescriptor(string title, string text, string buttonText)
+        /// <summary>The button's text, named buttonText or (as some callers name it) okText.</summary>
+        public PopupTextDescriptor(string title, string text, string buttonText = null, string okText = null)
         {
             Title = title;
             Message = text;
-            ButtonText = buttonText;
+            ButtonText = buttonText ?? okText;
         }
 
         public string Title { get; }

@@ -21,6 +21,10 @@ namespace SF.Common.View
 
         Task<T> CreateAndInitializeAsync<T>(string path) where T : IDisposableOwner;
 
+        /// <summary>The control over the scene at the path, initialized when initialize is set; none (null) once the token is cancelled.</summary>
+        Task<T> CreateAsync<T>(string path, SceneVersion version, bool initialize, CancellationToken token = default(CancellationToken))
+            where T : IDisposableOwner;
+
         Task<T> CreateAsync<T, TAttribute>(params object[] resourcePathBuilderArguments)
             where T : IDisposableOwner where TAttribute : ResourcePathAttribute;
 

@@ -56,6 +56,14 @@ namespace SF.Common.View
             return Create<T>(metadata.Path, metadata.Version, initialize);
         }
 
+        public Task<T> CreateAsync<T>(string path, SceneVersion version, bool initialize, CancellationToken token = default(CancellationToken))
+            where T : IDisposableOwner
+        {
+            if (token.IsCancellationRequested)
+                return Task.FromResult(default(T));
+            return Task.FromResult(Create<T>(path, version, initialize));
+        }
+
         public Task<T> CreateAsync<T, TAttribute>(params object[] resourcePathBuilderArguments)
             where T : IDisposableOwner where TAttribute : ResourcePathAttribute
         {

@@ -101,6 +101,9 @@ namespace SF.Common.Controllers.Infra
                 controller.Start();
         }
 
+        /// <summary>A child given by one of its contracts (a controller's interface).</summary>
+        public void AddController(IControllerBase controller) => AddController(controller as ControllerBase);
+
         public void RemoveController(ControllerBase controller)
         {
             if (controller == null || !_controllers.Remove(controller))

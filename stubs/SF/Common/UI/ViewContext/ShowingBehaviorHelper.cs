@@ -1,12 +1,12 @@
 // Stand-in for the framework's showing behaviour helper (SF.Common.UI.ViewContext.ShowingBehaviorHelper): sets up the
-// fade of a showing behaviour and gives the behaviour back.
+// fade of a showing behaviour (also as an extension of the behaviour) and gives the behaviour back.
 using System;
 
 namespace SF.Common.UI.ViewContext
 {
     public static class ShowingBehaviorHelper
     {
-        public static GenericShowingBehavior<T> ConfigureFade<T>(GenericShowingBehavior<T> behavior, Action<FadeSettings> configure)
+        public static GenericShowingBehavior<T> ConfigureFade<T>(this GenericShowingBehavior<T> behavior, Action<FadeSettings> configure)
         {
             var settings = behavior.Fade ?? new FadeSettings();
             configure(settings);

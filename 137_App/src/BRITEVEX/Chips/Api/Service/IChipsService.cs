@@ -10,6 +10,9 @@ namespace BRITEVEX.Chips.Api.Service
     /// </summary>
     public interface IChipsService
     {
+        /// <summary>The counters by their names (state/values); Data is null when the read failed.</summary>
+        Task<ChipsRawDataDto> GetRawData(string[] keys);
+
         Task<ChipsRawDataDto> GetRawDataByNativeName(string[] keys, int machineId = 0, bool makeRetry = false);
 
         /// <summary>The counters read as TData; null when the read failed.</summary>

@@ -1,0 +1,4 @@
+// Stand-in for the Monosyne.Context namespace, which 125/PetBook imports; no type of it is used there.
+namespace Monosyne.Context
+{
+}
