@@ -9,8 +9,8 @@ namespace ContentSystem.Scenes
 {
     /// <summary>
     /// Builds a control with its constructor dependencies from the scope (the given one, else its own), handing it the
-    /// scene object and the scene's content manager; a control type the scope does not register is built in a child
-    /// scope that the control then owns. A framework control over an initialized scene is initialized.
+    /// scene object and the scene's content manager; a control type the scope does not register (or registers as made
+    /// by a factory) is built in a child scope that the control then owns. A framework control over an initialized scene is initialized.
     /// </summary>
     public class AutofacUiControlResolver : IUiControlResolver
     {
@@ -31,7 +31,10 @@ namespace ContentSystem.Scenes
             };
 
             T control;
-            if (scope.IsRegistered<T>())
+            // A control registered as made by a factory (one that asks the UI factory for the control itself, as
+            // "Register(c => c.CreateView<T>())") is built as an unregistered one, from its type.
+            if (scope.ComponentRegistry.TryGetRegistration(new TypedService(typeof(T)), out var registration)
+                && !(registration.Activator is Autofac.Core.Activators.Delegate.DelegateActivator))
             {
                 control = scope.Resolve<T>(parameters);
             }
