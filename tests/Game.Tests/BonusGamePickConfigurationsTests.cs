@@ -41,6 +41,7 @@ namespace Game.Tests
             BRITEVEX.LasVegasBonus.BonusGameContainer.LasVegasBonusConstants.JackpotPopupResourcePath,
             BRITEVEX.LasVegasBonus.BonusGameContainer.LasVegasBonusConstants.BonusEndPopup,
             BRITEVEX.LondonBonus.BonusGameContainer.LondonBonusConstants.BonusEndPopup,
+            BRITEVEX.GrizzlyKingSuperCoinGrabBonus.BonusGameContainer.GrizzlyKingSuperCoinGrabBonusConstants.BonusPopupResourcePath,
         };
 
         /// <summary>Scenes whose items the games find by walking them: the ids below the scene's root, one a line.</summary>
@@ -49,6 +50,7 @@ namespace Game.Tests
             [BRITEVEX.BastilleBonus.BonusGameContainer.BastilleBonusConstants.BonusResourcePath] = "main/item_0\nmain/item_1\nmain/item_2\nmain/item_3\nmain/item_4",
             [BRITEVEX.LasVegasBonus.BonusGameContainer.LasVegasBonusConstants.BonusResourcePath] = "main/item_0\nmain/item_1\nmain/item_2\nmain/item_3",
             [BRITEVEX.LondonBonus.BonusGameContainer.LondonBonusConstants.BonusResourcePath] = "main/dice_0\nmain/dice_1\nmain/dice_2",
+            ["DiceModule/Lucky8DiceBonus/game/scene@.object"] = string.Join("\n", Enumerable.Range(0, 8).Select(i => $"root/btn_item_{i}")) + "\ngame/progress:ProgressBarNode",
         };
 
 
@@ -173,6 +175,46 @@ namespace Game.Tests
             }, 30000);
             var prize = (BonusGameWinDataDto)_rewards.Single(r => r.Name == "BonusGameFinishedWithPrize").Data;
             Assert.Equal(300d, prize.WinAmount);
+        }
+
+        [Fact]
+        public void GrizzlyKingCoinGrabGrantsTheRespinsAndTracksARepeatWinOfNothing()
+        {
+            Start("GrizzlyKingSuperCoinGrab", "{\"info\":{},\"items\":[],\"combinations\":[{\"combinationId\":0,\"features\":[]," +
+                "\"rewards\":[{\"type\":\"RESPINS\",\"info\":{\"spinCount\":4,\"totalBet\":200,\"repeatWinAmount\":0}}]}]}", (0, GameOver));
+
+            Tap("btn_backToGame");
+            FeatureLogin.WaitUntil(() => _ended.Count == 1, 10000);
+            var respins = (BonusRespinsRewardDataDto)_rewards.Single(r => r.Name == "BonusGameRespinsGiven").Data;
+            Assert.Equal((4, 4, 0d), (respins.Total, respins.Current, respins.ExternalGameCombinationAmounts.Single()));
+            var tracked = _app.Resolve<EventStreaming.EventStreamingService>().SentEvents.Single(e => e.Name == "MachineFeatureTrackingEvent");
+            Assert.Equal(new[] { "GrizzlyKingSuperCoinGrabBonus", "493" }, tracked.Fields.Select(f => f.Value).Take(2));
+        }
+
+        [Fact]
+        public void Lucky8DiceRollThatPlaysAgainToTheEndPaysTheServersTotalWin()
+        {
+            // Eleven combinations: nine with the meter's values (eight dice counts and the grand), then the two play-again results.
+            string Combinations(int complete) => string.Join(",", Enumerable.Range(0, 11).Select(i =>
+                $"{{\"combinationId\":{i},\"complete\":{(i == complete).ToString().ToLowerInvariant()},\"features\":[]" +
+                (i < 9 ? $",\"rewards\":[{{\"type\":\"COINS\",\"value\":{(i + 1) * 10}}}]}}" : "}")));
+            Start("AmazeMeDice", "{\"info\":{\"roundId\":-1,\"picksLeft\":2,\"totalWin\":0},\"items\":[],\"combinations\":[" + Combinations(-1) + "]}",
+                (2, "{\"gameOver\":true,\"info\":{\"picksLeft\":0,\"totalWin\":800},\"selectedItems\":[{\"itemId\":2,\"info\":{\"selected\":true}}]," +
+                    "\"combinations\":[" + Combinations(9) + "]}"));
+
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("btn_back")?.Tap());
+                _app.Host.Run(() => Lobby().BfSearch<ContainerNode>("root")?.BfSearch<WidgetNode>("btn_item_2")?.Tap());
+                return _server.RequestsTo("bonusgame/game/g-1/2").Count > 0;
+            }, 10000);
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("btn_backToGame_win")?.Tap());
+                return _ended.Count == 1;
+            }, 30000);
+            var prize = (BonusGameWinDataDto)_rewards.Single(r => r.Name == "BonusGameFinishedWithPrize").Data;
+            Assert.Equal(800d, prize.WinAmount);
         }
 
         /// <summary>A wheel's sectors as the service's combinations: sector i pays prize(i).</summary>

@@ -18,7 +18,6 @@ namespace BRITEVEX.ChooseFsModeBonus.BonusGameContainer
     using BRITEVEX.ChooseFsModeBonus.BonusGameContainer.Models;
     using BRITEVEX.MinigameCore.Contracts;
     using BRITEVEX.MinigameCore.Implementation;
-    using BRITEVEX.MinigameCore.Two;
     using IExecutionStrategies = SF.Common.Utils.IExecutionStrategies;
 
     #endregion

@@ -18,7 +18,6 @@ namespace BRITEVEX.ChooseFsModeBonus.GrandSumo
     using BRITEVEX.ChooseFsModeBonus.GrandSumo.Builders;
     using BRITEVEX.MinigameCore.Contracts;
     using BRITEVEX.MinigameCore.Implementation;
-    using BRITEVEX.MinigameCore.Two;
     using SF.Common.Utils;
     using IExecutionStrategies = SF.Common.Utils.IExecutionStrategies;
 

@@ -16,7 +16,6 @@ using BRITEVEX.ChooseFsModeBonus.BonusGameContainer.Models;
 using BRITEVEX.ChooseFsModeBonus.HappyRed.Builders;
 using BRITEVEX.MinigameCore.Contracts;
 using BRITEVEX.MinigameCore.Implementation;
-using BRITEVEX.MinigameCore.Utils;
 
 namespace BRITEVEX.ChooseFsModeBonus.HappyRed
 {

@@ -17,7 +17,6 @@ using BRITEVEX.ChooseFsModeBonus.BonusGameContainer.Models;
 using BRITEVEX.ChooseFsModeBonus.HighLifeMystery.Builders;
 using BRITEVEX.MinigameCore.Contracts;
 using BRITEVEX.MinigameCore.Implementation;
-using BRITEVEX.MinigameCore.Utils;
 
 namespace BRITEVEX.ChooseFsModeBonus.HighLifeMystery
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using EventBus.Events.Data;
-using SM.InapiFromServerGenerated.bonusgame;
 
 namespace BRITEVEX.EiffelTowerBonus.Contracts
 {

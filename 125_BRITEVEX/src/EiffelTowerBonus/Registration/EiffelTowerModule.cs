@@ -2,28 +2,18 @@ using EventBus;
 using EventBus.Events.Data;
 using SF.Common.Controllers.Infra;
 using SF.Common.Utils;
-using SF.Common.Vibrations;
-using SF.EventBus;
 using BRITEVEX.BonusGame.Common;
-using BRITEVEX.BonusGame.Common.Config;
 using BRITEVEX.BonusGame.Common.Contracts;
 using BRITEVEX.BonusGame.Contracts;
 using BRITEVEX.BonusGame.Controller;
 using BRITEVEX.EiffelTowerBonus.BonusGameContainer;
 using BRITEVEX.EiffelTowerBonus.BonusGameContainer.Models;
-using BRITEVEX.EiffelTowerBonus.BonusGameContainer.Results;
 using BRITEVEX.EiffelTowerBonus.Contracts;
-using BRITEVEX.EiffelTowerBonus.View.Presentation;
-using BRITEVEX.EiffelTowerBonus.View.View;
-using SM.InapiFromServerGenerated.bonusgame;
 using ContentSystem.Scenes;
 using BRITEVEX.AutofacExtensions;
 using BRITEVEX.MinigameCore.Contracts;
 using BRITEVEX.MinigameCore.Implementation;
 using BonusGame.Api.Service.V1;
-using GenericEventBus.Commands;
-using BRITEVEX.BonusGame.OldController;
-using SM.FinishBonusInfrastructure;
 
 namespace BRITEVEX.EiffelTowerBonus.Registration
 {

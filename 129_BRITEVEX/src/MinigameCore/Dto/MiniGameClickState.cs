@@ -51,6 +51,8 @@ namespace BRITEVEX.MinigameCore.Dto
         GameComplete = Finish,
         GameFinished = Finish,
         WIN = Finish,
-        ResponseAnimation = Finish
+        ResponseAnimation = Finish,
+        Intro = Finish,
+        Over = Finish
     }
 }

@@ -42,6 +42,7 @@ namespace BRITEVEX.MinigameCore.Dto
 		ShowInfo = Interact,
 		ANIMATION_ACTION = Interact,
 		Action = Interact,
-		SelectItem = Interact
+		SelectItem = Interact,
+		Shortcut = Interact
     }
 }

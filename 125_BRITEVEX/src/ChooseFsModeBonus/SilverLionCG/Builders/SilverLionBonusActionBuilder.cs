@@ -1,5 +1,4 @@
 using Monosyne.Actions.Interval;
-using Monosyne.Logging;
 using BRITEVEX.AnimationBuilder.Contracts.ActionFactories;
 using BRITEVEX.AnimationBuilder.Contracts.Builders;
 using BRITEVEX.AnimationBuilder.Implementation.Builders;

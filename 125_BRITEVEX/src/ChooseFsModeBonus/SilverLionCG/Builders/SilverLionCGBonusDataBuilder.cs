@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using BonusGame.Api.Model.Dto;
 using BonusGame.Api.Model.Dto.V1;
-using Monosyne.Logging;
 using Newtonsoft.Json;
 using BRITEVEX.BonusGame.Common;
 using BRITEVEX.ChooseFsModeBonus.BonusGameContainer.Models;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using SF.Common.ExtendedTypes;
 using BRITEVEX.BonusGame.Common;
 using BRITEVEX.ChooseFsModeBonus.BonusGameContainer.Models;
 using BRITEVEX.MinigameCore.Dto;

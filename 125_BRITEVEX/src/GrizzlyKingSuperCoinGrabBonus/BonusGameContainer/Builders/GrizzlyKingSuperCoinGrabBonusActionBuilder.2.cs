@@ -1,5 +1,4 @@
 using Monosyne.Actions.Interval;
-using Monosyne.Scene.V3.Widgets.Text;
 using BRITEVEX.AnimationBuilder.Contracts.ActionFactories;
 using BRITEVEX.AnimationBuilder.Implementation.Builders;
 using BRITEVEX.GrizzlyKingSuperCoinGrabBonus.BonusGameContainer.Models;

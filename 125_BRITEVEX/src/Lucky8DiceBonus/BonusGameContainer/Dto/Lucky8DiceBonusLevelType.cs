@@ -24,5 +24,10 @@ namespace BRITEVEX.Lucky8DiceBonus.BonusGameContainer.Dto
         /// Играем, обязательный уровень, когда игра уже состоялась, и мы анимируем все.
         /// </summary>
         PlayedAgain,
+
+        // The names the data builder gives a plain pick level and the end of the game.
+        Default = Pick,
+
+        End = None,
     }
 }

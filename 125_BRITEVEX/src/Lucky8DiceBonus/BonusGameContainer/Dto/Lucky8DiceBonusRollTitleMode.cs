@@ -14,5 +14,8 @@ namespace BRITEVEX.Lucky8DiceBonus.BonusGameContainer.Dto
         /// Повторные нажатия на кубик.
         /// </summary>
         ContinueClick,
+
+        // The name the action builder gives the first roll's title.
+        Roll = FirstClick,
     }
 }

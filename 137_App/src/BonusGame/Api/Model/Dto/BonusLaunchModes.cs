@@ -16,6 +16,8 @@ namespace BonusGame.Api.Model.Dto
         FindMissing = Mfe,
         MFE = Mfe,
         MfEMain = Mfe,
-        GameManiaBonus = Mfe
+        GameManiaBonus = Mfe,
+        // A machine's grand bonus, whose game shows the grand jackpot meter.
+        Grand
     }
 }
