@@ -42,6 +42,8 @@ namespace Game.Tests
             BRITEVEX.LasVegasBonus.BonusGameContainer.LasVegasBonusConstants.BonusEndPopup,
             BRITEVEX.LondonBonus.BonusGameContainer.LondonBonusConstants.BonusEndPopup,
             BRITEVEX.GrizzlyKingSuperCoinGrabBonus.BonusGameContainer.GrizzlyKingSuperCoinGrabBonusConstants.BonusPopupResourcePath,
+            "PickLines/EiffelTower/game/scene_start@.object",
+            "PickLines/EiffelTower/game/scene_end@.object",
         };
 
         /// <summary>Scenes whose items the games find by walking them: the ids below the scene's root, one a line.</summary>
@@ -50,6 +52,7 @@ namespace Game.Tests
             [BRITEVEX.BastilleBonus.BonusGameContainer.BastilleBonusConstants.BonusResourcePath] = "main/item_0\nmain/item_1\nmain/item_2\nmain/item_3\nmain/item_4",
             [BRITEVEX.LasVegasBonus.BonusGameContainer.LasVegasBonusConstants.BonusResourcePath] = "main/item_0\nmain/item_1\nmain/item_2\nmain/item_3",
             [BRITEVEX.LondonBonus.BonusGameContainer.LondonBonusConstants.BonusResourcePath] = "main/dice_0\nmain/dice_1\nmain/dice_2",
+            ["PickLines/EiffelTower/game/scene@.object"] = string.Join("\n", Enumerable.Range(0, 28).Select(i => $"main_mc/item_{i}")),
             ["DiceModule/Lucky8DiceBonus/game/scene@.object"] = string.Join("\n", Enumerable.Range(0, 8).Select(i => $"root/btn_item_{i}")) + "\ngame/progress:ProgressBarNode",
         };
 
@@ -217,6 +220,39 @@ namespace Game.Tests
             Assert.Equal(800d, prize.WinAmount);
         }
 
+        [Fact]
+        public void EiffelTowerLosingPickOnTheSavedSecondRowPaysTheBetTimesTheRowsWonBefore()
+        {
+            // Seven items a row: feature 0 wins the row, 1 ends the game, 2-6 pay their number times the average bet (100).
+            // The first row was played (its item 2 paid x5); the player is on the second row and picks its third item.
+            var combinations = string.Join(",", Enumerable.Range(0, 7).Select(f => $"{{\"combinationId\":{f},\"complete\":{(f == 5 || f == 1).ToString().ToLowerInvariant()}," +
+                $"\"features\":[{{\"id\":{f}}}],\"rewards\":[{{\"type\":\"{(f == 0 ? "WIN_ALL" : f == 1 ? "END_GAME" : "COINS_MULTIPLIER")}\",\"value\":{(f < 2 ? 0 : f)}}}]}}"));
+            string Row(int row, int selected, bool active) => string.Join(",", Enumerable.Range(row * 7, 7).Select(i =>
+                $"{{\"itemId\":{i},\"info\":{{\"groupId\":{row},\"active\":{active.ToString().ToLowerInvariant()},\"selected\":{(i == selected).ToString().ToLowerInvariant()}," +
+                $"\"feature\":{(i == row * 7 ? 0 : i == selected ? (row == 0 ? 5 : 1) : 2 + i % 4)}}}}}"));
+            // The machine's host vibrates the device when the game asks it to.
+            var vibrations = new List<int>();
+            using var vibration = _session.Resolve<IEventBusService>().SubscribeRequest<VibrationAsked, UnitSerializable>("Vibration", "Vibrate",
+                (asked, cts) => { vibrations.Add(asked.VibrateType); return Task.FromResult(new UnitSerializable()); });
+            Start("EiffelTower", "{\"info\":{\"seed\":100},\"items\":[" + Row(0, 2, false) + "," + Row(1, -1, true) + "],\"combinations\":[" + combinations + "]}",
+                (9, "{\"gameOver\":true,\"info\":{},\"selectedItems\":[" + Row(1, 9, true) + "],\"combinations\":[" + combinations + "]}"));
+
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("btn_start")?.Tap());
+                _app.Host.Run(() => Lobby().BfSearch<ContainerNode>("main_mc")?.BfSearch<WidgetNode>("item_9")?.Tap());
+                return _server.RequestsTo("bonusgame/game/g-1/9").Count > 0;
+            }, 10000);
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("btn_backToGame")?.Tap());
+                return _ended.Count == 1;
+            }, 30000);
+            var prize = (BonusGameWinDataDto)_rewards.Single(r => r.Name == "BonusGameFinishedWithPrize").Data;
+            Assert.Equal(500d, prize.WinAmount);
+            Assert.NotEmpty(vibrations);
+        }
+
         /// <summary>A wheel's sectors as the service's combinations: sector i pays prize(i).</summary>
         private static string Sectors(int count, Func<int, int> prize) => string.Join(",", Enumerable.Range(0, count).Select(i =>
             $"{{\"combinationId\":{i},\"features\":[],\"info\":{{}},\"rewards\":[{{\"type\":\"COINS\",\"info\":{{\"amount\":{prize(i)}}}}}]}}"));
@@ -271,6 +307,14 @@ namespace Game.Tests
             public string AssetKey;
 
             public void Deserialize(IDictionary<string, object> data) => AssetKey = (string)data["AssetKey"];
+        }
+
+        /// <summary>The vibration the game asks the machine's host for, as the host reads it.</summary>
+        private sealed class VibrationAsked : IFastDeserializable
+        {
+            public int VibrateType;
+
+            public void Deserialize(IDictionary<string, object> data) => VibrateType = Convert.ToInt32(data["VibrateType"]);
         }
 
         public void Dispose()

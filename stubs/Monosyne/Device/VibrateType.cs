@@ -4,6 +4,8 @@ namespace Monosyne.Device
     public enum VibrateType
     {
         Default,
-        Light
+        Light,
+        Medium,
+        SpinWheel
     }
 }

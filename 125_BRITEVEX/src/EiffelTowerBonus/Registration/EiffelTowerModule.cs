@@ -1,3 +1,4 @@
+using Autofac;
 using EventBus;
 using EventBus.Events.Data;
 using SF.Common.Controllers.Infra;

@@ -279,14 +279,14 @@ namespace BRITEVEX.FancyWheelsBonus.BonusGameContainer
                 var key = string.Format(InnerWheelPattern, i);
                 resultDictionary.Add(key,
                     new SectorWheelRotationAnimationFactory(
-                        wheelHolderId: key,
-                        numberOfSectors: WheelSectorAmount,
-                        needReverse: true,
-                        wheelRotationVelocity: 4000,
-                        maxAcceleration: 2000,
-                        timeToMaxAcceleration: .7f,
-                        timeToStop: 3,
-                        timeToSlowRotation: 1, minTimeToFinish: 10));
+                        key,
+                        WheelSectorAmount,
+                        true,
+                        4000,
+                        2000,
+                        .7f,
+                        3,
+                        1, 10));
             }
 
             return resultDictionary;

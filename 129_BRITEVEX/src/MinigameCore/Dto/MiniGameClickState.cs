@@ -53,6 +53,11 @@ namespace BRITEVEX.MinigameCore.Dto
         WIN = Finish,
         ResponseAnimation = Finish,
         Intro = Finish,
-        Over = Finish
+        Over = Finish,
+        // The names the wheel and tower bonus games give a click with more to come and the last one.
+        Pending = Click,
+        CanContinue = Click,
+        EndConfirmedBySerwer = Finish,
+        PlayEnd = Finish
     }
 }

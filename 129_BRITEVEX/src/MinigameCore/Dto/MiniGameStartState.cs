@@ -37,6 +37,10 @@ namespace BRITEVEX.MinigameCore.Dto
 		CustomData = Start,
 		WithStarterPick = Start,
 		WithoutStarterPick = Restore,
-		Complete = Restore
+		Complete = Restore,
+		// The names the wheel and tower bonus games give a first round and a saved one.
+		Finish = Start,
+		StartGame = Start,
+		PlayFromSavedState = Restore
 	}
 }

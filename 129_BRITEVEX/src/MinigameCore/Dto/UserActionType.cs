@@ -43,6 +43,12 @@ namespace BRITEVEX.MinigameCore.Dto
 		ANIMATION_ACTION = Interact,
 		Action = Interact,
 		SelectItem = Interact,
-		Shortcut = Interact
+		Shortcut = Interact,
+		// The names the wheel and tower bonus games give their picks and their help, close and sound buttons.
+		SkipUser = Play,
+		Selected = Play,
+		ShowAds = Interact,
+		Touched = Interact,
+		Hobby = Interact
     }
 }

@@ -9,6 +9,10 @@ namespace BRITEVEX.EiffelTowerBonus.BonusGameContainer.Models
 		Static,
 		Dim,
 		Win,
-		Lose
+		Lose,
+		// The names the data builder gives them: a dimmed item, an item left as it is, and a winning one.
+		DimState = Dim,
+		NotActive = Static,
+		Active = Win
 	}
 }

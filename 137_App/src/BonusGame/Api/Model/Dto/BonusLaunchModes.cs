@@ -18,6 +18,10 @@ namespace BonusGame.Api.Model.Dto
         MfEMain = Mfe,
         GameManiaBonus = Mfe,
         // A machine's grand bonus, whose game shows the grand jackpot meter.
-        Grand
+        Grand,
+        // A game started again after a failed start.
+        Retry,
+        MfeV2 = Mfe,
+        Default = Slot
     }
 }
