@@ -53,6 +53,7 @@ namespace Game.Tests
             [BRITEVEX.LasVegasBonus.BonusGameContainer.LasVegasBonusConstants.BonusResourcePath] = "main/item_0\nmain/item_1\nmain/item_2\nmain/item_3",
             [BRITEVEX.LondonBonus.BonusGameContainer.LondonBonusConstants.BonusResourcePath] = "main/dice_0\nmain/dice_1\nmain/dice_2",
             ["PickLines/EiffelTower/game/scene@.object"] = string.Join("\n", Enumerable.Range(0, 28).Select(i => $"main_mc/item_{i}")),
+            ["FreeSpinsGameModule/FreeSpinsGame_5/scene@.object"] = "game/item_0\ngame/item_1\ngame/item_2",
             ["DiceModule/Lucky8DiceBonus/game/scene@.object"] = string.Join("\n", Enumerable.Range(0, 8).Select(i => $"root/btn_item_{i}")) + "\ngame/progress:ProgressBarNode",
         };
 
@@ -251,6 +252,22 @@ namespace Game.Tests
             var prize = (BonusGameWinDataDto)_rewards.Single(r => r.Name == "BonusGameFinishedWithPrize").Data;
             Assert.Equal(500d, prize.WinAmount);
             Assert.NotEmpty(vibrations);
+        }
+
+        [Fact]
+        public void FreeSpinsModeChoiceShowsEachModesSpinsAndGrantsThePickedOne()
+        {
+            // Three modes: 5, 10 and 20 free spins; the player picks the second, which the service completes.
+            string Modes(int complete) => string.Join(",", new[] { 5, 10, 20 }.Select((amount, i) => $"{{\"combinationId\":{i},\"complete\":{(i == complete).ToString().ToLowerInvariant()}," +
+                $"\"features\":[],\"rewards\":[{{\"type\":\"FREE_SPINS\",\"info\":{{\"amount\":{amount},\"fsMode\":{i + 1},\"totalBetValue\":300}}}}]}}"));
+            Start("HappyPawsAnimalSelection", "{\"info\":{},\"items\":[],\"combinations\":[" + Modes(-1) + "]}",
+                (1, "{\"gameOver\":true,\"selectedItems\":[{\"itemId\":1}],\"combinations\":[" + Modes(1) + "]}"));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => TextOf("fs_count_2")) == "20", 10000);
+
+            TapItem("game", "item_1", 1);
+            FeatureLogin.WaitUntil(() => _ended.Count == 1, 15000);
+            var reward = (BonusFreeSpinsRewardDataDto)_rewards.Single(r => r.Name == "BonusGameFreeSpinsGiven").Data;
+            Assert.Equal((10, 2, 300d), (reward.FreeSpins, reward.FreeSpinMode, reward.TotalBetValue));
         }
 
         /// <summary>A wheel's sectors as the service's combinations: sector i pays prize(i).</summary>

@@ -55,7 +55,7 @@ namespace BRITEVEX.ChooseFsModeBonus.BonusGameContainer
             BonusGameData bonusGameData, object additionalInfo)
         {
             var miniGameSet = new MiniGameSet<BonusGameApiPreviewDto, BonusGameApiPlayDto, ChooseFsModeBonusStartModel, ChooseFsModeBonusClickModel>(
-                MiniGameVersions.Version1,
+                0,
                 new[]
                 {
                     _resourcePath

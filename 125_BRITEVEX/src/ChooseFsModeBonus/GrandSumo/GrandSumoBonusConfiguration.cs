@@ -57,7 +57,7 @@ namespace BRITEVEX.ChooseFsModeBonus.GrandSumo
             BonusGameData bonusGameData, object additionalInfo)
         {
             var miniGameSet = new MiniGameSet<BonusGameApiPreviewDto, BonusGameApiPlayDto, ChooseFsModeBonusStartModel, ChooseFsModeBonusClickModel>(
-                MiniGameVersions.Version1,
+                0,
                 new[]
                 {
                     _resourcePath

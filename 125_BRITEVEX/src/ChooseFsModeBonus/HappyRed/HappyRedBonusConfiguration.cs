@@ -71,7 +71,7 @@ namespace BRITEVEX.ChooseFsModeBonus.HappyRed
 					ChooseFsModeBonusClickModel>(
 					new MiniGameSet<BonusGameApiPreviewDto, BonusGameApiPlayDto, ChooseFsModeBonusStartModel,
 						ChooseFsModeBonusClickModel>(
-						MiniGameExecutor.Instance,
+						0,
 						new[] {_resourcePath},
 						GetResourceIdMapping(),
 						new HappyRedBonusDataBuilder(bonusGameData, _multipliers),

@@ -67,7 +67,7 @@ namespace BRITEVEX.ChooseFsModeBonus.HighLifeMystery
 				ChooseFsModeBonusClickModel>(
 				new MiniGameSet<BonusGameApiPreviewDto, BonusGameApiPlayDto, ChooseFsModeBonusStartModel,
 					ChooseFsModeBonusClickModel>(
-					MiniGameExecutor.Instance,
+					0,
 					new[] {_resourcePath},
 					GetResourceIdMapping(),
 					new HighLifeMysteryDataBuilder(bonusGameData),

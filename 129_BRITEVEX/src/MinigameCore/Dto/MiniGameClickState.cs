@@ -58,6 +58,10 @@ namespace BRITEVEX.MinigameCore.Dto
         Pending = Click,
         CanContinue = Click,
         EndConfirmedBySerwer = Finish,
-        PlayEnd = Finish
+        PlayEnd = Finish,
+        // The names the free-spins mode choices give their one pick, the last.
+        SecondTime = Finish,
+        PlayAnimation = Finish,
+        BonusWin = Finish
     }
 }

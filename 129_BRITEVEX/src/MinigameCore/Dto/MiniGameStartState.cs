@@ -41,6 +41,8 @@ namespace BRITEVEX.MinigameCore.Dto
 		// The names the wheel and tower bonus games give a first round and a saved one.
 		Finish = Start,
 		StartGame = Start,
-		PlayFromSavedState = Restore
+		PlayFromSavedState = Restore,
+		FirstTime = Start,
+		WaitingForClick = Start
 	}
 }

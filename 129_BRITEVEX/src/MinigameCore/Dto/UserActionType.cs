@@ -49,6 +49,7 @@ namespace BRITEVEX.MinigameCore.Dto
 		Selected = Play,
 		ShowAds = Interact,
 		Touched = Interact,
-		Hobby = Interact
+		Hobby = Interact,
+		OnClick = Play
     }
 }

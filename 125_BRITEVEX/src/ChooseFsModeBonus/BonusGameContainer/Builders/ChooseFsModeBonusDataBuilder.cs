@@ -59,7 +59,7 @@ namespace BRITEVEX.ChooseFsModeBonus.BonusGameContainer.Builders
 					freeSpinRewardData = new BonusFreeSpinsRewardDataDto(
 							_bonusGameData,
 							reward.amount,
-							reward.fsMode,
+							(int) reward.fsMode,
 							null,
 							reward.initWinAmount,
 							reward.betValue,

@@ -85,7 +85,7 @@ namespace BRITEVEX.ChooseFsModeBonus.HappyRed.Builders
 
                     bonusFreeSpinsRewardDataDto = new BonusFreeSpinsRewardDataDto(
                         _bonusGameData,
-                        rewardInfo.freeSpinAmount,
+                        (int) rewardInfo.freeSpinAmount,
                         rewardInfo.freeSpinMode,
                         null,
                         rewardInfo.initWinAmount,

@@ -137,7 +137,7 @@ namespace BRITEVEX.ChooseFsModeBonus.HighLifeMystery.Builders
 						boardsCount = 0,
 						completePolicy = string.Empty,
 						initWinAmount = 0.0d,
-						betValue = string.Empty
+						betValue = 0.0d
 					};
 					var table = JsonConvert.DeserializeAnonymousType(rewardInfo, setting);
 
@@ -147,7 +147,7 @@ namespace BRITEVEX.ChooseFsModeBonus.HighLifeMystery.Builders
 					
 					freeSpinsRewardDataDto = new BonusFreeSpinsRewardDataDto(_bonusGameData,
 						(int)(table.amount),
-						table.fsMode,
+						(int) table.fsMode,
 						null,
 						table.initWinAmount,
 						table.betValue,

@@ -8,6 +8,8 @@ namespace BRITEVEX.AnimationBuilder.Contracts.Builders
 		WaitAll,
 		// The name some bonus games give it.
 		All = WaitAll,
+		ToEnd = WaitAll,
+		WaitForAll = WaitAll,
 		/// <summary>
 		/// The group completes when its first child finishes.
 		/// </summary>
