@@ -18,7 +18,6 @@ namespace BRITEVEX.ChooseFsModeBonus.BonusGameContainer
     using BRITEVEX.ChooseFsModeBonus.BonusGameContainer.Models;
     using BRITEVEX.MinigameCore.Contracts;
     using BRITEVEX.MinigameCore.Implementation;
-    using BRITEVEX.MinigameCore.Two;
     using IExecutionStrategies = SF.Common.Utils.IExecutionStrategies;
 
     #endregion
@@ -56,7 +55,7 @@ namespace BRITEVEX.ChooseFsModeBonus.BonusGameContainer
             BonusGameData bonusGameData, object additionalInfo)
         {
             var miniGameSet = new MiniGameSet<BonusGameApiPreviewDto, BonusGameApiPlayDto, ChooseFsModeBonusStartModel, ChooseFsModeBonusClickModel>(
-                MiniGameVersions.Version1,
+                0,
                 new[]
                 {
                     _resourcePath

@@ -51,6 +51,17 @@ namespace BRITEVEX.MinigameCore.Dto
         GameComplete = Finish,
         GameFinished = Finish,
         WIN = Finish,
-        ResponseAnimation = Finish
+        ResponseAnimation = Finish,
+        Intro = Finish,
+        Over = Finish,
+        // The names the wheel and tower bonus games give a click with more to come and the last one.
+        Pending = Click,
+        CanContinue = Click,
+        EndConfirmedBySerwer = Finish,
+        PlayEnd = Finish,
+        // The names the free-spins mode choices give their one pick, the last.
+        SecondTime = Finish,
+        PlayAnimation = Finish,
+        BonusWin = Finish
     }
 }

@@ -16,6 +16,12 @@ namespace BonusGame.Api.Model.Dto
         FindMissing = Mfe,
         MFE = Mfe,
         MfEMain = Mfe,
-        GameManiaBonus = Mfe
+        GameManiaBonus = Mfe,
+        // A machine's grand bonus, whose game shows the grand jackpot meter.
+        Grand,
+        // A game started again after a failed start.
+        Retry,
+        MfeV2 = Mfe,
+        Default = Slot
     }
 }
