@@ -120,8 +120,8 @@ namespace BRITEVEX.MatchThreeRapidChili.BonusGameContainer
 
             foreach (var item in responseItems)
             {
-                // Missing fields fall back to the template defaults: feature false, selected -1.
-                var info = JsonConvert.DeserializeAnonymousType(item.info.ToString(), new {feature = false, selected = -1});
+                // Missing fields fall back to the template defaults: feature (the jackpot index) -1, selected false.
+                var info = JsonConvert.DeserializeAnonymousType(item.info.ToString(), new {feature = -1, selected = false});
                 items.Add(new RapidChiliJackpotItem(item.itemId, info.feature, info.selected));
             }
 

@@ -9,6 +9,8 @@ using BRITEVEX.TextValueFormatter.Contracts;
 
 namespace BRITEVEX.MatchThreeRapidChili.BonusGameContainer
 {
+    using AnimationBuilder = BRITEVEX.AnimationBuilder.Implementation.Builders.AnimationBuilder;
+
     /// <summary>
     /// Themed pick bonus that adds an extra jackpot panel while the game runs and removes it when
     /// the game ends.

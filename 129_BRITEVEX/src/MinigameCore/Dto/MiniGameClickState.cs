@@ -44,6 +44,15 @@ namespace BRITEVEX.MinigameCore.Dto
         Animation = Finish,
         // The names the sell-commission bonus gives them: a click with more to come, and the one with the prize.
         Selection = Click,
-        SelectionPrize = Finish
+        SelectionPrize = Finish,
+        // The names the match-three, royal flip, grizzly wheel, free-spins wheel and quiz bonus games give them.
+        ReadyForNextClicking = Click,
+        Clicked = Click,
+        Normal = Click,
+        Finished = Finish,
+        EndOfClicking = Finish,
+        StartEvent = Finish,
+        Full = Finish,
+        Loss = Finish
     }
 }

@@ -31,6 +31,17 @@ namespace BRITEVEX.MinigameCore.Dto
 		GameReturning = Restore,
 		LoadedState = Restore,
 		Restored = Restore,
-		Continue = Restore
+		Continue = Restore,
+		// The names the match-three, royal flip, grizzly wheel, free-spins wheel, multiplier wheels and quiz bonus
+		// games give them.
+		MinigameShouldStart = Start,
+		NewUi = Start,
+		Prepare = Start,
+		FirstRun = Start,
+		Normal = Start,
+		Open = Start,
+		MinigameShouldContinue = Restore,
+		ContinueUi = Restore,
+		Recovery = Restore
 	}
 }

@@ -8,7 +8,7 @@ namespace BRITEVEX.MinigameCore.Dto
         public readonly int UserChoose;
         public readonly UserActionType UserActionType;
 
-        public UserActionResult(int userChoose, UserActionType userActionType = UserActionType.Play)
+        public UserActionResult(int userChoose = 0, UserActionType userActionType = UserActionType.Play)
         {
             UserChoose = userChoose;
             UserActionType = userActionType;

@@ -34,6 +34,12 @@ namespace BRITEVEX.MinigameCore.Dto
 		Navigation = Interact,
 		ClickWithMotion = Interact,
 		// The sell-commission bonus's own click, which goes to the server.
-		MouseClick = Play
+		MouseClick = Play,
+		// The names the match-three, royal flip, multiplier wheels and quiz bonus games give a pick or tap, and
+		// the multiplier wheels' info button.
+		ButtonClicked = Play,
+		Touch = Play,
+		Press = Play,
+		InfoButton = Interact
     }
 }

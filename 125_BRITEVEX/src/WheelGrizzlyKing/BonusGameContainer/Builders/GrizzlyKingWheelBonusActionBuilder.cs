@@ -11,6 +11,8 @@ using Monosyne.Actions.Interval;
 
 namespace BRITEVEX.WheelGrizzlyKing.BonusGameContainer.Builders
 {
+	using AnimationBuilder = BRITEVEX.AnimationBuilder.Implementation.Builders.AnimationBuilder;
+
 	/// <summary>
 	/// Builds the Grizzly King animations; the skin id chooses the background and the sector win
 	/// state.
@@ -50,7 +52,7 @@ namespace BRITEVEX.WheelGrizzlyKing.BonusGameContainer.Builders
 			// Waits for the skin's win state on the winning segment, for example segment 3 on skin
 			// 2 waits for "green_win".
 			animationBuilder.Wheel.Stop("wheel", dto.SectorId).State.ChangeState("sound_wheel", "default", false).State.ChangeState("voiceover", "play", false).State.WaitState(string.Format("segment_{0}", dto.SectorId), string.Format("{0}_win", GrizzlyKingWheelBonusConstants.BackgrounIds[_skinId]));
-			if (dto.SectorType == GrizzlyKingSectorType.Money)
+			if (dto.SectorType == GrizzlyKingSectorType.Multiplier)
 			{
 				// Counts the prize text up from InitialWin to WinAmount over 2000 ms, then waits
 				// 3500 ms. The prize event is sent only after the player presses collect on the
@@ -77,7 +79,7 @@ namespace BRITEVEX.WheelGrizzlyKing.BonusGameContainer.Builders
 			{
 				// Money sectors write to the collect text and all other types to the repeat-win
 				// text of the same segment.
-				string arg = ((item.SectorType == GrizzlyKingSectorType.Money) ? "txt_collect_{0}" : "txt_repeat_win_{0}");
+				string arg = ((item.SectorType == GrizzlyKingSectorType.Multiplier) ? "txt_collect_{0}" : "txt_repeat_win_{0}");
 				animationBuilder.Text.ChangeText(string.Format(arg, item.SectorId), 'x' + _simpleDigitRangeFormatter.Format(item.Value));
 			}
 			animationBuilder.Text.ChangeText("prize_txt", _simpleDigitRangeFormatter.Format(dto.InitialWin));

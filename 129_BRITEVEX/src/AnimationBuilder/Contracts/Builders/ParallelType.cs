@@ -8,6 +8,8 @@ namespace BRITEVEX.AnimationBuilder.Contracts.Builders
 		WaitAll,
 		// The name some bonus games give it.
 		All = WaitAll,
+		// The name the match-three bonus gives it: its group of dim and win animations, all of them awaited.
+		DependOnVisible = WaitAll,
 		/// <summary>
 		/// The group completes when its first child finishes.
 		/// </summary>
