@@ -39,6 +39,9 @@ namespace Game.Tests
             BRITEVEX.MatchThreeRapidChili.BonusGameContainer.RapidChiliConstants.FourEndPopupResourcePath,
             BRITEVEX.WheelGrizzlyKing.BonusGameContainer.GrizzlyKingWheelBonusConstants.BonusResourcePath,
             BRITEVEX.WheelGrizzlyKing.BonusGameContainer.GrizzlyKingWheelBonusConstants.EndPopupResourcePath,
+            BRITEVEX.MoulinRougeBonus.BonusGameContainer.MoulinRougeBonusConstants.BonusResourcePath,
+            BRITEVEX.MoulinRougeBonus.BonusGameContainer.MoulinRougeBonusConstants.StartPopupResourcePath,
+            BRITEVEX.MoulinRougeBonus.BonusGameContainer.MoulinRougeBonusConstants.EndPopupResourcePath,
         };
 
         /// <summary>Scenes whose items the games find by walking them: the ids below the scene's root, one a line.</summary>
@@ -108,6 +111,29 @@ namespace Game.Tests
             TapUntilEnded("collect_btn");
             var prize = (BonusGameWinDataDto)_rewards.Single(r => r.Name == "BonusGameFinishedWithPrize").Data;
             Assert.Equal(450d, prize.WinAmount);
+        }
+
+        [Fact]
+        public void MoulinRougeWheelsSpinRoundByRoundAndPayTheAverageBetTimesTheCompletedSetsMultipliers()
+        {
+            // Five sets, set i paying i + 2 times the average bet (100); the first round goes on, the second completes set 1.
+            string Sets(int complete) => string.Join(",", Enumerable.Range(0, 5).Select(i => $"{{\"combinationId\":{i},\"complete\":{(i == complete).ToString().ToLowerInvariant()}," +
+                $"\"features\":[],\"info\":{{\"featureId\":{i}}},\"rewards\":[{{\"type\":\"COINS_MULTIPLIER\",\"value\":{i + 2}}}]}}"));
+            string Round(bool over, params int[] sets) => "{\"gameOver\":" + over.ToString().ToLowerInvariant() + ",\"info\":{},\"selectedItems\":[" +
+                string.Join(",", sets.Select((set, wheel) => $"{{\"itemId\":{wheel * 12 + set},\"info\":{{\"feature\":{set}}}}}")) + "],\"combinations\":[" + Sets(over ? 1 : -1) + "]}";
+            _server.Enqueue("bonusgame/game/g-1/0", 200, Round(false, 1, 0, 2));
+            Start("LaRouge", "{\"info\":{\"seed\":100},\"items\":[],\"combinations\":[" + Sets(-1) + "]}", (0, Round(true, 1, 1, 3)));
+
+            // The start popup's button, then each tap anywhere spins the three wheels for a round.
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("btn_start")?.Tap());
+                _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("btn_touch")?.Tap());
+                return _server.RequestsTo("bonusgame/game/g-1/0").Count == 2;
+            }, 30000);
+            TapUntilEnded("btn_backToGame");
+            var prize = (BonusGameWinDataDto)_rewards.Single(r => r.Name == "BonusGameFinishedWithPrize").Data;
+            Assert.Equal(300d, prize.WinAmount);
         }
 
         /// <summary>

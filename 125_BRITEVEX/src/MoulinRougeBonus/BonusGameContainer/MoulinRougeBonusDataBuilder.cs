@@ -137,8 +137,8 @@ namespace BRITEVEX.MoulinRougeBonus.BonusGameContainer
 			//Calculate win data.
 			var winData = new BonusGameWinDataDto(_bonusGameData, totalWinMultiplierInt * _averageBet);
 
-			// When the server reports gameOver, the click state is Loss; otherwise it is Win.
-			var uiState = response.gameOver ? MiniGameClickState.Loss : MiniGameClickState.Win;
+			// When the server reports gameOver, the click state is Loss (the last spin); otherwise the round goes on.
+			var uiState = response.gameOver ? MiniGameClickState.Loss : MiniGameClickState.Continue;
 			var clickModel = new MoulinRougeBonusClickModel(uiState, winSectors.ToArray(),
 				roundSteps.ToArray(), _averageBet,
 				winSetIds.ToArray(), totalWinMultiplierInt, _isTicketGame, winData, _bonusGameData.LaunchMode);
