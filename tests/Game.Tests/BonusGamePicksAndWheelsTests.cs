@@ -49,6 +49,7 @@ namespace Game.Tests
         {
             [BRITEVEX.MatchThreeRapidChili.BonusGameContainer.RapidChiliConstants.MiniGameResourcePath] =
                 string.Join("\n", Enumerable.Range(0, 20).Select(i => $"game/item_{i}")),
+            [BRITEVEX.RubyVsPearlFreeSpinsGame.GameContainer.RubyVsPearlFreeSpinsMiniGameConstants.SceneObjectPath] = "game/ckx_btn:SF.Common.UI.ModelView.CheckBoxNode",
         };
 
         public BonusGamePicksAndWheelsTests()
@@ -134,6 +135,31 @@ namespace Game.Tests
             TapUntilEnded("btn_backToGame");
             var prize = (BonusGameWinDataDto)_rewards.Single(r => r.Name == "BonusGameFinishedWithPrize").Data;
             Assert.Equal(300d, prize.WinAmount);
+        }
+
+        [Fact]
+        public void RubyVsPearlTrackAwardsTheFreeSpinsOfTheCardItStopsOn()
+        {
+            // Twenty-five cards, each its own feature paying one coin multiplier; the autoplay tap moves to card 3,
+            // which completes four free spins on top of the five the game started with.
+            string Cards(int selected) => string.Join(",", Enumerable.Range(1, 25).Select(i =>
+                $"{{\"itemId\":{i},\"info\":{{\"selected\":{(i == selected).ToString().ToLowerInvariant()},\"feature\":{i}}}}}"));
+            string Combinations(int complete) => string.Join(",", Enumerable.Range(1, 25).Select(i =>
+                $"{{\"combinationId\":{i},\"complete\":{(i == complete).ToString().ToLowerInvariant()},\"features\":[{{\"id\":{i},\"matched\":false}}],\"rewards\":[" +
+                (i == 3 ? "{\"type\":\"VALUE_MODIFIER\",\"value\":4,\"info\":{\"rewardType\":\"freeSpins\"}}" : "{\"type\":\"COINS_MULTIPLIER\",\"value\":1}") + "]}"));
+            Start("RubyVsPearl", "{\"info\":{\"seed\":100,\"position\":0,\"roundId\":0,\"simpleValues\":{\"freeSpins\":5,\"zones\":1,\"socialCoins\":0,\"wildReels\":0}}," +
+                "\"items\":[" + Cards(-1) + "],\"combinations\":[" + Combinations(-1) + "]}",
+                (0, "{\"gameOver\":true,\"info\":{\"position\":3,\"simpleValues\":{\"socialCoins\":0,\"zones\":1,\"wildReels\":0}}," +
+                    "\"selectedItems\":[" + Cards(3) + "],\"combinations\":[" + Combinations(3) + "]}"));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => TextOf("txt_fs")) == "5", 10000);
+
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("ckx_btn")?.Tap());
+                return _ended.Count == 1;
+            }, 30000);
+            var reward = (BonusFreeSpinsRewardDataDto)_rewards.Single(r => r.Name == "BonusGameFreeSpinsGiven").Data;
+            Assert.Equal(9, reward.FreeSpins);
         }
 
         /// <summary>

@@ -117,7 +117,8 @@ namespace Monosyne.Content
             // A scene file may name the children of its root, one id a line (views that walk a scene's children, rather
             // than look one up by id, find them there), and give the root's size in a line "<width>x<height>" (views
             // that lay out by their scene's size read it); a line "parent/child" names a touchable widget below a child,
-            // "parent/child:ProgressBarNode" a widget of that type (Monosyne.Scene.V3.Widgets).
+            // "parent/child:ProgressBarNode" a widget of that type (Monosyne.Scene.V3.Widgets, or a full type name as
+            // "parent/child:SF.Common.UI.ModelView.CheckBoxNode").
             if (scene is ContainerNode root)
             {
                 foreach (var line in ReadText(name).Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0))
@@ -129,7 +130,7 @@ namespace Monosyne.Content
                         continue;
                     }
                     var typed = line.Split(':');
-                    var widgetType = typed.Length > 1 ? typeof(Monosyne.Scene.V3.Widgets.WidgetNode).Assembly.GetType("Monosyne.Scene.V3.Widgets." + typed[1]) : null;
+                    var widgetType = typed.Length > 1 ? typeof(Monosyne.Scene.V3.Widgets.WidgetNode).Assembly.GetType(typed[1].Contains('.') ? typed[1] : "Monosyne.Scene.V3.Widgets." + typed[1]) : null;
                     var ids = typed[0].Split('/');
                     ContainerNode parent = root;
                     for (var i = 0; i < ids.Length; i++)

@@ -16,6 +16,8 @@ using BRITEVEX.TextValueFormatter.Implementation.Container;
 
 namespace BRITEVEX.RubyVsPearlFreeSpinsGame.GameContainer
 {
+    using AnimationBuilder = BRITEVEX.AnimationBuilder.Implementation.Builders.AnimationBuilder;
+
     /// <summary>
     /// Builds the wheel minigame's animation series. The instance keeps state between calls, such
     /// as the cached track position, the running coin total and the cards already selected, so one

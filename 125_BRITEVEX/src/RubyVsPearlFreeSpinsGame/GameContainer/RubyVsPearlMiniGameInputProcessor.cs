@@ -1,6 +1,7 @@
 using System.Threading;
 using System.Threading.Tasks;
 using Monosyne.Scene.V3.Widgets;
+using SF.Common.UI.ModelView;
 using BRITEVEX.AnimationBuilder.Contracts.ResourceProvider;
 using BRITEVEX.MinigameCore.Contracts;
 using BRITEVEX.MinigameCore.Dto;
