@@ -53,6 +53,13 @@ namespace BRITEVEX.MinigameCore.Dto
         EndOfClicking = Finish,
         StartEvent = Finish,
         Full = Finish,
-        Loss = Finish
+        Loss = Finish,
+        // The names the tile, dice and popup bonus games give them.
+        OngoingGame = Click,
+        InGame = Click,
+        GameComplete = Finish,
+        GameFinished = Finish,
+        WIN = Finish,
+        ResponseAnimation = Finish
     }
 }

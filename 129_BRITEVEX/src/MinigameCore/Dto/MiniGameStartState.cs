@@ -42,6 +42,12 @@ namespace BRITEVEX.MinigameCore.Dto
 		Open = Start,
 		MinigameShouldContinue = Restore,
 		ContinueUi = Restore,
-		Recovery = Restore
+		Recovery = Restore,
+		// The names the tile, dice and popup bonus games give them: a first start (with its starter pick), and a
+		// game with picks made already.
+		CustomData = Start,
+		WithStarterPick = Start,
+		WithoutStarterPick = Restore,
+		Complete = Restore
 	}
 }

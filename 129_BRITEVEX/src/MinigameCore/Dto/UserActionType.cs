@@ -40,6 +40,14 @@ namespace BRITEVEX.MinigameCore.Dto
 		ButtonClicked = Play,
 		Touch = Play,
 		Press = Play,
-		InfoButton = Interact
+		InfoButton = Interact,
+		// The names the tile and dice bonus games give their pick and their info button.
+		Perform = Play,
+		SelectionClick = Play,
+		AdditionalInfoClick = Interact,
+		ShowInfo = Interact,
+		ANIMATION_ACTION = Interact,
+		Action = Interact,
+		SelectItem = Interact
     }
 }
