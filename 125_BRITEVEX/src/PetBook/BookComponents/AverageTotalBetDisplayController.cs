@@ -10,7 +10,7 @@ namespace BRITEVEX.PetBook.BookComponents
     /// Keeps the last average bet and pushes it to the popup when a new popup is created or while
     /// one is already open. Before any value is set it shows 0.
     /// </summary>
-    public class AverageTotalBetDisplayController : BookComponentBase<AverageTotalBetDisplayConfig>, IAverageTotalBetController
+    public class AverageTotalBetDisplayController : BookComponentBase<AverageTotalBetDisplayConfig>, IAverageTotalBetController, IOptionalBookComponent
     {
         private static readonly Logger Log = LogManager.Default.GetLogger("AverageTotalBetDisplayController");
 

@@ -1,0 +1,164 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Autofac;
+using BRITEVEX.PetBook.View;
+using EventBus;
+using EventBus.Events.Data;
+using EventBus.Extensions;
+using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Widgets;
+using Server;
+using SF.Common.View;
+using SF.Common.View.Communication;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// 125's pet book in the started program, started by its feature starter in the signed-in session: a slot hands
+    /// it its setup ("PetBook"/InitializePetBook), which builds the album; opening it reads the pages' collection sets
+    /// and chips counters from the server and shows them; the store button asks for the pet store; a completed page
+    /// (found when the slot asks the book to restore its page-complete bonus) opens the album on that page and starts
+    /// the page's bonus free spins.
+    /// </summary>
+    [Collection("App")]
+    public sealed class PetBookTests : IDisposable
+    {
+        private const string BookScene = "PetBook/pet_book@.object";
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "petbook-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly GameServerStandIn _server = GameServerStandIn.Start();
+        private readonly TestApp _app;
+        private ILifetimeScope _session;
+
+        public PetBookTests()
+        {
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.CommonViews.Popups");
+            foreach (var scene in new[] { BookScene, "PetBook/pet_book_info@.object" })
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(_root, scene)));
+                File.WriteAllText(Path.Combine(_root, scene), "");
+            }
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
+            _app = TestApp.Start();
+        }
+
+        private ContainerNode Screen => _app.Resolve<IObservableViewContext>().ViewContext is ViewContext context ? context.View : null;
+
+        private T Find<T>(string id = null) where T : AbstractNode => _app.Host.Run(() => FeatureLogin.Find<T>(Screen, id));
+
+        private static IDictionary<string, object> Setup() => new Dictionary<string, object>
+        {
+            ["PetBookResourceTag"] = "pet_book", ["PetBookResourcePath"] = BookScene, ["PetBookInfoResourcePath"] = "PetBook/pet_book_info@.object",
+            ["AverageBetKey"] = "pet_avg_bet", ["AverageBetMachineId"] = 0, ["MinPageCount"] = 1, ["MaxPageCount"] = 2,
+            ["FreeSpinCountKeyFormat"] = "pet_fs_{0}", ["DuplicateCountKeyFormat"] = "pet_dup_{0}", ["SecondCurrencyKey"] = 1,
+            ["ItemsPerPageCount"] = 2, ["PageItemsKeyFormat"] = "pets_{0}", ["ServerPageIds"] = new[] { "1", "2" }, ["LinesCount"] = 20,
+            ["BookComponents"] = new string[0], ["BonusGameType"] = "PetBookFreeSpins", ["PageCompleteCountKey"] = "pet_complete"
+        };
+
+        private static string Set(int page, string status, params (int id, int count)[] items) =>
+            "{\"name\":\"pets_" + page + "\",\"status\":\"" + status + "\",\"sessionUid\":\"page-" + page + "\",\"collections\":[" +
+            string.Join(",", items.Select(i => "{\"id\":" + i.id + ",\"name\":\"pet" + i.id + "\",\"count\":" + i.count + "}")) +
+            "],\"rewards\":[],\"storedRewards\":[]}";
+
+        /// <summary>Signs in and has the slot hand the book its setup; gives the bus once the book is built.</summary>
+        private async Task<IEventBusService> SignInAndInitializeTheBook()
+        {
+            _session = await FeatureLogin.LogIn(_app, _server);
+            var bus = _session.Resolve<IEventBusService>();
+            var initialized = false;
+            using (bus.SubscribeSimple("BRITEVEX.PetBook", "BRITEVEX.PetBookInitialized", () => initialized = true))
+            {
+                _app.Host.Run(() => bus.Publish("BRITEVEX.PetBook", "BRITEVEX.InitializePetBook", Setup()));
+                FeatureLogin.WaitUntil(() => initialized);
+            }
+            return bus;
+        }
+
+        [Fact]
+        public async Task TheOpenedBookShowsThePagesFromTheCollectionsAndItsStoreButtonAsksForThePetStore()
+        {
+            _server.Store("client/state", "[" + Set(1, "IN_PROGRESS", (0, 1), (1, 0)) + "," + Set(2, "IN_PROGRESS", (0, 2)) + "]");
+            _server.Store("state/valuesByName", "{\"pet_fs_1\":3,\"pet_dup_1\":{\"size\":6,\"progress\":2},\"pet_fs_2\":0}");
+            var bus = await SignInAndInitializeTheBook();
+            var storeAsked = false;
+            using var storeSubscription = bus.SubscribeSimple("BRITEVEX.PetBook", "BRITEVEX.OpenPetStore", () => storeAsked = true);
+
+            _app.Host.Run(() => bus.PublishSimple("BRITEVEX.PetBook", "OpenPetBook"));
+
+            FeatureLogin.WaitUntil(() => Find<PetBookPopup>() != null);
+            // Both pages' sets were asked for by their names; both came back, so both pages are open.
+            Assert.Contains("pets_1", Uri.UnescapeDataString(_server.RequestsTo("client/state").Last().Body + _server.RequestsTo("client/state").Last().Query));
+            Assert.Equal("2", Find<BitmapTextNode>("pages_count").TextRenderer.Text);
+            Assert.True(_app.Host.Run(() => Find<ControlNode>("page_0_item_0").IsInState("default")));
+            Assert.True(_app.Host.Run(() => Find<ControlNode>("page_0_item_1").IsInState("hide")));
+
+            // The pages' duplicate meters follow the chips counters, as the book tells the store.
+            var duplicates = await _app.Host.Run(() => bus.PublishRequest<Duplicates>("BRITEVEX.PetBook", "GetDuplicates", new UnitSerializable())).Task;
+            Assert.Equal(new[] { ("1", 6, 2), ("2", 0, 0) }, duplicates.Meters);
+
+            _app.Host.Run(() => Find<ButtonNode>("store_btn").Tap());
+            FeatureLogin.WaitUntil(() => storeAsked);
+        }
+
+        [Fact]
+        public async Task ACompletedPageOpensTheBookOnItAndStartsItsBonusFreeSpins()
+        {
+            _server.Store("client/state", "[" + Set(1, "IN_PROGRESS", (0, 1)) + "," + Set(2, "COMPLETED", (0, 1), (1, 1)) + "]");
+            _server.Store("state/valuesByName", "{}");
+            var bus = await SignInAndInitializeTheBook();
+            BonusAsked bonus = null;
+            var finished = false;
+            using var bonusSubscription = bus.SubscribeRequest<BonusAsked, FreeSpinsDone>("Sm.BonusFreeSpin", "StartBonusFreeSpin",
+                (asked, _) => { bonus = asked; return Task.FromResult(new FreeSpinsDone()); });
+            using var finishedSubscription = bus.SubscribeSimple("BRITEVEX.PetBook", "BRITEVEX.PetBookRestorePageCompleteBonusFinished", () => finished = true);
+
+            _app.Host.Run(() => bus.Publish("BRITEVEX.PetBook", "BRITEVEX.PetBookRestorePageCompleteBonus", "restore"));
+
+            FeatureLogin.WaitUntil(() => finished);
+            Assert.Equal(("page-2", "PetBookFreeSpins"), (bonus.Guid, bonus.Type));
+            Assert.NotNull(Find<PetBookPopup>());
+        }
+
+        private sealed class Duplicates : IFastDeserializable
+        {
+            public (string page, int size, int progress)[] Meters;
+
+            public void Deserialize(IDictionary<string, object> data) =>
+                Meters = ((IEnumerable<object>)data["Duplicates"]).Cast<IDictionary<string, object>>()
+                    .Select(d => ((string)d["PageId"], Convert.ToInt32(d["Size"]), Convert.ToInt32(d["Progress"]))).ToArray();
+        }
+
+        private sealed class BonusAsked : IFastDeserializable
+        {
+            public string Guid;
+            public string Type;
+
+            public void Deserialize(IDictionary<string, object> data)
+            {
+                Guid = (string)data["Guid"];
+                Type = (string)data["Type"];
+            }
+        }
+
+        private sealed class FreeSpinsDone : IFastSerializable
+        {
+            public IDictionary<string, object> Serialize() =>
+                new Dictionary<string, object> { ["FinishCorrectly"] = true, ["ErrorMessage"] = null };
+        }
+
+        public void Dispose()
+        {
+            if (_session != null)
+                _app.Host.Run(() => _session.Dispose());
+            _app.Dispose();
+            _server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            Directory.Delete(_root, true);
+        }
+    }
+}
