@@ -87,6 +87,8 @@ namespace SF.Common.UI
         Value,
         Transient,
         Top,
+        SpriteFactory,
+        UpperScreen,
         Self,
         ProtoMenu
     }
