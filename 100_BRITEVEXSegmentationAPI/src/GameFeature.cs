@@ -271,6 +271,11 @@ namespace BRITEVEX.Segmentation.API
         /// </summary>
         ClanLobbyImageBanner = 1613,
         /// <summary>
+        /// The clans' second phase: clan members' progress on the progress maps (125/ProgressMap). Its id is not in the
+        /// tree: numbered after 1613, where no other id is.
+        /// </summary>
+        CLANS_PHASE_2 = 1614,
+        /// <summary>
         /// The profile's character choice and its short profiles (127). Their ids are not in the tree: numbered after
         /// 1630, where no other id is.
         /// </summary>

@@ -4,6 +4,9 @@ namespace Monosyne
 {
     public struct Rectangle
     {
+        /// <summary>The empty rectangle at the origin.</summary>
+        public static readonly Rectangle Empty = new Rectangle();
+
         public int X;
         public int Y;
         public int Width;

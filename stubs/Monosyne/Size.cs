@@ -4,6 +4,9 @@ namespace Monosyne
 {
     public struct Size
     {
+        /// <summary>The size of nothing.</summary>
+        public static readonly Size Empty = new Size();
+
         public int Width;
         public int Height;
 

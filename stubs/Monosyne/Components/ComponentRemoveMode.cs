@@ -35,6 +35,8 @@ namespace Monosyne.Components
         Hide = Scene,
         /// <summary>Disposed with its removal, as Dispose (107's emoji panel).</summary>
         DisposeAndDestroy = Dispose,
-        CascadeDispose = Dispose
+        CascadeDispose = Dispose,
+        /// <summary>Disposed with its removal, its children with it, as Dispose (125's progress map rules).</summary>
+        DisposeChildren = Dispose
     }
 }

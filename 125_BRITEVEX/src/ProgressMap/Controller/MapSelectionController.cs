@@ -17,6 +17,7 @@ namespace BRITEVEX.ProgressMap.Controller
 	using BRITEVEX.AutofacExtensions.Factories;
 	using BRITEVEX.Chips.Api.Model;
 	using BRITEVEX.Chips.Api.Service;
+	using BRITEVEX.ProgressMap.Dto;
 	using BRITEVEX.ProgressMap.Model;
 	using BRITEVEX.ProgressMap.Registration;
 	using BRITEVEX.ProgressMap.Service;

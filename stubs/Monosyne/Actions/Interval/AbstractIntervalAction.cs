@@ -10,6 +10,13 @@ namespace Monosyne.Actions.Interval
     {
         public float DurationInMilliseconds { get; set; }
 
+        /// <summary>The duration in seconds.</summary>
+        public float DurationInSeconds
+        {
+            get => DurationInMilliseconds / 1000f;
+            set => DurationInMilliseconds = value * 1000f;
+        }
+
         /// <summary>Raised when the action ends.</summary>
         public event Action Done;
 

@@ -1,5 +1,6 @@
-// Stand-in for the Monosyne engine's scroll area (Monosyne.Scene.V3.Widgets.ScrollAreaNode): a table whose cells scroll
-// in its viewport (there is no scrolling here: it is a table).
+// Stand-in for the Monosyne engine's scroll area (Monosyne.Scene.V3.Widgets.ScrollAreaNode): a table whose cells, or
+// the content added to it, scroll in its viewport. A scroll to an offset (ScrollTo) sets the offset and plays the
+// area's scroll-to behaviour over the next frames, which tells when the scroll has finished.
 using Monosyne.MVC;
 
 namespace Monosyne.Scene.V3.Widgets
@@ -8,6 +9,19 @@ namespace Monosyne.Scene.V3.Widgets
     {
         public ScrollAreaNode(Game game, DataViewBinding binding) : base(game, binding)
         {
+            Scroll += offset => ScrollToBehaviour.Play(offset, game?.FramePulse);
         }
+
+        /// <summary>An area of the viewport size given, with room for capacity cells.</summary>
+        public ScrollAreaNode(Game game, Size viewportSize, int capacity) : this(game, (DataViewBinding)null)
+        {
+            ViewportSize = viewportSize;
+        }
+
+        /// <summary>How a scroll to an offset plays.</summary>
+        public InterpolateScrollToBehavior ScrollToBehaviour { get; set; } = new InterpolateScrollToBehavior();
+
+        /// <summary>The node scrolled in the area.</summary>
+        public void AddContent(AbstractNode content) => AddChild(content);
     }
 }

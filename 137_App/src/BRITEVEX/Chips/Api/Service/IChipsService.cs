@@ -10,6 +10,9 @@ namespace BRITEVEX.Chips.Api.Service
     /// </summary>
     public interface IChipsService
     {
+        /// <summary>The machine's chips state (an empty state when the read failed).</summary>
+        Task<ChipsDtoModel> GetState(string id);
+
         Task<ChipsRawDataDto> GetRawDataByNativeName(string[] keys, int machineId = 0, bool makeRetry = false);
 
         /// <summary>The counters read as TData; null when the read failed.</summary>

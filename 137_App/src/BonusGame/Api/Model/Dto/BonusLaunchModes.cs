@@ -13,6 +13,8 @@ namespace BonusGame.Api.Model.Dto
         // The names some bonus games give them.
         fromSlot = Slot,
         SlotLaunch = Slot,
-        FindMissing = Mfe
+        FindMissing = Mfe,
+        /// <summary>A bonus game the player chose on a progress map (125/ProgressMap).</summary>
+        BonusGameSelect
     }
 }

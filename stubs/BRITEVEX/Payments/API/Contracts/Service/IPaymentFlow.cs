@@ -16,5 +16,9 @@ namespace BRITEVEX.Payments.API.Contracts.Service
         Task<SecondCurrencySpendingResultType> BuyWithSecondCurrencyInViewContext(IViewContext viewContext, int pageAttributeId,
             double cost, TransactionSourceType sourceType, CurrencyId currencyId, bool withConfirmation = false, bool withResultPopup = false,
             bool waitForClosingWindow = false, bool shouldRestartGame = false);
+
+        /// <summary>The same, in the controller's view context (suppressPopup: without the flow's popups).</summary>
+        Task<SecondCurrencySpendingResultType> BuyWithSecondCurrency(SF.Common.Controllers.Infra.IControllerBase controller,
+            int pageAttributeId, double cost, TransactionSourceType sourceType, CurrencyId currencyId, bool suppressPopup = false);
     }
 }

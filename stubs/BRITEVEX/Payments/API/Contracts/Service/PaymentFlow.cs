@@ -64,6 +64,10 @@ namespace BRITEVEX.Payments.API.Contracts.Service
             }
         }
 
+        public Task<SecondCurrencySpendingResultType> BuyWithSecondCurrency(SF.Common.Controllers.Infra.IControllerBase controller,
+            int pageAttributeId, double cost, TransactionSourceType sourceType, CurrencyId currencyId, bool suppressPopup = false) =>
+            BuyWithSecondCurrencyInViewContext(controller.ViewContext, pageAttributeId, cost, sourceType, currencyId);
+
         private class BuyAnswer
         {
             public string result;

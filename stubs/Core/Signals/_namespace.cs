@@ -1,0 +1,4 @@
+// Stand-in for the framework's namespace Core.Signals: 125/ProgressMap names it; no type of it is used in the build.
+namespace Core.Signals
+{
+}
