@@ -275,6 +275,9 @@ namespace BRITEVEX.Segmentation.API
         /// tree: numbered after 1613, where no other id is.
         /// </summary>
         CLANS_PHASE_2 = 1614,
+        /// <summary>The farm map's dog house, bought on a payment page (125/FarmMarketMap). Its id is not in the tree:
+        /// numbered after 1614, where no other id is.</summary>
+        Dog = 1615,
         /// <summary>
         /// The profile's character choice and its short profiles (127). Their ids are not in the tree: numbered after
         /// 1630, where no other id is.

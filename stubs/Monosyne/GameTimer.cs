@@ -24,7 +24,9 @@ namespace Monosyne
             /// <summary>Goes on every interval until stopped, as Repeating (107's avatar spin delay).</summary>
             Continue = Repeating,
             /// <summary>Every interval until stopped, as Repeating (125's level rush countdown).</summary>
-            SingleRunTimer = Repeating
+            SingleRunTimer = Repeating,
+            /// <summary>Every interval until stopped, as Repeating (125's farm map idle animations).</summary>
+            Looping = Repeating
         }
 
         private readonly IFramePulse _framePulse;

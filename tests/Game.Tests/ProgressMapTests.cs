@@ -5,6 +5,10 @@ using System.Threading.Tasks;
 using Autofac;
 using BRITEVEX.EventBusExtensions.Events.Minigame;
 using BRITEVEX.EventBusExtensions.Params;
+using BRITEVEX.Civil3Map.UI;
+using BRITEVEX.FarmMarketMap.UI;
+using BRITEVEX.Games.API.Games;
+using BRITEVEX.Games.API.Model;
 using BRITEVEX.GrizzlyKingMap.UI;
 using EventBus;
 using EventBus.Extensions;
@@ -20,7 +24,10 @@ namespace Game.Tests
     /// 125's progress map in the started program, started by its starter in the signed-in session, with the Grizzly
     /// King map (skin 493): a slot asks for its map, the map's state is read and its popup shown; the player leaves
     /// the map without a choice, so the map takes its path step by itself, sends it, and starts the mini-game the
-    /// server attached to it; when that game ends the map opens again, and its next step closes that game out.
+    /// server attached to it; when that game ends the map opens again, and its next step closes that game out. The
+    /// Civil3 map (skin 458): a boat of a group set sail once the player confirms it; the guard bought with the
+    /// second currency on the map's payment page, the map read again after the purchase. The farm map (skin 433): the
+    /// farm sold, once confirmed, as the map's action, and the game the server gives for it started.
     /// </summary>
     [Collection("App")]
     public sealed class ProgressMapTests : IDisposable
@@ -32,7 +39,7 @@ namespace Game.Tests
 
         public ProgressMapTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.GrizzlyKingMap", "BRITEVEX.CommonViews.Popups");
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.GrizzlyKingMap", "BRITEVEX.Civil3Map", "BRITEVEX.FarmMarketMap", "BRITEVEX.CommonViews.Popups");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
@@ -87,6 +94,102 @@ namespace Game.Tests
             _app.Host.Run(() => Find<GrizzlyKingMapSelectionPopup>()._btn_backToGame.Tap());
             FeatureLogin.WaitUntil(() => finished != null);
             Assert.Equal("mg-7", finished);
+        }
+
+        private static string BoatsMap(string guardStatus) =>
+            "{\"actions\":[{\"active\":true,\"type\":\"SELL_COMMISSIONS\"}],\"items\":[" +
+            "{\"id\":80,\"groupId\":0,\"type\":\"GUARD\",\"status\":\"" + guardStatus + "\",\"level\":0,\"maxLevel\":1}," +
+            "{\"id\":81,\"groupId\":2,\"type\":\"BOAT\",\"status\":\"READY\",\"level\":1,\"maxLevel\":3}," +
+            "{\"id\":82,\"groupId\":2,\"type\":\"SET_SAIL\",\"status\":\"READY\",\"level\":0,\"maxLevel\":1}," +
+            "{\"id\":83,\"groupId\":2,\"type\":\"CONTRACTS\",\"status\":\"READY\",\"level\":0,\"maxLevel\":4}]}";
+
+        /// <summary>Signs in, with the Civil3 machine in the lobby, and opens its map from the slot.</summary>
+        private async Task<IEventBusService> OpenTheBoatsMap()
+        {
+            _server.Store("state/values", "{}");
+            _session = await FeatureLogin.LogIn(_app, _server);
+            _app.Resolve<IGamesProvider>().GamesRepository.UpdateMachinesByType(new[] { new MachineModel(new MachineDto { id = 458, name = "Civil3" }) }, "lobby");
+            var bus = _session.Resolve<IEventBusService>();
+            _app.Host.Run(() =>
+            {
+                bus.Publish("BRITEVEX.Arena:TopPanel", "TopPanelViewContextUpdated", _app.Resolve<IObservableViewContext>().ViewContext);
+                bus.Publish("BRITEVEX.ProgressMap", "OpenProgressMap", new OpenProgressMapParams(458, false));
+            });
+            FeatureLogin.WaitUntil(() => Find<Civil3MapSelectionPopup>() != null);
+            return bus;
+        }
+
+        [Fact]
+        public async Task ABoatSetsSailOnceThePlayerConfirmsIt()
+        {
+            _server.Store("machines/458", BoatsMap("BLOCKED"));
+            _server.Store("machines/458/select", BoatsMap("BLOCKED"));
+            var bus = await OpenTheBoatsMap();
+            int? selected = null;
+            using var subscription = bus.Subscribe<int>("BRITEVEX.ProgressMap", "SelectProgressMap", skin => selected = skin);
+
+            var popup = Find<Civil3MapSelectionPopup>();
+            _app.Host.Run(() => popup._set_sail_2.Tap());
+            Assert.Empty(_server.RequestsTo("machines/458/select"));
+            _app.Host.Run(() => popup._confirm_itemsbtn_yes.Tap());
+
+            FeatureLogin.WaitUntil(() => selected != null, 8000);
+            Assert.Equal(458, selected);
+            Assert.Contains("itemId=82", Assert.Single(_server.RequestsTo("machines/458/select")).Query);
+        }
+
+        [Fact]
+        public async Task TheGuardIsBoughtWithTheSecondCurrencyOnTheMap()
+        {
+            _server.Store("machines/458", BoatsMap("READY"));
+            _server.Store("payment_pages/item_0", "{\"cardHolders\":[{\"positionId\":1,\"cards\":[{\"options\":" +
+                "[{\"pageAttributeId\":640,\"paymentPageId\":9,\"cost\":25,\"currencyId\":2}]}]}]}");
+            _server.Store("second_currency/buy", "{\"result\":\"Success\"}");
+            await OpenTheBoatsMap();
+
+            var popup = Find<Civil3MapSelectionPopup>();
+            _app.Host.Run(() => popup._item_0.Tap());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => popup._txt_0.TextRenderer.Text) == "25");
+            _server.Store("machines/458", BoatsMap("PROGRESS"));
+            _app.Host.Run(() => popup._btn_protected_bay.Tap());
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("machines/458").Count == 2);
+            var buy = Uri.UnescapeDataString(Assert.Single(_server.RequestsTo("second_currency/buy")).Body);
+            Assert.Contains("page_attribute_id=640", buy);
+            Assert.Contains("source=civil3_guard_purchase", buy);
+            Assert.Empty(_server.RequestsTo("machines/458/select"));
+        }
+
+        [Fact]
+        public async Task TheFarmIsSoldOnceConfirmedAndItsGameStarts()
+        {
+            _server.Store("machines/433", "{\"actions\":[{\"active\":true,\"type\":\"SELL_FARM\"}],\"items\":[" +
+                "{\"id\":90,\"groupId\":0,\"type\":\"DOG\",\"status\":\"READY\",\"level\":0,\"maxLevel\":1}," +
+                "{\"id\":91,\"groupId\":1,\"type\":\"BARN\",\"status\":\"READY\",\"level\":1,\"maxLevel\":3}," +
+                "{\"id\":92,\"groupId\":1,\"type\":\"ANIMALS\",\"status\":\"READY\",\"level\":2,\"maxLevel\":5}," +
+                "{\"id\":93,\"groupId\":1,\"type\":\"UNFED_ANIMALS\",\"status\":\"READY\",\"level\":2,\"maxLevel\":5}]}");
+            _server.Store("state/values", "{}");
+            _server.Store("machines/433/action", "{\"actions\":[],\"items\":[],\"miniGame\":{\"id\":\"mg-9\",\"type\":\"farm-sale\",\"external\":false}}");
+            _session = await FeatureLogin.LogIn(_app, _server);
+            _app.Resolve<IGamesProvider>().GamesRepository.UpdateMachinesByType(new[] { new MachineModel(new MachineDto { id = 433, name = "Farm" }) }, "lobby");
+            var bus = _session.Resolve<IEventBusService>();
+            MiniGameEventData started = null;
+            using var subscription = bus.Subscribe<MiniGameEventData>("BRITEVEX.MiniGameService", "StartMinigameByGuid", d => started = d);
+            _app.Host.Run(() =>
+            {
+                bus.Publish("BRITEVEX.Arena:TopPanel", "TopPanelViewContextUpdated", _app.Resolve<IObservableViewContext>().ViewContext);
+                bus.Publish("BRITEVEX.ProgressMap", "OpenProgressMap", new OpenProgressMapParams(433, false));
+            });
+            FeatureLogin.WaitUntil(() => Find<FarmMapSelectionPopup>() != null);
+            var popup = Find<FarmMapSelectionPopup>();
+
+            _app.Host.Run(() => popup._btn_1.Tap());
+            Assert.Empty(_server.RequestsTo("machines/433/action"));
+            _app.Host.Run(() => popup._yes.Tap());
+
+            FeatureLogin.WaitUntil(() => started != null, 8000);
+            Assert.Equal(("mg-9", 433), (started.Guid, started.SkinId));
+            Assert.Contains("actionType=SELL_FARM", Assert.Single(_server.RequestsTo("machines/433/action")).Query);
         }
 
         public void Dispose()

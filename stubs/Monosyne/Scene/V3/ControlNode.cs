@@ -20,6 +20,10 @@ namespace Monosyne.Scene.V3
         public BaseState StateMachine =>
             _stateMachine ?? (_stateMachine = new BaseState(Id, Game?.FramePulse) { IsPlaceholder = IsPlaceholder });
 
+        /// <summary>How long the state's entry plays, in milliseconds (0 for a state the machine lacks).</summary>
+        public float FindStateDuration(string stateId) =>
+            StateMachine.FindStateById(stateId)?.EnterAction?.DurationInMilliseconds ?? 0;
+
         public void PostStateMachineEvent(string eventName)
         {
             StateMachine.SendEvent(new Event(eventName));

@@ -1,7 +1,7 @@
 // The progress map popup every themed map builds on: its selectable items (buttons by group, each with its item type),
 // the player's choice of one (with a confirmation step when the map asks for one), and its result. A click on an item
 // selects it; with ConfirmationNeeded the map shows its confirmation and Confirm / DisConfirm take or drop the choice;
-// without, the choice closes the popup at once. The rules holder a map passes to ShowRules goes to InfoButtonClicked.
+// without, the choice closes the popup at once; a map action (SelectAction) may wait for the same confirmation. The rules holder a map passes to ShowRules goes to InfoButtonClicked.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -18,6 +18,7 @@ namespace BRITEVEX.ProgressMap.UI
     {
         private int _selectedGroupId = -1;
         private string _selectedType;
+        private Action _confirmedAction;
 
         protected MapSelectionPopupBase(ContainerNode node, IHierarchicContentManager contentManager) : base(node, contentManager)
         {
@@ -60,9 +61,44 @@ namespace BRITEVEX.ProgressMap.UI
             InfoButtonClicked?.Invoke(holder);
         }
 
-        /// <summary>The player takes the choice shown for confirmation.</summary>
+        /// <summary>The popup's scene.</summary>
+        protected ContainerNode Root => SceneObject;
+
+        /// <summary>The first node of the type below the popup.</summary>
+        protected T GetFirstChild<T>() where T : class => NodeChildExtensions.GetFirstChild<T>(this);
+
+        /// <summary>Every item button is disabled.</summary>
+        protected void DisableMapItems()
+        {
+            foreach (var button in SelectableItems.Values.SelectMany(g => g).Select(i => i.Key))
+                if (button != null)
+                    button.Disabled = true;
+        }
+
+        /// <summary>Shows the confirmation; the action runs once the player confirms.</summary>
+        protected void DoActionWithConfirmation(Action action)
+        {
+            _confirmedAction = action;
+            ShowConfirmation();
+        }
+
+        /// <summary>Ends the popup with the map action of the type.</summary>
+        protected void SelectAction(string actionType)
+        {
+            OnClosePopup(new MapSelectionPopupResult(MapSelectionType.Action, -1, null, actionType));
+        }
+
+        /// <summary>The player takes the choice (or the action) shown for confirmation.</summary>
         protected virtual void Confirm()
         {
+            if (_confirmedAction != null)
+            {
+                var action = _confirmedAction;
+                _confirmedAction = null;
+                HideConfirmation();
+                action();
+                return;
+            }
             if (Selected == null)
                 return;
             HideConfirmation();
@@ -72,6 +108,7 @@ namespace BRITEVEX.ProgressMap.UI
         /// <summary>The player drops the choice shown for confirmation.</summary>
         protected virtual void DisConfirm()
         {
+            _confirmedAction = null;
             Selected = null;
             _selectedGroupId = -1;
             _selectedType = null;

@@ -55,6 +55,9 @@ namespace BRITEVEX.Payments.API.Model
         PuzzleStore,
         PuzzleStorePuzzleBoxPurchaseForPuzzleCoins,
         SlotoHeroesStoreBlackBox,
-        SlotoHeroesStoreBobBox
+        SlotoHeroesStoreBobBox,
+        /// <summary>Purchases on the progress maps (125's Civil3 guard, the farm's dog house).</summary>
+        civil3_guard_purchase,
+        ProgressMap
     }
 }

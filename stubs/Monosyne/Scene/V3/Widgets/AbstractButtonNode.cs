@@ -13,6 +13,9 @@ namespace Monosyne.Scene.V3.Widgets
 
         public event Action Clicked;
 
+        /// <summary>Clicks the button, as a player's touch released on it does.</summary>
+        public void DoClick() => Clicked?.Invoke();
+
         protected override void OnTouch(AbstractTouchEvent touchEvent)
         {
             if (touchEvent is UpEvent)
