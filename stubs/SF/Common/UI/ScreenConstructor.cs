@@ -88,6 +88,8 @@ namespace SF.Common.UI
         Transient,
         Top,
         SpriteFactory,
-        UpperScreen
+        UpperScreen,
+        Self,
+        ProtoMenu
     }
 }

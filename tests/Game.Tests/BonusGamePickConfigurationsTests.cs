@@ -1,0 +1,245 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Autofac;
+using BonusGame.Api.Model.Dto;
+using BRITEVEX.BonusGame.Common;
+using EventBus;
+using EventBus.Events.Data;
+using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Widgets;
+using Server;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// More of 125's pick, dice and wheel bonus game configurations in the signed-in program, each started by its type through the bonus game host
+    /// (as a machine's feature starts it), shown from the bonus game service's preview, played by tapping its nodes
+    /// as a player would with the service's answers to the picks, and ended with its reward handed on.
+    /// </summary>
+    [Collection("App")]
+    public sealed class BonusGamePickConfigurationsTests : IDisposable
+    {
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "bonuspicks-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly GameServerStandIn _server = GameServerStandIn.Start();
+        private readonly TestApp _app;
+        private readonly ILifetimeScope _session;
+        private readonly List<string> _ended = new List<string>();
+        private readonly List<(string Name, object Data)> _rewards = new List<(string, object)>();
+        private readonly List<IDisposable> _subscriptions = new List<IDisposable>();
+
+        /// <summary>The configurations' scenes, written as blank placeholders before the program starts.</summary>
+        private static readonly string[] ScenePaths =
+        {
+            BRITEVEX.BastilleBonus.BonusGameContainer.BastilleBonusConstants.StartPopupResourcePath,
+            BRITEVEX.BastilleBonus.BonusGameContainer.BastilleBonusConstants.EndPopupResourcePath,
+            BRITEVEX.CubsAndJoeysFtueBonus.BonusGameContainer.CubsAndJoeysFtueBonusConstants.BonusResourcePath,
+            BRITEVEX.LasVegasBonus.BonusGameContainer.LasVegasBonusConstants.StartPopupResourcePath,
+            BRITEVEX.LasVegasBonus.BonusGameContainer.LasVegasBonusConstants.JackpotPopupResourcePath,
+            BRITEVEX.LasVegasBonus.BonusGameContainer.LasVegasBonusConstants.BonusEndPopup,
+            BRITEVEX.LondonBonus.BonusGameContainer.LondonBonusConstants.BonusEndPopup,
+        };
+
+        /// <summary>Scenes whose items the games find by walking them: the ids below the scene's root, one a line.</summary>
+        private static readonly Dictionary<string, string> SceneTrees = new Dictionary<string, string>
+        {
+            [BRITEVEX.BastilleBonus.BonusGameContainer.BastilleBonusConstants.BonusResourcePath] = "main/item_0\nmain/item_1\nmain/item_2\nmain/item_3\nmain/item_4",
+            [BRITEVEX.LasVegasBonus.BonusGameContainer.LasVegasBonusConstants.BonusResourcePath] = "main/item_0\nmain/item_1\nmain/item_2\nmain/item_3",
+            [BRITEVEX.LondonBonus.BonusGameContainer.LondonBonusConstants.BonusResourcePath] = "main/dice_0\nmain/dice_1\nmain/dice_2",
+        };
+
+
+        public BonusGamePickConfigurationsTests()
+        {
+            foreach (var path in ScenePaths)
+            {
+                var file = Path.Combine(_root, path);
+                Directory.CreateDirectory(Path.GetDirectoryName(file));
+                File.WriteAllText(file, "");
+            }
+            foreach (var scene in SceneTrees)
+            {
+                var file = Path.Combine(_root, scene.Key);
+                Directory.CreateDirectory(Path.GetDirectoryName(file));
+                File.WriteAllText(file, scene.Value);
+            }
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
+            _app = TestApp.Start(dynamicConfig: new Dictionary<string, object> { ["external_game:default_download_timeout_sec"] = 10 });
+            _session = FeatureLogin.LogIn(_app, _server).GetAwaiter().GetResult();
+            var bus = _session.Resolve<IEventBusService>();
+            _subscriptions.Add(bus.Subscribe<BonusGameData>("BRITEVEX.BonusGame", "BonusGameEnded", d => _ended.Add(d.Type)));
+            foreach (var reward in new[] { "BonusGameFreeSpinsGiven", "BonusGameGameFieldPickGiven", "BonusGameRespinsGiven", "SecondCurrencyUpdated", "BonusGameFinishedWithPrize", "BonusGameInfo" })
+                _subscriptions.Add(bus.Subscribe<object>("BRITEVEX.BonusGame", reward, r => _rewards.Add((reward, r))));
+        }
+
+        [Fact]
+        public void BastilleTilePickPaysTheAverageBetTimesTheCompletedCombinationsMultiplier()
+        {
+            // Three combinations paying x2, x4 and x8 the average bet (100); the pick completes the second.
+            string Combinations(int complete) => string.Join(",", new[] { 2, 4, 8 }.Select((m, i) => $"{{\"combinationId\":{i},\"complete\":{(i == complete).ToString().ToLowerInvariant()}," +
+                $"\"features\":[{{\"id\":{i},\"matched\":{(i == complete).ToString().ToLowerInvariant()}}}],\"rewards\":[{{\"type\":\"COINS_MULTIPLIER\",\"value\":{m}}}]}}"));
+            string Items(int selected) => string.Join(",", Enumerable.Range(0, 5).Select(i =>
+                $"{{\"itemId\":{i},\"info\":{{\"selected\":{(i == selected).ToString().ToLowerInvariant()},\"feature\":{i % 3}}}}}"));
+            Start("Bastille", "{\"info\":{\"seed\":100},\"items\":[" + Items(-1) + "],\"combinations\":[" + Combinations(-1) + "]}",
+                (1, "{\"gameOver\":true,\"info\":{},\"selectedItems\":[" + Items(1) + "],\"combinations\":[" + Combinations(1) + "]}"));
+
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("btn_start")?.Tap());
+                _app.Host.Run(() => Lobby().BfSearch<ContainerNode>("main")?.BfSearch<WidgetNode>("item_1")?.Tap());
+                return _server.RequestsTo("bonusgame/game/g-1/1").Count > 0;
+            }, 10000);
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("btn_backToGame")?.Tap());
+                return _ended.Count == 1;
+            }, 30000);
+            var prize = (BonusGameWinDataDto)_rewards.Single(r => r.Name == "BonusGameFinishedWithPrize").Data;
+            Assert.Equal(400d, prize.WinAmount);
+        }
+
+        [Fact]
+        public void CubsAndJoeysFirstTimeRewardShowsItsAmountPlaysItsVideoAndEndsOnClose()
+        {
+            var videos = new List<string>();
+            using (_session.Resolve<IEventBusService>().SubscribeRequest<VideoAsked, UnitSerializable>("BRITEVEX.VideoPlayer", "PlayVideoByAssetsService",
+                (asked, cts) => { videos.Add(asked.AssetKey); return Task.FromResult(new UnitSerializable()); }))
+            {
+                Start("CubsAndJoeysFTUE", "{\"info\":{},\"items\":[],\"combinations\":[{\"combinationId\":0,\"features\":[]," +
+                    "\"rewards\":[{\"type\":\"COINS\",\"info\":{\"amount\":2500}}]}]}", (0, GameOver));
+                FeatureLogin.WaitUntil(() => videos.Count == 1, 10000);
+                Assert.Equal("machineAssets499", videos.Single());
+                Assert.Equal("2,500", _app.Host.Run(() => TextOf("win_txt")));
+
+                Tap("closed_btn");
+                FeatureLogin.WaitUntil(() => _ended.Count == 1, 10000);
+                Assert.Single(_server.RequestsTo("bonusgame/game/g-1/0"));
+            }
+        }
+
+        [Fact]
+        public void LasVegasTilePickPaysTheAverageBetTimesTheWonSetsMultiplier()
+        {
+            // A round after the first (the first is the server's own opening pick). Four sets: 0 the jackpot (no multiplier of its own), 1-3 paying 5, 10 and 15 times the average bet (100).
+            var sets = string.Join(",", Enumerable.Range(0, 4).Select(i => $"{{\"combinationId\":{i},\"features\":[],\"info\":{{\"featureId\":{i}}},\"rewards\":[" +
+                (i == 0 ? "" : $"{{\"type\":\"COINS_MULTIPLIER\",\"value\":{i * 5}}}") + "]}"));
+            string Items(int selected) => string.Join(",", Enumerable.Range(0, 4).Select(i =>
+                $"{{\"itemId\":{i},\"info\":{{\"selected\":{(i == selected).ToString().ToLowerInvariant()},\"feature\":{(selected < 0 ? -1 : 2)}}}}}"));
+            Start("LasVegas", "{\"info\":{\"seed\":100,\"roundId\":1},\"items\":[" + Items(-1) + "],\"combinations\":[" + sets + "]}",
+                (3, "{\"gameOver\":true,\"selectedItems\":[" + Items(3) + "],\"combinations\":[" + sets + "]}"));
+
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("btn_start")?.Tap());
+                _app.Host.Run(() => Lobby().BfSearch<ContainerNode>("main")?.BfSearch<WidgetNode>("item_3")?.Tap());
+                return _server.RequestsTo("bonusgame/game/g-1/3").Count > 0;
+            }, 10000);
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("btn_backToGame")?.Tap());
+                return _ended.Count == 1;
+            }, 30000);
+            var prize = (BonusGameWinDataDto)_rewards.Single(r => r.Name == "BonusGameFinishedWithPrize").Data;
+            Assert.Equal(1000d, prize.WinAmount);
+        }
+
+        [Fact]
+        public void LondonDicePickOnTheNextLinePaysTheServersMultiplierTimesTheAverageBet()
+        {
+            // Three dice on line 1 (the line after the last one played), each paying its own multiplier.
+            string Dice(int selected) => string.Join(",", Enumerable.Range(0, 3).Select(i =>
+                $"{{\"itemId\":{i},\"info\":{{\"selected\":{(i == selected).ToString().ToLowerInvariant()},\"feature\":{i},\"groupId\":1}}}}"));
+            string Combinations(int complete) => string.Join(",", Enumerable.Range(0, 3).Select(i =>
+                $"{{\"combinationId\":{i},\"complete\":{(i == complete).ToString().ToLowerInvariant()},\"features\":[],\"rewards\":[{{\"type\":\"COINS_MULTIPLIER\",\"value\":{i + 2}}}]}}"));
+            Start("London", "{\"info\":{\"seed\":100,\"simpleValues\":{\"winMultiplier\":0,\"selectedDiceId\":-1,\"lineId\":0,\"attempts\":0}}," +
+                "\"items\":[" + Dice(-1) + "],\"combinations\":[" + Combinations(-1) + "]}",
+                (1, "{\"gameOver\":true,\"info\":{\"simpleValues\":{\"winMultiplier\":3,\"selectedDiceId\":1,\"lineId\":1,\"attempts\":1}}," +
+                    "\"selectedItems\":[" + Dice(1) + "],\"combinations\":[" + Combinations(1) + "]}"));
+
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("btn_start")?.Tap());
+                _app.Host.Run(() => Lobby().BfSearch<ContainerNode>("main")?.BfSearch<WidgetNode>("dice_1")?.Tap());
+                return _server.RequestsTo("bonusgame/game/g-1/1").Count > 0;
+            }, 10000);
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("btn_backToGame")?.Tap());
+                return _ended.Count == 1;
+            }, 30000);
+            var prize = (BonusGameWinDataDto)_rewards.Single(r => r.Name == "BonusGameFinishedWithPrize").Data;
+            Assert.Equal(300d, prize.WinAmount);
+        }
+
+        /// <summary>A wheel's sectors as the service's combinations: sector i pays prize(i).</summary>
+        private static string Sectors(int count, Func<int, int> prize) => string.Join(",", Enumerable.Range(0, count).Select(i =>
+            $"{{\"combinationId\":{i},\"features\":[],\"info\":{{}},\"rewards\":[{{\"type\":\"COINS\",\"info\":{{\"amount\":{prize(i)}}}}}]}}"));
+
+        private const string GameOver = "{\"gameOver\":true,\"selectedItems\":[],\"combinations\":[]}";
+
+        /// <summary>
+        /// Stores the service's one open game of the type (g-1) and its preview, answers the picks (item id, answer),
+        /// and starts the type's bonus game as a machine's feature does.
+        /// </summary>
+        private void Start(string type, string preview, params (int Item, string Answer)[] picks) => Start(type, "{}", preview, picks);
+
+        /// <summary>As above, the service's open game carrying the game's own info (what the machine tells the game).</summary>
+        private void Start(string type, string gameInfo, string preview, params (int Item, string Answer)[] picks)
+        {
+            _server.Store("bonusgame/games/" + type, "{\"games\":[{\"gameId\":\"g-1\",\"type\":\"" + type + "\",\"info\":" + gameInfo + "}]}");
+            _server.Store("bonusgame/game/g-1", preview);
+            foreach (var pick in picks)
+                _server.Store("bonusgame/game/g-1/" + pick.Item, pick.Answer);
+            var bus = _session.Resolve<IEventBusService>();
+            _app.Host.Run(() => bus.Publish("BRITEVEX.BonusGame", "StartBonusGame", new BonusGameData(string.Empty, 0, type, BonusLaunchModes.Mfe)));
+        }
+
+        /// <summary>Taps the named button once it is shown and can be tapped.</summary>
+        private void Tap(string id) => FeatureLogin.WaitUntil(() => _app.Host.Run(() =>
+        {
+            var button = Lobby().BfSearch<WidgetNode>(id);
+            if (button == null || button.Disabled)
+                return false;
+            button.Tap();
+            return true;
+        }), 10000);
+
+        /// <summary>Taps the named item below the parent (as a player does while the game is not yet listening) until the game sends the pick.</summary>
+        private void TapItem(string parent, string id, int pickedItem) => FeatureLogin.WaitUntil(() =>
+        {
+            _app.Host.Run(() => Lobby().BfSearch<ContainerNode>(parent)?.BfSearch<WidgetNode>(id)?.Tap());
+            return _server.RequestsTo("bonusgame/game/g-1/" + pickedItem).Count > 0;
+        }, 10000);
+
+        private string TextOf(string id)
+        {
+            var node = Lobby().BfSearch<AbstractNode>(id);
+            return node == null ? null : (node as BitmapTextNode ?? node.FindByType<BitmapTextNode>().FirstOrDefault())?.Text;
+        }
+
+        private ContainerNode Lobby() => _app.Resolve<SF.Common.View.Communication.IObservableViewContext>().ViewContext.View;
+
+        /// <summary>The video the game asks the video player to play, as the player reads it.</summary>
+        private sealed class VideoAsked : IFastDeserializable
+        {
+            public string AssetKey;
+
+            public void Deserialize(IDictionary<string, object> data) => AssetKey = (string)data["AssetKey"];
+        }
+
+        public void Dispose()
+        {
+            _subscriptions.ForEach(s => s.Dispose());
+            _app.Host.Run(() => _session.Dispose());
+            _app.Dispose();
+            _server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+            try { Directory.Delete(_root, true); } catch (IOException) { }
+        }
+    }
+}
