@@ -38,9 +38,10 @@ namespace BRITEVEX.MinigameCore.Dto
 		WithStarterPick = Start,
 		WithoutStarterPick = Restore,
 		Complete = Restore,
-		// The names the wheel and tower bonus games give a first round and a saved one.
-		Finish = Start,
+		// The names the tower bonus gives a first round and a saved one, and the wheel bonus a game past its
+		// choice round.
 		StartGame = Start,
+		Finish = Restore,
 		PlayFromSavedState = Restore,
 		FirstTime = Start,
 		WaitingForClick = Start
