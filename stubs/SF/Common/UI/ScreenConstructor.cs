@@ -86,6 +86,10 @@ namespace SF.Common.UI
         UpperLevel,
         Value,
         Transient,
-        Top
+        Top,
+        SpriteFactory,
+        UpperScreen,
+        Self,
+        ProtoMenu
     }
 }
