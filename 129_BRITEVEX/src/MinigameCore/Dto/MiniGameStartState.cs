@@ -48,6 +48,13 @@ namespace BRITEVEX.MinigameCore.Dto
 		CustomData = Start,
 		WithStarterPick = Start,
 		WithoutStarterPick = Restore,
-		Complete = Restore
+		Complete = Restore,
+		// The names the tower bonus gives a first round and a saved one, and the wheel bonus a game past its
+		// choice round.
+		StartGame = Start,
+		Finish = Restore,
+		PlayFromSavedState = Restore,
+		FirstTime = Start,
+		WaitingForClick = Start
 	}
 }

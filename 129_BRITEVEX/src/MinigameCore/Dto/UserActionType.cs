@@ -48,6 +48,14 @@ namespace BRITEVEX.MinigameCore.Dto
 		ShowInfo = Interact,
 		ANIMATION_ACTION = Interact,
 		Action = Interact,
-		SelectItem = Interact
+		SelectItem = Interact,
+		Shortcut = Interact,
+		// The names the wheel and tower bonus games give their picks and their help, close and sound buttons.
+		SkipUser = Play,
+		Selected = Play,
+		ShowAds = Interact,
+		Touched = Interact,
+		Hobby = Interact,
+		OnClick = Play
     }
 }

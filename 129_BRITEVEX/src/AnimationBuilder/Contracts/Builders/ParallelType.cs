@@ -10,6 +10,8 @@ namespace BRITEVEX.AnimationBuilder.Contracts.Builders
 		All = WaitAll,
 		// The name the match-three bonus gives it: its group of dim and win animations, all of them awaited.
 		DependOnVisible = WaitAll,
+		ToEnd = WaitAll,
+		WaitForAll = WaitAll,
 		/// <summary>
 		/// The group completes when its first child finishes.
 		/// </summary>
