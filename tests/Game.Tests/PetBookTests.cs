@@ -120,7 +120,8 @@ namespace Game.Tests
 
             FeatureLogin.WaitUntil(() => finished);
             Assert.Equal(("page-2", "PetBookFreeSpins"), (bonus.Guid, bonus.Type));
-            Assert.NotNull(Find<PetBookPopup>());
+            // The book opened on the page is shown once its pages are read again.
+            FeatureLogin.WaitUntil(() => Find<PetBookPopup>() != null);
         }
 
         private sealed class Duplicates : IFastDeserializable
