@@ -37,6 +37,8 @@ namespace Monosyne.Components
         DisposeAndDestroy = Dispose,
         CascadeDispose = Dispose,
         /// <summary>Disposed with its removal, its children with it, as Dispose (125's progress map rules).</summary>
-        DisposeChildren = Dispose
+        DisposeChildren = Dispose,
+        /// <summary>Only taken out, as DoNotDispose (123's bingo cell releases the album card view it holds).</summary>
+        Release = DoNotDispose
     }
 }

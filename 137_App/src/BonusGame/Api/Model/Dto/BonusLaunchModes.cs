@@ -10,11 +10,14 @@ namespace BonusGame.Api.Model.Dto
         AutonomousSlot,
         Mfe,
         SkuBonus,
+        /// <summary>A bonus game the player chose on a progress map (125/ProgressMap).</summary>
+        BonusGameSelect,
         // The names some bonus games give them.
         fromSlot = Slot,
         SlotLaunch = Slot,
         FindMissing = Mfe,
-        /// <summary>A bonus game the player chose on a progress map (125/ProgressMap).</summary>
-        BonusGameSelect
+        MFE = Mfe,
+        MfEMain = Mfe,
+        GameManiaBonus = Mfe
     }
 }
