@@ -26,7 +26,8 @@ namespace Game.Tests
     /// the map without a choice, so the map takes its path step by itself, sends it, and starts the mini-game the
     /// server attached to it; when that game ends the map opens again, and its next step closes that game out. The
     /// Civil3 map (skin 458): a boat of a group set sail once the player confirms it; the guard bought with the
-    /// second currency on the map's payment page, the map read again after the purchase. The farm map (skin 433): the
+    /// second currency on the map's payment page, the map read again after the purchase. A map whose cache was cleaned
+    /// reads as a first map again: its wheel starts without the map shown first. The farm map (skin 433): the
     /// farm sold, once confirmed, as the map's action, and the game the server gives for it started.
     /// </summary>
     [Collection("App")]
@@ -94,6 +95,46 @@ namespace Game.Tests
             _app.Host.Run(() => Find<GrizzlyKingMapSelectionPopup>()._btn_backToGame.Tap());
             FeatureLogin.WaitUntil(() => finished != null);
             Assert.Equal("mg-7", finished);
+        }
+
+        [Fact]
+        public async Task AMapWhoseCacheIsCleanedStartsItsGameWithoutShowingTheMapFirst()
+        {
+            _server.Store("state/values", "{\"grizzlyKingAverageBet\":2.5}");
+            _session = await FeatureLogin.LogIn(_app, _server);
+            var bus = _session.Resolve<IEventBusService>();
+            MiniGameEventData started = null;
+            using var subscription = bus.Subscribe<MiniGameEventData>("BRITEVEX.MiniGameService", "StartMinigameByGuid", d => started = d);
+            _app.Host.Run(() => bus.Publish("BRITEVEX.Arena:TopPanel", "TopPanelViewContextUpdated", _app.Resolve<IObservableViewContext>().ViewContext));
+            void Open(string miniGame)
+            {
+                started = null;
+                _server.Store("machines/493", Map(3, miniGame));
+                _app.Host.Run(() => bus.Publish("BRITEVEX.ProgressMap", "OpenProgressMap", new OpenProgressMapParams(493, false)));
+            }
+
+            // The first map read has no map before it: the wheel starts at once.
+            Open("mg-1");
+            FeatureLogin.WaitUntil(() => started != null);
+            Assert.Equal("mg-1", started.Guid);
+            Assert.Null(Find<GrizzlyKingMapSelectionPopup>());
+
+            // With the map before it, the map is shown first; leaving it takes the path step, whose wheel starts.
+            _server.Store("machines/493/select", Map(4, "mg-2"));
+            Open("mg-2");
+            FeatureLogin.WaitUntil(() => Find<GrizzlyKingMapSelectionPopup>() != null);
+            _app.Host.Run(() => Find<GrizzlyKingMapSelectionPopup>()._btn_backToGame.Tap());
+            FeatureLogin.WaitUntil(() => started != null);
+            Assert.Equal("mg-2", started.Guid);
+            FeatureLogin.WaitUntil(() => Find<GrizzlyKingMapSelectionPopup>() == null);
+
+            // Once the skin's cache is cleaned the next wheel starts at once again.
+            _app.Host.Run(() => bus.Publish("BRITEVEX.ProgressMap", "CleanProgressMapCache", 493));
+            Open("mg-3");
+            FeatureLogin.WaitUntil(() => started != null);
+            Assert.Equal("mg-3", started.Guid);
+            Assert.Null(Find<GrizzlyKingMapSelectionPopup>());
+            Assert.Equal(3, _server.RequestsTo("machines/493").Count);
         }
 
         private static string BoatsMap(string guardStatus) =>
