@@ -13,6 +13,9 @@ namespace Core.Network
         }
 
         public bool IsConnected { get; }
+
+        /// <summary>The kind of network (as analytics name it).</summary>
+        public string Type => IsConnected ? "Connected" : "None";
     }
 
     public interface INetworkStatusMonitor

@@ -12,6 +12,9 @@ namespace Monosyne
             Y = y;
         }
 
+        /// <summary>The point of the vector, cut to whole pixels.</summary>
+        public static void FromVector(ref Vector2D vector, out Point point) => point = new Point((int)vector.X, (int)vector.Y);
+
         public override string ToString() => $"({X}, {Y})";
     }
 }

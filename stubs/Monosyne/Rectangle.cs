@@ -23,11 +23,20 @@ namespace Monosyne
         {
         }
 
+        /// <summary>The rectangle at the point with the size, cut to whole pixels.</summary>
+        public Rectangle(Point position, Size size)
+            : this(position.X, position.Y, (int)size.Width, (int)size.Height)
+        {
+        }
+
         /// <summary>The rectangle at the origin with the size, cut to whole pixels.</summary>
         public Rectangle(Size size)
             : this(0, 0, (int)size.Width, (int)size.Height)
         {
         }
+
+        /// <summary>The rectangle's size.</summary>
+        public Size Size() => new Size(Width, Height);
 
         /// <summary>The rectangle at the origin with the size.</summary>
         public static implicit operator Rectangle(Size size) => new Rectangle(size);

@@ -6,6 +6,7 @@ using Monosyne;
 using BRITEVEX.Bundles.API.Model;
 using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.InApp.API.Common;
+using BRITEVEX.InApp.API.UserMessages;
 using BRITEVEX.InApp.API.Model;
 using BRITEVEX.NewsFeed.Controller;
 using BRITEVEX.NewsFeed.Decorator;

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using BRITEVEX.InApp.API.Common;
+using BRITEVEX.InApp.API.UserMessages;
 using BRITEVEX.InApp.API.Model;
 using BRITEVEX.NewsFeed.API.Contracts;
 using XLog;

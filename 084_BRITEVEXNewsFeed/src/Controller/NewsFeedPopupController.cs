@@ -19,6 +19,7 @@ using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Bonuses.API.Models;
 using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.InApp.API.Common;
+using BRITEVEX.InApp.API.UserMessages;
 using BRITEVEX.InApp.API.Interfaces;
 using BRITEVEX.InApp.API.Model;
 using BRITEVEX.NewsFeed.Analytics;
@@ -447,11 +448,11 @@ namespace BRITEVEX.NewsFeed.Controller
         }
 
         /// <summary>
-        /// Any close that was not started by an in-app action is reported as a background click.
+        /// Any close that was not started by an in-app action is reported as an X button close.
         /// </summary>
         private void LogPopupClosed(bool wasUserAction)
         {
-            var closeReason = wasUserAction ? NewsFeedCloseSource.Button : NewsFeedCloseSource.BackgroundClick;
+            var closeReason = wasUserAction ? NewsFeedCloseSource.UserAction : NewsFeedCloseSource.XButton;
             _eventStreamLogger.LogCloseNewsFeed(closeReason);
         }
 

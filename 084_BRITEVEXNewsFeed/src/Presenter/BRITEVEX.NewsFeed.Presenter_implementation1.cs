@@ -19,7 +19,7 @@ namespace BRITEVEX.NewsFeed.Presenter
 	/// </summary>
 	public class NewsFeedTouchPauseHandler : IDisposable
 	{
-		public delegate NewsFeedTouchPauseHandler Factory(NewsFeedItemModelBase[] models, NewsFeedAutoScrollHandler autoScrollHandler, NewsFeedScrollHandler scrollHandler, WidgetNode[] touchNodes);
+		public delegate NewsFeedTouchPauseHandler Factory(NewsFeedItemModelBase[] models, NewsFeedAutoScrollHandler autoScrollHandler, NewsFeedScrollHandler scrollHandler, params WidgetNode[] touchNodes);
 
 		private const Int32 MinPauseTimeForEventMs = 750;
 

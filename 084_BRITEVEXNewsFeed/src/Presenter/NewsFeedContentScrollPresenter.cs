@@ -125,7 +125,7 @@ namespace BRITEVEX.NewsFeed.Presenter
             _lifecycleCts.Cancel();
             _tableNode.TouchUp -= TableNodeOnIndexTouch;
             _tableNode.TouchEvent -= HandleScroll;
-            _tableNode.ScrollBehaviour.ScrollFinished -= ScrollFinished;
+            _tableNode.ScrollToBehaviour.ScrollFinished -= ScrollFinished;
         }
 
         /// <summary>

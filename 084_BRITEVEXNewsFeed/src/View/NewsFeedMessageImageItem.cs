@@ -113,9 +113,9 @@ namespace BRITEVEX.NewsFeed.View
         /// TermsClicked fires only on the up event. Every touch event is captured, so the press
         /// never falls through to the item underneath.
         /// </summary>
-        private void HandleTermsOfServiceClick(WidgetNode node, Events.AbstractTouchEvent e)
+        private void HandleTermsOfServiceClick(WidgetNode node, Monosyne.Events.AbstractTouchEvent e)
         {
-            var upEvent = e as Events.UpEvent;
+            var upEvent = e as Monosyne.Events.UpEvent;
 
             if (upEvent != null)
             {
@@ -131,7 +131,7 @@ namespace BRITEVEX.NewsFeed.View
         /// </summary>
         private bool IsScrollable { get { return _scroll.ViewportSize.Height < _scroll.ContentSize.Height; } }
 
-        private void ScrollOnTouchEvent(WidgetNode node, Events.AbstractTouchEvent touch)
+        private void ScrollOnTouchEvent(WidgetNode node, Monosyne.Events.AbstractTouchEvent touch)
         {
             touch.Capture(node);   
         }

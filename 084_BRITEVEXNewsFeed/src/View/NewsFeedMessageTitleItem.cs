@@ -12,7 +12,7 @@ using Monosyne.Scene;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Loader;
 using Monosyne.Scene.V3.Widgets;
-using SYDENOR.Async;
+using SF.Async;
 using SF.Common.UI;
 using SF.Common.UI.Localization.API;
 using SF.Common.UI.ModelView;

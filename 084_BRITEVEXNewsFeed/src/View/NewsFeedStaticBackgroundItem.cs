@@ -10,7 +10,7 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Loader;
 using Monosyne.Scene.V3.UpdatableNodes;
 using Monosyne.Scene.V3.Widgets;
-using SYDENOR.Async;
+using SF.Async;
 using SF.Common.UI;
 using SF.Common.UI.ModelView;
 using SF.Common.UI.ModelView.V3;

@@ -22,8 +22,8 @@ namespace BRITEVEX.DynamicFont
         private readonly SF.Common.View.IUIFactory _uiFactory;
         private readonly IRemoteAssetsHandler _remoteAssetsHandler;
         /// <summary>
-        /// Load and Build look up a tag for each font type; a type missing from this map throws
-        /// KeyNotFoundException.
+        /// Load and Build look up a tag for each font type; a type missing from this map takes
+        /// Regular's, as its view does.
         /// </summary>
         private readonly Dictionary<DynamicFontType, string> _tags = new Dictionary<DynamicFontType, string>
         {
@@ -41,7 +41,7 @@ namespace BRITEVEX.DynamicFont
         {
             // Completes only after the remote asset request ends; the result tells the caller
             // whether the font asset is available.
-            var useBakedFont = await _remoteAssetsHandler.RequestAndWait(_tags[fontType], token);
+            var useBakedFont = await _remoteAssetsHandler.RequestAndWait(Tag(fontType), token);
             Log.Info($"Is assets loaded: {useBakedFont}");
 
             return useBakedFont;
@@ -58,7 +58,7 @@ namespace BRITEVEX.DynamicFont
                 Log.Info("Can't apply glyphs, text node is null");
                 return;
             }
-            if (!_remoteAssetsHandler.IsAssetsAvailable(_tags[fontType]))
+            if (!_remoteAssetsHandler.IsAssetsAvailable(Tag(fontType)))
             {
                 Log.Info("Can't apply glyphs, font asset was not loaded");
                 return;
@@ -82,6 +82,9 @@ namespace BRITEVEX.DynamicFont
                 Build(node, fontType);
             }
         }
+
+        private string Tag(DynamicFontType type) =>
+            _tags.TryGetValue(type, out var tag) ? tag : _tags[DynamicFontType.NotoSansRegular];
 
         private IDynamicFontView GetFontView(DynamicFontType type)
         {

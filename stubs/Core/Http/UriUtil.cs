@@ -7,6 +7,10 @@ namespace Core.Http
 {
     public static class UriUtil
     {
+        /// <summary>Whether the text is an absolute http or https address.</summary>
+        public static bool IsValidUrl(string text) =>
+            Uri.TryCreate(text, UriKind.Absolute, out var uri) && (uri.Scheme == Uri.UriSchemeHttp || uri.Scheme == Uri.UriSchemeHttps);
+
         public static string Decode(string text) => text == null ? null : Uri.UnescapeDataString(text.Replace('+', ' '));
 
         /// <summary>The pairs of a URI's query, or of a bare query string; the first of a repeated key wins.</summary>

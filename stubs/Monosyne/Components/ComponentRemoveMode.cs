@@ -37,6 +37,8 @@ namespace Monosyne.Components
         DisposeAndDestroy = Dispose,
         CascadeDispose = Dispose,
         /// <summary>Only taken out, as DoNotDispose (123's bingo cell releases the album card view it holds).</summary>
-        Release = DoNotDispose
+        Release = DoNotDispose,
+        /// <summary>Only taken out of its parent, not disposed (084's video moved between items).</summary>
+        JustRemove = DoNotDispose
     }
 }

@@ -15,6 +15,19 @@ namespace Monosyne.Events
 
     public abstract class AbstractTouchEvent : AbstractPointerEvent
     {
+        /// <summary>Whether a node took the touch for itself (the nodes below it do not get it).</summary>
+        public bool Captured { get; private set; }
+
+        public void Capture() => Captured = true;
+
+        /// <summary>The widget that took the touch for itself (it gets the rest of the touch).</summary>
+        public Monosyne.Scene.V3.Widgets.WidgetNode CapturedBy { get; private set; }
+
+        public void Capture(Monosyne.Scene.V3.Widgets.WidgetNode widget)
+        {
+            Captured = true;
+            CapturedBy = widget;
+        }
     }
 
     public class DownEvent : AbstractTouchEvent

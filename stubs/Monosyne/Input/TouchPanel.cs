@@ -8,6 +8,16 @@ namespace Monosyne.Input
     {
         public event Action<Touch, Touch> Up;
 
+        /// <summary>A finger touched the screen.</summary>
+        public event Action<Touch> Down;
+
+        /// <summary>The system took a touch away (it ends without a release).</summary>
+        public event Action<Touch> Cancel;
+
+        public void Press(Touch touch) => Down?.Invoke(touch);
+
+        public void CancelTouch(Touch touch) => Cancel?.Invoke(touch);
+
         /// <summary>A finger left the screen.</summary>
         public void Release(Touch touch, Touch previous) => Up?.Invoke(touch, previous);
     }

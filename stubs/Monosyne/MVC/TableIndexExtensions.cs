@@ -9,6 +9,9 @@ namespace Monosyne.MVC
         extension(Index index)
         {
             public int Row => index.Value;
+
+            /// <summary>A table reports its cells by row: every index is of the first column.</summary>
+            public int Column => 0;
         }
     }
 }

@@ -27,6 +27,9 @@ namespace Monosyne.Renderers
 
         /// <summary>The glyphs of the font it draws with.</summary>
         Monosyne.Glyph.AbstractGlyphMap GlyphMap { get; set; }
+
+        /// <summary>The size the text is drawn at (nothing is drawn here: the size of its bounds).</summary>
+        void GetDrawingSize(out Size size);
     }
 
     public class TextRenderer : ITextRenderer
@@ -60,6 +63,8 @@ namespace Monosyne.Renderers
         }
 
         public Rectangle TextBounds => new Rectangle();
+
+        public void GetDrawingSize(out Size size) => size = new Size(TextBounds.Width, TextBounds.Height);
 
         public string Watermark { get; set; }
 

@@ -7,6 +7,9 @@ namespace Monosyne.Utils
     {
         public static float Clamp(float value, float min, float max) => Math.Max(min, Math.Min(max, value));
 
+        /// <summary>The value kept between 0 and 1.</summary>
+        public static float Clamp(float value) => Clamp(value, 0f, 1f);
+
         public static float ToDegrees(this float radians) => (float)(radians * 180.0 / Math.PI);
 
         /// <summary>The value at the part (0 to 1) of the way from one value to another, in a straight line.</summary>

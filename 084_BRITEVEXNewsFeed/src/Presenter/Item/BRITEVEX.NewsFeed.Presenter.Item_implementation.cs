@@ -5,6 +5,7 @@ using System.Threading.Tasks;
 using EventStreaming;
 using Monosyne.Sprite;
 using BRITEVEX.InApp.API.Common;
+using BRITEVEX.InApp.API.UserMessages;
 using BRITEVEX.InApp.API.Model;
 using BRITEVEX.NewsFeed.Analytics;
 using BRITEVEX.NewsFeed.API.Contracts;

@@ -20,6 +20,7 @@ namespace BRITEVEX.Contracts.Settings
         public void Register(ContainerBuilder builder)
         {
             builder.RegisterType<GamerSettings>().As<IGamerSettings>().SingleInstance();
+            builder.RegisterType<ToggleSoundSettingsCommand>().As<IToggleSoundSettingsCommand>();
         }
     }
 }

@@ -16,6 +16,8 @@ namespace BRITEVEX.Contracts.Settings
         AppSetting<string> Udid { get; }
         /// <summary>How the player last signed in, as an earlier version of the app kept it; None on a fresh install.</summary>
         LoginMode LastLoginType { get; }
+        /// <summary>The network the player was last connected on.</summary>
+        Core.Network.NetworkStatus LastConnectedNetworkStatus { get; }
         /// <summary>The resolution (height) of the asset packages the install loads, once the assets set it.</summary>
         AppSetting<int> ResourceResolution { get; }
         /// <summary>Whether crash reporting uses the regular app secret instead of the first-time players' one.</summary>
@@ -76,6 +78,7 @@ namespace BRITEVEX.Contracts.Settings
         public AppSetting<bool> NotificationsEnabled { get; } = new AppSetting<bool>();
         public AppSetting<string> Udid { get; } = new AppSetting<string>();
         public LoginMode LastLoginType { get; set; } = LoginMode.None;
+        public Core.Network.NetworkStatus LastConnectedNetworkStatus { get; set; } = new Core.Network.NetworkStatus(true);
         public AppSetting<int> ResourceResolution { get; } = new AppSetting<int>();
         public AppSetting<bool> UseRegularAppSecret { get; } = new AppSetting<bool>();
         public AppSetting<bool> HasUserEverLoggedIn { get; } = new AppSetting<bool>();

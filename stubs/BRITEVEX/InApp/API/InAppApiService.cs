@@ -2,7 +2,8 @@
 // messages service on the game server (the UserMessages communicator), for the signed-in player's session. A
 // trigger's messages are asked with POST user_messages/trigger (userId, sessionId, trigger, eventValue), answered
 // {"messages":[...]}; the player's action is sent with POST user_messages/action (userId, sessionId, inAppId,
-// ctaId, action), answered with no data. The player's messages are kept per session in a UserMessagesRepository.
+// ctaId, action), answered with no data; a message the player has seen with POST user_messages/viewed (userId,
+// sessionId, inAppId), answered with no data. The player's messages are kept per session in a UserMessagesRepository.
 using System.Threading.Tasks;
 using ApiCommunication.API.Infra.Conveyor;
 using ApiCommunication.Network;
@@ -54,6 +55,16 @@ namespace BRITEVEX.InApp.API
                 new RequestExecutionParams(false));
         }
 
+        public Task UpdateViewedInApp(long inAppId)
+        {
+            var address = new RpcAddress(ServerCommunicator.UserMessages, "user_messages/viewed", RequestPlacement.Body, HttpMethod.Post)
+                .WithExpectNullData();
+            return _requestConveyor.MakeRequest<object>(address, () => Request()
+                    .WithField("inAppId", inAppId)
+                    .Fields,
+                new RequestExecutionParams(false));
+        }
+
         private UniformRequest Request() =>
             new UniformRequest().WithUserIdCamelCase(_gameSession.UserId).WithSessionIdCamelCase(_gameSession.SessionId);
 
@@ -70,6 +81,7 @@ namespace BRITEVEX.InApp.API
         {
             builder.RegisterType<InAppApiService>().As<IInAppApiService>().InstancePerMatchingLifetimeScope("Authenticated");
             builder.RegisterType<UserMessagesRepository>().As<IUserMessagesRepository>().InstancePerMatchingLifetimeScope("Authenticated");
+            builder.RegisterType<Analytics.VideoInAppPerformanceEventStreamCommand>().As<Analytics.IVideoInAppPerformanceEventStreamCommand>();
         }
     }
 }

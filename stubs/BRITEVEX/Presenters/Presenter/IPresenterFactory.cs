@@ -33,6 +33,11 @@ namespace BRITEVEX.Presenters.Presenter
             where TPresenter : class
             where TView : class, IPresenterView;
 
+        /// <summary>The presenter over a view that is already there, given arguments for its constructor's parameters of their types.</summary>
+        TPresenter CreateWithParameters<TPresenter, TView>(TView view, params object[] parameters)
+            where TPresenter : class
+            where TView : class, IPresenterView;
+
         /// <summary>The presenter over a view that is already there.</summary>
         TPresenter Create<TPresenter, TView>(TView view)
             where TPresenter : class

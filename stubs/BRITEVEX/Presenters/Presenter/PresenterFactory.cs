@@ -75,6 +75,18 @@ namespace BRITEVEX.Presenters.Presenter
             return _scope.Resolve<TPresenter>(new TypedParameter(typeof(PresenterParameters), new PresenterParameters(view)));
         }
 
+        public TPresenter CreateWithParameters<TPresenter, TView>(TView view, params object[] parameters)
+            where TPresenter : class
+            where TView : class, IPresenterView
+        {
+            // Each argument goes to the constructor's parameter of its type (the first given of a type wins).
+            var byType = parameters.Where(value => value != null).Select(value => (Parameter)new ResolvedParameter(
+                (p, c) => p.ParameterType.IsInstanceOfType(value),
+                (p, c) => value));
+            return _scope.Resolve<TPresenter>(new Parameter[] { new TypedParameter(typeof(PresenterParameters), new PresenterParameters(view)) }
+                .Concat(byType));
+        }
+
         private async Task<TPresenter> Create<TPresenter, TView>(CancellationToken cancellationToken, bool initialize, params Parameter[] parameters)
             where TPresenter : class
             where TView : class, IPresenterView

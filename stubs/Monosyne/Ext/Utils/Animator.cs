@@ -55,6 +55,10 @@ namespace Monosyne.Ext.Utils
         public void LinearInterpolation(float durationMs, float from, float to, Action<float> valueChanged) =>
             LinearInterpolationWithDone(durationMs, from, to, valueChanged, null, null);
 
+        /// <summary>As LinearInterpolation, the time's part (0 to 1) first passed through the time function (an easing).</summary>
+        public void LinearInterpolation(float durationMs, float from, float to, Action<float> valueChanged, Func<float, float> timeFunction) =>
+            LinearInterpolationWithDone(durationMs, from, to, valueChanged, timeFunction, null);
+
         /// <summary>As LinearInterpolation (the time's part through the easing, when given), then done once the last value is reported.</summary>
         public void LinearInterpolationWithDone(float durationMs, float from, float to, Action<float> valueChanged, Func<float, float> timeFunction,
             Action done)

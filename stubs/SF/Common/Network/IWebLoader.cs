@@ -8,5 +8,8 @@ namespace SF.Common.Network
     public interface IWebLoader
     {
         Task<Stream> LoadInQueue(string url, CancellationToken token);
+
+        /// <summary>Downloads at once, outside the queue.</summary>
+        Task<Stream> Load(string url, CancellationToken token);
     }
 }

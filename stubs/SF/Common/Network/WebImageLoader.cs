@@ -25,6 +25,19 @@ namespace SF.Common.Network
 
         public Task<Stream> LoadInQueue(string url, CancellationToken token) => _webLoader.LoadInQueue(url, token);
 
+        /// <summary>The picture's file as a sprite sheet (none decoded here: the sheet holds the file's bytes); null when it could not be had.</summary>
+        public async Task<Monosyne.Sprite.SpriteFrameSheet> LoadAsSpriteFrameSheet(string url, CancellationToken token, bool inQueue, System.TimeSpan timeout)
+        {
+            using (var picture = inQueue ? await LoadInQueue(url, token) : await Load(url, token))
+            {
+                if (picture == null)
+                    return null;
+                var bytes = new MemoryStream();
+                await picture.CopyToAsync(bytes, token);
+                return new Monosyne.Sprite.SpriteFrameSheet(bytes.ToArray());
+            }
+        }
+
         public async Task<Stream> Load(string url, CancellationToken token)
         {
             var picture = await _webLoader.LoadInQueue(url, token);

@@ -20,15 +20,20 @@ namespace SF.Common.Network
             await _queue.WaitAsync(token);
             try
             {
-                using (var response = await Client.GetAsync(new Uri(url), token))
-                {
-                    response.EnsureSuccessStatusCode();
-                    return new MemoryStream(await response.Content.ReadAsByteArrayAsync(token));
-                }
+                return await Load(url, token);
             }
             finally
             {
                 _queue.Release();
+            }
+        }
+
+        public async Task<Stream> Load(string url, CancellationToken token)
+        {
+            using (var response = await Client.GetAsync(new Uri(url), token))
+            {
+                response.EnsureSuccessStatusCode();
+                return new MemoryStream(await response.Content.ReadAsByteArrayAsync(token));
             }
         }
     }

@@ -90,6 +90,7 @@ namespace SF.Common.UI
         SpriteFactory,
         UpperScreen,
         Self,
-        ProtoMenu
+        ProtoMenu,
+        v300
     }
 }

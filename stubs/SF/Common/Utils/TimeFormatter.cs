@@ -12,6 +12,17 @@ namespace SF.Common.Utils
             return left.ToString(parameters.TimeFormat);
         }
 
+        /// <summary>As FormatTimeToEnd with the day word's resolver, but a time left under the hours given is written in
+        /// hours (hh:mm:ss, the hours going past 24).</summary>
+        public static string FormatTimeToEndExtendedHoursTextResolver(long ticks, int extendedHours,
+            BRITEVEX.Localization.API.PluralText.IPluralTextResolver dayTextResolver)
+        {
+            var left = TimeSpan.FromTicks(Math.Max(0, ticks));
+            if (left.TotalHours < extendedHours)
+                return $"{(int)left.TotalHours:00}:{left.Minutes:00}:{left.Seconds:00}";
+            return FormatTimeToEnd(ticks, dayTextResolver);
+        }
+
         /// <summary>A time left of a day or more is written as its days with the resolver's plural word for them
         /// ("2 days"), a shorter one as hh:mm:ss.</summary>
         public static string FormatTimeToEnd(this long ticks, BRITEVEX.Localization.API.PluralText.IPluralTextResolver dayTextResolver)

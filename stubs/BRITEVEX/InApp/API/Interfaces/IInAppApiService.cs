@@ -13,5 +13,8 @@ namespace BRITEVEX.InApp.API.Interfaces
 
         /// <summary>Tells the service what the player did with a message (which call to action, which action).</summary>
         Task SendUserActionRequest(long inAppId, long ctaId, MessageAction actionId);
+
+        /// <summary>Tells the service the player has seen the message.</summary>
+        Task UpdateViewedInApp(long inAppId);
     }
 }

@@ -10,5 +10,7 @@ namespace BRITEVEX.InApp.API.Model
         ClanLobby,
         /// <summary>The player's deposits reached the cashback's goal.</summary>
         DepositAchieved,
+        /// <summary>The player closed the news feed.</summary>
+        NewsFeedClosed,
     }
 }

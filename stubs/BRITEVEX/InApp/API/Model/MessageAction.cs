@@ -17,5 +17,9 @@ namespace BRITEVEX.InApp.API.Model
         OpenConversionPopup,
         /// <summary>Shown as the duplicate conversion lobby banner (125/AlbumRecompletion).</summary>
         ConversionDuplicatesBanner,
+        /// <summary>Shows a window in the message itself (084's news feed leaves the feed open).</summary>
+        ShowWindow,
+        /// <summary>A bonus message not shown while payments are hidden from the player (084).</summary>
+        BonusWithHidePayment,
     }
 }

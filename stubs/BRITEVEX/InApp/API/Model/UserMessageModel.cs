@@ -50,6 +50,18 @@ namespace BRITEVEX.InApp.API.Model
         [JsonProperty("data")]
         public UserMessageData Data { get; set; } = new UserMessageData();
 
+        /// <summary>What the message shows.</summary>
+        [JsonProperty("contentType")]
+        public MessageContentType ContentType { get; set; }
+
+        /// <summary>The trigger the message came with.</summary>
+        [JsonProperty("eventType")]
+        public InAppEventType EventType { get; set; }
+
+        /// <summary>How many times the game showed the message in this session.</summary>
+        [JsonIgnore]
+        public int ViewCount { get; set; }
+
         [JsonProperty("autoCloseTimeInMilliseconds")]
         public int AutoCloseTimeInMilliseconds { get; set; }
 

@@ -14,6 +14,8 @@ namespace Monosyne.Scene.V3.Widgets
         FixedToMinimum,
         ShrinkToMaximum,
         AspectFit,
-        Auto
+        Auto,
+        /// <summary>The row takes its item's size.</summary>
+        FollowItem
     }
 }

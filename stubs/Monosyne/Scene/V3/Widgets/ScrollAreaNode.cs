@@ -9,5 +9,14 @@ namespace Monosyne.Scene.V3.Widgets
         public ScrollAreaNode(Game game, DataViewBinding binding) : base(game, binding)
         {
         }
+
+        /// <summary>A scroll area of the viewport's size, its content added as children.</summary>
+        public ScrollAreaNode(Game game, Size viewportSize) : base(game)
+        {
+            ViewportSize = viewportSize;
+        }
+
+        /// <summary>Adds the node to what the area scrolls.</summary>
+        public void AddContent(AbstractNode node) => AddChild(node);
     }
 }

@@ -6,7 +6,7 @@ using Monosyne.MVC;
 
 namespace Monosyne.Scene.V3.Widgets
 {
-    public class TableNode : ContainerNode
+    public class TableNode : WidgetNode
     {
         private readonly DataViewBinding _binding;
         private IDataModel _dataModel;
@@ -24,6 +24,12 @@ namespace Monosyne.Scene.V3.Widgets
         }
 
         public Size ViewportSize { get; set; }
+
+        /// <summary>The scrolling to an offset (ScrollTo); it tells when the scroll is finished.</summary>
+        public ScrollToBehaviour ScrollToBehaviour { get; } = new ScrollToBehaviour();
+
+        /// <summary>Where the row begins in the table's content (the rows above it).</summary>
+        public int RowVisualPos(int row) => VisualRect(0, row).Y;
 
         /// <summary>How the table sizes itself to its cells (only kept).</summary>
         public Monosyne.Scene.SizeMode SizeMode { get; set; }
@@ -57,8 +63,6 @@ namespace Monosyne.Scene.V3.Widgets
         /// <summary>Raised with the new offset when the cells are scrolled.</summary>
         public event System.Action<Vector2D> Scroll;
 
-        /// <summary>The area that takes the player's touches (the viewport's, unless narrowed).</summary>
-        public Rectangle TouchableArea;
 
         /// <summary>Scrolls the cells to the offset over the time given (at once here).</summary>
         public System.Threading.Tasks.Task ScrollToPositionAsync(Vector2D offset, int durationMs)
@@ -72,6 +76,7 @@ namespace Monosyne.Scene.V3.Widgets
         {
             ContentOffset = offset;
             Scroll?.Invoke(offset);
+            ScrollToBehaviour.Finish();
         }
 
         /// <summary>The height of the row: the default row height, else its cells' tallest view.</summary>
@@ -134,7 +139,28 @@ namespace Monosyne.Scene.V3.Widgets
         }
 
         /// <summary>The player lifts a touch on the cell of the row.</summary>
-        public void TouchUpRow(int row) => IndexTouchUp?.Invoke(new System.Index(row));
+        public void TouchUpRow(int row) => DoIndexTouchUp(new System.Index(row));
+
+        /// <summary>A touch lifted on the table is lifted at its point.</summary>
+        protected override void OnTouch(Monosyne.Events.AbstractTouchEvent touchEvent)
+        {
+            if (touchEvent is Monosyne.Events.UpEvent)
+                OnPointTouchUp(touchEvent.Position);
+        }
+
+        /// <summary>A touch lifted at the point (in the table's content): the cell under it, if any, is touched up.</summary>
+        protected virtual void OnPointTouchUp(Vector2D point)
+        {
+            foreach (var cell in _cells)
+                if (cell.View.IsInPoint(point))
+                {
+                    DoIndexTouchUp(new System.Index(cell.Row));
+                    return;
+                }
+        }
+
+        /// <summary>The player lifted a touch on the cell: raises IndexTouchUp.</summary>
+        protected virtual void DoIndexTouchUp(System.Index index) => IndexTouchUp?.Invoke(index);
 
         public IDataModel DataModel
         {

@@ -18,6 +18,7 @@ namespace SF.Common.UI.Controls.V3
         public WebImageNode(Game game, IWebImageLoader loader) : base(game)
         {
             Loader = loader;
+            SpriteReferenceNode = new SpriteReferenceNode(game);
         }
 
         /// <summary>A node that fits its picture to its parent's size, or keeps the picture's own size.</summary>
@@ -71,7 +72,7 @@ namespace SF.Common.UI.Controls.V3
         public System.IO.Stream Stream { get; set; }
 
         /// <summary>The node that draws the picture (the sheet it holds once one was loaded).</summary>
-        public Monosyne.Scene.V3.Widgets.SpriteReferenceNode SpriteReferenceNode { get; } = new Monosyne.Scene.V3.Widgets.SpriteReferenceNode();
+        public SpriteReferenceNode SpriteReferenceNode { get; }
 
         /// <summary>Shows the picture at the url; the task tells whether it loaded.</summary>
         public Task<bool> LoadImageAsync(string url)

@@ -1,6 +1,6 @@
-// Stand-in for the Monosyne engine's layout element info (Monosyne.Layouts.ElementInfo): the sizes a layout element asks
+// Stand-in for the Monosyne engine's layout element info (Monosyne.Layouts.Elements.ElementInfo): the sizes a layout element asks
 // for along each axis.
-namespace Monosyne.Layouts
+namespace Monosyne.Layouts.Elements
 {
     public struct ElementInfo
     {

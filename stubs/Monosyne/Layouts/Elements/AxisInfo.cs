@@ -1,6 +1,6 @@
-// Stand-in for the Monosyne engine's layout axis info (Monosyne.Layouts.AxisInfo): the size a layout element asks for
+// Stand-in for the Monosyne engine's layout axis info (Monosyne.Layouts.Elements.AxisInfo): the size a layout element asks for
 // along one axis.
-namespace Monosyne.Layouts
+namespace Monosyne.Layouts.Elements
 {
     public struct AxisInfo
     {

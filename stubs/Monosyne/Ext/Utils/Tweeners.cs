@@ -1,8 +1,8 @@
-// Stand-in for the Monosyne engine's easing functions (Monosyne.Utils.Tweeners): for a time part t from 0 to 1, the
+// Stand-in for the Monosyne engine's easing functions (Monosyne.Ext.Utils.Tweeners, where its callers find it): for a time part t from 0 to 1, the
 // value from start to start + change along the curve.
 using System;
 
-namespace Monosyne.Utils
+namespace Monosyne.Ext.Utils
 {
     public static class Tweeners
     {

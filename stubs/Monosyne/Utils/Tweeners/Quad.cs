@@ -1,0 +1,8 @@
+// Stand-in for the Monosyne engine's quadratic easing (Monosyne.Utils.Tweeners.Quad): for a time part t from 0 to 1.
+namespace Monosyne.Utils.Tweeners
+{
+    public static class Quad
+    {
+        public static float EaseInOnUnitInterval(float t) => t * t;
+    }
+}
