@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using System.Web;
 using Autofac;
@@ -43,7 +44,7 @@ namespace Game.Tests
 
         public NewsFeedTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.NewsFeed", "BRITEVEX.DynamicFont");
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.NewsFeed", "BRITEVEX.DynamicFont", "BRITEVEX.InApp");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
@@ -113,6 +114,28 @@ namespace Game.Tests
         }
 
         [Fact]
+        public async Task FeedItemsAreBuiltFromTheMessagesByPriorityLeavingOutBundlesWithoutCoins()
+        {
+            _server.Store("bundles", "[{\"id\":\"b-1\",\"skuUnits\":[{\"id\":\"u-1\",\"skuId\":\"0\",\"data\":{\"amount\":5000}}]}," +
+                "{\"id\":\"b-2\",\"skuUnits\":[]}]");
+            var bundle = Message(23, MessageContentType.Bundle, 2, "img/b.png");
+            bundle["data"]["bundleId"] = "b-1";
+            var emptyBundle = Message(24, MessageContentType.Bundle, 9, "img/c.png");
+            emptyBundle["data"]["bundleId"] = "b-2";
+            await Messages(Message(21, MessageContentType.Image, 1, "img/a.png"), Message(22, MessageContentType.Video, 3, "video/v.mp4"), bundle, emptyBundle);
+            var commands = _session.Resolve<ICommandFactory>();
+
+            var input = await _app.Host.Run(() => commands.Get<NewsFeedCollectInAppsCommand>().Execute(default));
+            var items = await _app.Host.Run(() => _session.Resolve<NewsFeedItemsBuilder>().BuildAll(input.ToArray<INewsFeedInputDataDecorator>(), default));
+
+            Assert.Equal(new long[] { 22, 23, 21 }, items.Cast<NewsFeedInAppItemModel>().Select(i => i.InAppId));
+            Assert.IsType<NewsFeedVideoInAppItemModel>(items[0]);
+            Assert.Equal(5000, Assert.IsType<NewsFeedBundleInAppItemModel>(items[1]).CoinsAmount);
+            Assert.IsType<NewsFeedImageInAppItemModel>(items[2]);
+            Assert.Contains("bundleIds=b-1", _server.RequestsTo("bundles").Single().Query);
+        }
+
+        [Fact]
         public async Task TheNewsBonusIsAskedOfTheRegularBonusClaimedAndCollectedForItsCoins()
         {
             _server.Store("regular_bonus", "{\"timeToNextBonusInSec\":0,\"skuUnits\":[{\"skuId\":0,\"amount\":750}]}");
@@ -129,6 +152,30 @@ namespace Game.Tests
             Assert.Single(_server.RequestsTo("regular_bonus/claim"));
             Assert.Single(_server.RequestsTo("user_bonuses/nb-1/collect"));
             Assert.Equal(750, coins);
+        }
+
+        [Fact]
+        public async Task TappingTheMessageShownTakesItsActionAndClosesTheFeed()
+        {
+            _server.Store("img/a.png", "a");
+            _server.Store("user_messages/viewed", "");
+            _server.Store("user_messages/action", "");
+            await Messages(Message(31, MessageContentType.Image, 1, "img/a.png"));
+            OpenFromTheBottomPanel();
+            Shown<NewsFeedPopup>();
+
+            // The feed takes touches once its appearing is over: the player taps until it does.
+            var table = Shown<NewsFeedTableNode>();
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => table.TouchUpRow(0));
+                Thread.Sleep(100);
+                return _app.Host.Run(() => FeatureLogin.Find<NewsFeedPopup>(Root)) == null;
+            });
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("user_messages/action").Count > 0);
+            var action = HttpUtility.ParseQueryString(_server.RequestsTo("user_messages/action").First().Body);
+            Assert.Equal(("31", ((int)MessageAction.OpenInAppPopUp).ToString()), (action["inAppId"], action["action"]));
         }
 
         [Fact]
