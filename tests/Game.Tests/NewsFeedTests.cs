@@ -7,6 +7,7 @@ using System.Web;
 using Autofac;
 using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Contracts.Session;
+using BRITEVEX.Contracts.Settings;
 using BRITEVEX.InApp.API.Interfaces;
 using BRITEVEX.InApp.API.Model;
 using BRITEVEX.InApp.API.UserMessages;
@@ -196,6 +197,33 @@ namespace Game.Tests
                 FeatureLogin.WaitUntil(() => (second = _app.Host.Run(() => FeatureLogin.Find<NewsFeedPopup>(Root))) != null && second != first);
                 Assert.Equal(0, closed);
             }
+        }
+
+        [Fact]
+        public async Task TheVideoOfTheMessageShownPlaysAndThePlayerPausesAndMutesIt()
+        {
+            _server.Store("video/v.mp4", "v");
+            _server.Store("user_messages/viewed", "");
+            await Messages(Message(51, MessageContentType.Video, 1, "video/v.mp4"));
+            var settings = _app.Resolve<IGamerSettings>();
+            _app.Host.Run(() => settings.SoundsEnabled.Value = true);
+            OpenFromTheBottomPanel();
+
+            var popup = Shown<NewsFeedPopup>();
+            var item = Shown<NewsFeedMessageVideoContentItem>();
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ContainerNode>(item._placeVideo, "VideoPlayer") != null && !item._btnPause.Disabled));
+            Assert.True(_app.Host.Run(() => item._btnPlay.Disabled));
+
+            _app.Host.Run(() => item._btnPause.Tap());
+            _app.Host.Run(() => item._btnMuteOn.Tap());
+
+            Assert.True(_app.Host.Run(() => item._btnPause.Disabled && !item._btnPlay.Disabled));
+            Assert.False(settings.SoundsEnabled.Value);
+
+            // The player's sound setting comes back as it was once the feed is closed.
+            _app.Host.Run(() => popup._btnClose.Tap());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<NewsFeedPopup>(Root)) == null);
+            FeatureLogin.WaitUntil(() => settings.SoundsEnabled.Value);
         }
 
         public void Dispose()
