@@ -6,7 +6,10 @@ namespace Monosyne.Scene.V3.Widgets
     {
         public BounceableScrollBehavior(IFramePulse framePulse)
         {
+            FramePulse = framePulse;
         }
+
+        public IFramePulse FramePulse { get; }
 
         public float Resistance { get; set; }
     }
