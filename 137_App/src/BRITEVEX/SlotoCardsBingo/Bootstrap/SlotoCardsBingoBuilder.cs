@@ -4,6 +4,8 @@ using Monosyne.Threading;
 using SF.Common.UI;
 using BRITEVEX.SlotoCardsBingo.Bingo.Board.Context;
 using BRITEVEX.SlotoCardsBingo.Bingo.Board.Presenter;
+using BRITEVEX.SlotoCardsBingo.Bingo.Board.View;
+using BRITEVEX.SlotoCardsBingo.Bingo.Common.View;
 using BRITEVEX.SlotoCardsBingo.Bingo.Completion.Interactor;
 using BRITEVEX.SlotoCardsBingo.Bingo.Completion.Presenter;
 using BRITEVEX.SlotoCardsBingo.Bingo.Completion.Storage;
@@ -54,6 +56,8 @@ namespace BRITEVEX.SlotoCardsBingo.Bootstrap
                 .SingleInstance();
 
             builder.RegisterType<BingoBoardPresenter>();
+            builder.Register(c => c.CreateView<BingoBoardView>()).As<IBingoView>().As<IBingoInfoView>()
+                .As<IBingoCardsView>().As<IBingoCompletionView>().InScopeOf(typeof(BingoBoardPresenter));
             builder.RegisterType<BingoBoardBackgroundPresenter>();
             builder.RegisterType<BingoInfoPresenter>();
             builder.RegisterType<BingoCardsPresenter>();
@@ -74,6 +78,7 @@ namespace BRITEVEX.SlotoCardsBingo.Bootstrap
                 .InScopeOf(typeof(BingoRewardPresenter));
 
             builder.RegisterType<BingoCardBindingFactory>().As<IBingoCardBindingFactory>();
+            builder.RegisterType<BingoCellViewFactory>().As<IBingoCellViewFactory>();
 
             builder.RegisterType<BingoUnavailableErrorPresenter>();
             builder.RegisterType<BingoRewardErrorPresenter>();
