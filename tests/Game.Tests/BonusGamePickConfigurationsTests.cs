@@ -30,6 +30,7 @@ namespace Game.Tests
         private readonly List<string> _ended = new List<string>();
         private readonly List<(string Name, object Data)> _rewards = new List<(string, object)>();
         private readonly List<IDisposable> _subscriptions = new List<IDisposable>();
+        private readonly List<int> _vibrations = new List<int>();
 
         /// <summary>The configurations' scenes, written as blank placeholders before the program starts.</summary>
         private static readonly string[] ScenePaths =
@@ -43,6 +44,8 @@ namespace Game.Tests
             BRITEVEX.LondonBonus.BonusGameContainer.LondonBonusConstants.BonusEndPopup,
             BRITEVEX.GrizzlyKingSuperCoinGrabBonus.BonusGameContainer.GrizzlyKingSuperCoinGrabBonusConstants.BonusPopupResourcePath,
             "PickLines/EiffelTower/game/scene_start@.object",
+            BRITEVEX.FancyWheelsBonus.BonusGameContainer.FancyWheelsConstants.StartPopupResourcePath,
+            BRITEVEX.FancyWheelsBonus.BonusGameContainer.FancyWheelsConstants.EndPopupResourcePath,
             "PickLines/EiffelTower/game/scene_end@.object",
         };
 
@@ -54,6 +57,7 @@ namespace Game.Tests
             [BRITEVEX.LondonBonus.BonusGameContainer.LondonBonusConstants.BonusResourcePath] = "main/dice_0\nmain/dice_1\nmain/dice_2",
             ["PickLines/EiffelTower/game/scene@.object"] = string.Join("\n", Enumerable.Range(0, 28).Select(i => $"main_mc/item_{i}")),
             ["FreeSpinsGameModule/FreeSpinsGame_5/scene@.object"] = "game/item_0\ngame/item_1\ngame/item_2",
+            [BRITEVEX.FancyWheelsBonus.BonusGameContainer.FancyWheelsConstants.ResourcePath] = "main_mc/spinBtn_0\nmain_mc/spinBtn_1",
             ["DiceModule/Lucky8DiceBonus/game/scene@.object"] = string.Join("\n", Enumerable.Range(0, 8).Select(i => $"root/btn_item_{i}")) + "\ngame/progress:ProgressBarNode",
         };
 
@@ -78,6 +82,9 @@ namespace Game.Tests
             _session = FeatureLogin.LogIn(_app, _server).GetAwaiter().GetResult();
             var bus = _session.Resolve<IEventBusService>();
             _subscriptions.Add(bus.Subscribe<BonusGameData>("BRITEVEX.BonusGame", "BonusGameEnded", d => _ended.Add(d.Type)));
+            // The machine's host vibrates the device when a game asks it to.
+            _subscriptions.Add(bus.SubscribeRequest<VibrationAsked, UnitSerializable>("Vibration", "Vibrate",
+                (asked, cts) => { _vibrations.Add(asked.VibrateType); return Task.FromResult(new UnitSerializable()); }));
             foreach (var reward in new[] { "BonusGameFreeSpinsGiven", "BonusGameGameFieldPickGiven", "BonusGameRespinsGiven", "SecondCurrencyUpdated", "BonusGameFinishedWithPrize", "BonusGameInfo" })
                 _subscriptions.Add(bus.Subscribe<object>("BRITEVEX.BonusGame", reward, r => _rewards.Add((reward, r))));
         }
@@ -231,10 +238,6 @@ namespace Game.Tests
             string Row(int row, int selected, bool active) => string.Join(",", Enumerable.Range(row * 7, 7).Select(i =>
                 $"{{\"itemId\":{i},\"info\":{{\"groupId\":{row},\"active\":{active.ToString().ToLowerInvariant()},\"selected\":{(i == selected).ToString().ToLowerInvariant()}," +
                 $"\"feature\":{(i == row * 7 ? 0 : i == selected ? (row == 0 ? 5 : 1) : 2 + i % 4)}}}}}"));
-            // The machine's host vibrates the device when the game asks it to.
-            var vibrations = new List<int>();
-            using var vibration = _session.Resolve<IEventBusService>().SubscribeRequest<VibrationAsked, UnitSerializable>("Vibration", "Vibrate",
-                (asked, cts) => { vibrations.Add(asked.VibrateType); return Task.FromResult(new UnitSerializable()); });
             Start("EiffelTower", "{\"info\":{\"seed\":100},\"items\":[" + Row(0, 2, false) + "," + Row(1, -1, true) + "],\"combinations\":[" + combinations + "]}",
                 (9, "{\"gameOver\":true,\"info\":{},\"selectedItems\":[" + Row(1, 9, true) + "],\"combinations\":[" + combinations + "]}"));
 
@@ -251,7 +254,7 @@ namespace Game.Tests
             }, 30000);
             var prize = (BonusGameWinDataDto)_rewards.Single(r => r.Name == "BonusGameFinishedWithPrize").Data;
             Assert.Equal(500d, prize.WinAmount);
-            Assert.NotEmpty(vibrations);
+            Assert.NotEmpty(_vibrations);
         }
 
         [Fact]
@@ -268,6 +271,32 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _ended.Count == 1, 15000);
             var reward = (BonusFreeSpinsRewardDataDto)_rewards.Single(r => r.Name == "BonusGameFreeSpinsGiven").Data;
             Assert.Equal((10, 2, 300d), (reward.FreeSpins, reward.FreeSpinMode, reward.TotalBetValue));
+        }
+
+        [Fact]
+        public void FancyWheelsSpinPastTheChoiceRoundStopsOnTheServersSectorAndPaysItsTotalWin()
+        {
+            // A game restored past its choice round: eight wheel sectors (features 10-17) multiplying by 1-8; the spin stops on the fourth.
+            var sectors = string.Join(",", Enumerable.Range(0, 8).Select(i => $"{{\"combinationId\":{i},\"features\":[{{\"id\":{10 + i}}}],\"rewards\":[{{\"type\":\"COINS_MULTIPLIER\",\"value\":{i + 1}}}]}}"));
+            string Wheel(int selected) => string.Join(",", Enumerable.Range(0, 8).Select(i =>
+                $"{{\"itemId\":{10 + i},\"info\":{{\"groupId\":2,\"feature\":{10 + i},\"selected\":{(i == selected).ToString().ToLowerInvariant()}}}}}"));
+            Start("FancyWheels", "{\"info\":{\"seed\":100,\"roundId\":1,\"picksLeft\":1,\"simpleValues\":{\"multiplierSum\":1,\"numberOfWheels\":1,\"baseMultiplier\":1}}," +
+                "\"items\":[" + Wheel(-1) + "],\"combinations\":[" + sectors + "]}",
+                (9, "{\"roundId\":1,\"gameOver\":true,\"info\":{\"totalWin\":400,\"picksLeft\":0,\"simpleValues\":{\"multiplierSum\":4}}," +
+                    "\"selectedItems\":[" + Wheel(3) + "],\"combinations\":[" + sectors + "]}"));
+
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Lobby().BfSearch<ContainerNode>("main_mc")?.BfSearch<WidgetNode>("spinBtn_0")?.Tap());
+                return _server.RequestsTo("bonusgame/game/g-1/9").Count > 0;
+            }, 10000);
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("btn_backToGame")?.Tap());
+                return _ended.Count == 1;
+            }, 30000);
+            var prize = (BonusGameWinDataDto)_rewards.Single(r => r.Name == "BonusGameFinishedWithPrize").Data;
+            Assert.Equal(400d, prize.WinAmount);
         }
 
         /// <summary>A wheel's sectors as the service's combinations: sector i pays prize(i).</summary>
