@@ -1,3 +1,5 @@
+// The program's own contract BRITEVEX.Contracts.Slots.IAdditionalPersonalJackpotPanelInfo: the panel a bonus game adds to the
+// personal jackpot holder (125's GrizzlyKingSuperCoinGrab and MatchThreeRapidChili panel infos implement it).
 using System.Collections.Generic;
 
 namespace BRITEVEX.Contracts.Slots
