@@ -41,6 +41,9 @@ namespace Game.Tests
             BRITEVEX.LasVegasBonus.BonusGameContainer.LasVegasBonusConstants.JackpotPopupResourcePath,
             BRITEVEX.LasVegasBonus.BonusGameContainer.LasVegasBonusConstants.BonusEndPopup,
             BRITEVEX.LondonBonus.BonusGameContainer.LondonBonusConstants.BonusEndPopup,
+            BRITEVEX.GrizzlyKingSuperCoinGrabBonus.BonusGameContainer.GrizzlyKingSuperCoinGrabBonusConstants.BonusPopupResourcePath,
+            "PickLines/EiffelTower/game/scene_start@.object",
+            "PickLines/EiffelTower/game/scene_end@.object",
         };
 
         /// <summary>Scenes whose items the games find by walking them: the ids below the scene's root, one a line.</summary>
@@ -49,6 +52,9 @@ namespace Game.Tests
             [BRITEVEX.BastilleBonus.BonusGameContainer.BastilleBonusConstants.BonusResourcePath] = "main/item_0\nmain/item_1\nmain/item_2\nmain/item_3\nmain/item_4",
             [BRITEVEX.LasVegasBonus.BonusGameContainer.LasVegasBonusConstants.BonusResourcePath] = "main/item_0\nmain/item_1\nmain/item_2\nmain/item_3",
             [BRITEVEX.LondonBonus.BonusGameContainer.LondonBonusConstants.BonusResourcePath] = "main/dice_0\nmain/dice_1\nmain/dice_2",
+            ["PickLines/EiffelTower/game/scene@.object"] = string.Join("\n", Enumerable.Range(0, 28).Select(i => $"main_mc/item_{i}")),
+            ["FreeSpinsGameModule/FreeSpinsGame_5/scene@.object"] = "game/item_0\ngame/item_1\ngame/item_2",
+            ["DiceModule/Lucky8DiceBonus/game/scene@.object"] = string.Join("\n", Enumerable.Range(0, 8).Select(i => $"root/btn_item_{i}")) + "\ngame/progress:ProgressBarNode",
         };
 
 
@@ -175,6 +181,95 @@ namespace Game.Tests
             Assert.Equal(300d, prize.WinAmount);
         }
 
+        [Fact]
+        public void GrizzlyKingCoinGrabGrantsTheRespinsAndTracksARepeatWinOfNothing()
+        {
+            Start("GrizzlyKingSuperCoinGrab", "{\"info\":{},\"items\":[],\"combinations\":[{\"combinationId\":0,\"features\":[]," +
+                "\"rewards\":[{\"type\":\"RESPINS\",\"info\":{\"spinCount\":4,\"totalBet\":200,\"repeatWinAmount\":0}}]}]}", (0, GameOver));
+
+            Tap("btn_backToGame");
+            FeatureLogin.WaitUntil(() => _ended.Count == 1, 10000);
+            var respins = (BonusRespinsRewardDataDto)_rewards.Single(r => r.Name == "BonusGameRespinsGiven").Data;
+            Assert.Equal((4, 4, 0d), (respins.Total, respins.Current, respins.ExternalGameCombinationAmounts.Single()));
+            var tracked = _app.Resolve<EventStreaming.EventStreamingService>().SentEvents.Single(e => e.Name == "MachineFeatureTrackingEvent");
+            Assert.Equal(new[] { "GrizzlyKingSuperCoinGrabBonus", "493" }, tracked.Fields.Select(f => f.Value).Take(2));
+        }
+
+        [Fact]
+        public void Lucky8DiceRollThatPlaysAgainToTheEndPaysTheServersTotalWin()
+        {
+            // Eleven combinations: nine with the meter's values (eight dice counts and the grand), then the two play-again results.
+            string Combinations(int complete) => string.Join(",", Enumerable.Range(0, 11).Select(i =>
+                $"{{\"combinationId\":{i},\"complete\":{(i == complete).ToString().ToLowerInvariant()},\"features\":[]" +
+                (i < 9 ? $",\"rewards\":[{{\"type\":\"COINS\",\"value\":{(i + 1) * 10}}}]}}" : "}")));
+            Start("AmazeMeDice", "{\"info\":{\"roundId\":-1,\"picksLeft\":2,\"totalWin\":0},\"items\":[],\"combinations\":[" + Combinations(-1) + "]}",
+                (2, "{\"gameOver\":true,\"info\":{\"picksLeft\":0,\"totalWin\":800},\"selectedItems\":[{\"itemId\":2,\"info\":{\"selected\":true}}]," +
+                    "\"combinations\":[" + Combinations(9) + "]}"));
+
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("btn_back")?.Tap());
+                _app.Host.Run(() => Lobby().BfSearch<ContainerNode>("root")?.BfSearch<WidgetNode>("btn_item_2")?.Tap());
+                return _server.RequestsTo("bonusgame/game/g-1/2").Count > 0;
+            }, 10000);
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("btn_backToGame_win")?.Tap());
+                return _ended.Count == 1;
+            }, 30000);
+            var prize = (BonusGameWinDataDto)_rewards.Single(r => r.Name == "BonusGameFinishedWithPrize").Data;
+            Assert.Equal(800d, prize.WinAmount);
+        }
+
+        [Fact]
+        public void EiffelTowerLosingPickOnTheSavedSecondRowPaysTheBetTimesTheRowsWonBefore()
+        {
+            // Seven items a row: feature 0 wins the row, 1 ends the game, 2-6 pay their number times the average bet (100).
+            // The first row was played (its item 2 paid x5); the player is on the second row and picks its third item.
+            var combinations = string.Join(",", Enumerable.Range(0, 7).Select(f => $"{{\"combinationId\":{f},\"complete\":{(f == 5 || f == 1).ToString().ToLowerInvariant()}," +
+                $"\"features\":[{{\"id\":{f}}}],\"rewards\":[{{\"type\":\"{(f == 0 ? "WIN_ALL" : f == 1 ? "END_GAME" : "COINS_MULTIPLIER")}\",\"value\":{(f < 2 ? 0 : f)}}}]}}"));
+            string Row(int row, int selected, bool active) => string.Join(",", Enumerable.Range(row * 7, 7).Select(i =>
+                $"{{\"itemId\":{i},\"info\":{{\"groupId\":{row},\"active\":{active.ToString().ToLowerInvariant()},\"selected\":{(i == selected).ToString().ToLowerInvariant()}," +
+                $"\"feature\":{(i == row * 7 ? 0 : i == selected ? (row == 0 ? 5 : 1) : 2 + i % 4)}}}}}"));
+            // The machine's host vibrates the device when the game asks it to.
+            var vibrations = new List<int>();
+            using var vibration = _session.Resolve<IEventBusService>().SubscribeRequest<VibrationAsked, UnitSerializable>("Vibration", "Vibrate",
+                (asked, cts) => { vibrations.Add(asked.VibrateType); return Task.FromResult(new UnitSerializable()); });
+            Start("EiffelTower", "{\"info\":{\"seed\":100},\"items\":[" + Row(0, 2, false) + "," + Row(1, -1, true) + "],\"combinations\":[" + combinations + "]}",
+                (9, "{\"gameOver\":true,\"info\":{},\"selectedItems\":[" + Row(1, 9, true) + "],\"combinations\":[" + combinations + "]}"));
+
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("btn_start")?.Tap());
+                _app.Host.Run(() => Lobby().BfSearch<ContainerNode>("main_mc")?.BfSearch<WidgetNode>("item_9")?.Tap());
+                return _server.RequestsTo("bonusgame/game/g-1/9").Count > 0;
+            }, 10000);
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("btn_backToGame")?.Tap());
+                return _ended.Count == 1;
+            }, 30000);
+            var prize = (BonusGameWinDataDto)_rewards.Single(r => r.Name == "BonusGameFinishedWithPrize").Data;
+            Assert.Equal(500d, prize.WinAmount);
+            Assert.NotEmpty(vibrations);
+        }
+
+        [Fact]
+        public void FreeSpinsModeChoiceShowsEachModesSpinsAndGrantsThePickedOne()
+        {
+            // Three modes: 5, 10 and 20 free spins; the player picks the second, which the service completes.
+            string Modes(int complete) => string.Join(",", new[] { 5, 10, 20 }.Select((amount, i) => $"{{\"combinationId\":{i},\"complete\":{(i == complete).ToString().ToLowerInvariant()}," +
+                $"\"features\":[],\"rewards\":[{{\"type\":\"FREE_SPINS\",\"info\":{{\"amount\":{amount},\"fsMode\":{i + 1},\"totalBetValue\":300}}}}]}}"));
+            Start("HappyPawsAnimalSelection", "{\"info\":{},\"items\":[],\"combinations\":[" + Modes(-1) + "]}",
+                (1, "{\"gameOver\":true,\"selectedItems\":[{\"itemId\":1}],\"combinations\":[" + Modes(1) + "]}"));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => TextOf("fs_count_2")) == "20", 10000);
+
+            TapItem("game", "item_1", 1);
+            FeatureLogin.WaitUntil(() => _ended.Count == 1, 15000);
+            var reward = (BonusFreeSpinsRewardDataDto)_rewards.Single(r => r.Name == "BonusGameFreeSpinsGiven").Data;
+            Assert.Equal((10, 2, 300d), (reward.FreeSpins, reward.FreeSpinMode, reward.TotalBetValue));
+        }
+
         /// <summary>A wheel's sectors as the service's combinations: sector i pays prize(i).</summary>
         private static string Sectors(int count, Func<int, int> prize) => string.Join(",", Enumerable.Range(0, count).Select(i =>
             $"{{\"combinationId\":{i},\"features\":[],\"info\":{{}},\"rewards\":[{{\"type\":\"COINS\",\"info\":{{\"amount\":{prize(i)}}}}}]}}"));
@@ -229,6 +324,14 @@ namespace Game.Tests
             public string AssetKey;
 
             public void Deserialize(IDictionary<string, object> data) => AssetKey = (string)data["AssetKey"];
+        }
+
+        /// <summary>The vibration the game asks the machine's host for, as the host reads it.</summary>
+        private sealed class VibrationAsked : IFastDeserializable
+        {
+            public int VibrateType;
+
+            public void Deserialize(IDictionary<string, object> data) => VibrateType = Convert.ToInt32(data["VibrateType"]);
         }
 
         public void Dispose()
