@@ -16,9 +16,6 @@ namespace Monosyne
             Height = height;
         }
 
-        /// <summary>No size (0 by 0).</summary>
-        public static readonly Size Empty = new Size(0, 0);
-
         public Size(float width, float height)
             : this((int)width, (int)height)
         {
