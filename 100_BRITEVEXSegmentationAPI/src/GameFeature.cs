@@ -321,6 +321,12 @@ namespace BRITEVEX.Segmentation.API
         /// </summary>
         PuzzleGame = 1681,
         PagingWallet_GemsOnSaleV3 = 1682,
+        /// <summary>
+        /// The stamp card indication after a coins purchase and the payment page's info button (125's PaymentPageFacelift):
+        /// their ids are not in the tree; numbered from 1691, where no other id is.
+        /// </summary>
+        StampCardIcon = 1691,
+        PaymentPageFaceliftInfoButton = 1692,
         CollectiblesFTUE = 1323670,
         /// <summary>
         /// Every value must fit in int, the enum's underlying type.

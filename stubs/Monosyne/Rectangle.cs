@@ -47,6 +47,10 @@ namespace Monosyne
         /// <summary>The rectangle's centre.</summary>
         public Vector2D GetMidpoint() => new Vector2D(X + Width / 2f, Y + Height / 2f);
 
+        public Vector2D GetLeftTop() => new Vector2D(X, Y);
+
+        public Vector2D GetRightBottom() => new Vector2D(X + Width, Y + Height);
+
         public override string ToString() => $"{{X:{X} Y:{Y} Width:{Width} Height:{Height}}}";
     }
 }

@@ -14,6 +14,9 @@ using EventBus;
 using Monosyne.Scene.V3;
 using Server;
 using SF.Common.View;
+using BRITEVEX.Payments.API.Model.Result;
+using BRITEVEX.PaymentPageFacelift.Contracts;
+using System.Collections.Generic;
 using Xunit;
 
 namespace Game.Tests
@@ -105,11 +108,14 @@ namespace Game.Tests
             _server.Store("users/v2/status", Status("UncompletedWagerIcon", "{\"type\":\"Wager\",\"balance\":100}"));
             var panel = OpenInSlot(42);
 
-            _app.Host.Run(() => panel._cashbackTooltipBtn.Tap());
-
-            var paymentPage = _app.Resolve<PaymentPageStandIn>();
-            FeatureLogin.WaitUntil(() => paymentPage.Opened.Count == 1);
-            Assert.Equal(TransactionSourceType.CashbackIcon, paymentPage.Opened[0].Source);
+            var opened = new List<SlotoStoreParameters>();
+            using (_app.Resolve<IEventBusService>().SubscribeRequest<SlotoStoreParameters, PaymentPageResult>("BRITEVEX.SlotoStore", "OpenSlotoStore",
+                       (parameters, cts) => { lock (opened) opened.Add(parameters); return Task.FromResult(new PaymentPageResult()); }))
+            {
+                _app.Host.Run(() => panel._cashbackTooltipBtn.Tap());
+                FeatureLogin.WaitUntil(() => { lock (opened) return opened.Count == 1; });
+            }
+            Assert.Equal((int)TransactionSourceType.CashbackIcon, opened[0].TransactionSourceTypeValue);
         }
 
         [Fact]

@@ -10,6 +10,9 @@ using BRITEVEX.FeatureOffer;
 using BRITEVEX.FeatureOffer.API;
 using BRITEVEX.Payments.API.Contracts.Command;
 using BRITEVEX.Payments.API.Model;
+using BRITEVEX.Payments.API.Model.Result;
+using BRITEVEX.PaymentPageFacelift.API.Command;
+using BRITEVEX.PaymentPageFacelift.Contracts;
 using BRITEVEX.SecondCurrency.API;
 using BRITEVEX.SecondCurrency.Contracts;
 using BRITEVEX.SecondCurrency.View;
@@ -66,10 +69,17 @@ namespace Game.Tests
                 "{\"delta\":20,\"newBalance\":170,\"timestamp\":1000,\"currencyId\":2,\"eventType\":\"PURCHASE\"}}");
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => view._txtGemsBalance.TextLineRenderer.Text) == "170");
 
-            _app.Host.Run(() => view._gemsIndication.Tap());
-            var paymentPage = _app.Resolve<PaymentPageStandIn>();
-            FeatureLogin.WaitUntil(() => paymentPage.Opened.Count == 1);
-            Assert.Equal(TransactionSourceType.GemIndicator, paymentPage.Opened[0].Source);
+            // The payment page has a gems card, so the gems page is asked of the store, on its gems tab.
+            _server.Store("payment_pages/PaymentPageV2", "{\"cardHolders\":[{\"positionId\":0,\"cards\":[{\"type\":\"Gems\",\"options\":" +
+                "[{\"optionId\":1,\"mainBenefits\":[{\"skuId\":" + (int)SF.Common.Model.SkuId.Gems + "}]}]}]}]}");
+            var opened = new List<SlotoStoreParameters>();
+            using (_app.Resolve<IEventBusService>().SubscribeRequest<SlotoStoreParameters, PaymentPageResult>("BRITEVEX.SlotoStore", "OpenSlotoStore",
+                       (parameters, cts) => { lock (opened) opened.Add(parameters); return Task.FromResult(new PaymentPageResult()); }))
+            {
+                _app.Host.Run(() => view._gemsIndication.Tap());
+                FeatureLogin.WaitUntil(() => { lock (opened) return opened.Count == 1; });
+            }
+            Assert.Equal(((int)TransactionSourceType.GemIndicator, (int)PaymentPageTabs.Gems), (opened[0].TransactionSourceTypeValue, opened[0].PaymentPageTabsValue));
         }
 
         [Fact]

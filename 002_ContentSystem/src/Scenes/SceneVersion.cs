@@ -32,6 +32,8 @@ namespace ContentSystem.Scenes
 		Version_3_0 = V3,
 		Ps,
 		Size640x960,
-		Scenes
+		Scenes,
+		V_1 = V1,
+		Version2 = V2
 	}
 }

@@ -47,6 +47,17 @@ namespace BRITEVEX.TextResources
 
         public static string Popups_btnName_Ok => "OK";
 
+        public static string Payments_title_PurchaseSuccessful => "Purchase successful!";
+
+        /// <summary>{0}: the coins bought.</summary>
+        public static string Payments_line_CoinsAdded => "{0} coins were added to your balance.";
+
+        /// <summary>{0}: the gems bought.</summary>
+        public static string Payments_line_GemsAdded => "{0} gems were added to your balance.";
+
+        /// <summary>{0}: the minutes the booster runs.</summary>
+        public static string Payments_line_BoosterActive => "Your booster is active for {0} minutes.";
+
         /// <summary>The puzzle game's extra-pick rounds left (094's out-of-picks view); {0} is the count.</summary>
         public static string Puzzlegame_Shiny_OutOfPicks_RoundsLeft_Single => "{0} round left";
 

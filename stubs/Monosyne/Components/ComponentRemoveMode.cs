@@ -35,6 +35,7 @@ namespace Monosyne.Components
         Hide = Scene,
         /// <summary>Disposed with its removal, as Dispose (107's emoji panel).</summary>
         DisposeAndDestroy = Dispose,
-        CascadeDispose = Dispose
+        CascadeDispose = Dispose,
+        DetachAndDispose
     }
 }

@@ -86,6 +86,9 @@ namespace Monosyne.Models
             return Matrix2D.Multiply(WorldTransform.Transform.Invert(), worldPosition - WorldTransform.Position);
         }
 
+        /// <summary>The same, the point given by value.</summary>
+        public Vector2D InvertTransformVector(Vector2D worldPosition) => InvertTransformVector(ref worldPosition);
+
         /// <summary>A point in this transform's own space, in world space.</summary>
         public Vector2D TransformVector(Vector2D localPosition)
         {

@@ -1,6 +1,6 @@
 // Stand-in for the framework's payment page template service (PaymentPageTemplate.API.PaymentPageTemplateService): one
 // per signed-in session. A page is read from the payment page template service (stage_data:payment_page_template_path),
-// GET payment_pages/{kind} with the session's user_id and session_id, for each kind asked in turn and then the
+// GET payment_pages/{kind} with the session's user_id and session_id, for each kind asked (none: none) in turn and then the
 // fallback kind (unless NULL); the first page the server has is the answer (none: null). A page by its id is read
 // at payment_pages/by_id/{id} (none: Empty).
 using System;
@@ -35,7 +35,8 @@ namespace PaymentPageTemplate.API
 
         public async Task<PaymentPageTemplateModel> GetPaymentPage(PaymentPageType[] pageTypes, PaymentPageType fallbackPageType = PaymentPageType.NULL)
         {
-            var kinds = fallbackPageType == PaymentPageType.NULL ? pageTypes : pageTypes.Concat(new[] { fallbackPageType });
+            var asked = pageTypes ?? new PaymentPageType[0];
+            var kinds = fallbackPageType == PaymentPageType.NULL ? asked : asked.Concat(new[] { fallbackPageType });
             foreach (var kind in kinds.Where(k => k != PaymentPageType.NULL))
             {
                 var page = await Read(kind);

@@ -16,6 +16,7 @@ using BRITEVEX.Shared.DrinksOnUs;
 using BRITEVEX.Shared.PromoCode;
 using BRITEVEX.Shared.Payments.Service;
 using BRITEVEX.StampCards.Api;
+using Events = BRITEVEX.Analytics.EventStreaming.Events;
 
 namespace BRITEVEX.PaymentPageFacelift.Command
 {

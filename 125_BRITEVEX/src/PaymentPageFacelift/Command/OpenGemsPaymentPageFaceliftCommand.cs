@@ -8,6 +8,7 @@ using SF.Common.Controllers.Infra;
 using SF.Common.Model;
 using BRITEVEX.FeatureOffer.API;
 using BRITEVEX.Payments.API.Model;
+using BRITEVEX.PaymentPageFacelift.API.Command;
 
 namespace BRITEVEX.PaymentPageFacelift.Command
 {

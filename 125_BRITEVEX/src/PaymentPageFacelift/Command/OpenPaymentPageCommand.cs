@@ -20,6 +20,7 @@ using BRITEVEX.PaymentPageFacelift.View.Scroll;
 using BRITEVEX.PersonalOffers.API.Model;
 using BRITEVEX.PersonalOffers.API.Service;
 using BRITEVEX.FeatureOffer.API;
+using BRITEVEX.PaymentPageFacelift.API.Command;
 
 namespace BRITEVEX.PaymentPageFacelift.Command
 {
@@ -67,8 +68,8 @@ namespace BRITEVEX.PaymentPageFacelift.Command
 
             // A null result means the request did not return a store result. Only then is the
             // local page tried.
-            PaymentPageResult result = await _eventBusPublisher.PublishRequestSafe<PaymentPageResult>("BRITEVEX.EvteriaStore", "OpenEvteriaStore",
-                new EvteriaStoreParameters()
+            PaymentPageResult result = await _eventBusPublisher.PublishRequestSafe<PaymentPageResult>("BRITEVEX.SlotoStore", "OpenSlotoStore",
+                new SlotoStoreParameters()
                 {
                     TransactionSourceTypeValue = (int)source,
                     PaymentPageTabsValue = (int)startTab,

@@ -22,6 +22,7 @@ using BRITEVEX.PaymentPageFacelift.View.Banner;
 using BRITEVEX.PaymentPageFacelift.View.Scroll;
 using BRITEVEX.PaymentPageFacelift.View.StoreBonus;
 using BRITEVEX.Payments.API.Contracts.Command;
+using BRITEVEX.Shared.Payments.Service;
 
 namespace BRITEVEX.PaymentPageFacelift.Registration
 {
@@ -37,12 +38,14 @@ namespace BRITEVEX.PaymentPageFacelift.Registration
 			builder.RegisterType<OpenFeatureInfoTutorialCommand>().As<IOpenFeatureInfoTutorialCommand>();
 			builder.RegisterType<PaymentPageFeatureInfoSkinBuilder>().As<IFeatureInfoSkinBuilder>();
 			builder.RegisterType<OpenPaymentPageCommand>().As<IOpenPaymentPageCommand>();
+			builder.RegisterType<OpenGemsPaymentPageFaceliftCommand>().As<IOpenGemsPageCommand>();
 			builder.RegisterType<PaymentPageTemplateApi>().As<IPaymentPageTemplateApi>().InstancePerLifetimeScope();
 			builder.RegisterType<PaymentPageFaceliftAnalytics>().As<IPaymentPageFaceliftAnalytics>().InstancePerLifetimeScope();
 			builder.RegisterType<PaymentPageFaceliftControllerProvider>().As<IPaymentPageFaceliftControllerProvider>().InstancePerLifetimeScope();
 			// One cache per scope tagged "Authenticated"; the bonus service and coin monitor share
 			// it, and resolving it outside such a scope fails.
 			builder.RegisterType<PaymentPageFaceliftCacheService>().InstancePerMatchingLifetimeScope("Authenticated");
+			builder.RegisterType<PaymentPageFaceliftAfterPurchaseBonusIndicatorsService>().As<IAfterPurchaseBonusIndicatorsService>().InstancePerMatchingLifetimeScope("Authenticated");
 			builder.RegisterType<PaymentPageFaceliftController>().ExternallyOwned();
 			builder.RegisterType<PaymentPageOfferController>().ExternallyOwned();
 			builder.RegisterType<PaymentPageFaceliftTrsController>().ExternallyOwned();

@@ -16,7 +16,9 @@ namespace BRITEVEX.PaymentPageFacelift.Service
 		private readonly Dictionary<AfterPurchaseBonusType, SkuId[]> _bonusTypeToSkuIds = new Dictionary<AfterPurchaseBonusType, SkuId[]>
 		{
 			{ AfterPurchaseBonusType.Stash, new []{ (SkuId)93L, (SkuId)10004L } },
-			{ AfterPurchaseBonusType.FEATURE_BANK, new []{ (SkuId)10003L } }
+			{ AfterPurchaseBonusType.FEATURE_BANK, new []{ (SkuId)10003L } },
+			// The coins result asks for drinks-on-us on every purchase; no SKU of it is known to this client.
+			{ AfterPurchaseBonusType.DrinkOnUs, new SkuId[0] }
 		};
 
 		#region IAfterPurchaseBonusIndicatorsService

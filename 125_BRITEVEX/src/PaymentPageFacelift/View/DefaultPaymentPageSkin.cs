@@ -34,7 +34,7 @@ namespace BRITEVEX.PaymentPageFacelift.View
         /// <summary>
         /// The popup is created synchronously and the token is not observed.
         /// </summary>
-        public Task<PaymentPageFaceliftPopup> CreatePopup(CancellationToken token) => Task.FromResult(_popupFactory.CreatePopup(PaymentPageFaceliftKind.None));
+        public Task<PaymentPageFaceliftPopup> CreatePopup(CancellationToken token) => Task.FromResult(_popupFactory.CreatePopup((int)PaymentPageFaceliftKind.None));
 
         /// <summary>
         /// Card and separator items load from the common multi-scene resource.

@@ -156,7 +156,7 @@ namespace BRITEVEX.PaymentPageFacelift.View
             get { return "opening_finish"; }
         }
 
-        public List<AbstractEventFilter> ViewEventFilters
+        public IList<IEventFilter> ViewEventFilters
         {
             get
             {

@@ -7,6 +7,7 @@ namespace BRITEVEX.Contracts.Notifications
         InTutorial,
         AfterBonus,
         LottoBonusPremiumShuffle,
-        LevelUp
+        LevelUp,
+        PurchaseCoins
     }
 }

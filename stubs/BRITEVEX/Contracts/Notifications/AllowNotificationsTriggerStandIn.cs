@@ -27,6 +27,9 @@ namespace BRITEVEX.Contracts.Notifications
                 Asked.Add(source);
             return Task.CompletedTask;
         }
+
+        public Task CheckTrigger(IControllerBase controller, AllowNotificationsSource source, SF.Common.UI.IViewContext viewContext) =>
+            CheckTrigger(controller as ControllerBase, source);
     }
 
     public class AllowNotificationsTriggerStandInModule : IModuleBootstrapper

@@ -8,5 +8,8 @@ namespace BRITEVEX.Contracts.Notifications
     public interface IAllowNotificationsTrigger
     {
         Task CheckTrigger(ControllerBase controller, AllowNotificationsSource source, bool forceResetPermissionStatus = false);
+
+        /// <summary>The same, the ask shown in the given (locked) view context.</summary>
+        Task CheckTrigger(IControllerBase controller, AllowNotificationsSource source, SF.Common.UI.IViewContext viewContext);
     }
 }

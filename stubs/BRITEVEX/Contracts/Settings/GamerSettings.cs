@@ -13,6 +13,7 @@ namespace BRITEVEX.Contracts.Settings
         public AppSetting<bool> HasSeenWelcomeScreen { get; } = new AppSetting<bool>();
         public ICollection<long> SeenUserPosters { get; } = new HashSet<long>();
         public AppSetting<bool> ShareCheckboxStateChecked { get; } = new AppSetting<bool>();
+        public AppSetting<bool> FaceliftLevelUpTutorialShown { get; } = new AppSetting<bool>();
     }
 
     public class GamerSettingsModule : IModuleBootstrapper

@@ -17,5 +17,8 @@ namespace BRITEVEX.Contracts.Settings
 
         /// <summary>Whether the "share" checkbox of the win and completion popups starts ticked.</summary>
         AppSetting<bool> ShareCheckboxStateChecked { get; }
+
+        /// <summary>Whether the payment page's introduction video was shown to the player.</summary>
+        AppSetting<bool> FaceliftLevelUpTutorialShown { get; }
     }
 }

@@ -38,6 +38,13 @@ namespace Monosyne.Scene.V3
 
         public Vector2D CalculateLocalToWorld(Vector2D localPosition) => TransformModel.TransformVector(localPosition);
 
+        /// <summary>The node's transform, its world parameters worked out.</summary>
+        public TransformModel CalculateTransformModel()
+        {
+            TransformModel.CalculateWorldParams();
+            return TransformModel;
+        }
+
         /// <summary>A world point in the node's own coordinates.</summary>
         public Vector2D CalculateWorldToLocal(Vector2D worldPosition) => TransformModel.InvertTransformVector(ref worldPosition);
 

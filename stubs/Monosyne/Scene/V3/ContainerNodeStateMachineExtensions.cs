@@ -9,5 +9,9 @@ namespace Monosyne.Scene.V3
     {
         public static Task PostStateMachineEventAsync(this ContainerNode node, string eventName, CancellationToken crossSceneHandle = default(CancellationToken)) =>
             node is ControlNode control ? control.PostStateMachineEventAsync(eventName, crossSceneHandle) : Task.CompletedTask;
+
+        /// <summary>The same for any node (a node that is no control has no state machine).</summary>
+        public static Task PostStateMachineEventAsync(this AbstractNode node, string eventName, CancellationToken crossSceneHandle = default(CancellationToken)) =>
+            node is ControlNode control ? control.PostStateMachineEventAsync(eventName, crossSceneHandle) : Task.CompletedTask;
     }
 }

@@ -12,5 +12,8 @@ namespace Monosyne.Scene.V3
         {
             DrawOrder = drawOrder;
         }
+
+        /// <summary>How the node clips its children.</summary>
+        public RasterizerModel RasterizerModel { get; } = new RasterizerModel();
     }
 }

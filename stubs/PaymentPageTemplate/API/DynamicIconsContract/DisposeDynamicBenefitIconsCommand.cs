@@ -1,5 +1,5 @@
 // Stand-in for the payment page template library's command that lets go of the benefits' dynamic icons
-// (PaymentPageTemplate.API.DynamicIconsContract); the icons are placeholders here, and no texture is held to release.
+// (PaymentPageTemplate.API.DynamicIconsContract): the icons read for the open page are released.
 using Autofac;
 using BRITEVEX.AutofacExtensions;
 
@@ -7,9 +7,14 @@ namespace PaymentPageTemplate.API.DynamicIconsContract
 {
     public class DisposeDynamicBenefitIconsCommand : IDisposeDynamicBenefitIconsCommand
     {
-        public void Execute()
+        private readonly DynamicBenefitIcons _icons;
+
+        public DisposeDynamicBenefitIconsCommand(DynamicBenefitIcons icons)
         {
+            _icons = icons;
         }
+
+        public void Execute() => _icons.Clear();
     }
 
     public class DynamicBenefitIconsModule : IModuleBootstrapper
@@ -18,6 +23,8 @@ namespace PaymentPageTemplate.API.DynamicIconsContract
         {
             builder.RegisterType<CollectDynamicBenefitAssetsCommand>().As<ICollectDynamicBenefitAssetsCommand>();
             builder.RegisterType<DisposeDynamicBenefitIconsCommand>().As<IDisposeDynamicBenefitIconsCommand>();
+            builder.RegisterType<UpdateDynamicBenefitIconsCommand>().As<IUpdateDynamicBenefitIconsCommand>();
+            builder.RegisterType<DynamicBenefitIcons>().AsSelf().InstancePerMatchingLifetimeScope("Authenticated");
         }
     }
 }

@@ -7,6 +7,10 @@ namespace PaymentPageTemplate.API.Model
 {
     public class PaymentPageTemplateCardModel
     {
+        /// <summary>What the card sells.</summary>
+        [JsonProperty("type")]
+        public PaymentPageTemplateCardType Type { get; set; }
+
         [JsonProperty("options")]
         public PaymentPageTemplateOptionModel[] Options { get; set; } = new PaymentPageTemplateOptionModel[0];
 

@@ -6,6 +6,9 @@ namespace PaymentPageTemplate.API.Model
 {
     public class PaymentPageTemplateDynamicUiModel
     {
+        /// <summary>No look of its own.</summary>
+        public static readonly PaymentPageTemplateDynamicUiModel Empty = new PaymentPageTemplateDynamicUiModel();
+
         [JsonProperty("assetId")]
         public string AssetId { get; set; }
     }

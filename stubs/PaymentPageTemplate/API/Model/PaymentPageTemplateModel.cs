@@ -20,7 +20,11 @@ namespace PaymentPageTemplate.API.Model
 
         /// <summary>The page's look: the dynamic asset its art comes from.</summary>
         [JsonProperty("dynamicUi")]
-        public PaymentPageTemplateDynamicUiModel DynamicUi { get; set; } = new PaymentPageTemplateDynamicUiModel();
+        public PaymentPageTemplateDynamicUiModel DynamicUi { get; set; } = PaymentPageTemplateDynamicUiModel.Empty;
+
+        /// <summary>The position of the card the page opens on (-1: the first coins card).</summary>
+        [JsonProperty("comfortZonePosition")]
+        public int ComfortZonePosition { get; set; } = -1;
 
         [JsonIgnore]
         public PaymentPageTemplateOptionModel FirstPaymentOption => Options?.FirstOrDefault();

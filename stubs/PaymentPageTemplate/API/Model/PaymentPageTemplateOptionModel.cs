@@ -38,6 +38,11 @@ namespace PaymentPageTemplate.API.Model
         public PaymentPageTemplateBenefitModel[] MainBenefits { get; set; } = new PaymentPageTemplateBenefitModel[0];
 
         /// <summary>The data of the main benefits that are of the kind T.</summary>
+        /// <summary>What the option costs in other currencies, by currency.</summary>
+        [JsonProperty("optionalPrices")]
+        public System.Collections.Generic.Dictionary<BRITEVEX.Payments.API.Model.CurrencyId, OptionalPrice> OptionalPrices { get; set; } =
+            new System.Collections.Generic.Dictionary<BRITEVEX.Payments.API.Model.CurrencyId, OptionalPrice>();
+
         public System.Collections.Generic.IEnumerable<T> GetMainBenefits<T>() where T : class =>
             System.Linq.Enumerable.Where(System.Linq.Enumerable.Select(MainBenefits, b => b.GetBenefitData<T>()), d => d != null);
     }

@@ -17,6 +17,13 @@ namespace PaymentPageTemplate.Model.BenefitAdjuster
             foreach (var benefit in benefits.Where(b => b.ItemType == PaymentPageTemplateBenefitType.KeyBenefit).Skip(ExtraBenefitBoxKeyBenefits))
                 benefit.ItemType = PaymentPageTemplateBenefitType.Regular;
         }
+
+        /// <summary>The same for the benefits of each card of the page.</summary>
+        public void AdjustKeyBenefitsAmountInModel(PaymentPageTemplateBenefitAdjusterType type, PaymentPageTemplate.API.Model.PaymentPageTemplateModel model)
+        {
+            foreach (var card in (model?.CardHolders ?? new PaymentPageTemplate.API.Model.PaymentPageTemplateCardHolderModel[0]).SelectMany(h => h.Cards))
+                AdjustKeyBenefitsAmount(type, card.Benefits);
+        }
     }
 
     public class PaymentPageTemplateBenefitAdjusterModule : IModuleBootstrapper

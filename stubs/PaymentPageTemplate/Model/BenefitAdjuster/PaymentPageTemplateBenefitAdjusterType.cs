@@ -4,6 +4,7 @@ namespace PaymentPageTemplate.Model.BenefitAdjuster
 {
     public enum PaymentPageTemplateBenefitAdjusterType
     {
-        ExtraBenefitBox
+        ExtraBenefitBox,
+        KeyBenefitsMax
     }
 }

@@ -38,6 +38,9 @@ namespace SF.Common.Model
         GameReward100_PK,
         GameReward200_PK,
         Gems,
+        /// <summary>Gems (the second currency) as the payment pages name them: the same SKU.</summary>
+        Purgems = Gems,
+        GemsSecondCurrency = Gems,
         KoSKatanaSkin,
         LobbyBonus,
         LobbyLuck,

@@ -19,7 +19,7 @@ namespace SF.Common.UI
         bool IsLocked { get; }
 
         Task<OperationResult<T>> Show<T, TContentScene>(IContentViewWithResult<T, TContentScene> contentViewWithResult,
-            CancellationToken cancellationToken, IShowingBehavior<AbstractNode> showingBehavior = null)
+            CancellationToken cancellationToken = default(CancellationToken), IShowingBehavior<AbstractNode> showingBehavior = null)
             where TContentScene : AbstractNode;
 
         Task<IViewContext> Lock(CancellationToken cancellationToken = default(CancellationToken));

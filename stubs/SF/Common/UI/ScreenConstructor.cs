@@ -86,6 +86,8 @@ namespace SF.Common.UI
         UpperLevel,
         Value,
         Transient,
-        Top
+        Top,
+        CenteredIn1024x768,
+        SceneObjectAndContentManager
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for the framework's UI control base (SF.Common.UI.UIControlV3): a control node that holds a scene's root node (its
 // one child) and the content manager of the scene's folder. The constructor runs InitializeComponents, where a control
-// looks up its scene's children, so a control's constructor finds them set. Initializing the control initializes the
+// looks up its scene's children (its fields marked with a node's id are set first), so a control's constructor finds
+// them set. Initializing the control initializes the
 // scene; disposing it (Dispose(bool)) disposes the scene and what it owns (such as the scene's content).
 using ContentSystem.Scenes;
 using Monosyne.Content;
@@ -24,6 +25,7 @@ namespace SF.Common.UI
                 IsPlaceholder = rootNode.IsPlaceholder;
                 AddChild(rootNode);
             }
+            ComponentFieldAttribute.Bind(this, rootNode);
             InitializeComponents();
         }
 

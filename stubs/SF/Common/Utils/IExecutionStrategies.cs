@@ -50,6 +50,10 @@ namespace SF.Common.Utils
         Func<Task<T>> RetryIfNoInternetWithPopup<T>(Func<Task<T>> func, SF.Common.UI.IViewContext viewContext, T defaultValue,
             System.Threading.CancellationToken cancellationToken);
 
+        /// <summary>The same, answering default(T) when the wait ends, with no token of its own.</summary>
+        Func<Task<T>> RetryIfNoInternetWithPopup<T>(Func<Task<T>> func, SF.Common.UI.IViewContext viewContext) =>
+            RetryIfNoInternetWithPopup(func, viewContext, default(T), System.Threading.CancellationToken.None);
+
         /// <summary>
         /// The call; while it fails with a TException the filter (if any) accepts, a popup with the texts is shown on the
         /// view context and the call is made again when the player taps its button. Answers defaultValue otherwise.

@@ -1,5 +1,5 @@
 // Stand-in for the framework's table of server error codes (ServerErrorRegistry, which its callers import with
-// SF.Common.Utils): the code the game server answers while it is in maintenance.
+// SF.Common.Utils): the code the game server answers while it is in maintenance, and for a bonus already collected.
 namespace SF.Common.Utils
 {
     public static class ServerErrorRegistry
@@ -11,5 +11,13 @@ namespace SF.Common.Utils
         public const long MaintenanceErrorCode = 503;
 
         public static bool IsMaintenanceError(long errorCode) => errorCode == MaintenanceErrorCode;
+
+        /// <summary>
+        /// The code the server answers a collect of a bonus already collected, named to fit (none is in the tree): the
+        /// HTTP status 409 Conflict.
+        /// </summary>
+        public const long BonusAlreadyCollectedErrorCode = 409;
+
+        public static bool IsBonusAlreadyCollectedError(long errorCode) => errorCode == BonusAlreadyCollectedErrorCode;
     }
 }

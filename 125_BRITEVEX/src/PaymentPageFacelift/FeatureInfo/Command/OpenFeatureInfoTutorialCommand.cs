@@ -13,6 +13,7 @@ using Monosyne.Scene.V3;
 using BRITEVEX.PaymentPageFacelift.FeatureInfo.View;
 using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.Tutorial.Api.Api;
+using ViewContext = SF.Common.UI.ViewContext;
 
 namespace BRITEVEX.PaymentPageFacelift.FeatureInfo.Command
 {

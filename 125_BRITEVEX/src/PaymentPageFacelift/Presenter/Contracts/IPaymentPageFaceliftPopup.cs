@@ -41,7 +41,7 @@ namespace BRITEVEX.PaymentPageFacelift.Presenter.Contracts
         /// Name of the event raised when the entering animation ends.
         /// </summary>
         string EnteringFinishedEvent { get; }
-        List<AbstractEventFilter> ViewEventFilters { get; }
+        IList<IEventFilter> ViewEventFilters { get; }
         /// <summary>
         /// Content with a Unit result, which is how callers wait for close.
         /// </summary>

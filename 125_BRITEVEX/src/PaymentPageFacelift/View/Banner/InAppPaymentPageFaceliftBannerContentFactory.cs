@@ -3,6 +3,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using BRITEVEX.PaymentPageFacelift.API.Banner;
 using BRITEVEX.InApp.API.Common;
+using BRITEVEX.InApp.API.UserMessages;
 using System.Threading;
 
 namespace BRITEVEX.PaymentPageFacelift.View.Banner

@@ -60,7 +60,7 @@ namespace BRITEVEX.PaymentPageFacelift.View.Scroll
       TableNode = new PaymentPageFaceliftCardsScrollNode(itemsContainer.Game, cardBinding);
       // Sizes start with zero banner offset. Call SetupScrollSizes again when a banner appears.
       SetupScrollSizes(itemsContainer, 0);
-      TableNode.DefaultColumnResizeMode = Monosyne.Utils.ResizeMode.Item;
+      TableNode.DefaultColumnResizeMode = Monosyne.Scene.V3.Widgets.ResizeMode.Item;
 
       TableNode.Initialize();
       // Kept so scrolling benefits inside a card can cancel the outer scroll.
@@ -185,7 +185,7 @@ namespace BRITEVEX.PaymentPageFacelift.View.Scroll
     {
       for (var i = 0; i < TableNode.DataModel.ColumnsCount; i++)
       {
-        var separator = TableNode.DataModel.Data(new Index(0, i)) as PaymentPageFaceliftSeparatorModelStub;
+        var separator = TableNode.DataModel.Data(0, i) as PaymentPageFaceliftSeparatorModelStub;
         if (separator != null && separator.SeparatorType == SeparatorType.Boosters)
         {
           return i;

@@ -128,7 +128,7 @@ namespace BRITEVEX.PaymentPageFacelift.View.Scroll
       var dataModel = _tableNode.DataModel;
       for (var i = 0; i < dataModel.ColumnsCount; i++)
       {
-        var holder = dataModel.Data(new Index(DefaultColumn, i)) as PaymentPageTemplateCardHolderModel;
+        var holder = dataModel.Data(DefaultColumn, i) as PaymentPageTemplateCardHolderModel;
         if (holder != null && holder.PositionId == position)
         {
           return i;
@@ -153,7 +153,7 @@ namespace BRITEVEX.PaymentPageFacelift.View.Scroll
       // int.MaxValue means no limit.
       if (rightLimiterIndex < _tableNode.DataModel.ColumnsCount)
       {
-        maxX = _tableNode.GetItemLocalPosition(new Index(DefaultColumn, rightLimiterIndex)).X -
+        maxX = _tableNode.GetItemLocalPosition(DefaultColumn, rightLimiterIndex).X -
                _tableNode.ViewportSize.Width;
       }
 
@@ -165,7 +165,7 @@ namespace BRITEVEX.PaymentPageFacelift.View.Scroll
 
     private Monosyne.Vector2D CalculateColumnOffset(int target)
     {
-      return _tableNode.GetItemLocalPosition(new Index(DefaultColumn, target));
+      return _tableNode.GetItemLocalPosition(DefaultColumn, target);
     }
 
     private static readonly Logger Log = LogManager.Default.GetLogger("PaymentPageFaceliftEnteringScrollAnimation");

@@ -4,6 +4,7 @@ namespace BRITEVEX.FeatureOffer.API
     {
         Default,
         Undefined,
-        Rolling
+        Rolling,
+        Regular
     }
 }

@@ -5,6 +5,8 @@ namespace BRITEVEX.FeatureOffer.API
         Invalid,
         GemsPackRunOutDuringPurchase,
         None,
-        LogInInAppsEvent
+        LogInInAppsEvent,
+        NewProductRelease,
+        LackOfCoinsOrSpins
     }
 }

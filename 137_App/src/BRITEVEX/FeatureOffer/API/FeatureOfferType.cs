@@ -4,6 +4,10 @@ namespace BRITEVEX.FeatureOffer.API
     {
         Default,
         GemsPackRunOut,
-        RollingOffer
+        RollingOffer,
+        StubGems,
+        LowCoin,
+        LowSpins,
+        StubSpins
     }
 }

@@ -120,6 +120,7 @@ namespace BRITEVEX.Bonuses.API.Models
         LevelUp,
         SmWheelOfStars2,
         /// <summary>A gift of the second currency (or another SKU a feature registers for the gift popups, 125's FeaturePromoPopup).</summary>
-        SecondCurrencyGift
+        SecondCurrencyGift,
+        StoreBonus
     }
 }

@@ -1,8 +1,12 @@
 // Stand-in for the boosters service (BRITEVEX.Boosters.API.Service): the boosters feature is not in the build, so there
-// are no active boosters to read; each read is counted (Reads).
+// are no active boosters to read from the server; each read is counted (Reads). The boosters bought are kept, each
+// active for its time.
 using System.Threading;
 using System.Threading.Tasks;
+using System;
 using Autofac;
+using BRITEVEX.Boosters.API.Model;
+using BRITEVEX.Boosters.API.Model.Boosters;
 using BRITEVEX.AutofacExtensions;
 
 namespace BRITEVEX.Boosters.API.Service
@@ -19,6 +23,11 @@ namespace BRITEVEX.Boosters.API.Service
             Interlocked.Increment(ref _reads);
             return Task.CompletedTask;
         }
+
+        public BoostersList Boosters { get; } = new BoostersList();
+
+        public void AddBooster(BuyBoostersResultBase result) =>
+            Boosters.Add(new BoosterBase(result.Type, DateTime.UtcNow.AddSeconds(result.TimeToFinish)));
     }
 
     public class BoostersServiceStandInModule : IModuleBootstrapper

@@ -13,5 +13,9 @@ namespace BRITEVEX.CoinsFlyAnimation.Api.Settings
     {
         /// <summary>The default animation, with the coins flying from the world point.</summary>
         public static CoinsFlyAnimationSettings DefaultFromWorldPoint(Vector2D worldPoint) => new CoinsFlyAnimationSettings { FromWorldPoint = worldPoint };
+
+        /// <summary>The default animation, with the coins flying from the node (its origin in the world).</summary>
+        public static CoinsFlyAnimationSettings DefaultFromNode(Monosyne.Scene.V3.AbstractNode node) =>
+            DefaultFromWorldPoint(node.CalculateLocalToWorld(new Vector2D(0, 0)));
     }
 }

@@ -40,6 +40,9 @@ namespace BRITEVEX.Payments.API.Model
         /// <summary>The restore-your-balance offer's page (125's RestoreYourBalance).</summary>
         RestoreYourBalance,
         /// <summary>The store's partner offer page, whose gems options 094's out-of-picks popup offers.</summary>
-        SHOW_STORE_PURCHASE_SLOTOCITY_PARTNER_OFFER_ON_SHOW_STORE
+        SHOW_STORE_PURCHASE_SLOTOCITY_PARTNER_OFFER_ON_SHOW_STORE,
+        gemBannerOffer,
+        standardBankOffer,
+        PaymentPageV2
     }
 }

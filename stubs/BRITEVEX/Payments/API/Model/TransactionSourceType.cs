@@ -55,6 +55,8 @@ namespace BRITEVEX.Payments.API.Model
         PuzzleStore,
         PuzzleStorePuzzleBoxPurchaseForPuzzleCoins,
         SlotoHeroesStoreBlackBox,
-        SlotoHeroesStoreBobBox
+        SlotoHeroesStoreBobBox,
+        FaceliftPaymentPageWithPromocode,
+        FaceliftPaymentPageWithClearance
     }
 }

@@ -10,6 +10,7 @@ namespace BRITEVEX.PromoCodes.API.Model
         Gems,
         LuckySpinStarterPack,
         AssistantStarterPack,
-        WizardEnergyRush
+        WizardEnergyRush,
+        CoinPackage
     }
 }

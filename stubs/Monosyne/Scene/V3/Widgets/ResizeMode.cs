@@ -14,6 +14,8 @@ namespace Monosyne.Scene.V3.Widgets
         FixedToMinimum,
         ShrinkToMaximum,
         AspectFit,
-        Auto
+        Auto,
+        /// <summary>Each cell sized to its item (the payment page's cards).</summary>
+        Item
     }
 }

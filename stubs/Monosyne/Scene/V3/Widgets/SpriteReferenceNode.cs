@@ -5,5 +5,8 @@ namespace Monosyne.Scene.V3.Widgets
     public class SpriteReferenceNode
     {
         public object SpriteFrameSheetReference { get; set; }
+
+        /// <summary>How the sprite is drawn in its normal state.</summary>
+        public Monosyne.Renderers.SpriteRenderer NormalSpriteRenderer { get; } = new Monosyne.Renderers.SpriteRenderer();
     }
 }

@@ -29,10 +29,27 @@ namespace Monosyne.Scene.V3.Widgets
         public Monosyne.Scene.SizeMode SizeMode { get; set; }
 
         /// <summary>How the table scrolls (none: it does not; only kept).</summary>
-        public IScrollBehaviour ScrollBehaviour { get; set; }
+        public Monosyne.Scene.ScrollBehavior ScrollBehaviour { get; set; } = new Monosyne.Scene.ScrollBehavior();
 
         /// <summary>Scrolls the cells to the offset over the time given (at once here).</summary>
         public void ScrollToPosition(Vector2D offset, int durationMs) => ScrollTo(offset);
+
+        /// <summary>Scrolls to the offset (eased over the duration; here at once), then runs onFinished.</summary>
+        public void ScrollToPosition(Vector2D offset, int durationMs, System.Func<float, float> easing, System.Action onFinished)
+        {
+            ScrollTo(offset);
+            onFinished?.Invoke();
+        }
+
+        /// <summary>Where the item of the cell lies in the table's content.</summary>
+        public Vector2D GetItemLocalPosition(int row, int column)
+        {
+            var rect = VisualRect(column, row);
+            return new Vector2D(rect.X, rect.Y);
+        }
+
+        /// <summary>The node that holds the table's cells as they scroll; while it blocks events, none reaches a cell.</summary>
+        public TableContentView ContentView { get; } = new TableContentView();
 
         /// <summary>The bar that shows the scroll position (only kept: there is no scrolling here).</summary>
         public AbstractScrollBarNode VerticalBar { get; set; }
@@ -175,7 +192,7 @@ namespace Monosyne.Scene.V3.Widgets
                 var item = value.Data(row, column);
                 if (item == null)
                     continue;
-                var view = _binding.GetView(item, row * value.ColumnsCount + column);
+                var view = _binding.GetView(item, row, column, row * value.ColumnsCount + column);
                 view.TransformModel.Position = new Vector2D(column * DefaultColumnWidth, row * DefaultRowHeight);
                 AddChild(view);
                 _cells.Add((row, view));

@@ -19,5 +19,9 @@ namespace PaymentPageTemplate.API.Model.Benefits
 
         /// <summary>The benefit's data as T (null when it has none).</summary>
         public T GetBenefitData<T>() where T : class => Data?.ToObject<T>();
+
+        /// <summary>Whether the benefit is a booster.</summary>
+        [JsonIgnore]
+        public bool IsBooster => ItemType == PaymentPageTemplateBenefitType.Booster;
     }
 }

@@ -6,6 +6,7 @@ namespace PaymentPageTemplate.API.Model.Benefits
     {
         Regular,
         KeyBenefit,
-        LootBox
+        LootBox,
+        Booster
     }
 }

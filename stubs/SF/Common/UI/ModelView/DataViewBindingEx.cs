@@ -45,7 +45,9 @@ namespace SF.Common.UI.ModelView
                 Cache(typeof(TView)).Push(Make(typeof(TView)));
         }
 
-        public override AbstractNode GetView(object item, int tag)
+        public override AbstractNode GetView(object item, int tag) => GetView(item, 0, tag, tag);
+
+        public override AbstractNode GetView(object item, int row, int column, int tag)
         {
             var modelType = item.GetType();
             while (modelType != null && !_viewTypes.ContainsKey(modelType))
@@ -55,8 +57,21 @@ namespace SF.Common.UI.ModelView
             var viewType = _viewTypes[modelType];
             var cache = Cache(viewType);
             var view = cache.Count > 0 ? cache.Pop() : Make(viewType);
-            _setters[modelType](view, item, tag);
+            SetDataInternal(view as IScrollItem, new System.Index(column), item, tag);
+            if (!(view is IScrollItem))
+                _setters[modelType](view, item, tag);
             return view;
+        }
+
+        /// <summary>Gives the item to its view (the view's SetData with the role given); index: the item's column.</summary>
+        protected virtual void SetDataInternal(IScrollItem so, System.Index index, object data, int role)
+        {
+            if (so == null)
+                return;
+            var modelType = data.GetType();
+            while (!_setters.ContainsKey(modelType))
+                modelType = modelType.BaseType;
+            _setters[modelType]((AbstractNode)so, data, role);
         }
 
         public override void ReleaseView(AbstractNode view)

@@ -5,5 +5,11 @@ namespace SF.Common.UI.ViewContext
     public class FadeSettings
     {
         public float FadeCoefficient { get; set; }
+
+        /// <summary>How dark the backdrop starts (it goes to FadeCoefficient).</summary>
+        public float InitialFadeCoefficient { get; set; }
+
+        /// <summary>Whether the backdrop darkens gradually.</summary>
+        public bool Animate { get; set; } = true;
     }
 }

@@ -1,9 +1,15 @@
 namespace BRITEVEX.PaymentPageFacelift.API.Command
 {
-    /// <summary>The tab the payment page opens on (VideoBundlesOnly: only the video bundles).</summary>
+    /// <summary>
+    /// The tab the payment page opens on (VideoBundlesOnly: only the video bundles); the page scrolls to its comfort
+    /// zone, its boosters or its gems.
+    /// </summary>
     public enum PaymentPageTabs
     {
         Default,
-        VideoBundlesOnly
+        VideoBundlesOnly,
+        ComfortZone,
+        Boosters,
+        Gems
     }
 }

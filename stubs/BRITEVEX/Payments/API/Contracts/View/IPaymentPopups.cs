@@ -1,6 +1,6 @@
 // Stand-in for the framework's payment popups (BRITEVEX.Payments.API.Contracts.View.IPaymentPopups): the small generic
 // popup (a title, a message and one button) shown over a controller's screen or in a view context, until the player
-// closes it.
+// closes it; the result popups of a purchase (what was bought).
 using System.Threading.Tasks;
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;
@@ -12,5 +12,23 @@ namespace BRITEVEX.Payments.API.Contracts.View
         Task ShowSmallGenericPopup(IControllerBase controller, string title, string message, string buttonText);
 
         Task ShowSmallGenericPopupInViewContext(IViewContext viewContext, string title, string message, string buttonText);
+
+        /// <summary>The coins bought (with what came with them), in the locked view context.</summary>
+        Task ShowSuccessPopup(IControllerBase controller, long purchasedAmount, double cost, long srPoints, long clubPoints, int hintsOffer,
+            IViewContext lockedContext, bool isPurchasedWithPromo, bool purchaseWithStampCard, int extraPicks, int doorsExtraTickets,
+            long slotoBucks, bool withCoinsAnimation);
+
+        /// <summary>The coins bought, with the drinks-on-us bonus that follows.</summary>
+        Task ShowSuccessPopupWithDrinkOnUs(IControllerBase controller, long purchasedAmount, double cost, long srPoints, long clubPoints,
+            long slotoBucks, IViewContext lockedContext, bool purchaseWithStampCard);
+
+        /// <summary>The booster bought (its SKU) and how long it runs (seconds).</summary>
+        Task ShowSuccessBoostersPopup(IControllerBase controller, int boosterType, long timeToFinish, double cost, long srPoints, long clubPoints,
+            IViewContext lockedContext, bool isPurchasedWithPromo);
+
+        /// <summary>The gems bought.</summary>
+        Task ShowSuccessSecondCurrencyPopup(IControllerBase controller, long purchasedAmount, double cost, long srPoints, long clubPoints,
+            int hintsOffer, long slotoBucks, IViewContext lockedContext, bool isPurchasedWithPromo, bool purchaseWithStampCard, int extraPicks,
+            int doorsExtraTickets);
     }
 }

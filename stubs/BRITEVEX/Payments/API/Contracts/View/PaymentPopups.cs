@@ -1,11 +1,13 @@
 // Stand-in for the framework's payment popups (BRITEVEX.Payments.API.Contracts.View.PaymentPopups): the small generic
 // popup is the generic popup (GenericPopup) with its one button, shown in the controller's or the given view context
-// until the player closes it.
+// until the player closes it; a purchase's result popup is that popup with what was bought.
+using System.Globalization;
 using System.Threading;
 using System.Threading.Tasks;
 using Autofac;
 using BRITEVEX.AutofacExtensions;
 using BRITEVEX.CommonViews.Popups;
+using BRITEVEX.TextResources;
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;
 using SF.Common.View;
@@ -32,6 +34,29 @@ namespace BRITEVEX.Payments.API.Contracts.View
                 () => _uiFactory.CreateAndInitialize<GenericPopup>().WithOneButton(buttonText, title, message),
                 CancellationToken.None);
         }
+
+        public Task ShowSuccessPopup(IControllerBase controller, long purchasedAmount, double cost, long srPoints, long clubPoints, int hintsOffer,
+            IViewContext lockedContext, bool isPurchasedWithPromo, bool purchaseWithStampCard, int extraPicks, int doorsExtraTickets,
+            long slotoBucks, bool withCoinsAnimation) =>
+            ShowSuccess(lockedContext, string.Format(AppResources.Payments_line_CoinsAdded, Amount(purchasedAmount)));
+
+        public Task ShowSuccessPopupWithDrinkOnUs(IControllerBase controller, long purchasedAmount, double cost, long srPoints, long clubPoints,
+            long slotoBucks, IViewContext lockedContext, bool purchaseWithStampCard) =>
+            ShowSuccess(lockedContext, string.Format(AppResources.Payments_line_CoinsAdded, Amount(purchasedAmount)));
+
+        public Task ShowSuccessBoostersPopup(IControllerBase controller, int boosterType, long timeToFinish, double cost, long srPoints,
+            long clubPoints, IViewContext lockedContext, bool isPurchasedWithPromo) =>
+            ShowSuccess(lockedContext, string.Format(AppResources.Payments_line_BoosterActive, timeToFinish / 60));
+
+        public Task ShowSuccessSecondCurrencyPopup(IControllerBase controller, long purchasedAmount, double cost, long srPoints, long clubPoints,
+            int hintsOffer, long slotoBucks, IViewContext lockedContext, bool isPurchasedWithPromo, bool purchaseWithStampCard, int extraPicks,
+            int doorsExtraTickets) =>
+            ShowSuccess(lockedContext, string.Format(AppResources.Payments_line_GemsAdded, Amount(purchasedAmount)));
+
+        private Task ShowSuccess(IViewContext viewContext, string message) =>
+            ShowSmallGenericPopupInViewContext(viewContext, AppResources.Payments_title_PurchaseSuccessful, message, AppResources.Popups_btnName_Ok);
+
+        private static string Amount(long amount) => amount.ToString("N0", CultureInfo.InvariantCulture);
     }
 
     public class PaymentPopupsModule : IModuleBootstrapper

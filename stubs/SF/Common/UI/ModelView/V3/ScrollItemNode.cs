@@ -6,7 +6,7 @@ using Monosyne.Scene.V3;
 
 namespace SF.Common.UI.ModelView.V3
 {
-    public abstract class ScrollItemNode : UIControlV3
+    public abstract class ScrollItemNode : UIControlV3, IScrollItem
     {
         protected ScrollItemNode(ContainerNode rootNode, IHierarchicContentManager contentManager)
             : base(rootNode, contentManager)

@@ -1,0 +1,3 @@
+namespace BRITEVEX.PaymentPageFacelift.View.Option
+{
+}

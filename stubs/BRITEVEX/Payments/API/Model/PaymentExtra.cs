@@ -1,0 +1,8 @@
+// Stand-in for the framework's payment extras (BRITEVEX.Payments.API.Model): the server's transaction status of a payment.
+namespace BRITEVEX.Payments.API.Model
+{
+    public class PaymentExtra
+    {
+        public TransactionStatusResponse TransactionStatusResponse { get; set; }
+    }
+}

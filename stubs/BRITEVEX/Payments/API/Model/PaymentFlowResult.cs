@@ -1,0 +1,17 @@
+// Stand-in for the framework's payment flow result (BRITEVEX.Payments.API.Model.PaymentFlowResult): how a purchase flow
+// ended and, when it was paid, the payment (the store's transaction and what the server answered for it).
+namespace BRITEVEX.Payments.API.Model
+{
+    public class PaymentFlowResult
+    {
+        public PaymentFlowResult(PaymentFlowStatus status, Payment payment = null)
+        {
+            Status = status;
+            Payment = payment;
+        }
+
+        public PaymentFlowStatus Status { get; }
+
+        public Payment Payment { get; }
+    }
+}

@@ -1,0 +1,9 @@
+// Stand-in for the framework's purchase details (BRITEVEX.Payments.API.Model.PurchaseSpecificInfo): how many of the goods
+// a purchase gave.
+namespace BRITEVEX.Payments.API.Model
+{
+    public class PurchaseSpecificInfo
+    {
+        public long paymentQuantity;
+    }
+}

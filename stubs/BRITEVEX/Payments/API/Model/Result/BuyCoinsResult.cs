@@ -1,0 +1,13 @@
+// Stand-in for the framework's coins purchase result (BRITEVEX.Payments.API.Model.Result.BuyCoinsResult): the coins
+// bought and what came with them.
+namespace BRITEVEX.Payments.API.Model.Result
+{
+    public class BuyCoinsResult : BuyResultBase
+    {
+        public static readonly BuyCoinsResult Empty = new BuyCoinsResult();
+
+        public long PurchasedAmount { get; set; }
+
+        public BuyAdditionalInfo AdditionalInfo { get; set; } = new BuyAdditionalInfo();
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for the framework's second-currency (gems) purchase result (BRITEVEX.Payments.API.Model.Result).
+namespace BRITEVEX.Payments.API.Model.Result
+{
+    public class BuySecondCurrencyResult : BuyResultBase
+    {
+        public long PurchasedAmount { get; set; }
+    }
+}

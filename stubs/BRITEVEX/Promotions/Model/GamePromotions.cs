@@ -1,0 +1,22 @@
+// Stand-in for the framework's running promotions (BRITEVEX.Promotions.Model.Promotions): a promotion by its kind, and
+// whether it runs (a kind not held does not).
+using System.Collections.Generic;
+
+namespace BRITEVEX.Promotions.Model
+{
+    public class GamePromotions
+    {
+        private readonly Dictionary<GamePromotion, Promotion> _promotions = new Dictionary<GamePromotion, Promotion>();
+
+        public GamePromotions(IEnumerable<Promotion> promotions)
+        {
+            foreach (var promotion in promotions)
+                _promotions[promotion.Type] = promotion;
+        }
+
+        public bool IsEnabled(GamePromotion type, bool activeOnly = false) =>
+            _promotions.TryGetValue(type, out var promotion) ? promotion.Enabled : false;
+
+        public Promotion Get(GamePromotion type) => _promotions.TryGetValue(type, out var promotion) ? promotion : null;
+    }
+}

@@ -1,0 +1,32 @@
+// Stand-in for the framework's "already collected" popup (BRITEVEX.Shared.Gifts.View.AlreadyCollectedPopup): tells the
+// player a gift was collected before; its button (OkBtn) or close button (CloseBtn) closes it.
+using Monosyne;
+using Monosyne.Content;
+using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Widgets;
+using SF.Common.UI;
+
+namespace BRITEVEX.Shared.Gifts.View
+{
+    [SceneResource("Gifts/Popups/sceneAlreadyCollectedPopup.object")]
+    public class AlreadyCollectedPopup : PopupV3<Unit>
+    {
+        public AlreadyCollectedPopup(ContainerNode rootNode, IHierarchicContentManager contentManager)
+            : base(rootNode, contentManager)
+        {
+            OkBtn.Clicked += () => DoClose(Unit.Nothing);
+            CloseBtn.Clicked += () => DoClose(Unit.Nothing);
+        }
+
+        public ButtonNode OkBtn { get; private set; }
+
+        public ButtonNode CloseBtn { get; private set; }
+
+        protected override void InitializeComponents()
+        {
+            OkBtn = _sceneObject.FindById<ButtonNode>("OkBtn");
+            CloseBtn = _sceneObject.FindById<ButtonNode>("CloseBtn");
+            base.InitializeComponents();
+        }
+    }
+}

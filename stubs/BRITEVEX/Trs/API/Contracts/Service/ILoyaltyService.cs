@@ -1,0 +1,16 @@
+// Stand-in for the loyalty program's service contract (BRITEVEX.Trs.API.Contracts.Service.ILoyaltyService): the
+// player's loyalty status, whether the program is in maintenance; raised when it changes.
+using System;
+using BRITEVEX.Trs.API.Model.Loyalty;
+
+namespace BRITEVEX.Trs.API.Contracts.Service
+{
+    public interface ILoyaltyService
+    {
+        event Action Updated;
+
+        bool IsMaintenance { get; }
+
+        LoyaltyStatus SocialStatus { get; }
+    }
+}

@@ -1,0 +1,167 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Web;
+using Android.BillingClient.Api;
+using Autofac;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.CommonViews.Popups;
+using BRITEVEX.Contracts.Balance;
+using BRITEVEX.Orchestrator.Registration;
+using BRITEVEX.PaymentPageFacelift.View;
+using BRITEVEX.Payments.API.Contracts.Command;
+using BRITEVEX.Payments.API.Model;
+using BRITEVEX.Payments.API.Model.Result;
+using Monosyne.Scene.V3;
+using PaymentPageTemplate.View;
+using Server;
+using SF.Common.Controllers.Infra;
+using SF.Common.UI;
+using SF.Common.View;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// 125/PaymentPageFacelift in the signed-in program: IOpenPaymentPageCommand asks the store over the bus first and,
+    /// with no store answering, opens the local payment page with the server's cards; a card bought (the player pays in
+    /// Play) is verified by the transaction service, the page closes and the coins result popup shows; a purchase the
+    /// player cancels grants nothing and leaves the page open. The page answers template model requests over the bus.
+    /// </summary>
+    [Collection("App")]
+    public sealed class PaymentPageFaceliftTests : IDisposable
+    {
+        private const string VerifyPath = "purchase/verify";
+
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "ppf-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly GameServerStandIn _server = GameServerStandIn.Start();
+        private readonly TestApp _app;
+        private readonly ILifetimeScope _session;
+
+        public PaymentPageFaceliftTests()
+        {
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.PaymentPageFacelift", "PaymentPageTemplate", "BRITEVEX.CommonViews");
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
+            PlayBillingStandIn.Reset();
+            PlayBillingStandIn.AddProduct("coins_1", "inapp", "$4.99", "USD");
+            _server.Store("payment_pages/standardBankOffer", "{\"cardHolders\":[{\"positionId\":0,\"cards\":[{\"type\":\"Coins\",\"options\":[" +
+                "{\"optionId\":11,\"pageAttributeId\":44,\"paymentPageId\":9,\"cost\":4.99,\"currencyId\":1,\"mobileProductName\":\"coins_1\"," +
+                "\"mainBenefits\":[{\"skuId\":0,\"data\":{\"amount\":1000000}}]}]}]}]}");
+            _server.Store(VerifyPath, "{\"result\":\"OK\",\"balance\":1000500}");
+            _app = TestApp.Start();
+            _session = FeatureLogin.LogIn(_app, _server).GetAwaiter().GetResult();
+        }
+
+        private ContainerNode Root => ((ViewContext)_app.Resolve<IModulesOrchestrator>().RootViewContext).View;
+
+        private T Shown<T>() where T : AbstractNode
+        {
+            T found = null;
+            FeatureLogin.WaitUntil(() => (found = _app.Host.Run(() => FeatureLogin.Find<T>(Root))) != null);
+            return found;
+        }
+
+        private double Balance => _app.Host.Run(() => _session.Resolve<IBalanceProvider>().Balance.RealBalance);
+
+        /// <summary>Opens the payment page from a controller in the lobby, as the program's features do.</summary>
+        private Task<PaymentPageResult> OpenPaymentPage() => _app.Host.Run(() =>
+        {
+            var lobby = _session.Resolve<IModulesOrchestrator>();
+            var opener = new PageOpener(_session.Resolve<ICommandFactory>());
+            opener.SetViewContext(lobby.RootViewContext);
+            lobby.AddController(opener);
+            return opener.Result.Task;
+        });
+
+        [Fact]
+        public async Task A_card_bought_on_the_page_is_verified_and_its_coins_shown_in_the_result_popup()
+        {
+            var visit = OpenPaymentPage();
+            var card = Shown<PaymentPageTemplateCardView>();
+            Assert.NotNull(Shown<PaymentPageFaceliftPopup>());
+            _app.Host.Run(() => Assert.Equal("1,000,000", card.AmountTxt.Text));
+
+            PlayBillingStandIn.PayNextPurchase();
+            _app.Host.Run(() => card.BuyBtn.Tap());
+
+            var popup = Shown<GenericPopup>();
+            _app.Host.Run(() => Assert.Equal("1,000,000 coins were added to your balance.", popup.Message.Text));
+            var verify = HttpUtility.ParseQueryString(_server.RequestsTo(VerifyPath).Single().Body);
+            Assert.Equal(("44", "11"), (verify["page_attribute_id"], verify["option_id"]));
+            Assert.Equal(1000500, Balance);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<PaymentPageFaceliftPopup>(Root)) == null);
+
+            _app.Host.Run(() => popup.ButtonOk.Tap());
+            var result = await visit;
+            Assert.True(result.IsHandled && result.IsCoinsResult);
+        }
+
+        [Fact]
+        public async Task A_purchase_the_player_cancels_grants_nothing_and_leaves_the_page_open_until_closed()
+        {
+            var before = Balance;
+            var visit = OpenPaymentPage();
+            var card = Shown<PaymentPageTemplateCardView>();
+
+            _app.Host.Run(() => card.BuyBtn.Tap());
+
+            _app.Host.Idle(500);
+            Assert.Empty(_server.RequestsTo(VerifyPath));
+            Assert.Equal(before, Balance);
+            var page = _app.Host.Run(() => FeatureLogin.Find<PaymentPageFaceliftPopup>(Root));
+            Assert.NotNull(page);
+            Assert.Null(_app.Host.Run(() => FeatureLogin.Find<GenericPopup>(Root)));
+
+            _app.Host.Run(() => page.XButton.Tap());
+            var result = await visit;
+            Assert.False(result.IsHandled || result.IsCoinsResult);
+            Assert.Null(_app.Host.Run(() => FeatureLogin.Find<PaymentPageFaceliftPopup>(Root)));
+        }
+
+        public void Dispose()
+        {
+            _app.Host.Run(() => _session.Dispose());
+            _app.Dispose();
+            _server.Dispose();
+            PlayBillingStandIn.Reset();
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+            try { Directory.Delete(_root, true); } catch (IOException) { }
+        }
+
+        /// <summary>A lobby controller that opens the payment page when it starts.</summary>
+        public sealed class PageOpener : ControllerBase
+        {
+            private readonly ICommandFactory _commandFactory;
+
+            public PageOpener(ICommandFactory commandFactory)
+            {
+                _commandFactory = commandFactory;
+            }
+
+            public TaskCompletionSource<PaymentPageResult> Result { get; } = new TaskCompletionSource<PaymentPageResult>();
+
+            protected override void OnInitialize()
+            {
+            }
+
+            protected override async void OnStart()
+            {
+                try
+                {
+                    Result.TrySetResult(await _commandFactory.Get<IOpenPaymentPageCommand>().Execute(this, TransactionSourceType.PaymentPage));
+                }
+                catch (Exception e)
+                {
+                    Result.TrySetException(e);
+                }
+            }
+
+            protected override void OnStop()
+            {
+            }
+        }
+    }
+}
