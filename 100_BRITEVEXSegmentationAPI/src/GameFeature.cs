@@ -271,6 +271,14 @@ namespace BRITEVEX.Segmentation.API
         /// </summary>
         ClanLobbyImageBanner = 1613,
         /// <summary>
+        /// The clans' second phase: clan members' progress on the progress maps (125/ProgressMap). Its id is not in the
+        /// tree: numbered after 1613, where no other id is.
+        /// </summary>
+        CLANS_PHASE_2 = 1614,
+        /// <summary>The farm map's dog house, bought on a payment page (125/FarmMarketMap). Its id is not in the tree:
+        /// numbered after 1614, where no other id is.</summary>
+        Dog = 1615,
+        /// <summary>
         /// The profile's character choice and its short profiles (127). Their ids are not in the tree: numbered after
         /// 1630, where no other id is.
         /// </summary>
@@ -321,6 +329,11 @@ namespace BRITEVEX.Segmentation.API
         /// </summary>
         PuzzleGame = 1681,
         PagingWallet_GemsOnSaleV3 = 1682,
+        /// <summary>
+        /// The focus the card bingo widget (123) asks for to show its tooltip: its id is not in the tree; numbered
+        /// after 1682, where no other id is.
+        /// </summary>
+        HiggsSlotoCardsBingoSessionCardsOpend = 1683,
         /// <summary>
         /// The stamp card indication after a coins purchase and the payment page's info button (125's PaymentPageFacelift):
         /// their ids are not in the tree; numbered from 1691, where no other id is.

@@ -33,6 +33,7 @@ namespace ContentSystem.Scenes
 		Ps,
 		Size640x960,
 		Scenes,
+		First,
 		V_1 = V1,
 		Version2 = V2
 	}

@@ -36,6 +36,10 @@ namespace Monosyne.Components
         /// <summary>Disposed with its removal, as Dispose (107's emoji panel).</summary>
         DisposeAndDestroy = Dispose,
         CascadeDispose = Dispose,
+        /// <summary>Only taken out, as DoNotDispose (123's bingo cell releases the album card view it holds).</summary>
+        Release = DoNotDispose,
+        /// <summary>Disposed with its removal, its children with it, as Dispose (125's progress map rules).</summary>
+        DisposeChildren = Dispose,
         DetachAndDispose
     }
 }

@@ -34,6 +34,28 @@ namespace BRITEVEX.MinigameCore.Dto
 		Navigation = Interact,
 		ClickWithMotion = Interact,
 		// The sell-commission bonus's own click, which goes to the server.
-		MouseClick = Play
+		MouseClick = Play,
+		// The names the match-three, royal flip, multiplier wheels and quiz bonus games give a pick or tap, and
+		// the multiplier wheels' info button.
+		ButtonClicked = Play,
+		Touch = Play,
+		Press = Play,
+		InfoButton = Interact,
+		// The names the tile and dice bonus games give their pick and their info button.
+		Perform = Play,
+		SelectionClick = Play,
+		AdditionalInfoClick = Interact,
+		ShowInfo = Interact,
+		ANIMATION_ACTION = Interact,
+		Action = Interact,
+		SelectItem = Interact,
+		Shortcut = Interact,
+		// The names the wheel and tower bonus games give their picks and their help, close and sound buttons.
+		SkipUser = Play,
+		Selected = Play,
+		ShowAds = Interact,
+		Touched = Interact,
+		Hobby = Interact,
+		OnClick = Play
     }
 }

@@ -87,6 +87,10 @@ namespace SF.Common.UI
         Value,
         Transient,
         Top,
+        SpriteFactory,
+        UpperScreen,
+        Self,
+        ProtoMenu,
         CenteredIn1024x768,
         SceneObjectAndContentManager
     }

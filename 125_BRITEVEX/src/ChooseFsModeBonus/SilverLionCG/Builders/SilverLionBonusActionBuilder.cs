@@ -1,5 +1,4 @@
 using Monosyne.Actions.Interval;
-using Monosyne.Logging;
 using BRITEVEX.AnimationBuilder.Contracts.ActionFactories;
 using BRITEVEX.AnimationBuilder.Contracts.Builders;
 using BRITEVEX.AnimationBuilder.Implementation.Builders;
@@ -10,6 +9,8 @@ using BRITEVEX.MinigameCore.Dto;
 
 namespace BRITEVEX.ChooseFsModeBonus.SilverLionCG.Builders
 {
+    using AnimationBuilder = BRITEVEX.AnimationBuilder.Implementation.Builders.AnimationBuilder;
+
     public class SilverLionBonusActionBuilder : IMinigameActionBuilder<ChooseFsModeBonusStartModel, ChooseFsModeBonusClickModel>
     {
         /// <summary>

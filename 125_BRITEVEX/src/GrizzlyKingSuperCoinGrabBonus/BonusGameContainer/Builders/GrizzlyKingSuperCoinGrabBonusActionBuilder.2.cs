@@ -1,5 +1,4 @@
 using Monosyne.Actions.Interval;
-using Monosyne.Scene.V3.Widgets.Text;
 using BRITEVEX.AnimationBuilder.Contracts.ActionFactories;
 using BRITEVEX.AnimationBuilder.Implementation.Builders;
 using BRITEVEX.GrizzlyKingSuperCoinGrabBonus.BonusGameContainer.Models;
@@ -10,6 +9,8 @@ using BRITEVEX.TextValueFormatter.Implementation;
 
 namespace BRITEVEX.GrizzlyKingSuperCoinGrabBonus.BonusGameContainer.Builders
 {
+    using AnimationBuilder = BRITEVEX.AnimationBuilder.Implementation.Builders.AnimationBuilder;
+
     public class GrizzlyKingSuperCoinGrabBonusActionBuilder :
         IMinigameActionBuilder<GrizzlyKingSuperCoinGrabBonusStartModel, GrizzlyKingSuperCoinGrabBonusClickModel>
     {

@@ -56,6 +56,9 @@ namespace BRITEVEX.Payments.API.Model
         PuzzleStorePuzzleBoxPurchaseForPuzzleCoins,
         SlotoHeroesStoreBlackBox,
         SlotoHeroesStoreBobBox,
+        /// <summary>Purchases on the progress maps (125's Civil3 guard, the farm's dog house).</summary>
+        civil3_guard_purchase,
+        ProgressMap,
         FaceliftPaymentPageWithPromocode,
         FaceliftPaymentPageWithClearance
     }

@@ -10,9 +10,20 @@ namespace BonusGame.Api.Model.Dto
         AutonomousSlot,
         Mfe,
         SkuBonus,
+        // A machine's grand bonus, whose game shows the grand jackpot meter.
+        Grand,
+        // A game started again after a failed start.
+        Retry,
+        /// <summary>A bonus game the player chose on a progress map (125/ProgressMap).</summary>
+        BonusGameSelect,
         // The names some bonus games give them.
         fromSlot = Slot,
         SlotLaunch = Slot,
-        FindMissing = Mfe
+        FindMissing = Mfe,
+        MFE = Mfe,
+        MfEMain = Mfe,
+        GameManiaBonus = Mfe,
+        MfeV2 = Mfe,
+        Default = Slot
     }
 }
