@@ -3,7 +3,10 @@ namespace Monosyne.Renderers
 {
     public enum StretchMode
     {
+        None,
         Fill,
         AspectFill,
+        Uniform,
+        UniformToFill
     }
 }

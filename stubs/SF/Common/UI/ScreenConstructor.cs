@@ -91,6 +91,8 @@ namespace SF.Common.UI
         UpperScreen,
         Self,
         ProtoMenu,
-        v300
+        v300,
+        CenteredIn1024x768,
+        SceneObjectAndContentManager
     }
 }

@@ -122,6 +122,7 @@ namespace BRITEVEX.Bonuses.API.Models
         /// <summary>A gift of the second currency (or another SKU a feature registers for the gift popups, 125's FeaturePromoPopup).</summary>
         SecondCurrencyGift,
         /// <summary>The daily bonus the news feed shows and collects (084).</summary>
-        DailyBonusV2
+        DailyBonusV2,
+        StoreBonus
     }
 }

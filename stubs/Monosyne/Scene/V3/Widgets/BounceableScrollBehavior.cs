@@ -2,7 +2,7 @@
 // how a dragged scroll area moves and bounces at its ends (the player's drags are not played here; Resistance is kept).
 namespace Monosyne.Scene.V3.Widgets
 {
-    public class BounceableScrollBehavior : IScrollBehaviour
+    public class BounceableScrollBehavior : Monosyne.Scene.ScrollBehavior
     {
         public BounceableScrollBehavior(IFramePulse framePulse)
         {
