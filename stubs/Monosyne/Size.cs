@@ -4,6 +4,9 @@ namespace Monosyne
 {
     public struct Size
     {
+        /// <summary>The size of nothing.</summary>
+        public static readonly Size Empty = new Size();
+
         public int Width;
         public int Height;
 
@@ -12,9 +15,6 @@ namespace Monosyne
             Width = width;
             Height = height;
         }
-
-        /// <summary>No size (0 by 0).</summary>
-        public static readonly Size Empty = new Size(0, 0);
 
         public Size(float width, float height)
             : this((int)width, (int)height)

@@ -18,7 +18,6 @@ namespace BRITEVEX.ChooseFsModeBonus.GrandSumo
     using BRITEVEX.ChooseFsModeBonus.GrandSumo.Builders;
     using BRITEVEX.MinigameCore.Contracts;
     using BRITEVEX.MinigameCore.Implementation;
-    using BRITEVEX.MinigameCore.Two;
     using SF.Common.Utils;
     using IExecutionStrategies = SF.Common.Utils.IExecutionStrategies;
 
@@ -58,7 +57,7 @@ namespace BRITEVEX.ChooseFsModeBonus.GrandSumo
             BonusGameData bonusGameData, object additionalInfo)
         {
             var miniGameSet = new MiniGameSet<BonusGameApiPreviewDto, BonusGameApiPlayDto, ChooseFsModeBonusStartModel, ChooseFsModeBonusClickModel>(
-                MiniGameVersions.Version1,
+                0,
                 new[]
                 {
                     _resourcePath

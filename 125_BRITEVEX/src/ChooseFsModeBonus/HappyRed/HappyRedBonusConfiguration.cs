@@ -16,7 +16,6 @@ using BRITEVEX.ChooseFsModeBonus.BonusGameContainer.Models;
 using BRITEVEX.ChooseFsModeBonus.HappyRed.Builders;
 using BRITEVEX.MinigameCore.Contracts;
 using BRITEVEX.MinigameCore.Implementation;
-using BRITEVEX.MinigameCore.Utils;
 
 namespace BRITEVEX.ChooseFsModeBonus.HappyRed
 {
@@ -72,7 +71,7 @@ namespace BRITEVEX.ChooseFsModeBonus.HappyRed
 					ChooseFsModeBonusClickModel>(
 					new MiniGameSet<BonusGameApiPreviewDto, BonusGameApiPlayDto, ChooseFsModeBonusStartModel,
 						ChooseFsModeBonusClickModel>(
-						MiniGameExecutor.Instance,
+						0,
 						new[] {_resourcePath},
 						GetResourceIdMapping(),
 						new HappyRedBonusDataBuilder(bonusGameData, _multipliers),

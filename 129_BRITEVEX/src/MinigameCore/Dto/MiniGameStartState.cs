@@ -32,11 +32,29 @@ namespace BRITEVEX.MinigameCore.Dto
 		LoadedState = Restore,
 		Restored = Restore,
 		Continue = Restore,
+		// The names the match-three, royal flip, grizzly wheel, free-spins wheel, multiplier wheels and quiz bonus
+		// games give them.
+		MinigameShouldStart = Start,
+		NewUi = Start,
+		Prepare = Start,
+		FirstRun = Start,
+		Normal = Start,
+		Open = Start,
+		MinigameShouldContinue = Restore,
+		ContinueUi = Restore,
+		Recovery = Restore,
 		// The names the tile, dice and popup bonus games give them: a first start (with its starter pick), and a
 		// game with picks made already.
 		CustomData = Start,
 		WithStarterPick = Start,
 		WithoutStarterPick = Restore,
-		Complete = Restore
+		Complete = Restore,
+		// The names the tower bonus gives a first round and a saved one, and the wheel bonus a game past its
+		// choice round.
+		StartGame = Start,
+		Finish = Restore,
+		PlayFromSavedState = Restore,
+		FirstTime = Start,
+		WaitingForClick = Start
 	}
 }

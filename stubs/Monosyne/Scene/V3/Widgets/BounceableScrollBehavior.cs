@@ -1,5 +1,6 @@
-// Stand-in for the Monosyne engine's scrolling that bounces back at the content's ends
-// (Monosyne.Scene.V3.Widgets.BounceableScrollBehavior), driven by the frame pulse (there is no scrolling here).
+// Stand-in for the Monosyne engine's bouncing scroll behaviour (Monosyne.Scene.V3.Widgets.BounceableScrollBehavior):
+// how a dragged scroll area moves and bounces at its ends, on the frame pulse given (the player's drags are not played
+// here; Resistance is kept).
 namespace Monosyne.Scene.V3.Widgets
 {
     public class BounceableScrollBehavior : IScrollBehaviour
@@ -10,5 +11,7 @@ namespace Monosyne.Scene.V3.Widgets
         }
 
         public IFramePulse FramePulse { get; }
+
+        public float Resistance { get; set; }
     }
 }

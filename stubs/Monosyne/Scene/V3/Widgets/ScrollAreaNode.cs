@@ -1,5 +1,5 @@
-// Stand-in for the Monosyne engine's scroll area (Monosyne.Scene.V3.Widgets.ScrollAreaNode): a table whose cells scroll
-// in its viewport (there is no scrolling here: it is a table).
+// Stand-in for the Monosyne engine's scroll area (Monosyne.Scene.V3.Widgets.ScrollAreaNode): a table whose cells, or
+// the content added to it, scroll in its viewport (a scroll to an offset plays the table's scroll-to behaviour).
 using Monosyne.MVC;
 
 namespace Monosyne.Scene.V3.Widgets
@@ -10,13 +10,13 @@ namespace Monosyne.Scene.V3.Widgets
         {
         }
 
-        /// <summary>A scroll area of the viewport's size, its content added as children.</summary>
-        public ScrollAreaNode(Game game, Size viewportSize) : base(game)
+        /// <summary>An area of the viewport size given, with room for capacity cells.</summary>
+        public ScrollAreaNode(Game game, Size viewportSize, int capacity = 0) : this(game, (DataViewBinding)null)
         {
             ViewportSize = viewportSize;
         }
 
-        /// <summary>Adds the node to what the area scrolls.</summary>
-        public void AddContent(AbstractNode node) => AddChild(node);
+        /// <summary>The node scrolled in the area.</summary>
+        public void AddContent(AbstractNode content) => AddChild(content);
     }
 }

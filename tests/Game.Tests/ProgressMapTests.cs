@@ -1,0 +1,247 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Autofac;
+using BRITEVEX.EventBusExtensions.Events.Minigame;
+using BRITEVEX.EventBusExtensions.Params;
+using BRITEVEX.Civil3Map.UI;
+using BRITEVEX.FarmMarketMap.UI;
+using BRITEVEX.Games.API.Games;
+using BRITEVEX.Games.API.Model;
+using BRITEVEX.GrizzlyKingMap.UI;
+using EventBus;
+using EventBus.Extensions;
+using Monosyne.Scene.V3;
+using Server;
+using SF.Common.View;
+using SF.Common.View.Communication;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// 125's progress map in the started program, started by its starter in the signed-in session, with the Grizzly
+    /// King map (skin 493): a slot asks for its map, the map's state is read and its popup shown; the player leaves
+    /// the map without a choice, so the map takes its path step by itself, sends it, and starts the mini-game the
+    /// server attached to it; when that game ends the map opens again, and its next step closes that game out. The
+    /// Civil3 map (skin 458): a boat of a group set sail once the player confirms it; the guard bought with the
+    /// second currency on the map's payment page, the map read again after the purchase. A map whose cache was cleaned
+    /// reads as a first map again: its wheel starts without the map shown first. The farm map (skin 433): the
+    /// farm sold, once confirmed, as the map's action, and the game the server gives for it started.
+    /// </summary>
+    [Collection("App")]
+    public sealed class ProgressMapTests : IDisposable
+    {
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "progress-map-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly GameServerStandIn _server = GameServerStandIn.Start();
+        private readonly TestApp _app;
+        private ILifetimeScope _session;
+
+        public ProgressMapTests()
+        {
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.GrizzlyKingMap", "BRITEVEX.Civil3Map", "BRITEVEX.FarmMarketMap", "BRITEVEX.CommonViews.Popups");
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
+            _app = TestApp.Start();
+        }
+
+        private ContainerNode Screen => _app.Resolve<IObservableViewContext>().ViewContext is ViewContext context ? context.View : null;
+
+        private T Find<T>(string id = null) where T : AbstractNode => _app.Host.Run(() => FeatureLogin.Find<T>(Screen, id));
+
+        private static string Map(int path, string miniGame = null) =>
+            "{\"actions\":[],\"items\":[" +
+            "{\"id\":71,\"groupId\":0,\"type\":\"PATH\",\"status\":\"READY\",\"level\":" + path + ",\"maxLevel\":20}," +
+            "{\"id\":72,\"groupId\":0,\"type\":\"REPEAT_WIN\",\"status\":\"BLOCKED\",\"level\":1,\"maxLevel\":5}]" +
+            (miniGame == null ? "" : ",\"miniGame\":{\"id\":\"" + miniGame + "\",\"type\":\"GrizzlyKingWheel_1\",\"external\":false}") + "}";
+
+        [Fact]
+        public async Task TheMapTakesItsPathStepStartsTheAttachedMiniGameAndOpensAgainWhenItEnds()
+        {
+            _server.Store("machines/493", Map(3));
+            _server.Store("machines/493/select", Map(4, "mg-7"));
+            _server.Store("state/values", "{\"grizzlyKingAverageBet\":2.5}");
+            _session = await FeatureLogin.LogIn(_app, _server);
+            var bus = _session.Resolve<IEventBusService>();
+            MiniGameEventData started = null;
+            using var subscription = bus.Subscribe<MiniGameEventData>("BRITEVEX.MiniGameService", "StartMinigameByGuid", d => started = d);
+
+            _app.Host.Run(() =>
+            {
+                bus.Publish("BRITEVEX.Arena:TopPanel", "TopPanelViewContextUpdated", _app.Resolve<IObservableViewContext>().ViewContext);
+                bus.Publish("BRITEVEX.ProgressMap", "OpenProgressMap", new OpenProgressMapParams(493, false));
+            });
+            FeatureLogin.WaitUntil(() => Find<GrizzlyKingMapSelectionPopup>() != null);
+            Assert.Single(_server.RequestsTo("machines/493"));
+
+            _app.Host.Run(() => Find<GrizzlyKingMapSelectionPopup>()._btn_backToGame.Tap());
+
+            FeatureLogin.WaitUntil(() => started != null);
+            Assert.Equal(("mg-7", 493, "GrizzlyKingWheel_1"), (started.Guid, started.SkinId, started.Type));
+            Assert.Contains("itemId=71", Assert.Single(_server.RequestsTo("machines/493/select")).Query);
+            FeatureLogin.WaitUntil(() => Find<GrizzlyKingMapSelectionPopup>() == null);
+
+            _server.Store("machines/493", Map(4));
+            _app.Host.Run(() => bus.Publish("BRITEVEX.MiniGameService", "OneClickMiniGameEnded", started));
+
+            FeatureLogin.WaitUntil(() => Find<GrizzlyKingMapSelectionPopup>() != null);
+            Assert.Equal(2, _server.RequestsTo("machines/493").Count);
+
+            // The next step, with no game attached, closes out the game the map started.
+            string finished = null;
+            using var finishedSubscription = bus.Subscribe<string>("BRITEVEX.MiniGameService", "ModuleMiniGameFinished", id => finished = id);
+            _server.Store("machines/493/select", Map(5));
+            _app.Host.Run(() => Find<GrizzlyKingMapSelectionPopup>()._btn_backToGame.Tap());
+            FeatureLogin.WaitUntil(() => finished != null);
+            Assert.Equal("mg-7", finished);
+        }
+
+        [Fact]
+        public async Task AMapWhoseCacheIsCleanedStartsItsGameWithoutShowingTheMapFirst()
+        {
+            _server.Store("state/values", "{\"grizzlyKingAverageBet\":2.5}");
+            _session = await FeatureLogin.LogIn(_app, _server);
+            var bus = _session.Resolve<IEventBusService>();
+            MiniGameEventData started = null;
+            using var subscription = bus.Subscribe<MiniGameEventData>("BRITEVEX.MiniGameService", "StartMinigameByGuid", d => started = d);
+            _app.Host.Run(() => bus.Publish("BRITEVEX.Arena:TopPanel", "TopPanelViewContextUpdated", _app.Resolve<IObservableViewContext>().ViewContext));
+            void Open(string miniGame)
+            {
+                started = null;
+                _server.Store("machines/493", Map(3, miniGame));
+                _app.Host.Run(() => bus.Publish("BRITEVEX.ProgressMap", "OpenProgressMap", new OpenProgressMapParams(493, false)));
+            }
+
+            // The first map read has no map before it: the wheel starts at once.
+            Open("mg-1");
+            FeatureLogin.WaitUntil(() => started != null);
+            Assert.Equal("mg-1", started.Guid);
+            Assert.Null(Find<GrizzlyKingMapSelectionPopup>());
+
+            // With the map before it, the map is shown first; leaving it takes the path step, whose wheel starts.
+            _server.Store("machines/493/select", Map(4, "mg-2"));
+            Open("mg-2");
+            FeatureLogin.WaitUntil(() => Find<GrizzlyKingMapSelectionPopup>() != null);
+            _app.Host.Run(() => Find<GrizzlyKingMapSelectionPopup>()._btn_backToGame.Tap());
+            FeatureLogin.WaitUntil(() => started != null);
+            Assert.Equal("mg-2", started.Guid);
+            FeatureLogin.WaitUntil(() => Find<GrizzlyKingMapSelectionPopup>() == null);
+
+            // Once the skin's cache is cleaned the next wheel starts at once again.
+            _app.Host.Run(() => bus.Publish("BRITEVEX.ProgressMap", "CleanProgressMapCache", 493));
+            Open("mg-3");
+            FeatureLogin.WaitUntil(() => started != null);
+            Assert.Equal("mg-3", started.Guid);
+            Assert.Null(Find<GrizzlyKingMapSelectionPopup>());
+            Assert.Equal(3, _server.RequestsTo("machines/493").Count);
+        }
+
+        private static string BoatsMap(string guardStatus) =>
+            "{\"actions\":[{\"active\":true,\"type\":\"SELL_COMMISSIONS\"}],\"items\":[" +
+            "{\"id\":80,\"groupId\":0,\"type\":\"GUARD\",\"status\":\"" + guardStatus + "\",\"level\":0,\"maxLevel\":1}," +
+            "{\"id\":81,\"groupId\":2,\"type\":\"BOAT\",\"status\":\"READY\",\"level\":1,\"maxLevel\":3}," +
+            "{\"id\":82,\"groupId\":2,\"type\":\"SET_SAIL\",\"status\":\"READY\",\"level\":0,\"maxLevel\":1}," +
+            "{\"id\":83,\"groupId\":2,\"type\":\"CONTRACTS\",\"status\":\"READY\",\"level\":0,\"maxLevel\":4}]}";
+
+        /// <summary>Signs in, with the Civil3 machine in the lobby, and opens its map from the slot.</summary>
+        private async Task<IEventBusService> OpenTheBoatsMap()
+        {
+            _server.Store("state/values", "{}");
+            _session = await FeatureLogin.LogIn(_app, _server);
+            _app.Resolve<IGamesProvider>().GamesRepository.UpdateMachinesByType(new[] { new MachineModel(new MachineDto { id = 458, name = "Civil3" }) }, "lobby");
+            var bus = _session.Resolve<IEventBusService>();
+            _app.Host.Run(() =>
+            {
+                bus.Publish("BRITEVEX.Arena:TopPanel", "TopPanelViewContextUpdated", _app.Resolve<IObservableViewContext>().ViewContext);
+                bus.Publish("BRITEVEX.ProgressMap", "OpenProgressMap", new OpenProgressMapParams(458, false));
+            });
+            FeatureLogin.WaitUntil(() => Find<Civil3MapSelectionPopup>() != null);
+            return bus;
+        }
+
+        [Fact]
+        public async Task ABoatSetsSailOnceThePlayerConfirmsIt()
+        {
+            _server.Store("machines/458", BoatsMap("BLOCKED"));
+            _server.Store("machines/458/select", BoatsMap("BLOCKED"));
+            var bus = await OpenTheBoatsMap();
+            int? selected = null;
+            using var subscription = bus.Subscribe<int>("BRITEVEX.ProgressMap", "SelectProgressMap", skin => selected = skin);
+
+            var popup = Find<Civil3MapSelectionPopup>();
+            _app.Host.Run(() => popup._set_sail_2.Tap());
+            Assert.Empty(_server.RequestsTo("machines/458/select"));
+            _app.Host.Run(() => popup._confirm_itemsbtn_yes.Tap());
+
+            FeatureLogin.WaitUntil(() => selected != null, 8000);
+            Assert.Equal(458, selected);
+            Assert.Contains("itemId=82", Assert.Single(_server.RequestsTo("machines/458/select")).Query);
+        }
+
+        [Fact]
+        public async Task TheGuardIsBoughtWithTheSecondCurrencyOnTheMap()
+        {
+            _server.Store("machines/458", BoatsMap("READY"));
+            _server.Store("payment_pages/item_0", "{\"cardHolders\":[{\"positionId\":1,\"cards\":[{\"options\":" +
+                "[{\"pageAttributeId\":640,\"paymentPageId\":9,\"cost\":25,\"currencyId\":2}]}]}]}");
+            _server.Store("second_currency/buy", "{\"result\":\"Success\"}");
+            await OpenTheBoatsMap();
+
+            var popup = Find<Civil3MapSelectionPopup>();
+            _app.Host.Run(() => popup._item_0.Tap());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => popup._txt_0.TextRenderer.Text) == "25");
+            _server.Store("machines/458", BoatsMap("PROGRESS"));
+            _app.Host.Run(() => popup._btn_protected_bay.Tap());
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("machines/458").Count == 2);
+            var buy = Uri.UnescapeDataString(Assert.Single(_server.RequestsTo("second_currency/buy")).Body);
+            Assert.Contains("page_attribute_id=640", buy);
+            Assert.Contains("source=civil3_guard_purchase", buy);
+            Assert.Empty(_server.RequestsTo("machines/458/select"));
+        }
+
+        [Fact]
+        public async Task TheFarmIsSoldOnceConfirmedAndItsGameStarts()
+        {
+            _server.Store("machines/433", "{\"actions\":[{\"active\":true,\"type\":\"SELL_FARM\"}],\"items\":[" +
+                "{\"id\":90,\"groupId\":0,\"type\":\"DOG\",\"status\":\"READY\",\"level\":0,\"maxLevel\":1}," +
+                "{\"id\":91,\"groupId\":1,\"type\":\"BARN\",\"status\":\"READY\",\"level\":1,\"maxLevel\":3}," +
+                "{\"id\":92,\"groupId\":1,\"type\":\"ANIMALS\",\"status\":\"READY\",\"level\":2,\"maxLevel\":5}," +
+                "{\"id\":93,\"groupId\":1,\"type\":\"UNFED_ANIMALS\",\"status\":\"READY\",\"level\":2,\"maxLevel\":5}]}");
+            _server.Store("state/values", "{}");
+            _server.Store("machines/433/action", "{\"actions\":[],\"items\":[],\"miniGame\":{\"id\":\"mg-9\",\"type\":\"farm-sale\",\"external\":false}}");
+            _session = await FeatureLogin.LogIn(_app, _server);
+            _app.Resolve<IGamesProvider>().GamesRepository.UpdateMachinesByType(new[] { new MachineModel(new MachineDto { id = 433, name = "Farm" }) }, "lobby");
+            var bus = _session.Resolve<IEventBusService>();
+            MiniGameEventData started = null;
+            using var subscription = bus.Subscribe<MiniGameEventData>("BRITEVEX.MiniGameService", "StartMinigameByGuid", d => started = d);
+            _app.Host.Run(() =>
+            {
+                bus.Publish("BRITEVEX.Arena:TopPanel", "TopPanelViewContextUpdated", _app.Resolve<IObservableViewContext>().ViewContext);
+                bus.Publish("BRITEVEX.ProgressMap", "OpenProgressMap", new OpenProgressMapParams(433, false));
+            });
+            FeatureLogin.WaitUntil(() => Find<FarmMapSelectionPopup>() != null);
+            var popup = Find<FarmMapSelectionPopup>();
+
+            _app.Host.Run(() => popup._btn_1.Tap());
+            Assert.Empty(_server.RequestsTo("machines/433/action"));
+            _app.Host.Run(() => popup._yes.Tap());
+
+            FeatureLogin.WaitUntil(() => started != null, 8000);
+            Assert.Equal(("mg-9", 433), (started.Guid, started.SkinId));
+            Assert.Contains("actionType=SELL_FARM", Assert.Single(_server.RequestsTo("machines/433/action")).Query);
+        }
+
+        public void Dispose()
+        {
+            if (_session != null)
+                _app.Host.Run(() => _session.Dispose());
+            _app.Dispose();
+            _server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            Directory.Delete(_root, true);
+        }
+    }
+}
