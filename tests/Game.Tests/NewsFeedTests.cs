@@ -49,7 +49,8 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
-            _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.NewsFeed }).GetAwaiter().GetResult();
+            _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.NewsFeed },
+                GameFeatureString.NewsFeedTriggerOnLogin).GetAwaiter().GetResult();
         }
 
         /// <summary>The screen on top (the machine screen: the lobby is not in the build), where the feed shows.</summary>
@@ -224,6 +225,28 @@ namespace Game.Tests
             _app.Host.Run(() => popup._btnClose.Tap());
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<NewsFeedPopup>(Root)) == null);
             FeatureLogin.WaitUntil(() => settings.SoundsEnabled.Value);
+        }
+
+        [Fact]
+        public async Task TheFeedOpensOnceAfterTheLoginsMessagesWereShown()
+        {
+            _server.Store("img/a.png", "a");
+            _server.Store("user_messages/viewed", "");
+            await Messages(Message(61, MessageContentType.Image, 1, "img/a.png"));
+            var bus = _session.Resolve<IEventBusService>();
+
+            _app.Host.Run(() => bus.Publish("InApps", "InAppsShown", false));
+            Thread.Sleep(300);
+            Assert.Null(_app.Host.Run(() => FeatureLogin.Find<NewsFeedPopup>(Root)));
+
+            _app.Host.Run(() => bus.Publish("InApps", "InAppsShown", true));
+            var popup = Shown<NewsFeedPopup>();
+            _app.Host.Run(() => popup._btnClose.Tap());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<NewsFeedPopup>(Root)) == null);
+
+            _app.Host.Run(() => bus.Publish("InApps", "InAppsShown", true));
+            Thread.Sleep(300);
+            Assert.Null(_app.Host.Run(() => FeatureLogin.Find<NewsFeedPopup>(Root)));
         }
 
         public void Dispose()
