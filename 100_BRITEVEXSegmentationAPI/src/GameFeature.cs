@@ -334,6 +334,15 @@ namespace BRITEVEX.Segmentation.API
         /// after 1682, where no other id is.
         /// </summary>
         HiggsSlotoCardsBingoSessionCardsOpend = 1683,
+        /// <summary>
+        /// The level map's rewards (125) name these: the hard album, the clans and jackpot arenas, the club outside its
+        /// schedule and the gold coin store packages; their ids are not in the tree: numbered from 1691, where no other id is.
+        /// </summary>
+        SlotoCardsV2_Hard = 1691,
+        Minigames_ClansArena = 1692,
+        Minigames_JackpotArena = 1693,
+        Unscheduled_SlotoClub = 1694,
+        Shop_Sloto_Gold_Coin_Store_Packages = 1695,
         CollectiblesFTUE = 1323670,
         /// <summary>
         /// Every value must fit in int, the enum's underlying type.

@@ -2,7 +2,7 @@
 // the operation was cancelled.
 namespace Core
 {
-    public class OperationResult<T>
+    public class OperationResult<T> : IOperationResult<T>
     {
         /// <summary>A cancelled operation: no value.</summary>
         public OperationResult()

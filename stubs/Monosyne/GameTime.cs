@@ -7,6 +7,9 @@ namespace Monosyne
 
         public float ElapsedMilliseconds { get; private set; }
 
+        /// <summary>The time since the last frame.</summary>
+        public System.TimeSpan ElapsedTime => System.TimeSpan.FromMilliseconds(ElapsedMilliseconds);
+
         public void Advance(float elapsedMs)
         {
             ElapsedMilliseconds = elapsedMs;

@@ -26,7 +26,9 @@ namespace Monosyne
             /// <summary>Every interval until stopped, as Repeating (125's level rush countdown).</summary>
             SingleRunTimer = Repeating,
             /// <summary>Every interval until stopped, as Repeating (125's farm map idle animations).</summary>
-            Looping = Repeating
+            Looping = Repeating,
+            /// <summary>Once, as OneShot (125's level map widget tooltip).</summary>
+            Discrete = OneShot
         }
 
         private readonly IFramePulse _framePulse;
@@ -80,6 +82,22 @@ namespace Monosyne
         }
 
         private readonly int _initialDelayMs = -1;
+        private DateTime _startedAt;
+        private bool _running;
+
+        /// <summary>The milliseconds left until the timer fires next: the whole interval while it is not running.</summary>
+        public float Left
+        {
+            get
+            {
+                if (_counting)
+                    return Math.Max(0, _intervalMs - _counted);
+                if (!_running)
+                    return _intervalMs;
+                var delay = _initialDelayMs >= 0 ? _initialDelayMs : _intervalMs;
+                return (float)Math.Max(0, delay - (DateTime.UtcNow - _startedAt).TotalMilliseconds);
+            }
+        }
 
         public event Action Elapsed;
 
@@ -95,6 +113,8 @@ namespace Monosyne
             }
             var context = SynchronizationContext.Current;
             var generation = ++_generation;
+            _startedAt = DateTime.UtcNow;
+            _running = true;
             _timer = new Timer(_ =>
             {
                 if (context != null)
@@ -110,6 +130,9 @@ namespace Monosyne
             if (_counting)
                 _counted = 0;
         }
+
+        /// <summary>As ResetTo, the interval in fractions of milliseconds.</summary>
+        public void ResetTo(float intervalMs) => ResetTo((int)intervalMs);
 
         /// <summary>Counts the new interval from now (a running timer goes on with it).</summary>
         public void ResetTo(int intervalMs)
@@ -129,6 +152,7 @@ namespace Monosyne
                 _framePulse.FramePulsate -= OnFrame;
             }
             _generation++;
+            _running = false;
             _timer?.Dispose();
             _timer = null;
         }

@@ -13,5 +13,10 @@ namespace Monosyne
         }
 
         public override string ToString() => $"({X}, {Y})";
+
+        /// <summary>A position taken to whole pixels, and back.</summary>
+        public static implicit operator Point(Vector2D v) => new Point((int)v.X, (int)v.Y);
+
+        public static implicit operator Vector2D(Point p) => new Vector2D(p.X, p.Y);
     }
 }

@@ -40,6 +40,24 @@ namespace Monosyne
         public static Vector2D LinearInterpolation(Vector2D a, Vector2D b, float t) => a + (b - a) * t;
 
         /// <summary>The direction from a to b, in radians.</summary>
+        public static float Distance(Vector2D a, Vector2D b) => (float)Math.Sqrt((b.X - a.X) * (b.X - a.X) + (b.Y - a.Y) * (b.Y - a.Y));
+
+        /// <summary>Where the segments a1-a2 and b1-b2 cross, if they do.</summary>
+        public static bool Intersection(ref Vector2D a1, ref Vector2D a2, ref Vector2D b1, ref Vector2D b2, ref Vector2D result)
+        {
+            float rx = a2.X - a1.X, ry = a2.Y - a1.Y, sx = b2.X - b1.X, sy = b2.Y - b1.Y;
+            float denominator = rx * sy - ry * sx;
+            if (Math.Abs(denominator) < 1e-6f)
+                return false;
+            float qx = b1.X - a1.X, qy = b1.Y - a1.Y;
+            float t = (qx * sy - qy * sx) / denominator;
+            float u = (qx * ry - qy * rx) / denominator;
+            if (t < 0 || t > 1 || u < 0 || u > 1)
+                return false;
+            result = new Vector2D(a1.X + t * rx, a1.Y + t * ry);
+            return true;
+        }
+
         public static float Angle(ref Vector2D a, ref Vector2D b) => (float)Math.Atan2(b.Y - a.Y, b.X - a.X);
 
         public bool Equals(Vector2D other) => X.Equals(other.X) && Y.Equals(other.Y);

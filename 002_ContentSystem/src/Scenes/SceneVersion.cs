@@ -33,6 +33,7 @@ namespace ContentSystem.Scenes
 		Ps,
 		Size640x960,
 		Scenes,
-		First
+		First,
+		Version_1 = V1
 	}
 }

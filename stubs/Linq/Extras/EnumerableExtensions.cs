@@ -14,5 +14,8 @@ namespace Linq.Extras
         /// </summary>
         public static HashSet<T> ToHashSet<T>(this IEnumerable<T> source, params IEqualityComparer<T>[] comparer) =>
             new HashSet<T>(source, comparer.Length > 0 ? comparer[0] : null);
+
+        /// <summary>The items in a queue, first first.</summary>
+        public static Queue<T> ToQueue<T>(this IEnumerable<T> source) => new Queue<T>(source);
     }
 }

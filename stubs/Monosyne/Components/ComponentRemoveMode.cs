@@ -39,6 +39,10 @@ namespace Monosyne.Components
         /// <summary>Only taken out, as DoNotDispose (123's bingo cell releases the album card view it holds).</summary>
         Release = DoNotDispose,
         /// <summary>Disposed with its removal, its children with it, as Dispose (125's progress map rules).</summary>
-        DisposeChildren = Dispose
+        DisposeChildren = Dispose,
+        /// <summary>Taken out and deinitialized, as Exit (125's level map detaches its pooled items so).</summary>
+        Gracefully = Exit,
+        /// <summary>Disposed with its removal, as Dispose (125's level map popup).</summary>
+        DisposeAndRemove = Dispose
     }
 }

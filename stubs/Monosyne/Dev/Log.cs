@@ -27,5 +27,7 @@ namespace Monosyne.Dev
 
         /// <summary>An engine information message, through the handler the app set.</summary>
         public static void Info(string message) => Handler?.Write("INFO {0}", message);
+
+        public static void Warning(string message) => Handler?.Write("WARNING {0}", message);
     }
 }

@@ -36,6 +36,13 @@ namespace Monosyne.Models
 
         public float Angle { get; set; }
 
+        /// <summary>The angle, by the name the views set it under (radians, as Angle).</summary>
+        public float AngleInRadians
+        {
+            get => Angle;
+            set => Angle = value;
+        }
+
         /// <summary>The colour the node is tinted with (opaque white: none).</summary>
         public Color Color { get; set; } = new Color(new ColorF(1f, 1f, 1f, 1f));
 

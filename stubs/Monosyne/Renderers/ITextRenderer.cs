@@ -27,10 +27,15 @@ namespace Monosyne.Renderers
 
         /// <summary>The glyphs of the font it draws with.</summary>
         Monosyne.Glyph.AbstractGlyphMap GlyphMap { get; set; }
+
+        /// <summary>How the text fills its box (only kept).</summary>
+        StretchMode StretchMode { get; set; }
     }
 
     public class TextRenderer : ITextRenderer
     {
+        public StretchMode StretchMode { get; set; }
+
         private string _text = string.Empty;
         private int _maxLength;
 

@@ -44,9 +44,9 @@ namespace BRITEVEX.LevelMap.Commands
             // back to the new feature popup, which needs its customizer to support popup content.
             switch (rewardType)
             {
-                case LevelMapRewardType.OPEN_MACHINES:
+                case LevelMapRewardType.OpenMachines:
                     return StartOpenMachinesAchieving(parentController, milestoneModel);
-                case LevelMapRewardType.SURPRISE_GIFT:
+                case LevelMapRewardType.SurpriseGift:
                     return StartSurpriseGiftAchieving(parentController, milestoneModel);
                 default:
                     return StartNewFeaturePresentation(parentController, milestoneModel);

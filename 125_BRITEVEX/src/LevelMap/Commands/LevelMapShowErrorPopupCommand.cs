@@ -45,7 +45,7 @@ namespace BRITEVEX.LevelMap.Commands
         popup.Dispose();
         return;
       }
-      await viewContext.Show<Unit, AbstractNode>(popup, token);
+      await viewContext.Show(popup, token);
     }
 
     /// <summary>

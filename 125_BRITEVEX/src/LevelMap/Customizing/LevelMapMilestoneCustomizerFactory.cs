@@ -17,20 +17,20 @@ namespace BRITEVEX.LevelMap.Customizing
             // here.
             _classMap = new Dictionary<string, ILevelMapMilestoneCustomizer>(LevelMapRewardType.RewardTypesList.Count)
             {
-                {LevelMapRewardType.OPEN_MACHINES, new LevelMapOpenMachinesCustomizer()},
-                {LevelMapRewardType.BALLINKO, new LevelMapBallinkoCustomizer()},
-                {LevelMapRewardType.COINS, new LevelMapCoinsCustomizer()},
-                {LevelMapRewardType.OPEN_PIGGY, new LevelMapOpenPiggyCustomizer()},
-                {LevelMapRewardType.FREE_PIGGY, new LevelMapFreePiggyCustomizer()},
-                {LevelMapRewardType.OPEN_ALBUM, new LevelMapOpenAlbumCustomizer()},
-                {LevelMapRewardType.GAME_MANIA, new LevelMapGameManiaCustomizer()},
-                {LevelMapRewardType.LEVEL_BOOM_BOOSTER, new LevelMapLevelBoomCustomizer()},
-                {LevelMapRewardType.DOUBLE_XP, new LevelMapDoubleXpCustomizer()},
-                {LevelMapRewardType.OPEN_CLANS, new LevelMapOpenClansCustomizer()},
-                {LevelMapRewardType.GEMS, new LevelMapGemsCustomizer()},
-                {LevelMapRewardType.CLUB_POINTS, new LevelMapClubPointsCustomizer()},
-                {LevelMapRewardType.SURPRISE_GIFT, new LevelMapSurpriseGiftCustomizer()},
-                {LevelMapRewardType.FINISH_MAP, new LevelMapFinishMapCustomizer()},
+                {LevelMapRewardType.OpenMachines, new LevelMapOpenMachinesCustomizer()},
+                {LevelMapRewardType.Ballinko, new LevelMapBallinkoCustomizer()},
+                {LevelMapRewardType.Coins, new LevelMapCoinsCustomizer()},
+                {LevelMapRewardType.OpenPiggy, new LevelMapOpenPiggyCustomizer()},
+                {LevelMapRewardType.FreePiggy, new LevelMapFreePiggyCustomizer()},
+                {LevelMapRewardType.OpenAlbum, new LevelMapOpenAlbumCustomizer()},
+                {LevelMapRewardType.GameMania, new LevelMapGameManiaCustomizer()},
+                {LevelMapRewardType.LevelBoomBooster, new LevelMapLevelBoomCustomizer()},
+                {LevelMapRewardType.DoubleXp, new LevelMapDoubleXpCustomizer()},
+                {LevelMapRewardType.OpenClans, new LevelMapOpenClansCustomizer()},
+                {LevelMapRewardType.Gems, new LevelMapGemsCustomizer()},
+                {LevelMapRewardType.ClubPoints, new LevelMapClubPointsCustomizer()},
+                {LevelMapRewardType.SurpriseGift, new LevelMapSurpriseGiftCustomizer()},
+                {LevelMapRewardType.FinishMap, new LevelMapFinishMapCustomizer()},
             };
         }
 

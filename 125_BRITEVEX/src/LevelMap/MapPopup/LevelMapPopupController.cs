@@ -135,7 +135,7 @@ namespace BRITEVEX.LevelMap.MapPopup
             // whether the map is in its finish state.
             if (!popupModel.IsFinishState)
             {
-                _presenterFactory.CreateWithParameters<LevelMapPopupSlotoCityPresenter, ILevelMapPopup>(_popupView, popupModel);
+                _presenterFactory.CreateWithParameters<LevelMapPopupEvteriaCityPresenter, ILevelMapPopup>(_popupView, popupModel);
             }
             else
             { 

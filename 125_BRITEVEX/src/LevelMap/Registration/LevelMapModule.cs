@@ -206,7 +206,7 @@ namespace BRITEVEX.LevelMap.Registration
             builder.RegisterType<LevelMapPopupBehaviourPresenter>()
                    .ExternallyOwned();
 
-            builder.RegisterType<LevelMapPopupSlotoCityPresenter>()
+            builder.RegisterType<LevelMapPopupEvteriaCityPresenter>()
                    .ExternallyOwned();
 
             builder.RegisterType<LevelMapPopupAvatarPresenter>()
@@ -254,7 +254,7 @@ namespace BRITEVEX.LevelMap.Registration
             builder.RegisterType<LevelMapOpenPiggyRewardCollector>()
                 .As<ILevelMapRewardCollector>()
                 .ExternallyOwned();
-            builder.RegisterType<LevelMapSlotoClubRewardCollector>()
+            builder.RegisterType<LevelMapEvteriaClubRewardCollector>()
                 .As<ILevelMapRewardCollector>()
                 .ExternallyOwned();
             builder.RegisterType<LevelMapSurpriseGiftRewardCollector>()

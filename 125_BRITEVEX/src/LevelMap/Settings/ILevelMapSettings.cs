@@ -1,4 +1,5 @@
 using SF.Common;
+using SF.Common.Settings;
 
 namespace BRITEVEX.LevelMap.Settings
 {

@@ -20,7 +20,7 @@ namespace BRITEVEX.LevelMap.SurpriseGift
 				{LevelMapSkuId.Coins, new LevelMapCoinsGiftCustomizer()},
 				{LevelMapSkuId.Gems, new LevelMapGemsGiftCustomizer()},
 				{LevelMapSkuId.StarDice, new LevelMapStarDiceGiftCustomizer()},
-				{LevelMapSkuId.SlotoCards, new LevelMapSlotoCardsGiftCustomizer()},
+				{LevelMapSkuId.SlotoCards, new LevelMapEvteriaCardsGiftCustomizer()},
 				{LevelMapSkuId.Promo, new LevelMapTurboBusterGiftCustomizer()},
 			};
 		}

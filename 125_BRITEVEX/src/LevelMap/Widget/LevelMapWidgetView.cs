@@ -7,6 +7,7 @@ using Monosyne.Ext.Utils;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Monosyne.Widgets;
+using Monosyne.Events;
 using SF.Common;
 using SF.Common.UI;
 using BRITEVEX.Widgets.API;

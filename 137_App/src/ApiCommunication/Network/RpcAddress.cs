@@ -34,6 +34,13 @@ namespace ApiCommunication.Network
             Headers = headers;
         }
 
+        /// <summary>The address with its HTTP verb named as method (125's level map collect call).</summary>
+        public RpcAddress(IServerCommunicator serverCommunicator, string MethodPath, HttpMethod method,
+            RequestPlacement placement = RequestPlacement.Body)
+            : this(serverCommunicator, MethodPath, placement, method)
+        {
+        }
+
         public IServerCommunicator ServerCommunicator { get; }
 
         public string RpcMethod { get; }

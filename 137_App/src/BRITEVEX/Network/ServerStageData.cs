@@ -118,10 +118,11 @@ namespace BRITEVEX.Network
             { "stage_data:game_tokens_path", ServerCommunicator.GameTokens },
             // The machine playlists service (125/MachinePlaylists builds its communicator from this key; not in UriResolver).
             { "stage_data:machine_playlists_service_path", ServerCommunicator.MachinePlaylists },
-            // The timed events' services (044's communal jackpot, 125's level rush and daily treats; not in UriResolver).
+            // The timed events' services (044's communal jackpot, 125's level rush, daily treats and level map; not in UriResolver).
             { "stage_data:communal_jackpot_service_path", ServerCommunicator.CommunalJackpot },
             { "stage_data:level_rush_service_path", ServerCommunicator.LevelRush },
             { "stage_data:daily_treats_service_path", ServerCommunicator.DailyTreats },
+            { "stage_data:level_map_service_path", ServerCommunicator.LevelMap },
         };
 
         public static void Apply(DynamicConfigStore dynamicConfig, ApplicationSettingsProvider settings)

@@ -37,6 +37,14 @@ namespace BRITEVEX.AutofacExtensions.Controllers
             return result.IsCompleted ? result.Value : default(TResult);
         }
 
+        /// <summary>As Run with a parent named by its contract (every controller here is a ControllerBase).</summary>
+        public Task<TResult> Run<TController, TParam, TResult>(IControllerBase parent, TParam parameter, System.Action<TController> setup,
+            IViewContext lockedContext, IViewContext viewContext = null, CancellationToken cancellationToken = default(CancellationToken))
+            where TController : ControllerWithResultBase<TResult>
+        {
+            return Run<TController, TParam, TResult>((ControllerBase)parent, parameter, setup, lockedContext, viewContext, cancellationToken);
+        }
+
         public async Task<TResult> Run<TController, TResult>(ControllerBase parent, System.Action<TController> setup, object parameter = null,
             IViewContext viewContext = null, CancellationToken cancellationToken = default(CancellationToken))
             where TController : ControllerWithResultBase<TResult>

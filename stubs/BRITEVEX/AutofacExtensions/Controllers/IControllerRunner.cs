@@ -25,6 +25,11 @@ namespace BRITEVEX.AutofacExtensions.Controllers
             where TController : ControllerWithResultBase<TResult>;
 
         /// <summary>The same, the controller set up by the action before it starts.</summary>
+        /// <summary>As Run with a parent named by its contract.</summary>
+        Task<TResult> Run<TController, TParam, TResult>(IControllerBase parent, TParam parameter, System.Action<TController> setup,
+            IViewContext lockedContext, IViewContext viewContext = null, CancellationToken cancellationToken = default(CancellationToken))
+            where TController : ControllerWithResultBase<TResult>;
+
         Task<TResult> Run<TController, TResult>(ControllerBase parent, System.Action<TController> setup, object parameter = null,
             IViewContext viewContext = null, CancellationToken cancellationToken = default(CancellationToken))
             where TController : ControllerWithResultBase<TResult>;

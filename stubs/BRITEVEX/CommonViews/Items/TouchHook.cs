@@ -24,6 +24,20 @@ namespace BRITEVEX.CommonViews.Items
 
         public delegate TouchHook Factory(string id, AbstractNode rootNode = null);
 
+        /// <summary>A hook made and added at once; the task completes (and the hook goes) on the first touch it is told of.</summary>
+        public static System.Threading.Tasks.Task Apply(string id, Factory factory, SF.Common.ExclusivityState exclusivity = default)
+        {
+            var hook = factory(id);
+            var done = new System.Threading.Tasks.TaskCompletionSource<bool>();
+            hook.Canceled += () =>
+            {
+                hook.Dispose();
+                done.TrySetResult(true);
+            };
+            hook.Add();
+            return done.Task;
+        }
+
         public event Action Canceled;
 
         /// <summary>Puts the hook on the screen's input (once, however often it is added); a disposed hook stays off.</summary>

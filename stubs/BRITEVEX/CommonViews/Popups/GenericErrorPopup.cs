@@ -27,6 +27,9 @@ namespace BRITEVEX.CommonViews.Popups
 
         public BitmapTextNode Message { get; private set; }
 
+        /// <summary>The message line, by the name the level map's error command reads it under.</summary>
+        public BitmapTextNode _line1Txt => Message;
+
         public GenericErrorPopup SomethingWentWrong() => With("Oops!", BRITEVEX.TextResources.AppResources.SomethingWentWrong);
 
         public GenericErrorPopup PleaseTryAgainLater() => With("Oops!", "Something went wrong. Please try again later.");

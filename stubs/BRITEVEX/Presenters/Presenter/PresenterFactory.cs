@@ -75,6 +75,15 @@ namespace BRITEVEX.Presenters.Presenter
             return _scope.Resolve<TPresenter>(new TypedParameter(typeof(PresenterParameters), new PresenterParameters(view)));
         }
 
+        public TPresenter CreateWithParameters<TPresenter, TView>(TView view, params object[] parameters)
+            where TPresenter : class
+            where TView : class, IPresenterView
+        {
+            return _scope.Resolve<TPresenter>(parameters
+                .Select(p => (Parameter)new TypedParameter(p.GetType(), p))
+                .Prepend(new TypedParameter(typeof(PresenterParameters), new PresenterParameters(view))));
+        }
+
         private async Task<TPresenter> Create<TPresenter, TView>(CancellationToken cancellationToken, bool initialize, params Parameter[] parameters)
             where TPresenter : class
             where TView : class, IPresenterView

@@ -134,6 +134,12 @@ namespace Monosyne.Scene.V3
         /// <summary>One update of the node against the given parent transform.</summary>
         public virtual void Update(GameTime time, TransformModel parentTransform, ModelCollection models)
         {
+            Update(time, parentTransform, (AbstractModel[])null);
+        }
+
+        /// <summary>The same update, in the form that carries the custom models as an array (what views override).</summary>
+        public virtual void Update(GameTime time, TransformModel parentTransform, AbstractModel[] customModels)
+        {
             TransformModel.CalculateWorldParams(parentTransform);
         }
 

@@ -16,6 +16,10 @@ namespace Monosyne.Scene.V3
         {
         }
 
+        /// <summary>The scene's named actions of the control (a placeholder scene has none).</summary>
+        public System.Collections.Generic.IDictionary<string, Monosyne.Actions.AbstractAction> Actions { get; } =
+            new System.Collections.Generic.Dictionary<string, Monosyne.Actions.AbstractAction>();
+
         /// <summary>Made on first use; a placeholder control's machine has every state it is asked for.</summary>
         public BaseState StateMachine =>
             _stateMachine ?? (_stateMachine = new BaseState(Id, Game?.FramePulse) { IsPlaceholder = IsPlaceholder });

@@ -58,6 +58,13 @@ namespace SF.Common.UI
             set => _version = value;
         }
 
+        /// <summary>The scene version, by the name callers set it under.</summary>
+        public SceneVersion SceneVersion
+        {
+            get => _version;
+            set => _version = value;
+        }
+
         /// <summary>How the control is put together from its scene (the stand-in scenes are all built alike).</summary>
         public ScreenConstructor Constructor { get; set; }
     }

@@ -90,6 +90,11 @@ namespace SF.Common.UI
         SpriteFactory,
         UpperScreen,
         Self,
-        ProtoMenu
+        ProtoMenu,
+        OnDemand,
+        ContentBased,
+        IsolatedView,
+        BaseScreen,
+        CreateWidget
     }
 }

@@ -22,5 +22,9 @@ namespace SF.Common.Utils
             var cut = Math.Truncate(scaled * factor) / factor;
             return cut.ToString("0." + new string('#', Math.Max(0, digitsAfterComa)), CultureInfo.InvariantCulture) + Suffixes[scale];
         }
+
+        /// <summary>As ToShorthandStringWithFractional: the fraction is already shown with the fewest places it needs.</summary>
+        public static string ToShorthandStringWithSmallestFractional(this double value, int startAt, int digitsAfterComa) =>
+            ToShorthandStringWithFractional(value, startAt, digitsAfterComa);
     }
 }

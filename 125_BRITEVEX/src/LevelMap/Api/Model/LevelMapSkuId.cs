@@ -67,6 +67,13 @@ namespace BRITEVEX.LevelMap.Api.Model
         OpenMachines = 200028,
         OpenAlbum = 11002 ,
         OpenClans = 11003 ,
-        OpenPiggy = 11004
+        OpenPiggy = 11004,
+
+        /// <summary>
+        /// Pachinko boosters the surprise gift names; no product identifier for them stands in the tree, so they
+        /// take values no server id has.
+        /// </summary>
+        InstantBallinkoBoards = -2,
+        DoubleIncomeBallinko = -3
     }
 }

@@ -29,7 +29,7 @@ namespace BRITEVEX.LevelMap.Customizing.Customizer
             if (clubPointsData == null)
             {
                 throw new InvalidDataException(
-                    $"Milestone with reward type \"{LevelMapRewardType.CLUB_POINTS}\" DOESN'T CONTAIN valid sku data.");
+                    $"Milestone with reward type \"{LevelMapRewardType.ClubPoints}\" DOESN'T CONTAIN valid sku data.");
             }
 
             // The amount is shown comma separated, for example 12,500.

@@ -27,7 +27,7 @@ namespace BRITEVEX.LevelMap.FeaturesManagement.Collector
         {
             // The feature is activated before the board is played. A cancellation in between skips
             // playing.
-            await ActivateFeatureBySegments(token, GameFeature.PachinkoComponent);
+            await ActivateFeatureBySegments(token, GameFeature.Pachinko);
             if (token.IsCancellationRequested)
             {
                 return;

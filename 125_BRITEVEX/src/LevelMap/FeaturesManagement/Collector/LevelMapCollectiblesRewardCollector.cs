@@ -26,9 +26,9 @@ namespace BRITEVEX.LevelMap.FeaturesManagement.Collector
         {
             // Activates both card segments along with the feature string, and stops before opening
             // the gallery if cancelled.
-            await ActivateFeature(new[] { GameFeature.EvteriaCardsV2, GameFeature.EvteriaCardsV2_Hard }, new[]
+            await ActivateFeature(new[] { GameFeature.SlotoCardsV2, GameFeature.SlotoCardsV2_Hard }, new[]
             {
-                GameFeatureString.EvteriaCardsV2.Id
+                GameFeatureString.SlotoCardsV2.Id
             }, token);
             if (token.IsCancellationRequested)
             {

@@ -31,7 +31,7 @@ namespace BRITEVEX.LevelMap.FeaturesManagement.Collector
 		/// </summary>
 		public override async Task BeforeCollectionFlow(CancellationToken token)
 		{
-			await ActivateFeatureBySegments(token, GameFeature.Unscheduled_EvteriaClub);
+			await ActivateFeatureBySegments(token, GameFeature.Unscheduled_SlotoClub);
 			if (_evteriaClubProvider.IsEmpty && !token.IsCancellationRequested)
 			{
 				var evteriaClubModel = await CommandFactory.Get<InitEvteriaClubModelRepositoryCommand>().Execute();

@@ -22,6 +22,6 @@ namespace BRITEVEX.LevelMap.FeaturesManagement.Collector
         /// </summary>
         public override Task AfterCollectionFlow(IControllerBase controller, LevelMapRewardModel[] rewards, CancellationToken token) =>
             ActivateFeatureBySegments(token,
-	            GameFeature.Shop_Evteria_Gold_Coin_Store_Packages);
+	            GameFeature.Shop_Sloto_Gold_Coin_Store_Packages);
     }
 }

@@ -38,8 +38,8 @@ namespace BRITEVEX.LevelMap.MapPopup.ItemsProduction
 		public ILevelMapScrollContainer CreateContainer() => _scenesFactory.CreateContainer();
 
 		private async Task<ILevelMapItem> CreateItemGeneric<TPresenter, TView>(Func<CancellationToken, Task<TView>> factory, CancellationToken token)
-			where TPresenter : ILevelMapItem
-			where TView : IPresenterView
+			where TPresenter : class, ILevelMapItem
+			where TView : class, IPresenterView
 		{
 			TView view = await factory(token);
 

@@ -41,7 +41,7 @@ namespace BRITEVEX.LevelMap.MapPopup.ItemsProduction
 
             foreach (LevelMapLevelType itemType in values)
             {
-                if (itemType == LevelMapLevelType.None)
+                if (itemType == LevelMapLevelType.Unknown)
                 {
                     continue;
                 }

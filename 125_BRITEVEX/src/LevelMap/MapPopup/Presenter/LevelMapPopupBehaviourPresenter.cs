@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using SF.Common;
+using SF.Common.Settings;
 using BRITEVEX.LevelMap.MapPopup.Contract;
 using BRITEVEX.LevelMap.MapPopup.Helper;
 using BRITEVEX.LevelMap.MapPopup.Scenario;
@@ -86,7 +87,7 @@ namespace BRITEVEX.LevelMap.MapPopup.Presenter
 			
 			if (_popupModel.IsFinishState == false)
 			{
-				scenarios.Add(new LevelMapEvteriaCityScenario(_popupModel, View, isTutorialFinished));
+				scenarios.Add(new LevelMapSlotoCityScenario(_popupModel, View, isTutorialFinished));
 			}
 
 			if (isTutorialFinished == false)

@@ -7,7 +7,7 @@ using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.LevelMap.MapPopup.Presenter
 {
-	public class LevelMapPopupEvteriaCityPresenter : PresenterBase<ILevelMapEvteriaCityPresenterView>, ILevelMapPopupUpdateFrameListener
+	public class LevelMapPopupEvteriaCityPresenter : PresenterBase<ILevelMapSlotoCityPresenterView>, ILevelMapPopupUpdateFrameListener
 	{
 		private readonly LevelMapPopupViewModel _popupViewModel;
 		private readonly SegmentedBezierCurve _curveModel;
@@ -33,13 +33,13 @@ namespace BRITEVEX.LevelMap.MapPopup.Presenter
 
 			if (_curveModel.TryFindSegment(location, ref targetSegment))
 			{
-				View.EvteriaCityVisible = true;
-				View.EvteriaCityAngle = _curveModel.CalculateAngle(targetSegment, location);
-				View.EvteriaCityPosition = _curveModel.CalculatePosition(targetSegment, location);
+				View.SlotoCityVisible = true;
+				View.SlotoCityAngle = _curveModel.CalculateAngle(targetSegment, location);
+				View.SlotoCityPosition = _curveModel.CalculatePosition(targetSegment, location);
 			}
 			else
 			{
-				View.EvteriaCityVisible = false;
+				View.SlotoCityVisible = false;
 			}
 		}
 	}

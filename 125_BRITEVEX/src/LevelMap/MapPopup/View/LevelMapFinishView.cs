@@ -1,4 +1,5 @@
 using Core.Machine;
+using Monosyne.MVC;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;

@@ -6,7 +6,8 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Monosyne.Utils;
 using SF.Common.UI;
-using BRITEVEX.CommonViews.Items.TouchHook;
+using BRITEVEX.CommonViews.Items;
+using ContentSystem.Scenes;
 using BRITEVEX.LevelMap.MapPopup.Contract;
 using BRITEVEX.LevelMap.MapPopup.ViewModel;
 

@@ -1,3 +1,4 @@
+using Monosyne;
 using System;
 using ContentSystem.Scenes;
 using Monosyne.Scene.V3;

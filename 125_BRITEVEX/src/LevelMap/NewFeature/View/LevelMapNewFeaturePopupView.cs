@@ -111,7 +111,7 @@ namespace BRITEVEX.LevelMap.NewFeature.View
             _btnClose.Clicked += OnCloseClicked;
             // Unsubscribing is handed to the popup's owned disposables, so the button handlers are
             // detached when the view is disposed.
-            AddOwnership(new Monosyne.Utils.DisposableSource(() =>
+            AddOwnership(new Monosyne.MVC.DisposableSource(() =>
                                                              {
                                                                  _btnCollect.Clicked -= OnCollectClicked;
                                                                  _btnClose.Clicked -= OnCloseClicked;

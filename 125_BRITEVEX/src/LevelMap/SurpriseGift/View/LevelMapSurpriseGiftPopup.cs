@@ -1,4 +1,5 @@
 using System;
+using Monosyne.MVC;
 using Monosyne;
 using Monosyne.Components;
 using Monosyne.Content;

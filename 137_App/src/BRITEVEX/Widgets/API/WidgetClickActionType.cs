@@ -9,6 +9,8 @@ namespace BRITEVEX.Widgets.API
         WidgetOnly,
         LeftPanelOpening,
         /// <summary>The click does nothing of its own (123's bingo widget opens its board itself).</summary>
-        None
+        None,
+        /// <summary>The click opens the feature and the widget acts on it too (125's level map widget).</summary>
+        Both
     }
 }

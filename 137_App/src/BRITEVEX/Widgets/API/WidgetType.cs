@@ -22,5 +22,6 @@ namespace BRITEVEX.Widgets.API
         /// <summary>The card bingo widget (123's SlotoCardsBingo), and the badge kind its listener looks for.</summary>
         SlotoCardsBingo,
         SlotoBingoBadge,
+        LevelMap,
     }
 }

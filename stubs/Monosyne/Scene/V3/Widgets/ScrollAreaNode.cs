@@ -18,10 +18,29 @@ namespace Monosyne.Scene.V3.Widgets
             ViewportSize = viewportSize;
         }
 
+        /// <summary>An area over content of the size given.</summary>
+        public ScrollAreaNode(Game game, Size contentSize) : this(game, (DataViewBinding)null)
+        {
+            ContentSize = contentSize;
+        }
+
         /// <summary>How a scroll to an offset plays.</summary>
         public InterpolateScrollToBehavior ScrollToBehaviour { get; set; } = new InterpolateScrollToBehavior();
 
         /// <summary>The node scrolled in the area.</summary>
         public void AddContent(AbstractNode content) => AddChild(content);
+
+        /// <summary>A disabled area takes no touches.</summary>
+        public bool Disabled { get; set; }
+
+        /// <summary>A touch on the area (the widget is none: the area is not a widget node here).</summary>
+        public event System.Action<WidgetNode, Monosyne.Events.AbstractTouchEvent> TouchEvent;
+
+        /// <summary>A touch on the area, as the engine hands it on (none while disabled).</summary>
+        public void Touch(Monosyne.Events.AbstractTouchEvent touchEvent)
+        {
+            if (!Disabled)
+                TouchEvent?.Invoke(null, touchEvent);
+        }
     }
 }

@@ -1,6 +1,6 @@
 using System;
 using Monosyne;
-using Scene.V3.Components;
+using Monosyne.Scene.V3.Components;
 using BRITEVEX.LevelMap.MapPopup.Contract;
 using BRITEVEX.LevelMap.MapPopup.ViewModel;
 using BRITEVEX.Presenters.Presenter;

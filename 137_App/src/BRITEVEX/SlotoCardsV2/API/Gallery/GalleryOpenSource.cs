@@ -7,5 +7,6 @@ namespace BRITEVEX.SlotoCardsV2.API.Gallery
     {
         Unknown = 0,
         AlbumRecompletion,
+        LevelMapRewards,
     }
 }

@@ -15,6 +15,8 @@ namespace BRITEVEX.UserBonuses.API.Model.Dto
 
     public class UserBonusSkuDataDto
     {
+        /// <summary>The ids of the machines a bonus opens (125's level map open-machines reward).</summary>
+        public int[] machines;
         public double amount;
         public long duration;
         public string machineName;

@@ -1,0 +1,14 @@
+// The program's own contract: where the level map popup was opened from (the "LevelMap"/OpenLevelMap payload, read by its analytics).
+namespace BRITEVEX.LevelMap.API
+{
+    public enum LevelMapOpenSource
+    {
+        Widget,
+        LobbyIcon,
+        ReachingMilestone,
+        Restoring,
+        Complete,
+        /// <summary>The widget's name for a restored map, as the analytics read it.</summary>
+        Restore = Restoring
+    }
+}

@@ -1,0 +1,11 @@
+// Stand-in for the Monosyne engine's ways a sprite fills its size (Monosyne.Renderers.StretchMode).
+namespace Monosyne.Renderers
+{
+    public enum StretchMode
+    {
+        Fill,
+        AspectFill,
+        /// <summary>A text kept on one line (125's level map error popup).</summary>
+        SingleLine,
+    }
+}

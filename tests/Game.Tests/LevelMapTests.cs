@@ -1,0 +1,91 @@
+using System;
+using System.IO;
+using System.Threading.Tasks;
+using Autofac;
+using BRITEVEX.CommonViews.Popups;
+using BRITEVEX.LevelMap.API;
+using BRITEVEX.Orchestrator.Registration;
+using BRITEVEX.Segmentation.API;
+using EventBus;
+using EventBus.Extensions;
+using Monosyne.Scene.V3;
+using Server;
+using SF.Common.View;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// 125's level map in the started program, started by its feature starter in the signed-in session of a player for
+    /// whom the level map is on: its availability, as the server's claim of the player's map gives it, told on a ping;
+    /// without an active map, a request to open it refused with an error.
+    /// </summary>
+    [Collection("App")]
+    public sealed class LevelMapTests : IDisposable
+    {
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "level-map-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly GameServerStandIn _server = GameServerStandIn.Start();
+        private readonly TestApp _app;
+        private ILifetimeScope _session;
+
+        public LevelMapTests()
+        {
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.LevelMap", "BRITEVEX.CommonViews.Popups");
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
+            _app = TestApp.Start();
+        }
+
+        private async Task EnterTheLobby(bool claimed)
+        {
+            _server.Store("level_map/map/claim", claimed ? "{\"active\":true}" : "{\"active\":false}");
+            _session = await FeatureLogin.LogIn(_app, _server, GameFeatureString.LevelMap);
+        }
+
+        private ContainerNode Screen => ((ViewContext)_app.Resolve<IModulesOrchestrator>().RootViewContext).View;
+
+        private T Find<T>(string id = null) where T : AbstractNode => _app.Host.Run(() => FeatureLogin.Find<T>(Screen, id));
+
+        private bool? PingAvailability()
+        {
+            bool? available = null;
+            var bus = _session.Resolve<IEventBusService>();
+            using var subscription = bus.Subscribe<bool>("LevelMap", "LevelMapAvailabilityChanged", a => available = a);
+            _app.Host.Run(() => bus.PublishSimple("LevelMap", "PingLevelMapAvailability"));
+            return available;
+        }
+
+        [Fact]
+        public async Task APingTellsTheMapAvailableOnceTheServerClaimsIt()
+        {
+            await EnterTheLobby(claimed: true);
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("level_map/map/claim").Count > 0);
+
+            FeatureLogin.WaitUntil(() => PingAvailability() == true);
+        }
+
+        [Fact]
+        public async Task WithoutAnActiveMapOpeningItShowsAnErrorAndAPingTellsItUnavailable()
+        {
+            await EnterTheLobby(claimed: false);
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("level_map/map/claim").Count > 0);
+
+            _app.Host.Run(() => _session.Resolve<IEventBusService>().Publish("LevelMap", "OpenLevelMap", LevelMapOpenSource.LobbyIcon));
+
+            FeatureLogin.WaitUntil(() => Find<GenericErrorPopup>() != null);
+            Assert.Empty(_server.RequestsTo("level_map/map"));
+            Assert.False(PingAvailability());
+        }
+
+        public void Dispose()
+        {
+            if (_session != null)
+                _app.Host.Run(() => _session.Dispose());
+            _app.Dispose();
+            _server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+            try { Directory.Delete(_root, true); } catch (IOException) { }
+        }
+    }
+}
