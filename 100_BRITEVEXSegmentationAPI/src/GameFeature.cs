@@ -340,6 +340,15 @@ namespace BRITEVEX.Segmentation.API
         /// </summary>
         StampCardIcon = 1691,
         PaymentPageFaceliftInfoButton = 1692,
+        /// <summary>
+        /// The level map's rewards (125) name these: the hard album, the clans and jackpot arenas, the club outside its
+        /// schedule and the gold coin store packages; their ids are not in the tree: numbered from 1711, where no other id is.
+        /// </summary>
+        SlotoCardsV2_Hard = 1711,
+        Minigames_ClansArena = 1712,
+        Minigames_JackpotArena = 1713,
+        Unscheduled_SlotoClub = 1714,
+        Shop_Sloto_Gold_Coin_Store_Packages = 1715,
         CollectiblesFTUE = 1323670,
         /// <summary>
         /// Every value must fit in int, the enum's underlying type.

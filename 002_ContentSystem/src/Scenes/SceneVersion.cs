@@ -35,6 +35,7 @@ namespace ContentSystem.Scenes
 		Scenes,
 		First,
 		V_1 = V1,
-		Version2 = V2
+		Version2 = V2,
+		Version_1 = V1
 	}
 }

@@ -42,6 +42,10 @@ namespace Monosyne.Components
         DisposeChildren = Dispose,
         /// <summary>Only taken out of its parent, not disposed (084's video moved between items).</summary>
         JustRemove = DoNotDispose,
-        DetachAndDispose
+        DetachAndDispose,
+        /// <summary>Taken out and deinitialized, as Exit (125's level map detaches its pooled items so).</summary>
+        Gracefully = Exit,
+        /// <summary>Disposed with its removal, as Dispose (125's level map popup).</summary>
+        DisposeAndRemove = Dispose
     }
 }

@@ -30,10 +30,14 @@ namespace Monosyne.Renderers
 
         /// <summary>The size the text is drawn at (nothing is drawn here: the size of its bounds).</summary>
         void GetDrawingSize(out Size size);
+        /// <summary>How the text fills its box (only kept).</summary>
+        StretchMode StretchMode { get; set; }
     }
 
     public class TextRenderer : ITextRenderer
     {
+        public StretchMode StretchMode { get; set; }
+
         private string _text = string.Empty;
         private int _maxLength;
 

@@ -7,6 +7,8 @@ namespace Monosyne.Renderers
         Fill,
         AspectFill,
         Uniform,
-        UniformToFill
+        UniformToFill,
+        /// <summary>A text kept on one line (125's level map error popup).</summary>
+        SingleLine
     }
 }

@@ -93,6 +93,11 @@ namespace SF.Common.UI
         ProtoMenu,
         v300,
         CenteredIn1024x768,
-        SceneObjectAndContentManager
+        SceneObjectAndContentManager,
+        OnDemand,
+        ContentBased,
+        IsolatedView,
+        BaseScreen,
+        CreateWidget
     }
 }
