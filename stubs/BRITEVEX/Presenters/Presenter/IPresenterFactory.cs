@@ -42,10 +42,5 @@ namespace BRITEVEX.Presenters.Presenter
         TPresenter Create<TPresenter, TView>(TView view)
             where TPresenter : class
             where TView : class, IPresenterView;
-
-        /// <summary>The presenter over a view that is already there, with its own parameters (each matched by its type).</summary>
-        TPresenter CreateWithParameters<TPresenter, TView>(TView view, params object[] parameters)
-            where TPresenter : class
-            where TView : class, IPresenterView;
     }
 }

@@ -23,12 +23,6 @@ namespace Monosyne.Scene.V3.Widgets
             ViewportSize = viewportSize;
         }
 
-        /// <summary>An area over content of the size given.</summary>
-        public ScrollAreaNode(Game game, Size contentSize) : this(game, (DataViewBinding)null)
-        {
-            ContentSize = contentSize;
-        }
-
         /// <summary>How a scroll to an offset plays.</summary>
         public InterpolateScrollToBehavior ScrollToBehaviour { get; set; } = new InterpolateScrollToBehavior();
 
