@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.PiggyBank.API.Command;
 using BRITEVEX.PiggyBank.API.Model;
-using SM.UserProfile.Common.Logger;
 using BRITEVEX.Utils.Logger;
 using SF.Common.UI;
 

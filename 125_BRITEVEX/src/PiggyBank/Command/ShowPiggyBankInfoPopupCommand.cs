@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using SM.UserProfile.Common.Logger;
 using BRITEVEX.Utils.Logger;
 using BRITEVEX.AutofacExtensions.Controllers;
 using BRITEVEX.PiggyBank.API.Command;

@@ -98,6 +98,8 @@ namespace SF.Common.UI
         ContentBased,
         IsolatedView,
         BaseScreen,
-        CreateWidget
+        CreateWidget,
+        CONTROL,
+        Canvas3D2D
     }
 }

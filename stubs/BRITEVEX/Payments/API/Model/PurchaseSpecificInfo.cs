@@ -5,5 +5,6 @@ namespace BRITEVEX.Payments.API.Model
     public class PurchaseSpecificInfo
     {
         public long paymentQuantity;
+        public double coinsAdded;
     }
 }

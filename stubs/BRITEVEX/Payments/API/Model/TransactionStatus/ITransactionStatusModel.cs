@@ -5,5 +5,11 @@ namespace BRITEVEX.Payments.API.Model.TransactionStatus
     public interface ITransactionStatusModel
     {
         string TransactionTicket { get; }
+
+        /// <summary>What the purchase cost.</summary>
+        double Cost { get; }
+
+        /// <summary>How much of the goods the purchase gave.</summary>
+        PurchaseSpecificInfo PurchaseSpecificInfo { get; }
     }
 }
