@@ -6,6 +6,7 @@ using Core.Utils;
 using Monosyne;
 using Monosyne.Ext;
 using Monosyne.Ext.Utils;
+using Monosyne.Scene.V3;
 using SF.Common.Network;
 using SF.Common.UI;
 using SF.Common.UI.Controls.V3;

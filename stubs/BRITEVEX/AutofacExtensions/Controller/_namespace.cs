@@ -1,4 +1,0 @@
-// Stand-in for the BRITEVEX.AutofacExtensions.Controller namespace, which 125/PiggyBank imports; no type of it is used there.
-namespace BRITEVEX.AutofacExtensions.Controller
-{
-}
