@@ -8,7 +8,6 @@ using Monosyne;
 using Monosyne.Components;
 using Monosyne.Scene.V3;
 using BRITEVEX.AutofacExtensions;
-using BRITEVEX.Shared.Audio;
 using BRITEVEX.BoardGame.Builder;
 using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Segmentation.API;

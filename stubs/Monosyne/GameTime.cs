@@ -3,6 +3,17 @@ namespace Monosyne
 {
     public class GameTime
     {
+        public GameTime()
+        {
+        }
+
+        /// <summary>A clock at the given frame, time since launch and time of the last frame.</summary>
+        public GameTime(long frame, System.TimeSpan totalTime, System.TimeSpan elapsedTime)
+        {
+            TotalMilliseconds = totalTime.TotalMilliseconds;
+            ElapsedMilliseconds = (float)elapsedTime.TotalMilliseconds;
+        }
+
         public double TotalMilliseconds { get; private set; }
 
         public float ElapsedMilliseconds { get; private set; }

@@ -28,7 +28,9 @@ namespace Monosyne
             /// <summary>Every interval until stopped, as Repeating (125's farm map idle animations).</summary>
             Looping = Repeating,
             /// <summary>Once, as OneShot (125's level map widget tooltip).</summary>
-            Discrete = OneShot
+            Discrete = OneShot,
+            /// <summary>Once, as OneShot (103's save tooltip hiding).</summary>
+            Once = OneShot
         }
 
         private readonly IFramePulse _framePulse;
@@ -59,6 +61,11 @@ namespace Monosyne
         private int _generation;
 
         public GameTimer(float intervalMs, TimerMode mode) : this((int)intervalMs, mode)
+        {
+        }
+
+        /// <summary>A timer that fires every interval until stopped (103's dice timer ticker).</summary>
+        public GameTimer(int intervalMs) : this(intervalMs, TimerMode.Periodic)
         {
         }
 

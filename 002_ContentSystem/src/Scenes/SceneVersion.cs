@@ -36,6 +36,7 @@ namespace ContentSystem.Scenes
 		First,
 		V_1 = V1,
 		Version2 = V2,
-		Version_1 = V1
+		Version_1 = V1,
+		v16_10_a
 	}
 }

@@ -46,6 +46,10 @@ namespace Monosyne.Components
         /// <summary>Taken out and deinitialized, as Exit (125's level map detaches its pooled items so).</summary>
         Gracefully = Exit,
         /// <summary>Disposed with its removal, as Dispose (125's level map popup).</summary>
-        DisposeAndRemove = Dispose
+        DisposeAndRemove = Dispose,
+        /// <summary>Disposed with its removal, as Dispose (103's board removes its views so).</summary>
+        Disposing = Dispose,
+        /// <summary>Only taken out, as DoNotDispose (103's dice timer keeps its view so).</summary>
+        Keep = DoNotDispose
     }
 }

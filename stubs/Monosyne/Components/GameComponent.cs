@@ -23,6 +23,9 @@ namespace Monosyne.Components
         /// <summary>Whether the component is shown (a scene node and what it draws).</summary>
         public bool Visible { get; set; } = true;
 
+        /// <summary>Whether the component is updated (kept for the one who ticks it to read back).</summary>
+        public bool Active { get; set; } = true;
+
         /// <summary>Where the component is drawn among its siblings (higher above); kept for callers to read back.</summary>
         public int DrawOrder { get; set; }
 
@@ -67,6 +70,7 @@ namespace Monosyne.Components
             IsDisposed = true;
             Deinitialize();
             OnDispose();
+            Dispose(true);
             // Owned objects go last, so what the component was loaded from outlives it.
             for (var i = _owned.Count - 1; i >= 0; i--)
                 _owned[i].Dispose();
@@ -74,5 +78,11 @@ namespace Monosyne.Components
         }
 
         protected virtual void OnDispose() { }
+
+        /// <summary>Releases what the component holds when it is disposed (disposing is true then).</summary>
+        protected virtual void Dispose(bool disposing) { }
+
+        /// <summary>A frame's update of the component; the one who ticks it calls it.</summary>
+        public virtual void Update(GameTime time) { }
     }
 }

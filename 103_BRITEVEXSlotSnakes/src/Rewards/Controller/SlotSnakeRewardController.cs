@@ -5,6 +5,7 @@ using System.Threading.Tasks;
 using Monosyne;
 using Monosyne.Ext;
 using EventBus;
+using EventBus.Extensions;
 using Newtonsoft.Json;
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;

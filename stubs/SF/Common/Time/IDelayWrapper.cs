@@ -6,5 +6,8 @@ namespace SF.Common.Time
     {
         /// <summary>Waits the milliseconds (the player profile's timed animations).</summary>
         System.Threading.Tasks.Task Delay(int milliseconds);
+
+        /// <summary>Waits the milliseconds unless cancelled first (103's coin popup closes itself after it).</summary>
+        System.Threading.Tasks.Task Delay(int milliseconds, System.Threading.CancellationToken cancellationToken);
     }
 }

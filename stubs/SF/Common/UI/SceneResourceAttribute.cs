@@ -24,7 +24,7 @@ namespace SF.Common.UI
         }
 
         /// <summary>The scene and how its control is put together (the stand-in scenes are all built alike).</summary>
-        public SceneResourceAttribute(string path, ScreenConstructor screenConstructor, SceneVersion version)
+        public SceneResourceAttribute(string path, ScreenConstructor screenConstructor, SceneVersion version = SceneVersion.V3)
             : this(path, version, screenConstructor)
         {
         }
@@ -41,9 +41,10 @@ namespace SF.Common.UI
         {
         }
 
-        /// <summary>The scene and how its control is put together, for the scene version V3.</summary>
-        public SceneResourceAttribute(string path, ScreenConstructor screenConstructor)
-            : this(path, screenConstructor, SceneVersion.V3)
+        /// <summary>The scene and how its control is put together, for the scene version V3 (named as callers name them:
+        /// RelativePath:, UsageType:).</summary>
+        public SceneResourceAttribute(string RelativePath, ScreenConstructor UsageType)
+            : this(RelativePath, UsageType, SceneVersion.V3)
         {
         }
 

@@ -98,6 +98,9 @@ namespace SF.Common.UI
         ContentBased,
         IsolatedView,
         BaseScreen,
-        CreateWidget
+        CreateWidget,
+        UIFactory,
+        ByFilePath,
+        Fivebytwo
     }
 }

@@ -3,8 +3,6 @@ using System.Diagnostics;
 using BRITEVEX.BoardGame.API.Model;
 using BRITEVEX.SlotSnakes.Contracts;
 using BRITEVEX.SlotSnakes.Board.Models.Board;
-using BRITEVEX.BoardGame.Ext;
-using BRITEVEX.BoardGame.Config;
 using BRITEVEX.BoardGame.API.Model.Reward;
 using XLog;
 

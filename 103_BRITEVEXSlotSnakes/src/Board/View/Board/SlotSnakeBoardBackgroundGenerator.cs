@@ -3,13 +3,11 @@ using System.Threading.Tasks;
 using Monosyne;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
-using Monosyne.Scene.V3.Particles;
 using SF.Common.View;
 using BRITEVEX.SlotSnakes.Board.Models.Board;
 using BRITEVEX.SlotSnakes.Board.View.Cells;
 using BRITEVEX.SlotSnakes.Board.View.Connectors;
 using XLog;
-using XLog.Api;
 
 namespace BRITEVEX.SlotSnakes.Board.View.Board
 {

@@ -11,7 +11,7 @@ namespace BRITEVEX.SlotSnakes.Rewards.View.Presenter
 	/// ResetMain and DoClose.
 	/// </summary>
 	public class SlotSnakeRewardBasePresenter<T> : PresenterBase<T>
-		where T : ISlotSnakeRewardBaseView
+		where T : class, ISlotSnakeRewardBaseView
     {
 		public SlotSnakeRewardBasePresenter(PresenterParameters parameters) : base(parameters)
 		{

@@ -1,6 +1,7 @@
 using System;
 using System.Threading;
 using Monosyne.Ext;
+using Monosyne.Scene.V3;
 using Monosyne.Ext.Utils;
 using SF.Common;
 using SF.Common.Time;

@@ -22,5 +22,8 @@ namespace BRITEVEX.Chips.Api.Service
 
         /// <summary>Hands each pushed message of this type to the handler as raw counters, until the subscription is disposed.</summary>
         Task<IDisposable> SubscribeForRawData(string messageType, Func<ChipsRawDataDto, Task> asyncHandler);
+
+        /// <summary>Hands each pushed message of this type to the handler as TData, until the subscription is disposed.</summary>
+        Task<IDisposable> Subscribe<TData>(string messageType, Func<TData, Task> asyncHandler) where TData : class;
     }
 }
