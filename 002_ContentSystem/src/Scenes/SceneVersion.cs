@@ -33,6 +33,8 @@ namespace ContentSystem.Scenes
 		Ps,
 		Size640x960,
 		Scenes,
-		First
+		First,
+		N001,
+		Design
 	}
 }

@@ -1,7 +1,6 @@
 using System;
 using Monosyne;
 using Monosyne.Scene.V3;
-using WheelDirection = BRITEVEX.CommunalJackpot.Miniwheel.Api.WheelDirection;
 
 namespace BRITEVEX.SagaJackpot
 {

@@ -2,7 +2,6 @@ using BRITEVEX.SagaJackpot.Model.Dto;
 using ApiCommunication.API.Infra.Communicators;
 using ApiCommunication.API.Infra.Conveyor;
 using Core.Http;
-using SF.Common.Dal.DataRequest;
 using SF.Common.Dal.Model.UniformRequest;
 using BRITEVEX.Contracts.Api;
 using BRITEVEX.Contracts.Session;

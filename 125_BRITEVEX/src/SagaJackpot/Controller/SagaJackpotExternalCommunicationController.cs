@@ -5,11 +5,12 @@ namespace BRITEVEX.SagaJackpot.Controller
     using System.Threading.Tasks;
     using Autofac;
     using Contracts;
+    using EventBus;
+    using EventBus;
     using EventBus.Events.Data;
     using EventBus.Extensions;
     using EventBus.Request.Subscribe;
     using EventBusExtensions.Slots;
-    using Row3x3;
     using SF.Common.Controllers.Infra;
     using SF.Common.UI.ViewContext;
     using SF.Common.View.CanvasFactory;
@@ -58,11 +59,11 @@ namespace BRITEVEX.SagaJackpot.Controller
             _subscriptions = new IDisposable[]
             {
                 _subscriber.SubscribeRequest<SagaJackpotPanelData, SagaJackpotPanelCreationResult>("BRITEVEX.Saga",
-                    RequestKeys.CreateSagaJackpotPanel, OnCreatePanelRequest),
-                _subscriber.SubscribeSimple("BRITEVEX.Saga", RequestKeys.RemoveSagaJackpotPanel, OnRemovePanelRequest),
+                    EventBusContractsEvents.CreateSagaJackpotPanelNotification, OnCreatePanelRequest),
+                _subscriber.SubscribeSimple("BRITEVEX.Saga", EventBusContractsEvents.RemoveSagaJackpotPanelNotification, OnRemovePanelRequest),
                 _subscriber.SubscribeRequest<SagaJackpotPlayMiniGameData, UnitSerializable>("BRITEVEX.SagaJackpot",
-                    RequestKeys.PlayJackpotMiniGame, OnPlayMiniGame),
-                _subscriber.SubscribeSimple("BRITEVEX.Saga", RequestKeys.StartSagaJackpotRestoring, OnStartRecoveryFlow),
+                    EventBusContractsEvents.PlayJackpotMiniGameNotification, OnPlayMiniGame),
+                _subscriber.SubscribeSimple("BRITEVEX.Saga", EventBusContractsEvents.StartSagaJackpotRestoringNotification, OnStartRecoveryFlow),
             };
         }
 

@@ -9,7 +9,6 @@ namespace BRITEVEX.SagaJackpot.Controller
     using EventBus;
     using EventBus.Extensions;
     using EventBusExtensions.Slots;
-    using Row3x3;
     using Monosyne.Components;
     using Monosyne.Ext;
     using Monosyne.Scene.V3;
@@ -94,7 +93,7 @@ namespace BRITEVEX.SagaJackpot.Controller
                 Source = (byte)LockOwnerType.Machine,
                 MachineId = gameId
             };
-            return _eventBusService.PublishRequestSafe<SagaJackpotPanelCreationResult>("BRITEVEX.Saga", RequestKeys.CreateSagaJackpotPanel, sagaJackpotPanelData);
+            return _eventBusService.PublishRequestSafe<SagaJackpotPanelCreationResult>("BRITEVEX.Saga", EventBusContractsEvents.CreateSagaJackpotPanelNotification, sagaJackpotPanelData);
         }
 
         private void CreateSyncController()

@@ -14,7 +14,6 @@ namespace BRITEVEX.SagaJackpot.Controller
     using Monosyne.Scene.V3;
     using Presenters.Presenter;
     using RemoteResourcesExtensions.Assets;
-    using RemoteResourcesExtensions.Extensions;
     using Shared.Machines.Dto;
     using SF.Common;
     using SF.Common.UI.ViewContext;
@@ -50,7 +49,7 @@ namespace BRITEVEX.SagaJackpot.Controller
         private AvailableTotalBetsDto _availableTotalBets;
         private bool _hasUnReachedJackpot;
 
-        protected override string AssetsTag => Tags.SagaJackpotPanel;
+        protected override string AssetsTag => SagaJackpotAssetsTag.JackpotPanel;
 
         protected override Logger Log => _log;
 
@@ -231,7 +230,7 @@ namespace BRITEVEX.SagaJackpot.Controller
         {
             return await _eventBusService.PublishRequestSafe<SagaJackpotData>(
                 "BRITEVEX.Saga", 
-                RequestKeys.GetSagaDataForJackpot,
+                EventBusContractsEvents.GetSagaDataForJackpotNotification,
                 new UnitSerializable(),
                 StopToken);
         }

@@ -5,7 +5,6 @@ using Monosyne.Scene.V3;
 using SF.Common.UI;
 using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.RemoteResourcesExtensions.Assets;
-using SM.RemoteResurces.AssetsAbstraction;
 using BRITEVEX.SagaJackpot.Enum;
 
 namespace BRITEVEX.SagaJackpot.Controller

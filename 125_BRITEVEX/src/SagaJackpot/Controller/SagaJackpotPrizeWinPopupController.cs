@@ -7,7 +7,6 @@ using BRITEVEX.CommunalJackpot.API.Model;
 using BRITEVEX.DynamicAssets.API;
 using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.RemoteResourcesExtensions.Assets;
-using SM.RemoteResurces.AssetsAbstraction;
 using BRITEVEX.SagaJackpot.Enum;
 using BRITEVEX.SagaJackpot.View.Interface;
 using BRITEVEX.SagaJackpot.View.Popup;

@@ -40,13 +40,13 @@ namespace BRITEVEX.SagaJackpot.Controller
 			// new one is built with the new ViewContext.
 			DestroyLobbyController();
 			DestroyMachineController();
-			if (_observableViewContext.ViewContextApplicationState == GameState.ApplicationState.Lobby)
+			if (_observableViewContext.ViewContextApplicationState == SF.Common.GameState.ApplicationState.Lobby)
 			{
 				// The ??= always builds here, because the destroy calls above already cleared the
 				// fields.
 				_lobbyMainController ??= AddController<SagaJackpotLobbyMainController>();
 			}
-			else if (_observableViewContext.ViewContextApplicationState == GameState.ApplicationState.Machine)
+			else if (_observableViewContext.ViewContextApplicationState == SF.Common.GameState.ApplicationState.Machine)
 			{
 				_machineMainController ??= AddController<SagaJackpotMachineMainController>();
 			}

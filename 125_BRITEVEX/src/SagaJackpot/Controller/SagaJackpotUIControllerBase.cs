@@ -7,6 +7,7 @@ using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.RemoteResourcesExtensions.Assets;
 using System.Threading.Tasks;
 using Core.Utils;
+using Core.Storage;
 using Monosyne.Ext;
 using SF.Common;
 using XLog;

@@ -1,4 +1,6 @@
+using System;
 using System.Threading.Tasks;
+using System.Reactive.Linq;
 using BRITEVEX.CommunalJackpot.API.Enum;
 using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.Presenters.Presenter;
@@ -58,7 +60,8 @@ namespace BRITEVEX.SagaJackpot.Controller
             // The popup closes after sharing ends, whether sharing succeeded, failed or was
             // skipped.
             Observable.FromAsync(() => ShareIfNeeded(withSharing))
-                .Finally(() => Presenter.View.ClosePopup());
+                .Finally(() => Presenter.View.ClosePopup())
+                .Subscribe();
         }
 
         private Task<ShareResult> ShareIfNeeded(bool withSharing)

@@ -6,7 +6,6 @@ using SF.Common.Utils;
 using BRITEVEX.Messaging;
 using BRITEVEX.SagaJackpot.API;
 using BRITEVEX.SagaJackpot.Builder;
-using BRITEVEX.SagaJackpot.Extensions;
 using BRITEVEX.SagaJackpot.Model;
 
 namespace BRITEVEX.SagaJackpot.Service

@@ -4,14 +4,10 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Newtonsoft.Json;
 using BRITEVEX.DynamicAssets.API;
-using BRITEVEX.SagaJackpot.Interface;
 using BRITEVEX.SagaJackpot.Model;
 using BRITEVEX.SagaJackpot.View;
 using BRITEVEX.SagaJackpot.View.Interface;
 using BRITEVEX.Presenters.Presenter;
-using BRITEVEX.Presenters.UIPopups;
-using BRITEVEX.Presenters.View;
-using BRITEVEX.Shared.Results;
 namespace BRITEVEX.SagaJackpot.View.Popup
 {
     public partial class SagaJackpotWheelMiniGamePopup : SagaJackpotPopupBase, ISagaJackpotWheelMiniGamePopup, IPresenterView, ICustomizableViewItem

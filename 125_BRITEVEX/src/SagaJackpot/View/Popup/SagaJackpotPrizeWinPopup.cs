@@ -5,7 +5,6 @@ namespace BRITEVEX.SagaJackpot.View.Popup
     using System;
     using System.Collections.Generic;
     using System.IO;
-    using ContentSystem.Attributes;
     using ContentSystem.Scenes;
     using Monosyne.Content;
     using Monosyne.Ext;

@@ -9,9 +9,6 @@ namespace BRITEVEX.SagaJackpot.View.Popup
 	using SF.Common.UI;
 
 	using BRITEVEX.Localization.API;
-	using BRITEVEX.SagaJackpot.Services;
-	using BRITEVEX.SagaJackpot.View.Effect;
-	using BRITEVEX.SagaJackpot.View.Element;
 	using BRITEVEX.SagaJackpot.View.Interface;
 
 

@@ -8,7 +8,6 @@ using Monosyne.Utils;
 using SF.Common.UI;
 using BRITEVEX.CommunalJackpot.API.Enum;
 using BRITEVEX.SagaJackpot.Enum;
-using BRITEVEX.SagaJackpot.View.Common;
 using BRITEVEX.SagaJackpot.View.Interface;
 
 namespace BRITEVEX.SagaJackpot.View.Popup
@@ -45,7 +44,7 @@ namespace BRITEVEX.SagaJackpot.View.Popup
         public ContainerNode _texts;
         public BitmapTextNode _txtYouWin;
         public Monosyne.Scene.V3.Widgets.ButtonNode _btnCollect;
-        public Monosyne.Scene.V3.Widgets.CheckBoxNode _checkBox;
+        public SF.Common.UI.ModelView.CheckBoxNode _checkBox;
         public BitmapTextNode _txtCheckBox;
         public BitmapTextNode _txtMinor;
         public BitmapTextNode _txtMajor;
@@ -232,7 +231,7 @@ namespace BRITEVEX.SagaJackpot.View.Popup
             _texts = _containerAnimation.FindById<ContainerNode>("texts");
             _txtYouWin = _containerAnimation.FindById<BitmapTextNode>("txtYouWin");
             _btnCollect = _containerAnimation.FindById<Monosyne.Scene.V3.Widgets.ButtonNode>("btnCollect");
-            _checkBox = _containerAnimation.FindById<Monosyne.Scene.V3.Widgets.CheckBoxNode>("CheckBox");
+            _checkBox = _containerAnimation.FindById<SF.Common.UI.ModelView.CheckBoxNode>("CheckBox");
             _txtCheckBox = _containerAnimation.FindById<BitmapTextNode>("txtCheckBox");
             _txtMinor = _centerJackpot.FindById<BitmapTextNode>("txtMinor");
             _txtMajor = _centerJackpot.FindById<BitmapTextNode>("txtMajor");

@@ -1,0 +1,14 @@
+using System;
+
+namespace BRITEVEX.DynamicAssets.API
+{
+    /// <summary>
+    /// Whether a customization counts as done, from the number of assets requested and the number loaded
+    /// (the strategy IDynamicAssetsCustomizationCommand takes).
+    /// </summary>
+    public static class DynamicAssetsCustomizationStrategy
+    {
+        /// <summary>Done whatever was loaded: the view keeps its own art for what is missing.</summary>
+        public static readonly Func<int, int, bool> Optional = (requested, loaded) => true;
+    }
+}

@@ -1,0 +1,10 @@
+namespace BRITEVEX.RegistrationReminders.API.Model
+{
+    /// <summary>
+    /// What led to a share, for the reminder to register a social account shown after it.
+    /// </summary>
+    public enum RegistrationReminderTriggers
+    {
+        Sharing
+    }
+}

@@ -1,0 +1,28 @@
+// Stand-in for BRITEVEX.Sharing.API.Command.ShareParams (the framework's sharing contract): what the "Share" command
+// shares, in which view and for which registration-reminder trigger.
+using System.Threading;
+using BRITEVEX.RegistrationReminders.API.Model;
+using BRITEVEX.Sharing.API.Model;
+using SF.Common.View;
+
+namespace BRITEVEX.Sharing.API.Command
+{
+    public class ShareParams
+    {
+        public ShareParams(ISharing sharing, ViewContext viewContext, CancellationToken token, RegistrationReminderTriggers trigger)
+        {
+            Sharing = sharing;
+            ViewContext = viewContext;
+            Token = token;
+            Trigger = trigger;
+        }
+
+        public ISharing Sharing { get; }
+
+        public ViewContext ViewContext { get; }
+
+        public CancellationToken Token { get; }
+
+        public RegistrationReminderTriggers Trigger { get; }
+    }
+}
