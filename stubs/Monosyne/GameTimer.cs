@@ -28,7 +28,11 @@ namespace Monosyne
             /// <summary>Every interval until stopped, as Repeating (125's farm map idle animations).</summary>
             Looping = Repeating,
             /// <summary>Once, as OneShot (125's level map widget tooltip).</summary>
-            Discrete = OneShot
+            Discrete = OneShot,
+            /// <summary>Once a restart, as OneShot (125's saga jackpot panel tooltip).</summary>
+            Singleshot = OneShot,
+            /// <summary>Every interval until stopped, as Repeating (125's saga jackpot prize pools refresh).</summary>
+            Reset = Repeating
         }
 
         private readonly IFramePulse _framePulse;

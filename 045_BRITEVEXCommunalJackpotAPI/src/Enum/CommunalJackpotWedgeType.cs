@@ -20,6 +20,20 @@ namespace BRITEVEX.CommunalJackpot.API.Enum
         GrandJackpot,
         Empty,
         Arrow,
-        Unknown
+        Unknown,
+        // Other names 125's saga jackpot gives the same wedges.
+        None = Empty,
+        Default = Empty,
+        JackpotMain = Jackpot,
+        Minor = MinorJackpot,
+        Major = MajorJackpot,
+        Grand = GrandJackpot,
+        MinorJP = MinorJackpot,
+        MajorJP = MajorJackpot,
+        GrandJP = GrandJackpot,
+        Lionmingo = LionMiniGame,
+        Wolfingo = WolfMiniGame,
+        LionmingoJackpot = LionMiniGame,
+        WolfingoJackpot = WolfMiniGame
     }
 }

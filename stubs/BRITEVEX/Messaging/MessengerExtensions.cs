@@ -43,5 +43,12 @@ namespace BRITEVEX.Messaging
                 return true;
             }, messageType, replayMode);
         }
+
+        /// <summary>For messages with no payload: the handler is told only that one came.</summary>
+        public static Task<IDisposable> SubscribeEmptyMessage(this IMessenger messenger, string messageType, Func<Task> handler,
+            MessageReplayMode replayMode = MessageReplayMode.ReplayAll)
+        {
+            return messenger.Subscribe<object>(messageType, message => handler(), replayMode);
+        }
     }
 }

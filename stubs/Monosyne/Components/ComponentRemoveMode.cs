@@ -46,6 +46,8 @@ namespace Monosyne.Components
         /// <summary>Taken out and deinitialized, as Exit (125's level map detaches its pooled items so).</summary>
         Gracefully = Exit,
         /// <summary>Disposed with its removal, as Dispose (125's level map popup).</summary>
-        DisposeAndRemove = Dispose
+        DisposeAndRemove = Dispose,
+        /// <summary>Disposed with its removal, its children with it, as Dispose (125's saga jackpot prize popup).</summary>
+        DisposeDescendants = Dispose
     }
 }

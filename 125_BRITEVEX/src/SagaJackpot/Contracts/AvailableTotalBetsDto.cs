@@ -7,7 +7,7 @@ namespace BRITEVEX.SagaJackpot.Contracts
     /// <summary>
     /// Message carrying the available total bet values.
     /// </summary>
-    public class AvailableTotalBetsDto : IFastSerializable
+    public class AvailableTotalBetsDto : IFastSerializable, IFastDeserializable
     {
         public double[] TotalBets;
 

@@ -7,7 +7,7 @@ namespace BRITEVEX.SagaJackpot.Contracts
     /// <summary>
     /// Message identifying a jackpot instance by its id.
     /// </summary>
-    public class SagaJackpotData : IFastSerializable
+    public class SagaJackpotData : IFastSerializable, IFastDeserializable
     {
         public string JackpotInstanceId;
 

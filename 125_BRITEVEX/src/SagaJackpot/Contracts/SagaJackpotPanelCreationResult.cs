@@ -7,7 +7,7 @@ namespace BRITEVEX.SagaJackpot.Contracts
     /// <summary>
     /// Message reporting whether a jackpot panel was created.
     /// </summary>
-    public class SagaJackpotPanelCreationResult : IFastSerializable
+    public class SagaJackpotPanelCreationResult : IFastSerializable, IFastDeserializable
     {
         public bool IsCreatedSuccessfully;
 

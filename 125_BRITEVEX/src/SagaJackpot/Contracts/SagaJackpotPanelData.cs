@@ -7,7 +7,7 @@ namespace BRITEVEX.SagaJackpot.Contracts
     /// <summary>
     /// Message describing where and how to create a jackpot panel.
     /// </summary>
-    public class SagaJackpotPanelData : IFastSerializable
+    public class SagaJackpotPanelData : IFastSerializable, IFastDeserializable
     {
         public string ViewContextId;
         public string PanelContainerId;

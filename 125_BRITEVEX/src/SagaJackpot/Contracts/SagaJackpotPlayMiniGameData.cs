@@ -7,7 +7,7 @@ namespace BRITEVEX.SagaJackpot.Contracts
     /// <summary>
     /// Message asking to play the prize wheel with the given id.
     /// </summary>
-    public class SagaJackpotPlayMiniGameData : IFastSerializable
+    public class SagaJackpotPlayMiniGameData : IFastSerializable, IFastDeserializable
     {
         public string JackpotWheelId;
 

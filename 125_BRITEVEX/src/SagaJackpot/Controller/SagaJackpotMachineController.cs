@@ -32,7 +32,7 @@ namespace BRITEVEX.SagaJackpot.Controller
         private readonly IControllerFactory _controllerFactory;
         private readonly List<IDisposable> _subscriptions = new List<IDisposable>();
 
-        private IControllerBase _machineSyncController;
+        private SagaJackpotMachineSyncController _machineSyncController;
 
         public SagaJackpotMachineController(IEventBusService eventBusService, IGamesProvider gamesProvider, ICanvasFactoryProvider canvasFactoryProvider,
             IControllerFactory controllerFactory)

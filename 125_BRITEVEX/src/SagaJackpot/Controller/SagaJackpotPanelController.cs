@@ -24,6 +24,7 @@ namespace BRITEVEX.SagaJackpot.Controller
     using SagaJackpot.View.Presenter;
     using SagaJackpot.Enum;
     using Contracts;
+    using EventBusExtensions.Slots;
     using Model;
     using SF.Common.Utils;
     using XLog;

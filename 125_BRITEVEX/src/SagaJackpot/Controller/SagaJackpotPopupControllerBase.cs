@@ -26,7 +26,7 @@ namespace BRITEVEX.SagaJackpot.Controller
 		/// By default the popup uses the snapshot-back showing behavior; subclasses may override
 		/// it.
 		/// </summary>
-		protected virtual IShowingBehavior<AbstractNode> ShowingBehaviour => ViewContext.ShowingBehaviors<AbstractNode>.SnapshotBackShowingBehavior();
+		protected virtual IShowingBehavior<AbstractNode> ShowingBehaviour => SF.Common.UI.ViewContext.ShowingBehaviors<AbstractNode>.SnapshotBackShowingBehavior();
 
 		protected override Task<OperationResult<SagaJackpotViewResult>> ShowUI()
 		{

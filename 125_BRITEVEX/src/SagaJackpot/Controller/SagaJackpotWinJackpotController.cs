@@ -12,6 +12,7 @@ using BRITEVEX.SagaJackpot.View.Interface;
 using BRITEVEX.SagaJackpot.View.Popup;
 using BRITEVEX.SagaJackpot.View.Presenter;
 using BRITEVEX.Sharing.API.Command;
+using Monosyne.Ext;
 using XLog;
 
 namespace BRITEVEX.SagaJackpot.Controller

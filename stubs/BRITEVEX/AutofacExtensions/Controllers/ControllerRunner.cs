@@ -53,6 +53,13 @@ namespace BRITEVEX.AutofacExtensions.Controllers
                 cancellationToken);
             return result.IsCompleted ? result.Value : default(TResult);
         }
+
+        public Task<TResult> Run<TController, TResult>(IControllerBase parent, System.Action<TController> setup, object parameter = null,
+            IViewContext viewContext = null, CancellationToken cancellationToken = default(CancellationToken))
+            where TController : ControllerWithResultBase<TResult>
+        {
+            return Run<TController, TResult>((ControllerBase)parent, setup, parameter, viewContext, cancellationToken);
+        }
     }
 
     public class ControllerRunnerModule : IModuleBootstrapper

@@ -33,5 +33,9 @@ namespace BRITEVEX.AutofacExtensions.Controllers
         Task<TResult> Run<TController, TResult>(ControllerBase parent, System.Action<TController> setup, object parameter = null,
             IViewContext viewContext = null, CancellationToken cancellationToken = default(CancellationToken))
             where TController : ControllerWithResultBase<TResult>;
+
+        Task<TResult> Run<TController, TResult>(IControllerBase parent, System.Action<TController> setup, object parameter = null,
+            IViewContext viewContext = null, CancellationToken cancellationToken = default(CancellationToken))
+            where TController : ControllerWithResultBase<TResult>;
     }
 }

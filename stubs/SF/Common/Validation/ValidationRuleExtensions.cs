@@ -12,6 +12,8 @@ namespace SF.Common.Validation
 
         public static bool CheckIntNotLess(this int value, int minimum) => ValidationRules.CheckIntNotLess(value, minimum);
 
+        public static bool CheckDoubleNotLess(this double value, double minimum) => ValidationRules.CheckDoubleNotLess(value, minimum);
+
         public static bool CheckStringNotEmpty(this string value) => ValidationRules.CheckStringNotEmpty(value);
     }
 }

@@ -23,7 +23,9 @@ namespace SF.Common.View
     {
         public void Register(ContainerBuilder builder)
         {
-            builder.RegisterType<ObservableMachineViewContext>().As<IObservableMachineViewContext>().SingleInstance();
+            // Its view context is found by its id as the other view contexts are (125's saga jackpot panel request).
+            builder.RegisterType<ObservableMachineViewContext>().As<IObservableMachineViewContext>().SingleInstance()
+                .OnActivated(e => e.Context.Resolve<SF.Common.UI.ViewContext.ViewContextProvider>().Add(e.Instance.ViewContext));
         }
     }
 }

@@ -2,6 +2,7 @@
 // inside a holder node, as a sprite sheet node made from the stream's bytes and added below the holder (nothing is drawn
 // here).
 using System.IO;
+using Monosyne.Components;
 using Monosyne.Scene.V3;
 using SF.Common.View.Sprite;
 
@@ -20,6 +21,15 @@ namespace SF.Common.View.Customization
             image.SetSpriteFrameSheet(new SpriteFrameSheetFactory().Create(stream));
             image.BoundingRect = holder.BoundingRect;
             holder.AddChild(image);
+        }
+
+        /// <summary>As above; the image is removed from the holder with the given mode when the holder is cleared of it.</summary>
+        public static void AddCustomImage(this Stream stream, ContainerNode holder, ComponentRemoveMode removeMode)
+        {
+            var previous = holder.FindById<AbstractNode>(CustomImageId);
+            if (previous != null)
+                holder.RemoveChild(previous, removeMode);
+            AddCustomImage(stream, holder);
         }
     }
 }

@@ -1,0 +1,40 @@
+// Stand-in for the framework's touch hook (BRITEVEX.Contracts.Common): watches the screen's touches; a touch that lands
+// on none of its ignored or cumulative nodes raises Canceled. Remove stops the watching.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Monosyne.Input;
+using Monosyne.Scene.V3;
+
+namespace BRITEVEX.Contracts.Common
+{
+    public class TouchHook : ITouchHook
+    {
+        private readonly TouchPanel _touchPanel;
+        private readonly List<ContainerNode> _nodes = new List<ContainerNode>();
+
+        public TouchHook(TouchPanel touchPanel)
+        {
+            _touchPanel = touchPanel;
+            _touchPanel.Down += OnTouchDown;
+        }
+
+        public event Action Canceled;
+
+        public void AddIgnoredObjects(params ContainerNode[] nodes) => _nodes.AddRange(nodes.Where(n => n != null));
+
+        public void AddCumulative(params ContainerNode[] nodes) => _nodes.AddRange(nodes.Where(n => n != null));
+
+        public void Remove()
+        {
+            _touchPanel.Down -= OnTouchDown;
+            _nodes.Clear();
+        }
+
+        private void OnTouchDown(Touch touch)
+        {
+            if (!_nodes.Any(node => node.IsInPoint(node.CalculateWorldToLocal(touch.Location))))
+                Canceled?.Invoke();
+        }
+    }
+}
