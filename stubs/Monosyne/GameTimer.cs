@@ -30,7 +30,11 @@ namespace Monosyne
             /// <summary>Once, as OneShot (125's level map widget tooltip).</summary>
             Discrete = OneShot,
             /// <summary>Once, as OneShot (103's save tooltip hiding).</summary>
-            Once = OneShot
+            Once = OneShot,
+            /// <summary>Once a restart, as OneShot (125's saga jackpot panel tooltip).</summary>
+            Singleshot = OneShot,
+            /// <summary>Every interval until stopped, as Repeating (125's saga jackpot prize pools refresh).</summary>
+            Reset = Repeating
         }
 
         private readonly IFramePulse _framePulse;

@@ -37,6 +37,8 @@ namespace ContentSystem.Scenes
 		V_1 = V1,
 		Version2 = V2,
 		Version_1 = V1,
-		v16_10_a
+		v16_10_a,
+		N001,
+		Design
 	}
 }

@@ -50,6 +50,8 @@ namespace Monosyne.Components
         /// <summary>Disposed with its removal, as Dispose (103's board removes its views so).</summary>
         Disposing = Dispose,
         /// <summary>Only taken out, as DoNotDispose (103's dice timer keeps its view so).</summary>
-        Keep = DoNotDispose
+        Keep = DoNotDispose,
+        /// <summary>Disposed with its removal, its children with it, as Dispose (125's saga jackpot prize popup).</summary>
+        DisposeDescendants = Dispose
     }
 }

@@ -1,4 +1,6 @@
+using System;
 using System.Threading.Tasks;
+using System.Reactive.Linq;
 using BRITEVEX.CommunalJackpot.API.Enum;
 using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.Presenters.Presenter;
@@ -10,6 +12,7 @@ using BRITEVEX.SagaJackpot.View.Interface;
 using BRITEVEX.SagaJackpot.View.Popup;
 using BRITEVEX.SagaJackpot.View.Presenter;
 using BRITEVEX.Sharing.API.Command;
+using Monosyne.Ext;
 using XLog;
 
 namespace BRITEVEX.SagaJackpot.Controller
@@ -58,7 +61,8 @@ namespace BRITEVEX.SagaJackpot.Controller
             // The popup closes after sharing ends, whether sharing succeeded, failed or was
             // skipped.
             Observable.FromAsync(() => ShareIfNeeded(withSharing))
-                .Finally(() => Presenter.View.ClosePopup());
+                .Finally(() => Presenter.View.ClosePopup())
+                .Subscribe();
         }
 
         private Task<ShareResult> ShareIfNeeded(bool withSharing)
