@@ -12,6 +12,9 @@ namespace Monosyne.Platform
     {
         bool Fullscreen { get; set; }
         DisplayMode CurrentDisplayMode { get; }
+
+        /// <summary>Whether the screen is kept from dimming and locking.</summary>
+        bool KeepScreenOn { get; set; }
     }
 
     public class DisplayMode
@@ -51,6 +54,7 @@ namespace Monosyne.Platform
     {
         public bool Fullscreen { get; set; }
         public DisplayMode CurrentDisplayMode { get; } = new DisplayMode(1080, 1920);
+        public bool KeepScreenOn { get; set; }
     }
 
     public class ThreadEnvironment : Monosyne.Threading.IThreadEnvironment

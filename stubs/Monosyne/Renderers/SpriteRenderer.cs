@@ -1,5 +1,5 @@
 // Stand-in for the Monosyne engine's sprite renderer (Monosyne.Renderers.SpriteRenderer): the size a sprite is drawn at,
-// how it is stretched to it and aligned across (kept; nothing is drawn here).
+// how it is stretched to it, aligned across and its sheet (kept; nothing is drawn here).
 namespace Monosyne.Renderers
 {
     public class SpriteRenderer
@@ -9,5 +9,8 @@ namespace Monosyne.Renderers
         public StretchMode StretchMode { get; set; }
 
         public HAlignment HorizontalAlignment { get; set; }
+
+        /// <summary>The sprite sheet drawn (kept as given).</summary>
+        public Monosyne.Sprite.SpriteFrameSheet SpriteFrameSheet { get; set; }
     }
 }

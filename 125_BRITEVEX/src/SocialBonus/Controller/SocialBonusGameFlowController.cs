@@ -25,8 +25,6 @@ using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.SocialBonus.Common;
 using BRITEVEX.SocialBonus.Registration;
 using BRITEVEX.SocialBonus.View;
-using SF.Common.Inventories.API;
-using SF.Web.Login;
 using DynamicConfig;
 
 namespace BRITEVEX.SocialBonus.Controller

@@ -10,7 +10,6 @@ using Monosyne;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using SF.Common.Controllers.Infra;
-using SF.Common.Inventories.API;
 using SF.Common.View;
 using SF.Common.View.Communication;
 using BRITEVEX.AutofacExtensions.Controllers;

@@ -1,4 +1,5 @@
 using System.Linq;
+using ContentSystem.Scenes;
 using Monosyne.Content;
 using Monosyne.Events;
 using Monosyne.Ext;

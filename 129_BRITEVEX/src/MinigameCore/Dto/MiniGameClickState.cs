@@ -11,6 +11,7 @@ namespace BRITEVEX.MinigameCore.Dto
         None = 0,
         Click = 1,
         Finish = 2,
+        Exit = 4,
         // The names 125's bonus games give the same states: a click the game goes on after, and the last one.
         ClickThrough = Click,
         LoseAndContinue = Click,

@@ -8,6 +8,8 @@ namespace BRITEVEX.MinigameCore.Dto
 		None,
 		Start,
 		Restore,
+		StartPlaying = Start,
+		RestorePlaying = Restore,
 		// The names 125's bonus games give the same states.
 		New = Start,
 		BonusGamePickAvailable = Start,

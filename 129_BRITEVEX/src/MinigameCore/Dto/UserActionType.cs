@@ -8,6 +8,7 @@ namespace BRITEVEX.MinigameCore.Dto
         None = -1,
 		Play,
 		Interact,
+		Exit,
 		// The names 125's bonus games give the same actions: a pick sent to the server, and a tap on a widget of
 		// the game's own (an info button) that the server is not told of.
 		Choose = Play,

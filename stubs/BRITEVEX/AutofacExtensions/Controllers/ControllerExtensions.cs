@@ -142,6 +142,16 @@ namespace BRITEVEX.AutofacExtensions.Controllers
             return RunUnder(parentController, controller, cancellationToken);
         }
 
+        /// <summary>The same, the view context named as 125's social bonus names it (context).</summary>
+        public static Task<OperationResult<TResult>> CreateAndAddController<TController, TParameter, TResult>(this IControllerBase parent,
+            IControllerFactory controllerFactory, IOverlayFactory overlayFactory, TParameter parameter,
+            Action<TController> initializeAction, IViewContext context, CancellationToken cancellationToken)
+            where TController : ControllerWithResultBase<TResult>
+        {
+            return parent.CreateAndAddController<TController, TParameter, TResult>(controllerFactory, overlayFactory, parameter,
+                initializeAction, null, context, cancellationToken);
+        }
+
         /// <summary>The same, the token named as 125's level rush names it.</summary>
         public static Task<OperationResult<TResult>> CreateAndAddController<TController, TResult>(this ControllerBase parent,
             IControllerFactory controllerFactory, IOverlayFactory overlayFactory, Action<TController> initializeAction,

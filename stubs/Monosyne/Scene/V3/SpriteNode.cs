@@ -6,5 +6,13 @@ namespace Monosyne.Scene.V3
         public SpriteNode(Game game) : base(game)
         {
         }
+
+        /// <summary>The node made with the content manager its sprites come from.</summary>
+        public SpriteNode(Game game, Monosyne.Content.IHierarchicContentManager contentManager) : this(game)
+        {
+        }
+
+        /// <summary>The renderer of the node's normal state (it keeps the sheet it is given).</summary>
+        public Monosyne.Renderers.SpriteRenderer NormalSpriteRenderer { get; } = new Monosyne.Renderers.SpriteRenderer();
     }
 }

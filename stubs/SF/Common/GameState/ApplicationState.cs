@@ -15,6 +15,8 @@ namespace SF.Common.GameState
         MachineClosed,
         /// <summary>As Attached: a machine's screen is shown (125's level rush).</summary>
         Machine = Attached,
+        /// <summary>As Attached: a slot machine's screen is shown (125's social bonus).</summary>
+        Slot = Attached,
         ArenaLoaded = Lobby
     }
 }

@@ -11,6 +11,7 @@ namespace SF.Common.UI
         FromFile,
         Generated,
         Popup,
+        FromTop,
         QueenSlots,
         V3,
         UI,
