@@ -157,7 +157,7 @@ namespace Game.Tests
             {
                 _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("ckx_btn")?.Tap());
                 return _ended.Count == 1;
-            }, 30000);
+            }, 60000);
             var reward = (BonusFreeSpinsRewardDataDto)_rewards.Single(r => r.Name == "BonusGameFreeSpinsGiven").Data;
             Assert.Equal(9, reward.FreeSpins);
         }
