@@ -11,6 +11,7 @@ namespace SF.Common.UI
         FromFile,
         Generated,
         Popup,
+        FromTop,
         QueenSlots,
         V3,
         UI,
@@ -99,6 +100,9 @@ namespace SF.Common.UI
         IsolatedView,
         BaseScreen,
         CreateWidget,
+        UIFactory,
+        ByFilePath,
+        Fivebytwo,
         CONTROL,
         Canvas3D2D
     }
