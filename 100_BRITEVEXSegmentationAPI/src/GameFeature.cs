@@ -349,6 +349,11 @@ namespace BRITEVEX.Segmentation.API
         Minigames_JackpotArena = 1713,
         Unscheduled_SlotoClub = 1714,
         Shop_Sloto_Gold_Coin_Store_Packages = 1715,
+        /// <summary>The piggy bank's (125/PiggyBank) features its files ask for: the piggy itself, its popup's dynamic
+        /// background and the perks-plus indication on purchase popups; their ids are not in the tree: numbered from 2101.</summary>
+        Piggy = 2101,
+        PiggyBankDynamicBackground = 2102,
+        PerksPlusPopup = 2103,
         CollectiblesFTUE = 1323670,
         /// <summary>
         /// Every value must fit in int, the enum's underlying type.

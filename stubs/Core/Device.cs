@@ -60,12 +60,16 @@ namespace Core.Device.Sensors
 {
     public interface IAccelerometerFactory
     {
+        System.Threading.Tasks.Task<IAccelerometer> Create();
     }
 
-    /// <summary>This host has no accelerometer.</summary>
+    /// <summary>This host has no accelerometer: the one made is not supported and never reads.</summary>
     public class AccelerometerFactory : IAccelerometerFactory
     {
         public AccelerometerFactory(IThreadEnvironment mainThreadEnvironment) { }
+
+        public System.Threading.Tasks.Task<IAccelerometer> Create() =>
+            System.Threading.Tasks.Task.FromResult<IAccelerometer>(new AccelerometerStub());
     }
 }
 
@@ -73,12 +77,19 @@ namespace Core.Device
 {
     public interface IVibrator
     {
+        void Vibrate(System.TimeSpan duration);
+
+        void Cancel();
     }
 
-    /// <summary>This host has no vibrator.</summary>
+    /// <summary>This host has no vibrator: a vibration ends as it starts.</summary>
     public class Vibrator : IVibrator
     {
         public Vibrator(IThreadEnvironment mainThreadEnvironment) { }
+
+        public void Vibrate(System.TimeSpan duration) { }
+
+        public void Cancel() { }
     }
 }
 

@@ -39,6 +39,11 @@ namespace Monosyne
 
         public Graphics.RenderSupport RenderSupport { get; } = new Graphics.RenderSupport();
 
+        /// <summary>The game's sound output (the platform's audio device).</summary>
+        public Audio.AudioSupport AudioSupport => _audioSupport ?? (_audioSupport = new Audio.AudioSupport(Platform?.AudioDevice));
+
+        private Audio.AudioSupport _audioSupport;
+
         /// <summary>The area the current frame draws on: the game view's display mode, from the origin.</summary>
         public RectangleF GetCurrentProjection()
         {

@@ -24,6 +24,7 @@ using BRITEVEX.Payments.API.Model;
 using BRITEVEX.SecondCurrency.API;
 using BRITEVEX.SecondCurrency.API.Enum;
 using XLog;
+using PaymentType = BRITEVEX.Analytics.Proxy.RealMoneyPayments.PaymentType;
 
 #endregion
 

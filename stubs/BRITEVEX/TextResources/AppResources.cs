@@ -49,6 +49,32 @@ namespace BRITEVEX.TextResources
 
         public static string Payments_title_PurchaseSuccessful => "Purchase successful!";
 
+        /// <summary>The piggy popup's titles (125/PiggyBank): before the break and while the piggy is being broken.</summary>
+        public static string Popups_scenePiggyMoneyBox_BreakTitle => "Break your piggy bank!";
+
+        public static string Popups_scenePiggyMoneyBox_KeepBreakingTitle => "Keep breaking!";
+
+        /// <summary>The piggy's break price (125/PiggyBank's popup); {0} is the price with its sign, {1} what follows it.</summary>
+        public static string Popups_scenePiggyMoneyBox_PriceFormat => "Break it for {0}{1}";
+
+        /// <summary>The piggy's break price in gems; {0} is the price, the gem sign follows.</summary>
+        public static string Popups_scenePiggyMoneyBox_PriceFormat_forGems => "Break it for {0}";
+
+        /// <summary>How many percent more coins the piggy gives; {0} is the number.</summary>
+        public static string PiggyPromocodePercent => "+{0}%";
+
+        /// <summary>An amount shown with an outward sign; {0} is the amount.</summary>
+        public static string ExternalSignTemplate => "+{0}";
+
+        public static string Payments_title_PurchaseFailed => "Purchase failed";
+
+        public static string Payments_line_PurchaseFailed => "Your purchase did not go through. You were not charged.";
+
+        /// <summary>The store was paid and the game's server did not verify it yet.</summary>
+        public static string Payments_line_PurchaseNotVerified => "We could not confirm your purchase yet. It will be added once confirmed.";
+
+        public static string Payments_line_PaymentsRestricted => "Purchases are not allowed on this device.";
+
         /// <summary>{0}: the coins bought.</summary>
         public static string Payments_line_CoinsAdded => "{0} coins were added to your balance.";
 

@@ -1,4 +1,5 @@
-// Stand-in for the Monosyne engine's state: an id and the action played when the state is entered.
+// Stand-in for the Monosyne engine's state: an id, the action played when the state is entered, and whether it is its
+// machine's active state (Status).
 using Monosyne.Actions.Interval;
 
 namespace Monosyne.Fsm
@@ -13,5 +14,11 @@ namespace Monosyne.Fsm
         public string Id { get; }
 
         public AbstractIntervalAction EnterAction { get; set; } = new EmptyIntervalAction(0);
+
+        /// <summary>The machine that holds the state (none for a machine at the top).</summary>
+        public BaseState Parent { get; internal set; }
+
+        /// <summary>Currently while it is its machine's active state (a machine at the top always is).</summary>
+        public StateStatus Status => Parent == null || Parent.ActiveState == this ? StateStatus.Currently : StateStatus.Inactive;
     }
 }

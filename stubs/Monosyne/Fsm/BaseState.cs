@@ -56,6 +56,7 @@ namespace Monosyne.Fsm
         public AbstractState AddState(AbstractState state)
         {
             _states[state.Id] = state;
+            state.Parent = this;
             return state;
         }
 

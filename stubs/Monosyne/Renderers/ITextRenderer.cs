@@ -32,11 +32,21 @@ namespace Monosyne.Renderers
         void GetDrawingSize(out Size size);
         /// <summary>How the text fills its box (only kept).</summary>
         StretchMode StretchMode { get; set; }
+
+        /// <summary>Whether the text is only shrunk, only grown, or both, to fill its box (only kept).</summary>
+        StretchDirection StretchDirection { get; set; }
+
+        /// <summary>The box the text is drawn in (only kept).</summary>
+        Size Size { get; set; }
     }
 
     public class TextRenderer : ITextRenderer
     {
         public StretchMode StretchMode { get; set; }
+
+        public StretchDirection StretchDirection { get; set; }
+
+        public Size Size { get; set; }
 
         private string _text = string.Empty;
         private int _maxLength;

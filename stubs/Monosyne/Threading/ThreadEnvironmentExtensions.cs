@@ -15,6 +15,18 @@ namespace Monosyne.Threading
                 return Task.CompletedTask;
             });
 
+        /// <summary>Runs the action on the environment's thread: at once when called there, else posted to it (not awaited).</summary>
+        public static void Marshal(this global::Core.Threading.IThreadEnvironment environment, Action action)
+        {
+            if (environment.IsCurrentThread)
+                action();
+            else
+                environment.Post(action);
+        }
+
+        /// <summary>Runs the action on the game's thread (as MarshalAsync on its thread environment).</summary>
+        public static Task MarshalAsync(this Game game, Action action) => game.GameThreadEnvironment.MarshalAsync(action);
+
         /// <summary>Starts the work on the environment's thread; the task ends when the work's task does.</summary>
         public static Task MarshalAsync(this global::Core.Threading.IThreadEnvironment environment, Func<Task> work)
         {

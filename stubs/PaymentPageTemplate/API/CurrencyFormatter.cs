@@ -20,6 +20,8 @@ namespace PaymentPageTemplate.API
                 return "$" + cost.ToString("0.00", CultureInfo.InvariantCulture);
             return cost.ToString("0.##", CultureInfo.InvariantCulture) + " " + (CurrencyId)currencyId;
         }
+
+        public string FormatWithSign(double cost, CurrencyId currencyId) => FormatWithSign(cost, (int)currencyId);
     }
 
     public class CurrencyFormatterModule : IModuleBootstrapper

@@ -10,5 +10,7 @@ namespace PaymentPageTemplate.API
         string FormatCostWithSign(PaymentPageTemplateOptionModel option);
 
         string FormatWithSign(double cost, int currencyId);
+
+        string FormatWithSign(double cost, BRITEVEX.Payments.API.Model.CurrencyId currencyId);
     }
 }

@@ -24,6 +24,7 @@ using BRITEVEX.UberTourney.API.Model;
 using SF.Common.UI;
 using Monosyne.Scene.V3;
 using SF.Common.UI.ViewContext;
+using Monosyne.Ext;
 
 namespace BRITEVEX.PiggyBank.Command
 {

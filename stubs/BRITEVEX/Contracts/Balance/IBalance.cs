@@ -31,5 +31,8 @@ namespace BRITEVEX.Contracts.Balance
 
         /// <summary>Shows the real balance (nothing of it is left to be shown).</summary>
         void UpdateBalance();
+
+        /// <summary>Drops the part still to be shown, without telling anyone.</summary>
+        void ResetDeltaSilent();
     }
 }

@@ -19,5 +19,8 @@ namespace BRITEVEX.Contracts.Session
 
         /// <summary>How the player signed in.</summary>
         LoginMode LoginMode { get; }
+
+        /// <summary>Whether the session is open (the server gave its user and session ids).</summary>
+        bool IsReady { get; }
     }
 }

@@ -23,6 +23,9 @@ namespace BRITEVEX.EventBusExtensions.Commands
         public async Task<TResult> Execute<TResult, TParam>(string topic, string requestEvent, TParam payload) =>
             (TResult)await Execute(topic, requestEvent, (object)payload);
 
+        /// <summary>Sends the command without a payload and gives its untyped reply.</summary>
+        public Task<object> Execute(string topic, string requestEvent) => base.Execute(topic, requestEvent, null);
+
         /// <summary>Sends the command with a typed payload and gives its untyped reply (as the untyped Execute).</summary>
         public Task<object> Execute<TParam>(string topic, string requestEvent, TParam payload) => base.Execute(topic, requestEvent, payload);
     }

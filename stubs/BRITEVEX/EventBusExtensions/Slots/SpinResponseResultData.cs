@@ -4,5 +4,7 @@ namespace BRITEVEX.EventBusExtensions.Slots
 {
     public class SpinResponseResultData
     {
+        /// <summary>Whether the spin was a free spin (the piggy fills only on paid spins).</summary>
+        public bool IsFreeSpin { get; set; }
     }
 }

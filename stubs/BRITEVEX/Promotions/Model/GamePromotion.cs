@@ -3,6 +3,10 @@ namespace BRITEVEX.Promotions.Model
 {
     public enum GamePromotion
     {
-        StoreBonus
+        StoreBonus,
+        /// <summary>The piggy bank's promotions (125/PiggyBank): more coins, the club's bonus, the perks-plus indication.</summary>
+        PiggyMoreCoins,
+        PiggySlotoClubBonus,
+        PerksPlusPopup
     }
 }

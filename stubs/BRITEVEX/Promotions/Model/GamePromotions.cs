@@ -17,6 +17,10 @@ namespace BRITEVEX.Promotions.Model
         public bool IsEnabled(GamePromotion type, bool activeOnly = false) =>
             _promotions.TryGetValue(type, out var promotion) ? promotion.Enabled : false;
 
+        /// <summary>Whether the promotion runs with the flag its data sets (e.g. "badge_on_piggy_popup": true).</summary>
+        public bool IsEnabled(GamePromotion type, string flag) =>
+            IsEnabled(type) && (bool?)Get(type).Data[flag] == true;
+
         public Promotion Get(GamePromotion type) => _promotions.TryGetValue(type, out var promotion) ? promotion : null;
     }
 }

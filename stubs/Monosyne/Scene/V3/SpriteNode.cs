@@ -14,5 +14,8 @@ namespace Monosyne.Scene.V3
 
         /// <summary>The renderer of the node's normal state (it keeps the sheet it is given).</summary>
         public Monosyne.Renderers.SpriteRenderer NormalSpriteRenderer { get; } = new Monosyne.Renderers.SpriteRenderer();
+
+        /// <summary>The renderer it draws with (its normal state's).</summary>
+        public Monosyne.Renderers.SpriteRenderer SpriteRenderer => NormalSpriteRenderer;
     }
 }

@@ -4,5 +4,7 @@ namespace SF.Common.View
 {
     public interface IOverlayFactoryWithText : IOverlayFactory
     {
+        /// <summary>The overlay of a purchase that is going on, whose text shows after the delay (ms).</summary>
+        IOverlayFactory WithPurchaseInProcessText(int textDelayMs);
     }
 }

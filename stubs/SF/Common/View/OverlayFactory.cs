@@ -1,5 +1,6 @@
 // Stand-in for the framework's overlay factory (SF.Common.View.OverlayFactory): the waiting overlay is a node named
-// "overlay" on the view context's node while it is shown (a blank placeholder: the scene is not written).
+// "overlay" on the view context's node while it is shown (a blank placeholder: the scene is not written); a purchase's
+// overlay is that overlay (its text is not drawn).
 using System;
 using Autofac;
 using BRITEVEX.AutofacExtensions;
@@ -33,6 +34,8 @@ namespace SF.Common.View
             canvas.AddChild(overlay);
             return new Overlay(overlay);
         }
+
+        public IOverlayFactory WithPurchaseInProcessText(int textDelayMs) => this;
 
         private sealed class Overlay : IDisposable
         {

@@ -8,6 +8,7 @@ using BRITEVEX.PiggyBank.API.Service;
 using BRITEVEX.PiggyBank.Command;
 using BRITEVEX.PiggyBank.Controller;
 using BRITEVEX.PiggyBank.Service;
+using BRITEVEX.PiggyBank.TextProvider;
 using BRITEVEX.PiggyBank.View;
 using BRITEVEX.PiggyBank.View.Factory;
 using BRITEVEX.PiggyBank.View.Indicator;
@@ -27,10 +28,12 @@ namespace BRITEVEX.PiggyBank.Registration
         {
             builder.RegisterType<PiggyFeatureModuleStarter>().As<IFeatureModuleStartable>().SingleInstance();
 
-            builder.RegisterType<PiggyBankServiceApi>().As<IPiggyBankApi>().As<IPiggyBankServiceApi>().SingleInstance();
-            builder.RegisterType<PiggyBankService>().As<IPiggyBankService>().SingleInstance();
-            builder.RegisterType<PiggyBankSettings>().As<IPiggyBankSettings>().SingleInstance();
+            // The server calls and the player's piggies belong to the signed-in session.
+            builder.RegisterType<PiggyBankServiceApi>().As<IPiggyBankApi>().As<IPiggyBankServiceApi>().InstancePerMatchingLifetimeScope("Authenticated");
+            builder.RegisterType<PiggyBankService>().As<IPiggyBankService>().InstancePerMatchingLifetimeScope("Authenticated");
+            builder.RegisterType<PiggyBankSettings>().As<IPiggyBankSettings>().InstancePerMatchingLifetimeScope("Authenticated");
             builder.RegisterType<PiggyBankViewFactory>().As<IPiggyBankViewFactory>();
+            builder.RegisterType<PiggyBankPopupTextProvider>().As<IPiggyBankPopupTextProvider>();
 
             builder.RegisterType<BuyBreakPiggyBankCommand>().AsSelf().As<IBuyBreakPiggyBankCommand>();
             builder.RegisterType<ShowPiggyBankInfoPopupCommand>().AsSelf().As<IShowPiggyBankInfoPopupCommand>();

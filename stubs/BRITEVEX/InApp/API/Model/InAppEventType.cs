@@ -12,5 +12,7 @@ namespace BRITEVEX.InApp.API.Model
         DepositAchieved,
         /// <summary>The player closed the news feed.</summary>
         NewsFeedClosed,
+        /// <summary>The player opened the piggy bank's purchase popup.</summary>
+        Piggy,
     }
 }

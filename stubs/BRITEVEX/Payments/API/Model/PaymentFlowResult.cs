@@ -13,5 +13,8 @@ namespace BRITEVEX.Payments.API.Model
         public PaymentFlowStatus Status { get; }
 
         public Payment Payment { get; }
+
+        /// <summary>The transaction the purchase opened at the payment service (null: none was asked).</summary>
+        public CreateTransactionResult CreateTransactionResult { get; set; }
     }
 }

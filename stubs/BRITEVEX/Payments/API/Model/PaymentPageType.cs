@@ -46,6 +46,10 @@ namespace BRITEVEX.Payments.API.Model
         dog,
         gemBannerOffer,
         standardBankOffer,
-        PaymentPageV2
+        PaymentPageV2,
+        /// <summary>The piggy bank's pages (125/PiggyBank): its own, the mini piggy's and the piggy given with a purchase.</summary>
+        Piggy,
+        MiniPiggyBank,
+        PiggyBankFromPurchase
     }
 }

@@ -60,6 +60,13 @@ namespace BRITEVEX.Payments.API.Model
         civil3_guard_purchase,
         ProgressMap,
         FaceliftPaymentPageWithPromocode,
-        FaceliftPaymentPageWithClearance
+        FaceliftPaymentPageWithClearance,
+        /// <summary>The piggy bank's purchases (125/PiggyBank): its quick-buy, its indicator, a promo code's piggy, the loss popup's packs.</summary>
+        pigBank,
+        hardPurchase,
+        PromocodePiggy,
+        PromocodePiggyWhale,
+        LossPopupHighestPackMPBDeluxe,
+        LossPopupOnlyPackMMMPBDeluxe
     }
 }

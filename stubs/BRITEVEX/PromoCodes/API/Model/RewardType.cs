@@ -11,6 +11,8 @@ namespace BRITEVEX.PromoCodes.API.Model
         LuckySpinStarterPack,
         AssistantStarterPack,
         WizardEnergyRush,
-        CoinPackage
+        CoinPackage,
+        /// <summary>An extra reward of a purchase (the piggy's break).</summary>
+        Extra
     }
 }

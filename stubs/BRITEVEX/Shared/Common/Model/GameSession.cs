@@ -34,6 +34,8 @@ namespace BRITEVEX.Shared.Common.Model
 
         public string SessionToken => Session.SessionToken;
 
+        public bool IsReady => !string.IsNullOrEmpty(UserId) && !string.IsNullOrEmpty(SessionId);
+
         /// <summary>How the player signed in, as the login sets it.</summary>
         public LoginMode LoginMode { get; set; }
 

@@ -7,8 +7,11 @@ namespace BRITEVEX.PiggyBank.API.Command
 {
     public interface IBuyBreakPiggyBankCommand
     {
-        /// <summary>Buys and breaks the piggy bank; true once it is bought.</summary>
-        Task<bool> Execute(IControllerBase controller, bool refresh = true, bool silent = true,
+        /// <summary>
+        /// Buys and breaks the piggy bank; true once it is bought. The piggy is read again first when the player tapped
+        /// it (isPiggyBankButtonClick, the implementation's refresh); isDailyBonusSubscription is its silent.
+        /// </summary>
+        Task<bool> Execute(IControllerBase controller, bool isPiggyBankButtonClick = true, bool isDailyBonusSubscription = true,
             TransactionSourceType transactionSourceType = TransactionSourceType.PiggyBankPopup);
     }
 }

@@ -1,5 +1,8 @@
 // Stand-in for the framework's payment flow contract (BRITEVEX.Payments.API.Contracts.Service.IPaymentFlow): buying an
-// offer of a payment page with the second currency, from a view context (where the flow's own popups would show).
+// offer of a payment page with the second currency, from a view context (where the flow's own popups would show);
+// buying a store product with real money over a transaction the caller opens.
+using System;
+using System.Threading;
 using System.Threading.Tasks;
 using BRITEVEX.Payments.API.Model;
 using SF.Common.UI;
@@ -20,5 +23,9 @@ namespace BRITEVEX.Payments.API.Contracts.Service
         /// <summary>The same, in the controller's view context (suppressPopup: without the flow's popups).</summary>
         Task<SecondCurrencySpendingResultType> BuyWithSecondCurrency(SF.Common.Controllers.Infra.IControllerBase controller,
             int pageAttributeId, double cost, TransactionSourceType sourceType, CurrencyId currencyId, bool suppressPopup = false);
+
+        /// <summary>Buys the store product: opens the transaction, buys in the device's store, has the server verify it.</summary>
+        Task<PaymentFlowResult> Buy(PaymentType paymentType, string mobileProductName, double cost,
+            Func<Task<CreateTransactionResult>> createTransaction, CancellationToken cancellationToken);
     }
 }

@@ -2,16 +2,25 @@
 // session. A second-currency purchase is the transaction service's (stage_data:transaction_service_path): POST
 // second_currency/buy with the session's user_id and session_id, the offer's page attribute, its cost, the currency
 // and the source; the server's answer {"result":"OK"} (or another result's name) is the result, a failed call Failed.
+// A real-money purchase opens its transaction (the caller's), buys the product in the device's store and sends the bought
+// product with the transaction to the transaction service, POST purchase/verify, which verifies and grants it and answers
+// the player's new balance; only then is it fulfilled in the store. The player cancelling the store's dialog is
+// Cancelled, and nothing is granted.
 // Nothing is bought here: only what the server answers. The flow's confirmation and result popups are not drawn.
 using System;
+using System.Threading;
 using System.Threading.Tasks;
 using ApiCommunication.API.Infra.Conveyor;
 using ApiCommunication.Network;
 using Autofac;
 using BRITEVEX.AutofacExtensions;
+using BRITEVEX.Contracts.Balance;
 using BRITEVEX.Contracts.Session;
 using BRITEVEX.Payments.API.Model;
 using Core.Http;
+using InAppPurchases;
+using InAppPurchases.GooglePlay;
+using Newtonsoft.Json;
 using SF.Common.Dal.Communicators;
 using SF.Common.Dal.Model.UniformRequest;
 using SF.Common.UI;
@@ -25,11 +34,73 @@ namespace BRITEVEX.Payments.API.Contracts.Service
 
         private readonly IRequestConveyor _requestConveyor;
         private readonly IGameSession _gameSession;
+        private readonly IPurchaseService<GooglePlayPurchase, object> _store;
+        private readonly IBalanceProvider _balanceProvider;
 
-        public PaymentFlow(IRequestConveyor requestConveyor, IGameSession gameSession)
+        public PaymentFlow(IRequestConveyor requestConveyor, IGameSession gameSession, IPurchaseService<GooglePlayPurchase, object> store,
+            IBalanceProvider balanceProvider)
         {
             _requestConveyor = requestConveyor;
             _gameSession = gameSession;
+            _store = store;
+            _balanceProvider = balanceProvider;
+        }
+
+        public async Task<PaymentFlowResult> Buy(PaymentType paymentType, string mobileProductName, double cost,
+            Func<Task<CreateTransactionResult>> createTransaction, CancellationToken cancellationToken)
+        {
+            if (string.IsNullOrEmpty(mobileProductName) || !await _store.Initialize())
+                return new PaymentFlowResult(PaymentFlowStatus.Failed);
+
+            var transaction = await createTransaction();
+            if (transaction == null || !transaction.IsSuccess)
+                return new PaymentFlowResult(PaymentFlowStatus.Failed) { CreateTransactionResult = transaction };
+
+            var purchase = await _store.Purchase(mobileProductName, null);
+            switch (purchase.Status)
+            {
+                case PurchaseStatus.Purchased:
+                    break;
+                case PurchaseStatus.Canceled:
+                    return new PaymentFlowResult(PaymentFlowStatus.Cancelled) { CreateTransactionResult = transaction };
+                default:
+                    return new PaymentFlowResult(purchase.Error == PurchaseError.Pending ? PaymentFlowStatus.Pending : PaymentFlowStatus.PurchaseFailed)
+                        { CreateTransactionResult = transaction };
+            }
+
+            TransactionStatusResponse answer = null;
+            try
+            {
+                answer = await _requestConveyor.MakeRequest<TransactionStatusResponse>(
+                    new RpcAddress(ServerCommunicator.TransactionService, "purchase/verify", RequestPlacement.Body, HttpMethod.Post),
+                    () => new UniformRequest()
+                        .WithUserIdUnderscore(_gameSession.UserId)
+                        .WithSessionIdUnderscore(_gameSession.SessionId)
+                        .WithField("transaction_id", transaction.TransactionId)
+                        .WithField("payment_type", paymentType.ToString())
+                        .WithField("cost", cost)
+                        .WithField("purchase", JsonConvert.SerializeObject(purchase.GetValues()))
+                        .Fields,
+                    new RequestExecutionParams(false));
+            }
+            catch (Exception e)
+            {
+                Log.Warn($"Purchase of {mobileProductName} was not verified: {e.Message}");
+            }
+
+            var extra = new PaymentExtra { TransactionStatusResponse = answer };
+            if (answer?.result != "OK")
+            {
+                var verifyStatus = answer == null ? VerifyStatus.NotVerified : VerifyStatus.Failed;
+                return new PaymentFlowResult(PaymentFlowStatus.PurchaseOrVerifyFailed,
+                    new Payment(transaction.TransactionId, extra, purchase, verifyStatus)) { CreateTransactionResult = transaction };
+            }
+
+            await _store.Fulfill(purchase, false);
+            if (answer.balance.HasValue)
+                _balanceProvider.Balance.SetRealBalance(answer.balance.Value);
+            return new PaymentFlowResult(PaymentFlowStatus.Success,
+                new Payment(transaction.TransactionId, extra, purchase, VerifyStatus.Verified)) { CreateTransactionResult = transaction };
         }
 
         public Task<SecondCurrencySpendingResultType> BuyWithSecondCurrencyInViewContext(IViewContext viewContext, int pageAttributeId,

@@ -2,6 +2,8 @@
 // popup (a title, a message and one button) shown over a controller's screen or in a view context, until the player
 // closes it; the result popups of a purchase (what was bought).
 using System.Threading.Tasks;
+using BRITEVEX.Payments.API.Model;
+using InAppPurchases;
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;
 
@@ -30,5 +32,14 @@ namespace BRITEVEX.Payments.API.Contracts.View
         Task ShowSuccessSecondCurrencyPopup(IControllerBase controller, long purchasedAmount, double cost, long srPoints, long clubPoints,
             int hintsOffer, long slotoBucks, IViewContext lockedContext, bool isPurchasedWithPromo, bool purchaseWithStampCard, int extraPicks,
             int doorsExtraTickets);
+    
+        /// <summary>The store does not allow purchases here.</summary>
+        Task ShowPaymentsRestrictedPopup(IControllerBase controller);
+
+        /// <summary>The purchase did not go through (message: what to say instead of the usual line).</summary>
+        Task ShowPurchaseFailedPopup(IControllerBase controller, string message = null);
+
+        /// <summary>The failed popup that fits the payment: paid in the store and not verified, or not paid.</summary>
+        Task ChooseAndShowPurchaseFailedPopup(IControllerBase controller, IPayment<PaymentExtra> payment);
     }
 }

@@ -1,10 +1,13 @@
 // Stand-in for the framework's payment popups (BRITEVEX.Payments.API.Contracts.View.PaymentPopups): the small generic
 // popup is the generic popup (GenericPopup) with its one button, shown in the controller's or the given view context
-// until the player closes it; a purchase's result popup is that popup with what was bought.
+// until the player closes it; a purchase's result popup is that popup with what was bought, a failed purchase's that
+// popup saying so (store paid and not verified, or not paid).
 using System.Globalization;
 using System.Threading;
 using System.Threading.Tasks;
 using Autofac;
+using BRITEVEX.Payments.API.Model;
+using InAppPurchases;
 using BRITEVEX.AutofacExtensions;
 using BRITEVEX.CommonViews.Popups;
 using BRITEVEX.TextResources;
@@ -52,6 +55,19 @@ namespace BRITEVEX.Payments.API.Contracts.View
             int hintsOffer, long slotoBucks, IViewContext lockedContext, bool isPurchasedWithPromo, bool purchaseWithStampCard, int extraPicks,
             int doorsExtraTickets) =>
             ShowSuccess(lockedContext, string.Format(AppResources.Payments_line_GemsAdded, Amount(purchasedAmount)));
+
+        public Task ShowPaymentsRestrictedPopup(IControllerBase controller) =>
+            ShowSmallGenericPopup(controller, AppResources.Payments_title_PurchaseFailed, AppResources.Payments_line_PaymentsRestricted,
+                AppResources.Popups_btnName_Ok);
+
+        public Task ShowPurchaseFailedPopup(IControllerBase controller, string message = null) =>
+            ShowSmallGenericPopup(controller, AppResources.Payments_title_PurchaseFailed,
+                string.IsNullOrEmpty(message) ? AppResources.Payments_line_PurchaseFailed : message, AppResources.Popups_btnName_Ok);
+
+        public Task ChooseAndShowPurchaseFailedPopup(IControllerBase controller, IPayment<PaymentExtra> payment) =>
+            ShowPurchaseFailedPopup(controller, payment?.Purchase?.Status == PurchaseStatus.Purchased
+                ? AppResources.Payments_line_PurchaseNotVerified
+                : AppResources.Payments_line_PurchaseFailed);
 
         private Task ShowSuccess(IViewContext viewContext, string message) =>
             ShowSmallGenericPopupInViewContext(viewContext, AppResources.Payments_title_PurchaseSuccessful, message, AppResources.Popups_btnName_Ok);

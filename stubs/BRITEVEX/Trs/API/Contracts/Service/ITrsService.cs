@@ -15,5 +15,8 @@ namespace BRITEVEX.Trs.API.Contracts.Service
         bool Initialized { get; }
 
         bool IsMaintenance { get; }
+
+        /// <summary>Asks for the player's loyalty status again (after a purchase, which may raise it).</summary>
+        void UpdateLoyaltyStatus();
     }
 }

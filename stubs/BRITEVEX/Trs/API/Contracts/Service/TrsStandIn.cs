@@ -34,6 +34,13 @@ namespace BRITEVEX.Trs.API.Contracts.Service
             Updated();
         }
 
+        /// <summary>The program is not in the tree: the status stays as it was initialised; those who listen hear it again.</summary>
+        public void UpdateLoyaltyStatus()
+        {
+            if (Initialized)
+                Updated();
+        }
+
         /// <summary>The program goes into (or out of) maintenance.</summary>
         public void SetMaintenance(bool isMaintenance)
         {

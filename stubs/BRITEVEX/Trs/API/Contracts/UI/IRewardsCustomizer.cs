@@ -8,5 +8,8 @@ namespace BRITEVEX.Trs.API.Contracts.UI
     public interface IRewardsCustomizer
     {
         void Customize(AbstractNode node, LoyaltyStatus status);
+
+        /// <summary>Puts the node in its state of that name (e.g. "ShowTrs": the rewards program's block).</summary>
+        void Customize(AbstractNode node, string stateName);
     }
 }

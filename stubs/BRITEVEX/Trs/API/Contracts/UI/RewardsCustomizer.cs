@@ -1,5 +1,5 @@
 // Stand-in for the rewards program's view customiser (BRITEVEX.Trs.API.Contracts.UI.RewardsCustomizer): a node shows a
-// loyalty status by its state of that name (the status posted to its state machine).
+// loyalty status, or any other state, by its state of that name (posted to its state machine).
 using Autofac;
 using BRITEVEX.AutofacExtensions;
 using BRITEVEX.Trs.API.Model.Loyalty;
@@ -11,7 +11,12 @@ namespace BRITEVEX.Trs.API.Contracts.UI
     {
         public void Customize(AbstractNode node, LoyaltyStatus status)
         {
-            (node as ControlNode)?.PostStateMachineEvent(status.ToString());
+            Customize(node, status.ToString());
+        }
+
+        public void Customize(AbstractNode node, string stateName)
+        {
+            (node as ControlNode)?.PostStateMachineEvent(stateName);
         }
     }
 

@@ -1,0 +1,11 @@
+// Stand-in for the in-app purchases framework's verification outcome (InAppPurchases.VerifyStatus): whether the game's
+// server verified a store purchase (NotVerified: not asked, or its answer did not come).
+namespace InAppPurchases
+{
+    public enum VerifyStatus
+    {
+        NotVerified = 0,
+        Verified,
+        Failed,
+    }
+}

@@ -1,0 +1,146 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Web;
+using Android.BillingClient.Api;
+using Autofac;
+using BRITEVEX.Contracts.Balance;
+using BRITEVEX.Contracts.Session;
+using BRITEVEX.Orchestrator.Registration;
+using BRITEVEX.PiggyBank.View;
+using BRITEVEX.PiggyBank.View.Indicator;
+using BRITEVEX.Segmentation.API;
+using BRITEVEX.Shared.Common.Model;
+using EventBus;
+using Monosyne.Scene.V3;
+using Server;
+using SF.Common.View;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// 125/PiggyBank in the signed-in program, for a player whose segment has the piggy: its indicator joins the top
+    /// panel's container and a tap on it opens the buy-and-break popup with the piggy's coins read from the piggy bank
+    /// server; the break button buys the piggy's payment page option in the store over a transaction of the piggy's
+    /// payment token, the server verifies it, the pig breaks and the coins come into the balance. A purchase the player
+    /// cancels breaks nothing and adds no coins.
+    /// </summary>
+    [Collection("App")]
+    public sealed class PiggyBankTests : IDisposable
+    {
+        private const string Verify = "purchase/verify";
+
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "piggy-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly GameServerStandIn _server = GameServerStandIn.Start();
+        private readonly TestApp _app;
+        private readonly ILifetimeScope _session;
+
+        public PiggyBankTests()
+        {
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.PiggyBank", "BRITEVEX.ExtraBenefitsBox", "BRITEVEX.CommonViews.Popups");
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
+            PlayBillingStandIn.Reset();
+            PlayBillingStandIn.AddProduct("piggy_1", "inapp", "$4.99", "USD");
+            _server.Store("v2/7", "{\"balance\":250000,\"goal\":1000000,\"piggyCap\":2000000}");
+            _server.Store("v2/7/token", "{\"token\":\"pt-1\"}");
+            _server.Store("payment_pages/Piggy", "{\"pageId\":5,\"options\":[{\"optionId\":1,\"pageAttributeId\":77," +
+                "\"mobileProductName\":\"piggy_1\",\"cost\":4.99,\"currencyId\":0}]}");
+            _server.Store("transaction/create", "{\"result\":\"OK\",\"transactionId\":\"tx-1\"}");
+            _server.Store(Verify, "{\"result\":\"OK\",\"balance\":1250000}");
+            _server.Store("user_score/coins", "1250000");
+            _app = TestApp.Start();
+            _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.Piggy, GameFeature.PiggyBank })
+                .GetAwaiter().GetResult();
+        }
+
+        private ContainerNode Root => ((ViewContext)_app.Resolve<IModulesOrchestrator>().RootViewContext).View;
+
+        private T Shown<T>() where T : AbstractNode
+        {
+            T found = null;
+            FeatureLogin.WaitUntil(() => (found = _app.Host.Run(() => FeatureLogin.Find<T>(Root))) != null);
+            return found;
+        }
+
+        private double Balance => _app.Host.Run(() => _session.Resolve<IBalanceProvider>().Balance.RealBalance);
+
+        /// <summary>The top panel comes up; the piggy's indicator is tapped and its popup shown.</summary>
+        private BuyBreakPiggyBankPopup OpenThePiggyFromTheTopPanel()
+        {
+            var container = _app.Host.Run(() => new ContainerNode(_app.Game));
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("BRITEVEX.Arena:TopPanel", "TopPanelInitialized",
+                new Dictionary<string, ContainerNode> { ["PiggyBankModule"] = container }));
+            PiggyBankButtonView indicator = null;
+            FeatureLogin.WaitUntil(() => (indicator = _app.Host.Run(() => container.Children.OfType<PiggyBankButtonView>().FirstOrDefault())) != null);
+
+            _app.Host.Run(() => indicator._piggyBtn.Tap());
+            return Shown<BuyBreakPiggyBankPopup>();
+        }
+
+        [Fact]
+        public void The_indicator_opens_the_piggy_popup_with_its_coins_and_price()
+        {
+            var popup = OpenThePiggyFromTheTopPanel();
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => popup._pigCoin.TextLineRenderer.Text) == "250,000");
+            Assert.Contains("$4.99", _app.Host.Run(() => popup._coinTxt.TextLineRenderer.Text));
+            Assert.Equal("pt-1", HttpUtility.ParseQueryString(_server.RequestsTo("payment_pages/Piggy").Single().Query)["token"]);
+
+            _app.Host.Run(() => popup._closeBtn.Tap());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<BuyBreakPiggyBankPopup>(Root)) == null);
+            Assert.Empty(_server.RequestsTo("transaction/create"));
+        }
+
+        [Fact]
+        public void The_piggy_bought_breaks_and_its_coins_come_in_and_a_cancelled_purchase_gives_nothing()
+        {
+            var popup = OpenThePiggyFromTheTopPanel();
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => popup._pigCoin.TextLineRenderer.Text) == "250,000");
+            var before = Balance;
+
+            _app.Host.Run(() => popup._breakBtn.Tap());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.CommonViews.Popups.GenericPopup>(Root)) != null);
+            Assert.Empty(_server.RequestsTo(Verify));
+            Assert.Equal(before, Balance);
+            _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.CommonViews.Popups.GenericPopup>(Root).Dispose());
+
+            var refreshed = new List<int>();
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().Subscribe<int>("PromoCodes", "RefreshAfterPurchase", r => { lock (refreshed) refreshed.Add(r); }));
+            PlayBillingStandIn.PayNextPurchase();
+            _app.Host.Run(() => popup._breakBtn.Tap());
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo(Verify).Count == 1);
+            var verify = HttpUtility.ParseQueryString(_server.RequestsTo(Verify)[0].Body);
+            Assert.Equal("tx-1", verify["transaction_id"]);
+            var create = HttpUtility.ParseQueryString(_server.RequestsTo("transaction/create").Last().Body);
+            Assert.Equal(("PayPiggy", "77"), (create["payment_type"], create["page_attribute_id"]));
+
+            // Once bought, the popup is in its break mode; the player taps the pig until it breaks.
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => popup._breakBtn.Disabled));
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => popup._pigBtn.Tap());
+                System.Threading.Thread.Sleep(400);
+                return _app.Host.Run(() => FeatureLogin.Find<BuyBreakPiggyBankPopup>(Root)) == null;
+            }, 30000);
+            FeatureLogin.WaitUntil(() => { lock (refreshed) return refreshed.Count == 1; });
+            Assert.Equal(1250000, Balance);
+            Assert.Equal(2, _server.RequestsTo("v2/7").Count);
+            Assert.Equal(2, _server.RequestsTo("transaction/create").Count);
+        }
+
+        public void Dispose()
+        {
+            _app.Host.Run(() => _session.Dispose());
+            _app.Dispose();
+            _server.Dispose();
+            PlayBillingStandIn.Reset();
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+            try { Directory.Delete(_root, true); } catch (IOException) { }
+        }
+    }
+}
