@@ -57,6 +57,8 @@ namespace BRITEVEX.MinigameCore.Dto
 		Finish = Restore,
 		PlayFromSavedState = Restore,
 		FirstTime = Start,
-		WaitingForClick = Start
+		WaitingForClick = Start,
+		// The name the pick-items bonus gives a first round.
+		Regular = Start
 	}
 }
