@@ -349,6 +349,11 @@ namespace BRITEVEX.Segmentation.API
         Minigames_JackpotArena = 1713,
         Unscheduled_SlotoClub = 1714,
         Shop_Sloto_Gold_Coin_Store_Packages = 1715,
+        /// <summary>
+        /// Clan-vs-clan tournaments (042, "clan.tournaments"); its id is not in the tree: numbered 1740, where no other id is.
+        /// </summary>
+        ClanTournaments = 1740,
+        ClansTournaments = ClanTournaments,
         CollectiblesFTUE = 1323670,
         /// <summary>
         /// Every value must fit in int, the enum's underlying type.

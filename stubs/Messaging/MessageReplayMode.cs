@@ -37,6 +37,8 @@ namespace Messaging
         /// <summary>The name 123's bingo board watch gives ReplayLast: the last stored message of its type.</summary>
         PersistentAndOnlyLastOne = ReplayLast,
         /// <summary>Every message, those before the subscription too, as ReplayAll (125's level map service).</summary>
-        AllMessages = ReplayAll
+        AllMessages = ReplayAll,
+        /// <summary>The messages cached before the subscription are handed over, as ReplayAll (042's tournament win notices).</summary>
+        ReplayCached = ReplayAll
     }
 }

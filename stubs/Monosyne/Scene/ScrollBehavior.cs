@@ -1,5 +1,5 @@
 // Stand-in for the Monosyne engine's scroll behaviour (Monosyne.Scene.ScrollBehavior): how a scroll area moves under the
-// finger; Cancel stops the move under way.
+// finger; Cancel stops the move under way; ChangePosition tells each new position.
 using Monosyne.Scene.V3.Widgets;
 
 namespace Monosyne.Scene
@@ -13,5 +13,11 @@ namespace Monosyne.Scene
         {
             IsScrolling = false;
         }
+
+        /// <summary>Raised with the new content offset when the area it moves is scrolled.</summary>
+        public event System.Action<Vector2D> ChangePosition;
+
+        /// <summary>The area it moves was scrolled to the offset.</summary>
+        public void OnPositionChanged(Vector2D position) => ChangePosition?.Invoke(position);
     }
 }

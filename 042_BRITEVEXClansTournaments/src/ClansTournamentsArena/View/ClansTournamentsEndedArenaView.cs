@@ -149,7 +149,7 @@ namespace BRITEVEX.ClansTournaments.ClansTournamentsArena.View
                 var memberAvatarNode = memberAvatarView as AbstractNode;
                 switch (memberAvatarView.HolderSide)
                 {
-                    case MembersPortraitHolder.Left:
+                    case HolderSide.Left:
                     {
                         _portraitLeftHolder.AddChild(memberAvatarNode);
                         break;

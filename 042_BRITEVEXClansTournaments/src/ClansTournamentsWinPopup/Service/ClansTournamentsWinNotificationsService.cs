@@ -7,7 +7,7 @@ using Monosyne.Threading.Tasks;
 using BRITEVEX.ClansTournaments.ClansTournamentsWinPopup.Dto;
 using BRITEVEX.ClansTournaments.ClansTournamentsWinPopup.Model;
 using BRITEVEX.Messaging;
-using SM.ThreadingAPI;
+using BRITEVEX.ThreadingAPI;
 using XLog;
 
 namespace BRITEVEX.ClansTournaments.ClansTournamentsWinPopup.Service

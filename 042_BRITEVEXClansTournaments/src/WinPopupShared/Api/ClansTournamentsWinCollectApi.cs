@@ -32,7 +32,7 @@ namespace BRITEVEX.ClansTournaments.WinPopupShared.Api
                 .WithExpectNullData();
 
             // An empty UniformRequest is sent because the group id in the path is the only input.
-            return _requestConveyor.MakeRequestSafe(rpc,
+            return _requestConveyor.MakeRequestSafe<object>(rpc,
                 () => new UniformRequest(),
                 new RequestExecutionParams(true));
         }

@@ -82,6 +82,8 @@ namespace BRITEVEX.Contracts.Api
         MainPlatformWithUserId,
         Service,
         /// <summary>A service with the default settings, as Common (125's level map service).</summary>
-        Standard
+        Standard,
+        /// <summary>A service at its stage data path, as Common (042's tournament reward collect).</summary>
+        StageServer
     }
 }

@@ -17,6 +17,8 @@ namespace SF.Common.GameState
         Machine = Attached,
         /// <summary>As Attached: a slot machine's screen is shown (125's social bonus).</summary>
         Slot = Attached,
-        ArenaLoaded = Lobby
+        ArenaLoaded = Lobby,
+        /// <summary>As Attached: the player is in a game's screen (042's tournament win popup waits for it to end).</summary>
+        InGame = Attached
     }
 }

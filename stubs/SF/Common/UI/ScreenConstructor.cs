@@ -102,6 +102,11 @@ namespace SF.Common.UI
         CreateWidget,
         UIFactory,
         ByFilePath,
-        Fivebytwo
+        Fivebytwo,
+        ShowOnRight,
+        OWN_THREAD,
+        Gui,
+        Cs,
+        Overlay
     }
 }

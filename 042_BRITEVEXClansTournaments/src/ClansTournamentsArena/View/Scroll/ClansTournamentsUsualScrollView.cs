@@ -18,7 +18,7 @@ namespace BRITEVEX.ClansTournaments.ClansTournamentsArena.View.Scroll
     /// by id in InitializeComponents.
     /// </summary>
     [SceneResource("ClansTournaments/Arena/sceneUsualClanItem.object", ScreenConstructor.V3, SceneVersion.V3)]
-    public class ClansTournamentsUsualScrollView : ScrollItemNode, IClansTournamentsScrollViewBase
+    public class ClansTournamentsUsualScrollView : ScrollItemNode, SF.Common.UI.ModelView.IDataView<ClansTournamentsScrollUsualViewData>, IClansTournamentsScrollViewBase
     {
         [PublicAPI]
         public event Action<ITournamentsClanClickedEventModel> ClanItemClicked = _ => { };

@@ -21,7 +21,7 @@ namespace BRITEVEX.ClansTournaments.WinPopupShared.Popup.View
     /// The scene resource is loaded as an overlay screen; the node ids looked up in
     /// InitializeComponents must exist in this scene file.
     /// </summary>
-    [SceneResource("ClansTournaments/WinnerPopup/sceneClansTournamentsWinnerPopup@.object", screenType: ScreenConstructor.Overlay, SceneVersion.Version3)]
+    [SceneResource("ClansTournaments/WinnerPopup/sceneClansTournamentsWinnerPopup@.object", screenConstructor: ScreenConstructor.Overlay, SceneVersion.Version3)]
     public class ClansTournamentsWinPopupView : PopupV3<Unit>, IClansTournamentsWinPopupView
     {
         /// <summary>

@@ -41,8 +41,10 @@ namespace BRITEVEX.DynamicAssets.API
         public static Task<T> GetObjectAsset<T>(this IDynamicAssetsService service, string assetId, string assetName, CancellationToken token = default(CancellationToken)) where T : class =>
             service.GetAsset<T>(new[] { assetId }, assetName, token);
 
-        public static Task<Dictionary<string, string>> GetTextAssetsWithCache(this IDynamicAssetsService service, string assetId, string[] assetNames, CancellationToken token = default(CancellationToken), bool inParallel = false) =>
-            service.GetAssetsWithCache<string>(new[] { assetId }, assetNames, token, inParallel);
+        /// <summary>The text assets of the pack, cached; cacheEvenCanceled loads them to the cache even when the token is
+        /// cancelled on the way (042's tournament assets), the caller checking its token after.</summary>
+        public static Task<Dictionary<string, string>> GetTextAssetsWithCache(this IDynamicAssetsService service, string assetId, string[] assetNames, CancellationToken token = default(CancellationToken), bool inParallel = false, bool cacheEvenCanceled = false) =>
+            service.GetAssetsWithCache<string>(new[] { assetId }, assetNames, cacheEvenCanceled ? CancellationToken.None : token, inParallel);
 
         public static Task<Dictionary<string, string>> GetTextAssets(this IDynamicAssetsService service, string assetId, string[] assetNames, CancellationToken token = default(CancellationToken)) =>
             GetAssets(assetNames, name => service.GetAsset<string>(new[] { assetId }, name, token), false);

@@ -11,6 +11,8 @@ namespace BRITEVEX.Widgets.API
         /// <summary>The click does nothing of its own (123's bingo widget opens its board itself).</summary>
         None,
         /// <summary>The click opens the feature and the widget acts on it too (125's level map widget).</summary>
-        Both
+        Both,
+        /// <summary>The click opens scene nodes of the widget's own (042's tournament widget opens its arena itself).</summary>
+        OpenSceneNodesOnClick
     }
 }

@@ -23,5 +23,7 @@ namespace BRITEVEX.Widgets.API
         SlotoCardsBingo,
         SlotoBingoBadge,
         LevelMap,
+        /// <summary>The clan's tournament rank widget in a machine (042).</summary>
+        ClansTournamentsMachineWidget,
     }
 }

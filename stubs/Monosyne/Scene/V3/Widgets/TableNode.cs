@@ -93,6 +93,7 @@ namespace Monosyne.Scene.V3.Widgets
         {
             ContentOffset = offset;
             Scroll?.Invoke(offset);
+            ScrollBehaviour?.OnPositionChanged(offset);
             ScrollToBehaviour.Play(offset, Game?.FramePulse);
         }
 
@@ -153,6 +154,18 @@ namespace Monosyne.Scene.V3.Widgets
         {
             foreach (var cell in _cells)
                 yield return (new System.Index(cell.Row), cell.View);
+        }
+
+        /// <summary>The cells shown as scroll items, in their order (every cell is shown here: there is no scrolling).</summary>
+        public System.Collections.Generic.List<TableVisibleItem> CurrentVisibleItems
+        {
+            get
+            {
+                var items = new System.Collections.Generic.List<TableVisibleItem>();
+                foreach (var cell in _cells)
+                    items.Add(new TableVisibleItem(new System.Index(cell.Row), cell.View as SF.Common.UI.ModelView.V3.ScrollItemNode));
+                return items;
+            }
         }
 
         /// <summary>The player lifts a touch on the cell of the row.</summary>

@@ -10,5 +10,9 @@ namespace SF.Common.UI.ModelView
     {
         public static TableNode CreateTableNode(this Game game, DataViewBinding binding, Size viewportSize, float scale = 1f) =>
             new TableNode(game, binding) { ViewportSize = viewportSize };
+
+        /// <summary>The same, for a binding given by its contract (the binding factories give one).</summary>
+        public static TableNode CreateTableNode(this Game game, IDataViewBinding binding, Size viewportSize, float scale = 1f) =>
+            CreateTableNode(game, (DataViewBinding)binding, viewportSize, scale);
     }
 }

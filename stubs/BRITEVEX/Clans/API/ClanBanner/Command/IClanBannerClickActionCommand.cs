@@ -14,6 +14,8 @@ namespace BRITEVEX.Clans.API.ClanBanner.Command
         HandledForever,
         /// <summary>The tap was handed on; an in-app the banner opened stays open.</summary>
         HandledPreservingInAppOpenedState,
+        /// <summary>The tap was handled (042's tournament banner opened its arena); the lobby stays as it is.</summary>
+        Ok,
     }
 
     public interface IClanBannerClickActionCommand
