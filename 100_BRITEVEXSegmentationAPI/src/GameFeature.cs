@@ -354,6 +354,11 @@ namespace BRITEVEX.Segmentation.API
         Piggy = 2101,
         PiggyBankDynamicBackground = 2102,
         PerksPlusPopup = 2103,
+        /// <summary>
+        /// Clan-vs-clan tournaments (042, "clan.tournaments"); its id is not in the tree: numbered 1740, where no other id is.
+        /// </summary>
+        ClanTournaments = 1740,
+        ClansTournaments = ClanTournaments,
         CollectiblesFTUE = 1323670,
         /// <summary>
         /// Every value must fit in int, the enum's underlying type.

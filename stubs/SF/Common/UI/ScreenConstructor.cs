@@ -104,6 +104,11 @@ namespace SF.Common.UI
         ByFilePath,
         Fivebytwo,
         CONTROL,
-        Canvas3D2D
+        Canvas3D2D,
+        ShowOnRight,
+        OWN_THREAD,
+        Gui,
+        Cs,
+        Overlay
     }
 }
