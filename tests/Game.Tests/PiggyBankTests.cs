@@ -12,9 +12,12 @@ using BRITEVEX.PiggyBank.View;
 using BRITEVEX.PiggyBank.View.Indicator;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.Shared.Common.Model;
+using BRITEVEX.UserBonuses.API.Model.Dto;
+using BRITEVEX.UserBonuses.API.Model.UserBonuses;
 using EventBus;
 using Monosyne.Scene.V3;
 using Server;
+using SF.Common.Model;
 using SF.Common.View;
 using Xunit;
 
@@ -25,7 +28,8 @@ namespace Game.Tests
     /// panel's container and a tap on it opens the buy-and-break popup with the piggy's coins read from the piggy bank
     /// server; the break button buys the piggy's payment page option in the store over a transaction of the piggy's
     /// payment token, the server verifies it, the pig breaks and the coins come into the balance. A purchase the player
-    /// cancels breaks nothing and adds no coins.
+    /// cancels breaks nothing and adds no coins. A collected bonus that gives a free piggy replays its break and brings
+    /// its coins, with nothing bought.
     /// </summary>
     [Collection("App")]
     public sealed class PiggyBankTests : IDisposable
@@ -130,6 +134,37 @@ namespace Game.Tests
             Assert.Equal(1250000, Balance);
             Assert.Equal(2, _server.RequestsTo("v2/7").Count);
             Assert.Equal(2, _server.RequestsTo("transaction/create").Count);
+        }
+
+        [Fact]
+        public void A_collected_bonus_with_a_free_piggy_replays_its_break_and_brings_its_coins()
+        {
+            _server.Store("payment_pages/MiniPiggyBank", "{\"options\":[{\"pageAttributeId\":78,\"cost\":0,\"currencyId\":0}]}");
+            _server.Store("user_score/coins", "1005000");
+            var bonus = new CollectUserBonusResponse
+            {
+                BonusId = "b-1",
+                SkuUnitResults = new[]
+                {
+                    new UserBonusSkuUnitResultModel
+                    {
+                        SkuUnit = new UserBonusSkuUnitDto { skuId = (SkuId)42 },
+                        RewardResult = new UserBonusRewardResult { Result = 5000 }
+                    }
+                }
+            };
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("BRITEVEX.Arena:GiftUserBonuses", "UserBonusCollectedWithResult", bonus));
+            // The popup shows the bonus's piggy coins; the player taps the pig until it breaks.
+            var popup = Shown<BuyBreakPiggyBankPopup>();
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => popup._pigCoin.TextLineRenderer.Text) == "5,000");
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => popup._pigBtn.Tap());
+                System.Threading.Thread.Sleep(400);
+                return _app.Host.Run(() => FeatureLogin.Find<BuyBreakPiggyBankPopup>(Root)) == null;
+            }, 30000);
+            FeatureLogin.WaitUntil(() => Balance == 1005000);
+            Assert.Empty(_server.RequestsTo("transaction/create"));
         }
 
         public void Dispose()
