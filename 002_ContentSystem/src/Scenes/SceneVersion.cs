@@ -41,6 +41,7 @@ namespace ContentSystem.Scenes
 		N001,
 		Design,
 		V1_0 = V1,
-		StandAlone
+		StandAlone,
+		Game
 	}
 }

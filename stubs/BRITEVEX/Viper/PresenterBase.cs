@@ -81,10 +81,16 @@ namespace BRITEVEX.Viper
             {
                 initialized = Task.FromException(e);
             }
+            _initialization = initialized;
             initialized.ContinueWith(t => Fail(t.Exception.GetBaseException()),
                 CancellationToken.None, TaskContinuationOptions.OnlyOnFaulted | TaskContinuationOptions.ExecuteSynchronously,
                 TaskScheduler.Default);
         }
+
+        private Task _initialization;
+
+        /// <summary>The task that ends when OnInitialize's work has ended (faulted when it failed).</summary>
+        public Task ObserveInitialize() => _initialization ?? Task.CompletedTask;
 
         /// <summary>Ends the presenter with the failure.</summary>
         internal void Fail(Exception exception) => Finish(() => _completion.TrySetException(exception));

@@ -53,6 +53,8 @@ namespace Core.Http
         /// <summary>The request's fields are its body, as with Body, at the game server (094's hero game calls).</summary>
         GameServer = Body,
         /// <summary>The request's object is its content, as with Body (042's tournament reward collect).</summary>
-        Content = Body
+        Content = Body,
+        /// <summary>The address is the path as given; a form request's fields go into the URL, as with Url (125/ShinyChallenge's calls).</summary>
+        URLPath = Url
     }
 }

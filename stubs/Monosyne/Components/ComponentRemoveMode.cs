@@ -38,6 +38,8 @@ namespace Monosyne.Components
         CascadeDispose = Dispose,
         /// <summary>Only taken out, as DoNotDispose (123's bingo cell releases the album card view it holds).</summary>
         Release = DoNotDispose,
+        /// <summary>Only taken out of its parent, as Scene (125's shiny challenge card item empties its place holder so).</summary>
+        DetachFromParent = Scene,
         /// <summary>Disposed with its removal, its children with it, as Dispose (125's progress map rules).</summary>
         DisposeChildren = Dispose,
         /// <summary>Only taken out of its parent, not disposed (084's video moved between items).</summary>

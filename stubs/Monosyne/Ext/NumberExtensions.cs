@@ -35,6 +35,9 @@ namespace Monosyne.Ext
         /// <summary>As ToShortenedString with the whole number format.</summary>
         public static string ToShortenedString(this double value, int maxDigits) => ToShortenedString(value, maxDigits, "0");
 
+        /// <summary>As ToShortenedString with at most three digits before the suffix ("12K", "999").</summary>
+        public static string ToShortenedString(this double value) => ToShortenedString(value, 3);
+
         public static string ToCommaSeparatedStringWithFractional(this double value) =>
             (Math.Truncate(value * 100) / 100).ToString("#,0.##", CultureInfo.InvariantCulture);
     }

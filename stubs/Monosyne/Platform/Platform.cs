@@ -13,6 +13,9 @@ namespace Monosyne.Platform
         bool Fullscreen { get; set; }
         DisplayMode CurrentDisplayMode { get; }
 
+        /// <summary>The size the game's view is laid out for (the screen's).</summary>
+        DisplayMode TargetView { get; }
+
         /// <summary>Whether the screen is kept from dimming and locking.</summary>
         bool KeepScreenOn { get; set; }
     }
@@ -54,6 +57,7 @@ namespace Monosyne.Platform
     {
         public bool Fullscreen { get; set; }
         public DisplayMode CurrentDisplayMode { get; } = new DisplayMode(1080, 1920);
+        public DisplayMode TargetView => CurrentDisplayMode;
         public bool KeepScreenOn { get; set; }
     }
 

@@ -76,6 +76,13 @@ namespace BRITEVEX.ShinyChallenge.FeatureInfo
 
         public void ToggleNextButton(bool disabled) { }
 
+        // The video button stays hidden here: the popup offers no video (its skin registers no video view).
+        public event Action OnVideoButtonInteraction { add { } remove { } }
+
+        public void SetVideoButton(bool enabled) { }
+
+        public void ToggleVideoButton(bool enabled) { }
+
         /// <summary>
         /// Handlers are detached after base deinitialization, so clicks cannot reach listeners once
         /// torn down.

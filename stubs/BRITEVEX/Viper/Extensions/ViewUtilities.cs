@@ -19,5 +19,24 @@ namespace BRITEVEX.Viper.Extensions
             container.AddChild(view);
             return view;
         }
+
+        /// <summary>The view made with the tag (the scene it picks), initialized, and placed in the container if one is given.</summary>
+        public static T CreateView<T>(this IComponentContext context, Monosyne.Scene.V3.ContainerNode container, object tag)
+            where T : Monosyne.Scene.V3.AbstractNode, IDisposableOwner
+        {
+            var view = context.Resolve<IUIFactory>().Create<T>(true, tag);
+            container?.AddChild(view);
+            return view;
+        }
+
+        /// <summary>The view made, initialized, from the scene its resource attribute of that type gives for the args, and
+        /// placed in the container if one is given.</summary>
+        public static T CreateView<T, TAttribute>(this IComponentContext context, Monosyne.Scene.V3.ContainerNode container = null, object args = null)
+            where T : Monosyne.Scene.V3.AbstractNode, IDisposableOwner where TAttribute : SF.Common.UI.ResourcePathAttribute
+        {
+            var view = context.Resolve<IUIFactory>().Create<T, TAttribute>(true, args);
+            container?.AddChild(view);
+            return view;
+        }
     }
 }

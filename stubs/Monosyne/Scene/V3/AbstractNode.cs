@@ -83,6 +83,25 @@ namespace Monosyne.Scene.V3
         /// <summary>The node of that id and type nearest below this one (as BfSearch).</summary>
         public T FindById<T>(string id) where T : class => BfSearch<T>(id);
 
+        /// <summary>The node of that id nearest below this one, whatever its type. In a placeholder scene a node not there
+        /// yet is made of the type that the scene's control holds it under (its field named after the id).</summary>
+        public AbstractNode FindById(string id)
+        {
+            var found = Descendants().FirstOrDefault(n => n.Id == id);
+            if (found != null || !IsPlaceholder)
+                return found;
+            Type type = null;
+            for (var node = this; node != null && type == null; node = node.Parent)
+                node.PlaceholderTypes?.TryGetValue(id.ToLowerInvariant(), out type);
+            var make = typeof(AbstractNode).GetMethod(nameof(MakePlaceholderChild), System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .MakeGenericMethod(type ?? typeof(ContainerNode));
+            return (AbstractNode)make.Invoke(this, new object[] { id });
+        }
+
+        /// <summary>For a placeholder scene's control: the node types its fields hold, by the ids they are named after
+        /// (lower case).</summary>
+        public IDictionary<string, Type> PlaceholderTypes { get; set; }
+
         /// <summary>Breadth-first over the subtree below this node: the match nearest this node.</summary>
         public T BfSearch<T>(string id) where T : class
         {

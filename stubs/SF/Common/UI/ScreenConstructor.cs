@@ -107,6 +107,10 @@ namespace SF.Common.UI
         OWN_THREAD,
         Gui,
         Cs,
-        Overlay
+        Overlay,
+        ManuallyPlacedFromHierarchy,
+        XmlAndCs,
+        SD,
+        ViaContentManagerAndWithCustomRootNode
     }
 }

@@ -1,8 +1,10 @@
 // Stand-in for the framework's UI control base (SF.Common.UI.UIControlV3): a control node that holds a scene's root node (its
 // one child) and the content manager of the scene's folder. The constructor runs InitializeComponents, where a control
 // looks up its scene's children (its fields marked with a node's id are set first), so a control's constructor finds
-// them set. Initializing the control initializes the
+// them set (in a placeholder scene, a child looked up by id alone is of the type of the control's field named after the
+// id). Initializing the control initializes the
 // scene; disposing it (Dispose(bool)) disposes the scene and what it owns (such as the scene's content).
+using System.Linq;
 using ContentSystem.Scenes;
 using Monosyne.Content;
 using Monosyne.Scene.V3;
@@ -24,6 +26,11 @@ namespace SF.Common.UI
                 // A control over a placeholder scene has every child it looks up, as its scene does.
                 IsPlaceholder = rootNode.IsPlaceholder;
                 AddChild(rootNode);
+                if (IsPlaceholder)
+                    PlaceholderTypes = GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic)
+                        .Where(f => f.Name.StartsWith("_") && typeof(AbstractNode).IsAssignableFrom(f.FieldType))
+                        .GroupBy(f => f.Name.Substring(1).ToLowerInvariant())
+                        .ToDictionary(g => g.Key, g => g.First().FieldType);
             }
             ComponentFieldAttribute.Bind(this, rootNode);
             InitializeComponents();

@@ -43,5 +43,14 @@ namespace SF.Common.Utils
                 return $"{left.Days} {(left.Days == 1 ? dayText : daysText)}";
             return left.ToString(format);
         }
+
+        /// <summary>The time left in the TimeSpan format, its hours counted in full (a time of a day or more shows more than
+        /// 24 hours).</summary>
+        public static string FormatTimeToEndFullHours(long ticks, string format)
+        {
+            var left = TimeSpan.FromTicks(Math.Max(0, ticks));
+            var hours = ((int)left.TotalHours).ToString("00");
+            return left.ToString(format.Replace("hh", "'" + hours + "'"));
+        }
     }
 }

@@ -19,15 +19,17 @@ using BRITEVEX.ShinyChallenge.Common.View.CardItemView;
 using BRITEVEX.ShinyChallenge.Common.View.ItemsView;
 using BRITEVEX.ShinyChallenge.Timer.View;
 using BRITEVEX.Viper.Extensions;
-using Widgets = Monosyne.Scene.V3.Widgets;
 
 namespace BRITEVEX.ShinyChallenge.Common.View
 {
+    // Inside the namespace, so it wins over the namespace BRITEVEX.Widgets.
+    using Widgets = Monosyne.Scene.V3.Widgets;
+
     /// <summary>
     /// The scene index from the skin picks one of these two resources, so their order must match
     /// ShinyChallengeViewSceneIndex: 0 is the plain challenge, 1 the milestones one.
     /// </summary>
-    [MultiSceneResource(ContentSceneVersion.Game,
+    [MultiSceneResource(ContentSystem.Scenes.SceneVersion.Game,
         "SlotoCards/Shiny/Popups/Challenge/sceneShinyChallengePopup@.object",
         "SlotoCards/Shiny/Popups/ChallengeMilestones/sceneShinyChallengePopup@.object")]
     [SceneResource("SlotoCards/Shiny/Popups/Challenge/sceneShinyChallengePopup@.object",
@@ -342,7 +344,7 @@ namespace BRITEVEX.ShinyChallenge.Common.View
             var bounds = new Rectangle(new Size(placeholderWidth, scrollAreaHeight));
             _scrollArea = new Widgets.ScrollAreaNode(Game, contentSize)
             {
-                ScrollBehaviour = new BounceableScrollBehavior(FramePulse)
+                ScrollBehaviour = new Widgets.BounceableScrollBehavior(FramePulse)
                 {
                     Resistance = 0
                 }

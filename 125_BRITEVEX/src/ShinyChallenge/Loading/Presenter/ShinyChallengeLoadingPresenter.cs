@@ -1,7 +1,7 @@
 using Monosyne;
 using SF.Common;
 using SF.Common.View;
-using SM.Coins.API;
+using BRITEVEX.Coins.API;
 using BRITEVEX.ShinyChallenge.Loading.Interactor;
 using BRITEVEX.SlotoCardsV2.API.Card;
 using System.Threading.Tasks;

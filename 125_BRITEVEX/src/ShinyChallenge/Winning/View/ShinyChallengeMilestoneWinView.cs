@@ -18,7 +18,7 @@ namespace BRITEVEX.ShinyChallenge.Winning.View
     /// every id looked up in InitializeComponents.
     /// </summary>
     [SceneResource("SlotoCards/Shiny/Popups/ChallengeMilestoneCompleted/sceneShinyChallengeCompletedPopup@.object", ScreenConstructor.Custom, SceneVersion.V3)]
-    public class ShinyChallengeMilestoneWinView : PopupV3<Unit>, IShinyChallengeMilestoneWinView
+    public class ShinyChallengeMilestoneWinView : PopupV3<Unit>, IShinyChallengeMilestoneWinView, IShinyChallengeWinViewEvents
     {
         #region UI
 

@@ -16,7 +16,7 @@ namespace BRITEVEX.ShinyChallenge.Winning.View
 	/// cards.
 	/// </summary>
 	[SceneResource("SlotoCards/Shiny/Popups/ChallengeCompleted/sceneShinyChallengeCompletedPopup@.object", ScreenConstructor.Custom, SceneVersion.V3)]
-	public class ShinyChallengeWinView : PopupV3<Unit>, IShinyChallengeWinView
+	public class ShinyChallengeWinView : PopupV3<Unit>, IShinyChallengeWinView, IShinyChallengeWinViewEvents
 	{
 		public ButtonNode _btnGetCards;
 		public ButtonNode _closeBtn;

@@ -1,6 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using ContentSystem.Scenes;
+using Monosyne;
 using Monosyne.Components;
 using Monosyne.Content;
 using Monosyne.Ext;

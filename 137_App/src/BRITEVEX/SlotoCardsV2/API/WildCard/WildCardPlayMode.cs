@@ -5,6 +5,7 @@ namespace BRITEVEX.SlotoCardsV2.API.WildCard
     public enum WildCardPlayMode
     {
         Default,
-        InsertCards
+        InsertCards,
+        Preloaded
     }
 }

@@ -1,0 +1,4 @@
+// Stand-in for the namespace BRITEVEX.Viper.Utils, which 125/ShinyChallenge's milestones header view imports; no type of it is used there.
+namespace BRITEVEX.Viper.Utils
+{
+}

@@ -1,0 +1,117 @@
+using System;
+using System.Collections.Concurrent;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Autofac;
+using BRITEVEX.Segmentation.API;
+using BRITEVEX.ShinyChallenge.Api.Context;
+using BRITEVEX.ShinyChallenge.Common.View;
+using BRITEVEX.ShinyChallenge.Header.Default.View;
+using BRITEVEX.SlotoCardsV2.API.Card;
+using DynamicConfig;
+using BRITEVEX.EventBusExtensions.Commands;
+using Monosyne.Scene.V3;
+using Server;
+using SF.Common.UI;
+using SF.Common.View.Communication;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// 125/ShinyChallenge in the started program: the album opens the shiny challenge on "BRITEVEX.ShinyChallenge" as it
+    /// does, the challenge's state comes from the server stand-in. The album itself (123's SlotoCardsV2) is not in the
+    /// build: the card views it makes for the challenge are given here.
+    /// </summary>
+    [Collection("App")]
+    public sealed class ShinyChallengeTests : IDisposable
+    {
+        private static readonly ConcurrentQueue<int> CardsShown = new ConcurrentQueue<int>();
+
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "shiny-challenge-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly GameServerStandIn _server = GameServerStandIn.Start();
+        private readonly TestApp _app;
+
+        public ShinyChallengeTests()
+        {
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.ShinyChallenge", "BRITEVEX.CommonViews.Popups");
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
+            while (CardsShown.TryDequeue(out _)) { }
+            _app = TestApp.Start(beforeStart: b => b.RegisterType<AlbumCardViews>().As<IExternalCardViewManager>());
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:collectibles_shiny_service_path", _server.BaseUrl + "shiny/");
+        }
+
+        [Fact]
+        public async Task The_challenge_opened_from_the_album_shows_its_cards_goal_and_prize_from_the_server()
+        {
+            _server.Store("shiny/challenge/5", "{\"requiredAmount\":10,\"collectedCardIds\":[11,12,13]," +
+                "\"challengeRewardInfos\":[{\"name\":\"Coins\",\"value\":5000000}],\"overflowRewardInfos\":[{\"name\":\"coins\",\"value\":1000}]}");
+            var session = await FeatureLogin.LogIn(_app, _server, GameFeatureString.ShinyChallenge);
+            var viewContext = _app.Resolve<IObservableViewContext>().ViewContext;
+
+            _app.Host.Run(() => session.Resolve<GenericCommandProxy>().Execute("BRITEVEX.ShinyChallenge", "ShinyChallenge",
+                new ShinyChallengeContext(viewContext, 4, 5, 1, ShinyChallengeNavigationState.ShinyAlbum, false)));
+
+            ShinyChallengeView view = null;
+            FeatureLogin.WaitUntil(() => (view = _app.Host.Run(() => FeatureLogin.Find<ShinyChallengeView>(viewContext.View))) != null);
+            var header = _app.Host.Run(() => FeatureLogin.Find<DefaultShinyChallengeHeaderView>(view));
+            Assert.Equal("10", _app.Host.Run(() => header._numCardsLeft.TextRenderer.Text));
+            Assert.Equal("5M", _app.Host.Run(() => header._txt.TextLineRenderer.Text));
+            FeatureLogin.WaitUntil(() => CardsShown.Count == 3);
+            Assert.Equal(new[] { 11, 12, 13 }, CardsShown.ToArray());
+            Assert.Single(_server.RequestsTo("shiny/challenge/5"));
+            _app.Host.Run(() => session.Dispose());
+        }
+
+        [Fact]
+        public async Task The_challenge_of_a_player_without_the_feature_stays_closed()
+        {
+            var session = await FeatureLogin.LogIn(_app, _server);
+            var viewContext = _app.Resolve<IObservableViewContext>().ViewContext;
+
+            var opened = _app.Host.Run(() => session.Resolve<GenericCommandProxy>().Execute("BRITEVEX.ShinyChallenge", "ShinyChallenge",
+                new ShinyChallengeContext(viewContext, 4, 5, 1, ShinyChallengeNavigationState.ShinyAlbum, false)));
+
+            Assert.Same(opened, await Task.WhenAny(opened, Task.Delay(5000)));
+            Assert.Null(_app.Host.Run(() => FeatureLogin.Find<ShinyChallengeView>(viewContext.View)));
+            Assert.Empty(_server.RequestsTo("shiny/challenge/5"));
+            _app.Host.Run(() => session.Dispose());
+        }
+
+        public void Dispose()
+        {
+            _app.Dispose();
+            _server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+            try { Directory.Delete(_root, true); } catch (IOException) { }
+        }
+
+        /// <summary>The album's card views: each card set up is noted.</summary>
+        private class AlbumCardViews : IExternalCardViewManager
+        {
+            public Task<bool> Initialize(int[] affectedAlbums) => Task.FromResult(true);
+
+            public IExternalCardView CreateCardView() => new CardView();
+
+            public void SetupCardView(IExternalCardView view, int cardId, ExternalCardAvailability availability = ExternalCardAvailability.None, bool ignoreShiny = false) =>
+                CardsShown.Enqueue(cardId);
+
+            public IExternalCardView CreateIndicatedCardView() => new CardView();
+
+            public void SetupIndicatedCardView(IExternalCardView view, int cardId, ExternalCardAvailability availability = ExternalCardAvailability.None, bool ignoreShiny = false) =>
+                CardsShown.Enqueue(cardId);
+        }
+
+        private class CardView : IExternalCardView
+        {
+            public AbstractNode RootNode { get; } = new ContainerNode(null);
+
+            public void Dispose()
+            {
+            }
+        }
+    }
+}
