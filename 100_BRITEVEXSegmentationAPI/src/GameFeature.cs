@@ -349,6 +349,11 @@ namespace BRITEVEX.Segmentation.API
         Minigames_JackpotArena = 1713,
         Unscheduled_SlotoClub = 1714,
         Shop_Sloto_Gold_Coin_Store_Packages = 1715,
+        /// <summary>
+        /// The stamp cards on the payment pages (125's StampCards): its id is not in the tree; 1791 is named to fit,
+        /// where no other id is.
+        /// </summary>
+        StampCards_PaymentFacelift = 1791,
         CollectiblesFTUE = 1323670,
         /// <summary>
         /// Every value must fit in int, the enum's underlying type.

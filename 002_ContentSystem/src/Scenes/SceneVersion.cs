@@ -39,6 +39,7 @@ namespace ContentSystem.Scenes
 		Version_1 = V1,
 		v16_10_a,
 		N001,
-		Design
+		Design,
+		Large
 	}
 }

@@ -47,6 +47,11 @@ namespace BRITEVEX.TextResources
 
         public static string Popups_btnName_Ok => "OK";
 
+        /// <summary>The stamp card could not be loaded (125's StampCards).</summary>
+        public static string StampCardsCantLoadTitle => "Stamp Card";
+
+        public static string StampCardsCantLoadMessage => "We could not load your stamp card. Please try again later.";
+
         public static string Payments_title_PurchaseSuccessful => "Purchase successful!";
 
         /// <summary>{0}: the coins bought.</summary>

@@ -14,6 +14,8 @@ namespace Core.Utils
 
         public static Task<T> Run<T>(Func<Task<T>> function, CancellationToken token) => Task.Run(function, token);
 
+        public static Task Run(Action action, CancellationToken token) => Task.Run(action, token);
+
         /// <summary>Completes when the event (subscribed with subscribe) is next raised; cancelled when the token ends first.
         /// The handler is unsubscribed either way.</summary>
         public static Task FromEvent(Action<Action> subscribe, Action<Action> unsubscribe, CancellationToken token)

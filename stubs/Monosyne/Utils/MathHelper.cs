@@ -7,6 +7,8 @@ namespace Monosyne.Utils
     {
         public static float Clamp(float value, float min, float max) => Math.Max(min, Math.Min(max, value));
 
+        public static int Clamp(int value, int min, int max) => Math.Max(min, Math.Min(max, value));
+
         /// <summary>The value kept between 0 and 1.</summary>
         public static float Clamp(float value) => Clamp(value, 0f, 1f);
 

@@ -68,8 +68,8 @@ namespace SF.Common
             return await OnScheduler(() => Task.FromResult(selector()), token, scheduler);
         }
 
-        /// <summary>A failure of the given kind handed to the handler on the given scheduler, whose task stands for the result.</summary>
-        public static async Task<T> Catch<T, TException>(this Task<T> task, Func<TException, Task<T>> onError, CancellationToken token, TaskScheduler scheduler)
+        /// <summary>A failure of the given kind handed to the handler on the given scheduler (else the current one), whose task stands for the result.</summary>
+        public static async Task<T> Catch<T, TException>(this Task<T> task, Func<TException, Task<T>> onError, CancellationToken token, TaskScheduler scheduler = null)
             where TException : Exception
         {
             try

@@ -1,9 +1,9 @@
+using JetBrains.Annotations;
 using System;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
 using Autofac;
-using Common.BaseDynamicCommands;
 using Core;
 using Monosyne.Components;
 using Monosyne.Ext;
@@ -20,14 +20,12 @@ using BRITEVEX.Segmentation.API;
 using BRITEVEX.StampCards.Api;
 using BRITEVEX.StampCards.Command;
 using BRITEVEX.StampCards.Controller.PaymentPageFacelift;
-using BRITEVEX.StampCards.Controller.SimpleStampCards;
 using BRITEVEX.StampCards.Model;
 using BRITEVEX.StampCards.Services;
 using BRITEVEX.StampCards.View;
 using BRITEVEX.StampCards.View.Presenter;
 using BRITEVEX.StampCards.View.Presenter.Interfaces;
 using EventBus;
-using BRITEVEX.Payments.FaceliftApi;
 
 namespace BRITEVEX.StampCards.Controller
 {

@@ -1,3 +1,4 @@
+using JetBrains.Annotations;
 using System;
 using System.Threading;
 using System.Threading.Tasks;
@@ -9,7 +10,6 @@ using SF.Common;
 using SF.Common.Controllers.Infra;
 using SF.Common.View;
 using BRITEVEX.AutofacExtensions.Factories;
-using BRITEVEX.AutofacExtensions.Utils;
 using BRITEVEX.Payments.API.Model;
 using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.StampCards.Api;

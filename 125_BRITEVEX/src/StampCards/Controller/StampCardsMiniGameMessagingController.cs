@@ -1,14 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using EventBus.Events.Services.Builder;
 using Messaging;
 using Monosyne.Ext;
 using Monosyne.Src.Utils;
 using Monosyne.Threading;
 using SF.Common.Controllers.Infra;
 using SF.Common.Utils;
-using BRITEVEX.EventBus.Events;
 using BRITEVEX.Messaging;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.StampCards.Api;

@@ -1,9 +1,7 @@
 using Monosyne;
 using Core;
-using Core.ControllerExtensions;
 using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.AutofacExtensions.Controllers;
-using BRITEVEX.Collections.API.Settings;
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;
 using SF.Common.Utils;
@@ -11,7 +9,6 @@ using SF.Common.View;
 using BRITEVEX.CoinsFlyAnimation.Api.Command;
 using BRITEVEX.CoinsFlyAnimation.Api.Settings;
 using Linq.Extras;
-using Monosyne.Scene.Common.v3;
 using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.RemoteResourcesExtensions.Assets;
 using Monosyne.Scene.V3;

@@ -1,9 +1,8 @@
+using JetBrains.Annotations;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
 using BonusGame.Api.Model.Dto;
-using BonusGameMachines.Api.Model.Dto;
-using BRITEVEX.Machines.Onboarding.Services;
 using Core;
 using Core.Utils;
 using SF.Common.Extensions;
@@ -16,11 +15,8 @@ using BRITEVEX.StampCards.Api.Events;
 using BRITEVEX.StampCards.Command;
 using BRITEVEX.StampCards.Services;
 using XLog;
-using BRITEVEX.Pachinko.Api.EventBusParams.Recovery;
-using BRITEVEX.HeroGameCore.Api.EventBusParams.Recovery;
 using BRITEVEX.Localization.API;
 using BRITEVEX.Recovery.Api.EventBusParams;
-using BRITEVEX.StampCards.Service.OmniCalculatorStrategy;
 using BRITEVEX.StampCards.Model;
 using SF.Common.Utils;
 

@@ -1,6 +1,5 @@
 using BonusGame.Api.Model.Dto.V2;
 using SF.Common.Dto;
-using BRITEVEX.Payments.API.Services.Dtos;
 
 namespace BRITEVEX.StampCards.Dto
 {

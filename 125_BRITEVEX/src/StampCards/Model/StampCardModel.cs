@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using SF.Common.Utils;
-using SF.Common.Utils.Timing;
 using BRITEVEX.StampCards.Api;
 
 namespace BRITEVEX.StampCards.Model

@@ -22,7 +22,7 @@ namespace BRITEVEX.StampCards.Model
 
         public StampRewardModel(int stampsAmount, int previousStamps, int grantedStampsAmount, double bonusMultiplier,
             StampType[] stampTypes, DateTime expiration, double baseAmount = 0, string source = "",
-            StampMiniGameModel previousGame = null, StampMiniGameModel currentGame = null, string minigameId = "")
+            StampMiniGameModel previousMinigameModel = null, StampMiniGameModel currentMiniGameModel = null, string gameId = "")
         {
             BaseAmount = baseAmount;
             StampsAmount = stampsAmount;
@@ -31,11 +31,11 @@ namespace BRITEVEX.StampCards.Model
             StampTypes = stampTypes;
             BonusMultiplier = bonusMultiplier;
             // Missing games become StampMiniGameModel.Empty, so these fields are never null.
-            PreviousGame = previousGame ?? StampMiniGameModel.Empty;
-            CurrentGame = currentGame ?? StampMiniGameModel.Empty;
+            PreviousGame = previousMinigameModel ?? StampMiniGameModel.Empty;
+            CurrentGame = currentMiniGameModel ?? StampMiniGameModel.Empty;
             Source = source;
             Expiration = expiration;
-            MinigameId = minigameId;
+            MinigameId = gameId;
         }
 
         /// <summary>

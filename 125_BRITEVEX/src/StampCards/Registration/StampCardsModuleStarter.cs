@@ -4,22 +4,14 @@ using Autofac;
 using Core.Utils;
 using Monosyne.Components;
 using Monosyne.Threading;
-using Monosyne.Threading.Retry;
-using SF.Common.Action;
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;
-using SF.Common.Utils.DateTimeUtils;
 using BRITEVEX.AutofacExtensions.Factories;
-using SM.Notification.Api;
-using BRITEVEX.Orchestrator.ContextFlow.Context;
 using BRITEVEX.Orchestrator.Registration;
-using BRITEVEX.Payments.API.Exceptions;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.StampCards.Controller;
 using BRITEVEX.StampCards.Dto;
-using BRITEVEX.StampCards.Sound;
 using BRITEVEX.StampCards.View.Presenter;
-using BRITEVEX.StampCards.View.StampCardsAutoBet;
 
 namespace BRITEVEX.StampCards.Registration
 {

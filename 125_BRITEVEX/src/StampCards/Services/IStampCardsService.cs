@@ -11,7 +11,7 @@ namespace BRITEVEX.StampCards.Services
     /// </summary>
     public interface IStampCardsService
     {
-        Task<StampCardModel> GetActiveStampCard(IViewContext viewContext, CancellationToken token);
+        Task<StampCardModel> GetActiveStampCard(IViewContext viewContext = null, CancellationToken token = default(CancellationToken));
 
         /// <summary>
         /// Check these flags before dequeuing from the matching queue.

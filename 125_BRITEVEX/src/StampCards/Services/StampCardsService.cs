@@ -16,7 +16,6 @@ using BRITEVEX.Bonuses.API.Models;
 using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.EventBusExtensions.Params;
 using BRITEVEX.Messaging;
-using BRITEVEX.Payments.API.Facade;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.StampCards.Api;
 using BRITEVEX.StampCards.Api.Dto;

@@ -31,6 +31,13 @@ namespace BRITEVEX.AutofacExtensions.Controllers
                 return await controller.ViewContext.Show(popup, token.Token, behavior);
         }
 
+        /// <summary>Shows the view on the view context given (else the controller's) until it closes or the controller stops.</summary>
+        public static Task<OperationResult<T>> ShowPopup<T>(this ControllerBase controller, IContentViewWithResult<T, AbstractNode> popup,
+            IViewContext viewContext)
+        {
+            return (viewContext ?? controller.ViewContext).Show(popup, controller.StopToken, null);
+        }
+
         public static bool IsAlive(this ControllerBase controller) => controller.IsControllerAlive;
 
         /// <summary>Whether the controller, known by its contract, is alive.</summary>
@@ -69,6 +76,24 @@ namespace BRITEVEX.AutofacExtensions.Controllers
             where TController : ControllerWithResultBase<TResult>
         {
             return parent.CreateAndAddController<TController, TResult>(controllerFactory, overlayFactory, create, null, null, viewContext);
+        }
+
+        /// <summary>The same, on the view context given (else the parent's), cut short by the token.</summary>
+        public static Task<OperationResult<TResult>> CreateAndAddController<TController, TResult>(this ControllerBase parent,
+            IControllerFactory controllerFactory, IOverlayFactory overlayFactory, Func<IControllerFactory, ControllerBuilder<TController>> create,
+            IViewContext viewContext, CancellationToken stopToken)
+            where TController : ControllerWithResultBase<TResult>
+        {
+            return parent.CreateAndAddController<TController, TResult>(controllerFactory, overlayFactory, create, null, null, viewContext, stopToken);
+        }
+
+        /// <summary>The same, under a parent handed on as IControllerBase (a controller).</summary>
+        public static Task<OperationResult<TResult>> CreateAndAddController<TController, TResult>(this IControllerBase parent,
+            IControllerFactory controllerFactory, IOverlayFactory overlayFactory, Func<IControllerFactory, ControllerBuilder<TController>> create,
+            IViewContext viewContext, CancellationToken stopToken)
+            where TController : ControllerWithResultBase<TResult>
+        {
+            return ((ControllerBase)parent).CreateAndAddController<TController, TResult>(controllerFactory, overlayFactory, create, null, null, viewContext, stopToken);
         }
 
         /// <summary>The same, on the view context given (else the parent's); the argument is the one create gave the builder.</summary>

@@ -2,10 +2,11 @@
 // over the duration (milliseconds) along the interpolation (and the easing of time, when given), reporting each value
 // and the last one exactly. Dispose stops what runs; a new Interpolation replaces it.
 using System;
+using System.Threading.Tasks;
 
 namespace Monosyne.Ext.Utils
 {
-    public class Animator : IDisposable
+    public class Animator : IAnimator
     {
         private readonly IFramePulse _framePulse;
         private Action<float> _step;
@@ -87,6 +88,19 @@ namespace Monosyne.Ext.Utils
             };
             _step = step;
             _framePulse.FramePulsate += step;
+        }
+
+        /// <summary>A whole number moved linearly from one value to the other; the task ends with the last value.</summary>
+        public Task LinearInterpolationAsync(float durationMs, long from, long to, Action<long> valueChanged)
+        {
+            var done = new TaskCompletionSource<bool>();
+            Interpolation(durationMs, from, to, value =>
+            {
+                valueChanged((long)Math.Round(value));
+                if (value == to)
+                    done.TrySetResult(true);
+            }, (a, b, part) => a + (b - a) * part);
+            return done.Task;
         }
 
         private void Stop(Action<float> step)

@@ -48,8 +48,10 @@ namespace Monosyne.Scene.V3
         /// <summary>A world point in the node's own coordinates.</summary>
         public Vector2D CalculateWorldToLocal(Vector2D worldPosition) => TransformModel.InvertTransformVector(ref worldPosition);
 
-        /// <summary>The game's frame pulse, which the node's timers and animations run on.</summary>
-        public IFramePulse FramePulse => Game?.FramePulse;
+        private NodeFramePulse _framePulse;
+
+        /// <summary>The node's frame pulse (the game's, under the node's own time scale), which its timers and animations run on.</summary>
+        public IFramePulse FramePulse => Game == null ? null : _framePulse ?? (_framePulse = new NodeFramePulse(Game.FramePulse));
 
         /// <summary>The game's render support.</summary>
         public Graphics.RenderSupport RenderSupport => Game?.RenderSupport;

@@ -28,8 +28,14 @@ namespace Monosyne.Src.Utils
             /// <summary>The game's logic thread, as Main (107's character presenter).</summary>
             GameLogic = Main,
             /// <summary>Any thread: nothing is checked.</summary>
-            AnyThread
+            AnyThread,
+            /// <summary>A thread other than the game thread.</summary>
+            Background
         }
+
+        /// <summary>The thread the caller runs on: the game thread (Main), or Background (any other, or no game thread set).</summary>
+        public static ThreadType GetThreadType() =>
+            _gameThread != null && _gameThread.IsCurrentThread ? ThreadType.Main : ThreadType.Background;
 
         public static void EnsureThread(ThreadType threadType)
         {

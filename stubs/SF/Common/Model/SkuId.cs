@@ -7,6 +7,8 @@ namespace SF.Common.Model
         Coins = 0,
         /// <summary>Free coins: the coins SKU under the name 122's board rewards give it.</summary>
         FreeCoins = Coins,
+        /// <summary>The coins SKU as 125's stamp cards name it.</summary>
+        CoinCurrency = Coins,
         /// <summary>Experience points (125's level-up rewards); its number is not in the tree, 1 is named to fit.</summary>
         Xp = 1,
         /// <summary>A daily treat (125's gifted bonus games come with it); its number is not in the tree, 2 is named to fit.</summary>

@@ -102,6 +102,11 @@ namespace SF.Common.UI
         CreateWidget,
         UIFactory,
         ByFilePath,
-        Fivebytwo
+        Fivebytwo,
+        DefaultFactory,
+        CreateV4Version,
+        UIScreen,
+        AdjustToScaledRegion,
+        Ftue
     }
 }

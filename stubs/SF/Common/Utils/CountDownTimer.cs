@@ -10,12 +10,20 @@ namespace SF.Common.Utils
 {
     public class CountDownTimer : ICountDownTimer
     {
-        private readonly GameTimer _timer = new GameTimer(1000, GameTimer.TimerMode.Periodic);
+        private readonly GameTimer _timer;
         private DateTime _endTime = DateTime.UtcNow;
 
         public CountDownTimer()
+            : this(DateTime.UtcNow, CountDownMode.Seconds, 1000)
         {
+        }
+
+        /// <summary>A timer to the end time that ticks every interval (milliseconds) instead of once a second.</summary>
+        public CountDownTimer(DateTime endTime, CountDownMode mode, int intervalMs)
+        {
+            _timer = new GameTimer(intervalMs, GameTimer.TimerMode.Periodic);
             _timer.Elapsed += OnTick;
+            Reset(endTime);
         }
 
         public event Action<TimeSpan> Tick = left => { };
@@ -27,6 +35,9 @@ namespace SF.Common.Utils
             Reset(endTime);
             Start();
         }
+
+        /// <summary>Starts again, to end the given milliseconds from now.</summary>
+        public void ResetAndStart(int durationMs) => ResetAndStart(DateTime.UtcNow.AddMilliseconds(durationMs));
 
         public void Reset(DateTime endTime)
         {

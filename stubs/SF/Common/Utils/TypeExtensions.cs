@@ -12,5 +12,8 @@ namespace SF.Common.Utils
         {
             return Math.Abs(value - other) < tolerance;
         }
+
+        /// <summary>Whether the value is within the tolerance of zero (called as a plain method, as 125's stamp cards do).</summary>
+        public static bool IsInsignificant(double value, double tolerance) => Math.Abs(value) <= tolerance;
     }
 }

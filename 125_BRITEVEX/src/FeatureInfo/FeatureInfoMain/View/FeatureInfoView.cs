@@ -18,7 +18,7 @@
         /// optional video button.
         /// </summary>
         [SceneResource("FeatureInfo/Popups/sceneDefaultFeatureInfoPopup@.object", ScreenConstructor.Classic, SceneVersion.V1)]
-        public class FeatureInfoView : PopupV3<bool>, IFeatureInfoView
+        public class FeatureInfoView : PopupV3<bool>, IFeatureInfoView, IFeatureInfoVideoContentView
         {
             public event Action OnNextButtonInteraction;
             public event Action OnPrevButtonInteraction;

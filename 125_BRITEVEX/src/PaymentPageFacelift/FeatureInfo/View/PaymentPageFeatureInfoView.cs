@@ -17,7 +17,7 @@ namespace BRITEVEX.PaymentPageFacelift.FeatureInfo.View
 	/// </summary>
 	[SceneResource(
 		"PaymentPage/Popups/Info/scenePaymentPageInfoPopup@.object", ScreenConstructor.Default)]
-	public class PaymentPageFeatureInfoView : PopupV3<bool>, IFeatureInfoView
+	public class PaymentPageFeatureInfoView : PopupV3<bool>, IFeatureInfoView, IFeatureInfoVideoContentView
 	{
 		private readonly WebImageNode _imageObject;
 

@@ -9,6 +9,7 @@ using SF.Common.Controllers.Infra;
 using SF.Common.Model;
 using SF.Common.UI;
 using SF.Common.Utils;
+using TypeExtensions = SF.Common.Utils.TypeExtensions;
 using SF.Common.View;
 using SF.Common.View.Communication;
 using BRITEVEX.AutofacExtensions.Controllers;
@@ -27,7 +28,6 @@ using BRITEVEX.StampCards.View.Reward.Presenter;
 using BRITEVEX.UserBonuses.API;
 using BRITEVEX.UserBonuses.API.Model.UserBonuses;
 using UIControllerWithResultBase = SF.Common.Controllers.Infra.UIControllerWithResultBase;
-using XDebug.Levels;
 using XLog;
 
 namespace BRITEVEX.StampCards.Controller.PaymentPageFacelift

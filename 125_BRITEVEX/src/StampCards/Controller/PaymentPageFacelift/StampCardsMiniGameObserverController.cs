@@ -10,9 +10,7 @@ using SF.Common.View.Communication;
 using BRITEVEX.AutofacExtensions.Controllers;
 using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.StampCards.Model;
-using BRITEVEX.StampCards.MiniGame.Controller;
 using BRITEVEX.StampCards.Storage;
-using XDebug.Levels;
 using XLog;
 
 namespace BRITEVEX.StampCards.Controller.PaymentPageFacelift {

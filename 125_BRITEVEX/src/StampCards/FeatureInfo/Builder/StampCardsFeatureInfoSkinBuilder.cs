@@ -6,7 +6,6 @@ using BRITEVEX.FeatureInfo.API;
 using BRITEVEX.FeatureInfo.FeatureInfoMain.SkinBuilder;
 using BRITEVEX.StampCards.FeatureInfo.View;
 using BRITEVEX.Viper.Extensions;
-using BRITEVEX.Viper.Extensions.AutofacExtensions;
 using BRITEVEX.Viper.Extensions.Skins;
 
 namespace BRITEVEX.StampCards.FeatureInfo.Builder

@@ -5,6 +5,7 @@ using Monosyne;
 using SF.Common;
 using SF.Common.UI;
 using BRITEVEX.EventBusExtensions.Commands;
+using ViewContext = SF.Common.UI.ViewContext;
 using BRITEVEX.FeatureInfo.API.Context;
 using BRITEVEX.RemoteResourcesExtensions.Assets;
 using XLog;

@@ -8,9 +8,7 @@ using SF.Common.UI;
 using SF.Common.View;
 using BRITEVEX.AutofacExtensions.Controllers;
 using BRITEVEX.AutofacExtensions.Factories;
-using BRITEVEX.Core.Commands;
 using BRITEVEX.StampCards.Controller;
-using BRITEVEX.StampCards.GameController.Context;
 using BRITEVEX.StampCards.Model;
 using BRITEVEX.StampCards.Model.Builder;
 

@@ -1,3 +1,4 @@
+using JetBrains.Annotations;
 using Monosyne;
 using Monosyne.Content;
 using Monosyne.Ext;

@@ -1,3 +1,4 @@
+using JetBrains.Annotations;
 using Monosyne.Content;
 using Monosyne.Scene.V3;
 using SF.Common.UI;

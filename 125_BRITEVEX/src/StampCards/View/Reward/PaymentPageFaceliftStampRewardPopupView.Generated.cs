@@ -4,7 +4,6 @@ using Monosyne.Ext;
 using Monosyne.Renderers;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
-using Monosyne.Scene.V3.Widgets.TextBox;
 
 namespace BRITEVEX.StampCards.View.Reward
 {

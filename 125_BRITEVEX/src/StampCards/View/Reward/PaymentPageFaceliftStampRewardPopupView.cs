@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Threading.Tasks;
 using Monosyne;
-using Monosyne.Components.UI;
 using Monosyne.Content;
 using Monosyne.Ext;
 using Monosyne.Renderers;

@@ -13,14 +13,12 @@ namespace BRITEVEX.StampCards.View.Reward
     using Monosyne.Scene.V3;
     using Monosyne.Scene.V3.Layout;
     using Monosyne.Scene.V3.Widgets;
-    using Monosyne.Scene.V3.Containers;
     using SF.Common;
     using SF.Common.UI;
     using SF.Common.Utils;
     using BRITEVEX.Localization.API.PluralText;
     using BRITEVEX.Presenters.Presenter;
     using BRITEVEX.StampCards.View.Reward.Interfaces;
-    using BRITEVEX.StampCards.Configuration.Configuration;
     using BRITEVEX.StampCards.Model;
     using XLog;
 

@@ -123,6 +123,9 @@ namespace BRITEVEX.Bonuses.API.Models
         SecondCurrencyGift,
         /// <summary>The daily bonus the news feed shows and collects (084).</summary>
         DailyBonusV2,
-        StoreBonus
+        StoreBonus,
+        /// <summary>The bonus of a completed stamp card (125's StampCards: the bonus list's kind and the bonus.created message's).</summary>
+        StampCardCompleted,
+        LuckyStampCard1
     }
 }

@@ -46,6 +46,11 @@ namespace BRITEVEX.Payments.API.Model
         dog,
         gemBannerOffer,
         standardBankOffer,
-        PaymentPageV2
+        PaymentPageV2,
+        /// <summary>The pages the stamp cards tell apart (125's StampCards): the main page, the regular bonus and personal offer pages.</summary>
+        MainPaymentPage,
+        RegularBonus,
+        PersonalOffer,
+        Unknown
     }
 }

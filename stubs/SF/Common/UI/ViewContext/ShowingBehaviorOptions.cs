@@ -11,6 +11,8 @@ namespace SF.Common.UI.ViewContext
         Immediate = 1,
         UnderPopup = 2,
         ToBack = 4,
-        KeepAnimationsEnabled = 8
+        KeepAnimationsEnabled = 8,
+        /// <summary>The view shown before stays shown under it.</summary>
+        KeepPrevious = 16
     }
 }

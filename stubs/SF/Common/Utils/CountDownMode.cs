@@ -1,0 +1,8 @@
+// Stand-in for the framework's countdown timer modes (SF.Common.Utils.CountDownMode): what the timer counts in.
+namespace SF.Common.Utils
+{
+    public enum CountDownMode
+    {
+        Seconds
+    }
+}
