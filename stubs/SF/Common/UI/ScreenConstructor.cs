@@ -107,6 +107,11 @@ namespace SF.Common.UI
         CreateV4Version,
         UIScreen,
         AdjustToScaledRegion,
-        Ftue
+        Ftue,
+        ShowOnRight,
+        OWN_THREAD,
+        Gui,
+        Cs,
+        Overlay
     }
 }
