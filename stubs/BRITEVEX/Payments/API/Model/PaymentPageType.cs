@@ -50,6 +50,11 @@ namespace BRITEVEX.Payments.API.Model
         /// <summary>The piggy bank's pages (125/PiggyBank): its own, the mini piggy's and the piggy given with a purchase.</summary>
         Piggy,
         MiniPiggyBank,
-        PiggyBankFromPurchase
+        PiggyBankFromPurchase,
+        /// <summary>The pages the stamp cards tell apart (125's StampCards): the main page, the regular bonus and personal offer pages.</summary>
+        MainPaymentPage,
+        RegularBonus,
+        PersonalOffer,
+        Unknown
     }
 }
