@@ -39,6 +39,8 @@ namespace ContentSystem.Scenes
 		Version_1 = V1,
 		v16_10_a,
 		N001,
-		Design
+		Design,
+		V46,
+		V_3 = V3
 	}
 }

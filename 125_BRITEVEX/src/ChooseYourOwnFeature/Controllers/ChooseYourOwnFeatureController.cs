@@ -19,13 +19,12 @@ using BRITEVEX.ChooseYourOwnFeature.API;
 using BRITEVEX.ChooseYourOwnFeature.Configurations;
 using BRITEVEX.DynamicAssets.API;
 using Monosyne.Scene.V3;
+using Monosyne.Ext;
+using SF.Common.UI.ViewContext;
 using BRITEVEX.ChooseYourOwnFeature.Model;
 using BRITEVEX.ChooseYourOwnFeature.View;
 using BRITEVEX.Payments.API.Model;
 using BRITEVEX.RemoteResourcesExtensions.Assets;
-using SM.StaticAssetsExtensions.Assets;
-using SM.StaticAssetsExtensions.Sounds;
-using BRITEVEX.Utils.Extentions;
 
 namespace BRITEVEX.ChooseYourOwnFeature.Controllers
 {

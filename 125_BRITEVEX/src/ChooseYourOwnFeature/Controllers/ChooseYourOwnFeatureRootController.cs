@@ -10,7 +10,6 @@ using SF.Common.View;
 using BRITEVEX.FeatureInfo.API;
 using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.AutofacExtensions.Factories;
-using BRITEVEX.TextValueFormatter.API;
 
 namespace BRITEVEX.ChooseYourOwnFeature.Controllers
 {

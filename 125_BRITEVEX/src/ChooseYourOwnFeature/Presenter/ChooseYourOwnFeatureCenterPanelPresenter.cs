@@ -1,5 +1,4 @@
 using BRITEVEX.ChooseYourOwnFeature.Model;
-using SF.Common.Configs.AppSettings;
 using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.ChooseYourOwnFeature.Presenter

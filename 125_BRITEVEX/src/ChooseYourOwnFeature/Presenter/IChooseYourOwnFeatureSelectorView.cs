@@ -3,7 +3,6 @@ using Monosyne.Scene.V3.Widgets;
 using SF.Common.UI.ModelView;
 using BRITEVEX.ChooseYourOwnFeature.Model;
 using BRITEVEX.Presenters.Presenter;
-using Widget.Scene.Branding;
 
 namespace BRITEVEX.ChooseYourOwnFeature.Presenter
 {

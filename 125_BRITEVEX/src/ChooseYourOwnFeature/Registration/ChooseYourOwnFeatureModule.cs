@@ -2,8 +2,6 @@ using Autofac;
 using Monosyne.Threading;
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;
-using SF.EventLogging;
-using SF.EventLogging.Autofac;
 using BRITEVEX.AutofacExtensions;
 using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.ChooseYourOwnFeature.API;

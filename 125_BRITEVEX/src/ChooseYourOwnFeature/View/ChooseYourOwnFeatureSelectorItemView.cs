@@ -8,11 +8,9 @@ using Monosyne.Utils;
 using System;
 using BRITEVEX.ChooseYourOwnFeature.Model;
 using BRITEVEX.ChooseYourOwnFeature.Presenter;
-using SF.Common.Configs.AppSettings;
 using SF.Common.UI;
 using SF.Common.UI.ModelView.V3;
 using SF.Common.Utils;
-using SF.EventLogging;
 
 namespace BRITEVEX.ChooseYourOwnFeature.View
 {
@@ -22,7 +20,7 @@ namespace BRITEVEX.ChooseYourOwnFeature.View
     /// </summary>
     [SceneResource("LucysCruise/sceneButtonsItems.object", ScreenConstructor.Codegen, ContentSystem.Scenes.SceneVersion.V46)]
     public class ChooseYourOwnFeatureSelectorItemView : ScrollItemNode,
-        IChooseYourOwnFeatureSelectorItemView
+        IChooseYourOwnFeatureSelectorItemView, SF.Common.UI.ModelView.IDataView<ChooseYourOwnFeatureItemModel>
     {
         private readonly IEventBusService _eventBusService;
         #region fields

@@ -14,6 +14,13 @@ namespace Monosyne.Ext.Utils
                 textNode.TextRenderer.Text = text;
         }
 
+        /// <summary>Sets the text of each of the nodes (a scene's several text nodes of one id).</summary>
+        public static void ChangeText(this System.Collections.Generic.IEnumerable<AbstractNode> nodes, string text)
+        {
+            foreach (var node in nodes)
+                ChangeText(node, text);
+        }
+
         /// <summary>Shows the number.</summary>
         public static void ChangeText(this AbstractNode node, int number) => ChangeText(node, number.ToString());
 

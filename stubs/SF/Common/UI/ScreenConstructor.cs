@@ -102,6 +102,9 @@ namespace SF.Common.UI
         CreateWidget,
         UIFactory,
         ByFilePath,
-        Fivebytwo
+        Fivebytwo,
+        Codegen,
+        WideScreen,
+        Internal
     }
 }

@@ -46,6 +46,22 @@ namespace BRITEVEX.Payments.API.Model
         dog,
         gemBannerOffer,
         standardBankOffer,
-        PaymentPageV2
+        PaymentPageV2,
+        /// <summary>
+        /// The special offer pages the choose-your-own-feature store lists by page id (125's ChooseYourOwnFeature casts
+        /// the store asset's ids to these); numbered apart, the ids are not in the tree.
+        /// </summary>
+        ChicagoSpecialOffer = 300,
+        RioDeJaneiroSpecialOffer,
+        MoscowSpecialOffer,
+        LasVegasSpecialOffer,
+        MediterraneanSpecialOffer,
+        RedCarpetCelebritiesOffer,
+        Lvl95HeroPackageOffer,
+        JapaneseSpecialOffer,
+        ChinaSpecialOffer,
+        Lvl30UnlockerPackageOffer,
+        UkraineSpecialOffer,
+        Unknown
     }
 }

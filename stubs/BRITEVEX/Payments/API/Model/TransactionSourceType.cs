@@ -60,6 +60,8 @@ namespace BRITEVEX.Payments.API.Model
         civil3_guard_purchase,
         ProgressMap,
         FaceliftPaymentPageWithPromocode,
-        FaceliftPaymentPageWithClearance
+        FaceliftPaymentPageWithClearance,
+        /// <summary>A purchase in the choose-your-own-feature store (125's ChooseYourOwnFeature).</summary>
+        IslandsStore
     }
 }

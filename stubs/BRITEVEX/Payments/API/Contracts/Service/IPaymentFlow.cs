@@ -20,5 +20,10 @@ namespace BRITEVEX.Payments.API.Contracts.Service
         /// <summary>The same, in the controller's view context (suppressPopup: without the flow's popups).</summary>
         Task<SecondCurrencySpendingResultType> BuyWithSecondCurrency(SF.Common.Controllers.Infra.IControllerBase controller,
             int pageAttributeId, double cost, TransactionSourceType sourceType, CurrencyId currencyId, bool suppressPopup = false);
+
+        /// <summary>The same, with the flow's confirmation and result popups asked for, until the token cancels it.</summary>
+        Task<SecondCurrencySpendingResultType> BuyWithSecondCurrency(SF.Common.Controllers.Infra.IControllerBase controller,
+            long pageAttributeId, double cost, TransactionSourceType sourceType, CurrencyId currencyId, bool withConfirmation,
+            bool withResultPopup, bool waitForClosingWindow, System.Threading.CancellationToken cancellationToken);
     }
 }

@@ -68,6 +68,15 @@ namespace BRITEVEX.Payments.API.Contracts.Service
             int pageAttributeId, double cost, TransactionSourceType sourceType, CurrencyId currencyId, bool suppressPopup = false) =>
             BuyWithSecondCurrencyInViewContext(controller.ViewContext, pageAttributeId, cost, sourceType, currencyId);
 
+        public async Task<SecondCurrencySpendingResultType> BuyWithSecondCurrency(SF.Common.Controllers.Infra.IControllerBase controller,
+            long pageAttributeId, double cost, TransactionSourceType sourceType, CurrencyId currencyId, bool withConfirmation,
+            bool withResultPopup, bool waitForClosingWindow, System.Threading.CancellationToken cancellationToken)
+        {
+            var result = await BuyWithSecondCurrencyInViewContext(controller.ViewContext, (int)pageAttributeId, cost, sourceType, currencyId,
+                withConfirmation, withResultPopup, waitForClosingWindow);
+            return cancellationToken.IsCancellationRequested ? SecondCurrencySpendingResultType.Failed : result;
+        }
+
         private class BuyAnswer
         {
             public string result;
