@@ -40,6 +40,8 @@ namespace ContentSystem.Scenes
 		v16_10_a,
 		N001,
 		Design,
+		V1_0 = V1,
+		StandAlone,
 		V46,
 		V_3 = V3
 	}

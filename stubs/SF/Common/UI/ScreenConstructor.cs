@@ -103,6 +103,11 @@ namespace SF.Common.UI
         UIFactory,
         ByFilePath,
         Fivebytwo,
+        ShowOnRight,
+        OWN_THREAD,
+        Gui,
+        Cs,
+        Overlay,
         Codegen,
         WideScreen,
         Internal
