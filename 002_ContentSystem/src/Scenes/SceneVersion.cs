@@ -43,6 +43,8 @@ namespace ContentSystem.Scenes
 		Large,
 		V1_0 = V1,
 		StandAlone,
-		Game
+		Game,
+		V46,
+		V_3 = V3
 	}
 }

@@ -118,6 +118,9 @@ namespace SF.Common.UI
         ManuallyPlacedFromHierarchy,
         XmlAndCs,
         SD,
-        ViaContentManagerAndWithCustomRootNode
+        ViaContentManagerAndWithCustomRootNode,
+        Codegen,
+        WideScreen,
+        Internal
     }
 }

@@ -55,6 +55,21 @@ namespace BRITEVEX.Payments.API.Model
         MainPaymentPage,
         RegularBonus,
         PersonalOffer,
-        Unknown
+        Unknown,
+        /// <summary>
+        /// The special offer pages the choose-your-own-feature store lists by page id (125's ChooseYourOwnFeature casts
+        /// the store asset's ids to these); numbered apart, the ids are not in the tree.
+        /// </summary>
+        ChicagoSpecialOffer = 300,
+        RioDeJaneiroSpecialOffer,
+        MoscowSpecialOffer,
+        LasVegasSpecialOffer,
+        MediterraneanSpecialOffer,
+        RedCarpetCelebritiesOffer,
+        Lvl95HeroPackageOffer,
+        JapaneseSpecialOffer,
+        ChinaSpecialOffer,
+        Lvl30UnlockerPackageOffer,
+        UkraineSpecialOffer
     }
 }

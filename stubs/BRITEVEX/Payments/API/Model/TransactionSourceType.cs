@@ -67,6 +67,8 @@ namespace BRITEVEX.Payments.API.Model
         PromocodePiggy,
         PromocodePiggyWhale,
         LossPopupHighestPackMPBDeluxe,
-        LossPopupOnlyPackMMMPBDeluxe
+        LossPopupOnlyPackMMMPBDeluxe,
+        /// <summary>A purchase in the choose-your-own-feature store (125's ChooseYourOwnFeature).</summary>
+        IslandsStore
     }
 }

@@ -27,5 +27,10 @@ namespace BRITEVEX.Payments.API.Contracts.Service
         /// <summary>Buys the store product: opens the transaction, buys in the device's store, has the server verify it.</summary>
         Task<PaymentFlowResult> Buy(PaymentType paymentType, string mobileProductName, double cost,
             Func<Task<CreateTransactionResult>> createTransaction, CancellationToken cancellationToken);
+
+        /// <summary>The same, with the flow's confirmation and result popups asked for, until the token cancels it.</summary>
+        Task<SecondCurrencySpendingResultType> BuyWithSecondCurrency(SF.Common.Controllers.Infra.IControllerBase controller,
+            long pageAttributeId, double cost, TransactionSourceType sourceType, CurrencyId currencyId, bool withConfirmation,
+            bool withResultPopup, bool waitForClosingWindow, System.Threading.CancellationToken cancellationToken);
     }
 }
