@@ -355,6 +355,11 @@ namespace BRITEVEX.Segmentation.API
         PiggyBankDynamicBackground = 2102,
         PerksPlusPopup = 2103,
         /// <summary>
+        /// The stamp cards on the payment pages (125's StampCards): its id is not in the tree; 1791 is named to fit,
+        /// where no other id is.
+        /// </summary>
+        StampCards_PaymentFacelift = 1791,
+        /// <summary>
         /// Clan-vs-clan tournaments (042, "clan.tournaments"); its id is not in the tree: numbered 1740, where no other id is.
         /// </summary>
         ClanTournaments = 1740,

@@ -40,7 +40,11 @@ namespace ContentSystem.Scenes
 		v16_10_a,
 		N001,
 		Design,
+		Large,
 		V1_0 = V1,
-		StandAlone
+		StandAlone,
+		Game,
+		V46,
+		V_3 = V3
 	}
 }

@@ -105,10 +105,22 @@ namespace SF.Common.UI
         Fivebytwo,
         CONTROL,
         Canvas3D2D,
+        DefaultFactory,
+        CreateV4Version,
+        UIScreen,
+        AdjustToScaledRegion,
+        Ftue,
         ShowOnRight,
         OWN_THREAD,
         Gui,
         Cs,
-        Overlay
+        Overlay,
+        ManuallyPlacedFromHierarchy,
+        XmlAndCs,
+        SD,
+        ViaContentManagerAndWithCustomRootNode,
+        Codegen,
+        WideScreen,
+        Internal
     }
 }

@@ -50,6 +50,26 @@ namespace BRITEVEX.Payments.API.Model
         /// <summary>The piggy bank's pages (125/PiggyBank): its own, the mini piggy's and the piggy given with a purchase.</summary>
         Piggy,
         MiniPiggyBank,
-        PiggyBankFromPurchase
+        PiggyBankFromPurchase,
+        /// <summary>The pages the stamp cards tell apart (125's StampCards): the main page, the regular bonus and personal offer pages.</summary>
+        MainPaymentPage,
+        RegularBonus,
+        PersonalOffer,
+        Unknown,
+        /// <summary>
+        /// The special offer pages the choose-your-own-feature store lists by page id (125's ChooseYourOwnFeature casts
+        /// the store asset's ids to these); numbered apart, the ids are not in the tree.
+        /// </summary>
+        ChicagoSpecialOffer = 300,
+        RioDeJaneiroSpecialOffer,
+        MoscowSpecialOffer,
+        LasVegasSpecialOffer,
+        MediterraneanSpecialOffer,
+        RedCarpetCelebritiesOffer,
+        Lvl95HeroPackageOffer,
+        JapaneseSpecialOffer,
+        ChinaSpecialOffer,
+        Lvl30UnlockerPackageOffer,
+        UkraineSpecialOffer
     }
 }
