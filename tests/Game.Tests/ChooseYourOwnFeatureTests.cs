@@ -70,12 +70,10 @@ namespace Game.Tests
                 ",\"currencyId\":10007,\"mainBenefits\":[{\"skuId\":\"FreeSpins\",\"data\":{\"spinsAmount\":" + spins + "}}]}]}]}")) + "]}");
             _server.Store("second_currency/buy", "{\"result\":\"Success\"}");
             _app.Host.Run(() => View().FindByType<Monosyne.Scene.V3.Widgets.TableNode>().Single().TouchUpRow(0));
-            // The player taps the buy button (until the mode is priced and the button takes it).
-            FeatureLogin.WaitUntil(() =>
-            {
-                _app.Host.Run(() => View().FindByType<ChooseYourOwnFeaturePopup>().Single().BuyButton.Tap());
-                return _server.RequestsTo("second_currency/buy").Count > 0;
-            }, 10000);
+            // Once the mode is priced (its 10 spins, 40), the player taps the buy button.
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => View().FindByType<ChooseYourOwnFeaturePopup>().Single()._featureValueTxt.TextRenderer.Text) == "40", 10000);
+            _app.Host.Run(() => View().FindByType<ChooseYourOwnFeaturePopup>().Single().BuyButton.Tap());
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("second_currency/buy").Count > 0, 10000);
             var buy = Uri.UnescapeDataString(_server.RequestsTo("second_currency/buy").Single().Body);
             Assert.Contains("page_attribute_id=501", buy);
             Assert.Contains("source=IslandsStore", buy);
