@@ -25,7 +25,7 @@ namespace Game.Tests
     /// 125/StampCards in the signed-in program: a player in the stamp cards' segment whose purchase brought the card's
     /// expiration from the server (`stamp`) sees the card in a payment page's extra benefits box, when the box asks for it
     /// ("StampCards"/"InitStampsExtraBenefitsBox"): a stamp for each place on the card, the earned ones filled (a
-    /// golden stamp where the server says so), the coin last; the box is then told the stamps are shown. With the
+    /// golden stamp where the server says so), the coin last; the box is then told the stamps are shown (a card expired since is not). With the
     /// stamp mini-game on, a game the server pushes as ready ("stamps.minigame") is fetched from the bonus game service
     /// and kept, its usable tiles only, for its popup.
     /// </summary>
@@ -86,6 +86,31 @@ namespace Game.Tests
                 Assert.Equal(5, stamps.OfType<PaymentPageFaceliftStampView>().Count());
                 Assert.IsType<PaymentPageFaceliftStampCoinView>(stamps.Last());
             });
+        }
+
+        [Fact]
+        public void A_card_that_has_expired_since_the_purchase_is_not_shown_in_the_box()
+        {
+            _server.Store("stamp", "{\"cards\":[{\"targetStampsCount\":6,\"reachedStampsCount\":2,\"rewardAmount\":50000," +
+                                   "\"bonusMultiplier\":1,\"expireIn\":50,\"stampTypes\":[\"REGULAR\",\"REGULAR\"]}]}");
+            var indication = _session.Resolve<IStampCardsIndicationService>();
+            indication.UpdateExpirationTime().GetAwaiter().GetResult();
+            Thread.Sleep(100);
+            Assert.False(indication.IsIndicationEnabled);
+
+            var shown = new List<int>();
+            Bus.SubscribeDeserializableData<StampsShown>("BRITEVEX.StampCards", "ExtraBenefitsBoxStampsShown", s => shown.Add(s.PaymentPageType));
+            var container = _app.Host.Run(() =>
+            {
+                var node = new ContainerNode(_app.Game);
+                Bus.Publish("StampCards", "InitStampsExtraBenefitsBox",
+                    new ExtraBenefitsBoxStampCardProgressEventData(node, PaymentPageType.GemOffer, CancellationToken.None));
+                return node;
+            });
+
+            _app.Host.Idle(300);
+            Assert.Empty(shown);
+            Assert.Empty(_app.Host.Run(() => container.Children.ToList()));
         }
 
         [Fact]
