@@ -42,6 +42,9 @@ namespace ContentSystem.Scenes
 		Design,
 		Large,
 		V1_0 = V1,
-		StandAlone
+		StandAlone,
+		Game,
+		V46,
+		V_3 = V3
 	}
 }

@@ -103,6 +103,8 @@ namespace SF.Common.UI
         UIFactory,
         ByFilePath,
         Fivebytwo,
+        CONTROL,
+        Canvas3D2D,
         DefaultFactory,
         CreateV4Version,
         UIScreen,
@@ -112,6 +114,13 @@ namespace SF.Common.UI
         OWN_THREAD,
         Gui,
         Cs,
-        Overlay
+        Overlay,
+        ManuallyPlacedFromHierarchy,
+        XmlAndCs,
+        SD,
+        ViaContentManagerAndWithCustomRootNode,
+        Codegen,
+        WideScreen,
+        Internal
     }
 }
