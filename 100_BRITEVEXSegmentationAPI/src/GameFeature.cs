@@ -354,6 +354,12 @@ namespace BRITEVEX.Segmentation.API
         /// </summary>
         ClanTournaments = 1740,
         ClansTournaments = ClanTournaments,
+        /// <summary>
+        /// The clan mascot (041, "clan.mascot") and its client test segment; their ids are not in the tree: numbered 1741
+        /// and 1742, where no other id is.
+        /// </summary>
+        ClanMascot = 1741,
+        ClanMascotAbTest_AB_Client = 1742,
         CollectiblesFTUE = 1323670,
         /// <summary>
         /// Every value must fit in int, the enum's underlying type.

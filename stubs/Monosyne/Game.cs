@@ -58,6 +58,9 @@ namespace Monosyne
         public Random Random { get; } = new Random();
 
         /// <summary>The pass of the next frame: work switched to it runs on the game thread when the next frame starts.</summary>
+        /// <summary>Runs the work on the game thread at the next frame (as the ExecuteOnNextFrame extension).</summary>
+        public void ExecuteOnNextFrame(System.Action work) => NextFrameActionPass.Enqueue(work);
+
         public ActionCollectionPass NextFrameActionPass => _nextFrameActionPass ?? (_nextFrameActionPass = new ActionCollectionPass(_framePulse));
 
         private ActionCollectionPass _nextFrameActionPass;

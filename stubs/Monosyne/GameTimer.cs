@@ -69,6 +69,11 @@ namespace Monosyne
         }
 
         /// <summary>A timer that fires every interval until stopped (103's dice timer ticker).</summary>
+        /// <summary>The same, for an interval given in a float.</summary>
+        public GameTimer(float intervalMs) : this((int)intervalMs)
+        {
+        }
+
         public GameTimer(int intervalMs) : this(intervalMs, TimerMode.Periodic)
         {
         }

@@ -41,6 +41,10 @@ namespace ContentSystem.Scenes
 		N001,
 		Design,
 		V1_0 = V1,
-		StandAlone
+		StandAlone,
+		mobile = Mobile,
+		Phone,
+		Version5,
+		DevV3
 	}
 }

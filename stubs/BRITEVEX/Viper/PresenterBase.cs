@@ -46,6 +46,12 @@ namespace BRITEVEX.Viper
         /// <summary>The task that ends when the presenter completes (faulted when it failed).</summary>
         public Task Observe() => _completion.Task;
 
+        private Task _initialized;
+
+        /// <summary>The task that ends when the presenter's OnInitialize has run through (or the presenter has ended).</summary>
+        public Task ObserveInitialize() =>
+            _initialized == null ? Observe() : Task.WhenAny(_initialized, Observe());
+
         protected void Complete() => Finish(() => _completion.TrySetResult(null));
 
         protected TChild AddChild<TChild>() where TChild : PresenterBase =>
@@ -81,6 +87,7 @@ namespace BRITEVEX.Viper
             {
                 initialized = Task.FromException(e);
             }
+            _initialized = initialized;
             initialized.ContinueWith(t => Fail(t.Exception.GetBaseException()),
                 CancellationToken.None, TaskContinuationOptions.OnlyOnFaulted | TaskContinuationOptions.ExecuteSynchronously,
                 TaskScheduler.Default);

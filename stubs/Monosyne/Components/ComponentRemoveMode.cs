@@ -52,6 +52,10 @@ namespace Monosyne.Components
         /// <summary>Only taken out, as DoNotDispose (103's dice timer keeps its view so).</summary>
         Keep = DoNotDispose,
         /// <summary>Disposed with its removal, its children with it, as Dispose (125's saga jackpot prize popup).</summary>
-        DisposeDescendants = Dispose
+        DisposeDescendants = Dispose,
+        /// <summary>Hidden where it is drawn, as Scene (041's mascot list items).</summary>
+        HideAtDrawingOrHide = Scene,
+        /// <summary>Removed with its children, as Dispose (041's mascot progress view).</summary>
+        RECURSIVELY = Dispose
     }
 }

@@ -6,6 +6,13 @@ namespace Monosyne.Ext
 {
     public static class TypeExtensions
     {
+        /// <summary>Disposes the object unless it is null (041 imports it from here).</summary>
+        public static void DisposeIfNotNull<T>(this T disposable) where T : IDisposable
+        {
+            if (disposable != null)
+                disposable.Dispose();
+        }
+
         /// <summary>The time as seconds since the Unix epoch.</summary>
         public static long ToUnixTime(this DateTime time) =>
             new DateTimeOffset(time.Kind == DateTimeKind.Unspecified ? DateTime.SpecifyKind(time, DateTimeKind.Utc) : time).ToUnixTimeSeconds();

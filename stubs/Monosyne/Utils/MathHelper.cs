@@ -8,6 +8,9 @@ namespace Monosyne.Utils
         public static float Clamp(float value, float min, float max) => Math.Max(min, Math.Min(max, value));
 
         /// <summary>The value kept between 0 and 1.</summary>
+        /// <summary>The whole number held within min and max.</summary>
+        public static int Clamp(int value, int min, int max) => Math.Max(min, Math.Min(max, value));
+
         public static float Clamp(float value) => Clamp(value, 0f, 1f);
 
         public static float ToDegrees(this float radians) => (float)(radians * 180.0 / Math.PI);

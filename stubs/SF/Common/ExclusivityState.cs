@@ -8,6 +8,8 @@ namespace SF.Common
         Exclusive,
         ExclusiveOnAllow,
         Forced,
-        Normal = Default
+        Normal = Default,
+        /// <summary>Touches on the allowed nodes pass, as Default (041's mascot tutorial).</summary>
+        Allowed = Default
     }
 }

@@ -37,7 +37,9 @@ namespace SF.Common
         public enum Mode
         {
             Rectangular,
-            TouchInBlocking
+            TouchInBlocking,
+            /// <summary>Only the allowed nodes take touches, as TouchInBlocking (041's mascot tutorial).</summary>
+            Allow = TouchInBlocking
         }
 
         public Mode FilterMode { get; }

@@ -17,10 +17,13 @@ namespace BRITEVEX.ClansMascot.Common.Command
 	/// </summary>
 	public class ShowClansMascotErrorPopupCommand: IShowClansMascotErrorPopupCommand
 	{
+		private static readonly Logger Log = LogManager.Default.GetLogger(nameof(ShowClansMascotErrorPopupCommand));
+
 		private readonly IMascotErrorPopupAssetsInteractor _assetsInteractor;
 		private readonly IUIFactory                        _uiFactory;
 		private          CancellationToken                 _stopToken;
 		private          PopupV3 <Unit>              _errorPopup;
+		private          GenericErrorPopup           _generalErrorPopup;
 		
 		public ShowClansMascotErrorPopupCommand (IMascotErrorPopupAssetsInteractor assetsInteractor,
 		                                         IUIFactory uiFactory)
@@ -43,26 +46,28 @@ namespace BRITEVEX.ClansMascot.Common.Command
 
 			if (_errorPopup == null)
 			{
-				_errorPopup = await CreateGeneralErrorPopup();
+				_generalErrorPopup = await CreateGeneralErrorPopup();
 				if (_stopToken.IsCancellationRequested)
 				{
 					// A popup created just as cancellation arrived is disposed here because it
 					// will never be shown.
-					_errorPopup.DisposeIfNotNull();
+					_generalErrorPopup.DisposeIfNotNull();
 					return;
 				}
 			}
 			
 			// With no view context the popup cannot be shown, so it is disposed instead of leaked.
-			if (_errorPopup == null || viewContext == null)
+			if ((_errorPopup == null && _generalErrorPopup == null) || viewContext == null)
 			{
 				_errorPopup.DisposeIfNotNull();
+				_generalErrorPopup.DisposeIfNotNull();
 				return;
 			}
 
-			await viewContext.Show (_errorPopup, stopToken);
+			await (_errorPopup != null ? (Task)viewContext.Show (_errorPopup, stopToken) : viewContext.Show (_generalErrorPopup, stopToken));
 			// Disposed after Show completes, so each popup instance is used once.
 			_errorPopup.DisposeIfNotNull ();
+			_generalErrorPopup.DisposeIfNotNull ();
 		}
 
 		private async Task <ClansMascotErrorPopup> CreateMascotErrorPopup ()

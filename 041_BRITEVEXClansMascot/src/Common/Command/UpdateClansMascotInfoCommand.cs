@@ -14,6 +14,8 @@ namespace BRITEVEX.ClansMascot.Common.Command
 	/// </summary>
 	internal class UpdateClansMascotInfoCommand: IUpdateClansMascotInfoCommand
 	{
+		private static readonly Logger Log = LogManager.Default.GetLogger(nameof(UpdateClansMascotInfoCommand));
+
 		private readonly IMascotInfoProvider   _mascotInfoProvider;
 		private readonly IMascotAssetsProvider _mascotAssetsProvider;
 

@@ -16,6 +16,8 @@ namespace BRITEVEX.ClansMascot.Common.Command
 	/// </summary>
 	internal class UpdateMascotTutorialInfoCommand: IUpdateMascotTutorialInfoCommand
 	{
+		private static readonly Logger Log = LogManager.Default.GetLogger(nameof(UpdateMascotTutorialInfoCommand));
+
 		private readonly ITutorialServiceProxy                   _tutorialService;
 		private readonly IMascotTutorialStorageMutable           _tutorialStorage;
 		

@@ -10,6 +10,8 @@ namespace BRITEVEX.ClansMascot.Common.Interactor
 	/// </summary>
 	public class MascotErrorPopupAssetsInteractor: IMascotErrorPopupAssetsInteractor
 	{
+		private static readonly Logger Log = LogManager.Default.GetLogger(nameof(MascotErrorPopupAssetsInteractor));
+
 		private readonly IRemoteAssetsHandler _assetsHandler;
 
 		public MascotErrorPopupAssetsInteractor(IRemoteAssetsHandler assetsHandler)

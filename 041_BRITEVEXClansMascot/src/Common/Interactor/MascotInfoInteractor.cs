@@ -14,6 +14,8 @@ namespace BRITEVEX.ClansMascot.Common.Interactor
 	/// </summary>
 	internal class MascotInfoInteractor: IMascotInfoInteractor, IDisposable
 	{
+		private static readonly Logger Log = LogManager.Default.GetLogger(nameof(MascotInfoInteractor));
+
 		private readonly IClansMascotStorage _mascotStorage;
 		
 		/// <summary>

@@ -9,6 +9,8 @@ namespace BRITEVEX.ClansMascot.Common.Interactor
 	/// </summary>
 	public class MascotTutorialInteractor: IMascotTutorialInteractor
 	{
+		private static readonly Logger Log = LogManager.Default.GetLogger(nameof(MascotTutorialInteractor));
+
 		private readonly IMascotTutorialStorage _tutorialStorage;
 		
 		public MascotTutorialInteractor (IMascotTutorialStorage tutorialStorage)

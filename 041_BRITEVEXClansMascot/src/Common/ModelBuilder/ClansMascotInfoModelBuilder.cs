@@ -14,6 +14,8 @@ namespace BRITEVEX.ClansMascot.Common.ModelBuilder
 	/// </summary>
 	internal class ClansMascotInfoModelBuilder: IClansMascotInfoModelBuilder
 	{
+		private static readonly Logger Log = LogManager.Default.GetLogger(nameof(ClansMascotInfoModelBuilder));
+
 		public const  string IntroTutorialNamePrefix   = "clanLobby";
 		public const  string ItemPageTutorialNamePrefix = "itemPage";
 		private readonly  IClansMascotDtoEnumConverter _converter;

@@ -15,6 +15,7 @@ using BRITEVEX.ClansMascot.ShowItemReceived.Interactor;
 using BRITEVEX.ClansMascot.ShowItemReceived.View;
 using BRITEVEX.SkuHandler.API.Model;
 using BRITEVEX.Viper;
+using BRITEVEX.Viper.Extensions;
 using SF.Common;
 using SF.Common.UI;
 using SF.Common.UI.ViewContext;

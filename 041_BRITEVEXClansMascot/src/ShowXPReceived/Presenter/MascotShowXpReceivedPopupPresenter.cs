@@ -4,6 +4,7 @@ using EventBus;
 using EventBus.Extensions;
 using Monosyne;
 using Monosyne.Ext;
+using SF.Common.UI;
 using SF.Common.View;
 using BRITEVEX.ClansMascot.Character.View;
 using BRITEVEX.Viper;

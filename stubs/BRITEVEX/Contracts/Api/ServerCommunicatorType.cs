@@ -84,6 +84,8 @@ namespace BRITEVEX.Contracts.Api
         /// <summary>A service with the default settings, as Common (125's level map service).</summary>
         Standard,
         /// <summary>A service at its stage data path, as Common (042's tournament reward collect).</summary>
-        StageServer
+        StageServer,
+        /// <summary>A service at its stage data path, as StageServer (041's mascot service).</summary>
+        PB = StageServer
     }
 }

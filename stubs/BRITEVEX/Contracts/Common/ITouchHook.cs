@@ -5,8 +5,11 @@ using Monosyne.Scene.V3;
 
 namespace BRITEVEX.Contracts.Common
 {
-    public interface ITouchHook
+    public interface ITouchHook : IDisposable
     {
+        /// <summary>Starts watching the touches (a hook watches from its making; Add after Remove watches again).</summary>
+        void Add();
+
         event Action Canceled;
 
         void AddIgnoredObjects(params ContainerNode[] nodes);

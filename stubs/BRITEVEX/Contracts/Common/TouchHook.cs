@@ -16,8 +16,20 @@ namespace BRITEVEX.Contracts.Common
         public TouchHook(TouchPanel touchPanel)
         {
             _touchPanel = touchPanel;
+            Add();
+        }
+
+        private bool _watching;
+
+        public void Add()
+        {
+            if (_watching)
+                return;
+            _watching = true;
             _touchPanel.Down += OnTouchDown;
         }
+
+        public void Dispose() => Remove();
 
         public event Action Canceled;
 
@@ -27,6 +39,7 @@ namespace BRITEVEX.Contracts.Common
 
         public void Remove()
         {
+            _watching = false;
             _touchPanel.Down -= OnTouchDown;
             _nodes.Clear();
         }

@@ -9,6 +9,9 @@ namespace BRITEVEX.Viper.Extensions
 {
     public static class ViewUtilities
     {
+        /// <summary>Takes the view out of its parent (as NodeTreeExtensions.DetachFromParent).</summary>
+        public static void DetachFromParent(Monosyne.Scene.V3.AbstractNode view) => NodeTreeExtensions.DetachFromParent(view);
+
         public static T CreateView<T>(this IComponentContext context) where T : IDisposableOwner =>
             context.Resolve<IUIFactory>().CreateAndInitialize<T>();
 

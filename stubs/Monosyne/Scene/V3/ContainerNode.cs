@@ -9,6 +9,12 @@ namespace Monosyne.Scene.V3
     {
         private readonly List<AbstractNode> _children = new List<AbstractNode>();
 
+        /// <summary>A container drawn at the given order among its siblings.</summary>
+        public ContainerNode(Game game, int drawOrder) : this(game)
+        {
+            DrawOrder = drawOrder;
+        }
+
         public ContainerNode(Game game) : base(game)
         {
         }

@@ -28,8 +28,14 @@ namespace Monosyne.Src.Utils
             /// <summary>The game's logic thread, as Main (107's character presenter).</summary>
             GameLogic = Main,
             /// <summary>Any thread: nothing is checked.</summary>
-            AnyThread
+            AnyThread,
+            /// <summary>The game thread, as Main (041's mascot messages).</summary>
+            GameThread = Main
         }
+
+        /// <summary>The thread of the caller: the game thread (Main), or any other.</summary>
+        public static ThreadType GetThreadType() =>
+            _gameThread == null || _gameThread.IsCurrentThread ? ThreadType.Main : ThreadType.AnyThread;
 
         public static void EnsureThread(ThreadType threadType)
         {

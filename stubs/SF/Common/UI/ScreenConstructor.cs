@@ -107,6 +107,14 @@ namespace SF.Common.UI
         OWN_THREAD,
         Gui,
         Cs,
-        Overlay
+        Overlay,
+        Extended,
+        Windowed,
+        Scene,
+        Slotomania,
+        NESTED,
+        POPUP,
+        Ioc,
+        SceneObject
     }
 }

@@ -9,6 +9,8 @@ namespace BRITEVEX.ClansMascot.Character.ItemList.Model
         /// <summary>
         /// Buy keeps the value 1 even if more members are added after it.
         /// </summary>
-        Buy = 1
+        Buy = 1,
+        /// <summary>Neither: the item offers no try-it (its state before its timer runs).</summary>
+        None = -1
     }
 }

@@ -6,6 +6,7 @@ using Monosyne;
 using Nito.AsyncEx;
 using SF.Common;
 using SF.Common.Utils;
+using BRITEVEX.Arena;
 using BRITEVEX.CommonViews.Items;
 using BRITEVEX.Contracts.Common;
 using XLog;

@@ -6,6 +6,8 @@ namespace BRITEVEX.ClansMascot.Character.Tutorial.Model
     public enum MascotIntroTutorialStep
     {
         Unknown,
+        /// <summary>No step stored, as Unknown.</summary>
+        None = Unknown,
         IntroOne,
         IntroTwo,
         IntroThree,

@@ -2,6 +2,7 @@ using System.Threading.Tasks;
 using Monosyne;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
+using SF.Common.UI;
 using SF.Common.View;
 using BRITEVEX.ClansMascot.Character.Context;
 using BRITEVEX.ClansMascot.Character.View;

@@ -46,6 +46,8 @@ namespace BRITEVEX.Payments.API.Model
         dog,
         gemBannerOffer,
         standardBankOffer,
-        PaymentPageV2
+        PaymentPageV2,
+        /// <summary>The clan mascot's item shop (041).</summary>
+        ClansMascotPropsBuyPageV2
     }
 }

@@ -60,6 +60,8 @@ namespace BRITEVEX.Payments.API.Model
         civil3_guard_purchase,
         ProgressMap,
         FaceliftPaymentPageWithPromocode,
-        FaceliftPaymentPageWithClearance
+        FaceliftPaymentPageWithClearance,
+        /// <summary>A clan mascot item bought with second currency (041).</summary>
+        ClanMascot2AdPassPropBuy
     }
 }

@@ -63,7 +63,7 @@ namespace Monosyne.Scene.V3.Widgets
         /// <summary>How far a mouse wheel step scrolls (only kept).</summary>
         public float WheelSensitivity { get; set; }
 
-        public float DefaultRowHeight { get; set; }
+        public int DefaultRowHeight { get; set; }
 
         public int DefaultColumnWidth { get; set; }
 

@@ -6,6 +6,8 @@ namespace BRITEVEX.ClansMascot.Character.Tutorial.ByeTutorial.View
         /// Result of the bye tutorial view: the player either stays or leaves.
         /// </summary>
         Stay,
-        Leave
+        Leave,
+        /// <summary>The popup closed without a choice (its close button), as Stay.</summary>
+        Cancel = Stay
     }
 }

@@ -1,4 +1,5 @@
 using System.Threading.Tasks;
+using Monosyne;
 using Monosyne.Scene.V3;
 using BRITEVEX.ClansMascot.Character.Context;
 using BRITEVEX.ClansMascot.Character.Tutorial.Interactor;

@@ -11,6 +11,9 @@ namespace BRITEVEX.Tutorial.Api.Model
         public readonly StepDataModel StepData;
         public readonly RewardModel[] Rewards;
 
+        /// <summary>Whether this is the Empty step (041's mascot tutorial storage asks).</summary>
+        public bool IsEmpty => ReferenceEquals(this, Empty);
+
         public TutorialStepModel(int position, StepDataModel stepData, RewardModel[] rewards)
         {
             Position = position;

@@ -1,6 +1,7 @@
 using System.Threading.Tasks;
 using Autofac;
 using Core;
+using SF.Common.UI;
 using SF.Common.UI.ViewContext;
 using SF.Common.View;
 using BRITEVEX.ClansChallenges.API.Public.Model;

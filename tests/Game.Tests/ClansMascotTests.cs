@@ -1,0 +1,122 @@
+using System;
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using Autofac;
+using BRITEVEX.Segmentation.API;
+using DynamicConfig;
+using EventBus;
+using EventBus.Events.Data;
+using EventBus.Request.Exceptions;
+using Server;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// 041's clan mascot in the started program, for a player whose features have it: the clans feature asks
+    /// "BRITEVEX.ClansMascot"/"GetMascotStatus" for a clan's mascot state, which the mascot reads from the clan's mascot
+    /// (the mascot server), its challenge (the clan challenges server) and its intro tutorial (the tutorial service).
+    /// </summary>
+    [Collection("App")]
+    public sealed class ClansMascotTests : IDisposable
+    {
+        private readonly GameServerStandIn _server = GameServerStandIn.Start();
+        private readonly TestApp _app;
+        private readonly ILifetimeScope _session;
+
+        public ClansMascotTests()
+        {
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
+            _app = TestApp.Start();
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:clans_mascot_server_path", _server.BaseUrl + "mascot/");
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:clan_challenges_server_path", _server.BaseUrl + "clans/");
+            _server.Store("tutorials", "{\"available\":[]}");
+            _server.Store("assets", "[{\"id\":\"m-assets\",\"data\":[{\"name\":\"HeaderProgressHeadline\",\"type\":1,\"data\":\"Dress up the mascot\"}]}]");
+            _server.Store("bundles", "[{\"id\":\"b-1\",\"name\":\"Hat\",\"skuUnits\":[{\"id\":\"u-1\",\"skuId\":\"0\",\"multiplier\":1,\"data\":{\"amount\":5000}}]}]");
+            _session = FeatureLogin.LogIn(_app, _server, BRITEVEX.Contracts.Session.LoginMode.Standalone,
+                new[] { GameFeature.ClanMascot, GameFeature.ClanMascotAbTest_AB_Client }, GameFeatureString.ClanMascot).GetAwaiter().GetResult();
+        }
+
+        [Fact]
+        public void ReportsARunningChallengeAsInProgress()
+        {
+            StoreChallenge("\"challengeEndsInMillis\":3600000,\"goal\":50,\"progress\":20");
+
+            var status = AskStatus("token-1");
+
+            Assert.Equal(("2_Progress", false), (status.ChallengeState, status.IsAvailableForPreviewClans));
+        }
+
+        [Fact]
+        public void ReportsAChallengeNotStartedYetAsBeforeStart()
+        {
+            StoreChallenge("\"challengeStartsInMillis\":60000");
+
+            Assert.Equal("1_BeforeStart", AskStatus("token-2").ChallengeState);
+        }
+
+        [Fact]
+        public void ReportsOffWhenTheClanHasNoMascot()
+        {
+            Assert.Equal("Off", AskStatus("token-3").ChallengeState);
+        }
+
+        private void StoreChallenge(string timing)
+        {
+            _server.Store("mascot/clan/clan-7", "{\"tutorialTypePrefix\":\"mascot_\",\"assetId\":\"m-assets\"," +
+                "\"items\":[{\"activeId\":\"hat-1\",\"states\":[{\"id\":\"hat-1\",\"type\":\"Basic\"},{\"id\":\"hat-2\",\"type\":\"Basic\"}]}]," +
+                "\"mascotChallenge\":{\"challengeId\":\"ch-9\",\"itemConfigs\":[{\"milestoneId\":1,\"itemId\":\"hat-2\"}]}}");
+            _server.Store("clans/v2/clan/clan-7/challenges/ch-9", "{\"challengeId\":\"ch-9\",\"feature\":\"Mascot\",\"position\":1," + timing +
+                ",\"rewards\":[{\"bundleId\":\"b-1\",\"progressPosition\":10,\"rewardId\":\"r-1\",\"milestoneId\":1}]}");
+        }
+
+        private MascotStatus AskStatus(string cacheToken)
+        {
+            MascotStatus status = null;
+            FeatureLogin.WaitUntil(() =>
+            {
+                try
+                {
+                    status = _app.Host.Run(() => _app.Resolve<IEventBusService>().PublishRequest<MascotStatus>("BRITEVEX.ClansMascot", "GetMascotStatus",
+                        new Request(new Dictionary<string, object> { ["ClanId"] = "clan-7", ["CacheToken"] = cacheToken })).Task).GetAwaiter().GetResult();
+                    return true;
+                }
+                catch (EventBusNoSubscribersException)
+                {
+                    // The mascot's module starts with the session; until its root controller runs, nobody answers.
+                    return false;
+                }
+            });
+            return status;
+        }
+
+        private sealed class Request : IFastSerializable
+        {
+            private readonly IDictionary<string, object> _data;
+
+            public Request(IDictionary<string, object> data) => _data = data;
+
+            public IDictionary<string, object> Serialize() => _data;
+        }
+
+        private sealed class MascotStatus : IFastDeserializable
+        {
+            public string ChallengeState;
+            public bool IsAvailableForPreviewClans;
+
+            public void Deserialize(IDictionary<string, object> data)
+            {
+                ChallengeState = (string)data["ChallengeState"];
+                IsAvailableForPreviewClans = (bool)data["IsAvailableForPreviewClans"];
+            }
+        }
+
+        public void Dispose()
+        {
+            _app.Host.Run(() => _session.Dispose());
+            _app.Dispose();
+            _server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+        }
+    }
+}
