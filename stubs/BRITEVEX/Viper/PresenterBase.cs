@@ -46,12 +46,6 @@ namespace BRITEVEX.Viper
         /// <summary>The task that ends when the presenter completes (faulted when it failed).</summary>
         public Task Observe() => _completion.Task;
 
-        private Task _initialized;
-
-        /// <summary>The task that ends when the presenter's OnInitialize has run through (or the presenter has ended).</summary>
-        public Task ObserveInitialize() =>
-            _initialized == null ? Observe() : Task.WhenAny(_initialized, Observe());
-
         protected void Complete() => Finish(() => _completion.TrySetResult(null));
 
         protected TChild AddChild<TChild>() where TChild : PresenterBase =>
@@ -87,11 +81,16 @@ namespace BRITEVEX.Viper
             {
                 initialized = Task.FromException(e);
             }
-            _initialized = initialized;
+            _initialization = initialized;
             initialized.ContinueWith(t => Fail(t.Exception.GetBaseException()),
                 CancellationToken.None, TaskContinuationOptions.OnlyOnFaulted | TaskContinuationOptions.ExecuteSynchronously,
                 TaskScheduler.Default);
         }
+
+        private Task _initialization;
+
+        /// <summary>The task that ends when OnInitialize's work has ended (faulted when it failed).</summary>
+        public Task ObserveInitialize() => _initialization ?? Task.CompletedTask;
 
         /// <summary>Ends the presenter with the failure.</summary>
         internal void Fail(Exception exception) => Finish(() => _completion.TrySetException(exception));

@@ -29,13 +29,15 @@ namespace Monosyne.Src.Utils
             GameLogic = Main,
             /// <summary>Any thread: nothing is checked.</summary>
             AnyThread,
+            /// <summary>A thread other than the game thread.</summary>
+            Background,
             /// <summary>The game thread, as Main (041's mascot messages).</summary>
             GameThread = Main
         }
 
-        /// <summary>The thread of the caller: the game thread (Main), or any other.</summary>
+        /// <summary>The thread the caller runs on: the game thread (Main), or Background (any other, or no game thread set).</summary>
         public static ThreadType GetThreadType() =>
-            _gameThread == null || _gameThread.IsCurrentThread ? ThreadType.Main : ThreadType.AnyThread;
+            _gameThread != null && _gameThread.IsCurrentThread ? ThreadType.Main : ThreadType.Background;
 
         public static void EnsureThread(ThreadType threadType)
         {

@@ -61,6 +61,15 @@ namespace BRITEVEX.Payments.API.Model
         ProgressMap,
         FaceliftPaymentPageWithPromocode,
         FaceliftPaymentPageWithClearance,
+        /// <summary>The piggy bank's purchases (125/PiggyBank): its quick-buy, its indicator, a promo code's piggy, the loss popup's packs.</summary>
+        pigBank,
+        hardPurchase,
+        PromocodePiggy,
+        PromocodePiggyWhale,
+        LossPopupHighestPackMPBDeluxe,
+        LossPopupOnlyPackMMMPBDeluxe,
+        /// <summary>A purchase in the choose-your-own-feature store (125's ChooseYourOwnFeature).</summary>
+        IslandsStore,
         /// <summary>A clan mascot item bought with second currency (041).</summary>
         ClanMascot2AdPassPropBuy
     }
