@@ -9,6 +9,7 @@ using BRITEVEX.Segmentation.API;
 using DynamicConfig;
 using EventBus;
 using EventBus.Events.Data;
+using EventBus.Extensions;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Newtonsoft.Json.Linq;
@@ -112,6 +113,26 @@ namespace Game.Tests
 
             _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(context.View, "closeBtn").Tap());
             FeatureLogin.WaitUntil(() => shown.IsCompleted);
+        }
+
+        [Fact]
+        public void TheWallButtonClosesTheArenaAndOpensTheClanWall()
+        {
+            var wallOpened = false;
+            _answers.Add(_app.Resolve<IEventBusService>().SubscribeSimple("BRITEVEX.Clans", "OpenClanWall", () => wallOpened = true));
+            var context = _app.Host.Run(() => _app.Resolve<IObservableMachineViewContext>().ViewContext);
+            Task shown = null;
+            _app.Host.Run(() => shown = _app.Resolve<IEventBusService>().PublishRequest<UnitSerializable>("BRITEVEX.ClansTournaments",
+                "ShowClansTournamentsArena", new Answer(new Dictionary<string, object>
+                {
+                    ["ClanId"] = "clan-7", ["TournamentId"] = "t-1", ["ViewContextId"] = context.Id
+                })).Task);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(context.View, "openWallBtn") != null &&
+                FeatureLogin.Find<BitmapTextNode>(context.View, "headerTxt")?.TextLineRenderer.Text == "Spring Cup"));
+
+            _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(context.View, "openWallBtn").Tap());
+
+            FeatureLogin.WaitUntil(() => shown.IsCompleted && wallOpened);
         }
 
         private sealed class AnyArg : IFastDeserializable

@@ -121,6 +121,14 @@ namespace SF.Common.UI
         ViaContentManagerAndWithCustomRootNode,
         Codegen,
         WideScreen,
-        Internal
+        Internal,
+        Extended,
+        Windowed,
+        Scene,
+        Slotomania,
+        NESTED,
+        POPUP,
+        Ioc,
+        SceneObject
     }
 }

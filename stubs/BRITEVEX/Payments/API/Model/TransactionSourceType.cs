@@ -69,6 +69,8 @@ namespace BRITEVEX.Payments.API.Model
         LossPopupHighestPackMPBDeluxe,
         LossPopupOnlyPackMMMPBDeluxe,
         /// <summary>A purchase in the choose-your-own-feature store (125's ChooseYourOwnFeature).</summary>
-        IslandsStore
+        IslandsStore,
+        /// <summary>A clan mascot item bought with second currency (041).</summary>
+        ClanMascot2AdPassPropBuy
     }
 }
