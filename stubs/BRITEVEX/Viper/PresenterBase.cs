@@ -146,12 +146,12 @@ namespace BRITEVEX.Viper
                 Provide(b, param);
             });
 
-        /// <summary>Adds a child made in its own scope with the configuration's registrations.</summary>
+        /// <summary>Adds a child made in its own scope with the configuration's registrations (none when null).</summary>
         protected TChild AddChild<TChild>(Action<ContainerBuilder> provide) where TChild : PresenterBase
         {
             if (IsDisposed)
                 throw new ObjectDisposedException(GetType().Name);
-            var scope = _scope.BeginLifetimeScope(typeof(TChild), provide);
+            var scope = _scope.BeginLifetimeScope(typeof(TChild), provide ?? (b => { }));
             TChild child;
             try
             {

@@ -121,6 +121,8 @@ namespace SF.Common.UI
         ViaContentManagerAndWithCustomRootNode,
         Codegen,
         WideScreen,
-        Internal
+        Internal,
+        External,
+        WithContentManagerAndDependencies
     }
 }

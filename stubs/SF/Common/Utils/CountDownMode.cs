@@ -3,6 +3,9 @@ namespace SF.Common.Utils
 {
     public enum CountDownMode
     {
-        Seconds
+        Seconds,
+
+        /// <summary>A plain countdown to the end time (125's whammy spin animator steps on it).</summary>
+        Regular
     }
 }

@@ -17,6 +17,9 @@ namespace SF.Common.View
 
         T CreateAndInitialize<T>() where T : IDisposableOwner;
 
+        /// <summary>As CreateAndInitialize, for a caller that holds a token (the control is made even once it is cancelled).</summary>
+        T CreateAndInitialize<T>(CancellationToken token) where T : IDisposableOwner => CreateAndInitialize<T>();
+
         Task<T> CreateAndInitializeAsync<T>(CancellationToken cancellationToken = default(CancellationToken)) where T : IDisposableOwner;
 
         Task<T> CreateAndInitializeAsync<T>(string path) where T : IDisposableOwner;

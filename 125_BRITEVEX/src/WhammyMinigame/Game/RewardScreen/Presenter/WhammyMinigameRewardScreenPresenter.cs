@@ -63,7 +63,7 @@ namespace BRITEVEX.WhammyMinigame.Game.RewardScreen.Presenter
             // completes when the modal closes or fails; a failure goes to ShowError.
             SFTaskExtensions.Catch(SFTaskExtensions.Then(
                     SF.Common.Observable.FromAsync(() => _viewContext.ShowModal(_view, DisposeToken,
-                        ViewContext.ShowingBehaviors<AbstractNode>.SnapshotWithFadeBackShowingBehavior())),
+                        SF.Common.UI.ViewContext.ShowingBehaviors<AbstractNode>.SnapshotWithFadeBackShowingBehavior())),
                     Complete,
                     DisposeToken),
                 ShowError,

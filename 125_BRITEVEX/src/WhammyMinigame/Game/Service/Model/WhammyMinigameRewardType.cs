@@ -7,6 +7,7 @@ namespace BRITEVEX.WhammyMinigame.Game.Service.Model
     {
         Coins,
         Gems,
-        Other
+        Other,
+        Goods
     }
 }

@@ -1,6 +1,6 @@
 // Stand-in for the framework's error handling setup of a presentation
-// (BRITEVEX.Viper.Extensions.ErrorHandlingV2.Bootstrap.ErrorHandlingConfiguration): registers the error presenter that
-// a presentation adds as a child when its flow fails.
+// (BRITEVEX.Viper.Extensions.ErrorHandlingV2.Bootstrap.ErrorHandlingConfiguration): registers the error presenter and
+// the generic error presenter that a presentation adds as a child when its flow fails.
 using Autofac;
 using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Presenter;
 
@@ -11,6 +11,7 @@ namespace BRITEVEX.Viper.Extensions.ErrorHandlingV2.Bootstrap
         public static void ConfigureBuilder(ContainerBuilder builder)
         {
             builder.RegisterType<ErrorPresenter>();
+            builder.RegisterType<GenericErrorPresenter>();
         }
     }
 }
