@@ -122,6 +122,14 @@ namespace SF.Common.UI
         Codegen,
         WideScreen,
         Internal,
+        Extended,
+        Windowed,
+        Scene,
+        Slotomania,
+        NESTED,
+        POPUP,
+        Ioc,
+        SceneObject,
         External,
         WithContentManagerAndDependencies
     }
