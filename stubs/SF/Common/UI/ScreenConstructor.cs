@@ -129,6 +129,8 @@ namespace SF.Common.UI
         NESTED,
         POPUP,
         Ioc,
-        SceneObject
+        SceneObject,
+        External,
+        WithContentManagerAndDependencies
     }
 }
