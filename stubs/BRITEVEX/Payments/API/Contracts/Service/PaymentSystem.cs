@@ -34,37 +34,21 @@ namespace BRITEVEX.Payments.API.Contracts.Service
             _gameSession = gameSession;
         }
 
-        public async Task<PaymentPage<T>> GetPaymentPage<T>(PaymentPageType pageType, KeyValuePair<string, string>[] parameters = null,
-            CancellationToken cancellationToken = default)
-        {
-            try
-            {
-                return await _requestConveyor.MakeRequest<PaymentPage<T>>(
-                    new RpcAddress(ServerCommunicator.PaymentPageTemplate, $"payment_pages/{pageType}", RequestPlacement.Url, HttpMethod.Get),
-                    () =>
-                    {
-                        var request = new UniformRequest().WithUserIdUnderscore(_gameSession.UserId).WithSessionIdUnderscore(_gameSession.SessionId);
-                        foreach (var parameter in parameters ?? new KeyValuePair<string, string>[0])
-                            request.WithField(parameter.Key, parameter.Value);
-                        return request.Fields;
-                    },
-                    new RequestExecutionParams(false));
-            }
-            catch (Exception e)
-            {
-                Log.Info($"No payment page {pageType}: {e.Message}");
-                return null;
-            }
-        }
+        public Task<PaymentPage<T>> GetPaymentPage<T>(PaymentPageType pageType, KeyValuePair<string, string>[] parameters = null,
+            CancellationToken cancellationToken = default) =>
+            GetPage<PaymentPage<T>>($"payment_pages/{pageType}", parameters);
 
         /// <summary>A V3 page: GET payment_pages/v3/{kind}, as GetPaymentPage.</summary>
-        public async Task<QueryPaymentPageV3Response> GetPaymentPageV3(PaymentPageType pageType, KeyValuePair<string, string>[] parameters,
-            CancellationToken cancellationToken)
+        public Task<QueryPaymentPageV3Response> GetPaymentPageV3(PaymentPageType pageType, KeyValuePair<string, string>[] parameters,
+            CancellationToken cancellationToken) =>
+            GetPage<QueryPaymentPageV3Response>($"payment_pages/v3/{pageType}", parameters);
+
+        private async Task<TPage> GetPage<TPage>(string path, KeyValuePair<string, string>[] parameters) where TPage : class
         {
             try
             {
-                return await _requestConveyor.MakeRequest<QueryPaymentPageV3Response>(
-                    new RpcAddress(ServerCommunicator.PaymentPageTemplate, $"payment_pages/v3/{pageType}", RequestPlacement.Url, HttpMethod.Get),
+                return await _requestConveyor.MakeRequest<TPage>(
+                    new RpcAddress(ServerCommunicator.PaymentPageTemplate, path, RequestPlacement.Url, HttpMethod.Get),
                     () =>
                     {
                         var request = new UniformRequest().WithUserIdUnderscore(_gameSession.UserId).WithSessionIdUnderscore(_gameSession.SessionId);
@@ -76,7 +60,7 @@ namespace BRITEVEX.Payments.API.Contracts.Service
             }
             catch (Exception e)
             {
-                Log.Info($"No V3 payment page {pageType}: {e.Message}");
+                Log.Info($"No payment page {path}: {e.Message}");
                 return null;
             }
         }
