@@ -370,6 +370,11 @@ namespace BRITEVEX.Segmentation.API
         /// </summary>
         ClanMascot = 1741,
         ClanMascotAbTest_AB_Client = 1742,
+        /// <summary>The clan arena's features (123/Clans): the compact clan summary (Ways), the wall's unread counter and the
+        /// update-client notice; their ids are not in the tree: numbered from 2301, where no other id is.</summary>
+        Ways = 2301,
+        ClansWallMessageCounter = 2302,
+        ClanClientUpdateRequired = 2303,
         CollectiblesFTUE = 1323670,
         /// <summary>
         /// Every value must fit in int, the enum's underlying type.

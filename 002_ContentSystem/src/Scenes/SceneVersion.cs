@@ -49,6 +49,9 @@ namespace ContentSystem.Scenes
 		mobile = Mobile,
 		Phone,
 		Version5,
-		DevV3
+		DevV3,
+		Ver2 = V2,
+		LTSGold202003,
+		SF
 	}
 }

@@ -4,5 +4,7 @@ namespace Monosyne.Input
     public interface IClipBoard
     {
         void SetText(string text);
+
+        string GetText();
     }
 }

@@ -9,6 +9,7 @@ namespace BRITEVEX.ClansChallenges.API.Public.Model
         ClanLobbyWidget,
         ClanLobbyBanner,
         WallMessage,
-        LobbyBanner
+        LobbyBanner,
+        Banner
     }
 }

@@ -9,6 +9,10 @@ namespace BRITEVEX.ClansChallenges.API.Public.Model
         Missed,
         InProgress,
         ReadyToCollect,
-        Collected
+        Collected,
+        Collectable,
+        Locked,
+        NotCollected,
+        Pending
     }
 }

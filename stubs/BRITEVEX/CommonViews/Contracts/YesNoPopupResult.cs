@@ -5,6 +5,7 @@ namespace BRITEVEX.CommonViews.Contracts
     {
         Close,
         Yes,
-        No
+        No,
+        Undefined
     }
 }

@@ -6,6 +6,7 @@ namespace SF.Common.TinyTween
         Running,
         Paused,
         Stopped,
-        Completed
+        Completed,
+        Finished
     }
 }

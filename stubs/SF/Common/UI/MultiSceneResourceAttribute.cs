@@ -16,6 +16,11 @@ namespace SF.Common.UI
             Paths = paths;
         }
 
+        public MultiSceneResourceAttribute(params string[] v2)
+            : this(SceneVersion.V3, v2)
+        {
+        }
+
         public string[] Paths { get; }
 
         /// <summary>The path at the tag's index.</summary>

@@ -17,6 +17,12 @@ namespace SF.Common.UI
             Constructor = constructor;
         }
 
+        /// <summary>The scene by its path in the scene hierarchy (named as callers name it: sceneHierarchyPath:).</summary>
+        public SceneResourceAttribute(string sceneHierarchyPath)
+            : this(sceneHierarchyPath, SceneVersion.V3, default(ScreenConstructor))
+        {
+        }
+
         /// <summary>The scene by its resource name and how its control is put together (given by name).</summary>
         public SceneResourceAttribute(ScreenConstructor screenName, string resourceName)
             : this(resourceName, SceneVersion.V3, screenName)

@@ -131,6 +131,17 @@ namespace SF.Common.UI
         Ioc,
         SceneObject,
         External,
-        WithContentManagerAndDependencies
+        WithContentManagerAndDependencies,
+        Square,
+        ControlV3,
+        Both,
+        Screen800x600,
+        AbstractV3,
+        NoScreen,
+        TYPE_GAME_PLAY,
+        Portrait,
+        PermanentUnit,
+        _4_3,
+        RightTop
     }
 }

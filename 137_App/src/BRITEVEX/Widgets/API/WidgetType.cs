@@ -25,5 +25,6 @@ namespace BRITEVEX.Widgets.API
         LevelMap,
         /// <summary>The clan's tournament rank widget in a machine (042).</summary>
         ClansTournamentsMachineWidget,
+        FeatureClans
     }
 }

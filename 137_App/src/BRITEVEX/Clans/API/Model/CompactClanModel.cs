@@ -4,16 +4,16 @@ namespace BRITEVEX.Clans.API.Model
 {
     public class CompactClanModel
     {
-        public static readonly CompactClanModel ClanNotFound = new CompactClanModel(new ClanUserModel[0], null, null, null);
+        public static readonly CompactClanModel ClanNotFound = new CompactClanModel(new ClanUserModel[0], null, null, ClanLogo.Empty);
 
-        public static readonly CompactClanModel WithError = new CompactClanModel(new ClanUserModel[0], null, null, null);
+        public static readonly CompactClanModel WithError = new CompactClanModel(new ClanUserModel[0], null, null, ClanLogo.Empty);
 
-        public CompactClanModel(ClanUserModel[] users, string name, string clanId, string logoUrl)
+        public CompactClanModel(ClanUserModel[] users, string name, string clanId, ClanLogo clanLogo)
         {
             Users = users;
             Name = name;
             ClanId = clanId;
-            LogoUrl = logoUrl;
+            ClanLogo = clanLogo ?? ClanLogo.Empty;
         }
 
         public ClanUserModel[] Users { get; }
@@ -22,6 +22,12 @@ namespace BRITEVEX.Clans.API.Model
 
         public string ClanId { get; }
 
-        public string LogoUrl { get; }
+        public string Id => ClanId;
+
+        public ClanLogo ClanLogo { get; }
+
+        public string LogoUrl => ClanLogo.MediumLogoUrl;
+
+        public bool IsClanNotFound => this == ClanNotFound;
     }
 }

@@ -16,6 +16,11 @@ namespace BRITEVEX.Clans.API.ClanBanner.Command
         HandledPreservingInAppOpenedState,
         /// <summary>The tap was handled (042's tournament banner opened its arena); the lobby stays as it is.</summary>
         Ok,
+        NoAction = DidNotHandle,
+        FailToHandle,
+        Handled,
+        Close,
+        ChangeScreenToWall
     }
 
     public interface IClanBannerClickActionCommand

@@ -1,0 +1,8 @@
+// Stand-in written from the program's callers: BRITEVEX.Clans.API.Chests.ClanChestEligibility.Service.LeaguePointsAnimationController is used here but not held by this program.
+
+namespace BRITEVEX.Clans.API.Chests.ClanChestEligibility.Service
+{
+    public partial class LeaguePointsAnimationController
+    {
+    }
+}

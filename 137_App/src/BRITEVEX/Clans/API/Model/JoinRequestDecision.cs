@@ -1,0 +1,10 @@
+// Stand-in written from the program's callers: BRITEVEX.Clans.API.Model.JoinRequestDecision is used here but not held by this program.
+
+namespace BRITEVEX.Clans.API.Model
+{
+    public enum JoinRequestDecision
+    {
+        Accept,
+        Accepted
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in written from the program's callers: BRITEVEX.Clans.Arena.Navigation.Content.Model.ClanNavigationPopupPresenterData is used here but not held by this program.
+
+namespace BRITEVEX.Clans.Arena.Navigation.Content.Model
+{
+    public partial class ClanNavigationPopupPresenterData
+    {
+        public ClanNavigationPopupPresenterData() { }
+        public ClanNavigationPopupPresenterData(dynamic clanId) { }
+    }
+}
