@@ -1,9 +1,12 @@
-// Stand-in written from the program's callers: BRITEVEX.Clans.API.Model.Dto.FoundClansDto is used here but not held by this program.
-
+// A page of the clan search (clans/?offset=&search=): the found clans' ids and the offset of the next page; WithError
+// stands for a failed search.
 namespace BRITEVEX.Clans.API.Model.Dto
 {
-    public enum FoundClansDto
+    public class FoundClansDto
     {
-        WithError
+        public static readonly FoundClansDto WithError = new FoundClansDto();
+
+        public string[] clansIds;
+        public int nextOffset;
     }
 }
