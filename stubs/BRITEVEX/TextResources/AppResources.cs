@@ -8,6 +8,11 @@ namespace BRITEVEX.TextResources
 
         public static string Popups_title_OopsWithDots => "Oops...";
 
+        /// <summary>The clan invite shared to another app (123's ClanSharingInviteCommand); {0} is the invite link.</summary>
+        public static string ClanSharingLinkText => "Join my clan! {0}";
+
+        public static string ClanSharingLinkSubject => "Clan invite";
+
         public static string Popups_title_OopsEMark => "Oops!";
 
         public static string Popups_title_OopsEMark_upper => "OOPS!";

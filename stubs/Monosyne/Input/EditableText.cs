@@ -17,9 +17,14 @@ namespace Monosyne.Input
 
         public event Action<string> TextChanged;
 
+        /// <summary>The longest text it takes (0: no limit); a longer text is cut to it.</summary>
+        public int MaxLength { get; set; }
+
         public void SetText(string text)
         {
             text = text ?? string.Empty;
+            if (MaxLength > 0 && text.Length > MaxLength)
+                text = text.Substring(0, MaxLength);
             if (text == _text)
                 return;
             _text = text;

@@ -23,6 +23,12 @@ namespace Monosyne.Input
         /// <summary>Raised when the keyboard closes.</summary>
         event Action HidingKeyboard;
 
+        /// <summary>Raised when the keyboard has opened, with the editor it types into (none here).</summary>
+        event Action<Monosyne.Events.IEventListener> InputOpened;
+
+        /// <summary>Raised when the keyboard has closed.</summary>
+        event Action InputClosed;
+
         void Show(SoftInputType inputType);
 
         void Hide();

@@ -21,6 +21,10 @@ namespace Monosyne.Input
 
         public event Action HidingKeyboard;
 
+        public event Action<Monosyne.Events.IEventListener> InputOpened;
+
+        public event Action InputClosed;
+
         public void Show(SoftInputType inputType)
         {
             InputType = inputType;
@@ -28,6 +32,7 @@ namespace Monosyne.Input
                 return;
             IsOpened = true;
             ShowingKeyboard?.Invoke();
+            InputOpened?.Invoke(null);
             KeyboardHeightChanged?.Invoke(KeyboardHeight);
         }
 
@@ -37,6 +42,7 @@ namespace Monosyne.Input
                 return;
             IsOpened = false;
             HidingKeyboard?.Invoke();
+            InputClosed?.Invoke();
             KeyboardHeightChanged?.Invoke(0);
         }
 
