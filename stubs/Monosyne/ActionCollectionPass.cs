@@ -16,6 +16,9 @@ namespace Monosyne
             _framePulse = framePulse;
         }
 
+        /// <summary>As Enqueue.</summary>
+        public void Add(Action work) => Enqueue(work);
+
         public void Enqueue(Action work)
         {
             lock (_queued)

@@ -6,5 +6,7 @@ namespace BRITEVEX.Dev
         private static readonly XLog.Logger Logger = XLog.LogManager.Default.GetLogger("Dev");
 
         public static void Warning(string message) => Logger.Warn(message);
+
+        public static void Debug(string message) => Logger.Debug(message);
     }
 }

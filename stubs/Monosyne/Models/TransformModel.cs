@@ -16,6 +16,20 @@ namespace Monosyne.Models
             All = Position | Scale | Angle
         }
 
+        public TransformModel()
+        {
+        }
+
+        /// <summary>A copy of the given transform's local position, scale, angle, origin and tint.</summary>
+        public TransformModel(TransformModel other)
+        {
+            Position = other.Position;
+            Scale = other.Scale;
+            Angle = other.Angle;
+            Origin = other.Origin;
+            Color = other.Color;
+        }
+
         public Vector2D Position { get; set; }
 
         /// <summary>The local position's X.</summary>
@@ -33,6 +47,20 @@ namespace Monosyne.Models
         }
 
         public Vector2D Scale { get; set; } = Vector2D.One;
+
+        /// <summary>The scale's X.</summary>
+        public float ScaleX
+        {
+            get => Scale.X;
+            set => Scale = new Vector2D(value, Scale.Y);
+        }
+
+        /// <summary>The scale's Y.</summary>
+        public float ScaleY
+        {
+            get => Scale.Y;
+            set => Scale = new Vector2D(Scale.X, value);
+        }
 
         public float Angle { get; set; }
 

@@ -19,6 +19,15 @@ namespace Monosyne.Scene.V3
         {
         }
 
+        /// <summary>A container placed as the given transform places a node (its values are copied), drawn at the given order.</summary>
+        public ContainerNode(Game game, Monosyne.Models.TransformModel transform, int drawOrder = 0) : this(game, drawOrder)
+        {
+            TransformModel.Position = transform.Position;
+            TransformModel.Scale = transform.Scale;
+            TransformModel.Angle = transform.Angle;
+            TransformModel.Origin = transform.Origin;
+        }
+
 
         protected override IEnumerable<AbstractNode> ChildNodes => _children.ToList();
 

@@ -24,6 +24,9 @@ namespace Monosyne.Scene.V3
         public BaseState StateMachine =>
             _stateMachine ?? (_stateMachine = new BaseState(Id, Game?.FramePulse) { IsPlaceholder = IsPlaceholder });
 
+        /// <summary>Starts the control's state machine over from its first state (a new machine).</summary>
+        public void RestartStateMachine() => _stateMachine = null;
+
         /// <summary>How long the state's entry plays, in milliseconds (0 for a state the machine lacks).</summary>
         public float FindStateDuration(string stateId) =>
             StateMachine.FindStateById(stateId)?.EnterAction?.DurationInMilliseconds ?? 0;

@@ -4,6 +4,9 @@ namespace SF.Common.Utils
 {
     public class FormatTimeParameters
     {
+        /// <summary>The default format.</summary>
+        public static FormatTimeParameters Empty { get; } = new FormatTimeParameters();
+
         public string TimeFormat { get; private set; } = @"hh\:mm\:ss";
 
         public class Builder

@@ -5,6 +5,7 @@ using ContentSystem.Scenes;
 using Monosyne;
 using Monosyne.Content;
 using Monosyne.Events;
+using Monosyne.Input;
 using Monosyne.Ext;
 using Monosyne.Ext.Utils;
 using Monosyne.Models;

@@ -6,6 +6,7 @@ using SF.Common.Controllers.Infra;
 using SF.Common.Logging;
 using SF.Common.UI;
 using SF.Common.View;
+using Monosyne.Ext;
 using BRITEVEX.Clans.API.Model;
 using BRITEVEX.Clans.Arena.View.JoinClanErrorPopup;
 using BRITEVEX.RemoteResourcesExtensions.Assets;

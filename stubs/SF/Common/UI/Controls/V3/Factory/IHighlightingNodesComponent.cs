@@ -4,7 +4,7 @@ using Monosyne.Scene.V3;
 
 namespace SF.Common.UI.Controls.V3.Factory
 {
-    public interface IHighlightingNodesComponent
+    public interface IHighlightingNodesComponent : System.IDisposable
     {
         void HighlightNodes(params AbstractNode[] nodes);
 

@@ -8,7 +8,7 @@ namespace SF.Common.UI.Controls.V3.WebImageCachedNode
 {
     public class WebImageCachedNode : WebImageNode
     {
-        public WebImageCachedNode(Game game, IWebImageLoader imageLoader, bool keepAspectRatio) : base(game, imageLoader, keepAspectRatio)
+        public WebImageCachedNode(Game game, IWebImageLoader imageLoader, bool keepAspectRatio = false) : base(game, imageLoader, keepAspectRatio)
         {
             KeepAspectRatio = keepAspectRatio;
         }
