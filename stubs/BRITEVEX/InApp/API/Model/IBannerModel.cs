@@ -4,5 +4,9 @@ namespace BRITEVEX.InApp.API.Model
 {
     public interface IBannerModel
     {
+        /// <summary>Whether the banner shows a countdown to ExpirationDate.</summary>
+        bool IsTimerEnabled { get; }
+
+        System.DateTime ExpirationDate { get; }
     }
 }

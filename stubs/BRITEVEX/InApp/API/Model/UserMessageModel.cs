@@ -35,6 +35,9 @@ namespace BRITEVEX.InApp.API.Model
         [JsonProperty("expirationDate")]
         public DateTime ExpirationDate { get; set; }
 
+        /// <summary>Whether its banner counts down to ExpirationDate.</summary>
+        public bool IsTimerEnabled { get; set; }
+
         /// <summary>The expiration under the name the lobby banners set it by (125/AlbumRecompletion).</summary>
         [JsonIgnore]
         public DateTime Expiration

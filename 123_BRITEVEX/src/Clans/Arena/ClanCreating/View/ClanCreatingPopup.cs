@@ -1,3 +1,4 @@
+using Monosyne.Components;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -28,6 +28,6 @@ namespace BRITEVEX.Clans.API.Model
 
         public string LogoUrl => ClanLogo.MediumLogoUrl;
 
-        public bool IsClanNotFound => this == ClanNotFound;
+        public bool IsClanNotFound() => this == ClanNotFound;
     }
 }

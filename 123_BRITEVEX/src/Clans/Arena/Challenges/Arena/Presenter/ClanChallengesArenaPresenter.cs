@@ -1,3 +1,4 @@
+using Monosyne.Components;
 using System;
 using System.Linq;
 using System.Threading;

@@ -5,7 +5,7 @@ namespace BRITEVEX.Clans.API.Chests.Model
     public partial class ClanChestsModel
     {
         public virtual dynamic CycleEndTimestampUtc { get; set; }
-        public virtual global::BRITEVEX.Clans.API.Chests.Model.ClanChestsModel Empty { get; set; }
+        public static global::BRITEVEX.Clans.API.Chests.Model.ClanChestsModel Empty { get; } = new ClanChestsModel();
         public virtual string GeneralAssetId { get; set; }
         public virtual dynamic GetEligibleReward { get; set; }
         public virtual dynamic GetOwnUser { get; set; }

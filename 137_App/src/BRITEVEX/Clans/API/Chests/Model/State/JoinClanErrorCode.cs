@@ -1,13 +1,13 @@
-// Stand-in written from the program's callers: BRITEVEX.Clans.API.Chests.Model.State.JoinClanErrorCode is used here but not held by this program.
-
+// The clans server's error codes of a refused join (POST {id}/join). Their values are not in the tree: numbered after
+// the clan-not-found code ClansApi names (270001), where no other code is.
 namespace BRITEVEX.Clans.API.Chests.Model.State
 {
-    public partial class JoinClanErrorCode
+    public enum JoinClanErrorCode : long
     {
-        public static long ClanHasNoSlots { get; set; }
-        public static long MaxClanMembersReached { get; set; }
-        public static long MinTierIsHigher { get; set; }
-        public static long UserAlreadyInClan { get; set; }
-        public static long UserRequestPending { get; set; }
+        ClanHasNoSlots = 270002,
+        MinTierIsHigher = 270003,
+        UserRequestPending = 270004,
+        UserAlreadyInClan = 270005,
+        MaxClanMembersReached = 270006
     }
 }
