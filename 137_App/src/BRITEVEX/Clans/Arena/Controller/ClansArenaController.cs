@@ -33,7 +33,7 @@ namespace BRITEVEX.Clans.Arena.Controller
         {
             await RunFlow();
             if (IsControllerAlive)
-                Complete(Unit.Default);
+                Complete(Unit.Nothing);
         }
 
         private Task RunFlow()
