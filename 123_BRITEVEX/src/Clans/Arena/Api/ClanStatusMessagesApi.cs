@@ -23,7 +23,7 @@ namespace BRITEVEX.Clans.Arena.Api
         {
             // The unique id is appended to the path without encoding.
             var rpcMethodName = "user/confirmMessage/" + uniqueId;
-            var rpcAddress = new RpcAddress(ServerCommunicator.Clans, rpcMethodName, methodType: HttpMethod.Post)
+            var rpcAddress = new RpcAddress(ServerCommunicator.Clans, rpcMethodName, httpMethod: HttpMethod.Post)
                                  .WithExpectNullData()
                                  .WithNoCache();
             return _requestConveyor.MakeRequest<object>(rpcAddress, () => new UniformRequest());

@@ -103,8 +103,8 @@ namespace BRITEVEX.Clans.Arena.Api
             var rpcAddress = new RpcAddress(
                     _serverCommunicatorV2,
                     ClanRpcMethodV2,
-                    postData: RequestPlacement.Body,
-                    methodType: HttpMethod.Post)
+                    placement: RequestPlacement.Body,
+                    httpMethod: HttpMethod.Post)
                 .WithNoCache();
 
             return _requestConveyor.MakeRequest<ClanDto>(
@@ -134,8 +134,8 @@ namespace BRITEVEX.Clans.Arena.Api
             var rpcAddress = new RpcAddress(
                     _serverCommunicatorV2,
                     $"{ClanRpcMethodV2}/{clanCreatingModel.Id}",
-                    postData: RequestPlacement.Body,
-                    methodType: HttpMethod.Put)
+                    placement: RequestPlacement.Body,
+                    httpMethod: HttpMethod.Put)
                 .WithExpectNullData()
                 .WithNoCache();
 
@@ -215,7 +215,7 @@ namespace BRITEVEX.Clans.Arena.Api
             var joinAddress = new RpcAddress(
                     _serverCommunicatorV2,
                     $"{ClanRpcMethodV2}/{clanId}/join",
-                    methodType: HttpMethod.Post)
+                    httpMethod: HttpMethod.Post)
                 .WithExpectNonSuccessStatusCode()
                 .WithExpectNullData()
                 .WithNoCache();
@@ -277,7 +277,7 @@ namespace BRITEVEX.Clans.Arena.Api
         /// </summary>
         private Task MakeClanServiceSimpleRequest(string rpcMethod)
         {
-            var rpcAddress = new RpcAddress(_serverCommunicatorV2, rpcMethod, methodType: HttpMethod.Post)
+            var rpcAddress = new RpcAddress(_serverCommunicatorV2, rpcMethod, httpMethod: HttpMethod.Post)
                 .WithExpectNullData()
                 .WithNoCache();
             return _requestConveyor.MakeRequest<object>(rpcAddress, () => new UniformRequest());

@@ -19,6 +19,7 @@ namespace BRITEVEX.Clans.Arena.Controller
 		RequestedToQuickJoin,
 		Error,
 		BackToPreviousScreen,
-		ProfileChanged
+		ProfileChanged,
+		NoClansForJoin
 	}
 }

@@ -4,6 +4,7 @@ using System.Linq;
 using Monosyne;
 using Monosyne.Content;
 using Monosyne.Events;
+using Monosyne.Input;
 using Monosyne.Events.Filters;
 using Monosyne.Ext;
 using Monosyne.Ext.Utils;

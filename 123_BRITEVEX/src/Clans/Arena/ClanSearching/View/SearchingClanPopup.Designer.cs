@@ -1,3 +1,4 @@
+using global::Monosyne.Input;
 using global::Monosyne.Scene.V3;
 using global::Monosyne.Scene.V3.Widgets;
 

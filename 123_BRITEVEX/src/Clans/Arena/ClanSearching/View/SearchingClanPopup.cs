@@ -6,6 +6,7 @@ using BRITEVEX.Clans.Arena.ClanCreating.Settings;
 using Monosyne;
 using Monosyne.Content;
 using Monosyne.Events;
+using Monosyne.Input;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common.UI;

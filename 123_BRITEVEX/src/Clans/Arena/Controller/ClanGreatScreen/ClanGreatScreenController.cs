@@ -10,7 +10,7 @@ using BRITEVEX.Analytics;
 using BRITEVEX.Clans.API.Model;
 using BRITEVEX.Clans.Arena.ClanCreating.View;
 using BRITEVEX.Clans.Arena.Interfaces.Service;
-using SM.Event.VO;
+using Monosyne.Ext; // DisposeIfNotNull (named SM.Event.VO here; no file holds that namespace)
 using BRITEVEX.RemoteResourcesExtensions.Assets;
 using XLog;
 using LogManager = XLog.LogManager;

@@ -36,7 +36,7 @@ using BRITEVEX.Clans.Arena.Lobby.View.UserList;
 using BRITEVEX.Clans.Arena.Lobby.ViewModel;
 using BRITEVEX.Clans.Arena.Navigation;
 using BRITEVEX.Clans.Arena.Profile.Command;
-using BRITEVEX.ContentSystem.Tabs;
+// using BRITEVEX.ContentSystem.Tabs; (no file holds this namespace, and nothing here uses it)
 using BRITEVEX.Localization;
 using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.RemoteResourcesExtensions.Assets;

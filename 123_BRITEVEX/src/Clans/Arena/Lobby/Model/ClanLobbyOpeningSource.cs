@@ -12,6 +12,7 @@ namespace BRITEVEX.Clans.Arena.Lobby.Model
         Invite,
         Widget,
         QuickJoinToAnotherClan,
-        External
+        External,
+        Icon
     }
 }

@@ -7,7 +7,7 @@ namespace BRITEVEX.Clans.Arena.Chests.ClanChestsCycleFinish.Controller {
   using Core.Utils;
   using ApiCommunication.Exceptions;
   using CommonViews.Popups;
-  using Contracts.Balance;
+  using BRITEVEX.Contracts.Balance;
   using EventBus;
   using Monosyne.Ext;
   using RemoteResourcesExtensions.Assets;

@@ -9,6 +9,7 @@ namespace BRITEVEX.Clans.Arena.Lobby.Model.UserList
         JoinClan,
         InviteMoreFriends,
         RequestToJoin,
-        CancelRequest
+        CancelRequest,
+        Invite
     }
 }
