@@ -359,6 +359,9 @@ namespace BRITEVEX.Segmentation.API
         /// where no other id is.
         /// </summary>
         StampCards_PaymentFacelift = 1791,
+        /// <summary>The stamp cards' indication after a store purchase (125/SlotoStore): its id is not in the tree; 1792 is named
+        /// to fit, where no other id is.</summary>
+        StampCardsIndication = 1792,
         /// <summary>
         /// Clan-vs-clan tournaments (042, "clan.tournaments"); its id is not in the tree: numbered 1740, where no other id is.
         /// </summary>

@@ -19,6 +19,8 @@ namespace Monosyne
             A = ToByte(color.A);
         }
 
+        public static Color Green => new Color(0, 255, 0, 255);
+
         public byte R { get; }
         public byte G { get; }
         public byte B { get; }

@@ -45,6 +45,7 @@ namespace ContentSystem.Scenes
 		StandAlone,
 		Game,
 		V46,
-		V_3 = V3
+		V_3 = V3,
+		Portrait
 	}
 }

@@ -20,6 +20,7 @@ using SF.Common.Dal.Communicators;
 using SF.Common.Dal.Model.UniformRequest;
 using SF.Common.View;
 using XLog;
+using BRITEVEX.Payments.API.Model.Result;
 
 namespace PaymentPageTemplate.Command
 {

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using ContentSystem.Scenes;
 using Monosyne;
 using Monosyne.Content;
 using Monosyne.Ext;
@@ -17,7 +18,7 @@ using BRITEVEX.Trs.API.Model.Loyalty;
 namespace BRITEVEX.SlotoStore.View
 {
     [SceneResource("SlotoStore/Popup/sceneMainPage@.object", ScreenConstructor.Main, SceneVersion.V3)]
-    public class SlotoStorePopup : PopupV3<Unit>, ISlotoStorePopup
+    public class SlotoStorePopup : PopupV3<Unit>, ISlotoStorePopup, ISlotoStoreNavigationBar
     {
         private readonly ScreenSettings _screenSettings;
 

@@ -20,7 +20,17 @@ namespace BRITEVEX.AutofacExtensions.Controllers
         public static Task<OperationResult<T>> ShowPopup<T>(this ControllerBase controller, PopupV3<T> popup,
             IViewContext viewContext = null, IShowingBehavior<AbstractNode> showingBehavior = null)
         {
-            return (viewContext ?? controller.ViewContext).CreateAndShowPopup<T, AbstractNode>(() => popup, controller.StopToken, showingBehavior);
+            popup.ViewContext = viewContext ?? controller.ViewContext;
+            return popup.ViewContext.CreateAndShowPopup<T, AbstractNode>(() => popup, controller.StopToken, showingBehavior);
+        }
+
+        /// <summary>The same, until the token (as well as the controller's end) cuts it short.</summary>
+        public static async Task<OperationResult<T>> ShowPopup<T>(this ControllerBase controller, PopupV3<T> popup,
+            IViewContext viewContext, IShowingBehavior<AbstractNode> showingBehavior, CancellationToken cancellationToken)
+        {
+            popup.ViewContext = viewContext ?? controller.ViewContext;
+            using (var token = CancellationTokenSource.CreateLinkedTokenSource(controller.StopToken, cancellationToken))
+                return await popup.ViewContext.CreateAndShowPopup<T, AbstractNode>(() => popup, token.Token, showingBehavior);
         }
 
         /// <summary>Shows the view on the controller's context until it closes, the controller stops or the linked token ends.</summary>

@@ -10,7 +10,7 @@ using SF.Common.UI;
 
 namespace BRITEVEX.AutofacExtensions.Controllers
 {
-    public class ControllerRunner : IControllerRunner
+    public class ControllerRunner : IControllerRunner, IContextlessControllerRunner
     {
         private readonly IControllerFactory _controllerFactory;
 
@@ -60,13 +60,21 @@ namespace BRITEVEX.AutofacExtensions.Controllers
         {
             return Run<TController, TResult>((ControllerBase)parent, setup, parameter, viewContext, cancellationToken);
         }
+
+        /// <summary>Contextless: no view context is handed over here (the setup gives the controller its own).</summary>
+        public Task<TResult> Run<TController, TResult>(IControllerBase parent, System.Action<TController> setup, object parameter,
+            CancellationToken cancellationToken)
+            where TController : ControllerWithResultBase<TResult>
+        {
+            return Run<TController, TResult>((ControllerBase)parent, setup, parameter, null, cancellationToken);
+        }
     }
 
     public class ControllerRunnerModule : IModuleBootstrapper
     {
         public void Register(ContainerBuilder builder)
         {
-            builder.RegisterType<ControllerRunner>().As<IControllerRunner>().InstancePerLifetimeScope();
+            builder.RegisterType<ControllerRunner>().As<IControllerRunner>().As<IContextlessControllerRunner>().InstancePerLifetimeScope();
         }
     }
 }

@@ -86,6 +86,8 @@ namespace BRITEVEX.Contracts.Api
         /// <summary>A service at its stage data path, as Common (042's tournament reward collect).</summary>
         StageServer,
         /// <summary>The shiny album service, at its stage data path, as Common (125/ShinyChallenge's milestones call).</summary>
-        Shiny
+        Shiny,
+        /// <summary>A service that answers JSON at its stage data path, as Common (125/SlotoStore's payment pages).</summary>
+        Json
     }
 }

@@ -8,6 +8,7 @@ namespace BRITEVEX.Contracts.Notifications
         AfterBonus,
         LottoBonusPremiumShuffle,
         LevelUp,
-        PurchaseCoins
+        PurchaseCoins,
+        PurchaseSuccess
     }
 }

@@ -18,6 +18,11 @@ namespace BRITEVEX.Presenters.Presenter
             where TPresenter : class
             where TView : class, IPresenterView;
 
+        /// <summary>The presenter over a new view (initialized or not), made at once; null when the view could not be made.</summary>
+        TPresenter CreateWithView<TPresenter, TView>(bool initialize)
+            where TPresenter : class
+            where TView : class, IPresenterView;
+
         /// <summary>The presenter over a view that is already there, with its own parameter.</summary>
         TPresenter CreateWithParam<TPresenter, TView, TParam>(TView view, TParam param)
             where TPresenter : class

@@ -68,6 +68,14 @@ namespace BRITEVEX.Presenters.Presenter
             return Create<TPresenter, TView>(CancellationToken.None, initialize, new TypedParameter(typeof(TParam), param)).GetAwaiter().GetResult();
         }
 
+        public TPresenter CreateWithView<TPresenter, TView>(bool initialize)
+            where TPresenter : class
+            where TView : class, IPresenterView
+        {
+            // The UI factory makes views at once, so the task is done here.
+            return Create<TPresenter, TView>(CancellationToken.None, initialize).GetAwaiter().GetResult();
+        }
+
         public TPresenter Create<TPresenter, TView>(TView view)
             where TPresenter : class
             where TView : class, IPresenterView

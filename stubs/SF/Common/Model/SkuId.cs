@@ -95,6 +95,22 @@ namespace SF.Common.Model
         CustomAppDestination,
         FreeSpins,
         MiniGame,
-        GameManiaSku = GameMania
+        GameManiaSku = GameMania,
+        SecondCurrencyPackage,
+        /// <summary>The coins SKU as the store's result composers name it ("0" in its payment pages).</summary>
+        ChipsLittle = Coins,
+        /// <summary>The coins SKU as the store's coins tiles name it.</summary>
+        CoinsSku1ID = Coins,
+        /// <summary>The gems SKU as the store's payment pages give it ("37", 125/SlotoStore's tile presenter).</summary>
+        GemsLittle = 37,
+        /// <summary>The gems SKU as the store's gems tiles name it.</summary>
+        GemsSku1ID = GemsLittle,
+        Club60,
+        ExtraPick,
+        MonthlyDiscount,
+        Mgap,
+        MgapExtra,
+        BoosterShot,
+        MegaBonanzaMode
     }
 }

@@ -31,6 +31,9 @@ namespace SF.Common.UI
 
         public bool IsClosed => _result.Task.IsCompleted;
 
+        /// <summary>The view context the popup is shown on (set when it is shown; none before).</summary>
+        public IViewContext ViewContext { get; set; }
+
         /// <summary>Cancelled when the popup closes.</summary>
         public CancellationToken CloseToken => _close.Token;
 

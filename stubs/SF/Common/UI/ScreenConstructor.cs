@@ -121,6 +121,10 @@ namespace SF.Common.UI
         ViaContentManagerAndWithCustomRootNode,
         Codegen,
         WideScreen,
-        Internal
+        Internal,
+        Main,
+        Modal,
+        NoOverride,
+        UiManager
     }
 }

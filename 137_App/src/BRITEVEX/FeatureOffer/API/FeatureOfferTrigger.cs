@@ -7,6 +7,7 @@ namespace BRITEVEX.FeatureOffer.API
         None,
         LogInInAppsEvent,
         NewProductRelease,
-        LackOfCoinsOrSpins
+        LackOfCoinsOrSpins,
+        OnPurchaseFinished
     }
 }

@@ -8,6 +8,9 @@ namespace BRITEVEX.FeatureOffer.API
         StubGems,
         LowCoin,
         LowSpins,
-        StubSpins
+        StubSpins,
+        BoosterReminderNotification,
+        BoostersPromotion,
+        SkylandsPromotion
     }
 }

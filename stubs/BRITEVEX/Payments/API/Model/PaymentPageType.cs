@@ -70,6 +70,13 @@ namespace BRITEVEX.Payments.API.Model
         JapaneseSpecialOffer,
         ChinaSpecialOffer,
         Lvl30UnlockerPackageOffer,
-        UkraineSpecialOffer
+        UkraineSpecialOffer,
+        /// <summary>The store's coins pages (125/SlotoStore).</summary>
+        ChipBundle,
+        /// <summary>The store's gems pages.</summary>
+        GemBundle,
+        Slot,
+        TimeWellRefueling,
+        TimeWellRefuelingMain
     }
 }

@@ -7,5 +7,6 @@ namespace BRITEVEX.Payments.API.Model
         Undefined,
         PaymentPage,
         PayPiggy,
+        SecondCurrencyPackage,
     }
 }

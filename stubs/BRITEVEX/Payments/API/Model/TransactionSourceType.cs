@@ -69,6 +69,7 @@ namespace BRITEVEX.Payments.API.Model
         LossPopupHighestPackMPBDeluxe,
         LossPopupOnlyPackMMMPBDeluxe,
         /// <summary>A purchase in the choose-your-own-feature store (125's ChooseYourOwnFeature).</summary>
-        IslandsStore
+        IslandsStore,
+        SlotoStore
     }
 }

@@ -13,6 +13,8 @@ namespace BRITEVEX.PromoCodes.API.Model
         WizardEnergyRush,
         CoinPackage,
         /// <summary>An extra reward of a purchase (the piggy's break).</summary>
-        Extra
+        Extra,
+        /// <summary>No reward kind (a purchase that is no promo code's reward: 125/SlotoStore's coins purchase).</summary>
+        None
     }
 }

@@ -1,9 +1,9 @@
 // Stand-in for the framework's in-app video popup (BRITEVEX.Shared.InApp.Views.InAppVideoPopup): plays the player's
 // video while shown (autoplay), with or without its control panel, and closes on its close button ("CloseBtn") or
-// when its owner closes it; the player stops then.
+// when its owner closes it; the player is paused then.
 using System;
 using System.Threading.Tasks;
-using BRITEVEX.Shared.VideoPlayer;
+using BRITEVEX.VideoPlayer.View;
 using Monosyne;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
@@ -60,7 +60,7 @@ namespace BRITEVEX.Shared.InApp.Views
 
         public void DoClose(Unit result)
         {
-            VideoPlayer?.Stop();
+            VideoPlayer?.Pause();
             if (_result.TrySetResult(result))
             {
                 _onComplete?.Invoke();
@@ -70,7 +70,7 @@ namespace BRITEVEX.Shared.InApp.Views
 
         public void Dispose()
         {
-            VideoPlayer?.Stop();
+            VideoPlayer?.Pause();
             _view.Dispose();
         }
     }

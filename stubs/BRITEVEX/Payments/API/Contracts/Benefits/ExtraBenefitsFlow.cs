@@ -18,6 +18,7 @@ using EventStreaming;
 using Monosyne.Scene.V3;
 using PaymentPageTemplate.API;
 using SF.Common.Controllers.Infra;
+using BRITEVEX.Payments.API.Model.Result;
 
 namespace BRITEVEX.Payments.API.Contracts.Benefits
 {

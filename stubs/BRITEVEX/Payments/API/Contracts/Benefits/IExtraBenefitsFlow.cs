@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using BRITEVEX.Payments.API.Model;
 using Monosyne.Scene.V3;
 using SF.Common.Controllers.Infra;
+using BRITEVEX.Payments.API.Model.Result;
 
 namespace BRITEVEX.Payments.API.Contracts.Benefits
 {

@@ -6,6 +6,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using BRITEVEX.Payments.API.Model;
 using SF.Common.UI;
+using BRITEVEX.Payments.API.Model.Result;
 
 namespace BRITEVEX.Payments.API.Contracts.Service
 {
@@ -27,6 +28,16 @@ namespace BRITEVEX.Payments.API.Contracts.Service
         /// <summary>Buys the store product: opens the transaction, buys in the device's store, has the server verify it.</summary>
         Task<PaymentFlowResult> Buy(PaymentType paymentType, string mobileProductName, double cost,
             Func<Task<CreateTransactionResult>> createTransaction, CancellationToken cancellationToken);
+
+        /// <summary>
+        /// Buys the store product, offering first to pay its price in SlotoBucks where the option has one: the player's
+        /// choice is asked on the bus ("BRITEVEX.Payments"/"TryToPurchaseForOptionalCurrency") in the controller's view
+        /// context; declined, the product is bought with real money as Buy does; cancelled, nothing is bought.
+        /// </summary>
+        Task<PaymentFlowResult> BuyWithSlotoBucks(SF.Common.Controllers.Infra.IControllerBase controller, long pageAttributeId,
+            PaymentType paymentType, string mobileProductName, double cost,
+            System.Collections.Generic.IDictionary<CurrencyId, PaymentPageTemplate.API.Model.OptionalPrice> optionalPrices,
+            Func<Task<CreateTransactionResult>> createTransaction);
 
         /// <summary>The same, with the flow's confirmation and result popups asked for, until the token cancels it.</summary>
         Task<SecondCurrencySpendingResultType> BuyWithSecondCurrency(SF.Common.Controllers.Infra.IControllerBase controller,

@@ -19,7 +19,7 @@ namespace BRITEVEX.Payments.API.Contracts.Service
 
         /// <summary>Opens the transaction of a real-money purchase of a page's option at the payment service.</summary>
         Task<CreateTransactionResult> CreateTransaction(PaymentType paymentType, string mobileProductName, double cost, int paymentPageId,
-            int optionId, int pageAttributeId, TransactionSourceType sourceType, KeyValuePair<string, string>[] parameters = null,
+            int optionId, long pageAttributeId, TransactionSourceType sourceType, KeyValuePair<string, string>[] parameters = null,
             string promoCode = null, string inAppId = "", string offerId = "");
 
         Task<CreateTransactionResult> CreateTransactionForPiggy(string mobileProductName, double cost, int pageId, int optionId,

@@ -18,6 +18,8 @@ using BRITEVEX.Contracts.Balance;
 using BRITEVEX.Contracts.Session;
 using BRITEVEX.Payments.API.Model;
 using Core.Http;
+using EventBus;
+using EventBus.Extensions;
 using InAppPurchases;
 using InAppPurchases.GooglePlay;
 using Newtonsoft.Json;
@@ -25,6 +27,7 @@ using SF.Common.Dal.Communicators;
 using SF.Common.Dal.Model.UniformRequest;
 using SF.Common.UI;
 using XLog;
+using BRITEVEX.Payments.API.Model.Result;
 
 namespace BRITEVEX.Payments.API.Contracts.Service
 {
@@ -37,9 +40,12 @@ namespace BRITEVEX.Payments.API.Contracts.Service
         private readonly IPurchaseService<GooglePlayPurchase, object> _store;
         private readonly IBalanceProvider _balanceProvider;
 
+        private readonly IEventBusPublisher _eventBusPublisher;
+
         public PaymentFlow(IRequestConveyor requestConveyor, IGameSession gameSession, IPurchaseService<GooglePlayPurchase, object> store,
-            IBalanceProvider balanceProvider)
+            IBalanceProvider balanceProvider, IEventBusPublisher eventBusPublisher)
         {
+            _eventBusPublisher = eventBusPublisher;
             _requestConveyor = requestConveyor;
             _gameSession = gameSession;
             _store = store;
@@ -101,6 +107,35 @@ namespace BRITEVEX.Payments.API.Contracts.Service
                 _balanceProvider.Balance.SetRealBalance(answer.balance.Value);
             return new PaymentFlowResult(PaymentFlowStatus.Success,
                 new Payment(transaction.TransactionId, extra, purchase, VerifyStatus.Verified)) { CreateTransactionResult = transaction };
+        }
+
+        public async Task<PaymentFlowResult> BuyWithSlotoBucks(SF.Common.Controllers.Infra.IControllerBase controller, long pageAttributeId,
+            PaymentType paymentType, string mobileProductName, double cost,
+            System.Collections.Generic.IDictionary<CurrencyId, PaymentPageTemplate.API.Model.OptionalPrice> optionalPrices,
+            Func<Task<CreateTransactionResult>> createTransaction)
+        {
+            if (optionalPrices != null && optionalPrices.TryGetValue(CurrencyId.SlotoBucks, out var slotoBucksPrice))
+            {
+                var choice = await _eventBusPublisher.PublishRequestSafe<BRITEVEX.SlotoBucks.Contracts.PurchaseForOptionalCurrencyResult>(
+                    "BRITEVEX.Payments", "TryToPurchaseForOptionalCurrency",
+                    new BRITEVEX.SlotoBucks.Contracts.PurchaseForOptionalCurrencyDto
+                    {
+                        currencyId = (int)CurrencyId.SlotoBucks, cost = slotoBucksPrice.Cost, viewContextId = controller.ViewContext.Id
+                    },
+                    controller.StopToken);
+                if (choice != null && choice.Cancelled)
+                    return new PaymentFlowResult(PaymentFlowStatus.Cancelled);
+                if (choice != null && choice.Accepted)
+                {
+                    var spent = await BuyWithSecondCurrencyInViewContext(controller.ViewContext, (int)pageAttributeId, slotoBucksPrice.Cost,
+                        default(TransactionSourceType), CurrencyId.SlotoBucks);
+                    return new PaymentFlowResult(spent == SecondCurrencySpendingResultType.OK || spent == SecondCurrencySpendingResultType.Success
+                        ? PaymentFlowStatus.Success
+                        : PaymentFlowStatus.Failed);
+                }
+            }
+
+            return await Buy(paymentType, mobileProductName, cost, createTransaction, controller.StopToken);
         }
 
         public Task<SecondCurrencySpendingResultType> BuyWithSecondCurrencyInViewContext(IViewContext viewContext, int pageAttributeId,

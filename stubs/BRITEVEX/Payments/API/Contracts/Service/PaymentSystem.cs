@@ -65,7 +65,7 @@ namespace BRITEVEX.Payments.API.Contracts.Service
             CreateTransaction(PaymentType.PayPiggy, mobileProductName, cost, pageId, optionId, pageAttributeId, sourceType);
 
         public async Task<CreateTransactionResult> CreateTransaction(PaymentType paymentType, string mobileProductName, double cost,
-            int pageId, int optionId, int pageAttributeId, TransactionSourceType sourceType, KeyValuePair<string, string>[] parameters = null,
+            int pageId, int optionId, long pageAttributeId, TransactionSourceType sourceType, KeyValuePair<string, string>[] parameters = null,
             string promoCode = null, string inAppId = "", string offerId = "")
         {
             try

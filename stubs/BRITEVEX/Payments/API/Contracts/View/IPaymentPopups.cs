@@ -16,30 +16,30 @@ namespace BRITEVEX.Payments.API.Contracts.View
         Task ShowSmallGenericPopupInViewContext(IViewContext viewContext, string title, string message, string buttonText);
 
         /// <summary>The coins bought (with what came with them), in the locked view context.</summary>
-        Task ShowSuccessPopup(IControllerBase controller, long purchasedAmount, double cost, long srPoints, long clubPoints, int hintsOffer,
-            IViewContext lockedContext, bool isPurchasedWithPromo, bool purchaseWithStampCard, int extraPicks, int doorsExtraTickets,
-            long slotoBucks, bool withCoinsAnimation);
+        Task ShowSuccessPopup(IControllerBase controller, double purchasedAmount, double cost, long srPoints, double clubPoints, int hintsOffer,
+            IViewContext lockedContext, bool isPurchasedWithPromo, bool purchaseWithStampCard, long extraPicks, long doorsExtraTickets,
+            double slotoBucks, bool withCoinsAnimation);
 
         /// <summary>The coins bought, with the drinks-on-us bonus that follows.</summary>
-        Task ShowSuccessPopupWithDrinkOnUs(IControllerBase controller, long purchasedAmount, double cost, long srPoints, long clubPoints,
-            long slotoBucks, IViewContext lockedContext, bool purchaseWithStampCard);
+        Task ShowSuccessPopupWithDrinkOnUs(IControllerBase controller, double purchasedAmount, double cost, long srPoints, double clubPoints,
+            double slotoBucks, IViewContext lockedContext, bool purchaseWithStampCard);
 
         /// <summary>The booster bought (its SKU) and how long it runs (seconds).</summary>
-        Task ShowSuccessBoostersPopup(IControllerBase controller, int boosterType, long timeToFinish, double cost, long srPoints, long clubPoints,
+        Task ShowSuccessBoostersPopup(IControllerBase controller, int boosterType, long timeToFinish, double cost, long srPoints, double clubPoints,
             IViewContext lockedContext, bool isPurchasedWithPromo);
 
         /// <summary>The gems bought.</summary>
-        Task ShowSuccessSecondCurrencyPopup(IControllerBase controller, long purchasedAmount, double cost, long srPoints, long clubPoints,
-            int hintsOffer, long slotoBucks, IViewContext lockedContext, bool isPurchasedWithPromo, bool purchaseWithStampCard, int extraPicks,
-            int doorsExtraTickets);
+        Task ShowSuccessSecondCurrencyPopup(IControllerBase controller, double purchasedAmount, double cost, long srPoints, double clubPoints,
+            int hintsOffer, double slotoBucks, IViewContext lockedContext, bool isPurchasedWithPromo, bool purchaseWithStampCard, long extraPicks,
+            long doorsExtraTickets);
     
-        /// <summary>The store does not allow purchases here.</summary>
-        Task ShowPaymentsRestrictedPopup(IControllerBase controller);
+        /// <summary>The store does not allow purchases here (in the view context given, else the controller's).</summary>
+        Task ShowPaymentsRestrictedPopup(IControllerBase controller, IViewContext viewContext = null);
 
         /// <summary>The purchase did not go through (message: what to say instead of the usual line).</summary>
-        Task ShowPurchaseFailedPopup(IControllerBase controller, string message = null);
+        Task ShowPurchaseFailedPopup(IControllerBase controller, string message = null, IViewContext viewContext = null);
 
         /// <summary>The failed popup that fits the payment: paid in the store and not verified, or not paid.</summary>
-        Task ChooseAndShowPurchaseFailedPopup(IControllerBase controller, IPayment<PaymentExtra> payment);
+        Task ChooseAndShowPurchaseFailedPopup(IControllerBase controller, IPayment<PaymentExtra> payment, IViewContext viewContext = null);
     }
 }

@@ -38,41 +38,41 @@ namespace BRITEVEX.Payments.API.Contracts.View
                 CancellationToken.None);
         }
 
-        public Task ShowSuccessPopup(IControllerBase controller, long purchasedAmount, double cost, long srPoints, long clubPoints, int hintsOffer,
-            IViewContext lockedContext, bool isPurchasedWithPromo, bool purchaseWithStampCard, int extraPicks, int doorsExtraTickets,
-            long slotoBucks, bool withCoinsAnimation) =>
+        public Task ShowSuccessPopup(IControllerBase controller, double purchasedAmount, double cost, long srPoints, double clubPoints, int hintsOffer,
+            IViewContext lockedContext, bool isPurchasedWithPromo, bool purchaseWithStampCard, long extraPicks, long doorsExtraTickets,
+            double slotoBucks, bool withCoinsAnimation) =>
             ShowSuccess(lockedContext, string.Format(AppResources.Payments_line_CoinsAdded, Amount(purchasedAmount)));
 
-        public Task ShowSuccessPopupWithDrinkOnUs(IControllerBase controller, long purchasedAmount, double cost, long srPoints, long clubPoints,
-            long slotoBucks, IViewContext lockedContext, bool purchaseWithStampCard) =>
+        public Task ShowSuccessPopupWithDrinkOnUs(IControllerBase controller, double purchasedAmount, double cost, long srPoints, double clubPoints,
+            double slotoBucks, IViewContext lockedContext, bool purchaseWithStampCard) =>
             ShowSuccess(lockedContext, string.Format(AppResources.Payments_line_CoinsAdded, Amount(purchasedAmount)));
 
         public Task ShowSuccessBoostersPopup(IControllerBase controller, int boosterType, long timeToFinish, double cost, long srPoints,
-            long clubPoints, IViewContext lockedContext, bool isPurchasedWithPromo) =>
+            double clubPoints, IViewContext lockedContext, bool isPurchasedWithPromo) =>
             ShowSuccess(lockedContext, string.Format(AppResources.Payments_line_BoosterActive, timeToFinish / 60));
 
-        public Task ShowSuccessSecondCurrencyPopup(IControllerBase controller, long purchasedAmount, double cost, long srPoints, long clubPoints,
-            int hintsOffer, long slotoBucks, IViewContext lockedContext, bool isPurchasedWithPromo, bool purchaseWithStampCard, int extraPicks,
-            int doorsExtraTickets) =>
+        public Task ShowSuccessSecondCurrencyPopup(IControllerBase controller, double purchasedAmount, double cost, long srPoints, double clubPoints,
+            int hintsOffer, double slotoBucks, IViewContext lockedContext, bool isPurchasedWithPromo, bool purchaseWithStampCard, long extraPicks,
+            long doorsExtraTickets) =>
             ShowSuccess(lockedContext, string.Format(AppResources.Payments_line_GemsAdded, Amount(purchasedAmount)));
 
-        public Task ShowPaymentsRestrictedPopup(IControllerBase controller) =>
-            ShowSmallGenericPopup(controller, AppResources.Payments_title_PurchaseFailed, AppResources.Payments_line_PaymentsRestricted,
-                AppResources.Popups_btnName_Ok);
+        public Task ShowPaymentsRestrictedPopup(IControllerBase controller, IViewContext viewContext = null) =>
+            ShowSmallGenericPopupInViewContext(viewContext ?? ((ControllerBase)controller).ViewContext, AppResources.Payments_title_PurchaseFailed,
+                AppResources.Payments_line_PaymentsRestricted, AppResources.Popups_btnName_Ok);
 
-        public Task ShowPurchaseFailedPopup(IControllerBase controller, string message = null) =>
-            ShowSmallGenericPopup(controller, AppResources.Payments_title_PurchaseFailed,
+        public Task ShowPurchaseFailedPopup(IControllerBase controller, string message = null, IViewContext viewContext = null) =>
+            ShowSmallGenericPopupInViewContext(viewContext ?? ((ControllerBase)controller).ViewContext, AppResources.Payments_title_PurchaseFailed,
                 string.IsNullOrEmpty(message) ? AppResources.Payments_line_PurchaseFailed : message, AppResources.Popups_btnName_Ok);
 
-        public Task ChooseAndShowPurchaseFailedPopup(IControllerBase controller, IPayment<PaymentExtra> payment) =>
+        public Task ChooseAndShowPurchaseFailedPopup(IControllerBase controller, IPayment<PaymentExtra> payment, IViewContext viewContext = null) =>
             ShowPurchaseFailedPopup(controller, payment?.Purchase?.Status == PurchaseStatus.Purchased
                 ? AppResources.Payments_line_PurchaseNotVerified
-                : AppResources.Payments_line_PurchaseFailed);
+                : AppResources.Payments_line_PurchaseFailed, viewContext);
 
         private Task ShowSuccess(IViewContext viewContext, string message) =>
             ShowSmallGenericPopupInViewContext(viewContext, AppResources.Payments_title_PurchaseSuccessful, message, AppResources.Popups_btnName_Ok);
 
-        private static string Amount(long amount) => amount.ToString("N0", CultureInfo.InvariantCulture);
+        private static string Amount(double amount) => amount.ToString("N0", CultureInfo.InvariantCulture);
     }
 
     public class PaymentPopupsModule : IModuleBootstrapper

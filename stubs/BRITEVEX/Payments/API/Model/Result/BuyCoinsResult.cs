@@ -6,8 +6,8 @@ namespace BRITEVEX.Payments.API.Model.Result
     {
         public static readonly BuyCoinsResult Empty = new BuyCoinsResult();
 
-        public long PurchasedAmount { get; set; }
+        public double PurchasedAmount { get; set; }
 
-        public BuyAdditionalInfo AdditionalInfo { get; set; } = new BuyAdditionalInfo();
+        public TransactionAdditionalInfo AdditionalInfo { get; set; } = new TransactionAdditionalInfo();
     }
 }

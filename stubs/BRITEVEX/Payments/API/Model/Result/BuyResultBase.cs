@@ -17,14 +17,15 @@ namespace BRITEVEX.Payments.API.Model.Result
 
         public long SrPoints { get; set; }
 
-        public long ClubPoints { get; set; }
+        public double ClubPoints { get; set; }
 
-        public long SlotoBucks { get; set; }
+        public double SlotoBucks { get; set; }
 
         public int HintsOffer { get; set; }
 
-        public int ExtraPicks { get; set; }
+        public long ExtraPicks { get; set; }
 
-        public int DoorsExtraTickets { get; set; }
+        public long DoorsExtraTickets { get; set; }
+        public int AdditionalGiftCards { get; set; }
     }
 }

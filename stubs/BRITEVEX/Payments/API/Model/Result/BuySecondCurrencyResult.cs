@@ -3,6 +3,8 @@ namespace BRITEVEX.Payments.API.Model.Result
 {
     public class BuySecondCurrencyResult : BuyResultBase
     {
-        public long PurchasedAmount { get; set; }
+        public double PurchasedAmount { get; set; }
+
+        public TransactionAdditionalInfo AdditionalInfo { get; set; } = new TransactionAdditionalInfo();
     }
 }

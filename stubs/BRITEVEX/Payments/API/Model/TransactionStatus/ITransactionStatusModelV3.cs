@@ -6,6 +6,9 @@ namespace BRITEVEX.Payments.API.Model.TransactionStatus
 {
     public interface ITransactionStatusModelV3 : ITransactionStatusModel
     {
+        /// <summary>The loyalty (trs) points the purchase gave.</summary>
+        long SrPoints { get; }
+
         bool IsBundlePresent(SkuId bundleId);
 
         BundleInfo GetBundleInfo(SkuId bundleId);

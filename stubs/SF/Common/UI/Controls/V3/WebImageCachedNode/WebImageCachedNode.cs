@@ -13,6 +13,11 @@ namespace SF.Common.UI.Controls.V3.WebImageCachedNode
             KeepAspectRatio = keepAspectRatio;
         }
 
+        /// <summary>Without the aspect ratio said: as the plain web image node is made.</summary>
+        public WebImageCachedNode(Game game, IWebImageLoader imageLoader) : base(game, imageLoader)
+        {
+        }
+
         public bool KeepAspectRatio { get; }
 
         /// <summary>Raised instead of Loaded when the picture at the URL was in the cache.</summary>

@@ -1,6 +1,8 @@
-// Stand-in for the framework's payment flow result (BRITEVEX.Payments.API.Model.PaymentFlowResult): how a purchase flow
+// Stand-in for the framework's payment flow result (BRITEVEX.Payments.API.Model.Result.PaymentFlowResult): how a purchase flow
 // ended and, when it was paid, the payment (the store's transaction and what the server answered for it).
-namespace BRITEVEX.Payments.API.Model
+using BRITEVEX.Payments.API.Model;
+
+namespace BRITEVEX.Payments.API.Model.Result
 {
     public class PaymentFlowResult
     {

@@ -1,0 +1,4 @@
+// The BRITEVEX.SlotoStore.ViewModel.Tiles.Headers namespace, which 125/SlotoStore's views import; no type of it is used there.
+namespace BRITEVEX.SlotoStore.ViewModel.Tiles.Headers
+{
+}

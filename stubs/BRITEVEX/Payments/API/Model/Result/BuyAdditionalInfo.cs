@@ -1,9 +1,0 @@
-// Stand-in for the framework's purchase extras (BRITEVEX.Payments.API.Model.Result): whether a mini game after the
-// purchase is available (it then shows its own result).
-namespace BRITEVEX.Payments.API.Model.Result
-{
-    public class BuyAdditionalInfo
-    {
-        public bool mgapAvailable;
-    }
-}

@@ -1,0 +1,4 @@
+// Stand-in for the SF.Common.View.UiCommands namespace, which 125/SlotoStore's loyalty controller imports; no type of it is used there.
+namespace SF.Common.View.UiCommands
+{
+}
