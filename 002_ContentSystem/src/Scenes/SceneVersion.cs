@@ -46,6 +46,10 @@ namespace ContentSystem.Scenes
 		Game,
 		V46,
 		V_3 = V3,
-		Portrait
+		Portrait,
+		mobile = Mobile,
+		Phone,
+		Version5,
+		DevV3
 	}
 }

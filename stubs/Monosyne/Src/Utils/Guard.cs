@@ -30,7 +30,9 @@ namespace Monosyne.Src.Utils
             /// <summary>Any thread: nothing is checked.</summary>
             AnyThread,
             /// <summary>A thread other than the game thread.</summary>
-            Background
+            Background,
+            /// <summary>The game thread, as Main (041's mascot messages).</summary>
+            GameThread = Main
         }
 
         /// <summary>The thread the caller runs on: the game thread (Main), or Background (any other, or no game thread set).</summary>

@@ -125,6 +125,16 @@ namespace SF.Common.UI
         Main,
         Modal,
         NoOverride,
-        UiManager
+        UiManager,
+        Extended,
+        Windowed,
+        Scene,
+        Slotomania,
+        NESTED,
+        POPUP,
+        Ioc,
+        SceneObject,
+        External,
+        WithContentManagerAndDependencies
     }
 }

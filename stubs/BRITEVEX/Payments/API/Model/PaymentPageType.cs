@@ -77,6 +77,8 @@ namespace BRITEVEX.Payments.API.Model
         GemBundle,
         Slot,
         TimeWellRefueling,
-        TimeWellRefuelingMain
+        TimeWellRefuelingMain,
+        /// <summary>The clan mascot's item shop (041).</summary>
+        ClansMascotPropsBuyPageV2
     }
 }
