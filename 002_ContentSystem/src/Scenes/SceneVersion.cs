@@ -46,10 +46,10 @@ namespace ContentSystem.Scenes
 		Game,
 		V46,
 		V_3 = V3,
-		Portrait,
 		mobile = Mobile,
 		Phone,
 		Version5,
-		DevV3
+		DevV3,
+		Portrait
 	}
 }

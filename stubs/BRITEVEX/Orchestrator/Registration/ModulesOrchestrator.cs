@@ -3,7 +3,7 @@
 // ("Authenticated") scope, starts there the registered feature modules that the player's flags allow and the modules
 // that start whatever the flags, each once per session, and holds their root controllers under its own started root controller (GetByTag finds one by its name). When the session's scope ends,
 // the feature controllers are stopped and disposed, on the game thread, and the modules may start again in the next
-// session.
+// session. Its root view context is found by its id (IViewContextProvider) as the others are.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,6 +15,7 @@ using BRITEVEX.Segmentation.API;
 using Monosyne.Threading;
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;
+using SF.Common.UI.ViewContext;
 using XLog;
 
 namespace BRITEVEX.Orchestrator.Registration
@@ -36,6 +37,10 @@ namespace BRITEVEX.Orchestrator.Registration
             _scope = scope;
             _threadEnvironment = threadEnvironment;
             _rootController.Start();
+            // Found by its id as the other view contexts are, so that a feature asked on the bus by a feature root
+            // controller opens its views there.
+            if (scope.TryResolve<ViewContextProvider>(out var viewContexts))
+                viewContexts.Add(RootViewContext);
             Follow(scope);
         }
 

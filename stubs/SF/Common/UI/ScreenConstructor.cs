@@ -122,10 +122,6 @@ namespace SF.Common.UI
         Codegen,
         WideScreen,
         Internal,
-        Main,
-        Modal,
-        NoOverride,
-        UiManager,
         Extended,
         Windowed,
         Scene,
@@ -135,6 +131,10 @@ namespace SF.Common.UI
         Ioc,
         SceneObject,
         External,
-        WithContentManagerAndDependencies
+        WithContentManagerAndDependencies,
+        Main,
+        Modal,
+        NoOverride,
+        UiManager
     }
 }

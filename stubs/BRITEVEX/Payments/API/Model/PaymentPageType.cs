@@ -71,14 +71,14 @@ namespace BRITEVEX.Payments.API.Model
         ChinaSpecialOffer,
         Lvl30UnlockerPackageOffer,
         UkraineSpecialOffer,
+        /// <summary>The clan mascot's item shop (041).</summary>
+        ClansMascotPropsBuyPageV2,
         /// <summary>The store's coins pages (125/SlotoStore).</summary>
         ChipBundle,
         /// <summary>The store's gems pages.</summary>
         GemBundle,
         Slot,
         TimeWellRefueling,
-        TimeWellRefuelingMain,
-        /// <summary>The clan mascot's item shop (041).</summary>
-        ClansMascotPropsBuyPageV2
+        TimeWellRefuelingMain
     }
 }

@@ -70,8 +70,8 @@ namespace BRITEVEX.Payments.API.Model
         LossPopupOnlyPackMMMPBDeluxe,
         /// <summary>A purchase in the choose-your-own-feature store (125's ChooseYourOwnFeature).</summary>
         IslandsStore,
-        SlotoStore,
         /// <summary>A clan mascot item bought with second currency (041).</summary>
-        ClanMascot2AdPassPropBuy
+        ClanMascot2AdPassPropBuy,
+        SlotoStore
     }
 }
