@@ -6,16 +6,19 @@ using System.Threading;
 using System.Threading.Tasks;
 using Autofac;
 using BRITEVEX.Contracts.Arena;
+using BRITEVEX.Contracts.Session;
 using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.SocialLift.Api.Models.BonusGame;
 using BRITEVEX.SocialLift.Api.Models.Emoji;
 using BRITEVEX.SocialLift.Api.Models.Join;
 using BRITEVEX.SocialLift.Character.Model;
+using BRITEVEX.SocialLift.CharacterSelection.View;
 using BRITEVEX.SocialLift.Contracts;
 using BRITEVEX.SocialLift.Model;
 using BRITEVEX.SocialLift.Room.CellMap.Model;
 using BRITEVEX.SocialLift.Service;
+using DynamicConfig;
 using EventBus;
 using EventBus.Events.Data;
 using EventBus.Extensions;
@@ -322,6 +325,35 @@ namespace Game.Tests
             var game = ((BRITEVEX.Games.API.Events.SwitchGameEvent)seen[0].Item2).Game;
             Assert.Equal((477, "Lift", "lobby"), (game.GameId, game.Name, game.LaunchSource.OriginId));
             Assert.Equal(477, (int)((IDictionary<string, object>)seen[1].Item2)["gameId"]);
+        }
+
+        [Fact]
+        public async Task APlayerWithoutACharacterPicksOneInTheRoomAndItIsSavedAndSentToTheRoom()
+        {
+            StoreRoom();
+            _server.Store("cdn/bg.png", "BG");
+            _server.Store("cdn/screen.png", "SCREEN");
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:user_profile_service_path", _server.BaseUrl + "profile/");
+            _session = await FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.CharacterChoice });
+            _server.Enqueue("profile/v2/public/profile", 200, "{\"userId\":\"7\",\"characterId\":\"4\"}");
+            _server.Push(RoomPath, Frame("USER_JOIN_ACCEPTED", new JObject { ["userId"] = "7", ["gameId"] = "477", ["roomNumber"] = "12", ["users"] = new JArray() }));
+            _server.Push(RoomPath, Frame("USER_PROFILE", new JObject { ["userId"] = "7", ["profile"] = new JObject { ["userName"] = "me", ["characterId"] = "0" } }));
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().PublishRequest<RoomClosed>("BRITEVEX.SocialLift", "OpenRoomWithResult",
+                new SocialLiftOpenRoomDto { LaunchSource = "Arena", MachineId = 477 }));
+            // The room seats the player at the entry they asked for.
+            Assert.Equal("HALL", (string)Sent("CHANGE_POSITION")["data"]["position"]["type"]);
+            _server.Push(RoomPath, Frame("POSITION_HAS_CHANGED", new JObject { ["userId"] = "7", ["target"] = new JObject { ["type"] = "HALL", ["id"] = 0 } }));
+
+            SocialLiftCharacterSelectionPopup popup = null;
+            FeatureLogin.WaitUntil(() => (popup = _app.Host.Run(() => FeatureLogin.Find<SocialLiftCharacterSelectionPopup>(Screen()))) != null, 10000);
+            _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(popup, "character_4").Tap());
+            _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(popup, "btnConfirm").Tap());
+
+            var picked = Sent("USER_PROFILE_CHANGED");
+            Assert.Equal(("7", "4"), ((string)picked["data"]["userId"], (string)picked["data"]["characterId"]));
+            var saved = Assert.Single(_server.RequestsTo("profile/v2/public/profile"));
+            Assert.Equal(("PUT", "4"), (saved.Method, (string)JObject.Parse(saved.Body)["entity"]["characterId"]));
+            FeatureLogin.WaitUntil(() => popup.IsClosed);
         }
 
         /// <summary>

@@ -9,7 +9,7 @@ using SF.Common.View;
 using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.Profile.API.Events.Params;
 using BRITEVEX.Profile.API.Model;
-using CharacterModel = BRITEVEX.SocialLift.Character.Model.CharacterModel;
+using CharacterModel = BRITEVEX.Profile.API.Model.CharacterModel;
 using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.SocialLift.CharacterSelection.View;

@@ -1,6 +1,7 @@
 // Stand-in for the framework's view context (SF.Common.View.ViewContext): shows views on its node (View), one above
 // the other; a shown view is taken off when it closes or the show is cancelled. Lock is one holder at a time, in
-// turn; the locked context and the children share the node. A child or a locked context ends with its token or when
+// turn; the locked context and the children share the node (a child, made for another controller to show on, is
+// locked on its own). A child or a locked context ends with its token or when
 // disposed (disposing a locked one frees the lock). Controllers hold their context as this type; its ShowingBehaviors
 // are the framework's presets (SF.Common.UI.ViewContext.ShowingBehaviors<T>), reached from a controller as
 // ViewContext.ShowingBehaviors<T>.
@@ -79,7 +80,8 @@ namespace SF.Common.View
 
         public IViewContext CreateChild(CancellationToken cancellationToken = default(CancellationToken))
         {
-            var child = new ViewContext(View, Id, _lock, _life.Token, false);
+            // The child is the place the holder of this context's lock hands on: it has a lock of its own.
+            var child = new ViewContext(View, Id, new SemaphoreSlim(1, 1), _life.Token, false);
             if (cancellationToken.CanBeCanceled)
                 cancellationToken.Register(child.Dispose);
             return child;

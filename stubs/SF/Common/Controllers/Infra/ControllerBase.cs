@@ -1,6 +1,7 @@
 // Stand-in for the framework's controller base (SF.Common.Controllers.Infra.ControllerBase): a controller in a tree of
 // controllers, drawing on a canvas node. Initialize, then Start, run the controller's hooks and then its children's;
-// a child added to a started controller is initialized and started at once. Stop stops the children first.
+// a child added to a started controller is initialized and started at once. A controller given no canvas draws on
+// its parent's, else on its view context's node. Stop stops the children first.
 // RemoveController stops and disposes the child; Dispose cancels DisposeToken, disposes the children and runs
 // OnDispose, after which the controller is no longer alive. ControllerBase.View.cs holds its view context and StopToken.
 using System;
@@ -19,7 +20,10 @@ namespace SF.Common.Controllers.Infra
 
         public ControllerBase Parent { get; private set; }
 
-        public ContainerNode Canvas { get; private set; }
+        private ContainerNode _canvas;
+
+        /// <summary>The node the controller draws on: the one it was given, else its parent's, else its view context's.</summary>
+        public ContainerNode Canvas => _canvas ?? Parent?.Canvas ?? ViewContext?.View;
 
         public IReadOnlyList<ControllerBase> Controllers => _controllers.ToList();
 
@@ -50,7 +54,7 @@ namespace SF.Common.Controllers.Infra
 
         public void SetCanvas(ContainerNode canvas)
         {
-            Canvas = canvas;
+            _canvas = canvas;
         }
 
         public void Initialize()
