@@ -50,6 +50,7 @@ namespace ContentSystem.Scenes
 		Phone,
 		Version5,
 		DevV3,
+		Portrait,
 		Ver2 = V2,
 		LTSGold202003,
 		SF

@@ -71,6 +71,7 @@ namespace BRITEVEX.Payments.API.Model
         /// <summary>A purchase in the choose-your-own-feature store (125's ChooseYourOwnFeature).</summary>
         IslandsStore,
         /// <summary>A clan mascot item bought with second currency (041).</summary>
-        ClanMascot2AdPassPropBuy
+        ClanMascot2AdPassPropBuy,
+        SlotoStore
     }
 }
