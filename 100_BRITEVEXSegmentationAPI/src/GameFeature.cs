@@ -374,7 +374,7 @@ namespace BRITEVEX.Segmentation.API
         ClanMascot = 1741,
         ClanMascotAbTest_AB_Client = 1742,
         /// <summary>The clan arena's features (123/Clans): the compact clan summary (Ways), the wall's unread counter and the
-        /// update-client notice; their ids are not in the tree: numbered from 2301, where no other id is.</summary>
+        /// update-client notice; their ids are not in the tree: invented here, numbered from 2301, where no other id is.</summary>
         Ways = 2301,
         ClansWallMessageCounter = 2302,
         ClanClientUpdateRequired = 2303,

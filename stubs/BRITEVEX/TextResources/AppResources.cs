@@ -44,6 +44,9 @@ namespace BRITEVEX.TextResources
 
         public static string SomethingWentWrong => "Something went wrong";
 
+        /// <summary>The clans feature's name, as the update-client popup names what needs the newer version.</summary>
+        public static string FeatureClans => "Clans";
+
         public static string Minutes => "minutes";
 
         public static string Minute => "minute";

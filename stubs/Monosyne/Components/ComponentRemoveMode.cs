@@ -59,6 +59,8 @@ namespace Monosyne.Components
         HideAtDrawingOrHide = Scene,
         /// <summary>Removed with its children, as Dispose (041's mascot progress view).</summary>
         RECURSIVELY = Dispose,
+        /// <summary>Only taken out, its caches kept, as DoNotDispose (123's clan challenge arena re-adds its reward icons).</summary>
+        KeepCaches = DoNotDispose,
         DestroyChildren,
         Drop
     }

@@ -1,10 +1,7 @@
-// Stand-in written from the program's callers: Monosyne.Events.LongTouchEvent is used here but not held by this program.
-
+// Stand-in for the Monosyne engine's long touch: a press held in place on a widget (the clan search field pastes on it).
 namespace Monosyne.Events
 {
-    public partial class LongTouchEvent
+    public class LongTouchEvent : AbstractTouchEvent
     {
-        public virtual void Accept() { }
-        public virtual global::Monosyne.Input.Touch Touch { get; set; }
     }
 }

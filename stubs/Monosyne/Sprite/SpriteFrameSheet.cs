@@ -11,7 +11,14 @@ namespace Monosyne.Sprite
             Data = data;
         }
 
+        /// <summary>A sheet of one frame, the whole texture (ClanLogoProvider's logos).</summary>
+        public static SpriteFrameSheet Create(Monosyne.Graphics.Texture2D texture) =>
+            new SpriteFrameSheet(new byte[0]) { Texture = texture };
+
         public byte[] Data { get; private set; }
+
+        /// <summary>The texture the sheet was made from, when it was made from one.</summary>
+        public Monosyne.Graphics.Texture2D Texture { get; private set; }
 
         public bool IsDisposed => Data == null;
 

@@ -100,7 +100,7 @@ namespace BRITEVEX.AutofacExtensions.Controllers
         /// <summary>The same, under a parent handed on as IControllerBase (a controller).</summary>
         public static Task<OperationResult<TResult>> CreateAndAddController<TController, TResult>(this IControllerBase parent,
             IControllerFactory controllerFactory, IOverlayFactory overlayFactory, Func<IControllerFactory, ControllerBuilder<TController>> create,
-            IViewContext viewContext, CancellationToken stopToken)
+            IViewContext viewContext = null, CancellationToken stopToken = default(CancellationToken))
             where TController : ControllerWithResultBase<TResult>
         {
             return ((ControllerBase)parent).CreateAndAddController<TController, TResult>(controllerFactory, overlayFactory, create, null, null, viewContext, stopToken);
@@ -175,6 +175,28 @@ namespace BRITEVEX.AutofacExtensions.Controllers
                 .Set(c => initializeAction?.Invoke(c))
                 .Build();
             return RunUnder(parentController, controller, cancellationToken);
+        }
+
+        /// <summary>The same, ended by the token as 123's clan commands name it (disposeToken).</summary>
+        public static Task<OperationResult<TResult>> CreateAndAddController<TController, TParameter, TResult>(this IControllerBase parent,
+            IControllerFactory controllerFactory, IOverlayFactory overlayFactory, TParameter parameter,
+            IViewContext viewContext, CancellationToken disposeToken)
+            where TController : ControllerWithResultBase<TResult>
+        {
+            return parent.CreateAndAddController<TController, TParameter, TResult>(controllerFactory, overlayFactory, parameter,
+                null, null, viewContext, disposeToken);
+        }
+
+        /// <summary>
+        /// The same, called on a controller factory with the parent and the factory handed in (123's clan lobby
+        /// controllers call it so).
+        /// </summary>
+        public static Task<OperationResult<TResult>> CreateAndAddController<TController, TResult>(this IControllerFactory controllerFactory,
+            ControllerBase parent, IControllerFactory childFactory, IOverlayFactory overlayFactory, Action<TController> initializeAction,
+            object parameter = null, IViewContext viewContext = null)
+            where TController : ControllerWithResultBase<TResult>
+        {
+            return childFactory.CreateAndAddController<TController, TResult>(parent, overlayFactory, initializeAction, parameter, viewContext);
         }
 
         /// <summary>The same, the view context named as 125's social bonus names it (context).</summary>

@@ -26,6 +26,15 @@ namespace BRITEVEX.AutofacExtensions.Controllers
             }, controller.StopToken, showingBehavior);
         }
 
+        /// <summary>The popup made by the function, shown on the controller's own view context until it closes or the controller stops.</summary>
+        public static Task<OperationResult<T>> CreateAndShowPopup<T, TController, TScene>(this TController controller,
+            Func<IContentViewWithResult<T, TScene>> createPopup)
+            where TController : ControllerBase
+            where TScene : AbstractNode
+        {
+            return controller.ViewContext.CreateAndShowPopup(createPopup, controller.StopToken);
+        }
+
         /// <summary>Shows the popup in the view context (a child of the controller's) until it closes.</summary>
         public static Task<OperationResult<T>> CreateAndShowPopup<T, TScene>(this ControllerBase controller,
             Func<IContentViewWithResult<T, TScene>> createPopup, IViewContext viewContext)

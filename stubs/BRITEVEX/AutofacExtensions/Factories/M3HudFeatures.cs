@@ -4,6 +4,7 @@ namespace BRITEVEX.AutofacExtensions.Factories
 {
     public partial class M3HudFeatures
     {
-        public static dynamic Clans { get; set; }
+        /// <summary>The HUD's clans feature: the segmentation's Clans.</summary>
+        public static BRITEVEX.Segmentation.API.GameFeature Clans => BRITEVEX.Segmentation.API.GameFeature.Clans;
     }
 }

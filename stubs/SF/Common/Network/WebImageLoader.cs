@@ -25,6 +25,16 @@ namespace SF.Common.Network
 
         public Task<Stream> LoadInQueue(string url, CancellationToken token) => _webLoader.LoadInQueue(url, token);
 
+        /// <summary>The same, not cut short (123's clan tutorial pages).</summary>
+        public Task<Stream> LoadInQueue(string url) => LoadInQueue(url, CancellationToken.None);
+
+        /// <summary>The same, kept in the image cache as Load keeps it when isCached (123's clan logos cache their own sprites).</summary>
+        public Task<Stream> LoadInQueue(string url, CancellationToken token, bool isCached) =>
+            isCached ? Load(url, token) : LoadInQueue(url, token);
+
+        /// <summary>Load, not cut short.</summary>
+        public Task<Stream> Load(string url) => Load(url, CancellationToken.None);
+
         /// <summary>The picture's file as a sprite sheet (none decoded here: the sheet holds the file's bytes); null when it could not be had.</summary>
         public async Task<Monosyne.Sprite.SpriteFrameSheet> LoadAsSpriteFrameSheet(string url, CancellationToken token, bool inQueue, System.TimeSpan timeout)
         {

@@ -25,7 +25,8 @@ namespace BRITEVEX.Clans.Arena.Banners.View
 	/// it, so renaming an id in the art breaks that lookup.
 	/// </summary>
 	[SceneResource("Clans/Banners/sceneBanner.object", version: SceneVersion.Version2)]
-	public class ClanBannersView : UIControlV3, IClanBannersView
+	public class ClanBannersView : UIControlV3, IClanBannersView, IBannerContainerView, IBannerExpirationTimerView,
+		IBannerIndicationView, IBannerLoadingAnimationView
 	{
 		/// <summary>
 		/// Prefix handed to the plural resolver so it can find the plural_day_* text nodes (zero,

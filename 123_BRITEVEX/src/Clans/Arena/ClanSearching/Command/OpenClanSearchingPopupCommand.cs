@@ -27,7 +27,7 @@ namespace BRITEVEX.Clans.Arena.ClanSearching.Command
 		{
 			// The child view context is tied to the parent's stop token, so stopping the parent
 			// also tears down the search popup.
-			return controller.CreateAndAddController<ClanSearchingPopupController, ClanControllerResult>(_controllerFactory, _overlayFactory, null, null, controller.ViewContext.CreateChild(controller.StopToken), default);
+			return controller.CreateAndAddController<ClanSearchingPopupController, ClanControllerResult>(_controllerFactory, _overlayFactory, (System.Action<ClanSearchingPopupController>)null, null, controller.ViewContext.CreateChild(controller.StopToken), default);
 		}
 	}
 }

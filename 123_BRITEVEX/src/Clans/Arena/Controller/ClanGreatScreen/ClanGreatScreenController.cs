@@ -57,7 +57,7 @@ namespace BRITEVEX.Clans.Arena.Controller.ClanGreatScreen
                 return;
             }
 
-            _analytics.LogEvent(_analytics.CreateEventBuilder(Analytics.EventStreaming.Events.ES.Event("CLAN_CREATE_SUCCESS")).Build());
+            _analytics.LogEvent(_analytics.CreateEventBuilder(global::BRITEVEX.Analytics.EventStreaming.Events.ES.Event("CLAN_CREATE_SUCCESS")).Build());
 
             // ClanModel must be set before Start; its AvatarId selects the logo shown.
             ClanLogo clanLogo = await _clanLogoService.GetLogoModel(ClanModel.AvatarId);

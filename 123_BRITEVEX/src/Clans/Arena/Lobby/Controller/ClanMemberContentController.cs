@@ -38,6 +38,9 @@ using BRITEVEX.Analytics;
 using BRITEVEX.Analytics.EventStreaming.Events;
 using XLog;
 using ExecutionResult = BRITEVEX.Clans.API.Model.ExecutionResult;
+using ClanUserModel = BRITEVEX.Clans.API.Model.ClanUserModel;
+using ClanEditableModel = BRITEVEX.Clans.API.Model.ClanEditableModel;
+using InAppModelSettings = BRITEVEX.InApp.API.Common.InAppModelSettings;
 
 namespace BRITEVEX.Clans.Arena.Lobby.Controller
 {

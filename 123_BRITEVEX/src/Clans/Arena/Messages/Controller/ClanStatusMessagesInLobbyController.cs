@@ -28,7 +28,7 @@ namespace BRITEVEX.Clans.Arena.Messages.Controller
         private readonly List<IDisposable> _disposableTokens = new List<IDisposable>(2);
         private readonly IObservableViewContext _observableViewContext;
 
-        public ClanStatusMessagesInLobbyController(UIFactory uiFactory, IOverlayFactory overlayFactory, IRemoteAssetsHandler assetsHandler, IClanStatusMessagesService clanStatusMessagesService, IClansService clansService, SlotomaniaAnalytics analytics, IEventBusSubscriber eventBusSubscriber, IOpenClanArenaCommand openClanArenaCommand, IObservableViewContext observableViewContext) : base(uiFactory, overlayFactory, assetsHandler, clanStatusMessagesService, clansService, analytics)
+        public ClanStatusMessagesInLobbyController(UIFactory uiFactory, IOverlayFactory overlayFactory, IRemoteAssetsHandler assetsHandler, IClanStatusMessagesService clanStatusMessagesService, IClansService clansService, RenvatraAnalytics analytics, IEventBusSubscriber eventBusSubscriber, IOpenClanArenaCommand openClanArenaCommand, IObservableViewContext observableViewContext) : base(uiFactory, overlayFactory, assetsHandler, clanStatusMessagesService, clansService, analytics)
         {
             _eventBusSubscriber = eventBusSubscriber;
             _openClanArenaCommand = openClanArenaCommand;
@@ -52,7 +52,7 @@ namespace BRITEVEX.Clans.Arena.Messages.Controller
         {
             // The context is copied before the checks, so CanShowPopup and the processing that
             // follows see the new context.
-            ViewContext = _observableViewContext.ViewContext;
+            ViewContext = (ViewContext)_observableViewContext.ViewContext;
 
             if (CanShowPopup && HasMessage)
             {

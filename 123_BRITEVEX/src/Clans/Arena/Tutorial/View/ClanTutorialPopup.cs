@@ -161,7 +161,7 @@ namespace BRITEVEX.Clans.Arena.Tutorial.View
 
         private void OnTouchEvent(WidgetNode widget, Monosyne.Events.AbstractTouchEvent e)
         {
-            if (e is Monosyne.Events.SwipeEvent swipeEvent)
+            if (e is Monosyne.Input.SwipeEvent swipeEvent)
             {
                 Swiped.Invoke(swipeEvent.Direction);
                 e.Accept();

@@ -1,17 +1,34 @@
-// Stand-in written from the program's callers: BRITEVEX.Clans.API.Model.ClanEditableModel is used here but not held by this program.
+// A clan as the creation and edit popup fills it in (BRITEVEX.Clans.API.Model.ClanEditableModel, which 123's
+// ClansModelBuilder makes empty or from a clan and turns into the ClanDto that POST / PUT public/v2/clans sends).
+// ModerateName is the name as content moderation passed it (the name itself until moderation sets it).
+using BRITEVEX.Trs.API.Model.Loyalty;
 
 namespace BRITEVEX.Clans.API.Model
 {
-    public partial class ClanEditableModel
+    public class ClanEditableModel
     {
-        public virtual string AvatarId { get; set; }
-        public virtual dynamic Description { get; set; }
-        public virtual string Id { get; set; }
-        public virtual dynamic MemberCapacity { get; set; }
-        public virtual dynamic MemberCount { get; set; }
-        public virtual int MinTierToJoin { get; set; }
-        public virtual string ModerateName { get; set; }
-        public virtual dynamic Name { get; set; }
-        public virtual dynamic Type { get; set; }
+        private string _moderateName;
+
+        public string Id { get; set; }
+
+        public string Name { get; set; }
+
+        public string Description { get; set; }
+
+        public string AvatarId { get; set; }
+
+        public ClanType Type { get; set; }
+
+        public LoyaltyStatus MinTierToJoin { get; set; }
+
+        public int MemberCapacity { get; set; }
+
+        public int MemberCount { get; set; }
+
+        public string ModerateName
+        {
+            get => _moderateName ?? Name;
+            set => _moderateName = value;
+        }
     }
 }

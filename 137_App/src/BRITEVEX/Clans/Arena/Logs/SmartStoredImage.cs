@@ -1,10 +1,29 @@
-// Stand-in written from the program's callers: BRITEVEX.Clans.Arena.Logs.SmartStoredImage is used here but not held by this program.
+// The clan logo's stored image (BRITEVEX.Clans.Arena.Logs.SmartStoredImage, named by 123's ClanLogoProvider): keeps the
+// logo's texture and the stream it was read from alive while the node that owns it lives; disposing it releases the stream.
+using System;
+using System.IO;
+using Monosyne;
+using Monosyne.Graphics;
 
 namespace BRITEVEX.Clans.Arena.Logs
 {
-    public partial class SmartStoredImage
+    public class SmartStoredImage : IDisposable
     {
-        public SmartStoredImage() { }
-        public SmartStoredImage(global::Monosyne.Game arg0, global::Monosyne.Graphics.Texture2D texture2D, dynamic stream) { }
+        private Stream _stream;
+
+        public SmartStoredImage(Game game, Texture2D texture, Stream stream)
+        {
+            Texture = texture;
+            _stream = stream;
+        }
+
+        public Texture2D Texture { get; private set; }
+
+        public void Dispose()
+        {
+            _stream?.Dispose();
+            _stream = null;
+            Texture = null;
+        }
     }
 }

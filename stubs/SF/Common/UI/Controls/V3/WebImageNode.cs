@@ -27,6 +27,16 @@ namespace SF.Common.UI.Controls.V3
             FitToParent = fitToParent;
         }
 
+        /// <summary>A node that keeps its own size when its picture is given as a stream (123's clan tutorial pages).</summary>
+        public WebImageNode(Game game, IWebImageLoader loader, bool fitToParent = false, bool preserveSizeOnStreamSet = false)
+            : this(game, loader, fitToParent)
+        {
+            PreserveSizeOnStreamSet = preserveSizeOnStreamSet;
+        }
+
+        /// <summary>Whether setting a stream keeps the node's size.</summary>
+        public bool PreserveSizeOnStreamSet { get; }
+
         /// <summary>Raised when the picture set by Url has loaded (true) or could not be (false).</summary>
         public event Action<bool> Loaded;
 

@@ -6,6 +6,7 @@ namespace BRITEVEX.Clans.Arena.Chests.ClanChestsCycleFinish.Controller {
   using Core.Http;
   using Core.Utils;
   using ApiCommunication.Exceptions;
+  using ApiCommunication.Network;
   using CommonViews.Popups;
   using BRITEVEX.Contracts.Balance;
   using EventBus;
@@ -279,7 +280,7 @@ namespace BRITEVEX.Clans.Arena.Chests.ClanChestsCycleFinish.Controller {
       using GenericErrorPopup popup = errorPopup;
       // Shown in a child context so the error modal sits above the still-open reward popup.
       await _observableViewContext.ViewContext.CreateChild(default)
-          .ShowModal<Unit, Monosyne.Scene.V3.AbstractNode>(popup, StopToken);
+          .ShowModal<GenericPopupResult, Monosyne.Scene.V3.AbstractNode>(popup, StopToken);
     }
 
     private Task ShowConnectionPopup() {

@@ -21,7 +21,7 @@ namespace BRITEVEX.Clans.Arena.Banners.BannerType.Empty.Presenter
 		/// <summary>
 		/// Each read creates a new node, so callers should read it once and own what they get.
 		/// </summary>
-		public AbstractNode Content => new AbstractNode(_game);
+		public AbstractNode Content => new ContainerNode(_game);
 
 		public IBannerModel DataModel => new ClanEmptyBannerModel();
 

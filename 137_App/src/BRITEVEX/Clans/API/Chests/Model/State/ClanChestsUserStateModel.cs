@@ -1,11 +1,14 @@
-// Stand-in written from the program's callers: BRITEVEX.Clans.API.Chests.Model.State.ClanChestsUserStateModel is used here but not held by this program.
-
+// A clan member's standing in the clan chests' cycle (BRITEVEX.Clans.API.Chests.Model.State.ClanChestsUserStateModel):
+// the member and the points the member brought in this cycle.
 namespace BRITEVEX.Clans.API.Chests.Model.State
 {
-    public partial class ClanChestsUserStateModel
+    public class ClanChestsUserStateModel
     {
-        public static dynamic Empty { get; set; }
-        public virtual int Points { get; set; }
-        public virtual dynamic UserId { get; set; }
+        /// <summary>A member with no points in this cycle.</summary>
+        public static readonly ClanChestsUserStateModel Empty = new ClanChestsUserStateModel();
+
+        public string UserId { get; set; }
+
+        public long Points { get; set; }
     }
 }

@@ -1,8 +1,8 @@
-// Stand-in written from the program's callers: BRITEVEX.Clans.Arena.Challenges.ClanBanner.View.IClanChallengeBannerPresenter is used here but not held by this program.
+// A clan lobby banner's presenter (ClanChallengeBannerPresenter), as the banner providers hand it on: a lobby banner like the others.
 
 namespace BRITEVEX.Clans.Arena.Challenges.ClanBanner.View
 {
-    public partial interface IClanChallengeBannerPresenter
+    public interface IClanChallengeBannerPresenter : global::BRITEVEX.Clans.API.ClanBanner.Presenter.IClanBannerPresenter
     {
     }
 }

@@ -1,9 +1,15 @@
-// Stand-in written from the program's callers: BRITEVEX.Clans.Arena.Chests.Model.Config.SkuImagesDto is used here but not held by this program.
-
+// The clan assets' "skuImage" asset (BRITEVEX.Clans.Arena.Chests.Model.Config.SkuImagesDto, read by 123's
+// ClanSkuImagesUrlProvider): a logo picture's URL for each SKU (its numeric id).
 namespace BRITEVEX.Clans.Arena.Chests.Model.Config
 {
-    public partial class SkuImagesDto
+    public class SkuImagesDto
     {
-        public virtual dynamic skuItems { get; set; }
+        public SkuItemDto[] skuItems = new SkuItemDto[0];
+
+        public class SkuItemDto
+        {
+            public int skuId;
+            public string logoUrl;
+        }
     }
 }

@@ -1,10 +1,24 @@
-// Stand-in written from the program's callers: BRITEVEX.Clans.Arena.Navigation.Content.Model.ClanNavigationMainData is used here but not held by this program.
+// What the clan navigation popup is built for (BRITEVEX.Clans.Arena.Navigation.Content.Model.ClanNavigationMainData, which
+// 123's navigation popup provider and button verificators read): the clan and the player's role in it, and the token
+// that ends the building when the navigation closes.
+using System.Threading;
+using BRITEVEX.Clans.API.Model;
 
 namespace BRITEVEX.Clans.Arena.Navigation.Content.Model
 {
-    public partial class ClanNavigationMainData
+    public class ClanNavigationMainData
     {
-        public virtual dynamic ClanId { get; set; }
-        public virtual global::System.Threading.CancellationToken StopToken { get; set; }
+        public ClanNavigationMainData(string clanId, ClanUserRole userRole, CancellationToken stopToken)
+        {
+            ClanId = clanId;
+            UserRole = userRole;
+            StopToken = stopToken;
+        }
+
+        public string ClanId { get; }
+
+        public ClanUserRole UserRole { get; }
+
+        public CancellationToken StopToken { get; }
     }
 }

@@ -1,10 +1,14 @@
-// Stand-in written from the program's callers: BRITEVEX.Clans.Arena.Navigation.Content.Model.ClanNavigationPopupPresenterData is used here but not held by this program.
-
+// What the clan navigation popup's presenter is made with (BRITEVEX.Clans.Arena.Navigation.Content.Model.
+// ClanNavigationPopupPresenterData): the clan the popup shows.
 namespace BRITEVEX.Clans.Arena.Navigation.Content.Model
 {
-    public partial class ClanNavigationPopupPresenterData
+    public class ClanNavigationPopupPresenterData
     {
-        public ClanNavigationPopupPresenterData() { }
-        public ClanNavigationPopupPresenterData(dynamic clanId) { }
+        public ClanNavigationPopupPresenterData(string clanId)
+        {
+            ClanId = clanId;
+        }
+
+        public string ClanId { get; }
     }
 }

@@ -1,12 +1,38 @@
-// Stand-in written from the program's callers: BRITEVEX.Clans.Arena.Navigation.View.Buttons.ClanNavigationBarButton is used here but not held by this program.
+// A button of the clan navigation bar (My Clan, Wall, Chests, ...): selected while its page is shown; the Wall's shows
+// the count of unread wall messages.
+using Monosyne.Content;
+using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Widgets;
+using SF.Common.UI;
 
 namespace BRITEVEX.Clans.Arena.Navigation.View.Buttons
 {
-    public partial class ClanNavigationBarButton
+    [SceneResource("Clans/NavigationBarVer2/sceneNavigationBarButton.object")]
+    public class ClanNavigationBarButton : ClanNavigationButton
     {
-        public event global::System.Action Clicked;
-        public virtual void HideCounter() { }
-        public virtual void ShowAndChangeCounterText(string unreadMessagesCountText) { }
-        public virtual void Unselect() { }
+        public ControlNode _selected;
+        public ControlNode _counter;
+        public BitmapTextNode _counterTxt;
+
+        public ClanNavigationBarButton(ContainerNode rootNode, IHierarchicContentManager contentManager)
+            : base(rootNode, contentManager)
+        {
+            _selected.Hidden = true;
+            _counter.Hidden = true;
+        }
+
+        public bool IsSelected => !_selected.Hidden;
+
+        public void Select() => _selected.Hidden = false;
+
+        public void Unselect() => _selected.Hidden = true;
+
+        public void HideCounter() => _counter.Hidden = true;
+
+        public void ShowAndChangeCounterText(string unreadMessagesCountText)
+        {
+            _counterTxt.Text = unreadMessagesCountText;
+            _counter.Hidden = false;
+        }
     }
 }

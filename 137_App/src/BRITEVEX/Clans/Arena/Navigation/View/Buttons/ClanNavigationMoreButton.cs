@@ -1,10 +1,16 @@
-// Stand-in written from the program's callers: BRITEVEX.Clans.Arena.Navigation.View.Buttons.ClanNavigationMoreButton is used here but not held by this program.
+// The navigation bar's "more" button: opens and closes the menu of the other pages.
+using Monosyne.Content;
+using Monosyne.Scene.V3;
+using SF.Common.UI;
 
 namespace BRITEVEX.Clans.Arena.Navigation.View.Buttons
 {
-    public partial class ClanNavigationMoreButton
+    [SceneResource("Clans/NavigationBarVer2/sceneNavigationMoreButton.object")]
+    public class ClanNavigationMoreButton : ClanNavigationButton
     {
-        public virtual global::Monosyne.Scene.V3.AbstractNode Button { get; set; }
-        public event global::System.Action<global::BRITEVEX.Clans.Arena.Navigation.View.Buttons.IClanNavigationButton> Clicked;
+        public ClanNavigationMoreButton(ContainerNode rootNode, IHierarchicContentManager contentManager)
+            : base(rootNode, contentManager)
+        {
+        }
     }
 }

@@ -1,10 +1,16 @@
-// Stand-in written from the program's callers: BRITEVEX.Clans.Arena.Navigation.View.Buttons.ClanNavigationMoreMenuButton is used here but not held by this program.
+// A button of the navigation's "more" menu (browse clans, edit the clan, tutorial, questions).
+using Monosyne.Content;
+using Monosyne.Scene.V3;
+using SF.Common.UI;
 
 namespace BRITEVEX.Clans.Arena.Navigation.View.Buttons
 {
-    public partial class ClanNavigationMoreMenuButton
+    [SceneResource("Clans/NavigationBarVer2/sceneNavigationMoreMenuButton.object")]
+    public class ClanNavigationMoreMenuButton : ClanNavigationButton
     {
-        public virtual global::Monosyne.Scene.V3.AbstractNode Button { get; set; }
-        public event global::System.Action<dynamic> Clicked;
+        public ClanNavigationMoreMenuButton(ContainerNode rootNode, IHierarchicContentManager contentManager)
+            : base(rootNode, contentManager)
+        {
+        }
     }
 }

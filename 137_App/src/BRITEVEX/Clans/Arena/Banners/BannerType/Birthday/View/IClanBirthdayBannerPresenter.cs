@@ -1,8 +1,8 @@
-// Stand-in written from the program's callers: BRITEVEX.Clans.Arena.Banners.BannerType.Birthday.View.IClanBirthdayBannerPresenter is used here but not held by this program.
+// A clan lobby banner's presenter (ClanBirthdayBannerPresenter), as the banner providers hand it on: a lobby banner like the others.
 
 namespace BRITEVEX.Clans.Arena.Banners.BannerType.Birthday.View
 {
-    public partial interface IClanBirthdayBannerPresenter
+    public interface IClanBirthdayBannerPresenter : global::BRITEVEX.Clans.API.ClanBanner.Presenter.IClanBannerPresenter
     {
     }
 }
