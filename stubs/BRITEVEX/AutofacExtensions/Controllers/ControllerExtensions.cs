@@ -253,6 +253,16 @@ namespace BRITEVEX.AutofacExtensions.Controllers
             return RunUnder(parent, controller, cancellationToken);
         }
 
+        /// <summary>The same, under a parent handed on as IControllerBase (a controller).</summary>
+        public static Task<OperationResult<TResult>> CreateAndAddController<TController, TResult>(this IControllerBase parent,
+            IControllerFactory controllerFactory, IOverlayFactory overlayFactory, Func<IControllerFactory, ControllerBuilder<TController>> create,
+            Action<TController> initializeAction, object parameter, IViewContext viewContext, CancellationToken cancellationToken)
+            where TController : ControllerWithResultBase<TResult>
+        {
+            return ((ControllerBase)parent).CreateAndAddController<TController, TResult>(controllerFactory, overlayFactory, create,
+                initializeAction, parameter, viewContext, cancellationToken);
+        }
+
         /// <summary>The popup helper's CreateAndShowPopup, as 125's Calendar calls it on this class.</summary>
         public static Task<OperationResult<T>> CreateAndShowPopup<T>(ControllerBase controller, IOverlayFactory overlayFactory,
             Func<IContentViewWithResult<T, AbstractNode>> createPopup, IViewContext viewContext, IShowingBehavior<AbstractNode> showingBehavior) =>

@@ -21,6 +21,17 @@ namespace SF.Common.UI.ModelView
             _setters[typeof(TModel)] = (view, item, tag) => ((TView)view).SetData((TModel)item, tag);
         }
 
+        /// <summary>
+        /// Binds the item type to a view type known by its data-view contract (its views are nodes), made by the factory
+        /// (123's clan scroll builder, generic over its view type).
+        /// </summary>
+        public void Bind<TModel, TView>(Func<TView> factory) where TView : IDataView<TModel>
+        {
+            _viewTypes[typeof(TModel)] = typeof(TView);
+            _setters[typeof(TModel)] = (view, item, tag) => ((TView)(object)view).SetData((TModel)item, tag);
+            _factories[typeof(TView)] = () => (AbstractNode)(object)factory();
+        }
+
         /// <summary>Whether a view type is bound to the item type.</summary>
         public bool HasBinding(Type modelType) => _viewTypes.ContainsKey(modelType);
 

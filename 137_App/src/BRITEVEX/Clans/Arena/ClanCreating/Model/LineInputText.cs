@@ -36,7 +36,7 @@ namespace BRITEVEX.Clans.Arena.ClanCreating.Model
 
         public void SetInputDone()
         {
-            _textNode.SendEvent(new SoftInputEvent(SoftInputState.Hide));
+            _textNode.RaiseEvent(new SoftInputEvent(SoftInputState.Hide));
         }
 
         private void OnSoftInput(SoftInputEvent e)

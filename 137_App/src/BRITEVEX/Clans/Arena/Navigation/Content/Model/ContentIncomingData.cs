@@ -1,11 +1,20 @@
-// Stand-in written from the program's callers: BRITEVEX.Clans.Arena.Navigation.Content.Model.ContentIncomingData is used here but not held by this program.
+// What a page of the clan navigation is given (BRITEVEX.Clans.Arena.Navigation.Content.Model.ContentIncomingData, the
+// base of 123's ClanLobbyIncomingData): the view context it shows on and the clan lobby's service it reads the clan from.
+using BRITEVEX.Clans.Arena.Lobby.Service;
+using SF.Common.UI;
 
 namespace BRITEVEX.Clans.Arena.Navigation.Content.Model
 {
-    public partial class ContentIncomingData
+    public class ContentIncomingData
     {
-        public ContentIncomingData() { }
-        public virtual global::BRITEVEX.Clans.Arena.Lobby.Service.IClanLobbyService ClanLobbyService { get; set; }
-        public ContentIncomingData(global::SF.Common.UI.IViewContext viewContext, global::BRITEVEX.Clans.Arena.Lobby.Service.IClanLobbyService clanLobbyService) { }
+        public ContentIncomingData(IViewContext viewContext, IClanLobbyService clanLobbyService)
+        {
+            ViewContext = viewContext;
+            ClanLobbyService = clanLobbyService;
+        }
+
+        public IViewContext ViewContext { get; }
+
+        public IClanLobbyService ClanLobbyService { get; }
     }
 }

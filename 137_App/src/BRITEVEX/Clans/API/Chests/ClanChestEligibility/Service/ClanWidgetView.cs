@@ -1,8 +1,0 @@
-// Stand-in written from the program's callers: BRITEVEX.Clans.API.Chests.ClanChestEligibility.Service.ClanWidgetView is used here but not held by this program.
-
-namespace BRITEVEX.Clans.API.Chests.ClanChestEligibility.Service
-{
-    public partial class ClanWidgetView
-    {
-    }
-}
