@@ -1,8 +1,7 @@
-// Stand-in written from the program's callers: Monosyne.IPopupV3 is used here but not held by this program.
-
+// Stand-in for the engine's popup contract (Monosyne.IPopupV3): a popup with a result, a view a presenter can drive.
 namespace Monosyne
 {
-    public partial interface IPopupV3<T>
+    public interface IPopupV3<T> : BRITEVEX.Presenters.Presenter.IPresenterView
     {
     }
 }

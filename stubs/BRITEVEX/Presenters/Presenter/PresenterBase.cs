@@ -6,7 +6,7 @@ using Monosyne.Scene.V3;
 
 namespace BRITEVEX.Presenters.Presenter
 {
-    public abstract class PresenterBase<TView> where TView : class
+    public abstract class PresenterBase<TView> : IPresenterViewOwner where TView : class
     {
         protected PresenterBase(PresenterParameters parameters)
         {

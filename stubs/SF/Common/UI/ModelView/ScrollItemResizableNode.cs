@@ -27,7 +27,7 @@ namespace SF.Common.UI.ModelView
         /// <summary>Whether the item's scene has been initialized.</summary>
         protected bool IsSceneInitialized => _sceneObject != null && _sceneObject.IsInitialized;
 
-        protected void OnSizeChanged(object item, Monosyne.Size size)
+        public void OnSizeChanged(object item, Monosyne.Size size)
         {
             CurrentSize = size;
             SizeChanged?.Invoke(item, size);
