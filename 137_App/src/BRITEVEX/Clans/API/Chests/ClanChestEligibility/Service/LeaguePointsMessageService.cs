@@ -1,8 +1,18 @@
-// Stand-in written from the program's callers: BRITEVEX.Clans.API.Chests.ClanChestEligibility.Service.LeaguePointsMessageService is used here but not held by this program.
+// The league points messages (registered by 123's ClansArenaModule as ILeaguePointsMessageService): no file in the tree
+// hands it a message, so its events are raised by nothing here.
+using System;
+using BRITEVEX.Clans.Arena.League.Service;
+using BRITEVEX.Clans.Arena.League.Model;
 
 namespace BRITEVEX.Clans.API.Chests.ClanChestEligibility.Service
 {
-    public partial class LeaguePointsMessageService
+    public class LeaguePointsMessageService : ILeaguePointsMessageService
     {
+        public event Action<LeaguePointsMessageModel> MessagesReceived = delegate { };
+        public event Action<LeaguePointsMessageModel> MessagesWithChestAchievedReceived = delegate { };
+
+        public void Dispose()
+        {
+        }
     }
 }

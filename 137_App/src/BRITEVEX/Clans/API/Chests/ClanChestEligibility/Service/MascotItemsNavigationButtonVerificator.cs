@@ -1,8 +1,16 @@
-// Stand-in written from the program's callers: BRITEVEX.Clans.API.Chests.ClanChestEligibility.Service.MascotItemsNavigationButtonVerificator is used here but not held by this program.
+// Whether the clan navigation shows the mascot items page (registered by 123's ClansArenaModule as an
+// IClanNavigationButtonVerificator): the mascot's own state is not asked here, so the page is not offered.
+using System.Threading.Tasks;
+using BRITEVEX.Clans.Arena.Navigation;
+using BRITEVEX.Clans.Arena.Navigation.Content.Model;
+using BRITEVEX.Clans.Arena.Navigation.Content.Verificator;
 
 namespace BRITEVEX.Clans.API.Chests.ClanChestEligibility.Service
 {
-    public partial class MascotItemsNavigationButtonVerificator
+    public class MascotItemsNavigationButtonVerificator : IClanNavigationButtonVerificator
     {
+        public ClanNavigationType Type => ClanNavigationType.MascotItems;
+
+        public Task<bool> IsAvailable(ClanNavigationMainData mainData) => Task.FromResult(false);
     }
 }

@@ -1,8 +1,18 @@
-// Stand-in written from the program's callers: BRITEVEX.Clans.API.Chests.ClanChestEligibility.Service.NavigationBrowsingButtonClickActionCommand is used here but not held by this program.
+// The clan navigation's Browsing page (registered by 123's ClansArenaModule as an IClanNavigationClickActionCommand):
+// asks for the clan search (the navigation ends so its caller opens it).
+using System.Threading.Tasks;
+using BRITEVEX.Clans.Arena.Controller;
+using BRITEVEX.Clans.Arena.Navigation;
+using BRITEVEX.Clans.Arena.Navigation.Content.Command;
+using BRITEVEX.Clans.Arena.Navigation.Model;
 
 namespace BRITEVEX.Clans.API.Chests.ClanChestEligibility.Service
 {
-    public partial class NavigationBrowsingButtonClickActionCommand
+    public class NavigationBrowsingButtonClickActionCommand : IClanNavigationClickActionCommand
     {
+        public ClanNavigationType Type => ClanNavigationType.Browsing;
+
+        public Task<ClanControllerResult> Execute(NavigationClickActionModel navigationClickActionModel) =>
+            Task.FromResult(ClanControllerResult.RequestedToFind);
     }
 }
