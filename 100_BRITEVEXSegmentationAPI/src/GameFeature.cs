@@ -354,6 +354,12 @@ namespace BRITEVEX.Segmentation.API
         Piggy = 2101,
         PiggyBankDynamicBackground = 2102,
         PerksPlusPopup = 2103,
+        /// <summary>The feature offers' segments (125/FeatureOffer: the den and adventure sales, the upsell popups); their ids
+        /// are not in the tree: numbered from 2111.</summary>
+        DenSale = 2111,
+        RerolledPersonalAdventureSale = 2112,
+        SegmentUpsell1toManyPop = 2113,
+        SegmentUpsell2toManyPop = 2114,
         /// <summary>
         /// The stamp cards on the payment pages (125's StampCards): its id is not in the tree; 1791 is named to fit,
         /// where no other id is.

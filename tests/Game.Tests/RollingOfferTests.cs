@@ -29,17 +29,21 @@ namespace Game.Tests
         private readonly GameServerStandIn _server = GameServerStandIn.Start();
         private readonly TestApp _app;
         private readonly ILifetimeScope _session;
-        private readonly FeatureOfferServiceStandIn _offers;
+        private readonly FeatureOfferTriggers _offers;
 
         public RollingOfferTests()
         {
-            Directory.CreateDirectory(_root);
+            // The offer, once triggered, is shown by the feature offers with its page from the server.
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.FeatureOffer", "PaymentPageTemplate");
+            _server.Store("payment_pages/ROLLING_OFFER", "{\"cardHolders\":[" + string.Join(",", Enumerable.Range(0, 3).Select(i =>
+                "{\"positionId\":" + i + ",\"cards\":[{\"type\":\"Coins\",\"options\":[{\"optionId\":" + (11 + i) +
+                ",\"cost\":4.99,\"currencyId\":1,\"mainBenefits\":[{\"skuId\":0,\"data\":{\"amount\":1000}}]}]}]}")) + "]}");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
             _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.RollingOffer, GameFeature.StampCards })
                 .GetAwaiter().GetResult();
-            _offers = _session.Resolve<FeatureOfferServiceStandIn>();
+            _offers = new FeatureOfferTriggers(_session.Resolve<IFeatureOfferService>());
         }
 
         /// <summary>The segments the server answers from now on: the player's open options.</summary>

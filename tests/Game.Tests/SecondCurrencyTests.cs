@@ -96,8 +96,8 @@ namespace Game.Tests
             Assert.Equal(SecondCurrencySpendingResultType.Success, bought);
             Assert.Contains("page_attribute_id=77", Assert.Single(_server.RequestsTo(Purchase)).Body);
 
-            // The player runs out: the offer (its stand-in) tops the balance up by a push, and the purchase is tried again.
-            var offers = _session.Resolve<FeatureOfferServiceStandIn>();
+            // The player runs out: the offer is bought (the test's handler of it tops the balance up by a push), and the purchase is tried again.
+            var offers = new FeatureOfferTriggers(_session.Resolve<IFeatureOfferService>());
             offers.TriggerFired += async data =>
             {
                 _server.Push("messaging", "{\"id\":\"m2\",\"type\":\"ips.balance.update\",\"payload\":" +
@@ -122,13 +122,14 @@ namespace Game.Tests
             var balance = _session.Resolve<ISecondCurrencyBalanceService>();
             FeatureLogin.WaitUntil(() => balance.GetCurrencyBalance(CurrencyId.Gems) == 150);
             var viewContext = _app.Resolve<IObservableMachineViewContext>().ViewContext;
+            var offers = new FeatureOfferTriggers(_session.Resolve<IFeatureOfferService>());
 
             var result = await _app.Host.Run(() => _session.Resolve<ISecondCurrencyPaymentSystem>()
                 .BuyInViewContext(viewContext, 77, 151, 5, CurrencyId.Gems, openPaymentPageIfNotEnoughGems: false));
 
             Assert.Equal(SecondCurrencySpendingResultType.NotEnoughBalance, result);
             Assert.Empty(_server.RequestsTo(Purchase));
-            Assert.Empty(_session.Resolve<FeatureOfferServiceStandIn>().Triggered);
+            Assert.Empty(offers.Triggered);
         }
 
         [Fact]

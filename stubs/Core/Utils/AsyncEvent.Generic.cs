@@ -1,6 +1,7 @@
 // Stand-in for Core.Utils.AsyncEvent<T> (maker's framework): an event with a value whose handlers return tasks; Fire
-// runs them one after another, awaiting each.
+// runs them one after another, awaiting each; a handler that fails does not keep the value from the others.
 using System;
+using System.Runtime.ExceptionServices;
 using System.Threading.Tasks;
 
 namespace Core.Utils
@@ -14,8 +15,21 @@ namespace Core.Utils
             var handlers = Fired;
             if (handlers == null)
                 return;
+            // Every handler gets the value; the first failure is thrown once all have run.
+            Exception failure = null;
             foreach (Func<T, Task> handler in handlers.GetInvocationList())
-                await handler(value);
+            {
+                try
+                {
+                    await handler(value);
+                }
+                catch (Exception e)
+                {
+                    failure = failure ?? e;
+                }
+            }
+            if (failure != null)
+                ExceptionDispatchInfo.Capture(failure).Throw();
         }
     }
 }

@@ -40,5 +40,8 @@ namespace Monosyne.Ext
 
         public static string ToCommaSeparatedStringWithFractional(this double value) =>
             (Math.Truncate(value * 100) / 100).ToString("#,0.##", CultureInfo.InvariantCulture);
+
+        /// <summary>As ToCommaSeparatedStringWithFractional, for a text drawn struck through (the font draws the line).</summary>
+        public static string ToCommaSeparatedLineThroughStringWithFractional(this double value) => ToCommaSeparatedStringWithFractional(value);
     }
 }

@@ -34,6 +34,13 @@ namespace Monosyne.Models
 
         public Vector2D Scale { get; set; } = Vector2D.One;
 
+        /// <summary>The vertical part of Scale.</summary>
+        public float ScaleY
+        {
+            get => Scale.Y;
+            set => Scale = new Vector2D(Scale.X, value);
+        }
+
         public float Angle { get; set; }
 
         /// <summary>The angle, by the name the views set it under (radians, as Angle).</summary>

@@ -13,6 +13,6 @@ namespace PaymentPageTemplate.API
         Task<PaymentPageTemplateModel> GetPaymentPage(PaymentPageType[] pageTypes, PaymentPageType fallbackPageType = PaymentPageType.NULL);
 
         /// <summary>The page of that id, or Empty when the server has none.</summary>
-        Task<PaymentPageTemplateModel> GetPaymentPageById(int paymentPageId);
+        Task<PaymentPageTemplateModel> GetPaymentPageById(long paymentPageId);
     }
 }

@@ -46,7 +46,7 @@ namespace PaymentPageTemplate.API
             return null;
         }
 
-        public async Task<PaymentPageTemplateModel> GetPaymentPageById(int paymentPageId) =>
+        public async Task<PaymentPageTemplateModel> GetPaymentPageById(long paymentPageId) =>
             await Read($"payment_pages/by_id/{paymentPageId}") ?? PaymentPageTemplateModel.Empty;
 
         private Task<PaymentPageTemplateModel> Read(PaymentPageType kind) => Read($"payment_pages/{kind}");

@@ -34,7 +34,7 @@
 
                 if (benefitModels.IsNullOrEmpty() == false)
                 {
-                    if (benefitModels.Any(b => b.SkuId == 200054))
+                    if (benefitModels.Any(b => (long)b.SkuId == 200054))
                     {
                         _eventBusPublisher.PublishSimple("BRITEVEX.CasinoGuard", "JarBought");
                     }

@@ -6,6 +6,7 @@
     using BRITEVEX.FeatureOffer.Model;
     using BRITEVEX.Payments.API;
     using BRITEVEX.Payments.API.Contracts.Service;
+    using BRITEVEX.Payments.API.Model;
     using BRITEVEX.Payments.API.Model.Result;
     using PaymentPageTemplate.API.Model;
     using SF.Common.Controllers.Infra;

@@ -6,6 +6,7 @@ namespace BRITEVEX.FeatureOffer.Enum {
         Unknown,
         Small,
         Medium,
-        Large
+        Large,
+        Hidden
     }
 }

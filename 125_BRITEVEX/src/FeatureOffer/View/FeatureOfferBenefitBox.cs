@@ -8,6 +8,7 @@ using Monosyne.Scene.V3.Widgets;
 using PaymentPageTemplate.API.Model;
 using PaymentPageTemplate.API.Model.Benefits;
 using PaymentPageTemplate.API.View.Benefits;
+using PaymentPageTemplate.View.Benefits;
 using SF.Common.Model;
 using IPaymentPageTemplateBenefitsView = PaymentPageTemplate.API.View.Benefits.IPaymentPageTemplateBenefitsView;
 

@@ -65,7 +65,7 @@ namespace BRITEVEX.FeatureOffer.View
         public ContainerNode ExtraBenefitsContainer => _extraBenefitsBox;
 
         public IShowingBehavior<AbstractNode> ShowingBehavior =>
-            ViewContext<AbstractNode>.ShowingBehaviors.SnapshotBackShowingBehavior();
+            SF.Common.UI.ViewContext.ShowingBehaviors<AbstractNode>.SnapshotBackShowingBehavior();
         
         public FeatureOfferBuyPopup(ContainerNode node, IHierarchicContentManager contentManager) : base(node, contentManager)
         {

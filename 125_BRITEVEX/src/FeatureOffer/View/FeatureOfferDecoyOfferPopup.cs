@@ -75,7 +75,7 @@ namespace BRITEVEX.FeatureOffer.View
 
     public IShowingBehavior<AbstractNode> ShowingBehavior
     {
-      get { return ViewContext.ShowingBehaviors<AbstractNode>.SnapshotBackShowingBehavior(); }
+      get { return SF.Common.UI.ViewContext.ShowingBehaviors<AbstractNode>.SnapshotBackShowingBehavior(); }
     }
 
     public FeatureOfferDecoyOfferPopup(ContainerNode node, IHierarchicContentManager contentManager) :

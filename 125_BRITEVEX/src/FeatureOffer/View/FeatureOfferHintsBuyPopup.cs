@@ -108,7 +108,7 @@ namespace BRITEVEX.FeatureOffer.View
         public ContainerNode ExtraBenefitsContainer => _extraBenefitsBox;
 
         public IShowingBehavior<AbstractNode> ShowingBehavior
-            => ViewContext.ShowingBehaviors<AbstractNode>.SnapshotBackShowingBehavior();
+            => SF.Common.UI.ViewContext.ShowingBehaviors<AbstractNode>.SnapshotBackShowingBehavior();
 
         public void SetDefaultBackground()
         {

@@ -22,7 +22,7 @@ namespace BRITEVEX.FeatureOffer.View
     /// This class has no popup of its own. It collects benefit amounts through the indication
     /// interface and uses them to choose and fill the payment result popups.
     /// </summary>
-    public class FeatureOfferPurchaseResultPopups : IFeatureOfferBenefitIndicationHolderView
+    public partial class FeatureOfferPurchaseResultPopups : IFeatureOfferBenefitIndicationHolderView
     {
         private static readonly Logger Log = LogManager.Default.GetLogger(nameof(FeatureOfferPurchaseResultPopups));
 

@@ -386,7 +386,7 @@ namespace BRITEVEX.FeatureOffer.View
         /// </summary>
         public IShowingBehavior<AbstractNode> ShowingBehavior
         {
-            get { return ViewContext.ShowingBehaviors<AbstractNode>.SnapshotBackShowingBehavior(); }
+            get { return SF.Common.UI.ViewContext.ShowingBehaviors<AbstractNode>.SnapshotBackShowingBehavior(); }
         }
 
         /// <summary>

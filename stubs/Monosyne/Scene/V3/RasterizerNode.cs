@@ -4,6 +4,9 @@ namespace Monosyne.Scene.V3
 {
     public class RasterizerNode : ContainerNode
     {
+        /// <summary>Whether the node keeps touches from the nodes under it.</summary>
+        public bool BlockEvents { get; set; }
+
         public RasterizerNode(Game game) : base(game)
         {
         }

@@ -11,5 +11,10 @@ namespace PaymentPageTemplate.API.Model
 
         [JsonProperty("cards")]
         public PaymentPageTemplateCardModel[] Cards { get; set; } = new PaymentPageTemplateCardModel[0];
+
+        /// <summary>The card that offers the option, or Empty.</summary>
+        public PaymentPageTemplateCardModel GetCardByOptionId(int optionId) =>
+            System.Linq.Enumerable.FirstOrDefault(Cards, c => System.Linq.Enumerable.Any(c.Options, o => o.OptionId == optionId))
+            ?? PaymentPageTemplateCardModel.Empty;
     }
 }

@@ -16,5 +16,12 @@ namespace PaymentPageTemplate.API.Model
 
         [JsonProperty("benefits")]
         public PaymentPageTemplateBenefitModel[] Benefits { get; set; } = new PaymentPageTemplateBenefitModel[0];
+
+        /// <summary>No card (a lookup that found none).</summary>
+        public static readonly PaymentPageTemplateCardModel Empty = new PaymentPageTemplateCardModel();
+
+        /// <summary>The card's benefits shown in the given place.</summary>
+        public PaymentPageTemplateBenefitModel[] GetBenefitsByItemType(PaymentPageTemplateBenefitType itemType) =>
+            System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Where(Benefits, b => b.ItemType == itemType));
     }
 }

@@ -11,6 +11,18 @@ namespace PaymentPageTemplate.API.Model
         /// <summary>No page (callers compare with it).</summary>
         public static readonly PaymentPageTemplateModel Empty = new PaymentPageTemplateModel();
 
+        public PaymentPageTemplateModel()
+        {
+        }
+
+        /// <summary>A page of the given card holders, with its look and opening position.</summary>
+        public PaymentPageTemplateModel(PaymentPageTemplateCardHolderModel[] cardHolders, PaymentPageTemplateDynamicUiModel dynamicUi, int comfortZonePosition)
+        {
+            CardHolders = cardHolders;
+            DynamicUi = dynamicUi;
+            ComfortZonePosition = comfortZonePosition;
+        }
+
         [JsonProperty("options")]
         public List<PaymentPageTemplateOptionModel> Options { get; set; } = new List<PaymentPageTemplateOptionModel>();
 
@@ -28,5 +40,10 @@ namespace PaymentPageTemplate.API.Model
 
         [JsonIgnore]
         public PaymentPageTemplateOptionModel FirstPaymentOption => Options?.FirstOrDefault();
+
+        /// <summary>The page id of the page's first option (its first card's, or its first listed option's); 0 when it has none.</summary>
+        [JsonIgnore]
+        public int FirstPaymentPageId =>
+            (CardHolders?.SelectMany(h => h.Cards).SelectMany(c => c.Options).FirstOrDefault() ?? FirstPaymentOption)?.PaymentPageId ?? 0;
     }
 }

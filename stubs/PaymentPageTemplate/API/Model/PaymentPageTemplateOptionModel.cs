@@ -43,7 +43,18 @@ namespace PaymentPageTemplate.API.Model
         public System.Collections.Generic.Dictionary<BRITEVEX.Payments.API.Model.CurrencyId, OptionalPrice> OptionalPrices { get; set; } =
             new System.Collections.Generic.Dictionary<BRITEVEX.Payments.API.Model.CurrencyId, OptionalPrice>();
 
-        public System.Collections.Generic.IEnumerable<T> GetMainBenefits<T>() where T : class =>
-            System.Linq.Enumerable.Where(System.Linq.Enumerable.Select(MainBenefits, b => b.GetBenefitData<T>()), d => d != null);
+        /// <summary>No option (a lookup that found none).</summary>
+        public static readonly PaymentPageTemplateOptionModel Empty = new PaymentPageTemplateOptionModel();
+
+        /// <summary>Whether the option has a price in the second currency (gems).</summary>
+        [JsonIgnore]
+        public bool CanBePurchasedWithSecondCurrency => OptionalPrices.ContainsKey(BRITEVEX.Payments.API.Model.CurrencyId.SecondCurrency);
+
+        /// <summary>Whether the option has a price in the bonus currency (SlotoBucks) for checkout.</summary>
+        [JsonIgnore]
+        public bool CanBePurchaseWithSlotoBucks => OptionalPrices.ContainsKey(BRITEVEX.Payments.API.Model.CurrencyId.Bonus);
+
+        public T[] GetMainBenefits<T>() where T : class =>
+            System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Where(System.Linq.Enumerable.Select(MainBenefits, b => b.GetBenefitData<T>()), d => d != null));
     }
 }

@@ -111,6 +111,17 @@ namespace SF.Common.Model
         Mgap,
         MgapExtra,
         BoosterShot,
-        MegaBonanzaMode
+        MegaBonanzaMode,
+        /// <summary>The SKUs as 125's feature offers name them.</summary>
+        COINS = Coins,
+        SecondCurrency = SECOND_CURRENCY,
+        _SecondsCurrency = SECOND_CURRENCY,
+        SLOTO_CARDS = SlotoCards,
+        SLOTO_CLUB = SlotoClubPoints,
+        SlotoClubPack = SlotoClubPoints,
+        EXTRA_PICKS = ExtraPick,
+        /// <summary>Hints and doors tickets (125's feature offers); their numbers are not in the tree.</summary>
+        HINTS = 300001,
+        DOORS_TICKETS
     }
 }

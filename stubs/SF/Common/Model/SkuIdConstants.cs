@@ -15,5 +15,8 @@ namespace SF.Common.Model
 
         /// <summary>The choose-your-promo poll.</summary>
         public const SkuId BoardPollsPopup = SkuId.ChooseYourPromo;
+
+        /// <summary>The second currency (gems).</summary>
+        public const SkuId SecondCurrency = SkuId.SECOND_CURRENCY;
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for the framework's semaphore helpers (SF.Common.Semaphore): runs the work while holding the semaphore, so
 // callers run it one after another.
 using System;
+using System.Threading;
 using System.Threading.Tasks;
 using Nito.AsyncEx;
 
@@ -12,6 +13,13 @@ namespace SF.Common.Semaphore
         {
             using (await semaphore.LockAsync())
                 return await work();
+        }
+
+        /// <summary>Runs the work once the semaphore is free; a cancelled wait does not run it.</summary>
+        public static async Task ExecuteConcurrently(this AsyncSemaphore semaphore, Func<Task> work, CancellationToken cancellationToken)
+        {
+            using (await semaphore.LockAsync(cancellationToken))
+                await work();
         }
     }
 }

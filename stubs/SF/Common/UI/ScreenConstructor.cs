@@ -135,6 +135,10 @@ namespace SF.Common.UI
         Main,
         Modal,
         NoOverride,
-        UiManager
+        UiManager,
+        GameObjectResource,
+        ScreenPopup,
+        AssetDependentOrNamed,
+        SceneConstructor
     }
 }

@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 using BRITEVEX.Presenters.Presenter;
 using PaymentPageTemplate.API.Model;
 using PaymentPageTemplate.API.Model.Benefits;
+using BRITEVEX.Shared.Benefits;
 using BRITEVEX.FeatureOffer.API;
 using BRITEVEX.FeatureOffer.Interfaces;
 using BRITEVEX.FeatureOffer.Model;

@@ -10,5 +10,8 @@ namespace BRITEVEX.DynamicAssets.API
     {
         /// <summary>Done whatever was loaded: the view keeps its own art for what is missing.</summary>
         public static readonly Func<int, int, bool> Optional = (requested, loaded) => true;
+
+        /// <summary>Done when at least one asset was loaded.</summary>
+        public static readonly Func<int, int, bool> AtLeastOne = (requested, loaded) => loaded > 0;
     }
 }

@@ -7,9 +7,9 @@ namespace BRITEVEX.DynamicAssets.API
 {
     public interface IDynamicAssetsCustomizationCommand
     {
-        Task<bool> CustomizeAsMedia(string assetId, string[] assets, ICustomizableViewItem view, Func<int, int, bool> strategy, CancellationToken token);
+        Task<bool> CustomizeAsMedia(string assetId, string[] assets, ICustomizableViewItem view, Func<int, int, bool> strategy, CancellationToken stopToken);
 
-        Task<bool> CustomizeAsTexts(string assetId, string[] assets, ICustomizableViewItem view, Func<int, int, bool> strategy, CancellationToken token);
+        Task<bool> CustomizeAsTexts(string assetId, string[] assets, ICustomizableViewItem view, Func<int, int, bool> strategy, CancellationToken stopToken);
 
         Task<bool> CustomizeManyAsMedia(string[] assetIds, string[] assets, ICustomizableViewItem[] views, Func<int, int, bool> strategy, CancellationToken token);
 

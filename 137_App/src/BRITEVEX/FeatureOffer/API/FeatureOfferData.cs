@@ -8,7 +8,10 @@ namespace BRITEVEX.FeatureOffer.API
         public FeatureOfferTrigger Trigger { get; }
         public FeatureOfferType Type { get; }
         public FeatureOfferDisplayType DisplayType { get; }
-        public long TransactionSourceId { get; }
+        /// <summary>The purchase source the offer reports (a TransactionSourceType; -1: the offer type's own).</summary>
+        public long TransactionSourceType { get; }
+        /// <summary>The server's id of the offer, sent with its transaction ("" where the trigger gives none).</summary>
+        public string OfferId { get; } = "";
         /// <summary>The offer's payment page, for an offer that names its page (-1: the page of its type).</summary>
         public long PaymentPageId { get; } = -1;
         /// <summary>The text the trigger gives with the offer ("" where it gives none).</summary>
@@ -20,7 +23,7 @@ namespace BRITEVEX.FeatureOffer.API
             Trigger = trigger;
             Type = type;
             DisplayType = displayTrigger;
-            TransactionSourceId = transactionSourceId;
+            TransactionSourceType = transactionSourceId;
         }
 
         public FeatureOfferData(FeatureOfferTrigger trigger, FeatureOfferType type, long paymentPageId,

@@ -5,6 +5,10 @@ namespace BRITEVEX.FeatureOffer.API
         Default,
         Undefined,
         Rolling,
-        Regular
+        Regular,
+        Immediate,
+        Priority,
+        Single,
+        Unknown
     }
 }

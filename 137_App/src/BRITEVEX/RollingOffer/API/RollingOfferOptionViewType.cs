@@ -5,6 +5,13 @@ namespace BRITEVEX.RollingOffer.API
     {
         Disabled,
         Ready,
-        Locked
+        Locked,
+        /// <summary>As the feature offer's rolling popup names them: a card bought before (collected), the card to buy now
+        /// (its buy button up).</summary>
+        Collected = Disabled,
+        UpDisabled = Ready,
+        Claimed = 3,
+        DisDisabled,
+        Future
     }
 }

@@ -15,10 +15,14 @@ namespace BRITEVEX.Payments.API.Model
         PurchaseOrVerifyFailed,
         UnknownByNetwork,
         HandleManually,
+        CheckFailed,
+        RestrictedForPayments,
+        UserDeclined,
+        UserPending,
         Purchased = Success,
         Paid = Success,
         Completed = Success,
         Complete = Success,
-        OK = Success,
+        OK = Success
     }
 }

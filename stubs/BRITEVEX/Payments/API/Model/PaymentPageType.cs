@@ -79,6 +79,25 @@ namespace BRITEVEX.Payments.API.Model
         GemBundle,
         Slot,
         TimeWellRefueling,
-        TimeWellRefuelingMain
+        TimeWellRefuelingMain,
+        /// <summary>The feature offers' pages (125/FeatureOffer).</summary>
+        ADVENTURE_SALE,
+        Blast_Offer_Popup,
+        DEN_SALE,
+        Decoy_Offer_Purchase_Popup,
+        HINT,
+        Hints_Offer_Popup,
+        Local_Doors,
+        NONE,
+        RESOURCES_OFFER,
+        ROLLING_OFFER,
+        Rolling_Offer_Popup,
+        SALE,
+        SHINY_DECOY_OFFER,
+        Second_Currency_Max_Card_Offer_Popup,
+        Second_Currency_Offer_Popup,
+        Timed_Quantitative_Offer_Popup,
+        ZERO_DOLLAR_OFFER,
+        Invalid
     }
 }

@@ -8,5 +8,16 @@ namespace BRITEVEX.Payments.API.Model
         PaymentPage,
         PayPiggy,
         SecondCurrencyPackage,
+        /// <summary>The feature offers' payments (125/FeatureOffer).</summary>
+        DoorTicketsOffer,
+        ExtraPicksOffer,
+        HintOffer,
+        Local_Blast_Offer,
+        Local_Decoy,
+        Local_Doors,
+        Local_Hint_Offer,
+        Local_Second_Currency_Max_Cards,
+        Local_Second_Currency_Offer,
+        Local_Specials
     }
 }

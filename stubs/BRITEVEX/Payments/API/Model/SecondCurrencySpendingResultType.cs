@@ -14,6 +14,8 @@ namespace BRITEVEX.Payments.API.Model
         GeneralError,
         Error,
         AcquireMoreCurrencyAndRetry,
+        /// <summary>The currency was taken but the purchase did not complete (125/FeatureOffer refreshes the balance).</summary>
+        Spent,
         Successful = Success,
         InsufficientFunds = NotEnoughBalance,
         NotEnoughPlayerBalance = NotEnoughBalance

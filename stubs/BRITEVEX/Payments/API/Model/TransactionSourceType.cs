@@ -72,6 +72,18 @@ namespace BRITEVEX.Payments.API.Model
         IslandsStore,
         /// <summary>A clan mascot item bought with second currency (041).</summary>
         ClanMascot2AdPassPropBuy,
-        SlotoStore
+        SlotoStore,
+        /// <summary>The feature offers' purchases (125/FeatureOffer).</summary>
+        Payment_Blast_Offer,
+        Payment_Decoy_Offer,
+        Payment_Double_Offer,
+        Payment_Hint_Offer,
+        Payment_Local_Doors,
+        Payment_Rolling_Offer,
+        Payment_Second_Currency_Max_Cards,
+        Payment_Second_Currency_Offer,
+        Payment_Timed_Quantitative_Offer,
+        SlotosaurusBenefit,
+        Unknown
     }
 }

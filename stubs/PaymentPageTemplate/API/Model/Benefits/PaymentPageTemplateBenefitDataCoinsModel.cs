@@ -4,19 +4,7 @@ using Newtonsoft.Json;
 
 namespace PaymentPageTemplate.API.Model.Benefits
 {
-    public class PaymentPageTemplateBenefitDataCoinsModel
+    public class PaymentPageTemplateBenefitDataCoinsModel : PaymentPageTemplateBenefitDataAmountBase
     {
-        [JsonProperty("amount")]
-        public long Amount { get; set; }
-
-        [JsonProperty("wasAmount")]
-        public long WasAmount { get; set; }
-
-        [JsonProperty("discountPercentage")]
-        public double DiscountPercentage { get; set; }
-
-        /// <summary>Whether the coins are on sale.</summary>
-        [JsonIgnore]
-        public bool HasDiscount => DiscountPercentage > 0;
     }
 }

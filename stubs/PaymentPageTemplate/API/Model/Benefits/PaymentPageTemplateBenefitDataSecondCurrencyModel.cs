@@ -4,9 +4,7 @@ using Newtonsoft.Json;
 
 namespace PaymentPageTemplate.API.Model.Benefits
 {
-    public class PaymentPageTemplateBenefitDataSecondCurrencyModel
+    public class PaymentPageTemplateBenefitDataSecondCurrencyModel : PaymentPageTemplateBenefitDataAmountBase
     {
-        [JsonProperty("amount")]
-        public long Amount { get; set; }
     }
 }

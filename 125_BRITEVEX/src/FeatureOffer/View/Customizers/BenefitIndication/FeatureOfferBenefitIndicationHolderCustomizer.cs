@@ -2,6 +2,7 @@ namespace BRITEVEX.FeatureOffer.View.Customizers.BenefitIndication {
   using System.Collections.Generic;
   using System.Linq;
   using PaymentPageTemplate.API.Model.Benefits;
+  using BRITEVEX.Shared.Benefits;
   using SF.Common.Model;
   using SF.Common.Utils;
   using XLog;

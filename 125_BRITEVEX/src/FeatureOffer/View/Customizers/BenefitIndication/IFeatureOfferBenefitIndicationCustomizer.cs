@@ -1,4 +1,5 @@
 using PaymentPageTemplate.API.Model.Benefits;
+using BRITEVEX.Shared.Benefits;
 using SF.Common.Model;
 
 namespace BRITEVEX.FeatureOffer.View.Customizers.BenefitIndication {

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using PaymentPageTemplate.API.Model.Benefits;
+using BRITEVEX.Shared.Benefits;
 
 namespace BRITEVEX.FeatureOffer.View.Customizers.BenefitIndication {
     /// <summary>

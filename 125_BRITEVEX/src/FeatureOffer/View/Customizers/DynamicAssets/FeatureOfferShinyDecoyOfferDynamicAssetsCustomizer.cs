@@ -1,13 +1,9 @@
 namespace BRITEVEX.FeatureOffer.View.Customizers.DynamicAssets {
   using JetBrains.Annotations;
-  using SF.DenPopup.Views;
   using BRITEVEX.AutofacExtensions.Factories;
-  using BRITEVEX.Core;
-  using SM.DenPopup.Api;
   using BRITEVEX.DynamicAssets.API;
   using BRITEVEX.FeatureOffer.API;
   using BRITEVEX.FeatureOffer.Interfaces;
-  using BRITEVEX.FeatureOffer.View.Interfaces;
 
   /// <summary>
   /// Shiny decoy offers reuse the decoy customizer and change only the offer type they are

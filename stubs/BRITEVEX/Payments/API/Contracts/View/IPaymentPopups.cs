@@ -20,6 +20,13 @@ namespace BRITEVEX.Payments.API.Contracts.View
             IViewContext lockedContext, bool isPurchasedWithPromo, bool purchaseWithStampCard, long extraPicks, long doorsExtraTickets,
             double slotoBucks, bool withCoinsAnimation);
 
+        /// <summary>The coins bought (with what came with them), over the controller's screen (125's feature offers).</summary>
+        Task ShowSuccessPopup(IControllerBase controller, double purchasedAmount, double cost, long srPoints, double clubPoints, long hintsOffer,
+            long extraPicksPoints = 0, long doorsTicketsAmount = 0, double slotoBucksAmount = 0, bool forceShowSlotoBucks = false);
+
+        /// <summary>A purchase with no coins or gems as its main benefit (what came with it), in the parameters' view context.</summary>
+        Task ShowSuccessPopupWithoutMainBenefit(Controller.PaymentSuccessPopupParameters parameters);
+
         /// <summary>The coins bought, with the drinks-on-us bonus that follows.</summary>
         Task ShowSuccessPopupWithDrinkOnUs(IControllerBase controller, double purchasedAmount, double cost, long srPoints, double clubPoints,
             double slotoBucks, IViewContext lockedContext, bool purchaseWithStampCard);
@@ -33,6 +40,10 @@ namespace BRITEVEX.Payments.API.Contracts.View
             int hintsOffer, double slotoBucks, IViewContext lockedContext, bool isPurchasedWithPromo, bool purchaseWithStampCard, long extraPicks,
             long doorsExtraTickets);
     
+        /// <summary>The gems bought, over the controller's screen (125's feature offers).</summary>
+        Task ShowSuccessSecondCurrencyPopup(IControllerBase controller, double purchasedAmount, double cost, long srPoints, double clubPoints,
+            long hintsOffer, double slotoBucks, long extraPicksPoints = 0, long doorsTicketsAmount = 0);
+
         /// <summary>The store does not allow purchases here (in the view context given, else the controller's).</summary>
         Task ShowPaymentsRestrictedPopup(IControllerBase controller, IViewContext viewContext = null);
 

@@ -43,6 +43,17 @@ namespace BRITEVEX.Payments.API.Contracts.View
             double slotoBucks, bool withCoinsAnimation) =>
             ShowSuccess(lockedContext, string.Format(AppResources.Payments_line_CoinsAdded, Amount(purchasedAmount)));
 
+        public Task ShowSuccessPopup(IControllerBase controller, double purchasedAmount, double cost, long srPoints, double clubPoints, long hintsOffer,
+            long extraPicksPoints = 0, long doorsTicketsAmount = 0, double slotoBucksAmount = 0, bool forceShowSlotoBucks = false) =>
+            ShowSuccess(((ControllerBase)controller).ViewContext, string.Format(AppResources.Payments_line_CoinsAdded, Amount(purchasedAmount)));
+
+        public Task ShowSuccessPopupWithoutMainBenefit(Controller.PaymentSuccessPopupParameters parameters) =>
+            ShowSuccess(parameters.ViewContext ?? ((ControllerBase)parameters.Controller).ViewContext, string.Empty);
+
+        public Task ShowSuccessSecondCurrencyPopup(IControllerBase controller, double purchasedAmount, double cost, long srPoints, double clubPoints,
+            long hintsOffer, double slotoBucks, long extraPicksPoints = 0, long doorsTicketsAmount = 0) =>
+            ShowSuccess(((ControllerBase)controller).ViewContext, string.Format(AppResources.Payments_line_GemsAdded, Amount(purchasedAmount)));
+
         public Task ShowSuccessPopupWithDrinkOnUs(IControllerBase controller, double purchasedAmount, double cost, long srPoints, double clubPoints,
             double slotoBucks, IViewContext lockedContext, bool purchaseWithStampCard) =>
             ShowSuccess(lockedContext, string.Format(AppResources.Payments_line_CoinsAdded, Amount(purchasedAmount)));
@@ -80,6 +91,7 @@ namespace BRITEVEX.Payments.API.Contracts.View
         public void Register(ContainerBuilder builder)
         {
             builder.RegisterType<PaymentPopups>().As<IPaymentPopups>();
+            builder.RegisterType<Controller.PaymentSuccessPopupParametersBuilder>().As<Controller.IPaymentSuccessPopupParametersBuilder>();
         }
     }
 }
