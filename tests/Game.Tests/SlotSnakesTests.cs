@@ -11,6 +11,7 @@ using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.SlotSnakes.Board.View.Board;
 using BRITEVEX.SlotSnakes.Board.View.Connectors;
 using BRITEVEX.SlotSnakes.Dice.View;
+using BRITEVEX.SlotSnakes.DiceTimer.View;
 using BRITEVEX.SlotSnakes.Rewards.View;
 using EventBus;
 using EventBus.Extensions;
@@ -90,23 +91,23 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => Find("SlotSnakeMainController") == null);
         }
 
-        [Fact]
-        public async Task InTheSlotARollWalksThePawnUpALadderToAPrizeCellWhoseCoinsArePaid()
+        /// <summary>
+        /// The player in the room's event joins the slot 42: the event's board is given, and the slot's screen, with the
+        /// places of the board, the dice and the timer, is ready.
+        /// </summary>
+        private async Task<BlockingCollection<string>> EnterTheSlot()
         {
             _session = await FeatureLogin.LogIn(_app, _server);
             FeatureLogin.WaitUntil(() => Find("SlotSnakeModuleRootController") != null);
             var bus = _app.Resolve<IEventBusService>();
-            var balance = _session.Resolve<IBalanceProvider>().Balance;
             var events = new BlockingCollection<string>();
             _app.Host.Run(() =>
             {
-                // The slot's screen, with the places of the board and the dice.
                 foreach (var holder in new[] { "holder_board", "holder_dice", "holder_diceShadow", "holder_timer" })
                     Slot().AddChild(new ContainerNode(Slot().Game) { Id = holder });
                 foreach (var name in new[] { "BoardReady", "SlotSnakeConnectorWasUsed", "SlotSnakeQMarkRewardCollected" })
                     bus.SubscribeSimple("BRITEVEX.SlotSnakes", name, () => events.Add(name));
                 bus.Subscribe<bool>("BRITEVEX.SlotSnakes", "BoardIdleActivitiesFinished", _ => events.Add("BoardIdleActivitiesFinished"));
-                balance.SetRealBalance(1000);
                 bus.Publish("BRITEVEX.SlotSnakes", "SlotSnakeBoardStateOnJoinUpdated", Board());
             });
             Assert.True(events.TryTake(out var ready, TimeSpan.FromSeconds(10)));
@@ -114,6 +115,16 @@ namespace Game.Tests
 
             _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:SlotActivities", "SlotReady", 42));
             Shown<SlotSnakeBoardView>(Slot());
+            return events;
+        }
+
+        [Fact]
+        public async Task InTheSlotARollWalksThePawnUpALadderToAPrizeCellWhoseCoinsArePaid()
+        {
+            var events = await EnterTheSlot();
+            var bus = _app.Resolve<IEventBusService>();
+            var balance = _session.Resolve<IBalanceProvider>().Balance;
+            _app.Host.Run(() => balance.SetRealBalance(1000));
             var dice = Shown<SlotSnakeDicesView>(Slot());
             Shown<SlotSnakeDicesShadowView>(Slot());
 
@@ -141,6 +152,63 @@ namespace Game.Tests
                 seen.Add(e);
             Assert.Equal(new[] { "SlotSnakeConnectorWasUsed", "SlotSnakeQMarkRewardCollected", "BoardIdleActivitiesFinished" }, seen);
             Assert.Equal(6000, balance.RealBalance);
+        }
+
+        [Fact]
+        public async Task APrizeCellOfFreeSpinsStartsThemOnTheirRouteOnceThePlayerTakesThem()
+        {
+            await EnterTheSlot();
+            var bus = _app.Resolve<IEventBusService>();
+            Shown<SlotSnakeDicesShadowView>(Slot());
+            var slot = new BlockingCollection<(string, object)>();
+            _app.Host.Run(() =>
+            {
+                bus.Subscribe<string>("InternalSlot", "SetMaasRoute", route => slot.Add(("route", route)));
+                bus.Subscribe<IDictionary<string, object>>("BRITEVEX.Machines", "RewardFreeSpin", reward => slot.Add(("spins", reward)));
+            });
+
+            _server.Push("messaging", "{\"id\":\"c2\",\"type\":\"chips.collecting.update.SnakesLadders\",\"payload\":{\"poolRewards\":[{\"id\":\"snl_qmark_free_spins\"," +
+                "\"amount\":\"{\\\"freeSpinsAmount\\\":10,\\\"freeSpinsType\\\":\\\"highOnly\\\",\\\"betValue\\\":5000,\\\"routeId\\\":\\\"freeSpin/mode2\\\"}\"}]}}");
+            _app.Host.Run(() =>
+            {
+                bus.Publish<IDictionary<string, object>>("BRITEVEX.SlotSnakes", "SlotSnakeBoardRewarded", new Dictionary<string, object> { ["type"] = "QMARK_FS", ["questionMark"] = Mark(12, 1) });
+                bus.Publish<IDictionary<string, object>>("BRITEVEX.SlotSnakes", "SlotSnakePinPositionUpdated", new Dictionary<string, object>
+                {
+                    ["previousPinPosition"] = 3, ["newPinPosition"] = 8, ["connector"] = Ladder(), ["questionMarks"] = new IDictionary<string, object>[0]
+                });
+                bus.Publish<IDictionary<string, object>>("BRITEVEX.SlotSnakes", "SlotSnakeDicesUpdated", new Dictionary<string, object> { ["firstDiceResult"] = 2, ["secondDiceResult"] = 3, ["total"] = 5 });
+            });
+
+            var prize = Shown<SlotSnakeRewardFSHighPayingView>(Screen());
+            Assert.False(slot.TryTake(out _, TimeSpan.FromMilliseconds(300)));
+            _app.Host.Run(() => prize.OkBtn.Tap());
+
+            Assert.True(slot.TryTake(out var route, TimeSpan.FromSeconds(10)));
+            Assert.True(slot.TryTake(out var spins, TimeSpan.FromSeconds(10)));
+            Assert.Equal(("route", "freeSpin/mode2"), (route.Item1, (string)route.Item2));
+            var reward = (IDictionary<string, object>)spins.Item2;
+            Assert.Equal((10, 5000d, 2), ((int)reward["Count"], (double)reward["TotalBetValue"], (int)reward["ModeId"]));
+        }
+
+        [Fact]
+        public async Task TheTimerCountsDownToTheRoomsNextRoll()
+        {
+            await EnterTheSlot();
+            var bus = _app.Resolve<IEventBusService>();
+            var timer = Shown<SlotSnakeTimerView>(Slot());
+            string Time() => _app.Host.Run(() => timer._txt_timer.TextRenderer.Text);
+
+            _app.Host.Run(() => bus.Publish<IDictionary<string, object>>("BRITEVEX.SlotSnakes", "SlotSnakeDicesTimeUpdated",
+                new Dictionary<string, object> { ["timeToRollInSec"] = 90 }));
+
+            FeatureLogin.WaitUntil(() => Time() == "01:29" || Time() == "01:30");
+            // Asked whether it is ready, the shown timer says so.
+            var ready = false;
+            using (_app.Host.Run(() => bus.SubscribeSimple("BRITEVEX.SlotSnakes", "TimerReady", () => ready = true)))
+            {
+                _app.Host.Run(() => bus.PublishSimple("BRITEVEX.SlotSnakes", "CheckTimerReady"));
+                FeatureLogin.WaitUntil(() => ready);
+            }
         }
 
         public void Dispose()

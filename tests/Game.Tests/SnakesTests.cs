@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Autofac;
 using BRITEVEX.BoardGame.View;
+using BRITEVEX.CommonViews.Popups;
 using BRITEVEX.CoinsFlyAnimation.Api.Settings;
 using BRITEVEX.Contracts.Session;
 using BRITEVEX.Games.API.GameIcon;
@@ -14,6 +16,7 @@ using BRITEVEX.Snakes.Contracts;
 using BRITEVEX.Snakes.Prizes.UI;
 using BRITEVEX.Snakes.View;
 using BRITEVEX.Snakes.View.Map;
+using BRITEVEX.Wall.API.WallTrade;
 using DynamicConfig;
 using EventBus;
 using EventBus.Events.Data;
@@ -22,6 +25,7 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Newtonsoft.Json.Linq;
 using Server;
+using SF.Common.Controllers.Infra;
 using SF.Common.UI;
 using SF.Common.View;
 using Xunit;
@@ -196,6 +200,22 @@ namespace Game.Tests
             Assert.Equal("90,000", Text(_app.Host.Run(() => FeatureLogin.Find<RenderTargetNode>(map, "Amount")), "AmountTxt"));
             Tap(map, "InfoButton");
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ContainerNode>(((ViewContext)Orchestrator.RootViewContext).View, "InAppVideoPopup")) != null);
+        }
+
+        [Fact(Skip = "The clan wall's ask service (IWallTradeAskService, 132's WallTradeAskService) is registered by no module in main: it comes with 132 (clans2)")]
+        public void A_dice_roll_asked_of_the_clan_by_a_player_in_no_clan_shows_the_error_popup()
+        {
+            Directory.CreateDirectory(Path.Combine(_root, "Popups/GenericError"));
+            File.WriteAllText(Path.Combine(_root, "Popups/GenericError/sceneGenericErrorPopup.object"), "");
+            StoreChallenge();
+            LogIn();
+            // The clan wall's ask button of the Snakes trade, as the wall finds it among the features' ask commands.
+            var ask = _session.Resolve<IEnumerable<IOpenWallFeatureAskScreenCommand>>().Single(c => c.Feature == GameFeature.snl);
+            var controller = (ControllerBase)_app.Host.Run(() => _app.Resolve<ModulesOrchestrator>().GetByTag("SnakePanelActivationController"));
+
+            _app.Host.Run(() => ask.Execute(null, controller, Orchestrator.RootViewContext));
+
+            Shown<GenericErrorPopup>();
         }
 
         public void Dispose()
