@@ -10,6 +10,7 @@ using BRITEVEX.Games.API.Games;
 using BRITEVEX.Games.API.Model;
 using BRITEVEX.LeftSideBar;
 using BRITEVEX.Orchestrator.Registration;
+using BRITEVEX.PlayerProfile.API;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.Trophies.Common.Storage;
 using BRITEVEX.Trophies.MainPanel.View;
@@ -19,6 +20,7 @@ using BRITEVEX.Widgets.View.Machines;
 using EventBus;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
+using SF.Common.UI.EventFilter;
 using SF.Common.View.Communication;
 using DynamicConfig;
 using BRITEVEX.EventBusExtensions.Commands;
@@ -114,6 +116,35 @@ namespace Game.Tests
                 FeatureLogin.WaitUntil(() => _app.Host.Run(() =>
                     _app.Resolve<IModulesOrchestrator>().RootViewContext.View.FindByType<TrophiesMainPanelView>().Any()));
                 Assert.Single(_server.RequestsTo("trophies/regular/state/42"));
+            }
+        }
+
+        [Fact]
+        public void The_panels_medals_button_opens_the_players_profile_on_its_trophies_page()
+        {
+            _server.Store("trophies/regular/state/42", "{\"group\":\"ACE1\",\"status\":\"active\",\"total\":60,\"earned\":23," +
+                "\"trophies\":[{\"index\":0,\"type\":\"BRONZE\",\"state\":\"red\",\"progress\":0}]}");
+            using (LogIn())
+            {
+                var opened = new BlockingCollection<PlayerProfileContext>();
+                using (_app.Host.Run(() => _app.Resolve<IEventBusService>().Subscribe<PlayerProfileContext>("BRITEVEX.PlayerProfile", "OpenPlayerProfile", opened.Add)))
+                {
+                    var widget = ShowWidget();
+                    _app.Host.Run(() => widget.WidgetClicked());
+                    TrophiesMainPanelView panel = null;
+                    FeatureLogin.WaitUntil(() => (panel = _app.Host.Run(() =>
+                        _app.Resolve<IModulesOrchestrator>().RootViewContext.View.FindByType<TrophiesMainPanelView>().FirstOrDefault())) != null);
+                    // The panel's opening animation reaches its items: the panel takes taps.
+                    _app.Host.Run(() => SceneEvents.Raise(FeatureLogin.Find<ControlNode>(panel, "mainSceneAnimation"), "showItems"));
+
+                    PlayerProfileContext profile = null;
+                    FeatureLogin.WaitUntil(() =>
+                    {
+                        _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(panel, "MedalsBtn").Tap());
+                        return opened.TryTake(out profile, TimeSpan.FromMilliseconds(200));
+                    });
+                    Assert.Equal(PlayerProfilePageType.TrophiesMedals, profile.PageType);
+                }
             }
         }
 
