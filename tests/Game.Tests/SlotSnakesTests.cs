@@ -10,8 +10,10 @@ using BRITEVEX.Contracts.Balance;
 using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.SlotSnakes.Board.View.Board;
 using BRITEVEX.SlotSnakes.Board.View.Connectors;
+using BRITEVEX.SlotSnakes.Board.View.QMarks;
 using BRITEVEX.SlotSnakes.Dice.View;
 using BRITEVEX.SlotSnakes.DiceTimer.View;
+using BRITEVEX.SlotSnakes.QMSaveTooltip.View;
 using BRITEVEX.SlotSnakes.Rewards.View;
 using EventBus;
 using EventBus.Extensions;
@@ -188,6 +190,38 @@ namespace Game.Tests
             Assert.Equal(("route", "freeSpin/mode2"), (route.Item1, (string)route.Item2));
             var reward = (IDictionary<string, object>)spins.Item2;
             Assert.Equal((10, 5000d, 2), ((int)reward["Count"], (double)reward["TotalBetValue"], (int)reward["ModeId"]));
+        }
+
+        [Fact]
+        public async Task AQuestionMarksLevelUpByARoomMateShowsAtOnceThePlayersOwnWhenTheSlotAsksAndASavedMarksTooltipUntilTheNextSpin()
+        {
+            await EnterTheSlot();
+            var bus = _app.Resolve<IEventBusService>();
+            var mark = Shown<SlotSnakeQMarkView>(Slot());
+            bool In(string state) => _app.Host.Run(() => mark._questionMarks.IsInState(state));
+
+            _app.Host.Run(() => bus.Publish<IDictionary<string, object>>("BRITEVEX.SlotSnakes", "SlotSnakeQmarkLevelUpdateImmediately",
+                new Dictionary<string, object> { ["questionMark"] = Mark(12, 2) }));
+            FeatureLogin.WaitUntil(() => In("level_anim_2"));
+
+            // The player's own spin raised it: it is shown when the slot asks, and the slot is told it was.
+            var shown = false;
+            using (_app.Host.Run(() => bus.Subscribe<bool>("BRITEVEX.SlotSnakes", "QMarkLevelUpShown", _ => shown = true)))
+            {
+                _app.Host.Run(() => bus.Publish<IDictionary<string, object>>("BRITEVEX.SlotSnakes", "SlotSnakeQmarkLevelChanged",
+                    new Dictionary<string, object> { ["questionMark"] = Mark(12, 3) }));
+                Assert.False(In("level_anim_3"));
+                _app.Host.Run(() => bus.Publish("BRITEVEX.SlotSnakes", "ShowQMarkLevelUp", true));
+                FeatureLogin.WaitUntil(() => shown);
+            }
+            Assert.True(In("level_anim_3"));
+
+            // The room saved the player's mark: a tooltip says so until the next spin.
+            _app.Host.Run(() => bus.PublishSimple("BRITEVEX.SlotSnakes", "SlotSnakeQmarkSaved"));
+            var tooltip = Shown<SlotSnakeQMSaveTooltipView>(Slot());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => tooltip._tooltip.IsInState("show")));
+            _app.Host.Run(() => bus.PublishSimple("BRITEVEX.Machines:MachinesActivity", "SpinStarted"));
+            Assert.True(_app.Host.Run(() => tooltip._tooltip.IsInState("hide")));
         }
 
         [Fact]
