@@ -63,19 +63,19 @@ namespace Game.Tests
         }
 
         /// <summary>The challenge: three boards of 25 cells in 5 columns, the player on the second, at cell 7 with 4 rolls.</summary>
-        private void StoreChallenge(int tokens = 4)
+        private void StoreChallenge(int tokens = 4, int boardId = 2, int position = 7)
         {
             _server.Store("board_games/snl/info", "{\"timeLeft\":3600000,\"challengeId\":\"c-1\"}");
             _server.Store("board_games/snl/state",
                 "{\"challengeId\":\"c-1\",\"assetId\":\"snakes_1\",\"timeLeft\":3600000,\"rewards\":[{\"id\":\"Coins\",\"data\":{\"amount\":90000}}]," +
                 "\"boards\":[" + Board(1, "Board 1") + "," + Board(2, "Board 2") + "," + Board(3, "Board 3") + "]," +
-                "\"state\":{\"boardId\":2,\"tokens\":" + tokens + ",\"maxTokens\":10,\"position\":7}}");
+                "\"state\":{\"boardId\":" + boardId + ",\"tokens\":" + tokens + ",\"maxTokens\":10,\"position\":" + position + "}}");
             _server.Store("game_tokens/snl/progress", "{\"tokens\":" + tokens + ",\"maxTokens\":10,\"goal\":{\"amount\":50},\"state\":{\"total\":30}}");
             var image = _server.BaseUrl.TrimEnd('/') + "/cdn/board.png";
             _server.Store("cdn/board.png", "PNG");
             _server.Store("assets", new JArray(new JObject
             {
-                ["id"] = "board_2",
+                ["id"] = "board_" + boardId,
                 ["data"] = new JArray(new JObject { ["name"] = "part1", ["type"] = 2, ["data"] = image },
                     new JObject { ["name"] = "part2", ["type"] = 2, ["data"] = image })
             }).ToString());
@@ -161,6 +161,32 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => Text(dice, "RollsTxt") == "3 Rolls Left");
             Assert.Equal("POST", _server.RequestsTo("board_games/snl/2/play").Single().Method);
             Assert.False(board.IsClosed);
+        }
+
+        [Fact]
+        public void A_roll_that_finishes_the_last_board_pays_its_prize_and_opens_the_finished_map_with_the_challenges_prize()
+        {
+            StoreChallenge(boardId: 3, position: 22);
+            LogIn();
+            var panel = OpenMachine();
+            FeatureLogin.WaitUntil(() => Text(panel, "DiceRollsTxt") == "4");
+            Tap(panel, "ProgressionBoardBtn");
+            var dice = Shown<MovementControl>();
+            Shown<SnakePawnItem>();
+
+            _server.Enqueue("board_games/snl/3/play", 200,
+                "{\"startPosition\":22,\"wedge\":{\"id\":3,\"value\":3},\"checkpoints\":[],\"tokens\":3,\"timestamp\":77,\"rewards\":[" +
+                "{\"source\":\"Final\",\"sku\":{\"id\":\"Coins\",\"data\":{\"amount\":3000}}}," +
+                "{\"source\":\"Challenge\",\"sku\":{\"id\":\"Coins\",\"data\":{\"amount\":90000}}}]}");
+            Tap(dice, "RollButton");
+
+            var final = Shown<SnakeFinalCoinsPrizePopup>();
+            Assert.Equal("3,000", Text(final, "RewardAmountTxt"));
+            Tap(final, "CollectAndPlayBtn");
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().PublishSimple("BRITEVEX.Arena:Coins", "CoinsAnimationFinished"));
+
+            var prize = Shown<SnakeChallengePrize>();
+            Assert.Equal("90,000", Text(prize, "RewardAmountTxt"));
         }
 
         [Fact]
