@@ -192,6 +192,28 @@ namespace Game.Tests
         }
 
         [Fact]
+        public async Task RoomMatesOnFireLevelsAndBigWinsAreHeardButNotTheirMessagesWithoutAUserNorThePlayersOwnWin()
+        {
+            StoreRoom();
+            _session = await FeatureLogin.LogIn(_app, _server, GameFeatureString.SocialLiftOnFire);
+            var heard = new BlockingCollection<string>();
+
+            await Match();
+            _service.OnFireService.ChangedOnFireLevel += m => heard.Add($"fire {m.UserId} {m.Level}");
+            _service.BigMegaWinService.BigMegaWinOccurredOverall += m => heard.Add($"win {m.UserId} {m.Type}");
+            _server.Push(RoomPath, Frame("ON_FIRE_LEVEL_CHANGED", new JObject { ["level"] = 3 }));
+            _server.Push(RoomPath, Frame("BIG_WIN_MEGA_WIN_OCCURRED", new JObject { ["type"] = "BigWin" }));
+            _server.Push(RoomPath, Frame("BIG_WIN_MEGA_WIN_OCCURRED", new JObject { ["userId"] = "7", ["type"] = "BigWin" }));
+            _server.Push(RoomPath, Frame("ON_FIRE_LEVEL_CHANGED", new JObject { ["userId"] = "8", ["level"] = 2 }));
+            _server.Push(RoomPath, Frame("BIG_WIN_MEGA_WIN_OCCURRED", new JObject { ["userId"] = "8", ["type"] = "MegaWin" }));
+
+            Assert.True(heard.TryTake(out var first, TimeSpan.FromSeconds(5)));
+            Assert.True(heard.TryTake(out var second, TimeSpan.FromSeconds(5)));
+            Assert.Equal(new[] { "fire 8 2", "win 8 MegaWin" }, new[] { first, second });
+            Assert.False(heard.TryTake(out _, TimeSpan.FromMilliseconds(300)));
+        }
+
+        [Fact]
         public async Task TheSharedBonusIsAnnouncedAndThePlayersStepsSentToTheRoom()
         {
             StoreRoom();

@@ -1,17 +1,15 @@
 namespace BRITEVEX.SocialLift.Api.Models.BigMegaWin
 {
     /// <summary>
-    /// Empty is a new instance on every read, so compare fields, not references, to detect it.
+    /// Empty is one shared instance: the builder answers it for a message it cannot use, and the service drops the
+    /// message by comparing references.
     /// </summary>
     public class SocialLiftBigMegaWinOccurredModel
     {
         public readonly string UserId;
         public readonly string Type;
 
-        public static SocialLiftBigMegaWinOccurredModel Empty
-        {
-            get { return new SocialLiftBigMegaWinOccurredModel(string.Empty, string.Empty); }
-        }
+        public static readonly SocialLiftBigMegaWinOccurredModel Empty = new SocialLiftBigMegaWinOccurredModel(string.Empty, string.Empty);
 
         public SocialLiftBigMegaWinOccurredModel(string userId, string tupe)
         {

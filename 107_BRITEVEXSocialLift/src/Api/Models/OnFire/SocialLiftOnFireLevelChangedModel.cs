@@ -6,18 +6,15 @@ using XLog;
 namespace BRITEVEX.SocialLift.Api.Models.OnFire
 {
     /// <summary>
-    /// Carries a user's streak level. Empty is a fresh instance on every read, so reference
-    /// comparison against Empty never matches; check UserId instead.
+    /// Carries a user's streak level. Empty is one shared instance: the builder answers it for a message it cannot
+    /// use, and the service drops the message by comparing references.
     /// </summary>
     public class SocialLiftOnFireLevelChangedModel
     {
         public readonly string UserId;
         public readonly int Level;
 
-        public static SocialLiftOnFireLevelChangedModel Empty
-        {
-            get { return new SocialLiftOnFireLevelChangedModel(string.Empty, 0); }
-        }
+        public static readonly SocialLiftOnFireLevelChangedModel Empty = new SocialLiftOnFireLevelChangedModel(string.Empty, 0);
 
         public SocialLiftOnFireLevelChangedModel(string userId, int level)
         {
