@@ -35,6 +35,7 @@ namespace Messaging
         /// <summary>The messages already received are handed over once the subscriber is in, as ReplayAll (125's level rush).</summary>
         AwaitReplayed = ReplayAll,
         /// <summary>The name 123's bingo board watch gives ReplayLast: the last stored message of its type.</summary>
-        PersistentAndOnlyLastOne = ReplayLast
+        PersistentAndOnlyLastOne = ReplayLast,
+        None = NoReplay
     }
 }

@@ -33,6 +33,15 @@ namespace ContentSystem.Scenes
 		Ps,
 		Size640x960,
 		Scenes,
-		First
+		First,
+		ExtraLarge,
+		MatchSources,
+		SLOTOCARDS_PERSONAL,
+		ScreenWide,
+		ShortAspectRatioMirrored,
+		Ver2 = V2,
+		Version30 = V3,
+		Version_0_1,
+		v83
 	}
 }

@@ -16,6 +16,11 @@ namespace SF.Common.UI
             Paths = paths;
         }
 
+        public MultiSceneResourceAttribute(params string[] paths)
+            : this(SceneVersion.V3, paths)
+        {
+        }
+
         public string[] Paths { get; }
 
         /// <summary>The path at the tag's index.</summary>

@@ -90,6 +90,27 @@ namespace SF.Common.UI
         SpriteFactory,
         UpperScreen,
         Self,
-        ProtoMenu
+        ProtoMenu,
+        BaseUi,
+        Content,
+        Descendant,
+        ExtJson,
+        FourToThree,
+        FullScreen,
+        FullScren,
+        Immediate,
+        LslUi,
+        MODALWINDOW,
+        MultiSceneResource,
+        NoFade,
+        PopupV4,
+        PortraitOnly,
+        ResX1280,
+        Scene3,
+        SceneObject,
+        SceneScreenContext,
+        UIControlV3,
+        Width1920Height1080,
+        XS1280X800
     }
 }

@@ -8,6 +8,8 @@ namespace BRITEVEX.SlotoCardsV2.Album.Root.Interactor
     /// </summary>
     public interface IGalleryCompletedIterationInteractor
     {
+        int AlbumId { get; }
+        int PreviousIteration { get; }
         ICollectionInfo CollectionInfo { get; }
         Task<bool> IsTransitionAvailable();
         Task<bool> FinishTransition();

@@ -1,0 +1,5 @@
+// Stand-in written from the program's callers: namespace BRITEVEX.SlotoCardsV2.Album.History.Loading.View.Banner is used here but not held by this program.
+
+namespace BRITEVEX.SlotoCardsV2.Album.History.Loading.View.Banner
+{
+}

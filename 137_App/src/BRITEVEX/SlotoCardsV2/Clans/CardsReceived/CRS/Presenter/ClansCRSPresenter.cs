@@ -1,0 +1,8 @@
+// Stand-in written from the program's callers: BRITEVEX.SlotoCardsV2.Clans.CardsReceived.CRS.Presenter.ClansCRSPresenter is used here but not held by this program.
+
+namespace BRITEVEX.SlotoCardsV2.Clans.CardsReceived.CRS.Presenter
+{
+    public partial class ClansCRSPresenter
+    {
+    }
+}

@@ -1,0 +1,9 @@
+// Stand-in written from the program's callers: BRITEVEX.SlotoCardsV2.Common.Component.MultipleItemsPresentation.MultipleItemsLinearAppearanceType is used here but not held by this program.
+
+namespace BRITEVEX.SlotoCardsV2.Common.Component.MultipleItemsPresentation
+{
+    public partial class MultipleItemsLinearAppearanceType
+    {
+        public static global::BRITEVEX.SlotoCardsV2.Common.Component.MultipleItemsPresentation.MultipleItemsAppearanceType PreviousFaded { get; set; }
+    }
+}

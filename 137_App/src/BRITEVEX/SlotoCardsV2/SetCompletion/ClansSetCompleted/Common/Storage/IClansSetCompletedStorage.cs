@@ -1,0 +1,8 @@
+// Stand-in written from the program's callers: BRITEVEX.SlotoCardsV2.SetCompletion.ClansSetCompleted.Common.Storage.IClansSetCompletedStorage is used here but not held by this program.
+
+namespace BRITEVEX.SlotoCardsV2.SetCompletion.ClansSetCompleted.Common.Storage
+{
+    public partial interface IClansSetCompletedStorage
+    {
+    }
+}

@@ -1,0 +1,12 @@
+// Stand-in written from the program's callers: BRITEVEX.Contracts.Common.ITouchHook is used here but not held by this program.
+
+namespace BRITEVEX.Contracts.Common
+{
+    public partial interface ITouchHook
+    {
+        void Add(dynamic token, global::Monosyne.Scene.V3.Widgets.ButtonNode arg1);
+        void Cancel();
+        event global::System.Action Canceled;
+        void Remove();
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in written from the program's callers: BRITEVEX.Contracts.UIFramework.View.CardsHistoryTextsProvider is used here but not held by this program.
+
+namespace BRITEVEX.Contracts.UIFramework.View
+{
+    public partial class CardsHistoryTextsProvider
+    {
+    }
+}
