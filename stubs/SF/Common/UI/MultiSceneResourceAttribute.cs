@@ -16,8 +16,8 @@ namespace SF.Common.UI
             Paths = paths;
         }
 
-        public MultiSceneResourceAttribute(params string[] paths)
-            : this(SceneVersion.V3, paths)
+        public MultiSceneResourceAttribute(params string[] v2)
+            : this(SceneVersion.V3, v2)
         {
         }
 

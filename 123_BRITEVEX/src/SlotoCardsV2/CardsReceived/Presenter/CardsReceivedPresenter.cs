@@ -1,3 +1,4 @@
+using Unit = Monosyne.Unit;
 using System.Threading.Tasks;
 using SF.Common;
 using BRITEVEX.SlotoCardsV2.CardsReceived.Analytics;

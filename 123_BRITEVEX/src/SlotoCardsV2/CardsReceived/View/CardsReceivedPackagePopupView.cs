@@ -1,3 +1,4 @@
+using SF.Common.UI.ModelView;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;

@@ -1,3 +1,4 @@
+using SF.Common.UI.ModelView;
 using ContentSystem.Scenes;
 using Monosyne;
 using Monosyne.Ext;

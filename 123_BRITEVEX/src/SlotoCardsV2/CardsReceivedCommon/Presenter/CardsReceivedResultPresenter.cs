@@ -2,7 +2,7 @@ using System;
 using System.Threading.Tasks;
 using Monosyne;
 using SF.Common;
-using SM.BIEvents.Api;
+using BRITEVEX.BIEvents.Api;
 using BRITEVEX.SlotoCardsV2.CardsReceived.View;
 using BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Completion.Router;
 using BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Messaging.Model;

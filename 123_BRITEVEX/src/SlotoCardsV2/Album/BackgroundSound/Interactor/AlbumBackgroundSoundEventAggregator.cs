@@ -1,6 +1,6 @@
 namespace BRITEVEX.SlotoCardsV2.Album.BackgroundSound.Interactor
 {
-    using Core.Events;
+    using global::Core.Events;
 
     public class AlbumBackgroundSoundEventAggregator : IAlbumBackgroundSoundEventAggregator
     {

@@ -4,7 +4,7 @@ using Monosyne.Components;
 using Monosyne.Content;
 using Monosyne.Scene.V3;
 using SF.Common.View;
-using SM.Slotomania.Core.Controls.CardsReceived;
+using BRITEVEX.Slotomania.Core.Controls.CardsReceived;
 using BRITEVEX.SlotoCards.Common.Animation;
 using BRITEVEX.SlotoCardsV2.Clans.CardsReceived.CRS.Model;
 using System.Collections.Generic;

@@ -8,7 +8,7 @@ using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Presenter;
 using System;
 using System.Threading.Tasks;
 using XLog;
-using SM.Utility;
+using BRITEVEX.Utility;
 using Autofac;
 using BRITEVEX.UserBonuses.API.Model.UserBonuses;
 using Monosyne;

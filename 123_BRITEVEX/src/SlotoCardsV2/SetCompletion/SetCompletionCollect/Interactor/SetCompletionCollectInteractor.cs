@@ -4,7 +4,7 @@ using BRITEVEX.SlotoCardsV2.SetCompletion.Common.Model;
 using BRITEVEX.SlotoCardsV2.SetCompletion.Common.Service;
 using XLog;
 using JetBrains.Annotations;
-using SM.Utility;
+using BRITEVEX.Utility;
 using Monosyne;
 
 namespace BRITEVEX.SlotoCardsV2.SetCompletion.SetCompletionCollect.Interactor

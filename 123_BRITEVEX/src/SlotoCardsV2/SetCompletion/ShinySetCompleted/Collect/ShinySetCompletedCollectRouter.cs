@@ -1,7 +1,7 @@
 using JetBrains.Annotations;
 using SF.Common;
 using BRITEVEX.EventBusExtensions.Commands;
-using SM.Progression.UI.Presenters.Interactors;
+using BRITEVEX.Progression.UI.Presenters.Interactors;
 using BRITEVEX.SlotoCardsV2.SetCompletion.Common.Model;
 using BRITEVEX.SlotoCardsV2.SetCompletion.SetCompletionCollect.Presenter;
 using BRITEVEX.SlotoCardsV2.SetCompletion.ShinySetCompleted.Common;

@@ -1,3 +1,4 @@
+using SF.Common.UI.ModelView;
 using System;
 using Monosyne;
 using Monosyne.Components;

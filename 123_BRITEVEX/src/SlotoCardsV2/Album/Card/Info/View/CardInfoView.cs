@@ -1,3 +1,4 @@
+using Unit = Monosyne.Unit;
 using ContentSystem.Scenes;
 using Monosyne.Components;
 using Monosyne.Content;
@@ -12,7 +13,7 @@ using SF.Common.UI;
 using SF.Common.UI.Vip;
 using BRITEVEX.DynamicFont.API;
 using BRITEVEX.Localization.API;
-using SM.MiniGame.SlotoCardsV2.Core.Timers;
+using BRITEVEX.MiniGame.SlotoCardsV2.Core.Timers;
 using BRITEVEX.SlotoCardsV2.Album.Card.Common.Factory;
 using BRITEVEX.SlotoCardsV2.Album.Card.Common.View;
 using BRITEVEX.SlotoCardsV2.Album.Card.Timer.Presentation;

@@ -1,3 +1,4 @@
+using SF.Common.UI.ModelView;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using ContentSystem.Scenes;
@@ -12,7 +13,6 @@ using SF.Common.UI;
 using SF.Common.UI.Controls.V3.WebImageCachedNode;
 using SF.Common.View;
 using BRITEVEX.DynamicFont.API;
-using BRITEVEX.Facebook;
 using BRITEVEX.SlotoCardsV2.Album.Card.Common.Factory;
 using BRITEVEX.SlotoCardsV2.Album.Card.Common.View;
 using BRITEVEX.SlotoCardsV2.CardsReceived.View;

@@ -1,3 +1,4 @@
+using Unit = Monosyne.Unit;
 using System;
 using System.Threading;
 using System.Threading.Tasks;

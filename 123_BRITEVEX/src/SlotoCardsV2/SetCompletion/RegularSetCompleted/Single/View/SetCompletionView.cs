@@ -1,3 +1,4 @@
+using SF.Common.UI.ModelView;
 using System;
 using SF.Common.UI;
 using Monosyne;

@@ -9,7 +9,7 @@ namespace BRITEVEX.SlotoCardsV2.SetCompletion.ClansSetCompleted.Accumulated.Comp
     /// Call order is AttachToView, then Initialize with the sets, then ShowCompletedSets, then
     /// Deinitialize and DetachFromView.
     /// </summary>
-    public interface IClansSetCompletedSetsAnimation
+    internal interface IClansSetCompletedSetsAnimation
     {
         //========================================
 

@@ -10,7 +10,7 @@ namespace BRITEVEX.SlotoCardsV2.SetCompletion.ClansSetCompleted.Accumulated.Comp
     /// Call order is AttachToView, then Initialize, then ShowCompletedSetsRewards, then
     /// DetachFromView.
     /// </summary>
-    public interface IClansSetCompletedSetsRewardsAnimation
+    internal interface IClansSetCompletedSetsRewardsAnimation
     {
         void AttachToView(IClansSetCompletedAccumulatedPopup accumulatedSetsPopup);
         void DetachFromView();

@@ -7,7 +7,7 @@ namespace BRITEVEX.SlotoCardsV2.SetCompletion.ClansSetCompleted.Accumulated.Comp
     /// <summary>
     /// Builds the on-screen row for one completed set within the given scene game.
     /// </summary>
-    public interface IClansSetCompletedSetsItemFactory
+    internal interface IClansSetCompletedSetsItemFactory
     {
         //========================================
 

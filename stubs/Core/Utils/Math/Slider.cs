@@ -1,0 +1,8 @@
+// Stand-in written from the program's callers: Core.Utils.Math.Slider is used here but not held by this program.
+
+namespace Core.Utils.Math
+{
+    public partial class Slider
+    {
+    }
+}

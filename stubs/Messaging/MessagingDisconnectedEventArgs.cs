@@ -1,0 +1,8 @@
+// Stand-in written from the program's callers: Messaging.MessagingDisconnectedEventArgs is used here but not held by this program.
+
+namespace Messaging
+{
+    public partial class MessagingDisconnectedEventArgs
+    {
+    }
+}
