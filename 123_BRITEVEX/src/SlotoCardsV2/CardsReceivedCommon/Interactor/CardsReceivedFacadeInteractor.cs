@@ -1,3 +1,4 @@
+using BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Messaging.Dto;
 using System;
 using System.Collections.Generic;
 using System.Threading;

@@ -1,3 +1,4 @@
+using BRITEVEX.Viper.Extensions;
 using Monosyne.Scene.V3;
 using BRITEVEX.SlotoCardsV2.Album.Album.View;
 using BRITEVEX.SlotoCardsV2.Album.Common.View.AlbumSkin.Skins;

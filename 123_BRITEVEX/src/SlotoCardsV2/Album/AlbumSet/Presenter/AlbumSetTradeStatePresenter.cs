@@ -1,3 +1,4 @@
+using BRITEVEX.SlotoCardsV2.Album.AlbumSet.View.AlbumSetView;
 using System;
 using System.Threading.Tasks;
 using Autofac;
@@ -107,10 +108,10 @@ namespace BRITEVEX.SlotoCardsV2.Album.AlbumSet.Presenter
             return tradeViewState;
         }
 
-        private AlbumSetView.AlbumSetItemTradeViewData CreateTradeViewData(TradeViewState tradeViewState, long cooldown)
+        private AlbumSetItemTradeViewData CreateTradeViewData(TradeViewState tradeViewState, long cooldown)
         {
             var formattedTime = _timeFormatter.FormatTime(cooldown);
-            return new AlbumSetView.AlbumSetItemTradeViewData(
+            return new AlbumSetItemTradeViewData(
                 tradeViewState,
                 formattedTime,
                 _interactor.RequestedCards);

@@ -39,6 +39,12 @@ namespace BRITEVEX.SlotoCardsV2.Album.Rules.Presenter
             _paginator = paginator;
         }
 
+        protected override async Task OnInitialize()
+        {
+            await InitializeAssets();
+            InitializePaginator();
+        }
+
         protected override void OnDispose()
         {
             Unsubscribe();

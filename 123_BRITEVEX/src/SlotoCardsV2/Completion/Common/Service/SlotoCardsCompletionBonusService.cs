@@ -9,6 +9,7 @@ using BRITEVEX.Bonuses.API.Models.SlotoCards;
 using BRITEVEX.UserBonuses.API;
 using BRITEVEX.UserBonuses.API.Model.UserBonuses;
 using BRITEVEX.UserBonuses.API.SkuModelConverter;
+using BRITEVEX.SkuHandler.API.Model;
 using BRITEVEX.SlotoCardsV2.Completion.Common.Verification;
 
 namespace BRITEVEX.SlotoCardsV2.Completion.Common.Service
@@ -115,6 +116,12 @@ namespace BRITEVEX.SlotoCardsV2.Completion.Common.Service
             }
 
             return false;
+        }
+
+        public SkuModel[] GetBonusSkuUnits<TBonusInfoType>(int albumId, BonusTypeId bonusTypeId, Func<TBonusInfoType, bool> predicate)
+            where TBonusInfoType : SlotoCardsCompletionBonus
+        {
+            return GetCompletionBonusInternal(bonusTypeId, predicate)?.SkuUnits?.Select(_skuModelConverter.Convert).ToArray();
         }
 
         /// <summary>

@@ -1,3 +1,4 @@
+using BRITEVEX.SlotoCardsV2.Album.AlbumSet.View.AlbumSetView;
 using System;
 using System.Collections.Generic;
 using JetBrains.Annotations;
@@ -110,7 +111,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.AlbumSet.View.ItemView
 		/// The panel stays hidden when there is no data, the card is not tradable, or it is already
 		/// Open.
 		/// </summary>
-		public void SetTradingState(AlbumSetView.AlbumSetItemTradeViewData tradeViewData)
+		public void SetTradingState(AlbumSetItemTradeViewData tradeViewData)
 		{
 			if (_viewData == null || _viewData.IsTradable == false || _viewData.CardViewData.CardViewData.Availability == CardAvailability.Open)
 			{

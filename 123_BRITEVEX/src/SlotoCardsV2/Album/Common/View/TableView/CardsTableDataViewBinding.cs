@@ -6,7 +6,7 @@ using SF.Common.View;
 
 namespace BRITEVEX.SlotoCardsV2.Album.Common.View.TableView
 {
-	internal sealed partial class CardsTableDataViewBinding<TViewData, TView> : ICardsTableDataViewBinding 
+	internal partial class CardsTableDataViewBinding<TViewData, TView> : ICardsTableDataViewBinding 
 		where TView : IDataView<TViewData>, IDisposableOwner
 	{
 		private readonly IUIFactory _uiFactory;

@@ -10,7 +10,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.Common.View.TableView
 	/// <summary>
 	/// Creates a slider for a table node, sized to the slider node of the container.
 	/// </summary>
-	internal sealed class CardsTableSliderFactory<TSliderView, TSliderContainer> : ICardsTableSliderFactory 
+	internal class CardsTableSliderFactory<TSliderView, TSliderContainer> : ICardsTableSliderFactory 
 		where TSliderView : BaseSlider 
 		where TSliderContainer : BaseSliderContainer
 	{

@@ -12,7 +12,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.Common.View.TableView
 	/// <summary>
 	/// Creates a table node filling the container's root node and attaches a slider to it.
 	/// </summary>
-	internal sealed class CardsTableView<TViewData> : ICardsTableView<TViewData>, IDisposable
+	internal class CardsTableView<TViewData> : ICardsTableView<TViewData>, IDisposable
 	{
 		private readonly TableNode _tableNode;
 		private readonly ContainerNode _slider;

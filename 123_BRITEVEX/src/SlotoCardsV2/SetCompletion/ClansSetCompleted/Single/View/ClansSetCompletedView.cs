@@ -9,6 +9,7 @@ namespace BRITEVEX.SlotoCardsV2.SetCompletion.ClansSetCompleted.Single.View
     using Monosyne.Scene.V3.Widgets;
     using SF.Common.Network;
     using SF.Common.UI;
+    using SF.Common.UI.ModelView;
     using SF.Common.UI.Controls.V3;
 
     /// <summary>

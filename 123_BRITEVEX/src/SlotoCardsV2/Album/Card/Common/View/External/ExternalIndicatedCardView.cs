@@ -1,3 +1,4 @@
+using BRITEVEX.SlotoCardsV2.API.Card;
 using Monosyne.Scene.V3;
 using SF.Common.UI;
 using BRITEVEX.SlotoCardsV2.Album.Card.Common.Factory;

@@ -1,8 +1,18 @@
-// Stand-in written from the program's callers: BRITEVEX.SlotoCardsV2.Common.Component.MultipleItemsPresentation.View.IMultipleItemsPresentationItem is used here but not held by this program.
+using Monosyne;
+using Monosyne.Models;
+using Monosyne.Scene.V3;
 
 namespace BRITEVEX.SlotoCardsV2.Common.Component.MultipleItemsPresentation.View
 {
-    public partial interface IMultipleItemsPresentationItem
+    /// <summary>
+    /// One item of a multiple-items presentation: its bounds, transform, node and draw order, which the presentation
+    /// lays out and animates.
+    /// </summary>
+    public interface IMultipleItemsPresentationItem
     {
+        Rectangle ItemBoundingRect { get; }
+        TransformModel ItemTransformModel { get; }
+        AbstractNode Node { get; }
+        int DrawOrder { get; set; }
     }
 }

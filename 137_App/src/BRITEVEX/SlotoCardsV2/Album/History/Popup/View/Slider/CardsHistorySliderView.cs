@@ -1,8 +1,19 @@
-// Stand-in written from the program's callers: BRITEVEX.SlotoCardsV2.Album.History.Popup.View.Slider.CardsHistorySliderView is used here but not held by this program.
+using ContentSystem.Scenes;
+using Monosyne.Content;
+using Monosyne.Scene.V3;
+using SF.Common.UI;
+using BRITEVEX.CommonViews.Scroll;
 
 namespace BRITEVEX.SlotoCardsV2.Album.History.Popup.View.Slider
 {
-    public partial class CardsHistorySliderView
+    /// <summary>
+    /// The scroll bar of the cards history table, built like the wild card picker's (its scene placeholder by name).
+    /// </summary>
+    [SceneResource("SlotoCardsVer2/History/sceneScrollBarSlider.object", ScreenConstructor.PortraitOnly, SceneVersion.Ver2)]
+    public class CardsHistorySliderView : BaseSlider
     {
+        public CardsHistorySliderView(ContainerNode node, IHierarchicContentManager contentManager) : base(node, contentManager)
+        {
+        }
     }
 }
