@@ -51,6 +51,9 @@ namespace Core.Http
         /// <summary>The request's fields are its body, as with Body, at the address the server config gives (125/AlbumRecompletion's calls).</summary>
         ServerConfig = Body,
         /// <summary>The request's fields are its body, as with Body, at the game server (094's hero game calls).</summary>
-        GameServer = Body
+        GameServer = Body,
+        EncryptedBody,
+        EncryptedParameter,
+        QueryParams
     }
 }

@@ -39,6 +39,10 @@ namespace Monosyne.Components
         /// <summary>Only taken out, as DoNotDispose (123's bingo cell releases the album card view it holds).</summary>
         Release = DoNotDispose,
         /// <summary>Disposed with its removal, its children with it, as Dispose (125's progress map rules).</summary>
-        DisposeChildren = Dispose
+        DisposeChildren = Dispose,
+        ClearTree,
+        ImmediatelyDispose,
+        RemoveOnly,
+        ReturnToPool
     }
 }

@@ -80,6 +80,9 @@ namespace BRITEVEX.Contracts.Api
         World,
         /// <summary>A service of the main platform that is called with the player's id, as Common (125's level rush service).</summary>
         MainPlatformWithUserId,
-        Service
+        Service,
+        Application,
+        CommonCollectibles,
+        Secondary
     }
 }

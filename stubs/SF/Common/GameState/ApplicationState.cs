@@ -15,6 +15,7 @@ namespace SF.Common.GameState
         MachineClosed,
         /// <summary>As Attached: a machine's screen is shown (125's level rush).</summary>
         Machine = Attached,
-        ArenaLoaded = Lobby
+        ArenaLoaded = Lobby,
+        GameView
     }
 }

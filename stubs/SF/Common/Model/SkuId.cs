@@ -90,6 +90,7 @@ namespace SF.Common.Model
         CustomAppDestination,
         FreeSpins,
         MiniGame,
-        GameManiaSku = GameMania
+        GameManiaSku = GameMania,
+        None
     }
 }

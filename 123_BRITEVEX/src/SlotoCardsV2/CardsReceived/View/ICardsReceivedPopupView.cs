@@ -28,7 +28,11 @@ namespace BRITEVEX.SlotoCardsV2.CardsReceived.View
 		/// <summary>
 		/// Set when the popup closed by itself instead of by the player.
 		/// </summary>
-		AutoClose = 1 << 3
+		AutoClose = 1 << 3,
+		Close,
+		CloseWithShare,
+		CloseWithoutShare,
+		Default
 	}
 
 	/// <summary>

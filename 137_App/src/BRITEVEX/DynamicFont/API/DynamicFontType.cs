@@ -16,6 +16,7 @@ namespace BRITEVEX.DynamicFont.API
         Galdeano,
         NewsFeed,
         RenvatraDemiboldItalic,
-        WheelOfStars
+        WheelOfStars,
+        DFT_BOLD
     }
 }

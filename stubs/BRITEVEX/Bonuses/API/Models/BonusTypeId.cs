@@ -120,6 +120,8 @@ namespace BRITEVEX.Bonuses.API.Models
         LevelUp,
         SmWheelOfStars2,
         /// <summary>A gift of the second currency (or another SKU a feature registers for the gift popups, 125's FeaturePromoPopup).</summary>
-        SecondCurrencyGift
+        SecondCurrencyGift,
+        COLLECTIBLES_ALBUM,
+        SlotoCardsSetCompletionBonus
     }
 }

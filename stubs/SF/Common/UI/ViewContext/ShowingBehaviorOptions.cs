@@ -10,6 +10,7 @@ namespace SF.Common.UI.ViewContext
         None = 0,
         Immediate = 1,
         UnderPopup = 2,
-        ToBack = 4
+        ToBack = 4,
+        HideAndPreventNavigationBack
     }
 }

@@ -7,6 +7,10 @@ namespace BRITEVEX.SlotoCardsV2.Album.Archive.View
     {
         Single,
         Plural,
-        None
+        None,
+        ChangeToComplete,
+        Completed,
+        Current,
+        Disabled
     }
 }

@@ -26,6 +26,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.Common.Model
         /// <summary>
         /// Undefined state.
         /// </summary>
-        Unknown
+        Unknown,
+        Active
     }
 }

@@ -6,6 +6,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.Common.Model
     public enum IterationStrategyType
     { 
         Limited,
-        Unlimited 
+        Unlimited,
+        Iterations
     }
 }

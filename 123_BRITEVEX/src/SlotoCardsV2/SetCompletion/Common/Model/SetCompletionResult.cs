@@ -6,6 +6,10 @@ namespace BRITEVEX.SlotoCardsV2.SetCompletion.Common.Model
     public enum SetCompletionResult
     {
         Close,
-        CloseAndShare
+        CloseAndShare,
+        Error,
+        PostFacebookShare,
+        Presented,
+        Success
     }
 }

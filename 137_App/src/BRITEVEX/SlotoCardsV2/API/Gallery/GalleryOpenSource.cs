@@ -7,5 +7,24 @@ namespace BRITEVEX.SlotoCardsV2.API.Gallery
     {
         Unknown = 0,
         AlbumRecompletion,
+        AceAlbum,
+        AlbumCompletionAnimation,
+        AlbumsList,
+        Archive,
+        CardsReceivedPopup,
+        Deeplink,
+        FromCollectionRewards,
+        Gift,
+        HotToday,
+        InApp,
+        LevelMap,
+        Lobby,
+        LobbyBanner,
+        MainMenu,
+        Manual,
+        NewCardsReceived,
+        NewsFeed,
+        OldGalleryBackButton,
+        PlayDeck
     }
 }

@@ -5,6 +5,10 @@ namespace BRITEVEX.SlotoCardsV2.API.WildCard
     public enum WildCardPlayMode
     {
         Default,
-        InsertCards
+        InsertCards,
+        CollectOrder,
+        DontMutePlayers,
+        SelectedGames,
+        SingleGame
     }
 }

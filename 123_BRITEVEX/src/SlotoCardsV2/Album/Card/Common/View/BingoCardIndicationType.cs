@@ -9,6 +9,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.Card.Common.View
 
         Pending,
 
-        Collected
+        Collected,
+        Complete
     }
 }

@@ -6,6 +6,8 @@ namespace BRITEVEX.SlotoCardsV2.Album.Card.Common.View
     public enum CardViewVersion
     {
         New,
-        Old
+        Old,
+        Current,
+        Legacy
     }
 }

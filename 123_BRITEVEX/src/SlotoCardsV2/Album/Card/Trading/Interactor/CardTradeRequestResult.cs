@@ -8,6 +8,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.Card.Trading.Interactor
         Unknown,
         RequestAlreadySent,
         UserNotInClan,
-        Success
+        Success,
+        Fail
     }
 }

@@ -9,5 +9,6 @@ namespace BRITEVEX.SlotoCardsV2.Album.Card.Trading.View
         AskNotAvailable,
         RequestSent,
         NotTradable,
+        AskInProgress
     }
 }

@@ -6,6 +6,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.WildCard.Popup.Presenter
     public enum CloseWarningResult
     {
         Close,
-        Stay,    
+        Stay,
+        Cancel
     }
 }

@@ -12,7 +12,9 @@ namespace BRITEVEX.SlotoCardsV2.Album.Album.Indications.ShinyChallenge.View
         ShinyShow,
         ShinyShowWithTransition,
         ShinyChallenge,
-        ShinyShowCountdown
+        ShinyShowCountdown,
+        GameReady,
+        ShinyChallengeGameSwap
     }
 
     public interface IAlbumShinyChallengeIndicationView : IDisposable
