@@ -339,5 +339,13 @@ namespace BRITEVEX.Segmentation.API
         /// Every value must fit in int, the enum's underlying type.
         /// </summary>
         InnerPower = 114581969,
+
+        /// <summary>The card album v2 features (123 SlotoCardsV2), by the names its files ask for.</summary>
+        AlbumCards = 1901,
+        AlbumCardsGifting = 1902,
+        ClanRewardPoints = 1903,
+        Galleries = 1904,
+        SlotoCardCardTradeAsk = 1905,
+        WOS_413_Collectibles_Tutorial_FTUE = 1906,
     }
 }

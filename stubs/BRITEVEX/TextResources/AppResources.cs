@@ -163,5 +163,24 @@ namespace BRITEVEX.TextResources
 
         /// <summary>{0}: the rolls left.</summary>
         public static string Snake_Dice_LeftRolls => "{0} Rolls Left";
+
+        /// <summary>A coins amount (123's album completed popup); {0} is the number.</summary>
+        public static string CoinsAmountText => "{0} coins";
+
+        /// <summary>A set's reward (123's album set screen); {0} is the formatted amount.</summary>
+        public static string SlotoCards_SetReward => "{0} coins";
+
+        public static string SlotoCards_AlbumTitle => "Album";
+
+        /// <summary>The date of a card history entry (123), as a .NET date format.</summary>
+        public static string History_DateFormat => "MM/dd/yyyy";
+
+        public static string Popups_CollectiblesDuplicates_Error => "We could not load your duplicate cards. Please try again later.";
+
+        public static string Popups_CollectiblesWildCard_Error => "We could not load your wild card. Please try again later.";
+
+        public static string CollectiblesAlbumComplete_Bonus_Collect_Error => "We could not collect your album reward. Please try again later.";
+
+        public static string CollectiblesSetComplete_Bonus_Collect_Error => "We could not collect your set reward. Please try again later.";
     }
 }
