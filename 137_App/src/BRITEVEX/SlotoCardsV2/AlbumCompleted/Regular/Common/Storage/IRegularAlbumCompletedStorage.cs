@@ -1,8 +1,11 @@
-// Stand-in written from the program's callers: BRITEVEX.SlotoCardsV2.AlbumCompleted.Regular.Common.Storage.IRegularAlbumCompletedStorage is used here but not held by this program.
+using BRITEVEX.SlotoCardsV2.AlbumCompleted.Common.Storage;
 
 namespace BRITEVEX.SlotoCardsV2.AlbumCompleted.Regular.Common.Storage
 {
-    public partial interface IRegularAlbumCompletedStorage
+    /// <summary>
+    /// Its own contract over the shared storage, so that this kind of completion gets its own registration.
+    /// </summary>
+    internal interface IRegularAlbumCompletedStorage : IAlbumCompletedStorage
     {
     }
 }

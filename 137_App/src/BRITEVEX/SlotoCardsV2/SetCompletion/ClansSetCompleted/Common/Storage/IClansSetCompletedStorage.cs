@@ -1,8 +1,11 @@
-// Stand-in written from the program's callers: BRITEVEX.SlotoCardsV2.SetCompletion.ClansSetCompleted.Common.Storage.IClansSetCompletedStorage is used here but not held by this program.
+using BRITEVEX.SlotoCardsV2.SetCompletion.Common.Storage;
 
 namespace BRITEVEX.SlotoCardsV2.SetCompletion.ClansSetCompleted.Common.Storage
 {
-    public partial interface IClansSetCompletedStorage
+    /// <summary>
+    /// Its own contract over the shared storage, so that this kind of completion gets its own registration.
+    /// </summary>
+    internal interface IClansSetCompletedStorage : ISetCompletedStorage
     {
     }
 }

@@ -1,8 +1,11 @@
-// Stand-in written from the program's callers: BRITEVEX.SlotoCardsV2.SetCompletion.ShinySetCompleted.Common.Storage.IShinySetCompletedStorage is used here but not held by this program.
+using BRITEVEX.SlotoCardsV2.SetCompletion.Common.Storage;
 
 namespace BRITEVEX.SlotoCardsV2.SetCompletion.ShinySetCompleted.Common.Storage
 {
-    public partial interface IShinySetCompletedStorage
+    /// <summary>
+    /// Its own contract over the shared storage, so that this kind of completion gets its own registration.
+    /// </summary>
+    internal interface IShinySetCompletedStorage : ISetCompletedStorage
     {
     }
 }
