@@ -1,9 +1,0 @@
-// Stand-in written from the program's callers: BRITEVEX.SlotoCardsV2.SetCompletion.ClansSetCompleted.Loading.Handler.IRegularSetCompletedLoadHandler is used here but not held by this program.
-
-namespace BRITEVEX.SlotoCardsV2.SetCompletion.ClansSetCompleted.Loading.Handler
-{
-    public partial interface IRegularSetCompletedLoadHandler
-    {
-        void HandleCompletedSet(global::BRITEVEX.SlotoCardsV2.SetCompletion.Common.Model.SetCompletionInfo completedSet);
-    }
-}
