@@ -1,3 +1,4 @@
+using BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Messaging.Dto;
 using Autofac;
 using BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Messaging;
 using BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Triggers;

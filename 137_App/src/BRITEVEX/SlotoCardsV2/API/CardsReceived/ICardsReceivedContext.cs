@@ -1,9 +1,12 @@
-// Stand-in written from the program's callers: BRITEVEX.SlotoCardsV2.API.CardsReceived.ICardsReceivedContext is used here but not held by this program.
+using SF.Common.UI;
 
 namespace BRITEVEX.SlotoCardsV2.API.CardsReceived
 {
-    public partial interface ICardsReceivedContext
+    /// <summary>
+    /// What the received cards presentation is built for: the view context it shows its popups in.
+    /// </summary>
+    public interface ICardsReceivedContext
     {
-        dynamic ViewContext { get; set; }
+        IViewContext ViewContext { get; }
     }
 }
