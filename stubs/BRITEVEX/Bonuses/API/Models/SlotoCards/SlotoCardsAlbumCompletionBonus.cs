@@ -1,10 +1,7 @@
-// Stand-in written from the program's callers: BRITEVEX.Bonuses.API.Models.SlotoCards.SlotoCardsAlbumCompletionBonus is used here but not held by this program.
-
+// Stand-in for the bonuses framework's bonus info of a completed card album (BRITEVEX.Bonuses.API.Models.SlotoCards).
 namespace BRITEVEX.Bonuses.API.Models.SlotoCards
 {
-    public partial class SlotoCardsAlbumCompletionBonus
+    public class SlotoCardsAlbumCompletionBonus : SlotoCardsCompletionBonus
     {
-        public virtual int collectiblesAlbumId { get; set; }
-        public virtual int collectiblesAlbumRunNumber { get; set; }
     }
 }

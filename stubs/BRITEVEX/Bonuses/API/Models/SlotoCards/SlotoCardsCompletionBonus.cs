@@ -1,10 +1,10 @@
-// Stand-in written from the program's callers: BRITEVEX.Bonuses.API.Models.SlotoCards.SlotoCardsCompletionBonus is used here but not held by this program.
-
+// Stand-in for the bonuses framework's card album completion bonus info (BRITEVEX.Bonuses.API.Models.SlotoCards): the
+// album and the album's round (run number) a completion bonus pays for.
 namespace BRITEVEX.Bonuses.API.Models.SlotoCards
 {
-    public partial class SlotoCardsCompletionBonus
+    public class SlotoCardsCompletionBonus : BonusInfoBase
     {
-        public virtual dynamic collectiblesAlbumId { get; set; }
-        public virtual dynamic collectiblesAlbumRunNumber { get; set; }
+        public int collectiblesAlbumId { get; set; }
+        public int collectiblesAlbumRunNumber { get; set; }
     }
 }

@@ -1,11 +1,9 @@
-// Stand-in written from the program's callers: BRITEVEX.Bonuses.API.Models.SlotoCards.SlotoCardsSetCompletionBonus is used here but not held by this program.
-
+// Stand-in for the bonuses framework's bonus info of a completed card set (BRITEVEX.Bonuses.API.Models.SlotoCards): the
+// set besides its album and round.
 namespace BRITEVEX.Bonuses.API.Models.SlotoCards
 {
-    public partial class SlotoCardsSetCompletionBonus
+    public class SlotoCardsSetCompletionBonus : SlotoCardsCompletionBonus
     {
-        public virtual int collectiblesAlbumId { get; set; }
-        public virtual int collectiblesAlbumRunNumber { get; set; }
-        public virtual int collectiblesSetId { get; set; }
+        public int collectiblesSetId { get; set; }
     }
 }
