@@ -1,9 +1,21 @@
-// Stand-in written from the program's callers: BRITEVEX.SlotoCardsV2.Core.Utils.TaskUtils is used here but not held by this program.
+using System.Threading;
+using System.Threading.Tasks;
 
 namespace BRITEVEX.SlotoCardsV2.Core.Utils
 {
-    public partial class TaskUtils
+    /// <summary>
+    /// The task helpers the album's files name as Core.Utils.TaskUtils from inside BRITEVEX.SlotoCardsV2 (where that
+    /// name lands here): the completed task of the shared helpers, and a token source cancelled when a task completes.
+    /// </summary>
+    public static class TaskUtils
     {
-        public static dynamic CancelOnTaskCompletedSource(global::System.Threading.Tasks.Task timeoutTask) => default;
+        public static Task<object> CompletedTask => global::Core.Utils.TaskUtils.CompletedTask;
+
+        public static CancellationTokenSource CancelOnTaskCompletedSource(Task task)
+        {
+            var source = new CancellationTokenSource();
+            task.ContinueWith(_ => source.Cancel(), TaskContinuationOptions.ExecuteSynchronously);
+            return source;
+        }
     }
 }
