@@ -26,11 +26,20 @@ namespace Monosyne
         {
         }
 
+        /// <summary>The rectangle at the point with the size, cut to whole pixels.</summary>
+        public Rectangle(Point position, Size size)
+            : this(position.X, position.Y, (int)size.Width, (int)size.Height)
+        {
+        }
+
         /// <summary>The rectangle at the origin with the size, cut to whole pixels.</summary>
         public Rectangle(Size size)
             : this(0, 0, (int)size.Width, (int)size.Height)
         {
         }
+
+        /// <summary>The rectangle's size.</summary>
+        public Size Size() => new Size(Width, Height);
 
         /// <summary>The rectangle at the origin with the size.</summary>
         public static implicit operator Rectangle(Size size) => new Rectangle(size);
@@ -49,6 +58,10 @@ namespace Monosyne
 
         /// <summary>The rectangle's centre.</summary>
         public Vector2D GetMidpoint() => new Vector2D(X + Width / 2f, Y + Height / 2f);
+
+        public Vector2D GetLeftTop() => new Vector2D(X, Y);
+
+        public Vector2D GetRightBottom() => new Vector2D(X + Width, Y + Height);
 
         public override string ToString() => $"{{X:{X} Y:{Y} Width:{Width} Height:{Height}}}";
     }

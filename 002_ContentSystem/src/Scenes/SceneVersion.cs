@@ -42,6 +42,8 @@ namespace ContentSystem.Scenes
 		Ver2 = V2,
 		Version30 = V3,
 		Version_0_1,
-		v83
+		v83,
+		V_1 = V1,
+		Version2 = V2
 	}
 }

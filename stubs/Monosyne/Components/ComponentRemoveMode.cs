@@ -43,6 +43,9 @@ namespace Monosyne.Components
         ClearTree,
         ImmediatelyDispose,
         RemoveOnly,
-        ReturnToPool
+        ReturnToPool,
+        /// <summary>Only taken out of its parent, not disposed (084's video moved between items).</summary>
+        JustRemove = DoNotDispose,
+        DetachAndDispose
     }
 }

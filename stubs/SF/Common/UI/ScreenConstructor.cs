@@ -111,6 +111,9 @@ namespace SF.Common.UI
         SceneScreenContext,
         UIControlV3,
         Width1920Height1080,
-        XS1280X800
+        XS1280X800,
+        v300,
+        CenteredIn1024x768,
+        SceneObjectAndContentManager
     }
 }

@@ -14,6 +14,10 @@ namespace Monosyne.Scene.V3.Widgets
         FixedToMinimum,
         ShrinkToMaximum,
         AspectFit,
-        Auto
+        Auto,
+        /// <summary>The row takes its item's size.</summary>
+        FollowItem,
+        /// <summary>Each cell sized to its item (the payment page's cards).</summary>
+        Item
     }
 }

@@ -12,6 +12,11 @@ namespace Monosyne.Scene.V3.Widgets
             Scroll += offset => ScrollToBehaviour.Play(offset, game?.FramePulse);
         }
 
+        /// <summary>A scroll area of the viewport's size, its content added as children.</summary>
+        public ScrollAreaNode(Game game, Size viewportSize) : this(game, viewportSize, 0)
+        {
+        }
+
         /// <summary>An area of the viewport size given, with room for capacity cells.</summary>
         public ScrollAreaNode(Game game, Size viewportSize, int capacity) : this(game, (DataViewBinding)null)
         {

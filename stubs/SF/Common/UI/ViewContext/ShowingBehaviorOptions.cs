@@ -11,6 +11,7 @@ namespace SF.Common.UI.ViewContext
         Immediate = 1,
         UnderPopup = 2,
         ToBack = 4,
-        HideAndPreventNavigationBack
+        HideAndPreventNavigationBack = 16,
+        KeepAnimationsEnabled = 8
     }
 }
