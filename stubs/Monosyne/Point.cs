@@ -16,5 +16,10 @@ namespace Monosyne
         public static void FromVector(ref Vector2D vector, out Point point) => point = new Point((int)vector.X, (int)vector.Y);
 
         public override string ToString() => $"({X}, {Y})";
+
+        /// <summary>A position taken to whole pixels, and back.</summary>
+        public static implicit operator Point(Vector2D v) => new Point((int)v.X, (int)v.Y);
+
+        public static implicit operator Vector2D(Point p) => new Vector2D(p.X, p.Y);
     }
 }

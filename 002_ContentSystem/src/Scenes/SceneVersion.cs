@@ -44,6 +44,7 @@ namespace ContentSystem.Scenes
 		Version_0_1,
 		v83,
 		V_1 = V1,
-		Version2 = V2
+		Version2 = V2,
+		Version_1 = V1
 	}
 }

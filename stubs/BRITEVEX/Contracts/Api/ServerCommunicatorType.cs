@@ -83,6 +83,8 @@ namespace BRITEVEX.Contracts.Api
         Service,
         Application,
         CommonCollectibles,
-        Secondary
+        Secondary,
+        /// <summary>A service with the default settings, as Common (125's level map service).</summary>
+        Standard
     }
 }

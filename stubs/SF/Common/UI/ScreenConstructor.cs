@@ -114,6 +114,11 @@ namespace SF.Common.UI
         XS1280X800,
         v300,
         CenteredIn1024x768,
-        SceneObjectAndContentManager
+        SceneObjectAndContentManager,
+        OnDemand,
+        ContentBased,
+        IsolatedView,
+        BaseScreen,
+        CreateWidget
     }
 }

@@ -25,6 +25,7 @@ namespace BRITEVEX.SlotoCardsV2.API.Gallery
         NewCardsReceived,
         NewsFeed,
         OldGalleryBackButton,
-        PlayDeck
+        PlayDeck,
+        LevelMapRewards,
     }
 }
