@@ -5,5 +5,8 @@ namespace SF.Common.Time
     public class DelayWrapper : IDelayWrapper
     {
         public System.Threading.Tasks.Task Delay(int milliseconds) => System.Threading.Tasks.Task.Delay(milliseconds);
+
+        public System.Threading.Tasks.Task Delay(int milliseconds, System.Threading.CancellationToken token) =>
+            System.Threading.Tasks.Task.Delay(milliseconds, token);
     }
 }

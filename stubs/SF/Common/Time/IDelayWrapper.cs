@@ -6,5 +6,8 @@ namespace SF.Common.Time
     {
         /// <summary>Waits the milliseconds (the player profile's timed animations).</summary>
         System.Threading.Tasks.Task Delay(int milliseconds);
+
+        /// <summary>Waits the milliseconds, ended early (cancelled) by the token (123's album popups and tooltips).</summary>
+        System.Threading.Tasks.Task Delay(int milliseconds, System.Threading.CancellationToken token);
     }
 }

@@ -43,5 +43,15 @@ namespace SF.Common.Utils
                 return $"{left.Days} {(left.Days == 1 ? dayText : daysText)}";
             return left.ToString(format);
         }
+    
+
+        /// <summary>A time left written in the format, its hours counted in full (past 24: "30:05:00"), never in days.</summary>
+        public static string FormatTimeToEndFullHours(long ticks, string format = @"hh\:mm\:ss")
+        {
+            var left = TimeSpan.FromTicks(Math.Max(0, ticks));
+            if (left.TotalHours >= 24)
+                return $"{(int)left.TotalHours}:{left.Minutes:00}:{left.Seconds:00}";
+            return left.ToString(format);
+        }
     }
 }

@@ -1,3 +1,4 @@
+using Autofac;
 using BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Messaging.Dto;
 using Monosyne;
 using BRITEVEX.SlotoCardsV2.CardsReceivedAccumulation.Common.Analytics;
