@@ -1,8 +1,7 @@
-// Stand-in written from the program's callers: Messaging.MessagingDisconnectedEventArgs is used here but not held by this program.
-
+// Stand-in for the messaging library's disconnection event data (Messaging.MessagingDisconnectedEventArgs).
 namespace Messaging
 {
-    public partial class MessagingDisconnectedEventArgs
+    public class MessagingDisconnectedEventArgs
     {
     }
 }

@@ -7,5 +7,13 @@ namespace BRITEVEX.Messaging
     public interface ISlotomaniaMessagingService
     {
         IMessenger Messenger { get; }
+
+        /// <summary>Raised when the messenger's connection to the server is made.</summary>
+        event System.Action Connected;
+
+        /// <summary>Raised when the messenger's connection to the server is lost.</summary>
+        event System.Action<MessagingDisconnectedEventArgs> Disconnected;
+
+        bool IsConnected { get; }
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for the game framework's messaging service (BRITEVEX.Messaging.SlotomaniaMessagingService): hands on the
-// program's messenger of server-pushed messages.
+// program's messenger of server-pushed messages (in process, so always connected).
 using Autofac;
 using BRITEVEX.AutofacExtensions;
 using Messaging;
@@ -14,6 +14,14 @@ namespace BRITEVEX.Messaging
         }
 
         public IMessenger Messenger { get; }
+
+        // The program's messenger is in process, joined to the server stand-in from the start: it is connected and is
+        // never cut off, so neither event is raised.
+        public event System.Action Connected = delegate { };
+
+        public event System.Action<MessagingDisconnectedEventArgs> Disconnected = delegate { };
+
+        public bool IsConnected => true;
     }
 
     public class SlotomaniaMessagingModule : IModuleBootstrapper

@@ -35,6 +35,13 @@ namespace SF.Common
             }, CancellationToken.None, TaskCreationOptions.None, scheduler ?? TaskScheduler.Current).Unwrap();
         }
 
+        /// <summary>Lets the task run on without waiting for it; a failure (other than a cancellation) is logged, not lost.</summary>
+        public static void RunTask(this Task task)
+        {
+            task.ContinueWith(t => Console.Error.WriteLine($"[RunTask] {t.Exception?.GetBaseException()}"),
+                CancellationToken.None, TaskContinuationOptions.OnlyOnFaulted, TaskScheduler.Default);
+        }
+
         /// <summary>As Then with the next asynchronous step, run on the given scheduler.</summary>
         public static async Task<TResult> Then<T, TResult>(this Task<T> task, Func<T, Task<TResult>> next, CancellationToken token, TaskScheduler scheduler)
         {

@@ -31,5 +31,14 @@ namespace BRITEVEX.Contracts.Balance
 
         /// <summary>Shows the real balance (nothing of it is left to be shown).</summary>
         void UpdateBalance();
+
+        /// <summary>The real balance less the part of it reserved (coins of a completed set or album not yet shown).</summary>
+        double RealBalanceWithoutReservedDelta { get; }
+
+        /// <summary>Holds value of the balance back under the key (a set's or album's id) until it is released.</summary>
+        void ReserveBalance(string key, double value);
+
+        /// <summary>Lets go of what was reserved under the key.</summary>
+        void ReleaseBalance(string key);
     }
 }

@@ -16,5 +16,11 @@ namespace BRITEVEX.Viper.Extensions
         public static IRegistrationBuilder<TLimit, SimpleActivatorData, SingleRegistrationStyle> InScopeOf<TLimit>(
             this IRegistrationBuilder<TLimit, SimpleActivatorData, SingleRegistrationStyle> registration, params Type[] presenterTypes) =>
             registration.InstancePerMatchingLifetimeScope(presenterTypes.Cast<object>().ToArray());
+    
+
+        /// <summary>The form that names the presenter type alone: one instance per presenter of that type.</summary>
+        public static IRegistrationBuilder<object, SimpleActivatorData, SingleRegistrationStyle> InScopeOf<TPresenter>(
+            this IRegistrationBuilder<object, SimpleActivatorData, SingleRegistrationStyle> registration) =>
+            registration.InstancePerMatchingLifetimeScope(typeof(TPresenter));
     }
 }

@@ -1,3 +1,4 @@
+using SF.Common;
 using SF.Common.Time;
 using BRITEVEX.SlotoCardsV2.Album.Album.View;
 using BRITEVEX.SlotoCardsV2.Album.Common.Model;

@@ -1,3 +1,4 @@
+using SF.Common;
 using Autofac;
 using SF.Common.UI;
 using SF.Common.View;

@@ -1,3 +1,4 @@
+using SF.Common;
 using System.Threading.Tasks;
 using BRITEVEX.Analytics;
 using BRITEVEX.SlotoCardsV2.Tutorial.Intro.API;
