@@ -11,6 +11,11 @@ namespace Monosyne
             A = a;
         }
 
+        /// <summary>An opaque colour of the red, green and blue bytes.</summary>
+        public Color(byte r, byte g, byte b) : this(r, g, b, 255)
+        {
+        }
+
         public Color(ColorF color)
         {
             R = ToByte(color.R);

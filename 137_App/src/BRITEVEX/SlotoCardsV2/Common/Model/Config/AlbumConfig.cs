@@ -1,15 +1,36 @@
-// Stand-in written from the program's callers: BRITEVEX.SlotoCardsV2.Common.Model.Config.AlbumConfig is used here but not held by this program.
+using System.Linq;
 
 namespace BRITEVEX.SlotoCardsV2.Common.Model.Config
 {
-    public partial class AlbumConfig
+    /// <summary>
+    /// An album as the server configures it: its sets (each with its cards) in the server's order, names and images.
+    /// </summary>
+    public class AlbumConfig
     {
-        public AlbumConfig() { }
-        public AlbumConfig(int id, string name, dynamic setConfigs, string imageUrl, string titleLogoUrl, bool craftingAvailable) { }
-        public virtual global::BRITEVEX.SlotoCardsV2.Common.Model.Config.CardConfig GetCard(int regularCardId) => default;
-        public virtual int Id { get; set; }
-        public virtual string Name { get; set; }
-        public virtual dynamic Sets { get; set; }
-        public virtual string TitleLogoUrl { get; set; }
+        public AlbumConfig(int id, string name, SetConfig[] setConfigs, string imageUrl, string titleLogoUrl, bool craftingAvailable)
+        {
+            Id = id;
+            Name = name;
+            Sets = setConfigs ?? new SetConfig[0];
+            ImageUrl = imageUrl;
+            TitleLogoUrl = titleLogoUrl;
+            CraftingAvailable = craftingAvailable;
+        }
+
+        public int Id { get; }
+
+        public string Name { get; }
+
+        public SetConfig[] Sets { get; }
+
+        public string ImageUrl { get; }
+
+        public string TitleLogoUrl { get; }
+
+        public bool CraftingAvailable { get; }
+
+        /// <summary>The card of that id in any of the album's sets, or null when the album has none.</summary>
+        public CardConfig GetCard(int regularCardId) =>
+            Sets.SelectMany(set => set.Cards).FirstOrDefault(card => card.Id == regularCardId);
     }
 }

@@ -1,21 +1,50 @@
-// Stand-in written from the program's callers: BRITEVEX.SlotoCardsV2.Common.Model.Config.CardConfig is used here but not held by this program.
-
 namespace BRITEVEX.SlotoCardsV2.Common.Model.Config
 {
-    public partial class CardConfig
+    /// <summary>
+    /// A card as the server configures it: its set and album, texts, rareness, type, frame colour and whether it can be
+    /// traded and is limited.
+    /// </summary>
+    public class CardConfig
     {
-        public CardConfig() { }
-        public virtual int AlbumId { get; set; }
-        public CardConfig(int id, string cardName, int setId, int albumId, string imageUrl, bool isTradable, int rareness, string didYouKnow, string howToGet, dynamic type, global::Monosyne.Color frameColor, bool limited) { }
-        public virtual string DidYouKnow { get; set; }
-        public virtual global::Monosyne.Color FrameColor { get; set; }
-        public virtual string HowToGet { get; set; }
-        public virtual int Id { get; set; }
-        public virtual string ImageUrl { get; set; }
-        public virtual bool IsLimited { get; set; }
-        public virtual bool IsTradable { get; set; }
-        public virtual string Name { get; set; }
-        public virtual int Rareness { get; set; }
-        public virtual global::BRITEVEX.SlotoCardsV2.Common.Model.Config.SlotoCardType Type { get; set; }
+        public CardConfig(int id, string cardName, int setId, int albumId, string imageUrl, bool isTradable, int rareness,
+            string didYouKnow, string howToGet, SlotoCardType type, global::Monosyne.Color frameColor, bool limited)
+        {
+            Id = id;
+            Name = cardName;
+            SetId = setId;
+            AlbumId = albumId;
+            ImageUrl = imageUrl;
+            IsTradable = isTradable;
+            Rareness = rareness;
+            DidYouKnow = didYouKnow;
+            HowToGet = howToGet;
+            Type = type;
+            FrameColor = frameColor;
+            IsLimited = limited;
+        }
+
+        public int Id { get; }
+
+        public string Name { get; }
+
+        public int SetId { get; }
+
+        public int AlbumId { get; }
+
+        public string ImageUrl { get; }
+
+        public bool IsTradable { get; }
+
+        public int Rareness { get; }
+
+        public string DidYouKnow { get; }
+
+        public string HowToGet { get; }
+
+        public SlotoCardType Type { get; }
+
+        public global::Monosyne.Color FrameColor { get; }
+
+        public bool IsLimited { get; }
     }
 }

@@ -1,18 +1,39 @@
-// Stand-in written from the program's callers: BRITEVEX.SlotoCardsV2.Common.Model.Config.SetConfig is used here but not held by this program.
-
 namespace BRITEVEX.SlotoCardsV2.Common.Model.Config
 {
-    public partial class SetConfig
+    /// <summary>
+    /// A set of an album as the server configures it: its cards, images, whether it is branded, and the image of its
+    /// extra reward.
+    /// </summary>
+    public class SetConfig
     {
-        public SetConfig() { }
-        public virtual string BackgroundUrl { get; set; }
-        public virtual dynamic Branded { get; set; }
-        public virtual dynamic Cards { get; set; }
-        public virtual dynamic ExtraRewardImage { get; set; }
-        public virtual int Id { get; set; }
-        public virtual string ImageUrl { get; set; }
-        public virtual string Name { get; set; }
-        public SetConfig(int id, string name, dynamic cardConfigs, string imageUrl, string backgroundUrl, string titleLogoUrl, bool branded, string extraRewardAssetUrl) { }
-        public virtual string TitleLogoUrl { get; set; }
+        public SetConfig(int id, string name, CardConfig[] cardConfigs, string imageUrl, string backgroundUrl, string titleLogoUrl,
+            bool branded, string extraRewardAssetUrl)
+        {
+            Id = id;
+            Name = name;
+            Cards = cardConfigs ?? new CardConfig[0];
+            ImageUrl = imageUrl;
+            BackgroundUrl = backgroundUrl;
+            TitleLogoUrl = titleLogoUrl;
+            Branded = branded;
+            ExtraRewardImage = extraRewardAssetUrl;
+        }
+
+        public int Id { get; }
+
+        public string Name { get; }
+
+        public CardConfig[] Cards { get; }
+
+        public string ImageUrl { get; }
+
+        public string BackgroundUrl { get; }
+
+        public string TitleLogoUrl { get; }
+
+        public bool Branded { get; }
+
+        /// <summary>The URL of the extra reward's image (empty when the set has none).</summary>
+        public string ExtraRewardImage { get; }
     }
 }
