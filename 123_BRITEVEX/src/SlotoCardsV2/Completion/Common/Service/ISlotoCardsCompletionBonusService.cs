@@ -18,23 +18,23 @@ namespace BRITEVEX.SlotoCardsV2.Completion.Common.Service
         /// <summary>
         /// Returns the id of the first bonus of the type that matches the predicate.
         /// </summary>
-        string GetCompletionBonusId<TBonusInfoType>(BonusTypeId bonusTypeId, System.Func<TBonusInfoType, bool> predicate)
+        string GetCompletionBonusId<TBonusInfoType>(BonusTypeId bonusTypeId, System.Func<TBonusInfoType, bool> bonusFilter)
             where TBonusInfoType : SlotoCardsCompletionBonus;
 
-        bool HasBonus<TBonusInfoType>(BonusTypeId bonusTypeId, System.Func<TBonusInfoType, bool> predicate)
+        bool HasBonus<TBonusInfoType>(BonusTypeId bonusTypeId, System.Func<TBonusInfoType, bool> bonusFilter)
             where TBonusInfoType : SlotoCardsCompletionBonus;
 
         /// <summary>
         /// Resolves to true when a matching bonus is available, refreshing for the album only if it
         /// is missing.
         /// </summary>
-        Task<bool> RefreshIfMissing<TBonusInfoType>(int albumId, BonusTypeId bonusTypeId, System.Func<TBonusInfoType, bool> predicate)
+        Task<bool> RefreshIfMissing<TBonusInfoType>(int albumId, BonusTypeId bonusTypeId, System.Func<TBonusInfoType, bool> bonusFilter)
            where TBonusInfoType : SlotoCardsCompletionBonus;
 
         /// <summary>
         /// Returns the SKU units of the matching bonus, which describe what the reward pays.
         /// </summary>
-        SkuModel[] GetBonusSkuUnits<TBonusInfoType>(int albumId, BonusTypeId bonusTypeId, System.Func<TBonusInfoType, bool> predicate)
+        SkuModel[] GetBonusSkuUnits<TBonusInfoType>(int albumId, BonusTypeId bonusTypeId, System.Func<TBonusInfoType, bool> bonusFilter)
             where TBonusInfoType : SlotoCardsCompletionBonus;
 
         /// <summary>
@@ -46,7 +46,7 @@ namespace BRITEVEX.SlotoCardsV2.Completion.Common.Service
         /// <summary>
         /// Collects a bonus by id instead of by predicate, for callers that already know the id.
         /// </summary>
-        Task<Monosyne.Unit> CollectCompletionBonusById(int albumId, string completionBonusId, BonusTypeId bonusTypeId, string errorMessage);
+        Task<Monosyne.Unit> CollectCompletionBonusById(int albumId, string completionBonusId, BonusTypeId bonusTypeId, string bonusMissingInfo);
 
         /// <summary>
         /// Collects several bonuses for one album in a single call and returns one response per
