@@ -42,6 +42,16 @@ namespace Monosyne
         /// <summary>The direction from a to b, in radians.</summary>
         public static float Distance(Vector2D a, Vector2D b) => (float)Math.Sqrt((b.X - a.X) * (b.X - a.X) + (b.Y - a.Y) * (b.Y - a.Y));
 
+        /// <summary>The square of the distance between the two points.</summary>
+        public static float DistanceSquared(Vector2D a, Vector2D b) => (b.X - a.X) * (b.X - a.X) + (b.Y - a.Y) * (b.Y - a.Y);
+
+        /// <summary>The vector scaled to length one (the zero vector stays zero).</summary>
+        public static Vector2D Normalize(Vector2D v)
+        {
+            var length = (float)Math.Sqrt(v.X * v.X + v.Y * v.Y);
+            return length == 0 ? v : new Vector2D(v.X / length, v.Y / length);
+        }
+
         /// <summary>Where the segments a1-a2 and b1-b2 cross, if they do.</summary>
         public static bool Intersection(ref Vector2D a1, ref Vector2D a2, ref Vector2D b1, ref Vector2D b2, ref Vector2D result)
         {

@@ -1,4 +1,5 @@
 using System;
+using Monosyne.Ext;
 using System.Threading.Tasks;
 using Monosyne;
 using Monosyne.Scene.V3;

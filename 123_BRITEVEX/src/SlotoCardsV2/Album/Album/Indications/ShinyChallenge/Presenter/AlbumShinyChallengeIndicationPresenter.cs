@@ -1,6 +1,7 @@
 namespace BRITEVEX.SlotoCardsV2.Album.Album.Indications.ShinyChallenge.Presenter
 {
     using System;
+    using Monosyne.Ext;
     using System.Linq;
     using System.Threading.Tasks;
     using Analytics;
