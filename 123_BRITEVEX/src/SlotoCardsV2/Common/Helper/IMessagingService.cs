@@ -16,6 +16,6 @@ namespace BRITEVEX.SlotoCardsV2.Common.Helper
         /// <summary>
         /// Dispose the returned handle to unsubscribe; the replay mode is none unless given.
         /// </summary>
-        IDisposable Subscribe<TPayload>(Func<TPayload, bool> handler, string messageType, MessageReplayMode replayMode = MessageReplayMode.None);
+        IDisposable Subscribe<TPayload>(Func<TPayload, bool> handler, string topic, MessageReplayMode replayMode = MessageReplayMode.None);
     }
 }
