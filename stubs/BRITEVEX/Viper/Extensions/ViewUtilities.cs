@@ -19,5 +19,20 @@ namespace BRITEVEX.Viper.Extensions
             container.AddChild(view);
             return view;
         }
+    
+
+        /// <summary>The view made with the tag (the scene it picks), initialized, and placed in the container if one is given.</summary>
+        public static T CreateView<T>(this IComponentContext context, Monosyne.Scene.V3.ContainerNode container, object tag)
+            where T : Monosyne.Scene.V3.AbstractNode, IDisposableOwner
+        {
+            var view = context.Resolve<IUIFactory>().Create<T>(true, tag);
+            container?.AddChild(view);
+            return view;
+        }
+
+        /// <summary>The view made, initialized, from the scene its resource attribute of that type gives for the args.</summary>
+        public static T CreateView<T, TAttribute>(this IComponentContext context, object args)
+            where T : IDisposableOwner where TAttribute : SF.Common.UI.ResourcePathAttribute =>
+            context.Resolve<IUIFactory>().Create<T, TAttribute>(true, args);
     }
 }
