@@ -45,6 +45,9 @@ namespace ContentSystem.Scenes
 		v83,
 		V_1 = V1,
 		Version2 = V2,
-		Version_1 = V1
+		Version_1 = V1,
+		v16_10_a,
+		N001,
+		Design
 	}
 }

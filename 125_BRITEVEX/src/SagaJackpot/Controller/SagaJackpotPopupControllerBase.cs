@@ -5,7 +5,6 @@ using Monosyne.Scene.V3;
 using SF.Common.UI;
 using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.RemoteResourcesExtensions.Assets;
-using SM.RemoteResurces.AssetsAbstraction;
 using BRITEVEX.SagaJackpot.Enum;
 
 namespace BRITEVEX.SagaJackpot.Controller
@@ -27,7 +26,7 @@ namespace BRITEVEX.SagaJackpot.Controller
 		/// By default the popup uses the snapshot-back showing behavior; subclasses may override
 		/// it.
 		/// </summary>
-		protected virtual IShowingBehavior<AbstractNode> ShowingBehaviour => ViewContext.ShowingBehaviors<AbstractNode>.SnapshotBackShowingBehavior();
+		protected virtual IShowingBehavior<AbstractNode> ShowingBehaviour => SF.Common.UI.ViewContext.ShowingBehaviors<AbstractNode>.SnapshotBackShowingBehavior();
 
 		protected override Task<OperationResult<SagaJackpotViewResult>> ShowUI()
 		{

@@ -1,12 +1,25 @@
-// Stand-in written from the program's callers: BRITEVEX.Contracts.Common.ITouchHook is used here but not held by this program.
+// Stand-in for BRITEVEX.Contracts.Common.ITouchHook (the framework's touch contract): watches the screen's touches;
+// a touch on none of its nodes cancels it.
+using System;
+using Monosyne.Scene.V3;
+using SF.Common;
 
 namespace BRITEVEX.Contracts.Common
 {
-    public partial interface ITouchHook
+    public interface ITouchHook
     {
-        void Add(dynamic token, global::Monosyne.Scene.V3.Widgets.ButtonNode arg1);
+        event Action Canceled;
+
+        void AddIgnoredObjects(params ContainerNode[] nodes);
+
+        void AddCumulative(params ContainerNode[] nodes);
+
+        /// <summary>Watches with the given exclusivity; a touch on the nodes does not cancel (123's album set tooltip).</summary>
+        void Add(ExclusivityState exclusivity, params ContainerNode[] nodes);
+
+        /// <summary>Cancels the hook as a touch outside it would (123's album set tooltip closing on its timer).</summary>
         void Cancel();
-        event global::System.Action Canceled;
+
         void Remove();
     }
 }

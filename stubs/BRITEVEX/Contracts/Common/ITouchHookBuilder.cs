@@ -1,9 +1,8 @@
-// Stand-in written from the program's callers: BRITEVEX.Contracts.Common.ITouchHookBuilder is used here but not held by this program.
-
+// Stand-in for BRITEVEX.Contracts.Common.ITouchHookBuilder (the framework's touch contract): makes a named touch hook.
 namespace BRITEVEX.Contracts.Common
 {
-    public partial interface ITouchHookBuilder
+    public interface ITouchHookBuilder
     {
-        global::BRITEVEX.Contracts.Common.ITouchHook Build(string arg0);
+        ITouchHook Build(string name);
     }
 }

@@ -15,7 +15,10 @@ namespace SF.Common.GameState
         MachineClosed,
         /// <summary>As Attached: a machine's screen is shown (125's level rush).</summary>
         Machine = Attached,
+        /// <summary>As Attached: a slot machine's screen is shown (125's social bonus).</summary>
+        Slot = Attached,
         ArenaLoaded = Lobby,
-        GameView
+        /// <summary>As Attached: a game's screen is shown (123's clan cards received trigger).</summary>
+        GameView = Attached
     }
 }

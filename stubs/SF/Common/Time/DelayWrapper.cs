@@ -6,7 +6,7 @@ namespace SF.Common.Time
     {
         public System.Threading.Tasks.Task Delay(int milliseconds) => System.Threading.Tasks.Task.Delay(milliseconds);
 
-        public System.Threading.Tasks.Task Delay(int milliseconds, System.Threading.CancellationToken token) =>
-            System.Threading.Tasks.Task.Delay(milliseconds, token);
+        public System.Threading.Tasks.Task Delay(int milliseconds, System.Threading.CancellationToken cancellationToken) =>
+            System.Threading.Tasks.Task.Delay(milliseconds, cancellationToken);
     }
 }

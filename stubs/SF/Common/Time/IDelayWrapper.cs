@@ -7,7 +7,7 @@ namespace SF.Common.Time
         /// <summary>Waits the milliseconds (the player profile's timed animations).</summary>
         System.Threading.Tasks.Task Delay(int milliseconds);
 
-        /// <summary>Waits the milliseconds, ended early (cancelled) by the token (123's album popups and tooltips).</summary>
-        System.Threading.Tasks.Task Delay(int milliseconds, System.Threading.CancellationToken token);
+        /// <summary>Waits the milliseconds unless cancelled first (103's coin popup closes itself after it).</summary>
+        System.Threading.Tasks.Task Delay(int milliseconds, System.Threading.CancellationToken cancellationToken);
     }
 }

@@ -1,8 +1,9 @@
-// Stand-in written from the program's callers: BRITEVEX.Sharing.API.Model.Facebook.IFacebookSharingContentProvider is used here but not held by this program.
-
+// Stand-in for BRITEVEX.Sharing.API.Model.Facebook.IFacebookSharingContentProvider (the framework's sharing contract):
+// a sharing that can be posted as a Facebook story.
 namespace BRITEVEX.Sharing.API.Model.Facebook
 {
-    public partial interface IFacebookSharingContentProvider
+    public interface IFacebookSharingContentProvider
     {
+        FacebookSharing AsFacebookSharing();
     }
 }
