@@ -8,10 +8,10 @@ namespace Messaging
     {
         /// <summary>
         /// The handler gets each message of the kind; returning true marks it handled (and acknowledged).
-        /// The token's Dispose unsubscribes the handler.
+        /// The token's Dispose unsubscribes the handler. With no replay mode, only messages from now on are given.
         /// </summary>
         Task<IDisposable> Subscribe<TPayload>(Func<Message<TPayload>, Task<bool>> asyncHandler, string subscriptionKey,
-            MessageReplayMode replayMode);
+            MessageReplayMode replayMode = MessageReplayMode.NoReplay);
 
         void Unsubscribe<TPayload>(Func<Message<TPayload>, Task<bool>> asyncHandler);
     }

@@ -1,12 +1,42 @@
-// Stand-in written from the program's callers: Monosyne.CheckBoxStateDecorator is used here but not held by this program.
+// Stand-in for the engine's check box binding (Monosyne.CheckBoxStateDecorator): keeps a check box and a setting alike;
+// the box shows the setting and a tap on it writes the box's state back.
+using System;
+using BRITEVEX.Contracts.Settings;
+using SF.Common.UI.ModelView;
 
 namespace Monosyne
 {
-    public partial class CheckBoxStateDecorator
+    public class CheckBoxStateDecorator : IDisposable
     {
-        public CheckBoxStateDecorator() { }
-        public CheckBoxStateDecorator(dynamic shareCheckboxStateChecked, global::SF.Common.UI.ModelView.CheckBoxNode checkBox) { }
-        public virtual void Dispose() { }
-        public virtual void UpdateCheckBoxState() { }
+        private readonly AppSetting<bool> _setting;
+        private readonly CheckBoxNode _checkBox;
+
+        public CheckBoxStateDecorator(AppSetting<bool> setting, CheckBoxNode checkBox)
+        {
+            _setting = setting;
+            _checkBox = checkBox;
+            UpdateCheckBoxState();
+            if (_checkBox != null)
+                _checkBox.Clicked += OnClicked;
+        }
+
+        /// <summary>Shows the setting's value on the box.</summary>
+        public void UpdateCheckBoxState()
+        {
+            if (_checkBox != null && _setting != null)
+                _checkBox.Checked = _setting.Value;
+        }
+
+        public void Dispose()
+        {
+            if (_checkBox != null)
+                _checkBox.Clicked -= OnClicked;
+        }
+
+        private void OnClicked()
+        {
+            if (_setting != null)
+                _setting.Value = _checkBox.Checked;
+        }
     }
 }

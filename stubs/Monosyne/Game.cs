@@ -165,5 +165,15 @@ namespace Monosyne.Events
         {
             IsAccepted = false;
         }
+
+        /// <summary>The node that captured the event (its later moves go to it alone).</summary>
+        public object CapturedBy { get; private set; }
+
+        /// <summary>The node takes the event and the moves that follow it (a drag or scroll it handles itself).</summary>
+        public void Capture(object node)
+        {
+            CapturedBy = node;
+            Accept();
+        }
     }
 }

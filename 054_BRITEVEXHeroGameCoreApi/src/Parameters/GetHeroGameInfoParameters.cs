@@ -5,14 +5,16 @@ namespace BRITEVEX.HeroGameCore.Api.Parameters
         /// <summary>
         /// Criteria is stored unchecked, so null reaches whoever reads it.
         /// </summary>
-        public GetHeroGameInfoParameters(ExtractCriteria criteria, bool useCache = false)
+        public GetHeroGameInfoParameters(ExtractCriteria criteria, bool useCache = false, bool extractRecompletionInfo = false)
         {
             Criteria = criteria;
             UseCache = useCache;
+            ExtractRecompletionInfo = extractRecompletionInfo;
         }
 
         public ExtractCriteria Criteria { get; }
         public bool UseCache { get; }
+        public bool ExtractRecompletionInfo { get; }
 
         /// <summary>
         /// Base for the two lookup keys; the protected constructor means only nested or derived

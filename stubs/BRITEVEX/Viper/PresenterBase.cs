@@ -81,10 +81,17 @@ namespace BRITEVEX.Viper
             {
                 initialized = Task.FromException(e);
             }
+            Initialized = initialized;
             initialized.ContinueWith(t => Fail(t.Exception.GetBaseException()),
                 CancellationToken.None, TaskContinuationOptions.OnlyOnFaulted | TaskContinuationOptions.ExecuteSynchronously,
                 TaskScheduler.Default);
         }
+
+        /// <summary>The task of the presenter's OnInitialize (set when it starts).</summary>
+        internal Task Initialized { get; private set; } = Task.CompletedTask;
+
+        /// <summary>The task that ends once the presenter has initialized (faulted when its initializing failed).</summary>
+        public Task ObserveInitialize() => Initialized;
 
         /// <summary>Ends the presenter with the failure.</summary>
         internal void Fail(Exception exception) => Finish(() => _completion.TrySetException(exception));

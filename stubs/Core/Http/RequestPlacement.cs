@@ -28,6 +28,8 @@ namespace Core.Http
         RequestBody = Body,
         /// <summary>The fields go into the URL's query string, as with Url (098's personalized-ads call).</summary>
         RequestUrl = Url,
+        /// <summary>The request's fields are its body, as with Body (123's gift card call).</summary>
+        frd = Body,
         /// <summary>The fields go into the URL's query string, as with Url (125's SkuMania configuration call).</summary>
         QueryParameter = Url,
         /// <summary>The request's fields are its body, as with Body (125's user score call).</summary>

@@ -10,6 +10,14 @@ namespace Core.Utils
         /// <summary>A task done with no result (a null object, so it stands for a command's task too).</summary>
         public static Task<object> CompletedTask { get; } = Task.FromResult<object>(null);
 
+        /// <summary>A token source cancelled when the task completes (123's gift awaiter stops waiting on its timeout).</summary>
+        public static CancellationTokenSource CancelOnTaskCompletedSource(Task task)
+        {
+            var source = new CancellationTokenSource();
+            task.ContinueWith(_ => source.Cancel(), TaskContinuationOptions.ExecuteSynchronously);
+            return source;
+        }
+
         public static Task Run(Action action) => Task.Run(action);
 
         public static Task<T> Run<T>(Func<Task<T>> function, CancellationToken token) => Task.Run(function, token);

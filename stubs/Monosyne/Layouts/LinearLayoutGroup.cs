@@ -1,5 +1,6 @@
 // Stand-in for the Monosyne engine's linear layout logic (Monosyne.Layouts.LinearLayoutGroup): a layout group with the
 // padding it keeps around its elements.
+using System.Collections.Generic;
 using Monosyne.Scene.V3;
 
 namespace Monosyne.Layouts
@@ -15,5 +16,13 @@ namespace Monosyne.Layouts
 
         /// <summary>The space above and below the elements (its Height).</summary>
         public Size VerticalPadding { get; set; }
+
+        private readonly List<ILayoutElement> _elements = new List<ILayoutElement>();
+
+        /// <summary>The elements in their layout order.</summary>
+        public IReadOnlyList<ILayoutElement> LayoutElements => _elements;
+
+        /// <summary>Puts the element at the index of the layout order (123's album indications, by priority).</summary>
+        public void InsertElement(int index, ILayoutElement element) => _elements.Insert(index, element);
     }
 }

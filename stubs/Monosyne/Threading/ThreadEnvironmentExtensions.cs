@@ -15,6 +15,10 @@ namespace Monosyne.Threading
                 return Task.CompletedTask;
             });
 
+        /// <summary>Runs the action with the state on the environment's thread.</summary>
+        public static Task MarshalAsync<TState>(this global::Core.Threading.IThreadEnvironment environment, Action<TState> action, TState state) =>
+            environment.MarshalAsync(() => action(state));
+
         /// <summary>Starts the work on the environment's thread; the task ends when the work's task does.</summary>
         public static Task MarshalAsync(this global::Core.Threading.IThreadEnvironment environment, Func<Task> work)
         {

@@ -182,6 +182,23 @@ namespace SF.Common
             }
         }
 
+        /// <summary>As Catch with the value given after a failure, with no token.</summary>
+        public static Task<T> Catch<T>(this Task<T> task, Action<Exception> onError, T otherwise) =>
+            task.Catch(onError, otherwise, CancellationToken.None);
+
+        /// <summary>The task's result, or the result of the handler's task after its failure (123's starter kit presenter).</summary>
+        public static async Task<T> Catch<T>(this Task<T> task, Func<Exception, Task<T>> onError)
+        {
+            try
+            {
+                return await task;
+            }
+            catch (Exception e)
+            {
+                return await onError(e);
+            }
+        }
+
         /// <summary>
         /// The next step when the predicate holds for the task's result, else the given value; skipped (the task is
         /// cancelled) once the token is cancelled.

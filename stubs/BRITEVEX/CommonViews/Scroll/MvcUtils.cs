@@ -10,7 +10,7 @@ namespace BRITEVEX.CommonViews.Scroll
     public static class MvcUtils
     {
         /// <summary>The track (TContainer) with its thumb (TSlider) for the table's scroll, sized to the bar; not yet initialized.</summary>
-        public static BaseSliderContainer CreateSliderForScroll<TContainer, TSlider>(IUIFactory uiFactory, TableNode table, Size barSize,
+        public static TContainer CreateSliderForScroll<TContainer, TSlider>(this IUIFactory uiFactory, TableNode table, Size barSize,
             IContentManager contentManager)
             where TContainer : BaseSliderContainer where TSlider : BaseSlider
         {

@@ -19,7 +19,7 @@ namespace BRITEVEX.RemoteResourcesExtensions.Assets
         Task<bool> Wait(string tag);
 
         /// <summary>Requests the tag's assets and waits for them; false when the token ends the wait first.</summary>
-        Task<bool> RequestAndWait(string tag, CancellationToken cancellationToken);
+        Task<bool> RequestAndWait(string tag, CancellationToken cancellationToken = default(CancellationToken));
 
         /// <summary>As RequestAndWait, also false when the assets are not ready within the timeout (seconds).</summary>
         Task<bool> RequestAndWait(string tag, CancellationToken cancellationToken, int timeoutSeconds);

@@ -32,7 +32,7 @@ namespace BRITEVEX.UserBonuses.API
         Task Refresh();
 
         /// <summary>Collects the bonus at the server and gives what it granted; fails as the server call fails.</summary>
-        Task<CollectUserBonusResponse> Collect(string bonusId, BonusTypeId bonusType = BonusTypeId.Undefined, bool receivedFromNewBonusFrontend = false);
+        Task<CollectUserBonusResponse> Collect(string bonusId, BonusTypeId bonusType = BonusTypeId.Undefined, bool receivedFromNewBonusFrontend = false, bool addToSkuModel = false);
 
         /// <summary>Collects the bonuses at the server one after another, with their own kinds; one answer a bonus collected.</summary>
         Task<CollectUserBonusResponse[]> BatchCollect(string[] bonusIds);

@@ -28,8 +28,12 @@ namespace BRITEVEX.Viper.Extensions
             return Task.FromResult(view);
         }
 
+        /// <summary>The view made for the tag's scene (when given).</summary>
+        protected Task<TView> GetViewAsync(object parameters = null, CancellationToken cancellationToken = default(CancellationToken), object tag = null) =>
+            ResolveViewAsync(parameters, cancellationToken, tag);
+
         /// <summary>The view made now, over its scene for the tag (when given).</summary>
-        protected TView GetView(object parameters, object tag = null) =>
+        protected TView GetView(object parameters = null, object tag = null) =>
             ResolveViewAsync(parameters, CancellationToken.None, tag).Result;
     }
 }

@@ -30,6 +30,9 @@ namespace BRITEVEX.Viper.Extensions
             return view;
         }
 
+        /// <summary>The node taken out of its parent (a view detaching itself when disposed).</summary>
+        public static void DetachFromParent(Monosyne.Scene.V3.AbstractNode node) => node.DetachFromParent();
+
         /// <summary>The view made, initialized, from the scene its resource attribute of that type gives for the args.</summary>
         public static T CreateView<T, TAttribute>(this IComponentContext context, object args)
             where T : IDisposableOwner where TAttribute : SF.Common.UI.ResourcePathAttribute =>

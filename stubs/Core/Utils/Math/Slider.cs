@@ -1,8 +1,17 @@
-// Stand-in written from the program's callers: Core.Utils.Math.Slider is used here but not held by this program.
+// Stand-in for the framework's plain scroll bar thumb (Core.Utils.Math.Slider): the thumb of a table's scroll bar, from
+// its own scene.
+using Monosyne.Content;
+using Monosyne.Scene.V3;
+using BRITEVEX.CommonViews.Scroll;
+using SF.Common.UI;
 
 namespace Core.Utils.Math
 {
-    public partial class Slider
+    [SceneResource("Common/Scroll/sceneScrollBarSlider.object")]
+    public class Slider : BaseSlider
     {
+        public Slider(ContainerNode node, IHierarchicContentManager contentManager) : base(node, contentManager)
+        {
+        }
     }
 }

@@ -18,7 +18,7 @@ namespace Monosyne.Ext.Utils
         private float _elapsed;
         private bool _subscribed;
 
-        public ProgressAnimator(IFramePulse framePulse, double value, Action<double> valueChanged, Func<float, float> easing, Action onEnd, bool isAlwaysAnim = false)
+        public ProgressAnimator(IFramePulse framePulse, double value, Action<double> valueChanged, Func<float, float> easing, Action onEnd = null, bool isAlwaysAnim = false)
         {
             _framePulse = framePulse;
             Value = value;

@@ -26,6 +26,9 @@ namespace Monosyne.Scene.V3
         /// <summary>Kept hidden by the code (beside Visible, which a scene's states also set).</summary>
         public bool Hidden { get; set; }
 
+        /// <summary>Whether the node (and what it holds) takes no touches.</summary>
+        public bool BlockEvents { get; set; }
+
         public int DrawOrder { get; set; }
 
         public TransformModel TransformModel { get; } = new TransformModel();

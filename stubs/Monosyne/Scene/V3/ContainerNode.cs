@@ -13,6 +13,12 @@ namespace Monosyne.Scene.V3
         {
         }
 
+        /// <summary>The engine's form with the children list's initial capacity.</summary>
+        public ContainerNode(Game game, int capacity) : base(game)
+        {
+            _children.Capacity = capacity;
+        }
+
 
         protected override IEnumerable<AbstractNode> ChildNodes => _children.ToList();
 

@@ -7,5 +7,8 @@ namespace Monosyne.Scene.V3
         public LayeredBitmap2TextNode(Game game) : base(game)
         {
         }
+
+        /// <summary>The renderer of the layered line (its text is the node's text).</summary>
+        public Monosyne.Renderers.ITextRenderer LayeredTextLineRenderer => TextRenderer;
     }
 }

@@ -12,5 +12,8 @@ namespace SF.Common.Network
 
         /// <summary>The picture's file at the URL, however long it takes.</summary>
         Task<Stream> Load(string url) => Load(url, CancellationToken.None);
+
+        /// <summary>The picture's file at the URL, loaded after those asked before it (one at a time).</summary>
+        Task<Stream> LoadInQueue(string url, CancellationToken token) => Load(url, token);
     }
 }

@@ -5,5 +5,9 @@ namespace SF.Common.Utils
     {
         /// <summary>The singular text for a count of one, else the plural one.</summary>
         public static string HandlePlural(long count, string singular, string plural) => count == 1 ? singular : plural;
+
+        /// <summary>As HandlePlural, with the count put in the text's {0}.</summary>
+        public static string HandlePluralAmount(long count, string singular, string plural) =>
+            string.Format(HandlePlural(count, singular, plural) ?? string.Empty, count);
     }
 }

@@ -8,6 +8,9 @@ namespace SF.Common.Utils
     {
         public const double DefaultTolerance = 1e-6;
 
+        /// <summary>Whether the value is within the default tolerance of zero.</summary>
+        public static bool IsInsignificant(float value) => Math.Abs(value) <= DefaultTolerance;
+
         public static bool IsEqual(this double value, double other, double tolerance = DefaultTolerance)
         {
             return Math.Abs(value - other) < tolerance;

@@ -36,5 +36,10 @@ namespace SF.Common.View
         /// <summary>The same, the control initialized when immediately is set, for the first argument.</summary>
         Task<T> CreateAsync<T, TAttribute>(bool immediately, object firstArg, CancellationToken cancellationToken, params object[] otherArgs)
             where T : IDisposableOwner where TAttribute : ResourcePathAttribute;
+
+        /// <summary>As CreateAsync over the scene of the type's attribute (123's set completion popups).</summary>
+        Task<T> CreateWithAttrAsync<T, TAttribute>(bool autoNestedPositioning, object args, CancellationToken token = default(CancellationToken))
+            where T : IDisposableOwner where TAttribute : ResourcePathAttribute =>
+            CreateAsync<T, TAttribute>(autoNestedPositioning, args, token);
     }
 }

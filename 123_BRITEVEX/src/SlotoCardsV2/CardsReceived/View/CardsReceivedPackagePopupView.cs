@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Monosyne;
 using Monosyne.Ext;
+using Monosyne.Content;
 using Monosyne.Ext.Utils;
 using Monosyne.Renderers;
 using Monosyne.Scene.Common;
@@ -300,7 +301,7 @@ namespace BRITEVEX.SlotoCardsV2.CardsReceived.View
                 // Cards missing from the spins map get no particle animation, but the last card
                 // still gets the final delay.
                 if (_viewData.SpinsMap.Map.TryGetValue(cardId, out var startPosition))
-                    await _aceSpinIndicationAnimator.Animate(aceButtonNode, _viewData.SpinsTotalAmount, startPosition, CloseToken);
+                    await _aceSpinIndicationAnimator.Animate(aceButtonNode, _viewData.SpinsTotalAmount, startPosition, 1000f, CloseToken);
 
                 var lastCard = _viewData?.Cards?.Last();
                 // The extra pause only follows the last card, giving the spin total time to settle

@@ -74,7 +74,7 @@ namespace BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Messaging
     /// <summary>
     /// Every trigger type passes except those in this list.
     /// </summary>
-    public void InitializeWithNotSupportedTriggerTypes(int minimumSupportedAlbum, string[] notSupportedTriggerTypes)
+    public void InitializeWithNotSupportedTriggerTypes(int minimumSupportedAlbum, params string[] notSupportedTriggerTypes)
     {
       Initialize(minimumSupportedAlbum, notSupportedTriggerTypes: notSupportedTriggerTypes);
     }

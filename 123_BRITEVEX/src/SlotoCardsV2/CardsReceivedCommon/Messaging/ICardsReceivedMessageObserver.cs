@@ -20,7 +20,7 @@ namespace BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Messaging
         /// an allow list or by a deny list of trigger types.
         /// </summary>
         void InitializeWithSupportedTriggerTypes(int minimumSupportedAlbum, string[] supportedTriggerTypes);
-        void InitializeWithNotSupportedTriggerTypes(int minimumSupportedAlbum, string[] notSupportedTriggerTypes);
+        void InitializeWithNotSupportedTriggerTypes(int minimumSupportedAlbum, params string[] notSupportedTriggerTypes);
         void Deinitialize();
     }
 

@@ -1,3 +1,4 @@
+using Core.Utils;
 using System;
 using System.Threading.Tasks;
 using Autofac;

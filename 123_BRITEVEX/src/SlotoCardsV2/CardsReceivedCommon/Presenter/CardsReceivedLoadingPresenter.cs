@@ -1,3 +1,4 @@
+using Core.Utils;
 using System.Threading.Tasks;
 using Monosyne;
 using SF.Common;

@@ -41,8 +41,8 @@ namespace BRITEVEX.DynamicAssets.API
         public static Task<T> GetObjectAsset<T>(this IDynamicAssetsService service, string assetId, string assetName, CancellationToken token = default(CancellationToken)) where T : class =>
             service.GetAsset<T>(new[] { assetId }, assetName, token);
 
-        public static Task<Dictionary<string, string>> GetTextAssetsWithCache(this IDynamicAssetsService service, string assetId, string[] assetNames, CancellationToken token = default(CancellationToken), bool inParallel = false) =>
-            service.GetAssetsWithCache<string>(new[] { assetId }, assetNames, token, inParallel);
+        public static Task<Dictionary<string, string>> GetTextAssetsWithCache(this IDynamicAssetsService service, string assetId, string[] assetNames, CancellationToken stopToken = default(CancellationToken), bool inParallel = false) =>
+            service.GetAssetsWithCache<string>(new[] { assetId }, assetNames, stopToken, inParallel);
 
         public static Task<Dictionary<string, string>> GetTextAssets(this IDynamicAssetsService service, string assetId, string[] assetNames, CancellationToken token = default(CancellationToken)) =>
             GetAssets(assetNames, name => service.GetAsset<string>(new[] { assetId }, name, token), false);

@@ -3,13 +3,13 @@
 using System.Threading;
 using BRITEVEX.RegistrationReminders.API.Model;
 using BRITEVEX.Sharing.API.Model;
-using SF.Common.View;
+using SF.Common.UI;
 
 namespace BRITEVEX.Sharing.API.Command
 {
     public class ShareParams
     {
-        public ShareParams(ISharing sharing, ViewContext viewContext, CancellationToken token, RegistrationReminderTriggers trigger)
+        public ShareParams(ISharing sharing, IViewContext viewContext, CancellationToken token, RegistrationReminderTriggers trigger)
         {
             Sharing = sharing;
             ViewContext = viewContext;
@@ -19,7 +19,7 @@ namespace BRITEVEX.Sharing.API.Command
 
         public ISharing Sharing { get; }
 
-        public ViewContext ViewContext { get; }
+        public IViewContext ViewContext { get; }
 
         public CancellationToken Token { get; }
 

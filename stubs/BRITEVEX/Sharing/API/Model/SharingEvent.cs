@@ -3,6 +3,9 @@ namespace BRITEVEX.Sharing.API.Model
 {
     public enum SharingEvent
     {
-        SagaJackpot
+        SagaJackpot,
+        COMPLETE_SET_WON,
+        FinishAlbum,
+        Receive
     }
 }

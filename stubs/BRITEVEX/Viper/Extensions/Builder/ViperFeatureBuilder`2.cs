@@ -1,11 +1,30 @@
-// Stand-in written from the program's callers: BRITEVEX.Viper.Extensions.Builder.ViperFeatureBuilder is used here but not held by this program.
+// Stand-in for the framework's feature builder (BRITEVEX.Viper.Extensions.Builder.ViperFeatureBuilder<TRoot, TContext>):
+// builds a feature's presentation below the parent scope with the feature's own registrations (Configuration), its
+// root presenter given the context, started on the thread environment's scheduler (the game thread's).
+using Autofac;
+using Monosyne.Threading;
 
 namespace BRITEVEX.Viper.Extensions.Builder
 {
-    public partial class ViperFeatureBuilder<T1, T2>
+    public abstract class ViperFeatureBuilder<TRoot, TContext> where TRoot : PresenterBase
     {
-        public ViperFeatureBuilder() { }
-        protected virtual void Configuration(global::Autofac.ContainerBuilder builder) { }
-        public ViperFeatureBuilder(global::Autofac.ILifetimeScope parentLifetimeScope, global::Monosyne.Threading.IThreadEnvironment threadEnvironment) { }
+        private readonly ILifetimeScope _parentLifetimeScope;
+        private readonly IThreadEnvironment _threadEnvironment;
+
+        protected ViperFeatureBuilder(ILifetimeScope parentLifetimeScope, IThreadEnvironment threadEnvironment)
+        {
+            _parentLifetimeScope = parentLifetimeScope;
+            _threadEnvironment = threadEnvironment;
+        }
+
+        /// <summary>The feature's registrations.</summary>
+        protected abstract void Configuration(ContainerBuilder builder);
+
+        /// <summary>The feature's presentation, started with the context (a PresentationRoot; ends with its root
+        /// presenter). The flag is the callers' (whether the feature is shown at once); it changes nothing here.</summary>
+        public PresenterBase BuildFeature(TContext context, bool immediately) =>
+            new PresentationBuilder(_parentLifetimeScope, _threadEnvironment?.TaskScheduler)
+                .SetConfiguration(Configuration)
+                .BuildWithParam<TRoot, TContext>(context);
     }
 }

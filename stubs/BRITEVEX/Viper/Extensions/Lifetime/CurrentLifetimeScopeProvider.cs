@@ -1,8 +1,16 @@
-// Stand-in written from the program's callers: BRITEVEX.Viper.Extensions.Lifetime.CurrentLifetimeScopeProvider is used here but not held by this program.
+// Stand-in for the framework's scope provider (BRITEVEX.Viper.Extensions.Lifetime.CurrentLifetimeScopeProvider): the
+// lifetime scope it is resolved in, which the container hands it.
+using Autofac;
 
 namespace BRITEVEX.Viper.Extensions.Lifetime
 {
-    public partial class CurrentLifetimeScopeProvider
+    public class CurrentLifetimeScopeProvider : ICurrentLifetimeScopeProvider
     {
+        public CurrentLifetimeScopeProvider(ILifetimeScope scope)
+        {
+            CurrentScope = scope;
+        }
+
+        public IComponentContext CurrentScope { get; }
     }
 }

@@ -1,9 +1,11 @@
-// Stand-in written from the program's callers: BRITEVEX.Viper.Extensions.Lifetime.ICurrentLifetimeScopeProvider is used here but not held by this program.
+// Stand-in for the framework's scope contract (BRITEVEX.Viper.Extensions.Lifetime.ICurrentLifetimeScopeProvider): the
+// lifetime scope the asker was made in (view providers make their views there).
+using Autofac;
 
 namespace BRITEVEX.Viper.Extensions.Lifetime
 {
-    public partial interface ICurrentLifetimeScopeProvider
+    public interface ICurrentLifetimeScopeProvider
     {
-        global::Autofac.IComponentContext CurrentScope { get; set; }
+        IComponentContext CurrentScope { get; }
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for the framework's skin choice (BRITEVEX.Viper.Extensions.Skins.SkinBuilderProviderBase): the skin builder
-// of the id asked for, else the "Default" one.
+// of the id asked for, else the "Default" one, else the provider's default.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -11,9 +11,14 @@ namespace BRITEVEX.Viper.Extensions.Skins
 
         private readonly IReadOnlyList<ISkinBuilder> _skins;
 
+        /// <summary>The skins by id, in the order they were given (a later skin of an id takes its place).</summary>
+        protected readonly Dictionary<string, ISkinBuilder> _buildersMap = new Dictionary<string, ISkinBuilder>();
+
         protected SkinBuilderProviderBase(IEnumerable<ISkinBuilder> skins)
         {
             _skins = skins.ToList();
+            foreach (var skin in _skins)
+                _buildersMap[skin.SkinId] = skin;
         }
 
         /// <summary>The builder given for a skin id none of the skins has (when none is named "Default").</summary>

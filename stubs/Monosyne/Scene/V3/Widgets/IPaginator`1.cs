@@ -1,14 +1,21 @@
-// Stand-in written from the program's callers: Monosyne.Scene.V3.Widgets.IPaginator is used here but not held by this program.
+// Stand-in for the engine's paging contract (Monosyne.Scene.V3.Widgets.IPaginator<T>): a current item among several, moved
+// forward and back.
+using System;
 
 namespace Monosyne.Scene.V3.Widgets
 {
-    public partial interface IPaginator<T>
+    public interface IPaginator<T>
     {
-        bool CanMoveBackwards { get; set; }
-        bool CanMoveForward { get; set; }
-        dynamic Current { get; set; }
-        event global::System.Action CurrentChanged;
-        void MoveBackwards();
+        T Current { get; }
+
+        bool CanMoveForward { get; }
+
+        bool CanMoveBackwards { get; }
+
+        event Action CurrentChanged;
+
         void MoveForward();
+
+        void MoveBackwards();
     }
 }

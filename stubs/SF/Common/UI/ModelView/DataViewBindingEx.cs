@@ -21,6 +21,14 @@ namespace SF.Common.UI.ModelView
             _setters[typeof(TModel)] = (view, item, tag) => ((TView)view).SetData((TModel)item, tag);
         }
 
+        /// <summary>Binds the item type to the view type, whose views (nodes) the factory makes.</summary>
+        public void Bind<TModel, TView>(Func<TView> factory) where TView : IDataView<TModel>
+        {
+            _viewTypes[typeof(TModel)] = typeof(TView);
+            _setters[typeof(TModel)] = (view, item, tag) => ((TView)(object)view).SetData((TModel)item, tag);
+            _factories[typeof(TView)] = () => (AbstractNode)(object)factory();
+        }
+
         /// <summary>Whether a view type is bound to the item type.</summary>
         public bool HasBinding(Type modelType) => _viewTypes.ContainsKey(modelType);
 

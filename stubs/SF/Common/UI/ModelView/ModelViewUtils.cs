@@ -8,7 +8,7 @@ namespace SF.Common.UI.ModelView
 {
     public static class ModelViewUtils
     {
-        public static TableNode CreateTableNode(this Game game, DataViewBinding binding, Size viewportSize, float scale = 1f) =>
+        public static TableNode CreateTableNode(this Game game, IDataViewBinding binding, Size viewportSize, float scale = 1f) =>
             new TableNode(game, binding) { ViewportSize = viewportSize };
     }
 }

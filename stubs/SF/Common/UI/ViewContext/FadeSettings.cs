@@ -11,5 +11,15 @@ namespace SF.Common.UI.ViewContext
 
         /// <summary>Whether the backdrop darkens gradually.</summary>
         public bool Animate { get; set; } = true;
+
+        /// <summary>How long the backdrop takes to darken.</summary>
+        public float Duration { get; set; }
+
+        /// <summary>How dark the backdrop ends (its FadeCoefficient).</summary>
+        public float FadeTo
+        {
+            get => FadeCoefficient;
+            set => FadeCoefficient = value;
+        }
     }
 }

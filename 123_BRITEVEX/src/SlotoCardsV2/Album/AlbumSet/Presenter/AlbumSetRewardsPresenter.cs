@@ -23,6 +23,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.AlbumSet.Presenter
         /// NumberShortFormatter.
         /// </summary>
         private const int BrandedRewardFractionDigits = 1;
+        private const string ParanormalInvestigationsCoinsCountFormat = "{0}";
 
         private readonly IAlbumSetHeaderShinableView _shinableView;
         private readonly IAlbumSetRewardsView _view;

@@ -16,7 +16,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.Archive.View
 
     [SceneResource("SlotoCardsVer2/AlbumMenu/Archive/sceneItemArchiveHolder@.object", ScreenConstructor.Scene3,
         SceneVersion.Version_0_1)]
-    public class ArchivedAlbumItemContainerView : ScrollItemNode, IArchivedAlbumItemView
+    public class ArchivedAlbumItemContainerView : ScrollItemNode, IArchivedAlbumItemView, IDataView<ArchivedAlbumViewData>
     {
         /// <summary>
         /// No-op handlers let both events be raised without a null check.

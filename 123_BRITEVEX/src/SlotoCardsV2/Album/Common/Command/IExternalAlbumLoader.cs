@@ -9,6 +9,6 @@ namespace BRITEVEX.SlotoCardsV2.Album.Common.Command
     /// </summary>
     public interface IExternalAlbumLoader
     {
-        Task<AlbumState> LoadAlbum(int albumId, int iteration = -1, bool ignoreShiny = false);
+        Task<AlbumState> LoadAlbum(int albumId, int iteration = -1, bool ignoreShiny = false, bool isAlbumRunModelRequired = true);
     }
 }

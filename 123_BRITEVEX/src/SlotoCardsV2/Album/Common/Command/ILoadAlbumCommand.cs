@@ -9,6 +9,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.Common.Command
     /// </summary>
     public interface ILoadAlbumCommand
     {
-        Task<AlbumState> Execute(int albumId, int iteration = -1, bool forceUpdate = false, bool ignoreShiny = false, bool mergeIterations = false);
+        Task<AlbumState> Execute(int albumId, int iteration = -1, bool forceUpdate = false, bool ignoreShiny = false, bool mergeIterations = false,
+            bool shouldTriggerPostTasks = true, int repeatableAlbumDifficulty = -1, bool useRepeatableAlbumDifficulty = false);
     }
 }

@@ -76,7 +76,8 @@ namespace BRITEVEX.SlotoCardsV2.Album.Common.Command
 			_getExtendedCardsInfoCommand = getExtendedCardsInfoCommand;
 		}
 
-		public async Task<AlbumState> Execute(int albumId, int iteration = -1, bool forceUpdate = false, bool ignoreShiny = false, bool mergeIterations = false)
+		public async Task<AlbumState> Execute(int albumId, int iteration = -1, bool forceUpdate = false, bool ignoreShiny = false, bool mergeIterations = false,
+            bool shouldTriggerPostTasks = true, int repeatableAlbumDifficulty = -1, bool useRepeatableAlbumDifficulty = false)
 		{
 			try
 			{
@@ -92,7 +93,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.Common.Command
 			}
 		}
 
-		public Task<AlbumState> LoadAlbum(int albumId, int iteration = -1, bool ignoreShiny = false)
+		public Task<AlbumState> LoadAlbum(int albumId, int iteration = -1, bool ignoreShiny = false, bool isAlbumRunModelRequired = true)
 		{
 			return Execute(albumId, iteration, forceUpdate: false, ignoreShiny: ignoreShiny);
 		}

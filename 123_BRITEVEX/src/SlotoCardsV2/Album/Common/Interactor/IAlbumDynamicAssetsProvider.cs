@@ -9,7 +9,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.Common.Interactor
     /// </summary>
     public interface IAlbumDynamicAssetsProvider
     {
-        Task<String> GetAlbumCoverUrl(int albumId, int iteration, bool isArchive);
+        Task<String> GetAlbumCoverUrl(int albumId, int iteration, bool isArchive = false);
         Task<String> GetPrimaryAlbumBgUrl(int albumId, int iteration);
         Task<String> GetSecondaryAlbumBgUrl(int albumId, int iteration);
     }

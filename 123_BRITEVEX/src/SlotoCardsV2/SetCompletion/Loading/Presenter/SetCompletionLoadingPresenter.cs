@@ -4,7 +4,6 @@ using JetBrains.Annotations;
 using Monosyne;
 using SF.Common;
 using SF.Common.View;
-using BRITEVEX.SlotoCardsV2.Core.Utils;
 using BRITEVEX.SlotoCardsV2.SetCompletion.Api.Context;
 using BRITEVEX.SlotoCardsV2.SetCompletion.Loading.Interactor;
 using BRITEVEX.SlotoCardsV2.SetCompletion.Loading.Model;

@@ -4,7 +4,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using JetBrains.Annotations;
 using SF.Common;
-using BRITEVEX.SlotoCardsV2.Core.Utils;
 using BRITEVEX.SlotoCardsV2.SetCompletion.Api.Context;
 using BRITEVEX.SlotoCardsV2.SetCompletion.Common.Model;
 using BRITEVEX.SlotoCardsV2.SetCompletion.Loading.Common;

@@ -1,4 +1,5 @@
 using JetBrains.Annotations;
+using SF.Common;
 using SF.Common.View;
 using BRITEVEX.Contracts.Balance;
 using BRITEVEX.SlotoCardsV2.SetCompletion.Common.Model;

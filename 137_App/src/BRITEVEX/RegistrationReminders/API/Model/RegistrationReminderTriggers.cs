@@ -5,6 +5,8 @@ namespace BRITEVEX.RegistrationReminders.API.Model
     /// </summary>
     public enum RegistrationReminderTriggers
     {
-        Sharing
+        Sharing,
+        AlbumCompleted,
+        Share
     }
 }

@@ -1,11 +1,15 @@
-// Stand-in written from the program's callers: BRITEVEX.SlotoCardsV2.API.WildCard.IShowWildCardContext is used here but not held by this program.
+using System.Collections.Generic;
+using SF.Common.UI;
 
 namespace BRITEVEX.SlotoCardsV2.API.WildCard
 {
-    public partial interface IShowWildCardContext
+    /// <summary>The request to show the wild card popup: where, how, and for which games.</summary>
+    public interface IShowWildCardContext
     {
-        dynamic GameIds { get; set; }
-        dynamic Mode { get; set; }
-        global::SF.Common.UI.IViewContext ViewContext { get; set; }
+        IViewContext ViewContext { get; }
+
+        WildCardPlayMode Mode { get; }
+
+        IReadOnlyList<string> GameIds { get; }
     }
 }

@@ -5,7 +5,7 @@ namespace BRITEVEX.SlotoCardsV2.API.WildCard
 {
     /// <summary>The request to show the wild card popup ("BRITEVEX.SlotoCardsV2"/"ShowWildCard"): where, how, and for
     /// which games.</summary>
-    public class ShowWildCardContext
+    public class ShowWildCardContext : IShowWildCardContext
     {
         public ShowWildCardContext(IViewContext viewContext, WildCardPlayMode mode, IEnumerable<string> gameIds)
         {

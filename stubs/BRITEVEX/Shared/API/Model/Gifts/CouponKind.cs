@@ -1,9 +1,8 @@
-// Stand-in written from the program's callers: BRITEVEX.Shared.API.Model.Gifts.CouponKind is used here but not held by this program.
-
+// Stand-in for the framework's gift kinds (BRITEVEX.Shared.API.Model.Gifts.CouponKind): what a gift sent to a friend is.
 namespace BRITEVEX.Shared.API.Model.Gifts
 {
-    public partial class CouponKind
+    public enum CouponKind
     {
-        public static global::BRITEVEX.Shared.API.Model.Gifts.CouponKind CollectiblesCard { get; set; }
+        CollectiblesCard
     }
 }

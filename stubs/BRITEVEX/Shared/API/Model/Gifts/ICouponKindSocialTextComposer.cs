@@ -1,10 +1,13 @@
-// Stand-in written from the program's callers: BRITEVEX.Shared.API.Model.Gifts.ICouponKindSocialTextComposer is used here but not held by this program.
+// Stand-in for the framework's gift texts contract (BRITEVEX.Shared.API.Model.Gifts.ICouponKindSocialTextComposer): the
+// social network's app request message for the kinds of gift a composer supports.
+using SF.Common.SocialNetwork;
 
 namespace BRITEVEX.Shared.API.Model.Gifts
 {
-    public partial interface ICouponKindSocialTextComposer
+    public interface ICouponKindSocialTextComposer
     {
-        global::SF.Common.SocialNetwork.ISocialMessage ComposeAppRequestMessage(global::BRITEVEX.Shared.API.Model.Gifts.CouponKind giftType);
-        bool IsSupported(global::BRITEVEX.Shared.API.Model.Gifts.CouponKind giftType);
+        ISocialMessage ComposeAppRequestMessage(CouponKind giftType);
+
+        bool IsSupported(CouponKind giftType);
     }
 }

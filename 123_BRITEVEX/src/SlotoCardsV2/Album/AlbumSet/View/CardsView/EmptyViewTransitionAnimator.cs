@@ -19,7 +19,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.AlbumSet.View.CardsView
 
         public Task SwitchSet(AlbumSetCardsViewData set, bool initial, CancellationToken token)
         {
-            _view.SetCards(set);
+            _view.SetCards(set, initial);
             return Task.CompletedTask;
         }
     }

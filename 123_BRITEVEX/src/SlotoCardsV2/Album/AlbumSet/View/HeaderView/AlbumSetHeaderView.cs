@@ -688,7 +688,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.AlbumSet.View.HeaderView
         /// IsBranded and IsFinished are read live from this model; the other flags are fixed when
         /// the object is built.
         /// </summary>
-        public Album.Common.Model.SetState Model { get; private set; }
+        public SlotoCardsV2.Album.Common.Model.SetState Model { get; private set; }
         public bool IsBranded => Model.Config.Branded;
         public bool IsClan { get; private set; }
         public bool IsFinished => Model.Finished;
@@ -705,7 +705,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.AlbumSet.View.HeaderView
         public bool IsShinableLocked { get; private set; }
         public int SetsCountToUnlock { get; }
 
-        public AlbumSetHeaderViewData(Album.Common.Model.SetState state,
+        public AlbumSetHeaderViewData(SlotoCardsV2.Album.Common.Model.SetState state,
             string logoUrl, string brandedSetLogoUrl,
             float progress, string progressText,
             bool isClan, bool isShinyFinished, bool isShinable, bool isShinableLocked, int setsCountToUnlock)

@@ -18,7 +18,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.Card.Common.View {
         }
 
         public CardViewData CreateViewData(CardState cardState, CardAnimationType animationType, CardViewType cardViewType = CardViewType.Small,
-                                           bool alwaysShowAvailable = false, bool ignoreShinyVersion = false) {
+                                           bool alwaysShowAvailable = false, bool ignoreShinyVersion = false, bool needShowRarityMarks = false) {
             SlotoCardType cardType = GetCardType(cardState);
             CardAvailability availability = GetCardAvailability(cardState.Count, alwaysShowAvailable);
             animationType = ValidatedAnimationType(animationType, availability);

@@ -16,7 +16,8 @@ namespace BRITEVEX.SlotoCardsV2.Album.Card.Common.View
             CardAnimationType animationType,
             CardViewType cardViewType = CardViewType.Small,
             bool alwaysShowAvailable = false,
-            bool ignoreShinyVersion = false);
+            bool ignoreShinyVersion = false,
+            bool needShowRarityMarks = false);
 
         /// <summary>
         /// Same as CreateViewData, but the caller sets availability explicitly instead of deriving

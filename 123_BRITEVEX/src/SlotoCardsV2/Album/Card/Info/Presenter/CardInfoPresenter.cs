@@ -2,6 +2,8 @@ namespace BRITEVEX.SlotoCardsV2.Album.Card.Info.Presenter
 {
 	using BRITEVEX.SlotoCardsV2.Album.Card.Timer.View;
 	using System;
+	using System.Linq;
+	using SF.Common.UI.ViewContext;
 	using System.Threading.Tasks;
 	using Autofac;
 	using EventBus.Extensions.RemoteApi;

@@ -186,7 +186,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.SendGift.Popup.Presenter
         private void SelectCard(CardsSendGiftItemView card)
         {
             var viewData = card.Data;
-            _view.SelectCard(viewData.CardViewData);
+            _view.SelectCard(viewData.CardViewData.CardViewData);
             card.Select();
             _selectedCards.Add(viewData);
         }
@@ -194,7 +194,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.SendGift.Popup.Presenter
         private void DeselectCard(CardsSendGiftItemView card)
         {
             var viewData = card.Data;
-            _view.DeselectCard(viewData.CardViewData);
+            _view.DeselectCard(viewData.CardViewData.CardViewData);
             card.Deselect();
             _selectedCards.Remove(viewData);
         }

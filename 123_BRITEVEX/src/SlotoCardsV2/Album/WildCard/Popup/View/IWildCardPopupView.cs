@@ -13,6 +13,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.WildCard.Popup.View
     /// </summary>
     public interface IWildCardPopupView : IContentViewWithResult<Unit, AbstractNode>, ICancellable, ITimerView
     {
+        event Action Opened;
         event Action CloseClicked;
         event Action AddToMyAlbumClicked;
         event Action ShowOnlyMissingCardsClicked;

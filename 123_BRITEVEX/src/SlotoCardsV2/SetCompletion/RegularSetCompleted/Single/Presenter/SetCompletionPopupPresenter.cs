@@ -13,7 +13,6 @@ using SF.Common.Time;
 using SF.Common.UI;
 using BRITEVEX.Contracts.Settings;
 using BRITEVEX.SlotoCardsV2.Completion.Component;
-using BRITEVEX.SlotoCardsV2.Core.Utils;
 using BRITEVEX.SlotoCardsV2.SetCompletion.Common.Component.ExtraRewards;
 using BRITEVEX.SlotoCardsV2.SetCompletion.Common.Model;
 using BRITEVEX.SlotoCardsV2.SetCompletion.Common.ModelSpecifier;

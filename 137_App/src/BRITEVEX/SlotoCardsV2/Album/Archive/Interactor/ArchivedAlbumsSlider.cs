@@ -1,8 +1,15 @@
-// Stand-in written from the program's callers: BRITEVEX.SlotoCardsV2.Album.Archive.Interactor.ArchivedAlbumsSlider is used here but not held by this program.
+using Monosyne;
+using Monosyne.Scene.V3;
 
 namespace BRITEVEX.SlotoCardsV2.Album.Archive.Interactor
 {
-    public partial class ArchivedAlbumsSlider
+    /// <summary>
+    /// The node of the archive's slider of past albums (registered by the archive configuration; no view in the build resolves it).
+    /// </summary>
+    public class ArchivedAlbumsSlider : ContainerNode
     {
+        public ArchivedAlbumsSlider(Game game) : base(game)
+        {
+        }
     }
 }

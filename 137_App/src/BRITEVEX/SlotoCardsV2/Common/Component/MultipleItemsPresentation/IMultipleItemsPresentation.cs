@@ -1,14 +1,27 @@
-// Stand-in written from the program's callers: BRITEVEX.SlotoCardsV2.Common.Component.MultipleItemsPresentation.IMultipleItemsPresentation is used here but not held by this program.
+using System;
+using System.Threading.Tasks;
+using Monosyne;
+using Monosyne.Scene.V3;
+using BRITEVEX.SlotoCardsV2.Common.Component.MultipleItemsPresentation.Settings;
+using BRITEVEX.SlotoCardsV2.Common.Component.MultipleItemsPresentation.View;
 
 namespace BRITEVEX.SlotoCardsV2.Common.Component.MultipleItemsPresentation
 {
-    public partial interface IMultipleItemsPresentation
+    /// <summary>
+    /// Shows several items one after another in a container (e.g. the sets a clan completed).
+    /// </summary>
+    public interface IMultipleItemsPresentation
     {
-        void Attach(global::Monosyne.Scene.V3.ContainerNode setsContainer);
-        void Configure(global::BRITEVEX.SlotoCardsV2.Common.Component.MultipleItemsPresentation.MultipleItemsPresentationLinearSettings settings);
-        void Deinitialize();
+        void Attach(ContainerNode container);
+
         void Dettach();
-        void Initialize(global::BRITEVEX.SlotoCardsV2.SetCompletion.Common.Model.SetCompletionInfo[] completedSets, global::System.Func<dynamic, dynamic> arg1);
-        global::System.Threading.Tasks.Task<global::Monosyne.Unit> ShowPresentation();
+
+        void Configure(MultipleItemsPresentationLinearSettings settings);
+
+        void Initialize<TModel>(TModel[] models, Func<TModel, IMultipleItemsPresentationItem> createItem);
+
+        Task<Unit> ShowPresentation();
+
+        void Deinitialize();
     }
 }

@@ -1,8 +1,10 @@
-// Stand-in written from the program's callers: BRITEVEX.SlotoCardsV2.Common.Component.MultipleItemsPresentation.MultipleItemsAppearanceType is used here but not held by this program.
-
 namespace BRITEVEX.SlotoCardsV2.Common.Component.MultipleItemsPresentation
 {
-    public partial class MultipleItemsAppearanceType
+    /// <summary>
+    /// How the items of a multiple-items presentation appear (the linear kinds cast to it).
+    /// </summary>
+    public enum MultipleItemsAppearanceType
     {
+        PreviousFaded
     }
 }

@@ -1,9 +1,10 @@
-// Stand-in written from the program's callers: BRITEVEX.SlotoCardsV2.Common.Component.MultipleItemsPresentation.MultipleItemsLinearAppearanceType is used here but not held by this program.
-
 namespace BRITEVEX.SlotoCardsV2.Common.Component.MultipleItemsPresentation
 {
-    public partial class MultipleItemsLinearAppearanceType
+    /// <summary>
+    /// How the items of a linear presentation appear: PreviousFaded fades the earlier items as the next one comes.
+    /// </summary>
+    public enum MultipleItemsLinearAppearanceType
     {
-        public static global::BRITEVEX.SlotoCardsV2.Common.Component.MultipleItemsPresentation.MultipleItemsAppearanceType PreviousFaded { get; set; }
+        PreviousFaded
     }
 }

@@ -1,8 +1,10 @@
-// Stand-in written from the program's callers: BRITEVEX.SlotoCardsV2.Common.Component.MultipleItemsPresentation.MultipleItemsPresentationType is used here but not held by this program.
-
 namespace BRITEVEX.SlotoCardsV2.Common.Component.MultipleItemsPresentation
 {
-    public partial class MultipleItemsPresentationType
+    /// <summary>
+    /// How a multiple-items presentation lays its items out (the linear types cast to it).
+    /// </summary>
+    public enum MultipleItemsPresentationType
     {
+        BottomToTop
     }
 }

@@ -1,9 +1,12 @@
-// Stand-in written from the program's callers: BRITEVEX.SlotoCardsV2.Common.View.Factory.IWebImageNodeFactory is used here but not held by this program.
+using Monosyne.Scene.V3;
 
 namespace BRITEVEX.SlotoCardsV2.Common.View.Factory
 {
-    public partial interface IWebImageNodeFactory
+    /// <summary>
+    /// Puts a web picture into a container.
+    /// </summary>
+    public interface IWebImageNodeFactory
     {
-        void CreateAndAttach(global::Monosyne.Scene.V3.ContainerNode logoContainer, string logoUrl);
+        void CreateAndAttach(ContainerNode container, string url);
     }
 }

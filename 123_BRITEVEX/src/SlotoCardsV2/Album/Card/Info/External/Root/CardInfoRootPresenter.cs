@@ -44,11 +44,11 @@ namespace BRITEVEX.SlotoCardsV2.Album.Card.Info.External.Root {
 
         protected override void OnDispose() { }
 
-        private Task<Unit> ShowCardInfo(Album.Common.Model.CardState cardState) {
+        private Task<Unit> ShowCardInfo(SlotoCardsV2.Album.Common.Model.CardState cardState) {
             // A null state closes the feature without showing anything rather than showing an
             // error.
             if(cardState != null) {
-                AddChild<CardInfoPresenter, Album.Common.Model.CardState>(cardState)
+                AddChild<CardInfoPresenter, SlotoCardsV2.Album.Common.Model.CardState>(cardState)
                     .Observe().Then(Complete, DisposeToken);
             }
             else {

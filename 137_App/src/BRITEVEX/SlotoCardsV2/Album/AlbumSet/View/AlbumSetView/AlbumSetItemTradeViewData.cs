@@ -1,11 +1,24 @@
-// Stand-in written from the program's callers: BRITEVEX.SlotoCardsV2.Album.AlbumSet.View.AlbumSetView.AlbumSetItemTradeViewData is used here but not held by this program.
+using System.Collections.Generic;
+using BRITEVEX.SlotoCardsV2.Album.Card.Trading.View;
 
 namespace BRITEVEX.SlotoCardsV2.Album.AlbumSet.View.AlbumSetView
 {
-    public partial class AlbumSetItemTradeViewData
+    /// <summary>
+    /// The set's trade state for its cards: the state, the cooldown left (formatted) and the cards already asked for.
+    /// </summary>
+    public class AlbumSetItemTradeViewData
     {
-        public virtual string Cooldown { get; set; }
-        public virtual dynamic RequestedCardIds { get; set; }
-        public virtual global::BRITEVEX.SlotoCardsV2.Album.Card.Trading.View.TradeViewState TradeViewState { get; set; }
+        public AlbumSetItemTradeViewData(TradeViewState tradeViewState, string cooldown, IReadOnlyList<int> requestedCardIds)
+        {
+            TradeViewState = tradeViewState;
+            Cooldown = cooldown;
+            RequestedCardIds = requestedCardIds ?? new int[0];
+        }
+
+        public TradeViewState TradeViewState { get; }
+
+        public string Cooldown { get; }
+
+        public IReadOnlyList<int> RequestedCardIds { get; }
     }
 }

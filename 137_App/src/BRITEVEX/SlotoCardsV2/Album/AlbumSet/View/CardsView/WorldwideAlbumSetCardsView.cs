@@ -1,9 +1,18 @@
-// Stand-in written from the program's callers: BRITEVEX.SlotoCardsV2.Album.AlbumSet.View.CardsView.WorldwideAlbumSetCardsView is used here but not held by this program.
+using Monosyne.Content;
+using Monosyne.Scene.V3;
+using SF.Common.UI;
+using SF.Common.View;
+using BRITEVEX.Viper.Extensions;
 
 namespace BRITEVEX.SlotoCardsV2.Album.AlbumSet.View.CardsView
 {
-    public partial class WorldwideAlbumSetCardsView
+    /// <summary>The set's cards in the worldwide album skin.</summary>
+    [SceneResource("SlotoCardsVer2/Album/SetContainer/sceneSCSetContainer.object")]
+    public class WorldwideAlbumSetCardsView : AlbumSetCardsView
     {
-        public virtual void SetHeader(global::BRITEVEX.SlotoCardsV2.Album.AlbumSet.View.HeaderView.AlbumSetHeaderView arg0) { }
+        public WorldwideAlbumSetCardsView(ContainerNode rootNode, IHierarchicContentManager contentManager, IUIFactory uiFactory)
+            : base(rootNode, contentManager, uiFactory)
+        {
+        }
     }
 }

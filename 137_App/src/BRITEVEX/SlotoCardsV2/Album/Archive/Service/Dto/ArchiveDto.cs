@@ -1,9 +1,10 @@
-// Stand-in written from the program's callers: BRITEVEX.SlotoCardsV2.Album.Archive.Service.Dto.ArchiveDto is used here but not held by this program.
-
 namespace BRITEVEX.SlotoCardsV2.Album.Archive.Service.Dto
 {
-    public partial class ArchiveDto
+    /// <summary>
+    /// The server's answer to the albums archive: the ids of the player's past albums.
+    /// </summary>
+    public class ArchiveDto
     {
-        public virtual dynamic albums { get; set; }
+        public int[] albums = new int[0];
     }
 }

@@ -1,8 +1,15 @@
-// Stand-in written from the program's callers: BRITEVEX.SlotoCardsV2.Album.Card.Timer.View.IWildCardWarningOnCloseView is used here but not held by this program.
+using Monosyne.Scene.V3;
+using SF.Common.Navigation;
+using SF.Common.UI;
+using BRITEVEX.SlotoCardsV2.Album.WildCard.Popup.Presenter;
 
 namespace BRITEVEX.SlotoCardsV2.Album.Card.Timer.View
 {
-    public partial interface IWildCardWarningOnCloseView
+    /// <summary>
+    /// The warning shown when the wild card popup is closed with its card not yet taken: the time left on it, and the
+    /// player's choice.
+    /// </summary>
+    public interface IWildCardWarningOnCloseView : IContentViewWithResult<CloseWarningResult, AbstractNode>, ICancellable, ITimerView
     {
     }
 }

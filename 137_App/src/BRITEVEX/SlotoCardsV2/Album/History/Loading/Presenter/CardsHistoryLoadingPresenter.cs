@@ -1,9 +1,29 @@
-// Stand-in written from the program's callers: BRITEVEX.SlotoCardsV2.Album.History.Loading.Presenter.CardsHistoryLoadingPresenter is used here but not held by this program.
+using System.Threading.Tasks;
+using BRITEVEX.SlotoCardsV2.Album.History.Loading.Interactor;
+using BRITEVEX.Viper;
 
 namespace BRITEVEX.SlotoCardsV2.Album.History.Loading.Presenter
 {
-    public partial class CardsHistoryLoadingPresenter
+    /// <summary>
+    /// Loads the history's assets; ends with whether they loaded.
+    /// </summary>
+    internal class CardsHistoryLoadingPresenter : PresenterBase<bool>
     {
-        public virtual global::System.Threading.Tasks.Task<bool> ObserveWithResult() => default;
+        private readonly ICardsHistoryLoadingInteractor _interactor;
+
+        public CardsHistoryLoadingPresenter(ICardsHistoryLoadingInteractor interactor)
+        {
+            _interactor = interactor;
+        }
+
+        protected override async Task OnInitialize()
+        {
+            var loaded = await _interactor.LoadAssets(DisposeToken);
+            Complete(loaded);
+        }
+
+        protected override void OnDispose()
+        {
+        }
     }
 }

@@ -1,10 +1,12 @@
-// Stand-in written from the program's callers: BRITEVEX.SlotoCardsV2.Clans.CardsReceived.CRS.Model.AvatarInfoViewData is used here but not held by this program.
-
 namespace BRITEVEX.SlotoCardsV2.Clans.CardsReceived.CRS.Model
 {
-    public partial class AvatarInfoViewData
+    /// <summary>
+    /// A clan member who sent cards, as the clan's cards-received popup shows them.
+    /// </summary>
+    public class AvatarInfoViewData
     {
-        public virtual string UserAvatar { get; set; }
-        public virtual string UserName { get; set; }
+        public string UserAvatar { get; set; }
+
+        public string UserName { get; set; }
     }
 }

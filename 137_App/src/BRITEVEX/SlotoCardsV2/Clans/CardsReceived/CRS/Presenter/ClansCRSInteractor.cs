@@ -1,8 +1,32 @@
-// Stand-in written from the program's callers: BRITEVEX.SlotoCardsV2.Clans.CardsReceived.CRS.Presenter.ClansCRSInteractor is used here but not held by this program.
+using EventBus;
+using BRITEVEX.SlotoCardsV2.Clans.CardsReceived.CRS.Interactor;
+using BRITEVEX.SlotoCardsV2.Clans.CardsReceived.Storage;
 
 namespace BRITEVEX.SlotoCardsV2.Clans.CardsReceived.CRS.Presenter
 {
-    public partial class ClansCRSInteractor
+    /// <summary>
+    /// The clan facts the cards-received popup shows, from the clan info cached for it (logo, members' names and
+    /// avatars); thanks are sent to the clan over the bus ("BRITEVEX.Clans"/"SayThanks").
+    /// </summary>
+    internal class ClansCRSInteractor : IClansCRSInteractor
     {
+        private readonly IClansCRSStorageMutable _storage;
+        private readonly IEventBusService _eventBusService;
+
+        public ClansCRSInteractor(IClansCRSStorageMutable storage, IEventBusService eventBusService)
+        {
+            _storage = storage;
+            _eventBusService = eventBusService;
+        }
+
+        public string GetClanLogoUrl(string clanId) => _storage.CurrentClanLogo;
+
+        public bool IsCurrentUserInClan() => _storage.IsClanInfoCached;
+
+        public void SayThanks(string clanId) => _eventBusService.Publish("BRITEVEX.Clans", "SayThanks", clanId);
+
+        public string GetUserName(string userId) => _storage.GetUserName(userId);
+
+        public string GetUserAvatar(string userId) => _storage.GetUserAvatar(userId);
     }
 }

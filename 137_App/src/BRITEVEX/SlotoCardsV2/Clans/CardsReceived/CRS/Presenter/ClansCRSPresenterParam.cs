@@ -1,10 +1,15 @@
-// Stand-in written from the program's callers: BRITEVEX.SlotoCardsV2.Clans.CardsReceived.CRS.Presenter.ClansCRSPresenterParam is used here but not held by this program.
+using BRITEVEX.SlotoCardsV2.Album.Common.Model;
+using BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Messaging.Model;
 
 namespace BRITEVEX.SlotoCardsV2.Clans.CardsReceived.CRS.Presenter
 {
-    public partial class ClansCRSPresenterParam
+    /// <summary>
+    /// What the clan's cards-received popup shows: the cards received and the messages they came in.
+    /// </summary>
+    public class ClansCRSPresenterParam
     {
-        public virtual global::BRITEVEX.SlotoCardsV2.Album.Common.Model.CardState[] CardStates { get; set; }
-        public virtual global::BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Messaging.Model.CompositeCardsReceivedEventArgs EventArgs { get; set; }
+        public CardState[] CardStates { get; set; }
+
+        public CompositeCardsReceivedEventArgs EventArgs { get; set; }
     }
 }

@@ -1,8 +1,15 @@
-// Stand-in written from the program's callers: BRITEVEX.SlotoCardsV2.Common.Component.MultipleItemsPresentation.Bootstrap.MultipleItemsPresentationScopeConfiguration is used here but not held by this program.
+using Autofac;
 
 namespace BRITEVEX.SlotoCardsV2.Common.Component.MultipleItemsPresentation.Bootstrap
 {
-    public partial class MultipleItemsPresentationScopeConfiguration
+    /// <summary>
+    /// Registers the multiple-items presentation in a presentation's scope.
+    /// </summary>
+    public static class MultipleItemsPresentationScopeConfiguration
     {
+        public static void Register(ContainerBuilder builder)
+        {
+            builder.RegisterType<MultipleItemsPresentation>().As<IMultipleItemsPresentation>();
+        }
     }
 }

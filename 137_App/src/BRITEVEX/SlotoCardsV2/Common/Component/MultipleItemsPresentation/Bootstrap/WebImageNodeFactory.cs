@@ -1,8 +1,33 @@
-// Stand-in written from the program's callers: BRITEVEX.SlotoCardsV2.Common.Component.MultipleItemsPresentation.Bootstrap.WebImageNodeFactory is used here but not held by this program.
+using Autofac;
+using Monosyne;
+using Monosyne.Scene.V3;
+using SF.Common.Network;
+using SF.Common.UI.Controls.V3;
+using BRITEVEX.SlotoCardsV2.Common.View.Factory;
 
 namespace BRITEVEX.SlotoCardsV2.Common.Component.MultipleItemsPresentation.Bootstrap
 {
-    public partial class WebImageNodeFactory
+    /// <summary>
+    /// Puts a web picture (a set's logo) into a container, fitted to it.
+    /// </summary>
+    public class WebImageNodeFactory : IWebImageNodeFactory
     {
+        private readonly IWebImageLoader _loader;
+
+        public WebImageNodeFactory(IWebImageLoader loader)
+        {
+            _loader = loader;
+        }
+
+        public static void Register(ContainerBuilder builder)
+        {
+            builder.RegisterType<WebImageNodeFactory>().As<IWebImageNodeFactory>();
+        }
+
+        public void CreateAndAttach(ContainerNode container, string url)
+        {
+            var node = new WebImageNode(container.Game, _loader, true) { Url = url };
+            container.AddChild(node);
+        }
     }
 }

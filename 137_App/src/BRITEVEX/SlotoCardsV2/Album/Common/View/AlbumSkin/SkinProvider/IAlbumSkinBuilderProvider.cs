@@ -1,8 +1,12 @@
-// Stand-in written from the program's callers: BRITEVEX.SlotoCardsV2.Album.Common.View.AlbumSkin.SkinProvider.IAlbumSkinBuilderProvider is used here but not held by this program.
+using BRITEVEX.Viper.Extensions.Skins;
 
 namespace BRITEVEX.SlotoCardsV2.Album.Common.View.AlbumSkin.SkinProvider
 {
-    public partial interface IAlbumSkinBuilderProvider
+    /// <summary>
+    /// The skin builder of an album, by its id.
+    /// </summary>
+    public interface IAlbumSkinBuilderProvider
     {
+        ISkinBuilder GetSkinBuilder(string skinId);
     }
 }

@@ -1,8 +1,9 @@
-// Stand-in written from the program's callers: BRITEVEX.SlotoCardsV2.Tutorial.Onboarding.Steps.Common.Model.ISlotoCardsPopupAdditionalData is used here but not held by this program.
-
 namespace BRITEVEX.SlotoCardsV2.Tutorial.Onboarding.Steps.Common.Model
 {
-    public partial interface ISlotoCardsPopupAdditionalData
+    /// <summary>
+    /// What an album popup hands the onboarding step shown over it (marked when the step runs in a sequence).
+    /// </summary>
+    public interface ISlotoCardsPopupAdditionalData : ISlotoCardsStepsSequenced
     {
     }
 }

@@ -1,8 +1,0 @@
-// Stand-in written from the program's callers: BRITEVEX.Viper.Extensions.Lifetime.RecentCardsStateBuilder is used here but not held by this program.
-
-namespace BRITEVEX.Viper.Extensions.Lifetime
-{
-    public partial class RecentCardsStateBuilder
-    {
-    }
-}
