@@ -1,4 +1,4 @@
-// Stand-in: the namespace Core.Ext, which a file of 123 imports; its types stand beside this file.
+// Stand-in for the Core.Ext namespace, which 125/PiggyBank imports; no type of it is used there.
 namespace Core.Ext
 {
 }

@@ -56,6 +56,10 @@ namespace Core.Http
         GameServer = Body,
         EncryptedBody,
         EncryptedParameter,
-        QueryParams
+        QueryParams,
+        /// <summary>The request's object is its content, as with Body (042's tournament reward collect).</summary>
+        Content = Body,
+        /// <summary>The address is the path as given; a form request's fields go into the URL, as with Url (125/ShinyChallenge's calls).</summary>
+        URLPath = Url
     }
 }

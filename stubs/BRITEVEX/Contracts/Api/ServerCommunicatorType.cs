@@ -85,6 +85,10 @@ namespace BRITEVEX.Contracts.Api
         CommonCollectibles,
         Secondary,
         /// <summary>A service with the default settings, as Common (125's level map service).</summary>
-        Standard
+        Standard,
+        /// <summary>A service at its stage data path, as Common (042's tournament reward collect).</summary>
+        StageServer,
+        /// <summary>The shiny album service, at its stage data path, as Common (125/ShinyChallenge's milestones call).</summary>
+        Shiny
     }
 }

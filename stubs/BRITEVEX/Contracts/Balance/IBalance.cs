@@ -40,5 +40,8 @@ namespace BRITEVEX.Contracts.Balance
 
         /// <summary>Lets go of what was reserved under the key.</summary>
         void ReleaseBalance(string key);
+
+        /// <summary>Drops the part still to be shown, without telling anyone.</summary>
+        void ResetDeltaSilent();
     }
 }

@@ -19,6 +19,8 @@ namespace SF.Common.GameState
         Slot = Attached,
         ArenaLoaded = Lobby,
         /// <summary>As Attached: a game's screen is shown (123's clan cards received trigger).</summary>
-        GameView = Attached
+        GameView = Attached,
+        /// <summary>As Attached: the player is in a game's screen (042's tournament win popup waits for it to end).</summary>
+        InGame = Attached
     }
 }

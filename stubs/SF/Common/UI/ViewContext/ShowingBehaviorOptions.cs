@@ -11,7 +11,10 @@ namespace SF.Common.UI.ViewContext
         Immediate = 1,
         UnderPopup = 2,
         ToBack = 4,
-        HideAndPreventNavigationBack = 16,
-        KeepAnimationsEnabled = 8
+        KeepAnimationsEnabled = 8,
+        /// <summary>The view shown before stays shown under it.</summary>
+        KeepPrevious = 16,
+        /// <summary>The views below are hidden and the back button does not close it.</summary>
+        HideAndPreventNavigationBack = 32
     }
 }

@@ -9,6 +9,7 @@ namespace BRITEVEX.SlotoCardsV2.API.WildCard
         CollectOrder,
         DontMutePlayers,
         SelectedGames,
-        SingleGame
+        SingleGame,
+        Preloaded
     }
 }

@@ -1,11 +1,16 @@
-// Stand-in written from the program's callers: BRITEVEX.SlotoCardsV2.API.Card.Info.IShowCardInfoContext is used here but not held by this program.
+using SF.Common.UI;
 
 namespace BRITEVEX.SlotoCardsV2.API.Card.Info
 {
-    public partial interface IShowCardInfoContext
+    /// <summary>
+    /// What a caller hands the album's "ShowCardInfo" command: which card of which album, and where to show its info.
+    /// </summary>
+    public interface IShowCardInfoContext
     {
-        int AlbumId { get; set; }
-        int CardId { get; set; }
-        global::SF.Common.UI.IViewContext ViewContext { get; set; }
+        int AlbumId { get; }
+
+        int CardId { get; }
+
+        IViewContext ViewContext { get; }
     }
 }
