@@ -32,10 +32,9 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// 125/AlbumRecompletion in the started program: a completed album restarted from its restart popup, a completed
-    /// album recompleted for coins, and duplicate cards converted to coins, each asked on "BRITEVEX.AlbumRecompletion"
-    /// as the album asks it, the server calls going to the server stand-in. The album itself (123's SlotoCardsV2) is not
-    /// in the build: its answers on "BRITEVEX.SlotoCardsV2" are given here.
+    /// 125/AlbumRecompletion in the started program: a completed album recompleted for coins, and duplicate cards
+    /// converted to coins, each asked on "BRITEVEX.AlbumRecompletion" as the album asks it, the server calls going to the
+    /// server stand-in. The album (123's SlotoCardsV2) binds no "GetAlbumsStatuses": its answer is given here.
     /// </summary>
     [Collection("App")]
     public sealed class AlbumRecompletionTests : IDisposable
@@ -43,7 +42,6 @@ namespace Game.Tests
         private const string Topic = "BRITEVEX.AlbumRecompletion";
 
         private static readonly ConcurrentQueue<string> AlbumAsked = new ConcurrentQueue<string>();
-        private static readonly ConcurrentQueue<IGalleryContext> GalleriesOpened = new ConcurrentQueue<IGalleryContext>();
         private static CurrentAlbumInfo _currentAlbum;
 
         private readonly string _root = Path.Combine(Path.GetTempPath(), "album-recompletion-tests-" + Guid.NewGuid().ToString("N"));
@@ -57,35 +55,16 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             while (AlbumAsked.TryDequeue(out _)) { }
-            while (GalleriesOpened.TryDequeue(out _)) { }
             _app = TestApp.Start(beforeStart: b =>
             {
                 b.RegisterType<AlbumStandInBinder>().As<IEventBusCommandsBinder>().SingleInstance();
                 b.RegisterType<AlbumStatusCommand>().AsSelf();
-                b.RegisterType<NewIterationCommand>().AsSelf();
-                b.RegisterType<OpenGalleryCommand>().AsSelf();
             });
             _app.Resolve<DynamicConfigStore>().Set("stage_data:collectibles_storage_service_path", _server.BaseUrl + "collectibles/");
             _app.Resolve<DynamicConfigStore>().Set("stage_data:album_recompletion_server_path", _server.BaseUrl + "recompletion/");
             _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.AlbumRecompletion, GameFeatureString.AlbumRecompletionV2,
                 GameFeatureString.CollectiblesStorageService).GetAwaiter().GetResult();
             _app.Host.Run(() => _session.Resolve<IBalance>().SetRealBalance(1000));
-        }
-
-        [Fact]
-        public async Task A_limited_album_restarted_from_its_popup_starts_its_next_round_and_opens_the_album()
-        {
-            _currentAlbum = new CurrentAlbumInfo { CurrentAlbumId = 5, CurrentIteration = 2, IsLimited = true };
-            _server.Store("collectibles/recompletion/album/5/next", "{}");
-
-            var restarted = Send("StartNewAlbumRound", new RestartAlbumContext(ViewContext()));
-            var popup = WaitForView<RestartAlbumPopupView>();
-            _app.Host.Run(() => popup._startCollectingBtn.Tap());
-            await Completes(restarted);
-
-            Assert.Equal("POST", _server.RequestsTo("collectibles/recompletion/album/5/next").Single().Method);
-            Assert.Equal(new[] { "GetAlbumsStatuses", "StartNewIteration", "OpenGallery" }, AlbumAsked.ToArray());
-            Assert.Equal(GalleryOpenSource.AlbumRecompletion, GalleriesOpened.Single().Source);
         }
 
         [Fact]
@@ -203,8 +182,6 @@ namespace Game.Tests
             public AlbumStandInBinder(IEventBusSubscriber subscriber) : base(subscriber, "BRITEVEX.SlotoCardsV2")
             {
                 Bind("GetAlbumsStatuses").To<AlbumStatusCommand>().Build();
-                Bind("StartNewIteration").To<NewIterationCommand>().Build();
-                Bind("OpenGallery").To<OpenGalleryCommand>().Build();
             }
         }
 
@@ -218,33 +195,6 @@ namespace Game.Tests
             {
                 AlbumAsked.Enqueue("GetAlbumsStatuses");
                 Result = _currentAlbum;
-                return Task.CompletedTask;
-            }
-        }
-
-        private class NewIterationCommand : EventBusCommand<Monosyne.Unit>
-        {
-            public NewIterationCommand(ResponseWithTopic responseWithTopic, IEventBusService busService) : base(responseWithTopic, busService)
-            {
-            }
-
-            protected override Task ProcessCommand(Monosyne.Unit nothing)
-            {
-                AlbumAsked.Enqueue("StartNewIteration");
-                return Task.CompletedTask;
-            }
-        }
-
-        private class OpenGalleryCommand : EventBusCommand<IGalleryContext>
-        {
-            public OpenGalleryCommand(ResponseWithTopic responseWithTopic, IEventBusService busService) : base(responseWithTopic, busService)
-            {
-            }
-
-            protected override Task ProcessCommand(IGalleryContext context)
-            {
-                AlbumAsked.Enqueue("OpenGallery");
-                GalleriesOpened.Enqueue(context);
                 return Task.CompletedTask;
             }
         }

@@ -28,6 +28,19 @@ namespace BRITEVEX.SlotoCardsV2.Album.Root.Presenter
         private readonly IReadOnlyCollection<GalleryOpenSource> _showTutorialSources;
         private SF.Common.UI.IViewContext _childViewContext;
 
+        /// <summary>
+        /// No opening source is listed for the start tutorial, so it is not shown.
+        /// </summary>
+        public GalleryRootPresenter(SF.Common.UI.IViewContext viewContext, Interactor.IGalleryRootInteractor interactor,
+            IAlbumSkinBuilderProvider albumSkinBuilderProvider, IGalleryContext galleryContext)
+        {
+            _viewContext = viewContext;
+            _interactor = interactor;
+            _albumSkinBuilderProvider = albumSkinBuilderProvider;
+            _galleryContext = galleryContext;
+            _showTutorialSources = new GalleryOpenSource[0];
+        }
+
         protected override Task OnInitialize()
         {
             // Each step starts only after the previous one finishes, so a tutorial or game is
