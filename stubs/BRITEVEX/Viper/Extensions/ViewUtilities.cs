@@ -9,6 +9,9 @@ namespace BRITEVEX.Viper.Extensions
 {
     public static class ViewUtilities
     {
+        /// <summary>Takes the view out of its parent (as NodeTreeExtensions.DetachFromParent).</summary>
+        public static void DetachFromParent(Monosyne.Scene.V3.AbstractNode view) => NodeTreeExtensions.DetachFromParent(view);
+
         public static T CreateView<T>(this IComponentContext context) where T : IDisposableOwner =>
             context.Resolve<IUIFactory>().CreateAndInitialize<T>();
 
@@ -28,9 +31,6 @@ namespace BRITEVEX.Viper.Extensions
             container?.AddChild(view);
             return view;
         }
-
-        /// <summary>The node taken out of its parent (a view detaching itself when disposed).</summary>
-        public static void DetachFromParent(Monosyne.Scene.V3.AbstractNode node) => node.DetachFromParent();
 
         /// <summary>The view made, initialized, from the scene its resource attribute of that type gives for the args.</summary>
         public static T CreateView<T, TAttribute>(this IComponentContext context, object args)

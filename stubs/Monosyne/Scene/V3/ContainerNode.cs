@@ -9,14 +9,14 @@ namespace Monosyne.Scene.V3
     {
         private readonly List<AbstractNode> _children = new List<AbstractNode>();
 
-        public ContainerNode(Game game) : base(game)
+        /// <summary>A container drawn at the given order among its siblings.</summary>
+        public ContainerNode(Game game, int drawOrder) : this(game)
         {
+            DrawOrder = drawOrder;
         }
 
-        /// <summary>The engine's form with the children list's initial capacity.</summary>
-        public ContainerNode(Game game, int capacity) : base(game)
+        public ContainerNode(Game game) : base(game)
         {
-            _children.Capacity = capacity;
         }
 
 

@@ -142,6 +142,15 @@ namespace SF.Common.UI
         ViaContentManagerAndWithCustomRootNode,
         Codegen,
         WideScreen,
-        Internal
+        Internal,
+        Extended,
+        Windowed,
+        Scene,
+        Slotomania,
+        NESTED,
+        POPUP,
+        Ioc,
+        External,
+        WithContentManagerAndDependencies
     }
 }
