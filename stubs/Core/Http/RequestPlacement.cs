@@ -28,6 +28,8 @@ namespace Core.Http
         RequestBody = Body,
         /// <summary>The fields go into the URL's query string, as with Url (098's personalized-ads call).</summary>
         RequestUrl = Url,
+        /// <summary>The request's fields are its body, as with Body (123's gift card call).</summary>
+        frd = Body,
         /// <summary>The fields go into the URL's query string, as with Url (125's SkuMania configuration call).</summary>
         QueryParameter = Url,
         /// <summary>The request's fields are its body, as with Body (125's user score call).</summary>
@@ -52,6 +54,9 @@ namespace Core.Http
         ServerConfig = Body,
         /// <summary>The request's fields are its body, as with Body, at the game server (094's hero game calls).</summary>
         GameServer = Body,
+        EncryptedBody,
+        EncryptedParameter,
+        QueryParams,
         /// <summary>The request's object is its content, as with Body (042's tournament reward collect).</summary>
         Content = Body,
         /// <summary>The address is the path as given; a form request's fields go into the URL, as with Url (125/ShinyChallenge's calls).</summary>

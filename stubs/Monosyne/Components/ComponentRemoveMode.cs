@@ -42,6 +42,10 @@ namespace Monosyne.Components
         DetachFromParent = Scene,
         /// <summary>Disposed with its removal, its children with it, as Dispose (125's progress map rules).</summary>
         DisposeChildren = Dispose,
+        ClearTree,
+        ImmediatelyDispose,
+        RemoveOnly,
+        ReturnToPool,
         /// <summary>Only taken out of its parent, not disposed (084's video moved between items).</summary>
         JustRemove = DoNotDispose,
         DetachAndDispose,

@@ -35,6 +35,13 @@ namespace SF.Common
             }, CancellationToken.None, TaskCreationOptions.None, scheduler ?? TaskScheduler.Current).Unwrap();
         }
 
+        /// <summary>Lets the task run on without waiting for it; a failure (other than a cancellation) is logged, not lost.</summary>
+        public static void RunTask(this Task task)
+        {
+            task.ContinueWith(t => Console.Error.WriteLine($"[RunTask] {t.Exception?.GetBaseException()}"),
+                CancellationToken.None, TaskContinuationOptions.OnlyOnFaulted, TaskScheduler.Default);
+        }
+
         /// <summary>As Then with the next asynchronous step, run on the given scheduler.</summary>
         public static async Task<TResult> Then<T, TResult>(this Task<T> task, Func<T, Task<TResult>> next, CancellationToken token, TaskScheduler scheduler)
         {
@@ -172,6 +179,23 @@ namespace SF.Common
             {
                 onError(e);
                 return default(T);
+            }
+        }
+
+        /// <summary>As Catch with the value given after a failure, with no token.</summary>
+        public static Task<T> Catch<T>(this Task<T> task, Action<Exception> onError, T otherwise) =>
+            task.Catch(onError, otherwise, CancellationToken.None);
+
+        /// <summary>The task's result, or the result of the handler's task after its failure (123's starter kit presenter).</summary>
+        public static async Task<T> Catch<T>(this Task<T> task, Func<Exception, Task<T>> onError)
+        {
+            try
+            {
+                return await task;
+            }
+            catch (Exception e)
+            {
+                return await onError(e);
             }
         }
 

@@ -111,6 +111,7 @@ namespace SF.Common.Model
         Mgap,
         MgapExtra,
         BoosterShot,
-        MegaBonanzaMode
+        MegaBonanzaMode,
+        None
     }
 }
