@@ -376,7 +376,10 @@ namespace BRITEVEX.Segmentation.API
         /// </summary>
         InnerPower = 114581969,
 
-        /// <summary>The card album v2 features (123 SlotoCardsV2), by the names its files ask for.</summary>
+        /// <summary>
+        /// The card album v2 features (123 SlotoCardsV2), by the names its files ask for. Their ids are not in the
+        /// tree: numbered from 1901, where no other id is.
+        /// </summary>
         AlbumCards = 1901,
         AlbumCardsGifting = 1902,
         ClanRewardPoints = 1903,

@@ -34,15 +34,14 @@ namespace Game.Tests
     /// <summary>
     /// 125/AlbumRecompletion in the started program: a completed album recompleted for coins, and duplicate cards
     /// converted to coins, each asked on "BRITEVEX.AlbumRecompletion" as the album asks it, the server calls going to the
-    /// server stand-in. The album (123's SlotoCardsV2) binds no "GetAlbumsStatuses": its answer is given here.
+    /// server stand-in. The current album is the album's own answer (123's SlotoCardsV2, "GetAlbumsStatuses"), from its
+    /// storage service on the server stand-in.
     /// </summary>
     [Collection("App")]
     public sealed class AlbumRecompletionTests : IDisposable
     {
         private const string Topic = "BRITEVEX.AlbumRecompletion";
 
-        private static readonly ConcurrentQueue<string> AlbumAsked = new ConcurrentQueue<string>();
-        private static CurrentAlbumInfo _currentAlbum;
 
         private readonly string _root = Path.Combine(Path.GetTempPath(), "album-recompletion-tests-" + Guid.NewGuid().ToString("N"));
         private readonly GameServerStandIn _server = GameServerStandIn.Start();
@@ -54,13 +53,9 @@ namespace Game.Tests
             FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.AlbumRecompletion", "BRITEVEX.CommonViews.Popups");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
-            while (AlbumAsked.TryDequeue(out _)) { }
-            _app = TestApp.Start(beforeStart: b =>
-            {
-                b.RegisterType<AlbumStandInBinder>().As<IEventBusCommandsBinder>().SingleInstance();
-                b.RegisterType<AlbumStatusCommand>().AsSelf();
-            });
+            _app = TestApp.Start();
             _app.Resolve<DynamicConfigStore>().Set("stage_data:collectibles_storage_service_path", _server.BaseUrl + "collectibles/");
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:collectibles_server_path", _server.BaseUrl + "collectibles/");
             _app.Resolve<DynamicConfigStore>().Set("stage_data:album_recompletion_server_path", _server.BaseUrl + "recompletion/");
             _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.AlbumRecompletion, GameFeatureString.AlbumRecompletionV2,
                 GameFeatureString.CollectiblesStorageService).GetAwaiter().GetResult();
@@ -138,14 +133,19 @@ namespace Game.Tests
         [Fact]
         public async Task The_conversion_info_of_no_given_album_is_the_current_albums()
         {
-            _currentAlbum = new CurrentAlbumInfo { CurrentAlbumId = 8, CurrentIteration = 1 };
+            _server.Store("collectibles/common/brief", "{\"briefAlbums\":[{\"id\":8,\"iteration\":1,\"albumState\":\"OPENED\"," +
+                "\"remainingTimeMs\":86400000,\"iterationStrategy\":\"UNLIMITED\"}]}");
+            _server.Store("collectibles/album/8/config", "{\"id\":8,\"name\":\"Eight\",\"sets\":[{\"id\":80,\"name\":\"First\"," +
+                "\"cards\":[{\"id\":800,\"setId\":80,\"name\":\"a\",\"rareness\":1,\"type\":\"SIMPLE\"}]}]}");
+            _server.Store("collectibles/album/8/benefits", "{\"id\":8,\"reward\":100000,\"bundleRewards\":[],\"sets\":[{\"id\":80,\"reward\":1000,\"bundleRewards\":[]}]}");
+            _server.Store("collectibles/album/8", "{\"id\":8,\"albums\":[{\"iteration\":1,\"sets\":[{\"Id\":80,\"Cards\":[]}]}]}");
+            _server.Store("assets", "[]");
             _server.Store("collectibles/convert/check/8", "{\"available\":false,\"remainingTime\":0}");
 
             var info = (ConversionAvailabilityInfo)await _session.Resolve<GenericCommandProxy>()
                 .Execute(Topic, "GetConversionDuplicatesInfo", new GetConversionDuplicatesInfoContext(-1));
 
             Assert.False(info.ConversionAvailable);
-            Assert.Equal(new[] { "GetAlbumsStatuses" }, AlbumAsked.ToArray());
             Assert.Single(_server.RequestsTo("collectibles/convert/check/8"));
         }
 
@@ -175,28 +175,6 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
             try { Directory.Delete(_root, true); } catch (IOException) { }
-        }
-
-        private class AlbumStandInBinder : GenericCommandBinder
-        {
-            public AlbumStandInBinder(IEventBusSubscriber subscriber) : base(subscriber, "BRITEVEX.SlotoCardsV2")
-            {
-                Bind("GetAlbumsStatuses").To<AlbumStatusCommand>().Build();
-            }
-        }
-
-        private class AlbumStatusCommand : EventBusCommand<IGetAlbumInfoContext>
-        {
-            public AlbumStatusCommand(ResponseWithTopic responseWithTopic, IEventBusService busService) : base(responseWithTopic, busService)
-            {
-            }
-
-            protected override Task ProcessCommand(IGetAlbumInfoContext context)
-            {
-                AlbumAsked.Enqueue("GetAlbumsStatuses");
-                Result = _currentAlbum;
-                return Task.CompletedTask;
-            }
         }
     }
 

@@ -98,9 +98,11 @@ namespace Game.Tests
         {
             var types = typeof(StartupLogin).Assembly.GetTypes()
                 .Where(t => t.Namespace != null && namespacePrefixes.Any(t.Namespace.StartsWith));
-            foreach (var attribute in types.Select(t => t.GetCustomAttribute<SceneResourceAttribute>(false)).Where(a => a != null))
+            var paths = types.Select(t => t.GetCustomAttribute<SceneResourceAttribute>(false)).Where(a => a != null).Select(a => a.Path)
+                .Concat(types.Select(t => t.GetCustomAttribute<MultiSceneResourceAttribute>(false)).Where(a => a != null).SelectMany(a => a.Paths));
+            foreach (var path in paths)
             {
-                var file = System.IO.Path.Combine(contentRoot, attribute.Path);
+                var file = System.IO.Path.Combine(contentRoot, path);
                 System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(file));
                 System.IO.File.WriteAllText(file, "");
             }

@@ -7,7 +7,7 @@
 // initialized at once and disposed with the parent. Observe / ObserveWithResult give the task that ends with the
 // presenter (cancelled when it is disposed before it completes). Scheduler is the one the presentation was started on
 // (the game thread's); HasChild tells whether a child of a type is running. OnException ends it with a failure of its
-// work.
+// work; a failure is logged.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -92,8 +92,15 @@ namespace BRITEVEX.Viper
         /// <summary>The task that ends when OnInitialize's work has ended (faulted when it failed).</summary>
         public Task ObserveInitialize() => _initialization ?? Task.CompletedTask;
 
-        /// <summary>Ends the presenter with the failure.</summary>
-        internal void Fail(Exception exception) => Finish(() => _completion.TrySetException(exception));
+        private static readonly XLog.Logger Log = XLog.LogManager.Default.GetLogger(nameof(PresenterBase));
+
+        /// <summary>Ends the presenter with the failure (logged).</summary>
+        internal void Fail(Exception exception)
+        {
+            if (!IsDisposed && !_completion.Task.IsCompleted)
+                Log.Warn($"{GetType().Name} failed", exception);
+            Finish(() => _completion.TrySetException(exception));
+        }
 
         protected void Finish(Func<bool> complete)
         {

@@ -1,6 +1,6 @@
 // Stand-in for the framework's view context (SF.Common.View.ViewContext): shows views on its node (View), one above
 // the other; a shown view is taken off when it closes or the show is cancelled. Lock is one holder at a time, in
-// turn; the locked context and the children share the node. A child or a locked context ends with its token or when
+// turn (the children of the lock's holder have a lock of their own); the locked context and the children share the node. A child or a locked context ends with its token or when
 // disposed (disposing a locked one frees the lock). Controllers hold their context as this type; its ShowingBehaviors
 // are the framework's presets (SF.Common.UI.ViewContext.ShowingBehaviors<T>), reached from a controller as
 // ViewContext.ShowingBehaviors<T>.
@@ -79,7 +79,8 @@ namespace SF.Common.View
 
         public IViewContext CreateChild(CancellationToken cancellationToken = default(CancellationToken))
         {
-            var child = new ViewContext(View, Id, _lock, _life.Token, false);
+            // A child of the lock's holder is the holder's own layer: it is locked in turn among the holder's children.
+            var child = new ViewContext(View, Id, _holdsLock ? new SemaphoreSlim(1, 1) : _lock, _life.Token, false);
             if (cancellationToken.CanBeCanceled)
                 cancellationToken.Register(child.Dispose);
             return child;

@@ -1,9 +1,10 @@
-// Stand-in written from the program's callers: BRITEVEX.SlotoCards.API.CommonEvents.IGetWosActivationStateCommand is used here but not held by this program.
+using System.Threading.Tasks;
 
 namespace BRITEVEX.SlotoCards.API.CommonEvents
 {
-    public partial interface IGetWosActivationStateCommand
+    /// <summary>The wheel of stars' state for an album collection older than the second wheel's first one.</summary>
+    public interface IGetWosActivationStateCommand
     {
-        global::System.Threading.Tasks.Task<global::BRITEVEX.SlotoCards.API.CommonEvents.WosActivationState> Execute(int collectionId);
+        Task<WosActivationState> Execute(int collectionId);
     }
 }

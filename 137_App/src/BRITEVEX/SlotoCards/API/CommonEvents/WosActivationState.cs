@@ -1,12 +1,23 @@
-// Stand-in written from the program's callers: BRITEVEX.SlotoCards.API.CommonEvents.WosActivationState is used here but not held by this program.
-
 namespace BRITEVEX.SlotoCards.API.CommonEvents
 {
-    public partial class WosActivationState
+    /// <summary>
+    /// The album's wheel of stars as its indication reads it: whether the wheel is on, whether a spin can be made now,
+    /// and the milliseconds until the next spin.
+    /// </summary>
+    public class WosActivationState
     {
-        public WosActivationState() { }
-        public virtual bool IsFeatureAvailable { get; set; }
-        public virtual dynamic TimeToCraft { get; set; }
-        public WosActivationState(bool isFeatureAvailable, bool isSpinAvailable, double cooldown) { }
+        public WosActivationState(bool isFeatureAvailable, bool isSpinAvailable, double timeToCraft)
+        {
+            IsFeatureAvailable = isFeatureAvailable;
+            IsSpinAvailable = isSpinAvailable;
+            TimeToCraft = timeToCraft;
+        }
+
+        public bool IsFeatureAvailable { get; }
+
+        public bool IsSpinAvailable { get; }
+
+        /// <summary>Milliseconds until the next spin.</summary>
+        public double TimeToCraft { get; }
     }
 }

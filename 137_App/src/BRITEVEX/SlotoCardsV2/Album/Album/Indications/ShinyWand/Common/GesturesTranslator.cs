@@ -1,9 +1,34 @@
-// Stand-in written from the program's callers: BRITEVEX.SlotoCardsV2.Album.Album.Indications.ShinyWand.Common.GesturesTranslator is used here but not held by this program.
+using System;
+using Monosyne.Events;
+using Monosyne.Input;
 
 namespace BRITEVEX.SlotoCardsV2.Album.Album.Indications.ShinyWand.Common
 {
-    public partial class GesturesTranslator
+    /// <summary>
+    /// The screen's touches as touch events: a finger put down raises Translated with a down event, a finger lifted
+    /// with an up event, each at the touch's place (the shiny wand's tooltip hides on a release anywhere).
+    /// </summary>
+    public class GesturesTranslator : IDisposable
     {
-        public event global::System.Action<global::Monosyne.Events.Event> Translated;
+        private readonly TouchPanel _touchPanel;
+
+        public GesturesTranslator(Monosyne.Game game)
+        {
+            _touchPanel = game.Platform.TouchPanel;
+            _touchPanel.Down += OnDown;
+            _touchPanel.Up += OnUp;
+        }
+
+        public event Action<Event> Translated;
+
+        public void Dispose()
+        {
+            _touchPanel.Down -= OnDown;
+            _touchPanel.Up -= OnUp;
+        }
+
+        private void OnDown(Touch touch) => Translated?.Invoke(new DownEvent { Position = touch.Location });
+
+        private void OnUp(Touch touch, Touch previous) => Translated?.Invoke(new UpEvent { Position = touch.Location });
     }
 }
