@@ -90,6 +90,8 @@ namespace BRITEVEX.Contracts.Api
         StageServer,
         /// <summary>The shiny album service, at its stage data path, as Common (125/ShinyChallenge's milestones call).</summary>
         Shiny,
+        /// <summary>A service that answers JSON at its stage data path, as Common (125/SlotoStore's payment pages).</summary>
+        Json,
         /// <summary>A service at its stage data path, as StageServer (041's mascot service).</summary>
         PB = StageServer
     }

@@ -151,6 +151,10 @@ namespace SF.Common.UI
         POPUP,
         Ioc,
         External,
-        WithContentManagerAndDependencies
+        WithContentManagerAndDependencies,
+        Main,
+        Modal,
+        NoOverride,
+        UiManager
     }
 }
