@@ -1,6 +1,8 @@
 // Stand-in for Core.Utils.AsyncEvent<T> (maker's framework): an event with a value whose handlers return tasks; Fire
-// runs them one after another, awaiting each; a handler that fails does not keep the value from the others.
+// hands the value to every handler and ends when all their tasks have ended, so a handler that waits long (a popup shown
+// until it closes) does not keep the value from the others, nor does one that fails.
 using System;
+using System.Collections.Generic;
 using System.Runtime.ExceptionServices;
 using System.Threading.Tasks;
 
@@ -15,13 +17,25 @@ namespace Core.Utils
             var handlers = Fired;
             if (handlers == null)
                 return;
-            // Every handler gets the value; the first failure is thrown once all have run.
-            Exception failure = null;
+            // Every handler gets the value; the first failure is thrown once all have ended.
+            var running = new List<Task>();
             foreach (Func<T, Task> handler in handlers.GetInvocationList())
             {
                 try
                 {
-                    await handler(value);
+                    running.Add(handler(value));
+                }
+                catch (Exception e)
+                {
+                    running.Add(Task.FromException(e));
+                }
+            }
+            Exception failure = null;
+            foreach (var task in running)
+            {
+                try
+                {
+                    await task;
                 }
                 catch (Exception e)
                 {

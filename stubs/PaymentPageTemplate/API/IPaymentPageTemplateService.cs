@@ -9,7 +9,7 @@ namespace PaymentPageTemplate.API
 {
     public interface IPaymentPageTemplateService
     {
-        /// <summary>The page, or null when the server offers none.</summary>
+        /// <summary>The page, or Empty when the server offers none.</summary>
         Task<PaymentPageTemplateModel> GetPaymentPage(PaymentPageType[] pageTypes, PaymentPageType fallbackPageType = PaymentPageType.NULL);
 
         /// <summary>The page of that id, or Empty when the server has none.</summary>

@@ -9,6 +9,7 @@ namespace SF.Common
         ExclusiveOnAllow,
         Forced,
         Normal = Default,
+        Token,
         /// <summary>Touches on the allowed nodes pass, as Default (041's mascot tutorial).</summary>
         Allowed = Default
     }

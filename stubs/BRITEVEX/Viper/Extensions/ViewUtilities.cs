@@ -32,6 +32,11 @@ namespace BRITEVEX.Viper.Extensions
             return view;
         }
 
+        /// <summary>The view made, initialized, from the scene its resource attribute of that type gives for the args.</summary>
+        public static T CreateView<T, TAttribute>(this IComponentContext context, object args)
+            where T : IDisposableOwner where TAttribute : SF.Common.UI.ResourcePathAttribute =>
+            context.Resolve<IUIFactory>().Create<T, TAttribute>(true, args);
+
         /// <summary>The view made, initialized, from the scene its resource attribute of that type gives for the args, and
         /// placed in the container if one is given.</summary>
         public static T CreateView<T, TAttribute>(this IComponentContext context, Monosyne.Scene.V3.ContainerNode container = null, object args = null)

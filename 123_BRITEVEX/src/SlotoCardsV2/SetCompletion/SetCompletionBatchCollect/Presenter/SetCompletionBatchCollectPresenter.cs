@@ -1,4 +1,5 @@
 using JetBrains.Annotations;
+using SF.Common;
 using SF.Common.View;
 using BRITEVEX.Contracts.Balance;
 using BRITEVEX.SlotoCardsV2.SetCompletion.Common.Model;
@@ -8,7 +9,7 @@ using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Presenter;
 using System;
 using System.Threading.Tasks;
 using XLog;
-using SM.Utility;
+using BRITEVEX.Utility;
 using Autofac;
 using BRITEVEX.UserBonuses.API.Model.UserBonuses;
 using Monosyne;

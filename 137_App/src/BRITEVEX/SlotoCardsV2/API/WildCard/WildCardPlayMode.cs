@@ -6,6 +6,10 @@ namespace BRITEVEX.SlotoCardsV2.API.WildCard
     {
         Default,
         InsertCards,
+        CollectOrder,
+        DontMutePlayers,
+        SelectedGames,
+        SingleGame,
         Preloaded
     }
 }

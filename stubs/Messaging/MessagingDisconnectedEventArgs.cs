@@ -1,0 +1,7 @@
+// Stand-in for the messaging library's disconnection event data (Messaging.MessagingDisconnectedEventArgs).
+namespace Messaging
+{
+    public class MessagingDisconnectedEventArgs
+    {
+    }
+}
