@@ -112,7 +112,7 @@ namespace SF.Common.Model
         MgapExtra,
         BoosterShot,
         MegaBonanzaMode,
-<<<<<<< HEAD
+        None,
         /// <summary>The SKUs as 125's feature offers name them.</summary>
         COINS = Coins,
         SecondCurrency = SECOND_CURRENCY,
@@ -124,8 +124,5 @@ namespace SF.Common.Model
         /// <summary>Hints and doors tickets (125's feature offers); their numbers are not in the tree.</summary>
         HINTS = 300001,
         DOORS_TICKETS
-=======
-        None
->>>>>>> main
     }
 }

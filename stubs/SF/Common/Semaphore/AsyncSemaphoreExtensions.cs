@@ -15,19 +15,18 @@ namespace SF.Common.Semaphore
                 return await work();
         }
 
-<<<<<<< HEAD
         /// <summary>Runs the work once the semaphore is free; a cancelled wait does not run it.</summary>
         public static async Task ExecuteConcurrently(this AsyncSemaphore semaphore, Func<Task> work, CancellationToken cancellationToken)
         {
             using (await semaphore.LockAsync(cancellationToken))
                 await work();
-=======
+        }
+
         /// <summary>As ExecuteConcurrently; a wait for the semaphore ends (cancelled) with the token.</summary>
         public static async Task<T> ExecuteConcurrently<T>(this AsyncSemaphore semaphore, Func<Task<T>> work, CancellationToken token)
         {
             using (await semaphore.LockAsync(token))
                 return await work();
->>>>>>> main
         }
     }
 }
