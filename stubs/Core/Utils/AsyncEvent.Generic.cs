@@ -3,7 +3,6 @@
 // until it closes) does not keep the value from the others, nor does one that fails.
 using System;
 using System.Collections.Generic;
-using System.Runtime.ExceptionServices;
 using System.Threading.Tasks;
 
 namespace Core.Utils
@@ -30,20 +29,7 @@ namespace Core.Utils
                     running.Add(Task.FromException(e));
                 }
             }
-            Exception failure = null;
-            foreach (var task in running)
-            {
-                try
-                {
-                    await task;
-                }
-                catch (Exception e)
-                {
-                    failure = failure ?? e;
-                }
-            }
-            if (failure != null)
-                ExceptionDispatchInfo.Capture(failure).Throw();
+            await Task.WhenAll(running);
         }
     }
 }

@@ -16,9 +16,7 @@ namespace SF.Common.UI
             var attributes = type.GetCustomAttributes<TAttr>(true).ToList();
             if (attributes.Count == 0)
                 throw new ContentException($"{type.FullName} names no scene ({typeof(TAttr).Name})");
-            var attribute = attributes.Count == 1
-                ? attributes[0]
-                : attributes.FirstOrDefault(a => a is MultiSceneResourceAttribute == (tag != null)) ?? attributes[0];
+            var attribute = attributes.FirstOrDefault(a => a is MultiSceneResourceAttribute == (tag != null)) ?? attributes[0];
             return new SceneMetadata(attribute.GetPath(tag), attribute.Version);
         }
     }
