@@ -354,6 +354,12 @@ namespace BRITEVEX.Segmentation.API
         Piggy = 2101,
         PiggyBankDynamicBackground = 2102,
         PerksPlusPopup = 2103,
+        /// <summary>The feature offers' segments (125/FeatureOffer: the den and adventure sales, the upsell popups); their ids
+        /// are not in the tree: numbered from 2111.</summary>
+        DenSale = 2111,
+        RerolledPersonalAdventureSale = 2112,
+        SegmentUpsell1toManyPop = 2113,
+        SegmentUpsell2toManyPop = 2114,
         /// <summary>
         /// The stamp cards on the payment pages (125's StampCards): its id is not in the tree; 1791 is named to fit,
         /// where no other id is.
@@ -383,5 +389,16 @@ namespace BRITEVEX.Segmentation.API
         /// Every value must fit in int, the enum's underlying type.
         /// </summary>
         InnerPower = 114581969,
+
+        /// <summary>
+        /// The card album v2 features (123 SlotoCardsV2), by the names its files ask for. Their ids are not in the
+        /// tree: numbered from 1901, where no other id is.
+        /// </summary>
+        AlbumCards = 1901,
+        AlbumCardsGifting = 1902,
+        ClanRewardPoints = 1903,
+        Galleries = 1904,
+        SlotoCardCardTradeAsk = 1905,
+        WOS_413_Collectibles_Tutorial_FTUE = 1906,
     }
 }

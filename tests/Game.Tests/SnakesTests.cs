@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Autofac;
 using BRITEVEX.BoardGame.View;
+using BRITEVEX.CommonViews.Popups;
 using BRITEVEX.CoinsFlyAnimation.Api.Settings;
 using BRITEVEX.Contracts.Session;
 using BRITEVEX.Games.API.GameIcon;
@@ -14,6 +16,7 @@ using BRITEVEX.Snakes.Contracts;
 using BRITEVEX.Snakes.Prizes.UI;
 using BRITEVEX.Snakes.View;
 using BRITEVEX.Snakes.View.Map;
+using BRITEVEX.Wall.API.WallTrade;
 using DynamicConfig;
 using EventBus;
 using EventBus.Events.Data;
@@ -22,6 +25,7 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Newtonsoft.Json.Linq;
 using Server;
+using SF.Common.Controllers.Infra;
 using SF.Common.UI;
 using SF.Common.View;
 using Xunit;
@@ -59,19 +63,19 @@ namespace Game.Tests
         }
 
         /// <summary>The challenge: three boards of 25 cells in 5 columns, the player on the second, at cell 7 with 4 rolls.</summary>
-        private void StoreChallenge(int tokens = 4)
+        private void StoreChallenge(int tokens = 4, int boardId = 2, int position = 7)
         {
             _server.Store("board_games/snl/info", "{\"timeLeft\":3600000,\"challengeId\":\"c-1\"}");
             _server.Store("board_games/snl/state",
                 "{\"challengeId\":\"c-1\",\"assetId\":\"snakes_1\",\"timeLeft\":3600000,\"rewards\":[{\"id\":\"Coins\",\"data\":{\"amount\":90000}}]," +
                 "\"boards\":[" + Board(1, "Board 1") + "," + Board(2, "Board 2") + "," + Board(3, "Board 3") + "]," +
-                "\"state\":{\"boardId\":2,\"tokens\":" + tokens + ",\"maxTokens\":10,\"position\":7}}");
+                "\"state\":{\"boardId\":" + boardId + ",\"tokens\":" + tokens + ",\"maxTokens\":10,\"position\":" + position + "}}");
             _server.Store("game_tokens/snl/progress", "{\"tokens\":" + tokens + ",\"maxTokens\":10,\"goal\":{\"amount\":50},\"state\":{\"total\":30}}");
             var image = _server.BaseUrl.TrimEnd('/') + "/cdn/board.png";
             _server.Store("cdn/board.png", "PNG");
             _server.Store("assets", new JArray(new JObject
             {
-                ["id"] = "board_2",
+                ["id"] = "board_" + boardId,
                 ["data"] = new JArray(new JObject { ["name"] = "part1", ["type"] = 2, ["data"] = image },
                     new JObject { ["name"] = "part2", ["type"] = 2, ["data"] = image })
             }).ToString());
@@ -160,6 +164,32 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void A_roll_that_finishes_the_last_board_pays_its_prize_and_opens_the_finished_map_with_the_challenges_prize()
+        {
+            StoreChallenge(boardId: 3, position: 22);
+            LogIn();
+            var panel = OpenMachine();
+            FeatureLogin.WaitUntil(() => Text(panel, "DiceRollsTxt") == "4");
+            Tap(panel, "ProgressionBoardBtn");
+            var dice = Shown<MovementControl>();
+            Shown<SnakePawnItem>();
+
+            _server.Enqueue("board_games/snl/3/play", 200,
+                "{\"startPosition\":22,\"wedge\":{\"id\":3,\"value\":3},\"checkpoints\":[],\"tokens\":3,\"timestamp\":77,\"rewards\":[" +
+                "{\"source\":\"Final\",\"sku\":{\"id\":\"Coins\",\"data\":{\"amount\":3000}}}," +
+                "{\"source\":\"Challenge\",\"sku\":{\"id\":\"Coins\",\"data\":{\"amount\":90000}}}]}");
+            Tap(dice, "RollButton");
+
+            var final = Shown<SnakeFinalCoinsPrizePopup>();
+            Assert.Equal("3,000", Text(final, "RewardAmountTxt"));
+            Tap(final, "CollectAndPlayBtn");
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().PublishSimple("BRITEVEX.Arena:Coins", "CoinsAnimationFinished"));
+
+            var prize = Shown<SnakeChallengePrize>();
+            Assert.Equal("90,000", Text(prize, "RewardAmountTxt"));
+        }
+
+        [Fact]
         public void Rolls_received_in_a_machine_show_their_popup_whose_play_button_opens_the_board()
         {
             StoreChallenge();
@@ -196,6 +226,22 @@ namespace Game.Tests
             Assert.Equal("90,000", Text(_app.Host.Run(() => FeatureLogin.Find<RenderTargetNode>(map, "Amount")), "AmountTxt"));
             Tap(map, "InfoButton");
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ContainerNode>(((ViewContext)Orchestrator.RootViewContext).View, "InAppVideoPopup")) != null);
+        }
+
+        [Fact(Skip = "The clan wall's ask service (IWallTradeAskService, 132's WallTradeAskService) is registered by no module in main: it comes with 132 (clans2)")]
+        public void A_dice_roll_asked_of_the_clan_by_a_player_in_no_clan_shows_the_error_popup()
+        {
+            Directory.CreateDirectory(Path.Combine(_root, "Popups/GenericError"));
+            File.WriteAllText(Path.Combine(_root, "Popups/GenericError/sceneGenericErrorPopup.object"), "");
+            StoreChallenge();
+            LogIn();
+            // The clan wall's ask button of the Snakes trade, as the wall finds it among the features' ask commands.
+            var ask = _session.Resolve<IEnumerable<IOpenWallFeatureAskScreenCommand>>().Single(c => c.Feature == GameFeature.snl);
+            var controller = (ControllerBase)_app.Host.Run(() => _app.Resolve<ModulesOrchestrator>().GetByTag("SnakePanelActivationController"));
+
+            _app.Host.Run(() => ask.Execute(null, controller, Orchestrator.RootViewContext));
+
+            Shown<GenericErrorPopup>();
         }
 
         public void Dispose()

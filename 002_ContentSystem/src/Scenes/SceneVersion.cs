@@ -34,6 +34,15 @@ namespace ContentSystem.Scenes
 		Size640x960,
 		Scenes,
 		First,
+		ExtraLarge,
+		MatchSources,
+		SLOTOCARDS_PERSONAL,
+		ScreenWide,
+		ShortAspectRatioMirrored,
+		Ver2 = V2,
+		Version30 = V3,
+		Version_0_1,
+		v83,
 		V_1 = V1,
 		Version2 = V2,
 		Version_1 = V1,
@@ -51,7 +60,6 @@ namespace ContentSystem.Scenes
 		Version5,
 		DevV3,
 		Portrait,
-		Ver2 = V2,
 		LTSGold202003,
 		SF
 	}

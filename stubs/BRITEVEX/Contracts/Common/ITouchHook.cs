@@ -2,6 +2,7 @@
 // a touch on none of its nodes cancels it.
 using System;
 using Monosyne.Scene.V3;
+using SF.Common;
 
 namespace BRITEVEX.Contracts.Common
 {
@@ -15,6 +16,12 @@ namespace BRITEVEX.Contracts.Common
         void AddIgnoredObjects(params ContainerNode[] nodes);
 
         void AddCumulative(params ContainerNode[] nodes);
+
+        /// <summary>Watches with the given exclusivity; a touch on the nodes does not cancel (123's album set tooltip).</summary>
+        void Add(ExclusivityState exclusivity, params ContainerNode[] nodes);
+
+        /// <summary>Cancels the hook as a touch outside it would (123's album set tooltip closing on its timer).</summary>
+        void Cancel();
 
         void Remove();
     }

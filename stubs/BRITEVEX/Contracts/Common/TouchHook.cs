@@ -37,6 +37,10 @@ namespace BRITEVEX.Contracts.Common
 
         public void AddCumulative(params ContainerNode[] nodes) => _nodes.AddRange(nodes.Where(n => n != null));
 
+        public void Add(SF.Common.ExclusivityState exclusivity, params ContainerNode[] nodes) => AddIgnoredObjects(nodes);
+
+        public void Cancel() => Canceled?.Invoke();
+
         public void Remove()
         {
             _watching = false;
