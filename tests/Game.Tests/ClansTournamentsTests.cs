@@ -23,7 +23,7 @@ namespace Game.Tests
     /// 042's clan tournaments in the started program, for a player whose features have them: the clan's tournaments
     /// from the tournaments server (the server stand-in), and the arena opened on "BRITEVEX.ClansTournaments"/
     /// "ShowClansTournamentsArena" with the tournament's title, the clans by rank (their names from the clans feature's
-    /// "BRITEVEX.Clans" answers) and the player's own clan floating over the table with its place.
+    /// "BRITEVEX.Clans" answers, read from the clans server) and the player's own clan floating over the table with its place.
     /// </summary>
     [Collection("App")]
     public sealed class ClansTournamentsTests : IDisposable
@@ -40,42 +40,44 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
-            _app.Resolve<DynamicConfigStore>().Set("stage_data:clans_tournaments_server_path", _server.BaseUrl + "tournaments/");
+            var config = _app.Resolve<DynamicConfigStore>();
+            config.Set("stage_data:clans_tournaments_server_path", _server.BaseUrl + "tournaments/");
+            config.Set("stage_data:clans_service_path_v2", _server.BaseUrl + "clans/");
+            config.Set("clans:logo_assets_id", "clan-assets");
+            // The clans feature (123) answers the tournaments' "BRITEVEX.Clans" requests from the clans server: the
+            // player's clan, and the participants' names with their logos from the clans' logo pack.
+            _server.Store("clans/public/v2/users/me/clans", "{\"myClan\":{\"clanId\":\"clan-7\",\"role\":\"MEMBER\"}}");
+            _server.Store("clans/public/v2/clans", new JObject
+            {
+                ["clans"] = new JArray(new[] { ("clan-1", "Lions"), ("clan-2", "Tigers"), ("clan-3", "Bears"), ("clan-7", "Wolves") }
+                    .Select(c => new JObject { ["clanId"] = c.Item1, ["name"] = c.Item2, ["avatarId"] = "logo-" + c.Item1, ["type"] = "PUBLIC" }))
+            }.ToString());
             _session = FeatureLogin.LogIn(_app, _server, BRITEVEX.Contracts.Session.LoginMode.Standalone,
-                new[] { GameFeature.ClanTournaments }, GameFeatureString.ClanTournaments).GetAwaiter().GetResult();
+                new[] { GameFeature.ClanTournaments, GameFeature.Clans }, GameFeatureString.ClanTournaments).GetAwaiter().GetResult();
 
             _server.Store("tournaments/clan/clan-7/tournaments", "[{\"tournamentId\":\"t-1\",\"tournamentEndsInMillis\":3600000," +
                 "\"assetId\":\"t-assets\",\"clansGroupId\":\"g-1\",\"participants\":[" +
                 "{\"clanId\":\"clan-2\",\"rank\":2,\"progress\":900},{\"clanId\":\"clan-1\",\"rank\":1,\"progress\":1500}," +
                 "{\"clanId\":\"clan-3\",\"rank\":3,\"progress\":700},{\"clanId\":\"clan-7\",\"rank\":4,\"progress\":420}]," +
                 "\"rewards\":[{\"rank\":1,\"coinsAmount\":50000},{\"rank\":4,\"coinsAmount\":5000}]}]");
+            var logos = new JObject
+            {
+                ["items"] = new JArray(new[] { "clan-1", "clan-2", "clan-3", "clan-7" }.Select(id => new JObject
+                {
+                    ["id"] = "logo-" + id, ["smallLogoUrl"] = "http://cdn/" + id + "-small.png", ["mediumLogoUrl"] = "http://cdn/" + id + ".png",
+                    ["bigLogoUrl"] = "http://cdn/" + id + "-big.png"
+                }))
+            };
             _server.Store("assets", "[" + new JObject
             {
                 ["id"] = "t-assets",
                 ["data"] = new JArray(new[] { ("ArenaTitle", "Spring Cup"), ("ArenaSubTitle", "Clan against clan"), ("ClanLobbyBannerImageUrl", "http://cdn/banner.png") }
                     .Select(a => new JObject { ["name"] = a.Item1, ["type"] = 1, ["data"] = a.Item2 }))
+            } + "," + new JObject
+            {
+                ["id"] = "clan-assets",
+                ["data"] = new JArray(new JObject { ["name"] = "clansLogo", ["type"] = 3, ["data"] = logos.ToString() })
             } + "]");
-
-            // The clans feature (123) answers these for the tournaments.
-            var bus = _app.Resolve<IEventBusService>();
-            _answers.Add(bus.SubscribeRequest<AnyArg, Answer>("BRITEVEX.Clans", "GetCurrentClanId",
-                (arg, cts) => Task.FromResult(new Answer(new Dictionary<string, object> { ["ClanId"] = "clan-7" }))));
-            _answers.Add(bus.SubscribeRequest<AnyArg, Answer>("BRITEVEX.Clans", "GetClansListInfo",
-                (arg, cts) => Task.FromResult(new Answer(new Dictionary<string, object>
-                {
-                    ["ClansList"] = new[] { ("clan-1", "Lions"), ("clan-2", "Tigers"), ("clan-3", "Bears"), ("clan-7", "Wolves") }
-                        .Select(c => (IDictionary<string, object>)new Dictionary<string, object>
-                        {
-                            ["ClanId"] = c.Item1, ["ClanName"] = c.Item2,
-                            ["ClanInfoLogo"] = new Dictionary<string, object>
-                            {
-                                ["BigLogoUrl"] = "http://cdn/" + c.Item1 + "-big.png", ["MediumLogoUrl"] = "http://cdn/" + c.Item1 + ".png",
-                                ["SmallLogoUrl"] = "http://cdn/" + c.Item1 + "-small.png"
-                            }
-                        }).ToArray()
-                }))));
-            _answers.Add(bus.SubscribeRequest<AnyArg, Answer>("BRITEVEX.Clans", "GetClansSkuImages",
-                (arg, cts) => Task.FromResult(new Answer(new Dictionary<string, object> { ["SkuImagesList"] = new IDictionary<string, object>[0] }))));
         }
 
         [Fact]

@@ -1,13 +1,18 @@
-// Stand-in written from the program's callers: BRITEVEX.Clans.API.Model.ClanListModel is used here but not held by this program.
-
+// A list of clans as the clans service gives it (123's ClansService: found by a search or read by their ids). Empty
+// (the server's clans did not validate) and WithError (the server failed) are shared instances callers compare with.
 namespace BRITEVEX.Clans.API.Model
 {
-    public partial class ClanListModel
+    public class ClanListModel
     {
-        public ClanListModel() { }
-        public ClanListModel(global::BRITEVEX.Clans.API.Model.ClanModel[] models) { }
-        public virtual global::BRITEVEX.Clans.API.Model.ClanModel[] Clans { get; set; }
-        public static global::BRITEVEX.Clans.API.Model.ClanListModel Empty { get; set; }
-        public static global::BRITEVEX.Clans.API.Model.ClanListModel WithError { get; set; }
+        public static readonly ClanListModel Empty = new ClanListModel(new ClanModel[0]);
+
+        public static readonly ClanListModel WithError = new ClanListModel(new ClanModel[0]);
+
+        public ClanListModel(ClanModel[] models)
+        {
+            Clans = models;
+        }
+
+        public ClanModel[] Clans { get; }
     }
 }

@@ -1,7 +1,9 @@
 // The clans service as other features and the clan arena ask it (123's ClansService): the player's clan statuses, a clan
-// by its id (from the cache when it holds it), a clan's members with avatars of the given size, and clans by their ids.
+// by its id (from the cache when it holds it), a clan's members with avatars of the given size, clans by their ids, and the ids of clans found by a phrase
+// (a page from the offset).
 using System.Threading.Tasks;
 using BRITEVEX.Clans.API.Model;
+using BRITEVEX.Clans.API.Model.Dto;
 using Monosyne;
 
 namespace BRITEVEX.Clans.API.Interfaces.Service
@@ -21,5 +23,7 @@ namespace BRITEVEX.Clans.API.Interfaces.Service
         Task<ClanUserListModel> GetClanUserList(string clanId, Size avatarSize);
 
         Task<ClanListModel> GetClanInfoList(string[] ids);
+
+        Task<FoundClansDto> FindClansIds(string phrase, int offset = 1);
     }
 }
