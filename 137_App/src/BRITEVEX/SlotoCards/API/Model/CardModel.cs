@@ -42,7 +42,7 @@ namespace BRITEVEX.SlotoCards.API.Model
         public bool IsAvailableAceWithGames { get; set; }
 
         /// <summary>Golden cards are the album's golden kind.</summary>
-        public bool IsGoldCard => CardType == SlotoCardType.Golden;
+        public bool IsGoldCard => CardType == SlotoCardType.Golden || CardType == SlotoCardType.GoldenNew;
 
         /// <summary>A card is available once the player holds at least one.</summary>
         public bool IsAvailable => Count > 0;

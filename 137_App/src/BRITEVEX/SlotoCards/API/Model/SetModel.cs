@@ -10,10 +10,10 @@ namespace BRITEVEX.SlotoCards.API.Model
     /// </summary>
     public class SetModel
     {
-        public static readonly SetModel Empty = new SetModel(0, 0, string.Empty, false, 0, string.Empty, 0,
+        public static readonly SetModel Empty = new SetModel(0, 0, string.Empty, false, 0, string.Empty, string.Empty, 0,
             new CardModel[0], new BundleReward[0]);
 
-        public SetModel(int id, int albumId, string name, bool isBranded, long reward, string titleLogoUrlTemplate,
+        public SetModel(int id, int albumId, string name, bool isBranded, long reward, string titleLogoUrlTemplate, string backgroundUrlTemplate,
             int setBenefitPercent, IReadOnlyList<CardModel> cards, IReadOnlyList<BundleReward> bundleRewards)
         {
             Id = id;
@@ -22,6 +22,7 @@ namespace BRITEVEX.SlotoCards.API.Model
             IsBranded = isBranded;
             Reward = reward;
             TitleLogoUrlTemplate = titleLogoUrlTemplate;
+            BackgroundUrlTemplate = backgroundUrlTemplate;
             SetBenefitPercent = setBenefitPercent;
             Cards = cards;
             BundleRewards = bundleRewards;
@@ -33,6 +34,7 @@ namespace BRITEVEX.SlotoCards.API.Model
         public bool IsBranded { get; }
         public long Reward { get; }
         public string TitleLogoUrlTemplate { get; }
+        public string BackgroundUrlTemplate { get; }
         public int SetBenefitPercent { get; }
         public IReadOnlyList<CardModel> Cards { get; }
         public IReadOnlyList<BundleReward> BundleRewards { get; }

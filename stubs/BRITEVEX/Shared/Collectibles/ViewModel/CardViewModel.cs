@@ -1,0 +1,18 @@
+// Stand-in for the shared collectibles library's card view model (BRITEVEX.Shared.Collectibles.ViewModel.CardViewModel):
+// a card of the legacy album as a view shows it, with its ask-the-clan state.
+using BRITEVEX.SlotoCards.API.Model;
+
+namespace BRITEVEX.Shared.Collectibles.ViewModel
+{
+    public class CardViewModel
+    {
+        public CardViewModel(CardModel model)
+        {
+            Model = model;
+        }
+
+        public CardModel Model { get; }
+
+        public CardAskState AskPanelState { get; set; } = CardAskState.Default;
+    }
+}
