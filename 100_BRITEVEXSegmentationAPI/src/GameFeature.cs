@@ -395,5 +395,10 @@ namespace BRITEVEX.Segmentation.API
         Galleries = 1904,
         SlotoCardCardTradeAsk = 1905,
         WOS_413_Collectibles_Tutorial_FTUE = 1906,
+
+        /// <summary>
+        /// The legacy (v1) card album (123 SlotoCards) and its cards on the clan wall; its id is not in the tree either.
+        /// </summary>
+        SlotoCards = 1907,
     }
 }

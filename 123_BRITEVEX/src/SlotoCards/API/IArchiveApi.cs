@@ -1,5 +1,5 @@
 using System.Threading.Tasks;
-using BRITEVEX.SlotoCards.Model;
+using BRITEVEX.SlotoCardsV2.Album.Archive.Service.Dto;
 
 namespace BRITEVEX.SlotoCards.API
 {

@@ -7,6 +7,7 @@ using BRITEVEX.SlotoCards.API.Model;
 using BRITEVEX.SlotoCards.API.Service;
 using BRITEVEX.SlotoCards.Model;
 using BRITEVEX.SlotoCards.Model.Cacher;
+using BRITEVEX.SlotoCardsV2.Album.SendGift.Popup.Service.Dto;
 
 namespace BRITEVEX.SlotoCards.Service
 {

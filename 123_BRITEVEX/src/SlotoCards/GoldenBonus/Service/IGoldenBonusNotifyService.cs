@@ -1,5 +1,5 @@
 using System;
-using BRITEVEX.Shared.Cashback.Model.Dto;
+using BRITEVEX.Cashback.Model.Dto;
 
 namespace BRITEVEX.SlotoCards.GoldenBonus.Service
 {

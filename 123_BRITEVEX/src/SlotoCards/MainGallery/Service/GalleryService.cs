@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 using Core.Utils;
 using SF.Common.Utils;
 using BRITEVEX.SlotoCards.API.Gallery;
-using BRITEVEX.SlotoCards.API.Model.Dto;
+using BRITEVEX.SlotoCardsV2.Album.Common.Service.Dto;
 using BRITEVEX.SlotoCards.MainGallery.Model;
 using SF.Common;
 

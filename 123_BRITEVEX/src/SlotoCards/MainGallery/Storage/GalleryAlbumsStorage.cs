@@ -1,4 +1,4 @@
-using BRITEVEX.SlotoCards.API.Model.Dto;
+using BRITEVEX.SlotoCardsV2.Album.Common.Service.Dto;
 using BRITEVEX.SlotoCards.API.Storage;
 using SF.Common;
 

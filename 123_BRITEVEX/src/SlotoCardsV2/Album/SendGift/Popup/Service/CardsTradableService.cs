@@ -16,7 +16,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.SendGift.Popup.Service
     /// Fetches from the server which albums hold tradable cards.
     /// </summary>
     [UsedImplicitly]
-    internal class CardsTradableService : ICardsTradableService
+    internal class CardsTradableService : ICardsTradableService, BRITEVEX.SlotoCards.API.ISlotoCardsTradablesApi
     {
         private static readonly RpcAddress GetDuplicatesRpc = new RpcAddress(ServerCommunicator.Collectibles, "tradables");
 
@@ -45,6 +45,11 @@ namespace BRITEVEX.SlotoCardsV2.Album.SendGift.Popup.Service
             Exec.AsyncBlock(GetInfoTask).With(func => _executionStrategies.ReturnOnRecoverableException(func))
                 .Build();
         }
+
+        /// <summary>
+        /// The legacy album's tradables call is this request, without the safe wrapper.
+        /// </summary>
+        Task<SlotoCardsTradablesDto> BRITEVEX.SlotoCards.API.ISlotoCardsTradablesApi.TradablesInfo() => GetInfoTask();
 
         /// <summary>
         /// Callers that arrive while a request is still running share that one task. Once it

@@ -12,9 +12,10 @@ using BRITEVEX.SlotoCardsV2.Album.Archive.Service.Dto;
 namespace BRITEVEX.SlotoCardsV2.Album.Archive.Interactor
 {
     /// <summary>
-    /// The player's albums archive from the collectibles server ("archive"), asked with the session's user and session ids.
+    /// The player's albums archive from the collectibles server ("archive"), asked with the session's user and session ids;
+    /// the legacy album asks the same call as its IArchiveApi.
     /// </summary>
-    public class ArchiveService : IArchiveService
+    public class ArchiveService : IArchiveService, BRITEVEX.SlotoCards.API.IArchiveApi
     {
         private static readonly RpcAddress GetArchiveRpc = new RpcAddress(
             ServerCommunicator.Collectibles,

@@ -6,7 +6,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.SendGift.Popup.Service.Dto
     /// Response body of the tradables request. The field name must match the server's JSON key.
     /// </summary>
     [UsedImplicitly]
-    internal class SlotoCardsTradablesDto
+    public class SlotoCardsTradablesDto
     {
         [UsedImplicitly]
         public int[] albumsWithTradables;
