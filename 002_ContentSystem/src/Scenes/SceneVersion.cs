@@ -59,6 +59,8 @@ namespace ContentSystem.Scenes
 		Phone,
 		Version5,
 		DevV3,
-		Portrait
+		Portrait,
+		LTSGold202003,
+		SF
 	}
 }

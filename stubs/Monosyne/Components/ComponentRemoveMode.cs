@@ -62,6 +62,10 @@ namespace Monosyne.Components
         /// <summary>Hidden where it is drawn, as Scene (041's mascot list items).</summary>
         HideAtDrawingOrHide = Scene,
         /// <summary>Removed with its children, as Dispose (041's mascot progress view).</summary>
-        RECURSIVELY = Dispose
+        RECURSIVELY = Dispose,
+        /// <summary>Only taken out, its caches kept, as DoNotDispose (123's clan challenge arena re-adds its reward icons).</summary>
+        KeepCaches = DoNotDispose,
+        DestroyChildren,
+        Drop
     }
 }

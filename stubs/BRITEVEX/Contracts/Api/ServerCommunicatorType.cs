@@ -93,6 +93,7 @@ namespace BRITEVEX.Contracts.Api
         /// <summary>A service that answers JSON at its stage data path, as Common (125/SlotoStore's payment pages).</summary>
         Json,
         /// <summary>A service at its stage data path, as StageServer (041's mascot service).</summary>
-        PB = StageServer
+        PB = StageServer,
+        Versioned
     }
 }

@@ -12,6 +12,7 @@ using SF.Common.Utils;
 using SF.Common.View;
 using BRITEVEX.Analytics;
 using BRITEVEX.Analytics.EventStreaming.Events;
+using Events = BRITEVEX.Analytics.EventStreaming.Events;
 using BRITEVEX.AutofacExtensions.Controllers;
 using BRITEVEX.Bundles.API.Model;
 using BRITEVEX.Clans.API.Interfaces.Service;
