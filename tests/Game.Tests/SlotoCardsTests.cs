@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
@@ -8,6 +9,8 @@ using BRITEVEX.Segmentation.API;
 using BRITEVEX.SlotoCards.MainGallery.Model;
 using BRITEVEX.SlotoCards.MainGallery.Service;
 using BRITEVEX.SlotoCards.Service;
+using BRITEVEX.SlotoCards.WallTrade.Provider;
+using BRITEVEX.Wall.API.WallTrade;
 using DynamicConfig;
 using EventBus;
 using BRITEVEX.Contracts.Session;
@@ -21,7 +24,7 @@ namespace Game.Tests
     /// <summary>
     /// 123's legacy card album (SlotoCards) in the started program, its data on the collectibles server stand-in: the
     /// archive question SlotoCardsV2's album asks of it ("BRITEVEX.SlotoCards"/"HasArchivedAlbums"), its album collection
-    /// and tradables, and the wild mini-game the mini-game service starts.
+    /// and tradables, the wild mini-game the mini-game service starts, and its cards named on the clan wall.
     /// </summary>
     [Collection("App")]
     public sealed class SlotoCardsTests : IDisposable
@@ -92,6 +95,18 @@ namespace Game.Tests
 
             FeatureLogin.WaitUntil(() => _server.RequestsTo("minigame/client/game/wild-card/g-1").Count > 0);
             Assert.Empty(_server.RequestsTo("minigame/client/game/wild-card/g-0"));
+        }
+
+        [Fact]
+        public async Task The_clan_wall_names_a_legacy_album_card_from_the_album_on_the_server()
+        {
+            _server.Store("collectibles/album/7/config", "{\"id\":7,\"name\":\"Seven\",\"sets\":[" +
+                "{\"id\":70,\"name\":\"First\",\"cards\":[{\"id\":700,\"setId\":70,\"name\":\"a\",\"rareness\":1,\"type\":\"SIMPLE\"}," +
+                "{\"id\":701,\"setId\":70,\"name\":\"b\",\"rareness\":2,\"type\":\"GOLD\"}]}]}");
+            var provider = _session.Resolve<IEnumerable<IWallTradeStatusInfoProvider>>().OfType<SlotoCardsWallTradeStatusInfoProvider>().Single();
+
+            Assert.Equal("b", await _app.Host.Run(() => provider.GetItemName(701, 7)));
+            Assert.Equal(string.Empty, await _app.Host.Run(() => provider.GetItemName(999, 7)));
         }
 
         public void Dispose()

@@ -3,6 +3,7 @@ using EventBus.Extensions.Commands;
 using BRITEVEX.AutofacExtensions;
 using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.SlotoCards.API.Gallery;
+using BRITEVEX.SlotoCards.API.Service;
 using BRITEVEX.SlotoCards.API.Storage;
 using BRITEVEX.SlotoCards.Command;
 using BRITEVEX.SlotoCards.Controller;
@@ -21,7 +22,8 @@ namespace BRITEVEX.SlotoCards.Bootstrap
 {
     /// <summary>
     /// The legacy (v1) card album: its album collection, archive and tradables services over the collectibles server,
-    /// the bus commands SlotoCardsV2 asks of it, its wild mini-game controller and its wall-trade support.
+    /// the bus commands SlotoCardsV2 asks of it, its wild mini-game controller, its albums (over SlotoCardsV2's album calls) and
+    /// its wall-trade support with the names of its cards.
     /// </summary>
     public class SlotoCardsModule : IModuleBootstrapper
     {
@@ -53,7 +55,9 @@ namespace BRITEVEX.SlotoCards.Bootstrap
             builder.RegisterType<HasArchivedAlbumsEventBusCommand>();
             builder.RegisterType<PreloadArchivedAlbumsEventBusCommand>();
 
+            builder.RegisterType<CollectiblesAlbumService>().As<ICollectiblesAlbumService>();
             builder.RegisterType<WallTradeSupportSlotoCardsProvider>().As<IWallTradeSupportFeatureProvider>();
+            builder.RegisterType<SlotoCardsWallTradeStatusInfoProvider>().As<IWallTradeStatusInfoProvider>();
         }
     }
 }
