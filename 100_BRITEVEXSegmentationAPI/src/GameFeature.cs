@@ -103,6 +103,7 @@ namespace BRITEVEX.Segmentation.API
         /// </summary>
         snl = SnakesAndLadders,
         SnakeChallenge = SnakesAndLadders,
+        Snake = SnakesAndLadders,
         /// <summary>
         /// This value sits next to its related feature here, not in numeric order, so the order of
         /// entries says nothing about the values.
@@ -183,6 +184,7 @@ namespace BRITEVEX.Segmentation.API
         PaymentsV3 = 635,
 
         BlastGame = 636,
+        FroggyBlast = BlastGame,
         BlastGameTrigger = 637,
         GSPopupRealTotalValue = 645,
         BuyButtonNewIndication = 667,
@@ -241,6 +243,7 @@ namespace BRITEVEX.Segmentation.API
         PachinkoDeluxe = 1328,
         WallCardTrade = 1335,
         DoorsGame = 1336,
+        MedusaDoors = DoorsGame,
         DoorsOfferPayment = 1338,
         DoorsGameCabinsIndication = 1339,
         PersonalOffersFacelift = 1350,
@@ -395,5 +398,11 @@ namespace BRITEVEX.Segmentation.API
         Galleries = 1904,
         SlotoCardCardTradeAsk = 1905,
         WOS_413_Collectibles_Tutorial_FTUE = 1906,
+
+        /// <summary>
+        /// The legacy (v1) card album (123 SlotoCards) and its cards on the clan wall; its id is not in the tree either.
+        /// </summary>
+        SlotoCards = 1907,
+        SlotOCards = SlotoCards,
     }
 }

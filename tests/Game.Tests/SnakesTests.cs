@@ -48,6 +48,9 @@ namespace Game.Tests
         public SnakesTests()
         {
             FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.Snakes", "BRITEVEX.BoardGame");
+            // The error popup a failed clan ask shows (the content is read when the program starts).
+            Directory.CreateDirectory(Path.Combine(_root, "Popups/GenericError"));
+            File.WriteAllText(Path.Combine(_root, "Popups/GenericError/sceneGenericErrorPopup.object"), "");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
@@ -228,20 +231,30 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ContainerNode>(((ViewContext)Orchestrator.RootViewContext).View, "InAppVideoPopup")) != null);
         }
 
-        [Fact(Skip = "The clan wall's ask service (IWallTradeAskService, 132's WallTradeAskService) is registered by no module in main: it comes with 132 (clans2)")]
+        [Fact]
         public void A_dice_roll_asked_of_the_clan_by_a_player_in_no_clan_shows_the_error_popup()
         {
-            Directory.CreateDirectory(Path.Combine(_root, "Popups/GenericError"));
-            File.WriteAllText(Path.Combine(_root, "Popups/GenericError/sceneGenericErrorPopup.object"), "");
             StoreChallenge();
+            ILifetimeScope featureScope = null;
+            FollowScopes(_app.Container, scope => { if (Equals(scope.Tag, "SnakesAndLadders")) featureScope = scope; });
             LogIn();
-            // The clan wall's ask button of the Snakes trade, as the wall finds it among the features' ask commands.
-            var ask = _session.Resolve<IEnumerable<IOpenWallFeatureAskScreenCommand>>().Single(c => c.Feature == GameFeature.snl);
+            // The clan wall's ask button of the Snakes trade, as the wall finds it among the features' ask commands (the
+            // feature's scope, which its starter begins under the session).
+            var ask = featureScope.Resolve<IEnumerable<IOpenWallFeatureAskScreenCommand>>().Single(c => c.Feature == GameFeature.snl);
             var controller = (ControllerBase)_app.Host.Run(() => _app.Resolve<ModulesOrchestrator>().GetByTag("SnakePanelActivationController"));
 
             _app.Host.Run(() => ask.Execute(null, controller, Orchestrator.RootViewContext));
 
             Shown<GenericErrorPopup>();
+        }
+
+        private static void FollowScopes(ILifetimeScope scope, Action<ILifetimeScope> begun)
+        {
+            scope.ChildLifetimeScopeBeginning += (sender, args) =>
+            {
+                begun(args.LifetimeScope);
+                FollowScopes(args.LifetimeScope, begun);
+            };
         }
 
         public void Dispose()

@@ -59,6 +59,7 @@ namespace ContentSystem.Scenes
 		Phone,
 		Version5,
 		DevV3,
-		Portrait
+		Portrait,
+		v72
 	}
 }

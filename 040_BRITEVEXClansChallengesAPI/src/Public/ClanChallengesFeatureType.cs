@@ -8,5 +8,8 @@ namespace BRITEVEX.ClansChallenges.API.Public
         Unknown = 0,
         Communal = 1,
         Mascot = 2,
+        Arena,
+        ClansChallenges,
+        CompletedChallenges
     }
 }

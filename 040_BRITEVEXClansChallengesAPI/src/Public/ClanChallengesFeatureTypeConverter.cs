@@ -11,7 +11,7 @@ namespace BRITEVEX.ClansChallenges.API.Public
         /// Parsing ignores case, so "arena" and "ARENA" give the same value; any other string logs
         /// an error and returns Unknown.
         /// </summary>
-        public static ClanChallengesFeatureType ConvertToFeatureType(string feature)
+        public static ClanChallengesFeatureType ConvertToFeatureType(this string feature)
         {
             var cast = Enum.TryParse(feature, true, out ClanChallengesFeatureType featureType);
             if (!cast)

@@ -1,4 +1,3 @@
-using SF.Common.Logger;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.Wall.API.WallTrade;
 using System;

@@ -13,6 +13,8 @@ namespace Monosyne.Components
         Dispose,
         Destroy,
         DoNotDispose,
+        /// <summary>Disposed with its removal, as Dispose (132's wall text bubble removes its context menu so).</summary>
+        Dipose = Dispose,
         /// <summary>Only taken out of the scene, as Scene (130's tutorial views, kept to be shown again).</summary>
         PreservePacking = Scene,
         /// <summary>Only taken out of the scene, as Scene (094's puzzle board detaches its cells).</summary>
@@ -62,6 +64,10 @@ namespace Monosyne.Components
         /// <summary>Hidden where it is drawn, as Scene (041's mascot list items).</summary>
         HideAtDrawingOrHide = Scene,
         /// <summary>Removed with its children, as Dispose (041's mascot progress view).</summary>
-        RECURSIVELY = Dispose
+        RECURSIVELY = Dispose,
+        /// <summary>Only taken out, its caches kept, as DoNotDispose (123's clan challenge arena re-adds its reward icons).</summary>
+        KeepCaches = DoNotDispose,
+        DestroyChildren,
+        Drop
     }
 }

@@ -16,6 +16,9 @@ namespace Monosyne.Components
 
         public Game Game { get; }
 
+        /// <summary>The component's id in its scene.</summary>
+        public string Id { get; set; }
+
         public bool IsInitialized { get; private set; }
 
         public bool IsDisposed { get; private set; }

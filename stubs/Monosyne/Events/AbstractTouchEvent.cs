@@ -37,6 +37,8 @@ namespace Monosyne.Events
     /// <summary>A touch moving over the node.</summary>
     public class MoveEvent : AbstractTouchEvent
     {
+        /// <summary>The touch where it has moved to, at Position.</summary>
+        public Touch MoveTouch => new Touch(Position);
     }
 
     public class UpEvent : AbstractTouchEvent

@@ -6,5 +6,7 @@ namespace Monosyne.Input
         public string Text { get; private set; }
 
         public void SetText(string text) => Text = text;
+
+        public string GetText() => Text ?? string.Empty;
     }
 }

@@ -4,5 +4,8 @@ namespace Monosyne.Input
     public interface IClipBoard
     {
         void SetText(string text);
+
+        /// <summary>The text last put on the clipboard (empty when none).</summary>
+        string GetText();
     }
 }

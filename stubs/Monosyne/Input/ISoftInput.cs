@@ -23,7 +23,16 @@ namespace Monosyne.Input
         /// <summary>Raised when the keyboard closes.</summary>
         event Action HidingKeyboard;
 
+        /// <summary>Raised when the keyboard has opened, with the editor it types into (none here).</summary>
+        event Action<Monosyne.Events.IEventListener> InputOpened;
+
+        /// <summary>Raised when the keyboard has closed.</summary>
+        event Action InputClosed;
+
         void Show(SoftInputType inputType);
+
+        /// <summary>Opens the keyboard for the editor, with the layout the data names.</summary>
+        void Show(Monosyne.Scene.V3.AbstractNode editor, SoftInputData data);
 
         void Hide();
 

@@ -21,6 +21,10 @@ namespace Monosyne.Input
 
         public event Action HidingKeyboard;
 
+        public event Action<Monosyne.Events.IEventListener> InputOpened;
+
+        public event Action InputClosed;
+
         public void Show(SoftInputType inputType)
         {
             InputType = inputType;
@@ -28,7 +32,19 @@ namespace Monosyne.Input
                 return;
             IsOpened = true;
             ShowingKeyboard?.Invoke();
+            InputOpened?.Invoke(null);
             KeyboardHeightChanged?.Invoke(KeyboardHeight);
+        }
+
+        public void Show(Monosyne.Scene.V3.AbstractNode editor, SoftInputData data)
+        {
+            if (editor is TextLineEditorNode textEditor)
+            {
+                textEditor.SoftInputType = data?.InputType ?? textEditor.SoftInputType;
+                textEditor.ShowKeyboard();
+                return;
+            }
+            Show(data?.InputType ?? SoftInputType.Text);
         }
 
         public void Hide()
@@ -37,6 +53,7 @@ namespace Monosyne.Input
                 return;
             IsOpened = false;
             HidingKeyboard?.Invoke();
+            InputClosed?.Invoke();
             KeyboardHeightChanged?.Invoke(0);
         }
 

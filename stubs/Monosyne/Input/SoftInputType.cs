@@ -5,6 +5,7 @@ namespace Monosyne.Input
     public enum SoftInputType
     {
         Text,
-        Numbers
+        Numbers,
+        Default
     }
 }

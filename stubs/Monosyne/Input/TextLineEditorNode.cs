@@ -25,6 +25,12 @@ namespace Monosyne.Input
 
         public SoftInputType SoftInputType { get; set; } = SoftInputType.Text;
 
+        /// <summary>Where the cursor stands in the text.</summary>
+        public TextCursor TextCursor { get; } = new TextCursor();
+
+        /// <summary>Opens the keyboard for this editor, as a tap on it does.</summary>
+        public void ShowKeyboard() => OpenKeyboard();
+
         protected override void OnTouch(AbstractTouchEvent touchEvent)
         {
             RaiseEvent(touchEvent);

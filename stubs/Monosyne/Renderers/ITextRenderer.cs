@@ -38,10 +38,15 @@ namespace Monosyne.Renderers
 
         /// <summary>The box the text is drawn in (only kept).</summary>
         Size Size { get; set; }
+
+        /// <summary>What turns the text's markup into what is drawn (only kept).</summary>
+        SF.Common.UI.Utilities.AbstractMarkupCreator MarkupCreator { get; set; }
     }
 
     public class TextRenderer : ITextRenderer
     {
+        public SF.Common.UI.Utilities.AbstractMarkupCreator MarkupCreator { get; set; }
+
         public StretchMode StretchMode { get; set; }
 
         public StretchDirection StretchDirection { get; set; }

@@ -7,6 +7,12 @@ namespace BRITEVEX.ClansChallenges.API.Public.Model
     {
         None,
         CloseAll,
-        CloseClan
+        CloseClan,
+        CloseChallenges,
+        CloseOnly,
+        ExpirationTimerEnd,
+        LastSkuClaim,
+        NoNeedToClose,
+        OpenArenaScreen
     }
 }

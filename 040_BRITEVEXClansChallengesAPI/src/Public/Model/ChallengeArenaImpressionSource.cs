@@ -9,6 +9,8 @@ namespace BRITEVEX.ClansChallenges.API.Public.Model
         ClanLobbyWidget,
         ClanLobbyBanner,
         WallMessage,
-        LobbyBanner
+        LobbyBanner,
+        Banner,
+        SmWallBlock = WallMessage
     }
 }

@@ -6,6 +6,7 @@ using BRITEVEX.ClansChallenges.API.Public.Model;
 using BRITEVEX.ClansChallenges.API.Public.Service;
 using BRITEVEX.Contracts.Balance;
 using BRITEVEX.SkuHandler.API.Model.Data;
+using BRITEVEX.Clans.Arena.Navigation.Content.Model;
 using BRITEVEX.Wall.API.Models;
 using BRITEVEX.Wall.Model;
 using BRITEVEX.Wall.Model.Challenge;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Monosyne.Utils;
 using SF.Common.UI.ModelView;
 using SF.Common.View;
 using BRITEVEX.Clans.API.Model;

@@ -1,6 +1,7 @@
 using Monosyne;
 using Monosyne.Ext;
 using Monosyne.Scene;
+using Monosyne.Scene.V3.Widgets;
 using Monosyne.Utils;
 
 namespace BRITEVEX.Wall.Main.UI

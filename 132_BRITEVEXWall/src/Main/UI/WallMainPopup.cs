@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using ContentSystem.Scenes;
+using JetBrains.Annotations;
 using Linq.Extras;
 using Monosyne;
 using Monosyne.Components;
@@ -88,7 +89,7 @@ namespace BRITEVEX.Wall.Main.UI
          _wallArea.AddChild ( scroll );
          }
 
-      public Size WallAreaBoundingRectSize => _wallArea.BoundingRect.Size;
+      public Size WallAreaBoundingRectSize => _wallArea.BoundingRect.Size();
 
       private readonly AbstractNode [] _stickersHookIgnoredObjects;
       public AbstractNode [] StickersHookIgnoredObjects => _stickersHookIgnoredObjects;

@@ -2,7 +2,6 @@ using ApiCommunication.Network;
 using Core.ServiceLocator;
 using Core.Utils;
 using EventBus;
-using SF.Common.Logger;
 using SF.Common.Utils;
 using BRITEVEX.Wall.WallTrade.Api;
 using BRITEVEX.Wall.WallTrade.Model;

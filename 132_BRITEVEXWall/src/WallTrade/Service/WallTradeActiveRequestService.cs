@@ -2,6 +2,7 @@ using System;
 using System.Threading.Tasks;
 using Core.Utils;
 using EventBus;
+using SF.Common;
 using SF.Common.Utils;
 using BRITEVEX.Wall.API.WallTrade;
 using XLog;

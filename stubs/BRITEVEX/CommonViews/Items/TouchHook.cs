@@ -17,12 +17,15 @@ namespace BRITEVEX.CommonViews.Items
         private readonly List<AbstractNode> _ignored = new List<AbstractNode>();
 
         /// <summary>The id names the hook and the root node (if any) is where it is laid; neither changes what it catches here.</summary>
-        public TouchHook(string id, AbstractNode rootNode, TouchHooks hooks)
+        public TouchHook(string id, AbstractNode rootNode, TouchHooks hooks, AbstractNode[] ignoredObjects = null)
         {
             _hooks = hooks;
+            if (ignoredObjects != null)
+                _ignored.AddRange(ignoredObjects);
         }
 
-        public delegate TouchHook Factory(string id, AbstractNode rootNode = null);
+        /// <summary>A hook by its id and root node; touches on the ignored objects do not cancel it.</summary>
+        public delegate TouchHook Factory(string id, AbstractNode rootNode = null, AbstractNode[] ignoredObjects = null);
 
         /// <summary>A hook made and added at once; the task completes (and the hook goes) on the first touch it is told of.</summary>
         public static System.Threading.Tasks.Task Apply(string id, Factory factory, SF.Common.ExclusivityState exclusivity = default)
@@ -52,6 +55,13 @@ namespace BRITEVEX.CommonViews.Items
         public void Add(SF.Common.ExclusivityState exclusivity, AbstractNode node)
         {
             AddIgnoredObjects(node);
+            Add();
+        }
+
+        /// <summary>Puts the hook on the screen's input; touches on these nodes do not cancel it.</summary>
+        public void Add(params AbstractNode[] ignoredObjects)
+        {
+            AddIgnoredObjects(ignoredObjects);
             Add();
         }
 

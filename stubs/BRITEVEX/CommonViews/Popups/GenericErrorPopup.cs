@@ -32,6 +32,8 @@ namespace BRITEVEX.CommonViews.Popups
 
         public GenericErrorPopup SomethingWentWrong() => With("Oops!", BRITEVEX.TextResources.AppResources.SomethingWentWrong);
 
+        public GenericErrorPopup SomethingHappened() => With("Oops!", BRITEVEX.TextResources.AppResources.SomethingWentWrong);
+
         public GenericErrorPopup PleaseTryAgainLater() => With("Oops!", "Something went wrong. Please try again later.");
 
         public GenericErrorPopup SlotoBucksGiftUnavailable() => With("Oops!", "This gift cannot be collected right now.");

@@ -6,7 +6,7 @@ using Monosyne.Scene.V3;
 
 namespace BRITEVEX.Presenters.Presenter
 {
-    public abstract class PresenterBase<TView> where TView : class
+    public abstract class PresenterBase<TView> : IPresenterViewOwner where TView : class
     {
         protected PresenterBase(PresenterParameters parameters)
         {
@@ -19,6 +19,9 @@ namespace BRITEVEX.Presenters.Presenter
 
         /// <summary>The view's node, as its owner holds it: disposing it disposes the view, and the presenter lets go of it (OnViewDispose).</summary>
         public ContainerNode ViewContainer { get; }
+
+        /// <summary>The highlighting over the view's nodes, where the presenter's view has one.</summary>
+        public virtual SF.Common.UI.Controls.V3.Factory.IHighlightingNodesComponent HighlightingComponent => null;
 
         /// <summary>Whether the view's node has been disposed.</summary>
         protected bool IsDisposed => ViewContainer?.IsDisposed ?? false;

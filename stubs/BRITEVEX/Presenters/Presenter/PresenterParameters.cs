@@ -9,6 +9,11 @@ namespace BRITEVEX.Presenters.Presenter
             View = view;
         }
 
-        public IPresenterView View { get; }
+        /// <summary>Parameters whose view is set after (123's clan question rows).</summary>
+        public PresenterParameters()
+        {
+        }
+
+        public IPresenterView View { get; set; }
     }
 }

@@ -21,7 +21,6 @@ namespace Monosyne.Scene.V3
         {
         }
 
-        public string Id { get; set; }
 
         /// <summary>Kept hidden by the code (beside Visible, which a scene's states also set).</summary>
         public bool Hidden { get; set; }

@@ -25,6 +25,8 @@ namespace Monosyne.Src.Utils
             Main,
             /// <summary>The game thread, as Main.</summary>
             Game = Main,
+            /// <summary>The main thread, as Main (132's wall keyboard and view model).</summary>
+            MainThread = Main,
             /// <summary>The game's logic thread, as Main (107's character presenter).</summary>
             GameLogic = Main,
             /// <summary>Any thread: nothing is checked.</summary>
@@ -32,7 +34,9 @@ namespace Monosyne.Src.Utils
             /// <summary>A thread other than the game thread.</summary>
             Background,
             /// <summary>The game thread, as Main (041's mascot messages).</summary>
-            GameThread = Main
+            GameThread = Main,
+            Gameplay = Main,
+            MainUnitySingleThread = Main
         }
 
         /// <summary>The thread the caller runs on: the game thread (Main), or Background (any other, or no game thread set).</summary>

@@ -9,6 +9,8 @@ namespace SF.Common.Model
         FreeCoins = Coins,
         /// <summary>The coins SKU as 125's stamp cards name it.</summary>
         CoinCurrency = Coins,
+        /// <summary>The coins SKU as the clan wall's bonus posts name it.</summary>
+        SC = Coins,
         /// <summary>Experience points (125's level-up rewards); its number is not in the tree, 1 is named to fit.</summary>
         Xp = 1,
         /// <summary>A daily treat (125's gifted bonus games come with it); its number is not in the tree, 2 is named to fit.</summary>
@@ -123,6 +125,9 @@ namespace SF.Common.Model
         EXTRA_PICKS = ExtraPick,
         /// <summary>Hints and doors tickets (125's feature offers); their numbers are not in the tree.</summary>
         HINTS = 300001,
-        DOORS_TICKETS
+        DOORS_TICKETS,
+
+        /// <summary>Clan points ("101", the reward SKU of 123's clan points filter), a sent wall trade's reward.</summary>
+        ExpClanPoints = 101
     }
 }

@@ -48,6 +48,22 @@ namespace SF.Common.UI
         {
         }
 
+        /// <summary>The scene by its resource name and how its control is put together, for a screen version (the stand-in
+        /// scenes are all built alike, V3).</summary>
+        public SceneResourceAttribute(string path, ScreenConstructor constructor, ScreenVersion screenVersion)
+            : this(path, SceneVersion.V3, constructor)
+        {
+        }
+
+        /// <summary>The scene with a style suffix of its name by default (the stand-in scenes are all built alike, V3).</summary>
+        public SceneResourceAttribute(string path, SceneVersionCustomStyle defaultStyleSuffix)
+            : this(path, SceneVersion.V3)
+        {
+            DefaultStyleSuffix = defaultStyleSuffix;
+        }
+
+        public SceneVersionCustomStyle DefaultStyleSuffix { get; }
+
         public string Path { get; }
 
         /// <summary>The one path, whatever the tag.</summary>

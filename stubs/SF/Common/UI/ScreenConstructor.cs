@@ -159,6 +159,9 @@ namespace SF.Common.UI
         GameObjectResource,
         ScreenPopup,
         AssetDependentOrNamed,
-        SceneConstructor
+        SceneConstructor,
+        NoCache,
+        ResourceName,
+        Loader
     }
 }

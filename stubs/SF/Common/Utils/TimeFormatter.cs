@@ -6,6 +6,33 @@ namespace SF.Common.Utils
 {
     public static class TimeFormatter
     {
+        /// <summary>The words of a post's time: yesterday, and some days ago ({0}: the days).</summary>
+        public class TimeFormatterStrings
+        {
+            public TimeFormatterStrings(string yesterday, string daysAgo)
+            {
+                Yesterday = yesterday ?? string.Empty;
+                DaysAgo = daysAgo ?? string.Empty;
+            }
+
+            public string Yesterday { get; }
+
+            public string DaysAgo { get; }
+        }
+
+        /// <summary>A post's time (unix ms): the time of day for today's, the yesterday word for yesterday's, else the
+        /// days ago (local days).</summary>
+        public static string FormatTimeOrDays(long timestampMs, TimeFormatterStrings strings)
+        {
+            var time = DateTimeOffset.FromUnixTimeMilliseconds(timestampMs).LocalDateTime;
+            int days = (DateTime.Now.Date - time.Date).Days;
+            if (days <= 0)
+                return time.ToString("HH:mm");
+            if (days == 1)
+                return strings.Yesterday;
+            return strings.DaysAgo.Contains("{0}") ? string.Format(strings.DaysAgo, days) : days + " " + strings.DaysAgo;
+        }
+
         public static string FormatTimeToEnd(this long ticks, FormatTimeParameters parameters)
         {
             var left = TimeSpan.FromTicks(Math.Max(0, ticks));

@@ -13,7 +13,7 @@ namespace BRITEVEX.Wall.Main.UI.Contract
     /// Main wall popup: holds the scroll area, text input, keyboard hooks and the new-messages
     /// button. The KeyboardHook nodes mark areas whose taps do not close the keyboard.
     /// </summary>
-    public interface IWallMainPopup : IPresenterView
+    public interface IWallMainPopup : IPresenterView, IWallTopPanelView, IWallStickersView, IWallTradeContainerView
     {
         void AddScrollToWallArea(TableNode scroll);
         Size WallAreaBoundingRectSize { get; }

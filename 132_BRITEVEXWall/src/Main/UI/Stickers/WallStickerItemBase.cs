@@ -1,4 +1,5 @@
 using Monosyne;
+using Monosyne.Content;
 using Monosyne.Renderers;
 using Monosyne.Scene.V3;
 using SF.Common.Network;

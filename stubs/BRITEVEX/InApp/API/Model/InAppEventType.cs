@@ -14,5 +14,7 @@ namespace BRITEVEX.InApp.API.Model
         NewsFeedClosed,
         /// <summary>The player opened the piggy bank's purchase popup.</summary>
         Piggy,
+        /// <summary>The player opened the clan wall.</summary>
+        WallOpened,
     }
 }

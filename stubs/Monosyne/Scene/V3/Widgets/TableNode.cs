@@ -100,6 +100,8 @@ namespace Monosyne.Scene.V3.Widgets
         /// <summary>The height of the row: the default row height, else its cells' tallest view.</summary>
         public int RowHeight(int row)
         {
+            if (_rowHeights.TryGetValue(row, out var rowHeight))
+                return rowHeight;
             if (DefaultRowHeight > 0)
                 return (int)DefaultRowHeight;
             var height = 0f;
@@ -108,6 +110,11 @@ namespace Monosyne.Scene.V3.Widgets
                     height = System.Math.Max(height, cell.View.BoundingRect.Height);
             return (int)height;
         }
+
+        private readonly System.Collections.Generic.Dictionary<int, int> _rowHeights = new System.Collections.Generic.Dictionary<int, int>();
+
+        /// <summary>Gives the row its own height (123's clan questions open and close their answers so).</summary>
+        public void SetRowHeight(int row, int height) => _rowHeights[row] = height;
 
         private readonly System.Collections.Generic.Dictionary<int, float> _columnWidths = new System.Collections.Generic.Dictionary<int, float>();
 
@@ -150,10 +157,12 @@ namespace Monosyne.Scene.V3.Widgets
         }
 
         /// <summary>The cells shown, by their row (every cell is shown here: there is no scrolling).</summary>
-        public System.Collections.Generic.IEnumerable<(System.Index Index, AbstractNode View)> VisibleIndexes()
+        public System.Collections.Generic.List<(System.Index Index, AbstractNode View, Rectangle VisualRect)> VisibleIndexes()
         {
+            var visible = new System.Collections.Generic.List<(System.Index Index, AbstractNode View, Rectangle VisualRect)>();
             foreach (var cell in _cells)
-                yield return (new System.Index(cell.Row), cell.View);
+                visible.Add((new System.Index(cell.Row), cell.View, VisualRect(0, cell.Row)));
+            return visible;
         }
 
         /// <summary>The cells shown as scroll items, in their order (every cell is shown here: there is no scrolling).</summary>
@@ -205,6 +214,9 @@ namespace Monosyne.Scene.V3.Widgets
                 ShowCells();
             }
         }
+
+        /// <summary>Builds the cells' views again for the data model as it is now.</summary>
+        public void ReInitialize() => ShowCells();
 
         /// <summary>The table lets go of its data: it stops following the data model and releases its cells' views.</summary>
         public void Release()

@@ -1,6 +1,7 @@
 // Stand-in for the framework's item-to-view binding (SF.Common.UI.ModelView.DataViewBindingEx): each item type is bound
 // to a view type (an IDataView of it) made by that view type's factory; views given back are kept and given again
-// (PreCacheItem makes some up front). A view given for an item is set to show it (SetData).
+// (PreCacheItem makes some up front). A view given for an item is set to show it (SetData). A data view that is a
+// presenter stands in the table as its view's node.
 using System;
 using System.Collections.Generic;
 using Monosyne.MVC;
@@ -12,21 +13,25 @@ namespace SF.Common.UI.ModelView
     {
         private readonly Dictionary<Type, Type> _viewTypes = new Dictionary<Type, Type>();
         private readonly Dictionary<Type, Action<AbstractNode, object, int>> _setters = new Dictionary<Type, Action<AbstractNode, object, int>>();
-        private readonly Dictionary<Type, Func<AbstractNode>> _factories = new Dictionary<Type, Func<AbstractNode>>();
+        private readonly Dictionary<Type, Func<object>> _factories = new Dictionary<Type, Func<object>>();
+        private readonly Dictionary<AbstractNode, object> _dataViews = new Dictionary<AbstractNode, object>();
         private readonly Dictionary<Type, Stack<AbstractNode>> _cache = new Dictionary<Type, Stack<AbstractNode>>();
 
-        public void Bind<TModel, TView>() where TView : AbstractNode, IDataView<TModel>
+        public void Bind<TModel, TView>() where TView : IDataView<TModel>
         {
             _viewTypes[typeof(TModel)] = typeof(TView);
-            _setters[typeof(TModel)] = (view, item, tag) => ((TView)view).SetData((TModel)item, tag);
+            _setters[typeof(TModel)] = (view, item, tag) => ((TView)DataViewOf(view)).SetData((TModel)item, tag);
         }
 
-        /// <summary>Binds the item type to the view type, whose views (nodes) the factory makes.</summary>
+        /// <summary>
+        /// Binds the item type to a view type known by its data-view contract (its views are nodes), made by the factory
+        /// (123's clan scroll builder, generic over its view type).
+        /// </summary>
         public void Bind<TModel, TView>(Func<TView> factory) where TView : IDataView<TModel>
         {
             _viewTypes[typeof(TModel)] = typeof(TView);
-            _setters[typeof(TModel)] = (view, item, tag) => ((TView)(object)view).SetData((TModel)item, tag);
-            _factories[typeof(TView)] = () => (AbstractNode)(object)factory();
+            _setters[typeof(TModel)] = (view, item, tag) => ((TView)DataViewOf(view)).SetData((TModel)item, tag);
+            _factories[typeof(TView)] = () => factory();
         }
 
         /// <summary>Whether a view type is bound to the item type.</summary>
@@ -39,9 +44,10 @@ namespace SF.Common.UI.ModelView
             _setters.Clear();
             _factories.Clear();
             _cache.Clear();
+            _dataViews.Clear();
         }
 
-        public void RegisterViewFactory<TView>(Func<TView> factory) where TView : AbstractNode
+        public void RegisterViewFactory<TView>(Func<TView> factory)
         {
             _factories[typeof(TView)] = () => factory();
         }
@@ -85,15 +91,21 @@ namespace SF.Common.UI.ModelView
         public override void ReleaseView(AbstractNode view)
         {
             view.Parent?.RemoveChild(view);
-            Cache(view.GetType()).Push(view);
+            Cache(_dataViews.TryGetValue(view, out var dataView) ? dataView.GetType() : view.GetType()).Push(view);
         }
 
         private AbstractNode Make(Type viewType)
         {
             if (!_factories.TryGetValue(viewType, out var factory))
                 throw new InvalidOperationException($"No factory is registered for {viewType.Name}");
-            return factory();
+            var made = factory();
+            var node = made as AbstractNode ?? (made as BRITEVEX.Presenters.Presenter.IPresenterViewOwner)?.ViewContainer;
+            if (!ReferenceEquals(node, made))
+                _dataViews[node] = made;
+            return node;
         }
+
+        private object DataViewOf(AbstractNode view) => _dataViews.TryGetValue(view, out var dataView) ? dataView : view;
 
         private Stack<AbstractNode> Cache(Type viewType)
         {

@@ -7,13 +7,13 @@ namespace BRITEVEX.Wall.API.Models
     public class WallTradeItemInfoModel : IWallTradeItemInfoModel
     {
         public string Title { get; }
-        public IWallTradeFeatureItemAmountModel AmountModel { get; }
+        public IWallTradeFeatureItemAmountModel ItemAmountModel { get; }
         public IWallTradeFeatureIconModel IconModel { get; }
 
         public WallTradeItemInfoModel(string title, IWallTradeFeatureItemAmountModel amountModel, IWallTradeFeatureIconModel iconModel)
         {
             Title = title;
-            AmountModel = amountModel;
+            ItemAmountModel = amountModel;
             IconModel = iconModel;
         }
     }

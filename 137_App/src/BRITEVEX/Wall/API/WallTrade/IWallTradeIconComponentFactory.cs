@@ -1,7 +1,7 @@
 namespace BRITEVEX.Wall.API.WallTrade
 {
     /// <summary>Makes a feature's icon components for the wall's trades.</summary>
-    public interface IWallTradeIconComponentFactory
+    public interface IWallTradeIconComponentFactory : IWallTradeFeatureProvider
     {
         IWallTradeFeatureIconComponent CreateIconComponent();
     }

@@ -1,4 +1,5 @@
 using System.Threading.Tasks;
+using BRITEVEX.Wall.API.Models;
 
 namespace BRITEVEX.Wall.API.WallTrade
 {
@@ -6,7 +7,7 @@ namespace BRITEVEX.Wall.API.WallTrade
     /// A feature's description of one item asked for on the wall: its title, how many the player has and its icon. A new
     /// cache token asks for fresh data.
     /// </summary>
-    public interface IWallTradeItemInfoProvider
+    public interface IWallTradeItemInfoProvider : IWallTradeFeatureProvider
     {
         Task<IWallTradeItemInfoModel> GetInfo(int itemId, int itemGroupId, long cacheToken);
     }

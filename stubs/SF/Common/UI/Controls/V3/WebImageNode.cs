@@ -27,6 +27,18 @@ namespace SF.Common.UI.Controls.V3
             FitToParent = fitToParent;
         }
 
+        /// <summary>A node that keeps its own size when its picture is given as a stream (123's clan tutorial pages); an
+        /// auto-laid-out node fits its holder (132's wall tournament logo).</summary>
+        public WebImageNode(Game game, IWebImageLoader loader, bool fitToParent = false, bool preserveSizeOnStreamSet = false,
+            bool isAutoLayout = false)
+            : this(game, loader, fitToParent || isAutoLayout)
+        {
+            PreserveSizeOnStreamSet = preserveSizeOnStreamSet;
+        }
+
+        /// <summary>Whether setting a stream keeps the node's size.</summary>
+        public bool PreserveSizeOnStreamSet { get; }
+
         /// <summary>Raised when the picture set by Url has loaded (true) or could not be (false).</summary>
         public event Action<bool> Loaded;
 
@@ -85,6 +97,13 @@ namespace SF.Common.UI.Controls.V3
 
         /// <summary>A picture that does not come within the time is not loaded.</summary>
         public void SetHttpTimeout(TimeSpan timeout) => _httpTimeout = timeout;
+
+        /// <summary>Shows the frames of the sheet instead of a web picture; none clears the picture shown.</summary>
+        public void SetSpriteFrameSheetReference(Monosyne.Sprite.SpriteFrameSheet sheet)
+        {
+            _url = null;
+            _loading = Task.FromResult(false);
+        }
 
         private async Task<bool> Load(string url)
         {

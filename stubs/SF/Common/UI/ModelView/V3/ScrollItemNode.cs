@@ -2,6 +2,7 @@
 // a table shows as a cell; ItemSize is the size of its scene, Views its scene's views.
 using Monosyne;
 using Monosyne.Content;
+using Monosyne.Components;
 using Monosyne.Scene.V3;
 
 namespace SF.Common.UI.ModelView.V3
@@ -19,8 +20,8 @@ namespace SF.Common.UI.ModelView.V3
         }
 
         /// <summary>The scene's views (its root's children).</summary>
-        public System.Collections.Generic.IReadOnlyList<AbstractNode> Views =>
-            _sceneObject?.Children ?? (System.Collections.Generic.IReadOnlyList<AbstractNode>)new AbstractNode[0];
+        public System.Collections.Generic.IReadOnlyList<GameComponent> Views =>
+            _sceneObject?.Children ?? (System.Collections.Generic.IReadOnlyList<GameComponent>)new GameComponent[0];
 
         private static ContainerNode AsContainer(AbstractNode node)
         {
