@@ -60,6 +60,8 @@ namespace ContentSystem.Scenes
 		Version5,
 		DevV3,
 		Portrait,
+		LTSGold202003,
+		SF,
 		v72
 	}
 }

@@ -7,6 +7,6 @@ namespace Monosyne.Input
 
         public void SetText(string text) => Text = text;
 
-        public string GetText() => Text ?? string.Empty;
+        public string GetText() => Text;
     }
 }

@@ -5,7 +5,6 @@ namespace Monosyne.Input
     {
         void SetText(string text);
 
-        /// <summary>The text last put on the clipboard (empty when none).</summary>
         string GetText();
     }
 }

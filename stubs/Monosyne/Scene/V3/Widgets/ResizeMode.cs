@@ -20,6 +20,8 @@ namespace Monosyne.Scene.V3.Widgets
         /// <summary>Each cell sized to its item (the payment page's cards).</summary>
         Item,
         /// <summary>Each column sized relative to the table (the store's grid).</summary>
-        Relative
+        Relative,
+        FillParent,
+        Resizable
     }
 }
