@@ -1,0 +1,160 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Autofac;
+using BRITEVEX.Wall.API.Models;
+using BRITEVEX.Wall.Model;
+using BRITEVEX.Wall.Service;
+using DynamicConfig;
+using EventBus;
+using EventBus.Events.Data;
+using EventBus.Request.Exceptions;
+using Server;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// 132's clan wall in the started program, for a signed-in player: the wall's posts go to and come from the wall
+    /// server ("stage_data:wall_server_path"): chat text and stickers sent, other features' status posts sent over the bus,
+    /// a page of posts loaded with the wall's members as senders, and live posts of the messaging topic "wall.messages".
+    /// </summary>
+    [Collection("App")]
+    public sealed class WallTests : IDisposable
+    {
+        private readonly GameServerStandIn _server = GameServerStandIn.Start();
+        private readonly TestApp _app;
+        private ILifetimeScope _session;
+
+        public WallTests()
+        {
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
+            _app = TestApp.Start();
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:wall_server_path", _server.BaseUrl + "wall/");
+            _server.Store("wall/messages/send", "{\"messageId\":\"m-new\"}");
+            _session = FeatureLogin.LogIn(_app, _server).GetAwaiter().GetResult();
+            // The wall opened with its members, as the clans feature's "OpenWallClicked" gives them.
+            _session.Resolve<IWallUsersInfoService>().SetUsers("clan-1", new[]
+            {
+                new WallUserModel("Me", "7", WallUserRole.Member, true, ""),
+                new WallUserModel("Anna", "5", WallUserRole.Admin, false, ""),
+            });
+        }
+
+        private static string Post(string id, string type, long senderId, long timestampMs, string text) =>
+            $"{{\"messageId\":\"{id}\",\"channel\":\"COMMON\",\"messageType\":\"{type}\",\"timestampMs\":{timestampMs},\"senderUserId\":{senderId},\"textBody\":\"{text}\"}}";
+
+        [Fact]
+        public async Task ChatTextAndAStickerArePostedToTheWallsCommonChannel()
+        {
+            var sending = _session.Resolve<ISendingWallMessageService>();
+
+            await sending.SendTextMessage("Hello clan", "clan-1");
+            await sending.SendStickerMessage("sticker-3", "clan-1");
+            await sending.SendTextMessage("", "clan-1");
+
+            var posts = _server.RequestsTo("wall/messages/send").Select(r => r.Query).ToArray();
+            Assert.Equal(2, posts.Length);
+            Assert.Contains("messageType=UserText", posts[0]);
+            Assert.Contains("textBody=Hello%20clan", posts[0]);
+            Assert.Contains("wallId=clan-1", posts[0]);
+            Assert.Contains("channel=COMMON", posts[0]);
+            Assert.Contains("messageType=Sticker", posts[1]);
+            Assert.Contains("assetId=sticker-3", posts[1]);
+        }
+
+        [Fact]
+        public void OtherFeaturesPostTheirStatusOverTheBusWithOrWithoutTheUnreadCounter()
+        {
+            Send("SendStatusMessage", "status-1");
+            Send("SendStatusMessageWithoutUnreadCounter", "status-2");
+
+            var posts = _server.RequestsTo("wall/messages/send").Select(r => r.Query).ToArray();
+            Assert.Equal(2, posts.Length);
+            Assert.Contains("channel=COMMON&", posts[0]);
+            Assert.Contains("assetId=status-1", posts[0]);
+            Assert.Contains("channel=COMMON_WITHOUT_UNREAD_COUNTER", posts[1]);
+            Assert.Contains("messageType=UserStatusChanged", posts[1]);
+        }
+
+        [Fact]
+        public async Task APageOfPostsIsBuiltInTimeOrderWithTheMembersAsSenders()
+        {
+            _server.Store("wall/messages", "{\"wallId\":\"clan-1\",\"serverTimestampMs\":1000,\"messages\":[" +
+                Post("m-2", "UserText", 7, 200, "mine") + "," + Post("m-1", "UserText", 5, 100, "hers") + "," +
+                Post("m-3", "NoSuchType", 5, 300, "x") + "," + Post("m-4", "UserText", 9, 400, "a stranger's") + "]}");
+
+            var page = await _session.Resolve<IGettingWallMessageService>().GetWallMessage("clan-1", new[] { "COMMON" });
+
+            Assert.Equal(new[] { "m-1", "m-2" }, page.Messages.Select(m => m.MessageId));
+            var hers = Assert.IsType<ReceivedTextWallMessageModel>(page.Messages[0]);
+            Assert.Equal("Anna", hers.UserModel.Name);
+            Assert.IsType<SentTextWallMessageModel>(page.Messages[1]);
+            Assert.Contains("channels", Assert.Single(_server.RequestsTo("wall/messages")).Query);
+        }
+
+        [Fact]
+        public async Task AFailedPageLoadIsAnErrorNotAnEmptyWall()
+        {
+            _server.Enqueue("wall/messages", 500);
+
+            var page = await _session.Resolve<IGettingWallMessageService>().GetWallMessage("clan-1", new[] { "COMMON" });
+
+            Assert.Same(GettingWallMessagesResponseModel.WithError, page);
+        }
+
+        [Fact]
+        public void LivePostsOfTheWallAreToldWithTheirSenders()
+        {
+            var received = new ConcurrentQueue<GettingWallMessagesResponseModel>();
+            _session.Resolve<IReceivingWallMessagesService>().MessagesReceived += received.Enqueue;
+
+            FeatureLogin.WaitUntil(() =>
+            {
+                _server.Push("messaging", "{\"id\":\"w1\",\"type\":\"wall.messages\",\"payload\":{\"wallId\":\"clan-1\",\"serverTimestampMs\":1000,\"messages\":[" +
+                    Post("m-9", "UserText", 5, 900, "live") + "]}}");
+                return received.Count > 0;
+            });
+
+            var message = Assert.IsType<ReceivedTextWallMessageModel>(Assert.Single(received.First().Messages));
+            Assert.Equal(("clan-1", "Anna"), (received.First().WallId, message.UserModel.Name));
+        }
+
+        private void Send(string command, string assetId)
+        {
+            FeatureLogin.WaitUntil(() =>
+            {
+                try
+                {
+                    _app.Host.Run(() => _app.Resolve<IEventBusService>().PublishRequest<UnitSerializable>("BRITEVEX.Wall", command,
+                        new Request(new Dictionary<string, object> { ["WallId"] = "clan-1", ["AssetId"] = assetId })).Task).GetAwaiter().GetResult();
+                    return true;
+                }
+                catch (EventBusNoSubscribersException)
+                {
+                    return false;
+                }
+            });
+        }
+
+        private sealed class Request : IFastSerializable
+        {
+            private readonly IDictionary<string, object> _data;
+
+            public Request(IDictionary<string, object> data) => _data = data;
+
+            public IDictionary<string, object> Serialize() => _data;
+        }
+
+        public void Dispose()
+        {
+            if (_session != null)
+                _app.Host.Run(() => _session.Dispose());
+            _app.Dispose();
+            _server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+        }
+    }
+}
