@@ -61,6 +61,7 @@ namespace ContentSystem.Scenes
 		DevV3,
 		Portrait,
 		LTSGold202003,
-		SF
+		SF,
+		v72
 	}
 }

@@ -31,6 +31,9 @@ namespace Monosyne.Input
 
         void Show(SoftInputType inputType);
 
+        /// <summary>Opens the keyboard for the editor, with the layout the data names.</summary>
+        void Show(Monosyne.Scene.V3.AbstractNode editor, SoftInputData data);
+
         void Hide();
 
         /// <summary>The player types the text on the keyboard; nothing happens while it is closed.</summary>

@@ -36,6 +36,17 @@ namespace Monosyne.Input
             KeyboardHeightChanged?.Invoke(KeyboardHeight);
         }
 
+        public void Show(Monosyne.Scene.V3.AbstractNode editor, SoftInputData data)
+        {
+            if (editor is TextLineEditorNode textEditor)
+            {
+                textEditor.SoftInputType = data?.InputType ?? textEditor.SoftInputType;
+                textEditor.ShowKeyboard();
+                return;
+            }
+            Show(data?.InputType ?? SoftInputType.Text);
+        }
+
         public void Hide()
         {
             if (!IsOpened)

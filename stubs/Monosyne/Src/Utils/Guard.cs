@@ -25,6 +25,8 @@ namespace Monosyne.Src.Utils
             Main,
             /// <summary>The game thread, as Main.</summary>
             Game = Main,
+            /// <summary>The main thread, as Main (132's wall keyboard and view model).</summary>
+            MainThread = Main,
             /// <summary>The game's logic thread, as Main (107's character presenter).</summary>
             GameLogic = Main,
             /// <summary>Any thread: nothing is checked.</summary>
