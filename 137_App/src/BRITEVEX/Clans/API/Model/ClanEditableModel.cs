@@ -1,6 +1,7 @@
 // A clan as the creation and edit popup fills it in (BRITEVEX.Clans.API.Model.ClanEditableModel, which 123's
 // ClansModelBuilder makes empty or from a clan and turns into the ClanDto that POST / PUT public/v2/clans sends).
-// ModerateName is the name as content moderation passed it (the name itself until moderation sets it).
+// ModerateName is the name as content moderation passed it (the name itself until moderation sets it). A clan not yet
+// created has an empty id.
 using BRITEVEX.Trs.API.Model.Loyalty;
 
 namespace BRITEVEX.Clans.API.Model
@@ -9,7 +10,7 @@ namespace BRITEVEX.Clans.API.Model
     {
         private string _moderateName;
 
-        public string Id { get; set; }
+        public string Id { get; set; } = string.Empty;
 
         public string Name { get; set; }
 

@@ -1,13 +1,19 @@
-// Stand-in written from the program's callers: BRITEVEX.Clans.API.Model.ClanUserListModel is used here but not held by this program.
-
+// A clan's members as the clans service gives them (123's ClansService.GetClanUserList), with their avatars. Empty (no
+// members read yet) and WithError (the server failed or a member did not validate) are shared instances callers
+// compare with.
 namespace BRITEVEX.Clans.API.Model
 {
-    public partial class ClanUserListModel
+    public class ClanUserListModel
     {
-        public ClanUserListModel() { }
-        public ClanUserListModel(dynamic arg0) { }
-        public static global::BRITEVEX.Clans.API.Model.ClanUserListModel Empty { get; set; }
-        public virtual global::BRITEVEX.Clans.API.Model.ClanUserModel[] Users { get; set; }
-        public static global::BRITEVEX.Clans.API.Model.ClanUserListModel WithError { get; set; }
+        public static readonly ClanUserListModel Empty = new ClanUserListModel(new ClanUserModel[0]);
+
+        public static readonly ClanUserListModel WithError = new ClanUserListModel(new ClanUserModel[0]);
+
+        public ClanUserListModel(ClanUserModel[] users)
+        {
+            Users = users;
+        }
+
+        public ClanUserModel[] Users { get; }
     }
 }

@@ -1,11 +1,13 @@
-// Stand-in written from the program's callers: BRITEVEX.Clans.API.Model.JoinClanModel is used here but not held by this program.
-
+// The answer to a request to join a clan (123's ClansService.JoinClan, built from the server's answer code).
 namespace BRITEVEX.Clans.API.Model
 {
-    public partial class JoinClanModel
+    public class JoinClanModel
     {
-        public JoinClanModel() { }
-        public JoinClanModel(dynamic success) { }
-        public virtual global::BRITEVEX.Clans.API.Model.ClanResponseResult Result { get; set; }
+        public JoinClanModel(ClanResponseResult result)
+        {
+            Result = result;
+        }
+
+        public ClanResponseResult Result { get; }
     }
 }

@@ -1,7 +1,10 @@
 // The clan arena (the clans feature's arena controller, which its commands open with ClanArenaInputParams): runs the
 // flow its input names as a child controller (regular: the lobby or the welcome popup; invite: a clan the player was
-// invited to; quick join; search: the clan search popup), handing the flow its data, and completes when the flow does.
+// invited to; quick join; search: the clan search popup), handing the flow its data. A flow that ends asking for the
+// search or the quick join (the welcome popup's and the lobby's buttons) is followed by that flow; the arena completes
+// when the last flow does.
 using System.Threading.Tasks;
+using Core;
 using BRITEVEX.AutofacExtensions.Controllers;
 using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Clans.Arena.ClanSearching.Controller;
@@ -31,12 +34,19 @@ namespace BRITEVEX.Clans.Arena.Controller
 
         protected override async void OnStart()
         {
-            await RunFlow();
+            var result = await RunFlow();
+            while (IsControllerAlive && result.IsCompleted &&
+                   (result.Result == ClanControllerResult.RequestedToQuickJoin || result.Result == ClanControllerResult.RequestedToFind))
+            {
+                result = result.Result == ClanControllerResult.RequestedToQuickJoin
+                    ? await RunFlow<ArenaQuickJoinFlowController>()
+                    : await RunFlow<ClanSearchingPopupController>();
+            }
             if (IsControllerAlive)
                 Complete(Unit.Nothing);
         }
 
-        private Task RunFlow()
+        private Task<OperationResult<ClanControllerResult>> RunFlow()
         {
             switch (_inputParams.FlowType)
             {
@@ -51,7 +61,7 @@ namespace BRITEVEX.Clans.Arena.Controller
             }
         }
 
-        private Task RunFlow<TFlow>() where TFlow : ControllerWithResultBase<ClanControllerResult>
+        private Task<OperationResult<ClanControllerResult>> RunFlow<TFlow>() where TFlow : ControllerWithResultBase<ClanControllerResult>
         {
             return this.CreateAndAddController<TFlow, ClanControllerResult>(_controllerFactory, OverlayFactory,
                 factory => factory.CreateEx<TFlow>(_inputParams.FlowData));

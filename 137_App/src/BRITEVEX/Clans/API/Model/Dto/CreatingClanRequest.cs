@@ -1,13 +1,13 @@
-// Stand-in written from the program's callers: BRITEVEX.Clans.API.Model.Dto.CreatingClanRequest is used here but not held by this program.
-
+// The body of a request that creates (POST public/v2/clans) or edits (PUT public/v2/clans/{id}) a clan, sent as JSON;
+// an edit sends no name.
 namespace BRITEVEX.Clans.API.Model.Dto
 {
-    public partial class CreatingClanRequest
+    public class CreatingClanRequest
     {
-        public virtual string avatarId { get; set; }
-        public virtual dynamic description { get; set; }
-        public virtual global::BRITEVEX.Clans.API.Model.Dto.ClanJoinRestrictionsDto joinRestrictions { get; set; }
-        public virtual dynamic name { get; set; }
-        public virtual dynamic type { get; set; }
+        public string name;
+        public string description;
+        public ClanJoinRestrictionsDto joinRestrictions;
+        public string avatarId;
+        public string type;
     }
 }

@@ -1,9 +1,9 @@
-// Stand-in written from the program's callers: BRITEVEX.Clans.Arena.ClanCreating.Settings.ClanCreatingSettings is used here but not held by this program.
-
+// What a clan's name, description and a clan search may hold (123's text fields strip what this pattern matches):
+// letters, digits, punctuation and spaces; symbols, emoji and control characters are taken out.
 namespace BRITEVEX.Clans.Arena.ClanCreating.Settings
 {
-    public partial class ClanCreatingSettings
+    public class ClanCreatingSettings
     {
-        public static string AllowedSymbolsForCreating { get; set; }
+        public const string AllowedSymbolsForCreating = @"[^\p{L}\p{N}\p{P}\p{Zs}]";
     }
 }

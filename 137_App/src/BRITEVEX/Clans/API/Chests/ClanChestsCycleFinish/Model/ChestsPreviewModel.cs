@@ -1,12 +1,22 @@
-// Stand-in written from the program's callers: BRITEVEX.Clans.API.Chests.ClanChestsCycleFinish.Model.ChestsPreviewModel is used here but not held by this program.
-
+// A chest shown in the finished chests cycle's win popup (123's ClanChestsCycleFinishModelBuilder): the player's points
+// it is reached from, its unlocked image and its name. Empty stands for no chest.
 namespace BRITEVEX.Clans.API.Chests.ClanChestsCycleFinish.Model
 {
-    public partial class ChestsPreviewModel
+    public class ChestsPreviewModel
     {
-        public ChestsPreviewModel() { }
-        public virtual string ChestImage { get; set; }
-        public ChestsPreviewModel(dynamic fromUserPoints, string imageUrl, string chestName) { }
-        public static global::BRITEVEX.Clans.API.Chests.ClanChestsCycleFinish.Model.ChestsPreviewModel Empty { get; set; }
+        public static readonly ChestsPreviewModel Empty = new ChestsPreviewModel(0, string.Empty, string.Empty);
+
+        public ChestsPreviewModel(long fromUserPoints, string imageUrl, string chestName)
+        {
+            FromUserPoints = fromUserPoints;
+            ChestImage = imageUrl;
+            ChestName = chestName;
+        }
+
+        public long FromUserPoints { get; }
+
+        public string ChestImage { get; }
+
+        public string ChestName { get; }
     }
 }

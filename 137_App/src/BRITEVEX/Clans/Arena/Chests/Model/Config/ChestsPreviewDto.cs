@@ -1,10 +1,10 @@
-// Stand-in written from the program's callers: BRITEVEX.Clans.Arena.Chests.Model.Config.ChestsPreviewDto is used here but not held by this program.
-
+// A chest the clan reached in a finished chests cycle, as the chests server sends it: its asset pack and the player's
+// points it is reached from.
 namespace BRITEVEX.Clans.Arena.Chests.Model.Config
 {
-    public partial class ChestsPreviewDto
+    public class ChestsPreviewDto
     {
-        public virtual string assetId { get; set; }
-        public virtual dynamic fromUserPoints { get; set; }
+        public string assetId;
+        public long fromUserPoints;
     }
 }

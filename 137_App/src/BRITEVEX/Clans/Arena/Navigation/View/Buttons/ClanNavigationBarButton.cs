@@ -21,6 +21,14 @@ namespace BRITEVEX.Clans.Arena.Navigation.View.Buttons
             _counter.Hidden = true;
         }
 
+        protected override void InitializeComponents()
+        {
+            base.InitializeComponents();
+            _selected = _sceneObject.FindById<ControlNode>("selected");
+            _counter = _sceneObject.FindById<ControlNode>("counter");
+            _counterTxt = _sceneObject.FindById<BitmapTextNode>("counterTxt");
+        }
+
         public bool IsSelected => !_selected.Hidden;
 
         public void Select() => _selected.Hidden = false;

@@ -19,6 +19,12 @@ namespace BRITEVEX.Clans.Arena.Navigation.View.Buttons
             _button.Clicked += () => Clicked(this);
         }
 
+        protected override void InitializeComponents()
+        {
+            _button = _sceneObject.FindById<ButtonNode>("button");
+            _nameTxt = _sceneObject.FindById<BitmapTextNode>("nameTxt");
+        }
+
         public event Action<IClanNavigationButton> Clicked = delegate { };
 
         /// <summary>The node that takes the taps (the more menu ignores its touches when it closes on a touch outside).</summary>
