@@ -59,6 +59,8 @@ namespace ContentSystem.Scenes
 		Phone,
 		Version5,
 		DevV3,
-		Portrait
+		Portrait,
+		Dev,
+		VS3_0 = V3
 	}
 }

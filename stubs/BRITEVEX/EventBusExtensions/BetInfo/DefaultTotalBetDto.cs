@@ -2,7 +2,7 @@
 // a machine publishes on "BRITEVEX.Machines:MachinesActivity"/"BetInfoUpdated".
 namespace BRITEVEX.EventBusExtensions.BetInfo
 {
-    public class DefaultTotalBetDto
+    public class DefaultTotalBetDto : IBetInfoDto
     {
         private readonly double _totalBet;
 

@@ -29,6 +29,13 @@ namespace SF.Common.UI
         {
         }
 
+        /// <summary>The scene version, the scene and how its control is put together, as callers name them (scene:,
+        /// constructor:, version:).</summary>
+        public SceneResourceAttribute(SceneVersion version, string scene, ScreenConstructor constructor)
+            : this(scene, version, constructor)
+        {
+        }
+
         /// <summary>The scene, how its control is put together and the scene version, as callers name them (path, constructor, sceneVersion).</summary>
         public SceneResourceAttribute(ScreenConstructor constructor, SceneVersion sceneVersion, string path)
             : this(path, sceneVersion, constructor)

@@ -155,6 +155,12 @@ namespace SF.Common.UI
         Main,
         Modal,
         NoOverride,
-        UiManager
+        UiManager,
+        NONE,
+        Exclusive,
+        FromClass,
+        Director,
+        UIObjectConstructor,
+        AUTOFAC
     }
 }

@@ -1,0 +1,8 @@
+namespace BRITEVEX.HiddenObject.Api.Dto
+{
+    /// <summary>The feature's state as the server reports it.</summary>
+    public class HiddenObjectFeatureStateDto
+    {
+        public bool enabled;
+    }
+}

@@ -1,0 +1,11 @@
+namespace BRITEVEX.HiddenObject.Api.Dto
+{
+    /// <summary>The running story's progress.</summary>
+    public class HiddenObjectStoryDto
+    {
+        public string storyId;
+        public long cycleNumber;
+        public long foundItemsCount;
+        public long totalItemsCount;
+    }
+}
