@@ -389,5 +389,6 @@ namespace BRITEVEX.Segmentation.API
         Galleries = 1904,
         SlotoCardCardTradeAsk = 1905,
         WOS_413_Collectibles_Tutorial_FTUE = 1906,
+        DefaultFeature7
     }
 }

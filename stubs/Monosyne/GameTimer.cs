@@ -34,7 +34,8 @@ namespace Monosyne
             /// <summary>Once a restart, as OneShot (125's saga jackpot panel tooltip).</summary>
             Singleshot = OneShot,
             /// <summary>Every interval until stopped, as Repeating (125's saga jackpot prize pools refresh).</summary>
-            Reset = Repeating
+            Reset = Repeating,
+            RealTime
         }
 
         private readonly IFramePulse _framePulse;

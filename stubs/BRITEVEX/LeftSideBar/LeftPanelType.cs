@@ -17,6 +17,9 @@ namespace BRITEVEX.LeftSideBar
         Invites,
         Neighbours,
         Event,
-        Snakes
+        Snakes,
+        HOTournamaniaPanel,
+        HOMachine,
+        HOMachinePanel
     }
 }

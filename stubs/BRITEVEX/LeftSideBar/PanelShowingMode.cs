@@ -5,6 +5,8 @@ namespace BRITEVEX.LeftSideBar
     {
         Default,
         Widget,
-        MachinesPanel
+        MachinesPanel,
+        WidgetMode,
+        ButtonsMode
     }
 }

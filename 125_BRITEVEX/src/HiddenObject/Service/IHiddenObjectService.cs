@@ -12,7 +12,7 @@ namespace BRITEVEX.HiddenObject.Service {
         /// <summary>
         /// Pass forceUpdate as true to get a fresh round state.
         /// </summary>
-        Task<HiddenObjectRoundModel> GetRoundModel(bool forceUpdate);
+        Task<HiddenObjectRoundModel> GetRoundModel(bool forceUpdate = false);
         Task<bool> StartRound();
         Task<IHiddenObjectItemFoundResult> AcknowledgeItemFound(string id, int attempts, bool hintUsed);
         Task<IHiddenObjectGameFinishResult> FinishGame();

@@ -5,6 +5,8 @@ namespace BRITEVEX.FeatureOffer.API
         Default,
         Undefined,
         Rolling,
-        Regular
+        Regular,
+        AboveUI,
+        AboveUIAndImmediately
     }
 }

@@ -8,6 +8,9 @@ namespace BRITEVEX.FeatureOffer.API
         LogInInAppsEvent,
         NewProductRelease,
         LackOfCoinsOrSpins,
-        OnPurchaseFinished
+        OnPurchaseFinished,
+        HiddenObjectOutOfTime,
+        FloatingIndicatorAutoPo,
+        FloatingIndicator
     }
 }

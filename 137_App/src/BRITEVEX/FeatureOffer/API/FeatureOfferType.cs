@@ -11,6 +11,9 @@ namespace BRITEVEX.FeatureOffer.API
         StubSpins,
         BoosterReminderNotification,
         BoostersPromotion,
-        SkylandsPromotion
+        SkylandsPromotion,
+        StarterPackage,
+        HiddenObjectsEventFeatureOffer,
+        COHints
     }
 }

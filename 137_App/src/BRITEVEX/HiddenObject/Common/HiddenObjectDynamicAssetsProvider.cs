@@ -13,6 +13,7 @@ namespace BRITEVEX.HiddenObject.Common
     {
         private const string LucyImageAssetName = "HO_Lucy";
         private const string VideoAssetNamePrefix = "HO_Video_";
+        private const string CustomRewardAssetNamePrefix = "HO_CustomReward_";
 
         private readonly IDynamicAssetsService _dynamicAssetsService;
         private readonly IHiddenObjectService _hiddenObjectService;
@@ -40,6 +41,13 @@ namespace BRITEVEX.HiddenObject.Common
         {
             var assetId = await GetAssetId();
             return assetId == null ? null : await _dynamicAssetsService.GetMediaAssetWithCache(assetId, LucyImageAssetName, token);
+        }
+
+        /// <summary>The picture of the reward for the story's cycle (its number names the asset).</summary>
+        public async Task<Stream> GetCustomRewardImageStream(long cycleNumber, CancellationToken token)
+        {
+            var assetId = await GetAssetId();
+            return assetId == null ? null : await _dynamicAssetsService.GetMediaAssetWithCache(assetId, CustomRewardAssetNamePrefix + cycleNumber, token);
         }
 
         private async Task<string> GetAssetId()

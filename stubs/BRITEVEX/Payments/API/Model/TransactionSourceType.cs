@@ -72,6 +72,9 @@ namespace BRITEVEX.Payments.API.Model
         IslandsStore,
         /// <summary>A clan mascot item bought with second currency (041).</summary>
         ClanMascot2AdPassPropBuy,
-        SlotoStore
+        SlotoStore,
+        HiddenObjectOutOfTime,
+        HiddenObjectAutoOffer,
+        HiddenObjectOffer
     }
 }
