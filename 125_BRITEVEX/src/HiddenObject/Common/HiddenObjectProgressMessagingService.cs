@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Messaging;
+using BRITEVEX.Messaging;
 using Monosyne.Ext;
 using BRITEVEX.HiddenObject.Api.Dto;
 using BRITEVEX.HiddenObject.Model;
