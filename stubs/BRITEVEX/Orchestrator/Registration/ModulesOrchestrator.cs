@@ -159,8 +159,19 @@ namespace BRITEVEX.Orchestrator.Registration
 
         private void RemoveFeatureControllers()
         {
-            foreach (var controller in _rootController.Controllers)
-                _rootController.RemoveController(controller);
+            // The session's scope is already closed to resolves here (its ending is told once it is disposed): a
+            // controller whose stop still asks it for something fails, and the others are stopped all the same.
+            foreach (var controller in _rootController.Controllers.ToList())
+            {
+                try
+                {
+                    _rootController.RemoveController(controller);
+                }
+                catch (ObjectDisposedException e)
+                {
+                    Log.Error($"Stopping {controller.GetType().Name} at the session's end failed: {e.Message}");
+                }
+            }
         }
     }
 

@@ -6,6 +6,10 @@ namespace BRITEVEX.FeatureOffer.API
         Undefined,
         Rolling,
         Regular,
+        Immediate,
+        Priority,
+        Single,
+        Unknown,
         AboveUI,
         AboveUIAndImmediately
     }

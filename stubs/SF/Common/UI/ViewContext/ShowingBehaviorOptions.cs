@@ -15,6 +15,8 @@ namespace SF.Common.UI.ViewContext
         /// <summary>The view shown before stays shown under it.</summary>
         KeepPrevious = 16,
         /// <summary>The views below are hidden and the back button does not close it.</summary>
-        HideAndPreventNavigationBack = 32
+        HideAndPreventNavigationBack = 32,
+        /// <summary>The view fades in and out.</summary>
+        Fade = 64
     }
 }
