@@ -395,6 +395,8 @@ namespace BRITEVEX.Segmentation.API
         Galleries = 1904,
         SlotoCardCardTradeAsk = 1905,
         WOS_413_Collectibles_Tutorial_FTUE = 1906,
-        DefaultFeature7
+        DefaultFeature7,
+        /// <summary>The hidden-object machine: its feature icon in the lobby opens the round (125/HiddenObject).</summary>
+        HiddenObjectsMachine
     }
 }

@@ -15,6 +15,11 @@ namespace Monosyne
             Y = y;
         }
 
+        /// <summary>The vector of a point (a touch position).</summary>
+        public Vector2D(Point point) : this(point.X, point.Y)
+        {
+        }
+
         public static Vector2D Zero => new Vector2D(0, 0);
 
         public static Vector2D One => new Vector2D(1, 1);

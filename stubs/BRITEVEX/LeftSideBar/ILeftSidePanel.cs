@@ -10,6 +10,9 @@ namespace BRITEVEX.LeftSideBar
     {
         LeftPanelType PanelType { get; }
 
+        /// <summary>How the panel shows now (as a widget, as buttons, ...).</summary>
+        PanelShowingMode ShowingMode { get; }
+
         /// <summary>The panel's node, which the side bar holds.</summary>
         AbstractNode Content { get; }
 

@@ -1,5 +1,6 @@
 // Stand-in for the Monosyne engine's counting text (GetAnimateLongValueAction on a text node): an action that counts
-// the text's number (comma separated, as it shows) from the one it shows to the given one over the duration (ms).
+// the text's number (comma separated, as it shows) from the one it shows to the given one over the duration (ms),
+// or runs that count on the node (AnimateLongValue).
 using System.Globalization;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
@@ -20,6 +21,28 @@ namespace Monosyne.Ext
             }.WithInterpolateFunction((from, to, t) => from + (long)((to - from) * (double)t));
             action.ValueChange += current => textNode.Text = current.ToCommaSeparatedString();
             return action;
+        }
+
+        /// <summary>
+        /// Counts the text's number to the value over the duration (ms), starting the action on the node; a format
+        /// ("{0}/10") places the counted number in its text.
+        /// </summary>
+        public static void AnimateLongValue(this BitmapTextNode textNode, long value, int durationInMilliseconds, string format = null)
+        {
+            if (format == null)
+            {
+                textNode.StartAction(textNode.GetAnimateLongValueAction(value, durationInMilliseconds));
+                return;
+            }
+
+            var action = new InterpolateIntervalAction<long>
+            {
+                StartValue = 0,
+                EndValue = value,
+                DurationInMilliseconds = durationInMilliseconds
+            }.WithInterpolateFunction((from, to, t) => from + (long)((to - from) * (double)t));
+            action.ValueChange += current => textNode.Text = string.Format(format, current);
+            textNode.StartAction(action);
         }
     }
 }

@@ -28,7 +28,7 @@ namespace BRITEVEX.HiddenObject.Command
         /// Shows an overlay while the video url is resolved, then plays the video in a child view
         /// context.
         /// </summary>
-        public async Task<Unit> Execute(ControllerBase controller, VideoType videoType, bool withCloseButton)
+        public async Task<Unit> Execute(ControllerBase controller, VideoType videoType, bool withCloseButton = false)
         {
             string url = String.Empty;
             // The overlay is disposed before the video controller starts, including on the early

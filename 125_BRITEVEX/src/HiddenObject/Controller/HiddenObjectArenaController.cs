@@ -86,7 +86,7 @@ namespace BRITEVEX.HiddenObject.Controller
         {            
             // Only HiddenObjectsMachine feature events count; each one runs the handler on the
             // environment's scheduler, and StopToken cancels any not yet started.
-            _eventBusSubscriber.Subscribe<GameFeature>(
+            _eventBusSubscriber.Subscribe<GameFeature>("BRITEVEX.Arena", "FeatureIconClicked",
                 r => Task.Factory.StartNew(HandleFeatureIconClick, StopToken, TaskCreationOptions.None, _threadEnvironment.TaskScheduler),
                 r => r == GameFeature.HiddenObjectsMachine);
         }

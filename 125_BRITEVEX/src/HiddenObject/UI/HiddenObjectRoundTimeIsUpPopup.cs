@@ -45,8 +45,8 @@ namespace BRITEVEX.HiddenObject.UI
 
             // The handlers are subscribed here and removed in OnDeinitialize so repeated
             // initialization does not stack subscriptions.
-            _paymentBtn.Clicked += OnBuyClicked;
-            _boosterBtn.Clicked += OnBoosterClicked;
+            _paymentBtn.Clicked += BuyClicked;
+            _boosterBtn.Clicked += BoosterClicked;
             _closeBtn.Clicked += OnCloseClick;
         }
 
@@ -55,12 +55,17 @@ namespace BRITEVEX.HiddenObject.UI
             // Clears every event filter on the node, not only the one added in OnInitialize.
             _timeIsUpPopup.EventFilters.Clear();
 
-            _paymentBtn.Clicked -= OnBuyClicked;
-            _boosterBtn.Clicked -= OnBoosterClicked;
+            _paymentBtn.Clicked -= BuyClicked;
+            _boosterBtn.Clicked -= BoosterClicked;
             _closeBtn.Clicked -= OnCloseClick;
 
             base.OnDeinitialize();
         }
+
+        // The buttons raise the popup's events as they stand when tapped, with the handlers added after initializing.
+        private void BuyClicked() => OnBuyClicked();
+
+        private void BoosterClicked() => OnBoosterClicked();
 
         private void OnCloseClick()
         {

@@ -242,7 +242,7 @@ namespace BRITEVEX.HiddenObject.UI
             long startAmount = model.ItemsFound - newItemsCount + 1;
             long finishAmount = model.ItemsFound;
 
-            var animationTask = new Nito.AsyncEx.TaskCompletionSource();
+            var animationTask = new System.Threading.Tasks.TaskCompletionSource();
             Action animationEvent = () =>
             {
                 _colectedItemsValue.AnimateLongValue(startAmount, 500, $"{{0}}/{model.ItemsTotal}");

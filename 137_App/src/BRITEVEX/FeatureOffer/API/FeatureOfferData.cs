@@ -27,7 +27,7 @@ namespace BRITEVEX.FeatureOffer.API
         }
 
         public FeatureOfferData(FeatureOfferTrigger trigger, FeatureOfferType type, long paymentPageId,
-            FeatureOfferDisplayType displayTrigger, string tag, long transactionSourceId)
+            FeatureOfferDisplayType displayTrigger, string tag = "", long transactionSourceId = -1)
             : this(trigger, type, displayTrigger, transactionSourceId)
         {
             PaymentPageId = paymentPageId;

@@ -25,5 +25,7 @@ namespace BRITEVEX.Widgets.API
         LevelMap,
         /// <summary>The clan's tournament rank widget in a machine (042).</summary>
         ClansTournamentsMachineWidget,
+        /// <summary>The hidden-object event's widget (125/HiddenObject).</summary>
+        HiddenObject,
     }
 }

@@ -98,6 +98,8 @@ namespace BRITEVEX.Payments.API.Model
         Second_Currency_Offer_Popup,
         Timed_Quantitative_Offer_Popup,
         ZERO_DOLLAR_OFFER,
-        Invalid
+        Invalid,
+        /// <summary>The hidden-object round's extra time, bought with gems when its time is up (125/HiddenObject).</summary>
+        HiddenObjectExtraTime
     }
 }

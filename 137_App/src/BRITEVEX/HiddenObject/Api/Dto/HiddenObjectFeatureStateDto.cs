@@ -4,5 +4,7 @@ namespace BRITEVEX.HiddenObject.Api.Dto
     public class HiddenObjectFeatureStateDto
     {
         public bool enabled;
+        /// <summary>How long the event still runs (ms).</summary>
+        public long timeLeft;
     }
 }

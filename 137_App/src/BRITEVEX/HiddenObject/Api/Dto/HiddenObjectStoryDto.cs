@@ -7,5 +7,7 @@ namespace BRITEVEX.HiddenObject.Api.Dto
         public long cycleNumber;
         public long foundItemsCount;
         public long totalItemsCount;
+        /// <summary>The bundles the story gives when all its items are found.</summary>
+        public string[] rewardBundles;
     }
 }

@@ -35,7 +35,10 @@ namespace BRITEVEX.SlotoCards.API.Service
             if (response == null)
                 return AllPackagesInfoModel.Empty;
             return new AllPackagesInfoModel(response.SlotoCardsInfo
-                .Select(info => new PackageInfoModel(info.PackageId, info.Rareness, info.Count))
+                .Select(info => new PackageInfoModel(info.PackageId, info.Rareness, info.Count,
+                    (info.CardTypes ?? new CardType[0])
+                    .Select(c => new CardTypeModel(System.Enum.TryParse(c.Type, true, out SlotoCardType type) ? type : SlotoCardType.Regular, c.Rareness))
+                    .ToArray()))
                 .ToArray());
         }
     }
