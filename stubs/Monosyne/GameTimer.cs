@@ -35,6 +35,7 @@ namespace Monosyne
             Singleshot = OneShot,
             /// <summary>Every interval until stopped, as Repeating (125's saga jackpot prize pools refresh).</summary>
             Reset = Repeating,
+            EaseOut,
             RealTime
         }
 
