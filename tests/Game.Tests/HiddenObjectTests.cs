@@ -59,24 +59,37 @@ namespace Game.Tests
             _server.Store("ho/round/start", "{}");
         }
 
-        /// <summary>Signs in a player in the event's segment and taps the lobby's hidden-object icon.</summary>
-        private async Task TapTheLobbyIcon()
+        /// <summary>
+        /// Signs in a player in the event's segment and taps the lobby's hidden-object icon (again each second until the
+        /// view shows: the icon is heard once the event's time has come from the server).
+        /// </summary>
+        private async Task TapTheLobbyIconUntil(Func<bool> shown)
         {
             _session = await FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.HiddenObject });
             _screen = ((ViewContext)_session.Resolve<BRITEVEX.Orchestrator.Registration.IModulesOrchestrator>().RootViewContext).View;
-            FeatureLogin.WaitUntil(() => _server.RequestsTo("ho/state").Count > 0);
-            _app.Host.Run(() => _session.Resolve<IEventBusService>().Publish("BRITEVEX.Arena", "FeatureIconClicked", GameFeature.HiddenObjectsMachine));
+            var bus = _session.Resolve<IEventBusService>();
+            var tapped = DateTime.MinValue;
+            FeatureLogin.WaitUntil(() =>
+            {
+                if (shown())
+                    return true;
+                if (DateTime.UtcNow - tapped > TimeSpan.FromSeconds(1))
+                {
+                    tapped = DateTime.UtcNow;
+                    _app.Host.Run(() => bus.Publish("BRITEVEX.Arena", "FeatureIconClicked", GameFeature.HiddenObjectsMachine));
+                }
+                return false;
+            });
         }
 
         [Fact]
         public async Task TheLobbyIconShowsTheStorysInfoWhileTheMachinesItemsAreStillToCollect()
         {
             StoreTheEvent(itemsCollected: false);
-            await TapTheLobbyIcon();
+            await TapTheLobbyIconUntil(() => Find<HiddenObjectInfoPopup>() != null);
 
-            FeatureLogin.WaitUntil(() => Find<HiddenObjectInfoPopup>() != null);
             Assert.Equal("4/10", _app.Host.Run(() => Find<HiddenObjectInfoPopup>()._colectedItemsValue.Text));
-            Assert.Single(_server.RequestsTo("ho/story"));
+            Assert.NotEmpty(_server.RequestsTo("ho_triggers/progress"));
             Assert.Empty(_server.RequestsTo("ho/round"));
         }
 
