@@ -409,5 +409,9 @@ namespace BRITEVEX.Segmentation.API
         /// </summary>
         SlotoCards = 1907,
         SlotOCards = SlotoCards,
+        /// <summary>Named by 125/HiddenObject; its id is not in the tree either (numbered after the album's).</summary>
+        DefaultFeature7 = 1908,
+        /// <summary>The hidden-object machine: its feature icon in the lobby opens the round (125/HiddenObject).</summary>
+        HiddenObjectsMachine
     }
 }

@@ -35,7 +35,8 @@ namespace Monosyne
             Singleshot = OneShot,
             /// <summary>Every interval until stopped, as Repeating (125's saga jackpot prize pools refresh).</summary>
             Reset = Repeating,
-            EaseOut
+            EaseOut,
+            RealTime
         }
 
         private readonly IFramePulse _framePulse;

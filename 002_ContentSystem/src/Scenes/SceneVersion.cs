@@ -62,6 +62,8 @@ namespace ContentSystem.Scenes
 		Portrait,
 		LTSGold202003,
 		SF,
-		v72
+		v72,
+		Dev,
+		VS3_0 = V3
 	}
 }

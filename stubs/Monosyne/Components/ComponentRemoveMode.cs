@@ -68,6 +68,7 @@ namespace Monosyne.Components
         /// <summary>Only taken out, its caches kept, as DoNotDispose (123's clan challenge arena re-adds its reward icons).</summary>
         KeepCaches = DoNotDispose,
         DestroyChildren,
-        Drop
+        Drop,
+        IfParentEnded
     }
 }

@@ -173,6 +173,12 @@ namespace SF.Common.UI
         SceneConstructor,
         NoCache,
         ResourceName,
-        Loader
+        Loader,
+        NONE,
+        Exclusive,
+        FromClass,
+        Director,
+        UIObjectConstructor,
+        AUTOFAC
     }
 }
