@@ -4,8 +4,8 @@ namespace BRITEVEX.Shared.Gifts
 {
     public partial interface IUserCouponStatsService
     {
-        dynamic GetSendLimit(global::BRITEVEX.Shared.API.Model.Gifts.CouponKind collectiblesCard);
-        dynamic GetSentStatus(global::BRITEVEX.Shared.API.Model.Gifts.CouponKind collectiblesCard);
+        int GetSendLimit(global::BRITEVEX.Shared.API.Model.Gifts.CouponKind collectiblesCard);
+        int GetSentStatus(global::BRITEVEX.Shared.API.Model.Gifts.CouponKind collectiblesCard);
         global::System.Threading.Tasks.Task Refresh();
     }
 }

@@ -24,6 +24,7 @@ namespace BRITEVEX.GiftCoupons.Registration
             builder.RegisterType<GiftCouponApi>().As<IGiftCouponApi>().InstancePerMatchingLifetimeScope("Authenticated");
             builder.RegisterType<GiftCouponService>().As<IGiftCouponService>().InstancePerMatchingLifetimeScope("Authenticated");
             builder.RegisterType<AllCouponsStatsModelStorage>().As<IAllCouponsStatsModelStorage>().InstancePerMatchingLifetimeScope("Authenticated");
+            builder.RegisterType<BRITEVEX.Shared.Gifts.UserCouponStatsService>().As<BRITEVEX.Shared.Gifts.IUserCouponStatsService>().InstancePerMatchingLifetimeScope("Authenticated");
             builder.RegisterType<CouponStatsModelBuilder>().As<ICouponStatsModelBuilder>();
             builder.RegisterType<GiftCouponSocialTextComposer>().As<IGiftCouponSocialTextComposer>();
             builder.RegisterType<SendSocialRequestCommand>().As<ISendSocialRequestCommand>();
