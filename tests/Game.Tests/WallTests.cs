@@ -4,7 +4,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Autofac;
+using System.Threading;
+using BRITEVEX.Wall;
 using BRITEVEX.Wall.API.Models;
+using BRITEVEX.Wall.Main.Command;
 using BRITEVEX.Wall.Model;
 using BRITEVEX.Wall.Service;
 using DynamicConfig;
@@ -12,6 +15,7 @@ using EventBus;
 using EventBus.Events.Data;
 using EventBus.Request.Exceptions;
 using Server;
+using SF.Common.View.Communication;
 using Xunit;
 
 namespace Game.Tests
@@ -120,6 +124,24 @@ namespace Game.Tests
 
             var message = Assert.IsType<ReceivedTextWallMessageModel>(Assert.Single(received.First().Messages));
             Assert.Equal(("clan-1", "Anna"), (received.First().WallId, message.UserModel.Name));
+        }
+
+        [Fact]
+        public async Task ABonusPostIsCollectedFromTheServerAndShowsCollected()
+        {
+            _server.Store("assets", "[{\"id\":\"bonus-art\",\"data\":[{\"name\":\"" + WallAssetsConst.BonusTrigger + "\",\"type\":1,\"data\":\"Collect\"}]}]");
+            _server.Store("wall/messages", "{\"wallId\":\"clan-1\",\"serverTimestampMs\":1000,\"messages\":[{\"messageId\":\"m-b\",\"channel\":\"COMMON\"," +
+                "\"messageType\":\"Bonus\",\"timestampMs\":500,\"senderUserId\":5,\"assetId\":\"bonus-art\"," +
+                "\"bonusData\":{\"bonusId\":\"wb-1\",\"activeToTs\":3601000,\"skuUnits\":[{\"skuId\":\"SC\",\"skuData\":{\"amount\":500}}]}}]}");
+            _server.Store("user_bonuses/wb-1/collect", "{\"skuUnitResults\":[]}");
+            var page = await _session.Resolve<IGettingWallMessageService>().GetWallMessage("clan-1", new[] { "COMMON" });
+            var bonus = Assert.IsType<WallBonusMessageModel>(Assert.Single(page.Messages));
+
+            await _app.Host.Run(() => _session.Resolve<IWallCollectBonusCommand>().Execute(bonus, CancellationToken.None,
+                _app.Resolve<IObservableViewContext>().ViewContext, null));
+
+            Assert.Single(_server.RequestsTo("user_bonuses/wb-1/collect"));
+            Assert.Equal(WallInteractiveItemState.ProcessedSuccessfully, bonus.BonusData.State);
         }
 
         private void Send(string command, string assetId)
