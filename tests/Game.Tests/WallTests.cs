@@ -5,6 +5,8 @@ using System.Linq;
 using System.Threading.Tasks;
 using Autofac;
 using System.Threading;
+using BRITEVEX.Clans.API.Model;
+using BRITEVEX.Clans.API.Interfaces.Service;
 using BRITEVEX.Wall;
 using BRITEVEX.Wall.API.Models;
 using BRITEVEX.Wall.Main.Command;
@@ -142,6 +144,27 @@ namespace Game.Tests
 
             Assert.Single(_server.RequestsTo("user_bonuses/wb-1/collect"));
             Assert.Equal(WallInteractiveItemState.ProcessedSuccessfully, bonus.BonusData.State);
+        }
+
+        [Fact]
+        public async Task AJoinRequestPostIsDeclinedForItsCandidate()
+        {
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:clans_service_path_v2", _server.BaseUrl + "clans/");
+            _session.Resolve<IWallUsersInfoService>().SetUsers("clan-1", new[] { new WallUserModel("Bob", "8", WallUserRole.Member, false, "") });
+            _server.Store("assets", "[{\"id\":\"join-art\",\"data\":[{\"name\":\"JoinRequestDescription\",\"type\":1,\"data\":\"Bob asks to join\"}," +
+                "{\"name\":\"JoinRequestFailedDescription\",\"type\":1,\"data\":\"Failed\"}]}]");
+            _server.Store("wall/messages", "{\"wallId\":\"clan-1\",\"serverTimestampMs\":1000,\"messages\":[{\"messageId\":\"m-j\",\"channel\":\"COMMON\"," +
+                "\"messageType\":\"ClanJoinRequest\",\"timestampMs\":500,\"senderUserId\":8,\"assetId\":\"join-art\"}]}");
+            _server.Enqueue("clans/public/v2/clans/my/members/8/reject", 204);
+            var page = await _session.Resolve<IGettingWallMessageService>().GetWallMessage("clan-1", new[] { "COMMON" });
+            var request = Assert.IsType<WallRequestMessageModel>(Assert.Single(page.Messages));
+
+            // The post's decline button gives JoinRequestDecision.Rejected; the wall sends it for the post's sender.
+            var result = await _app.Host.Run(() => _session.Resolve<IClanJoinConfirmService>()
+                .SendJoinConfirmation(request.UserModel.Id, JoinRequestDecision.Rejected));
+
+            Assert.Equal(PrivateClanJoinResult.Declined, result);
+            Assert.Single(_server.RequestsTo("clans/public/v2/clans/my/members/8/reject"));
         }
 
         private void Send(string command, string assetId)
