@@ -194,6 +194,8 @@ namespace Game.Tests
             EnterMachine(42);
             Push("p1", 10);
             var panel = WaitForPanel();
+            // The panel is in the slot before its controller hands it the offer (and listens to its button).
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => panel._popupbtn_paytxt_pay.TextRenderer.Text) == "$4.99");
 
             PlayBillingStandIn.PayNextPurchase();
             _app.Host.Run(() => panel._popupbtn_pay.Tap());
