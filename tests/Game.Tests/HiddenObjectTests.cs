@@ -1,11 +1,14 @@
 using System;
+using System.Collections.Concurrent;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Autofac;
 using BRITEVEX.Contracts.Session;
 using BRITEVEX.HiddenObject.UI;
+using BRITEVEX.HiddenObject.Widget;
 using BRITEVEX.Segmentation.API;
+using BRITEVEX.Widgets.API;
 using DynamicConfig;
 using EventBus;
 using Monosyne.Scene.V3;
@@ -91,6 +94,129 @@ namespace Game.Tests
             Assert.Equal("4/10", _app.Host.Run(() => Find<HiddenObjectInfoPopup>()._colectedItemsValue.Text));
             Assert.NotEmpty(_server.RequestsTo("ho_triggers/progress"));
             Assert.Empty(_server.RequestsTo("ho/round"));
+        }
+
+        /// <summary>Taps the lobby icon with the machine's items collected and the intro's start button, until the round goes on.</summary>
+        private async Task StartTheRound()
+        {
+            await TapTheLobbyIconUntil(() => Find<HiddenObjectRoundIntroView>() != null);
+            Assert.Equal("2", _app.Host.Run(() => Find<HiddenObjectRoundIntroView>()._itemsAmount.Text));
+            _app.Host.Run(() => Find<ButtonNode>("StartBtn").Tap());
+            // The round goes on once the server has started it (the waiting overlay is gone).
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("ho/round/start").Any() && Find<ContainerNode>("overlay") == null);
+            Assert.Null(Find<HiddenObjectRoundIntroView>());
+        }
+
+        /// <summary>Finds the round's first item; the server fails it, which ends the round with the error popup.</summary>
+        private void FindAnItemTheServerFails()
+        {
+            _app.Host.Run(() => Find<ButtonNode>("item_3").Tap());
+            FeatureLogin.WaitUntil(() => Find<HiddenObjectMinigameErrorPopup>() != null);
+            Assert.NotEmpty(_server.RequestsTo("ho/round/item"));
+            Assert.Null(Find<HiddenObjectGameScreenView>());
+        }
+
+        /// <summary>
+        /// With the machine's items collected the icon opens the round's intro; its start button starts the round on the
+        /// server and shows the game screen, where an item found is told to the server (its failed answer ends the round
+        /// with the error popup).
+        /// </summary>
+        [Fact]
+        public async Task TheIntrosStartButtonStartsTheRoundWhoseFoundItemsAreToldToTheServer()
+        {
+            StoreTheEvent(itemsCollected: true);
+            await StartTheRound();
+            Assert.Equal("0/2", _app.Host.Run(() => Find<HiddenObjectGameScreenView>()._itemsValue.Text));
+
+            _app.Host.Run(() => Find<ButtonNode>("item_3").Tap());
+            Assert.Equal("1/2", _app.Host.Run(() => Find<HiddenObjectGameScreenView>()._itemsValue.Text));
+            FeatureLogin.WaitUntil(() => Find<HiddenObjectMinigameErrorPopup>() != null);
+            Assert.NotEmpty(_server.RequestsTo("ho/round/item"));
+            Assert.Null(Find<HiddenObjectGameScreenView>());
+        }
+
+        /// <summary>
+        /// A round whose time is up (the game screen's frame finds it over) is paused on the server, which offers extra
+        /// time: the extra-time payment page's gem price is shown, and once the gems are spent the round is started again.
+        /// </summary>
+        [Fact]
+        public async Task ARoundWhoseTimeIsUpOffersExtraTimeForGemsAndGoesOnOnceTheyAreSpent()
+        {
+            StoreTheEvent(itemsCollected: true, roundTimeLeftMs: 1);
+            _server.Store("ho/round/timeIsUp", "{\"paymentPageAvailable\":true,\"boosters\":0,\"duration\":30000}");
+            _server.Store("payment_pages/HiddenObjectExtraTime", "{\"cardHolders\":[{\"positionId\":1,\"cards\":[{\"options\":[" +
+                "{\"pageAttributeId\":601,\"cost\":25,\"currencyId\":2}]}]}]}");
+            _server.Store("second_currency/buy", "{\"result\":\"Success\"}");
+            await StartTheRound();
+
+            // The engine's frame over the game screen: the round's clock runs out.
+            var screen = Find<HiddenObjectGameScreenView>();
+            _app.Host.Run(() => screen.Update(new Monosyne.GameTime(), null, (Monosyne.Models.AbstractModel[])null));
+            FeatureLogin.WaitUntil(() => Find<HiddenObjectRoundTimeIsUpPopup>() != null);
+            Assert.Equal("+25", _app.Host.Run(() => Find<HiddenObjectRoundTimeIsUpPopup>()._payment.Text));
+            Assert.Single(_server.RequestsTo("payment_pages/HiddenObjectExtraTime"));
+
+            _app.Host.Run(() => Find<HiddenObjectRoundTimeIsUpPopup>()._paymentBtn.Tap());
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("ho/round/start").Count == 2);
+            var buy = Uri.UnescapeDataString(_server.RequestsTo("second_currency/buy").Single().Body);
+            Assert.Contains("page_attribute_id=601", buy);
+            Assert.Null(Find<HiddenObjectRoundTimeIsUpPopup>());
+            FindAnItemTheServerFails();
+        }
+
+        /// <summary>
+        /// The machine's hidden-object widget shows the items collected, and the rule engine's progress messages of the
+        /// hidden-object package and its achieved messages move it on.
+        /// </summary>
+        [Fact]
+        public async Task TheMachinesWidgetShowsTheItemsCollectedAsTheRuleEnginesProgressMessagesTellThem()
+        {
+            StoreTheEvent(itemsCollected: false);
+            _session = await FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.HiddenObject });
+            var bus = _session.Resolve<IEventBusService>();
+            var machine = _app.Resolve<IObservableViewContext>().ViewContext;
+            var registrator = new Registrator();
+            var asked = DateTime.MinValue;
+            FeatureLogin.WaitUntil(() =>
+            {
+                if (!registrator.Registered.IsEmpty)
+                    return true;
+                if (DateTime.UtcNow - asked > TimeSpan.FromSeconds(1))
+                {
+                    asked = DateTime.UtcNow;
+                    _app.Host.Run(() => bus.Publish("Widgets", "GetWidgetContent",
+                        new GetWidgetRequest(machine, registrator, new[] { WidgetType.HiddenObject }, WidgetFlow.MAIN, 42)));
+                }
+                return false;
+            });
+            var widget = (HiddenObjectWidgetView)registrator.Registered.Single();
+            string Shown() => _app.Host.Run(() => widget._progressBarcountProgressioncounter.Text);
+            Assert.Equal("1/2", Shown());
+
+            _server.Push("messaging", Progress(true));
+            FeatureLogin.WaitUntil(() => Shown() == "2/2");
+
+            _server.Push("messaging", "{\"id\":\"m-9\",\"type\":\"hidden-objects.achieved\",\"payload\":{\"itemsToCollect\":[{\"id\":\"3\",\"collected\":true}," +
+                "{\"id\":\"7\",\"collected\":true},{\"id\":\"9\",\"collected\":false}]}}");
+            FeatureLogin.WaitUntil(() => Shown() == "2/3");
+        }
+
+        private static int _messages;
+
+        private static string Progress(bool secondCollected) =>
+            "{\"id\":\"m-" + ++_messages + "\",\"type\":\"RuleEngine.GoalProgressed\",\"payload\":{\"packageId\":\"hidden-objects\",\"ruleId\":\"r-1\"," +
+            "\"userState\":{\"itemsToCollect\":[{\"id\":\"3\",\"collected\":true},{\"id\":\"7\",\"collected\":" + (secondCollected ? "true" : "false") + "}]}}}";
+
+        private sealed class Registrator : IWidgetRegistrator
+        {
+            public ConcurrentQueue<object> Registered { get; } = new ConcurrentQueue<object>();
+
+            public void RegisterWidget<TModel, TView>(TView view, TModel model) where TModel : WidgetModelBase where TView : WidgetViewBase<TModel> =>
+                Registered.Enqueue(view);
+
+            public void UnregisterWidget(WidgetModelBase model)
+            {
+            }
         }
 
         public void Dispose()

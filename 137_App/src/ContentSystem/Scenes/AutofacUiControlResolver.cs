@@ -3,14 +3,14 @@ using Autofac;
 using Autofac.Core;
 using Monosyne.Components;
 using Monosyne.Content;
-using SF.Common.UI;
 
 namespace ContentSystem.Scenes
 {
     /// <summary>
     /// Builds a control with its constructor dependencies from the scope (the given one, else its own), handing it the
     /// scene object and the scene's content manager; a control type the scope does not register (or registers as made
-    /// by a factory) is built in a child scope that the control then owns. A framework control over an initialized scene is initialized.
+    /// by a factory) is built in a child scope that the control then owns. The control itself is initialized when it is
+    /// put on an initialized node (shown), as its views expect (a game screen tells it is initialized once shown).
     /// </summary>
     public class AutofacUiControlResolver : IUiControlResolver
     {
@@ -46,8 +46,6 @@ namespace ContentSystem.Scenes
                     owner.AddOwnership(controlScope);
             }
 
-            if (control is UIControlV3 uiControl && sceneObject.IsInitialized)
-                uiControl.Initialize();
             return control;
         }
     }
