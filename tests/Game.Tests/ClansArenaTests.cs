@@ -8,6 +8,10 @@ using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Clans.API.Interfaces.Command;
 using BRITEVEX.Clans.Arena.ClanCreating.View;
 using BRITEVEX.Clans.Arena.ClanSearching.View;
+using BRITEVEX.Clans.Arena.Contracts;
+using BRITEVEX.Clans.Arena.Lobby.View;
+using BRITEVEX.Clans.Arena.Lobby.View.LeaveClanPopup;
+using EventBus.Extensions;
 using BRITEVEX.Clans.Arena.Welcome.View;
 using BRITEVEX.Orchestrator.Registration;
 using DynamicConfig;
@@ -43,6 +47,7 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
             _app.Resolve<DynamicConfigStore>().Set("stage_data:clans_service_path_v2", _server.BaseUrl + "clans/");
+            _app.Resolve<DynamicConfigStore>().Set("clans:logo_assets_id", "clans-art");
             _session = FeatureLogin.LogIn(_app, _server).GetAwaiter().GetResult();
         }
 
@@ -157,6 +162,57 @@ namespace Game.Tests
             var created = JObject.Parse(_server.RequestsTo("clans/public/v2/clans")[0].Body);
             Assert.Equal(("Wolves", "We *** win"), ((string)created["name"], (string)created["description"]));
             Assert.Contains("We always win", Assert.Single(_server.RequestsTo("content/moderate")).Body);
+        }
+
+        /// <summary>
+        /// Opens the clan arena from the lobby for a player who is an officer of the clan "Lions" (its page, members and
+        /// chests from the clans servers, its navigation bar from the clans' assets), and gives the clan lobby shown.
+        /// </summary>
+        private ClanLobbyContent OpenClanLobby()
+        {
+            _server.Store("clans/public/v2/users/me/clans", "{\"myClan\":{\"clanId\":\"clan-1\",\"role\":\"Officer\"},\"requestedClanIds\":[]}");
+            _server.Store("clans/public/v2/clans/clan-1", "{\"clanId\":\"clan-1\",\"name\":\"Lions\",\"description\":\"Roar\",\"type\":\"PUBLIC\",\"memberCapacity\":50,\"memberCount\":2}");
+            _server.Store("clans/public/v2/clans/clan-1/members", "{\"clanId\":\"clan-1\",\"members\":[" +
+                "{\"userId\":\"7\",\"userRole\":\"Officer\",\"userInfo\":{\"userName\":\"Me\"}}," +
+                "{\"userId\":\"5\",\"userRole\":\"Owner\",\"userInfo\":{\"userName\":\"Anna\"}}]}");
+            _server.Store("user_messages/trigger", "{\"messages\":[]}");
+            _server.Store("cycle/clan-1", "{\"cycleEndTimestamp\":0,\"totalPoints\":1250,\"rewards\":[],\"users\":[]}");
+            var bar = new JObject { ["items"] = new JArray(
+                new JObject { ["position"] = 0, ["type"] = "MyClan", ["name"] = "My Clan" },
+                new JObject { ["position"] = 1, ["type"] = "Wall", ["name"] = "Wall" }) };
+            _server.Store("assets", new JArray(new JObject { ["id"] = "clans-art", ["data"] = new JArray(
+                new JObject { ["name"] = "clanNavigationBar", ["type"] = 3, ["data"] = bar.ToString() }) }).ToString());
+            var lobby = _session.Resolve<IModulesOrchestrator>();
+            _root = ((ViewContext)lobby.RootViewContext).View;
+            _app.Host.Run(() =>
+            {
+                var opener = new ArenaOpener(_session.Resolve<ICommandFactory>());
+                opener.SetViewContext(lobby.RootViewContext);
+                lobby.AddController(opener);
+            });
+
+            ClanLobbyContent content = null;
+            FeatureLogin.WaitUntil(() => (content = _app.Host.Run(() => FeatureLogin.Find<ClanLobbyContent>(_root))) != null);
+            return content;
+        }
+
+        [Fact]
+        public void TheClanLobbyShowsTheClanAndLetsAnOfficerLeaveIt()
+        {
+            string left = null;
+            using var subscription = _app.Resolve<IEventBusService>().SubscribeDeserializableData<UserLeftClanDto>(
+                "BRITEVEX.Clans", "UserLeftClan", dto => left = dto.ClanId);
+            _server.Enqueue("clans/public/v2/clans/my/leave", 204);
+            var content = OpenClanLobby();
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => content._nameTxt.TextLineRenderer.Text) == "Lions");
+            Tap(content, "leaveClansBtn");
+            LeaveClanPopup sure = null;
+            FeatureLogin.WaitUntil(() => (sure = _app.Host.Run(() => FeatureLogin.Find<LeaveClanPopup>(_root))) != null);
+            Tap(sure, "yesBtn");
+
+            FeatureLogin.WaitUntil(() => left == "clan-1");
+            Assert.Equal("POST", Assert.Single(_server.RequestsTo("clans/public/v2/clans/my/leave")).Method);
         }
 
         private static List<T> FindAll<T>(AbstractNode node) where T : AbstractNode

@@ -81,6 +81,7 @@ namespace BRITEVEX.InApp.API
         {
             builder.RegisterType<InAppApiService>().As<IInAppApiService>().InstancePerMatchingLifetimeScope("Authenticated");
             builder.RegisterType<UserMessagesRepository>().As<IUserMessagesRepository>().InstancePerMatchingLifetimeScope("Authenticated");
+            builder.RegisterType<Shared.InApp.Commands.GetFilteredInAppsCommand>().AsSelf();
             builder.RegisterType<Analytics.VideoInAppPerformanceEventStreamCommand>().As<Analytics.IVideoInAppPerformanceEventStreamCommand>();
         }
     }
