@@ -11,6 +11,10 @@ using BRITEVEX.Clans.Arena.ClanSearching.View;
 using BRITEVEX.Clans.Arena.Contracts;
 using BRITEVEX.Clans.Arena.Lobby.View;
 using BRITEVEX.Clans.Arena.Lobby.View.LeaveClanPopup;
+using BRITEVEX.Clans.Arena.Navigation.View;
+using BRITEVEX.Contracts.Session;
+using BRITEVEX.Segmentation.API;
+using BRITEVEX.Wall.Main.UI;
 using EventBus.Extensions;
 using BRITEVEX.Clans.Arena.Welcome.View;
 using BRITEVEX.Orchestrator.Registration;
@@ -42,13 +46,15 @@ namespace Game.Tests
 
         public ClansArenaTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_content, "BRITEVEX.Clans", "BRITEVEX.CommonViews");
+            FeatureLogin.WritePlaceholderScenes(_content, "BRITEVEX.Clans", "BRITEVEX.CommonViews", "BRITEVEX.Wall", "BRITEVEX.SkuHandler");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _content);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
             _app.Resolve<DynamicConfigStore>().Set("stage_data:clans_service_path_v2", _server.BaseUrl + "clans/");
             _app.Resolve<DynamicConfigStore>().Set("clans:logo_assets_id", "clans-art");
-            _session = FeatureLogin.LogIn(_app, _server).GetAwaiter().GetResult();
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:wall_server_path", _server.BaseUrl + "wall/");
+            // The clans and wall features on, so their roots run in the session (the arena's other features' wall button, the wall).
+            _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.Clans, GameFeature.Wall }).GetAwaiter().GetResult();
         }
 
         private sealed class ArenaOpener : ControllerBase
@@ -170,18 +176,7 @@ namespace Game.Tests
         /// </summary>
         private ClanLobbyContent OpenClanLobby()
         {
-            _server.Store("clans/public/v2/users/me/clans", "{\"myClan\":{\"clanId\":\"clan-1\",\"role\":\"Officer\"},\"requestedClanIds\":[]}");
-            _server.Store("clans/public/v2/clans/clan-1", "{\"clanId\":\"clan-1\",\"name\":\"Lions\",\"description\":\"Roar\",\"type\":\"PUBLIC\",\"memberCapacity\":50,\"memberCount\":2}");
-            _server.Store("clans/public/v2/clans/clan-1/members", "{\"clanId\":\"clan-1\",\"members\":[" +
-                "{\"userId\":\"7\",\"userRole\":\"Officer\",\"userInfo\":{\"userName\":\"Me\"}}," +
-                "{\"userId\":\"5\",\"userRole\":\"Owner\",\"userInfo\":{\"userName\":\"Anna\"}}]}");
-            _server.Store("user_messages/trigger", "{\"messages\":[]}");
-            _server.Store("cycle/clan-1", "{\"cycleEndTimestamp\":0,\"totalPoints\":1250,\"rewards\":[],\"users\":[]}");
-            var bar = new JObject { ["items"] = new JArray(
-                new JObject { ["position"] = 0, ["type"] = "MyClan", ["name"] = "My Clan" },
-                new JObject { ["position"] = 1, ["type"] = "Wall", ["name"] = "Wall" }) };
-            _server.Store("assets", new JArray(new JObject { ["id"] = "clans-art", ["data"] = new JArray(
-                new JObject { ["name"] = "clanNavigationBar", ["type"] = 3, ["data"] = bar.ToString() }) }).ToString());
+            StoreClan();
             var lobby = _session.Resolve<IModulesOrchestrator>();
             _root = ((ViewContext)lobby.RootViewContext).View;
             _app.Host.Run(() =>
@@ -194,6 +189,40 @@ namespace Game.Tests
             ClanLobbyContent content = null;
             FeatureLogin.WaitUntil(() => (content = _app.Host.Run(() => FeatureLogin.Find<ClanLobbyContent>(_root))) != null);
             return content;
+        }
+
+        private void StoreClan()
+        {
+            _server.Store("clans/public/v2/users/me/clans", "{\"myClan\":{\"clanId\":\"clan-1\",\"role\":\"Officer\"},\"requestedClanIds\":[]}");
+            _server.Store("clans/public/v2/clans/clan-1", "{\"clanId\":\"clan-1\",\"name\":\"Lions\",\"description\":\"Roar\",\"type\":\"PUBLIC\",\"memberCapacity\":50,\"memberCount\":2}");
+            _server.Store("clans/public/v2/clans/clan-1/members", "{\"clanId\":\"clan-1\",\"members\":[" +
+                "{\"userId\":\"7\",\"userRole\":\"Officer\",\"userInfo\":{\"userName\":\"Me\"}}," +
+                "{\"userId\":\"5\",\"userRole\":\"Owner\",\"userInfo\":{\"userName\":\"Anna\"}}]}");
+            _server.Store("user_messages/trigger", "{\"messages\":[]}");
+            _server.Store("cycle/clan-1", "{\"cycleEndTimestamp\":0,\"totalPoints\":1250,\"rewards\":[],\"users\":[]}");
+            var bar = new JObject { ["items"] = new JArray(
+                new JObject { ["position"] = 0, ["type"] = "MyClan", ["name"] = "My Clan" },
+                new JObject { ["position"] = 1, ["type"] = "Wall", ["name"] = "Wall" }) };
+            _server.Store("assets", new JArray(new JObject { ["id"] = "clans-art", ["data"] = new JArray(
+                new JObject { ["name"] = "clanNavigationBar", ["type"] = 3, ["data"] = bar.ToString() }) }).ToString());
+        }
+
+        [Fact]
+        public void AnotherFeaturesWallButtonOpensTheArenaOnTheClanWall()
+        {
+            StoreClan();
+            _server.Store("wall/messages", "{\"wallId\":\"clan-1\",\"serverTimestampMs\":1000,\"messages\":[{\"messageId\":\"m-1\"," +
+                "\"channel\":\"COMMON\",\"messageType\":\"UserText\",\"timestampMs\":500,\"senderUserId\":5,\"textBody\":\"Hi all\"}]}");
+            _app.Resolve<DynamicConfigStore>().Set("wall:max_message_lenght_char", 140);
+            _root = ((ViewContext)_session.Resolve<IModulesOrchestrator>().RootViewContext).View;
+
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().PublishSimple("BRITEVEX.Clans", "OpenClanWall"));
+
+            WallReceivedTextItem post = null;
+            FeatureLogin.WaitUntil(() => (post = _app.Host.Run(() => FeatureLogin.Find<WallReceivedTextItem>(_root))) != null);
+            Assert.Equal(("Anna", "Hi all"), _app.Host.Run(() => (post.UserName, post.MessageText)));
+            Assert.NotNull(_app.Host.Run(() => FeatureLogin.Find<WallMainPopup>(FeatureLogin.Find<ClanNavigationPopup>(_root))));
+            Assert.Contains("wallId=clan-1", Assert.Single(_server.RequestsTo("wall/messages")).Query);
         }
 
         [Fact]

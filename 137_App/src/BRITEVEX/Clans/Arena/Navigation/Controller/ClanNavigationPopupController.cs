@@ -2,7 +2,7 @@
 // OpenClanLobbyPopupCommand runs with the clan, the player's role, where the lobby was opened from and the page to begin
 // on): builds the popup with its bar (IClanNavigationPopupProvider), shows it and opens the first page; My Clan is the
 // clan lobby (ClanLobbyContentController in the page's holder), the other pages run their click-action command
-// (IClanNavigationClickActionCommand of the page's type). It completes when the player closes it (Closed) or when a page
+// (IClanNavigationClickActionCommand of the page's type), with the clan's lobby model loaded first when no page has loaded it. It completes when the player closes it (Closed) or when a page
 // ends with a result that ends the navigation (ClanNavigationConfig.ForceCompleteResults: left, created, joined, ...).
 using System;
 using System.Collections.Generic;
@@ -15,6 +15,7 @@ using BRITEVEX.Clans.Arena.Lobby.Controller;
 using BRITEVEX.Clans.Arena.Lobby.Controller.Model;
 using BRITEVEX.Clans.Arena.Lobby.Model;
 using BRITEVEX.Clans.Arena.Lobby.Service;
+using BRITEVEX.Clans.Arena.Lobby.ViewModel;
 using BRITEVEX.Clans.Arena.Navigation.Config;
 using BRITEVEX.Clans.Arena.Navigation.Content.Command;
 using BRITEVEX.Clans.Arena.Navigation.Content.Model;
@@ -106,6 +107,15 @@ namespace BRITEVEX.Clans.Arena.Navigation.Controller
             {
                 Log.Warn($"Clans: no action for the navigation page {content.ContentType}");
                 return;
+            }
+            // The pages read the clan and its members from the lobby's model, which only the lobby loads: a popup that
+            // begins on another page (the wall) loads it first.
+            if (_clanLobbyService.ClanLobbyModel == ClanLobbyModel.Empty)
+            {
+                using (OverlayFactory.Show(ViewContext))
+                    await _clanLobbyService.RefreshClanLobbyModel();
+                if (!IsControllerAlive)
+                    return;
             }
             var result = await command.Execute(new NavigationClickActionModel(this, _clanLobbyService, content, _cacheToken));
             OnPageResult(result);
