@@ -15,6 +15,9 @@ using BRITEVEX.Clans.Arena.Navigation.View;
 using BRITEVEX.Contracts.Session;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.Wall.Main.UI;
+using BRITEVEX.Wall.Main.UI.ContextMenu;
+using BRITEVEX.Wall.Tournament.UI;
+using Monosyne.Events;
 using EventBus.Extensions;
 using BRITEVEX.Clans.Arena.Welcome.View;
 using BRITEVEX.Orchestrator.Registration;
@@ -53,8 +56,10 @@ namespace Game.Tests
             _app.Resolve<DynamicConfigStore>().Set("stage_data:clans_service_path_v2", _server.BaseUrl + "clans/");
             _app.Resolve<DynamicConfigStore>().Set("clans:logo_assets_id", "clans-art");
             _app.Resolve<DynamicConfigStore>().Set("stage_data:wall_server_path", _server.BaseUrl + "wall/");
-            // The clans and wall features on, so their roots run in the session (the arena's other features' wall button, the wall).
-            _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.Clans, GameFeature.Wall }).GetAwaiter().GetResult();
+            // The clans, wall and clan tournaments features on, so their roots run in the session (the wall button of another
+            // feature, the wall, the tournament arena a wall post opens).
+            _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.Clans, GameFeature.Wall, GameFeature.ClanTournaments },
+                GameFeatureString.ClanTournaments).GetAwaiter().GetResult();
         }
 
         private sealed class ArenaOpener : ControllerBase
@@ -191,7 +196,7 @@ namespace Game.Tests
             return content;
         }
 
-        private void StoreClan()
+        private void StoreClan(params JObject[] assetPacks)
         {
             _server.Store("clans/public/v2/users/me/clans", "{\"myClan\":{\"clanId\":\"clan-1\",\"role\":\"Officer\"},\"requestedClanIds\":[]}");
             _server.Store("clans/public/v2/clans/clan-1", "{\"clanId\":\"clan-1\",\"name\":\"Lions\",\"description\":\"Roar\",\"type\":\"PUBLIC\",\"memberCapacity\":50,\"memberCount\":2}");
@@ -203,26 +208,71 @@ namespace Game.Tests
             var bar = new JObject { ["items"] = new JArray(
                 new JObject { ["position"] = 0, ["type"] = "MyClan", ["name"] = "My Clan" },
                 new JObject { ["position"] = 1, ["type"] = "Wall", ["name"] = "Wall" }) };
-            _server.Store("assets", new JArray(new JObject { ["id"] = "clans-art", ["data"] = new JArray(
-                new JObject { ["name"] = "clanNavigationBar", ["type"] = 3, ["data"] = bar.ToString() }) }).ToString());
+            _server.Store("assets", new JArray(new[] { new JObject { ["id"] = "clans-art", ["data"] = new JArray(
+                new JObject { ["name"] = "clanNavigationBar", ["type"] = 3, ["data"] = bar.ToString() }) } }.Concat(assetPacks)).ToString());
         }
 
-        [Fact]
-        public void AnotherFeaturesWallButtonOpensTheArenaOnTheClanWall()
+        private static JObject TextPack(string id, params (string name, string text)[] texts) => new JObject
         {
-            StoreClan();
-            _server.Store("wall/messages", "{\"wallId\":\"clan-1\",\"serverTimestampMs\":1000,\"messages\":[{\"messageId\":\"m-1\"," +
-                "\"channel\":\"COMMON\",\"messageType\":\"UserText\",\"timestampMs\":500,\"senderUserId\":5,\"textBody\":\"Hi all\"}]}");
+            ["id"] = id,
+            ["data"] = new JArray(texts.Select(t => new JObject { ["name"] = t.name, ["type"] = 1, ["data"] = t.text }))
+        };
+
+        /// <summary>
+        /// Has another feature's wall button open the arena on the clan wall (as 042's does), the wall's page of posts
+        /// from the wall server, and gives the wall popup shown in the arena once its first post of that type shows.
+        /// </summary>
+        private T OpenWallWith<T>(string posts, params JObject[] assetPacks) where T : AbstractNode
+        {
+            StoreClan(assetPacks);
+            _server.Store("wall/messages", "{\"wallId\":\"clan-1\",\"serverTimestampMs\":1000,\"messages\":[" + posts + "]}");
             _app.Resolve<DynamicConfigStore>().Set("wall:max_message_lenght_char", 140);
             _root = ((ViewContext)_session.Resolve<IModulesOrchestrator>().RootViewContext).View;
 
             _app.Host.Run(() => _app.Resolve<IEventBusService>().PublishSimple("BRITEVEX.Clans", "OpenClanWall"));
 
-            WallReceivedTextItem post = null;
-            FeatureLogin.WaitUntil(() => (post = _app.Host.Run(() => FeatureLogin.Find<WallReceivedTextItem>(_root))) != null);
+            T post = null;
+            FeatureLogin.WaitUntil(() => (post = _app.Host.Run(() => FeatureLogin.Find<T>(_root))) != null);
+            return post;
+        }
+
+        private const string TextPost = "{\"messageId\":\"m-1\",\"channel\":\"COMMON\",\"messageType\":\"UserText\",\"timestampMs\":500,\"senderUserId\":5,\"textBody\":\"Hi all\"}";
+
+        [Fact]
+        public void AnotherFeaturesWallButtonOpensTheArenaOnTheClanWall()
+        {
+            var post = OpenWallWith<WallReceivedTextItem>(TextPost);
+
             Assert.Equal(("Anna", "Hi all"), _app.Host.Run(() => (post.UserName, post.MessageText)));
             Assert.NotNull(_app.Host.Run(() => FeatureLogin.Find<WallMainPopup>(FeatureLogin.Find<ClanNavigationPopup>(_root))));
             Assert.Contains("wallId=clan-1", Assert.Single(_server.RequestsTo("wall/messages")).Query);
+        }
+
+        [Fact]
+        public void APostsTextIsCopiedFromItsMenu()
+        {
+            var post = OpenWallWith<WallReceivedTextItem>(TextPost);
+
+            _app.Host.Run(() => post.BubbleWidget.Touch(new LongTouchEvent()));
+            WallContextMenuView menu = null;
+            FeatureLogin.WaitUntil(() => (menu = _app.Host.Run(() => FeatureLogin.Find<WallContextMenuView>(post))) != null);
+            Tap(menu, "copyBtn");
+
+            Assert.Equal("Hi all", _app.Game.Platform.ClipBoard.GetText());
+        }
+
+        [Fact]
+        public void ATournamentPostOpensTheClansTournamentArena()
+        {
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:clans_tournaments_server_path", _server.BaseUrl + "tournaments/");
+            var post = OpenWallWith<WallTournamentMessageItem>("{\"messageId\":\"m-t\",\"channel\":\"COMMON\",\"messageType\":\"TournamentsEvent\"," +
+                    "\"timestampMs\":600,\"assetId\":\"tour-texts\",\"payload\":{\"tournamentId\":\"t-1\",\"assetId\":55,\"endTs\":3601000,\"expirationTs\":7201000}}",
+                TextPack("tour-texts", ("TournamentMessageHeadLine", "Spring Cup"), ("TournamentMessageSubtitle", "Clan against clan"), ("TournamentMessageButtonName", "Go")),
+                TextPack("55", ("ClanTournamentIconImageUrl", "http://cdn/cup.png")));
+
+            Tap(post, "doBtn");
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("tournaments/clan/clan-1/tournaments").Count > 0);
         }
 
         [Fact]
