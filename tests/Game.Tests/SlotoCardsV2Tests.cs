@@ -6,11 +6,16 @@ using System.Linq;
 using Autofac;
 using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.Segmentation.API;
+using BRITEVEX.SlotoCardsV2.AceChallengeProgress.Api.Context;
 using BRITEVEX.SlotoCardsV2.Album.Album.View;
+using BRITEVEX.SlotoCardsV2.Album.Card.Info.View;
 using BRITEVEX.SlotoCardsV2.API.AlbumInfo;
+using BRITEVEX.SlotoCardsV2.API.Card.Info;
+using BRITEVEX.SlotoCardsV2.API.CardsReceived;
 using BRITEVEX.SlotoCardsV2.API.Gallery;
 using BRITEVEX.SlotoCardsV2.API.Model;
 using BRITEVEX.SlotoCardsV2.API.Tradable;
+using BRITEVEX.SlotoCardsV2.CardsReceived.View;
 using DynamicConfig;
 using EventBus;
 using Monosyne.Scene.V3;
@@ -30,6 +35,10 @@ namespace Game.Tests
     {
         private const string Topic = "BRITEVEX.SlotoCardsV2";
 
+        // The cards-received popups' texts by trigger (none given: each popup takes its default text).
+        private const string Assets = "[{\"id\":\"crs\",\"data\":[{\"name\":\"receivePopupTriggersAssets\",\"type\":3," +
+            "\"data\":\"{\\\"aceTriggerTexts\\\":[],\\\"regularTriggerTexts\\\":[]}\"}]}]";
+
         private readonly string _root = Path.Combine(Path.GetTempPath(), "slotocardsv2-tests-" + Guid.NewGuid().ToString("N"));
         private readonly GameServerStandIn _server = GameServerStandIn.Start();
         private readonly TestApp _app;
@@ -37,11 +46,13 @@ namespace Game.Tests
 
         public SlotoCardsV2Tests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.SlotoCardsV2", "BRITEVEX.CommonViews", "SF.Common", "Core.Utils");
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.SlotoCardsV2", "BRITEVEX.CommonViews", "SF.Common", "Core.Utils", "BRITEVEX.DynamicFont");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
             _app.Resolve<DynamicConfigStore>().Set("stage_data:collectibles_server_path", _server.BaseUrl + "collectibles/");
+            _app.Resolve<DynamicConfigStore>().Set("collectibles:triggers_assets_id", "crs");
+            _server.Store("assets", Assets);
             _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.SlotoCardsV2).GetAwaiter().GetResult();
         }
 
@@ -55,7 +66,7 @@ namespace Game.Tests
             _server.Store("collectibles/album/7/state", "{\"Id\":7,\"Sets\":[{\"Id\":70,\"Cards\":[{\"Id\":700,\"Count\":2}]},{\"Id\":71,\"Cards\":[]}]}");
             _server.Store("collectibles/album/7/benefits", "{\"id\":7,\"reward\":5000000,\"bundleRewards\":[]," +
                 "\"sets\":[{\"id\":70,\"reward\":100000,\"bundleRewards\":[]},{\"id\":71,\"reward\":200000,\"bundleRewards\":[]}]}");
-            _server.Store("assets", "[]");
+            _server.Store("assets", Assets);
             var opened = new ConcurrentQueue<IDictionary<string, object>>();
             var bus = _session.Resolve<IEventBusService>();
             using (bus.Subscribe<IDictionary<string, object>>(Topic, "GalleryOpened", opened.Enqueue))
@@ -71,6 +82,59 @@ namespace Game.Tests
             var viewContext2 = _app.Resolve<IObservableViewContext>().ViewContext;
             var album = _app.Host.Run(() => FeatureLogin.Find<AlbumView>(viewContext2.View));
             Assert.NotNull(album);
+        }
+
+        [Fact]
+        public void Cards_the_server_pushes_are_shown_in_the_cards_received_popup()
+        {
+            StoreAlbum();
+            var viewContext = _app.Resolve<IObservableViewContext>().ViewContext;
+
+            _server.Push("messaging", CardsMessage("c1", "SPIN", 701));
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<CardsReceivedPopupView>(viewContext.View)) != null, 30000);
+        }
+
+        [Fact]
+        public void Gifted_cards_are_queued_when_they_arrive_and_shown_when_the_album_opens()
+        {
+            StoreAlbum();
+            var proxy = _session.Resolve<GenericCommandProxy>();
+            var viewContext = _app.Resolve<IObservableViewContext>().ViewContext;
+
+            var stored = _app.Host.Run(() => proxy.Execute(Topic, "ShowReceivedGiftedCards", Monosyne.Unit.Nothing));
+            _server.Push("messaging", CardsMessage("g1", "GIFT", 700));
+            stored.GetAwaiter().GetResult();
+            _app.Host.Run(() => proxy.Execute(Topic, "ShowCardsReceived", new CardsReceivedShowContext("AlbumOpening")));
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<CardsReceivedPopupView>(viewContext.View)) != null, 30000);
+        }
+
+        [Fact]
+        public void A_cards_info_opens_on_the_card_of_the_album_on_the_server()
+        {
+            StoreAlbum();
+            var viewContext = _app.Resolve<IObservableViewContext>().ViewContext;
+
+            _app.Host.Run(() => _session.Resolve<GenericCommandProxy>().Execute(Topic, "ShowCardInfo", new ShowCardInfoContext(7, 701, viewContext)));
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<CardInfoView>(viewContext.View)) != null, 30000);
+            Assert.NotEmpty(_server.RequestsTo("collectibles/album/7/state"));
+        }
+
+        [Fact]
+        public void The_ace_challenge_progress_is_offered_only_for_the_albums_the_config_names()
+        {
+            _app.Resolve<DynamicConfigStore>().Set("collectibles:albums_with_ace_challenge_indication", new[] { 7 });
+            var proxy = _session.Resolve<GenericCommandProxy>();
+            var viewContextId = _app.Resolve<IObservableViewContext>().ViewContext.Id;
+
+            var seven = (AceChallengeProgressAvailability)_app.Host.Run(() => proxy.Execute("BRITEVEX.SlotoCardsV2.AceChallengeProgress",
+                "CheckAvailabilityAceChallengeProgress", new AceChallengeProgressContext(7, 0, viewContextId))).GetAwaiter().GetResult();
+            var eight = (AceChallengeProgressAvailability)_app.Host.Run(() => proxy.Execute("BRITEVEX.SlotoCardsV2.AceChallengeProgress",
+                "CheckAvailabilityAceChallengeProgress", new AceChallengeProgressContext(8, 0, viewContextId))).GetAwaiter().GetResult();
+
+            Assert.Equal((true, false), (seven.IsAvailable, eight.IsAvailable));
         }
 
         [Fact]
@@ -123,6 +187,10 @@ namespace Game.Tests
             Assert.Equal((700, 2), (card.Id, card.Count));
         }
 
+        private static string CardsMessage(string id, string triggerType, int cardId) =>
+            "{\"id\":\"" + id + "\",\"type\":\"collectiblesCardsReceived\",\"payload\":{\"triggerType\":\"" + triggerType + "\"," +
+            "\"affectedAlbums\":[7],\"setPayloads\":[],\"albumPayloads\":[],\"cardPayload\":{\"cards\":[" + cardId + "],\"newCards\":[" + cardId + "],\"cardPackageTypes\":[\"REGULAR\"]}}}";
+
         private void StoreAlbum(int restartCount = 2)
         {
             _server.Store("collectibles/collection", "{\"id\":1,\"albums\":[{\"id\":7,\"state\":\"OPENED\",\"millisecondsToClose\":86400000,\"restartCount\":" + restartCount + "}," +
@@ -131,7 +199,8 @@ namespace Game.Tests
                 "{\"id\":70,\"name\":\"First\",\"cards\":[{\"id\":700,\"setId\":70,\"name\":\"a\",\"rareness\":1,\"type\":\"SIMPLE\",\"isTradable\":true},{\"id\":701,\"setId\":70,\"name\":\"b\",\"rareness\":2,\"type\":\"GOLD\",\"isTradable\":true}]}]}");
             _server.Store("collectibles/album/7/state", "{\"Id\":7,\"Sets\":[{\"Id\":70,\"Cards\":[{\"Id\":700,\"Count\":2},{\"Id\":701,\"Count\":1}]}]}");
             _server.Store("collectibles/album/7/benefits", "{\"id\":7,\"reward\":5000000,\"bundleRewards\":[],\"sets\":[{\"id\":70,\"reward\":100000,\"bundleRewards\":[]}]}");
-            _server.Store("assets", "[]");
+            _server.Store("assets", Assets);
+            _server.Store("mapping", "{\"Albums\":[]}");
         }
 
         public void Dispose()

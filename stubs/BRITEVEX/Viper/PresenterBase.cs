@@ -3,7 +3,8 @@
 // presenter with that failure. Complete ends it (with a result for PresenterBase<TResult>) and disposes it: DisposeToken
 // is cancelled, its children are disposed, OnDispose runs and the lifetime scope it was made in ends. A child
 // (AddChild) is made in its own lifetime scope below the parent's, tagged with the child's type (so a registration
-// InScopeOf that type is one per child), with the given values registered there as their declared types; it is
+// InScopeOf that type is one per child); the values given to it go to its constructor as their declared types (a
+// configuration given registers its values in the child's scope, for the children below it too); it is
 // initialized at once and disposed with the parent. Observe / ObserveWithResult give the task that ends with the
 // presenter (cancelled when it is disposed before it completes). Scheduler is the one the presentation was started on
 // (the game thread's); HasChild tells whether a child of a type is running. OnException ends it with a failure of its
@@ -49,17 +50,17 @@ namespace BRITEVEX.Viper
         protected void Complete() => Finish(() => _completion.TrySetResult(null));
 
         protected TChild AddChild<TChild>() where TChild : PresenterBase =>
-            AddChild<TChild>(b => { });
+            AddChild<TChild>((Action<ContainerBuilder>)null);
 
+        /// <summary>A child given a value for its own constructor (the child's children are given theirs by it).</summary>
         protected TChild AddChild<TChild, TParam>(TParam param) where TChild : PresenterBase =>
-            AddChild<TChild>(b => Provide(b, param));
+            AddChildWith<TChild>(Given(param));
 
         protected TChild AddChild<TChild, TParam1, TParam2>(TParam1 param1, TParam2 param2) where TChild : PresenterBase =>
-            AddChild<TChild>(b =>
-            {
-                Provide(b, param1);
-                Provide(b, param2);
-            });
+            AddChildWith<TChild>(Given(param1), Given(param2));
+
+        private static Autofac.Core.Parameter Given<T>(T value) =>
+            value == null ? null : new TypedParameter(typeof(T), value);
 
         internal static void Provide<T>(ContainerBuilder builder, T value)
         {
@@ -153,16 +154,42 @@ namespace BRITEVEX.Viper
                 Provide(b, param);
             });
 
-        /// <summary>Adds a child made in its own scope with the configuration's registrations (none when null).</summary>
+        /// <summary>Adds a child made in its own scope with the configuration's registrations (none when null: then the
+        /// scope adds no registrations of its own, so what it resolves is not reached through one more layer of scopes).</summary>
         protected TChild AddChild<TChild>(Action<ContainerBuilder> provide) where TChild : PresenterBase
         {
             if (IsDisposed)
                 throw new ObjectDisposedException(GetType().Name);
-            var scope = _scope.BeginLifetimeScope(typeof(TChild), provide ?? (b => { }));
+            var scope = provide == null
+                ? _scope.BeginLifetimeScope(typeof(TChild))
+                : _scope.BeginLifetimeScope(typeof(TChild), provide);
             TChild child;
             try
             {
                 child = scope.Resolve<TChild>();
+            }
+            catch
+            {
+                scope.Dispose();
+                throw;
+            }
+            child._parent = this;
+            lock (_children)
+                _children.Add(child);
+            child.Start(scope);
+            return child;
+        }
+
+        /// <summary>Adds a child made in its own scope (with no registrations of its own) from the values given to it.</summary>
+        private TChild AddChildWith<TChild>(params Autofac.Core.Parameter[] given) where TChild : PresenterBase
+        {
+            if (IsDisposed)
+                throw new ObjectDisposedException(GetType().Name);
+            var scope = _scope.BeginLifetimeScope(typeof(TChild));
+            TChild child;
+            try
+            {
+                child = scope.Resolve<TChild>(Array.FindAll(given, parameter => parameter != null));
             }
             catch
             {

@@ -16,9 +16,11 @@ namespace Monosyne.Ext
             (obj as IDisposable)?.Dispose();
         }
 
-        /// <summary>Disposes each item, in order.</summary>
+        /// <summary>Disposes each item, in order; nothing when there is no collection yet.</summary>
         public static void DisposeAll(this System.Collections.Generic.IEnumerable<IDisposable> disposables)
         {
+            if (disposables == null)
+                return;
             foreach (var disposable in disposables)
                 disposable?.Dispose();
         }

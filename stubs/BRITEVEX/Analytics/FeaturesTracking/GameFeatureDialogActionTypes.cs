@@ -1,11 +1,11 @@
-// Stand-in written from the program's callers: BRITEVEX.Analytics.FeaturesTracking.GameFeatureDialogActionTypes is used here but not held by this program.
-
+// Stand-in for the framework's analytics names of a player's actions in a feature dialog
+// (BRITEVEX.Analytics.FeaturesTracking.GameFeatureDialogActionTypes).
 namespace BRITEVEX.Analytics.FeaturesTracking
 {
-    public partial class GameFeatureDialogActionTypes
+    public static class GameFeatureDialogActionTypes
     {
-        public static dynamic Button1 { get; set; }
-        public static dynamic Close { get; set; }
-        public static dynamic Share { get; set; }
+        public const string Button1 = "Button1";
+        public const string Close = "Close";
+        public const string Share = "Share";
     }
 }

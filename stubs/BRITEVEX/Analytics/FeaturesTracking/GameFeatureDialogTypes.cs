@@ -1,9 +1,8 @@
-// Stand-in written from the program's callers: BRITEVEX.Analytics.FeaturesTracking.GameFeatureDialogTypes is used here but not held by this program.
-
+// Stand-in for the framework's analytics names of feature dialogs (BRITEVEX.Analytics.FeaturesTracking.GameFeatureDialogTypes).
 namespace BRITEVEX.Analytics.FeaturesTracking
 {
-    public partial class GameFeatureDialogTypes
+    public static class GameFeatureDialogTypes
     {
-        public static dynamic ReceivedCards { get; set; }
+        public const string ReceivedCards = "ReceivedCards";
     }
 }

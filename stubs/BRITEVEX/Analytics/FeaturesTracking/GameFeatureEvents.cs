@@ -1,10 +1,24 @@
-// Stand-in written from the program's callers: BRITEVEX.Analytics.FeaturesTracking.GameFeatureEvents is used here but not held by this program.
+// Stand-in for the framework's feature dialog analytics events (BRITEVEX.Analytics.FeaturesTracking.GameFeatureEvents):
+// the event of a dialog shown and of a player's action in it, with the feature, the dialog and the message it is for.
+using System.Collections.Generic;
+using EventStreaming;
 
 namespace BRITEVEX.Analytics.FeaturesTracking
 {
-    public partial class GameFeatureEvents
+    public static class GameFeatureEvents
     {
-        public static dynamic GameFeatureDialogImpressionSuccessEvent(dynamic collectibles, dynamic receivedCards, string messageId) => default;
-        public static dynamic GameFeatureDialogUserActionEvent(dynamic collectibles, dynamic receivedCards, dynamic close, string messageId) => default;
+        public static EventStreamEvent GameFeatureDialogImpressionSuccessEvent(string feature, string dialog, string messageId) =>
+            new EventStreamEvent("GameFeatureDialogImpressionSuccessEvent")
+            {
+                Fields = new[] { Field("feature", feature), Field("dialog", dialog), Field("messageId", messageId) }
+            };
+
+        public static EventStreamEvent GameFeatureDialogUserActionEvent(string feature, string dialog, string action, string messageId) =>
+            new EventStreamEvent("GameFeatureDialogUserActionEvent")
+            {
+                Fields = new[] { Field("feature", feature), Field("dialog", dialog), Field("action", action), Field("messageId", messageId) }
+            };
+
+        private static KeyValuePair<string, string> Field(string key, string value) => new KeyValuePair<string, string>(key, value);
     }
 }

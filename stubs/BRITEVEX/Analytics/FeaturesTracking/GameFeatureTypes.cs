@@ -1,9 +1,8 @@
-// Stand-in written from the program's callers: BRITEVEX.Analytics.FeaturesTracking.GameFeatureTypes is used here but not held by this program.
-
+// Stand-in for the framework's analytics names of features (BRITEVEX.Analytics.FeaturesTracking.GameFeatureTypes).
 namespace BRITEVEX.Analytics.FeaturesTracking
 {
-    public partial class GameFeatureTypes
+    public static class GameFeatureTypes
     {
-        public static dynamic Collectibles { get; set; }
+        public const string Collectibles = "Collectibles";
     }
 }

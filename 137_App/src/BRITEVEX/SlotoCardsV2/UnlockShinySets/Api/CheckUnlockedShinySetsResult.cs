@@ -1,9 +1,15 @@
-// Stand-in written from the program's callers: BRITEVEX.SlotoCardsV2.UnlockShinySets.Api.CheckUnlockedShinySetsResult is used here but not held by this program.
-
 namespace BRITEVEX.SlotoCardsV2.UnlockShinySets.Api
 {
-    public partial class CheckUnlockedShinySetsResult
+    /// <summary>
+    /// "CheckUnlockedShinySets": whether shiny sets were unlocked that the player has not seen yet.
+    /// </summary>
+    public class CheckUnlockedShinySetsResult
     {
-        public virtual bool HasUnlockedShinySets { get; set; }
+        public CheckUnlockedShinySetsResult(bool hasUnlockedShinySets)
+        {
+            HasUnlockedShinySets = hasUnlockedShinySets;
+        }
+
+        public bool HasUnlockedShinySets { get; }
     }
 }

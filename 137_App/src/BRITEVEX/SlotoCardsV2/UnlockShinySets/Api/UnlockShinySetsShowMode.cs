@@ -1,10 +1,12 @@
-// Stand-in written from the program's callers: BRITEVEX.SlotoCardsV2.UnlockShinySets.Api.UnlockShinySetsShowMode is used here but not held by this program.
-
 namespace BRITEVEX.SlotoCardsV2.UnlockShinySets.Api
 {
-    public partial class UnlockShinySetsShowMode
+    /// <summary>
+    /// Why the unlocked shiny sets are shown: left from an earlier session (the cards-received flow restores them), or
+    /// unlocked just now by a completed shiny set.
+    /// </summary>
+    public enum UnlockShinySetsShowMode
     {
-        public static dynamic FromRestore { get; set; }
-        public static dynamic UnlockedShinySets { get; set; }
+        FromRestore,
+        UnlockedShinySets
     }
 }

@@ -1,10 +1,18 @@
-// Stand-in written from the program's callers: BRITEVEX.SlotoCardsV2.UnlockShinySets.Api.UnlockShinySetsShowParameters is used here but not held by this program.
-
 namespace BRITEVEX.SlotoCardsV2.UnlockShinySets.Api
 {
-    public partial class UnlockShinySetsShowParameters
+    /// <summary>
+    /// "ShowUnlockedShinySets": the view context to show them in (by id) and why they are shown.
+    /// </summary>
+    public class UnlockShinySetsShowParameters
     {
-        public UnlockShinySetsShowParameters() { }
-        public UnlockShinySetsShowParameters(string viewContextId, dynamic fromRestore) { }
+        public UnlockShinySetsShowParameters(string viewContextId, UnlockShinySetsShowMode mode)
+        {
+            ViewContextId = viewContextId;
+            Mode = mode;
+        }
+
+        public string ViewContextId { get; }
+
+        public UnlockShinySetsShowMode Mode { get; }
     }
 }

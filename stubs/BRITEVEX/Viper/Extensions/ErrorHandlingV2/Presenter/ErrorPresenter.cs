@@ -37,7 +37,7 @@ namespace BRITEVEX.Viper.Extensions.ErrorHandlingV2.Presenter
         protected override async Task OnInitialize()
         {
             if (_exception != null)
-                Log.Warn($"Showing the error popup for: {_exception.Message}");
+                Log.Warn("Showing the error popup for: " + _exception);
             _popup = new ErrorPopup(_game, _texts);
             await _viewContext.ViewContext.ShowModal(_popup, DisposeToken);
             Complete();

@@ -2,11 +2,13 @@ using BRITEVEX.SlotoCardsV2.API.Model;
 using BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Messaging;
 using BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Messaging.Dto;
 using BRITEVEX.SlotoCardsV2.Clans.CardsReceived.Common.Storage;
+using BRITEVEX.SlotoCardsV2.Clans.CardsReceived.Triggers;
 
 namespace BRITEVEX.SlotoCardsV2.Clans.CardsReceived.CRS.Presenter
 {
     /// <summary>
-    /// Takes the cards messages of the clan album ("CLANS_ALBUM") into the clan cards-received queue.
+    /// Takes the cards messages of the clan album ("CLANS_ALBUM") into the clan cards-received queue and schedules the
+    /// clan cards-received flow (the lobby or slot delay of its config).
     /// </summary>
     internal class ClansCardsReceivedMessageObserveStrategy : ICardsReceivedMessageObserveStrategy
     {
@@ -15,13 +17,16 @@ namespace BRITEVEX.SlotoCardsV2.Clans.CardsReceived.CRS.Presenter
         private readonly ICardsReceivedMessageObserver _messageObserver;
         private readonly IClansCardsReceivedStorage _storage;
         private readonly ICardsReceivedEventArgsBuilder _eventArgsBuilder;
+        private readonly IClansCardsReceivedScheduledTrigger _scheduledTrigger;
 
         public ClansCardsReceivedMessageObserveStrategy(ICardsReceivedMessageObserver messageObserver,
-            IClansCardsReceivedStorage storage, ICardsReceivedEventArgsBuilder eventArgsBuilder)
+            IClansCardsReceivedStorage storage, ICardsReceivedEventArgsBuilder eventArgsBuilder,
+            IClansCardsReceivedScheduledTrigger scheduledTrigger)
         {
             _messageObserver = messageObserver;
             _storage = storage;
             _eventArgsBuilder = eventArgsBuilder;
+            _scheduledTrigger = scheduledTrigger;
         }
 
         public void StartHandleReceivedCards()
@@ -39,6 +44,7 @@ namespace BRITEVEX.SlotoCardsV2.Clans.CardsReceived.CRS.Presenter
         private bool OnCardsReceived(CardsReceivedMessage message)
         {
             _storage.EnqueueMessage(_eventArgsBuilder.Build(message));
+            _scheduledTrigger.ScheduleClansCardsReceived();
             return true;
         }
     }
