@@ -33,7 +33,7 @@ namespace Game.Tests
 
         public StoriesMissionsTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.StoriesMissions");
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.StoriesMissions", "BRITEVEX.CommonViews.Popups");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
@@ -79,6 +79,9 @@ namespace Game.Tests
                 return node;
             });
 
+            // The machine's slot starts, then is ready, as a machine does (125/Stories loads the story there; this test
+            // gives no story, so the story's own flow ends with its error popup).
+            _app.Host.Run(() => bus.Publish("StartStopSlot", "SlotRootControllerStarted", 503));
             _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:SlotActivities", "SlotReady", 503));
             _app.Host.Run(() => bus.Publish<IDictionary<string, object>>("BRITEVEX.StoriesMissions", "ShowMissionPanel", Mission(3)));
 

@@ -64,6 +64,7 @@ namespace ContentSystem.Scenes
 		SF,
 		v72,
 		Dev,
-		VS3_0 = V3
+		VS3_0 = V3,
+		None
 	}
 }

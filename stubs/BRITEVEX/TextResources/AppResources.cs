@@ -15,6 +15,14 @@ namespace BRITEVEX.TextResources
 
         public static string Popups_title_OopsEMark => "Oops!";
 
+        /// <summary>A great choice the player has too few flames to unlock (125/Stories).</summary>
+        public static string SlotoStories_Out_Of_Great_Choice => "You don't have enough flames to unlock this choice.";
+
+        /// <summary>The two answers of a story's character look question (125/Stories): take the new look, or keep the old one.</summary>
+        public static string Story_Style_Yes => "Yes";
+
+        public static string Story_Style_Stay => "Stay the same";
+
         public static string Popups_title_OopsEMark_upper => "OOPS!";
 
         /// <summary>A gift that could not be collected (125's FeaturePromoPopup); {0} is the gift's name.</summary>

@@ -68,6 +68,8 @@ namespace Monosyne.Components
         /// <summary>Only taken out, its caches kept, as DoNotDispose (123's clan challenge arena re-adds its reward icons).</summary>
         KeepCaches = DoNotDispose,
         DestroyChildren,
+        /// <summary>Taken out and disposed, as Dispose (125/Stories' cut scene popup drops the finished scene's presenter so).</summary>
+        DetachAndDelete = Dispose,
         Drop,
         IfParentEnded
     }

@@ -6,6 +6,10 @@ namespace Monosyne.Device
         Default,
         Light,
         Medium,
-        SpinWheel
+        SpinWheel,
+        /// <summary>A warning buzz (125/Stories' locked answer).</summary>
+        Warning,
+        /// <summary>The light tap as 125/Stories' answer buttons name it, as Light.</summary>
+        Lighten = Light
     }
 }

@@ -28,6 +28,7 @@ namespace Monosyne.Input
     {
         None,
         S,
-        Space
+        Space,
+        Spacebar = Space
     }
 }

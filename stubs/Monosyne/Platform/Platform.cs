@@ -50,6 +50,9 @@ namespace Monosyne.Platform
 
         /// <summary>The device's screen, as touches reach it.</summary>
         Input.TouchPanel TouchPanel { get; }
+
+        /// <summary>The device's hardware keyboard, as its keys reach the game.</summary>
+        Input.Keyboard Keyboard { get; }
     }
 
     /// <summary>The game's view; this host's screen is 1080x1920.</summary>

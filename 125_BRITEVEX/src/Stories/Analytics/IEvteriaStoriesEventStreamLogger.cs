@@ -12,7 +12,7 @@ namespace BRITEVEX.Stories.Analytics
         Branching
     }
 
-    public interface IEvteriaStoriesEventStreamLogger
+    public interface ISlotoStoriesEventStreamLogger
     {
         void LogCutSceneStarted(StoryCutSceneModel cutSceneModel);
         void LogCutSceneFinished(StoryCutSceneModel cutSceneModel, bool isSkipped);

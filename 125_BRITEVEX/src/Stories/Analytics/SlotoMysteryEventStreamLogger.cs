@@ -28,7 +28,7 @@ namespace BRITEVEX.Stories.Analytics
             int time)
         {
             _publisher.SerializeAndPublish(
-                namespaceKey: "BRITEVEX.Stories",
+                topic: "BRITEVEX.Stories",
                 eventName: "StoriesCutSceneLoaded",
                 new StoriesCutSceneLoaded
                 {
@@ -47,7 +47,7 @@ namespace BRITEVEX.Stories.Analytics
             int totalChoices)
         {
             _publisher.SerializeAndPublish(
-                namespaceKey: "BRITEVEX.Stories",
+                topic: "BRITEVEX.Stories",
                 eventName: "StoriesCutSceneSelection",
                 new StoriesCutSceneSelection
                 {
@@ -66,7 +66,7 @@ namespace BRITEVEX.Stories.Analytics
             int time)
         {
             _publisher.SerializeAndPublish(
-                namespaceKey: "BRITEVEX.Stories",
+                topic: "BRITEVEX.Stories",
                 eventName: "StoriesCutSceneViewing",
                 new StoriesCutSceneViewing
                 {

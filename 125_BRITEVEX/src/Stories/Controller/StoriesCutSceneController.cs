@@ -12,7 +12,6 @@ using SF.Common.Controllers.Infra;
 using SF.Common.Model;
 using SF.Common.UI;
 using SF.Common.View;
-using SF.Common.View.Overlay;
 using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.Stories.Analytics;

@@ -432,6 +432,10 @@ namespace BRITEVEX.Stories.Controller
         /// </summary>
         private async void StopFeature()
         {
+            // Stopping (OnStop) shows nothing and does not close the machine.
+            if (State != ControllerState.Started)
+                return;
+
             var genericError = await _uiFactory.CreateAndInitializeAsync<GenericErrorPopup>(CancellationToken.None);
             if (!IsControllerAlive || genericError == null)
                 return;

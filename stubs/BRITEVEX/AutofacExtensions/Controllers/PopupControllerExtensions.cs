@@ -13,7 +13,7 @@ namespace BRITEVEX.AutofacExtensions.Controllers
 {
     public static class PopupControllerExtensions
     {
-        public static Task<OperationResult<T>> CreateAndShowPopup<T, TScene>(this ControllerBase controller,
+        public static Task<OperationResult<T>> CreateAndShowPopup<T, TScene>(this IControllerBase controller,
             IOverlayFactory overlayFactory, Func<IContentViewWithResult<T, TScene>> createPopup,
             IViewContext viewContext = null, IShowingBehavior<AbstractNode> showingBehavior = null)
             where TScene : AbstractNode

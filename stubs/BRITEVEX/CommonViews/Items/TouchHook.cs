@@ -50,11 +50,12 @@ namespace BRITEVEX.CommonViews.Items
                 _hooks.Add(this);
         }
 
-        /// <summary>Puts the hook on the screen's input for the node given: a touch on it lets the hook be, a touch
-        /// elsewhere cancels it (the exclusivity names how the real input ranks the hook; here every hook is told alike).</summary>
-        public void Add(SF.Common.ExclusivityState exclusivity, AbstractNode node)
+        /// <summary>Puts the hook on the screen's input for the nodes given (none: the whole screen): a touch on them lets the
+        /// hook be, a touch elsewhere cancels it (the exclusivity names how the real input ranks the hook; here every hook is
+        /// told alike).</summary>
+        public void Add(SF.Common.ExclusivityState exclusivity, params AbstractNode[] nodes)
         {
-            AddIgnoredObjects(node);
+            AddIgnoredObjects(nodes);
             Add();
         }
 

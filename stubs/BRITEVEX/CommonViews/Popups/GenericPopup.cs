@@ -55,6 +55,13 @@ namespace BRITEVEX.CommonViews.Popups
 
         public GenericPopup WithOneButton(string buttonText, string message) => WithOneButton(buttonText, string.Empty, message);
 
+        /// <summary>Sets the popup's message text.</summary>
+        public GenericPopup WithText(string message)
+        {
+            Message.Text = message;
+            return this;
+        }
+
         protected override void InitializeComponents()
         {
             ButtonOk = _sceneObject.FindById<ButtonNode>("btn_ok");

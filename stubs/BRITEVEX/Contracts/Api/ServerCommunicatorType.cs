@@ -94,6 +94,8 @@ namespace BRITEVEX.Contracts.Api
         Json,
         /// <summary>A service at its stage data path, as StageServer (041's mascot service).</summary>
         PB = StageServer,
-        Versioned
+        Versioned,
+        /// <summary>A service on the game's API domain at its stage data path, as Common (125/Stories' story service).</summary>
+        ApiDomain
     }
 }

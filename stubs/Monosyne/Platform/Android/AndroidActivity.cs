@@ -38,6 +38,8 @@ namespace Monosyne.Platform.Android
         public Device.IVibrationDevice VibrationDevice { get; } = new Device.VibrationDevice();
 
         public Input.TouchPanel TouchPanel { get; } = new Input.TouchPanel();
+
+        public Input.Keyboard Keyboard { get; } = new Input.Keyboard();
     }
 
     public abstract class AndroidActivity : Activity

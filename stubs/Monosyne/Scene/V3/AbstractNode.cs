@@ -13,13 +13,18 @@ using Monosyne.Scene.V3.Widgets;
 
 namespace Monosyne.Scene.V3
 {
-    public abstract class AbstractNode : GameComponent
+    public class AbstractNode : GameComponent
     {
         private ContainerNode _parent;
 
-        protected AbstractNode(Game game) : base(game)
+        /// <summary>A plain node, holding a place (125/Stories' answer layout makes one as a gap).</summary>
+        public AbstractNode(Game game) : base(game)
         {
         }
+
+        /// <summary>Whether the engine is updating or drawing the node right now (then it is disposed later); the stand-in's
+        /// frames update and draw no node, so never.</summary>
+        public bool InUpdateRenderLoop { get; internal set; }
 
 
         /// <summary>Kept hidden by the code (beside Visible, which a scene's states also set).</summary>

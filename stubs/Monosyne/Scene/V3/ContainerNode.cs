@@ -66,6 +66,9 @@ namespace Monosyne.Scene.V3
             }
         }
 
+        /// <summary>Takes out the child of that id (when it has one), as RemoveChild.</summary>
+        public void RemoveChildById(string id) => RemoveChild(_children.FirstOrDefault(child => child.Id == id));
+
         public void RemoveAllChildren() => RemoveAllChildren(ComponentRemoveMode.Scene);
 
         public void RemoveAllChildren(ComponentRemoveMode mode)

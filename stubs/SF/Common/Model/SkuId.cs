@@ -128,6 +128,13 @@ namespace SF.Common.Model
         DOORS_TICKETS,
 
         /// <summary>Clan points ("101", the reward SKU of 123's clan points filter), a sent wall trade's reward.</summary>
-        ExpClanPoints = 101
+        ExpClanPoints = 101,
+
+        /// <summary>125/Stories' choice rewards: a bonus game, the great choice's activation, a booster and a reward of several
+        /// resources; their numbers are not in the tree.</summary>
+        BonusGame,
+        SlotomaniaGreatChoiceActivation,
+        Booster,
+        CombinedResource
     }
 }

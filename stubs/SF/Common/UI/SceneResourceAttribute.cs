@@ -29,11 +29,15 @@ namespace SF.Common.UI
         {
         }
 
-        /// <summary>The scene and how its control is put together (the stand-in scenes are all built alike).</summary>
-        public SceneResourceAttribute(string path, ScreenConstructor screenConstructor, SceneVersion version = SceneVersion.V3)
+        /// <summary>The scene and how its control is put together (the stand-in scenes are all built alike); shared: whether
+        /// the controls of the type share one loaded scene.</summary>
+        public SceneResourceAttribute(string path, ScreenConstructor screenConstructor, SceneVersion version = SceneVersion.V3, bool shared = true)
             : this(path, version, screenConstructor)
         {
+            Shared = shared;
         }
+
+        public bool Shared { get; } = true;
 
         /// <summary>The scene version, the scene and how its control is put together, as callers name them (scene:,
         /// constructor:, version:).</summary>

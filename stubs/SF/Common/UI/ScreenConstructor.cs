@@ -179,6 +179,10 @@ namespace SF.Common.UI
         FromClass,
         Director,
         UIObjectConstructor,
-        AUTOFAC
+        AUTOFAC,
+        Visual,
+        Singleton,
+        Hidden,
+        ViaSceneFlow
     }
 }

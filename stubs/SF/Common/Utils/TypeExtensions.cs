@@ -1,5 +1,5 @@
 // Stand-in for the framework's value helpers (SF.Common.Utils.TypeExtensions): doubles are equal when they differ by
-// less than the tolerance.
+// less than the tolerance; strings compared ignoring case.
 using System;
 
 namespace SF.Common.Utils
@@ -18,5 +18,8 @@ namespace SF.Common.Utils
 
         /// <summary>Whether the value is within the tolerance of zero (called as a plain method, as 125's stamp cards do).</summary>
         public static bool IsInsignificant(double value, double tolerance) => Math.Abs(value) <= tolerance;
+
+        /// <summary>Whether the two strings are equal ignoring case (called on the first one, which must not be null).</summary>
+        public static bool EqualIgnoringCase(this string value, string other) => value.Equals(other, StringComparison.OrdinalIgnoreCase);
     }
 }

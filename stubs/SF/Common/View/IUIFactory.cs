@@ -40,6 +40,12 @@ namespace SF.Common.View
         Task<T> CreateAsync<T, TAttribute>(bool immediately, object firstArg, CancellationToken cancellationToken, params object[] otherArgs)
             where T : IDisposableOwner where TAttribute : ResourcePathAttribute;
 
+        /// <summary>The control over the scene its attribute names for the version (125/Stories' characters), initialized;
+        /// none (null) once the token is cancelled.</summary>
+        Task<T> CreateAsync<T, TAttribute>(object version, CancellationToken token)
+            where T : IDisposableOwner where TAttribute : ResourcePathAttribute =>
+            CreateAsync<T, TAttribute>(true, version, token);
+
         /// <summary>As CreateAsync over the scene of the type's attribute (123's set completion popups).</summary>
         Task<T> CreateWithAttrAsync<T, TAttribute>(bool autoNestedPositioning, object args, CancellationToken token = default(CancellationToken))
             where T : IDisposableOwner where TAttribute : ResourcePathAttribute =>

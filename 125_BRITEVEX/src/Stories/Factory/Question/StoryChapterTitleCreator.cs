@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using Monosyne;
 using Monosyne.Components;
 using Monosyne.Ext;
+using Monosyne.Threading;
 using Monosyne.StateMachine;
 using Monosyne.Tools;
 using Monosyne.Tools.Generator;

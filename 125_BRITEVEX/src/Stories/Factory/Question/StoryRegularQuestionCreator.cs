@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using Monosyne;
 using Monosyne.Components;
 using Monosyne.Ext;
+using Monosyne.Threading;
 using SF.Common.UI;
 using SF.Common.UI.Controls.V3.Factory;
 using SF.Common.View;

@@ -37,7 +37,7 @@ namespace BRITEVEX.Stories.Model.Builder
         /// </summary>
         private static StoryRewardModel[] BuildRewards(StoryRewardDto[] dtoRewards)
         {
-            return dtoRewards == null ? new StoryRewardModel[0] : dtoRewards.Select(reward => new StoryRewardModel(reward.skuId, reward.rewardResult, reward.data)).ToArray();
+            return dtoRewards == null ? new StoryRewardModel[0] : dtoRewards.Select(reward => new StoryRewardModel((SF.Common.Model.SkuId)reward.skuId, reward.rewardResult, reward.data)).ToArray();
         }
     }
 }

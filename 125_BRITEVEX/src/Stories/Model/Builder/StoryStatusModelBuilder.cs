@@ -220,7 +220,7 @@ namespace BRITEVEX.Stories.Model.Builder
             if (rewards != null)
             {
                 // Active rewards carry recovery data in the result slot and have no extra data.
-                return rewards.Select(reward => new StoryRewardModel(reward.skuId, reward.recoveryData, null)).ToArray();
+                return rewards.Select(reward => new StoryRewardModel((SF.Common.Model.SkuId)reward.skuId, reward.recoveryData, null)).ToArray();
             }
 
             return new StoryRewardModel[0];

@@ -4,7 +4,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using ContentSystem.Scenes;
 using Core.Utils;
-using Game;
 using Monosyne.Content;
 using Monosyne.Device;
 using Monosyne.Ext;
@@ -264,7 +263,7 @@ namespace BRITEVEX.Stories.Views.Common
 
         private void Vibrate(VibrateType type)
         {
-            Platform.VibrationDevice?.Vibrate(type);
+            Game.Platform.VibrationDevice?.Vibrate(type);
         }
 
         private async Task ShowFlyAnimation(ControlNode controlNode, string showState, string flyState,

@@ -7,10 +7,11 @@ using Monosyne.Scene.V3;
 using ContentSystem.Scenes;
 using SF.Common.UI;
 using BRITEVEX.Stories.Presenters.Common.Views;
-using Widgets = Monosyne.Scene.V3.Widgets;
 
 namespace BRITEVEX.Stories.Views.Common
 {
+    using Widgets = Monosyne.Scene.V3.Widgets;
+
     /// <summary>
     /// The {0} in the path pattern selects the story folder. The SceneResource attribute names the
     /// Stories_0 scene as the concrete resource for the visual constructor.

@@ -4,6 +4,7 @@ using Monosyne.Content;
 using Monosyne.Device;
 using Monosyne.Events;
 using Monosyne.Ext;
+using Monosyne.Input;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common.UI;

@@ -16,6 +16,8 @@ namespace BRITEVEX.Payments.API.Model
         AcquireMoreCurrencyAndRetry,
         /// <summary>The currency was taken but the purchase did not complete (125/FeatureOffer refreshes the balance).</summary>
         Spent,
+        /// <summary>The player cancelled the purchase (125/Stories' choice purchase).</summary>
+        Canceled,
         Successful = Success,
         InsufficientFunds = NotEnoughBalance,
         NotEnoughPlayerBalance = NotEnoughBalance

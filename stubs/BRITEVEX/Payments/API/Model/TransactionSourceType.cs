@@ -87,6 +87,8 @@ namespace BRITEVEX.Payments.API.Model
         Unknown,
         HiddenObjectOutOfTime,
         HiddenObjectAutoOffer,
-        HiddenObjectOffer
+        HiddenObjectOffer,
+        /// <summary>A story choice bought with gems (125/Stories).</summary>
+        StoriesOffer
     }
 }

@@ -4,7 +4,7 @@ using System.Threading.Tasks;
 using Monosyne.Scene.V3;
 using BRITEVEX.Presenters.Presenter;
 
-namespace BRITEVEX.Stories.Presenters.EvteriaStories.View
+namespace BRITEVEX.Stories.Presenters.SlotoStories.View
 {
     /// <summary>
     /// Two-sided dialogue view: each line goes on the left or right side, with its own bubble.

@@ -16,6 +16,8 @@ namespace BonusGame.Api.Model.Dto
         Retry,
         /// <summary>A bonus game the player chose on a progress map (125/ProgressMap).</summary>
         BonusGameSelect,
+        /// <summary>A bonus game played inside the running slot (125/Stories' bonus-game rewards).</summary>
+        Inline,
         // The names some bonus games give them.
         fromSlot = Slot,
         SlotLaunch = Slot,

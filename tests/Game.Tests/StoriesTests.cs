@@ -1,0 +1,193 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Autofac;
+using BRITEVEX.Contracts.Balance;
+using BRITEVEX.Segmentation.API;
+using BRITEVEX.Stories.Contracts;
+using BRITEVEX.Stories.Views.Common;
+using BRITEVEX.Stories.Views.SlotoStories;
+using DynamicConfig;
+using EventBus;
+using EventBus.Events.Data;
+using EventBus.Extensions;
+using Monosyne.Scene.V3;
+using Newtonsoft.Json.Linq;
+using Server;
+using SF.Common.View;
+using SF.Common.View.Communication;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// 125's stories in the started program, started by their feature starter in the signed-in session of a player with
+    /// the stories feature: on a story machine (story:included_machines) the slot's start loads the story's status from the
+    /// story server and its ready slot plays the step's cut scene line by line, with spins locked while it runs.
+    /// </summary>
+    [Collection("App")]
+    public sealed class StoriesTests : IDisposable
+    {
+        private const int Machine = 503;
+
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "stories-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly GameServerStandIn _server = GameServerStandIn.Start();
+        private readonly TestApp _app;
+        private readonly List<string> _slotEvents = new List<string>();
+        private ILifetimeScope _session;
+        private IEventBusService _bus;
+        private IDisposable[] _machine;
+
+        public StoriesTests()
+        {
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.Stories", "BRITEVEX.CommonViews.Popups");
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
+            _app = TestApp.Start();
+        }
+
+        private ContainerNode Screen => _app.Resolve<IObservableViewContext>().ViewContext is ViewContext context ? context.View : null;
+
+        private T Find<T>(string id = null) where T : AbstractNode => _app.Host.Run(() => FeatureLogin.Find<T>(Screen, id));
+
+        private static string Pack(string id, string name, string data, int type = 3) =>
+            new JObject { ["id"] = id, ["data"] = new JArray(new JObject { ["name"] = name, ["type"] = type, ["data"] = data }) }.ToString();
+
+        private List<T> FindAll<T>() where T : AbstractNode => _app.Host.Run(() =>
+        {
+            var found = new List<T>();
+            void Walk(AbstractNode node)
+            {
+                if (node is T match)
+                    found.Add(match);
+                foreach (var child in (node as ContainerNode)?.Children ?? new AbstractNode[0])
+                    Walk(child);
+            }
+            Walk(Screen);
+            return found;
+        });
+
+        private static JObject Status(string stepId, string assetId, params string[] choices) => new JObject
+        {
+            ["flamesAmount"] = 5,
+            ["step"] = new JObject
+            {
+                ["id"] = stepId, ["chapterIndex"] = 1, ["runId"] = 1,
+                ["uiData"] = new JObject { ["assetId"] = assetId, ["charactersAssetId"] = "chars-1" },
+                ["choices"] = new JArray(choices.Select(c => new JObject { ["id"] = c, ["uiData"] = new JObject { ["assetId"] = "choice-" + c } }))
+            },
+            ["mission"] = new JObject { ["status"] = "inactive" }
+        };
+
+        /// <summary>Signs in with the stories feature, with a story step whose asset is a cut scene of one line and a question.</summary>
+        private async Task EnterAStoryMachine()
+        {
+            var cdn = _server.BaseUrl.TrimEnd('/') + "/cdn/";
+            _server.Store("cdn/hero.png", "PNG");
+            _server.Store("cdn/bg.png", "PNG");
+            _server.Store("assets", "[" +
+                Pack("scene-1", "cutScene", "{\"lines\":[{\"characterId\":\"hero\",\"text\":\"Welcome to the casino\",\"backgroundImage\":\"" + cdn + "bg.png\"}]," +
+                    "\"question\":{\"type\":\"regular\",\"text\":\"Where to?\",\"backgroundImage\":\"" + cdn + "bg.png\"}}") + "," +
+                Pack("chars-1", "cutSceneCharacters", "{\"characters\":[{\"id\":\"hero\",\"name\":\"Hero\",\"image\":\"" + cdn + "hero.png\"," +
+                    "\"namePlateImage\":\"" + cdn + "hero.png\"}]}") + "," +
+                Pack("choice-left", "choice", "Go left", 1) + "," + Pack("choice-right", "choice", "Go right", 1) + "," +
+                Pack("panel-2", "panel", "{\"lines\":[]}") + "]");
+            _server.Store("stories/story", Status("step-1", "scene-1", "left", "right").ToString());
+            var config = _app.Resolve<DynamicConfigStore>();
+            config.Set("stage_data:stories_service_path", _server.BaseUrl + "stories/");
+            config.Set("story:included_machines", new[] { Machine });
+            _session = await FeatureLogin.LogIn(_app, _server, GameFeatureString.Stories);
+            _bus = _session.Resolve<IEventBusService>();
+            var holder = _app.Host.Run(() =>
+            {
+                var node = new ContainerNode(Screen.Game) { Id = "storyHolder" };
+                Screen.AddChild(node);
+                return node;
+            });
+            _machine = new[]
+            {
+                _bus.SubscribeRequest<UnitSerializable, SlotActivitiesDto>("BRITEVEX.Machines", "GetInitialSlotActivities",
+                    (_, __) => Task.FromResult(new SlotActivitiesDto { NoSlotActivities = true })),
+                _bus.SubscribeRequest<BRITEVEX.StoriesMissions.Contracts.UpdateSlotoStoriesIconWatermarksDto, UnitSerializable>("BRITEVEX.IconWatermarks",
+                    "UpdateSlotoStoriesIconWatermarks", (_, __) => Task.FromResult(new UnitSerializable())),
+                _bus.SubscribeSimple("BRITEVEX.StoriesSlot", "LockBottomPanel", () => { lock (_slotEvents) _slotEvents.Add("lock"); }),
+                _bus.SubscribeSimple("BRITEVEX.StoriesSlot", "UnlockBottomPanel", () => { lock (_slotEvents) _slotEvents.Add("unlock"); })
+            };
+            // The machine's slot starts (the story's status is loaded then), gives the story panel's holder, and is ready.
+            _app.Host.Run(() => _bus.SerializeAndPublish("BRITEVEX.StoriesSlot", "MissionPanelHolder", new PanelHolder()));
+            _app.Host.Run(() => _bus.Publish("StartStopSlot", "SlotRootControllerStarted", Machine));
+            _app.Host.Run(() => _bus.Publish("BRITEVEX.Machines:SlotActivities", "SlotReady", Machine));
+        }
+
+        /// <summary>Taps through the cut scene's line and waits for the question's answers.</summary>
+        private List<StoryAnswerButton> TapThroughTheCutScene()
+        {
+            var popup = Find<StoryCutScenePopup>();
+            _app.Host.Run(() => popup._touchScene.Tap());
+            FeatureLogin.WaitUntil(() => FindAll<StoryAnswerButton>().Count == 2);
+            return FindAll<StoryAnswerButton>();
+        }
+
+        [Fact]
+        public async Task AStoryMachinePlaysItsStepsCutSceneLineByLineToItsQuestionWithSpinsLocked()
+        {
+            await EnterAStoryMachine();
+
+            FeatureLogin.WaitUntil(() => Find<StoryCutScenePopup>() != null);
+            var popup = Find<StoryCutScenePopup>();
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => popup._txtSpeech1.TextRenderer.Text) == "Welcome to the casino");
+            Assert.Contains("503", _server.RequestsTo("stories/story").Last().Body);
+            lock (_slotEvents)
+                Assert.Equal(new[] { "lock" }, _slotEvents);
+
+            var answers = TapThroughTheCutScene();
+            Assert.Equal(new[] { ("left", "Go left"), ("right", "Go right") },
+                _app.Host.Run(() => answers.Select(a => (a.ChoiceId, a._txtAnswer.TextRenderer.Text)).ToArray()));
+        }
+
+        [Fact]
+        public async Task AnAnswerIsSentAsTheStepsChoiceAndItsCoinsAreCreditedBeforeSpinsUnlock()
+        {
+            await EnterAStoryMachine();
+            FeatureLogin.WaitUntil(() => Find<StoryCutScenePopup>() != null);
+            var next = Status("step-2", "panel-2", "go");
+            next["rewards"] = new JArray(new JObject { ["skuId"] = 0, ["data"] = "{\"amount\":500}" });
+            _server.Store("stories/story/choice", next.ToString());
+            _app.Host.Run(() => _session.Resolve<IBalance>().SetRealBalance(1000));
+
+            var right = TapThroughTheCutScene().Single(a => a.ChoiceId == "right");
+            _app.Host.Run(() => right._btnAnswer.Tap());
+
+            FeatureLogin.WaitUntil(() => { lock (_slotEvents) return _slotEvents.Count == 4; });
+            var choice = _server.RequestsTo("stories/story/choice").Single().Body;
+            Assert.Contains("step-1", choice);
+            Assert.Contains("right", choice);
+            Assert.Equal(1500, _session.Resolve<IBalance>().RealBalance);
+            // Spins are let go while the reward is handed out, locked again for the next step, and let go when it is done.
+            lock (_slotEvents)
+                Assert.Equal(new[] { "lock", "unlock", "lock", "unlock" }, _slotEvents);
+            Assert.Null(Find<StoryCutScenePopup>());
+        }
+
+        private sealed class PanelHolder : IFastSerializable
+        {
+            public IDictionary<string, object> Serialize() => new Dictionary<string, object> { ["HolderId"] = "storyHolder" };
+        }
+
+        public void Dispose()
+        {
+            if (_machine != null)
+                foreach (var subscription in _machine)
+                    subscription.Dispose();
+            if (_session != null)
+                _app.Host.Run(() => _session.Dispose());
+            _app.Dispose();
+            _server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            Directory.Delete(_root, true);
+        }
+    }
+}
