@@ -82,7 +82,7 @@ namespace Game.Tests
         };
 
         /// <summary>Signs in with the stories feature, with a story step whose asset is a cut scene of one line and a question.</summary>
-        private async Task EnterAStoryMachine()
+        private async Task EnterAStoryMachine(JObject status = null)
         {
             var cdn = _server.BaseUrl.TrimEnd('/') + "/cdn/";
             _server.Store("cdn/hero.png", "PNG");
@@ -94,7 +94,7 @@ namespace Game.Tests
                     "\"namePlateImage\":\"" + cdn + "hero.png\"}]}") + "," +
                 Pack("choice-left", "choice", "Go left", 1) + "," + Pack("choice-right", "choice", "Go right", 1) + "," +
                 Pack("panel-2", "panel", "{\"lines\":[]}") + "]");
-            _server.Store("stories/story", Status("step-1", "scene-1", "left", "right").ToString());
+            _server.Store("stories/story", (status ?? Status("step-1", "scene-1", "left", "right")).ToString());
             var config = _app.Resolve<DynamicConfigStore>();
             config.Set("stage_data:stories_service_path", _server.BaseUrl + "stories/");
             config.Set("story:included_machines", new[] { Machine });
@@ -169,6 +169,52 @@ namespace Game.Tests
             lock (_slotEvents)
                 Assert.Equal(new[] { "lock", "unlock", "lock", "unlock" }, _slotEvents);
             Assert.Null(Find<StoryCutScenePopup>());
+        }
+
+        [Fact]
+        public async Task AFlamesChoiceIsUnlockedOnTheStoryServerBeforeItIsChosen()
+        {
+            var status = Status("step-1", "scene-1", "left", "right");
+            status["step"]["choices"][1]["condition"] = new JObject { ["type"] = 4, ["price"] = 3 };
+            await EnterAStoryMachine(status);
+            FeatureLogin.WaitUntil(() => Find<StoryCutScenePopup>() != null);
+            _server.Store("stories/story/unlock", "{\"status\":\"SUCCESS\"}");
+            _server.Store("stories/story/choice", Status("step-2", "panel-2", "go").ToString());
+
+            var right = TapThroughTheCutScene().Single(a => a.ChoiceId == "right");
+            _app.Host.Run(() => right._btnAnswer.Tap());
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("stories/story/choice").Count == 1);
+            var unlock = _server.RequestsTo("stories/story/unlock").Single();
+            Assert.Contains("right", unlock.Body);
+            Assert.True(unlock.ReceivedAt <= _server.RequestsTo("stories/story/choice").Single().ReceivedAt);
+        }
+
+        [Fact]
+        public async Task ABonusGameRewardIsQueuedInTheSlotAndStartedThere()
+        {
+            await EnterAStoryMachine();
+            FeatureLogin.WaitUntil(() => Find<StoryCutScenePopup>() != null);
+            var next = Status("step-2", "panel-2", "go");
+            next["rewards"] = new JArray(new JObject
+            {
+                ["skuId"] = (int)SF.Common.Model.SkuId.BonusGame, ["rewardResult"] = new JObject { ["gameType"] = "wheel", ["gameUid"] = "g-1" }
+            });
+            _server.Store("stories/story/choice", next.ToString());
+            var slot = new List<string>();
+            BonusGame.Api.Model.Dto.BonusGameData queued = null;
+            using var postponed = _bus.Subscribe<BonusGame.Api.Model.Dto.BonusGameData>("BRITEVEX.BonusGame", "PostponedStartBonusGame", data => queued = data);
+            using var start = _bus.SubscribeSimple("BRITEVEX.StoriesSlot", "StartBonusGameRequest", () => { lock (slot) slot.Add("start"); });
+            using var finished = _bus.SubscribeRequest<UnitSerializable, UnitSerializable>("BRITEVEX.StoriesSlot", "CutSceneFinished",
+                (_, __) => { lock (slot) slot.Add("finished"); return Task.FromResult(new UnitSerializable()); });
+
+            var left = TapThroughTheCutScene().Single(a => a.ChoiceId == "left");
+            _app.Host.Run(() => left._btnAnswer.Tap());
+
+            FeatureLogin.WaitUntil(() => { lock (_slotEvents) return _slotEvents.Count == 4; });
+            Assert.Equal(("g-1", "wheel", BonusGame.Api.Model.Dto.BonusLaunchModes.Inline), (queued.Guid, queued.Type, queued.LaunchMode));
+            lock (slot)
+                Assert.Equal(new[] { "start", "finished" }, slot);
         }
 
         private sealed class PanelHolder : IFastSerializable
