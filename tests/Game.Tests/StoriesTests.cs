@@ -191,6 +191,30 @@ namespace Game.Tests
         }
 
         [Fact]
+        public async Task AGemsChoiceIsBoughtWithItsPagesPriceAndChosenOnceTheStoryServerHasItUnlocked()
+        {
+            var status = Status("step-1", "scene-1", "left", "right");
+            status["step"]["choices"][1]["locked"] = true;
+            status["step"]["choices"][1]["condition"] = new JObject { ["type"] = 2, ["paymentPageId"] = 7 };
+            _server.Store("payment_pages/by_id/7", "{\"options\":[{\"pageAttributeId\":12,\"cost\":30,\"currencyId\":2}]}");
+            await EnterAStoryMachine(status);
+            FeatureLogin.WaitUntil(() => Find<StoryCutScenePopup>() != null);
+            _server.Store("second_currency/buy", "{\"result\":\"Success\"}");
+            _server.Store("stories/story", Status("step-1", "scene-1", "left", "right").ToString());
+            _server.Store("stories/story/choice", Status("step-2", "panel-2", "go").ToString());
+
+            var right = TapThroughTheCutScene().Single(a => a.ChoiceId == "right");
+            Assert.Equal("30", _app.Host.Run(() => right._gemsBalance.TextRenderer.Text));
+            _app.Host.Run(() => right._btnAnswer.Tap());
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("stories/story/choice").Count == 1);
+            var buy = Uri.UnescapeDataString(_server.RequestsTo("second_currency/buy").Single().Body);
+            Assert.Contains("12", buy);
+            Assert.Contains("StoriesOffer", buy);
+            Assert.Contains("right", _server.RequestsTo("stories/story/choice").Single().Body);
+        }
+
+        [Fact]
         public async Task ABonusGameRewardIsQueuedInTheSlotAndStartedThere()
         {
             await EnterAStoryMachine();
