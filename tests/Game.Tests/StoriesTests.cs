@@ -93,7 +93,8 @@ namespace Game.Tests
                 Pack("chars-1", "cutSceneCharacters", "{\"characters\":[{\"id\":\"hero\",\"name\":\"Hero\",\"image\":\"" + cdn + "hero.png\"," +
                     "\"namePlateImage\":\"" + cdn + "hero.png\"}]}") + "," +
                 Pack("choice-left", "choice", "Go left", 1) + "," + Pack("choice-right", "choice", "Go right", 1) + "," +
-                Pack("panel-2", "panel", "{\"lines\":[]}") + "]");
+                Pack("panel-2", "panel", "{\"lines\":[]}") + "," +
+                Pack("title-scene", "cutScene", "{\"lines\":[],\"question\":{\"type\":\"title\",\"text\":\"The Heist\"}}") + "]");
             _server.Store("stories/story", (status ?? Status("step-1", "scene-1", "left", "right")).ToString());
             var config = _app.Resolve<DynamicConfigStore>();
             config.Set("stage_data:stories_service_path", _server.BaseUrl + "stories/");
@@ -169,6 +170,23 @@ namespace Game.Tests
             lock (_slotEvents)
                 Assert.Equal(new[] { "lock", "unlock", "lock", "unlock" }, _slotEvents);
             Assert.Null(Find<StoryCutScenePopup>());
+        }
+
+        [Fact]
+        public async Task AChapterTitleStepShowsItsChapterAndTitleAndATouchGoesOnWithItsChoice()
+        {
+            await EnterAStoryMachine(Status("title-1", "title-scene", "go"));
+            _server.Store("stories/story/choice", Status("step-2", "panel-2", "go").ToString());
+
+            FeatureLogin.WaitUntil(() => Find<StoryChapterTitle>() != null);
+            var title = Find<StoryChapterTitle>();
+            Assert.Equal(("1", "The Heist"), _app.Host.Run(() => (title._txtChapterNumber.TextLineRenderer.Text, title._txtTitle.TextLineRenderer.Text)));
+            _app.Host.Run(() => title._touchScene.Tap());
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("stories/story/choice").Count == 1);
+            var choice = _server.RequestsTo("stories/story/choice").Single().Body;
+            Assert.Contains("title-1", choice);
+            Assert.Contains("go", choice);
         }
 
         [Fact]
