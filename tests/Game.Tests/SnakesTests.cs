@@ -16,7 +16,8 @@ using BRITEVEX.Snakes.Contracts;
 using BRITEVEX.Snakes.Prizes.UI;
 using BRITEVEX.Snakes.View;
 using BRITEVEX.Snakes.View.Map;
-using BRITEVEX.Wall.API.WallTrade;
+using BRITEVEX.Wall.API.WallTrade.Models;
+using BRITEVEX.Wall.Main.Command;
 using DynamicConfig;
 using EventBus;
 using EventBus.Events.Data;
@@ -235,26 +236,16 @@ namespace Game.Tests
         public void A_dice_roll_asked_of_the_clan_by_a_player_in_no_clan_shows_the_error_popup()
         {
             StoreChallenge();
-            ILifetimeScope featureScope = null;
-            FollowScopes(_app.Container, scope => { if (Equals(scope.Tag, "SnakesAndLadders")) featureScope = scope; });
             LogIn();
-            // The clan wall's ask button of the Snakes trade, as the wall finds it among the features' ask commands (the
-            // feature's scope, which its starter begins under the session).
-            var ask = featureScope.Resolve<IEnumerable<IOpenWallFeatureAskScreenCommand>>().Single(c => c.Feature == GameFeature.snl);
+            // The clan wall's trade container opens the picked feature's ask screen through the wall's command, which
+            // finds the Snakes ask among the features' ask commands.
+            var ask = _session.Resolve<IWallOpenFeatureForAskCommand>();
             var controller = (ControllerBase)_app.Host.Run(() => _app.Resolve<ModulesOrchestrator>().GetByTag("SnakePanelActivationController"));
 
-            _app.Host.Run(() => ask.Execute(null, controller, Orchestrator.RootViewContext));
+            _app.Host.Run(() => ask.Execute(new WallTradeFeatureAskInfoModel("snl", DateTime.MinValue, "snake_wall_trade", 1, 0, DateTime.MaxValue),
+                controller, Orchestrator.RootViewContext));
 
             Shown<GenericErrorPopup>();
-        }
-
-        private static void FollowScopes(ILifetimeScope scope, Action<ILifetimeScope> begun)
-        {
-            scope.ChildLifetimeScopeBeginning += (sender, args) =>
-            {
-                begun(args.LifetimeScope);
-                FollowScopes(args.LifetimeScope, begun);
-            };
         }
 
         public void Dispose()

@@ -2,8 +2,13 @@
 // .RestartableFeatureModuleStarterBase): a feature module whose parts live in their own lifetime scope, begun under the
 // signed-in session with the bootstrapper's registrations and tagged with the feature's name; the feature's root
 // controller is made there and handed to the orchestrator. The scope ends with the root controller, or with the session.
+// The services the bootstrapper registers are offered to the session too (FeatureScopeRegistrationSource), made in the
+// feature's scope: the parts that look up the features' providers from the session (the wall's trade) find the feature's.
+using System;
+using System.Collections.Generic;
 using System.Threading;
 using Autofac;
+using Autofac.Core;
 using BRITEVEX.AutofacExtensions.Factories;
 using Monosyne.Threading;
 using SF.Common.Controllers.Infra;
@@ -26,7 +31,15 @@ namespace BRITEVEX.Orchestrator.Registration
         protected override ControllerBase BuildRootController(IControllerFactory controllerFactory, IViewContext viewContext)
         {
             var bootstrapper = _parentScope.Resolve<TBootstrapper>();
-            var scope = _parentScope.BeginLifetimeScope(FeatureName, builder => bootstrapper.Register(FeatureName, builder));
+            var registered = new List<IComponentRegistration>();
+            EventHandler<ComponentRegisteredEventArgs> collect = (sender, args) => registered.Add(args.ComponentRegistration);
+            var scope = _parentScope.BeginLifetimeScope(FeatureName, builder =>
+            {
+                builder.RegisterCallback(registry => registry.Registered += collect);
+                bootstrapper.Register(FeatureName, builder);
+            });
+            scope.ComponentRegistry.Registered -= collect;
+            _parentScope.ComponentRegistry.AddRegistrationSource(new FeatureScopeRegistrationSource(scope, registered));
             _parentScope.CurrentScopeEnding += (sender, args) => scope.Dispose();
             try
             {
