@@ -16,7 +16,12 @@ using BRITEVEX.Snakes.Contracts;
 using BRITEVEX.Snakes.Prizes.UI;
 using BRITEVEX.Snakes.View;
 using BRITEVEX.Snakes.View.Map;
+using BRITEVEX.Wall;
+using BRITEVEX.Wall.API.Models;
 using BRITEVEX.Wall.API.WallTrade.Models;
+using BRITEVEX.Wall.Service;
+using BRITEVEX.Wall.WallTrade.Command;
+using BRITEVEX.Wall.WallTrade.Model;
 using BRITEVEX.Wall.Main.Command;
 using DynamicConfig;
 using EventBus;
@@ -246,6 +251,38 @@ namespace Game.Tests
                 controller, Orchestrator.RootViewContext));
 
             Shown<GenericErrorPopup>();
+        }
+
+        [Fact]
+        public async Task A_clan_mates_dice_request_post_shows_the_players_rolls_and_a_dice_is_sent_for_it()
+        {
+            StoreChallenge();
+            LogIn();
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:wall_server_path", _server.BaseUrl + "wall/");
+            _session.Resolve<IWallUsersInfoService>().SetUsers("clan-1", new[]
+            {
+                new WallUserModel("Me", "7", WallUserRole.Member, true, ""),
+                new WallUserModel("Anna", "5", WallUserRole.Admin, false, ""),
+            });
+            _server.Store("assets", new JArray(new JObject
+            {
+                ["id"] = "trade-art",
+                ["data"] = new JArray(WallAssetsConst.TradeRequestTexts.Select(name => new JObject { ["name"] = name, ["type"] = 1, ["data"] = name }))
+            }).ToString());
+            _server.Store("wall/messages", "{\"wallId\":\"clan-1\",\"serverTimestampMs\":1000,\"messages\":[{\"messageId\":\"m-t\",\"channel\":\"COMMON\"," +
+                "\"messageType\":\"TradeRequest\",\"timestampMs\":500,\"senderUserId\":5,\"assetId\":\"trade-art\"," +
+                "\"payload\":{\"feature\":\"snl\",\"itemId\":1,\"requesterUserId\":5,\"orderId\":\"o-1\",\"expirationTs\":3601000}}]}");
+            _server.Store("wall/trade/send", "{\"rewards\":[]}");
+
+            var page = await _session.Resolve<IGettingWallMessageService>().GetWallMessage("clan-1", new[] { "COMMON" });
+
+            var post = Assert.IsType<WallTradeSnakeRequestModel>(Assert.Single(page.Messages));
+            Assert.Equal(("Anna", "1 Dice Roll", 4L), (post.UserModel.Name, post.FeatureInfoModel.Title, post.FeatureInfoModel.ItemAmountModel.Amount));
+
+            await _app.Host.Run(() => _session.Resolve<IWallSendTradeItemCommand>().Execute(post, Orchestrator.RootViewContext));
+
+            Assert.Contains("orderId=o-1", Assert.Single(_server.RequestsTo("wall/trade/send")).Query);
+            Assert.False(post.TradeResult.IsWithError);
         }
 
         public void Dispose()
