@@ -16,7 +16,13 @@ using BRITEVEX.Snakes.Contracts;
 using BRITEVEX.Snakes.Prizes.UI;
 using BRITEVEX.Snakes.View;
 using BRITEVEX.Snakes.View.Map;
-using BRITEVEX.Wall.API.WallTrade;
+using BRITEVEX.Wall;
+using BRITEVEX.Wall.API.Models;
+using BRITEVEX.Wall.API.WallTrade.Models;
+using BRITEVEX.Wall.Service;
+using BRITEVEX.Wall.WallTrade.Command;
+using BRITEVEX.Wall.WallTrade.Model;
+using BRITEVEX.Wall.Main.Command;
 using DynamicConfig;
 using EventBus;
 using EventBus.Events.Data;
@@ -235,26 +241,48 @@ namespace Game.Tests
         public void A_dice_roll_asked_of_the_clan_by_a_player_in_no_clan_shows_the_error_popup()
         {
             StoreChallenge();
-            ILifetimeScope featureScope = null;
-            FollowScopes(_app.Container, scope => { if (Equals(scope.Tag, "SnakesAndLadders")) featureScope = scope; });
             LogIn();
-            // The clan wall's ask button of the Snakes trade, as the wall finds it among the features' ask commands (the
-            // feature's scope, which its starter begins under the session).
-            var ask = featureScope.Resolve<IEnumerable<IOpenWallFeatureAskScreenCommand>>().Single(c => c.Feature == GameFeature.snl);
+            // The clan wall's trade container opens the picked feature's ask screen through the wall's command, which
+            // finds the Snakes ask among the features' ask commands.
+            var ask = _session.Resolve<IWallOpenFeatureForAskCommand>();
             var controller = (ControllerBase)_app.Host.Run(() => _app.Resolve<ModulesOrchestrator>().GetByTag("SnakePanelActivationController"));
 
-            _app.Host.Run(() => ask.Execute(null, controller, Orchestrator.RootViewContext));
+            _app.Host.Run(() => ask.Execute(new WallTradeFeatureAskInfoModel("snl", DateTime.MinValue, "snake_wall_trade", 1, 0, DateTime.MaxValue),
+                controller, Orchestrator.RootViewContext));
 
             Shown<GenericErrorPopup>();
         }
 
-        private static void FollowScopes(ILifetimeScope scope, Action<ILifetimeScope> begun)
+        [Fact]
+        public async Task A_clan_mates_dice_request_post_shows_the_players_rolls_and_a_dice_is_sent_for_it()
         {
-            scope.ChildLifetimeScopeBeginning += (sender, args) =>
+            StoreChallenge();
+            LogIn();
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:wall_server_path", _server.BaseUrl + "wall/");
+            _session.Resolve<IWallUsersInfoService>().SetUsers("clan-1", new[]
             {
-                begun(args.LifetimeScope);
-                FollowScopes(args.LifetimeScope, begun);
-            };
+                new WallUserModel("Me", "7", WallUserRole.Member, true, ""),
+                new WallUserModel("Anna", "5", WallUserRole.Admin, false, ""),
+            });
+            _server.Store("assets", new JArray(new JObject
+            {
+                ["id"] = "trade-art",
+                ["data"] = new JArray(WallAssetsConst.TradeRequestTexts.Select(name => new JObject { ["name"] = name, ["type"] = 1, ["data"] = name }))
+            }).ToString());
+            _server.Store("wall/messages", "{\"wallId\":\"clan-1\",\"serverTimestampMs\":1000,\"messages\":[{\"messageId\":\"m-t\",\"channel\":\"COMMON\"," +
+                "\"messageType\":\"TradeRequest\",\"timestampMs\":500,\"senderUserId\":5,\"assetId\":\"trade-art\"," +
+                "\"payload\":{\"feature\":\"snl\",\"itemId\":1,\"requesterUserId\":5,\"orderId\":\"o-1\",\"expirationTs\":3601000}}]}");
+            _server.Store("wall/trade/send", "{\"rewards\":[]}");
+
+            var page = await _session.Resolve<IGettingWallMessageService>().GetWallMessage("clan-1", new[] { "COMMON" });
+
+            var post = Assert.IsType<WallTradeSnakeRequestModel>(Assert.Single(page.Messages));
+            Assert.Equal(("Anna", "1 Dice Roll", 4L), (post.UserModel.Name, post.FeatureInfoModel.Title, post.FeatureInfoModel.ItemAmountModel.Amount));
+
+            await _app.Host.Run(() => _session.Resolve<IWallSendTradeItemCommand>().Execute(post, Orchestrator.RootViewContext));
+
+            Assert.Contains("orderId=o-1", Assert.Single(_server.RequestsTo("wall/trade/send")).Query);
+            Assert.False(post.TradeResult.IsWithError);
         }
 
         public void Dispose()
