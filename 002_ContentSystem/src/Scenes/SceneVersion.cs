@@ -32,6 +32,22 @@ namespace ContentSystem.Scenes
 		Version_3_0 = V3,
 		Ps,
 		Size640x960,
-		Scenes
+		Scenes,
+		FourK,
+		GameLayoutProxy,
+		Gui,
+		Hd = HD,
+		Original,
+		Production,
+		Retina,
+		SF150,
+		Scene3D,
+		Standard,
+		Two,
+		V1_33,
+		V3__2K1,
+		Version11,
+		Version2 = V2,
+		Version4
 	}
 }

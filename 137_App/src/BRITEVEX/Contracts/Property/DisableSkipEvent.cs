@@ -1,0 +1,9 @@
+// Stand-in written from the program's callers: BRITEVEX.Contracts.Property.DisableSkipEvent is used here but not held by this program.
+
+namespace BRITEVEX.Contracts.Property
+{
+    public partial class DisableSkipEvent
+    {
+        public DisableSkipEvent() { }
+    }
+}

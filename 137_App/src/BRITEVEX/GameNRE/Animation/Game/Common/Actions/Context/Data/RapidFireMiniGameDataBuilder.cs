@@ -1,0 +1,10 @@
+// Stand-in written from the program's callers: BRITEVEX.GameNRE.Animation.Game.Common.Actions.Context.Data.RapidFireMiniGameDataBuilder is used here but not held by this program.
+
+namespace BRITEVEX.GameNRE.Animation.Game.Common.Actions.Context.Data
+{
+    public partial class RapidFireMiniGameDataBuilder
+    {
+        public RapidFireMiniGameDataBuilder() { }
+        public RapidFireMiniGameDataBuilder(global::BRITEVEX.GameNRE.Model.MiniGameDefaultBonusStateProvider arg0) { }
+    }
+}

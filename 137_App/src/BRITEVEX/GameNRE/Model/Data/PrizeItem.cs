@@ -1,0 +1,10 @@
+// Stand-in written from the program's callers: BRITEVEX.GameNRE.Model.Data.PrizeItem is used here but not held by this program.
+
+namespace BRITEVEX.GameNRE.Model.Data
+{
+    public partial class PrizeItem
+    {
+        public virtual int Id { get; set; }
+        public virtual dynamic PrizeWins { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in written from the program's callers: BRITEVEX.GameNRE.Model.KingsValorJackpotIndicationFeatureSet is used here but not held by this program.
+
+namespace BRITEVEX.GameNRE.Model
+{
+    public partial class KingsValorJackpotIndicationFeatureSet
+    {
+        public KingsValorJackpotIndicationFeatureSet() { }
+        public KingsValorJackpotIndicationFeatureSet(int arg0, dynamic jackpotIds, string arg2) { }
+    }
+}

@@ -1,0 +1,11 @@
+// Stand-in written from the program's callers: BRITEVEX.GameNRE.Model.NreClientConfig is used here but not held by this program.
+
+namespace BRITEVEX.GameNRE.Model
+{
+    public partial class NreClientConfig
+    {
+        public partial class NreStartGameClientConfig
+        {
+        }
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in written from the program's callers: BRITEVEX.GameNRE.Model.NreExtraFreeSpinAmount is used here but not held by this program.
+
+namespace BRITEVEX.GameNRE.Model
+{
+    public partial class NreExtraFreeSpinAmount
+    {
+        public virtual dynamic position { get; set; }
+        public virtual int value { get; set; }
+    }
+}

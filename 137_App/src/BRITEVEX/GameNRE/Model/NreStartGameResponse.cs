@@ -1,0 +1,19 @@
+// Stand-in written from the program's callers: BRITEVEX.GameNRE.Model.NreStartGameResponse is used here but not held by this program.
+
+namespace BRITEVEX.GameNRE.Model
+{
+    public partial class NreStartGameResponse : global::BRITEVEX.GameNRE.Model.IGameResponse
+    {
+        public virtual bool bonusGameCompleted { get; set; }
+        public virtual global::BRITEVEX.GameNRE.Model.NreClientConfig.NreStartGameClientConfig clientConfig { get; set; }
+        public virtual global::BRITEVEX.GameNRE.Model.NreStartGameConfig[] configs { get; set; }
+        public virtual int[][] freeSpinsReelsToSpin { get; set; }
+        public virtual global::BRITEVEX.GameNRE.Model.NreSpinResult lastSpinResult { get; set; }
+        public virtual int linesCount { get; set; }
+        public virtual global::BRITEVEX.GameNRE.Model.NrePayTable[] payTable { get; set; }
+        public virtual int[][] reelsToSpin { get; set; }
+        public virtual global::BRITEVEX.GameNRE.Model.NreScatterBucksFeatureData scatterBucksFeatureData { get; set; }
+        public virtual dynamic serviceInfo { get; set; }
+        public virtual global::BRITEVEX.GameNRE.Model.NreUserStatus userStatus { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in written from the program's callers: BRITEVEX.GameNRE.Model.StartFreeSpinsAutoClosePopupBuilder is used here but not held by this program.
+
+namespace BRITEVEX.GameNRE.Model
+{
+    public partial class StartFreeSpinsAutoClosePopupBuilder
+    {
+        public StartFreeSpinsAutoClosePopupBuilder() { }
+        public StartFreeSpinsAutoClosePopupBuilder(string arg0) { }
+    }
+}

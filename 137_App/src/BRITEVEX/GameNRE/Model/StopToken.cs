@@ -1,0 +1,9 @@
+// Stand-in written from the program's callers: BRITEVEX.GameNRE.Model.StopToken is used here but not held by this program.
+
+namespace BRITEVEX.GameNRE.Model
+{
+    public partial class StopToken
+    {
+        public static bool IsCancellationRequested { get; set; }
+    }
+}

@@ -1,0 +1,17 @@
+// Stand-in written from the program's callers: BRITEVEX.Jackpot.API.Dto.JackpotEligibilityScreenModel is used here but not held by this program.
+
+namespace BRITEVEX.Jackpot.API.Dto
+{
+    public partial class JackpotEligibilityScreenModel
+    {
+        public JackpotEligibilityScreenModel() { }
+        public virtual dynamic GameModel { get; set; }
+        public virtual bool IsBonus { get; set; }
+        public virtual bool IsFreeSpins { get; set; }
+        public virtual bool IsRrespin { get; set; }
+        public virtual bool IsScatter { get; set; }
+        public JackpotEligibilityScreenModel(global::BRITEVEX.Games.API.Model.GameModel gameInfo, double maxTotalBet, double totalBet, bool arg3, bool arg4, dynamic isScatter, dynamic isBonus) { }
+        public virtual double MaxTotalBet { get; set; }
+        public virtual dynamic TotalBet { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+// Stand-in written from the program's callers: BRITEVEX.Jackpot.API.Dto.JackpotWinnerDto is used here but not held by this program.
+
+namespace BRITEVEX.Jackpot.API.Dto
+{
+    public partial class JackpotWinnerDto
+    {
+        public virtual string first_name { get; set; }
+        public virtual string last_name { get; set; }
+        public virtual int machine_id { get; set; }
+        public virtual string user_id { get; set; }
+        public virtual string user_sn_id { get; set; }
+    }
+}

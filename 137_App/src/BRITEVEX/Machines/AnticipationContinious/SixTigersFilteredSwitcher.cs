@@ -1,0 +1,10 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.AnticipationContinious.SixTigersFilteredSwitcher is used here but not held by this program.
+
+namespace BRITEVEX.Machines.AnticipationContinious
+{
+    public partial class SixTigersFilteredSwitcher
+    {
+        public SixTigersFilteredSwitcher() { }
+        public SixTigersFilteredSwitcher(dynamic hiddenIconPositions) { }
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Components.Currency.BinGoldFishRandomWildDrawIdChangeFeatureSet is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Components.Currency
+{
+    public partial class BinGoldFishRandomWildDrawIdChangeFeatureSet
+    {
+        public BinGoldFishRandomWildDrawIdChangeFeatureSet() { }
+        public BinGoldFishRandomWildDrawIdChangeFeatureSet(int arg0) { }
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Components.Currency.BinGoldFishRoamingWildFeatureSet is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Components.Currency
+{
+    public partial class BinGoldFishRoamingWildFeatureSet
+    {
+        public BinGoldFishRoamingWildFeatureSet() { }
+        public BinGoldFishRoamingWildFeatureSet(string arg0, dynamic roamingWildMultipliersMap, int arg2, int arg3, string arg4) { }
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Games.Common.Civil3BottomPanelPresenterFactory is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Games.Common
+{
+    public partial class Civil3BottomPanelPresenterFactory
+    {
+    }
+}

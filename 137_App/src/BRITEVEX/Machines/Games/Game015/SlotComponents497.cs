@@ -1,0 +1,10 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Games.Game015.SlotComponents497 is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Games.Game015
+{
+    public partial class SlotComponents497
+    {
+        public SlotComponents497() { }
+        public SlotComponents497(global::BRITEVEX.Machines.Slots.ComponentFactory arg0, global::BRITEVEX.Machines.Slots.Components.Infra.SlotContext arg1) { }
+    }
+}

@@ -1,0 +1,9 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Games.Game265.Slot.BottomPanel.LovePandaFakeReelsIconEnumeratorComponent is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Games.Game265.Slot.BottomPanel
+{
+    public partial class LovePandaFakeReelsIconEnumeratorComponent
+    {
+        public virtual global::BRITEVEX.Machines.Slots.Components.FakeReels.RulesChain.Builders.FakeReelsConfig Config { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Games.Game395.Bonus.PresentedThrowType is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Games.Game395.Bonus
+{
+    public enum PresentedThrowType
+    {
+        Animation
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Games.Game400.Slot.Animations.FuHaiMultiJackpotFeatureSet is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Games.Game400.Slot.Animations
+{
+    public partial class FuHaiMultiJackpotFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBaseCore
+    {
+        public FuHaiMultiJackpotFeatureSet() { }
+        public FuHaiMultiJackpotFeatureSet(dynamic yinYangJackpotId) { }
+    }
+}

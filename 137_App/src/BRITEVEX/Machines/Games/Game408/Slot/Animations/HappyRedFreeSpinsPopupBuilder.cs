@@ -1,0 +1,10 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Games.Game408.Slot.Animations.HappyRedFreeSpinsPopupBuilder is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Games.Game408.Slot.Animations
+{
+    public partial class HappyRedFreeSpinsPopupBuilder
+    {
+        public HappyRedFreeSpinsPopupBuilder() { }
+        public HappyRedFreeSpinsPopupBuilder(string arg0) { }
+    }
+}

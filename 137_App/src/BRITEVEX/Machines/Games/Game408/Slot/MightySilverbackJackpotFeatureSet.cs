@@ -1,0 +1,10 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Games.Game408.Slot.MightySilverbackJackpotFeatureSet is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Games.Game408.Slot
+{
+    public partial class MightySilverbackJackpotFeatureSet
+    {
+        public MightySilverbackJackpotFeatureSet() { }
+        public MightySilverbackJackpotFeatureSet(dynamic jackpotIds, global::System.Func<global::BRITEVEX.Machines.Networking.Model.SpinResponseEx, double> calculateWithInitialAmount) { }
+    }
+}

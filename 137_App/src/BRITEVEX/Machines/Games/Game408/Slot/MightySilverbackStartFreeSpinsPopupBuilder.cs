@@ -1,0 +1,10 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Games.Game408.Slot.MightySilverbackStartFreeSpinsPopupBuilder is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Games.Game408.Slot
+{
+    public partial class MightySilverbackStartFreeSpinsPopupBuilder
+    {
+        public MightySilverbackStartFreeSpinsPopupBuilder() { }
+        public MightySilverbackStartFreeSpinsPopupBuilder(string arg0, int arg1) { }
+    }
+}

@@ -1,0 +1,12 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Games.Game411.Bonus.Rounds.Wheel.SixTigersWheelBonusDto is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Games.Game411.Bonus.Rounds.Wheel
+{
+    public partial class SixTigersWheelBonusDto
+    {
+        public virtual int JackpotAmount { get; set; }
+        public virtual dynamic JackpotType { get; set; }
+        public virtual int Multiplier { get; set; }
+        public virtual dynamic WinSector { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Games.Game430.FakeIcons.SakuraLegendsFreeSpinsAnimationComponent is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Games.Game430.FakeIcons
+{
+    public partial class SakuraLegendsFreeSpinsAnimationComponent
+    {
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Games.Game434.Slot.BottomPanel.HeroOfOlympusClashBattleFeatureSet is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Games.Game434.Slot.BottomPanel
+{
+    public partial class HeroOfOlympusClashBattleFeatureSet
+    {
+        public HeroOfOlympusClashBattleFeatureSet() { }
+        public HeroOfOlympusClashBattleFeatureSet(dynamic arg0, dynamic arg1) { }
+    }
+}

@@ -1,0 +1,21 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Games.Game434.Slot.BottomPanel.HeroOfOlympusConstants is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Games.Game434.Slot.BottomPanel
+{
+    public partial class HeroOfOlympusConstants
+    {
+        public static dynamic AnticipationConfigs { get; set; }
+        public static global::System.Collections.Generic.List<global::BRITEVEX.Machines.Slots.Games.Common.Anticipation.Logic.GameFieldGeometryModel> AnticipationGeometryList { get; set; }
+        public static dynamic BgElementsStateNames { get; set; }
+        public static dynamic FakeReelsConfig { get; set; }
+        public static dynamic FieldSize { get; set; }
+        public static global::System.Collections.Generic.IReadOnlyList<int> FlyCoinsIconIds { get; set; }
+        public static dynamic HeroIcons { get; set; }
+        public static global::BRITEVEX.Machines.Slots.Games.Common.IconComparers.GroupsIconComparerInfo[] IconComparerInfos { get; set; }
+        public static dynamic MedalsIds { get; set; }
+        public static dynamic MonstersIcons { get; set; }
+        public static dynamic ProgressiveIds { get; set; }
+        public static dynamic ReelMapping { get; set; }
+        public static dynamic ResetProgressiveIdsForMultiplier { get; set; }
+    }
+}

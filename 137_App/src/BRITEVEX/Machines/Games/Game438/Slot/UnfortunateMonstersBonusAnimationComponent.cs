@@ -1,0 +1,8 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Games.Game438.Slot.UnfortunateMonstersBonusAnimationComponent is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Games.Game438.Slot
+{
+    public partial class UnfortunateMonstersBonusAnimationComponent
+    {
+    }
+}

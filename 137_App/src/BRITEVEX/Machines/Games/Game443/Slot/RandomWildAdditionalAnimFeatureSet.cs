@@ -1,0 +1,10 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Games.Game443.Slot.RandomWildAdditionalAnimFeatureSet is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Games.Game443.Slot
+{
+    public partial class RandomWildAdditionalAnimFeatureSet
+    {
+        public RandomWildAdditionalAnimFeatureSet() { }
+        public RandomWildAdditionalAnimFeatureSet(int arg0) { }
+    }
+}

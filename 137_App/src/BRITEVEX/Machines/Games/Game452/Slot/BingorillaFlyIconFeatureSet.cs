@@ -1,0 +1,10 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Games.Game452.Slot.BingorillaFlyIconFeatureSet is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Games.Game452.Slot
+{
+    public partial class BingorillaFlyIconFeatureSet
+    {
+        public BingorillaFlyIconFeatureSet() { }
+        public BingorillaFlyIconFeatureSet(string arg0, int arg1) { }
+    }
+}

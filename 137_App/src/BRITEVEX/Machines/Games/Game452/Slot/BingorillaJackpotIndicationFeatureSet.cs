@@ -1,0 +1,10 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Games.Game452.Slot.BingorillaJackpotIndicationFeatureSet is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Games.Game452.Slot
+{
+    public partial class BingorillaJackpotIndicationFeatureSet
+    {
+        public BingorillaJackpotIndicationFeatureSet() { }
+        public BingorillaJackpotIndicationFeatureSet(int arg0, dynamic jackpotIds, string arg2) { }
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Games.Game452.Slot.DynamicTextIconAnimationFeatureSet is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Games.Game452.Slot
+{
+    public partial class DynamicTextIconAnimationFeatureSet
+    {
+        public DynamicTextIconAnimationFeatureSet() { }
+        public DynamicTextIconAnimationFeatureSet(string arg0) { }
+    }
+}

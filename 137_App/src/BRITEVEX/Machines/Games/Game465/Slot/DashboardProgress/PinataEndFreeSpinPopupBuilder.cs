@@ -1,0 +1,10 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Games.Game465.Slot.DashboardProgress.PinataEndFreeSpinPopupBuilder is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Games.Game465.Slot.DashboardProgress
+{
+    public partial class PinataEndFreeSpinPopupBuilder
+    {
+        public PinataEndFreeSpinPopupBuilder() { }
+        public PinataEndFreeSpinPopupBuilder(string arg0, global::BRITEVEX.TextValueFormatter.Implementation.Container.DefaultRangeFormatContainer arg1) { }
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Games.Game465.Slot.DashboardProgress.PinataFlyIconFeatureSet is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Games.Game465.Slot.DashboardProgress
+{
+    public partial class PinataFlyIconFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBaseCore
+    {
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Games.Game465.Slot.DashboardProgress.PinataFreeSpinFlyIconsFeatureSet is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Games.Game465.Slot.DashboardProgress
+{
+    public partial class PinataFreeSpinFlyIconsFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBaseCore
+    {
+        public PinataFreeSpinFlyIconsFeatureSet() { }
+        public PinataFreeSpinFlyIconsFeatureSet(dynamic freeSpinFlyIconIds) { }
+    }
+}

@@ -1,0 +1,9 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Games.Game466.Slot.AnimationComponents.OpenSesameTotalJackpotWinPopupInitializeCommand is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Games.Game466.Slot.AnimationComponents
+{
+    public partial class OpenSesameTotalJackpotWinPopupInitializeCommand<T>
+    {
+        public OpenSesameTotalJackpotWinPopupInitializeCommand() { }
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Games.Game469.Slot.CoinGrabFeature.CashSlotWelcomeCoinGrabShowPopupCommandBuilder is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Games.Game469.Slot.CoinGrabFeature
+{
+    public partial class CashSlotWelcomeCoinGrabShowPopupCommandBuilder
+    {
+        public CashSlotWelcomeCoinGrabShowPopupCommandBuilder() { }
+        public CashSlotWelcomeCoinGrabShowPopupCommandBuilder(string arg0) { }
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Games.Game469.Slot.CoinGrabFeature.VeniceJackpotStateMachineComponent is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Games.Game469.Slot.CoinGrabFeature
+{
+    public partial class VeniceJackpotStateMachineComponent
+    {
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Games.Game481.Slot.Anticipator.SamuraiHonorBetSelectionPopupComponent is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Games.Game481.Slot.Anticipator
+{
+    public partial class SamuraiHonorBetSelectionPopupComponent
+    {
+    }
+}

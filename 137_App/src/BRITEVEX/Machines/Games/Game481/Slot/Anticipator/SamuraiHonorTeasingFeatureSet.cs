@@ -1,0 +1,10 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Games.Game481.Slot.Anticipator.SamuraiHonorTeasingFeatureSet is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Games.Game481.Slot.Anticipator
+{
+    public partial class SamuraiHonorTeasingFeatureSet
+    {
+        public SamuraiHonorTeasingFeatureSet() { }
+        public SamuraiHonorTeasingFeatureSet(dynamic wildIconIds) { }
+    }
+}

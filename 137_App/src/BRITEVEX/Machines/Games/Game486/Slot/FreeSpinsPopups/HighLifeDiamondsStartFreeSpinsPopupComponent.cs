@@ -1,0 +1,15 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Games.Game486.Slot.FreeSpinsPopups.HighLifeDiamondsStartFreeSpinsPopupComponent is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Games.Game486.Slot.FreeSpinsPopups
+{
+    public partial class HighLifeDiamondsStartFreeSpinsPopupComponent
+    {
+        public HighLifeDiamondsStartFreeSpinsPopupComponent() { }
+        protected virtual bool BeginFreeSpins(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx current, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx previous) => default;
+        protected virtual string GetPopupPathByModeId(int modeId, bool isBonus) => default;
+        public HighLifeDiamondsStartFreeSpinsPopupComponent(global::SF.Common.View.IOverlayFactory loadingOverlayFactory) { }
+        protected virtual void OnDispose() { }
+        protected virtual void OnInitialize() { }
+        protected virtual void SetMultiplierText(global::BRITEVEX.Machines.UI.Popups.PartitionedStartFreespinsPopup popup) { }
+    }
+}

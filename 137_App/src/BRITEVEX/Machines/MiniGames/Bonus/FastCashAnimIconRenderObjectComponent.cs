@@ -1,0 +1,9 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.MiniGames.Bonus.FastCashAnimIconRenderObjectComponent is used here but not held by this program.
+
+namespace BRITEVEX.Machines.MiniGames.Bonus
+{
+    public partial class FastCashAnimIconRenderObjectComponent
+    {
+        public virtual void SetIconComparerFactory(global::BRITEVEX.Machines.Slots.Games.Common.IconComparers.IconComparerFactory.Implementations.GroupIconComparerFactory arg0) { }
+    }
+}

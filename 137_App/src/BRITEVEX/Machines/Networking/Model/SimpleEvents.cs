@@ -1,0 +1,9 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Networking.Model.SimpleEvents is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Networking.Model
+{
+    public partial class SimpleEvents
+    {
+        public static dynamic AddFreeSpinsEvent { get; set; }
+    }
+}

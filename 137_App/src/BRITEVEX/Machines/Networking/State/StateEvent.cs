@@ -1,0 +1,8 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Networking.State.StateEvent is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Networking.State
+{
+    public partial class StateEvent
+    {
+    }
+}

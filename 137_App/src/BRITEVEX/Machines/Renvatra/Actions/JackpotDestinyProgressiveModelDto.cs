@@ -1,0 +1,13 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Renvatra.Actions.JackpotDestinyProgressiveModelDto is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Renvatra.Actions
+{
+    public partial class JackpotDestinyProgressiveModelDto
+    {
+        public virtual dynamic AnimatedProgressiveItemsIds { get; set; }
+        public virtual global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.Icons.ReelLinePositionIconInfo[] BreakingTiles { get; set; }
+        public virtual global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.Icons.ReelLinePositionIconInfo[] BrokenTiles { get; set; }
+        public virtual dynamic ProgressiveCompleted { get; set; }
+        public virtual int[] RestoredProgressiveItemsIds { get; set; }
+    }
+}

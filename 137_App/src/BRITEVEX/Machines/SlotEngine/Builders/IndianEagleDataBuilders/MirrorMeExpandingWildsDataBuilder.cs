@@ -1,0 +1,8 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.SlotEngine.Builders.IndianEagleDataBuilders.MirrorMeExpandingWildsDataBuilder is used here but not held by this program.
+
+namespace BRITEVEX.Machines.SlotEngine.Builders.IndianEagleDataBuilders
+{
+    public partial class MirrorMeExpandingWildsDataBuilder
+    {
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Components.AdvancedGambling.SinfulWinsReelsJackpotFeatureSet is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Slots.Components.AdvancedGambling
+{
+    public partial class SinfulWinsReelsJackpotFeatureSet
+    {
+        public SinfulWinsReelsJackpotFeatureSet() { }
+        public SinfulWinsReelsJackpotFeatureSet(int[] reelsJackpotIds, int arg1) { }
+    }
+}

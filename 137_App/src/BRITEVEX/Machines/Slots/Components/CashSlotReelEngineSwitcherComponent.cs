@@ -1,0 +1,11 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Components.CashSlotReelEngineSwitcherComponent is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Slots.Components
+{
+    public partial class CashSlotReelEngineSwitcherComponent
+    {
+        public CashSlotReelEngineSwitcherComponent() { }
+        public CashSlotReelEngineSwitcherComponent(dynamic game, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent configComponent, global::BRITEVEX.Machines.Slots.Components.FakeReels.IMultiEngineIconEnumerator iconEnumeratorComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineIconRenderObjectComponent iconRenderObjectComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineAnimIconRenderObjectComponent animIconRenderObjectComponent, global::BRITEVEX.Machines.Slots.Components.IconModelComponent iconModelComponent) { }
+        protected virtual void SwitchEngines(int id) { }
+    }
+}

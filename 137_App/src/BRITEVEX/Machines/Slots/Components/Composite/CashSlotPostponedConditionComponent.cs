@@ -1,0 +1,10 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Components.Composite.CashSlotPostponedConditionComponent is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Slots.Components.Composite
+{
+    public partial class CashSlotPostponedConditionComponent
+    {
+        protected virtual bool HandleEvent(global::Core.Controllers.Infra.Events.IEvent e) => default;
+        public virtual bool ShouldHandleCustomEvent(global::Core.Controllers.Infra.Events.IEvent e) => default;
+    }
+}

@@ -1,0 +1,13 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Components.Composite.PostponedCompositeEventHandlerComponent is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Slots.Components.Composite
+{
+    public partial class PostponedCompositeEventHandlerComponent
+    {
+        public PostponedCompositeEventHandlerComponent() { }
+        protected virtual void DisablePanels() { }
+        protected virtual void EnablePanels() { }
+        protected virtual bool HandleEvent(global::Core.Controllers.Infra.Events.IEvent e) => default;
+        public PostponedCompositeEventHandlerComponent(global::BRITEVEX.Machines.Slots.ComponentFactory componentContext, global::BRITEVEX.Machines.MachinesEventAggregator eventAggregator, dynamic game, global::BRITEVEX.Machines.Slots.Components.Composite.PostponedConditionComponent conditionSource) { }
+    }
+}

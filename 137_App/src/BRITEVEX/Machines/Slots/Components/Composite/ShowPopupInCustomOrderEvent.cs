@@ -1,0 +1,9 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Components.Composite.ShowPopupInCustomOrderEvent is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Slots.Components.Composite
+{
+    public partial class ShowPopupInCustomOrderEvent
+    {
+        public ShowPopupInCustomOrderEvent() { }
+    }
+}

@@ -1,0 +1,9 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Components.FakeReels.Models.AbstractRulesChainHandler is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Slots.Components.FakeReels.Models
+{
+    public partial class AbstractRulesChainHandler<T>
+    {
+        public virtual void Process(global::BRITEVEX.Machines.Slots.Components.FakeReels.Models.IFakeReelSet model, global::BRITEVEX.Machines.Slots.Components.FakeReels.RulesChain.Dto.IRuleData data) { }
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Components.FakeReels.RulesChain.Builders.BonusGameInfoBuilder is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Slots.Components.FakeReels.RulesChain.Builders
+{
+    public partial class BonusGameInfoBuilder : global::BRITEVEX.Machines.Slots.Components.FakeReels.RulesChain.Builders.IRuleParamsBuilder
+    {
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Components.FakeReels.RulesChain.Builders.ReplaceStackRule is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Slots.Components.FakeReels.RulesChain.Builders
+{
+    public partial class ReplaceStackRule
+    {
+        public ReplaceStackRule() { }
+        public ReplaceStackRule(dynamic random) { }
+    }
+}

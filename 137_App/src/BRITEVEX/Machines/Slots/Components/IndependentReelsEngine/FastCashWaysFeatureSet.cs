@@ -1,0 +1,10 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Components.IndependentReelsEngine.FastCashWaysFeatureSet is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Slots.Components.IndependentReelsEngine
+{
+    public partial class FastCashWaysFeatureSet
+    {
+        public FastCashWaysFeatureSet() { }
+        public FastCashWaysFeatureSet(int arg0, int[] fastCashBaseGameIconIndexes) { }
+    }
+}

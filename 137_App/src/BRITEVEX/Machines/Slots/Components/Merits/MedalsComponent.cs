@@ -1,0 +1,8 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Components.Merits.MedalsComponent is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Slots.Components.Merits
+{
+    public partial class MedalsComponent
+    {
+    }
+}

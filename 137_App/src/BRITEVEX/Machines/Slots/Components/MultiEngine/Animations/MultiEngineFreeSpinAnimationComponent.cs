@@ -1,0 +1,17 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Components.MultiEngine.Animations.MultiEngineFreeSpinAnimationComponent is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Slots.Components.MultiEngine.Animations
+{
+    public partial class MultiEngineFreeSpinAnimationComponent
+    {
+        public MultiEngineFreeSpinAnimationComponent() { }
+        protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction BuildFreeSpinLineAction(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx response, global::ReelsEngine.BaseGame.Config.ISpinConfig spinConfig) => default;
+        protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction CreateScatterAnimation(global::Monosyne.Actions.Interval.BaseActionPlanBuilder apb, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx response) => default;
+        protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction CreateSlotStopAnimation(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx r, global::ReelsEngine.IReelSoundModel soundModel, global::System.Func<int, global::ReelsEngine.BaseGame.Config.ISpinConfig> spinCfgSelector) => default;
+        protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction CreateStartSpinAnimation(global::ReelsEngine.IReelSoundModel soundModel, global::System.Func<int, global::ReelsEngine.BaseGame.Config.ISpinConfig> spinCfgSelector) => default;
+        public virtual global::ReelsEngine.IReelSoundModel GetRegularSoundModel() => default;
+        public MultiEngineFreeSpinAnimationComponent(global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent configComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelEngineComponent reelEngineComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineAnticipatorActivatorComponentBase anticipatorActivatorComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineLineModelComponent lineModelComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineLineRendererComponent lineRendererComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineResponseHolderComponent responseHolder) { }
+        public virtual dynamic MultiEngineUtils { get; set; }
+        public virtual dynamic RainforestKingUtils { get; set; }
+    }
+}

@@ -1,0 +1,17 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Components.MultiEngine.Animations.MultiEngineRegularSpinAnimationComponent is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Slots.Components.MultiEngine.Animations
+{
+    public partial class MultiEngineRegularSpinAnimationComponent
+    {
+        public MultiEngineRegularSpinAnimationComponent() { }
+        protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction CreateAutoSpinsLineAnimation(global::Monosyne.Actions.Interval.BaseActionPlanBuilder apb, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx response, global::System.Func<global::ReelsEngine.IReelSoundModel> soundModelFactory) => default;
+        protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction CreateLineAnimation(global::Monosyne.Actions.Interval.BaseActionPlanBuilder apb, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx response, global::System.Func<global::ReelsEngine.IReelSoundModel> soundModelFactory) => default;
+        protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction CreateSlotStopAction(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx r) => default;
+        public MultiEngineRegularSpinAnimationComponent(global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent configComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelEngineComponent reelEngineComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineAnticipatorActivatorComponentBase anticipatorActivatorComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineLineModelComponent lineModelComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineLineRendererComponent lineRendererComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineResponseHolderComponent responseHolder) { }
+        public virtual dynamic MultiEngineUtils { get; set; }
+        protected virtual void OnInitialize() { }
+        public virtual dynamic RainforestKingUtils { get; set; }
+        public virtual dynamic ReelEngineComponent { get; set; }
+    }
+}

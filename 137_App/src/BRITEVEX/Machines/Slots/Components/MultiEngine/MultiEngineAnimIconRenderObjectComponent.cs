@@ -1,0 +1,9 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineAnimIconRenderObjectComponent is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Slots.Components.MultiEngine
+{
+    public partial class MultiEngineAnimIconRenderObjectComponent
+    {
+        public virtual void SetIconComparerFactory(int arg0, global::BRITEVEX.Machines.Slots.Games.Common.IconComparers.IconComparerFactory.Implementations.GroupIconComparerFactory arg1) { }
+    }
+}

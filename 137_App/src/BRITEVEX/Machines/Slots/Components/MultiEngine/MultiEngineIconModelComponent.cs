@@ -1,0 +1,14 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineIconModelComponent is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Slots.Components.MultiEngine
+{
+    public partial class MultiEngineIconModelComponent
+    {
+        public MultiEngineIconModelComponent() { }
+        public virtual dynamic IconModels { get; set; }
+        public MultiEngineIconModelComponent(global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent configComponent) { }
+        protected virtual void OnDispose() { }
+        public virtual global::BRITEVEX.Machines.Slots.Info.SlotParams Params { get; set; }
+        public virtual void SetIconModelFactory(global::BRITEVEX.Machines.Slots.Components.MultiEngine.IconModelFactorys.MappedIconModelFactory arg0) { }
+    }
+}

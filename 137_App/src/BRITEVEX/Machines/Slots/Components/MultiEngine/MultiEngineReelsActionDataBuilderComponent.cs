@@ -1,0 +1,18 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelsActionDataBuilderComponent is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Slots.Components.MultiEngine
+{
+    public partial class MultiEngineReelsActionDataBuilderComponent
+    {
+        public MultiEngineReelsActionDataBuilderComponent() { }
+        protected virtual global::BRITEVEX.Machines.Slots.Games.Common.ReelActions.Dto.StopReel.ReelStopAnimationInfo.AccelerationInfo CreateStopReelAccelerationInfo(global::System.Collections.Generic.IReadOnlyList<global::BRITEVEX.Machines.Slots.Games.Common.ReelActions.Dto.StopReel.ReelStopAnimationInfo> reelStopAnimationInfos, global::BRITEVEX.Machines.Slots.Games.Common.ReelActions.Dto.StopReel.ReelStopAnimationInfo.ReelInfo reelInfo, global::BRITEVEX.Machines.Slots.Games.Common.ReelActions.Dto.StopReel.ReelStopAnimationInfo.TriggerIconInfo triggerIconInfo, global::BRITEVEX.Machines.Slots.Games.Common.ReelActions.Dto.StopReel.ReelStopAnimationInfo.HighlightInfo highlightInfo, global::BRITEVEX.Machines.Slots.Games.Common.ReelActions.Dto.ReelsActionsContext context) => default;
+        protected virtual global::BRITEVEX.Machines.Slots.Games.Common.ReelActions.Dto.StopReel.ReelStopAnimationInfo.ReelInfo CreateStopReelInfo(global::System.Collections.Generic.IReadOnlyList<global::BRITEVEX.Machines.Slots.Games.Common.ReelActions.Dto.StopReel.ReelStopAnimationInfo> animationInfos, int reel, int[] reelIcons, global::BRITEVEX.Machines.Slots.Games.Common.ReelActions.Dto.StopReel.ReelStopAnimationInfo.TriggerIconInfo triggerIconInfo, global::BRITEVEX.Machines.Slots.Games.Common.ReelActions.Dto.ReelsActionsContext context) => default;
+        protected virtual bool HandleEvent(global::Core.Controllers.Infra.Events.IEvent e) => default;
+        public virtual dynamic IconReplacer { get; set; }
+        public virtual dynamic IsReelAnticipatedInConfig(global::ReelsEngine.BaseGame.Config.IAnticipationConfig anticipationConfig, int reel) => default;
+        public MultiEngineReelsActionDataBuilderComponent(global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineResponseHolderComponent multiEngineResponseHolderComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelEngineComponent multiEngineReelEngineComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent multiEngineReelConfigComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineAnticipatorActivatorComponentBase multiEngineAnticipatorActivatorComponentBase) { }
+        protected virtual void OnInitialize() { }
+        protected virtual int[] ReplaceStopReelIcons(int reelIndex, int[] reelIcons, global::BRITEVEX.Machines.Slots.Games.Common.ReelActions.Dto.ReelsActionsContext context) => default;
+        public virtual bool ShouldStopReel(int reel) => default;
+    }
+}

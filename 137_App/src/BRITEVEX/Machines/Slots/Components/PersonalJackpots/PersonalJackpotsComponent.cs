@@ -1,0 +1,8 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Components.PersonalJackpots.PersonalJackpotsComponent is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Slots.Components.PersonalJackpots
+{
+    public partial class PersonalJackpotsComponent
+    {
+    }
+}

@@ -1,0 +1,11 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Components.ShowPopupComponent is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Slots.Components
+{
+    public partial class ShowPopupComponent
+    {
+        public partial class ShowPopupComponent
+        {
+        }
+    }
+}

@@ -1,0 +1,12 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.AnimationPlayer.AnimationPlayerExtensions is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Slots.Games.Common.AnimationPlayer
+{
+    public static partial class AnimationPlayerExtensions
+    {
+        public static void AddAction(this global::BRITEVEX.Machines.Slots.Games.Common.Actions.Builders.IActionBuilder self, dynamic enableBottomPanel) { }
+        public static dynamic AddActionIf(this global::BRITEVEX.Machines.Slots.Games.Common.Actions.Builders.IActionBuilder self, bool withDelayAfterShow, dynamic arg1) => default;
+        public static dynamic GetIntArr(this object self) => default;
+        public static global::System.Collections.Generic.Dictionary<string, object> ParseJObject(this global::JsonParser.Contract.IJsonToken self) => default;
+    }
+}

@@ -1,0 +1,9 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.AnimationPlayer.ExternalBonusFeatureManagers is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Slots.Games.Common.AnimationPlayer
+{
+    public partial class ExternalBonusFeatureManagers
+    {
+        public ExternalBonusFeatureManagers() { }
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.AnimationPlayer.FortuneReelFortuneModeComponent is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Slots.Games.Common.AnimationPlayer
+{
+    public partial class FortuneReelFortuneModeComponent
+    {
+        public FortuneReelFortuneModeComponent() { }
+        public FortuneReelFortuneModeComponent(global::BRITEVEX.Machines.Slots.Games.Common.AnimationPlayer.AnimationPlayerComponent animationPlayerComponent, global::BRITEVEX.Machines.Slots.Games.Common.FortuneReelSlotComponents.ViewReels.FortuneReelModeViewReelProviderComponent modeViewReelProviderComponent) { }
+    }
+}

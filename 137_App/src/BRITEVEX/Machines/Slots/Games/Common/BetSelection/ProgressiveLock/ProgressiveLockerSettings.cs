@@ -1,0 +1,10 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.BetSelection.ProgressiveLock.ProgressiveLockerSettings is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Slots.Games.Common.BetSelection.ProgressiveLock
+{
+    public partial class ProgressiveLockerSettings
+    {
+        public virtual string FeatureHolderId { get; set; }
+        public virtual string LockProgressResourcePath { get; set; }
+    }
+}

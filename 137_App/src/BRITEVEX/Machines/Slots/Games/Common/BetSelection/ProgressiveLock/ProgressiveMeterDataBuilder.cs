@@ -1,0 +1,10 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.BetSelection.ProgressiveLock.ProgressiveMeterDataBuilder is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Slots.Games.Common.BetSelection.ProgressiveLock
+{
+    public partial class ProgressiveMeterDataBuilder
+    {
+        public ProgressiveMeterDataBuilder() { }
+        public ProgressiveMeterDataBuilder(dynamic main, float arg1) { }
+    }
+}

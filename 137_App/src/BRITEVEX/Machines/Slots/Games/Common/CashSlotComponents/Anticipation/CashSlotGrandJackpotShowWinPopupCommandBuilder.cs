@@ -1,0 +1,10 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.Anticipation.CashSlotGrandJackpotShowWinPopupCommandBuilder is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.Anticipation
+{
+    public partial class CashSlotGrandJackpotShowWinPopupCommandBuilder
+    {
+        public CashSlotGrandJackpotShowWinPopupCommandBuilder() { }
+        public CashSlotGrandJackpotShowWinPopupCommandBuilder(string arg0) { }
+    }
+}

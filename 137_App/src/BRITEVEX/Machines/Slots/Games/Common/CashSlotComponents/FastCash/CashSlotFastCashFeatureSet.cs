@@ -1,0 +1,13 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.FastCash.CashSlotFastCashFeatureSet is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.FastCash
+{
+    public partial class CashSlotFastCashFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBaseCore
+    {
+        public CashSlotFastCashFeatureSet() { }
+        public CashSlotFastCashFeatureSet(int arg0, int[] fastCashIconIndexes) { }
+        protected virtual global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureDataBuilderBase CreateFeatureDataBuilder() => default;
+        public virtual dynamic IconIndexes { get; set; }
+        public virtual int ReelEngineCount { get; set; }
+    }
+}

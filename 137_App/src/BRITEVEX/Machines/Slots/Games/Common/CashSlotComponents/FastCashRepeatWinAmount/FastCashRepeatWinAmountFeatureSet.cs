@@ -1,0 +1,15 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.FastCashRepeatWinAmount.FastCashRepeatWinAmountFeatureSet is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.FastCashRepeatWinAmount
+{
+    public partial class FastCashRepeatWinAmountFeatureSet
+    {
+        public FastCashRepeatWinAmountFeatureSet() { }
+        protected virtual global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureDataBuilderBase CreateFeatureDataBuilder() => default;
+        protected virtual global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureDetectorBase CreateFeatureDetector() => default;
+        public FastCashRepeatWinAmountFeatureSet(int reelEngineCount, int[] repeatWinAmountIconIndexes, int[] iconIndexes) { }
+        public virtual int IconIndexes { get; set; }
+        public virtual int ReelEngineCount { get; set; }
+        public virtual int[] RepeatWinAmountIconIndexes { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.Features.CashSlotWinLinesFeatureSet is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.Features
+{
+    public partial class CashSlotWinLinesFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBaseCore
+    {
+        public CashSlotWinLinesFeatureSet() { }
+        public CashSlotWinLinesFeatureSet(int arg0, dynamic fastCashIconIndexes) { }
+        public CashSlotWinLinesFeatureSet(int arg0, int[] fastCashIconIndexes, int[] expandingWilds) { }
+    }
+}

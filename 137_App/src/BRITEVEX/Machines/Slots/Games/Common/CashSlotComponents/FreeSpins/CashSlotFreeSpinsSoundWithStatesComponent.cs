@@ -1,0 +1,17 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.FreeSpins.CashSlotFreeSpinsSoundWithStatesComponent is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.FreeSpins
+{
+    public partial class CashSlotFreeSpinsSoundWithStatesComponent
+    {
+        protected virtual void CreateBgSound() { }
+        public virtual global::BRITEVEX.Machines.Networking.Model.SpinResponseEx CurrentResponse { get; set; }
+        public virtual void EndBgSound() { }
+        protected virtual bool HandleEvent(global::Core.Controllers.Infra.Events.IEvent e) => default;
+        public virtual global::BRITEVEX.Machines.Networking.Model.SpinResponseEx PreviousResponse { get; set; }
+        public virtual void RestoreBackgroundSound() { }
+        protected virtual bool ShouldRestoreBackgroundSound() => default;
+        public virtual dynamic _bgSound { get; set; }
+        public virtual dynamic _bgSoundObject { get; set; }
+    }
+}

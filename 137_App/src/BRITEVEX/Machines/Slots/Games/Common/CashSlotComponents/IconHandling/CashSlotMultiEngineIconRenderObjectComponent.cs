@@ -1,0 +1,14 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.IconHandling.CashSlotMultiEngineIconRenderObjectComponent is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.IconHandling
+{
+    public partial class CashSlotMultiEngineIconRenderObjectComponent
+    {
+        public CashSlotMultiEngineIconRenderObjectComponent() { }
+        public virtual void AddReelEngine(int index, dynamic engine) { }
+        public CashSlotMultiEngineIconRenderObjectComponent(dynamic game, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent configComponent) { }
+        public virtual dynamic IconRenderObject(int index) => default;
+        protected virtual void OnInitialize() { }
+        public virtual void SetIconComparerFactory(int arg0, global::BRITEVEX.Machines.Slots.Games.Common.IconComparers.IconComparerFactory.Implementations.GroupIconComparerFactory arg1) { }
+    }
+}

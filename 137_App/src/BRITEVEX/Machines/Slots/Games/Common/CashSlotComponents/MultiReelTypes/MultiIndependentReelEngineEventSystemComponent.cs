@@ -1,0 +1,12 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.MultiReelTypes.MultiIndependentReelEngineEventSystemComponent is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.MultiReelTypes
+{
+    public partial class MultiIndependentReelEngineEventSystemComponent
+    {
+        public MultiIndependentReelEngineEventSystemComponent() { }
+        public virtual global::BRITEVEX.Machines.Games.Game480.Slot.Icons.CashSquadReelsModeIdSelector CashReelsModeIdSelector { get; set; }
+        public MultiIndependentReelEngineEventSystemComponent(global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineIconRenderObjectComponent iconReelIconRenderObjectComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent multiEngineReelConfigComponent) { }
+        protected virtual void OnInitialize() { }
+    }
+}

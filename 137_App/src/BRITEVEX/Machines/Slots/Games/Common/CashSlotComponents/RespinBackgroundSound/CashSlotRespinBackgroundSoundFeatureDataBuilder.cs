@@ -1,0 +1,13 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.RespinBackgroundSound.CashSlotRespinBackgroundSoundFeatureDataBuilder is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.RespinBackgroundSound
+{
+    public partial class CashSlotRespinBackgroundSoundFeatureDataBuilder
+    {
+        public CashSlotRespinBackgroundSoundFeatureDataBuilder() { }
+        public CashSlotRespinBackgroundSoundFeatureDataBuilder(global::System.Func<global::BRITEVEX.Machines.Networking.Model.SpinResponseEx, bool> soundChangeCondition) { }
+        public virtual global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureModelDto CustomCalculateModelDto(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IResponseFeatureContext featureContext) => default;
+        protected virtual string GetSpinSoundName(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx spinResponse) => default;
+        public virtual bool SoundChangeCondition(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx spinResponse) => default;
+    }
+}

@@ -1,0 +1,12 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.RespinBackgroundSound.CashSlotRespinBackgroundSoundFeatureSet is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.RespinBackgroundSound
+{
+    public partial class CashSlotRespinBackgroundSoundFeatureSet
+    {
+        public CashSlotRespinBackgroundSoundFeatureSet() { }
+        public CashSlotRespinBackgroundSoundFeatureSet(global::System.Func<global::BRITEVEX.Machines.Networking.Model.SpinResponseEx, bool> soundChangeCondition) { }
+        protected virtual global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureDataBuilderBase CreateFeatureDataBuilder() => default;
+        protected virtual global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureDetectorBase CreateFeatureDetector() => default;
+    }
+}

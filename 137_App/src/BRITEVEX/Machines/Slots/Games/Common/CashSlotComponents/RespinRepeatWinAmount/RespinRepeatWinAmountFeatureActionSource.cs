@@ -1,0 +1,18 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.RespinRepeatWinAmount.RespinRepeatWinAmountFeatureActionSource is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.RespinRepeatWinAmount
+{
+    public partial class RespinRepeatWinAmountFeatureActionSource
+    {
+        protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction EachSpinSetFunc(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureBuilderViewInfo featureBuilderViewInfo, global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IActionFeatureContext actionFeatureContext) => default;
+        public virtual dynamic EmotionCoinsGrabSounds { get; set; }
+        public virtual dynamic Explosion { get; set; }
+        protected virtual void OnInitialize(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureInitializeContext featureInitializeContext) { }
+        protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction RecoverySetFunc(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureBuilderViewInfo featureBuilderViewInfo, global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IActionFeatureContext actionFeatureContext) => default;
+        protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction RespinIndicatorChangeText(bool isStart, int respinCount, bool allReelStoped) => default;
+        public virtual global::Monosyne.Scene.V3.AbstractNode TextBox { get; set; }
+        public virtual dynamic TextContainer { get; set; }
+        protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction UpdateCounterByReel(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureBuilderViewInfo featureBuilderViewInfo, int indexReel) => default;
+        public virtual dynamic _random { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.RespinRepeatWinAmount.RespinRepeatWinAmountFeatureSet is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.RespinRepeatWinAmount
+{
+    public partial class RespinRepeatWinAmountFeatureSet
+    {
+        public RespinRepeatWinAmountFeatureSet() { }
+        protected virtual global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureActionSourceBase CreateFeatureActionSource() => default;
+        protected virtual global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureDetectorBase CreateFeatureDetector() => default;
+        public RespinRepeatWinAmountFeatureSet(bool isWays) { }
+    }
+}

@@ -1,0 +1,22 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.Respins.CashSlotRespinFeatureActionSource is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.Respins
+{
+    public partial class CashSlotRespinFeatureActionSource
+    {
+        protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction EachSpinSetFunc(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureBuilderViewInfo featureBuilderViewInfo, global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IActionFeatureContext actionFeatureContext) => default;
+        public virtual global::System.Collections.Generic.IEnumerable<global::Monosyne.Scene.V3.AbstractNode> EmotionCoinsGrabSounds { get; set; }
+        protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction EndSetFunc(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureBuilderViewInfo featureBuilderViewInfo, global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IActionFeatureContext actionFeatureContext) => default;
+        public virtual global::Monosyne.Scene.V3.AbstractNode Explosion { get; set; }
+        protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction GetWelcomeCoinGrabPopup(global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureViewDto currentFeatureViewDto) => default;
+        protected virtual void InitEmotionSounds(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureInitializeContext featureInitializeContext) { }
+        protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction IntroSetAfterScatterMiniGameFunc(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureBuilderViewInfo featureBuilderViewInfo, global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IActionFeatureContext actionFeatureContext) => default;
+        protected virtual void OnInitialize(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureInitializeContext featureInitializeContext) { }
+        protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction RecoverySetFunc(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureBuilderViewInfo featureBuilderViewInfo, global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IActionFeatureContext actionFeatureContext) => default;
+        protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction RespinIndicatorChangeText(bool isStart, int respinCount, bool allReelStoped) => default;
+        public virtual global::Monosyne.Scene.V3.AbstractNode TextBox { get; set; }
+        public virtual dynamic TextContainer { get; set; }
+        protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction UpdateCounterByReel(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureBuilderViewInfo featureBuilderViewInfo, int indexReel) => default;
+        public virtual dynamic _random { get; set; }
+    }
+}

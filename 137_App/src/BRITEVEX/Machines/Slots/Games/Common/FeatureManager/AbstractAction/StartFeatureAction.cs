@@ -1,0 +1,12 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.FeatureManager.AbstractAction.StartFeatureAction is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Slots.Games.Common.FeatureManager.AbstractAction
+{
+    public partial class StartFeatureAction
+    {
+        public StartFeatureAction() { }
+        public StartFeatureAction(string arg0, global::BRITEVEX.SlotEventDispatcher.ISlotEventDispatcher dispatcher) { }
+        public StartFeatureAction(string bonusGameFeatureIdentifier, int arg1, global::BRITEVEX.SlotEventDispatcher.ISlotEventDispatcher slotEventDispatcher) { }
+        public StartFeatureAction(string arg0, int arg1, global::BRITEVEX.SlotEventDispatcher.ISlotEventDispatcher slotEventDispatcher, string prizeWheelGameId) { }
+    }
+}

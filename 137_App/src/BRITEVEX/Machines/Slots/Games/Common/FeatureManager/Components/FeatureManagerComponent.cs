@@ -1,0 +1,9 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.FeatureManager.Components.FeatureManagerComponent is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Slots.Games.Common.FeatureManager.Components
+{
+    public partial class FeatureManagerComponent
+    {
+        public virtual void AnalyzeResponse(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx currentResponse) { }
+    }
+}

@@ -1,0 +1,16 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.DelayPersonalJackpotsCoinsGrabFeatureSet is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Slots.Games.Common.Features.Abstract
+{
+    public partial class DelayPersonalJackpotsCoinsGrabFeatureSet
+    {
+        public DelayPersonalJackpotsCoinsGrabFeatureSet() { }
+        protected virtual global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureActionSourceBase CreateFeatureActionSource() => default;
+        protected virtual global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureDataBuilderBase CreateFeatureDataBuilder() => default;
+        protected virtual global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureDetectorBase CreateFeatureDetector() => default;
+        protected virtual global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureResourceMonitorBase CreateFeatureResourceMonitor() => default;
+        public DelayPersonalJackpotsCoinsGrabFeatureSet(global::System.Collections.Generic.Dictionary<int, global::BRITEVEX.Machines.Slots.Components.PersonalJackpots.PersonalJackpotKeysDto> config) { }
+        public virtual global::System.Collections.Generic.Dictionary<int, int> EmptyJpIndexes { get; set; }
+        public virtual global::BRITEVEX.TextValueFormatter.Contracts.IValueFormatter Formatter { get; set; }
+    }
+}

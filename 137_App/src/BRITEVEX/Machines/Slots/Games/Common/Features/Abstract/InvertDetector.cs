@@ -1,0 +1,10 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.InvertDetector is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Slots.Games.Common.Features.Abstract
+{
+    public partial class InvertDetector
+    {
+        public InvertDetector() { }
+        public InvertDetector(global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.IsFreeSpinsFeatureDetector arg0) { }
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.ProgressMoveDetector is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Slots.Games.Common.Features.Abstract
+{
+    public partial class ProgressMoveDetector
+    {
+        public ProgressMoveDetector() { }
+        public ProgressMoveDetector(int main) { }
+    }
+}

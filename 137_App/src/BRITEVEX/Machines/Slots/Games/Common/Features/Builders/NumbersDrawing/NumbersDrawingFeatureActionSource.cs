@@ -1,0 +1,14 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.Features.Builders.NumbersDrawing.NumbersDrawingFeatureActionSource is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Slots.Games.Common.Features.Builders.NumbersDrawing
+{
+    public partial class NumbersDrawingFeatureActionSource
+    {
+        public NumbersDrawingFeatureActionSource() { }
+        public virtual dynamic AddRessouurceToHolderFunc(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureBuilderViewInfo featureBuilderViewInfo, global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IActionFeatureContext featureContext) => default;
+        protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction DoBeforeEndAction(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureBuilderViewInfo featureBuilderViewInfo, global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IActionFeatureContext featureContext) => default;
+        protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction IconsAnimationAction(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureBuilderViewInfo featureBuilderViewInfo, global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IActionFeatureContext featureContext) => default;
+        public virtual string IconsResourcePath { get; set; }
+        public NumbersDrawingFeatureActionSource(int arg0) { }
+    }
+}

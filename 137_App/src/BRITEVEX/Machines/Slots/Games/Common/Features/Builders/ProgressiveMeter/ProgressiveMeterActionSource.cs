@@ -1,0 +1,14 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.Features.Builders.ProgressiveMeter.ProgressiveMeterActionSource is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Slots.Games.Common.Features.Builders.ProgressiveMeter
+{
+    public partial class ProgressiveMeterActionSource
+    {
+        protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction AnimateProgressiveMeterFunc(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureBuilderViewInfo featureBuilderViewInfo, global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IActionFeatureContext featureContext) => default;
+        public virtual dynamic GetProgressPanelAnimationAction(dynamic progressBarPanel, dynamic progressBar, dynamic previousProgress, dynamic currentProgress, dynamic progressSize, float progressMoveDuration, dynamic previousProgressSize) => default;
+        protected virtual void OnInitialize(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureInitializeContext featureInitializeContext) { }
+        public virtual dynamic ProgressBar { get; set; }
+        public virtual dynamic ProgressBarPanel { get; set; }
+        protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction RestoreProgressiveCollectionFunc(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureBuilderViewInfo featureBuilderViewInfo, global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IActionFeatureContext featureContext) => default;
+    }
+}

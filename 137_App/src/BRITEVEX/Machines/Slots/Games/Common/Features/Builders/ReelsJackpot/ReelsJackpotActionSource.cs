@@ -1,0 +1,12 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.Features.Builders.ReelsJackpot.ReelsJackpotActionSource is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Slots.Games.Common.Features.Builders.ReelsJackpot
+{
+    public partial class ReelsJackpotActionSource
+    {
+        public ReelsJackpotActionSource() { }
+        protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction GetSetResetedTextAction(global::Monosyne.Scene.V3.AbstractNode jackpotTxt, global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.ReelsJackpot.ReelsJackpotModelDto dto, int jackpotIndex) => default;
+        protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction GetShowPopupActions(global::Monosyne.Scene.V3.AbstractNode jackpotTxt, global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.ReelsJackpot.ReelsJackpotModelDto dto, int jackpotIndex) => default;
+        public ReelsJackpotActionSource(float arg0) { }
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.Features.Builders.Respin.Implementations.IconRespinStickedReelsCommandFactory is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Slots.Games.Common.Features.Builders.Respin.Implementations
+{
+    public partial class IconRespinStickedReelsCommandFactory
+    {
+        public IconRespinStickedReelsCommandFactory() { }
+        public IconRespinStickedReelsCommandFactory(int[] arg0, int iconsInReel) { }
+    }
+}

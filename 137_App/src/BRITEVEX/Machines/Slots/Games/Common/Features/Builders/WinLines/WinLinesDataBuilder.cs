@@ -1,0 +1,26 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.Features.Builders.WinLines.WinLinesDataBuilder is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Slots.Games.Common.Features.Builders.WinLines
+{
+    public partial class WinLinesDataBuilder
+    {
+        protected virtual void AddAdditionalIconsBatches(global::ReelsEngine.BaseGame.AnimationLinesDataItem animationAllLinesDataItem, global::System.Collections.Generic.IReadOnlyList<int> icons, global::System.Collections.Generic.IReadOnlyList<global::System.Collections.Generic.IReadOnlyList<int>> viewReels) { }
+        public virtual void AddIconsAnimations(global::ReelsEngine.BaseGame.AnimationLinesDataItem animationLinesDataItem, global::System.Collections.Generic.IEnumerable<int> iconsIndexes, global::System.Collections.Generic.IReadOnlyList<global::System.Collections.Generic.IReadOnlyList<int>> viewReels, dynamic arg3) { }
+        public virtual void AddIconsFrames(global::ReelsEngine.BaseGame.AnimationLinesDataItem animationLinesDataItem, dynamic iconsIndexes, global::System.Collections.Generic.IReadOnlyList<global::System.Collections.Generic.IReadOnlyList<int>> viewReels, dynamic arg3, bool arg4) { }
+        protected virtual global::ReelsEngine.BaseGame.AnimationLinesDataItem CreateAnimationAllLinesDataItem(global::System.Collections.Generic.IReadOnlyList<global::ReelsEngine.BaseGame.ReelNetAPI.Line> winLines, global::System.Collections.Generic.IReadOnlyList<global::System.Collections.Generic.IReadOnlyList<int>> viewReels) => default;
+        protected virtual global::System.Collections.Generic.List<global::ReelsEngine.BaseGame.AnimationLinesDataItem> CreateAnimationFramedLinesDataItems(global::System.Collections.Generic.IReadOnlyList<global::ReelsEngine.BaseGame.ReelNetAPI.Line> winLines, global::System.Collections.Generic.IReadOnlyList<global::System.Collections.Generic.IReadOnlyList<int>> viewReels) => default;
+        protected virtual global::ReelsEngine.Lines.ColoringLine CreateColoringLine(global::System.Collections.Generic.IReadOnlyList<int> icons, int currentIconPositionIndex, int currentIconDrawId, global::System.Collections.Generic.IReadOnlyList<global::System.Collections.Generic.IReadOnlyList<int>> viewReels, bool useColorOfFirstIcon) => default;
+        protected virtual global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.WinLines.WinLineDto CreateWinLineDto(global::ReelsEngine.BaseGame.AnimationLinesDataItem animationAllLinesDataItem, global::System.Collections.Generic.IReadOnlyList<global::ReelsEngine.BaseGame.AnimationLinesDataItem> animationLinesDataItems, global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IResponseFeatureContext featureContext, global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.WinLines.LineConfigInfo lineConfigInfo) => default;
+        public virtual global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureModelDto CustomCalculateModelDto(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IResponseFeatureContext featureContext) => default;
+        public virtual dynamic GameConfig { get; set; }
+        public virtual dynamic GetSoundModel() => default;
+        protected virtual bool IsFreespinSlotState() => default;
+        protected virtual bool IsIconBatch(global::System.Collections.Generic.IReadOnlyList<global::ReelsEngine.BaseGame.IconIndex> iconBatch) => default;
+        public virtual dynamic LineConfigBuilderContainer { get; set; }
+        protected virtual void LineConfigBuilderContainerConfigure() { }
+        public virtual global::ReelsEngine.Lines.ILineModel LineModel { get; set; }
+        public virtual dynamic MakeExcludedLineDataItem(global::ReelsEngine.BaseGame.ReelNetAPI.Line arg0, global::System.Collections.Generic.IReadOnlyList<global::System.Collections.Generic.IReadOnlyList<int>> viewReels) => default;
+        public virtual dynamic MakeSpecialLineDataItem(global::ReelsEngine.BaseGame.ReelNetAPI.Line arg0, global::System.Collections.Generic.IReadOnlyList<global::System.Collections.Generic.IReadOnlyList<int>> viewReels) => default;
+        protected virtual void OnInitialize(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureInitializeDataContext featureInitializeContext) { }
+    }
+}

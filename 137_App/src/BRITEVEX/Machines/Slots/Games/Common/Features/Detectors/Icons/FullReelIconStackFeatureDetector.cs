@@ -1,0 +1,10 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.Features.Detectors.Icons.FullReelIconStackFeatureDetector is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Slots.Games.Common.Features.Detectors.Icons
+{
+    public partial class FullReelIconStackFeatureDetector
+    {
+        public FullReelIconStackFeatureDetector() { }
+        public FullReelIconStackFeatureDetector(dynamic reelsIconInfo) { }
+    }
+}

@@ -1,0 +1,19 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.Features.ExpandingWild.ExpandingWildFeatureSet is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Slots.Games.Common.Features.ExpandingWild
+{
+    public partial class ExpandingWildFeatureSet
+    {
+        public ExpandingWildFeatureSet() { }
+        public virtual bool Combinations { get; set; }
+        protected virtual global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureActionSourceBase CreateFeatureActionSource() => default;
+        protected virtual global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureDataBuilderBase CreateFeatureDataBuilder() => default;
+        protected virtual global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureDetectorBase CreateFeatureDetector() => default;
+        public virtual int ExpandedIconId { get; set; }
+        public virtual int ExpandingIconId { get; set; }
+        public ExpandingWildFeatureSet(dynamic apolloExpandingWildIcon, dynamic apolloExpandedWildIcon, dynamic apolloFsReelEngineId) { }
+        public ExpandingWildFeatureSet(int expandingIconId, int expandedIconId, int reelEngineId, string resourcePath, bool combinations) { }
+        public virtual int ReelEngineId { get; set; }
+        public virtual string ResourcePath { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.Features.RepeatWin.RepeatWinActionSource is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Slots.Games.Common.Features.RepeatWin
+{
+    public partial class RepeatWinActionSource
+    {
+        public RepeatWinActionSource() { }
+        protected virtual global::BRITEVEX.Machines.Slots.Games.Common.Actions.Builders.IActionBuilder BuildActionsForRepeatWinIndicatorState(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureBuilderViewInfo featureBuilderViewInfo, string winAmountNamePattern, string indicatorStateNamePattern, global::Monosyne.Scene.V3.ControlNode repeatWinIndication, global::Monosyne.Scene.V3.ContainerNode rootScene) => default;
+        public virtual dynamic GetRepeatWinsIndicatorState(dynamic count) => default;
+        public RepeatWinActionSource(string featureAssetName, string indicatorStateNamePattern, string winAmountNamePattern, int maxRepeatWinVisibleIndicators, string winSoundName) { }
+        public virtual dynamic TextFormatter { get; set; }
+    }
+}

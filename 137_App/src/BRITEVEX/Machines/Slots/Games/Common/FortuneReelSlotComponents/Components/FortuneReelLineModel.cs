@@ -1,0 +1,10 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.FortuneReelSlotComponents.Components.FortuneReelLineModel is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Slots.Games.Common.FortuneReelSlotComponents.Components
+{
+    public partial class FortuneReelLineModel : global::ReelsEngine.Lines.ILineModel
+    {
+        public FortuneReelLineModel() { }
+        public FortuneReelLineModel(dynamic polylineSheet, dynamic symbolsBounds, dynamic reelsBounds, int lineWidth, dynamic arg4) { }
+    }
+}

@@ -1,0 +1,12 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.FortuneReelSlotComponents.ViewReels.FortuneReelModeViewReelProviderComponent is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Slots.Games.Common.FortuneReelSlotComponents.ViewReels
+{
+    public partial class FortuneReelModeViewReelProviderComponent
+    {
+        public virtual dynamic CurrentMiddleReelMode { get; set; }
+        public virtual global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> CurrentViewReels { get; set; }
+        public virtual void UpdateMiddleReelModeToFortuneModeOnly() { }
+        public virtual void UpdateViewReels(global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> viewReels) { }
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.IconComparers.IconComparerFactory.Implementations.GroupIconComparerFactory is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Slots.Games.Common.IconComparers.IconComparerFactory.Implementations
+{
+    public partial class GroupIconComparerFactory
+    {
+        public GroupIconComparerFactory() { }
+        public GroupIconComparerFactory(global::BRITEVEX.Machines.Slots.Games.Common.IconComparers.GroupsIconComparerInfo[] iconComparerInfos) { }
+    }
+}

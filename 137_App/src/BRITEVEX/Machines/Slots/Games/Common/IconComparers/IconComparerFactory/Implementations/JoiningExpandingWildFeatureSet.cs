@@ -1,0 +1,12 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.IconComparers.IconComparerFactory.Implementations.JoiningExpandingWildFeatureSet is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Slots.Games.Common.IconComparers.IconComparerFactory.Implementations
+{
+    public partial class JoiningExpandingWildFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBaseCore
+    {
+        public JoiningExpandingWildFeatureSet() { }
+        public JoiningExpandingWildFeatureSet(dynamic expandingWildFeatureConfig, dynamic expandingWilds, bool arg2) { }
+        public JoiningExpandingWildFeatureSet(dynamic expandingWildFeatureConfig, dynamic joiningExpandingWilds, dynamic startingPositions, dynamic individualExpandingWildConfigs) { }
+        public JoiningExpandingWildFeatureSet(dynamic expandingWildFeatureConfig, dynamic expandingWilds, bool arg2, int arg3, dynamic gameFieldsStartPositions, bool arg5) { }
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.PromotionsInitializeComponent is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Slots.Games.Common
+{
+    public partial class PromotionsInitializeComponent
+    {
+        protected virtual void OnInitialize() { }
+        public virtual dynamic StartGameResponse { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Info.MyDearPuppyConstants is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Slots.Info
+{
+    public partial class MyDearPuppyConstants
+    {
+        public static dynamic GameFieldSizes { get; set; }
+        public static dynamic WinLinesMapping { get; set; }
+    }
+}

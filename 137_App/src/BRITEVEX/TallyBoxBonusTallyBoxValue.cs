@@ -1,0 +1,8 @@
+// Stand-in written from the program's callers: BRITEVEX.TallyBoxBonusTallyBoxValue is used here but not held by this program.
+
+namespace BRITEVEX
+{
+    public partial class TallyBoxBonusTallyBoxValue
+    {
+    }
+}

@@ -1,0 +1,12 @@
+// Stand-in written from the program's callers: BRITEVEX.TimeMachine.Api.TimeMachineModel is used here but not held by this program.
+
+namespace BRITEVEX.TimeMachine.Api
+{
+    public partial class TimeMachineModel
+    {
+        public virtual float BatteryProgress { get; set; }
+        public virtual float BatterySize { get; set; }
+        public static dynamic Empty { get; set; }
+        public virtual global::System.TimeSpan TimerCurrent { get; set; }
+    }
+}

@@ -1,0 +1,20 @@
+// Stand-in written from the program's callers: BRITEVEX.Tournamania.API.Model.ContestInfoModel is used here but not held by this program.
+
+namespace BRITEVEX.Tournamania.API.Model
+{
+    public partial class ContestInfoModel
+    {
+        public virtual global::System.TimeSpan Duration { get; set; }
+        public virtual global::BRITEVEX.Games.API.Model.GameIconViewModel[] Games { get; set; }
+        public virtual global::System.TimeSpan LeftToEnd { get; set; }
+        public virtual int LevelFrom { get; set; }
+        public virtual int LevelTo { get; set; }
+        public virtual global::BRITEVEX.Tournamania.API.Model.ContestUserInfoModel Me { get; set; }
+        public virtual dynamic Players { get; set; }
+        public virtual dynamic Prize { get; set; }
+        public virtual global::System.Collections.Generic.List<global::BRITEVEX.Tournamania.API.Model.ContestDistributionModel> PrizeDistribution { get; set; }
+        public virtual float PrizesCount { get; set; }
+        public virtual global::BRITEVEX.Tournamania.API.Model.ContestUserInfoModel[] Top3 { get; set; }
+        public virtual float TotalPlayers { get; set; }
+    }
+}

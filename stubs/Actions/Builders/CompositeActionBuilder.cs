@@ -1,0 +1,8 @@
+// Stand-in written from the program's callers: Actions.Builders.CompositeActionBuilder is used here but not held by this program.
+
+namespace Actions.Builders
+{
+    public partial class CompositeActionBuilder
+    {
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in written from the program's callers: Analytics.SlotomaniaAnalytics is used here but not held by this program.
+
+namespace Analytics
+{
+    public partial class SlotomaniaAnalytics
+    {
+    }
+}

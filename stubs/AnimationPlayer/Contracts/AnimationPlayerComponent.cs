@@ -1,0 +1,8 @@
+// Stand-in written from the program's callers: AnimationPlayer.Contracts.AnimationPlayerComponent is used here but not held by this program.
+
+namespace AnimationPlayer.Contracts
+{
+    public partial class AnimationPlayerComponent
+    {
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in written from the program's callers: ApiCommunication.Utils.MultiEngineWaysWinLinesFeatureSet is used here but not held by this program.
+
+namespace ApiCommunication.Utils
+{
+    public partial class MultiEngineWaysWinLinesFeatureSet
+    {
+        public MultiEngineWaysWinLinesFeatureSet() { }
+        public MultiEngineWaysWinLinesFeatureSet(int configKey) { }
+    }
+}

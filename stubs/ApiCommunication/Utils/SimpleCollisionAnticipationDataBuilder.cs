@@ -1,0 +1,8 @@
+// Stand-in written from the program's callers: ApiCommunication.Utils.SimpleCollisionAnticipationDataBuilder is used here but not held by this program.
+
+namespace ApiCommunication.Utils
+{
+    public partial class SimpleCollisionAnticipationDataBuilder
+    {
+    }
+}

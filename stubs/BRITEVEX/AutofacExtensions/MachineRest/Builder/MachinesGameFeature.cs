@@ -1,0 +1,9 @@
+// Stand-in written from the program's callers: BRITEVEX.AutofacExtensions.MachineRest.Builder.MachinesGameFeature is used here but not held by this program.
+
+namespace BRITEVEX.AutofacExtensions.MachineRest.Builder
+{
+    public partial class MachinesGameFeature
+    {
+        public static global::BRITEVEX.Segmentation.API.GameFeature PlayOnLowBetPopup { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in written from the program's callers: BRITEVEX.Boosters.API.Model.LevelBoomBooster is used here but not held by this program.
+
+namespace BRITEVEX.Boosters.API.Model
+{
+    public partial class LevelBoomBooster
+    {
+    }
+}

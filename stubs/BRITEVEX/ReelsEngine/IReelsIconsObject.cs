@@ -1,0 +1,8 @@
+// Stand-in written from the program's callers: BRITEVEX.ReelsEngine.IReelsIconsObject is used here but not held by this program.
+
+namespace BRITEVEX.ReelsEngine
+{
+    public partial interface IReelsIconsObject
+    {
+    }
+}

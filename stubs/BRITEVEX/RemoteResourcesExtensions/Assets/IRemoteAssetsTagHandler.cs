@@ -1,0 +1,9 @@
+// Stand-in written from the program's callers: BRITEVEX.RemoteResourcesExtensions.Assets.IRemoteAssetsTagHandler is used here but not held by this program.
+
+namespace BRITEVEX.RemoteResourcesExtensions.Assets
+{
+    public partial interface IRemoteAssetsTagHandler
+    {
+        dynamic WithTag(string jackpotAssetsTag);
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in written from the program's callers: BonusGame.Common.BetManager is used here but not held by this program.
+
+namespace BonusGame.Common
+{
+    public partial class BetManager
+    {
+    }
+}

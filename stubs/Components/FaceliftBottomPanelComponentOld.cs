@@ -1,0 +1,8 @@
+// Stand-in written from the program's callers: Components.FaceliftBottomPanelComponentOld is used here but not held by this program.
+
+namespace Components
+{
+    public partial class FaceliftBottomPanelComponentOld
+    {
+    }
+}

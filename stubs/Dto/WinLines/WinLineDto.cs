@@ -1,0 +1,8 @@
+// Stand-in written from the program's callers: Dto.WinLines.WinLineDto is used here but not held by this program.
+
+namespace Dto.WinLines
+{
+    public partial class WinLineDto
+    {
+    }
+}

@@ -1,0 +1,11 @@
+// Stand-in written from the program's callers: EventBus.SegmentationTotalBetChangedEvent is used here but not held by this program.
+
+namespace EventBus
+{
+    public partial class SegmentationTotalBetChangedEvent : global::Core.Controllers.Infra.Events.IEvent
+    {
+        public SegmentationTotalBetChangedEvent() { }
+        public SegmentationTotalBetChangedEvent(string id, global::BRITEVEX.Machines.Slots.Components.Segmentation.SegmentationTotalBetChangedState emptySegment) { }
+        public static bool TryGetSegmentState(global::Core.Controllers.Infra.Events.IEvent e, string segmentationFeatureId, out global::BRITEVEX.Machines.Slots.Components.Segmentation.SegmentationTotalBetChangedState segmentState) { segmentState = default; return default; }
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in written from the program's callers: Machines.Networking.Model.ClearLinesAction is used here but not held by this program.
+
+namespace Machines.Networking.Model
+{
+    public partial class ClearLinesAction
+    {
+        public ClearLinesAction() { }
+        public ClearLinesAction(dynamic lineRenderObject) { }
+    }
+}

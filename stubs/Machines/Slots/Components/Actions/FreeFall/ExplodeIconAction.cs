@@ -1,0 +1,8 @@
+// Stand-in written from the program's callers: Machines.Slots.Components.Actions.FreeFall.ExplodeIconAction is used here but not held by this program.
+
+namespace Machines.Slots.Components.Actions.FreeFall
+{
+    public partial class ExplodeIconAction
+    {
+    }
+}

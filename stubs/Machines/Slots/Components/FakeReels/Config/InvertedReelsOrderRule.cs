@@ -1,0 +1,8 @@
+// Stand-in written from the program's callers: Machines.Slots.Components.FakeReels.Config.InvertedReelsOrderRule is used here but not held by this program.
+
+namespace Machines.Slots.Components.FakeReels.Config
+{
+    public partial class InvertedReelsOrderRule
+    {
+    }
+}

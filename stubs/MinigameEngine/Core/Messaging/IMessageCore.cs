@@ -1,0 +1,8 @@
+// Stand-in written from the program's callers: MinigameEngine.Core.Messaging.IMessageCore is used here but not held by this program.
+
+namespace MinigameEngine.Core.Messaging
+{
+    public partial interface IMessageCore
+    {
+    }
+}

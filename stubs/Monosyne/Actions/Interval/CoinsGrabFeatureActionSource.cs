@@ -1,0 +1,42 @@
+// Stand-in written from the program's callers: Monosyne.Actions.Interval.CoinsGrabFeatureActionSource is used here but not held by this program.
+
+namespace Monosyne.Actions.Interval
+{
+    public partial class CoinsGrabFeatureActionSource
+    {
+        public CoinsGrabFeatureActionSource() { }
+        protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction AddTotalWinAmount(global::BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.CoinsGrabFeature.CoinsGrabFeatureDto dto, global::BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.CoinsGrabFeature.JackpotWin jackpotWin) => default;
+        public CoinsGrabFeatureActionSource(bool isJackpotDelayed) { }
+        public virtual global::EventBus.IEventBusPublisher EventBusPublisher { get; set; }
+        public virtual dynamic Explosion { get; set; }
+        protected virtual global::System.Collections.Generic.Dictionary<string, global::System.Func<global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureBuilderViewInfo, global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IActionFeatureContext, global::Monosyne.Actions.Interval.AbstractIntervalAction>> FillAnimationSets() => default;
+        public virtual global::Monosyne.Actions.Interval.AbstractIntervalAction GetCoinGrabEndAnimation(global::Monosyne.Scene.V3.ContainerNode holder, global::BRITEVEX.Machines.Slots.Games.Common.ResourceManagement_new.ResourceReference resourceInfo, global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IActionFeatureContext actionFeatureContext, global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureBuilderViewInfo featureBuilderViewInfo, global::BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.CoinsGrabFeature.CoinsGrabFeatureDto dto, global::BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.CoinsGrabFeature.JackpotWin jackpotWin) => default;
+        protected virtual double GetDelayedJackpotWinAmount(double delayedJackpotWinAmount) => default;
+        protected virtual global::BRITEVEX.Machines.Slots.Games.Common.Actions.Builders.SeriesActionBuilder GetFlashBuilder(global::Monosyne.Scene.V3.ContainerNode finishScene, global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.Icons.ReelLinePositionIconInfo dtoAnimationIcon) => default;
+        protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction GetFlowPayAnimation(global::BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.CoinsGrabFeature.JackpotWin jackpotWin, global::BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.CoinsGrabFeature.CoinsGrabFeatureDto dto, global::Monosyne.Scene.V3.ContainerNode finishScene) => default;
+        protected virtual int GetGrandJackpotId(global::BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.CoinsGrabFeature.CoinsGrabFeatureDto dto) => default;
+        public virtual string GetNameByPosition(dynamic icon) => default;
+        protected virtual string GetNameByPosition(global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.Icons.ReelLinePositionIconInfo iconInfo, global::BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.CoinsGrabFeature.ScatterBucksWinInfos winInfos) => default;
+        public virtual dynamic GrandJackpotWinFlow(double grandJackpotWinAmount, dynamic prizePoolAmount, global::Monosyne.Scene.V3.TextRendererNode winAmountText, int grandJackpotId) => default;
+        protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction HideTextRespinCompleted(global::Monosyne.Scene.V3.AbstractNode winAmountText, global::Monosyne.Scene.V3.ControlNode textContainer) => default;
+        protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction HideWinAmountPanel() => default;
+        public virtual bool IsJackpotDelayed { get; set; }
+        public virtual dynamic MultipliersIds { get; set; }
+        protected virtual void OnInitialize(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureInitializeContext featureInitializeContext) { }
+        protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction RespinIndicatorComplete(bool wasCompleted) => default;
+        public virtual dynamic RootScene { get; set; }
+        protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction SetLogoBaseGameState(string state) => default;
+        public virtual dynamic ShowCashLinkAnimation(global::BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.CoinsGrabFeature.CoinsGrabFeatureDto dto, global::BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.CoinsGrabFeature.JackpotWin jackpotWin) => default;
+        public virtual dynamic ShowCoingrabEndPopupAnimation(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureBuilderViewInfo featureBuilderViewInfo, global::BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.CoinsGrabFeature.CoinsGrabFeatureDto dto, global::BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.CoinsGrabFeature.JackpotWin jackpotWin) => default;
+        protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction ShowEndPopupAction(double totalWinAmount, global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureBuilderViewInfo featureBuilderViewInfo, global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureModelDto dto) => default;
+        public virtual dynamic ShowOtherJackpotPopups(dynamic dto, global::BRITEVEX.SlotEventDispatcher.ISlotEventDispatcher slotEventDispatcher, global::Monosyne.Scene.V3.TextRendererNode winAmountText, dynamic winAmountContainer, ref double prizePoolText) => default;
+        protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction ShowWinAmountPanel() => default;
+        public virtual global::BRITEVEX.SlotEventDispatcher.ISlotEventDispatcher SlotEventDispatcher { get; set; }
+        protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction StickyIconsAnimation(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IActionFeatureContext actionFeatureContext, global::BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.CoinsGrabFeature.CoinsGrabFeatureDto dto, global::Monosyne.Scene.V3.ControlNode finishScene) => default;
+        public virtual global::Monosyne.Scene.V3.AbstractNode TextBox { get; set; }
+        public virtual global::Monosyne.Scene.V3.ControlNode TextContainer { get; set; }
+        public virtual dynamic UpdateJackpotStageProgress() => default;
+        public virtual dynamic UpdateTrillionaireWheelAction() => default;
+        public virtual dynamic WinAmountContainer { get; set; }
+    }
+}

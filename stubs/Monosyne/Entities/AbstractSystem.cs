@@ -1,0 +1,16 @@
+// Stand-in written from the program's callers: Monosyne.Entities.AbstractSystem is used here but not held by this program.
+
+namespace Monosyne.Entities
+{
+    public partial class AbstractSystem
+    {
+        public AbstractSystem() { }
+        public AbstractSystem(global::Monosyne.Entities.Engine entitiesEngine) { }
+        public virtual bool Active { get; set; }
+        public virtual global::Monosyne.Entities.Engine Engine { get; set; }
+        public virtual void Register() { }
+        public virtual void Unregister() { }
+        public virtual int UpdateOrder { get; set; }
+        public virtual void Update(global::Monosyne.GameTime time) { }
+    }
+}

@@ -1,0 +1,13 @@
+// Stand-in written from the program's callers: Monosyne.Entities.AnimationSystem is used here but not held by this program.
+
+namespace Monosyne.Entities
+{
+    public partial class AnimationSystem
+    {
+        public AnimationSystem() { }
+        public AnimationSystem(global::Monosyne.Entities.Engine entitiesEngine, global::ReelsEngine.IIconModel iconModel) { }
+        public virtual global::Monosyne.Scene.V3.AbstractNode GetSceneIcon(dynamic reel, dynamic drawId) => default;
+        public virtual void StartAnimations(global::Monosyne.Scene.V3.AbstractNode icon, global::System.Collections.Generic.IEnumerable<global::Monosyne.Entities.Entity> entities, global::Monosyne.Actions.Interval.AbstractIntervalAction action) { }
+        public virtual void StopAnimations(global::Monosyne.Scene.V3.AbstractNode icon, global::System.Collections.Generic.IEnumerable<global::Monosyne.Entities.Entity> entities, global::Monosyne.Actions.Interval.AbstractIntervalAction action) { }
+    }
+}

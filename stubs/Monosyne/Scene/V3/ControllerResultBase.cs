@@ -1,0 +1,11 @@
+// Stand-in written from the program's callers: Monosyne.Scene.V3.ControllerResultBase is used here but not held by this program.
+
+namespace Monosyne.Scene.V3
+{
+    public partial class ControllerResultBase
+    {
+        public ControllerResultBase() { }
+        public virtual global::SF.Common.Controllers.Infra.ControllerBase Controller { get; set; }
+        public ControllerResultBase(dynamic controller) { }
+    }
+}

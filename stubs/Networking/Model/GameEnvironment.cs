@@ -1,0 +1,8 @@
+// Stand-in written from the program's callers: Networking.Model.GameEnvironment is used here but not held by this program.
+
+namespace Networking.Model
+{
+    public partial class GameEnvironment
+    {
+    }
+}

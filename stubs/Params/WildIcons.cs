@@ -1,0 +1,8 @@
+// Stand-in written from the program's callers: Params.WildIcons is used here but not held by this program.
+
+namespace Params
+{
+    public partial class WildIcons
+    {
+    }
+}

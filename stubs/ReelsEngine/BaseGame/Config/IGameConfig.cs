@@ -1,0 +1,13 @@
+// Stand-in written from the program's callers: ReelsEngine.BaseGame.Config.IGameConfig is used here but not held by this program.
+
+namespace ReelsEngine.BaseGame.Config
+{
+    public partial interface IGameConfig
+    {
+        global::ReelsEngine.BaseGame.Config.IAnticipationConfig AnticipationConfig { get; set; }
+        global::ReelsEngine.BaseGame.Config.ISpinConfig FreeSpinConfig { get; set; }
+        global::ReelsEngine.BaseGame.Config.ISpinConfig GiftSpinConfig { get; set; }
+        global::ReelsEngine.BaseGame.Config.ISpinConfig RegularSpinConfig { get; set; }
+        global::ReelsEngine.BaseGame.Config.IStaticConfig StaticConfig { get; set; }
+    }
+}

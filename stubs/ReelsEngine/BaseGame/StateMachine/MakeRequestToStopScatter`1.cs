@@ -1,0 +1,10 @@
+// Stand-in written from the program's callers: ReelsEngine.BaseGame.StateMachine.MakeRequestToStopScatter is used here but not held by this program.
+
+namespace ReelsEngine.BaseGame.StateMachine
+{
+    public partial class MakeRequestToStopScatter<T>
+    {
+        public MakeRequestToStopScatter() { }
+        public MakeRequestToStopScatter(global::Monosyne.Fsm.BaseState targetState, dynamic responseHolder) { }
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in written from the program's callers: ReelsEngine.BaseGame.StateMachine.ResponseHolder is used here but not held by this program.
+
+namespace ReelsEngine.BaseGame.StateMachine
+{
+    public partial class ResponseHolder<T>
+    {
+        public virtual dynamic CurrentResponse { get; set; }
+        public virtual global::BRITEVEX.Machines.Networking.Model.SpinResponseEx PreviousResponse { get; set; }
+    }
+}

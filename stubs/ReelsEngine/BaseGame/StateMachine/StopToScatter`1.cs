@@ -1,0 +1,10 @@
+// Stand-in written from the program's callers: ReelsEngine.BaseGame.StateMachine.StopToScatter is used here but not held by this program.
+
+namespace ReelsEngine.BaseGame.StateMachine
+{
+    public partial class StopToScatter<T>
+    {
+        public StopToScatter() { }
+        public StopToScatter(global::Monosyne.Fsm.BaseState targetState, dynamic responseHolder) { }
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in written from the program's callers: ReelsEngine.BaseGame.StateMachine.Transitions.StopToBeginFreeSpin is used here but not held by this program.
+
+namespace ReelsEngine.BaseGame.StateMachine.Transitions
+{
+    public partial class StopToBeginFreeSpin<T>
+    {
+        public StopToBeginFreeSpin() { }
+        public StopToBeginFreeSpin(global::Monosyne.Fsm.BaseState targetState, dynamic responseHolder) { }
+    }
+}

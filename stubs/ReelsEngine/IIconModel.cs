@@ -1,0 +1,14 @@
+// Stand-in written from the program's callers: ReelsEngine.IIconModel is used here but not held by this program.
+
+namespace ReelsEngine
+{
+    public partial interface IIconModel
+    {
+        global::System.Collections.Generic.Dictionary<int, int> AnimatedIconsMapping { get; set; }
+        global::Monosyne.Scene.V3.SoundPlayerNode GetIconSound(int iconIndex);
+        int IconCount(int reelIndex);
+        global::Monosyne.Scene.V3.AbstractNode Icon(int reelIndex, int iconIndex, bool animated);
+        global::System.Collections.Generic.Dictionary<int, int> SoundsMapping { get; set; }
+        global::System.Collections.Generic.Dictionary<int, int> StaticIconsMapping { get; set; }
+    }
+}

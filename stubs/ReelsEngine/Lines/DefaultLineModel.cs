@@ -1,0 +1,10 @@
+// Stand-in written from the program's callers: ReelsEngine.Lines.DefaultLineModel is used here but not held by this program.
+
+namespace ReelsEngine.Lines
+{
+    public partial class DefaultLineModel : global::ReelsEngine.Lines.ILineModel
+    {
+        public DefaultLineModel() { }
+        public DefaultLineModel(dynamic polylineSheet, dynamic symbolsBounds, dynamic reelsBounds, int lineWidth) { }
+    }
+}

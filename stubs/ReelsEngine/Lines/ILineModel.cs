@@ -1,0 +1,12 @@
+// Stand-in written from the program's callers: ReelsEngine.Lines.ILineModel is used here but not held by this program.
+
+namespace ReelsEngine.Lines
+{
+    public partial interface ILineModel
+    {
+        global::ReelsEngine.Lines.ColoringLine GetLine(int index);
+        global::Monosyne.Polyline.PolylinePoints GetLineData(int index);
+        global::ReelsEngine.Lines.ColoringLine GetSymbolBoundLine(int index);
+        global::Monosyne.Polyline.PolylinePoints GetSymbolBoundLineData(int index);
+    }
+}

@@ -1,0 +1,51 @@
+// Stand-in written from the program's callers: ReelsEngine.ReelEngine is used here but not held by this program.
+
+namespace ReelsEngine
+{
+    public partial class ReelEngine : global::Monosyne.Actions.ReelEngineBase
+    {
+        public ReelEngine() { }
+        public virtual bool Active { get; set; }
+        public virtual global::BRITEVEX.ReelsEngine.IReelsIconsObject AnimationIconRenderObject { get; set; }
+        public virtual global::Monosyne.Vector2D CalculateVelocityInFrames(global::Monosyne.Vector2D velocity) => default;
+        public virtual void Configure() { }
+        protected virtual global::ReelsEngine.InternalReelsConfig CreateInternalConfig(global::ReelsEngine.IReelsConfig config) => default;
+        protected virtual void CreateSystems() { }
+        public virtual void Dispose() { }
+        public virtual dynamic EntitiesEngine { get; set; }
+        public event global::System.Action<global::Monosyne.Entities.Entity> EntityAccelerated;
+        public virtual global::Monosyne.Entities.IEntityCache EntityCache { get; set; }
+        public event global::System.Action<global::Monosyne.Entities.Entity> EntityStoped;
+        public virtual dynamic GetStickyIconEntity(int i, int j, int stickyWildIndex) => default;
+        public virtual dynamic GetStopedEntity(int i) => default;
+        public virtual global::Monosyne.Entities.Entity GetStopedEntity(int reelNumber, int line) => default;
+        public virtual dynamic IconEnumerator { get; set; }
+        public virtual dynamic IconModel { get; set; }
+        public virtual global::BRITEVEX.ReelsEngine.IReelsIconsObject IconRenderObject { get; set; }
+        protected virtual void InitializeEntities() { }
+        public virtual void Initialize() { }
+        public static global::ReelsEngine.InternalReelsConfig InternalConfig { get; set; }
+        public event global::System.Action<int> ReelAccelerated;
+        public virtual global::ReelsEngine.IReelsConfig ReelConfig { get; set; }
+        public event global::System.Action<int> ReelDirectionChange;
+        public ReelEngine(global::Monosyne.Game game, global::BRITEVEX.ReelsEngine.IReelsIconsObject iconRenderObject, global::BRITEVEX.ReelsEngine.IReelsIconsObject animIconRenderObject, global::ReelsEngine.IIconModel iconModel, global::ReelsEngine.IReelsConfig reelConfig, global::ReelsEngine.IIconEnumerator iconEnumerator) { }
+        public event global::System.Action<int> ReelStarting;
+        public event global::System.Action<int> ReelStoped;
+        protected virtual void RegisterSystems() { }
+        public virtual void SetVisible(global::Monosyne.Entities.Entity stop, bool visible) { }
+        public event global::System.Action SlotsAccelerated;
+        public event global::System.Action SlotsStoped;
+        public virtual dynamic StartAnimationOnIcon(int reel, int line, string empty) => default;
+        public virtual void StartAnimation(global::Monosyne.Entities.Entity entity, string animationName) { }
+        public virtual void StopAllAnimations() { }
+        public virtual void StopAnimation(global::Monosyne.Entities.Entity entity, string animationName) { }
+        public virtual void Stop(int reel, global::System.Collections.Generic.List<int> arg1) { }
+        public virtual void Update(global::Monosyne.GameTime time) { }
+        public virtual dynamic accelerationSystem { get; set; }
+        public virtual dynamic afterBrakingSystem { get; set; }
+        public virtual dynamic animationSystem { get; set; }
+        public virtual dynamic brakingCalculationSystem { get; set; }
+        public virtual dynamic brakingSystem { get; set; }
+        public virtual dynamic renderSystem { get; set; }
+    }
+}

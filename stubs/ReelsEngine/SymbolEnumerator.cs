@@ -1,0 +1,24 @@
+// Stand-in written from the program's callers: ReelsEngine.SymbolEnumerator is used here but not held by this program.
+
+namespace ReelsEngine
+{
+    public partial class SymbolEnumerator : global::ReelsEngine.IIconEnumerator
+    {
+        public SymbolEnumerator() { }
+        public virtual dynamic CorrectFunction { get; set; }
+        public virtual dynamic EnumerationCache { get; set; }
+        public virtual int GetNext(int reelIndex, uint enumerationIndex) => default;
+        public virtual int LineCount { get; set; }
+        protected virtual void MapWinSymbols(int symbolReels) { }
+        public virtual dynamic MappedTopCorrectionIndex { get; set; }
+        public virtual dynamic MappedWinIndex { get; set; }
+        public virtual dynamic MightySilverbackConstants { get; set; }
+        public virtual dynamic SpinedReels { get; set; }
+        public SymbolEnumerator(dynamic slotColumns, dynamic slotRows, dynamic symbols, global::System.Func<dynamic, dynamic> arg3) { }
+        public SymbolEnumerator(int reelCount, int lineCount, global::System.Collections.Generic.IEnumerable<global::ReelsEngine.Symbol> symbols, global::System.Func<int, int> correctFunction, dynamic useReelGenerationRules) { }
+        public SymbolEnumerator(int slotColumns, int slotRows, global::System.Collections.Generic.IEnumerable<global::ReelsEngine.Symbol> symbols, global::System.Func<int, int> correctFunction, int[][] additionalIconsWithReelsWeight, bool isColumnWiseIconAssignment) { }
+        public virtual dynamic SymbolPlacementSystem { get; set; }
+        public virtual dynamic TopCorrectionTapes { get; set; }
+        public virtual dynamic WinTapes { get; set; }
+    }
+}

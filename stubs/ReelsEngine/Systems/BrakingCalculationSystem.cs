@@ -1,0 +1,8 @@
+// Stand-in written from the program's callers: ReelsEngine.Systems.BrakingCalculationSystem is used here but not held by this program.
+
+namespace ReelsEngine.Systems
+{
+    public partial class BrakingCalculationSystem
+    {
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in written from the program's callers: Scene.WaitAsync is used here but not held by this program.
+
+namespace Scene
+{
+    public partial class WaitAsync
+    {
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in written from the program's callers: Slots.Components.Actions.Animations.BonusAnimationComponent is used here but not held by this program.
+
+namespace Slots.Components.Actions.Animations
+{
+    public partial class BonusAnimationComponent
+    {
+    }
+}

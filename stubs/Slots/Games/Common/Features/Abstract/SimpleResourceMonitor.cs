@@ -1,0 +1,10 @@
+// Stand-in written from the program's callers: Slots.Games.Common.Features.Abstract.SimpleResourceMonitor is used here but not held by this program.
+
+namespace Slots.Games.Common.Features.Abstract
+{
+    public partial class SimpleResourceMonitor
+    {
+        public SimpleResourceMonitor() { }
+        public SimpleResourceMonitor(string wildReelAnimationPopupPath, string wildReelStaticPopupPath) { }
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in written from the program's callers: Slots.Games.Common.Features.Dto.IFeatureModelDto is used here but not held by this program.
+
+namespace Slots.Games.Common.Features.Dto
+{
+    public partial interface IFeatureModelDto
+    {
+    }
+}
