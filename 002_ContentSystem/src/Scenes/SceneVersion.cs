@@ -33,6 +33,7 @@ namespace ContentSystem.Scenes
 		Ps,
 		Size640x960,
 		Scenes,
+<<<<<<< HEAD
 		FourK,
 		GameLayoutProxy,
 		Gui,
@@ -49,5 +50,8 @@ namespace ContentSystem.Scenes
 		Version11,
 		Version2 = V2,
 		Version4
+=======
+		First
+>>>>>>> main
 	}
 }
