@@ -33,7 +33,7 @@ namespace ContentSystem.Scenes
 		Ps,
 		Size640x960,
 		Scenes,
-<<<<<<< HEAD
+		First,
 		FourK,
 		GameLayoutProxy,
 		Gui,
@@ -50,8 +50,5 @@ namespace ContentSystem.Scenes
 		Version11,
 		Version2 = V2,
 		Version4
-=======
-		First
->>>>>>> main
 	}
 }

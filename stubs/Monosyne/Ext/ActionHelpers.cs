@@ -1,14 +1,3 @@
-<<<<<<< HEAD
-// Stand-in written from the program's callers: Monosyne.Ext.ActionHelpers is used here but not held by this program.
-
-namespace Monosyne.Ext
-{
-    public partial class ActionHelpers
-    {
-        public static float FindStateDuration(global::Monosyne.Scene.V3.ControlNode arg0, string arg1) => default;
-        public static global::Monosyne.Actions.Interval.ParallelInterval GetMoveAction(global::Monosyne.Scene.V3.ControlNode arg0, global::Monosyne.Scene.V3.ControlNode slider, float arg2) => default;
-        public static global::Monosyne.Actions.Interval.AbstractIntervalAction GetMoveConstantSpeedAction(global::Monosyne.Scene.V3.ControlNode multiplierFlyer, global::Monosyne.Scene.V3.AbstractNode targetFlyPinCenter, int multiplierFlySpeed) => default;
-=======
 // Stand-in for the Monosyne engine's action helpers (Monosyne.Ext.ActionHelpers): ready-made actions on widgets, such
 // as a progress bar's value moving from one value to another.
 using Monosyne.Actions.Interval;
@@ -21,6 +10,10 @@ namespace Monosyne.Ext
         /// <summary>The bar's value moving from one value to the other over the time given (milliseconds).</summary>
         public static AbstractIntervalAction GetAnimateProgressBarValueAction(ProgressBarNode progressBar, float from, float to, float durationMs = 500f) =>
             progressBar.GetAnimateProgressBarValueAction(from, to, durationMs);
->>>>>>> main
+
+        // First-cut members written from the machines set's callers (not reviewed yet).
+        public static float FindStateDuration(global::Monosyne.Scene.V3.ControlNode arg0, string arg1) => default;
+        public static global::Monosyne.Actions.Interval.ParallelInterval GetMoveAction(global::Monosyne.Scene.V3.ControlNode arg0, global::Monosyne.Scene.V3.ControlNode slider, float arg2) => default;
+        public static global::Monosyne.Actions.Interval.AbstractIntervalAction GetMoveConstantSpeedAction(global::Monosyne.Scene.V3.ControlNode multiplierFlyer, global::Monosyne.Scene.V3.AbstractNode targetFlyPinCenter, int multiplierFlySpeed) => default;
     }
 }
