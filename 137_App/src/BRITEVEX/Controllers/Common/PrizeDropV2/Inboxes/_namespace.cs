@@ -1,0 +1,5 @@
+// Stand-in written from the program's callers: namespace BRITEVEX.Controllers.Common.PrizeDropV2.Inboxes is used here but not held by this program.
+
+namespace BRITEVEX.Controllers.Common.PrizeDropV2.Inboxes
+{
+}

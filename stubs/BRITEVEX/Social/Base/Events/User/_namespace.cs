@@ -1,0 +1,5 @@
+// Stand-in written from the program's callers: namespace BRITEVEX.Social.Base.Events.User is used here but not held by this program.
+
+namespace BRITEVEX.Social.Base.Events.User
+{
+}

@@ -1,0 +1,5 @@
+// Stand-in written from the program's callers: namespace Machines.Slots.Games.Common.GameStateMachine.ResponseIconReplacement is used here but not held by this program.
+
+namespace Machines.Slots.Games.Common.GameStateMachine.ResponseIconReplacement
+{
+}

@@ -1,0 +1,5 @@
+// Stand-in written from the program's callers: namespace SF.Core.UI.Data is used here but not held by this program.
+
+namespace SF.Core.UI.Data
+{
+}

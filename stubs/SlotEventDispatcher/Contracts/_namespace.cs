@@ -1,0 +1,5 @@
+// Stand-in written from the program's callers: namespace SlotEventDispatcher.Contracts is used here but not held by this program.
+
+namespace SlotEventDispatcher.Contracts
+{
+}

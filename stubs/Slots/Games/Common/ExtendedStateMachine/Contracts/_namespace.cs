@@ -1,0 +1,5 @@
+// Stand-in written from the program's callers: namespace Slots.Games.Common.ExtendedStateMachine.Contracts is used here but not held by this program.
+
+namespace Slots.Games.Common.ExtendedStateMachine.Contracts
+{
+}

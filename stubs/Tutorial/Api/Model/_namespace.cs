@@ -1,0 +1,5 @@
+// Stand-in written from the program's callers: namespace Tutorial.Api.Model is used here but not held by this program.
+
+namespace Tutorial.Api.Model
+{
+}
