@@ -2,13 +2,13 @@ namespace BRITEVEX.MAAS.Machines.Games.Game526.Slot.Bonus
 {
     using System.Collections.Generic;
     using System.Linq;
-    using Machines.Slots.Games.Common.Features.Abstract;
-    using Machines.Slots.Games.Common.Features.Behaviours;
-    using Machines.Slots.Games.Common.Features.Dto;
-    using Machines.Slots.Games.Common.Features.Dto.Icons;
-    using Machines.Slots.Games.Common.Features.FeatureEvent;
-    using Machines.Networking.Interfaces;
-    using Machines.Networking.Infos;
+    using BRITEVEX.Machines.Slots.Games.Common.Features.Abstract;
+    using BRITEVEX.Machines.Slots.Games.Common.Features.Behaviours;
+    using BRITEVEX.Machines.Slots.Games.Common.Features.Dto;
+    using BRITEVEX.Machines.Slots.Games.Common.Features.Dto.Icons;
+    using BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent;
+    using BRITEVEX.Machines.Networking.Interfaces;
+    using BRITEVEX.Machines.Networking.Infos;
 
     /// <summary>
     /// Collects the positions of the bonus icons in the current combination for the anticipator.

@@ -1,8 +1,8 @@
 namespace BRITEVEX.MAAS.Machines.Games.Game526.Slot.Bonus
 {
     using System.Collections.Generic;
-    using Machines.Slots.Games.Common.Features.Dto;
-    using Machines.Slots.Games.Common.Features.Dto.Icons;
+    using BRITEVEX.Machines.Slots.Games.Common.Features.Dto;
+    using BRITEVEX.Machines.Slots.Games.Common.Features.Dto.Icons;
 
     /// <summary>
     /// Positions of bonus icons, used as both feature model and view data.

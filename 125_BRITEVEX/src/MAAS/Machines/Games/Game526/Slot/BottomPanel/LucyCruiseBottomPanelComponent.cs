@@ -1,8 +1,8 @@
 namespace BRITEVEX.MAAS.Machines.Games.Game526.Slot.BottomPanel
 {
     using System;
-    using Machines.Slots.Components.BottomPanelComponents;
-    using Machines.Slots.Components.Autospins;
+    using BRITEVEX.Machines.Slots.Components.BottomPanelComponents;
+    using BRITEVEX.Machines.Slots.Components.Autospins;
     using Monosyne;
     using System.Collections.Generic;
     using EventBus;
@@ -12,11 +12,11 @@ namespace BRITEVEX.MAAS.Machines.Games.Game526.Slot.BottomPanel
     using Chips.Api.Service;
     using Chips.Api.Model;
     using BonusGame.Common;
-    using Machines.Networking.Model;
+    using BRITEVEX.Machines.Networking.Model;
     using SF.Common.Logging;
     using StaticAssetsLoadingSettings;
     using Machines;
-    using Machines.Slots.Games.Common.CompositeTotalBet.Contracts;
+    using BRITEVEX.Machines.Slots.Games.Common.CompositeTotalBet.Contracts;
     using Contracts.Property;
     using Monosyne.Ext;
     using BRITEVEX.TextResources;

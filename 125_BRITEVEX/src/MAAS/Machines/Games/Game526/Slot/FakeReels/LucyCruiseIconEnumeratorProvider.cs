@@ -2,7 +2,7 @@ namespace BRITEVEX.MAAS.Machines.Games.Game526.Slot.FakeReels
 {
     using System;
     using System.Linq;
-    using Machines.Slots.Components.FakeReels.IconEnumeratorProviders;
+    using BRITEVEX.Machines.Slots.Components.FakeReels.IconEnumeratorProviders;
     using ReelsEngine;
 
     /// <summary>

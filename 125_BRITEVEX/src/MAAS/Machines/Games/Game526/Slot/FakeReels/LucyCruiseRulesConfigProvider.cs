@@ -1,10 +1,10 @@
 namespace BRITEVEX.MAAS.Machines.Games.Game526.Slot.FakeReels
 {
     using System.Collections.Generic;
-    using Machines.Slots.Components.FakeReels.Config.RulesConfig;
-    using Machines.Slots.Components.FakeReels.RulesChain.Builders;
-    using Machines.Slots.Components.FakeReels.RulesChain.Rules;
-    using Machines.Networking.Model;
+    using BRITEVEX.Machines.Slots.Components.FakeReels.Config.RulesConfig;
+    using BRITEVEX.Machines.Slots.Components.FakeReels.RulesChain.Builders;
+    using BRITEVEX.Machines.Slots.Components.FakeReels.RulesChain.Rules;
+    using BRITEVEX.Machines.Networking.Model;
 
     public class LucyCruiseRulesConfigProvider : DefaultRulesConfigProvider
     {

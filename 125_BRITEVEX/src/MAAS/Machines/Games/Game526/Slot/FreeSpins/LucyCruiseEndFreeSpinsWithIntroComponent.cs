@@ -5,14 +5,14 @@ namespace BRITEVEX.MAAS.Machines.Games.Game526.Slot.FreeSpins
     using AutofacExtensions.Controllers;
     using CommonViews.Contracts;
     using Core;
-    using Machines.Slots.Components.PopupsComponents;
-    using Machines.Slots.Games.Common.FreeSpinsPopups;
+    using BRITEVEX.Machines.Slots.Components.PopupsComponents;
+    using BRITEVEX.Machines.Slots.Games.Common.FreeSpinsPopups;
     using Monosyne;
     using Monosyne.Components;
     using Monosyne.Events;
     using Monosyne.Scene.V3;
     using SF.Common.UI;
-    using Machines.Networking.Model;
+    using BRITEVEX.Machines.Networking.Model;
 
     /// <summary>
     /// End-of-free-spins popup that plays an intro animation as a child of the frame popup before

@@ -1,6 +1,6 @@
 namespace BRITEVEX.MAAS.Machines.Games.Game526.Slot.FreeSpins
 {
-    using Machines.Slots.Components.MultiEngine;
+    using BRITEVEX.Machines.Slots.Components.MultiEngine;
     using Monosyne.Ext.Utils.Scene;
     using Monosyne.Scene.V3;
 

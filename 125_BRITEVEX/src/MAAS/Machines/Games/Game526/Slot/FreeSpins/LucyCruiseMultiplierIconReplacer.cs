@@ -2,8 +2,8 @@ namespace BRITEVEX.MAAS.Machines.Games.Game526.Slot.FreeSpins
 {
     using System.Collections.Generic;
     using System.Linq;
-    using Machines.Slots.Games.Common.Features.Dto.Icons;
-    using Machines.Slots.Games.Common.GameStateMachine.ResponseIconReplacement;
+    using BRITEVEX.Machines.Slots.Games.Common.Features.Dto.Icons;
+    using BRITEVEX.Machines.Slots.Games.Common.GameStateMachine.ResponseIconReplacement;
 
     /// <summary>
     /// Replaces multiplier positions with mapped icon ids, but only on the reels of the engine

@@ -1,8 +1,8 @@
 namespace BRITEVEX.MAAS.Machines.Games.Game526.Slot.FreeSpins
 {
     using System;
-    using Machines.Networking.Model;
-    using Machines.Slots.Components;
+    using BRITEVEX.Machines.Networking.Model;
+    using BRITEVEX.Machines.Slots.Components;
     using Monosyne.Ext.Utils;
     using Monosyne.Scene.V3;
 

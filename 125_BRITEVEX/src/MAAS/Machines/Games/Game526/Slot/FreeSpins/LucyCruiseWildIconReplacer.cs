@@ -1,7 +1,7 @@
 namespace BRITEVEX.MAAS.Machines.Games.Game526.Slot.FreeSpins
 {
-    using Machines.Slots.Games.Common.Features.Dto.Icons;
-    using Machines.Slots.Games.Common.GameStateMachine.ResponseIconReplacement;
+    using BRITEVEX.Machines.Slots.Games.Common.Features.Dto.Icons;
+    using BRITEVEX.Machines.Slots.Games.Common.GameStateMachine.ResponseIconReplacement;
 
     /// <summary>
     /// In one free-spin mode only, rewrites every source icon on the view reels to the target id.

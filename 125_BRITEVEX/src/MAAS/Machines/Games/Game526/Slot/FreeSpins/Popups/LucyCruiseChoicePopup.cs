@@ -9,9 +9,9 @@ namespace BRITEVEX.MAAS.Machines.Games.Game526.Slot.FreeSpins.Popups
     using Monosyne.Ext;
     using Monosyne.Scene.V3;
     using Monosyne.Scene.V3.Widgets;
-    using Machines.Slots.Games.Common.Actions.Builders;
-    using Machines.Slots.Games.Common.ShowPopupComponent.Common;
-    using Machines.Slots.Games.Common.ShowPopupComponent.Contracts;
+    using BRITEVEX.Machines.Slots.Games.Common.Actions.Builders;
+    using BRITEVEX.Machines.Slots.Games.Common.ShowPopupComponent.Common;
+    using BRITEVEX.Machines.Slots.Games.Common.ShowPopupComponent.Contracts;
 
     /// <summary>
     /// Popup showing a spin count and a state; closed by the back-to-game button.

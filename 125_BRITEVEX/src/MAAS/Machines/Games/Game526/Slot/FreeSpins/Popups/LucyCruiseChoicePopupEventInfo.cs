@@ -1,6 +1,6 @@
 namespace BRITEVEX.MAAS.Machines.Games.Game526.Slot.FreeSpins.Popups
 {
-    using Machines.Slots.Games.Common.ShowPopupComponent.Contracts;
+    using BRITEVEX.Machines.Slots.Games.Common.ShowPopupComponent.Contracts;
 
     /// <summary>
     /// Spin count and target state passed to LucyCruiseChoicePopup.
