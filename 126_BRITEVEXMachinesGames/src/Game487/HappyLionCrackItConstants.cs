@@ -9,7 +9,7 @@ namespace BRITEVEX.Machines.Games.Game487
 	using System.Collections.Generic;
 	using System;
 
-	using ReelsEngine;
+	using global::ReelsEngine;
 
 	using BRITEVEX.ReelsEngine;
 

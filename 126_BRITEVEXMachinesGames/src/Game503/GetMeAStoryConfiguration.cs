@@ -16,7 +16,7 @@ namespace BRITEVEX.Machines.Games.Game503
     using Machines.Slots.Info;
     using Machines.Utils;
     using Monosyne;
-    using ReelsEngine;
+    using global::ReelsEngine;
     using Slot;
     using Slot.Icons;
 

@@ -6,7 +6,7 @@ namespace BRITEVEX.AnimationActions
 
     using Monosyne.Actions.Interval;
 
-    using ReelsEngine.BaseGame;
+    using global::ReelsEngine.BaseGame;
 
     using BRITEVEX.SlotEventDispatcher;
     using BRITEVEX.SlotEventDispatcher.EventData;

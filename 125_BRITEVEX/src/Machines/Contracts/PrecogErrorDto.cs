@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 
 namespace BRITEVEX.Machines.Contracts {
-	public class PrecogErrorDto : EventBus.Events.Data.IFastSerializable {
+	public class PrecogErrorDto : global::EventBus.Events.Data.IFastSerializable {
 		public int GameId;
 		public string Message;
 

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 namespace BRITEVEX.Machines.Contracts {
-	public class SkuManiaConfigurationDto : EventBus.Events.Data.IFastDeserializable, EventBus.Events.Data.IFastSerializable {
+	public class SkuManiaConfigurationDto : global::EventBus.Events.Data.IFastDeserializable, global::EventBus.Events.Data.IFastSerializable {
 		public string AssetsId;
 		public SkuManiaFakeReelsProbabilityDto[] FakeReelsProbabilities;
 		public double LowBet;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 
 namespace BRITEVEX.Machines.Contracts {
-	public class SkuManiaConfigurationRequestDto : EventBus.Events.Data.IFastDeserializable, EventBus.Events.Data.IFastSerializable {
+	public class SkuManiaConfigurationRequestDto : global::EventBus.Events.Data.IFastDeserializable, global::EventBus.Events.Data.IFastSerializable {
 		public int MachineId;
 
 		public void Deserialize(IDictionary<string, object> data) {

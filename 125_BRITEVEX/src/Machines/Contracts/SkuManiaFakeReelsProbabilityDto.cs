@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 
 namespace BRITEVEX.Machines.Contracts {
-	public class SkuManiaFakeReelsProbabilityDto : EventBus.Events.Data.IFastDeserializable, EventBus.Events.Data.IFastSerializable {
+	public class SkuManiaFakeReelsProbabilityDto : global::EventBus.Events.Data.IFastDeserializable, global::EventBus.Events.Data.IFastSerializable {
 		public int RangeIndex;
 		public float[] Probabilities;
 	

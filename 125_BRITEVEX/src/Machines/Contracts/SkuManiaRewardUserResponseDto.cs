@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 
 namespace BRITEVEX.Machines.Contracts {
-	public class SkuManiaRewardUserResponseDto : EventBus.Events.Data.IFastDeserializable, EventBus.Events.Data.IFastSerializable {
+	public class SkuManiaRewardUserResponseDto : global::EventBus.Events.Data.IFastDeserializable, global::EventBus.Events.Data.IFastSerializable {
 		public bool Success;
 
 		/// <summary>

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 
 namespace BRITEVEX.Machines.Contracts {
-	public class SocialLiftOpenRoomDto : EventBus.Events.Data.IFastSerializable {
+	public class SocialLiftOpenRoomDto : global::EventBus.Events.Data.IFastSerializable {
 
 		public string LaunchSource;
 		public int MachineId;

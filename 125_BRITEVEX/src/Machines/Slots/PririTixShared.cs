@@ -4,7 +4,7 @@ namespace BRITEVEX.Machines.Slots
   using ArtEngine.Base.ArtEngine.Loader;
   using Bind;
   using Info;
-  using ReelsEngine;
+  using global::ReelsEngine;
 
   /// <summary>
   /// Game registry for this build. Each entry either wraps a dedicated game module in SlotData with

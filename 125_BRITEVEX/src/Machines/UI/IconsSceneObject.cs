@@ -7,7 +7,7 @@ namespace BRITEVEX.Machines.UI {
   using Monosyne.Models;
   using Monosyne.Scene.V3;
 
-  using ReelsEngine;
+  using global::ReelsEngine;
 
   using SlotEngine;
 

@@ -8,7 +8,7 @@ namespace BRITEVEX.Machines.UI {
   using Monosyne.Graphics.Primitives;
   using Monosyne.Scene.V3;
 
-  using ReelsEngine;
+  using global::ReelsEngine;
   using global::ReelsEngine.Lines;
 
   public class LinesSceneObject : AbstractNode, IReelsLinesObject {

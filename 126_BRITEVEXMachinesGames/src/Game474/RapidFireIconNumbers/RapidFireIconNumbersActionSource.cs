@@ -7,15 +7,15 @@ namespace BRITEVEX.Machines.Games.Game474.RapidFireIconNumbers
     using AnimationActions.Hierarchy;
     using AnimationActions.StateMachine;
 
-    using EventBus;
-    using EventBus.Events.Data;
+    using global::EventBus;
+    using global::EventBus.Events.Data;
 
     using Machines.Renvatra.Contracts;
 
     using Monosyne.Actions.Interval;
     using Monosyne.Scene.V3;
 
-    using ReelsEngine;
+    using global::ReelsEngine;
 
     using Slots.Components.Actions;
     using Slots.Games.Common.Actions;

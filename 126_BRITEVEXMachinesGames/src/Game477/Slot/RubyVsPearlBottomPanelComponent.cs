@@ -1,7 +1,7 @@
 namespace BRITEVEX.Machines.Games.Game477.Slot
 {
     using Monosyne;
-    using ReelsEngine.BaseGame.StateMachine.States;
+    using global::ReelsEngine.BaseGame.StateMachine.States;
     using SF.Common.View;
     using BRITEVEX.Contracts.Property;
     using BRITEVEX.Machines.Networking.Model;
@@ -9,7 +9,7 @@ namespace BRITEVEX.Machines.Games.Game477.Slot
     using BRITEVEX.Machines.Slots.Components.Autospins;
     using BRITEVEX.Machines.Slots.Components.BottomPanelComponents;
     using BRITEVEX.Machines.Slots.Games.Common.CompositeTotalBet.Contracts;
-    using EventBus;
+    using global::EventBus;
     using BRITEVEX.StaticAssetsLoadingSettings;
 
     /// <inheritdoc />

@@ -5,13 +5,13 @@ namespace BRITEVEX.Machines.Games.Game477.Slot
     using System.Threading;
     using System.Threading.Tasks;
     using BRITEVEX.Machines.Renvatra.Contracts;
-    using EventBus;
-    using EventBus.Serializable;
+    using global::EventBus;
+    using global::EventBus.Serializable;
     using Monosyne;
     using Monosyne.Ext;
     using Slots.Components;
     using Slots.Components.EarlyInitialization;
-    using EventBus.Events.Data;
+    using global::EventBus.Events.Data;
     using XLog;
 
     /// <inheritdoc />

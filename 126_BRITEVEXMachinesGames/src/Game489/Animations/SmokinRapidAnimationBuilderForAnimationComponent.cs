@@ -2,7 +2,7 @@ namespace BRITEVEX.Machines.Games.Game489.Animations
 {
     using System.Collections.Generic;
 
-    using EventBus;
+    using global::EventBus;
 
     using Monosyne.Actions;
     using Monosyne.Actions.Interval;

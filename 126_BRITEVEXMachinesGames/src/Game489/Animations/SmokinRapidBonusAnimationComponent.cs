@@ -1,8 +1,8 @@
 namespace BRITEVEX.Machines.Games.Game489.Animations
 {
     using System.Collections.Generic;
-    using EventBus;
-    using EventBus.Extensions;
+    using global::EventBus;
+    using global::EventBus.Extensions;
     using Monosyne.Actions;
     using Monosyne.Actions.Interval;
 

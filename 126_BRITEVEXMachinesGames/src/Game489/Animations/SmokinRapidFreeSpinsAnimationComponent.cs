@@ -1,6 +1,6 @@
 namespace BRITEVEX.Machines.Games.Game489.Animations
 {
-    using EventBus;
+    using global::EventBus;
 
     using Monosyne.Actions.Interval;
 

@@ -1,7 +1,7 @@
 namespace BRITEVEX.Machines.Games.Game489.Animations
 {
-    using EventBus;
-    using EventBus.Extensions;
+    using global::EventBus;
+    using global::EventBus.Extensions;
 
     using Monosyne.Actions;
     using Monosyne.Actions.Interval;

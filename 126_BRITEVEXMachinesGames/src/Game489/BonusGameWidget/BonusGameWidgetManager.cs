@@ -3,8 +3,8 @@ namespace BRITEVEX.Machines.Games.Game489.BonusGameWidget
     using System;
     using System.Collections.Generic;
 
-    using EventBus;
-    using EventBus.Extensions;
+    using global::EventBus;
+    using global::EventBus.Extensions;
 
     using global::BonusGame.Api.Model.Dto;
     using Monosyne.Ext;

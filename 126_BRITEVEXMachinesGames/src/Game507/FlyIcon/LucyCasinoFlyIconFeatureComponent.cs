@@ -12,7 +12,7 @@ namespace BRITEVEX.Machines.Games.Game507.FlyIcon
 	using BRITEVEX.Machines.Slots.Games.Common.Features.FlyIcon;
 	using BRITEVEX.SlotEventDispatcher;
 	using System.Collections.Generic;
-	using EventBus;
+	using global::EventBus;
 	using Monosyne.Threading;
 	using Core.Controllers.Infra.Events;
 	using BRITEVEX.AnimationPlayer.Types;

@@ -23,7 +23,7 @@ namespace BRITEVEX.Machines.Games.Game507.ProgressiveMeter
 		#region Constructors
 
 		public LucyCasinoProgressiveBarFeatureComponent(AnimationPlayerComponent animationPlayerComponent, MachinesExecutionStrategies machinesExecutionStrategies, IReelEngine reelEngine,
-			IPositionOnReelsProvider positionOnReelsProvider, EventBus.IEventBusPublisher eventBusPublisher, EventBus.IEventBusSubscriber eventBusSubscriber,
+			IPositionOnReelsProvider positionOnReelsProvider, global::EventBus.IEventBusPublisher eventBusPublisher, global::EventBus.IEventBusSubscriber eventBusSubscriber,
 			IExecutionStrategies executionStrategies, Networking.API.IGameApi gameApi, MachinesEventAggregator machinesEventAggregator,
 			BetCalculator betCalculator, ITotalBetSegmentation totalBetSegmentation, UIFactory uiFactory, IOverlayFactory overlayFactory,
 			IThreadEnvironment gameThreadEnvironment, ICompositeTotalBet compositeTotalBet, IBetRange betRange)

@@ -3,8 +3,8 @@ namespace BRITEVEX.Machines.Networking.API
     using System;
     using System.Threading.Tasks;
     using ApiCommunication.Exceptions;
-    using EventBus;
-    using EventBus.Serializable;
+    using global::EventBus;
+    using global::EventBus.Serializable;
     using Linq.Extras;
     using SF.Common.Model.Game;
     using BRITEVEX.GameNRE;

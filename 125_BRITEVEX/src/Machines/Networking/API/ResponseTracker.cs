@@ -4,11 +4,11 @@ namespace BRITEVEX.Machines.Networking.API
     using System.Collections.Generic;
     using System;
     using BRITEVEX.Machines.Slots.Components.HigherMaxBet;
-    using EventBus;
+    using global::EventBus;
     using BRITEVEX.GameNRE.Model;
     using Monosyne.Threading;
     using Monosyne.Ext;
-    using EventBus.Extensions;
+    using global::EventBus.Extensions;
 
     /// <summary>
     /// Tracks bet info from responses and reloads the available total bets on request over the

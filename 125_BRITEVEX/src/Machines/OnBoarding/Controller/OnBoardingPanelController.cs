@@ -22,7 +22,7 @@ namespace BRITEVEX.Machines.OnBoarding.Controller
         private static readonly Logger Log = LogManager.Default.GetLogger("OnBoardingPanelController");
 
         private readonly ScreenSettings _screenSettings;
-        private readonly EventBus.IEventBusService _eventBusService;
+        private readonly global::EventBus.IEventBusService _eventBusService;
         private readonly ICommandFactory _commandFactory;
         private OnBoardingProgressContainerView _progressContainer;
         private bool _isInitialized;
@@ -32,7 +32,7 @@ namespace BRITEVEX.Machines.OnBoarding.Controller
             UIFactory uiFactory,
             IOverlayFactory overlayFactory,
             ScreenSettings screenSettings,
-            EventBus.IEventBusService eventBusService,
+            global::EventBus.IEventBusService eventBusService,
             ICommandFactory commandFactory) : base(uiFactory, overlayFactory)
         {
             _screenSettings = screenSettings;

@@ -1,6 +1,6 @@
 using System.Threading.Tasks;
 using Autofac;
-using EventBus.Extensions.Commands;
+using global::EventBus.Extensions.Commands;
 using SF.Common.Controllers.Infra;
 using SF.Common.View;
 using BRITEVEX.AutofacExtensions.Controllers;
@@ -26,7 +26,7 @@ namespace BRITEVEX.Machines.PlayOnLowBet.Command
 
         public CompositeBetRunOutOfCoinsFlowCommand(
             ResponseWithTopic responseWithTopic,
-            EventBus.IEventBusService busService,
+            global::EventBus.IEventBusService busService,
             ICommandFactory commandFactory,
             IBalanceProvider balanceProvider,
             MachinesEventAggregator machinesEventAggregator,

@@ -4,7 +4,7 @@ using BRITEVEX.Contracts.Balance;
 using BRITEVEX.Machines.Controllers.Popups;
 using BRITEVEX.Machines.UI.Popups.OutOfCoins;
 using SF.Common.View;
-using EventBus.Extensions.Commands;
+using global::EventBus.Extensions.Commands;
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;
 using BRITEVEX.AutofacExtensions.Controllers;
@@ -27,7 +27,7 @@ namespace BRITEVEX.Machines.PlayOnLowBet.Command
         private readonly IOverlayFactory _overlayFactory;
         public RunOutOfCoinsFlowCommand(
             ResponseWithTopic responseWithTopic,
-            EventBus.IEventBusService busService,
+            global::EventBus.IEventBusService busService,
             IFeatureProvider featureProvider,
             IControllerFactory controllerFactory,
             IOverlayFactory overlayFactory,

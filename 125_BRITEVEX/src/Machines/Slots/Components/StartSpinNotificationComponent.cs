@@ -1,5 +1,5 @@
 using EventBus;
-using EventBus.Extensions;
+using global::EventBus.Extensions;
 using BRITEVEX.Machines.Controllers;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Components.Bonus.Common;
@@ -31,6 +31,6 @@ namespace BRITEVEX.Machines.Slots.Components
         }
 
         private readonly MachinesEventAggregator _machinesEventAggregator;
-        private readonly EventBus.IEventBusPublisher _eventBusPublisher;
+        private readonly global::EventBus.IEventBusPublisher _eventBusPublisher;
     }
 }

@@ -25,7 +25,7 @@ namespace BRITEVEX.Machines.Games.Game424.Slot.BottomPanel
     public class RubyTreasureBottomPanelComponent : FaceliftBottomPanelComponent
     {
         public RubyTreasureBottomPanelComponent(Game game, BetManager betManager, UIFactory uiFactory, IOverlayFactory loadingOverlayFactory,
-            BRITEVEX.Contracts.Property.IPropertyProvider propertyProvider, MachinesEventAggregator machinesEventAggregator, EventBus.IEventBusPublisher eventBusPublisher, 
+            BRITEVEX.Contracts.Property.IPropertyProvider propertyProvider, MachinesEventAggregator machinesEventAggregator, global::EventBus.IEventBusPublisher eventBusPublisher, 
             AutospinFeature autospinFeature, ICompositeTotalBet compositeTotalBet, IInnerCircleAvailableSettings innerCircleAvailableSettings) : base(game, betManager, uiFactory, loadingOverlayFactory, propertyProvider, machinesEventAggregator, eventBusPublisher, autospinFeature, compositeTotalBet, innerCircleAvailableSettings)
         {
         }

@@ -69,8 +69,8 @@ namespace BRITEVEX.Machines.Games.Game444.Slot.ProgressiveMeter
         private readonly IChannelControllable _animationPlayer;
         private readonly IReelEngine _reelEngine;
         private readonly IPositionOnReelsProvider _positionOnReelsProvider;
-        private readonly EventBus.IEventBusPublisher _eventBusPublisher;
-        private readonly EventBus.IEventBusSubscriber _eventBusSubscriber;
+        private readonly global::EventBus.IEventBusPublisher _eventBusPublisher;
+        private readonly global::EventBus.IEventBusSubscriber _eventBusSubscriber;
         private readonly IGameApi _gameApi;
         private readonly IExecutionStrategies _executionStrategies;
         private readonly MachinesExecutionStrategies _machinesExecutionStrategies;
@@ -107,8 +107,8 @@ namespace BRITEVEX.Machines.Games.Game444.Slot.ProgressiveMeter
             MachinesExecutionStrategies machinesExecutionStrategies,
             IReelEngine reelEngine,
             IPositionOnReelsProvider positionOnReelsProvider,
-            EventBus.IEventBusPublisher eventBusPublisher,
-            EventBus.IEventBusSubscriber eventBusSubscriber,
+            global::EventBus.IEventBusPublisher eventBusPublisher,
+            global::EventBus.IEventBusSubscriber eventBusSubscriber,
             IExecutionStrategies executionStrategies,
             IGameApi gameApi,
             MachinesEventAggregator machinesEventAggregator,

@@ -1,7 +1,7 @@
 namespace BRITEVEX.Machines.Games.Game469.Slot.AnimationComponents
 {
     using Fsm;
-    using EventBus;
+    using global::EventBus;
     using Scene.V3;
     using Actions;
     using System;

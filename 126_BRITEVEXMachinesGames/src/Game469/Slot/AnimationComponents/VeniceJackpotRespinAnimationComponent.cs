@@ -7,8 +7,8 @@ namespace BRITEVEX.Machines.Games.Game469.Slot.AnimationComponents
     using Slots.Games.Common.CashSlotComponents.MultiReelTypes;
     using Actions;
     using Scene.V3;
-    using EventBus;
-    using EventBus.Extensions;
+    using global::EventBus;
+    using global::EventBus.Extensions;
     using GameStateMachine;
     using Networking.Model;
     using Fsm;

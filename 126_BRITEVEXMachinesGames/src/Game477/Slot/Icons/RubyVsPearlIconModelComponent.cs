@@ -5,14 +5,14 @@ namespace BRITEVEX.Machines.Games.Game477.Slot.Icons
     using System.Threading;
     using System.Threading.Tasks;
     using BRITEVEX.Machines.Renvatra.Contracts;
-    using EventBus;
-    using EventBus.Serializable;
+    using global::EventBus;
+    using global::EventBus.Serializable;
     using Monosyne;
     using Monosyne.Ext;
     using Slots.Components.EarlyInitialization;
     using Slots.Components.MultiEngine;
     using Slots.Components.MultiEngine.IconModelFactorys;
-    using EventBus.Events.Data;
+    using global::EventBus.Events.Data;
     using XLog;
 
     /// <inheritdoc />

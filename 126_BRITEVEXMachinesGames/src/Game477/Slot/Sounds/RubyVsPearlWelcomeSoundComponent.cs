@@ -1,7 +1,7 @@
 namespace BRITEVEX.Machines.Games.Game477.Slot.Sounds
 {
     using BRITEVEX.Machines.Slots.Components;
-    using EventBus;
+    using global::EventBus;
 
     /// <inheritdoc />
     public class RubyVsPearlWelcomeSoundComponent : WelcomeSoundComponent

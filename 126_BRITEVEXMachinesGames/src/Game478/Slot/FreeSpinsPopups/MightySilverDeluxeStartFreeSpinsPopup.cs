@@ -5,7 +5,7 @@ namespace BRITEVEX.Machines.Games.Game478.Slot.FreeSpinsPopups
     using Monosyne.Ext.Utils;
     using Monosyne.Scene.V3;
     using SF.Common.Utils;
-    using ReelsEngine;
+    using global::ReelsEngine;
     using TextResources;
     using Machines.Slots.Games.Common.FreeSpinsPopups;
     using UI;

@@ -6,12 +6,12 @@ namespace BRITEVEX.Machines.Games.Game478.Slot.GameStateMachine
     using Machines.Slots.Games.Common.ExtendedStateMachine.Contracts;
     using Monosyne;
     using Monosyne.Ext;
-    using ReelsEngine.BaseGame.StateMachine;
+    using global::ReelsEngine.BaseGame.StateMachine;
 
     using Machines.Slots.Games.Common.SlotState.Events;
     using Monosyne.Fsm;
-    using ReelsEngine.BaseGame.StateMachine.Events;
-    using ReelsEngine.BaseGame.StateMachine.Transitions.Infra;
+    using global::ReelsEngine.BaseGame.StateMachine.Events;
+    using global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra;
 
     /// <summary>
     /// A respin state machine whose Idle state can move straight into free spins or into respins.

@@ -8,7 +8,7 @@ namespace BRITEVEX.Machines.Games.Game478.Slot.GameStateMachine
     using Machines.Slots.Games.Common.CompositeTotalBet.Contracts;
     using Machines.Slots.Games.Common.SlotState.Events;
     using Monosyne.Ext;
-    using ReelsEngine.BaseGame.StateMachine;
+    using global::ReelsEngine.BaseGame.StateMachine;
     using System.Linq;
 
     using AutofacExtensions.Factories;

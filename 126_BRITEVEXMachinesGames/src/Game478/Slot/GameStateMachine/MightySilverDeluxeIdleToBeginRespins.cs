@@ -4,10 +4,10 @@ namespace BRITEVEX.Machines.Games.Game478.Slot.GameStateMachine
     using Machines.Slots.Games.Common.ExtendedStateMachine.GameStateMachine.Respin;
     using Machines.Slots.Games.Common.ExtendedStateMachine.GameStateMachine.Respin.Transitions;
     using Monosyne.Fsm;
-    using ReelsEngine.BaseGame.StateMachine;
-    using ReelsEngine.BaseGame.StateMachine.Events;
-    using ReelsEngine.BaseGame.StateMachine.Transitions.Common;
-    using ReelsEngine.BaseGame.StateMachine.Transitions.Infra;
+    using global::ReelsEngine.BaseGame.StateMachine;
+    using global::ReelsEngine.BaseGame.StateMachine.Events;
+    using global::ReelsEngine.BaseGame.StateMachine.Transitions.Common;
+    using global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra;
 
     /// <summary>
     /// Idle-to-respins transition for this game.

@@ -3,8 +3,8 @@ namespace BRITEVEX.Machines.Games.Game478.Slot.GameStateMachine
     using Machines.Networking.Model;
     using Machines.Slots.Games.Common.ExtendedStateMachine.GameStateMachine.Respin.Transitions;
     using Monosyne.Fsm;
-    using ReelsEngine.BaseGame.StateMachine;
-    using ReelsEngine.BaseGame.StateMachine.Events;
+    using global::ReelsEngine.BaseGame.StateMachine;
+    using global::ReelsEngine.BaseGame.StateMachine.Events;
     using System.Linq;
 
     public class MightySilverDeluxeStopToEndRespins<TResponse> : StopToEndRespins<TResponse> where TResponse : SpinResponseEx

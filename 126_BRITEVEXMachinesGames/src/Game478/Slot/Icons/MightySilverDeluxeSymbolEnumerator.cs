@@ -3,7 +3,7 @@ namespace BRITEVEX.Machines.Games.Game478.Slot.Icons
     using System;
     using System.Linq;
     using System.Collections.Generic;
-    using ReelsEngine;
+    using global::ReelsEngine;
 
     internal class MightySilverDeluxeSymbolEnumerator : SymbolEnumerator
     {

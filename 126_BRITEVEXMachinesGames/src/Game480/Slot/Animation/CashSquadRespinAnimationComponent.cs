@@ -14,8 +14,8 @@ namespace BRITEVEX.Machines.Games.Game480.Slot.Animation
     using Machines.Slots.Games.Common.CashSlotComponents.MultiReelTypes;
     using Machines.Slots.Games.Common.Commands;
     using Machines.Slots.Games.Common.Commands.Base;
-    using EventBus;
-    using EventBus.Extensions;
+    using global::EventBus;
+    using global::EventBus.Extensions;
     using Machines.Slots.Games.Common.Features.FeatureEvent;
     using Machines.Slots.Games.Common.FeatureManager.AbstractAction;
     using Machines.Slots.Games.Common.AnimationPlayer;

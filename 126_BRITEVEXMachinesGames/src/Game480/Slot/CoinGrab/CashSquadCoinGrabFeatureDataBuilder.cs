@@ -1,6 +1,6 @@
 namespace BRITEVEX.Machines.Games.Game480.Slot.CoinGrab
 {
-    using ReelsEngine.BaseGame.ReelNetAPI;
+    using global::ReelsEngine.BaseGame.ReelNetAPI;
     using BRITEVEX.GameNRE.Model;
     using BRITEVEX.Machines.Networking.Infos;
     using BRITEVEX.Machines.Networking.Model;

@@ -20,7 +20,7 @@ namespace BRITEVEX.Machines.Games.Game480.Slot.GameStateMachine
     using System.Collections.Generic;
     using System.Linq;
     using Linq.Extras;
-    using ReelsEngine.BaseGame.ReelNetAPI;
+    using global::ReelsEngine.BaseGame.ReelNetAPI;
     using BRITEVEX.Machines.Networking.Model;
 
     /// <summary>

@@ -20,8 +20,8 @@ namespace BRITEVEX.Machines.Games.Game480.Slot.MultiEngine
   using Slots.Games.Common.Commands.Base;
   using Slots.Games.Common.FeatureManager.AbstractAction;
   using CoinGrab.Predicates;
-  using EventBus;
-  using EventBus.Extensions;
+  using global::EventBus;
+  using global::EventBus.Extensions;
   using Networking.Model;
   using SlotEventDispatcher;
   using SlotEventDispatcher.EventData;

@@ -28,7 +28,7 @@ using BRITEVEX.Machines.Slots.Components.Balance;
 using Core.Controllers.Infra.Events;
 using Messaging.Events;
 using EventBus;
-using EventBus.Extensions;
+using global::EventBus.Extensions;
 using BRITEVEX.Machines.Slots.Components.BonusGame.Contracts;
 using BRITEVEX.Machines.Slots.Components.Leaderboards;
 using BRITEVEX.Machines.Slots.Games.Common.Round;
@@ -53,7 +53,7 @@ namespace BRITEVEX.Machines.Games.Game488.Slot.AnimationComponents
     {
         private readonly IChannelControllable _animationPlayer;
         private readonly IBonusGameStorage _bonusGameStorage;
-        private readonly EventBus.IEventBusService _eventBusService;
+        private readonly global::EventBus.IEventBusService _eventBusService;
         private readonly IBalanceProvider _balanceProvider;
         private ChasingFirefliesBonusGameAnimationBuilder _bonusGameAnimationBuilder;
         private ChasingFirefliesWildCollectingAnimationBuilder _wildCollectingAnimationBuilder;
@@ -62,7 +62,7 @@ namespace BRITEVEX.Machines.Games.Game488.Slot.AnimationComponents
             MachinesEventAggregator machinesEventAggregator,
             ReelsAnimationBuilderComponent reelsAnimationBuilderComponent,
             AnimationPlayerComponent animationPlayerComponent,
-            EventBus.IEventBusService eventBusService,
+            global::EventBus.IEventBusService eventBusService,
             IBalanceProvider balanceProvider,
             ArtEngineComponent artMainEngine = null,
             IBonusGameStorage bonusGameStorage = null)

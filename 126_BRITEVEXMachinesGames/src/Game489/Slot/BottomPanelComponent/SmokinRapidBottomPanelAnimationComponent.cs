@@ -3,7 +3,7 @@ namespace BRITEVEX.Machines.Games.Game489.Slot.BottomPanelComponent
     using System;
     using System.Linq;
 
-    using EventBus;
+    using global::EventBus;
 
     using global::ReelsEngine.BaseGame.StateMachine.States;
     using global::BonusGame.Api.Model.Dto;

@@ -1,14 +1,14 @@
 namespace BRITEVEX.Machines.Games.Game518.Slot.Animations
 {
 	using Autofac;
-	using EventBus.Extensions;
+	using global::EventBus.Extensions;
 	using MinigameEngine.Scene;
 	using Monosyne.Actions;
 	using Monosyne.Actions.Interval;
 	using Monosyne.Components;
 	using Monosyne.Ext;
 	using Monosyne.Scene.V3;
-	using ReelsEngine;
+	using global::ReelsEngine;
 	using Shared_code.Utils.Extentions;
 	using BRITEVEX.AnimationActions;
 	using BRITEVEX.AnimationActions.StateMachine;
@@ -42,9 +42,9 @@ namespace BRITEVEX.Machines.Games.Game518.Slot.Animations
 
 		private readonly IChannelControllable _animationPlayer;
 
-		private readonly EventBus.IEventBusPublisher _eventBusPublisher;
+		private readonly global::EventBus.IEventBusPublisher _eventBusPublisher;
 
-		private readonly EventBus.IEventBusService _eventBusService;
+		private readonly global::EventBus.IEventBusService _eventBusService;
 
 		private readonly DefaultMultiEngineReelEngineComponent _reelEngineComponent;
 
@@ -53,8 +53,8 @@ namespace BRITEVEX.Machines.Games.Game518.Slot.Animations
 			MultiIndependentReelEngineEventSystemComponent engineComponent,
 			DefaultMultiEngineReelEngineComponent reelEngineComponent,
 			AnimationPlayerComponent animationPlayerComponent,
-			EventBus.IEventBusService eventBusService,
-			EventBus.IEventBusPublisher eventBusPublisher)
+			global::EventBus.IEventBusService eventBusService,
+			global::EventBus.IEventBusPublisher eventBusPublisher)
 			: base(machinesEventAggregator, reelsAnimationBuilderComponent, engineComponent)
 		{
 			_animationPlayer = animationPlayerComponent.AnimationPlayer;

@@ -6,8 +6,8 @@ namespace BRITEVEX.Machines.Games.Game518.Slot.Animations
 	using Monosyne.Actions;
 	using Monosyne.Actions.Interval;
 	using Monosyne.Scene.V3;
-	using ReelsEngine;
-	using ReelsEngine.BaseGame;
+	using global::ReelsEngine;
+	using global::ReelsEngine.BaseGame;
 	using BRITEVEX.GameNRE.Model;
 	using BRITEVEX.Machines.Controllers.Events;
 	using BRITEVEX.Machines.Slots;
@@ -23,8 +23,8 @@ namespace BRITEVEX.Machines.Games.Game518.Slot.Animations
 	using BRITEVEX.Machines.Slots.Games.Common.ReelActions;
 	using BRITEVEX.Machines.Networking.Model;
 	using BRITEVEX.Shared.Common;
-	using EventBus;
-	using EventBus.Extensions;
+	using global::EventBus;
+	using global::EventBus.Extensions;
 
 	/// <summary>
 	/// Scatter animations for game 518: shows a postponed big-win popup before the win lines and,

@@ -4,7 +4,7 @@ namespace BRITEVEX.MAAS.Machines.Games.Game526
     using ArtEngine.Base.ArtEngine.Loader;
     using EventBus.Core;
     using Monosyne;
-    using ReelsEngine.BaseGame.Api;
+    using global::ReelsEngine.BaseGame.Api;
     using BRITEVEX.Machines.Configs.Replacements;
     using BRITEVEX.Machines.Networking.Model;
     using BRITEVEX.Machines.Networks.Transport;

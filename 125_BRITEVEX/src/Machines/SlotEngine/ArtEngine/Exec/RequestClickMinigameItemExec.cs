@@ -15,7 +15,7 @@ namespace BRITEVEX.Machines.SlotEngine.ArtEngine.Exec
     using ArtEngine.Base.ArtEngine.Implementation;
     using ArtEngine.Core.ArtEngine.Contract;
     using ArtEngine.Core.ArtEngine.Implementation;
-    using EventBus;
+    using global::EventBus;
     using global::SF.Common.Model.Game;
     using SF.Common.UI;
     using SF.Common.Utils;

@@ -1,7 +1,7 @@
 namespace BRITEVEX.Machines.Slots.Components.BottomPanelBlocks
 {
     using Monosyne;
-    using ReelsEngine.BaseGame.StateMachine;
+    using global::ReelsEngine.BaseGame.StateMachine;
     using BRITEVEX.EventBusExtensions.Params.SlotSyncEvents;
     using BRITEVEX.Machines.Networking.Model;
     using BRITEVEX.Machines.Slots.Components.BottomPanelBlocks.Interfaces;

@@ -23,7 +23,7 @@ namespace BRITEVEX.Machines.Slots.Components.PopupsComponents
 
         protected readonly AnimationPlayerComponent AnimationPlayerComponent;
 
-        private readonly EventBus.IEventBusSubscriber _eventBusSubscriber;
+        private readonly global::EventBus.IEventBusSubscriber _eventBusSubscriber;
 
         private IDisposable _subscription;
 
@@ -35,7 +35,7 @@ namespace BRITEVEX.Machines.Slots.Components.PopupsComponents
         /// </summary>
         public EndFreespinsPopupForSlotEngineComponent(EndFreespinsWithCoinsSharePopupComponentHolder componentHolder,
             AnimationPlayerComponent animationPlayerComponent, MachinesEventAggregator machinesEventAggregator,
-            EventBus.IEventBusSubscriber eventBusSubscriber = null, ArtEngineComponent artMainEngine = null) : base(componentHolder)
+            global::EventBus.IEventBusSubscriber eventBusSubscriber = null, ArtEngineComponent artMainEngine = null) : base(componentHolder)
         {
             
             _machinesEventAggregator = machinesEventAggregator;

@@ -7,10 +7,10 @@ namespace BRITEVEX.Machines.Slots.Components.SkuMania
     using DynamicAssets.API;
     using Core;
     using Ext;
-    using EventBus;
-    using EventBus.Events.Data;
-    using EventBus.Extensions;
-    using EventBus.Serializable;
+    using global::EventBus;
+    using global::EventBus.Events.Data;
+    using global::EventBus.Extensions;
+    using global::EventBus.Serializable;
     using EventStreaming;
     using Fsm;
     using Infra;

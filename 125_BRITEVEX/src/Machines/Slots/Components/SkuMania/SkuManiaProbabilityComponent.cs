@@ -2,9 +2,9 @@ namespace BRITEVEX.Machines.Slots.Components.SkuMania
 {
     using Contracts;
     using Ext;
-    using EventBus;
-    using EventBus.Events.Data;
-    using EventBus.Serializable;
+    using global::EventBus;
+    using global::EventBus.Events.Data;
+    using global::EventBus.Serializable;
     using Monosyne.Ext;
     using Scene.V3;
     using SF.Common.Utils;

@@ -15,8 +15,8 @@ namespace BRITEVEX.Machines.Slots.Games.Common.DataDrivenAnimationComponents
 
     using ReelActions;
 
-    using ReelsEngine;
-    using ReelsEngine.BaseGame.StateMachine.Transitions;
+    using global::ReelsEngine;
+    using global::ReelsEngine.BaseGame.StateMachine.Transitions;
 
     using AnimationActions;
     using Monosyne.Tools;

@@ -22,7 +22,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.DataDrivenAnimationComponents
 
     using ReelActions;
 
-    using ReelsEngine.BaseGame.StateMachine.Transitions;
+    using global::ReelsEngine.BaseGame.StateMachine.Transitions;
 
     using AnimationActions;
 

@@ -1,12 +1,12 @@
 namespace BRITEVEX.Machines.Slots.Games.Game012.Slot
 {
-	using EventBus;
+	using global::EventBus;
 
 	using Monosyne;
 	using Monosyne.Scene.V3;
 
-	using ReelsEngine;
-	using ReelsEngine.BaseGame.StateMachine.States;
+	using global::ReelsEngine;
+	using global::ReelsEngine.BaseGame.StateMachine.States;
 
 	using SF.Common.View;
 

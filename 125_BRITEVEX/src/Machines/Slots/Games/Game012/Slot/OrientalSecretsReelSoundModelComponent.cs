@@ -2,7 +2,7 @@ namespace BRITEVEX.Machines.Slots.Games.Game012.Slot
 {
 	using Monosyne.Scene.V3;
 
-	using ReelsEngine;
+	using global::ReelsEngine;
 
 	using BRITEVEX.Machines.Slots.Components;
 

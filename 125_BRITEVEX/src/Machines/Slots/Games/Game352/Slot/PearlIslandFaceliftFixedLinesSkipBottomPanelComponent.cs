@@ -37,7 +37,7 @@ namespace BRITEVEX.Machines.Slots.Games.Game352.Slot
             IOverlayFactory loadingOverlayFactory,
             IPropertyProvider propertyProvider,
             MachinesEventAggregator machinesEventAggregator,
-            EventBus.IEventBusPublisher eventBusPublisher,
+            global::EventBus.IEventBusPublisher eventBusPublisher,
             AutospinFeature autospinFeature,
             ICompositeTotalBet compositeTotalBet,
             PearlIslandProgressiveStatesDataBuilderComponent pearlIslandProgressiveStatesDataBuilderComponent,

@@ -3,7 +3,7 @@ namespace BRITEVEX.MAAS.Machines.Games.Game526.Slot.FakeReels
     using System;
     using System.Linq;
     using BRITEVEX.Machines.Slots.Components.FakeReels.IconEnumeratorProviders;
-    using ReelsEngine;
+    using global::ReelsEngine;
 
     /// <summary>
     /// Fake-reel enumerator whose filler symbol is drawn at random from HiLowIds.

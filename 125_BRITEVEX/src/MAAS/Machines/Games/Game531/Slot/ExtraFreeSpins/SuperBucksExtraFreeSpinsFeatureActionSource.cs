@@ -3,7 +3,7 @@ namespace BRITEVEX.MAAS.Machines.Games.Game531.Slot.ExtraFreeSpins
     using System.Collections.Generic;
     using Monosyne.Actions.Interval;
     using Monosyne.Scene.V3;
-    using ReelsEngine;
+    using global::ReelsEngine;
     using BRITEVEX.AnimationActions.Hierarchy;
     using BRITEVEX.AnimationActions.StateMachine;
     using BRITEVEX.Machines;

@@ -5,7 +5,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent
     using Autofac;
     using CompositeTotalBet.Contracts;
     using ContentSystem.Scenes;
-    using EventBus;
+    using global::EventBus;
     using Machines.Networking.Interfaces;
     using Machines.Networking.Model;
     using global::ReelsEngine;

@@ -1,17 +1,17 @@
 namespace BRITEVEX.Machines.Slots.Games.Common.GameStateMachine.FeatureManager
 {
-    using ReelsEngine.BaseGame.Features.Builders;
+    using global::ReelsEngine.BaseGame.Features.Builders;
     using SlotEngine.Builders;
     using CommonEngine.Builders;
     using System;
     using System.Collections.Generic;
-    using ReelsEngine.BaseGame.Features.Dto;
-    using ReelsEngine.BaseGame.Features.Source;
-    using ReelsEngine.BaseGame.Features.Strategy;
-    using ReelsEngine.BaseGame.Features.ValueProvider;
-    using ReelsEngine.BaseGame.Sound.View;
-    using ReelsEngine.BaseGame.StateMachine;
-    using ReelsEngine.BaseGame.View;
+    using global::ReelsEngine.BaseGame.Features.Dto;
+    using global::ReelsEngine.BaseGame.Features.Source;
+    using global::ReelsEngine.BaseGame.Features.Strategy;
+    using global::ReelsEngine.BaseGame.Features.ValueProvider;
+    using global::ReelsEngine.BaseGame.Sound.View;
+    using global::ReelsEngine.BaseGame.StateMachine;
+    using global::ReelsEngine.BaseGame.View;
     using SF.Common;
     using SF.Common.Assets;
     using SF.Common.Assets.Env;

@@ -6,7 +6,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Common.Detectors
     using Configurations;
     using Configurations.Storage;
     using Core.Utils;
-    using EventBus;
+    using global::EventBus;
     using JsonConvert = JsonParser.Implementation.JsonConvert;
     using Newtonsoft.Json;
     using XLog;

@@ -3,7 +3,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Common.Detectors
     using System;
     using System.Collections.Generic;
     using Monosyne;
-    using ReelsEngine;
+    using global::ReelsEngine;
     using Info;
 
     /// <summary>

@@ -2,7 +2,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Common.Render
 {
     using System.Collections.Generic;
     using Components;
-    using ReelsEngine;
+    using global::ReelsEngine;
     using Monosyne;
     using Monosyne.Scene.V3;
 

@@ -4,7 +4,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Common.Render.Offs
     using System.Collections.Generic;
     using Configurations;
     using Monosyne;
-    using ReelsEngine;
+    using global::ReelsEngine;
 
     /// <summary>
     /// Calculates watermark's position offset relative to specific position for specific <see cref="ReelEngine"/>.

@@ -7,10 +7,10 @@ namespace BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Common.Render.Reel
     using Configurations.Storage;
     using Core.Utils;
     using Detectors.Facade;
-    using EventBus;
+    using global::EventBus;
     using Monosyne.Entities;
     using OffsetCalculator;
-    using ReelsEngine;
+    using global::ReelsEngine;
     using ResourceProviders.Static.Facade;
     using ViewUpdater;
 
@@ -52,7 +52,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Common.Render.Reel
         /// <summary>
         /// Game event bus, used to track showing and hiding of watermarks.
         /// </summary>
-        private readonly EventBus.IEventBusSubscriber _eventBusSubscriber;
+        private readonly global::EventBus.IEventBusSubscriber _eventBusSubscriber;
 
         /// <summary>
         /// All IconWatermarksUpdateRenderInfoSystems, handles data.
@@ -79,7 +79,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Common.Render.Reel
             IIconWatermarksStaticResourceProviderFacade iconWatermarksStaticResourceProviderFacade,
             IIconWatermarksRender iconWatermarksRender,
             IIconWatermarksConfigurationStorage iconWatermarksConfigurationStorage,
-            EventBus.IEventBusSubscriber eventBusSubscriber,
+            global::EventBus.IEventBusSubscriber eventBusSubscriber,
             IIconWatermarkViewUpdaterProvider iconWatermarkViewUpdaterProvider,
             IIconWatermarksReelEngineProxy iconWatermarksReelEngineProxy)
         {

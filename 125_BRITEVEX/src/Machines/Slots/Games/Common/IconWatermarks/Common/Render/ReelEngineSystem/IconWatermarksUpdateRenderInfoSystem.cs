@@ -10,8 +10,8 @@ namespace BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Common.Render.Reel
     using Configurations.Storage;
     using Monosyne.Utils;
     using OffsetCalculator;
-    using ReelsEngine;
-    using ReelsEngine.Components;
+    using global::ReelsEngine;
+    using global::ReelsEngine.Components;
     using ResourceProviders.Static.Facade;
     using ViewUpdater;
 

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using EventBus.Extensions;
+using global::EventBus.Extensions;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using SF.Common.View.Communication;
@@ -25,7 +25,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Heropedia.Animatio
     public class IconWatermarksDynamicValuesAnimationComponent : IconWatermarksAnimationComponentBase<IconWatermarksDynamicValuesAnimationComponent.AssetServiceIconWatermarksFlyConfiguration>
     {
         private readonly IObservableViewContext _observableViewContext;
-        private readonly EventBus.IEventBusService _eventBusService;
+        private readonly global::EventBus.IEventBusService _eventBusService;
         private readonly IIconWatermarksDynamicTextProvider _dynamicTextProvider;
 
         public override string Type
@@ -36,7 +36,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Heropedia.Animatio
         public IconWatermarksDynamicValuesAnimationComponent(IObservableViewContext observableViewContext, 
                                                              IIconWatermarksDynamicTextProvider dynamicTextProvider, 
                                                              AnimationPlayerComponent animationPlayerComponent, 
-                                                             EventBus.IEventBusService eventBusService,
+                                                             global::EventBus.IEventBusService eventBusService,
                                                              IIconWatermarksDetectorsFacade iconWatermarksDetectorsFacade,
                                                              IIconWatermarksAnimationResourceProvidersFacade iconWatermarksResourceProviderFacade,
                                                              IIconWatermarksConfigurationStorage iconWatermarksConfigurationStorage,
