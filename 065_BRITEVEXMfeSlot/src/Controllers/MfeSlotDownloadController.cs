@@ -28,6 +28,7 @@ using XLog;
 using Core;
 using Core.Network;
 using SF.Common.Extensions;
+using GameIconViewModel = BRITEVEX.Games.API.GameIcon.GameIconViewModel;
 
 namespace BRITEVEX.MfeSlot.Controllers
 {

@@ -18,6 +18,7 @@ using SF.Common.Controllers.Infra;
 using SF.Common.Navigation;
 using SF.Common.View;
 using XLog;
+using GameIconViewModel = BRITEVEX.Games.API.GameIcon.GameIconViewModel;
 
 namespace BRITEVEX.MfeSlot.Controllers
 {

@@ -1,3 +1,4 @@
+using Navigator = BRITEVEX.Arena.Navigator;
 namespace BRITEVEX.Jackpot.UI
 {
     using System;

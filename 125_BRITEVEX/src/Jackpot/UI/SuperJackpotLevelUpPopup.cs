@@ -14,6 +14,7 @@ using SF.Common.UI;
 using Monosyne.Ext;
 using Monosyne.Ext.Utils;
 using Monosyne.Utils;
+using CheckBoxNode = SF.Common.UI.ModelView.CheckBoxNode;
 
 namespace BRITEVEX.Jackpot.UI
 {

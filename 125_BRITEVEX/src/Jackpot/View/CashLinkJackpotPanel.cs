@@ -6,6 +6,7 @@ using Monosyne.Renderers;
 using Monosyne.Scene.V3;
 using SF.Common.UI;
 using BRITEVEX.Jackpot.API.Model;
+using TtfTextNode = Monosyne.Scene.V3.Widgets.TtfTextNode;
 
 namespace BRITEVEX.Jackpot.View
 {

@@ -4,6 +4,7 @@ using Monosyne.Ext;
 using BRITEVEX.Jackpot.API.Model;
 using Monosyne.Scene.V3;
 using System.Collections.Generic;
+using TtfTextNode = Monosyne.Scene.V3.Widgets.TtfTextNode;
 
 namespace BRITEVEX.Jackpot.View
 {

@@ -10,6 +10,7 @@ using Monosyne.Utils;
 using SF.Common;
 using SF.Common.UI;
 using SF.Common.View;
+using CheckBoxNode = SF.Common.UI.ModelView.CheckBoxNode;
 
 namespace BRITEVEX.Jackpot.View
 {

@@ -7,6 +7,7 @@ using BRITEVEX.Machines.Games.Game089;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Components.HigherMaxBet;
 using BRITEVEX.RemoteResourcesExtensions.Assets;
+using Navigator = BRITEVEX.Arena.Navigator;
 
 namespace BRITEVEX.Machines.Games.Game480.Slot
 {

@@ -4,6 +4,7 @@ using Monosyne;
 using Monosyne.Scene.V3;
 using BRITEVEX.Jackpot.API.Model;
 using Monosyne.Ext;
+using TtfTextNode = Monosyne.Scene.V3.Widgets.TtfTextNode;
 
 namespace BRITEVEX.Jackpot.View.UI
 {

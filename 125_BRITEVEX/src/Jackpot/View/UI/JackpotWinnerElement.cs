@@ -7,6 +7,7 @@ using Monosyne.Scene.V3;
 using BRITEVEX.Jackpot.API.Model;
 using BRITEVEX.Jackpot.Model;
 using Monosyne.Ext;
+using TtfTextNode = Monosyne.Scene.V3.Widgets.TtfTextNode;
 
 namespace BRITEVEX.Jackpot.View.UI
 {

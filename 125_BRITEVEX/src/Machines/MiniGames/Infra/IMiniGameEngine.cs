@@ -3,6 +3,7 @@ using Monosyne.Scene.V3;
 using SF.Common.View;
 using BRITEVEX.CommonViews.Items;
 using BRITEVEX.Machines.Controllers.PreloaderResults;
+using Navigator = BRITEVEX.Arena.Navigator;
 
 namespace BRITEVEX.Machines.MiniGames.Infra
 {

@@ -19,6 +19,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using Navigator = BRITEVEX.Arena.Navigator;
 
 namespace BRITEVEX.Machines.MiniGames.Infra
 {

@@ -1,6 +1,7 @@
 using NewMinigameEngine.Core;
 
 using SF.Common.View;
+using Navigator = BRITEVEX.Arena.Navigator;
 
 namespace BRITEVEX.Machines.MiniGames.Infra
 {

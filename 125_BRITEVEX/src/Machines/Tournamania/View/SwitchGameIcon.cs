@@ -8,6 +8,7 @@ using SF.Common.UI.ModelView;
 using SF.Common.UI.ModelView.V3;
 using BRITEVEX.Games.API.Model;
 using BRITEVEX.Games.API.View;
+using GameIconViewModel = BRITEVEX.Games.API.GameIcon.GameIconViewModel;
 
 namespace BRITEVEX.Machines.Tournamania.View
 {

@@ -20,6 +20,7 @@ using BRITEVEX.Games.API.Model;
 using BRITEVEX.LeftSideBar;
 using BRITEVEX.Tournamania.API.Model;
 using BRITEVEX.Tournamania.View;
+using GameIconViewModel = BRITEVEX.Games.API.GameIcon.GameIconViewModel;
 
 namespace BRITEVEX.Machines.Tournamania.View
 {

@@ -18,6 +18,7 @@ using BRITEVEX.Machines.UI.Popups;
 using BRITEVEX.TextValueFormatter.Contracts;
 using BRITEVEX.TextValueFormatter;
 using BRITEVEX.TextValueFormatter.Implementation.Container;
+using CheckBoxNode = SF.Common.UI.ModelView.CheckBoxNode;
 
 namespace BRITEVEX.Machines.UI.Popups
 {

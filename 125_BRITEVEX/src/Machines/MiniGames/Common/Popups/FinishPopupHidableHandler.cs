@@ -4,6 +4,7 @@ using Monosyne.Ext;
 using Monosyne.Fsm;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
+using CheckBoxNode = SF.Common.UI.ModelView.CheckBoxNode;
 
 namespace BRITEVEX.Machines.MiniGames.Common.Popups
 {

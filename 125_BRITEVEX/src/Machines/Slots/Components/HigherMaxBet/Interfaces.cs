@@ -2,6 +2,7 @@ using BRITEVEX.CommonViews.Items;
 using BRITEVEX.CommonViews.Values;
 using BRITEVEX.Machines.Slots.Games.Common.BetValues.Contracts;
 using BRITEVEX.RemoteResourcesExtensions.Assets;
+using Navigator = BRITEVEX.Arena.Navigator;
 
 namespace BRITEVEX.Machines.Slots.Components.HigherMaxBet
 {

@@ -10,6 +10,7 @@ using Monosyne.Scene.V3.Widgets;
 using SF.Common.UI;
 using BRITEVEX.CommonViews.Contracts;
 using BRITEVEX.Machines.UI;
+using CheckBoxNode = SF.Common.UI.ModelView.CheckBoxNode;
 
 namespace BRITEVEX.Machines.Slots.Components.PopupsComponents
 {

@@ -1,3 +1,4 @@
+using Navigator = BRITEVEX.Arena.Navigator;
 namespace BRITEVEX.Machines.UI.Popups.MegaWin
 {
     using ContentSystem.Scenes;

@@ -3,6 +3,7 @@ using Monosyne.Content;
 using Monosyne.Scene.V3;
 using SF.Common.UI;
 using BRITEVEX.CommonViews.Items;
+using Navigator = BRITEVEX.Arena.Navigator;
 
 namespace BRITEVEX.Machines.UI.Popups.MegaWin {
     [SceneResource("Popups/MegaWin/sceneMegaWinPopup@.object")]

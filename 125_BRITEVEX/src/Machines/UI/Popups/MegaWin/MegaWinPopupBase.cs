@@ -10,6 +10,7 @@ using SF.Common.Navigation;
 using SF.Common.UI;
 using BRITEVEX.CommonViews.Items;
 using BRITEVEX.Machines.UI.Popups.Model;
+using Navigator = BRITEVEX.Arena.Navigator;
 
 namespace BRITEVEX.Machines.UI.Popups.MegaWin {
     [MachinesSceneResource]

@@ -16,6 +16,7 @@ using BRITEVEX.TextValueFormatter.Implementation;
 using BRITEVEX.TextResources;
 using BRITEVEX.Machines.Games.Game478.Slot.CoinsGrab;
 using Monosyne.Ext.Utils;
+using CheckBoxNode = SF.Common.UI.ModelView.CheckBoxNode;
 
 namespace BRITEVEX.Machines.Games.Game478.Slot.Popups.CoingrabPopup
 {

@@ -4,6 +4,7 @@ using BRITEVEX.CommonViews.Items;
 using BRITEVEX.Machines.UI.Popups.MegaWin;
 using BRITEVEX.TextValueFormatter.Contracts;
 using BRITEVEX.TextValueFormatter.Implementation;
+using Navigator = BRITEVEX.Arena.Navigator;
 
 namespace BRITEVEX.Machines.Slots.Components.CustomWinPopup.Popups
 {

@@ -14,6 +14,7 @@ using Monosyne.Ext;
 using BRITEVEX.IAF.Events;
 using Monosyne.Renderers;
 using BRITEVEX.CommonViews.Contracts;
+using CheckBoxNode = SF.Common.UI.ModelView.CheckBoxNode;
 
 namespace BRITEVEX.Machines.Slots.Components.Promotions.LucyScratchCard
 {

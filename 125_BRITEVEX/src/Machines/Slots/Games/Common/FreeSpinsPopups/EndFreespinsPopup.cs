@@ -1,3 +1,4 @@
+using CheckBoxNode = SF.Common.UI.ModelView.CheckBoxNode;
 namespace BRITEVEX.Machines.Slots.Games.Common.FreeSpinsPopups {
 	using System.Collections.Generic;
 

@@ -9,6 +9,7 @@ using Monosyne.Content;
 using Monosyne.Ext;
 using BRITEVEX.Machines.UI;
 using Monosyne.Renderers;
+using CheckBoxNode = SF.Common.UI.ModelView.CheckBoxNode;
 
 namespace BRITEVEX.Machines.Slots.Games.Game309.Slot
 {
