@@ -1,8 +1,0 @@
-// Stand-in written from the program's callers: Analytics.ExtraExceptions.ReportBalanceDesyncExceptionCommand is used here but not held by this program.
-
-namespace Analytics.ExtraExceptions
-{
-    public partial class ReportBalanceDesyncExceptionCommand
-    {
-    }
-}

@@ -1,8 +1,0 @@
-// Stand-in written from the program's callers: AnimationAction.TweenProperties.MultiEngineIconRenderObjectComponent is used here but not held by this program.
-
-namespace AnimationAction.TweenProperties
-{
-    public partial class MultiEngineIconRenderObjectComponent
-    {
-    }
-}

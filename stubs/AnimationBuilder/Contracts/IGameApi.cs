@@ -1,8 +1,0 @@
-// Stand-in written from the program's callers: AnimationBuilder.Contracts.IGameApi is used here but not held by this program.
-
-namespace AnimationBuilder.Contracts
-{
-    public partial interface IGameApi
-    {
-    }
-}

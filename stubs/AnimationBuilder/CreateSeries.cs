@@ -1,8 +1,0 @@
-// Stand-in written from the program's callers: AnimationBuilder.CreateSeries is used here but not held by this program.
-
-namespace AnimationBuilder
-{
-    public partial class CreateSeries
-    {
-    }
-}

@@ -1,8 +1,0 @@
-// Stand-in written from the program's callers: AutofacExtensions.Factories.ICompositeTotalBetShowLowBalancePopup is used here but not held by this program.
-
-namespace AutofacExtensions.Factories
-{
-    public partial interface ICompositeTotalBetShowLowBalancePopup
-    {
-    }
-}

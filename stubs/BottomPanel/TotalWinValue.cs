@@ -1,8 +1,0 @@
-// Stand-in written from the program's callers: BottomPanel.TotalWinValue is used here but not held by this program.
-
-namespace BottomPanel
-{
-    public partial class TotalWinValue
-    {
-    }
-}

@@ -1,8 +1,0 @@
-// Stand-in written from the program's callers: Common.IconEnumerators.SmartFakeReelsGameConfigIconEnumeratorComponent is used here but not held by this program.
-
-namespace Common.IconEnumerators
-{
-    public partial class SmartFakeReelsGameConfigIconEnumeratorComponent
-    {
-    }
-}

@@ -1,8 +1,0 @@
-// Stand-in written from the program's callers: Components.Animations.ScatterAnimationComponent is used here but not held by this program.
-
-namespace Components.Animations
-{
-    public partial class ScatterAnimationComponent
-    {
-    }
-}

@@ -1,8 +1,0 @@
-// Stand-in written from the program's callers: Components.AnticipatorActivatorComponent is used here but not held by this program.
-
-namespace Components
-{
-    public partial class AnticipatorActivatorComponent
-    {
-    }
-}

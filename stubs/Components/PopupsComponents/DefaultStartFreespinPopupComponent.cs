@@ -1,8 +1,0 @@
-// Stand-in written from the program's callers: Components.PopupsComponents.DefaultStartFreespinPopupComponent is used here but not held by this program.
-
-namespace Components.PopupsComponents
-{
-    public partial class DefaultStartFreespinPopupComponent
-    {
-    }
-}

@@ -1,8 +1,0 @@
-// Stand-in written from the program's callers: Components.ReferenceAnticipators.ReferenceAnticipatorsActivatorComponent is used here but not held by this program.
-
-namespace Components.ReferenceAnticipators
-{
-    public partial class ReferenceAnticipatorsActivatorComponent
-    {
-    }
-}

@@ -1,8 +1,0 @@
-// Stand-in written from the program's callers: Config.BlinkIterations is used here but not held by this program.
-
-namespace Config
-{
-    public partial class BlinkIterations
-    {
-    }
-}

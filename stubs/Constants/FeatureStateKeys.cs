@@ -1,8 +1,0 @@
-// Stand-in written from the program's callers: Constants.FeatureStateKeys is used here but not held by this program.
-
-namespace Constants
-{
-    public partial class FeatureStateKeys
-    {
-    }
-}

@@ -1,8 +1,0 @@
-// Stand-in written from the program's callers: Contracts.SkuManiaUpdateIconProbabilityDto is used here but not held by this program.
-
-namespace Contracts
-{
-    public partial class SkuManiaUpdateIconProbabilityDto
-    {
-    }
-}

@@ -1,8 +1,0 @@
-// Stand-in written from the program's callers: GameNRE.Model.IFreeSpinPopupBuilder is used here but not held by this program.
-
-namespace GameNRE.Model
-{
-    public partial interface IFreeSpinPopupBuilder
-    {
-    }
-}

@@ -1,8 +1,0 @@
-// Stand-in written from the program's callers: Games.Game364.MiniGame.MiniGame is used here but not held by this program.
-
-namespace Games.Game364.MiniGame
-{
-    public partial class MiniGame
-    {
-    }
-}

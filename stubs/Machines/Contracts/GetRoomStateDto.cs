@@ -1,8 +1,0 @@
-// Stand-in written from the program's callers: Machines.Contracts.GetRoomStateDto is used here but not held by this program.
-
-namespace Machines.Contracts
-{
-    public partial class GetRoomStateDto
-    {
-    }
-}

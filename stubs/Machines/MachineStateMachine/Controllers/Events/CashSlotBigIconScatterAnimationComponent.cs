@@ -1,8 +1,0 @@
-// Stand-in written from the program's callers: Machines.MachineStateMachine.Controllers.Events.CashSlotBigIconScatterAnimationComponent is used here but not held by this program.
-
-namespace Machines.MachineStateMachine.Controllers.Events
-{
-    public partial class CashSlotBigIconScatterAnimationComponent
-    {
-    }
-}

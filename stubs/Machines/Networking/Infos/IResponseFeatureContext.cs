@@ -1,8 +1,0 @@
-// Stand-in written from the program's callers: Machines.Networking.Infos.IResponseFeatureContext is used here but not held by this program.
-
-namespace Machines.Networking.Infos
-{
-    public partial interface IResponseFeatureContext
-    {
-    }
-}

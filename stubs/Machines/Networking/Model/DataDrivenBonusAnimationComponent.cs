@@ -1,8 +1,0 @@
-// Stand-in written from the program's callers: Machines.Networking.Model.DataDrivenBonusAnimationComponent is used here but not held by this program.
-
-namespace Machines.Networking.Model
-{
-    public partial class DataDrivenBonusAnimationComponent
-    {
-    }
-}

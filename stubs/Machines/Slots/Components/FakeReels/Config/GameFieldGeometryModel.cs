@@ -1,8 +1,0 @@
-// Stand-in written from the program's callers: Machines.Slots.Components.FakeReels.Config.GameFieldGeometryModel is used here but not held by this program.
-
-namespace Machines.Slots.Components.FakeReels.Config
-{
-    public partial class GameFieldGeometryModel
-    {
-    }
-}

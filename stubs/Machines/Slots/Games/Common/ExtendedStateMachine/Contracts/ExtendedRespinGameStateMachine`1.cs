@@ -1,8 +1,0 @@
-// Stand-in written from the program's callers: Machines.Slots.Games.Common.ExtendedStateMachine.Contracts.ExtendedRespinGameStateMachine is used here but not held by this program.
-
-namespace Machines.Slots.Games.Common.ExtendedStateMachine.Contracts
-{
-    public partial class ExtendedRespinGameStateMachine<T>
-    {
-    }
-}

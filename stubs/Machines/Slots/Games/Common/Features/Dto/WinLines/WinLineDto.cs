@@ -1,8 +1,0 @@
-// Stand-in written from the program's callers: Machines.Slots.Games.Common.Features.Dto.WinLines.WinLineDto is used here but not held by this program.
-
-namespace Machines.Slots.Games.Common.Features.Dto.WinLines
-{
-    public partial class WinLineDto
-    {
-    }
-}

@@ -1,8 +1,0 @@
-// Stand-in written from the program's callers: Networking.Model.ReelsAnimationBuilderComponent is used here but not held by this program.
-
-namespace Networking.Model
-{
-    public partial class ReelsAnimationBuilderComponent
-    {
-    }
-}

@@ -1,8 +1,0 @@
-// Stand-in written from the program's callers: Params.Symbols is used here but not held by this program.
-
-namespace Params
-{
-    public partial class Symbols
-    {
-    }
-}

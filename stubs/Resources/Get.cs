@@ -1,8 +1,0 @@
-// Stand-in written from the program's callers: Resources.Get is used here but not held by this program.
-
-namespace Resources
-{
-    public partial class Get
-    {
-    }
-}

@@ -1,8 +1,0 @@
-// Stand-in written from the program's callers: Slot.AnimationComponents.HeroOfOlympusRegularSpinAnimationComponent is used here but not held by this program.
-
-namespace Slot.AnimationComponents
-{
-    public partial class HeroOfOlympusRegularSpinAnimationComponent
-    {
-    }
-}

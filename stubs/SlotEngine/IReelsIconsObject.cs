@@ -1,8 +1,0 @@
-// Stand-in written from the program's callers: SlotEngine.IReelsIconsObject is used here but not held by this program.
-
-namespace SlotEngine
-{
-    public partial interface IReelsIconsObject
-    {
-    }
-}

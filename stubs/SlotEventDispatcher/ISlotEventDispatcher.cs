@@ -1,8 +1,0 @@
-// Stand-in written from the program's callers: SlotEventDispatcher.ISlotEventDispatcher is used here but not held by this program.
-
-namespace SlotEventDispatcher
-{
-    public partial interface ISlotEventDispatcher
-    {
-    }
-}

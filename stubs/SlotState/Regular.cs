@@ -1,8 +1,0 @@
-// Stand-in written from the program's callers: SlotState.Regular is used here but not held by this program.
-
-namespace SlotState
-{
-    public partial class Regular
-    {
-    }
-}

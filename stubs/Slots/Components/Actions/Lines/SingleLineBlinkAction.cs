@@ -1,8 +1,0 @@
-// Stand-in written from the program's callers: Slots.Components.Actions.Lines.SingleLineBlinkAction is used here but not held by this program.
-
-namespace Slots.Components.Actions.Lines
-{
-    public partial class SingleLineBlinkAction
-    {
-    }
-}

@@ -1,8 +1,0 @@
-// Stand-in written from the program's callers: Slots.Components.Animations.ScatterAnimationComponent is used here but not held by this program.
-
-namespace Slots.Components.Animations
-{
-    public partial class ScatterAnimationComponent
-    {
-    }
-}

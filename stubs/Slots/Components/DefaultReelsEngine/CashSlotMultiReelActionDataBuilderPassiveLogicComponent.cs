@@ -1,8 +1,0 @@
-// Stand-in written from the program's callers: Slots.Components.DefaultReelsEngine.CashSlotMultiReelActionDataBuilderPassiveLogicComponent is used here but not held by this program.
-
-namespace Slots.Components.DefaultReelsEngine
-{
-    public partial class CashSlotMultiReelActionDataBuilderPassiveLogicComponent
-    {
-    }
-}

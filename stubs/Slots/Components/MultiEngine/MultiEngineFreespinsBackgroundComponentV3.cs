@@ -1,8 +1,0 @@
-// Stand-in written from the program's callers: Slots.Components.MultiEngine.MultiEngineFreespinsBackgroundComponentV3 is used here but not held by this program.
-
-namespace Slots.Components.MultiEngine
-{
-    public partial class MultiEngineFreespinsBackgroundComponentV3
-    {
-    }
-}

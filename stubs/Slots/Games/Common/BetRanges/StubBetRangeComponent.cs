@@ -1,8 +1,0 @@
-// Stand-in written from the program's callers: Slots.Games.Common.BetRanges.StubBetRangeComponent is used here but not held by this program.
-
-namespace Slots.Games.Common.BetRanges
-{
-    public partial class StubBetRangeComponent
-    {
-    }
-}

@@ -1,8 +1,0 @@
-// Stand-in written from the program's callers: Slots.Games.Common.FreeSpinsPopups.StartFreeSpinsPopupComponent is used here but not held by this program.
-
-namespace Slots.Games.Common.FreeSpinsPopups
-{
-    public partial class StartFreeSpinsPopupComponent
-    {
-    }
-}

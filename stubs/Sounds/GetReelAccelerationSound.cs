@@ -1,8 +1,0 @@
-// Stand-in written from the program's callers: Sounds.GetReelAccelerationSound is used here but not held by this program.
-
-namespace Sounds
-{
-    public partial class GetReelAccelerationSound
-    {
-    }
-}

@@ -1,8 +1,0 @@
-// Stand-in written from the program's callers: StateMachine.ImmediatelyStopToStop is used here but not held by this program.
-
-namespace StateMachine
-{
-    public partial class ImmediatelyStopToStop
-    {
-    }
-}

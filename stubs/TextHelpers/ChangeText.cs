@@ -1,8 +1,0 @@
-// Stand-in written from the program's callers: TextHelpers.ChangeText is used here but not held by this program.
-
-namespace TextHelpers
-{
-    public partial class ChangeText
-    {
-    }
-}
