@@ -1,5 +1,0 @@
-// Stand-in written from the program's callers: namespace Slots.Games.Common.GameFieldPresenter is used here but not held by this program.
-
-namespace Slots.Games.Common.GameFieldPresenter
-{
-}
