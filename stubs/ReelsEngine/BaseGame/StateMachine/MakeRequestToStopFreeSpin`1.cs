@@ -6,6 +6,6 @@ namespace ReelsEngine.BaseGame.StateMachine
     {
         public MakeRequestToStopFreeSpin() { }
         public MakeRequestToStopFreeSpin(global::Monosyne.Fsm.BaseState targetState, dynamic responseHolder) { }
-        public virtual bool ResponseEventTest(dynamic re) => default;
+        protected virtual bool ResponseEventTest(global::ReelsEngine.BaseGame.StateMachine.ResponseEvent<T> re) => true;
     }
 }

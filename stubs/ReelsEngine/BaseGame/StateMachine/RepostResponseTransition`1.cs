@@ -7,7 +7,10 @@ namespace ReelsEngine.BaseGame.StateMachine
         public RepostResponseTransition() { }
         public virtual dynamic Action { get; set; }
         public virtual dynamic CurrentResponse { get; set; }
-        public virtual bool EventTest(global::Monosyne.Events.Event e) => default;
+        public virtual bool EventTest(global::Monosyne.Events.Event e) => e is ResponseEvent<T> re && ResponseEventTest(re);
+
+        /// <summary>Whether a response event fires this transition; each transition narrows it.</summary>
+        protected virtual bool ResponseEventTest(ResponseEvent<T> re) => true;
         public event global::System.Action Finished;
         public virtual dynamic MakeRequestEvent { get; set; }
         public virtual global::BRITEVEX.Machines.Networking.Model.SpinResponseEx PreviousResponse { get; set; }

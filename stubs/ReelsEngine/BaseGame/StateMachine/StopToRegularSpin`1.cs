@@ -5,7 +5,7 @@ namespace ReelsEngine.BaseGame.StateMachine
     public partial class StopToRegularSpin<T>
     {
         public StopToRegularSpin() { }
-        public virtual bool ResponseEventTest(dynamic re) => default;
+        protected virtual bool ResponseEventTest(global::ReelsEngine.BaseGame.StateMachine.ResponseEvent<T> re) => true;
         public StopToRegularSpin(global::Monosyne.Fsm.BaseState targetState, dynamic responseHolder) { }
     }
 }

@@ -11,5 +11,8 @@ namespace ReelsEngine.BaseGame.StateMachine.Transitions.Infra
         public ResponseTransition(global::Monosyne.Fsm.BaseState targetState, dynamic responseHolder) { }
         public virtual void SetLazyAnimation(global::System.Action<dynamic> createScatterAnimation) { }
         public event global::System.Action<global::Monosyne.Events.Event> Triggered;
+
+        /// <summary>Whether a response event fires this transition; each transition narrows it.</summary>
+        protected virtual bool ResponseEventTest(global::ReelsEngine.BaseGame.StateMachine.ResponseEvent<T> re) => true;
     }
 }

@@ -25,6 +25,7 @@ using XLog;
 
 namespace BRITEVEX.Machines.Slots.Games.Common.Features.ActionSources.FlyReferenceRenderObject
 {
+    using GameFieldPresenter = BRITEVEX.Machines.Slots.Games.Common.GameFieldPresenter.GameFieldPresenter;
   /// <summary>
   /// Adds two extra presenters around the base flight: a glow shown at each flying icon before it
   /// leaves and a post animation played after the flight. Both are built from their own resource

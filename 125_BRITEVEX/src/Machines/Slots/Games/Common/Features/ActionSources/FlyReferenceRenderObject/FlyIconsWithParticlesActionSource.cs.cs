@@ -22,6 +22,7 @@ using Monosyne.Scene.Common;
 
 namespace BRITEVEX.Machines.Slots.Games.Common.Features.ActionSources.FlyReferenceRenderObject
 {
+    using GameFieldPresenter = BRITEVEX.Machines.Slots.Games.Common.GameFieldPresenter.GameFieldPresenter;
   /// <summary>
   /// Flies the icons together with a separate particle object for each icon that travels to the
   /// same pin over the same time.

@@ -25,6 +25,7 @@ using System.Linq;
 
 namespace BRITEVEX.Machines.Slots.Games.Common.Features.ActionSources.FlyReferenceRenderObject
 {
+    using GameFieldPresenter = BRITEVEX.Machines.Slots.Games.Common.GameFieldPresenter.GameFieldPresenter;
   /// <summary>
   /// Base fly feature that registers four named animation sets. The intro plays winning icons, the
   /// flight moves a "fly_key" object from each icon to the "pin_flyIcon" node, the splash follows,

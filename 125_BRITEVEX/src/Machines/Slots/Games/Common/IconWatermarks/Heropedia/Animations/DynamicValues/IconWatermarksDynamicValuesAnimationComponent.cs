@@ -18,6 +18,7 @@ using BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Common;
 
 namespace BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Heropedia.Animations.DynamicValues
 {
+    using GameFieldPresenter = BRITEVEX.Machines.Slots.Games.Common.GameFieldPresenter.GameFieldPresenter;
     /// <summary>
     /// Plays dynamic-value watermarks in four stages (show, values, fly, landing) across every game
     /// field, then resets and disposes the presenter.
