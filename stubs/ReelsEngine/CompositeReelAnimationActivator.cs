@@ -7,5 +7,6 @@ namespace ReelsEngine
         public CompositeReelAnimationActivator() { }
         public CompositeReelAnimationActivator(dynamic arg0) { }
         public CompositeReelAnimationActivator(dynamic arg0, dynamic arg1) { }
+        public virtual void Stop(global::ReelsEngine.IReelActivatorParameters parameters) { }
     }
 }

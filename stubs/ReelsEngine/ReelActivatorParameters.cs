@@ -7,5 +7,9 @@ namespace ReelsEngine
         public ReelActivatorParameters() { }
         public ReelActivatorParameters(int i, int arg1, int arg2) { }
         public ReelActivatorParameters(int i, int iconPosition, int iconIndex, int iconLine) { }
+        public virtual int AnimationNumber { get; set; }
+        public virtual int IconIndex { get; set; }
+        public virtual int IconPosition { get; set; }
+        public virtual int ReelNumber { get; set; }
     }
 }

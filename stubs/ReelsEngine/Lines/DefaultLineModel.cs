@@ -6,5 +6,9 @@ namespace ReelsEngine.Lines
     {
         public DefaultLineModel() { }
         public DefaultLineModel(dynamic polylineSheet, dynamic symbolsBounds, dynamic reelsBounds, int lineWidth) { }
+        public virtual global::ReelsEngine.Lines.ColoringLine GetLine(int index) => default;
+        public virtual global::Monosyne.Polyline.PolylinePoints GetLineData(int index) => default;
+        public virtual global::ReelsEngine.Lines.ColoringLine GetSymbolBoundLine(int index) => default;
+        public virtual global::Monosyne.Polyline.PolylinePoints GetSymbolBoundLineData(int index) => default;
     }
 }

@@ -6,5 +6,6 @@ namespace MinigameEngine.Core.Messaging
     {
         public NextRoundMessage() { }
         public NextRoundMessage(int lastIndex, dynamic roundMessage) { }
+        public virtual bool IsRestore { get; set; }
     }
 }

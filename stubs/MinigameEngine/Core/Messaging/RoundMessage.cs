@@ -15,5 +15,6 @@ namespace MinigameEngine.Core.Messaging
         public virtual void SetValue(string selectedIdList, dynamic idBlinkList) { }
         public virtual dynamic States { get; set; }
         public virtual long TotalWin { get; set; }
+        public virtual bool SetPicksManually { get; set; }
     }
 }

@@ -16,5 +16,8 @@ namespace Monosyne.Scene.V3
         public virtual dynamic StaticIconsMapping { get; set; }
         public virtual dynamic WrapIcon(dynamic icon) => default;
         public virtual global::Monosyne.Scene.V3.AbstractNode WrapIcon(global::Monosyne.Scene.V3.ControlNode icon, string animationName) => default;
+        public virtual global::Monosyne.Scene.V3.SoundPlayerNode GetIconSound(int iconIndex) => default;
+        public virtual global::Monosyne.Scene.V3.AbstractNode Icon(int reelIndex, int iconIndex, bool animated) => default;
+        public virtual int IconCount(int reelIndex) => default;
     }
 }

@@ -9,5 +9,8 @@ namespace Monosyne.Scene.V3
         public virtual global::Monosyne.Scene.V3.SoundPlayerNode GetAnticipatorSound(int reel, int iconIndex) => default;
         public virtual global::Monosyne.Scene.V3.SoundPlayerNode GetStartSpinSound() => default;
         public virtual global::Monosyne.Scene.V3.SoundPlayerNode GetWinSound() => default;
+        public virtual global::Monosyne.Scene.V3.SoundPlayerNode GetReelAccelerationSound() => default;
+        public virtual global::Monosyne.Scene.V3.SoundPlayerNode GetStopReelSound(int reel) => default;
+        public virtual global::Monosyne.Scene.V3.SoundPlayerNode[] GetStopReelSounds() => default;
     }
 }

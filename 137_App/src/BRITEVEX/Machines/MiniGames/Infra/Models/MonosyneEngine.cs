@@ -6,5 +6,13 @@ namespace BRITEVEX.Machines.MiniGames.Infra.Models
     {
         public MonosyneEngine() { }
         public MonosyneEngine(global::System.Threading.CancellationToken token) { }
+        public virtual void AddAsPopup(global::Monosyne.Scene.V3.AbstractNode scene) { }
+        public virtual global::System.Threading.Tasks.Task<dynamic> BuildSceneAsync(global::System.Action arg0) => default;
+        public virtual global::Monosyne.Scene.V3.AbstractNode CurrentScene { get; set; }
+        public virtual void Dispose() { }
+        public virtual void Init(dynamic game, global::Monosyne.Scene.V3.ContainerNode container, global::BRITEVEX.Machines.MiniGames.Infra.MiniGameScenePositioningServiceAdapter adapter) { }
+        public virtual void InitWithSceneFactory(global::NewMinigameEngine.Core.ISceneFactory sceneFactory) { }
+        public virtual void RemovePopup() { }
+        public virtual void SetAsCurrentScene(global::Monosyne.Scene.V3.AbstractNode scene) { }
     }
 }

@@ -6,5 +6,9 @@ namespace BRITEVEX.Machines.Slots.Games.Common.FortuneReelSlotComponents.Compone
     {
         public FortuneReelLineModel() { }
         public FortuneReelLineModel(dynamic polylineSheet, dynamic symbolsBounds, dynamic reelsBounds, int lineWidth, dynamic arg4) { }
+        public virtual global::ReelsEngine.Lines.ColoringLine GetLine(int index) => default;
+        public virtual global::Monosyne.Polyline.PolylinePoints GetLineData(int index) => default;
+        public virtual global::ReelsEngine.Lines.ColoringLine GetSymbolBoundLine(int index) => default;
+        public virtual global::Monosyne.Polyline.PolylinePoints GetSymbolBoundLineData(int index) => default;
     }
 }

@@ -11,5 +11,15 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.Dto.MultiEngine
         public virtual global::System.Collections.Generic.IReadOnlyList<global::ReelsEngine.ReelEngine> ReelEngines { get; set; }
         public virtual dynamic RootScene { get; set; }
         public virtual dynamic SlotParameters { get; set; }
+        public virtual dynamic BetManager { get; set; }
+        public virtual global::EventBus.IEventBusPublisher EventBusPublisher { get; set; }
+        public virtual global::BRITEVEX.SlotEventDispatcher.ISlotEventDispatcher EventDispatcher { get; set; }
+        public virtual global::BRITEVEX.Machines.Slots.Games.Common.Features.IFeatureBuilderLogWriter FeatureLogWriter { get; set; }
+        public virtual global::Monosyne.Scene.V3.ContainerNode FeatureTopMostLayer { get; set; }
+        public virtual global::BRITEVEX.Machines.Slots.Games.Common.ViewContextDrivenFramePulse.IViewContextDrivenFramePulseProvider FramePulseProvider { get; set; }
+        public virtual global::System.Random Random { get; set; }
+        public virtual dynamic SceneFactory { get; set; }
+        public virtual global::Monosyne.Scene.V3.ContainerNode SoundScene { get; set; }
+        public virtual dynamic StartGameResponse { get; set; }
     }
 }
