@@ -8,6 +8,7 @@ using ReelsEngine.Components;
 using ReelsEngine.Systems;
 using System;
 using System.Linq;
+using Index = Monosyne.Entities.Index;
 
 namespace BRITEVEX.Machines.Slots.Components.ExpandingWilds
 {

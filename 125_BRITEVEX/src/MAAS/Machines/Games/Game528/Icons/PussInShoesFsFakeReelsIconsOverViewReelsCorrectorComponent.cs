@@ -12,6 +12,7 @@ using ReelsEngine;
 using Monosyne.Entities;
 using Monosyne.Ext;
 using System;
+using Index = Monosyne.Entities.Index;
 
 namespace BRITEVEX.MAAS.Machines.Games.Game528.Icons
 {

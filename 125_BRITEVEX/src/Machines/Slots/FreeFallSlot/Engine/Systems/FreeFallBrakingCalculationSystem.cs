@@ -4,6 +4,7 @@ using Monosyne.Utils;
 using ReelsEngine;
 using ReelsEngine.Components;
 using System;
+using Index = Monosyne.Entities.Index;
 
 namespace BRITEVEX.Machines.Slots.FreeFallSlot.Engine.Systems
 {

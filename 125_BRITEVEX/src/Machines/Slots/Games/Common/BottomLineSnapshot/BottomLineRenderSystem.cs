@@ -6,6 +6,7 @@ using Monosyne.Utils;
 using ReelsEngine;
 using BRITEVEX.Machines.Slots.Components;
 using BRITEVEX.ReelsEngine;
+using Index = Monosyne.Entities.Index;
 
 namespace BRITEVEX.Machines.Slots.Games.Common.BottomLineSnapshot
 {

@@ -1,5 +1,6 @@
 namespace BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Common.Render.ReelEngineSystem
 {
+    using Index = Monosyne.Entities.Index;
     using System;
     using System.Collections.Generic;
     using Detectors.Facade;
