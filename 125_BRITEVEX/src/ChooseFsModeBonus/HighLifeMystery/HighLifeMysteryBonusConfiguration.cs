@@ -17,7 +17,6 @@ using BRITEVEX.ChooseFsModeBonus.BonusGameContainer.Models;
 using BRITEVEX.ChooseFsModeBonus.HighLifeMystery.Builders;
 using BRITEVEX.MinigameCore.Contracts;
 using BRITEVEX.MinigameCore.Implementation;
-using BRITEVEX.MinigameCore.Utils;
 
 namespace BRITEVEX.ChooseFsModeBonus.HighLifeMystery
 {
@@ -68,7 +67,7 @@ namespace BRITEVEX.ChooseFsModeBonus.HighLifeMystery
 				ChooseFsModeBonusClickModel>(
 				new MiniGameSet<BonusGameApiPreviewDto, BonusGameApiPlayDto, ChooseFsModeBonusStartModel,
 					ChooseFsModeBonusClickModel>(
-					MiniGameExecutor.Instance,
+					0,
 					new[] {_resourcePath},
 					GetResourceIdMapping(),
 					new HighLifeMysteryDataBuilder(bonusGameData),

@@ -45,12 +45,32 @@ namespace BRITEVEX.MinigameCore.Dto
         // The names the sell-commission bonus gives them: a click with more to come, and the one with the prize.
         Selection = Click,
         SelectionPrize = Finish,
+        // The names the match-three, royal flip, grizzly wheel, free-spins wheel and quiz bonus games give them.
+        ReadyForNextClicking = Click,
+        Clicked = Click,
+        Normal = Click,
+        Finished = Finish,
+        EndOfClicking = Finish,
+        StartEvent = Finish,
+        Full = Finish,
+        Loss = Finish,
         // The names the tile, dice and popup bonus games give them.
         OngoingGame = Click,
         InGame = Click,
         GameComplete = Finish,
         GameFinished = Finish,
         WIN = Finish,
-        ResponseAnimation = Finish
+        ResponseAnimation = Finish,
+        Intro = Finish,
+        Over = Finish,
+        // The names the wheel and tower bonus games give a click with more to come and the last one.
+        Pending = Click,
+        CanContinue = Click,
+        EndConfirmedBySerwer = Finish,
+        PlayEnd = Finish,
+        // The names the free-spins mode choices give their one pick, the last.
+        SecondTime = Finish,
+        PlayAnimation = Finish,
+        BonusWin = Finish
     }
 }

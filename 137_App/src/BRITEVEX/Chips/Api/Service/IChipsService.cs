@@ -12,6 +12,8 @@ namespace BRITEVEX.Chips.Api.Service
     {
         /// <summary>The counters by their names (state/values); Data is null when the read failed.</summary>
         Task<ChipsRawDataDto> GetRawData(string[] keys);
+        /// <summary>The machine's chips state (an empty state when the read failed).</summary>
+        Task<ChipsDtoModel> GetState(string id);
 
         Task<ChipsRawDataDto> GetRawDataByNativeName(string[] keys, int machineId = 0, bool makeRetry = false);
 
