@@ -7,10 +7,10 @@ namespace BRITEVEX.Machines.SlotEngine.ArtEngine.Exec
     using BRITEVEX.Machines.Networking.Model;
     using BRITEVEX.Machines.Networking.Response;
     using BRITEVEX.Machines.Utils;
-    using ArtEngine.Base.ArtEngine.Exec;
-    using ArtEngine.Base.ArtEngine.Implementation;
-    using ArtEngine.Core.ArtEngine.Contract;
-    using ArtEngine.Core.ArtEngine.Implementation;
+    using global::ArtEngine.Base.ArtEngine.Exec;
+    using global::ArtEngine.Base.ArtEngine.Implementation;
+    using global::ArtEngine.Core.ArtEngine.Contract;
+    using global::ArtEngine.Core.ArtEngine.Implementation;
     using Core.Utils;
     using Monosyne.Scene.V3;
     using SF.Common.UI;

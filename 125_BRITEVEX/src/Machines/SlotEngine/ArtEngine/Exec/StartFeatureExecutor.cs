@@ -1,8 +1,8 @@
 namespace BRITEVEX.Machines.SlotEngine.ArtEngine.Exec
 {
     using System.Threading.Tasks;
-    using ArtEngine.Base.ArtEngine.Exec;
-    using ArtEngine.Implementation;
+    using global::ArtEngine.Base.ArtEngine.Exec;
+    using global::ArtEngine.Implementation;
     using Monosyne.Actions.Interval;
     using SF.Common.Validation;
     using BRITEVEX.Machines.Slots.Games.Common.FeatureManager.AbstractAction;
