@@ -21,7 +21,7 @@ namespace BRITEVEX.Machines.Games.Game469.Slot.AnimationComponents
     using Slots.Components.Promotions;
     using GameStateMachine;
     using Ext;
-    using BonusGame.Api.Model.Dto;
+    using global::BonusGame.Api.Model.Dto;
 
     /// <summary>
     /// Plays the regular-spin feature effects and keeps the bottom panel locked under the

@@ -77,7 +77,7 @@ namespace BRITEVEX.Machines.Games.Game478.Slot.FakeReels
             return base.GetIconToReplace(engineIndex, iconId);
         }
 
-        protected override ReelsEngine.IIconEnumerator CreateIconEnumerator(int engineIndex, ReelsEngine.IReelsConfig reelsConfig)
+        protected override global::ReelsEngine.IIconEnumerator CreateIconEnumerator(int engineIndex, global::ReelsEngine.IReelsConfig reelsConfig)
         {
             if (engineIndex == 0)
             {

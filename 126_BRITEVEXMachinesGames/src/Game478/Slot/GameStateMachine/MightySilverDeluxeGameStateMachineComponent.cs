@@ -45,7 +45,7 @@ namespace BRITEVEX.Machines.Games.Game478.Slot.GameStateMachine
         {
         }
         
-        protected override ReelsEngine.BaseGame.StateMachine.GameStateMachine<SpinResponseEx> CreateGameStateMachine()
+        protected override global::ReelsEngine.BaseGame.StateMachine.GameStateMachine<SpinResponseEx> CreateGameStateMachine()
         {
             // Passes this component as the spin requestor.
             return 

@@ -33,7 +33,7 @@ namespace BRITEVEX.Machines.Games.Game488.Slot.WildReleasingFeature
     {
         private readonly string _flyingIconsResourcePath;
         private ContainerNode _featureHolder;
-        private ReelsEngine.ReelEngine _reelEngine;
+        private global::ReelsEngine.ReelEngine _reelEngine;
         private BitmapTextNode _collectText;
         private ControlNode _lampAnim;
         private ControlNode _logoAnim;

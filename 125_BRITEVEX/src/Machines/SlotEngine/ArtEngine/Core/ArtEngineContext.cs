@@ -43,7 +43,7 @@ namespace BRITEVEX.Machines.SlotEngine.ArtEngine.Core
         /// <summary>
         /// Called each time engines are needed, so a multi-engine setup is read at call time.
         /// </summary>
-        public Func<ReadOnlyCollection<ReelsEngine.ReelEngine>> GetReelEnginesFunc;
+        public Func<ReadOnlyCollection<global::ReelsEngine.ReelEngine>> GetReelEnginesFunc;
         /// <summary>
         /// Lazy accessor, as the dispatcher may not yet exist when the context is built.
         /// </summary>

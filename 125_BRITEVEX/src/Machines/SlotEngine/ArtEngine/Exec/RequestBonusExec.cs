@@ -11,7 +11,7 @@ namespace BRITEVEX.Machines.SlotEngine.ArtEngine.Exec
     using global::ArtEngine.Base.ArtEngine.Implementation;
     using global::ArtEngine.Core.ArtEngine.Contract;
     using global::ArtEngine.Core.ArtEngine.Implementation;
-    using Core.Utils;
+    using global::Core.Utils;
     using Monosyne.Scene.V3;
     using SF.Common.UI;
     using SF.Common.Utils;

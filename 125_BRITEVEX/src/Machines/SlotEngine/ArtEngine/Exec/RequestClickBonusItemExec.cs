@@ -6,7 +6,7 @@ namespace BRITEVEX.Machines.SlotEngine.ArtEngine.Exec
     using System.Threading.Tasks;
     using global::Core;
     using Core.Extensions;
-    using Core.Utils;
+    using global::Core.Utils;
     using JetBrains.Annotations;
     using BRITEVEX.Contracts.Balance;
     using BRITEVEX.MAAS.Core.Migration;

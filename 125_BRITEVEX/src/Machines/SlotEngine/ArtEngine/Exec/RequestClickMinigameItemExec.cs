@@ -4,7 +4,7 @@ namespace BRITEVEX.Machines.SlotEngine.ArtEngine.Exec
     using System.Threading;
     using System.Threading.Tasks;
     using Core.Extensions;
-    using Core.Utils;
+    using global::Core.Utils;
     using JetBrains.Annotations;
     using BRITEVEX.MAAS.Core.Migration;
     using BRITEVEX.Machines.Networking.API;

@@ -3,7 +3,7 @@ namespace BRITEVEX.Machines.SlotEngine.ArtEngine.Exec
     using System;
     using System.Threading;
     using Core.Extensions;
-    using Core.Utils;
+    using global::Core.Utils;
     using JetBrains.Annotations;
     using BRITEVEX.MAAS.Core.Migration;
     using BRITEVEX.Machines.Networking.API;

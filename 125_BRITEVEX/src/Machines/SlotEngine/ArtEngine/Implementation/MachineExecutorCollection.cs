@@ -47,7 +47,7 @@ namespace BRITEVEX.Machines.SlotEngine.ArtEngine.Implementation
         private BRITEVEX.MAAS.Core.Migration.IGameApiProvider _gameApiProvider;
         private IExecutionStrategies _executionStrategies;
         private MachinesExecutionStrategies _machinesExecutionStrategies;
-        private Contracts.Balance.IBalanceProvider _balanceProvider;
+        private global::BRITEVEX.Contracts.Balance.IBalanceProvider _balanceProvider;
         private ReadOnlyCollection<ReelEngine> _reelEngines;
         private ISlotEventDispatcher _slotEventDispatcher;
         private IArtEngineMath _math;
@@ -71,7 +71,7 @@ namespace BRITEVEX.Machines.SlotEngine.ArtEngine.Implementation
             IExecutionStrategies executionStrategies,
             IArtEngineCrashSender artEngineCrashSender,
             MachinesExecutionStrategies machinesExecutionStrategies,
-            Contracts.Balance.IBalanceProvider balanceProvider,
+            global::BRITEVEX.Contracts.Balance.IBalanceProvider balanceProvider,
             ReadOnlyCollection<ReelEngine> reelEngines,
             ISlotEventDispatcher slotEventDispatcher)
         {

@@ -82,11 +82,11 @@ namespace BRITEVEX.Machines.Slots.Components.Infra
 
     public class SlotContextInitializer : ISlotContextInitializer
     {
-        private readonly Segmentation.API.IFeatureProvider _featureProvider;
+        private readonly global::BRITEVEX.Segmentation.API.IFeatureProvider _featureProvider;
         private readonly global::SF.Common.SettingProperty<bool> _gameApiStubEnabled;
 
         public SlotContextInitializer(
-            Segmentation.API.IFeatureProvider featureProvider,
+            global::BRITEVEX.Segmentation.API.IFeatureProvider featureProvider,
             SF.Common.Settings.UserSettingsProvider userSettingsProvider)
         {
             _featureProvider = featureProvider;

@@ -66,7 +66,7 @@ namespace BRITEVEX.Machines.Slots.Components.SkuMania
         private readonly ISkuManiaActivation _skuManiaActivation;
         private readonly IRemoteAssetsHandler _remoteAssetsHandler;
         private readonly IUIFactory _uiFactory;
-        private readonly Analytics.SlotomaniaAnalytics _analytics;
+        private readonly global::BRITEVEX.Analytics.SlotomaniaAnalytics _analytics;
         private bool _tooltipInitialized = false;
         private bool _resourceLoaded = false;
 
@@ -82,7 +82,7 @@ namespace BRITEVEX.Machines.Slots.Components.SkuMania
             IUIFactory uiFactory,
             IDynamicAssetsService dynamicAssetsService,
             IEventBusService eventBusService,
-            Analytics.SlotomaniaAnalytics analytics)
+            global::BRITEVEX.Analytics.SlotomaniaAnalytics analytics)
         {
             _skuManiaActivation = skuManiaActivation;
             _remoteAssetsHandler = remoteAssetsHandler;

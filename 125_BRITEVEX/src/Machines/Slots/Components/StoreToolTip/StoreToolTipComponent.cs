@@ -311,7 +311,7 @@ namespace BRITEVEX.Machines.Slots.Components.StoreToolTip
             _freeSpinStarted = true;
         }
 
-        private static string GetGameTypePrefix(Games.API.Model.GameModel gameModel)
+        private static string GetGameTypePrefix(global::BRITEVEX.Games.API.Model.GameModel gameModel)
         {
             string gameTypePrefix = string.Empty;
             if(gameModel.IsAdventureRoom)

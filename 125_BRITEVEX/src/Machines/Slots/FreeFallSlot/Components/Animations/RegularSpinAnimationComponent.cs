@@ -38,7 +38,7 @@ namespace BRITEVEX.Machines.Slots.FreeFallSlot.Components.Animations
             jsm.RegularSpinToIdle.Action = null;
         }
 
-        private Monosyne.Actions.Interval.AbstractIntervalAction GetRegularSpinToRespinLineAnimation(FreeFallActionPlanBuilder ffapb, List<Line> winLines, List<List<int>> viewReels, ReelsEngine.BaseGame.Config.ISpinConfig config, ReelsEngine.IReelSoundModel sounds)
+        private Monosyne.Actions.Interval.AbstractIntervalAction GetRegularSpinToRespinLineAnimation(FreeFallActionPlanBuilder ffapb, List<Line> winLines, List<List<int>> viewReels, global::ReelsEngine.BaseGame.Config.ISpinConfig config, global::ReelsEngine.IReelSoundModel sounds)
         {
             // Autospin mode gets its own line animation, checked when the animation is built.
             if (GameEnvironment.SlotState.IsAutospins)

@@ -21,7 +21,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.AnimationComponents
     public class DuckyStrikeFreeSpinsAnimationComponent : DataDrivenAnimationComponents.DataDrivenFreeSpinsAnimationComponent
     {
         private readonly _IChannelControllable _animationPlayer;
-        private readonly Components.BonusGame.Contracts.IBonusGameStorage _bonusGameStorage;
+        private readonly global::BRITEVEX.Machines.Slots.Components.BonusGame.Contracts.IBonusGameStorage _bonusGameStorage;
         private readonly global::EventBus.IEventBusService _eventBusService;
 
         private DuckyStrikeBonusGameAnimationBuilder _bonusGameAnimationBuilder;
@@ -31,7 +31,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.AnimationComponents
             MachinesEventAggregator machinesEventAggregator,
             BRITEVEX.Machines.Slots.Games.Common.ReelActions.ReelsAnimationBuilderComponent reelsAnimationBuilderComponent,
             BRITEVEX.Machines.Slots.Games.Common.AnimationPlayer.AnimationPlayerComponent animationPlayerComponent,
-            Components.BonusGame.Contracts.IBonusGameStorage bonusGameStorage,
+            global::BRITEVEX.Machines.Slots.Components.BonusGame.Contracts.IBonusGameStorage bonusGameStorage,
             global::EventBus.IEventBusService eventBusService,
             BRITEVEX.Machines.SlotEngine.ArtEngine.Core.ArtEngineComponent artMainEngine = null)
             : base(machinesEventAggregator, reelsAnimationBuilderComponent, artMainEngine)

@@ -24,7 +24,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.AnimationComponents
     {
         private readonly global::EventBus.IEventBusService _eventBusService;
         private readonly _IChannelControllable _animationPlayer;
-        private readonly Components.BonusGame.Contracts.IBonusGameStorage _bonusGameStorage;
+        private readonly global::BRITEVEX.Machines.Slots.Components.BonusGame.Contracts.IBonusGameStorage _bonusGameStorage;
 
         private DuckyStrikeBonusGameAnimationBuilder _bonusGameAnimationBuilder;
         private DucksFeatureAnimationBuilder _ducksFeatureAnimationBuilder;
@@ -34,7 +34,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.AnimationComponents
             BRITEVEX.Machines.Slots.Games.Common.ReelActions.ReelsAnimationBuilderComponent reelsAnimationBuilderComponent,
             BRITEVEX.Machines.Slots.Games.Common.AnimationPlayer.AnimationPlayerComponent animationPlayerComponent,
             global::EventBus.IEventBusService eventBusService,
-            Components.BonusGame.Contracts.IBonusGameStorage bonusGameStorage)
+            global::BRITEVEX.Machines.Slots.Components.BonusGame.Contracts.IBonusGameStorage bonusGameStorage)
             : base(machinesEventAggregator, reelsAnimationBuilderComponent)
         {
             _animationPlayer = animationPlayerComponent.AnimationPlayer;

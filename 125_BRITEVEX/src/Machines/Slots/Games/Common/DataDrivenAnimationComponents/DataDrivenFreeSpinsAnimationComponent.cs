@@ -2,7 +2,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.DataDrivenAnimationComponents
 {
     using System.Collections.Generic;
 
-    using Components.Events;
+    using global::BRITEVEX.Machines.Slots.Components.Events;
 
     using Core.Controllers.Infra.Events;
 

@@ -4,7 +4,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.DataDrivenAnimationComponents
 
     using Actions.Builders;
 
-    using Components.Events;
+    using global::BRITEVEX.Machines.Slots.Components.Events;
 
     using Core.Controllers.Infra.Events;
 

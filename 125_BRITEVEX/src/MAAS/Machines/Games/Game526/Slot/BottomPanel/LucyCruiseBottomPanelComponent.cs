@@ -17,7 +17,7 @@ namespace BRITEVEX.MAAS.Machines.Games.Game526.Slot.BottomPanel
     using StaticAssetsLoadingSettings;
     using Machines;
     using BRITEVEX.Machines.Slots.Games.Common.CompositeTotalBet.Contracts;
-    using Contracts.Property;
+    using global::BRITEVEX.Contracts.Property;
     using Monosyne.Ext;
     using BRITEVEX.TextResources;
 

@@ -56,7 +56,7 @@ namespace BRITEVEX.MAAS.Machines.Games.Game526.Slot.FreeSpins
         /// Returns 1 when any shown reel holds an icon that is absent from the response's reel at
         /// the same index, otherwise 0.
         /// </summary>
-        private int GetActiveEngine(List<List<int>> viewReels, Machines.Networking.Model.SpinResponseEx spinResponse)
+        private int GetActiveEngine(List<List<int>> viewReels, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx spinResponse)
         {
             for (var i = 0; i < viewReels.Count; i++)
             {

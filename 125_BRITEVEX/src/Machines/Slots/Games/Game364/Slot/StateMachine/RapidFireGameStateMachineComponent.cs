@@ -24,7 +24,7 @@ namespace BRITEVEX.Machines.Slots.Games.Game364.Slot.StateMachine
 		{
 		}
 
-		protected override ReelsEngine.BaseGame.StateMachine.GameStateMachine<SpinResponseEx> CreateGameStateMachine()
+		protected override global::ReelsEngine.BaseGame.StateMachine.GameStateMachine<SpinResponseEx> CreateGameStateMachine()
 		{
 			// The component itself is passed as the spin requestor, and the frame pulse is taken
 			// from the root scene.

@@ -116,7 +116,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Common.Render.Reel
             IIconWatermarkViewUpdaterProvider iconWatermarkViewUpdaterProvider,
             IIconWatermarksRender iconWatermarksRender,
             IIconWatermarksOffsetCalculator iconWatermarksOffsetCalculator,
-            ReelsEngine.IIconEnumerator iconEnumerator,
+            global::ReelsEngine.IIconEnumerator iconEnumerator,
             IIconWatermarksConfigurationStorage iconWatermarksConfigurationStorage)
                 : base(entitiesEngine)
         {
