@@ -16,6 +16,11 @@ namespace ReelsEngine.BaseGame.StateMachine
         public virtual global::Monosyne.Fsm.AbstractTransition BonusToIdle { get; set; }
         protected virtual void CreateStates() { }
         protected virtual void CreateTransitions() { }
+        protected virtual global::ReelsEngine.BaseGame.StateMachine.MakeRequestToStopScatter<T> CreateMakeRequestToStopScatterTransition() => new global::ReelsEngine.BaseGame.StateMachine.MakeRequestToStopScatter<T>(Stopping, ResponseHolder);
+        protected virtual global::ReelsEngine.BaseGame.StateMachine.StopToScatter<T> CreateStopToScatterTransition() => new global::ReelsEngine.BaseGame.StateMachine.StopToScatter<T>(Scatter, ResponseHolder);
+        protected virtual global::ReelsEngine.BaseGame.StateMachine.MakeRequestToStopRegularSpin<T> CreateMakeRequestToStopRegularSpinTransition() => new global::ReelsEngine.BaseGame.StateMachine.MakeRequestToStopRegularSpin<T>(Stopping, ResponseHolder);
+        protected virtual global::ReelsEngine.BaseGame.StateMachine.StopToRegularSpin<T> CreateStopToRegularSpinTransition() => new global::ReelsEngine.BaseGame.StateMachine.StopToRegularSpin<T>(RegularSpin, ResponseHolder);
+        protected virtual global::ReelsEngine.BaseGame.StateMachine.MakeRequestToStopFreeSpin<T> CreateMakeRequestToStopFreeSpinTransition() => new global::ReelsEngine.BaseGame.StateMachine.MakeRequestToStopFreeSpin<T>(Stopping, ResponseHolder);
         public virtual void Dispose() { }
         public virtual void DoSpin() { }
         public virtual void DoStart(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx currentResponse) { }
