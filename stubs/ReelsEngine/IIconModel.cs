@@ -4,11 +4,11 @@ namespace ReelsEngine
 {
     public partial interface IIconModel
     {
-        global::System.Collections.Generic.Dictionary<int, int> AnimatedIconsMapping { get; set; }
+        global::System.Collections.Generic.Dictionary<int, int> AnimatedIconsMapping { get; }
         global::Monosyne.Scene.V3.SoundPlayerNode GetIconSound(int iconIndex);
         int IconCount(int reelIndex);
         global::Monosyne.Scene.V3.AbstractNode Icon(int reelIndex, int iconIndex, bool animated);
-        global::System.Collections.Generic.Dictionary<int, int> SoundsMapping { get; set; }
-        global::System.Collections.Generic.Dictionary<int, int> StaticIconsMapping { get; set; }
+        global::System.Collections.Generic.Dictionary<int, int> SoundsMapping { get; }
+        global::System.Collections.Generic.Dictionary<int, int> StaticIconsMapping { get; }
     }
 }

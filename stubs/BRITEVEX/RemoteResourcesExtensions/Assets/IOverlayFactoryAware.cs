@@ -4,6 +4,6 @@ namespace BRITEVEX.RemoteResourcesExtensions.Assets
 {
     public partial interface IOverlayFactoryAware
     {
-        global::SF.Common.View.IUIFactory UIFactory { get; set; }
+        global::SF.Common.View.IUIFactory UIFactory { get; }
     }
 }

@@ -5,6 +5,6 @@ namespace MinigameEngine.Infrastructure.Interface
     public partial interface ICommonService
     {
         void FixSlotCoordinateSystemPosition(global::Monosyne.Scene.V3.AbstractNode roundScene);
-        int FooterDrawOrder { get; set; }
+        int FooterDrawOrder { get; }
     }
 }

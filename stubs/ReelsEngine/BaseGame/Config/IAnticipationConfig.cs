@@ -4,11 +4,11 @@ namespace ReelsEngine.BaseGame.Config
 {
     public partial interface IAnticipationConfig
     {
-        int AcceleratedDuration { get; set; }
-        int AnticipatedSpinSpeed { get; set; }
-        int[] AnticipationIcons { get; set; }
-        int[][] AnticipationReels { get; set; }
-        int ContinueDurationAnticipating { get; set; }
-        int[] MinIconsForWin { get; set; }
+        int AcceleratedDuration { get; }
+        int AnticipatedSpinSpeed { get; }
+        int[] AnticipationIcons { get; }
+        int[][] AnticipationReels { get; }
+        int ContinueDurationAnticipating { get; }
+        int[] MinIconsForWin { get; }
     }
 }

@@ -4,12 +4,12 @@ namespace ReelsEngine.BaseGame.Config
 {
     public partial interface ISpinConfig
     {
-        int BlinkDuration { get; set; }
-        int BlinkIterations { get; set; }
-        int NoWinDelay { get; set; }
-        int SpinSpeed { get; set; }
-        int SpinStartDelay { get; set; }
-        int SpinStopDelay { get; set; }
-        bool UseAnticipation { get; set; }
+        int BlinkDuration { get; }
+        int BlinkIterations { get; }
+        int NoWinDelay { get; }
+        int SpinSpeed { get; }
+        int SpinStartDelay { get; }
+        int SpinStopDelay { get; }
+        bool UseAnticipation { get; }
     }
 }

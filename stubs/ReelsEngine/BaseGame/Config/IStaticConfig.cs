@@ -4,7 +4,7 @@ namespace ReelsEngine.BaseGame.Config
 {
     public partial interface IStaticConfig
     {
-        int[] ReelsHeight { get; set; }
-        int[][] SpinedReels { get; set; }
+        int[] ReelsHeight { get; }
+        int[][] SpinedReels { get; }
     }
 }

@@ -10,7 +10,7 @@ namespace BRITEVEX.Contracts.Slots
         bool EqualsBySceneObject(global::BRITEVEX.Contracts.Slots.IFreeSpinIndicator freeSpinIndicator);
         void Hide();
         bool IsOrientationIndicator { get; set; }
-        global::Monosyne.Scene.V3.AbstractNode Node { get; set; }
+        global::Monosyne.Scene.V3.AbstractNode Node { get; }
         event global::System.Action PanelClick;
         void Show(int value);
         bool Static { get; set; }

@@ -4,9 +4,9 @@ namespace BRITEVEX.Promotions.Contracts.View
 {
     public partial interface IPromotionsView
     {
-        global::BRITEVEX.Promotions.Contracts.View.ILevelPromotionView LevelPromotionView { get; set; }
-        global::BRITEVEX.Promotions.Contracts.View.ILevelRushPromotionView LevelRushPromotionView { get; set; }
-        global::BRITEVEX.Promotions.Contracts.View.ILevelRushRallyPromotionView LevelRushRallyPromotionView { get; set; }
-        global::BRITEVEX.Promotions.Contracts.View.ISalePromotionView SalePromotionView { get; set; }
+        global::BRITEVEX.Promotions.Contracts.View.ILevelPromotionView LevelPromotionView { get; }
+        global::BRITEVEX.Promotions.Contracts.View.ILevelRushPromotionView LevelRushPromotionView { get; }
+        global::BRITEVEX.Promotions.Contracts.View.ILevelRushRallyPromotionView LevelRushRallyPromotionView { get; }
+        global::BRITEVEX.Promotions.Contracts.View.ISalePromotionView SalePromotionView { get; }
     }
 }

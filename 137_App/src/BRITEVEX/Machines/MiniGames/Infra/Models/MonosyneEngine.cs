@@ -13,6 +13,13 @@ namespace BRITEVEX.Machines.MiniGames.Infra.Models
         public virtual void Init(dynamic game, global::Monosyne.Scene.V3.ContainerNode container, global::BRITEVEX.Machines.MiniGames.Infra.MiniGameScenePositioningServiceAdapter adapter) { }
         public virtual void InitWithSceneFactory(global::NewMinigameEngine.Core.ISceneFactory sceneFactory) { }
         public virtual void RemovePopup() { }
-        public virtual void SetAsCurrentScene(global::Monosyne.Scene.V3.AbstractNode scene) { }
+        public virtual void SetAsCurrentScene(global::Monosyne.Scene.V3.AbstractNode scene) => CurrentScene = scene;
+        public virtual void SetAsCurrentScene(global::Monosyne.Scene.V3.AbstractNode scene, bool arg1) => CurrentScene = scene;
+        public virtual void RemovePopup(bool arg0) => RemovePopup();
+        public virtual async global::System.Threading.Tasks.Task<T> BuildSceneAsync<T>(global::System.Action arg0)
+        {
+            var scene = await BuildSceneAsync(arg0);
+            return scene is T built ? built : default;
+        }
     }
 }

@@ -1,0 +1,5 @@
+// Stand-in written from the program's callers: namespace NGC_to_NRE_facad.ApiCommunication.Handlers is used here but not held by this program.
+
+namespace NGC_to_NRE_facad.ApiCommunication.Handlers
+{
+}

@@ -1,0 +1,5 @@
+// Stand-in written from the program's callers: namespace ReelsEngine.BaseGame.Futuristic.BonusGame is used here but not held by this program.
+
+namespace ReelsEngine.BaseGame.Futuristic.BonusGame
+{
+}
