@@ -60,11 +60,21 @@ namespace Monosyne.Components
             return obj;
         }
 
+        /// <summary>Called on each frame by whoever ticks the component.</summary>
+        public virtual void Update(GameTime gameTime) { }
+
         public virtual void Dispose()
         {
             if (IsDisposed)
                 return;
             IsDisposed = true;
+            Dispose(true);
+        }
+
+        protected virtual void Dispose(bool disposing)
+        {
+            if (!disposing)
+                return;
             Deinitialize();
             OnDispose();
             // Owned objects go last, so what the component was loaded from outlives it.

@@ -21,5 +21,29 @@ namespace Monosyne.Utils.Ext
         public virtual string PetBookResourceTag { get; set; }
         public virtual dynamic SecondCurrencyKey { get; set; }
         public virtual string[] ServerPageIds { get; set; }
+
+        public global::System.Collections.Generic.IDictionary<string, object> Serialize()
+        {
+            return new global::System.Collections.Generic.Dictionary<string, object>
+            {
+                ["AverageBetKey"] = AverageBetKey,
+                ["AverageBetMachineId"] = AverageBetMachineId,
+                ["BonusGameType"] = BonusGameType,
+                ["BookComponents"] = BookComponents,
+                ["DuplicateCountKeyFormat"] = DuplicateCountKeyFormat,
+                ["FreeSpinCountKeyFormat"] = FreeSpinCountKeyFormat,
+                ["ItemsPerPageCount"] = ItemsPerPageCount,
+                ["LinesCount"] = LinesCount,
+                ["MaxPageCount"] = MaxPageCount,
+                ["MinPageCount"] = MinPageCount,
+                ["PageCompleteCountKey"] = PageCompleteCountKey,
+                ["PageItemsKeyFormat"] = PageItemsKeyFormat,
+                ["PetBookInfoResourcePath"] = PetBookInfoResourcePath,
+                ["PetBookResourcePath"] = PetBookResourcePath,
+                ["PetBookResourceTag"] = PetBookResourceTag,
+                ["SecondCurrencyKey"] = SecondCurrencyKey,
+                ["ServerPageIds"] = ServerPageIds,
+            };
+        }
     }
 }

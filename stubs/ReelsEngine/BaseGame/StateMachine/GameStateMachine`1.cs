@@ -16,6 +16,8 @@ namespace ReelsEngine.BaseGame.StateMachine
         public virtual global::Monosyne.Fsm.AbstractTransition BonusToIdle { get; set; }
         protected virtual void CreateStates() { }
         protected virtual void CreateTransitions() { }
+        protected virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.StopToBeginFreeSpin<T> CreateStopToBeginFreeSpinTransition() => new global::ReelsEngine.BaseGame.StateMachine.Transitions.StopToBeginFreeSpin<T>(BeginFreeSpins, ResponseHolder);
+        protected virtual global::BRITEVEX.Machines.Slots.Components.FakeReels.States.ScatterToRegularSpin<T> CreateScatterToRegularSpinTransition() => new global::BRITEVEX.Machines.Slots.Components.FakeReels.States.ScatterToRegularSpin<T>(RegularSpin, ResponseHolder);
         protected virtual global::ReelsEngine.BaseGame.StateMachine.MakeRequestToStopScatter<T> CreateMakeRequestToStopScatterTransition() => new global::ReelsEngine.BaseGame.StateMachine.MakeRequestToStopScatter<T>(Stopping, ResponseHolder);
         protected virtual global::ReelsEngine.BaseGame.StateMachine.StopToScatter<T> CreateStopToScatterTransition() => new global::ReelsEngine.BaseGame.StateMachine.StopToScatter<T>(Scatter, ResponseHolder);
         protected virtual global::ReelsEngine.BaseGame.StateMachine.MakeRequestToStopRegularSpin<T> CreateMakeRequestToStopRegularSpinTransition() => new global::ReelsEngine.BaseGame.StateMachine.MakeRequestToStopRegularSpin<T>(Stopping, ResponseHolder);

@@ -2,9 +2,9 @@
 
 namespace ReelsEngine.BaseGame.StateMachine
 {
-    public partial class MakeRequestToStopScatter<T>
+    public partial class MakeRequestToStopScatter<T> : global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T>
     {
         public MakeRequestToStopScatter() { }
-        public MakeRequestToStopScatter(global::Monosyne.Fsm.BaseState targetState, dynamic responseHolder) { }
+        public MakeRequestToStopScatter(global::Monosyne.Fsm.BaseState targetState, dynamic responseHolder) : base(targetState, (object)responseHolder) { }
     }
 }

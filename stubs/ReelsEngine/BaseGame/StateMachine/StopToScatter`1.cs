@@ -2,9 +2,9 @@
 
 namespace ReelsEngine.BaseGame.StateMachine
 {
-    public partial class StopToScatter<T>
+    public partial class StopToScatter<T> : global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T>
     {
         public StopToScatter() { }
-        public StopToScatter(global::Monosyne.Fsm.BaseState targetState, dynamic responseHolder) { }
+        public StopToScatter(global::Monosyne.Fsm.BaseState targetState, dynamic responseHolder) : base(targetState, (object)responseHolder) { }
     }
 }

@@ -2,9 +2,9 @@
 
 namespace ReelsEngine.BaseGame.StateMachine.Transitions
 {
-    public partial class StopToBeginFreeSpin<T>
+    public partial class StopToBeginFreeSpin<T> : global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T>
     {
         public StopToBeginFreeSpin() { }
-        public StopToBeginFreeSpin(global::Monosyne.Fsm.BaseState targetState, dynamic responseHolder) { }
+        public StopToBeginFreeSpin(global::Monosyne.Fsm.BaseState targetState, dynamic responseHolder) : base(targetState, (object)responseHolder) { }
     }
 }

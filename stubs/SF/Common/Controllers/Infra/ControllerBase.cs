@@ -46,6 +46,9 @@ namespace SF.Common.Controllers.Infra
         /// <summary>True for a controller whose views need no long loading before they show.</summary>
         public virtual bool HasFastInitialization => false;
 
+        /// <summary>Whether the controller's start and stop are worth a log line; a controller made by the dozen says no.</summary>
+        protected virtual bool ShouldLogLifecycle => true;
+
         public CancellationToken DisposeToken => _disposeTokenSource.Token;
 
         public void SetCanvas(ContainerNode canvas)

@@ -8,5 +8,16 @@ namespace BRITEVEX.Machines.Renvatra.Contracts
         public virtual dynamic GameId { get; set; }
         public virtual int Lines { get; set; }
         public virtual int ResId { get; set; }
+
+        public global::System.Collections.Generic.IDictionary<string, object> Serialize()
+        {
+            return new global::System.Collections.Generic.Dictionary<string, object>
+            {
+                ["FeatureId"] = FeatureId,
+                ["GameId"] = GameId,
+                ["Lines"] = Lines,
+                ["ResId"] = ResId,
+            };
+        }
     }
 }

@@ -2,10 +2,9 @@
 
 namespace BRITEVEX.Machines.Slots.Components.FakeReels.States
 {
-    public partial class ScatterToRegularSpin<T>
+    public partial class ScatterToRegularSpin<T> : global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T>
     {
         public ScatterToRegularSpin() { }
-        public virtual bool ResponseEventTest(dynamic re) => default;
-        public ScatterToRegularSpin(global::Monosyne.Fsm.BaseState targetState, dynamic responseHolder) { }
+        public ScatterToRegularSpin(global::Monosyne.Fsm.BaseState targetState, dynamic responseHolder) : base(targetState, (object)responseHolder) { }
     }
 }
