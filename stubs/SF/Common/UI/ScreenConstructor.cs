@@ -91,6 +91,7 @@ namespace SF.Common.UI
         UpperScreen,
         Self,
         ProtoMenu,
+<<<<<<< HEAD
         BottomLayerA,
         C3I,
         Coordinates,
@@ -113,5 +114,8 @@ namespace SF.Common.UI
         VXS,
         ViewByContainerNode,
         Von
+=======
+        v300
+>>>>>>> main
     }
 }

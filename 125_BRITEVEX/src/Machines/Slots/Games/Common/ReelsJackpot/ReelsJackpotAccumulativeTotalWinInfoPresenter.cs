@@ -10,7 +10,7 @@ using BRITEVEX.Machines.Slots.Games.Common.Commands.Predicates;
 using BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent;
 using BRITEVEX.Machines.Slots.Games.Common.ManualBalance;
 using BRITEVEX.Machines.UI.Panels.BottomPanelItems;
-using SlotBetManager = BRITEVEX.Machines.Slots.Games.Common.BetManager;
+using SlotBetManager = BRITEVEX.Machines.BetManager;
 using System;
 
 namespace BRITEVEX.Machines.Slots.Games.Common.ReelsJackpot

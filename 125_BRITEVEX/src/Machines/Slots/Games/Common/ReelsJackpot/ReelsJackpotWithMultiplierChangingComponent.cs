@@ -2,7 +2,7 @@ using Monosyne;
 using Monosyne.Actions;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent;
-using SlotBetManager = BRITEVEX.Machines.Slots.Games.Common.BetManager;
+using SlotBetManager = BRITEVEX.Machines.BetManager;
 using Core.Controllers.Infra.Events;
 
 namespace BRITEVEX.Machines.Slots.Games.Common.ReelsJackpot

@@ -61,7 +61,7 @@ namespace BRITEVEX.Machines.Slots.Games.Game375.Slot
         public SinfulWinsBalanceComponent(
             BRITEVEX.Contracts.UserInfo.IUserInfoService userInfoService,
             BRITEVEX.Contracts.Balance.IBalanceProvider balanceProvider,
-            BRITEVEX.Machines.Slots.Components.BetManager betManager,
+            BRITEVEX.Machines.BetManager betManager,
             BRITEVEX.AutofacExtensions.Factories.ICommandFactory commandFactory)
             : base(userInfoService, balanceProvider, betManager, commandFactory)
         {
