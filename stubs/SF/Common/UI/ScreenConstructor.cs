@@ -91,7 +91,6 @@ namespace SF.Common.UI
         UpperScreen,
         Self,
         ProtoMenu,
-<<<<<<< HEAD
         BottomLayerA,
         C3I,
         Coordinates,
@@ -113,9 +112,7 @@ namespace SF.Common.UI
         Type2,
         VXS,
         ViewByContainerNode,
-        Von
-=======
+        Von,
         v300
->>>>>>> main
     }
 }
