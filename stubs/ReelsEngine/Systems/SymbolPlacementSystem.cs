@@ -4,5 +4,6 @@ namespace ReelsEngine.Systems
 {
     public partial class SymbolPlacementSystem
     {
+        public static void SetDrawableId(int next, int reelIndex, uint drawableStripEnumIndex) { }
     }
 }

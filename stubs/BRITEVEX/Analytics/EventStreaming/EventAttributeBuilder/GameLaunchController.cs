@@ -4,7 +4,7 @@ namespace BRITEVEX.Analytics.EventStreaming.EventAttributeBuilder
 {
     public partial class GameLaunchController
     {
-        public virtual global::BRITEVEX.Games.API.Model.GameIconViewModel Game { get; set; }
+        public virtual global::BRITEVEX.Games.API.GameIcon.GameIconViewModel Game { get; set; }
         public virtual dynamic LaunchSource { get; set; }
         public virtual string LaunchSourceAdditionalId { get; set; }
     }

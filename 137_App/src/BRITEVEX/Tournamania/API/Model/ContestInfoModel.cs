@@ -5,7 +5,7 @@ namespace BRITEVEX.Tournamania.API.Model
     public partial class ContestInfoModel
     {
         public virtual global::System.TimeSpan Duration { get; set; }
-        public virtual global::BRITEVEX.Games.API.Model.GameIconViewModel[] Games { get; set; }
+        public virtual global::BRITEVEX.Games.API.GameIcon.GameIconViewModel[] Games { get; set; }
         public virtual global::System.TimeSpan LeftToEnd { get; set; }
         public virtual int LevelFrom { get; set; }
         public virtual int LevelTo { get; set; }
