@@ -49,6 +49,7 @@ namespace ContentSystem.Scenes
 		V3__2K1,
 		Version11,
 		Version2 = V2,
-		Version4
+		Version4,
+		V_1 = V1
 	}
 }

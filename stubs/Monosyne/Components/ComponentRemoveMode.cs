@@ -41,6 +41,7 @@ namespace Monosyne.Components
         /// <summary>Disposed with its removal, its children with it, as Dispose (125's progress map rules).</summary>
         DisposeChildren = Dispose,
         /// <summary>Only taken out of its parent, not disposed (084's video moved between items).</summary>
-        JustRemove = DoNotDispose
+        JustRemove = DoNotDispose,
+        DetachAndDispose
     }
 }

@@ -1,5 +1,5 @@
-// Stand-in for the Monosyne engine's sprite renderer (Monosyne.Renderers.SpriteRenderer): the size a sprite is drawn at
-// and how it is stretched to it (kept; nothing is drawn here).
+// Stand-in for the Monosyne engine's sprite renderer (Monosyne.Renderers.SpriteRenderer): the size a sprite is drawn at,
+// how it is stretched to it and aligned across (kept; nothing is drawn here).
 namespace Monosyne.Renderers
 {
     public class SpriteRenderer
@@ -7,5 +7,7 @@ namespace Monosyne.Renderers
         public Size Size { get; set; }
 
         public StretchMode StretchMode { get; set; }
+
+        public HAlignment HorizontalAlignment { get; set; }
     }
 }

@@ -113,6 +113,8 @@ namespace SF.Common.UI
         VXS,
         ViewByContainerNode,
         Von,
-        v300
+        v300,
+        CenteredIn1024x768,
+        SceneObjectAndContentManager
     }
 }

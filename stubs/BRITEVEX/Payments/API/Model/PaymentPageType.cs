@@ -43,6 +43,9 @@ namespace BRITEVEX.Payments.API.Model
         SHOW_STORE_PURCHASE_SLOTOCITY_PARTNER_OFFER_ON_SHOW_STORE,
         /// <summary>The progress maps' item pages: Civil3's guard (item_0), the farm's dog house (125's maps).</summary>
         item_0,
-        dog
+        dog,
+        gemBannerOffer,
+        standardBankOffer,
+        PaymentPageV2
     }
 }

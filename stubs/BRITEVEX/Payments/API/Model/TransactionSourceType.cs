@@ -58,6 +58,8 @@ namespace BRITEVEX.Payments.API.Model
         SlotoHeroesStoreBobBox,
         /// <summary>Purchases on the progress maps (125's Civil3 guard, the farm's dog house).</summary>
         civil3_guard_purchase,
-        ProgressMap
+        ProgressMap,
+        FaceliftPaymentPageWithPromocode,
+        FaceliftPaymentPageWithClearance
     }
 }

@@ -16,6 +16,8 @@ namespace Monosyne.Scene.V3.Widgets
         AspectFit,
         Auto,
         /// <summary>The row takes its item's size.</summary>
-        FollowItem
+        FollowItem,
+        /// <summary>Each cell sized to its item (the payment page's cards).</summary>
+        Item
     }
 }
