@@ -50,6 +50,7 @@ namespace ContentSystem.Scenes
 		Version11,
 		Version2 = V2,
 		Version4,
-		V_1 = V1
+		V_1 = V1,
+		Version_1 = V1
 	}
 }

@@ -115,6 +115,11 @@ namespace SF.Common.UI
         Von,
         v300,
         CenteredIn1024x768,
-        SceneObjectAndContentManager
+        SceneObjectAndContentManager,
+        OnDemand,
+        ContentBased,
+        IsolatedView,
+        BaseScreen,
+        CreateWidget
     }
 }

@@ -1,9 +1,10 @@
-// Stand-in written from the program's callers: BRITEVEX.Games.API.GameIcon.IGameIconProvider is used here but not held by this program.
+// Stand-in for the framework's machine icon source (BRITEVEX.Games.API.GameIcon.IGameIconProvider): the sprite sheet of a machine's icon.
+using BRITEVEX.Games.API.Model;
 
 namespace BRITEVEX.Games.API.GameIcon
 {
-    public partial interface IGameIconProvider
+    public interface IGameIconProvider
     {
-        dynamic Get(global::BRITEVEX.Games.API.Model.GameModel gameModel);
+        object Get(GameModel gameModel);
     }
 }

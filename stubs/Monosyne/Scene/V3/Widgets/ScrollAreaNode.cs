@@ -28,5 +28,18 @@ namespace Monosyne.Scene.V3.Widgets
 
         /// <summary>The node scrolled in the area.</summary>
         public void AddContent(AbstractNode content) => AddChild(content);
+
+        /// <summary>A disabled area takes no touches.</summary>
+        public bool Disabled { get; set; }
+
+        /// <summary>A touch on the area (the widget is none: the area is not a widget node here).</summary>
+        public event System.Action<WidgetNode, Monosyne.Events.AbstractTouchEvent> TouchEvent;
+
+        /// <summary>A touch on the area, as the engine hands it on (none while disabled).</summary>
+        public void Touch(Monosyne.Events.AbstractTouchEvent touchEvent)
+        {
+            if (!Disabled)
+                TouchEvent?.Invoke(null, touchEvent);
+        }
     }
 }

@@ -25,8 +25,8 @@ namespace Monosyne.Scene.V3.Widgets
 
         public Size ViewportSize { get; set; }
 
-        /// <summary>The scrolling to an offset (ScrollTo); it tells when the scroll is finished.</summary>
-        public ScrollToBehaviour ScrollToBehaviour { get; } = new ScrollToBehaviour();
+        /// <summary>How a scroll to an offset (ScrollTo) plays over the frames; it tells when the scroll has finished.</summary>
+        public InterpolateScrollToBehavior ScrollToBehaviour { get; set; } = new InterpolateScrollToBehavior();
 
         /// <summary>Where the row begins in the table's content (the rows above it).</summary>
         public int RowVisualPos(int row) => VisualRect(0, row).Y;
@@ -93,7 +93,7 @@ namespace Monosyne.Scene.V3.Widgets
         {
             ContentOffset = offset;
             Scroll?.Invoke(offset);
-            ScrollToBehaviour.Finish();
+            ScrollToBehaviour.Play(offset, Game?.FramePulse);
         }
 
         /// <summary>The height of the row: the default row height, else its cells' tallest view.</summary>
