@@ -9,7 +9,7 @@ using Monosyne.Events;
 using Monosyne.Ext;
 using Monosyne.Ext.Comparers;
 using Monosyne.Ext.Events;
-using Monosyne.Functions;
+using static Monosyne.Functions;
 using Monosyne.Graphics;
 using Monosyne.RenderAttributes;
 using Monosyne.Scene.V3;

@@ -46,7 +46,6 @@ using BRITEVEX.Machines.Slots.Components.FakeReels.Config.RulesConfig;
 using BRITEVEX.Machines.Slots.Components.FakeReels.IconEnumeratorProviders;
 using BRITEVEX.Machines.Slots.Components.FakeReels.Models.Builders;
 using BRITEVEX.Machines.Slots.Components.FakeReels.RulesChain.Builders;
-using BRITEVEX.Machines.Slots.Components.FreeSpinsIndicatorComponent;
 using BRITEVEX.Machines.Slots.Components.HigherMaxBet;
 using BRITEVEX.Machines.Slots.Components.MultiEngine.Detectors.Contracts;
 using BRITEVEX.Machines.Slots.Components.MultiEngine.IconModelFactorys;

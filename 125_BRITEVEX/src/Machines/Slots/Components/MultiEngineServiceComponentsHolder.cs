@@ -1,4 +1,4 @@
-using BRITEVEX.CommonViews.Items.TouchHook;
+using static BRITEVEX.CommonViews.Items.TouchHook;
 using BRITEVEX.Machines.Slots.Components.MultiEngine;
 using BRITEVEX.Machines.Slots.Games.Common.ExtendedStateMachine.Contracts;
 using BRITEVEX.Machines.Slots.Games.Common.FeatureManager.Components;

@@ -1,5 +1,5 @@
 using Monosyne.Scene.V3;
-using BRITEVEX.Machines.Slots.Components.LineModelComponent;
+using static BRITEVEX.Machines.Slots.Components.LineModelComponent;
 using BRITEVEX.Machines.Slots.Games.Common.FortuneReelSlotComponents.Components;
 using BRITEVEX.Machines.Slots.Games.Common.FortuneReelSlotComponents.ViewReels;
 

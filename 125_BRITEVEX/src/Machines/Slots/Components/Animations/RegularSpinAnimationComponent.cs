@@ -19,7 +19,7 @@ using Core.Controllers.Infra.Events;
 using BRITEVEX.AnimationActions.Quests.Facebook;
 using BRITEVEX.TextValueFormatter;
 using BRITEVEX.Machines.Slots.Games.Common.Quests;
-using BRITEVEX.Machines.Slots.Games.Common.RegularWildActionPlans;
+using static BRITEVEX.Machines.Slots.Games.Common.RegularWildActionPlans;
 using BRITEVEX.AnimationActions.Quests;
 using BRITEVEX.AnimationActions.StateMachine;
 using BRITEVEX.AnimationActions.StateMachine.Transitions;

@@ -13,6 +13,7 @@ using BRITEVEX.Machines.Slots.Games.Common.Sounds;
 using BRITEVEX.Machines.Slots.Games.Common.SuperStacks;
 
 using static ReelsEngine.BaseGame.ActionPlans;
+using BigVideoActivator = BRITEVEX.Machines.Slots.Games.Common.BigVideo.BigVideoActivator;
 
 namespace BRITEVEX.Machines.Slots.Components.Actions.Lines
 {

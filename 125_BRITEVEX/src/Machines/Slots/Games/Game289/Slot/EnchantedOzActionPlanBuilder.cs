@@ -12,7 +12,8 @@ using ReelsEngine.BaseGame.ReelNetAPI;
 using ReelsEngine.Lines;
 using BRITEVEX.ReelsEngine;
 using BRITEVEX.Machines.Slots.Games.Common;
-using BRITEVEX.Machines.Slots.Games.Common.RegularWildActionPlans;
+using static BRITEVEX.Machines.Slots.Games.Common.RegularWildActionPlans;
+using Line = ReelsEngine.BaseGame.ReelNetAPI.Line;
 using BRITEVEX.SlotEventDispatcher;
 
 namespace BRITEVEX.Machines.Slots.Games.Game289.Slot

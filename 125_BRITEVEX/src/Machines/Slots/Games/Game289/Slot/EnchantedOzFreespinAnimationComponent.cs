@@ -13,7 +13,7 @@ using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Components;
 using BRITEVEX.Machines.Slots.Components.Animations;
 using BRITEVEX.Machines.Slots.Games.Common;
-using BRITEVEX.Machines.Slots.Games.Common.RegularWildActionPlans;
+using static BRITEVEX.Machines.Slots.Games.Common.RegularWildActionPlans;
 using Monosyne.Scene.V3;
 
 namespace BRITEVEX.Machines.Slots.Games.Game289.Slot

@@ -13,7 +13,7 @@ using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Utils;
 using ReelsEngine;
-using BRITEVEX.Machines.Slots.Games.Common.RegularWildActionPlans;
+using static BRITEVEX.Machines.Slots.Games.Common.RegularWildActionPlans;
 
 namespace BRITEVEX.Machines.Slots.Games.Game298.Slot
 {

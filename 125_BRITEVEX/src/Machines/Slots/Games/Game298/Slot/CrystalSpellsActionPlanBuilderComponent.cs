@@ -14,7 +14,7 @@ using Monosyne.Ext;
 using ReelsEngine;
 using ReelsEngine.BaseGame;
 using BRITEVEX.Machines.Configuration;
-using BRITEVEX.Machines.Slots.Games.Common.RegularWildActionPlans;
+using static BRITEVEX.Machines.Slots.Games.Common.RegularWildActionPlans;
 
 namespace BRITEVEX.Machines.Slots.Games.Game298.Slot
 {

@@ -4,11 +4,14 @@ using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using ReelsEngine.BaseGame;
 using ReelsEngine.BaseGame.ReelNetAPI;
+using ReelsEngine;
+using ReelsEngine.BaseGame.Config;
 using ReelsEngine.Lines;
 using BRITEVEX.ReelsEngine;
 using BRITEVEX.Machines.Slots.FreeFallSlot;
 using BRITEVEX.Machines.Slots.FreeFallSlot.Engine;
-using BRITEVEX.Machines.Slots.Games.Common.RegularWildActionPlans;
+using static BRITEVEX.Machines.Slots.Games.Common.RegularWildActionPlans;
+using Line = ReelsEngine.BaseGame.ReelNetAPI.Line;
 
 namespace BRITEVEX.Machines.Slots.Games.Game325.Slot
 {

@@ -4,7 +4,7 @@ namespace BRITEVEX.Machines.Games.Game400.Slot.Animations
 {
     public partial class FuHaiIconEnumeratorComponent
     {
-        public virtual global::BRITEVEX.Machines.Slots.Components.FakeReels.RulesChain.Builders.FakeReelsConfig Config { get; set; }
+        public virtual global::BRITEVEX.Machines.Slots.Components.FakeReels.Config.FakeReelsConfig Config { get; set; }
         public virtual global::System.Func<int, global::System.Random, bool, int> CorrectFunction { get; set; }
         public virtual bool UseChangeFakeReelsOnResponse { get; set; }
     }

@@ -1,8 +1,0 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Games.Game469.Slot.CoinGrabFeature.CashSlotMultiReelActionDataBuilderContext is used here but not held by this program.
-
-namespace BRITEVEX.Machines.Games.Game469.Slot.CoinGrabFeature
-{
-    public partial class CashSlotMultiReelActionDataBuilderContext
-    {
-    }
-}
