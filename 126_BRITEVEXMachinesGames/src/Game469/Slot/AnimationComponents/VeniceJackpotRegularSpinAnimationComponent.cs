@@ -1,9 +1,10 @@
 namespace BRITEVEX.Machines.Games.Game469.Slot.AnimationComponents
 {
-    using Fsm;
+    using global::Monosyne.Fsm;
     using global::EventBus;
-    using Scene.V3;
-    using Actions;
+    using global::Monosyne.Scene.V3;
+    using global::Monosyne.Actions;
+    using global::Monosyne.Actions.Interval;
     using System;
     using System.Collections.Generic;
     using Core.Controllers.Infra.Events;

@@ -5,13 +5,14 @@ namespace BRITEVEX.Machines.Games.Game469.Slot.AnimationComponents
     using Slots.Games.Common.ReelActions;
     using Slots.Games.Common.CashSlotComponents.AnimationComponents;
     using Slots.Games.Common.CashSlotComponents.MultiReelTypes;
-    using Actions;
-    using Scene.V3;
+    using global::Monosyne.Actions;
+    using global::Monosyne.Actions.Interval;
+    using global::Monosyne.Scene.V3;
     using global::EventBus;
     using global::EventBus.Extensions;
     using GameStateMachine;
     using Networking.Model;
-    using Fsm;
+    using global::Monosyne.Fsm;
     using Slots;
     using BRITEVEX.AnimationActions;
     using BRITEVEX.AnimationActions.StateMachine;

@@ -4,7 +4,8 @@ namespace BRITEVEX.Machines.Games.Game469.Slot.AnimationComponents
     using Slots.Games.Common.Actions.Builders;
     using Slots.Games.Common.ReelActions;
     using Slots.Games.Common.CashSlotComponents.AnimationComponents;
-    using Actions;
+    using global::Monosyne.Actions;
+    using global::Monosyne.Actions.Interval;
 
     /// <summary>
     /// Plays the expanding-wild start on scatter wins with the bottom panel locked around it.

@@ -16,7 +16,7 @@ namespace BRITEVEX.Machines.BetLimitation.Actions
         public virtual dynamic GetEnableBottomPanelAction() => default;
         protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction GetFeatureAnimationAfterReelsStop() => default;
         public virtual dynamic GetRegularSoundModel() => default;
-        public virtual bool HandleEvent(dynamic e) => default;
+        protected virtual bool HandleEvent(global::Core.Controllers.Infra.Events.IEvent e) => default;
         protected virtual void OnDispose() { }
         protected virtual void OnInitialize() { }
         public virtual global::BRITEVEX.Machines.Slots.Games.Common.ReelActions.Dto.StartReel.ReelsStopAnimationDto ReelsStopAnimationDto { get; set; }

@@ -10,7 +10,7 @@ namespace BRITEVEX.Machines.Slots.Components.DefaultReelsEngine
         public DefaultMultiEngineReelEngineComponent(global::Monosyne.Game game, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent configComponent, global::BRITEVEX.Machines.Slots.Components.FakeReels.IMultiEngineIconEnumerator iconEnumeratorComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineIconRenderObjectComponent iconRenderObjectComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineAnimIconRenderObjectComponent animIconRenderObjectComponent, global::BRITEVEX.Machines.Slots.Components.IconModelComponent iconModelComponent) { }
         public virtual global::BRITEVEX.Machines.Slots.Components.Infra.GameEnvironment GameEnvironment { get; set; }
         public virtual global::ReelsEngine.IIconModel GetIconModel(int index) => default;
-        protected virtual bool HandleEvent(global::BRITEVEX.Machines.Slots.Games.Common.AnimationPlayer.IEvent e) => default;
+        protected virtual bool HandleEvent(global::Core.Controllers.Infra.Events.IEvent e) => default;
         protected virtual void OnDispose() { }
         protected virtual void OnInitialize() { }
         protected virtual void OnStart() { }

@@ -23,7 +23,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.AnimationPlayer
         protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction GetFeatureAnimationBeforeWinLines() => default;
         protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction GetFeatureAnimationDuringGeneralWinLines() => default;
         protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction GetFeatureAnimationDuringReelsStart() => default;
-        protected virtual bool HandleEvent(global::BRITEVEX.Machines.Slots.Games.Common.AnimationPlayer.IEvent e) => default;
+        protected virtual bool HandleEvent(global::Core.Controllers.Infra.Events.IEvent e) => default;
         protected virtual void OnDispose() { }
         protected virtual void OnInitialize() { }
         protected virtual void OnStart() { }

@@ -3,6 +3,7 @@ using Monosyne.Scene.V3;
 using BRITEVEX.Machines.Slots.Components.ReferenceAnticipators;
 using BRITEVEX.Machines.Slots.Games.Common.Anticipation.Data;
 using BRITEVEX.Machines.Slots.Games.Common.Anticipation.Logic;
+using BRITEVEX.Machines.Slots.Games.Common.Anticipation.Component;
 using BRITEVEX.Machines.Slots.Games.Common.Anticipation.Presenter.Contract;
 using BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent;
 using System;

@@ -9,7 +9,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.BetSelection.ProgressiveLock
         public virtual void DisableProgressiveTouchArea() { }
         public virtual dynamic EnableProgressiveTouchArea { get; set; }
         public virtual dynamic GameId { get; set; }
-        public virtual void HandleEvent(dynamic e) { }
+        protected virtual bool HandleEvent(global::Core.Controllers.Infra.Events.IEvent e) => default;
         protected virtual bool IsProgressiveTouchAreaCanBeEnabled() => default;
         public virtual bool IsProgressiveUnlockOnTouch { get; set; }
         public virtual bool IsProgressiveUnlocked { get; set; }

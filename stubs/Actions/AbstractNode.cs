@@ -1,8 +1,0 @@
-// Stand-in written from the program's callers: Actions.AbstractNode is used here but not held by this program.
-
-namespace Actions
-{
-    public partial class AbstractNode
-    {
-    }
-}
