@@ -16,6 +16,7 @@ using BRITEVEX.AutofacExtensions.Controllers;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Resources;
 using BRITEVEX.Machines.Slots.Components.MultiEngine;
+using BRITEVEX.Machines.Slots.Components;
 using BRITEVEX.SlotEventDispatcher;
 using BRITEVEX.Machines.UI;
 using Unit = Monosyne.Unit;

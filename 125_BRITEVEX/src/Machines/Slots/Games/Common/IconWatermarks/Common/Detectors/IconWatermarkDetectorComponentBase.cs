@@ -2,7 +2,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Common.Detectors
 {
     using System;
     using System.Collections.Generic;
-    using Components;
+    using global::BRITEVEX.Machines.Slots.Components;
     using Configurations;
     using Configurations.Storage;
     using Core.Utils;

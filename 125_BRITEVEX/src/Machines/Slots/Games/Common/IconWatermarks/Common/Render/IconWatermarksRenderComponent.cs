@@ -1,7 +1,7 @@
 namespace BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Common.Render
 {
     using System.Collections.Generic;
-    using Components;
+    using global::BRITEVEX.Machines.Slots.Components;
     using global::ReelsEngine;
     using Monosyne;
     using Monosyne.Scene.V3;

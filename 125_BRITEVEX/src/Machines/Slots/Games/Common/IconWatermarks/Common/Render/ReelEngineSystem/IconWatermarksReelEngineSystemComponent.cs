@@ -2,7 +2,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Common.Render.Reel
 {
     using System;
     using System.Linq;
-    using Components;
+    using global::BRITEVEX.Machines.Slots.Components;
     using Configurations;
     using Configurations.Storage;
     using Core.Utils;

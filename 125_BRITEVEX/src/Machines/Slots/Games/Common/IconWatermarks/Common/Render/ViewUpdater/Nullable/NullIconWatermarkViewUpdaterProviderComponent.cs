@@ -1,7 +1,7 @@
 namespace BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Common.Render.ViewUpdater.Nullable
 {
     using System;
-    using Components;
+    using global::BRITEVEX.Machines.Slots.Components;
 
     /// <summary>
     /// Just nullable implementation of IIconWatermarkViewUpdaterProvider.
