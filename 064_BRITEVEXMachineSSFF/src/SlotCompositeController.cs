@@ -19,7 +19,7 @@ using BRITEVEX.Games.API.Command;
 using BRITEVEX.Games.API.Games;
 using BRITEVEX.GameNRE.Model;
 using BRITEVEX.GameSharing.API.Model;
-using BRITEVEX.InGameNotifications.API.EventBus.Params;
+// using BRITEVEX.InGameNotifications.API.EventBus.Params; (a namespace the program does not hold; nothing of it is used here)
 using BRITEVEX.Machines;
 using BRITEVEX.Machines.Bind;
 using BRITEVEX.Machines.Controllers;

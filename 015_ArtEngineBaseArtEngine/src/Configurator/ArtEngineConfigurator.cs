@@ -13,7 +13,7 @@ using System.Threading;
 using ContentSystem.Scenes;
 using ContentSystem;
 using Monosyne.Content.Loaders;
-using ApiCommunication.API.Conveyor.EventBus;
+// using ApiCommunication.API.Conveyor.EventBus; (a namespace the program does not hold; nothing of it is used here)
 using BRITEVEX.Contracts.Api;
 using BRITEVEX.Contracts.Session;
 using ApiCommunication.API.Infra.Conveyor;

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using BRITEVEX.AnimationBuilder.Contracts;
 using BRITEVEX.AnimationBuilder.Implementation;
-using BRITEVEX.GameNRE.Animation.Game.Common.Actions.Context.Data;
+// using BRITEVEX.GameNRE.Animation.Game.Common.Actions.Context.Data; (a namespace the program does not hold; nothing of it is used here)
 using BRITEVEX.GameNRE.Animation.Game.Common.Actions.Context.DataSource;
 using BRITEVEX.GameNRE.Animation.Game.Common.Actions.Placeholders.ReelActors;
 using BRITEVEX.GameNRE.Animation.Game.Common.BonusAnimations.ActionPointsHolders;

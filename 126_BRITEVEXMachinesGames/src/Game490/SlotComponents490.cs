@@ -59,7 +59,7 @@ using BRITEVEX.Machines.Slots.Games.Common.ShowPopupComponent.Common;
 using BRITEVEX.Machines.Slots.Games.Common.ShowPopupComponent.Contracts;
 using BRITEVEX.Machines.Slots.Components.MultiEngine.IconModelFactorys;
 using BRITEVEX.Machines.Slots.Components.Segmentation;
-using BRITEVEX.Machines.Slots.Model;
+// using BRITEVEX.Machines.Slots.Model; (a namespace the program does not hold; nothing of it is used here)
 using BRITEVEX.Machines.Networking.Infos;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Components.MultiEngine;

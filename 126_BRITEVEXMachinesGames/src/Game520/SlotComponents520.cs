@@ -40,7 +40,7 @@ using BRITEVEX.Machines.Slots.Components.PayTable;
 using BRITEVEX.Machines.Slots.Components.PersonalJackpots;
 using BRITEVEX.Machines.Slots.Components.PopupsComponents;
 using BRITEVEX.Machines.Slots.Components.PopupsComponents.LobbyPopups;
-using BRITEVEX.Machines.Slots.Components.UI;
+// using BRITEVEX.Machines.Slots.Components.UI; (a namespace the program does not hold; nothing of it is used here)
 using BRITEVEX.Machines.Slots.Games.Common.Anticipation;
 using BRITEVEX.Machines.Slots.Games.Common.Anticipation.Logic;
 using BRITEVEX.Machines.Slots.Games.Common.Anticipation.Presenter.Contract;

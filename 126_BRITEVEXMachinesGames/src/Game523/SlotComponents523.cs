@@ -50,8 +50,8 @@ using BRITEVEX.Machines.Games.Game1006.Features.StickyWildGambles;
 using BRITEVEX.Machines.Games.Game1001.Features.FreeGames.Base;
 using DrareTro.Gambling.Data.Messaging;
 using BRITEVEX.Machines.Slots.Games.Common.Features.StickyWildGambles;
-using BRITEVEX.API;
-using BRITEVEX.API.Core;
+// using BRITEVEX.API; (a namespace the program does not hold; nothing of it is used here)
+// using BRITEVEX.API.Core; (a namespace the program does not hold; nothing of it is used here)
 using BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.Features.PickBonusGameFeature.MultiRow;
 using BRITEVEX.Machines.Games.Game1006.Features.FreeGames.Complex;
 

@@ -12,7 +12,7 @@ using SF.Common.Logging;
 using SF.Common.Model.Game;
 using SF.Common.Networking.API;
 using SF.Common.Utils;
-using SF.Common.XLog;
+// using SF.Common.XLog; (a namespace the program does not hold; nothing of it is used here)
 
 
 using BRITEVEX.AutofacExtensions.Factories;

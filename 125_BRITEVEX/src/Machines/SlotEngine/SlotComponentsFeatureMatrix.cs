@@ -103,7 +103,7 @@ using BRITEVEX.Machines.Slots.Games.Common.ReelActions;
 using BRITEVEX.Machines.Slots.Games.Common.ReelActions.CustomBehavior;
 using BRITEVEX.Machines.Slots.Games.Common.ReelActions.DefaultBehavior;
 using BRITEVEX.Machines.Slots.Games.Common.ReelActions.PreAnticipatingBehavior;
-using BRITEVEX.Machines.Slots.Games.Common.SlotEventDispatcher;
+// using BRITEVEX.Machines.Slots.Games.Common.SlotEventDispatcher; (a namespace the program does not hold; nothing of it is used here)
 using BRITEVEX.Machines.Slots.Games.Common.SlotState;
 using BRITEVEX.Machines.Slots.Games.Common.TotalBetMode;
 using BRITEVEX.Machines.Slots.Games.Common.TotalBetMode.ReelHighlight;

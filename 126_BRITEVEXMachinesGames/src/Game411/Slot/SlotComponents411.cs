@@ -75,7 +75,7 @@ using BRITEVEX.Machines.Slots.Infra.SlotConfiguration.Contracts;
 using BRITEVEX.Machines.Slots.Infra.SlotConfiguration.StructuresContracts;
 using BRITEVEX.Machines.Slots.Infra.SlotConfiguration.StructuresImplementations;
 using BRITEVEX.Machines.Slots.NoWinLinesSlot.Components;
-using BRITEVEX.Machines.Slots.Settings;
+// using BRITEVEX.Machines.Slots.Settings; (a namespace the program does not hold; nothing of it is used here)
 using BRITEVEX.Machines.Slots.V3;
 
 namespace BRITEVEX.Machines.Games.Game411.Slot

@@ -8,7 +8,7 @@ namespace BRITEVEX.Machines.Games.Game493.GameStateMachine
     using Machines.Slots.Games.Common.ExtendedStateMachine.Contracts;
     using Machines.Slots.Games.Common.Features;
     using Machines.Slots.Games.Common.FeatureManager.Components;
-    using Machines.Slots.Games.Common.FcsStateMachine.Common.SpinRequestor.Abstract;
+    // using Machines.Slots.Games.Common.FcsStateMachine.Common.SpinRequestor.Abstract; (a namespace the program does not hold; nothing of it is used here)
 
     using global::ReelsEngine.BaseGame.StateMachine;
 

@@ -1,7 +1,7 @@
 namespace BRITEVEX.Machines.Games.Game493.Layout
 {
     using Machines.Slots.Games.Common.CashSlotComponents.UIComponents;
-    using Machines.Slots.Games.Common.FcsStateMachine.GameStateMachine;
+    // using Machines.Slots.Games.Common.FcsStateMachine.GameStateMachine; (a namespace the program does not hold; nothing of it is used here)
     using BRITEVEX.Machines.Games.Game493.GameStateMachine;
 
     /// <summary>

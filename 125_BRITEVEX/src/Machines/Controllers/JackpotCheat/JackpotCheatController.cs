@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using Core.EventBus.Services.Infra;
+// using Core.EventBus.Services.Infra; (a namespace the program does not hold; nothing of it is used here)
 using Core.Utils;
 using EventBus;
 using EventBus.Extensions;

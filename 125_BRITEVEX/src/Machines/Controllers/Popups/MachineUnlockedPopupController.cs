@@ -2,7 +2,7 @@ using System;
 using System.Threading.Tasks;
 using Core;
 using Core.Controllers.Infra.Events;
-using Core.EventBus.Services.Infra;
+// using Core.EventBus.Services.Infra; (a namespace the program does not hold; nothing of it is used here)
 using EventBus.Services;
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;
@@ -12,7 +12,7 @@ using BRITEVEX.Events.PurchaseCash;
 using SM.EventWrappers;
 using SM.EventWrappers.Machines;
 using SM.EventWrappers.Machines.Events;
-using BRITEVEX.Facebook;
+// using BRITEVEX.Facebook; (a namespace the program does not hold; nothing of it is used here)
 using BRITEVEX.Games.API.Command.LaunchGame;
 using BRITEVEX.Games.API.GameIcon;
 using BRITEVEX.Games.API.Model;

@@ -17,7 +17,7 @@ namespace BRITEVEX.Machines.MiniGames.Infra
   using Monosyne;
   using Monosyne.Scene.V3;
 
-  using Networking.Api;
+  // using Networking.Api; (a namespace the program does not hold; nothing of it is used here)
 
   using BRITEVEX.PetBook.Api;
 

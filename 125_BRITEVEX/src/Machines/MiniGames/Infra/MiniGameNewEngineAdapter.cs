@@ -17,9 +17,9 @@ namespace BRITEVEX.Machines.MiniGames.Infra
   using Monosyne;
   using Monosyne.Scene.V3;
 
-  using Networking.Api;
+  // using Networking.Api; (a namespace the program does not hold; nothing of it is used here)
 
-  using Segmentation.Common;
+  // using Segmentation.Common; (a namespace the program does not hold; nothing of it is used here)
 
   using ResourcesLoading;
   using XLog;

@@ -10,7 +10,7 @@ using BRITEVEX.Machines.Networking.Model;
 
 namespace BRITEVEX.Machines.MiniGames.Infra
 {
-  using Networking.Api;
+  // using Networking.Api; (a namespace the program does not hold; nothing of it is used here)
 
   using Newtonsoft.Json;
 

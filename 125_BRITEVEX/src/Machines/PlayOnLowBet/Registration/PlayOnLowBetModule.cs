@@ -6,7 +6,7 @@ using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.Machines.PlayOnLowBet.Command;
 using BRITEVEX.Machines.PlayOnLowBet.Service;
 using BRITEVEX.Machines.PlayOnLowBet.View;
-using BRITEVEX.Machines.Segmentation;
+// using BRITEVEX.Machines.Segmentation; (a namespace the program does not hold; nothing of it is used here)
 
 namespace BRITEVEX.Machines.PlayOnLowBet.Registration
 {

@@ -15,7 +15,7 @@ using BRITEVEX.Machines.Controllers;
 using BRITEVEX.Machines.Slots.Resources;
 using XLog;
 using ReelsEngine.BaseGame.StateMachine;
-using BRITEVEX.Machines.Slots.UI;
+// using BRITEVEX.Machines.Slots.UI; (a namespace the program does not hold; nothing of it is used here)
 using Monosyne.Scene.V3;
 using BRITEVEX.Machines.Slots.CustomState;
 using Monosyne.Controllers;

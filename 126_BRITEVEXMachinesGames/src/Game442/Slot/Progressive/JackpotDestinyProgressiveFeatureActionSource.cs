@@ -12,7 +12,7 @@ using Monosyne.Scene.V3;
 using BRITEVEX.Machines.Renvatra.Actions;
 using BRITEVEX.Machines.Slots.Games.Common.Actions;
 using BRITEVEX.Machines.Slots.Games.Common.Actions.Builders;
-using BRITEVEX.Machines.Slots.Games.Common.Core.Model.Icons;
+// using BRITEVEX.Machines.Slots.Games.Common.Core.Model.Icons; (a namespace the program does not hold; nothing of it is used here)
 using BRITEVEX.Machines.Slots.Games.Common.Features.Abstract;
 using BRITEVEX.Machines.Slots.Games.Common.Features.Common.Views;
 using BRITEVEX.Machines.Slots.Games.Common.Features.Dto.Icons;

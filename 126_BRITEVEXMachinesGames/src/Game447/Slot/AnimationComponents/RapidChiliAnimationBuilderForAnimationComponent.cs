@@ -10,7 +10,7 @@ using Monosyne.Ext;
 using BRITEVEX.AnimationActions;
 using BRITEVEX.AnimationActions.StateMachine;
 using BRITEVEX.AnimationPlayer.Contracts;
-using BRITEVEX.Contracts.EventBus;
+// using BRITEVEX.Contracts.EventBus; (a namespace the program does not hold; nothing of it is used here)
 using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.Games.Game447.Slot.NpJackpotState;
 using BRITEVEX.Machines.Slots;

@@ -23,7 +23,7 @@ using BRITEVEX.Machines.Slots.Games.Common.AnimationPlayer;
 using BRITEVEX.Machines.Slots.Games.Common.Commands;
 using BRITEVEX.Machines.Slots.Games.Common.DataDrivenAnimationComponents;
 using BRITEVEX.Machines.Slots.Games.Common.FeatureManager.AbstractAction;
-using BRITEVEX.Machines.Slots.Games.Common.Machines.Contexts.StateMachine;
+// using BRITEVEX.Machines.Slots.Games.Common.Machines.Contexts.StateMachine; (a namespace the program does not hold; nothing of it is used here)
 using BRITEVEX.Machines.SlotEngine.ArtEngine.Core;
 using BRITEVEX.Machines.Slots.Games.Common.ReelActions;
 using Monosyne.Scene.V3;

@@ -4,7 +4,7 @@ namespace BRITEVEX.Machines.Games.Game480.Slot.Animation
     using Core.Controllers.Infra.Events;
     using GameStateMachine;
     using JetBrains.Annotations;
-    using Machines.MachineStateMachine.Controllers.Events;
+    // using Machines.MachineStateMachine.Controllers.Events; (a namespace the program does not hold; nothing of it is used here)
     using Machines.Networking.Model;
     using Machines.Slots;
     using Machines.Slots.Games.Common.ReelActions;
@@ -21,7 +21,7 @@ namespace BRITEVEX.Machines.Games.Game480.Slot.Animation
     using Machines.Slots.Games.Common.AnimationPlayer;
     using Machines.Slots.Games.Common.Actions.AnimationPlayer;
     using Machines.Slots.Games.Common.Actions.Builders;
-    using Machines.Slots.Games.Common.NodesEngine.Extensions;
+    // using Machines.Slots.Games.Common.NodesEngine.Extensions; (a namespace the program does not hold; nothing of it is used here)
     using Monosyne.Actions;
     using Monosyne.Actions.Interval;
     using BRITEVEX.AnimationActions;

@@ -22,9 +22,9 @@ using BRITEVEX.Machines.Slots.Games.Common.ShowPopupComponent;
 using BRITEVEX.Machines.Slots.Games.Common.SlotState.Dto;
 using BRITEVEX.Machines.Slots.Games.Common.ViewContextDrivenFramePulse;
 using BRITEVEX.Machines.Slots.Games.Common.Views;
-using BRITEVEX.Machines.Slots.Games.Components.CreditsLabel;
-using BRITEVEX.Machines.Slots.Games.Components.CreditsLabel.Action;
-using BRITEVEX.Machines.Slots.Games.Components.Popups.Config;
+// using BRITEVEX.Machines.Slots.Games.Components.CreditsLabel; (a namespace the program does not hold; nothing of it is used here)
+// using BRITEVEX.Machines.Slots.Games.Components.CreditsLabel.Action; (a namespace the program does not hold; nothing of it is used here)
+// using BRITEVEX.Machines.Slots.Games.Components.Popups.Config; (a namespace the program does not hold; nothing of it is used here)
 using BRITEVEX.SlotEventDispatcher;
 using BRITEVEX.TextValueFormatter;
 using BRITEVEX.TextValueFormatter.Implementation.Container;

@@ -41,7 +41,7 @@ using BRITEVEX.Machines.Slots.Games.Common.ShowPopupComponent;
 using BRITEVEX.Machines.Slots.Games.Common.TrillionaireWheel;
 using BRITEVEX.Machines.Slots.Games.Common.TrillionaireWheel.Context;
 using BRITEVEX.Machines.Slots.Images;
-using BRITEVEX.Machines.Slots.SM.Common.Hierarchy;
+// using BRITEVEX.Machines.Slots.SM.Common.Hierarchy; (a namespace the program does not hold; nothing of it is used here)
 using BRITEVEX.PersonalJackpots.API;
 using SM.SegmentationEngine;
 using SM.SegmentationEngine.Client.Api;

@@ -32,7 +32,7 @@ using Monosyne.Time;
 using SF.Common.Utils;
 using BRITEVEX.Machines.Events.Networking.Leaderboard;
 using BRITEVEX.Machines.Networking.Model;
-using BRITEVEX.ReelsEngine.ReelsEngine;
+// using BRITEVEX.ReelsEngine.ReelsEngine; (a namespace the program does not hold; nothing of it is used here)
 using ContentSystem.Animation;
 using SF.View;
 

@@ -1,6 +1,6 @@
 using ContentSystem.Animation;
 using Monosyne.Actions;
-using Monosyne.Actions.Action;
+// using Monosyne.Actions.Action; (a namespace the program does not hold; nothing of it is used here)
 using Monosyne.Actions.Interval;
 using Monosyne.Ext;
 using Monosyne.Math;

@@ -5,7 +5,7 @@ using BRITEVEX.Machines.Slots.Games.Common.Actions.Builders;
 using BRITEVEX.Machines.Slots.Games.Common.Features.Abstract;
 using BRITEVEX.Machines.Slots.Games.Common.Features.Dto.WildReel;
 using BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent;
-using BRITEVEX.Machines.Slots.Games.Common.Features.Features.StickyWildReels.StickyWild;
+// using BRITEVEX.Machines.Slots.Games.Common.Features.Features.StickyWildReels.StickyWild; (a namespace the program does not hold; nothing of it is used here)
 using BRITEVEX.Machines.Slots.Games.Common.Features.WildReelFeature;
 using BRITEVEX.Machines.Slots.Games.Common.GameFieldPresenter;
 using BRITEVEX.Machines.Slots.Games.Common.GameFieldPresenter.Resource;

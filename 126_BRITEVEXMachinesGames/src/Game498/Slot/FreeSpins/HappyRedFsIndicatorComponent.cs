@@ -1,5 +1,5 @@
 using BRITEVEX.TextResources;
-using BRITEVEX.Machines.Slots.Game.Core;
+// using BRITEVEX.Machines.Slots.Game.Core; (a namespace the program does not hold; nothing of it is used here)
 using Monosyne.Ext.Utils;
 using BRITEVEX.Machines.Slots.Components;
 

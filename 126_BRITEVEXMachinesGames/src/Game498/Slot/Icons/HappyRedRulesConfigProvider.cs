@@ -1,4 +1,4 @@
-using BRITEVEX.Machines.Constants.Game.Slots.Mappings;
+// using BRITEVEX.Machines.Constants.Game.Slots.Mappings; (a namespace the program does not hold; nothing of it is used here)
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Components.FakeReels.Config.RulesConfig;
 using BRITEVEX.Machines.Slots.Components.FakeReels.RulesChain.Builders;

@@ -5,7 +5,7 @@ using BRITEVEX.Machines.EventBus.EventBusData;
 using BRITEVEX.Machines.Events.Monitor;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Components.PersonalJackpots;
-using BRITEVEX.Machines.Slots.Core.Services.Common;
+// using BRITEVEX.Machines.Slots.Core.Services.Common; (a namespace the program does not hold; nothing of it is used here)
 using BRITEVEX.Machines.Slots.Games.Common.Features.Abstract;
 using BRITEVEX.Machines.Slots.Games.Common.Features.Dto;
 using BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent;

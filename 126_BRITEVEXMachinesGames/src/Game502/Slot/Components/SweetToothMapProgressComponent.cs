@@ -7,7 +7,7 @@ using BRITEVEX.AnimationActions.StateMachine.Handlers;
 using BRITEVEX.AnimationPlayer.Contracts;
 using BRITEVEX.AnimationPlayer.Events;
 using BRITEVEX.Chips.Api.Service;
-using BRITEVEX.Core.Sound;
+// using BRITEVEX.Core.Sound; (a namespace the program does not hold; nothing of it is used here)
 using BRITEVEX.Machines.SlotEngine.ArtEngine.Core;
 using BRITEVEX.Machines.Slots.Components.Segmentation;
 using BRITEVEX.Machines.Slots.Components.StateHandlers;
@@ -30,7 +30,7 @@ using BRITEVEX.Machines.Slots.Components.Actions;
 using BRITEVEX.Machines.Slots.Components.StateHandlers.ChipsBetState;
 using System;
 using BonusGame.Extensions;
-using BRITEVEX.Machines.Actions.Machines;
+// using BRITEVEX.Machines.Actions.Machines; (a namespace the program does not hold; nothing of it is used here)
 using BRITEVEX.Machines.Games.Game502.Slot.Dto;
 using BRITEVEX.Machines.Games.Game502.Slot.Events;
 using BRITEVEX.Machines.Networking.Model;

@@ -19,7 +19,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Monosyne;
-using BRITEVEX.ReelsEngine.BaseGame;
+// using BRITEVEX.ReelsEngine.BaseGame; (a namespace the program does not hold; nothing of it is used here)
 
 namespace BRITEVEX.Machines.Games.Game510.Slot.WinWays
 {

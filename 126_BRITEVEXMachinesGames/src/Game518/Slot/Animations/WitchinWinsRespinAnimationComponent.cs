@@ -23,7 +23,7 @@ namespace BRITEVEX.Machines.Games.Game518.Slot.Animations
 	using BRITEVEX.Machines.Slots.Games.Common;
 	using BRITEVEX.Machines.Slots.Games.Common.AnimationPlayer;
 	using BRITEVEX.Machines.Slots.Games.Common.ReelActions;
-	using BRITEVEX.Machines.SlotEngine.Core.Actions.MultiIndependentReelEngine;
+	// using BRITEVEX.Machines.SlotEngine.Core.Actions.MultiIndependentReelEngine; (a namespace the program does not hold; nothing of it is used here)
 	using BRITEVEX.Machines.Networking.Model;
 	using BRITEVEX.Machines.Slots.Games.Common.Actions.AnimationPlayer;
 	using BRITEVEX.Machines.Slots.Games.Common.Actions.Builders;

@@ -2,7 +2,7 @@ namespace BRITEVEX.Machines.Games.Game518.Slot.Animations
 {
 	using System.Collections.Generic;
 	using System.Linq;
-	using Machines.SlotEngine.Core.Components;
+	// using Machines.SlotEngine.Core.Components; (a namespace the program does not hold; nothing of it is used here)
 	using Monosyne.Actions;
 	using Monosyne.Actions.Interval;
 	using Monosyne.Scene.V3;

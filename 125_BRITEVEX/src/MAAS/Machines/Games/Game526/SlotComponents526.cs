@@ -1,8 +1,8 @@
 namespace BRITEVEX.MAAS.Machines.Games.Game526
 {
-    using ApiCommunication.Core;
+    // using ApiCommunication.Core; (a namespace the program does not hold; nothing of it is used here)
     using ArtEngine.Base.ArtEngine.Loader;
-    using EventBus.Core;
+    // using EventBus.Core; (a namespace the program does not hold; nothing of it is used here)
     using Monosyne;
     using global::ReelsEngine.BaseGame.Api;
     using BRITEVEX.Machines.Configs.Replacements;
@@ -113,7 +113,7 @@ namespace BRITEVEX.MAAS.Machines.Games.Game526
     using BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Implementations.Logic;
     using BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Implementations.Strategy;
     using BRITEVEX.Machines.Slots.Games.Common.LockControlManagement;
-    using BRITEVEX.Machines.Slots.Games.Common.MetaInfo.ReelsEngine;
+    // using BRITEVEX.Machines.Slots.Games.Common.MetaInfo.ReelsEngine; (a namespace the program does not hold; nothing of it is used here)
     using BRITEVEX.Machines.Slots.Games.Common.MultiState;
     using BRITEVEX.Machines.Slots.Games.Common.MultiState.Actions;
     using BRITEVEX.Machines.Slots.Games.Common.MultiState.States;
@@ -127,7 +127,7 @@ namespace BRITEVEX.MAAS.Machines.Games.Game526
     using BRITEVEX.Machines.Slots.Views.IconWatermarkView.View;
     using BRITEVEX.Machines.Stubs.BaseGame.ReelsEngine;
     using BRITEVEX.Machines.Stubs.BaseGame.StateMachine;
-    using XLog.Core;
+    // using XLog.Core; (a namespace the program does not hold; nothing of it is used here)
 
     /// <summary>
     /// Wires one slot game's parts into the shared multi-engine slot setup with a feature manager:

@@ -1,7 +1,7 @@
 using Monosyne.Core.Kernel.Container.Autofac;
 using SF.Common.Screen;
 using SM.B2B.Core.Services.Currency;
-using BRITEVEX.EventBus;
+// using BRITEVEX.EventBus; (a namespace the program does not hold; nothing of it is used here)
 using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines;
 using BRITEVEX.Machines.Components.Animation;

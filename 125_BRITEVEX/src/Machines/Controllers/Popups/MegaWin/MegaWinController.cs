@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 using Autofac;
 using Core;
 using Core.Utils;
-using Core.EventBus.Services.Infra;
+// using Core.EventBus.Services.Infra; (a namespace the program does not hold; nothing of it is used here)
 using EventBus;
 using EventBus.Extensions;
 using SF.Common.Controllers.Infra;

@@ -18,7 +18,7 @@ namespace BRITEVEX.Machines.SlotEngine.ArtEngine.Exec
     using SF.Common.VersionControl;
     using SF.Common.View;
     using SF.Segmentation;
-    using Shared.Data;
+    // using Shared.Data; (a namespace the program does not hold; nothing of it is used here)
     using BRITEVEX.GameNRE.Model;
     using BRITEVEX.Localization.API;
     using BRITEVEX.Machines.Slots.Common;

@@ -2,7 +2,7 @@ namespace BRITEVEX.Machines.SlotEngine.ArtEngine.Exec
 {
     using System;
     using System.Threading;
-    using Core.Extensions;
+    // using Core.Extensions; (a namespace the program does not hold; nothing of it is used here)
     using global::Core.Utils;
     using JetBrains.Annotations;
     using BRITEVEX.MAAS.Core.Migration;

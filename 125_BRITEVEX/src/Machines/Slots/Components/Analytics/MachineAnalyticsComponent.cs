@@ -24,7 +24,7 @@ using Monosyne.Configs.Common.Model;
 using BRITEVEX.Machines.Configs;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Components.Events;
-using BRITEVEX.Machines.Slots.Model;
+// using BRITEVEX.Machines.Slots.Model; (a namespace the program does not hold; nothing of it is used here)
 #endif
 
 namespace BRITEVEX.Machines.Slots.Components.Analytics

@@ -40,7 +40,7 @@ using BRITEVEX.Machines.Utils.Extensions;
 using BRITEVEX.Machines.Slots.Components.Analytics;
 using BRITEVEX.Machines.Slots.Components.Animations;
 using BRITEVEX.Machines.SlotEngine.ArtEngine.Core;
-using BRITEVEX.Machines.Slots.Model;
+// using BRITEVEX.Machines.Slots.Model; (a namespace the program does not hold; nothing of it is used here)
 
 namespace BRITEVEX.Machines.Slots.Components.Animations
 {

@@ -2,7 +2,7 @@ namespace BRITEVEX.Machines.Slots.Components.BottomPanelBlocks
 {
     using System;
 
-    using SF.Common.EventBus;
+    // using SF.Common.EventBus; (a namespace the program does not hold; nothing of it is used here)
 
     using BRITEVEX.Machines.Networking.Model;
     using BRITEVEX.Machines.Slots.Components.Autospins;

@@ -12,7 +12,7 @@ using SF.Common.View.Communication;
 using BRITEVEX.AnimationPlayer.Contracts;
 using BRITEVEX.AutofacExtensions.Controllers;
 using BRITEVEX.Chips.Api.Service;
-using BRITEVEX.Core.Controllers;
+// using BRITEVEX.Core.Controllers; (a namespace the program does not hold; nothing of it is used here)
 using BRITEVEX.Machines.Slots.Components.ChipsBindingComponent.Configs;
 using BRITEVEX.Machines.Slots.Components.ChipsBindingComponent.Controls;
 using BRITEVEX.Machines.Slots.Components.Utils.EventBus;

@@ -22,7 +22,7 @@ using BRITEVEX.Machines.Extensions;
 using BRITEVEX.Machines.GoBonusOverlay;
 using BRITEVEX.Machines.Interfaces;
 using BRITEVEX.Machines.Machine.Common.Components;
-using BRITEVEX.Machines.Machines.Common.Components;
+// using BRITEVEX.Machines.Machines.Common.Components; (a namespace the program does not hold; nothing of it is used here)
 using BRITEVEX.Machines.MachineSettings;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Pachinko.Machine;

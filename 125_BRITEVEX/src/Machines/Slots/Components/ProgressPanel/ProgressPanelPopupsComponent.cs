@@ -9,7 +9,7 @@ using SF.Common.UI;
 using SF.Common.View;
 using BRITEVEX.AutofacExtensions.Controllers;
 using BRITEVEX.EventBusExtensions.Events;
-using BRITEVEX.EventStreaming.Infra.Components;
+// using BRITEVEX.EventStreaming.Infra.Components; (a namespace the program does not hold; nothing of it is used here)
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Components.Balance;
 using BRITEVEX.Machines.Slots.Components.BottomPanelComponents.Interfaces;

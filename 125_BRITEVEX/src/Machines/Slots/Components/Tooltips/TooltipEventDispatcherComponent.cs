@@ -2,13 +2,13 @@ using Core.Controllers.Infra.Events;
 using ReelsEngine.BaseGame.StateMachine.States;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.SlotEngine;
-using BRITEVEX.Machines.Slots.Components.Contracts;
+// using BRITEVEX.Machines.Slots.Components.Contracts; (a namespace the program does not hold; nothing of it is used here)
 using BRITEVEX.Machines.Slots.Components.Tooltips.Implementations;
 using BRITEVEX.Machines.Slots.Components.Tooltips.Implementations.Events;
 using BRITEVEX.Machines.Slots.Components.Tooltips.Types;
 using BRITEVEX.Machines.Slots.Games.Common.ExtendedStateMachine.GameStateMachine.Minigame;
 using BRITEVEX.SlotEventDispatcher;
-using BRITEVEX.StateMachine.EventBus;
+// using BRITEVEX.StateMachine.EventBus; (a namespace the program does not hold; nothing of it is used here)
 
 namespace BRITEVEX.Machines.Slots.Components.Tooltips
 {

@@ -6,7 +6,7 @@ using BRITEVEX.Machines.Slots.Components.Infra;
 using BRITEVEX.Machines.Slots.Components.PopupsComponents;
 using BRITEVEX.Machines.Slots.Components.Promotions.StickyWilds;
 using BRITEVEX.Machines.Slots.Components.Sounds;
-using BRITEVEX.Machines.Slots.Games.Common.GameTime;
+// using BRITEVEX.Machines.Slots.Games.Common.GameTime; (a namespace the program does not hold; nothing of it is used here)
 using BRITEVEX.Machines.Slots.Games.Game275.Slot;
 using BRITEVEX.Machines.Slots.Info;
 

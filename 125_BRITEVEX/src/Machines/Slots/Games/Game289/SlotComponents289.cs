@@ -1,5 +1,5 @@
 using System;
-using BRITEVEX.Machines.Slots.Slots;
+// using BRITEVEX.Machines.Slots.Slots; (a namespace the program does not hold; nothing of it is used here)
 
 using GameNRE.Logic.Bonus.EnchantedOz.FreeSpinsModule;
 using BRITEVEX.Machines.Slots.Components;

@@ -1,6 +1,6 @@
 using System;
 using JsonParser.Contract;
-using BRITEVEX.Machines.Model;
+// using BRITEVEX.Machines.Model; (a namespace the program does not hold; nothing of it is used here)
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.MAAS.Machines.Adapter.Converter;
 using BRITEVEX.MAAS.Machines.Games.Game526.Slot;

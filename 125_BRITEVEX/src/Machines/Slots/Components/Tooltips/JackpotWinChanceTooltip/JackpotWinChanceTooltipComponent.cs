@@ -20,7 +20,7 @@ using BRITEVEX.Machines.Slots.Games.Common;
 using BRITEVEX.Machines.Slots.Games.Common.Actions;
 using BRITEVEX.Machines.Slots.Games.Common.Actions.Builders;
 using BRITEVEX.Machines.Slots.Games.Common.AnimationPlayer;
-using BRITEVEX.Machines.Slots.Games.Common.Networking.Implementations.NetworkSteps;
+// using BRITEVEX.Machines.Slots.Games.Common.Networking.Implementations.NetworkSteps; (a namespace the program does not hold; nothing of it is used here)
 using BRITEVEX.Machines.Slots.Games.Common.Ui.ActionWheel;
 using BRITEVEX.Machines.Slots.Ui.Extensions;
 using BRITEVEX.Machines.SlotEngine;

@@ -6,8 +6,8 @@ namespace BRITEVEX.Machines.Slots.Games.Common.DataDrivenAnimationComponents
 
     using Core.Controllers.Infra.Events;
 
-    using Model.FeatureEvent;
-    using Model.ReelActions;
+    // using Model.FeatureEvent; (a namespace the program does not hold; nothing of it is used here)
+    // using Model.ReelActions; (a namespace the program does not hold; nothing of it is used here)
 
     using Monosyne.Actions;
     using Monosyne.Actions.Interval;

@@ -10,9 +10,9 @@ namespace BRITEVEX.Machines.Slots.Games.Common.DataDrivenAnimationComponents
 
     using Features.FeatureEvent;
 
-    using Model.Animation;
-    using Model.FeatureEvent;
-    using Model.ReelActions;
+    // using Model.Animation; (a namespace the program does not hold; nothing of it is used here)
+    // using Model.FeatureEvent; (a namespace the program does not hold; nothing of it is used here)
+    // using Model.ReelActions; (a namespace the program does not hold; nothing of it is used here)
 
     using Monosyne.Actions;
     using Monosyne.Actions.Interval;

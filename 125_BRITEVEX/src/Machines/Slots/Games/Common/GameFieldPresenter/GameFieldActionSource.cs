@@ -1,7 +1,7 @@
 namespace BRITEVEX.Machines.Slots.Games.Common.GameFieldPresenter
 {
     using Actions.Builders;
-    using Actions.Extension;
+    // using Actions.Extension; (a namespace the program does not hold; nothing of it is used here)
     using AnimationActions;
     using AnimationActions.Bezier;
     using AnimationActions.StateMachine;

@@ -6,7 +6,7 @@ namespace BRITEVEX.Machines.Slots.Games.Game002.MiniGame
     using NewMinigameEngine.Selections;
     using MiniGames.Common.Popups;
     using MiniGames.Infra;
-    using MiniGames.Slots.Infra;
+    // using MiniGames.Slots.Infra; (a namespace the program does not hold; nothing of it is used here)
     using Rounds;
 
     /// <summary>

@@ -1,6 +1,6 @@
 using BRITEVEX.Machines.Slots.Components;
 using BRITEVEX.Machines.Slots.Graph.InputNodes;
-using BRITEVEX.Machines.Slots.Slots.Config;
+// using BRITEVEX.Machines.Slots.Slots.Config; (a namespace the program does not hold; nothing of it is used here)
 
 namespace BRITEVEX.Machines.Slots.Games.Game289.Slot
 {

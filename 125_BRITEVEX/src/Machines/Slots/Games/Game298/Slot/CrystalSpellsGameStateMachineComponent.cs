@@ -1,6 +1,6 @@
 using SF.Common.Model.Game;
 using BRITEVEX.AutofacExtensions.Factories;
-using BRITEVEX.Machines.Core.Events;
+// using BRITEVEX.Machines.Core.Events; (a namespace the program does not hold; nothing of it is used here)
 using BRITEVEX.Machines.Networking.API;
 using BRITEVEX.Machines.Networking.Common;
 using BRITEVEX.Machines.Networking.Model;

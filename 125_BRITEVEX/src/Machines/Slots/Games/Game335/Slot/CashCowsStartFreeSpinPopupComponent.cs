@@ -1,7 +1,7 @@
 using Core.Events;
 using Monosyne;
 using Monosyne.Actions;
-using NewMinigameEngine.Core.Events;
+// using NewMinigameEngine.Core.Events; (a namespace the program does not hold; nothing of it is used here)
 using SF.Common.Screen;
 using SF.Common.UI;
 using SF.Common.View;

@@ -1,4 +1,4 @@
-using BRITEVEX.EventStreaming;
+// using BRITEVEX.EventStreaming; (a namespace the program does not hold; nothing of it is used here)
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Components.Autospins;
 using BRITEVEX.Machines.Slots.Components.BottomPanelComponents;

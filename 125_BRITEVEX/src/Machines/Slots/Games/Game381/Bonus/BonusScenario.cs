@@ -2,7 +2,7 @@ using System;
 using System.Threading;
 using System.Threading.Tasks;
 using NewMinigameEngine.Core;
-using NewMinigameEngine.Core.Config;
+// using NewMinigameEngine.Core.Config; (a namespace the program does not hold; nothing of it is used here)
 using NewMinigameEngine.Core.Infra;
 using BRITEVEX.Machines.Controllers.PreloaderResults;
 using BRITEVEX.Machines.MiniGames.Common;

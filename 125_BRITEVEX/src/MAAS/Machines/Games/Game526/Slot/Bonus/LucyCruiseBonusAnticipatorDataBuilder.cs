@@ -3,7 +3,7 @@ namespace BRITEVEX.MAAS.Machines.Games.Game526.Slot.Bonus
     using System.Collections.Generic;
     using System.Linq;
     using BRITEVEX.Machines.Slots.Games.Common.Features.Abstract;
-    using BRITEVEX.Machines.Slots.Games.Common.Features.Behaviours;
+    // using BRITEVEX.Machines.Slots.Games.Common.Features.Behaviours; (a namespace the program does not hold; nothing of it is used here)
     using BRITEVEX.Machines.Slots.Games.Common.Features.Dto;
     using BRITEVEX.Machines.Slots.Games.Common.Features.Dto.Icons;
     using BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent;

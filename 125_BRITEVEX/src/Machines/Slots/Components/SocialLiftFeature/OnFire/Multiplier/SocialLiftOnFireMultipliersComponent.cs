@@ -27,7 +27,7 @@ using SF.Segmentation;
 using SM.Autofac.Containers.Slot;
 using BRITEVEX.Chips.Api.Model;
 using BRITEVEX.Chips.Api.Service;
-using BRITEVEX.EventBus.Networking;
+// using BRITEVEX.EventBus.Networking; (a namespace the program does not hold; nothing of it is used here)
 using BRITEVEX.CommonViews.Popups;
 using BRITEVEX.Contracts.Session;
 using BRITEVEX.Controllers.Common;
@@ -61,7 +61,7 @@ using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.Segmentation.API;
 using SM.Slots.Graphics.Graph.Sound;
 using SM.Slots.Graphics.Graph.Sound.Controller;
-using SM.SocialNetwork;
+// using SM.SocialNetwork; (a namespace the program does not hold; nothing of it is used here)
 using SM.VirtualGoods.API;
 using SM.VirtualGoods.API.Model;
 using SM.VirtualGoods.API.Service;

@@ -18,7 +18,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.GameStateMachine.FeatureManager
     using SF.Common.Assets.Env.Asset;
     using SF.Common.Components;
     using SF.Common.Container.SceneObject;
-    using SF.Common.Event;
+    // using SF.Common.Event; (a namespace the program does not hold; nothing of it is used here)
     using SF.Common.Sound;
     using SF.Common.Store;
     using SF.Common.Tasks;
@@ -33,11 +33,11 @@ namespace BRITEVEX.Machines.Slots.Games.Common.GameStateMachine.FeatureManager
     using GameController.Action.Builder;
     using GameController.Action.Source;
     using GameStateMachine;
-    using GameStateMachine.Event;
+    // using GameStateMachine.Event; (a namespace the program does not hold; nothing of it is used here)
     using LinqExtent;
     using Networking;
     using Networking.Model;
-    using Networking.Utils;
+    // using Networking.Utils; (a namespace the program does not hold; nothing of it is used here)
     using ResponseIconReplacement;
     using ResponseIconReplacement.NudgingIcon;
     using static ArtEngine.Core.ArtEngine.SlotEngineExt;

@@ -13,7 +13,7 @@ using Nito.AsyncEx;
 using ReelsEngine.BaseGame.StateMachine.States;
 using SF.Common;
 using SF.Common.Extensions;
-using BRITEVEX.Machines.Messaging;
+// using BRITEVEX.Machines.Messaging; (a namespace the program does not hold; nothing of it is used here)
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Resources;
 using BRITEVEX.Machines.Slots.Components;

@@ -5,7 +5,7 @@ namespace BRITEVEX.Machines.Slots.Games.Game352.Slot.Actions
     using System.Collections.Generic;
     using Machines.Slots.Components.Actions.FreeFall;
     using Machines.Slots.Components.Actions.Sounds;
-    using Machines.Slots.Games.Game352.Slot.EntranceScream;
+    // using Machines.Slots.Games.Game352.Slot.EntranceScream; (a namespace the program does not hold; nothing of it is used here)
     using Monosyne.Actions;
     using Monosyne.Actions.Interval;
     using Monosyne.Ext;
