@@ -4,6 +4,6 @@ namespace BRITEVEX.Machines.Games.Game265.Slot.BottomPanel
 {
     public partial class LovePandaFakeReelsIconEnumeratorComponent
     {
-        public virtual global::BRITEVEX.Machines.Slots.Components.FakeReels.RulesChain.Builders.FakeReelsConfig Config { get; set; }
+        public virtual global::BRITEVEX.Machines.Slots.Components.FakeReels.Config.FakeReelsConfig Config { get; set; }
     }
 }

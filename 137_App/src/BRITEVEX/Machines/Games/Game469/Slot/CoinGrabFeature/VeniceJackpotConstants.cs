@@ -20,7 +20,7 @@ namespace BRITEVEX.Machines.Games.Game469.Slot.CoinGrabFeature
         public static global::BRITEVEX.Machines.Slots.Info.SlotParams SlotParamsDefault { get; set; }
         public static dynamic SlotParamsIndependent { get; set; }
         public static global::System.Collections.Generic.KeyValuePair<int, int>[] SoundMapping { get; set; }
-        public static global::BRITEVEX.Machines.Games.Game469.Slot.CoinGrabFeature.CashSlotMultiReelActionDataBuilderContext VeniceJackpotMultiReelActionDataBuilderContext { get; set; }
+        public static global::BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.Features.CashSlotMultiReelActionDataBuilderContext VeniceJackpotMultiReelActionDataBuilderContext { get; set; }
         public static global::BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.CashSlotContext VeniceJackpotSlotsContext { get; set; }
     }
 }
