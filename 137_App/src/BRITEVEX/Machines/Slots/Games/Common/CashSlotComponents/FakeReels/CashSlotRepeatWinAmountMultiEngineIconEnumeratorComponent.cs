@@ -18,6 +18,8 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.FakeReels
         protected virtual double GetMultiplier(int reelId, int iconId) => default;
         public virtual int GetReelCount(int currentEngineIndex) => default;
         public virtual int GetReelIndex(int currentEngineIndex, int reelIndex) => default;
+        protected virtual bool CheckIconIdToUpdate(int iconId) => false;
+        protected virtual bool HandleEvent(global::Core.Controllers.Infra.Events.IEvent e) => false;
         protected virtual void OnDispose() { }
         protected virtual void OnInitialize() { }
         protected virtual void OnStopGeneralRespin(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx spinResponse) { }

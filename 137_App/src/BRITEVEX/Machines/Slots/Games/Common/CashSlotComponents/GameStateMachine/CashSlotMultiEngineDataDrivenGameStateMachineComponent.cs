@@ -21,12 +21,13 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.GameStateMachi
         public virtual dynamic PrepareDrawViewReels(int engineIndex, global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> viewReels) => default;
         protected virtual void PrepareViewReelByEngineIndex(int engineIndex, global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> viewReels) { }
         protected virtual void PrepareViewReelForNextReel(int engineIndex, global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> viewReels, global::System.Collections.Generic.List<global::ReelsEngine.BaseGame.ReelNetAPI.Line> winLines, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx spinResponseEx) { }
-        public virtual void PrepareViewReelsForStartSlot(int engineIndex, global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> viewReels, dynamic winLines, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx spinResponseEx) { }
+        protected virtual void PrepareViewReelsForStartSlot(int engineIndex, global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> viewReels, global::System.Collections.Generic.List<global::ReelsEngine.BaseGame.ReelNetAPI.Line> winLines, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx spinResponseEx) { }
         public virtual dynamic ReelEngineComponent { get; set; }
         protected virtual void ReplaceDrawIconByReelEngine(int engineIndex, global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> viewReels) { }
         public virtual dynamic ResponseHolder { get; set; }
         public virtual void ResponseHolderTakeViewReelActive(int engineIndex, global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> viewReels, dynamic winLines) { }
         public virtual dynamic Scenes { get; set; }
+        protected virtual bool HandleEvent(global::Core.Controllers.Infra.Events.IEvent e) => false;
         public virtual bool UseLockControlManager { get; set; }
     }
 }
