@@ -1,4 +1,4 @@
-using SF.Common.Enum.Feature;
+// using SF.Common.Enum.Feature; (a namespace the program does not hold; nothing of it is used here, and declaring it would hide System.Enum inside SF.Common)
 
 namespace BRITEVEX.Machines.Slots.Games.Common.ExtendedStateMachine.Contracts
 {

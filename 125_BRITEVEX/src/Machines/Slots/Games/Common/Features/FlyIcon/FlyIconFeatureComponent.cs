@@ -20,7 +20,7 @@ using BRITEVEX.Machines.Slots.Games.Common.FeatureManager.Contracts;
 using BRITEVEX.Machines.Slots.Games.Common.FeatureManager.Type;
 using BRITEVEX.Machines.Slots.Games.Common.Features.Dto.FlyIcons;
 using BRITEVEX.Machines.Slots.Games.Common.Features.Dto.Icons;
-using BRITEVEX.Machines.SlotState.Infrastructure.Components.Slots.Base;
+// using BRITEVEX.Machines.SlotState.Infrastructure.Components.Slots.Base; (a namespace the program does not hold; nothing of it is used here, and declaring it would hide the SlotState enum for the machines)
 using Core.Controllers.Infra.Events;
 using EventBus;
 using BRITEVEX.SlotEventDispatcher;
