@@ -6,6 +6,6 @@ namespace BRITEVEX.Boosters.API.Model
     {
         public virtual bool IsGolden { get; set; }
         public virtual dynamic Label { get; set; }
-        public event double Multiplier;
+        public virtual double Multiplier { get; set; }
     }
 }

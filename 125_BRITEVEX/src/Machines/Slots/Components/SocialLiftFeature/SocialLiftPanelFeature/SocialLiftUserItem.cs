@@ -64,7 +64,7 @@ namespace BRITEVEX.Machines.Slots.Components.SocialLiftFeature.SocialLiftPanelFe
             {
                 return null;
             }
-            WebImageCachedNode.WebImageCachedNode webImageNode = new WebImageCachedNode.WebImageCachedNode(node.Game, _webImageLoader, true);
+            global::SF.Common.UI.Controls.V3.WebImageCachedNode.WebImageCachedNode webImageNode = new global::SF.Common.UI.Controls.V3.WebImageCachedNode.WebImageCachedNode(node.Game, _webImageLoader, true);
             node.AddChild(webImageNode);
             return webImageNode;
         }
