@@ -4,10 +4,10 @@ namespace ReelsEngine.BaseGame.Config
 {
     public partial interface IGameConfig
     {
-        global::ReelsEngine.BaseGame.Config.IAnticipationConfig AnticipationConfig { get; set; }
-        global::ReelsEngine.BaseGame.Config.ISpinConfig FreeSpinConfig { get; set; }
-        global::ReelsEngine.BaseGame.Config.ISpinConfig GiftSpinConfig { get; set; }
-        global::ReelsEngine.BaseGame.Config.ISpinConfig RegularSpinConfig { get; set; }
-        global::ReelsEngine.BaseGame.Config.IStaticConfig StaticConfig { get; set; }
+        global::ReelsEngine.BaseGame.Config.IAnticipationConfig AnticipationConfig { get; }
+        global::ReelsEngine.BaseGame.Config.ISpinConfig FreeSpinConfig { get; }
+        global::ReelsEngine.BaseGame.Config.ISpinConfig GiftSpinConfig { get; }
+        global::ReelsEngine.BaseGame.Config.ISpinConfig RegularSpinConfig { get; }
+        global::ReelsEngine.BaseGame.Config.IStaticConfig StaticConfig { get; }
     }
 }

@@ -197,7 +197,7 @@ namespace BRITEVEX.Machines.Slots.Games.Game364
 				c.InfoFactory = new MultiplierReelsJackpotModelInfoFactory(RapidFireConstants.InvisibleJackpotIds);
 			});
 
-			Append<ShowPopupComponent.ShowPopupComponent>(c =>
+			Append<global::BRITEVEX.Machines.Slots.Games.Common.ShowPopupComponent.ShowPopupComponent>(c =>
 			{
 				// The popup amounts are formatted with the comma-separated double range presets.
 				c.AddShowPopupCommandBuilder("ReelsJackpotShowPopupEvent",
