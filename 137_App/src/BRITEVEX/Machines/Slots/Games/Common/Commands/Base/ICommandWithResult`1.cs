@@ -1,8 +1,9 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.Commands.Base.ICommandWithResult is used here but not held by this program.
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.Commands.Base.ICommandWithResult is used here
+// but not held by this program. A command that yields a result; covariant, as IShowPopupInitializeCommandWithData<out T> needs.
 
 namespace BRITEVEX.Machines.Slots.Games.Common.Commands.Base
 {
-    public partial interface ICommandWithResult<T>
+    public partial interface ICommandWithResult<out T>
     {
     }
 }
