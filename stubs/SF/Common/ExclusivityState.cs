@@ -8,6 +8,7 @@ namespace SF.Common
         Exclusive,
         ExclusiveOnAllow,
         Forced,
-        Normal = Default
+        Normal = Default,
+        NonExclusive = Default
     }
 }

@@ -9,7 +9,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.Abstract
         protected virtual global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureDataBuilderBase CreateFeatureDataBuilder() => default;
         protected virtual global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureDetectorBase CreateFeatureDetector() => default;
         protected virtual global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureResourceMonitorBase CreateFeatureResourceMonitor() => default;
-        public virtual string Id { get; set; }
+        public virtual string Id { get; }
         public virtual bool ShouldWriteLog { get; set; }
     }
 }
