@@ -16,6 +16,7 @@ namespace BRITEVEX.Machines.Games.Game504
 	using Slots.Games.Common.Features.ExpandableWilds.Dto;
 	using Slots.Games.Common.Features.Dto.Icons;
 	using Game469;
+	using Slots.Games.Common.CashSlotComponents.Features;
 
 	/// <summary>
 	/// Settings for machine 504, which reuses the machine 469 components and the shared Venice

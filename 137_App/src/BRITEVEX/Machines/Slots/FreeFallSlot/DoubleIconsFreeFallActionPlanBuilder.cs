@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using ReelsEngine;
 using ReelsEngine.BaseGame;
 using ReelsEngine.Lines;
+using BRITEVEX.ReelsEngine;
 using BRITEVEX.Machines.Slots.FreeFallSlot.Engine;
 
 namespace BRITEVEX.Machines.Slots.FreeFallSlot
