@@ -1,15 +1,12 @@
-// Stand-in written from the program's callers: Monosyne.VideoSpriteNode is used here but not held by this program.
+// Stand-in for the Monosyne engine's video sprite node: a sprite that plays frames of a video (nothing is drawn here).
+using Monosyne.Scene.V3;
 
 namespace Monosyne
 {
-    public partial class VideoSpriteNode
+    public class VideoSpriteNode : SpriteNode
     {
-        public VideoSpriteNode() { }
-        public virtual int Frame { get; set; }
-        public virtual dynamic Parent { get; set; }
-        public virtual void ReInitialize() { }
-        public virtual dynamic VideoFrameSource { get; set; }
-        public virtual string VideoName { get; set; }
-        public VideoSpriteNode(dynamic game, global::Monosyne.Content.IContentManager manager) { }
+        public VideoSpriteNode(Game game) : base(game)
+        {
+        }
     }
 }

@@ -51,6 +51,9 @@ namespace ContentSystem.Scenes
 		Version2 = V2,
 		Version4,
 		V_1 = V1,
-		Version_1 = V1
+		Version_1 = V1,
+		v16_10_a,
+		N001,
+		Design
 	}
 }

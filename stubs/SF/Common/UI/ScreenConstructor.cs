@@ -11,6 +11,7 @@ namespace SF.Common.UI
         FromFile,
         Generated,
         Popup,
+        FromTop,
         QueenSlots,
         V3,
         UI,
@@ -120,6 +121,9 @@ namespace SF.Common.UI
         ContentBased,
         IsolatedView,
         BaseScreen,
-        CreateWidget
+        CreateWidget,
+        UIFactory,
+        ByFilePath,
+        Fivebytwo
     }
 }

@@ -1,10 +1,28 @@
-// Stand-in written from the program's callers: BRITEVEX.Sharing.API.Command.ShareParams is used here but not held by this program.
+// Stand-in for BRITEVEX.Sharing.API.Command.ShareParams (the framework's sharing contract): what the "Share" command
+// shares, in which view and for which registration-reminder trigger.
+using System.Threading;
+using BRITEVEX.RegistrationReminders.API.Model;
+using BRITEVEX.Sharing.API.Model;
+using SF.Common.View;
 
 namespace BRITEVEX.Sharing.API.Command
 {
-    public partial class ShareParams
+    public class ShareParams
     {
-        public ShareParams() { }
-        public ShareParams(dynamic sharing, global::SF.Common.View.ViewContext viewContext, global::System.Threading.CancellationToken stopToken, dynamic winOpportunity) { }
+        public ShareParams(ISharing sharing, ViewContext viewContext, CancellationToken token, RegistrationReminderTriggers trigger)
+        {
+            Sharing = sharing;
+            ViewContext = viewContext;
+            Token = token;
+            Trigger = trigger;
+        }
+
+        public ISharing Sharing { get; }
+
+        public ViewContext ViewContext { get; }
+
+        public CancellationToken Token { get; }
+
+        public RegistrationReminderTriggers Trigger { get; }
     }
 }
