@@ -1,8 +1,13 @@
-// Stand-in written from the program's callers: BRITEVEX.Sharing.API.Command.ShareResult is used here but not held by this program.
-
+// Stand-in for BRITEVEX.Sharing.API.Command.ShareResult (the framework's sharing contract): how the "Share" command ended.
 namespace BRITEVEX.Sharing.API.Command
 {
-    public partial class ShareResult
+    public class ShareResult
     {
+        public ShareResult(ShareOperationResult result)
+        {
+            Result = result;
+        }
+
+        public ShareOperationResult Result { get; }
     }
 }
