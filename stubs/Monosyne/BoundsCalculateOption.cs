@@ -1,9 +1,10 @@
-// Stand-in written from the program's callers: Monosyne.BoundsCalculateOption is used here but not held by this program.
-
+// Stand-in for the Monosyne engine's bounds option (Monosyne.BoundsCalculateOption): whether a node's bounds take in
+// its children or only the node itself.
 namespace Monosyne
 {
-    public partial class BoundsCalculateOption
+    public enum BoundsCalculateOption
     {
-        public static dynamic OnlySelf { get; set; }
+        WithChildren,
+        OnlySelf
     }
 }

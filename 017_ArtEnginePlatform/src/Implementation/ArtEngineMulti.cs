@@ -7,7 +7,7 @@ using ArtEngine.Base.ArtEngine.Base;
 using ArtEngine.Base.ArtEngine.Exec;
 using ArtEngine.Base.ArtEngine.Extension;
 using ArtEngine.Base.ArtEngine.Setting;
-using ArtEngine.Base.ArtEngine.Type;
+// using ArtEngine.Base.ArtEngine.Type; (a namespace the program does not hold; nothing of it is used here)
 using ArtEngine.Base.Contracts;
 using ArtEngine.Core.Contract.RecursiveEvaluation;
 using ArtEngine.Platform.Contracts;

@@ -7,7 +7,7 @@ using Monosyne.Ext;
 using CasinoUtils;
 using EventBus;
 using EventBus.Extensions;
-using Events;
+// using Events; (a namespace the program does not hold; nothing of it is used here)
 using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Contracts.Session;
 using BRITEVEX.Games.API.GameIcon;

@@ -1,9 +1,11 @@
-// Stand-in written from the program's callers: BRITEVEX.ReelsEngine.IReelsLinesObject is used here but not held by this program.
+// Stand-in for the reel engine's line renderer contract (BRITEVEX.ReelsEngine.IReelsLinesObject): the win lines it draws.
+using System.Collections.Generic;
+using ReelsEngine.Lines;
 
 namespace BRITEVEX.ReelsEngine
 {
-    public partial interface IReelsLinesObject
+    public interface IReelsLinesObject
     {
-        dynamic DrawableLines { get; set; }
+        List<ColoringLine> DrawableLines { get; set; }
     }
 }

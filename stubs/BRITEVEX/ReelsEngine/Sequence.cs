@@ -1,11 +1,19 @@
-// Stand-in written from the program's callers: BRITEVEX.ReelsEngine.Sequence is used here but not held by this program.
+// Stand-in for the reel engine's action sequence builder (BRITEVEX.ReelsEngine.Sequence): a list of actions run one
+// after another, as one interval action.
+using System.Collections.Generic;
+using Monosyne.Actions.Interval;
 
 namespace BRITEVEX.ReelsEngine
 {
-    public partial class Sequence
+    public class Sequence
     {
-        public Sequence() { }
-        public virtual global::Monosyne.Actions.Interval.AbstractIntervalAction AsInterval() => default;
-        public Sequence(global::System.Collections.Generic.List<global::Monosyne.Actions.Interval.AbstractIntervalAction> sequence) { }
+        private readonly List<AbstractIntervalAction> _actions;
+
+        public Sequence(List<AbstractIntervalAction> actions)
+        {
+            _actions = actions;
+        }
+
+        public AbstractIntervalAction AsInterval() => new SequenceInterval(_actions);
     }
 }

@@ -6,7 +6,7 @@ namespace BRITEVEX.ReelsEngine
     {
         public UpdateRenderSystem() { }
         public virtual dynamic Drawable { get; set; }
-        public virtual dynamic GetIconInfo(int reel, int drawId, global::Monosyne.Vector2D drawablePosition, bool animated, global::Monosyne.Actions.Interval.AbstractIntervalAction currentAction) => default;
+        protected virtual global::BRITEVEX.ReelsEngine.IconsInfo GetIconInfo(int reel, int drawId, global::Monosyne.Vector2D drawablePosition, bool animated, global::Monosyne.Actions.Interval.AbstractIntervalAction currentAction = null) => default;
         protected virtual void OnUpdate(global::Monosyne.Entities.Entity entity, int reel, int id, global::Monosyne.Vector2D position) { }
         public UpdateRenderSystem(global::Monosyne.Entities.Engine entitiesEngine, global::ReelsEngine.InternalReelsConfig config, global::ReelsEngine.IIconModel iconModel, global::BRITEVEX.ReelsEngine.IReelsIconsObject iconRenderObject, global::BRITEVEX.ReelsEngine.IReelsIconsObject animIconRenderObject) { }
         public virtual dynamic VelocityIndex { get; set; }

@@ -46,6 +46,11 @@ namespace BRITEVEX.Jackpot.Controller
 
         public event Action OnShowUi = () => { };
 
+        // The arena contract's completion event; the jackpot component closes through OnClose and never completes on its own.
+#pragma warning disable CS0067
+        public event Action ComponentCompleted;
+#pragma warning restore CS0067
+
         public CancellationToken ArenaStopToken { get; set; }
 
         public ArenaDestination ArenaDestination { get; set; }

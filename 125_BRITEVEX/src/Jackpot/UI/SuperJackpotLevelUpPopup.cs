@@ -10,6 +10,7 @@ using Monosyne.Content;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common;
+using SF.Common.Settings;
 using SF.Common.UI;
 using Monosyne.Ext;
 using Monosyne.Ext.Utils;

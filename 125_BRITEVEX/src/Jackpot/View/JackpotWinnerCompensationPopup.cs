@@ -8,6 +8,7 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Monosyne.Utils;
 using SF.Common;
+using SF.Common.Settings;
 using SF.Common.UI;
 using SF.Common.View;
 using CheckBoxNode = SF.Common.UI.ModelView.CheckBoxNode;

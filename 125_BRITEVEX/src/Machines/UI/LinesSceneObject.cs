@@ -10,6 +10,7 @@ namespace BRITEVEX.Machines.UI {
 
   using global::ReelsEngine;
   using global::ReelsEngine.Lines;
+  using global::BRITEVEX.ReelsEngine;
 
   public class LinesSceneObject : AbstractNode, IReelsLinesObject {
     private const int QuadCount = 10;

@@ -4,6 +4,7 @@ namespace BRITEVEX.Contracts.Arena
     public enum ArenaRoom
     {
         None,
-        ClasicRoom
+        ClasicRoom,
+        ArenaRoom
     }
 }

@@ -1,19 +1,58 @@
-// Stand-in written from the program's callers: Monosyne.Actions.Interval.SequenceInterval is used here but not held by this program.
+// Stand-in for the Monosyne engine's sequence action: the actions run one after another; it is done when the last is.
+using System.Collections.Generic;
+using System.Linq;
 
 namespace Monosyne.Actions.Interval
 {
-    public partial class SequenceInterval
+    public class SequenceInterval : AbstractIntervalAction
     {
-        public SequenceInterval() { }
-        public virtual dynamic Done { get; set; }
-        public virtual float DurationInMilliseconds { get; set; }
-        public SequenceInterval(dynamic actions) { }
-        public SequenceInterval(dynamic decrease, dynamic increase) { }
-        public SequenceInterval(dynamic startAction, dynamic arg1, dynamic endAction) { }
-        public SequenceInterval(dynamic arg0, dynamic transform, dynamic arg2, dynamic parallel) { }
-        public SequenceInterval(dynamic flyingBrickAction, dynamic arg1, dynamic arg2, dynamic arg3, dynamic arg4) { }
-        public SequenceInterval(global::Monosyne.Actions.FuncIntervalAction arg0, dynamic arg1, dynamic transform, global::Monosyne.Actions.FuncIntervalAction arg3, global::Monosyne.Actions.FuncIntervalAction arg4, global::Monosyne.Actions.Interval.ParallelInterval parallel) { }
-        public SequenceInterval(global::Monosyne.Actions.FuncIntervalAction arg0, global::Monosyne.Actions.FuncIntervalAction showNewWinAmountMultiplier, dynamic playMultiplier, global::Monosyne.Actions.Interval.AbstractIntervalAction showNewWinAmount, global::Monosyne.Actions.Interval.ParallelInterval parallelIAs, dynamic arg5, global::Monosyne.Actions.FuncIntervalAction arg6) { }
-        public SequenceInterval(dynamic arg0, dynamic arg1, dynamic arg2, dynamic arg3, global::Monosyne.Actions.FuncIntervalAction arg4, global::Monosyne.Actions.FuncIntervalAction arg5, dynamic arg6, global::Monosyne.Actions.FuncIntervalAction arg7) { }
+        private readonly AbstractIntervalAction[] _actions;
+        private int _current;
+
+        public SequenceInterval(params AbstractIntervalAction[] actions)
+        {
+            _actions = (actions ?? new AbstractIntervalAction[0]).Where(a => a != null).ToArray();
+            DurationInMilliseconds = _actions.Sum(a => a.DurationInMilliseconds);
+        }
+
+        public SequenceInterval(IEnumerable<AbstractIntervalAction> actions) : this(actions.ToArray())
+        {
+        }
+
+        public override void Begin()
+        {
+            base.Begin();
+            _current = 0;
+            if (_actions.Length > 0)
+                _actions[0].Begin();
+        }
+
+        public override void End()
+        {
+            // Ending early applies what is left in order.
+            for (; _current < _actions.Length; _current++)
+            {
+                if (!_actions[_current].IsDone)
+                    _actions[_current].End();
+            }
+            base.End();
+        }
+
+        protected override bool Update(float elapsedTime, float lastUpdateTime)
+        {
+            var frame = lastUpdateTime;
+            while (_current < _actions.Length)
+            {
+                if (!_actions[_current].Step(frame))
+                    return false;
+                frame = 0;
+                _current++;
+                if (_current < _actions.Length)
+                    _actions[_current].Begin();
+            }
+            return true;
+        }
+
+        public override IReadOnlyList<AbstractAction> GetInnerActions() => _actions;
     }
 }

@@ -33,6 +33,19 @@ namespace Monosyne.Scene.V3
         /// <summary>The node's bounds in world space, as its scene lays it out (empty for a node nothing sizes).</summary>
         public Rectangle BoundingRect;
 
+        /// <summary>The node's bounds for the option given (a node that knows its own size overrides it).</summary>
+        protected virtual void GetBoundingRect(BoundsCalculateOption option, out Rectangle bounds)
+        {
+            bounds = BoundingRect;
+        }
+
+        /// <summary>Recomputes BoundingRect from GetBoundingRect.</summary>
+        public void CalculateBounds(BoundsCalculateOption option = BoundsCalculateOption.WithChildren)
+        {
+            GetBoundingRect(option, out var bounds);
+            BoundingRect = bounds;
+        }
+
         /// <summary>Whether a world point falls inside the node's bounds.</summary>
         public bool IsInPoint(Vector2D point) => BoundingRect.Contains(new Point((int)point.X, (int)point.Y));
 

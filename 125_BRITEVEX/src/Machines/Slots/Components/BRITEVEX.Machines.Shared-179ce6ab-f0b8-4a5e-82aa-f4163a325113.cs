@@ -51,7 +51,7 @@ namespace BRITEVEX.Machines.Slots.Components
     using System.Linq;
     using System.Threading;
     using System.Threading.Tasks;
-    using UI.Elements;
+    // using UI.Elements; (a namespace the program does not hold; nothing of it is used here)
     using XLog;
 
     public class GameStateMachineComponent : SlotComponentBase,

@@ -14,14 +14,14 @@ namespace BRITEVEX.Machines.Slots.Components
         public readonly IFeatureManagersUpdater FeatureManagersUpdater;
         public readonly MultiEngineReelConfigComponent ConfigComponent;
         public readonly MultiEngineReelEngineComponent ReelEngineComponent;
-        public readonly Factory TouchHookFactory;
+        public readonly global::BRITEVEX.CommonViews.Items.TouchHook.Factory TouchHookFactory;
         public readonly MultiEngineResponseHolderComponent ResponseHolder;
         public readonly FeatureManagerComponent FeatureManagerComponent;
 
         public MultiEngineServiceComponentsHolder(
             MultiEngineReelConfigComponent configComponent,
             MultiEngineReelEngineComponent reelEngineComponent,
-            Factory touchHookFactory,
+            global::BRITEVEX.CommonViews.Items.TouchHook.Factory touchHookFactory,
             MultiEngineResponseHolderComponent responseHolder,
             IFeatureAvailabilityByIdProvider featureAvailabilityByIdProvider,
             IFeatureManagersUpdater featureManagersUpdater,

@@ -1,4 +1,5 @@
 using Monosyne;
+using Monosyne.Scene.V3;
 using ReelsEngine;
 using BRITEVEX.Machines.Slots.Games.Common;
 using BRITEVEX.Machines.SlotEngine;

@@ -13,7 +13,7 @@ using BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent;
 using BRITEVEX.Machines.Slots.Games.Common.ResourceManagement_new;
 using BRITEVEX.Machines.Slots.Games.Common.ResourceManagement_new.Actions;
 using BRITEVEX.ReelsEngine;
-using ReelsEngine.BaseGame.ActionPlans;
+using static ReelsEngine.BaseGame.ActionPlans;
 using Monosyne.Scene.V3.Animation;
 using System;
 using System.Collections.Generic;

@@ -20,7 +20,7 @@ namespace BRITEVEX.Machines.Games.Game520.Slot.WinLines
 
     using BRITEVEX.ReelsEngine;
 
-    using global::ReelsEngine.BaseGame.ActionPlans;
+    using static global::ReelsEngine.BaseGame.ActionPlans;
 
 	#endregion
 

@@ -40,7 +40,7 @@ namespace BRITEVEX.MAAS.Machines.Components.FarmInvaders
 			IEventBusSubscriber eventBusSubscriber,
 			IEventBusPublisher eventBusPublisher,
 			IViewContextDrivenFramePulseProvider framePulseProvider,
-			DataBuilder mainBuilder = null )
+			BRITEVEX.Machines.SlotEngine.Builders.DataBuilder mainBuilder = null )
 			: base(
 				multiEngineResponseHolderComponent,
 				multiEngineReelEngineComponent,

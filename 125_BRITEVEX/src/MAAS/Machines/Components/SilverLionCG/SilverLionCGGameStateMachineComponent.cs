@@ -68,7 +68,7 @@ using BRITEVEX.MAAS.Machines.Adapter;
 using BRITEVEX.MAAS.Machines.StateMachine.ClientStateMachine.MaasApiTransition;
 using BRITEVEX.Machines.Slots.Games.Common.Commands.Icon;
 using Monosyne.Fsm;
-using ReelsEngine.BaseGame.ActionPlans;
+using static ReelsEngine.BaseGame.ActionPlans;
 using Line = ReelsEngine.BaseGame.ReelNetAPI.Line;
 using Monosyne.Ext;
 using BRITEVEX.Machines.Utils;

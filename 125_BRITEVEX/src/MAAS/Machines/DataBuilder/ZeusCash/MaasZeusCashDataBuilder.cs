@@ -14,8 +14,8 @@ namespace BRITEVEX.MAAS.Machines.DataBuilder.ZeusCash
     public class MaasZeusCashDataBuilder : IArtBuilder
     {
         private readonly IFeatureProvider _featureProvider;
-        private readonly DataBuilder _builder;
-        public MaasZeusCashDataBuilder(IFeatureProvider featureProvider, DataBuilder builder)
+        private readonly BRITEVEX.Machines.SlotEngine.Builders.DataBuilder _builder;
+        public MaasZeusCashDataBuilder(IFeatureProvider featureProvider, BRITEVEX.Machines.SlotEngine.Builders.DataBuilder builder)
         {
             _featureProvider = featureProvider;
             _builder = builder;

@@ -50,7 +50,7 @@ namespace BRITEVEX.Machines.SlotEngine.ArtEngine.Core
     {
         public const string EventBusBuildAnimationTemplate = "event_{0}";
 
-        public Implementation.ArtEngine Engine;
+        public ArtEngine Engine;
 
         /// <summary>
         /// Raw config sections kept as given and handed to the engine through the context on
@@ -92,7 +92,7 @@ namespace BRITEVEX.Machines.SlotEngine.ArtEngine.Core
         {
             // Engine is built here from a possibly null mainBuilder, but receives its context only
             // in OnInitialize.
-            Engine = new Implementation.ArtEngine(mainBuilder, artEngineConfigurator);
+            Engine = new ArtEngine(mainBuilder, artEngineConfigurator);
             _eventBus = eventBus;
             _machinesEventAggregator = machinesEventAggregator;
             _machinePopupSharingSettings = machinePopupSharingSettings;

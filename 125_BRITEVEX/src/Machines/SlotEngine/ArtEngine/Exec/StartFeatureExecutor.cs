@@ -2,7 +2,8 @@ namespace BRITEVEX.Machines.SlotEngine.ArtEngine.Exec
 {
     using System.Threading.Tasks;
     using global::ArtEngine.Base.ArtEngine.Exec;
-    using global::ArtEngine.Implementation;
+    using global::ArtEngine.Base.ArtEngine.Implementation;
+    using global::ArtEngine.Core.ArtEngine.Implementation;
     using Monosyne.Actions.Interval;
     using SF.Common.Validation;
     using BRITEVEX.Machines.Slots.Games.Common.FeatureManager.AbstractAction;

@@ -6,7 +6,7 @@ using BRITEVEX.Machines.Slots.Components.Actions;
 using BRITEVEX.Machines.Slots.Components.Events;
 using Core.Controllers.Infra.Events;
 using ReelsEngine.BaseGame.StateMachine;
-using ReelsEngine.BaseGame.ActionPlans;
+using static ReelsEngine.BaseGame.ActionPlans;
 using BRITEVEX.Machines.Slots.Games.Common.Actions.Builders;
 using BRITEVEX.Machines.Slots.Components.SlotStateAnimations;
 using BRITEVEX.Machines.Slots.Games.Common.SlotState.Events;

@@ -1,4 +1,5 @@
 using System;
+using RulesConfig = BRITEVEX.Machines.Slots.Components.FakeReels.Config.RulesConfig;
 using System.Collections.Generic;
 using Monosyne;
 using ReelsEngine;

@@ -83,7 +83,7 @@ namespace BRITEVEX.Machines.Slots.Components.Infra
     public class SlotContextInitializer : ISlotContextInitializer
     {
         private readonly global::BRITEVEX.Segmentation.API.IFeatureProvider _featureProvider;
-        private readonly global::SF.Common.SettingProperty<bool> _gameApiStubEnabled;
+        private readonly global::SF.Common.Settings.SettingProperty<bool> _gameApiStubEnabled;
 
         public SlotContextInitializer(
             global::BRITEVEX.Segmentation.API.IFeatureProvider featureProvider,

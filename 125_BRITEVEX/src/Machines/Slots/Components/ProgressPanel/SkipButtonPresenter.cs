@@ -1,4 +1,5 @@
-using BRITEVEX.EventStreaming.Infra.Model;using BRITEVEX.Machines.UI.Panels.BottomPanelItems;
+// using BRITEVEX.EventStreaming.Infra.Model; (a namespace the program does not hold; nothing of it is used here)
+using BRITEVEX.Machines.UI.Panels.BottomPanelItems;
 using System;
 
 namespace BRITEVEX.Machines.Slots.Components.ProgressPanel

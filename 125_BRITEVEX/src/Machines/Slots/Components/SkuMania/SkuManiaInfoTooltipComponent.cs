@@ -22,7 +22,7 @@ namespace BRITEVEX.Machines.Slots.Components.SkuMania
     using Networking;
     using Networking.Model;
     using RemoteResourcesExtensions.Assets;
-    using Scenes;
+    using ContentSystem.Scenes;
     using Scene.V3;
     using SF.Common.View;
     using SF.Common.UI.Controls.V3;

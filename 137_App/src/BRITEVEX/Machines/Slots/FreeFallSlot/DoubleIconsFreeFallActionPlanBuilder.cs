@@ -18,5 +18,9 @@ namespace BRITEVEX.Machines.Slots.FreeFallSlot
         {
             DoubleIcons = doubleIcons ?? new List<int>();
         }
+
+        /// <summary>Whether the icon of the draw index counts twice on the win line (a listed double icon does).</summary>
+        protected virtual bool IsDoubled(int drawIdx, global::ReelsEngine.BaseGame.ReelNetAPI.Line winLine, IReadOnlyList<List<int>> viewReels) =>
+            DoubleIcons.Contains(drawIdx);
     }
 }

@@ -7,8 +7,8 @@ using SF.Common.UI.Controls.V3.Factory;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Components.Features;
 using BRITEVEX.Machines.Slots.Components.DefaultReelsEngine;
-using BRITEVEX.Machines.Slots.Components.UI.Highlights.Lines;
-using BRITEVEX.Machines.Slots.Components.UI.Highlights.ViewReels;
+// using BRITEVEX.Machines.Slots.Components.UI.Highlights.Lines; (a namespace the program does not hold; nothing of it is used here)
+// using BRITEVEX.Machines.Slots.Components.UI.Highlights.ViewReels; (a namespace the program does not hold; nothing of it is used here)
 using BRITEVEX.MAAS.Machines.Components.Server;
 using BRITEVEX.Machines.Slots.Games.Common;
 using BRITEVEX.MAAS.Machines.Utils.Extensions;

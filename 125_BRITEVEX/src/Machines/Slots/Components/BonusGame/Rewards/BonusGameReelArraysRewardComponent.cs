@@ -10,7 +10,7 @@ using Newtonsoft.Json.Linq;
 using BRITEVEX.Machines.Slots.Games.Common.SlotState.Events;
 using Core.Controllers.Views.Contracts;
 using Monosyne.Components;
-using Array = Core.Utils.Array;
+// using Array = Core.Utils.Array; (the program holds only the generic Core.Utils.Array<T>; the alias is not used here)
 
 namespace BRITEVEX.Machines.Slots.Components.BonusGame.Rewards
 {

@@ -5,7 +5,8 @@ using SF.Common.Utils;
 using SF.Common.View;
 using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Common;
-using BRITEVEX.Factories;
+// using BRITEVEX.Factories; (a namespace the program does not hold; nothing of it is used here)
+using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.InGameNotifications.API.Contracts.Repository;
 using BRITEVEX.Machines.Common.ProjectServices.Analytics;
 using BRITEVEX.Machines.Common.ProjectServices.Analytics.EventArguments;

@@ -13,7 +13,7 @@ using Monosyne.Ext.Utils;
 using Monosyne.Graphics;
 using Monosyne.Scene.V3;
 using ReelsEngine.BaseGame;
-using ReelsEngine.BaseGame.ActionPlans;
+using static ReelsEngine.BaseGame.ActionPlans;
 using ReelsEngine.BaseGame.ReelNetAPI;
 using ReelsEngine.BaseGame.StateMachine.States;
 using ReelsEngine.BaseGame.StateMachine.Transitions.Infra;

@@ -1,5 +1,5 @@
 using Monosyne.Actions.Interval;
-using ReelsEngine.BaseGame.ActionPlans;
+using static ReelsEngine.BaseGame.ActionPlans;
 using ReelsEngine.BaseGame.ReelNetAPI;
 using ReelsEngine.BaseGame.StateMachine.States;
 using BRITEVEX.AnimationActions;

@@ -23,7 +23,7 @@ namespace BRITEVEX.Machines.Slots.FreeFallSlot.Engine.Systems
 
     public event Action<Entity> EntityAccelerated;
 
-    public AfterAccelerationSystem(Engine entitiesEngine,
+    public AfterAccelerationSystem(global::Monosyne.Entities.Engine entitiesEngine,
       InternalReelsConfig config) 
       : base(entitiesEngine)
     {

@@ -31,7 +31,7 @@ namespace BRITEVEX.Machines.Slots.FreeFallSlot.Engine.Systems
 
     const float INTEGRATION_PRECISION = 0.0001f;
 
-    public FreeFallBrakingCalculationSystem(Engine engine,
+    public FreeFallBrakingCalculationSystem(global::Monosyne.Entities.Engine engine,
       InternalReelsConfig config,
       IIconEnumerator iconEnumerator) 
       : base(engine)

@@ -9,7 +9,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.DataDrivenAnimationComponents
     using global::ReelsEngine;
 
     using global::ReelsEngine.BaseGame;
-    using global::ReelsEngine.BaseGame.ActionPlans;
+    using static global::ReelsEngine.BaseGame.ActionPlans;
     using global::ReelsEngine.BaseGame.StateMachine.States;
     using global::ReelsEngine.BaseGame.StateMachine.Transitions;
 

@@ -3,7 +3,7 @@ using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.ArtManipulation.CommonActions;
 using ReelsEngine;
-using ReelsEngine.BaseGame.ActionPlans;
+using static ReelsEngine.BaseGame.ActionPlans;
 using ReelsEngine.BaseGame.StateMachine.Transitions;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.SlotEngine.ArtEngine.Core;

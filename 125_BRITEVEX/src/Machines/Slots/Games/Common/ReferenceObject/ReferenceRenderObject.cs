@@ -18,7 +18,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.ReferenceObject
 
         public List<ReferenceSource> ReferenceSources { get; private set; }
 
-        protected Monosyne.Models.ColorCorrectionModel imageModel;
+        protected Monosyne.Scene.V3.ColorCorrectionModel imageModel;
 
         public ReferenceRenderObject(Game game)
             : base(game, 0)

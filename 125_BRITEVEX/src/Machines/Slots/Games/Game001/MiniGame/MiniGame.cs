@@ -5,7 +5,7 @@ namespace BRITEVEX.Machines.Slots.Games.Game001.MiniGame
     using NewMinigameEngine.Core;
     using MiniGames.Common.Popups;
     using MiniGames.Infra;
-    using MiniGames.Slots.Infra;
+    // using MiniGames.Slots.Infra; (a namespace the program does not hold; nothing of it is used here)
     using NewMinigameEngine.Helpers;
     using Rounds;
 

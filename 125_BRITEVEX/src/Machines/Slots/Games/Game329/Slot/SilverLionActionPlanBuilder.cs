@@ -6,8 +6,8 @@ using Monosyne.Actions.Interval;
 using Monosyne.Ext;
 using ReelsEngine;
 using ReelsEngine.BaseGame;
-using ReelsEngine.BaseGame.ActionPlans;
-using ReelsEngine.BaseGame.ActionPlans.Interfaces;
+using static ReelsEngine.BaseGame.ActionPlans;
+// using ReelsEngine.BaseGame.ActionPlans.Interfaces; (a namespace the program does not hold; nothing of it is used here)
 using ReelsEngine.BaseGame.AnimatableObject;
 using ReelsEngine.BaseGame.Config;
 using ReelsEngine.BaseGame.ReelNetAPI;

@@ -15,7 +15,7 @@ namespace BRITEVEX.MAAS.Machines.Games.Game526.Slot.BottomPanel
     using BRITEVEX.Machines.Networking.Model;
     using SF.Common.Logging;
     using StaticAssetsLoadingSettings;
-    using Machines;
+    using BRITEVEX.Machines;
     using BRITEVEX.Machines.Slots.Games.Common.CompositeTotalBet.Contracts;
     using global::BRITEVEX.Contracts.Property;
     using Monosyne.Ext;

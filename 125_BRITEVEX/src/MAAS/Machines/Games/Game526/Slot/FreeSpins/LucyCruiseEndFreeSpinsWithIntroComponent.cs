@@ -4,7 +4,7 @@ namespace BRITEVEX.MAAS.Machines.Games.Game526.Slot.FreeSpins
     using System.Threading.Tasks;
     using AutofacExtensions.Controllers;
     using CommonViews.Contracts;
-    using Core;
+    using global::Core;
     using BRITEVEX.Machines.Slots.Components.PopupsComponents;
     using BRITEVEX.Machines.Slots.Games.Common.FreeSpinsPopups;
     using Monosyne;

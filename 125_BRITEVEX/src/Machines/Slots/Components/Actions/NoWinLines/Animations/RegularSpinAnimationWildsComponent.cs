@@ -4,6 +4,7 @@ using System.Linq;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Scene.V3;
+using ReelsEngine;
 using ReelsEngine.BaseGame;
 using ReelsEngine.BaseGame.StateMachine;
 using ReelsEngine.BaseGame.StateMachine.Transitions;

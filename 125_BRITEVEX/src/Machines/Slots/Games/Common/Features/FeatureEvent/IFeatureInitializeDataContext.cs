@@ -9,7 +9,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent
     using Machines.Networking.Interfaces;
     using Machines.Networking.Model;
     using global::ReelsEngine;
-    using Monosyne.Game.GameStates;
+    // using Monosyne.Game.GameStates; (a namespace the program does not hold; nothing of it is used here)
     using global::ReelsEngine.BaseGame.Config;
     using global::ReelsEngine.Lines;
     using global::BRITEVEX.Shared.GameMode;

@@ -1,11 +1,11 @@
 using System;
-using Game.UI;
+// using Game.UI; (a namespace the program does not hold; nothing of it is used here)
 using Monosyne.Events;
 using Monosyne.Ext;
 using Monosyne.Ext.Utils;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
-using BRITEVEX.Machines.Messaging;
+// using BRITEVEX.Machines.Messaging; (a namespace the program does not hold; nothing of it is used here)
 using BRITEVEX.Machines.Resources.Task;
 using BRITEVEX.TextValueFormatter.Implementation.Container;
 using static Monosyne.Scene.V3.AbstractNode;

@@ -12,7 +12,7 @@ using BRITEVEX.Machines.Slots.Games.Common.ReelActions;
 using BRITEVEX.Machines.Slots.RespinsSlot.Transitions;
 using Monosyne.Actions;
 using ReelsEngine;
-using ReelsEngine.BaseGame.ActionPlans;
+using static ReelsEngine.BaseGame.ActionPlans;
 using BRITEVEX.Machines.Slots.Components.Infra;
 using BRITEVEX.Machines.Slots.Games.Common;
 using BRITEVEX.Machines.Slots.Games.Common.Actions;

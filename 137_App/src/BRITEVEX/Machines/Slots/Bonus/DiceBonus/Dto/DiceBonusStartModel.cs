@@ -1,12 +1,23 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Bonus.DiceBonus.Dto.DiceBonusStartModel is used here but not held by this program.
+using System.Collections.Generic;
+using BRITEVEX.MinigameCore.Dto;
 
 namespace BRITEVEX.Machines.Slots.Bonus.DiceBonus.Dto
 {
-    public partial class DiceBonusStartModel
+    /// <summary>
+    /// The dice bonus at its start: the start state, the dice and meter data parsed from the start response and the
+    /// values written on the scale meter's steps.
+    /// </summary>
+    public class DiceBonusStartModel : MiniGameStartModel
     {
-        public DiceBonusStartModel() { }
-        public virtual dynamic BonusModelData { get; set; }
-        public DiceBonusStartModel(dynamic arg0, dynamic dto, global::System.Collections.Generic.IReadOnlyList<double> scaleMeterValues) { }
-        public virtual dynamic ScaleMeterValues { get; set; }
+        public readonly DiceBonusModelData BonusModelData;
+
+        public readonly IReadOnlyList<double> ScaleMeterValues;
+
+        public DiceBonusStartModel(MiniGameStartState state, DiceBonusModelData bonusModelData, IReadOnlyList<double> scaleMeterValues)
+            : base(state)
+        {
+            BonusModelData = bonusModelData;
+            ScaleMeterValues = scaleMeterValues;
+        }
     }
 }

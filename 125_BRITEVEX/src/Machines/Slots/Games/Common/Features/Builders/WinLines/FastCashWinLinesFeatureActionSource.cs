@@ -5,7 +5,7 @@ using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using ReelsEngine;
 using ReelsEngine.BaseGame;
-using ReelsEngine.BaseGame.ActionPlans;
+using static ReelsEngine.BaseGame.ActionPlans;
 using BRITEVEX.Machines.Slots.Components.Actions.NoWinLines;
 using BRITEVEX.Machines.Slots.Games.Common.Features.Dto;
 using BRITEVEX.Machines.Slots.Games.Common.Features.Dto.WinLines;

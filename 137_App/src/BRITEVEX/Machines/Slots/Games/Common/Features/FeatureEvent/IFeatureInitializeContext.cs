@@ -14,7 +14,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent
         global::System.Random Random { get; set; }
         global::System.Collections.Generic.IReadOnlyList<global::ReelsEngine.ReelEngine> ReelEngines { get; set; }
         dynamic RootScene { get; set; }
-        dynamic SceneFactory { get; set; }
+        global::BRITEVEX.Machines.Resources.MachinesSceneFactory SceneFactory { get; set; }
         global::Monosyne.Scene.V3.ContainerNode SoundScene { get; set; }
         dynamic StartGameResponse { get; set; }
     }

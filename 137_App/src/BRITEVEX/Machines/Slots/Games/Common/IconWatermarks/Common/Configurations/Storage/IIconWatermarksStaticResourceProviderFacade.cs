@@ -1,8 +1,9 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Common.Configurations.Storage.IIconWatermarksStaticResourceProviderFacade is used here but not held by this program.
+using BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Common.ResourceProviders;
 
 namespace BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Common.Configurations.Storage
 {
-    public partial interface IIconWatermarksStaticResourceProviderFacade
+    /// <summary>The facade over the static watermark providers: the one the watermark's configuration names resolves the node.</summary>
+    public interface IIconWatermarksStaticResourceProviderFacade : IIconWatermarksResourceProviderFacade
     {
     }
 }

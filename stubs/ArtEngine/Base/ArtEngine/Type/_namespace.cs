@@ -1,5 +1,0 @@
-// Stand-in written from the program's callers: namespace ArtEngine.Base.ArtEngine.Type is used here but not held by this program.
-
-namespace ArtEngine.Base.ArtEngine.Type
-{
-}

@@ -1,8 +1,0 @@
-// Stand-in written from the program's callers: ArtEngine.Implementation.AnimationContext is used here but not held by this program.
-
-namespace ArtEngine.Implementation
-{
-    public partial class AnimationContext
-    {
-    }
-}

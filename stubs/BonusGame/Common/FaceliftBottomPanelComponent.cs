@@ -1,8 +1,0 @@
-// Stand-in written from the program's callers: BonusGame.Common.FaceliftBottomPanelComponent is used here but not held by this program.
-
-namespace BonusGame.Common
-{
-    public partial class FaceliftBottomPanelComponent
-    {
-    }
-}
