@@ -9,11 +9,11 @@ namespace BRITEVEX.Machines.Games.Game504
 	using Slots.Components.Infra.ReelsEngine;
 	using Slots.Games.Common.CashSlotComponents.ReelsActions;
 	using Slots.Games.Common.CashSlotComponents;
-	using Slots.Games.Common.Features.LongIcons;
-	using Slots.Games.Common.Features.BonusGame;
-	using Slots.Games.Common.Features.FastCash;
-	using Slots.Games.Common.Features.JumpingWilds.Dto;
-	using Slots.Games.Common.Features.ExpandableWilds.Dto;
+	// using Slots.Games.Common.Features.LongIcons; (a namespace the program does not hold; nothing of it is used here)
+	// using Slots.Games.Common.Features.BonusGame; (a namespace the program does not hold; nothing of it is used here)
+	// using Slots.Games.Common.Features.FastCash; (a namespace the program does not hold; nothing of it is used here)
+	// using Slots.Games.Common.Features.JumpingWilds.Dto; (a namespace the program does not hold; nothing of it is used here)
+	// using Slots.Games.Common.Features.ExpandableWilds.Dto; (a namespace the program does not hold; nothing of it is used here)
 	using Slots.Games.Common.Features.Dto.Icons;
 	using Game469;
 	using Slots.Games.Common.CashSlotComponents.Features;

@@ -1,6 +1,6 @@
 namespace BRITEVEX.Machines.Games.Game493.CoinsGrab
 {
-    using Actions.Builders;
+    // using Actions.Builders; (a namespace the program does not hold; nothing of it is used here)
     using Monosyne.Actions;
     using Monosyne.Actions.Interval;
     using Slots.Components.Actions;
@@ -20,7 +20,7 @@ namespace BRITEVEX.Machines.Games.Game493.CoinsGrab
     using Monosyne.Scene.V3;
     using Slots.Games.Common.Actions;
     using Slots.Games.Common.CashSlotComponents.CoinsGrabFeature;
-    using Slots.Games.Common.SlotBaseGame.PositionOnReels;
+    // using Slots.Games.Common.SlotBaseGame.PositionOnReels; (a namespace the program does not hold; nothing of it is used here)
     using Popups;
 
     using Math = System.Math;

@@ -1,6 +1,6 @@
 namespace BRITEVEX.Machines.Games.Game493.FakeReels
 {
-    using AnimationAction.TweenProperties;
+    // using AnimationAction.TweenProperties; (a namespace the program does not hold; nothing of it is used here)
 
     using Core.Controllers.Infra.Events;
 
@@ -12,8 +12,8 @@ namespace BRITEVEX.Machines.Games.Game493.FakeReels
 
     using Machines.Slots.Games.Common.CashSlotComponents.FakeReels;
     using Machines.Slots.Games.Common.CompositeTotalBet.Contracts;
-    using Machines.Slots.Games.Common.SlotBaseGame.FakeReel;
-    using Machines.Slots.Games.Common.SlotBaseGame.FakeReelsModel;
+    // using Machines.Slots.Games.Common.SlotBaseGame.FakeReel; (a namespace the program does not hold; nothing of it is used here)
+    // using Machines.Slots.Games.Common.SlotBaseGame.FakeReelsModel; (a namespace the program does not hold; nothing of it is used here)
 
     using Monosyne;
 

@@ -13,7 +13,7 @@ namespace BRITEVEX.Machines.Games.Game444.Slot.ProgressiveMeter
     using Ext;
     using Monosyne.Ext;
     using Networking.Common;
-    using Networking.Method;
+    using Networking.API;
     using Networking.Model;
     using AnimationPlayer.Contracts;
     using AnimationPlayer.Types;
@@ -25,10 +25,10 @@ namespace BRITEVEX.Machines.Games.Game444.Slot.ProgressiveMeter
     using SF.Common.Utils;
     using SF.Common.View;
     using SlotEventDispatcher;
-    using SlotEventDispatcher.EventExtensions;
+    // using SlotEventDispatcher.EventExtensions; (a namespace the program does not hold; nothing of it is used here)
     using Slots.Components.Segmentation;
     using Slots.Components;
-    using Slots.Components.Scene.Operations;
+    // using Slots.Components.Scene.Operations; (a namespace the program does not hold; nothing of it is used here)
     using Slots.Games.Common.AnimationPlayer;
     using Slots.Games.Common.CompositeTotalBet.Contracts;
     using Slots.Games.Common.FeatureManager.Type;

@@ -10,6 +10,6 @@ namespace BRITEVEX.Machines.Games.Game448.Slot.MegaWin
         /// Spends the second currency for the given payment info and reports the outcome as a
         /// result type.
         /// </summary>
-        System.Threading.Tasks.Task<BRITEVEX.Payments.API.SecondCurrencySpendingResultType> BuyWithSecondCurrency(BRITEVEX.TimeMachine.Api.TimeMachinePaymentInfo paymentInfo);
+        System.Threading.Tasks.Task<BRITEVEX.Payments.API.Model.SecondCurrencySpendingResultType> BuyWithSecondCurrency(BRITEVEX.TimeMachine.Api.TimeMachinePaymentInfo paymentInfo);
     }
 }

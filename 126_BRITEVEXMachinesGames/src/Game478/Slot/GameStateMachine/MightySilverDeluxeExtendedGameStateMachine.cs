@@ -10,6 +10,7 @@ namespace BRITEVEX.Machines.Games.Game478.Slot.GameStateMachine
 
     using Machines.Slots.Games.Common.SlotState.Events;
     using Monosyne.Fsm;
+    using Machines.Slots.RespinsSlot.Transitions;
     using global::ReelsEngine.BaseGame.StateMachine.Events;
     using global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra;
 

@@ -16,7 +16,7 @@ namespace BRITEVEX.Machines.Games.Game478.Slot.GameStateMachine
     using Machines.Slots.Games.Common.FeatureManager.Components;
     using Machines.Slots.Games.Common.Features;
     using Machines.Slots.Games.Common.ExtendedStateMachine.Contracts;
-    using Slots.Models.Configs.Contracts;
+    // using Slots.Models.Configs.Contracts; (a namespace the program does not hold; nothing of it is used here)
     using Core.Controllers.Infra.Events;
 
     /// <summary>

@@ -3,6 +3,7 @@ namespace BRITEVEX.Machines.Games.Game478.Slot.GameStateMachine
     using Machines.Networking.Model;
     using Machines.Slots.Games.Common.ExtendedStateMachine.GameStateMachine.Respin.Transitions;
     using Monosyne.Fsm;
+    using Machines.Slots.RespinsSlot.Transitions;
     using global::ReelsEngine.BaseGame.StateMachine;
     using global::ReelsEngine.BaseGame.StateMachine.Events;
     using System.Linq;

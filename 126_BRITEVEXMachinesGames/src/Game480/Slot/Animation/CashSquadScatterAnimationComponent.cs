@@ -1,7 +1,7 @@
 namespace BRITEVEX.Machines.Games.Game480.Slot.Animation
 {
     using System.Linq;
-    using Machines.MachineStateMachine.Controllers.Events;
+    // using Machines.MachineStateMachine.Controllers.Events; (a namespace the program does not hold; nothing of it is used here)
     using Machines.Networking.Model;
     using Machines.Slots.Games.Common.ReelActions;
     using Machines.Slots.Games.Common.CashSlotComponents.AnimationComponents.BigIcons;

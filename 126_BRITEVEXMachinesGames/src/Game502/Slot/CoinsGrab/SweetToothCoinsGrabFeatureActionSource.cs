@@ -12,13 +12,13 @@ namespace BRITEVEX.Machines.Games.Game502.Slot.CoinsGrab
     using Machines.Slots.Games.Common.Actions;
     using Machines.Slots.Games.Common.Actions.Builders;
     using Machines.Slots.Games.Common.CashSlotComponents.CoinsGrabFeature;
-    using Machines.Slots.Games.Common.CashSlotComponents.CoinsGrabFeature.PickFeature;
+    // using Machines.Slots.Games.Common.CashSlotComponents.CoinsGrabFeature.PickFeature; (a namespace the program does not hold; nothing of it is used here)
     using Machines.Slots.Games.Common.Features.Dto;
     using Machines.Slots.Games.Common.Features.Dto.Icons;
     using Machines.Slots.Games.Common.Features.FeatureEvent;
     using Machines.Slots.Games.Common.ResourceManagement_new;
     using Machines.Slots.Games.Common.ResourceManagement_new.Actions;
-    using Machines.Slots.Games.Common.SlotGameView;
+    // using Machines.Slots.Games.Common.SlotGameView; (a namespace the program does not hold; nothing of it is used here)
     using Machines.Networking.Model;
     using Monosyne.Actions;
     using Monosyne.Actions.Interval;
@@ -26,7 +26,7 @@ namespace BRITEVEX.Machines.Games.Game502.Slot.CoinsGrab
     using Monosyne.Scene.V3;
     using global::ReelsEngine.BaseGame;
     using SlotEventDispatcher;
-    using SlotEventDispatcher.DataObjects;
+    // using SlotEventDispatcher.DataObjects; (a namespace the program does not hold; nothing of it is used here)
     using SlotEventDispatcher.EventData;
     using TextValueFormatter.Implementation.Container;
     using XLog;

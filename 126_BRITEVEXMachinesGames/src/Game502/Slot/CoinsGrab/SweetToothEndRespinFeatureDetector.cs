@@ -1,6 +1,7 @@
 using System.Linq;
 using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.CoinsGrabFeature;
+using BRITEVEX.Machines.Slots.Games.Common.Features.Abstract;
 using BRITEVEX.Machines.Slots.Games.Common.Features.Detectors.Respin.Contracts;
 using BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent;
 

@@ -1,4 +1,5 @@
 using System.Linq;
+using Core.Controllers.Infra.Events;
 
 using Monosyne;
 using Monosyne.Actions.Interval;

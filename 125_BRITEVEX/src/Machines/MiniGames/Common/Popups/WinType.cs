@@ -9,6 +9,7 @@ namespace BRITEVEX.Machines.MiniGames.Common.Popups
         SmallWin,
         BigWin,
         Lose,
-        Win
+        Win,
+        Standard
     }
 }

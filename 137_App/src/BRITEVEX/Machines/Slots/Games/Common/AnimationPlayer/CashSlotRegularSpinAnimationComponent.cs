@@ -17,7 +17,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.AnimationPlayer
         public virtual global::Monosyne.Actions.Interval.AbstractIntervalAction EnableBottomPanelByFeatureId(global::EventBus.IEventBusService arg0, string bonusGameLockFeature) => default;
         public virtual dynamic EnableBottomPanelByFeatureId(dynamic arg0, dynamic bonusGameLockFeature, bool arg2) => default;
         public virtual dynamic FeaturesEventDto { get; set; }
-        public virtual dynamic GetCoinsGrabFeatureAnimationFlow() => default;
+        protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction GetCoinsGrabFeatureAnimationFlow() => default;
         protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction GetFeatureAnimationAfterGeneralWinLines() => default;
         protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction GetFeatureAnimationAfterReelsStop() => default;
         protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction GetFeatureAnimationBeforeWinLines() => default;

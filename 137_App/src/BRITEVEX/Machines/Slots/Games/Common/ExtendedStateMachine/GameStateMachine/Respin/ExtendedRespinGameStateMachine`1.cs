@@ -3,6 +3,7 @@
 namespace BRITEVEX.Machines.Slots.Games.Common.ExtendedStateMachine.GameStateMachine.Respin
 {
     public partial class ExtendedRespinGameStateMachine<T> : global::ReelsEngine.BaseGame.StateMachine.GameStateMachine<global::BRITEVEX.Machines.Networking.Model.SpinResponseEx>
+        where T : global::BRITEVEX.Machines.Networking.Model.SpinResponseEx
     {
         public ExtendedRespinGameStateMachine() { }
         public virtual dynamic BeginFreeSpins { get; set; }
@@ -11,6 +12,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.ExtendedStateMachine.GameStateMac
         public virtual dynamic Bonus { get; set; }
         public virtual dynamic BonusRecovery { get; set; }
         protected virtual void CreateTransitions() { }
+        protected virtual global::BRITEVEX.Machines.Slots.RespinsSlot.Transitions.StopToEndRespins<T> CreateStopToEndRespins() => new global::BRITEVEX.Machines.Slots.RespinsSlot.Transitions.StopToEndRespins<T>(EndOfRespins, ResponseHolder);
         public virtual dynamic EndFreeSpinToIdle { get; set; }
         public virtual dynamic EndOfRespins { get; set; }
         public virtual dynamic EndOfRespinsToBeginFreeSpin { get; set; }

@@ -1,15 +1,16 @@
-// Stand-in written from the program's callers: Monosyne.Actions.Interval.CoinsGrabFeatureActionSource is used here but not held by this program.
+// Written from the program's callers (CoinsGrabFeatureSet, the cash slots' coin-grab action sources of 487, 493, 502, 520): the
+// coin-grab feature's action source, which no file holds; a machine overrides its hooks. First cut: the hooks play nothing.
 
-namespace Monosyne.Actions.Interval
+namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.CoinsGrabFeature
 {
-    public partial class CoinsGrabFeatureActionSource
+    public partial class CoinsGrabFeatureActionSource : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureActionSourceBase
     {
         public CoinsGrabFeatureActionSource() { }
         protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction AddTotalWinAmount(global::BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.CoinsGrabFeature.CoinsGrabFeatureDto dto, global::BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.CoinsGrabFeature.JackpotWin jackpotWin) => default;
-        public CoinsGrabFeatureActionSource(bool isJackpotDelayed) { }
+        public CoinsGrabFeatureActionSource(bool isJackpotDelayed) { IsJackpotDelayed = isJackpotDelayed; }
         public virtual global::EventBus.IEventBusPublisher EventBusPublisher { get; set; }
         public virtual dynamic Explosion { get; set; }
-        protected virtual global::System.Collections.Generic.Dictionary<string, global::System.Func<global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureBuilderViewInfo, global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IActionFeatureContext, global::Monosyne.Actions.Interval.AbstractIntervalAction>> FillAnimationSets() => default;
+        protected override global::System.Collections.Generic.Dictionary<string, global::System.Func<global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureBuilderViewInfo, global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IActionFeatureContext, global::Monosyne.Actions.Interval.AbstractIntervalAction>> FillAnimationSets() => new global::System.Collections.Generic.Dictionary<string, global::System.Func<global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureBuilderViewInfo, global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IActionFeatureContext, global::Monosyne.Actions.Interval.AbstractIntervalAction>>();
         public virtual global::Monosyne.Actions.Interval.AbstractIntervalAction GetCoinGrabEndAnimation(global::Monosyne.Scene.V3.ContainerNode holder, global::BRITEVEX.Machines.Slots.Games.Common.ResourceManagement_new.ResourceReference resourceInfo, global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IActionFeatureContext actionFeatureContext, global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureBuilderViewInfo featureBuilderViewInfo, global::BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.CoinsGrabFeature.CoinsGrabFeatureDto dto, global::BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.CoinsGrabFeature.JackpotWin jackpotWin) => default;
         protected virtual double GetDelayedJackpotWinAmount(double delayedJackpotWinAmount) => default;
         protected virtual global::BRITEVEX.Machines.Slots.Games.Common.Actions.Builders.SeriesActionBuilder GetFlashBuilder(global::Monosyne.Scene.V3.ContainerNode finishScene, global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.Icons.ReelLinePositionIconInfo dtoAnimationIcon) => default;
@@ -20,10 +21,11 @@ namespace Monosyne.Actions.Interval
         public virtual dynamic GrandJackpotWinFlow(double grandJackpotWinAmount, dynamic prizePoolAmount, global::Monosyne.Scene.V3.TextRendererNode winAmountText, int grandJackpotId) => default;
         protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction HideTextRespinCompleted(global::Monosyne.Scene.V3.AbstractNode winAmountText, global::Monosyne.Scene.V3.ControlNode textContainer) => default;
         protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction HideWinAmountPanel() => default;
+        protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction IntroSetFunc(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureBuilderViewInfo featureBuilderViewInfo, global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IActionFeatureContext actionFeatureContext) => new global::Monosyne.Actions.Interval.EmptyIntervalAction();
         public virtual bool IsJackpotDelayed { get; set; }
         public virtual dynamic MultipliersIds { get; set; }
-        protected virtual void OnInitialize(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureInitializeContext featureInitializeContext) { }
-        protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction RespinIndicatorComplete(bool wasCompleted) => default;
+        protected override void OnInitialize(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureInitializeContext featureInitializeContext) { }
+        protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction RespinIndicatorComplete(bool wasCompleted = false) => default;
         public virtual dynamic RootScene { get; set; }
         protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction SetLogoBaseGameState(string state) => default;
         public virtual dynamic ShowCashLinkAnimation(global::BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.CoinsGrabFeature.CoinsGrabFeatureDto dto, global::BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.CoinsGrabFeature.JackpotWin jackpotWin) => default;

@@ -1,0 +1,23 @@
+// Written from the program's callers (Game480's CashSquadScatterAnimationComponent): the cash slot's scatter animation for
+// machines with big icons, which no file holds; a machine overrides its hooks. First cut: the hooks play nothing and a big
+// icon retrigger is not possible unless a machine says so.
+using Monosyne.Actions.Interval;
+using BRITEVEX.Machines.Networking.Model;
+using BRITEVEX.Machines.Slots.Games.Common.ReelActions;
+
+namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.AnimationComponents.BigIcons
+{
+    public class CashSlotBigIconScatterAnimationComponent : CashSlotScatterAnimationComponent
+    {
+        public CashSlotBigIconScatterAnimationComponent(MachinesEventAggregator machinesEventAggregator, ReelsAnimationBuilderComponent reelsAnimationBuilderComponent)
+            : base(machinesEventAggregator, reelsAnimationBuilderComponent)
+        {
+        }
+
+        protected virtual bool IsBigIconRetriggerPossible() => false;
+
+        protected virtual AbstractIntervalAction GetWinLineFeatureAnimation(SpinResponseEx currentResponse) => new EmptyIntervalAction();
+
+        protected virtual AbstractIntervalAction GetFeatureAnimationAfterGeneralWinLines() => new EmptyIntervalAction();
+    }
+}

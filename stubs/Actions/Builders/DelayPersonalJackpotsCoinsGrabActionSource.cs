@@ -1,8 +1,0 @@
-// Stand-in written from the program's callers: Actions.Builders.DelayPersonalJackpotsCoinsGrabActionSource is used here but not held by this program.
-
-namespace Actions.Builders
-{
-    public partial class DelayPersonalJackpotsCoinsGrabActionSource
-    {
-    }
-}
