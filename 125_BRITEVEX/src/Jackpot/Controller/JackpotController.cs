@@ -20,6 +20,7 @@ using BRITEVEX.Jackpot.Extensions;
 using BRITEVEX.Jackpot.Feature;
 using BRITEVEX.RemoteResourcesExtensions.Assets;
 using TrackingV2.Model;
+using TouchHook = BRITEVEX.CommonViews.Items.TouchHook;
 
 namespace BRITEVEX.Jackpot.Controller
 {

@@ -31,6 +31,14 @@ namespace BRITEVEX.Contracts.Common
             _nodes.Clear();
         }
 
+        public void Add(SF.Common.ExclusivityState exclusivity)
+        {
+            _touchPanel.Down -= OnTouchDown;
+            _touchPanel.Down += OnTouchDown;
+        }
+
+        public void Cancel() => _touchPanel.Down -= OnTouchDown;
+
         private void OnTouchDown(Touch touch)
         {
             if (!_nodes.Any(node => node.IsInPoint(node.CalculateWorldToLocal(touch.Location))))
