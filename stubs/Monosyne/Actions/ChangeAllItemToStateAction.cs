@@ -2,7 +2,7 @@
 
 namespace Monosyne.Actions
 {
-    public partial class ChangeAllItemToStateAction
+    public partial class ChangeAllItemToStateAction : global::Monosyne.Actions.Interval.AbstractIntervalAction
     {
         public ChangeAllItemToStateAction() { }
         public ChangeAllItemToStateAction(dynamic objects, dynamic arg1, string arg2) { }

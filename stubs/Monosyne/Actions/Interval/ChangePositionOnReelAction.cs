@@ -2,7 +2,7 @@
 
 namespace Monosyne.Actions.Interval
 {
-    public partial class ChangePositionOnReelAction
+    public partial class ChangePositionOnReelAction : global::Monosyne.Actions.Interval.AbstractIntervalAction
     {
         public ChangePositionOnReelAction() { }
         public ChangePositionOnReelAction(global::BRITEVEX.Machines.Slots.Games.Common.SlotState.Dto.PositionOnReelsEngineDto positionOnReelsDto, global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.Icons.ReelLinePositionIconInfo itemInfo, global::System.Func<dynamic> arg2) { }

@@ -2,7 +2,7 @@
 
 namespace Monosyne.Actions.Interval
 {
-    public partial class ChangeReelIconDrawIdAction
+    public partial class ChangeReelIconDrawIdAction : global::Monosyne.Actions.Interval.AbstractIntervalAction
     {
         public ChangeReelIconDrawIdAction() { }
         public ChangeReelIconDrawIdAction(global::ReelsEngine.ReelEngine arg0, int targetReplaceIconId, int position) { }

@@ -2,7 +2,7 @@
 
 namespace Monosyne.Actions.Interval
 {
-    public partial class DisposeResourceAction
+    public partial class DisposeResourceAction : global::Monosyne.Actions.Interval.AbstractIntervalAction
     {
         public DisposeResourceAction() { }
         public DisposeResourceAction(global::BRITEVEX.Machines.Slots.Games.Common.ResourceManagement_new.ResourceReference scatterReveal) { }

@@ -2,7 +2,7 @@
 
 namespace Monosyne.Actions.Interval
 {
-    public partial class RepeatInterval
+    public partial class RepeatInterval : global::Monosyne.Actions.Interval.AbstractIntervalAction
     {
         public RepeatInterval() { }
         public RepeatInterval(dynamic actionWin) { }

@@ -2,7 +2,7 @@
 
 namespace Monosyne.Actions.Interval
 {
-    public partial class RunCommandAction
+    public partial class RunCommandAction : global::Monosyne.Actions.Interval.AbstractIntervalAction
     {
         public RunCommandAction() { }
         public RunCommandAction(dynamic arg0) { }

@@ -2,7 +2,7 @@
 
 namespace Monosyne.Actions.Interval
 {
-    public partial class SequenceInterval
+    public partial class SequenceInterval : global::Monosyne.Actions.Interval.AbstractIntervalAction
     {
         public SequenceInterval() { }
         public virtual dynamic Done { get; set; }

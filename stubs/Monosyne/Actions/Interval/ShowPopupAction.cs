@@ -2,7 +2,7 @@
 
 namespace Monosyne.Actions.Interval
 {
-    public partial class ShowPopupAction
+    public partial class ShowPopupAction : global::Monosyne.Actions.Interval.AbstractIntervalAction
     {
         public ShowPopupAction() { }
         public ShowPopupAction(string popupRespinId, global::BRITEVEX.SlotEventDispatcher.ISlotEventDispatcher slotEventDispatcher) { }

@@ -2,7 +2,7 @@
 
 namespace Monosyne.Actions.Interval
 {
-    public partial class WaitAndChangeStateAction
+    public partial class WaitAndChangeStateAction : global::Monosyne.Actions.Interval.AbstractIntervalAction
     {
         public WaitAndChangeStateAction() { }
         public WaitAndChangeStateAction(string waitState, string arg1, global::Monosyne.Scene.V3.ControlNode watermarkIcon) { }

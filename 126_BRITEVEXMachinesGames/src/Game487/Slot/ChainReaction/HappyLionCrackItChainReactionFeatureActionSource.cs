@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Monosyne.Actions;
 using System.Linq;
 using Monosyne.Actions.Interval;
 using Monosyne.Scene.V3;

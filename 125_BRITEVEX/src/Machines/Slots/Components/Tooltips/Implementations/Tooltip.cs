@@ -1,4 +1,5 @@
 using System;
+using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Ext;
 using BRITEVEX.Machines.Slots.Components.Tooltips.Contracts;

@@ -1,6 +1,7 @@
 namespace BRITEVEX.Machines.Slots.Games.Common.DataDrivenAnimationComponents
 {
     using System.Collections.Generic;
+    using Monosyne.Actions;
 
     using Core.Controllers.Infra.Events;
 

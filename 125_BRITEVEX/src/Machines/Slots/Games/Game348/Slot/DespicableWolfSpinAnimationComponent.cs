@@ -1,4 +1,5 @@
 using System;
+using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using ReelsEngine;
 using BRITEVEX.Machines.Networking.Model;

@@ -1,4 +1,5 @@
 using Monosyne.Actions.Interval;
+using Monosyne.Actions;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using ReelsEngine;

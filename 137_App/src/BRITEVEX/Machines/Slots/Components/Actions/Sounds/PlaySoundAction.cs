@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.Actions.Sounds
 {
-    public partial class PlaySoundAction
+    public partial class PlaySoundAction : global::Monosyne.Actions.Interval.AbstractIntervalAction
     {
         public PlaySoundAction() { }
         public PlaySoundAction(global::Monosyne.Scene.V3.SoundPlayerNode sound) { }

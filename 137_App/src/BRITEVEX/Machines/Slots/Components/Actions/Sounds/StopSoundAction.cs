@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.Actions.Sounds
 {
-    public partial class StopSoundAction
+    public partial class StopSoundAction : global::Monosyne.Actions.Interval.AbstractIntervalAction
     {
         public StopSoundAction() { }
         public StopSoundAction(global::Monosyne.Scene.V3.SoundPlayerNode sound) { }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.Actions
 {
-    public partial class ChangeReelIconVisibilityAction
+    public partial class ChangeReelIconVisibilityAction : global::Monosyne.Actions.Interval.AbstractIntervalAction
     {
         public ChangeReelIconVisibilityAction() { }
         public ChangeReelIconVisibilityAction(global::ReelsEngine.ReelEngine reelEngine, int reelIndex, int lineIndex, bool show) { }

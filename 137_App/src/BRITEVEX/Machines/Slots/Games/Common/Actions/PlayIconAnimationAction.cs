@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.Actions
 {
-    public partial class PlayIconAnimationAction
+    public partial class PlayIconAnimationAction : global::Monosyne.Actions.Interval.AbstractIntervalAction
     {
         public PlayIconAnimationAction() { }
         public PlayIconAnimationAction(global::ReelsEngine.ReelEngine engine, global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.Icons.ReelLinePositionIconInfo animationInfo) { }

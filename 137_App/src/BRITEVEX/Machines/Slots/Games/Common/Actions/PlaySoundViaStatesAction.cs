@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.Actions
 {
-    public partial class PlaySoundViaStatesAction
+    public partial class PlaySoundViaStatesAction : global::Monosyne.Actions.Interval.AbstractIntervalAction
     {
         public PlaySoundViaStatesAction() { }
         public PlaySoundViaStatesAction(string arg0, string arg1, global::System.Func<dynamic> arg2) { }

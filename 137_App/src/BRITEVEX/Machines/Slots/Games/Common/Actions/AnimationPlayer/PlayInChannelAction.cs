@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.Actions.AnimationPlayer
 {
-    public partial class PlayInChannelAction
+    public partial class PlayInChannelAction : global::Monosyne.Actions.Interval.AbstractIntervalAction
     {
         public PlayInChannelAction() { }
         public PlayInChannelAction(string externalBonusGameChannelId, dynamic arg1, global::BRITEVEX.AnimationPlayer.Contracts.IChannelControllable animationPlayer) { }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.Actions.AnimationPlayer
 {
-    public partial class WaitForChannelStopAction
+    public partial class WaitForChannelStopAction : global::Monosyne.Actions.Interval.AbstractIntervalAction
     {
         public WaitForChannelStopAction() { }
         public WaitForChannelStopAction(string channelName, global::BRITEVEX.AnimationPlayer.Contracts.IChannelControllable animationPlayer) { }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.FeatureManager.AbstractAction
 {
-    public partial class StartFeatureAction
+    public partial class StartFeatureAction : global::Monosyne.Actions.Interval.AbstractIntervalAction
     {
         public StartFeatureAction() { }
         public StartFeatureAction(string arg0, global::BRITEVEX.SlotEventDispatcher.ISlotEventDispatcher dispatcher) { }
