@@ -6,5 +6,8 @@ namespace Monosyne.Entities
     {
         public BrakingSystem() { }
         public BrakingSystem(global::Monosyne.Entities.Engine engine) { }
+
+        /// <summary>Puts the reel entity into braking (the reel engine's own system does the work).</summary>
+        protected virtual void StopEntity(global::Monosyne.Entities.Entity entity) { }
     }
 }

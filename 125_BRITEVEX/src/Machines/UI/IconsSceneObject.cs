@@ -8,6 +8,7 @@ namespace BRITEVEX.Machines.UI {
   using Monosyne.Scene.V3;
 
   using global::ReelsEngine;
+  using global::BRITEVEX.ReelsEngine;
   using IconsInfo = global::BRITEVEX.ReelsEngine.IconsInfo;
 
   using SlotEngine;

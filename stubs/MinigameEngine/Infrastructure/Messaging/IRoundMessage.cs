@@ -10,6 +10,6 @@ namespace MinigameEngine.Infrastructure.Messaging
         global::MinigameEngine.Core.Messaging.SelectionEventArgs SelectionArgs { get; set; }
         bool SetPicksManually { get; set; }
         void SetValue(string instructionStateKey, dynamic unselected);
-        int TotalWin { get; set; }
+        long TotalWin { get; set; }
     }
 }

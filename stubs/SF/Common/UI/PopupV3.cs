@@ -58,6 +58,20 @@ namespace SF.Common.UI
             DoClose(default(T));
         }
 
+        /// <summary>Whether the popup takes a scene behaviour of that type (landscape tracking and the like); all by default.</summary>
+        public virtual bool IsBehaviorSupported<TSceneBehavior>() => true;
+
+        protected override void InitializeComponents()
+        {
+            base.InitializeComponents();
+            SubscribeToBackButton();
+        }
+
+        /// <summary>Where a popup hooks its own close buttons once its components are found (none by default).</summary>
+        protected virtual void SubscribeToBackButton()
+        {
+        }
+
         /// <summary>A click on the button closes the popup with the default result.</summary>
         protected void HandleCloseButton(ButtonNode closeButton)
         {

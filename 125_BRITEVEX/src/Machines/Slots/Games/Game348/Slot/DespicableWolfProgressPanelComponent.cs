@@ -4,7 +4,7 @@ using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Events;
 using SF.Common.Screen;
-using BRITEVEX.BetManager.Common;
+// using BRITEVEX.BetManager.Common; (a namespace the program does not hold; nothing of it is used here)
 using BRITEVEX.Machines.Networking.API;
 using BRITEVEX.Machines.Slots.Components.ProgressPanel;
 using BRITEVEX.Machines.Slots.Components.ProgressPanel.Obsolete;

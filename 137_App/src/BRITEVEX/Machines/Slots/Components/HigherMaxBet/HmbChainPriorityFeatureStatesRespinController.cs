@@ -6,6 +6,6 @@ namespace BRITEVEX.Machines.Slots.Components.HigherMaxBet
     {
         public HmbChainPriorityFeatureStatesRespinController() { }
         protected virtual bool CheckConditions() => default;
-        public HmbChainPriorityFeatureStatesRespinController(global::SF.Common.View.UIFactory uiFactory, global::BRITEVEX.AutofacExtensions.Factories.CommandFactory commandFactory, global::SF.Common.View.IOverlayFactory loadingOverlayFactory, global::BRITEVEX.RemoteResourcesExtensions.Assets.IRemoteAssetsHandler assetsHandler, global::BRITEVEX.CommonViews.Items.Navigator navigator, global::BRITEVEX.Machines.Bind.IHmbTracker hmbTracker, global::BRITEVEX.Machines.Slots.Components.HigherMaxBet.HmbResourceComponent hmbResourceTracker) { }
+        public HmbChainPriorityFeatureStatesRespinController(global::SF.Common.View.UIFactory uiFactory, global::BRITEVEX.AutofacExtensions.Factories.CommandFactory commandFactory, global::SF.Common.View.IOverlayFactory loadingOverlayFactory, global::BRITEVEX.RemoteResourcesExtensions.Assets.IRemoteAssetsHandler assetsHandler, global::BRITEVEX.Arena.Navigator navigator, global::BRITEVEX.Machines.Bind.IHmbTracker hmbTracker, global::BRITEVEX.Machines.Slots.Components.HigherMaxBet.HmbResourceComponent hmbResourceTracker) { }
     }
 }

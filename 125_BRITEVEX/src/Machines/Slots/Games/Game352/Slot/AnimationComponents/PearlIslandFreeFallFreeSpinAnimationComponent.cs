@@ -14,10 +14,10 @@ namespace BRITEVEX.Machines.Slots.Games.Game352.Slot.AnimationComponents
     using Machines.Slots.Games.Game352.Slot.Events;
     using Machines.Slots.Games.Game352.Slot.PayingPearls;
     using Machines.Slots.Games.Game352.Slot.PayingPearls.Dto;
-    using Machines.Slots.Games.Game352.Slot.PayingPearls.Model;
-    using Machines.Slots.Games.Game352.Slot.PayingPearls.Renderer;
-    using Machines.Slots.Games.Game352.Slot.PayingPearls.Trigger;
-    using Machines.Slots.Games.Game352.Slot.UIComponents;
+    // using Machines.Slots.Games.Game352.Slot.PayingPearls.Model; (a namespace the program does not hold; nothing of it is used here)
+    // using Machines.Slots.Games.Game352.Slot.PayingPearls.Renderer; (a namespace the program does not hold; nothing of it is used here)
+    // using Machines.Slots.Games.Game352.Slot.PayingPearls.Trigger; (a namespace the program does not hold; nothing of it is used here)
+    // using Machines.Slots.Games.Game352.Slot.UIComponents; (a namespace the program does not hold; nothing of it is used here)
     using Machines.Slots.Components.Actions.Lines;
     using Monosyne.Actions;
     using Monosyne.Actions.Interval;
