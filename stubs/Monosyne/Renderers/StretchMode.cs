@@ -9,6 +9,8 @@ namespace Monosyne.Renderers
         Uniform,
         UniformToFill,
         /// <summary>A text kept on one line (125's level map error popup).</summary>
-        SingleLine
+        SingleLine,
+        KeepAspectRatioByHeight,
+        StretchToContainerSize
     }
 }

@@ -7,8 +7,8 @@ using EventBus.Services;
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;
 using SF.Common.View;
-using BRITEVEX.Events.Machines;
-using BRITEVEX.Events.PurchaseCash;
+// using BRITEVEX.Events.Machines; (a namespace the program does not hold; nothing of it is used here)
+// using BRITEVEX.Events.PurchaseCash; (a namespace the program does not hold; nothing of it is used here)
 using SM.EventWrappers;
 using SM.EventWrappers.Machines;
 using SM.EventWrappers.Machines.Events;

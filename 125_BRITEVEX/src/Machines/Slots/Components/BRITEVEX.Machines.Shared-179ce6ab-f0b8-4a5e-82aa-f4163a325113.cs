@@ -18,7 +18,7 @@ namespace BRITEVEX.Machines.Slots.Components
     using SF.Common;
     using SF.Common.Fields;
     using SF.Common.Logging;
-    using SF.Common.Math;
+    // using SF.Common.Math; (a namespace the program does not hold; nothing of it is used here)
     using SF.Common.Model.Game;
     using SF.Common.UI;
     using SF.Common.Utils;

@@ -17,7 +17,7 @@ using BRITEVEX.AnimationActions;
 using BRITEVEX.Machines.Slots.Games.Common.Animation.Actions.Audio;
 using NewMinigameEngine.Events;
 using Monosyne.Scene.V3;
-using Monosyne.Math;
+// using Monosyne.Math; (a namespace the program does not hold; nothing of it is used here)
 using BRITEVEX.Machines.Slots.Common.Routines;
 using Monosyne.Helpers;
 using BRITEVEX.AnimationActions.StateMachine;

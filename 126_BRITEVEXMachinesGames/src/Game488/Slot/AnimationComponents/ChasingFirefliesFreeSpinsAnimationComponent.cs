@@ -3,7 +3,7 @@ using Monosyne.Actions;
 // using Monosyne.Actions.Action; (a namespace the program does not hold; nothing of it is used here)
 using Monosyne.Actions.Interval;
 using Monosyne.Ext;
-using Monosyne.Math;
+// using Monosyne.Math; (a namespace the program does not hold; nothing of it is used here)
 using Monosyne.Reels;
 using SF.Common.Utils;
 using SF.View;

@@ -73,7 +73,7 @@ namespace BRITEVEX.AnimationBuilder.Implementation.ActionFactories
 
             // Created before the dispatch so that the same instance both goes out with the event
             // and is the step the series waits on.
-            var waitForPopupClosedAction = new ReelsEngine.BaseGame.WaitAction();            
+            var waitForPopupClosedAction = new global::ReelsEngine.BaseGame.WaitAction();            
             return new AnimationActions.QuickSeriesAction(
                 new AbstractIntervalAction[]
                 {

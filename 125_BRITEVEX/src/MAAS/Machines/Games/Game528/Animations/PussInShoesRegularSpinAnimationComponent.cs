@@ -10,7 +10,7 @@ using BRITEVEX.Machines.SlotEngine.ArtEngine.Core;
 using BRITEVEX.Machines.Slots.Games.Common.Actions;
 using BRITEVEX.Machines.Slots.Games.Common.Actions.Builders;
 using BRITEVEX.Machines.Slots.Games.Common.FeatureManager.AbstractAction;
-using BRITEVEX.Events.Messages.EventDispatchers.Slot;
+// using BRITEVEX.Events.Messages.EventDispatchers.Slot; (a namespace the program does not hold; nothing of it is used here)
 
 namespace BRITEVEX.MAAS.Machines.Games.Game528.Animations
 {   

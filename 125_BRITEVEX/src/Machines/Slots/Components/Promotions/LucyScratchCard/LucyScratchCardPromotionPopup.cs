@@ -4,7 +4,7 @@ using Monosyne.Scene.V3.Widgets;
 using SF.Common.Events.EventDefinitions.UserInteractions.MachinePopupEvents;
 using SF.Common.UI;
 using SF.MachineApi.Contracts;
-using BRITEVEX.Events.PropertyTokens;
+// using BRITEVEX.Events.PropertyTokens; (a namespace the program does not hold; nothing of it is used here)
 using BRITEVEX.Machines.Slots.Utils;
 using BRITEVEX.Machines.Slots.Utils.SlotEvents;
 using ContentSystem.Scenes;

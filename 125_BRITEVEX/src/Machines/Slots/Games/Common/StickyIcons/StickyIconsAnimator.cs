@@ -8,7 +8,7 @@ using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Entities;
 using Monosyne.Ext;
-using Monosyne.Math;
+// using Monosyne.Math; (a namespace the program does not hold; nothing of it is used here)
 using Monosyne.Scene.V3;
 using ReelsEngine.Components;
 

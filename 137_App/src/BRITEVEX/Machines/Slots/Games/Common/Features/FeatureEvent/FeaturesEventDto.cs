@@ -1,17 +1,35 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.FeaturesEventDto is used here but not held by this program.
+using System.Linq;
+using Monosyne.Actions.Interval;
 
 namespace BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent
 {
-    public partial class FeaturesEventDto
+    /// <summary>
+    /// What a machine's feature builder hands its components (FeatureBuilderComponentBase raises it in a
+    /// FeatureBuilderEvent): the features' infos, whether each is available for the current response, and their
+    /// animations by feature id and animation id.
+    /// </summary>
+    public class FeaturesEventDto
     {
-        public FeaturesEventDto() { }
-        public FeaturesEventDto(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureBuilderComponentBase arg0, global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureBuilderComponentBase arg1, global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureBuilderComponentBase arg2) { }
-        public static dynamic GetAnimationById(string anticipationFeatureId, string prepareAnimationEvent) => default;
-        public virtual dynamic GetAnimationsById(string arg0, string arg1) => default;
-        public virtual global::Monosyne.Actions.Interval.AbstractIntervalAction GetAnimationsById(string arg0, string arg1, string arg2) => default;
-        public static global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureBuilderGeneralInfo GetFeatureBuilderInfo(string anticipationFeatureId) => default;
-        public static bool IsAnyFeatureAvailable(dynamic arg0) => default;
-        public virtual bool IsAnyFeatureAvailable(string arg0, string arg1, string arg2) => default;
-        public static bool IsFeatureAvailable(string flyCoinFeature) => default;
+        private readonly IFeatureBuilderInfo _info;
+        private readonly IFeatureBuilderAvailable _available;
+        private readonly IFeatureBuilderAnimation _animation;
+
+        public FeaturesEventDto(IFeatureBuilderInfo info, IFeatureBuilderAvailable available, IFeatureBuilderAnimation animation)
+        {
+            _info = info;
+            _available = available;
+            _animation = animation;
+        }
+
+        public IFeatureBuilderGeneralInfo GetFeatureBuilderInfo(string featureId) => _info.GetFeatureBuilderInfoById(featureId);
+
+        public bool IsFeatureAvailable(string featureId) => _available.IsFeatureAvailableById(featureId);
+
+        public bool IsAnyFeatureAvailable(params string[] featureIds) => featureIds.Any(IsFeatureAvailable);
+
+        public AbstractIntervalAction GetAnimationById(string featureId, string animationId) => _animation.BuildAnimationById(featureId, animationId);
+
+        public AbstractIntervalAction[] GetAnimationsById(string featureId, params string[] animationIds) =>
+            animationIds.Select(id => GetAnimationById(featureId, id)).ToArray();
     }
 }

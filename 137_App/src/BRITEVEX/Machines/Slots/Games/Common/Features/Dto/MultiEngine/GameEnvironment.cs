@@ -1,8 +1,0 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.Features.Dto.MultiEngine.GameEnvironment is used here but not held by this program.
-
-namespace BRITEVEX.Machines.Slots.Games.Common.Features.Dto.MultiEngine
-{
-    public partial class GameEnvironment
-    {
-    }
-}
