@@ -6,6 +6,10 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.Detectors
     public enum ConditionMode
     {
         AllReturnTrue,
-        AnyReturnsTrue
+        AnyReturnsTrue,
+        And = AllReturnTrue,
+        Or = AnyReturnsTrue,
+        Any = AnyReturnsTrue,
+        AnyContained = AnyReturnsTrue
     }
 }

@@ -1,14 +1,44 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.CompositeFeatureDetector is used here but not held by this program.
+// Written from the program's callers (the feature sets of 125 and 126): a detector made of other detectors, which finds the feature when all of them do, or when any does.
+using System.Linq;
+using BRITEVEX.Machines.Slots.Games.Common.Features.Detectors;
+using BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent;
 
 namespace BRITEVEX.Machines.Slots.Games.Common.Features.Abstract
 {
-    public partial class CompositeFeatureDetector
+    public class CompositeFeatureDetector : FeatureDetectorBase
     {
-        public CompositeFeatureDetector() { }
-        public CompositeFeatureDetector(dynamic arg0) { }
-        public CompositeFeatureDetector(dynamic mode, dynamic anyReturnsTrue) { }
-        public CompositeFeatureDetector(dynamic or, global::BRITEVEX.Machines.Games.Game502.Slot.CoinsGrab.SweetToothCoinsGrabFeatureDetector arg1, dynamic allReturnTrue) { }
-        public CompositeFeatureDetector(dynamic or, dynamic arg1, global::BRITEVEX.Machines.Games.Game520.Slot.CoinGrab.GrandSumoCoinGrabFeatureDetector arg2, dynamic arg3) { }
-        public CompositeFeatureDetector(dynamic arg0, dynamic arg1, dynamic arg2, dynamic arg3, global::BRITEVEX.Machines.Slots.Games.Common.Features.Detectors.ConditionMode anyReturnsTrue) { }
+        private readonly FeatureDetectorBase[] _detectors;
+        private readonly ConditionMode _mode;
+
+        public CompositeFeatureDetector(params FeatureDetectorBase[] detectors) : this(detectors, ConditionMode.AllReturnTrue) { }
+
+        public CompositeFeatureDetector(FeatureDetectorBase[] detectors, ConditionMode mode)
+        {
+            _detectors = detectors;
+            _mode = mode;
+        }
+
+        public CompositeFeatureDetector(ConditionMode mode, params FeatureDetectorBase[] detectors) : this(detectors, mode) { }
+
+        public CompositeFeatureDetector(FeatureDetectorBase first, ConditionMode mode) : this(new[] { first }, mode) { }
+
+        public CompositeFeatureDetector(FeatureDetectorBase first, FeatureDetectorBase second, ConditionMode mode) : this(new[] { first, second }, mode) { }
+
+        public CompositeFeatureDetector(FeatureDetectorBase first, FeatureDetectorBase second, FeatureDetectorBase third, ConditionMode mode)
+            : this(new[] { first, second, third }, mode) { }
+
+        public CompositeFeatureDetector(FeatureDetectorBase first, FeatureDetectorBase second, FeatureDetectorBase third, FeatureDetectorBase fourth, ConditionMode mode)
+            : this(new[] { first, second, third, fourth }, mode) { }
+
+        protected override bool CustomDetect(IResponseFeatureContext featureContext) =>
+            _mode == ConditionMode.AnyReturnsTrue
+                ? _detectors.Any(d => d.Detect(featureContext))
+                : _detectors.All(d => d.Detect(featureContext));
+
+        protected override void OnInitialize(IFeatureInitializeDataContext featureInitializeContext)
+        {
+            foreach (var detector in _detectors)
+                detector.Initialize(featureInitializeContext);
+        }
     }
 }

@@ -1,9 +1,10 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.IsFreeSpinsFeatureDetector is used here but not held by this program.
+// Written from the program's callers (the feature sets of 125 and 126): finds the feature when the spin answered was a free spin.
+using BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent;
 
 namespace BRITEVEX.Machines.Slots.Games.Common.Features.Abstract
 {
-    public partial class IsFreeSpinsFeatureDetector
+    public class IsFreeSpinsFeatureDetector : FeatureDetectorBase
     {
-        public IsFreeSpinsFeatureDetector() { }
+        protected override bool CustomDetect(IResponseFeatureContext featureContext) => featureContext.CurrentResponse.Spin.WasFreeSpin;
     }
 }

@@ -1,17 +1,37 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.FeaturesEventDto is used here but not held by this program.
+// Written from the program's callers: what the feature builder found on the last spin response (FeatureBuilderComponentBase
+// sends it as new FeaturesEventDto(this, this, this)); the animation components ask it whether a feature is available, for a
+// feature's info, and for a feature's animation sets, and it asks the builder.
+using System.Linq;
+using Monosyne.Actions;
+using Monosyne.Actions.Interval;
 
 namespace BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent
 {
-    public partial class FeaturesEventDto
+    public class FeaturesEventDto
     {
-        public FeaturesEventDto() { }
-        public FeaturesEventDto(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureBuilderComponentBase arg0, global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureBuilderComponentBase arg1, global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureBuilderComponentBase arg2) { }
-        public static dynamic GetAnimationById(string anticipationFeatureId, string prepareAnimationEvent) => default;
-        public virtual dynamic GetAnimationsById(string arg0, string arg1) => default;
-        public virtual global::Monosyne.Actions.Interval.AbstractIntervalAction GetAnimationsById(string arg0, string arg1, string arg2) => default;
-        public static global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureBuilderGeneralInfo GetFeatureBuilderInfo(string anticipationFeatureId) => default;
-        public static bool IsAnyFeatureAvailable(dynamic arg0) => default;
-        public virtual bool IsAnyFeatureAvailable(string arg0, string arg1, string arg2) => default;
-        public static bool IsFeatureAvailable(string flyCoinFeature) => default;
+        private readonly IFeatureBuilderAnimation _animation;
+        private readonly IFeatureBuilderInfo _info;
+        private readonly IFeatureBuilderAvailable _available;
+
+        public FeaturesEventDto(IFeatureBuilderAnimation animation, IFeatureBuilderInfo info, IFeatureBuilderAvailable available)
+        {
+            _animation = animation;
+            _info = info;
+            _available = available;
+        }
+
+        public AbstractIntervalAction GetAnimationById(string featureId, string animationId) => _animation.BuildAnimationById(featureId, animationId);
+
+        /// <summary>
+        /// The feature's animation sets one after another.
+        /// </summary>
+        public AbstractIntervalAction GetAnimationsById(string featureId, params string[] animationIds) =>
+            new SeriesAction(animationIds.Select(id => GetAnimationById(featureId, id)).ToArray());
+
+        public IFeatureBuilderGeneralInfo GetFeatureBuilderInfo(string featureId) => _info.GetFeatureBuilderInfoById(featureId);
+
+        public bool IsFeatureAvailable(string featureId) => _available.IsFeatureAvailableById(featureId);
+
+        public bool IsAnyFeatureAvailable(params string[] featureIds) => featureIds.Any(IsFeatureAvailable);
     }
 }
