@@ -1,6 +1,9 @@
 #region
 
 using System.Collections.Generic;
+using BRITEVEX.Machines.Slots.Info.FeatureManager;
+using BRITEVEX.Machines.Slots;
+using BRITEVEX.Machines.Slots.Components.Autospins;
 using BRITEVEX.Machines.Games.Game520.Slot.ActionSourceComponent;
 using BRITEVEX.Machines.Games.Game520.Slot.Anticipation;
 using BRITEVEX.Machines.Games.Game520.Slot.AnimationComponents;

@@ -1,4 +1,5 @@
 using System.Threading.Tasks;
+using BRITEVEX.Jackpot.UI;
 using DynamicConfig;
 using EventBus.Extensions.RemoteApi;
 using Monosyne.Scene.V3;

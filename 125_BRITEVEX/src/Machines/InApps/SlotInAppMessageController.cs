@@ -1,4 +1,5 @@
 using System;
+using BRITEVEX.InApp.API.UserMessages;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Threading.Tasks;

@@ -1,4 +1,5 @@
 using System;
+using BRITEVEX.Baccarat.Contracts;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Core.Controllers.Infra.Events;

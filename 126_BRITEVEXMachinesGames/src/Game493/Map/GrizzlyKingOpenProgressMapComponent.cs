@@ -1,4 +1,5 @@
 using System;
+using BRITEVEX.GrizzlyKingMap.Contracts;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;

@@ -2,6 +2,7 @@
 
 namespace ReelsEngine.BaseGame.Config
 {
+    using BRITEVEX.Machines.Slots.Config;
     public partial interface IGameConfig
     {
         global::ReelsEngine.BaseGame.Config.IAnticipationConfig AnticipationConfig { get; }

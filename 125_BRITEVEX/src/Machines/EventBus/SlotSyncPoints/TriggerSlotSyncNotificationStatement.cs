@@ -1,5 +1,6 @@
 using EventBus;
-using BRITEVEX.Shared.Dev.Infrastructure.CodeContracts;
+using BRITEVEX.Machines.Utils;
+// using BRITEVEX.Shared.Dev.Infrastructure.CodeContracts; (a namespace the program does not hold; nothing of it is used here)
 using BRITEVEX.Shared.Dev.Infrastructure.Common;
 using XLog;
 

@@ -1,4 +1,5 @@
 using MinigameEngine.Core.Helpers;
+using BRITEVEX.Machines.MiniGames;
 using MinigameEngine.Core.Messaging;
 using MinigameEngine.Infrastructure.Interface;
 using MinigameEngine.Infrastructure.Layers;

@@ -1,4 +1,5 @@
 using ReelsEngine;
+using Monosyne.Components;
 using BRITEVEX.Machines.Networking.Model;
 using Core.Controllers.Infra.Events;
 using Monosyne;

@@ -1,4 +1,5 @@
 using System;
+using Monosyne.MVC;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using ContentSystem.Scenes;

@@ -1,4 +1,6 @@
 using System;
+using Monosyne.Components;
+using ContentSystem.Scenes;
 using System.Collections.Generic;
 using Core.Controllers.Infra.Events;
 using FormulaBase;

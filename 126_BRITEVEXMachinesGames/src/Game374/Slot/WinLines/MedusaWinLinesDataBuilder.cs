@@ -1,4 +1,5 @@
 using ReelsEngine.BaseGame;
+using BRITEVEX.Machines.Slots.Components.Infra;
 using BRITEVEX.Machines.Slots.Games.Common.Features.Builders.WinLines;
 using BRITEVEX.Machines.Slots.Games.Common.Features.Builders.WinLines.LineConfigBuilder;
 using BRITEVEX.Machines.Slots.Games.Common.Features.Builders.WinLines.LineConfigBuilder.Builders;

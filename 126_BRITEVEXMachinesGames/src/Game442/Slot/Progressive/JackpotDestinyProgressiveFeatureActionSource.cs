@@ -1,4 +1,5 @@
 using System;
+using Monosyne;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using NotNullAttribute = JetBrains.Annotations.NotNullAttribute;

@@ -1,6 +1,8 @@
 namespace BRITEVEX.Machines.Games.Game444.Slot.ProgressiveMeter
 {
     using BRITEVEX.AnimationBuilder.Contracts.ResourceProvider;
+    using BRITEVEX.EventBusExtensions.Params;
+    using Monosyne.Components;
     using System;
     using System.Collections.Generic;
     using AnimationBuilder.Contracts;

@@ -1,6 +1,7 @@
 namespace BRITEVEX.Machines.Games.Game478.Slot.GameStateMachine
 {
     using GameNRE.Model;
+    using BRITEVEX.Machines.Slots.Games.Common.SlotState.Events;
     using Machines.Networking.Model;
     using Machines.Slots.Components;
     using Machines.Slots.Games.Common.CashSlotComponents.GameStateMachine;

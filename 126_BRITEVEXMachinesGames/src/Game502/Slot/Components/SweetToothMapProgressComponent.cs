@@ -1,4 +1,5 @@
 using Core;
+using BRITEVEX.Messaging;
 using Core.Utils;
 using BRITEVEX.AnimationActions;
 using BRITEVEX.AnimationActions.Actions;

@@ -1,4 +1,5 @@
 using Monosyne.Actions.Interval;
+using BRITEVEX.Machines.Slots.RespinsSlot.Transitions;
 using BRITEVEX.AnimationActions;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Games.Common.Actions.Builders;

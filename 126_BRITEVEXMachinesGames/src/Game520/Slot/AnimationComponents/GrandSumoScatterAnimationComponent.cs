@@ -1,4 +1,5 @@
 using Monosyne.Actions.Interval;
+using BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent;
 using BRITEVEX.AnimationPlayer.Contracts;
 
 using BRITEVEX.Machines.Slots.Games.Common.Actions;

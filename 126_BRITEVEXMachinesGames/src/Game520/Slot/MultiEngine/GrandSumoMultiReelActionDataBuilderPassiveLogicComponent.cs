@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent;
 using System.Linq;
 using JetBrains.Annotations;
 using Monosyne;

@@ -1,4 +1,5 @@
 using System;
+using Monosyne.Input;
 using System.Collections.Generic;
 using System.Linq;
 using Core.Controllers.Infra.Events;

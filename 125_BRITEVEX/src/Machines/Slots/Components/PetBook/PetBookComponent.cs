@@ -1,4 +1,7 @@
 using System;
+using BRITEVEX.PetBook.API.Dto;
+using BRITEVEX.InGameStore.Api.EventBus.Discount;
+using SF.Common.Controllers.Infra;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;

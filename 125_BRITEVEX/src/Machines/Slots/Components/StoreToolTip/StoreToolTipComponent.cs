@@ -1,4 +1,5 @@
 using Core.Controllers.Infra;
+using SF.Common.Controllers.Infra;
 using EventBus;
 using EventBus.Extensions;
 using EventBus.Request.Publish;

@@ -1,8 +1,9 @@
 using System.Threading.Tasks;
+using BRITEVEX.Machines.Slots.Components;
 using ReelsEngine.BaseGame.StateMachine.States;
 using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Machines.Networking.Model;
-using BRITEVEX.Machines.Slots.Engines.Empire.ReelConfig;
+// using BRITEVEX.Machines.Slots.Engines.Empire.ReelConfig; (a namespace the program does not hold; nothing of it is used here)
 using BRITEVEX.Machines.Slots.Games.Common.FeatureManager.Components;
 
 namespace BRITEVEX.Machines.Slots.GameComponents.StateMachineComponents

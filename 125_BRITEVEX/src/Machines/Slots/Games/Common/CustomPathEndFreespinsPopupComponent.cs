@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using BRITEVEX.Machines.Resources;
 using BRITEVEX.Machines.Slots.Components.PopupsComponents;
 using BRITEVEX.Machines.UI.Popups;
 using BRITEVEX.Machines.SlotEngine;

@@ -1,4 +1,5 @@
 using System;
+using BRITEVEX.Machines.MiniGames;
 using System.Collections.Generic;
 using System.Linq;
 using MinigameEngine.Core.Messaging;

@@ -1,4 +1,5 @@
 using System.Threading.Tasks;
+using BRITEVEX.Machines.Settings;
 using Monosyne;
 using Monosyne.Content;
 using Monosyne.Scene.V3;

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using BRITEVEX.Machines.Slots.Config;
 using Monosyne;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;

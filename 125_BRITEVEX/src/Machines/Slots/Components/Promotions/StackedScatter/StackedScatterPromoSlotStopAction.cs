@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using BRITEVEX.Machines.Slots.Config;
 using System.Linq;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;

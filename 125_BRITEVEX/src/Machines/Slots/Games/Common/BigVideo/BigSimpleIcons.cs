@@ -1,4 +1,5 @@
 using System.Linq;
+using Monosyne.Models;
 using Monosyne;
 using Monosyne.Actions.Interval;
 using Monosyne.Components;

@@ -1,6 +1,7 @@
 namespace BRITEVEX.Machines.Slots.Games.Common.DataDrivenAnimationComponents
 {
     using System.Collections.Generic;
+    using BRITEVEX.Machines.Slots.Games.Common.SlotState.Events;
 
     using global::BRITEVEX.Machines.Slots.Components.Events;
 

@@ -1,5 +1,6 @@
 namespace BRITEVEX.Machines.Slots.Games.Common.FreeSpinsPopups {
 	using System.Threading.Tasks;
+	using BRITEVEX.Machines.Settings;
 	using Core;
 	using Core.Controllers.Infra;
 	using Core.UI;

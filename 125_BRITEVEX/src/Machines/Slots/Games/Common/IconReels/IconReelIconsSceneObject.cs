@@ -1,4 +1,5 @@
 using System;
+using Monosyne.Models;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -1,4 +1,5 @@
 using EventBus;
+using Monosyne.Utils;
 using Monosyne;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using BRITEVEX.Machines.Slots.Components.Utils;
 using System.Linq;
 using Monosyne;
 using Monosyne.Actions;
@@ -10,7 +11,7 @@ using ReelsEngine.BaseGame;
 using ReelsEngine.BaseGame.Config;
 using ReelsEngine.BaseGame.ReelNetAPI;
 using ReelsEngine.Lines;
-using ReelsEngine.Scene;
+// using ReelsEngine.Scene; (a namespace the program does not hold; nothing of it is used here)
 using BRITEVEX.Machines.Slots.Games.Common;
 using BRITEVEX.Machines.Slots.Games.Common.SuperStacks;
 using BRITEVEX.Machines.Slots.Games.Game305.Slot;

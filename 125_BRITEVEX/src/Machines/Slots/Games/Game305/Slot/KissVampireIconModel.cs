@@ -1,10 +1,11 @@
 using System.Collections.Generic;
+using BRITEVEX.Machines.Slots.Components.Utils;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using ReelsEngine;
-using ReelsEngine.Scene;
+// using ReelsEngine.Scene; (a namespace the program does not hold; nothing of it is used here)
 
 namespace BRITEVEX.Machines.Slots.Games.Game305.Slot
 {

@@ -1,4 +1,5 @@
 using System;
+using Monosyne.Models;
 using System.Linq;
 using Monosyne;
 using Monosyne.Content;

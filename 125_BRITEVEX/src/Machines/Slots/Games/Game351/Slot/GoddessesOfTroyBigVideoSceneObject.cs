@@ -1,4 +1,5 @@
 using Monosyne.Content;
+using Monosyne.Models;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using BRITEVEX.Machines.Slots.Games.Common.BigVideo;

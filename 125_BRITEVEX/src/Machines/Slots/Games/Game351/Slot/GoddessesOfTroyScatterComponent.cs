@@ -1,4 +1,5 @@
 using Core.Controllers.Infra.Events;
+using Monosyne.Scene.Common;
 using Monosyne;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;

@@ -1,4 +1,6 @@
 using BRITEVEX.CommonViews.Contracts;
+using BRITEVEX.Machines.Resources;
+using BRITEVEX.Machines.Settings;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Components.PopupsComponents;
 using BRITEVEX.Machines.Slots.Components.SeparatedFreespinsPopup;

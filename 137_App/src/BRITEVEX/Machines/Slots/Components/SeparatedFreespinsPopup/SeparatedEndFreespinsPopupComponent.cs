@@ -2,6 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.SeparatedFreespinsPopup
 {
+    using BRITEVEX.Machines.Resources;
     public partial class SeparatedEndFreespinsPopupComponent
     {
         public SeparatedEndFreespinsPopupComponent() { }

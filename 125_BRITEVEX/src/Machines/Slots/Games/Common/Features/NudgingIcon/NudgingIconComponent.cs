@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using ContentSystem.Scenes;
 using System.Linq;
 using Core.Controllers.Infra.Events;
 using EventBus;

@@ -1,4 +1,5 @@
 using SF.Common.UI;
+using SF.Common.View;
 using BRITEVEX.Machines.Slots.Games.Common.Commands.Base;
 using BRITEVEX.Machines.Slots.Games.Common.ShowPopupComponent;
 using BRITEVEX.Machines.Slots.Games.Common.ShowPopupComponent.Common;

@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using BRITEVEX.Machines.Slots.Config;
+using SF.Common.Utils;
 using System.Linq;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;

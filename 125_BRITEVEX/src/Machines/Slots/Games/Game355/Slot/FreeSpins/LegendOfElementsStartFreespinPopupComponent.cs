@@ -1,4 +1,5 @@
 using System;
+using BRITEVEX.Machines.Resources;
 using Monosyne;
 using SF.Common.UI;
 using SF.Common.View;

@@ -1,4 +1,5 @@
 using System;
+using BRITEVEX.Machines.Slots.Config;
 using System.Collections.Generic;
 using System.Linq;
 using Monosyne.Components;

@@ -1,4 +1,5 @@
 using SF.Common.View;
+using BRITEVEX.Machines.Resources;
 using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.Controllers.Events;
 using BRITEVEX.Machines.Slots.Components.SeparatedFreespinsPopup;

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using BRITEVEX.Machines.Slots.Components.Infra;
 using ReelsEngine.BaseGame;
 using BRITEVEX.Machines.Slots.Games.Common.Features.Builders.WinLines;
 using BRITEVEX.Machines.Slots.Games.Common.Features.Builders.WinLines.LineConfigBuilder;

@@ -1,4 +1,5 @@
 using Linq.Extras;
+using BRITEVEX.Machines.Resources;
 using Monosyne.Actions.Interval;
 using Monosyne.Scene.V3;
 using BRITEVEX.Machines.Slots.Components.MultiEngine;

@@ -4,6 +4,7 @@
 // anticipator shows), then waits for the slot to stop and ends the spin sounds. The anticipation bookkeeping
 // (AllAttempts, IsLocked, UseAnticipationDelay) is the state the overriders read and write.
 using System.Collections.Generic;
+using BRITEVEX.Machines.Slots.Config;
 using System.Linq;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;

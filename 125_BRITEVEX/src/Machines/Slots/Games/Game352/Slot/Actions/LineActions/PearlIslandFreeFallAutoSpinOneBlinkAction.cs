@@ -3,6 +3,7 @@ namespace BRITEVEX.Machines.Slots.Games.Game352.Slot.Actions.LineActions
     #region using directives
 
     using System.Collections.Generic;
+    using BRITEVEX.Machines.Slots.Components.Actions.Lines;
     using Machines.Slots.Components.Actions.Lines;
     using Machines.Slots.Games.Common.FreeFallComponents.Actions;
     using Monosyne.Actions;

@@ -2,6 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.ExtendedStateMachine.GameStateMachine.Respin
 {
+    using BRITEVEX.Machines.Slots.RespinsSlot.Transitions;
     public partial class ExtendedRespinGameStateMachine<T> : global::ReelsEngine.BaseGame.StateMachine.GameStateMachine<global::BRITEVEX.Machines.Networking.Model.SpinResponseEx>
         where T : global::BRITEVEX.Machines.Networking.Model.SpinResponseEx
     {

@@ -18,7 +18,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.Dto.MultiEngine
         public virtual global::Monosyne.Scene.V3.ContainerNode FeatureTopMostLayer { get; set; }
         public virtual global::BRITEVEX.Machines.Slots.Games.Common.ViewContextDrivenFramePulse.IViewContextDrivenFramePulseProvider FramePulseProvider { get; set; }
         public virtual global::System.Random Random { get; set; }
-        public virtual dynamic SceneFactory { get; set; }
+        public virtual global::BRITEVEX.Machines.Resources.MachinesSceneFactory SceneFactory { get; set; }
         public virtual global::Monosyne.Scene.V3.ContainerNode SoundScene { get; set; }
         public virtual dynamic StartGameResponse { get; set; }
     }

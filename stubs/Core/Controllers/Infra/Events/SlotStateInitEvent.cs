@@ -1,8 +1,0 @@
-// Stand-in written from the program's callers: Core.Controllers.Infra.Events.SlotStateInitEvent is used here but not held by this program.
-
-namespace Core.Controllers.Infra.Events
-{
-    public partial class SlotStateInitEvent
-    {
-    }
-}
