@@ -13,6 +13,11 @@ namespace BRITEVEX.Machines
         /// <summary>
         /// Текущие доступные возможности для ставки.
         /// </summary>
-        Available
+        Available,
+        AverageBetCalculation,
+        ConcreteBetValue,
+        Freespins,
+        Ignore,
+        ToggleOn
     }
 }

@@ -14,5 +14,25 @@ namespace BRITEVEX.SlotEventDispatcher
         public string Id { get; }
 
         public IEventData Data { get; }
+
+        /// <summary>
+        /// Whether the event is a plain slot event of the given id.
+        /// </summary>
+        public static bool IsSimpleEvent(IEvent e, string id) => e is SimpleEventWithId simple && simple.Id == id;
+
+        /// <summary>
+        /// Whether the event is a plain slot event of the given id carrying data of the given kind; the data is handed out.
+        /// </summary>
+        public static bool TryGetSimpleEventData<T>(IEvent e, string id, out T data) where T : IEventData
+        {
+            if (e is SimpleEventWithId simple && simple.Id == id && simple.Data is T typed)
+            {
+                data = typed;
+                return true;
+            }
+
+            data = default;
+            return false;
+        }
     }
 }

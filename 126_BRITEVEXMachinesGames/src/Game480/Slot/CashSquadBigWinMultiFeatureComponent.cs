@@ -3,7 +3,7 @@ using Core.Controllers.Infra.Events;
 using Monosyne.Components;
 using Monosyne.Threading;
 using BRITEVEX.Machines.Slots.Components.PopupsComponents.LobbyPopups;
-using BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.UIComponents.FS;
+// using BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.UIComponents.FS; (a namespace the program does not hold; nothing of it is used here)
 using BRITEVEX.Machines.Slots.Games.Common.Sounds.Abstract;
 using BRITEVEX.Machines.Slots.IG.Common;
 using BRITEVEX.SlotEventDispatcher;

@@ -8,7 +8,7 @@ using System;
 using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.UIComponents;
-using BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.UIComponents.FS;
+// using BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.UIComponents.FS; (a namespace the program does not hold; nothing of it is used here)
 using Core.Controllers.Infra.Events;
 using BRITEVEX.SlotEventDispatcher;
 using BRITEVEX.SlotEventDispatcher.EventData;

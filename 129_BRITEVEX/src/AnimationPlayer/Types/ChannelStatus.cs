@@ -8,6 +8,9 @@ namespace BRITEVEX.AnimationPlayer.Types
 		Idle,
 		Playing,
 		Paused,
-		Disposed
+		Disposed,
+		Running = Playing,
+		Started = Playing,
+		Pausing = Paused
 	}
 }

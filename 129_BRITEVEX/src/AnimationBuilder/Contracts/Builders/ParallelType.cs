@@ -15,6 +15,8 @@ namespace BRITEVEX.AnimationBuilder.Contracts.Builders
 		/// <summary>
 		/// The group completes when its first child finishes.
 		/// </summary>
-		WaitFirst
+		WaitFirst,
+		FIRST_END = WaitFirst,
+		FirstComplete = WaitFirst
 	}
 }

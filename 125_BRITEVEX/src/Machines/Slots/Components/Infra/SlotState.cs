@@ -15,6 +15,10 @@ namespace BRITEVEX.Machines.Slots.Components.Infra
         GiftFreespins = 1 << 2,
         RegularRespin = 1 << 3,
         FreespinRespin = 1 << 4,
+        AfterResponse = 1 << 5,
+        NotStarted = 1 << 6,
+        SpinStopping = 1 << 7,
+        SpinningUp = 1 << 8
     }
 
     /// <summary>

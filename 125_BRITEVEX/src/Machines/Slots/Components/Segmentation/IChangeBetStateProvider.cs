@@ -36,6 +36,19 @@ namespace BRITEVEX.Machines.Slots.Components.Segmentation
         AboveSegment = 1,
         BelowSegment = 2,
         EqualSegment = 3,
-        EmptySegment = 4
+        EmptySegment = 4,
+        Arena = 5,
+        BelowMinimalBetThreshold = 6,
+        Error = 7,
+        Guest = 8,
+        High = 9,
+        Locked = 10,
+        Max = 11,
+        MoveToSegment = 12,
+        NotStarted = 13,
+        Off = 14,
+        On = 15,
+        Segment1 = 16,
+        Segment3 = 17
     }
 }

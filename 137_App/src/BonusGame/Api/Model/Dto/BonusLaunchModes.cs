@@ -24,6 +24,11 @@ namespace BonusGame.Api.Model.Dto
         MfEMain = Mfe,
         GameManiaBonus = Mfe,
         MfeV2 = Mfe,
-        Default = Slot
+        Default = Slot,
+        Auto,
+        Bonus,
+        Event,
+        Postponed,
+        Server
     }
 }

@@ -16,6 +16,12 @@ namespace BRITEVEX.Machines.Slots.Components.BonusGame.Detectors
         Regular    = 1 << 1,
         FreeSpins  = 1 << 2,
         Respin     = 1 << 3,
-        Bonus      = 1 << 4
+        Bonus      = 1 << 4,
+        AnotherMachine = 1 << 5,
+        BonusOnly = 1 << 6,
+        External = 1 << 7,
+        NON_SLOT = 1 << 8,
+        OnResponseReceived = 1 << 9,
+        OnSlotStart = 1 << 10
     }
 }

@@ -23,6 +23,16 @@ namespace BRITEVEX.Machines.Slots.Components.FakeReels.Models
 		/// <summary>
 		/// Marks a symbol as removed without deleting it from the reel.
 		/// </summary>
-		Removed = 1 << 11
+		Removed = 1 << 11,
+		Normal = Default,
+		Destroying = 1 << 12,
+		MindBenderWatermark = 1 << 13,
+		MysteryRegular = 1 << 14,
+		MysteryWatermark = 1 << 15,
+		RegularWatermarked = 1 << 16,
+		Symbol1 = 1 << 17,
+		Symbol2 = 1 << 18,
+		TallWatermarked = 1 << 19,
+		Watermark = 1 << 20
     }
 }

@@ -7,6 +7,12 @@ namespace BRITEVEX.Machines.Slots.Components.Tooltips.Types
     {
         None,
         OnTooltip,
-        Anywhere
+        Anywhere,
+        AfterAutoHideTimeout,
+        AfterTimeoutWhenTriggerEventHappens,
+        ByTimer,
+        ByUpdate,
+        DestroyWithAnimation,
+        HideIfNotExpanded
     }
 }

@@ -7,6 +7,24 @@ namespace BRITEVEX.Machines.Slots.Components.FakeReels.Config.RulesConfig
     {
         Init,
         Spin,
-        Response
+        Response,
+        Application,
+        Base,
+        Classic,
+        FreeGame,
+        FreeSpin,
+        FreeSpinReelBased,
+        FreeSpinsModeOnly,
+        MainGame,
+        NeverLose,
+        NotForFreeSpinOnly,
+        Original,
+        Random,
+        ReelBased,
+        Regular,
+        Special,
+        SpinningStartAndFinishReSpin,
+        SuperFreeSpinsModeOnly,
+        Wheel
     }
 }

@@ -9,6 +9,8 @@ namespace BRITEVEX.Machines.Slots.Components.MultiEngine.Detectors.Contracts
     {
         NextGameField,
         CurrentGameField,
+        FreeSpins,
+        Mode3X5
     }
 
     /// <summary>

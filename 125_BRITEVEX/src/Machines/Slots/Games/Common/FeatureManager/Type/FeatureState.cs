@@ -6,6 +6,13 @@ namespace BRITEVEX.Machines.Slots.Games.Common.FeatureManager.Type
     public enum FeatureState
     {
         Idle,
-        Ran
+        Ran,
+        NotStarted = Idle,
+        Completed = Ran,
+        Run,
+        Running,
+        Started,
+        Stopped,
+        Off
     }
 }

@@ -7,6 +7,8 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.ProgressiveMeter
     public enum ProgressiveConfigStatus
     {
         Empty = 0,
-        Existent = 1
+        Existent = 1,
+        Normal = Existent,
+        Off = Empty
     }
 }

@@ -1,18 +1,21 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Networking.Model.CashSquadConstants is used here but not held by this program.
-
-namespace BRITEVEX.Machines.Networking.Model
+// Stand-in written from the program's callers (Game480's components): the machine's constants, which no file holds; one class
+// in the machine's namespace (stubgen had put a part of it in each namespace its callers import).
+namespace BRITEVEX.Machines.Games.Game480
 {
-    public partial class CashSquadConstants
+    public static class CashSquadConstants
     {
+        public static int ApolloExpandedWildIcon { get; set; }
         public static dynamic ApolloFreeSpinModeIds { get; set; }
-        public static dynamic ApolloFsReelEngineId { get; set; }
+        public static int ApolloFsReelEngineId { get; set; }
         public static dynamic ApolloHiLowIconIds { get; set; }
         public static dynamic BigChipIconsIndexes { get; set; }
+        public static dynamic BigIconPositionInViewReel { get; set; }
+        public static dynamic BigIconsIndexes { get; set; }
         public static dynamic CoinGrabModeGameFields { get; set; }
-        public static dynamic DefaultReelsModeIds { get; set; }
+        public static global::System.Collections.Generic.Dictionary<string, int> DefaultReelsModeIds { get; set; }
         public static dynamic DelayForUpdateWinAmountOnAutoSpin { get; set; }
         public static dynamic EasternFreeSpinModeIds { get; set; }
-        public static dynamic EasternFsReelEngineId { get; set; }
+        public static int EasternFsReelEngineId { get; set; }
         public static double[] EasternFsWildIconProbabilities { get; set; }
         public static int[] EasternFsWildMultipliers { get; set; }
         public static dynamic EasternHiLowIconIds { get; set; }
@@ -24,7 +27,9 @@ namespace BRITEVEX.Machines.Networking.Model
         public static dynamic FastCashIconRespinSourceIndexes { get; set; }
         public static dynamic FreeSpinModeGameFields { get; set; }
         public static int[] FsActiveReels { get; set; }
-        public static dynamic IndependentReelsModeIds { get; set; }
+        public static dynamic GrandJackpotNamesByGameZone { get; set; }
+        public static global::System.Collections.Generic.Dictionary<string, int> IndependentReelsModeIds { get; set; }
+        public static dynamic JoiningExpandingWilds { get; set; }
         public static dynamic MajorJackpotIconIndexes { get; set; }
         public static dynamic MappingReels { get; set; }
         public static dynamic PharaonFreeSpinModeIds { get; set; }

@@ -1,9 +1,0 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.PopupCommandBuilder.UI.CashSquadConstants is used here but not held by this program.
-
-namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.PopupCommandBuilder.UI
-{
-    public partial class CashSquadConstants
-    {
-        public static dynamic GrandJackpotNamesByGameZone { get; set; }
-    }
-}
