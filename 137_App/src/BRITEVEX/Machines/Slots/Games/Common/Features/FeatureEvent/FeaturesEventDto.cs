@@ -1,35 +1,37 @@
+// Written from the program's callers: what the feature builder found on the last spin response (FeatureBuilderComponentBase
+// sends it as new FeaturesEventDto(this, this, this)); the animation components ask it whether a feature is available, for a
+// feature's info, and for a feature's animation sets, and it asks the builder.
 using System.Linq;
+using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 
 namespace BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent
 {
-    /// <summary>
-    /// What a machine's feature builder hands its components (FeatureBuilderComponentBase raises it in a
-    /// FeatureBuilderEvent): the features' infos, whether each is available for the current response, and their
-    /// animations by feature id and animation id.
-    /// </summary>
     public class FeaturesEventDto
     {
+        private readonly IFeatureBuilderAnimation _animation;
         private readonly IFeatureBuilderInfo _info;
         private readonly IFeatureBuilderAvailable _available;
-        private readonly IFeatureBuilderAnimation _animation;
 
-        public FeaturesEventDto(IFeatureBuilderInfo info, IFeatureBuilderAvailable available, IFeatureBuilderAnimation animation)
+        public FeaturesEventDto(IFeatureBuilderAnimation animation, IFeatureBuilderInfo info, IFeatureBuilderAvailable available)
         {
+            _animation = animation;
             _info = info;
             _available = available;
-            _animation = animation;
         }
+
+        public AbstractIntervalAction GetAnimationById(string featureId, string animationId) => _animation.BuildAnimationById(featureId, animationId);
+
+        /// <summary>
+        /// The feature's animation sets one after another.
+        /// </summary>
+        public AbstractIntervalAction GetAnimationsById(string featureId, params string[] animationIds) =>
+            new SeriesAction(animationIds.Select(id => GetAnimationById(featureId, id)).ToArray());
 
         public IFeatureBuilderGeneralInfo GetFeatureBuilderInfo(string featureId) => _info.GetFeatureBuilderInfoById(featureId);
 
         public bool IsFeatureAvailable(string featureId) => _available.IsFeatureAvailableById(featureId);
 
         public bool IsAnyFeatureAvailable(params string[] featureIds) => featureIds.Any(IsFeatureAvailable);
-
-        public AbstractIntervalAction GetAnimationById(string featureId, string animationId) => _animation.BuildAnimationById(featureId, animationId);
-
-        public AbstractIntervalAction[] GetAnimationsById(string featureId, params string[] animationIds) =>
-            animationIds.Select(id => GetAnimationById(featureId, id)).ToArray();
     }
 }
