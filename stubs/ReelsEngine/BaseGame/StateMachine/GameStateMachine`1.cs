@@ -5,15 +5,15 @@ namespace ReelsEngine.BaseGame.StateMachine
     public partial class GameStateMachine<T>
     {
         public GameStateMachine() { }
-        public virtual global::Monosyne.Fsm.BaseState BeginFreeSpins { get; set; }
-        public virtual dynamic BeginGiftSpins { get; set; }
-        public virtual dynamic BeginMakeRequest { get; set; }
-        public virtual dynamic Bonus { get; set; }
-        public virtual dynamic BonusRecovery { get; set; }
-        public virtual dynamic BonusToBeginGiftSpin { get; set; }
-        public virtual dynamic BonusToFreeSpin { get; set; }
-        public virtual dynamic BonusToGiftSpin { get; set; }
-        public virtual global::Monosyne.Fsm.AbstractTransition BonusToIdle { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.States.ResponseState<T> BeginFreeSpins { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.States.ResponseState<T> BeginGiftSpins { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.States.ResponseState<T> BeginMakeRequest { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.States.ResponseState<T> Bonus { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.States.ResponseState<T> BonusRecovery { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> BonusToBeginGiftSpin { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> BonusToFreeSpin { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> BonusToGiftSpin { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> BonusToIdle { get; set; }
         protected virtual void CreateStates() { }
         protected virtual void CreateTransitions() { }
         protected virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.StopToBeginFreeSpin<T> CreateStopToBeginFreeSpinTransition() => new global::ReelsEngine.BaseGame.StateMachine.Transitions.StopToBeginFreeSpin<T>(BeginFreeSpins, ResponseHolder);
@@ -27,52 +27,52 @@ namespace ReelsEngine.BaseGame.StateMachine
         public virtual void DoSpin() { }
         public virtual void DoStart(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx currentResponse) { }
         public virtual void DoStop() { }
-        public virtual dynamic EndFreeSpinToIdle { get; set; }
-        public virtual global::Monosyne.Fsm.BaseState EndOfFreeSpins { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> EndFreeSpinToIdle { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.States.ResponseState<T> EndOfFreeSpins { get; set; }
         public virtual void EnterToInitState(global::BRITEVEX.Machines.Networking.Model.StartGameResponseEx response) { }
-        public virtual global::Monosyne.Fsm.BaseState FreeSpin { get; set; }
-        public virtual dynamic FreeSpinRecovery { get; set; }
-        public virtual dynamic FreeSpinRecoveryToFreeSpin { get; set; }
-        public virtual dynamic FreeSpinToMakeRequest { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.States.ResponseState<T> FreeSpin { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.States.ResponseState<T> FreeSpinRecovery { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> FreeSpinRecoveryToFreeSpin { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> FreeSpinToMakeRequest { get; set; }
         public virtual dynamic Game { get; set; }
         public GameStateMachine(global::Monosyne.Game game, global::Monosyne.IFramePulse pulse, dynamic spinRequestor) { }
-        public virtual global::Monosyne.Fsm.BaseState GiftSpin { get; set; }
-        public virtual dynamic GiftSpinRecovery { get; set; }
-        public virtual dynamic GiftSpinToMakeRequest { get; set; }
-        public virtual global::Monosyne.Fsm.BaseState Idle { get; set; }
-        public virtual global::Monosyne.Fsm.AbstractTransition IdleToMakeRequest { get; set; }
-        public virtual dynamic ImmediatelyStop { get; set; }
-        public virtual dynamic ImmediatelyStopToStop { get; set; }
-        public virtual dynamic InitGame { get; set; }
-        public virtual dynamic InitToBonusRecovery { get; set; }
-        public virtual dynamic InitToFreeSpinRecovery { get; set; }
-        public virtual dynamic InitToGiftSpinRecovery { get; set; }
-        public virtual dynamic InitToIdle { get; set; }
-        public virtual dynamic InitToScatter { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.States.ResponseState<global::BRITEVEX.Machines.Networking.Model.SpinResponseEx> MakeRequest { get; set; }
-        public virtual dynamic MakeRequestToBonus { get; set; }
-        public virtual dynamic MakeRequestToStopBeginFreeSpin { get; set; }
-        public virtual dynamic MakeRequestToStopGift { get; set; }
-        public virtual dynamic MakeRequestToStopRegularSpin { get; set; }
-        public virtual global::Monosyne.Fsm.BaseState RegularSpin { get; set; }
-        public virtual dynamic RegularSpinToIdle { get; set; }
-        public virtual dynamic ResponseHolder { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.States.ResponseState<T> GiftSpin { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.States.ResponseState<T> GiftSpinRecovery { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> GiftSpinToMakeRequest { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.States.ResponseState<T> Idle { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> IdleToMakeRequest { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.States.ResponseState<T> ImmediatelyStop { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> ImmediatelyStopToStop { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.States.ResponseState<T> InitGame { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> InitToBonusRecovery { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> InitToFreeSpinRecovery { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> InitToGiftSpinRecovery { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> InitToIdle { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> InitToScatter { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.States.ResponseState<T> MakeRequest { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> MakeRequestToBonus { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> MakeRequestToStopBeginFreeSpin { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> MakeRequestToStopGift { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> MakeRequestToStopRegularSpin { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.States.ResponseState<T> RegularSpin { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> RegularSpinToIdle { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.ResponseHolder<T> ResponseHolder { get; set; }
         public virtual void Resume() { }
-        public virtual global::Monosyne.Fsm.BaseState Scatter { get; set; }
-        public virtual dynamic ScatterToBeginFreeSpin { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.States.ResponseState<T> Scatter { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> ScatterToBeginFreeSpin { get; set; }
         public virtual dynamic SpinRequestor { get; set; }
         public virtual dynamic Stm { get; set; }
-        public virtual dynamic Stop { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<global::BRITEVEX.Machines.Networking.Model.SpinResponseEx> StopToBeginFreeSpin { get; set; }
-        public virtual dynamic StopToBeginGiftSpin { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<global::BRITEVEX.Machines.Networking.Model.SpinResponseEx> StopToBonus { get; set; }
-        public virtual dynamic StopToEndFreeSpin { get; set; }
-        public virtual dynamic StopToEndGiftFreeSpin { get; set; }
-        public virtual dynamic StopToFreeSpin { get; set; }
-        public virtual dynamic StopToGiftSpin { get; set; }
-        public virtual dynamic StopToRegularSpin { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<global::BRITEVEX.Machines.Networking.Model.SpinResponseEx> StopToScatter { get; set; }
-        public virtual global::Monosyne.Fsm.BaseState Stopping { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.States.ResponseState<T> Stop { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> StopToBeginFreeSpin { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> StopToBeginGiftSpin { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> StopToBonus { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> StopToEndFreeSpin { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> StopToEndGiftFreeSpin { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> StopToFreeSpin { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> StopToGiftSpin { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> StopToRegularSpin { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> StopToScatter { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.States.ResponseState<T> Stopping { get; set; }
         public virtual void ToBonus() { }
     }
 }

@@ -1,9 +1,14 @@
-// Stand-in written from the program's callers: ReelsEngine.BaseGame.StateMachine.ResponseEvent is used here but not held by this program.
-
+// Stand-in for the reel engine's response event (ReelsEngine.BaseGame.StateMachine.ResponseEvent<T>): the event the slot's
+// state machine is sent with a spin response; the transitions test it.
 namespace ReelsEngine.BaseGame.StateMachine
 {
-    public partial class ResponseEvent<T>
+    public class ResponseEvent<T> : Monosyne.Events.Event
     {
-        public virtual global::BRITEVEX.Machines.Networking.Model.SpinResponseEx Response { get; set; }
+        public ResponseEvent(T response) : base(nameof(ResponseEvent<T>))
+        {
+            Response = response;
+        }
+
+        public T Response { get; }
     }
 }

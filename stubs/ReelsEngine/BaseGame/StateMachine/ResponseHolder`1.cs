@@ -1,10 +1,18 @@
-// Stand-in written from the program's callers: ReelsEngine.BaseGame.StateMachine.ResponseHolder is used here but not held by this program.
-
+// Stand-in for the reel engine's response holder (ReelsEngine.BaseGame.StateMachine.ResponseHolder<T>): the spin response
+// the state machine works on and the one before it.
 namespace ReelsEngine.BaseGame.StateMachine
 {
-    public partial class ResponseHolder<T>
+    public class ResponseHolder<T>
     {
-        public virtual dynamic CurrentResponse { get; set; }
-        public virtual global::BRITEVEX.Machines.Networking.Model.SpinResponseEx PreviousResponse { get; set; }
+        public T CurrentResponse { get; private set; }
+
+        public T PreviousResponse { get; private set; }
+
+        /// <summary>A new response: the current one becomes the previous.</summary>
+        public void Push(T response)
+        {
+            PreviousResponse = CurrentResponse;
+            CurrentResponse = response;
+        }
     }
 }

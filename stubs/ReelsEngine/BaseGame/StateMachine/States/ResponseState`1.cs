@@ -1,16 +1,43 @@
-// Stand-in written from the program's callers: ReelsEngine.BaseGame.StateMachine.States.ResponseState is used here but not held by this program.
+// Stand-in for the reel engine's slot state (ReelsEngine.BaseGame.StateMachine.States.ResponseState<T>): a state of the
+// slot's game state machine that is entered and exited with the spin response (and the one before it); its
+// subscribers hear Entering/Entered/Exited with and without the responses.
+using System;
+using Monosyne.Fsm;
 
 namespace ReelsEngine.BaseGame.StateMachine.States
 {
-    public partial class ResponseState<T>
+    public class ResponseState<T> : BaseState
     {
-        public virtual void AddTransition(dynamic respinTransition) { }
-        public virtual global::BRITEVEX.Machines.Networking.Model.SpinResponseEx CurrentResponse { get; set; }
-        public event global::System.Action Entered;
-        public event global::System.Action Entering;
-        public event global::System.Action Exited;
-        public event global::System.Action<global::BRITEVEX.Machines.Networking.Model.SpinResponseEx, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx> ParamedEntered;
-        public event global::System.Action<global::BRITEVEX.Machines.Networking.Model.SpinResponseEx, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx> ParamedExited;
-        public virtual global::BRITEVEX.Machines.Networking.Model.SpinResponseEx PreviousResponse { get; set; }
+        public ResponseState(string id) : base(id)
+        {
+        }
+
+        public T CurrentResponse { get; private set; }
+
+        public T PreviousResponse { get; private set; }
+
+        public event System.Action Entering;
+        public event System.Action Entered;
+        public event System.Action Exited;
+        public event System.Action<T, T> ParamedEntering;
+        public event System.Action<T, T> ParamedEntered;
+        public event System.Action<T, T> ParamedExited;
+
+        /// <summary>The state is entered with the response (and the one before it).</summary>
+        public void Enter(T current, T previous)
+        {
+            CurrentResponse = current;
+            PreviousResponse = previous;
+            Entering?.Invoke();
+            ParamedEntering?.Invoke(current, previous);
+            Entered?.Invoke();
+            ParamedEntered?.Invoke(current, previous);
+        }
+
+        public void Exit()
+        {
+            Exited?.Invoke();
+            ParamedExited?.Invoke(CurrentResponse, PreviousResponse);
+        }
     }
 }

@@ -1,18 +1,55 @@
-// Stand-in written from the program's callers: ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition is used here but not held by this program.
+// Stand-in for the reel engine's response transition (ReelsEngine.BaseGame.StateMachine.Transitions.Infra): a transition of
+// the slot's game state machine to its target state, fired by a response event its test accepts; its animation (set
+// lazily, from the response) plays on the way, and Finished is raised when it has.
+using System;
+using Monosyne.Actions.Interval;
+using Monosyne.Fsm;
 
 namespace ReelsEngine.BaseGame.StateMachine.Transitions.Infra
 {
-    public partial class ResponseTransition<T>
+    public class ResponseTransition<T>
     {
-        public ResponseTransition() { }
-        public virtual dynamic Action { get; set; }
-        public virtual dynamic CurrentResponse { get; set; }
-        public virtual global::BRITEVEX.Machines.Networking.Model.SpinResponseEx PreviousResponse { get; set; }
-        public ResponseTransition(global::Monosyne.Fsm.BaseState targetState, dynamic responseHolder) { }
-        public virtual void SetLazyAnimation(global::System.Action<dynamic> createScatterAnimation) { }
-        public event global::System.Action<global::Monosyne.Events.Event> Triggered;
+        private Func<T, AbstractIntervalAction> _animation;
+
+        public ResponseTransition(BaseState targetState, ResponseHolder<T> responseHolder)
+        {
+            TargetState = targetState;
+            ResponseHolder = responseHolder;
+        }
+
+        public BaseState TargetState { get; }
+
+        protected ResponseHolder<T> ResponseHolder { get; }
+
+        public T CurrentResponse => ResponseHolder != null ? ResponseHolder.CurrentResponse : default(T);
+
+        public T PreviousResponse => ResponseHolder != null ? ResponseHolder.PreviousResponse : default(T);
+
+        /// <summary>The action played on the way (the lazy animation, built from the response when it fires).</summary>
+        public AbstractIntervalAction Action { get; set; }
+
+        public event System.Action<Monosyne.Events.Event> Triggered;
+
+        public event System.Action Finished;
+
+        public void SetLazyAnimation(Func<T, AbstractIntervalAction> animation) => _animation = animation;
+
+        public void SetLazyAnimation(Func<AbstractIntervalAction> animation) => _animation = _ => animation();
 
         /// <summary>Whether a response event fires this transition; each transition narrows it.</summary>
-        protected virtual bool ResponseEventTest(global::ReelsEngine.BaseGame.StateMachine.ResponseEvent<T> re) => true;
+        protected virtual bool ResponseEventTest(ResponseEvent<T> re) => true;
+
+        /// <summary>Fires for the event when its test accepts it: Triggered, then the animation is built.</summary>
+        public bool TryFire(ResponseEvent<T> re)
+        {
+            if (!ResponseEventTest(re))
+                return false;
+            Triggered?.Invoke(re);
+            Action = _animation?.Invoke(re.Response) ?? Action;
+            return true;
+        }
+
+        /// <summary>The transition's animation has played.</summary>
+        public void Finish() => Finished?.Invoke();
     }
 }
