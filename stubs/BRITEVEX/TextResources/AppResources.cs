@@ -174,5 +174,25 @@ namespace BRITEVEX.TextResources
 
         /// <summary>{0}: the rolls left.</summary>
         public static string Snake_Dice_LeftRolls => "{0} Rolls Left";
+
+        /// <summary>The bottom panel's bet label (126's machines): the total bet, the average bet of a bet mode, the active bet.</summary>
+        public static string Facelift_Slot_Bottom_Panel_Total_Bet => "TOTAL BET";
+
+        public static string Facelift_Slot_Bottom_Panel_Average_Bet => "AVERAGE BET";
+
+        public static string Facelift_Slot_Bottom_Panel_Active_Bet => "ACTIVE BET";
+
+        /// <summary>Game477's free-spins start popup: "with {0}" and " and {0}" join the wild reels ({0} of them) and the reel arrays ({0}).</summary>
+        public static string Ruby_Vs_Pearl_Start_Fs_With_Text => "WITH {0}";
+
+        public static string Ruby_Vs_Pearl_Start_Fs_And_Text => " AND {0}";
+
+        public static string Ruby_Vs_Pearl_Start_Fs_Wild_Reels_Text => "{0} WILD REELS";
+
+        public static string Ruby_Vs_Pearl_Start_Fs_Wild_Reel_Text => "{0} WILD REEL";
+
+        public static string Ruby_Vs_Pearl_Start_Fs_Reel_Arrays_Text => "{0} REEL ARRAYS";
+
+        public static string Ruby_Vs_Pearl_Start_Fs_Reel_Array_Text => "{0} REEL ARRAY";
     }
 }

@@ -4,7 +4,6 @@ namespace BRITEVEX.GameNRE.Model
 {
     public static partial class ModelExtensions
     {
-        public static global::BRITEVEX.Machines.Slots.Games.Common.Actions.Builders.IActionBuilder AddActions(this global::BRITEVEX.Machines.Slots.Games.Common.Actions.Builders.IActionBuilder self, dynamic changeTileStateActions) => default;
         public static bool BeginFreeSpins(this global::BRITEVEX.Machines.Slots.Games.Common.CustomPathStartFreespinsPopupComponent self, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx current, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx previous) => default;
         public static dynamic ByGameFields<TT>(this global::System.Collections.Generic.IEnumerable<TT> self, int gameFieldIndex) => default;
         public static dynamic ByGameFields<TT>(this global::System.Collections.Generic.List<TT> self, dynamic gameFieldIndex) => default;

@@ -37,5 +37,45 @@ namespace BRITEVEX.Machines.Games.Game480
         public static dynamic RegularModeGameFields { get; set; }
         public static dynamic VegasDimmedIcons { get; set; }
         public static dynamic VegasFreeSpinModeIds { get; set; }
+        public static dynamic AnticipationConfigs { get; set; }
+        public static dynamic AnticipationGameFieldsGeometryList { get; set; }
+        public static dynamic ApolloExpandingWildIcon { get; set; }
+        public static dynamic BigIconSize { get; set; }
+        public static dynamic CashSquadBigIconsContext { get; set; }
+        public static dynamic CashSquadMultiReelActionDataBuilderContext { get; set; }
+        public static dynamic CashSquadReelsModeIdSelector { get; set; }
+        public static dynamic CashSquadSlotsContext { get; set; }
+        public static dynamic ExpandingWildFeatureConfig { get; set; }
+        public static dynamic ExpandingWilds { get; set; }
+        public static dynamic FastCashIconIndexes { get; set; }
+        public static dynamic FreeSpinsElementsStateNames { get; set; }
+        public static dynamic FreezeReelIndexes { get; set; }
+        public static dynamic GameFieldsStartPositions { get; set; }
+        public static dynamic HideSymbolInfoSet { get; set; }
+        public static dynamic IconComparerInfo0 { get; set; }
+        public static dynamic IconComparerInfo1 { get; set; }
+        public static dynamic IconComparerInfo2 { get; set; }
+        public static dynamic IconComparerInfo3 { get; set; }
+        public static dynamic IconCount { get; set; }
+        public static dynamic IconIndexFastCashJackpots { get; set; }
+        public static dynamic IconSoundMapping { get; set; }
+        public static dynamic IconsOnGeneralWin { get; set; }
+        public static dynamic JackpotIds { get; set; }
+        public static dynamic JackpotsNames { get; set; }
+        public static dynamic JoiningExpandingWildConfig0 { get; set; }
+        public static dynamic JoiningExpandingWildConfig2 { get; set; }
+        public static dynamic JoiningExpandingWildFeatureConfigs { get; set; }
+        public static dynamic NoLinesEnginesIndexes { get; set; }
+        public static dynamic PersonalJackpotKeysByMachineId { get; set; }
+        public static dynamic PharaonRegularWildIconIndex { get; set; }
+        public static dynamic PharaonRestoredExpandingWildFeatureConfig { get; set; }
+        public static dynamic PharaonSlotParams { get; set; }
+        public static dynamic SlotParams { get; set; }
+        public static dynamic StopOrderGameFields { get; set; }
+        public static dynamic SuperStackIconsIndexes { get; set; }
+        public static dynamic TallIcons { get; set; }
+        public static dynamic VegasRegularWildIconIndex { get; set; }
+        public static dynamic VegasRestoredExpandingWildFeatureConfig { get; set; }
+        public static dynamic WinLinesMapping { get; set; }
     }
 }

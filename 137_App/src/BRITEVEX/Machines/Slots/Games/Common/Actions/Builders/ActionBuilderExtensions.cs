@@ -1,0 +1,28 @@
+// Written from the program's callers (the machines' animation components and action sources): the chained forms of the action
+// builder's Add, which add the actions in order and hand the builder back.
+using System.Collections.Generic;
+using Monosyne.Actions.Interval;
+
+namespace BRITEVEX.Machines.Slots.Games.Common.Actions.Builders
+{
+    public static class ActionBuilderExtensions
+    {
+        public static IActionBuilder AddAction(this IActionBuilder builder, AbstractIntervalAction action)
+        {
+            builder.Add(action);
+            return builder;
+        }
+
+        public static IActionBuilder AddActions(this IActionBuilder builder, params AbstractIntervalAction[] actions)
+        {
+            builder.Add(actions);
+            return builder;
+        }
+
+        public static IActionBuilder AddActions(this IActionBuilder builder, IReadOnlyCollection<AbstractIntervalAction> actions)
+        {
+            builder.Add(actions);
+            return builder;
+        }
+    }
+}
