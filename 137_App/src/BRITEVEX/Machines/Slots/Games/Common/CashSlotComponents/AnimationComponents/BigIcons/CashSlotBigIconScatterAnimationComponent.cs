@@ -1,6 +1,6 @@
 // Written from the program's callers (Game480's CashSquadScatterAnimationComponent): the cash slot's scatter animation for
 // machines with big icons, which no file holds; a machine overrides its hooks. First cut: the hooks play nothing and a big
-// icon retrigger is not possible unless a machine says so.
+// icon retrigger is not possible unless a machine says so; the rest is the cash slot's scatter animation.
 using Monosyne.Actions.Interval;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Games.Common.ReelActions;
@@ -16,8 +16,5 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.AnimationCompo
 
         protected virtual bool IsBigIconRetriggerPossible() => false;
 
-        protected virtual AbstractIntervalAction GetWinLineFeatureAnimation(SpinResponseEx currentResponse) => new EmptyIntervalAction();
-
-        protected virtual AbstractIntervalAction GetFeatureAnimationAfterGeneralWinLines() => new EmptyIntervalAction();
     }
 }
