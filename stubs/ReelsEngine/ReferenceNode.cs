@@ -1,12 +1,12 @@
-// Stand-in written from the program's callers: ReelsEngine.ReferenceNode is used here but not held by this program.
+// Stand-in for the reel engine's reference node (ReelsEngine.ReferenceNode): a container the icons it refers to are added to.
+using Monosyne.Scene.V3;
 
 namespace ReelsEngine
 {
-    public partial class ReferenceNode
+    public class ReferenceNode : ContainerNode
     {
-        public ReferenceNode() { }
-        public virtual void AddChild(dynamic icon) { }
-        public virtual dynamic Children { get; set; }
-        public ReferenceNode(global::Monosyne.Game game) { }
+        public ReferenceNode(Monosyne.Game game) : base(game)
+        {
+        }
     }
 }

@@ -2,7 +2,7 @@
 
 namespace Monosyne.Actions.Interval
 {
-    public partial class BaseActionPlanBuilder
+    public partial class BaseActionPlanBuilder : global::BRITEVEX.Contracts.Slots.AbstractActionPlanBuilder
     {
         public BaseActionPlanBuilder() { }
         public BaseActionPlanBuilder(global::ReelsEngine.ReelEngine engine, global::ReelsEngine.Lines.ILineModel lineModel, global::BRITEVEX.ReelsEngine.IReelsLinesObject lineRenderer, string animationName, global::ReelsEngine.IReelAnimationActivator anticipatorActivator, global::ReelsEngine.IReelAnimationActivator wildActivator, global::ReelsEngine.IReelAnimationActivator featureActivator, global::System.Collections.Generic.List<int> wildIcons, global::System.Collections.Generic.List<int> scatterIcons, global::ReelsEngine.IWildEnumerator wildEnumerator) { }

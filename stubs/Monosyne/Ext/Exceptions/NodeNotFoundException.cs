@@ -1,10 +1,14 @@
-// Stand-in written from the program's callers: Monosyne.Ext.Exceptions.NodeNotFoundException is used here but not held by this program.
-
+// Stand-in for the Monosyne engine's exception for a scene node looked up by id and not found.
 namespace Monosyne.Ext.Exceptions
 {
-    public partial class NodeNotFoundException
+    public class NodeNotFoundException : System.Exception
     {
-        public NodeNotFoundException() { }
-        public NodeNotFoundException(string arg0) { }
+        public NodeNotFoundException()
+        {
+        }
+
+        public NodeNotFoundException(string message) : base(message)
+        {
+        }
     }
 }

@@ -1,10 +1,14 @@
-// Stand-in written from the program's callers: Monosyne.Ext.Exceptions.StateNotFoundException is used here but not held by this program.
-
+// Stand-in for the Monosyne engine's exception for a node state looked up by id and not found.
 namespace Monosyne.Ext.Exceptions
 {
-    public partial class StateNotFoundException
+    public class StateNotFoundException : System.Exception
     {
-        public StateNotFoundException() { }
-        public StateNotFoundException(string arg0) { }
+        public StateNotFoundException()
+        {
+        }
+
+        public StateNotFoundException(string message) : base(message)
+        {
+        }
     }
 }

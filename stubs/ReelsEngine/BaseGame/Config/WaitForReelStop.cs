@@ -1,10 +1,40 @@
-// Stand-in written from the program's callers: ReelsEngine.BaseGame.Config.WaitForReelStop is used here but not held by this program.
+// Stand-in for the reel engine's wait for one reel (ReelsEngine.BaseGame.Config.WaitForReelStop): done once the engine
+// reports that reel stopped after the action began.
+using Monosyne.Actions.Interval;
 
 namespace ReelsEngine.BaseGame.Config
 {
-    public partial class WaitForReelStop
+    public class WaitForReelStop : AbstractIntervalAction
     {
-        public WaitForReelStop() { }
-        public WaitForReelStop(global::ReelsEngine.ReelEngine engine, int reelId) { }
+        private readonly ReelEngine _engine;
+        private readonly int _reelId;
+        private bool _stopped;
+
+        public WaitForReelStop(ReelEngine engine, int reelId)
+        {
+            _engine = engine;
+            _reelId = reelId;
+        }
+
+        public override void Begin()
+        {
+            base.Begin();
+            _stopped = false;
+            _engine.ReelStoped += OnReelStopped;
+        }
+
+        public override void End()
+        {
+            _engine.ReelStoped -= OnReelStopped;
+            base.End();
+        }
+
+        private void OnReelStopped(int reel)
+        {
+            if (reel == _reelId)
+                _stopped = true;
+        }
+
+        protected override bool Update(float elapsedTime, float lastUpdateTime) => _stopped;
     }
 }
