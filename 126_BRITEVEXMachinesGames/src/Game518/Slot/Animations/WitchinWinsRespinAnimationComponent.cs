@@ -13,7 +13,7 @@ namespace BRITEVEX.Machines.Games.Game518.Slot.Animations
 	using BRITEVEX.AnimationActions;
 	using BRITEVEX.AnimationActions.StateMachine;
 	using BRITEVEX.AnimationPlayer.Contracts;
-	using BRITEVEX.Machines.BetLimitation.Actions;
+	// using BRITEVEX.Machines.BetLimitation.Actions; (a namespace the program does not hold; nothing of it is used here)
 	using BRITEVEX.Machines.Controllers.Events;
 	using BRITEVEX.Machines.Games.Game518.Model.Features;
 	using BRITEVEX.Machines.Games.Game518.Slot.Precog;

@@ -1,0 +1,14 @@
+// Stand-in written from the program's callers (the cash slots' respin animation components of 487, 502, 520, ...): the cash
+// slot's respin animation component, which no file holds; a machine overrides its hooks. First cut: the hooks play nothing.
+namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.AnimationComponents
+{
+    public partial class CashSlotRespinAnimationComponent : global::BRITEVEX.Machines.Slots.Games.Common.DataDrivenAnimationComponents.DataDrivenRespinAnimationComponentBase
+    {
+        public virtual global::Monosyne.Actions.Interval.AbstractIntervalAction BuildImmediatelyStopToStopAnimation() => default;
+        protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction BuildRespinsToMakeRequestAnimation() => default;
+        public CashSlotRespinAnimationComponent(global::BRITEVEX.Machines.MachinesEventAggregator machinesEventAggregator, global::BRITEVEX.Machines.Slots.Games.Common.ReelActions.ReelsAnimationBuilderComponent reelsAnimationBuilderComponent, global::BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.MultiReelTypes.MultiIndependentReelEngineEventSystemComponent engineComponent) : base(machinesEventAggregator, reelsAnimationBuilderComponent) { }
+        public virtual dynamic GetDelay() => default;
+        public virtual string JackpotFeatureId { get; set; }
+        protected virtual void OnEndRespinsToIdleFinished() { }
+    }
+}
