@@ -20,6 +20,11 @@ namespace Monosyne.Scene.V3
 
         public event Action Finished;
 
+        private Monosyne.AudioPlayers.SoundPlayer _player;
+
+        /// <summary>The node's audio player (made on first use).</summary>
+        public Monosyne.AudioPlayers.SoundPlayer Player => _player ?? (_player = new Monosyne.AudioPlayers.SoundPlayer(this));
+
         public void Play()
         {
             IsPlaying = true;
