@@ -54,6 +54,12 @@ namespace ContentSystem.Scenes
 		Version_1 = V1,
 		v16_10_a,
 		N001,
-		Design
+		Design,
+		Large,
+		V1_0 = V1,
+		StandAlone,
+		Game,
+		V46,
+		V_3 = V3
 	}
 }

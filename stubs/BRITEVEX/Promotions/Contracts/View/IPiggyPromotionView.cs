@@ -1,8 +1,15 @@
-// Stand-in written from the program's callers: BRITEVEX.Promotions.Contracts.View.IPiggyPromotionView is used here but not held by this program.
-
+// Stand-in for the promotions framework's piggy promotion badge contract (BRITEVEX.Promotions.Contracts.View.IPiggyPromotionView),
+// which the piggy indicator updates on the promotions' events.
 namespace BRITEVEX.Promotions.Contracts.View
 {
-    public partial interface IPiggyPromotionView
+    public interface IPiggyPromotionView
     {
+        void ShowPiggyDayBadge();
+
+        void HidePiggyBadge();
+
+        void UpdatePiggyBadgeMoreCoinsPercentage(double percent);
+
+        void ShowPiggyHappyHourBadge();
     }
 }
