@@ -43,7 +43,7 @@ namespace BRITEVEX.Machines.Slots.Info
     /// Holds the ordered component list; Register and Configure run from the constructor, so
     /// overrides run before derived constructors and must not rely on their fields.
     /// </summary>
-    public abstract class SlotComponentsBase
+    public abstract partial class SlotComponentsBase
     {
         readonly ComponentFactory _controllerContext;
         public ILifetimeScope Scope;

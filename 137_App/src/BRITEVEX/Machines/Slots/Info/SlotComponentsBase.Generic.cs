@@ -1,0 +1,23 @@
+// Written from the program's callers (the machines' SlotComponentsNNN): the generic forms of the component list's edits that
+// the machines call (Replace<TOld, TNew>(), Append<T>(), InsertInsteadOf<TOld, TNew>(), AppendAs<T, TBase>(), SetAliases<T>(...)),
+// each the Type form of SlotComponents.base.cs for the types named.
+using System;
+using BRITEVEX.Machines.Slots.Components;
+
+namespace BRITEVEX.Machines.Slots.Info
+{
+    public abstract partial class SlotComponentsBase
+    {
+        protected void Replace<TOld, TNew>(bool appendAliases = false) =>
+            Replace(typeof(TOld), typeof(TNew), appendAliases);
+
+        protected void Append<T>() => Append(typeof(T));
+
+        protected void InsertInsteadOf<TOld, TNew>() =>
+            InsertInsteadOf(typeof(TOld), typeof(TNew));
+
+        protected void AppendAs<T, TBase>() => AppendAs(typeof(T), typeof(TBase));
+
+        protected void SetAliases<T>(params Type[] aliases) => SetAliases(typeof(T), aliases);
+    }
+}
