@@ -6,7 +6,6 @@ using BRITEVEX.PiggyBank.View.Factory;
 using BRITEVEX.PiggyBank.View.Utils;
 using BRITEVEX.PromoCodes.API.Model;
 using BRITEVEX.Shared.PromoCode;
-using SM.UserProfile.Common.Logger;
 using BRITEVEX.Utils.Logger;
 using System.Threading.Tasks;
 using BRITEVEX.EventBusExtensions.Commands;
@@ -19,13 +18,13 @@ using System.IO;
 using Monosyne;
 using SF.Common.Logging.Extensions;
 using BRITEVEX.Utils;
-using BRITEVEX.EventBus.Extensions.RemoteApi;
 using SF.Common.View;
 using BRITEVEX.Eligibility.API;
-using SM.UberTourney.API.Model;
+using BRITEVEX.UberTourney.API.Model;
 using SF.Common.UI;
 using Monosyne.Scene.V3;
 using SF.Common.UI.ViewContext;
+using Monosyne.Ext;
 
 namespace BRITEVEX.PiggyBank.Command
 {

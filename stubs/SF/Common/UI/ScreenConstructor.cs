@@ -124,6 +124,25 @@ namespace SF.Common.UI
         CreateWidget,
         UIFactory,
         ByFilePath,
-        Fivebytwo
+        Fivebytwo,
+        CONTROL,
+        Canvas3D2D,
+        DefaultFactory,
+        CreateV4Version,
+        UIScreen,
+        AdjustToScaledRegion,
+        Ftue,
+        ShowOnRight,
+        OWN_THREAD,
+        Gui,
+        Cs,
+        Overlay,
+        ManuallyPlacedFromHierarchy,
+        XmlAndCs,
+        SD,
+        ViaContentManagerAndWithCustomRootNode,
+        Codegen,
+        WideScreen,
+        Internal
     }
 }
