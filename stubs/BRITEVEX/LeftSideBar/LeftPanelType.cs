@@ -17,6 +17,11 @@ namespace BRITEVEX.LeftSideBar
         Invites,
         Neighbours,
         Event,
-        Snakes
+        Snakes,
+        Snake,
+        Blast,
+        Hobbly,
+        LuckyBox,
+        OnBoarding
     }
 }

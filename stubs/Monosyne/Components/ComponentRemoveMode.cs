@@ -54,6 +54,15 @@ namespace Monosyne.Components
         /// <summary>Only taken out, as DoNotDispose (103's dice timer keeps its view so).</summary>
         Keep = DoNotDispose,
         /// <summary>Disposed with its removal, its children with it, as Dispose (125's saga jackpot prize popup).</summary>
-        DisposeDescendants = Dispose
+        DisposeDescendants = Dispose,
+        /// <summary>The machines' component removals: disposed (AutoDestroy), only taken out of the scene (Clear,
+        /// DetachView, OnlyFromSceneGraph, Original), kept (ReferenceOnly) or deinitialized (Stop).</summary>
+        AutoDestroy = Dispose,
+        Clear = Scene,
+        DetachView = Scene,
+        OnlyFromSceneGraph = Scene,
+        Original = Scene,
+        ReferenceOnly = DoNotDispose,
+        Stop = Exit
     }
 }
