@@ -92,24 +92,24 @@ namespace ArtEngine.Core.ArtEngine
             return str == null ? def : str != null && str.ToObject<bool>();
         }
 
-        public static string[] GetStringArr(object data)
+        public static string[] GetStringArr(this object data)
         {
             return JsonConvert.ConvertObject(data).Select(x => x.ToObject<string>()).ToArray();
         }
 
-        public static int[] GetIntArr(object data)
+        public static int[] GetIntArr(this object data)
         {
             var input = data as int[];
             return input != null ? input : JsonConvert.ConvertObject(data).Select(x => x.ToObject<int>()).ToArray();
         }
 
-        public static double[] GetDoubleArr(object data)
+        public static double[] GetDoubleArr(this object data)
         {
             var input = data as double[];
             return input != null ? input : JsonConvert.ConvertObject(data).Select(x => x.ToObject<double>()).ToArray();
         }
 
-        public static int[][] GetDoubleIntArr(object data)
+        public static int[][] GetDoubleIntArr(this object data)
         {
             return
                 JsonConvert.ConvertObject(data)
@@ -122,32 +122,32 @@ namespace ArtEngine.Core.ArtEngine
             return JsonConvert.DeserializeObject<int[]>(input);
         }
 
-        public static IJsonArray GetJArray(object data)
+        public static IJsonArray GetJArray(this object data)
         {
             return JsonConvert.ConvertObject<IJsonArray>(data);
         }
 
-        public static IJsonArray GetAsJArray(object data)
+        public static IJsonArray GetAsJArray(this object data)
         {
             return data as IJsonArray;
         }
 
-        public static IJsonToken GetAsJToken(object data)
+        public static IJsonToken GetAsJToken(this object data)
         {
             return data as IJsonToken;
         }
 
-        public static IJsonObject GetJObject(object obj)
+        public static IJsonObject GetJObject(this object obj)
         {
             return JsonConvert.ConvertObject<IJsonObject>(obj);
         }
 
-        public static IJsonToken GetJToken(object obj)
+        public static IJsonToken GetJToken(this object obj)
         {
             return JsonConvert.ConvertObject(obj);
         }
 
-        public static Dictionary<string, object> ParseJObject(object obj)
+        public static Dictionary<string, object> ParseJObject(this object obj)
         {
             var jObject = JsonConvert.ConvertObject<IJsonObject>(obj);
 
@@ -156,7 +156,7 @@ namespace ArtEngine.Core.ArtEngine
             return result;
         }
 
-        public static List<Dictionary<string, object>> ParseJArray(object obj)
+        public static List<Dictionary<string, object>> ParseJArray(this object obj)
         {
             var arr = obj as List<Dictionary<string, object>>;
             if (arr != null)

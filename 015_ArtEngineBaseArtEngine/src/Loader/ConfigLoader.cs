@@ -9,7 +9,7 @@ using JsonParser;
 using JsonParser.Implementation;
 using Monosyne.Content;
 using Monosyne.Ext;
-using Monosyne.Ext.IO;
+// using Monosyne.Ext.IO; (a namespace the program does not hold; nothing of it is used here)
 using Newtonsoft.Json.Linq;
 using XLog;
 using IContentManager = Monosyne.Content.IContentManager;

@@ -4,8 +4,6 @@ namespace ApiCommunication.Utils
 {
     public static partial class UtilsExtensions
     {
-        public static dynamic GetIntArr(this global::JsonParser.Contract.IJsonToken self) => default;
-        public static dynamic GetJArray(this global::JsonParser.Contract.IJsonToken self) => default;
         public static bool IsEnabled(this global::XLog.Logger self, global::XLog.LogLevel trace) => default;
     }
 }

@@ -225,5 +225,100 @@ namespace BRITEVEX.TextResources
         public static string Ruby_Vs_Pearl_Start_Fs_Reel_Arrays_Text => "{0} REEL ARRAYS";
 
         public static string Ruby_Vs_Pearl_Start_Fs_Reel_Array_Text => "{0} REEL ARRAY";
+
+        /// <summary>A bonus game interrupted earlier and kept for the player (125's BonusRestorePopup).</summary>
+        public static string BonusSaved => "Bonus saved!";
+
+        public static string BonusUnexpectedly => "Your bonus game ended unexpectedly.";
+
+        public static string HitPlayBonus => "Hit play to continue your bonus.";
+
+        public static string CapitalPlay => "PLAY";
+
+        public static string Bonus_ErrorOccurred => "An error occurred in the bonus game.";
+
+        public static string Booster_LevelBoomFullName => "Level Boom";
+
+        /// <summary>The free-spins panel's balance: a number format.</summary>
+        public static string CoinsBalanceFormat => "#,0";
+
+        /// <summary>The free spins left, one and several (125's both-sides free-spins indicator).</summary>
+        public static string Custom_freeSpinRemainingTxt_FreeSpin => "FREE SPIN";
+
+        public static string Custom_freeSpinsRemainingTxt_FreeSpin => "FREE SPINS";
+
+        public static string DynamicPaytableBet => "BET";
+
+        /// <summary>The jackpot cheat popup (125's JackpotCheat).</summary>
+        public static string JackpotCheat_CheatPopup_DefaultCheatValue => "0";
+
+        public static string JackpotCheat_CheatPopup_SendCheatBtnText => "Send cheat";
+
+        public static string JackpotCheat_StopOnWheel => "Stop on wheel";
+
+        public static string JackpotCheat_WinJackpot => "Win jackpot";
+
+        public static string Popups_btnName_GoToLobby => "Go to lobby";
+
+        public static string Popups_btnName_PlayItNow => "Play it now";
+
+        public static string Popups_btnName_Share => "Share";
+
+        public static string Popups_btnName_ShareFreeSpins => "Share free spins";
+
+        public static string Popups_btnName_Start => "Start";
+
+        public static string Popups_line_AlreadyPlayedBonus => "You have already played this bonus.";
+
+        /// <summary>The balance shown differs from the server's; {0} the shown balance, {1} the real one, {2} the delta.</summary>
+        public static string Popups_line_BalanceDesync => "Balance out of sync: shown {0}, real {1}, delta {2}.";
+
+        public static string Popups_title_BalanceDesync => "Balance out of sync";
+
+        public static string Popups_line_ClosePlatform => "Please close the game on the other device.";
+
+        public static string Popups_line_YouPlayingSomewhereElse => "You are playing somewhere else.";
+
+        public static string Popups_line_HurryUpReleaseComing => "Hurry up, the release is coming!";
+
+        public static string Popups_title_NotImplemented => "Not implemented";
+
+        /// <summary>N of a kind (125's NInRowPopup); {0} is the count in words.</summary>
+        public static string Popups_sceneFiveOfaKindPopup_titleTxt0 => "{0} of a kind!";
+
+        public static string Popups_title_Five => "Five";
+
+        public static string Popups_title_Six => "Six";
+
+        public static string Popups_title_Seven => "Seven";
+
+        public static string Popups_title_Eight => "Eight";
+
+        public static string Popups_title_Nine => "Nine";
+
+        public static string Popups_title_Ten => "Ten";
+
+        /// <summary>Free-fall and free-spin bonuses restored after a break (125's RespinRecoveryComponent).</summary>
+        public static string Popups_sceneGenericPopup_title_FreeFallRescue => "Free fall rescue";
+
+        public static string Popups_sceneGenericPopup_line0_FreeFallRescueMessage => "Your free fall was restored.";
+
+        public static string Popups_sceneGenericPopup_title_FreeSpeenBonusRescue => "Free spin bonus rescue";
+
+        public static string Popups_sceneGenericPopup_line0_FreeSpeenBonusRescueMessage => "Your free spin bonus was restored.";
+
+        public static string Popups_sceneNotEnoughCoinsPopup__title1Txt_YouDontHaveEnough => "You don't have enough";
+
+        public static string Popups_sceneNotEnoughCoinsPopup__title2Txt_CoinsForThisBet => "coins for this bet";
+
+        public static string Popups_sceneOutOfCoinsPopup_btnName_BuyCoins => "Buy coins";
+
+        public static string Popups_sceneOutOfCoinsPopup_titleTxt_YouAreOutOfCoins => "You are out of coins";
+
+        public static string Popups_title_ShareYourLuck => "Share your luck";
+
+        public static string Popups_title_YouHaveWon => "You have won";
+
+        public static string Popups_title_Your => "Your";
     }
 }

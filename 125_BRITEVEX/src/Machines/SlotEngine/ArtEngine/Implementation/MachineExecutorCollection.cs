@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using ArtEngine.Base.ArtEngine.Charts.Model;
+// using ArtEngine.Base.ArtEngine.Charts.Model; (a namespace the program does not hold; nothing of it is used here)
 using ArtEngine.Base.ArtEngine.Exec.LockFeature;
 using ArtEngine.Core.ArtEngine;
 using ArtEngine.Core.ArtEngine.Contract;

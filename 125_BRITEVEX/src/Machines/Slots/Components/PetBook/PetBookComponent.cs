@@ -17,7 +17,7 @@ using Monosyne.Ext;
 using Monosyne.Ext.Utils;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
-using Monosyne.Utils.Ext;
+// using Monosyne.Utils.Ext; (a namespace the program does not hold; nothing of it is used here)
 using BRITEVEX.Contracts.Arena;
 using BRITEVEX.Games.API.Games;
 using BRITEVEX.Games.API.Model;

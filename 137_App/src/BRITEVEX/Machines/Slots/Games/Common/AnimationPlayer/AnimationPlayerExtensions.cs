@@ -5,7 +5,5 @@ namespace BRITEVEX.Machines.Slots.Games.Common.AnimationPlayer
     public static partial class AnimationPlayerExtensions
     {
         public static dynamic AddActionIf(this global::BRITEVEX.Machines.Slots.Games.Common.Actions.Builders.IActionBuilder self, bool withDelayAfterShow, dynamic arg1) => default;
-        public static dynamic GetIntArr(this object self) => default;
-        public static global::System.Collections.Generic.Dictionary<string, object> ParseJObject(this global::JsonParser.Contract.IJsonToken self) => default;
     }
 }
