@@ -5,6 +5,5 @@ namespace BRITEVEX.CommonViews.Contracts
     public partial class Parent
     {
         public static void DispatchBubblingEvent(global::Core.Controllers.Infra.Events.IEvent e) { }
-        public static void DispatchDivingEvent(dynamic e) { }
     }
 }

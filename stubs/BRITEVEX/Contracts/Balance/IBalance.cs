@@ -6,6 +6,12 @@ namespace BRITEVEX.Contracts.Balance
     {
         double RealBalance { get; }
 
+        /// <summary>The balance shown to the player.</summary>
+        double DisplayBalance { get; }
+
+        /// <summary>The part of the real balance not shown yet.</summary>
+        double Delta { get; }
+
         /// <summary>The shown balance less the part of it reserved (125's coin fly animation counts from it).</summary>
         double DisplayBalanceWithoutReservedDelta { get; }
 
@@ -16,6 +22,9 @@ namespace BRITEVEX.Contracts.Balance
         event System.Action Updated;
 
         void SetRealBalance(double realBalance);
+
+        /// <summary>Takes coins from the balance (a bet) and shows it.</summary>
+        void DecreaseBalance(double delta);
 
         /// <summary>Adds coins to the balance and shows them.</summary>
         void IncreaseBalance(double coins);

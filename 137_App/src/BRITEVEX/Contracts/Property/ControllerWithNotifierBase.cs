@@ -1,19 +1,44 @@
-// Stand-in written from the program's callers: BRITEVEX.Contracts.Property.ControllerWithNotifierBase is used here but not held by this program.
+// Stand-in for the framework's controller whose lifetime steps are asynchronous (BRITEVEX.Contracts.Property.ControllerWithNotifierBase),
+// written from the slot controller that derives from it: initialize runs OnInitializeEx, start runs OnStartAsync, stop cancels
+// StopToken and runs OnStopAsync, dispose runs OnDisposeEx; the controller's scope is kept for its children.
+using System.Threading;
+using System.Threading.Tasks;
+using SF.Common.Controllers.Infra;
 
 namespace BRITEVEX.Contracts.Property
 {
-    public partial class ControllerWithNotifierBase
+    public partial class ControllerWithNotifierBase : ControllerBase
     {
-        public virtual void AddController(dynamic controller) { }
-        public virtual global::Monosyne.Scene.V3.ContainerNode Canvas { get; set; }
-        public virtual void DispatchDivingEvent(dynamic @default) { }
-        protected virtual bool HandleEvent(global::Core.Controllers.Infra.Events.IEvent e) => default;
-        public virtual bool IsControllerAlive { get; set; }
-        protected virtual void OnDisposeEx() { }
-        protected virtual void OnInitializeEx() { }
-        protected virtual global::System.Threading.Tasks.Task OnStartAsync() => default;
-        protected virtual global::System.Threading.Tasks.Task OnStopAsync() => default;
+        private CancellationTokenSource _stopTokenSource = new CancellationTokenSource();
+
         public virtual global::Autofac.ILifetimeScope Scope { get; set; }
-        public virtual global::System.Threading.CancellationToken StopToken { get; set; }
+
+        /// <summary>Cancelled when the controller stops.</summary>
+        public CancellationToken StopToken => _stopTokenSource.Token;
+
+        protected sealed override void OnInitialize() => OnInitializeEx();
+
+        protected sealed override void OnStart()
+        {
+            if (_stopTokenSource.IsCancellationRequested)
+                _stopTokenSource = new CancellationTokenSource();
+            _ = OnStartAsync();
+        }
+
+        protected sealed override void OnStop()
+        {
+            _stopTokenSource.Cancel();
+            _ = OnStopAsync();
+        }
+
+        protected sealed override void OnDispose() => OnDisposeEx();
+
+        protected virtual void OnInitializeEx() { }
+
+        protected virtual Task OnStartAsync() => Task.CompletedTask;
+
+        protected virtual Task OnStopAsync() => Task.CompletedTask;
+
+        protected virtual void OnDisposeEx() { }
     }
 }

@@ -4,7 +4,6 @@ namespace BRITEVEX.Contracts.Slots
 {
     public static partial class SlotsExtensions
     {
-        public static void DispatchDivingEvent(this global::BRITEVEX.Machine.SSFF.SlotCompositeController self, global::BRITEVEX.SlotEventDispatcher.SimpleEventWithId arg0) { }
         public static bool IsSupported(this global::BRITEVEX.Machines.Bind.IPririTix self, int gameId) => default;
         public static void RemoveAndAdd(this global::SF.Common.Controllers.Infra.ControllerBase self, global::SF.Common.Controllers.Infra.ControllerBase controller, dynamic bonusGame) { }
         public static void ResetDeltaSilent(this global::BRITEVEX.Contracts.Balance.IBalance self) { }

@@ -4,7 +4,6 @@ namespace ReelsEngine.BaseGame.StateMachine.States
 {
     public static partial class StatesExtensions
     {
-        public static void DispatchDivingEvent(this global::SF.Common.Controllers.Infra.ControllerBase self, dynamic @default) { }
         public static void Dispose(this global::BRITEVEX.Machines.Slots.Components.BottomPanelBlocks.Interfaces.IBottomPanelPresenter self) { }
         public static bool IsSimpleEvent(this global::Core.Controllers.Infra.Events.IEvent self, string resetJackpotsEvent) => default;
         public static void Restart(this global::Monosyne.Fsm.BaseState self) { }

@@ -1,5 +1,5 @@
 // Stand-in for the framework's controller base (SF.Common.Controllers.Infra.ControllerBase), its events: a bubbling
-// event goes from the controller up through its parents until one handles it.
+// event goes from the controller up through its parents until one handles it; a diving event down through its children.
 using Core.Controllers.Infra.Events;
 
 namespace SF.Common.Controllers.Infra
@@ -11,6 +11,17 @@ namespace SF.Common.Controllers.Infra
             for (var controller = this; controller != null; controller = controller.Parent)
                 if (controller.HandleEvent(e))
                     return;
+        }
+
+        /// <summary>A diving event goes from the controller down to each of its children, and theirs, until one handles it.</summary>
+        public bool DispatchDivingEvent(IEvent e)
+        {
+            if (HandleEvent(e))
+                return true;
+            foreach (var child in Controllers)
+                if (child.DispatchDivingEvent(e))
+                    return true;
+            return false;
         }
 
         /// <summary>True when the controller has handled the event, which then goes no further.</summary>
