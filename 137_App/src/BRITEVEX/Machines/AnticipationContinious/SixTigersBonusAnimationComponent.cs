@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.AnticipationContinious
 {
-    public partial class SixTigersBonusAnimationComponent
+    public partial class SixTigersBonusAnimationComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.AnticipationContinious
 {
-    public partial class SixTigersFreeSpinsAnimationComponent
+    public partial class SixTigersFreeSpinsAnimationComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

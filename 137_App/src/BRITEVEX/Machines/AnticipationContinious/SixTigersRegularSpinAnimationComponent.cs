@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.AnticipationContinious
 {
-    public partial class SixTigersRegularSpinAnimationComponent
+    public partial class SixTigersRegularSpinAnimationComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Components.Currency
 {
-    public partial class BinGoldFishFreeSpinsAnimationComponent
+    public partial class BinGoldFishFreeSpinsAnimationComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

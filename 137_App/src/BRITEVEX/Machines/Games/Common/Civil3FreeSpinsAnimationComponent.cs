@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Common
 {
-    public partial class Civil3FreeSpinsAnimationComponent
+    public partial class Civil3FreeSpinsAnimationComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

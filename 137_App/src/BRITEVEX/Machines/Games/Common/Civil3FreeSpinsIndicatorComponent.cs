@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Common
 {
-    public partial class Civil3FreeSpinsIndicatorComponent
+    public partial class Civil3FreeSpinsIndicatorComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Common
 {
-    public partial class ProgressiveBarFeatureComponent
+    public partial class ProgressiveBarFeatureComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Common
 {
-    public partial class WaitCloseMapComponent
+    public partial class WaitCloseMapComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game423
 {
-    public partial class MontezumaEndFreespinsPopupComponent
+    public partial class MontezumaEndFreespinsPopupComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game435
 {
-    public partial class FlippinNaughtyRegularSpinAnimationComponent
+    public partial class FlippinNaughtyRegularSpinAnimationComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

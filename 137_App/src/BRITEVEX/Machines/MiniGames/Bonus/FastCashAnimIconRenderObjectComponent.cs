@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.MiniGames.Bonus
 {
-    public partial class FastCashAnimIconRenderObjectComponent
+    public partial class FastCashAnimIconRenderObjectComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public virtual void SetIconComparerFactory(global::BRITEVEX.Machines.Slots.Games.Common.IconComparers.IconComparerFactory.Implementations.GroupIconComparerFactory arg0) { }
     }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.MiniGames.Bonus
 {
-    public partial class FastCashComponent
+    public partial class FastCashComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Networking.Components
 {
-    public partial class JackpotComponent
+    public partial class JackpotComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

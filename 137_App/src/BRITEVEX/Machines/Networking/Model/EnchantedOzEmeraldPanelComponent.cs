@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Networking.Model
 {
-    public partial class EnchantedOzEmeraldPanelComponent
+    public partial class EnchantedOzEmeraldPanelComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public virtual global::Monosyne.Actions.Interval.EmptyIntervalAction BuildAddEmeraldsAction(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx response) => default;
         public event global::System.Action<global::BRITEVEX.Machines.Networking.Model.SpinResponseEx> ShowEmeraldBonus;

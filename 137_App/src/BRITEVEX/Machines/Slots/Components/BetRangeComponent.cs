@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components
 {
-    public partial class BetRangeComponent
+    public partial class BetRangeComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components
 {
-    public partial class ConstantsFeatureBetComponent
+    public partial class ConstantsFeatureBetComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

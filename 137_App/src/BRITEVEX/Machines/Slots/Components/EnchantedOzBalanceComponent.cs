@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components
 {
-    public partial class EnchantedOzBalanceComponent
+    public partial class EnchantedOzBalanceComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public virtual void AddBalanceManually(dynamic progressivePrizePool) { }
     }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components
 {
-    public partial class KingGoldGiftPopupsComponent
+    public partial class KingGoldGiftPopupsComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components
 {
-    public partial class KingGoldWildFeatureComponent
+    public partial class KingGoldWildFeatureComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

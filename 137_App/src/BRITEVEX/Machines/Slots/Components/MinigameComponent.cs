@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components
 {
-    public partial class MinigameComponent
+    public partial class MinigameComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components
 {
-    public partial class MultiEngineFreeSpinGameFieldsSwitcherComponent
+    public partial class MultiEngineFreeSpinGameFieldsSwitcherComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components
 {
-    public partial class MultiEngineStickyWildComponent
+    public partial class MultiEngineStickyWildComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components
 {
-    public partial class MutliEngineFakeAnticipatorActivatorComponent
+    public partial class MutliEngineFakeAnticipatorActivatorComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

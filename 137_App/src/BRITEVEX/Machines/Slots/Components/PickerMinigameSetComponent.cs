@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components
 {
-    public partial class PickerMinigameSetComponent
+    public partial class PickerMinigameSetComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public PickerMinigameSetComponent() { }
         protected virtual global::BRITEVEX.Machines.Slots.Games.Common.AnimationPlayer.IPickerMinigameInitializeContext CreateInitializeContext() => default;

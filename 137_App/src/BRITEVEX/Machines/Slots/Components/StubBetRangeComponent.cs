@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components
 {
-    public partial class StubBetRangeComponent
+    public partial class StubBetRangeComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

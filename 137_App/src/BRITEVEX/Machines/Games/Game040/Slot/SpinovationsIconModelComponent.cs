@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game040.Slot
 {
-    public partial class SpinovationsIconModelComponent
+    public partial class SpinovationsIconModelComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game040.Slot
 {
-    public partial class SpinovationsScatterMinigameComponent
+    public partial class SpinovationsScatterMinigameComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game430.FakeIcons
 {
-    public partial class FlippingFeatureComponent
+    public partial class FlippingFeatureComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game430.FakeIcons
 {
-    public partial class SakuraLegendsBalanceComponent
+    public partial class SakuraLegendsBalanceComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game430.FakeIcons
 {
-    public partial class SakuraLegendsBottomPanelComponent
+    public partial class SakuraLegendsBottomPanelComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

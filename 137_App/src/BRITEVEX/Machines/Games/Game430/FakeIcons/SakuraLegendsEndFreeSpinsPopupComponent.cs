@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game430.FakeIcons
 {
-    public partial class SakuraLegendsEndFreeSpinsPopupComponent
+    public partial class SakuraLegendsEndFreeSpinsPopupComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

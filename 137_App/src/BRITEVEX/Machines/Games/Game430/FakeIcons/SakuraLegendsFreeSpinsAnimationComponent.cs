@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game430.FakeIcons
 {
-    public partial class SakuraLegendsFreeSpinsAnimationComponent
+    public partial class SakuraLegendsFreeSpinsAnimationComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

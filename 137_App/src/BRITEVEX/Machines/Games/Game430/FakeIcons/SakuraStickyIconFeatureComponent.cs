@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game430.FakeIcons
 {
-    public partial class SakuraStickyIconFeatureComponent
+    public partial class SakuraStickyIconFeatureComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game438.Slot
 {
-    public partial class MapsComponent
+    public partial class MapsComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game438.Slot
 {
-    public partial class ProgressiveLockBottomToolTipsComponent
+    public partial class ProgressiveLockBottomToolTipsComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game438.Slot
 {
-    public partial class UnfortunateMonstersBonusAnimationComponent
+    public partial class UnfortunateMonstersBonusAnimationComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game438.Slot
 {
-    public partial class UnfortunateMonstersEndFreespinsPopupComponent
+    public partial class UnfortunateMonstersEndFreespinsPopupComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

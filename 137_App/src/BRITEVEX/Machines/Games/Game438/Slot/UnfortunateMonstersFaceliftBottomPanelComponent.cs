@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game438.Slot
 {
-    public partial class UnfortunateMonstersFaceliftBottomPanelComponent
+    public partial class UnfortunateMonstersFaceliftBottomPanelComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game438.Slot
 {
-    public partial class UnfortunateMonstersMultiEngineDataDrivenGameStateMachineComponent
+    public partial class UnfortunateMonstersMultiEngineDataDrivenGameStateMachineComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game438.Slot
 {
-    public partial class UnfortunateMonstersMultiEngineReelsActionDataBuilderComponent
+    public partial class UnfortunateMonstersMultiEngineReelsActionDataBuilderComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

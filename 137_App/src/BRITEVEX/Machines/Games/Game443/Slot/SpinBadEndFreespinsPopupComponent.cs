@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game443.Slot
 {
-    public partial class SpinBadEndFreespinsPopupComponent
+    public partial class SpinBadEndFreespinsPopupComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game443.Slot
 {
-    public partial class SpinBadFaceliftBottomPanelComponent
+    public partial class SpinBadFaceliftBottomPanelComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

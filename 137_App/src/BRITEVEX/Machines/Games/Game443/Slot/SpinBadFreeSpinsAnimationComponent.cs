@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game443.Slot
 {
-    public partial class SpinBadFreeSpinsAnimationComponent
+    public partial class SpinBadFreeSpinsAnimationComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

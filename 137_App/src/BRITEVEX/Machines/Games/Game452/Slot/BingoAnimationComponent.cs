@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game452.Slot
 {
-    public partial class BingoAnimationComponent
+    public partial class BingoAnimationComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game452.Slot
 {
-    public partial class BingorillaFreeSpinsAnimationComponent
+    public partial class BingorillaFreeSpinsAnimationComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game474.AnimationComponents
 {
-    public partial class TwoDragonsRapidFireAnticipationComponent
+    public partial class TwoDragonsRapidFireAnticipationComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

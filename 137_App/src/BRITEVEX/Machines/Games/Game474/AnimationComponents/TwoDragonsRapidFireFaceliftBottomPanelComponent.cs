@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game474.AnimationComponents
 {
-    public partial class TwoDragonsRapidFireFaceliftBottomPanelComponent
+    public partial class TwoDragonsRapidFireFaceliftBottomPanelComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game474.AnimationComponents
 {
-    public partial class TwoDragonsRapidFireFreeSpinAnimationComponent
+    public partial class TwoDragonsRapidFireFreeSpinAnimationComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game474.AnimationComponents
 {
-    public partial class TwoDragonsRapidFireManualBalanceComponent
+    public partial class TwoDragonsRapidFireManualBalanceComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

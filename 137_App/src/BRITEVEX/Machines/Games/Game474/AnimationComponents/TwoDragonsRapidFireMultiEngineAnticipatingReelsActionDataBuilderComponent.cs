@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game474.AnimationComponents
 {
-    public partial class TwoDragonsRapidFireMultiEngineAnticipatingReelsActionDataBuilderComponent
+    public partial class TwoDragonsRapidFireMultiEngineAnticipatingReelsActionDataBuilderComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

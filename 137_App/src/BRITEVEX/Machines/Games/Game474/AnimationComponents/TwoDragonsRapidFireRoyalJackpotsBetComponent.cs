@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game474.AnimationComponents
 {
-    public partial class TwoDragonsRapidFireRoyalJackpotsBetComponent
+    public partial class TwoDragonsRapidFireRoyalJackpotsBetComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

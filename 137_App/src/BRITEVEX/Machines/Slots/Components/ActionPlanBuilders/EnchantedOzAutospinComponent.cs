@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.ActionPlanBuilders
 {
-    public partial class EnchantedOzAutospinComponent
+    public partial class EnchantedOzAutospinComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.ActionPlanBuilders
 {
-    public partial class EnchantedOzBonusAnimationComponent
+    public partial class EnchantedOzBonusAnimationComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

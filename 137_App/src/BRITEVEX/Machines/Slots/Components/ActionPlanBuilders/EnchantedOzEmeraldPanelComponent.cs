@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.ActionPlanBuilders
 {
-    public partial class EnchantedOzEmeraldPanelComponent
+    public partial class EnchantedOzEmeraldPanelComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

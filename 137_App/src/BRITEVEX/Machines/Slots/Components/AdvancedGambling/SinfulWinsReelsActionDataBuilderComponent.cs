@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.AdvancedGambling
 {
-    public partial class SinfulWinsReelsActionDataBuilderComponent
+    public partial class SinfulWinsReelsActionDataBuilderComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

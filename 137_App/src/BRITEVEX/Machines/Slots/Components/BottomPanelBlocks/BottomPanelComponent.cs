@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.BottomPanelBlocks
 {
-    public partial class BottomPanelComponent
+    public partial class BottomPanelComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.BottomPanelComponents
 {
-    public partial class BottomPanelComponent
+    public partial class BottomPanelComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public static global::BRITEVEX.Machines.Slots.Games.Common.CompositeTotalBet.Contracts.ICompositeTotalBet CompositeTotalBet { get; set; }
         public static global::BRITEVEX.Machines.UI.Panels.BottomPanelItems.IMaxBetTooltip GetMaxBetTooltip() => default;

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.Composite
 {
-    public partial class PostponedCompositeEventHandlerComponent
+    public partial class PostponedCompositeEventHandlerComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public PostponedCompositeEventHandlerComponent() { }
         protected virtual void DisablePanels() { }

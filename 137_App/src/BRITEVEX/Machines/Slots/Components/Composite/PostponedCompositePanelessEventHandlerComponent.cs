@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.Composite
 {
-    public partial class PostponedCompositePanelessEventHandlerComponent
+    public partial class PostponedCompositePanelessEventHandlerComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

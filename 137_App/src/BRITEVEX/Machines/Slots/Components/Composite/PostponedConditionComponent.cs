@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.Composite
 {
-    public partial class PostponedConditionComponent
+    public partial class PostponedConditionComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         protected virtual bool HandleEvent(global::Core.Controllers.Infra.Events.IEvent e) => default;
         protected virtual void OnInitialize() { }

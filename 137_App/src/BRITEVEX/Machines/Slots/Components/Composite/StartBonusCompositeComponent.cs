@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.Composite
 {
-    public partial class StartBonusCompositeComponent
+    public partial class StartBonusCompositeComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

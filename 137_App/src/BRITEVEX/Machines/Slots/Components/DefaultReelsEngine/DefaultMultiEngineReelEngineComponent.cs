@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.DefaultReelsEngine
 {
-    public partial class DefaultMultiEngineReelEngineComponent
+    public partial class DefaultMultiEngineReelEngineComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public DefaultMultiEngineReelEngineComponent() { }
         protected virtual global::ReelsEngine.ReelEngine CreateReelEngine(int index) => default;

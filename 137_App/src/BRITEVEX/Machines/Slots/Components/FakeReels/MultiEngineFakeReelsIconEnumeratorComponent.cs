@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.FakeReels
 {
-    public partial class MultiEngineFakeReelsIconEnumeratorComponent
+    public partial class MultiEngineFakeReelsIconEnumeratorComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public MultiEngineFakeReelsIconEnumeratorComponent() { }
         public virtual global::BRITEVEX.Machines.Slots.Components.FakeReels.Config.IFakeReelsConfig[] Configs { get; set; }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.HigherMaxBet
 {
-    public partial class PromotionsSlotStopHandlerComponent
+    public partial class PromotionsSlotStopHandlerComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.Infra
 {
-    public partial class PromotionsInitializeComponent
+    public partial class PromotionsInitializeComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         protected virtual void OnInitialize() { }
     }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.Merits
 {
-    public partial class ClickableSymbolsBetSelectionIndicatorComponent
+    public partial class ClickableSymbolsBetSelectionIndicatorComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

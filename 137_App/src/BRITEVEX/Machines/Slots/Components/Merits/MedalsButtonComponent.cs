@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.Merits
 {
-    public partial class MedalsButtonComponent
+    public partial class MedalsButtonComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

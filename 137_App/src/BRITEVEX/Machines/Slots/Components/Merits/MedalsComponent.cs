@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.Merits
 {
-    public partial class MedalsComponent
+    public partial class MedalsComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

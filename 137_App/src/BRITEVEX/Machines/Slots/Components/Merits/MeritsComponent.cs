@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.Merits
 {
-    public partial class MeritsComponent
+    public partial class MeritsComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

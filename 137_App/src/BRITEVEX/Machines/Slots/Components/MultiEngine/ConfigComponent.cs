@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.MultiEngine
 {
-    public partial class ConfigComponent
+    public partial class ConfigComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public static int EnginesCount { get; set; }
         public static dynamic GameConfigs { get; set; }

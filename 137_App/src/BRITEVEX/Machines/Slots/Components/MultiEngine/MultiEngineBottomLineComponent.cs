@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.MultiEngine
 {
-    public partial class MultiEngineBottomLineComponent
+    public partial class MultiEngineBottomLineComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public MultiEngineBottomLineComponent() { }
         public virtual dynamic BottomLineSystems { get; set; }

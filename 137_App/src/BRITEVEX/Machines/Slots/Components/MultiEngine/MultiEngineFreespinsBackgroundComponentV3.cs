@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.MultiEngine
 {
-    public partial class MultiEngineFreespinsBackgroundComponentV3
+    public partial class MultiEngineFreespinsBackgroundComponentV3 : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         protected virtual bool HandleEvent(global::Core.Controllers.Infra.Events.IEvent e) => default;
         public virtual void SetFreeSpinBg() { }

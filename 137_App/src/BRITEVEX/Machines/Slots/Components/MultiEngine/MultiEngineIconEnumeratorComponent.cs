@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.MultiEngine
 {
-    public partial class MultiEngineIconEnumeratorComponent
+    public partial class MultiEngineIconEnumeratorComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public MultiEngineIconEnumeratorComponent() { }
         protected virtual void AssignFakeReels(int index, global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> newFakeReels) { }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.MultiEngine
 {
-    public partial class MultiEngineIconModelComponent
+    public partial class MultiEngineIconModelComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public MultiEngineIconModelComponent() { }
         public virtual dynamic IconModels { get; set; }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.MultiEngine
 {
-    public partial class MultiEngineLineModelComponent
+    public partial class MultiEngineLineModelComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public MultiEngineLineModelComponent() { }
         protected virtual global::ReelsEngine.Lines.ILineModel CreateLineModel(int index, int lineWidth) => default;

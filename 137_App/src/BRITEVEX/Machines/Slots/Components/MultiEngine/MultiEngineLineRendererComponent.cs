@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.MultiEngine
 {
-    public partial class MultiEngineLineRendererComponent
+    public partial class MultiEngineLineRendererComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public virtual dynamic LineRenderObjects { get; set; }
     }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.MultiEngine
 {
-    public partial class MultiEngineReelConfigComponent
+    public partial class MultiEngineReelConfigComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public virtual void AddEngineConfig(int engineIndex, int configStartIndex, int mode, global::BRITEVEX.Machines.Slots.Info.SlotParams slotParams, global::BRITEVEX.Machines.Slots.Components.MultiEngine.WinLinesMapping winLinesMapping) { }
         protected virtual global::System.Collections.Generic.IReadOnlyList<global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelMapping> BuildMapping() => default;

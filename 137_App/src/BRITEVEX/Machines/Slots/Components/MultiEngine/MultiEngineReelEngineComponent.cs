@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.MultiEngine
 {
-    public partial class MultiEngineReelEngineComponent
+    public partial class MultiEngineReelEngineComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public MultiEngineReelEngineComponent() { }
         public virtual global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> ExtractSubViewReels(int i, global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> arg1) => default;

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.MultiEngine
 {
-    public partial class MultiEngineReelSoundModelComponent
+    public partial class MultiEngineReelSoundModelComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public MultiEngineReelSoundModelComponent() { }
         protected virtual global::ReelsEngine.IReelSoundModel CreateSoundModel(global::Monosyne.Scene.V3.ContainerNode soundScene, string spinSoundName, string reelStopSound) => default;

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.MultiEngine
 {
-    public partial class MultiEngineResponseHolderComponent
+    public partial class MultiEngineResponseHolderComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public virtual bool[] ActiveEnginesFromResponse { get; set; }
         public virtual dynamic SubViewReels { get; set; }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.MultiEngine
 {
-    public partial class MultiEngineXInRowPopupComponent
+    public partial class MultiEngineXInRowPopupComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public MultiEngineXInRowPopupComponent() { }
         protected virtual global::BRITEVEX.InGameNotifications.API.Contracts.Repository.PopupIconInfo GetCorrectIconId(global::BRITEVEX.Machines.Networking.Infos.CombinationInfo[] winLines, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx response) => default;

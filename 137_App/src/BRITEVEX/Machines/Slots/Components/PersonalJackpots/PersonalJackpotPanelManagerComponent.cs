@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.PersonalJackpots
 {
-    public partial class PersonalJackpotPanelManagerComponent
+    public partial class PersonalJackpotPanelManagerComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

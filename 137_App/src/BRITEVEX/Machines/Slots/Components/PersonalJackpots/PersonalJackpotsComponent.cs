@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.PersonalJackpots
 {
-    public partial class PersonalJackpotsComponent
+    public partial class PersonalJackpotsComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.Promotions
 {
-    public partial class PromotionsRepositoryComponent
+    public partial class PromotionsRepositoryComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public virtual dynamic GetRepository<T>() => default;
     }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.SeparatedFreespinsPopup
 {
-    public partial class RetriggerEventComponent
+    public partial class RetriggerEventComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

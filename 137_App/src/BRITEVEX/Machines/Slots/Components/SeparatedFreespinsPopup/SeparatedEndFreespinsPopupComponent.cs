@@ -3,7 +3,7 @@
 namespace BRITEVEX.Machines.Slots.Components.SeparatedFreespinsPopup
 {
     using BRITEVEX.Machines.Resources;
-    public partial class SeparatedEndFreespinsPopupComponent
+    public partial class SeparatedEndFreespinsPopupComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public SeparatedEndFreespinsPopupComponent() { }
         public virtual bool CanShare { get; set; }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.SeparatedFreespinsPopup
 {
-    public partial class SeparatedStartFreespinsPopupComponent
+    public partial class SeparatedStartFreespinsPopupComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public SeparatedStartFreespinsPopupComponent() { }
         protected virtual bool BeginFreeSpins(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx current, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx previous) => default;

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.SicBo
 {
-    public partial class SicBoComponent
+    public partial class SicBoComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public SicBoComponent() { }
         public virtual dynamic ActionSkipForAutoShowSicbo { get; set; }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common
 {
-    public partial class PromotionsInitializeComponent
+    public partial class PromotionsInitializeComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         protected virtual void OnInitialize() { }
         public virtual dynamic StartGameResponse { get; set; }

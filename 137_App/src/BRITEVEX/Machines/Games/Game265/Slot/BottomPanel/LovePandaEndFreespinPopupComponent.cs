@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game265.Slot.BottomPanel
 {
-    public partial class LovePandaEndFreespinPopupComponent
+    public partial class LovePandaEndFreespinPopupComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game265.Slot.BottomPanel
 {
-    public partial class LovePandaFaceliftBottomPanelComponent
+    public partial class LovePandaFaceliftBottomPanelComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

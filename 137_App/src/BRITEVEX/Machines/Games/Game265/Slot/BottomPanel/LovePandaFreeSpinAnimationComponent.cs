@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game265.Slot.BottomPanel
 {
-    public partial class LovePandaFreeSpinAnimationComponent
+    public partial class LovePandaFreeSpinAnimationComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

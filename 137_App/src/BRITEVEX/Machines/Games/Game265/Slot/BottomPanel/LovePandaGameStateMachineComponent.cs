@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game265.Slot.BottomPanel
 {
-    public partial class LovePandaGameStateMachineComponent
+    public partial class LovePandaGameStateMachineComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game265.Slot.BottomPanel
 {
-    public partial class LovePandaIconModelComponent
+    public partial class LovePandaIconModelComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

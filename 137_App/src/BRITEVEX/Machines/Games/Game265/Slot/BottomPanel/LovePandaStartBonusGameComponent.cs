@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game265.Slot.BottomPanel
 {
-    public partial class LovePandaStartBonusGameComponent
+    public partial class LovePandaStartBonusGameComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

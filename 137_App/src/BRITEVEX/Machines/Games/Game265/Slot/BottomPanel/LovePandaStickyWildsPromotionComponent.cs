@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game265.Slot.BottomPanel
 {
-    public partial class LovePandaStickyWildsPromotionComponent
+    public partial class LovePandaStickyWildsPromotionComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

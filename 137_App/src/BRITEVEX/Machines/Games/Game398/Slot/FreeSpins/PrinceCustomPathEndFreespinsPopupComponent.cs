@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game398.Slot.FreeSpins
 {
-    public partial class PrinceCustomPathEndFreespinsPopupComponent
+    public partial class PrinceCustomPathEndFreespinsPopupComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public virtual void SetLosePopupPath(string arg0) { }
         public virtual void SetWinPopupPath(string arg0) { }

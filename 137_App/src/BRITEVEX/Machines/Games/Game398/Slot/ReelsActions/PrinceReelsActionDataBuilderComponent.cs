@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game398.Slot.ReelsActions
 {
-    public partial class PrinceReelsActionDataBuilderComponent
+    public partial class PrinceReelsActionDataBuilderComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

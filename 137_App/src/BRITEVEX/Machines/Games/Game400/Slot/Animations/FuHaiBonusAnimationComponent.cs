@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game400.Slot.Animations
 {
-    public partial class FuHaiBonusAnimationComponent
+    public partial class FuHaiBonusAnimationComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game400.Slot.Animations
 {
-    public partial class FuHaiFreeSpinsAnimationComponent
+    public partial class FuHaiFreeSpinsAnimationComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

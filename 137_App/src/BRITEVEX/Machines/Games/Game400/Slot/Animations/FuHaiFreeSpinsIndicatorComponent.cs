@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game400.Slot.Animations
 {
-    public partial class FuHaiFreeSpinsIndicatorComponent
+    public partial class FuHaiFreeSpinsIndicatorComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game400.Slot.Animations
 {
-    public partial class FuHaiSeparatedEndFreespinsPopupComponent
+    public partial class FuHaiSeparatedEndFreespinsPopupComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game400.Slot.Animations
 {
-    public partial class FuHaiStartFreespinsPopupComponent
+    public partial class FuHaiStartFreespinsPopupComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game407.Slot.BottomPanel
 {
-    public partial class SorcererElementsFaceliftBottomPanelComponent
+    public partial class SorcererElementsFaceliftBottomPanelComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

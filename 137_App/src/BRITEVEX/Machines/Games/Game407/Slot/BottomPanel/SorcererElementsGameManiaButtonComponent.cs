@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game407.Slot.BottomPanel
 {
-    public partial class SorcererElementsGameManiaButtonComponent
+    public partial class SorcererElementsGameManiaButtonComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game407.Slot.BottomPanel
 {
-    public partial class SorcererElementsMultiEngineDataDrivenGameStateMachineComponent
+    public partial class SorcererElementsMultiEngineDataDrivenGameStateMachineComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game407.Slot.BottomPanel
 {
-    public partial class SorcererElementsOnlyFreeSpinsBackgroundSoundWithStatesComponent
+    public partial class SorcererElementsOnlyFreeSpinsBackgroundSoundWithStatesComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

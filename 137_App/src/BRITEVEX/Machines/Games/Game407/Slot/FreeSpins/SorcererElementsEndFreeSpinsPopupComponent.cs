@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game407.Slot.FreeSpins
 {
-    public partial class SorcererElementsEndFreeSpinsPopupComponent
+    public partial class SorcererElementsEndFreeSpinsPopupComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public SorcererElementsEndFreeSpinsPopupComponent() { }
         protected virtual global::BRITEVEX.Machines.UI.Popups.PartitionedEndFreespinsPopup GetWinFreeSpinsPopup() => default;

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game408.Slot.Animations
 {
-    public partial class HappyRedBonusSpinAnimationComponent
+    public partial class HappyRedBonusSpinAnimationComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

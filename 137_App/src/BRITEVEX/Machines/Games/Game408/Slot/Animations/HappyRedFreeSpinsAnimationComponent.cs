@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game408.Slot.Animations
 {
-    public partial class HappyRedFreeSpinsAnimationComponent
+    public partial class HappyRedFreeSpinsAnimationComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game408.Slot.Animations
 {
-    public partial class HappyRedRegularSpinAnimationComponent
+    public partial class HappyRedRegularSpinAnimationComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

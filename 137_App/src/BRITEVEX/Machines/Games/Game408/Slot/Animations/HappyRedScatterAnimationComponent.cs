@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game408.Slot.Animations
 {
-    public partial class HappyRedScatterAnimationComponent
+    public partial class HappyRedScatterAnimationComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game408.Slot.Animations
 {
-    public partial class MightySilverbackBottomPanelComponent
+    public partial class MightySilverbackBottomPanelComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

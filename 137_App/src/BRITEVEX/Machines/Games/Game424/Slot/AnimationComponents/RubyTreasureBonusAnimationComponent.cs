@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game424.Slot.AnimationComponents
 {
-    public partial class RubyTreasureBonusAnimationComponent
+    public partial class RubyTreasureBonusAnimationComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

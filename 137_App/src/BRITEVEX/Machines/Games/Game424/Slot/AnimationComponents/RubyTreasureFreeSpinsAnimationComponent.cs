@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game424.Slot.AnimationComponents
 {
-    public partial class RubyTreasureFreeSpinsAnimationComponent
+    public partial class RubyTreasureFreeSpinsAnimationComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

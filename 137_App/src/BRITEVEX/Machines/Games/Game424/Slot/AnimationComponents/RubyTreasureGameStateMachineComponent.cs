@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game424.Slot.AnimationComponents
 {
-    public partial class RubyTreasureGameStateMachineComponent
+    public partial class RubyTreasureGameStateMachineComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game424.Slot.AnimationComponents
 {
-    public partial class RubyTreasureMapComponent
+    public partial class RubyTreasureMapComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game424.Slot.AnimationComponents
 {
-    public partial class RubyTreasureMedalsComponent
+    public partial class RubyTreasureMedalsComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game428.Slot.AnimationComponents
 {
-    public partial class DashboardProgressComponent
+    public partial class DashboardProgressComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game428.Slot.AnimationComponents
 {
-    public partial class RiseOfTheTigerBonusAnimationComponent
+    public partial class RiseOfTheTigerBonusAnimationComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game428.Slot.AnimationComponents
 {
-    public partial class RiseOfTheTigerFreeSpinsAnimationComponent
+    public partial class RiseOfTheTigerFreeSpinsAnimationComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game428.Slot.AnimationComponents
 {
-    public partial class SegmentationJackpotUnlockerComponent
+    public partial class SegmentationJackpotUnlockerComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

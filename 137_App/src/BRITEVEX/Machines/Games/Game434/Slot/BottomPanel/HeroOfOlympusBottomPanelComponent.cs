@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game434.Slot.BottomPanel
 {
-    public partial class HeroOfOlympusBottomPanelComponent
+    public partial class HeroOfOlympusBottomPanelComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game434.Slot.BottomPanel
 {
-    public partial class HeroOfOlympusFreeSpinsIndicatorComponent
+    public partial class HeroOfOlympusFreeSpinsIndicatorComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

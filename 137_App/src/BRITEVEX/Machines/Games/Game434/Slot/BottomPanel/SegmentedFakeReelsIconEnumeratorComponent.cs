@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game434.Slot.BottomPanel
 {
-    public partial class SegmentedFakeReelsIconEnumeratorComponent
+    public partial class SegmentedFakeReelsIconEnumeratorComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

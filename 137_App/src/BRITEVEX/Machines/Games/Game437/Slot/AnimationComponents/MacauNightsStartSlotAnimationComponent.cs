@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game437.Slot.AnimationComponents
 {
-    public partial class MacauNightsStartSlotAnimationComponent
+    public partial class MacauNightsStartSlotAnimationComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public MacauNightsStartSlotAnimationComponent() { }
         public virtual dynamic BuildInitToIdleAnimation { get; set; }

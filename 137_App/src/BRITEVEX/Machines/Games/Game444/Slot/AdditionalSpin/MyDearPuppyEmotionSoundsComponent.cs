@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game444.Slot.AdditionalSpin
 {
-    public partial class MyDearPuppyEmotionSoundsComponent
+    public partial class MyDearPuppyEmotionSoundsComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game444.Slot.AdditionalSpin
 {
-    public partial class MyDearPuppyRespinAnimationComponent
+    public partial class MyDearPuppyRespinAnimationComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

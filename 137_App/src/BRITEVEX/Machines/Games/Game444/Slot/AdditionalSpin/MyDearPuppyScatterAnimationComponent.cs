@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game444.Slot.AdditionalSpin
 {
-    public partial class MyDearPuppyScatterAnimationComponent
+    public partial class MyDearPuppyScatterAnimationComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game444.Slot.AdditionalSpin
 {
-    public partial class MyDearPuppySpinAnimationComponent
+    public partial class MyDearPuppySpinAnimationComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game465.Slot.DashboardProgress
 {
-    public partial class PinataDashboardProgressComponent
+    public partial class PinataDashboardProgressComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game466.Slot.AnimationComponents
 {
-    public partial class OpenSesameEndFreeSpinsPopupComponent
+    public partial class OpenSesameEndFreeSpinsPopupComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

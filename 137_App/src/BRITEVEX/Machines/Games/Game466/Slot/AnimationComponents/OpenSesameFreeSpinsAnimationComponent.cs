@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game466.Slot.AnimationComponents
 {
-    public partial class OpenSesameFreeSpinsAnimationComponent
+    public partial class OpenSesameFreeSpinsAnimationComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game466.Slot.AnimationComponents
 {
-    public partial class OpenSesameFreeSpinsFeatureEventHandlerComponent
+    public partial class OpenSesameFreeSpinsFeatureEventHandlerComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game466.Slot.AnimationComponents
 {
-    public partial class OpenSesameGameStateMachineComponent
+    public partial class OpenSesameGameStateMachineComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

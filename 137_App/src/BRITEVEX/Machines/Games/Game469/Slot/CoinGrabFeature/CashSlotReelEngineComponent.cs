@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game469.Slot.CoinGrabFeature
 {
-    public partial class CashSlotReelEngineComponent
+    public partial class CashSlotReelEngineComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

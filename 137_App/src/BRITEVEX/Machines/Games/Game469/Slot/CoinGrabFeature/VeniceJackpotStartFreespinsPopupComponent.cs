@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game469.Slot.CoinGrabFeature
 {
-    public partial class VeniceJackpotStartFreespinsPopupComponent
+    public partial class VeniceJackpotStartFreespinsPopupComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game469.Slot.CoinGrabFeature
 {
-    public partial class VeniceJackpotStateMachineComponent
+    public partial class VeniceJackpotStateMachineComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game469.Slot.CoinGrabFeature
 {
-    public partial class VeniceJackpotTooltipComponent
+    public partial class VeniceJackpotTooltipComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game477.Slot.AnimationComponents
 {
-    public partial class RubyVsPearlFreeSpinsAnimationComponent
+    public partial class RubyVsPearlFreeSpinsAnimationComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

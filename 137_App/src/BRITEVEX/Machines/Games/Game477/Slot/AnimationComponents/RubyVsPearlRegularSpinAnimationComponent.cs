@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game477.Slot.AnimationComponents
 {
-    public partial class RubyVsPearlRegularSpinAnimationComponent
+    public partial class RubyVsPearlRegularSpinAnimationComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game481.Slot.Anticipator
 {
-    public partial class FreeSpinsPickerGameComponent
+    public partial class FreeSpinsPickerGameComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game481.Slot.Anticipator
 {
-    public partial class SamuraiHonorAutospinComponent
+    public partial class SamuraiHonorAutospinComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

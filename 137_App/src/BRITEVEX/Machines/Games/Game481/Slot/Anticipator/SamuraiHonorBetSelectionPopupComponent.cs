@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game481.Slot.Anticipator
 {
-    public partial class SamuraiHonorBetSelectionPopupComponent
+    public partial class SamuraiHonorBetSelectionPopupComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

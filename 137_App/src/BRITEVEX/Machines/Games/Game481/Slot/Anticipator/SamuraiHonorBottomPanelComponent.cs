@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game481.Slot.Anticipator
 {
-    public partial class SamuraiHonorBottomPanelComponent
+    public partial class SamuraiHonorBottomPanelComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

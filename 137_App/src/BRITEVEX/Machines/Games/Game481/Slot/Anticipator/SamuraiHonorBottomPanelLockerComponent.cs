@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game481.Slot.Anticipator
 {
-    public partial class SamuraiHonorBottomPanelLockerComponent
+    public partial class SamuraiHonorBottomPanelLockerComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game481.Slot.Anticipator
 {
-    public partial class SamuraiHonorGameFieldsSwitcherComponent
+    public partial class SamuraiHonorGameFieldsSwitcherComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game481.Slot.Anticipator
 {
-    public partial class SamuraiHonorReelConfigComponent
+    public partial class SamuraiHonorReelConfigComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

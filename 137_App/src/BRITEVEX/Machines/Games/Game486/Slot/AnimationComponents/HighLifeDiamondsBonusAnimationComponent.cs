@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game486.Slot.AnimationComponents
 {
-    public partial class HighLifeDiamondsBonusAnimationComponent
+    public partial class HighLifeDiamondsBonusAnimationComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public HighLifeDiamondsBonusAnimationComponent() { }
         public virtual dynamic GetActiveWinIconsAnimation(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx currentResponse, dynamic arg1) => default;

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game486.Slot.FreeSpinsPopups
 {
-    public partial class HighLifeDiamondsEndFreespinsPopupComponent
+    public partial class HighLifeDiamondsEndFreespinsPopupComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public HighLifeDiamondsEndFreespinsPopupComponent() { }
         protected virtual global::BRITEVEX.Machines.UI.Popups.PartitionedEndFreespinsPopup GetWinFreeSpinsPopup() => default;

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game486.Slot.FreeSpinsPopups
 {
-    public partial class HighLifeDiamondsStartFreeSpinsPopupComponent
+    public partial class HighLifeDiamondsStartFreeSpinsPopupComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public HighLifeDiamondsStartFreeSpinsPopupComponent() { }
         protected virtual bool BeginFreeSpins(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx current, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx previous) => default;

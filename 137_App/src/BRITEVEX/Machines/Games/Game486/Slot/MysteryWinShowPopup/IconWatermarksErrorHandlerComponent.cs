@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game486.Slot.MysteryWinShowPopup
 {
-    public partial class IconWatermarksErrorHandlerComponent
+    public partial class IconWatermarksErrorHandlerComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game520.Slot.CoinsGrab
 {
-    public partial class ReelsActionSourceComponent
+    public partial class ReelsActionSourceComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

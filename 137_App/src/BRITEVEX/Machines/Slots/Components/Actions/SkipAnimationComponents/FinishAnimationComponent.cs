@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.Actions.SkipAnimationComponents
 {
-    public partial class FinishAnimationComponent
+    public partial class FinishAnimationComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.BonusGame.Contracts
 {
-    public partial class JackpotPickBonusGamePopupsHandlerComponent
+    public partial class JackpotPickBonusGamePopupsHandlerComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

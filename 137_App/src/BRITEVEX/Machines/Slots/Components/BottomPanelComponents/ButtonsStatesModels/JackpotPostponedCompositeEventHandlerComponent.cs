@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.BottomPanelComponents.ButtonsStatesModels
 {
-    public partial class JackpotPostponedCompositeEventHandlerComponent
+    public partial class JackpotPostponedCompositeEventHandlerComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.BottomPanelComponents.ButtonsStatesModels
 {
-    public partial class RapidFireRegularSpinAnimationComponent
+    public partial class RapidFireRegularSpinAnimationComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.BottomPanelComponents.ButtonsStatesModels
 {
-    public partial class RapidFireScatterAnimationComponent
+    public partial class RapidFireScatterAnimationComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.Composite.Stub
 {
-    public partial class BonusGameBridgeComponent
+    public partial class BonusGameBridgeComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.Composite.Stub
 {
-    public partial class CashSlotIconModelComponent
+    public partial class CashSlotIconModelComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.Composite.Stub
 {
-    public partial class DoubleIconsActionPlanBuilderComponent
+    public partial class DoubleIconsActionPlanBuilderComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.Composite.Stub
 {
-    public partial class EventBusDispatcherProxyComponent
+    public partial class EventBusDispatcherProxyComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

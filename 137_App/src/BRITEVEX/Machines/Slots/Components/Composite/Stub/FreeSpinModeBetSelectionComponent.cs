@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.Composite.Stub
 {
-    public partial class FreeSpinModeBetSelectionComponent
+    public partial class FreeSpinModeBetSelectionComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

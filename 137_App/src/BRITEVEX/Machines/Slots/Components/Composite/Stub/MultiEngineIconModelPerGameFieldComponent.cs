@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.Composite.Stub
 {
-    public partial class MultiEngineIconModelPerGameFieldComponent
+    public partial class MultiEngineIconModelPerGameFieldComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

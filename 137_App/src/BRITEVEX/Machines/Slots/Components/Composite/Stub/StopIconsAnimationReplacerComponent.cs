@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.Composite.Stub
 {
-    public partial class StopIconsAnimationReplacerComponent
+    public partial class StopIconsAnimationReplacerComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.MultiEngine.Animations
 {
-    public partial class MultiEngineBonusAnimationComponent
+    public partial class MultiEngineBonusAnimationComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public MultiEngineBonusAnimationComponent() { }
         protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction CreateBonusAnimation(global::Monosyne.Actions.Interval.BaseActionPlanBuilder apb, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx r) => default;

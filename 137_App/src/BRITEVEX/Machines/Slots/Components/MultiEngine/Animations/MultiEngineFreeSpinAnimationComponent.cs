@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.MultiEngine.Animations
 {
-    public partial class MultiEngineFreeSpinAnimationComponent
+    public partial class MultiEngineFreeSpinAnimationComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public MultiEngineFreeSpinAnimationComponent() { }
         protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction BuildFreeSpinLineAction(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx response, global::ReelsEngine.BaseGame.Config.ISpinConfig spinConfig) => default;

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.MultiEngine.Animations
 {
-    public partial class MultiEngineGameStateMachineComponent
+    public partial class MultiEngineGameStateMachineComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

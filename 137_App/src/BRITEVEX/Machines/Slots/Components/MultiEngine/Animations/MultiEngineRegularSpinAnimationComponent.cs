@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.MultiEngine.Animations
 {
-    public partial class MultiEngineRegularSpinAnimationComponent
+    public partial class MultiEngineRegularSpinAnimationComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public MultiEngineRegularSpinAnimationComponent() { }
         protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction CreateAutoSpinsLineAnimation(global::Monosyne.Actions.Interval.BaseActionPlanBuilder apb, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx response, global::System.Func<global::ReelsEngine.IReelSoundModel> soundModelFactory) => default;

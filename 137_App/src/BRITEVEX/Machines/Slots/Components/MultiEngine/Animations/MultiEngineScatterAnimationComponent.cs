@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.MultiEngine.Animations
 {
-    public partial class MultiEngineScatterAnimationComponent
+    public partial class MultiEngineScatterAnimationComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public MultiEngineScatterAnimationComponent() { }
         protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction CheckAnticipationsBehavior(global::Monosyne.Actions.Interval.BaseActionPlanBuilder apb, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx r) => default;

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.Promotions.SuperFreeSpins
 {
-    public partial class SuperFreeSpinsPromotionComponent
+    public partial class SuperFreeSpinsPromotionComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

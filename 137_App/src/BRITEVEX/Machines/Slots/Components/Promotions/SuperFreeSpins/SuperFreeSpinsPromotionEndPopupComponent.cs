@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.Promotions.SuperFreeSpins
 {
-    public partial class SuperFreeSpinsPromotionEndPopupComponent
+    public partial class SuperFreeSpinsPromotionEndPopupComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.Promotions.SuperFreeSpins
 {
-    public partial class SuperFreeSpinsPromotionMultiplierComponent
+    public partial class SuperFreeSpinsPromotionMultiplierComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.Promotions.SuperFreeSpins
 {
-    public partial class SuperFreeSpinsPromotionStartPopupComponent
+    public partial class SuperFreeSpinsPromotionStartPopupComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.AnimationPlayer
 {
-    public partial class AnimationPlayerComponent
+    public partial class AnimationPlayerComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public virtual global::BRITEVEX.AnimationPlayer.Contracts.IChannelControllable AnimationPlayer { get; set; }
         public virtual void DisableLogsOfChannels(string[] channelsWithoutLogs) { }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.AnimationPlayer
 {
-    public partial class FeatureActivatorByEventComponent
+    public partial class FeatureActivatorByEventComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

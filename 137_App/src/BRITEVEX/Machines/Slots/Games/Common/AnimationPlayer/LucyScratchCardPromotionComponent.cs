@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.AnimationPlayer
 {
-    public partial class LucyScratchCardPromotionComponent
+    public partial class LucyScratchCardPromotionComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.FreeFallComponents
 {
-    public partial class FreeFallRespinRecoveryComponent
+    public partial class FreeFallRespinRecoveryComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

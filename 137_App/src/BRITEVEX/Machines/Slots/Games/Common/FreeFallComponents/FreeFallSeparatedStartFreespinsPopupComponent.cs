@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.FreeFallComponents
 {
-    public partial class FreeFallSeparatedStartFreespinsPopupComponent
+    public partial class FreeFallSeparatedStartFreespinsPopupComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.FreeFallComponents
 {
-    public partial class PearlIslandProgressiveStatesActionManagerComponent
+    public partial class PearlIslandProgressiveStatesActionManagerComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

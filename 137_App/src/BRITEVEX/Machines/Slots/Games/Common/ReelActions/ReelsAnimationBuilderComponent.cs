@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.ReelActions
 {
-    public partial class ReelsAnimationBuilderComponent
+    public partial class ReelsAnimationBuilderComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public ReelsAnimationBuilderComponent() { }
         public virtual dynamic BuildEngineReelsStopAnimation(global::BRITEVEX.Machines.Slots.Games.Common.ReelActions.Dto.StopReel.EngineReelsStopAnimationDto engineReelsStopAnimationDto) => default;

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.Respin
 {
-    public partial class RespinAutospinComponent
+    public partial class RespinAutospinComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

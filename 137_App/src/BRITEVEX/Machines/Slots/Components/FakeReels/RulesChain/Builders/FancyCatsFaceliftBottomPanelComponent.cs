@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.FakeReels.RulesChain.Builders
 {
-    public partial class FancyCatsFaceliftBottomPanelComponent
+    public partial class FancyCatsFaceliftBottomPanelComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.FakeReels.RulesChain.Builders
 {
-    public partial class FancyCatsPickerMiniGameComponent
+    public partial class FancyCatsPickerMiniGameComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.FakeReels.RulesChain.Builders
 {
-    public partial class JackpotPostponedConditionComponent
+    public partial class JackpotPostponedConditionComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.Actions.AnimationPlayer
 {
-    public partial class FreeSpinsPickerScatterAnimationComponent
+    public partial class FreeSpinsPickerScatterAnimationComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public FreeSpinsPickerScatterAnimationComponent() { }
         public virtual global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.FeaturesEventDto FeaturesEventDto { get; set; }

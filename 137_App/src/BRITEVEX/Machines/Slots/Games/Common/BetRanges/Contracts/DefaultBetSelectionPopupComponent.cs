@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.BetRanges.Contracts
 {
-    public partial class DefaultBetSelectionPopupComponent
+    public partial class DefaultBetSelectionPopupComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public DefaultBetSelectionPopupComponent() { }
         protected virtual global::BRITEVEX.Machines.Slots.Games.Common.BetRanges.Contracts.DefaultBetSelectionPopup CreateAndInitializePopup() => default;

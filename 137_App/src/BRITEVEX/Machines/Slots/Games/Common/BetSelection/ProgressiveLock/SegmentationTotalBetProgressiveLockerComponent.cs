@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.BetSelection.ProgressiveLock
 {
-    public partial class SegmentationTotalBetProgressiveLockerComponent
+    public partial class SegmentationTotalBetProgressiveLockerComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public SegmentationTotalBetProgressiveLockerComponent() { }
         public virtual global::BRITEVEX.Machines.Networking.Model.SpinResponseEx CurrentResponse { get; set; }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.Anticipation
 {
-    public partial class CashSlotMegaWinPopupComponent
+    public partial class CashSlotMegaWinPopupComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

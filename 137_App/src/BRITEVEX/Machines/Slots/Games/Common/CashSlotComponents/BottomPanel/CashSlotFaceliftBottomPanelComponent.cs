@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.BottomPanel
 {
-    public partial class CashSlotFaceliftBottomPanelComponent
+    public partial class CashSlotFaceliftBottomPanelComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public CashSlotFaceliftBottomPanelComponent() { }
         public CashSlotFaceliftBottomPanelComponent(dynamic game, global::BRITEVEX.Machines.BetManager betManager, global::SF.Common.View.UIFactory uiFactory, global::SF.Common.View.IOverlayFactory loadingOverlayFactory, global::BRITEVEX.Contracts.Property.IPropertyProvider propertyProvider, global::BRITEVEX.Machines.MachinesEventAggregator machinesEventAggregator, global::EventBus.IEventBusPublisher eventBusPublisher, global::BRITEVEX.Machines.Slots.Components.Autospins.AutospinFeature autospinFeature, global::BRITEVEX.Machines.Slots.Games.Common.CompositeTotalBet.Contracts.ICompositeTotalBet compositeTotalBet, global::BRITEVEX.StaticAssetsLoadingSettings.IInnerCircleAvailableSettings innerCircleAvailableSettings, global::EventBus.IEventBusSubscriber eventBusSubscriber) { }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.Composite
 {
-    public partial class RespinsBalanceComponent
+    public partial class RespinsBalanceComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

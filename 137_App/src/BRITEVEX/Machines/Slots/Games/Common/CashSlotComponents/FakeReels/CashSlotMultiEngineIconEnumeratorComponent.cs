@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.FakeReels
 {
-    public partial class CashSlotMultiEngineIconEnumeratorComponent
+    public partial class CashSlotMultiEngineIconEnumeratorComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public CashSlotMultiEngineIconEnumeratorComponent() { }
         public virtual dynamic ApplyReelsShift { get; set; }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.Features
 {
-    public partial class CashSlotAutoSpinsBackgroundSoundWithStatesComponent
+    public partial class CashSlotAutoSpinsBackgroundSoundWithStatesComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

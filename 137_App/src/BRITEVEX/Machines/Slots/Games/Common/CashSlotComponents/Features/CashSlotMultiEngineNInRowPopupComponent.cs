@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.Features
 {
-    public partial class CashSlotMultiEngineNInRowPopupComponent
+    public partial class CashSlotMultiEngineNInRowPopupComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.Features
 {
-    public partial class CashSlotMultiReelDataBuilderSelectorComponent
+    public partial class CashSlotMultiReelDataBuilderSelectorComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.Features
 {
-    public partial class CashSlotShowLinesComponent
+    public partial class CashSlotShowLinesComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

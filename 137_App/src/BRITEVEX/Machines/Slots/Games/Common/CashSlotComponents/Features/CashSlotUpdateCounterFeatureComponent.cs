@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.Features
 {
-    public partial class CashSlotUpdateCounterFeatureComponent
+    public partial class CashSlotUpdateCounterFeatureComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

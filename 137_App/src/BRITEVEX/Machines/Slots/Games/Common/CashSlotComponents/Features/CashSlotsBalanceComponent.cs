@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.Features
 {
-    public partial class CashSlotsBalanceComponent
+    public partial class CashSlotsBalanceComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.Features
 {
-    public partial class IconMultiReelActionDataBuilderPassiveLogicComponent
+    public partial class IconMultiReelActionDataBuilderPassiveLogicComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

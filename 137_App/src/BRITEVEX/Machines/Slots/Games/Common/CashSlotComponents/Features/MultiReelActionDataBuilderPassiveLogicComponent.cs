@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.Features
 {
-    public partial class MultiReelActionDataBuilderPassiveLogicComponent
+    public partial class MultiReelActionDataBuilderPassiveLogicComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

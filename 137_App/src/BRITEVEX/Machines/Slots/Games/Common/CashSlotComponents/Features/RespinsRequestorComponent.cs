@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.Features
 {
-    public partial class RespinsRequestorComponent
+    public partial class RespinsRequestorComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.FreeSpins
 {
-    public partial class CashSlotFreeSpinsIndicatorComponent
+    public partial class CashSlotFreeSpinsIndicatorComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         protected virtual void OnInitialize() { }
         protected virtual void OnStart() { }

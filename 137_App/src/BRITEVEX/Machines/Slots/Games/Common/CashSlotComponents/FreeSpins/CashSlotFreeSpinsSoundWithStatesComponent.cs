@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.FreeSpins
 {
-    public partial class CashSlotFreeSpinsSoundWithStatesComponent
+    public partial class CashSlotFreeSpinsSoundWithStatesComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         protected virtual void CreateBgSound() { }
         public virtual global::BRITEVEX.Machines.Networking.Model.SpinResponseEx CurrentResponse { get; set; }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.IconHandling
 {
-    public partial class BaseEngineEventSystemComponent
+    public partial class BaseEngineEventSystemComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

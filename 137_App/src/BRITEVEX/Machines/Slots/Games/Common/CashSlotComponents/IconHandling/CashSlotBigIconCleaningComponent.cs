@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.IconHandling
 {
-    public partial class CashSlotBigIconCleaningComponent
+    public partial class CashSlotBigIconCleaningComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public CashSlotBigIconCleaningComponent() { }
         public CashSlotBigIconCleaningComponent(dynamic game, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelEngineComponent reelEngineComponent) { }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.IconHandling
 {
-    public partial class CashSlotMultiEngineIconRenderObjectComponent
+    public partial class CashSlotMultiEngineIconRenderObjectComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public CashSlotMultiEngineIconRenderObjectComponent() { }
         public virtual void AddReelEngine(int index, dynamic engine) { }

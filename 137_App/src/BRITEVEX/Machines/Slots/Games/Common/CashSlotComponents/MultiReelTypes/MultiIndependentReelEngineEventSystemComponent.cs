@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.MultiReelTypes
 {
-    public partial class MultiIndependentReelEngineEventSystemComponent
+    public partial class MultiIndependentReelEngineEventSystemComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public MultiIndependentReelEngineEventSystemComponent() { }
         public virtual global::BRITEVEX.Machines.Games.Game480.Slot.Icons.CashSquadReelsModeIdSelector CashReelsModeIdSelector { get; set; }

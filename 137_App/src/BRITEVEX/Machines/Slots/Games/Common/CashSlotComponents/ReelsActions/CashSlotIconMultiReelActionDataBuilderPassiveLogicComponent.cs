@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.ReelsActions
 {
-    public partial class CashSlotIconMultiReelActionDataBuilderPassiveLogicComponent
+    public partial class CashSlotIconMultiReelActionDataBuilderPassiveLogicComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public CashSlotIconMultiReelActionDataBuilderPassiveLogicComponent() { }
         public virtual dynamic BuildEngineReelStartAnimationInfos(dynamic arg0, dynamic reelsActionsContext, int freeSpinModeId) => default;

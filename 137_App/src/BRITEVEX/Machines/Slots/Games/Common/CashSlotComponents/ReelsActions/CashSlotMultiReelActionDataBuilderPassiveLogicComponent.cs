@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.ReelsActions
 {
-    public partial class CashSlotMultiReelActionDataBuilderPassiveLogicComponent
+    public partial class CashSlotMultiReelActionDataBuilderPassiveLogicComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public CashSlotMultiReelActionDataBuilderPassiveLogicComponent() { }
         public CashSlotMultiReelActionDataBuilderPassiveLogicComponent(global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineResponseHolderComponent multiEngineResponseHolderComponent, global::BRITEVEX.Machines.Slots.Components.DefaultReelsEngine.DefaultMultiEngineReelEngineComponent multiEngineReelEngineComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent multiEngineReelConfigComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineAnticipatorActivatorComponentBase multiEngineAnticipatorActivatorComponentBase, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineIconModelComponent multiEngineIconModelComponent) { }

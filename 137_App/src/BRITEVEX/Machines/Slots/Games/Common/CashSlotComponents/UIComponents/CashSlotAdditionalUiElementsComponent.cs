@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.UIComponents
 {
-    public partial class CashSlotAdditionalUiElementsComponent
+    public partial class CashSlotAdditionalUiElementsComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         protected virtual void OnDispose() { }
         protected virtual void OnInitialize() { }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.UIComponents
 {
-    public partial class CashSlotMultiEngineFreeSpinsBackgroundComponentV3
+    public partial class CashSlotMultiEngineFreeSpinsBackgroundComponentV3 : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         protected virtual bool HandleEvent(global::Core.Controllers.Infra.Events.IEvent e) => default;
         protected virtual void OnDispose() { }

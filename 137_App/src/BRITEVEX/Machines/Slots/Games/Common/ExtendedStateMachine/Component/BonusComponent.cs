@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.ExtendedStateMachine.Component
 {
-    public partial class BonusComponent
+    public partial class BonusComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.FeatureManager.Components
 {
-    public partial class FeatureManagerComponent
+    public partial class FeatureManagerComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public virtual void AnalyzeResponse(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx currentResponse) { }
     }

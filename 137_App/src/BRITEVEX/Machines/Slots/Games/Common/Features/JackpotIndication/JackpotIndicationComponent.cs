@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.Features.JackpotIndication
 {
-    public partial class JackpotIndicationComponent
+    public partial class JackpotIndicationComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.FortuneReelSlotComponents.Components
 {
-    public partial class FortuneReelLineModelComponent
+    public partial class FortuneReelLineModelComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public FortuneReelLineModelComponent() { }
         public virtual dynamic CreateLineConfig(int arg0, global::Monosyne.Scene.V3.ContainerNode rootScene) => default;

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.FortuneReelSlotComponents.ViewReels
 {
-    public partial class FortuneReelModeViewReelProviderComponent
+    public partial class FortuneReelModeViewReelProviderComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public virtual dynamic CurrentMiddleReelMode { get; set; }
         public virtual global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> CurrentViewReels { get; set; }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.ReelActions.Dto
 {
-    public partial class PreAnticipatingReelsActionDataBuilderComponent
+    public partial class PreAnticipatingReelsActionDataBuilderComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         protected virtual global::Monosyne.Scene.V3.SoundPlayerNode GetBlinkIconInfoSound(int reel, int iconIndex, global::BRITEVEX.Machines.Slots.Games.Common.ReelActions.Dto.ReelsActionsContext context) => default;
         protected virtual int GetPreviousTriggerIcon(global::System.Collections.Generic.IReadOnlyList<global::BRITEVEX.Machines.Slots.Games.Common.ReelActions.Dto.StopReel.ReelStopAnimationInfo> reelStopAnimationInfos, global::BRITEVEX.Machines.Slots.Games.Common.ReelActions.Dto.StopReel.ReelStopAnimationInfo.ReelInfo currentReelInfo) => default;

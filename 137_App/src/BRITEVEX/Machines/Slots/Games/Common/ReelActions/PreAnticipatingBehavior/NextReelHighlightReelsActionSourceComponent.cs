@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.ReelActions.PreAnticipatingBehavior
 {
-    public partial class NextReelHighlightReelsActionSourceComponent
+    public partial class NextReelHighlightReelsActionSourceComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         protected virtual global::BRITEVEX.Machines.Slots.Games.Common.Actions.ActionBuilders.IIntervalActionBuilder[] PreviousReelStopFunc(global::BRITEVEX.Machines.Slots.Games.Common.ReelActions.Dto.StopReel.EngineReelsStopAnimationDto engineReelsStopAnimationDto, global::BRITEVEX.Machines.Slots.Games.Common.ReelActions.Dto.StopReel.ReelStopAnimationInfo previousReelStopAnimationInfo, global::BRITEVEX.Machines.Slots.Games.Common.ReelActions.Dto.StopReel.ReelStopAnimationInfo currentReelStopAnimationInfo, global::BRITEVEX.Machines.Slots.Games.Common.ReelActions.Dto.StopReel.ReelStopAnimationInfo nextReelStopAnimationInfo) => default;
     }

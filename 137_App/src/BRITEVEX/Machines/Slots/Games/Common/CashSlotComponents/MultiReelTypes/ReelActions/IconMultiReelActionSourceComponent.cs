@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.MultiReelTypes.ReelActions
 {
-    public partial class IconMultiReelActionSourceComponent
+    public partial class IconMultiReelActionSourceComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public IconMultiReelActionSourceComponent() { }
         public IconMultiReelActionSourceComponent(global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent configComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineIconRenderObjectComponent multiEngineIconRenderObjectComponent) { }

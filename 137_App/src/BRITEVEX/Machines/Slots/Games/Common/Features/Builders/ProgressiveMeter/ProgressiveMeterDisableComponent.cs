@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.Features.Builders.ProgressiveMeter
 {
-    public partial class ProgressiveMeterDisableComponent
+    public partial class ProgressiveMeterDisableComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.IconComparers.IconComparerFactory.Implementations
 {
-    public partial class DespicableWolfSixInRowPopupComponent
+    public partial class DespicableWolfSixInRowPopupComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public virtual bool ShowDuringFreeSpins { get; set; }
     }

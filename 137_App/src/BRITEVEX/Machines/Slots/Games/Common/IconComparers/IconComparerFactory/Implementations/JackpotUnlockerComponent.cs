@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.IconComparers.IconComparerFactory.Implementations
 {
-    public partial class JackpotUnlockerComponent
+    public partial class JackpotUnlockerComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

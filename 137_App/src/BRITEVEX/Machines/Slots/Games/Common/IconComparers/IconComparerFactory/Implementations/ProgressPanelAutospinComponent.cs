@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.IconComparers.IconComparerFactory.Implementations
 {
-    public partial class ProgressPanelAutospinComponent
+    public partial class ProgressPanelAutospinComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.Features.Builders.Anticipation.OnlySound
 {
-    public partial class SoundAnticipationComponent
+    public partial class SoundAnticipationComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }
