@@ -8,27 +8,19 @@ namespace BRITEVEX.Machines.Slots.Components
         protected virtual global::System.Threading.Tasks.Task AnalyzeResponseTrackMultisession(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx currentResponse) => default;
         protected virtual global::System.Threading.Tasks.Task AnalyzeResponse(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx currentResponse) => default;
         protected virtual global::ReelsEngine.BaseGame.StateMachine.GameStateMachine<global::BRITEVEX.Machines.Networking.Model.SpinResponseEx> CreateGameStateMachine() => default;
-        public virtual global::BRITEVEX.Machines.Networking.Model.SpinResponseEx CurrentResponse { get; set; }
-        public virtual global::System.Threading.CancellationToken DisposeToken { get; set; }
         protected virtual void DoSpin() { }
         protected virtual global::System.Threading.Tasks.Task<global::BRITEVEX.Machines.Networking.Common.MachinesRequestResult<global::BRITEVEX.Machines.Networking.Model.SpinResponseEx>> GetMachinesRequestResult(global::SF.Common.Model.Game.SpinCheat cheat, int[][] cheatLinesConfig, string specialConfig) => default;
         protected virtual bool HandleEvent(global::Core.Controllers.Infra.Events.IEvent e) => default;
         public virtual dynamic IconReplacer { get; set; }
         public virtual global::BRITEVEX.Machines.Slots.Games.Common.GameStateMachine.ResponseIconReplacement.IIconReplacer IconReplacerOnGameFieldsSwitch { get; set; }
         public virtual global::BRITEVEX.Machines.Slots.Games.Common.GameStateMachine.ResponseIconReplacement.IIconReplacer IconReplacerOnStartSlot { get; set; }
-        public virtual void InitData(global::System.Collections.Generic.Dictionary<string, object> data) { }
         protected virtual bool IsMultisessionByFreeSpins(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx current, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx previous) => default;
         public MultiEngineDataDrivenGameStateMachineWithValidatorComponent(global::BRITEVEX.Machines.Slots.Components.ServiceComponentsHolder serviceComponentsHolder, global::BRITEVEX.Machines.Slots.Components.MultiEngineServiceComponentsHolder multiEngineServiceComponentsHolder, global::BRITEVEX.Machines.Slots.Games.Common.Features.IAnalyzeResponse featureBuilderComponent, global::BRITEVEX.Machines.Slots.Games.Common.CompositeTotalBet.Contracts.ICompositeTotalBetValidator compositeTotalBetValidator, global::BRITEVEX.Machines.Slots.Games.Common.CompositeTotalBet.Contracts.ICompositeTotalBetShowLowBalancePopup compositeTotalBetShowLowBalancePopup, global::BRITEVEX.AutofacExtensions.Factories.ICommandFactory commandFactory, global::BRITEVEX.Machines.Slots.Games.Common.FeatureManager.Components.FeatureManagerComponent featureManagerComponent) { }
         public virtual bool NeedCheckMultisession { get; set; }
-        protected virtual void OnInitialize() { }
-        protected virtual void OnStart() { }
-        protected virtual void OnStop() { }
         protected virtual void PrepareViewReelForNextReel(int engineIndex, global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> drawViewReels, global::System.Collections.Generic.List<global::ReelsEngine.BaseGame.ReelNetAPI.Line> winLines, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx spinResponseEx) { }
         protected virtual void PrepareViewReelsForStartSlot(int engineIndex, global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> drawViewReels, global::System.Collections.Generic.List<global::ReelsEngine.BaseGame.ReelNetAPI.Line> winLines, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx spinResponseEx) { }
-        public virtual global::BRITEVEX.Machines.Networking.Model.SpinResponseEx PreviousResponse { get; set; }
         public virtual void ProccessMultiEngine(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx currentResponse, global::BRITEVEX.Machines.Slots.Components.MultiEngine.Detectors.Contracts.GameFieldMode nextGameField) { }
         protected virtual void ReplaceDrawIconByReelEngine(int engineIndex, global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> viewReels) { }
-        public virtual global::Autofac.ILifetimeScope Scope { get; set; }
         public virtual dynamic StopToken { get; set; }
         public virtual bool UseLockControlManager { get; set; }
         public virtual dynamic _betManager { get; set; }

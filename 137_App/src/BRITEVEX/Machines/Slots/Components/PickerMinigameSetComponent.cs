@@ -7,6 +7,5 @@ namespace BRITEVEX.Machines.Slots.Components
         public PickerMinigameSetComponent() { }
         protected virtual global::BRITEVEX.Machines.Slots.Games.Common.AnimationPlayer.IPickerMinigameInitializeContext CreateInitializeContext() => default;
         public PickerMinigameSetComponent(global::BRITEVEX.Machines.Slots.Components.ScatterMinigameRequestorComponent scatterMinigameRequestor, global::BRITEVEX.Machines.Slots.Games.Common.ExtendedStateMachine.Contracts.IManageableFeatureProvider manageableFeatureProvider, global::BRITEVEX.Machines.Slots.Games.Common.AnimationPlayer.AnimationPlayerComponent animationPlayerComponent, global::BRITEVEX.Machines.Slots.Games.Common.CompositeTotalBet.Contracts.ICompositeTotalBet compositeTotalBet, global::BRITEVEX.Machines.Slots.Components.Promotions.PromotionsRepositoryComponent promotionEnabledProvider) { }
-        public virtual dynamic StartGameResponse { get; set; }
     }
 }

@@ -6,19 +6,12 @@ namespace BRITEVEX.Machines.Slots.Components.DefaultReelsEngine
     {
         public DefaultMultiEngineReelEngineComponent() { }
         protected virtual global::ReelsEngine.ReelEngine CreateReelEngine(int index) => default;
-        public virtual global::BRITEVEX.Machines.Networking.Model.SpinResponseEx CurrentResponse { get; set; }
         public DefaultMultiEngineReelEngineComponent(global::Monosyne.Game game, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent configComponent, global::BRITEVEX.Machines.Slots.Components.FakeReels.IMultiEngineIconEnumerator iconEnumeratorComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineIconRenderObjectComponent iconRenderObjectComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineAnimIconRenderObjectComponent animIconRenderObjectComponent, global::BRITEVEX.Machines.Slots.Components.IconModelComponent iconModelComponent) { }
-        public virtual global::BRITEVEX.Machines.Slots.Components.Infra.GameEnvironment GameEnvironment { get; set; }
         public virtual global::ReelsEngine.IIconModel GetIconModel(int index) => default;
         protected virtual bool HandleEvent(global::Core.Controllers.Infra.Events.IEvent e) => default;
-        protected virtual void OnDispose() { }
-        protected virtual void OnInitialize() { }
-        protected virtual void OnStart() { }
-        protected virtual void OnStop() { }
         public virtual dynamic ReelEngines { get; set; }
         public event global::System.Action<global::BRITEVEX.Machines.Slots.Components.MultiEngine.EngineInfo, int> ReelStopped;
         public virtual void SetActivityDetector(dynamic arg0) { }
         public event global::System.Action<global::BRITEVEX.Machines.Slots.Components.MultiEngine.EngineInfo> SlotsStopped;
-        public virtual global::BRITEVEX.Machines.Networking.Model.SpinResponseEx StartGameResponse { get; set; }
     }
 }

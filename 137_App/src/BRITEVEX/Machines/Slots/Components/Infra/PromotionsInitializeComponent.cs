@@ -4,6 +4,5 @@ namespace BRITEVEX.Machines.Slots.Components.Infra
 {
     public partial class PromotionsInitializeComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
-        protected virtual void OnInitialize() { }
     }
 }

@@ -8,18 +8,13 @@ namespace BRITEVEX.Machines.Slots.Components.MultiEngine
         protected virtual void AssignFakeReels(int index, global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> newFakeReels) { }
         public virtual global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> CopyReels(global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> newFakeReels) => default;
         public virtual dynamic CurrentFakeReels { get; set; }
-        public virtual global::BRITEVEX.Machines.Networking.Model.SpinResponseEx CurrentResponse { get; set; }
         protected virtual global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> GetCurrentFakeReelsForReelEngine(int engineIndex) => default;
         protected virtual global::System.Func<int, int> GetIconsRandomFunc(int index) => default;
         protected virtual int GetReelCount(int engineIndex) => default;
         protected virtual bool HandleEvent(global::Core.Controllers.Infra.Events.IEvent e) => default;
         public virtual dynamic IconEnumerators { get; set; }
-        public virtual void InitData(global::System.Collections.Generic.Dictionary<string, object> data) { }
         protected virtual void InjectWinTapes(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx current, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx previous) { }
         public MultiEngineIconEnumeratorComponent(dynamic game, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent configComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineResponseHolderComponent responseHolder) { }
-        protected virtual void OnInitialize() { }
-        protected virtual void OnStart() { }
-        protected virtual void OnStop() { }
         protected virtual void ReelEngineOnReelStopped(global::BRITEVEX.Machines.Slots.Components.MultiEngine.EngineInfo engineInfo, int reel) { }
         public virtual dynamic SavedFakeReels { get; set; }
     }

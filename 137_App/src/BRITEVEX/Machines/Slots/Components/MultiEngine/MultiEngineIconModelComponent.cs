@@ -7,8 +7,6 @@ namespace BRITEVEX.Machines.Slots.Components.MultiEngine
         public MultiEngineIconModelComponent() { }
         public virtual dynamic IconModels { get; set; }
         public MultiEngineIconModelComponent(global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent configComponent) { }
-        protected virtual void OnDispose() { }
-        public virtual global::BRITEVEX.Machines.Slots.Info.SlotParams Params { get; set; }
         public virtual void SetIconModelFactory(global::BRITEVEX.Machines.Slots.Components.MultiEngine.IconModelFactorys.MappedIconModelFactory arg0) { }
     }
 }

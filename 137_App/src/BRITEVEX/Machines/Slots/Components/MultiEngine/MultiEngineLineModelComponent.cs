@@ -9,7 +9,5 @@ namespace BRITEVEX.Machines.Slots.Components.MultiEngine
         public virtual dynamic LineConfigs { get; set; }
         public virtual dynamic LineModels { get; set; }
         public MultiEngineLineModelComponent(global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent configComponent) { }
-        protected virtual void OnInitialize() { }
-        public virtual dynamic ResourceFactory { get; set; }
     }
 }

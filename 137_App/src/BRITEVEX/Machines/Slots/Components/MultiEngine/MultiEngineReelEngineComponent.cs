@@ -7,9 +7,6 @@ namespace BRITEVEX.Machines.Slots.Components.MultiEngine
         public MultiEngineReelEngineComponent() { }
         public virtual global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> ExtractSubViewReels(int i, global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> arg1) => default;
         public MultiEngineReelEngineComponent(dynamic game, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent configComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineIconEnumeratorComponent iconEnumeratorComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineIconRenderObjectComponent iconRenderObjectComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineAnimIconRenderObjectComponent animIconRenderObjectComponent, global::BRITEVEX.Machines.Slots.Components.IconModelComponent iconModelComponent) { }
-        protected virtual void OnInitialize() { }
-        protected virtual void OnStart() { }
-        protected virtual void OnStop() { }
         public event global::System.Action<global::BRITEVEX.Machines.Slots.Components.MultiEngine.EngineInfo, int> ReelAccelerated;
         public event global::System.Action<global::BRITEVEX.Machines.Slots.Components.MultiEngine.EngineInfo, int> ReelDirectionChanged;
         public static global::System.Collections.Generic.IReadOnlyList<global::ReelsEngine.ReelEngine> ReelEngines { get; set; }
@@ -17,7 +14,5 @@ namespace BRITEVEX.Machines.Slots.Components.MultiEngine
         public event global::System.Action<global::BRITEVEX.Machines.Slots.Components.MultiEngine.EngineInfo, int> ReelStopped;
         public event global::System.Action<global::BRITEVEX.Machines.Slots.Components.MultiEngine.EngineInfo> SlotsAccelerated;
         public event global::System.Action<global::BRITEVEX.Machines.Slots.Components.MultiEngine.EngineInfo> SlotsStopped;
-        public virtual global::BRITEVEX.Machines.Networking.Model.SpinResponseEx StartGameResponse { get; set; }
-        public virtual dynamic StateMachine { get; set; }
     }
 }

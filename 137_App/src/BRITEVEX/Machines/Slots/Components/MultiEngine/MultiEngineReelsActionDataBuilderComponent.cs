@@ -11,7 +11,6 @@ namespace BRITEVEX.Machines.Slots.Components.MultiEngine
         public virtual dynamic IconReplacer { get; set; }
         public virtual dynamic IsReelAnticipatedInConfig(global::ReelsEngine.BaseGame.Config.IAnticipationConfig anticipationConfig, int reel) => default;
         public MultiEngineReelsActionDataBuilderComponent(global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineResponseHolderComponent multiEngineResponseHolderComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelEngineComponent multiEngineReelEngineComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent multiEngineReelConfigComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineAnticipatorActivatorComponentBase multiEngineAnticipatorActivatorComponentBase) { }
-        protected virtual void OnInitialize() { }
         protected virtual int[] ReplaceStopReelIcons(int reelIndex, int[] reelIcons, global::BRITEVEX.Machines.Slots.Games.Common.ReelActions.Dto.ReelsActionsContext context) => default;
         public virtual bool ShouldStopReel(int reel) => default;
     }

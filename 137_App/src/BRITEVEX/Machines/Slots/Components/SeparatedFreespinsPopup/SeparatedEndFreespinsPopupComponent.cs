@@ -8,8 +8,6 @@ namespace BRITEVEX.Machines.Slots.Components.SeparatedFreespinsPopup
         public SeparatedEndFreespinsPopupComponent() { }
         public virtual bool CanShare { get; set; }
         protected virtual global::SF.Common.UI.PopupV3<global::BRITEVEX.CommonViews.Contracts.SharingPopupResult> CreateSharingPopup(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx current, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx previous) => default;
-        public virtual global::BRITEVEX.Machines.Networking.Model.SpinResponseEx CurrentResponse { get; set; }
-        public virtual global::System.Threading.CancellationToken DisposeToken { get; set; }
         protected virtual global::System.Threading.Tasks.Task DoBeforeShowFreeSpinsEndPopup() => default;
         public virtual float FadeCoefficient { get; set; }
         public virtual double GetFreeSpinsWinAmount(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx currentResponse) => default;
@@ -17,13 +15,8 @@ namespace BRITEVEX.Machines.Slots.Components.SeparatedFreespinsPopup
         protected virtual global::BRITEVEX.Machines.UI.Popups.PartitionedEndFreespinsPopup GetWinFreeSpinsPopup() => default;
         public virtual bool HasUserWonDuringFreeSpins(dynamic currentResponse) => default;
         public virtual dynamic LoadingOverlayFactory { get; set; }
-        public virtual global::BRITEVEX.Machines.Resources.MachinesUIFactory MachinesUIFactory { get; set; }
-        protected virtual void OnInitialize() { }
-        protected virtual void OnStart() { }
-        protected virtual void OnStop() { }
         public SeparatedEndFreespinsPopupComponent(global::BRITEVEX.Machines.Slots.Components.PopupsComponents.EndFreespinsWithCoinsSharePopupComponentHolder componentHolder) { }
         protected virtual global::System.Threading.Tasks.Task<global::Core.OperationResult<global::BRITEVEX.CommonViews.Contracts.SharingPopupResult>> ShowPopup(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx currentResponse, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx previousResponse) => default;
-        public virtual global::BRITEVEX.Machines.Networking.Model.StartGameResponseEx StartGameResponse { get; set; }
         public virtual dynamic ViewContext { get; set; }
         public virtual global::System.Func<global::BRITEVEX.Machines.Networking.Model.SpinResponseEx, double> WinAmountCalculator { get; set; }
     }

@@ -4,7 +4,5 @@ namespace BRITEVEX.Machines.Slots.Games.Common
 {
     public partial class PromotionsInitializeComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
-        protected virtual void OnInitialize() { }
-        public virtual dynamic StartGameResponse { get; set; }
     }
 }

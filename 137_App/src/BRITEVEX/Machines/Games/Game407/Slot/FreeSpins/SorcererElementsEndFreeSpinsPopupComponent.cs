@@ -6,7 +6,6 @@ namespace BRITEVEX.Machines.Games.Game407.Slot.FreeSpins
     {
         public SorcererElementsEndFreeSpinsPopupComponent() { }
         protected virtual global::BRITEVEX.Machines.UI.Popups.PartitionedEndFreespinsPopup GetWinFreeSpinsPopup() => default;
-        public virtual dynamic MachinesUIFactory { get; set; }
         public SorcererElementsEndFreeSpinsPopupComponent(global::BRITEVEX.Machines.Slots.Components.PopupsComponents.EndFreespinsWithCoinsSharePopupComponentHolder componentHolder) { }
     }
 }

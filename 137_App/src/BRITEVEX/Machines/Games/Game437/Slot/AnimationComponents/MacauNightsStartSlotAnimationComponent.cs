@@ -8,7 +8,6 @@ namespace BRITEVEX.Machines.Games.Game437.Slot.AnimationComponents
         public virtual dynamic BuildInitToIdleAnimation { get; set; }
         public MacauNightsStartSlotAnimationComponent(global::EventBus.IEventBusService eventBusService, global::BRITEVEX.Machines.MachinesEventAggregator machinesEventAggregator) { }
         public virtual dynamic OnCloseSicBo { get; set; }
-        protected virtual void OnInitialize() { }
         public virtual dynamic OnMiniGameClosedWithoutSicBo { get; set; }
     }
 }

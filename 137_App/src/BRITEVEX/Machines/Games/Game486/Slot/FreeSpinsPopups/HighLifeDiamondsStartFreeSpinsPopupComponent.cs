@@ -8,8 +8,6 @@ namespace BRITEVEX.Machines.Games.Game486.Slot.FreeSpinsPopups
         protected virtual bool BeginFreeSpins(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx current, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx previous) => default;
         protected virtual string GetPopupPathByModeId(int modeId, bool isBonus) => default;
         public HighLifeDiamondsStartFreeSpinsPopupComponent(global::SF.Common.View.IOverlayFactory loadingOverlayFactory) { }
-        protected virtual void OnDispose() { }
-        protected virtual void OnInitialize() { }
         protected virtual void SetMultiplierText(global::BRITEVEX.Machines.UI.Popups.PartitionedStartFreespinsPopup popup) { }
     }
 }

@@ -10,7 +10,6 @@ namespace BRITEVEX.Machines.Slots.Components.MultiEngine.Animations
         protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction CreateSlotStopAction(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx r) => default;
         public MultiEngineRegularSpinAnimationComponent(global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent configComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelEngineComponent reelEngineComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineAnticipatorActivatorComponentBase anticipatorActivatorComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineLineModelComponent lineModelComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineLineRendererComponent lineRendererComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineResponseHolderComponent responseHolder) { }
         public virtual dynamic MultiEngineUtils { get; set; }
-        protected virtual void OnInitialize() { }
         public virtual dynamic RainforestKingUtils { get; set; }
         public virtual dynamic ReelEngineComponent { get; set; }
     }

@@ -11,12 +11,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.BetRanges.Contracts
         protected virtual double GetCompositeMinTotalBet(double totalBet) => default;
         protected virtual double GetMinAvailableTotalBet() => default;
         protected virtual bool HandleEvent(global::Core.Controllers.Infra.Events.IEvent e) => default;
-        public virtual void InitData(global::System.Collections.Generic.Dictionary<string, object> data) { }
         public virtual dynamic InitToIdleOnFinished { get; set; }
-        protected virtual void OnDispose() { }
-        protected virtual void OnInitialize() { }
-        protected virtual void OnStart() { }
-        protected virtual void OnStop() { }
         public virtual void ProcessShowPopup() { }
     }
 }

@@ -5,24 +5,16 @@ namespace BRITEVEX.Machines.Slots.Games.Common.BetSelection.ProgressiveLock
     public partial class SegmentationTotalBetProgressiveLockerComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public SegmentationTotalBetProgressiveLockerComponent() { }
-        public virtual global::BRITEVEX.Machines.Networking.Model.SpinResponseEx CurrentResponse { get; set; }
         public virtual void DisableProgressiveTouchArea() { }
         public virtual dynamic EnableProgressiveTouchArea { get; set; }
-        public virtual dynamic GameId { get; set; }
         protected virtual bool HandleEvent(global::Core.Controllers.Infra.Events.IEvent e) => default;
         protected virtual bool IsProgressiveTouchAreaCanBeEnabled() => default;
         public virtual bool IsProgressiveUnlockOnTouch { get; set; }
         public virtual bool IsProgressiveUnlocked { get; set; }
         public virtual global::BRITEVEX.GameNRE.Model.ProgressiveLockerSettings LockerSettings { get; set; }
-        protected virtual void OnDispose() { }
-        protected virtual void OnInitialize() { }
         protected virtual void OnProgressiveUnlockOnTouchEvent(global::Monosyne.Events.AbstractTouchEvent abstractTouchEvent) { }
-        protected virtual void OnStart() { }
-        protected virtual void OnStop() { }
-        public virtual global::BRITEVEX.Machines.Networking.Model.SpinResponseEx PreviousResponse { get; set; }
         public virtual string ProgressiveBarSegmentationId { get; set; }
         public virtual dynamic ProgressiveLocker { get; set; }
-        public virtual global::ContentSystem.Scenes.SceneFactory SceneFactory { get; set; }
         public SegmentationTotalBetProgressiveLockerComponent(global::BRITEVEX.Machines.Slots.Games.Common.BetRanges.Contracts.IBetRange betRange, dynamic betCalculator, global::BRITEVEX.Machines.Slots.Components.Segmentation.ITotalBetSegmentation totalBetSegmentation, global::BRITEVEX.Machines.Slots.Games.Common.CompositeTotalBet.Contracts.ICompositeTotalBet compositeTotalBet) { }
         public virtual void SetIsProgressiveUnlocked(bool arg0) { }
         public virtual void SetProgressiveLocker() { }

@@ -6,7 +6,6 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.Anticipation
     {
         public CashSlotSoundAnticipationComponent() { }
         public CashSlotSoundAnticipationComponent(global::BRITEVEX.Machines.Slots.Games.Common.AnimationPlayer.AnimationPlayerComponent animationPlayerComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelEngineComponent multiEngineReelEngineComponent, global::BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.MultiReelTypes.MultiIndependentReelEngineEventSystemComponent independentReelEngineEventSystemComponent, global::BRITEVEX.Machines.SlotEngine.ArtEngine.Core.ArtEngineComponent artMainEngineComponent) { }
-        public virtual global::BRITEVEX.Machines.Networking.Model.SpinResponseEx CurrentResponse { get; set; }
         protected virtual int GetActiveGameField() => default;
     }
 }

@@ -15,7 +15,6 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.FakeReels
         public virtual dynamic CopyReels(global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> fakeReels) => default;
         protected virtual global::ReelsEngine.IIconEnumerator CreateIconEnumerator(int engineIndex, global::ReelsEngine.IReelsConfig reelsConfig) => default;
         public virtual dynamic CurrentFakeReels { get; set; }
-        public virtual global::BRITEVEX.Machines.Networking.Model.SpinResponseEx CurrentResponse { get; set; }
         public virtual void FixFastCashIconsOnRespin(dynamic arg0) { }
         public virtual void FixFastCashIcons(dynamic arg0, dynamic engineIndex) { }
         protected virtual global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> GetCurrentFakeReelsForReelEngine(int engineIndex) => default;
@@ -26,12 +25,9 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.FakeReels
         protected virtual int GetReelIndex(int engineIndex, int reelIndex) => default;
         protected virtual void OnStartGeneralFreeSpins(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx spinResponse) { }
         protected virtual void OnStartGeneralRespin(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx spinResponse) { }
-        protected virtual void OnStart() { }
         protected virtual void OnStopGeneralRespin(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx spinResponse) { }
-        protected virtual void OnStop() { }
         public virtual dynamic SavedFakeReels { get; set; }
         public virtual void SetIconText(dynamic arg0, int reelIndex, int iconId, double totalBet) { }
-        public virtual dynamic StartGameResponse { get; set; }
         protected virtual void UpdateActiveReelStrips() { }
         public virtual void UpdateFakeIconIdOnReelStrips(int engineIndex, global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> fakeReels) { }
         public virtual void UpdateFakeIconTextOnReelStrips(int engineIndex, dynamic arg1) { }

@@ -10,7 +10,6 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.FakeReels
         public virtual void ChangeFakeReelsToFree(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx spinResponse) { }
         public virtual void ChangeFakeReelsToRegular() { }
         protected virtual global::ReelsEngine.IIconEnumerator CreateIconEnumerator(int engineIndex, global::ReelsEngine.IReelsConfig reelsConfig) => default;
-        public virtual global::BRITEVEX.Machines.Networking.Model.SpinResponseEx CurrentResponse { get; set; }
         protected virtual void FixFastCashIconsOnRespin(double betFromLastSpinResponse) { }
         protected virtual double GetFixedFastCashIconValue(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx spinResponse) => default;
         protected virtual double GetIconBaseValue() => default;
@@ -20,12 +19,9 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.FakeReels
         public virtual int GetReelIndex(int currentEngineIndex, int reelIndex) => default;
         protected virtual bool CheckIconIdToUpdate(int iconId) => false;
         protected virtual bool HandleEvent(global::Core.Controllers.Infra.Events.IEvent e) => false;
-        protected virtual void OnDispose() { }
-        protected virtual void OnInitialize() { }
         protected virtual void OnStopGeneralRespin(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx spinResponse) { }
         public virtual void SetIconText(dynamic arg0, int reelIndex, int iconId, double multiplier) { }
         public virtual void SetRangeFormatContainer(global::BRITEVEX.TextValueFormatter.Implementation.Container.ShortRangeFormatContainer arg0) { }
-        public virtual dynamic StartGameResponse { get; set; }
         protected virtual void UpdateFakeIconText(int engineIndex, int reelIndex, int iconId) { }
     }
 }

@@ -4,8 +4,5 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.FreeSpins
 {
     public partial class CashSlotFreeSpinsIndicatorComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
-        protected virtual void OnInitialize() { }
-        protected virtual void OnStart() { }
-        protected virtual void OnStop() { }
     }
 }

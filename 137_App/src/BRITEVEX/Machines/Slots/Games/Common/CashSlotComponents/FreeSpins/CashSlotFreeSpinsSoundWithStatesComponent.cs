@@ -5,10 +5,8 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.FreeSpins
     public partial class CashSlotFreeSpinsSoundWithStatesComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         protected virtual void CreateBgSound() { }
-        public virtual global::BRITEVEX.Machines.Networking.Model.SpinResponseEx CurrentResponse { get; set; }
         public virtual void EndBgSound() { }
         protected virtual bool HandleEvent(global::Core.Controllers.Infra.Events.IEvent e) => default;
-        public virtual global::BRITEVEX.Machines.Networking.Model.SpinResponseEx PreviousResponse { get; set; }
         public virtual void RestoreBackgroundSound() { }
         protected virtual bool ShouldRestoreBackgroundSound() => default;
         public virtual dynamic _bgSound { get; set; }

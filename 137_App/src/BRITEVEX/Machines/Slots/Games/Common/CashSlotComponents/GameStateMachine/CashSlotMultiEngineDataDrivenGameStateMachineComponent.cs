@@ -11,11 +11,9 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.GameStateMachi
         protected virtual void CorrectSubViewReelsOnNextReel(ref global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> subViewReels, int engineIndex, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx spinResponseEx) { }
         protected virtual global::BRITEVEX.Machines.UI.Controls.AbstractCheatArea CreateCheatArea() => default;
         protected virtual global::ReelsEngine.BaseGame.StateMachine.GameStateMachine<global::BRITEVEX.Machines.Networking.Model.SpinResponseEx> CreateGameStateMachine() => default;
-        public virtual dynamic CurrentResponse { get; set; }
         public virtual global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> ExtractSubViewReels(int engineIndex, global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> viewReels, bool arg2) => default;
         public virtual global::BRITEVEX.Machines.Slots.Games.Common.ExtendedStateMachine.Contracts.IFeatureAvailabilityByIdProvider FeatureAvailabilityByIdProvider { get; set; }
         public virtual dynamic Game { get; set; }
-        public virtual dynamic GameEnvironment { get; set; }
         public virtual global::BRITEVEX.Machines.Slots.Games.Common.GameStateMachine.ResponseIconReplacement.ComplexIconReplacer IconReplacer { get; set; }
         public virtual global::BRITEVEX.Machines.Slots.Games.Common.GameStateMachine.ResponseIconReplacement.ComplexIconReplacer IconReplacerOnGameFieldsSwitch { get; set; }
         public virtual dynamic PrepareDrawViewReels(int engineIndex, global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> viewReels) => default;
@@ -26,7 +24,6 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.GameStateMachi
         protected virtual void ReplaceDrawIconByReelEngine(int engineIndex, global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> viewReels) { }
         public virtual dynamic ResponseHolder { get; set; }
         public virtual void ResponseHolderTakeViewReelActive(int engineIndex, global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> viewReels, dynamic winLines) { }
-        public virtual dynamic Scenes { get; set; }
         protected virtual bool HandleEvent(global::Core.Controllers.Infra.Events.IEvent e) => false;
         public virtual bool UseLockControlManager { get; set; }
     }

@@ -8,7 +8,6 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.IconHandling
         public virtual void AddReelEngine(int index, dynamic engine) { }
         public CashSlotMultiEngineIconRenderObjectComponent(dynamic game, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent configComponent) { }
         public virtual dynamic IconRenderObject(int index) => default;
-        protected virtual void OnInitialize() { }
         public virtual void SetIconComparerFactory(int arg0, global::BRITEVEX.Machines.Slots.Games.Common.IconComparers.IconComparerFactory.Implementations.GroupIconComparerFactory arg1) { }
     }
 }

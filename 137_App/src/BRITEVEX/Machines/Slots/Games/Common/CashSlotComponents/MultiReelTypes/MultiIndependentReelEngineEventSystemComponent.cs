@@ -7,6 +7,5 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.MultiReelTypes
         public MultiIndependentReelEngineEventSystemComponent() { }
         public virtual global::BRITEVEX.Machines.Games.Game480.Slot.Icons.CashSquadReelsModeIdSelector CashReelsModeIdSelector { get; set; }
         public MultiIndependentReelEngineEventSystemComponent(global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineIconRenderObjectComponent iconReelIconRenderObjectComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent multiEngineReelConfigComponent) { }
-        protected virtual void OnInitialize() { }
     }
 }

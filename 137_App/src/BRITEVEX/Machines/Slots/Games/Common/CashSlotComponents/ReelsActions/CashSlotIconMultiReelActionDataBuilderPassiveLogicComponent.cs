@@ -20,7 +20,6 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.ReelsActions
         public virtual dynamic GetRegularSoundModel(dynamic slotState, bool isFreeSpinsInterupted, global::ReelsEngine.IReelSoundModel freeSpinSoundModel, dynamic regularSpinSoundModel) => default;
         public virtual dynamic GetRegularSpinConfig(dynamic slotState, bool isFreeSpinsInterupted, dynamic gameConfig) => default;
         public virtual dynamic GetStartReelsIndexes(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx currentResponse, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx previousResponse) => default;
-        protected virtual void OnInitialize() { }
         public virtual void SetRangeFormatContainer(global::BRITEVEX.TextValueFormatter.Implementation.Container.ShortRangeFormatContainer arg0) { }
         public virtual dynamic _multiEngineAnticipatorActivatorComponentBase { get; set; }
     }

@@ -7,11 +7,8 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.ReelsActions
         public CashSlotMultiReelActionDataBuilderPassiveLogicComponent() { }
         public CashSlotMultiReelActionDataBuilderPassiveLogicComponent(global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineResponseHolderComponent multiEngineResponseHolderComponent, global::BRITEVEX.Machines.Slots.Components.DefaultReelsEngine.DefaultMultiEngineReelEngineComponent multiEngineReelEngineComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent multiEngineReelConfigComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineAnticipatorActivatorComponentBase multiEngineAnticipatorActivatorComponentBase, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineIconModelComponent multiEngineIconModelComponent) { }
         protected virtual global::BRITEVEX.Machines.Slots.Games.Common.ReelActions.Dto.StopReel.ReelStopAnimationInfo.AccelerationInfo CreateStopReelAccelerationInfo(global::System.Collections.Generic.IReadOnlyList<global::BRITEVEX.Machines.Slots.Games.Common.ReelActions.Dto.StopReel.ReelStopAnimationInfo> reelStopAnimationInfos, global::BRITEVEX.Machines.Slots.Games.Common.ReelActions.Dto.StopReel.ReelStopAnimationInfo.ReelInfo reelInfo, global::BRITEVEX.Machines.Slots.Games.Common.ReelActions.Dto.StopReel.ReelStopAnimationInfo.TriggerIconInfo triggerIconInfo, global::BRITEVEX.Machines.Slots.Games.Common.ReelActions.Dto.StopReel.ReelStopAnimationInfo.HighlightInfo highlightInfo, global::BRITEVEX.Machines.Slots.Games.Common.ReelActions.Dto.ReelsActionsContext context) => default;
-        public virtual dynamic CurrentResponse { get; set; }
         public virtual dynamic FeaturesEventDto { get; set; }
-        public virtual dynamic GameEnvironment { get; set; }
         protected virtual global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.FastCash.FastCashFeatureModelDto GetFastCashFeatureDto(int[] reelIcons) => default;
-        public virtual dynamic PreviousResponse { get; set; }
         protected virtual bool ShouldStartReel(int reel) => default;
         protected virtual bool ShouldStopReel(int reel) => default;
     }

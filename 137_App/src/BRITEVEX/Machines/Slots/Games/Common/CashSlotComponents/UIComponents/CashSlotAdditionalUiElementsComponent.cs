@@ -4,8 +4,6 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.UIComponents
 {
     public partial class CashSlotAdditionalUiElementsComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
-        protected virtual void OnDispose() { }
-        protected virtual void OnInitialize() { }
         public virtual void SetActualState(int arg0) { }
         public virtual dynamic elAdditionalElements { get; set; }
     }

@@ -5,10 +5,6 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.UIComponents
     public partial class CashSlotMultiEngineFreeSpinsBackgroundComponentV3 : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         protected virtual bool HandleEvent(global::Core.Controllers.Infra.Events.IEvent e) => default;
-        protected virtual void OnDispose() { }
-        protected virtual void OnInitialize() { }
-        protected virtual void OnStart() { }
-        protected virtual void OnStop() { }
         public virtual global::Monosyne.Scene.V3.ControlNode ReelBgObject { get; set; }
         public virtual void SetActiveState(global::Monosyne.Scene.V3.ControlNode slotBgObject, string arg1) { }
         public virtual void SetFreeSpinBg() { }
@@ -16,7 +12,6 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.UIComponents
         protected virtual void SetReSpinsBg() { }
         protected virtual void SetRegularSpinBg() { }
         public virtual global::Monosyne.Scene.V3.ControlNode SlotBgObject { get; set; }
-        public virtual dynamic StartGameResponse { get; set; }
         public virtual dynamic StateNames { get; set; }
     }
 }

@@ -8,7 +8,6 @@ namespace BRITEVEX.Machines.Slots.Games.Common.FortuneReelSlotComponents.Compone
         public virtual dynamic CreateLineConfig(int arg0, global::Monosyne.Scene.V3.ContainerNode rootScene) => default;
         public FortuneReelLineModelComponent(global::BRITEVEX.Machines.Slots.Games.Common.FortuneReelSlotComponents.ViewReels.FortuneReelModeViewReelProviderComponent fortuneReelModeViewReelProviderComponent) { }
         public virtual int GetLineWidth(global::Monosyne.Scene.V3.ContainerNode rootScene) => default;
-        protected virtual void OnInitialize() { }
         public virtual dynamic _fortuneReelModeViewReelProviderComponent { get; set; }
     }
 }
