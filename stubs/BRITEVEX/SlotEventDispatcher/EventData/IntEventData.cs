@@ -1,11 +1,11 @@
-// Stand-in written from the program's callers: BRITEVEX.SlotEventDispatcher.EventData.IntEventData is used here but not held by this program.
+// Stand-in for the slot event dispatcher's int payload (BRITEVEX.SlotEventDispatcher.EventData.IntEventData): an event's data holding one int.
 
 namespace BRITEVEX.SlotEventDispatcher.EventData
 {
-    public partial class IntEventData
+    public partial class IntEventData : IEventData
     {
         public IntEventData() { }
-        public IntEventData(int id) { }
+        public IntEventData(int value) { Value = value; }
         public virtual int Value { get; set; }
     }
 }

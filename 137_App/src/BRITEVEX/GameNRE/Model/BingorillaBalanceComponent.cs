@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.GameNRE.Model
 {
-    public partial class BingorillaBalanceComponent
+    public partial class BingorillaBalanceComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.GameNRE.Model
 {
-    public partial class BingorillaBonusAnimationComponent
+    public partial class BingorillaBonusAnimationComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.GameNRE.Model
 {
-    public partial class BingorillaBottomPanelComponent
+    public partial class BingorillaBottomPanelComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

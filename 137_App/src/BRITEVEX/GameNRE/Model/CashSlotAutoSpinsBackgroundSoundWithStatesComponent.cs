@@ -2,14 +2,12 @@
 
 namespace BRITEVEX.GameNRE.Model
 {
-    public partial class CashSlotAutoSpinsBackgroundSoundWithStatesComponent
+    public partial class CashSlotAutoSpinsBackgroundSoundWithStatesComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public CashSlotAutoSpinsBackgroundSoundWithStatesComponent() { }
         public CashSlotAutoSpinsBackgroundSoundWithStatesComponent(global::EventBus.IEventBusSubscriber subscriber) { }
         public virtual void EndBgSound() { }
         protected virtual string GetBgSoundObjectId() => default;
-        protected virtual void OnStart() { }
-        protected virtual void OnStop() { }
         protected virtual void SlotStateOnStopAutospins() { }
         protected virtual void SoundReleaseOnAutoSpins() { }
     }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.GameNRE.Model
 {
-    public partial class GlamorousDiamondsFreeSpinsAnimationComponent
+    public partial class GlamorousDiamondsFreeSpinsAnimationComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.GameNRE.Model
 {
-    public partial class GlamorousDiamondsGameStateMachineComponent
+    public partial class GlamorousDiamondsGameStateMachineComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.GameNRE.Model
 {
-    public partial class GlamorousDiamondsRegularSpinAnimationComponent
+    public partial class GlamorousDiamondsRegularSpinAnimationComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.GameNRE.Model
 {
-    public partial class GlamorousDiamondsScatterAnimationComponent
+    public partial class GlamorousDiamondsScatterAnimationComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

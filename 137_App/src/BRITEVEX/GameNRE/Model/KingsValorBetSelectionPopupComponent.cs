@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.GameNRE.Model
 {
-    public partial class KingsValorBetSelectionPopupComponent
+    public partial class KingsValorBetSelectionPopupComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

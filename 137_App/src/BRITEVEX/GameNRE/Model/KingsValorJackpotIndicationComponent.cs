@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.GameNRE.Model
 {
-    public partial class KingsValorJackpotIndicationComponent
+    public partial class KingsValorJackpotIndicationComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.GameNRE.Model
 {
-    public partial class KingsValorReelConfigComponent
+    public partial class KingsValorReelConfigComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.GameNRE.Model
 {
-    public partial class MiniGameComponent
+    public partial class MiniGameComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public MiniGameComponent() { }
         public virtual void AddBonus(dynamic arg0) { }

@@ -5,7 +5,7 @@ namespace BRITEVEX.GameNRE.Model
     public partial class NrePayTable
     {
         public virtual int id { get; set; }
-        public virtual dynamic name { get; set; }
+        public virtual string name { get; set; }
         public virtual int[] prizes { get; set; }
     }
 }

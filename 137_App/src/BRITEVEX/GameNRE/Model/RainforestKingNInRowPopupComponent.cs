@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.GameNRE.Model
 {
-    public partial class RainforestKingNInRowPopupComponent
+    public partial class RainforestKingNInRowPopupComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public virtual dynamic CheckNInRowAction() => default;
     }

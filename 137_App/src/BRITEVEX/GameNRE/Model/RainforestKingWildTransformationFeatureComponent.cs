@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.GameNRE.Model
 {
-    public partial class RainforestKingWildTransformationFeatureComponent
+    public partial class RainforestKingWildTransformationFeatureComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public virtual dynamic CreateWildTransformationAnimation(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx response) => default;
     }

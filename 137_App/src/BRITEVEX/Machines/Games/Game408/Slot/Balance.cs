@@ -4,7 +4,7 @@ namespace BRITEVEX.Machines.Games.Game408.Slot
 {
     public partial class Balance
     {
-        public partial class MightySilverbackBalanceComponent
+        public partial class MightySilverbackBalanceComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
         {
         }
     }

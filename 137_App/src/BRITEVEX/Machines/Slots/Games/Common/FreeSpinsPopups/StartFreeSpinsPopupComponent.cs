@@ -2,21 +2,15 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.FreeSpinsPopups
 {
-    public partial class StartFreeSpinsPopupComponent
+    public partial class StartFreeSpinsPopupComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public StartFreeSpinsPopupComponent() { }
         public virtual dynamic AdditionalBuilder { get; set; }
         protected virtual global::BRITEVEX.Machines.Slots.Games.Common.FreeSpinsPopups.FreeSpinsPopupBase CreateFreeSpinsPopupBase(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx currentResponse) => default;
-        public virtual dynamic MachinesUIFactory { get; set; }
-        protected virtual void OnDispose() { }
-        protected virtual void OnInitialize() { }
         public virtual void OnStartFreespins(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx current, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx previous) { }
-        protected virtual void OnStart() { }
-        protected virtual void OnStop() { }
         public virtual void SetAdditionalPopupBuilder(global::BRITEVEX.Machines.Slots.Games.Common.IconComparers.IconComparerFactory.Implementations.RetriggerFreeSpinPopupBuilder arg0) { }
         public virtual dynamic SetShowPopupPredicate(global::System.Action<dynamic> arg0) => default;
         public virtual void SetStartPopupBuilder(global::BRITEVEX.Machines.Slots.Games.Common.FreeSpinsPopups.StartFreeSpinPopupBuilder arg0) { }
         public StartFreeSpinsPopupComponent(global::SF.Common.View.IOverlayFactory loadingOverlayFactory) { }
-        public virtual dynamic StartGameResponse { get; set; }
     }
 }

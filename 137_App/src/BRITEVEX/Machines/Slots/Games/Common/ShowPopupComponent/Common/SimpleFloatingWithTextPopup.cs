@@ -1,12 +1,12 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.ShowPopupComponent.Common.SimpleFloatingWithTextPopup is used here but not held by this program.
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.ShowPopupComponent.Common.SimpleFloatingWithTextPopup is used here but not held by this program. A floating popup with a text field (the show-popup commands start and share it as any floating popup).
 
 namespace BRITEVEX.Machines.Slots.Games.Common.ShowPopupComponent.Common
 {
-    public partial class SimpleFloatingWithTextPopup
+    public partial class SimpleFloatingWithTextPopup : SimpleFloatingPopup
     {
-        public SimpleFloatingWithTextPopup() { }
-        public SimpleFloatingWithTextPopup(global::Monosyne.Scene.V3.ContainerNode node, global::Monosyne.Content.IHierarchicContentManager contentManager) { }
-        public virtual void StartAnimation(global::BRITEVEX.Machines.Slots.Games.Common.ShowPopupComponent.Contracts.IShowPopupEventInfo arg0) { }
-        public virtual dynamic _sceneObject { get; set; }
+        public SimpleFloatingWithTextPopup(global::Monosyne.Scene.V3.ContainerNode rootSceneObject, global::Monosyne.Content.IHierarchicContentManager contentManager)
+            : base(rootSceneObject, contentManager)
+        {
+        }
     }
 }
