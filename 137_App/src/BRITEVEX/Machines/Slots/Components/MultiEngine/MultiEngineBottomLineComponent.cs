@@ -2,13 +2,12 @@
 
 namespace BRITEVEX.Machines.Slots.Components.MultiEngine
 {
-    public partial class MultiEngineBottomLineComponent
+    public partial class MultiEngineBottomLineComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public MultiEngineBottomLineComponent() { }
         public virtual dynamic BottomLineSystems { get; set; }
         public virtual dynamic DW2Constants { get; set; }
         public MultiEngineBottomLineComponent(global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelEngineComponent multiReelEngineComponent) { }
-        protected virtual void OnInitialize() { }
         protected virtual void OnReelDirectionChanged(global::BRITEVEX.Machines.Slots.Components.MultiEngine.EngineInfo engineInfo, int reel) { }
     }
 }

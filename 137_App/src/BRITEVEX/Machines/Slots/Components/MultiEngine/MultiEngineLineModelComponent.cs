@@ -2,14 +2,12 @@
 
 namespace BRITEVEX.Machines.Slots.Components.MultiEngine
 {
-    public partial class MultiEngineLineModelComponent
+    public partial class MultiEngineLineModelComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public MultiEngineLineModelComponent() { }
         protected virtual global::ReelsEngine.Lines.ILineModel CreateLineModel(int index, int lineWidth) => default;
         public virtual dynamic LineConfigs { get; set; }
         public virtual dynamic LineModels { get; set; }
         public MultiEngineLineModelComponent(global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent configComponent) { }
-        protected virtual void OnInitialize() { }
-        public virtual dynamic ResourceFactory { get; set; }
     }
 }

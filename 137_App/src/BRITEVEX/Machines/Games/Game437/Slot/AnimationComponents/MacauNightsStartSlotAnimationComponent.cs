@@ -2,13 +2,12 @@
 
 namespace BRITEVEX.Machines.Games.Game437.Slot.AnimationComponents
 {
-    public partial class MacauNightsStartSlotAnimationComponent
+    public partial class MacauNightsStartSlotAnimationComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public MacauNightsStartSlotAnimationComponent() { }
         public virtual dynamic BuildInitToIdleAnimation { get; set; }
         public MacauNightsStartSlotAnimationComponent(global::EventBus.IEventBusService eventBusService, global::BRITEVEX.Machines.MachinesEventAggregator machinesEventAggregator) { }
         public virtual dynamic OnCloseSicBo { get; set; }
-        protected virtual void OnInitialize() { }
         public virtual dynamic OnMiniGameClosedWithoutSicBo { get; set; }
     }
 }

@@ -2,13 +2,12 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.FortuneReelSlotComponents.Components
 {
-    public partial class FortuneReelLineModelComponent
+    public partial class FortuneReelLineModelComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public FortuneReelLineModelComponent() { }
         public virtual dynamic CreateLineConfig(int arg0, global::Monosyne.Scene.V3.ContainerNode rootScene) => default;
         public FortuneReelLineModelComponent(global::BRITEVEX.Machines.Slots.Games.Common.FortuneReelSlotComponents.ViewReels.FortuneReelModeViewReelProviderComponent fortuneReelModeViewReelProviderComponent) { }
         public virtual int GetLineWidth(global::Monosyne.Scene.V3.ContainerNode rootScene) => default;
-        protected virtual void OnInitialize() { }
         public virtual dynamic _fortuneReelModeViewReelProviderComponent { get; set; }
     }
 }
