@@ -365,6 +365,25 @@ namespace BRITEVEX.Segmentation.API
         ClanTournaments = 1740,
         ClansTournaments = ClanTournaments,
         CollectiblesFTUE = 1323670,
+        /// <summary>The Zeus cash machine's inner power (125/MAAS) is the inner power feature.</summary>
+        FEATURE_BZ_INNERPOWER = InnerPower,
+        /// <summary>
+        /// The machines set's features (125/Machines, 125/Jackpot, 064): their ids are not in the tree: numbered from 2201,
+        /// where no other id is.
+        /// </summary>
+        AdventuresMachineUnlockedPopup = 2201,
+        CapValidatorFreeSessionSegment = 2202,
+        InGameCashbackPopupSegment = 2203,
+        OnBoardingProgressBar = 2204,
+        OneRewardDisabled = 2205,
+        OutOfCoinsBestValue = 2206,
+        OutOfCoinsOnlyPiggy = 2207,
+        PlayDirectlyToMachines = 2208,
+        PlayOnLowBetWheel = 2209,
+        PopUpReworkableShareOption = 2210,
+        StampCardsSegment = 2211,
+        UnlockFeatureSegment = 2212,
+        WhatsApp = 2213,
         /// <summary>
         /// Every value must fit in int, the enum's underlying type.
         /// </summary>

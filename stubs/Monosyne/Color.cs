@@ -19,6 +19,12 @@ namespace Monosyne
             A = ToByte(color.A);
         }
 
+        public static Color Transparent => new Color(0, 0, 0, 0);
+
+        public static Color White => new Color(255, 255, 255, 255);
+
+        public static Color Yellow => new Color(255, 255, 0, 255);
+
         public byte R { get; }
         public byte G { get; }
         public byte B { get; }
