@@ -1,10 +1,16 @@
 // Stand-in for the Monosyne engine's action: begun, then stepped once a frame with the frame time (milliseconds)
-// until it is done; End finishes it (applying its final effect) whether or not it ran to the end.
+// until it is done; End finishes it (applying its final effect) whether or not it ran to the end. Its duration is 0 unless
+// it runs over time (an interval action); its time scale speeds up or slows down the frame time it is stepped with.
 namespace Monosyne.Actions
 {
     public abstract class AbstractAction
     {
         public bool IsDone { get; protected set; }
+
+        public float DurationInMilliseconds { get; set; }
+
+        /// <summary>How fast the action runs: the frame time is multiplied by it.</summary>
+        public float TimeScale { get; set; } = 1f;
 
         public virtual void Begin()
         {

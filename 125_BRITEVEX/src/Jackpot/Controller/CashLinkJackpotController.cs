@@ -173,7 +173,7 @@ namespace BRITEVEX.Jackpot.Controller
 
             // _userMaxBet is whatever "GetMaxTotalBet" last delivered, or 0 if it has not arrived
             // yet.
-            _selectionPopup.WithData(result.bets, _jackpotGameInfo.Jackpot.Pools, _userMaxBet, _gameModel.IsSlotoClub);
+            _selectionPopup.WithData(result.bets, _jackpotGameInfo.Jackpot.Pools, _userMaxBet, _gameModel.IsEvteriaClub);
 
                 // Applies stage data that arrived before the popup existed, with the second
                 // argument false; live updates in UpdateJackpotStage pass true.

@@ -8,8 +8,6 @@ namespace Monosyne.Actions.Interval
 {
     public abstract class AbstractIntervalAction : AbstractAction
     {
-        public float DurationInMilliseconds { get; set; }
-
         /// <summary>The duration in seconds.</summary>
         public float DurationInSeconds
         {
@@ -38,6 +36,7 @@ namespace Monosyne.Actions.Interval
         {
             if (IsDone)
                 return true;
+            lastUpdateTime *= TimeScale;
             ElapsedTime += lastUpdateTime;
             if (Update(ElapsedTime, lastUpdateTime))
             {

@@ -22,6 +22,7 @@ namespace Monosyne.Ext.Utils
         {
             _framePulse = framePulse;
             Value = value;
+            _to = value;
             _valueChanged = valueChanged;
             _easing = easing;
             _onEnd = onEnd;
@@ -42,6 +43,9 @@ namespace Monosyne.Ext.Utils
         }
 
         public double Value { get; private set; }
+
+        /// <summary>The value the last animation counts to (where the counter ends).</summary>
+        public double LastValue => _to;
 
         /// <summary>Counts from the given value to the target over the duration.</summary>
         public void Animate(double from, double to, float durationInMilliseconds)

@@ -1,10 +1,11 @@
-// Stand-in written from the program's callers: Monosyne.Scene.V3.TextRendererNode is used here but not held by this program.
+// Stand-in for the Monosyne engine's text node (Monosyne.Scene.V3.TextRendererNode): a node that draws its text through its renderer.
 
 namespace Monosyne.Scene.V3
 {
-    public partial class TextRendererNode
+    public partial class TextRendererNode : AbstractTextRendererNode
     {
-        public virtual bool Active { get; set; }
-        public virtual dynamic TextLineRenderer { get; set; }
+        public TextRendererNode(Game game) : base(game)
+        {
+        }
     }
 }

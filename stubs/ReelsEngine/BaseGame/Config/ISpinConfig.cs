@@ -4,6 +4,10 @@ namespace ReelsEngine.BaseGame.Config
 {
     public partial interface ISpinConfig
     {
+        /// <summary>The reel strips the reels spin through, a column of icon ids a reel.</summary>
+        int[][] SpinedReels { get; }
+        int[] Directions { get; }
+        int AccelerationDuration { get; }
         int BlinkDuration { get; }
         int BlinkIterations { get; }
         int NoWinDelay { get; }

@@ -530,7 +530,7 @@ namespace BRITEVEX.Machines.Slots.Components.PetBook
             {
                 gameTypePrefix = "slotoQuest_";
             }
-            else if(gameModel.IsSlotoClub)
+            else if(gameModel.IsEvteriaClub)
             {
                 gameTypePrefix = "slotoClub_";
             }

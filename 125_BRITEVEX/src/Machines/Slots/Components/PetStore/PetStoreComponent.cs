@@ -83,7 +83,7 @@ namespace BRITEVEX.Machines.Slots.Components.PetStore
             {
                 gamePrefix = "slotoQuest_";
             }
-            else if (gameModel.IsSlotoClub)
+            else if (gameModel.IsEvteriaClub)
             {
                 gamePrefix = "slotoClub_";
             }

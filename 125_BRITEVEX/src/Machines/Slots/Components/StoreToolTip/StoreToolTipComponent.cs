@@ -319,7 +319,7 @@ namespace BRITEVEX.Machines.Slots.Components.StoreToolTip
             {
                 gameTypePrefix = "slotoQuest_";
             }
-            else if(gameModel.IsSlotoClub)
+            else if(gameModel.IsEvteriaClub)
             {
                 gameTypePrefix = "slotoClub_";
             }

@@ -14,7 +14,53 @@ namespace BRITEVEX.Games.API.Model
             IsAdventureRoom = machine.IsAdventureRoom;
             IsEvteriaClub = machine.IsEvteriaClub;
             IsLocked = machine.IsLocked;
+            ResourceVersion = machine.ResourceVersion;
+            var dto = machine.Dto;
+            ResourceId = dto.resourceId;
+            DbResourceVersion = dto.dbResourceVersion;
+            IsEmbedded = dto.isEmbedded;
+            IsV3 = dto.isV3;
+            IsMaasMachine = dto.isMaasMachine;
+            IsMfeSlot = dto.isMfeSlot;
+            IsSkuManiaSlot = dto.isSkuManiaSlot;
+            IsSocialLiftEnabled = dto.isSocialLiftEnabled;
+            AppUpdateRequired = dto.appUpdateRequired;
+            IsAceSlotoCards = dto.isAceSlotoCards;
+            IsBakerySpecialIngredients = dto.isBakerySpecialIngredients;
+            JackpotKind = dto.jackpotKind;
         }
+
+        /// <summary>The id of the game's resources (its scene and art) and their version; the version the database holds.</summary>
+        public int ResourceId { get; }
+
+        public string ResourceVersion { get; }
+
+        public string DbResourceVersion { get; }
+
+        /// <summary>The game's resources come with the app.</summary>
+        public bool IsEmbedded { get; }
+
+        /// <summary>The game's scene is in the V3 format.</summary>
+        public bool IsV3 { get; }
+
+        public bool IsMaasMachine { get; }
+
+        /// <summary>A machine run by the MFE slot host (065); the MFE offer sets it.</summary>
+        public bool IsMfeSlot { get; set; }
+
+        public bool IsSkuManiaSlot { get; }
+
+        public bool IsSocialLiftEnabled { get; }
+
+        /// <summary>The game needs a newer app.</summary>
+        public bool AppUpdateRequired { get; }
+
+        public bool IsAceSlotoCards { get; }
+
+        public bool IsBakerySpecialIngredients { get; }
+
+        /// <summary>The kind of jackpot the game plays for; null when it has none.</summary>
+        public BRITEVEX.Jackpot.API.Model.JackpotKind? JackpotKind { get; }
 
         public int GameId { get; }
 

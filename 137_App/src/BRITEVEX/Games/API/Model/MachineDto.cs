@@ -11,6 +11,20 @@ namespace BRITEVEX.Games.API.Model
         public bool isAdventureRoom;
         public bool isEvteriaClub;
         public bool isLocked;
+        /// <summary>The id of the machine's resources (its scene and art), and the version the database holds of them.</summary>
+        public int resourceId;
+        public string dbResourceVersion;
+        /// <summary>The machine's resources come with the app; the V3 scene format.</summary>
+        public bool isEmbedded;
+        public bool isV3;
+        public bool isMaasMachine;
+        public bool isMfeSlot;
+        public bool isSkuManiaSlot;
+        public bool isSocialLiftEnabled;
+        public bool appUpdateRequired;
+        public bool isAceSlotoCards;
+        public bool isBakerySpecialIngredients;
+        public BRITEVEX.Jackpot.API.Model.JackpotKind? jackpotKind;
 
         [JsonIgnore]
         public string Locale { get; set; }

@@ -12,7 +12,11 @@ namespace BRITEVEX.Games.API.Model
             IsAdventureRoom = dto.isAdventureRoom;
             IsEvteriaClub = dto.isEvteriaClub;
             IsLocked = dto.isLocked;
+            Dto = dto;
         }
+
+        /// <summary>The machines service's DTO the machine was built from.</summary>
+        public MachineDto Dto { get; }
 
         public int Id { get; }
 

@@ -16,7 +16,7 @@ namespace BRITEVEX.Machines.Slots.Components.BonusGame.Utils
             {
                 prefix = "SlotoQuest";
             }
-            else if (gameModel.IsSlotoClub)
+            else if (gameModel.IsEvteriaClub)
             {
                 prefix = "SlotoClub";
             }
