@@ -19,6 +19,8 @@ using BRITEVEX.TextValueFormatter;
 
 namespace BRITEVEX.JackpotPickBonus.BonusGameContainer.ChasingFireflies
 {
+    using AnimationBuilder = BRITEVEX.AnimationBuilder.Implementation.Builders.AnimationBuilder;
+
     /// <summary>
     /// Chasing Fireflies variant of the jackpot pick bonus: animates the intro, each revealed pick
     /// and, on a final jackpot pick, the prize popup and win report.

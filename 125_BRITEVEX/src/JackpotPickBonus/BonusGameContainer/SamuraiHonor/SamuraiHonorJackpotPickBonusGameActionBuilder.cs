@@ -11,6 +11,8 @@ using BRITEVEX.JackpotPickBonus.Contracts;
 
 namespace BRITEVEX.JackpotPickBonus.BonusGameContainer.SamuraiHonor
 {
+    using AnimationBuilder = BRITEVEX.AnimationBuilder.Implementation.Builders.AnimationBuilder;
+
     /// <summary>
     /// Samurai Honor variant of the pick bonus: reveals picked items, dims the rest and shows the
     /// final prize popup only on a last jackpot pick.

@@ -12,6 +12,8 @@ using BRITEVEX.TextValueFormatter.Implementation;
 
 namespace BRITEVEX.Machines.Slots.Bonus.WheelBonus
 {
+    using AnimationBuilder = BRITEVEX.AnimationBuilder.Implementation.Builders.AnimationBuilder;
+
     /// <summary>
     /// Builds the wheel bonus animations. Restore and click animations are empty, so everything
     /// visible is built at start and in the click response.

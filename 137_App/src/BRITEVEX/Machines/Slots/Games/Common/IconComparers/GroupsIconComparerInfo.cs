@@ -1,10 +1,22 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.IconComparers.GroupsIconComparerInfo is used here but not held by this program.
+// The machines' draw-order group (BRITEVEX.Machines.Slots.Games.Common.IconComparers.GroupsIconComparerInfo), written from the
+// machine configurations that list them: icons drawn above the icons of no group, ordered among themselves by the comparison.
+using System;
+using BRITEVEX.ReelsEngine;
 
 namespace BRITEVEX.Machines.Slots.Games.Common.IconComparers
 {
-    public partial class GroupsIconComparerInfo
+    public class GroupsIconComparerInfo
     {
-        public GroupsIconComparerInfo() { }
-        public GroupsIconComparerInfo(int[] topMostVisibilityIcons, global::System.Func<global::BRITEVEX.ReelsEngine.IconsInfo, global::BRITEVEX.ReelsEngine.IconsInfo, int> compareIconsInvertYandX) { }
+        public GroupsIconComparerInfo(int[] topMostVisibilityIcons, Func<IconsInfo, IconsInfo, int> compareIcons)
+        {
+            TopMostVisibilityIcons = topMostVisibilityIcons ?? new int[0];
+            CompareIcons = compareIcons;
+        }
+
+        /// <summary>The icon ids of the group.</summary>
+        public int[] TopMostVisibilityIcons { get; }
+
+        /// <summary>The order of two icons of the group.</summary>
+        public Func<IconsInfo, IconsInfo, int> CompareIcons { get; }
     }
 }
