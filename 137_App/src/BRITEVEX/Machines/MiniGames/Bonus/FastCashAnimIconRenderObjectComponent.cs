@@ -4,6 +4,7 @@ namespace BRITEVEX.Machines.MiniGames.Bonus
 {
     public partial class FastCashAnimIconRenderObjectComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
-        public virtual void SetIconComparerFactory(global::BRITEVEX.Machines.Slots.Games.Common.IconComparers.IconComparerFactory.Implementations.GroupIconComparerFactory arg0) { }
+        public virtual void SetIconComparerFactory(global::BRITEVEX.Machines.Slots.Games.Common.IconComparers.IconComparerFactory.Contracts.IIconComparerFactory iconComparerFactory) => IconComparerFactory = iconComparerFactory;
+        protected global::BRITEVEX.Machines.Slots.Games.Common.IconComparers.IconComparerFactory.Contracts.IIconComparerFactory IconComparerFactory;
     }
 }

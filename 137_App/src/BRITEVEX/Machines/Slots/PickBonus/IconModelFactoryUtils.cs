@@ -4,6 +4,6 @@ namespace BRITEVEX.Machines.Slots.PickBonus
 {
     public partial class IconModelFactoryUtils
     {
-        public static global::ReelsEngine.IIconNameConvention CreateDefaultIconNameConvention() => default;
+        public static global::ReelsEngine.IIconNameConvention CreateDefaultIconNameConvention() => new global::BRITEVEX.Machines.Slots.Games.Common.DefaultIconNameConvention();
     }
 }

@@ -2,12 +2,17 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.IconHandling
 {
-    public partial class CashSlotMultiEngineIconRenderObjectComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
+    public partial class CashSlotMultiEngineIconRenderObjectComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase, global::BRITEVEX.Machines.Slots.Components.MultiEngine.Contract.IIconRenderObjectComponent
     {
         public CashSlotMultiEngineIconRenderObjectComponent() { }
         public virtual void AddReelEngine(int index, dynamic engine) { }
         public CashSlotMultiEngineIconRenderObjectComponent(dynamic game, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent configComponent) { }
         public virtual dynamic IconRenderObject(int index) => default;
-        public virtual void SetIconComparerFactory(int arg0, global::BRITEVEX.Machines.Slots.Games.Common.IconComparers.IconComparerFactory.Implementations.GroupIconComparerFactory arg1) { }
+        /// <summary>Each engine's icon comparer factory, by engine index, as the machines set them.</summary>
+        protected readonly global::System.Collections.Generic.Dictionary<int, global::BRITEVEX.Machines.Slots.Games.Common.IconComparers.IconComparerFactory.Contracts.IIconComparerFactory> IconComparerFactories =
+            new global::System.Collections.Generic.Dictionary<int, global::BRITEVEX.Machines.Slots.Games.Common.IconComparers.IconComparerFactory.Contracts.IIconComparerFactory>();
+
+        public virtual void SetIconComparerFactory(int engineIdx, global::BRITEVEX.Machines.Slots.Games.Common.IconComparers.IconComparerFactory.Contracts.IIconComparerFactory iconComparerFactory) =>
+            IconComparerFactories[engineIdx] = iconComparerFactory;
     }
 }
