@@ -130,6 +130,7 @@ using BRITEVEX.Machines.Slots.Games.Common.ReelActions.SimpleBehavior;
 using BRITEVEX.Machines.Slots.Games.Common.ReelsInView;
 using BRITEVEX.Machines.Slots.Games.Common.ShowPopupComponent;
 using BRITEVEX.Machines.Slots.Games.Common.StateMachine;
+using BackgroundSoundComponent = BRITEVEX.Machines.Slots.Components.Sounds.BackgroundSound.BackgroundSoundComponent; // the machine configures it with a resource path and sound configuration
 
 namespace BRITEVEX.Machines.Games.Game442
 {

@@ -67,6 +67,7 @@ using BRITEVEX.Machines.SlotEngine.Builders;
 using BRITEVEX.TextValueFormatter;
 using BRITEVEX.TextValueFormatter.Implementation.Container;
 using BRITEVEX.Machines.Slots.Components.SeparatedFreespinsPopup;
+using BackgroundSoundComponent = BRITEVEX.Machines.Slots.Components.Sounds.BackgroundSound.BackgroundSoundComponent; // the machine configures it with a resource path and sound configuration
 
 namespace BRITEVEX.Machines.Games.Game447
 {

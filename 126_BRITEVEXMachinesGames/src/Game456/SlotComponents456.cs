@@ -65,6 +65,7 @@ using BRITEVEX.Machines.Slots.Components.MultiEngineRenderObject.MachineState;
 using BRITEVEX.TextValueFormatter.Implementation;
 using BRITEVEX.TextValueFormatter.Interface;
 using BRITEVEX.TextValueFormatter.Contracts;
+using BackgroundSoundComponent = BRITEVEX.Machines.Slots.Components.Sounds.BackgroundSound.BackgroundSoundComponent; // the machine configures it with a resource path and sound configuration
 
 namespace BRITEVEX.Machines.Games.Game456
 {

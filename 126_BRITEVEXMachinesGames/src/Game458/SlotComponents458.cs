@@ -85,6 +85,7 @@ using BRITEVEX.Machines.Slots.Infra;
 using BRITEVEX.Machines.Games.Game458.Slot.Constants;
 using BRITEVEX.Machines.Games.Game458.Slot.Civil3;
 using BRITEVEX.Machines.Slots.Games.Common.Anticipation.Logic.AnticipationPopup.Factory;
+using BackgroundSoundComponent = BRITEVEX.Machines.Slots.Components.Sounds.BackgroundSound.BackgroundSoundComponent; // the machine configures it with a resource path and sound configuration
 
 #endregion
 

@@ -71,6 +71,7 @@ using BRITEVEX.TextValueFormatter.Implementation.Container;
 using BRITEVEX.TextValueFormatter.Implementation.MetaInfo;
 using BRITEVEX.TextValueFormatter.Implementation.RangeInfo;
 using BRITEVEX.TextValueFormatter.RequestParameters;
+using BackgroundSoundComponent = BRITEVEX.Machines.Slots.Components.Sounds.BackgroundSound.BackgroundSoundComponent; // the machine configures it with a resource path and sound configuration
 
 namespace BRITEVEX.Machines.Games.Game466
 {

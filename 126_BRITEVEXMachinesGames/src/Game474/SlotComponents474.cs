@@ -52,6 +52,7 @@ using System;
 using System.Collections.Generic;
 using BRITEVEX.Machines.Slots.Games.Game474.Extensions.ColorWinSync;
 using BRITEVEX.Machines.Slots.Games.Common.FreeGames;
+using BackgroundSoundComponent = BRITEVEX.Machines.Slots.Components.Sounds.BackgroundSound.BackgroundSoundComponent; // the machine configures it with a resource path and sound configuration
 namespace BRITEVEX.Machines.Games.Game474
 {
     /// <summary>

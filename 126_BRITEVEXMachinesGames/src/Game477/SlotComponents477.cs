@@ -63,6 +63,7 @@ using BRITEVEX.Machines.Utils;
 using BRITEVEX.TextValueFormatter;
 using BRITEVEX.TextValueFormatter.Implementation.Container;
 using Monosyne.Device;
+using BackgroundSoundComponent = BRITEVEX.Machines.Slots.Components.Sounds.BackgroundSound.BackgroundSoundComponent; // the machine configures it with a resource path and sound configuration
 
 namespace BRITEVEX.Machines.Games.Game477
 {

@@ -66,6 +66,7 @@ using BRITEVEX.Machines.Slots.Games.Common.FeatureManager;
 using BRITEVEX.Machines.Slots.Games.Common.FeatureManager.Contracts;
 using BRITEVEX.TextValueFormatter.Implementation;
 using BRITEVEX.JackpotPickBonus.BonusGameContainer.SamuraiHonor;
+using BackgroundSoundComponent = BRITEVEX.Machines.Slots.Components.Sounds.BackgroundSound.BackgroundSoundComponent; // the machine configures it with a resource path and sound configuration
 
 namespace BRITEVEX.Machines.Games.Game481
 {

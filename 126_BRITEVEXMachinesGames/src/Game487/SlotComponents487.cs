@@ -80,6 +80,7 @@ namespace BRITEVEX.Machines.Games.Game487
     using BRITEVEX.TextValueFormatter.Implementation.Container;
 
     using WinLinesMapping = BRITEVEX.Machines.Slots.Components.MultiEngine.WinLinesMapping;
+    using BackgroundSoundComponent = BRITEVEX.Machines.Slots.Components.Sounds.BackgroundSound.BackgroundSoundComponent; // the machine configures it with a resource path and sound configuration
 
     #endregion
 

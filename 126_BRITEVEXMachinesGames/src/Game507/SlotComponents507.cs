@@ -99,6 +99,7 @@ using BRITEVEX.Machines.Slots.Components.FakeReels.Settings;
 using BRITEVEX.Machines.Utils;
 
 using BRITEVEX.Machines.Slots.Games.Common.Anticipation;
+using BackgroundSoundComponent = BRITEVEX.Machines.Slots.Components.Sounds.BackgroundSound.BackgroundSoundComponent; // the machine configures it with a resource path and sound configuration
 
 
 namespace BRITEVEX.Machines.Games.Game507

@@ -38,6 +38,7 @@ using BRITEVEX.Machines.Slots.Games.Common.IconComparers.IconComparerFactory.Imp
 using BRITEVEX.Machines.Slots.Games.Common.ReelActions;
 using BRITEVEX.Machines.Slots.Info.FeatureManager;
 using BRITEVEX.Machines.Utils;
+using BackgroundSoundComponent = BRITEVEX.Machines.Slots.Components.Sounds.BackgroundSound.BackgroundSoundComponent; // the machine configures it with a resource path and sound configuration
 
 namespace BRITEVEX.Machines.MfeSlotGames.Game13522
 {
