@@ -4,5 +4,6 @@ namespace BRITEVEX.Machines.Slots.Components.Merits
 {
     public partial class MeritsComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
+        public int MeritsResourceId { get; set; }
     }
 }

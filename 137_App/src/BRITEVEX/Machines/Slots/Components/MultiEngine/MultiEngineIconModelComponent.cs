@@ -8,5 +8,6 @@ namespace BRITEVEX.Machines.Slots.Components.MultiEngine
         public virtual dynamic IconModels { get; set; }
         public MultiEngineIconModelComponent(global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent configComponent) { }
         public virtual void SetIconModelFactory(global::BRITEVEX.Machines.Slots.Components.MultiEngine.IconModelFactorys.MappedIconModelFactory arg0) { }
+        public int MaxIconCount { get; set; } = 33;
     }
 }

@@ -11,5 +11,6 @@ namespace BRITEVEX.Machines.Slots.Components.MultiEngine
         public virtual global::System.Collections.Generic.Dictionary<int, int> ReplaceIconsIdMap { get; set; }
         public virtual bool ShowDuringFreeSpins { get; set; }
         public virtual bool ShowOnBigWins { get; set; }
+        public int[] DontShowForIcons { get; set; }
     }
 }

@@ -4,5 +4,6 @@ namespace BRITEVEX.Machines.Slots.Components.PersonalJackpots
 {
     public partial class PersonalJackpotPanelManagerComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
+        public string[] HandleTopics { get; set; }
     }
 }

@@ -4,5 +4,7 @@ namespace BRITEVEX.Machines.Slots.Components.PersonalJackpots
 {
     public partial class PersonalJackpotsComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
+        public global::System.Collections.Generic.Dictionary<int, PersonalJackpotKeysDto> KeysByMachineId { get; set; }
+        public int StartIndex { get; set; }
     }
 }

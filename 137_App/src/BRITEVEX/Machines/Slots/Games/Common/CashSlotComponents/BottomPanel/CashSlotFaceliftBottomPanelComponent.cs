@@ -10,5 +10,6 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.BottomPanel
         protected virtual void OnStartFreeSpins(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx response) { }
         protected virtual void OnStartRespin(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx response) { }
         public virtual dynamic ShowTotalWinInfo { get; set; }
+        public bool UseLockControlManager { get; set; }
     }
 }

@@ -4,5 +4,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.Features
 {
     public partial class CashSlotMultiEngineNInRowPopupComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
+        public bool ShowDuringFreeSpins { get; set; } = true;
+        public int[] DontShowForIcons { get; set; }
     }
 }

@@ -4,5 +4,10 @@ namespace BRITEVEX.Machines.Slots.Games.Common.ExtendedStateMachine.Component
 {
     public partial class BonusComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
+        protected bool BonusRestoreWithPopup = true;
+        public void SetBonusRestoreWithPopup(bool bonusRestoreWithPopup) => BonusRestoreWithPopup = bonusRestoreWithPopup;
+        /// <summary>Bonus ids started without the preloader.</summary>
+        protected readonly global::System.Collections.Generic.HashSet<int> NoPreloaderBonusIds = new global::System.Collections.Generic.HashSet<int>();
+        public void AddNoPleloaderBonusIds(params int[] bonusIds) => NoPreloaderBonusIds.UnionWith(bonusIds);
     }
 }

@@ -4,5 +4,11 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.JackpotIndication
 {
     public partial class JackpotIndicationComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
+        protected int[] JackpotIds;
+        public void SetJackpotIds(int[] jackpotIds) => JackpotIds = jackpotIds;
+        protected string IndicatorsNamePattern;
+        public void SetIndicatorsNamePattern(string indicatorsNamePattern) => IndicatorsNamePattern = indicatorsNamePattern;
+        protected bool ShouldHideOnFreeSpins;
+        public void SetShouldHideOnFreeSpins(bool shouldHideOnFreeSpins) => ShouldHideOnFreeSpins = shouldHideOnFreeSpins;
     }
 }
