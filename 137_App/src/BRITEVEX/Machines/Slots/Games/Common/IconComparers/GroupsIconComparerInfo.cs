@@ -1,22 +1,20 @@
-// The machines' draw-order group (BRITEVEX.Machines.Slots.Games.Common.IconComparers.GroupsIconComparerInfo), written from the
-// machine configurations that list them: icons drawn above the icons of no group, ordered among themselves by the comparison.
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.IconComparers.GroupsIconComparerInfo is used here but not held by this program.
+// One group of icon ids drawn above the icons of no group, and how icons inside the group are ordered among themselves.
 using System;
 using BRITEVEX.ReelsEngine;
 
 namespace BRITEVEX.Machines.Slots.Games.Common.IconComparers
 {
-    public class GroupsIconComparerInfo
+    public partial class GroupsIconComparerInfo
     {
         public GroupsIconComparerInfo(int[] topMostVisibilityIcons, Func<IconsInfo, IconsInfo, int> compareIcons)
         {
-            TopMostVisibilityIcons = topMostVisibilityIcons ?? new int[0];
+            TopMostVisibilityIcons = topMostVisibilityIcons ?? Array.Empty<int>();
             CompareIcons = compareIcons;
         }
 
-        /// <summary>The icon ids of the group.</summary>
         public int[] TopMostVisibilityIcons { get; }
 
-        /// <summary>The order of two icons of the group.</summary>
         public Func<IconsInfo, IconsInfo, int> CompareIcons { get; }
     }
 }

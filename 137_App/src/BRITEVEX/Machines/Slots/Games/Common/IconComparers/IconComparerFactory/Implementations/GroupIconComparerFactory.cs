@@ -1,8 +1,9 @@
-// The machines' grouped draw order (BRITEVEX.Machines.Slots.Games.Common.IconComparers.IconComparerFactory.Implementations.GroupIconComparerFactory),
-// written from the machine components that hand it to the icon renderers: icons of no group are drawn first (identical icons
-// together), then each group's icons above the earlier groups, ordered by the group's comparison.
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.IconComparers.IconComparerFactory.Implementations.GroupIconComparerFactory
+// is used here but not held by this program. The machines hand it their groups of top-most icons: icons of no group are drawn
+// first, kept together by id (as the render components' default comparer does); then each group in the order given, a later
+// group above an earlier one, its icons ordered by the group's own comparison. An id in several groups counts for the first.
+using System;
 using System.Collections.Generic;
-using System.Linq;
 using BRITEVEX.Machines.Slots.Components.Infra.ReelsEngine;
 using BRITEVEX.Machines.Slots.Games.Common.IconComparers.IconComparerFactory.Contracts;
 using BRITEVEX.Machines.Slots.Info;
@@ -10,46 +11,41 @@ using BRITEVEX.ReelsEngine;
 
 namespace BRITEVEX.Machines.Slots.Games.Common.IconComparers.IconComparerFactory.Implementations
 {
-    public class GroupIconComparerFactory : IIconComparerFactory
+    public partial class GroupIconComparerFactory : IIconComparerFactory
     {
         private readonly GroupsIconComparerInfo[] _iconComparerInfos;
 
         public GroupIconComparerFactory(GroupsIconComparerInfo[] iconComparerInfos)
         {
-            _iconComparerInfos = iconComparerInfos ?? new GroupsIconComparerInfo[0];
+            _iconComparerInfos = iconComparerInfos ?? Array.Empty<GroupsIconComparerInfo>();
         }
 
-        public IComparer<IconsInfo> Create(SlotParams slotParams) => new GroupComparer(_iconComparerInfos);
+        public IComparer<IconsInfo> Create(SlotParams slotParams) => new GroupIconComparer(_iconComparerInfos);
 
-        private class GroupComparer : IComparer<IconsInfo>
+        private sealed class GroupIconComparer : IComparer<IconsInfo>
         {
             private readonly GroupsIconComparerInfo[] _groups;
-            private readonly IComparer<IconsInfo> _ungrouped = new DrawIconsTogetherComparer();
+            private readonly Dictionary<int, int> _groupByIcon = new Dictionary<int, int>();
+            private readonly DrawIconsTogetherComparer _ungrouped = new DrawIconsTogetherComparer();
 
-            public GroupComparer(GroupsIconComparerInfo[] groups)
+            public GroupIconComparer(GroupsIconComparerInfo[] groups)
             {
                 _groups = groups;
+                for (var i = 0; i < groups.Length; i++)
+                    foreach (var iconId in groups[i].TopMostVisibilityIcons)
+                        if (!_groupByIcon.ContainsKey(iconId))
+                            _groupByIcon[iconId] = i;
             }
 
             public int Compare(IconsInfo x, IconsInfo y)
             {
-                var xGroup = GroupOf(x);
-                var yGroup = GroupOf(y);
-                if (xGroup != yGroup)
-                    return xGroup.CompareTo(yGroup);
-                if (xGroup == 0)
+                var groupX = _groupByIcon.TryGetValue(x.Id, out var gx) ? gx : -1;
+                var groupY = _groupByIcon.TryGetValue(y.Id, out var gy) ? gy : -1;
+                if (groupX != groupY)
+                    return groupX.CompareTo(groupY);
+                if (groupX < 0 || _groups[groupX].CompareIcons == null)
                     return _ungrouped.Compare(x, y);
-                var compare = _groups[xGroup - 1].CompareIcons;
-                return compare != null ? compare(x, y) : _ungrouped.Compare(x, y);
-            }
-
-            /// <summary>The first group holding the icon, counted from 1; 0 for none.</summary>
-            private int GroupOf(IconsInfo icon)
-            {
-                for (var i = 0; i < _groups.Length; i++)
-                    if (_groups[i].TopMostVisibilityIcons.Contains(icon.Id))
-                        return i + 1;
-                return 0;
+                return _groups[groupX].CompareIcons(x, y);
             }
         }
     }
