@@ -70,6 +70,8 @@ namespace BRITEVEX.Payments.API.Model
         JapaneseSpecialOffer,
         ChinaSpecialOffer,
         Lvl30UnlockerPackageOffer,
-        UkraineSpecialOffer
+        UkraineSpecialOffer,
+        /// <summary>The clan mascot's item shop (041).</summary>
+        ClansMascotPropsBuyPageV2
     }
 }

@@ -57,6 +57,30 @@ namespace BRITEVEX.Payments.API.Contracts.Service
             }
         }
 
+        /// <summary>A V3 page: GET payment_pages/v3/{kind}, as GetPaymentPage.</summary>
+        public async Task<QueryPaymentPageV3Response> GetPaymentPageV3(PaymentPageType pageType, KeyValuePair<string, string>[] parameters,
+            CancellationToken cancellationToken)
+        {
+            try
+            {
+                return await _requestConveyor.MakeRequest<QueryPaymentPageV3Response>(
+                    new RpcAddress(ServerCommunicator.PaymentPageTemplate, $"payment_pages/v3/{pageType}", RequestPlacement.Url, HttpMethod.Get),
+                    () =>
+                    {
+                        var request = new UniformRequest().WithUserIdUnderscore(_gameSession.UserId).WithSessionIdUnderscore(_gameSession.SessionId);
+                        foreach (var parameter in parameters ?? new KeyValuePair<string, string>[0])
+                            request.WithField(parameter.Key, parameter.Value);
+                        return request.Fields;
+                    },
+                    new RequestExecutionParams(false));
+            }
+            catch (Exception e)
+            {
+                Log.Info($"No V3 payment page {pageType}: {e.Message}");
+                return null;
+            }
+        }
+
         public Task<PaymentPage<object>> GetPaymentPageForPiggy(CancellationToken cancellationToken, IViewContext viewContext) =>
             GetPaymentPage<object>(PaymentPageType.Piggy, null, cancellationToken);
 
