@@ -1,5 +1,5 @@
 // Stand-in for the Monosyne engine's action collection pass: work switched to it (SwitchContext.To(pass)) runs on the
-// game thread when the next frame starts, in the order it came.
+// game thread when the next frame starts, in the order it came; `await pass` does the same.
 using System;
 using System.Collections.Generic;
 
@@ -15,6 +15,8 @@ namespace Monosyne
         {
             _framePulse = framePulse;
         }
+
+        public Monosyne.Threading.SwitchContext.PassAwaitable GetAwaiter() => new Monosyne.Threading.SwitchContext.PassAwaitable(this);
 
         public void Enqueue(Action work)
         {

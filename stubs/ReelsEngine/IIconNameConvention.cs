@@ -1,8 +1,13 @@
-// Stand-in written from the program's callers: ReelsEngine.IIconNameConvention is used here but not held by this program.
+// Stand-in for the reel engine's ReelsEngine.IIconNameConvention: the names of an icon's nodes in the icon and sound scenes, written from its implementers and callers.
 
 namespace ReelsEngine
 {
     public partial interface IIconNameConvention
     {
+        /// <summary>The name of the icon's static node, or of its animated one.</summary>
+        string GetName(int iconIndex, bool isAnimated = false);
+
+        /// <summary>The name of the icon's sound node.</summary>
+        string GetSoundName(int iconIndex);
     }
 }
