@@ -1,9 +1,9 @@
-// Stand-in written from the program's callers: Monosyne.Utils.IArrayHolder is used here but not held by this program.
+// Stand-in for the Monosyne engine's entity set of a filter (Monosyne.Utils.IArrayHolder): the matching entities, as an array the systems walk by index.
 
 namespace Monosyne.Utils
 {
     public partial interface IArrayHolder<T>
     {
-        global::System.Collections.Generic.IEnumerable<global::Monosyne.Entities.Entity> Array { get; set; }
+        T[] Array { get; set; }
     }
 }

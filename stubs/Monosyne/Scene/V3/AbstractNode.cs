@@ -124,7 +124,7 @@ namespace Monosyne.Scene.V3
             return found ?? MakePlaceholderChild<T>(id);
         }
 
-        public IReadOnlyList<T> FindAllById<T>(string id) where T : class
+        public List<T> FindAllById<T>(string id) where T : class
         {
             var found = Descendants().Where(n => n.Id == id).OfType<T>().ToList();
             if (found.Count == 0)
@@ -136,7 +136,7 @@ namespace Monosyne.Scene.V3
             return found;
         }
 
-        public IEnumerable<T> FindByType<T>() where T : class
+        public List<T> FindByType<T>() where T : class
         {
             var found = Descendants().OfType<T>().ToList();
             if (found.Count == 0)

@@ -4,7 +4,7 @@ namespace ReelsEngine.BaseGame.ReelNetAPI
 {
     public partial class Line
     {
-        public virtual global::System.Collections.Generic.IEnumerable<int> IconsIndexes { get; set; }
+        public virtual int[] IconsIndexes { get; set; }
         public virtual dynamic IsBonus { get; set; }
         public virtual bool IsScatter { get; set; }
         public virtual int LineIndex { get; set; }
