@@ -1,4 +1,4 @@
-// Stand-in written from the program's callers: ReelsEngine.BaseGame.ReelNetAPI.SpinResponse is used here but not held by this program.
+// Stand-in for the reel engine's spin response (ReelsEngine.BaseGame.ReelNetAPI.SpinResponse): the icons the reels stop on (a list of rows a reel) and the win lines, as its callers read them.
 
 namespace ReelsEngine.BaseGame.ReelNetAPI
 {
@@ -8,7 +8,7 @@ namespace ReelsEngine.BaseGame.ReelNetAPI
         public virtual global::BRITEVEX.Machines.Games.Game520.Slot.Utils.GrandSumoCoinGrabType GetCoinGrabType(global::BRITEVEX.Machines.Games.Game520.ISlotComponents520Configuration arg0) => default;
         public virtual bool IsBonus { get; set; }
         public static bool IsScatter { get; set; }
-        public virtual dynamic ViewReels { get; set; }
-        public virtual dynamic WinLines { get; set; }
+        public virtual global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> ViewReels { get; set; }
+        public virtual global::System.Collections.Generic.List<global::ReelsEngine.BaseGame.ReelNetAPI.Line> WinLines { get; set; }
     }
 }
