@@ -7,5 +7,7 @@ namespace BRITEVEX.Machines.Slots.Components
         public CashSlotReelEngineSwitcherComponent() { }
         public CashSlotReelEngineSwitcherComponent(dynamic game, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent configComponent, global::BRITEVEX.Machines.Slots.Components.FakeReels.IMultiEngineIconEnumerator iconEnumeratorComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineIconRenderObjectComponent iconRenderObjectComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineAnimIconRenderObjectComponent animIconRenderObjectComponent, global::BRITEVEX.Machines.Slots.Components.IconModelComponent iconModelComponent) { }
         protected virtual void SwitchEngines(int id) { }
+        protected global::BRITEVEX.Machines.Slots.Components.MultiEngine.Detectors.Contracts.IActivityDetector ActivityDetector;
+        public void SetActivityDetector(global::BRITEVEX.Machines.Slots.Components.MultiEngine.Detectors.Contracts.IActivityDetector activityDetector) => ActivityDetector = activityDetector;
     }
 }

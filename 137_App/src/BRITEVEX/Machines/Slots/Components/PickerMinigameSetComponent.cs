@@ -7,5 +7,9 @@ namespace BRITEVEX.Machines.Slots.Components
         public PickerMinigameSetComponent() { }
         protected virtual global::BRITEVEX.Machines.Slots.Games.Common.AnimationPlayer.IPickerMinigameInitializeContext CreateInitializeContext() => default;
         public PickerMinigameSetComponent(global::BRITEVEX.Machines.Slots.Components.ScatterMinigameRequestorComponent scatterMinigameRequestor, global::BRITEVEX.Machines.Slots.Games.Common.ExtendedStateMachine.Contracts.IManageableFeatureProvider manageableFeatureProvider, global::BRITEVEX.Machines.Slots.Games.Common.AnimationPlayer.AnimationPlayerComponent animationPlayerComponent, global::BRITEVEX.Machines.Slots.Games.Common.CompositeTotalBet.Contracts.ICompositeTotalBet compositeTotalBet, global::BRITEVEX.Machines.Slots.Components.Promotions.PromotionsRepositoryComponent promotionEnabledProvider) { }
+        /// <summary>The machine's picker minigames, in the order added.</summary>
+        protected readonly global::System.Collections.Generic.List<global::BRITEVEX.Machines.Slots.Games.Common.MinigameSet.Contracts.IPickerMinigameSet> MinigameSets =
+            new global::System.Collections.Generic.List<global::BRITEVEX.Machines.Slots.Games.Common.MinigameSet.Contracts.IPickerMinigameSet>();
+        public void AddMinigameSet(global::BRITEVEX.Machines.Slots.Games.Common.MinigameSet.Contracts.IPickerMinigameSet minigameSet) => MinigameSets.Add(minigameSet);
     }
 }

@@ -4,7 +4,6 @@ namespace BRITEVEX.Machines.Slots.Components.Composite
 {
     public partial class CashSlotPostponedConditionComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
-        protected virtual bool HandleEvent(global::Core.Controllers.Infra.Events.IEvent e) => default;
         public virtual bool ShouldHandleCustomEvent(global::Core.Controllers.Infra.Events.IEvent e) => default;
     }
 }

@@ -7,7 +7,6 @@ namespace BRITEVEX.Machines.Slots.Components.Composite
         public PostponedCompositeEventHandlerComponent() { }
         protected virtual void DisablePanels() { }
         protected virtual void EnablePanels() { }
-        protected virtual bool HandleEvent(global::Core.Controllers.Infra.Events.IEvent e) => default;
         public PostponedCompositeEventHandlerComponent(global::BRITEVEX.Machines.Slots.ComponentFactory componentContext, global::BRITEVEX.Machines.MachinesEventAggregator eventAggregator, dynamic game, global::BRITEVEX.Machines.Slots.Components.Composite.PostponedConditionComponent conditionSource) { }
     }
 }

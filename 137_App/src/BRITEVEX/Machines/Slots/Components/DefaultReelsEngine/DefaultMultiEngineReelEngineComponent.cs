@@ -8,7 +8,6 @@ namespace BRITEVEX.Machines.Slots.Components.DefaultReelsEngine
         protected virtual global::ReelsEngine.ReelEngine CreateReelEngine(int index) => default;
         public DefaultMultiEngineReelEngineComponent(global::Monosyne.Game game, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent configComponent, global::BRITEVEX.Machines.Slots.Components.FakeReels.IMultiEngineIconEnumerator iconEnumeratorComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineIconRenderObjectComponent iconRenderObjectComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineAnimIconRenderObjectComponent animIconRenderObjectComponent, global::BRITEVEX.Machines.Slots.Components.IconModelComponent iconModelComponent) { }
         public virtual global::ReelsEngine.IIconModel GetIconModel(int index) => default;
-        protected virtual bool HandleEvent(global::Core.Controllers.Infra.Events.IEvent e) => default;
         public virtual dynamic ReelEngines { get; set; }
         public event global::System.Action<global::BRITEVEX.Machines.Slots.Components.MultiEngine.EngineInfo, int> ReelStopped;
         public virtual void SetActivityDetector(dynamic arg0) { }

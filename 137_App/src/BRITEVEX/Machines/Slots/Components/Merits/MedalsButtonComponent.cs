@@ -4,5 +4,7 @@ namespace BRITEVEX.Machines.Slots.Components.Merits
 {
     public partial class MedalsButtonComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
+        protected MedalsButtonRegistrarConfig MedalsButtonRegistrarConfig;
+        public void SetMedalsButtonRegistrarConfig(MedalsButtonRegistrarConfig medalsButtonRegistrarConfig) => MedalsButtonRegistrarConfig = medalsButtonRegistrarConfig;
     }
 }

@@ -4,5 +4,11 @@ namespace BRITEVEX.Machines.Slots.Components.Merits
 {
     public partial class MedalsComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
+        protected MedalsDataBulder DataBuilder;
+        public void SetDataBuilder(MedalsDataBulder dataBuilder) => DataBuilder = dataBuilder;
+        protected MedalsAnimationBuilder AnimationBuilder;
+        public void SetAnimationBuilder(MedalsAnimationBuilder animationBuilder) => AnimationBuilder = animationBuilder;
+        protected MedalsAdditionalAnimationBuilder AdditionalAnimationBuilder;
+        public void SetAdditionalAnimationBuilder(MedalsAdditionalAnimationBuilder additionalAnimationBuilder) => AdditionalAnimationBuilder = additionalAnimationBuilder;
     }
 }

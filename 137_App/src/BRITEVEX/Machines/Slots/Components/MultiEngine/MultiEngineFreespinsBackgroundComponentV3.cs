@@ -4,8 +4,9 @@ namespace BRITEVEX.Machines.Slots.Components.MultiEngine
 {
     public partial class MultiEngineFreespinsBackgroundComponentV3 : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
-        protected virtual bool HandleEvent(global::Core.Controllers.Infra.Events.IEvent e) => default;
         public virtual void SetFreeSpinBg() { }
-        public virtual void SetStates(global::System.Collections.Generic.Dictionary<string, int> freespinsElementsStateNames) { }
+        /// <summary>The free-spins background elements' state names, with the state index each is shown in.</summary>
+        protected global::System.Collections.Generic.Dictionary<string, int> FreespinsElementsStateNames;
+        public virtual void SetStates(global::System.Collections.Generic.Dictionary<string, int> freespinsElementsStateNames) => FreespinsElementsStateNames = freespinsElementsStateNames;
     }
 }

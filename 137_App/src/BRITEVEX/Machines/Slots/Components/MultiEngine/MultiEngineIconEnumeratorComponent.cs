@@ -11,7 +11,6 @@ namespace BRITEVEX.Machines.Slots.Components.MultiEngine
         protected virtual global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> GetCurrentFakeReelsForReelEngine(int engineIndex) => default;
         protected virtual global::System.Func<int, int> GetIconsRandomFunc(int index) => default;
         protected virtual int GetReelCount(int engineIndex) => default;
-        protected virtual bool HandleEvent(global::Core.Controllers.Infra.Events.IEvent e) => default;
         public virtual dynamic IconEnumerators { get; set; }
         protected virtual void InjectWinTapes(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx current, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx previous) { }
         public MultiEngineIconEnumeratorComponent(dynamic game, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent configComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineResponseHolderComponent responseHolder) { }

@@ -11,7 +11,6 @@ namespace BRITEVEX.Machines.Slots.Components.SeparatedFreespinsPopup
         public virtual float FadeCoefficient { get; set; }
         protected virtual global::BRITEVEX.Machines.UI.Popups.PartitionedStartFreespinsPopup GetAddFreespinsPopup() => default;
         protected virtual global::BRITEVEX.Machines.UI.Popups.PartitionedStartFreespinsPopup GetStartFreeSpinsPopup() => default;
-        protected virtual bool HandleEvent(global::Core.Controllers.Infra.Events.IEvent e) => default;
         public virtual bool IsAdditionalFreespins(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx current, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx previous) => default;
         protected virtual void OnStartFreespins(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx current, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx previous) { }
         public SeparatedStartFreespinsPopupComponent(global::SF.Common.View.IOverlayFactory loadingOverlayFactory) { }

@@ -10,7 +10,6 @@ namespace BRITEVEX.Machines.Slots.Games.Common.BetRanges.Contracts
         public virtual dynamic GetBetRangeData() => default;
         protected virtual double GetCompositeMinTotalBet(double totalBet) => default;
         protected virtual double GetMinAvailableTotalBet() => default;
-        protected virtual bool HandleEvent(global::Core.Controllers.Infra.Events.IEvent e) => default;
         public virtual dynamic InitToIdleOnFinished { get; set; }
         public virtual void ProcessShowPopup() { }
     }

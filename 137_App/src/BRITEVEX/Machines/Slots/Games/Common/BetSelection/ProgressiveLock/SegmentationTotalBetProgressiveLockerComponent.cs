@@ -7,7 +7,6 @@ namespace BRITEVEX.Machines.Slots.Games.Common.BetSelection.ProgressiveLock
         public SegmentationTotalBetProgressiveLockerComponent() { }
         public virtual void DisableProgressiveTouchArea() { }
         public virtual dynamic EnableProgressiveTouchArea { get; set; }
-        protected virtual bool HandleEvent(global::Core.Controllers.Infra.Events.IEvent e) => default;
         protected virtual bool IsProgressiveTouchAreaCanBeEnabled() => default;
         public virtual bool IsProgressiveUnlockOnTouch { get; set; }
         public virtual bool IsProgressiveUnlocked { get; set; }

@@ -18,7 +18,6 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.FakeReels
         public virtual int GetReelCount(int currentEngineIndex) => default;
         public virtual int GetReelIndex(int currentEngineIndex, int reelIndex) => default;
         protected virtual bool CheckIconIdToUpdate(int iconId) => false;
-        protected virtual bool HandleEvent(global::Core.Controllers.Infra.Events.IEvent e) => false;
         protected virtual void OnStopGeneralRespin(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx spinResponse) { }
         public virtual void SetIconText(dynamic arg0, int reelIndex, int iconId, double multiplier) { }
         public virtual void SetRangeFormatContainer(global::BRITEVEX.TextValueFormatter.Implementation.Container.ShortRangeFormatContainer arg0) { }

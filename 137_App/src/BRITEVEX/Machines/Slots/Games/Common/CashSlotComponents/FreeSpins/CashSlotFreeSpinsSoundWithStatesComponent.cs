@@ -6,7 +6,6 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.FreeSpins
     {
         protected virtual void CreateBgSound() { }
         public virtual void EndBgSound() { }
-        protected virtual bool HandleEvent(global::Core.Controllers.Infra.Events.IEvent e) => default;
         public virtual void RestoreBackgroundSound() { }
         protected virtual bool ShouldRestoreBackgroundSound() => default;
         public virtual dynamic _bgSound { get; set; }

@@ -24,7 +24,6 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.GameStateMachi
         protected virtual void ReplaceDrawIconByReelEngine(int engineIndex, global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> viewReels) { }
         public virtual dynamic ResponseHolder { get; set; }
         public virtual void ResponseHolderTakeViewReelActive(int engineIndex, global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> viewReels, dynamic winLines) { }
-        protected virtual bool HandleEvent(global::Core.Controllers.Infra.Events.IEvent e) => false;
         public virtual bool UseLockControlManager { get; set; }
     }
 }

@@ -2,12 +2,10 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.UIComponents
 {
-    public partial class CashSlotMultiEngineFreeSpinsBackgroundComponentV3 : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
+    public partial class CashSlotMultiEngineFreeSpinsBackgroundComponentV3 : global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineFreespinsBackgroundComponentV3
     {
-        protected virtual bool HandleEvent(global::Core.Controllers.Infra.Events.IEvent e) => default;
         public virtual global::Monosyne.Scene.V3.ControlNode ReelBgObject { get; set; }
         public virtual void SetActiveState(global::Monosyne.Scene.V3.ControlNode slotBgObject, string arg1) { }
-        public virtual void SetFreeSpinBg() { }
         public virtual void SetFreeSpinBg(int freeSpinModeId) { }
         protected virtual void SetReSpinsBg() { }
         protected virtual void SetRegularSpinBg() { }

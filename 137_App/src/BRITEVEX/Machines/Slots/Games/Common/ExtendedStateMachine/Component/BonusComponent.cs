@@ -9,5 +9,9 @@ namespace BRITEVEX.Machines.Slots.Games.Common.ExtendedStateMachine.Component
         /// <summary>Bonus ids started without the preloader.</summary>
         protected readonly global::System.Collections.Generic.HashSet<int> NoPreloaderBonusIds = new global::System.Collections.Generic.HashSet<int>();
         public void AddNoPleloaderBonusIds(params int[] bonusIds) => NoPreloaderBonusIds.UnionWith(bonusIds);
+        protected global::BRITEVEX.Machines.Slots.Components.Composite.Contracts.IModifyFreeSpinsDtoFactory ModifyFreespinsDtoFactory;
+        public void SetModifyFreespinsDtoFactory(global::BRITEVEX.Machines.Slots.Components.Composite.Contracts.IModifyFreeSpinsDtoFactory modifyFreespinsDtoFactory) => ModifyFreespinsDtoFactory = modifyFreespinsDtoFactory;
+        protected bool ResetIsBonusOnExit;
+        public void SetResetIsBonusOnExit(bool resetIsBonusOnExit) => ResetIsBonusOnExit = resetIsBonusOnExit;
     }
 }
