@@ -7,7 +7,8 @@ namespace BRITEVEX.Machines.Slots.Components.MultiEngine
         public MultiEngineIconModelComponent() { }
         public virtual dynamic IconModels { get; set; }
         public MultiEngineIconModelComponent(global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent configComponent) { }
-        public virtual void SetIconModelFactory(global::BRITEVEX.Machines.Slots.Components.MultiEngine.IconModelFactorys.MappedIconModelFactory arg0) { }
+        protected global::BRITEVEX.Machines.Slots.Components.MultiEngine.IconModelFactorys.IIconModelFactory IconModelFactory;
+        public virtual void SetIconModelFactory(global::BRITEVEX.Machines.Slots.Components.MultiEngine.IconModelFactorys.IIconModelFactory iconModelFactory) => IconModelFactory = iconModelFactory;
         public int MaxIconCount { get; set; } = 33;
     }
 }

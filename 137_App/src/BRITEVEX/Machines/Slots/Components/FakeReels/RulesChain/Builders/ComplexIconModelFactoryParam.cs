@@ -5,7 +5,7 @@ namespace BRITEVEX.Machines.Slots.Components.FakeReels.RulesChain.Builders
     public partial class ComplexIconModelFactoryParam
     {
         public ComplexIconModelFactoryParam() { }
-        public ComplexIconModelFactoryParam(global::BRITEVEX.Machines.Slots.Components.MultiEngine.IconModelFactorys.MappedIconModelFactory arg0) { }
-        public ComplexIconModelFactoryParam(global::BRITEVEX.Machines.Slots.Components.MultiEngine.IconModelFactorys.MappedIconModelFactory arg0, int arg1, int arg2) { }
+        public ComplexIconModelFactoryParam(global::BRITEVEX.Machines.Slots.Components.MultiEngine.IconModelFactorys.IIconModelFactory arg0) { }
+        public ComplexIconModelFactoryParam(global::BRITEVEX.Machines.Slots.Components.MultiEngine.IconModelFactorys.IIconModelFactory arg0, int arg1, int arg2) { }
     }
 }
