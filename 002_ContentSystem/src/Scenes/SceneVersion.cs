@@ -60,6 +60,10 @@ namespace ContentSystem.Scenes
 		StandAlone,
 		Game,
 		V46,
-		V_3 = V3
+		V_3 = V3,
+		mobile = Mobile,
+		Phone,
+		Version5,
+		DevV3
 	}
 }

@@ -63,6 +63,10 @@ namespace Monosyne.Components
         OnlyFromSceneGraph = Scene,
         Original = Scene,
         ReferenceOnly = DoNotDispose,
-        Stop = Exit
+        Stop = Exit,
+        /// <summary>Hidden where it is drawn, as Scene (041's mascot list items).</summary>
+        HideAtDrawingOrHide = Scene,
+        /// <summary>Removed with its children, as Dispose (041's mascot progress view).</summary>
+        RECURSIVELY = Dispose
     }
 }

@@ -9,6 +9,8 @@ namespace SF.Common
         ExclusiveOnAllow,
         Forced,
         Normal = Default,
-        NonExclusive = Default
+        NonExclusive = Default,
+        /// <summary>Touches on the allowed nodes pass, as Default (041's mascot tutorial).</summary>
+        Allowed = Default
     }
 }

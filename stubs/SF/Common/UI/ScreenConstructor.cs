@@ -143,6 +143,12 @@ namespace SF.Common.UI
         ViaContentManagerAndWithCustomRootNode,
         Codegen,
         WideScreen,
-        Internal
+        Internal,
+        Windowed,
+        Slotomania,
+        NESTED,
+        POPUP,
+        Ioc,
+        SceneObject
     }
 }

@@ -14,6 +14,10 @@ namespace BRITEVEX.Payments.API.Contracts.Service
         Task<PaymentPage<T>> GetPaymentPage<T>(PaymentPageType pageType, KeyValuePair<string, string>[] parameters = null,
             CancellationToken cancellationToken = default);
 
+        /// <summary>A V3 page of the kind, with its options (041's mascot item shop); null when the server has none.</summary>
+        Task<QueryPaymentPageV3Response> GetPaymentPageV3(PaymentPageType pageType, KeyValuePair<string, string>[] parameters,
+            CancellationToken cancellationToken);
+
         /// <summary>The piggy bank's page; null when the server has none.</summary>
         Task<PaymentPage<object>> GetPaymentPageForPiggy(CancellationToken cancellationToken, IViewContext viewContext);
 
