@@ -4,7 +4,7 @@ namespace BRITEVEX.Machines.Games.Game477.Slot
     using System.Linq;
     using System.Threading;
     using System.Threading.Tasks;
-    using BRITEVEX.Machines.Renvatra.Contracts;
+    using BRITEVEX.Machines.Contracts;
     using global::EventBus;
     using global::EventBus.Serializable;
     using Monosyne;
