@@ -24,7 +24,7 @@ namespace ReelsEngine
         public virtual global::BRITEVEX.ReelsEngine.IReelsIconsObject IconRenderObject { get; set; }
         protected virtual void InitializeEntities() { }
         public virtual void Initialize() { }
-        public static global::ReelsEngine.InternalReelsConfig InternalConfig { get; set; }
+        public virtual global::ReelsEngine.InternalReelsConfig InternalConfig { get; set; }
         public event global::System.Action<int> ReelAccelerated;
         public virtual global::ReelsEngine.IReelsConfig ReelConfig { get; set; }
         public event global::System.Action<int> ReelDirectionChange;

@@ -7,7 +7,7 @@ namespace ReelsEngine.BaseGame.ReelNetAPI
         public virtual global::BRITEVEX.GameNRE.Model.FreeSpin FreeSpins { get; set; }
         public virtual global::BRITEVEX.Machines.Games.Game520.Slot.Utils.GrandSumoCoinGrabType GetCoinGrabType(global::BRITEVEX.Machines.Games.Game520.ISlotComponents520Configuration arg0) => default;
         public virtual bool IsBonus { get; set; }
-        public static bool IsScatter { get; set; }
+        public virtual bool IsScatter { get; set; }
         public virtual global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> ViewReels { get; set; }
         public virtual global::System.Collections.Generic.List<global::ReelsEngine.BaseGame.ReelNetAPI.Line> WinLines { get; set; }
     }

@@ -11,7 +11,7 @@ namespace BRITEVEX.Machines.Slots.Components.MultiEngine
         public virtual int EnginesCount { get; set; }
         public static dynamic GameConfigs { get; set; }
         public virtual global::BRITEVEX.Machines.Slots.Info.SlotParams GetSlotParams(int reelEngineIndex) => default;
-        public static global::System.Collections.Generic.IReadOnlyList<global::ReelsEngine.IReelsConfig> ReelConfigs { get; set; }
+        public virtual global::System.Collections.Generic.IReadOnlyList<global::ReelsEngine.IReelsConfig> ReelConfigs { get; set; }
         public virtual dynamic SlotsParams { get; set; }
     }
 }
