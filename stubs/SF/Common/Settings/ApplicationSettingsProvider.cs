@@ -6,6 +6,7 @@ using System.Collections.Concurrent;
 using System.ComponentModel;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using Newtonsoft.Json.Linq;
 
 namespace SF.Common.Settings
@@ -56,6 +57,17 @@ namespace SF.Common.Settings
         internal void Store<T>(string key, T value)
         {
             _stored[key] = value == null ? null : Convert.ToString(value, CultureInfo.InvariantCulture);
+            foreach (var entry in _listeners.ToArray())
+                if (entry.Key.Key == key)
+                    entry.Value();
         }
+
+        private readonly System.Collections.Generic.Dictionary<(string Key, Delegate Handler), Action> _listeners =
+            new System.Collections.Generic.Dictionary<(string Key, Delegate Handler), Action>();
+
+        /// <summary>Calls the listener each time a value is stored under the key (SettingProperty.ValueChanged).</summary>
+        internal void AddListener(string key, Delegate handler, Action listener) => _listeners[(key, handler)] = listener;
+
+        internal void RemoveListener(string key, Delegate handler) => _listeners.Remove((key, handler));
     }
 }

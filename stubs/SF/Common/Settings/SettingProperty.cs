@@ -1,5 +1,5 @@
 // Stand-in for the framework's SF.Common.Settings.SettingProperty<T>: one application setting, read from and
-// stored into its ApplicationSettingsProvider under its key.
+// stored into its ApplicationSettingsProvider under its key; ValueChanged tells of each value stored under it.
 namespace SF.Common.Settings
 {
     public class SettingProperty<T>
@@ -24,6 +24,13 @@ namespace SF.Common.Settings
         {
             get => HasValue ? _provider.Read<T>(_key) : _defaultValue;
             set => _provider.Store(_key, value);
+        }
+
+        /// <summary>Raised with the new value each time a value is stored under the setting's key.</summary>
+        public event System.Action<T> ValueChanged
+        {
+            add { if (value != null) _provider.AddListener(_key, value, () => value(Value)); }
+            remove { if (value != null) _provider.RemoveListener(_key, value); }
         }
 
         public T GetValueOrDefault(T defaultValue) => HasValue ? Value : defaultValue;
