@@ -9,6 +9,7 @@ using EventBus.Request.Subscribe;
 using Monosyne.Ext;
 using Core.Utils;
 using EventBus;
+using EventBus.Extensions;
 using EventBus.Events.Data;
 using EventBus.Request.Respond;
 using Messaging;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using EventBus;
+using EventBus.Extensions;
 using Monosyne;
 using Monosyne.Ext;
 using BRITEVEX.GameNRE.Model;

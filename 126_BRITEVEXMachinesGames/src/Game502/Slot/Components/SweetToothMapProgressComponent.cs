@@ -2,7 +2,8 @@ using Core;
 using BRITEVEX.Messaging;
 using Core.Utils;
 using BRITEVEX.AnimationActions;
-using BRITEVEX.AnimationActions.Actions;
+// using BRITEVEX.AnimationActions.Actions; (a namespace the program does not hold; nothing of it is used here)
+using EventBus.Extensions;
 using BRITEVEX.AnimationActions.StateMachine;
 using BRITEVEX.AnimationActions.StateMachine.Handlers;
 using BRITEVEX.AnimationPlayer.Contracts;

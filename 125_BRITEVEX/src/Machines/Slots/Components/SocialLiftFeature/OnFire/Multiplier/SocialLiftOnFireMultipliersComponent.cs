@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using ContentSystem;
 using ContentSystem.Pack.Formats;
 using EventBus;
+using EventBus.Extensions;
 using Monosyne;
 using Monosyne.Ext;
 using Monosyne.Renderers;
