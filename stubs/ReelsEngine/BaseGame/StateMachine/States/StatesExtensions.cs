@@ -5,7 +5,6 @@ namespace ReelsEngine.BaseGame.StateMachine.States
     public static partial class StatesExtensions
     {
         public static void Dispose(this global::BRITEVEX.Machines.Slots.Components.BottomPanelBlocks.Interfaces.IBottomPanelPresenter self) { }
-        public static bool IsSimpleEvent(this global::Core.Controllers.Infra.Events.IEvent self, string resetJackpotsEvent) => default;
         public static void Restart(this global::Monosyne.Fsm.BaseState self) { }
         public static global::System.Threading.Tasks.Task StartSequenceAsync(this global::Monosyne.Scene.V3.ContainerNode self, global::Monosyne.Actions.FuncIntervalAction arg0, dynamic arg1, dynamic arg2, dynamic arg3) => default;
     }

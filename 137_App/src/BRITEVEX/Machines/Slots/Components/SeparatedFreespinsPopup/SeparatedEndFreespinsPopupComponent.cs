@@ -19,5 +19,7 @@ namespace BRITEVEX.Machines.Slots.Components.SeparatedFreespinsPopup
         protected virtual global::System.Threading.Tasks.Task<global::Core.OperationResult<global::BRITEVEX.CommonViews.Contracts.SharingPopupResult>> ShowPopup(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx currentResponse, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx previousResponse) => default;
         public virtual dynamic ViewContext { get; set; }
         public virtual global::System.Func<global::BRITEVEX.Machines.Networking.Model.SpinResponseEx, double> WinAmountCalculator { get; set; }
+        /// <summary>How the popup's win amounts are written, as the machines set it.</summary>
+        public global::BRITEVEX.TextValueFormatter.Contracts.IValueFormatter Formatter { get; set; }
     }
 }
