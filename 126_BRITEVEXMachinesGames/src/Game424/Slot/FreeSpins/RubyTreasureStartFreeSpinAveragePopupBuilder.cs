@@ -14,6 +14,7 @@ using IValueFormatter = BRITEVEX.TextValueFormatter.Contracts.IValueFormatter;
 
 namespace BRITEVEX.Machines.Games.Game424.Slot.FreeSpins
 {
+    using TextHelpers = Monosyne.Ext.Utils.TextHelpers;
     /// <summary>
     /// Adds the average-bet label on top of the wild reel and reel game texts filled in by the base
     /// builder.

@@ -13,6 +13,7 @@ using ReelsEngine.BaseGame.StateMachine.States;
 
 namespace BRITEVEX.Machines.Games.Game424.Slot.FreeSpins
 {
+    using TextHelpers = Monosyne.Ext.Utils.TextHelpers;
     /// <summary>
     /// Decorates another popup builder, filling in the wild reel count, its singular or plural
     /// state and the reel game count.

@@ -7,6 +7,7 @@ using BRITEVEX.Machines.Slots.Games.Common.Features.ProgressiveMeter;
 
 namespace BRITEVEX.Machines.Games.Game444.Slot.ProgressiveMeter
 {
+    using AnimationBuilder = BRITEVEX.AnimationBuilder.Implementation.Builders.AnimationBuilder;
     public class MyDearPuppyProgressiveBarFeatureActionBuilder
     {
         private readonly IActionFactoryContainer _actionFactoryContainer;

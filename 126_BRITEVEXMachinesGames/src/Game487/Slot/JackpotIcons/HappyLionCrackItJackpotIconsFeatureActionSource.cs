@@ -15,6 +15,7 @@ using BRITEVEX.TextValueFormatter.Implementation.Container;
 
 namespace BRITEVEX.Machines.Games.Game487.Slot.JackpotIcons
 {
+    using TextHelpers = Monosyne.Ext.Utils.TextHelpers;
     /// <summary>
     /// Writes the current total bet, formatted in short form, onto every jackpot icon in the
     /// response.

@@ -10,6 +10,7 @@ using BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.CoinsGrabFeature;
 
 namespace BRITEVEX.Machines.Games.Game502.Slot.CgPopup
 {
+    using TextHelpers = Monosyne.Ext.Utils.TextHelpers;
     public class SweetToothCGWelcomePopup : CashSlotWelcomeCoinGrabPopup
     {
         private readonly AbstractNode _repeatWinNode;

@@ -18,6 +18,7 @@ using BRITEVEX.Messaging;
 
 namespace BRITEVEX.Machines.Games.Game502.Slot.Components
 {
+    using TextHelpers = Monosyne.Ext.Utils.TextHelpers;
     /// <summary>
     /// Shows the average bet and switches its panel between active and disabled by progressive-bar
     /// segment. It also mirrors coin values from Coin Grab.

@@ -15,6 +15,7 @@ using XLog;
 
 namespace BRITEVEX.Machines.Games.Game502.Slot.FakeReels
 {
+    using TextHelpers = Monosyne.Ext.Utils.TextHelpers;
     /// <summary>
     /// Fills fake-reel bonus icons with values: a base value (the last coin value received, else
     /// the total bet) times a per-icon multiplier.

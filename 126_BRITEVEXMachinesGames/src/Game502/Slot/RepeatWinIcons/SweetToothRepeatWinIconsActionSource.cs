@@ -21,6 +21,7 @@ using BRITEVEX.Machines.Slots.Games.Common.ResourceManagement_new;
 
 namespace BRITEVEX.Machines.Games.Game502.Slot.RepeatWinIcons
 {    
+    using TextHelpers = Monosyne.Ext.Utils.TextHelpers;
     /// <summary>
     /// Plays the retrigger feature: for each triggering icon, in order, it shows the icon, fires a
     /// lightning effect and sound, and steps the free-spin counters up by one.

@@ -24,6 +24,7 @@ using Action = System.Action;
 
 namespace BRITEVEX.Machines.Games.Game503.Bonus.Builders
 {
+    using AnimationBuilder = BRITEVEX.AnimationBuilder.Implementation.Builders.AnimationBuilder;
     /// <summary>
     /// Builds the animation sequences for the pick-a-prize bonus round: start, restore, click
     /// feedback and the reveal of each picked item, including gold items that open further items

@@ -21,6 +21,7 @@ using CheckBoxNode = SF.Common.UI.ModelView.CheckBoxNode;
 
 namespace BRITEVEX.Machines.Games.Game478.Slot.Popups.CoingrabPopup
 {
+    using TextHelpers = Monosyne.Ext.Utils.TextHelpers;
     /// <summary>
     /// Welcome popup that writes the repeat win text into the repeat_win node before the base
     /// animation runs.
