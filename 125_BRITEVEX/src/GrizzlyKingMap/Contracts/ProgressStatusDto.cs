@@ -2,7 +2,7 @@ using EventBus.Events.Data;
 
 namespace BRITEVEX.GrizzlyKingMap.Contracts
 {
-    public class ProgressStatusDto : IFastDeserializable
+    public class ProgressStatusDto : IFastDeserializable, IFastSerializable
     {
         public string ProgressKey;
 
@@ -14,6 +14,16 @@ namespace BRITEVEX.GrizzlyKingMap.Contracts
             // KeyNotFoundException and a wrong type throws InvalidCastException.
             ProgressKey = (string)data["ProgressKey"];
             ProgressStatus = (bool)data["ProgressStatus"];
+        }
+
+        // The machine's map component answers with it, under the keys read above.
+        public System.Collections.Generic.IDictionary<string, object> Serialize()
+        {
+            return new System.Collections.Generic.Dictionary<string, object>
+            {
+                { "ProgressKey", ProgressKey },
+                { "ProgressStatus", ProgressStatus }
+            };
         }
     }
 }
