@@ -10,7 +10,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.BetSelection.ProgressiveLock
         protected virtual bool IsProgressiveTouchAreaCanBeEnabled() => default;
         public virtual bool IsProgressiveUnlockOnTouch { get; set; }
         public virtual bool IsProgressiveUnlocked { get; set; }
-        public virtual global::BRITEVEX.GameNRE.Model.ProgressiveLockerSettings LockerSettings { get; set; }
+        public virtual ProgressiveLockerSettings LockerSettings { get; set; }
         protected virtual void OnProgressiveUnlockOnTouchEvent(global::Monosyne.Events.AbstractTouchEvent abstractTouchEvent) { }
         public virtual string ProgressiveBarSegmentationId { get; set; }
         public virtual dynamic ProgressiveLocker { get; set; }
