@@ -149,6 +149,8 @@ namespace SF.Common.UI
         NESTED,
         POPUP,
         Ioc,
-        SceneObject
+        SceneObject,
+        External,
+        WithContentManagerAndDependencies
     }
 }
