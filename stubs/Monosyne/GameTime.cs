@@ -14,6 +14,9 @@ namespace Monosyne
             ElapsedMilliseconds = (float)elapsedTime.TotalMilliseconds;
         }
 
+        /// <summary>A clock at launch: no time passed, no frame time.</summary>
+        public static GameTime Zero => new GameTime();
+
         public double TotalMilliseconds { get; private set; }
 
         public float ElapsedMilliseconds { get; private set; }

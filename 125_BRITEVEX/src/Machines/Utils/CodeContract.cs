@@ -17,5 +17,13 @@ namespace BRITEVEX.Machines.Utils {
       if (!condition)
         throw (T) Activator.CreateInstance(typeof(T), userMessage);
     }
+
+    /// <summary>
+    /// Throws ArgumentNullException naming the parameter when the value is null.
+    /// </summary>
+    public static void NotNull(object value, string parameterName) {
+      if (value == null)
+        throw new ArgumentNullException(parameterName);
+    }
   }
 }
