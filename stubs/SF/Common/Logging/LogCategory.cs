@@ -17,6 +17,8 @@ namespace SF.Common.Logging
         Resources = 1 << 10,
         /// <summary>The player's account: sign-in and linking (068's adapters).</summary>
         Account = 1 << 11,
-        Network = 1 << 12
+        Network = 1 << 12,
+        /// <summary>The machines' core (064's slot root, 125/Machines' bonus controller, spin provider and spin config).</summary>
+        Core = 1 << 13
     }
 }
