@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using BRITEVEX.AnimationBuilder.Contracts;
 using BRITEVEX.AnimationBuilder.Implementation;
-using BRITEVEX.GameNRE.Animation.Game.Common.Actions.Context.Data;
+// using BRITEVEX.GameNRE.Animation.Game.Common.Actions.Context.Data; (a namespace the program does not hold; nothing of it is used here)
 using BRITEVEX.GameNRE.Animation.Game.Common.Actions.Context.DataSource;
 using BRITEVEX.GameNRE.Animation.Game.Common.Actions.Placeholders.ReelActors;
 using BRITEVEX.GameNRE.Animation.Game.Common.BonusAnimations.ActionPointsHolders;
@@ -130,6 +130,7 @@ using BRITEVEX.Machines.Slots.Games.Common.ReelActions.SimpleBehavior;
 using BRITEVEX.Machines.Slots.Games.Common.ReelsInView;
 using BRITEVEX.Machines.Slots.Games.Common.ShowPopupComponent;
 using BRITEVEX.Machines.Slots.Games.Common.StateMachine;
+using BackgroundSoundComponent = BRITEVEX.Machines.Slots.Components.Sounds.BackgroundSound.BackgroundSoundComponent; // the machine configures it with a resource path and sound configuration
 
 namespace BRITEVEX.Machines.Games.Game442
 {

@@ -18,7 +18,7 @@ namespace BRITEVEX.Machines.Slots.Components
     using SF.Common;
     using SF.Common.Fields;
     using SF.Common.Logging;
-    using SF.Common.Math;
+    // using SF.Common.Math; (a namespace the program does not hold; nothing of it is used here)
     using SF.Common.Model.Game;
     using SF.Common.UI;
     using SF.Common.Utils;
@@ -51,7 +51,7 @@ namespace BRITEVEX.Machines.Slots.Components
     using System.Linq;
     using System.Threading;
     using System.Threading.Tasks;
-    using UI.Elements;
+    // using UI.Elements; (a namespace the program does not hold; nothing of it is used here)
     using XLog;
 
     public class GameStateMachineComponent : SlotComponentBase,

@@ -1,6 +1,8 @@
 namespace BRITEVEX.Machines.Games.Game444.Slot.ProgressiveMeter
 {
     using BRITEVEX.AnimationBuilder.Contracts.ResourceProvider;
+    using BRITEVEX.EventBusExtensions.Params;
+    using Monosyne.Components;
     using System;
     using System.Collections.Generic;
     using AnimationBuilder.Contracts;
@@ -13,7 +15,7 @@ namespace BRITEVEX.Machines.Games.Game444.Slot.ProgressiveMeter
     using Ext;
     using Monosyne.Ext;
     using Networking.Common;
-    using Networking.Method;
+    using Networking.API;
     using Networking.Model;
     using AnimationPlayer.Contracts;
     using AnimationPlayer.Types;
@@ -25,10 +27,10 @@ namespace BRITEVEX.Machines.Games.Game444.Slot.ProgressiveMeter
     using SF.Common.Utils;
     using SF.Common.View;
     using SlotEventDispatcher;
-    using SlotEventDispatcher.EventExtensions;
+    // using SlotEventDispatcher.EventExtensions; (a namespace the program does not hold; nothing of it is used here)
     using Slots.Components.Segmentation;
     using Slots.Components;
-    using Slots.Components.Scene.Operations;
+    // using Slots.Components.Scene.Operations; (a namespace the program does not hold; nothing of it is used here)
     using Slots.Games.Common.AnimationPlayer;
     using Slots.Games.Common.CompositeTotalBet.Contracts;
     using Slots.Games.Common.FeatureManager.Type;
@@ -69,8 +71,8 @@ namespace BRITEVEX.Machines.Games.Game444.Slot.ProgressiveMeter
         private readonly IChannelControllable _animationPlayer;
         private readonly IReelEngine _reelEngine;
         private readonly IPositionOnReelsProvider _positionOnReelsProvider;
-        private readonly EventBus.IEventBusPublisher _eventBusPublisher;
-        private readonly EventBus.IEventBusSubscriber _eventBusSubscriber;
+        private readonly global::EventBus.IEventBusPublisher _eventBusPublisher;
+        private readonly global::EventBus.IEventBusSubscriber _eventBusSubscriber;
         private readonly IGameApi _gameApi;
         private readonly IExecutionStrategies _executionStrategies;
         private readonly MachinesExecutionStrategies _machinesExecutionStrategies;
@@ -107,8 +109,8 @@ namespace BRITEVEX.Machines.Games.Game444.Slot.ProgressiveMeter
             MachinesExecutionStrategies machinesExecutionStrategies,
             IReelEngine reelEngine,
             IPositionOnReelsProvider positionOnReelsProvider,
-            EventBus.IEventBusPublisher eventBusPublisher,
-            EventBus.IEventBusSubscriber eventBusSubscriber,
+            global::EventBus.IEventBusPublisher eventBusPublisher,
+            global::EventBus.IEventBusSubscriber eventBusSubscriber,
             IExecutionStrategies executionStrategies,
             IGameApi gameApi,
             MachinesEventAggregator machinesEventAggregator,

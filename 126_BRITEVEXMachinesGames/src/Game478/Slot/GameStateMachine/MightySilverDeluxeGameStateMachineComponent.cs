@@ -1,6 +1,7 @@
 namespace BRITEVEX.Machines.Games.Game478.Slot.GameStateMachine
 {
     using GameNRE.Model;
+    using BRITEVEX.Machines.Slots.Games.Common.SlotState.Events;
     using Machines.Networking.Model;
     using Machines.Slots.Components;
     using Machines.Slots.Games.Common.CashSlotComponents.GameStateMachine;
@@ -8,7 +9,7 @@ namespace BRITEVEX.Machines.Games.Game478.Slot.GameStateMachine
     using Machines.Slots.Games.Common.CompositeTotalBet.Contracts;
     using Machines.Slots.Games.Common.SlotState.Events;
     using Monosyne.Ext;
-    using ReelsEngine.BaseGame.StateMachine;
+    using global::ReelsEngine.BaseGame.StateMachine;
     using System.Linq;
 
     using AutofacExtensions.Factories;
@@ -16,7 +17,7 @@ namespace BRITEVEX.Machines.Games.Game478.Slot.GameStateMachine
     using Machines.Slots.Games.Common.FeatureManager.Components;
     using Machines.Slots.Games.Common.Features;
     using Machines.Slots.Games.Common.ExtendedStateMachine.Contracts;
-    using Slots.Models.Configs.Contracts;
+    // using Slots.Models.Configs.Contracts; (a namespace the program does not hold; nothing of it is used here)
     using Core.Controllers.Infra.Events;
 
     /// <summary>
@@ -45,7 +46,7 @@ namespace BRITEVEX.Machines.Games.Game478.Slot.GameStateMachine
         {
         }
         
-        protected override ReelsEngine.BaseGame.StateMachine.GameStateMachine<SpinResponseEx> CreateGameStateMachine()
+        protected override global::ReelsEngine.BaseGame.StateMachine.GameStateMachine<SpinResponseEx> CreateGameStateMachine()
         {
             // Passes this component as the spin requestor.
             return 

@@ -10,7 +10,7 @@ namespace BRITEVEX.Machines.Games.Game480.Slot.MultiEngine
   using global::ReelsEngine;
   using Slots.Components;
   using Slots.Components.FakeReels;
-  using Slots.Components.IconReel;
+  // using Slots.Components.IconReel; (a namespace the program does not hold; nothing of it is used here)
   using Slots.Components.MultiEngine;
   using Slots.Components.DefaultReelsEngine;
   using Slots.Games.Common.Actions.Builders;
@@ -20,8 +20,8 @@ namespace BRITEVEX.Machines.Games.Game480.Slot.MultiEngine
   using Slots.Games.Common.Commands.Base;
   using Slots.Games.Common.FeatureManager.AbstractAction;
   using CoinGrab.Predicates;
-  using EventBus;
-  using EventBus.Extensions;
+  using global::EventBus;
+  using global::EventBus.Extensions;
   using Networking.Model;
   using SlotEventDispatcher;
   using SlotEventDispatcher.EventData;

@@ -17,7 +17,7 @@ using BRITEVEX.AnimationActions;
 using BRITEVEX.Machines.Slots.Games.Common.Animation.Actions.Audio;
 using NewMinigameEngine.Events;
 using Monosyne.Scene.V3;
-using Monosyne.Math;
+// using Monosyne.Math; (a namespace the program does not hold; nothing of it is used here)
 using BRITEVEX.Machines.Slots.Common.Routines;
 using Monosyne.Helpers;
 using BRITEVEX.AnimationActions.StateMachine;
@@ -32,7 +32,7 @@ using Monosyne.Time;
 using SF.Common.Utils;
 using BRITEVEX.Machines.Events.Networking.Leaderboard;
 using BRITEVEX.Machines.Networking.Model;
-using BRITEVEX.ReelsEngine.ReelsEngine;
+// using BRITEVEX.ReelsEngine.ReelsEngine; (a namespace the program does not hold; nothing of it is used here)
 using ContentSystem.Animation;
 using SF.View;
 

@@ -1,19 +1,19 @@
 namespace BRITEVEX.Machines.Games.Game518.Slot.Animations
 {
 	using Autofac;
-	using EventBus.Extensions;
+	using global::EventBus.Extensions;
 	using MinigameEngine.Scene;
 	using Monosyne.Actions;
 	using Monosyne.Actions.Interval;
 	using Monosyne.Components;
 	using Monosyne.Ext;
 	using Monosyne.Scene.V3;
-	using ReelsEngine;
+	using global::ReelsEngine;
 	using Shared_code.Utils.Extentions;
 	using BRITEVEX.AnimationActions;
 	using BRITEVEX.AnimationActions.StateMachine;
 	using BRITEVEX.AnimationPlayer.Contracts;
-	using BRITEVEX.Machines.BetLimitation.Actions;
+	// using BRITEVEX.Machines.BetLimitation.Actions; (a namespace the program does not hold; nothing of it is used here)
 	using BRITEVEX.Machines.Controllers.Events;
 	using BRITEVEX.Machines.Games.Game518.Model.Features;
 	using BRITEVEX.Machines.Games.Game518.Slot.Precog;
@@ -23,7 +23,7 @@ namespace BRITEVEX.Machines.Games.Game518.Slot.Animations
 	using BRITEVEX.Machines.Slots.Games.Common;
 	using BRITEVEX.Machines.Slots.Games.Common.AnimationPlayer;
 	using BRITEVEX.Machines.Slots.Games.Common.ReelActions;
-	using BRITEVEX.Machines.SlotEngine.Core.Actions.MultiIndependentReelEngine;
+	// using BRITEVEX.Machines.SlotEngine.Core.Actions.MultiIndependentReelEngine; (a namespace the program does not hold; nothing of it is used here)
 	using BRITEVEX.Machines.Networking.Model;
 	using BRITEVEX.Machines.Slots.Games.Common.Actions.AnimationPlayer;
 	using BRITEVEX.Machines.Slots.Games.Common.Actions.Builders;
@@ -42,9 +42,9 @@ namespace BRITEVEX.Machines.Games.Game518.Slot.Animations
 
 		private readonly IChannelControllable _animationPlayer;
 
-		private readonly EventBus.IEventBusPublisher _eventBusPublisher;
+		private readonly global::EventBus.IEventBusPublisher _eventBusPublisher;
 
-		private readonly EventBus.IEventBusService _eventBusService;
+		private readonly global::EventBus.IEventBusService _eventBusService;
 
 		private readonly DefaultMultiEngineReelEngineComponent _reelEngineComponent;
 
@@ -53,8 +53,8 @@ namespace BRITEVEX.Machines.Games.Game518.Slot.Animations
 			MultiIndependentReelEngineEventSystemComponent engineComponent,
 			DefaultMultiEngineReelEngineComponent reelEngineComponent,
 			AnimationPlayerComponent animationPlayerComponent,
-			EventBus.IEventBusService eventBusService,
-			EventBus.IEventBusPublisher eventBusPublisher)
+			global::EventBus.IEventBusService eventBusService,
+			global::EventBus.IEventBusPublisher eventBusPublisher)
 			: base(machinesEventAggregator, reelsAnimationBuilderComponent, engineComponent)
 		{
 			_animationPlayer = animationPlayerComponent.AnimationPlayer;

@@ -7,18 +7,18 @@ namespace BRITEVEX.Machines.SlotEngine.ArtEngine.Exec
     using BRITEVEX.Machines.Networking.Model;
     using BRITEVEX.Machines.Networking.Response;
     using BRITEVEX.Machines.Utils;
-    using ArtEngine.Base.ArtEngine.Exec;
-    using ArtEngine.Base.ArtEngine.Implementation;
-    using ArtEngine.Core.ArtEngine.Contract;
-    using ArtEngine.Core.ArtEngine.Implementation;
-    using Core.Utils;
+    using global::ArtEngine.Base.ArtEngine.Exec;
+    using global::ArtEngine.Base.ArtEngine.Implementation;
+    using global::ArtEngine.Core.ArtEngine.Contract;
+    using global::ArtEngine.Core.ArtEngine.Implementation;
+    using global::Core.Utils;
     using Monosyne.Scene.V3;
     using SF.Common.UI;
     using SF.Common.Utils;
     using SF.Common.VersionControl;
     using SF.Common.View;
     using SF.Segmentation;
-    using Shared.Data;
+    // using Shared.Data; (a namespace the program does not hold; nothing of it is used here)
     using BRITEVEX.GameNRE.Model;
     using BRITEVEX.Localization.API;
     using BRITEVEX.Machines.Slots.Common;

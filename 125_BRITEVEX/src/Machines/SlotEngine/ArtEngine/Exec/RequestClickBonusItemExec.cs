@@ -5,8 +5,8 @@ namespace BRITEVEX.Machines.SlotEngine.ArtEngine.Exec
     using System.Threading;
     using System.Threading.Tasks;
     using global::Core;
-    using Core.Extensions;
-    using Core.Utils;
+    // using Core.Extensions; (a namespace the program does not hold; nothing of it is used here)
+    using global::Core.Utils;
     using JetBrains.Annotations;
     using BRITEVEX.Contracts.Balance;
     using BRITEVEX.MAAS.Core.Migration;
@@ -16,10 +16,10 @@ namespace BRITEVEX.Machines.SlotEngine.ArtEngine.Exec
     using BRITEVEX.Machines.Networking.Model;
     using BRITEVEX.Machines.Networking.Response;
     using BRITEVEX.Machines.Utils;
-    using ArtEngine.Base.ArtEngine.Implementation;
-    using ArtEngine.Core.ArtEngine.Contract;
-    using ArtEngine.Core.ArtEngine.Implementation;
-    using ArtEngine.Extensions;
+    using global::ArtEngine.Base.ArtEngine.Implementation;
+    using global::ArtEngine.Core.ArtEngine.Contract;
+    using global::ArtEngine.Core.ArtEngine.Implementation;
+    using global::ArtEngine.Extensions;
     using SF.Common.Logging;
     using SF.Common.Model.Game;
     using SF.Common.UI;

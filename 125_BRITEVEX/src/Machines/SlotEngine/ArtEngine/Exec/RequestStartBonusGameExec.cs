@@ -2,8 +2,8 @@ namespace BRITEVEX.Machines.SlotEngine.ArtEngine.Exec
 {
     using System;
     using System.Threading;
-    using Core.Extensions;
-    using Core.Utils;
+    // using Core.Extensions; (a namespace the program does not hold; nothing of it is used here)
+    using global::Core.Utils;
     using JetBrains.Annotations;
     using BRITEVEX.MAAS.Core.Migration;
     using BRITEVEX.Machines.Networking.API;
@@ -11,10 +11,10 @@ namespace BRITEVEX.Machines.SlotEngine.ArtEngine.Exec
     using BRITEVEX.Machines.Networking.Model;
     using BRITEVEX.Machines.Networking.Response;
     using BRITEVEX.Machines.Utils;
-    using ArtEngine.Base.ArtEngine.Implementation;
-    using ArtEngine.Core.ArtEngine.Contract;
-    using ArtEngine.Core.ArtEngine.Implementation;
-    using ArtEngine.Extensions;
+    using global::ArtEngine.Base.ArtEngine.Implementation;
+    using global::ArtEngine.Core.ArtEngine.Contract;
+    using global::ArtEngine.Core.ArtEngine.Implementation;
+    using global::ArtEngine.Extensions;
     using SF.Common.Logging;
     using SF.Common.UI;
     using SF.Common.Utils;

@@ -1,6 +1,6 @@
 using System;
 using ReelsEngine;
-using ReelsEngine.BaseGame.ActionPlans;
+using static ReelsEngine.BaseGame.ActionPlans;
 using ReelsEngine.BaseGame.StateMachine;
 using ReelsEngine.BaseGame.StateMachine.Transitions;
 using Monosyne.Actions;
@@ -19,7 +19,7 @@ using Core.Controllers.Infra.Events;
 using BRITEVEX.AnimationActions.Quests.Facebook;
 using BRITEVEX.TextValueFormatter;
 using BRITEVEX.Machines.Slots.Games.Common.Quests;
-using BRITEVEX.Machines.Slots.Games.Common.RegularWildActionPlans;
+using static BRITEVEX.Machines.Slots.Games.Common.RegularWildActionPlans;
 using BRITEVEX.AnimationActions.Quests;
 using BRITEVEX.AnimationActions.StateMachine;
 using BRITEVEX.AnimationActions.StateMachine.Transitions;
@@ -40,7 +40,7 @@ using BRITEVEX.Machines.Utils.Extensions;
 using BRITEVEX.Machines.Slots.Components.Analytics;
 using BRITEVEX.Machines.Slots.Components.Animations;
 using BRITEVEX.Machines.SlotEngine.ArtEngine.Core;
-using BRITEVEX.Machines.Slots.Model;
+// using BRITEVEX.Machines.Slots.Model; (a namespace the program does not hold; nothing of it is used here)
 
 namespace BRITEVEX.Machines.Slots.Components.Animations
 {

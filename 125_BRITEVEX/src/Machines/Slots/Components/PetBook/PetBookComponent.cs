@@ -1,4 +1,7 @@
 using System;
+using BRITEVEX.PetBook.API.Dto;
+using BRITEVEX.InGameStore.Api.EventBus.Discount;
+using SF.Common.Controllers.Infra;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
@@ -14,7 +17,7 @@ using Monosyne.Ext;
 using Monosyne.Ext.Utils;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
-using Monosyne.Utils.Ext;
+// using Monosyne.Utils.Ext; (a namespace the program does not hold; nothing of it is used here)
 using BRITEVEX.Contracts.Arena;
 using BRITEVEX.Games.API.Games;
 using BRITEVEX.Games.API.Model;
@@ -527,7 +530,7 @@ namespace BRITEVEX.Machines.Slots.Components.PetBook
             {
                 gameTypePrefix = "slotoQuest_";
             }
-            else if(gameModel.IsSlotoClub)
+            else if(gameModel.IsEvteriaClub)
             {
                 gameTypePrefix = "slotoClub_";
             }

@@ -7,10 +7,10 @@ namespace BRITEVEX.Machines.Slots.Components.SkuMania
     using DynamicAssets.API;
     using Core;
     using Ext;
-    using EventBus;
-    using EventBus.Events.Data;
-    using EventBus.Extensions;
-    using EventBus.Serializable;
+    using global::EventBus;
+    using global::EventBus.Events.Data;
+    using global::EventBus.Extensions;
+    using global::EventBus.Serializable;
     using EventStreaming;
     using Fsm;
     using Infra;
@@ -22,7 +22,7 @@ namespace BRITEVEX.Machines.Slots.Components.SkuMania
     using Networking;
     using Networking.Model;
     using RemoteResourcesExtensions.Assets;
-    using Scenes;
+    using ContentSystem.Scenes;
     using Scene.V3;
     using SF.Common.View;
     using SF.Common.UI.Controls.V3;
@@ -66,7 +66,7 @@ namespace BRITEVEX.Machines.Slots.Components.SkuMania
         private readonly ISkuManiaActivation _skuManiaActivation;
         private readonly IRemoteAssetsHandler _remoteAssetsHandler;
         private readonly IUIFactory _uiFactory;
-        private readonly Analytics.SlotomaniaAnalytics _analytics;
+        private readonly global::BRITEVEX.Analytics.SlotomaniaAnalytics _analytics;
         private bool _tooltipInitialized = false;
         private bool _resourceLoaded = false;
 
@@ -82,7 +82,7 @@ namespace BRITEVEX.Machines.Slots.Components.SkuMania
             IUIFactory uiFactory,
             IDynamicAssetsService dynamicAssetsService,
             IEventBusService eventBusService,
-            Analytics.SlotomaniaAnalytics analytics)
+            global::BRITEVEX.Analytics.SlotomaniaAnalytics analytics)
         {
             _skuManiaActivation = skuManiaActivation;
             _remoteAssetsHandler = remoteAssetsHandler;

@@ -5,6 +5,14 @@ namespace BRITEVEX.RegistrationReminders.API.Model
     /// </summary>
     public enum RegistrationReminderTriggers
     {
-        Sharing
+        Sharing,
+        Bonus,
+        BonusGame,
+        DoubleMiniBonus,
+        Generic,
+        JackpotPopup,
+        SPIN,
+        Share,
+        WinOpportunity
     }
 }

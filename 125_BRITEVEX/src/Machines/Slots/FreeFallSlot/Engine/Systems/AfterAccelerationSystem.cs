@@ -4,6 +4,7 @@ using Monosyne.Entities;
 using Monosyne.Utils;
 using ReelsEngine;
 using ReelsEngine.Components;
+using Index = Monosyne.Entities.Index;
 
 namespace BRITEVEX.Machines.Slots.FreeFallSlot.Engine.Systems
 {
@@ -22,7 +23,7 @@ namespace BRITEVEX.Machines.Slots.FreeFallSlot.Engine.Systems
 
     public event Action<Entity> EntityAccelerated;
 
-    public AfterAccelerationSystem(Engine entitiesEngine,
+    public AfterAccelerationSystem(global::Monosyne.Entities.Engine entitiesEngine,
       InternalReelsConfig config) 
       : base(entitiesEngine)
     {

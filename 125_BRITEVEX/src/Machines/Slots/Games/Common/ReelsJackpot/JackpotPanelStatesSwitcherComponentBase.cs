@@ -4,7 +4,7 @@ using BRITEVEX.Machines.Slots.Components;
 using BRITEVEX.Machines.Slots.Games.Common.BetRanges.Contracts;
 using BRITEVEX.Machines.Slots.Games.Common.SlotState.Events;
 using BRITEVEX.SlotEventDispatcher;
-using SlotBetManager = BRITEVEX.Machines.Slots.Games.Common.BetManager;
+using SlotBetManager = BRITEVEX.Machines.BetManager;
 
 namespace BRITEVEX.Machines.Slots.Games.Common.ReelsJackpot
 {

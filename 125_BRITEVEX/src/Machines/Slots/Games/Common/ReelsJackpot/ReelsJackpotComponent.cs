@@ -1,5 +1,5 @@
 using BRITEVEX.Machines.Slots.Components;
-using SlotBetManager = BRITEVEX.Machines.Slots.Games.Common.BetManager;
+using SlotBetManager = BRITEVEX.Machines.BetManager;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Games.Common.Features.Builders.ReelsJackpot;
 using BRITEVEX.Machines.Slots.Games.Common.Features.Builders.ReelsJackpot.DtoBuilder;

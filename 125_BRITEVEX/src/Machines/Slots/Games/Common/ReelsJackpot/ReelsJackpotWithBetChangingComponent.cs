@@ -3,7 +3,7 @@ using Monosyne.Actions;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent;
 using Core.Controllers.Infra.Events;
-using SlotBetManager = BRITEVEX.Machines.Slots.Games.Common.BetManager;
+using SlotBetManager = BRITEVEX.Machines.BetManager;
 
 namespace BRITEVEX.Machines.Slots.Games.Common.ReelsJackpot
 {

@@ -1,8 +1,8 @@
 namespace BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Common.Render
 {
     using System.Collections.Generic;
-    using Components;
-    using ReelsEngine;
+    using global::BRITEVEX.Machines.Slots.Components;
+    using global::ReelsEngine;
     using Monosyne;
     using Monosyne.Scene.V3;
 

@@ -1,5 +1,6 @@
 namespace BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Common.Render.ReelEngineSystem
 {
+    using Index = Monosyne.Entities.Index;
     using System;
     using System.Collections.Generic;
     using Detectors.Facade;
@@ -10,8 +11,8 @@ namespace BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Common.Render.Reel
     using Configurations.Storage;
     using Monosyne.Utils;
     using OffsetCalculator;
-    using ReelsEngine;
-    using ReelsEngine.Components;
+    using global::ReelsEngine;
+    using global::ReelsEngine.Components;
     using ResourceProviders.Static.Facade;
     using ViewUpdater;
 
@@ -115,7 +116,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Common.Render.Reel
             IIconWatermarkViewUpdaterProvider iconWatermarkViewUpdaterProvider,
             IIconWatermarksRender iconWatermarksRender,
             IIconWatermarksOffsetCalculator iconWatermarksOffsetCalculator,
-            ReelsEngine.IIconEnumerator iconEnumerator,
+            global::ReelsEngine.IIconEnumerator iconEnumerator,
             IIconWatermarksConfigurationStorage iconWatermarksConfigurationStorage)
                 : base(entitiesEngine)
         {

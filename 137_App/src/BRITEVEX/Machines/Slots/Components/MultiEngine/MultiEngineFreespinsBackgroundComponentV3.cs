@@ -1,0 +1,12 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineFreespinsBackgroundComponentV3 is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Slots.Components.MultiEngine
+{
+    public partial class MultiEngineFreespinsBackgroundComponentV3 : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
+    {
+        public virtual void SetFreeSpinBg() { }
+        /// <summary>The free-spins background elements' state names, with the state index each is shown in.</summary>
+        protected global::System.Collections.Generic.Dictionary<string, int> FreespinsElementsStateNames;
+        public virtual void SetStates(global::System.Collections.Generic.Dictionary<string, int> freespinsElementsStateNames) => FreespinsElementsStateNames = freespinsElementsStateNames;
+    }
+}

@@ -1,0 +1,10 @@
+// Written from the program's callers (the feature sets of 125 and 126): finds the feature when the spin answered was the last free spin of its round.
+using BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent;
+
+namespace BRITEVEX.Machines.Slots.Games.Common.Features.Abstract
+{
+    public class WasFreeSpinsLastRoundDetector : FeatureDetectorBase
+    {
+        protected override bool CustomDetect(IResponseFeatureContext featureContext) => featureContext.CurrentResponse.Spin.WasFreeSpinsLastRound;
+    }
+}
