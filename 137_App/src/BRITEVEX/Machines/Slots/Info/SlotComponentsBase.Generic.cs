@@ -1,5 +1,6 @@
 // Written from the program's callers (the machines' SlotComponentsNNN): the generic forms of the component list's edits that
-// the machines call (Replace<TOld, TNew>(), Append<T>(), InsertInsteadOf<TOld, TNew>(), AppendAs<T, TBase>(), SetAliases<T>(...)),
+// the machines call (Replace<TOld, TNew>(), Append<T>(), InsertInsteadOf<TOld, TNew>(), AppendAs<T, TBase>(), Remove<T>(),
+// SetAliases<T>(...), SetAliases<T, TAlias>(), SetAliases<T, TAlias1, TAlias2>()),
 // each the Type form of SlotComponents.base.cs for the types named.
 using System;
 using BRITEVEX.Machines.Slots.Components;
@@ -18,6 +19,12 @@ namespace BRITEVEX.Machines.Slots.Info
 
         protected void AppendAs<T, TBase>() => AppendAs(typeof(T), typeof(TBase));
 
+        protected void Remove<T>() => Remove(typeof(T));
+
         protected void SetAliases<T>(params Type[] aliases) => SetAliases(typeof(T), aliases);
+
+        protected void SetAliases<T, TAlias>() => SetAliases(typeof(T), typeof(TAlias));
+
+        protected void SetAliases<T, TAlias1, TAlias2>() => SetAliases(typeof(T), typeof(TAlias1), typeof(TAlias2));
     }
 }
