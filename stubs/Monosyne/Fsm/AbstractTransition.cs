@@ -1,12 +1,13 @@
-// Stand-in written from the program's callers: Monosyne.Fsm.AbstractTransition is used here but not held by this program.
+// Stand-in for the engine's state-machine transition (Monosyne.Fsm.AbstractTransition): the action played on the way,
+// and Triggered raised when the transition fires.
 
 namespace Monosyne.Fsm
 {
     public partial class AbstractTransition
     {
-        public virtual dynamic Action { get; set; }
-        public virtual global::BRITEVEX.Machines.Networking.Model.SpinResponseEx CurrentResponse { get; set; }
-        public virtual global::BRITEVEX.Machines.Networking.Model.SpinResponseEx PreviousResponse { get; set; }
+        public virtual global::Monosyne.Actions.Interval.AbstractIntervalAction Action { get; set; }
         public event global::System.Action<global::Monosyne.Events.Event> Triggered;
+
+        protected void OnTriggered(global::Monosyne.Events.Event e) => Triggered?.Invoke(e);
     }
 }

@@ -1,8 +1,11 @@
-// Stand-in written from the program's callers: ReelsEngine.BaseGame.StateMachine.Transitions.Infra.IResponseTransition is used here but not held by this program.
+// Stand-in for the reel engine's response transition contract (ReelsEngine.BaseGame.StateMachine.Transitions.Infra.IResponseTransition):
+// the responses a transition fires with.
 
 namespace ReelsEngine.BaseGame.StateMachine.Transitions.Infra
 {
     public partial interface IResponseTransition<T>
     {
+        T CurrentResponse { get; }
+        T PreviousResponse { get; }
     }
 }

@@ -7,7 +7,7 @@ using Monosyne.Fsm;
 
 namespace ReelsEngine.BaseGame.StateMachine.Transitions.Infra
 {
-    public class ResponseTransition<T>
+    public class ResponseTransition<T> : AbstractTransition, IResponseTransition<T>
     {
         private Func<T, AbstractIntervalAction> _animation;
 
@@ -25,16 +25,16 @@ namespace ReelsEngine.BaseGame.StateMachine.Transitions.Infra
 
         public T PreviousResponse => ResponseHolder != null ? ResponseHolder.PreviousResponse : default(T);
 
-        /// <summary>The action played on the way (the lazy animation, built from the response when it fires).</summary>
-        public AbstractIntervalAction Action { get; set; }
-
-        public event System.Action<Monosyne.Events.Event> Triggered;
-
         public event System.Action Finished;
 
         public void SetLazyAnimation(Func<T, AbstractIntervalAction> animation) => _animation = animation;
 
         public void SetLazyAnimation(Func<AbstractIntervalAction> animation) => _animation = _ => animation();
+
+        /// <summary>The lazy animation built from the current and the previous response.</summary>
+        public void SetLazyAnimation<TCurrent, TPrevious>(Func<TCurrent, TPrevious, AbstractIntervalAction> animation)
+            where TCurrent : T where TPrevious : T
+            => _animation = r => animation((TCurrent)(object)r, (TPrevious)(object)PreviousResponse);
 
         /// <summary>Whether a response event fires this transition; each transition narrows it.</summary>
         protected virtual bool ResponseEventTest(ResponseEvent<T> re) => true;
@@ -44,7 +44,7 @@ namespace ReelsEngine.BaseGame.StateMachine.Transitions.Infra
         {
             if (!ResponseEventTest(re))
                 return false;
-            Triggered?.Invoke(re);
+            OnTriggered(re);
             Action = _animation?.Invoke(re.Response) ?? Action;
             return true;
         }
