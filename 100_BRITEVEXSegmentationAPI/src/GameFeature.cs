@@ -390,6 +390,7 @@ namespace BRITEVEX.Segmentation.API
         StampCardsSegment = 2211,
         UnlockFeatureSegment = 2212,
         WhatsApp = 2213,
+        FullScreenSlots = 2214,
         /// <summary>
         /// Every value must fit in int, the enum's underlying type.
         /// </summary>

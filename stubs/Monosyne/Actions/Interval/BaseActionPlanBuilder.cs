@@ -1,12 +1,30 @@
-// Stand-in written from the program's callers: Monosyne.Actions.Interval.BaseActionPlanBuilder is used here but not held by this program.
+// Stand-in for the reel engine's action plan builder (Monosyne.Actions.Interval.BaseActionPlanBuilder), written from its callers:
+// the reel engine, line model and renderer, activators and icon lists a machine's plan builder works with, kept as given.
 
 namespace Monosyne.Actions.Interval
 {
     public partial class BaseActionPlanBuilder : global::BRITEVEX.Contracts.Slots.AbstractActionPlanBuilder
     {
         public BaseActionPlanBuilder() { }
-        public BaseActionPlanBuilder(global::ReelsEngine.ReelEngine engine, global::ReelsEngine.Lines.ILineModel lineModel, global::BRITEVEX.ReelsEngine.IReelsLinesObject lineRenderer, string animationName, global::ReelsEngine.IReelAnimationActivator anticipatorActivator, global::ReelsEngine.IReelAnimationActivator wildActivator, global::ReelsEngine.IReelAnimationActivator featureActivator, global::System.Collections.Generic.List<int> wildIcons, global::System.Collections.Generic.List<int> scatterIcons, global::ReelsEngine.IWildEnumerator wildEnumerator) { }
-        public BaseActionPlanBuilder(global::ReelsEngine.ReelEngine engine, global::ReelsEngine.Lines.ILineModel lineModel, global::BRITEVEX.ReelsEngine.IReelsLinesObject lineRenderer, string animationName, global::ReelsEngine.IReelAnimationActivator anticipatorActivator, global::ReelsEngine.IReelAnimationActivator wildActivator, global::ReelsEngine.IReelAnimationActivator featureActivator, global::System.Collections.Generic.List<int> wildIcons, global::System.Collections.Generic.List<int> scatterIcons, global::ReelsEngine.IWildEnumerator wildEnumerator, global::BRITEVEX.Machines.SlotEngine.ArtEngine.Core.ArtEngineComponent artEngineComponent, global::BRITEVEX.Machines.Slots.Components.Actions.SkipAnimationComponents.FinishAnimationComponent skipAnimationComponent) { }
+        public BaseActionPlanBuilder(global::ReelsEngine.ReelEngine engine, global::ReelsEngine.Lines.ILineModel lineModel, global::BRITEVEX.ReelsEngine.IReelsLinesObject lineRenderer, string animationName, global::ReelsEngine.IReelAnimationActivator anticipatorActivator, global::ReelsEngine.IReelAnimationActivator wildActivator, global::ReelsEngine.IReelAnimationActivator featureActivator, global::System.Collections.Generic.List<int> wildIcons, global::System.Collections.Generic.List<int> scatterIcons, global::ReelsEngine.IWildEnumerator wildEnumerator)
+        {
+            this.engine = engine;
+            this.lineModel = lineModel;
+            this.lineRenderer = lineRenderer;
+            this.animationName = animationName;
+            this.anticipatorActivator = anticipatorActivator;
+            this.wildActivator = wildActivator;
+            this.featureActivator = featureActivator;
+            WildIcons = wildIcons;
+            ScatterIcons = scatterIcons;
+            WildEnumerator = wildEnumerator;
+        }
+        public BaseActionPlanBuilder(global::ReelsEngine.ReelEngine engine, global::ReelsEngine.Lines.ILineModel lineModel, global::BRITEVEX.ReelsEngine.IReelsLinesObject lineRenderer, string animationName, global::ReelsEngine.IReelAnimationActivator anticipatorActivator, global::ReelsEngine.IReelAnimationActivator wildActivator, global::ReelsEngine.IReelAnimationActivator featureActivator, global::System.Collections.Generic.List<int> wildIcons, global::System.Collections.Generic.List<int> scatterIcons, global::ReelsEngine.IWildEnumerator wildEnumerator, global::BRITEVEX.Machines.SlotEngine.ArtEngine.Core.ArtEngineComponent artEngineComponent, global::BRITEVEX.Machines.Slots.Components.Actions.SkipAnimationComponents.FinishAnimationComponent skipAnimationComponent)
+            : this(engine, lineModel, lineRenderer, animationName, anticipatorActivator, wildActivator, featureActivator, wildIcons, scatterIcons, wildEnumerator)
+        {
+            this.artEngineComponent = artEngineComponent;
+            this.skipAnimationComponent = skipAnimationComponent;
+        }
         public virtual global::Monosyne.Actions.Interval.AbstractIntervalAction BuildAutoSpinsLineAnimation(global::System.Collections.Generic.List<global::ReelsEngine.BaseGame.ReelNetAPI.Line> winLines, global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> viewReels, global::ReelsEngine.BaseGame.Config.ISpinConfig config, global::ReelsEngine.IReelSoundModel sounds) => default;
         public virtual global::Monosyne.Actions.Interval.AbstractIntervalAction BuildBonusLineAnimation(global::System.Collections.Generic.List<global::ReelsEngine.BaseGame.ReelNetAPI.Line> winLines, global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> viewReels, global::ReelsEngine.BaseGame.Config.ISpinConfig config, global::ReelsEngine.BaseGame.Config.IAnticipationConfig anticipatorConfig, global::ReelsEngine.IReelSoundModel sounds) => default;
         public virtual global::Monosyne.Actions.Interval.AbstractIntervalAction BuildFreeSpinsLineAnimation(global::System.Collections.Generic.List<global::ReelsEngine.BaseGame.ReelNetAPI.Line> winLines, global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> viewReels, global::ReelsEngine.BaseGame.Config.ISpinConfig config, global::ReelsEngine.IReelSoundModel sounds) => default;
@@ -17,8 +35,8 @@ namespace Monosyne.Actions.Interval
         public virtual global::Monosyne.Actions.Interval.AbstractIntervalAction BuildStopAnticipatorAnimations(global::ReelsEngine.BaseGame.Config.IAnticipationConfig anticipatorConfig) => default;
         public virtual global::Monosyne.Actions.Interval.AbstractIntervalAction BuildStopRegularSpinPlan(global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> viewReels, global::ReelsEngine.BaseGame.Config.ISpinConfig config, global::ReelsEngine.IReelSoundModel sounds) => default;
         public virtual global::Monosyne.Actions.Interval.AbstractIntervalAction BuildTriggerEnableBPAction() => default;
-        public virtual global::Monosyne.Actions.Interval.AbstractIntervalAction CheckAnticipationsBehavior(dynamic viewReels, dynamic anticipationConfig, global::ReelsEngine.BaseGame.Config.ISpinConfig freeSpinConfig, global::ReelsEngine.IReelSoundModel freeSpinSoundModel) => default;
-        public virtual global::Monosyne.Actions.Interval.AbstractIntervalAction Delay(float animDuration) => default;
+        public virtual global::Monosyne.Actions.Interval.AbstractIntervalAction CheckAnticipationsBehavior(global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> viewReels, global::ReelsEngine.BaseGame.Config.IAnticipationConfig anticipationConfig, global::ReelsEngine.BaseGame.Config.ISpinConfig freeSpinConfig, global::ReelsEngine.IReelSoundModel freeSpinSoundModel) => default;
+        public virtual global::Monosyne.Actions.Interval.AbstractIntervalAction Delay(float animDuration) => new global::Monosyne.Actions.Interval.EmptyIntervalAction(animDuration);
         protected virtual global::System.Collections.Generic.List<global::Monosyne.Actions.Interval.AbstractIntervalAction> GetBonusLineActions(global::BRITEVEX.ReelsEngine.AnimationLinesData data, global::System.Collections.Generic.List<global::Monosyne.Actions.Interval.AbstractIntervalAction> startWilds, global::System.Collections.Generic.List<global::Monosyne.Actions.Interval.AbstractIntervalAction> stopWilds, global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> viewReels, global::ReelsEngine.BaseGame.Config.ISpinConfig config, global::ReelsEngine.IReelSoundModel sounds) => default;
         protected virtual global::System.Collections.Generic.List<global::Monosyne.Actions.Interval.AbstractIntervalAction> GetRegularLineActions(global::BRITEVEX.ReelsEngine.AnimationLinesData data, global::System.Collections.Generic.List<global::Monosyne.Actions.Interval.AbstractIntervalAction> startWilds, global::System.Collections.Generic.List<global::Monosyne.Actions.Interval.AbstractIntervalAction> stopWilds, global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> viewReels, global::ReelsEngine.BaseGame.Config.ISpinConfig config, global::ReelsEngine.IReelSoundModel sounds) => default;
         protected virtual global::System.Collections.Generic.List<global::Monosyne.Actions.Interval.AbstractIntervalAction> GetScatterLineActions(global::BRITEVEX.ReelsEngine.AnimationLinesData data, global::System.Collections.Generic.List<global::Monosyne.Actions.Interval.AbstractIntervalAction> startWilds, global::System.Collections.Generic.List<global::Monosyne.Actions.Interval.AbstractIntervalAction> stopWilds, global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> viewReels, global::ReelsEngine.BaseGame.Config.ISpinConfig config, global::ReelsEngine.BaseGame.Config.IAnticipationConfig anticipatorConfig, global::ReelsEngine.IReelSoundModel sounds, bool noWinLinesExceptScatter) => default;
@@ -26,21 +44,23 @@ namespace Monosyne.Actions.Interval
         public virtual void InsertSkippableActions(global::BRITEVEX.Machines.Slots.Common.EditableSequenceInterval resultAction, int count) { }
         public virtual global::ReelsEngine.BaseGame.AnimationLinesDataItem MakeExcludedLineDataItem(global::ReelsEngine.BaseGame.ReelNetAPI.Line scat, global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> viewReels) => default;
         public virtual global::ReelsEngine.BaseGame.AnimationLinesDataItem MakeExcludedLineDataItem(global::ReelsEngine.BaseGame.ReelNetAPI.Line winLine, global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> viewReels, int arg2) => default;
-        public virtual dynamic ScatterIcons { get; set; }
-        public virtual dynamic StartAnimationOnIcon(global::ReelsEngine.ReelEngine engine, int reelId, int rowId, string arg3) => default;
-        public virtual dynamic StartLineAnimations(global::ReelsEngine.ReelEngine engine, global::BRITEVEX.ReelsEngine.IReelsLinesObject lineRenderer, global::BRITEVEX.ReelsEngine.AnimationLinesData animationLines, string animationName, float arg4, int blinkIterations, global::BRITEVEX.ReelsEngine.WildIcons wildIcons, global::ReelsEngine.IWildEnumerator wildEnumerator, global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> viewReels, global::ReelsEngine.IReelAnimationActivator wildActivator) => default;
-        public virtual dynamic StartWildsActionId { get; set; }
-        public virtual dynamic StopAnimationOnIcon(global::ReelsEngine.ReelEngine engine, int reelId, int rowId, string arg3) => default;
+        public virtual global::System.Collections.Generic.List<int> ScatterIcons { get; set; }
+        public virtual global::Monosyne.Actions.Interval.AbstractIntervalAction StartAnimationOnIcon(global::ReelsEngine.ReelEngine engine, int reelId, int rowId, string arg3) => default;
+        public virtual global::Monosyne.Actions.Interval.AbstractIntervalAction StartLineAnimations(global::ReelsEngine.ReelEngine engine, global::BRITEVEX.ReelsEngine.IReelsLinesObject lineRenderer, global::BRITEVEX.ReelsEngine.AnimationLinesData animationLines, string animationName, float arg4, int blinkIterations, global::System.Collections.Generic.List<int> wildIcons, global::ReelsEngine.IWildEnumerator wildEnumerator, global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> viewReels, global::ReelsEngine.IReelAnimationActivator wildActivator) => default;
+        public virtual string StartWildsActionId { get; set; } = "StartWilds";
+        public virtual global::Monosyne.Actions.Interval.AbstractIntervalAction StopAnimationOnIcon(global::ReelsEngine.ReelEngine engine, int reelId, int rowId, string arg3) => default;
         public virtual global::ReelsEngine.IWildEnumerator WildEnumerator { get; set; }
-        public virtual dynamic WildIcons { get; set; }
-        public virtual dynamic _bonusIcons { get; set; }
+        public virtual global::System.Collections.Generic.List<int> WildIcons { get; set; }
+        public virtual global::System.Collections.Generic.List<int> _bonusIcons { get; set; }
         public virtual string animationName { get; set; }
-        public virtual dynamic anticipatorActivator { get; set; }
+        public virtual global::ReelsEngine.IReelAnimationActivator anticipatorActivator { get; set; }
+        public virtual global::ReelsEngine.IReelAnimationActivator featureActivator { get; set; }
+        public virtual global::BRITEVEX.Machines.SlotEngine.ArtEngine.Core.ArtEngineComponent artEngineComponent { get; set; }
         public virtual global::ReelsEngine.ReelEngine engine { get; set; }
-        public virtual dynamic lineModel { get; set; }
+        public virtual global::ReelsEngine.Lines.ILineModel lineModel { get; set; }
         public virtual global::BRITEVEX.ReelsEngine.IReelsLinesObject lineRenderer { get; set; }
         public virtual int reelCount { get; set; }
-        public virtual dynamic skipAnimationComponent { get; set; }
+        public virtual global::BRITEVEX.Machines.Slots.Components.Actions.SkipAnimationComponents.FinishAnimationComponent skipAnimationComponent { get; set; }
         public virtual global::ReelsEngine.IReelAnimationActivator wildActivator { get; set; }
     }
 }

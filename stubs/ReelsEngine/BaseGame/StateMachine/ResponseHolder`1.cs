@@ -4,9 +4,9 @@ namespace ReelsEngine.BaseGame.StateMachine
 {
     public class ResponseHolder<T>
     {
-        public T CurrentResponse { get; private set; }
+        public T CurrentResponse { get; set; }
 
-        public T PreviousResponse { get; private set; }
+        public T PreviousResponse { get; set; }
 
         /// <summary>A new response: the current one becomes the previous.</summary>
         public void Push(T response)

@@ -7,7 +7,7 @@ using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using BRITEVEX.Machines.Slots.Games.Common;
 using BRITEVEX.Machines.Slots.Components.Infra.ReelsEngine;
-using BRITEVEX.Machines.Slots.Games.Common.WildActivator;
+// using BRITEVEX.Machines.Slots.Games.Common.WildActivator; (a namespace the program does not hold; nothing of it is used here)
 using BRITEVEX.Machines.Slots.Components.Popups.WIld;
 using BRITEVEX.Machines.Slots.Components.DefaultReelsEngine;
 using BRITEVEX.Machines.Utils;

@@ -1,10 +1,15 @@
-// Stand-in written from the program's callers: BRITEVEX.GameNRE.Model.EventBusChannels is used here but not held by this program.
+// Written from the program's callers: BRITEVEX.GameNRE.Model.EventBusChannels is used here but not held by this program.
+// The total bet channel; the values are those the channel's other publishers and subscribers use.
 
 namespace BRITEVEX.GameNRE.Model
 {
-    public partial class EventBusChannels
+    public static class EventBusChannels
     {
-        public static string TotalBetChannelName { get; set; }
-        public static dynamic TotalBetEvents { get; set; }
+        public const string TotalBetChannelName = "TotalBet";
+
+        public static class TotalBetEvents
+        {
+            public const string ChangeBet = "ChangeBet";
+        }
     }
 }

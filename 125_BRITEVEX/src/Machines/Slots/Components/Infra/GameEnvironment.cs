@@ -95,7 +95,7 @@ namespace BRITEVEX.Machines.Slots.Components.Infra
 
         public SlotContext Create(bool hasExternalBonus = false) {
             var isGameApiStubEnabled = false;
-            var isFaceliftActive = _featureProvider.IsSegmentIdEnabled(Segmentation.API.GameFeature.FullScreenSlots);
+            var isFaceliftActive = _featureProvider.IsSegmentIdEnabled(BRITEVEX.Segmentation.API.GameFeature.FullScreenSlots);
 
             return new SlotContext(isFaceliftActive, isGameApiStubEnabled, hasExternalBonus);
         }

@@ -62,7 +62,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common
             // With only a scatter win, the spin sound is stopped first so it does not overlap the
             // scatter sounds.
             if (noWinLinesExceptScatter)
-                actions.Add(Sounds.Stop(sounds.GetStartSpinSound()));
+                actions.Add(ActionPlans.Sounds.Stop(sounds.GetStartSpinSound()));
 
             actions.Add(new ParallelInterval(StartLineAnimations(lineRenderer, data, animationName, config.BlinkDuration, config.BlinkIterations, WildIcons, WildEnumerator, viewReels),
                                  StartLineSound(data, animationName, config.BlinkDuration, config.BlinkIterations, sounds, WildIcons, WildEnumerator, viewReels)));
@@ -249,7 +249,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common
             // The spin sound always stops first, so win sounds never play over it.
             List<AbstractIntervalAction> actions = new List<AbstractIntervalAction>()
             {
-                Sounds.Stop(sounds.GetStartSpinSound())
+                ActionPlans.Sounds.Stop(sounds.GetStartSpinSound())
             };
 
             if (animationData[0].LinesBatch.Count != 0)
@@ -286,11 +286,11 @@ namespace BRITEVEX.Machines.Slots.Games.Common
             if (customRegularWildIconDuration && viewReels.Any(line => line.Contains(regularWildIconIndex)))
                 animDuration = _regularWildAnimationDuration;
 
-            actions.Add(Sounds.Play(sounds.GetWinSound()));
+            actions.Add(ActionPlans.Sounds.Play(sounds.GetWinSound()));
             // Without a wild duration the delay matches the blink length, keeping sound and line
             // animation the same length.
             actions.Add(Delay(animDuration > 0f ? animDuration : Line.Blink(null, blinkDuration, blinkIterations).DurationInMilliseconds));
-            actions.Add(Sounds.Stop(sounds.GetWinSound()));
+            actions.Add(ActionPlans.Sounds.Stop(sounds.GetWinSound()));
         }
 
         public virtual void ProcessSingleLinesSound(List<AbstractIntervalAction> actions, AnimationLinesData animationData, string animation,
@@ -359,9 +359,9 @@ namespace BRITEVEX.Machines.Slots.Games.Common
                 // sound lookup.
                 SoundPlayerNode sound = engine.IconModel.GetIconSound(winIcon);
 
-                actions.Add(Sounds.Play(sound));
+                actions.Add(ActionPlans.Sounds.Play(sound));
                 actions.Add(Delay(animDuration));
-                actions.Add(Sounds.Stop(sound));
+                actions.Add(ActionPlans.Sounds.Stop(sound));
             }
         }
 

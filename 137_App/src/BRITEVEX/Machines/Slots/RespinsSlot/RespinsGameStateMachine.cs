@@ -1,9 +1,10 @@
 // The program's respin state machine (held by no file; written from its callers: FeatureRespinGameStateMachine,
-// GameEnvironment, BetSystemSupportComponent): the game state machine with the respin states, each respin transition
+// GameEnvironment, BetSystemSupportComponent): the game state machine with the respin states (response states), each respin transition
 // made by a factory that a machine may override, and wired between the states.
 using Monosyne;
 using Monosyne.Fsm;
 using ReelsEngine.BaseGame.StateMachine;
+using ReelsEngine.BaseGame.StateMachine.States;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.RespinsSlot.Transitions;
 
@@ -19,10 +20,10 @@ namespace BRITEVEX.Machines.Slots.RespinsSlot
             SpinRequestor = spinRequestor;
         }
 
-        public BaseState BeginRespins { get; protected set; }
-        public BaseState Respins { get; protected set; }
-        public BaseState EndOfRespins { get; protected set; }
-        public BaseState RespinsRecovery { get; protected set; }
+        public ResponseState<TResponse> BeginRespins { get; protected set; }
+        public ResponseState<TResponse> Respins { get; protected set; }
+        public ResponseState<TResponse> EndOfRespins { get; protected set; }
+        public ResponseState<TResponse> RespinsRecovery { get; protected set; }
 
         public BeginRespinsToRespins<TResponse> BeginRespinsToRespins { get; private set; }
         public RespinsToMakeRequest RespinsToMakeRequest { get; private set; }
@@ -46,10 +47,10 @@ namespace BRITEVEX.Machines.Slots.RespinsSlot
         protected override void CreateStates()
         {
             base.CreateStates();
-            BeginRespins = new BaseState(nameof(BeginRespins), _pulse);
-            Respins = new BaseState(nameof(Respins), _pulse);
-            EndOfRespins = new BaseState(nameof(EndOfRespins), _pulse);
-            RespinsRecovery = new BaseState(nameof(RespinsRecovery), _pulse);
+            BeginRespins = new ResponseState<TResponse>(nameof(BeginRespins));
+            Respins = new ResponseState<TResponse>(nameof(Respins));
+            EndOfRespins = new ResponseState<TResponse>(nameof(EndOfRespins));
+            RespinsRecovery = new ResponseState<TResponse>(nameof(RespinsRecovery));
         }
 
         protected override void CreateTransitions()
