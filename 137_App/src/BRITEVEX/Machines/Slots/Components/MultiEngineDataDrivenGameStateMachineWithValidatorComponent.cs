@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components
 {
-    public partial class MultiEngineDataDrivenGameStateMachineWithValidatorComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
+    public partial class MultiEngineDataDrivenGameStateMachineWithValidatorComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase, global::ReelsEngine.BaseGame.StateMachine.ISpinRequestor<global::BRITEVEX.Machines.Networking.Model.SpinResponseEx>
     {
         public MultiEngineDataDrivenGameStateMachineWithValidatorComponent() { }
         protected virtual global::System.Threading.Tasks.Task AnalyzeResponseTrackMultisession(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx currentResponse) => default;

@@ -4,6 +4,7 @@
 using Monosyne;
 using Monosyne.Fsm;
 using ReelsEngine.BaseGame.StateMachine;
+using ReelsEngine.BaseGame.StateMachine.States;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.RespinsSlot.Transitions;
 
@@ -11,18 +12,15 @@ namespace BRITEVEX.Machines.Slots.RespinsSlot
 {
     public class RespinsGameStateMachine<TResponse> : GameStateMachine<TResponse> where TResponse : SpinResponseEx
     {
-        private readonly IFramePulse _pulse;
-
         public RespinsGameStateMachine(Monosyne.Game game, IFramePulse pulse, ISpinRequestor<TResponse> spinRequestor) : base(game, pulse, spinRequestor)
         {
-            _pulse = pulse;
             SpinRequestor = spinRequestor;
         }
 
-        public BaseState BeginRespins { get; protected set; }
-        public BaseState Respins { get; protected set; }
-        public BaseState EndOfRespins { get; protected set; }
-        public BaseState RespinsRecovery { get; protected set; }
+        public ResponseState<TResponse> BeginRespins { get; protected set; }
+        public ResponseState<TResponse> Respins { get; protected set; }
+        public ResponseState<TResponse> EndOfRespins { get; protected set; }
+        public ResponseState<TResponse> RespinsRecovery { get; protected set; }
 
         public BeginRespinsToRespins<TResponse> BeginRespinsToRespins { get; private set; }
         public RespinsToMakeRequest RespinsToMakeRequest { get; private set; }
@@ -46,10 +44,10 @@ namespace BRITEVEX.Machines.Slots.RespinsSlot
         protected override void CreateStates()
         {
             base.CreateStates();
-            BeginRespins = new BaseState(nameof(BeginRespins), _pulse);
-            Respins = new BaseState(nameof(Respins), _pulse);
-            EndOfRespins = new BaseState(nameof(EndOfRespins), _pulse);
-            RespinsRecovery = new BaseState(nameof(RespinsRecovery), _pulse);
+            BeginRespins = new ResponseState<TResponse>(nameof(BeginRespins));
+            Respins = new ResponseState<TResponse>(nameof(Respins));
+            EndOfRespins = new ResponseState<TResponse>(nameof(EndOfRespins));
+            RespinsRecovery = new ResponseState<TResponse>(nameof(RespinsRecovery));
         }
 
         protected override void CreateTransitions()
