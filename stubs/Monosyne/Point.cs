@@ -6,6 +6,8 @@ namespace Monosyne
         public int X;
         public int Y;
 
+        public static readonly Point Zero = new Point(0, 0);
+
         public Point(int x, int y)
         {
             X = x;

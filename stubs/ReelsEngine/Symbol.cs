@@ -1,14 +1,24 @@
-// Stand-in written from the program's callers: ReelsEngine.Symbol is used here but not held by this program.
+// Stand-in for the reel engine's ReelsEngine.Symbol: a tall icon of a machine's reels, its icon index, the cells it covers on a reel
+// (iconsInRowCount, its Height), how many of its rows show at once, and the one reel it stands on (-1: any reel).
 
 namespace ReelsEngine
 {
     public partial class Symbol
     {
         public Symbol() { }
+
+        public Symbol(int index, int iconsInRowCount, int maxRowsShown, int specificReel = -1)
+        {
+            Index = index;
+            Height = iconsInRowCount;
+            MaxRowsShown = maxRowsShown;
+            SpecificReel = specificReel;
+        }
+
         public virtual int ComplexIndex { get; set; }
-        public virtual dynamic Height { get; set; }
+        public virtual int Height { get; set; }
         public virtual int Index { get; set; }
-        public Symbol(int arg0, int arg1, int arg2) { }
-        public Symbol(int arg0, int iconsInRowCount, int maxRowsShown, int specificReel) { }
+        public virtual int MaxRowsShown { get; set; }
+        public virtual int SpecificReel { get; set; }
     }
 }

@@ -16,6 +16,9 @@ namespace Monosyne.Components
 
         public Game Game { get; }
 
+        /// <summary>The component's id (a scene node's name in its scene).</summary>
+        public string Id { get; set; }
+
         public bool IsInitialized { get; private set; }
 
         public bool IsDisposed { get; private set; }
@@ -23,8 +26,23 @@ namespace Monosyne.Components
         /// <summary>Whether the component is shown (a scene node and what it draws).</summary>
         public bool Visible { get; set; } = true;
 
-        /// <summary>Whether the component is updated (kept for the one who ticks it to read back).</summary>
-        public bool Active { get; set; } = true;
+        private bool _active = true;
+
+        /// <summary>Whether the component is updated (kept for the one who ticks it to read back); ActiveChanged is raised
+        /// when it changes.</summary>
+        public bool Active
+        {
+            get => _active;
+            set
+            {
+                if (_active == value)
+                    return;
+                _active = value;
+                ActiveChanged?.Invoke(this);
+            }
+        }
+
+        public event System.Action<GameComponent> ActiveChanged;
 
         /// <summary>Where the component is drawn among its siblings (higher above); kept for callers to read back.</summary>
         public int DrawOrder { get; set; }

@@ -1,10 +1,15 @@
-// Stand-in written from the program's callers: Monosyne.Events.CancelTouchEvent is used here but not held by this program.
+// Stand-in for the Monosyne engine's cancelled touch (Monosyne.Events.CancelTouchEvent): a touch that ends without an up
+// (taken by another node, or cancelled by the program), at the touch's place.
 
 namespace Monosyne.Events
 {
-    public partial class CancelTouchEvent
+    public class CancelTouchEvent : AbstractTouchEvent
     {
         public CancelTouchEvent() { }
-        public CancelTouchEvent(global::Monosyne.Input.Touch arg0) { }
+
+        public CancelTouchEvent(global::Monosyne.Input.Touch touch)
+        {
+            Position = touch.Location;
+        }
     }
 }

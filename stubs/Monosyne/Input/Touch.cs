@@ -1,5 +1,5 @@
 // Stand-in for the Monosyne engine's touch point (Monosyne.Input.Touch): where a finger touches the screen, in world
-// space.
+// space, and the device that made it.
 namespace Monosyne.Input
 {
     public class Touch
@@ -9,6 +9,21 @@ namespace Monosyne.Input
             Location = location;
         }
 
+        /// <summary>A touch as the device reports it: its device, whether it is the primary one, its id, where, and when.</summary>
+        public Touch(TouchDeviceType deviceType, bool isPrimary, int id, Point position, long timestamp)
+            : this(new Vector2D(position.X, position.Y))
+        {
+            DeviceType = deviceType;
+            IsPrimary = isPrimary;
+            Id = id;
+        }
+
         public Vector2D Location { get; }
+
+        public TouchDeviceType DeviceType { get; }
+
+        public bool IsPrimary { get; }
+
+        public int Id { get; }
     }
 }

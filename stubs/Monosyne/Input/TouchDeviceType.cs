@@ -1,9 +1,8 @@
-// Stand-in written from the program's callers: Monosyne.Input.TouchDeviceType is used here but not held by this program.
-
+// Stand-in for the Monosyne engine's touch device kinds (Monosyne.Input.TouchDeviceType): the one the program names.
 namespace Monosyne.Input
 {
-    public partial class TouchDeviceType
+    public enum TouchDeviceType
     {
-        public static global::Monosyne.Vector2D Unknown { get; set; }
+        Unknown
     }
 }

@@ -16,6 +16,7 @@ using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.AutofacExtensions.Controllers;
 using EventBus;
+using EventBus.Extensions;
 using Monosyne.Ext;
 
 namespace BRITEVEX.Jackpot.Controller

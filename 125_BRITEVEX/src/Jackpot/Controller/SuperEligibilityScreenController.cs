@@ -15,6 +15,7 @@ using BRITEVEX.Jackpot.Model;
 using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.AutofacExtensions.Controllers;
 using EventBus;
+using EventBus.Extensions;
 using Monosyne.Ext;
 
 namespace BRITEVEX.Jackpot.Controller

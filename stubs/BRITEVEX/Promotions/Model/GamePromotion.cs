@@ -7,6 +7,9 @@ namespace BRITEVEX.Promotions.Model
         /// <summary>The piggy bank's promotions (125/PiggyBank): more coins, the club's bonus, the perks-plus indication.</summary>
         PiggyMoreCoins,
         PiggySlotoClubBonus,
-        PerksPlusPopup
+        PerksPlusPopup,
+        /// <summary>The level-up popup's promotions (125/Machines LevelUpModelBuilder): golden levels and their multipliers.</summary>
+        DoubleBoom,
+        LevelBlast
     }
 }

@@ -18,6 +18,16 @@ namespace BRITEVEX.RemoteResourcesExtensions.Assets
         /// <summary>True once the tag's assets are ready (after they were requested).</summary>
         Task<bool> Wait(string tag);
 
+        /// <summary>Waits for the tag's assets (requested elsewhere); false when the token ends the wait first.</summary>
+        Task<bool> WaitWithCancellation(string tag, CancellationToken cancellationToken);
+
+        /// <summary>As WaitWithCancellation, also false when the assets are not ready within the timeout (seconds).</summary>
+        Task<bool> WaitWithCancellationWithTimeout(string tag, CancellationToken cancellationToken, int timeoutSeconds);
+
+        /// <summary>As WaitWithCancellation, showing the factory's overlay in the view context while it waits.</summary>
+        Task<bool> WaitWithOverlay(string tag, CancellationToken cancellationToken, SF.Common.UI.IViewContext viewContext,
+            SF.Common.View.IOverlayFactory overlayFactory);
+
         /// <summary>Requests the tag's assets and waits for them; false when the token ends the wait first.</summary>
         Task<bool> RequestAndWait(string tag, CancellationToken cancellationToken);
 

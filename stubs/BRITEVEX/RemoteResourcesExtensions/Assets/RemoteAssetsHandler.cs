@@ -36,12 +36,33 @@ namespace BRITEVEX.RemoteResourcesExtensions.Assets
             Ready(tag).TrySetResult(false);
         }
 
-        public async Task<bool> RequestAndWait(string tag, CancellationToken cancellationToken)
+        public async Task<bool> WaitWithCancellation(string tag, CancellationToken cancellationToken)
         {
-            RequestResources(tag);
             var cancelled = new TaskCompletionSource<bool>();
             using (cancellationToken.Register(() => cancelled.TrySetResult(false)))
                 return await await Task.WhenAny(Wait(tag), cancelled.Task);
+        }
+
+        public async Task<bool> WaitWithCancellationWithTimeout(string tag, CancellationToken cancellationToken, int timeoutSeconds)
+        {
+            using (var timeout = CancellationTokenSource.CreateLinkedTokenSource(cancellationToken))
+            {
+                timeout.CancelAfter(System.TimeSpan.FromSeconds(timeoutSeconds));
+                return await WaitWithCancellation(tag, timeout.Token);
+            }
+        }
+
+        public async Task<bool> WaitWithOverlay(string tag, CancellationToken cancellationToken, SF.Common.UI.IViewContext viewContext,
+            SF.Common.View.IOverlayFactory overlayFactory)
+        {
+            using (overlayFactory.Show(viewContext))
+                return await WaitWithCancellation(tag, cancellationToken);
+        }
+
+        public Task<bool> RequestAndWait(string tag, CancellationToken cancellationToken)
+        {
+            RequestResources(tag);
+            return WaitWithCancellation(tag, cancellationToken);
         }
 
         public async Task<bool> RequestAndWait(string tag, CancellationToken cancellationToken, int timeoutSeconds)

@@ -21,8 +21,6 @@ namespace Monosyne.Scene.V3
         {
         }
 
-        public string Id { get; set; }
-
         /// <summary>Kept hidden by the code (beside Visible, which a scene's states also set).</summary>
         public bool Hidden { get; set; }
 
@@ -74,6 +72,25 @@ namespace Monosyne.Scene.V3
 
         /// <summary>True for the nodes of a scene loaded from content (a blank placeholder).</summary>
         public bool IsPlaceholder { get; set; }
+
+        /// <summary>The topmost node above this one (the node itself when it has no parent): the whole scene it is in.</summary>
+        public AbstractNode Root
+        {
+            get
+            {
+                AbstractNode node = this;
+                while (node.Parent != null)
+                    node = node.Parent;
+                return node;
+            }
+        }
+
+        private Monosyne.Fsm.BaseState _stateMachine;
+
+        /// <summary>The node's state machine (its visual states), made on first use; a placeholder node's machine has every
+        /// state it is asked for.</summary>
+        public Monosyne.Fsm.BaseState StateMachine =>
+            _stateMachine ?? (_stateMachine = new Monosyne.Fsm.BaseState(Id, Game?.FramePulse) { IsPlaceholder = IsPlaceholder });
 
         public ContainerNode Parent
         {

@@ -10,8 +10,6 @@ namespace Monosyne.Scene.V3
 {
     public class ControlNode : ContainerNode
     {
-        private BaseState _stateMachine;
-
         public ControlNode(Game game) : base(game)
         {
         }
@@ -19,10 +17,6 @@ namespace Monosyne.Scene.V3
         /// <summary>The scene's named actions of the control (a placeholder scene has none).</summary>
         public System.Collections.Generic.IDictionary<string, Monosyne.Actions.AbstractAction> Actions { get; } =
             new System.Collections.Generic.Dictionary<string, Monosyne.Actions.AbstractAction>();
-
-        /// <summary>Made on first use; a placeholder control's machine has every state it is asked for.</summary>
-        public BaseState StateMachine =>
-            _stateMachine ?? (_stateMachine = new BaseState(Id, Game?.FramePulse) { IsPlaceholder = IsPlaceholder });
 
         /// <summary>How long the state's entry plays, in milliseconds (0 for a state the machine lacks).</summary>
         public float FindStateDuration(string stateId) =>

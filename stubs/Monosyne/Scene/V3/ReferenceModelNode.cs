@@ -1,13 +1,12 @@
-// Stand-in written from the program's callers: Monosyne.Scene.V3.ReferenceModelNode is used here but not held by this program.
+// Stand-in for the Monosyne engine's reference model node: a container that wraps nodes (another scene's, or copies) to draw
+// them in its own place; its children, control lookup and drawing are the container's.
 
 namespace Monosyne.Scene.V3
 {
-    public partial class ReferenceModelNode
+    public class ReferenceModelNode : ContainerNode
     {
-        public ReferenceModelNode() { }
-        public virtual void AddChild(dynamic icon) { }
-        public virtual dynamic FindByControl() => default;
-        public ReferenceModelNode(global::Monosyne.Game game) { }
-        public ReferenceModelNode(global::Monosyne.Game game, int arg1) { }
+        public ReferenceModelNode(global::Monosyne.Game game) : base(game) { }
+
+        public ReferenceModelNode(global::Monosyne.Game game, int drawOrder) : base(game, drawOrder) { }
     }
 }

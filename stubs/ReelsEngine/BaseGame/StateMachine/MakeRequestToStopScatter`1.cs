@@ -4,7 +4,6 @@ namespace ReelsEngine.BaseGame.StateMachine
 {
     public partial class MakeRequestToStopScatter<T> : global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T>
     {
-        public MakeRequestToStopScatter() { }
-        public MakeRequestToStopScatter(global::Monosyne.Fsm.BaseState targetState, dynamic responseHolder) : base(targetState, (object)responseHolder) { }
+        public MakeRequestToStopScatter(global::Monosyne.Fsm.BaseState targetState, global::ReelsEngine.BaseGame.StateMachine.ResponseHolder<T> responseHolder) : base(targetState, responseHolder) { }
     }
 }

@@ -4,7 +4,6 @@ namespace ReelsEngine.BaseGame.StateMachine
 {
     public partial class StopToScatter<T> : global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T>
     {
-        public StopToScatter() { }
-        public StopToScatter(global::Monosyne.Fsm.BaseState targetState, dynamic responseHolder) : base(targetState, (object)responseHolder) { }
+        public StopToScatter(global::Monosyne.Fsm.BaseState targetState, global::ReelsEngine.BaseGame.StateMachine.ResponseHolder<T> responseHolder) : base(targetState, responseHolder) { }
     }
 }

@@ -110,6 +110,9 @@ namespace BRITEVEX.Shared.TotalRewardsSocial.Communicator
     {
         /// <summary>Shows the OneReward web widget of the name; completes when the player closes it.</summary>
         Task ShowWidget(string widget);
+
+        /// <summary>The status points the player's next level-up gives, as the OneReward data holds them.</summary>
+        double LevelUpStatusPoints { get; }
     }
 }
 
@@ -121,6 +124,9 @@ namespace BRITEVEX.XA.Common.TRS
         private TaskCompletionSource<bool> _closed;
 
         public AndroidOneReward(Monosyne.Threading.IThreadEnvironment mainThreadEnvironment) { }
+
+        /// <summary>The SDK's OneReward data is set by whoever holds it (a test); none until then.</summary>
+        public double LevelUpStatusPoints { get; set; }
 
         /// <summary>The widgets shown, in order.</summary>
         public System.Collections.Generic.List<string> ShownWidgets { get; } = new System.Collections.Generic.List<string>();

@@ -26,6 +26,8 @@ namespace BRITEVEX.Boosters.API.Service
 
         public BoostersList Boosters { get; } = new BoostersList();
 
+        public bool IsLevelBoomActive => Boosters.Get<LevelBoomBooster>()?.IsActive() == true;
+
         public void AddBooster(BuyBoostersResultBase result) =>
             Boosters.Add(new BoosterBase(result.Type, DateTime.UtcNow.AddSeconds(result.TimeToFinish)));
     }

@@ -14,6 +14,9 @@ namespace BRITEVEX.Boosters.API.Service
         /// <summary>The boosters the player has.</summary>
         BoostersList Boosters { get; }
 
+        /// <summary>Whether the player has a level-boom booster running.</summary>
+        bool IsLevelBoomActive { get; }
+
         /// <summary>Adds the booster a purchase gave.</summary>
         void AddBooster(BuyBoostersResultBase result);
     }

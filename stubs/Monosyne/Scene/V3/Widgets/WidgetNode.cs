@@ -31,6 +31,14 @@ namespace Monosyne.Scene.V3.Widgets
         /// <summary>An inactive widget takes no input (false while it is switched off).</summary>
         public bool Active { get; set; } = true;
 
+        /// <summary>A widget that blocks events takes no touches (while its scene plays a state that must not be cut).</summary>
+        public bool BlockEvents { get; set; }
+
+        /// <summary>Held down (between a touch's down and its up or cancel) and/or disabled.</summary>
+        public WidgetState WidgetState => (_held ? WidgetState.Touch : WidgetState.Normal) | (Disabled ? WidgetState.Disabled : WidgetState.Normal);
+
+        private bool _held;
+
         public event Action<WidgetNode, AbstractTouchEvent> TouchEvent;
 
         /// <summary>The widget's events other than touches (a pointer hovering, soft input...).</summary>
@@ -45,7 +53,7 @@ namespace Monosyne.Scene.V3.Widgets
         /// <summary>A touch reaching this widget; ignored while it is disabled, takes no touches, is inactive or is hidden.</summary>
         public void Touch(AbstractTouchEvent touchEvent)
         {
-            if (Disabled || !AcceptTouch || !Active || !Visible || IsDisposed)
+            if (Disabled || BlockEvents || !AcceptTouch || !Active || !Visible || IsDisposed)
                 return;
             DispatchEvent(touchEvent);
         }
@@ -55,9 +63,19 @@ namespace Monosyne.Scene.V3.Widgets
         {
             if (e is AbstractTouchEvent touchEvent)
             {
+                if (touchEvent is DownEvent)
+                    _held = true;
+                else if (touchEvent is UpEvent || touchEvent is CancelTouchEvent)
+                    _held = false;
                 TouchEvent?.Invoke(this, touchEvent);
                 OnTouch(touchEvent);
             }
+        }
+
+        /// <summary>An event sent to the widget by the program itself (a touch cancelled), delivered as the engine's are.</summary>
+        public void SendEvent(Event e)
+        {
+            DispatchEvent(e);
         }
 
         /// <summary>A player's short press on the widget.</summary>

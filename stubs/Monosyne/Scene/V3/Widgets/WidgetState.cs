@@ -1,11 +1,14 @@
-// Stand-in written from the program's callers: Monosyne.Scene.V3.Widgets.WidgetState is used here but not held by this program.
+// Stand-in for the Monosyne engine's widget state (Monosyne.Scene.V3.Widgets.WidgetState): the flags of a widget's state, held
+// down by a touch and/or disabled.
+using System;
 
 namespace Monosyne.Scene.V3.Widgets
 {
-    public partial class WidgetState
+    [Flags]
+    public enum WidgetState
     {
-        public static dynamic Disabled { get; set; }
-        public virtual bool HasFlag(dynamic touch) => default;
-        public static dynamic Touch { get; set; }
+        Normal = 0,
+        Touch = 1,
+        Disabled = 2
     }
 }

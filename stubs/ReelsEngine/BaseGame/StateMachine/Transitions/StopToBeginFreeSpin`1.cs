@@ -4,7 +4,6 @@ namespace ReelsEngine.BaseGame.StateMachine.Transitions
 {
     public partial class StopToBeginFreeSpin<T> : global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T>
     {
-        public StopToBeginFreeSpin() { }
-        public StopToBeginFreeSpin(global::Monosyne.Fsm.BaseState targetState, dynamic responseHolder) : base(targetState, (object)responseHolder) { }
+        public StopToBeginFreeSpin(global::Monosyne.Fsm.BaseState targetState, global::ReelsEngine.BaseGame.StateMachine.ResponseHolder<T> responseHolder) : base(targetState, responseHolder) { }
     }
 }

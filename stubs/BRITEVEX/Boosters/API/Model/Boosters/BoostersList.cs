@@ -14,6 +14,13 @@ namespace BRITEVEX.Boosters.API.Model.Boosters
                 return _boosters.ToArray();
         }
 
+        /// <summary>The player's booster of the kind T, or null.</summary>
+        public T Get<T>() where T : BoosterBase
+        {
+            lock (_boosters)
+                return _boosters.OfType<T>().FirstOrDefault();
+        }
+
         public void Add(BoosterBase booster)
         {
             lock (_boosters)

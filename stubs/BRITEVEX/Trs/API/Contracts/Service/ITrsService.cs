@@ -1,6 +1,7 @@
 // Stand-in for the rewards program's service contract (BRITEVEX.Trs.API.Contracts.Service.ITrsService): whether it is
 // on, initialised and not in maintenance; raised when its reward is initialised or its maintenance changes.
 using System;
+using System.Threading.Tasks;
 
 namespace BRITEVEX.Trs.API.Contracts.Service
 {
@@ -18,5 +19,8 @@ namespace BRITEVEX.Trs.API.Contracts.Service
 
         /// <summary>Asks for the player's loyalty status again (after a purchase, which may raise it).</summary>
         void UpdateLoyaltyStatus();
+
+        /// <summary>Reads the player's OneReward data again (the level-up status points among it).</summary>
+        Task RetrieveOneRewardData();
     }
 }

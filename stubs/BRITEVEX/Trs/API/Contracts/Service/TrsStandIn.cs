@@ -2,6 +2,7 @@
 // ILoyaltyService): the program is not in the tree; it is off and the player has no status until the program is
 // initialised with the player's status (Initialize), which raises the services' events as the program's do.
 using System;
+using System.Threading.Tasks;
 using Autofac;
 using BRITEVEX.AutofacExtensions;
 using BRITEVEX.Trs.API.Model.Loyalty;
@@ -40,6 +41,16 @@ namespace BRITEVEX.Trs.API.Contracts.Service
             if (Initialized)
                 Updated();
         }
+
+        /// <summary>As UpdateLoyaltyStatus: the status stays as it was initialised; those who listen hear it again.</summary>
+        public Task Update(bool forceUpdate)
+        {
+            UpdateLoyaltyStatus();
+            return Task.CompletedTask;
+        }
+
+        /// <summary>The program is not in the tree: there is no OneReward data to read beyond what the SDK holds.</summary>
+        public Task RetrieveOneRewardData() => Task.CompletedTask;
 
         /// <summary>The program goes into (or out of) maintenance.</summary>
         public void SetMaintenance(bool isMaintenance)

@@ -4,7 +4,6 @@ namespace BRITEVEX.Machines.Slots.Components.FakeReels.States
 {
     public partial class ScatterToRegularSpin<T> : global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T>
     {
-        public ScatterToRegularSpin() { }
-        public ScatterToRegularSpin(global::Monosyne.Fsm.BaseState targetState, dynamic responseHolder) : base(targetState, (object)responseHolder) { }
+        public ScatterToRegularSpin(global::Monosyne.Fsm.BaseState targetState, global::ReelsEngine.BaseGame.StateMachine.ResponseHolder<T> responseHolder) : base(targetState, responseHolder) { }
     }
 }
