@@ -116,8 +116,8 @@ using BRITEVEX.Machines.Games.Game496;
 using BRITEVEX.Machines.Games.Game497;
 using BRITEVEX.Machines.Games.Game498;
 using BRITEVEX.Machines.Games.Game499;
-// using BRITEVEX.Machines.Games.Game500; (left out of the build: its machine is made from Game421's components, which no file holds)
-// using BRITEVEX.Machines.Games.Game501; (left out of the build: its machine is made from Game418's components, which no file holds)
+using BRITEVEX.Machines.Games.Game500;
+using BRITEVEX.Machines.Games.Game501;
 using BRITEVEX.Machines.Games.Game502;
 using BRITEVEX.Machines.Games.Game503;
 using BRITEVEX.Machines.Games.Game504;

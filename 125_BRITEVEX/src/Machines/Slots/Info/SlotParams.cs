@@ -26,8 +26,9 @@ namespace BRITEVEX.Machines.Slots.Info
         public readonly int MinIconsForRowPopup;
         public readonly bool IsMultiEngine;
         public readonly bool DisableJackpot;
+        public readonly bool IsShuffle;
 
-        public SlotParams(int rows, int columns, IEnumerable<int> wildIcons = null, IEnumerable<int> scatterIcons = null, IEnumerable<LongIcon> longIcons = null, IEnumerable<Symbol> symbols = null, bool isWide = false, IEnumerable<int> bonusIcons = null, IEnumerable<int> doubleIcons = null, int dubleIdOffset = 0, int wildSize = 1, int minIconsForRowPopup = -1, bool isMultiEngine = false, bool disableJackpot = false)
+        public SlotParams(int rows, int columns, IEnumerable<int> wildIcons = null, IEnumerable<int> scatterIcons = null, IEnumerable<LongIcon> longIcons = null, IEnumerable<Symbol> symbols = null, bool isWide = false, IEnumerable<int> bonusIcons = null, IEnumerable<int> doubleIcons = null, int dubleIdOffset = 0, int wildSize = 1, int minIconsForRowPopup = -1, bool isMultiEngine = false, bool disableJackpot = false, bool isShuffle = false)
         {
             SlotRows = rows;
             SlotColumns = columns;
@@ -46,6 +47,7 @@ namespace BRITEVEX.Machines.Slots.Info
             MinIconsForRowPopup = minIconsForRowPopup == -1 ? columns : minIconsForRowPopup;
             IsMultiEngine = isMultiEngine;
             DisableJackpot = disableJackpot;
+            IsShuffle = isShuffle;
         }
     }
 }

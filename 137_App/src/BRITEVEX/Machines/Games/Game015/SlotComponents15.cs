@@ -1,10 +1,14 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Games.Game015.SlotComponents15 is used here but not held by this program.
+// Stand-in: machine 015's own component set is not in the tree; the plain default set.
+using BRITEVEX.Machines.Slots;
+using BRITEVEX.Machines.Slots.Components.Infra;
+using BRITEVEX.Machines.Slots.Info;
 
 namespace BRITEVEX.Machines.Games.Game015
 {
-    public partial class SlotComponents15
+    public class SlotComponents15 : DefaultSlotComponents
     {
-        public SlotComponents15() { }
-        public SlotComponents15(global::BRITEVEX.Machines.Slots.ComponentFactory arg0, global::BRITEVEX.Machines.Slots.Components.Infra.SlotContext arg1) { }
+        public SlotComponents15(ComponentFactory controllerContext, SlotContext slotContext = null) : base(controllerContext, slotContext)
+        {
+        }
     }
 }

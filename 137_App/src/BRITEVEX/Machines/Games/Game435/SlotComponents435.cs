@@ -1,19 +1,47 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Games.Game435.SlotComponents435 is used here but not held by this program.
+// Stand-in: machine 435's own component set is not in the tree; the plain default set.
+using BRITEVEX.Machines.Slots;
+using BRITEVEX.Machines.Slots.Components.Infra;
+using BRITEVEX.Machines.Slots.Info;
+using BRITEVEX.Machines.Slots.Info.FeatureManager;
 
 namespace BRITEVEX.Machines.Games.Game435
 {
-    public partial class SlotComponents435
+    public class SlotComponents435 : MultiDefaultSlotWithFeatureManagerComponents
     {
-        public SlotComponents435() { }
-        public virtual void AppendAs(global::System.Type arg0, global::System.Type arg1) { }
-        public virtual void Append(global::System.Type arg0) { }
-        protected virtual void ConfigureMerits() { }
-        protected virtual void Configure() { }
-        protected virtual string GetSegmentationId() => default;
-        protected virtual void RegisterBottomPanel() { }
-        protected virtual void RegisterMerits() { }
-        protected virtual void Register() { }
-        public virtual void Replace(global::System.Type arg0, global::System.Type arg1, bool arg2) { }
-        public SlotComponents435(global::BRITEVEX.Machines.Slots.ComponentFactory arg0, global::BRITEVEX.Machines.Slots.Components.Infra.SlotContext arg1) { }
+        public SlotComponents435(ComponentFactory controllerContext, SlotContext slotContext = null) : base(controllerContext, slotContext)
+        {
+        }
+
+        protected override void Register()
+        {
+            base.Register();
+            RegisterMerits();
+            RegisterBottomPanel();
+        }
+
+        protected override void Configure()
+        {
+            base.Configure();
+            ConfigureMerits();
+        }
+
+        // The merit and bottom-panel steps the machines built on 435 override (467); the plain set has none of its own.
+        protected virtual void RegisterMerits()
+        {
+        }
+
+        protected virtual void RegisterBottomPanel()
+        {
+        }
+
+        protected virtual void ConfigureMerits()
+        {
+        }
+
+        // The machine's total-bet segmentation id; 435's own set, which read it, is not in the tree.
+        protected virtual string GetSegmentationId()
+        {
+            return null;
+        }
     }
 }
