@@ -12,11 +12,8 @@ namespace BRITEVEX.Machines.Slots.RespinsSlot
 {
     public class RespinsGameStateMachine<TResponse> : GameStateMachine<TResponse> where TResponse : SpinResponseEx
     {
-        private readonly IFramePulse _pulse;
-
         public RespinsGameStateMachine(Monosyne.Game game, IFramePulse pulse, ISpinRequestor<TResponse> spinRequestor) : base(game, pulse, spinRequestor)
         {
-            _pulse = pulse;
             SpinRequestor = spinRequestor;
         }
 

@@ -1,22 +1,16 @@
-// Written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.ExtendedStateMachine.GameStateMachine.Respin.ExtendedRespinGameStateMachine is used here but not held by this program.
-// The respin state machine of the feature-manager machines: the feature-aware respin machine, made with the provider
-// that tells which of the machine's features are available.
-using BRITEVEX.Machines.Networking.Model;
-using BRITEVEX.Machines.Slots.Games.Common.ExtendedStateMachine.Contracts;
-using BRITEVEX.Machines.Slots.RespinsSlot;
-using ReelsEngine.BaseGame.StateMachine;
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.ExtendedStateMachine.GameStateMachine.Respin.ExtendedRespinGameStateMachine
+// is used here but not held by this program. The feature-aware respin state machine (its states and transitions are
+// FeatureRespinGameStateMachine's), made with the
+// feature-availability provider the machine's components hand it.
 
 namespace BRITEVEX.Machines.Slots.Games.Common.ExtendedStateMachine.GameStateMachine.Respin
 {
-    public class ExtendedRespinGameStateMachine<T> : FeatureRespinGameStateMachine<T>
-        where T : SpinResponseEx
+    public partial class ExtendedRespinGameStateMachine<T> : global::BRITEVEX.Machines.Slots.RespinsSlot.FeatureRespinGameStateMachine<T>
+        where T : global::BRITEVEX.Machines.Networking.Model.SpinResponseEx
     {
-        protected readonly IFeatureAvailabilityByIdProvider FeatureAvailabilityByIdProvider;
-
-        public ExtendedRespinGameStateMachine(Monosyne.Game game, Monosyne.IFramePulse pulse, ISpinRequestor<T> requester, IFeatureAvailabilityByIdProvider featureAvailabilityByIdProvider)
+        public ExtendedRespinGameStateMachine(global::Monosyne.Game game, global::Monosyne.IFramePulse pulse, global::ReelsEngine.BaseGame.StateMachine.ISpinRequestor<T> requester, global::BRITEVEX.Machines.Slots.Games.Common.ExtendedStateMachine.Contracts.IFeatureAvailabilityByIdProvider featureAvailabilityByIdProvider)
             : base(game, pulse, requester)
         {
-            FeatureAvailabilityByIdProvider = featureAvailabilityByIdProvider;
         }
     }
 }
