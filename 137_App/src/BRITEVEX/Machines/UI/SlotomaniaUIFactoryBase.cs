@@ -1,20 +1,36 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.UI.SlotomaniaUIFactoryBase is used here but not held by this program.
+// Written from the program's callers: BRITEVEX.Machines.UI.SlotomaniaUIFactoryBase is used here but not held by this program.
+// The program's UI factory base: the framework's UI factory, made with the game, building in the scope it is handed;
+// scenes are also built from a path alone (as V3 scenes) and awaited by path and scene version.
+using System.Threading;
+using System.Threading.Tasks;
+using Autofac;
+using ContentSystem;
+using ContentSystem.Scenes;
 
 namespace BRITEVEX.Machines.UI
 {
-    public partial class SlotomaniaUIFactoryBase
+    public class SlotomaniaUIFactoryBase : global::SF.Common.View.UIFactory
     {
-        public SlotomaniaUIFactoryBase() { }
-        public virtual global::System.Threading.Tasks.Task<T> CreateAndInitializeAsync<T>() => default;
-        public virtual global::System.Threading.Tasks.Task<T> CreateAndInitializeAsync<T>(global::System.Threading.CancellationToken token) => default;
-        public virtual global::System.Threading.Tasks.Task<T> CreateAndInitializeAsync<T>(string selectorPopupPath, global::ContentSystem.Scenes.SceneVersion v3) => default;
-        public virtual T CreateAndInitializeAsync<T>(string path, dynamic standard, dynamic arg2) => default;
-        public virtual T CreateAndInitialize<T>() => default;
-        public virtual dynamic CreateAndInitialize<T>(string path) => default;
-        public virtual dynamic CreateAndInitialize<T>(string defaultPromoStartFsPopupPath, global::ContentSystem.Scenes.SceneVersion v3) => default;
-        public virtual T Create<T>(bool initialize, object tag) => default;
-        public SlotomaniaUIFactoryBase(global::ContentSystem.Scenes.IUiControlSceneMetadataResolver uiControlSceneMetadataResolver, global::ContentSystem.Scenes.IUIFactoryImplementor uiFactoryImplementor, dynamic game) { }
-        public virtual void TryCreateAndInitializeWithPath(string path, out dynamic result) { result = default; }
-        public virtual void WithScope(global::Autofac.ILifetimeScope scope) { }
+        protected readonly Monosyne.Game Game;
+
+        public SlotomaniaUIFactoryBase(IUiControlSceneMetadataResolver uiControlSceneMetadataResolver, IUIFactoryImplementor uiFactoryImplementor, Monosyne.Game game)
+            : base(uiFactoryImplementor, uiControlSceneMetadataResolver)
+        {
+            Game = game;
+        }
+
+        public void WithScope(ILifetimeScope scope)
+        {
+            Scope = scope;
+        }
+
+        public T Create<T>(string path, bool initialize = false) where T : IDisposableOwner => Create<T>(path, SceneVersion.V3, initialize);
+
+        public Task<T> CreateAndInitializeAsync<T>(string path, SceneVersion version, CancellationToken cancellationToken = default(CancellationToken))
+            where T : IDisposableOwner
+        {
+            cancellationToken.ThrowIfCancellationRequested();
+            return Task.FromResult(CreateAndInitialize<T>(path, version));
+        }
     }
 }

@@ -7,7 +7,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Commands.Base
         /// <summary>
         /// Runs the command before reading Result, so the result reflects this execution.
         /// </summary>
-        public static T GetCommandResult<T>(ICommandWithResult<T> command)
+        public static T GetCommandResult<T>(this ICommandWithResult<T> command)
         {
             command.Execute();
             return command.Result;

@@ -1,11 +1,15 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.ManualBalance.ManualWinAmountEvent is used here but not held by this program.
+// Written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.ManualBalance.ManualWinAmountEvent is used here but not held by this program.
+// The slot event that sets the total win shown.
 
 namespace BRITEVEX.Machines.Slots.Games.Common.ManualBalance
 {
-    public partial class ManualWinAmountEvent : global::Core.Controllers.Infra.Events.IEvent
+    public class ManualWinAmountEvent : global::Core.Controllers.Infra.Events.IEvent
     {
-        public ManualWinAmountEvent() { }
-        public ManualWinAmountEvent(dynamic totalWin) { }
-        public virtual double WinAmount { get; set; }
+        public ManualWinAmountEvent(double totalWin)
+        {
+            WinAmount = totalWin;
+        }
+
+        public double WinAmount { get; set; }
     }
 }

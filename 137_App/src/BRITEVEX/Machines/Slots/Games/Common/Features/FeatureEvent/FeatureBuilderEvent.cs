@@ -1,11 +1,15 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.FeatureBuilderEvent is used here but not held by this program.
+// Written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.FeatureBuilderEvent is used here but not held by this program.
+// The slot event that hands the spin's built features to the components.
 
 namespace BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent
 {
-    public partial class FeatureBuilderEvent
+    public class FeatureBuilderEvent : global::Core.Controllers.Infra.Events.IEvent
     {
-        public FeatureBuilderEvent() { }
-        public FeatureBuilderEvent(dynamic arg0) { }
-        public virtual global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.FeaturesEventDto FeaturesEventDto { get; set; }
+        public FeatureBuilderEvent(FeaturesEventDto featuresEventDto)
+        {
+            FeaturesEventDto = featuresEventDto;
+        }
+
+        public FeaturesEventDto FeaturesEventDto { get; }
     }
 }

@@ -1,10 +1,15 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.MiniGame.Bonus.StartMiniGameEvent is used here but not held by this program.
+// Written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.MiniGame.Bonus.StartMiniGameEvent is used here but not held by this program.
+// The slot event that starts a machine's bonus minigame by its id.
 
 namespace BRITEVEX.Machines.Slots.Games.Common.MiniGame.Bonus
 {
-    public partial class StartMiniGameEvent
+    public class StartMiniGameEvent : global::Core.Controllers.Infra.Events.IEvent
     {
-        public StartMiniGameEvent() { }
-        public StartMiniGameEvent(int bonusGameId) { }
+        public StartMiniGameEvent(int bonusGameId)
+        {
+            BonusGameId = bonusGameId;
+        }
+
+        public int BonusGameId { get; }
     }
 }
