@@ -29,7 +29,7 @@ namespace BRITEVEX.Machines.Games.Game477.Slot
         public FreeSpinsPopupBase CreatePopup(MachinesUIFactory factory, SpinResponseEx currentResponse, StartGameResponseEx startGameResponse = null)
         {
             var popup =
-                ((RenvatraUIFactoryBase)factory).CreateAndInitialize<StartFreeSpinsPopup>(
+                ((global::BRITEVEX.Machines.UI.SlotomaniaUIFactoryBase)factory).CreateAndInitialize<StartFreeSpinsPopup>(
                     this._path,
                     SceneVersion.Version2);
 

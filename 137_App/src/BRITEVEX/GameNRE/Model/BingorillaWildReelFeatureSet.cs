@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.GameNRE.Model
 {
-    public partial class BingorillaWildReelFeatureSet
+    public partial class BingorillaWildReelFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBase
     {
     }
 }

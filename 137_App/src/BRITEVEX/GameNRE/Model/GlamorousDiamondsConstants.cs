@@ -10,7 +10,7 @@ namespace BRITEVEX.GameNRE.Model
         public static global::System.Collections.Generic.List<global::BRITEVEX.Machines.Slots.Games.Common.Anticipation.Logic.GameFieldGeometryModel> GameFieldGeometry { get; set; }
         public static dynamic JackpotAnticipationResourcePaths { get; set; }
         public static global::System.Collections.Generic.Dictionary<int, global::BRITEVEX.Machines.Slots.Components.PersonalJackpots.PersonalJackpotKeysDto> PersonalJackpotKeysByMachineId { get; set; }
-        public static dynamic ReelMapping { get; set; }
+        public static global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelMapping[] ReelMapping { get; set; }
         public static dynamic SlotParams { get; set; }
         public static dynamic SyncedReels { get; set; }
     }

@@ -12,7 +12,7 @@ namespace BRITEVEX.GameNRE.Model
         public static dynamic JackpotIds { get; set; }
         public static dynamic MedalsIds { get; set; }
         public static dynamic MegaJackpotId { get; set; }
-        public static dynamic ReelMapping { get; set; }
+        public static global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelMapping[] ReelMapping { get; set; }
         public static dynamic ResourceMapping { get; set; }
     }
 }

@@ -2,9 +2,9 @@
 
 namespace BRITEVEX.GameNRE.Model
 {
-    public partial class StartFreeSpinsAutoClosePopupBuilder
+    public partial class StartFreeSpinsAutoClosePopupBuilder : global::BRITEVEX.Machines.Slots.Games.Common.FreeSpinsPopups.StartFreeSpinPopupBuilder
     {
         public StartFreeSpinsAutoClosePopupBuilder() { }
-        public StartFreeSpinsAutoClosePopupBuilder(string arg0) { }
+        public StartFreeSpinsAutoClosePopupBuilder(string arg0) : base(arg0) { }
     }
 }

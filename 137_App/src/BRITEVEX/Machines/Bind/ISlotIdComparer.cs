@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Bind
 {
-    public partial interface ISlotIdComparer
+    public partial interface ISlotIdComparer : global::System.Collections.Generic.IEqualityComparer<int>
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Components.Currency
 {
-    public partial class BinGoldFishRandomWildDrawIdChangeFeatureSet
+    public partial class BinGoldFishRandomWildDrawIdChangeFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBase
     {
         public BinGoldFishRandomWildDrawIdChangeFeatureSet() { }
         public BinGoldFishRandomWildDrawIdChangeFeatureSet(int arg0) { }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Components.Currency
 {
-    public partial class BinGoldFishRandomWildFeatureSet
+    public partial class BinGoldFishRandomWildFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBase
     {
         public BinGoldFishRandomWildFeatureSet() { }
         public BinGoldFishRandomWildFeatureSet(int arg0) { }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Components.Currency
 {
-    public partial class BinGoldFishRoamingStickyWildFeatureSet
+    public partial class BinGoldFishRoamingStickyWildFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBase
     {
         public BinGoldFishRoamingStickyWildFeatureSet() { }
         public BinGoldFishRoamingStickyWildFeatureSet(string arg0, string arg1, dynamic roamingWildMultipliersMap, string arg3) { }

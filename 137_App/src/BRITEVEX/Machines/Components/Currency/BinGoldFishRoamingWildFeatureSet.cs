@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Components.Currency
 {
-    public partial class BinGoldFishRoamingWildFeatureSet
+    public partial class BinGoldFishRoamingWildFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBase
     {
         public BinGoldFishRoamingWildFeatureSet() { }
         public BinGoldFishRoamingWildFeatureSet(string arg0, dynamic roamingWildMultipliersMap, int arg2, int arg3, string arg4) { }

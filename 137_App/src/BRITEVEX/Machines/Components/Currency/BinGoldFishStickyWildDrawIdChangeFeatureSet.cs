@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Components.Currency
 {
-    public partial class BinGoldFishStickyWildDrawIdChangeFeatureSet
+    public partial class BinGoldFishStickyWildDrawIdChangeFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBase
     {
         public BinGoldFishStickyWildDrawIdChangeFeatureSet() { }
         public BinGoldFishStickyWildDrawIdChangeFeatureSet(dynamic lowIconIds, dynamic afterFeatureChangeIconIds, string arg2) { }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game408.Slot
 {
-    public partial class MightySilverbackScatterIconsFeatureSet
+    public partial class MightySilverbackScatterIconsFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBase
     {
     }
 }

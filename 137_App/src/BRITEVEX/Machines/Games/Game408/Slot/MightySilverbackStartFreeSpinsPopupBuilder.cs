@@ -2,9 +2,9 @@
 
 namespace BRITEVEX.Machines.Games.Game408.Slot
 {
-    public partial class MightySilverbackStartFreeSpinsPopupBuilder
+    public partial class MightySilverbackStartFreeSpinsPopupBuilder : global::BRITEVEX.Machines.Slots.Games.Common.FreeSpinsPopups.StartFreeSpinPopupBuilder
     {
         public MightySilverbackStartFreeSpinsPopupBuilder() { }
-        public MightySilverbackStartFreeSpinsPopupBuilder(string arg0, int arg1) { }
+        public MightySilverbackStartFreeSpinsPopupBuilder(string arg0, int arg1) : base(arg0) { }
     }
 }

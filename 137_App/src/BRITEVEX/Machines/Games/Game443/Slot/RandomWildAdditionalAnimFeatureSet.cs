@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game443.Slot
 {
-    public partial class RandomWildAdditionalAnimFeatureSet
+    public partial class RandomWildAdditionalAnimFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBase
     {
         public RandomWildAdditionalAnimFeatureSet() { }
         public RandomWildAdditionalAnimFeatureSet(int arg0) { }

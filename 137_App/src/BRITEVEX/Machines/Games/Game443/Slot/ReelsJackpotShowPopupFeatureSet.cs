@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game443.Slot
 {
-    public partial class ReelsJackpotShowPopupFeatureSet
+    public partial class ReelsJackpotShowPopupFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBase
     {
         public ReelsJackpotShowPopupFeatureSet() { }
         public ReelsJackpotShowPopupFeatureSet(dynamic progressiveIds) { }

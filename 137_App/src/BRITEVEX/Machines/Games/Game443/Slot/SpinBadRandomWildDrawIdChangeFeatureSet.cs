@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game443.Slot
 {
-    public partial class SpinBadRandomWildDrawIdChangeFeatureSet
+    public partial class SpinBadRandomWildDrawIdChangeFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBase
     {
         public SpinBadRandomWildDrawIdChangeFeatureSet() { }
         public SpinBadRandomWildDrawIdChangeFeatureSet(int arg0) { }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game443.Slot
 {
-    public partial class SpinBadRandomWildFeatureSet
+    public partial class SpinBadRandomWildFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBase
     {
         public SpinBadRandomWildFeatureSet() { }
         public SpinBadRandomWildFeatureSet(int arg0) { }

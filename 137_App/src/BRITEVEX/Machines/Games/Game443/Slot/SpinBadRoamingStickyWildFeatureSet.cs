@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game443.Slot
 {
-    public partial class SpinBadRoamingStickyWildFeatureSet
+    public partial class SpinBadRoamingStickyWildFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBase
     {
         public SpinBadRoamingStickyWildFeatureSet() { }
         public SpinBadRoamingStickyWildFeatureSet(string arg0, string arg1, dynamic roamingWildMultipliersMap, string arg3) { }

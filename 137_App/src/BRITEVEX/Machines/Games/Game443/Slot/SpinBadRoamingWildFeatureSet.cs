@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game443.Slot
 {
-    public partial class SpinBadRoamingWildFeatureSet
+    public partial class SpinBadRoamingWildFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBase
     {
         public SpinBadRoamingWildFeatureSet() { }
         public SpinBadRoamingWildFeatureSet(string arg0, dynamic roamingWildMultipliersMap, int arg2, int arg3, string arg4) { }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game443.Slot
 {
-    public partial class SpinBadStickyWildDrawIdChangeFeatureSet
+    public partial class SpinBadStickyWildDrawIdChangeFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBase
     {
         public SpinBadStickyWildDrawIdChangeFeatureSet() { }
         public SpinBadStickyWildDrawIdChangeFeatureSet(dynamic lowIconIds, dynamic afterFeatureChangeIconIds, string arg2) { }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game452.Slot
 {
-    public partial class BingoProgressiveFeatureSet
+    public partial class BingoProgressiveFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBase
     {
         public BingoProgressiveFeatureSet() { }
         public BingoProgressiveFeatureSet(string[] arg0, dynamic jackpotsByDiamonds) { }

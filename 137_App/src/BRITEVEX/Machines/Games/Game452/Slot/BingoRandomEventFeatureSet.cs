@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game452.Slot
 {
-    public partial class BingoRandomEventFeatureSet
+    public partial class BingoRandomEventFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game452.Slot
 {
-    public partial class BingorillaFlyIconFeatureSet
+    public partial class BingorillaFlyIconFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBase
     {
         public BingorillaFlyIconFeatureSet() { }
         public BingorillaFlyIconFeatureSet(string arg0, int arg1) { }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game452.Slot
 {
-    public partial class BingorillaJackpotIndicationFeatureSet
+    public partial class BingorillaJackpotIndicationFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBase
     {
         public BingorillaJackpotIndicationFeatureSet() { }
         public BingorillaJackpotIndicationFeatureSet(int arg0, dynamic jackpotIds, string arg2) { }

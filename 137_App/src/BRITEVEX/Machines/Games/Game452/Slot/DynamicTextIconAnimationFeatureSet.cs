@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game452.Slot
 {
-    public partial class DynamicTextIconAnimationFeatureSet
+    public partial class DynamicTextIconAnimationFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBase
     {
         public DynamicTextIconAnimationFeatureSet() { }
         public DynamicTextIconAnimationFeatureSet(string arg0) { }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game452.Slot
 {
-    public partial class WinBingoTicketFeatureSet
+    public partial class WinBingoTicketFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBase
     {
         public WinBingoTicketFeatureSet() { }
         public WinBingoTicketFeatureSet(string arg0, dynamic jackpotIds) { }

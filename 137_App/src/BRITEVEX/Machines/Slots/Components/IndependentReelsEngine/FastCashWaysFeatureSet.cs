@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.IndependentReelsEngine
 {
-    public partial class FastCashWaysFeatureSet
+    public partial class FastCashWaysFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBase
     {
         public FastCashWaysFeatureSet() { }
         public FastCashWaysFeatureSet(int arg0, int[] fastCashBaseGameIconIndexes) { }

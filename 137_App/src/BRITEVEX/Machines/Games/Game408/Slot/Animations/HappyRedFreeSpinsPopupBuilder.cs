@@ -2,9 +2,9 @@
 
 namespace BRITEVEX.Machines.Games.Game408.Slot.Animations
 {
-    public partial class HappyRedFreeSpinsPopupBuilder
+    public partial class HappyRedFreeSpinsPopupBuilder : global::BRITEVEX.Machines.Slots.Games.Common.FreeSpinsPopups.StartFreeSpinPopupBuilder
     {
         public HappyRedFreeSpinsPopupBuilder() { }
-        public HappyRedFreeSpinsPopupBuilder(string arg0) { }
+        public HappyRedFreeSpinsPopupBuilder(string arg0) : base(arg0) { }
     }
 }

@@ -15,7 +15,7 @@ namespace BRITEVEX.Machines.Games.Game434.Slot.BottomPanel
         public static dynamic MedalsIds { get; set; }
         public static dynamic MonstersIcons { get; set; }
         public static dynamic ProgressiveIds { get; set; }
-        public static dynamic ReelMapping { get; set; }
+        public static global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelMapping[] ReelMapping { get; set; }
         public static dynamic ResetProgressiveIdsForMultiplier { get; set; }
     }
 }

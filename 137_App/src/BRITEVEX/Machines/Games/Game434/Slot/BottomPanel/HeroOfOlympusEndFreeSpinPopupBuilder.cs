@@ -2,9 +2,11 @@
 
 namespace BRITEVEX.Machines.Games.Game434.Slot.BottomPanel
 {
-    public partial class HeroOfOlympusEndFreeSpinPopupBuilder
+    public partial class HeroOfOlympusEndFreeSpinPopupBuilder : global::BRITEVEX.Machines.Slots.Games.Common.FreeSpinsPopups.IEndFreeSpinPopupBuilder
     {
-        public HeroOfOlympusEndFreeSpinPopupBuilder() { }
-        public HeroOfOlympusEndFreeSpinPopupBuilder(global::BRITEVEX.Machines.Slots.Games.Common.FreeSpinsPopups.EndFreeSpinPopupBuilder arg0, dynamic arg1) { }
+        public HeroOfOlympusEndFreeSpinPopupBuilder(global::BRITEVEX.Machines.Slots.Games.Common.FreeSpinsPopups.EndFreeSpinPopupBuilder arg0, global::BRITEVEX.Machines.Slots.Games.Common.FreeSpinsPopups.IEndFreeSpinPopupBuilder arg1) { _builder = arg0; }
+        private readonly global::BRITEVEX.Machines.Slots.Games.Common.FreeSpinsPopups.IEndFreeSpinPopupBuilder _builder;
+        public global::BRITEVEX.Machines.Slots.Games.Common.FreeSpinsPopups.EndFreespinsPopup CreatePopup(global::BRITEVEX.Machines.Resources.MachinesUIFactory factory, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx currentResponse, global::BRITEVEX.Machines.Networking.Model.StartGameResponseEx startGameResponse = null)
+            => _builder.CreatePopup(factory, currentResponse, startGameResponse);
     }
 }

@@ -2,9 +2,11 @@
 
 namespace BRITEVEX.Machines.Games.Game465.Slot.DashboardProgress
 {
-    public partial class PinataEndFreeSpinPopupBuilder
+    public partial class PinataEndFreeSpinPopupBuilder : global::BRITEVEX.Machines.Slots.Games.Common.FreeSpinsPopups.IEndFreeSpinPopupBuilder
     {
-        public PinataEndFreeSpinPopupBuilder() { }
-        public PinataEndFreeSpinPopupBuilder(string arg0, global::BRITEVEX.TextValueFormatter.Implementation.Container.DefaultRangeFormatContainer arg1) { }
+        public PinataEndFreeSpinPopupBuilder(string arg0, global::BRITEVEX.TextValueFormatter.Implementation.Container.DefaultRangeFormatContainer arg1) { _builder = new global::BRITEVEX.Machines.Slots.Games.Common.FreeSpinsPopups.EndFreeSpinPopupBuilder(arg0); }
+        private readonly global::BRITEVEX.Machines.Slots.Games.Common.FreeSpinsPopups.IEndFreeSpinPopupBuilder _builder;
+        public global::BRITEVEX.Machines.Slots.Games.Common.FreeSpinsPopups.EndFreespinsPopup CreatePopup(global::BRITEVEX.Machines.Resources.MachinesUIFactory factory, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx currentResponse, global::BRITEVEX.Machines.Networking.Model.StartGameResponseEx startGameResponse = null)
+            => _builder.CreatePopup(factory, currentResponse, startGameResponse);
     }
 }

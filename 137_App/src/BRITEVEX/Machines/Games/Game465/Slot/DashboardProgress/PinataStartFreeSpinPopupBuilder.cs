@@ -2,9 +2,9 @@
 
 namespace BRITEVEX.Machines.Games.Game465.Slot.DashboardProgress
 {
-    public partial class PinataStartFreeSpinPopupBuilder
+    public partial class PinataStartFreeSpinPopupBuilder : global::BRITEVEX.Machines.Slots.Games.Common.FreeSpinsPopups.StartFreeSpinPopupBuilder
     {
         public PinataStartFreeSpinPopupBuilder() { }
-        public PinataStartFreeSpinPopupBuilder(string arg0, global::BRITEVEX.TextValueFormatter.Implementation.Container.DefaultRangeFormatContainer arg1) { }
+        public PinataStartFreeSpinPopupBuilder(string arg0, global::BRITEVEX.TextValueFormatter.Implementation.Container.DefaultRangeFormatContainer arg1) : base(arg0) { }
     }
 }

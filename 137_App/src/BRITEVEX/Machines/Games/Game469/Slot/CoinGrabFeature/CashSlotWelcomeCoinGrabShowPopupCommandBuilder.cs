@@ -2,9 +2,8 @@
 
 namespace BRITEVEX.Machines.Games.Game469.Slot.CoinGrabFeature
 {
-    public partial class CashSlotWelcomeCoinGrabShowPopupCommandBuilder
+    public partial class CashSlotWelcomeCoinGrabShowPopupCommandBuilder : global::BRITEVEX.Machines.Slots.Games.Common.SimplePopupCommandBuilder
     {
-        public CashSlotWelcomeCoinGrabShowPopupCommandBuilder() { }
-        public CashSlotWelcomeCoinGrabShowPopupCommandBuilder(string arg0) { }
+        public CashSlotWelcomeCoinGrabShowPopupCommandBuilder(string arg0) : base(arg0) { }
     }
 }

@@ -2,9 +2,9 @@
 
 namespace BRITEVEX.Machines.Games.Game481.Slot.Anticipator
 {
-    public partial class SamuraiHonorStartFreeSpinsPopupBuilder
+    public partial class SamuraiHonorStartFreeSpinsPopupBuilder : global::BRITEVEX.Machines.Slots.Games.Common.FreeSpinsPopups.StartFreeSpinPopupBuilder
     {
         public SamuraiHonorStartFreeSpinsPopupBuilder() { }
-        public SamuraiHonorStartFreeSpinsPopupBuilder(string arg0) { }
+        public SamuraiHonorStartFreeSpinsPopupBuilder(string arg0) : base(arg0) { }
     }
 }

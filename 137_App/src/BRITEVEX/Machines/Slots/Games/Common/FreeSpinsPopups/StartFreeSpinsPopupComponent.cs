@@ -1,16 +1,90 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.FreeSpinsPopups.StartFreeSpinsPopupComponent is used here but not held by this program.
+// The machines' start-of-free-spins popup component (BRITEVEX.Machines.Slots.Games.Common.FreeSpinsPopups.StartFreeSpinsPopupComponent),
+// written from its callers and its twin DefaultStartFreespinPopupComponent: when free spins begin (or more are won during
+// them) it shows the popup its builders make, the start builder's for the first free spin and the additional one's for a
+// retrigger, unless the machine's predicate says no; then the state machine goes on.
+using System;
+using Monosyne.Scene.V3;
+using SF.Common.View;
+using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.CommonViews.Contracts;
+using BRITEVEX.Machines.Networking.Model;
+using BRITEVEX.Machines.Slots.Components;
 
 namespace BRITEVEX.Machines.Slots.Games.Common.FreeSpinsPopups
 {
-    public partial class StartFreeSpinsPopupComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
+    public class StartFreeSpinsPopupComponent : SlotComponentBase
     {
-        public StartFreeSpinsPopupComponent() { }
-        public virtual dynamic AdditionalBuilder { get; set; }
-        protected virtual global::BRITEVEX.Machines.Slots.Games.Common.FreeSpinsPopups.FreeSpinsPopupBase CreateFreeSpinsPopupBase(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx currentResponse) => default;
-        public virtual void OnStartFreespins(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx current, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx previous) { }
-        public virtual void SetAdditionalPopupBuilder(global::BRITEVEX.Machines.Slots.Games.Common.IconComparers.IconComparerFactory.Implementations.RetriggerFreeSpinPopupBuilder arg0) { }
-        public virtual dynamic SetShowPopupPredicate(global::System.Action<dynamic> arg0) => default;
-        public virtual void SetStartPopupBuilder(global::BRITEVEX.Machines.Slots.Games.Common.FreeSpinsPopups.StartFreeSpinPopupBuilder arg0) { }
-        public StartFreeSpinsPopupComponent(global::SF.Common.View.IOverlayFactory loadingOverlayFactory) { }
+        protected readonly IOverlayFactory LoadingOverlayFactory;
+        private Func<SpinResponseEx, bool> _showPopupPredicate = response => true;
+
+        public StartFreeSpinsPopupComponent(IOverlayFactory loadingOverlayFactory)
+        {
+            LoadingOverlayFactory = loadingOverlayFactory;
+        }
+
+        /// <summary>Makes the popup for the first free spin.</summary>
+        public IFreeSpinPopupBuilder Builder { get; set; }
+
+        /// <summary>Makes the popup for free spins won during free spins.</summary>
+        public IFreeSpinPopupBuilder AdditionalBuilder { get; set; }
+
+        public StartFreeSpinsPopupComponent SetStartPopupBuilder(IFreeSpinPopupBuilder builder)
+        {
+            Builder = builder;
+            return this;
+        }
+
+        public StartFreeSpinsPopupComponent SetAdditionalPopupBuilder(IFreeSpinPopupBuilder builder)
+        {
+            AdditionalBuilder = builder;
+            return this;
+        }
+
+        public StartFreeSpinsPopupComponent SetShowPopupPredicate(Func<SpinResponseEx, bool> showPopupPredicate)
+        {
+            _showPopupPredicate = showPopupPredicate;
+            return this;
+        }
+
+        protected override void OnInitialize()
+        {
+            SetViewContext(GlobalViewContext);
+            // This component decides when the state machine goes on from the start of free spins.
+            StateMachine.BeginFreeSpins.EnterAction = null;
+        }
+
+        protected override void OnStart()
+        {
+            StateMachine.BeginFreeSpins.ParamedEntered += OnStartFreespins;
+        }
+
+        protected override void OnStop()
+        {
+            StateMachine.BeginFreeSpins.ParamedEntered -= OnStartFreespins;
+        }
+
+        public virtual async void OnStartFreespins(SpinResponseEx current, SpinResponseEx previous)
+        {
+            if (_showPopupPredicate(current))
+            {
+                var popup = CreateFreeSpinsPopupBase(current);
+                if (popup != null)
+                {
+                    await this.CreateAndShowPopup<SharingPopupResult, AbstractNode>(LoadingOverlayFactory, () => popup);
+                }
+            }
+
+            StateMachine.Resume();
+        }
+
+        protected virtual FreeSpinsPopupBase CreateFreeSpinsPopupBase(SpinResponseEx currentResponse)
+        {
+            if (currentResponse.Spin.NextSpinWillBeFirstFreeSpin)
+            {
+                return Builder?.CreatePopup(MachinesUIFactory, currentResponse, StartGameResponse);
+            }
+
+            return AdditionalBuilder?.CreatePopup(MachinesUIFactory, currentResponse);
+        }
     }
 }

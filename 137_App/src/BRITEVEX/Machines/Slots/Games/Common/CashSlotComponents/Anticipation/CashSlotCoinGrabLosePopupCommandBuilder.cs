@@ -2,9 +2,8 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.Anticipation
 {
-    public partial class CashSlotCoinGrabLosePopupCommandBuilder
+    public partial class CashSlotCoinGrabLosePopupCommandBuilder : global::BRITEVEX.Machines.Slots.Games.Common.SimplePopupCommandBuilder
     {
-        public CashSlotCoinGrabLosePopupCommandBuilder() { }
-        public CashSlotCoinGrabLosePopupCommandBuilder(string arg0) { }
+        public CashSlotCoinGrabLosePopupCommandBuilder(string arg0) : base(arg0) { }
     }
 }

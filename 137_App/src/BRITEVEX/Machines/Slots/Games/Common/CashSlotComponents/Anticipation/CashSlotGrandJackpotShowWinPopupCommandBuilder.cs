@@ -2,9 +2,8 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.Anticipation
 {
-    public partial class CashSlotGrandJackpotShowWinPopupCommandBuilder
+    public partial class CashSlotGrandJackpotShowWinPopupCommandBuilder : global::BRITEVEX.Machines.Slots.Games.Common.SimplePopupCommandBuilder
     {
-        public CashSlotGrandJackpotShowWinPopupCommandBuilder() { }
-        public CashSlotGrandJackpotShowWinPopupCommandBuilder(string arg0) { }
+        public CashSlotGrandJackpotShowWinPopupCommandBuilder(string arg0) : base(arg0) { }
     }
 }

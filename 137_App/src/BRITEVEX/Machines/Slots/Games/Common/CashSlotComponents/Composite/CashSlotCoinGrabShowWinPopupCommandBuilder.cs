@@ -2,9 +2,8 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.Composite
 {
-    public partial class CashSlotCoinGrabShowWinPopupCommandBuilder
+    public partial class CashSlotCoinGrabShowWinPopupCommandBuilder : global::BRITEVEX.Machines.Slots.Games.Common.SimplePopupCommandBuilder
     {
-        public CashSlotCoinGrabShowWinPopupCommandBuilder() { }
-        public CashSlotCoinGrabShowWinPopupCommandBuilder(global::BRITEVEX.TextValueFormatter.Implementation.Container.RangeFormatContainer arg0, string winCoinGrabPopupPath) { }
+        public CashSlotCoinGrabShowWinPopupCommandBuilder(global::BRITEVEX.TextValueFormatter.Implementation.Container.RangeFormatContainer arg0, string winCoinGrabPopupPath) : base(winCoinGrabPopupPath) { }
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.Features.Abstract
 {
-    public partial class DelayPersonalJackpotsCoinsGrabFeatureSet
+    public partial class DelayPersonalJackpotsCoinsGrabFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBase
     {
         public DelayPersonalJackpotsCoinsGrabFeatureSet() { }
         protected virtual global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureActionSourceBase CreateFeatureActionSource() => default;

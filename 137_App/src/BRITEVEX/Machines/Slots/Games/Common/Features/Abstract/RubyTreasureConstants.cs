@@ -10,6 +10,6 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.Abstract
         public static int[] FlyIconIds { get; set; }
         public static global::System.Collections.Generic.IDictionary<int, int[]> FreeSpinModeIdMapping { get; set; }
         public static dynamic IconComparerInfos { get; set; }
-        public static dynamic ReelMapping { get; set; }
+        public static global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelMapping[] ReelMapping { get; set; }
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.Features.ExpandingWild
 {
-    public partial class ExpandingWildFeatureSet
+    public partial class ExpandingWildFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBase
     {
         public ExpandingWildFeatureSet() { }
         public virtual bool Combinations { get; set; }
