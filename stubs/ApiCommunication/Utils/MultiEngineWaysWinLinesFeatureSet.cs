@@ -2,7 +2,7 @@
 
 namespace ApiCommunication.Utils
 {
-    public partial class MultiEngineWaysWinLinesFeatureSet
+    public partial class MultiEngineWaysWinLinesFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBase
     {
         public MultiEngineWaysWinLinesFeatureSet() { }
         public MultiEngineWaysWinLinesFeatureSet(int configKey) { }

@@ -2,11 +2,11 @@
 
 namespace ReelsEngine.BaseGame.ReelNetAPI
 {
-    public partial class RespinFeatureDataBuilder
+    public partial class RespinFeatureDataBuilder : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureDataBuilderBase
     {
         public RespinFeatureDataBuilder() { }
-        public virtual global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureModelDto CustomCalculateModelDto(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IResponseFeatureContext featureContext) => default;
-        public virtual global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureViewDto CustomCalculateViewDto(global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureModelDto featureModelDto) => default;
+        public override global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureModelDto CustomCalculateModelDto(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IResponseFeatureContext featureContext) => default;
+        public override global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureViewDto CustomCalculateViewDto(global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureModelDto featureModelDto) => default;
         public RespinFeatureDataBuilder(global::BRITEVEX.Machines.Slots.Games.Common.Features.Detectors.Respin.Contracts.IRespinDetectorCommandFactory respinDetectorCommandFactory, global::BRITEVEX.Machines.Slots.Games.Common.Features.Builders.Respin.Contracts.IRespinStickedReelsCommandFactory respinStickedReelsCommandFactory, global::BRITEVEX.Machines.Slots.Games.Common.Features.Builders.Respin.Contracts.IRespinCountCommandFactory respinCountCommandFactory) { }
     }
 }

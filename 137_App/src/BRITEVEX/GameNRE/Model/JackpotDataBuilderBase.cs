@@ -2,12 +2,12 @@
 
 namespace BRITEVEX.GameNRE.Model
 {
-    public partial class JackpotDataBuilderBase
+    public partial class JackpotDataBuilderBase : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureDataBuilderBase
     {
-        public virtual global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureModelDto CustomCalculateModelDto(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IResponseFeatureContext featureContext) => default;
-        public virtual global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureViewDto CustomCalculateViewDto(global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureModelDto featureModelDto) => default;
+        public override global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureModelDto CustomCalculateModelDto(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IResponseFeatureContext featureContext) => default;
+        public override global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureViewDto CustomCalculateViewDto(global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureModelDto featureModelDto) => default;
         public virtual void Initialize(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.FeatureInitializeContext featureInitializeContext) { }
-        protected virtual void OnInitialize(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureInitializeDataContext featureInitializeContext) { }
+        protected override void OnInitialize(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureInitializeDataContext featureInitializeContext) { }
         public virtual bool TryGetMultiplier(global::BRITEVEX.GameNRE.Model.NreFeaturesTrigger[] featuresTrigger, int jackpotId, int firstCoordinate, ref double multiplier) => default;
         public virtual dynamic TryGetPrizePool(global::BRITEVEX.GameNRE.Model.NreFeaturesTrigger[] featuresTrigger, int jackpotId, int firstCoordinate, ref double prizePoolUpdateAmount) => default;
     }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.GameNRE.Model
 {
-    public partial class KingsValorJackpotIndicationFeatureSet
+    public partial class KingsValorJackpotIndicationFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBase
     {
         public KingsValorJackpotIndicationFeatureSet() { }
         public KingsValorJackpotIndicationFeatureSet(int arg0, dynamic jackpotIds, string arg2) { }

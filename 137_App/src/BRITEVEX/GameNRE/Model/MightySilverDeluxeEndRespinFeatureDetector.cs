@@ -2,9 +2,10 @@
 
 namespace BRITEVEX.GameNRE.Model
 {
-    public partial class MightySilverDeluxeEndRespinFeatureDetector
+    public partial class MightySilverDeluxeEndRespinFeatureDetector : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureDetectorBase
     {
         public MightySilverDeluxeEndRespinFeatureDetector() { }
         public MightySilverDeluxeEndRespinFeatureDetector(dynamic arg0) { }
+        protected override bool CustomDetect(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IResponseFeatureContext featureContext) => default;
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.AnticipationContinious
 {
-    public partial class SixTigersMultiplierIndicatorFeatureSet
+    public partial class SixTigersMultiplierIndicatorFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBase
     {
     }
 }

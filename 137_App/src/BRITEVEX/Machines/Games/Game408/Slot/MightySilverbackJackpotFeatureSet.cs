@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game408.Slot
 {
-    public partial class MightySilverbackJackpotFeatureSet
+    public partial class MightySilverbackJackpotFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBase
     {
         public MightySilverbackJackpotFeatureSet() { }
         public MightySilverbackJackpotFeatureSet(dynamic jackpotIds, global::System.Func<global::BRITEVEX.Machines.Networking.Model.SpinResponseEx, double> calculateWithInitialAmount) { }

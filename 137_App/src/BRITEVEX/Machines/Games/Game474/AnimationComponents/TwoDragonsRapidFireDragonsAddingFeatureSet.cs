@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game474.AnimationComponents
 {
-    public partial class TwoDragonsRapidFireDragonsAddingFeatureSet
+    public partial class TwoDragonsRapidFireDragonsAddingFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game474.AnimationComponents
 {
-    public partial class TwoDragonsRapidFireReelWinLinesFeatureSet
+    public partial class TwoDragonsRapidFireReelWinLinesFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBase
     {
         public TwoDragonsRapidFireReelWinLinesFeatureSet() { }
         public TwoDragonsRapidFireReelWinLinesFeatureSet(dynamic winLinesMapping) { }

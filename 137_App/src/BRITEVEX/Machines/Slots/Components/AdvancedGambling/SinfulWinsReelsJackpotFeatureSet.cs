@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.AdvancedGambling
 {
-    public partial class SinfulWinsReelsJackpotFeatureSet
+    public partial class SinfulWinsReelsJackpotFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBase
     {
         public SinfulWinsReelsJackpotFeatureSet() { }
         public SinfulWinsReelsJackpotFeatureSet(int[] reelsJackpotIds, int arg1) { }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.AdvancedGambling
 {
-    public partial class SinfulWinsRespinFeatureSet
+    public partial class SinfulWinsRespinFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.AdvancedGambling
 {
-    public partial class WaysWinLinesFeatureSet
+    public partial class WaysWinLinesFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBase
     {
     }
 }

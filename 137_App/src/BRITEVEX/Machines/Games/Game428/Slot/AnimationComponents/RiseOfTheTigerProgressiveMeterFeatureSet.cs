@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game428.Slot.AnimationComponents
 {
-    public partial class RiseOfTheTigerProgressiveMeterFeatureSet
+    public partial class RiseOfTheTigerProgressiveMeterFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game434.Slot.BottomPanel
 {
-    public partial class ClashPopupFeatureSet
+    public partial class ClashPopupFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBase
     {
         public ClashPopupFeatureSet() { }
         public ClashPopupFeatureSet(int clashFeatureId, string featureHolderId) { }

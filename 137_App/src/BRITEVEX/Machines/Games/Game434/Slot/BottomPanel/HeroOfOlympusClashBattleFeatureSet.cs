@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game434.Slot.BottomPanel
 {
-    public partial class HeroOfOlympusClashBattleFeatureSet
+    public partial class HeroOfOlympusClashBattleFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBase
     {
         public HeroOfOlympusClashBattleFeatureSet() { }
         public HeroOfOlympusClashBattleFeatureSet(dynamic arg0, dynamic arg1) { }

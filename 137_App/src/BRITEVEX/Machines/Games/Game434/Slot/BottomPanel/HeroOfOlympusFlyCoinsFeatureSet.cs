@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game434.Slot.BottomPanel
 {
-    public partial class HeroOfOlympusFlyCoinsFeatureSet
+    public partial class HeroOfOlympusFlyCoinsFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBase
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game466.Slot.AnimationComponents
 {
-    public partial class OpenSesameFreeSpinsTotalWinFeatureSet
+    public partial class OpenSesameFreeSpinsTotalWinFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBase
     {
     }
 }

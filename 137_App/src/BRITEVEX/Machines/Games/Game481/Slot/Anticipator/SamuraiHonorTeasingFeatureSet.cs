@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game481.Slot.Anticipator
 {
-    public partial class SamuraiHonorTeasingFeatureSet
+    public partial class SamuraiHonorTeasingFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBase
     {
         public SamuraiHonorTeasingFeatureSet() { }
         public SamuraiHonorTeasingFeatureSet(dynamic wildIconIds) { }

@@ -2,9 +2,11 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.BetSelection.ProgressiveLock
 {
-    public partial class ProgressiveMeterDataBuilder
+    public partial class ProgressiveMeterDataBuilder : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureDataBuilderBase
     {
         public ProgressiveMeterDataBuilder() { }
         public ProgressiveMeterDataBuilder(dynamic main, float arg1) { }
+        public override global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureModelDto CustomCalculateModelDto(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IResponseFeatureContext featureContext) => default;
+        public override global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureViewDto CustomCalculateViewDto(global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureModelDto featureModelDto) => featureModelDto as global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureViewDto;
     }
 }

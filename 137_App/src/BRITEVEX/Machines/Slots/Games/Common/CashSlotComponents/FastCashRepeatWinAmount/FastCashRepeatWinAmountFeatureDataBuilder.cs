@@ -2,18 +2,19 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.FastCashRepeatWinAmount
 {
-    public partial class FastCashRepeatWinAmountFeatureDataBuilder
+    public partial class FastCashRepeatWinAmountFeatureDataBuilder : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureDataBuilderBase
     {
         public FastCashRepeatWinAmountFeatureDataBuilder() { }
         protected virtual global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.FastCash.FastCashFeatureModelDto CreateFastCashFeatureDto(double totalWin, global::System.Collections.Generic.List<global::BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.FastCashRepeatWinAmount.FastCashFeatureItemInfo> fastCashFeatureItemInfos) => default;
         protected virtual global::BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.FastCashRepeatWinAmount.FastCashFeatureItemInfo CreateFastCashItemInfo(global::System.Collections.Generic.IReadOnlyList<global::ReelsEngine.BaseGame.ReelNetAPI.Line> winLines, global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.Icons.ReelLinePositionIconInfo icon) => default;
         public virtual global::BRITEVEX.Machines.Networking.Model.SpinResponseEx CurrentResponse { get; set; }
-        public virtual global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureModelDto CustomCalculateModelDto(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IResponseFeatureContext featureContext) => default;
+        public override global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureModelDto CustomCalculateModelDto(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IResponseFeatureContext featureContext) => default;
         public virtual dynamic FastCashIconIndexes { get; set; }
         public FastCashRepeatWinAmountFeatureDataBuilder(int reelEngineCount, int[] repeatWinAmountIconIndexes, int[] iconIndexes) { }
         public virtual int GameFieldIndex { get; set; }
         protected virtual double GetIconBaseValue() => default;
         protected virtual global::System.Collections.Generic.IReadOnlyList<double> GetMultipliers(int reelId, int iconId) => default;
-        protected virtual void OnInitialize(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureInitializeDataContext featureInitializeContext) { }
+        protected override void OnInitialize(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureInitializeDataContext featureInitializeContext) { }
+        public override global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureViewDto CustomCalculateViewDto(global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureModelDto featureModelDto) => featureModelDto as global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureViewDto;
     }
 }

@@ -2,11 +2,11 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.FastCashRepeatWinAmount
 {
-    public partial class FastCashRepeatWinAmountFeatureSet
+    public partial class FastCashRepeatWinAmountFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBase
     {
         public FastCashRepeatWinAmountFeatureSet() { }
-        protected virtual global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureDataBuilderBase CreateFeatureDataBuilder() => default;
-        protected virtual global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureDetectorBase CreateFeatureDetector() => default;
+        protected override global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureDataBuilderBase CreateFeatureDataBuilder() => default;
+        protected override global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureDetectorBase CreateFeatureDetector() => default;
         public FastCashRepeatWinAmountFeatureSet(int reelEngineCount, int[] repeatWinAmountIconIndexes, int[] iconIndexes) { }
         public virtual int IconIndexes { get; set; }
         public virtual int ReelEngineCount { get; set; }

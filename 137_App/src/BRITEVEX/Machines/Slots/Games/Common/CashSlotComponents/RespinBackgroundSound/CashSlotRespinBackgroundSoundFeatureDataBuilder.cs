@@ -2,12 +2,13 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.RespinBackgroundSound
 {
-    public partial class CashSlotRespinBackgroundSoundFeatureDataBuilder
+    public partial class CashSlotRespinBackgroundSoundFeatureDataBuilder : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureDataBuilderBase
     {
         public CashSlotRespinBackgroundSoundFeatureDataBuilder() { }
         public CashSlotRespinBackgroundSoundFeatureDataBuilder(global::System.Func<global::BRITEVEX.Machines.Networking.Model.SpinResponseEx, bool> soundChangeCondition) { }
-        public virtual global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureModelDto CustomCalculateModelDto(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IResponseFeatureContext featureContext) => default;
+        public override global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureModelDto CustomCalculateModelDto(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IResponseFeatureContext featureContext) => default;
         protected virtual string GetSpinSoundName(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx spinResponse) => default;
         public virtual bool SoundChangeCondition(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx spinResponse) => default;
+        public override global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureViewDto CustomCalculateViewDto(global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureModelDto featureModelDto) => featureModelDto as global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureViewDto;
     }
 }

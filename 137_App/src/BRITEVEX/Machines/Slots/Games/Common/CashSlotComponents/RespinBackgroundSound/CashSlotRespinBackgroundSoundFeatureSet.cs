@@ -2,11 +2,11 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.RespinBackgroundSound
 {
-    public partial class CashSlotRespinBackgroundSoundFeatureSet
+    public partial class CashSlotRespinBackgroundSoundFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBase
     {
         public CashSlotRespinBackgroundSoundFeatureSet() { }
         public CashSlotRespinBackgroundSoundFeatureSet(global::System.Func<global::BRITEVEX.Machines.Networking.Model.SpinResponseEx, bool> soundChangeCondition) { }
-        protected virtual global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureDataBuilderBase CreateFeatureDataBuilder() => default;
-        protected virtual global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureDetectorBase CreateFeatureDetector() => default;
+        protected override global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureDataBuilderBase CreateFeatureDataBuilder() => default;
+        protected override global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureDetectorBase CreateFeatureDetector() => default;
     }
 }

@@ -2,17 +2,18 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.RespinRepeatWinAmount
 {
-    public partial class RespinRepeatWinAmountFeatureActionSource
+    public partial class RespinRepeatWinAmountFeatureActionSource : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureActionSourceBase
     {
         protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction EachSpinSetFunc(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureBuilderViewInfo featureBuilderViewInfo, global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IActionFeatureContext actionFeatureContext) => default;
         public virtual dynamic EmotionCoinsGrabSounds { get; set; }
         public virtual dynamic Explosion { get; set; }
-        protected virtual void OnInitialize(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureInitializeContext featureInitializeContext) { }
+        protected override void OnInitialize(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureInitializeContext featureInitializeContext) { }
         protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction RecoverySetFunc(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureBuilderViewInfo featureBuilderViewInfo, global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IActionFeatureContext actionFeatureContext) => default;
         protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction RespinIndicatorChangeText(bool isStart, int respinCount, bool allReelStoped) => default;
         public virtual global::Monosyne.Scene.V3.AbstractNode TextBox { get; set; }
         public virtual dynamic TextContainer { get; set; }
         protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction UpdateCounterByReel(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureBuilderViewInfo featureBuilderViewInfo, int indexReel) => default;
         public virtual dynamic _random { get; set; }
+        protected override global::System.Collections.Generic.Dictionary<string, global::System.Func<global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureBuilderViewInfo, global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IActionFeatureContext, global::Monosyne.Actions.Interval.AbstractIntervalAction>> FillAnimationSets() => new global::System.Collections.Generic.Dictionary<string, global::System.Func<global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureBuilderViewInfo, global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IActionFeatureContext, global::Monosyne.Actions.Interval.AbstractIntervalAction>>();
     }
 }

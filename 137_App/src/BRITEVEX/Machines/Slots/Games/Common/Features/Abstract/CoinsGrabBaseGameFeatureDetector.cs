@@ -2,7 +2,8 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.Features.Abstract
 {
-    public partial class CoinsGrabBaseGameFeatureDetector
+    public partial class CoinsGrabBaseGameFeatureDetector : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureDetectorBase
     {
+        protected override bool CustomDetect(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IResponseFeatureContext featureContext) => default;
     }
 }

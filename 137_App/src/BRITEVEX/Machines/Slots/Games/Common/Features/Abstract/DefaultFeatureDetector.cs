@@ -2,8 +2,9 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.Features.Abstract
 {
-    public partial class DefaultFeatureDetector
+    public partial class DefaultFeatureDetector : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureDetectorBase
     {
         public DefaultFeatureDetector() { }
+        protected override bool CustomDetect(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IResponseFeatureContext featureContext) => default;
     }
 }

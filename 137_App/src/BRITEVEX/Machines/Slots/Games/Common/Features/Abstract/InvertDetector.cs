@@ -2,9 +2,10 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.Features.Abstract
 {
-    public partial class InvertDetector
+    public partial class InvertDetector : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureDetectorBase
     {
         public InvertDetector() { }
         public InvertDetector(global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.IsFreeSpinsFeatureDetector arg0) { }
+        protected override bool CustomDetect(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IResponseFeatureContext featureContext) => default;
     }
 }

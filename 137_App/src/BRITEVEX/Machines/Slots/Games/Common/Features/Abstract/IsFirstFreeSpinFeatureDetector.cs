@@ -2,8 +2,9 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.Features.Abstract
 {
-    public partial class IsFirstFreeSpinFeatureDetector
+    public partial class IsFirstFreeSpinFeatureDetector : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureDetectorBase
     {
         public IsFirstFreeSpinFeatureDetector() { }
+        protected override bool CustomDetect(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IResponseFeatureContext featureContext) => default;
     }
 }

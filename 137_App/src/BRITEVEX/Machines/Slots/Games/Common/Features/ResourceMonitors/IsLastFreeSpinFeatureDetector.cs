@@ -2,7 +2,8 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.Features.ResourceMonitors
 {
-    public partial class IsLastFreeSpinFeatureDetector
+    public partial class IsLastFreeSpinFeatureDetector : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureDetectorBase
     {
+        protected override bool CustomDetect(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IResponseFeatureContext featureContext) => default;
     }
 }

@@ -2,9 +2,11 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.Features.Builders.FastCash
 {
-    public partial class FastCashFeatureDataBuilder
+    public partial class FastCashFeatureDataBuilder : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureDataBuilderBase
     {
         public FastCashFeatureDataBuilder() { }
         public FastCashFeatureDataBuilder(int arg0, int[] arg1) { }
+        public override global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureModelDto CustomCalculateModelDto(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IResponseFeatureContext featureContext) => default;
+        public override global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureViewDto CustomCalculateViewDto(global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureModelDto featureModelDto) => featureModelDto as global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureViewDto;
     }
 }

@@ -2,9 +2,11 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.Features.Builders.MultiEngine
 {
-    public partial class FortuneReelWinLinesDataBuilder
+    public partial class FortuneReelWinLinesDataBuilder : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureDataBuilderBase
     {
         public FortuneReelWinLinesDataBuilder() { }
         public FortuneReelWinLinesDataBuilder(dynamic arg0) { }
+        public override global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureModelDto CustomCalculateModelDto(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IResponseFeatureContext featureContext) => default;
+        public override global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureViewDto CustomCalculateViewDto(global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureModelDto featureModelDto) => featureModelDto as global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureViewDto;
     }
 }

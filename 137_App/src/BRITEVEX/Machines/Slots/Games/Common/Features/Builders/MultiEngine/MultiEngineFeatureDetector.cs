@@ -2,9 +2,10 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.Features.Builders.MultiEngine
 {
-    public partial class MultiEngineFeatureDetector
+    public partial class MultiEngineFeatureDetector : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureDetectorBase
     {
         public MultiEngineFeatureDetector() { }
         public MultiEngineFeatureDetector(global::System.Collections.Generic.Dictionary<int, global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureDetectorBase> winLineDetectors) { }
+        protected override bool CustomDetect(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IResponseFeatureContext featureContext) => default;
     }
 }

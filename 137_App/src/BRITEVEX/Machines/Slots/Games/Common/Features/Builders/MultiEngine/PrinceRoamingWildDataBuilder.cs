@@ -2,9 +2,11 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.Features.Builders.MultiEngine
 {
-    public partial class PrinceRoamingWildDataBuilder
+    public partial class PrinceRoamingWildDataBuilder : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureDataBuilderBase
     {
         public PrinceRoamingWildDataBuilder() { }
         public PrinceRoamingWildDataBuilder(dynamic wildMultipliersMap, dynamic movingIconTriggerId) { }
+        public override global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureModelDto CustomCalculateModelDto(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IResponseFeatureContext featureContext) => default;
+        public override global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureViewDto CustomCalculateViewDto(global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureModelDto featureModelDto) => featureModelDto as global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureViewDto;
     }
 }

@@ -2,11 +2,13 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.Features.Builders.ReelsJackpot
 {
-    public partial class ReelsJackpotActionSource
+    public partial class ReelsJackpotActionSource : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureActionSourceBase
     {
         public ReelsJackpotActionSource() { }
         protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction GetSetResetedTextAction(global::Monosyne.Scene.V3.AbstractNode jackpotTxt, global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.ReelsJackpot.ReelsJackpotModelDto dto, int jackpotIndex) => default;
         protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction GetShowPopupActions(global::Monosyne.Scene.V3.AbstractNode jackpotTxt, global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.ReelsJackpot.ReelsJackpotModelDto dto, int jackpotIndex) => default;
         public ReelsJackpotActionSource(float arg0) { }
+        protected override global::System.Collections.Generic.Dictionary<string, global::System.Func<global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureBuilderViewInfo, global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IActionFeatureContext, global::Monosyne.Actions.Interval.AbstractIntervalAction>> FillAnimationSets() => new global::System.Collections.Generic.Dictionary<string, global::System.Func<global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureBuilderViewInfo, global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IActionFeatureContext, global::Monosyne.Actions.Interval.AbstractIntervalAction>>();
+        protected override void OnInitialize(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureInitializeContext featureInitializeContext) { }
     }
 }

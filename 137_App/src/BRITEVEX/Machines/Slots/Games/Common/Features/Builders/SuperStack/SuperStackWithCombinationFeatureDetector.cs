@@ -2,9 +2,10 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.Features.Builders.SuperStack
 {
-    public partial class SuperStackWithCombinationFeatureDetector
+    public partial class SuperStackWithCombinationFeatureDetector : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureDetectorBase
     {
         public SuperStackWithCombinationFeatureDetector() { }
         public SuperStackWithCombinationFeatureDetector(dynamic superStackIconIds) { }
+        protected override bool CustomDetect(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IResponseFeatureContext featureContext) => default;
     }
 }

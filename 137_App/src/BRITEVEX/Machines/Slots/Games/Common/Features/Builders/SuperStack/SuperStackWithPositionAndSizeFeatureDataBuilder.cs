@@ -2,9 +2,11 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.Features.Builders.SuperStack
 {
-    public partial class SuperStackWithPositionAndSizeFeatureDataBuilder
+    public partial class SuperStackWithPositionAndSizeFeatureDataBuilder : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureDataBuilderBase
     {
         public SuperStackWithPositionAndSizeFeatureDataBuilder() { }
         public SuperStackWithPositionAndSizeFeatureDataBuilder(dynamic superStackIconIds, dynamic superStackPathPattern, dynamic bigIconPositionInViewReel, dynamic bigIconSize) { }
+        public override global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureModelDto CustomCalculateModelDto(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IResponseFeatureContext featureContext) => default;
+        public override global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureViewDto CustomCalculateViewDto(global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureModelDto featureModelDto) => featureModelDto as global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureViewDto;
     }
 }

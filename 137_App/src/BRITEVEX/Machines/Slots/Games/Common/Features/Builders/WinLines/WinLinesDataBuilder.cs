@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.Features.Builders.WinLines
 {
-    public partial class WinLinesDataBuilder
+    public partial class WinLinesDataBuilder : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureDataBuilderBase
     {
         protected virtual void AddAdditionalIconsBatches(global::ReelsEngine.BaseGame.AnimationLinesDataItem animationAllLinesDataItem, global::System.Collections.Generic.IReadOnlyList<int> icons, global::System.Collections.Generic.IReadOnlyList<global::System.Collections.Generic.IReadOnlyList<int>> viewReels) { }
         public virtual void AddIconsAnimations(global::ReelsEngine.BaseGame.AnimationLinesDataItem animationLinesDataItem, global::System.Collections.Generic.IEnumerable<int> iconsIndexes, global::System.Collections.Generic.IReadOnlyList<global::System.Collections.Generic.IReadOnlyList<int>> viewReels, dynamic arg3) { }
@@ -11,7 +11,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.Builders.WinLines
         protected virtual global::System.Collections.Generic.List<global::ReelsEngine.BaseGame.AnimationLinesDataItem> CreateAnimationFramedLinesDataItems(global::System.Collections.Generic.IReadOnlyList<global::ReelsEngine.BaseGame.ReelNetAPI.Line> winLines, global::System.Collections.Generic.IReadOnlyList<global::System.Collections.Generic.IReadOnlyList<int>> viewReels) => default;
         protected virtual global::ReelsEngine.Lines.ColoringLine CreateColoringLine(global::System.Collections.Generic.IReadOnlyList<int> icons, int currentIconPositionIndex, int currentIconDrawId, global::System.Collections.Generic.IReadOnlyList<global::System.Collections.Generic.IReadOnlyList<int>> viewReels, bool useColorOfFirstIcon) => default;
         protected virtual global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.WinLines.WinLineDto CreateWinLineDto(global::ReelsEngine.BaseGame.AnimationLinesDataItem animationAllLinesDataItem, global::System.Collections.Generic.IReadOnlyList<global::ReelsEngine.BaseGame.AnimationLinesDataItem> animationLinesDataItems, global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IResponseFeatureContext featureContext, global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.WinLines.LineConfigInfo lineConfigInfo) => default;
-        public virtual global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureModelDto CustomCalculateModelDto(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IResponseFeatureContext featureContext) => default;
+        public override global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureModelDto CustomCalculateModelDto(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IResponseFeatureContext featureContext) => default;
         public virtual dynamic GameConfig { get; set; }
         public virtual dynamic GetSoundModel() => default;
         protected virtual bool IsFreespinSlotState() => default;
@@ -21,6 +21,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.Builders.WinLines
         public virtual global::ReelsEngine.Lines.ILineModel LineModel { get; set; }
         public virtual dynamic MakeExcludedLineDataItem(global::ReelsEngine.BaseGame.ReelNetAPI.Line arg0, global::System.Collections.Generic.IReadOnlyList<global::System.Collections.Generic.IReadOnlyList<int>> viewReels) => default;
         public virtual dynamic MakeSpecialLineDataItem(global::ReelsEngine.BaseGame.ReelNetAPI.Line arg0, global::System.Collections.Generic.IReadOnlyList<global::System.Collections.Generic.IReadOnlyList<int>> viewReels) => default;
-        protected virtual void OnInitialize(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureInitializeDataContext featureInitializeContext) { }
+        protected override void OnInitialize(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureInitializeDataContext featureInitializeContext) { }
+        public override global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureViewDto CustomCalculateViewDto(global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureModelDto featureModelDto) => featureModelDto as global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureViewDto;
     }
 }

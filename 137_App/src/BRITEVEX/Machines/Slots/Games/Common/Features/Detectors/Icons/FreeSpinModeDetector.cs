@@ -2,9 +2,10 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.Features.Detectors.Icons
 {
-    public partial class FreeSpinModeDetector
+    public partial class FreeSpinModeDetector : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureDetectorBase
     {
         public FreeSpinModeDetector() { }
         public FreeSpinModeDetector(int[] arg0) { }
+        protected override bool CustomDetect(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IResponseFeatureContext featureContext) => default;
     }
 }

@@ -2,9 +2,10 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.Features.Detectors.Icons
 {
-    public partial class FullReelIconStackFeatureDetector
+    public partial class FullReelIconStackFeatureDetector : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureDetectorBase
     {
         public FullReelIconStackFeatureDetector() { }
         public FullReelIconStackFeatureDetector(dynamic reelsIconInfo) { }
+        protected override bool CustomDetect(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IResponseFeatureContext featureContext) => default;
     }
 }

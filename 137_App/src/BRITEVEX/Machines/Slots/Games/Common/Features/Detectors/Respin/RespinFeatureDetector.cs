@@ -2,10 +2,10 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.Features.Detectors.Respin
 {
-    public partial class RespinFeatureDetector
+    public partial class RespinFeatureDetector : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureDetectorBase
     {
         public RespinFeatureDetector() { }
-        protected virtual bool CustomDetect(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IResponseFeatureContext featureContext) => default;
+        protected override bool CustomDetect(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IResponseFeatureContext featureContext) => default;
         public RespinFeatureDetector(dynamic respinDetectorCommandFactory) { }
     }
 }

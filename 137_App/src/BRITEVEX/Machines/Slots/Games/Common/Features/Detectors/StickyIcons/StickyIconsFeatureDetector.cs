@@ -2,7 +2,8 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.Features.Detectors.StickyIcons
 {
-    public partial class StickyIconsFeatureDetector
+    public partial class StickyIconsFeatureDetector : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureDetectorBase
     {
+        protected override bool CustomDetect(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IResponseFeatureContext featureContext) => default;
     }
 }
