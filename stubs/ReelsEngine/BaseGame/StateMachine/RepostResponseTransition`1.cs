@@ -1,23 +1,27 @@
-// Stand-in written from the program's callers: ReelsEngine.BaseGame.StateMachine.RepostResponseTransition is used here but not held by this program.
+// Stand-in for the reel engine's reposting response transition (ReelsEngine.BaseGame.StateMachine.RepostResponseTransition<T>):
+// a response transition that, once it has played, posts an event again to the state machine it belongs to (a respin
+// transition posts a new spin, so the next spin needs no player input).
+using Monosyne.Fsm;
+using ReelsEngine.BaseGame.StateMachine.Transitions.Infra;
 
 namespace ReelsEngine.BaseGame.StateMachine
 {
-    public partial class RepostResponseTransition<T>
+    public class RepostResponseTransition<T> : ResponseTransition<T>
     {
-        public RepostResponseTransition() { }
-        public virtual dynamic Action { get; set; }
-        public virtual dynamic CurrentResponse { get; set; }
-        public virtual bool EventTest(global::Monosyne.Events.Event e) => e is ResponseEvent<T> re && ResponseEventTest(re);
+        public RepostResponseTransition(BaseState targetState, ResponseHolder<T> responseHolder) : base(targetState, responseHolder)
+        {
+            Finished += () =>
+            {
+                if (StateMachine != null)
+                    RepostEvent();
+            };
+        }
 
-        /// <summary>Whether a response event fires this transition; each transition narrows it.</summary>
-        protected virtual bool ResponseEventTest(ResponseEvent<T> re) => true;
-        public event global::System.Action Finished;
-        public virtual dynamic MakeRequestEvent { get; set; }
-        public virtual global::BRITEVEX.Machines.Networking.Model.SpinResponseEx PreviousResponse { get; set; }
-        protected virtual void RepostEvent() { }
-        public RepostResponseTransition(global::Monosyne.Fsm.BaseState targetState, dynamic responseHolder) { }
-        public virtual void SetLazyAnimation(global::System.Action<dynamic> buildScatterToIdleAnimation) { }
-        public virtual dynamic StateMachine { get; set; }
-        public event global::System.Action<global::Monosyne.Events.Event> Triggered;
+        /// <summary>The state machine the event is posted to again.</summary>
+        public BaseState StateMachine { get; set; }
+
+        protected virtual void RepostEvent()
+        {
+        }
     }
 }

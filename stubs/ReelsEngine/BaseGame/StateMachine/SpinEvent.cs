@@ -1,8 +1,11 @@
-// Stand-in written from the program's callers: ReelsEngine.BaseGame.StateMachine.SpinEvent is used here but not held by this program.
-
+// Stand-in for the reel engine's spin event (ReelsEngine.BaseGame.StateMachine.SpinEvent): the event that starts a spin in the
+// slot's game state machine.
 namespace ReelsEngine.BaseGame.StateMachine
 {
-    public partial class SpinEvent
+    public class SpinEvent : global::Monosyne.Events.Event
     {
+        public SpinEvent() : base(nameof(SpinEvent))
+        {
+        }
     }
 }

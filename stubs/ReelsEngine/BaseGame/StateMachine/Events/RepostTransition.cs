@@ -1,13 +1,30 @@
-// Stand-in written from the program's callers: ReelsEngine.BaseGame.StateMachine.Events.RepostTransition is used here but not held by this program.
+// Stand-in for the reel engine's reposting transition (ReelsEngine.BaseGame.StateMachine.Events.RepostTransition): an engine
+// transition to its target state that, once taken, posts an event again to the state machine it belongs to.
+using Monosyne.Fsm;
 
 namespace ReelsEngine.BaseGame.StateMachine.Events
 {
-    public partial class RepostTransition
+    public class RepostTransition : AbstractTransition
     {
-        public RepostTransition() { }
-        public virtual bool EventTest(global::Monosyne.Events.Event e) => default;
-        public virtual dynamic MakeRequestEvent { get; set; }
-        protected virtual void RepostEvent() { }
-        public RepostTransition(global::Monosyne.Fsm.BaseState targetState) { }
+        public RepostTransition(BaseState targetState)
+        {
+            TargetState = targetState;
+            Triggered += _ =>
+            {
+                if (StateMachine != null)
+                    RepostEvent();
+            };
+        }
+
+        public BaseState TargetState { get; }
+
+        /// <summary>The state machine the event is posted to again.</summary>
+        public BaseState StateMachine { get; set; }
+
+        public virtual bool EventTest(global::Monosyne.Events.Event e) => false;
+
+        protected virtual void RepostEvent()
+        {
+        }
     }
 }
