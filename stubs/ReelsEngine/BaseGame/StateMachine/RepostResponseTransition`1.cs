@@ -17,6 +17,9 @@ namespace ReelsEngine.BaseGame.StateMachine
             };
         }
 
+        /// <summary>Whether an event fires this transition: a response event its test accepts (some transitions take others).</summary>
+        public virtual bool EventTest(global::Monosyne.Events.Event e) => e is ResponseEvent<T> re && ResponseEventTest(re);
+
         /// <summary>The state machine the event is posted to again.</summary>
         public BaseState StateMachine { get; set; }
 
