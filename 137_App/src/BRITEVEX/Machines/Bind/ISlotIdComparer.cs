@@ -4,11 +4,7 @@ using System.Collections.Generic;
 
 namespace BRITEVEX.Machines.Bind
 {
-<<<<<<< HEAD
     public interface ISlotIdComparer : IEqualityComparer<int>
-=======
-    public partial interface ISlotIdComparer : global::System.Collections.Generic.IEqualityComparer<int>
->>>>>>> machines2
     {
     }
 }
