@@ -14,6 +14,7 @@ namespace BRITEVEX.Contracts.Settings
         public ICollection<long> SeenUserPosters { get; } = new HashSet<long>();
         public AppSetting<bool> ShareCheckboxStateChecked { get; } = new AppSetting<bool>();
         public AppSetting<bool> FaceliftLevelUpTutorialShown { get; } = new AppSetting<bool>();
+        public AppSetting<bool> ScreenLockDuringAutospin { get; } = new AppSetting<bool>();
     }
 
     public class GamerSettingsModule : IModuleBootstrapper

@@ -20,5 +20,8 @@ namespace BRITEVEX.Contracts.Settings
 
         /// <summary>Whether the payment page's introduction video was shown to the player.</summary>
         AppSetting<bool> FaceliftLevelUpTutorialShown { get; }
+
+        /// <summary>Whether the screen may lock while a machine autospins (the machines' screen-lock setting).</summary>
+        AppSetting<bool> ScreenLockDuringAutospin { get; }
     }
 }
