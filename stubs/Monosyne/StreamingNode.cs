@@ -1,5 +1,5 @@
-// Stand-in for the Monosyne engine's streamed sound node (music and long background sounds): a sound node whose
-// sound is streamed rather than loaded whole; there is no audio output here, so it plays as any sound node.
+// Stand-in for the Monosyne engine's streamed sound node: a sound player node whose sound (by name) is streamed from
+// the scene's content, with its sound model (volume).
 using Monosyne.Scene.V3;
 
 namespace Monosyne
@@ -9,5 +9,16 @@ namespace Monosyne
         public StreamingNode(Game game) : base(game)
         {
         }
+
+        public StreamingNode(Game game, Monosyne.Content.IHierarchicContentManager contentManager) : base(game)
+        {
+            ContentManager = contentManager;
+        }
+
+        public Monosyne.Content.IHierarchicContentManager ContentManager { get; }
+
+        public string SoundName { get; set; }
+
+        public SoundModel SoundModel { get; } = new SoundModel();
     }
 }

@@ -16,5 +16,7 @@ namespace Monosyne.Utils
 
         /// <summary>The value at the part (0 to 1) of the way from one value to another, in a straight line.</summary>
         public static double LinearInterpolation(double from, double to, float part) => from + (to - from) * part;
+
+        public static float LinearInterpolation(float from, float to, float part) => from + (to - from) * part;
     }
 }

@@ -1,11 +1,16 @@
-// Stand-in written from the program's callers: NewMinigameEngine.Core.SelectionItem is used here but not held by this program.
+// Stand-in for the minigame engine's selection item (NewMinigameEngine.Core.SelectionItem), written from its callers:
+// one pickable button of a minigame round, its states changed and its touch disabled while a pick is played.
+using Monosyne.Scene.V3.Widgets;
 
 namespace NewMinigameEngine.Core
 {
     public partial class SelectionItem
     {
-        public SelectionItem() { }
-        public virtual global::Monosyne.Scene.V3.ControlNode Item { get; set; }
-        public SelectionItem(dynamic b) { }
+        public SelectionItem(AbstractButtonNode item)
+        {
+            Item = item;
+        }
+
+        public AbstractButtonNode Item { get; }
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for the Monosyne engine's interpolating action: over its duration it raises ValueChange with the value
-// its interpolation function gives between StartValue and EndValue; End raises EndValue.
+// its interpolation function gives between StartValue and EndValue (at the part of the duration the time function
+// gives, the elapsed part itself unless one is set); End raises EndValue.
 using System;
 
 namespace Monosyne.Actions.Interval
@@ -7,6 +8,7 @@ namespace Monosyne.Actions.Interval
     public class InterpolateIntervalAction<T> : AbstractIntervalAction
     {
         private Func<T, T, float, T> _interpolate;
+        private Func<float, float> _timeFunction;
 
         public T StartValue { get; set; }
 
@@ -20,10 +22,35 @@ namespace Monosyne.Actions.Interval
             return this;
         }
 
+        /// <summary>Over the duration (ms) from the start value to the destination value, by the interpolation function.</summary>
+        public InterpolateIntervalAction<T> WithParameters(float durationMilliseconds, T startValue, T destinationValue, Func<T, T, float, T> actionValue)
+        {
+            DurationInMilliseconds = durationMilliseconds;
+            StartValue = startValue;
+            EndValue = destinationValue;
+            _interpolate = actionValue;
+            return this;
+        }
+
+        /// <summary>The action hears each value.</summary>
+        public InterpolateIntervalAction<T> WithAction(Action<T> action)
+        {
+            ValueChange += action;
+            return this;
+        }
+
+        /// <summary>The easing of the elapsed part (0 to 1) of the duration.</summary>
+        public InterpolateIntervalAction<T> WithTimeFunction(Func<float, float> timeFunction)
+        {
+            _timeFunction = timeFunction;
+            return this;
+        }
+
         protected override bool Update(float elapsedTime, float lastUpdateTime)
         {
             var t = DurationInMilliseconds <= 0 ? 1f : Math.Min(1f, elapsedTime / DurationInMilliseconds);
-            ValueChange?.Invoke(_interpolate != null ? _interpolate(StartValue, EndValue, t) : (t >= 1f ? EndValue : StartValue));
+            var part = _timeFunction != null ? _timeFunction(t) : t;
+            ValueChange?.Invoke(_interpolate != null ? _interpolate(StartValue, EndValue, part) : (t >= 1f ? EndValue : StartValue));
             return t >= 1f;
         }
 

@@ -24,6 +24,28 @@ namespace Monosyne.Ext.Utils
         /// <summary>Shows the number.</summary>
         public static void ChangeText(this AbstractNode node, int number) => ChangeText(node, number.ToString());
 
+        /// <summary>Shows the values in the format's place holders ("{0}x").</summary>
+        public static void ChangeText(this AbstractNode node, string format, params object[] args) => ChangeText(node, string.Format(format, args));
+
+        /// <summary>Each of the nodes shows the number.</summary>
+        public static void ChangeText(this System.Collections.Generic.IEnumerable<AbstractNode> nodes, int number) => ChangeText(nodes, number.ToString());
+
+        /// <summary>Each of the nodes shows the value.</summary>
+        public static void ChangeText(this System.Collections.Generic.IEnumerable<AbstractNode> nodes, double value) =>
+            ChangeText(nodes, value.ToString(System.Globalization.CultureInfo.InvariantCulture));
+
+        /// <summary>The i-th node shows the i-th value, after the prefix ("X" shows "X3").</summary>
+        public static void ChangeText(this System.Collections.Generic.IEnumerable<AbstractNode> nodes, System.Collections.Generic.IReadOnlyList<int> values, string prefix = "")
+        {
+            var i = 0;
+            foreach (var node in nodes)
+            {
+                if (i >= values.Count)
+                    break;
+                ChangeText(node, prefix + values[i++]);
+            }
+        }
+
         /// <summary>Sets the node's text to the number.</summary>
         public static void ChangeText(this AbstractNode node, double value)
         {

@@ -1,16 +1,18 @@
-// Stand-in written from the program's callers: Monosyne.Scene.V3.SoundNode is used here but not held by this program.
-
+// Stand-in for the Monosyne engine's sound node: a sound player node of a scene, its sound (by name) loaded from the
+// scene's content, with its sound model (volume).
 namespace Monosyne.Scene.V3
 {
-    public partial class SoundNode
+    public class SoundNode : SoundPlayerNode
     {
-        public SoundNode() { }
-        public virtual dynamic ContentManager { get; set; }
-        public virtual dynamic Game { get; set; }
-        public virtual global::Monosyne.Scene.V3.ContainerNode Parent { get; set; }
-        public virtual void Play() { }
-        public virtual dynamic SoundModel { get; set; }
-        public virtual dynamic SoundName { get; set; }
-        public SoundNode(dynamic game, dynamic contentManager) { }
+        public SoundNode(Game game, Monosyne.Content.IHierarchicContentManager contentManager) : base(game)
+        {
+            ContentManager = contentManager;
+        }
+
+        public Monosyne.Content.IHierarchicContentManager ContentManager { get; }
+
+        public string SoundName { get; set; }
+
+        public SoundModel SoundModel { get; } = new SoundModel();
     }
 }

@@ -12,6 +12,10 @@ namespace ReelsEngine.BaseGame.StateMachine
         public virtual global::ReelsEngine.BaseGame.StateMachine.States.ResponseState<T> BonusRecovery { get; set; }
         public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> BonusToBeginGiftSpin { get; set; }
         public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> BonusToFreeSpin { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> BonusToBeginFreeSpin { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> MakeRequestToStopFreeSpin { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> MakeRequestToStopBonus { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> MakeRequestToStopBeginGift { get; set; }
         public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> BonusToGiftSpin { get; set; }
         public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> BonusToIdle { get; set; }
         protected virtual void CreateStates() { }

@@ -9,6 +9,11 @@ namespace BRITEVEX.Machines.Networking.Model
         Normal,
         BigWin,
         BigWinAndDust,
-        MegaWin
+        MegaWin,
+
+        /// <summary>The names the machines' callers give the tier below the big wins (no big win).</summary>
+        None = Normal,
+        Common = Normal,
+        Undefined = Normal
     }
 }

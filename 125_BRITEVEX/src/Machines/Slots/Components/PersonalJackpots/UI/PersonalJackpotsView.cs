@@ -157,9 +157,9 @@ namespace BRITEVEX.Machines.Slots.Components.PersonalJackpots.UI
                 // Types with no matching scene node are skipped here, unlike in
                 // UpdatePersonalJackpots.
                 if (_items.ContainsKey(model[i].type))
-                    TextHelpers.ChangeText(_items[model[i].type], _formatter.Format((double)model[i].currentJackpotValue.Value));
+                    global::Monosyne.Ext.Utils.TextHelpers.ChangeText(_items[model[i].type], _formatter.Format((double)model[i].currentJackpotValue.Value));
                 if (_additionalPanels.ContainsKey(model[i].type))
-                    TextHelpers.ChangeText(_additionalPanels[model[i].type], _formatter.Format((double)model[i].currentJackpotValue.Value));
+                    global::Monosyne.Ext.Utils.TextHelpers.ChangeText(_additionalPanels[model[i].type], _formatter.Format((double)model[i].currentJackpotValue.Value));
             }
         }
     }

@@ -64,7 +64,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.JackpotIndication.Obsole
                 // Example: pool 5,000, multiplier 10, total bet 3 gives 5,030.
                 var indicatorValue = jackpotStatus.PrizePool + jackpotStatus.Multiplier * _betManager.TotalBet;
 
-                TextHelpers.ChangeText(GameEnvironment.RootScene.BfSearch(_indicatorsName[i]), indicatorValue.ToCommaSeparatedString());
+                global::Monosyne.Ext.Utils.TextHelpers.ChangeText(GameEnvironment.RootScene.BfSearch(_indicatorsName[i]), indicatorValue.ToCommaSeparatedString());
             }
         }
 
