@@ -49,7 +49,7 @@ namespace ReelsEngine.BaseGame
 
             /// <summary>The drawn win lines blink (the icons' own animations are not played here).</summary>
             public static AbstractIntervalAction StartLineAnimations(ReelEngine engine, IReelsLinesObject lineRenderer, AnimationLinesData animationData,
-                string animationName, float blinkDuration, int blinkIterations, WildIcons wildIcons, IWildEnumerator wildEnumerator,
+                string animationName, float blinkDuration, int blinkIterations, List<int> wildIcons, IWildEnumerator wildEnumerator,
                 List<List<int>> viewReels, IReelAnimationActivator wildActivator)
                 => Blink(lineRenderer, blinkDuration, blinkIterations);
         }
