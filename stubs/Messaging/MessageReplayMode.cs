@@ -39,6 +39,7 @@ namespace Messaging
         /// <summary>Every message, those before the subscription too, as ReplayAll (125's level map service).</summary>
         AllMessages = ReplayAll,
         /// <summary>The messages cached before the subscription are handed over, as ReplayAll (042's tournament win notices).</summary>
-        ReplayCached = ReplayAll
+        ReplayCached = ReplayAll,
+        ReceiveTopStrategy
     }
 }

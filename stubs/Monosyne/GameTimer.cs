@@ -34,7 +34,10 @@ namespace Monosyne
             /// <summary>Once a restart, as OneShot (125's saga jackpot panel tooltip).</summary>
             Singleshot = OneShot,
             /// <summary>Every interval until stopped, as Repeating (125's saga jackpot prize pools refresh).</summary>
-            Reset = Repeating
+            Reset = Repeating,
+            CountDown,
+            Simple,
+            Single
         }
 
         private readonly IFramePulse _framePulse;

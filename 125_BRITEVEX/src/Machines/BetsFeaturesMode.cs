@@ -18,6 +18,7 @@ namespace BRITEVEX.Machines
         ConcreteBetValue,
         Freespins,
         Ignore,
-        ToggleOn
+        ToggleOn,
+        None
     }
 }

@@ -5,6 +5,7 @@ namespace BRITEVEX.LeftSideBar
     {
         Default,
         Widget,
-        MachinesPanel
+        MachinesPanel,
+        Jackpot
     }
 }

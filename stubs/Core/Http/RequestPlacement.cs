@@ -55,6 +55,7 @@ namespace Core.Http
         /// <summary>The request's object is its content, as with Body (042's tournament reward collect).</summary>
         Content = Body,
         /// <summary>The address is the path as given; a form request's fields go into the URL, as with Url (125/ShinyChallenge's calls).</summary>
-        URLPath = Url
+        URLPath = Url,
+        Component
     }
 }

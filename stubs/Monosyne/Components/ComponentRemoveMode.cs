@@ -67,6 +67,7 @@ namespace Monosyne.Components
         /// <summary>Hidden where it is drawn, as Scene (041's mascot list items).</summary>
         HideAtDrawingOrHide = Scene,
         /// <summary>Removed with its children, as Dispose (041's mascot progress view).</summary>
-        RECURSIVELY = Dispose
+        RECURSIVELY = Dispose,
+        SkipDeinitialization
     }
 }

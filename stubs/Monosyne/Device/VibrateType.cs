@@ -6,6 +6,12 @@ namespace Monosyne.Device
         Default,
         Light,
         Medium,
-        SpinWheel
+        SpinWheel,
+        LargeBump,
+        MediumBump,
+        PressTick_Normal,
+        SmallBump,
+        SuccessNotification,
+        VeryShort
     }
 }

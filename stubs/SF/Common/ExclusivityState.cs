@@ -11,6 +11,8 @@ namespace SF.Common
         Normal = Default,
         NonExclusive = Default,
         /// <summary>Touches on the allowed nodes pass, as Default (041's mascot tutorial).</summary>
-        Allowed = Default
+        Allowed = Default,
+        ExclusiveOne,
+        Jackpot
     }
 }

@@ -39,7 +39,9 @@ namespace SF.Common
             Rectangular,
             TouchInBlocking,
             /// <summary>Only the allowed nodes take touches, as TouchInBlocking (041's mascot tutorial).</summary>
-            Allow = TouchInBlocking
+            Allow = TouchInBlocking,
+            BlockOutsideArea,
+            Objects
         }
 
         public Mode FilterMode { get; }

@@ -43,7 +43,7 @@ namespace BRITEVEX.Machines.SlotEngine
             MachineId = machineId;
             _protocolVersions = protocolVersions;
             _streamJson = streamJson;
-            _slotParams = slotParams ?? new SlotParams(-1, -1, new []{2}, new []{1}, durationMultiplier : null,respinProbabilityAdjustor : null, triggerRespinIfErrorProcRespin : false,interactiveParams : null,eyecatcher: null,activeFreeSpins : 0, freeSpinsHiddenCount: 1, freeSpinModeId: -1, executeServerLogic: true, isTutorialSpin: false);
+            _slotParams = slotParams ?? new SlotParams(-1, -1, new []{2}, new []{1}, longIcons : null,symbols : null, isWide : false,bonusIcons : null,doubleIcons: null,dubleIdOffset : 0, wildSize: 1, minIconsForRowPopup: -1, isMultiEngine: true, disableJackpot: false);
         }
 
         /// <summary>

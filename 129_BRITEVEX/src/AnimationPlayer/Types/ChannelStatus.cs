@@ -11,6 +11,10 @@ namespace BRITEVEX.AnimationPlayer.Types
 		Disposed,
 		Running = Playing,
 		Started = Playing,
-		Pausing = Paused
+		Pausing = Paused,
+		// The names the machines give them: a channel played (still playing), blocked (held) or finished (idle again).
+		Played = Playing,
+		Blocked = Paused,
+		Finished = Idle
 	}
 }

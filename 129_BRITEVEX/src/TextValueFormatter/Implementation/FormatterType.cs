@@ -104,5 +104,10 @@ namespace BRITEVEX.TextValueFormatter.Implementation
         /// Ex. '12.50'
         /// </summary>
         Fixed2Decimals,
+        // The machines' formats with no preset of their own (the Simple one formats them).
+        IntegerWithSpaces,
+        DoubleDot,
+        SpinWinFormatter,
+        ShortCurrency,
 	}
 }

@@ -88,6 +88,9 @@ namespace BRITEVEX.Contracts.Api
         /// <summary>The shiny album service, at its stage data path, as Common (125/ShinyChallenge's milestones call).</summary>
         Shiny,
         /// <summary>A service at its stage data path, as StageServer (041's mascot service).</summary>
-        PB = StageServer
+        PB = StageServer,
+        Cloud,
+        MachinesBackup,
+        WebSocket
     }
 }

@@ -32,7 +32,10 @@ namespace Monosyne.Src.Utils
             /// <summary>A thread other than the game thread.</summary>
             Background,
             /// <summary>The game thread, as Main (041's mascot messages).</summary>
-            GameThread = Main
+            GameThread = Main,
+            MainOrUnityThread,
+            UI,
+            UiThread
         }
 
         /// <summary>The thread the caller runs on: the game thread (Main), or Background (any other, or no game thread set).</summary>

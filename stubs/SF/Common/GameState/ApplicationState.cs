@@ -19,6 +19,8 @@ namespace SF.Common.GameState
         Slot = Attached,
         ArenaLoaded = Lobby,
         /// <summary>As Attached: the player is in a game's screen (042's tournament win popup waits for it to end).</summary>
-        InGame = Attached
+        InGame = Attached,
+        EnteredBackground,
+        InSlot
     }
 }

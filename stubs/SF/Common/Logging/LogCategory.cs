@@ -19,6 +19,8 @@ namespace SF.Common.Logging
         Account = 1 << 11,
         Network = 1 << 12,
         /// <summary>The machines' core (064's slot root, 125/Machines' bonus controller, spin provider and spin config).</summary>
-        Core = 1 << 13
+        Core = 1 << 13,
+        Dispose = 1 << 14,
+        Messaging = 1 << 15
     }
 }

@@ -95,6 +95,7 @@ namespace SF.Common.Model
         CustomAppDestination,
         FreeSpins,
         MiniGame,
+        FreeSpinRoundWheel,
         GameManiaSku = GameMania
     }
 }

@@ -9,6 +9,11 @@ namespace BRITEVEX.Machines.Networking.Model
         Normal,
         BigWin,
         BigWinAndDust,
-        MegaWin
+        MegaWin,
+        // The names the machines give the plain (no big) win.
+        None = Normal,
+        WIN_TYPE_NONE = Normal,
+        Common = Normal,
+        Undefined = Normal
     }
 }

@@ -12,11 +12,16 @@ namespace BRITEVEX.AnimationBuilder.Contracts.Builders
 		WaitForAll = WaitAll,
 		// The name the match-three bonus gives it: its group of dim and win animations, all of them awaited.
 		DependOnVisible = WaitAll,
+		// The names the machines' bonus games give it.
+		Concurrently = WaitAll,
+		Wait = WaitAll,
 		/// <summary>
 		/// The group completes when its first child finishes.
 		/// </summary>
 		WaitFirst,
 		FIRST_END = WaitFirst,
-		FirstComplete = WaitFirst
+		FirstComplete = WaitFirst,
+		WaitOnlyForFirstCompleted = WaitFirst,
+		ChildDone = WaitFirst
 	}
 }

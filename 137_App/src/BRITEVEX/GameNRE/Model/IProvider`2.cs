@@ -1,8 +1,10 @@
-// Stand-in written from the program's callers: BRITEVEX.GameNRE.Model.IProvider is used here but not held by this program.
+// Written from the program's callers: BRITEVEX.GameNRE.Model.IProvider, the converter of one game server response type (TIn) to
+// the client's model of it (TOut), as the machines' response providers implement it.
 
 namespace BRITEVEX.GameNRE.Model
 {
-    public partial interface IProvider<T1, T2>
+    public interface IProvider<TIn, TOut>
     {
+        TOut ConvertObject(TIn data);
     }
 }

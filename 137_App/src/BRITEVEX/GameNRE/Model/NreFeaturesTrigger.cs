@@ -8,7 +8,7 @@ namespace BRITEVEX.GameNRE.Model
         public virtual string TargetType { get; set; }
         public virtual int TriggerId { get; set; }
         public virtual string TriggerType { get; set; }
-        public virtual dynamic Values { get; set; }
+        public virtual object[] Values { get; set; }
         public virtual dynamic WinType { get; set; }
     }
 }

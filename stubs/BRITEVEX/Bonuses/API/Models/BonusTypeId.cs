@@ -126,6 +126,9 @@ namespace BRITEVEX.Bonuses.API.Models
         StoreBonus,
         /// <summary>The bonus of a completed stamp card (125's StampCards: the bonus list's kind and the bonus.created message's).</summary>
         StampCardCompleted,
-        LuckyStampCard1
+        LuckyStampCard1,
+        BTM248_43,
+        LowBetRewardPopup,
+        SweetToothFactoryPowerUp
     }
 }

@@ -11,6 +11,11 @@ namespace BRITEVEX.Games.API.Model
         MachinePlaylist,
         /// <summary>The lobby arena (107's social room).</summary>
         Arena,
-        FromWheelOfStars
+        FromWheelOfStars,
+        MfeSlot,
+        MfeSlotFromApiBonus,
+        MfeSlotPush,
+        Push,
+        UnlockPopup
     }
 }

@@ -14,5 +14,6 @@ namespace BRITEVEX.InApp.API.Model
         NewsFeedClosed,
         /// <summary>The player opened the piggy bank's purchase popup.</summary>
         Piggy,
+        ForceShow
     }
 }

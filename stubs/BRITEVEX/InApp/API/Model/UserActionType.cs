@@ -16,5 +16,6 @@ namespace BRITEVEX.InApp.API.Model
         Pause,
         /// <summary>The player let a held message go.</summary>
         Resume,
+        InLimits
     }
 }

@@ -72,6 +72,9 @@ namespace BRITEVEX.Payments.API.Model
         Lvl30UnlockerPackageOffer,
         UkraineSpecialOffer,
         /// <summary>The clan mascot's item shop (041).</summary>
-        ClansMascotPropsBuyPageV2
+        ClansMascotPropsBuyPageV2,
+        Featured,
+        ProgressiveMap_458,
+        Slot_FreePowerUp
     }
 }

@@ -71,6 +71,11 @@ namespace BRITEVEX.Payments.API.Model
         /// <summary>A purchase in the choose-your-own-feature store (125's ChooseYourOwnFeature).</summary>
         IslandsStore,
         /// <summary>A clan mascot item bought with second currency (041).</summary>
-        ClanMascot2AdPassPropBuy
+        ClanMascot2AdPassPropBuy,
+        ProgressiveMeter_458,
+        SlotMissionUpgradePowerUp,
+        TopPanel,
+        out_of_coins_with_so_much_money,
+        piggy_bank_from_out_of_coins_popup
     }
 }

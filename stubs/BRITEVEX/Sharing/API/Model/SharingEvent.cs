@@ -3,6 +3,7 @@ namespace BRITEVEX.Sharing.API.Model
 {
     public enum SharingEvent
     {
-        SagaJackpot
+        SagaJackpot,
+        LevelUp
     }
 }

@@ -18,6 +18,7 @@ namespace Monosyne.Scene.V3.Widgets
         /// <summary>The row takes its item's size.</summary>
         FollowItem,
         /// <summary>Each cell sized to its item (the payment page's cards).</summary>
-        Item
+        Item,
+        Stretch
     }
 }

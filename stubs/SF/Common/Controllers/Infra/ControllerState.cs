@@ -8,6 +8,8 @@ namespace SF.Common.Controllers.Infra
         Initialized,
         Started,
         Stopping,
-        Stopped
+        Stopped,
+        Disposing,
+        Running
     }
 }

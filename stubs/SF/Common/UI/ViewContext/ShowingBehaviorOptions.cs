@@ -13,6 +13,8 @@ namespace SF.Common.UI.ViewContext
         ToBack = 4,
         KeepAnimationsEnabled = 8,
         /// <summary>The view shown before stays shown under it.</summary>
-        KeepPrevious = 16
+        KeepPrevious = 16,
+        Fade = 32,
+        Scale = 64
     }
 }

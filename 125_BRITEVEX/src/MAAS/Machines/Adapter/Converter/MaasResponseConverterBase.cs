@@ -13,7 +13,7 @@ namespace BRITEVEX.MAAS.Machines.Adapter.Converter
         /// The list is converted to an array and cast to object[]; for value types such as int that
         /// cast yields null instead of a copy.
         /// </summary>
-        protected NreFeaturesTrigger CreateNreFeaturesTrigger<T>(int triggerId,string triggerType, FeaturesType winType, List<T> values, int targetId, string targetType)
+        protected NreFeaturesTrigger CreateNreFeaturesTrigger<T>(int triggerId,string triggerType, FeaturesType winType, List<T> values, int targetId = 0, string targetType = null)
         {
             return CreateNreFeaturesTrigger(triggerId, triggerType, winType, values.ToArray() as object[], targetId, targetType);
         }

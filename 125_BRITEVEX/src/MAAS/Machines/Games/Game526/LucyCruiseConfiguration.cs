@@ -40,10 +40,10 @@ namespace BRITEVEX.MAAS.Machines.Games.Game526
             // Five reels of three rows, so 15 visible positions. The scatter ids are shared with
             // SlotParams.
             SlotParams = new SlotParams(
-                iconsInReel: 3,
-                nbOfReel: 5,
-                chooseLineId: null,
-                scatterIds: ScatterIcons);
+                rows: 3,
+                columns: 5,
+                wildIcons: null,
+                scatterIcons: ScatterIcons);
 
             // One server line is mapped to 50 displayed lines.
             WinLinesMapping = new[]

@@ -71,7 +71,7 @@ namespace BRITEVEX.MAAS.Machines.Games.Game531
 
             // Three rows by five reels, with the scatter list passed in; isScatterAround is false.
             SlotParams = new SlotParams(3, 5, null, ScatterIcons, 
-                                        null, null, isScatterAround:false);
+                                        null, null, isWide:false);
 
             // A single win-line mapping built from the pair (1, 3).
             WinLinesMapping =  new WinLinesMapping[] { new (1, 3) };

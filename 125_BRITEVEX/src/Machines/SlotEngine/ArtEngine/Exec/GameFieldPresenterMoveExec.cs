@@ -42,7 +42,7 @@ namespace BRITEVEX.Machines.SlotEngine.ArtEngine.Exec
                 // The icon JSON must be present under _icon; unlike the presenter lookup, a
                 // missing entry is not treated as a no-op.
                 var jicon = context.Message.GetMessage<JsonObject>(_icon);
-                var key = Str(ModifyName(_key, context.Message));
+                var key = ModifyName(_key, context.Message).Str();
                 var target = await GetResource<ContainerNode>(_target, context.Message);
                 return presenter.MoveToPinCenter(key, jicon.ToObject<ReelLinePositionIconInfo>(), target, _duration);
             }

@@ -32,7 +32,7 @@ namespace BRITEVEX.Machines.SlotEngine.ArtEngine.Exec
         {
             if (context.Message.TryGetMessage(_name, out GameFieldPresenter presenter))
             {
-                var key = Str(ModifyName(_key, context.Message));
+                var key = ModifyName(_key, context.Message).Str();
                 AbstractIntervalAction result = _isWait
                     ? presenter.PlayAndWaitAll(key, _state)
                     : presenter.PlayAll(key, _state);

@@ -35,7 +35,7 @@ namespace BRITEVEX.Machines.SlotEngine.ArtEngine.Exec
         {
             if (context.Message.TryGetMessage(_name, out GameFieldPresenter presenter))
             {
-                var key = Str(ModifyName(_key, context.Message));
+                var key = ModifyName(_key, context.Message).Str();
                 var jobj = context.Message.GetMessage<JsonObject>(_iconLocation);
                 var iconInfo = jobj.ToObject<ReelLinePositionIconInfo>();
                 AbstractIntervalAction result = _reset ? presenter.ShowReset(key, iconInfo) : presenter.Show(key, iconInfo);

@@ -7,6 +7,7 @@ namespace BRITEVEX.Machines.SlotEngine.ArtEngine.Exec
     using global::Core;
     // using Core.Extensions; (a namespace the program does not hold; nothing of it is used here)
     using global::Core.Utils;
+    using static global::Core.Utils.Exec;
     using JetBrains.Annotations;
     using BRITEVEX.Contracts.Balance;
     using BRITEVEX.MAAS.Core.Migration;

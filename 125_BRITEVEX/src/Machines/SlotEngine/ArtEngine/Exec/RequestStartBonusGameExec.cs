@@ -4,6 +4,7 @@ namespace BRITEVEX.Machines.SlotEngine.ArtEngine.Exec
     using System.Threading;
     // using Core.Extensions; (a namespace the program does not hold; nothing of it is used here)
     using global::Core.Utils;
+    using static global::Core.Utils.Exec;
     using JetBrains.Annotations;
     using BRITEVEX.MAAS.Core.Migration;
     using BRITEVEX.Machines.Networking.API;

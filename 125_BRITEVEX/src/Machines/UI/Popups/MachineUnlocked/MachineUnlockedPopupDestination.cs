@@ -6,6 +6,9 @@ namespace BRITEVEX.Machines.UI.Popups.MachineUnlocked
 	public enum MachineUnlockedPopupDestination
 	{
 		PlayNow,
-		BackToLobby
+		BackToLobby,
+		// The names the popup's controller and view give them.
+		Machine1 = PlayNow,
+		GoToLobby = BackToLobby
 	}
 }

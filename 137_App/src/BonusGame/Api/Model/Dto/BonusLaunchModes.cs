@@ -29,6 +29,9 @@ namespace BonusGame.Api.Model.Dto
         Bonus,
         Event,
         Postponed,
-        Server
+        Server,
+        InSpin,
+        Normal,
+        RequestFromTrigger
     }
 }

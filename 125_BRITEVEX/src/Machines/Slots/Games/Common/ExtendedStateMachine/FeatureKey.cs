@@ -6,6 +6,8 @@ namespace BRITEVEX.Machines.Slots.Games.Common.ExtendedStateMachine
     public enum FeatureKey
     {
         BonusManagerId,
-        MinigameManagerId
+        MinigameManagerId,
+        // The bonus game's feature (its manager's id).
+        BonusGame = BonusManagerId
     }
 }
