@@ -6,5 +6,8 @@ namespace BRITEVEX.SlotEventDispatcher
     public interface ISlotEventDispatcher
     {
         void Dispatch(IEvent e);
+
+        /// <summary>The event goes up from the slot to the controllers above it.</summary>
+        void Bubble(IEvent e);
     }
 }

@@ -11,6 +11,9 @@ namespace BRITEVEX.Machines.Controllers
         {
             Primary,
             Secondary,
+            // The names the slot gives them: the secondary place while the jackpot panel is shown.
+            Normal = Primary,
+            JackpotVisible = Secondary,
         }
 
         private readonly IFreeSpinIndicator _primaryFreeSpinIndicator;

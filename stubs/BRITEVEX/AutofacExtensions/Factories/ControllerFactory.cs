@@ -25,6 +25,10 @@ namespace BRITEVEX.AutofacExtensions.Factories
         public ControllerBuilder<T> CreateEx<T>(object parameter) where T : ControllerBase =>
             parameter is ILifetimeScope scope ? new ControllerBuilder<T>(scope) : new ControllerBuilder<T>(_scope, parameter);
 
+        /// <summary>The argument goes to the controller's constructor, which is resolved in the scope given.</summary>
+        public ControllerBuilder<T> CreateEx<T>(object parameter, ILifetimeScope scope) where T : ControllerBase =>
+            new ControllerBuilder<T>(scope, parameter);
+
         /// <summary>The parameter is handed to the controller as a TParameter (its constructor asks for that type).</summary>
         public ControllerBuilder<T> CreateEx<T, TParameter>(TParameter parameter) where T : ControllerBase =>
             parameter is ILifetimeScope ? CreateEx<T>((object)parameter) : new ControllerBuilder<T>(_scope, parameter, typeof(TParameter));
@@ -79,6 +83,8 @@ namespace BRITEVEX.AutofacExtensions.Factories
             if (_parameter != null)
                 parameters.Add(new TypedParameter(_parameterType ?? _parameter.GetType(), _parameter));
             var controller = _scope.Resolve<T>(parameters);
+            if (controller.Scope == null)
+                controller.Scope = _scope;
             if (_viewContext != null)
                 controller.ViewContext = _viewContext as SF.Common.View.ViewContext;
             if (_canvas != null)

@@ -11,6 +11,9 @@ namespace BRITEVEX.AutofacExtensions.Factories
         /// <summary>The argument goes to the controller's constructor; a lifetime scope is where it is resolved.</summary>
         ControllerBuilder<T> CreateEx<T>(object parameter) where T : ControllerBase;
 
+        /// <summary>As CreateEx with an argument, the controller resolved in the scope given.</summary>
+        ControllerBuilder<T> CreateEx<T>(object parameter, Autofac.ILifetimeScope scope) where T : ControllerBase;
+
         /// <summary>As CreateEx with an argument, of a given type.</summary>
         ControllerBuilder<T> CreateEx<T, TParameter>(TParameter parameter) where T : ControllerBase;
     }

@@ -68,6 +68,9 @@ namespace SF.Common.Screen
 
         /// <summary>A 4:3 screen.</summary>
         public static readonly AspectRatio Aspect4X3 = new AspectRatio(4f / 3f);
+
+        /// <summary>An 18:9 screen.</summary>
+        public static readonly AspectRatio Aspect18X9 = new AspectRatio(18f / 9f);
     }
 
     /// <summary>Registers the program's one screen settings.</summary>

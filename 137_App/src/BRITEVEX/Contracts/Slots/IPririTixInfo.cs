@@ -1,8 +1,10 @@
-// Stand-in written from the program's callers: BRITEVEX.Contracts.Slots.IPririTixInfo is used here but not held by this program.
+// Written from the program's callers: BRITEVEX.Contracts.Slots.IPririTixInfo, what a machine table tells of itself: whether it
+// holds the machine of a game id (the composite table asks each of its tables).
 
 namespace BRITEVEX.Contracts.Slots
 {
-    public partial interface IPririTixInfo
+    public interface IPririTixInfo
     {
+        bool IsSupported(int gameId);
     }
 }

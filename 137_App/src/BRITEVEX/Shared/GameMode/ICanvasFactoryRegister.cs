@@ -1,10 +1,14 @@
-// Stand-in written from the program's callers: BRITEVEX.Shared.GameMode.ICanvasFactoryRegister is used here but not held by this program.
+// Written from the program's callers: BRITEVEX.Shared.GameMode.ICanvasFactoryRegister, where a screen controller registers its
+// canvas by id (the machine's "SlotController" and "SlotCompositeController") for the features that draw on it to resolve,
+// and takes it back when it goes.
+using SF.Common.View.CanvasFactory;
 
 namespace BRITEVEX.Shared.GameMode
 {
-    public partial interface ICanvasFactoryRegister
+    public interface ICanvasFactoryRegister
     {
-        void RegisterFactoryWithId(string arg0, global::BRITEVEX.Contracts.Property.CanvasFactory factory);
-        void UnRegisterFactory(string arg0);
+        void RegisterFactoryWithId(string id, ICanvasFactory factory);
+
+        void UnRegisterFactory(string id);
     }
 }

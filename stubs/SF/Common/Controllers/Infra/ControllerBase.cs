@@ -21,7 +21,13 @@ namespace SF.Common.Controllers.Infra
 
         public ContainerNode Canvas { get; private set; }
 
+        /// <summary>The lifetime scope the controller lives in: the one it was built in, unless it sets its own.</summary>
+        public Autofac.ILifetimeScope Scope { get; protected internal set; }
+
         public IReadOnlyList<ControllerBase> Controllers => _controllers.ToList();
+
+        /// <summary>The controller's children, as the controller itself reads them.</summary>
+        protected List<ControllerBase> _childControllers => _controllers;
 
         public bool IsInitialized { get; private set; }
 

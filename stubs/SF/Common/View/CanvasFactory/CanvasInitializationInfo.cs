@@ -1,10 +1,18 @@
-// Stand-in written from the program's callers: SF.Common.View.CanvasFactory.CanvasInitializationInfo is used here but not held by this program.
+// Stand-in for the framework's canvas layer description (SF.Common.View.CanvasFactory.CanvasInitializationInfo): a layer of a
+// canvas, by its number (its draw order) and the name its node gets.
 
 namespace SF.Common.View.CanvasFactory
 {
-    public partial class CanvasInitializationInfo
+    public class CanvasInitializationInfo
     {
-        public CanvasInitializationInfo() { }
-        public CanvasInitializationInfo(int arg0, string arg1) { }
+        public CanvasInitializationInfo(int layer, string name)
+        {
+            Layer = layer;
+            Name = name;
+        }
+
+        public int Layer { get; }
+
+        public string Name { get; }
     }
 }

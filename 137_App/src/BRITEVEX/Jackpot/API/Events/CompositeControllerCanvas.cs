@@ -1,9 +1,10 @@
-// Stand-in written from the program's callers: BRITEVEX.Jackpot.API.Events.CompositeControllerCanvas is used here but not held by this program.
+// Written from the program's callers: BRITEVEX.Jackpot.API.Events.CompositeControllerCanvas, the layers of a machine's root canvas
+// (the one its root controller registers as "SlotCompositeController"): the machine's root view, which snapshots are taken of.
 
 namespace BRITEVEX.Jackpot.API.Events
 {
-    public partial class CompositeControllerCanvas
+    public enum CompositeControllerCanvas
     {
-        public static int SnapshotLayer { get; set; }
+        SnapshotLayer = 0
     }
 }
