@@ -4,6 +4,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.FakeReels
 {
     public partial class CashSlotMultiEngineIconEnumeratorComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
+        public virtual global::BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.MultiReelTypes.ReelsModeSelector.ICashReelsModeIdSelector CashReelsModeIdSelector { get; set; }
         public CashSlotMultiEngineIconEnumeratorComponent() { }
         public virtual dynamic ApplyReelsShift { get; set; }
         public virtual void AssignFakeReels(int engineIndex, dynamic arg1) { }

@@ -4,6 +4,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.IconHandling
 {
     public partial class CashSlotMultiEngineIconRenderObjectComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase, global::BRITEVEX.Machines.Slots.Components.MultiEngine.Contract.IIconRenderObjectComponent
     {
+        public virtual global::BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.MultiReelTypes.ReelsModeSelector.ICashReelsModeIdSelector CashReelsModeIdSelector { get; set; }
         public CashSlotMultiEngineIconRenderObjectComponent() { }
         public virtual void AddReelEngine(int index, dynamic engine) { }
         public CashSlotMultiEngineIconRenderObjectComponent(dynamic game, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent configComponent) { }

@@ -5,7 +5,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.MultiReelTypes
     public partial class MultiIndependentReelEngineEventSystemComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public MultiIndependentReelEngineEventSystemComponent() { }
-        public virtual global::BRITEVEX.Machines.Games.Game480.Slot.Icons.CashSquadReelsModeIdSelector CashReelsModeIdSelector { get; set; }
+        public virtual global::BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.MultiReelTypes.ReelsModeSelector.ICashReelsModeIdSelector CashReelsModeIdSelector { get; set; }
         public MultiIndependentReelEngineEventSystemComponent(global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineIconRenderObjectComponent iconReelIconRenderObjectComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent multiEngineReelConfigComponent) { }
     }
 }

@@ -4,6 +4,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.ReelsActions
 {
     public partial class CashSlotIconMultiReelActionDataBuilderPassiveLogicComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
+        public virtual global::BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.MultiReelTypes.ReelsModeSelector.ICashReelsModeIdSelector CashReelsModeIdSelector { get; set; }
         public CashSlotIconMultiReelActionDataBuilderPassiveLogicComponent() { }
         public virtual dynamic BuildEngineReelStartAnimationInfos(dynamic arg0, dynamic reelsActionsContext, int freeSpinModeId) => default;
         public virtual dynamic BuildEngineReelStopAnimationInfos(dynamic arg0, dynamic reelsActionsContext) => default;

@@ -11,7 +11,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.ExpandingWild
         protected virtual global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureDetectorBase CreateFeatureDetector() => default;
         public virtual int ExpandedIconId { get; set; }
         public virtual int ExpandingIconId { get; set; }
-        public ExpandingWildFeatureSet(dynamic apolloExpandingWildIcon, dynamic apolloExpandedWildIcon, dynamic apolloFsReelEngineId) { }
+        public ExpandingWildFeatureSet(int expandingIconId, int expandedIconId, int reelEngineId) { }
         public ExpandingWildFeatureSet(int expandingIconId, int expandedIconId, int reelEngineId, string resourcePath, bool combinations) { }
         public virtual int ReelEngineId { get; set; }
         public virtual string ResourcePath { get; set; }

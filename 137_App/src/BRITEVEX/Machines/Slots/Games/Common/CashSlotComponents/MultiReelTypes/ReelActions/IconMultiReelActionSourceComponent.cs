@@ -4,6 +4,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.MultiReelTypes
 {
     public partial class IconMultiReelActionSourceComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
+        public virtual global::BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.MultiReelTypes.ReelsModeSelector.ICashReelsModeIdSelector CashReelsModeIdSelector { get; set; }
         public IconMultiReelActionSourceComponent() { }
         public IconMultiReelActionSourceComponent(global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent configComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineIconRenderObjectComponent multiEngineIconRenderObjectComponent) { }
         public virtual dynamic ReelsStartAnimationDtoAnalyzer { get; set; }

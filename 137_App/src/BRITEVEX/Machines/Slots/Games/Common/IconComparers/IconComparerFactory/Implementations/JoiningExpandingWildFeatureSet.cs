@@ -6,7 +6,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.IconComparers.IconComparerFactory
     {
         public JoiningExpandingWildFeatureSet() { }
         public JoiningExpandingWildFeatureSet(dynamic expandingWildFeatureConfig, dynamic expandingWilds, bool arg2) { }
-        public JoiningExpandingWildFeatureSet(dynamic expandingWildFeatureConfig, dynamic joiningExpandingWilds, dynamic startingPositions, dynamic individualExpandingWildConfigs) { }
+        public JoiningExpandingWildFeatureSet(global::System.Collections.Generic.Dictionary<int, int> expandingWildFeatureConfig, int[] joiningExpandingWilds, int[] startingPositions, global::BRITEVEX.Machines.Slots.Games.Common.Features.ExpandingWild.JoiningExpandingWildConfig[] individualExpandingWildConfigs) { }
         public JoiningExpandingWildFeatureSet(dynamic expandingWildFeatureConfig, dynamic expandingWilds, bool arg2, int arg3, dynamic gameFieldsStartPositions, bool arg5) { }
     }
 }
