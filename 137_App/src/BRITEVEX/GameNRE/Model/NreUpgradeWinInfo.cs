@@ -5,7 +5,7 @@ namespace BRITEVEX.GameNRE.Model
     public partial class NreUpgradeWinInfo
     {
         public virtual int fromIcon { get; set; }
-        public virtual dynamic position { get; set; }
+        public virtual int position { get; set; }
         public virtual int toIcon { get; set; }
     }
 }

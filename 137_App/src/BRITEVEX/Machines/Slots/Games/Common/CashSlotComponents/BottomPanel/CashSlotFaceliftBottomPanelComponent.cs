@@ -1,14 +1,38 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.BottomPanel.CashSlotFaceliftBottomPanelComponent is used here but not held by this program.
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.BottomPanel.CashSlotFaceliftBottomPanelComponent
+// is used here but not held by this program: the cash slots' facelift bottom panel (the facelift panel, its presenter factory
+// set by the machine), with the respin and free-spin starts its machines override and whether wins shown add the accumulated amount.
+using BRITEVEX.Contracts.Property;
+using BRITEVEX.Machines.Networking.Model;
+using BRITEVEX.Machines.Slots.Components.Autospins;
+using BRITEVEX.Machines.Slots.Components.BottomPanelComponents;
+using BRITEVEX.Machines.Slots.Games.Common.CompositeTotalBet.Contracts;
+using BRITEVEX.StaticAssetsLoadingSettings;
+using EventBus;
+using Monosyne;
+using SF.Common.View;
 
 namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.BottomPanel
 {
-    public partial class CashSlotFaceliftBottomPanelComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
+    public class CashSlotFaceliftBottomPanelComponent : FaceliftBottomPanelComponent
     {
-        public CashSlotFaceliftBottomPanelComponent() { }
-        public CashSlotFaceliftBottomPanelComponent(dynamic game, global::BRITEVEX.Machines.BetManager betManager, global::SF.Common.View.UIFactory uiFactory, global::SF.Common.View.IOverlayFactory loadingOverlayFactory, global::BRITEVEX.Contracts.Property.IPropertyProvider propertyProvider, global::BRITEVEX.Machines.MachinesEventAggregator machinesEventAggregator, global::EventBus.IEventBusPublisher eventBusPublisher, global::BRITEVEX.Machines.Slots.Components.Autospins.AutospinFeature autospinFeature, global::BRITEVEX.Machines.Slots.Games.Common.CompositeTotalBet.Contracts.ICompositeTotalBet compositeTotalBet, global::BRITEVEX.StaticAssetsLoadingSettings.IInnerCircleAvailableSettings innerCircleAvailableSettings, global::EventBus.IEventBusSubscriber eventBusSubscriber) { }
-        protected virtual void OnStartFreeSpins(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx response) { }
-        protected virtual void OnStartRespin(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx response) { }
-        public virtual dynamic ShowTotalWinInfo { get; set; }
-        public bool UseLockControlManager { get; set; }
+        public CashSlotFaceliftBottomPanelComponent(Game game, BetManager betManager, UIFactory uiFactory, IOverlayFactory loadingOverlayFactory, IPropertyProvider propertyProvider, MachinesEventAggregator machinesEventAggregator, IEventBusPublisher eventBusPublisher, AutospinFeature autospinFeature, ICompositeTotalBet compositeTotalBet, IInnerCircleAvailableSettings innerCircleAvailableSettings, IEventBusSubscriber eventBusSubscriber = null)
+            : base(game, betManager, uiFactory, loadingOverlayFactory, propertyProvider, machinesEventAggregator, eventBusPublisher, autospinFeature, compositeTotalBet, innerCircleAvailableSettings, eventBusSubscriber)
+        {
+        }
+
+        /// <summary>Whether the wins shown add the amount accumulated before them (the shown total starts from it).</summary>
+        public bool UseAccumulatedWinAmount
+        {
+            get => UseAccumulatedInitialWin;
+            set => UseAccumulatedInitialWin = value;
+        }
+
+        protected virtual void OnStartFreeSpins(SpinResponseEx response)
+        {
+        }
+
+        protected virtual void OnStartRespin(SpinResponseEx response)
+        {
+        }
     }
 }

@@ -5,7 +5,6 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.Features
     public partial class CashSlotMultiReelActionDataBuilderContext
     {
         public CashSlotMultiReelActionDataBuilderContext() { }
-        public CashSlotMultiReelActionDataBuilderContext(int arg0, int[] arg1, bool arg2) { }
-        public CashSlotMultiReelActionDataBuilderContext(int arg0, int[] arg1, bool arg2, dynamic arg3) { }
+        public CashSlotMultiReelActionDataBuilderContext(int arg0, int[] arg1, bool arg2 = false, object arg3 = null) { }
     }
 }

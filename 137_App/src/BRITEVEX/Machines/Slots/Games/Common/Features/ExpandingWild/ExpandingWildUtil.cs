@@ -1,6 +1,6 @@
-// Stand-in written from the program's callers: BRITEVEX.GameNRE.Model.ExpandingWildUtil is used here but not held by this program.
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.Features.ExpandingWild.ExpandingWildUtil is used here but not held by this program.
 
-namespace BRITEVEX.GameNRE.Model
+namespace BRITEVEX.Machines.Slots.Games.Common.Features.ExpandingWild
 {
     public partial class ExpandingWildUtil
     {
