@@ -1,11 +1,22 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.CoinsGrabFeature.DelayPersonalJackpots.DelayPersonalJackpotsCoinsGrabFeatureDto is used here but not held by this program.
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.CoinsGrabFeature.DelayPersonalJackpots.DelayPersonalJackpotsCoinsGrabFeatureDto
+// is used here but not held by this program: the coin-grab feature's DTO (its win, icons, position wins, jackpots) with the
+// personal jackpots whose popups wait until the coin grab has been shown.
+using System.Collections.Generic;
+using BRITEVEX.Machines.Slots.Components.PersonalJackpots.EventInfoType;
+using BRITEVEX.Machines.Slots.Games.Common.Features.Dto.Icons;
 
 namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.CoinsGrabFeature.DelayPersonalJackpots
 {
-    public partial class DelayPersonalJackpotsCoinsGrabFeatureDto
+    public class DelayPersonalJackpotsCoinsGrabFeatureDto : CoinsGrabFeatureDto
     {
-        public DelayPersonalJackpotsCoinsGrabFeatureDto() { }
-        public DelayPersonalJackpotsCoinsGrabFeatureDto(double winAmount, global::System.Collections.Generic.IReadOnlyList<global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.Icons.ReelLinePositionIconInfo> animationIcons, global::System.Collections.Generic.IReadOnlyDictionary<int, global::BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.CoinsGrabFeature.ScatterBucksWinInfos> positionWins, double grandJackpotWinAmount, bool isRespinFeatureFinish, bool isCashLink, double delayedJackpotWinAmount, global::System.Collections.Generic.List<global::BRITEVEX.Machines.Slots.Components.PersonalJackpots.EventInfoType.PersonalJackpotShowPopupEventInfo> personalJackpotInfos) { }
-        public virtual global::System.Collections.Generic.List<global::BRITEVEX.Machines.Slots.Components.PersonalJackpots.EventInfoType.PersonalJackpotShowPopupEventInfo> PersonalJackpotInfos { get; set; }
+        public DelayPersonalJackpotsCoinsGrabFeatureDto(double winAmount, IReadOnlyList<ReelLinePositionIconInfo> animationIcons,
+            IReadOnlyDictionary<int, ScatterBucksWinInfos> positionWins, double grandJackpotWinAmount, bool isRespinFeatureFinish,
+            bool isCashLink, double delayedJackpotWinAmount, List<PersonalJackpotShowPopupEventInfo> personalJackpotInfos)
+            : base(winAmount, animationIcons, positionWins, grandJackpotWinAmount, isRespinFeatureFinish, isCashLink, delayedJackpotWinAmount, 0)
+        {
+            PersonalJackpotInfos = personalJackpotInfos;
+        }
+
+        public List<PersonalJackpotShowPopupEventInfo> PersonalJackpotInfos { get; }
     }
 }
