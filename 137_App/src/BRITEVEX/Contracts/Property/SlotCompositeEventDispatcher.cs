@@ -1,18 +1,16 @@
-// Written from the program's callers: BRITEVEX.Contracts.Property.SlotCompositeEventDispatcher, the slot's event dispatcher of a
-// machine's composite controller: an event dispatched dives from the controller into its children, one bubbled goes up through
-// its parents; once disposed it sends nothing.
-using System;
+// Written from the program's callers: BRITEVEX.Contracts.Property.SlotCompositeEventDispatcher is used here but not held by this program.
+// The slot screen's event dispatcher: a slot event dispatched goes down to the slot's components (the composite
+// controller's children); one bubbled goes up from the slot to the controllers above it.
 using Core.Controllers.Infra.Events;
-using BRITEVEX.Machine.SSFF;
 using BRITEVEX.SlotEventDispatcher;
 
 namespace BRITEVEX.Contracts.Property
 {
-    public class SlotCompositeEventDispatcher : ISlotEventDispatcher, IDisposable
+    public class SlotCompositeEventDispatcher : ISlotEventDispatcher
     {
-        private SlotCompositeController _controller;
+        private global::BRITEVEX.Machine.SSFF.SlotCompositeController _controller;
 
-        public SlotCompositeEventDispatcher(SlotCompositeController controller)
+        public SlotCompositeEventDispatcher(global::BRITEVEX.Machine.SSFF.SlotCompositeController controller)
         {
             _controller = controller;
         }

@@ -1,5 +1,5 @@
 // The program's respin state machine (held by no file; written from its callers: FeatureRespinGameStateMachine,
-// GameEnvironment, BetSystemSupportComponent): the game state machine with the respin states, each respin transition
+// GameEnvironment, BetSystemSupportComponent): the game state machine with the respin states (response states), each respin transition
 // made by a factory that a machine may override, and wired between the states.
 using Monosyne;
 using Monosyne.Fsm;

@@ -1,10 +1,9 @@
-// Written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.MiniGame.Bonus.StartMiniGameEvent, the slot event that
-// asks for the machine's bonus mini-game of the id given (0: the machine's own) to start.
-using Core.Controllers.Infra.Events;
+// Written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.MiniGame.Bonus.StartMiniGameEvent is used here but not held by this program.
+// The slot event that starts a machine's bonus minigame by its id.
 
 namespace BRITEVEX.Machines.Slots.Games.Common.MiniGame.Bonus
 {
-    public class StartMiniGameEvent : IEvent
+    public class StartMiniGameEvent : global::Core.Controllers.Infra.Events.IEvent
     {
         public StartMiniGameEvent(int bonusGameId)
         {
