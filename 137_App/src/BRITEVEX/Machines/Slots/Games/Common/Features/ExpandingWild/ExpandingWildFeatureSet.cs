@@ -6,9 +6,9 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.ExpandingWild
     {
         public ExpandingWildFeatureSet() { }
         public virtual bool Combinations { get; set; }
-        protected virtual global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureActionSourceBase CreateFeatureActionSource() => default;
-        protected virtual global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureDataBuilderBase CreateFeatureDataBuilder() => default;
-        protected virtual global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureDetectorBase CreateFeatureDetector() => default;
+        protected override global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureActionSourceBase CreateFeatureActionSource() => default;
+        protected override global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureDataBuilderBase CreateFeatureDataBuilder() => default;
+        protected override global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureDetectorBase CreateFeatureDetector() => default;
         public virtual int ExpandedIconId { get; set; }
         public virtual int ExpandingIconId { get; set; }
         public ExpandingWildFeatureSet(int expandingIconId, int expandedIconId, int reelEngineId) { }
