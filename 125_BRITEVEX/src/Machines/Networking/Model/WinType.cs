@@ -13,6 +13,7 @@ namespace BRITEVEX.Machines.Networking.Model
 
         /// <summary>The names the machines' callers give the tier below the big wins (no big win).</summary>
         None = Normal,
+        WIN_TYPE_NONE = Normal,
         Common = Normal,
         Undefined = Normal
     }
