@@ -1,10 +1,14 @@
-// Stand-in written from the program's callers: BRITEVEX.AnimationActions.LazyAction is used here but not held by this program.
+// Stand-in for the animation actions' lazy action (BRITEVEX.AnimationActions.LazyAction), written from its callers: the
+// action made by its factory when it begins, as GCFriendlyLazyAction (129) does.
+using System;
+using Monosyne.Actions.Interval;
 
 namespace BRITEVEX.AnimationActions
 {
-    public partial class LazyAction
+    public class LazyAction : GCFriendlyLazyAction
     {
-        public LazyAction() { }
-        public LazyAction(global::System.Func<dynamic> arg0) { }
+        public LazyAction(Func<AbstractIntervalAction> actionFactory) : base(actionFactory)
+        {
+        }
     }
 }

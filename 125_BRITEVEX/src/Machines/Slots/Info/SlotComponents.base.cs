@@ -279,11 +279,16 @@ namespace BRITEVEX.Machines.Slots.Info
                 tAliases);
         }
 
-        protected void Replace<TOld, TNew>(Action<TNew> initializeAction, bool appendAliases = false) where TOld : SlotComponentBase where TNew : SlotComponentBase
+        protected void Replace<TOld, TNew>(Action<TNew> initializeAction, bool appendAliases = false, bool throwIfAbsent = true) where TOld : SlotComponentBase where TNew : SlotComponentBase
         {
             var index = IndexOf(typeof(TOld));
             if (index < 0)
             {
+                if (!throwIfAbsent)
+                {
+                    return;
+                }
+
                 throw new IndexOutOfRangeException();
             }
 

@@ -235,7 +235,7 @@ namespace BRITEVEX.Machines.Slots.Games.Game355.MiniGame.Rounds
         /// </summary>
         public void ActivateRound(GameRound.Round round)
         {
-            if (round == GameRound.Round.Animals)
+            if (round == GameRound.Round.Animal)
             {
                 _doors = FindButtons("doorAnimals_{0}", DoorsCount);
                 _items = FindItems("itemAnimals_{0}", DoorsCount);
@@ -290,7 +290,7 @@ namespace BRITEVEX.Machines.Slots.Games.Game355.MiniGame.Rounds
         /// </summary>
         private ControlNode FindRenderObjectByPattern(int itemIndex, GameRound.Round round)
         {
-            var search = round == GameRound.Round.Animals ? 
+            var search = round == GameRound.Round.Animal ? 
                 string.Format("animal_{0}", itemIndex) :
                 string.Format("goddes_{0}", itemIndex);
             return _baseScene.FindById(search).FindById<ControlNode>("render");

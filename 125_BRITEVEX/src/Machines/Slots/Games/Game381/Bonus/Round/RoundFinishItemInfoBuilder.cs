@@ -25,7 +25,7 @@ namespace BRITEVEX.Machines.Slots.Games.Game381.Bonus.Round
 				// Next(0, 2) returns 0 or 1, so each unpicked item has an even chance to show Win
 				// or Loose.
 				var nextGenerated = _randomSource().Next(0, 2);
-				return ItemInfoState.Dim | (nextGenerated > 0 ? ItemInfoState.Win : ItemInfoState.Loose);
+				return ItemInfoState.Dim | (nextGenerated > 0 ? ItemInfoState.Win : ItemInfoState.Lose);
 			}
 		}
 	}

@@ -1,10 +1,25 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Components.Actions.Sounds.FadeStopSoundAction is used here but not held by this program.
+// Written from the program's callers: BRITEVEX.Machines.Slots.Components.Actions.Sounds.FadeStopSoundAction is used here but not held by this program.
+// Stops the sound (faded out by the engine's player) when the action begins; done at once.
+using Monosyne.Actions.Interval;
+using Monosyne.Scene.V3;
 
 namespace BRITEVEX.Machines.Slots.Components.Actions.Sounds
 {
-    public partial class FadeStopSoundAction
+    public class FadeStopSoundAction : AbstractIntervalAction
     {
-        public FadeStopSoundAction() { }
-        public FadeStopSoundAction(dynamic arg0) { }
+        private readonly SoundPlayerNode _sound;
+
+        public FadeStopSoundAction(SoundPlayerNode sound)
+        {
+            _sound = sound;
+        }
+
+        public override void Begin()
+        {
+            base.Begin();
+            _sound?.Stop();
+        }
+
+        protected override bool Update(float elapsedTime, float lastUpdateTime) => true;
     }
 }

@@ -1,10 +1,15 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Components.Actions.Sounds.WaitForSlotStop is used here but not held by this program.
+// Written from the program's callers: BRITEVEX.Machines.Slots.Components.Actions.Sounds.WaitForSlotStop is used here but not held by this program.
+// Done when the reel engine's reels have all stopped.
+using ReelsEngine;
+using ReelsEngine.BaseGame;
 
 namespace BRITEVEX.Machines.Slots.Components.Actions.Sounds
 {
-    public partial class WaitForSlotStop
+    public class WaitForSlotStop : WaitForEventAction
     {
-        public WaitForSlotStop() { }
-        public WaitForSlotStop(global::ReelsEngine.ReelEngine engine) { }
+        public WaitForSlotStop(ReelEngine engine)
+            : base(h => engine.SlotsStoped += h, h => engine.SlotsStoped -= h)
+        {
+        }
     }
 }

@@ -1,11 +1,24 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.IconModels.PerReelIconParam is used here but not held by this program.
-
+// Written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.IconModels.PerReelIconParam is used here but not held by this program.
+// An icon drawn with a graphic of its own on some reels: the icon, the static and animated node name patterns ({0} is
+// the reel) and the reels it applies on.
 namespace BRITEVEX.Machines.Slots.Games.Common.IconModels
 {
-    public partial class PerReelIconParam
+    public class PerReelIconParam
     {
-        public PerReelIconParam() { }
-        public PerReelIconParam(int regularScatterIconIndex, string regularScatterIconGraphicsId, string empty, int[] fiveReelsArray) { }
-        public PerReelIconParam(int arg0, string arg1, string empty, int arg3, int arg4, int arg5, int arg6, int arg7) { }
+        public PerReelIconParam(int iconIndex, string iconStaticPattern, string iconAnimPattern, params int[] reels)
+        {
+            IconIndex = iconIndex;
+            IconStaticPattern = iconStaticPattern;
+            IconAnimPattern = iconAnimPattern;
+            Reels = reels ?? new int[0];
+        }
+
+        public int IconIndex { get; }
+
+        public string IconStaticPattern { get; }
+
+        public string IconAnimPattern { get; }
+
+        public int[] Reels { get; }
     }
 }

@@ -1,13 +1,27 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.Commands.Predicates.CheckIfCollectedJackpotExistsCommand is used here but not held by this program.
-
+// Written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.Commands.Predicates.CheckIfCollectedJackpotExistsCommand is used here but not held by this program.
+// Whether the spin collected any of the reels jackpots.
+using BRITEVEX.Machines.Networking.Model;
+using BRITEVEX.Machines.Slots.Games.Common.Commands.Base;
+using BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent;
+using BRITEVEX.Machines.Slots.Games.Common.ReelsJackpot;
 namespace BRITEVEX.Machines.Slots.Games.Common.Commands.Predicates
 {
-    public partial class CheckIfCollectedJackpotExistsCommand
+    public class CheckIfCollectedJackpotExistsCommand : ICommandWithResult<bool>
     {
-        public CheckIfCollectedJackpotExistsCommand() { }
-        public CheckIfCollectedJackpotExistsCommand(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureBuilderGeneralInfo arg0) { }
-        public virtual void Execute() { }
-        public virtual T GetCommandResult<T>() => default;
-        public virtual bool Result { get; set; }
+        private readonly IFeatureBuilderGeneralInfo _reelsJackpotInfo;
+
+        public CheckIfCollectedJackpotExistsCommand(IFeatureBuilderGeneralInfo reelsJackpotInfo)
+        {
+            _reelsJackpotInfo = reelsJackpotInfo;
+        }
+
+        public bool Result { get; private set; }
+
+        public void Execute()
+        {
+            Result = false;
+            _reelsJackpotInfo?.RunIfReelsJackpotCollected(dto => Result = true);
+        }
+
     }
 }

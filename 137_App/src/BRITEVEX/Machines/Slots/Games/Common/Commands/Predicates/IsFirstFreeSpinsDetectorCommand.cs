@@ -1,11 +1,25 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.Commands.Predicates.IsFirstFreeSpinsDetectorCommand is used here but not held by this program.
+// Written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.Commands.Predicates.IsFirstFreeSpinsDetectorCommand is used here but not held by this program.
+// Whether the response is of the first spin of a free-spins round.
+using BRITEVEX.Machines.Networking.Model;
+using BRITEVEX.Machines.Slots.Games.Common.Commands.Base;
 
 namespace BRITEVEX.Machines.Slots.Games.Common.Commands.Predicates
 {
-    public partial class IsFirstFreeSpinsDetectorCommand
+    public class IsFirstFreeSpinsDetectorCommand : ICommandWithResult<bool>
     {
-        public IsFirstFreeSpinsDetectorCommand() { }
-        public virtual T GetCommandResult<T>() => default;
-        public IsFirstFreeSpinsDetectorCommand(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx spinResponseEx) { }
+        private readonly SpinResponseEx _response;
+
+        public IsFirstFreeSpinsDetectorCommand(SpinResponseEx response)
+        {
+            _response = response;
+        }
+
+        public bool Result { get; private set; }
+
+        public void Execute()
+        {
+            Result = _response != null && _response.Spin.WasFreeSpinsFirstRound;
+        }
+
     }
 }

@@ -1,13 +1,27 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.Commands.Predicates.IsLastFreeSpinsDetectorCommand is used here but not held by this program.
+// Written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.Commands.Predicates.IsLastFreeSpinsDetectorCommand is used here but not held by this program.
+// Whether the response is of the last spin of a free-spins round.
+using BRITEVEX.Machines.Networking.Model;
+using BRITEVEX.Machines.Slots.Games.Common.Commands.Base;
 
 namespace BRITEVEX.Machines.Slots.Games.Common.Commands.Predicates
 {
-    public partial class IsLastFreeSpinsDetectorCommand
+    public class IsLastFreeSpinsDetectorCommand : ICommandWithResult<bool>
     {
-        public IsLastFreeSpinsDetectorCommand() { }
-        public virtual void Execute() { }
-        public virtual dynamic GetCommandResult() => default;
-        public IsLastFreeSpinsDetectorCommand(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx currentResponse, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx previousResponse) { }
-        public virtual bool Result { get; set; }
+        private readonly SpinResponseEx _current;
+        private readonly SpinResponseEx _previous;
+
+        public IsLastFreeSpinsDetectorCommand(SpinResponseEx current, SpinResponseEx previous)
+        {
+            _current = current;
+            _previous = previous;
+        }
+
+        public bool Result { get; private set; }
+
+        public void Execute()
+        {
+            Result = _current != null && _current.Spin.WasFreeSpinsLastRound;
+        }
+
     }
 }
