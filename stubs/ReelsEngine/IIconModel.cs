@@ -7,7 +7,7 @@ namespace ReelsEngine
         global::System.Collections.Generic.Dictionary<int, int> AnimatedIconsMapping { get; }
         global::Monosyne.Scene.V3.SoundPlayerNode GetIconSound(int iconIndex);
         int IconCount(int reelIndex);
-        global::Monosyne.Scene.V3.AbstractNode Icon(int reelIndex, int iconIndex, bool animated);
+        global::Monosyne.Scene.V3.AbstractNode Icon(int reelIndex, int iconIndex, bool animated = false);
         global::System.Collections.Generic.Dictionary<int, int> SoundsMapping { get; }
         global::System.Collections.Generic.Dictionary<int, int> StaticIconsMapping { get; }
     }

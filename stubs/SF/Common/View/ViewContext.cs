@@ -85,6 +85,16 @@ namespace SF.Common.View
             return child;
         }
 
+        /// <summary>The showing behaviour helper, as the view context names it.</summary>
+        public static class ShowingBehaviorHelper
+        {
+            public static GenericShowingBehavior<T> ConfigureFade<T>(GenericShowingBehavior<T> behavior, System.Action<FadeSettings> configure) =>
+                UI.ViewContext.ShowingBehaviorHelper.ConfigureFade(behavior, configure);
+
+            public static GenericShowingBehavior<T> ConfigureScale<T>(GenericShowingBehavior<T> behavior, System.Action<ScaleSettings> configure) =>
+                UI.ViewContext.ShowingBehaviorHelper.ConfigureScale(behavior, configure);
+        }
+
         public static class ShowingBehaviors<T>
         {
             public static GenericShowingBehavior<T> EmptyShowingBehavior() => UI.ViewContext.ShowingBehaviors<T>.EmptyShowingBehavior();

@@ -7,12 +7,12 @@ namespace BRITEVEX.Machines.MiniGames.Common
   using GameNRE.Model;
   using Networking.Model;
 
-  internal class CommonConverters
+  internal static class CommonConverters
   {
     /// <summary>
     /// Returns null when values or icons are missing, otherwise the icons paired by equal values.
     /// </summary>
-    internal static List<long> GetIdBlinkList(CommonResponse response)
+    internal static List<long> GetIdBlinkList(this CommonResponse response)
     {
       List<long> idBlinkList = null;
       if (response != null && response.values != null && response.icons != null)
@@ -38,7 +38,7 @@ namespace BRITEVEX.Machines.MiniGames.Common
       return idBlinkList;
     }
 
-    internal static long[] GetIconIndexes(CommonResponse response, BonusState currentState)
+    internal static long[] GetIconIndexes(this CommonResponse response, BonusState currentState)
     {
       // In the closed state this returns positions, not icons: icons [3,7,3] with amount 3 give
       // [0,2].
@@ -60,7 +60,7 @@ namespace BRITEVEX.Machines.MiniGames.Common
       return response.icons;
     }
 
-    internal static string GetSoundEvent(List<long> source, string succesResult, string failResult)
+    internal static string GetSoundEvent(this List<long> source, string succesResult, string failResult)
     {
         // A null or empty list both pick the failure sound.
         return source != null && source.Count > 0 ? succesResult : failResult;

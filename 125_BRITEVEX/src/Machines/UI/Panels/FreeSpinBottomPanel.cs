@@ -65,13 +65,13 @@ namespace BRITEVEX.Machines.UI.Panels
         /// With fractional set, 1234.5 shows as "1,234.50", otherwise as "1,235"; invariant culture
         /// keeps the comma separator on every device locale.
         /// </summary>
-        public void SetTotalWin(double amount, bool fractional)
+        public void SetTotalWin(double amount, bool fractional = false)
         {
             foreach (var item in TotalWinTexts)
                 item.TextLineRenderer.Text = amount.ToString(fractional ? "#,0.00" : "#,0", CultureInfo.InvariantCulture);
         }
 
-        public void SetWin(double amount, bool fractional)
+        public void SetWin(double amount, bool fractional = false)
         {
             foreach (var item in WinTexts)
                 item.TextLineRenderer.Text = amount.ToString(fractional ? "#,0.00" : "#,0", CultureInfo.InvariantCulture);

@@ -1,4 +1,5 @@
 // Stand-in written from the program's callers: BRITEVEX.GameNRE.Model.CommonResponse is used here but not held by this program.
+// The bonus game server's answer; its fields typed as the callers read them (the ones the callers only store, object).
 
 namespace BRITEVEX.GameNRE.Model
 {
@@ -6,18 +7,16 @@ namespace BRITEVEX.GameNRE.Model
     {
         public virtual global::BRITEVEX.GameNRE.Model.NreFeaturesTrigger[] FeatureMessages { get; set; }
         public virtual global::BRITEVEX.GameNRE.Model.NreFeatureState[] FeatureStates { get; set; }
-        public virtual dynamic GetIconIndexes(global::BRITEVEX.Machines.MiniGames.Infra.BonusState gameState) => default;
-        public virtual dynamic GetIdBlinkList() => default;
-        public virtual bool IsOld { get; set; }
-        public virtual dynamic addInfo { get; set; }
-        public virtual dynamic additionalIcons { get; set; }
+                        public virtual bool IsOld { get; set; }
+        public virtual object addInfo { get; set; }
+        public virtual long[] additionalIcons { get; set; }
         public virtual global::System.Collections.Generic.Dictionary<string, object> additionalValues { get; set; }
-        public virtual dynamic amount { get; set; }
+        public virtual long amount { get; set; }
         public virtual int bonusFinishType { get; set; }
         public virtual global::BRITEVEX.GameNRE.Model.BonusItemsInfo bonusItemInfo { get; set; }
         public virtual int bonusLevel { get; set; }
         public virtual int bonusMaxLevel { get; set; }
-        public virtual dynamic bonusPrizes { get; set; }
+        public virtual global::BRITEVEX.GameNRE.Model.BonusPrize[] bonusPrizes { get; set; }
         public virtual int bonusRound { get; set; }
         public virtual string bonusState { get; set; }
         public virtual int bonusStateInt { get; set; }
@@ -25,24 +24,24 @@ namespace BRITEVEX.GameNRE.Model
         public virtual int bonusUniqueId { get; set; }
         public virtual long bonusWinSum { get; set; }
         public virtual int bonusWinType { get; set; }
-        public virtual dynamic bonus_step_history { get; set; }
-        public virtual dynamic failsCount { get; set; }
-        public virtual dynamic icons { get; set; }
-        public virtual dynamic jackpot { get; set; }
-        public virtual dynamic levelAmount { get; set; }
+        public virtual object[] bonus_step_history { get; set; }
+        public virtual object failsCount { get; set; }
+        public virtual long[] icons { get; set; }
+        public virtual object jackpot { get; set; }
+        public virtual long levelAmount { get; set; }
         public virtual int multiplayer { get; set; }
-        public virtual dynamic replayBonusAvailable { get; set; }
+        public virtual object replayBonusAvailable { get; set; }
         public virtual long[][] savedDataByLevels { get; set; }
-        public virtual dynamic sharedTokens { get; set; }
-        public virtual dynamic totalWin { get; set; }
-        public virtual dynamic totalbet { get; set; }
+        public virtual global::BRITEVEX.GameNRE.Model.NreShareToken[] sharedTokens { get; set; }
+        public virtual double totalWin { get; set; }
+        public virtual double totalbet { get; set; }
         public virtual int[] userChoices { get; set; }
         public virtual int userSelection { get; set; }
-        public virtual dynamic values { get; set; }
-        public virtual dynamic wilds { get; set; }
-        public virtual dynamic winType { get; set; }
-        public virtual dynamic winTypes { get; set; }
-        public virtual dynamic winningSet { get; set; }
-        public virtual dynamic zIcons { get; set; }
+        public virtual long[] values { get; set; }
+        public virtual object wilds { get; set; }
+        public virtual string winType { get; set; }
+        public virtual int[] winTypes { get; set; }
+        public virtual object winningSet { get; set; }
+        public virtual object zIcons { get; set; }
     }
 }

@@ -4,7 +4,7 @@ namespace BRITEVEX.GameNRE.Model
 {
     public partial class NreShareToken
     {
-        public virtual dynamic eventName { get; set; }
+        public virtual global::BRITEVEX.Sharing.API.Model.SharingEvent eventName { get; set; }
         public virtual string evidenceToken { get; set; }
     }
 }

@@ -13,6 +13,9 @@ namespace SF.Common.UI.ViewContext
         /// <summary>The fade behind the view, once configured (ShowingBehaviorHelper.ConfigureFade).</summary>
         public FadeSettings Fade { get; set; }
 
+        /// <summary>The scale the view is shown at, once configured (ShowingBehaviorHelper.ConfigureScale).</summary>
+        public ScaleSettings Scale { get; set; }
+
         /// <summary>The fade behind the view, to configure in place.</summary>
         public FadeSettings FadeSettings => Fade ?? (Fade = new FadeSettings());
 

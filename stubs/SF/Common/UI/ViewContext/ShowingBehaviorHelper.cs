@@ -1,5 +1,5 @@
 // Stand-in for the framework's showing behaviour helper (SF.Common.UI.ViewContext.ShowingBehaviorHelper): sets up the
-// fade of a showing behaviour (also as an extension of the behaviour) and gives the behaviour back.
+// fade or the scale of a showing behaviour (also as an extension of the behaviour) and gives the behaviour back.
 using System;
 
 namespace SF.Common.UI.ViewContext
@@ -11,6 +11,14 @@ namespace SF.Common.UI.ViewContext
             var settings = behavior.Fade ?? new FadeSettings();
             configure(settings);
             behavior.Fade = settings;
+            return behavior;
+        }
+
+        public static GenericShowingBehavior<T> ConfigureScale<T>(this GenericShowingBehavior<T> behavior, Action<ScaleSettings> configure)
+        {
+            var settings = behavior.Scale ?? new ScaleSettings();
+            configure(settings);
+            behavior.Scale = settings;
             return behavior;
         }
     }

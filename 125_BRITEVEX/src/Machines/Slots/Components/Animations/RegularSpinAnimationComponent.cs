@@ -78,7 +78,7 @@ namespace BRITEVEX.Machines.Slots.Components.Animations
             // and ImmediatelyStopToStop plays that same instance. It stays null until MakeRequest
             // has been entered once.
             AbstractIntervalAction waitForStopAction = null;
-            sm.MakeRequest.EnterAction = new FuncIntervalAction(() => waitForStopAction = Spin.WaitForSlotStop(GameEnvironment.ReelEngine), true);
+            sm.MakeRequest.EnterAction = new FuncIntervalAction(() => waitForStopAction = global::ReelsEngine.BaseGame.ActionPlans.Spin.WaitForSlotStop(GameEnvironment.ReelEngine), true);
             sm.ImmediatelyStopToStop.SetLazyAnimation(() => waitForStopAction);
 
             // Respin exists only on the free-fall state machine; other machines skip that
@@ -336,7 +336,7 @@ namespace BRITEVEX.Machines.Slots.Components.Animations
                 apb.BuildAutoSpinsLineAnimation(response.WinLines,
                     response.ViewReels, GameEnvironment.GameConfig.FreeSpinConfig,
                     soundModelFactory()),
-                Line.EndBlink(GameEnvironment.LineRenderObject,
+                RegularWildActionPlans.Line.EndBlink(GameEnvironment.LineRenderObject,
                     GameEnvironment.GameConfig.FreeSpinConfig.BlinkDuration)
                     );
         }

@@ -1,6 +1,6 @@
 using BRITEVEX.Machines.Slots.Components;
 using ReelsEngine;
-using BRITEVEX.Machines.Slots.Components.AnticipatorActivator;
+// using BRITEVEX.Machines.Slots.Components.AnticipatorActivator; (a namespace the program does not hold; nothing of it is used here)
 using BRITEVEX.Machines.Slots.Games.Common.Anticipation.Logic;
 using BRITEVEX.Machines.Slots.Games.Common.Anticipation.Logic.RendomHelper;
 using BRITEVEX.Machines.Slots.Games.Common.Features;
