@@ -35,9 +35,10 @@ namespace Monosyne
             Singleshot = OneShot,
             /// <summary>Every interval until stopped, as Repeating (125's saga jackpot prize pools refresh).</summary>
             Reset = Repeating,
-            CountDown,
-            Simple,
-            Single
+            /// <summary>Once, as OneShot (125's jackpot pool, tournament icon and preloader auto-hide timers).</summary>
+            CountDown = OneShot,
+            Simple = OneShot,
+            Single = OneShot
         }
 
         private readonly IFramePulse _framePulse;
@@ -185,6 +186,10 @@ namespace Monosyne
                 Stop();
             Elapsed?.Invoke();
         }
+
+        /// <summary>As Wait with the interval in milliseconds.</summary>
+        public static System.Threading.Tasks.Task Wait(System.TimeSpan interval, IFramePulse framePulse, CancellationToken cancellationToken = default(CancellationToken)) =>
+            Wait((int)interval.TotalMilliseconds, framePulse, cancellationToken);
 
         /// <summary>Completes once the frames' time has reached the interval (cancelled with the token).</summary>
         public static System.Threading.Tasks.Task Wait(int intervalMs, IFramePulse framePulse, CancellationToken cancellationToken = default(CancellationToken))

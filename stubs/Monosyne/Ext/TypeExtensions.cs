@@ -17,6 +17,11 @@ namespace Monosyne.Ext
         public static long ToUnixTime(this DateTime time) =>
             new DateTimeOffset(time.Kind == DateTimeKind.Unspecified ? DateTime.SpecifyKind(time, DateTimeKind.Utc) : time).ToUnixTimeSeconds();
 
+        /// <summary>The number with its thousands comma-separated (called as a plain method, as 125's jackpot panel does).</summary>
+        public static string ToCommaSeparatedString(long value) => value.ToCommaSeparatedString();
+
+        public static string ToCommaSeparatedString(double value) => value.ToCommaSeparatedString();
+
         public static long ToUnixTimeTotalMilliseconds(this DateTime time) =>
             (long)(time.ToUniversalTime() - DateTime.UnixEpoch).TotalMilliseconds;
     }

@@ -12,7 +12,8 @@ namespace SF.Common
         NonExclusive = Default,
         /// <summary>Touches on the allowed nodes pass, as Default (041's mascot tutorial).</summary>
         Allowed = Default,
-        ExclusiveOne,
+        /// <summary>As Exclusive (125's jackpot notifications).</summary>
+        ExclusiveOne = Exclusive,
         Jackpot
     }
 }

@@ -12,7 +12,7 @@ namespace BRITEVEX.AutofacExtensions.Factories
         ControllerBuilder<T> CreateEx<T>(object parameter) where T : ControllerBase;
 
         /// <summary>As CreateEx with an argument, the controller resolved in the scope given.</summary>
-        ControllerBuilder<T> CreateEx<T>(object parameter, Autofac.ILifetimeScope scope) where T : ControllerBase;
+        ControllerBuilder<T> CreateEx<T>(object parameter, global::Autofac.ILifetimeScope scope) where T : ControllerBase;
 
         /// <summary>As CreateEx with an argument, of a given type.</summary>
         ControllerBuilder<T> CreateEx<T, TParameter>(TParameter parameter) where T : ControllerBase;

@@ -55,6 +55,12 @@ namespace BRITEVEX.CommonViews.Items
             Add();
         }
 
+        /// <summary>Puts the hook on the screen's input (the exclusivity names how the real input ranks the hook).</summary>
+        public void Add(SF.Common.ExclusivityState exclusivity)
+        {
+            Add();
+        }
+
         public void Remove()
         {
             _hooks.Remove(this);

@@ -33,9 +33,10 @@ namespace Monosyne.Src.Utils
             Background,
             /// <summary>The game thread, as Main (041's mascot messages).</summary>
             GameThread = Main,
-            MainOrUnityThread,
-            UI,
-            UiThread
+            /// <summary>As Main (125/Machines' preloader and jackpot wheel).</summary>
+            MainOrUnityThread = Main,
+            UI = Main,
+            UiThread = Main
         }
 
         /// <summary>The thread the caller runs on: the game thread (Main), or Background (any other, or no game thread set).</summary>

@@ -21,6 +21,7 @@ namespace SF.Common.GameState
         /// <summary>As Attached: the player is in a game's screen (042's tournament win popup waits for it to end).</summary>
         InGame = Attached,
         EnteredBackground,
-        InSlot
+        /// <summary>As Attached (064's slot root: the player is in a machine).</summary>
+        InSlot = Attached
     }
 }

@@ -14,6 +14,6 @@ namespace SF.Common.Utils
         }
 
         /// <summary>Whether the value is within the tolerance of zero (called as a plain method, as 125's stamp cards do).</summary>
-        public static bool IsInsignificant(double value, double tolerance) => Math.Abs(value) <= tolerance;
+        public static bool IsInsignificant(double value, double tolerance = DefaultTolerance) => Math.Abs(value) <= tolerance;
     }
 }

@@ -10,6 +10,7 @@ namespace SF.Common.Controllers.Infra
         Stopping,
         Stopped,
         Disposing,
-        Running
+        /// <summary>As Started (064's slot root).</summary>
+        Running = Started
     }
 }

@@ -73,7 +73,7 @@ namespace BRITEVEX.Machines.Slots.FreeFallSlot.Components
       if (prevIcons != null && prevIcons.Length != 0)
       {
         var positions = prevIcons.Select(p => p.positionOnReel);
-        var line = new ReelsEngine.BaseGame.ReelNetAPI.Line
+        var line = new global::ReelsEngine.BaseGame.ReelNetAPI.Line
         {
           IconsIndexes = new System.Collections.Generic.List<int>(positions)
         };

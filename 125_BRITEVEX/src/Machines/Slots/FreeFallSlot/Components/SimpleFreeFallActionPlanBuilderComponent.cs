@@ -25,7 +25,7 @@ namespace BRITEVEX.Machines.Slots.FreeFallSlot.Components
         GameEnvironment.WildActivator,
         GameEnvironment.FeatureActivator,
         Params.WildIcons, Params.ScatterIcons,
-        new ReelsEngine.BaseWildEnumerator(1));
+        new global::ReelsEngine.BaseWildEnumerator(1));
     }
   }
 }

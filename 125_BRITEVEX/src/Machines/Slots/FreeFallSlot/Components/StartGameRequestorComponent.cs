@@ -46,7 +46,7 @@ namespace BRITEVEX.Machines.Slots.FreeFallSlot.Components
             if (icons != null && icons.Length > 0)
 		    {
 		        var positions = System.Linq.Enumerable.Select(icons, p => p.positionOnReel);
-		        var line = new ReelsEngine.BaseGame.ReelNetAPI.Line();
+		        var line = new global::ReelsEngine.BaseGame.ReelNetAPI.Line();
 		        line.IconsIndexes = new System.Collections.Generic.List<int>(positions);
 		        result.Result.WinLines.Add(line);
 		    }

@@ -4,6 +4,7 @@ using Monosyne.Entities;
 using Monosyne.Scene.V3;
 using Monosyne.Utils;
 using ReelsEngine;
+using ReelsEngine.Components;
 using BRITEVEX.Machines.Slots.Components;
 using BRITEVEX.ReelsEngine;
 using Index = Monosyne.Entities.Index;
