@@ -5,9 +5,6 @@ namespace BRITEVEX.GameNRE.Model
     public static partial class ModelExtensions
     {
         public static bool BeginFreeSpins(this global::BRITEVEX.Machines.Slots.Games.Common.CustomPathStartFreespinsPopupComponent self, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx current, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx previous) => default;
-        public static dynamic ByGameFields<TT>(this global::System.Collections.Generic.IEnumerable<TT> self, int gameFieldIndex) => default;
-        public static dynamic ByGameFields<TT>(this global::System.Collections.Generic.List<TT> self, dynamic gameFieldIndex) => default;
-        public static dynamic ByPositions<TT>(this global::System.Collections.Generic.IReadOnlyList<TT> self, dynamic position) => default;
         public static dynamic Create(this global::BRITEVEX.Machines.Games.Game447.Slot.BonusHolderPopup.BonusHolderComponent self, global::SF.Common.View.IOverlayFactory arg0, global::System.Func<global::BRITEVEX.Machines.Games.Game447.Slot.BonusHolderPopup.PersonalJackpotBonusHolderPopup> createScene, global::SF.Common.UI.IViewContext globalViewContext) => default;
         public static float FindStateDuration(this global::Monosyne.Scene.V3.Widgets.WidgetNode self, string arg0) => default;
         public static dynamic GetName(this global::ReelsEngine.IIconNameConvention self, int promoIconIndex) => default;
