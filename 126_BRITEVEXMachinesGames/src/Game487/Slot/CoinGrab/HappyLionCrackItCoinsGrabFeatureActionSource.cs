@@ -5,6 +5,7 @@ using Monosyne.Actions.Interval;
 using Monosyne.Components;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
+using BRITEVEX.Machines.Contracts;
 using BRITEVEX.AnimationActions;
 using BRITEVEX.AnimationActions.EventBus;
 using BRITEVEX.AnimationActions.Hierarchy;

@@ -1,5 +1,6 @@
 using EventBus;
 using EventBus.Events.Data;
+using BRITEVEX.Machines.Contracts;
 using BRITEVEX.AnimationActions;
 using BRITEVEX.AnimationActions.EventBus;
 using BRITEVEX.AnimationPlayer.Contracts;

@@ -7,6 +7,7 @@ using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Device;
 using Monosyne.Scene.V3;
+using BRITEVEX.Machines.Contracts;
 using BRITEVEX.AnimationBuilder.Contracts.ActionFactories;
 using BRITEVEX.AnimationBuilder.Contracts.Builders;
 using BRITEVEX.AnimationBuilder.Implementation.Builders;
