@@ -1,13 +1,36 @@
-// Stand-in written from the program's callers: Monosyne.Actions.Interval.ShowPopupAction is used here but not held by this program.
+// Stand-in for the engine's show-popup action (Monosyne.Actions.Interval.ShowPopupAction): when it begins, it sends the slot's
+// event dispatcher the popup's event (its id, with the popup's info and a wait action the popup component releases when the
+// popup has closed) and runs until then, or ends at once when it is not to wait for the close.
+using BRITEVEX.Machines.Slots.Games.Common.ShowPopupComponent.Contracts;
+using BRITEVEX.SlotEventDispatcher;
+using BRITEVEX.SlotEventDispatcher.EventData;
+using ReelsEngine.BaseGame;
 
 namespace Monosyne.Actions.Interval
 {
-    public partial class ShowPopupAction : global::Monosyne.Actions.Interval.AbstractIntervalAction
+    public class ShowPopupAction : AbstractIntervalAction
     {
-        public ShowPopupAction() { }
-        public ShowPopupAction(string popupRespinId, global::BRITEVEX.SlotEventDispatcher.ISlotEventDispatcher slotEventDispatcher) { }
-        public ShowPopupAction(string showFsCounterEventId, global::BRITEVEX.SlotEventDispatcher.ISlotEventDispatcher slotEventDispatcher, dynamic showPopupEventInfo) { }
-        public ShowPopupAction(string arg0, global::BRITEVEX.SlotEventDispatcher.ISlotEventDispatcher slotEventDispatcher, global::BRITEVEX.Machines.Slots.Components.PersonalJackpots.EventInfoType.PersonalJackpotShowPopupEventInfo arg2, bool arg3) { }
-        public ShowPopupAction(string showFsCounterEventId, global::BRITEVEX.SlotEventDispatcher.ISlotEventDispatcher slotEventDispatcher, dynamic arg2, bool doNotWaitForEventClose, bool doNotWaitForTransition) { }
+        private readonly string _eventId;
+        private readonly ISlotEventDispatcher _slotEventDispatcher;
+        private readonly IShowPopupEventInfo _showPopupEventInfo;
+        private readonly bool _doNotWaitForEventClose;
+        private WaitAction _waitAction;
+
+        public ShowPopupAction(string eventId, ISlotEventDispatcher slotEventDispatcher, IShowPopupEventInfo showPopupEventInfo = null, bool doNotWaitForEventClose = false, bool doNotWaitForTransition = false)
+        {
+            _eventId = eventId;
+            _slotEventDispatcher = slotEventDispatcher;
+            _showPopupEventInfo = showPopupEventInfo;
+            _doNotWaitForEventClose = doNotWaitForEventClose;
+        }
+
+        public override void Begin()
+        {
+            base.Begin();
+            _waitAction = new WaitAction();
+            _slotEventDispatcher.Dispatch(new SimpleEventWithId(_eventId, new WaitActionAndData(_showPopupEventInfo, _waitAction)));
+        }
+
+        protected override bool Update(float elapsedTime, float lastUpdateTime) => _doNotWaitForEventClose || _waitAction.Skip;
     }
 }

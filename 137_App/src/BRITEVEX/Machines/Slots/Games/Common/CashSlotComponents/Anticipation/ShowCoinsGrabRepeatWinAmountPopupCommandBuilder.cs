@@ -1,10 +1,10 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.Anticipation.ShowCoinsGrabRepeatWinAmountPopupCommandBuilder is used here but not held by this program.
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.Anticipation.ShowCoinsGrabRepeatWinAmountPopupCommandBuilder
+// is used here but not held by this program: the coin-grab repeat-win popup, a simple popup loaded from its scene path.
 
 namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.Anticipation
 {
-    public partial class ShowCoinsGrabRepeatWinAmountPopupCommandBuilder
+    public class ShowCoinsGrabRepeatWinAmountPopupCommandBuilder : global::BRITEVEX.Machines.Slots.Games.Common.SimplePopupCommandBuilder
     {
-        public ShowCoinsGrabRepeatWinAmountPopupCommandBuilder() { }
-        public ShowCoinsGrabRepeatWinAmountPopupCommandBuilder(string arg0) { }
+        public ShowCoinsGrabRepeatWinAmountPopupCommandBuilder(string popupPath) : base(popupPath) { }
     }
 }

@@ -1,12 +1,19 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.Features.Builders.ReelsJackpot.ReelsJackpotShowPopupEventInfo is used here but not held by this program.
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.Features.Builders.ReelsJackpot.ReelsJackpotShowPopupEventInfo
+// is used here but not held by this program: what a reels-jackpot popup shows (the won jackpot's index and its prize pool).
+using BRITEVEX.Machines.Slots.Games.Common.ShowPopupComponent.Contracts;
 
 namespace BRITEVEX.Machines.Slots.Games.Common.Features.Builders.ReelsJackpot
 {
-    public partial class ReelsJackpotShowPopupEventInfo
+    public class ReelsJackpotShowPopupEventInfo : IShowPopupEventInfo
     {
-        public ReelsJackpotShowPopupEventInfo() { }
-        public virtual dynamic JackpotIndex { get; set; }
-        public virtual double PrizePool { get; set; }
-        public ReelsJackpotShowPopupEventInfo(int jackpotIndex, double arg1) { }
+        public ReelsJackpotShowPopupEventInfo(int jackpotIndex, double prizePool)
+        {
+            JackpotIndex = jackpotIndex;
+            PrizePool = prizePool;
+        }
+
+        public int JackpotIndex { get; }
+
+        public double PrizePool { get; }
     }
 }
