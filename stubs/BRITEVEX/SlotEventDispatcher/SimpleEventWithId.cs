@@ -11,6 +11,11 @@ namespace BRITEVEX.SlotEventDispatcher
             Data = data;
         }
 
+        /// <summary>An event whose data is a number (its readers take it as IntEventData).</summary>
+        public SimpleEventWithId(string id, int value) : this(id, new EventData.IntEventData(value))
+        {
+        }
+
         public string Id { get; }
 
         public IEventData Data { get; }
