@@ -4,7 +4,7 @@ namespace BRITEVEX.Machines.Info.Slot
 {
     public partial class ReferenceAnticipators
     {
-        public partial class ReferenceAnticipatorsActivatorComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
+        public partial class ReferenceAnticipatorsActivatorComponent : global::BRITEVEX.Machines.Slots.Components.AnticipatorActivatorComponent
         {
         }
     }

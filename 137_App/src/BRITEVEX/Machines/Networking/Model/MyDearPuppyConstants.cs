@@ -13,6 +13,6 @@ namespace BRITEVEX.Machines.Networking.Model
         public static dynamic ReSpinsGameFieldIds { get; set; }
         public static dynamic ScatterIconIds { get; set; }
         public static dynamic StopOrderGameFields { get; set; }
-        public static dynamic WinLinesMapping { get; set; }
+        public static global::BRITEVEX.Machines.Slots.Components.MultiEngine.WinLinesMapping[] WinLinesMapping { get; set; }
     }
 }

@@ -4,16 +4,10 @@ namespace BRITEVEX.Machines.Slots.Components
 {
     public partial class DataDrivenDefaultSlotComponents : global::BRITEVEX.Machines.Slots.Info.DefaultSlotComponents
     {
-        public virtual dynamic BingorillaBonusGameConstants { get; set; }
-        public virtual dynamic BonusResourceKeys { get; set; }
-        public virtual dynamic CommonAnalyzeEvents { get; set; }
         public DataDrivenDefaultSlotComponents(global::BRITEVEX.Machines.Slots.ComponentFactory controllerContext, global::BRITEVEX.Machines.Slots.Components.Infra.SlotContext slotContext = null) : base(controllerContext, slotContext) { }
-        public virtual dynamic DefaultMultiEngineId { get; set; }
+        public virtual int DefaultMultiEngineId { get; set; }
         public virtual dynamic GamePlayEvents { get; set; }
         public virtual int JackpotLineIndicationTimeSec { get; set; }
-        public virtual dynamic MightySilverbackConstants { get; set; }
-        public virtual dynamic PinataConstants { get; set; }
-        public virtual dynamic RapidFireMiniGameConstants { get; set; }
         public virtual dynamic ResourKeys { get; set; }
     }
 }

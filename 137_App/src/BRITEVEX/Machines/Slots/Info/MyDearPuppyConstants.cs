@@ -5,6 +5,6 @@ namespace BRITEVEX.Machines.Slots.Info
     public partial class MyDearPuppyConstants
     {
         public static dynamic GameFieldSizes { get; set; }
-        public static dynamic WinLinesMapping { get; set; }
+        public static global::BRITEVEX.Machines.Slots.Components.MultiEngine.WinLinesMapping[] WinLinesMapping { get; set; }
     }
 }

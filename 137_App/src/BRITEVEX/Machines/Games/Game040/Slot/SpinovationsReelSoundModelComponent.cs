@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game040.Slot
 {
-    public partial class SpinovationsReelSoundModelComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
+    public partial class SpinovationsReelSoundModelComponent : global::BRITEVEX.Machines.Slots.Components.ReelSoundModelComponent
     {
     }
 }

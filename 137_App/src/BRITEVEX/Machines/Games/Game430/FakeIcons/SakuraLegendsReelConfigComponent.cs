@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game430.FakeIcons
 {
-    public partial class SakuraLegendsReelConfigComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
+    public partial class SakuraLegendsReelConfigComponent : global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent
     {
     }
 }

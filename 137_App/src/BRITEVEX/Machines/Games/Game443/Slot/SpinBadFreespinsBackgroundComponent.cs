@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game443.Slot
 {
-    public partial class SpinBadFreespinsBackgroundComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
+    public partial class SpinBadFreespinsBackgroundComponent : global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineFreeSpinsBackgroundComponent
     {
     }
 }

@@ -1,8 +1,16 @@
 // Stand-in written from the program's callers: BRITEVEX.Machines.Games.Game474.AnimationComponents.TwoDragonsRapidFireMultiEngineAnticipatingReelsActionDataBuilderComponent is used here but not held by this program.
+using BRITEVEX;
+using BRITEVEX.Machines;
+using BRITEVEX.Machines.Slots;
+using BRITEVEX.Machines.Slots.Components;
+using BRITEVEX.Machines.Slots.Components.MultiEngine;
+
 
 namespace BRITEVEX.Machines.Games.Game474.AnimationComponents
 {
-    public partial class TwoDragonsRapidFireMultiEngineAnticipatingReelsActionDataBuilderComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
+    public partial class TwoDragonsRapidFireMultiEngineAnticipatingReelsActionDataBuilderComponent : global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelsActionDataBuilderComponent
     {
+        public TwoDragonsRapidFireMultiEngineAnticipatingReelsActionDataBuilderComponent() : base() { }
+        public TwoDragonsRapidFireMultiEngineAnticipatingReelsActionDataBuilderComponent(global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineResponseHolderComponent multiEngineResponseHolderComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelEngineComponent multiEngineReelEngineComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent multiEngineReelConfigComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineAnticipatorActivatorComponentBase multiEngineAnticipatorActivatorComponentBase) : base(multiEngineResponseHolderComponent, multiEngineReelEngineComponent, multiEngineReelConfigComponent, multiEngineAnticipatorActivatorComponentBase) { }
     }
 }

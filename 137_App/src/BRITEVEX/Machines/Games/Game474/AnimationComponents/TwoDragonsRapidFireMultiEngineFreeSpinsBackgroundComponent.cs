@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game474.AnimationComponents
 {
-    public partial class TwoDragonsRapidFireMultiEngineFreeSpinsBackgroundComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
+    public partial class TwoDragonsRapidFireMultiEngineFreeSpinsBackgroundComponent : global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineFreeSpinsBackgroundComponent
     {
     }
 }

@@ -6,7 +6,6 @@ namespace BRITEVEX.Machines.Slots.Components.FakeReels
     {
         public MultiEngineFakeReelsIconEnumeratorComponent() { }
         public virtual global::BRITEVEX.Machines.Slots.Components.FakeReels.Config.IFakeReelsConfig[] Configs { get; set; }
-        public virtual dynamic FortuneReelConstants { get; set; }
         public MultiEngineFakeReelsIconEnumeratorComponent(dynamic game, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent configComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineResponseHolderComponent responseHolder, global::BRITEVEX.Machines.Slots.Components.Promotions.PromotionsRepositoryComponent promotionEnabledProvider, global::BRITEVEX.Machines.Slots.Games.Common.BetRanges.Contracts.IBetRange betRange, global::EventBus.IEventBusService service) { }
         public virtual global::System.Random Random { get; set; }
         public virtual dynamic ReelEngineComponent { get; set; }

@@ -6,7 +6,6 @@ namespace BRITEVEX.Machines.Slots.Components.MultiEngine
     {
         public MultiEngineBottomLineComponent() { }
         public virtual dynamic BottomLineSystems { get; set; }
-        public virtual dynamic DW2Constants { get; set; }
         public MultiEngineBottomLineComponent(global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelEngineComponent multiReelEngineComponent) { }
         protected virtual void OnReelDirectionChanged(global::BRITEVEX.Machines.Slots.Components.MultiEngine.EngineInfo engineInfo, int reel) { }
     }

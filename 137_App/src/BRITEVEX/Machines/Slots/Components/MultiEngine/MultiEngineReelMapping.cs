@@ -1,12 +1,22 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelMapping is used here but not held by this program.
+// The machines' reel mapping of one engine (BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelMapping), written
+// from its callers: the engine's reels as a rectangle of the whole field, the field's size, and the win lines the engine owns.
+using Monosyne;
 
 namespace BRITEVEX.Machines.Slots.Components.MultiEngine
 {
-    public partial class MultiEngineReelMapping
+    public class MultiEngineReelMapping
     {
-        public MultiEngineReelMapping() { }
-        public virtual dynamic Bounds { get; set; }
-        public MultiEngineReelMapping(global::Monosyne.Rectangle arg0, global::Monosyne.Size wheel, dynamic arg2) { }
-        public virtual dynamic WinLinesMapping { get; set; }
+        public MultiEngineReelMapping(Rectangle bounds, Size fieldSize, WinLinesMapping winLinesMapping)
+        {
+            Bounds = bounds;
+            FieldSize = fieldSize;
+            WinLinesMapping = winLinesMapping;
+        }
+
+        public Rectangle Bounds { get; }
+
+        public Size FieldSize { get; }
+
+        public WinLinesMapping WinLinesMapping { get; }
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game265.Slot.BottomPanel
 {
-    public partial class LovePandaFakeReelsIconEnumeratorComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
+    public partial class LovePandaFakeReelsIconEnumeratorComponent : global::BRITEVEX.Machines.Slots.Components.IconEnumeratorComponent
     {
         public virtual global::BRITEVEX.Machines.Slots.Components.FakeReels.Config.FakeReelsConfig Config { get; set; }
     }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game398.Slot.FakeReels
 {
-    public partial class PrinceFakeReelsIconEnumeratorComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
+    public partial class PrinceFakeReelsIconEnumeratorComponent : global::BRITEVEX.Machines.Slots.Components.IconEnumeratorComponent
     {
     }
 }

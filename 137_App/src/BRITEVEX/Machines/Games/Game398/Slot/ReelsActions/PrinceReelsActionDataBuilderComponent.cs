@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game398.Slot.ReelsActions
 {
-    public partial class PrinceReelsActionDataBuilderComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
+    public partial class PrinceReelsActionDataBuilderComponent : global::BRITEVEX.Machines.Slots.Games.Common.ReelActions.DefaultBehavior.ReelsActionDataBuilderComponent
     {
     }
 }

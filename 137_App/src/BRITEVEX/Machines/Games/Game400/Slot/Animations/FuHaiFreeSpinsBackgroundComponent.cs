@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game400.Slot.Animations
 {
-    public partial class FuHaiFreeSpinsBackgroundComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
+    public partial class FuHaiFreeSpinsBackgroundComponent : global::BRITEVEX.Machines.Slots.Components.FreeSpinsBackgroundComponent
     {
     }
 }

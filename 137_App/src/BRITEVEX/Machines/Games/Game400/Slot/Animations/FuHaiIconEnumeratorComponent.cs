@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game400.Slot.Animations
 {
-    public partial class FuHaiIconEnumeratorComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
+    public partial class FuHaiIconEnumeratorComponent : global::BRITEVEX.Machines.Slots.Components.IconEnumeratorComponent
     {
         public virtual global::BRITEVEX.Machines.Slots.Components.FakeReels.Config.FakeReelsConfig Config { get; set; }
         public virtual global::System.Func<int, global::System.Random, bool, int> CorrectFunction { get; set; }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game407.Slot.BottomPanel
 {
-    public partial class SorcererElementsMultiEngineFreeSpinsBackgroundComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
+    public partial class SorcererElementsMultiEngineFreeSpinsBackgroundComponent : global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineFreeSpinsBackgroundComponent
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game408.Slot.Animations
 {
-    public partial class MightySilverbackIconEnumeratorComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
+    public partial class MightySilverbackIconEnumeratorComponent : global::BRITEVEX.Machines.Slots.Components.IconEnumeratorComponent
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game424.Slot.AnimationComponents
 {
-    public partial class RubyTreasureReelConfigComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
+    public partial class RubyTreasureReelConfigComponent : global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent
     {
     }
 }

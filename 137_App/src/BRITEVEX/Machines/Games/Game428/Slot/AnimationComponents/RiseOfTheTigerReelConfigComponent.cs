@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game428.Slot.AnimationComponents
 {
-    public partial class RiseOfTheTigerReelConfigComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
+    public partial class RiseOfTheTigerReelConfigComponent : global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent
     {
     }
 }

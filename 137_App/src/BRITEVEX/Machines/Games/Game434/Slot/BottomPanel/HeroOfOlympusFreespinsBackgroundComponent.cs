@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game434.Slot.BottomPanel
 {
-    public partial class HeroOfOlympusFreespinsBackgroundComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
+    public partial class HeroOfOlympusFreespinsBackgroundComponent : global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineFreeSpinsBackgroundComponent
     {
     }
 }

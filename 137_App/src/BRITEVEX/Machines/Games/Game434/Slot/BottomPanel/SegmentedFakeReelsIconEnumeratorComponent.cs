@@ -1,8 +1,16 @@
 // Stand-in written from the program's callers: BRITEVEX.Machines.Games.Game434.Slot.BottomPanel.SegmentedFakeReelsIconEnumeratorComponent is used here but not held by this program.
+using BRITEVEX;
+using BRITEVEX.Machines;
+using BRITEVEX.Machines.Slots;
+using BRITEVEX.Machines.Slots.Components;
+using BRITEVEX.Machines.Slots.Components.MultiEngine;
+
 
 namespace BRITEVEX.Machines.Games.Game434.Slot.BottomPanel
 {
-    public partial class SegmentedFakeReelsIconEnumeratorComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
+    public partial class SegmentedFakeReelsIconEnumeratorComponent : global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineIconEnumeratorComponent
     {
+        public SegmentedFakeReelsIconEnumeratorComponent() : base() { }
+        public SegmentedFakeReelsIconEnumeratorComponent(dynamic game, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent configComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineResponseHolderComponent responseHolder) : base(game, configComponent, responseHolder) { }
     }
 }

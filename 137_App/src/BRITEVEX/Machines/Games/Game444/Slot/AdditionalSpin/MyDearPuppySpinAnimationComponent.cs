@@ -1,8 +1,25 @@
 // Stand-in written from the program's callers: BRITEVEX.Machines.Games.Game444.Slot.AdditionalSpin.MyDearPuppySpinAnimationComponent is used here but not held by this program.
+using BRITEVEX;
+using BRITEVEX.Machines;
+using BRITEVEX.Machines.Slots;
+using BRITEVEX.Machines.Slots.Games;
+using BRITEVEX.Machines.Slots.Games.Common;
+using BRITEVEX.Machines.Slots.Games.Common.DataDrivenAnimationComponents;
+using BRITEVEX.Machines.Networking.Model;
+using BRITEVEX.Machines.SlotEngine.ArtEngine.Core;
+using BRITEVEX.Machines.Slots.Components;
+using BRITEVEX.Machines.Slots.Games.Common.ReelActions;
+using BRITEVEX.Machines.Utils;
+using Monosyne.Actions.Interval;
+using Monosyne.Actions;
+using Monosyne.ArtManipulation.CommonActions;
+using ReelsEngine.BaseGame.StateMachine.Transitions;
+using ReelsEngine;
 
 namespace BRITEVEX.Machines.Games.Game444.Slot.AdditionalSpin
 {
-    public partial class MyDearPuppySpinAnimationComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
+    public partial class MyDearPuppySpinAnimationComponent : global::BRITEVEX.Machines.Slots.Games.Common.DataDrivenAnimationComponents.DataDrivenSpinAnimationComponent
     {
+        public MyDearPuppySpinAnimationComponent(MachinesEventAggregator machinesEventAggregator, ReelsAnimationBuilderComponent reelsAnimationBuilderComponent, ArtEngineComponent artMainEngine = null) : base(machinesEventAggregator, reelsAnimationBuilderComponent, artMainEngine) { }
     }
 }

@@ -5,6 +5,6 @@ namespace BRITEVEX.Machines.Games.Game465.Slot.DashboardProgress
     public partial class PinataFreeSpinFlyIconsFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBaseCore
     {
         public PinataFreeSpinFlyIconsFeatureSet() { }
-        public PinataFreeSpinFlyIconsFeatureSet(dynamic freeSpinFlyIconIds) { }
+        public PinataFreeSpinFlyIconsFeatureSet(int[] freeSpinFlyIconIds) { }
     }
 }

@@ -12,6 +12,5 @@ namespace BRITEVEX.Machines.Slots.Games.Common.AnimationPlayer
         public virtual dynamic ReelsAnimations { get; set; }
         public virtual dynamic SetIds { get; set; }
         public virtual dynamic SlotEventContainer { get; set; }
-        public virtual dynamic SlotogramIdConstants { get; set; }
     }
 }

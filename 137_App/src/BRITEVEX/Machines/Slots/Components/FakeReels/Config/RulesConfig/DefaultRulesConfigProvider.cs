@@ -9,7 +9,6 @@ namespace BRITEVEX.Machines.Slots.Components.FakeReels.Config.RulesConfig
         public virtual void AddRule(global::BRITEVEX.Machines.Slots.Components.FakeReels.Config.RulesConfig.RulesModeType response, global::BRITEVEX.Machines.Slots.Components.FakeReels.Config.RulesConfig.ReelsModeType regular, dynamic rule, string[] tagsToExtract) { }
         public virtual void Configure() { }
         public DefaultRulesConfigProvider() { }
-        public virtual dynamic FortuneReelConstants { get; set; }
         public virtual void SetConfigInfo(string currentKey, int regularScatterIndex, int[] lowIconList) { }
         public virtual dynamic _configDataSource { get; set; }
     }

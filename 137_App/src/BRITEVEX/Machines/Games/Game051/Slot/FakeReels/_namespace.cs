@@ -1,0 +1,5 @@
+// Stand-in written from the program's callers: namespace BRITEVEX.Machines.Games.Game051.Slot.FakeReels is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Games.Game051.Slot.FakeReels
+{
+}
