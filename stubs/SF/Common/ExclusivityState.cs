@@ -11,6 +11,9 @@ namespace SF.Common
         Normal = Default,
         NonExclusive = Default,
         /// <summary>Touches on the allowed nodes pass, as Default (041's mascot tutorial).</summary>
-        Allowed = Default
+        Allowed = Default,
+        /// <summary>As Exclusive (125's jackpot notifications).</summary>
+        ExclusiveOne = Exclusive,
+        Jackpot
     }
 }

@@ -8,6 +8,9 @@ namespace SF.Common.Controllers.Infra
         Initialized,
         Started,
         Stopping,
-        Stopped
+        Stopped,
+        Disposing,
+        /// <summary>As Started (064's slot root).</summary>
+        Running = Started
     }
 }
