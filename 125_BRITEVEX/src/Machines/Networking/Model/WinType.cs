@@ -10,7 +10,8 @@ namespace BRITEVEX.Machines.Networking.Model
         BigWin,
         BigWinAndDust,
         MegaWin,
-        // The names the machines give the plain (no big) win.
+
+        /// <summary>The names the machines' callers give the tier below the big wins (no big win).</summary>
         None = Normal,
         WIN_TYPE_NONE = Normal,
         Common = Normal,
