@@ -14,6 +14,9 @@ namespace Core.Network
 
         public bool IsConnected { get; }
 
+        /// <summary>Whether there is a connection.</summary>
+        public NetworkConnection Connection => IsConnected ? NetworkConnection.Connected : NetworkConnection.None;
+
         /// <summary>The kind of network (as analytics name it).</summary>
         public string Type => IsConnected ? "Connected" : "None";
     }

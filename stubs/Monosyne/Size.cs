@@ -20,5 +20,8 @@ namespace Monosyne
             : this((int)width, (int)height)
         {
         }
+
+        /// <summary>The size's centre.</summary>
+        public Vector2D GetMidpoint() => new Vector2D(Width / 2f, Height / 2f);
     }
 }

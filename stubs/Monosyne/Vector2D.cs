@@ -28,6 +28,8 @@ namespace Monosyne
 
         public static Vector2D Subtract(Vector2D a, Vector2D b) => a - b;
 
+        public static Vector2D Add(Vector2D a, Vector2D b) => a + b;
+
         public static Vector2D operator *(Vector2D a, float k) => new Vector2D(a.X * k, a.Y * k);
 
         public static Vector2D operator *(float k, Vector2D a) => a * k;

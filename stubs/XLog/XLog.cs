@@ -31,6 +31,9 @@ namespace XLog
 
         public LogLevel Level { get; }
         public string Tag { get; }
+
+        /// <summary>Whether an entry of the level would be written (callers skip building costly messages otherwise).</summary>
+        public bool IsEnabled(LogLevel level) => _manager.IsEnabled(level);
         public int Category { get; }
         public string Message { get; }
         public Exception Exception { get; }
@@ -139,6 +142,13 @@ namespace XLog
                 return;
             foreach (var target in config.TargetsFor(entry.Level))
                 target.Write(entry, config.Formatter);
+        }
+
+        /// <summary>Whether an entry of the level would be written now (logging on and a target taking the level).</summary>
+        internal bool IsEnabled(LogLevel level)
+        {
+            var config = Config;
+            return config != null && config.IsEnabled && config.TargetsFor(level).Length > 0;
         }
 
         public void Flush()

@@ -3,6 +3,7 @@ using ArtEngine.Core.ArtEngine.Contract;
 using ArtEngine.Core.ArtEngine.Implementation;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
+using SF.Common.UI.ModelView;
 using BRITEVEX.CommonViews.Contracts;
 using BRITEVEX.Machines.SlotEngine.Managers;
 

@@ -10,6 +10,7 @@ using Monosyne.Components;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
+using SF.Common.UI.ModelView;
 using SF.Common.Settings;
 using SF.Common.Settings.Contracts;
 using SF.Common.UI;

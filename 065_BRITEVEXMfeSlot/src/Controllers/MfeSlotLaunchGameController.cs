@@ -1,6 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using EventBus;
+using EventBus.Extensions;
 using Monosyne;
 using Monosyne.Threading;
 using BRITEVEX.Analytics;

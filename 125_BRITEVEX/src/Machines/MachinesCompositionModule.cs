@@ -28,9 +28,9 @@ namespace BRITEVEX.Machines
 
             // Keyed by API type, so consumers resolve BetManager through the Nre key rather than
             // by type.
-            builder.RegisterType<NreUpdatebleBetManager>().Keyed<BetManager>(Games.API.Api.ApiType.Nre);
+            builder.RegisterType<NreUpdatebleBetManager>().Keyed<BetManager>(global::BRITEVEX.Games.API.Api.ApiType.Nre);
 
-            builder.RegisterType<GameApiNreProvider>().Keyed<IGameApi>(Games.API.Api.ApiType.Nre);
+            builder.RegisterType<GameApiNreProvider>().Keyed<IGameApi>(global::BRITEVEX.Games.API.Api.ApiType.Nre);
 
             builder.RegisterType<StartGameValidator.StartGameTotalBetsValidator>().As<StartGameValidator.IStartGameValidator>();
             
@@ -49,7 +49,7 @@ namespace BRITEVEX.Machines
             builder.RegisterType<MachinesViewContext>()
                 .ExternallyOwned();
 
-            builder.RegisterType<Analytics.ExtraExceptions.ReportBalanceDesyncExceptionCommand>();
+            builder.RegisterType<global::BRITEVEX.Analytics.ExtraExceptions.ReportBalanceDesyncExceptionCommand>();
         }
     }
 }

@@ -12,5 +12,9 @@ namespace BRITEVEX.Shared
         public EventSource<GameSession> UserLoggedIn { get; } = new EventSource<GameSession>();
 
         public EventSource<ServerSession> SessionChanged { get; } = new EventSource<ServerSession>();
+
+        /// <summary>A machine (by its lobby icon) starts loading.</summary>
+        public EventSource<BRITEVEX.Games.API.GameIcon.GameIconViewModel> MachineLoadingStarts { get; } =
+            new EventSource<BRITEVEX.Games.API.GameIcon.GameIconViewModel>();
     }
 }

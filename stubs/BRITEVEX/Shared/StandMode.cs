@@ -8,9 +8,13 @@ namespace BRITEVEX.Shared
     {
         public static bool On { get; private set; }
 
+        /// <summary>The stand runs with no server at all (a "fulloffline=true" parameter beside the stand mode's).</summary>
+        public static bool FullOffline { get; private set; }
+
         public static void SetStandModeConfiguration(string launchData)
         {
             On = !string.IsNullOrEmpty(launchData) && launchData.IndexOf("standmode=true", StringComparison.OrdinalIgnoreCase) >= 0;
+            FullOffline = On && launchData.IndexOf("fulloffline=true", StringComparison.OrdinalIgnoreCase) >= 0;
         }
     }
 }

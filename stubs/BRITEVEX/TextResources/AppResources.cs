@@ -121,6 +121,9 @@ namespace BRITEVEX.TextResources
 
         public static string Popups_localConnectionError => "Please check your internet connection and try again.";
 
+        /// <summary>The message when a machine (named) could not be downloaded.</summary>
+        public static string Popups_machineDownloadError => "{0} could not be downloaded. Please check your internet connection and try again.";
+
         public static string Popups_btnName_Okay => "Okay";
 
         public static string FeatureCurrentlyNotAvailable => "This feature is currently not available.";

@@ -12,6 +12,16 @@ namespace Core.Utils
 
         public static Task Run(Action action) => Task.Run(action);
 
+        /// <summary>Work that makes a value (a view made off the caller's thread).</summary>
+        public static Task<T> Run<T>(Func<T> function) => Task.Run(function);
+
+        /// <summary>Asynchronous work: the task ends when the work's own task has.</summary>
+        public static Task Run(Func<Task> function) => Task.Run(function);
+
+        /// <summary>Long work (a machine's loading) on a thread of its own rather than the pool's.</summary>
+        public static Task RunLong(Action action) =>
+            Task.Factory.StartNew(action, CancellationToken.None, TaskCreationOptions.LongRunning, TaskScheduler.Default);
+
         public static Task<T> Run<T>(Func<Task<T>> function, CancellationToken token) => Task.Run(function, token);
 
         public static Task Run(Action action, CancellationToken token) => Task.Run(action, token);

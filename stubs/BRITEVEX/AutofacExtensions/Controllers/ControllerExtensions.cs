@@ -129,6 +129,16 @@ namespace BRITEVEX.AutofacExtensions.Controllers
                 viewContext, cancellationToken);
         }
 
+        /// <summary>The same under a parent handed on as IControllerBase, the child resolved in the lifetime scope given (a machine's own).</summary>
+        public static Task<OperationResult<TResult>> CreateAndAddControllerWithScope<TController, TResult>(this IControllerBase parent,
+            IControllerFactory controllerFactory, IOverlayFactory overlayFactory, Autofac.ILifetimeScope scope, Action<TController> initializeAction,
+            IViewContext viewContext = null, CancellationToken cancellationToken = default(CancellationToken))
+            where TController : ControllerWithResultBase<TResult>
+        {
+            return controllerFactory.CreateAndAddController<TController, TResult>((ControllerBase)parent, overlayFactory, initializeAction, scope,
+                viewContext, cancellationToken);
+        }
+
         public static Task<OperationResult<TResult>> CreateAndAddController<TController, TResult>(this IControllerFactory controllerFactory,
             ControllerBase parent, IOverlayFactory overlayFactory, Action<TController> initializeAction,
             object parameter = null, IViewContext viewContext = null, CancellationToken cancellationToken = default(CancellationToken))

@@ -36,6 +36,13 @@ namespace BRITEVEX.CommonViews.Popups
             return this;
         }
 
+        /// <summary>The message that the machine of that name could not be downloaded.</summary>
+        public ConnectionLostPopup SetMachineDownloadErrorText(string machineName)
+        {
+            Message.Text = string.Format(AppResources.Popups_machineDownloadError, machineName);
+            return this;
+        }
+
         protected override void InitializeComponents()
         {
             ButtonOk = _sceneObject.FindById<ButtonNode>("btn_ok");

@@ -1,9 +1,12 @@
-// Stand-in written from the program's callers: BRITEVEX.Contracts.RateUs.IRateUsCheckCommand is used here but not held by this program.
+// Written from the program's callers: BRITEVEX.Contracts.RateUs.IRateUsCheckCommand, the check after a big win whether to ask the
+// player to rate the game (under the controller given); true when it asked (its controller is then shown).
+using System.Threading.Tasks;
+using SF.Common.Controllers.Infra;
 
 namespace BRITEVEX.Contracts.RateUs
 {
-    public partial interface IRateUsCheckCommand
+    public interface IRateUsCheckCommand
     {
-        global::System.Threading.Tasks.Task Execute(dynamic controller);
+        Task<bool> Execute(ControllerBase controller);
     }
 }

@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 using Monosyne.Ext.Utils;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
+using SF.Common.UI.ModelView;
 using NewMinigameEngine.Core;
 
 namespace BRITEVEX.Machines.MiniGames.Common.Popups

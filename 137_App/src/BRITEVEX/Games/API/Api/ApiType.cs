@@ -1,10 +1,11 @@
-// Stand-in written from the program's callers: BRITEVEX.Games.API.Api.ApiType is used here but not held by this program.
+// Written from the program's callers: BRITEVEX.Games.API.Api.ApiType, the kind of game server API a machine speaks; the game API
+// and bet manager of each kind are registered under it as their key (the machines' own is Nre), a machine's data names its kind.
 
 namespace BRITEVEX.Games.API.Api
 {
-    public partial class ApiType
+    public enum ApiType
     {
-        public virtual global::BRITEVEX.Games.API.Api.ApiType Default { get; set; }
-        public static dynamic Nre { get; set; }
+        Default,
+        Nre
     }
 }

@@ -1,5 +1,5 @@
 // Written from the program's callers (the machines' feature data builders and icon replacers): the filters of a spin's icons by
-// their place on the reel strips, their game field and their icon id.
+// their place on the reel strips, their game field, reel, line and their icon id.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -24,6 +24,12 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.Dto.Icons
             var wanted = new HashSet<int>(gameFieldIndexes);
             return icons.Where(icon => wanted.Contains(icon.GameFieldIndex));
         }
+
+        public static IEnumerable<ReelLinePositionIconInfo> ByReels(this IEnumerable<ReelLinePositionIconInfo> icons, int reelIndex) =>
+            icons.Where(icon => icon.ReelIndex == reelIndex);
+
+        public static IEnumerable<ReelLinePositionIconInfo> ByLines(this IEnumerable<ReelLinePositionIconInfo> icons, int lineIndex) =>
+            icons.Where(icon => icon.LineIndex == lineIndex);
 
         public static IEnumerable<ReelLinePositionIconInfo> ByIconIds(this IEnumerable<ReelLinePositionIconInfo> icons, params int[] iconIds) =>
             ByIconIds(icons, (IEnumerable<int>)iconIds);
