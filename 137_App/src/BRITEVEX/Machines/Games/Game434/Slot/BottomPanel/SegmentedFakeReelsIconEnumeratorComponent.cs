@@ -11,6 +11,6 @@ namespace BRITEVEX.Machines.Games.Game434.Slot.BottomPanel
     public partial class SegmentedFakeReelsIconEnumeratorComponent : global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineIconEnumeratorComponent
     {
         public SegmentedFakeReelsIconEnumeratorComponent() : base() { }
-        public SegmentedFakeReelsIconEnumeratorComponent(dynamic game, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent configComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineResponseHolderComponent responseHolder) : base(game, configComponent, responseHolder) { }
+        public SegmentedFakeReelsIconEnumeratorComponent(global::Monosyne.Game game, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent configComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineResponseHolderComponent responseHolder) : base(game, configComponent, responseHolder) { }
     }
 }
