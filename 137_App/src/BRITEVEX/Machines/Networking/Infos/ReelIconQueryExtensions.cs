@@ -39,7 +39,7 @@ namespace BRITEVEX
             combinations.SelectMany(combination => combination.Icons).Where(icon => iconIds.Contains(icon.IconId)).Distinct();
 
         /// <summary>The icons of the combinations that are among the given icons, each once.</summary>
-        public static IEnumerable<ReelLinePositionIconInfo> GetIconsByIcons(this IEnumerable<CombinationInfo> combinations, params ReelLinePositionIconInfo[] icons) =>
+        public static IEnumerable<ReelLinePositionIconInfo> GetIconsByIcons(this IEnumerable<CombinationInfo> combinations, IEnumerable<ReelLinePositionIconInfo> icons) =>
             combinations.SelectMany(combination => combination.Icons).Where(icons.Contains).Distinct();
     }
 }
