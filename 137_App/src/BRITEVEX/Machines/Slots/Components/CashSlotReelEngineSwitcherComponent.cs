@@ -4,6 +4,7 @@ namespace BRITEVEX.Machines.Slots.Components
 {
     public partial class CashSlotReelEngineSwitcherComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
+        public bool ResetRespinTotalWin { get; set; } = true;
         public virtual global::BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.MultiReelTypes.ReelsModeSelector.ICashReelsModeIdSelector CashReelsModeIdSelector { get; set; }
         public CashSlotReelEngineSwitcherComponent() { }
         public CashSlotReelEngineSwitcherComponent(dynamic game, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent configComponent, global::BRITEVEX.Machines.Slots.Components.FakeReels.IMultiEngineIconEnumerator iconEnumeratorComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineIconRenderObjectComponent iconRenderObjectComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineAnimIconRenderObjectComponent animIconRenderObjectComponent, global::BRITEVEX.Machines.Slots.Components.IconModelComponent iconModelComponent) { }

@@ -4,5 +4,6 @@ namespace BRITEVEX.Machines.Games.Game452.Slot
 {
     public partial class BingoAnimationComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
+        public string SegmentationId { get; set; }
     }
 }

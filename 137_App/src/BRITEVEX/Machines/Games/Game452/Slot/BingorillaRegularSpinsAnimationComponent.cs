@@ -22,6 +22,7 @@ namespace BRITEVEX.Machines.Games.Game452.Slot
 {
     public partial class BingorillaRegularSpinsAnimationComponent : global::BRITEVEX.Machines.Slots.Games.Common.DataDrivenAnimationComponents.DataDrivenRegularSpinAnimationComponent
     {
+        public int BingoBallIconId { get; set; }
         public BingorillaRegularSpinsAnimationComponent(MachinesEventAggregator machinesEventAggregator, ReelsAnimationBuilderComponent reelsAnimationBuilderComponent, ArtEngineComponent artMainEngine = null) : base(machinesEventAggregator, reelsAnimationBuilderComponent, artMainEngine) { }
     }
 }

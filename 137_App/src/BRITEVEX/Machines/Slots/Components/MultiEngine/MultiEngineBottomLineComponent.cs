@@ -4,6 +4,7 @@ namespace BRITEVEX.Machines.Slots.Components.MultiEngine
 {
     public partial class MultiEngineBottomLineComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
+        public global::BRITEVEX.Machines.Slots.Games.Common.BottomLineSnapshot.HideSymbolInfo[] HideSymbolsInfo { get; set; }
         public MultiEngineBottomLineComponent() { }
         public virtual dynamic BottomLineSystems { get; set; }
         public MultiEngineBottomLineComponent(global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelEngineComponent multiReelEngineComponent) { }

@@ -4,6 +4,8 @@ namespace BRITEVEX.Machines.Slots.Components.MultiEngine
 {
     public partial class MultiEngineFreespinsBackgroundByFeatureStateComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
+        protected global::System.Collections.Generic.Dictionary<string, int> States { get; private set; }
+        public void SetStates(global::System.Collections.Generic.Dictionary<string, int> states) => States = states;
         public virtual dynamic ReelBgObject { get; set; }
         public virtual void SetActiveState(dynamic slotBgObject, string arg1) { }
         public virtual void SetFreeSpinBg() { }

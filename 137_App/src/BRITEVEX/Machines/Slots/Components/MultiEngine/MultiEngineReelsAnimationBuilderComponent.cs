@@ -4,6 +4,8 @@ namespace BRITEVEX.Machines.Slots.Components.MultiEngine
 {
     public partial class MultiEngineReelsAnimationBuilderComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
+        protected global::BRITEVEX.Machines.Slots.Games.Common.ReelActions.Dto.SeriesStopOrderGameFieldsDto[] StopOrderGameFields { get; private set; }
+        public void SetStopOrderGameFieldsConfiguration(global::BRITEVEX.Machines.Slots.Games.Common.ReelActions.Dto.SeriesStopOrderGameFieldsDto[] stopOrderGameFields) => StopOrderGameFields = stopOrderGameFields;
         public MultiEngineReelsAnimationBuilderComponent() { }
         public MultiEngineReelsAnimationBuilderComponent(global::BRITEVEX.Machines.Slots.Games.Common.ReelActions.DefaultBehavior.ReelsActionSourceComponent reelsActionSourceComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineResponseHolderComponent multiEngineResponseHolderComponent) { }
         protected virtual bool ShouldBuildStartAnimationsForReel(global::BRITEVEX.Machines.Slots.Games.Common.ReelActions.Dto.StartReel.EngineReelsStartAnimationDto engineReelsStartAnimationDto, global::BRITEVEX.Machines.Slots.Games.Common.ReelActions.Dto.StartReel.ReelStartAnimationInfo previousReelStartAnimationInfo, global::BRITEVEX.Machines.Slots.Games.Common.ReelActions.Dto.StartReel.ReelStartAnimationInfo currentReelStartAnimationInfo, global::BRITEVEX.Machines.Slots.Games.Common.ReelActions.Dto.StartReel.ReelStartAnimationInfo nextReelStartAnimationInfo) => default;

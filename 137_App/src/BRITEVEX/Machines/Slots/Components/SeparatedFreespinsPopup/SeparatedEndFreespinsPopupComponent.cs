@@ -5,6 +5,7 @@ namespace BRITEVEX.Machines.Slots.Components.SeparatedFreespinsPopup
     using BRITEVEX.Machines.Resources;
     public partial class SeparatedEndFreespinsPopupComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
+        public bool OnlyFreeSpinsAmountForMegaWin { get; set; } = true;
         public SeparatedEndFreespinsPopupComponent() { }
         public virtual bool CanShare { get; set; }
         protected virtual global::SF.Common.UI.PopupV3<global::BRITEVEX.CommonViews.Contracts.SharingPopupResult> CreateSharingPopup(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx current, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx previous) => default;

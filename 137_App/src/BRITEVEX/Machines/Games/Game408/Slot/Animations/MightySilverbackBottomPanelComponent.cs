@@ -4,5 +4,6 @@ namespace BRITEVEX.Machines.Games.Game408.Slot.Animations
 {
     public partial class MightySilverbackBottomPanelComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
+        public bool UseLockControlManager { get; set; }
     }
 }

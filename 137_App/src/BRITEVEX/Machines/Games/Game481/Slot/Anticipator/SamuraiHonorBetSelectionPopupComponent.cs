@@ -4,5 +4,6 @@ namespace BRITEVEX.Machines.Games.Game481.Slot.Anticipator
 {
     public partial class SamuraiHonorBetSelectionPopupComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
+        public global::BRITEVEX.Machines.Slots.Games.Common.BetSelection.BetSelectionSettings Settings { get; set; }
     }
 }

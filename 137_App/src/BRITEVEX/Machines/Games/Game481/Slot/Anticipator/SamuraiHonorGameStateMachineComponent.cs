@@ -4,5 +4,6 @@ namespace BRITEVEX.Machines.Games.Game481.Slot.Anticipator
 {
     public partial class SamuraiHonorGameStateMachineComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
+        public bool UseLockControlManager { get; set; }
     }
 }

@@ -4,5 +4,7 @@ namespace BRITEVEX.Machines.Games.Game481.Slot.Anticipator
 {
     public partial class SamuraiHonorReelsActionDataBuilderComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
+        protected bool RegularSpinConfigForAutoSpin { get; private set; } = true;
+        public void SetRegularSpinConfigForAutoSpin(bool regularSpinConfigForAutoSpin) => RegularSpinConfigForAutoSpin = regularSpinConfigForAutoSpin;
     }
 }

@@ -4,6 +4,7 @@ namespace BRITEVEX.Machines.Games.Game486.Slot.FreeSpinsPopups
 {
     public partial class HighLifeDiamondsEndFreespinsPopupComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
+        public global::BRITEVEX.TextValueFormatter.Implementation.Container.RangeFormatContainer Formatter { get; set; }
         public HighLifeDiamondsEndFreespinsPopupComponent() { }
         protected virtual global::BRITEVEX.Machines.UI.Popups.PartitionedEndFreespinsPopup GetWinFreeSpinsPopup() => default;
         public HighLifeDiamondsEndFreespinsPopupComponent(global::BRITEVEX.Machines.Slots.Components.PopupsComponents.EndFreespinsWithCoinsSharePopupComponentHolder componentHolder) { }

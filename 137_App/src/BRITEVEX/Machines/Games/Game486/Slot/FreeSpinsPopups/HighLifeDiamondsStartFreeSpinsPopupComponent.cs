@@ -4,6 +4,12 @@ namespace BRITEVEX.Machines.Games.Game486.Slot.FreeSpinsPopups
 {
     public partial class HighLifeDiamondsStartFreeSpinsPopupComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
+        public bool WithMultiplierText { get; set; }
+        protected string PopupMultiplierTextPattern { get; private set; }
+        public void SetPopupMultiplierTextPattern(string popupMultiplierTextPattern) => PopupMultiplierTextPattern = popupMultiplierTextPattern;
+        protected string RetriggerPopupPath { get; private set; }
+        protected string SuperRetriggerPopupPath { get; private set; }
+        public void SetRetriggerPopupsPath(string retriggerPopupPath, string superRetriggerPopupPath) { RetriggerPopupPath = retriggerPopupPath; SuperRetriggerPopupPath = superRetriggerPopupPath; }
         public HighLifeDiamondsStartFreeSpinsPopupComponent() { }
         protected virtual bool BeginFreeSpins(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx current, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx previous) => default;
         protected virtual string GetPopupPathByModeId(int modeId, bool isBonus) => default;

@@ -4,6 +4,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.AnimationPlayer
 {
     public partial class CashSlotRegularSpinAnimationComponent : global::BRITEVEX.Machines.Slots.Games.Common.DataDrivenAnimationComponents.DataDrivenRegularSpinAnimationComponent
     {
+        public string JackpotFeatureId { get; set; }
         public virtual dynamic AnimationChannels { get; set; }
         public virtual dynamic BonusGameFeatureIds { get; set; }
         public virtual dynamic BonusLaunchModes { get; set; }

@@ -4,6 +4,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.AnimationPlayer
 {
     public partial class FortuneReelFortuneModeComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
+        public bool UseFortuneModeIndication { get; set; } = true;
         public FortuneReelFortuneModeComponent() { }
         public FortuneReelFortuneModeComponent(global::BRITEVEX.Machines.Slots.Games.Common.AnimationPlayer.AnimationPlayerComponent animationPlayerComponent, global::BRITEVEX.Machines.Slots.Games.Common.FortuneReelSlotComponents.ViewReels.FortuneReelModeViewReelProviderComponent modeViewReelProviderComponent) { }
     }

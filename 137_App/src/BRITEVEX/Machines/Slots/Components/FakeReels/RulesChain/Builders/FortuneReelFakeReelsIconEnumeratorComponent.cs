@@ -4,5 +4,7 @@ namespace BRITEVEX.Machines.Slots.Components.FakeReels.RulesChain.Builders
 {
     public partial class FortuneReelFakeReelsIconEnumeratorComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
+        public global::BRITEVEX.Machines.Slots.Components.FakeReels.Config.IFakeReelsConfig Config { get; set; }
+        public bool UseChangeFakeReelsOnResponse { get; set; }
     }
 }

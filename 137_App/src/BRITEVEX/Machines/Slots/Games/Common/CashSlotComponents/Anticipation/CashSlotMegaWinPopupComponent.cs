@@ -4,5 +4,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.Anticipation
 {
     public partial class CashSlotMegaWinPopupComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
+        public bool ShouldNotShowOnLastRespin { get; set; }
+        public bool UseAccumulatedWinAmount { get; set; }
     }
 }

@@ -4,6 +4,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.Anticipation
 {
     public partial class CashSlotSoundAnticipationComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
+        public bool OnlyForIndependentMode { get; set; }
         public CashSlotSoundAnticipationComponent() { }
         public CashSlotSoundAnticipationComponent(global::BRITEVEX.Machines.Slots.Games.Common.AnimationPlayer.AnimationPlayerComponent animationPlayerComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelEngineComponent multiEngineReelEngineComponent, global::BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.MultiReelTypes.MultiIndependentReelEngineEventSystemComponent independentReelEngineEventSystemComponent, global::BRITEVEX.Machines.SlotEngine.ArtEngine.Core.ArtEngineComponent artMainEngineComponent) { }
         protected virtual int GetActiveGameField() => default;

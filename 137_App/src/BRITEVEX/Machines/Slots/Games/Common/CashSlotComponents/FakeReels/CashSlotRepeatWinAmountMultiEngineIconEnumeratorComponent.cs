@@ -4,6 +4,8 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.FakeReels
 {
     public partial class CashSlotRepeatWinAmountMultiEngineIconEnumeratorComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
+        public int[] FastCashIconRegularIndexes { get; set; }
+        public int StickyIconId { get; set; }
         public virtual global::BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.MultiReelTypes.ReelsModeSelector.ICashReelsModeIdSelector CashReelsModeIdSelector { get; set; }
         public CashSlotRepeatWinAmountMultiEngineIconEnumeratorComponent() { }
         public CashSlotRepeatWinAmountMultiEngineIconEnumeratorComponent(dynamic game, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent configComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineResponseHolderComponent responseHolder, global::BRITEVEX.Machines.BetManager betManager, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineIconModelComponent iconModelComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineIconRenderObjectComponent iconRenderObjectComponent, global::BRITEVEX.Machines.Slots.Games.Common.CompositeTotalBet.Contracts.ICompositeTotalBet totalBetComponent) { }

@@ -4,6 +4,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.IconHandling
 {
     public partial class CashSlotBigIconCleaningComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
+        public global::BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.CashSlotBigIconsContext Context { get; set; }
         public CashSlotBigIconCleaningComponent() { }
         public CashSlotBigIconCleaningComponent(dynamic game, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelEngineComponent reelEngineComponent) { }
         public virtual void CleanTopIconFakeReelForBigReel(int engineIndex, global::Monosyne.Size bigIconSize, int[] bigIconsIndexes) { }
