@@ -19,6 +19,21 @@ namespace BRITEVEX
         public static IEnumerable<ReelLinePositionIconInfo> ByGameFields(this IEnumerable<ReelLinePositionIconInfo> icons, params int[] gameFieldIndexes) =>
             icons.Where(icon => gameFieldIndexes.Contains(icon.GameFieldIndex));
 
+        public static IEnumerable<ReelLinePositionIconInfo> ByPositions(this IEnumerable<ReelLinePositionIconInfo> icons, IEnumerable<int> positions) =>
+            icons.ByPositions(positions.ToArray());
+
+        public static IEnumerable<ReelLinePositionIconInfo> ByIconIds(this IEnumerable<ReelLinePositionIconInfo> icons, IEnumerable<int> iconIds) =>
+            icons.ByIconIds(iconIds.ToArray());
+
+        public static IEnumerable<ReelLinePositionIconInfo> ByGameFields(this IEnumerable<ReelLinePositionIconInfo> icons, IEnumerable<int> gameFieldIndexes) =>
+            icons.ByGameFields(gameFieldIndexes.ToArray());
+
+        public static IEnumerable<ReelLinePositionIconInfo> ByReels(this IEnumerable<ReelLinePositionIconInfo> icons, int reelIndex) =>
+            icons.Where(icon => icon.ReelIndex == reelIndex);
+
+        public static IEnumerable<ReelLinePositionIconInfo> ByLines(this IEnumerable<ReelLinePositionIconInfo> icons, int lineIndex) =>
+            icons.Where(icon => icon.LineIndex == lineIndex);
+
         /// <summary>The combinations holding an icon of one of the ids.</summary>
         public static IEnumerable<CombinationInfo> ByIconIds(this IEnumerable<CombinationInfo> combinations, params int[] iconIds) =>
             combinations.Where(combination => combination.Icons.Any(icon => iconIds.Contains(icon.IconId)));
