@@ -21,7 +21,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.GameStateMachi
 
         protected override int GetReelIndex(int engine, Touch touch)
         {
-            var position = new Vector2D(touch.Location);
+            var position = touch.Location;
             var local = TransformModel.InvertTransformVector(ref position);
             float symbolWidth = _configComponent.ReelConfigs[engine].SymbolSize.Width;
             return (int)(local.X / symbolWidth);
