@@ -18,5 +18,8 @@ namespace Monosyne.Utils
         public static double LinearInterpolation(double from, double to, float part) => from + (to - from) * part;
 
         public static float LinearInterpolation(float from, float to, float part) => from + (to - from) * part;
+
+        /// <summary>The straight-line interpolation of floats, as an interpolating action's function.</summary>
+        public static readonly Func<float, float, float, float> LinearFloatInterpolationDelegate = LinearInterpolation;
     }
 }

@@ -1,11 +1,11 @@
-// Stand-in written from the program's callers: NewMinigameEngine.Core.DtoBase is used here but not held by this program.
-
+// Stand-in for the minigame engine's round data (NewMinigameEngine.Core.DtoBase), written from its callers: what a bonus
+// answer tells a minigame round (the icons picked or shown, the amount of the level, the total win).
 namespace NewMinigameEngine.Core
 {
     public partial class DtoBase
     {
-        public virtual dynamic Icons { get; set; }
-        public virtual dynamic LevelAmount { get; set; }
+        public virtual long[] Icons { get; set; }
+        public virtual long LevelAmount { get; set; }
         public virtual long TotalWin { get; set; }
     }
 }

@@ -16,6 +16,13 @@ namespace Monosyne.Actions.Interval
 
         public event Action<T> ValueChange;
 
+        /// <summary>The interpolation function (from the start to the end value at a part of the way).</summary>
+        public Func<T, T, float, T> InterpolateFunction
+        {
+            get => _interpolate;
+            set => _interpolate = value;
+        }
+
         public InterpolateIntervalAction<T> WithInterpolateFunction(Func<T, T, float, T> interpolate)
         {
             _interpolate = interpolate;

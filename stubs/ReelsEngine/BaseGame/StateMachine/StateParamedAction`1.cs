@@ -1,8 +1,7 @@
-// Stand-in written from the program's callers: ReelsEngine.BaseGame.StateMachine.StateParamedAction is used here but not held by this program.
+// Stand-in for the reel engine's state handler (ReelsEngine.BaseGame.StateMachine.StateParamedAction): what a response
+// state's subscribers are called with, the current response and the one before it.
 
 namespace ReelsEngine.BaseGame.StateMachine
 {
-    public partial class StateParamedAction<T>
-    {
-    }
+    public delegate void StateParamedAction<T>(T current, T previous);
 }

@@ -19,9 +19,9 @@ namespace ReelsEngine.BaseGame.StateMachine.States
         public event System.Action Entering;
         public event System.Action Entered;
         public event System.Action Exited;
-        public event System.Action<T, T> ParamedEntering;
-        public event System.Action<T, T> ParamedEntered;
-        public event System.Action<T, T> ParamedExited;
+        public event StateParamedAction<T> ParamedEntering;
+        public event StateParamedAction<T> ParamedEntered;
+        public event StateParamedAction<T> ParamedExited;
 
         /// <summary>The state is entered with the response (and the one before it).</summary>
         public void Enter(T current, T previous)

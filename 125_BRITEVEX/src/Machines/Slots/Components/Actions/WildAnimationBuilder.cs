@@ -12,6 +12,7 @@ using BRITEVEX.Machines.Slots.Components.Actions.Lines;
 using BRITEVEX.Machines.Slots.Components.Actions.NoWinLines;
 using BRITEVEX.Machines.Slots.Components.Actions.Sounds;
 using BRITEVEX.ReelsEngine;
+using ReelNetAPI = global::ReelsEngine.BaseGame.ReelNetAPI;
 
 namespace BRITEVEX.Machines.Slots.Components.Actions
 {

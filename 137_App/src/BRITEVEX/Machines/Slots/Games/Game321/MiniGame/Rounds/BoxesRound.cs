@@ -1,6 +1,7 @@
 using System.Linq;
 using System.Threading.Tasks;
 using Monosyne.Ext;
+using Monosyne.Ext.Utils;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using NewMinigameEngine.Core;
