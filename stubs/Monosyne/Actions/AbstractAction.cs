@@ -12,9 +12,13 @@ namespace Monosyne.Actions
         /// <summary>How fast the action runs: the frame time is multiplied by it.</summary>
         public float TimeScale { get; set; } = 1f;
 
+        /// <summary>Raised when the action begins.</summary>
+        public event System.Action Beginning;
+
         public virtual void Begin()
         {
             IsDone = false;
+            Beginning?.Invoke();
         }
 
         public virtual void End()

@@ -29,5 +29,8 @@ namespace Monosyne.Dev
         public static void Info(string message) => Handler?.Write("INFO {0}", message);
 
         public static void Warning(string message) => Handler?.Write("WARNING {0}", message);
+
+        /// <summary>An engine debug message, through the handler the app set.</summary>
+        public static void Debug(string message) => Handler?.Write("DEBUG {0}", message);
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for the Monosyne engine's state: an id, the action played when the state is entered, and whether it is its
-// machine's active state (Status).
+// machine's active state (Status). Finished is raised when its entering action has played.
 using Monosyne.Actions.Interval;
 
 namespace Monosyne.Fsm
@@ -20,5 +20,16 @@ namespace Monosyne.Fsm
 
         /// <summary>Currently while it is its machine's active state (a machine at the top always is).</summary>
         public StateStatus Status => Parent == null || Parent.ActiveState == this ? StateStatus.Currently : StateStatus.Inactive;
+
+        /// <summary>Raised when the action played on entering the state is done.</summary>
+        public event System.Action Finished;
+
+        internal void RaiseFinished() => Finished?.Invoke();
+
+        /// <summary>The state of that id among the state's own states (a plain state holds none).</summary>
+        public virtual AbstractState FindStateById(string id) => null;
+
+        /// <summary>The state of that id when it is of the type asked for.</summary>
+        public T FindStateById<T>(string id) where T : AbstractState => FindStateById(id) as T;
     }
 }

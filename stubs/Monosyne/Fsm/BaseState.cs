@@ -1,6 +1,7 @@
 // Stand-in for the Monosyne engine's state machine (a state holding states): an event named after a state makes
 // that state the active one and plays its EnterAction on the game's frame pulse. It starts in the state "default".
 // A placeholder control's machine (see AbstractNode) has every state it is asked for (each a machine of its own).
+// EventPosted is raised for each event sent to the machine; the frame pulse it plays on may be set.
 using System.Collections.Generic;
 using Monosyne.Events;
 
@@ -11,7 +12,7 @@ namespace Monosyne.Fsm
         public const string DefaultStateId = "default";
 
         private readonly Dictionary<string, AbstractState> _states = new Dictionary<string, AbstractState>();
-        private readonly IFramePulse _framePulse;
+        private IFramePulse _framePulse;
         private AbstractState _active;
         private bool _stepping;
 
@@ -50,6 +51,16 @@ namespace Monosyne.Fsm
 
         public AbstractState ActiveState => _active;
 
+        /// <summary>The pulse the entering actions play on.</summary>
+        public IFramePulse FramePulse
+        {
+            get => _framePulse;
+            set => _framePulse = value;
+        }
+
+        /// <summary>Raised for each event sent to the machine.</summary>
+        public event System.Action<Event> EventPosted;
+
         /// <summary>The machine's states.</summary>
         public IReadOnlyList<AbstractState> Children => new List<AbstractState>(_states.Values);
 
@@ -60,7 +71,7 @@ namespace Monosyne.Fsm
             return state;
         }
 
-        public AbstractState FindStateById(string id)
+        public override AbstractState FindStateById(string id)
         {
             if (id == null)
                 return null;
@@ -68,9 +79,6 @@ namespace Monosyne.Fsm
                 state = AddState(NewPlaceholderState(id));
             return state;
         }
-
-        /// <summary>The state of that id when it is of the type asked for.</summary>
-        public T FindStateById<T>(string id) where T : AbstractState => FindStateById(id) as T;
 
         public IEnumerable<AbstractState> GetActiveStates()
         {
@@ -83,6 +91,7 @@ namespace Monosyne.Fsm
         /// <summary>Goes to the state the event names (when there is one); the previous state's action is ended.</summary>
         public void SendEvent(Event e)
         {
+            EventPosted?.Invoke(e);
             var target = FindStateById(e?.Name);
             if (target == null)
                 return;
@@ -97,6 +106,7 @@ namespace Monosyne.Fsm
             if (_framePulse == null)
             {
                 action.End();
+                target.RaiseFinished();
                 return;
             }
             if (!_stepping)
@@ -113,6 +123,7 @@ namespace Monosyne.Fsm
             {
                 _framePulse.FramePulsate -= OnFrame;
                 _stepping = false;
+                _active.RaiseFinished();
             }
         }
     }

@@ -14,6 +14,5 @@ namespace ReelsEngine.BaseGame
         }
 
         protected override bool Update(float elapsedTime, float lastUpdateTime) => Skip;
-        public event global::System.Action Beginning;
     }
 }

@@ -1,10 +1,15 @@
-// Stand-in written from the program's callers: ReelsEngine.BaseGame.Config.SkippableSeriesAction is used here but not held by this program.
+// Stand-in for the reel engine's skippable series (ReelsEngine.BaseGame.Config.SkippableSeriesAction): the win-line
+// actions played one after another, a series the player's skip ends (its actions then apply their final effects).
+using System.Collections.Generic;
+using Monosyne.Actions;
+using Monosyne.Actions.Interval;
 
 namespace ReelsEngine.BaseGame.Config
 {
-    public partial class SkippableSeriesAction
+    public class SkippableSeriesAction : SeriesAction
     {
-        public SkippableSeriesAction() { }
-        public SkippableSeriesAction(global::System.Collections.Generic.List<global::Monosyne.Actions.Interval.AbstractIntervalAction> allLineBlinkOneTimeActions) { }
+        public SkippableSeriesAction(IEnumerable<AbstractIntervalAction> actions) : base(actions)
+        {
+        }
     }
 }

@@ -7,5 +7,11 @@ namespace SF.Common.Navigation
         void Register(ICancellable cancellable);
 
         void Unregister(ICancellable cancellable);
+
+        /// <summary>Raised when something is registered or unregistered.</summary>
+        event System.Action Updated;
+
+        /// <summary>The last one registered (null when none is).</summary>
+        ICancellable Last();
     }
 }

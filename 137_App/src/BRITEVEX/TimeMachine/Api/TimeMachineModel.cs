@@ -6,7 +6,8 @@ namespace BRITEVEX.TimeMachine.Api
     {
         public virtual float BatteryProgress { get; set; }
         public virtual float BatterySize { get; set; }
-        public static dynamic Empty { get; set; }
+        /// <summary>The model of no time machine state (the default answer when none comes).</summary>
+        public static TimeMachineModel Empty { get; } = new TimeMachineModel();
         public virtual global::System.TimeSpan TimerCurrent { get; set; }
     }
 }
