@@ -8,6 +8,12 @@ namespace ReelsEngine
         public virtual bool Active { get; set; }
         public virtual global::BRITEVEX.ReelsEngine.IReelsIconsObject AnimationIconRenderObject { get; set; }
         public virtual global::Monosyne.Vector2D CalculateVelocityInFrames(global::Monosyne.Vector2D velocity) => default;
+
+        /// <summary>Each reel's spin velocity, as last changed.</summary>
+        public global::System.Collections.Generic.Dictionary<int, global::Monosyne.Vector2D> ReelVelocities { get; } = new global::System.Collections.Generic.Dictionary<int, global::Monosyne.Vector2D>();
+
+        /// <summary>The reel's spin velocity changes to the one given, over the time given (milliseconds).</summary>
+        public virtual void ChangeVelocity(int reel, global::Monosyne.Vector2D velocity, float durationInMilliseconds) => ReelVelocities[reel] = velocity;
         public virtual void Configure() { }
         protected virtual global::ReelsEngine.InternalReelsConfig CreateInternalConfig(global::ReelsEngine.IReelsConfig config) => default;
         protected virtual void CreateSystems() { }

@@ -10,6 +10,7 @@ namespace BRITEVEX.Machines.MiniGames.Common.Popups
         BigWin,
         Lose,
         Win,
-        Standard
+        Standard,
+        MegaWin
     }
 }

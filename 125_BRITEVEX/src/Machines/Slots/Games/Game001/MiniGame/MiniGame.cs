@@ -81,7 +81,7 @@ namespace BRITEVEX.Machines.Slots.Games.Game001.MiniGame
         private async Task ProcessStart()
         {
             await BuildCurrentRound(0);
-            var popup = await Engine.BuildSceneAsync(() => new StartPopupBase(Constants.IntroScene_Start_Id, Constants.IntroScene_Path));
+            var popup = await Engine.BuildSceneAsync(() => new StartPopupBase(Constants.Resources.IntroSceneStartId, global::BRITEVEX.Machines.MiniGames.Common.CommonMiniGameConstants.IntroScene_Path));
             _startPopup = popup;
         }
 
@@ -158,13 +158,13 @@ namespace BRITEVEX.Machines.Slots.Games.Game001.MiniGame
                 var finishPopup = await Engine.BuildSceneAsync(() => new FinishPopupPagesNodeFree(
                     GetFormula(),
                     GetTotalWin(),
-                    new[] { Constants.WinScene_Page_TotalWinText_Id },
-                    new[] { Constants.WinScene_Page_FormulaText_Id },
+                    new[] { Constants.Resources.WinSceneTotalWinTextId },
+                    new[] { Constants.Resources.WinSceneFormulaTextId },
                     AdditionalParams.BonusPreloaderContext.MachinePopupSharingSettings.MachinePopupSharingEnabled,
                     winType,
-                    Constants.WinScene_Page_BackToGame_Id,
-                    Constants.WinScene_Page_Share_Id,
-                    Constants.WinScene_Path,
+                    Constants.Resources.WinSceneBackToGameId,
+                    Constants.Resources.WinSceneShareId,
+                    global::BRITEVEX.Machines.MiniGames.Common.CommonMiniGameConstants.WinScene_Path,
                     null,
                     true));
 

@@ -64,14 +64,14 @@ namespace BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Common
         {
             var response = trigger == "OnSpin" ? CurrentResponse : PreviousResponse;
 
-            var slotState = SlotState.Regular;
+            var slotState = global::BRITEVEX.Machines.Slots.Components.Infra.SlotState.Regular;
             if (response.Spin.NextSpinWillBeFreeSpin)
             {
-                slotState = SlotState.RegularFreespins;
+                slotState = global::BRITEVEX.Machines.Slots.Components.Infra.SlotState.RegularFreespins;
             }
             else if (response.Respin.NextSpinWillBeRespin)
             {
-                slotState = SlotState.RegularRespin;
+                slotState = global::BRITEVEX.Machines.Slots.Components.Infra.SlotState.RegularRespin;
             }
 
             // The resulting string is the slot state name, an underscore, then the trigger, for

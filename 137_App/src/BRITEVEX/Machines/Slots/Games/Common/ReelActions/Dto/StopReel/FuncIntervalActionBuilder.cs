@@ -1,10 +1,20 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.ReelActions.Dto.StopReel.FuncIntervalActionBuilder is used here but not held by this program.
+// Written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.ReelActions.Dto.StopReel.FuncIntervalActionBuilder is used here but not held by this program.
+// Runs the function at its step of a reel's stop.
+using Monosyne.Actions;
+using Monosyne.Actions.Interval;
+using BRITEVEX.Machines.Slots.Games.Common.Actions.ActionBuilders;
 
 namespace BRITEVEX.Machines.Slots.Games.Common.ReelActions.Dto.StopReel
 {
-    public partial class FuncIntervalActionBuilder
+    public class FuncIntervalActionBuilder : IIntervalActionBuilder
     {
-        public FuncIntervalActionBuilder() { }
-        public FuncIntervalActionBuilder(global::System.Action arg0) { }
+        private readonly System.Action _func;
+
+        public FuncIntervalActionBuilder(System.Action func)
+        {
+            _func = func;
+        }
+
+        public AbstractIntervalAction BuildAnimation() => new FuncIntervalAction(_func);
     }
 }
