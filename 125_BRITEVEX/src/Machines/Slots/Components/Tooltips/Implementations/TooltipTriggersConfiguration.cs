@@ -16,7 +16,7 @@ namespace BRITEVEX.Machines.Slots.Components.Tooltips.Implementations
         public readonly Dictionary<string, string[]> ShowTriggers = new Dictionary<string, string[]>();
         public readonly Dictionary<string, string[]> HideTriggers = new Dictionary<string, string[]>();
 
-        public TooltipTriggersConfiguration ShowOnTrigger(string eventId, string[] tooltipIds)
+        public TooltipTriggersConfiguration ShowOnTrigger(string eventId, params string[] tooltipIds)
         {
             // Dictionary.Add throws on a duplicate event id, so each event can be registered once
             // per list.
