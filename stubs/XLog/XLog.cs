@@ -31,9 +31,6 @@ namespace XLog
 
         public LogLevel Level { get; }
         public string Tag { get; }
-
-        /// <summary>Whether an entry of the level would be written (callers skip building costly messages otherwise).</summary>
-        public bool IsEnabled(LogLevel level) => _manager.IsEnabled(level);
         public int Category { get; }
         public string Message { get; }
         public Exception Exception { get; }
@@ -169,6 +166,9 @@ namespace XLog
         }
 
         public string Tag { get; }
+
+        /// <summary>Whether an entry of the level would be written (callers skip building costly messages otherwise).</summary>
+        public bool IsEnabled(LogLevel level) => _manager.IsEnabled(level);
 
         public void Trace(string message, Exception e = null) => Write(LogLevel.Trace, 0, message, e);
         public void Debug(string message, Exception e = null) => Write(LogLevel.Debug, 0, message, e);

@@ -6,7 +6,7 @@ namespace BRITEVEX.AutofacExtensions.Factories
 {
     public class CommandFactory : ICommandFactory
     {
-        private readonly ILifetimeScope _scope;
+        private ILifetimeScope _scope;
 
         public CommandFactory(ILifetimeScope scope)
         {
@@ -14,6 +14,12 @@ namespace BRITEVEX.AutofacExtensions.Factories
         }
 
         public T Get<T>() => _scope.Resolve<T>();
+
+        public ICommandFactory WithScope(ILifetimeScope scope)
+        {
+            _scope = scope;
+            return this;
+        }
     }
 
     public class CommandFactoryModule : IModuleBootstrapper

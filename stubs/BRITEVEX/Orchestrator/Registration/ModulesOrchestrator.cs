@@ -30,6 +30,7 @@ namespace BRITEVEX.Orchestrator.Registration
         private readonly HashSet<Type> _started = new HashSet<Type>();
         private readonly ControllerBase _rootController = new ControllerBase();
         private ILifetimeScope _session;
+        private readonly Dictionary<string, ControllerBase> _bound = new Dictionary<string, ControllerBase>();
 
         public ModulesOrchestrator(ILifetimeScope scope, IThreadEnvironment threadEnvironment)
         {
@@ -92,6 +93,9 @@ namespace BRITEVEX.Orchestrator.Registration
         /// </summary>
         public ControllerBase GetByTag(string tag)
         {
+            lock (_bound)
+                if (_bound.TryGetValue(tag, out var bound))
+                    return bound;
             var pending = new Queue<ControllerBase>(_rootController.Controllers);
             while (pending.Count > 0)
             {
@@ -102,6 +106,19 @@ namespace BRITEVEX.Orchestrator.Registration
                     pending.Enqueue(child);
             }
             return null;
+        }
+
+        /// <summary>A controller held elsewhere (a machine's root or slot) made findable by GetByTag under the tag, until unbound.</summary>
+        public void BindControllerToTag(ControllerBase controller, string tag)
+        {
+            lock (_bound)
+                _bound[tag] = controller;
+        }
+
+        public void UnbindFromTag(string tag)
+        {
+            lock (_bound)
+                _bound.Remove(tag);
         }
 
         /// <summary>Watches the scopes begun under this one for the signed-in session's.</summary>

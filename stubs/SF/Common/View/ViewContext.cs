@@ -27,6 +27,14 @@ namespace SF.Common.View
         {
         }
 
+        /// <summary>A screen's view context made with the screen's navigation stack and the register of held contexts (the
+        /// screen's own context registers itself where it needs to; the last flag is the screen's own setting).</summary>
+        public ViewContext(ContainerNode view, global::SF.Common.Navigation.INavigationStack navigationStack,
+            global::SF.Common.UI.ViewContext.IViewContextRegister viewContextRegister, string id, bool isScreenRoot = false)
+            : this(view, id)
+        {
+        }
+
         private ViewContext(ContainerNode view, string id, SemaphoreSlim lockGate, CancellationToken parentLife, bool holdsLock)
         {
             View = view;

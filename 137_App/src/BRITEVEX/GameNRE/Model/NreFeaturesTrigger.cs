@@ -9,6 +9,6 @@ namespace BRITEVEX.GameNRE.Model
         public virtual int TriggerId { get; set; }
         public virtual string TriggerType { get; set; }
         public virtual object[] Values { get; set; }
-        public virtual dynamic WinType { get; set; }
+        public virtual FeaturesType WinType { get; set; }
     }
 }

@@ -15,6 +15,9 @@ namespace BRITEVEX.Games.API.Games
 
         IEnumerable<GameModel> GetGameModelsByType(string type);
 
+        /// <summary>The games the level unlocks (each once).</summary>
+        IEnumerable<GameModel> FindByUnlockLevel(int level);
+
         /// <summary>Replaces the games of the type with these machines.</summary>
         void UpdateMachinesByType(MachineModel[] machines, string type);
 

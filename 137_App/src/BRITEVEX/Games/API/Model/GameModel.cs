@@ -28,6 +28,7 @@ namespace BRITEVEX.Games.API.Model
             IsAceSlotoCards = dto.isAceSlotoCards;
             IsBakerySpecialIngredients = dto.isBakerySpecialIngredients;
             JackpotKind = dto.jackpotKind;
+            UnlockLevel = dto.unlockLevel;
         }
 
         /// <summary>The id of the game's resources (its scene and art) and their version; the version the database holds.</summary>
@@ -63,6 +64,12 @@ namespace BRITEVEX.Games.API.Model
         public BRITEVEX.Jackpot.API.Model.JackpotKind? JackpotKind { get; }
 
         public int GameId { get; }
+
+        /// <summary>The player level that unlocks the game.</summary>
+        public int UnlockLevel { get; }
+
+        /// <summary>Whether a player of the level may play the game.</summary>
+        public bool IsUnlocked(int userLevel) => UnlockLevel <= userLevel;
 
         public string Name { get; }
 

@@ -25,6 +25,8 @@ namespace BRITEVEX.Games.API.Model
         public bool isAceSlotoCards;
         public bool isBakerySpecialIngredients;
         public BRITEVEX.Jackpot.API.Model.JackpotKind? jackpotKind;
+        /// <summary>The player level that unlocks the machine (0: open from the start).</summary>
+        public int unlockLevel;
 
         [JsonIgnore]
         public string Locale { get; set; }
