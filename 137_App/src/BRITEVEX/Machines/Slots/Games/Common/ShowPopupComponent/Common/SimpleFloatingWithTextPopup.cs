@@ -8,5 +8,14 @@ namespace BRITEVEX.Machines.Slots.Games.Common.ShowPopupComponent.Common
             : base(rootSceneObject, contentManager)
         {
         }
+
+        /// <summary>The win the popup shows.</summary>
+        public double TotalWin { get; private set; }
+
+        public virtual SimpleFloatingWithTextPopup WithTotalWin(double totalWin)
+        {
+            TotalWin = totalWin;
+            return this;
+        }
     }
 }
