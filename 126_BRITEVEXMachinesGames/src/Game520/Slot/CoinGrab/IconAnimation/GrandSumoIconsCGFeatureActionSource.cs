@@ -53,7 +53,7 @@ namespace BRITEVEX.Machines.Games.Game520.Slot.CoinGrab.IconAnimation
 			Monosyne.Scene.V3.SoundPlayerNode soundPlayerNode = null;
 			switch (dto.CoinGrabType)
 			{
-				case GrandSumoCoinGrabType.CoinGrab:
+				case GrandSumoCoinGrabType.MultiCoinGrab:
 					soundPlayerNode = _featureInitializeContext.RootScene.FindById(_configuration.SoundCoinGrabTriggerRed)
 						.FindByType<Monosyne.Scene.V3.SoundPlayerNode>()[0];
 					break;
