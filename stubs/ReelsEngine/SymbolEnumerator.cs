@@ -11,7 +11,7 @@ namespace ReelsEngine
         public virtual int LineCount { get; set; }
         protected virtual void MapWinSymbols(int symbolReels) { }
         public virtual dynamic MappedTopCorrectionIndex { get; set; }
-        public virtual dynamic MappedWinIndex { get; set; }
+        public virtual uint[][] MappedWinIndex { get; set; }
         public virtual dynamic SpinedReels { get; set; }
         public SymbolEnumerator(dynamic slotColumns, dynamic slotRows, dynamic symbols, global::System.Func<dynamic, dynamic> arg3) { }
         public SymbolEnumerator(int reelCount, int lineCount, global::System.Collections.Generic.IEnumerable<global::ReelsEngine.Symbol> symbols, global::System.Func<int, int> correctFunction, dynamic useReelGenerationRules) { }

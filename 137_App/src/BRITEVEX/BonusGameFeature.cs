@@ -1,11 +1,12 @@
-// Stand-in written from the program's callers: BRITEVEX.BonusGameFeature is used here but not held by this program.
+// The bonus game feature's bus names (BRITEVEX.BonusGame), written from its callers: its topic and the events it raises
+// when the bonus game service or its resources are unavailable, as the bonus game's other subscribers spell them.
 
 namespace BRITEVEX
 {
-    public partial class BonusGameFeature
+    public static class BonusGameFeature
     {
-        public static dynamic BonusGameResourcesUnavailableEventId { get; set; }
-        public static dynamic BonusGameServiceUnavailableEventId { get; set; }
-        public static dynamic NameSpace { get; set; }
+        public const string NameSpace = "BRITEVEX.BonusGame";
+        public const string BonusGameServiceUnavailableEventId = "BonusGameServiceUnavailable";
+        public const string BonusGameResourcesUnavailableEventId = "BonusGameResourcesUnavailable";
     }
 }

@@ -5,6 +5,6 @@ namespace BRITEVEX.GameNRE.Model.Data
     public partial class PrizeItem
     {
         public virtual int Id { get; set; }
-        public virtual dynamic PrizeWins { get; set; }
+        public virtual global::BRITEVEX.GameNRE.Model.Data.PrizeWin[] PrizeWins { get; set; }
     }
 }

@@ -4,8 +4,8 @@ namespace BRITEVEX.GameNRE.Model.Data
 {
     public partial class PrizeWin
     {
-        public virtual dynamic Id { get; set; }
+        public virtual int Id { get; set; }
         public virtual double Value { get; set; }
-        public virtual dynamic WinType { get; set; }
+        public virtual string WinType { get; set; }
     }
 }

@@ -1,33 +1,10 @@
 // Stand-in written from the program's callers: BRITEVEX.Machines.Games.Game430.FakeIcons.SakuraLegendsEndFreeSpinsPopupComponent is used here but not held by this program.
-using BRITEVEX;
-using BRITEVEX.Machines;
-using BRITEVEX.Machines.Slots;
-using BRITEVEX.Machines.Slots.Components;
-using BRITEVEX.Machines.Slots.Components.PopupsComponents;
-using BRITEVEX.AutofacExtensions.Controllers;
-using BRITEVEX.Machines.Contracts.Operations;
-using BRITEVEX.Machines.Controllers.Events;
-using BRITEVEX.Machines.Controllers.Infra;
-using BRITEVEX.Machines.Controllers.Slots.PopupControllers.Lobby;
-using BRITEVEX.Machines.Controllers.Slots.PopupControllers;
-using BRITEVEX.Machines.Networking.Model;
-using BRITEVEX.Machines.Slots.Components.PopupsComponents.LobbyPopups;
-using BRITEVEX.Machines.Slots.Games.Common.Commands;
-using BRITEVEX.Machines.UI.Popups;
-using BRITEVEX.Machines.Utils;
-using BRITEVEX.Sharing.API;
-using Monosyne.Scene.V3;
-using Monosyne;
-using ReelsEngine.BaseGame.StateMachine.States;
-using SF.Common.UI;
-using SF.Common.View;
-using System.Threading.Tasks;
-using System;
+// It is the builder-driven end-of-free-spins popup component its machine configures (win/lose builders, win formatter).
 
 namespace BRITEVEX.Machines.Games.Game430.FakeIcons
 {
-    public partial class SakuraLegendsEndFreeSpinsPopupComponent : global::BRITEVEX.Machines.Slots.Components.PopupsComponents.EndFreespinPopupComponent
+    public partial class SakuraLegendsEndFreeSpinsPopupComponent : global::BRITEVEX.Machines.Slots.Games.Common.FreeSpinsPopups.EndFreespinsPopupComponent
     {
-        public SakuraLegendsEndFreeSpinsPopupComponent(EndFreespinPopupComponentHolder componentHolder) : base(componentHolder) { }
+        public SakuraLegendsEndFreeSpinsPopupComponent(global::BRITEVEX.Machines.Slots.Components.PopupsComponents.EndFreespinsWithCoinsSharePopupComponentHolder componentHolder) : base(componentHolder) { }
     }
 }

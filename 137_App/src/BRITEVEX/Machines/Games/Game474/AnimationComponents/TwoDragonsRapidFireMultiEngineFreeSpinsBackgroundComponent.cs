@@ -4,5 +4,7 @@ namespace BRITEVEX.Machines.Games.Game474.AnimationComponents
 {
     public partial class TwoDragonsRapidFireMultiEngineFreeSpinsBackgroundComponent : global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineFreeSpinsBackgroundComponent
     {
+        /// <summary>The icons drawn on top while the free-spins background is shown, per engine group.</summary>
+        public global::BRITEVEX.Machines.Slots.Games.Common.IconComparers.GroupsIconComparerInfo[] AffectionOrders { get; set; }
     }
 }

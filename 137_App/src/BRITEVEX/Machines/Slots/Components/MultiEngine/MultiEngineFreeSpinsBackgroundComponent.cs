@@ -4,5 +4,8 @@ namespace BRITEVEX.Machines.Slots.Components.MultiEngine
 {
     public partial class MultiEngineFreeSpinsBackgroundComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
+        /// <summary>The free-spins background elements' state names, with the state index each is shown in.</summary>
+        protected global::System.Collections.Generic.Dictionary<string, int> FreespinsElementsStateNames;
+        public virtual void SetStates(global::System.Collections.Generic.Dictionary<string, int> freespinsElementsStateNames) => FreespinsElementsStateNames = freespinsElementsStateNames;
     }
 }

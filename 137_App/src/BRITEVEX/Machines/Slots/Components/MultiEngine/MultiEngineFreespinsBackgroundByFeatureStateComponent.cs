@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.MultiEngine
 {
-    public partial class MultiEngineFreespinsBackgroundByFeatureStateComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
+    public partial class MultiEngineFreespinsBackgroundByFeatureStateComponent : global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineFreeSpinsBackgroundComponent
     {
         public virtual dynamic ReelBgObject { get; set; }
         public virtual void SetActiveState(dynamic slotBgObject, string arg1) { }

@@ -15,7 +15,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.IconEnumerators
         public virtual void MapSymbols(int arg0) { }
         protected virtual void MapWinSymbols(int reelIndex) { }
         public virtual dynamic MappedTopCorrectionIndex { get; set; }
-        public virtual dynamic MappedWinIndex { get; set; }
+        public virtual uint[][] MappedWinIndex { get; set; }
         public virtual void SetWinTapes(int arg0, int[] winTape) { }
         public virtual dynamic SpinedReels { get; set; }
         public virtual dynamic TopCorrectionTapes { get; set; }
