@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.MultiEngine
 {
-    public partial class MultiEngineFreespinsBackgroundByFeatureStateComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
+    public partial class MultiEngineFreespinsBackgroundByFeatureStateComponent : global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineFreeSpinsBackgroundComponent
     {
         protected global::System.Collections.Generic.Dictionary<string, int> States { get; private set; }
         public void SetStates(global::System.Collections.Generic.Dictionary<string, int> states) => States = states;
