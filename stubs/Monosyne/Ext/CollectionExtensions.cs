@@ -9,6 +9,8 @@ namespace Monosyne.Ext
         /// <summary>The sequence as an array, without a copy when it is one already.</summary>
         public static T[] ToArrayOrSelf<T>(this IEnumerable<T> source) => source as T[] ?? source.ToArray();
 
+        public static List<T> ToListOrSelf<T>(this IEnumerable<T> source) => source as List<T> ?? source.ToList();
+
         public static bool IsNullOrEmpty<T>(this T[] array) => array == null || array.Length == 0;
 
         public static bool IsNullOrEmpty<T>(this ICollection<T> collection) => collection == null || collection.Count == 0;
