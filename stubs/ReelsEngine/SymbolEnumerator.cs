@@ -10,15 +10,15 @@ namespace ReelsEngine
         public virtual int GetNext(int reelIndex, uint enumerationIndex) => default;
         public virtual int LineCount { get; set; }
         protected virtual void MapWinSymbols(int symbolReels) { }
-        public virtual dynamic MappedTopCorrectionIndex { get; set; }
+        public virtual uint[][] MappedTopCorrectionIndex { get; set; }
         public virtual uint[][] MappedWinIndex { get; set; }
-        public virtual dynamic SpinedReels { get; set; }
+        public virtual int[][] SpinedReels { get; set; }
         public SymbolEnumerator(dynamic slotColumns, dynamic slotRows, dynamic symbols, global::System.Func<dynamic, dynamic> arg3) { }
         public SymbolEnumerator(int reelCount, int lineCount, global::System.Collections.Generic.IEnumerable<global::ReelsEngine.Symbol> symbols, global::System.Func<int, int> correctFunction, dynamic useReelGenerationRules) { }
         public SymbolEnumerator(int slotColumns, int slotRows, global::System.Collections.Generic.IEnumerable<global::ReelsEngine.Symbol> symbols, global::System.Func<int, int> correctFunction, int[][] additionalIconsWithReelsWeight, bool isColumnWiseIconAssignment) { }
         public virtual dynamic SymbolPlacementSystem { get; set; }
-        public virtual dynamic TopCorrectionTapes { get; set; }
-        public virtual dynamic WinTapes { get; set; }
+        public virtual int[][] TopCorrectionTapes { get; set; }
+        public virtual int[][] WinTapes { get; set; }
         public virtual int GetInitial(int reelIndex, uint entityEnumerationIndex) => default;
         public virtual global::System.Collections.Generic.IEnumerable<global::System.Collections.Generic.IEnumerable<int>> GetSpinedReels() => default;
         public virtual int GetWinTapeIconLineId(int reelId, uint enumId) => default;

@@ -2,23 +2,15 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.IconEnumerators
 {
-    public partial class CleanCorrectionsSymbolEnumerator
+    public partial class CleanCorrectionsSymbolEnumerator : global::ReelsEngine.SymbolEnumerator
     {
-        public CleanCorrectionsSymbolEnumerator() { }
-        public CleanCorrectionsSymbolEnumerator(int reelCount, int lineCount, global::System.Collections.Generic.IEnumerable<global::ReelsEngine.Symbol> symbols, global::System.Func<int, int> correctFunction, int[][] symbolReels) { }
+        public CleanCorrectionsSymbolEnumerator(int reelCount, int lineCount, global::System.Collections.Generic.IEnumerable<global::ReelsEngine.Symbol> symbols, global::System.Func<int, int> correctFunction, int[][] symbolReels) : base(reelCount, lineCount, symbols, correctFunction, false) { }
         public virtual void ClearTopCorrection(int arg0) { }
         public virtual int CorrectFunction(int reelIndex) => default;
-        public virtual dynamic EnumerationCache { get; set; }
-        public virtual int GetNext(int reelIndex, uint enumerationIndex) => default;
+        public override int GetNext(int reelIndex, uint enumerationIndex) => default;
         protected virtual bool IsNeedCorrecting(uint enumerationIndex, int reelIndex) => default;
-        public virtual int LineCount { get; set; }
         public virtual void MapSymbols(int arg0) { }
-        protected virtual void MapWinSymbols(int reelIndex) { }
-        public virtual dynamic MappedTopCorrectionIndex { get; set; }
-        public virtual uint[][] MappedWinIndex { get; set; }
+        protected override void MapWinSymbols(int reelIndex) { }
         public virtual void SetWinTapes(int arg0, int[] winTape) { }
-        public virtual dynamic SpinedReels { get; set; }
-        public virtual dynamic TopCorrectionTapes { get; set; }
-        public virtual dynamic WinTapes { get; set; }
     }
 }
