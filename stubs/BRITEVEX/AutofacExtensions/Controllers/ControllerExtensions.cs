@@ -131,7 +131,7 @@ namespace BRITEVEX.AutofacExtensions.Controllers
 
         /// <summary>The same under a parent handed on as IControllerBase, the child resolved in the lifetime scope given (a machine's own).</summary>
         public static Task<OperationResult<TResult>> CreateAndAddControllerWithScope<TController, TResult>(this IControllerBase parent,
-            IControllerFactory controllerFactory, IOverlayFactory overlayFactory, Autofac.ILifetimeScope scope, Action<TController> initializeAction,
+            IControllerFactory controllerFactory, IOverlayFactory overlayFactory, global::Autofac.ILifetimeScope scope, Action<TController> initializeAction,
             IViewContext viewContext = null, CancellationToken cancellationToken = default(CancellationToken))
             where TController : ControllerWithResultBase<TResult>
         {

@@ -1,9 +1,9 @@
-// Stand-in written from the program's callers: BRITEVEX.RemoteResourcesExtensions.Assets.IRemoteAssetsTagHandler is used here but not held by this program.
-
+// Stand-in for the framework's remote assets tag handler contract (BRITEVEX.RemoteResourcesExtensions.Assets.IRemoteAssetsTagHandler):
+// the readiness of a tag's remote assets as something to subscribe to (the subscriber is called once they are ready).
 namespace BRITEVEX.RemoteResourcesExtensions.Assets
 {
-    public partial interface IRemoteAssetsTagHandler
+    public interface IRemoteAssetsTagHandler
     {
-        dynamic WithTag(string jackpotAssetsTag);
+        IRemoteAssetsTag WithTag(string tag);
     }
 }

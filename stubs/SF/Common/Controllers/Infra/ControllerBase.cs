@@ -22,7 +22,7 @@ namespace SF.Common.Controllers.Infra
         public ContainerNode Canvas { get; private set; }
 
         /// <summary>The lifetime scope the controller lives in: the one it was built in, unless it sets its own.</summary>
-        public Autofac.ILifetimeScope Scope { get; protected internal set; }
+        public global::Autofac.ILifetimeScope Scope { get; protected internal set; }
 
         public IReadOnlyList<ControllerBase> Controllers => _controllers.ToList();
 
