@@ -9,6 +9,7 @@ using BRITEVEX.Contracts.Arena;
 using BRITEVEX.Contracts.Balance;
 using BRITEVEX.Games.API.Command.LaunchGame;
 using BRITEVEX.Games.API.Extensions;
+using BRITEVEX.Games.API.GameIcon;
 using BRITEVEX.Games.API.Games;
 using BRITEVEX.Games.API.Model;
 using BRITEVEX.Games.API.Overlays;

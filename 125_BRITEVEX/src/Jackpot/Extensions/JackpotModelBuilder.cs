@@ -2,6 +2,7 @@ using System;
 using Monosyne.Sprite;
 using BRITEVEX.Contracts.Session;
 using BRITEVEX.Games.API.Games;
+using BRITEVEX.Games.API.Model;
 using BRITEVEX.Jackpot.API.Dto;
 using BRITEVEX.Jackpot.API.Model;
 using BRITEVEX.Social.Avatar;

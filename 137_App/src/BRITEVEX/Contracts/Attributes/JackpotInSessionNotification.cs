@@ -1,11 +1,13 @@
-// Stand-in written from the program's callers: BRITEVEX.Contracts.Attributes.JackpotInSessionNotification is used here but not held by this program.
+// Written from the program's callers: BRITEVEX.Contracts.Attributes.JackpotInSessionNotification, a jackpot winner announced while the
+// player plays.
+using BRITEVEX.Jackpot.API.Model;
 
 namespace BRITEVEX.Contracts.Attributes
 {
-    public partial class JackpotInSessionNotification
+    public class JackpotInSessionNotification : global::BRITEVEX.Jackpot.Model.JackpotNotificationBase
     {
-        public JackpotInSessionNotification() { }
-        public JackpotInSessionNotification(global::BRITEVEX.Jackpot.API.Model.JackpotWinnerModel winner, int arg1) { }
-        public virtual global::BRITEVEX.Jackpot.API.Model.JackpotWinnerModel Winner { get; set; }
+        public JackpotInSessionNotification(JackpotWinnerModel winner, int durationMs) : base(winner, durationMs)
+        {
+        }
     }
 }

@@ -1,11 +1,13 @@
-// Stand-in written from the program's callers: BRITEVEX.Contracts.Attributes.JackpotOnStartNotification is used here but not held by this program.
+// Written from the program's callers: BRITEVEX.Contracts.Attributes.JackpotOnStartNotification, a jackpot winner announced as the
+// player comes into the game (the winners since the last session).
+using BRITEVEX.Jackpot.API.Model;
 
 namespace BRITEVEX.Contracts.Attributes
 {
-    public partial class JackpotOnStartNotification
+    public class JackpotOnStartNotification : global::BRITEVEX.Jackpot.Model.JackpotNotificationBase
     {
-        public JackpotOnStartNotification() { }
-        public JackpotOnStartNotification(global::BRITEVEX.Jackpot.API.Model.JackpotWinnerModel winner, int arg1) { }
-        public virtual global::BRITEVEX.Jackpot.API.Model.JackpotWinnerModel Winner { get; set; }
+        public JackpotOnStartNotification(JackpotWinnerModel winner, int durationMs) : base(winner, durationMs)
+        {
+        }
     }
 }

@@ -1,10 +1,19 @@
-// Stand-in written from the program's callers: BRITEVEX.Jackpot.Model.JackpotNotificationBase is used here but not held by this program.
+// Written from the program's callers: BRITEVEX.Jackpot.Model.JackpotNotificationBase, a jackpot winner's announcement: the winner and
+// how long it is shown (milliseconds).
+using BRITEVEX.Jackpot.API.Model;
 
 namespace BRITEVEX.Jackpot.Model
 {
-    public partial class JackpotNotificationBase : global::BRITEVEX.Contracts.Common.INotification
+    public class JackpotNotificationBase : global::BRITEVEX.Contracts.Common.INotification
     {
-        public virtual float Duration { get; set; }
-        public virtual dynamic Winner { get; set; }
+        public JackpotNotificationBase(JackpotWinnerModel winner, int durationMs)
+        {
+            Winner = winner;
+            Duration = durationMs;
+        }
+
+        public float Duration { get; }
+
+        public JackpotWinnerModel Winner { get; }
     }
 }
