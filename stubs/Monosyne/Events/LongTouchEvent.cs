@@ -1,10 +1,15 @@
-// Stand-in written from the program's callers: Monosyne.Events.LongTouchEvent is used here but not held by this program.
-
+// Stand-in for the Monosyne engine's long touch: a touch held in place long enough to count as a long press; a node that
+// acts on it accepts it (it goes no further).
 namespace Monosyne.Events
 {
-    public partial class LongTouchEvent
+    public class LongTouchEvent : AbstractTouchEvent
     {
-        public virtual void Accept() { }
-        public virtual global::Monosyne.Input.Touch Touch { get; set; }
+        public bool Accepted { get; private set; }
+
+        public void Accept()
+        {
+            Accepted = true;
+            Capture();
+        }
     }
 }
