@@ -1,11 +1,18 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.Features.ExpandingWild.ExpandingWildModelDto is used here but not held by this program.
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.Features.ExpandingWild.ExpandingWildModelDto is used here
+// but not held by this program: the expanding-wild feature's model (its view too): each expanding wild with the icons it replaced.
+using System.Collections.Generic;
+using BRITEVEX.Machines.Slots.Games.Common.Features.Dto;
+using BRITEVEX.Machines.Slots.Games.Common.Features.ExpandingWild.Dtos;
 
 namespace BRITEVEX.Machines.Slots.Games.Common.Features.ExpandingWild
 {
-    public partial class ExpandingWildModelDto : global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureModelDto
+    public class ExpandingWildModelDto : IFeatureModelDto, IFeatureViewDto
     {
-        public ExpandingWildModelDto() { }
-        public virtual dynamic ExpandingWildDtos { get; set; }
-        public ExpandingWildModelDto(dynamic expandDtos) { }
+        public ExpandingWildModelDto(IReadOnlyList<ExpandingWildDto> expandingWildDtos)
+        {
+            ExpandingWildDtos = expandingWildDtos;
+        }
+
+        public IReadOnlyList<ExpandingWildDto> ExpandingWildDtos { get; }
     }
 }

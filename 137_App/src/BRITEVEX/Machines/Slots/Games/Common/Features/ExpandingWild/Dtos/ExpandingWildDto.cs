@@ -9,11 +9,11 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.ExpandingWild.Dtos
     {
         public ExpandingWildDto(ReelLinePositionIconInfo wildIcon, Dictionary<ReelLinePositionIconInfo, ReelLinePositionIconInfo> replacedIconFromTo)
         {
-            WildIcon = wildIcon;
+            ExpandingIcon = wildIcon;
             ReplacedIconFromTo = replacedIconFromTo;
         }
 
-        public ReelLinePositionIconInfo WildIcon { get; }
+        public ReelLinePositionIconInfo ExpandingIcon { get; }
 
         public Dictionary<ReelLinePositionIconInfo, ReelLinePositionIconInfo> ReplacedIconFromTo { get; }
     }
