@@ -1,6 +1,6 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Components.IndependentReelsEngine.FastCashWaysFeatureSet is used here but not held by this program.
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.FastCash.Ways.FastCashWaysFeatureSet is used here but not held by this program.
 
-namespace BRITEVEX.Machines.Slots.Components.IndependentReelsEngine
+namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.FastCash.Ways
 {
     public partial class FastCashWaysFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBase
     {
