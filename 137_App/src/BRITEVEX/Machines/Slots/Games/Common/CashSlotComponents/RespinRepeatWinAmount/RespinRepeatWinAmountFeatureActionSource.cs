@@ -5,7 +5,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.RespinRepeatWi
     public partial class RespinRepeatWinAmountFeatureActionSource : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureActionSourceBase
     {
         protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction EachSpinSetFunc(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureBuilderViewInfo featureBuilderViewInfo, global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IActionFeatureContext actionFeatureContext) => default;
-        public virtual global::System.Collections.Generic.List<global::Monosyne.Scene.V3.AbstractNode> EmotionCoinsGrabSounds { get; set; }
+        public virtual global::System.Collections.Generic.IList<global::Monosyne.Scene.V3.AbstractNode> EmotionCoinsGrabSounds { get; set; }
         public virtual global::Monosyne.Scene.V3.AbstractNode Explosion { get; set; }
         protected override void OnInitialize(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureInitializeContext featureInitializeContext) { }
         protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction RecoverySetFunc(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureBuilderViewInfo featureBuilderViewInfo, global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IActionFeatureContext actionFeatureContext) => default;

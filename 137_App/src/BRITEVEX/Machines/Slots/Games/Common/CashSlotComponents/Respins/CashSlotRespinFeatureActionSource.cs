@@ -5,7 +5,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.Respins
     public partial class CashSlotRespinFeatureActionSource : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureActionSourceBase
     {
         protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction EachSpinSetFunc(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureBuilderViewInfo featureBuilderViewInfo, global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IActionFeatureContext actionFeatureContext) => default;
-        public virtual global::System.Collections.Generic.List<global::Monosyne.Scene.V3.AbstractNode> EmotionCoinsGrabSounds { get; set; }
+        public virtual global::System.Collections.Generic.IList<global::Monosyne.Scene.V3.AbstractNode> EmotionCoinsGrabSounds { get; set; }
         protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction EndSetFunc(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureBuilderViewInfo featureBuilderViewInfo, global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IActionFeatureContext actionFeatureContext) => default;
         public virtual global::Monosyne.Scene.V3.AbstractNode Explosion { get; set; }
         protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction GetWelcomeCoinGrabPopup(global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureViewDto currentFeatureViewDto) => default;
