@@ -24,5 +24,29 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Actions.Builders
             builder.Add(actions);
             return builder;
         }
+
+        public static IActionBuilder AddActionIf(this IActionBuilder builder, bool condition, AbstractIntervalAction action)
+        {
+            builder.AddIf(condition, action);
+            return builder;
+        }
+
+        public static ICompositeActionBuilder AddAction(this ICompositeActionBuilder builder, AbstractIntervalAction action)
+        {
+            builder.Add(action);
+            return builder;
+        }
+
+        public static ICompositeActionBuilder AddActions(this ICompositeActionBuilder builder, params AbstractIntervalAction[] actions)
+        {
+            builder.Add(actions);
+            return builder;
+        }
+
+        public static ICompositeActionBuilder AddActionIf(this ICompositeActionBuilder builder, bool condition, AbstractIntervalAction action)
+        {
+            builder.AddIf(condition, action);
+            return builder;
+        }
     }
 }

@@ -1,10 +1,18 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.Actions.Builders.ParallelActionBuilder is used here but not held by this program.
+// The machines' action builders (BRITEVEX.Machines.Slots.Games.Common.Actions.Builders), written from their callers: actions run together.
+using Monosyne.Actions.Interval;
 
 namespace BRITEVEX.Machines.Slots.Games.Common.Actions.Builders
 {
-    public partial class ParallelActionBuilder
+    public class ParallelActionBuilder : ActionBuilderBase
     {
-        public static global::BRITEVEX.Machines.Slots.Games.Common.Actions.Builders.IActionBuilder CreateActionBuilder() => default;
-        public static global::BRITEVEX.Machines.Slots.Games.Common.Actions.Builders.IActionBuilder CreateActionBuilder(int count) => default;
+        protected ParallelActionBuilder(int count) : base(count)
+        {
+        }
+
+        public static IActionBuilder CreateActionBuilder() => new ParallelActionBuilder(0);
+
+        public static IActionBuilder CreateActionBuilder(int count) => new ParallelActionBuilder(count);
+
+        protected override AbstractIntervalAction Join(AbstractIntervalAction[] actions) => new ParallelInterval(actions);
     }
 }

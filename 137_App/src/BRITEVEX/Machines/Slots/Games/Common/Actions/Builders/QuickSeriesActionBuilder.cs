@@ -1,9 +1,19 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.Actions.Builders.QuickSeriesActionBuilder is used here but not held by this program.
+// The machines' action builders (BRITEVEX.Machines.Slots.Games.Common.Actions.Builders), written from their callers: actions run one after another, a single
+// action built as it is (not wrapped in a series).
+using Monosyne.Actions;
+using Monosyne.Actions.Interval;
 
 namespace BRITEVEX.Machines.Slots.Games.Common.Actions.Builders
 {
-    public partial class QuickSeriesActionBuilder
+    public class QuickSeriesActionBuilder : ActionBuilderBase
     {
-        public static global::BRITEVEX.Machines.Slots.Games.Common.Actions.Builders.IActionBuilder CreateActionBuilder() => default;
+        protected QuickSeriesActionBuilder(int count) : base(count)
+        {
+        }
+
+        public static IActionBuilder CreateActionBuilder() => new QuickSeriesActionBuilder(0);
+
+        protected override AbstractIntervalAction Join(AbstractIntervalAction[] actions) =>
+            actions.Length == 1 ? actions[0] : new SeriesAction(actions);
     }
 }

@@ -1,11 +1,19 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.Actions.Builders.SeriesActionBuilder is used here but not held by this program.
+// The machines' action builders (BRITEVEX.Machines.Slots.Games.Common.Actions.Builders), written from their callers: actions run one after another.
+using Monosyne.Actions;
+using Monosyne.Actions.Interval;
 
 namespace BRITEVEX.Machines.Slots.Games.Common.Actions.Builders
 {
-    public partial class SeriesActionBuilder
+    public class SeriesActionBuilder : ActionBuilderBase
     {
-        public virtual global::Monosyne.Actions.Interval.AbstractIntervalAction Build() => default;
-        public static global::BRITEVEX.Machines.Slots.Games.Common.Actions.Builders.IActionBuilder CreateActionBuilder() => default;
-        public static global::BRITEVEX.Machines.Slots.Games.Common.Actions.Builders.IActionBuilder CreateActionBuilder(int count) => default;
+        protected SeriesActionBuilder(int count) : base(count)
+        {
+        }
+
+        public static IActionBuilder CreateActionBuilder() => new SeriesActionBuilder(0);
+
+        public static IActionBuilder CreateActionBuilder(int count) => new SeriesActionBuilder(count);
+
+        protected override AbstractIntervalAction Join(AbstractIntervalAction[] actions) => new SeriesAction(actions);
     }
 }
