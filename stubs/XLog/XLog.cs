@@ -141,6 +141,13 @@ namespace XLog
                 target.Write(entry, config.Formatter);
         }
 
+        /// <summary>Whether an entry of the level would be written now (logging on and a target taking the level).</summary>
+        internal bool IsEnabled(LogLevel level)
+        {
+            var config = Config;
+            return config != null && config.IsEnabled && config.TargetsFor(level).Length > 0;
+        }
+
         public void Flush()
         {
             foreach (var target in Config?.AllTargets() ?? new Target[0])
@@ -159,6 +166,9 @@ namespace XLog
         }
 
         public string Tag { get; }
+
+        /// <summary>Whether an entry of the level would be written (callers skip building costly messages otherwise).</summary>
+        public bool IsEnabled(LogLevel level) => _manager.IsEnabled(level);
 
         public void Trace(string message, Exception e = null) => Write(LogLevel.Trace, 0, message, e);
         public void Debug(string message, Exception e = null) => Write(LogLevel.Debug, 0, message, e);

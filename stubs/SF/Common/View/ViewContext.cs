@@ -27,6 +27,14 @@ namespace SF.Common.View
         {
         }
 
+        /// <summary>A screen's view context made with the screen's navigation stack and the register of held contexts (the
+        /// screen's own context registers itself where it needs to; the last flag is the screen's own setting).</summary>
+        public ViewContext(ContainerNode view, global::SF.Common.Navigation.INavigationStack navigationStack,
+            global::SF.Common.UI.ViewContext.IViewContextRegister viewContextRegister, string id, bool isScreenRoot = false)
+            : this(view, id)
+        {
+        }
+
         private ViewContext(ContainerNode view, string id, SemaphoreSlim lockGate, CancellationToken parentLife, bool holdsLock)
         {
             View = view;
@@ -83,6 +91,16 @@ namespace SF.Common.View
             if (cancellationToken.CanBeCanceled)
                 cancellationToken.Register(child.Dispose);
             return child;
+        }
+
+        /// <summary>The showing behaviour helper, as the view context names it.</summary>
+        public static class ShowingBehaviorHelper
+        {
+            public static GenericShowingBehavior<T> ConfigureFade<T>(GenericShowingBehavior<T> behavior, System.Action<FadeSettings> configure) =>
+                UI.ViewContext.ShowingBehaviorHelper.ConfigureFade(behavior, configure);
+
+            public static GenericShowingBehavior<T> ConfigureScale<T>(GenericShowingBehavior<T> behavior, System.Action<ScaleSettings> configure) =>
+                UI.ViewContext.ShowingBehaviorHelper.ConfigureScale(behavior, configure);
         }
 
         public static class ShowingBehaviors<T>
