@@ -14,7 +14,8 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.FastCashRepeat
         public virtual int GameFieldIndex { get; set; }
         protected virtual double GetIconBaseValue() => default;
         protected virtual global::System.Collections.Generic.IReadOnlyList<double> GetMultipliers(int reelId, int iconId) => default;
-        protected override void OnInitialize(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureInitializeDataContext featureInitializeContext) { }
+        protected override void OnInitialize(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureInitializeDataContext featureInitializeContext) => BetManager = featureInitializeContext.BetManager;
+        protected global::BRITEVEX.Machines.BetManager BetManager { get; private set; }
         public override global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureViewDto CustomCalculateViewDto(global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureModelDto featureModelDto) => featureModelDto as global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureViewDto;
     }
 }
