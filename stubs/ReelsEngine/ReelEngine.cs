@@ -12,7 +12,7 @@ namespace ReelsEngine
         protected virtual global::ReelsEngine.InternalReelsConfig CreateInternalConfig(global::ReelsEngine.IReelsConfig config) => default;
         protected virtual void CreateSystems() { }
         public virtual void Dispose() { }
-        public virtual dynamic EntitiesEngine { get; set; }
+        public virtual global::Monosyne.Entities.Engine EntitiesEngine { get; set; } = new global::Monosyne.Entities.Engine();
         public event global::System.Action<global::Monosyne.Entities.Entity> EntityAccelerated;
         public virtual global::Monosyne.Entities.IEntityCache EntityCache { get; set; }
         public event global::System.Action<global::Monosyne.Entities.Entity> EntityStoped;

@@ -1,20 +1,59 @@
-// Stand-in written from the program's callers: Monosyne.Entities.Entity is used here but not held by this program.
+// Stand-in for the Monosyne engine's entity (Monosyne.Entities.Entity): a symbol of the reels as its components (position,
+// drawable index, reel, line, ...), by the engine's component index; found by the engine's filters once registered.
+using System.Collections.Generic;
 
 namespace Monosyne.Entities
 {
-    public partial class Entity
+    public class Entity
     {
-        public Entity() { }
-        public virtual void AddComponent(string velocity, dynamic zero) { }
-        public Entity(dynamic entitiesEngine) { }
-        public virtual T Get<T>(global::Monosyne.Entities.Index componentIndex) => default;
-        public virtual bool HasComponent<T>(dynamic velocityIndex) => default;
-        public virtual void RemoveComponent(string arg0) { }
-        public virtual void Set(global::Monosyne.Entities.Index arg0, dynamic position) { }
-        public virtual global::Monosyne.Vector2D TryGetEntityIndex(dynamic arg0, global::Monosyne.Vector2D arg1) => default;
-        public virtual T TryGetEntityIndex<T>(dynamic arg0, global::Monosyne.Vector2D arg1) => default;
-        public virtual void TrySetEntityIndex(global::Monosyne.Entities.Index drawableIndex, int iconId) { }
-        public virtual void TrySetEntityIndex<T>(global::Monosyne.Entities.Index drawableIndex, int arg1) { }
-        public virtual void Unregister() { }
+        private readonly Engine _engine;
+        private readonly Dictionary<Index, object> _components = new Dictionary<Index, object>();
+
+        public Entity(Engine entitiesEngine)
+        {
+            _engine = entitiesEngine;
+        }
+
+        public void AddComponent<T>(string componentName, T value)
+        {
+            _components[_engine.GetComponentIndex(componentName)] = value;
+        }
+
+        public void RemoveComponent(string componentName)
+        {
+            _components.Remove(_engine.GetComponentIndex(componentName));
+        }
+
+        public bool Has(Index componentIndex) => componentIndex != null && _components.ContainsKey(componentIndex);
+
+        public bool HasComponent<T>(Index componentIndex) => componentIndex != null && _components.TryGetValue(componentIndex, out var value) && value is T;
+
+        public T Get<T>(Index componentIndex) => (T)_components[componentIndex];
+
+        public void Set<T>(Index componentIndex, T value)
+        {
+            _components[componentIndex] = value;
+        }
+
+        /// <summary>The component's value when the entity has it as a T, else the fallback.</summary>
+        public T TryGetEntityIndex<T>(Index componentIndex, T fallback = default(T)) =>
+            componentIndex != null && _components.TryGetValue(componentIndex, out var value) && value is T typed ? typed : fallback;
+
+        /// <summary>Sets the component only when the entity has it.</summary>
+        public void TrySetEntityIndex<T>(Index componentIndex, T value)
+        {
+            if (Has(componentIndex))
+                _components[componentIndex] = value;
+        }
+
+        public void Register()
+        {
+            _engine.Add(this);
+        }
+
+        public void Unregister()
+        {
+            _engine.Remove(this);
+        }
     }
 }

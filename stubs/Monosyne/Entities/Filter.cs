@@ -1,8 +1,19 @@
-// Stand-in written from the program's callers: Monosyne.Entities.Filter is used here but not held by this program.
+// Stand-in for the Monosyne engine's entity filter (Monosyne.Entities.Filter): the component kinds an entity must all have to be
+// one of the filter's entities.
+using System.Collections.Generic;
+using System.Linq;
 
 namespace Monosyne.Entities
 {
-    public partial class Filter
+    public class Filter
     {
+        internal Filter(IEnumerable<Index> indices)
+        {
+            Indices = indices.ToArray();
+        }
+
+        public IReadOnlyList<Index> Indices { get; }
+
+        public bool Matches(Entity entity) => Indices.All(entity.Has);
     }
 }

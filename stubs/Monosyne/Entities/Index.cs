@@ -1,8 +1,19 @@
-// Stand-in written from the program's callers: Monosyne.Entities.Index is used here but not held by this program.
-
+// Stand-in for the Monosyne engine's component index (Monosyne.Entities.Index): the engine's handle of a component kind, one per
+// component name.
 namespace Monosyne.Entities
 {
-    public partial class Index
+    public sealed class Index
     {
+        internal Index(string name, int value)
+        {
+            Name = name;
+            Value = value;
+        }
+
+        public string Name { get; }
+
+        public int Value { get; }
+
+        public override string ToString() => Name;
     }
 }

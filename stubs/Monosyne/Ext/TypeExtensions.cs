@@ -22,6 +22,10 @@ namespace Monosyne.Ext
 
         public static string ToCommaSeparatedString(double value) => value.ToCommaSeparatedString();
 
+        /// <summary>Sets the entity's component only when it has it (called as a plain method, as 125's reel engine bridge does).</summary>
+        public static void TrySetEntityIndex(Monosyne.Entities.Entity entity, Monosyne.Entities.Index componentIndex, int value) =>
+            entity.TrySetEntityIndex(componentIndex, value);
+
         public static long ToUnixTimeTotalMilliseconds(this DateTime time) =>
             (long)(time.ToUniversalTime() - DateTime.UnixEpoch).TotalMilliseconds;
     }
