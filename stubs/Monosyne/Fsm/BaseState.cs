@@ -80,10 +80,8 @@ namespace Monosyne.Fsm
             return state;
         }
 
-        public IEnumerable<AbstractState> GetActiveStates()
-        {
-            yield return _active;
-        }
+        /// <summary>The machine's active states (its one active state).</summary>
+        public IReadOnlyList<AbstractState> GetActiveStates() => new[] { _active };
 
         /// <summary>As SendEvent, for the event of that name.</summary>
         public void SendEvent(string eventName) => SendEvent(new Event(eventName));

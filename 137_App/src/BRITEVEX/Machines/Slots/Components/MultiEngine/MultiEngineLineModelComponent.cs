@@ -7,7 +7,7 @@ namespace BRITEVEX.Machines.Slots.Components.MultiEngine
         public MultiEngineLineModelComponent() { }
         protected virtual global::ReelsEngine.Lines.ILineModel CreateLineModel(int index, int lineWidth) => default;
         public virtual dynamic LineConfigs { get; set; }
-        public virtual dynamic LineModels { get; set; }
+        public virtual global::System.Collections.Generic.IReadOnlyList<global::ReelsEngine.Lines.ILineModel> LineModels { get; set; }
         public MultiEngineLineModelComponent(global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent configComponent) { }
     }
 }

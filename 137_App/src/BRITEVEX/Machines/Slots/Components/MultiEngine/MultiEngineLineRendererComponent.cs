@@ -4,6 +4,6 @@ namespace BRITEVEX.Machines.Slots.Components.MultiEngine
 {
     public partial class MultiEngineLineRendererComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
-        public virtual dynamic LineRenderObjects { get; set; }
+        public virtual global::System.Collections.Generic.IReadOnlyList<global::BRITEVEX.ReelsEngine.IReelsLinesObject> LineRenderObjects { get; set; }
     }
 }

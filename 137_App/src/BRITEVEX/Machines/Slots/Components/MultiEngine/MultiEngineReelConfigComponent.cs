@@ -9,9 +9,9 @@ namespace BRITEVEX.Machines.Slots.Components.MultiEngine
         protected virtual global::ReelsEngine.IReelsConfig CreateReelConfig(int index, global::BRITEVEX.Machines.Slots.Info.SlotParams parameters) => default;
         protected virtual global::BRITEVEX.Machines.Slots.Info.SlotParams DefineSlotParams(int index) => default;
         public virtual int EnginesCount { get; set; }
-        public static dynamic GameConfigs { get; set; }
+        public virtual global::System.Collections.Generic.IReadOnlyList<global::ReelsEngine.BaseGame.Config.IGameConfig> GameConfigs => GameEnvironment.GameConfigs;
         public virtual global::BRITEVEX.Machines.Slots.Info.SlotParams GetSlotParams(int reelEngineIndex) => default;
         public virtual global::System.Collections.Generic.IReadOnlyList<global::ReelsEngine.IReelsConfig> ReelConfigs { get; set; }
-        public virtual dynamic SlotsParams { get; set; }
+        public virtual global::System.Collections.Generic.IReadOnlyList<global::BRITEVEX.Machines.Slots.Info.SlotParams> SlotsParams { get; set; }
     }
 }

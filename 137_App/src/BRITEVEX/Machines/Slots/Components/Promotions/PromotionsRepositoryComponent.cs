@@ -1,9 +1,47 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Components.Promotions.PromotionsRepositoryComponent is used here but not held by this program.
+// Written from the program's callers: BRITEVEX.Machines.Slots.Components.Promotions.PromotionsRepositoryComponent is used here but not held by this program.
+// The slot's promotion repositories: each kind made once when first asked for and set up from the machine's start
+// response, then handed each spin's response as the reels stop; a promotion is enabled when its repository says so.
+using System;
+using System.Collections.Generic;
+using BRITEVEX.Machines.Networking.Model;
 
 namespace BRITEVEX.Machines.Slots.Components.Promotions
 {
-    public partial class PromotionsRepositoryComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
+    public class PromotionsRepositoryComponent : SlotComponentBase, IPromotionRepositoryProvider, IPromotionEnabledProvider
     {
-        public virtual dynamic GetRepository<T>() => default;
+        private readonly Dictionary<Type, IPromotionRepository> _repositories = new Dictionary<Type, IPromotionRepository>();
+
+        public T GetRepository<T>() where T : IPromotionRepository
+        {
+            if (!_repositories.TryGetValue(typeof(T), out var repository))
+            {
+                repository = (IPromotionRepository)Activator.CreateInstance(typeof(T), true);
+                if (StartGameResponse != null)
+                    repository.Initialize(StartGameResponse);
+                _repositories[typeof(T)] = repository;
+            }
+
+            return (T)repository;
+        }
+
+        public bool IsPromotionEnabled<T>() where T : IPromotionRepository => GetRepository<T>().PromoEnabled;
+
+        protected override void OnStart()
+        {
+            base.OnStart();
+            StateMachine.Stop.ParamedEntered += OnSpinResponse;
+        }
+
+        protected override void OnStop()
+        {
+            StateMachine.Stop.ParamedEntered -= OnSpinResponse;
+            base.OnStop();
+        }
+
+        private void OnSpinResponse(SpinResponseEx current, SpinResponseEx previous)
+        {
+            foreach (var repository in _repositories.Values)
+                repository.SetResponse(current);
+        }
     }
 }

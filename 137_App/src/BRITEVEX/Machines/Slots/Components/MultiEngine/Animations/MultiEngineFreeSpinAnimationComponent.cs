@@ -4,14 +4,26 @@ namespace BRITEVEX.Machines.Slots.Components.MultiEngine.Animations
 {
     public partial class MultiEngineFreeSpinAnimationComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
-        public MultiEngineFreeSpinAnimationComponent() { }
         protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction BuildFreeSpinLineAction(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx response, global::ReelsEngine.BaseGame.Config.ISpinConfig spinConfig) => default;
         protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction CreateScatterAnimation(global::Monosyne.Actions.Interval.BaseActionPlanBuilder apb, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx response) => default;
         protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction CreateSlotStopAnimation(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx r, global::ReelsEngine.IReelSoundModel soundModel, global::System.Func<int, global::ReelsEngine.BaseGame.Config.ISpinConfig> spinCfgSelector) => default;
         protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction CreateStartSpinAnimation(global::ReelsEngine.IReelSoundModel soundModel, global::System.Func<int, global::ReelsEngine.BaseGame.Config.ISpinConfig> spinCfgSelector) => default;
         public virtual global::ReelsEngine.IReelSoundModel GetRegularSoundModel() => default;
-        public MultiEngineFreeSpinAnimationComponent(global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent configComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelEngineComponent reelEngineComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineAnticipatorActivatorComponentBase anticipatorActivatorComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineLineModelComponent lineModelComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineLineRendererComponent lineRendererComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineResponseHolderComponent responseHolder) { }
-        public virtual dynamic MultiEngineUtils { get; set; }
-        public virtual dynamic RainforestKingUtils { get; set; }
+        public MultiEngineFreeSpinAnimationComponent(global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent configComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelEngineComponent reelEngineComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineAnticipatorActivatorComponentBase anticipatorActivatorComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineLineModelComponent lineModelComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineLineRendererComponent lineRendererComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineResponseHolderComponent responseHolder)
+        {
+            ConfigComponent = configComponent;
+            ReelEngineComponent = reelEngineComponent;
+            AnticipatorActivatorComponent = anticipatorActivatorComponent;
+            LineModelComponent = lineModelComponent;
+            LineRendererComponent = lineRendererComponent;
+            ResponseHolder = responseHolder;
+        }
+
+        protected readonly global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent ConfigComponent;
+        protected readonly global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelEngineComponent ReelEngineComponent;
+        protected readonly global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineAnticipatorActivatorComponentBase AnticipatorActivatorComponent;
+        protected readonly global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineLineModelComponent LineModelComponent;
+        protected readonly global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineLineRendererComponent LineRendererComponent;
+        protected readonly global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineResponseHolderComponent ResponseHolder;
     }
 }

@@ -4,13 +4,24 @@ namespace BRITEVEX.Machines.Slots.Components.MultiEngine.Animations
 {
     public partial class MultiEngineRegularSpinAnimationComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
-        public MultiEngineRegularSpinAnimationComponent() { }
         protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction CreateAutoSpinsLineAnimation(global::Monosyne.Actions.Interval.BaseActionPlanBuilder apb, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx response, global::System.Func<global::ReelsEngine.IReelSoundModel> soundModelFactory) => default;
         protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction CreateLineAnimation(global::Monosyne.Actions.Interval.BaseActionPlanBuilder apb, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx response, global::System.Func<global::ReelsEngine.IReelSoundModel> soundModelFactory) => default;
         protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction CreateSlotStopAction(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx r) => default;
-        public MultiEngineRegularSpinAnimationComponent(global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent configComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelEngineComponent reelEngineComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineAnticipatorActivatorComponentBase anticipatorActivatorComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineLineModelComponent lineModelComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineLineRendererComponent lineRendererComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineResponseHolderComponent responseHolder) { }
-        public virtual dynamic MultiEngineUtils { get; set; }
-        public virtual dynamic RainforestKingUtils { get; set; }
-        public virtual dynamic ReelEngineComponent { get; set; }
+        public MultiEngineRegularSpinAnimationComponent(global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent configComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelEngineComponent reelEngineComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineAnticipatorActivatorComponentBase anticipatorActivatorComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineLineModelComponent lineModelComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineLineRendererComponent lineRendererComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineResponseHolderComponent responseHolder)
+        {
+            ConfigComponent = configComponent;
+            ReelEngineComponent = reelEngineComponent;
+            AnticipatorActivatorComponent = anticipatorActivatorComponent;
+            LineModelComponent = lineModelComponent;
+            LineRendererComponent = lineRendererComponent;
+            ResponseHolder = responseHolder;
+        }
+
+        protected readonly global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent ConfigComponent;
+        protected readonly global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelEngineComponent ReelEngineComponent;
+        protected readonly global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineAnticipatorActivatorComponentBase AnticipatorActivatorComponent;
+        protected readonly global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineLineModelComponent LineModelComponent;
+        protected readonly global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineLineRendererComponent LineRendererComponent;
+        protected readonly global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineResponseHolderComponent ResponseHolder;
     }
 }

@@ -4,9 +4,22 @@ namespace BRITEVEX.Machines.Slots.Components.MultiEngine.Animations
 {
     public partial class MultiEngineScatterAnimationComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
-        public MultiEngineScatterAnimationComponent() { }
         protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction CheckAnticipationsBehavior(global::Monosyne.Actions.Interval.BaseActionPlanBuilder apb, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx r) => default;
-        public MultiEngineScatterAnimationComponent(global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent configComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelEngineComponent reelEngineComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineAnticipatorActivatorComponentBase anticipatorActivatorComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineLineModelComponent lineModelComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineLineRendererComponent lineRendererComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineResponseHolderComponent responseHolder) { }
-        public virtual dynamic MultiEngineUtils { get; set; }
+        public MultiEngineScatterAnimationComponent(global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent configComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelEngineComponent reelEngineComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineAnticipatorActivatorComponentBase anticipatorActivatorComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineLineModelComponent lineModelComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineLineRendererComponent lineRendererComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineResponseHolderComponent responseHolder)
+        {
+            ConfigComponent = configComponent;
+            ReelEngineComponent = reelEngineComponent;
+            AnticipatorActivatorComponent = anticipatorActivatorComponent;
+            LineModelComponent = lineModelComponent;
+            LineRendererComponent = lineRendererComponent;
+            ResponseHolder = responseHolder;
+        }
+
+        protected readonly global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent ConfigComponent;
+        protected readonly global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelEngineComponent ReelEngineComponent;
+        protected readonly global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineAnticipatorActivatorComponentBase AnticipatorActivatorComponent;
+        protected readonly global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineLineModelComponent LineModelComponent;
+        protected readonly global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineLineRendererComponent LineRendererComponent;
+        protected readonly global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineResponseHolderComponent ResponseHolder;
     }
 }
