@@ -1,15 +1,27 @@
-// Stand-in written from the program's callers: BRITEVEX.ReelsEngine.FreeFallAutoSpinAction is used here but not held by this program.
+// Stand-in for the free-fall machines' auto-spin win action (BRITEVEX.ReelsEngine.FreeFallAutoSpinAction), written from its
+// callers: the auto-spin line action (win sound, one blink of all the won lines, sound stop; with no wins only the no-win delay)
+// that also keeps the spin's view reels and the free-spins music.
+using System.Collections.Generic;
+using Monosyne.Scene.V3;
+using ReelsEngine.BaseGame.ReelNetAPI;
 
 namespace BRITEVEX.ReelsEngine
 {
-    public partial class FreeFallAutoSpinAction
+    public class FreeFallAutoSpinAction : global::BRITEVEX.Machines.Slots.Components.Actions.Lines.AutoSpinLineAction
     {
-        public FreeFallAutoSpinAction() { }
-        protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction Build() => default;
-        public virtual dynamic Engine { get; set; }
-        public FreeFallAutoSpinAction(global::ReelsEngine.ReelEngine engine, global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> viewReels, global::System.Collections.Generic.IEnumerable<global::ReelsEngine.BaseGame.ReelNetAPI.Line> winLines, global::ReelsEngine.Lines.ILineModel lineModel, global::BRITEVEX.ReelsEngine.IReelsLinesObject lineRenderer, global::ReelsEngine.BaseGame.Config.ISpinConfig config, global::Monosyne.Scene.V3.SoundPlayerNode winSound, global::Monosyne.Scene.V3.SoundPlayerNode fsSound) { }
-        public virtual dynamic GetColoringLines() => default;
-        public virtual dynamic LineRenderer { get; set; }
-        public virtual dynamic WinLines { get; set; }
+        // The spin's symbols per reel, top row first.
+        protected readonly List<List<int>> ViewReels;
+
+        // The free-spins music.
+        protected readonly SoundPlayerNode FsSound;
+
+        public FreeFallAutoSpinAction(global::ReelsEngine.ReelEngine engine, List<List<int>> viewReels, IEnumerable<Line> winLines,
+            global::ReelsEngine.Lines.ILineModel lineModel, IReelsLinesObject lineRenderer, global::ReelsEngine.BaseGame.Config.ISpinConfig config,
+            SoundPlayerNode winSound, SoundPlayerNode fsSound)
+            : base(engine, winLines, lineModel, lineRenderer, config, winSound)
+        {
+            ViewReels = viewReels;
+            FsSound = fsSound;
+        }
     }
 }

@@ -6,6 +6,8 @@ namespace Monosyne.Renderers
     {
         Both,
         UpOnly,
-        DownOnly
+        DownOnly,
+        // Another name some callers use for Both.
+        BothDirections = Both
     }
 }

@@ -135,7 +135,7 @@ namespace BRITEVEX.Machines.Slots.Components
                 engine.StartAnimation(entity, IconAnimationName);
             }, true);
 
-            yield return Sounds.Play(GetIconSound(engine, entity));
+            yield return global::ReelsEngine.BaseGame.ActionPlans.Sounds.Play(GetIconSound(engine, entity));
 
             // The wait length is taken from the icon action named by an empty string, not from
             // IconAnimationName.
@@ -204,7 +204,7 @@ namespace BRITEVEX.Machines.Slots.Components
 
             yield return new ParallelInterval(
                 Delay(_flyAnimationDuration),
-                Sounds.Play(_freeSpinsFlying),
+                global::ReelsEngine.BaseGame.ActionPlans.Sounds.Play(_freeSpinsFlying),
                 new FuncIntervalAction(() =>
                 {
                     _freeSpinsNumberObject.PostStateMachineEvent("fly");
@@ -220,8 +220,8 @@ namespace BRITEVEX.Machines.Slots.Components
                 _freeSpinsNumberObject.PostStateMachineEvent("hide");
             }, true);
 
-            yield return Sounds.Stop(_freeSpinsFlying);
-            yield return Sounds.Play(_freeSpinsWin);
+            yield return global::ReelsEngine.BaseGame.ActionPlans.Sounds.Stop(_freeSpinsFlying);
+            yield return global::ReelsEngine.BaseGame.ActionPlans.Sounds.Play(_freeSpinsWin);
 
             yield return new FuncIntervalAction(() =>
             {

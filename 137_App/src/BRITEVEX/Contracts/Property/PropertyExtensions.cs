@@ -6,8 +6,6 @@ namespace BRITEVEX.Contracts.Property
     {
         public static void AttachBehavior(this global::BRITEVEX.Machines.UI.Panels.FaceliftMachineBottomPanel self, global::BRITEVEX.Machines.Utils.ISceneBehavior behavior) { }
         public static bool IsExternalGameSuperGameMania(this string self) => default;
-        public static void SubscribeWithCancellation(this global::Core.Events.EventSource self, global::System.Action arg0, global::System.Threading.CancellationToken token) { }
-        public static void SubscribeWithCancellation<TT>(this global::Core.Events.EventSource<TT> self, global::System.Action<dynamic> arg0, global::System.Threading.CancellationToken token) { }
         public static global::System.Threading.Tasks.Task<global::System.IDisposable> WaitEx(this global::Nito.AsyncEx.AsyncSemaphore self) => default;
         public static void WithScope(this global::SF.Common.View.UIFactory self, global::Autofac.ILifetimeScope scope) { }
     }

@@ -136,6 +136,8 @@ namespace BRITEVEX.GameNRE.Model
         Win,
         WinReplaceIconsDuringBonus,
         WinningCombinations,
-        personalizedJackpots
+        personalizedJackpots,
+        // A win paid as a multiple of the total bet (the feature-bet spins win).
+        Spins
     }
 }

@@ -30,7 +30,7 @@ namespace BRITEVEX.Machines.Slots.Components.BottomPanelBlocks
         {
             // Bitwise OR keeps any features already set; clicking again leaves the flags
             // unchanged.
-            _betManager.SupportedFeatures |= Features.Lines;
+            _betManager.SupportedFeatures |= global::BRITEVEX.Machines.Features.Lines;
             base.MaxBetOnMaxBetClick();
         }
     }

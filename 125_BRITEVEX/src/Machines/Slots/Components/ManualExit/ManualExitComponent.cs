@@ -105,10 +105,10 @@ namespace BRITEVEX.Machines.Slots.Components.ManualExit {
         /// </summary>
         private OpenArenaEvent GetOpenArenaEvent() {
             if (_gameInfo.IsSocialLiftEnabled) {
-                return new OpenArenaEvent(Contracts.Arena.ArenaDestination.SocialLift);
+                return new OpenArenaEvent(global::BRITEVEX.Contracts.Arena.ArenaDestination.SocialLift);
             }
             if (_gameInfo.IsAdventureRoom) {
-                return new OpenArenaEvent(Contracts.Arena.ArenaDestination.MermaidsNight);
+                return new OpenArenaEvent(global::BRITEVEX.Contracts.Arena.ArenaDestination.MermaidsNight);
             }
             return OpenArenaEvent.Default;
         }

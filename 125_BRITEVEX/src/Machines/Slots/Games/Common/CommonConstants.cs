@@ -7,7 +7,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common
 	/// <summary>
 	/// Constants that referenced on slot data features
 	/// </summary>
-	public static class CommonConstants
+	public static partial class CommonConstants
 	{
 		/// <summary>
 		/// Referencing: RespinsModeBaseFeature.ScatterTypeRespin

@@ -5,6 +5,7 @@ using BRITEVEX.Machines.Slots.Components.HigherMaxBet;
 using BRITEVEX.Machines.Slots.Components.Infra;
 using BRITEVEX.Machines.Slots.Components.PopupsComponents.LobbyPopups;
 using BRITEVEX.Machines.Slots.FreeFallSlot.Components;
+using GameStateMachineComponent = BRITEVEX.Machines.Slots.Components.GameStateMachineComponent;
 using BRITEVEX.Machines.Slots.FreeFallSlot.Components.Animations;
 using BRITEVEX.Machines.Slots.Games.Game325.Slot;
 using BRITEVEX.Machines.Slots.Info;

@@ -12,6 +12,7 @@ using BRITEVEX.Machines.Slots.Components.Infra;
 using BRITEVEX.Machines.Slots.Components.PopupsComponents;
 using BRITEVEX.Machines.Slots.Components.PopupsComponents.LobbyPopups;
 using BRITEVEX.Machines.Slots.FreeFallSlot.Components;
+using GameStateMachineComponent = BRITEVEX.Machines.Slots.Components.GameStateMachineComponent;
 using BRITEVEX.Machines.Slots.Games.Common;
 using BRITEVEX.Machines.Slots.Games.Common.FreeFallComponents;
 using BRITEVEX.Machines.Slots.Games.Common.IconModels;

@@ -261,7 +261,7 @@ namespace BRITEVEX.Machines.Slots.Components.Promotions.LucyOnReels
                     var promoAmount = wins.Sum(l => l.WinAmount);
                     // A zero promo amount (within 0.01) means the points come from a separate
                     // scatter minigame request, not from the spin's lines.
-                    if (TypeExtensions.IsInsignificant(promoAmount, 0.01d))
+                    if (SF.Common.Utils.TypeExtensions.IsInsignificant(promoAmount, 0.01d))
                     {
                         _isOldScatterGamePromo = true;
                     }

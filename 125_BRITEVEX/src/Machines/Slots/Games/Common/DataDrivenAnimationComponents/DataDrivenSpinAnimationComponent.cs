@@ -49,7 +49,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.DataDrivenAnimationComponents
 		protected virtual AbstractIntervalAction ImmediatelyStopToStopSound(IReelSoundModel soundModel)
 		{
 			// Only the stop sound of reel 0 plays, so the reels sound as a single stop.
-			return Sounds.Play(soundModel.GetStopReelSound(0));
+			return global::ReelsEngine.BaseGame.ActionPlans.Sounds.Play(soundModel.GetStopReelSound(0));
 		}
 
 		public virtual AbstractIntervalAction BuildImmediatelyStopToStopAnimation()

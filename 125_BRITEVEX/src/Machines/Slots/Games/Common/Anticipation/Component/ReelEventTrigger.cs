@@ -7,6 +7,8 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Anticipation.Component
     {
         ReelDirectionChange,
         ReelStoped,
-        ReelAppear
+        ReelAppear,
+        // The reel bounces as it stops (the dimming presenters react to it).
+        ReelBounce
     }
 }

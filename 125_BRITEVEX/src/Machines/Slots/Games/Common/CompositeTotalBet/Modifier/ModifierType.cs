@@ -5,6 +5,10 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CompositeTotalBet.Modifier
         /// <summary>
         /// TotalBetMode is the only modifier kind.
         /// </summary>
-        TotalBetMode
+        TotalBetMode,
+
+        // The names the modifier creator switches on: the total-bet-mode modifier, and the default (no) modifier.
+        TotalBetModeModifier = TotalBetMode,
+        Default
     }
 }

@@ -9,6 +9,9 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.ProgressiveMeter
         Empty = 0,
         Existent = 1,
         Normal = Existent,
-        Off = Empty
+        Off = Empty,
+        // The names the progressive bar's data builder gives them: a config with too few items is off.
+        ProgressiveConfigError = Empty,
+        ProgressiveConfigSuccessful = Existent
     }
 }

@@ -1,10 +1,25 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Components.Actions.Sounds.StopSoundAction is used here but not held by this program.
+// Written from the program's callers: BRITEVEX.Machines.Slots.Components.Actions.Sounds.StopSoundAction is used here but not held by this program.
+// Stops the sound when the action begins; done at once.
+using Monosyne.Actions.Interval;
+using Monosyne.Scene.V3;
 
 namespace BRITEVEX.Machines.Slots.Components.Actions.Sounds
 {
-    public partial class StopSoundAction : global::Monosyne.Actions.Interval.AbstractIntervalAction
+    public class StopSoundAction : AbstractIntervalAction
     {
-        public StopSoundAction() { }
-        public StopSoundAction(global::Monosyne.Scene.V3.SoundPlayerNode sound) { }
+        private readonly SoundPlayerNode _sound;
+
+        public StopSoundAction(SoundPlayerNode sound)
+        {
+            _sound = sound;
+        }
+
+        public override void Begin()
+        {
+            base.Begin();
+            _sound?.Stop();
+        }
+
+        protected override bool Update(float elapsedTime, float lastUpdateTime) => true;
     }
 }

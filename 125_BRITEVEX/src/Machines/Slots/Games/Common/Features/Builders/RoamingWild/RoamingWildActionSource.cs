@@ -162,7 +162,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.Builders.RoamingWild
 
 		protected virtual AbstractIntervalAction SetIconToInitialPositionAction(AbstractNode iconSo, IIconLocation position, PositionOnReelsEngineDto positionOnReelsEngineDto)
 		{
-			return new Common.Actions.ChangePositionOnReelAction(positionOnReelsEngineDto, position.ReelIndex, position.LineIndex, () => iconSo, true);
+			return new global::Monosyne.Actions.Interval.ChangePositionOnReelAction(positionOnReelsEngineDto, position.ReelIndex, position.LineIndex, () => iconSo, true);
 		}
 
 		protected virtual AbstractIntervalAction SetDrawOrderAction(AbstractNode iconSo, MoveIconInfo iconInfo)

@@ -31,9 +31,9 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.Builders.WinLines
         {
             var currentFeatureModelDto = (WinLineDto) featureBuilderViewInfo.CurrentFeatureViewDto;
                 return new SeriesAction(
-                    Sounds.Play(currentFeatureModelDto.ReelSoundModel.GetWinSound()),
+                    global::ReelsEngine.BaseGame.ActionPlans.Sounds.Play(currentFeatureModelDto.ReelSoundModel.GetWinSound()),
                     AllWinLinesAnimationFunc(featureBuilderViewInfo, featureContext),
-                    Sounds.Stop(currentFeatureModelDto.ReelSoundModel.GetWinSound()));
+                    global::ReelsEngine.BaseGame.ActionPlans.Sounds.Stop(currentFeatureModelDto.ReelSoundModel.GetWinSound()));
         }
 
         protected override AbstractIntervalAction RepeatedPerWinLineSilentAnimationFunc(

@@ -9,6 +9,12 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.Builders.ReelsJackpot
         protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction GetShowPopupActions(global::Monosyne.Scene.V3.AbstractNode jackpotTxt, global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.ReelsJackpot.ReelsJackpotModelDto dto, int jackpotIndex) => default;
         public ReelsJackpotActionSource(float arg0) { }
         protected override global::System.Collections.Generic.Dictionary<string, global::System.Func<global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureBuilderViewInfo, global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IActionFeatureContext, global::Monosyne.Actions.Interval.AbstractIntervalAction>> FillAnimationSets() => new global::System.Collections.Generic.Dictionary<string, global::System.Func<global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureBuilderViewInfo, global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IActionFeatureContext, global::Monosyne.Actions.Interval.AbstractIntervalAction>>();
-        protected override void OnInitialize(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureInitializeContext featureInitializeContext) { }
+        /// <summary>The dispatcher the feature's popups are shown through, taken from the feature's initialize context.</summary>
+        protected global::BRITEVEX.SlotEventDispatcher.ISlotEventDispatcher SlotEventDispatcher { get; private set; }
+
+        protected override void OnInitialize(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureInitializeContext featureInitializeContext)
+        {
+            SlotEventDispatcher = featureInitializeContext.EventDispatcher;
+        }
     }
 }
