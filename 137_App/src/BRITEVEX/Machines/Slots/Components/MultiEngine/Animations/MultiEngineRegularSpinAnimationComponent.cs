@@ -4,6 +4,10 @@ namespace BRITEVEX.Machines.Slots.Components.MultiEngine.Animations
 {
     public partial class MultiEngineRegularSpinAnimationComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
+        /// <summary>The sound model of regular spins (auto spins use the free-spin sounds).</summary>
+        public virtual global::ReelsEngine.IReelSoundModel GetRegularSoundModel() =>
+            !GameEnvironment.SlotState.IsAutospins ? GameEnvironment.RegularSpinSoundModel : GameEnvironment.FreeSpinSoundModel;
+
         protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction CreateAutoSpinsLineAnimation(global::Monosyne.Actions.Interval.BaseActionPlanBuilder apb, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx response, global::System.Func<global::ReelsEngine.IReelSoundModel> soundModelFactory) => default;
         protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction CreateLineAnimation(global::Monosyne.Actions.Interval.BaseActionPlanBuilder apb, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx response, global::System.Func<global::ReelsEngine.IReelSoundModel> soundModelFactory) => default;
         protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction CreateSlotStopAction(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx r) => default;

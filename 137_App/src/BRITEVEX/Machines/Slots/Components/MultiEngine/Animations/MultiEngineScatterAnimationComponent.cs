@@ -4,6 +4,10 @@ namespace BRITEVEX.Machines.Slots.Components.MultiEngine.Animations
 {
     public partial class MultiEngineScatterAnimationComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
+        /// <summary>The sound model of regular spins (auto spins use the free-spin sounds).</summary>
+        public virtual global::ReelsEngine.IReelSoundModel GetRegularSoundModel() =>
+            !GameEnvironment.SlotState.IsAutospins ? GameEnvironment.RegularSpinSoundModel : GameEnvironment.FreeSpinSoundModel;
+
         protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction CheckAnticipationsBehavior(global::Monosyne.Actions.Interval.BaseActionPlanBuilder apb, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx r) => default;
         public MultiEngineScatterAnimationComponent(global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent configComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelEngineComponent reelEngineComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineAnticipatorActivatorComponentBase anticipatorActivatorComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineLineModelComponent lineModelComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineLineRendererComponent lineRendererComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineResponseHolderComponent responseHolder)
         {
