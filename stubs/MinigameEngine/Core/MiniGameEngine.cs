@@ -13,7 +13,7 @@ namespace MinigameEngine.Core
         public virtual void LoadRound(global::MinigameEngine.Core.Messaging.INextRoundMessage initMessage) { }
         public event global::System.Action<object, global::BRITEVEX.GameNRE.Model.IGameMessage> OnGameEnded;
         public event global::System.Action<object, global::System.EventArgs> OnRoundLoaded;
-        public event global::System.Action OnRoundReady;
+        public event global::System.Action<object, global::MinigameEngine.Core.Messaging.RoundReadyEventArgs> OnRoundReady;
         public event global::System.Action<object, global::MinigameEngine.Core.Messaging.SelectionEventArgs> OnUserSelection;
         public virtual void ProceedMessage(dynamic m, bool arg1) { }
         public virtual void Start(global::MinigameEngine.Core.Messaging.INextRoundMessage startMessage, global::System.Collections.Generic.List<global::MinigameEngine.Core.Messaging.IMessageCore> restoreMessages) { }

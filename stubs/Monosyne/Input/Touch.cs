@@ -18,7 +18,8 @@ namespace Monosyne.Input
             Id = id;
         }
 
-        public Vector2D Location { get; }
+        /// <summary>Where the touch is (a field, as the engine's: callers hand it on by reference).</summary>
+        public Vector2D Location;
 
         public TouchDeviceType DeviceType { get; }
 
