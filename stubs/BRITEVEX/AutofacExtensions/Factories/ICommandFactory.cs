@@ -7,6 +7,6 @@ namespace BRITEVEX.AutofacExtensions.Factories
         T Get<T>();
 
         /// <summary>From now on commands are resolved in the scope given (a machine's own); the factory itself is returned.</summary>
-        ICommandFactory WithScope(Autofac.ILifetimeScope scope);
+        ICommandFactory WithScope(global::Autofac.ILifetimeScope scope);
     }
 }

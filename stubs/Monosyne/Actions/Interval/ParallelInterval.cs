@@ -1,16 +1,17 @@
-// Stand-in for the Monosyne engine's parallel action: all the actions run together; it is done when all are.
+// Stand-in for the Monosyne engine's parallel action: all the actions run together; it is done when all are. Actions may
+// be added (a collection initializer) before it begins.
 using System.Collections.Generic;
 using System.Linq;
 
 namespace Monosyne.Actions.Interval
 {
-    public class ParallelInterval : AbstractIntervalAction
+    public class ParallelInterval : AbstractIntervalAction, System.Collections.IEnumerable
     {
-        private readonly AbstractIntervalAction[] _actions;
+        private readonly List<AbstractIntervalAction> _actions;
 
         public ParallelInterval(params AbstractIntervalAction[] actions)
         {
-            _actions = actions ?? new AbstractIntervalAction[0];
+            _actions = new List<AbstractIntervalAction>(actions ?? new AbstractIntervalAction[0]);
         }
 
         public ParallelInterval(IEnumerable<AbstractIntervalAction> actions) : this(actions.ToArray())
@@ -42,5 +43,9 @@ namespace Monosyne.Actions.Interval
         }
 
         public override IReadOnlyList<AbstractAction> GetInnerActions() => _actions;
+
+        public void Add(AbstractIntervalAction action) => _actions.Add(action);
+
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => _actions.GetEnumerator();
     }
 }

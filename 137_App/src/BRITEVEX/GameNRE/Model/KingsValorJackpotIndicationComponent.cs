@@ -2,7 +2,12 @@
 
 namespace BRITEVEX.GameNRE.Model
 {
-    public partial class KingsValorJackpotIndicationComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
+    public partial class KingsValorJackpotIndicationComponent : global::BRITEVEX.Machines.Slots.Games.Common.Features.JackpotIndication.JackpotIndicationComponent
     {
+        /// <summary>The jackpot panel's scene.</summary>
+        protected string ResourcePath;
+        public void SetResourcePath(string resourcePath) => ResourcePath = resourcePath;
+        public global::BRITEVEX.GameNRE.Model.KingsValorJackpotUnlockerComponentConfigurationDto MegaConfiguration { get; set; }
+        public global::BRITEVEX.GameNRE.Model.KingsValorJackpotUnlockerComponentConfigurationDto GrandConfiguration { get; set; }
     }
 }

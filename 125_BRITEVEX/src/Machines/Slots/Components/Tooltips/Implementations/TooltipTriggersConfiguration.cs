@@ -24,7 +24,7 @@ namespace BRITEVEX.Machines.Slots.Components.Tooltips.Implementations
             return this;
         }
         
-        public TooltipTriggersConfiguration HideOnTrigger(string eventId, string[] tooltipIds)
+        public TooltipTriggersConfiguration HideOnTrigger(string eventId, params string[] tooltipIds)
         {
             HideTriggers.Add(eventId, tooltipIds);
             return this;

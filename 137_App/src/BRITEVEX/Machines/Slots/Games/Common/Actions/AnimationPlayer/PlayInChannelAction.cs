@@ -1,11 +1,32 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.Actions.AnimationPlayer.PlayInChannelAction is used here but not held by this program.
+// The machines' action that plays another in a named channel of the animation player
+// (BRITEVEX.Machines.Slots.Games.Common.Actions.AnimationPlayer.PlayInChannelAction), written from its callers: begun, it
+// appends its action to the player's channel of that name (so others can wait for the channel to stop), and it lasts
+// until that action is done.
+using BRITEVEX.AnimationPlayer.Contracts;
+using Monosyne.Actions.Interval;
 
 namespace BRITEVEX.Machines.Slots.Games.Common.Actions.AnimationPlayer
 {
-    public partial class PlayInChannelAction : global::Monosyne.Actions.Interval.AbstractIntervalAction
+    public class PlayInChannelAction : AbstractIntervalAction
     {
-        public PlayInChannelAction() { }
-        public PlayInChannelAction(string externalBonusGameChannelId, dynamic arg1, global::BRITEVEX.AnimationPlayer.Contracts.IChannelControllable animationPlayer) { }
-        public PlayInChannelAction(string machineId, global::Monosyne.Actions.SeriesAction channelAction, global::BRITEVEX.AnimationPlayer.Contracts.IChannelControllable animationPlayer, bool showAll) { }
+        private readonly string _channelId;
+        private readonly AbstractIntervalAction _channelAction;
+        private readonly IChannelControllable _channelController;
+
+        /// <param name="showAll">The flag some callers name showAll; nothing the player's channels take.</param>
+        public PlayInChannelAction(string machineId, AbstractIntervalAction channelAction, IChannelControllable channelController, bool showAll = false)
+        {
+            _channelId = machineId;
+            _channelAction = channelAction;
+            _channelController = channelController;
+        }
+
+        public override void Begin()
+        {
+            base.Begin();
+            _channelController.AddInChannel(_channelId, _channelAction);
+        }
+
+        protected override bool Update(float elapsedTime, float lastUpdateTime) => _channelAction == null || _channelAction.IsDone;
     }
 }

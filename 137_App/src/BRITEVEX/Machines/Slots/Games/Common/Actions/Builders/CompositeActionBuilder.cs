@@ -45,6 +45,9 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Actions.Builders
             return this;
         }
 
+        public ICompositeActionBuilder AddAnimationSetIfFeatureAvailable(string featureId, string animationId) =>
+            AddSetIfFeatureAvailable(featureId, animationId);
+
         public void Add(AbstractIntervalAction action) => _builder.Add(action);
 
         public void Add(IReadOnlyCollection<AbstractIntervalAction> actions) => _builder.Add(actions);

@@ -11,5 +11,8 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Actions.Builders
         ICompositeActionBuilder AddActionIfFeatureAvailable(string featureId, AbstractIntervalAction action);
 
         ICompositeActionBuilder AddSetIfFeatureAvailable(string featureId, string animationId);
+
+        /// <summary>The same as AddSetIfFeatureAvailable (the name some machines call it by).</summary>
+        ICompositeActionBuilder AddAnimationSetIfFeatureAvailable(string featureId, string animationId);
     }
 }
