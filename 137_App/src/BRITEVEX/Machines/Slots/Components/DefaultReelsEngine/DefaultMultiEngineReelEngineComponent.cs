@@ -10,6 +10,10 @@ namespace BRITEVEX.Machines.Slots.Components.DefaultReelsEngine
 {
     public partial class DefaultMultiEngineReelEngineComponent : MultiEngineReelEngineComponent
     {
+        public DefaultMultiEngineReelEngineComponent()
+        {
+        }
+
         public DefaultMultiEngineReelEngineComponent(Monosyne.Game game, MultiEngineReelConfigComponent configComponent, IMultiEngineIconEnumerator iconEnumeratorComponent, MultiEngineIconRenderObjectComponent iconRenderObjectComponent, MultiEngineAnimIconRenderObjectComponent animIconRenderObjectComponent, IconModelComponent iconModelComponent)
         {
             Game = game;
