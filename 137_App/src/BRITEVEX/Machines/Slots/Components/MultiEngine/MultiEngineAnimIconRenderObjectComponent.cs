@@ -4,6 +4,9 @@ namespace BRITEVEX.Machines.Slots.Components.MultiEngine
 {
     public partial class MultiEngineAnimIconRenderObjectComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase, global::BRITEVEX.Machines.Slots.Components.MultiEngine.Contract.IIconRenderObjectComponent
     {
+        /// <summary>Each engine's animated-icon render object, by engine index.</summary>
+        public virtual global::System.Collections.Generic.IReadOnlyList<global::BRITEVEX.ReelsEngine.IReelsIconsObject> AnimIconRenderObjects { get; set; }
+
         /// <summary>Each engine's icon comparer factory, by engine index, as the machines set them.</summary>
         protected readonly global::System.Collections.Generic.Dictionary<int, global::BRITEVEX.Machines.Slots.Games.Common.IconComparers.IconComparerFactory.Contracts.IIconComparerFactory> IconComparerFactories =
             new global::System.Collections.Generic.Dictionary<int, global::BRITEVEX.Machines.Slots.Games.Common.IconComparers.IconComparerFactory.Contracts.IIconComparerFactory>();
