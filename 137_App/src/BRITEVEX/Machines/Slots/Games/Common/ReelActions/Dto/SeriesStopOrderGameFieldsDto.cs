@@ -1,14 +1,27 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.ReelActions.Dto.SeriesStopOrderGameFieldsDto is used here but not held by this program.
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.ReelActions.Dto.SeriesStopOrderGameFieldsDto is used here but not held by
+// this program: one series of the game fields' stop order: the game fields that stop together (in parallel, each after the parallel
+// delay) and the delay after the series.
+using System;
 
 namespace BRITEVEX.Machines.Slots.Games.Common.ReelActions.Dto
 {
-    public partial class SeriesStopOrderGameFieldsDto
+    public class SeriesStopOrderGameFieldsDto
     {
-        public SeriesStopOrderGameFieldsDto() { }
-        public virtual bool Contains(int index) => default;
-        public SeriesStopOrderGameFieldsDto(int arg0, int arg1, int[] arg2) { }
-        public virtual dynamic delayGamefieldStop { get; set; }
-        public virtual int delayParallelGamefieldStop { get; set; }
-        public virtual dynamic parallelOrderIndexes { get; set; }
+        public SeriesStopOrderGameFieldsDto(int delayGamefieldStop, int delayParallelGamefieldStop, int[] parallelOrderIndexes)
+        {
+            this.delayGamefieldStop = delayGamefieldStop;
+            this.delayParallelGamefieldStop = delayParallelGamefieldStop;
+            this.parallelOrderIndexes = parallelOrderIndexes;
+        }
+
+        public int delayGamefieldStop { get; set; }
+
+        public int delayParallelGamefieldStop { get; set; }
+
+        public int[] parallelOrderIndexes { get; set; }
+
+        public bool Contains(int index) => IndexOf(index) >= 0;
+
+        public int IndexOf(int index) => Array.IndexOf(parallelOrderIndexes, index);
     }
 }
