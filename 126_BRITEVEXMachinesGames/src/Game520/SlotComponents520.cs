@@ -2,6 +2,7 @@
 
 using System.Collections.Generic;
 using BRITEVEX.Machines.Slots.Info.FeatureManager;
+using BRITEVEX.Machines.Games.Game520.Slot.WinLines;
 using BRITEVEX.Machines.Slots;
 using BRITEVEX.Machines.Slots.Components.Autospins;
 using BRITEVEX.Machines.Games.Game520.Slot.ActionSourceComponent;
