@@ -1,17 +1,39 @@
-// Stand-in written from the program's callers: BRITEVEX.Shared.InApp.Providers.InAppMessageController is used here but not held by this program.
+// Stand-in for the framework's in-app messages controller (BRITEVEX.Shared.InApp.Providers.InAppMessageController): a controller that
+// shows the player's in-app messages while it runs. The in-app messages feature is not in this program: an update of the
+// messages finds none new (OnUserMessagesUpdated is still told it ran); whether the player is actively playing is kept for
+// the messages to wait on.
+using System.Threading.Tasks;
+using BRITEVEX.AutofacExtensions.Factories;
+using SF.Common.Controllers.Infra;
 
 namespace BRITEVEX.Shared.InApp.Providers
 {
-    public partial class InAppMessageController
+    public class InAppMessageController : ControllerBase
     {
-        public InAppMessageController() { }
-        public InAppMessageController(dynamic game, global::SF.Common.View.UIFactory uiFactory, global::SF.Common.View.IOverlayFactory overlayFactory, global::BRITEVEX.InApp.API.Interfaces.IInAppApiService inAppApiService, global::SF.Common.Network.WebImageLoader webImageLoader, global::BRITEVEX.Analytics.SlotomaniaAnalytics analytics, global::BRITEVEX.Shared.InApp.Providers.InAppsProvider inAppsProvider, global::BRITEVEX.Shared.InApp.Providers.InAppsSettings inAppsSettings, global::BRITEVEX.AutofacExtensions.Factories.ICommandFactory commandFactory, global::BRITEVEX.Shared.InApp.Providers.InAppExpirationMonitor inAppExpirationMonitor, global::BRITEVEX.AutofacExtensions.Factories.IControllerFactory controllerFactory, global::EventBus.IEventBusService eventBusService, global::BRITEVEX.Contracts.Settings.IAppSettings appSettings, global::BRITEVEX.Shared.InApp.Providers.IInAppContentProcessingCommand[] processingCommands, global::BRITEVEX.EventBusExtensions.Commands.GenericCommandProxy genericCommandProxy, global::BRITEVEX.Contracts.UserInfo.IUserInfoProvider userInfoProvider) { }
-        public virtual bool IsUserActivelyPlaying { get; set; }
-        protected virtual void OnDispose() { }
-        protected virtual void OnInitialize() { }
-        protected virtual void OnStart() { }
-        protected virtual void OnStop() { }
-        protected virtual void OnUserMessagesUpdated() { }
-        public virtual global::System.Threading.Tasks.Task StartMessagesUpdate() => default;
+        public InAppMessageController(global::Monosyne.Game game, global::SF.Common.View.UIFactory uiFactory, global::SF.Common.View.IOverlayFactory overlayFactory,
+            global::BRITEVEX.InApp.API.Interfaces.IInAppApiService inAppApiService, global::SF.Common.Network.WebImageLoader webImageLoader,
+            global::BRITEVEX.Analytics.SlotomaniaAnalytics analytics, InAppsProvider inAppsProvider, InAppsSettings inAppsSettings,
+            ICommandFactory commandFactory, InAppExpirationMonitor inAppExpirationMonitor, IControllerFactory controllerFactory,
+            global::EventBus.IEventBusService eventBusService, global::BRITEVEX.Contracts.Settings.IAppSettings appSettings,
+            IInAppContentProcessingCommand[] processingCommands, global::BRITEVEX.EventBusExtensions.Commands.GenericCommandProxy genericCommandProxy,
+            global::BRITEVEX.Contracts.UserInfo.IUserInfoProvider userInfoProvider)
+        {
+            CommandFactory = commandFactory;
+        }
+
+        protected ICommandFactory CommandFactory { get; }
+
+        /// <summary>The player is spinning now (messages wait until the player stops).</summary>
+        public bool IsUserActivelyPlaying { get; set; }
+
+        public virtual Task StartMessagesUpdate()
+        {
+            OnUserMessagesUpdated();
+            return Task.CompletedTask;
+        }
+
+        protected virtual void OnUserMessagesUpdated()
+        {
+        }
     }
 }

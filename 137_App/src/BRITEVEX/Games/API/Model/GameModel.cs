@@ -29,6 +29,7 @@ namespace BRITEVEX.Games.API.Model
             IsBakerySpecialIngredients = dto.isBakerySpecialIngredients;
             JackpotKind = dto.jackpotKind;
             UnlockLevel = dto.unlockLevel;
+            IsClassicRoom = dto.isClassicRoom;
         }
 
         /// <summary>The id of the game's resources (its scene and art) and their version; the version the database holds.</summary>
@@ -67,6 +68,9 @@ namespace BRITEVEX.Games.API.Model
 
         /// <summary>The player level that unlocks the game.</summary>
         public int UnlockLevel { get; }
+
+        /// <summary>The game is one of the lobby's classic room.</summary>
+        public bool IsClassicRoom { get; }
 
         /// <summary>Whether a player of the level may play the game.</summary>
         public bool IsUnlocked(int userLevel) => UnlockLevel <= userLevel;

@@ -27,6 +27,8 @@ namespace BRITEVEX.Games.API.Model
         public BRITEVEX.Jackpot.API.Model.JackpotKind? jackpotKind;
         /// <summary>The player level that unlocks the machine (0: open from the start).</summary>
         public int unlockLevel;
+        /// <summary>The machine is one of the lobby's classic room.</summary>
+        public bool isClassicRoom;
 
         [JsonIgnore]
         public string Locale { get; set; }

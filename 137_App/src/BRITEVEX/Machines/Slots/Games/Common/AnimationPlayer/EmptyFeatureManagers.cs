@@ -1,9 +1,14 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.AnimationPlayer.EmptyFeatureManagers is used here but not held by this program.
+// Written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.AnimationPlayer.EmptyFeatureManagers, the feature manager
+// of a kind a machine does not have (so lookups of its key find a manager): no spin response or message brings it a feature.
+using System.Collections.Generic;
+using System.Linq;
+using BRITEVEX.GameNRE.Model;
 
 namespace BRITEVEX.Machines.Slots.Games.Common.AnimationPlayer
 {
-    public partial class EmptyFeatureManagers
+    public class EmptyFeatureManagers : FeatureManagerBase
     {
-        public EmptyFeatureManagers() { }
+        protected override IEnumerable<NreFeaturesTrigger> FeaturesFrom(IEnumerable<NreFeaturesTrigger> messages) =>
+            Enumerable.Empty<NreFeaturesTrigger>();
     }
 }
