@@ -2,7 +2,7 @@
 
 namespace ReelsEngine.BaseGame.StateMachine
 {
-    public partial class SoaringSpinsActionPlanBuilder
+    public partial class SoaringSpinsActionPlanBuilder : global::BRITEVEX.Contracts.Slots.AbstractActionPlanBuilder
     {
         public virtual dynamic BuildFreeSpinsLineAnimation(dynamic winLines, dynamic viewReels, global::ReelsEngine.BaseGame.Config.ISpinConfig arg2, global::ReelsEngine.IReelSoundModel arg3) => default;
         public virtual global::Monosyne.Actions.Interval.AbstractIntervalAction BuildStartBonusRespinPlan(global::ReelsEngine.BaseGame.Config.ISpinConfig freeSpinConfig, global::ReelsEngine.IReelSoundModel freeSpinSoundModel, dynamic anticipationConfig, global::System.Collections.Generic.IEnumerable<int> arg3) => default;

@@ -4,16 +4,16 @@ namespace BRITEVEX.Machines.Games.Game442
 {
     public static class JackpotDestinyConstants
     {
-        public static dynamic AnticipationConfiguration { get; set; }
-        public static dynamic AnticipationReelsAmount { get; set; }
+        public static global::System.Collections.Generic.IReadOnlyList<global::BRITEVEX.Machines.Slots.Games.Common.Anticipation.Logic.AnticipationBaseTypeConfig> AnticipationConfiguration { get; set; }
+        public static int AnticipationReelsAmount { get; set; }
         public static dynamic BorderAnimationEventTrigger { get; set; }
-        public static dynamic EngineId { get; set; }
+        public static int EngineId { get; set; }
         public static dynamic FakeReelsConfig { get; set; }
-        public static dynamic FlipIconIds { get; set; }
-        public static dynamic IconComparerInfos { get; set; }
-        public static dynamic IndicatorsNamePattern { get; set; }
-        public static dynamic JackpotIds { get; set; }
-        public static dynamic SlotParams { get; set; }
-        public static dynamic WinLinesMapping { get; set; }
+        public static int[] FlipIconIds { get; set; }
+        public static global::BRITEVEX.Machines.Slots.Games.Common.IconComparers.GroupsIconComparerInfo[] IconComparerInfos { get; set; }
+        public static string IndicatorsNamePattern { get; set; }
+        public static int[] JackpotIds { get; set; }
+        public static global::BRITEVEX.Machines.Slots.Info.SlotParams SlotParams { get; set; }
+        public static global::BRITEVEX.Machines.Slots.Components.MultiEngine.WinLinesMapping[] WinLinesMapping { get; set; }
     }
 }

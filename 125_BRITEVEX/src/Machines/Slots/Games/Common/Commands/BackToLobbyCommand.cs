@@ -14,7 +14,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Commands
 		private readonly ISlotEventDispatcher _slotEventDispatcher;
 		private readonly ArenaDestination _arenaDestination;
 
-		public BackToLobbyCommand(ISlotEventDispatcher slotEventDispatcher, ArenaDestination arenaDestination)
+		public BackToLobbyCommand(ISlotEventDispatcher slotEventDispatcher, ArenaDestination arenaDestination = ArenaDestination.None)
 		{
 			_slotEventDispatcher = slotEventDispatcher;
 			_arenaDestination = arenaDestination;
