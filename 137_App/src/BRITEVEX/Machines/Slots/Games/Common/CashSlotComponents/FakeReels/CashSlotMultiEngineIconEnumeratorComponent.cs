@@ -8,7 +8,8 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.FakeReels
         public CashSlotMultiEngineIconEnumeratorComponent() { }
         public virtual dynamic ApplyReelsShift { get; set; }
         public virtual void AssignFakeReels(int engineIndex, dynamic arg1) { }
-        public CashSlotMultiEngineIconEnumeratorComponent(global::Monosyne.Game game, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent configComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineResponseHolderComponent responseHolder, global::BRITEVEX.Machines.BetManager betManager, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineIconModelComponent iconModelComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineIconRenderObjectComponent iconRenderObjectComponent) { Game = game; BetManager = betManager; }
+        public CashSlotMultiEngineIconEnumeratorComponent(global::Monosyne.Game game, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent configComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineResponseHolderComponent responseHolder, global::BRITEVEX.Machines.BetManager betManager, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineIconModelComponent iconModelComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineIconRenderObjectComponent iconRenderObjectComponent) { Game = game; BetManager = betManager; ConfigComponent = configComponent; }
+        protected global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent ConfigComponent { get; }
         protected global::Monosyne.Game Game { get; }
         protected global::BRITEVEX.Machines.BetManager BetManager { get; }
         public virtual dynamic CashSlotsContext { get; set; }
