@@ -42,13 +42,6 @@ namespace Core.Utils
 
         public ExecBuilder<T> With(Func<Func<Task<T>>, Func<Task<T>>> strategy) => new ExecBuilder<T>(strategy(_block));
 
-        /// <summary>A strategy that runs the call built so far itself (the machines' error strategies): it wraps the call the same way.</summary>
-        public ExecBuilder<T> With(Func<Func<Task<T>>, Task<T>> strategy)
-        {
-            var inner = _block;
-            return new ExecBuilder<T>(() => strategy(inner));
-        }
-
         public Task<T> Build() => _block();
     }
 }
