@@ -5,7 +5,7 @@ namespace Monosyne.Ext
     public partial class JackpotPool
     {
         public virtual global::BRITEVEX.Jackpot.API.Model.JackpotWinnerModel ClosedByWinner { get; set; }
-        public virtual dynamic MinBetAmount { get; set; }
+        public virtual double MinBetAmount { get; set; }
         public virtual string Name { get; set; }
         public virtual double Prize { get; set; }
         public virtual global::Monosyne.Ext.JackpotPoolStatus Status { get; set; }

@@ -1,10 +1,12 @@
-// Stand-in written from the program's callers: BRITEVEX.Jackpot.API.Dto.JackpotGetMinigameResponse is used here but not held by this program.
+// Written from the program's callers: BRITEVEX.Jackpot.API.Dto.JackpotGetMinigameResponse, a jackpot mini-game the server holds for the
+// player to restore: on which machine and at which total bet it was won, and whether it has expired.
 
 namespace BRITEVEX.Jackpot.API.Dto
 {
-    public partial class JackpotGetMinigameResponse
+    public class JackpotGetMinigameResponse
     {
-        public virtual dynamic machine_id { get; set; }
-        public virtual dynamic total_bet { get; set; }
+        public virtual int machine_id { get; set; }
+        public virtual double total_bet { get; set; }
+        public virtual bool expired { get; set; }
     }
 }

@@ -1,14 +1,26 @@
-// Stand-in written from the program's callers: BRITEVEX.Jackpot.API.Model.JackpotGame is used here but not held by this program.
+// Written from the program's callers: BRITEVEX.Jackpot.API.Model.JackpotGame, a game's jackpot: the jackpot it plays for (its kind and
+// pools), the pools a bet is eligible for (those whose minimum bet it reaches) and those it is not, whether the jackpot
+// feature shows this game's kind. The eligibility screen's data is the server's (the game keeps the one it was given).
+using System.Linq;
+using BRITEVEX.Jackpot.API.Dto;
 
 namespace BRITEVEX.Jackpot.API.Model
 {
-    public partial class JackpotGame
+    public class JackpotGame
     {
-        public virtual global::BRITEVEX.Jackpot.API.Model.JackpotPoolType[] EligiblePoolTypes(double currentBet) => default;
-        public virtual global::BRITEVEX.Jackpot.API.Dto.JackpotEligibilityScreenDto GetEligibilityScreen(int userLevel) => default;
-        public virtual bool IsGameWithJackpot() => default;
-        public virtual bool IsJackpotEnabledForGame(dynamic feature) => default;
-        public virtual global::BRITEVEX.Jackpot.API.Model.JackpotInfo Jackpot { get; set; }
-        public virtual global::BRITEVEX.Jackpot.API.Model.JackpotPoolType[] NotEligiblePoolTypes(double currentBet) => default;
+        public JackpotInfo Jackpot { get; set; }
+
+        public JackpotEligibilityScreenDto EligibilityScreen { get; set; }
+
+        public JackpotPoolType[] EligiblePoolTypes(double currentBet) =>
+            (Jackpot?.Pools ?? new Monosyne.Ext.JackpotPool[0]).Where(pool => pool.MinBetAmount <= currentBet).Select(pool => pool.Type).ToArray();
+
+        public JackpotPoolType[] NotEligiblePoolTypes(double currentBet) =>
+            (Jackpot?.Pools ?? new Monosyne.Ext.JackpotPool[0]).Where(pool => pool.MinBetAmount > currentBet).Select(pool => pool.Type).ToArray();
+
+        /// <summary>The eligibility screen the server gave the game (the same for every level here).</summary>
+        public JackpotEligibilityScreenDto GetEligibilityScreen(int userLevel) => EligibilityScreen;
+
+        public bool IsJackpotEnabledForGame(JackpotFeature feature) => Jackpot != null && feature != null && feature.ShowUi(Jackpot.JackpotKind);
     }
 }
