@@ -1,9 +1,9 @@
-// Stand-in written from the program's callers: BRITEVEX.Contracts.Common.Notification is used here but not held by this program.
+// Written from the program's callers: BRITEVEX.Contracts.Common.Notification, the kinds of in-game notification a presenter shows.
 
 namespace BRITEVEX.Contracts.Common
 {
-    public partial class Notification
+    public enum Notification
     {
-        public static global::BRITEVEX.Contracts.Common.Notification JackpotNotification { get; set; }
+        JackpotNotification
     }
 }
