@@ -1,6 +1,6 @@
 // Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Components.MultiEngine.Detectors.ActivityDetectorByFreeSpinModeId is used here but
 // not held by this program: the activity detector by free-spin mode: in free spins the game fields mapped to the response's free-spin
-// mode take part (the mode first passed through the converter a machine sets), otherwise the regular game field.
+// mode take part (the mode read from the response by the converter a machine sets), otherwise the regular game field.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -20,7 +20,8 @@ namespace BRITEVEX.Machines.Slots.Components.MultiEngine.Detectors
             _regularGameFieldId = regularGameFieldId;
         }
 
-        public Func<int, int> FreeSpinModeConverter { get; set; }
+        /// <summary>Gives the free-spin mode the mapping is keyed by, from the response (its own mode id when unset).</summary>
+        public Func<SpinResponseEx, int> FreeSpinModeConverter { get; set; }
 
         public bool WasActive(int gameFieldIndex, SpinResponseEx spinResponseEx) =>
             spinResponseEx.Spin.WasFreeSpin ? IsFreeSpinGameField(gameFieldIndex, spinResponseEx) : gameFieldIndex == _regularGameFieldId;
@@ -30,7 +31,7 @@ namespace BRITEVEX.Machines.Slots.Components.MultiEngine.Detectors
 
         private bool IsFreeSpinGameField(int gameFieldIndex, SpinResponseEx spinResponseEx)
         {
-            var modeId = FreeSpinModeConverter != null ? FreeSpinModeConverter(spinResponseEx.FreeSpinModeId) : spinResponseEx.FreeSpinModeId;
+            var modeId = FreeSpinModeConverter != null ? FreeSpinModeConverter(spinResponseEx) : spinResponseEx.FreeSpinModeId;
             return _freeSpinModeIdMapping.TryGetValue(modeId, out var gameFields) && gameFields.Contains(gameFieldIndex);
         }
     }
