@@ -1,13 +1,42 @@
-// Stand-in written from the program's callers: ApiCommunication.Utils.FeatureBuilderInfo is used here but not held by this program.
+// Stand-in written from the program's callers: ApiCommunication.Utils.FeatureBuilderInfo is used here but not held by this
+// program. What a feature builder component worked out for one feature on the last response: its id, whether it was
+// detected, its model, the resources loaded for it, its current and previous view data; resources are looked up by path
+// among the loaded ones through the builder component.
+using System.Collections.Generic;
+using BRITEVEX.Machines.Slots.Games.Common.Features;
+using BRITEVEX.Machines.Slots.Games.Common.Features.Dto;
+using BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent;
+using BRITEVEX.Machines.Slots.Games.Common.ResourceManagement_new;
 
 namespace ApiCommunication.Utils
 {
-    public partial class FeatureBuilderInfo
+    public class FeatureBuilderInfo : IFeatureBuilderGeneralInfo, IFeatureBuilderViewInfo
     {
-        public FeatureBuilderInfo() { }
-        public virtual global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureViewDto CurrentFeatureViewDto { get; set; }
-        public FeatureBuilderInfo(string featureId, bool isAvailable, dynamic dto, dynamic loadedResources, dynamic currentFeatureViewDto, dynamic previousFeatureViewDto, global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureBuilderComponentBase arg6) { }
-        public virtual dynamic Id { get; set; }
-        public virtual bool IsAvailable { get; set; }
+        private readonly FeatureBuilderComponentBase _builder;
+
+        public FeatureBuilderInfo(string featureId, bool isAvailable, IFeatureModelDto dto, List<ResourceReference> loadedResources,
+            IFeatureViewDto currentFeatureViewDto, IFeatureViewDto previousFeatureViewDto, FeatureBuilderComponentBase builder)
+        {
+            Id = featureId;
+            IsAvailable = isAvailable;
+            FeatureModelDto = dto;
+            LoadedResources = loadedResources;
+            CurrentFeatureViewDto = currentFeatureViewDto;
+            PreviousFeatureViewDto = previousFeatureViewDto;
+            _builder = builder;
+        }
+
+        public string Id { get; }
+        public bool IsAvailable { get; }
+        public IFeatureModelDto FeatureModelDto { get; }
+        public List<ResourceReference> LoadedResources { get; }
+        public IFeatureViewDto CurrentFeatureViewDto { get; }
+        public IFeatureViewDto PreviousFeatureViewDto { get; }
+
+        public ResourceReference GetResourceReferenceByPath(string resourcePath) =>
+            _builder.GetResourceReferenceByPath(LoadedResources, resourcePath);
+
+        public ResourceReference[] GetAllResourceReferencesByPath(string resourcePath) =>
+            _builder.GetAllResourceReferencesByPath(LoadedResources, resourcePath);
     }
 }

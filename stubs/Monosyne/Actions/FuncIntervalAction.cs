@@ -11,11 +11,16 @@ namespace Monosyne.Actions
         private readonly bool _callOnEnd;
         private bool _called;
 
-        public FuncIntervalAction(Action func, bool callOnEnd = false)
+        // fireOnCopy: copies of the action made by the engine call the function too; this stand-in makes no copies, so the
+        // flag is only kept.
+        public FuncIntervalAction(Action func, bool callOnEnd = false, bool fireOnCopy = false)
         {
+            FireOnCopy = fireOnCopy;
             _func = func;
             _callOnEnd = callOnEnd;
         }
+
+        public bool FireOnCopy { get; }
 
         public override void Begin()
         {

@@ -137,7 +137,7 @@ namespace BRITEVEX.Machines.Slots.Components
 
         private static void OnComponentRegistered(object sender, Autofac.Core.ComponentRegisteredEventArgs e)
         {
-            Log.Error($"Component registration: {e.ComponentRegistration?.Activator?.LimitType?.Name}, at StackTrace: {global::System.Environment.StackTrace}");
+            Log.Error($"Component registration: {e.ComponentRegistration?.Activator?.LimitType?.Name}, at StackTrace: {(global::System.Environment.StackTrace)}");
         }
         
         public void Load()

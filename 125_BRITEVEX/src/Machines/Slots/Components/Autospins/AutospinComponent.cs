@@ -19,7 +19,7 @@ namespace BRITEVEX.Machines.Slots.Components.Autospins
     class AutospinComponent : SlotComponentBase
     {
         private static readonly Logger Log = LogManager.Default.GetLogger("AutospinComponent");
-        private readonly long BaseCategory = LogCategory.Machine | LogCategory.Feature;
+        private readonly LogCategory BaseCategory = LogCategory.Machine | LogCategory.Feature;
         private readonly MachinesEventAggregator _machinesEventAggregator;
         private readonly RenvatraAnalytics _analytics;
 

@@ -129,8 +129,8 @@ namespace BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.SlotoStories
                 iconWatermarksConfiguration.location,
                 "Fly",
                 watermarksFlyConfigJson,
-                new [] {$"{global::BRITEVEX.Machines.Slots.Components.Infra.SlotState.Regular}_OnReelsStopped" },
-                new []{$"{global::BRITEVEX.Machines.Slots.Components.Infra.SlotState.Regular}_OnSpinResponse"}, 
+                new [] {$"{(global::BRITEVEX.Machines.Slots.Components.Infra.SlotState.Regular)}_OnReelsStopped" },
+                new []{$"{(global::BRITEVEX.Machines.Slots.Components.Infra.SlotState.Regular)}_OnSpinResponse"}, 
                 "AssetServiceResourceProvider",
                 "AssetServiceResourceProvider"
             );
