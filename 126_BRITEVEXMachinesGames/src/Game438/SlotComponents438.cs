@@ -158,10 +158,10 @@ namespace BRITEVEX.Machines.Games.Game438
                 size0SecondIndexes: new[] { 2 },
                 size1SecondIndexes: new[] { 1 },
                 longIcons: null,
-                symbols: new List<ReelsEngine.Symbol>()
+                symbols: new List<global::ReelsEngine.Symbol>()
                 {
-                    new ReelsEngine.Symbol(59, 2, 1), 
-                    new ReelsEngine.Symbol(60, 3, 1)
+                    new global::ReelsEngine.Symbol(59, 2, 1), 
+                    new global::ReelsEngine.Symbol(60, 3, 1)
                 }
                 );
 

@@ -34,7 +34,7 @@ namespace BRITEVEX.Machines.Games.Game444.Slot.AnimationComponents
         {
             base.OnInitialize();
             // On init to idle the progress map opens by starting its feature.
-            StateMachineExtensions.SetLazyAnimation(StateMachine.InitToIdle, TryOpenMap);
+            global::BRITEVEX.Machines.Slots.StateMachineExtensions.SetLazyAnimation(StateMachine.InitToIdle, TryOpenMap);
         }
 
         private AbstractIntervalAction TryOpenMap()
