@@ -4,8 +4,8 @@ namespace BRITEVEX.GameNRE.Model
 {
     public partial class BonusItemsInfo
     {
-        public virtual dynamic dimmedItems { get; set; }
-        public virtual dynamic pickedItems { get; set; }
-        public virtual dynamic restoringItems { get; set; }
+        public virtual global::BRITEVEX.GameNRE.Model.Data.PrizeItem[] dimmedItems { get; set; }
+        public virtual global::BRITEVEX.GameNRE.Model.Data.PrizeItem[] pickedItems { get; set; }
+        public virtual global::BRITEVEX.GameNRE.Model.Data.PrizeItem[] restoringItems { get; set; }
     }
 }

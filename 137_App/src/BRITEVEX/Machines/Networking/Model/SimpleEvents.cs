@@ -1,9 +1,10 @@
 // Stand-in written from the program's callers: BRITEVEX.Machines.Networking.Model.SimpleEvents is used here but not held by this program.
+// The simple slot event ids its callers name; the free-spins-added one is the machines' common constant.
 
 namespace BRITEVEX.Machines.Networking.Model
 {
-    public partial class SimpleEvents
+    public static class SimpleEvents
     {
-        public static dynamic AddFreeSpinsEvent { get; set; }
+        public const string AddFreeSpinsEvent = global::BRITEVEX.Machines.Slots.Games.Common.CommonConstants.AddFreeSpinsEvent;
     }
 }
