@@ -75,6 +75,13 @@ namespace BRITEVEX.Payments.API.Model
         ClansMascotPropsBuyPageV2,
         Featured,
         ProgressiveMap_458,
-        Slot_FreePowerUp
+        Slot_FreePowerUp,
+        /// <summary>The store's coins pages (125/SlotoStore).</summary>
+        ChipBundle,
+        /// <summary>The store's gems pages.</summary>
+        GemBundle,
+        Slot,
+        TimeWellRefueling,
+        TimeWellRefuelingMain
     }
 }
