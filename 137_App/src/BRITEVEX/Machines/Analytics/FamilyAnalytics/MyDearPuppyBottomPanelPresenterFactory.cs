@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Analytics.FamilyAnalytics
 {
-    public partial class MyDearPuppyBottomPanelPresenterFactory
+    public partial class MyDearPuppyBottomPanelPresenterFactory : global::BRITEVEX.Machines.Slots.Components.BottomPanelComponents.Factory.DefaultFaceliftBottomPanelPresenterFactory
     {
     }
 }
