@@ -8,5 +8,6 @@ namespace BRITEVEX.Machines.Slots.Games.Common.BetSelection.ProgressiveLock
         public virtual int FinalProgress { get; set; }
         public virtual float PreviousProgress { get; set; }
         public virtual float PreviousProgressSize { get; set; }
+        public virtual float ProgressSize { get; set; }
     }
 }
