@@ -19,6 +19,8 @@ namespace Monosyne.Scene.V3.Widgets
         FollowItem,
         /// <summary>Each cell sized to its item (the payment page's cards).</summary>
         Item,
-        Stretch
+        Stretch,
+        /// <summary>Each column sized relative to the table (the store's grid).</summary>
+        Relative
     }
 }
