@@ -21,6 +21,9 @@ namespace Monosyne
         {
         }
 
+        /// <summary>Whether the size has no area (its width or its height is zero).</summary>
+        public static bool IsValueZero(ref Size size) => size.Width == 0 || size.Height == 0;
+
         /// <summary>The size's centre.</summary>
         public Vector2D GetMidpoint() => new Vector2D(Width / 2f, Height / 2f);
     }

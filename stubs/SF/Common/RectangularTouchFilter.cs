@@ -12,7 +12,7 @@ using Monosyne.Scene.V3;
 
 namespace SF.Common
 {
-    public class RectangularTouchFilter : IEventFilter
+    public class RectangularTouchFilter : AbstractEventFilter
     {
         private readonly AbstractNode[] _allowed;
         private readonly Monosyne.Rectangle[] _allowedAreas = new Monosyne.Rectangle[0];
@@ -31,6 +31,19 @@ namespace SF.Common
         {
             _allowedAreas = allowedAreas ?? new Monosyne.Rectangle[0];
         }
+
+        /// <summary>
+        /// A filter over the whole screen: every touch is outside the (no) allowed areas and raises TouchOutsideAllowedAreas;
+        /// the touch is kept from the nodes below only when the filter is exclusive.
+        /// </summary>
+        public RectangularTouchFilter(Monosyne.Game game, ExclusivityState exclusivityState)
+            : this(Mode.Rectangular, null, exclusivityState)
+        {
+            _passesTouches = exclusivityState == ExclusivityState.NonExclusive;
+        }
+
+        // Whether touches outside the allowed areas still reach the nodes below (a non-exclusive whole-screen filter).
+        private readonly bool _passesTouches;
 
         public delegate RectangularTouchFilter Factory(Mode mode, string name, ExclusivityState exclusivityState, params AbstractNode[] allowed);
 
@@ -52,14 +65,15 @@ namespace SF.Common
 
         public event Action TouchOutsideAllowedAreas;
 
-        public void Handle(Event e)
+        public override void Handle(Event e)
         {
             if (!(e is AbstractTouchEvent touch) || _allowed.Any(n => n != null && n.IsInPoint(touch.Position)))
                 return;
             var position = touch.Position;
             if (_allowedAreas.Any(area => area.Contains(ref position)))
                 return;
-            touch.Accept();
+            if (!_passesTouches)
+                touch.Accept();
             if (touch is UpEvent)
                 TouchOutsideAllowedAreas?.Invoke();
         }

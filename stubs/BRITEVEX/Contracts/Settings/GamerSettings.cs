@@ -15,6 +15,7 @@ namespace BRITEVEX.Contracts.Settings
         public AppSetting<bool> ShareCheckboxStateChecked { get; } = new AppSetting<bool>();
         public AppSetting<bool> FaceliftLevelUpTutorialShown { get; } = new AppSetting<bool>();
         public AppSetting<bool> ScreenLockDuringAutospin { get; } = new AppSetting<bool>();
+        public AppSetting<bool> VibrationEnabled { get; } = new AppSetting<bool>();
     }
 
     public class GamerSettingsModule : IModuleBootstrapper

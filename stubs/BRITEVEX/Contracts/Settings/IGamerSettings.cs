@@ -23,5 +23,8 @@ namespace BRITEVEX.Contracts.Settings
 
         /// <summary>Whether the screen may lock while a machine autospins (the machines' screen-lock setting).</summary>
         AppSetting<bool> ScreenLockDuringAutospin { get; }
+
+        /// <summary>Whether the device vibrates on game events.</summary>
+        AppSetting<bool> VibrationEnabled { get; }
     }
 }

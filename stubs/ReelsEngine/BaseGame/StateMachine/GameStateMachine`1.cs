@@ -15,7 +15,10 @@ namespace ReelsEngine.BaseGame.StateMachine
         public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> BonusToBeginFreeSpin { get; set; }
         public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> MakeRequestToStopFreeSpin { get; set; }
         public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> MakeRequestToStopBonus { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> MakeRequestToStopBeginGift { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> MakeRequestToStopScatter { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> BonusToScatter { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> BeginFreeSpinToFreeSpin { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.MakeRequestToStopBeginGift<T> MakeRequestToStopBeginGift { get; set; }
         public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> BonusToGiftSpin { get; set; }
         public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> BonusToIdle { get; set; }
         protected virtual void CreateStates() { }
@@ -70,8 +73,8 @@ namespace ReelsEngine.BaseGame.StateMachine
         public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> StopToBeginFreeSpin { get; set; }
         public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> StopToBeginGiftSpin { get; set; }
         public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> StopToBonus { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> StopToEndFreeSpin { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> StopToEndGiftFreeSpin { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.StopToEndFreeSpin<T> StopToEndFreeSpin { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.StopToEndGiftFreeSpin<T> StopToEndGiftFreeSpin { get; set; }
         public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> StopToFreeSpin { get; set; }
         public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> StopToGiftSpin { get; set; }
         public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> StopToRegularSpin { get; set; }

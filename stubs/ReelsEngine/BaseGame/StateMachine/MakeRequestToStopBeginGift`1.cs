@@ -1,8 +1,14 @@
-// Stand-in written from the program's callers: ReelsEngine.BaseGame.StateMachine.MakeRequestToStopBeginGift is used here but not held by this program.
+// Stand-in for the reel engine's game state machine transition ReelsEngine.BaseGame.StateMachine.MakeRequestToStopBeginGift: a response transition
+// of the slot's game state machine (its animation is set from the response it fires on).
+using Monosyne.Fsm;
+using ReelsEngine.BaseGame.StateMachine.Transitions.Infra;
 
 namespace ReelsEngine.BaseGame.StateMachine
 {
-    public partial class MakeRequestToStopBeginGift<T>
+    public class MakeRequestToStopBeginGift<T> : ResponseTransition<T>
     {
+        public MakeRequestToStopBeginGift(BaseState targetState, ResponseHolder<T> responseHolder) : base(targetState, responseHolder)
+        {
+        }
     }
 }

@@ -1,8 +1,14 @@
-// Stand-in written from the program's callers: ReelsEngine.BaseGame.StateMachine.StopToEndFreeSpin is used here but not held by this program.
+// Stand-in for the reel engine's game state machine transition ReelsEngine.BaseGame.StateMachine.StopToEndFreeSpin: a response transition
+// of the slot's game state machine (its animation is set from the response it fires on).
+using Monosyne.Fsm;
+using ReelsEngine.BaseGame.StateMachine.Transitions.Infra;
 
 namespace ReelsEngine.BaseGame.StateMachine
 {
-    public partial class StopToEndFreeSpin<T>
+    public class StopToEndFreeSpin<T> : ResponseTransition<T>
     {
+        public StopToEndFreeSpin(BaseState targetState, ResponseHolder<T> responseHolder) : base(targetState, responseHolder)
+        {
+        }
     }
 }

@@ -1,14 +1,15 @@
-// Stand-in written from the program's callers: SF.Common.Screen.AspectType is used here but not held by this program.
-
+// Stand-in for the framework's screen aspect kinds (SF.Common.Screen.AspectType), written from the program's callers: the
+// kinds of landscape screens machines keep their scale settings for. AspectRatio.Type tells a screen's kind; Default is the
+// kind settings are kept under when they are meant for any screen.
 namespace SF.Common.Screen
 {
-    public partial class AspectType
+    public enum AspectType
     {
-        public static dynamic Default { get; set; }
-        public static dynamic LongScreen21x9 { get; set; }
-        public static dynamic LowLongScreen16x9 { get; set; }
-        public static global::SF.Common.Screen.AspectType Unknown { get; set; }
-        public static global::SF.Common.Screen.AspectType _16x10 { get; set; }
-        public static global::SF.Common.Screen.AspectType _4_3 { get; set; }
+        Unknown,
+        Default,
+        _4_3,
+        _16x10,
+        LowLongScreen16x9,
+        LongScreen21x9
     }
 }

@@ -63,6 +63,14 @@ namespace SF.Common.Screen
 
         public float Ratio { get; }
 
+        /// <summary>The screen's kind: up to about 4:3, 16:10, 16:9, or longer (21:9 and the like).</summary>
+        public AspectType Type =>
+            Ratio <= 0 ? AspectType.Unknown :
+            Ratio < 1.47f ? AspectType._4_3 :
+            Ratio < 1.69f ? AspectType._16x10 :
+            Ratio < 1.9f ? AspectType.LowLongScreen16x9 :
+            AspectType.LongScreen21x9;
+
         /// <summary>A 5:3 screen.</summary>
         public static readonly AspectRatio Aspect5X3 = new AspectRatio(5f / 3f);
 

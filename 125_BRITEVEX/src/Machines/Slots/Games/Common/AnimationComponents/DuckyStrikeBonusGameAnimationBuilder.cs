@@ -6,6 +6,7 @@ using BRITEVEX.Machines.Slots.Components.Sounds.BackgroundSound;
 using BRITEVEX.Machines.Slots.Games.Common.Actions.Builders;
 using BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent;
 using EventBus;
+using EventBus.Extensions;
 using ReelsEngine.BaseGame.StateMachine;
 using BRITEVEX.SlotEventDispatcher;
 

@@ -67,7 +67,7 @@ namespace BRITEVEX.Machines.Slots.Games.Game381.Slot.Icons
             // rule cannot get its input.
             AddBuilder("BetValue", new SimpleParamExtractorBuilder<double>("BetValue"));
             AddBuilder("IconModel", new SimpleParamExtractorBuilder<global::ReelsEngine.IIconModel>("IconModel"));
-            AddBuilder("CurrentResponse", new SimpleParamExtractorBuilder<SpinResponseEx>("CurrentResponse"));
+            AddBuilder("CurrentResponse", new SimpleParamExtractorBuilder<global::BRITEVEX.Machines.Networking.Model.SpinResponseEx>("CurrentResponse"));
             AddBuilder("ReplaceIconsSource", new SimpleProxyBuilder<int[]>(SecretAgentConstants.ReplacingIconsSource));
         }
     }

@@ -31,7 +31,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Commands.Winlines
         public void Execute()
         {
             var icon = ((IIconModel)_reelEngine?.IconModel)?.Icon(0, _drawableIndex, true) as ControlNode;
-            Result = icon == null ? 0f : ActionHelpers.FindStateDuration(icon, _animationName);
+            Result = icon == null ? 0f : icon.FindStateDuration(_animationName);
         }
     }
 }

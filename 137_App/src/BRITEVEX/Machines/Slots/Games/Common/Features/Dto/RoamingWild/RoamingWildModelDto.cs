@@ -1,11 +1,17 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.Features.Dto.RoamingWild.RoamingWildModelDto is used here but not held by this program.
+// Written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.Features.Dto.RoamingWild.RoamingWildModelDto is
+// used here but not held by this program. The roaming wild feature's data for a spin: the wilds that move (from where to
+// where); the feature's view data is the same object.
+using System.Collections.Generic;
 
 namespace BRITEVEX.Machines.Slots.Games.Common.Features.Dto.RoamingWild
 {
-    public partial class RoamingWildModelDto : global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureModelDto
+    public class RoamingWildModelDto : IFeatureModelDto, IFeatureViewDto
     {
-        public RoamingWildModelDto() { }
-        public virtual global::System.Collections.Generic.IEnumerable<global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.RoamingWild.MoveIconInfo> MovingIcons { get; set; }
-        public RoamingWildModelDto(dynamic arg0) { }
+        public RoamingWildModelDto(List<MoveIconInfo> movingIcons)
+        {
+            MovingIcons = movingIcons ?? new List<MoveIconInfo>();
+        }
+
+        public List<MoveIconInfo> MovingIcons { get; }
     }
 }
