@@ -49,7 +49,7 @@ namespace SF.Common.View
             return Task.FromResult(new System.Collections.Generic.KeyValuePair<bool, T>(made, control));
         }
 
-        public T Create<T, TAttribute>(bool initialize, object tag)
+        public T Create<T, TAttribute>(bool initialize, object tag = null)
             where T : IDisposableOwner where TAttribute : ResourcePathAttribute
         {
             var metadata = ResourceMetadataUtils.GetResourceMetadata<TAttribute>(typeof(T), tag);
