@@ -1,6 +1,7 @@
 // Stand-in for the framework's execution blocks (Core.Utils.Exec, ExecBuilder): a call wrapped in execution
 // strategies (each With wraps the call built so far); Build runs the wrapped call. CreateStrategy makes a reusable
-// strategy (ExecStrategy) from a list of them.
+// strategy (ExecStrategy) from a list of them. A strategy either gives the wrapped call (SF's ExecutionStrategies) or runs it
+// and gives its task (125's MachinesExecutionStrategies).
 using System;
 using System.Threading.Tasks;
 
@@ -41,6 +42,14 @@ namespace Core.Utils
         }
 
         public ExecBuilder<T> With(Func<Func<Task<T>>, Func<Task<T>>> strategy) => new ExecBuilder<T>(strategy(_block));
+
+        /// <summary>A strategy that runs the call itself and gives its task (125's MachinesExecutionStrategies): the call built so far
+        /// is handed to it each time the block runs.</summary>
+        public ExecBuilder<T> With(Func<Func<Task<T>>, Task<T>> strategy)
+        {
+            var inner = _block;
+            return new ExecBuilder<T>(() => strategy(inner));
+        }
 
         public Task<T> Build() => _block();
     }

@@ -73,7 +73,7 @@ namespace SF.Common.Utils
         }
 
         public Func<Task<T>> RetryIfNoInternetWithPopup<T>(Func<Task<T>> func, IViewContext viewContext, T defaultValue,
-            CancellationToken cancellationToken)
+            CancellationToken token)
         {
             return async () =>
             {
@@ -90,8 +90,8 @@ namespace SF.Common.Utils
                     var popup = _uiFactory.CreateAndInitialize<ConnectionLostPopup>().SetLocalConnectionErrorText();
                     using (popup)
                     {
-                        var shown = await viewContext.Show(popup, cancellationToken);
-                        if (!shown.IsCompleted || cancellationToken.IsCancellationRequested)
+                        var shown = await viewContext.Show(popup, token);
+                        if (!shown.IsCompleted || token.IsCancellationRequested)
                             return defaultValue;
                     }
                 }

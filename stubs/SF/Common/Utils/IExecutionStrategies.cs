@@ -48,7 +48,12 @@ namespace SF.Common.Utils
         /// context and the call is made again once the player closes it. Answers defaultValue when the token ends the wait.
         /// </summary>
         Func<Task<T>> RetryIfNoInternetWithPopup<T>(Func<Task<T>> func, SF.Common.UI.IViewContext viewContext, T defaultValue,
-            System.Threading.CancellationToken cancellationToken);
+            System.Threading.CancellationToken token);
+
+        /// <summary>The same, answering default(T) when the token ends the wait.</summary>
+        Func<Task<T>> RetryIfNoInternetWithPopup<T>(Func<Task<T>> func, SF.Common.UI.IViewContext viewContext,
+            System.Threading.CancellationToken stopToken) =>
+            RetryIfNoInternetWithPopup(func, viewContext, default(T), stopToken);
 
         /// <summary>The same, answering default(T) when the wait ends, with no token of its own.</summary>
         Func<Task<T>> RetryIfNoInternetWithPopup<T>(Func<Task<T>> func, SF.Common.UI.IViewContext viewContext) =>

@@ -24,7 +24,7 @@ namespace BRITEVEX.Machines.SlotEngine.ArtEngine.Exec
         /// kind of request is not being checked.
         /// </summary>
         protected bool LogCancelled(int clickItem, MachinesRequestResult<CommonResponse> requestTask,
-            int gameId, MachinesRequestResult<SpinMiniGameWinResponse> requestTaskMG)
+            int gameId, MachinesRequestResult<SpinMiniGameWinResponse> requestTaskMG = null)
         {
             // All four checks always run, with no early return, so one call can log more than one
             // line.

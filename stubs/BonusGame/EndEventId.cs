@@ -1,8 +1,0 @@
-// Stand-in written from the program's callers: BonusGame.EndEventId is used here but not held by this program.
-
-namespace BonusGame
-{
-    public partial class EndEventId
-    {
-    }
-}

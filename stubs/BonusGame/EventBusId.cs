@@ -1,8 +1,0 @@
-// Stand-in written from the program's callers: BonusGame.EventBusId is used here but not held by this program.
-
-namespace BonusGame
-{
-    public partial class EventBusId
-    {
-    }
-}
