@@ -45,6 +45,13 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Actions.Builders
             return this;
         }
 
+        public ICompositeActionBuilder AddIfAnyFeatureAvailable(string[] featureIds, AbstractIntervalAction action)
+        {
+            if (_featuresEventDto != null && _featuresEventDto.IsAnyFeatureAvailable(featureIds))
+                _builder.Add(action);
+            return this;
+        }
+
         public ICompositeActionBuilder AddAnimationSetIfFeatureAvailable(string featureId, string animationId) =>
             AddSetIfFeatureAvailable(featureId, animationId);
 

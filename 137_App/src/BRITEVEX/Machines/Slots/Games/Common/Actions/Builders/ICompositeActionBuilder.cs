@@ -10,6 +10,9 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Actions.Builders
 
         ICompositeActionBuilder AddActionIfFeatureAvailable(string featureId, AbstractIntervalAction action);
 
+        /// <summary>Adds the action when at least one of the features is available.</summary>
+        ICompositeActionBuilder AddIfAnyFeatureAvailable(string[] featureIds, AbstractIntervalAction action);
+
         ICompositeActionBuilder AddSetIfFeatureAvailable(string featureId, string animationId);
 
         /// <summary>The same as AddSetIfFeatureAvailable (the name some machines call it by).</summary>
