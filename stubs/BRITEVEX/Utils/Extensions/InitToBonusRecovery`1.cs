@@ -1,8 +1,15 @@
-// Stand-in written from the program's callers: BRITEVEX.Utils.Extensions.InitToBonusRecovery is used here but not held by this program.
+// Stand-in for the reel engine's game state machine transition InitToBonusRecovery (as its callers name it, BRITEVEX.Utils.Extensions): a response transition of
+// the slot's game state machine (its animation is set from the response it fires on).
+using Monosyne.Fsm;
+using ReelsEngine.BaseGame.StateMachine;
+using ReelsEngine.BaseGame.StateMachine.Transitions.Infra;
 
 namespace BRITEVEX.Utils.Extensions
 {
-    public partial class InitToBonusRecovery<T>
+    public class InitToBonusRecovery<T> : ResponseTransition<T>
     {
+        public InitToBonusRecovery(BaseState targetState, ResponseHolder<T> responseHolder) : base(targetState, responseHolder)
+        {
+        }
     }
 }

@@ -20,7 +20,7 @@ namespace ReelsEngine.BaseGame.StateMachine
         public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> BeginFreeSpinToFreeSpin { get; set; }
         public virtual global::ReelsEngine.BaseGame.StateMachine.MakeRequestToStopBeginGift<T> MakeRequestToStopBeginGift { get; set; }
         public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> BonusToGiftSpin { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> BonusToIdle { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.BonusToIdle<T> BonusToIdle { get; set; }
         protected virtual void CreateStates() { }
         protected virtual void CreateTransitions() { }
         protected virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.StopToBeginFreeSpin<T> CreateStopToBeginFreeSpinTransition() => new global::ReelsEngine.BaseGame.StateMachine.Transitions.StopToBeginFreeSpin<T>(BeginFreeSpins, ResponseHolder);
@@ -51,7 +51,7 @@ namespace ReelsEngine.BaseGame.StateMachine
         public virtual global::ReelsEngine.BaseGame.StateMachine.States.ResponseState<T> ImmediatelyStop { get; set; }
         public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> ImmediatelyStopToStop { get; set; }
         public virtual global::ReelsEngine.BaseGame.StateMachine.States.ResponseState<T> InitGame { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> InitToBonusRecovery { get; set; }
+        public virtual global::BRITEVEX.Utils.Extensions.InitToBonusRecovery<T> InitToBonusRecovery { get; set; }
         public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> InitToFreeSpinRecovery { get; set; }
         public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> InitToGiftSpinRecovery { get; set; }
         public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> InitToIdle { get; set; }

@@ -1,8 +1,15 @@
-// Stand-in written from the program's callers: ReelsEngine.BaseGame.StateMachine.Transitions.BonusToIdle is used here but not held by this program.
+// Stand-in for the reel engine's game state machine transition BonusToIdle (as its callers name it, ReelsEngine.BaseGame.StateMachine.Transitions): a response transition of
+// the slot's game state machine (its animation is set from the response it fires on).
+using Monosyne.Fsm;
+using ReelsEngine.BaseGame.StateMachine;
+using ReelsEngine.BaseGame.StateMachine.Transitions.Infra;
 
 namespace ReelsEngine.BaseGame.StateMachine.Transitions
 {
-    public partial class BonusToIdle<T>
+    public class BonusToIdle<T> : ResponseTransition<T>
     {
+        public BonusToIdle(BaseState targetState, ResponseHolder<T> responseHolder) : base(targetState, responseHolder)
+        {
+        }
     }
 }

@@ -1,15 +1,27 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.FreeFallComponents.Actions.FreeFallFreeSpinLineAction is used here but not held by this program.
+// Written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.FreeFallComponents.Actions.FreeFallFreeSpinLineAction
+// is used here but not held by this program. The free-fall machines' free-spin win action: the free-spin line action (win
+// sound, all the won lines blink, sound stop; with no wins only the no-win delay), keeping the spin's view reels and the
+// free-spins music.
+using System.Collections.Generic;
+using Monosyne.Scene.V3;
+using ReelsEngine;
+using ReelsEngine.BaseGame.ReelNetAPI;
+using ReelsEngine.Lines;
 
 namespace BRITEVEX.Machines.Slots.Games.Common.FreeFallComponents.Actions
 {
-    public partial class FreeFallFreeSpinLineAction
+    public class FreeFallFreeSpinLineAction : global::BRITEVEX.Machines.Slots.Components.Actions.Lines.FreeSpinLineAction
     {
-        public FreeFallFreeSpinLineAction() { }
-        protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction Build() => default;
-        public virtual global::ReelsEngine.ReelEngine Engine { get; set; }
-        public FreeFallFreeSpinLineAction(global::ReelsEngine.ReelEngine engine, global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> viewReels, global::System.Collections.Generic.IEnumerable<global::ReelsEngine.BaseGame.ReelNetAPI.Line> winLines, global::ReelsEngine.Lines.ILineModel lineModel, global::BRITEVEX.ReelsEngine.IReelsLinesObject lineRenderer, global::ReelsEngine.BaseGame.Config.ISpinConfig config, global::Monosyne.Scene.V3.SoundPlayerNode winSound, global::Monosyne.Scene.V3.SoundPlayerNode fsSound) { }
-        public virtual dynamic GetColoringLines() => default;
-        public virtual global::BRITEVEX.ReelsEngine.IReelsLinesObject LineRenderer { get; set; }
-        public virtual dynamic WinLines { get; set; }
+        protected readonly List<List<int>> ViewReels;
+        protected readonly SoundPlayerNode FsSound;
+
+        public FreeFallFreeSpinLineAction(ReelEngine engine, List<List<int>> viewReels, IEnumerable<Line> winLines, ILineModel lineModel,
+            global::BRITEVEX.ReelsEngine.IReelsLinesObject lineRenderer, global::ReelsEngine.BaseGame.Config.ISpinConfig config,
+            SoundPlayerNode winSound, SoundPlayerNode fsSound)
+            : base(engine, winLines, lineModel, lineRenderer, config, winSound)
+        {
+            ViewReels = viewReels;
+            FsSound = fsSound;
+        }
     }
 }

@@ -1,11 +1,30 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.FreeFallComponents.Actions.FreeFallRegularSpinLineAction is used here but not held by this program.
+// Written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.FreeFallComponents.Actions.FreeFallRegularSpinLineAction
+// is used here but not held by this program. The free-fall machines' regular-spin win action: the regular-spin line action,
+// whose first blink of all the won lines is wrapped (by GetOneTimeActions) in the win sound's play and stop.
+using System.Collections.Generic;
+using Monosyne.Actions.Interval;
+using Monosyne.Scene.V3;
+using ReelsEngine;
+using ReelsEngine.BaseGame.ReelNetAPI;
+using ReelsEngine.Lines;
+using BRITEVEX.Machines.Slots.Components.Actions.Sounds;
 
 namespace BRITEVEX.Machines.Slots.Games.Common.FreeFallComponents.Actions
 {
-    public partial class FreeFallRegularSpinLineAction
+    public class FreeFallRegularSpinLineAction : global::BRITEVEX.Machines.Slots.Components.Actions.Lines.RegularSpinLineAction
     {
-        public FreeFallRegularSpinLineAction() { }
-        public FreeFallRegularSpinLineAction(global::ReelsEngine.ReelEngine engine, global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> viewReels, global::System.Collections.Generic.IEnumerable<global::ReelsEngine.BaseGame.ReelNetAPI.Line> winLines, global::ReelsEngine.Lines.ILineModel lineModel, global::BRITEVEX.ReelsEngine.IReelsLinesObject lineRenderer, global::ReelsEngine.BaseGame.Config.ISpinConfig config, string animation, global::System.Collections.Generic.List<int> wildIcons, global::Monosyne.Scene.V3.SoundPlayerNode sound) { }
-        protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction GetOneTimeActions(global::Monosyne.Actions.Interval.AbstractIntervalAction allLineBlinkAction) => default;
+        public FreeFallRegularSpinLineAction(ReelEngine engine, List<List<int>> viewReels, IEnumerable<Line> winLines, ILineModel lineModel,
+            global::BRITEVEX.ReelsEngine.IReelsLinesObject lineRenderer, global::ReelsEngine.BaseGame.Config.ISpinConfig config, string animation,
+            List<int> wildIcons, SoundPlayerNode sound)
+            : base(engine, viewReels, winLines, lineModel, lineRenderer, config, animation, wildIcons, sound)
+        {
+        }
+
+        protected override List<AbstractIntervalAction> CreateAllLineBlinkOneTimeActions(AbstractIntervalAction allLineBlinkAction) =>
+            new List<AbstractIntervalAction> { GetOneTimeActions(allLineBlinkAction) };
+
+        /// <summary>The first blink of all the won lines, with what plays around it (the win sound).</summary>
+        protected virtual AbstractIntervalAction GetOneTimeActions(AbstractIntervalAction allLineBlinkAction) =>
+            new SequenceInterval(new PlaySoundAction(WinSound), allLineBlinkAction, new StopSoundAction(WinSound));
     }
 }
