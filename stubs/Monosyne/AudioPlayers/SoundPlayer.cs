@@ -9,7 +9,7 @@ using Monosyne.Threading;
 
 namespace Monosyne.AudioPlayers
 {
-    public class SoundPlayer : IDisposable
+    public class SoundPlayer : AbstractPlayer, IDisposable
     {
         private readonly SoundPlayerNode _node;
         private bool _paused;
@@ -28,21 +28,21 @@ namespace Monosyne.AudioPlayers
 
         public event Action PlayingFinished;
 
-        public PlayerState State => _paused ? PlayerState.Paused : _node != null && _node.IsPlaying ? PlayerState.Playing : PlayerState.Stopped;
+        public override PlayerState State => _paused ? PlayerState.Paused : _node != null && _node.IsPlaying ? PlayerState.Playing : PlayerState.Stopped;
 
-        public void Play()
+        public override void Play()
         {
             _paused = false;
             _node?.Play();
         }
 
-        public void Stop()
+        public override void Stop()
         {
             _paused = false;
             _node?.Stop();
         }
 
-        public void Pause()
+        public override void Pause()
         {
             if (_node == null || !_node.IsPlaying)
                 return;
@@ -50,7 +50,7 @@ namespace Monosyne.AudioPlayers
             _paused = true;
         }
 
-        public void Resume()
+        public override void Resume()
         {
             if (_paused)
                 Play();

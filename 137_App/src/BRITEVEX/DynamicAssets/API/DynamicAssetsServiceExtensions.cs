@@ -11,6 +11,13 @@ namespace BRITEVEX.DynamicAssets.API
 {
     public static class DynamicAssetsServiceExtensions
     {
+        public static Task UpdateAssetsCache(this IDynamicAssetsService service, string assetId) =>
+            service.UpdateAssetsCache(new[] { assetId });
+
+        /// <summary>The names of the assets of one asset pack.</summary>
+        public static string[] GetAssetNames(this IDynamicAssetsService service, string assetId) =>
+            service.GetAssetNames(new[] { assetId });
+
         public static Task UpdateAssetsCacheIfNeeded(this IDynamicAssetsService service, string assetId) =>
             service.UpdateAssetsCacheIfNeeded(new[] { assetId });
 

@@ -72,7 +72,7 @@ namespace BRITEVEX.Machines.Slots.Games.Game321.MiniGame.Rounds
         {
             if (index < 0 || index >= _items.Length)
                 return;
-            _items[index].FindById<BitmapTextNode>(Constants.RoundScene_Items_ValueTxtId)?.ChangeText(value);
+            _items[index].FindById<BitmapTextNode>(Constants.RoundScene_Items_ValueTxtId)?.ChangeText(value?.ToString());
             _items[index].ToState(Constants.RoundScene_Items_WinValueState);
         }
     }
