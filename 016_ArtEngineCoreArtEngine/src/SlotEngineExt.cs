@@ -174,7 +174,7 @@ namespace ArtEngine.Core.ArtEngine
             return result;
         }
 
-        public static IDataMessage ParseContext(IJsonObject arr)
+        public static IDataMessage ParseContext(this IJsonObject arr)
         {
             if (arr == null)
             {

@@ -15,6 +15,12 @@ namespace Monosyne
             Y = y;
         }
 
+        /// <summary>A copy of the given vector.</summary>
+        public Vector2D(Vector2D other)
+            : this(other.X, other.Y)
+        {
+        }
+
         public static Vector2D Zero => new Vector2D(0, 0);
 
         public static Vector2D One => new Vector2D(1, 1);

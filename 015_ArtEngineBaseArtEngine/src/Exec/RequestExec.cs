@@ -60,7 +60,7 @@ namespace ArtEngine.Base.ArtEngine.Exec
             base.OnExec(context);
 
             // base.OnExec has already run at this point, even when the condition fails.
-            if (!_condition.GetCondition(context.Message))
+            if (!GetCondition(_condition, context.Message))
             {
                 context.Ended(context, this);
                 return;
@@ -115,7 +115,7 @@ namespace ArtEngine.Base.ArtEngine.Exec
         /// </summary>
         private void Response(AnimationContext context, object data)
         {
-            var realSaveAs = _saveAs.ModifyName(context.Message);
+            var realSaveAs = ModifyName(_saveAs, context.Message);
 
             _builder.Save(realSaveAs, JsonObject.FromObject(data));
             context.Ended(context, this);

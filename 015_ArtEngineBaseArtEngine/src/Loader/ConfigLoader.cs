@@ -97,7 +97,7 @@ namespace ArtEngine.Base.ArtEngine.Loader {
         /// Each missing or unreadable entry falls back to ArtEngineVersion.DefaultVersion
         /// independently.
         /// </summary>
-        public static ArtEngineVersion GetVersion(Dictionary<string, object> versionData) {
+        public static ArtEngineVersion GetVersion(Dictionary<string, object> versionData = null) {
             return new ArtEngineVersion {
                 MathVersion = GetParam(versionData, "math"),
                 MessengerVersion = GetParam(versionData, "messenger"),

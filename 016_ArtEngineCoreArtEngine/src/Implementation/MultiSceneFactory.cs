@@ -12,7 +12,7 @@ namespace ArtEngine.Core.ArtEngine.Implementation
     {
         readonly IArtEngineSceneFactory[] _sceneFactoryList;
 
-        public MultiSceneFactory(IArtEngineSceneFactory[] sceneFactoryList)
+        public MultiSceneFactory(params IArtEngineSceneFactory[] sceneFactoryList)
         {
             _sceneFactoryList = sceneFactoryList;
         }

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading.Tasks;
 using Monosyne.Threading;
 using Nito.AsyncEx;
 using BRITEVEX.Contracts.Common;

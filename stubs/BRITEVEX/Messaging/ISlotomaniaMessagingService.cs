@@ -1,11 +1,9 @@
 // Stand-in for the game framework's messaging service contract (BRITEVEX.Messaging.ISlotomaniaMessagingService, the
-// name some features take it by): the game's messenger of server-pushed messages.
-using Messaging;
-
+// name some features take it by): the same service as IRenvatraMessagingService, the game's messenger of server-pushed
+// messages (SlotomaniaMessagingService serves it under this name).
 namespace BRITEVEX.Messaging
 {
-    public interface ISlotomaniaMessagingService
+    public interface ISlotomaniaMessagingService : IRenvatraMessagingService
     {
-        IMessenger Messenger { get; }
     }
 }

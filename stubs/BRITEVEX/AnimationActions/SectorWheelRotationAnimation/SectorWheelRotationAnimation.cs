@@ -2,8 +2,10 @@
 // wheel node on the game's frame pulse. Start speeds it up to its top speed (degrees per millisecond) over the
 // acceleration time; Stop brakes it evenly so that, after the turns before stop, it comes to rest with the sector's
 // centre under the pointer (angle 0 with sector 0 under it), not before the minimum total time. Update behaviours
-// get the angle, speed and time left on every frame.
+// get the angle, speed and time left on every frame. StartWheel/StopWheelOnSector are the same calls as the art engine
+// makes them (the stop's task completes once the wheel rests on the sector); Dispose takes the wheel off the pulse.
 using System;
+using System.Threading.Tasks;
 using System.Collections.Generic;
 using BRITEVEX.AnimationActions.SectorWheelRotationAnimation.Contracts;
 using BRITEVEX.CommonViews.Rotation;
@@ -11,8 +13,9 @@ using Monosyne.Scene.V3;
 
 namespace BRITEVEX.AnimationActions.SectorWheelRotationAnimation
 {
-    public class SectorWheelRotationAnimation
+    public class SectorWheelRotationAnimation : IDisposable
     {
+        private TaskCompletionSource<bool> _stopped;
         private readonly AbstractNode _wheel;
         private readonly int _sectorCount;
         private readonly List<IWheelUpdatable> _updateBehaviors;
@@ -81,6 +84,37 @@ namespace BRITEVEX.AnimationActions.SectorWheelRotationAnimation
             _stopSector = sectorIndex;
         }
 
+        public void StartWheel(WheelSpinDirection direction) => Start(direction);
+
+        /// <summary>Stops the wheel on the sector; the task completes once it rests there (at once when it is not turning).</summary>
+        public Task StopWheelOnSector(int sectorIndex)
+        {
+            if (!_spinning)
+                return Task.CompletedTask;
+            if (_stopped == null)
+                _stopped = new TaskCompletionSource<bool>();
+            var stopped = _stopped.Task;
+            Stop(sectorIndex);
+            return stopped;
+        }
+
+        /// <summary>Takes the wheel off the frame pulse where it is; a stop still awaited completes.</summary>
+        public void Dispose()
+        {
+            if (_spinning)
+                _wheel.Game.FramePulse.FramePulsate -= OnFrame;
+            _spinning = false;
+            _braking = false;
+            CompleteStop();
+        }
+
+        private void CompleteStop()
+        {
+            var stopped = _stopped;
+            _stopped = null;
+            stopped?.TrySetResult(true);
+        }
+
         private float SectorAngle(int sectorIndex) => -sectorIndex * CircleHelper.GetCirleSectorDegreeRange(_sectorCount);
 
         private void OnFrame(float frameTimeMs)
@@ -115,6 +149,7 @@ namespace BRITEVEX.AnimationActions.SectorWheelRotationAnimation
                 _spinning = false;
                 _braking = false;
                 _wheel.Game.FramePulse.FramePulsate -= OnFrame;
+                CompleteStop();
             }
         }
 

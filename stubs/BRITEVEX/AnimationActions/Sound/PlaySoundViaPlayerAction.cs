@@ -13,7 +13,7 @@ namespace BRITEVEX.AnimationActions.Sound
         private readonly bool _waitForSoundEnd;
         private SoundPlayerNode _sound;
 
-        public PlaySoundViaPlayerAction(Func<SoundPlayerNode> soundProvider, bool stopOnEnd, bool waitForSoundEnd)
+        public PlaySoundViaPlayerAction(Func<SoundPlayerNode> soundProvider, bool stopOnEnd = false, bool waitForSoundEnd = false)
         {
             _soundProvider = soundProvider;
             StopOnEnd = stopOnEnd;

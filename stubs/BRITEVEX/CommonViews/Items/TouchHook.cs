@@ -61,6 +61,13 @@ namespace BRITEVEX.CommonViews.Items
             Add();
         }
 
+        /// <summary>Puts the hook on the screen's input for the nodes given: touches on them let the hook be.</summary>
+        public void Add(params AbstractNode[] nodes)
+        {
+            AddIgnoredObjects(nodes);
+            Add();
+        }
+
         public void Remove()
         {
             _hooks.Remove(this);

@@ -23,6 +23,9 @@ namespace BRITEVEX.CommonViews.Popups
 
         public ButtonNode ButtonClose { get; private set; }
 
+        /// <summary>The close button under the name the popups built on this one use.</summary>
+        protected ButtonNode _closeBtn => ButtonClose;
+
         public BitmapTextNode Title { get; private set; }
 
         public BitmapTextNode Message { get; private set; }

@@ -1,11 +1,19 @@
-// Stand-in written from the program's callers: BRITEVEX.SlotEventDispatcher.EventData.BaseEventData is used here but not held by this program.
+// Stand-in for the slot event dispatcher's typed payload (BRITEVEX.SlotEventDispatcher.EventData.BaseEventData<T>): an event's
+// data holding one value of the given kind.
 
 namespace BRITEVEX.SlotEventDispatcher.EventData
 {
-    public partial class BaseEventData<T>
+    public class BaseEventData<T> : IEventData
     {
-        public BaseEventData() { }
-        public BaseEventData(global::BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.CoinsGrabFeature.JackpotWin value) { }
-        public virtual global::BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.CoinsGrabFeature.JackpotWin Value { get; set; }
+        public BaseEventData()
+        {
+        }
+
+        public BaseEventData(T value)
+        {
+            Value = value;
+        }
+
+        public T Value { get; set; }
     }
 }

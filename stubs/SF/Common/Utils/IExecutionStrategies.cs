@@ -22,6 +22,20 @@ namespace SF.Common.Utils
         /// <summary>The same; the handler is given the failure first.</summary>
         Func<Task<T>> ReturnOnException<TException, T>(Func<Task<T>> func, Action<TException> handler, T defaultValue = default(T)) where TException : Exception;
 
+        /// <summary>The same, for the failures the filter accepts (all of them when it is null); others go on to the caller.</summary>
+        Func<Task<T>> ReturnOnException<TException, T>(Func<Task<T>> func, T defaultValue, Func<TException, bool> filter) where TException : Exception =>
+            async () =>
+            {
+                try
+                {
+                    return await func().ConfigureAwait(false);
+                }
+                catch (TException e) when (filter == null || filter(e))
+                {
+                    return defaultValue;
+                }
+            };
+
         /// <summary>
         /// The call; when it fails with a TException that the filter (if any) accepts, the handler runs and the call
         /// answers defaultValue.
@@ -49,6 +63,18 @@ namespace SF.Common.Utils
         /// </summary>
         Func<Task<T>> RetryIfNoInternetWithPopup<T>(Func<Task<T>> func, SF.Common.UI.IViewContext viewContext, T defaultValue,
             System.Threading.CancellationToken token);
+
+        /// <summary>A call with no result, made again behind the no-internet popup while there is no connection.</summary>
+        Func<Task> RetryIfNoInternetWithPopup(Func<Task> func, SF.Common.UI.IViewContext viewContext,
+            System.Threading.CancellationToken stopToken)
+        {
+            var retrying = RetryIfNoInternetWithPopup<bool>(async () =>
+            {
+                await func().ConfigureAwait(false);
+                return true;
+            }, viewContext, false, stopToken);
+            return () => retrying();
+        }
 
         /// <summary>The same, answering default(T) when the token ends the wait.</summary>
         Func<Task<T>> RetryIfNoInternetWithPopup<T>(Func<Task<T>> func, SF.Common.UI.IViewContext viewContext,

@@ -12,7 +12,6 @@ namespace BRITEVEX.GameNRE.Model
         public static bool IsAppropriateLevel(this global::BRITEVEX.Contracts.Notifications.IAllowNotificationsTrigger self, int level) => default;
         public static bool IsReelExpanding(this global::BRITEVEX.Machines.Slots.Games.Common.ReelSegmentation.SegmentDescription self, int count) => default;
         public static void Marshal(this global::Monosyne.Threading.IThreadEnvironment self, global::System.Action arg0) { }
-        public static dynamic ParseContext(this global::JsonParser.Contract.IJsonObject self) => default;
         public static void PostStateMachineEvent(this global::Monosyne.Scene.V3.ContainerNode self, string arg0) { }
         public static dynamic ReloadActiveOffer(this global::BRITEVEX.PersonalOffers.API.Service.IPersonalOffersService self) => default;
         public static void SetStates(this global::BRITEVEX.Machines.Games.Game502.Slot.Layout.SweetToothBackgroundComponent self, global::System.Collections.Generic.Dictionary<string, int> freeSpinsElementsStateNames) { }

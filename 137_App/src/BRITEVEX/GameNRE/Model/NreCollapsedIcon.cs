@@ -1,8 +1,10 @@
-// Stand-in written from the program's callers: BRITEVEX.GameNRE.Model.NreCollapsedIcon is used here but not held by this program.
+// Written from the program's callers: BRITEVEX.GameNRE.Model.NreCollapsedIcon, an icon the previous spin collapsed, as the game server
+// sends it (its position on the reels, which the free-fall slot rebuilds the winning line from).
 
 namespace BRITEVEX.GameNRE.Model
 {
-    public partial class NreCollapsedIcon
+    public class NreCollapsedIcon
     {
+        public int positionOnReel;
     }
 }

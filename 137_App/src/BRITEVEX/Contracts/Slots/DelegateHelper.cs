@@ -1,8 +1,0 @@
-// Stand-in written from the program's callers: BRITEVEX.Contracts.Slots.DelegateHelper is used here but not held by this program.
-
-namespace BRITEVEX.Contracts.Slots
-{
-    public partial class DelegateHelper
-    {
-    }
-}
