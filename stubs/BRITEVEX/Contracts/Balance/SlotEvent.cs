@@ -1,9 +1,10 @@
 // Stand-in written from the program's callers: BRITEVEX.Contracts.Balance.SlotEvent is used here but not held by this program.
-
+// The ids of slot events (simple events with an id) the balance listens for; the id is the one the machines dispatch
+// (CommonConstants.MiniGameCoreEndedEventId).
 namespace BRITEVEX.Contracts.Balance
 {
-    public enum SlotEvent
+    public static class SlotEvent
     {
-        MiniGameCoreEndedEventId
+        public const string MiniGameCoreEndedEventId = "MiniGameCoreEndedEventId";
     }
 }

@@ -91,7 +91,7 @@ namespace BRITEVEX.Machines.Slots.Components.PopupsComponents
         {
             return this
                 .CreateAndShowPopup(LoadingOverlayFactory, () => CreateSharingPopup(current, previous), null,
-                    ViewContext.ShowingBehaviorHelper.ConfigureScale(ViewContext.ShowingBehaviors<AbstractNode>.SnapshotBackShowingBehavior(),
+                    global::SF.Common.UI.ViewContext.ShowingBehaviorHelper.ConfigureScale(global::SF.Common.UI.ViewContext.ShowingBehaviors<AbstractNode>.SnapshotBackShowingBehavior(),
                         setting => { setting.ScaleTo = GameViewContext.View.TransformModel.Scale.X; }));
         }
 

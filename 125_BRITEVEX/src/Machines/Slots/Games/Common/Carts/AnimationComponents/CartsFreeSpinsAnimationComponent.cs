@@ -3,6 +3,7 @@ using ReelsEngine.BaseGame;
 using BRITEVEX.Machines.SlotEngine.ArtEngine.Core;
 using BRITEVEX.Machines.Slots.Games.Common.DataDrivenAnimationComponents;
 using BRITEVEX.Machines.Slots.Games.Common.ReelActions;
+using BRITEVEX.Machines.Slots.Games.Common.Actions.Builders;
 using EventBus;
 
 namespace BRITEVEX.Machines.Slots.Games.Common.Carts.AnimationComponents

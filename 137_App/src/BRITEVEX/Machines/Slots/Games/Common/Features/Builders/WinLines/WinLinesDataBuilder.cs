@@ -1,4 +1,5 @@
 // Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.Features.Builders.WinLines.WinLinesDataBuilder is used here but not held by this program.
+// On initialize it takes the machine's reel engine, slot params, line model, game config and slot state from the context.
 
 namespace BRITEVEX.Machines.Slots.Games.Common.Features.Builders.WinLines
 {
@@ -21,7 +22,23 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.Builders.WinLines
         public virtual global::ReelsEngine.Lines.ILineModel LineModel { get; set; }
         public virtual dynamic MakeExcludedLineDataItem(global::ReelsEngine.BaseGame.ReelNetAPI.Line arg0, global::System.Collections.Generic.IReadOnlyList<global::System.Collections.Generic.IReadOnlyList<int>> viewReels) => default;
         public virtual dynamic MakeSpecialLineDataItem(global::ReelsEngine.BaseGame.ReelNetAPI.Line arg0, global::System.Collections.Generic.IReadOnlyList<global::System.Collections.Generic.IReadOnlyList<int>> viewReels) => default;
-        protected override void OnInitialize(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureInitializeDataContext featureInitializeContext) { }
+        /// <summary>The machine's (first) reel engine, slot params and line model, its game config and slot state, from the feature's initialize context.</summary>
+        protected global::ReelsEngine.ReelEngine ReelEngine { get; private set; }
+        protected global::BRITEVEX.Machines.Slots.Info.SlotParams SlotParams { get; private set; }
+        protected global::BRITEVEX.Machines.Slots.Components.Infra.SlotStateProvider SlotStateProvider { get; private set; }
+
+        protected override void OnInitialize(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureInitializeDataContext featureInitializeContext)
+        {
+            SlotStateProvider = featureInitializeContext.SlotStateProvider;
+            if (featureInitializeContext.ReelEngines != null && featureInitializeContext.ReelEngines.Count > 0)
+                ReelEngine = featureInitializeContext.ReelEngines[0];
+            if (featureInitializeContext.SlotParameters != null && featureInitializeContext.SlotParameters.Count > 0)
+                SlotParams = featureInitializeContext.SlotParameters[0];
+            if (featureInitializeContext.LineModels != null && featureInitializeContext.LineModels.Count > 0)
+                LineModel = featureInitializeContext.LineModels[0];
+            if (featureInitializeContext.GameConfigs != null && featureInitializeContext.GameConfigs.Count > 0)
+                GameConfig = featureInitializeContext.GameConfigs[0];
+        }
         public override global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureViewDto CustomCalculateViewDto(global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureModelDto featureModelDto) => featureModelDto as global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureViewDto;
     }
 }
