@@ -1,13 +1,18 @@
 // Stand-in written from the program's callers: BRITEVEX.Machines.Games.Game423.Bonus.MontezumaBonusView is used here but not held by this program.
+// Machine 423's bonus round view (its re-skin 457 builds on it): a data-driven bonus view over the scene at the path it is
+// given, with the two pick items its callers read.
 
 namespace BRITEVEX.Machines.Games.Game423.Bonus
 {
-    public partial class MontezumaBonusView
+    public partial class MontezumaBonusView : global::BRITEVEX.Machines.MiniGames.Common.DataDrivenMiniGame.BonusViewBase
     {
-        public MontezumaBonusView() { }
-        public virtual dynamic Item0 { get; set; }
-        public virtual dynamic Item1 { get; set; }
-        public MontezumaBonusView(string resourcesPath) { }
-        protected virtual void OnInitialize() { }
+        public MontezumaBonusView(string resourcesPath)
+        {
+            ScenePath = resourcesPath;
+        }
+
+        public virtual global::Monosyne.Scene.V3.Widgets.WidgetNode Item0 { get; set; }
+
+        public virtual global::Monosyne.Scene.V3.Widgets.WidgetNode Item1 { get; set; }
     }
 }

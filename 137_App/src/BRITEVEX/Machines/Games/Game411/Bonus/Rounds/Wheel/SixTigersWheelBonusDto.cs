@@ -2,8 +2,9 @@
 
 namespace BRITEVEX.Machines.Games.Game411.Bonus.Rounds.Wheel
 {
-    public partial class SixTigersWheelBonusDto
+    public partial class SixTigersWheelBonusDto : global::BRITEVEX.Machines.MiniGames.Common.DataDrivenMiniGame.BonusDtoBase
     {
+        public SixTigersWheelBonusDto(global::BRITEVEX.Machines.MiniGames.Common.DataDrivenMiniGame.BonusGameState bonusGameState) : base(bonusGameState) { }
         public virtual int JackpotAmount { get; set; }
         public virtual dynamic JackpotType { get; set; }
         public virtual int Multiplier { get; set; }
