@@ -22,20 +22,6 @@ namespace SF.Common.Utils
         /// <summary>The same; the handler is given the failure first.</summary>
         Func<Task<T>> ReturnOnException<TException, T>(Func<Task<T>> func, Action<TException> handler, T defaultValue = default(T)) where TException : Exception;
 
-        /// <summary>The same, for the failures the filter accepts (all of them when it is null); others go on to the caller.</summary>
-        Func<Task<T>> ReturnOnException<TException, T>(Func<Task<T>> func, T defaultValue, Func<TException, bool> filter) where TException : Exception =>
-            async () =>
-            {
-                try
-                {
-                    return await func().ConfigureAwait(false);
-                }
-                catch (TException e) when (filter == null || filter(e))
-                {
-                    return defaultValue;
-                }
-            };
-
         /// <summary>
         /// The call; when it fails with a TException that the filter (if any) accepts, the handler runs and the call
         /// answers defaultValue.

@@ -123,7 +123,7 @@ namespace BRITEVEX.Machines.UI.Panels
 
         #endregion
 
-        public virtual void SetTotalWin(double amount, bool fractional)
+        public virtual void SetTotalWin(double amount, bool fractional = false)
         {
             ChangeTotalWinText(AmountToFractionalString(amount, fractional));
         }

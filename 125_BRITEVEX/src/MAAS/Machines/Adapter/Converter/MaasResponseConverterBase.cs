@@ -21,7 +21,7 @@ namespace BRITEVEX.MAAS.Machines.Adapter.Converter
         /// <summary>
         /// Every converter builds its triggers here so all six fields are always set.
         /// </summary>
-        protected NreFeaturesTrigger CreateNreFeaturesTrigger(int triggerId, string triggerType, FeaturesType winType, object[] values, int targetId, string targetType)
+        protected NreFeaturesTrigger CreateNreFeaturesTrigger(int triggerId, string triggerType, FeaturesType winType, object[] values, int targetId = 0, string targetType = null)
         {
             return new NreFeaturesTrigger()
             {
