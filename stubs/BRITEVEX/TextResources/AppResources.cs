@@ -6,6 +6,11 @@ namespace BRITEVEX.TextResources
         /// <summary>A dollar amount; {0} is the number.</summary>
         public static string DollarAmountTemplate => "${0}";
 
+        /// <summary>The free-spin indicator's label (machine 498): one free spin left, and more.</summary>
+        public static string Panels_Top_scene_freeSpinTxt_FreeSpin => "FREE SPIN";
+
+        public static string Panels_Top_scene_freeSpinsTxt_FreeSpin => "FREE SPINS";
+
         public static string Popups_title_OopsWithDots => "Oops...";
 
         public static string Popups_title_OopsEMark => "Oops!";
