@@ -14,7 +14,10 @@ namespace XLog
         Info,
         Warn,
         Error,
-        Fatal
+        Fatal,
+
+        /// <summary>The debug level under the name some callers use.</summary>
+        DEBUG = Debug
     }
 
     public class Entry
