@@ -14,10 +14,7 @@ namespace XLog
         Info,
         Warn,
         Error,
-        Fatal,
-
-        /// <summary>The debug level under the name some callers use.</summary>
-        DEBUG = Debug
+        Fatal
     }
 
     public class Entry
