@@ -64,6 +64,7 @@ namespace ContentSystem.Scenes
 		mobile = Mobile,
 		Phone,
 		Version5,
-		DevV3
+		DevV3,
+		Portrait
 	}
 }

@@ -151,6 +151,10 @@ namespace SF.Common.UI
         Ioc,
         SceneObject,
         External,
-        WithContentManagerAndDependencies
+        WithContentManagerAndDependencies,
+        Main,
+        Modal,
+        NoOverride,
+        UiManager
     }
 }

@@ -129,6 +129,9 @@ namespace BRITEVEX.Bonuses.API.Models
         LuckyStampCard1,
         BTM248_43,
         LowBetRewardPopup,
-        SweetToothFactoryPowerUp
+        SweetToothFactoryPowerUp,
+        /// <summary>The store bonus (125/SlotoStore).</summary>
+        Store,
+        MultiLineBonus
     }
 }

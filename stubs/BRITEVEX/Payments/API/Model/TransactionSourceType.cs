@@ -76,6 +76,7 @@ namespace BRITEVEX.Payments.API.Model
         SlotMissionUpgradePowerUp,
         TopPanel,
         out_of_coins_with_so_much_money,
-        piggy_bank_from_out_of_coins_popup
+        piggy_bank_from_out_of_coins_popup,
+        SlotoStore
     }
 }
