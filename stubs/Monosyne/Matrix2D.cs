@@ -11,6 +11,9 @@ namespace Monosyne
         public float M21;
         public float M22;
 
+        /// <summary>The matrix's last (lower right) entry, as the engine's a-b-c-d naming calls it: M22.</summary>
+        public float D { get => M22; set => M22 = value; }
+
         public Matrix2D(float m11, float m12, float m21, float m22)
         {
             M11 = m11;

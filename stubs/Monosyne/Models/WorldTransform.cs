@@ -4,7 +4,8 @@ namespace Monosyne.Models
 {
     public class WorldTransform
     {
-        public Vector2D Position { get; private set; }
+        /// <summary>A field, as in the engine, so callers may pass it by reference.</summary>
+        public Vector2D Position;
 
         /// <summary>Rotation and scale; the translation is Position.</summary>
         public Matrix2D Transform = Matrix2D.Identity;

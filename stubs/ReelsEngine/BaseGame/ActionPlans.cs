@@ -25,6 +25,15 @@ namespace ReelsEngine.BaseGame
             public static AbstractIntervalAction FadeStop(SoundPlayerNode sound) => new FuncIntervalAction(() => sound?.Stop());
 
             public static AbstractIntervalAction Pause(SoundPlayerNode sound) => new FuncIntervalAction(() => sound?.Stop());
+
+            /// <summary>The win sound of the sound model, played for as long as the win lines blink.</summary>
+            public static AbstractIntervalAction StartLineSound(ReelEngine engine, AnimationLinesData animationData, string animationName, float blinkDuration,
+                int blinkIterations, IReelSoundModel sounds, List<int> wildIcons, IWildEnumerator wildEnumerator, List<List<int>> viewReels,
+                IReelAnimationActivator wildActivator)
+            {
+                var sound = sounds?.GetWinSound();
+                return new SequenceInterval(Play(sound), Delay(blinkDuration * blinkIterations), Stop(sound));
+            }
         }
 
         public static class Line
@@ -56,6 +65,22 @@ namespace ReelsEngine.BaseGame
 
         public static class Spin
         {
+            /// <summary>
+            /// The reels told in turn (reel 0 first) that it is their turn, through the callback, the given milliseconds apart.
+            /// </summary>
+            public static AbstractIntervalAction ReelAction(int reelsCount, int reelsDelay, System.Action<int> reelsNumberChange)
+            {
+                var actions = new List<AbstractIntervalAction>();
+                for (var reel = 0; reel < reelsCount; reel++)
+                {
+                    var current = reel;
+                    if (reel > 0)
+                        actions.Add(Delay(reelsDelay));
+                    actions.Add(new FuncIntervalAction(() => reelsNumberChange?.Invoke(current)));
+                }
+                return new SequenceInterval(actions);
+            }
+
             /// <summary>Done when the engine's reels have all stopped.</summary>
             public static AbstractIntervalAction WaitForSlotStop(ReelEngine engine) => new WaitForEventAction(h => engine.SlotsStoped += h, h => engine.SlotsStoped -= h);
 

@@ -162,7 +162,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.ShowPopupComponent
 
             // Tells other listeners which popup event has just closed; the original event id
             // travels as the data.
-            GameEnvironment.SlotEventDispatcher.Dispatch(new SlotEventDispatcher.SimpleEventWithId("CloseMachinePopupEventId", simpleEvent.Id));
+            GameEnvironment.SlotEventDispatcher.Dispatch(new SlotEventDispatcher.SimpleEventWithId("CloseMachinePopupEventId", new global::Core.Controllers.Infra.Events.StringEventData { Value = simpleEvent.Id }));
 
             if (eventData.WaitAction != null)
                 eventData.WaitAction.Skip = true;
