@@ -1,0 +1,13 @@
+// Written from the program's callers: the feature triggers of the given trigger ids, the ids given one by one (as the roaming
+// wild data builder passes a single id); the same filter as NreFeaturesTriggerExtensions.ByTriggerIds.
+using System.Collections.Generic;
+using BRITEVEX.GameNRE.Model;
+
+namespace BRITEVEX.Machines.Networking.Model
+{
+    public static class NreFeaturesTriggerIdExtensions
+    {
+        public static IEnumerable<NreFeaturesTrigger> ByTriggerIds(this IEnumerable<NreFeaturesTrigger> featuresTriggers, params int[] triggerIds) =>
+            NreFeaturesTriggerExtensions.ByTriggerIds(featuresTriggers, (IEnumerable<int>)triggerIds);
+    }
+}
