@@ -4,6 +4,7 @@ namespace BRITEVEX.Machines.Networking.Model
 {
     public partial class MyDearPuppyConstants
     {
+        public static global::System.Collections.Generic.Dictionary<int, int> CollectingItemsMap { get; set; }
         public static dynamic FakeReelsConfig { get; set; }
         public static dynamic GetCustomSoundConfig() => default;
         public static dynamic GetProgressBarResourceIdMapping() => default;

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Games.Game444.Slot.AdditionalSpin
 {
-    public partial class ExtendedRespinMeritsComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
+    public partial class ExtendedRespinMeritsComponent : global::BRITEVEX.Machines.Slots.Components.Merits.MeritsComponent
     {
     }
 }

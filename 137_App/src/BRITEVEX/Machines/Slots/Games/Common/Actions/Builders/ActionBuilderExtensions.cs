@@ -31,6 +31,18 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Actions.Builders
             return builder;
         }
 
+        public static IActionBuilder AddActionsIf(this IActionBuilder builder, bool condition, params AbstractIntervalAction[] actions)
+        {
+            builder.AddIf(condition, actions);
+            return builder;
+        }
+
+        public static ICompositeActionBuilder AddActionsIf(this ICompositeActionBuilder builder, bool condition, params AbstractIntervalAction[] actions)
+        {
+            builder.AddIf(condition, actions);
+            return builder;
+        }
+
         public static ICompositeActionBuilder AddAction(this ICompositeActionBuilder builder, AbstractIntervalAction action)
         {
             builder.Add(action);
