@@ -28,6 +28,20 @@ namespace Monosyne.Events
             Captured = true;
             CapturedBy = widget;
         }
+
+        /// <summary>Runs the action only when this is a touch event of the given kind (a widget's up or tap, not its down).</summary>
+        public void FilterEvent<T>(System.Action action) where T : AbstractTouchEvent
+        {
+            if (this is T)
+                action?.Invoke();
+        }
+
+        /// <summary>As FilterEvent, the action given the event.</summary>
+        public void FilterEvent<T>(System.Action<T> action) where T : AbstractTouchEvent
+        {
+            if (this is T typed)
+                action?.Invoke(typed);
+        }
     }
 
     public class DownEvent : AbstractTouchEvent

@@ -52,6 +52,7 @@ using BRITEVEX.Machines.Slots.Components.SocialLiftFeature.OnFire.Multiplier;
 using BRITEVEX.Machines.Slots.Components.SocialLiftFeature.SocialLiftPanelFeature;
 using BRITEVEX.Machines.Slots.Components.Sounds;
 using BRITEVEX.Machines.Slots.Components.Sounds.BackgroundSound;
+using BackgroundSoundComponent = BRITEVEX.Machines.Slots.Components.Sounds.BackgroundSound.BackgroundSoundComponent;
 using BRITEVEX.Machines.Slots.Components.SpinActivityNotification;
 using BRITEVEX.Machines.Slots.Components.StartBonusFreeSpin;
 using BRITEVEX.Machines.Slots.Components.StateMachine;

@@ -1,6 +1,6 @@
 // Stand-in for the framework's popup helper (BRITEVEX.AutofacExtensions.Controllers, CreateAndShowPopup): makes a popup
 // (with the waiting overlay up while it is made), shows it on the given view context or the controller's own until it
-// closes or the controller stops, and disposes it once it is off screen.
+// closes or the controller stops (or the token given ends), and disposes it once it is off screen.
 using System;
 using System.Threading.Tasks;
 using Core;
@@ -14,16 +14,25 @@ namespace BRITEVEX.AutofacExtensions.Controllers
     public static class PopupControllerExtensions
     {
         public static Task<OperationResult<T>> CreateAndShowPopup<T, TScene>(this ControllerBase controller,
-            IOverlayFactory overlayFactory, Func<IContentViewWithResult<T, TScene>> createPopup,
-            IViewContext viewContext = null, IShowingBehavior<AbstractNode> showingBehavior = null)
+            IOverlayFactory overlayFactory, Func<IContentViewWithResult<T, TScene>> viewFactory,
+            IViewContext viewContext = null, IShowingBehavior<AbstractNode> showingBehavior = null,
+            System.Threading.CancellationToken stopToken = default)
             where TScene : AbstractNode
         {
             var context = viewContext ?? controller.ViewContext;
             return context.CreateAndShowPopup(() =>
             {
                 using (overlayFactory?.Show(context))
-                    return createPopup();
-            }, controller.StopToken, showingBehavior);
+                    return viewFactory();
+            }, stopToken.CanBeCanceled ? stopToken : controller.StopToken, showingBehavior);
+        }
+
+        /// <summary>Shows the popup on the controller's view context until it closes or the token given ends.</summary>
+        public static Task<OperationResult<T>> CreateAndShowPopup<T, TScene>(this ControllerBase controller,
+            IOverlayFactory overlayFactory, Func<IContentViewWithResult<T, TScene>> factory, System.Threading.CancellationToken token)
+            where TScene : AbstractNode
+        {
+            return controller.CreateAndShowPopup(overlayFactory, factory, null, null, token);
         }
 
         /// <summary>Shows the popup in the view context (a child of the controller's) until it closes.</summary>
@@ -32,20 +41,6 @@ namespace BRITEVEX.AutofacExtensions.Controllers
             where TScene : AbstractNode
         {
             return (viewContext ?? controller.ViewContext).CreateAndShowPopup(createPopup, controller.StopToken);
-        }
-
-        /// <summary>The same, until the popup closes or the token given ends.</summary>
-        public static Task<OperationResult<T>> CreateAndShowPopup<T, TScene>(this ControllerBase controller,
-            IOverlayFactory overlayFactory, Func<IContentViewWithResult<T, TScene>> createPopup,
-            IViewContext viewContext, IShowingBehavior<AbstractNode> showingBehavior, System.Threading.CancellationToken cancellationToken)
-            where TScene : AbstractNode
-        {
-            var context = viewContext ?? controller.ViewContext;
-            return context.CreateAndShowPopup(() =>
-            {
-                using (overlayFactory?.Show(context))
-                    return createPopup();
-            }, cancellationToken, showingBehavior);
         }
     }
 }
