@@ -16,5 +16,8 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.AnimationCompo
 
         protected virtual bool IsBigIconRetriggerPossible() => false;
 
+        /// <summary>The super-stack animation a machine builds its scatter's big icons with (its machine sets it).</summary>
+        internal global::BRITEVEX.Machines.Slots.Games.Common.Features.Builders.IconsAnimation.IAnimationBuilderBase SuperStackAnimationBuilder { get; set; }
+
     }
 }
