@@ -46,6 +46,8 @@ namespace ReelsEngine
         public virtual void StopAllAnimations() { }
         public virtual void StopAnimation(global::Monosyne.Entities.Entity entity, string animationName) { }
         public virtual void Stop(int reel, global::System.Collections.Generic.List<int> arg1) { }
+        /// <summary>As Stop with a list of the icons.</summary>
+        public void Stop(int reel, global::System.Collections.Generic.IEnumerable<int> icons) => Stop(reel, global::System.Linq.Enumerable.ToList(icons));
         public virtual void Update(global::Monosyne.GameTime time) { }
         public virtual dynamic accelerationSystem { get; set; }
         public virtual dynamic afterBrakingSystem { get; set; }

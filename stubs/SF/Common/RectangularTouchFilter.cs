@@ -36,7 +36,7 @@ namespace SF.Common
         /// A filter over the whole screen: every touch is outside the (no) allowed areas and raises TouchOutsideAllowedAreas;
         /// the touch is kept from the nodes below only when the filter is exclusive.
         /// </summary>
-        public RectangularTouchFilter(Monosyne.Game game, ExclusivityState exclusivityState)
+        public RectangularTouchFilter(Monosyne.Game game, ExclusivityState exclusivityState = ExclusivityState.NonExclusive)
             : this(Mode.Rectangular, null, exclusivityState)
         {
             _passesTouches = exclusivityState == ExclusivityState.NonExclusive;
