@@ -25,20 +25,22 @@ namespace Monosyne.Scene.V3
         /// <summary>The node's audio player (made on first use).</summary>
         public Monosyne.AudioPlayers.SoundPlayer Player => _player ?? (_player = new Monosyne.AudioPlayers.SoundPlayer(this));
 
-        public void Play()
+        /// <summary>Starts the sound; true when it plays on (false when it has nothing to play, and so ends at once).</summary>
+        public bool Play()
         {
             IsPlaying = true;
             _playedMs = 0;
             if (DurationInMilliseconds <= 0 || Game == null)
             {
                 Complete();
-                return;
+                return false;
             }
             if (!_subscribed)
             {
                 Game.FramePulse.FramePulsate += OnFrame;
                 _subscribed = true;
             }
+            return true;
         }
 
         public void Stop()
