@@ -29,5 +29,18 @@ namespace BRITEVEX.Machines.Games.Game423
     public partial class MontezumaEndFreespinsPopupComponent : global::BRITEVEX.Machines.Slots.Components.PopupsComponents.EndFreespinPopupComponent
     {
         public MontezumaEndFreespinsPopupComponent(EndFreespinPopupComponentHolder componentHolder) : base(componentHolder) { }
+
+        /// <summary>The scenes of the win, super win and lose popups its machines set.</summary>
+        protected string WinPath;
+        protected string SuperWinPath;
+        protected string LosePath;
+
+        public void SetWinPopupsPath(string winPath, string superWinPath)
+        {
+            WinPath = winPath;
+            SuperWinPath = superWinPath;
+        }
+
+        public void SetLosePopupPath(string losePath) => LosePath = losePath;
     }
 }

@@ -21,5 +21,11 @@ namespace BRITEVEX.Machines.Games.Game400.Slot.Animations
     public partial class FuHaiStartFreespinsPopupComponent : global::BRITEVEX.Machines.Slots.Components.PopupsComponents.DefaultStartFreespinPopupComponent
     {
         public FuHaiStartFreespinsPopupComponent(IOverlayFactory loadingOverlayFactory) : base(loadingOverlayFactory) { }
+
+        /// <summary>The scenes of the start and retrigger popups its machine sets.</summary>
+        protected string StartPopupPath;
+        protected string RetriggerPopupPath;
+        public void SetStartPopupPath(string startPopupPath) => StartPopupPath = startPopupPath;
+        public void SetRetriggerPopupPath(string retriggerPopupPath) => RetriggerPopupPath = retriggerPopupPath;
     }
 }
