@@ -16,7 +16,7 @@ namespace BRITEVEX.AutofacExtensions.Controllers
         public static Task<OperationResult<T>> CreateAndShowPopup<T, TScene>(this ControllerBase controller,
             IOverlayFactory overlayFactory, Func<IContentViewWithResult<T, TScene>> viewFactory,
             IViewContext viewContext = null, IShowingBehavior<AbstractNode> showingBehavior = null,
-            System.Threading.CancellationToken stopToken = default)
+            System.Threading.CancellationToken cancellationToken = default)
             where TScene : AbstractNode
         {
             var context = viewContext ?? controller.ViewContext;
@@ -24,7 +24,24 @@ namespace BRITEVEX.AutofacExtensions.Controllers
             {
                 using (overlayFactory?.Show(context))
                     return viewFactory();
-            }, stopToken.CanBeCanceled ? stopToken : controller.StopToken, showingBehavior);
+            }, cancellationToken.CanBeCanceled ? cancellationToken : controller.StopToken, showingBehavior);
+        }
+
+        /// <summary>The same, until the popup closes or the stop token given ends.</summary>
+        public static Task<OperationResult<T>> CreateAndShowPopup<T, TScene>(this ControllerBase controller,
+            IOverlayFactory overlayFactory, Func<IContentViewWithResult<T, TScene>> viewFactory, System.Threading.CancellationToken stopToken,
+            IViewContext viewContext = null)
+            where TScene : AbstractNode
+        {
+            return controller.CreateAndShowPopup(overlayFactory, viewFactory, viewContext, null, stopToken);
+        }
+
+        /// <summary>Shows the popup on the controller's view context until it closes or the controller stops.</summary>
+        public static Task<OperationResult<T>> CreateAndShowPopup<T, TScene>(this ControllerBase controller,
+            IOverlayFactory overlayFactory, Func<IContentViewWithResult<T, TScene>> factory)
+            where TScene : AbstractNode
+        {
+            return controller.CreateAndShowPopup(overlayFactory, factory, null, null, default(System.Threading.CancellationToken));
         }
 
         /// <summary>Shows the popup on the controller's view context until it closes or the token given ends.</summary>
