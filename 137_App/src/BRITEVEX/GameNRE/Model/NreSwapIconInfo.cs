@@ -5,7 +5,7 @@ namespace BRITEVEX.GameNRE.Model
     public partial class NreSwapIconInfo
     {
         public virtual int fromIcon { get; set; }
-        public virtual dynamic fromPosition { get; set; }
+        public virtual int fromPosition { get; set; }
         public virtual int toIcon { get; set; }
         public virtual int toPosition { get; set; }
     }
