@@ -18,7 +18,7 @@ namespace BRITEVEX.Machines.Slots.Components.Segmentation
 
         public IEvent Build(RetriggerEventContext context)
         {
-            return new SimpleEventWithId("UpdatedSegmentationTotalBet", _featureName);
+            return new SimpleEventWithId("UpdatedSegmentationTotalBet", new global::Core.Controllers.Infra.Events.StringEventData { Value = _featureName });
         }
     }
 }
