@@ -47,6 +47,13 @@ namespace Monosyne
         /// <summary>The point at fraction t of the way from a to b.</summary>
         public static Vector2D LinearInterpolation(Vector2D a, Vector2D b, float t) => a + (b - a) * t;
 
+        /// <summary>Whether both coordinates are finite numbers (Infinity marks "no position").</summary>
+        public static bool IsValid(ref Vector2D v) =>
+            !float.IsNaN(v.X) && !float.IsInfinity(v.X) && !float.IsNaN(v.Y) && !float.IsInfinity(v.Y);
+
+        /// <summary>As LinearInterpolation, the vectors and the result passed by reference.</summary>
+        public static void LinearInterpolation(ref Vector2D a, ref Vector2D b, float t, out Vector2D result) => result = a + (b - a) * t;
+
         /// <summary>The direction from a to b, in radians.</summary>
         public static float Distance(Vector2D a, Vector2D b) => (float)Math.Sqrt((b.X - a.X) * (b.X - a.X) + (b.Y - a.Y) * (b.Y - a.Y));
 
