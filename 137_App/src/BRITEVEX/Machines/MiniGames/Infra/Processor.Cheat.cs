@@ -2,7 +2,7 @@
 // Process calls when the server answered another selection than the player's. It is a partial method with no body in this
 // program (the cheat handling is not held), so the call is left out when built.
 using BRITEVEX.GameNRE.Model;
-using NewMinigameEngine.Selections;
+using NewMinigameEngine.Core;
 
 namespace BRITEVEX.Machines.MiniGames.Infra
 {
