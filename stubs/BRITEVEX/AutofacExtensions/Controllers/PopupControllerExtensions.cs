@@ -52,6 +52,14 @@ namespace BRITEVEX.AutofacExtensions.Controllers
             return controller.CreateAndShowPopup(overlayFactory, factory, null, null, token);
         }
 
+        /// <summary>Shows the popup on the controller's view context until it closes or the controller stops.</summary>
+        public static Task<OperationResult<T>> CreateAndShowPopup<T, TScene>(this ControllerBase controller,
+            Func<IContentViewWithResult<T, TScene>> viewFactory)
+            where TScene : AbstractNode
+        {
+            return controller.ViewContext.CreateAndShowPopup(viewFactory, controller.StopToken);
+        }
+
         /// <summary>Shows the popup in the view context (a child of the controller's) until it closes.</summary>
         public static Task<OperationResult<T>> CreateAndShowPopup<T, TScene>(this ControllerBase controller,
             Func<IContentViewWithResult<T, TScene>> createPopup, IViewContext viewContext)
