@@ -398,5 +398,16 @@ namespace BRITEVEX.Segmentation.API
         /// Every value must fit in int, the enum's underlying type.
         /// </summary>
         InnerPower = 114581969,
+
+        /// <summary>
+        /// The card album v2 features (123 SlotoCardsV2), by the names its files ask for. Their ids are not in the
+        /// tree: numbered from 1901, where no other id is.
+        /// </summary>
+        AlbumCards = 1901,
+        AlbumCardsGifting = 1902,
+        ClanRewardPoints = 1903,
+        Galleries = 1904,
+        SlotoCardCardTradeAsk = 1905,
+        WOS_413_Collectibles_Tutorial_FTUE = 1906,
     }
 }

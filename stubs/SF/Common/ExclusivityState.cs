@@ -10,6 +10,7 @@ namespace SF.Common
         Forced,
         Normal = Default,
         NonExclusive = Default,
+        Token,
         /// <summary>Touches on the allowed nodes pass, as Default (041's mascot tutorial).</summary>
         Allowed = Default,
         /// <summary>As Exclusive (125's jackpot notifications).</summary>

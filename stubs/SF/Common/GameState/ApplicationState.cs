@@ -18,6 +18,8 @@ namespace SF.Common.GameState
         /// <summary>As Attached: a slot machine's screen is shown (125's social bonus).</summary>
         Slot = Attached,
         ArenaLoaded = Lobby,
+        /// <summary>As Attached: a game's screen is shown (123's clan cards received trigger).</summary>
+        GameView = Attached,
         /// <summary>As Attached: the player is in a game's screen (042's tournament win popup waits for it to end).</summary>
         InGame = Attached,
         EnteredBackground,

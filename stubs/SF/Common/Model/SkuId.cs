@@ -112,6 +112,7 @@ namespace SF.Common.Model
         Mgap,
         MgapExtra,
         BoosterShot,
-        MegaBonanzaMode
+        MegaBonanzaMode,
+        None
     }
 }
