@@ -46,7 +46,7 @@ namespace SF.Common.Utils
 
         /// <summary>The time left in the TimeSpan format, its hours counted in full (a time of a day or more shows more than
         /// 24 hours).</summary>
-        public static string FormatTimeToEndFullHours(long ticks, string format)
+        public static string FormatTimeToEndFullHours(long ticks, string format = @"hh\:mm\:ss")
         {
             var left = TimeSpan.FromTicks(Math.Max(0, ticks));
             var hours = ((int)left.TotalHours).ToString("00");

@@ -121,6 +121,8 @@ namespace BRITEVEX.Bonuses.API.Models
         SmWheelOfStars2,
         /// <summary>A gift of the second currency (or another SKU a feature registers for the gift popups, 125's FeaturePromoPopup).</summary>
         SecondCurrencyGift,
+        COLLECTIBLES_ALBUM,
+        SlotoCardsSetCompletionBonus,
         /// <summary>The daily bonus the news feed shows and collects (084).</summary>
         DailyBonusV2,
         StoreBonus,

@@ -4,6 +4,9 @@ namespace BRITEVEX.Sharing.API.Model
     public enum SharingEvent
     {
         SagaJackpot,
-        LevelUp
+        LevelUp,
+        COMPLETE_SET_WON,
+        FinishAlbum,
+        Receive
     }
 }

@@ -1,0 +1,11 @@
+using BRITEVEX.SlotoCardsV2.SetCompletion.Common.Storage;
+
+namespace BRITEVEX.SlotoCardsV2.SetCompletion.ClansSetCompleted.Common.Storage
+{
+    /// <summary>
+    /// Its own contract over the shared storage, so that this kind of completion gets its own registration.
+    /// </summary>
+    internal interface IClansSetCompletedStorage : ISetCompletedStorage
+    {
+    }
+}
