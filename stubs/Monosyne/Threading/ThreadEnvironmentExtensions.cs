@@ -15,6 +15,10 @@ namespace Monosyne.Threading
                 return Task.CompletedTask;
             });
 
+        /// <summary>Runs the action with the state on the environment's thread.</summary>
+        public static Task MarshalAsync<TState>(this global::Core.Threading.IThreadEnvironment environment, Action<TState> action, TState state) =>
+            environment.MarshalAsync(() => action(state));
+
         /// <summary>Runs the action on the environment's thread: at once when called there, else posted to it (not awaited).</summary>
         public static void Marshal(this global::Core.Threading.IThreadEnvironment environment, Action action)
         {

@@ -81,6 +81,9 @@ namespace BRITEVEX.Contracts.Api
         /// <summary>A service of the main platform that is called with the player's id, as Common (125's level rush service).</summary>
         MainPlatformWithUserId,
         Service,
+        Application,
+        CommonCollectibles,
+        Secondary,
         /// <summary>A service with the default settings, as Common (125's level map service).</summary>
         Standard,
         /// <summary>A service at its stage data path, as Common (042's tournament reward collect).</summary>

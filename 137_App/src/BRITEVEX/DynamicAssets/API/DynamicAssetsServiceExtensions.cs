@@ -50,8 +50,8 @@ namespace BRITEVEX.DynamicAssets.API
 
         /// <summary>The text assets of the pack, cached; cacheEvenCanceled loads them to the cache even when the token is
         /// cancelled on the way (042's tournament assets), the caller checking its token after.</summary>
-        public static Task<Dictionary<string, string>> GetTextAssetsWithCache(this IDynamicAssetsService service, string assetId, string[] assetNames, CancellationToken token = default(CancellationToken), bool inParallel = false, bool cacheEvenCanceled = false) =>
-            service.GetAssetsWithCache<string>(new[] { assetId }, assetNames, cacheEvenCanceled ? CancellationToken.None : token, inParallel);
+        public static Task<Dictionary<string, string>> GetTextAssetsWithCache(this IDynamicAssetsService service, string assetId, string[] assetNames, CancellationToken stopToken = default(CancellationToken), bool inParallel = false, bool cacheEvenCanceled = false) =>
+            service.GetAssetsWithCache<string>(new[] { assetId }, assetNames, cacheEvenCanceled ? CancellationToken.None : stopToken, inParallel);
 
         public static Task<Dictionary<string, string>> GetTextAssets(this IDynamicAssetsService service, string assetId, string[] assetNames, CancellationToken token = default(CancellationToken)) =>
             GetAssets(assetNames, name => service.GetAsset<string>(new[] { assetId }, name, token), false);

@@ -3,7 +3,6 @@
 // program (the cheat handling is not held), so the call is left out when built.
 using BRITEVEX.GameNRE.Model;
 using NewMinigameEngine.Core;
-using NewMinigameEngine.Selections;
 
 namespace BRITEVEX.Machines.MiniGames.Infra
 {

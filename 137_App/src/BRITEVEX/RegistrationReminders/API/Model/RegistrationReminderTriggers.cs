@@ -13,6 +13,7 @@ namespace BRITEVEX.RegistrationReminders.API.Model
         JackpotPopup,
         SPIN,
         Share,
-        WinOpportunity
+        WinOpportunity,
+        AlbumCompleted,
     }
 }
