@@ -8,12 +8,25 @@ namespace Monosyne
 {
     public class CheckBoxStateDecorator : IDisposable
     {
-        private readonly AppSetting<bool> _setting;
+        private readonly Func<bool> _read;
+        private readonly Action<bool> _write;
         private readonly CheckBoxNode _checkBox;
 
         public CheckBoxStateDecorator(AppSetting<bool> setting, CheckBoxNode checkBox)
+            : this(setting == null ? null : () => setting.Value, setting == null ? null : value => setting.Value = value, checkBox)
         {
-            _setting = setting;
+        }
+
+        /// <summary>The same binding over a framework setting (the machines' share check boxes).</summary>
+        public CheckBoxStateDecorator(SF.Common.Settings.SettingProperty<bool> setting, CheckBoxNode checkBox)
+            : this(setting == null ? null : () => setting.Value, setting == null ? null : value => setting.Value = value, checkBox)
+        {
+        }
+
+        private CheckBoxStateDecorator(Func<bool> read, Action<bool> write, CheckBoxNode checkBox)
+        {
+            _read = read;
+            _write = write;
             _checkBox = checkBox;
             UpdateCheckBoxState();
             if (_checkBox != null)
@@ -23,8 +36,8 @@ namespace Monosyne
         /// <summary>Shows the setting's value on the box.</summary>
         public void UpdateCheckBoxState()
         {
-            if (_checkBox != null && _setting != null)
-                _checkBox.Checked = _setting.Value;
+            if (_checkBox != null && _read != null)
+                _checkBox.Checked = _read();
         }
 
         public void Dispose()
@@ -35,8 +48,8 @@ namespace Monosyne
 
         private void OnClicked()
         {
-            if (_setting != null)
-                _setting.Value = _checkBox.Checked;
+            if (_write != null)
+                _write(_checkBox.Checked);
         }
     }
 }
