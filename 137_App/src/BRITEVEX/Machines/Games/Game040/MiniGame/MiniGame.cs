@@ -1,0 +1,7 @@
+// Stand-in: mini-game 040's own classes are not in the tree; the plain one of its kind.
+namespace BRITEVEX.Machines.Games.Game040.MiniGame
+{
+    public class MiniGame : Slots.Games.Game012.MiniGame.MiniGame
+    {
+    }
+}
