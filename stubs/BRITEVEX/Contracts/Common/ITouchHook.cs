@@ -28,7 +28,5 @@ namespace BRITEVEX.Contracts.Common
         /// <summary>Puts the hook on the screen's input; the exclusivity names how the real input ranks it.</summary>
         void Add(SF.Common.ExclusivityState exclusivity);
 
-        /// <summary>Takes the hook off the screen's input without raising Canceled.</summary>
-        void Cancel();
     }
 }

@@ -54,8 +54,6 @@ namespace BRITEVEX.Contracts.Common
             _touchPanel.Down += OnTouchDown;
         }
 
-        public void Cancel() => _touchPanel.Down -= OnTouchDown;
-
         private void OnTouchDown(Touch touch)
         {
             if (!_nodes.Any(node => node.IsInPoint(node.CalculateWorldToLocal(touch.Location))))
