@@ -27,6 +27,5 @@ namespace BRITEVEX.Contracts.Common
 
         /// <summary>Puts the hook on the screen's input; the exclusivity names how the real input ranks it.</summary>
         void Add(SF.Common.ExclusivityState exclusivity);
-
     }
 }
