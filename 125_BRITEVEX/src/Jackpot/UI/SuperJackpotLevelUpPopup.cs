@@ -7,6 +7,7 @@ using BRITEVEX.GameSettings;
 using BRITEVEX.Jackpot.Model;
 using Monosyne;
 using Monosyne.Content;
+using CheckBoxStateDecorator = Monosyne.CheckBoxStateDecorator;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common;

@@ -1,6 +1,7 @@
 using System;
 using ContentSystem.Scenes;
 using Monosyne.Content;
+using CheckBoxStateDecorator = Monosyne.CheckBoxStateDecorator;
 using Monosyne.Ext;
 using Monosyne.Ext.Utils;
 using Monosyne.Scene.Actions;

@@ -1,4 +1,5 @@
 using Monosyne.Content;
+using CheckBoxStateDecorator = Monosyne.CheckBoxStateDecorator;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common.UI;

@@ -20,15 +20,13 @@ namespace BRITEVEX.Contracts.Common
         /// <summary>Watches with the given exclusivity; a touch on the nodes does not cancel (123's album set tooltip).</summary>
         void Add(ExclusivityState exclusivity, params ContainerNode[] nodes);
 
-        /// <summary>Cancels the hook as a touch outside it would (123's album set tooltip closing on its timer).</summary>
+        /// <summary>Cancels the hook as a touch outside it would (123's album set tooltip closing on its timer; 125's jackpot
+        /// panel closing its tooltips) and takes it off the screen's input.</summary>
         void Cancel();
 
         void Remove();
 
         /// <summary>Puts the hook on the screen's input; the exclusivity names how the real input ranks it.</summary>
         void Add(SF.Common.ExclusivityState exclusivity);
-
-        /// <summary>Takes the hook off the screen's input without raising Canceled.</summary>
-        void Cancel();
     }
 }

@@ -39,7 +39,11 @@ namespace BRITEVEX.Contracts.Common
 
         public void Add(SF.Common.ExclusivityState exclusivity, params ContainerNode[] nodes) => AddIgnoredObjects(nodes);
 
-        public void Cancel() => Canceled?.Invoke();
+        public void Cancel()
+        {
+            _touchPanel.Down -= OnTouchDown;
+            Canceled?.Invoke();
+        }
 
         public void Remove()
         {
@@ -53,8 +57,6 @@ namespace BRITEVEX.Contracts.Common
             _touchPanel.Down -= OnTouchDown;
             _touchPanel.Down += OnTouchDown;
         }
-
-        public void Cancel() => _touchPanel.Down -= OnTouchDown;
 
         private void OnTouchDown(Touch touch)
         {

@@ -1,3 +1,4 @@
+using IAutoClosable = BRITEVEX.DynamicFont.API.IAutoClosable;
 using SF.Common.UI.ModelView;
 using System.Collections.Generic;
 using System.Linq;
@@ -5,6 +6,7 @@ using System.Threading.Tasks;
 using Monosyne;
 using Monosyne.Ext;
 using Monosyne.Content;
+using CheckBoxStateDecorator = Monosyne.CheckBoxStateDecorator;
 using Monosyne.Ext.Utils;
 using Monosyne.Renderers;
 using Monosyne.Scene.Common;

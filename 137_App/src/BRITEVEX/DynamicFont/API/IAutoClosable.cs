@@ -4,5 +4,7 @@ namespace BRITEVEX.DynamicFont.API
 {
     public partial interface IAutoClosable
     {
+        /// <summary>Closes the view as an auto-spin run closes what is open (125's auto-closable handler).</summary>
+        void AutoClose();
     }
 }

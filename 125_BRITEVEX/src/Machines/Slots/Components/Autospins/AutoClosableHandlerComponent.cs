@@ -1,5 +1,6 @@
 using System;
 using Monosyne;
+using IAutoClosable = BRITEVEX.DynamicFont.API.IAutoClosable;
 using SF.Common.Navigation;
 
 namespace BRITEVEX.Machines.Slots.Components.Autospins

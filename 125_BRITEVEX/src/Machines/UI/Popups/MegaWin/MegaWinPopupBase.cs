@@ -1,4 +1,5 @@
 using Monosyne;
+using IAutoClosable = BRITEVEX.DynamicFont.API.IAutoClosable;
 using Monosyne.Actions.Interval;
 using Monosyne.Content;
 using Monosyne.Ext;

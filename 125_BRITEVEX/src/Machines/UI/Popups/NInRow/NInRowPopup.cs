@@ -2,6 +2,7 @@ namespace BRITEVEX.Machines.UI.Popups.NInRow
 {
     using ContentSystem.Scenes;
     using Monosyne;
+    using IAutoClosable = BRITEVEX.DynamicFont.API.IAutoClosable;
     using Monosyne.Content;
     using Monosyne.Ext;
     using Monosyne.Ext.Utils;

@@ -1,3 +1,4 @@
+using IAutoClosable = BRITEVEX.DynamicFont.API.IAutoClosable;
 using SF.Common.UI.ModelView;
 using System.Collections.Generic;
 using System.Threading.Tasks;
