@@ -39,7 +39,11 @@ namespace BRITEVEX.Contracts.Common
 
         public void Add(SF.Common.ExclusivityState exclusivity, params ContainerNode[] nodes) => AddIgnoredObjects(nodes);
 
-        public void Cancel() => Canceled?.Invoke();
+        public void Cancel()
+        {
+            _touchPanel.Down -= OnTouchDown;
+            Canceled?.Invoke();
+        }
 
         public void Remove()
         {
