@@ -7,7 +7,6 @@ using BRITEVEX.GameSettings;
 using BRITEVEX.Jackpot.Model;
 using Monosyne;
 using Monosyne.Content;
-using CheckBoxStateDecorator = Monosyne.CheckBoxStateDecorator;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common;

@@ -2,7 +2,6 @@ using System;
 using ContentSystem.Scenes;
 using Monosyne;
 using Monosyne.Content;
-using CheckBoxStateDecorator = Monosyne.CheckBoxStateDecorator;
 using Monosyne.Ext;
 using Monosyne.Ext.Utils;
 using Monosyne.Scene.Actions;

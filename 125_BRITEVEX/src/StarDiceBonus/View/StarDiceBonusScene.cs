@@ -1,5 +1,4 @@
 using Monosyne.Content;
-using CheckBoxStateDecorator = Monosyne.CheckBoxStateDecorator;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common.UI;

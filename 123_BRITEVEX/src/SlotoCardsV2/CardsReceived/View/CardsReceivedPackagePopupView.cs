@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using Monosyne;
 using Monosyne.Ext;
 using Monosyne.Content;
-using CheckBoxStateDecorator = Monosyne.CheckBoxStateDecorator;
 using Monosyne.Ext.Utils;
 using Monosyne.Renderers;
 using Monosyne.Scene.Common;
