@@ -15,5 +15,15 @@ namespace BRITEVEX.Machines.Controllers.Events
 			WinAmount = winAmount;
 			IsAdditional = additional;
 		}
+
+		/// <summary>
+		/// The form Game375 uses: the amount flagged for the turbo display; the flag is passed on for the listeners.
+		/// </summary>
+		public WinAmountEvent(double winAmount, bool displayTurbo, bool additional = false) : this(winAmount, additional)
+		{
+			DisplayTurbo = displayTurbo;
+		}
+
+		public bool DisplayTurbo;
 	}
 }

@@ -95,6 +95,12 @@ namespace BRITEVEX.Machines.Networking.Model
             return response == null ? null : response.ProgressiveStates.SafeGetFirstOrDefault(state => state.id == id);
         }
 
+        /// <summary>Progressive state without an id, as Game348 asks it: the common prize pool's (id 0).</summary>
+        public static BRITEVEX.GameNRE.Model.NreProgressiveState GetProgressiveState(this SpinResponseEx response)
+        {
+            return GetProgressiveState(response, 0);
+        }
+
         /// <summary>Get feature state from SpinResponse by type and id</summary>
         /// <param name="response"></param>
         /// <param name="featureType">FeaturesType</param>

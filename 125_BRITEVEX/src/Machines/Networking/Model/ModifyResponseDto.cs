@@ -38,6 +38,13 @@ namespace BRITEVEX.Machines.Networking.Model
 			: base(count, modeId, initialFsWinAmount, freeSpinsAmount, externalGameWonAmount)
 		{
 		}
+
+		/// <summary>
+		/// The form FreeSpinsRewardComponent uses: count and mode only; the amounts it doesn't pass are zero.
+		/// </summary>
+		public ReplaceFreeSpins(int count, int modeId) : this(count, modeId, 0.0, 0.0)
+		{
+		}
 	}
 
 	/// <summary>
