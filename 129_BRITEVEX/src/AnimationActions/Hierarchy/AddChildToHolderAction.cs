@@ -24,6 +24,18 @@ namespace BRITEVEX.AnimationActions.Hierarchy
             _doActionsOnEnd = doActionsOnEnd;
         }
 
+        /// <summary>
+        /// The form 125's callers use (resetPosition: true). How the child's position is reset isn't shown in the tree, so the
+        /// flag is only kept for the caller to read; the child is reparented as by the other constructor.
+        /// </summary>
+        public AddChildToHolderAction(ContainerNode holder, AbstractNode child, bool resetPosition, bool doActionsOnEnd = true)
+            : this(holder, child, doActionsOnEnd)
+        {
+            ResetPosition = resetPosition;
+        }
+
+        public bool ResetPosition { get; }
+
         public override void Begin()
         {
             base.Begin();

@@ -36,6 +36,18 @@ namespace BRITEVEX.AnimationActions.StateMachine
             _changeStateOnEnd = changeStateOnEnd;
         }
 
+        /// <summary>
+        /// The form 125's callers use (shouldWait: false): the event is sent without waiting for the state, which is what
+        /// this action does anyway; the flag is kept for the caller to read and waits for nothing here.
+        /// </summary>
+        public ChangeStateAction(string stateName, Func<BaseState> stateMachineSource, bool shouldWait, bool changeStateOnEnd = false)
+            : this(stateName, stateMachineSource, changeStateOnEnd)
+        {
+            ShouldWait = shouldWait;
+        }
+
+        public bool ShouldWait { get; }
+
         public override void Begin()
         {
             base.Begin();
