@@ -10,6 +10,17 @@ namespace BRITEVEX.Machines.MiniGames.Common.DataDrivenMiniGame
 	{
 		public BonusStartPopupBuilderBase(bool useWaitActionForShowPopup = true) : base(useWaitActionForShowPopup) {}
 
+		/// <summary>
+		/// The form Game381 uses (isPreloadOnStart: true). When the popup is preloaded isn't shown in the tree, so the flag
+		/// is only kept for subclasses to read; the popup is built as by the other constructor.
+		/// </summary>
+		public BonusStartPopupBuilderBase(bool isPreloadOnStart, bool useWaitActionForShowPopup = true) : this(useWaitActionForShowPopup)
+		{
+			IsPreloadOnStart = isPreloadOnStart;
+		}
+
+		protected bool IsPreloadOnStart { get; }
+
 		protected override StartPopupBase CustomCreatePopup(BonusPopupContextBase popupContext)
 		{
 			// Throws when popupContext is null, even though the base CreatePopup allows null.

@@ -30,6 +30,9 @@ namespace BRITEVEX.Machines.MiniGames.Common.Popups
         private readonly string _totalWin;
         private readonly string _scenePath;
 
+        protected readonly bool IsHighlightShare;
+        protected readonly bool Animate;
+
 
         
         public FinishPopupBase(string formula
@@ -44,8 +47,14 @@ namespace BRITEVEX.Machines.MiniGames.Common.Popups
             , Action<SceneBase> customInitAction = null
             , bool hasShare = true
             , bool withHideBehaviour = false
+            , bool isHighlightShare = false
+            , bool animate = false
             )
         {
+            // isHighlightShare (Game002) and animate (Game012) come from newer callers; what they do to the scene isn't
+            // shown in the tree, so they are only kept for subclasses to read.
+            IsHighlightShare = isHighlightShare;
+            Animate = animate;
             _formulaTextIds = formulaTextIdIds;
             _totalWinIds = totalWinIdIds;
             _formula = formula;
