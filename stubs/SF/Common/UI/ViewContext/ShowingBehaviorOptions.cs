@@ -17,6 +17,8 @@ namespace SF.Common.UI.ViewContext
         Fade = 64,
         Scale = 128,
         /// <summary>The views below are hidden and the back button does not close it.</summary>
-        HideAndPreventNavigationBack = 32
+        HideAndPreventNavigationBack = 32,
+        /// <summary>The view fades in and out.</summary>
+        Fade = 64
     }
 }
