@@ -72,11 +72,11 @@ namespace BRITEVEX.Machines.Games.Game434
             SetAliases(typeof(MultiEngineXInRowPopupComponent), typeof(XInRowPopupComponent));
 
             // MultiEngine
-            Replace(typeof(MultiEngineReelConfigComponent), typeof(HeroOfOlympusReelConfigComponent), removeBindings: true);
+            Replace(typeof(MultiEngineReelConfigComponent), typeof(HeroOfOlympusReelConfigComponent), appendAliases: true);
             SetAliases(typeof(MultiEngineIconEnumeratorComponent), typeof(IMultiEngineIconEnumerator));
 
             Replace(typeof(MultiEngineFreeSpinsBackgroundComponent), typeof(HeroOfOlympusFreespinsBackgroundComponent));
-            Replace(typeof(MultiEngineLineModelComponent), typeof(MultiEngineNoWinLinesLineModelComponent), removeBindings: true);
+            Replace(typeof(MultiEngineLineModelComponent), typeof(MultiEngineNoWinLinesLineModelComponent), appendAliases: true);
 
             // Poupups
             InsertInsteadOf(
@@ -100,7 +100,7 @@ namespace BRITEVEX.Machines.Games.Game434
             Replace(
                 typeof(StubBetRangeComponent),
                 typeof(BetRangeComponent),
-                removeBindings: true);
+                appendAliases: true);
 
             // Fake reels
             Replace(typeof(MultiEngineIconEnumeratorComponent), typeof(SegmentedFakeReelsIconEnumeratorComponent));

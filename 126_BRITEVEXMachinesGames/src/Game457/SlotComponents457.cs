@@ -122,8 +122,8 @@ namespace BRITEVEX.Machines.Games.Game457
 
                 c.SetStartPopupPath("slot/popups/freespins/start.object");
                 c.SetRetriggerPopupsPath(
-                    retriggerPath: "slot/popups/freespins/retrigger.object",
-                    superRetriggerPath: "slot/popups/freespins/superretrigger.object");
+                    regularRetriggerPopupPath: "slot/popups/freespins/retrigger.object",
+                    superRetriggerPopupPath: "slot/popups/freespins/superretrigger.object");
             });
 
 

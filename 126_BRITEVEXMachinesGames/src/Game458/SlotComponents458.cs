@@ -168,7 +168,7 @@ namespace BRITEVEX.Machines.Games.Game458
             Replace(
                 typeof(StubCompositeTotalBetComponent),
                 typeof(CompositeTotalBetComponent),
-                replaceAliases: true
+                appendAliases: true
             );
 
             AppendAs(typeof(ConstantsFeatureBetComponent), typeof(Machines.Slots.Games.Common.FeatureBet.Contracts.IFeatureBet));

@@ -55,14 +55,13 @@ namespace BRITEVEX.Machines.Games.Game461
         };
 
         /// <summary>
-        /// The named arguments hold 4 win lines and 5 paylines, with the wild and scatter groups
-        /// declared above.
+        /// 4 rows by 5 reels, with the wild and scatter groups declared above.
         /// </summary>
         public static readonly SlotParams SlotParams = new SlotParams(
-            winLinesCount:       4,
-            paylinesCount:       5,
-            wildIconsIds:        WildIconsIds,
-            scatterIconsIds:     ScatterIconsIds
+            rows:                4,
+            columns:             5,
+            wildIcons:           WildIconsIds,
+            scatterIcons:        ScatterIconsIds
         );
 
         /// <summary>

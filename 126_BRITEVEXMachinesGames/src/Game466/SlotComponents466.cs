@@ -95,8 +95,8 @@ namespace BRITEVEX.Machines.Games.Game466
             base.Register();
             Append(typeof(BackgroundSoundComponent));
 
-            Replace(typeof(DefaultBottomPanelComponent), typeof(FaceliftBottomPanelComponent), usePriority: false);
-            Replace(typeof(DefaultPayTableComponent), typeof(DynamicPayTableComponent), usePriority: false);
+            Replace(typeof(DefaultBottomPanelComponent), typeof(FaceliftBottomPanelComponent), appendAliases: false);
+            Replace(typeof(DefaultPayTableComponent), typeof(DynamicPayTableComponent), appendAliases: false);
             // This is the only Replace here that keeps priority (true). All the other swaps pass
             // false.
             Replace(typeof(StubCompositeTotalBetComponent), typeof(CompositeTotalBetComponent), true);
@@ -138,7 +138,7 @@ namespace BRITEVEX.Machines.Games.Game466
             // order.
             Append(typeof(OpenSesameNextGameFieldUpdateComponent));
 
-            Replace(typeof(EmotionsGameComponent), typeof(PostponedCustomEmotionSoundsComponent), usePriority: false);
+            Replace(typeof(EmotionsGameComponent), typeof(PostponedCustomEmotionSoundsComponent), appendAliases: false);
 
             Append(typeof(RemoteResourcesRequestorComponent));
         }

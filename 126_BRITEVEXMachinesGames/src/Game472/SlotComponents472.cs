@@ -102,7 +102,7 @@ namespace BRITEVEX.Machines.Games.Game472
             Replace<DefaultBottomPanelComponent, FaceliftBottomPanelComponent>();
             Replace<DefaultPayTableComponent, DynamicPayTableComponent>();
             Replace<MultiEngineGameStateMachineWithFeatureManagerComponent, GlamorousDiamondsGameStateMachineComponent>();
-            Replace<MultiEngineLineModelComponent, MultiEngineNoWinLinesLineModelComponent>(injectDependencies: true);
+            Replace<MultiEngineLineModelComponent, MultiEngineNoWinLinesLineModelComponent>(appendAliases: true);
             SetAliases<MultiEngineIconEnumeratorComponent>(typeof(IMultiEngineIconEnumerator));
             // The default reel engine also answers to IMultiEngineSwitcher and
             // MultiEngineReelEngineComponent, so both kinds of lookup reach one instance that

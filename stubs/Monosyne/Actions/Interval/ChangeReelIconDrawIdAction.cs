@@ -7,6 +7,6 @@ namespace Monosyne.Actions.Interval
         public ChangeReelIconDrawIdAction() { }
         public ChangeReelIconDrawIdAction(global::ReelsEngine.ReelEngine arg0, int targetReplaceIconId, int position) { }
         public ChangeReelIconDrawIdAction(global::ReelsEngine.ReelEngine reelEngine, int extraFreeSpins, int reelIndex, dynamic lineIndex) { }
-        public ChangeReelIconDrawIdAction(global::ReelsEngine.ReelEngine reelEngine, int toIcon, int item1, int item2, bool originalState) { }
+        public ChangeReelIconDrawIdAction(global::ReelsEngine.ReelEngine reelEngine, int toIcon, int item1, int item2, bool flipAnimaionState) { }
     }
 }

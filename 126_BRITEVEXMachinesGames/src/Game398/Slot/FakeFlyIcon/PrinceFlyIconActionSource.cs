@@ -149,7 +149,7 @@ namespace BRITEVEX.Machines.Games.Game398.Slot.FakeFlyIcon
             {
                 parallelBuilder.Add(new ChangeReelIconDrawIdAction(_reelEngine,
                     13, 
-                    replaceIconInfo.ReelIndex, replaceIconInfo.LineIndex, originalState: true));
+                    replaceIconInfo.ReelIndex, replaceIconInfo.LineIndex, flipAnimaionState: true));
             }
             
             return parallelBuilder.Build();
