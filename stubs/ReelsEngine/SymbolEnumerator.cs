@@ -13,9 +13,8 @@ namespace ReelsEngine
         public virtual uint[][] MappedTopCorrectionIndex { get; set; }
         public virtual uint[][] MappedWinIndex { get; set; }
         public virtual int[][] SpinedReels { get; set; }
-        public SymbolEnumerator(dynamic slotColumns, dynamic slotRows, dynamic symbols, global::System.Func<dynamic, dynamic> arg3) { }
         public SymbolEnumerator(int reelCount, int lineCount, global::System.Collections.Generic.IEnumerable<global::ReelsEngine.Symbol> symbols, global::System.Func<int, int> correctFunction, dynamic useReelGenerationRules) { }
-        public SymbolEnumerator(int slotColumns, int slotRows, global::System.Collections.Generic.IEnumerable<global::ReelsEngine.Symbol> symbols, global::System.Func<int, int> correctFunction, int[][] additionalIconsWithReelsWeight, bool isColumnWiseIconAssignment) { }
+        public SymbolEnumerator(int slotColumns, int slotRows, global::System.Collections.Generic.IEnumerable<global::ReelsEngine.Symbol> symbols, global::System.Func<int, int> correctFunction, int[][] additionalIconsWithReelsWeight = null, bool isColumnWiseIconAssignment = true) { }
         public virtual dynamic SymbolPlacementSystem { get; set; }
         public virtual int[][] TopCorrectionTapes { get; set; }
         public virtual int[][] WinTapes { get; set; }

@@ -7,6 +7,7 @@ using BRITEVEX.Machines.Slots.Info;
 using BRITEVEX.Machines.Slots.Components.FakeReels;
 using BRITEVEX.Machines.Slots.Components.FakeReels.Config;
 using RulesConfig = BRITEVEX.Machines.Slots.Components.FakeReels.Config.RulesConfig;
+using ReelsConfig = BRITEVEX.Machines.Slots.Components.FakeReels.Config.ReelsConfig;
 using BRITEVEX.Machines.Slots.Components.FakeReels.Models.Builders;
 using BRITEVEX.Machines.Slots.Components.FakeReels.RulesChain.Builders;
 using BRITEVEX.MAAS.Machines.Games.Game528.Icons;

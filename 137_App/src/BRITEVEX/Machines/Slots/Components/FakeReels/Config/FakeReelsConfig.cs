@@ -1,13 +1,74 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Components.FakeReels.Config.FakeReelsConfig is used here but not held by this program.
+// The program's fake-reels configuration (BRITEVEX.Machines.Slots.Components.FakeReels.Config.FakeReelsConfig), written
+// from its callers (125's fake-reel icon enumerator components and the machines' configurations): holds the reel sources,
+// the rules, the rule chain and reel set builders, the reel modes and the icon enumerator provider a machine hands it, and
+// on Initialize keeps the game's config, params and start response and readies the icon enumerator provider from them.
+using System;
+using BRITEVEX.LevelPromo.Client.Api;
+using BRITEVEX.Machines.Networking.Model;
+using BRITEVEX.Machines.Slots.Components.FakeReels.Config.ReelsConfig;
+using BRITEVEX.Machines.Slots.Components.FakeReels.Config.RulesConfig;
+using BRITEVEX.Machines.Slots.Components.FakeReels.IconEnumeratorProviders;
+using BRITEVEX.Machines.Slots.Components.FakeReels.RulesChain.Builders;
+using BRITEVEX.Machines.Slots.Components.Promotions;
+using BRITEVEX.Machines.Slots.Games.Common.BetRanges.Contracts;
+using BRITEVEX.Machines.Slots.Info;
+using ReelsEngine.BaseGame.Config;
 
 namespace BRITEVEX.Machines.Slots.Components.FakeReels.Config
 {
-    public partial class FakeReelsConfig
+    public class FakeReelsConfig : IFakeReelsConfig
     {
-        public FakeReelsConfig() { }
-        public FakeReelsConfig(dynamic arg0, dynamic config, dynamic arg2, dynamic arg3, global::BRITEVEX.Machines.Slots.Components.FakeReels.Config.RulesConfig.ReelsModeType prevAndNextRule) { }
-        public FakeReelsConfig(dynamic arg0, dynamic rulesConfigProvider, dynamic arg2, dynamic arg3, global::BRITEVEX.Machines.Slots.Components.FakeReels.Config.RulesConfig.ReelsModeType availableReelsModeTypes, dynamic arg5) { }
-        public FakeReelsConfig(dynamic arg0, global::BRITEVEX.MAAS.Machines.Games.Game526.Slot.FakeReels.LucyCruiseRulesConfigProvider arg1, dynamic arg2, dynamic arg3, global::BRITEVEX.Machines.Slots.Components.FakeReels.Config.RulesConfig.ReelsModeType singleOneFromCenter, global::BRITEVEX.MAAS.Machines.Games.Game528.Icons.PussInShoesIconEnumeratorProvider arg5, dynamic arg6) { }
-        public FakeReelsConfig(global::BRITEVEX.Machines.Slots.Components.FakeReels.Config.ReelsConfig.ReelsConfigProvider arg0, global::BRITEVEX.Machines.Slots.Components.FakeReels.Config.RulesConfig.DefaultRulesConfigProvider arg1, global::BRITEVEX.Machines.Slots.Components.FakeReels.Models.Builders.DefaultReelSetBuilder arg2, global::BRITEVEX.Machines.Slots.Components.FakeReels.RulesChain.Builders.DefaultRulesChainBuilder arg3, global::BRITEVEX.Machines.Slots.Components.FakeReels.Config.RulesConfig.ReelsModeType none, dynamic arg5, dynamic arg6) { }
+        public FakeReelsConfig(IReelsConfigProvider reelsConfigProvider, IRulesConfigProvider rulesConfigProvider,
+            IFakeReelSetBuilder reelSetBuilder, IRulesChainBuilder rulesChainBuilder, ReelsModeType availableReelsMode,
+            IIconEnumeratorProvider iconEnumeratorProvider = null, FakeReelModeTypeSelector fakeReelModeTypeSelector = null)
+        {
+            ReelsConfigProvider = reelsConfigProvider;
+            RulesConfigProvider = rulesConfigProvider;
+            ReelSetBuilder = reelSetBuilder;
+            RulesChainBuilder = rulesChainBuilder;
+            AvailableReelsMode = availableReelsMode;
+            IconEnumeratorProvider = iconEnumeratorProvider;
+            FakeReelModeTypeSelector = fakeReelModeTypeSelector;
+        }
+
+        public IBetRange BetRange { get; private set; }
+
+        public IReelsConfigProvider ReelsConfigProvider { get; }
+
+        public IRulesConfigProvider RulesConfigProvider { get; }
+
+        public IRulesChainBuilder RulesChainBuilder { get; }
+
+        public IFakeReelSetBuilder ReelSetBuilder { get; }
+
+        public ReelsModeType AvailableReelsMode { get; }
+
+        public IIconEnumeratorProvider IconEnumeratorProvider { get; }
+
+        public FakeReelModeTypeSelector FakeReelModeTypeSelector { get; }
+
+        public SlotParams SlotParams { get; private set; }
+
+        /// <summary>The data the providers read their sources from, made on Initialize.</summary>
+        public ConfigDataSource ConfigDataSource { get; private set; }
+
+        public IPromotionEnabledProvider PromotionEnabledProvider { get; private set; }
+
+        public void Initialize(IGameConfig gameConfig, SlotParams slotParams, StartGameResponseEx startResponse,
+            Random random, IPromotionEnabledProvider promotionEnabledProvider, IBetRange betRange)
+        {
+            SlotParams = slotParams;
+            BetRange = betRange;
+            PromotionEnabledProvider = promotionEnabledProvider;
+            ConfigDataSource = new ConfigDataSource
+            {
+                GameConfig = gameConfig,
+                StartGameResponse = startResponse,
+                SlotParams = slotParams,
+                Random = random
+            };
+            (ReelsConfigProvider as ReelsConfigProvider)?.Initialize(ConfigDataSource);
+            IconEnumeratorProvider?.Initialize(ReelsConfigProvider, ConfigDataSource);
+        }
     }
 }

@@ -1,10 +1,16 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Components.FakeReels.IconEnumeratorProviders.SymbolIconEnumeratorProvider is used here but not held by this program.
+// The program's plain fake-reel icon enumerator provider
+// (BRITEVEX.Machines.Slots.Components.FakeReels.IconEnumeratorProviders.SymbolIconEnumeratorProvider), written from its
+// callers: an enumerator of the machine's symbols over its columns and rows, with no correction of its own.
+using ReelsEngine;
 
 namespace BRITEVEX.Machines.Slots.Components.FakeReels.IconEnumeratorProviders
 {
-    public partial class SymbolIconEnumeratorProvider
+    public class SymbolIconEnumeratorProvider : IconEnumeratorProviderBase
     {
-        public virtual global::ReelsEngine.IIconEnumerator CreateIconEnumerator() => default;
-        public SymbolIconEnumeratorProvider() { }
+        public override IIconEnumerator CreateIconEnumerator()
+        {
+            var slotParams = ConfigDataSource.SlotParams;
+            return new SymbolEnumerator(slotParams.SlotColumns, slotParams.SlotRows, slotParams.Symbols, null);
+        }
     }
 }

@@ -1,10 +1,12 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Components.FakeReels.Config.ReelsConfig.DefaultReelsConfigProvider is used here but not held by this program.
-
+// The program's default fake-reel source provider
+// (BRITEVEX.Machines.Slots.Components.FakeReels.Config.ReelsConfig.DefaultReelsConfigProvider), written from its callers:
+// the reel config provider as it stands, under the name the machines' configurations give it.
 namespace BRITEVEX.Machines.Slots.Components.FakeReels.Config.ReelsConfig
 {
-    public partial class DefaultReelsConfigProvider
+    public class DefaultReelsConfigProvider : ReelsConfigProvider
     {
         public DefaultReelsConfigProvider() { }
-        public DefaultReelsConfigProvider(dynamic arg0) { }
+
+        public DefaultReelsConfigProvider(IReelsOrderRule orderRule) : base(orderRule) { }
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.FakeReels.Models.Builders
 {
-    public partial class DefaultReelSetBuilder
+    public partial class DefaultReelSetBuilder : global::BRITEVEX.LevelPromo.Client.Api.IFakeReelSetBuilder
     {
     }
 }

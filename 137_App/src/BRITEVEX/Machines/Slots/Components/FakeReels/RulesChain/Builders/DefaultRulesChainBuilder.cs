@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.FakeReels.RulesChain.Builders
 {
-    public partial class DefaultRulesChainBuilder
+    public partial class DefaultRulesChainBuilder : global::BRITEVEX.LevelPromo.Client.Api.IRulesChainBuilder
     {
     }
 }
