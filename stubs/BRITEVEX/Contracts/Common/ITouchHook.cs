@@ -20,7 +20,8 @@ namespace BRITEVEX.Contracts.Common
         /// <summary>Watches with the given exclusivity; a touch on the nodes does not cancel (123's album set tooltip).</summary>
         void Add(ExclusivityState exclusivity, params ContainerNode[] nodes);
 
-        /// <summary>Cancels the hook as a touch outside it would (123's album set tooltip closing on its timer).</summary>
+        /// <summary>Cancels the hook as a touch outside it would (123's album set tooltip closing on its timer; 125's jackpot
+        /// panel closing its tooltips) and takes it off the screen's input.</summary>
         void Cancel();
 
         void Remove();
