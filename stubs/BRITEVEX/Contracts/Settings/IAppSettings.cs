@@ -1,5 +1,5 @@
 // Stand-in for the maker's BRITEVEX.Contracts.Settings.IAppSettings (not in the tree): the player's app settings,
-// each an AppSetting<T> that remembers whether it was ever set and tells subscribers when it changes. AppSettings
+// each an AppSetting<T> (the framework's SettingProperty<T>, kept in memory, so either name serves) that remembers whether it was ever set and tells subscribers when it changes. AppSettings
 // keeps them in memory (each launch of the Android host is a fresh install); AppSettingsModule registers it.
 using System;
 using Autofac;
@@ -26,7 +26,7 @@ namespace BRITEVEX.Contracts.Settings
         AppSetting<bool> HasUserEverLoggedIn { get; }
     }
 
-    public sealed class AppSetting<T>
+    public sealed class AppSetting<T> : SF.Common.Settings.SettingProperty<T>
     {
         private readonly object _lock = new object();
         private T _value;
@@ -38,15 +38,17 @@ namespace BRITEVEX.Contracts.Settings
         public AppSetting(T value)
         {
             _value = value;
-            HasValue = true;
+            _hasValue = true;
         }
 
-        public event Action<T> ValueChanged;
+        public override event Action<T> ValueChanged;
 
-        public bool HasValue { get; private set; }
+        public override bool HasValue => _hasValue;
+
+        private bool _hasValue;
 
         /// <summary>default(T) until set. Setting a different value (or the first one) raises ValueChanged.</summary>
-        public T Value
+        public override T Value
         {
             get
             {
@@ -58,9 +60,9 @@ namespace BRITEVEX.Contracts.Settings
                 bool changed;
                 lock (_lock)
                 {
-                    changed = !HasValue || !Equals(_value, value);
+                    changed = !_hasValue || !Equals(_value, value);
                     _value = value;
-                    HasValue = true;
+                    _hasValue = true;
                 }
                 if (changed)
                     ValueChanged?.Invoke(value);

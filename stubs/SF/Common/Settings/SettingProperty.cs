@@ -9,6 +9,12 @@ namespace SF.Common.Settings
 
         private readonly T _defaultValue;
 
+        /// <summary>A setting that keeps its value itself (BRITEVEX.Contracts.Settings.AppSetting&lt;T&gt;, the app's
+        /// in-memory settings, is one), overriding the members below.</summary>
+        protected SettingProperty()
+        {
+        }
+
         internal SettingProperty(ApplicationSettingsProvider provider, string key, T defaultValue = default(T))
         {
             _provider = provider;
@@ -17,17 +23,17 @@ namespace SF.Common.Settings
         }
 
         /// <summary>False while the key holds no value (never set, or cleared with null).</summary>
-        public bool HasValue => _provider.GetString(_key) != null;
+        public virtual bool HasValue => _provider.GetString(_key) != null;
 
         /// <summary>default(T) without a value; setting it stores the value for the run.</summary>
-        public T Value
+        public virtual T Value
         {
             get => HasValue ? _provider.Read<T>(_key) : _defaultValue;
             set => _provider.Store(_key, value);
         }
 
         /// <summary>Raised with the new value each time a value is stored under the setting's key.</summary>
-        public event System.Action<T> ValueChanged
+        public virtual event System.Action<T> ValueChanged
         {
             add { if (value != null) _provider.AddListener(_key, value, () => value(Value)); }
             remove { if (value != null) _provider.RemoveListener(_key, value); }

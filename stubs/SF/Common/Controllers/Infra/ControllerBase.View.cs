@@ -7,19 +7,23 @@ namespace SF.Common.Controllers.Infra
 {
     public partial class ControllerBase : IControllerBase
     {
-        private SF.Common.View.ViewContext _viewContext;
+        private SF.Common.UI.IViewContext _viewContext;
         private CancellationTokenSource _stopTokenSource;
 
         public SF.Common.View.ViewContext ViewContext
         {
-            get => _viewContext ?? Parent?.ViewContext;
+            get => _viewContext as SF.Common.View.ViewContext ?? (_viewContext == null ? Parent?.ViewContext : null);
             set => _viewContext = value;
         }
+
+        /// <summary>The view context as the controller was given it, else its parent's: a machine's controllers are given
+        /// the machine's own context (125's MachinesViewContext), which is no SF.Common.View.ViewContext.</summary>
+        public SF.Common.UI.IViewContext GivenViewContext => _viewContext ?? Parent?.GivenViewContext;
 
         /// <summary>The view context the controller shows its views on from now on (OnViewContextChanged is told).</summary>
         public void SetViewContext(SF.Common.UI.IViewContext viewContext)
         {
-            ViewContext = (SF.Common.View.ViewContext)viewContext;
+            _viewContext = viewContext;
             OnViewContextChanged(viewContext);
         }
 

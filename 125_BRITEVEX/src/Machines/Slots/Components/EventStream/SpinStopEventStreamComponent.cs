@@ -34,7 +34,7 @@ namespace BRITEVEX.Machines.Slots.Components.EventStream
 		protected override void OnInitialize()
 		{
 			base.OnInitialize();
-			_globalViewContext = (MachinesViewContext)ViewContext;
+			_globalViewContext = (MachinesViewContext)GivenViewContext;
 			_gameViewContext = (MachinesViewContext)GameViewContext;
 		}
 
