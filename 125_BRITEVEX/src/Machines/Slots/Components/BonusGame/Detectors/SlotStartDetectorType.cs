@@ -22,6 +22,8 @@ namespace BRITEVEX.Machines.Slots.Components.BonusGame.Detectors
         External = 1 << 7,
         NON_SLOT = 1 << 8,
         OnResponseReceived = 1 << 9,
-        OnSlotStart = 1 << 10
+        OnSlotStart = 1 << 10,
+        // Added: named by machine 477; the next flag, as the tree does not show its value.
+        SlotStartMessage = 1 << 11
     }
 }

@@ -13,6 +13,9 @@ namespace BRITEVEX.Machines.Slots.Components.Tooltips.Types
         ByTimer,
         ByUpdate,
         DestroyWithAnimation,
-        HideIfNotExpanded
+        HideIfNotExpanded,
+        // Added: named by machine 477's tooltips; the tree does not show their values.
+        Timeout,
+        Click
     }
 }
