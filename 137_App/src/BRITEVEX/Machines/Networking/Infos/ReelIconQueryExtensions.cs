@@ -46,8 +46,10 @@ namespace BRITEVEX
         public static IEnumerable<CombinationInfo> ByIconLocations(this IEnumerable<CombinationInfo> combinations, IIconLocation location) =>
             combinations.Where(combination => combination.Icons.Any(icon => icon.ReelIndex == location.ReelIndex && icon.LineIndex == location.LineIndex));
 
-        /// <summary>The winning combinations as win lines (each combination is one winning line or way).</summary>
-        public static IEnumerable<CombinationInfo> GetWinLines(this IEnumerable<CombinationInfo> combinations) => combinations;
+        /// <summary>The winning combinations on real win lines (LineId above 0); a scatter win (LineId 0) is on no line, as
+        /// the win line builder reads it. The caller (Cubs and Joeys' free spins) animates the icons of these lines.</summary>
+        public static IEnumerable<CombinationInfo> GetWinLines(this IEnumerable<CombinationInfo> combinations) =>
+            combinations.Where(combination => combination.LineId > 0);
 
         /// <summary>The icons of the combinations with one of the ids, each once.</summary>
         public static IEnumerable<ReelLinePositionIconInfo> GetIconsByIconIds(this IEnumerable<CombinationInfo> combinations, params int[] iconIds) =>
