@@ -15,6 +15,32 @@ namespace ReelsEngine
         /// <summary>The reel's spin velocity changes to the one given, over the time given (milliseconds).</summary>
         public virtual void ChangeVelocity(int reel, global::Monosyne.Vector2D velocity, float durationInMilliseconds) => ReelVelocities[reel] = velocity;
         public virtual void Configure() { }
+
+        /// <summary>Each cell's (reel, line) velocity while it falls, as a free-fall reel starts its cells one by one.</summary>
+        public global::System.Collections.Generic.Dictionary<(int Reel, int Line), global::Monosyne.Vector2D> EntityVelocities { get; } = new global::System.Collections.Generic.Dictionary<(int Reel, int Line), global::Monosyne.Vector2D>();
+
+        /// <summary>The icon each stopped cell (reel, line) landed on.</summary>
+        public global::System.Collections.Generic.Dictionary<(int Reel, int Line), int> StoppedEntityIcons { get; } = new global::System.Collections.Generic.Dictionary<(int Reel, int Line), int>();
+
+        /// <summary>Starts one cell of a free-fall reel at the velocity (reached over the acceleration time, milliseconds);
+        /// the reel's first moving cell starts the reel (ReelStarting).</summary>
+        public virtual void StartEntity(int reel, int line, global::Monosyne.Vector2D velocity, float accelerationDuration)
+        {
+            var reelMoving = global::System.Linq.Enumerable.Any(EntityVelocities.Keys, cell => cell.Reel == reel);
+            EntityVelocities[(reel, line)] = velocity;
+            StoppedEntityIcons.Remove((reel, line));
+            if (!reelMoving)
+                ReelStarting?.Invoke(reel);
+        }
+
+        /// <summary>Lands one cell of a free-fall reel on the icon; the reel's last moving cell stops the reel (ReelStoped).</summary>
+        public virtual void StopEntity(int reel, int line, int icon)
+        {
+            EntityVelocities.Remove((reel, line));
+            StoppedEntityIcons[(reel, line)] = icon;
+            if (!global::System.Linq.Enumerable.Any(EntityVelocities.Keys, cell => cell.Reel == reel))
+                ReelStoped?.Invoke(reel);
+        }
         protected virtual global::ReelsEngine.InternalReelsConfig CreateInternalConfig(global::ReelsEngine.IReelsConfig config) => default;
         protected virtual void CreateSystems() { }
         public virtual void Dispose() { }
