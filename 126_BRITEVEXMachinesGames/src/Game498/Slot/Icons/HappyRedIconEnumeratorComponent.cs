@@ -4,6 +4,7 @@ using ReelsEngine;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Components.FakeReels;
 using BRITEVEX.Machines.Slots.Components.FakeReels.Config;
+using ReelsConfig = BRITEVEX.Machines.Slots.Components.FakeReels.Config.ReelsConfig;
 using BRITEVEX.Machines.Slots.Components.Promotions;
 using BRITEVEX.Machines.Slots.Games.Common.BetRanges.Contracts;
 

@@ -68,6 +68,7 @@ namespace BRITEVEX.Machines.Slots.Components.FakeReels.Config
                 Random = random
             };
             (ReelsConfigProvider as ReelsConfigProvider)?.Initialize(ConfigDataSource);
+            (RulesConfigProvider as DefaultRulesConfigProvider)?.Initialize(ConfigDataSource);
             IconEnumeratorProvider?.Initialize(ReelsConfigProvider, ConfigDataSource);
         }
     }

@@ -2,8 +2,8 @@
 
 namespace BRITEVEX.Machines.Slots.Components.FakeReels.Models
 {
-    public partial class AbstractRulesChainHandler<T>
+    public partial class AbstractRulesChainHandler<T> : global::BRITEVEX.Machines.Slots.Components.FakeReels.RulesChain.IRulesChainHandler<T>
     {
-        public virtual void Process(global::BRITEVEX.Machines.Slots.Components.FakeReels.Models.IFakeReelSet model, global::BRITEVEX.Machines.Slots.Components.FakeReels.RulesChain.Dto.IRuleData data) { }
+        public virtual void Process(T model, global::BRITEVEX.Machines.Slots.Components.FakeReels.RulesChain.Dto.IRuleData data) { }
     }
 }

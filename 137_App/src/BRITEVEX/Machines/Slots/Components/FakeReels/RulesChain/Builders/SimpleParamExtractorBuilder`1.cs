@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.FakeReels.RulesChain.Builders
 {
-    public partial class SimpleParamExtractorBuilder<T>
+    public partial class SimpleParamExtractorBuilder<T> : IRuleParamsBuilder
     {
         public SimpleParamExtractorBuilder() { }
         public SimpleParamExtractorBuilder(string currentResponseKey) { }

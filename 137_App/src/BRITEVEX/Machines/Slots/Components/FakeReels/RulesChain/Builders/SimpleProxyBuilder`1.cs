@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.FakeReels.RulesChain.Builders
 {
-    public partial class SimpleProxyBuilder<T>
+    public partial class SimpleProxyBuilder<T> : IRuleParamsBuilder
     {
         public SimpleProxyBuilder() { }
         public SimpleProxyBuilder(int[] replacingIconsSource) { }
