@@ -9,10 +9,10 @@ namespace PaymentPageTemplate.API
 {
     public interface IPaymentPageTemplateService
     {
-        /// <summary>The page, or null when the server offers none.</summary>
+        /// <summary>The page, or Empty when the server offers none.</summary>
         Task<PaymentPageTemplateModel> GetPaymentPage(PaymentPageType[] pageTypes, PaymentPageType fallbackPageType = PaymentPageType.NULL);
 
         /// <summary>The page of that id, or Empty when the server has none.</summary>
-        Task<PaymentPageTemplateModel> GetPaymentPageById(int paymentPageId);
+        Task<PaymentPageTemplateModel> GetPaymentPageById(long paymentPageId);
     }
 }

@@ -1,7 +1,8 @@
 // Stand-in for the framework's payment page template service (PaymentPageTemplate.API.PaymentPageTemplateService): one
 // per signed-in session. A page is read from the payment page template service (stage_data:payment_page_template_path),
 // GET payment_pages/{kind} with the session's user_id and session_id, for each kind asked (none: none) in turn and then the
-// fallback kind (unless NULL); the first page the server has is the answer (none: null). A page by its id is read
+// fallback kind (unless NULL); the first page the server has is the answer (none: Empty,
+// which its callers compare with). A page by its id is read
 // at payment_pages/by_id/{id} (none: Empty).
 using System;
 using System.Linq;
@@ -43,10 +44,10 @@ namespace PaymentPageTemplate.API
                 if (page != null)
                     return page;
             }
-            return null;
+            return PaymentPageTemplateModel.Empty;
         }
 
-        public async Task<PaymentPageTemplateModel> GetPaymentPageById(int paymentPageId) =>
+        public async Task<PaymentPageTemplateModel> GetPaymentPageById(long paymentPageId) =>
             await Read($"payment_pages/by_id/{paymentPageId}") ?? PaymentPageTemplateModel.Empty;
 
         private Task<PaymentPageTemplateModel> Read(PaymentPageType kind) => Read($"payment_pages/{kind}");
