@@ -14,7 +14,6 @@ namespace SF.Common.UI.ViewContext
         KeepAnimationsEnabled = 8,
         /// <summary>The view shown before stays shown under it.</summary>
         KeepPrevious = 16,
-        Fade = 64,
         Scale = 128,
         /// <summary>The views below are hidden and the back button does not close it.</summary>
         HideAndPreventNavigationBack = 32,
