@@ -298,7 +298,7 @@ namespace BRITEVEX.Machine.SSFF
             Params.GameEnvironment.RootScene = _slotScenes.ReelScene;
             _gameViewContext = _viewContextFactory(_slotScenes.PopupsScene);
 
-            _globalViewContext = (MachinesViewContext)GivenViewContext;
+            _globalViewContext = (MachinesViewContext)ViewContext;
 
             AddInGameNotifications();
             AddStampCards();

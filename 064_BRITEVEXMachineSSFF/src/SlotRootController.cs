@@ -350,7 +350,7 @@ namespace BRITEVEX.Machine.SSFF
 
             _applicationStateHolder.ApplicationState = ApplicationState.InSlot;
             InitSlotScene();
-            SetViewContext(_viewContextFactory.Invoke(_snapshotBack));
+            base.ViewContext = _viewContextFactory.Invoke(_snapshotBack);
 
             _machineTouchHook = _touchHookFactory.Invoke("MachineTouchHook", _rootView);
 

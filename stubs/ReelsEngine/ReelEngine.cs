@@ -1,10 +1,16 @@
 // Stand-in written from the program's callers: ReelsEngine.ReelEngine is used here but not held by this program.
+// It holds what it was built with (icon model, icon enumerator, reels config, render objects); Initialize makes the
+// internal config (CreateInternalConfig), the systems (CreateSystems, which a subclass replaces one by one) and the
+// entities. Reel events go through the systems as the engine's subclasses listen to them: a reel starting is the
+// acceleration system's ReelAccelerated, a reel stopping the after-braking system's ReelStoped.
 
 namespace ReelsEngine
 {
     public partial class ReelEngine : global::Monosyne.Actions.ReelEngineBase
     {
         public ReelEngine() { }
+
+        private readonly global::Monosyne.Game _game;
         public virtual bool Active { get; set; }
         public virtual global::BRITEVEX.ReelsEngine.IReelsIconsObject AnimationIconRenderObject { get; set; }
         public virtual global::Monosyne.Vector2D CalculateVelocityInFrames(global::Monosyne.Vector2D velocity) => default;
@@ -30,7 +36,10 @@ namespace ReelsEngine
             EntityVelocities[(reel, line)] = velocity;
             StoppedEntityIcons.Remove((reel, line));
             if (!reelMoving)
+            {
                 ReelStarting?.Invoke(reel);
+                accelerationSystem?.OnReelAccelerated(reel);
+            }
         }
 
         /// <summary>Lands one cell of a free-fall reel on the icon; the reel's last moving cell stops the reel (ReelStoped).</summary>
@@ -39,10 +48,24 @@ namespace ReelsEngine
             EntityVelocities.Remove((reel, line));
             StoppedEntityIcons[(reel, line)] = icon;
             if (!global::System.Linq.Enumerable.Any(EntityVelocities.Keys, cell => cell.Reel == reel))
+            {
                 ReelStoped?.Invoke(reel);
+                afterBrakingSystem?.OnReelStoped(reel);
+            }
         }
-        protected virtual global::ReelsEngine.InternalReelsConfig CreateInternalConfig(global::ReelsEngine.IReelsConfig config) => default;
-        protected virtual void CreateSystems() { }
+        protected virtual global::ReelsEngine.InternalReelsConfig CreateInternalConfig(global::ReelsEngine.IReelsConfig config) =>
+            new global::ReelsEngine.InternalReelsConfig(config, 0);
+
+        /// <summary>The engine's systems over its entities, config and icons.</summary>
+        protected virtual void CreateSystems()
+        {
+            accelerationSystem = new global::ReelsEngine.Systems.AccelerationSystem(EntitiesEngine);
+            afterBrakingSystem = new global::ReelsEngine.Systems.AfterBrakingSystem(EntitiesEngine);
+            brakingCalculationSystem = new global::ReelsEngine.Systems.BrakingCalculationSystem(EntitiesEngine);
+            brakingSystem = new global::Monosyne.Entities.BrakingSystem(EntitiesEngine);
+            animationSystem = new global::Monosyne.Entities.AnimationSystem(EntitiesEngine, IconModel);
+            renderSystem = new global::BRITEVEX.ReelsEngine.UpdateRenderSystem(EntitiesEngine, InternalConfig, IconModel, IconRenderObject, AnimationIconRenderObject);
+        }
         public virtual void Dispose() { }
         public virtual global::Monosyne.Entities.Engine EntitiesEngine { get; set; } = new global::Monosyne.Entities.Engine();
         public event global::System.Action<global::Monosyne.Entities.Entity> EntityAccelerated;
@@ -51,16 +74,29 @@ namespace ReelsEngine
         public virtual dynamic GetStickyIconEntity(int i, int j, int stickyWildIndex) => default;
         public virtual dynamic GetStopedEntity(int i) => default;
         public virtual global::Monosyne.Entities.Entity GetStopedEntity(int reelNumber, int line) => default;
-        public virtual dynamic IconEnumerator { get; set; }
-        public virtual dynamic IconModel { get; set; }
+        public virtual global::ReelsEngine.IIconEnumerator IconEnumerator { get; set; }
+        public virtual global::ReelsEngine.IIconModel IconModel { get; set; }
         public virtual global::BRITEVEX.ReelsEngine.IReelsIconsObject IconRenderObject { get; set; }
         protected virtual void InitializeEntities() { }
-        public virtual void Initialize() { }
+        public virtual void Initialize()
+        {
+            InternalConfig = CreateInternalConfig(ReelConfig);
+            CreateSystems();
+            InitializeEntities();
+        }
         public virtual global::ReelsEngine.InternalReelsConfig InternalConfig { get; set; }
         public event global::System.Action<int> ReelAccelerated;
         public virtual global::ReelsEngine.IReelsConfig ReelConfig { get; set; }
         public event global::System.Action<int> ReelDirectionChange;
-        public ReelEngine(global::Monosyne.Game game, global::BRITEVEX.ReelsEngine.IReelsIconsObject iconRenderObject, global::BRITEVEX.ReelsEngine.IReelsIconsObject animIconRenderObject, global::ReelsEngine.IIconModel iconModel, global::ReelsEngine.IReelsConfig reelConfig, global::ReelsEngine.IIconEnumerator iconEnumerator) { }
+        public ReelEngine(global::Monosyne.Game game, global::BRITEVEX.ReelsEngine.IReelsIconsObject iconRenderObject, global::BRITEVEX.ReelsEngine.IReelsIconsObject animIconRenderObject, global::ReelsEngine.IIconModel iconModel, global::ReelsEngine.IReelsConfig reelConfig, global::ReelsEngine.IIconEnumerator iconEnumerator)
+        {
+            _game = game;
+            IconRenderObject = iconRenderObject;
+            AnimationIconRenderObject = animIconRenderObject;
+            IconModel = iconModel;
+            ReelConfig = reelConfig;
+            IconEnumerator = iconEnumerator;
+        }
         public event global::System.Action<int> ReelStarting;
         public event global::System.Action<int> ReelStoped;
         protected virtual void RegisterSystems() { }
@@ -75,11 +111,11 @@ namespace ReelsEngine
         /// <summary>As Stop with a list of the icons.</summary>
         public void Stop(int reel, global::System.Collections.Generic.IEnumerable<int> icons) => Stop(reel, global::System.Linq.Enumerable.ToList(icons));
         public virtual void Update(global::Monosyne.GameTime time) { }
-        public virtual dynamic accelerationSystem { get; set; }
-        public virtual dynamic afterBrakingSystem { get; set; }
-        public virtual dynamic animationSystem { get; set; }
-        public virtual dynamic brakingCalculationSystem { get; set; }
-        public virtual dynamic brakingSystem { get; set; }
-        public virtual dynamic renderSystem { get; set; }
+        public virtual global::ReelsEngine.Systems.AccelerationSystem accelerationSystem { get; set; }
+        public virtual global::ReelsEngine.Systems.AfterBrakingSystem afterBrakingSystem { get; set; }
+        public virtual global::Monosyne.Entities.AnimationSystem animationSystem { get; set; }
+        public virtual global::ReelsEngine.Systems.BrakingCalculationSystem brakingCalculationSystem { get; set; }
+        public virtual global::Monosyne.Entities.BrakingSystem brakingSystem { get; set; }
+        public virtual global::BRITEVEX.ReelsEngine.UpdateRenderSystem renderSystem { get; set; }
     }
 }

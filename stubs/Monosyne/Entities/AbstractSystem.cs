@@ -5,7 +5,7 @@ namespace Monosyne.Entities
     public partial class AbstractSystem
     {
         public AbstractSystem() { }
-        public AbstractSystem(global::Monosyne.Entities.Engine entitiesEngine) { }
+        public AbstractSystem(global::Monosyne.Entities.Engine entitiesEngine) { Engine = entitiesEngine; }
         public virtual bool Active { get; set; }
         public virtual global::Monosyne.Entities.Engine Engine { get; set; }
         public virtual void Register() { }

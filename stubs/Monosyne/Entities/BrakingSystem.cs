@@ -7,6 +7,11 @@ namespace Monosyne.Entities
         public BrakingSystem() { }
         public BrakingSystem(global::Monosyne.Entities.Engine engine) { }
 
+        /// <summary>A braking reel turned back (the bounce before it rests), with the reel's index.</summary>
+        public event global::System.Action<int> DirectionChange;
+
+        protected void OnDirectionChange(int reel) => DirectionChange?.Invoke(reel);
+
         /// <summary>Puts the reel entity into braking (the reel engine's own system does the work).</summary>
         protected virtual void StopEntity(global::Monosyne.Entities.Entity entity) { }
     }

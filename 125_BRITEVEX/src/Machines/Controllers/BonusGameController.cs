@@ -154,7 +154,7 @@ namespace BRITEVEX.Machines.Controllers
 
 			// ViewContext must be a MachinesViewContext; the cast throws otherwise. The controller
 			// then works in a child context of it, which OnDispose disposes.
-			_machinesViewContext = (MachinesViewContext) GivenViewContext;
+			_machinesViewContext = (MachinesViewContext) ViewContext;
 			SetViewContext(_machinesViewContext.CreateChild());
 
 			// The null checks keep a repeated initialize from replacing the view or mini-game

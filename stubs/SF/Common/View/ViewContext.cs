@@ -4,7 +4,9 @@
 // locked on its own). A child or a locked context ends with its token or when
 // disposed (disposing a locked one frees the lock). Controllers hold their context as this type; its ShowingBehaviors
 // are the framework's presets (SF.Common.UI.ViewContext.ShowingBehaviors<T>), reached from a controller as
-// ViewContext.ShowingBehaviors<T>.
+// ViewContext.ShowingBehaviors<T>. A controller given another kind of view context (125's MachinesViewContext) reads it
+// through a ViewContext over it (Over): that one shows, locks and makes children through the given context, and casts
+// back to it (ViewContext.Machines.cs).
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -16,12 +18,13 @@ using SF.Common.UI.ViewContext;
 
 namespace SF.Common.View
 {
-    public class ViewContext : IViewContext, global::Core.UI.IViewContext<ContainerNode>
+    public partial class ViewContext : IViewContext, global::Core.UI.IViewContext<ContainerNode>
     {
         private readonly SemaphoreSlim _lock;
         private readonly CancellationTokenSource _life;
         private readonly bool _holdsLock;
         private int _disposed;
+        private readonly IViewContext _given;
 
         public ViewContext(ContainerNode view, string id)
             : this(view, id, new SemaphoreSlim(1, 1), CancellationToken.None, false)
@@ -38,24 +41,38 @@ namespace SF.Common.View
 
         private ViewContext(ContainerNode view, string id, SemaphoreSlim lockGate, CancellationToken parentLife, bool holdsLock)
         {
-            View = view;
+            _view = view;
             Id = id;
             _lock = lockGate;
             _holdsLock = holdsLock;
             _life = CancellationTokenSource.CreateLinkedTokenSource(parentLife);
         }
 
+        private ViewContext(IViewContext given)
+        {
+            _given = given;
+            Id = given.Id;
+        }
+
+        /// <summary>The given context as a ViewContext: itself if it is one, else a ViewContext over it.</summary>
+        public static ViewContext Over(IViewContext given) => given == null ? null : given as ViewContext ?? new ViewContext(given);
+
+        /// <summary>The context this one stands for: the one it is over, else itself.</summary>
+        public IViewContext Given => _given ?? this;
+
         /// <summary>Makes a view context on a node (a controller's canvas) under an id, as the container builds it.</summary>
         public delegate ViewContext Factory(ContainerNode view, string id);
 
         /// <summary>The node the views are shown on.</summary>
-        public ContainerNode View { get; }
+        public ContainerNode View => _given != null ? _given.View : _view;
+
+        private readonly ContainerNode _view;
 
         public string Id { get; }
 
-        public bool IsAlive => !_life.IsCancellationRequested;
+        public bool IsAlive => _given != null ? _given.IsAlive : !_life.IsCancellationRequested;
 
-        public bool IsLocked => _lock.CurrentCount == 0;
+        public bool IsLocked => _given != null ? _given.IsLocked : _lock.CurrentCount == 0;
 
         /// <summary>The views shown on this node now, the last shown last.</summary>
         public IReadOnlyList<AbstractNode> ShownViews => View.Children;
@@ -64,6 +81,8 @@ namespace SF.Common.View
             CancellationToken cancellationToken, IShowingBehavior<AbstractNode> showingBehavior = null)
             where TContentScene : AbstractNode
         {
+            if (_given != null)
+                return await _given.Show(contentViewWithResult, cancellationToken, showingBehavior);
             var node = contentViewWithResult.View;
             View.AddChild(node);
             contentViewWithResult.OnShow();
@@ -82,12 +101,16 @@ namespace SF.Common.View
 
         public async Task<IViewContext> Lock(CancellationToken cancellationToken = default(CancellationToken))
         {
+            if (_given != null)
+                return await _given.Lock(cancellationToken);
             await _lock.WaitAsync(cancellationToken);
             return new ViewContext(View, Id, _lock, _life.Token, true);
         }
 
         public IViewContext CreateChild(CancellationToken cancellationToken = default(CancellationToken))
         {
+            if (_given != null)
+                return _given.CreateChild(cancellationToken);
             // The child is the place the holder of this context's lock hands on: it has a lock of its own.
             var child = new ViewContext(View, Id, new SemaphoreSlim(1, 1), _life.Token, false);
             if (cancellationToken.CanBeCanceled)
@@ -124,6 +147,11 @@ namespace SF.Common.View
         {
             if (Interlocked.Exchange(ref _disposed, 1) == 1)
                 return;
+            if (_given != null)
+            {
+                _given.Dispose();
+                return;
+            }
             _life.Cancel();
             if (_holdsLock)
                 _lock.Release();

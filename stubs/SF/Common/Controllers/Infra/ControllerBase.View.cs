@@ -1,5 +1,5 @@
 // Stand-in for the framework's controller base (SF.Common.Controllers.Infra.ControllerBase), the rest of it: the view
-// context a controller shows its views on (the one it was built with, else its parent's) and StopToken, cancelled
+// context a controller shows its views on (the one it was given, else its parent's) and StopToken, cancelled
 // when the controller stops or is disposed.
 using System.Threading;
 
@@ -8,22 +8,27 @@ namespace SF.Common.Controllers.Infra
     public partial class ControllerBase : IControllerBase
     {
         private SF.Common.UI.IViewContext _viewContext;
+        private SF.Common.View.ViewContext _viewContextOver;
         private CancellationTokenSource _stopTokenSource;
 
+        /// <summary>The view context the controller was given, else its parent's. One of another kind (a machine's
+        /// MachinesViewContext) comes as a ViewContext over it, which shows through it and casts back to it.</summary>
         public SF.Common.View.ViewContext ViewContext
         {
-            get => _viewContext as SF.Common.View.ViewContext ?? (_viewContext == null ? Parent?.ViewContext : null);
-            set => _viewContext = value;
+            get => _viewContext == null ? Parent?.ViewContext
+                : _viewContextOver ?? (_viewContextOver = SF.Common.View.ViewContext.Over(_viewContext));
+            set
+            {
+                _viewContext = value?.Given;
+                _viewContextOver = value;
+            }
         }
-
-        /// <summary>The view context as the controller was given it, else its parent's: a machine's controllers are given
-        /// the machine's own context (125's MachinesViewContext), which is no SF.Common.View.ViewContext.</summary>
-        public SF.Common.UI.IViewContext GivenViewContext => _viewContext ?? Parent?.GivenViewContext;
 
         /// <summary>The view context the controller shows its views on from now on (OnViewContextChanged is told).</summary>
         public void SetViewContext(SF.Common.UI.IViewContext viewContext)
         {
             _viewContext = viewContext;
+            _viewContextOver = null;
             OnViewContextChanged(viewContext);
         }
 

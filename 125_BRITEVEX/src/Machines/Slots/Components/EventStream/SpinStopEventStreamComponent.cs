@@ -34,7 +34,7 @@ namespace BRITEVEX.Machines.Slots.Components.EventStream
 		protected override void OnInitialize()
 		{
 			base.OnInitialize();
-			_globalViewContext = (MachinesViewContext)GivenViewContext;
+			_globalViewContext = (MachinesViewContext)ViewContext;
 			_gameViewContext = (MachinesViewContext)GameViewContext;
 		}
 
