@@ -5,6 +5,7 @@ using BRITEVEX.Machines.Slots.Info.FeatureManager;
 using BRITEVEX.Machines.Games.Game520.Slot.WinLines;
 using BRITEVEX.Machines.Slots;
 using BRITEVEX.Machines.Slots.Components.Autospins;
+using BRITEVEX.Machines.Slots.Components.Infra;
 using BRITEVEX.Machines.Games.Game520.Slot.ActionSourceComponent;
 using BRITEVEX.Machines.Games.Game520.Slot.Anticipation;
 using BRITEVEX.Machines.Games.Game520.Slot.AnimationComponents;
