@@ -6,6 +6,8 @@ namespace ReelsEngine.BaseGame.Config
     {
         /// <summary>The reel strips the reels spin through, a column of icon ids a reel.</summary>
         int[][] SpinedReels { get; }
+        /// <summary>The reel strips of each free spin mode (and booster key), by its id.</summary>
+        System.Collections.Generic.Dictionary<int, int[][]> ReelsByFreeSpinModeId { get; }
         int[] Directions { get; }
         int AccelerationDuration { get; }
         int BlinkDuration { get; }

@@ -1,13 +1,15 @@
-// Stand-in written from the program's callers: BRITEVEX.GameNRE.Model.FortuneReelReplaceStackRule is used here but not held by this program.
+// The fortune-reel machines' stack rule (BRITEVEX.GameNRE.Model.FortuneReelReplaceStackRule), written from its subclasses
+// (machines 457 and 516): the stack rule with its replacing tall icons given, keeping the tall wild the machine names.
+using System;
+using BRITEVEX.Machines.Slots.Components.FakeReels.RulesChain.Builders;
 
 namespace BRITEVEX.GameNRE.Model
 {
-    public partial class FortuneReelReplaceStackRule
+    public partial class FortuneReelReplaceStackRule : ReplaceStackRule
     {
-        public FortuneReelReplaceStackRule() { }
-        public FortuneReelReplaceStackRule(int[] replacingSource, global::System.Random random) { }
-        protected virtual int GetTallWildIconIndex() => default;
-        public virtual void Process(global::BRITEVEX.Machines.Slots.Components.FakeReels.Models.IFakeReelSet model, global::BRITEVEX.Machines.Slots.Components.FakeReels.RulesChain.Dto.IRuleData data) { }
-        protected virtual void UpdateReplacingSource(int[] replacingSource) { }
+        public FortuneReelReplaceStackRule(int[] replacingSource, Random random) : base(random)
+        {
+            ReplacingSource = replacingSource;
+        }
     }
 }

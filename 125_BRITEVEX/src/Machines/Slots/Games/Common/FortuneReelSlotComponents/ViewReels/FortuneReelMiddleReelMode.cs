@@ -13,6 +13,11 @@ namespace BRITEVEX.Machines.Slots.Games.Common.FortuneReelSlotComponents.ViewRee
         /// <summary>
         /// Fortune middle reels is shown by displacing Platform And Roof layers.
         /// </summary>
-        Fortune
+        Fortune,
+
+        /// <summary>
+        /// Added (machine 516): the middle reel shows small (1x1) icons.
+        /// </summary>
+        Small
     }
 }

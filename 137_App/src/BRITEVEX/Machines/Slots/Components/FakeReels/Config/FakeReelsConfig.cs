@@ -18,17 +18,30 @@ namespace BRITEVEX.Machines.Slots.Components.FakeReels.Config
 {
     public class FakeReelsConfig : IFakeReelsConfig
     {
-        public FakeReelsConfig(IReelsConfigProvider reelsConfigProvider, IRulesConfigProvider rulesConfigProvider,
-            IFakeReelSetBuilder reelSetBuilder, IRulesChainBuilder rulesChainBuilder, ReelsModeType availableReelsMode,
+        /// <summary>The reel modes the rules serve when a machine names none: regular and free spins.</summary>
+        public const ReelsModeType DefaultReelsModes = ReelsModeType.Regular | ReelsModeType.FreeSpin;
+
+        public FakeReelsConfig(IReelsConfigProvider reelsConfigProvider, IRulesConfigProvider iconRulesConfigProvider,
+            IFakeReelSetBuilder fakeReelSetBuilder, IRulesChainBuilder rulesChainBuilder, ReelsModeType reelsMode = DefaultReelsModes,
             IIconEnumeratorProvider iconEnumeratorProvider = null, FakeReelModeTypeSelector fakeReelModeTypeSelector = null)
         {
             ReelsConfigProvider = reelsConfigProvider;
-            RulesConfigProvider = rulesConfigProvider;
-            ReelSetBuilder = reelSetBuilder;
+            RulesConfigProvider = iconRulesConfigProvider;
+            ReelSetBuilder = fakeReelSetBuilder;
             RulesChainBuilder = rulesChainBuilder;
-            AvailableReelsMode = availableReelsMode;
+            AvailableReelsMode = reelsMode;
             IconEnumeratorProvider = iconEnumeratorProvider;
             FakeReelModeTypeSelector = fakeReelModeTypeSelector;
+        }
+
+        /// <summary>The same, for the caller (machine 456) that names the mode selector <c>selector</c>; a null mode
+        /// is the default modes.</summary>
+        public FakeReelsConfig(IReelsConfigProvider reelsConfigProvider, IRulesConfigProvider rulesConfigProvider,
+            IFakeReelSetBuilder reelSetBuilder, IRulesChainBuilder rulesChainBuilder, ReelsModeType? reelsMode,
+            IIconEnumeratorProvider iconEnumeratorProvider, FakeReelModeTypeSelector selector)
+            : this(reelsConfigProvider, rulesConfigProvider, reelSetBuilder, rulesChainBuilder, reelsMode ?? DefaultReelsModes,
+                iconEnumeratorProvider, selector)
+        {
         }
 
         public IBetRange BetRange { get; private set; }

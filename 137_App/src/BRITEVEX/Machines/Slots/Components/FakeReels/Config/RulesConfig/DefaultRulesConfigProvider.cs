@@ -57,6 +57,10 @@ namespace BRITEVEX.Machines.Slots.Components.FakeReels.Config.RulesConfig
             rules[rule] = keys;
         }
 
+        /// <summary>A rule that reads no rule data.</summary>
+        public void AddRule(RulesModeType rulesType, ReelsModeType reelsType, IRulesChainHandler<IFakeReelSet> rule) =>
+            AddRule(rulesType, reelsType, rule, new string[0]);
+
         public virtual void AddBuilder(string key, IRuleParamsBuilder builder) => _builders[key] = builder;
 
         public Dictionary<ReelsModeType, Dictionary<IRulesChainHandler<IFakeReelSet>, IReadOnlyCollection<string>>> GetRulesByRulesModeType(RulesModeType rulesType) =>

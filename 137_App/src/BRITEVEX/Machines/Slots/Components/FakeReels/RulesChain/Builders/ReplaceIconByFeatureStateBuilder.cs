@@ -1,8 +1,11 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Components.FakeReels.RulesChain.Builders.ReplaceIconByFeatureStateBuilder is used here but not held by this program.
+// The fake reels' feature state builder (BRITEVEX.Machines.Slots.Components.FakeReels.RulesChain.Builders.ReplaceIconByFeatureStateBuilder),
+// written from its caller (125's config builder): hands on the current spin response, whose feature states its rules read.
+using BRITEVEX.Machines.Slots.Components.FakeReels.RulesChain.Dto;
 
 namespace BRITEVEX.Machines.Slots.Components.FakeReels.RulesChain.Builders
 {
-    public partial class ReplaceIconByFeatureStateBuilder : global::BRITEVEX.Machines.Slots.Components.FakeReels.RulesChain.Builders.IRuleParamsBuilder
+    public partial class ReplaceIconByFeatureStateBuilder : IRuleParamsBuilder
     {
+        public object Build(IRuleData source) => source?.GetDataValue(RulesValues.CurrentResponseKey);
     }
 }

@@ -1,10 +1,18 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Components.FakeReels.RulesChain.Builders.SimpleProxyBuilder is used here but not held by this program.
+// The fake reels' constant parameter builder (BRITEVEX.Machines.Slots.Components.FakeReels.RulesChain.Builders.SimpleProxyBuilder<T>),
+// written from its callers: hands on the value it was made with (a machine's replacing icons).
+using BRITEVEX.Machines.Slots.Components.FakeReels.RulesChain.Dto;
 
 namespace BRITEVEX.Machines.Slots.Components.FakeReels.RulesChain.Builders
 {
     public partial class SimpleProxyBuilder<T> : IRuleParamsBuilder
     {
-        public SimpleProxyBuilder() { }
-        public SimpleProxyBuilder(int[] replacingIconsSource) { }
+        private readonly T _value;
+
+        public SimpleProxyBuilder(T value)
+        {
+            _value = value;
+        }
+
+        public object Build(IRuleData source) => _value;
     }
 }

@@ -1,12 +1,23 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Components.FakeReels.RulesChain.Rules.CompositeRule is used here but not held by this program.
+// The fake reels' composite rule (BRITEVEX.Machines.Slots.Components.FakeReels.RulesChain.Rules.CompositeRule), written from
+// its callers (the machines' rules providers): runs its rules on the reel set in the order given.
+using BRITEVEX.Machines.Slots.Components.FakeReels.Models;
+using BRITEVEX.Machines.Slots.Components.FakeReels.RulesChain.Dto;
 
 namespace BRITEVEX.Machines.Slots.Components.FakeReels.RulesChain.Rules
 {
-    public partial class CompositeRule
+    public partial class CompositeRule : AbstractRulesChainHandler<IFakeReelSet>
     {
-        public CompositeRule() { }
-        public CompositeRule(dynamic applySymbolTypeRule, dynamic replaceStackRule) { }
-        public CompositeRule(dynamic rule8KindCorrection, dynamic replaceStackedRule, dynamic replaceMiddleReelRule) { }
-        public CompositeRule(dynamic rp1, dynamic rp2, dynamic rp3, dynamic rp4, dynamic rp5) { }
+        private readonly IRulesChainHandler<IFakeReelSet>[] _rules;
+
+        public CompositeRule(params IRulesChainHandler<IFakeReelSet>[] rules)
+        {
+            _rules = rules;
+        }
+
+        public override void Process(IFakeReelSet model, IRuleData data)
+        {
+            foreach (var rule in _rules)
+                rule?.Process(model, data);
+        }
     }
 }

@@ -1,10 +1,36 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Components.FakeReels.RulesChain.Rules.ReplaceSymbolsBySymbolsFromSource is used here but not held by this program.
+// The fake reels' source replace rule (BRITEVEX.Machines.Slots.Components.FakeReels.RulesChain.Rules.ReplaceSymbolsBySymbolsFromSource),
+// written from its callers (machines 498, 502, 510): each symbol of the target icons turns into an icon drawn from the source.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using BRITEVEX.Machines.Slots.Components.FakeReels.Models;
+using BRITEVEX.Machines.Slots.Components.FakeReels.RulesChain.Dto;
 
 namespace BRITEVEX.Machines.Slots.Components.FakeReels.RulesChain.Rules
 {
-    public partial class ReplaceSymbolsBySymbolsFromSource
+    public partial class ReplaceSymbolsBySymbolsFromSource : AbstractRulesChainHandler<IFakeReelSet>
     {
-        public ReplaceSymbolsBySymbolsFromSource() { }
-        public ReplaceSymbolsBySymbolsFromSource(dynamic symbolsIndexes, dynamic symbolsForReplacing, dynamic random) { }
+        private readonly IReadOnlyList<int> _targets;
+        private readonly IReadOnlyList<int> _source;
+        private readonly Random _random;
+
+        public ReplaceSymbolsBySymbolsFromSource(IReadOnlyList<int> targets, IReadOnlyList<int> source, Random random)
+        {
+            _targets = targets;
+            _source = source;
+            _random = random ?? new Random();
+        }
+
+        public override void Process(IFakeReelSet model, IRuleData data)
+        {
+            if (model == null || _source == null || _source.Count == 0)
+                return;
+            foreach (var reel in model)
+            foreach (var symbol in reel)
+            {
+                if (symbol != null && _targets.Contains(symbol.Id))
+                    symbol.Id = _source[_random.Next(_source.Count)];
+            }
+        }
     }
 }

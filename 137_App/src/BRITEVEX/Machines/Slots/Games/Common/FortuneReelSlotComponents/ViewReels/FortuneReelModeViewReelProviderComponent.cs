@@ -7,9 +7,9 @@ namespace BRITEVEX.Machines.Slots.Games.Common.FortuneReelSlotComponents.ViewRee
         public bool UseOnlyFortuneMode { get; set; }
         protected global::BRITEVEX.Machines.Games.Game486.Slot.MysteryWinShowPopup.FortuneReelModeViewReelProvider ModeViewReelProvider { get; private set; }
         public void SetModeViewReelProvider(global::BRITEVEX.Machines.Games.Game486.Slot.MysteryWinShowPopup.FortuneReelModeViewReelProvider modeViewReelProvider) => ModeViewReelProvider = modeViewReelProvider;
-        public virtual dynamic CurrentMiddleReelMode { get; set; }
+        public virtual FortuneReelMiddleReelMode CurrentMiddleReelMode { get; set; }
         public virtual global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> CurrentViewReels { get; set; }
-        public virtual void UpdateMiddleReelModeToFortuneModeOnly() { }
+        public virtual void UpdateMiddleReelModeToFortuneModeOnly() => CurrentMiddleReelMode = FortuneReelMiddleReelMode.Fortune;
         public virtual void UpdateViewReels(global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> viewReels) { }
     }
 }
