@@ -137,7 +137,7 @@ namespace BRITEVEX.Machines.Games.Game490
 					// 50 lines. The win-line feature set below uses engines 1 and 2 with its own
 					// line count, so any change to the engine layout has to keep both places in
 					// agreement.
-					c.AddEngineConfig(0, 0, 0, BinGoldFishConstants.SlotParams, new WinLinesMapping(1, 50));
+					c.AddEngineConfig(reelConfig: BinGoldFishConstants.SlotParams, engineIdx: 0, offsetReelIdx: 0, bottomIdx: 0, linesMapping: new WinLinesMapping(primaryEngineIdx: 1, primaryEngineLinesCount: 50));
 				}
 			);
 
@@ -195,10 +195,10 @@ namespace BRITEVEX.Machines.Games.Game490
 
 					new MultiEngineWinLineCombinationFeatureSet
 						(
-						BinGoldFishConstants.WinLinesMapping,
-						null,
-						new int[] { 1, 2 },
-						1,
+						linesMapping: BinGoldFishConstants.WinLinesMapping,
+						iconsProvider: null,
+						engineIdxs: new int[] { 1, 2 },
+						primaryEngineLinesCount: 1,
 						new IgnoreNoSpecialZeroWinLineFilter()
 						),
 
@@ -236,7 +236,7 @@ namespace BRITEVEX.Machines.Games.Game490
 					new StickyIconStickOnFeatureSet(),
 
 					new ExpandingWildFeatureSet(2, 17, 0, "slot/popups/expandingWild/scene.object",
-					true),
+					isSoundsEnables: true),
 
 					new IconAnimationFeatureSet(BinGoldFishConstants.ExpandingWilds),
 					new BinGoldFishRandomWildFeatureSet(19),

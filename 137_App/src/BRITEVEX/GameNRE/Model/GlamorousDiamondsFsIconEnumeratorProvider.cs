@@ -1,8 +1,10 @@
-// Stand-in written from the program's callers: BRITEVEX.GameNRE.Model.GlamorousDiamondsFsIconEnumeratorProvider is used here but not held by this program.
+// Stand-in: machine 472 (free spins)'s own fake-reel icon enumerator provider (BRITEVEX.GameNRE.Model.GlamorousDiamondsFsIconEnumeratorProvider) is not in the tree; the plain symbol
+// enumerator provider.
+using BRITEVEX.Machines.Slots.Components.FakeReels.IconEnumeratorProviders;
 
 namespace BRITEVEX.GameNRE.Model
 {
-    public partial class GlamorousDiamondsFsIconEnumeratorProvider
+    public partial class GlamorousDiamondsFsIconEnumeratorProvider : SymbolIconEnumeratorProvider
     {
     }
 }

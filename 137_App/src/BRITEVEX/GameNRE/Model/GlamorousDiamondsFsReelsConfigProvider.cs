@@ -1,10 +1,14 @@
-// Stand-in written from the program's callers: BRITEVEX.GameNRE.Model.GlamorousDiamondsFsReelsConfigProvider is used here but not held by this program.
+// Stand-in: machine 472's own fake-reel sources for its free spins (BRITEVEX.GameNRE.Model.GlamorousDiamondsFsReelsConfigProvider)
+// are not in the tree; the plain reel config provider, reading the reel strips of its free spins whatever the mode asked.
+using BRITEVEX.Machines.Slots.Components.FakeReels.Config.ReelsConfig;
+using BRITEVEX.Machines.Slots.Components.FakeReels.Config.RulesConfig;
 
 namespace BRITEVEX.GameNRE.Model
 {
-    public partial class GlamorousDiamondsFsReelsConfigProvider
+    public partial class GlamorousDiamondsFsReelsConfigProvider : ReelsConfigProvider
     {
-        public GlamorousDiamondsFsReelsConfigProvider() { }
-        public GlamorousDiamondsFsReelsConfigProvider(global::BRITEVEX.Machines.Slots.Components.FakeReels.Config.ReelsConfig.InvertedReelsOrderRule arg0) { }
+        public GlamorousDiamondsFsReelsConfigProvider(IReelsOrderRule orderRule) : base(orderRule) { }
+
+        public override int[] GetSpinModesFromConfig(ReelsModeType reelsModeType) => base.GetSpinModesFromConfig(ReelsModeType.FreeSpin);
     }
 }

@@ -1,8 +1,10 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Games.Game408.Slot.MightySilverbackRulesConfigProvider is used here but not held by this program.
+// Stand-in: machine 408's own fake-reel rules (BRITEVEX.Machines.Games.Game408.Slot.MightySilverbackRulesConfigProvider) are not in the tree; the plain rules provider, adding no rules of
+// its own.
+using BRITEVEX.Machines.Slots.Components.FakeReels.Config.RulesConfig;
 
 namespace BRITEVEX.Machines.Games.Game408.Slot
 {
-    public partial class MightySilverbackRulesConfigProvider
+    public partial class MightySilverbackRulesConfigProvider : DefaultRulesConfigProvider
     {
     }
 }

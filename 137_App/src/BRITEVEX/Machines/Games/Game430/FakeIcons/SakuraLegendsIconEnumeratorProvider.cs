@@ -1,8 +1,10 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Games.Game430.FakeIcons.SakuraLegendsIconEnumeratorProvider is used here but not held by this program.
+// Stand-in: machine 430's own fake-reel icon enumerator provider (BRITEVEX.Machines.Games.Game430.FakeIcons.SakuraLegendsIconEnumeratorProvider) is not in the tree; the plain symbol
+// enumerator provider.
+using BRITEVEX.Machines.Slots.Components.FakeReels.IconEnumeratorProviders;
 
 namespace BRITEVEX.Machines.Games.Game430.FakeIcons
 {
-    public partial class SakuraLegendsIconEnumeratorProvider
+    public partial class SakuraLegendsIconEnumeratorProvider : SymbolIconEnumeratorProvider
     {
     }
 }

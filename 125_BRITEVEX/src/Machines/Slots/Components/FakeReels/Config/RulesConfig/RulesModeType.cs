@@ -25,6 +25,9 @@ namespace BRITEVEX.Machines.Slots.Components.FakeReels.Config.RulesConfig
         Special,
         SpinningStartAndFinishReSpin,
         SuperFreeSpinsModeOnly,
-        Wheel
+        Wheel,
+        /// <summary>Added (125's fake-reels icon enumerator): the response's rules of a machine whose fake reels change
+        /// on each response.</summary>
+        ResponseChangeFakeReelsOnResponse
     }
 }

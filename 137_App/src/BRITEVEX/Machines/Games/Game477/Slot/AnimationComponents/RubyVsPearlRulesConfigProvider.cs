@@ -1,8 +1,10 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Games.Game477.Slot.AnimationComponents.RubyVsPearlRulesConfigProvider is used here but not held by this program.
+// Stand-in: machine 477's own fake-reel rules (BRITEVEX.Machines.Games.Game477.Slot.AnimationComponents.RubyVsPearlRulesConfigProvider) are not in the tree; the plain rules provider, adding no rules of
+// its own.
+using BRITEVEX.Machines.Slots.Components.FakeReels.Config.RulesConfig;
 
 namespace BRITEVEX.Machines.Games.Game477.Slot.AnimationComponents
 {
-    public partial class RubyVsPearlRulesConfigProvider
+    public partial class RubyVsPearlRulesConfigProvider : DefaultRulesConfigProvider
     {
     }
 }

@@ -3,11 +3,11 @@
 // the rules, the rule chain and reel set builders, the reel modes and the icon enumerator provider a machine hands it, and
 // on Initialize keeps the game's config, params and start response and readies the icon enumerator provider from them.
 using System;
-using BRITEVEX.LevelPromo.Client.Api;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Components.FakeReels.Config.ReelsConfig;
 using BRITEVEX.Machines.Slots.Components.FakeReels.Config.RulesConfig;
 using BRITEVEX.Machines.Slots.Components.FakeReels.IconEnumeratorProviders;
+using BRITEVEX.Machines.Slots.Components.FakeReels.Models.Builders;
 using BRITEVEX.Machines.Slots.Components.FakeReels.RulesChain.Builders;
 using BRITEVEX.Machines.Slots.Components.Promotions;
 using BRITEVEX.Machines.Slots.Games.Common.BetRanges.Contracts;

@@ -1,11 +1,27 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.FortuneReelSlotComponents.FakeReels.FortuneReelReelsConfigProvider is used here but not held by this program.
+// The fortune-reel machines' fake-reel sources (BRITEVEX.Machines.Slots.Games.Common.FortuneReelSlotComponents.FakeReels.FortuneReelReelsConfigProvider),
+// written from its callers (machines 457, 514): the reel config provider whose free spins take the spin modes of the
+// free spin config's reel strips by free spin mode id, and whose regular spins take the regular mode.
+using System.Linq;
+using BRITEVEX.Machines.Slots.Components.FakeReels.Config.ReelsConfig;
+using BRITEVEX.Machines.Slots.Components.FakeReels.Config.RulesConfig;
 
 namespace BRITEVEX.Machines.Slots.Games.Common.FortuneReelSlotComponents.FakeReels
 {
-    public partial class FortuneReelReelsConfigProvider
+    public partial class FortuneReelReelsConfigProvider : ReelsConfigProvider
     {
-        public virtual int[] GetFreeSpinSpinModesFromConfig() => default;
-        public virtual int[] GetRegularSpinSpinModesFromConfig() => default;
-        public virtual int[] GetSpinModesFromConfig(global::BRITEVEX.Machines.Slots.Components.FakeReels.Config.RulesConfig.ReelsModeType reelsModeType) => default;
+        public FortuneReelReelsConfigProvider() { }
+
+        public FortuneReelReelsConfigProvider(IReelsOrderRule orderRule) : base(orderRule) { }
+
+        public virtual int[] GetFreeSpinSpinModesFromConfig()
+        {
+            var modes = ConfigDataSource?.GameConfig?.FreeSpinConfig?.ReelsByFreeSpinModeId?.Keys.ToArray();
+            return modes != null && modes.Length > 0 ? modes : base.GetSpinModesFromConfig(ReelsModeType.FreeSpin);
+        }
+
+        public virtual int[] GetRegularSpinSpinModesFromConfig() => base.GetSpinModesFromConfig(ReelsModeType.Regular);
+
+        public override int[] GetSpinModesFromConfig(ReelsModeType reelsModeType) =>
+            reelsModeType.HasFlag(ReelsModeType.FreeSpin) ? GetFreeSpinSpinModesFromConfig() : GetRegularSpinSpinModesFromConfig();
     }
 }
