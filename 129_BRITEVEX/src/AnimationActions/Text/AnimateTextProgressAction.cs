@@ -24,6 +24,16 @@ namespace BRITEVEX.AnimationActions.Text
             _node = node;
         }
 
+        /// <summary>
+        /// The same, under the parameter names older callers use (the flags in the same order: wait till the count ends,
+        /// always animate, write the end value on end), the duration in whole milliseconds.
+        /// </summary>
+        public AnimateTextProgressAction(AbstractNode node, double fromValue, double toValue, int duration, IValueFormatter valueFormatter,
+            bool tillFinishTimer, bool startFromEnd, bool useAbsValue)
+            : this(node, fromValue, toValue, (float)duration, valueFormatter, tillFinishTimer, startFromEnd, useAbsValue)
+        {
+        }
+
         protected override IFramePulse GetFramePulse()
         {
             return _node.Game.FramePulse;

@@ -149,6 +149,25 @@ namespace BRITEVEX.AutofacExtensions.Controllers
                 viewContext, cancellationToken);
         }
 
+        /// <summary>The same with an argument for the child's constructor (the machines' popups pass none), the child resolved in the scope given.</summary>
+        public static Task<OperationResult<TResult>> CreateAndAddControllerWithScope<TController, TResult>(this IControllerBase parent,
+            IControllerFactory controllerFactory, IOverlayFactory overlayFactory, global::Autofac.ILifetimeScope scope, Action<TController> initializeAction,
+            object parameter, IViewContext viewContext, CancellationToken cancellationToken = default(CancellationToken))
+            where TController : ControllerWithResultBase<TResult>
+        {
+            var parentController = (ControllerBase)parent;
+            if (parameter == null)
+                return controllerFactory.CreateAndAddController<TController, TResult>(parentController, overlayFactory, initializeAction, scope,
+                    viewContext, cancellationToken);
+            if (parentController.IsDisposed)
+                return Task.FromResult(new OperationResult<TResult>());
+            var controller = controllerFactory.CreateEx<TController>(parameter, scope)
+                .WithContext(viewContext ?? parentController.ViewContext)
+                .Set(c => initializeAction?.Invoke(c))
+                .Build();
+            return RunUnder(parentController, controller, cancellationToken);
+        }
+
         public static Task<OperationResult<TResult>> CreateAndAddController<TController, TResult>(this IControllerFactory controllerFactory,
             ControllerBase parent, IOverlayFactory overlayFactory, Action<TController> initializeAction,
             object parameter = null, IViewContext viewContext = null, CancellationToken cancellationToken = default(CancellationToken))

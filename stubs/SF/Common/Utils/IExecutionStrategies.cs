@@ -62,6 +62,33 @@ namespace SF.Common.Utils
             return () => retrying();
         }
 
+        /// <summary>
+        /// The same; the connection lost handler (when given) first makes the call again at once, with no popup, as many
+        /// times in a row as it was set to allow; onRetry (when given) runs before each of those tries.
+        /// </summary>
+        Func<Task<T>> RetryIfNoInternetWithPopup<T>(Func<Task<T>> func, SF.Common.UI.IViewContext viewContext, T defaultValue,
+            System.Threading.CancellationToken token, Action onRetry,
+            BRITEVEX.MAAS.Core.Migration.ConnectionLostErrorHandler connectionLostErrorHandler)
+        {
+            Func<Task<T>> reconnecting = async () =>
+            {
+                while (true)
+                {
+                    try
+                    {
+                        var result = await func().ConfigureAwait(false);
+                        connectionLostErrorHandler?.OnSucceeded();
+                        return result;
+                    }
+                    catch (Exception e) when (connectionLostErrorHandler != null && connectionLostErrorHandler.TryReconnect(e))
+                    {
+                        onRetry?.Invoke();
+                    }
+                }
+            };
+            return RetryIfNoInternetWithPopup(reconnecting, viewContext, defaultValue, token);
+        }
+
         /// <summary>The same, answering default(T) when the token ends the wait.</summary>
         Func<Task<T>> RetryIfNoInternetWithPopup<T>(Func<Task<T>> func, SF.Common.UI.IViewContext viewContext,
             System.Threading.CancellationToken stopToken) =>

@@ -44,6 +44,9 @@ namespace BRITEVEX.Machines.SlotEngine.Builders
             _updated["winIcons"] = new List<Dictionary<string, int>>();
         }
         
+        /// <summary>The same with no previous response or message (Build reads neither).</summary>
+        public IDataMessage Build(SpinResponseEx spinResponse) => Build(spinResponse, null, null);
+
         public IDataMessage Build(SpinResponseEx spinResponse, SpinResponseEx prevResponse, IDataMessage resp)
         {           
             _updated["isFreeSpins"] = spinResponse.FreeSpins.Count > 0 || spinResponse.Spin.WasFreeSpin;

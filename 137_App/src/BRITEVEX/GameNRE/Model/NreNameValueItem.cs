@@ -5,6 +5,6 @@ namespace BRITEVEX.GameNRE.Model
     public partial class NreNameValueItem
     {
         public virtual string name { get; set; }
-        public virtual dynamic value { get; set; }
+        public virtual object value { get; set; }
     }
 }

@@ -2,8 +2,8 @@
 
 namespace BRITEVEX.Machines.Utils
 {
-    public partial interface ISceneBehavior
+    public partial interface ISceneBehavior : global::System.IDisposable
     {
-        void AttachTo(global::Monosyne.Scene.V3.AbstractNode arg0);
+        void AttachTo(global::Monosyne.Scene.V3.AbstractNode node);
     }
 }

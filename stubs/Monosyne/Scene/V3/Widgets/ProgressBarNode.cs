@@ -23,7 +23,7 @@ namespace Monosyne.Scene.V3.Widgets
 
     public class ProgressBarNumeric
     {
-        public float Min { get; private set; }
+        public float Min { get; set; }
 
         public float Max { get; set; } = 1f;
 
