@@ -357,7 +357,7 @@ namespace BRITEVEX.Machines.Slots.Components.Collections
                         {
                             // The bottom panel is disabled until the reward minigame ends, where
                             // OnMiniGameEnded enables it again.
-                            _machinesEventAggregator.DisableBottomPanel();
+                            _machinesEventAggregator.DisableBottomPanel.Raise();
                         }
 
                         PrepareMiniGame();
@@ -419,7 +419,7 @@ namespace BRITEVEX.Machines.Slots.Components.Collections
             // the collections.
             if (miniGameEventData.Type == MiniGameTypeReward)
             {
-                _machinesEventAggregator.EnableBottomPanel();
+                _machinesEventAggregator.EnableBottomPanel.Raise();
                 _eventBusService.PublishSimple("BRITEVEX.Collections", "BRITEVEX.TryToResetCollections");
             }
         }

@@ -149,6 +149,20 @@ namespace BRITEVEX.Machines.Slots.Components.Actions.Lines
         }
 
         /// <summary>
+        /// Same, with no icon taken for a wild: the sound of the first icon on the line that has one.
+        /// </summary>
+        public SingleLineSoundBlinkAction(ReelEngine engine,
+            IEnumerable<ReelNetAPI.Line> winLines,
+            ILineModel lineModel,
+            IReelsLinesObject lineRenderer,
+            ISpinConfig config,
+            string animation,
+            AnimationLinesDataItem animationData)
+            : this(engine, winLines, lineModel, lineRenderer, config, animation, animationData, new int[0])
+        {
+        }
+
+        /// <summary>
         /// Variant that plays the icon sound around a given action in place of the line blink;
         /// renderer, model and config are passed as null, so Create must not run with this
         /// constructor.

@@ -3,6 +3,7 @@ using EventBus;
 using ReelsEngine.BaseGame.StateMachine.States;
 using BRITEVEX.BonusGame.Common;
 using BRITEVEX.GameNRE.Model;
+using BRITEVEX.Machines.Models.MetaData;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Components.BonusGame.Contracts;
 using BRITEVEX.Machines.SlotEngine.Builders;

@@ -4,6 +4,7 @@ using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Components.BonusGame.Contracts;
 using BRITEVEX.BonusGame.Common;
+using Core.Utils;
 using System;
 using Monosyne.Ext;
 using Newtonsoft.Json.Linq;

@@ -1,11 +1,20 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Components.HigherMaxBet.HmbChainPriorityFeatureStatesRespinController is used here but not held by this program.
+// Written from the program's callers: BRITEVEX.Machines.Slots.Components.HigherMaxBet.HmbChainPriorityFeatureStatesRespinController is used here but not held by this program.
+// The higher max bet's end-of-spin link for machines with respins kept in feature states: the same link; those machines
+// add their own conditions (CheckConditions).
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Machines.Bind;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
+using SF.Common.View;
+using Navigator = BRITEVEX.Arena.Navigator;
 
 namespace BRITEVEX.Machines.Slots.Components.HigherMaxBet
 {
-    public partial class HmbChainPriorityFeatureStatesRespinController
+    public partial class HmbChainPriorityFeatureStatesRespinController : HmbChainPriorityController
     {
-        public HmbChainPriorityFeatureStatesRespinController() { }
-        protected virtual bool CheckConditions() => default;
-        public HmbChainPriorityFeatureStatesRespinController(global::SF.Common.View.UIFactory uiFactory, global::BRITEVEX.AutofacExtensions.Factories.CommandFactory commandFactory, global::SF.Common.View.IOverlayFactory loadingOverlayFactory, global::BRITEVEX.RemoteResourcesExtensions.Assets.IRemoteAssetsHandler assetsHandler, global::BRITEVEX.Arena.Navigator navigator, global::BRITEVEX.Machines.Bind.IHmbTracker hmbTracker, global::BRITEVEX.Machines.Slots.Components.HigherMaxBet.HmbResourceComponent hmbResourceTracker) { }
+        public HmbChainPriorityFeatureStatesRespinController(UIFactory uiFactory, CommandFactory commandFactory, IOverlayFactory loadingOverlayFactory,
+            IRemoteAssetsHandler assetsHandler, Navigator navigator, IHmbTracker hmbTracker, HmbResourceComponent hmbResourceTracker)
+            : base(uiFactory, commandFactory, loadingOverlayFactory, assetsHandler, navigator, hmbTracker, hmbResourceTracker)
+        {
+        }
     }
 }
