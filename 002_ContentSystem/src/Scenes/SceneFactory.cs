@@ -45,7 +45,7 @@ namespace ContentSystem.Scenes
 		/// </summary>
 		/// <param name="path">Path to the scene</param>
 		/// <param name="initialize">If set to <c>true</c> object will be initialized</param>
-		public T Create<T>(string path, bool initialize)
+		public T Create<T>(string path, bool initialize = false)
 			where T : GameComponent
 		{
 			var resource = CreateResource<T>(path, initialize);

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace BRITEVEX.InGameStore.Api.EventBus.Discount
 {
-	public class DiscountInfoDto : IFastSerializable
+	public class DiscountInfoDto : IFastSerializable, IFastDeserializable
 	{
 		public double Discount;
 
@@ -19,6 +19,12 @@ namespace BRITEVEX.InGameStore.Api.EventBus.Discount
 					Discount
 				}
 			};
+		}
+
+		/// <summary>Read back under the same key, as the machines' subscribers take it.</summary>
+		public void Deserialize(IDictionary<string, object> data)
+		{
+			Discount = System.Convert.ToDouble(data["Discount"]);
 		}
 	}
 }

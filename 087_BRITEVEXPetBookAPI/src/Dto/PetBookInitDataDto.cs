@@ -3,7 +3,7 @@ using EventBus.Events.Data;
 
 namespace BRITEVEX.PetBook.API.Dto
 {
-    public class PetBookInitDataDto : IFastDeserializable
+    public class PetBookInitDataDto : IFastDeserializable, IFastSerializable
     {
         public string PetBookResourceTag;
         public string PetBookResourcePath;
@@ -35,6 +35,32 @@ namespace BRITEVEX.PetBook.API.Dto
         public string PageCompleteCountKey;
 
         public bool IsNeedToUpdatePagesOnStoreClose;
+
+        /// <summary>Sent under the keys Deserialize reads, as the machine's pet book component publishes it.</summary>
+        public IDictionary<string, object> Serialize()
+        {
+            return new Dictionary<string, object>
+            {
+                {"PetBookResourceTag", PetBookResourceTag},
+                {"PetBookResourcePath", PetBookResourcePath},
+                {"PetBookInfoResourcePath", PetBookInfoResourcePath},
+                {"AverageBetKey", AverageBetKey},
+                {"AverageBetMachineId", AverageBetMachineId},
+                {"MinPageCount", MinPageCount},
+                {"MaxPageCount", MaxPageCount},
+                {"FreeSpinCountKeyFormat", FreeSpinCountKeyFormat},
+                {"DuplicateCountKeyFormat", DuplicateCountKeyFormat},
+                {"SecondCurrencyKey", SecondCurrencyKey},
+                {"ItemsPerPageCount", ItemsPerPageCount},
+                {"PageItemsKeyFormat", PageItemsKeyFormat},
+                {"ServerPageIds", ServerPageIds},
+                {"LinesCount", LinesCount},
+                {"BookComponents", BookComponents},
+                {"BonusGameType", BonusGameType},
+                {"PageCompleteCountKey", PageCompleteCountKey},
+                {"IsNeedToUpdatePagesOnStoreClose", IsNeedToUpdatePagesOnStoreClose}
+            };
+        }
 
         /// <summary>
         /// Every key except the last is required: a missing key throws KeyNotFoundException, and a

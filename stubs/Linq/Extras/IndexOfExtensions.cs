@@ -1,5 +1,5 @@
 // Stand-in for the Linq.Extras library's position helpers: the place of the first item equal to a value, or matching a
-// predicate, in a sequence; -1 when there is none.
+// predicate, in a sequence (the first or, in a list, the last); -1 when there is none.
 using System;
 using System.Collections.Generic;
 
@@ -18,6 +18,17 @@ namespace Linq.Extras
                 if (predicate(x))
                     return index;
                 index++;
+            }
+            return -1;
+        }
+
+        /// <summary>The place of the last item matching the predicate; -1 when there is none.</summary>
+        public static int LastIndexOf<T>(this IList<T> source, Func<T, bool> predicate)
+        {
+            for (var index = source.Count - 1; index >= 0; index--)
+            {
+                if (predicate(source[index]))
+                    return index;
             }
             return -1;
         }

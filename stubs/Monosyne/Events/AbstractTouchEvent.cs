@@ -51,6 +51,8 @@ namespace Monosyne.Events
     /// <summary>A touch moving over the node.</summary>
     public class MoveEvent : AbstractTouchEvent
     {
+        /// <summary>The moving touch, at Position.</summary>
+        public Touch MoveTouch => new Touch(Position);
     }
 
     public class UpEvent : AbstractTouchEvent

@@ -33,6 +33,11 @@ namespace BRITEVEX.AutofacExtensions.Controllers
                 return await popup.ViewContext.CreateAndShowPopup<T, AbstractNode>(() => popup, token.Token, showingBehavior);
         }
 
+        /// <summary>The same with the default showing behaviour.</summary>
+        public static Task<OperationResult<T>> ShowPopup<T>(this ControllerBase controller, PopupV3<T> popup,
+            IViewContext viewContext, CancellationToken cancellationToken) =>
+            controller.ShowPopup(popup, viewContext, null, cancellationToken);
+
         /// <summary>Shows the view on the controller's context until it closes, the controller stops or the linked token ends.</summary>
         public static async Task<OperationResult<T>> ShowPopup<T>(this ControllerBase controller, IContentViewWithResult<T, AbstractNode> popup,
             IShowingBehavior<AbstractNode> behavior = null, CancellationToken linkedToken = default(CancellationToken))

@@ -28,6 +28,13 @@ namespace BRITEVEX.EventBusExtensions.Commands
 
         /// <summary>Sends the command with a typed payload and gives its untyped reply (as the untyped Execute).</summary>
         public Task<object> Execute<TParam>(string topic, string requestEvent, TParam payload) => base.Execute(topic, requestEvent, payload);
+
+        /// <summary>Sends the command and waits here for its reply, given as the type the caller expects.</summary>
+        public TResult ExecuteSync<TResult>(string topic, string requestEvent, object payload) =>
+            (TResult)base.Execute(topic, requestEvent, payload).GetAwaiter().GetResult();
+
+        /// <summary>Sends the command without a payload and waits here for its reply.</summary>
+        public object ExecuteSync(string topic, string requestEvent) => base.Execute(topic, requestEvent, null).GetAwaiter().GetResult();
     }
 
     public class GenericCommandProxyModule : IModuleBootstrapper

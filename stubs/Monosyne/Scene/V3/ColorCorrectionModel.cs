@@ -4,5 +4,10 @@ namespace Monosyne.Scene.V3
     public class ColorCorrectionModel
     {
         public ColorF ColorOffset { get; set; }
+
+        /// <summary>The color offset as drawn (a model of its own, with no parent: its own offset).</summary>
+        public ColorF WorldColorOffset { get; private set; }
+
+        public void CalculateWorldParams() => WorldColorOffset = ColorOffset;
     }
 }

@@ -19,5 +19,25 @@ namespace SF.Common.UI.Controls.V3
         {
             Stream = stream;
         }
+
+        /// <summary>The area the picture is drawn in, how it is stretched and aligned there (kept for the draw).</summary>
+        public Size RenderSize { get; private set; }
+        public Monosyne.Renderers.StretchMode StretchMode { get; private set; }
+        public Monosyne.Renderers.StretchDirection StretchDirection { get; private set; }
+        public Monosyne.Renderers.HAlignment HAlignment { get; private set; }
+        public Monosyne.Renderers.VAlignment VAlignment { get; private set; }
+        /// <summary>The last flag of the render settings (stored only).</summary>
+        public bool RenderSettingsFlag { get; private set; }
+
+        public void SetRenderSettings(Size size, Monosyne.Renderers.StretchMode stretchMode, Monosyne.Renderers.StretchDirection stretchDirection,
+            Monosyne.Renderers.HAlignment hAlignment, Monosyne.Renderers.VAlignment vAlignment, bool flag)
+        {
+            RenderSize = size;
+            StretchMode = stretchMode;
+            StretchDirection = stretchDirection;
+            HAlignment = hAlignment;
+            VAlignment = vAlignment;
+            RenderSettingsFlag = flag;
+        }
     }
 }
