@@ -18,7 +18,10 @@ namespace BRITEVEX.Machines.Slots.Components.Infra
         AfterResponse = 1 << 5,
         NotStarted = 1 << 6,
         SpinStopping = 1 << 7,
-        SpinningUp = 1 << 8
+        SpinningUp = 1 << 8,
+        // Added: the slot's moments the icon watermark states name ("Regular_OnReelsStopped", "Regular_OnSpinResponse").
+        OnReelsStopped = 1 << 9,
+        OnSpinResponse = 1 << 10
     }
 
     /// <summary>

@@ -226,7 +226,7 @@ namespace BRITEVEX.Machines.Slots.Components.ProgressMap
             // Skipped when the view context is gone, and the popup is tied to StopToken so
             // stopping the component closes it.
             if (ViewContext.IsAlive)
-                await this.CreateAndShowPopup<Unit, AbstractNode>(_overlayFactory,
+                await this.CreateAndShowPopup<GenericPopupResult, AbstractNode>(_overlayFactory,
                     () => _uiFactory.CreateAndInitialize<GenericErrorPopup>(), ViewContext.CreateChild(StopToken));
         }
 

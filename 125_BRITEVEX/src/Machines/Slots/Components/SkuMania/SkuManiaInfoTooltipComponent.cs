@@ -111,7 +111,7 @@ namespace BRITEVEX.Machines.Slots.Components.SkuMania
                 _subscriptions.Add(_eventBusService.SubscribeSimple("BRITEVEX.Machines.SkuMania", "SkuManiaWelcomePopupClosed", OnWelcomeScreenHidden));
                 _subscriptions.Add(_eventBusService.SubscribeSimple("BRITEVEX.Machines.SkuMania", "SkuManiaWelcomePopupOpened", OnWelcomePopupOpened));
                 _eventFilter = new TooltipTouchEventFilter();
-                FeatureTopMost.EventFilters.Add(_eventFilter);
+                Scenes.FeatureTopMost.EventFilters.Add(_eventFilter);
 
                 // Nodes must exist before any configuration event, because the downloads write
                 // straight into them.

@@ -4,6 +4,7 @@ using EventBus.Extensions;
 using EventBus.Serializable;
 using Monosyne;
 using Monosyne.Events;
+using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Nito.AsyncEx;
 using RemoteResources;

@@ -8,7 +8,7 @@ using BRITEVEX.Machines.Slots.Info;
 
 namespace BRITEVEX.Machines.Slots.Games.Common
 {
-    public class ReelsProbe
+    public static class ReelsProbe
     {
         #region icon index probes
 
@@ -285,7 +285,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common
         /// <summary>
         /// Get line->reel icon indexes list from reel->line icon indexes list
         /// </summary>
-        public static List<List<int>> ToLineReel(List<List<int>> reelLine)
+        public static List<List<int>> ToLineReel(this List<List<int>> reelLine)
         {
             if (reelLine == null || reelLine.Count == 0)
             {
@@ -448,7 +448,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common
         /// <summary>
         /// Checks if icon differs from both of its neighbours on the reel
         /// </summary>
-        public static bool IsSingleIcon(IReadOnlyList<int> reel, int index)
+        public static bool IsSingleIcon(this IReadOnlyList<int> reel, int index)
         {
             // Adding Count before subtracting keeps the index non-negative, so index 0 wraps to
             // the last icon. On a one-icon reel both neighbours are the icon itself, so it is

@@ -1,10 +1,23 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.LineAllocator.Builders.LineModelLazyWrapper is used here but not held by this program.
+// Written from the program's callers: BRITEVEX.Machines.Slots.LineAllocator.Builders.LineModelLazyWrapper is used here but not held by this program.
+// The machine's line model handed on before it is built: each call goes to the model the function gives at that time.
+using System;
+using Monosyne.Polyline;
+using ReelsEngine.Lines;
 
 namespace BRITEVEX.Machines.Slots.LineAllocator.Builders
 {
-    public partial class LineModelLazyWrapper
+    public partial class LineModelLazyWrapper : ILineModel
     {
-        public LineModelLazyWrapper() { }
-        public LineModelLazyWrapper(global::System.Func<dynamic> arg0) { }
+        private readonly Func<ILineModel> _lineModel;
+
+        public LineModelLazyWrapper(Func<ILineModel> lineModel)
+        {
+            _lineModel = lineModel;
+        }
+
+        public ColoringLine GetLine(int index) => _lineModel().GetLine(index);
+        public PolylinePoints GetLineData(int index) => _lineModel().GetLineData(index);
+        public ColoringLine GetSymbolBoundLine(int index) => _lineModel().GetSymbolBoundLine(index);
+        public PolylinePoints GetSymbolBoundLineData(int index) => _lineModel().GetSymbolBoundLineData(index);
     }
 }

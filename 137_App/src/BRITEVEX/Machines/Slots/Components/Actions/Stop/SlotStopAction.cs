@@ -101,6 +101,25 @@ namespace BRITEVEX.Machines.Slots.Components.Actions.Stop
             return new ReelStopParams(delay, anticipate, anticipate, new EmptyIntervalAction());
         }
 
+        /// <summary>
+        /// The anticipation icon at index on this reel: when the reel is one of the icon's anticipation reels and the hits so
+        /// far leave the icon one short of its winning count or nearer, the reel anticipates (both flags set). Answers
+        /// whether this reel is the icon's last anticipation reel.
+        /// </summary>
+        protected virtual bool CollectAnticipationParams(int reel, int index, int[] successAttempts, ref bool isSetAnticipatable,
+            ref bool isSetAnticipating)
+        {
+            var reels = AnticipationConfig.AnticipationReels?[index];
+            if (reels == null || !reels.Contains(reel))
+                return false;
+            if (successAttempts[index] > 0 && successAttempts[index] + 1 >= AnticipationConfig.MinIconsForWin[index])
+            {
+                isSetAnticipatable = true;
+                isSetAnticipating = true;
+            }
+            return reels[reels.Length - 1] == reel;
+        }
+
         protected virtual AbstractIntervalAction CreateReelStopAction(int reel, ReelStopParams parameters)
         {
             return new SingleReelStopAction(Engine, reel, ViewReels[reel], parameters.Delay, parameters.ShowAnticipator,

@@ -1,13 +1,21 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Components.Promotions.Common.PromoPanelViewBase is used here but not held by this program.
+// Written from the program's callers: BRITEVEX.Machines.Slots.Components.Promotions.Common.PromoPanelViewBase is used here but not held by this program.
+// A promotion's panel on the reels scene, found by its id: valid when the scene holds it; Init shows it (its "start"
+// state, as the panel views' Show posts).
+using Monosyne.Scene.V3;
 
 namespace BRITEVEX.Machines.Slots.Components.Promotions.Common
 {
     public partial class PromoPanelViewBase
     {
-        public PromoPanelViewBase() { }
-        public virtual void Init() { }
-        public virtual dynamic Panel { get; set; }
-        public PromoPanelViewBase(global::Monosyne.Scene.V3.ContainerNode scene, string stickyWildsPromotionPanelId) { }
-        public virtual bool Valid { get; set; }
+        public PromoPanelViewBase(ContainerNode scene, string panelId)
+        {
+            Panel = scene?.FindById<ControlNode>(panelId);
+        }
+
+        public virtual ControlNode Panel { get; }
+
+        public virtual bool Valid => Panel != null;
+
+        public virtual void Init() => Panel?.PostStateMachineEvent("start");
     }
 }
