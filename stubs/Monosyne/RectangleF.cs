@@ -21,6 +21,9 @@ namespace Monosyne
         /// <summary>The rectangle's centre.</summary>
         public Vector2D GetMidpoint() => new Vector2D(X + Width / 2f, Y + Height / 2f);
 
+        /// <summary>The rectangle in whole units (each edge truncated).</summary>
+        public Rectangle ToRectangle() => new Rectangle((int)X, (int)Y, (int)Width, (int)Height);
+
         /// <summary>The overlap of a and b (empty when they do not overlap).</summary>
         public static void Intersect(ref RectangleF a, ref RectangleF b, ref RectangleF result)
         {

@@ -80,6 +80,14 @@ namespace Monosyne.Fsm
             return state;
         }
 
+        /// <summary>Starts the machine over: back in its "default" state (the state it was in has its action ended).</summary>
+        public void Restart()
+        {
+            if (_active.EnterAction != null && !_active.EnterAction.IsDone)
+                _active.EnterAction.End();
+            _active = FindStateById(DefaultStateId);
+        }
+
         /// <summary>The machine's active states (its one active state).</summary>
         public IReadOnlyList<AbstractState> GetActiveStates() => new[] { _active };
 

@@ -1,6 +1,6 @@
 // Stand-in for the Monosyne engine's text renderer (Monosyne.Renderers.ITextRenderer): what a text node draws; it
 // keeps the text set on it (telling each change), cut to MaxLength characters when a limit is set (0: none), and the
-// glyphs it draws with (its own font's until another font's are given to it), its horizontal alignment, and its
+// glyphs it draws with (its own font's until another font's are given to it), its alignment, and its
 // watermark.
 namespace Monosyne.Renderers
 {
@@ -21,6 +21,9 @@ namespace Monosyne.Renderers
 
         /// <summary>Where the text lines up in its box.</summary>
         HAlignment HorizontalAlignment { get; set; }
+
+        /// <summary>Where the text lines up in its box from top to bottom (only kept).</summary>
+        VAlignment VerticalAlignment { get; set; }
 
         /// <summary>Raised with the new text when it changes.</summary>
         event System.Action<string> TextChanged;
@@ -83,6 +86,8 @@ namespace Monosyne.Renderers
         public string Watermark { get; set; }
 
         public HAlignment HorizontalAlignment { get; set; }
+
+        public VAlignment VerticalAlignment { get; set; }
 
         public int MaxLength
         {

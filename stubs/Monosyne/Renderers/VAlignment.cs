@@ -1,9 +1,11 @@
-// Stand-in written from the program's callers: Monosyne.Renderers.VAlignment is used here but not held by this program.
+// Stand-in for the Monosyne engine's vertical text alignment (Monosyne.Renderers.VAlignment).
 
 namespace Monosyne.Renderers
 {
-    public partial class VAlignment
+    public enum VAlignment
     {
-        public static dynamic Center { get; set; }
+        Top,
+        Center,
+        Bottom
     }
 }

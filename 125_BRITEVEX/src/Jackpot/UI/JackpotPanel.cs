@@ -62,7 +62,7 @@ namespace BRITEVEX.Jackpot.UI
 
         public abstract void Enable();
         public abstract void Disable();
-        public abstract void UpdatePools(JackpotPool[] pools, bool noAnimations, long? responseTimestamp);
+        public abstract void UpdatePools(JackpotPool[] pools, bool noAnimations, long? responseTimestamp = null);
         public abstract void Show();
         public abstract void Hide();
         public abstract void HideTooltip();

@@ -1,9 +1,10 @@
-// Stand-in written from the program's callers: ArtEngine.Core.ArtEngine.MachinesGameResponseWinType is used here but not held by this program.
+// Stand-in for the art engine's name for a machine response's win tiers (ArtEngine.Core.ArtEngine.MachinesGameResponseWinType):
+// the tiers are the machines' own (BRITEVEX.Machines.Networking.Model.WinType), read under this name.
 
 namespace ArtEngine.Core.ArtEngine
 {
-    public enum MachinesGameResponseWinType
+    public static class MachinesGameResponseWinType
     {
-        None
+        public static global::BRITEVEX.Machines.Networking.Model.WinType None => global::BRITEVEX.Machines.Networking.Model.WinType.None;
     }
 }

@@ -17,7 +17,7 @@ namespace BRITEVEX.AutofacExtensions.Controllers
 {
     public static class ControllerExtensions
     {
-        public static Task<OperationResult<T>> ShowPopup<T>(this ControllerBase controller, PopupV3<T> popup,
+        public static Task<OperationResult<T>> ShowPopup<T>(this IControllerBase controller, PopupV3<T> popup,
             IViewContext viewContext = null, IShowingBehavior<AbstractNode> showingBehavior = null)
         {
             popup.ViewContext = viewContext ?? controller.ViewContext;
@@ -25,7 +25,7 @@ namespace BRITEVEX.AutofacExtensions.Controllers
         }
 
         /// <summary>The same, until the token (as well as the controller's end) cuts it short.</summary>
-        public static async Task<OperationResult<T>> ShowPopup<T>(this ControllerBase controller, PopupV3<T> popup,
+        public static async Task<OperationResult<T>> ShowPopup<T>(this IControllerBase controller, PopupV3<T> popup,
             IViewContext viewContext, IShowingBehavior<AbstractNode> showingBehavior, CancellationToken cancellationToken)
         {
             popup.ViewContext = viewContext ?? controller.ViewContext;
@@ -34,7 +34,7 @@ namespace BRITEVEX.AutofacExtensions.Controllers
         }
 
         /// <summary>Shows the view on the controller's context until it closes, the controller stops or the linked token ends.</summary>
-        public static async Task<OperationResult<T>> ShowPopup<T>(this ControllerBase controller, IContentViewWithResult<T, AbstractNode> popup,
+        public static async Task<OperationResult<T>> ShowPopup<T>(this IControllerBase controller, IContentViewWithResult<T, AbstractNode> popup,
             IShowingBehavior<AbstractNode> behavior = null, CancellationToken linkedToken = default(CancellationToken))
         {
             using (var token = CancellationTokenSource.CreateLinkedTokenSource(controller.StopToken, linkedToken))
@@ -42,7 +42,7 @@ namespace BRITEVEX.AutofacExtensions.Controllers
         }
 
         /// <summary>Shows the view on the view context given (else the controller's) until it closes or the controller stops.</summary>
-        public static Task<OperationResult<T>> ShowPopup<T>(this ControllerBase controller, IContentViewWithResult<T, AbstractNode> popup,
+        public static Task<OperationResult<T>> ShowPopup<T>(this IControllerBase controller, IContentViewWithResult<T, AbstractNode> popup,
             IViewContext viewContext)
         {
             return (viewContext ?? controller.ViewContext).Show(popup, controller.StopToken, null);
@@ -54,11 +54,11 @@ namespace BRITEVEX.AutofacExtensions.Controllers
         public static bool IsAlive(this IControllerBase controller) => (controller as ControllerBase)?.IsControllerAlive ?? false;
 
         public static Task<OperationResult<TResult>> CreateAndAddController<TController, TResult>(this ControllerBase parent,
-            IControllerFactory controllerFactory, IOverlayFactory overlayFactory, Action<TController> initializeAction,
+            IControllerFactory controllerFactory, IOverlayFactory overlayFactory, Action<TController> controllerInitializer,
             object parameter = null, IViewContext viewContext = null, CancellationToken stopToken = default(CancellationToken))
             where TController : ControllerWithResultBase<TResult>
         {
-            return controllerFactory.CreateAndAddController<TController, TResult>(parent, overlayFactory, initializeAction, parameter,
+            return controllerFactory.CreateAndAddController<TController, TResult>(parent, overlayFactory, controllerInitializer, parameter,
                 viewContext, stopToken);
         }
 

@@ -1,9 +1,11 @@
-// Stand-in written from the program's callers: BRITEVEX.Components.Html.CanvasType is used here but not held by this program.
+// Stand-in for the framework's arena canvas kinds (BRITEVEX.Components.Html.CanvasType): which of the arena's canvases a
+// component draws on.
 
 namespace BRITEVEX.Components.Html
 {
-    public partial class CanvasType
+    public enum CanvasType
     {
-        public static dynamic Notifications { get; set; }
+        /// <summary>The canvas above the arena's content, for announcements and notifications.</summary>
+        Notifications
     }
 }

@@ -4,5 +4,7 @@ namespace BRITEVEX.Contracts.Arena
 {
     public interface ICanvasProvider
     {
+        /// <summary>The arena's canvas of the kind given.</summary>
+        global::Monosyne.Scene.V3.ContainerNode GetCanvas(global::BRITEVEX.Components.Html.CanvasType canvasType);
     }
 }

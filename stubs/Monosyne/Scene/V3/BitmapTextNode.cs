@@ -1,7 +1,8 @@
-// Stand-in for the Monosyne engine's text node: keeps the text it shows (Text is its TextRenderer's text).
+// Stand-in for the Monosyne engine's bitmap-font text node: a text node (TextRendererNode) that keeps the text it shows
+// (Text is its TextRenderer's text).
 namespace Monosyne.Scene.V3
 {
-    public class BitmapTextNode : AbstractTextRendererNode
+    public class BitmapTextNode : TextRendererNode
     {
         public BitmapTextNode(Game game) : base(game)
         {

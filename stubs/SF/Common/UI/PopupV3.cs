@@ -27,6 +27,9 @@ namespace SF.Common.UI
 
         public AbstractNode View => this;
 
+        /// <summary>The popup's content: its scene's root node.</summary>
+        public ContainerNode Content => _sceneObject;
+
         public Task<T> Result => _result.Task;
 
         public bool IsClosed => _result.Task.IsCompleted;

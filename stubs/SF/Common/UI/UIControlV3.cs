@@ -36,6 +36,12 @@ namespace SF.Common.UI
             InitializeComponents();
         }
 
+        /// <summary>A control the screen constructor fills in itself (ScreenConstructor.Initialize): no scene is given to it.</summary>
+        protected UIControlV3()
+            : this(null, null)
+        {
+        }
+
         public ContainerNode SceneObject => _sceneObject;
 
         public ContainerNode Scene => _sceneObject;

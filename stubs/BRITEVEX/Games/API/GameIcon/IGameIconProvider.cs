@@ -5,6 +5,6 @@ namespace BRITEVEX.Games.API.GameIcon
 {
     public interface IGameIconProvider
     {
-        object Get(GameModel gameModel);
+        global::Monosyne.Sprite.SpriteFrameSheet Get(GameModel gameModel);
     }
 }

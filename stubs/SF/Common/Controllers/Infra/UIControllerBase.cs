@@ -21,7 +21,7 @@ namespace SF.Common.Controllers.Infra
 
         protected IUIFactory UIFactory { get; }
 
-        protected IOverlayFactory OverlayFactory { get; }
+        public IOverlayFactory OverlayFactory { get; }
 
         /// <summary>Makes a view for the controller under its overlay; empty (cancelled) when the controller stopped meanwhile.</summary>
         public Task<OperationResult<T>> Create<T>(Func<T> create) => this.Create(OverlayFactory, create);

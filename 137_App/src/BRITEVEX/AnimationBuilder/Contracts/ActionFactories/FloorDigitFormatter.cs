@@ -1,9 +1,8 @@
-// Stand-in written from the program's callers: BRITEVEX.AnimationBuilder.Contracts.ActionFactories.FloorDigitFormatter is used here but not held by this program.
-
 namespace BRITEVEX.AnimationBuilder.Contracts.ActionFactories
 {
-    public partial class FloorDigitFormatter
+    /// <summary>The prize formatter (BRITEVEX.TextValueFormatter.FloorDigitFormatter) under the name the action builders use.</summary>
+    public static class FloorDigitFormatter
     {
-        public static dynamic Format(double winAmount) => default;
+        public static string Format(double winAmount) => BRITEVEX.TextValueFormatter.FloorDigitFormatter.Format(winAmount);
     }
 }

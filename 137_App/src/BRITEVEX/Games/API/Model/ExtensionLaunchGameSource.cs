@@ -1,35 +1,20 @@
 namespace BRITEVEX.Games.API.Model
 {
     /// <summary>
-    /// Where a game's launch came from: the source and the machine it was launched from, with the source's additional id
-    /// and the origin id, over the launch source the game had before (107's social room sets it before a switch).
+    /// Makes a game's launch source (LaunchGameSource) over the one it had before, and puts a launch on its stack.
     /// </summary>
-    public class ExtensionLaunchGameSource
+    public static class ExtensionLaunchGameSource
     {
-        private ExtensionLaunchGameSource(ExtensionLaunchGameSource previous, int fromMachineId, GameLaunchSource source,
+        public static LaunchGameSource Create(LaunchGameSource previous, int fromMachineId, GameLaunchSource source,
             string additionalId, string originId)
         {
-            Previous = previous;
-            FromMachineId = fromMachineId;
-            Source = source;
-            AdditionalId = additionalId;
-            OriginId = originId;
+            return new LaunchGameSource(previous, fromMachineId, source, additionalId, originId);
         }
 
-        public ExtensionLaunchGameSource Previous { get; }
-
-        public int FromMachineId { get; }
-
-        public GameLaunchSource Source { get; }
-
-        public string AdditionalId { get; }
-
-        public string OriginId { get; }
-
-        public static ExtensionLaunchGameSource Create(ExtensionLaunchGameSource previous, int fromMachineId, GameLaunchSource source,
-            string additionalId, string originId)
+        /// <summary>Puts a launch from the source (with its additional id) on the launch source's stack; nothing without one.</summary>
+        public static void AddItemInLaunchStack(LaunchGameSource launchSource, GameLaunchSource source, string additionalId)
         {
-            return new ExtensionLaunchGameSource(previous, fromMachineId, source, additionalId, originId);
+            launchSource?.LaunchStack.Add(new LaunchGameSource(null, 0, source, additionalId, launchSource.OriginId));
         }
     }
 }

@@ -101,6 +101,6 @@ namespace BRITEVEX.Games.API.Model
         }
 
         /// <summary>Where the game's latest launch came from; null before one sets it.</summary>
-        public ExtensionLaunchGameSource LaunchSource { get; set; }
+        public LaunchGameSource LaunchSource { get; set; }
     }
 }

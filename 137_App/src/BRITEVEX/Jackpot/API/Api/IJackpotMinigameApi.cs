@@ -1,10 +1,9 @@
-// Stand-in written from the program's callers: BRITEVEX.Jackpot.API.Api.IJackpotMinigameApi is used here but not held by this program.
-
 namespace BRITEVEX.Jackpot.API.Api
 {
+    /// <summary>The jackpot mini-game's server calls: create one with the jackpot's token, play the one created.</summary>
     public partial interface IJackpotMinigameApi
     {
         global::System.Threading.Tasks.Task<global::BRITEVEX.Jackpot.API.Dto.JackpotCreateMinigameResponse> CreateMinigame(string token);
-        global::System.Threading.Tasks.Task PlayMinigame(dynamic mini_game_id, dynamic version);
+        global::System.Threading.Tasks.Task<global::ApiCommunication.Network.UniformResponse<global::BRITEVEX.Jackpot.API.Dto.JackpotPlayMinigameResponse>> PlayMinigame(long mini_game_id, int version);
     }
 }

@@ -1,10 +1,8 @@
-// Stand-in written from the program's callers: BRITEVEX.Jackpot.API.Dto.JackpotLevelUpRewardModel is used here but not held by this program.
-
 namespace BRITEVEX.Jackpot.API.Dto
 {
+    /// <summary>A jackpot level-up reward, with the reward of the last level reached (shared when the player shares it).</summary>
     public partial class JackpotLevelUpRewardModel : global::BRITEVEX.CommonViews.Contracts.JackpotLevelUpRewardModel
     {
-        public virtual dynamic LastLevelReward { get; set; }
-        public virtual dynamic ToLevel { get; set; }
+        public virtual double LastLevelReward { get; set; }
     }
 }
