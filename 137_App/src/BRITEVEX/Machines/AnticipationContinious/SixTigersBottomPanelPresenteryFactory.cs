@@ -1,10 +1,13 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.AnticipationContinious.SixTigersBottomPanelPresenteryFactory is used here but not held by this program.
+// Stand-in: machine 411's own bottom panel presenters are not in the tree; the plain ways panel (the multiplier changer
+// and the ways count its machine passes in the welcome text).
+using BRITEVEX.Machines.Slots.Components.BottomPanelComponents.Factory;
 
 namespace BRITEVEX.Machines.AnticipationContinious
 {
-    public partial class SixTigersBottomPanelPresenteryFactory
+    public class SixTigersBottomPanelPresenteryFactory : WaysMultiplierFaceliftBottomPanelPresenterFactory
     {
-        public SixTigersBottomPanelPresenteryFactory() { }
-        public SixTigersBottomPanelPresenteryFactory(int arg0) { }
+        public SixTigersBottomPanelPresenteryFactory(int waysCount) : base(waysCount)
+        {
+        }
     }
 }

@@ -1,8 +1,9 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Games.Common.Civil3BottomPanelPresenterFactory is used here but not held by this program.
+// Stand-in: machine 458's own bottom panel presenters are not in the tree; the plain default presenters.
+using BRITEVEX.Machines.Slots.Components.BottomPanelComponents.Factory;
 
 namespace BRITEVEX.Machines.Games.Common
 {
-    public partial class Civil3BottomPanelPresenterFactory
+    public class Civil3BottomPanelPresenterFactory : DefaultFaceliftBottomPanelPresenterFactory
     {
     }
 }

@@ -5,7 +5,7 @@ namespace BRITEVEX.Machines.Slots.Components
     public partial class PickerMinigameSetComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public PickerMinigameSetComponent() { }
-        protected virtual global::BRITEVEX.Machines.Slots.Games.Common.AnimationPlayer.IPickerMinigameInitializeContext CreateInitializeContext() => default;
+        protected virtual global::BRITEVEX.Machines.Slots.Games.Common.MinigameSet.Contracts.IPickerMinigameInitializeContext CreateInitializeContext() => default;
         public PickerMinigameSetComponent(global::BRITEVEX.Machines.Slots.Components.ScatterMinigameRequestorComponent scatterMinigameRequestor, global::BRITEVEX.Machines.Slots.Games.Common.ExtendedStateMachine.Contracts.IManageableFeatureProvider manageableFeatureProvider, global::BRITEVEX.Machines.Slots.Games.Common.AnimationPlayer.AnimationPlayerComponent animationPlayerComponent, global::BRITEVEX.Machines.Slots.Games.Common.CompositeTotalBet.Contracts.ICompositeTotalBet compositeTotalBet, global::BRITEVEX.Machines.Slots.Components.Promotions.PromotionsRepositoryComponent promotionEnabledProvider) { }
         /// <summary>The machine's picker minigames, in the order added.</summary>
         protected readonly global::System.Collections.Generic.List<global::BRITEVEX.Machines.Slots.Games.Common.MinigameSet.Contracts.IPickerMinigameSet> MinigameSets =

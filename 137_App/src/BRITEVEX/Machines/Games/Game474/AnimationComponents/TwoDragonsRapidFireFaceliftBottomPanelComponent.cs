@@ -1,8 +1,23 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Games.Game474.AnimationComponents.TwoDragonsRapidFireFaceliftBottomPanelComponent is used here but not held by this program.
+// Stand-in: machine 474's own bottom panel component is not in the tree; the plain facelift bottom panel.
+using SF.Common.View;
+using BRITEVEX.Machines.Networking.Model;
+using BRITEVEX.Machines.Slots.Components.Autospins;
+using BRITEVEX.Machines.Slots.Components.BottomPanelComponents;
+using BRITEVEX.Machines.Slots.Games.Common.CompositeTotalBet.Contracts;
+using BRITEVEX.StaticAssetsLoadingSettings;
+using Monosyne;
 
 namespace BRITEVEX.Machines.Games.Game474.AnimationComponents
 {
-    public partial class TwoDragonsRapidFireFaceliftBottomPanelComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
+    public class TwoDragonsRapidFireFaceliftBottomPanelComponent : FaceliftBottomPanelComponent
     {
+        public TwoDragonsRapidFireFaceliftBottomPanelComponent(Game game, BetManager betManager, UIFactory uiFactory, IOverlayFactory loadingOverlayFactory,
+            BRITEVEX.Contracts.Property.IPropertyProvider propertyProvider, MachinesEventAggregator machinesEventAggregator,
+            global::EventBus.IEventBusPublisher eventBusPublisher, AutospinFeature autospinFeature, ICompositeTotalBet compositeTotalBet,
+            IInnerCircleAvailableSettings innerCircleAvailableSettings)
+            : base(game, betManager, uiFactory, loadingOverlayFactory, propertyProvider, machinesEventAggregator, eventBusPublisher,
+                autospinFeature, compositeTotalBet, innerCircleAvailableSettings)
+        {
+        }
     }
 }

@@ -1,10 +1,13 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Games.Game400.Slot.Animations.FuHaiBottomPanelPresenterFactory is used here but not held by this program.
+// Stand-in: machine 400's own bottom panel presenters are not in the tree; the plain ways panel (the multiplier changer
+// and the ways count its machine passes in the welcome text).
+using BRITEVEX.Machines.Slots.Components.BottomPanelComponents.Factory;
 
 namespace BRITEVEX.Machines.Games.Game400.Slot.Animations
 {
-    public partial class FuHaiBottomPanelPresenterFactory
+    public class FuHaiBottomPanelPresenterFactory : WaysMultiplierFaceliftBottomPanelPresenterFactory
     {
-        public FuHaiBottomPanelPresenterFactory() { }
-        public FuHaiBottomPanelPresenterFactory(int arg0) { }
+        public FuHaiBottomPanelPresenterFactory(int waysCount) : base(waysCount)
+        {
+        }
     }
 }

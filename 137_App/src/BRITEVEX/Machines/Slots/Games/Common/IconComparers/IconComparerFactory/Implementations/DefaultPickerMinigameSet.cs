@@ -1,11 +1,42 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.IconComparers.IconComparerFactory.Implementations.DefaultPickerMinigameSet is used here but not held by this program.
+// The program's own class, written from its callers (the machines' AddMinigameSet lines): one picker minigame, its view, data
+// builder and action source under the minigame id; initializing it initializes the data builder and the action source.
+using System;
+using BRITEVEX.Machines.Networking.Model;
+using BRITEVEX.Machines.Slots.Games.Common.MinigameSet.Contracts;
 
 namespace BRITEVEX.Machines.Slots.Games.Common.IconComparers.IconComparerFactory.Implementations
 {
-    public partial class DefaultPickerMinigameSet
+    public class DefaultPickerMinigameSet : IPickerMinigameSet
     {
-        public DefaultPickerMinigameSet() { }
-        public DefaultPickerMinigameSet(int typeMini, dynamic viewHolder, dynamic dataBuilder, dynamic actionSourceFactory) { }
-        public DefaultPickerMinigameSet(int arg0, dynamic arg1, dynamic arg2, dynamic arg3, global::System.Func<int, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx, global::System.Func<global::BRITEVEX.Machines.Networking.Model.SpinMiniGameWinResponse, double>> scatterFeaturePrize, bool arg5) { }
+        public DefaultPickerMinigameSet(int typeMini, IPickerMinigameViewHolder viewHolder, IPickerMinigameDataBuilder dataBuilder,
+            IPickerMinigameActionSource actionSourceFactory)
+            : this(typeMini, viewHolder, dataBuilder, actionSourceFactory, null, false)
+        {
+        }
+
+        public DefaultPickerMinigameSet(int typeMini, IPickerMinigameViewHolder viewHolder, IPickerMinigameDataBuilder dataBuilder,
+            IPickerMinigameActionSource actionSourceFactory,
+            Func<int, SpinResponseEx, Func<SpinMiniGameWinResponse, double>> scatterFeaturePrize, bool shouldReanalyzeFeatures)
+        {
+            MinigameId = typeMini;
+            ViewHolder = viewHolder;
+            DataBuilder = dataBuilder;
+            ActionSource = actionSourceFactory;
+            DeltaCalculatorWinSource = scatterFeaturePrize;
+            ShouldReanalyzeFeatures = shouldReanalyzeFeatures;
+        }
+
+        public int MinigameId { get; }
+        public IPickerMinigameViewHolder ViewHolder { get; }
+        public IPickerMinigameDataBuilder DataBuilder { get; }
+        public IPickerMinigameActionSource ActionSource { get; }
+        public Func<int, SpinResponseEx, Func<SpinMiniGameWinResponse, double>> DeltaCalculatorWinSource { get; }
+        public bool ShouldReanalyzeFeatures { get; }
+
+        public void Initialize(IPickerMinigameInitializeContext context)
+        {
+            DataBuilder.Initialize(context);
+            ActionSource.Initialize(context);
+        }
     }
 }

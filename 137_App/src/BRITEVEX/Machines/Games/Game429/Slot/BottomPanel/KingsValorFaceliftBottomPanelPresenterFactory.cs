@@ -1,0 +1,13 @@
+// Stand-in: machine 429's own bottom panel presenters are not in the tree; the plain ways panel (the multiplier changer
+// and the ways count its machine passes in the welcome text).
+using BRITEVEX.Machines.Slots.Components.BottomPanelComponents.Factory;
+
+namespace BRITEVEX.Machines.Games.Game429.Slot.BottomPanel
+{
+    public class KingsValorFaceliftBottomPanelPresenterFactory : WaysMultiplierFaceliftBottomPanelPresenterFactory
+    {
+        public KingsValorFaceliftBottomPanelPresenterFactory(int waysCount) : base(waysCount)
+        {
+        }
+    }
+}

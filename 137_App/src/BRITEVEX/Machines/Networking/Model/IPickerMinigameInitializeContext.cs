@@ -1,8 +1,0 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Networking.Model.IPickerMinigameInitializeContext is used here but not held by this program.
-
-namespace BRITEVEX.Machines.Networking.Model
-{
-    public partial interface IPickerMinigameInitializeContext
-    {
-    }
-}

@@ -1,8 +1,0 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.AnimationPlayer.IPickerMinigameInitializeContext is used here but not held by this program.
-
-namespace BRITEVEX.Machines.Slots.Games.Common.AnimationPlayer
-{
-    public partial interface IPickerMinigameInitializeContext
-    {
-    }
-}
