@@ -7,6 +7,10 @@ namespace DynamicConfig
 {
     public static class DynamicConfigExtensions
     {
+        /// <summary>The time span the key holds as text in the format; zero when it is absent or not in the format.</summary>
+        public static TimeSpan GetTimeSpan(this IDynamicConfig config, string key, string format) =>
+            config.TryGetTimeSpan(key, format, out var value) ? value : TimeSpan.Zero;
+
         /// <summary>True with the time span when the key holds text in the format ("00:20.000" for mm\:ss\.fff).</summary>
         public static bool TryGetTimeSpan(this IDynamicConfig config, string key, string format, out TimeSpan value)
         {

@@ -45,6 +45,9 @@ namespace Monosyne
         public static implicit operator Rectangle(Size size) => new Rectangle(size);
 
         /// <summary>Writes the rectangle's size into size.</summary>
+        /// <summary>The rectangle's size, into size.</summary>
+        public void ToSize(ref Size size) => size = new Size(Width, Height);
+
         public static void ToSize(ref Rectangle rectangle, ref Size size)
         {
             size = new Size(rectangle.Width, rectangle.Height);

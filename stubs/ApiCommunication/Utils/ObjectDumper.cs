@@ -1,9 +1,24 @@
-// Stand-in written from the program's callers: ApiCommunication.Utils.ObjectDumper is used here but not held by this program.
+// Stand-in for the API library's object dumper (ApiCommunication.Utils.ObjectDumper): an object's data as readable text
+// (indented JSON), for logs and error messages.
+using Newtonsoft.Json;
 
 namespace ApiCommunication.Utils
 {
-    public partial class ObjectDumper
+    public static class ObjectDumper
     {
-        public static dynamic Dump(dynamic response) => default;
+        public static string Dump(object value)
+        {
+            if (value == null)
+                return "null";
+            try
+            {
+                return JsonConvert.SerializeObject(value, Formatting.Indented,
+                    new JsonSerializerSettings { ReferenceLoopHandling = ReferenceLoopHandling.Ignore });
+            }
+            catch (JsonException)
+            {
+                return value.ToString();
+            }
+        }
     }
 }

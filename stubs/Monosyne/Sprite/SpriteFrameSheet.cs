@@ -1,5 +1,5 @@
 // Stand-in for the Monosyne engine's sprite frame sheet: an image sheet read from a stream (its bytes are kept; nothing
-// is drawn here).
+// is drawn here), with its frames.
 using System;
 
 namespace Monosyne.Sprite
@@ -12,6 +12,9 @@ namespace Monosyne.Sprite
         }
 
         public byte[] Data { get; private set; }
+
+        /// <summary>The sheet's frames: one, of the size the sheet says (nothing is decoded here: none).</summary>
+        public SpriteFrame[] FrameArray { get; } = { new SpriteFrame(Size.Empty) };
 
         public bool IsDisposed => Data == null;
 

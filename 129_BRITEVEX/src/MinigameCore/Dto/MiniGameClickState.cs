@@ -66,6 +66,7 @@ namespace BRITEVEX.MinigameCore.Dto
         Over = Finish,
         // The names the wheel and tower bonus games give a click with more to come and the last one.
         Pending = Click,
+        Processing = Click,
         CanContinue = Click,
         EndConfirmedBySerwer = Finish,
         PlayEnd = Finish,

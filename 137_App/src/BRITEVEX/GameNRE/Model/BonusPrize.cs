@@ -5,5 +5,6 @@ namespace BRITEVEX.GameNRE.Model
     public partial class BonusPrize
     {
         public virtual string type { get; set; }
+        public virtual double value { get; set; }
     }
 }

@@ -1,10 +1,28 @@
-// Stand-in written from the program's callers: BRITEVEX.GameNRE.Model.DiceBonusModelData is used here but not held by this program.
+using System.Collections.Generic;
+using BRITEVEX.Machines.Slots.Bonus.DiceBonus.Dto;
 
 namespace BRITEVEX.GameNRE.Model
 {
+    /// <summary>One step of the dice bonus as the server's response gives it (the fields are the base's).</summary>
     public partial class DiceBonusModelData : global::BRITEVEX.MinigameCore.Dto.DiceBonusModelData
     {
         public DiceBonusModelData() { }
-        public DiceBonusModelData(global::BRITEVEX.Machines.Slots.Bonus.DiceBonus.Dto.LevelType arg0, dynamic totalWin, int arg2, dynamic levelWin, bool isJackpotWin, double grandJackpotPrizePool, dynamic arg6, int scaleMeterSize, dynamic arg8, global::BRITEVEX.Machines.Slots.Bonus.DiceBonus.Dto.DiceBonusRollTitleMode titleMode, bool arg10) { }
+
+        public DiceBonusModelData(LevelType levelType, double totalWin, int scaleMeterPosition, double levelWin, bool isJackpotWin,
+            double grandJackpotPrizePool, IReadOnlyList<DiceBonusDiceItem> diceBonusDiceItems, int scaleMeterSize,
+            int scaleMeterPreviousPosition, DiceBonusRollTitleMode titleMode, bool progressMoved)
+        {
+            LevelType = levelType;
+            TotalWin = totalWin;
+            ScaleMeterPosition = scaleMeterPosition;
+            LevelWin = levelWin;
+            IsJackpotWin = isJackpotWin;
+            GrandJackpotPrizePool = grandJackpotPrizePool;
+            DiceBonusDiceItems = diceBonusDiceItems;
+            ScaleMeterSize = scaleMeterSize;
+            ScaleMeterPreviousPosition = scaleMeterPreviousPosition;
+            RollTitleMode = titleMode;
+            ProgressMoved = progressMoved;
+        }
     }
 }

@@ -8,7 +8,7 @@ namespace BRITEVEX.GameNRE.Model
         public virtual bool bonusGameWon { get; set; }
         public virtual double bonusWinSum { get; set; }
         public virtual int choose { get; set; }
-        public virtual dynamic fatures { get; set; }
+        public virtual global::BRITEVEX.GameNRE.Model.NreScatterFeature[] fatures { get; set; }
         public virtual int freeSpinModeId { get; set; }
         public virtual double initialFreeSpinsAmount { get; set; }
         public virtual dynamic miniGameResult { get; set; }

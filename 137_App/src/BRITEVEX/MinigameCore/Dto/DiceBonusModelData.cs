@@ -11,9 +11,9 @@ namespace BRITEVEX.MinigameCore.Dto
         public virtual double LevelWin { get; set; }
         public virtual bool ProgressMoved { get; set; }
         public virtual global::BRITEVEX.Machines.Slots.Bonus.DiceBonus.Dto.DiceBonusRollTitleMode RollTitleMode { get; set; }
-        public virtual float ScaleMeterPosition { get; set; }
-        public virtual float ScaleMeterPreviousPosition { get; set; }
-        public virtual float ScaleMeterSize { get; set; }
+        public virtual int ScaleMeterPosition { get; set; }
+        public virtual int ScaleMeterPreviousPosition { get; set; }
+        public virtual int ScaleMeterSize { get; set; }
         public virtual double TotalWin { get; set; }
     }
 }

@@ -10,6 +10,9 @@ namespace BRITEVEX.Games.API.GameIcon
     {
         public GameModel GameModel { get; set; }
 
+        /// <summary>Whether the icon shows the game as a tournament's (the tournament panel's icons set it).</summary>
+        public bool IsTournamania { get; set; }
+
         public event Action<GameIconViewModel> Clicked;
 
         internal void OnClicked() => Clicked?.Invoke(this);

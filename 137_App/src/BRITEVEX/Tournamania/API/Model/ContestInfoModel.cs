@@ -10,11 +10,11 @@ namespace BRITEVEX.Tournamania.API.Model
         public virtual int LevelFrom { get; set; }
         public virtual int LevelTo { get; set; }
         public virtual global::BRITEVEX.Tournamania.API.Model.ContestUserInfoModel Me { get; set; }
-        public virtual dynamic Players { get; set; }
-        public virtual dynamic Prize { get; set; }
+        public virtual global::BRITEVEX.Tournamania.API.Model.ContestUserInfoModel[] Players { get; set; }
+        public virtual double Prize { get; set; }
         public virtual global::System.Collections.Generic.List<global::BRITEVEX.Tournamania.API.Model.ContestDistributionModel> PrizeDistribution { get; set; }
-        public virtual float PrizesCount { get; set; }
+        public virtual int PrizesCount { get; set; }
         public virtual global::BRITEVEX.Tournamania.API.Model.ContestUserInfoModel[] Top3 { get; set; }
-        public virtual float TotalPlayers { get; set; }
+        public virtual int TotalPlayers { get; set; }
     }
 }

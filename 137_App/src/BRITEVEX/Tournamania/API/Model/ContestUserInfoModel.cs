@@ -13,10 +13,10 @@ namespace BRITEVEX.Tournamania.API.Model
         public virtual bool IsPlayingContestInLooserGroup { get; set; }
         public virtual bool IsSocialNetwork { get; set; }
         public virtual string Name { get; set; }
-        public virtual dynamic Prize { get; set; }
+        public virtual double Prize { get; set; }
         public virtual int Rank { get; set; }
-        public virtual dynamic Score { get; set; }
-        public virtual dynamic SnId { get; set; }
-        public virtual dynamic StandaloneAvatar { get; set; }
+        public virtual long Score { get; set; }
+        public virtual string SnId { get; set; }
+        public virtual global::Monosyne.Sprite.SpriteFrameSheet StandaloneAvatar { get; set; }
     }
 }

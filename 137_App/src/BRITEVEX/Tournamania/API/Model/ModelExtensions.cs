@@ -7,7 +7,8 @@ namespace BRITEVEX.Tournamania.API.Model
         public static void AcceptAllTouchEvent(this global::Monosyne.Scene.V3.Widgets.WidgetNode self) { }
         public static dynamic CalculateTransformModel(this global::Monosyne.Scene.V3.ContainerNode self) => default;
         public static void SetColumnResizeMode(this global::Monosyne.Scene.V3.Widgets.TableNode self, int arg0, dynamic stretch) { }
-        public static void SetSpriteFrameSheetReference(this global::SF.Common.UI.Controls.V3.WebImageNode self, dynamic standaloneAvatar) { }
+        /// <summary>Shows the sprite sheet on the web image node in place of a loaded image.</summary>
+        public static void SetSpriteFrameSheetReference(this global::SF.Common.UI.Controls.V3.WebImageNode self, global::Monosyne.Sprite.SpriteFrameSheet standaloneAvatar) => self.SpriteFrameSheetReference = standaloneAvatar;
         public static void UpdateModelsForAllParents(this global::BRITEVEX.Machines.Tournamania.View.TournamaniaPlayerIcon self) { }
     }
 }
