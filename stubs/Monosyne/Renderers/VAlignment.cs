@@ -1,5 +1,4 @@
-// Stand-in written from the program's callers: Monosyne.Renderers.VAlignment is used here but not held by this program.
-// The vertical alignment of a picture in the area it is drawn in.
+// Stand-in for the Monosyne engine's vertical text alignment (Monosyne.Renderers.VAlignment).
 
 namespace Monosyne.Renderers
 {
