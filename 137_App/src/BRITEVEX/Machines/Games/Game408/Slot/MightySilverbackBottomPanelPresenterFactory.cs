@@ -1,8 +1,9 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Games.Game408.Slot.MightySilverbackBottomPanelPresenterFactory is used here but not held by this program.
+// Stand-in: machine 408's own bottom panel presenters are not in the tree; the plain default presenters.
+using BRITEVEX.Machines.Slots.Components.BottomPanelComponents.Factory;
 
 namespace BRITEVEX.Machines.Games.Game408.Slot
 {
-    public partial class MightySilverbackBottomPanelPresenterFactory
+    public class MightySilverbackBottomPanelPresenterFactory : DefaultFaceliftBottomPanelPresenterFactory
     {
     }
 }

@@ -1,8 +1,9 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Games.Game430.FakeIcons.SakuraLegendsBottomPanelPresenterFactory is used here but not held by this program.
+// Stand-in: machine 430's own bottom panel presenters are not in the tree; the plain default presenters.
+using BRITEVEX.Machines.Slots.Components.BottomPanelComponents.Factory;
 
 namespace BRITEVEX.Machines.Games.Game430.FakeIcons
 {
-    public partial class SakuraLegendsBottomPanelPresenterFactory
+    public class SakuraLegendsBottomPanelPresenterFactory : DefaultFaceliftBottomPanelPresenterFactory
     {
     }
 }

@@ -1,8 +1,9 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Games.Game430.FakeIcons.SakuraLegendsStartAnimationBuilder is used here but not held by this program.
+// Stand-in: machine 430's own picker start animation is not in the tree; the plain one (nothing played).
+using BRITEVEX.Machines.Slots.Games.Common.IconComparers.IconComparerFactory.Implementations;
 
 namespace BRITEVEX.Machines.Games.Game430.FakeIcons
 {
-    public partial class SakuraLegendsStartAnimationBuilder
+    public class SakuraLegendsStartAnimationBuilder : ChoiceTypeFreeSpinsMinigameStartAnimationBuilder
     {
     }
 }

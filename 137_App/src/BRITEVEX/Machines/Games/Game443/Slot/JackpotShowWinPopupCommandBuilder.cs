@@ -1,10 +1,16 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Games.Game443.Slot.JackpotShowWinPopupCommandBuilder is used here but not held by this program.
+// Stand-in: machine 443's own jackpot win popup builder is not in the tree; the plain reels-jackpot win popup. needRepeat is
+// stored only.
+using BRITEVEX.TextValueFormatter.Contracts;
 
 namespace BRITEVEX.Machines.Games.Game443.Slot
 {
-    public partial class JackpotShowWinPopupCommandBuilder
+    public class JackpotShowWinPopupCommandBuilder : BRITEVEX.TextValueFormatter.Contracts.JackpotShowWinPopupCommandBuilder
     {
-        public JackpotShowWinPopupCommandBuilder() { }
-        public JackpotShowWinPopupCommandBuilder(dynamic arg0, bool needRepeat) { }
+        private readonly bool _needRepeat;
+
+        public JackpotShowWinPopupCommandBuilder(IValueFormatter formatter, bool needRepeat) : base(formatter)
+        {
+            _needRepeat = needRepeat;
+        }
     }
 }

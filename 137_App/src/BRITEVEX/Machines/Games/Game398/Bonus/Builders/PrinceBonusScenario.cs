@@ -1,11 +1,28 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Games.Game398.Bonus.Builders.PrinceBonusScenario is used here but not held by this program.
+// Stand-in: machine 398's own bonus round scenario is not in the tree; the plain one-round bonus scenario. Its popup holders
+// are stored only.
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using System.Threading.Tasks;
+using NewMinigameEngine.Core;
+using BRITEVEX.Machines.Controllers.PreloaderResults;
+using BRITEVEX.Machines.MiniGames.Infra;
 
 namespace BRITEVEX.Machines.Games.Game398.Bonus.Builders
 {
-    public partial class PrinceBonusScenario
+    public class PrinceBonusScenario : BonusOneRoundScenarioBase
     {
-        public PrinceBonusScenario() { }
-        public virtual void AddBonusPopupHolder(string arg0, global::BRITEVEX.Machines.Games.Game398.Bonus.Builders.SimpleJackpotPopupHolder arg1) { }
-        public PrinceBonusScenario(dynamic getEngineFunc, global::System.Func<global::BRITEVEX.Machines.MiniGames.Infra.Processor> getProcessorFunc, global::System.Func<global::System.Threading.Tasks.Task<bool>> isReplayAvailable, global::System.Action<bool> setSharing, global::BRITEVEX.Machines.Controllers.PreloaderResults.AdditionalBonusGameParams additionalBonusGameParams, global::System.Threading.CancellationTokenSource cancellationTokenSource) { }
+        private readonly Dictionary<string, SimpleJackpotPopupHolder> _popupHolders = new Dictionary<string, SimpleJackpotPopupHolder>();
+
+        public PrinceBonusScenario(Func<IMonosyneEngine> getEngineFunc, Func<Processor> getProcessorFunc, Func<Task<bool>> isReplayAvailable,
+            Action<bool> setSharing, AdditionalBonusGameParams additionalBonusGameParams, CancellationTokenSource cancellationTokenSource)
+            : base(getEngineFunc, getProcessorFunc, isReplayAvailable, setSharing, additionalBonusGameParams, cancellationTokenSource)
+        {
+        }
+
+        public void AddBonusPopupHolder(string holderId, SimpleJackpotPopupHolder holder)
+        {
+            _popupHolders[holderId] = holder;
+        }
     }
 }

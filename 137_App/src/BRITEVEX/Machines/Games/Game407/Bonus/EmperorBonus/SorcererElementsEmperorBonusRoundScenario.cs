@@ -1,10 +1,20 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Games.Game407.Bonus.EmperorBonus.SorcererElementsEmperorBonusRoundScenario is used here but not held by this program.
+// Stand-in: machine 407's own emperor bonus round scenario is not in the tree; the plain one-round bonus scenario.
+using System;
+using System.Threading;
+using System.Threading.Tasks;
+using NewMinigameEngine.Core;
+using BRITEVEX.Machines.Controllers.PreloaderResults;
+using BRITEVEX.Machines.MiniGames.Infra;
 
 namespace BRITEVEX.Machines.Games.Game407.Bonus.EmperorBonus
 {
-    public partial class SorcererElementsEmperorBonusRoundScenario
+    public class SorcererElementsEmperorBonusRoundScenario : BonusOneRoundScenarioBase
     {
-        public SorcererElementsEmperorBonusRoundScenario() { }
-        public SorcererElementsEmperorBonusRoundScenario(dynamic getEngineFunc, global::System.Func<global::BRITEVEX.Machines.MiniGames.Infra.Processor> getProcessorFunc, global::System.Func<global::System.Threading.Tasks.Task<bool>> isReplayAvailable, global::System.Action<bool> setSharing, global::BRITEVEX.Machines.Controllers.PreloaderResults.AdditionalBonusGameParams additionalBonusGameParams, global::System.Threading.CancellationTokenSource cancellationTokenSource) { }
+        public SorcererElementsEmperorBonusRoundScenario(Func<IMonosyneEngine> getEngineFunc, Func<Processor> getProcessorFunc,
+            Func<Task<bool>> isReplayAvailable, Action<bool> setSharing, AdditionalBonusGameParams additionalBonusGameParams,
+            CancellationTokenSource cancellationTokenSource)
+            : base(getEngineFunc, getProcessorFunc, isReplayAvailable, setSharing, additionalBonusGameParams, cancellationTokenSource)
+        {
+        }
     }
 }

@@ -1,10 +1,13 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Games.Game434.Slot.BottomPanel.HeroOfOlympusBottomPanelPresenterFactory is used here but not held by this program.
+// Stand-in: machine 434's own bottom panel presenters are not in the tree; the plain ways panel (the multiplier changer
+// and the ways count its machine passes in the welcome text).
+using BRITEVEX.Machines.Slots.Components.BottomPanelComponents.Factory;
 
 namespace BRITEVEX.Machines.Games.Game434.Slot.BottomPanel
 {
-    public partial class HeroOfOlympusBottomPanelPresenterFactory
+    public class HeroOfOlympusBottomPanelPresenterFactory : WaysMultiplierFaceliftBottomPanelPresenterFactory
     {
-        public HeroOfOlympusBottomPanelPresenterFactory() { }
-        public HeroOfOlympusBottomPanelPresenterFactory(int arg0) { }
+        public HeroOfOlympusBottomPanelPresenterFactory(int waysCount) : base(waysCount)
+        {
+        }
     }
 }

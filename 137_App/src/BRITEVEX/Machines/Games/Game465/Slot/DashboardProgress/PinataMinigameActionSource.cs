@@ -1,8 +1,13 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Games.Game465.Slot.DashboardProgress.PinataMinigameActionSource is used here but not held by this program.
+// Stand-in: machine 465's own picker animations are not in the tree; the plain ones (nothing played).
+using BRITEVEX.Machines.Slots.Games.Common.IconComparers.IconComparerFactory.Implementations;
 
 namespace BRITEVEX.Machines.Games.Game465.Slot.DashboardProgress
 {
-    public partial class PinataMinigameActionSource
+    public class PinataMinigameActionSource : DefaultPickerMinigameActionSource
     {
+        public PinataMinigameActionSource() : base(new ChoiceTypeFreeSpinsMinigameStartAnimationBuilder(), new EmptyMinigameClickAnimationBuilder(),
+            new ChoiceTypeFreeSpinsMinigameResponseAnimationBuilder(0, false))
+        {
+        }
     }
 }

@@ -1,8 +1,12 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Games.Game465.Slot.DashboardProgress.PinataMinigameDataBuilder is used here but not held by this program.
+// Stand-in: machine 465's own picker data is not in the tree; the plain picker data (empty start, plain pick).
+using BRITEVEX.Machines.Slots.Games.Common.IconComparers.IconComparerFactory.Implementations;
 
 namespace BRITEVEX.Machines.Games.Game465.Slot.DashboardProgress
 {
-    public partial class PinataMinigameDataBuilder
+    public class PinataMinigameDataBuilder : DefaultPickerMinigameDataBuilder
     {
+        public PinataMinigameDataBuilder() : base(new EmptyMinigameStartDataBuilder(), new ChoiceTypeFreeSpinsMinigameResponseDataBuilder())
+        {
+        }
     }
 }

@@ -1,10 +1,12 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Games.Game465.Slot.DashboardProgress.PinataMinigameViewHolder is used here but not held by this program.
+// Stand-in: machine 465's own picker view is not in the tree; the plain picker view of the scene at the path it names.
+using BRITEVEX.Machines.Slots.Games.Common.IconComparers.IconComparerFactory.Implementations;
 
 namespace BRITEVEX.Machines.Games.Game465.Slot.DashboardProgress
 {
-    public partial class PinataMinigameViewHolder
+    public class PinataMinigameViewHolder : ChoiceTypeFreeSpinsMinigameViewHolder
     {
-        public PinataMinigameViewHolder() { }
-        public PinataMinigameViewHolder(string arg0) { }
+        public PinataMinigameViewHolder(string resourcePath) : base(resourcePath)
+        {
+        }
     }
 }
