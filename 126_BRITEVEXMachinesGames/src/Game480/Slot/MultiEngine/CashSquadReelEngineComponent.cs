@@ -10,7 +10,7 @@ namespace BRITEVEX.Machines.Games.Game480.Slot.MultiEngine
   using global::ReelsEngine;
   using Slots.Components;
   using Slots.Components.FakeReels;
-  // using Slots.Components.IconReel; (a namespace the program does not hold; nothing of it is used here)
+  using Slots.Components.IconReel;
   using Slots.Components.MultiEngine;
   using Slots.Components.DefaultReelsEngine;
   using Slots.Games.Common.Actions.Builders;

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.MultiEngine
 {
-    public partial class MultiEngineIconEnumeratorComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
+    public partial class MultiEngineIconEnumeratorComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase, global::BRITEVEX.Machines.Slots.Components.FakeReels.IMultiEngineIconEnumerator
     {
         public MultiEngineIconEnumeratorComponent() { }
         protected virtual void AssignFakeReels(int index, global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> newFakeReels) { }
@@ -11,7 +11,10 @@ namespace BRITEVEX.Machines.Slots.Components.MultiEngine
         protected virtual global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> GetCurrentFakeReelsForReelEngine(int engineIndex) => default;
         protected virtual global::System.Func<int, int> GetIconsRandomFunc(int index) => default;
         protected virtual int GetReelCount(int engineIndex) => default;
-        public virtual dynamic IconEnumerators { get; set; }
+        public virtual global::System.Collections.Generic.IReadOnlyList<global::ReelsEngine.IIconEnumerator> IconEnumerators { get; set; }
+        /// <summary>The reel engine component whose engines spin through these enumerators.</summary>
+        protected MultiEngineReelEngineComponent ReelEngineComponent { get; private set; }
+        public virtual void WithReelEngineComponent(MultiEngineReelEngineComponent reelEngineComponent) => ReelEngineComponent = reelEngineComponent;
         protected virtual void InjectWinTapes(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx current, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx previous) { }
         public MultiEngineIconEnumeratorComponent(dynamic game, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent configComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineResponseHolderComponent responseHolder) { }
         protected virtual void ReelEngineOnReelStopped(global::BRITEVEX.Machines.Slots.Components.MultiEngine.EngineInfo engineInfo, int reel) { }

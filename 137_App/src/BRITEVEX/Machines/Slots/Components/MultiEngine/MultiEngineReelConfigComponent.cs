@@ -1,17 +1,103 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent is used here but not held by this program.
+// The multi-engine reel config (BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent), written from
+// its callers (the machines' slot components add each engine's config; 125's and 126's multi-engine components read it):
+// each engine's slot params, its place on the whole field (its first reel and first row) and its win lines; on Initialize
+// each engine's reel config is made from its scene's cell markers (icons_holder_N, slot_start_N, slot_end_N; a unit cell
+// where the blank scene has none).
+using System.Collections.Generic;
+using System.Linq;
+using Monosyne;
+using Monosyne.Scene.V3;
+using ReelsEngine;
+using ReelsEngine.BaseGame.Config;
+using BRITEVEX.Machines.Slots.Components.Utils;
+using BRITEVEX.Machines.Slots.Info;
 
 namespace BRITEVEX.Machines.Slots.Components.MultiEngine
 {
-    public partial class MultiEngineReelConfigComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
+    public partial class MultiEngineReelConfigComponent : SlotComponentBase
     {
-        public virtual void AddEngineConfig(int engineIndex, int configStartIndex, int mode, global::BRITEVEX.Machines.Slots.Info.SlotParams slotParams, global::BRITEVEX.Machines.Slots.Components.MultiEngine.WinLinesMapping winLinesMapping) { }
-        protected virtual global::System.Collections.Generic.IReadOnlyList<global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelMapping> BuildMapping() => default;
-        protected virtual global::ReelsEngine.IReelsConfig CreateReelConfig(int index, global::BRITEVEX.Machines.Slots.Info.SlotParams parameters) => default;
-        protected virtual global::BRITEVEX.Machines.Slots.Info.SlotParams DefineSlotParams(int index) => default;
-        public virtual int EnginesCount { get; set; }
-        public virtual global::System.Collections.Generic.IReadOnlyList<global::ReelsEngine.BaseGame.Config.IGameConfig> GameConfigs => GameEnvironment.GameConfigs;
-        public virtual global::BRITEVEX.Machines.Slots.Info.SlotParams GetSlotParams(int reelEngineIndex) => default;
-        public virtual global::System.Collections.Generic.IReadOnlyList<global::ReelsEngine.IReelsConfig> ReelConfigs { get; set; }
-        public virtual global::System.Collections.Generic.IReadOnlyList<global::BRITEVEX.Machines.Slots.Info.SlotParams> SlotsParams { get; set; }
+        private readonly SortedDictionary<int, EngineConfig> _engineConfigs = new SortedDictionary<int, EngineConfig>();
+        private int? _enginesCount;
+
+        /// <summary>One engine's config: its slot params, its first row and first reel on the field, its win lines.</summary>
+        public virtual void AddEngineConfig(int engineIndex, int configStartIndex, int mode, SlotParams slotParams, WinLinesMapping winLinesMapping) =>
+            _engineConfigs[engineIndex] = new EngineConfig(configStartIndex, mode, slotParams, winLinesMapping);
+
+        /// <summary>The same, under the names machine 490 gives them (its bottom index is the first row, its reel offset the
+        /// first reel).</summary>
+        public void AddEngineConfig(SlotParams reelConfig, int engineIdx, int offsetReelIdx, int bottomIdx, WinLinesMapping linesMapping) =>
+            AddEngineConfig(engineIdx, bottomIdx, offsetReelIdx, reelConfig, linesMapping);
+
+        /// <summary>The engines added (one past the highest index), unless a machine sets it.</summary>
+        public virtual int EnginesCount
+        {
+            get => _enginesCount ?? (_engineConfigs.Count == 0 ? 1 : _engineConfigs.Keys.Max() + 1);
+            set => _enginesCount = value;
+        }
+
+        public virtual IReadOnlyList<IGameConfig> GameConfigs => GameEnvironment.GameConfigs;
+
+        public virtual IReadOnlyList<IReelsConfig> ReelConfigs { get; set; }
+
+        public virtual IReadOnlyList<SlotParams> SlotsParams { get; set; }
+
+        /// <summary>Each engine's place on the whole field and its win lines, by engine index.</summary>
+        public IReadOnlyList<MultiEngineReelMapping> Mapping { get; private set; }
+
+        public virtual SlotParams GetSlotParams(int reelEngineIndex) => SlotsParams[reelEngineIndex];
+
+        protected override void OnInitialize()
+        {
+            base.OnInitialize();
+            SlotsParams = Enumerable.Range(0, EnginesCount).Select(DefineSlotParams).ToList();
+            ReelConfigs = Enumerable.Range(0, EnginesCount).Select(index => CreateReelConfig(index, SlotsParams[index])).ToList();
+            Mapping = BuildMapping();
+        }
+
+        /// <summary>The slot params added for the engine, else the machine's own.</summary>
+        protected virtual SlotParams DefineSlotParams(int index) =>
+            _engineConfigs.TryGetValue(index, out var config) && config.SlotParams != null ? config.SlotParams : Params;
+
+        protected virtual IReadOnlyList<MultiEngineReelMapping> BuildMapping() =>
+            Enumerable.Range(0, EnginesCount).Select(index =>
+            {
+                var slotParams = SlotsParams[index];
+                _engineConfigs.TryGetValue(index, out var config);
+                return new MultiEngineReelMapping(
+                    new Rectangle(config?.FirstReel ?? 0, config?.FirstRow ?? 0, slotParams.SlotColumns, slotParams.SlotRows),
+                    new Size(slotParams.SlotColumns, slotParams.SlotRows),
+                    config?.WinLinesMapping ?? new WinLinesMapping(1, 0));
+            }).ToList();
+
+        protected virtual IReelsConfig CreateReelConfig(int index, SlotParams parameters)
+        {
+            var holder = GameEnvironment.RootScene?.BfSearch($"icons_holder_{index}");
+            var first = holder?.BfSearch($"slot_start_{index}");
+            var last = holder?.BfSearch($"slot_end_{index}");
+            var symbolSize = first != null && last != null
+                ? ReelConfigUtils.SymbolSizeCalc(first, last, parameters.SlotColumns, parameters.SlotRows)
+                : new Vector2D(1, 1);
+            return new DefaultReelsConfig(new Vector2D(symbolSize.X * parameters.SlotColumns, symbolSize.Y * parameters.SlotRows),
+                symbolSize, parameters.SlotColumns, parameters.SlotRows);
+        }
+
+        private sealed class EngineConfig
+        {
+            public EngineConfig(int firstRow, int firstReel, SlotParams slotParams, WinLinesMapping winLinesMapping)
+            {
+                FirstRow = firstRow;
+                FirstReel = firstReel;
+                SlotParams = slotParams;
+                WinLinesMapping = winLinesMapping;
+            }
+
+            public int FirstRow { get; }
+
+            public int FirstReel { get; }
+
+            public SlotParams SlotParams { get; }
+
+            public WinLinesMapping WinLinesMapping { get; }
+        }
     }
 }
