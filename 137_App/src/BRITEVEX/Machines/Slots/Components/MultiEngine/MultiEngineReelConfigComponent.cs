@@ -2,7 +2,7 @@
 // its callers (the machines' slot components add each engine's config; 125's and 126's multi-engine components read it):
 // each engine's slot params, its place on the whole field (its first reel and first row) and its win lines; on Initialize
 // each engine's reel config is made from its scene's cell markers (icons_holder_N, slot_start_N, slot_end_N; a unit cell
-// where the blank scene has none).
+// where the blank scene has none). It is the reel config component of a multi-engine machine.
 using System.Collections.Generic;
 using System.Linq;
 using Monosyne;
@@ -14,7 +14,7 @@ using BRITEVEX.Machines.Slots.Info;
 
 namespace BRITEVEX.Machines.Slots.Components.MultiEngine
 {
-    public partial class MultiEngineReelConfigComponent : SlotComponentBase
+    public partial class MultiEngineReelConfigComponent : ReelConfigComponent
     {
         private readonly SortedDictionary<int, EngineConfig> _engineConfigs = new SortedDictionary<int, EngineConfig>();
         private int? _enginesCount;
@@ -46,13 +46,20 @@ namespace BRITEVEX.Machines.Slots.Components.MultiEngine
 
         public virtual SlotParams GetSlotParams(int reelEngineIndex) => SlotsParams[reelEngineIndex];
 
+        /// <summary>Makes each engine's reel config (instead of the single one of the reel config component); the first is
+        /// the game's.</summary>
         protected override void OnInitialize()
         {
-            base.OnInitialize();
             SlotsParams = Enumerable.Range(0, EnginesCount).Select(DefineSlotParams).ToList();
             ReelConfigs = Enumerable.Range(0, EnginesCount).Select(index => CreateReelConfig(index, SlotsParams[index])).ToList();
             Mapping = BuildMapping();
+            GameEnvironment.ReelConfig = ReelConfigs[0];
         }
+
+        public override WinLinesMapping[] GetWinLinesMapping() =>
+            Enumerable.Range(0, EnginesCount)
+                .Select(index => _engineConfigs.TryGetValue(index, out var config) ? config.WinLinesMapping : new WinLinesMapping(1, 0))
+                .ToArray();
 
         /// <summary>The slot params added for the engine, else the machine's own.</summary>
         protected virtual SlotParams DefineSlotParams(int index) =>

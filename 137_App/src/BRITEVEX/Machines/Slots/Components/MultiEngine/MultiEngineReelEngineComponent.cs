@@ -3,7 +3,8 @@
 // it): one reel engine an engine of the reel config, made on Initialize from the engine's reel config, icon enumerator,
 // render objects and icon model (CreateReelEngine, which a machine overrides); their reel events raised with the engine's
 // index; a response's view reels cut to an engine's part of the field; and the engine switcher over them (an engine takes
-// part in a spin while it is active). The first engine is also the game's reel engine.
+// part in a spin while it is active). It is the reel engine component of a multi-engine machine, its first engine the
+// game's reel engine.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -16,23 +17,21 @@ using BRITEVEX.Machines.Slots.Games.Common.Features.Dto.Icons;
 
 namespace BRITEVEX.Machines.Slots.Components.MultiEngine
 {
-    public partial class MultiEngineReelEngineComponent : SlotComponentBase, IMultiEngineSwitcher
+    public partial class MultiEngineReelEngineComponent : ReelEngineComponent, IMultiEngineSwitcher
     {
-        public MultiEngineReelEngineComponent() { }
+        public MultiEngineReelEngineComponent() : base(null) { }
 
         public MultiEngineReelEngineComponent(Game game, MultiEngineReelConfigComponent configComponent,
             IMultiEngineIconEnumerator iconEnumeratorComponent, MultiEngineIconRenderObjectComponent iconRenderObjectComponent,
             MultiEngineAnimIconRenderObjectComponent animIconRenderObjectComponent, IconModelComponent iconModelComponent)
+            : base(game)
         {
-            Game = game;
             ConfigComponent = configComponent;
             IconEnumeratorComponent = iconEnumeratorComponent;
             IconRenderObjectComponent = iconRenderObjectComponent;
             AnimIconRenderObjectComponent = animIconRenderObjectComponent;
             IconModelComponent = iconModelComponent;
         }
-
-        protected Game Game { get; }
 
         protected MultiEngineReelConfigComponent ConfigComponent { get; }
 
@@ -53,9 +52,9 @@ namespace BRITEVEX.Machines.Slots.Components.MultiEngine
 
         public virtual IReadOnlyList<ReelEngine> ReelEngines { get; set; } = new ReelEngine[0];
 
+        /// <summary>Makes the engines (instead of the single engine of the reel engine component).</summary>
         protected override void OnInitialize()
         {
-            base.OnInitialize();
             var count = ConfigComponent?.EnginesCount ?? 1;
             ReelEngines = Enumerable.Range(0, count).Select(CreateReelEngine).ToList();
             for (var index = 0; index < ReelEngines.Count; index++)
@@ -77,11 +76,13 @@ namespace BRITEVEX.Machines.Slots.Components.MultiEngine
                 GameEnvironment.ReelEngine = ReelEngines[0];
         }
 
+        /// <summary>Disposes the other engines; the reel engine component disposes the first (the game's).</summary>
         protected override void OnDispose()
         {
-            foreach (var engine in ReelEngines)
+            foreach (var engine in ReelEngines.Skip(1))
                 engine.Dispose();
-            base.OnDispose();
+            if (GameEnvironment.ReelEngine != null)
+                base.OnDispose();
         }
 
         /// <summary>The engine's reel engine from its reel config, icon enumerator, render objects and icon model.</summary>
