@@ -1,10 +1,17 @@
-// Stand-in written from the program's callers: BRITEVEX.ReelsEngine.GeneralWinBlinkAction is used here but not held by this program.
+// Stand-in for the reel engine's general win blink (BRITEVEX.ReelsEngine.GeneralWinBlinkAction): the drawn win lines
+// blink the given times, each over the blink duration (as ActionPlans.Line.Blink; the renderer draws no frames here).
+using Monosyne.Actions.Interval;
 
 namespace BRITEVEX.ReelsEngine
 {
-    public partial class GeneralWinBlinkAction
+    public partial class GeneralWinBlinkAction : EmptyIntervalAction
     {
-        public GeneralWinBlinkAction() { }
-        public GeneralWinBlinkAction(dynamic arg0, float blinkDuration, dynamic blinkIterations) { }
+        public GeneralWinBlinkAction(IReelsLinesObject lineRenderer, float blinkDuration, int blinkIterations)
+            : base(blinkDuration * blinkIterations)
+        {
+            LineRenderer = lineRenderer;
+        }
+
+        public IReelsLinesObject LineRenderer { get; }
     }
 }

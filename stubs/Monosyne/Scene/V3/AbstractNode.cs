@@ -21,6 +21,9 @@ namespace Monosyne.Scene.V3
         {
         }
 
+        /// <summary>The scene's named actions of the node (a placeholder scene has none); controls and icons keep theirs here.</summary>
+        public Dictionary<string, Monosyne.Actions.AbstractAction> Actions { get; } = new Dictionary<string, Monosyne.Actions.AbstractAction>();
+
         /// <summary>Kept hidden by the code (beside Visible, which a scene's states also set).</summary>
         public bool Hidden { get; set; }
 

@@ -14,10 +14,6 @@ namespace Monosyne.Scene.V3
         {
         }
 
-        /// <summary>The scene's named actions of the control (a placeholder scene has none).</summary>
-        public System.Collections.Generic.Dictionary<string, Monosyne.Actions.AbstractAction> Actions { get; } =
-            new System.Collections.Generic.Dictionary<string, Monosyne.Actions.AbstractAction>();
-
         /// <summary>How long the state's entry plays, in milliseconds (0 for a state the machine lacks).</summary>
         public float FindStateDuration(string stateId) =>
             StateMachine.FindStateById(stateId)?.EnterAction?.DurationInMilliseconds ?? 0;

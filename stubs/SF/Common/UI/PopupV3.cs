@@ -54,6 +54,9 @@ namespace SF.Common.UI
         }
 
         /// <summary>Navigation cancels the popup: it closes with the default result, as with the back button.</summary>
+        /// <summary>Closes with no result given (the result type's default, as Cancel).</summary>
+        public void DoClose() => DoClose(default(T));
+
         public virtual void Cancel() => DoClose(default(T));
 
         /// <summary>The device's back button, pressed while the popup is shown.</summary>
