@@ -306,7 +306,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common
                 {
                     if (iconIndex.IsAnimated)
                     {
-                        ControlNode iconNode = engine.IconModel.Icon(0, iconIndex.DrawableIndex);
+                        ControlNode iconNode = (ControlNode)engine.IconModel.Icon(0, iconIndex.DrawableIndex);
 
                         if (iconNode != null && iconNode.Actions.TryGetValue(animation, out AbstractAction animAction) && animAction.DurationInMilliseconds > animDuration)
                         {

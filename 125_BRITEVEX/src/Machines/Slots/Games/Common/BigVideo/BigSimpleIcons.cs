@@ -78,7 +78,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.BigVideo
 
 			// Duration is taken from the first action whose key contains "start", so every icon
 			// node needs one.
-			_duration = (_currentIcon.Actions.First(a => a.Key.ToString().Contains("start")).Value as AbstractIntervalAction).DurationInMilliseconds;
+			_duration = (int)(_currentIcon.Actions.First(a => a.Key.ToString().Contains("start")).Value as AbstractIntervalAction).DurationInMilliseconds;
 			_currentIcon.RestartStateMachine();
 			_currentIcon.PostStateMachineEvent("start");
 		}

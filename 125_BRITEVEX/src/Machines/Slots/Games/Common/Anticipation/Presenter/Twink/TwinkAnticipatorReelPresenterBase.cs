@@ -69,7 +69,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Anticipation.Presenter.Twink
 
         public void Init(BaseAnticipatorInitContext context)
         {
-            _featureHolder = context.AnticipatorHolder;
+            _featureHolder = (ContainerNode)context.AnticipatorHolder;
             _eventDispatcher = context.EventDispatcher;
         }
 

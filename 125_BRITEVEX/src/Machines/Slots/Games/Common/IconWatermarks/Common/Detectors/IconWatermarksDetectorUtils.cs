@@ -5,6 +5,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Common.Detectors
     using Monosyne;
     using global::ReelsEngine;
     using Info;
+    using global::BRITEVEX.Machines.Slots.Info;
 
     /// <summary>
     /// Provide common functionality for all detectors calculations.
