@@ -346,5 +346,11 @@ namespace BRITEVEX.TextResources
         public static string CollectiblesAlbumComplete_Bonus_Collect_Error => "We could not collect your album reward. Please try again later.";
 
         public static string CollectiblesSetComplete_Bonus_Collect_Error => "We could not collect your set reward. Please try again later.";
+
+        /// <summary>Machine 478's repeat-win amount on its free-spins start popup ('Q' marks read as '#'); {0} is the amount.</summary>
+        public static string MightySilverback_RepeatWinAmountFreeSpinsDialogueTemplate => "REPEAT WIN AMOUNT: {0}";
+
+        /// <summary>Machine 478's repeat-win amount on its coin-grab welcome popup; {0} is the amount.</summary>
+        public static string MightySilverDeluxe_RepeatWinAmountCoinGrabDialogueTemplate => "REPEAT WIN AMOUNT: {0}";
     }
 }

@@ -1,4 +1,5 @@
 using EventBus;
+using EventBus.Extensions;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using BRITEVEX.Machines.Games.Game478.Slot.GameStateMachine;

@@ -1,14 +1,25 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.PopupCommandBuilder.UI.SimpleButtonPopup is used here but not held by this program.
+// The program's own class, written from its callers (Game478's coin-grab win popup derives from it): a show-popup popup with
+// one button, the scene's button node of the id given; the machine's popup subscribes to it and closes itself.
+using Monosyne.Content;
+using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Widgets;
+using BRITEVEX.Machines.Slots.Games.Common.ShowPopupComponent.Common;
+using BRITEVEX.Machines.Slots.Games.Common.ShowPopupComponent.Contracts;
 
 namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.PopupCommandBuilder.UI
 {
-    public partial class SimpleButtonPopup
+    public class SimpleButtonPopup : DefaultShowPopupBase
     {
-        public SimpleButtonPopup() { }
-        public virtual void DoClose(global::Monosyne.Unit nothing) { }
-        public SimpleButtonPopup(global::Monosyne.Scene.V3.ContainerNode rootSceneObject, global::Monosyne.Content.IHierarchicContentManager contentManager, string arg2) { }
-        public virtual void StartAnimation(global::BRITEVEX.Machines.Slots.Games.Common.ShowPopupComponent.Contracts.IShowPopupEventInfo showPopupEventInfo) { }
-        public virtual dynamic _sceneObject { get; set; }
-        public virtual dynamic buttonNode { get; set; }
+        protected readonly ButtonNode buttonNode;
+
+        public SimpleButtonPopup(ContainerNode rootSceneObject, IHierarchicContentManager contentManager, string buttonId)
+            : base(rootSceneObject, contentManager)
+        {
+            buttonNode = rootSceneObject.FindById<ButtonNode>(buttonId);
+        }
+
+        public override void StartAnimation(IShowPopupEventInfo showPopupEventInfo)
+        {
+        }
     }
 }
