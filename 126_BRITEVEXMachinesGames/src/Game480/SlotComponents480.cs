@@ -274,7 +274,7 @@ namespace BRITEVEX.Machines.Games.Game480
 			// The feature sets are passed to the builder in one call and in this order. Moving
 			// them around may change how the builder processes them.
 			Configure<CashSlotFeatureBuilderComponent>( c => c.WithFeatureSets( new CashSquadAnticipationFeatureSet( CashSquadConstants.AnticipationConfigs , CashSquadConstants.AnticipationGameFieldsGeometryList ) ,
-				new CashSquadWinLinesFeatureSet( CashSquadConstants.WinLinesMapping , new AdditionalGeneralWinIconsProvider( CashSquadConstants.ExpandingWilds , CashSquadConstants.IconsOnGeneralWin ) , noLinesEngineIndices : CashSquadConstants.NoLinesEnginesIndexes )
+				new CashSquadWinLinesFeatureSet( CashSquadConstants.WinLinesMapping , new AdditionalGeneralWinIconsProvider( CashSquadConstants.ExpandingWilds , CashSquadConstants.IconsOnGeneralWin ) , noLinesEnginesIndexes : CashSquadConstants.NoLinesEnginesIndexes )
 				{
 					TallIcons = CashSquadConstants.TallIcons
 				} ,

@@ -70,6 +70,13 @@ namespace BRITEVEX.Machines.Networking.Model
 		} 
 
 		/// <summary>
+		/// Added (machine 480's callers): no free spins amount, as ReplaceFreeSpins(count, modeId) gives none.
+		/// </summary>
+		public ModifyFreeSpin(int count, int modeId, double initialFsWinAmount = 0.0) : this(count, modeId, initialFsWinAmount, 0.0)
+		{
+		}
+
+		/// <summary>
 		/// The instance acts as its own factory and ignores the responses passed to it.
 		/// </summary>
 		public ModifyFreeSpin CreateModifyFreeSpinsDto(CommonResponse bonusResponse, SpinResponseEx slotCurrentResponse,

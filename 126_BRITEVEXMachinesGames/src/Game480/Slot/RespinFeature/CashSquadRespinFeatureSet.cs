@@ -16,6 +16,11 @@ namespace BRITEVEX.Machines.Games.Game480.Slot.RespinFeature
 		/// </summary>
 		public CashSquadRespinFeatureSet ( bool playRandomSoundIfWinNewStickyIcons ) : base ( playRandomSoundIfWinNewStickyIcons ) { }
 
+		/// <summary>
+		/// Added (the machine's slot components make it with no flag): the base's own default.
+		/// </summary>
+		public CashSquadRespinFeatureSet () { }
+
 		protected override FeatureActionSourceBase CreateFeatureActionSource ()
 		{
 			return new CashSquadRespinFeatureActionSource();

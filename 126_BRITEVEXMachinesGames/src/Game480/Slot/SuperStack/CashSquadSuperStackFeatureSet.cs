@@ -15,6 +15,14 @@ namespace BRITEVEX.Machines.Games.Game480.Slot.SuperStack
 		{
 		}
 
+		/// <summary>
+		/// Added (the machine's slot components pass the icons only): the machine's super-stack path pattern.
+		/// </summary>
+		public CashSquadSuperStackFeatureSet(int[] superStackIconIds)
+			: this(superStackIconIds, CashSquadConstants.SuperStackPathPattern)
+		{
+		}
+
 		protected override FeatureDetectorBase CreateFeatureDetector()
 		{			
 			// Detection uses the combination-aware detector, so stacks count only with their

@@ -74,6 +74,7 @@ namespace BRITEVEX.Machines.Games.Game480
         public static global::BRITEVEX.Machines.Slots.Info.SlotParams SlotParams { get; set; }
         public static global::BRITEVEX.Machines.Slots.Games.Common.ReelActions.Dto.SeriesStopOrderGameFieldsDto[] StopOrderGameFields { get; set; }
         public static int[] SuperStackIconsIndexes { get; set; }
+        public static string SuperStackPathPattern { get; set; }
         public static int[] TallIcons { get; set; }
         public static int VegasRegularWildIconIndex { get; set; }
         public static global::BRITEVEX.Machines.Games.Game480.Slot.Icons.RestoredExpandingWildFeatureConfig VegasRestoredExpandingWildFeatureConfig { get; set; }

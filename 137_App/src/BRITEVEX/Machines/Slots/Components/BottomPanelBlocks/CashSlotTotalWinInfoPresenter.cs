@@ -1,10 +1,21 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Components.BottomPanelBlocks.CashSlotTotalWinInfoPresenter is used here but not held by this program.
+// The cash slots' total win presenter (BRITEVEX.Machines.Slots.Components.BottomPanelBlocks.CashSlotTotalWinInfoPresenter),
+// written from its caller (machine 480's bottom panel presenter factory): the total win presenter of the bottom panel; the
+// slot state it is handed is stored only (nothing in the tree reads it back).
+using BRITEVEX.Machines.Slots.Components.BottomPanelBlocks.Interfaces;
+using BRITEVEX.Machines.UI.Panels.BottomPanelItems;
+using Monosyne;
 
 namespace BRITEVEX.Machines.Slots.Components.BottomPanelBlocks
 {
-    public partial class CashSlotTotalWinInfoPresenter
+    public partial class CashSlotTotalWinInfoPresenter : ShowTotalWinInfoPresenter
     {
-        public CashSlotTotalWinInfoPresenter() { }
-        public CashSlotTotalWinInfoPresenter(global::BRITEVEX.Machines.UI.Panels.BottomPanelItems.ITotalWinInfoBlock arg0, dynamic bottomPanelComponent, dynamic framePulse, global::BRITEVEX.Machines.BetManager betManager, dynamic slotState) { }
+        public CashSlotTotalWinInfoPresenter(ITotalWinInfoBlock infoBlock, IReelStateProvider reelStateProvider, IFramePulse framePulse,
+            BetManager betManager, Infra.SlotStateProvider slotState)
+            : base(infoBlock, reelStateProvider, framePulse, betManager)
+        {
+            SlotState = slotState;
+        }
+
+        protected Infra.SlotStateProvider SlotState { get; }
     }
 }

@@ -38,6 +38,43 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.WinLineCombination
 			_mainBuilder = mainBuilder;
 		}
 
+		/// <summary>
+		/// Added (machine 502's form, no icons on general win): the win lines mapping, the special icons with sound,
+		/// the engines count and the filter.
+		/// </summary>
+		public MultiEngineWinLineCombinationFeatureSet( WinLinesMapping[] winLinesMapping, int[] specialIconsWithSound, int enginesCount, IWinLineCombinationFilter filter )
+			: this( winLinesMapping, null, specialIconsWithSound, enginesCount, filter )
+		{
+		}
+
+		/// <summary>
+		/// Added (the form of machines 491 and 13522): the wild icons are the icons shown on a general win; the priority is
+		/// stored only (nothing in the tree reads it).
+		/// </summary>
+		public MultiEngineWinLineCombinationFeatureSet( WinLinesMapping[] winLinesMapping, int[] wildIconsIds, int priority = 0, int enginesCount = 1 )
+			: this( winLinesMapping, new DefaultIconsProvider( wildIconsIds ), null, enginesCount )
+		{
+			Priority = priority;
+		}
+
+		/// <summary>
+		/// Added (machine 490's form, by its parameter names): the set covers the engines up to the last one named; the
+		/// engines named and the primary engine's lines count are stored only (the per-engine builders read the mapping).
+		/// The engines are an enumerable only to set this form apart from the first one.
+		/// </summary>
+		public MultiEngineWinLineCombinationFeatureSet( WinLinesMapping[] linesMapping, IIconsProvider iconsProvider, IEnumerable<int> engineIdxs, int primaryEngineLinesCount, IWinLineCombinationFilter filter )
+			: this( linesMapping, iconsProvider, null, System.Linq.Enumerable.Max( engineIdxs ) + 1, filter )
+		{
+			EngineIdxs = System.Linq.Enumerable.ToArray( engineIdxs );
+			PrimaryEngineLinesCount = primaryEngineLinesCount;
+		}
+
+		public int Priority { get; }
+
+		public int[] EngineIdxs { get; }
+
+		public int PrimaryEngineLinesCount { get; }
+
 		public override bool ShouldWriteLog
 		{
 			get

@@ -13,6 +13,14 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.ExpandingWild
         public virtual int ExpandingIconId { get; set; }
         public ExpandingWildFeatureSet(int expandingIconId, int expandedIconId, int reelEngineId) { }
         public ExpandingWildFeatureSet(int expandingIconId, int expandedIconId, int reelEngineId, string resourcePath, bool combinations) { }
+        /// <summary>Machine 490's form: its last flag (named isSoundsEnables) is stored only; nullable only to set this form apart
+        /// from the one above (the two differ in that name alone).</summary>
+        public ExpandingWildFeatureSet(int expandingIconId, int expandedIconId, int reelEngineId, string resourcePath, bool? isSoundsEnables)
+            : this(expandingIconId, expandedIconId, reelEngineId, resourcePath, false)
+        {
+            IsSoundsEnabled = isSoundsEnables ?? false;
+        }
+        public bool IsSoundsEnabled { get; }
         public virtual int ReelEngineId { get; set; }
         public virtual string ResourcePath { get; set; }
     }
