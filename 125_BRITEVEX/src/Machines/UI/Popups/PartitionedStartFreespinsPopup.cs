@@ -87,7 +87,7 @@ namespace BRITEVEX.Machines.UI.Popups
             return this;
         }
 
-        public virtual PartitionedStartFreespinsPopup WithBgSound(bool turnBgMusic)
+        public virtual PartitionedStartFreespinsPopup WithBgSound(bool turnBgMusic = true)
         {
             if (turnBgMusic && _soundBg != null)
             {
