@@ -16,7 +16,7 @@ namespace BRITEVEX.Machines.Slots.Games.Game012.Slot
 		/// <returns>The Sound Model</returns>
 		protected override IReelSoundModel CreateFreeSpinSoundModel(ContainerNode soundScene)
 		{
-			var winSound = this.GetWinSound(soundScene, this.GeneralWinSound);
+			var winSound = this.GetWinSound(soundScene, GeneralWinSound);
 			var anticipatorSounds = this.GetAnticipatorSounds(soundScene);
 			var speedUpSound = this.GetSpeedUpSound(soundScene);
 			// The first two sound slots stay null, so free spins keep only the win, anticipator

@@ -3,11 +3,12 @@ using Monosyne.Actions.Interval;
 using SF.Common.Screen;
 using BRITEVEX.Machines.Networking.API;
 using BRITEVEX.Machines.Slots.Components.ProgressPanel;
+using BRITEVEX.Machines.Slots.Components.ProgressPanel.Obsolete;
 
 namespace BRITEVEX.Machines.Slots.Games.Game348.Slot
 {
     /// <summary>
-    /// Despicable Wolf's progress panel: the slot's progress panel with the default panel constants; the bet manager and
+    /// Despicable Wolf's progress panel: the slot's progress panel on its progressive icon (one cell high); the bet manager and
     /// the start-game request the machine hands it are kept for its panel. No animation counts as simple unless the
     /// machine says so.
     /// </summary>
@@ -19,7 +20,7 @@ namespace BRITEVEX.Machines.Slots.Games.Game348.Slot
 
         protected DespicableWolfProgressPanelComponentBase(Game game, MachinesEventAggregator eventAggregator, ProgressPaneldBalanceComponent balanceComponent,
             ScreenSettings screenSettings, BetManager betManager, StartGameRequestCommand startGameRequestCommand)
-            : base(eventAggregator, balanceComponent, new ProgressPanelConstants(), screenSettings)
+            : base(eventAggregator, balanceComponent, new ProgressPanelConstants(DespicableWolfConstants.ProgressiveIconId, 1), screenSettings)
         {
             Game = game;
             BetManager = betManager;
