@@ -62,7 +62,7 @@ namespace Monosyne.Ext.Utils
 
         /// <summary>As LinearInterpolation (the time's part through the easing, when given), then done once the last value is reported.</summary>
         public void LinearInterpolationWithDone(float durationMs, float from, float to, Action<float> valueChanged, Func<float, float> timeFunction,
-            Action done)
+            Action done = null)
         {
             Dispose();
             if (_framePulse == null || durationMs <= 0)

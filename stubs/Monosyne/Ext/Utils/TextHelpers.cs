@@ -54,6 +54,9 @@ namespace Monosyne.Ext.Utils
 
         public static string GetVisualText(this AbstractTextRendererNode node) => node?.TextRenderer.Text ?? string.Empty;
 
+        /// <summary>The text the text node shows.</summary>
+        public static string GetText(this AbstractTextRendererNode node) => node.GetVisualText();
+
         /// <summary>The text node's text with the value in its place holder ({0}); the value alone when the text has none.</summary>
         public static string GetFormattedText(this AbstractTextRendererNode node, string value)
         {

@@ -42,6 +42,17 @@ namespace SF.Common.UI
 
         public virtual void OnShow()
         {
+            DoOpen();
+        }
+
+        private bool _opened;
+
+        /// <summary>Opens the popup (Opened is raised once, whether the popup opens itself here or when shown).</summary>
+        public void DoOpen()
+        {
+            if (_opened)
+                return;
+            _opened = true;
             Opened?.Invoke();
         }
 

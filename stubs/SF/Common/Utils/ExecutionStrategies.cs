@@ -77,7 +77,7 @@ namespace SF.Common.Utils
                 }
                 catch (TException e)
                 {
-                    handler(e);
+                    handler?.Invoke(e);
                     return defaultValue;
                 }
             };

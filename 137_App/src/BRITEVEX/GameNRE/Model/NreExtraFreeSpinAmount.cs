@@ -4,7 +4,7 @@ namespace BRITEVEX.GameNRE.Model
 {
     public partial class NreExtraFreeSpinAmount
     {
-        public virtual dynamic position { get; set; }
+        public virtual int position { get; set; }
         public virtual int value { get; set; }
     }
 }

@@ -1,9 +1,8 @@
-// Stand-in written from the program's callers: BRITEVEX.GameNRE.Model.NreTargetType is used here but not held by this program.
-
 namespace BRITEVEX.GameNRE.Model
 {
-    public partial class NreTargetType
+    /// <summary>Whom a feature trigger of a machine's response is meant for, by name (the user).</summary>
+    public enum NreTargetType
     {
-        public static dynamic USER { get; set; }
+        USER
     }
 }

@@ -13,7 +13,10 @@ namespace BRITEVEX.Machines.Slots.Components.MultiEngine
         protected virtual int GetReelCount(int engineIndex) => default;
         public virtual dynamic IconEnumerators { get; set; }
         protected virtual void InjectWinTapes(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx current, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx previous) { }
-        public MultiEngineIconEnumeratorComponent(dynamic game, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent configComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineResponseHolderComponent responseHolder) { }
+        public MultiEngineIconEnumeratorComponent(global::Monosyne.Game game, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent configComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineResponseHolderComponent responseHolder) { Game = game; }
+
+        /// <summary>The game the machine runs in (its random source gives the fake reels' icons).</summary>
+        protected global::Monosyne.Game Game { get; }
         protected virtual void ReelEngineOnReelStopped(global::BRITEVEX.Machines.Slots.Components.MultiEngine.EngineInfo engineInfo, int reel) { }
         public virtual dynamic SavedFakeReels { get; set; }
     }

@@ -7,6 +7,5 @@ namespace BRITEVEX.Machines.Slots.Games.Common.AnimationPlayer
         public virtual global::BRITEVEX.AnimationPlayer.Contracts.IChannelControllable AnimationPlayer { get; set; }
         public virtual void DisableLogsOfChannels(string[] channelsWithoutLogs) { }
         public virtual void PlayAnimationAndSubscribe(string popup, global::Monosyne.Actions.Interval.AbstractIntervalAction arg1, global::System.Action<dynamic> arg2) { }
-        public virtual dynamic StopToken { get; set; }
     }
 }
