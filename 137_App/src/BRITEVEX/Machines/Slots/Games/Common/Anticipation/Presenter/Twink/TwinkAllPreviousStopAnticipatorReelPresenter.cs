@@ -1,17 +1,16 @@
+// Written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.Anticipation.Presenter.Twink.TwinkAllPreviousStopAnticipatorReelPresenter is used here but not held by this program.
+// Twink variant that flashes when a reel stops, on that reel and on every reel stopped before it; appearing and
+// direction changes flash nothing.
 using System;
-using EventBus;
-using Monosyne.Actions.Interval;
-using BRITEVEX.Machines.Slots.Games.Common.Actions.Builders;
+using System.Linq;
 using BRITEVEX.Machines.Slots.Games.Common.Anticipation.Component;
 using BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent;
+using EventBus;
+using Monosyne.Actions.Interval;
 
 namespace BRITEVEX.Machines.Slots.Games.Common.Anticipation.Presenter.Twink
 {
-    /// <summary>
-    /// Twink variant that flashes when a reel stops, on that reel and on every reel stopped before it in the spin (the
-    /// twink of each, together). Other reel events give an empty action; an unknown one is a configuration error.
-    /// </summary>
-    public class TwinkAllPreviousStopAnticipatorReelPresenter : TwinkAnticipatorReelPresenterBase
+    public partial class TwinkAllPreviousStopAnticipatorReelPresenter : TwinkAnticipatorReelPresenterBase
     {
         public TwinkAllPreviousStopAnticipatorReelPresenter(string anticipatorPattern = @"twink_reel_{2}_iconid_{3}", int[] anticipatorsIds = null,
             bool isWithVibration = false)
@@ -19,21 +18,14 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Anticipation.Presenter.Twink
         {
         }
 
-        public override AbstractIntervalAction EachReelAnim(
-            int gameFieldIndex,
-            int stoppedReelIndex,
-            IFeatureBuilderViewInfo featureBuilderViewInfo,
-            IActionFeatureContext actionFeatureContext,
-            ReelEventTrigger reelEventTrigger,
-            IEventBusPublisher eventBusPublisher)
+        public override AbstractIntervalAction EachReelAnim(int gameFieldIndex, int stoppedReelIndex, IFeatureBuilderViewInfo featureBuilderViewInfo,
+            IActionFeatureContext actionFeatureContext, ReelEventTrigger reelEventTrigger, IEventBusPublisher eventBusPublisher)
         {
             switch (reelEventTrigger)
             {
                 case ReelEventTrigger.ReelStoped:
-                    var action = ParallelActionBuilder.CreateActionBuilder();
-                    for (var reel = 0; reel <= stoppedReelIndex; reel++)
-                        action.Add(EachReelAnimInternal(gameFieldIndex, reel, featureBuilderViewInfo, actionFeatureContext, eventBusPublisher));
-                    return action.Build();
+                    return new ParallelInterval(Enumerable.Range(0, stoppedReelIndex + 1)
+                        .Select(reel => EachReelAnimInternal(gameFieldIndex, reel, featureBuilderViewInfo, actionFeatureContext, eventBusPublisher)));
 
                 case ReelEventTrigger.ReelDirectionChange:
                 case ReelEventTrigger.ReelAppear:
