@@ -1,5 +1,5 @@
 // Stand-in for the framework's sequence helpers (SF.Common.Utils.EnumerableExtensions): each item in turn (with its
-// place), and a list put in a random order in place.
+// place). A list is shuffled by Linq.Extras (XList.Shuffle), which all its callers import.
 using System;
 using System.Collections.Generic;
 
@@ -20,16 +20,6 @@ namespace SF.Common.Utils
             var index = 0;
             foreach (var item in source)
                 action(item, index++);
-        }
-
-        /// <summary>Puts the list's items in a random order, in place.</summary>
-        public static void Shuffle<T>(this IList<T> list, Random random)
-        {
-            for (var i = list.Count - 1; i > 0; i--)
-            {
-                var j = random.Next(i + 1);
-                (list[i], list[j]) = (list[j], list[i]);
-            }
         }
     }
 }
