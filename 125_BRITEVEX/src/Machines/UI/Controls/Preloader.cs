@@ -41,7 +41,7 @@ namespace BRITEVEX.Machines.UI.Controls
 
         private const string PreloaderMandatoryAnimationTimeId = "preloaderAnimationTime";
 
-        public Preloader(ContainerNode rootNode, IHierarchicContentManager contentManager) : base(rootNode, contentManager)
+        public Preloader(ContainerNode rootNode, IHierarchicContentManager contentManager = null) : base(rootNode, contentManager)
         {
             _preloader = _sceneObject;
             var timer = _sceneObject.FindById<ControlNode>("timer");
