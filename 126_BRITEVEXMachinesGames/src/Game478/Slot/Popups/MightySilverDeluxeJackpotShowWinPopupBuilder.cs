@@ -97,7 +97,7 @@ namespace BRITEVEX.Machines.Games.Game478.Slot.Popups
             Monosyne.Scene.V3.ContainerNode rootScene = null, bool shouldUseFsPathForResources = false) : base(loadingOverlayFactory,
             machineUiFactory, controller, stopTokenSource, shareAction,
             machinePopupSharingSettings, gameViewContext,
-            isUseGlobalViewContext, showingBehavior, publisher: null, rootScene)
+            isUseGlobalViewContext, showingBehavior, eventBusPublisher: null, rootScene)
         {
             this.ShouldUseFsPathForResources = shouldUseFsPathForResources;
         }

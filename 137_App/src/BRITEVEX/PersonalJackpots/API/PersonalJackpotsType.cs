@@ -31,6 +31,12 @@ namespace BRITEVEX.PersonalJackpots.API
         {
             return Value.ToString(System.Globalization.CultureInfo.InvariantCulture);
         }
+
+        /// <summary>The amount as a number (machine 478's jackpot popup casts it).</summary>
+        public static explicit operator double(PersonalJackpotsType amount)
+        {
+            return amount.Value;
+        }
     }
 
     /// <summary>

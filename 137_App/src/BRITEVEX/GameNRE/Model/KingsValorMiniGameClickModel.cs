@@ -1,8 +1,0 @@
-// Stand-in written from the program's callers: BRITEVEX.GameNRE.Model.KingsValorMiniGameClickModel is used here but not held by this program.
-
-namespace BRITEVEX.GameNRE.Model
-{
-    public partial class KingsValorMiniGameClickModel
-    {
-    }
-}
