@@ -1,8 +1,11 @@
 // Stand-in written from the program's callers: BRITEVEX.Machines.Games.Game438.Slot.MapResourceDataProvider is used here but not held by this program.
+// The machine's settings below, which nothing of the plain component reads, are stored only.
 
 namespace BRITEVEX.Machines.Games.Game438.Slot
 {
     public partial class MapResourceDataProvider
     {
+        public int[] AllMapIndexes { get; set; }
+        public int CoinsCollectionProgressiveIndex { get; set; }
     }
 }

@@ -13,7 +13,7 @@ namespace BRITEVEX.Machines.Games.Game438.Slot
         public static dynamic GameFieldsStartPositions { get; set; }
         public static global::BRITEVEX.Machines.Slots.Games.Common.IconComparers.GroupsIconComparerInfo[] IconComparerInfos { get; set; }
         public static dynamic IconSoundMapping { get; set; }
-        public static dynamic MapsIndexes { get; set; }
+        public static int[] MapsIndexes { get; set; }
         public static int[] MonsterFsModeIds { get; set; }
         public static global::BRITEVEX.Machines.Slots.Components.MultiEngine.WinLinesMapping[] WinLinesMapping { get; set; }
     }

@@ -1,4 +1,5 @@
 // Stand-in written from the program's callers: BRITEVEX.Machines.Games.Game434.Slot.BottomPanel.SegmentedFakeReelsIconEnumeratorComponent is used here but not held by this program.
+// The machine's settings below, which nothing of the plain component reads, are stored only.
 using BRITEVEX;
 using BRITEVEX.Machines;
 using BRITEVEX.Machines.Slots;
@@ -12,5 +13,6 @@ namespace BRITEVEX.Machines.Games.Game434.Slot.BottomPanel
     {
         public SegmentedFakeReelsIconEnumeratorComponent() : base() { }
         public SegmentedFakeReelsIconEnumeratorComponent(global::Monosyne.Game game, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent configComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineResponseHolderComponent responseHolder) : base(game, configComponent, responseHolder) { }
+        public string[] FeaturesIds { get; set; }
     }
 }
