@@ -8,6 +8,8 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.CoinsGrabFeatu
         public CoinsGrabFeatureActionSource() { }
         protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction AddTotalWinAmount(global::BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.CoinsGrabFeature.CoinsGrabFeatureDto dto, global::BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.CoinsGrabFeature.JackpotWin jackpotWin) => default;
         public CoinsGrabFeatureActionSource(bool isJackpotDelayed) { IsJackpotDelayed = isJackpotDelayed; }
+        /// <summary>The random source the machines' action sources pick their sounds and nodes with.</summary>
+        protected global::System.Random Random { get; } = new global::System.Random();
         public virtual global::EventBus.IEventBusPublisher EventBusPublisher { get; set; }
         public virtual dynamic Explosion { get; set; }
         protected override global::System.Collections.Generic.Dictionary<string, global::System.Func<global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureBuilderViewInfo, global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IActionFeatureContext, global::Monosyne.Actions.Interval.AbstractIntervalAction>> FillAnimationSets() => new global::System.Collections.Generic.Dictionary<string, global::System.Func<global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureBuilderViewInfo, global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IActionFeatureContext, global::Monosyne.Actions.Interval.AbstractIntervalAction>>();

@@ -9,7 +9,9 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.Abstract
         protected virtual global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureDataBuilderBase CreateFeatureDataBuilder() => default;
         protected virtual global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureDetectorBase CreateFeatureDetector() => default;
         protected virtual global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureResourceMonitorBase CreateFeatureResourceMonitor() => default;
-        public DelayPersonalJackpotsCoinsGrabFeatureSet(global::System.Collections.Generic.Dictionary<int, global::BRITEVEX.Machines.Slots.Components.PersonalJackpots.PersonalJackpotKeysDto> config) { }
+        public DelayPersonalJackpotsCoinsGrabFeatureSet(global::System.Collections.Generic.Dictionary<int, global::BRITEVEX.Machines.Slots.Components.PersonalJackpots.PersonalJackpotKeysDto> config) { Config = config; }
+        /// <summary>The personal jackpot keys by jackpot index, as the machine gives them (its data builder reads them).</summary>
+        protected global::System.Collections.Generic.Dictionary<int, global::BRITEVEX.Machines.Slots.Components.PersonalJackpots.PersonalJackpotKeysDto> Config { get; }
         public virtual global::System.Collections.Generic.Dictionary<int, int> EmptyJpIndexes { get; set; }
         public virtual global::BRITEVEX.TextValueFormatter.Contracts.IValueFormatter Formatter { get; set; }
     }
