@@ -1,6 +1,6 @@
-// Stand-in written from the program's callers: EventBus.SegmentationTotalBetChangedEvent is used here but not held by this program.
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Components.Segmentation.SegmentationTotalBetChangedEvent (in the namespace of its state, which all its callers import) is used here but not held by this program.
 
-namespace EventBus
+namespace BRITEVEX.Machines.Slots.Components.Segmentation
 {
     public partial class SegmentationTotalBetChangedEvent : global::Core.Controllers.Infra.Events.IEvent
     {
