@@ -39,5 +39,8 @@ namespace BRITEVEX.SlotEventDispatcher
             data = default;
             return false;
         }
+
+        /// <summary>The plain slot event's data when it is of the given kind; none (default) otherwise.</summary>
+        public static T GetData<T>(IEvent e) where T : class, IEventData => (e as SimpleEventWithId)?.Data as T;
     }
 }

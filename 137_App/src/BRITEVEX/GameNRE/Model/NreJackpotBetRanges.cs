@@ -5,7 +5,7 @@ namespace BRITEVEX.GameNRE.Model
     public partial class NreJackpotBetRanges
     {
         public virtual double from { get; set; }
-        public virtual dynamic name { get; set; }
+        public virtual string name { get; set; }
         public virtual double to { get; set; }
     }
 }

@@ -1,9 +1,21 @@
-// Stand-in written from the program's callers: BRITEVEX.Jackpot.API.Dto.ShowCashLinkWinPopupProxy is used here but not held by this program.
+// Written from the program's callers: BRITEVEX.Jackpot.API.Dto.ShowCashLinkWinPopupProxy is used here but not held by this program.
+// Sends the jackpots' "ShowCashLinkWinPopup" command over the bus and gives its reply: the popup's result (the cash link
+// win, when the popup completed).
+using System.Collections.Generic;
+using BRITEVEX.Jackpot.API.Model;
+using Core;
+using EventBus;
+using EventBus.Extensions.Commands;
+using EventBus.Extensions.RemoteApi;
 
 namespace BRITEVEX.Jackpot.API.Dto
 {
-    public partial class ShowCashLinkWinPopupProxy
+    public partial class ShowCashLinkWinPopupProxy : EventBusCommandsProxy<OperationResult<double>, ShowCashLinkWinPopupCommandParameters>
     {
-        public virtual global::System.Threading.Tasks.Task Execute(string arg0, string arg1, global::BRITEVEX.Jackpot.API.Model.ShowCashLinkWinPopupCommandParameters data) => default;
+        public ShowCashLinkWinPopupProxy(IEventBusService busService, IEnumerable<IEventBusCommandsBinder> bindings,
+            IEventBusCommandsFactory factory, EventBusProxyStorage storage)
+            : base(busService, bindings, factory, storage)
+        {
+        }
     }
 }
