@@ -81,7 +81,7 @@ namespace BRITEVEX.Machines.Slots.Components
 
             ResponseModifier.Modify(CurrentResponse, modifySpinInfoDto);
 
-            GameEnvironment.SlotEventDispatcher.Dispatch(Controllers.Events.EndBonusPopupCompleteEvent.Default);
+            GameEnvironment.SlotEventDispatcher.Dispatch(global::BRITEVEX.Machines.Controllers.Events.EndBonusPopupCompleteEvent.Default);
             StateMachine.Resume();
             _eventAggregator.BonusEnded.Raise();
 
