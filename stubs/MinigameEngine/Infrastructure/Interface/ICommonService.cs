@@ -6,5 +6,8 @@ namespace MinigameEngine.Infrastructure.Interface
     {
         void FixSlotCoordinateSystemPosition(global::Monosyne.Scene.V3.AbstractNode roundScene);
         int FooterDrawOrder { get; }
+
+        /// <summary>Puts the round's scene in the middle of the game's screen.</summary>
+        void CenterScene(global::Monosyne.Scene.V3.AbstractNode roundScene, global::Monosyne.Game game);
     }
 }

@@ -50,13 +50,13 @@ namespace BRITEVEX.Machines.Slots.Components.MultiEngine
         public event Action<EngineInfo> SlotsAccelerated;
         public event Action<EngineInfo> SlotsStopped;
 
-        public virtual IReadOnlyList<ReelEngine> ReelEngines { get; set; } = new ReelEngine[0];
+        public virtual System.Collections.ObjectModel.ReadOnlyCollection<ReelEngine> ReelEngines { get; set; } = System.Array.AsReadOnly(new ReelEngine[0]);
 
         /// <summary>Makes the engines (instead of the single engine of the reel engine component).</summary>
         protected override void OnInitialize()
         {
             var count = ConfigComponent?.EnginesCount ?? 1;
-            ReelEngines = Enumerable.Range(0, count).Select(CreateReelEngine).ToList();
+            ReelEngines = Enumerable.Range(0, count).Select(CreateReelEngine).ToList().AsReadOnly();
             for (var index = 0; index < ReelEngines.Count; index++)
             {
                 var engine = ReelEngines[index];
