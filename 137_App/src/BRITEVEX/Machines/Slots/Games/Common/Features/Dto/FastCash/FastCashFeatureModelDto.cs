@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.Features.Dto.FastCash
 {
-    public partial class FastCashFeatureModelDto
+    public partial class FastCashFeatureModelDto : global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureModelDto, global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureViewDto
     {
         public virtual dynamic FastCashFeatureItemInfos { get; set; }
     }
