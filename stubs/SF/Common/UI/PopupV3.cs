@@ -42,6 +42,17 @@ namespace SF.Common.UI
 
         public virtual void OnShow()
         {
+            DoOpen();
+        }
+
+        private bool _opened;
+
+        /// <summary>Opens the popup (Opened is raised once, whether the popup opens itself here or when shown).</summary>
+        public void DoOpen()
+        {
+            if (_opened)
+                return;
+            _opened = true;
             Opened?.Invoke();
         }
 
@@ -54,6 +65,9 @@ namespace SF.Common.UI
         }
 
         /// <summary>Navigation cancels the popup: it closes with the default result, as with the back button.</summary>
+        /// <summary>Closes with no result given (the result type's default, as Cancel).</summary>
+        public void DoClose() => DoClose(default(T));
+
         public virtual void Cancel() => DoClose(default(T));
 
         /// <summary>The device's back button, pressed while the popup is shown.</summary>
