@@ -1,8 +1,0 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Components.BetRangeComponent is used here but not held by this program.
-
-namespace BRITEVEX.Machines.Slots.Components
-{
-    public partial class BetRangeComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
-    {
-    }
-}

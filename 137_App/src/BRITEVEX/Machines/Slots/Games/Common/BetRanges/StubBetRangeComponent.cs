@@ -1,0 +1,8 @@
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.BetRanges.StubBetRangeComponent (where machine 488 names it; its other callers import the namespace) is used here but not held by this program.
+
+namespace BRITEVEX.Machines.Slots.Games.Common.BetRanges
+{
+    public partial class StubBetRangeComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
+    {
+    }
+}
