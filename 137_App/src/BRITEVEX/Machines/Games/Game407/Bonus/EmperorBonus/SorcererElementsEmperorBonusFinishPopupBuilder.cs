@@ -1,8 +1,9 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Games.Game407.Bonus.EmperorBonus.SorcererElementsEmperorBonusFinishPopupBuilder is used here but not held by this program.
+// Stand-in: machine 407's own emperor bonus finish popup is not in the tree; the plain bonus finish popup.
+using BRITEVEX.Machines.MiniGames.Common.DataDrivenMiniGame;
 
 namespace BRITEVEX.Machines.Games.Game407.Bonus.EmperorBonus
 {
-    public partial class SorcererElementsEmperorBonusFinishPopupBuilder
+    public class SorcererElementsEmperorBonusFinishPopupBuilder : BonusFinishPopupBuilderBase
     {
     }
 }
