@@ -17,8 +17,8 @@ namespace BRITEVEX.Machines.Slots.Games.Common.DataDrivenAnimationComponents
 {
     public class DataDrivenScatterAnimationComponent : DataDrivenAnimationComponentBase
 	{
-		public DataDrivenScatterAnimationComponent(MachinesEventAggregator machinesEventAggregator, ReelsAnimationBuilderComponent reelsAnimationBuilderComponent, ArtEngineComponent artMainEngine = null)
-			: base(machinesEventAggregator, reelsAnimationBuilderComponent, artMainEngine)
+		public DataDrivenScatterAnimationComponent(MachinesEventAggregator machinesEventAggregator, ReelsAnimationBuilderComponent reelsAnimationBuilderComponent, ArtEngineComponent visual = null)
+			: base(machinesEventAggregator, reelsAnimationBuilderComponent, visual)
 		{
 		}
 

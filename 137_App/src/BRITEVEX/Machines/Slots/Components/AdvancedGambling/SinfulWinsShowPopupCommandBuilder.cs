@@ -1,8 +1,9 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Components.AdvancedGambling.SinfulWinsShowPopupCommandBuilder is used here but not held by this program.
+// Stand-in: machine 375's own jackpot win popup builder is not in the tree; the plain reels-jackpot win popup (the popup's
+// own number format).
 
 namespace BRITEVEX.Machines.Slots.Components.AdvancedGambling
 {
-    public partial class SinfulWinsShowPopupCommandBuilder
+    public partial class SinfulWinsShowPopupCommandBuilder : global::BRITEVEX.TextValueFormatter.Contracts.JackpotShowWinPopupCommandBuilder
     {
     }
 }

@@ -1,8 +1,9 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Components.FakeReels.RulesChain.Builders.FancyCatsShowWinPopupCommandBuilder is used here but not held by this program.
+// Stand-in: machine 370's own jackpot win popup builder is not in the tree; the plain reels-jackpot win popup (the popup's
+// own number format).
 
 namespace BRITEVEX.Machines.Slots.Components.FakeReels.RulesChain.Builders
 {
-    public partial class FancyCatsShowWinPopupCommandBuilder
+    public partial class FancyCatsShowWinPopupCommandBuilder : global::BRITEVEX.TextValueFormatter.Contracts.JackpotShowWinPopupCommandBuilder
     {
     }
 }
