@@ -1,10 +1,29 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Games.Game423.Bonus.MontezumaBonusActionBuilderBase is used here but not held by this program.
+// Stand-in: machine 423's own bonus animations are not in the tree (machine 457 re-skins them); the plain pick round: the
+// start and the pick play only what the machine adds (the first item is the regular free spins, the second the super ones).
+using Monosyne.Actions.Interval;
+using BRITEVEX.Machines.MiniGames.Common.DataDrivenMiniGame;
 
 namespace BRITEVEX.Machines.Games.Game423.Bonus
 {
-    public partial class MontezumaBonusActionBuilderBase
+    public class MontezumaBonusActionBuilderBase : BonusActionBuilderBase
     {
-        protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction BuildAdditionalItemClickAnimation(global::BRITEVEX.Machines.MiniGames.Common.DataDrivenMiniGame.BonusViewBase bonusView, global::BRITEVEX.Machines.MiniGames.Common.DataDrivenMiniGame.BonusDtoBase bonusGameDto, global::BRITEVEX.Machines.Games.Game423.Bonus.PickItemState state) => default;
-        protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction BuildAdditionalStartAnimation(global::BRITEVEX.Machines.MiniGames.Common.DataDrivenMiniGame.BonusViewBase bonusView, global::BRITEVEX.Machines.MiniGames.Common.DataDrivenMiniGame.BonusDtoBase bonusGameDto) => default;
+        public override AbstractIntervalAction BuildStartAnimation(BonusViewBase bonusView, BonusDtoBase bonusGameDto) =>
+            BuildAdditionalStartAnimation(bonusView, bonusGameDto);
+
+        public override AbstractIntervalAction BuildRestoreAnimation(BonusViewBase bonusView, BonusDtoBase bonusGameDto) =>
+            BuildAdditionalStartAnimation(bonusView, bonusGameDto);
+
+        public override AbstractIntervalAction BuildItemClickAnimation(BonusViewBase bonusView, int selectedIndex, BonusDtoBase bonusDtoBase) =>
+            BuildAdditionalItemClickAnimation(bonusView, bonusDtoBase, selectedIndex == 0 ? PickItemState.RegularFreeSpins : PickItemState.SuperFreeSpins);
+
+        public override AbstractIntervalAction BuildResponseAnimation(BonusViewBase bonusView, BonusDtoBase bonusGameDto) => new EmptyIntervalAction(0);
+
+        public override AbstractIntervalAction BuildFinishAnimation(BonusViewBase bonusView, BonusDtoBase bonusGameDto) => new EmptyIntervalAction(0);
+
+        protected virtual AbstractIntervalAction BuildAdditionalItemClickAnimation(BonusViewBase bonusView, BonusDtoBase bonusGameDto, PickItemState state) =>
+            new EmptyIntervalAction(0);
+
+        protected virtual AbstractIntervalAction BuildAdditionalStartAnimation(BonusViewBase bonusView, BonusDtoBase bonusGameDto) =>
+            new EmptyIntervalAction(0);
     }
 }

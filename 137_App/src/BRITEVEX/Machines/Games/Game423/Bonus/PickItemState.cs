@@ -1,10 +1,10 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Games.Game423.Bonus.PickItemState is used here but not held by this program.
-
+// Stand-in: machine 423's own bonus is not in the tree; what its two-item pick chose (machine 457 re-skins it): the regular
+// or the super free spins.
 namespace BRITEVEX.Machines.Games.Game423.Bonus
 {
-    public partial class PickItemState
+    public enum PickItemState
     {
-        public static global::BRITEVEX.Machines.Games.Game423.Bonus.PickItemState RegularFreeSpins { get; set; }
-        public static global::BRITEVEX.Machines.Games.Game423.Bonus.PickItemState SuperFreeSpins { get; set; }
+        RegularFreeSpins,
+        SuperFreeSpins
     }
 }
