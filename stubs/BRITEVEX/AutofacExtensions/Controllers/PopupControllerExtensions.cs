@@ -28,13 +28,13 @@ namespace BRITEVEX.AutofacExtensions.Controllers
             }, cancellationToken.CanBeCanceled ? cancellationToken : controller.StopToken, showingBehavior);
         }
 
-        /// <summary>The same, until the popup closes or the stop token given ends.</summary>
+        /// <summary>The same, until the popup closes or the stop token given ends (with the showing behaviour given, if any).</summary>
         public static Task<OperationResult<T>> CreateAndShowPopup<T, TScene>(this IControllerBase controller,
             IOverlayFactory overlayFactory, Func<IContentViewWithResult<T, TScene>> viewFactory, System.Threading.CancellationToken stopToken,
-            IViewContext viewContext = null)
+            IViewContext viewContext = null, IShowingBehavior<AbstractNode> showingBehavior = null)
             where TScene : AbstractNode
         {
-            return controller.CreateAndShowPopup(overlayFactory, viewFactory, viewContext, null, stopToken);
+            return controller.CreateAndShowPopup(overlayFactory, viewFactory, viewContext, showingBehavior, stopToken);
         }
 
         /// <summary>Shows the popup on the controller's view context until it closes or the controller stops.</summary>
