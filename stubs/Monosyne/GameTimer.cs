@@ -38,7 +38,8 @@ namespace Monosyne
             /// <summary>Once, as OneShot (125's jackpot pool, tournament icon and preloader auto-hide timers).</summary>
             CountDown = OneShot,
             Simple = OneShot,
-            Single = OneShot
+            Single = OneShot,
+            EaseOut
         }
 
         private readonly IFramePulse _framePulse;

@@ -21,6 +21,8 @@ namespace Monosyne.Scene.V3.Widgets
         Item,
         Stretch,
         /// <summary>Each column sized relative to the table (the store's grid).</summary>
-        Relative
+        Relative,
+        FillParent,
+        Resizable
     }
 }

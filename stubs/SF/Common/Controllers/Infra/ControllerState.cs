@@ -11,6 +11,8 @@ namespace SF.Common.Controllers.Infra
         Stopped,
         Disposing,
         /// <summary>As Started (064's slot root).</summary>
-        Running = Started
+        Running = Started,
+        Starting,
+        Working
     }
 }
