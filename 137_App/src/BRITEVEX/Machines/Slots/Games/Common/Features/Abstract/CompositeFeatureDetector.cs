@@ -18,7 +18,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.Abstract
             _mode = mode;
         }
 
-        public CompositeFeatureDetector(ConditionMode mode, params FeatureDetectorBase[] detectors) : this(detectors, mode) { }
+        public CompositeFeatureDetector(ConditionMode conditionMode, params FeatureDetectorBase[] featureDetectors) : this(featureDetectors, conditionMode) { }
 
         public CompositeFeatureDetector(FeatureDetectorBase first, ConditionMode mode) : this(new[] { first }, mode) { }
 
