@@ -11,5 +11,11 @@ namespace BRITEVEX.Machines.Games.Game396
         public SlotComponents396(ComponentFactory controllerContext, SlotContext slotContext = null) : base(controllerContext, slotContext)
         {
         }
+
+        // Stand-ins: the progressive bar settings 479 sets on 396's own set (its segmentation locker and merits), which is not
+        // in the tree; the plain set has no progressive bar, so they are stored only.
+        protected string ProgressiveBarSegmentationId { get; set; }
+        protected int MeritsResourceId { get; set; }
+        protected bool IsProgressiveUnlockOnTouch { get; set; }
     }
 }
