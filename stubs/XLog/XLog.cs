@@ -14,7 +14,9 @@ namespace XLog
         Info,
         Warn,
         Error,
-        Fatal
+        Fatal,
+        /// <summary>As Debug (126's machine 502 logs at it).</summary>
+        DEBUG = Debug
     }
 
     public class Entry

@@ -54,7 +54,7 @@ namespace BRITEVEX.Machines.Games.Game510
     {
       MaxIconsCount = 107;
 
-      SlotParams = new SlotParams(4, 5, scatterIconIds: ScatterIconsIds);
+      SlotParams = new SlotParams(4, 5, scatterIcons: ScatterIconsIds);
       FieldSize = new Size(5, 4);
       FakeReelsMysteryIconTarget = new List<int> { 1 };
       FakeReelsMysteryIconSource = new List<int> { 16 };

@@ -8,5 +8,7 @@ namespace BRITEVEX.Dev
         public static void Warning(string message) => Logger.Warn(message);
 
         public static void Debug(string message) => Logger.Debug(message);
+
+        public static void Info(string message) => Logger.Info(message);
     }
 }
