@@ -12,6 +12,7 @@ namespace BRITEVEX.ClansChallenges.API.Public.Model
         CloseOnly,
         ExpirationTimerEnd,
         LastSkuClaim,
-        NoNeedToClose
+        NoNeedToClose,
+        OpenArenaScreen
     }
 }

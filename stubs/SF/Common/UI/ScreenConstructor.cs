@@ -190,6 +190,15 @@ namespace SF.Common.UI
         GameObjectResource,
         ScreenPopup,
         AssetDependentOrNamed,
-        SceneConstructor
+        SceneConstructor,
+        NoCache,
+        ResourceName,
+        Loader,
+        NONE,
+        Exclusive,
+        FromClass,
+        Director,
+        UIObjectConstructor,
+        AUTOFAC
     }
 }

@@ -9,6 +9,8 @@ namespace BRITEVEX.FeatureOffer.API
         Immediate,
         Priority,
         Single,
-        Unknown
+        Unknown,
+        AboveUI,
+        AboveUIAndImmediately
     }
 }

@@ -25,6 +25,8 @@ namespace BRITEVEX.Widgets.API
         LevelMap,
         /// <summary>The clan's tournament rank widget in a machine (042).</summary>
         ClansTournamentsMachineWidget,
-        FeatureClans
+        FeatureClans,
+        /// <summary>The hidden-object event's widget (125/HiddenObject).</summary>
+        HiddenObject,
     }
 }
