@@ -315,6 +315,9 @@ namespace BRITEVEX.TextResources
 
         public static string Popups_sceneGenericPopup_line0_FreeSpeenBonusRescueMessage => "Your free spin bonus was restored.";
 
+        /// <summary>The rescue popup's one button (125's RespinRecoveryComponent).</summary>
+        public static string Popups_sceneGenericPopup_centerButtonBtnName_Play => "Play";
+
         public static string Popups_sceneNotEnoughCoinsPopup__title1Txt_YouDontHaveEnough => "You don't have enough";
 
         public static string Popups_sceneNotEnoughCoinsPopup__title2Txt_CoinsForThisBet => "coins for this bet";

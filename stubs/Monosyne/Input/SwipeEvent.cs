@@ -1,23 +1,12 @@
-// Stand-in for the Monosyne engine's swipe: a touch that moved across a widget, in a direction.
-using Monosyne.Events;
-
+// Stand-in for the Monosyne engine's swipe as the callers naming Monosyne.Input see it: the swipe of
+// Monosyne.Events.SwipeEvent (the stand-in), under this namespace. A swipe the engine raises is of this type, so the
+// callers of either name see it.
 namespace Monosyne.Input
 {
-    public enum SwipeDirection
+    public class SwipeEvent : Monosyne.Events.SwipeEvent
     {
-        Left,
-        Right,
-        Up,
-        Down
-    }
-
-    public class SwipeEvent : AbstractTouchEvent
-    {
-        public SwipeEvent(SwipeDirection direction)
+        public SwipeEvent(SwipeDirection direction) : base(direction)
         {
-            Direction = direction;
         }
-
-        public SwipeDirection Direction { get; }
     }
 }

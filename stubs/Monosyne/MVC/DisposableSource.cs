@@ -1,11 +1,11 @@
 // Stand-in for the Monosyne engine's disposable action (Monosyne.MVC.DisposableSource): runs the action once, when
-// disposed.
+// disposed. Monosyne.Ext.Scene.DisposableSource derives from it.
 using System;
 using System.Threading;
 
 namespace Monosyne.MVC
 {
-    public sealed class DisposableSource : IDisposable
+    public class DisposableSource : IDisposable
     {
         private Action _action;
 

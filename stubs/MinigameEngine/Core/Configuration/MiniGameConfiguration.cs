@@ -4,6 +4,7 @@ namespace MinigameEngine.Core.Configuration
 {
     public partial class MiniGameConfiguration
     {
-        public virtual dynamic Rounds { get; set; }
+        /// <summary>The mini-game's rounds, in the order they are played.</summary>
+        public virtual global::System.Collections.Generic.List<RoundConfiguration> Rounds { get; set; } = new global::System.Collections.Generic.List<RoundConfiguration>();
     }
 }

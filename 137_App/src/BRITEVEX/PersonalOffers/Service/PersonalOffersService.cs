@@ -63,6 +63,8 @@ namespace BRITEVEX.PersonalOffers.Service
 
         public Task<PersonalOfferModel> GetActiveOffer() => Task.FromResult(Active().FirstOrDefault());
 
+        public PersonalOfferModel ActiveOffer => Active().FirstOrDefault() ?? PersonalOfferModel.Empty;
+
         /// <summary>The offer was bought: it is no longer offered.</summary>
         public void OfferBought(string offerId)
         {

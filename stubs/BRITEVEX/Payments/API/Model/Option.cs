@@ -12,6 +12,12 @@ namespace BRITEVEX.Payments.API.Model
 
         public double cost;
 
+        /// <summary>The page's default offer (the coins-per-dollar price falls back to it).</summary>
+        public bool defaultOption;
+
+        /// <summary>How many coins the offer gives.</summary>
+        public long quantity;
+
         public CurrencyId currencyId;
 
         public SkuData<T> skuData = new SkuData<T>();

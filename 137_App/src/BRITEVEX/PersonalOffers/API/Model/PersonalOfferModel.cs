@@ -37,6 +37,9 @@ namespace BRITEVEX.PersonalOffers.API.Model
         /// <summary>When the offer ends (UTC).</summary>
         public DateTime EndTime { get; }
 
+        /// <summary>The offer has ended.</summary>
+        public bool HasExpired => EndTime <= DateTime.UtcNow;
+
         public int MaxPurchaseCount { get; }
 
         public int CurrentPurchaseCount { get; }

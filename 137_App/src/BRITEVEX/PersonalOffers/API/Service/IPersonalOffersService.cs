@@ -14,5 +14,8 @@ namespace BRITEVEX.PersonalOffers.API.Service
 
         /// <summary>The first active offer that has not ended, or null.</summary>
         Task<PersonalOfferModel> GetActiveOffer();
+
+        /// <summary>The first active offer that has not ended, or Empty (the coins-per-dollar price reads it).</summary>
+        PersonalOfferModel ActiveOffer { get; }
     }
 }

@@ -19,7 +19,7 @@ namespace BRITEVEX.Payments.API.Contracts.Service
             CancellationToken cancellationToken);
 
         /// <summary>The piggy bank's page; null when the server has none.</summary>
-        Task<PaymentPage<object>> GetPaymentPageForPiggy(CancellationToken cancellationToken, IViewContext viewContext);
+        Task<PaymentPage<object>> GetPaymentPageForPiggy(CancellationToken cancellationToken = default, IViewContext viewContext = null);
 
         /// <summary>Opens the transaction of a real-money purchase of a page's option at the payment service.</summary>
         Task<CreateTransactionResult> CreateTransaction(PaymentType paymentType, string mobileProductName, double cost, int paymentPageId,

@@ -65,7 +65,7 @@ namespace BRITEVEX.Payments.API.Contracts.Service
             }
         }
 
-        public Task<PaymentPage<object>> GetPaymentPageForPiggy(CancellationToken cancellationToken, IViewContext viewContext) =>
+        public Task<PaymentPage<object>> GetPaymentPageForPiggy(CancellationToken cancellationToken = default, IViewContext viewContext = null) =>
             GetPaymentPage<object>(PaymentPageType.Piggy, null, cancellationToken);
 
         public Task<CreateTransactionResult> CreateTransactionForPiggy(string mobileProductName, double cost, int pageId, int optionId,
