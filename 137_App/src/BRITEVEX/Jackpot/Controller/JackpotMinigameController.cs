@@ -7,7 +7,8 @@ namespace BRITEVEX.Jackpot.Controller
     /// <summary>
     /// The jackpot mini-game played after a jackpot win in a machine: once the server has made the mini-game
     /// (MinigameResponseTask), it is played on the server, and the controller completes with the coins it won (the
-    /// caller credits them). No win (a failed request, or the controller stopped first) completes with none.
+    /// caller credits them). No win (a failed request, or the controller stopped first) completes with none. It is
+    /// played without a scene: the mini-game's own scene is not in the tree.
     /// </summary>
     public class JackpotMinigameController : ControllerWithResultBase<JackpotMinigameResult>
     {

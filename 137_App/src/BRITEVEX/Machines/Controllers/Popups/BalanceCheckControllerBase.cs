@@ -14,7 +14,7 @@ namespace BRITEVEX.Machines.Controllers.Popups
     /// The out-of-coins flow of a machine (one of the balance-check controllers the segment picks): it offers the player
     /// coins, and completes with Continue once the player bought some (the balance can pay the bet again), else with
     /// Close. IsOutOfCoinsDecreaseBet is the flow's flag that the bet is lowered afterwards (stored only: the flow's
-    /// caller lowers it).
+    /// caller lowers it). The popups are shown without their scenes (not in the tree).
     /// </summary>
     public abstract class BalanceCheckControllerBase : UIControllerWithResultBase<BalanceCheckResult>
     {
