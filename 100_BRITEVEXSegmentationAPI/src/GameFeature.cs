@@ -103,6 +103,7 @@ namespace BRITEVEX.Segmentation.API
         /// </summary>
         snl = SnakesAndLadders,
         SnakeChallenge = SnakesAndLadders,
+        Snake = SnakesAndLadders,
         /// <summary>
         /// This value sits next to its related feature here, not in numeric order, so the order of
         /// entries says nothing about the values.
@@ -183,6 +184,7 @@ namespace BRITEVEX.Segmentation.API
         PaymentsV3 = 635,
 
         BlastGame = 636,
+        FroggyBlast = BlastGame,
         BlastGameTrigger = 637,
         GSPopupRealTotalValue = 645,
         BuyButtonNewIndication = 667,
@@ -241,6 +243,7 @@ namespace BRITEVEX.Segmentation.API
         PachinkoDeluxe = 1328,
         WallCardTrade = 1335,
         DoorsGame = 1336,
+        MedusaDoors = DoorsGame,
         DoorsOfferPayment = 1338,
         DoorsGameCabinsIndication = 1339,
         PersonalOffersFacelift = 1350,
@@ -379,6 +382,11 @@ namespace BRITEVEX.Segmentation.API
         /// </summary>
         ClanMascot = 1741,
         ClanMascotAbTest_AB_Client = 1742,
+        /// <summary>The clan arena's features (123/Clans): the compact clan summary (Ways), the wall's unread counter and the
+        /// update-client notice; their ids are not in the tree: invented here, numbered from 2301, where no other id is.</summary>
+        Ways = 2301,
+        ClansWallMessageCounter = 2302,
+        ClanClientUpdateRequired = 2303,
         CollectiblesFTUE = 1323670,
         /// <summary>The Zeus cash machine's inner power (125/MAAS) is the inner power feature.</summary>
         FEATURE_BZ_INNERPOWER = InnerPower,
@@ -415,5 +423,15 @@ namespace BRITEVEX.Segmentation.API
         Galleries = 1904,
         SlotoCardCardTradeAsk = 1905,
         WOS_413_Collectibles_Tutorial_FTUE = 1906,
+
+        /// <summary>
+        /// The legacy (v1) card album (123 SlotoCards) and its cards on the clan wall; its id is not in the tree either.
+        /// </summary>
+        SlotoCards = 1907,
+        SlotOCards = SlotoCards,
+        /// <summary>Named by 125/HiddenObject; its id is not in the tree either (numbered after the album's).</summary>
+        DefaultFeature7 = 1908,
+        /// <summary>The hidden-object machine: its feature icon in the lobby opens the round (125/HiddenObject).</summary>
+        HiddenObjectsMachine
     }
 }

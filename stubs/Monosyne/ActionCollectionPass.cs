@@ -17,6 +17,8 @@ namespace Monosyne
         }
 
         public Monosyne.Threading.SwitchContext.PassAwaitable GetAwaiter() => new Monosyne.Threading.SwitchContext.PassAwaitable(this);
+        /// <summary>As Enqueue.</summary>
+        public void Add(Action work) => Enqueue(work);
 
         public void Enqueue(Action work)
         {

@@ -74,6 +74,11 @@ namespace ContentSystem.Scenes
 		Phone,
 		Version5,
 		DevV3,
-		Portrait
+		Portrait,
+		LTSGold202003,
+		SF,
+		v72,
+		Dev,
+		VS3_0 = V3
 	}
 }

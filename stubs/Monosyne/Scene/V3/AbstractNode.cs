@@ -98,6 +98,9 @@ namespace Monosyne.Scene.V3
         public Monosyne.Fsm.BaseState StateMachine =>
             _stateMachine ?? (_stateMachine = new Monosyne.Fsm.BaseState(Id, Game?.FramePulse) { IsPlaceholder = IsPlaceholder });
 
+        /// <summary>Starts the node's state machine over from its first state (a new machine).</summary>
+        public void RestartStateMachine() => _stateMachine = null;
+
         public ContainerNode Parent
         {
             get => _parent;

@@ -17,6 +17,12 @@ namespace SF.Common.UI
             Constructor = constructor;
         }
 
+        /// <summary>The scene by its path in the scene hierarchy (named as callers name it: sceneHierarchyPath:).</summary>
+        public SceneResourceAttribute(string sceneHierarchyPath)
+            : this(sceneHierarchyPath, SceneVersion.V3, default(ScreenConstructor))
+        {
+        }
+
         /// <summary>The scene by its resource name and how its control is put together (given by name).</summary>
         public SceneResourceAttribute(ScreenConstructor screenName, string resourceName)
             : this(resourceName, SceneVersion.V3, screenName)
@@ -26,6 +32,13 @@ namespace SF.Common.UI
         /// <summary>The scene and how its control is put together (the stand-in scenes are all built alike).</summary>
         public SceneResourceAttribute(string path, ScreenConstructor screenConstructor, SceneVersion version = SceneVersion.V3)
             : this(path, version, screenConstructor)
+        {
+        }
+
+        /// <summary>The scene version, the scene and how its control is put together, as callers name them (scene:,
+        /// constructor:, version:).</summary>
+        public SceneResourceAttribute(SceneVersion version, string scene, ScreenConstructor constructor)
+            : this(scene, version, constructor)
         {
         }
 
@@ -47,6 +60,22 @@ namespace SF.Common.UI
             : this(RelativePath, UsageType, SceneVersion.V3)
         {
         }
+
+        /// <summary>The scene by its resource name and how its control is put together, for a screen version (the stand-in
+        /// scenes are all built alike, V3).</summary>
+        public SceneResourceAttribute(string path, ScreenConstructor constructor, ScreenVersion screenVersion)
+            : this(path, SceneVersion.V3, constructor)
+        {
+        }
+
+        /// <summary>The scene with a style suffix of its name by default (the stand-in scenes are all built alike, V3).</summary>
+        public SceneResourceAttribute(string path, SceneVersionCustomStyle defaultStyleSuffix)
+            : this(path, SceneVersion.V3)
+        {
+            DefaultStyleSuffix = defaultStyleSuffix;
+        }
+
+        public SceneVersionCustomStyle DefaultStyleSuffix { get; }
 
         public string Path { get; }
 

@@ -89,6 +89,9 @@ namespace BRITEVEX.Payments.API.Model
         Payment_Second_Currency_Offer,
         Payment_Timed_Quantitative_Offer,
         SlotosaurusBenefit,
-        Unknown
+        Unknown,
+        HiddenObjectOutOfTime,
+        HiddenObjectAutoOffer,
+        HiddenObjectOffer
     }
 }
