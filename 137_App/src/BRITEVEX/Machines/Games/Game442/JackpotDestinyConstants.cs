@@ -6,7 +6,7 @@ namespace BRITEVEX.Machines.Games.Game442
     {
         public static global::System.Collections.Generic.IReadOnlyList<global::BRITEVEX.Machines.Slots.Games.Common.Anticipation.Logic.AnticipationBaseTypeConfig> AnticipationConfiguration { get; set; }
         public static int AnticipationReelsAmount { get; set; }
-        public static dynamic BorderAnimationEventTrigger { get; set; }
+        public static global::BRITEVEX.Machines.Slots.Games.Common.Anticipation.Component.ReelEventTrigger BorderAnimationEventTrigger { get; set; }
         public static int EngineId { get; set; }
         public static dynamic FakeReelsConfig { get; set; }
         public static int[] FlipIconIds { get; set; }
