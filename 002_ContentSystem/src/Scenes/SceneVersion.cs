@@ -74,6 +74,8 @@ namespace ContentSystem.Scenes
 		Phone,
 		Version5,
 		DevV3,
-		Portrait
+		Portrait,
+		LTSGold202003,
+		SF
 	}
 }

@@ -61,6 +61,9 @@ namespace Core.Http
         Content = Body,
         /// <summary>The address is the path as given; a form request's fields go into the URL, as with Url (125/ShinyChallenge's calls).</summary>
         URLPath = Url,
-        Component
+        Component,
+        Origin,
+        Proxy,
+        UrlPath
     }
 }

@@ -36,7 +36,9 @@ namespace Monosyne.Src.Utils
             /// <summary>As Main (125/Machines' preloader and jackpot wheel).</summary>
             MainOrUnityThread = Main,
             UI = Main,
-            UiThread = Main
+            UiThread = Main,
+            Gameplay = Main,
+            MainUnitySingleThread = Main
         }
 
         /// <summary>The thread the caller runs on: the game thread (Main), or Background (any other, or no game thread set).</summary>
