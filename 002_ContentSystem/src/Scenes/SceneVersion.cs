@@ -76,6 +76,9 @@ namespace ContentSystem.Scenes
 		DevV3,
 		Portrait,
 		LTSGold202003,
-		SF
+		SF,
+		v72,
+		Dev,
+		VS3_0 = V3
 	}
 }

@@ -6,6 +6,8 @@ namespace BRITEVEX.LeftSideBar
         Default,
         Widget,
         MachinesPanel,
-        Jackpot
+        Jackpot,
+        WidgetMode,
+        ButtonsMode
     }
 }

@@ -51,7 +51,7 @@ namespace Monosyne.Events
     /// <summary>A touch moving over the node.</summary>
     public class MoveEvent : AbstractTouchEvent
     {
-        /// <summary>The moving touch, at Position.</summary>
+        /// <summary>The touch where it has moved to, at Position.</summary>
         public Touch MoveTouch => new Touch(Position);
     }
 

@@ -10,6 +10,7 @@ namespace BRITEVEX.ClansChallenges.API.Public.Model
         ClanLobbyBanner,
         WallMessage,
         LobbyBanner,
-        Banner
+        Banner,
+        SmWallBlock = WallMessage
     }
 }

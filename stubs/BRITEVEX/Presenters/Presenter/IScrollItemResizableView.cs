@@ -9,7 +9,7 @@ namespace BRITEVEX.Presenters.Presenter
 {
     public interface IScrollItemResizableView : IPresenterView, IDisposable
     {
-        IReadOnlyList<AbstractNode> Views { get; }
+        IReadOnlyList<Monosyne.Components.GameComponent> Views { get; }
 
         void OnSizeChanged(object item, Size size);
     }

@@ -215,6 +215,9 @@ namespace Monosyne.Scene.V3.Widgets
             }
         }
 
+        /// <summary>Builds the cells' views again for the data model as it is now.</summary>
+        public void ReInitialize() => ShowCells();
+
         /// <summary>The table lets go of its data: it stops following the data model and releases its cells' views.</summary>
         public void Release()
         {

@@ -1,10 +1,12 @@
-// Stand-in written from the program's callers: BRITEVEX.Clans.API.Model.JoinRequestDecision is used here but not held by this program.
+// The clan owner's answer to a private clan's join request.
 
 namespace BRITEVEX.Clans.API.Model
 {
     public enum JoinRequestDecision
     {
         Accept,
-        Accepted
+        Reject,
+        Accepted = Accept,
+        Rejected = Reject
     }
 }

@@ -1,9 +1,13 @@
-// Stand-in written from the program's callers: BRITEVEX.Clans.Arena.Navigation.Content.Model.WallCloseSource is used here but not held by this program.
+// Where the clan wall was closed from: its close or back button, a challenge opened from it, or the clan (the clans
+// feature's own callers and the wall's).
 
 namespace BRITEVEX.Clans.Arena.Navigation.Content.Model
 {
     public enum WallCloseSource
     {
-        Clan
+        Clan,
+        Close,
+        Back,
+        Challenge
     }
 }
