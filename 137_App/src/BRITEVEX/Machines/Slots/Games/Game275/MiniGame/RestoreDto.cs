@@ -14,6 +14,6 @@ namespace BRITEVEX.Machines.Slots.Games.Game275.MiniGame
 
         public int LastSelection;
 
-        public int[] UserSelections;
+        public long[] UserSelections;
     }
 }

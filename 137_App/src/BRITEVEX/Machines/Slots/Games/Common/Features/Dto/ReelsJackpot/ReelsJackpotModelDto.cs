@@ -1,15 +1,40 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.Features.Dto.ReelsJackpot.ReelsJackpotModelDto is used here but not held by this program.
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.Features.Dto.ReelsJackpot.ReelsJackpotModelDto,
+// the reels jackpot model: the jackpots in order and their current prize pools at the current total bet.
+using System.Collections.Generic;
+using System.Linq;
+using BRITEVEX.Machines.Slots.Games.Common.Features.Builders.ReelsJackpot;
 
 namespace BRITEVEX.Machines.Slots.Games.Common.Features.Dto.ReelsJackpot
 {
-    public partial class ReelsJackpotModelDto : global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureModelDto
+    public class ReelsJackpotModelDto : IFeatureModelDto
     {
-        public ReelsJackpotModelDto() { }
-        public virtual double GetCurrentPrizePool(int index) => default;
-        protected virtual double GetPrizePoolCore(double seed, double totalBet, double totalBetMultiplier) => default;
-        public virtual bool IsAnyJackpotCollected() => default;
-        public virtual dynamic JackPotInfos { get; set; }
-        public virtual dynamic PrizePoolCalculator { get; set; }
-        public ReelsJackpotModelDto(global::System.Collections.Generic.IReadOnlyList<global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.ReelsJackpot.ReelsJackpotModelInfo> jackPotInfos, global::BRITEVEX.Machines.Slots.Games.Common.Features.Builders.ReelsJackpot.IReelsJackpotPrizePoolCalculator prizePoolCalculator, global::BRITEVEX.Machines.BetManager betManager) { }
+        private readonly BetManager _betManager;
+
+        public ReelsJackpotModelDto(IReadOnlyList<ReelsJackpotModelInfo> jackPotInfos, IReelsJackpotPrizePoolCalculator prizePoolCalculator, BetManager betManager)
+        {
+            JackPotInfos = jackPotInfos;
+            PrizePoolCalculator = prizePoolCalculator;
+            _betManager = betManager;
+        }
+
+        public IReadOnlyList<ReelsJackpotModelInfo> JackPotInfos { get; }
+
+        public IReelsJackpotPrizePoolCalculator PrizePoolCalculator { get; }
+
+        public virtual double GetCurrentPrizePool(int index)
+        {
+            var info = JackPotInfos[index];
+            return GetPrizePoolCore(info.Seed, _betManager.TotalBet, info.Multiplier);
+        }
+
+        protected virtual double GetPrizePoolCore(double seed, double totalBet, double totalBetMultiplier)
+        {
+            return PrizePoolCalculator.CalculatePrizePool(seed, totalBet, totalBetMultiplier);
+        }
+
+        public virtual bool IsAnyJackpotCollected()
+        {
+            return JackPotInfos.Any(info => info.IsCollecting);
+        }
     }
 }
