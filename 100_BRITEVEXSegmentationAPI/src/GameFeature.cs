@@ -379,6 +379,11 @@ namespace BRITEVEX.Segmentation.API
         /// </summary>
         ClanMascot = 1741,
         ClanMascotAbTest_AB_Client = 1742,
+        /// <summary>The clan arena's features (123/Clans): the compact clan summary (Ways), the wall's unread counter and the
+        /// update-client notice; their ids are not in the tree: invented here, numbered from 2301, where no other id is.</summary>
+        Ways = 2301,
+        ClansWallMessageCounter = 2302,
+        ClanClientUpdateRequired = 2303,
         CollectiblesFTUE = 1323670,
         /// <summary>The Zeus cash machine's inner power (125/MAAS) is the inner power feature.</summary>
         FEATURE_BZ_INNERPOWER = InnerPower,
@@ -415,5 +420,10 @@ namespace BRITEVEX.Segmentation.API
         Galleries = 1904,
         SlotoCardCardTradeAsk = 1905,
         WOS_413_Collectibles_Tutorial_FTUE = 1906,
+
+        /// <summary>
+        /// The legacy (v1) card album (123 SlotoCards) and its cards on the clan wall; its id is not in the tree either.
+        /// </summary>
+        SlotoCards = 1907,
     }
 }

@@ -13,6 +13,11 @@ namespace BRITEVEX.TextResources
 
         public static string Popups_title_OopsWithDots => "Oops...";
 
+        /// <summary>The clan invite shared to another app (123's ClanSharingInviteCommand); {0} is the invite link.</summary>
+        public static string ClanSharingLinkText => "Join my clan! {0}";
+
+        public static string ClanSharingLinkSubject => "Clan invite";
+
         public static string Popups_title_OopsEMark => "Oops!";
 
         public static string Popups_title_OopsEMark_upper => "OOPS!";
@@ -43,6 +48,9 @@ namespace BRITEVEX.TextResources
         public static string Language_Switching_Error => "The language could not be changed. Please try again later.";
 
         public static string SomethingWentWrong => "Something went wrong";
+
+        /// <summary>The clans feature's name, as the update-client popup names what needs the newer version.</summary>
+        public static string FeatureClans => "Clans";
 
         public static string Minutes => "minutes";
 

@@ -96,6 +96,7 @@ namespace BRITEVEX.Contracts.Api
         PB = StageServer,
         Cloud,
         MachinesBackup,
-        WebSocket
+        WebSocket,
+        Versioned
     }
 }

@@ -24,6 +24,7 @@ namespace SF.Common.GameState
         InGame = Attached,
         EnteredBackground,
         /// <summary>As Attached (064's slot root: the player is in a machine).</summary>
-        InSlot = Attached
+        InSlot = Attached,
+        Unknown
     }
 }

@@ -1,9 +1,11 @@
+using Monosyne.Components;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using Monosyne;
 using Monosyne.Content;
 using Monosyne.Events;
+using Monosyne.Input;
 using Monosyne.Events.Filters;
 using Monosyne.Ext;
 using Monosyne.Ext.Utils;

@@ -10,7 +10,7 @@ using BRITEVEX.Analytics;
 using BRITEVEX.Clans.API.Model;
 using BRITEVEX.Clans.Arena.ClanCreating.View;
 using BRITEVEX.Clans.Arena.Interfaces.Service;
-using SM.Event.VO;
+using Monosyne.Ext; // DisposeIfNotNull (named SM.Event.VO here; no file holds that namespace)
 using BRITEVEX.RemoteResourcesExtensions.Assets;
 using XLog;
 using LogManager = XLog.LogManager;
@@ -57,7 +57,7 @@ namespace BRITEVEX.Clans.Arena.Controller.ClanGreatScreen
                 return;
             }
 
-            _analytics.LogEvent(_analytics.CreateEventBuilder(Analytics.EventStreaming.Events.ES.Event("CLAN_CREATE_SUCCESS")).Build());
+            _analytics.LogEvent(_analytics.CreateEventBuilder(global::BRITEVEX.Analytics.EventStreaming.Events.ES.Event("CLAN_CREATE_SUCCESS")).Build());
 
             // ClanModel must be set before Start; its AvatarId selects the logo shown.
             ClanLogo clanLogo = await _clanLogoService.GetLogoModel(ClanModel.AvatarId);
