@@ -9,6 +9,9 @@ namespace BRITEVEX.Machines.Networking.Model
 {
     public class ReelsJackpotModelInfoFactory : IReelsJackpotModelInfoFactory
     {
+        // The feature type map subclasses read triggers by (370's collecting check), as the feature builders make it.
+        protected IFeatureTypeConverter FeatureTypeConverter { get; } = new FeatureTypeConverter(CommonConstants.FeatureType.TypeMap);
+
         public ReelsJackpotModelInfo CreateJackpotModelInfo(
             int jackpotId,
             IStartGameConfig startGameConfig,
