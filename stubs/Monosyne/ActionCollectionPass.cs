@@ -17,6 +17,7 @@ namespace Monosyne
         }
 
         public Monosyne.Threading.SwitchContext.PassAwaitable GetAwaiter() => new Monosyne.Threading.SwitchContext.PassAwaitable(this);
+
         /// <summary>As Enqueue.</summary>
         public void Add(Action work) => Enqueue(work);
 

@@ -16,7 +16,7 @@ namespace Monosyne.Components
 
         public Game Game { get; }
 
-        /// <summary>The component's id (a scene node's name in its scene).</summary>
+        /// <summary>The component's id in its scene.</summary>
         public string Id { get; set; }
 
         public bool IsInitialized { get; private set; }

@@ -19,6 +19,7 @@ namespace Monosyne.Sprite
 
         /// <summary>The sheet's frames: one, of the size the sheet says (nothing is decoded here: none).</summary>
         public SpriteFrame[] FrameArray { get; } = { new SpriteFrame(Size.Empty) };
+
         /// <summary>The texture the sheet was made from, when it was made from one.</summary>
         public Monosyne.Graphics.Texture2D Texture { get; private set; }
 

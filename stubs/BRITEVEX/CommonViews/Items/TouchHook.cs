@@ -64,10 +64,10 @@ namespace BRITEVEX.CommonViews.Items
             Add();
         }
 
-        /// <summary>Puts the hook on the screen's input for the nodes given: touches on them let the hook be.</summary>
-        public void Add(params AbstractNode[] nodes)
+        /// <summary>Puts the hook on the screen's input; touches on these nodes do not cancel it.</summary>
+        public void Add(params AbstractNode[] ignoredObjects)
         {
-            AddIgnoredObjects(nodes);
+            AddIgnoredObjects(ignoredObjects);
             Add();
         }
 

@@ -1,5 +1,5 @@
 // Stand-in for the framework's node highlighting (SF.Common.UI.Controls.V3.Factory): the holder's highlighted nodes are
-// kept (nothing is drawn); a new highlight replaces the last one, RemoveHighlight clears it.
+// kept (nothing is drawn); a new highlight replaces the last one, RemoveHighlight (and Dispose) clears it.
 using System.Collections.Generic;
 using Autofac;
 using BRITEVEX.AutofacExtensions;
@@ -27,6 +27,8 @@ namespace SF.Common.UI.Controls.V3.Factory
         }
 
         public void RemoveHighlight() => _highlighted.Clear();
+
+        public void Dispose() => RemoveHighlight();
     }
 
     public class HighlightingNodesComponentFactory : IHighlightingNodesComponentFactory
