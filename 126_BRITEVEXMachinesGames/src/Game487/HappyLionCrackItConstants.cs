@@ -940,20 +940,20 @@ namespace BRITEVEX.Machines.Games.Game487
 		/// </summary>
 		public static readonly CashSlotContext HappyLionCrackItSlotsContext = new CashSlotContext(
 			fastCashIconIndexes: FastCashIconIndexes,
-			regularFastCashIconIndexes: FastCashIconRegularIndexes,
-			respinFastCashIconIndexes: FastCashIconRespinIndexes,
-			fakeRespinsReelsFastCashIconIndexes: FastCashIconFakeReelsRespinIndexes,
-			changeTextFastCashIconIndexes: FastCashIconFakeReelsChangeTextIndexes,
-			regularReplaceIconsTargetIconIds: RegularSpinTargetIconReplace,
-			regularReplaceIconsSourceIconIds: RegularSpinSourceIconReplace,
-			respinReplaceIconsTargetIconIds: ReSpinTargetIconReplace,
-			respinReplaceIconsSourceIconIds: ReSpinSourceIconReplace,
-			dependentReelEngineOriginalIconId: 1,
+			fastCashIconRegularIndexes: FastCashIconRegularIndexes,
+			fastCashIconRespinIndexes: FastCashIconRespinIndexes,
+			fastCashIconFakeReelsRespinIndexes: FastCashIconFakeReelsRespinIndexes,
+			fastCashIconFakeReelsChangeTextIndexes: FastCashIconFakeReelsChangeTextIndexes,
+			regularSpinTargetIconReplace: RegularSpinTargetIconReplace,
+			regularSpinSourceIconReplace: RegularSpinSourceIconReplace,
+			reSpinTargetIconReplace: ReSpinTargetIconReplace,
+			reSpinSourceIconReplace: ReSpinSourceIconReplace,
+			fakeIconId: 1,
 			iconIdsPerEngine: IconIdsPerEngine,
 			fakeIconProbabilities: FakeIconProbabilities,
 			hiLowIconIds: HiLowIconIds,
-			defaultReelsForenginesIds: CashSlotConstants.DefaultReelsModeIds,
-			independentReelsForenginesIds: CashSlotConstants.IndependentReelsModeIds);
+			defaultReelsModeIds: CashSlotConstants.DefaultReelsModeIds,
+			independentReelsModeIds: CashSlotConstants.IndependentReelsModeIds);
 
 		/// <summary>
 		/// Jackpot keys per machine id. GameId and the variant 11487 each get their own names but

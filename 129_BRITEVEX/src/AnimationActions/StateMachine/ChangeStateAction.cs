@@ -19,7 +19,12 @@ namespace BRITEVEX.AnimationActions.StateMachine
         private readonly bool _changeStateOnEnd;
         private bool _isStateChanged;
 
-        public ChangeStateAction(string stateName, Func<BaseState> stateMachineSource, bool changeStateOnEnd = false)
+        /// <summary>
+        /// shouldWait (125's callers: false), turbo (480: false) and isRecursive (520: false) are the forms the machines
+        /// call. The event is sent without waiting for the state, to this machine only, at the one speed this action has,
+        /// whatever the flags say: they are stored only (nothing reads them).
+        /// </summary>
+        public ChangeStateAction(string stateName, Func<BaseState> stateMachineSource, bool changeStateOnEnd = false, bool shouldWait = false, bool turbo = false, bool isRecursive = false)
         {
             if (string.IsNullOrEmpty(stateName))
             {
@@ -34,19 +39,16 @@ namespace BRITEVEX.AnimationActions.StateMachine
             _stateName = stateName;
             _stateMachineSource = stateMachineSource;
             _changeStateOnEnd = changeStateOnEnd;
-        }
-
-        /// <summary>
-        /// The form 125's callers use (shouldWait: false): the event is sent without waiting for the state, which is what
-        /// this action does anyway; the flag is kept for the caller to read and waits for nothing here.
-        /// </summary>
-        public ChangeStateAction(string stateName, Func<BaseState> stateMachineSource, bool shouldWait, bool changeStateOnEnd = false)
-            : this(stateName, stateMachineSource, changeStateOnEnd)
-        {
             ShouldWait = shouldWait;
+            Turbo = turbo;
+            IsRecursive = isRecursive;
         }
 
         public bool ShouldWait { get; }
+
+        public bool Turbo { get; }
+
+        public bool IsRecursive { get; }
 
         public override void Begin()
         {

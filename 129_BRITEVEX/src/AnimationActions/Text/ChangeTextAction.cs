@@ -9,22 +9,21 @@ namespace BRITEVEX.AnimationActions.Text
     /// </summary>
     public class ChangeTextAction : ChangeTextActionBase<AbstractNode>
     {
-        public ChangeTextAction(string newText, Func<AbstractNode> textObjectSource, bool changeTextOnEnd = false)
+        /// <summary>
+        /// isLocalized (125's callers: false, the text is set as given) and turbo (480: false) are the forms the machines
+        /// call. The text helper sets the text as given, at the one speed this action has, either way: the flags are
+        /// stored only (nothing reads them).
+        /// </summary>
+        public ChangeTextAction(string newText, Func<AbstractNode> textObjectSource, bool changeTextOnEnd = false, bool isLocalized = true, bool turbo = false)
             : base(newText, textObjectSource, changeTextOnEnd)
         {
-        }
-
-        /// <summary>
-        /// The form 125's callers use (isLocalized: false: the text is set as given). The text helper sets the text as given
-        /// either way, so the flag is kept for the caller to read and changes nothing here.
-        /// </summary>
-        public ChangeTextAction(string newText, Func<AbstractNode> textObjectSource, bool isLocalized, bool changeTextOnEnd = false)
-            : this(newText, textObjectSource, changeTextOnEnd)
-        {
             IsLocalized = isLocalized;
+            Turbo = turbo;
         }
 
-        public bool IsLocalized { get; } = true;
+        public bool IsLocalized { get; }
+
+        public bool Turbo { get; }
 
         protected override void DoChangeText(AbstractNode textObject, string text)
         {
