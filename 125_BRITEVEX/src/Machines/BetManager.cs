@@ -122,6 +122,12 @@ namespace BRITEVEX.Machines
             BetManagerAlgorithm.NotifyTotalBetChanged();
         }
 
+        /// <summary>
+        /// The reel mode (the engine of a multi-engine machine) the bet plays on; 0, the first engine, unless a machine
+        /// sets it (Game520's fake reels read it).
+        /// </summary>
+        public int ReelModeId { get; set; }
+
         public void SetBetsFeaturesMode(BetsFeaturesMode mode)
         {
             BetManagerAlgorithm.SetBetsFeaturesMode(mode);

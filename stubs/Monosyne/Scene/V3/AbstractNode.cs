@@ -190,6 +190,22 @@ namespace Monosyne.Scene.V3
                 .ToList();
         }
 
+        /// <summary>
+        /// The numbered nodes below this one from a first number: the ids fit the pattern with "{0}" a number, from
+        /// startIndex on (item_{0} from 0: item_0, item_1, ...), up to the first number no node has.
+        /// </summary>
+        public IList<T> GetAllChildByPattern<T>(string pattern, int startIndex) where T : class
+        {
+            var byId = GetAllChildByPattern<T>(pattern)
+                .Cast<AbstractNode>()
+                .GroupBy(n => n.Id)
+                .ToDictionary(g => g.Key, g => g.First());
+            var found = new List<T>();
+            for (var i = startIndex; byId.TryGetValue(string.Format(pattern, i), out var child); i++)
+                found.Add((T)(object)child);
+            return found;
+        }
+
         /// <summary>Places this node, in its parent's space, where the other node is in world space.</summary>
         public void SetLocalFromWorldPosition(AbstractNode other)
         {

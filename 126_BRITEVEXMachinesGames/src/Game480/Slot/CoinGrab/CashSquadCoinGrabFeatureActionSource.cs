@@ -28,8 +28,8 @@ namespace BRITEVEX.Machines.Games.Game480.Slot.CoinGrab
                 "ShowWinCoinGrabPopupEvent",
                 this.SlotEventDispatcher,
                 new Popups.CashSquadReelsJackpotShowPopupEventInfo(
-                    reelEngineIndex: -1,
-                    amount: Math.Round(totalWinAmount),
+                    jackpotIndex: -1,
+                    prizePool: Math.Round(totalWinAmount),
                     activeGameField: dto.ActiveGameField),
                 true,
                 false);

@@ -132,7 +132,7 @@ namespace BRITEVEX.Machines.Games.Game480.Slot.GameStateMachine
 
                 if (CashSquadConstants.CoinGrabModeGameFields.Contains(engineIndex) || CashSquadConstants.FreeSpinModeGameFields.Contains(engineIndex))
                 {
-                    ((MultiEngineDataDrivenGameStateMachineComponent)this).ReplaceDrawIconByReelEngine(engineIndex, ResponseHolder.SubViewReels[engineIndex]);
+                    ReplaceDrawIconByReelEngine(engineIndex, ResponseHolder.SubViewReels[engineIndex]);
                 }
 
                 // Field 10 carries big icons; the copy keeps the holder's stored reels unchanged

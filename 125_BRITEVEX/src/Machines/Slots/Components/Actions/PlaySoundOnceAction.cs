@@ -19,7 +19,15 @@ namespace BRITEVEX.Machines.Slots.Components.Actions
         private bool _isSoundStarted;
         private bool _isSoundFinished;
 
-        public PlaySoundOnceAction(Func<SoundPlayerNode> baseSoundSource, bool waitForSoundEnd = true, bool stopOnActionEnd = true)
+        private readonly bool _ignoreAbsenceSound;
+
+        /// <summary>
+        /// ignoreAbsenceSound (480): a missing sound ends the action instead of failing it. withSoundReload (480),
+        /// loop (520), looping and playEvenIfDisabled (424) are the forms the machines call; they are stored only
+        /// (nothing reads them).
+        /// </summary>
+        public PlaySoundOnceAction(Func<SoundPlayerNode> baseSoundSource, bool waitForSoundEnd = true, bool stopOnActionEnd = true,
+            bool withSoundReload = false, bool ignoreAbsenceSound = false, bool loop = false, bool looping = false, bool playEvenIfDisabled = false)
         {
             if (baseSoundSource == null)
             {
@@ -29,7 +37,17 @@ namespace BRITEVEX.Machines.Slots.Components.Actions
             _baseSoundNodeSource = baseSoundSource;
             _waitForSoundEnd = waitForSoundEnd;
             _stopOnActionEnd = stopOnActionEnd;
+            _ignoreAbsenceSound = ignoreAbsenceSound;
+            WithSoundReload = withSoundReload;
+            Loop = loop || looping;
+            PlayEvenIfDisabled = playEvenIfDisabled;
         }
+
+        public bool WithSoundReload { get; }
+
+        public bool Loop { get; }
+
+        public bool PlayEvenIfDisabled { get; }
 
         public override void End()
         {
@@ -49,6 +67,12 @@ namespace BRITEVEX.Machines.Slots.Components.Actions
                 // The node is resolved on the first update, not at construction, so the source may
                 // return a node created after this action was built.
                 _baseSoundNode = _baseSoundNodeSource();
+                if (_baseSoundNode == null && _ignoreAbsenceSound)
+                {
+                    _isSoundStarted = true;
+                    _isSoundFinished = true;
+                    return true;
+                }
                 if (_baseSoundNode == null)
                 {
                     throw new InvalidOperationException("PlaySoundOnceAction - SoundPlayerSceneObject is null.");

@@ -14,6 +14,14 @@ namespace BRITEVEX.Machines.Slots.Components.BottomPanelBlocks
             bottomPanel.SetWelcomeTextIntoTotalWin(itemCount.ToString());  
         }
 
+        /// <summary>
+        /// The form 447 and 480 call: the welcome text in the panel's layout as it stands (no state set).
+        /// </summary>
+        public WelcomeTextInTotalWinPresenter(FaceliftMachineBottomPanel bottomPanel, int itemCount)
+        {
+            bottomPanel.SetWelcomeTextIntoTotalWin(itemCount.ToString());
+        }
+
         public void Dispose()
         {
         }
