@@ -38,6 +38,10 @@ namespace Monosyne
         public byte B { get; }
         public byte A { get; }
 
+        /// <summary>The colours multiplied channel by channel (a tint).</summary>
+        public static Color operator *(Color a, Color b) =>
+            new Color((byte)(a.R * b.R / 255), (byte)(a.G * b.G / 255), (byte)(a.B * b.B / 255), (byte)(a.A * b.A / 255));
+
         private static byte ToByte(float value)
         {
             return (byte)System.Math.Round(System.Math.Clamp(value, 0f, 1f) * 255f);

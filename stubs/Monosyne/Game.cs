@@ -62,6 +62,9 @@ namespace Monosyne
         /// <summary>The game's random numbers.</summary>
         public Random Random { get; } = new Random();
 
+        /// <summary>The providers of the game's media (resources read from streams).</summary>
+        public Media.MediaProviders MediaProviders { get; } = new Media.MediaProviders();
+
         /// <summary>The pass of the next frame: work switched to it runs on the game thread when the next frame starts.</summary>
         /// <summary>Runs the work on the game thread at the next frame (as the ExecuteOnNextFrame extension).</summary>
         public void ExecuteOnNextFrame(System.Action work) => NextFrameActionPass.Enqueue(work);
@@ -138,6 +141,9 @@ namespace Monosyne.Graphics
         public BatchStateManager BatchStateManager { get; } = new BatchStateManager();
 
         public QuadBatch QuadBatch { get; } = new QuadBatch();
+
+        /// <summary>The batch of quads drawn from vertices (lines).</summary>
+        public QuadBatch VertexBasedQuadBatch { get; } = new QuadBatch();
 
         public DeviceContext DeviceContext { get; } = new DeviceContext();
     }

@@ -22,6 +22,9 @@ namespace BRITEVEX.LeftSideBar
 
         public int MachineId { get; }
 
+        /// <summary>The contest running on the machine (0 when none), as the machine that asks sets it.</summary>
+        public long ContestId { get; set; }
+
         /// <summary>The kinds of panel being made for the machine.</summary>
         public IReadOnlyList<LeftPanelType> RegisteredPanels
         {

@@ -12,6 +12,10 @@ namespace Monosyne.Graphics
 
         public void PushStates(BatchStates states) => _states.Push(states);
 
+        /// <summary>Pushes the blend state and effect given as the states of the next draws.</summary>
+        public void PushStates(BlendState blendState, Effects.Effect effect) =>
+            PushStates(new BatchStates { BlendState = blendState, Effect = effect });
+
         public BatchStates PopStates() => _states.Pop();
     }
 }

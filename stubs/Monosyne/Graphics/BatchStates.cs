@@ -4,5 +4,8 @@ namespace Monosyne.Graphics
     public struct BatchStates
     {
         public BlendState BlendState { get; set; }
+
+        /// <summary>The effect the draws go through (none: the default one).</summary>
+        public Effects.Effect Effect { get; set; }
     }
 }

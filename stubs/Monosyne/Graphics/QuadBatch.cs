@@ -11,6 +11,14 @@ namespace Monosyne.Graphics
             QuadCount = 0;
         }
 
+        /// <summary>Adds the quads of the vertices given (four a quad), placed by the position, offset and transform, tinted
+        /// by the colour.</summary>
+        public void AddQuads(Primitives.PolylineVertex[] vertices, int quadCount, ref Vector2D position, ref Vector2D offset,
+            ref Matrix2D transform, ref Color color)
+        {
+            QuadCount += quadCount;
+        }
+
         public void AddQuad(RectangleF projection, float x, float y, float width, float height, Vector2D origin, Matrix2D transform, Color color)
         {
             QuadCount++;

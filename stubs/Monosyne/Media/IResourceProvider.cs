@@ -1,8 +1,11 @@
-// Stand-in written from the program's callers: Monosyne.Media.IResourceProvider is used here but not held by this program.
+// Stand-in for the Monosyne engine's resource provider (Monosyne.Media.IResourceProvider): resources read from raw streams.
+using System.IO;
+using Monosyne.Polyline;
 
 namespace Monosyne.Media
 {
-    public partial interface IResourceProvider
+    public interface IResourceProvider
     {
+        PolylineSheet GetPolylineSheet(Stream stream);
     }
 }

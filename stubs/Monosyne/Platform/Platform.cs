@@ -50,6 +50,9 @@ namespace Monosyne.Platform
 
         /// <summary>The device's screen, as touches reach it.</summary>
         Input.TouchPanel TouchPanel { get; }
+
+        /// <summary>The app's files (its bundled assets).</summary>
+        Storage.FileSystem FileSystem { get; }
     }
 
     /// <summary>The game's view; this host's screen is 1080x1920.</summary>

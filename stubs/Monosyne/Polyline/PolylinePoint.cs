@@ -1,13 +1,20 @@
-// Stand-in written from the program's callers: Monosyne.Polyline.PolylinePoint is used here but not held by this program.
-
+// Stand-in for the Monosyne engine's polyline point (Monosyne.Polyline.PolylinePoint): a point of a line and its colour.
 namespace Monosyne.Polyline
 {
-    public partial class PolylinePoint
+    public class PolylinePoint
     {
-        public PolylinePoint() { }
-        public virtual dynamic Color { get; set; }
-        public virtual dynamic Point { get; set; }
-        public PolylinePoint(global::Monosyne.Vector2D zero) { }
-        public PolylinePoint(global::Monosyne.Vector2D arg0, dynamic color) { }
+        public PolylinePoint(Vector2D point) : this(point, Color.White)
+        {
+        }
+
+        public PolylinePoint(Vector2D point, Color color)
+        {
+            Point = point;
+            Color = color;
+        }
+
+        public Vector2D Point { get; set; }
+
+        public Color Color { get; set; }
     }
 }

@@ -1,12 +1,13 @@
-// Stand-in written from the program's callers: Monosyne.Polyline.PolylinePoints is used here but not held by this program.
-
+// Stand-in for the Monosyne engine's polyline (Monosyne.Polyline.PolylinePoints): the points of one line of a sheet.
 namespace Monosyne.Polyline
 {
-    public partial class PolylinePoints
+    public class PolylinePoints
     {
-        public PolylinePoints() { }
-        public virtual dynamic Points { get; set; }
-        public PolylinePoints(dynamic arg0) { }
-        public PolylinePoints(dynamic arg0, dynamic arg1) { }
+        public PolylinePoints(params PolylinePoint[] points)
+        {
+            Points = points ?? new PolylinePoint[0];
+        }
+
+        public PolylinePoint[] Points { get; set; }
     }
 }

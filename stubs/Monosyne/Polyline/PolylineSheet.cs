@@ -1,9 +1,14 @@
-// Stand-in written from the program's callers: Monosyne.Polyline.PolylineSheet is used here but not held by this program.
-
+// Stand-in for the Monosyne engine's polyline sheet (Monosyne.Polyline.PolylineSheet): a machine's lines (win lines,
+// icon and reel bounds), as its config's sheet holds them.
 namespace Monosyne.Polyline
 {
-    public partial class PolylineSheet
+    public class PolylineSheet
     {
-        public virtual dynamic Lines { get; set; }
+        public PolylineSheet(params PolylinePoints[] lines)
+        {
+            Lines = lines ?? new PolylinePoints[0];
+        }
+
+        public PolylinePoints[] Lines { get; set; }
     }
 }

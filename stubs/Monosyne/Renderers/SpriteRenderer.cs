@@ -4,7 +4,8 @@ namespace Monosyne.Renderers
 {
     public class SpriteRenderer
     {
-        public Size Size { get; set; }
+        /// <summary>A field, as the engine's: callers size it in place (Rectangle.ToSize(ref rect, ref renderer.Size)).</summary>
+        public Size Size;
 
         public StretchMode StretchMode { get; set; }
 

@@ -1,10 +1,12 @@
-// Stand-in written from the program's callers: Monosyne.Zip.ZipExtensions is used here but not held by this program.
-
+// Stand-in for the Monosyne engine's zip helpers on a storage (Monosyne.Zip.ZipExtensions): a package of the storage
+// opened as a zip archive (none when the storage lacks it).
 namespace Monosyne.Zip
 {
-    public static partial class ZipExtensions
+    public static class ZipExtensions
     {
-        public static global::Monosyne.Zip.ZipArchive CreateZipArchive(this global::Monosyne.Storage.IFileStorage self, string packageName) => default;
-        public static bool StreamExists(this global::Monosyne.Storage.IFileStorage self, string packageName) => default;
+        public static ZipArchive CreateZipArchive(this Monosyne.Storage.IFileStorage self, string packageName) =>
+            self.StreamExists(packageName) ? new ZipArchive(self.OpenRead(packageName)) : null;
+
+        public static bool StreamExists(this Monosyne.Storage.IFileStorage self, string packageName) => self.Exists(packageName);
     }
 }

@@ -1,12 +1,20 @@
-// Stand-in written from the program's callers: ReelsEngine.Lines.ColoringLine is used here but not held by this program.
+// Stand-in for the reel engine's coloured line (ReelsEngine.Lines.ColoringLine): a drawable line and the colour it is
+// drawn in.
+using Monosyne;
+using Monosyne.Graphics.Primitives;
 
 namespace ReelsEngine.Lines
 {
-    public partial class ColoringLine
+    public class ColoringLine
     {
-        public ColoringLine() { }
-        public virtual dynamic Color { get; set; }
-        public ColoringLine(global::Monosyne.Color yellow, dynamic line) { }
-        public virtual global::Monosyne.Graphics.Primitives.Polyline Line { get; set; }
+        public ColoringLine(Color color, Polyline line)
+        {
+            Color = color;
+            Line = line;
+        }
+
+        public Color Color { get; set; }
+
+        public Polyline Line { get; set; }
     }
 }

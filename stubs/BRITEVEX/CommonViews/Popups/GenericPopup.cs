@@ -49,6 +49,16 @@ namespace BRITEVEX.CommonViews.Popups
         public GenericPopup WithOneButton(string buttonText, string title, string message, string secondLine, string thirdLine) =>
             WithOneButton(buttonText, title, message + "\n" + secondLine + "\n" + thirdLine);
 
+        /// <summary>The popup's message (below its title). After WithOneButton(button, title), as its callers chain it
+        /// (the text given there is then the title).</summary>
+        public GenericPopup WithText(string message)
+        {
+            if (string.IsNullOrEmpty(Title.Text))
+                Title.Text = Message.Text;
+            Message.Text = message;
+            return this;
+        }
+
         /// <summary>The popup has no close button: only its button closes it.</summary>
         public GenericPopup WithoutCloseButton()
         {

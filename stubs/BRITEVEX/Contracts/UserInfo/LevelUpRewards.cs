@@ -6,12 +6,16 @@ namespace BRITEVEX.Contracts.UserInfo
     {
         public static readonly LevelUpRewards Empty = new LevelUpRewards(0, 0, string.Empty);
 
-        public LevelUpRewards(double coins, int xp, string shareToken)
+        public LevelUpRewards(double coins, int xp, string shareToken, double clubPoints = 0)
         {
             Coins = coins;
             Xp = xp;
             ShareToken = shareToken;
+            ClubPoints = clubPoints;
         }
+
+        /// <summary>The club points the level-up gave (the level-up popup shows them).</summary>
+        public double ClubPoints { get; }
 
         public double Coins { get; }
 

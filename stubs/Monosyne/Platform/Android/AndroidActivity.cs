@@ -38,6 +38,8 @@ namespace Monosyne.Platform.Android
         public Device.IVibrationDevice VibrationDevice { get; } = new Device.VibrationDevice();
 
         public Input.TouchPanel TouchPanel { get; } = new Input.TouchPanel();
+
+        public Storage.FileSystem FileSystem { get; } = new Storage.FileSystem(System.IO.Path.Combine(AppContext.BaseDirectory, "assets"));
     }
 
     public abstract class AndroidActivity : Activity

@@ -70,7 +70,7 @@ namespace ReelsEngine.BaseGame.StateMachine
         public virtual dynamic SpinRequestor { get; set; }
         public virtual dynamic Stm { get; set; }
         public virtual global::ReelsEngine.BaseGame.StateMachine.States.ResponseState<T> Stop { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> StopToBeginFreeSpin { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.StopToBeginFreeSpin<T> StopToBeginFreeSpin { get; set; }
         public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> StopToBeginGiftSpin { get; set; }
         public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> StopToBonus { get; set; }
         public virtual global::ReelsEngine.BaseGame.StateMachine.StopToEndFreeSpin<T> StopToEndFreeSpin { get; set; }

@@ -1,6 +1,7 @@
 // Stand-in for the framework's popup (SF.Common.UI.PopupV3<T>): a UI control shown on a view context that ends with a
 // result. DoClose completes Result (once), cancels CloseToken and raises Closed; OnShow raises Opened. The back button (BackButton,
-// as the engine delivers it) goes to OnBackButton, which closes with the default result unless the popup overrides it.
+// as the engine delivers it) goes to OnBackButton, which closes with the default result unless the popup overrides it. A
+// touch on it (Touch) is raised as TouchEvent.
 using System;
 using System.Threading;
 using System.Threading.Tasks;
@@ -39,6 +40,16 @@ namespace SF.Common.UI
 
         /// <summary>Cancelled when the popup closes.</summary>
         public CancellationToken CloseToken => _close.Token;
+
+        /// <summary>The area of the popup that takes touches (empty: none).</summary>
+        public Monosyne.Rectangle TouchableArea;
+
+        /// <summary>Raised with each touch on the popup's area (the popup's paging swipes), as the engine delivers it
+        /// (Touch); the popup is no widget, so no widget is given.</summary>
+        public event Action<WidgetNode, Monosyne.Events.AbstractTouchEvent> TouchEvent;
+
+        /// <summary>A touch reaches the popup.</summary>
+        public void Touch(Monosyne.Events.AbstractTouchEvent touchEvent) => TouchEvent?.Invoke(null, touchEvent);
 
         public virtual void OnShow()
         {

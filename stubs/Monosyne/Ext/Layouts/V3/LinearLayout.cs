@@ -18,5 +18,8 @@ namespace Monosyne.Ext.Layouts.V3
         }
 
         public Direction LayoutDirection { get; }
+
+        /// <summary>Puts the node last in the line.</summary>
+        public void Add(AbstractNode node) => AddChild(node);
     }
 }

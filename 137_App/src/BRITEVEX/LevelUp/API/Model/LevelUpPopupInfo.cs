@@ -4,7 +4,7 @@ namespace BRITEVEX.LevelUp.API.Model
 {
     public partial class LevelUpPopupInfo
     {
-        public virtual dynamic ClubPoints { get; set; }
+        public virtual double ClubPoints { get; set; }
         public virtual double CoinsGift { get; set; }
         public virtual bool IsNotificationMode { get; set; }
         public virtual int Level { get; set; }

@@ -102,7 +102,7 @@ namespace BRITEVEX.MAAS.Machines.Components.SilverLionCG.Reels
             {
                 newFakeReels = ReelsProbe.PrepareReelsIconSpinedReels(
                     ConfigComponent.SlotsParams[ engineIndex ],
-                    ReelsProbe.ToLineReel<int>( ReelsProbe.GetSpinedReels( spinedReels ) ),
+                    ReelsProbe.ToLineReel( ReelsProbe.GetSpinedReels( spinedReels ) ),
                     Game.Random,
                     ApplyReelsShift );
             }

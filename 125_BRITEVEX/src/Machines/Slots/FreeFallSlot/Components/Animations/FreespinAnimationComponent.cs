@@ -70,7 +70,7 @@ namespace BRITEVEX.Machines.Slots.FreeFallSlot.Components.Animations
         {
             // A spin with no win lines waits NoWinDelay (always 1000); a winning spin adds no
             // delay because its line animation runs on the respin transition.
-            return response.WinLines.Count == 0 ? ActionPlans.Delay(GameEnvironment.GameConfig.FreeSpinConfig.NoWinDelay) : (AbstractIntervalAction) new EmptyIntervalAction(0f);
+            return response.WinLines.Count == 0 ? global::ReelsEngine.BaseGame.ActionPlans.Delay(GameEnvironment.GameConfig.FreeSpinConfig.NoWinDelay) : (AbstractIntervalAction) new EmptyIntervalAction(0f);
         }
 
         protected override AbstractIntervalAction CreateGiftFreeSpinAnimation(BaseActionPlanBuilder apb, SpinResponseEx response)

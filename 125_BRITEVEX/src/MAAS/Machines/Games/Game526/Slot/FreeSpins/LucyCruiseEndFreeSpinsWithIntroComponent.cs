@@ -48,8 +48,8 @@ namespace BRITEVEX.MAAS.Machines.Games.Game526.Slot.FreeSpins
                 LoadingOverlayFactory,
                 () => mainPopup,
                 ViewContext,
-                ViewContext.ShowingBehaviorHelper.ConfigureScale(
-                    ViewContext.ShowingBehaviorHelper.ConfigureFade(ViewContext.ShowingBehaviors<AbstractNode>.SnapshotBackShowingBehavior(),
+                SF.Common.UI.ViewContext.ShowingBehaviorHelper.ConfigureScale(
+                    SF.Common.UI.ViewContext.ShowingBehaviorHelper.ConfigureFade(SF.Common.UI.ViewContext.ShowingBehaviors<AbstractNode>.SnapshotBackShowingBehavior(),
                             settings => settings.FadeCoefficient = 0.8f),
                         setting => setting.ScaleTo = GameViewContext.View.TransformModel.Scale.X),
                 linkedToken);

@@ -39,7 +39,7 @@ namespace BRITEVEX.MAAS.Machines.Games.Game526.Slot.Watermarks.Animations
       foreach (ReelLinePositionIconInfo reelLinePositionIconInfo in viewReelsWatermarkIconLocation)
       {
         // Plays the given state on each mark's icon and waits for it to finish.
-        builder.Add(gameFieldPresenter.PlayAndWaitAll(string.Empty, state, reelLinePositionIconInfo));
+        builder.Add(gameFieldPresenter.PlayAndWaitAll(string.Empty, state, new IIconLocation[] { reelLinePositionIconInfo }));
       }
 
       return builder.Build();

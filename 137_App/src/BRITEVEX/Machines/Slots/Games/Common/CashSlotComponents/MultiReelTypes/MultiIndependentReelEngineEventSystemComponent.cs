@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.MultiReelTypes
 {
-    public partial class MultiIndependentReelEngineEventSystemComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
+    public partial class MultiIndependentReelEngineEventSystemComponent : global::BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.IconHandling.BaseEngineEventSystemComponent
     {
         public MultiIndependentReelEngineEventSystemComponent() { }
         public virtual global::BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.MultiReelTypes.ReelsModeSelector.ICashReelsModeIdSelector CashReelsModeIdSelector { get; set; }

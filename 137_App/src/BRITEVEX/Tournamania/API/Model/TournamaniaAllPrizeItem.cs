@@ -1,8 +1,0 @@
-// Stand-in written from the program's callers: BRITEVEX.Tournamania.API.Model.TournamaniaAllPrizeItem is used here but not held by this program.
-
-namespace BRITEVEX.Tournamania.API.Model
-{
-    public partial class TournamaniaAllPrizeItem
-    {
-    }
-}
