@@ -31,8 +31,6 @@ namespace Monosyne
         public static Color Yellow => new Color(255, 255, 0, 255);
         public static Color Green => new Color(0, 255, 0, 255);
 
-        public static Color White => new Color(255, 255, 255, 255);
-
         public static Color Red => new Color(255, 0, 0, 255);
 
         public byte R { get; }
