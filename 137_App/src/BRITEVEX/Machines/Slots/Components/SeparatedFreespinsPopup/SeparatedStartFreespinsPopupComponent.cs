@@ -13,7 +13,15 @@ namespace BRITEVEX.Machines.Slots.Components.SeparatedFreespinsPopup
         protected virtual global::BRITEVEX.Machines.UI.Popups.PartitionedStartFreespinsPopup GetStartFreeSpinsPopup() => default;
         public virtual bool IsAdditionalFreespins(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx current, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx previous) => default;
         protected virtual void OnStartFreespins(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx current, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx previous) { }
-        public SeparatedStartFreespinsPopupComponent(global::SF.Common.View.IOverlayFactory loadingOverlayFactory) { }
-        public virtual dynamic _loadingOverlayFactory { get; set; }
+        public SeparatedStartFreespinsPopupComponent(global::SF.Common.View.IOverlayFactory loadingOverlayFactory)
+        {
+            _loadingOverlayFactory = loadingOverlayFactory;
+        }
+
+        /// <summary>The overlay shown while a popup loads (the subclasses show their popups through it).</summary>
+        protected readonly global::SF.Common.View.IOverlayFactory _loadingOverlayFactory;
+
+        /// <summary>Whether the welcome popup goes before the free spins (411 turns it off); stored only: nothing here reads it.</summary>
+        public bool NeedShowWelcomePopup { get; set; } = true;
     }
 }

@@ -17,7 +17,8 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.Builders.WinLines
         public virtual dynamic GetSoundModel() => default;
         protected virtual bool IsFreespinSlotState() => default;
         protected virtual bool IsIconBatch(global::System.Collections.Generic.IReadOnlyList<global::ReelsEngine.BaseGame.IconIndex> iconBatch) => default;
-        public virtual dynamic LineConfigBuilderContainer { get; set; }
+        /// <summary>The line-config builders; the machine adds its own in LineConfigBuilderContainerConfigure, run on initialize.</summary>
+        public virtual global::BRITEVEX.Machines.Slots.Games.Common.Features.Builders.WinLines.LineConfigBuilder.LineConfigBuilderContainer LineConfigBuilderContainer { get; set; } = new global::BRITEVEX.Machines.Slots.Games.Common.Features.Builders.WinLines.LineConfigBuilder.LineConfigBuilderContainer();
         protected virtual void LineConfigBuilderContainerConfigure() { }
         public virtual global::ReelsEngine.Lines.ILineModel LineModel { get; set; }
         public virtual dynamic MakeExcludedLineDataItem(global::ReelsEngine.BaseGame.ReelNetAPI.Line arg0, global::System.Collections.Generic.IReadOnlyList<global::System.Collections.Generic.IReadOnlyList<int>> viewReels) => default;
@@ -38,6 +39,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.Builders.WinLines
                 LineModel = featureInitializeContext.LineModels[0];
             if (featureInitializeContext.GameConfigs != null && featureInitializeContext.GameConfigs.Count > 0)
                 GameConfig = featureInitializeContext.GameConfigs[0];
+            LineConfigBuilderContainerConfigure();
         }
         public override global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureViewDto CustomCalculateViewDto(global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureModelDto featureModelDto) => featureModelDto as global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureViewDto;
     }

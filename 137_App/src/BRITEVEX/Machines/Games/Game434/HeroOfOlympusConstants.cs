@@ -1,6 +1,6 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Games.Game434.Slot.BottomPanel.HeroOfOlympusConstants is used here but not held by this program.
+// Written from the program's callers: BRITEVEX.Machines.Games.Game434.HeroOfOlympusConstants (machine 434's constants) is used here but not held by this program; values only where the callers show them.
 
-namespace BRITEVEX.Machines.Games.Game434.Slot.BottomPanel
+namespace BRITEVEX.Machines.Games.Game434
 {
     public partial class HeroOfOlympusConstants
     {
@@ -9,7 +9,7 @@ namespace BRITEVEX.Machines.Games.Game434.Slot.BottomPanel
         public static dynamic BgElementsStateNames { get; set; }
         public static dynamic FakeReelsConfig { get; set; }
         public static dynamic FieldSize { get; set; }
-        public static global::System.Collections.Generic.IReadOnlyList<int> FlyCoinsIconIds { get; set; }
+        public static int[] FlyCoinsIconIds { get; set; }
         public static dynamic HeroIcons { get; set; }
         public static global::BRITEVEX.Machines.Slots.Games.Common.IconComparers.GroupsIconComparerInfo[] IconComparerInfos { get; set; }
         public static dynamic MedalsIds { get; set; }
