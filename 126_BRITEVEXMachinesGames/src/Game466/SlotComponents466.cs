@@ -63,6 +63,7 @@ using BRITEVEX.Machines.Slots.Games.Common.GameStateMachine.FeatureManager;
 using BRITEVEX.Machines.Slots.Games.Common.IconComparers.IconComparerFactory.Contracts;
 using BRITEVEX.Machines.Slots.Games.Common.IconComparers.IconComparerFactory.Implementations;
 using BRITEVEX.Machines.Slots.Games.Common.PostponedEmotionSounds;
+using BRITEVEX.Machines.Slots.Games.Common.ShowPopupComponent;
 using BRITEVEX.Machines.Slots.Games.Common.ShowPopupComponent.Common;
 using BRITEVEX.Machines.Slots.Games.Common.ShowPopupComponent.Contracts;
 using BRITEVEX.Machines.Slots.Info.FeatureManager;

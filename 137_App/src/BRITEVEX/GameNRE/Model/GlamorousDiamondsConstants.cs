@@ -6,7 +6,7 @@ namespace BRITEVEX.GameNRE.Model
     {
         public static dynamic AnticipationConfigs { get; set; }
         public static dynamic FiveInRowExcludedIcons { get; set; }
-        public static dynamic FsGameFields { get; set; }
+        public static int[] FsGameFields { get; set; }
         public static global::System.Collections.Generic.List<global::BRITEVEX.Machines.Slots.Games.Common.Anticipation.Logic.GameFieldGeometryModel> GameFieldGeometry { get; set; }
         public static dynamic JackpotAnticipationResourcePaths { get; set; }
         public static global::System.Collections.Generic.Dictionary<int, global::BRITEVEX.Machines.Slots.Components.PersonalJackpots.PersonalJackpotKeysDto> PersonalJackpotKeysByMachineId { get; set; }

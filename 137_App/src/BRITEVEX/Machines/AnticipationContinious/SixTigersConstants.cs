@@ -8,10 +8,10 @@ namespace BRITEVEX.Machines.AnticipationContinious
         public static global::System.Collections.Generic.List<global::BRITEVEX.Machines.Slots.Games.Common.Anticipation.Logic.GameFieldGeometryModel> AnticipationGeometryList { get; set; }
         public static dynamic FakeReelsConfig { get; set; }
         public static dynamic FreeSpinIconMapping { get; set; }
-        public static dynamic HiddenIconPositions { get; set; }
+        public static int[] HiddenIconPositions { get; set; }
         public static global::BRITEVEX.Machines.Slots.Games.Common.IconComparers.GroupsIconComparerInfo[] IconComparerInfos { get; set; }
         public static dynamic JackpotIds { get; set; }
-        public static dynamic JackpotUnlockerComponentConfiguration { get; set; }
+        public static global::BRITEVEX.Machines.Slots.Games.Common.JackpotUnlocker.JackpotUnlockerComponentConfiguration JackpotUnlockerComponentConfiguration { get; set; }
         public static global::System.Collections.Generic.IReadOnlyList<global::BRITEVEX.Machines.Slots.Games.Common.IconReplacement.Builders.IconReplacementBuilderConfiguration> ReplaceIconsConfiguration { get; set; }
     }
 }

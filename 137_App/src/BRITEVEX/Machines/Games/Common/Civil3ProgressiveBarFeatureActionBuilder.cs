@@ -1,9 +1,36 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Games.Common.Civil3ProgressiveBarFeatureActionBuilder is used here but not held by this program.
+// Stand-in: machine 458's own progressive bar animations (BRITEVEX.Machines.Games.Common.Civil3ProgressiveBarFeatureActionBuilder) are not in
+// the tree and its callers show none of them; the plain builder: each step is an empty (zero-length) action.
+using BRITEVEX.AnimationBuilder.Contracts.ActionFactories;
+using BRITEVEX.Machines.Slots.Games.Common.Features.MapProgressive;
+using BRITEVEX.Machines.Slots.Games.Common.Features.ProgressiveMeter;
+using Monosyne.Actions.Interval;
 
 namespace BRITEVEX.Machines.Games.Common
 {
-    public partial class Civil3ProgressiveBarFeatureActionBuilder
+    public class Civil3ProgressiveBarFeatureActionBuilder : IProgressiveBarFeatureActionBuilder
     {
-        public Civil3ProgressiveBarFeatureActionBuilder() { }
+        protected IActionFactoryContainer ActionFactoryContainer { get; private set; }
+
+        public void SetActionFactoryContainer(IActionFactoryContainer actionFactoryContainer) => ActionFactoryContainer = actionFactoryContainer;
+
+        public AbstractIntervalAction BuildInitProgressBarAction(ProgressiveBarFeatureDto dto) => Empty();
+
+        public AbstractIntervalAction BuildProgressProtectAction(ProgressiveBarFeatureDto dto) => Empty();
+
+        public AbstractIntervalAction BuildProgressBarMoveAction(ProgressiveBarFeatureDto dto) => Empty();
+
+        public AbstractIntervalAction BuildShowPersonageOfFailAction() => Empty();
+
+        public AbstractIntervalAction BuildFailAction(ProgressiveBarFeatureDto dto) => Empty();
+
+        public AbstractIntervalAction BuildLockProgressBarAction(bool immediately = false) => Empty();
+
+        public AbstractIntervalAction BuildUnlockProgressBarAction(bool immediately = false) => Empty();
+
+        public AbstractIntervalAction BuildShowSplashAction() => Empty();
+
+        public AbstractIntervalAction BuildDisableProgressBarAction() => Empty();
+
+        private static AbstractIntervalAction Empty() => new EmptyIntervalAction(0);
     }
 }

@@ -1,8 +1,16 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Games.Game438.Slot.UnfortunateMonstersModifyFsDtoFactory is used here but not held by this program.
+// Stand-in: machine 438's own modify-free-spins factory (BRITEVEX.Machines.Games.Game438.Slot.UnfortunateMonstersModifyFsDtoFactory) is not in the tree; the plain one: the bonus adds no free
+// spins, the mode is the default one, the initial win the slot response's.
+using BRITEVEX.GameNRE.Model;
+using BRITEVEX.Machines.Networking.Model;
+using BRITEVEX.Machines.Slots.Components.Composite.Contracts;
 
 namespace BRITEVEX.Machines.Games.Game438.Slot
 {
-    public partial class UnfortunateMonstersModifyFsDtoFactory
+    public class UnfortunateMonstersModifyFsDtoFactory : IModifyFreeSpinsDtoFactory
     {
+        public ModifyFreeSpin CreateModifyFreeSpinsDto(CommonResponse bonusResponse, SpinResponseEx slotCurrentResponse, SpinResponseEx slotPreviousResponse)
+        {
+            return new ModifyFreeSpin(0, 0, slotCurrentResponse?.InitialFsWinAmount ?? 0, 0);
+        }
     }
 }

@@ -16,13 +16,13 @@ namespace BRITEVEX.Machines.Games.Game443.Slot
         public static dynamic HighLowSoundMapping { get; set; }
         public static global::BRITEVEX.Machines.Slots.Games.Common.IconComparers.GroupsIconComparerInfo[] IconComparerInfos { get; set; }
         public static dynamic IconMapping { get; set; }
-        public static dynamic JackpotUnlockerComponentConfiguration { get; set; }
+        public static global::BRITEVEX.Machines.Slots.Games.Common.JackpotUnlocker.JackpotUnlockerComponentConfiguration JackpotUnlockerComponentConfiguration { get; set; }
         public static dynamic LowIconIds { get; set; }
         public static dynamic ProgressiveIds { get; set; }
         public static global::System.Collections.Generic.Dictionary<int, int[]> RandomWildReplaceIconsMap { get; set; }
         public static global::System.Collections.Generic.Dictionary<int, int[]> ReplaceIconsMap { get; set; }
-        public static dynamic ResponseReplacementSource { get; set; }
-        public static dynamic ResponseReplacementTarget { get; set; }
+        public static int[] ResponseReplacementSource { get; set; }
+        public static int[] ResponseReplacementTarget { get; set; }
         public static int[] RoamingFeatureDetectIconsIds { get; set; }
         public static dynamic RoamingWildMultipliersMap { get; set; }
         public static dynamic SlotParams { get; set; }

@@ -1,10 +1,21 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Components.BottomPanelBlocks.MedusaTotalWinInfoPresenter is used here but not held by this program.
+// Written from the program's callers: BRITEVEX.Machines.Slots.Components.BottomPanelBlocks.MedusaTotalWinInfoPresenter (machine 374's total win
+// presenter) is used here but not held by this program: the bottom panel's total win presenter; the slot state it is handed is stored
+// only (nothing in the tree reads it back).
+using BRITEVEX.Machines.Slots.Components.BottomPanelBlocks.Interfaces;
+using BRITEVEX.Machines.UI.Panels.BottomPanelItems;
+using Monosyne;
 
 namespace BRITEVEX.Machines.Slots.Components.BottomPanelBlocks
 {
-    public partial class MedusaTotalWinInfoPresenter
+    public class MedusaTotalWinInfoPresenter : ShowTotalWinInfoPresenter
     {
-        public MedusaTotalWinInfoPresenter() { }
-        public MedusaTotalWinInfoPresenter(global::BRITEVEX.Machines.UI.Panels.FaceliftMachineBottomPanel bottomPanel, global::BRITEVEX.Machines.Slots.Components.BottomPanelComponents.FaceliftBottomPanelComponent bottomPanelComponent, global::Monosyne.IFramePulse framePulse, dynamic betManager, global::BRITEVEX.Machines.Slots.Components.Infra.SlotStateProvider slotState) { }
+        public MedusaTotalWinInfoPresenter(ITotalWinInfoBlock infoBlock, IReelStateProvider reelStateProvider, IFramePulse framePulse,
+            BetManager betManager, Infra.SlotStateProvider slotState)
+            : base(infoBlock, reelStateProvider, framePulse, betManager)
+        {
+            SlotState = slotState;
+        }
+
+        protected Infra.SlotStateProvider SlotState { get; }
     }
 }

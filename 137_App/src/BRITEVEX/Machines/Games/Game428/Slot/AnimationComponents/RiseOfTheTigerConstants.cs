@@ -9,7 +9,7 @@ namespace BRITEVEX.Machines.Games.Game428.Slot.AnimationComponents
         public static global::BRITEVEX.Machines.Slots.Games.Common.IconComparers.GroupsIconComparerInfo[] IconComparerInfos { get; set; }
         public static dynamic IconMapping { get; set; }
         public static dynamic JackpotIds { get; set; }
-        public static dynamic JackpotUnlockerComponentConfiguration { get; set; }
+        public static global::BRITEVEX.Machines.Slots.Games.Common.JackpotUnlocker.JackpotUnlockerComponentConfiguration JackpotUnlockerComponentConfiguration { get; set; }
         public static dynamic MedalsIds { get; set; }
     }
 }

@@ -3,7 +3,7 @@
 
 namespace BRITEVEX.Machines.Games.Game428.Slot.AnimationComponents
 {
-    public partial class SegmentationJackpotUnlockerComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
+    public partial class SegmentationJackpotUnlockerComponent : global::BRITEVEX.Machines.Slots.Games.Common.JackpotUnlocker.JackpotUnlockerComponent
     {
         public string SegmentationId { get; set; }
     }

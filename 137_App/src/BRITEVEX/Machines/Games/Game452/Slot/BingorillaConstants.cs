@@ -1,6 +1,7 @@
-// Stand-in written from the program's callers: BRITEVEX.GameNRE.Model.BingorillaConstants is used here but not held by this program.
+// Written from the program's callers: BRITEVEX.Machines.Games.Game452.Slot.BingorillaConstants (machine 452's constants, also read by 490) is used
+// here but not held by this program; values only where the callers show them.
 
-namespace BRITEVEX.GameNRE.Model
+namespace BRITEVEX.Machines.Games.Game452.Slot
 {
     public partial class BingorillaConstants
     {
@@ -8,9 +9,9 @@ namespace BRITEVEX.GameNRE.Model
         public static global::System.Collections.Generic.List<global::BRITEVEX.Machines.Slots.Games.Common.Anticipation.Logic.GameFieldGeometryModel> AnticipationGeometryList { get; set; }
         public static global::BRITEVEX.Machines.Slots.Games.Common.IconComparers.GroupsIconComparerInfo[] IconComparerInfos { get; set; }
         public static dynamic JackpotIds { get; set; }
-        public static dynamic JackpotPath { get; set; }
+        public static string JackpotPath { get; set; }
         public static dynamic JackpotsByDiamonds { get; set; }
-        public static dynamic ShowingBehavior { get; set; }
+        public static global::SF.Common.UI.IShowingBehavior<global::Monosyne.Scene.V3.AbstractNode> ShowingBehavior { get; set; }
         public static dynamic SlotParams { get; set; }
         public static global::BRITEVEX.Machines.Slots.Components.MultiEngine.WinLinesMapping[] WinLinesMapping { get; set; }
     }

@@ -1,8 +1,0 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.IconComparers.IconComparerFactory.Implementations.JackpotUnlockerComponent is used here but not held by this program.
-
-namespace BRITEVEX.Machines.Slots.Games.Common.IconComparers.IconComparerFactory.Implementations
-{
-    public partial class JackpotUnlockerComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
-    {
-    }
-}
