@@ -39,7 +39,8 @@ namespace Monosyne
             CountDown = OneShot,
             Simple = OneShot,
             Single = OneShot,
-            EaseOut
+            EaseOut,
+            RealTime
         }
 
         private readonly IFramePulse _framePulse;

@@ -22,6 +22,9 @@ namespace BRITEVEX.LeftSideBar
         Blast,
         Hobbly,
         LuckyBox,
-        OnBoarding
+        OnBoarding,
+        HOTournamaniaPanel,
+        HOMachine,
+        HOMachinePanel
     }
 }

@@ -35,6 +35,13 @@ namespace SF.Common.UI
         {
         }
 
+        /// <summary>The scene version, the scene and how its control is put together, as callers name them (scene:,
+        /// constructor:, version:).</summary>
+        public SceneResourceAttribute(SceneVersion version, string scene, ScreenConstructor constructor)
+            : this(scene, version, constructor)
+        {
+        }
+
         /// <summary>The scene, how its control is put together and the scene version, as callers name them (path, constructor, sceneVersion).</summary>
         public SceneResourceAttribute(ScreenConstructor constructor, SceneVersion sceneVersion, string path)
             : this(path, sceneVersion, constructor)
@@ -53,6 +60,22 @@ namespace SF.Common.UI
             : this(RelativePath, UsageType, SceneVersion.V3)
         {
         }
+
+        /// <summary>The scene by its resource name and how its control is put together, for a screen version (the stand-in
+        /// scenes are all built alike, V3).</summary>
+        public SceneResourceAttribute(string path, ScreenConstructor constructor, ScreenVersion screenVersion)
+            : this(path, SceneVersion.V3, constructor)
+        {
+        }
+
+        /// <summary>The scene with a style suffix of its name by default (the stand-in scenes are all built alike, V3).</summary>
+        public SceneResourceAttribute(string path, SceneVersionCustomStyle defaultStyleSuffix)
+            : this(path, SceneVersion.V3)
+        {
+            DefaultStyleSuffix = defaultStyleSuffix;
+        }
+
+        public SceneVersionCustomStyle DefaultStyleSuffix { get; }
 
         public string Path { get; }
 

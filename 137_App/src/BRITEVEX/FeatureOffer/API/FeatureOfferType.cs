@@ -46,6 +46,9 @@ namespace BRITEVEX.FeatureOffer.API
         /// <summary>The offers as the offer model builder names them: the rolling, hint and decoy offers.</summary>
         FeatureOfferRollingOffer = RollingOffer,
         FeatureOfferHint = HintOffer,
-        FeatureOfferDecoy = DecoyOffer
+        FeatureOfferDecoy = DecoyOffer,
+        StarterPackage,
+        HiddenObjectsEventFeatureOffer,
+        COHints
     }
 }

@@ -14,6 +14,8 @@ namespace BRITEVEX.InApp.API.Model
         NewsFeedClosed,
         /// <summary>The player opened the piggy bank's purchase popup.</summary>
         Piggy,
-        ForceShow
+        ForceShow,
+        /// <summary>The player opened the clan wall.</summary>
+        WallOpened,
     }
 }

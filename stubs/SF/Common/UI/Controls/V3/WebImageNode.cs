@@ -27,9 +27,11 @@ namespace SF.Common.UI.Controls.V3
             FitToParent = fitToParent;
         }
 
-        /// <summary>A node that keeps its own size when its picture is given as a stream (123's clan tutorial pages).</summary>
-        public WebImageNode(Game game, IWebImageLoader loader, bool fitToParent = false, bool preserveSizeOnStreamSet = false)
-            : this(game, loader, fitToParent)
+        /// <summary>A node that keeps its own size when its picture is given as a stream (123's clan tutorial pages); an
+        /// auto-laid-out node fits its holder (132's wall tournament logo).</summary>
+        public WebImageNode(Game game, IWebImageLoader loader, bool fitToParent = false, bool preserveSizeOnStreamSet = false,
+            bool isAutoLayout = false)
+            : this(game, loader, fitToParent || isAutoLayout)
         {
             PreserveSizeOnStreamSet = preserveSizeOnStreamSet;
         }
@@ -95,6 +97,13 @@ namespace SF.Common.UI.Controls.V3
 
         /// <summary>A picture that does not come within the time is not loaded.</summary>
         public void SetHttpTimeout(TimeSpan timeout) => _httpTimeout = timeout;
+
+        /// <summary>Shows the frames of the sheet instead of a web picture; none clears the picture shown.</summary>
+        public void SetSpriteFrameSheetReference(Monosyne.Sprite.SpriteFrameSheet sheet)
+        {
+            _url = null;
+            _loading = Task.FromResult(false);
+        }
 
         private async Task<bool> Load(string url)
         {
