@@ -42,6 +42,15 @@ namespace ReelsEngine
             }
         }
 
+        /// <summary>Starts the reel spinning at the velocity (reached over the acceleration time, milliseconds): ReelStarting,
+        /// then the acceleration system's ReelAccelerated.</summary>
+        public virtual void Start(int reel, global::Monosyne.Vector2D velocity, float accelerationDuration)
+        {
+            ReelVelocities[reel] = velocity;
+            ReelStarting?.Invoke(reel);
+            accelerationSystem?.OnReelAccelerated(reel);
+        }
+
         /// <summary>Lands one cell of a free-fall reel on the icon; the reel's last moving cell stops the reel (ReelStoped).</summary>
         public virtual void StopEntity(int reel, int line, int icon)
         {

@@ -8,5 +8,8 @@ namespace Monosyne.Polyline
         public virtual dynamic Points { get; set; }
         public PolylinePoints(dynamic arg0) { }
         public PolylinePoints(dynamic arg0, dynamic arg1) { }
+
+        /// <summary>The drawable line through these points, of the width given.</summary>
+        public global::Monosyne.Graphics.Primitives.Polyline ToLine(float lineWidth) => new global::Monosyne.Graphics.Primitives.Polyline(Points, lineWidth);
     }
 }

@@ -10,5 +10,7 @@ namespace ReelsEngine.Lines
         public virtual global::Monosyne.Polyline.PolylinePoints GetLineData(int index) => default;
         public virtual global::ReelsEngine.Lines.ColoringLine GetSymbolBoundLine(int index) => default;
         public virtual global::Monosyne.Polyline.PolylinePoints GetSymbolBoundLineData(int index) => default;
+        public virtual global::ReelsEngine.Lines.ColoringLine GetReelBoundLine(int reelIndex, int icon) => default;
+        public virtual global::Monosyne.Polyline.PolylinePoints GetReelBoundLineData(int reelIndex, int icon) => default;
     }
 }

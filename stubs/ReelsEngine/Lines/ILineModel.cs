@@ -8,5 +8,8 @@ namespace ReelsEngine.Lines
         global::Monosyne.Polyline.PolylinePoints GetLineData(int index);
         global::ReelsEngine.Lines.ColoringLine GetSymbolBoundLine(int index);
         global::Monosyne.Polyline.PolylinePoints GetSymbolBoundLineData(int index);
+        /// <summary>The outline of a whole reel (a wild expanded over it), for the icon at the line's index on it.</summary>
+        global::ReelsEngine.Lines.ColoringLine GetReelBoundLine(int reelIndex, int icon);
+        global::Monosyne.Polyline.PolylinePoints GetReelBoundLineData(int reelIndex, int icon);
     }
 }

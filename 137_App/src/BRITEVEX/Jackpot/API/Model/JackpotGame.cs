@@ -1,6 +1,6 @@
 // Written from the program's callers: BRITEVEX.Jackpot.API.Model.JackpotGame, a game's jackpot: the jackpot it plays for (its kind and
 // pools), the pools a bet is eligible for (those whose minimum bet it reaches) and those it is not, whether the jackpot
-// feature shows this game's kind. The eligibility screen's data is the server's (the game keeps the one it was given).
+// feature shows this game's kind. The eligibility screens' data is the server's (the game keeps those it was given).
 using System.Linq;
 using BRITEVEX.Jackpot.API.Dto;
 
@@ -10,7 +10,8 @@ namespace BRITEVEX.Jackpot.API.Model
     {
         public JackpotInfo Jackpot { get; set; }
 
-        public JackpotEligibilityScreenDto EligibilityScreen { get; set; }
+        /// <summary>The eligibility screens the server gave the game.</summary>
+        public JackpotEligibilityScreenDto[] EligibilityScreens { get; set; } = new JackpotEligibilityScreenDto[0];
 
         public JackpotPoolType[] EligiblePoolTypes(double currentBet) =>
             (Jackpot?.Pools ?? new Monosyne.Ext.JackpotPool[0]).Where(pool => pool.MinBetAmount <= currentBet).Select(pool => pool.Type).ToArray();
@@ -18,8 +19,8 @@ namespace BRITEVEX.Jackpot.API.Model
         public JackpotPoolType[] NotEligiblePoolTypes(double currentBet) =>
             (Jackpot?.Pools ?? new Monosyne.Ext.JackpotPool[0]).Where(pool => pool.MinBetAmount > currentBet).Select(pool => pool.Type).ToArray();
 
-        /// <summary>The eligibility screen the server gave the game (the same for every level here).</summary>
-        public JackpotEligibilityScreenDto GetEligibilityScreen(int userLevel) => EligibilityScreen;
+        /// <summary>The game's first eligibility screen (the same for every level here: the screens name no level).</summary>
+        public JackpotEligibilityScreenDto GetEligibilityScreen(int userLevel) => EligibilityScreens?.FirstOrDefault();
 
         public bool IsJackpotEnabledForGame(JackpotFeature feature) => Jackpot != null && feature != null && feature.ShowUi(Jackpot.JackpotKind);
     }

@@ -150,8 +150,8 @@ namespace BRITEVEX.Machines.Slots.Games.Common.GameFieldPresenter
             // Converts the destination's world position into the holder's local space, which is
             // where reference positions are kept.
             var worldPosition = _holder.TransformModel.InvertTransformVector(ref destinationObject.TransformModel.WorldTransform.Position);
-            var bezierReferenceMoveActionBuilder = new BezierReferenceMoveActionBuilder(m_ScreenshotImageSource, m_ScreenshotImageSource.Position, worldPosition, (int) duration)
-                .WithParams(firstPointParams, secondPointParams);
+            var bezierReferenceMoveActionBuilder = new BezierReferenceMoveActionBuilder(m_ScreenshotImageSource, m_ScreenshotImageSource.Position, worldPosition, (int) duration);
+            bezierReferenceMoveActionBuilder.WithParams(firstPointParams, secondPointParams);
             return bezierReferenceMoveActionBuilder.Build();
         }
 

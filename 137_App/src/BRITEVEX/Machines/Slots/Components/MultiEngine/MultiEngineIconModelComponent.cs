@@ -5,7 +5,7 @@ namespace BRITEVEX.Machines.Slots.Components.MultiEngine
     public partial class MultiEngineIconModelComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
     {
         public MultiEngineIconModelComponent() { }
-        public virtual dynamic IconModels { get; set; }
+        public virtual global::System.Collections.Generic.IReadOnlyList<global::ReelsEngine.IIconModel> IconModels { get; set; }
         public MultiEngineIconModelComponent(global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent configComponent) { }
         protected global::BRITEVEX.Machines.Slots.Components.MultiEngine.IconModelFactorys.IIconModelFactory IconModelFactory;
         public virtual void SetIconModelFactory(global::BRITEVEX.Machines.Slots.Components.MultiEngine.IconModelFactorys.IIconModelFactory iconModelFactory) => IconModelFactory = iconModelFactory;

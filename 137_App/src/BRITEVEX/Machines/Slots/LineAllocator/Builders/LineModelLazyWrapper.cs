@@ -19,5 +19,7 @@ namespace BRITEVEX.Machines.Slots.LineAllocator.Builders
         public PolylinePoints GetLineData(int index) => _lineModel().GetLineData(index);
         public ColoringLine GetSymbolBoundLine(int index) => _lineModel().GetSymbolBoundLine(index);
         public PolylinePoints GetSymbolBoundLineData(int index) => _lineModel().GetSymbolBoundLineData(index);
+        public ColoringLine GetReelBoundLine(int reelIndex, int icon) => _lineModel().GetReelBoundLine(reelIndex, icon);
+        public PolylinePoints GetReelBoundLineData(int reelIndex, int icon) => _lineModel().GetReelBoundLineData(reelIndex, icon);
     }
 }

@@ -8,6 +8,7 @@ namespace BRITEVEX.Machines.Slots.Games.Game352.Slot.Events
 		None,
 		Regular,
 		Init,
-		FreespinRecovery
+		FreespinRecovery,
+		Continue
 	}
 }

@@ -130,7 +130,7 @@ namespace BRITEVEX.Machines.Slots.Games.Game352.Slot.PayingPearls
 				// continuation.
 				var transferState = currentResponse is StartGameResponseEx && previousResponse != null
 					? FeatureDataTransferState.FreespinRecovery
-					: FeatureDataTransferState.Regular;
+					: FeatureDataTransferState.Continue;
 				base.Parent.DispatchDivingEvent(new FeatureDataTransferEvent(_currentDto, transferState));
 			}
 		}
