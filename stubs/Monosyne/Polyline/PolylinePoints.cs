@@ -9,5 +9,8 @@ namespace Monosyne.Polyline
         }
 
         public PolylinePoint[] Points { get; set; }
+
+        /// <summary>The drawable line through these points, of the width given.</summary>
+        public global::Monosyne.Graphics.Primitives.Polyline ToLine(float lineWidth) => new global::Monosyne.Graphics.Primitives.Polyline(Points, lineWidth);
     }
 }
