@@ -7,7 +7,7 @@ namespace BRITEVEX.Baccarat.Contracts
     /// Filled from event bus data; each key must be present with the exact boxed type, or the cast
     /// throws.
     /// </summary>
-    public class BaccaratInitData : IFastDeserializable
+    public class BaccaratInitData : IFastDeserializable, IFastSerializable
     {
         public int GameId;
         public int ResId;
@@ -20,6 +20,18 @@ namespace BRITEVEX.Baccarat.Contracts
             ResId = (int) data["ResId"];
             Lines = (int) data["Lines"];
             FeatureId = (string) data["FeatureId"];
+        }
+
+        /// <summary>The same keys Deserialize reads (machine 491 publishes its Baccarat init with them).</summary>
+        public IDictionary<string, object> Serialize()
+        {
+            return new Dictionary<string, object>
+            {
+                { "GameId", GameId },
+                { "ResId", ResId },
+                { "Lines", Lines },
+                { "FeatureId", FeatureId }
+            };
         }
     }
 }

@@ -232,7 +232,7 @@ namespace BRITEVEX.Machines.Games.Game488
                 c.UseLockControlManager = true;
             });
 
-            Configure<Slots.Games.Common.ReelActions.MultiEngineReelsActionDataBuilderComponent>(c =>
+            Configure<Slots.Components.MultiEngine.MultiEngineReelsActionDataBuilderComponent>(c =>
             {
                 // Reel action data built by this component passes through
                 // ChasingFirefliesLastSpinWildReplacer.

@@ -36,6 +36,12 @@ namespace BRITEVEX.Machines.Networking.Model
             return featuresTriggers.Where(trigger => trigger.TriggerType == triggerType);
         }
 
+        /// <summary>The form 520 calls (a trigger type alone): the triggers of that type.</summary>
+        public static IEnumerable<NreFeaturesTrigger> ByTrigger(this IEnumerable<NreFeaturesTrigger> featuresTriggers, string triggerType)
+        {
+            return featuresTriggers.ByTriggerType(triggerType);
+        }
+
         public static IEnumerable<NreFeaturesTrigger> ByTrigger(this IEnumerable<NreFeaturesTrigger> featuresTriggers, string triggerType, int triggerId)
         {
             return featuresTriggers.Where(trigger => trigger.TriggerType == triggerType && trigger.TriggerId == triggerId);

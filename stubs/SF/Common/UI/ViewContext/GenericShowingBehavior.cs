@@ -19,6 +19,22 @@ namespace SF.Common.UI.ViewContext
         /// <summary>The fade behind the view, to configure in place.</summary>
         public FadeSettings FadeSettings => Fade ?? (Fade = new FadeSettings());
 
+        /// <summary>Configures the fade behind the view and gives the behaviour back (also the helper's ConfigureFade).</summary>
+        public GenericShowingBehavior<T> ConfigureFade(Action<FadeSettings> configure)
+        {
+            configure(FadeSettings);
+            return this;
+        }
+
+        /// <summary>Configures the scale the view is shown at and gives the behaviour back (also the helper's ConfigureScale).</summary>
+        public GenericShowingBehavior<T> ConfigureScale(Action<ScaleSettings> configure)
+        {
+            var settings = Scale ?? new ScaleSettings();
+            configure(settings);
+            Scale = settings;
+            return this;
+        }
+
         public IDisposable Show(ContainerNode holder, T view)
         {
             var node = view as AbstractNode;

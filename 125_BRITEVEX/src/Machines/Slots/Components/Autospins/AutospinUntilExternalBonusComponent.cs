@@ -26,6 +26,9 @@ namespace BRITEVEX.Machines.Slots.Components.Autospins
             }
         }
 
+        /// <summary>The icon a machine names as its bonus icon (488's Configure sets it); stored only: nothing reads it.</summary>
+        public int BonusIcon { get; set; }
+
         void BonusGameDetectorOnBonusGameDetected(BonusGameData bonusGameData)
         {
             if (!String.IsNullOrEmpty(bonusGameData.Guid))

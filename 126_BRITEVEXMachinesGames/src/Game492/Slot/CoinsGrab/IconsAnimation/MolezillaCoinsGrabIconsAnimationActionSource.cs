@@ -211,7 +211,7 @@ namespace BRITEVEX.Machines.Games.Game492.Slot.CoinsGrab.IconsAnimation
 
                 updateTeasersPositionsBuilder.Add(new SeriesAction(
                     new ChangeStateAction("default", () => teaser.StateMachine),
-                    new Machines.Slots.Games.Common.Actions.ChangePositionOnReelAction(positionsOnReels, reelIndex, stateIndex, () => teaser)));
+                    new ChangePositionOnReelAction(positionsOnReels, reelIndex, stateIndex, () => teaser)));
             }
             // Positioning of all teasers finishes before any of them is set to "static", because
             // the parallel block completes first.

@@ -133,7 +133,8 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.CoinsGrabFeatu
             return new ScatterBucksWinInfos(prizePool, isShowPopup, popupIndex);
         }
 
-        protected virtual double CalculateJackpotPrize(int jackpotId)
+        /// <summary>502 calls it with no id: the machine's first jackpot (id 0).</summary>
+        protected virtual double CalculateJackpotPrize(int jackpotId = 0)
         {
             return _jackpotComponent.GetCurrentWonJackpotPrize(jackpotId).Coins;
         }
@@ -152,7 +153,8 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.CoinsGrabFeatu
             return jackpotPrize;
         }
 
-        protected virtual bool IsProgressiveJustFinished(ISpinResponse response, int jackpotId)
+        /// <summary>502 calls it with no id: the machine's first progressive (id 0).</summary>
+        protected virtual bool IsProgressiveJustFinished(ISpinResponse response, int jackpotId = 0)
         {
             return response.Progressive.IsProgressiveJustFinished(jackpotId);
         }

@@ -3,6 +3,7 @@
 // animation of each wild its data builder found on the win lines (the entity stopped at the wild's place on its engine) and
 // lasts as long as the animation; "Stop Set" stops the engines' animations.
 using Monosyne.Actions;
+using BRITEVEX.AnimationActions;
 using Monosyne.Actions.Interval;
 using BRITEVEX.Machines.Slots.Games.Common.Actions.Builders;
 using BRITEVEX.Machines.Slots.Games.Common.Commands.Base;

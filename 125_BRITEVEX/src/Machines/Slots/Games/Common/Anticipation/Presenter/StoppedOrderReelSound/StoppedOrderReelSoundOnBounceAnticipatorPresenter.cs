@@ -11,9 +11,13 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Anticipation.Presenter.StoppedOrd
     /// </summary>
     public class StoppedOrderReelSoundOnBounceAnticipatorPresenter : StoppedOrderReelSoundAnticipatorPresenterBase
     {
-        public StoppedOrderReelSoundOnBounceAnticipatorPresenter(int[] anticipatorsIds, bool isWithVibration = true) : base(anticipatorsIds, isWithVibration)
+        /// <summary>playOnAnticipation: 491's flag (the sound also while the anticipation runs); stored only: nothing reads it.</summary>
+        public StoppedOrderReelSoundOnBounceAnticipatorPresenter(int[] anticipatorsIds, bool isWithVibration = true, bool playOnAnticipation = false) : base(anticipatorsIds, isWithVibration)
         {
+            PlayOnAnticipation = playOnAnticipation;
         }
+
+        public bool PlayOnAnticipation { get; }
 
         public override AbstractIntervalAction EachReelAnim(
             int gameFieldIndex,

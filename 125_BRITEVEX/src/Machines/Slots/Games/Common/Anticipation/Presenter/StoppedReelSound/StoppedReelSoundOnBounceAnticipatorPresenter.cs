@@ -15,6 +15,11 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Anticipation.Presenter.StoppedRee
         {
         }
 
+        /// <summary>The form 510 calls: the machine's one anticipator (id 0), as the others pass new int[1].</summary>
+        public StoppedReelSoundOnBounceAnticipatorPresenter() : this(new int[1])
+        {
+        }
+
         public override AbstractIntervalAction EachReelAnim(
             int gameFieldIndex,
             int stoppedReelIndex,

@@ -8,8 +8,12 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.Features
 {
     public partial class CashSlotMappedIconModelFactory : MappedIconModelFactory
     {
-        public CashSlotMappedIconModelFactory(int iconCount, KeyValuePair<int, int>[] soundMapping)
-            : base(new DefaultIconModelFactory(iconCount), null, soundMapping)
+        /// <summary>
+        /// The first number names the icon a mapped icon not found falls back to (492 calls it defaultIconId, the others
+        /// pass their icon count or 100 by position); the icon model holds the icons up to it.
+        /// </summary>
+        public CashSlotMappedIconModelFactory(int defaultIconId, KeyValuePair<int, int>[] soundMapping)
+            : base(new DefaultIconModelFactory(defaultIconId), null, soundMapping)
         {
         }
     }

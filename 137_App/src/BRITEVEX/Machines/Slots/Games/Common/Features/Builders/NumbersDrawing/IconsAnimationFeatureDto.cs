@@ -4,6 +4,6 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.Builders.NumbersDrawing
 {
     public partial class IconsAnimationFeatureDto
     {
-        public virtual dynamic IconAnimationInfos { get; set; }
+        public virtual global::System.Collections.Generic.IReadOnlyList<IconsAnimationFeatureInfo> IconAnimationInfos { get; set; } = new IconsAnimationFeatureInfo[0];
     }
 }

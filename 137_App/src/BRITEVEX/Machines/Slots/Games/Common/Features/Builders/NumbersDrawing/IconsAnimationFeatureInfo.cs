@@ -4,7 +4,8 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.Builders.NumbersDrawing
 {
     public partial class IconsAnimationFeatureInfo
     {
-        public virtual dynamic IconAnimationInfo { get; set; }
-        public virtual dynamic IconInfo { get; set; }
+        /// <summary>What the icon's animation shows (a numbers drawing's NumbersDrawingInfo).</summary>
+        public virtual object IconAnimationInfo { get; set; }
+        public virtual global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.Icons.ReelLinePositionIconInfo IconInfo { get; set; }
     }
 }

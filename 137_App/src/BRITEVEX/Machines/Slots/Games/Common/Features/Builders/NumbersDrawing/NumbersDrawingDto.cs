@@ -5,6 +5,5 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.Builders.NumbersDrawing
     public partial class NumbersDrawingDto : global::BRITEVEX.Machines.Slots.Games.Common.Features.Builders.NumbersDrawing.IconsAnimationFeatureDto
     {
         public virtual int FreeSpinAmount { get; set; }
-        public virtual dynamic IconAnimationInfos { get; set; }
     }
 }

@@ -5,6 +5,6 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.Builders.NumbersDrawing
     public partial class NumbersDrawingInfo
     {
         public virtual string NumberDrawingType { get; set; }
-        public virtual dynamic NumberToDraw { get; set; }
+        public virtual int NumberToDraw { get; set; }
     }
 }
