@@ -183,6 +183,8 @@ namespace XLog
 
         /// <summary>A message at the level given.</summary>
         public void Log(LogLevel level, string message, Exception e = null) => Write(level, 0, message, e);
+        /// <summary>A message with no level named (502 logs so): at Info.</summary>
+        public void Log(string message, LogLevel level = LogLevel.Info) => Write(level, 0, message, null);
         public void Log(LogLevel level, SF.Common.Logging.LogCategory category, string message, Exception e = null) => Write(level, (int)category, message, e);
 
         public void Trace(int category, string message, Exception e = null) => Write(LogLevel.Trace, category, message, e);

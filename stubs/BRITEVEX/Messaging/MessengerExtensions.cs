@@ -11,14 +11,15 @@ namespace BRITEVEX.Messaging
         /// <summary>
         /// A message is handled (and so acknowledged) once the handler's task completes.
         /// </summary>
+        /// <remarks>receiveMode: the replay mode by the name 502 gives it (it wins over replayMode when given).</remarks>
         public static Task<IDisposable> Subscribe<TPayload>(this IMessenger messenger, string messageType,
-            Func<Message<TPayload>, Task> handler, MessageReplayMode replayMode = MessageReplayMode.ReplayAll)
+            Func<Message<TPayload>, Task> handler, MessageReplayMode replayMode = MessageReplayMode.ReplayAll, MessageReplayMode? receiveMode = null)
         {
             return messenger.Subscribe<TPayload>(async message =>
             {
                 await handler(message);
                 return true;
-            }, messageType, replayMode);
+            }, messageType, receiveMode ?? replayMode);
         }
 
         /// <summary>The handler first, as some subscribers give it; its answer marks a message handled.</summary>
@@ -33,11 +34,11 @@ namespace BRITEVEX.Messaging
         /// filter turns down is left unhandled, for other subscribers.
         /// </summary>
         public static Task<IDisposable> Subscribe<TPayload>(this IMessenger messenger, string messageType,
-            Func<Message<TPayload>, Task> handler, Func<Message<TPayload>, bool> filter, MessageReplayMode replayMode = MessageReplayMode.ReplayAll)
+            Func<Message<TPayload>, Task> handler, Func<Message<TPayload>, bool> messagePredicate, MessageReplayMode replayMode = MessageReplayMode.ReplayAll)
         {
             return messenger.Subscribe<TPayload>(async message =>
             {
-                if (filter != null && !filter(message))
+                if (messagePredicate != null && !messagePredicate(message))
                     return false;
                 await handler(message);
                 return true;

@@ -15,6 +15,13 @@ namespace Monosyne.Fsm
 
         public AbstractIntervalAction EnterAction { get; set; } = new EmptyIntervalAction(0);
 
+        /// <summary>Raised when the state's enter action is done (its EnterAction's Done).</summary>
+        public event System.Action EnterActionDone
+        {
+            add => EnterAction.Done += value;
+            remove => EnterAction.Done -= value;
+        }
+
         /// <summary>The machine that holds the state (none for a machine at the top).</summary>
         public BaseState Parent { get; internal set; }
 

@@ -26,8 +26,8 @@ namespace BRITEVEX.Machines.Games.Game493.FlyIcons
         protected override FeatureActionSourceBase CreateFeatureActionSource()
         {
             return new SendEventBusNotificationActionSource(
-                fromModalName: "BRITEVEX.ChipsProgressBar",
-                eventName: "UpdateProgress");
+                topic: "BRITEVEX.ChipsProgressBar",
+                notification: "UpdateProgress");
         }
     }
 }

@@ -57,6 +57,8 @@ namespace BRITEVEX.MinigameCore.Dto
 		ShowAds = Interact,
 		Touched = Interact,
 		Hobby = Interact,
-		OnClick = Play
+		OnClick = Play,
+		// Machine 503's jackpot bonus: its pick (in the game's limits).
+		InLimits = Play
     }
 }

@@ -24,6 +24,18 @@ namespace BRITEVEX.Machines.Games.Game502.Slot.Icon
         }
 
         /// <summary>
+        /// The form 502's slot components call: with the name of the view model the filler is for (regular or free
+        /// spins); the name is stored only (nothing reads it).
+        /// </summary>
+        public SweetToothRandomViewReelsReplacer(int[] targetIconIds, string viewModelName, int[] willBeActiveGameFieldIndexes)
+            : this(targetIconIds, willBeActiveGameFieldIndexes)
+        {
+            ViewModelName = viewModelName;
+        }
+
+        public string ViewModelName { get; }
+
+        /// <summary>
         /// Returns true if at least one listed field will be active. When several are active, each
         /// one applies its own replacement in array order.
         /// </summary>

@@ -119,6 +119,13 @@ namespace BRITEVEX.Machines.Slots.Components.PopupsComponents
         public ShareEndFreespinPopupComponent(EndFreespinsWithCoinsSharePopupComponentHolder componentHolder) : base(componentHolder) { }
 
         /// <summary>
+        /// Whether gift free spins came before this answer: the opposite of the condition this component's own popup shows
+        /// its share by (a previous answer with no gift free spins); 495's popup reads it.
+        /// </summary>
+        protected bool HadGiftFreeSpinsBeforeCurrentResponse =>
+            !(StateMachine.MakeRequest.PreviousResponse != null && StateMachine.MakeRequest.PreviousResponse.GiftFreeSpins == 0);
+
+        /// <summary>
         /// The third argument is true only when a previous response exists, that response gave no
         /// gift free spins, and this round won more than 0.01. With no previous response it is
         /// false, never an exception.

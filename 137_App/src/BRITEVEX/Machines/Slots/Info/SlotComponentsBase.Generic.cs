@@ -12,7 +12,12 @@ namespace BRITEVEX.Machines.Slots.Info
         protected void Replace<TOld, TNew>(bool appendAliases = false) =>
             Replace(typeof(TOld), typeof(TNew), appendAliases);
 
-        protected void Append<T>() => Append(typeof(T));
+        /// <returns>The component appended, to give it aliases in the chained form 502 calls.</returns>
+        protected AppendedComponent Append<T>()
+        {
+            Append(typeof(T));
+            return new AppendedComponent(this, typeof(T));
+        }
 
         protected void InsertInsteadOf<TOld, TNew>() =>
             InsertInsteadOf(typeof(TOld), typeof(TNew));
@@ -26,5 +31,21 @@ namespace BRITEVEX.Machines.Slots.Info
         protected void SetAliases<T, TAlias>() => SetAliases(typeof(T), typeof(TAlias));
 
         protected void SetAliases<T, TAlias1, TAlias2>() => SetAliases(typeof(T), typeof(TAlias1), typeof(TAlias2));
+
+        /// <summary>A component just appended to the list.</summary>
+        protected sealed class AppendedComponent
+        {
+            private readonly SlotComponentsBase _components;
+            private readonly Type _type;
+
+            public AppendedComponent(SlotComponentsBase components, Type type)
+            {
+                _components = components;
+                _type = type;
+            }
+
+            /// <summary>The component is also found under the aliases.</summary>
+            public void SetAliases(params Type[] aliases) => _components.SetAliases(_type, aliases);
+        }
     }
 }

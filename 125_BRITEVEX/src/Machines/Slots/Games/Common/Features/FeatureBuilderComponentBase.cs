@@ -342,7 +342,8 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features {
             slotBaseEventIds.CopyTo(_analyzeEventIds, 0);
         }
 
-        public void WithFeatureSets(params FeatureSetBaseCore[] featureSets) {
+        /// <returns>The builder, for the chained form 518 calls.</returns>
+        public FeatureBuilderComponentBase WithFeatureSets(params FeatureSetBaseCore[] featureSets) {
             // Appends to any sets already added, so calling this more than once accumulates sets.
             // Ids are not checked for duplicates, and a duplicate id resolves to the first set
             // added.
@@ -352,6 +353,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features {
             }
 
             WriteToLog(String.Empty, $"Created {_featureSets.Count} featureSets.");
+            return this;
         }
 
         /// <summary>

@@ -28,15 +28,41 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.WinLineCombination
 		public int[] TallIcons;
 		private readonly DataBuilder _mainBuilder;
 
-		public MultiEngineWinLineCombinationFeatureSet( WinLinesMapping[] winLinesMapping, IIconsProvider iconsOnGeneralWin = null, int[] specialIconsWithSound = null, int enginesCount = 1, IWinLineCombinationFilter filter = null, IComparer<CombinationInfo> sorter = null, bool withJoints = true, DataBuilder mainBuilder = null ) : base(iconsOnGeneralWin, specialIconsWithSound)
+		/// <summary>
+		/// The trailing parameters are the other names the machines call it with: winLineCombinationFilter,
+		/// currentWinDataComparer and defaultDataBuilder are the filter, sorter and main builder by other names (used where
+		/// those are not given); trimValuesAfter (513), winDataIndex and modifyRandomResults (13487), minLineLength (452),
+		/// minMatchesToWin and showIconGroupsWin (430) are stored only (nothing reads them).
+		/// </summary>
+		public MultiEngineWinLineCombinationFeatureSet( WinLinesMapping[] winLinesMapping, IIconsProvider iconsOnGeneralWin = null, int[] specialIconsWithSound = null, int enginesCount = 1, IWinLineCombinationFilter filter = null, IComparer<CombinationInfo> sorter = null, bool withJoints = true, DataBuilder mainBuilder = null,
+			int trimValuesAfter = -1, int winDataIndex = 0, IWinLineCombinationFilter winLineCombinationFilter = null, IComparer<CombinationInfo> currentWinDataComparer = null, bool modifyRandomResults = false, DataBuilder defaultDataBuilder = null,
+			int minLineLength = 0, int minMatchesToWin = 0, bool showIconGroupsWin = false ) : base(iconsOnGeneralWin, specialIconsWithSound)
 		{
 			EnginesCount = enginesCount;
 			WinLinesMapping = winLinesMapping;
-			Filter = filter;
-			Sorter = sorter;
+			Filter = filter ?? winLineCombinationFilter;
+			Sorter = sorter ?? currentWinDataComparer;
 			WithJoints = withJoints;
-			_mainBuilder = mainBuilder;
+			_mainBuilder = mainBuilder ?? defaultDataBuilder;
+			TrimValuesAfter = trimValuesAfter;
+			WinDataIndex = winDataIndex;
+			ModifyRandomResults = modifyRandomResults;
+			MinLineLength = minLineLength;
+			MinMatchesToWin = minMatchesToWin;
+			ShowIconGroupsWin = showIconGroupsWin;
 		}
+
+		public int TrimValuesAfter { get; }
+
+		public int WinDataIndex { get; }
+
+		public bool ModifyRandomResults { get; }
+
+		public int MinLineLength { get; }
+
+		public int MinMatchesToWin { get; }
+
+		public bool ShowIconGroupsWin { get; }
 
 		/// <summary>
 		/// Added (machine 502's form, no icons on general win): the win lines mapping, the special icons with sound,

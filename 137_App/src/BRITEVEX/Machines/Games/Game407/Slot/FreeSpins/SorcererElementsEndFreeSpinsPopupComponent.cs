@@ -26,9 +26,9 @@ using System;
 
 namespace BRITEVEX.Machines.Games.Game407.Slot.FreeSpins
 {
-    public partial class SorcererElementsEndFreeSpinsPopupComponent : global::BRITEVEX.Machines.Slots.Components.PopupsComponents.EndFreespinPopupComponent
+    public partial class SorcererElementsEndFreeSpinsPopupComponent : global::BRITEVEX.Machines.Slots.Components.PopupsComponents.EndFreespinsWithCoinsSharePopupComponent
     {
-        public SorcererElementsEndFreeSpinsPopupComponent(EndFreespinPopupComponentHolder componentHolder) : base(componentHolder) { }
+        public SorcererElementsEndFreeSpinsPopupComponent(EndFreespinsWithCoinsSharePopupComponentHolder componentHolder) : base(componentHolder) { }
         protected virtual global::BRITEVEX.Machines.UI.Popups.PartitionedEndFreespinsPopup GetWinFreeSpinsPopup() => default;
     }
 }

@@ -64,6 +64,23 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.ActionSources.FlyIconsSe
         }
 
         /// <summary>
+        /// The form 493 calls: the fly keys by iconIdSuffix, the pin by iconPinName, the icons one standardFlyingTime apart;
+        /// no blink icon and no replacement icon (the fly icon stays). The animation name and the delay before flying are
+        /// stored only (nothing reads them).
+        /// </summary>
+        public FlyIconsSequenceActionSource(int flyIconId, string iconIdSuffix, string iconPinName, string animationName,
+                                            int delayBeforeFlyingStarted, float standardFlyingTime)
+            : this(flyIconId, iconIdSuffix, iconPinName, null, (int)standardFlyingTime, flyIconId)
+        {
+            AnimationName = animationName;
+            DelayBeforeFlyingStarted = delayBeforeFlyingStarted;
+        }
+
+        public string AnimationName { get; }
+
+        public int DelayBeforeFlyingStarted { get; }
+
+        /// <summary>
         /// The keys here are the ids that GetAnimationById looks up. Renaming a constant breaks any
         /// configuration that refers to the old id.
         /// </summary>

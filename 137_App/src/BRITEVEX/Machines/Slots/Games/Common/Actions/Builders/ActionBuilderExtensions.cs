@@ -13,6 +13,13 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Actions.Builders
             return builder;
         }
 
+        /// <summary>The other builder's actions after those added so far (AppendBuilder), the builder handed back.</summary>
+        public static IActionBuilder Append(this IActionBuilder builder, IActionBuilder other)
+        {
+            builder.AppendBuilder(other);
+            return builder;
+        }
+
         public static IActionBuilder AddActions(this IActionBuilder builder, params AbstractIntervalAction[] actions)
         {
             builder.Add(actions);

@@ -8,7 +8,8 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.AnimationCompo
         public virtual global::Monosyne.Actions.Interval.AbstractIntervalAction BuildImmediatelyStopToStopAnimation() => default;
         protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction BuildRespinsToMakeRequestAnimation() => default;
         public CashSlotRespinAnimationComponent(global::BRITEVEX.Machines.MachinesEventAggregator machinesEventAggregator, global::BRITEVEX.Machines.Slots.Games.Common.ReelActions.ReelsAnimationBuilderComponent reelsAnimationBuilderComponent, global::BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.MultiReelTypes.MultiIndependentReelEngineEventSystemComponent engineComponent) : base(machinesEventAggregator, reelsAnimationBuilderComponent) { }
-        public virtual dynamic GetDelay() => default;
+        /// <summary>The wait before a respin begins (DelayBeforeRespinBegin, in ms).</summary>
+        public virtual global::Monosyne.Actions.Interval.AbstractIntervalAction GetDelay() => new global::BRITEVEX.AnimationActions.DelayAction(DelayBeforeRespinBegin);
         public virtual string JackpotFeatureId { get; set; }
         protected virtual void OnEndRespinsToIdleFinished() { }
     }
