@@ -170,12 +170,12 @@ namespace BRITEVEX.Machines.Games.Game516
             Configure<BoosterComponent>(c =>
             {
                 // Both boosters share BoosterProgressId, but each detector is given only its own
-                // booster id. Only the wild-multipliers booster is created with isFortuneMode set
+                // booster id. Only the wild-multipliers booster is created with isXWildCounter set
                 // to true.
                 c.Configure(new IBooster[]
                 {
-                    new Episodes2Booster(_configuration.WildAddedBoosterId, _configuration.BoosterProgressId, new BoosterDetector(_configuration.BoosterProgressId, _configuration.WildAddedBoosterId), _configuration.PathToStartBoosterPopup, _configuration.PathToIntroAnimation, null, isFortuneMode: false),
-                    new Episodes2Booster(_configuration.WildMultipliersBoosterId, _configuration.BoosterProgressId, new BoosterDetector(_configuration.BoosterProgressId, _configuration.WildMultipliersBoosterId), _configuration.PathToStartBoosterPopup, _configuration.PathToIntroAnimation, null, isFortuneMode: true)
+                    new Episodes2Booster(_configuration.WildAddedBoosterId, _configuration.BoosterProgressId, new BoosterDetector(_configuration.BoosterProgressId, _configuration.WildAddedBoosterId), _configuration.PathToStartBoosterPopup, _configuration.PathToIntroAnimation, null, isXWildCounter: false),
+                    new Episodes2Booster(_configuration.WildMultipliersBoosterId, _configuration.BoosterProgressId, new BoosterDetector(_configuration.BoosterProgressId, _configuration.WildMultipliersBoosterId), _configuration.PathToStartBoosterPopup, _configuration.PathToIntroAnimation, null, isXWildCounter: true)
                 });
             });
             Configure<HighLifeMysteryBonusGamePopupHandler>(c => c.SetConfig(_configuration));

@@ -37,7 +37,7 @@ namespace BRITEVEX.Machines.Games.Game503.Slot
                 // cancelled through StopToken.
                 var cutSceneStatus =
                     await _publisher.PublishRequest<CutSceneStatus>("BRITEVEX.StoriesSlot", "CutSceneInProgress",
-                        EventBus.Events.Data.UnitSerializable.Nothing, StopToken).Task;
+                        global::EventBus.Events.Data.UnitSerializable.Nothing, StopToken).Task;
                 if (cutSceneStatus.InProgress)
                 {
                     Log.Info("Skipping autospin resume due to slotostories acivity");

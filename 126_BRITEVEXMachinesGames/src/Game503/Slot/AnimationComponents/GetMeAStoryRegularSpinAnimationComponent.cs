@@ -65,7 +65,7 @@ namespace BRITEVEX.Machines.Games.Game503.Slot.AnimationComponents
             return sequenceActionBuilder.Build();
         }
 
-        private static AbstractIntervalAction CreateCheckBoosterEndAction()
+        private AbstractIntervalAction CreateCheckBoosterEndAction()
         {
             // Sends no event data. The meaning of the trailing flag belongs to
             // DispatchEventAction.

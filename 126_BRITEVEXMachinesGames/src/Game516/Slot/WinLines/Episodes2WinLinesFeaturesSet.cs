@@ -30,15 +30,24 @@ namespace BRITEVEX.Machines.Games.Game516.Slot.WinLines
             IWinLineCombinationFilter filter = null,
             IComparer<CombinationInfo> sorter = null,
             bool withJoints = true,
-            BRITEVEX.Machines.SlotEngine.Builders.DataBuilder mainBuilder = null)
+            BRITEVEX.Machines.SlotEngine.Builders.DataBuilder mainBuilder = null,
+            int[] winLineTypeIndex = null,
+            int groupIndex = 0)
             : base(winLinesMapping, iconsOnGeneralWin, specialIconsWithSound, enginesCount, filter, sorter,
                 withJoints, mainBuilder)
         {
+            // winLineTypeIndex and groupIndex: the form 516's slot components call; stored only (nothing reads them).
+            WinLineTypeIndex = winLineTypeIndex;
+            GroupIndex = groupIndex;
             // The filter is kept here as well as passed to the base, because each per-engine
             // detector is built with it.
             _filter = filter;
             _configuration = configuration;
         }
+
+        public int[] WinLineTypeIndex { get; }
+
+        public int GroupIndex { get; }
 
         protected override FeatureDetectorBase CreateFeatureDetector()
         {

@@ -15,6 +15,7 @@ namespace BRITEVEX.AnimationBuilder.Contracts.Builders
         /// <summary>
         /// By default the state changes at the start of the step.
         /// </summary>
-        IAnimationBuilder ChangeState(string objectId, string stateName, bool changeStateOnEnd = false);
+        /// <remarks>needEndTransition: 507's flag; nothing reads it (the change made waits for no transition).</remarks>
+        IAnimationBuilder ChangeState(string objectId, string stateName, bool changeStateOnEnd = false, bool needEndTransition = false);
     }
 }

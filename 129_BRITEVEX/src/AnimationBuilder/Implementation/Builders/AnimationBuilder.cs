@@ -540,7 +540,7 @@ namespace BRITEVEX.AnimationBuilder.Implementation.Builders
 
         public IStateAnimationBuilder State => this;
 
-        public IAnimationBuilder ChangeState(string objectId, string stateName, bool changeStateOnEnd = false)
+        public IAnimationBuilder ChangeState(string objectId, string stateName, bool changeStateOnEnd = false, bool needEndTransition = false)
         {
             AddSingleInternal(_actionFactoryContainer.State.CreateChangeStateAction(objectId, stateName, changeStateOnEnd));
             return this;

@@ -13,7 +13,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Booster
         private readonly int _progressId;
         private readonly int[] _boosterTypes;
 
-        public BoosterDetector(int progressId, int[] boosterTypes)
+        public BoosterDetector(int progressId, params int[] boosterTypes)
         {
             _progressId = progressId;
             _boosterTypes = boosterTypes;
