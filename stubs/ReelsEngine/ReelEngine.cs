@@ -1,7 +1,7 @@
 // Stand-in written from the program's callers: ReelsEngine.ReelEngine is used here but not held by this program.
 // It holds what it was built with (icon model, icon enumerator, reels config, render objects); Initialize makes the
-// internal config (CreateInternalConfig), the systems (CreateSystems, which a subclass replaces one by one) and the
-// entities. Reel events go through the systems as the engine's subclasses listen to them: a reel starting is the
+// internal config (CreateInternalConfig), the systems (CreateSystems, which a subclass replaces one by one), registers
+// them on the entity engine in their update order (RegisterSystems) and makes the entities. Reel events go through the systems as the engine's subclasses listen to them: a reel starting is the
 // acceleration system's ReelAccelerated, a reel stopping the after-braking system's ReelStoped.
 
 namespace ReelsEngine
@@ -80,8 +80,10 @@ namespace ReelsEngine
         public event global::System.Action<global::Monosyne.Entities.Entity> EntityAccelerated;
         public virtual global::Monosyne.Entities.IEntityCache EntityCache { get; set; }
         public event global::System.Action<global::Monosyne.Entities.Entity> EntityStoped;
-        public virtual dynamic GetStickyIconEntity(int i, int j, int stickyWildIndex) => default;
-        public virtual dynamic GetStopedEntity(int i) => default;
+        /// <summary>The entity of the sticky icon at the reel and line (the stopped cell's).</summary>
+        public virtual global::Monosyne.Entities.Entity GetStickyIconEntity(int i, int j, int stickyWildIndex) => GetStopedEntity(i, j);
+        /// <summary>The reel's stopped entity (its top line's).</summary>
+        public virtual global::Monosyne.Entities.Entity GetStopedEntity(int i) => GetStopedEntity(i, 0);
         public virtual global::Monosyne.Entities.Entity GetStopedEntity(int reelNumber, int line) => default;
         public virtual global::ReelsEngine.IIconEnumerator IconEnumerator { get; set; }
         public virtual global::ReelsEngine.IIconModel IconModel { get; set; }
@@ -91,6 +93,7 @@ namespace ReelsEngine
         {
             InternalConfig = CreateInternalConfig(ReelConfig);
             CreateSystems();
+            RegisterSystems();
             InitializeEntities();
         }
         public virtual global::ReelsEngine.InternalReelsConfig InternalConfig { get; set; }
@@ -108,11 +111,25 @@ namespace ReelsEngine
         }
         public event global::System.Action<int> ReelStarting;
         public event global::System.Action<int> ReelStoped;
-        protected virtual void RegisterSystems() { }
+        /// <summary>Registers the systems on the entity engine, in the order they run.</summary>
+        protected virtual void RegisterSystems()
+        {
+            var order = 0;
+            foreach (var system in new global::Monosyne.Entities.AbstractSystem[]
+                         { accelerationSystem, brakingCalculationSystem, brakingSystem, afterBrakingSystem, animationSystem, renderSystem })
+            {
+                if (system == null)
+                    continue;
+                system.UpdateOrder = order++;
+                system.Register();
+            }
+        }
         public virtual void SetVisible(global::Monosyne.Entities.Entity stop, bool visible) { }
         public event global::System.Action SlotsAccelerated;
         public event global::System.Action SlotsStoped;
-        public virtual dynamic StartAnimationOnIcon(int reel, int line, string empty) => default;
+        /// <summary>The action that starts the named animation on the stopped icon at the reel and line.</summary>
+        public virtual global::Monosyne.Actions.Interval.AbstractIntervalAction StartAnimationOnIcon(int reel, int line, string animationName) =>
+            new global::Monosyne.Actions.FuncIntervalAction(() => StartAnimation(GetStopedEntity(reel, line), animationName));
         public virtual void StartAnimation(global::Monosyne.Entities.Entity entity, string animationName) { }
         public virtual void StopAllAnimations() { }
         public virtual void StopAnimation(global::Monosyne.Entities.Entity entity, string animationName) { }

@@ -2,13 +2,14 @@
 
 namespace BRITEVEX.ReelsEngine
 {
-    public partial class UpdateRenderSystem
+    public partial class UpdateRenderSystem : global::Monosyne.Entities.AbstractSystem
     {
         public UpdateRenderSystem() { }
         public virtual dynamic Drawable { get; set; }
         protected virtual global::BRITEVEX.ReelsEngine.IconsInfo GetIconInfo(int reel, int drawId, global::Monosyne.Vector2D drawablePosition, bool animated, global::Monosyne.Actions.Interval.AbstractIntervalAction currentAction = null) => default;
         protected virtual void OnUpdate(global::Monosyne.Entities.Entity entity, int reel, int id, global::Monosyne.Vector2D position) { }
         public UpdateRenderSystem(global::Monosyne.Entities.Engine entitiesEngine, global::ReelsEngine.InternalReelsConfig config, global::ReelsEngine.IIconModel iconModel, global::BRITEVEX.ReelsEngine.IReelsIconsObject iconRenderObject, global::BRITEVEX.ReelsEngine.IReelsIconsObject animIconRenderObject)
+            : base(entitiesEngine)
         {
             Config = config;
         }

@@ -2,10 +2,10 @@
 
 namespace Monosyne.Entities
 {
-    public partial class AnimationSystem
+    public partial class AnimationSystem : AbstractSystem
     {
         public AnimationSystem() { }
-        public AnimationSystem(global::Monosyne.Entities.Engine entitiesEngine, global::ReelsEngine.IIconModel iconModel) { }
+        public AnimationSystem(global::Monosyne.Entities.Engine entitiesEngine, global::ReelsEngine.IIconModel iconModel) : base(entitiesEngine) { }
         /// <summary>Starts the named animation on the entity's icon; false when the icon has none (here: no icon animates by itself).</summary>
         public virtual bool StartAnimation(global::Monosyne.Entities.Entity entity, string animation) => false;
         public virtual bool StopAnimation(global::Monosyne.Entities.Entity entity, string animation) => false;

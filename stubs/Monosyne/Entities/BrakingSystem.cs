@@ -2,10 +2,10 @@
 
 namespace Monosyne.Entities
 {
-    public partial class BrakingSystem
+    public partial class BrakingSystem : AbstractSystem
     {
         public BrakingSystem() { }
-        public BrakingSystem(global::Monosyne.Entities.Engine engine) { }
+        public BrakingSystem(global::Monosyne.Entities.Engine engine) : base(engine) { }
 
         /// <summary>A braking reel turned back (the bounce before it rests), with the reel's index.</summary>
         public event global::System.Action<int> DirectionChange;

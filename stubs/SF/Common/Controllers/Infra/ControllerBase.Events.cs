@@ -1,5 +1,5 @@
 // Stand-in for the framework's controller base (SF.Common.Controllers.Infra.ControllerBase), its events: a bubbling
-// event goes from the controller up through its parents until one handles it; a diving event down through its children.
+// event goes from the controller up through its parents (Parent) until one handles it; a diving event down through its children.
 using Core.Controllers.Infra.Events;
 
 namespace SF.Common.Controllers.Infra
@@ -8,8 +8,8 @@ namespace SF.Common.Controllers.Infra
     {
         public void DispatchBubblingEvent(IEvent e)
         {
-            for (var controller = this; controller != null; controller = controller.Parent)
-                if (controller.HandleEvent(e))
+            for (IControllerBase controller = this; controller != null; controller = controller.Parent)
+                if (controller is ControllerBase handler && handler.HandleEvent(e))
                     return;
         }
 

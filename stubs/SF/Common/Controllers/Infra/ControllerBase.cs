@@ -18,12 +18,23 @@ namespace SF.Common.Controllers.Infra
         private readonly List<ControllerBase> _controllers = new List<ControllerBase>();
         private readonly CancellationTokenSource _disposeTokenSource = new CancellationTokenSource();
 
-        public ControllerBase Parent { get; private set; }
+        /// <summary>The controller that holds this one among its children (the tree's parent).</summary>
+        private ControllerBase _parent;
+
+        /// <summary>The parent a controller set for itself (a slot component is given its slot's controller).</summary>
+        private IControllerBase _givenParent;
+
+        /// <summary>The controller's parent: the one it set for itself, else the one that holds it among its children.</summary>
+        public IControllerBase Parent
+        {
+            get => _givenParent ?? _parent;
+            protected set => _givenParent = value;
+        }
 
         private ContainerNode _canvas;
 
         /// <summary>The node the controller draws on: the one it was given, else its parent's, else its view context's.</summary>
-        public ContainerNode Canvas => _canvas ?? Parent?.Canvas ?? ViewContext?.View;
+        public ContainerNode Canvas => _canvas ?? (Parent as ControllerBase)?.Canvas ?? ViewContext?.View;
 
         /// <summary>The lifetime scope the controller lives in: the one it was built in, unless it sets its own.</summary>
         public global::Autofac.ILifetimeScope Scope { get; protected internal set; }
@@ -105,8 +116,8 @@ namespace SF.Common.Controllers.Infra
         {
             if (controller == null || _controllers.Contains(controller) || IsDisposed)
                 return;
-            controller.Parent?._controllers.Remove(controller);
-            controller.Parent = this;
+            controller._parent?._controllers.Remove(controller);
+            controller._parent = this;
             _controllers.Add(controller);
             if (IsInitialized)
                 controller.Initialize();
@@ -122,7 +133,7 @@ namespace SF.Common.Controllers.Infra
             if (controller == null || !_controllers.Remove(controller))
                 return;
             controller.Stop();
-            controller.Parent = null;
+            controller._parent = null;
             controller.Dispose();
         }
 
@@ -136,8 +147,8 @@ namespace SF.Common.Controllers.Infra
             foreach (var child in _controllers.ToList())
                 RemoveController(child);
             OnDispose();
-            Parent?._controllers.Remove(this);
-            Parent = null;
+            _parent?._controllers.Remove(this);
+            _parent = null;
         }
 
         protected virtual void OnInitialize() { }

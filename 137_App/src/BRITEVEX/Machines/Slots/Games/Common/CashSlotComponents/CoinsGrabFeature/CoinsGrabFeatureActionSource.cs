@@ -28,7 +28,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.CoinsGrabFeatu
         public virtual dynamic MultipliersIds { get; set; }
         protected override void OnInitialize(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureInitializeContext featureInitializeContext) { }
         protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction RespinIndicatorComplete(bool wasCompleted = false) => default;
-        public virtual dynamic RootScene { get; set; }
+        public virtual global::Monosyne.Scene.V3.ContainerNode RootScene { get; set; }
         protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction SetLogoBaseGameState(string state) => default;
         public virtual dynamic ShowCashLinkAnimation(global::BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.CoinsGrabFeature.CoinsGrabFeatureDto dto, global::BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.CoinsGrabFeature.JackpotWin jackpotWin) => default;
         public virtual dynamic ShowCoingrabEndPopupAnimation(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureBuilderViewInfo featureBuilderViewInfo, global::BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.CoinsGrabFeature.CoinsGrabFeatureDto dto, global::BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.CoinsGrabFeature.JackpotWin jackpotWin) => default;

@@ -5,6 +5,6 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.Features
     public partial class CashSlotFeatureInitializeContext
     {
         public virtual int GameId { get; set; }
-        public virtual dynamic RootScene { get; set; }
+        public virtual global::Monosyne.Scene.V3.ContainerNode RootScene { get; set; }
     }
 }

@@ -1,25 +1,78 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.Features.Dto.MultiEngine.MultiEngineFeatureInitializeContext is used here but not held by this program.
+// Written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.Features.Dto.MultiEngine.MultiEngineFeatureInitializeContext
+// is used here but not held by this program. A multi-engine machine's feature initialize context: what its feature
+// builder component hands on (its argument order), the engines, icon models and slot parameters one a game field; the
+// game's random, the builder as the log writer. What the callers do not read back is stored only.
+using System.Collections.Generic;
+using BRITEVEX.Machines.Networking.Model;
+using BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent;
+using Monosyne.Scene.V3;
 
 namespace BRITEVEX.Machines.Slots.Games.Common.Features.Dto.MultiEngine
 {
-    public partial class MultiEngineFeatureInitializeContext : global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureInitializeContext
+    public class MultiEngineFeatureInitializeContext : IFeatureInitializeContext, IFeatureInitializeResourceContext
     {
-        public MultiEngineFeatureInitializeContext() { }
-        public virtual global::BRITEVEX.AnimationPlayer.Contracts.IChannelControllable AnimationPlayer { get; set; }
-        public virtual dynamic IconModels { get; set; }
-        public MultiEngineFeatureInitializeContext(global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineResponseHolderComponent multiEngineResponseHolderComponent, dynamic reelEngines, dynamic gameConfigs, dynamic iconModels, dynamic lineModels, dynamic slotsParams, dynamic lineRenderObjects, dynamic iconRenderObjects, global::Monosyne.Game game, global::BRITEVEX.Machines.Resources.MachinesUIFactory machinesUIFactory, global::BRITEVEX.Machines.Resources.MachinesSceneFactory sceneFactory, global::BRITEVEX.Machines.Slots.Components.Infra.SlotStateProvider slotState, global::Monosyne.Scene.V3.ContainerNode rootScene, global::Monosyne.Scene.V3.ContainerNode sounds, global::Monosyne.Scene.V3.ContainerNode featureTopMost, global::Monosyne.Scene.V3.ContainerNode bottomPanelScene, global::BRITEVEX.SlotEventDispatcher.ISlotEventDispatcher slotEventDispatcher, global::BRITEVEX.Machines.Networking.Model.StartGameResponseEx startGameResponse, dynamic freeSpinSoundModel, dynamic regularSpinSoundModel, dynamic betManager, global::BRITEVEX.Machines.Slots.Games.Common.IStartGameConfig startGameConfig, dynamic animationPlayer, global::BRITEVEX.Machines.Slots.Games.Common.Features.MultiEngineFeatureBuilderComponent arg23, global::BRITEVEX.Machines.UI.TickableObject tickableObject, dynamic promotionsRepositoryComponent, global::BRITEVEX.Machines.Slots.Games.Common.CompositeTotalBet.Contracts.ICompositeTotalBet totalBetComponent, global::BRITEVEX.Machines.Networking.Interfaces.IJackpot jackpotComponent, global::BRITEVEX.Shared.GameMode.OfflineModeOptions offlineModeOptions, global::EventBus.IEventBusPublisher eventBusPublisher, global::BRITEVEX.Machines.Slots.Games.Common.ViewContextDrivenFramePulse.IViewContextDrivenFramePulseProvider framePulseProvider) { }
-        public virtual global::System.Collections.Generic.IReadOnlyList<global::ReelsEngine.ReelEngine> ReelEngines { get; set; }
-        public virtual dynamic RootScene { get; set; }
-        public virtual dynamic SlotParameters { get; set; }
-        public virtual dynamic BetManager { get; set; }
-        public virtual global::EventBus.IEventBusPublisher EventBusPublisher { get; set; }
-        public virtual global::BRITEVEX.SlotEventDispatcher.ISlotEventDispatcher EventDispatcher { get; set; }
-        public virtual global::BRITEVEX.Machines.Slots.Games.Common.Features.IFeatureBuilderLogWriter FeatureLogWriter { get; set; }
-        public virtual global::Monosyne.Scene.V3.ContainerNode FeatureTopMostLayer { get; set; }
-        public virtual global::BRITEVEX.Machines.Slots.Games.Common.ViewContextDrivenFramePulse.IViewContextDrivenFramePulseProvider FramePulseProvider { get; set; }
-        public virtual global::System.Random Random { get; set; }
-        public virtual global::BRITEVEX.Machines.Resources.MachinesSceneFactory SceneFactory { get; set; }
-        public virtual global::Monosyne.Scene.V3.ContainerNode SoundScene { get; set; }
-        public virtual dynamic StartGameResponse { get; set; }
+        private readonly object[] _storedOnly;
+
+        public MultiEngineFeatureInitializeContext(global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineResponseHolderComponent multiEngineResponseHolderComponent,
+            IReadOnlyList<global::ReelsEngine.ReelEngine> reelEngines, IReadOnlyList<global::ReelsEngine.BaseGame.Config.IGameConfig> gameConfigs,
+            IReadOnlyList<global::ReelsEngine.IIconModel> iconModels, IReadOnlyList<global::ReelsEngine.Lines.ILineModel> lineModels,
+            IReadOnlyList<global::BRITEVEX.Machines.Slots.Info.SlotParams> slotsParams, IReadOnlyList<global::BRITEVEX.ReelsEngine.IReelsLinesObject> lineRenderObjects,
+            IReadOnlyList<global::BRITEVEX.ReelsEngine.IReelsIconsObject> iconRenderObjects, global::Monosyne.Game game,
+            global::BRITEVEX.Machines.Resources.MachinesUIFactory machinesUIFactory, global::BRITEVEX.Machines.Resources.MachinesSceneFactory sceneFactory,
+            global::BRITEVEX.Machines.Slots.Components.Infra.SlotStateProvider slotState, ContainerNode rootScene, ContainerNode sounds,
+            ContainerNode featureTopMost, ContainerNode bottomPanelScene, global::BRITEVEX.SlotEventDispatcher.ISlotEventDispatcher slotEventDispatcher,
+            StartGameResponseEx startGameResponse, global::ReelsEngine.IReelSoundModel freeSpinSoundModel, global::ReelsEngine.IReelSoundModel regularSpinSoundModel,
+            BetManager betManager, global::BRITEVEX.Machines.Slots.Games.Common.IStartGameConfig startGameConfig,
+            global::BRITEVEX.AnimationPlayer.Contracts.IChannelControllable animationPlayer,
+            global::BRITEVEX.Machines.Slots.Games.Common.Features.MultiEngineFeatureBuilderComponent featureBuilder,
+            global::BRITEVEX.Machines.UI.TickableObject tickableObject,
+            global::BRITEVEX.Machines.Slots.Components.Promotions.PromotionsRepositoryComponent promotionsRepositoryComponent,
+            global::BRITEVEX.Machines.Slots.Games.Common.CompositeTotalBet.Contracts.ICompositeTotalBet totalBetComponent,
+            global::BRITEVEX.Machines.Networking.Interfaces.IJackpot jackpotComponent, global::BRITEVEX.Shared.GameMode.OfflineModeOptions offlineModeOptions,
+            global::EventBus.IEventBusPublisher eventBusPublisher,
+            global::BRITEVEX.Machines.Slots.Games.Common.ViewContextDrivenFramePulse.IViewContextDrivenFramePulseProvider framePulseProvider)
+        {
+            ReelEngines = reelEngines;
+            IconModels = iconModels;
+            SlotParameters = slotsParams;
+            SceneFactory = sceneFactory;
+            RootScene = rootScene;
+            SoundScene = sounds;
+            FeatureTopMostLayer = featureTopMost;
+            BottomPanelLayer = bottomPanelScene;
+            EventDispatcher = slotEventDispatcher;
+            StartGameResponse = startGameResponse;
+            BetManager = betManager;
+            StartGameConfig = startGameConfig;
+            AnimationPlayer = animationPlayer;
+            FeatureLogWriter = featureBuilder;
+            EventBusPublisher = eventBusPublisher;
+            FramePulseProvider = framePulseProvider;
+            Random = game?.Random;
+            _storedOnly = new object[]
+            {
+                multiEngineResponseHolderComponent, gameConfigs, lineModels, lineRenderObjects, iconRenderObjects, machinesUIFactory, slotState,
+                freeSpinSoundModel, regularSpinSoundModel, tickableObject, promotionsRepositoryComponent, totalBetComponent, jackpotComponent,
+                offlineModeOptions
+            };
+        }
+
+        public global::BRITEVEX.AnimationPlayer.Contracts.IChannelControllable AnimationPlayer { get; set; }
+        public global::BRITEVEX.Machines.Slots.Games.Common.IStartGameConfig StartGameConfig { get; set; }
+        public IReadOnlyList<global::ReelsEngine.IIconModel> IconModels { get; set; }
+        public IReadOnlyList<global::ReelsEngine.ReelEngine> ReelEngines { get; set; }
+        public ContainerNode RootScene { get; set; }
+        public ContainerNode BottomPanelLayer { get; set; }
+        public IReadOnlyList<global::BRITEVEX.Machines.Slots.Info.SlotParams> SlotParameters { get; set; }
+        public BetManager BetManager { get; set; }
+        public global::EventBus.IEventBusPublisher EventBusPublisher { get; set; }
+        public global::BRITEVEX.SlotEventDispatcher.ISlotEventDispatcher EventDispatcher { get; set; }
+        public global::BRITEVEX.Machines.Slots.Games.Common.Features.IFeatureBuilderLogWriter FeatureLogWriter { get; set; }
+        public ContainerNode FeatureTopMostLayer { get; set; }
+        public global::BRITEVEX.Machines.Slots.Games.Common.ViewContextDrivenFramePulse.IViewContextDrivenFramePulseProvider FramePulseProvider { get; set; }
+        public System.Random Random { get; set; }
+        public global::BRITEVEX.Machines.Resources.MachinesSceneFactory SceneFactory { get; set; }
+        public ContainerNode SoundScene { get; set; }
+        public StartGameResponseEx StartGameResponse { get; set; }
     }
 }
