@@ -82,7 +82,11 @@ namespace ReelsEngine
         public event global::System.Action<global::Monosyne.Entities.Entity> EntityStoped;
         public virtual dynamic GetStickyIconEntity(int i, int j, int stickyWildIndex) => default;
         public virtual dynamic GetStopedEntity(int i) => default;
-        public virtual global::Monosyne.Entities.Entity GetStopedEntity(int reelNumber, int line) => default;
+        public virtual global::Monosyne.Entities.Entity GetStopedEntity(int columnId, int rowId) => default;
+
+        /// <summary>The icon the stopped cell (reel, line) landed on; -1 while it has not stopped.</summary>
+        public virtual int GetStopedIconIndex(int columnId, int rowId) =>
+            StoppedEntityIcons.TryGetValue((columnId, rowId), out var icon) ? icon : -1;
         public virtual global::ReelsEngine.IIconEnumerator IconEnumerator { get; set; }
         public virtual global::ReelsEngine.IIconModel IconModel { get; set; }
         public virtual global::BRITEVEX.ReelsEngine.IReelsIconsObject IconRenderObject { get; set; }

@@ -187,7 +187,7 @@ namespace BRITEVEX.Machines.Games.Game434
             // spin is a win.
             anticipationFeatureSet
                 .SetAnticipatorPresenters(
-                    new StoppedOrderReelSoundOnStopAnticipatorPresenter(orderIds: new int[] { 0 }, isPlayAnticipationForWin: true)
+                    new StoppedOrderReelSoundOnStopAnticipatorPresenter(anticipatorsIds: new int[] { 0 }, isPlayAnticipationForWin: true)
                 );
 
             // The clash id 1 is passed to both the popup feature set and the battle context, and

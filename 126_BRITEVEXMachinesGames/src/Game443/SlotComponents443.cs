@@ -204,7 +204,7 @@ namespace BRITEVEX.Machines.Games.Game443
 
                 new JackpotIndicationFeatureSet(1800, SpinBadConstants.ProgressiveIds, "txt_jackpot_{0}"),
                 new ReelsJackpotShowPopupFeatureSet(SpinBadConstants.ProgressiveIds),
-                new IconAnimationFeatureSet(iconIds: SpinBadConstants.ExpandingWilds), //фича для расширяющегося вайлда, чтобы анимировать вестоповые иконки
+                new IconAnimationFeatureSet(animateIconsIds: SpinBadConstants.ExpandingWilds), //фича для расширяющегося вайлда, чтобы анимировать вестоповые иконки
                 
                 new SpinBadRandomWildFeatureSet(36),
                 new RandomWildAdditionalAnimFeatureSet(36),

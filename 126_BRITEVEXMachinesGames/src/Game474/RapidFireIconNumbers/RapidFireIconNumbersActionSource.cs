@@ -160,7 +160,7 @@ namespace BRITEVEX.Machines.Games.Game474.RapidFireIconNumbers
                         this._reelEngines[icon.GameFieldIndex],
                         icon.ReelIndex,
                         icon.LineIndex,
-                        animaionState: string.Empty,
+                        animationName: string.Empty,
                         flipAnimationState: false));
 
                 var progressNode = this._slotResources.BfSearch<ControlNode>($"progress_{i}");

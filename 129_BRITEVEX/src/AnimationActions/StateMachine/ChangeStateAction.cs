@@ -20,11 +20,11 @@ namespace BRITEVEX.AnimationActions.StateMachine
         private bool _isStateChanged;
 
         /// <summary>
-        /// shouldWait (125's callers: false), turbo (480: false) and isRecursive (520: false) are the forms the machines
-        /// call. The event is sent without waiting for the state, to this machine only, at the one speed this action has,
-        /// whatever the flags say: they are stored only (nothing reads them).
+        /// shouldWait (125's callers: false), turbo (480: false), isRecursive (520: false) and isCurrentState (424: false) are
+        /// the forms the machines call. The event is sent without waiting for the state, to this machine only, at the one speed
+        /// this action has, whatever the flags say: they are stored only (nothing reads them).
         /// </summary>
-        public ChangeStateAction(string stateName, Func<BaseState> stateMachineSource, bool changeStateOnEnd = false, bool shouldWait = false, bool turbo = false, bool isRecursive = false)
+        public ChangeStateAction(string stateName, Func<BaseState> stateMachineSource, bool changeStateOnEnd = false, bool shouldWait = false, bool turbo = false, bool isRecursive = false, bool isCurrentState = false)
         {
             if (string.IsNullOrEmpty(stateName))
             {
@@ -42,7 +42,10 @@ namespace BRITEVEX.AnimationActions.StateMachine
             ShouldWait = shouldWait;
             Turbo = turbo;
             IsRecursive = isRecursive;
+            IsCurrentState = isCurrentState;
         }
+
+        public bool IsCurrentState { get; }
 
         public bool ShouldWait { get; }
 

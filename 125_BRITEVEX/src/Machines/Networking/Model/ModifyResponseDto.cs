@@ -58,9 +58,14 @@ namespace BRITEVEX.Machines.Networking.Model
 		public readonly double FreeSpinsAmount;
 		public readonly double ExternalGameFsAmount;
 		public readonly int Multiplier;
+		public readonly int MultiplierResourceId;
 
-		public ModifyFreeSpin(int count, int modeId, double initialFsWinAmount, double freeSpinsAmount, double externalGameFsAmount = 0.0, int multiplier = 0)
+		/// <summary>
+		/// multiplierResourceId (458: 0) is a form the machines call; it is stored only (nothing reads it).
+		/// </summary>
+		public ModifyFreeSpin(int count, int modeId, double initialFsWinAmount, double freeSpinsAmount, double externalGameFsAmount = 0.0, int multiplier = 0, int multiplierResourceId = 0)
 		{
+			MultiplierResourceId = multiplierResourceId;
 			Count = count;
 			ModeId = modeId;
 			InitialFsWinAmount = initialFsWinAmount;

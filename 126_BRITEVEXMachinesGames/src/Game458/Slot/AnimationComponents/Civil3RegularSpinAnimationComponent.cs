@@ -153,11 +153,11 @@ namespace BRITEVEX.Machines.Games.Game458.Slot.AnimationComponents
                 new ModifyResponseDto
                 {
                     ModifyFreeSpinData = new ModifyFreeSpin(
-                        freeSpins: rewardData.FreeSpins,
-                        freeSpinMode: rewardData.FreeSpinMode,
+                        count: rewardData.FreeSpins,
+                        modeId: rewardData.FreeSpinMode,
                         initialFsWinAmount: fsAmount,
-                        freeSpinAmount: CurrentResponse.FreeSpinsAmount,
-                        freeSpinMultiplier: 0,
+                        freeSpinsAmount: CurrentResponse.FreeSpinsAmount,
+                        multiplier: 0,
                         multiplierResourceId: 0
                     )
                 });

@@ -19,8 +19,14 @@ namespace BRITEVEX.Machines.Slots.Components.Actions
         private bool _isSoundStarted;
         private bool _isSoundFinished;
 
-        public PlaySoundOnceAction(Func<SoundPlayerNode> baseSoundSource, bool waitForSoundEnd = true, bool stopOnActionEnd = true)
+        /// <summary>
+        /// looping and playEvenIfDisabled (424: false, true) are a form the machines call; the sound plays once as the sound
+        /// node's settings allow, whatever they say: they are stored only (nothing reads them).
+        /// </summary>
+        public PlaySoundOnceAction(Func<SoundPlayerNode> baseSoundSource, bool waitForSoundEnd = true, bool stopOnActionEnd = true, bool looping = false, bool playEvenIfDisabled = false)
         {
+            Looping = looping;
+            PlayEvenIfDisabled = playEvenIfDisabled;
             if (baseSoundSource == null)
             {
                 throw new InvalidOperationException("PlaySoundOnceAction - SoundPlayerSceneObjectSourceFunc is null.");
@@ -30,6 +36,10 @@ namespace BRITEVEX.Machines.Slots.Components.Actions
             _waitForSoundEnd = waitForSoundEnd;
             _stopOnActionEnd = stopOnActionEnd;
         }
+
+        public bool Looping { get; }
+
+        public bool PlayEvenIfDisabled { get; }
 
         public override void End()
         {

@@ -11,10 +11,17 @@ namespace BRITEVEX.Machines.Slots.Components.Actions
     {
         private readonly string _animationName;
 
-        public StopIconAnimationAction(ReelEngine reelEngine, int reelIndex, int lineIndex, string animationName = "", bool doActionOnEnd = true) : base(reelEngine, reelIndex, lineIndex, doActionOnEnd)
+        /// <summary>
+        /// flipAnimationState (474: false) is a form the machines call; the named animation is stopped whatever it says: it is
+        /// stored only (nothing reads it).
+        /// </summary>
+        public StopIconAnimationAction(ReelEngine reelEngine, int reelIndex, int lineIndex, string animationName = "", bool doActionOnEnd = true, bool flipAnimationState = false) : base(reelEngine, reelIndex, lineIndex, doActionOnEnd)
         {
             _animationName = animationName;
+            FlipAnimationState = flipAnimationState;
         }
+
+        public bool FlipAnimationState { get; }
 
         protected override void RunAnimation(Entity entity)
         {

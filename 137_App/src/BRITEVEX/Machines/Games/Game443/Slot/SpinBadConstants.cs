@@ -10,7 +10,7 @@ namespace BRITEVEX.Machines.Games.Game443.Slot
         public static global::System.Collections.Generic.List<global::BRITEVEX.Machines.Slots.Games.Common.Anticipation.Logic.GameFieldGeometryModel> AnticipationGeometryList { get; set; }
         public static global::BRITEVEX.Machines.Slots.Games.Common.IconReplacement.Builders.IconReplacementBuilderConfiguration[] BeforeFeatureChangeIconIds { get; set; }
         public static int[] DetectIconsIds { get; set; }
-        public static dynamic ExpandingWilds { get; set; }
+        public static int[] ExpandingWilds { get; set; }
         public static dynamic FiveInRowExcludedIcons { get; set; }
         public static dynamic HiLowIconIds { get; set; }
         public static dynamic HighLowSoundMapping { get; set; }

@@ -28,8 +28,15 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.WinLineCombination
 		public int[] TallIcons;
 		private readonly DataBuilder _mainBuilder;
 
-		public MultiEngineWinLineCombinationFeatureSet( WinLinesMapping[] winLinesMapping, IIconsProvider iconsOnGeneralWin = null, int[] specialIconsWithSound = null, int enginesCount = 1, IWinLineCombinationFilter filter = null, IComparer<CombinationInfo> sorter = null, bool withJoints = true, DataBuilder mainBuilder = null ) : base(iconsOnGeneralWin, specialIconsWithSound)
+		/// <summary>
+		/// minLineLength (452: 1), minMatchesToWin and showIconGroupsWin (430: 1, true) are forms the machines call; the win
+		/// lines are those of the response whatever they say: they are stored only (nothing reads them).
+		/// </summary>
+		public MultiEngineWinLineCombinationFeatureSet( WinLinesMapping[] winLinesMapping, IIconsProvider iconsOnGeneralWin = null, int[] specialIconsWithSound = null, int enginesCount = 1, IWinLineCombinationFilter filter = null, IComparer<CombinationInfo> sorter = null, bool withJoints = true, DataBuilder mainBuilder = null, int minLineLength = 0, int minMatchesToWin = 0, bool showIconGroupsWin = false ) : base(iconsOnGeneralWin, specialIconsWithSound)
 		{
+			MinLineLength = minLineLength;
+			MinMatchesToWin = minMatchesToWin;
+			ShowIconGroupsWin = showIconGroupsWin;
 			EnginesCount = enginesCount;
 			WinLinesMapping = winLinesMapping;
 			Filter = filter;
@@ -70,6 +77,12 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.WinLineCombination
 		}
 
 		public int Priority { get; }
+
+		public int MinLineLength { get; }
+
+		public int MinMatchesToWin { get; }
+
+		public bool ShowIconGroupsWin { get; }
 
 		public int[] EngineIdxs { get; }
 

@@ -11,9 +11,16 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Anticipation.Presenter.StoppedOrd
     /// </summary>
     public class StoppedOrderReelSoundOnStopAnticipatorPresenter : StoppedOrderReelSoundAnticipatorPresenterBase
     {
-        public StoppedOrderReelSoundOnStopAnticipatorPresenter(int[] anticipatorsIds, bool isWithVibration = true) : base(anticipatorsIds, isWithVibration)
+        /// <summary>
+        /// isPlayAnticipationForWin (434: true) is a form the machines call; the stop sound plays on each stopped reel whatever it
+        /// says: it is stored only (nothing reads it).
+        /// </summary>
+        public StoppedOrderReelSoundOnStopAnticipatorPresenter(int[] anticipatorsIds, bool isWithVibration = true, bool isPlayAnticipationForWin = false) : base(anticipatorsIds, isWithVibration)
         {
+            IsPlayAnticipationForWin = isPlayAnticipationForWin;
         }
+
+        public bool IsPlayAnticipationForWin { get; }
 
         public override AbstractIntervalAction EachReelAnim(
             int gameFieldIndex,

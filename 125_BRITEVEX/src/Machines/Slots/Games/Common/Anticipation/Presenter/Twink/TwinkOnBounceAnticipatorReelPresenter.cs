@@ -11,10 +11,17 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Anticipation.Presenter.Twink
     /// </summary>
     public class TwinkOnBounceAnticipatorReelPresenter : TwinkAnticipatorReelPresenterBase
     {
-        public TwinkOnBounceAnticipatorReelPresenter(string anticipatorPattern = @"twink_reel_{2}_iconid_{3}", int[] anticipatorsIds = null, bool isWithVibration = false)
+        /// <summary>
+        /// reelIndecesExcludedFromPresentation (466: null) is a form the machines call; every reel's bounce flashes whatever it
+        /// says: it is stored only (nothing reads it).
+        /// </summary>
+        public TwinkOnBounceAnticipatorReelPresenter(string anticipatorPattern = @"twink_reel_{2}_iconid_{3}", int[] anticipatorsIds = null, bool isWithVibration = false, int[] reelIndecesExcludedFromPresentation = null)
             : base(anticipatorPattern, anticipatorsIds, isWithVibration)
         {
+            ReelIndecesExcludedFromPresentation = reelIndecesExcludedFromPresentation;
         }
+
+        public int[] ReelIndecesExcludedFromPresentation { get; }
 
         public override AbstractIntervalAction EachReelAnim(
             int gameFieldIndex,

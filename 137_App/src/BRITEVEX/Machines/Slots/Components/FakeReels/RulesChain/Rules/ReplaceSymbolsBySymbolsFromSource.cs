@@ -1,5 +1,6 @@
 // The fake reels' source replace rule (BRITEVEX.Machines.Slots.Components.FakeReels.RulesChain.Rules.ReplaceSymbolsBySymbolsFromSource),
-// written from its callers (machines 498, 502, 510): each symbol of the target icons turns into an icon drawn from the source.
+// written from its callers (machines 478, 498, 502, 510; the parameters by 478's names): each symbol of the target icons turns
+// into an icon drawn from the source.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,10 +15,10 @@ namespace BRITEVEX.Machines.Slots.Components.FakeReels.RulesChain.Rules
         private readonly IReadOnlyList<int> _source;
         private readonly Random _random;
 
-        public ReplaceSymbolsBySymbolsFromSource(IReadOnlyList<int> targets, IReadOnlyList<int> source, Random random)
+        public ReplaceSymbolsBySymbolsFromSource(IReadOnlyList<int> symbolsIndexes, IReadOnlyList<int> symbolsForReplacing, Random random)
         {
-            _targets = targets;
-            _source = source;
+            _targets = symbolsIndexes;
+            _source = symbolsForReplacing;
             _random = random ?? new Random();
         }
 
