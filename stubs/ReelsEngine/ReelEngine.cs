@@ -84,7 +84,11 @@ namespace ReelsEngine
         public virtual global::Monosyne.Entities.Entity GetStickyIconEntity(int i, int j, int stickyWildIndex) => GetStopedEntity(i, j);
         /// <summary>The reel's stopped entity (its top line's).</summary>
         public virtual global::Monosyne.Entities.Entity GetStopedEntity(int i) => GetStopedEntity(i, 0);
-        public virtual global::Monosyne.Entities.Entity GetStopedEntity(int reelNumber, int line) => default;
+        public virtual global::Monosyne.Entities.Entity GetStopedEntity(int columnId, int rowId) => default;
+
+        /// <summary>The icon the stopped cell (reel, line) landed on; -1 while it has not stopped.</summary>
+        public virtual int GetStopedIconIndex(int columnId, int rowId) =>
+            StoppedEntityIcons.TryGetValue((columnId, rowId), out var icon) ? icon : -1;
         public virtual global::ReelsEngine.IIconEnumerator IconEnumerator { get; set; }
         public virtual global::ReelsEngine.IIconModel IconModel { get; set; }
         public virtual global::BRITEVEX.ReelsEngine.IReelsIconsObject IconRenderObject { get; set; }
