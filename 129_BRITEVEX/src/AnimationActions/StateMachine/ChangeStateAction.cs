@@ -20,15 +20,9 @@ namespace BRITEVEX.AnimationActions.StateMachine
         private bool _isStateChanged;
 
         /// <summary>
-<<<<<<< HEAD
-        /// shouldWait (125's callers: false), turbo (480: false), isRecursive (520: false) and isCurrentState (424: false) are the forms the machines
-        /// call. The event is sent without waiting for the state, to this machine only, at the one speed this action has,
-        /// whatever the flags say: they are stored only (nothing reads them).
-=======
         /// shouldWait (125's callers: false), turbo (480: false), isRecursive (520: false) and isCurrentState (424: false) are
         /// the forms the machines call. The event is sent without waiting for the state, to this machine only, at the one speed
         /// this action has, whatever the flags say: they are stored only (nothing reads them).
->>>>>>> machines2
         /// </summary>
         public ChangeStateAction(string stateName, Func<BaseState> stateMachineSource, bool changeStateOnEnd = false, bool shouldWait = false, bool turbo = false, bool isRecursive = false, bool isCurrentState = false)
         {

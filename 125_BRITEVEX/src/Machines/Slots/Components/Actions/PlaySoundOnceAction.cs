@@ -19,7 +19,6 @@ namespace BRITEVEX.Machines.Slots.Components.Actions
         private bool _isSoundStarted;
         private bool _isSoundFinished;
 
-<<<<<<< HEAD
         private readonly bool _ignoreAbsenceSound;
 
         /// <summary>
@@ -29,16 +28,7 @@ namespace BRITEVEX.Machines.Slots.Components.Actions
         /// </summary>
         public PlaySoundOnceAction(Func<SoundPlayerNode> baseSoundSource, bool waitForSoundEnd = true, bool stopOnActionEnd = true,
             bool withSoundReload = false, bool ignoreAbsenceSound = false, bool loop = false, bool looping = false, bool playEvenIfDisabled = false)
-=======
-        /// <summary>
-        /// looping and playEvenIfDisabled (424: false, true) are a form the machines call; the sound plays once as the sound
-        /// node's settings allow, whatever they say: they are stored only (nothing reads them).
-        /// </summary>
-        public PlaySoundOnceAction(Func<SoundPlayerNode> baseSoundSource, bool waitForSoundEnd = true, bool stopOnActionEnd = true, bool looping = false, bool playEvenIfDisabled = false)
->>>>>>> machines2
         {
-            Looping = looping;
-            PlayEvenIfDisabled = playEvenIfDisabled;
             if (baseSoundSource == null)
             {
                 throw new InvalidOperationException("PlaySoundOnceAction - SoundPlayerSceneObjectSourceFunc is null.");
@@ -53,13 +43,9 @@ namespace BRITEVEX.Machines.Slots.Components.Actions
             PlayEvenIfDisabled = playEvenIfDisabled;
         }
 
-<<<<<<< HEAD
         public bool WithSoundReload { get; }
 
         public bool Loop { get; }
-=======
-        public bool Looping { get; }
->>>>>>> machines2
 
         public bool PlayEvenIfDisabled { get; }
 
