@@ -53,8 +53,6 @@ namespace BRITEVEX.AnimationActions.StateMachine
 
         public bool IsRecursive { get; }
 
-        public bool IsCurrentState { get; }
-
         public override void Begin()
         {
             base.Begin();
