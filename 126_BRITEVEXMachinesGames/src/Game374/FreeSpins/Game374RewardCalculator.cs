@@ -76,9 +76,8 @@ namespace BRITEVEX.Machines.Games.Game374.FreeSpins
 			var result = new Dictionary<int, double>();
 			foreach(var state in spinResponseEx.GetFeatureStates("PROGRESSIVE_FEATURE"))
 			{
-				// The progress variable is shared across iterations, so a state without PROGRESS
-				// reuses the previous value, or null (which converts to 0) on the first state.
-				state.Values.TryGetValue("PROGRESS", ref progress);
+				// A state without PROGRESS gives null, which converts to 0.
+				state.Values.TryGetValue("PROGRESS", out progress);
 				var index = _idCalculator.GetIndex(state.FeatureId, System.Convert.ToInt32(progress));
 				// Reward is the checkpoint multiplier times the total bet, so a multiplier of 2.5
 				// on a 100 total bet gives 250.

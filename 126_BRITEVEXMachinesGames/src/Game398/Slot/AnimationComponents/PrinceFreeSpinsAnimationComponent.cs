@@ -244,7 +244,7 @@ namespace BRITEVEX.Machines.Games.Game398.Slot.AnimationComponents
             /// </summary>
             bool IsLackMoveIcons()
         {
-            Features features = CurrentResponse.FeaturesTrigger.ByTriggerType("MOVING_ICON").ByTriggerIds(new int[]{0}).ByWinType(GameNRE.Model.FeaturesType.RoamingWild);
+            var features = CurrentResponse.FeaturesTrigger.ByTriggerType("MOVING_ICON").ByTriggerIds(new int[]{0}).ByWinType(GameNRE.Model.FeaturesType.RoamingWild);
             return features.IsNullOrEmpty();
         }
     }

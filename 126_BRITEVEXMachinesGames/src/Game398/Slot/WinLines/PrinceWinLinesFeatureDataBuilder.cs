@@ -9,7 +9,7 @@ namespace BRITEVEX.Machines.Games.Game398.Slot.WinLines
         {
             // In free spins the extra icon batches are skipped, so only the line animations play.
             // Outside free spins the base behaviour is unchanged.
-            if (!BRITEVEX.Machines.Slots.Components.Infra.SlotStateProvider.IsFreespins)
+            if (!SlotStateProvider.IsFreespins)
             {
                 base.AddAdditionalIconsBatches(animationAllLinesDataItem, icons, viewReels);
             }

@@ -10,7 +10,7 @@ namespace BRITEVEX.GameNRE.Model
         public static global::BRITEVEX.Machines.Slots.Games.Common.IconComparers.GroupsIconComparerInfo[] IconComparerInfos { get; set; }
         public static dynamic IconMapping { get; set; }
         public static int[] JackpotIds { get; set; }
-        public static dynamic MedalsIds { get; set; }
+        public static int[] MedalsIds { get; set; }
         public static int MegaJackpotId { get; set; }
         public static global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelMapping[] ReelMapping { get; set; }
         public static dynamic ResourceMapping { get; set; }

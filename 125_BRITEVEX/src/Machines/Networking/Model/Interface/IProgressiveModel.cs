@@ -25,6 +25,10 @@ namespace BRITEVEX.Machines.Networking.Model.Interface
         /// </summary>
         bool IsProgressiveChangedProgress(int progressiveId, string featureTriggerType);
         bool IsProgressiveJustFinished(int progressiveId);
+        /// <summary>
+        /// The form machine 427 calls, without an id: the common progressive's (id 0), as the response's progressive state without an id is.
+        /// </summary>
+        bool IsProgressiveJustFinished() => IsProgressiveJustFinished(0);
         bool IsProgressiveFilled(int progressiveId);
         /// <summary>
         /// Returns checkpoints that have the given win type.

@@ -12,7 +12,7 @@ namespace BRITEVEX.Machines.Games.Game434
         public static int[] FlyCoinsIconIds { get; set; }
         public static dynamic HeroIcons { get; set; }
         public static global::BRITEVEX.Machines.Slots.Games.Common.IconComparers.GroupsIconComparerInfo[] IconComparerInfos { get; set; }
-        public static dynamic MedalsIds { get; set; }
+        public static int[] MedalsIds { get; set; }
         public static dynamic MonstersIcons { get; set; }
         public static dynamic ProgressiveIds { get; set; }
         public static global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelMapping[] ReelMapping { get; set; }

@@ -16,7 +16,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.WinLineCombination
 		private readonly IWinLineCombinationFilter _filter;
 		private readonly IComparer<CombinationInfo> _sorter;
 
-		public WinLineCombinationFeatureSet( IIconsProvider iconsOnGeneralWin, int[] specialIconsWithSound = null, IWinLineCombinationFilter filter = null, IComparer<CombinationInfo> sorter = null )
+		public WinLineCombinationFeatureSet( IIconsProvider iconsOnGeneralWin = null, int[] specialIconsWithSound = null, IWinLineCombinationFilter filter = null, IComparer<CombinationInfo> sorter = null )
 		{
 			IconsOnGeneralWin = iconsOnGeneralWin;
 			SpecialIconsWithSound = specialIconsWithSound;

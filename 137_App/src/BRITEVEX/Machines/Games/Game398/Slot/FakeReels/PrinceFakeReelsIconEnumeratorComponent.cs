@@ -1,8 +1,18 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Games.Game398.Slot.FakeReels.PrinceFakeReelsIconEnumeratorComponent is used here but not held by this program.
+// Written from the program's callers: BRITEVEX.Machines.Games.Game398.Slot.FakeReels.PrinceFakeReelsIconEnumeratorComponent (machine 398's
+// fake-reels icon enumerator) is used here but not held by this program: the machines' fake-reels enumerator, which machine 398 configures
+// (its fake reels config) as one.
+using BRITEVEX.Machines.Slots.Components.FakeReels;
+using BRITEVEX.Machines.Slots.Components.Promotions;
+using BRITEVEX.Machines.Slots.Games.Common.BetRanges.Contracts;
+using Monosyne;
 
 namespace BRITEVEX.Machines.Games.Game398.Slot.FakeReels
 {
-    public partial class PrinceFakeReelsIconEnumeratorComponent : global::BRITEVEX.Machines.Slots.Components.IconEnumeratorComponent
+    public class PrinceFakeReelsIconEnumeratorComponent : DefaultFakeReelsIconEnumeratorComponent
     {
+        public PrinceFakeReelsIconEnumeratorComponent(Game game, PromotionsRepositoryComponent promotionEnabledProvider, IBetRange betRange)
+            : base(game, promotionEnabledProvider, betRange)
+        {
+        }
     }
 }

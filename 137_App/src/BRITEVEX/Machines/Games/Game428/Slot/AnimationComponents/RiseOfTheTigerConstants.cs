@@ -10,6 +10,6 @@ namespace BRITEVEX.Machines.Games.Game428.Slot.AnimationComponents
         public static dynamic IconMapping { get; set; }
         public static dynamic JackpotIds { get; set; }
         public static global::BRITEVEX.Machines.Slots.Games.Common.JackpotUnlocker.JackpotUnlockerComponentConfiguration JackpotUnlockerComponentConfiguration { get; set; }
-        public static dynamic MedalsIds { get; set; }
+        public static int[] MedalsIds { get; set; }
     }
 }
