@@ -19,14 +19,16 @@ namespace BRITEVEX.Machines.Slots.Components.Actions
         private bool _isSoundStarted;
         private bool _isSoundFinished;
 
+        private readonly bool _ignoreAbsenceSound;
+
         /// <summary>
-        /// looping and playEvenIfDisabled (424: false, true) are a form the machines call; the sound plays once as the sound
-        /// node's settings allow, whatever they say: they are stored only (nothing reads them).
+        /// ignoreAbsenceSound (480): a missing sound ends the action instead of failing it. withSoundReload (480),
+        /// loop (520), looping and playEvenIfDisabled (424) are the forms the machines call; they are stored only
+        /// (nothing reads them).
         /// </summary>
-        public PlaySoundOnceAction(Func<SoundPlayerNode> baseSoundSource, bool waitForSoundEnd = true, bool stopOnActionEnd = true, bool looping = false, bool playEvenIfDisabled = false)
+        public PlaySoundOnceAction(Func<SoundPlayerNode> baseSoundSource, bool waitForSoundEnd = true, bool stopOnActionEnd = true,
+            bool withSoundReload = false, bool ignoreAbsenceSound = false, bool loop = false, bool looping = false, bool playEvenIfDisabled = false)
         {
-            Looping = looping;
-            PlayEvenIfDisabled = playEvenIfDisabled;
             if (baseSoundSource == null)
             {
                 throw new InvalidOperationException("PlaySoundOnceAction - SoundPlayerSceneObjectSourceFunc is null.");
@@ -35,9 +37,15 @@ namespace BRITEVEX.Machines.Slots.Components.Actions
             _baseSoundNodeSource = baseSoundSource;
             _waitForSoundEnd = waitForSoundEnd;
             _stopOnActionEnd = stopOnActionEnd;
+            _ignoreAbsenceSound = ignoreAbsenceSound;
+            WithSoundReload = withSoundReload;
+            Loop = loop || looping;
+            PlayEvenIfDisabled = playEvenIfDisabled;
         }
 
-        public bool Looping { get; }
+        public bool WithSoundReload { get; }
+
+        public bool Loop { get; }
 
         public bool PlayEvenIfDisabled { get; }
 
@@ -59,6 +67,12 @@ namespace BRITEVEX.Machines.Slots.Components.Actions
                 // The node is resolved on the first update, not at construction, so the source may
                 // return a node created after this action was built.
                 _baseSoundNode = _baseSoundNodeSource();
+                if (_baseSoundNode == null && _ignoreAbsenceSound)
+                {
+                    _isSoundStarted = true;
+                    _isSoundFinished = true;
+                    return true;
+                }
                 if (_baseSoundNode == null)
                 {
                     throw new InvalidOperationException("PlaySoundOnceAction - SoundPlayerSceneObject is null.");
