@@ -56,6 +56,9 @@ namespace Monosyne
 
         public GameTime GameTime { get; } = new GameTime();
 
+        /// <summary>The time the game has run.</summary>
+        public System.TimeSpan TotalTime => System.TimeSpan.FromMilliseconds(GameTime.TotalMilliseconds);
+
         /// <summary>How fast game time runs against the clock (1: as the clock); each frame's time is scaled by it.</summary>
         public float TimeScale { get; set; } = 1f;
 

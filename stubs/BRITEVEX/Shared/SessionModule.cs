@@ -14,7 +14,11 @@ namespace BRITEVEX.Shared
         public void Register(ContainerBuilder builder)
         {
             builder.RegisterType<SessionEventAggregator>().AsSelf().SingleInstance();
-            builder.RegisterInstance<GameSession.Factory>((session, loginMode) => new GameSession(session, loginMode));
+            builder.Register<GameSession.Factory>(c =>
+            {
+                var games = c.ResolveOptional<BRITEVEX.Games.API.Games.IGamesProvider>()?.GamesRepository;
+                return (session, loginMode) => new GameSession(session, loginMode) { Games = games };
+            });
             builder.RegisterType<SessionCredentialProvider>().AsSelf().SingleInstance();
             builder.RegisterType<SessionTrackingService>().AsSelf().SingleInstance();
             builder.RegisterType<AuthenticationExternalDataUpdater>().AsSelf().SingleInstance().AutoActivate();

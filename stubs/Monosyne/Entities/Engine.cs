@@ -11,6 +11,9 @@ namespace Monosyne.Entities
         private readonly Dictionary<string, Index> _indices = new Dictionary<string, Index>();
         private readonly List<Entity> _entities = new List<Entity>();
 
+        /// <summary>The systems registered on the engine.</summary>
+        public SortedSystemCollection SortedSystemCollection { get; } = new SortedSystemCollection();
+
         public Index GetComponentIndex(string componentName)
         {
             lock (_indices)

@@ -4,5 +4,8 @@ namespace Monosyne.Graphics
     public class RenderSupport
     {
         public BlendStatesManager BlendStatesManager { get; } = new BlendStatesManager();
+
+        /// <summary>The projection the game renders with by default (its planes: the visible area in world units).</summary>
+        public ProjectionState DefaultProjectionState { get; } = new ProjectionState();
     }
 }

@@ -5,7 +5,6 @@ namespace NewMinigameEngine.Core
     public static partial class CoreExtensions
     {
         public static dynamic FindByControl(this global::Monosyne.Scene.V3.AbstractNode self) => default;
-        public static global::System.Threading.Tasks.Task StartSequenceAsync(this global::Monosyne.Scene.V3.AbstractNode self, global::Monosyne.Actions.Interval.AbstractIntervalAction arg0, dynamic arg1, global::Monosyne.Actions.Interval.AbstractIntervalAction arg2) => default;
         public static global::System.Threading.Tasks.Task StartSeriesAsync(this global::Monosyne.Scene.V3.AbstractNode self, dynamic arg0) => default;
         public static global::System.Threading.Tasks.Task WaitAsync(this global::Monosyne.Scene.V3.AbstractNode self, int arg0) => default;
     }

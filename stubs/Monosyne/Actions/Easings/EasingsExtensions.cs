@@ -1,17 +1,10 @@
-// Stand-in for the engine's Monosyne.Actions.Easings.EasingsExtensions: the actions of a scene node gathered by name.
-
-using System.Linq;
-using Monosyne.Actions.Interval;
-using Monosyne.Scene.V3;
+// Stand-in for the engine's Monosyne.Actions.Easings namespace (125's anticipation icon model imports it). Gathering a
+// node's actions by name, which the generator had put here, is ControlNode.CollectParallelAction (its callers import
+// no namespace in common).
 
 namespace Monosyne.Actions.Easings
 {
     public static partial class EasingsExtensions
     {
-        /// <summary>The actions named so on the node and on every node under it, played together.</summary>
-        public static AbstractIntervalAction CollectParallelAction(this ControlNode self, string antisipationName) =>
-            new ParallelInterval(new AbstractNode[] { self }.Concat(self.Descendants())
-                .Select(node => node.Actions.TryGetValue(antisipationName, out var action) ? action as AbstractIntervalAction : null)
-                .Where(action => action != null));
     }
 }

@@ -9,5 +9,10 @@ namespace Monosyne.Scene.Common
         public ParticleNode(Game game) : base(game)
         {
         }
+
+        /// <summary>Starts the emitter over (no particles are kept here, so there is nothing to clear).</summary>
+        public void Reset()
+        {
+        }
     }
 }

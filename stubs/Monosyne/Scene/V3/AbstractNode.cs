@@ -74,7 +74,7 @@ namespace Monosyne.Scene.V3
         public Graphics.RenderSupport RenderSupport => Game?.RenderSupport;
 
         /// <summary>The filters that hear the events reaching the node (its scene's named events among them).</summary>
-        public IList<Monosyne.Events.Filters.IEventFilter> EventFilters { get; } = new List<Monosyne.Events.Filters.IEventFilter>();
+        public Monosyne.Events.Filters.EventFilterList EventFilters { get; } = new Monosyne.Events.Filters.EventFilterList();
 
         /// <summary>True for the nodes of a scene loaded from content (a blank placeholder).</summary>
         public bool IsPlaceholder { get; set; }
@@ -161,6 +161,13 @@ namespace Monosyne.Scene.V3
             }
             return found;
         }
+
+        /// <summary>Plays the actions one after another on the node; the task completes when the last has played.</summary>
+        public System.Threading.Tasks.Task StartSequenceAsync(params Monosyne.Actions.Interval.AbstractIntervalAction[] actions) =>
+            Monosyne.Ext.ActionExtensions.StartActionAsync(this, new Monosyne.Actions.Interval.SequenceInterval(actions));
+
+        /// <summary>The first node of the type under this one (as the GetFirstChild extension).</summary>
+        public T GetFirstChild<T>() where T : class => FindByType<T>().FirstOrDefault();
 
         public List<T> FindByType<T>() where T : class
         {

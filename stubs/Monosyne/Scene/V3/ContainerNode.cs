@@ -32,6 +32,12 @@ namespace Monosyne.Scene.V3
         protected override IEnumerable<AbstractNode> ChildNodes => _children.ToList();
 
         /// <summary>Adds the node as the last child, taking it from its previous parent.</summary>
+        /// <summary>Sends the event to the node's state machine (its visual states).</summary>
+        public void PostStateMachineEvent(string eventName)
+        {
+            StateMachine.SendEvent(new Monosyne.Events.Event(eventName));
+        }
+
         public void AddChild(AbstractNode node)
         {
             if (node == null || node.Parent == this)

@@ -1,6 +1,7 @@
 // Stand-in for the Monosyne engine's control node: a container with a state machine (its visual states). Posting an
 // event sends it to the machine; the async form completes when the state's action has played (or the handle is
 // cancelled).
+using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Monosyne.Events;
@@ -18,10 +19,11 @@ namespace Monosyne.Scene.V3
         public float FindStateDuration(string stateId) =>
             StateMachine.FindStateById(stateId)?.EnterAction?.DurationInMilliseconds ?? 0;
 
-        public void PostStateMachineEvent(string eventName)
-        {
-            StateMachine.SendEvent(new Event(eventName));
-        }
+        /// <summary>The actions named so on the node and on every node under it, played together.</summary>
+        public Monosyne.Actions.Interval.AbstractIntervalAction CollectParallelAction(string actionName) =>
+            new Monosyne.Actions.Interval.ParallelInterval(new AbstractNode[] { this }.Concat(Descendants())
+                .Select(node => node.Actions.TryGetValue(actionName, out var action) ? action as Monosyne.Actions.Interval.AbstractIntervalAction : null)
+                .Where(action => action != null));
 
         public Task PostStateMachineEventAsync(string eventName, CancellationToken crossSceneHandle = default(CancellationToken))
         {

@@ -39,6 +39,9 @@ namespace BRITEVEX.Shared.Common.Model
         /// <summary>How the player signed in, as the login sets it.</summary>
         public LoginMode LoginMode { get; set; }
 
+        /// <summary>The games of the signed-in session (the program's games repository, handed in when the session is built).</summary>
+        public BRITEVEX.Games.API.Games.IGamesRepository Games { get; set; }
+
         /// <summary>The session's club model.</summary>
         public BRITEVEX.Shared.SlotoClub.SlotoClubModelRepository SlotoClubModelRepository { get; } = new BRITEVEX.Shared.SlotoClub.SlotoClubModelRepository();
     }

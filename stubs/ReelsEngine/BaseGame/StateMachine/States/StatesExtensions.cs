@@ -6,6 +6,5 @@ namespace ReelsEngine.BaseGame.StateMachine.States
     {
         public static void Dispose(this global::BRITEVEX.Machines.Slots.Components.BottomPanelBlocks.Interfaces.IBottomPanelPresenter self) { }
         public static void Restart(this global::Monosyne.Fsm.BaseState self) { }
-        public static global::System.Threading.Tasks.Task StartSequenceAsync(this global::Monosyne.Scene.V3.ContainerNode self, global::Monosyne.Actions.FuncIntervalAction arg0, dynamic arg1, dynamic arg2, dynamic arg3) => default;
     }
 }

@@ -30,7 +30,15 @@ namespace BRITEVEX.Games.API.Model
             JackpotKind = dto.jackpotKind;
             UnlockLevel = dto.unlockLevel;
             IsClassicRoom = dto.isClassicRoom;
+            JsonConfBonusByResource[ResourceId] = dto.isJsonConfBonus;
         }
+
+        private static readonly System.Collections.Concurrent.ConcurrentDictionary<int, bool> JsonConfBonusByResource =
+            new System.Collections.Concurrent.ConcurrentDictionary<int, bool>();
+
+        /// <summary>Whether the bonus game of the machine with these resources is played from its JSON config (the art
+        /// engine's "BonusGameStarted"), as the machines list the server gave says (false for resources it did not list).</summary>
+        public static bool IsJsonConfBonus(int resourceId) => JsonConfBonusByResource.TryGetValue(resourceId, out var isJsonConf) && isJsonConf;
 
         /// <summary>The id of the game's resources (its scene and art) and their version; the version the database holds.</summary>
         public int ResourceId { get; }

@@ -29,6 +29,8 @@ namespace BRITEVEX.Games.API.Model
         public int unlockLevel;
         /// <summary>The machine is one of the lobby's classic room.</summary>
         public bool isClassicRoom;
+        /// <summary>The machine's bonus game is played from its JSON config (the art engine), not as a mini game.</summary>
+        public bool isJsonConfBonus;
 
         [JsonIgnore]
         public string Locale { get; set; }

@@ -20,14 +20,11 @@ namespace BRITEVEX.Machines.Slots.Games.Common.ShowPopupComponent.Common
         {
         }
 
-        public virtual T BfSearch<T>(string name) => default;
         protected virtual void Closing() { }
-        public virtual dynamic FramePulse { get; set; }
         protected virtual string GetAnimationState() => "default";
         public virtual void SetShareAction(Func<ISharing, Task<ShareResult>> shareAction) => ShareAction = shareAction;
         public virtual void SetSharingSettings(MachinePopupSharingSettings sharingSettings) => SharingSettings = sharingSettings;
         public virtual void StartAnimation() { }
         public virtual void StartAnimation(IShowPopupEventInfo showPopupEventInfo) => StartAnimation();
-        public virtual dynamic _sceneObject { get; set; }
     }
 }
