@@ -29,10 +29,10 @@ namespace BRITEVEX.Machines.Games.Game493.RepeatWin
 			{
 				// Throws if the RESPIN state or the named value is absent; if the value list is
 				// empty the amount becomes 0.
-				double winAmount = featureContext.CurrentResponse
+				double winAmount = ((List<double>)featureContext.CurrentResponse
 					.FeatureStates.FirstOrDefault(s => s.FeatureType == "RESPIN")
 					.Values
-					.FirstOrDefault(value => value.name == "EXTERNAL_GAME_COMBINATIONWINAMOUNT").value.FirstOrDefault();
+					.FirstOrDefault(value => value.name == "EXTERNAL_GAME_COMBINATIONWINAMOUNT").value).FirstOrDefault();
 
 				var wtf = new FastCashRepeatWinAmountFeatureModelDto(0, winAmount, null);
 

@@ -12,7 +12,7 @@ namespace Monosyne.Ext.Actions
         private readonly float _from;
         private readonly float _to;
 
-        public AnimateProgressBarValueAction(ProgressBarNode progressBar, float from, float to, int durationInMilliseconds)
+        public AnimateProgressBarValueAction(ProgressBarNode progressBar, float from, float to, float durationInMilliseconds)
         {
             _progressBar = progressBar;
             _from = from;

@@ -19,6 +19,13 @@ namespace Monosyne.Ext.Utils
         /// <summary>The node goes to the state.</summary>
         public static void ToState(ControlNode node, string stateId) => node?.ToState(stateId);
 
+        /// <summary>Each node of the list goes to the state.</summary>
+        public static void ToState(this IEnumerable<ControlNode> nodes, string stateId)
+        {
+            foreach (var node in nodes)
+                node?.ToState(stateId);
+        }
+
         /// <summary>Each node of the list, as ToState with a "from" state.</summary>
         public static void ToState(this IEnumerable<ControlNode> nodes, string stateId, string fromStateId)
         {

@@ -1,12 +1,12 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Games.Game395.Bonus.AnimationSeriesNames is used here but not held by this program.
-
+// Machine 395's bonus piece, held by no file, written from its caller (Game521's bonus scenario, built from 395's pieces): the
+// names of the view's animation series (each the series' own name; no caller shows other values).
 namespace BRITEVEX.Machines.Games.Game395.Bonus
 {
-    public partial class AnimationSeriesNames
+    public static class AnimationSeriesNames
     {
-        public static dynamic Bishwait { get; set; }
-        public static dynamic CarToInitialPosition { get; set; }
-        public static dynamic CenterPackage { get; set; }
-        public static dynamic CenterPackageWin { get; set; }
+        public const string Bishwait = "Bishwait";
+        public const string CarToInitialPosition = "CarToInitialPosition";
+        public const string CenterPackage = "CenterPackage";
+        public const string CenterPackageWin = "CenterPackageWin";
     }
 }

@@ -1,10 +1,20 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Games.Game395.Bonus.LooseCabooseScenario is used here but not held by this program.
+// Machine 395's bonus piece, held by no file, written from its caller (Game521's bonus scenario, built from 395's pieces): the
+// one-round bonus scenario its view, data builder, action builder and finish popup are given to.
+using System;
+using System.Threading;
+using System.Threading.Tasks;
+using NewMinigameEngine.Core;
+using BRITEVEX.Machines.Controllers.PreloaderResults;
+using BRITEVEX.Machines.MiniGames.Infra;
 
 namespace BRITEVEX.Machines.Games.Game395.Bonus
 {
-    public partial class LooseCabooseScenario
+    public partial class LooseCabooseScenario : BonusOneRoundScenarioBase
     {
-        public LooseCabooseScenario() { }
-        public LooseCabooseScenario(dynamic getEngineFunc, global::System.Func<global::BRITEVEX.Machines.MiniGames.Infra.Processor> getProcessorFunc, global::System.Func<global::System.Threading.Tasks.Task<bool>> isReplayAvailable, global::System.Action<bool> setSharing, global::BRITEVEX.Machines.Controllers.PreloaderResults.AdditionalBonusGameParams additionalBonusGameParams, global::System.Threading.CancellationTokenSource cancellationTokenSource) { }
+        public LooseCabooseScenario(Func<IMonosyneEngine> getEngineFunc, Func<Processor> getProcessorFunc, Func<Task<bool>> isReplayAvailable,
+            Action<bool> setSharing, AdditionalBonusGameParams additionalBonusGameParams, CancellationTokenSource cancellationTokenSource)
+            : base(getEngineFunc, getProcessorFunc, isReplayAvailable, setSharing, additionalBonusGameParams, cancellationTokenSource)
+        {
+        }
     }
 }
