@@ -44,7 +44,7 @@ namespace BRITEVEX.Machines.Games.Game516.Slot.FreeSpinPopup
             base.OnInitialize();
             // The configuration must be set before initialization, because the event name comes
             // from it.
-            _subscriptions.Add(_eventBusService.Subscribe(_configuration.HighLifeFSBonusWithMultipliersEvent, SetMultipliers));
+            _subscriptions.Add(_eventBusService.Subscribe<object>("BRITEVEX.BonusGame", _configuration.HighLifeFSBonusWithMultipliersEvent, SetMultipliers));
         }
 
         protected override void OnDispose()
