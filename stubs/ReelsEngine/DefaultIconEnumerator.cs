@@ -11,7 +11,8 @@ namespace ReelsEngine
     {
         private readonly List<int>[] _spinedReels;
         private readonly List<int>[] _initialReels;
-        private readonly int[][] _winTapes;
+        /// <summary>Each reel's win icon of each line (-1: none).</summary>
+        protected readonly int[][] _winTapes;
 
         /// <summary>Each reel's enumeration index of each line's win icon (0: none mapped).</summary>
         protected uint[][] _mappedWinIndex;
@@ -89,12 +90,16 @@ namespace ReelsEngine
             }
         }
 
-        private int FromStrip(int reelIndex, uint enumerationIndex)
+        /// <summary>The reel's strip icon at the index (0 for a reel with no strip).</summary>
+        protected virtual int FromStrip(int reelIndex, uint enumerationIndex)
         {
             var strip = _spinedReels[reelIndex];
             if (strip == null || strip.Count == 0)
                 return 0;
             return strip[(int)(enumerationIndex % (uint)strip.Count)];
         }
+
+        /// <summary>Whether the reel has a strip to run through.</summary>
+        protected bool HasStrip(int reelIndex) => _spinedReels[reelIndex] != null && _spinedReels[reelIndex].Count > 0;
     }
 }

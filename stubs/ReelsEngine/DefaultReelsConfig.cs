@@ -23,14 +23,8 @@ namespace ReelsEngine
         public virtual global::Monosyne.Vector2D Offset { get; set; }
         public virtual int ReelCount { get; set; }
         public int LineCount { get; set; }
-        public dynamic SlotSize { get; set; }
-        public dynamic SymbolSize { get; set; }
-
-        dynamic IReelsConfig.Offset
-        {
-            get => Offset;
-            set => Offset = value;
-        }
+        public global::Monosyne.Vector2D SlotSize { get; set; }
+        public global::Monosyne.Vector2D SymbolSize { get; set; }
 
         /// <summary>The easing a reel stops with (stored for the engine; the stand-in engine lands reels without easing).</summary>
         public virtual void SetStopEasing(int i, Func<float, float, float, float> getElasticEaseInOut) => _stopEasings[i] = getElasticEaseInOut;

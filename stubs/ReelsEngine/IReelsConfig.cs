@@ -1,13 +1,15 @@
-// Stand-in written from the program's callers: ReelsEngine.IReelsConfig is used here but not held by this program.
+// Stand-in for the reel engine's reels config contract (ReelsEngine.IReelsConfig): the slot's reels (columns) and lines
+// (rows), its size, its symbols' size and the offset of the reels' first symbol.
+using Monosyne;
 
 namespace ReelsEngine
 {
-    public partial interface IReelsConfig
+    public interface IReelsConfig
     {
         int LineCount { get; set; }
-        dynamic Offset { get; set; }
+        Vector2D Offset { get; set; }
         int ReelCount { get; set; }
-        dynamic SlotSize { get; set; }
-        dynamic SymbolSize { get; set; }
+        Vector2D SlotSize { get; set; }
+        Vector2D SymbolSize { get; set; }
     }
 }

@@ -90,6 +90,8 @@ namespace ReelsEngine
         public virtual int GetStopedIconIndex(int columnId, int rowId) =>
             StoppedEntityIcons.TryGetValue((columnId, rowId), out var icon) ? icon : -1;
         public virtual global::ReelsEngine.IIconEnumerator IconEnumerator { get; set; }
+        /// <summary>The icon enumerator, under the engine's own field name (icon watermark systems read it so).</summary>
+        public global::ReelsEngine.IIconEnumerator _iconEnumerator => IconEnumerator;
         public virtual global::ReelsEngine.IIconModel IconModel { get; set; }
         public virtual global::BRITEVEX.ReelsEngine.IReelsIconsObject IconRenderObject { get; set; }
         protected virtual void InitializeEntities() { }

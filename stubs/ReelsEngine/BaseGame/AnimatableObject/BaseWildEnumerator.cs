@@ -1,10 +1,11 @@
-// Stand-in written from the program's callers: ReelsEngine.BaseGame.AnimatableObject.BaseWildEnumerator is used here but not held by this program.
-
+// Stand-in for the reel engine's wild enumerator as its animatable objects name it
+// (ReelsEngine.BaseGame.AnimatableObject.BaseWildEnumerator): the same enumerator as ReelsEngine.BaseWildEnumerator.
 namespace ReelsEngine.BaseGame.AnimatableObject
 {
-    public partial class BaseWildEnumerator
+    public class BaseWildEnumerator : global::ReelsEngine.BaseWildEnumerator
     {
-        public BaseWildEnumerator() { }
-        public BaseWildEnumerator(int arg0) { }
+        public BaseWildEnumerator(int wildSize) : base(wildSize)
+        {
+        }
     }
 }

@@ -56,7 +56,7 @@ namespace ReelsEngine.BaseGame.StateMachine
         public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> InitToGiftSpinRecovery { get; set; }
         public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> InitToIdle { get; set; }
         public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> InitToScatter { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.States.ResponseState<T> MakeRequest { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.States.MakeRequest<T> MakeRequest { get; set; }
         public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> MakeRequestToBonus { get; set; }
         public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> MakeRequestToStopBeginFreeSpin { get; set; }
         public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> MakeRequestToStopGift { get; set; }
@@ -68,7 +68,7 @@ namespace ReelsEngine.BaseGame.StateMachine
         public virtual global::ReelsEngine.BaseGame.StateMachine.States.ResponseState<T> Scatter { get; set; }
         public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> ScatterToBeginFreeSpin { get; set; }
         public virtual dynamic SpinRequestor { get; set; }
-        public virtual dynamic Stm { get; set; }
+        public virtual global::Monosyne.Fsm.BaseState Stm { get; set; }
         public virtual global::ReelsEngine.BaseGame.StateMachine.States.ResponseState<T> Stop { get; set; }
         public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.StopToBeginFreeSpin<T> StopToBeginFreeSpin { get; set; }
         public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> StopToBeginGiftSpin { get; set; }

@@ -1,16 +1,21 @@
-// Stand-in written from the program's callers: ReelsEngine.BaseGame.StateMachine.States.MakeRequest is used here but not held by this program.
+// Stand-in for the reel engine's request state (ReelsEngine.BaseGame.StateMachine.States.MakeRequest<T>): the state of the
+// slot's game state machine in which the spin's request is made; entered and exited with the responses like the other
+// response states, over the state machine and the response holder it is made with.
+using Monosyne.Fsm;
 
 namespace ReelsEngine.BaseGame.StateMachine.States
 {
-    public partial class MakeRequest<T>
+    public class MakeRequest<T> : ResponseState<T>
     {
-        public MakeRequest() { }
-        public virtual void AddTransition(dynamic respinToRegularSpin) { }
-        public virtual global::BRITEVEX.Machines.Networking.Model.SpinResponseEx CurrentResponse { get; set; }
-        public event global::System.Action Entered;
-        public MakeRequest(dynamic stm, dynamic responseHolder, string arg2) { }
-        public event global::System.Action<global::BRITEVEX.Machines.Networking.Model.SpinResponseEx, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx> ParamedEntered;
-        public event global::System.Action<global::BRITEVEX.Machines.Networking.Model.SpinResponseEx, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx> ParamedExited;
-        public virtual global::BRITEVEX.Machines.Networking.Model.SpinResponseEx PreviousResponse { get; set; }
+        public MakeRequest(BaseState stm, ResponseHolder<T> responseHolder, string id) : base(id)
+        {
+            StateMachine = stm;
+            ResponseHolder = responseHolder;
+        }
+
+        /// <summary>The state machine the state is of.</summary>
+        public BaseState StateMachine { get; }
+
+        public ResponseHolder<T> ResponseHolder { get; }
     }
 }

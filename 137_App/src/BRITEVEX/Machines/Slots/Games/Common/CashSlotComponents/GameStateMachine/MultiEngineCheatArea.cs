@@ -23,7 +23,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.GameStateMachi
         {
             var position = touch.Location;
             var local = TransformModel.InvertTransformVector(ref position);
-            float symbolWidth = _configComponent.ReelConfigs[engine].SymbolSize.Width;
+            float symbolWidth = _configComponent.ReelConfigs[engine].SymbolSize.X;
             return (int)(local.X / symbolWidth);
         }
     }
