@@ -9,7 +9,7 @@ namespace BRITEVEX.AnimationActions
     /// Runs the actions one after another and can start several of them within a single frame when
     /// earlier ones finish at once.
     /// </summary>
-    public class QuickSeriesAction : AbstractIntervalAction
+    public class QuickSeriesAction : AbstractIntervalAction, IEnumerable<AbstractIntervalAction>
     {
         private readonly List<AbstractIntervalAction> _actions;
         private int _index;
@@ -36,6 +36,22 @@ namespace BRITEVEX.AnimationActions
         {
 
         }
+
+        /// <summary>
+        /// The collection-initializer form machine 447 builds it with: the actions come through Add, after construction
+        /// (so the list is not empty by the time the series begins).
+        /// </summary>
+        public QuickSeriesAction()
+        {
+            _isNeedFinishRemainingActions = true;
+            _actions = new List<AbstractIntervalAction>();
+        }
+
+        public void Add(AbstractIntervalAction action) => _actions.Add(action);
+
+        public IEnumerator<AbstractIntervalAction> GetEnumerator() => _actions.GetEnumerator();
+
+        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
 
         public override void Begin()
         {

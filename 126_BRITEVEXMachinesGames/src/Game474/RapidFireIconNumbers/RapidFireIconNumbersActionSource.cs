@@ -11,6 +11,7 @@ namespace BRITEVEX.Machines.Games.Game474.RapidFireIconNumbers
     using global::EventBus.Events.Data;
 
     using Machines.Renvatra.Contracts;
+    using BRITEVEX.Machines.Contracts;
 
     using Monosyne.Actions.Interval;
     using Monosyne.Scene.V3;

@@ -52,7 +52,7 @@ namespace ReelsEngine.BaseGame.StateMachine
         public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> ImmediatelyStopToStop { get; set; }
         public virtual global::ReelsEngine.BaseGame.StateMachine.States.ResponseState<T> InitGame { get; set; }
         public virtual global::BRITEVEX.Utils.Extensions.InitToBonusRecovery<T> InitToBonusRecovery { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> InitToFreeSpinRecovery { get; set; }
+        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.InitToFreeSpinRecovery<T> InitToFreeSpinRecovery { get; set; }
         public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> InitToGiftSpinRecovery { get; set; }
         public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> InitToIdle { get; set; }
         public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> InitToScatter { get; set; }

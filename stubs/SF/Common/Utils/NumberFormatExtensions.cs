@@ -10,7 +10,8 @@ namespace SF.Common.Utils
     {
         private static readonly string[] Suffixes = { "", "K", "M", "B", "T" };
 
-        public static string ToShorthandStringWithFractional(this double value, int startAt, int digitsAfterComa)
+        /// <summary>The no-argument form (machine 478's popup, the dashes): from thousands (four whole digits), two places.</summary>
+        public static string ToShorthandStringWithFractional(this double value, int startAt = 4, int digitsAfterComa = 2)
         {
             var whole = Math.Truncate(Math.Abs(value));
             var digits = whole < 1 ? 1 : (int)Math.Floor(Math.Log10(whole)) + 1;

@@ -25,6 +25,11 @@ namespace BRITEVEX.Machines.Slots.Components
             base.OnInitialize();
         }
         
+        /// <summary>
+        /// The root scene's nodes of the id (the form machine 444's indicator calls).
+        /// </summary>
+        protected List<AbstractNode> SelectNodesById(string id) => GameEnvironment.RootScene.FindAllById<AbstractNode>(id);
+
         protected override void UpdateIndicator(SpinResponseEx response)
         {
             if (FsCounters == null || FsCounters.Count == 0)

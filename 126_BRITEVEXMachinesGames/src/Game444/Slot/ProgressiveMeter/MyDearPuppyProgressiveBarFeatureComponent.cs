@@ -43,6 +43,7 @@ namespace BRITEVEX.Machines.Games.Game444.Slot.ProgressiveMeter
     using Monosyne.Scene.V3;
     using Monosyne.Utils;
     using BRITEVEX.AnimationBuilder.Contracts.ActionFactories;
+    using BRITEVEX.AnimationBuilder.Implementation.ActionFactories;
     using BRITEVEX.AnimationBuilder.Implementation.ResourceProviders;
     using BRITEVEX.AutofacExtensions.Controllers;
     using BRITEVEX.Machines.Games.Game444;

@@ -58,7 +58,7 @@ namespace BRITEVEX.Machines.Slots.Components.BottomPanelComponents
         {
         }
 
-        public void SetFreeSpinModeIds(int[] freeSpinModeIds)
+        public void SetFreeSpinModeIds(params int[] freeSpinModeIds)
         {
             _freeSpinModeIds = freeSpinModeIds;
         }

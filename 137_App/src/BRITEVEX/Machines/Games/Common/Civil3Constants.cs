@@ -16,6 +16,6 @@ namespace BRITEVEX.Machines.Games.Common
         public static dynamic ScatterIconIds { get; set; }
         public static dynamic SlotParams { get; set; }
         public static dynamic StickyWildIconIds { get; set; }
-        public static dynamic WinLinesMapping { get; set; }
+        public static global::BRITEVEX.Machines.Slots.Components.MultiEngine.WinLinesMapping WinLinesMapping { get; set; }
     }
 }

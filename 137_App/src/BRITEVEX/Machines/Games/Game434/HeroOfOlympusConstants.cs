@@ -7,7 +7,7 @@ namespace BRITEVEX.Machines.Games.Game434
         public static dynamic AnticipationConfigs { get; set; }
         public static global::System.Collections.Generic.List<global::BRITEVEX.Machines.Slots.Games.Common.Anticipation.Logic.GameFieldGeometryModel> AnticipationGeometryList { get; set; }
         public static dynamic BgElementsStateNames { get; set; }
-        public static dynamic FakeReelsConfig { get; set; }
+        public static global::BRITEVEX.Machines.Slots.Components.FakeReels.Config.IFakeReelsConfig[] FakeReelsConfig { get; set; }
         public static dynamic FieldSize { get; set; }
         public static int[] FlyCoinsIconIds { get; set; }
         public static dynamic HeroIcons { get; set; }

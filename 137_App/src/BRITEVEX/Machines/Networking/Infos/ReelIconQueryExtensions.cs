@@ -28,11 +28,12 @@ namespace BRITEVEX
         public static IEnumerable<ReelLinePositionIconInfo> ByGameFields(this IEnumerable<ReelLinePositionIconInfo> icons, IEnumerable<int> gameFieldIndexes) =>
             icons.ByGameFields(gameFieldIndexes.ToArray());
 
-        public static IEnumerable<ReelLinePositionIconInfo> ByReels(this IEnumerable<ReelLinePositionIconInfo> icons, int reelIndex) =>
-            icons.Where(icon => icon.ReelIndex == reelIndex);
+        /// <summary>The icons on the reels (one reel, or several as machine 477 asks).</summary>
+        public static IEnumerable<ReelLinePositionIconInfo> ByReels(this IEnumerable<ReelLinePositionIconInfo> icons, params int[] reelIndexes) =>
+            icons.Where(icon => reelIndexes.Contains(icon.ReelIndex));
 
-        public static IEnumerable<ReelLinePositionIconInfo> ByLines(this IEnumerable<ReelLinePositionIconInfo> icons, int lineIndex) =>
-            icons.Where(icon => icon.LineIndex == lineIndex);
+        public static IEnumerable<ReelLinePositionIconInfo> ByLines(this IEnumerable<ReelLinePositionIconInfo> icons, params int[] lineIndexes) =>
+            icons.Where(icon => lineIndexes.Contains(icon.LineIndex));
 
         /// <summary>The combinations holding an icon of one of the ids.</summary>
         public static IEnumerable<CombinationInfo> ByIconIds(this IEnumerable<CombinationInfo> combinations, params int[] iconIds) =>

@@ -37,6 +37,8 @@ namespace BRITEVEX.Machines.Slots.Components
         public virtual void ProccessMultiEngine(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx currentResponse, global::BRITEVEX.Machines.Slots.Components.MultiEngine.Detectors.Contracts.GameFieldMode nextGameField) { }
         protected virtual void ReplaceDrawIconByReelEngine(int engineIndex, global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> viewReels) { }
         public virtual bool UseLockControlManager { get; set; }
+        /// <summary>Set by machines 456 and 469 (as the single-engine component's flag); stored only: nothing here reads it.</summary>
+        public virtual bool SafeUnlockControlManager { get; set; }
         public virtual dynamic _betManager { get; set; }
         public virtual dynamic _game { get; set; }
         public virtual dynamic _machinesEventAggregator { get; set; }

@@ -43,6 +43,8 @@ namespace BRITEVEX.Machines.Slots.Components.FakeReels.Config.RulesConfig
         Symmetrical = 1 << 18,
         VerticalReels = 1 << 19,
         View = 1 << 20,
-        Virtual = 1 << 21
+        Virtual = 1 << 21,
+        // Machine 477's symbol-icon fake reels mode.
+        Symbol = 1 << 22
     }
 }

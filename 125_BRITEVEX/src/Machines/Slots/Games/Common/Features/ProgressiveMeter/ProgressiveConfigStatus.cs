@@ -12,6 +12,8 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.ProgressiveMeter
         Off = Empty,
         // The names the progressive bar's data builder gives them: a config with too few items is off.
         ProgressiveConfigError = Empty,
-        ProgressiveConfigSuccessful = Existent
+        ProgressiveConfigSuccessful = Existent,
+        // Machine 444's data builder's name: a config with enough items is collecting.
+        Collecting = Existent
     }
 }

@@ -14,5 +14,7 @@ namespace BRITEVEX.Machines.Games.Game434.Slot.BottomPanel
         public SegmentedFakeReelsIconEnumeratorComponent() : base() { }
         public SegmentedFakeReelsIconEnumeratorComponent(global::Monosyne.Game game, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent configComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineResponseHolderComponent responseHolder) : base(game, configComponent, responseHolder) { }
         public string[] FeaturesIds { get; set; }
+        /// <summary>Each game field's fake reels config (as the multi-engine fake-reels enumerator's).</summary>
+        public global::BRITEVEX.Machines.Slots.Components.FakeReels.Config.IFakeReelsConfig[] Configs { get; set; }
     }
 }
