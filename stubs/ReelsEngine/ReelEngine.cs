@@ -84,6 +84,9 @@ namespace ReelsEngine
         public virtual dynamic GetStopedEntity(int i) => default;
         public virtual global::Monosyne.Entities.Entity GetStopedEntity(int reelNumber, int line) => default;
         public virtual global::ReelsEngine.IIconEnumerator IconEnumerator { get; set; }
+
+        /// <summary>The engine's icon enumerator under the field name 125's icon watermarks read.</summary>
+        public global::ReelsEngine.IIconEnumerator _iconEnumerator => IconEnumerator;
         public virtual global::ReelsEngine.IIconModel IconModel { get; set; }
         public virtual global::BRITEVEX.ReelsEngine.IReelsIconsObject IconRenderObject { get; set; }
         protected virtual void InitializeEntities() { }

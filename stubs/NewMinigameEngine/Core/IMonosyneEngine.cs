@@ -5,8 +5,8 @@ namespace NewMinigameEngine.Core
     public partial interface IMonosyneEngine
     {
         void AddAsPopup(global::Monosyne.Scene.V3.AbstractNode scene);
-        global::System.Threading.Tasks.Task<dynamic> BuildSceneAsync(global::System.Action arg0);
-        global::System.Threading.Tasks.Task<T> BuildSceneAsync<T>(global::System.Action arg0);
+        /// <summary>Makes the scene object and builds it over its scene.</summary>
+        global::System.Threading.Tasks.Task<T> BuildSceneAsync<T>(global::System.Func<T> createScene) where T : global::NewMinigameEngine.Core.SceneBase;
         global::Monosyne.Scene.V3.AbstractNode CurrentScene { get; set; }
         void Dispose();
         void InitWithSceneFactory(global::NewMinigameEngine.Core.ISceneFactory sceneFactory);

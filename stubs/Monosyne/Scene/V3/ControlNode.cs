@@ -15,6 +15,10 @@ namespace Monosyne.Scene.V3
         {
         }
 
+        public ControlNode(Game game, int drawOrder) : base(game, drawOrder)
+        {
+        }
+
         /// <summary>How long the state's entry plays, in milliseconds (0 for a state the machine lacks).</summary>
         public float FindStateDuration(string stateId) =>
             StateMachine.FindStateById(stateId)?.EnterAction?.DurationInMilliseconds ?? 0;

@@ -40,6 +40,10 @@ namespace SF.Common.View
         Task<T> CreateAsync<T, TAttribute>(bool immediately, object firstArg, CancellationToken cancellationToken, params object[] otherArgs)
             where T : IDisposableOwner where TAttribute : ResourcePathAttribute;
 
+        /// <summary>Key: whether the control was made over the scene at the path; Value: the control.</summary>
+        Task<System.Collections.Generic.KeyValuePair<bool, T>> TryCreateAndInitializeWithPathAsync<T>(string path, SceneVersion version,
+            CancellationToken cancellationToken = default(CancellationToken)) where T : IDisposableOwner;
+
         /// <summary>As CreateAsync over the scene of the type's attribute (123's set completion popups).</summary>
         Task<T> CreateWithAttrAsync<T, TAttribute>(bool autoNestedPositioning, object args, CancellationToken token = default(CancellationToken))
             where T : IDisposableOwner where TAttribute : ResourcePathAttribute =>

@@ -111,7 +111,7 @@ namespace BRITEVEX.Machines.Slots.Games.Game321.MiniGame
 
 			_boxesRound.TurnOffBackgroundMusic();
 
-			await FinishPopup(isBigWin);
+			await FinishPopup((bool)isBigWin);
 		}
 
 		private async Task FinishPopup(bool isBigWin)

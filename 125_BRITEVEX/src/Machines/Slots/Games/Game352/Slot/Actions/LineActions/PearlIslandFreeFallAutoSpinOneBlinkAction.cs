@@ -36,7 +36,7 @@ namespace BRITEVEX.Machines.Slots.Games.Game352.Slot.Actions.LineActions
                 return new BRITEVEX.AnimationActions.DelayAction((float)Config.NoWinDelay);
             }
 
-            return new AutoSpinAllLinesOneBlinkAction(Engine, GetColoringLines(), LineRenderer, Config);
+            return new AutoSpinAllLinesOneBlinkAction(Engine, GetColoringLines(), LineRenderer, Config, false);
         }
     }
 }
