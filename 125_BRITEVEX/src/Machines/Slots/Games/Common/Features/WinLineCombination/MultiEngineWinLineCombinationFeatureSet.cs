@@ -29,15 +29,18 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.WinLineCombination
 		private readonly DataBuilder _mainBuilder;
 
 		/// <summary>
-		/// The trailing parameters are the other names the machines call it with: winLineCombinationFilter,
-		/// currentWinDataComparer and defaultDataBuilder are the filter, sorter and main builder by other names (used where
-		/// those are not given); trimValuesAfter (513), winDataIndex and modifyRandomResults (13487), minLineLength (452),
-		/// minMatchesToWin and showIconGroupsWin (430) are stored only (nothing reads them).
+		/// minLineLength (452: 1), minMatchesToWin and showIconGroupsWin (430: 1, true) are forms the machines call; the win
+		/// lines are those of the response whatever they say: they are stored only (nothing reads them). The others are
+		/// the other names the machines call it with: winLineCombinationFilter, currentWinDataComparer and
+		/// defaultDataBuilder are the filter, sorter and main builder by other names (used where those are not given);
+		/// trimValuesAfter (513), winDataIndex and modifyRandomResults (13487) are stored only (nothing reads them).
 		/// </summary>
-		public MultiEngineWinLineCombinationFeatureSet( WinLinesMapping[] winLinesMapping, IIconsProvider iconsOnGeneralWin = null, int[] specialIconsWithSound = null, int enginesCount = 1, IWinLineCombinationFilter filter = null, IComparer<CombinationInfo> sorter = null, bool withJoints = true, DataBuilder mainBuilder = null,
-			int trimValuesAfter = -1, int winDataIndex = 0, IWinLineCombinationFilter winLineCombinationFilter = null, IComparer<CombinationInfo> currentWinDataComparer = null, bool modifyRandomResults = false, DataBuilder defaultDataBuilder = null,
-			int minLineLength = 0, int minMatchesToWin = 0, bool showIconGroupsWin = false ) : base(iconsOnGeneralWin, specialIconsWithSound)
+		public MultiEngineWinLineCombinationFeatureSet( WinLinesMapping[] winLinesMapping, IIconsProvider iconsOnGeneralWin = null, int[] specialIconsWithSound = null, int enginesCount = 1, IWinLineCombinationFilter filter = null, IComparer<CombinationInfo> sorter = null, bool withJoints = true, DataBuilder mainBuilder = null, int minLineLength = 0, int minMatchesToWin = 0, bool showIconGroupsWin = false,
+			int trimValuesAfter = -1, int winDataIndex = 0, IWinLineCombinationFilter winLineCombinationFilter = null, IComparer<CombinationInfo> currentWinDataComparer = null, bool modifyRandomResults = false, DataBuilder defaultDataBuilder = null ) : base(iconsOnGeneralWin, specialIconsWithSound)
 		{
+			MinLineLength = minLineLength;
+			MinMatchesToWin = minMatchesToWin;
+			ShowIconGroupsWin = showIconGroupsWin;
 			EnginesCount = enginesCount;
 			WinLinesMapping = winLinesMapping;
 			Filter = filter ?? winLineCombinationFilter;
@@ -47,9 +50,6 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.WinLineCombination
 			TrimValuesAfter = trimValuesAfter;
 			WinDataIndex = winDataIndex;
 			ModifyRandomResults = modifyRandomResults;
-			MinLineLength = minLineLength;
-			MinMatchesToWin = minMatchesToWin;
-			ShowIconGroupsWin = showIconGroupsWin;
 		}
 
 		public int TrimValuesAfter { get; }
@@ -57,12 +57,6 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.WinLineCombination
 		public int WinDataIndex { get; }
 
 		public bool ModifyRandomResults { get; }
-
-		public int MinLineLength { get; }
-
-		public int MinMatchesToWin { get; }
-
-		public bool ShowIconGroupsWin { get; }
 
 		/// <summary>
 		/// Added (machine 502's form, no icons on general win): the win lines mapping, the special icons with sound,
@@ -96,6 +90,12 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.WinLineCombination
 		}
 
 		public int Priority { get; }
+
+		public int MinLineLength { get; }
+
+		public int MinMatchesToWin { get; }
+
+		public bool ShowIconGroupsWin { get; }
 
 		public int[] EngineIdxs { get; }
 
