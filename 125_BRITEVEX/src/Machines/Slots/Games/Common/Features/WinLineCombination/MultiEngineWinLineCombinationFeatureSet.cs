@@ -30,20 +30,33 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.WinLineCombination
 
 		/// <summary>
 		/// minLineLength (452: 1), minMatchesToWin and showIconGroupsWin (430: 1, true) are forms the machines call; the win
-		/// lines are those of the response whatever they say: they are stored only (nothing reads them).
+		/// lines are those of the response whatever they say: they are stored only (nothing reads them). The others are
+		/// the other names the machines call it with: winLineCombinationFilter, currentWinDataComparer and
+		/// defaultDataBuilder are the filter, sorter and main builder by other names (used where those are not given);
+		/// trimValuesAfter (513), winDataIndex and modifyRandomResults (13487) are stored only (nothing reads them).
 		/// </summary>
-		public MultiEngineWinLineCombinationFeatureSet( WinLinesMapping[] winLinesMapping, IIconsProvider iconsOnGeneralWin = null, int[] specialIconsWithSound = null, int enginesCount = 1, IWinLineCombinationFilter filter = null, IComparer<CombinationInfo> sorter = null, bool withJoints = true, DataBuilder mainBuilder = null, int minLineLength = 0, int minMatchesToWin = 0, bool showIconGroupsWin = false ) : base(iconsOnGeneralWin, specialIconsWithSound)
+		public MultiEngineWinLineCombinationFeatureSet( WinLinesMapping[] winLinesMapping, IIconsProvider iconsOnGeneralWin = null, int[] specialIconsWithSound = null, int enginesCount = 1, IWinLineCombinationFilter filter = null, IComparer<CombinationInfo> sorter = null, bool withJoints = true, DataBuilder mainBuilder = null, int minLineLength = 0, int minMatchesToWin = 0, bool showIconGroupsWin = false,
+			int trimValuesAfter = -1, int winDataIndex = 0, IWinLineCombinationFilter winLineCombinationFilter = null, IComparer<CombinationInfo> currentWinDataComparer = null, bool modifyRandomResults = false, DataBuilder defaultDataBuilder = null ) : base(iconsOnGeneralWin, specialIconsWithSound)
 		{
 			MinLineLength = minLineLength;
 			MinMatchesToWin = minMatchesToWin;
 			ShowIconGroupsWin = showIconGroupsWin;
 			EnginesCount = enginesCount;
 			WinLinesMapping = winLinesMapping;
-			Filter = filter;
-			Sorter = sorter;
+			Filter = filter ?? winLineCombinationFilter;
+			Sorter = sorter ?? currentWinDataComparer;
 			WithJoints = withJoints;
-			_mainBuilder = mainBuilder;
+			_mainBuilder = mainBuilder ?? defaultDataBuilder;
+			TrimValuesAfter = trimValuesAfter;
+			WinDataIndex = winDataIndex;
+			ModifyRandomResults = modifyRandomResults;
 		}
+
+		public int TrimValuesAfter { get; }
+
+		public int WinDataIndex { get; }
+
+		public bool ModifyRandomResults { get; }
 
 		/// <summary>
 		/// Added (machine 502's form, no icons on general win): the win lines mapping, the special icons with sound,
