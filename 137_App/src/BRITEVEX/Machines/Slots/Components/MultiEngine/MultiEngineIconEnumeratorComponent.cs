@@ -1,8 +1,9 @@
 // Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineIconEnumeratorComponent is
 // used here but not held by this program: the multi-engine machine's icon enumerators (the fake reels), one an engine of the
-// reel config. Each engine's strip comes from its game config's static reels (shifted as the reel probe prepares them) and is
-// handed to the engine's enumerator; a spin's answer gives each engine's win tapes (its part of the view reels); when an
-// engine's last reel stops, the strip saved for it comes back. Machines override how strips are made and handed on.
+// reel config; the icon enumerator component of a multi-engine machine (the machines' component lists replace that one by it).
+// Each engine's strip comes from its game config's static reels (shifted as the reel probe prepares them) and is handed to
+// the engine's enumerator; a spin's answer gives each engine's win tapes (its part of the view reels); when an engine's last
+// reel stops, the strip saved for it comes back. Machines override how strips are made and handed on.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -13,7 +14,7 @@ using BRITEVEX.Machines.Slots.Games.Common;
 
 namespace BRITEVEX.Machines.Slots.Components.MultiEngine
 {
-    public partial class MultiEngineIconEnumeratorComponent : SlotComponentBase, IMultiEngineIconEnumerator
+    public partial class MultiEngineIconEnumeratorComponent : IconEnumeratorComponent, IMultiEngineIconEnumerator
     {
         private IReadOnlyList<IIconEnumerator> _iconEnumerators;
 
@@ -65,9 +66,12 @@ namespace BRITEVEX.Machines.Slots.Components.MultiEngine
 
         protected int EnginesCount => ConfigComponent?.EnginesCount ?? 1;
 
+        /// <summary>
+        /// Instead of the single enumerator of the icon enumerator component (which the machines replace by this one): the
+        /// engines' strips; the first engine's enumerator is the game's.
+        /// </summary>
         protected override void OnInitialize()
         {
-            base.OnInitialize();
             CurrentFakeReels = new List<List<int>>[EnginesCount];
             SavedFakeReels = new List<List<int>>[EnginesCount];
             for (var engineIndex = 0; engineIndex < EnginesCount; engineIndex++)
@@ -76,6 +80,7 @@ namespace BRITEVEX.Machines.Slots.Components.MultiEngine
                 if (fakeReels != null)
                     AssignFakeReels(engineIndex, fakeReels);
             }
+            GameEnvironment.IconEnumerator = IconEnumerators.FirstOrDefault();
         }
 
         protected override void OnStart()

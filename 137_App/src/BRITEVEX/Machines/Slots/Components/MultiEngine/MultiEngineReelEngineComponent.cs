@@ -94,7 +94,9 @@ namespace BRITEVEX.Machines.Slots.Components.MultiEngine
                 ConfigComponent?.ReelConfigs?[index] ?? GameEnvironment.ReelConfig,
                 IconEnumeratorComponent?.IconEnumerators?.ElementAtOrDefault(index) ?? GameEnvironment.IconEnumerator);
 
-        public virtual IIconModel GetIconModel(int index) => GameEnvironment.IconModel;
+        /// <summary>The engine's icon model (the multi-engine icon models' own, else the game's).</summary>
+        public virtual IIconModel GetIconModel(int index) =>
+            (IconModelComponent as MultiEngineIconModelComponent)?.IconModels?.ElementAtOrDefault(index) ?? GameEnvironment.IconModel;
 
         /// <summary>The engine's part of the response's view reels (its reels, its rows), by its place on the field.</summary>
         public virtual List<List<int>> ExtractSubViewReels(int i, List<List<int>> viewReels)
