@@ -45,6 +45,9 @@ namespace Monosyne
 
         public static Vector2D operator *(float k, Vector2D a) => a * k;
 
+        /// <summary>The vectors multiplied component by component (a size scaled per axis).</summary>
+        public static Vector2D operator *(Vector2D a, Vector2D b) => new Vector2D(a.X * b.X, a.Y * b.Y);
+
         public static bool operator ==(Vector2D a, Vector2D b) => a.Equals(b);
 
         public static bool operator !=(Vector2D a, Vector2D b) => !a.Equals(b);

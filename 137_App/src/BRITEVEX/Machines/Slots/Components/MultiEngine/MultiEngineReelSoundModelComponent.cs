@@ -1,16 +1,27 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelSoundModelComponent is used here but not held by this program.
+// Written from the program's callers: BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelSoundModelComponent is
+// used here but not held by this program. The reel sound model component of a multi-engine machine (it replaces the
+// plain one): the stop sounds are as many as the reels of the engine with the most reels (ConfigComponent's reel configs).
+using System.Linq;
+using Monosyne.Scene.V3;
+using ReelsEngine;
 
 namespace BRITEVEX.Machines.Slots.Components.MultiEngine
 {
-    public partial class MultiEngineReelSoundModelComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
+    public class MultiEngineReelSoundModelComponent : ReelSoundModelComponent
     {
-        public MultiEngineReelSoundModelComponent() { }
-        protected virtual global::ReelsEngine.IReelSoundModel CreateSoundModel(global::Monosyne.Scene.V3.ContainerNode soundScene, string spinSoundName, string reelStopSound) => default;
-        public virtual dynamic GetAnticipatorSounds(global::Monosyne.Scene.V3.ContainerNode soundScene) => default;
-        public virtual dynamic GetReelStopSounds(global::Monosyne.Scene.V3.ContainerNode soundScene, dynamic enginesCount, dynamic reelSpinsStopSound) => default;
-        public virtual global::Monosyne.Scene.V3.SoundPlayerNode GetSoundByName(global::Monosyne.Scene.V3.ContainerNode soundScene, string spinSoundName) => default;
-        public virtual dynamic GetSpeedUpSound(global::Monosyne.Scene.V3.ContainerNode soundScene) => default;
-        public MultiEngineReelSoundModelComponent(global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent configComponent) { }
-        public virtual dynamic ReelSpinsStopSound { get; set; }
+        public MultiEngineReelSoundModelComponent(MultiEngineReelConfigComponent configComponent)
+        {
+            ConfigComponent = configComponent;
+        }
+
+        /// <summary>The machine's engines' configs.</summary>
+        protected MultiEngineReelConfigComponent ConfigComponent { get; }
+
+        protected override IReelSoundModel CreateSoundModel(ContainerNode soundScene, string spinSoundName, string reelSpinsStopSound)
+        {
+            var reelCount = ConfigComponent?.ReelConfigs?.Max(c => c.ReelCount) ?? GameEnvironment.ReelConfig.ReelCount;
+            return new DefaultReelSoundModel(GetReelStopSounds(soundScene, reelCount, reelSpinsStopSound), GetSoundByName(soundScene, spinSoundName),
+                GetWinSound(soundScene, GeneralWinSound), GetAnticipatorSounds(soundScene), GetSpeedUpSound(soundScene));
+        }
     }
 }
