@@ -21,6 +21,8 @@ namespace BRITEVEX.Machines.Games.Game469.Slot.AnimationComponents
     using BRITEVEX.Contracts.Arena;
     using Slots.Components.Promotions;
     using GameStateMachine;
+    using Networking.Model;
+    using global::Monosyne.Ext;
     using Ext;
     using global::BonusGame.Api.Model.Dto;
 

@@ -4,10 +4,10 @@ namespace BRITEVEX.Machines.Renvatra.Actions
 {
     public partial class JackpotDestinyProgressiveModelDto
     {
-        public virtual dynamic AnimatedProgressiveItemsIds { get; set; }
+        public virtual global::System.Collections.Generic.IReadOnlyList<int> AnimatedProgressiveItemsIds { get; set; }
         public virtual global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.Icons.ReelLinePositionIconInfo[] BreakingTiles { get; set; }
         public virtual global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.Icons.ReelLinePositionIconInfo[] BrokenTiles { get; set; }
-        public virtual dynamic ProgressiveCompleted { get; set; }
+        public virtual bool ProgressiveCompleted { get; set; }
         public virtual int[] RestoredProgressiveItemsIds { get; set; }
     }
 }

@@ -1,33 +1,20 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Games.Game469.Slot.CoinGrabFeature.VeniceJackpotStateMachineComponent is used here but not held by this program.
-using BRITEVEX;
-using BRITEVEX.Machines;
-using BRITEVEX.Machines.Slots;
-using BRITEVEX.Machines.Slots.Games;
-using BRITEVEX.Machines.Slots.Games.Common;
-using BRITEVEX.Machines.Slots.Games.Common.GameStateMachine.FeatureManager;
+// Written from the program's callers: BRITEVEX.Machines.Games.Game469.Slot.CoinGrabFeature.VeniceJackpotStateMachineComponent (machine 469's
+// game state machine component) is used here but not held by this program: the cash slots' state machine component (469 hands it its cash
+// slot context, icon replacers and lock flags), making machine 469's respin state machine, as machine 502's component makes its own.
 using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Machines.Games.Game469.Slot.GameStateMachine;
 using BRITEVEX.Machines.Networking.Model;
-using BRITEVEX.Machines.Slots.Components.MultiEngine;
 using BRITEVEX.Machines.Slots.Components;
+using BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.GameStateMachine;
 using BRITEVEX.Machines.Slots.Games.Common.CompositeTotalBet.Contracts;
 using BRITEVEX.Machines.Slots.Games.Common.ExtendedStateMachine.Contracts;
-using BRITEVEX.Machines.Slots.Games.Common.ExtendedStateMachine.GameStateMachine.IdleToBeginFreeSpins;
-using BRITEVEX.Machines.Slots.Games.Common.ExtendedStateMachine.GameStateMachine.Respin;
-using BRITEVEX.Machines.Slots.Games.Common.ExtendedStateMachine.GameStateMachine;
 using BRITEVEX.Machines.Slots.Games.Common.FeatureManager.Components;
 using BRITEVEX.Machines.Slots.Games.Common.Features;
-using BRITEVEX.Machines.Slots.Games.Common.GameStateMachine;
-using BRITEVEX.Machines.Slots.Games.Common.SlotState.Events;
-using Core.Controllers.Infra.Events;
 using Monosyne.Ext;
-using ReelsEngine.BaseGame.StateMachine;
-using System.Collections.Generic;
-using System.Threading.Tasks;
-using System;
 
 namespace BRITEVEX.Machines.Games.Game469.Slot.CoinGrabFeature
 {
-    public partial class VeniceJackpotStateMachineComponent : global::BRITEVEX.Machines.Slots.Games.Common.GameStateMachine.FeatureManager.MultiEngineGameStateMachineWithFeatureManagerComponent
+    public partial class VeniceJackpotStateMachineComponent : CashSlotMultiEngineDataDrivenGameStateMachineComponent
     {
         public VeniceJackpotStateMachineComponent(ServiceComponentsHolder serviceComponentsHolder,
             MultiEngineServiceComponentsHolder multiEngineServiceComponentsHolder,
@@ -35,7 +22,15 @@ namespace BRITEVEX.Machines.Games.Game469.Slot.CoinGrabFeature
             ICompositeTotalBetValidator compositeTotalBetValidator,
             ICompositeTotalBetShowLowBalancePopup compositeTotalBetShowLowBalancePopup,
             IManageableFeatureProvider manageableFeatureProvider,
-            ICommandFactory commandFactory, 
-            FeatureManagerComponent featureManagerComponent) : base(serviceComponentsHolder, multiEngineServiceComponentsHolder, featureBuilderComponent, compositeTotalBetValidator, compositeTotalBetShowLowBalancePopup, manageableFeatureProvider, commandFactory, featureManagerComponent) { }
+            ICommandFactory commandFactory,
+            FeatureManagerComponent featureManagerComponent)
+            : base(serviceComponentsHolder, multiEngineServiceComponentsHolder, featureBuilderComponent, manageableFeatureProvider,
+                compositeTotalBetValidator, compositeTotalBetShowLowBalancePopup, commandFactory, featureManagerComponent)
+        {
+        }
+
+        protected override global::ReelsEngine.BaseGame.StateMachine.GameStateMachine<SpinResponseEx> CreateGameStateMachine() =>
+            new VeniceJackpotExtendedGameStateMachine<SpinResponseEx>(Game, GameEnvironment.RootScene.GetFramePulse(), this,
+                FeatureAvailabilityByIdProvider);
     }
 }

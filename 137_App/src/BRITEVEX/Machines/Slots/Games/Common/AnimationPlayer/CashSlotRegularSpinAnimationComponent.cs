@@ -12,6 +12,5 @@ namespace BRITEVEX.Machines.Slots.Games.Common.AnimationPlayer
         protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction GetCoinsGrabFeatureAnimationFlow() => default;
         public virtual dynamic ReelsAnimations { get; set; }
         public virtual dynamic SetIds { get; set; }
-        public virtual dynamic SlotEventContainer { get; set; }
     }
 }

@@ -11,6 +11,8 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.AnimationCompo
         /// <summary>The wait before a respin begins (DelayBeforeRespinBegin, in ms).</summary>
         public virtual global::Monosyne.Actions.Interval.AbstractIntervalAction GetDelay() => new global::BRITEVEX.AnimationActions.DelayAction(DelayBeforeRespinBegin);
         public virtual string JackpotFeatureId { get; set; }
+        /// <summary>The series' start settings: as a series begins (none passed yet) its total is the respins it starts with.</summary>
+        protected RespinStartSettings StartSettings => new RespinStartSettings(CurrentResponse?.Respin?.TotalRespinAmount ?? 0);
         protected virtual void OnEndRespinsToIdleFinished() { }
     }
 }

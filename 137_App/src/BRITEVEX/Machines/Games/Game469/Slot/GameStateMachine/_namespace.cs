@@ -1,5 +1,0 @@
-// Stand-in written from the program's callers: namespace BRITEVEX.Machines.Games.Game469.Slot.GameStateMachine is used here but not held by this program.
-
-namespace BRITEVEX.Machines.Games.Game469.Slot.GameStateMachine
-{
-}
