@@ -4,7 +4,7 @@ namespace BRITEVEX.Machines.Games.Game478.Slot.Icons
     using Machines.Slots.Components.FakeReels.Config.RulesConfig;
     using Machines.Slots.Components.FakeReels.RulesChain.Builders;
     using Machines.Networking.Model;
-    // using Game408.Slot.Rules; (a namespace the program does not hold; nothing of it is used here)
+    using Game408.Slot.Rules;
 
     /// <summary>
     /// Adds this game's fake-reel replacement rules to the default rules configuration.
