@@ -1,9 +1,9 @@
-// Stand-in for the reel engine's reference node (ReelsEngine.ReferenceNode): a container the icons it refers to are added to.
+// Stand-in for the reel engine's reference node (ReelsEngine.ReferenceNode): a control the icons it refers to are added to.
 using Monosyne.Scene.V3;
 
 namespace ReelsEngine
 {
-    public class ReferenceNode : ContainerNode
+    public class ReferenceNode : ControlNode
     {
         public ReferenceNode(Monosyne.Game game) : base(game)
         {

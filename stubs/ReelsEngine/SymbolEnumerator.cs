@@ -15,6 +15,16 @@ namespace ReelsEngine
         public virtual int[][] SpinedReels { get; set; }
         public SymbolEnumerator(int reelCount, int lineCount, global::System.Collections.Generic.IEnumerable<global::ReelsEngine.Symbol> symbols, global::System.Func<int, int> correctFunction, dynamic useReelGenerationRules) { }
         public SymbolEnumerator(int slotColumns, int slotRows, global::System.Collections.Generic.IEnumerable<global::ReelsEngine.Symbol> symbols, global::System.Func<int, int> correctFunction, int[][] additionalIconsWithReelsWeight = null, bool isColumnWiseIconAssignment = true) { }
+        /// <summary>370's form (by name): how an enumeration index picks its symbol and whether the pick is weighted (stored
+        /// only: nothing here reads them).</summary>
+        public SymbolEnumerator(int slotColumns, int slotRows, global::System.Collections.Generic.IEnumerable<global::ReelsEngine.Symbol> symbols, global::System.Func<int, int> correctFunction, bool pickWeightedRandom, global::System.Func<int, uint, int> indexDeterminant)
+        {
+            IndexDeterminant = indexDeterminant;
+            PickWeightedRandom = pickWeightedRandom;
+        }
+
+        public global::System.Func<int, uint, int> IndexDeterminant { get; }
+        public bool PickWeightedRandom { get; }
         public virtual dynamic SymbolPlacementSystem { get; set; }
         public virtual int[][] TopCorrectionTapes { get; set; }
         public virtual int[][] WinTapes { get; set; }

@@ -10,6 +10,12 @@ namespace NewMinigameEngine.Core
 
         protected virtual string ScenePath { get; set; }
 
+        /// <summary>The scene's state machine (its visual states).</summary>
+        public global::Monosyne.Fsm.BaseState StateMachine => Scene?.StateMachine;
+
+        /// <summary>The scene object's random source (its shuffles and picks).</summary>
+        protected global::System.Random Random { get; } = new global::System.Random();
+
         protected virtual void OnInitialize() { }
 
         protected virtual void Init() { }
@@ -18,6 +24,8 @@ namespace NewMinigameEngine.Core
         public void Build(ISceneFactory sceneFactory)
         {
             Scene = sceneFactory?.Create(ScenePath) as global::Monosyne.Scene.V3.ContainerNode;
+            if (Scene != null)
+                global::Monosyne.Scene.V3.AbstractNode.SceneControls.AddOrUpdate(Scene, this);
             OnInitialize();
             Init();
         }

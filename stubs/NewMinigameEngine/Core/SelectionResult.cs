@@ -4,7 +4,8 @@ namespace NewMinigameEngine.Core
 {
     public partial class SelectionResult
     {
-        public virtual dynamic AddInfo { get; set; }
+        /// <summary>What the round sends with the pick (the processor hands it on to the server).</summary>
+        public virtual object AddInfo { get; set; }
         public virtual int SelectedIndex { get; set; }
         public virtual global::Monosyne.Scene.V3.ControlNode SelectedObject { get; set; }
     }

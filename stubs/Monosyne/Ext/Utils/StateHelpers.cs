@@ -19,6 +19,16 @@ namespace Monosyne.Ext.Utils
         /// <summary>The node goes to the state.</summary>
         public static void ToState(ControlNode node, string stateId) => node?.ToState(stateId);
 
+        /// <summary>The node goes to the state; the task completes when the state's entry has played.</summary>
+        public static System.Threading.Tasks.Task ToStateAsync(this ControlNode node, string stateId)
+        {
+            if (node == null)
+                return System.Threading.Tasks.Task.CompletedTask;
+            node.ToState(stateId);
+            var action = node.StateMachine.ActiveState?.EnterAction;
+            return action == null || action.IsDone ? System.Threading.Tasks.Task.CompletedTask : ActionExtensions.StartActionAsync(node, new Monosyne.Actions.Interval.EmptyIntervalAction(action.DurationInMilliseconds));
+        }
+
         /// <summary>Each node of the list, as ToState with a "from" state.</summary>
         public static void ToState(this IEnumerable<ControlNode> nodes, string stateId, string fromStateId)
         {

@@ -46,6 +46,18 @@ namespace Monosyne.Ext.Utils
             }
         }
 
+        /// <summary>The same for the long values a mini game's response gives.</summary>
+        public static void ChangeText(this System.Collections.Generic.IEnumerable<AbstractNode> nodes, System.Collections.Generic.IReadOnlyList<long> values, string prefix = "")
+        {
+            var i = 0;
+            foreach (var node in nodes)
+            {
+                if (i >= values.Count)
+                    break;
+                ChangeText(node, prefix + values[i++]);
+            }
+        }
+
         /// <summary>Sets the node's text to the number.</summary>
         public static void ChangeText(this AbstractNode node, double value)
         {

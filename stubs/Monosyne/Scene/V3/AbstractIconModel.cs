@@ -9,7 +9,8 @@ namespace Monosyne.Scene.V3
 {
     public partial class AbstractIconModel : IIconModel
     {
-        private readonly Dictionary<int, SoundPlayerNode> _sounds = new Dictionary<int, SoundPlayerNode>();
+        /// <summary>Each icon's sound, by icon index.</summary>
+        protected readonly Dictionary<int, SoundPlayerNode> Sounds = new Dictionary<int, SoundPlayerNode>();
         private readonly int _iconsCount;
 
         public AbstractIconModel() { }
@@ -39,20 +40,21 @@ namespace Monosyne.Scene.V3
 
         public virtual Dictionary<int, AbstractNode> StaticIcons { get; set; } = new Dictionary<int, AbstractNode>();
 
-        public Dictionary<int, int> AnimatedIconsMapping { get; } = new Dictionary<int, int>();
+        /// <summary>Icon ids drawn (animated, static) or sounded with another id's icon or sound.</summary>
+        public virtual Dictionary<int, int> AnimatedIconsMapping { get; set; } = new Dictionary<int, int>();
 
-        public Dictionary<int, int> SoundsMapping { get; } = new Dictionary<int, int>();
+        public virtual Dictionary<int, int> SoundsMapping { get; set; } = new Dictionary<int, int>();
 
-        public Dictionary<int, int> StaticIconsMapping { get; } = new Dictionary<int, int>();
+        public virtual Dictionary<int, int> StaticIconsMapping { get; set; } = new Dictionary<int, int>();
 
         public AbstractNode Icon(int reelIndex, int iconIndex, bool animated = false)
         {
             var mapping = animated ? AnimatedIconsMapping : StaticIconsMapping;
-            return GetIconInternal(reelIndex, mapping.TryGetValue(iconIndex, out var mapped) ? mapped : iconIndex, animated);
+            return GetIconInternal(reelIndex, mapping != null && mapping.TryGetValue(iconIndex, out var mapped) ? mapped : iconIndex, animated);
         }
 
         public SoundPlayerNode GetIconSound(int iconIndex) =>
-            GetIconSoundInternal(SoundsMapping.TryGetValue(iconIndex, out var mapped) ? mapped : iconIndex);
+            GetIconSoundInternal(SoundsMapping != null && SoundsMapping.TryGetValue(iconIndex, out var mapped) ? mapped : iconIndex);
 
         public int IconCount(int reelIndex) => _iconsCount;
 
@@ -65,14 +67,14 @@ namespace Monosyne.Scene.V3
         }
 
         protected virtual SoundPlayerNode GetIconSoundInternal(int iconIndex) =>
-            _sounds.TryGetValue(iconIndex, out var sound) ? sound : null;
+            Sounds.TryGetValue(iconIndex, out var sound) ? sound : null;
 
         /// <summary>Keeps the icon's sound: the first sound player under the sound scene's node named for the icon.</summary>
         protected virtual void ProcessSound(int index, AbstractNode sounds, IIconNameConvention nameConvention)
         {
             var sound = sounds.FindById<ContainerNode>(nameConvention.GetSoundName(index))?.FindByType<SoundPlayerNode>().FirstOrDefault();
             if (sound != null)
-                _sounds[index] = sound;
+                Sounds[index] = sound;
         }
     }
 }

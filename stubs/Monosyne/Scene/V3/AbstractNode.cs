@@ -166,6 +166,15 @@ namespace Monosyne.Scene.V3
         public System.Threading.Tasks.Task StartSequenceAsync(params Monosyne.Actions.Interval.AbstractIntervalAction[] actions) =>
             Monosyne.Ext.ActionExtensions.StartActionAsync(this, new Monosyne.Actions.Interval.SequenceInterval(actions));
 
+        /// <summary>The node's control: the node itself when it is one, else the first under it (as the extension).</summary>
+        public ControlNode FindByControl() => ControlNodeExtensions.FindByControl(this);
+
+        /// <summary>The object of that type that drives this scene node (a mini game's scene object built over it), if any.</summary>
+        public T FindByControl<T>() where T : class => SceneControls.TryGetValue(this, out var control) ? control as T : null;
+
+        internal static readonly System.Runtime.CompilerServices.ConditionalWeakTable<AbstractNode, object> SceneControls =
+            new System.Runtime.CompilerServices.ConditionalWeakTable<AbstractNode, object>();
+
         /// <summary>The first node of the type under this one (as the GetFirstChild extension).</summary>
         public T GetFirstChild<T>() where T : class => FindByType<T>().FirstOrDefault();
 

@@ -1,23 +1,47 @@
-// Stand-in written from the program's callers: Monosyne.Scene.V3.DefaultIconModel is used here but not held by this program.
+// Stand-in for the engine's default icon model (Monosyne.Scene.V3.DefaultIconModel): the base icon model over the icon
+// and sound scenes for the icon count given, with the helpers its machines' subclasses use: an icon wrapped in a
+// reference node (so it can be drawn on several cells), and a node's named actions gathered under the animation name.
+using ReelsEngine;
 
 namespace Monosyne.Scene.V3
 {
-    public partial class DefaultIconModel : global::ReelsEngine.IIconModel
+    public partial class DefaultIconModel : AbstractIconModel
     {
         public DefaultIconModel() { }
-        public virtual dynamic AnimIcons { get; set; }
-        public virtual global::System.Collections.Generic.Dictionary<int, int> AnimatedIconsMapping { get; set; }
-        public virtual void CollectActions(global::Monosyne.Scene.V3.ControlNode arg0, string animationName) { }
-        public DefaultIconModel(global::Monosyne.Scene.V3.AbstractNode icons, global::Monosyne.Scene.V3.AbstractNode sounds, dynamic arg2, int maxIconsCount) { }
-        public DefaultIconModel(global::Monosyne.Scene.V3.AbstractNode icons, global::Monosyne.Scene.V3.AbstractNode soundsScene, global::ReelsEngine.IIconNameConvention nameConvention, string animationName, int arg4) { }
-        protected virtual global::Monosyne.Scene.V3.AbstractNode GetIconInternal(int reelIndex, int iconIndex, bool animated) => default;
-        protected virtual global::Monosyne.Scene.V3.SoundPlayerNode GetIconSoundInternal(int iconIndex) => default;
-        public virtual global::System.Collections.Generic.Dictionary<int, int> SoundsMapping { get; set; }
-        public virtual global::System.Collections.Generic.Dictionary<int, int> StaticIconsMapping { get; set; }
-        public virtual dynamic WrapIcon(dynamic icon) => default;
-        public virtual global::Monosyne.Scene.V3.AbstractNode WrapIcon(global::Monosyne.Scene.V3.ControlNode icon, string animationName) => default;
-        public virtual global::Monosyne.Scene.V3.SoundPlayerNode GetIconSound(int iconIndex) => default;
-        public virtual global::Monosyne.Scene.V3.AbstractNode Icon(int reelIndex, int iconIndex, bool animated) => default;
-        public virtual int IconCount(int reelIndex) => default;
+
+        public DefaultIconModel(AbstractNode icons, AbstractNode sounds, IIconNameConvention nameConvention, int maxIconsCount)
+            : base(icons, sounds, nameConvention, new string[0], maxIconsCount, 0)
+        {
+        }
+
+        public DefaultIconModel(AbstractNode icons, AbstractNode soundsScene, IIconNameConvention nameConvention, string animationName, int iconsCount)
+            : base(icons, soundsScene, nameConvention, new[] { animationName }, iconsCount, 0)
+        {
+        }
+
+        /// <summary>The icon inside a reference node of its own (the node the reels draw for it).</summary>
+        public virtual ReferenceNode WrapIcon(ContainerNode icon)
+        {
+            var wrapper = new ReferenceNode(icon.Game) { Id = icon.Id };
+            icon.Parent?.RemoveChild(icon);
+            wrapper.AddChild(icon);
+            return wrapper;
+        }
+
+        /// <summary>The icon wrapped, with its named actions gathered under the animation name.</summary>
+        public virtual AbstractNode WrapIcon(ControlNode icon, string animationName)
+        {
+            var wrapper = WrapIcon(icon);
+            CollectActions(wrapper, animationName);
+            return wrapper;
+        }
+
+        /// <summary>The actions of that name on the node and under it, played together as the node's action of that name.</summary>
+        public virtual void CollectActions(ControlNode icon, string animationName)
+        {
+            if (icon == null || string.IsNullOrEmpty(animationName))
+                return;
+            icon.Actions[animationName] = icon.CollectParallelAction(animationName);
+        }
     }
 }

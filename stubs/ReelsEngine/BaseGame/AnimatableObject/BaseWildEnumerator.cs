@@ -1,10 +1,10 @@
-// Stand-in written from the program's callers: ReelsEngine.BaseGame.AnimatableObject.BaseWildEnumerator is used here but not held by this program.
+// Stand-in for the reel engine's wild enumerator under the name 329 imports (ReelsEngine.BaseGame.AnimatableObject): the
+// engine's plain wild enumerator (ReelsEngine.BaseWildEnumerator), which the other machines name directly.
 
 namespace ReelsEngine.BaseGame.AnimatableObject
 {
-    public partial class BaseWildEnumerator
+    public partial class BaseWildEnumerator : global::ReelsEngine.BaseWildEnumerator
     {
-        public BaseWildEnumerator() { }
-        public BaseWildEnumerator(int arg0) { }
+        public BaseWildEnumerator(int wildSize) : base(wildSize) { }
     }
 }

@@ -26,6 +26,8 @@ namespace SF.Common.UI.ViewContext
             return new Shown(holder, node);
         }
 
+        IDisposable IShowingBehavior<T>.Show(AbstractNode holder, T view) => Show((ContainerNode)holder, view);
+
         private sealed class Shown : IDisposable
         {
             private readonly ContainerNode _holder;

@@ -1,5 +1,5 @@
 // Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Components.MultiEngine.IconModelFactorys.MappedIconModelFactory is used here but not held by this program.
-// Wraps another icon model factory: the model it builds shows some icon ids with another id's icon (static and animated) and
+// Wraps another icon model factory: the (engine base) icon model it builds shows some icon ids with another id's icon (static and animated) and
 // plays another id's sound, by the machine's mappings (key: the icon id, value: the id whose icon or sound is used).
 using System.Collections.Generic;
 using Monosyne.Scene.V3;
@@ -23,7 +23,7 @@ namespace BRITEVEX.Machines.Slots.Components.MultiEngine.IconModelFactorys
         public IIconModel Create(List<Symbol> symbols, List<LongIcon> longIcons, AbstractNode icons, AbstractNode sounds)
         {
             var model = _iconModelFactory.Create(symbols, longIcons, icons, sounds);
-            if (model is DefaultIconModel defaultModel)
+            if (model is AbstractIconModel defaultModel)
             {
                 if (_iconMap != null)
                 {
