@@ -1,11 +1,10 @@
-// Stand-in for the reel engine's wild enumerator as its animatable objects name it
-// (ReelsEngine.BaseGame.AnimatableObject.BaseWildEnumerator): the same enumerator as ReelsEngine.BaseWildEnumerator.
+// Stand-in for the reel engine's wild enumerator under the name 329 imports (ReelsEngine.BaseGame.AnimatableObject): the
+// engine's plain wild enumerator (ReelsEngine.BaseWildEnumerator), which the other machines name directly.
+
 namespace ReelsEngine.BaseGame.AnimatableObject
 {
-    public class BaseWildEnumerator : global::ReelsEngine.BaseWildEnumerator
+    public partial class BaseWildEnumerator : global::ReelsEngine.BaseWildEnumerator
     {
-        public BaseWildEnumerator(int wildSize) : base(wildSize)
-        {
-        }
+        public BaseWildEnumerator(int wildSize) : base(wildSize) { }
     }
 }
