@@ -1,10 +1,11 @@
-// Stand-in for the reel engine's wild enumerator under the name 329 imports (ReelsEngine.BaseGame.AnimatableObject): the
-// engine's plain wild enumerator (ReelsEngine.BaseWildEnumerator), which the other machines name directly.
-
+// Stand-in for the reel engine's wild enumerator as its animatable objects name it
+// (ReelsEngine.BaseGame.AnimatableObject.BaseWildEnumerator): the same enumerator as ReelsEngine.BaseWildEnumerator.
 namespace ReelsEngine.BaseGame.AnimatableObject
 {
-    public partial class BaseWildEnumerator : global::ReelsEngine.BaseWildEnumerator
+    public class BaseWildEnumerator : global::ReelsEngine.BaseWildEnumerator
     {
-        public BaseWildEnumerator(int wildSize) : base(wildSize) { }
+        public BaseWildEnumerator(int wildSize) : base(wildSize)
+        {
+        }
     }
 }
