@@ -22,6 +22,14 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.WildMultiplierFeature
 			_wildMultiplierId = wildMultiplierId;
 		}
 
+		/// <summary>
+		/// Machine 430's form, naming no game field or multiplier icon; no caller shows them, so the set watches field 0 for
+		/// an icon id no reel holds (-1): it never fires.
+		/// </summary>
+		public WildMultiplierFeatureSet(string featureId) : this(featureId, 0, -1)
+		{
+		}
+
 		public override string Id { get; }
 
 		protected override FeatureDetectorBase CreateFeatureDetector()
