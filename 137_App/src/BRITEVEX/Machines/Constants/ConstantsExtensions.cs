@@ -1,9 +1,10 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Constants.ConstantsExtensions is used here but not held by this program.
+// Stand-in written from the program's callers: the namespace BRITEVEX.Machines.Constants (375's animations import it). A
+// command's result is read through BRITEVEX.Machines.Slots.Games.Common.Commands.Base.CommandsExtensions.GetCommandResult
+// (the generator's copy here, which gave no result, is dropped).
 
 namespace BRITEVEX.Machines.Constants
 {
     public static partial class ConstantsExtensions
     {
-        public static dynamic GetCommandResult(this global::BRITEVEX.Machines.Slots.Games.Game375.Slot.Animations.SinfulWinsGetScatterLineWinAmountCommand self) => default;
     }
 }

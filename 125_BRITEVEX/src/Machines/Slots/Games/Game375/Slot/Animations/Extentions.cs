@@ -59,7 +59,7 @@ namespace BRITEVEX.Machines.Slots.Games.Game375.Slot.Animations
 
             // collect jackpotWin & counter win lines winAmount
             var potentialJackpotWinAmount =
-                new Games.Common.Commands.JackpotGamesAnimation.SinfulWinsGetJackpotWinAmountCommand(
+                new SinfulWinsGetJackpotWinAmountCommand(
                     _featuresEventDto.GetFeatureBuilderInfo("Reels Jackpot")).GetCommandResult();
             // Without a jackpot result the amount is left whole.
             if (potentialJackpotWinAmount.HasValue)
@@ -70,7 +70,7 @@ namespace BRITEVEX.Machines.Slots.Games.Game375.Slot.Animations
 
             // collect counter win lines winAmount
             var potentialScatterLineWinAmount =
-                new Common.Commands.JackpotGamesAnimation.SinfulWinsGetScatterLineWinAmountCommand(
+                new SinfulWinsGetScatterLineWinAmountCommand(
                     _currentResponse.WinLines).GetCommandResult();
             // Without a scatter-line result the amount is left whole.
             if (potentialScatterLineWinAmount.HasValue)

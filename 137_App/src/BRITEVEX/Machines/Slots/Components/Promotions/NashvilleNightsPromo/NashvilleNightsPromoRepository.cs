@@ -1,8 +1,13 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Components.Promotions.NashvilleNightsPromo.NashvilleNightsPromoRepository is used here but not held by this program.
+// Written from the program's callers: BRITEVEX.Machines.Slots.Components.Promotions.NashvilleNightsPromo.NashvilleNightsPromoRepository is used here but not held by this program.
+// The machine's promo repository for its promotions pay table: a pay-table icon promo as its siblings (Sakura Legends,
+// Sorcerer Elements) are, on the icon they name ("empty promo icon"; this machine's own icon name is not in the tree).
 
 namespace BRITEVEX.Machines.Slots.Components.Promotions.NashvilleNightsPromo
 {
-    public partial class NashvilleNightsPromoRepository
+    public partial class NashvilleNightsPromoRepository : Common.PaytableIconPromoRepositoryBase
     {
+        public NashvilleNightsPromoRepository() : base("empty promo icon")
+        {
+        }
     }
 }
