@@ -1,5 +1,5 @@
-// Stand-in for the Monosyne entity engine's system list (Monosyne.Entities.SortedSystemCollection): the systems registered on
-// the engine, in their update order.
+// Stand-in for the Monosyne engine's system collection of an entity engine (Engine.SortedSystemCollection): the systems
+// registered on the engine, the active ones in their update order.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -9,13 +9,13 @@ namespace Monosyne.Entities
     {
         private readonly List<AbstractSystem> _systems = new List<AbstractSystem>();
 
-        /// <summary>The registered systems, by update order.</summary>
-        public SystemList ActiveSystems
+        /// <summary>The active systems, by update order.</summary>
+        public ActiveSystemList ActiveSystems
         {
             get
             {
                 lock (_systems)
-                    return new SystemList(_systems.OrderBy(s => s.UpdateOrder).ToList());
+                    return new ActiveSystemList(_systems.Where(s => s.Active).OrderBy(s => s.UpdateOrder).ToList());
             }
         }
 
@@ -32,9 +32,10 @@ namespace Monosyne.Entities
                 _systems.Remove(system);
         }
 
-        public class SystemList
+        /// <summary>A snapshot of the active systems.</summary>
+        public class ActiveSystemList
         {
-            public SystemList(IReadOnlyList<AbstractSystem> collection)
+            public ActiveSystemList(IReadOnlyList<AbstractSystem> collection)
             {
                 Collection = collection;
             }

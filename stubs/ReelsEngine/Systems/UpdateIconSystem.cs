@@ -1,23 +1,20 @@
-// Stand-in written from the program's callers: ReelsEngine.Systems.UpdateIconSystem is used here but not held by this program.
-// The reel engine's system that updates the icons of the reels' entities from the icon enumerator, run after the
-// braking calculation; the stand-in keeps the enumerator and config it was given (the reel engine stand-in places icons
-// itself).
+// Stand-in for the reel engine's icon update system (ReelsEngine.Systems.UpdateIconSystem): a system over the reel
+// engine's entities that keeps each symbol's icon as the icon enumerator gives it, on the reels config; a slot component
+// registers it to run after the braking calculation.
+using Monosyne.Entities;
 
 namespace ReelsEngine.Systems
 {
-    public partial class UpdateIconSystem : global::Monosyne.Entities.AbstractSystem
+    public class UpdateIconSystem : AbstractSystem
     {
-        public UpdateIconSystem() { }
-
-        public UpdateIconSystem(global::Monosyne.Entities.Engine entitiesEngine, global::ReelsEngine.IIconEnumerator iconEnumerator, global::ReelsEngine.IReelsConfig reelConfig)
-            : base(entitiesEngine)
+        public UpdateIconSystem(Monosyne.Entities.Engine entitiesEngine, IIconEnumerator iconEnumerator, IReelsConfig reelConfig) : base(entitiesEngine)
         {
             IconEnumerator = iconEnumerator;
             ReelConfig = reelConfig;
         }
 
-        public global::ReelsEngine.IIconEnumerator IconEnumerator { get; }
+        public IIconEnumerator IconEnumerator { get; }
 
-        public global::ReelsEngine.IReelsConfig ReelConfig { get; }
+        public IReelsConfig ReelConfig { get; }
     }
 }

@@ -29,6 +29,13 @@ namespace Monosyne.Ext.Utils
             return action == null || action.IsDone ? System.Threading.Tasks.Task.CompletedTask : ActionExtensions.StartActionAsync(node, new Monosyne.Actions.Interval.EmptyIntervalAction(action.DurationInMilliseconds));
         }
 
+        /// <summary>Each node of the list goes to the state.</summary>
+        public static void ToState(this IEnumerable<ControlNode> nodes, string stateId)
+        {
+            foreach (var node in nodes)
+                node?.ToState(stateId);
+        }
+
         /// <summary>Each node of the list, as ToState with a "from" state.</summary>
         public static void ToState(this IEnumerable<ControlNode> nodes, string stateId, string fromStateId)
         {

@@ -12,6 +12,10 @@ namespace BRITEVEX.Machines.Slots.Components
         protected virtual global::System.Threading.Tasks.Task<global::BRITEVEX.Machines.Networking.Common.MachinesRequestResult<global::BRITEVEX.Machines.Networking.Model.SpinResponseEx>> GetMachinesRequestResult(global::SF.Common.Model.Game.SpinCheat cheat, int[][] cheatLinesConfig, string specialConfig) => default;
         public virtual dynamic IconReplacer { get; set; }
         public virtual global::BRITEVEX.Machines.Slots.Games.Common.GameStateMachine.ResponseIconReplacement.IIconReplacer IconReplacerOnGameFieldsSwitch { get; set; }
+        /// <summary>Replaces icons of the view reels of the engines the answer keeps in play (503 and the cash slots set it).</summary>
+        public global::BRITEVEX.Machines.Slots.Games.Common.GameStateMachine.ResponseIconReplacement.IIconReplacer IconReplacerForActiveViewReels { get; set; }
+        /// <summary>Replaces icons of the view reels of the engines out of play.</summary>
+        public global::BRITEVEX.Machines.Slots.Games.Common.GameStateMachine.ResponseIconReplacement.IIconReplacer IconReplacerForNotActiveViewReels { get; set; }
         public virtual global::BRITEVEX.Machines.Slots.Games.Common.GameStateMachine.ResponseIconReplacement.IIconReplacer IconReplacerOnStartSlot { get; set; }
         protected virtual bool IsMultisessionByFreeSpins(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx current, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx previous) => default;
         public MultiEngineDataDrivenGameStateMachineWithValidatorComponent(global::BRITEVEX.Machines.Slots.Components.ServiceComponentsHolder serviceComponentsHolder, global::BRITEVEX.Machines.Slots.Components.MultiEngineServiceComponentsHolder multiEngineServiceComponentsHolder, global::BRITEVEX.Machines.Slots.Games.Common.Features.IAnalyzeResponse featureBuilderComponent, global::BRITEVEX.Machines.Slots.Games.Common.CompositeTotalBet.Contracts.ICompositeTotalBetValidator compositeTotalBetValidator, global::BRITEVEX.Machines.Slots.Games.Common.CompositeTotalBet.Contracts.ICompositeTotalBetShowLowBalancePopup compositeTotalBetShowLowBalancePopup, global::BRITEVEX.AutofacExtensions.Factories.ICommandFactory commandFactory, global::BRITEVEX.Machines.Slots.Games.Common.FeatureManager.Components.FeatureManagerComponent featureManagerComponent) { Game = serviceComponentsHolder.Game; _game = serviceComponentsHolder.Game; _betManager = serviceComponentsHolder.BetManager; _machinesEventAggregator = serviceComponentsHolder.MachinesEventAggregator; ReelEngineComponent = multiEngineServiceComponentsHolder.ReelEngineComponent; ConfigComponent = multiEngineServiceComponentsHolder.ConfigComponent; _executionStrategies = serviceComponentsHolder.ExecutionStrategies; _machinesExecutionStrategies = serviceComponentsHolder.MachinesExecutionStrategies; _startBonusGameComponent = serviceComponentsHolder.StartBonusGameComponent; _connectionLostErrorHandler = serviceComponentsHolder.ConnectionLostErrorHandler; }
@@ -37,6 +41,8 @@ namespace BRITEVEX.Machines.Slots.Components
         public virtual void ProccessMultiEngine(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx currentResponse, global::BRITEVEX.Machines.Slots.Components.MultiEngine.Detectors.Contracts.GameFieldMode nextGameField) { }
         protected virtual void ReplaceDrawIconByReelEngine(int engineIndex, global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> viewReels) { }
         public virtual bool UseLockControlManager { get; set; }
+        /// <summary>Set by machines 456 and 469 (as the single-engine component's flag); stored only: nothing here reads it.</summary>
+        public virtual bool SafeUnlockControlManager { get; set; }
         public virtual dynamic _betManager { get; set; }
         public virtual dynamic _game { get; set; }
         public virtual dynamic _machinesEventAggregator { get; set; }

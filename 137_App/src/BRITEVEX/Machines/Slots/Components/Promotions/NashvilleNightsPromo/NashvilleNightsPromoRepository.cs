@@ -1,10 +1,10 @@
-// Written from the program's callers: BRITEVEX.Machines.Slots.Components.Promotions.NashvilleNightsPromo.NashvilleNightsPromoRepository is used here but not held by this program.
-// The machine's promo repository for its promotions pay table: a pay-table icon promo as its siblings (Sakura Legends,
-// Sorcerer Elements) are, on the icon they name ("empty promo icon"; this machine's own icon name is not in the tree).
-
+// Written from the program's callers: BRITEVEX.Machines.Slots.Components.Promotions.NashvilleNightsPromo.NashvilleNightsPromoRepository
+// is named by the machines' feature table (its promotions pay table) but not held by this program. The plain pay-table
+// promo: the table shows nothing of its own, so it keys on the promo icon name the pay-table promos beside it use
+// (SakuraLegends, SorcererElements).
 namespace BRITEVEX.Machines.Slots.Components.Promotions.NashvilleNightsPromo
 {
-    public partial class NashvilleNightsPromoRepository : Common.PaytableIconPromoRepositoryBase
+    public class NashvilleNightsPromoRepository : Common.PaytableIconPromoRepositoryBase
     {
         public NashvilleNightsPromoRepository() : base("empty promo icon")
         {

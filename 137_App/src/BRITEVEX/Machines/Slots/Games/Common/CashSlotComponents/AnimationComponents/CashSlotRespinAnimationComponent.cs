@@ -8,8 +8,11 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.AnimationCompo
         public virtual global::Monosyne.Actions.Interval.AbstractIntervalAction BuildImmediatelyStopToStopAnimation() => default;
         protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction BuildRespinsToMakeRequestAnimation() => default;
         public CashSlotRespinAnimationComponent(global::BRITEVEX.Machines.MachinesEventAggregator machinesEventAggregator, global::BRITEVEX.Machines.Slots.Games.Common.ReelActions.ReelsAnimationBuilderComponent reelsAnimationBuilderComponent, global::BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.MultiReelTypes.MultiIndependentReelEngineEventSystemComponent engineComponent) : base(machinesEventAggregator, reelsAnimationBuilderComponent) { }
-        public virtual dynamic GetDelay() => default;
+        /// <summary>The wait before a respin begins (DelayBeforeRespinBegin, in ms).</summary>
+        public virtual global::Monosyne.Actions.Interval.AbstractIntervalAction GetDelay() => new global::BRITEVEX.AnimationActions.DelayAction(DelayBeforeRespinBegin);
         public virtual string JackpotFeatureId { get; set; }
+        /// <summary>The series' start settings: as a series begins (none passed yet) its total is the respins it starts with.</summary>
+        protected RespinStartSettings StartSettings => new RespinStartSettings(CurrentResponse?.Respin?.TotalRespinAmount ?? 0);
         protected virtual void OnEndRespinsToIdleFinished() { }
     }
 }
