@@ -3,7 +3,8 @@ namespace BRITEVEX.Games.API.Model
     /// <summary>A game of the games repository: a machine of one of the lists, with the badge the settings give it.</summary>
     public class GameModel
     {
-        // Before Empty: static fields are set in the order they are written, and Empty's constructor records its resources here.
+        /// <summary>The JSON-config bonus flag by resources (declared before Empty: static fields are set in order, and
+        /// making Empty records its flag here).</summary>
         private static readonly System.Collections.Concurrent.ConcurrentDictionary<int, bool> JsonConfBonusByResource =
             new System.Collections.Concurrent.ConcurrentDictionary<int, bool>();
 
