@@ -3,6 +3,10 @@ namespace BRITEVEX.Games.API.Model
     /// <summary>A game of the games repository: a machine of one of the lists, with the badge the settings give it.</summary>
     public class GameModel
     {
+        // Declared before Empty: Empty's construction records its resources here.
+        private static readonly System.Collections.Concurrent.ConcurrentDictionary<int, bool> JsonConfBonusByResource =
+            new System.Collections.Concurrent.ConcurrentDictionary<int, bool>();
+
         /// <summary>No game: what is shown for a game id the repository does not hold.</summary>
         public static readonly GameModel Empty = new GameModel(new MachineModel(new MachineDto { name = string.Empty }), string.Empty);
 
@@ -32,9 +36,6 @@ namespace BRITEVEX.Games.API.Model
             IsClassicRoom = dto.isClassicRoom;
             JsonConfBonusByResource[ResourceId] = dto.isJsonConfBonus;
         }
-
-        private static readonly System.Collections.Concurrent.ConcurrentDictionary<int, bool> JsonConfBonusByResource =
-            new System.Collections.Concurrent.ConcurrentDictionary<int, bool>();
 
         /// <summary>Whether the bonus game of the machine with these resources is played from its JSON config (the art
         /// engine's "BonusGameStarted"), as the machines list the server gave says (false for resources it did not list).</summary>
