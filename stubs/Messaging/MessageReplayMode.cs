@@ -42,6 +42,7 @@ namespace Messaging
         AllMessages = ReplayAll,
         /// <summary>The messages cached before the subscription are handed over, as ReplayAll (042's tournament win notices).</summary>
         ReplayCached = ReplayAll,
+        ReceiveTopStrategy,
         /// <summary>No recent message replayed: only messages from now on, as NoReplay (125/Stories' choice unlocks).</summary>
         NoneRecent = NoReplay
     }

@@ -24,9 +24,12 @@ namespace Monosyne
             A = ToByte(color.A);
         }
 
-        public static Color Green => new Color(0, 255, 0, 255);
+        public static Color Transparent => new Color(0, 0, 0, 0);
 
         public static Color White => new Color(255, 255, 255, 255);
+
+        public static Color Yellow => new Color(255, 255, 0, 255);
+        public static Color Green => new Color(0, 255, 0, 255);
 
         public static Color Red => new Color(255, 0, 0, 255);
 
@@ -34,6 +37,10 @@ namespace Monosyne
         public byte G { get; }
         public byte B { get; }
         public byte A { get; }
+
+        /// <summary>The colours multiplied channel by channel (a tint).</summary>
+        public static Color operator *(Color a, Color b) =>
+            new Color((byte)(a.R * b.R / 255), (byte)(a.G * b.G / 255), (byte)(a.B * b.B / 255), (byte)(a.A * b.A / 255));
 
         private static byte ToByte(float value)
         {

@@ -45,6 +45,9 @@ namespace Monosyne
         public static implicit operator Rectangle(Size size) => new Rectangle(size);
 
         /// <summary>Writes the rectangle's size into size.</summary>
+        /// <summary>The rectangle's size, into size.</summary>
+        public void ToSize(ref Size size) => size = new Size(Width, Height);
+
         public static void ToSize(ref Rectangle rectangle, ref Size size)
         {
             size = new Size(rectangle.Width, rectangle.Height);
@@ -55,6 +58,9 @@ namespace Monosyne
 
         public bool Contains(ref Vector2D point) =>
             X <= point.X && point.X < X + Width && Y <= point.Y && point.Y < Y + Height;
+
+        /// <summary>Whether the rectangle holds the point (called as a plain method, both by reference).</summary>
+        public static bool Contains(ref Rectangle rectangle, ref Vector2D point) => rectangle.Contains(ref point);
 
         /// <summary>The rectangle's centre.</summary>
         public Vector2D GetMidpoint() => new Vector2D(X + Width / 2f, Y + Height / 2f);

@@ -15,6 +15,12 @@ namespace Monosyne
             Y = y;
         }
 
+        /// <summary>A copy of the given vector.</summary>
+        public Vector2D(Vector2D other)
+            : this(other.X, other.Y)
+        {
+        }
+
         /// <summary>The vector of a point (a touch position).</summary>
         public Vector2D(Point point) : this(point.X, point.Y)
         {
@@ -33,9 +39,14 @@ namespace Monosyne
 
         public static Vector2D Subtract(Vector2D a, Vector2D b) => a - b;
 
+        public static Vector2D Add(Vector2D a, Vector2D b) => a + b;
+
         public static Vector2D operator *(Vector2D a, float k) => new Vector2D(a.X * k, a.Y * k);
 
         public static Vector2D operator *(float k, Vector2D a) => a * k;
+
+        /// <summary>The vectors multiplied component by component (a size scaled per axis).</summary>
+        public static Vector2D operator *(Vector2D a, Vector2D b) => new Vector2D(a.X * b.X, a.Y * b.Y);
 
         public static bool operator ==(Vector2D a, Vector2D b) => a.Equals(b);
 
@@ -43,6 +54,13 @@ namespace Monosyne
 
         /// <summary>The point at fraction t of the way from a to b.</summary>
         public static Vector2D LinearInterpolation(Vector2D a, Vector2D b, float t) => a + (b - a) * t;
+
+        /// <summary>Whether both coordinates are finite numbers (Infinity marks "no position").</summary>
+        public static bool IsValid(ref Vector2D v) =>
+            !float.IsNaN(v.X) && !float.IsInfinity(v.X) && !float.IsNaN(v.Y) && !float.IsInfinity(v.Y);
+
+        /// <summary>As LinearInterpolation, the vectors and the result passed by reference.</summary>
+        public static void LinearInterpolation(ref Vector2D a, ref Vector2D b, float t, out Vector2D result) => result = a + (b - a) * t;
 
         /// <summary>The direction from a to b, in radians.</summary>
         public static float Distance(Vector2D a, Vector2D b) => (float)Math.Sqrt((b.X - a.X) * (b.X - a.X) + (b.Y - a.Y) * (b.Y - a.Y));

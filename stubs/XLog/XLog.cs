@@ -14,7 +14,9 @@ namespace XLog
         Info,
         Warn,
         Error,
-        Fatal
+        Fatal,
+        /// <summary>As Debug (126's machine 502 logs at it).</summary>
+        DEBUG = Debug
     }
 
     public class Entry
@@ -141,6 +143,13 @@ namespace XLog
                 target.Write(entry, config.Formatter);
         }
 
+        /// <summary>Whether an entry of the level would be written now (logging on and a target taking the level).</summary>
+        internal bool IsEnabled(LogLevel level)
+        {
+            var config = Config;
+            return config != null && config.IsEnabled && config.TargetsFor(level).Length > 0;
+        }
+
         public void Flush()
         {
             foreach (var target in Config?.AllTargets() ?? new Target[0])
@@ -160,6 +169,9 @@ namespace XLog
 
         public string Tag { get; }
 
+        /// <summary>Whether an entry of the level would be written (callers skip building costly messages otherwise).</summary>
+        public bool IsEnabled(LogLevel level) => _manager.IsEnabled(level);
+
         public void Trace(string message, Exception e = null) => Write(LogLevel.Trace, 0, message, e);
         public void Debug(string message, Exception e = null) => Write(LogLevel.Debug, 0, message, e);
         public void Info(string message, Exception e = null) => Write(LogLevel.Info, 0, message, e);
@@ -171,6 +183,8 @@ namespace XLog
 
         /// <summary>A message at the level given.</summary>
         public void Log(LogLevel level, string message, Exception e = null) => Write(level, 0, message, e);
+        /// <summary>A message with no level named (502 logs so): at Info.</summary>
+        public void Log(string message, LogLevel level = LogLevel.Info) => Write(level, 0, message, null);
         public void Log(LogLevel level, SF.Common.Logging.LogCategory category, string message, Exception e = null) => Write(level, (int)category, message, e);
 
         public void Trace(int category, string message, Exception e = null) => Write(LogLevel.Trace, category, message, e);

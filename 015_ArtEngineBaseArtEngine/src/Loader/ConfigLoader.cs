@@ -9,7 +9,7 @@ using JsonParser;
 using JsonParser.Implementation;
 using Monosyne.Content;
 using Monosyne.Ext;
-using Monosyne.Ext.IO;
+// using Monosyne.Ext.IO; (a namespace the program does not hold; nothing of it is used here)
 using Newtonsoft.Json.Linq;
 using XLog;
 using IContentManager = Monosyne.Content.IContentManager;
@@ -97,7 +97,7 @@ namespace ArtEngine.Base.ArtEngine.Loader {
         /// Each missing or unreadable entry falls back to ArtEngineVersion.DefaultVersion
         /// independently.
         /// </summary>
-        public static ArtEngineVersion GetVersion(Dictionary<string, object> versionData) {
+        public static ArtEngineVersion GetVersion(Dictionary<string, object> versionData = null) {
             return new ArtEngineVersion {
                 MathVersion = GetParam(versionData, "math"),
                 MessengerVersion = GetParam(versionData, "messenger"),

@@ -1,6 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using EventBus;
+using EventBus.Extensions;
 using Monosyne;
 using Monosyne.Retry;
 using Monosyne.Scene.V3;
@@ -28,6 +29,7 @@ using XLog;
 using Core;
 using Core.Network;
 using SF.Common.Extensions;
+using GameIconViewModel = BRITEVEX.Games.API.GameIcon.GameIconViewModel;
 
 namespace BRITEVEX.MfeSlot.Controllers
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using EventBus;
+using EventBus.Extensions;
 using Monosyne;
 using Monosyne.Threading;
 using BRITEVEX.Analytics;
@@ -18,6 +19,7 @@ using SF.Common.Controllers.Infra;
 using SF.Common.Navigation;
 using SF.Common.View;
 using XLog;
+using GameIconViewModel = BRITEVEX.Games.API.GameIcon.GameIconViewModel;
 
 namespace BRITEVEX.MfeSlot.Controllers
 {

@@ -63,6 +63,7 @@ using BRITEVEX.Machines.Slots.Games.Common.GameStateMachine.FeatureManager;
 using BRITEVEX.Machines.Slots.Games.Common.IconComparers.IconComparerFactory.Contracts;
 using BRITEVEX.Machines.Slots.Games.Common.IconComparers.IconComparerFactory.Implementations;
 using BRITEVEX.Machines.Slots.Games.Common.PostponedEmotionSounds;
+using BRITEVEX.Machines.Slots.Games.Common.ShowPopupComponent;
 using BRITEVEX.Machines.Slots.Games.Common.ShowPopupComponent.Common;
 using BRITEVEX.Machines.Slots.Games.Common.ShowPopupComponent.Contracts;
 using BRITEVEX.Machines.Slots.Info.FeatureManager;
@@ -71,6 +72,7 @@ using BRITEVEX.TextValueFormatter.Implementation.Container;
 using BRITEVEX.TextValueFormatter.Implementation.MetaInfo;
 using BRITEVEX.TextValueFormatter.Implementation.RangeInfo;
 using BRITEVEX.TextValueFormatter.RequestParameters;
+using BackgroundSoundComponent = BRITEVEX.Machines.Slots.Components.Sounds.BackgroundSound.BackgroundSoundComponent; // the machine configures it with a resource path and sound configuration
 
 namespace BRITEVEX.Machines.Games.Game466
 {
@@ -94,8 +96,8 @@ namespace BRITEVEX.Machines.Games.Game466
             base.Register();
             Append(typeof(BackgroundSoundComponent));
 
-            Replace(typeof(DefaultBottomPanelComponent), typeof(FaceliftBottomPanelComponent), usePriority: false);
-            Replace(typeof(DefaultPayTableComponent), typeof(DynamicPayTableComponent), usePriority: false);
+            Replace(typeof(DefaultBottomPanelComponent), typeof(FaceliftBottomPanelComponent), appendAliases: false);
+            Replace(typeof(DefaultPayTableComponent), typeof(DynamicPayTableComponent), appendAliases: false);
             // This is the only Replace here that keeps priority (true). All the other swaps pass
             // false.
             Replace(typeof(StubCompositeTotalBetComponent), typeof(CompositeTotalBetComponent), true);
@@ -137,7 +139,7 @@ namespace BRITEVEX.Machines.Games.Game466
             // order.
             Append(typeof(OpenSesameNextGameFieldUpdateComponent));
 
-            Replace(typeof(EmotionsGameComponent), typeof(PostponedCustomEmotionSoundsComponent), usePriority: false);
+            Replace(typeof(EmotionsGameComponent), typeof(PostponedCustomEmotionSoundsComponent), appendAliases: false);
 
             Append(typeof(RemoteResourcesRequestorComponent));
         }

@@ -1,6 +1,11 @@
 #region
 
 using System.Collections.Generic;
+using BRITEVEX.Machines.Slots.Info.FeatureManager;
+using BRITEVEX.Machines.Games.Game520.Slot.WinLines;
+using BRITEVEX.Machines.Slots;
+using BRITEVEX.Machines.Slots.Components.Autospins;
+using BRITEVEX.Machines.Slots.Components.Infra;
 using BRITEVEX.Machines.Games.Game520.Slot.ActionSourceComponent;
 using BRITEVEX.Machines.Games.Game520.Slot.Anticipation;
 using BRITEVEX.Machines.Games.Game520.Slot.AnimationComponents;
@@ -40,7 +45,7 @@ using BRITEVEX.Machines.Slots.Components.PayTable;
 using BRITEVEX.Machines.Slots.Components.PersonalJackpots;
 using BRITEVEX.Machines.Slots.Components.PopupsComponents;
 using BRITEVEX.Machines.Slots.Components.PopupsComponents.LobbyPopups;
-using BRITEVEX.Machines.Slots.Components.UI;
+// using BRITEVEX.Machines.Slots.Components.UI; (a namespace the program does not hold; nothing of it is used here)
 using BRITEVEX.Machines.Slots.Games.Common.Anticipation;
 using BRITEVEX.Machines.Slots.Games.Common.Anticipation.Logic;
 using BRITEVEX.Machines.Slots.Games.Common.Anticipation.Presenter.Contract;

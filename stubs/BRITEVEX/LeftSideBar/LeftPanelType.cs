@@ -18,6 +18,11 @@ namespace BRITEVEX.LeftSideBar
         Neighbours,
         Event,
         Snakes,
+        Snake,
+        Blast,
+        Hobbly,
+        LuckyBox,
+        OnBoarding,
         HOTournamaniaPanel,
         HOMachine,
         HOMachinePanel

@@ -6,6 +6,7 @@ namespace BRITEVEX.LeftSideBar
         Default,
         Widget,
         MachinesPanel,
+        Jackpot,
         WidgetMode,
         ButtonsMode
     }

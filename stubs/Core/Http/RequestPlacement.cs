@@ -61,6 +61,7 @@ namespace Core.Http
         Content = Body,
         /// <summary>The address is the path as given; a form request's fields go into the URL, as with Url (125/ShinyChallenge's calls).</summary>
         URLPath = Url,
+        Component,
         Origin,
         Proxy,
         UrlPath

@@ -61,10 +61,20 @@ namespace Monosyne.Components
         Keep = DoNotDispose,
         /// <summary>Disposed with its removal, its children with it, as Dispose (125's saga jackpot prize popup).</summary>
         DisposeDescendants = Dispose,
+        /// <summary>The machines' component removals: disposed (AutoDestroy), only taken out of the scene (Clear,
+        /// DetachView, OnlyFromSceneGraph, Original), kept (ReferenceOnly) or deinitialized (Stop).</summary>
+        AutoDestroy = Dispose,
+        Clear = Scene,
+        DetachView = Scene,
+        OnlyFromSceneGraph = Scene,
+        Original = Scene,
+        ReferenceOnly = DoNotDispose,
+        Stop = Exit,
         /// <summary>Hidden where it is drawn, as Scene (041's mascot list items).</summary>
         HideAtDrawingOrHide = Scene,
         /// <summary>Removed with its children, as Dispose (041's mascot progress view).</summary>
         RECURSIVELY = Dispose,
+        SkipDeinitialization,
         /// <summary>Only taken out, its caches kept, as DoNotDispose (123's clan challenge arena re-adds its reward icons).</summary>
         KeepCaches = DoNotDispose,
         DestroyChildren,

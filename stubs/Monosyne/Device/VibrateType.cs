@@ -7,6 +7,12 @@ namespace Monosyne.Device
         Light,
         Medium,
         SpinWheel,
+        LargeBump,
+        MediumBump,
+        PressTick_Normal,
+        SmallBump,
+        SuccessNotification,
+        VeryShort,
         /// <summary>A warning buzz (125/Stories' locked answer).</summary>
         Warning,
         /// <summary>The light tap as 125/Stories' answer buttons name it, as Light.</summary>

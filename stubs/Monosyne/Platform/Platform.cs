@@ -53,6 +53,8 @@ namespace Monosyne.Platform
 
         /// <summary>The device's hardware keyboard, as its keys reach the game.</summary>
         Input.Keyboard Keyboard { get; }
+        /// <summary>The app's files (its bundled assets).</summary>
+        Storage.FileSystem FileSystem { get; }
     }
 
     /// <summary>The game's view; this host's screen is 1080x1920.</summary>

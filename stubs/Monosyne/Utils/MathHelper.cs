@@ -16,5 +16,10 @@ namespace Monosyne.Utils
 
         /// <summary>The value at the part (0 to 1) of the way from one value to another, in a straight line.</summary>
         public static double LinearInterpolation(double from, double to, float part) => from + (to - from) * part;
+
+        public static float LinearInterpolation(float from, float to, float part) => from + (to - from) * part;
+
+        /// <summary>The straight-line interpolation of floats, as an interpolating action's function.</summary>
+        public static readonly Func<float, float, float, float> LinearFloatInterpolationDelegate = LinearInterpolation;
     }
 }

@@ -9,8 +9,12 @@ namespace SF.Common
         ExclusiveOnAllow,
         Forced,
         Normal = Default,
+        NonExclusive = Default,
         Token,
         /// <summary>Touches on the allowed nodes pass, as Default (041's mascot tutorial).</summary>
-        Allowed = Default
+        Allowed = Default,
+        /// <summary>As Exclusive (125's jackpot notifications).</summary>
+        ExclusiveOne = Exclusive,
+        Jackpot
     }
 }

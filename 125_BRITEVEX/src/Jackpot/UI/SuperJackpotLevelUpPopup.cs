@@ -10,10 +10,12 @@ using Monosyne.Content;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common;
+using SF.Common.Settings;
 using SF.Common.UI;
 using Monosyne.Ext;
 using Monosyne.Ext.Utils;
 using Monosyne.Utils;
+using CheckBoxNode = SF.Common.UI.ModelView.CheckBoxNode;
 
 namespace BRITEVEX.Jackpot.UI
 {

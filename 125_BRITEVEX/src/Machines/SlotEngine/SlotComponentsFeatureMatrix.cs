@@ -52,6 +52,7 @@ using BRITEVEX.Machines.Slots.Components.SocialLiftFeature.OnFire.Multiplier;
 using BRITEVEX.Machines.Slots.Components.SocialLiftFeature.SocialLiftPanelFeature;
 using BRITEVEX.Machines.Slots.Components.Sounds;
 using BRITEVEX.Machines.Slots.Components.Sounds.BackgroundSound;
+using BackgroundSoundComponent = BRITEVEX.Machines.Slots.Components.Sounds.BackgroundSound.BackgroundSoundComponent;
 using BRITEVEX.Machines.Slots.Components.SpinActivityNotification;
 using BRITEVEX.Machines.Slots.Components.StartBonusFreeSpin;
 using BRITEVEX.Machines.Slots.Components.StateMachine;
@@ -103,7 +104,7 @@ using BRITEVEX.Machines.Slots.Games.Common.ReelActions;
 using BRITEVEX.Machines.Slots.Games.Common.ReelActions.CustomBehavior;
 using BRITEVEX.Machines.Slots.Games.Common.ReelActions.DefaultBehavior;
 using BRITEVEX.Machines.Slots.Games.Common.ReelActions.PreAnticipatingBehavior;
-using BRITEVEX.Machines.Slots.Games.Common.SlotEventDispatcher;
+// using BRITEVEX.Machines.Slots.Games.Common.SlotEventDispatcher; (a namespace the program does not hold; nothing of it is used here)
 using BRITEVEX.Machines.Slots.Games.Common.SlotState;
 using BRITEVEX.Machines.Slots.Games.Common.TotalBetMode;
 using BRITEVEX.Machines.Slots.Games.Common.TotalBetMode.ReelHighlight;

@@ -7,7 +7,9 @@ namespace BRITEVEX.Machines.UI {
   using Monosyne.Models;
   using Monosyne.Scene.V3;
 
-  using ReelsEngine;
+  using global::ReelsEngine;
+  using global::BRITEVEX.ReelsEngine;
+  using IconsInfo = global::BRITEVEX.ReelsEngine.IconsInfo;
 
   using SlotEngine;
 

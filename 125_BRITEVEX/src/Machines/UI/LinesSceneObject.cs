@@ -8,8 +8,9 @@ namespace BRITEVEX.Machines.UI {
   using Monosyne.Graphics.Primitives;
   using Monosyne.Scene.V3;
 
-  using ReelsEngine;
+  using global::ReelsEngine;
   using global::ReelsEngine.Lines;
+  using global::BRITEVEX.ReelsEngine;
 
   public class LinesSceneObject : AbstractNode, IReelsLinesObject {
     private const int QuadCount = 10;

@@ -7,15 +7,16 @@ namespace BRITEVEX.Machines.Games.Game474.RapidFireIconNumbers
     using AnimationActions.Hierarchy;
     using AnimationActions.StateMachine;
 
-    using EventBus;
-    using EventBus.Events.Data;
+    using global::EventBus;
+    using global::EventBus.Events.Data;
 
     using Machines.Renvatra.Contracts;
+    using BRITEVEX.Machines.Contracts;
 
     using Monosyne.Actions.Interval;
     using Monosyne.Scene.V3;
 
-    using ReelsEngine;
+    using global::ReelsEngine;
 
     using Slots.Components.Actions;
     using Slots.Games.Common.Actions;
@@ -160,7 +161,7 @@ namespace BRITEVEX.Machines.Games.Game474.RapidFireIconNumbers
                         this._reelEngines[icon.GameFieldIndex],
                         icon.ReelIndex,
                         icon.LineIndex,
-                        animaionState: string.Empty,
+                        animationName: string.Empty,
                         flipAnimationState: false));
 
                 var progressNode = this._slotResources.BfSearch<ControlNode>($"progress_{i}");

@@ -19,7 +19,12 @@ namespace BRITEVEX.AnimationActions.StateMachine
         private readonly bool _changeStateOnEnd;
         private bool _isStateChanged;
 
-        public ChangeStateAction(string stateName, Func<BaseState> stateMachineSource, bool changeStateOnEnd = false)
+        /// <summary>
+        /// shouldWait (125's callers: false), turbo (480: false), isRecursive (520: false) and isCurrentState (424: false) are
+        /// the forms the machines call. The event is sent without waiting for the state, to this machine only, at the one speed
+        /// this action has, whatever the flags say: they are stored only (nothing reads them).
+        /// </summary>
+        public ChangeStateAction(string stateName, Func<BaseState> stateMachineSource, bool changeStateOnEnd = false, bool shouldWait = false, bool turbo = false, bool isRecursive = false, bool isCurrentState = false)
         {
             if (string.IsNullOrEmpty(stateName))
             {
@@ -34,7 +39,19 @@ namespace BRITEVEX.AnimationActions.StateMachine
             _stateName = stateName;
             _stateMachineSource = stateMachineSource;
             _changeStateOnEnd = changeStateOnEnd;
+            ShouldWait = shouldWait;
+            Turbo = turbo;
+            IsRecursive = isRecursive;
+            IsCurrentState = isCurrentState;
         }
+
+        public bool IsCurrentState { get; }
+
+        public bool ShouldWait { get; }
+
+        public bool Turbo { get; }
+
+        public bool IsRecursive { get; }
 
         public override void Begin()
         {

@@ -8,6 +8,13 @@ namespace BRITEVEX.AnimationPlayer.Types
 		Idle,
 		Playing,
 		Paused,
-		Disposed
+		Disposed,
+		Running = Playing,
+		Started = Playing,
+		Pausing = Paused,
+		// The names the machines give them: a channel played (still playing), blocked (held) or finished (idle again).
+		Played = Playing,
+		Blocked = Paused,
+		Finished = Idle
 	}
 }

@@ -59,6 +59,12 @@ namespace BRITEVEX.CommonViews.Items
             Add();
         }
 
+        /// <summary>Puts the hook on the screen's input (the exclusivity names how the real input ranks the hook).</summary>
+        public void Add(SF.Common.ExclusivityState exclusivity)
+        {
+            Add();
+        }
+
         /// <summary>Puts the hook on the screen's input; touches on these nodes do not cancel it.</summary>
         public void Add(params AbstractNode[] ignoredObjects)
         {

@@ -23,6 +23,9 @@ namespace BRITEVEX.CommonViews.Popups
 
         public ButtonNode ButtonClose { get; private set; }
 
+        /// <summary>The close button under the name the popups built on this one use.</summary>
+        protected ButtonNode _closeBtn => ButtonClose;
+
         public BitmapTextNode Title { get; private set; }
 
         public BitmapTextNode Message { get; private set; }
@@ -46,6 +49,16 @@ namespace BRITEVEX.CommonViews.Popups
         public GenericPopup WithOneButton(string buttonText, string title, string message, string secondLine, string thirdLine) =>
             WithOneButton(buttonText, title, message + "\n" + secondLine + "\n" + thirdLine);
 
+        /// <summary>The popup's message (below its title). After WithOneButton(button, title), as its callers chain it
+        /// (the text given there is then the title).</summary>
+        public GenericPopup WithText(string message)
+        {
+            if (string.IsNullOrEmpty(Title.Text))
+                Title.Text = Message.Text;
+            Message.Text = message;
+            return this;
+        }
+
         /// <summary>The popup has no close button: only its button closes it.</summary>
         public GenericPopup WithoutCloseButton()
         {
@@ -54,13 +67,6 @@ namespace BRITEVEX.CommonViews.Popups
         }
 
         public GenericPopup WithOneButton(string buttonText, string message) => WithOneButton(buttonText, string.Empty, message);
-
-        /// <summary>Sets the popup's message text.</summary>
-        public GenericPopup WithText(string message)
-        {
-            Message.Text = message;
-            return this;
-        }
 
         protected override void InitializeComponents()
         {

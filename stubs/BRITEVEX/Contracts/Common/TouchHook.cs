@@ -39,13 +39,23 @@ namespace BRITEVEX.Contracts.Common
 
         public void Add(SF.Common.ExclusivityState exclusivity, params ContainerNode[] nodes) => AddIgnoredObjects(nodes);
 
-        public void Cancel() => Canceled?.Invoke();
+        public void Cancel()
+        {
+            _touchPanel.Down -= OnTouchDown;
+            Canceled?.Invoke();
+        }
 
         public void Remove()
         {
             _watching = false;
             _touchPanel.Down -= OnTouchDown;
             _nodes.Clear();
+        }
+
+        public void Add(SF.Common.ExclusivityState exclusivity)
+        {
+            _touchPanel.Down -= OnTouchDown;
+            _touchPanel.Down += OnTouchDown;
         }
 
         private void OnTouchDown(Touch touch)

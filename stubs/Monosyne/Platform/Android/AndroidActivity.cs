@@ -40,6 +40,7 @@ namespace Monosyne.Platform.Android
         public Input.TouchPanel TouchPanel { get; } = new Input.TouchPanel();
 
         public Input.Keyboard Keyboard { get; } = new Input.Keyboard();
+        public Storage.FileSystem FileSystem { get; } = new Storage.FileSystem(System.IO.Path.Combine(AppContext.BaseDirectory, "assets"));
     }
 
     public abstract class AndroidActivity : Activity

@@ -26,6 +26,8 @@ namespace Monosyne.Scene.V3
         /// frames update and draw no node, so never.</summary>
         public bool InUpdateRenderLoop { get; internal set; }
 
+        /// <summary>The scene's named actions of the node (a placeholder scene has none); controls and icons keep theirs here.</summary>
+        public Dictionary<string, Monosyne.Actions.AbstractAction> Actions { get; } = new Dictionary<string, Monosyne.Actions.AbstractAction>();
 
         /// <summary>Kept hidden by the code (beside Visible, which a scene's states also set).</summary>
         public bool Hidden { get; set; }
@@ -39,6 +41,19 @@ namespace Monosyne.Scene.V3
 
         /// <summary>The node's bounds in world space, as its scene lays it out (empty for a node nothing sizes).</summary>
         public Rectangle BoundingRect;
+
+        /// <summary>The node's bounds for the option given (a node that knows its own size overrides it).</summary>
+        protected virtual void GetBoundingRect(BoundsCalculateOption option, out Rectangle bounds)
+        {
+            bounds = BoundingRect;
+        }
+
+        /// <summary>Recomputes BoundingRect from GetBoundingRect.</summary>
+        public void CalculateBounds(BoundsCalculateOption option = BoundsCalculateOption.WithChildren)
+        {
+            GetBoundingRect(option, out var bounds);
+            BoundingRect = bounds;
+        }
 
         /// <summary>Whether a world point falls inside the node's bounds.</summary>
         public bool IsInPoint(Vector2D point) => BoundingRect.Contains(new Point((int)point.X, (int)point.Y));
@@ -64,10 +79,32 @@ namespace Monosyne.Scene.V3
         public Graphics.RenderSupport RenderSupport => Game?.RenderSupport;
 
         /// <summary>The filters that hear the events reaching the node (its scene's named events among them).</summary>
-        public IList<Monosyne.Events.Filters.IEventFilter> EventFilters { get; } = new List<Monosyne.Events.Filters.IEventFilter>();
+        public Monosyne.Events.Filters.EventFilterList EventFilters { get; } = new Monosyne.Events.Filters.EventFilterList();
 
         /// <summary>True for the nodes of a scene loaded from content (a blank placeholder).</summary>
         public bool IsPlaceholder { get; set; }
+
+        /// <summary>The topmost node above this one (the node itself when it has no parent): the whole scene it is in.</summary>
+        public AbstractNode Root
+        {
+            get
+            {
+                AbstractNode node = this;
+                while (node.Parent != null)
+                    node = node.Parent;
+                return node;
+            }
+        }
+
+        private Monosyne.Fsm.BaseState _stateMachine;
+
+        /// <summary>The node's state machine (its visual states), made on first use; a placeholder node's machine has every
+        /// state it is asked for.</summary>
+        public Monosyne.Fsm.BaseState StateMachine =>
+            _stateMachine ?? (_stateMachine = new Monosyne.Fsm.BaseState(Id, Game?.FramePulse) { IsPlaceholder = IsPlaceholder });
+
+        /// <summary>Starts the node's state machine over from its first state (a new machine).</summary>
+        public void RestartStateMachine() => _stateMachine = null;
 
         public ContainerNode Parent
         {
@@ -118,7 +155,7 @@ namespace Monosyne.Scene.V3
             return found ?? MakePlaceholderChild<T>(id);
         }
 
-        public IReadOnlyList<T> FindAllById<T>(string id) where T : class
+        public List<T> FindAllById<T>(string id) where T : class
         {
             var found = Descendants().Where(n => n.Id == id).OfType<T>().ToList();
             if (found.Count == 0)
@@ -130,7 +167,23 @@ namespace Monosyne.Scene.V3
             return found;
         }
 
-        public IEnumerable<T> FindByType<T>() where T : class
+        /// <summary>Plays the actions one after another on the node; the task completes when the last has played.</summary>
+        public System.Threading.Tasks.Task StartSequenceAsync(params Monosyne.Actions.Interval.AbstractIntervalAction[] actions) =>
+            Monosyne.Ext.ActionExtensions.StartActionAsync(this, new Monosyne.Actions.Interval.SequenceInterval(actions));
+
+        /// <summary>The node's control: the node itself when it is one, else the first under it (as the extension).</summary>
+        public ControlNode FindByControl() => ControlNodeExtensions.FindByControl(this);
+
+        /// <summary>The object of that type that drives this scene node (a mini game's scene object built over it), if any.</summary>
+        public T FindByControl<T>() where T : class => SceneControls.TryGetValue(this, out var control) ? control as T : null;
+
+        internal static readonly System.Runtime.CompilerServices.ConditionalWeakTable<AbstractNode, object> SceneControls =
+            new System.Runtime.CompilerServices.ConditionalWeakTable<AbstractNode, object>();
+
+        /// <summary>The first node of the type under this one (as the GetFirstChild extension).</summary>
+        public T GetFirstChild<T>() where T : class => FindByType<T>().FirstOrDefault();
+
+        public List<T> FindByType<T>() where T : class
         {
             var found = Descendants().OfType<T>().ToList();
             if (found.Count == 0)
@@ -156,6 +209,22 @@ namespace Monosyne.Scene.V3
                 .OrderBy(x => x.Match.Groups.Count > 1 ? long.Parse(x.Match.Groups[1].Value) : 0)
                 .Select(x => (T)(object)x.Node)
                 .ToList();
+        }
+
+        /// <summary>
+        /// The numbered nodes below this one from a first number: the ids fit the pattern with "{0}" a number, from
+        /// startIndex on (item_{0} from 0: item_0, item_1, ...), up to the first number no node has.
+        /// </summary>
+        public IList<T> GetAllChildByPattern<T>(string pattern, int startIndex) where T : class
+        {
+            var byId = GetAllChildByPattern<T>(pattern)
+                .Cast<AbstractNode>()
+                .GroupBy(n => n.Id)
+                .ToDictionary(g => g.Key, g => g.First());
+            var found = new List<T>();
+            for (var i = startIndex; byId.TryGetValue(string.Format(pattern, i), out var child); i++)
+                found.Add((T)(object)child);
+            return found;
         }
 
         /// <summary>Places this node, in its parent's space, where the other node is in world space.</summary>

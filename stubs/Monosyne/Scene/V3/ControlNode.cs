@@ -1,6 +1,7 @@
 // Stand-in for the Monosyne engine's control node: a container with a state machine (its visual states). Posting an
 // event sends it to the machine; the async form completes when the state's action has played (or the handle is
 // cancelled).
+using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Monosyne.Events;
@@ -10,31 +11,23 @@ namespace Monosyne.Scene.V3
 {
     public class ControlNode : ContainerNode
     {
-        private BaseState _stateMachine;
-
         public ControlNode(Game game) : base(game)
         {
         }
 
-        /// <summary>The scene's named actions of the control (a placeholder scene has none).</summary>
-        public System.Collections.Generic.IDictionary<string, Monosyne.Actions.AbstractAction> Actions { get; } =
-            new System.Collections.Generic.Dictionary<string, Monosyne.Actions.AbstractAction>();
-
-        /// <summary>Made on first use; a placeholder control's machine has every state it is asked for.</summary>
-        public BaseState StateMachine =>
-            _stateMachine ?? (_stateMachine = new BaseState(Id, Game?.FramePulse) { IsPlaceholder = IsPlaceholder });
-
-        /// <summary>Starts the control's state machine over from its first state (a new machine).</summary>
-        public void RestartStateMachine() => _stateMachine = null;
+        public ControlNode(Game game, int drawOrder) : base(game, drawOrder)
+        {
+        }
 
         /// <summary>How long the state's entry plays, in milliseconds (0 for a state the machine lacks).</summary>
         public float FindStateDuration(string stateId) =>
             StateMachine.FindStateById(stateId)?.EnterAction?.DurationInMilliseconds ?? 0;
 
-        public void PostStateMachineEvent(string eventName)
-        {
-            StateMachine.SendEvent(new Event(eventName));
-        }
+        /// <summary>The actions named so on the node and on every node under it, played together.</summary>
+        public Monosyne.Actions.Interval.AbstractIntervalAction CollectParallelAction(string actionName) =>
+            new Monosyne.Actions.Interval.ParallelInterval(new AbstractNode[] { this }.Concat(Descendants())
+                .Select(node => node.Actions.TryGetValue(actionName, out var action) ? action as Monosyne.Actions.Interval.AbstractIntervalAction : null)
+                .Where(action => action != null));
 
         public Task PostStateMachineEventAsync(string eventName, CancellationToken crossSceneHandle = default(CancellationToken))
         {

@@ -35,6 +35,10 @@ namespace Monosyne.Src.Utils
             Background,
             /// <summary>The game thread, as Main (041's mascot messages).</summary>
             GameThread = Main,
+            /// <summary>As Main (125/Machines' preloader and jackpot wheel).</summary>
+            MainOrUnityThread = Main,
+            UI = Main,
+            UiThread = Main,
             Gameplay = Main,
             MainUnitySingleThread = Main
         }

@@ -97,6 +97,7 @@ namespace SF.Common.Model
         CustomAppDestination,
         FreeSpins,
         MiniGame,
+        FreeSpinRoundWheel,
         GameManiaSku = GameMania,
         SecondCurrencyPackage,
         /// <summary>The coins SKU as the store's result composers name it ("0" in its payment pages).</summary>

@@ -1,6 +1,7 @@
 // Stand-in for the framework's popup (SF.Common.UI.PopupV3<T>): a UI control shown on a view context that ends with a
 // result. DoClose completes Result (once), cancels CloseToken and raises Closed; OnShow raises Opened. The back button (BackButton,
-// as the engine delivers it) goes to OnBackButton, which closes with the default result unless the popup overrides it.
+// as the engine delivers it) goes to OnBackButton, which closes with the default result unless the popup overrides it. A
+// touch on it (Touch) is raised as TouchEvent.
 using System;
 using System.Threading;
 using System.Threading.Tasks;
@@ -27,6 +28,9 @@ namespace SF.Common.UI
 
         public AbstractNode View => this;
 
+        /// <summary>The popup's content: its scene's root node.</summary>
+        public ContainerNode Content => _sceneObject;
+
         public Task<T> Result => _result.Task;
 
         public bool IsClosed => _result.Task.IsCompleted;
@@ -37,8 +41,29 @@ namespace SF.Common.UI
         /// <summary>Cancelled when the popup closes.</summary>
         public CancellationToken CloseToken => _close.Token;
 
+        /// <summary>The area of the popup that takes touches (empty: none).</summary>
+        public Monosyne.Rectangle TouchableArea;
+
+        /// <summary>Raised with each touch on the popup's area (the popup's paging swipes), as the engine delivers it
+        /// (Touch); the popup is no widget, so no widget is given.</summary>
+        public event Action<WidgetNode, Monosyne.Events.AbstractTouchEvent> TouchEvent;
+
+        /// <summary>A touch reaches the popup.</summary>
+        public void Touch(Monosyne.Events.AbstractTouchEvent touchEvent) => TouchEvent?.Invoke(null, touchEvent);
+
         public virtual void OnShow()
         {
+            DoOpen();
+        }
+
+        private bool _opened;
+
+        /// <summary>Opens the popup (Opened is raised once, whether the popup opens itself here or when shown).</summary>
+        public void DoOpen()
+        {
+            if (_opened)
+                return;
+            _opened = true;
             Opened?.Invoke();
         }
 
@@ -51,6 +76,9 @@ namespace SF.Common.UI
         }
 
         /// <summary>Navigation cancels the popup: it closes with the default result, as with the back button.</summary>
+        /// <summary>Closes with no result given (the result type's default, as Cancel).</summary>
+        public void DoClose() => DoClose(default(T));
+
         public virtual void Cancel() => DoClose(default(T));
 
         /// <summary>The device's back button, pressed while the popup is shown.</summary>
@@ -59,6 +87,20 @@ namespace SF.Common.UI
         protected virtual void OnBackButton()
         {
             DoClose(default(T));
+        }
+
+        /// <summary>Whether the popup takes a scene behaviour of that type (landscape tracking and the like); all by default.</summary>
+        public virtual bool IsBehaviorSupported<TSceneBehavior>() => true;
+
+        protected override void InitializeComponents()
+        {
+            base.InitializeComponents();
+            SubscribeToBackButton();
+        }
+
+        /// <summary>Where a popup hooks its own close buttons once its components are found (none by default).</summary>
+        protected virtual void SubscribeToBackButton()
+        {
         }
 
         /// <summary>A click on the button closes the popup with the default result.</summary>

@@ -1,4 +1,5 @@
 using MinigameEngine.Core.Helpers;
+using BRITEVEX.Machines.MiniGames;
 using MinigameEngine.Core.Messaging;
 using MinigameEngine.Infrastructure.Interface;
 using MinigameEngine.Infrastructure.Layers;
@@ -19,6 +20,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using Navigator = BRITEVEX.Arena.Navigator;
 
 namespace BRITEVEX.Machines.MiniGames.Infra
 {

@@ -38,6 +38,13 @@ namespace BRITEVEX.Machines.Networking.Model
 			: base(count, modeId, initialFsWinAmount, freeSpinsAmount, externalGameWonAmount)
 		{
 		}
+
+		/// <summary>
+		/// The form FreeSpinsRewardComponent uses: count and mode only; the amounts it doesn't pass are zero.
+		/// </summary>
+		public ReplaceFreeSpins(int count, int modeId) : this(count, modeId, 0.0, 0.0)
+		{
+		}
 	}
 
 	/// <summary>
@@ -51,9 +58,14 @@ namespace BRITEVEX.Machines.Networking.Model
 		public readonly double FreeSpinsAmount;
 		public readonly double ExternalGameFsAmount;
 		public readonly int Multiplier;
+		public readonly int MultiplierResourceId;
 
-		public ModifyFreeSpin(int count, int modeId, double initialFsWinAmount, double freeSpinsAmount, double externalGameFsAmount = 0.0, int multiplier = 0)
+		/// <summary>
+		/// multiplierResourceId (458: 0) is a form the machines call; it is stored only (nothing reads it).
+		/// </summary>
+		public ModifyFreeSpin(int count, int modeId, double initialFsWinAmount, double freeSpinsAmount, double externalGameFsAmount = 0.0, int multiplier = 0, int multiplierResourceId = 0)
 		{
+			MultiplierResourceId = multiplierResourceId;
 			Count = count;
 			ModeId = modeId;
 			InitialFsWinAmount = initialFsWinAmount;
@@ -61,6 +73,13 @@ namespace BRITEVEX.Machines.Networking.Model
 			ExternalGameFsAmount = externalGameFsAmount;
 			Multiplier = multiplier;
 		} 
+
+		/// <summary>
+		/// Added (machine 480's callers): no free spins amount, as ReplaceFreeSpins(count, modeId) gives none.
+		/// </summary>
+		public ModifyFreeSpin(int count, int modeId, double initialFsWinAmount = 0.0) : this(count, modeId, initialFsWinAmount, 0.0)
+		{
+		}
 
 		/// <summary>
 		/// The instance acts as its own factory and ignores the responses passed to it.

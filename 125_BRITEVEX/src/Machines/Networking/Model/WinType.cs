@@ -9,6 +9,12 @@ namespace BRITEVEX.Machines.Networking.Model
         Normal,
         BigWin,
         BigWinAndDust,
-        MegaWin
+        MegaWin,
+
+        /// <summary>The names the machines' callers give the tier below the big wins (no big win).</summary>
+        None = Normal,
+        WIN_TYPE_NONE = Normal,
+        Common = Normal,
+        Undefined = Normal
     }
 }

@@ -15,7 +15,7 @@ using BRITEVEX.Machines.Controllers;
 using BRITEVEX.Machines.Slots.Resources;
 using XLog;
 using ReelsEngine.BaseGame.StateMachine;
-using BRITEVEX.Machines.Slots.UI;
+// using BRITEVEX.Machines.Slots.UI; (a namespace the program does not hold; nothing of it is used here)
 using Monosyne.Scene.V3;
 using BRITEVEX.Machines.Slots.CustomState;
 using Monosyne.Controllers;
@@ -137,7 +137,7 @@ namespace BRITEVEX.Machines.Slots.Components
 
         private static void OnComponentRegistered(object sender, Autofac.Core.ComponentRegisteredEventArgs e)
         {
-            Log.Error($"Component registration: {e.ComponentRegistration?.Activator?.LimitType?.Name}, at StackTrace: {Environment.StackTrace}");
+            Log.Error($"Component registration: {e.ComponentRegistration?.Activator?.LimitType?.Name}, at StackTrace: {(global::System.Environment.StackTrace)}");
         }
         
         public void Load()

@@ -43,7 +43,7 @@ namespace BRITEVEX.Machines.Slots.Info
     /// Holds the ordered component list; Register and Configure run from the constructor, so
     /// overrides run before derived constructors and must not rely on their fields.
     /// </summary>
-    public abstract class SlotComponentsBase
+    public abstract partial class SlotComponentsBase
     {
         readonly ComponentFactory _controllerContext;
         public ILifetimeScope Scope;
@@ -279,11 +279,16 @@ namespace BRITEVEX.Machines.Slots.Info
                 tAliases);
         }
 
-        protected void Replace<TOld, TNew>(Action<TNew> initializeAction, bool appendAliases = false) where TOld : SlotComponentBase where TNew : SlotComponentBase
+        protected void Replace<TOld, TNew>(Action<TNew> initializeAction, bool appendAliases = false, bool throwIfAbsent = true) where TOld : SlotComponentBase where TNew : SlotComponentBase
         {
             var index = IndexOf(typeof(TOld));
             if (index < 0)
             {
+                if (!throwIfAbsent)
+                {
+                    return;
+                }
+
                 throw new IndexOutOfRangeException();
             }
 

@@ -1,4 +1,5 @@
 using System;
+using Monosyne.MVC;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using ContentSystem.Scenes;
@@ -20,6 +21,7 @@ using BRITEVEX.Games.API.Model;
 using BRITEVEX.LeftSideBar;
 using BRITEVEX.Tournamania.API.Model;
 using BRITEVEX.Tournamania.View;
+using GameIconViewModel = BRITEVEX.Games.API.GameIcon.GameIconViewModel;
 
 namespace BRITEVEX.Machines.Tournamania.View
 {

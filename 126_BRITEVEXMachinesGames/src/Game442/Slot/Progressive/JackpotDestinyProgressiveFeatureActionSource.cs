@@ -1,6 +1,8 @@
 using System;
+using Monosyne;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
+using NotNullAttribute = JetBrains.Annotations.NotNullAttribute;
 using System.Linq;
 using Autofac;
 using Linq.Extras;
@@ -11,7 +13,7 @@ using Monosyne.Scene.V3;
 using BRITEVEX.Machines.Renvatra.Actions;
 using BRITEVEX.Machines.Slots.Games.Common.Actions;
 using BRITEVEX.Machines.Slots.Games.Common.Actions.Builders;
-using BRITEVEX.Machines.Slots.Games.Common.Core.Model.Icons;
+// using BRITEVEX.Machines.Slots.Games.Common.Core.Model.Icons; (a namespace the program does not hold; nothing of it is used here)
 using BRITEVEX.Machines.Slots.Games.Common.Features.Abstract;
 using BRITEVEX.Machines.Slots.Games.Common.Features.Common.Views;
 using BRITEVEX.Machines.Slots.Games.Common.Features.Dto.Icons;

@@ -1,9 +1,10 @@
 namespace BRITEVEX.Machines.Games.Game469.Slot.AnimationComponents
 {
-    using Fsm;
-    using EventBus;
-    using Scene.V3;
-    using Actions;
+    using global::Monosyne.Fsm;
+    using global::EventBus;
+    using global::Monosyne.Scene.V3;
+    using global::Monosyne.Actions;
+    using global::Monosyne.Actions.Interval;
     using System;
     using System.Collections.Generic;
     using Core.Controllers.Infra.Events;
@@ -20,8 +21,10 @@ namespace BRITEVEX.Machines.Games.Game469.Slot.AnimationComponents
     using BRITEVEX.Contracts.Arena;
     using Slots.Components.Promotions;
     using GameStateMachine;
+    using Networking.Model;
+    using global::Monosyne.Ext;
     using Ext;
-    using BonusGame.Api.Model.Dto;
+    using global::BonusGame.Api.Model.Dto;
 
     /// <summary>
     /// Plays the regular-spin feature effects and keeps the bottom panel locked under the

@@ -1,13 +1,15 @@
 using Core;
+using BRITEVEX.Messaging;
 using Core.Utils;
 using BRITEVEX.AnimationActions;
-using BRITEVEX.AnimationActions.Actions;
+// using BRITEVEX.AnimationActions.Actions; (a namespace the program does not hold; nothing of it is used here)
+using EventBus.Extensions;
 using BRITEVEX.AnimationActions.StateMachine;
 using BRITEVEX.AnimationActions.StateMachine.Handlers;
 using BRITEVEX.AnimationPlayer.Contracts;
 using BRITEVEX.AnimationPlayer.Events;
 using BRITEVEX.Chips.Api.Service;
-using BRITEVEX.Core.Sound;
+// using BRITEVEX.Core.Sound; (a namespace the program does not hold; nothing of it is used here)
 using BRITEVEX.Machines.SlotEngine.ArtEngine.Core;
 using BRITEVEX.Machines.Slots.Components.Segmentation;
 using BRITEVEX.Machines.Slots.Components.StateHandlers;
@@ -30,7 +32,7 @@ using BRITEVEX.Machines.Slots.Components.Actions;
 using BRITEVEX.Machines.Slots.Components.StateHandlers.ChipsBetState;
 using System;
 using BonusGame.Extensions;
-using BRITEVEX.Machines.Actions.Machines;
+// using BRITEVEX.Machines.Actions.Machines; (a namespace the program does not hold; nothing of it is used here)
 using BRITEVEX.Machines.Games.Game502.Slot.Dto;
 using BRITEVEX.Machines.Games.Game502.Slot.Events;
 using BRITEVEX.Machines.Networking.Model;

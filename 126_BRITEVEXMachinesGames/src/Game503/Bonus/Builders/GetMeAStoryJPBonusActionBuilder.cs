@@ -7,6 +7,7 @@ using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Device;
 using Monosyne.Scene.V3;
+using BRITEVEX.Machines.Contracts;
 using BRITEVEX.AnimationBuilder.Contracts.ActionFactories;
 using BRITEVEX.AnimationBuilder.Contracts.Builders;
 using BRITEVEX.AnimationBuilder.Implementation.Builders;
@@ -24,6 +25,7 @@ using Action = System.Action;
 
 namespace BRITEVEX.Machines.Games.Game503.Bonus.Builders
 {
+    using AnimationBuilder = BRITEVEX.AnimationBuilder.Implementation.Builders.AnimationBuilder;
     /// <summary>
     /// Builds the animation sequences for the pick-a-prize bonus round: start, restore, click
     /// feedback and the reveal of each picked item, including gold items that open further items

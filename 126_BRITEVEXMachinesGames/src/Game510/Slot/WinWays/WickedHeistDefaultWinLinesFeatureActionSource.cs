@@ -13,13 +13,13 @@ using BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent;
 using BRITEVEX.Machines.Slots.Games.Common.ResourceManagement_new;
 using BRITEVEX.Machines.Slots.Games.Common.ResourceManagement_new.Actions;
 using BRITEVEX.ReelsEngine;
-using ReelsEngine.BaseGame.ActionPlans;
+using static ReelsEngine.BaseGame.ActionPlans;
 using Monosyne.Scene.V3.Animation;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using Monosyne;
-using BRITEVEX.ReelsEngine.BaseGame;
+// using BRITEVEX.ReelsEngine.BaseGame; (a namespace the program does not hold; nothing of it is used here)
 
 namespace BRITEVEX.Machines.Games.Game510.Slot.WinWays
 {

@@ -2,12 +2,12 @@ namespace BRITEVEX.Machines.Games.Game518.Slot.Animations
 {
 	using System.Collections.Generic;
 	using System.Linq;
-	using Machines.SlotEngine.Core.Components;
+	// using Machines.SlotEngine.Core.Components; (a namespace the program does not hold; nothing of it is used here)
 	using Monosyne.Actions;
 	using Monosyne.Actions.Interval;
 	using Monosyne.Scene.V3;
-	using ReelsEngine;
-	using ReelsEngine.BaseGame;
+	using global::ReelsEngine;
+	using global::ReelsEngine.BaseGame;
 	using BRITEVEX.GameNRE.Model;
 	using BRITEVEX.Machines.Controllers.Events;
 	using BRITEVEX.Machines.Slots;
@@ -23,8 +23,8 @@ namespace BRITEVEX.Machines.Games.Game518.Slot.Animations
 	using BRITEVEX.Machines.Slots.Games.Common.ReelActions;
 	using BRITEVEX.Machines.Networking.Model;
 	using BRITEVEX.Shared.Common;
-	using EventBus;
-	using EventBus.Extensions;
+	using global::EventBus;
+	using global::EventBus.Extensions;
 
 	/// <summary>
 	/// Scatter animations for game 518: shows a postponed big-win popup before the win lines and,

@@ -129,6 +129,9 @@ namespace BRITEVEX.Bonuses.API.Models
         /// <summary>The bonus of a completed stamp card (125's StampCards: the bonus list's kind and the bonus.created message's).</summary>
         StampCardCompleted,
         LuckyStampCard1,
+        BTM248_43,
+        LowBetRewardPopup,
+        SweetToothFactoryPowerUp,
         /// <summary>The store bonus (125/SlotoStore).</summary>
         Store,
         MultiLineBonus

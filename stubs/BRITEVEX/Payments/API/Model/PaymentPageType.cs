@@ -73,6 +73,9 @@ namespace BRITEVEX.Payments.API.Model
         UkraineSpecialOffer,
         /// <summary>The clan mascot's item shop (041).</summary>
         ClansMascotPropsBuyPageV2,
+        Featured,
+        ProgressiveMap_458,
+        Slot_FreePowerUp,
         /// <summary>The store's coins pages (125/SlotoStore).</summary>
         ChipBundle,
         /// <summary>The store's gems pages.</summary>

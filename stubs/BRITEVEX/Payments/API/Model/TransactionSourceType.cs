@@ -72,6 +72,11 @@ namespace BRITEVEX.Payments.API.Model
         IslandsStore,
         /// <summary>A clan mascot item bought with second currency (041).</summary>
         ClanMascot2AdPassPropBuy,
+        ProgressiveMeter_458,
+        SlotMissionUpgradePowerUp,
+        TopPanel,
+        out_of_coins_with_so_much_money,
+        piggy_bank_from_out_of_coins_popup,
         SlotoStore,
         /// <summary>The feature offers' purchases (125/FeatureOffer).</summary>
         Payment_Blast_Offer,

@@ -4,6 +4,7 @@ namespace BRITEVEX.Sharing.API.Model
     public enum SharingEvent
     {
         SagaJackpot,
+        LevelUp,
         COMPLETE_SET_WON,
         FinishAlbum,
         Receive

@@ -9,6 +9,9 @@ namespace SF.Common.Controllers.Infra
         Started,
         Stopping,
         Stopped,
+        Disposing,
+        /// <summary>As Started (064's slot root).</summary>
+        Running = Started,
         Starting,
         Working
     }

@@ -17,6 +17,7 @@ namespace SF.Common.UI.ViewContext
         /// <summary>The views below are hidden and the back button does not close it.</summary>
         HideAndPreventNavigationBack = 32,
         /// <summary>The view fades in and out.</summary>
-        Fade = 64
+        Fade = 64,
+        Scale = 128
     }
 }

@@ -9,6 +9,8 @@ namespace BRITEVEX.Machines.MiniGames.Common.Popups
         SmallWin,
         BigWin,
         Lose,
-        Win
+        Win,
+        Standard,
+        MegaWin
     }
 }

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using ArtEngine.Base.ArtEngine.Charts.Model;
+// using ArtEngine.Base.ArtEngine.Charts.Model; (a namespace the program does not hold; nothing of it is used here)
 using ArtEngine.Base.ArtEngine.Exec.LockFeature;
 using ArtEngine.Core.ArtEngine;
 using ArtEngine.Core.ArtEngine.Contract;
@@ -47,7 +47,7 @@ namespace BRITEVEX.Machines.SlotEngine.ArtEngine.Implementation
         private BRITEVEX.MAAS.Core.Migration.IGameApiProvider _gameApiProvider;
         private IExecutionStrategies _executionStrategies;
         private MachinesExecutionStrategies _machinesExecutionStrategies;
-        private Contracts.Balance.IBalanceProvider _balanceProvider;
+        private global::BRITEVEX.Contracts.Balance.IBalanceProvider _balanceProvider;
         private ReadOnlyCollection<ReelEngine> _reelEngines;
         private ISlotEventDispatcher _slotEventDispatcher;
         private IArtEngineMath _math;
@@ -71,7 +71,7 @@ namespace BRITEVEX.Machines.SlotEngine.ArtEngine.Implementation
             IExecutionStrategies executionStrategies,
             IArtEngineCrashSender artEngineCrashSender,
             MachinesExecutionStrategies machinesExecutionStrategies,
-            Contracts.Balance.IBalanceProvider balanceProvider,
+            global::BRITEVEX.Contracts.Balance.IBalanceProvider balanceProvider,
             ReadOnlyCollection<ReelEngine> reelEngines,
             ISlotEventDispatcher slotEventDispatcher)
         {

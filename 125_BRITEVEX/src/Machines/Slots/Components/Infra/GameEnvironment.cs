@@ -82,11 +82,11 @@ namespace BRITEVEX.Machines.Slots.Components.Infra
 
     public class SlotContextInitializer : ISlotContextInitializer
     {
-        private readonly Segmentation.API.IFeatureProvider _featureProvider;
-        private readonly global::SF.Common.SettingProperty<bool> _gameApiStubEnabled;
+        private readonly global::BRITEVEX.Segmentation.API.IFeatureProvider _featureProvider;
+        private readonly global::SF.Common.Settings.SettingProperty<bool> _gameApiStubEnabled;
 
         public SlotContextInitializer(
-            Segmentation.API.IFeatureProvider featureProvider,
+            global::BRITEVEX.Segmentation.API.IFeatureProvider featureProvider,
             SF.Common.Settings.UserSettingsProvider userSettingsProvider)
         {
             _featureProvider = featureProvider;
@@ -95,7 +95,7 @@ namespace BRITEVEX.Machines.Slots.Components.Infra
 
         public SlotContext Create(bool hasExternalBonus = false) {
             var isGameApiStubEnabled = false;
-            var isFaceliftActive = _featureProvider.IsSegmentIdEnabled(Segmentation.API.GameFeature.FullScreenSlots);
+            var isFaceliftActive = _featureProvider.IsSegmentIdEnabled(BRITEVEX.Segmentation.API.GameFeature.FullScreenSlots);
 
             return new SlotContext(isFaceliftActive, isGameApiStubEnabled, hasExternalBonus);
         }

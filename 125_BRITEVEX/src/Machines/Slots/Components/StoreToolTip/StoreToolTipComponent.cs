@@ -1,4 +1,5 @@
 using Core.Controllers.Infra;
+using SF.Common.Controllers.Infra;
 using EventBus;
 using EventBus.Extensions;
 using EventBus.Request.Publish;
@@ -311,14 +312,14 @@ namespace BRITEVEX.Machines.Slots.Components.StoreToolTip
             _freeSpinStarted = true;
         }
 
-        private static string GetGameTypePrefix(Games.API.Model.GameModel gameModel)
+        private static string GetGameTypePrefix(global::BRITEVEX.Games.API.Model.GameModel gameModel)
         {
             string gameTypePrefix = string.Empty;
             if(gameModel.IsAdventureRoom)
             {
                 gameTypePrefix = "slotoQuest_";
             }
-            else if(gameModel.IsSlotoClub)
+            else if(gameModel.IsEvteriaClub)
             {
                 gameTypePrefix = "slotoClub_";
             }

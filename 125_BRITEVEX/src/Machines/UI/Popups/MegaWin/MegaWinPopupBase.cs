@@ -1,4 +1,5 @@
 using Monosyne;
+using IAutoClosable = BRITEVEX.DynamicFont.API.IAutoClosable;
 using Monosyne.Actions.Interval;
 using Monosyne.Content;
 using Monosyne.Ext;
@@ -10,6 +11,7 @@ using SF.Common.Navigation;
 using SF.Common.UI;
 using BRITEVEX.CommonViews.Items;
 using BRITEVEX.Machines.UI.Popups.Model;
+using Navigator = BRITEVEX.Arena.Navigator;
 
 namespace BRITEVEX.Machines.UI.Popups.MegaWin {
     [MachinesSceneResource]

@@ -1,4 +1,5 @@
 using System.Threading.Tasks;
+using BRITEVEX.Machines.Settings;
 using Monosyne;
 using Monosyne.Content;
 using Monosyne.Scene.V3;
@@ -16,9 +17,11 @@ using BRITEVEX.TextValueFormatter.Implementation;
 using BRITEVEX.TextResources;
 using BRITEVEX.Machines.Games.Game478.Slot.CoinsGrab;
 using Monosyne.Ext.Utils;
+using CheckBoxNode = SF.Common.UI.ModelView.CheckBoxNode;
 
 namespace BRITEVEX.Machines.Games.Game478.Slot.Popups.CoingrabPopup
 {
+    using TextHelpers = Monosyne.Ext.Utils.TextHelpers;
     /// <summary>
     /// Welcome popup that writes the repeat win text into the repeat_win node before the base
     /// animation runs.

@@ -3,6 +3,10 @@ namespace BRITEVEX.Games.API.Model
     /// <summary>A game of the games repository: a machine of one of the lists, with the badge the settings give it.</summary>
     public class GameModel
     {
+        // Declared before Empty: Empty's construction records its resources here.
+        private static readonly System.Collections.Concurrent.ConcurrentDictionary<int, bool> JsonConfBonusByResource =
+            new System.Collections.Concurrent.ConcurrentDictionary<int, bool>();
+
         /// <summary>No game: what is shown for a game id the repository does not hold.</summary>
         public static readonly GameModel Empty = new GameModel(new MachineModel(new MachineDto { name = string.Empty }), string.Empty);
 
@@ -14,9 +18,71 @@ namespace BRITEVEX.Games.API.Model
             IsAdventureRoom = machine.IsAdventureRoom;
             IsEvteriaClub = machine.IsEvteriaClub;
             IsLocked = machine.IsLocked;
+            ResourceVersion = machine.ResourceVersion;
+            var dto = machine.Dto;
+            ResourceId = dto.resourceId;
+            DbResourceVersion = dto.dbResourceVersion;
+            IsEmbedded = dto.isEmbedded;
+            IsV3 = dto.isV3;
+            IsMaasMachine = dto.isMaasMachine;
+            IsMfeSlot = dto.isMfeSlot;
+            IsSkuManiaSlot = dto.isSkuManiaSlot;
+            IsSocialLiftEnabled = dto.isSocialLiftEnabled;
+            AppUpdateRequired = dto.appUpdateRequired;
+            IsAceSlotoCards = dto.isAceSlotoCards;
+            IsBakerySpecialIngredients = dto.isBakerySpecialIngredients;
+            JackpotKind = dto.jackpotKind;
+            UnlockLevel = dto.unlockLevel;
+            IsClassicRoom = dto.isClassicRoom;
+            JsonConfBonusByResource[ResourceId] = dto.isJsonConfBonus;
         }
 
+        /// <summary>Whether the bonus game of the machine with these resources is played from its JSON config (the art
+        /// engine's "BonusGameStarted"), as the machines list the server gave says (false for resources it did not list).</summary>
+        public static bool IsJsonConfBonus(int resourceId) => JsonConfBonusByResource.TryGetValue(resourceId, out var isJsonConf) && isJsonConf;
+
+        /// <summary>The id of the game's resources (its scene and art) and their version; the version the database holds.</summary>
+        public int ResourceId { get; }
+
+        public string ResourceVersion { get; }
+
+        public string DbResourceVersion { get; }
+
+        /// <summary>The game's resources come with the app.</summary>
+        public bool IsEmbedded { get; }
+
+        /// <summary>The game's scene is in the V3 format.</summary>
+        public bool IsV3 { get; }
+
+        public bool IsMaasMachine { get; }
+
+        /// <summary>A machine run by the MFE slot host (065); the MFE offer sets it.</summary>
+        public bool IsMfeSlot { get; set; }
+
+        public bool IsSkuManiaSlot { get; }
+
+        public bool IsSocialLiftEnabled { get; }
+
+        /// <summary>The game needs a newer app.</summary>
+        public bool AppUpdateRequired { get; }
+
+        public bool IsAceSlotoCards { get; }
+
+        public bool IsBakerySpecialIngredients { get; }
+
+        /// <summary>The kind of jackpot the game plays for; null when it has none.</summary>
+        public BRITEVEX.Jackpot.API.Model.JackpotKind? JackpotKind { get; }
+
         public int GameId { get; }
+
+        /// <summary>The player level that unlocks the game.</summary>
+        public int UnlockLevel { get; }
+
+        /// <summary>The game is one of the lobby's classic room.</summary>
+        public bool IsClassicRoom { get; }
+
+        /// <summary>Whether a player of the level may play the game.</summary>
+        public bool IsUnlocked(int userLevel) => UnlockLevel <= userLevel;
 
         public string Name { get; }
 
@@ -44,6 +110,6 @@ namespace BRITEVEX.Games.API.Model
         }
 
         /// <summary>Where the game's latest launch came from; null before one sets it.</summary>
-        public ExtensionLaunchGameSource LaunchSource { get; set; }
+        public LaunchGameSource LaunchSource { get; set; }
     }
 }

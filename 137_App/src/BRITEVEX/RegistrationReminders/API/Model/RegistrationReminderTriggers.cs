@@ -6,7 +6,14 @@ namespace BRITEVEX.RegistrationReminders.API.Model
     public enum RegistrationReminderTriggers
     {
         Sharing,
+        Bonus,
+        BonusGame,
+        DoubleMiniBonus,
+        Generic,
+        JackpotPopup,
+        SPIN,
+        Share,
+        WinOpportunity,
         AlbumCompleted,
-        Share
     }
 }

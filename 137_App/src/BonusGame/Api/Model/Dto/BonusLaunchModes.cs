@@ -26,6 +26,14 @@ namespace BonusGame.Api.Model.Dto
         MfEMain = Mfe,
         GameManiaBonus = Mfe,
         MfeV2 = Mfe,
-        Default = Slot
+        Default = Slot,
+        Auto,
+        Bonus,
+        Event,
+        Postponed,
+        Server,
+        InSpin,
+        Normal,
+        RequestFromTrigger
     }
 }

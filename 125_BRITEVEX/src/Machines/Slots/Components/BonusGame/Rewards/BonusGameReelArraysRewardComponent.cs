@@ -4,13 +4,14 @@ using BRITEVEX.GameNRE.Model;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Components.BonusGame.Contracts;
 using BRITEVEX.BonusGame.Common;
+using Core.Utils;
 using System;
 using Monosyne.Ext;
 using Newtonsoft.Json.Linq;
 using BRITEVEX.Machines.Slots.Games.Common.SlotState.Events;
 using Core.Controllers.Views.Contracts;
 using Monosyne.Components;
-using Array = Core.Utils.Array;
+// using Array = Core.Utils.Array; (the program holds only the generic Core.Utils.Array<T>; the alias is not used here)
 
 namespace BRITEVEX.Machines.Slots.Components.BonusGame.Rewards
 {

@@ -7,6 +7,15 @@ namespace BRITEVEX.Machines.Slots.Components.Tooltips.Types
     {
         None,
         OnTooltip,
-        Anywhere
+        Anywhere,
+        AfterAutoHideTimeout,
+        AfterTimeoutWhenTriggerEventHappens,
+        ByTimer,
+        ByUpdate,
+        DestroyWithAnimation,
+        HideIfNotExpanded,
+        // Added: named by machine 477's tooltips; the tree does not show their values.
+        Timeout,
+        Click
     }
 }

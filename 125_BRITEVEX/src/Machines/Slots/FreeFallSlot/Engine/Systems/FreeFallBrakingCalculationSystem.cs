@@ -4,6 +4,7 @@ using Monosyne.Utils;
 using ReelsEngine;
 using ReelsEngine.Components;
 using System;
+using Index = Monosyne.Entities.Index;
 
 namespace BRITEVEX.Machines.Slots.FreeFallSlot.Engine.Systems
 {
@@ -30,7 +31,7 @@ namespace BRITEVEX.Machines.Slots.FreeFallSlot.Engine.Systems
 
     const float INTEGRATION_PRECISION = 0.0001f;
 
-    public FreeFallBrakingCalculationSystem(Engine engine,
+    public FreeFallBrakingCalculationSystem(global::Monosyne.Entities.Engine engine,
       InternalReelsConfig config,
       IIconEnumerator iconEnumerator) 
       : base(engine)

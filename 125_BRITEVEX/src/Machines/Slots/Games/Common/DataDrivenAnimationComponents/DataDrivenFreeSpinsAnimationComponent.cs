@@ -1,13 +1,14 @@
 namespace BRITEVEX.Machines.Slots.Games.Common.DataDrivenAnimationComponents
 {
     using System.Collections.Generic;
+    using BRITEVEX.Machines.Slots.Games.Common.SlotState.Events;
 
-    using Components.Events;
+    using global::BRITEVEX.Machines.Slots.Components.Events;
 
     using Core.Controllers.Infra.Events;
 
-    using Model.FeatureEvent;
-    using Model.ReelActions;
+    // using Model.FeatureEvent; (a namespace the program does not hold; nothing of it is used here)
+    // using Model.ReelActions; (a namespace the program does not hold; nothing of it is used here)
 
     using Monosyne.Actions;
     using Monosyne.Actions.Interval;
@@ -15,8 +16,8 @@ namespace BRITEVEX.Machines.Slots.Games.Common.DataDrivenAnimationComponents
 
     using ReelActions;
 
-    using ReelsEngine;
-    using ReelsEngine.BaseGame.StateMachine.Transitions;
+    using global::ReelsEngine;
+    using global::ReelsEngine.BaseGame.StateMachine.Transitions;
 
     using AnimationActions;
     using Monosyne.Tools;

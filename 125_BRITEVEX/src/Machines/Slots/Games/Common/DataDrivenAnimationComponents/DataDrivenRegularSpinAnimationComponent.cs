@@ -1,18 +1,19 @@
 namespace BRITEVEX.Machines.Slots.Games.Common.DataDrivenAnimationComponents
 {
     using System.Collections.Generic;
+    using BRITEVEX.Machines.Slots.Games.Common.SlotState.Events;
 
     using Actions.Builders;
 
-    using Components.Events;
+    using global::BRITEVEX.Machines.Slots.Components.Events;
 
     using Core.Controllers.Infra.Events;
 
     using Features.FeatureEvent;
 
-    using Model.Animation;
-    using Model.FeatureEvent;
-    using Model.ReelActions;
+    // using Model.Animation; (a namespace the program does not hold; nothing of it is used here)
+    // using Model.FeatureEvent; (a namespace the program does not hold; nothing of it is used here)
+    // using Model.ReelActions; (a namespace the program does not hold; nothing of it is used here)
 
     using Monosyne.Actions;
     using Monosyne.Actions.Interval;
@@ -22,7 +23,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.DataDrivenAnimationComponents
 
     using ReelActions;
 
-    using ReelsEngine.BaseGame.StateMachine.Transitions;
+    using global::ReelsEngine.BaseGame.StateMachine.Transitions;
 
     using AnimationActions;
 

@@ -3,7 +3,7 @@ using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.ArtManipulation.CommonActions;
 using ReelsEngine;
-using ReelsEngine.BaseGame.ActionPlans;
+using static ReelsEngine.BaseGame.ActionPlans;
 using ReelsEngine.BaseGame.StateMachine.Transitions;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.SlotEngine.ArtEngine.Core;
@@ -17,8 +17,8 @@ namespace BRITEVEX.Machines.Slots.Games.Common.DataDrivenAnimationComponents
 {
     public class DataDrivenScatterAnimationComponent : DataDrivenAnimationComponentBase
 	{
-		public DataDrivenScatterAnimationComponent(MachinesEventAggregator machinesEventAggregator, ReelsAnimationBuilderComponent reelsAnimationBuilderComponent, ArtEngineComponent artMainEngine = null)
-			: base(machinesEventAggregator, reelsAnimationBuilderComponent, artMainEngine)
+		public DataDrivenScatterAnimationComponent(MachinesEventAggregator machinesEventAggregator, ReelsAnimationBuilderComponent reelsAnimationBuilderComponent, ArtEngineComponent visual = null)
+			: base(machinesEventAggregator, reelsAnimationBuilderComponent, visual)
 		{
 		}
 

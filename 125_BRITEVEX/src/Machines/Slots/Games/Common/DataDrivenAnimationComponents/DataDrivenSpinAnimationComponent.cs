@@ -2,7 +2,7 @@ using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.ArtManipulation.CommonActions;
 using ReelsEngine;
-using ReelsEngine.BaseGame.ActionPlans;
+using static ReelsEngine.BaseGame.ActionPlans;
 using ReelsEngine.BaseGame.StateMachine.Transitions;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.SlotEngine.ArtEngine.Core;
@@ -49,7 +49,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.DataDrivenAnimationComponents
 		protected virtual AbstractIntervalAction ImmediatelyStopToStopSound(IReelSoundModel soundModel)
 		{
 			// Only the stop sound of reel 0 plays, so the reels sound as a single stop.
-			return Sounds.Play(soundModel.GetStopReelSound(0));
+			return global::ReelsEngine.BaseGame.ActionPlans.Sounds.Play(soundModel.GetStopReelSound(0));
 		}
 
 		public virtual AbstractIntervalAction BuildImmediatelyStopToStopAnimation()

@@ -8,7 +8,7 @@ using BRITEVEX.Machines.Slots.Games.Common.Commands.Base;
 using BRITEVEX.Machines.Slots.Games.Common.Commands.Predicates;
 using BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent;
 using BRITEVEX.AutofacExtensions.Factories;
-using SlotBetManager = BRITEVEX.Machines.Slots.Games.Common.BetManager;
+using SlotBetManager = BRITEVEX.Machines.BetManager;
 
 namespace BRITEVEX.Machines.Slots.Games.Common.ReelsJackpot
 {

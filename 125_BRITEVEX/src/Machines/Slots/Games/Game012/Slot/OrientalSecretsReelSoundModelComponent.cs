@@ -2,7 +2,7 @@ namespace BRITEVEX.Machines.Slots.Games.Game012.Slot
 {
 	using Monosyne.Scene.V3;
 
-	using ReelsEngine;
+	using global::ReelsEngine;
 
 	using BRITEVEX.Machines.Slots.Components;
 
@@ -16,7 +16,7 @@ namespace BRITEVEX.Machines.Slots.Games.Game012.Slot
 		/// <returns>The Sound Model</returns>
 		protected override IReelSoundModel CreateFreeSpinSoundModel(ContainerNode soundScene)
 		{
-			var winSound = this.GetWinSound(soundScene, this.GeneralWinSound);
+			var winSound = this.GetWinSound(soundScene, GeneralWinSound);
 			var anticipatorSounds = this.GetAnticipatorSounds(soundScene);
 			var speedUpSound = this.GetSpeedUpSound(soundScene);
 			// The first two sound slots stay null, so free spins keep only the win, anticipator

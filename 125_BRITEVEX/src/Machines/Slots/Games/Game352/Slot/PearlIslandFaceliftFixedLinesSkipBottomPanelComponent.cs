@@ -1,4 +1,4 @@
-using BRITEVEX.EventStreaming;
+// using BRITEVEX.EventStreaming; (a namespace the program does not hold; nothing of it is used here)
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Components.Autospins;
 using BRITEVEX.Machines.Slots.Components.BottomPanelComponents;
@@ -37,7 +37,7 @@ namespace BRITEVEX.Machines.Slots.Games.Game352.Slot
             IOverlayFactory loadingOverlayFactory,
             IPropertyProvider propertyProvider,
             MachinesEventAggregator machinesEventAggregator,
-            EventBus.IEventBusPublisher eventBusPublisher,
+            global::EventBus.IEventBusPublisher eventBusPublisher,
             AutospinFeature autospinFeature,
             ICompositeTotalBet compositeTotalBet,
             PearlIslandProgressiveStatesDataBuilderComponent pearlIslandProgressiveStatesDataBuilderComponent,

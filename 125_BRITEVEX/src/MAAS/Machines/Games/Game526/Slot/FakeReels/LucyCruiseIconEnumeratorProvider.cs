@@ -2,8 +2,8 @@ namespace BRITEVEX.MAAS.Machines.Games.Game526.Slot.FakeReels
 {
     using System;
     using System.Linq;
-    using Machines.Slots.Components.FakeReels.IconEnumeratorProviders;
-    using ReelsEngine;
+    using BRITEVEX.Machines.Slots.Components.FakeReels.IconEnumeratorProviders;
+    using global::ReelsEngine;
 
     /// <summary>
     /// Fake-reel enumerator whose filler symbol is drawn at random from HiLowIds.

@@ -1,24 +1,24 @@
 namespace BRITEVEX.Machines.Slots.Games.Common.GameStateMachine.FeatureManager
 {
-    using ReelsEngine.BaseGame.Features.Builders;
+    using global::ReelsEngine.BaseGame.Features.Builders;
     using SlotEngine.Builders;
     using CommonEngine.Builders;
     using System;
     using System.Collections.Generic;
-    using ReelsEngine.BaseGame.Features.Dto;
-    using ReelsEngine.BaseGame.Features.Source;
-    using ReelsEngine.BaseGame.Features.Strategy;
-    using ReelsEngine.BaseGame.Features.ValueProvider;
-    using ReelsEngine.BaseGame.Sound.View;
-    using ReelsEngine.BaseGame.StateMachine;
-    using ReelsEngine.BaseGame.View;
+    using global::ReelsEngine.BaseGame.Features.Dto;
+    using global::ReelsEngine.BaseGame.Features.Source;
+    using global::ReelsEngine.BaseGame.Features.Strategy;
+    using global::ReelsEngine.BaseGame.Features.ValueProvider;
+    using global::ReelsEngine.BaseGame.Sound.View;
+    using global::ReelsEngine.BaseGame.StateMachine;
+    using global::ReelsEngine.BaseGame.View;
     using SF.Common;
     using SF.Common.Assets;
     using SF.Common.Assets.Env;
     using SF.Common.Assets.Env.Asset;
     using SF.Common.Components;
     using SF.Common.Container.SceneObject;
-    using SF.Common.Event;
+    // using SF.Common.Event; (a namespace the program does not hold; nothing of it is used here)
     using SF.Common.Sound;
     using SF.Common.Store;
     using SF.Common.Tasks;
@@ -33,11 +33,11 @@ namespace BRITEVEX.Machines.Slots.Games.Common.GameStateMachine.FeatureManager
     using GameController.Action.Builder;
     using GameController.Action.Source;
     using GameStateMachine;
-    using GameStateMachine.Event;
+    // using GameStateMachine.Event; (a namespace the program does not hold; nothing of it is used here)
     using LinqExtent;
     using Networking;
     using Networking.Model;
-    using Networking.Utils;
+    // using Networking.Utils; (a namespace the program does not hold; nothing of it is used here)
     using ResponseIconReplacement;
     using ResponseIconReplacement.NudgingIcon;
     using static ArtEngine.Core.ArtEngine.SlotEngineExt;

@@ -5,7 +5,7 @@ using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using ReelsEngine;
 using ReelsEngine.BaseGame;
-using ReelsEngine.BaseGame.ActionPlans;
+using static ReelsEngine.BaseGame.ActionPlans;
 using BRITEVEX.Machines.Slots.Components.Actions.NoWinLines;
 using BRITEVEX.Machines.Slots.Games.Common.Features.Dto;
 using BRITEVEX.Machines.Slots.Games.Common.Features.Dto.WinLines;
@@ -31,9 +31,9 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.Builders.WinLines
         {
             var currentFeatureModelDto = (WinLineDto) featureBuilderViewInfo.CurrentFeatureViewDto;
                 return new SeriesAction(
-                    Sounds.Play(currentFeatureModelDto.ReelSoundModel.GetWinSound()),
+                    global::ReelsEngine.BaseGame.ActionPlans.Sounds.Play(currentFeatureModelDto.ReelSoundModel.GetWinSound()),
                     AllWinLinesAnimationFunc(featureBuilderViewInfo, featureContext),
-                    Sounds.Stop(currentFeatureModelDto.ReelSoundModel.GetWinSound()));
+                    global::ReelsEngine.BaseGame.ActionPlans.Sounds.Stop(currentFeatureModelDto.ReelSoundModel.GetWinSound()));
         }
 
         protected override AbstractIntervalAction RepeatedPerWinLineSilentAnimationFunc(

@@ -2,11 +2,11 @@ namespace BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Common.Detectors
 {
     using System;
     using System.Collections.Generic;
-    using Components;
+    using global::BRITEVEX.Machines.Slots.Components;
     using Configurations;
     using Configurations.Storage;
     using Core.Utils;
-    using EventBus;
+    using global::EventBus;
     using JsonConvert = JsonParser.Implementation.JsonConvert;
     using Newtonsoft.Json;
     using XLog;

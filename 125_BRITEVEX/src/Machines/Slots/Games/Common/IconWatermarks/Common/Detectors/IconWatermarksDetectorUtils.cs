@@ -3,8 +3,9 @@ namespace BRITEVEX.Machines.Slots.Games.Common.IconWatermarks.Common.Detectors
     using System;
     using System.Collections.Generic;
     using Monosyne;
-    using ReelsEngine;
+    using global::ReelsEngine;
     using Info;
+    using global::BRITEVEX.Machines.Slots.Info;
 
     /// <summary>
     /// Provide common functionality for all detectors calculations.

@@ -1,0 +1,18 @@
+// Stand-in for the Monosyne engine's sound node: a sound player node of a scene, its sound (by name) loaded from the
+// scene's content, with its sound model (volume).
+namespace Monosyne.Scene.V3
+{
+    public class SoundNode : SoundPlayerNode
+    {
+        public SoundNode(Game game, Monosyne.Content.IHierarchicContentManager contentManager) : base(game)
+        {
+            ContentManager = contentManager;
+        }
+
+        public Monosyne.Content.IHierarchicContentManager ContentManager { get; }
+
+        public string SoundName { get; set; }
+
+        public SoundModel SoundModel { get; } = new SoundModel();
+    }
+}
