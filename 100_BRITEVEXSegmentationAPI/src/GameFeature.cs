@@ -99,9 +99,9 @@ namespace BRITEVEX.Segmentation.API
         DirectToMachineAfterLoadingForNewUsers = 250,
         SnakesAndLadders = 258,
         /// <summary>
-        /// The Snakes and Ladders feature under the names its wall trade and its machine panel give it.
+        /// The Snakes and Ladders feature under the names its machine panel gives it; its wall trade's own name, snl, is
+        /// a member of its own (below), as the wall trade sends its name (GameFeature.snl.ToString()) to the server.
         /// </summary>
-        snl = SnakesAndLadders,
         SnakeChallenge = SnakesAndLadders,
         Snake = SnakesAndLadders,
         /// <summary>
@@ -432,6 +432,8 @@ namespace BRITEVEX.Segmentation.API
         /// <summary>Named by 125/HiddenObject; its id is not in the tree either (numbered after the album's).</summary>
         DefaultFeature7 = 1908,
         /// <summary>The hidden-object machine: its feature icon in the lobby opens the round (125/HiddenObject).</summary>
-        HiddenObjectsMachine
+        HiddenObjectsMachine,
+        /// <summary>Snakes' wall trade ("snl"); an invented id: the first commit holds none.</summary>
+        snl = 1910
     }
 }

@@ -67,7 +67,7 @@ namespace Game.Tests
 
         private void LogIn()
         {
-            _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.SnakesAndLadders }).GetAwaiter().GetResult();
+            _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.SnakesAndLadders, GameFeature.snl }).GetAwaiter().GetResult();
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => _app.Resolve<ModulesOrchestrator>().GetByTag("SnakePanelActivationController")) != null);
         }
 
