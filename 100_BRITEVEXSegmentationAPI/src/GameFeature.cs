@@ -99,11 +99,10 @@ namespace BRITEVEX.Segmentation.API
         DirectToMachineAfterLoadingForNewUsers = 250,
         SnakesAndLadders = 258,
         /// <summary>
-        /// The Snakes and Ladders feature under the names its machine panel gives it; its wall trade's own name, snl, is
+        /// The Snakes and Ladders feature under the name its machine panel gives it; its wall trade's own name, snl, is
         /// a member of its own (below), as the wall trade sends its name (GameFeature.snl.ToString()) to the server.
         /// </summary>
         SnakeChallenge = SnakesAndLadders,
-        Snake = SnakesAndLadders,
         /// <summary>
         /// This value sits next to its related feature here, not in numeric order, so the order of
         /// entries says nothing about the values.

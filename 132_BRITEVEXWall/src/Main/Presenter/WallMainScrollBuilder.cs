@@ -167,7 +167,7 @@ namespace BRITEVEX.Wall.Main.Presenter
 		{
 			var view =  _uiFactory.CreateAndInitialize<WallTradeRequestMessageItem>();
 			var iconComponentFactory = _tradeIconComponentFactories
-				.FirstOrDefault(factory => factory.Feature == GameFeature.Snake);
+				.FirstOrDefault(factory => factory.Feature == GameFeature.snl);
 			var iconComponent = iconComponentFactory?.CreateIconComponent() ?? new EmptyWallTradeFeatureIconComponent(_game);
 			view.SetCommonFeatureIconContainer(iconComponent.GetView);
 

@@ -93,7 +93,7 @@ namespace BRITEVEX.Wall.WallTrade.Model
 				case GameFeature.SlotOCards:
 					return new WallTradeSlotoCardsRequestModel(messageDto.channel, messageDto.timestampMs, messageDto.messageId,
 						senderUserInfo, payload, assetsModel, featureInfoModel);
-				case GameFeature.Snake:
+				case GameFeature.snl:
 					return new WallTradeSnakeRequestModel(messageDto.channel, messageDto.timestampMs, messageDto.messageId,
 						userModel: senderUserInfo, payload, assetsModel, featureInfoModel);
 				case GameFeature.FroggyBlast:
