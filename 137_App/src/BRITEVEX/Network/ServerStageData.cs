@@ -123,6 +123,11 @@ namespace BRITEVEX.Network
             { "stage_data:level_rush_service_path", ServerCommunicator.LevelRush },
             { "stage_data:daily_treats_service_path", ServerCommunicator.DailyTreats },
             { "stage_data:level_map_service_path", ServerCommunicator.LevelMap },
+            // 065's MFE slot status and 125/MAAS's router, game and smart bets services (not in UriResolver).
+            { "stage_data:mfe_slot_path", ServerCommunicator.MfeSlot },
+            { "stage_data:router_service_path", ServerCommunicator.MaasRouter },
+            { "stage_data:maas_service_path", ServerCommunicator.Maas },
+            { "stage_data:smart_bets_service_path", ServerCommunicator.SmartBets },
         };
 
         public static void Apply(DynamicConfigStore dynamicConfig, ApplicationSettingsProvider settings)

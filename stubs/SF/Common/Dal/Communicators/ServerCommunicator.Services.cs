@@ -88,5 +88,12 @@ namespace SF.Common.Dal.Communicators
         public static readonly ServerCommunicator FeaturesManagement = new ServerCommunicator(nameof(FeaturesManagement), "features-management");
         // The machine playlists service (125/MachinePlaylists' users call), on its own path.
         public static readonly ServerCommunicator MachinePlaylists = new ServerCommunicator(nameof(MachinePlaylists), "machine-playlists");
+        // The MFE slot orchestrator (065's mfe-status call), on its own path.
+        public static readonly ServerCommunicator MfeSlot = new ServerCommunicator(nameof(MfeSlot), "mfe-slot");
+        // The machine-as-a-service games (125/MAAS: its router's start-game call, then {gameId}/{pipe} on the game
+        // service), each on its own path; the smart bets service's call names its own path (smart-bets/...).
+        public static readonly ServerCommunicator MaasRouter = new ServerCommunicator(nameof(MaasRouter), "maas-router");
+        public static readonly ServerCommunicator Maas = new ServerCommunicator(nameof(Maas), "maas");
+        public static readonly ServerCommunicator SmartBets = new ServerCommunicator(nameof(SmartBets), string.Empty);
     }
 }
