@@ -27,10 +27,10 @@ namespace BRITEVEX.Wall.Challenge.Model
             IWallMessageAssetsProvider assetsProvider)
         {
             _assetsProvider = assetsProvider;
-            // The first provider that supports ClansChallenges is used; if none does, every
+            // The first provider that supports the clan arena's challenges is used; if none does, every
             // Provide call returns Empty.
             _challengesAssetsProvider = assetsProviders.FirstOrDefault(provider => 
-                provider.CanProvide(ClanChallengesFeatureType.ClansChallenges));
+                provider.CanProvide(ClanChallengesFeatureType.Arena));
         }
 
         public string MessageType
@@ -44,7 +44,7 @@ namespace BRITEVEX.Wall.Challenge.Model
         {
             if (_challengesAssetsProvider == null)
             {
-                Log.Error($"No assets provider for feature:{ClanChallengesFeatureType.ClansChallenges}");
+                Log.Error($"No assets provider for feature:{ClanChallengesFeatureType.Arena}");
                 return WallMessageModel.Empty;
             }
 

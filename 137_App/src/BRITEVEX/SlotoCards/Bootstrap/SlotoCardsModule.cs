@@ -23,7 +23,7 @@ namespace BRITEVEX.SlotoCards.Bootstrap
     /// <summary>
     /// The legacy (v1) card album: its album collection, archive and tradables services over the collectibles server,
     /// the bus commands SlotoCardsV2 asks of it, its wild mini-game controller, its albums (over SlotoCardsV2's album calls) and
-    /// its wall-trade support with the names of its cards.
+    /// its wall-trade support with the names and counts of its cards.
     /// </summary>
     public class SlotoCardsModule : IModuleBootstrapper
     {
@@ -58,6 +58,7 @@ namespace BRITEVEX.SlotoCards.Bootstrap
             builder.RegisterType<CollectiblesAlbumService>().As<ICollectiblesAlbumService>();
             builder.RegisterType<WallTradeSupportSlotoCardsProvider>().As<IWallTradeSupportFeatureProvider>();
             builder.RegisterType<SlotoCardsWallTradeStatusInfoProvider>().As<IWallTradeStatusInfoProvider>();
+            builder.RegisterType<SlotoCardsWallTradeItemInfoProvider>().As<IWallTradeItemInfoProvider>();
         }
     }
 }

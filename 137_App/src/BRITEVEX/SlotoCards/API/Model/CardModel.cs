@@ -1,12 +1,14 @@
 using Monosyne;
+using BRITEVEX.Wall.API.WallTrade.Models;
 
 namespace BRITEVEX.SlotoCards.API.Model
 {
     /// <summary>
     /// One card of a legacy album as the player holds it: its place (album, set), its kind and rareness, how many the
-    /// player has and whether it may be traded. Empty is the one instance of no card.
+    /// player has and whether it may be traded. Empty is the one instance of no card. On the clan wall it is the icon model
+    /// of a card asked for (SlotoCardsWallTradeItemInfoProvider).
     /// </summary>
-    public class CardModel
+    public class CardModel : IWallTradeFeatureIconModel
     {
         public static readonly CardModel Empty = new CardModel(0, string.Empty, 0, 0, SlotoCardType.New, 0, string.Empty, new Color());
 

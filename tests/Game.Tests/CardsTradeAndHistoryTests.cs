@@ -1,0 +1,119 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Autofac;
+using BRITEVEX.Segmentation.API;
+using BRITEVEX.Wall;
+using BRITEVEX.Wall.API.Models;
+using BRITEVEX.Wall.Model.Challenge;
+using BRITEVEX.Wall.Service;
+using BRITEVEX.Wall.WallTrade.Command;
+using BRITEVEX.Wall.WallTrade.Model;
+using DynamicConfig;
+using Newtonsoft.Json.Linq;
+using Server;
+using SF.Common.View.Communication;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// 123's cards beyond the album (SlotoCards, SlotoCardsV2) in the started program, on the collectibles and wall server
+    /// stand-ins: cards asked for on the clan wall, the wall's clan challenge posts.
+    /// </summary>
+    [Collection("App")]
+    public sealed class CardsTradeAndHistoryTests : IDisposable
+    {
+        private const string Topic = "BRITEVEX.SlotoCardsV2";
+
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "cards-trade-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly GameServerStandIn _server = GameServerStandIn.Start();
+        private readonly TestApp _app;
+        private readonly ILifetimeScope _session;
+
+        public CardsTradeAndHistoryTests()
+        {
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.SlotoCardsV2", "BRITEVEX.CommonViews", "SF.Common", "Core.Utils", "BRITEVEX.DynamicFont");
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
+            _app = TestApp.Start();
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:collectibles_server_path", _server.BaseUrl + "collectibles/");
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:wall_server_path", _server.BaseUrl + "wall/");
+            _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.SlotoCardsV2).GetAwaiter().GetResult();
+            _session.Resolve<IWallUsersInfoService>().SetUsers("clan-1", new[]
+            {
+                new WallUserModel("Me", "7", WallUserRole.Member, true, ""),
+                new WallUserModel("Anna", "5", WallUserRole.Admin, false, ""),
+            });
+        }
+
+        [Fact]
+        public async Task A_clan_mates_card_request_post_shows_the_cards_name_and_the_players_count_and_the_card_is_sent_for_it()
+        {
+            StoreAlbum();
+            StoreAssets(new JObject { ["id"] = "trade-art", ["data"] = Texts(WallAssetsConst.TradeRequestTexts) });
+            _server.Store("wall/messages", "{\"wallId\":\"clan-1\",\"serverTimestampMs\":1000,\"messages\":[{\"messageId\":\"m-t\",\"channel\":\"COMMON\"," +
+                "\"messageType\":\"TradeRequest\",\"timestampMs\":500,\"senderUserId\":5,\"assetId\":\"trade-art\"," +
+                "\"payload\":{\"feature\":\"slotocards\",\"itemId\":700,\"itemGroupId\":7,\"requesterUserId\":5,\"orderId\":\"o-1\",\"expirationTs\":3601000}}]}");
+            _server.Store("wall/trade/send", "{\"rewards\":[]}");
+
+            var page = await _session.Resolve<IGettingWallMessageService>().GetWallMessage("clan-1", new[] { "COMMON" });
+
+            var post = Assert.IsType<WallTradeSlotoCardsRequestModel>(Assert.Single(page.Messages));
+            Assert.Equal(("Anna", "a", 2L), (post.UserModel.Name, post.FeatureInfoModel.Title, post.FeatureInfoModel.ItemAmountModel.Amount));
+
+            await _app.Host.Run(() => _session.Resolve<IWallSendTradeItemCommand>().Execute(post, _app.Resolve<IObservableViewContext>().ViewContext));
+
+            Assert.Contains("orderId=o-1", Assert.Single(_server.RequestsTo("wall/trade/send")).Query);
+            Assert.False(post.TradeResult.IsWithError);
+        }
+
+        [Fact]
+        public async Task A_clan_challenge_post_on_the_wall_carries_the_arena_challenges_texts()
+        {
+            StoreAssets(
+                new JObject { ["id"] = "55", ["data"] = Texts(new[] { "ChallengeArenaProgressIconLineOne", "ChallengeArenaCtaActionType", "ChallengeArenaButtonText" }, "DEEP_LINK") },
+                new JObject { ["id"] = "post-art", ["data"] = Texts(WallAssetsConst.WallChallengeAssets) });
+            _server.Store("wall/messages", "{\"wallId\":\"clan-1\",\"serverTimestampMs\":1000,\"messages\":[{\"messageId\":\"m-c\",\"channel\":\"COMMON\"," +
+                "\"messageType\":\"ChallengesEvent\",\"timestampMs\":500,\"assetId\":\"post-art\"," +
+                "\"payload\":{\"challengeId\":\"ch-1\",\"assetId\":55,\"endTs\":3601000,\"expirationTs\":7201000}}]}");
+
+            var page = await _session.Resolve<IGettingWallMessageService>().GetWallMessage("clan-1", new[] { "COMMON" });
+
+            var post = Assert.IsType<WallChallengeMessageModel>(Assert.Single(page.Messages));
+            Assert.Equal(("ch-1", "ChallengeArenaProgressIconLineOne"), (post.ChallengeId, post.ChallengeAssetsModel.GetText("ChallengeArenaProgressIconLineOne")));
+        }
+
+        private static JArray Texts(string[] names, string value = null) =>
+            new JArray(names.Select(name => new JObject { ["name"] = name, ["type"] = 1, ["data"] = name.EndsWith("ActionType") && value != null ? value : name }));
+
+        private void StoreAssets(params JObject[] packs) => _server.Store("assets", new JArray(packs).ToString());
+
+        private void StoreAlbum()
+        {
+            _server.Store("collectibles/collection", "{\"id\":1,\"albums\":[{\"id\":7,\"state\":\"OPENED\",\"millisecondsToClose\":86400000}]}");
+            _server.Store("collectibles/album/7/config", "{\"id\":7,\"name\":\"Seven\",\"sets\":[" +
+                "{\"id\":70,\"name\":\"First\",\"cards\":[{\"id\":700,\"setId\":70,\"name\":\"a\",\"rareness\":1,\"type\":\"SIMPLE\",\"isTradable\":true},{\"id\":701,\"setId\":70,\"name\":\"b\",\"rareness\":2,\"type\":\"GOLD\",\"isTradable\":true}]}]}");
+            _server.Store("collectibles/album/7/state", "{\"Id\":7,\"Sets\":[{\"Id\":70,\"Cards\":[{\"Id\":700,\"Count\":2},{\"Id\":701,\"Count\":1}]}]}");
+            _server.Store("collectibles/album/7/benefits", "{\"id\":7,\"reward\":5000000,\"bundleRewards\":[],\"sets\":[{\"id\":70,\"reward\":100000,\"bundleRewards\":[]}]}");
+            _server.Store("mapping", "{\"Albums\":[]}");
+        }
+
+        public void Dispose()
+        {
+            _app.Host.Run(() => _session.Dispose());
+            _app.Dispose();
+            _server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+            try
+            {
+                Directory.Delete(_root, true);
+            }
+            catch (IOException)
+            {
+            }
+        }
+    }
+}
