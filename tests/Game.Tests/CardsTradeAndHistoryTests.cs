@@ -1,9 +1,13 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Autofac;
+using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.Segmentation.API;
+using BRITEVEX.SlotoCardsV2.Album.History.Popup.View;
+using BRITEVEX.SlotoCardsV2.Album.History.Popup.View.ViewData;
 using BRITEVEX.Wall;
 using BRITEVEX.Wall.API.Models;
 using BRITEVEX.Wall.Model.Challenge;
@@ -11,6 +15,7 @@ using BRITEVEX.Wall.Service;
 using BRITEVEX.Wall.WallTrade.Command;
 using BRITEVEX.Wall.WallTrade.Model;
 using DynamicConfig;
+using Monosyne.Scene.V3.Widgets;
 using Newtonsoft.Json.Linq;
 using Server;
 using SF.Common.View.Communication;
@@ -20,7 +25,7 @@ namespace Game.Tests
 {
     /// <summary>
     /// 123's cards beyond the album (SlotoCards, SlotoCardsV2) in the started program, on the collectibles and wall server
-    /// stand-ins: cards asked for on the clan wall, the wall's clan challenge posts.
+    /// stand-ins: cards asked for on the clan wall, the wall's clan challenge posts, the history of cards received.
     /// </summary>
     [Collection("App")]
     public sealed class CardsTradeAndHistoryTests : IDisposable
@@ -83,6 +88,38 @@ namespace Game.Tests
 
             var post = Assert.IsType<WallChallengeMessageModel>(Assert.Single(page.Messages));
             Assert.Equal(("ch-1", "ChallengeArenaProgressIconLineOne"), (post.ChallengeId, post.ChallengeAssetsModel.GetText("ChallengeArenaProgressIconLineOne")));
+        }
+
+        [Fact]
+        public void The_cards_history_shows_the_cards_received_with_their_trigger_texts_and_marks_the_newest_one_seen()
+        {
+            StoreAlbum();
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:collectibles_storage_service_path", _server.BaseUrl + "collectibles/");
+            _app.Resolve<DynamicConfigStore>().Set("collectibles:triggers_assets_id", "crs");
+            StoreAssets(new JObject
+            {
+                ["id"] = "crs",
+                ["data"] = new JArray(new JObject
+                {
+                    ["name"] = "receivePopupTriggersAssets", ["type"] = 3,
+                    ["data"] = "{\"historyTriggerTexts\":[{\"trigger\":\"SPIN\",\"text\":\"From a spin\"}]}"
+                })
+            });
+            _server.Store("collectibles/history/cards", "{\"history\":[{\"timestamp\":1000,\"cardId\":700,\"triggerType\":\"SPIN\"}," +
+                "{\"timestamp\":2000,\"cardId\":701,\"triggerType\":\"GIFT\"}],\"affectedAlbums\":[7]}");
+            _server.Store("collectibles/history/unseenCards", "{\"unseenCardsAmount\":2}");
+            _server.Store("collectibles/history", "{}");
+            var viewContext = _app.Resolve<IObservableViewContext>().ViewContext;
+
+            _app.Host.Run(() => _session.Resolve<GenericCommandProxy>().Execute(Topic, "ShowHistory", viewContext));
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<CardsHistoryPopupView>(viewContext.View)) != null, 30000);
+            var rows = _app.Host.Run(() => FeatureLogin.Find<TableNode>(FeatureLogin.Find<CardsHistoryPopupView>(viewContext.View)).DataModel);
+            Assert.Equal(new[] { "GIFT", "From a spin" }, ((IEnumerable<CardHistoryItemViewData>)rows).Select(row => row.Source));
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("collectibles/history").Count > 0, 30000);
+            var seen = Assert.Single(_server.RequestsTo("collectibles/history"));
+            Assert.Contains("lastSeenCardTimestamp", seen.Query + seen.Body);
+            Assert.Contains("2000", seen.Query + seen.Body);
         }
 
         private static JArray Texts(string[] names, string value = null) =>

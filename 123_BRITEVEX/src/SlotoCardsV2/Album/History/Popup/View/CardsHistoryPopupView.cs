@@ -10,6 +10,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.History.Popup.View
 	using SF.Common.UI;
 	using SF.Common.UI.Controls.V3;
 
+	using BRITEVEX.SlotoCardsV2.Album.Common.View.TableView;
 	using BRITEVEX.Viper.Extensions;
 
 	/// <summary>
@@ -18,7 +19,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.History.Popup.View
 	[SceneResource(
 		"SlotoCardsVer2/AlbumMenu/History/sceneHistory@.object",
 		ScreenConstructor.FourToThree)]
-	public class CardsHistoryPopupView : PopupV3<Monosyne.Unit>, ICardsHistoryPopupView
+	public class CardsHistoryPopupView : PopupV3<Monosyne.Unit>, ICardsHistoryPopupView, ICardsTableViewContainer, ICardsSliderContainer
 	{
 		public ControlNode _backgroundHolder;
 		public ButtonNode _backBtn;

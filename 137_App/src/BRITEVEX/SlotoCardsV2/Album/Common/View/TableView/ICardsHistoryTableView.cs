@@ -1,8 +1,9 @@
-// Stand-in written from the program's callers: BRITEVEX.SlotoCardsV2.Album.Common.View.TableView.ICardsHistoryTableView is used here but not held by this program.
+// The history popup's table of cards (CardsHistoryTableView): the shared card table with history items.
+using BRITEVEX.SlotoCardsV2.Album.History.Popup.View.ViewData;
 
 namespace BRITEVEX.SlotoCardsV2.Album.Common.View.TableView
 {
-    public partial interface ICardsHistoryTableView
+    internal partial interface ICardsHistoryTableView : ICardsTableView<CardHistoryItemViewData>
     {
     }
 }
