@@ -58,7 +58,7 @@ namespace BRITEVEX.SlotoStore.Commands
             var stopeToken = default(CancellationToken);
 
             var storeBonus = _userBonusService
-                .GetBonusesInfo(BonusTypeId.Store)
+                .GetBonusesInfo(BonusTypeId.MultiLineBonus)
                 .FirstOrDefault();
 
             // Without a view there is nowhere to show the overlay or the animation, so nothing is

@@ -84,12 +84,15 @@ namespace BRITEVEX.SlotoStore.Registration
             builder.RegisterType<SlotoStoreStoreBonusModelBuilder>()
                 .As<ISlotoStoreStoreBonusModelBuilder>();
 
-            // Both tile builders are registered as ISlotoStoreTileModelBuilder; a single resolve
-            // yields the last one registered, while a collection resolve yields both.
+            // The tile builders are registered as ISlotoStoreTileModelBuilder; a single resolve
+            // yields the last one registered, while a collection resolve yields them all.
             builder.RegisterType<SlotoStoreCoinsPPTilesBuilder>()
                 .As<ISlotoStoreTileModelBuilder>();
 
             builder.RegisterType<SlotoStoreGemsPPTilesBuilder>()
+                .As<ISlotoStoreTileModelBuilder>();
+
+            builder.RegisterType<SlotoStoreStoreBonusTilesBuilder>()
                 .As<ISlotoStoreTileModelBuilder>();
 
             builder.RegisterType<SlotoStorePaymentPagesValidator>()

@@ -132,8 +132,8 @@ namespace BRITEVEX.Bonuses.API.Models
         BTM248_43,
         LowBetRewardPopup,
         SweetToothFactoryPowerUp,
-        /// <summary>The store bonus (125/SlotoStore).</summary>
         Store,
+        /// <summary>The store bonus (125/SlotoStore: its regular bonus and the player's bonus it collects).</summary>
         MultiLineBonus
     }
 }
