@@ -144,27 +144,27 @@ namespace LucyCruiseBonusWheel
         {
             {
                 InnerWheel, new SectorWheelRotationAnimationFactory(
-                    wheelId: LucyCruiseBonusWheelConstants.InnerWheel,
-                    sectorsCount: WheelSectorCount,
-                    useRandomAdditonalRotation: true,
-                    additionalRotationStep: 4000f,
-                    startRotationSpeed: 2000f,
-                    gainSpeed: 360 / 1000.0f,
-                    gainSpeedSmoothRisingTime: 3f,
-                    minimalRotationTime: 2f,
-                    loseSpeed: 10f)
+                    LucyCruiseBonusWheelConstants.InnerWheel,
+                    WheelSectorCount,
+                    true,
+                    4000f,
+                    2000f,
+                    360 / 1000.0f,
+                    3f,
+                    2f,
+                    10f)
             },
             {
                 OuterWheel, new SectorWheelRotationAnimationFactory(
-                    wheelId: LucyCruiseBonusWheelConstants.OuterWheel,
-                    sectorsCount: WheelSectorCount,
-                    useRandomAdditonalRotation: false,
-                    additionalRotationStep: 4000f,
-                    startRotationSpeed: 2000f,
-                    gainSpeed: 360 / 1000.0f,
-                    gainSpeedSmoothRisingTime: 3f,
-                    minimalRotationTime: 2f,
-                    loseSpeed: 10f)
+                    LucyCruiseBonusWheelConstants.OuterWheel,
+                    WheelSectorCount,
+                    false,
+                    4000f,
+                    2000f,
+                    360 / 1000.0f,
+                    3f,
+                    2f,
+                    10f)
             }
         };
     }

@@ -118,7 +118,7 @@ namespace Monosyne.Content
             // than look one up by id, find them there), and give the root's size in a line "<width>x<height>" (views
             // that lay out by their scene's size read it); a line "parent/child" names a touchable widget below a child,
             // "parent/child:ProgressBarNode" a widget of that type (Monosyne.Scene.V3.Widgets, or a full type name as
-            // "parent/child:SF.Common.UI.ModelView.CheckBoxNode").
+            // "parent/child:SF.Common.UI.ModelView.CheckBoxNode", or a node that holds no children, as a text node).
             if (scene is ContainerNode root)
             {
                 foreach (var line in ReadText(name).Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0))
@@ -138,12 +138,16 @@ namespace Monosyne.Content
                         var child = parent.Children.OfType<ContainerNode>().FirstOrDefault(c => c.Id == ids[i]);
                         if (child == null)
                         {
-                            child = i > 0 && i == ids.Length - 1
-                                ? (ContainerNode)Activator.CreateInstance(widgetType ?? typeof(Monosyne.Scene.V3.Widgets.WidgetNode), game)
+                            var node = i > 0 && i == ids.Length - 1
+                                ? (AbstractNode)Activator.CreateInstance(widgetType ?? typeof(Monosyne.Scene.V3.Widgets.WidgetNode), game)
                                 : new ControlNode(game);
-                            child.Id = ids[i];
-                            child.IsPlaceholder = true;
-                            parent.AddChild(child);
+                            node.Id = ids[i];
+                            node.IsPlaceholder = true;
+                            parent.AddChild(node);
+                            // A leaf of a type that holds no children (a text node: "parent/txt:Monosyne.Scene.V3.BitmapTextNode").
+                            if (!(node is ContainerNode container))
+                                break;
+                            child = container;
                         }
                         parent = child;
                     }

@@ -22,6 +22,9 @@ namespace Monosyne.Ext
 
         public static string ToCommaSeparatedString(double value) => value.ToCommaSeparatedString();
 
+        /// <summary>The number comma-separated with its fraction (called as a plain method, as 125's Lucy cruise wheel does).</summary>
+        public static string ToCommaSeparatedStringWithFractional(double value) => value.ToCommaSeparatedStringWithFractional();
+
         /// <summary>Sets the entity's component only when it has it (called as a plain method, as 125's reel engine bridge does).</summary>
         public static void TrySetEntityIndex(Monosyne.Entities.Entity entity, Monosyne.Entities.Index componentIndex, int value) =>
             entity.TrySetEntityIndex(componentIndex, value);

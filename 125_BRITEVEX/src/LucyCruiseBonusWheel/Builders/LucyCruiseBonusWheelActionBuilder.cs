@@ -20,6 +20,9 @@ using BRITEVEX.TextValueFormatter.Implementation.Container;
 
 namespace LucyCruiseBonusWheel.Builders
 {
+    using AnimationBuilder = BRITEVEX.AnimationBuilder.Implementation.Builders.AnimationBuilder;
+    using TypeExtensions = Monosyne.Ext.TypeExtensions;
+
     /// <summary>
     /// Builds the start and restore previews, the spin on click, and the stop and payout sequence
     /// once the server responds.
@@ -57,7 +60,7 @@ namespace LucyCruiseBonusWheel.Builders
         public AbstractIntervalAction BuildClickAnimation(UserActionResult userChoice, IActionFactoryContainer actionFactoryContainer)
         {
             var animation = AnimationBuilder.CreateSeries(actionFactoryContainer);
-            animation.State.ChangeState(LucyCruiseBonusWheelConstants.IdleWheelFX);
+            animation.State.ChangeState(LucyCruiseBonusWheelConstants.IdleWheelFX, "default");
             AddRandomVoiceOver(animation);
             animation.Wheel.Start(LucyCruiseBonusWheelConstants.OuterWheel)
                 .Group.Parallel().State.WaitState(LucyCruiseBonusWheelConstants.SpinWheelFX, LucyCruiseBonusWheelConstants.WheelFXShowSpinState).Sound.PlaySound(LucyCruiseBonusWheelConstants.OuterWheelClick).Group.End().Wheel.Start(LucyCruiseBonusWheelConstants.InnerWheel).Sound.PlaySound(LucyCruiseBonusWheelConstants.InnerWheelClick);
@@ -73,7 +76,7 @@ namespace LucyCruiseBonusWheel.Builders
             // Stops at the server sector shifted by the art offset. The inner wheel stops after
             // the outer one because the series runs in order.
             animation.Wheel.Stop(LucyCruiseBonusWheelConstants.OuterWheel, (LucyCruiseBonusWheelConstants.OuterWheelSectorOffset + clickModel.PlayDto.winSectors[0]) % LucyCruiseBonusWheelConstants.WheelSectorCount).Sound.PlaySound(LucyCruiseBonusWheelConstants.OuterWheelStop);
-            animation.State.ChangeState(LucyCruiseBonusWheelConstants.SpinWheelFX);
+            animation.State.ChangeState(LucyCruiseBonusWheelConstants.SpinWheelFX, "default");
             animation.Wheel.Stop(LucyCruiseBonusWheelConstants.InnerWheel, (LucyCruiseBonusWheelConstants.InnerWheelSectorOffset + clickModel.PlayDto.winSectors[1]) % LucyCruiseBonusWheelConstants.WheelSectorCount).Sound.PlaySound(LucyCruiseBonusWheelConstants.InnerWheelStop);
             // The golden check uses the raw server indices without the art offset, because the
             // preview arrays use server order. It throws if winSectors has fewer than two entries

@@ -55,12 +55,12 @@ namespace BRITEVEX.SweetToothFactoryWheel.BonusGameContainer
             // The resource id mapping is parsed again on each call from the static constants
             // table.
             var minigameSet = new MiniGameSet<BonusGameApiPreviewDto, BonusGameApiPlayDto, SweetToothFactoryWheelBonusStartModel, SweetToothWheelBonusClickModel>(
-                id: SweetToothFactoryWheelConstants.BonusGameId,
-                resourcePaths: SweetToothFactoryWheelConstants.BonusResourcePaths,
-                resourceIdMapping: GetResourceIdMapping(),
-                minigameDataBuilder: new SweetToothFactoryWheelBonusDataBuilder(),
-                actionBuilder: new SweetToothFactoryWheelBonusActionBuilder(),
-                inputProcessor: InputProcessorFactory());
+                SweetToothFactoryWheelConstants.BonusGameId,
+                SweetToothFactoryWheelConstants.BonusResourcePaths,
+                GetResourceIdMapping(),
+                new SweetToothFactoryWheelBonusDataBuilder(),
+                new SweetToothFactoryWheelBonusActionBuilder(),
+                InputProcessorFactory());
 
             var miniGame = new MiniGameContainer<BonusGameApiPreviewDto, BonusGameApiPlayDto, SweetToothFactoryWheelBonusStartModel, SweetToothWheelBonusClickModel>(minigameSet, MiniGameSceneProvider);
             // The action factory provider has to be attached before the container is returned,

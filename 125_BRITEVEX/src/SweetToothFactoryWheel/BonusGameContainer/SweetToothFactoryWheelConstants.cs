@@ -172,20 +172,20 @@ namespace BRITEVEX.SweetToothFactoryWheel.BonusGameContainer
                                                        {
                                                            WheelItemId,
                                                            new SectorWheelRotationAnimationFactory(
-                                                               whellId: WheelItemId,
-                                                               sectorCount: 7,
-                                                               rotateSectorsClockwise: true,
-                                                               firstStageAnimationDuration: 4000F,
-                                                               userClickLockDuration: 2000f,
-                                                               wheelSlowdownPhaseTimeDisplacement: 0.36f,
-                                                               wheelRevolutionsAmount: 3,
-                                                               wheelRevolutionsCompensation: 2,
-                                                               wheelRotationRadius: 10,
-                                                               disableRotateWheelEffect: false,
-                                                               lastRevolutionSlowDownFactor: 0,
-                                                               lastRevolutionSlowDownDelay: 0.8f,
-                                                               disableWheelVerticalFlipCompensation: false,
-                                                               randomizeSectorIdSpinEffectSoundName: "")
+                                                               WheelItemId,
+                                                               7,
+                                                               true,
+                                                               4000F,
+                                                               2000f,
+                                                               0.36f,
+                                                               3,
+                                                               2,
+                                                               10,
+                                                               false,
+                                                               0,
+                                                               0.8f,
+                                                               false,
+                                                               "")
                                                        }
                                                    };
 

@@ -23,8 +23,8 @@ namespace BRITEVEX.SweetToothFactoryWheel.Registration
                     new SweetToothFactoryWheelBonusConfiguration(
                         miniGameSceneProvider: new MiniGameSceneProvider(),
                         actionFactory: new SweetToothBonusGameActionFactoryContainerProvider(
-                                eventBus: r.Resolve<global::EventBus.IEventBusPublisher>(),
-                                sectorWheelRotationAnimationProvider: SweetToothFactoryWheelConstants.SectorWheelRotationAnimationProvider),
+                                eventBusPublisher: r.Resolve<global::EventBus.IEventBusPublisher>(),
+                                sectorWheelRotationAnimationProviders: SweetToothFactoryWheelConstants.SectorWheelRotationAnimationProvider),
                         inputProcessorFactory:
                         () => new SweetToothWheelBonusInputProcessor(),
                         bonusGameServiceApi: r.Resolve<global::BonusGame.Api.Service.V1.IBonusGameServiceV1Api>(),
@@ -41,8 +41,8 @@ namespace BRITEVEX.SweetToothFactoryWheel.Registration
                     new SweetToothFactoryWheelBonusConfiguration(
                         miniGameSceneProvider: new MiniGameSceneProvider(),
                         actionFactory: new SweetToothBonusGameActionFactoryContainerProvider(
-                                eventBus: r.Resolve<global::EventBus.IEventBusPublisher>(),
-                                sectorWheelRotationAnimationProvider: SweetToothFactoryWheelConstants.SectorWheelRotationAnimationProvider),
+                                eventBusPublisher: r.Resolve<global::EventBus.IEventBusPublisher>(),
+                                sectorWheelRotationAnimationProviders: SweetToothFactoryWheelConstants.SectorWheelRotationAnimationProvider),
                         inputProcessorFactory:
                         () => new SweetToothWheelBonusInputProcessor(),
                         bonusGameServiceApi: r.Resolve<global::BonusGame.Api.Service.V1.IBonusGameServiceV1Api>(),

@@ -73,6 +73,9 @@ namespace BRITEVEX.MinigameCore.Dto
         // The names the free-spins mode choices give their one pick, the last.
         SecondTime = Finish,
         PlayAnimation = Finish,
-        BonusWin = Finish
+        BonusWin = Finish,
+        // The names the mission and prize wheels give their one spin (or grab), the last.
+        WaitingClick = Finish,
+        Choose = Finish
     }
 }

@@ -59,6 +59,8 @@ namespace BRITEVEX.MinigameCore.Dto
 		FirstTime = Start,
 		WaitingForClick = Start,
 		// The name the pick-items bonus gives a first round.
-		Regular = Start
+		Regular = Start,
+		// The name the mission wheel gives its first start.
+		BonusPopup = Start
 	}
 }

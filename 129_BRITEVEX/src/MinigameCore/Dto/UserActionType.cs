@@ -59,6 +59,8 @@ namespace BRITEVEX.MinigameCore.Dto
 		Hobby = Interact,
 		OnClick = Play,
 		// Machine 503's jackpot bonus: its pick (in the game's limits).
-		InLimits = Play
+		InLimits = Play,
+		// The mission wheel's spin.
+		Continue = Play
     }
 }

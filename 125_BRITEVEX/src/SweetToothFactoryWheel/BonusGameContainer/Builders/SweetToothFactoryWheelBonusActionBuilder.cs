@@ -11,6 +11,8 @@ using BRITEVEX.SweetToothFactoryWheel.BonusGameContainer.Model;
 
 namespace BRITEVEX.SweetToothFactoryWheel.BonusGameContainer.Builders
 {
+    using AnimationBuilder = BRITEVEX.AnimationBuilder.Implementation.Builders.AnimationBuilder;
+
     /// <summary>
     /// Turns server bonus data into wheel animations: a preview that fills every mission text, a
     /// spin on click, and a stop on the won sector that then updates slot progress.
