@@ -7,5 +7,7 @@ namespace InAppPurchases
         NotVerified = 0,
         Verified,
         Failed,
+        /// <summary>The verification could not reach the server.</summary>
+        NetworkError,
     }
 }

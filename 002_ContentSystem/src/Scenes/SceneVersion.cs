@@ -80,6 +80,7 @@ namespace ContentSystem.Scenes
 		v72,
 		Dev,
 		VS3_0 = V3,
-		None
+		None,
+		VersionV1 = V1
 	}
 }

@@ -74,7 +74,7 @@ namespace Core.Events
     /// </summary>
     public static class EventSourceExtensions
     {
-        public static SubscriptionToken SubscribeWithToken(this EventSource source, Action action)
+        public static SubscriptionToken SubscribeWithToken(this IEventSource source, Action action)
         {
             source.Subscribe(action);
             // Disposing the token unsubscribes only this action.

@@ -28,6 +28,11 @@ namespace Monosyne.Fsm
         /// <summary>Currently while it is its machine's active state (a machine at the top always is).</summary>
         public StateStatus Status => Parent == null || Parent.ActiveState == this ? StateStatus.Currently : StateStatus.Inactive;
 
+        /// <summary>Raised when the state becomes its machine's active state.</summary>
+        public event System.Action Entered;
+
+        internal void RaiseEntered() => Entered?.Invoke();
+
         /// <summary>Raised when the action played on entering the state is done.</summary>
         public event System.Action Finished;
 

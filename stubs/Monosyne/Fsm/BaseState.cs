@@ -105,6 +105,7 @@ namespace Monosyne.Fsm
             if (previous.EnterAction != null && !previous.EnterAction.IsDone && previous != target)
                 previous.EnterAction.End();
             _active = target;
+            target.RaiseEntered();
             var action = target.EnterAction;
             if (action == null)
                 return;

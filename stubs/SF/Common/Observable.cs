@@ -335,7 +335,12 @@ namespace SF.Common
             return Monosyne.Unit.Nothing;
         }
 
+        /// <summary>The next step when the task gives true; the default result (false for a chain of checks) otherwise.</summary>
+        public static Task<TResult> ThenIfTrue<TResult>(this Task<bool> task, Func<Task<TResult>> next) =>
+            task.ThenIfTrue(next, default(TResult));
+
         /// <summary>The next step when the task's result is true, else the given value; skipped once the token is cancelled.</summary>
+
         public static Task<TResult> ThenIfTrue<TResult>(this Task<bool> task, Func<Task<TResult>> next, TResult otherwise,
             CancellationToken token = default(CancellationToken))
         {

@@ -358,7 +358,7 @@ namespace BRITEVEX.SilverLion.Controller
                 // have gone through on the server, so it is checked before deciding. Any other
                 // status, including Failed after its popup, completes with true.
                 if (paymentResult.Status == PaymentFlowStatus.Cancelled || 
-                    paymentResult.Payment.VerifyStatus == VerifyStatus.NetworkError ||
+                    paymentResult.Payment.VerifyStatus == InAppPurchases.VerifyStatus.NetworkError ||
                     paymentResult.Status == PaymentFlowStatus.NeedRetry)
                 {
                     Log.Error($"Payment cancelled or need retry");

@@ -39,7 +39,7 @@ namespace BRITEVEX.SilverLion.Presenter
 
 		private readonly bool _withVibration;
 
-		private readonly Game _game;
+		private readonly Monosyne.Game _game;
 
 		private readonly SilverLionTapGameStateHolder _gameStateHolder;
 
@@ -132,7 +132,7 @@ namespace BRITEVEX.SilverLion.Presenter
 		public SilverLionTapGameRoarPresenter(
 			PresenterParameters parameters,
 			bool withVibration,
-			Game game,
+			Monosyne.Game game,
 			SilverLionTapGameStateHolder gameStateHolder)
 			: base(parameters)
 		{

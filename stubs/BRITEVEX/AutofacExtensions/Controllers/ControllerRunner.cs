@@ -20,11 +20,11 @@ namespace BRITEVEX.AutofacExtensions.Controllers
         }
 
         public async Task<TResult> Run<TController, TParam, TResult>(ControllerBase parent, TParam parameter, IViewContext viewContext = null,
-            CancellationToken cancellationToken = default(CancellationToken))
+            CancellationToken cancellationToken = default(CancellationToken), IViewContext lockedContext = null)
             where TController : ControllerWithResultBase<TResult>
         {
-            var result = await _controllerFactory.CreateAndAddController<TController, TResult>(parent, null, null, parameter, viewContext,
-                cancellationToken);
+            var result = await _controllerFactory.CreateAndAddController<TController, TResult>(parent, null, null, parameter,
+                viewContext ?? lockedContext, cancellationToken);
             return result.IsCompleted ? result.Value : default(TResult);
         }
 

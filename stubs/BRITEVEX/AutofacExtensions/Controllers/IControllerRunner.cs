@@ -11,11 +11,12 @@ namespace BRITEVEX.AutofacExtensions.Controllers
     {
         /// <summary>
         /// Builds the controller with the argument, on the view context (else the parent's), adds it under the parent
-        /// and waits for its result; it is removed when it completes. A run that the token or the parent's end cuts
+        /// and waits for its result (on the locked context when the caller names one and no view context); it is
+        /// removed when it completes. A run that the token or the parent's end cuts
         /// short gives the default result.
         /// </summary>
         Task<TResult> Run<TController, TParam, TResult>(ControllerBase parent, TParam parameter, IViewContext viewContext = null,
-            CancellationToken cancellationToken = default(CancellationToken))
+            CancellationToken cancellationToken = default(CancellationToken), IViewContext lockedContext = null)
             where TController : ControllerWithResultBase<TResult>;
 
         /// <summary>The same with the action setting the controller up before it starts; on the view context given, else on

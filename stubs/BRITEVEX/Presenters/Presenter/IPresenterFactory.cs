@@ -47,5 +47,10 @@ namespace BRITEVEX.Presenters.Presenter
         TPresenter Create<TPresenter, TView>(TView view)
             where TPresenter : class
             where TView : class, IPresenterView;
+
+        /// <summary>The presenter over a view that is already there, given by another of its view contracts.</summary>
+        TPresenter Create<TPresenter, TView>(IPresenterView view)
+            where TPresenter : class
+            where TView : class, IPresenterView;
     }
 }

@@ -83,6 +83,13 @@ namespace BRITEVEX.Presenters.Presenter
             return _scope.Resolve<TPresenter>(new TypedParameter(typeof(PresenterParameters), new PresenterParameters(view)));
         }
 
+        public TPresenter Create<TPresenter, TView>(IPresenterView view)
+            where TPresenter : class
+            where TView : class, IPresenterView
+        {
+            return Create<TPresenter, TView>((TView)view);
+        }
+
         public TPresenter CreateWithParameters<TPresenter, TView>(TView view, params object[] parameters)
             where TPresenter : class
             where TView : class, IPresenterView

@@ -6,6 +6,9 @@ namespace PaymentPageTemplate.API.Model
 {
     public class PaymentPageTemplateCardHolderModel
     {
+        /// <summary>No card holder.</summary>
+        public static readonly PaymentPageTemplateCardHolderModel Empty = new PaymentPageTemplateCardHolderModel();
+
         [JsonProperty("positionId")]
         public int PositionId { get; set; }
 

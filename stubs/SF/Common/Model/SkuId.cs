@@ -136,6 +136,8 @@ namespace SF.Common.Model
         BonusGame,
         SlotomaniaGreatChoiceActivation,
         Booster,
-        CombinedResource
+        CombinedResource,
+        /// <summary>The badge of a machine given to play (125/SilverLion's reward spheres).</summary>
+        GameManiaBadge
     }
 }

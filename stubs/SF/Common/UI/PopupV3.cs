@@ -20,6 +20,11 @@ namespace SF.Common.UI
         {
         }
 
+        /// <summary>A popup the screen constructor fills in itself: no scene is given to it.</summary>
+        protected PopupV3()
+        {
+        }
+
         /// <summary>Raised once the popup closes, with its result.</summary>
         public event Action<global::Core.OperationResult<T>> Closed;
 

@@ -39,6 +39,13 @@ namespace SF.Common.UI
 
         public bool Shared { get; } = true;
 
+        /// <summary>The scene, how its control is put together and where the scene comes from (the stand-in scenes all
+        /// come from the content root).</summary>
+        public SceneResourceAttribute(string path, ScreenConstructor screenConstructor, SceneSource source)
+            : this(path, SceneVersion.V3, screenConstructor)
+        {
+        }
+
         /// <summary>The scene version, the scene and how its control is put together, as callers name them (scene:,
         /// constructor:, version:).</summary>
         public SceneResourceAttribute(SceneVersion version, string scene, ScreenConstructor constructor)

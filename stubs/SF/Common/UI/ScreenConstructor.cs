@@ -203,6 +203,7 @@ namespace SF.Common.UI
         Visual,
         Singleton,
         Hidden,
-        ViaSceneFlow
+        ViaSceneFlow,
+        Programmatically
     }
 }

@@ -17,7 +17,7 @@ using BRITEVEX.SilverLion.View.Tooltip;
 
 namespace BRITEVEX.SilverLion.View.Game
 {
-	public partial class SilverLionTapGameView : PopupV3<Monosyne.Unit>, ISilverLionTapsGameView, Presenter.IPresenterView,
+	public partial class SilverLionTapGameView : PopupV3<Monosyne.Unit>, ISilverLionTapsGameView, BRITEVEX.Presenters.Presenter.IPresenterView,
 								 		 ISilverLionTapsRewardView, ISilverLionViewNotifier, ISilverLionTapsGameTransitionView, ISilverLionTapGameRoarView,
 										 BRITEVEX.SilverLion.View.Tooltip.ISilverLionTapGameTooltipView
 	{

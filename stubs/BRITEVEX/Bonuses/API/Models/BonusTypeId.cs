@@ -134,6 +134,10 @@ namespace BRITEVEX.Bonuses.API.Models
         SweetToothFactoryPowerUp,
         Store,
         /// <summary>The store bonus (125/SlotoStore: its regular bonus and the player's bonus it collects).</summary>
-        MultiLineBonus
+        MultiLineBonus,
+        /// <summary>The lion tap game's bonus (125/SilverLion): the one collected from its offer popup, and the one the
+        /// user bonuses bring and a collect answers with (V2).</summary>
+        SilverLionTapGame,
+        SilverLionTapGameV2
     }
 }

@@ -18,6 +18,8 @@ namespace BRITEVEX.Boosters.API.Service
         /// <summary>How many times the active boosters were asked for.</summary>
         public int Reads => _reads;
 
+        public Task GetActiveBoosters(bool force) => GetActiveBoosters(CancellationToken.None);
+
         public Task GetActiveBoosters(CancellationToken token)
         {
             Interlocked.Increment(ref _reads);

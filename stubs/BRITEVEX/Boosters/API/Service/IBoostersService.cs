@@ -11,6 +11,9 @@ namespace BRITEVEX.Boosters.API.Service
     {
         Task GetActiveBoosters(CancellationToken token);
 
+        /// <summary>Reads the active boosters again (force: even when they were read lately).</summary>
+        Task GetActiveBoosters(bool force);
+
         /// <summary>The boosters the player has.</summary>
         BoostersList Boosters { get; }
 

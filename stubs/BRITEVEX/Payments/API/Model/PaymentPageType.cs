@@ -103,6 +103,8 @@ namespace BRITEVEX.Payments.API.Model
         ZERO_DOLLAR_OFFER,
         Invalid,
         /// <summary>The hidden-object round's extra time, bought with gems when its time is up (125/HiddenObject).</summary>
-        HiddenObjectExtraTime
+        HiddenObjectExtraTime,
+        /// <summary>The lion tap game's premium round (125/SilverLion).</summary>
+        SilverLionPremiumRound
     }
 }

@@ -18,6 +18,8 @@ namespace BRITEVEX.Payments.API.Model
         Local_Hint_Offer,
         Local_Second_Currency_Max_Cards,
         Local_Second_Currency_Offer,
-        Local_Specials
+        Local_Specials,
+        /// <summary>The lion tap game's premium round (125/SilverLion).</summary>
+        PremiumTapGame
     }
 }

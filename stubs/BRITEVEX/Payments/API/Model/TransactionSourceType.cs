@@ -94,6 +94,9 @@ namespace BRITEVEX.Payments.API.Model
         HiddenObjectAutoOffer,
         HiddenObjectOffer,
         /// <summary>A story choice bought with gems (125/Stories).</summary>
-        StoriesOffer
+        StoriesOffer,
+        /// <summary>The lion tap game's premium round bought between rounds, or from its are-you-sure popup (125/SilverLion).</summary>
+        PremiumTapsGame,
+        PremiumTapsGameAreYouSure
     }
 }

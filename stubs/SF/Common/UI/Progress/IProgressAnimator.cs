@@ -7,5 +7,8 @@ namespace SF.Common.UI.Progress
     public interface IProgressAnimator : IDisposable
     {
         void Animate(double from, double to, float durationMs);
+
+        /// <summary>Moves the value from where it is now to the given one.</summary>
+        void Animate(double to, float durationMs);
     }
 }

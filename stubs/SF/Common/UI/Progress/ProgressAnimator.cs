@@ -53,6 +53,10 @@ namespace SF.Common.UI.Progress
             }
         }
 
+        /// <summary>From the value it is at now (where a running animation has got to) to the given one.</summary>
+        public void Animate(double to, float durationMs) =>
+            Animate(_running && _duration > 0 ? _from + (_to - _from) * Math.Min(1, _elapsed / _duration) : _to, to, durationMs);
+
         public void Dispose() => Stop();
 
         private void OnFrame(float frameTimeMs)

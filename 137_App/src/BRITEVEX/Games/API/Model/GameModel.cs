@@ -21,6 +21,7 @@ namespace BRITEVEX.Games.API.Model
             ResourceVersion = machine.ResourceVersion;
             var dto = machine.Dto;
             ResourceId = dto.resourceId;
+            GameIconUrl = dto.gameIconUrl;
             DbResourceVersion = dto.dbResourceVersion;
             IsEmbedded = dto.isEmbedded;
             IsV3 = dto.isV3;
@@ -43,6 +44,9 @@ namespace BRITEVEX.Games.API.Model
 
         /// <summary>The id of the game's resources (its scene and art) and their version; the version the database holds.</summary>
         public int ResourceId { get; }
+
+        /// <summary>The address of the game's icon.</summary>
+        public string GameIconUrl { get; }
 
         public string ResourceVersion { get; }
 

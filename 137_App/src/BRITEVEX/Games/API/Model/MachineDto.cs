@@ -7,6 +7,8 @@ namespace BRITEVEX.Games.API.Model
     {
         public int id;
         public string name;
+        /// <summary>The address of the machine's icon.</summary>
+        public string gameIconUrl;
         public string resourceVersion;
         public bool isAdventureRoom;
         public bool isEvteriaClub;

@@ -8,5 +8,8 @@ namespace BRITEVEX.UserBonuses.API.Model.UserBonuses
     {
         /// <summary>The reward of a watched rewarded video (098's collect controller).</summary>
         public const BonusTypeId RewardVideo = BonusTypeId.RewardedVideo;
+
+        /// <summary>The lion tap game's bonus (125/SilverLion's trigger service).</summary>
+        public const BonusTypeId SilverLionTapGameV2 = BonusTypeId.SilverLionTapGameV2;
     }
 }

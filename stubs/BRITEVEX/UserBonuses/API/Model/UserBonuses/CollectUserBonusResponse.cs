@@ -21,6 +21,12 @@ namespace BRITEVEX.UserBonuses.API.Model.UserBonuses
         [JsonProperty("bonusSkuId")]
         public int BonusSkuId { get; set; }
 
+        [JsonProperty("bonusInfo")]
+        private Newtonsoft.Json.Linq.JObject _bonusInfo;
+
+        /// <summary>What the collected bonus carries for its kind, read as the type asked for (default when it carries none).</summary>
+        public T GetBonusInfo<T>() => _bonusInfo == null ? default(T) : _bonusInfo.ToObject<T>();
+
         [JsonProperty("bonusType"), JsonConverter(typeof(Newtonsoft.Json.Converters.StringEnumConverter))]
         public BRITEVEX.Bonuses.API.Models.BonusTypeId BonusType { get; set; }
     }

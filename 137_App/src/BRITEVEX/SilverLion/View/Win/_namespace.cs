@@ -1,0 +1,4 @@
+// The BRITEVEX.SilverLion.View.Win namespace, which 125/SilverLion's files import; no type of it is used there.
+namespace BRITEVEX.SilverLion.View.Win
+{
+}

@@ -1,0 +1,86 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Web;
+using Autofac;
+using DynamicConfig;
+using BRITEVEX.Segmentation.API;
+using BRITEVEX.SilverLion.View.Popup;
+using BRITEVEX.UserBonuses.API;
+using Server;
+using SF.Common.View;
+using SF.Common.View.Communication;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// 125/SilverLion in the signed-in program (feature "tapping-game.silver-lion"): a lion tap game bonus the player's
+    /// bonuses bring is offered in its popup; the player takes it, so the bonus is collected and the round is asked of
+    /// the taps game service for the bonus's game; a player who closes the offer collects nothing.
+    /// </summary>
+    [Collection("App")]
+    public sealed class SilverLionTests : IDisposable
+    {
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "silverlion-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly GameServerStandIn _server = GameServerStandIn.Start();
+        private readonly TestApp _app;
+        private readonly ILifetimeScope _session;
+
+        public SilverLionTests()
+        {
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.SilverLion", "BRITEVEX.CommonViews");
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
+            _server.Store("user_bonuses/sl-1/collect", "{\"skuUnitResults\":[]}");
+            _server.Store("taps/play", "{}");
+            _app = TestApp.Start();
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:taps_game_service_path", _server.BaseUrl + "taps/");
+            _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.SilverLionV2).GetAwaiter().GetResult();
+        }
+
+        /// <summary>The bonuses refreshed bring a tap game bonus; its offer popup, once shown.</summary>
+        private TriggerSilverLionGamePopup Offered()
+        {
+            _server.Store("user_bonuses", "{\"bonuses\":[{\"bonusId\":\"sl-1\",\"bonusType\":\"SilverLionTapGameV2\",\"bonusInfo\":{\"guid\":\"game-7\"}}]}");
+            _app.Host.Run(() => _session.Resolve<IUserBonusService>().Refresh());
+            var root = ((ViewContext)_app.Host.Run(() => _app.Resolve<IObservableViewContext>().ViewContext)).View;
+            TriggerSilverLionGamePopup popup = null;
+            FeatureLogin.WaitUntil(() => (popup = _app.Host.Run(() => FeatureLogin.Find<TriggerSilverLionGamePopup>(root))) != null);
+            return popup;
+        }
+
+        [Fact]
+        public void ATriggeredRoundIsOfferedAndTakingItCollectsTheBonusAndPlaysItsGame()
+        {
+            var popup = Offered();
+
+            _app.Host.Run(() => popup._btn_start.Tap());
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("taps/play").Count == 1);
+            Assert.Single(_server.RequestsTo("user_bonuses/sl-1/collect"));
+            Assert.Equal("game-7", HttpUtility.ParseQueryString(_server.RequestsTo("taps/play").Single().Body)["gameId"]);
+        }
+
+        [Fact]
+        public void AnOfferClosedCollectsNothingAndPlaysNothing()
+        {
+            var popup = Offered();
+
+            _app.Host.Run(() => popup._btn_close.Tap());
+
+            _app.Host.Idle(500);
+            Assert.Empty(_server.RequestsTo("user_bonuses/sl-1/collect"));
+            Assert.Empty(_server.RequestsTo("taps/play"));
+        }
+
+        public void Dispose()
+        {
+            _app.Dispose();
+            _server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+            try { Directory.Delete(_root, true); } catch (IOException) { }
+        }
+    }
+}
