@@ -49,16 +49,16 @@ namespace Game.Tests
             FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.PlayerProfile", "BRITEVEX.Common.Profile", "BRITEVEX.CommonViews.Popups", "BRITEVEX.FeatureInfo");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
-            // The trophy machine (125/TrophyMachine) and the machines (125/Machines) are not in the build: the trophy
-            // machine's balance is answered here, and a machine launch is kept, as they would answer them.
+            // A machine launch is kept here, as the machines (125/Machines, whose launch is not joined yet) would answer it;
+            // the trophy machine's balance comes from the machine service (125/TrophyMachine).
             _app = TestApp.Start(beforeStart: b =>
             {
-                b.RegisterType<TrophyMachineStandInBinder>().As<IEventBusCommandsBinder>().SingleInstance();
                 b.RegisterType<MachinesStandInBinder>().As<IEventBusCommandsBinder>().SingleInstance();
-                b.RegisterType<TrophyMachineBalanceCommand>().As<IEventBusCommand>().AsSelf();
                 b.RegisterType<LaunchGameCommand>().As<IEventBusCommand>().AsSelf();
             });
             _app.Resolve<DynamicConfigStore>().Set("stage_data:player_profile_service_path", _server.BaseUrl + "player_profile/");
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:ace_machine_service_path", _server.BaseUrl + "ace/");
+            _server.Store("ace/trophy/state", "{\"configuration\":{\"multiSpinLimit\":5,\"reels\":[]},\"user\":{\"spins\":5}}");
         }
 
         /// <summary>Signs the player in with the profile (and the segments given) and its tabs' features.</summary>
@@ -275,14 +275,6 @@ namespace Game.Tests
             "{\"service\":{\"code\":0},\"source\":\"trophies-short\",\"data\":{\"medals\":[{\"type\":\"" + type + "\",\"amount\":" + amount + "}]}}]}}}";
 
 
-        private class TrophyMachineStandInBinder : GenericCommandBinder
-        {
-            public TrophyMachineStandInBinder(IEventBusSubscriber subscriber) : base(subscriber, "BRITEVEX.TrophyMachine")
-            {
-                Bind("GetTrophyMachineBalance").To<TrophyMachineBalanceCommand>().Build();
-            }
-        }
-
         private class MachinesStandInBinder : GenericCommandBinder
         {
             public MachinesStandInBinder(IEventBusSubscriber subscriber) : base(subscriber, "BRITEVEX.Machines:MachinesActivity")
@@ -306,20 +298,6 @@ namespace Game.Tests
         }
 
         private static readonly System.Collections.Concurrent.ConcurrentBag<int> Launched = new System.Collections.Concurrent.ConcurrentBag<int>();
-
-        private class TrophyMachineBalanceCommand : EventBusCommand<string>
-        {
-            public TrophyMachineBalanceCommand(ResponseWithTopic responseWithTopic, IEventBusService busService)
-                : base(responseWithTopic, busService)
-            {
-            }
-
-            protected override Task ProcessCommand(string machineKind)
-            {
-                Result = 5;
-                return Task.CompletedTask;
-            }
-        }
 
         public void Dispose()
         {

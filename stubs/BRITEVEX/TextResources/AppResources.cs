@@ -371,5 +371,42 @@ namespace BRITEVEX.TextResources
 
         /// <summary>Machine 478's repeat-win amount on its coin-grab welcome popup; {0} is the amount.</summary>
         public static string MightySilverDeluxe_RepeatWinAmountCoinGrabDialogueTemplate => "REPEAT WIN AMOUNT: {0}";
+    
+
+        /// <summary>A feature under maintenance (125/TrophyMachine): its notice's title and lines.</summary>
+        public static string Maintenance_Under_Construction_Title => "Under construction";
+        public static string Popups_FeatureMaintenance_line1 => "This feature is under maintenance.";
+        public static string Popups_FeatureMaintenance_line2 => "Please come back later.";
+
+        /// <summary>The trophy machine's error popup (125/TrophyMachine).</summary>
+        public static string TrophyMachineSomethingHappened => "Something happened.";
+        public static string TrophyMachineRefreshGame => "Please try again later.";
+
+        /// <summary>A trophy machine win line's text (125/TrophyMachine), singular and plural; {0} is the amount.</summary>
+        public static string TrophyMachine_WinLineOther => "{0}";
+        public static string TrophyMachine_WinLineSlotoCardsPackSingular => "{0} CARD PACK";
+        public static string TrophyMachine_WinLineSlotoCardsPackPlural => "{0} CARD PACKS";
+        public static string TrophyMachine_WinLineWildCardSingular => "{0} WILD CARD";
+        public static string TrophyMachine_WinLineWildCardPlural => "{0} WILD CARDS";
+        public static string TrophyMachine_WinLineBlastPickSingular => "{0} BLAST PICK";
+        public static string TrophyMachine_WinLineBlastPickPlural => "{0} BLAST PICKS";
+        public static string TrophyMachine_WinLineHintSingular => "{0} HINT";
+        public static string TrophyMachine_WinLineHintPlural => "{0} HINTS";
+        public static string TrophyMachine_WinLineDiceRollSingular => "{0} DICE ROLL";
+        public static string TrophyMachine_WinLineDiceRollPlural => "{0} DICE ROLLS";
+        public static string TrophyMachine_WinLineTrainTicketSingular => "{0} TRAIN TICKET";
+        public static string TrophyMachine_WinLineTrainTicketPlural => "{0} TRAIN TICKETS";
+        public static string TrophyMachine_WinLineMegaBonanzaSingular => "{0} MEGA BONANZA";
+        public static string TrophyMachine_WinLineMegaBonanzaPlural => "{0} MEGA BONANZAS";
+        public static string TrophyMachine_WinLineGemsSingular => "{0} GEM";
+        public static string TrophyMachine_WinLineGemsPlural => "{0} GEMS";
+        public static string TrophyMachine_WinLineSlotoClubPointsSingular => "{0} CLUB POINT";
+        public static string TrophyMachine_WinLineSlotoClubPointsPlural => "{0} CLUB POINTS";
+        public static string TrophyMachine_WinLineStarDiceSingular => "{0} STAR DICE";
+        public static string TrophyMachine_WinLineStarDicePlural => "{0} STAR DICE";
+        public static string TrophyMachine_WinLineLevelBoomSingular => "{0} LEVEL BOOM";
+        public static string TrophyMachine_WinLineLevelBoomPlural => "{0} LEVEL BOOMS";
+        public static string TrophyMachine_WinLineGoldCardSingular => "{0} GOLD CARD";
+        public static string TrophyMachine_WinLineGoldCardPlural => "{0} GOLD CARDS";
     }
 }

@@ -5,6 +5,7 @@ using Core.Utils;
 using JetBrains.Annotations;
 using Monosyne;
 using SF.Common;
+using ApiCommunication.Network;
 using BRITEVEX.FeatureMachineCommon.ErrorHandling;
 using BRITEVEX.Viper;
 using BRITEVEX.Viper.Extensions.ErrorHandling;

@@ -136,6 +136,14 @@ namespace SF.Common.Model
         BonusGame,
         SlotomaniaGreatChoiceActivation,
         Booster,
-        CombinedResource
+        CombinedResource,
+
+        /// <summary>125/TrophyMachine's prizes and win line texts: a jackpot, machine spins, blast picks, dice rolls and
+        /// train tickets; their numbers are not in the tree.</summary>
+        Jackpot,
+        Spin,
+        BlastPick,
+        DiceRoll,
+        TrainTicket
     }
 }

@@ -58,6 +58,7 @@ namespace SF.Common.UI
         PlistBased,
         OrthographicByWidth,
         DefaultScene,
+        NoController,
         V2,
         ProgressMap,
         Screen,

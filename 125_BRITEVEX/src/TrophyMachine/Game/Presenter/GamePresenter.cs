@@ -7,6 +7,7 @@ using Monosyne.Core;
 using SF.Common;
 using SF.Common.Time;
 using SF.Common.UI;
+using SF.Common.View;
 using BRITEVEX.CommonViews.Popups;
 using BRITEVEX.FeatureMachineCommon;
 using BRITEVEX.FeatureMachineCommon.Animation.Abstractions;
@@ -437,10 +438,10 @@ namespace BRITEVEX.TrophyMachine.Game.Presenter
 
         private void ResetSpinButtonState()
         {
-            // NoSpins is a separate state from Disable so the view can show the empty balance.
+            // Without spins the button is disabled; the view has no other state for an empty balance.
             var spinButtonState = _gameInteractor.HasSpins()
-                ? TrophyMachineSpinButtonState.Enable
-                : TrophyMachineSpinButtonState.NoSpins;
+                ? TrophyMachineSpinButtonState.ReadyForSpin
+                : TrophyMachineSpinButtonState.Disable;
 
             _gameView.SetSpinButtonState(spinButtonState);
         }

@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using SF.Common.Navigation;
 using SF.Common.UI;
 using BRITEVEX.AnimationBuilder.Contracts.Builders;
+using SF.Common.View.Sprite;
 using BRITEVEX.FeatureMachineCommon.Common.Model.Models;
 using BRITEVEX.FeatureMachineCommon.Common.View;
 using BRITEVEX.FeatureMachineCommon.Common.View.SpriteFrameSheetsHelpers;
@@ -25,7 +26,8 @@ using Monosyne.Content;
 namespace BRITEVEX.TrophyMachine.Game.View
 {
     [SceneResource("TrophyMachine/MainScreen/sceneTrophyMachine@.object")]
-    public class TrophyMachineGameView : MachineAnimationPopupViewBase, ITrophyMachineGameView
+    public class TrophyMachineGameView : MachineAnimationPopupViewBase, ITrophyMachineGameView, ITrophyMachineAnimationView,
+        ITrophyMachinePayLinesAnimationView, ITrophyMachineBalanceView
     {
         #region Constants & Fields
 

@@ -1,4 +1,5 @@
 using SF.Common.UI;
+using SF.Common.View.Sprite;
 using BRITEVEX.FeatureMachineCommon.Common.View;
 using BRITEVEX.Viper;
 using System;

@@ -10,6 +10,7 @@ using Monosyne.Sprite;
 using SF.Common;
 using SF.Common.UI;
 using BRITEVEX.AnimationBuilder.Contracts.Builders;
+using SF.Common.View.Sprite;
 using BRITEVEX.FeatureMachineCommon.Common.View;
 
 namespace BRITEVEX.TrophyMachine.WinningScreen.View

@@ -1,0 +1,22 @@
+// The program's own machine feature common code (BRITEVEX.FeatureMachineCommon), written from its callers (125/TrophyMachine).
+using Monosyne.Sprite;
+using BRITEVEX.FeatureMachineCommon.Common.Interactor;
+using BRITEVEX.FeatureMachineCommon.Common.Storage;
+
+namespace BRITEVEX.FeatureMachineCommon.InfoScreen.Interactor
+{
+    public class InfoScreenInteractor : IInfoScreenInteractor
+    {
+        private readonly IDynamicAssetsStorage _assetsStorage;
+        private readonly IMachineConfig _config;
+
+        public InfoScreenInteractor(IDynamicAssetsStorage assetsStorage, IMachineConfig config)
+        {
+            _assetsStorage = assetsStorage;
+            _config = config;
+        }
+
+        public SpriteFrameSheet GetInfoPageSprite(int pageNumber) =>
+            _assetsStorage.GetIcon(string.Format(_config.InfoPageAssetNameFormat, pageNumber));
+    }
+}
