@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Autofac;
+using BRITEVEX.CommonViews.Popups;
 using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.TrophyMachine.API.Context;
 using BRITEVEX.TrophyMachine.Game.View;
@@ -72,6 +73,21 @@ namespace Game.Tests
             _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(view, "spinBtn").Tap());
 
             FeatureLogin.WaitUntil(() => _server.RequestsTo("ace/trophy/spin").Any() && _app.Host.Run(() => view._spinLeftCon.TextRenderer.Text) == "1");
+        }
+
+        [Fact]
+        public void A_failed_spin_shows_the_error_popup_and_fetches_the_machine_state_again()
+        {
+            _server.Store("ace/trophy/state", State(2));
+            _server.Enqueue("ace/trophy/spin", 400);
+            var root = (ViewContext)_session.Resolve<IModulesOrchestrator>().RootViewContext;
+            _app.Host.Run(() => { _session.Resolve<GenericCommandProxy>().Execute(Topic, "OpenTrophyMachine", new TrophyMachineContext(root, "trophy")); });
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<TrophyMachineGameView>(root.View)) != null);
+
+            _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(FeatureLogin.Find<TrophyMachineGameView>(root.View), "spinBtn").Tap());
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<GenericPopup>(root.View) ?? (AbstractNode)FeatureLogin.Find<ConnectionLostPopup>(root.View)) != null);
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("ace/trophy/state").Count == 2);
         }
 
         public void Dispose()
