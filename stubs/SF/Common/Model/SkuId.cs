@@ -138,6 +138,14 @@ namespace SF.Common.Model
         Booster,
         CombinedResource,
         /// <summary>The badge of a machine given to play (125/SilverLion's reward spheres).</summary>
-        GameManiaBadge
+        GameManiaBadge,
+
+        /// <summary>125/TrophyMachine's prizes and win line texts: a jackpot, machine spins, blast picks, dice rolls and
+        /// train tickets; their numbers are not in the tree.</summary>
+        Jackpot,
+        Spin,
+        BlastPick,
+        DiceRoll,
+        TrainTicket
     }
 }
