@@ -37,6 +37,7 @@ namespace BRITEVEX.Orchestrator.Registration
         {
             _scope = scope;
             _threadEnvironment = threadEnvironment;
+            RootViewContext = new ModulesRootViewContext(scope.ResolveOptional<Monosyne.Game>());
             _rootController.Start();
             // Found by its id as the other view contexts are, so that a feature asked on the bus by a feature root
             // controller opens its views there.
@@ -50,7 +51,7 @@ namespace BRITEVEX.Orchestrator.Registration
         /// <summary>The machines part, which begins a machine's scope, is not in the build: machine features use the session's.</summary>
         public IComponentContext MachinesComponentContext => ComponentContext;
 
-        public IViewContext RootViewContext { get; } = new ModulesRootViewContext();
+        public IViewContext RootViewContext { get; }
 
         public void StartFeatureDependentModules(IFeatureProvider featureProvider)
         {

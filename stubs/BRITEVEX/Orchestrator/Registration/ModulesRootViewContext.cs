@@ -1,18 +1,19 @@
 // Stand-in for the view context of the framework's modules orchestrator (its RootViewContext): the arena's root
-// view, which feature root controllers are built with; views shown on it are the children of its node.
+// view, which feature root controllers are built with; views shown on it are the children of its node. Its node belongs
+// to the running game (its frame pulse drives what plays on it), as the arena's view does.
 using Monosyne.Scene.V3;
 
 namespace BRITEVEX.Orchestrator.Registration
 {
     public class ModulesRootViewContext : SF.Common.View.ViewContext
     {
-        public ModulesRootViewContext() : base(NewCanvas(), "ModulesRoot")
+        public ModulesRootViewContext(Monosyne.Game game = null) : base(NewCanvas(game), "ModulesRoot")
         {
         }
 
-        private static ContainerNode NewCanvas()
+        private static ContainerNode NewCanvas(Monosyne.Game game)
         {
-            var canvas = new ContainerNode(null) { Id = "ModulesRoot" };
+            var canvas = new ContainerNode(game) { Id = "ModulesRoot" };
             canvas.Initialize();
             return canvas;
         }
