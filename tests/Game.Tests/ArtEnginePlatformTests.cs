@@ -1,0 +1,172 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using ArtEngine.Base.ArtEngine.Exec;
+using ArtEngine.Platform.Contracts;
+using ArtEngine.Platform.Dto;
+using Autofac;
+using BonusGame.Api.Model.Dto;
+using BRITEVEX.Contracts.Balance;
+using DynamicConfig;
+using EventBus;
+using EventBus.Events.Data;
+using Server;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// 015/017's ArtEngine in the signed-in program: the platform engine host (started as the feature "ArtEngineBase")
+    /// answers on "BRITEVEX.ArtEnginePlatform"; an engine is built for a resource from its art config package
+    /// (conf.json and the sub-files it loads), plays its scripted steps by trigger, talks to other features and to the
+    /// server from its script; an art bonus game is played through "BRITEVEX.ArtEngine"/"AwaitAndPlayBonus" and its win
+    /// credited.
+    /// </summary>
+    [Collection("App")]
+    public sealed class ArtEnginePlatformTests : IDisposable
+    {
+        private const string Platform = "BRITEVEX.ArtEnginePlatform";
+        private const string JoburgTag = "joburg_bonus";
+        private const string JoburgPath = "PickBonus/Joburg/game/config/json/conf.json";
+
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "artengine-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly GameServerStandIn _server = GameServerStandIn.Start();
+        private readonly TestApp _app;
+        private readonly ILifetimeScope _session;
+        private readonly IEventBusService _bus;
+        private readonly ConcurrentQueue<string> _heard = new ConcurrentQueue<string>();
+        private readonly List<IDisposable> _subscriptions = new List<IDisposable>();
+
+        public ArtEnginePlatformTests()
+        {
+            // The content tree is read at start: the art config packages are written before it.
+            Write(JoburgPath, Conf(Trigger("InitArtEngine", "play"),
+                Anim("play",
+                    "{\"type\":\"request\",\"configUrlKey\":\"stage_data:joburg_bonus_service_path\",\"relativePath\":\"bonus/{GameUid}/result\",\"saveAs\":\"reward\"}",
+                    "{\"type\":\"sendEvent\",\"topic\":\"BRITEVEX.ArtEngine\",\"event\":\"ArtEngineBonusRewarded\",\"messageType\":\"dictionary_from_context\",\"message\":\"{reward}\"}",
+                    "{\"type\":\"sendStringEvent\",\"topic\":\"Test.Art\",\"event\":\"Said\",\"message\":\"{GameUid} {LaunchMode}\"}")));
+            Write("Art/Quest/conf.json", "{\"ArtEngineVersion\":{\"math\":2},\"Components\":[" +
+                "{\"name\":\"art\",\"const\":{\"title\":\"Quest\"},\"triggers\":[" + Trigger("InitArtEngine", "hello") + "],\"anims\":[" +
+                Anim("hello", "{\"type\":\"sendStringEvent\",\"topic\":\"Test.Art\",\"event\":\"Said\",\"message\":\"{title} for {name}\"}") + "]}," +
+                "{\"LoadConfig\":\"collect.json\"}]}");
+            Write("Art/Quest/collect.json", "{\"Components\":[{\"name\":\"art\",\"triggers\":[" + Trigger("Collect", "collect") + "],\"anims\":[" +
+                Anim("collect", "{\"type\":\"publishEvent\",\"topic\":\"Test.Art\",\"eventName\":\"Ask\",\"requestArgs\":\"{\\\"chest\\\":3}\"," +
+                                "\"value\":\"reply\",\"animId\":\"told\",\"isWait\":true}") + "," +
+                Anim("told", "{\"type\":\"sendStringEvent\",\"topic\":\"Test.Art\",\"event\":\"Said\",\"message\":\"$F3[{reply.coins}] coins\"}") + "]}]}");
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
+            _app = TestApp.Start();
+            _session = FeatureLogin.LogIn(_app, _server).GetAwaiter().GetResult();
+            _bus = _app.Resolve<IEventBusService>();
+            _subscriptions.Add(_app.Host.Run(() => _bus.Subscribe<string>("Test.Art", "Said", s => _heard.Enqueue(s))));
+        }
+
+        [Fact]
+        public void An_art_bonus_game_is_played_until_its_script_ends_and_its_win_is_credited()
+        {
+            _server.Store("joburg/bonus/g-7/result", "{\"g-7\":250.5}");
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:joburg_bonus_service_path", _server.BaseUrl + "joburg/");
+            var balance = _session.Resolve<IBalanceProvider>().Balance;
+            var before = balance.RealBalance;
+
+            var ended = new TaskCompletionSource<BonusGameData>();
+            _subscriptions.Add(_app.Host.Run(() => _bus.Subscribe<BonusGameData>("BRITEVEX.BonusGame", "BonusGameEnded", d => ended.TrySetResult(d))));
+
+            // The bonus game host starts an art-engine bonus type ("Johannesburg") through the platform engine.
+            _app.Host.Run(() => _bus.Publish("BRITEVEX.BonusGame", "StartBonusGameByGuid",
+                new BonusGameData("g-7", 0, "Johannesburg", BonusLaunchModes.SkuBonus)));
+
+            Assert.Equal("g-7", Await(ended.Task).Guid);
+            Assert.Equal("g-7 " + (int)BonusLaunchModes.SkuBonus, Heard());
+            Assert.Equal(before + 250.5, balance.RealBalance);
+            Assert.Equal("userId=7&sessionId=s-1", _server.RequestsTo("joburg/bonus/g-7/result").Single().Query);
+            Assert.Empty(Engines());
+        }
+
+        [Fact]
+        public void An_engine_loads_its_config_package_and_plays_a_trigger_that_asks_another_feature()
+        {
+            var asked = new List<object>();
+            _subscriptions.Add(_app.Host.Run(() => _bus.SubscribeRequest<UniversalEventBusDto, UniversalEventBusDto>("Test.Art", "Ask", (args, _) =>
+            {
+                asked.Add(args.Serialize()["chest"]);
+                var reply = new UniversalEventBusDto();
+                reply.Deserialize(new Dictionary<string, object> { { "coins", 1500 } });
+                return Task.FromResult(reply);
+            })));
+            var id = new ArtEngineIdDto { ResourceTag = "quest", ResourcePath = "Art/Quest/conf.json" };
+
+            Await(_app.Host.Run(() => _bus.PublishRequest<UnitSerializable>(Platform, "AwaitInitializeEngine",
+                new InitArtEngineDto { Id = id, Message = new Dictionary<string, object> { { "name", "Ann" } } }).Task));
+            Assert.Equal("Quest for Ann", Heard());
+            Assert.Equal(new[] { "quest Art/Quest/conf.json" }, Engines());
+
+            Await(_app.Host.Run(() => _bus.PublishRequest<UnitSerializable>(Platform, "StartByTrigger", Trigger(id, "Collect")).Task));
+            Assert.Equal(3L, Convert.ToInt64(asked.Single()));
+            Assert.Equal("1,500 coins", Heard());
+
+            _app.Host.Run(() => _bus.SerializeAndPublish(Platform, "DisposeEngine", id));
+            Assert.Empty(Engines());
+        }
+
+        private static TriggerWithMessageDto Trigger(ArtEngineIdDto id, string trigger)
+        {
+            var dto = new TriggerWithMessageDto();
+            dto.Deserialize(new Dictionary<string, object> { { "Identifier", id.Serialize() }, { "Trigger", trigger } });
+            return dto;
+        }
+
+        private string[] Engines()
+        {
+            var engines = Await(_app.Host.Run(() => _bus.PublishRequest<UniversalEventBusDto>(Platform, "GetEngines", UnitSerializable.Nothing).Task));
+            return engines.Serialize().Keys.ToArray();
+        }
+
+        private static string Conf(string trigger, string anim) =>
+            "{\"Components\":[{\"name\":\"art\",\"triggers\":[" + trigger + "],\"anims\":[" + anim + "]}]}";
+
+        private static string Trigger(string trigger, string animId) =>
+            $"{{\"trigger\":\"{trigger}\",\"featureId\":\"{animId}\",\"animId\":\"{animId}\",\"level\":0,\"isWait\":true}}";
+
+        private static string Anim(string animId, params string[] steps) =>
+            $"{{\"animId\":\"{animId}\",\"actionList\":[{{\"type\":\"series\",\"anim\":[{string.Join(",", steps)}]}}]}}";
+
+        private void Write(string path, string text)
+        {
+            var file = Path.Combine(_root, path);
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            File.WriteAllText(file, text);
+        }
+
+        private string Heard()
+        {
+            string said = null;
+            FeatureLogin.WaitUntil(() => _heard.TryDequeue(out said));
+            return said;
+        }
+
+        private static T Await<T>(Task<T> task)
+        {
+            Assert.True(task.Wait(TimeSpan.FromSeconds(15)), "the request was not answered");
+            return task.Result;
+        }
+
+        public void Dispose()
+        {
+            _app.Host.Run(() =>
+            {
+                foreach (var subscription in _subscriptions)
+                    subscription.Dispose();
+                _session.Dispose();
+            });
+            _app.Dispose();
+            _server.Dispose();
+            Directory.Delete(_root, true);
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+        }
+    }
+}
