@@ -8,6 +8,9 @@ using ArtEngine.Base.ArtEngine.Exec;
 using ArtEngine.Platform.Contracts;
 using ArtEngine.Platform.Dto;
 using Autofac;
+using BRITEVEX.Orchestrator.Registration;
+using Monosyne.Scene.V3;
+using SF.Common.View;
 using BonusGame.Api.Model.Dto;
 using BRITEVEX.Contracts.Balance;
 using DynamicConfig;
@@ -56,6 +59,15 @@ namespace Game.Tests
                 Anim("collect", "{\"type\":\"publishEvent\",\"topic\":\"Test.Art\",\"eventName\":\"Ask\",\"requestArgs\":\"{\\\"chest\\\":3}\"," +
                                 "\"value\":\"reply\",\"animId\":\"told\",\"isWait\":true}") + "," +
                 Anim("told", "{\"type\":\"sendStringEvent\",\"topic\":\"Test.Art\",\"event\":\"Said\",\"message\":\"$F3[{reply.coins}] coins\"}") + "]}]}");
+            Write("Art/Wheel/sceneWheel.object", "");
+            Write("Art/Wheel/conf.json", "{\"Components\":[{\"name\":\"art\",\"res\":[{\"resId\":\"wheel\",\"path\":\"Art/Wheel/sceneWheel.object\"}]," +
+                "\"triggers\":[" + Trigger("InitArtEngine", "spin") + "],\"anims\":[" +
+                Anim("spin",
+                    "{\"type\":\"add\",\"resId\":\"wheel\",\"holderId\":\"RootScene\"}",
+                    "{\"type\":\"startSectorWheelRotation\",\"resId\":\"wheel\",\"sectorCount\":\"8\",\"startSectorNumber\":\"0\",\"isClockwise\":true,\"animationObjectName\":\"turning\"}",
+                    "{\"type\":\"saveVariable\",\"saveAs\":\"stopAt\",\"value\":\"{prize}\"}",
+                    "{\"type\":\"waitStopSectorWheelRotation\",\"animationObjectName\":\"turning\",\"stopSectorIndex\":\"{stopAt}\"}",
+                    "{\"type\":\"sendStringEvent\",\"topic\":\"Test.Art\",\"event\":\"Said\",\"message\":\"stopped on {stopAt}\"}") + "]}]}");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
@@ -112,6 +124,26 @@ namespace Game.Tests
             Assert.Empty(Engines());
         }
 
+        [Fact]
+        public void A_scripted_prize_wheel_spins_and_stops_on_the_sector_the_script_was_given()
+        {
+            var id = new ArtEngineIdDto { ResourceTag = "wheel", ResourcePath = "Art/Wheel/conf.json" };
+
+            Await(_app.Host.Run(() => _bus.PublishRequest<UnitSerializable>(Platform, "AwaitInitializeEngine",
+                new InitArtEngineDto { Id = id, Message = new Dictionary<string, object> { { "prize", "3" } } }).Task), 30);
+
+            Assert.Equal("stopped on 3", Heard());
+            var wheel = _app.Host.Run(() => FeatureLogin.Find<AbstractNode>(
+                ((ViewContext)_app.Resolve<IModulesOrchestrator>().RootViewContext).View, "Art/Wheel/sceneWheel.object")
+                ?? FeatureLogin.Find<AbstractNode>(((ViewContext)_app.Resolve<IModulesOrchestrator>().RootViewContext).View, "sceneWheel"));
+            // Eight sectors of 45 degrees; sector 3 rests under the pointer at -135 degrees (225 in one turn).
+            Assert.Equal(225f, ((wheel.TransformModel.Angle % 360f) + 360f) % 360f, 3);
+            // For debugging, the engine's script graph names each step.
+            var graph = Await(_app.Host.Run(() => _bus.PublishRequest<UniversalEventBusDto>(Platform, "GetGraph",
+                new TriggerDto { Identifier = id, Trigger = "InitArtEngine" }).Task)).Serialize();
+            Assert.Contains("StartSectorWheelRotationExec _resId:wheel", (string)graph["Graph"]);
+        }
+
         private static TriggerWithMessageDto Trigger(ArtEngineIdDto id, string trigger)
         {
             var dto = new TriggerWithMessageDto();
@@ -148,9 +180,9 @@ namespace Game.Tests
             return said;
         }
 
-        private static T Await<T>(Task<T> task)
+        private static T Await<T>(Task<T> task, int seconds = 15)
         {
-            Assert.True(task.Wait(TimeSpan.FromSeconds(15)), "the request was not answered");
+            Assert.True(task.Wait(TimeSpan.FromSeconds(seconds)), "the request was not answered");
             return task.Result;
         }
 
