@@ -7,6 +7,7 @@ using BRITEVEX.Machines.Networking.API;
 using BRITEVEX.Machines.UI;
 using EventBus;
 using EventBus.Extensions.Commands;
+using StartGameValidator = BRITEVEX.Machines.Networking.API.StartGameValidator;
 
 namespace BRITEVEX.Machines
 {

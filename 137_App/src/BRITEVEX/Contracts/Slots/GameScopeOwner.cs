@@ -1,9 +1,11 @@
-// Stand-in written from the program's callers: BRITEVEX.Contracts.Slots.GameScopeOwner is used here but not held by this program.
+// Written from the program's callers: BRITEVEX.Contracts.Slots.GameScopeOwner, the owner of the scope a machine's own scope
+// is begun in (the signed-in session's; the machines host sets it).
+using Autofac;
 
 namespace BRITEVEX.Contracts.Slots
 {
     public partial class GameScopeOwner
     {
-        public virtual dynamic GameScope { get; set; }
+        public virtual ILifetimeScope GameScope { get; set; }
     }
 }

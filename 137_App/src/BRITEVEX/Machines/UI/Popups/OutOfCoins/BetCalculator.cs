@@ -1,9 +1,24 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.UI.Popups.OutOfCoins.BetCalculator is used here but not held by this program.
+// Written from the program's callers: BRITEVEX.Machines.UI.Popups.OutOfCoins.BetCalculator, a machine's bet calculator
+// (064's slot bootstrapper registers it as itself and as IBetCalculator in the machine's scope): it sets the machine's
+// total bet by 125's total-bet calculator algorithm over the machine's bet manager.
+using BRITEVEX.Machines.BetCalculatorTools;
 
 namespace BRITEVEX.Machines.UI.Popups.OutOfCoins
 {
-    public partial class BetCalculator
+    public partial class BetCalculator : IBetCalculator
     {
-        public virtual void DecreaseTotalBetTo(double targetBet) { }
+        private readonly IBetCalculatorAlgorithm _algorithm;
+
+        public BetCalculator(BetManager betManager)
+        {
+            _algorithm = new TotalBetCalculatorAlgorithm(betManager);
+        }
+
+        public virtual void DecreaseTotalBetTo(double targetBet) => _algorithm.DecreaseTotalBetTo(targetBet);
+
+        public void ChangeTotalBetLowerOrEqualThen(double value, bool decreaseLines) =>
+            _algorithm.ChangeTotalBetLowerOrEqualThen(value, decreaseLines);
+
+        public void ChangeTotalBetHigherOrEqualThen(double value) => _algorithm.ChangeTotalBetHigherOrEqualThen(value);
     }
 }

@@ -1,8 +1,26 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.AnimationPlayer.GameFeatureRequestor is used here but not held by this program.
+// Written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.AnimationPlayer.GameFeatureRequestor, the machine's
+// component that 125's default slot components append as IGameFeatureRequestor: it asks the game server, through the
+// machine's game API, for the total bets of a bet multiplier (the response tracker asks it for the higher max bet).
+using System.Threading.Tasks;
+using BRITEVEX.GameNRE.Model;
+using BRITEVEX.Games.API.Model;
+using BRITEVEX.Machines.Networking.API;
+using BRITEVEX.Machines.Slots.Components;
+using BRITEVEX.Machines.Slots.Components.HigherMaxBet;
 
 namespace BRITEVEX.Machines.Slots.Games.Common.AnimationPlayer
 {
-    public partial class GameFeatureRequestor
+    public partial class GameFeatureRequestor : SlotComponentBase, IGameFeatureRequestor
     {
+        private readonly IGameApi _gameApi;
+        private readonly GameModel _game;
+
+        public GameFeatureRequestor(IGameApi gameApi, GameModel game)
+        {
+            _gameApi = gameApi;
+            _game = game;
+        }
+
+        public Task<NreTotalBets> DoRequest(double multiplier) => _gameApi.UpdateMachineFeatures(_game.GameId, multiplier);
     }
 }

@@ -1,0 +1,80 @@
+using System;
+using System.Threading.Tasks;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Games.API.Events;
+using BRITEVEX.Machine.SSFF;
+using BRITEVEX.Machines.Controllers;
+using EventBus;
+using SF.Common.Controllers.Infra;
+using XLog;
+
+namespace BRITEVEX.Machines.Registration
+{
+    /// <summary>
+    /// The lobby's machines host: when "BRITEVEX.Shared:Games"/"SwitchGame" asks for a game and no machine runs, it
+    /// builds 064's slot root controller for the game, in the game's own scope, and runs it; a running machine answers
+    /// "SwitchGame" itself (its result asks for the next game, which the host loads then). A machine that completes
+    /// (back to the lobby, or switched) is removed.
+    /// </summary>
+    public class MachinesHostController : ControllerBase
+    {
+        private static readonly Logger Log = LogManager.Default.GetLogger(nameof(MachinesHostController));
+
+        private readonly IEventBusService _eventBusService;
+        private readonly IControllerFactory _controllerFactory;
+        private IDisposable _subscription;
+        private SlotRootController _slot;
+
+        public MachinesHostController(IEventBusService eventBusService, IControllerFactory controllerFactory)
+        {
+            _eventBusService = eventBusService;
+            _controllerFactory = controllerFactory;
+        }
+
+        /// <summary>The machine that runs now; null in the lobby.</summary>
+        public SlotRootController Slot => _slot;
+
+        protected override void OnInitialize()
+        {
+            _subscription = _eventBusService.Subscribe<SwitchGameEvent>("BRITEVEX.Shared:Games", "SwitchGame", OnSwitchGame);
+        }
+
+        private void OnSwitchGame(SwitchGameEvent e)
+        {
+            if (_slot == null)
+                Launch(e);
+        }
+
+        private void Launch(SwitchGameEvent e)
+        {
+            Log.Info($"Loading machine {e.Game.GameId}");
+            var slot = _controllerFactory.CreateEx<SlotRootController>()
+                .WithContext(ViewContext)
+                .Set(c =>
+                {
+                    c.GameInfo = e.Game;
+                    c.ContestId = e.ContestId;
+                    c.SetScope();
+                })
+                .Build();
+            _slot = slot;
+            AddController(slot);
+            this.WaitForResult(slot.GameResult, result => OnGameResult(slot, result));
+        }
+
+        private Task OnGameResult(SlotRootController slot, ResultBase result)
+        {
+            if (ReferenceEquals(_slot, slot))
+                _slot = null;
+            RemoveController(slot);
+            if (result is SwitchToGameResult switchResult && _slot == null && !IsDisposed)
+                Launch(switchResult.Event);
+            return Task.CompletedTask;
+        }
+
+        protected override void OnDispose()
+        {
+            _subscription?.Dispose();
+        }
+    }
+}
