@@ -35,7 +35,6 @@ namespace ContentSystem
             builder.RegisterType<DynamicContentProvider>().As<IContentProvider>().As<IDymanicContentRegistrar>().AsSelf().SingleInstance();
             builder.RegisterType<ResourceFactory>().AsSelf().SingleInstance();
             builder.RegisterType<SceneFactory>().AsSelf().SingleInstance();
-            builder.RegisterType<MultiPathResolver>().As<IMultiPathResolver>().SingleInstance();
             builder.RegisterType<UiControlSceneMetadataResolver>().As<IUiControlSceneMetadataResolver>().SingleInstance();
             builder.RegisterType<AutofacUiControlResolver>().As<IUiControlResolver>().SingleInstance();
             // The implementor keeps the scope and scene factory it is given, so each UI factory gets its own.
