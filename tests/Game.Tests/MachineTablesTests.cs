@@ -3,7 +3,11 @@ using System.Collections.Generic;
 using System.IO;
 using Autofac;
 using BRITEVEX.Machine.SSFF;
+using ArtEngine.Base.ArtEngine.Loader;
+using BRITEVEX.Machines.Bind;
 using BRITEVEX.Machines.Composition;
+using BRITEVEX.Machines.Slots;
+using BRITEVEX.Machines.Slots.Components.Infra;
 using BRITEVEX.Machines.MiniGames.Infra;
 using Core.Storage;
 using Server;
@@ -14,7 +18,7 @@ namespace Game.Tests
     /// <summary>
     /// 126's machine tables in the signed-in program: the mini-game table merged as 064's slot bootstrapper merges the
     /// "MiniGameFactory" registrations, looked up through 125's game id comparer (a machine's adventures and club ids,
-    /// id + 11000 and id + 12000, are the machine); 064's stand mode choice of V3 resources by the game's package.
+    /// id + 11000 and id + 12000, are the machine); a machine built by its number (126's machine table); 064's stand mode choice of V3 resources by the game's package.
     /// </summary>
     [Collection("App")]
     public sealed class MachineTablesTests : IDisposable
@@ -41,6 +45,25 @@ namespace Game.Tests
             Assert.Equal("CloverAdventureBonusScenario", miniGames.GetMinigameType(12479).Name);
             Assert.False(miniGames.IsMinigameExists(452));
             Assert.False(miniGames.IsMinigameExists(13398));
+        }
+
+        [Fact]
+        public void AMachineIsBuiltByItsNumberInAnyRoom()
+        {
+            // What a machine's scope gives the machine tables (the component factory, the slot context, the art config loader).
+            using (var machine = _session.BeginLifetimeScope(b =>
+                   {
+                       b.RegisterType<ComponentFactory>();
+                       b.RegisterType<SlotContextInitializer>().As<ISlotContextInitializer>();
+                       b.RegisterType<ConfigLoader>();
+                   }))
+            {
+                var machines = new CompositePririTix(machine.ResolveNamed<IEnumerable<IPririTix>>("PririTix"));
+
+                Assert.Equal("SlotComponents40", machines.GetSlotData(11040).ComponentsInfoType.Name);
+                Assert.True(machines.IsSupported(12040));
+                Assert.False(machines.IsSupported(13040));
+            }
         }
 
         [Fact]
