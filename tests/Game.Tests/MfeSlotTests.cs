@@ -21,7 +21,7 @@ namespace Game.Tests
 {
     /// <summary>
     /// 065's MFE slot in the signed-in program: an offer pushed on "MFE" runs one flow (the machine fetched into the "mfe"
-    /// games, its resources downloaded, the orchestrator asked whether it may be played); a launched offer waits for a
+    /// games, its resources downloaded, the orchestrator asked whether it may be played, and launched when it may); a launched offer waits for a
     /// "MfeSlotTryStart"; a bonus's collect request is answered by how its flow ends (interrupted: not collected); the end of a spin session is
     /// reported and a close request ends the flow.
     /// </summary>
@@ -65,6 +65,27 @@ namespace Game.Tests
             Assert.Contains("\"guid\":\"g-1\"", asked.Body);
             Assert.Contains("\"slotStatus\":\"Requested\"", asked.Body);
             Assert.Equal("Lion", _session.Resolve<IGamesProvider>().GamesRepository.GetGameModelsByType("mfe").Single().Name);
+        }
+
+        [Fact]
+        public void AnOfferThePlayerMayPlayIsLaunched()
+        {
+            StoreMachine(45);
+            Downloaded(45);
+            _server.Store(StatusPath, "{\"BetValue\":0,\"SlotStatus\":\"CanPlay\"}");
+            var launched = new List<BRITEVEX.Games.API.Model.GameModel>();
+            var launchCompleted = false;
+            _subscriptions.Add(_bus.Subscribe<BRITEVEX.Games.API.Events.SwitchGameEvent>("BRITEVEX.Shared:Games", "SwitchGame", e => launched.Add(e.Game)));
+            _subscriptions.Add(_bus.SubscribeSimple("MfeSlotFlow", "MfeSlotLaunchComplete", () => launchCompleted = true));
+
+            _server.Push("messaging", Offer(45, "g-5", "READY"));
+
+            FeatureLogin.WaitUntil(() => launchCompleted);
+            var game = _app.Host.Run(() => launched.Single());
+            Assert.Equal(45, game.GameId);
+            Assert.True(game.IsMfeSlot);
+            // The flow stays open while the machine is played.
+            Assert.Equal(0, _flowsCompleted);
         }
 
         [Fact]

@@ -1,3 +1,5 @@
+using Autofac;
+using BRITEVEX.AutofacExtensions;
 using BRITEVEX.Games.API.Events;
 using BRITEVEX.Games.API.GameIcon;
 using BRITEVEX.Games.API.Model;
@@ -33,6 +35,15 @@ namespace BRITEVEX.Shared.Navigation.Controller
                 model.LaunchSource?.OriginId);
             _eventBusService.Publish("BRITEVEX.Shared:Games", "SwitchGame", new SwitchGameEvent(model, 0));
             Complete(Unit.Nothing);
+        }
+    }
+
+    /// <summary>Registers the game launch controller that 065's MFE slot launch builds (nothing else registered it).</summary>
+    public class GameLaunchControllerModule : IModuleBootstrapper
+    {
+        public void Register(ContainerBuilder builder)
+        {
+            builder.RegisterType<GameLaunchController>().ExternallyOwned();
         }
     }
 }
