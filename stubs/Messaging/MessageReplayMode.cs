@@ -44,6 +44,8 @@ namespace Messaging
         ReplayCached = ReplayAll,
         ReceiveTopStrategy,
         /// <summary>No recent message replayed: only messages from now on, as NoReplay (125/Stories' choice unlocks).</summary>
-        NoneRecent = NoReplay
+        NoneRecent = NoReplay,
+        /// <summary>Only messages from now on, those before the subscription may be lost, as NoReplay (125/Auctions' collected items).</summary>,
+        MessageMightBeLost = NoReplay
     }
 }

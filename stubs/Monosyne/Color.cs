@@ -16,6 +16,11 @@ namespace Monosyne
         {
         }
 
+        /// <summary>The colour of the red, green, blue and alpha parts from 0 to 1 (125/Auctions' rarity colours).</summary>
+        public Color(float r, float g, float b, float a) : this(new ColorF(r, g, b, a))
+        {
+        }
+
         public Color(ColorF color)
         {
             R = ToByte(color.R);

@@ -97,11 +97,16 @@ namespace Monosyne
             Paused?.Invoke();
         }
 
+        /// <summary>Raised when the engine resumes a paused game (the activity comes back to the foreground).</summary>
+        public event Action Resumed;
+
         /// <summary>The engine resumes a paused game when its activity resumes.</summary>
         public void Resume()
         {
-            if (GameState == GameState.Paused)
-                GameState = GameState.Running;
+            if (GameState != GameState.Paused)
+                return;
+            GameState = GameState.Running;
+            Resumed?.Invoke();
         }
 
         /// <summary>One frame: the engine renders the game's scene.</summary>

@@ -80,6 +80,9 @@ namespace ContentSystem.Scenes
 		v72,
 		Dev,
 		VS3_0 = V3,
-		None
+		None,
+		v1_0_0,
+		Vector,
+		Static
 	}
 }

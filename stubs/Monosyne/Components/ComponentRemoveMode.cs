@@ -81,6 +81,10 @@ namespace Monosyne.Components
         /// <summary>Taken out and disposed, as Dispose (125/Stories' cut scene popup drops the finished scene's presenter so).</summary>
         DetachAndDelete = Dispose,
         Drop,
-        IfParentEnded
+        IfParentEnded,
+        /// <summary>Taken out of its parent and disposed, as Dispose (125/Auctions' main screen).</summary>,
+        UnparentAndDispose = Dispose,
+        /// <summary>A removed image is disposed, as Dispose (125/Auctions' widget).</summary>,
+        RemoveImage = Dispose
     }
 }

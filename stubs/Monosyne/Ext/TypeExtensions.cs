@@ -13,6 +13,23 @@ namespace Monosyne.Ext
                 disposable.Dispose();
         }
 
+        /// <summary>Disposes each of the objects that is not null (125/Auctions' assets controller calls it as a plain method).</summary>
+        public static void DisposeAll(System.Collections.Generic.IEnumerable<IDisposable> disposables)
+        {
+            if (disposables == null)
+                return;
+            foreach (var disposable in disposables)
+                disposable?.Dispose();
+        }
+
+        /// <summary>Disposes what the selector picks from the object, unless the object is null (125/Auctions' popups
+        /// dispose their presenter's view container so).</summary>
+        public static void DisposeIfNotNull<T>(this T obj, Func<T, IDisposable> selector) where T : class
+        {
+            if (obj != null)
+                selector(obj)?.Dispose();
+        }
+
         /// <summary>The time as seconds since the Unix epoch.</summary>
         public static long ToUnixTime(this DateTime time) =>
             new DateTimeOffset(time.Kind == DateTimeKind.Unspecified ? DateTime.SpecifyKind(time, DateTimeKind.Utc) : time).ToUnixTimeSeconds();

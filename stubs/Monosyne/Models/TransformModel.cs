@@ -64,6 +64,11 @@ namespace Monosyne.Models
 
         public float Angle { get; set; }
 
+        /// <summary>The skew along X and Y, in degrees (125/Auctions' info arrows turn by it).</summary>
+        public float SkewX { get; set; }
+
+        public float SkewY { get; set; }
+
         /// <summary>The angle, by the name the views set it under (radians, as Angle).</summary>
         public float AngleInRadians
         {

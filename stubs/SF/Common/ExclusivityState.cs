@@ -15,6 +15,10 @@ namespace SF.Common
         Allowed = Default,
         /// <summary>As Exclusive (125's jackpot notifications).</summary>
         ExclusiveOne = Exclusive,
-        Jackpot
+        Jackpot,
+        /// <summary>As Exclusive (125/Auctions' challenge popup).</summary>,
+        Active = Exclusive,
+        /// <summary>Touches shared with the other filters, as Default (125/Auctions' item received popup).</summary>,
+        Mutual = Default
     }
 }

@@ -146,10 +146,10 @@ namespace SF.Common
         }
 
         /// <summary>The next step on the task's result; skipped (the task is cancelled) once the token is cancelled.</summary>
-        public static async Task<TResult> Then<T, TResult>(this Task<T> task, Func<T, TResult> next, CancellationToken token = default(CancellationToken))
+        public static async Task<TResult> Then<T, TResult>(this Task<T> task, Func<T, TResult> next, CancellationToken stopToken = default(CancellationToken))
         {
             var result = await task;
-            token.ThrowIfCancellationRequested();
+            stopToken.ThrowIfCancellationRequested();
             return next(result);
         }
 
@@ -204,18 +204,43 @@ namespace SF.Common
         /// cancelled) once the token is cancelled.
         /// </summary>
         public static async Task<TResult> ThenIf<T, TResult>(this Task<T> task, Func<T, bool> predicate, Func<Task<TResult>> next,
-            TResult otherwise, CancellationToken token = default(CancellationToken))
+            TResult otherwise, CancellationToken stopToken = default(CancellationToken))
         {
             var result = await task;
-            token.ThrowIfCancellationRequested();
+            stopToken.ThrowIfCancellationRequested();
             return predicate(result) ? await next() : otherwise;
         }
 
-        /// <summary>The last step, run on the task's result; skipped (the task is cancelled) once the token is cancelled.</summary>
-        public static async Task<Monosyne.Unit> Then<T>(this Task<T> task, Action<T> last, CancellationToken token = default(CancellationToken))
+        /// <summary>The next step, run only when the predicate holds for the task's result.</summary>
+        public static async Task ThenIf<T>(this Task<T> task, Func<T, bool> predicate, Func<Task> next, CancellationToken token = default(CancellationToken))
         {
             var result = await task;
             token.ThrowIfCancellationRequested();
+            if (predicate(result))
+                await next();
+        }
+
+        /// <summary>Once the task is done, the next step when the predicate holds, else the given value.</summary>
+        public static async Task<TResult> ThenIf<TResult>(this Task task, Func<bool> predicate, Func<Task<TResult>> next,
+            TResult otherwise, CancellationToken stopToken = default(CancellationToken))
+        {
+            await task;
+            stopToken.ThrowIfCancellationRequested();
+            return predicate() ? await next() : otherwise;
+        }
+
+        /// <summary>The next step when the predicate (which does not look at the task's result) holds, else the given value.</summary>
+        public static Task<TResult> ThenIf<T, TResult>(this Task<T> task, Func<bool> predicate, Func<Task<TResult>> next,
+            TResult otherwise, CancellationToken stopToken = default(CancellationToken))
+        {
+            return task.ThenIf(_ => predicate(), next, otherwise, stopToken);
+        }
+
+        /// <summary>The last step, run on the task's result; skipped (the task is cancelled) once the token is cancelled.</summary>
+        public static async Task<Monosyne.Unit> Then<T>(this Task<T> task, Action<T> last, CancellationToken stopToken = default(CancellationToken))
+        {
+            var result = await task;
+            stopToken.ThrowIfCancellationRequested();
             last(result);
             return Monosyne.Unit.Nothing;
         }
@@ -258,7 +283,7 @@ namespace SF.Common
         /// The task's result, or the given value after its failure has been handed to onError; once the token is
         /// cancelled (the flow's owner has stopped), a failure gives the value without onError.
         /// </summary>
-        public static async Task<T> Catch<T>(this Task<T> task, Action<Exception> onError, T otherwise, CancellationToken token)
+        public static async Task<T> Catch<T>(this Task<T> task, Action<Exception> onError, T otherwise, CancellationToken stopToken)
         {
             try
             {
@@ -266,7 +291,7 @@ namespace SF.Common
             }
             catch (Exception e)
             {
-                if (!token.IsCancellationRequested)
+                if (!stopToken.IsCancellationRequested)
                     onError(e);
                 return otherwise;
             }
@@ -281,35 +306,35 @@ namespace SF.Common
         }
 
         /// <summary>The next asynchronous step on the task's result; skipped (the task is cancelled) once the token is cancelled.</summary>
-        public static async Task<TResult> Then<T, TResult>(this Task<T> task, Func<T, Task<TResult>> next, CancellationToken token = default(CancellationToken))
+        public static async Task<TResult> Then<T, TResult>(this Task<T> task, Func<T, Task<TResult>> next, CancellationToken stopToken = default(CancellationToken))
         {
             var result = await task;
-            token.ThrowIfCancellationRequested();
+            stopToken.ThrowIfCancellationRequested();
             return await next(result);
         }
 
         /// <summary>The last asynchronous step on the task's result; skipped (the task is cancelled) once the token is cancelled.</summary>
-        public static async Task<Monosyne.Unit> Then<T>(this Task<T> task, Func<T, Task> last, CancellationToken token = default(CancellationToken))
+        public static async Task<Monosyne.Unit> Then<T>(this Task<T> task, Func<T, Task> last, CancellationToken stopToken = default(CancellationToken))
         {
             var result = await task;
-            token.ThrowIfCancellationRequested();
+            stopToken.ThrowIfCancellationRequested();
             await last(result);
             return Monosyne.Unit.Nothing;
         }
 
         /// <summary>The next asynchronous step once a task without a result is done; skipped once the token is cancelled.</summary>
-        public static async Task<TResult> Then<TResult>(this Task task, Func<Task<TResult>> next, CancellationToken token = default(CancellationToken))
+        public static async Task<TResult> Then<TResult>(this Task task, Func<Task<TResult>> next, CancellationToken stopToken = default(CancellationToken))
         {
             await task;
-            token.ThrowIfCancellationRequested();
+            stopToken.ThrowIfCancellationRequested();
             return await next();
         }
 
         /// <summary>The next asynchronous step once the task is done (its result not needed); skipped once the token is cancelled.</summary>
-        public static async Task<TResult> Then<T, TResult>(this Task<T> task, Func<Task<TResult>> next, CancellationToken token = default(CancellationToken))
+        public static async Task<TResult> Then<T, TResult>(this Task<T> task, Func<Task<TResult>> next, CancellationToken stopToken = default(CancellationToken))
         {
             await task;
-            token.ThrowIfCancellationRequested();
+            stopToken.ThrowIfCancellationRequested();
             return await next();
         }
 
@@ -318,35 +343,35 @@ namespace SF.Common
         /// group that also takes the result (a presenter's Complete) goes to the form with the result.
         /// </summary>
         [System.Runtime.CompilerServices.OverloadResolutionPriority(-1)]
-        public static async Task<Monosyne.Unit> Then<T>(this Task<T> task, Action last, CancellationToken token = default(CancellationToken))
+        public static async Task<Monosyne.Unit> Then<T>(this Task<T> task, Action last, CancellationToken stopToken = default(CancellationToken))
         {
             await task;
-            token.ThrowIfCancellationRequested();
+            stopToken.ThrowIfCancellationRequested();
             last();
             return Monosyne.Unit.Nothing;
         }
 
         /// <summary>The last step once the task is done; skipped once the token is cancelled.</summary>
-        public static async Task<Monosyne.Unit> Then(this Task task, Action last, CancellationToken token = default(CancellationToken))
+        public static async Task<Monosyne.Unit> Then(this Task task, Action last, CancellationToken stopToken = default(CancellationToken))
         {
             await task;
-            token.ThrowIfCancellationRequested();
+            stopToken.ThrowIfCancellationRequested();
             last();
             return Monosyne.Unit.Nothing;
         }
 
         /// <summary>The next step when the task's result is true, else the given value; skipped once the token is cancelled.</summary>
         public static Task<TResult> ThenIfTrue<TResult>(this Task<bool> task, Func<Task<TResult>> next, TResult otherwise,
-            CancellationToken token = default(CancellationToken))
+            CancellationToken stopToken = default(CancellationToken))
         {
-            return task.ThenIf(result => result, next, otherwise, token);
+            return task.ThenIf(result => result, next, otherwise, stopToken);
         }
 
         /// <summary>The next asynchronous step once the task is done; skipped (the task is cancelled) once the token is cancelled.</summary>
-        public static async Task<Monosyne.Unit> ThenAsync(this Task task, Func<Task> next, CancellationToken token = default(CancellationToken))
+        public static async Task<Monosyne.Unit> ThenAsync(this Task task, Func<Task> next, CancellationToken stopToken = default(CancellationToken))
         {
             await task;
-            token.ThrowIfCancellationRequested();
+            stopToken.ThrowIfCancellationRequested();
             await next();
             return Monosyne.Unit.Nothing;
         }

@@ -49,7 +49,7 @@ namespace BRITEVEX.Auctions.Command
         {
             // Looks for the reward with SKU 200015; the trader popup only appears when it is
             // present and the winning screen did not end in Error.
-            var traderReward = _winModel.Rewards.FirstOrDefault(r => r.SkuId == 200015);
+            var traderReward = _winModel.Rewards.FirstOrDefault(r => r.SkuId == (SF.Common.Model.SkuId)200015);
             if (traderReward == null || winningResult == AuctionsPopupResult.Error)
             {
                 return Task.FromResult(winningResult);

@@ -45,7 +45,7 @@ namespace BRITEVEX.AutofacExtensions.Controllers
             return Run<TController, TParam, TResult>((ControllerBase)parent, parameter, setup, lockedContext, viewContext, cancellationToken);
         }
 
-        public async Task<TResult> Run<TController, TResult>(ControllerBase parent, System.Action<TController> setup, object parameter = null,
+        public async Task<TResult> Run<TController, TResult>(ControllerBase parent, System.Action<TController> setup = null, object parameter = null,
             IViewContext viewContext = null, CancellationToken cancellationToken = default(CancellationToken))
             where TController : ControllerWithResultBase<TResult>
         {

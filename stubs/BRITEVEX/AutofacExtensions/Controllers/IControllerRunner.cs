@@ -30,7 +30,7 @@ namespace BRITEVEX.AutofacExtensions.Controllers
             IViewContext lockedContext, IViewContext viewContext = null, CancellationToken cancellationToken = default(CancellationToken))
             where TController : ControllerWithResultBase<TResult>;
 
-        Task<TResult> Run<TController, TResult>(ControllerBase parent, System.Action<TController> setup, object parameter = null,
+        Task<TResult> Run<TController, TResult>(ControllerBase parent, System.Action<TController> setup = null, object parameter = null,
             IViewContext viewContext = null, CancellationToken cancellationToken = default(CancellationToken))
             where TController : ControllerWithResultBase<TResult>;
 

@@ -129,6 +129,19 @@ namespace Monosyne.Scene.V3
         /// <summary>The node of that id and type nearest below this one (as BfSearch).</summary>
         public T FindById<T>(string id) where T : class => BfSearch<T>(id);
 
+        /// <summary>As FindById, the id a path of ids split by the separator, each found below the one before; '\0' splits
+        /// nothing (125/Auctions' main screen looks its nodes up so).</summary>
+        public T FindById<T>(string id, char separator) where T : class
+        {
+            if (separator == '\0' || id.IndexOf(separator) < 0)
+                return FindById<T>(id);
+            var parts = id.Split(separator);
+            AbstractNode node = this;
+            for (var i = 0; i < parts.Length - 1 && node != null; i++)
+                node = node.FindById<AbstractNode>(parts[i]);
+            return node?.FindById<T>(parts[parts.Length - 1]);
+        }
+
         /// <summary>The node of that id nearest below this one, whatever its type. In a placeholder scene a node not there
         /// yet is made of the type that the scene's control holds it under (its field named after the id).</summary>
         public AbstractNode FindById(string id)

@@ -136,6 +136,12 @@ namespace SF.Common.Model
         BonusGame,
         SlotomaniaGreatChoiceActivation,
         Booster,
-        CombinedResource
+        CombinedResource,
+        /// <summary>125/Auctions' rewards: a package, a machine and the classic auction; their numbers are not in the tree.</summary>,
+        Package,
+        Machine,
+        SkuClassicAuction,
+        /// <summary>The coins SKU as 125/Auctions' preview names it.</summary>,
+        SkuCoins = Coins
     }
 }

@@ -5,6 +5,7 @@ namespace SF.Common.Screen
     public enum GameOrientation
     {
         Landscape,
-        Portrait
+        Portrait,
+        Unknown
     }
 }

@@ -6,5 +6,8 @@ namespace SF.Common.Time
     public interface IDateTimeService
     {
         DateTime UtcNow();
+
+        /// <summary>The latest time there is: a time that never comes (125/Auctions' preview auction never expires).</summary>
+        DateTime MaxValue => DateTime.MaxValue;
     }
 }

@@ -203,6 +203,11 @@ namespace SF.Common.UI
         Visual,
         Singleton,
         Hidden,
-        ViaSceneFlow
+        ViaSceneFlow,
+        Class,
+        V3Blades,
+        Lobby,
+        Fixed,
+        WidgetPanel
     }
 }

@@ -14,12 +14,14 @@ namespace SF.Common.Utils
                 action(item);
         }
 
-        /// <summary>Runs the action on each item with its place, in order.</summary>
-        public static void Each<T>(this IEnumerable<T> source, Action<T, int> action)
+        /// <summary>Runs the action on each item with its place, in order, and gives the items back (125/Auctions' info
+        /// popup goes on with them).</summary>
+        public static IEnumerable<T> Each<T>(this IEnumerable<T> source, Action<T, int> action)
         {
-            var index = 0;
-            foreach (var item in source)
-                action(item, index++);
+            var items = new List<T>(source);
+            for (var index = 0; index < items.Count; index++)
+                action(items[index], index);
+            return items;
         }
     }
 }

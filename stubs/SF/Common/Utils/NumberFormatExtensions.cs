@@ -27,5 +27,10 @@ namespace SF.Common.Utils
         /// <summary>As ToShorthandStringWithFractional: the fraction is already shown with the fewest places it needs.</summary>
         public static string ToShorthandStringWithSmallestFractional(this double value, int startAt, int digitsAfterComa) =>
             ToShorthandStringWithFractional(value, startAt, digitsAfterComa);
+
+        /// <summary>As ToShorthandStringWithFractional, the value first rounded up to a whole number (125/Auctions' widget
+        /// shows its challenge's target so).</summary>
+        public static string ToCeilingShorthandStringWithFractional(this double value, int startAt, int digitsAfterComa) =>
+            ToShorthandStringWithFractional(Math.Ceiling(value), startAt, digitsAfterComa);
     }
 }

@@ -10,5 +10,11 @@ namespace SF.Common.Utils
 		{
 			return percents * value / 100;
 		}
+
+		/// <summary>The same for a float (125/Auctions' multipliers).</summary>
+		public static float GetPercentage(this float value, float percents = 1)
+		{
+			return percents * value / 100;
+		}
 	}
 }

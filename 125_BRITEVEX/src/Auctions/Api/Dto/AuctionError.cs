@@ -8,7 +8,8 @@ namespace BRITEVEX.Auctions.Api.Dto
         Collecting,
         Ready,
         CollectingError,
-        Expired
+        Expired,
+        Active
     }
     
     /// <summary>

@@ -153,7 +153,7 @@ namespace BRITEVEX.Auctions.Controller.Flow
 		}
 
 		private Task<AuctionsPopupResult> ShowItemCollected(AuctionsItemCollectedModel item) =>
-			ControllerRunner.Run<AuctionsItemReceivedController, AuctionsPopupResult>(this, c => c.WithData(item, _optionModel), contextToParent: FlowContext);
+			ControllerRunner.Run<AuctionsItemReceivedController, AuctionsPopupResult>(this, c => c.WithData(item, _optionModel), null, FlowContext);
 
 		private AuctionsPopupResult ClearItemCollectedCache(AuctionsPopupResult result)
 		{
@@ -219,7 +219,7 @@ namespace BRITEVEX.Auctions.Controller.Flow
 
 			// The inventory popup is shown in the flow context, which the item popup step may have
 			// set.
-			return ControllerRunner.Run<AuctionsInventoryController, AuctionsInventoryParameters, AuctionsPopupResult>(this, parameters, null, contextToParent: FlowContext);
+			return ControllerRunner.Run<AuctionsInventoryController, AuctionsInventoryParameters, AuctionsPopupResult>(this, parameters, null, FlowContext);
 		}
 
 		private Task<AuctionsPopupResult> StartAuction()
@@ -232,7 +232,7 @@ namespace BRITEVEX.Auctions.Controller.Flow
 		}
 
 		private Task<AuctionsPopupResult> ShowAuctionsMainScreen() =>
-			ControllerRunner.Run<AuctionsMainScreenController, AuctionsPopupResult>(this, c => c.WithData(_gameInfo, AuctionsService.InfoModel), contextToParent: FlowContext);
+			ControllerRunner.Run<AuctionsMainScreenController, AuctionsPopupResult>(this, c => c.WithData(_gameInfo, AuctionsService.InfoModel), null, FlowContext);
 
 		private Task<AuctionsPopupResult> ProcessAuctionCompleted(AuctionsPopupResult result)
 		{
@@ -267,7 +267,7 @@ namespace BRITEVEX.Auctions.Controller.Flow
 
 		private Task<AuctionsPopupResult> ShowAuctionsError()
 		{
-			return ControllerRunner.Run<AuctionsGenericPopupController, AuctionsPopupResult>(this, c => c.AsError(), contextToParent: FlowContext);
+			return ControllerRunner.Run<AuctionsGenericPopupController, AuctionsPopupResult>(this, c => c.AsError(), null, FlowContext);
 		}
 
 		protected override void OnStop()

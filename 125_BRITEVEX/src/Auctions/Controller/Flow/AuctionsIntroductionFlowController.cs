@@ -33,6 +33,7 @@ using BRITEVEX.Arena.Constants;
 using BRITEVEX.Auctions.Controller.OpenNextMachine;
 using BRITEVEX.Auctions.View.Loader;
 using BRITEVEX.Restrictions.API.Service;
+using Unit = Monosyne.Unit;
 namespace BRITEVEX.Auctions.Controller.Flow
 {
 	/// <summary>

@@ -17,6 +17,8 @@ using BRITEVEX.Auctions.Settings;
 using BRITEVEX.Auctions.View.Sync;
 using BRITEVEX.TimeChallenges.API.Model;
 using BRITEVEX.TimeChallenges.API.Service;
+using Unit = Monosyne.Unit;
+using BRITEVEX.Auctions.API;
 
 namespace BRITEVEX.Auctions.Controller.Flow
 {

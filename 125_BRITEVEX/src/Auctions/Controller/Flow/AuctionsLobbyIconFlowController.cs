@@ -13,6 +13,8 @@ using BRITEVEX.Auctions.Service;
 using BRITEVEX.Auctions.View.Loader;
 using BRITEVEX.Auctions.View.Sync;
 using BRITEVEX.TimeChallenges.API.Service;
+using Unit = Monosyne.Unit;
+using SF.Common;
 
 namespace BRITEVEX.Auctions.Controller.Flow
 {

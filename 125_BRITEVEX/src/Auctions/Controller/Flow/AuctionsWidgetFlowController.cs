@@ -26,6 +26,7 @@ using BRITEVEX.TimeChallenges.API.ModelDeserializers;
 using BRITEVEX.TimeChallenges.API.Service;
 using BRITEVEX.Widgets.API;
 using Unit = Monosyne.Unit;
+using BRITEVEX.Auctions.EventStream;
 
 namespace BRITEVEX.Auctions.Controller.Flow
 {

@@ -7,6 +7,8 @@ namespace BRITEVEX.Auctions.View.InventoryConfig
     {
         Regular,
         ItemCollected,
-        LastItemCollected
+        LastItemCollected,
+        CompletedChallenge,
+        ChallengeProgress
     }
 }

@@ -18,10 +18,11 @@ using BRITEVEX.Auctions.View.Popup.Interface;
 using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.Contracts.Common;
 using TaskExtensions = SF.Common.TaskExtensions;
-using Widgets = Monosyne.Scene.V3.Widgets;
 
 namespace BRITEVEX.Auctions.View.Popup
 {
+    using Widgets = Monosyne.Scene.V3.Widgets;
+
     [SceneResource("Auction/Popups/MissionCompleted/sceneMissionCompleted@.object")]
     public class AuctionsItemReceivedPopup : AuctionsPopupBase, IAuctionsItemReceived
     {

@@ -13,7 +13,8 @@ namespace BRITEVEX.Auctions.View.Popup
         Accept,
         Decline,
         Proceed,
-        Expired
+        Expired,
+        None
     }
     #pragma warning restore
 }

@@ -12,7 +12,7 @@ using SF.Common.UI;
 using SF.Common.UI.TextAnimator;
 using SF.Common.View.Customization;
 using BRITEVEX.Auctions.View.Popup.Interface;
-using SM.Average;
+using BRITEVEX.Average;
 using BRITEVEX.Presenters.Presenter;
 
 namespace BRITEVEX.Auctions.View.Popup

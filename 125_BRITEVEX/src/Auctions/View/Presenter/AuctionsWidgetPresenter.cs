@@ -10,6 +10,7 @@ using BRITEVEX.Auctions.View.Popup.Interface;
 using BRITEVEX.Auctions.View.Widget;
 using BRITEVEX.TimeChallenges.API.Model;
 using BRITEVEX.Presenters.Presenter;
+using TypeExtensions = SF.Common.Utils.TypeExtensions;
 
 namespace BRITEVEX.Auctions.View.Presenter
 {

@@ -13,5 +13,8 @@ namespace BRITEVEX.DynamicAssets.API
 
         /// <summary>Done when at least one asset was loaded.</summary>
         public static readonly Func<int, int, bool> AtLeastOne = (requested, loaded) => loaded > 0;
+
+        /// <summary>Done when every asset requested was loaded.</summary>
+        public static readonly Func<int, int, bool> All = (requested, loaded) => loaded >= requested;
     }
 }

@@ -13,6 +13,8 @@ namespace BRITEVEX.Widgets.API
         /// <summary>The click opens the feature and the widget acts on it too (125's level map widget).</summary>
         Both,
         /// <summary>The click opens scene nodes of the widget's own (042's tournament widget opens its arena itself).</summary>
-        OpenSceneNodesOnClick
+        OpenSceneNodesOnClick,
+        /// <summary>The click opens the feature's more-info screen (125/Auctions' widget opens its inventory).</summary>,
+        MoreInfo
     }
 }

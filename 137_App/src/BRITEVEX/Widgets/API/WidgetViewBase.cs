@@ -30,6 +30,9 @@ namespace BRITEVEX.Widgets.API
 
         public Action<Func<Task>, GameFeature> WidgetAskForPermanentFocus { get; set; } = (focused, feature) => { };
 
+        /// <summary>The size the widget takes in the panel (125/Auctions' widget grows it to show its spins limit).</summary>
+        public Monosyne.Size ItemSize { get; protected set; }
+
         /// <summary>True once the panel's scroll holds the widget.</summary>
         public bool IsReadyForFocusing { get; private set; }
 

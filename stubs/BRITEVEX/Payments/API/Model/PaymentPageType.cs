@@ -103,6 +103,9 @@ namespace BRITEVEX.Payments.API.Model
         ZERO_DOLLAR_OFFER,
         Invalid,
         /// <summary>The hidden-object round's extra time, bought with gems when its time is up (125/HiddenObject).</summary>
-        HiddenObjectExtraTime
+        HiddenObjectExtraTime,
+        /// <summary>The promo offer's discounted pack and the cherries pack (125/Auctions' promo offer after an item collected).</summary>,
+        MegaPromoOfferDiscount,
+        CherriesPack
     }
 }

@@ -94,6 +94,8 @@ namespace BRITEVEX.Payments.API.Model
         HiddenObjectAutoOffer,
         HiddenObjectOffer,
         /// <summary>A story choice bought with gems (125/Stories).</summary>
-        StoriesOffer
+        StoriesOffer,
+        /// <summary>A challenge's boost bought in an offer (125/Auctions' item received offer).</summary>,
+        ChallengeBoost
     }
 }

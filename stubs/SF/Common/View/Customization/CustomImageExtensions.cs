@@ -31,5 +31,20 @@ namespace SF.Common.View.Customization
                 holder.RemoveChild(previous, removeMode);
             AddCustomImage(stream, holder);
         }
+
+        /// <summary>The downloaded image shown in the dynamic holder in place of the default sprite, which is hidden; with
+        /// no image (a null stream) the default sprite stays shown (125/Auctions' screens).</summary>
+        public static void HandleCustomImage(this Stream stream, AbstractNode defaultImage, ContainerNode dynamicHolder)
+        {
+            if (stream == null)
+            {
+                if (defaultImage != null)
+                    defaultImage.Visible = true;
+                return;
+            }
+            stream.AddCustomImage(dynamicHolder, ComponentRemoveMode.Dispose);
+            if (defaultImage != null)
+                defaultImage.Visible = false;
+        }
     }
 }

@@ -20,7 +20,7 @@ namespace BRITEVEX.Auctions.Api.Model.Extension
         public static bool HasExtraSku(this AuctionsRewardModel[] rewards)
         {
             // True when any reward has a sku other than 0 or 200015.
-            return rewards.Any(r => r.SkuId != 0 && r.SkuId != 200015);
+            return rewards.Any(r => r.SkuId != 0 && r.SkuId != (SkuId)200015);
         }
     }
 

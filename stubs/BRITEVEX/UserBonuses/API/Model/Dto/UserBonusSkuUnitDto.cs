@@ -25,5 +25,9 @@ namespace BRITEVEX.UserBonuses.API.Model.Dto
         public int pickAmount;
         /// <summary>The board of a Pachinko (Ballinko) reward (125's daily treats start their game on it).</summary>
         public string boardId;
+        /// <summary>A package reward's id, and the trader status a reward sets: its level and coins multiplier (125/Auctions).</summary>
+        public string packageId;
+        public int traderLevel;
+        public float coinsMultiplier;
     }
 }

@@ -1,0 +1,4 @@
+// The BRITEVEX.Auctions.Controller.Event namespace, which 125/Auctions imports; no type of it is used in the build.
+namespace BRITEVEX.Auctions.Controller.Event
+{
+}

@@ -1,0 +1,4 @@
+// The BRITEVEX.Machines.Json.AssetConstructor namespace, which 125/Auctions imports; no type of it is used in the build.
+namespace BRITEVEX.Machines.Json.AssetConstructor
+{
+}
