@@ -81,6 +81,9 @@ namespace ContentSystem.Scenes
 		Dev,
 		VS3_0 = V3,
 		None,
+		v1_0_0,
+		Vector,
+		Static,
 		VersionV1 = V1
 	}
 }

@@ -205,6 +205,11 @@ namespace SF.Common.UI
         Singleton,
         Hidden,
         ViaSceneFlow,
-        Programmatically
+        Programmatically,
+        Class,
+        V3Blades,
+        Lobby,
+        Fixed,
+        WidgetPanel
     }
 }

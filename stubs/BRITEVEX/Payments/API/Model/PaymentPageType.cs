@@ -105,6 +105,9 @@ namespace BRITEVEX.Payments.API.Model
         /// <summary>The hidden-object round's extra time, bought with gems when its time is up (125/HiddenObject).</summary>
         HiddenObjectExtraTime,
         /// <summary>The lion tap game's premium round (125/SilverLion).</summary>
-        SilverLionPremiumRound
+        SilverLionPremiumRound,
+        /// <summary>The promo offer's discounted pack and the cherries pack (125/Auctions' promo offer after an item collected).</summary>
+        MegaPromoOfferDiscount,
+        CherriesPack
     }
 }

@@ -97,6 +97,8 @@ namespace BRITEVEX.Payments.API.Model
         StoriesOffer,
         /// <summary>The lion tap game's premium round bought between rounds, or from its are-you-sure popup (125/SilverLion).</summary>
         PremiumTapsGame,
-        PremiumTapsGameAreYouSure
+        PremiumTapsGameAreYouSure,
+        /// <summary>A challenge's boost bought in an offer (125/Auctions' item received offer).</summary>
+        ChallengeBoost
     }
 }
