@@ -90,10 +90,12 @@ namespace BRITEVEX.Snakes.Services
         {
             if (_boardShortInfoTask == null)
             {
-                _boardShortInfoTask = base.GetBoardShortInfoModel();
+                Task<BoardShortInfoModel> task = base.GetBoardShortInfoModel();
+                _boardShortInfoTask = task;
                 // Clears the shared task once it ends, whether it succeeded or failed, so the next
-                // fetch starts a new request.
-                _boardShortInfoTask.Then(() => _boardShortInfoTask = null);
+                // fetch starts a new request; a fetch that ends at once still hands its task back.
+                task.Then(() => _boardShortInfoTask = null);
+                return task;
             }
 
             return _boardShortInfoTask;
