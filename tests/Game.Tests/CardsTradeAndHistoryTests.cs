@@ -8,6 +8,8 @@ using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.SlotoCardsV2.Album.History.Popup.View;
 using BRITEVEX.SlotoCardsV2.Album.History.Popup.View.ViewData;
+using BRITEVEX.SlotoCardsV2.Album.WildCard.Popup.View;
+using BRITEVEX.SlotoCardsV2.API.WildCard;
 using BRITEVEX.Wall;
 using BRITEVEX.Wall.API.Models;
 using BRITEVEX.Wall.Model.Challenge;
@@ -120,6 +122,25 @@ namespace Game.Tests
             var seen = Assert.Single(_server.RequestsTo("collectibles/history"));
             Assert.Contains("lastSeenCardTimestamp", seen.Query + seen.Body);
             Assert.Contains("2000", seen.Query + seen.Body);
+        }
+
+        [Fact]
+        public void The_wild_card_picker_is_shown_with_the_cards_of_the_games_wedges()
+        {
+            StoreAlbum();
+            _server.Store("client/game/wild-card", "{\"games\":[{\"gameId\":\"g-1\"}]}");
+            _server.Store("client/game/wild-card/g-1", "{\"gameId\":\"g-1\",\"wedges\":[{\"wedgeId\":3,\"rewards\":[{\"type\":\"goods\"," +
+                "\"info\":{\"skuId\":" + (long)SF.Common.Model.SkuId.Card + ",\"skuValue\":701}}]}],\"info\":{\"affectedAlbums\":[7]}}");
+            _server.Store("client/game/wild-card/g-1/3", "{\"wedgeId\":3}");
+            var viewContext = _app.Resolve<IObservableViewContext>().ViewContext;
+
+            var shown = _app.Host.Run(() => _session.Resolve<GenericCommandProxy>().Execute(Topic, "ShowWildCard",
+                new ShowWildCardContext(viewContext, WildCardPlayMode.Default, Array.Empty<string>())));
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<WildCardPopupView>(viewContext.View)) != null, 30000);
+            var picker = _app.Host.Run(() => FeatureLogin.Find<WildCardPopupView>(viewContext.View));
+            Assert.NotNull(_app.Host.Run(() => FeatureLogin.Find<WildCardItemView>(picker)));
+            Assert.False(shown.IsCompleted);
         }
 
         private static JArray Texts(string[] names, string value = null) =>

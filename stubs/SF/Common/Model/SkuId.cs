@@ -2,7 +2,7 @@
 // come with the parts that name them.
 namespace SF.Common.Model
 {
-    public enum SkuId
+    public enum SkuId : long
     {
         Coins = 0,
         /// <summary>Free coins: the coins SKU under the name 122's board rewards give it.</summary>

@@ -4,6 +4,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.Card.Common.View
 {
     public partial class Remote
     {
-        public static dynamic CurrencySetting { get; set; }
+        /// <summary>The coins' currency setting the wild card picker formats a set's reward with.</summary>
+        public static CurrencySetting CurrencySetting { get; } = new CurrencySetting();
     }
 }
