@@ -1,5 +1,5 @@
 // Stand-in for the Monosyne engine's zip storage (Monosyne.Zip.ZipStorage): a zip archive read as a storage, its files by
-// their paths inside it; disposing it closes the archive.
+// their paths inside it; disposing it closes the archive (a storage made with no archive has none to close).
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -42,7 +42,7 @@ namespace Monosyne.Zip
         public void Dispose()
         {
             if (_prefix.Length == 0)
-                _archive.Dispose();
+                _archive?.Dispose();
         }
     }
 }

@@ -31,8 +31,6 @@ namespace BRITEVEX.Machines.Registration
     /// </summary>
     public class MachinesHostModule : IModuleBootstrapper
     {
-        // The game content providers are the machines' to dispose (the session's end does not: a provider that never
-        // opened the app's package holds a storage of no archive).
         public void Register(ContainerBuilder builder)
         {
             new MachinesCompositionModule().Register(builder);
@@ -53,9 +51,9 @@ namespace BRITEVEX.Machines.Registration
             builder.RegisterType<MachineGamerSettings>();
             builder.RegisterType<GameContentHierarchyBuilder>();
             builder.Register(c => new GameContentProvider(c.Resolve<Monosyne.Game>(), c.Resolve<GameContentHierarchyBuilder>(),
-                GamesDirectory(c), GamesDirectory(c))).ExternallyOwned();
+                GamesDirectory(c), GamesDirectory(c)));
             builder.Register(c => new GameContentProviderV3(new FileStorage(GamesDirectory(c).Path), c.Resolve<GameContentHierarchyBuilder>(),
-                GamesDirectory(c))).ExternallyOwned();
+                GamesDirectory(c)));
 
             // Each machine's scope has its own events aggregator and snapshot interactor (the session has one too).
             builder.RegisterType<MachinesEventAggregator>().InstancePerLifetimeScope();
