@@ -6,6 +6,8 @@ using System.Threading;
 using Autofac;
 using BRITEVEX.Games.API.Events;
 using BRITEVEX.Games.API.Model;
+using BRITEVEX.Machines.Networking.API;
+using DynamicConfig;
 using EventBus;
 using EventBus.Extensions;
 using Server;
@@ -38,6 +40,8 @@ namespace Game.Tests
             _session = FeatureLogin.LogIn(_app, _server).GetAwaiter().GetResult();
         }
 
+        private static string Reels(string name) => "\"" + name + "\":{\"viewReels\":[[1,2,3],[4,5,6],[7,8,9],[1,2,3],[4,5,6]],\"features\":[],\"winLines\":[]},";
+
         private static GameModel Machine(int id) =>
             new GameModel(new MachineModel(new MachineDto { id = id, name = "m" + id, resourceId = id, isV3 = true }), "regular");
 
@@ -59,6 +63,37 @@ namespace Game.Tests
             lock (scopes) machine = scopes.Single(s => Equals(s.Tag, 40));
             FeatureLogin.WaitUntil(() => machine.IsRegistered<GameModel>());
             Assert.Equal(40, machine.Resolve<GameModel>().GameId);
+        }
+
+        [Fact]
+        public void AMachinesGameApiStartsTheGameOnTheGameServer()
+        {
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:video_slots_service_path", _server.BaseUrl + "slots/");
+            _server.Enqueue("slots/startGame", 200, "{\"linesCount\":20,\"serviceInfo\":{\"guid\":\"g-1\"},\"bonusGameCompleted\":true," + Reels("lastSpinResult") +
+                "\"reelsToSpin\":[[1,2,3,4],[1,2,3,4],[1,2,3,4],[1,2,3,4],[1,2,3,4]],\"freeSpinsReelsToSpin\":[]," +
+                "\"GameResponseDto\":{\"BetInfoDto\":{\"TotalBet\":100}}}");
+            _server.Enqueue("slots/spin", 200, "{" + Reels("spinResult") + "\"features\":{\"jackpot\":{}},\"GameResponseDto\":{\"BetInfoDto\":{\"TotalBet\":100}}}");
+            var scopes = new List<ILifetimeScope>();
+            _session.ChildLifetimeScopeBeginning += (sender, e) => { lock (scopes) scopes.Add(e.LifetimeScope); };
+            var bus = _app.Resolve<IEventBusService>();
+            _app.Host.Run(() => bus.Publish("BRITEVEX.Shared:Games", "SwitchGame", new SwitchGameEvent(Machine(40), 0)));
+            FeatureLogin.WaitUntil(() => { lock (scopes) return scopes.Any(s => Equals(s.Tag, 40)); });
+            ILifetimeScope machine;
+            lock (scopes) machine = scopes.Single(s => Equals(s.Tag, 40));
+            FeatureLogin.WaitUntil(() => machine.IsRegistered<GameModel>());
+
+            // The machine's game API (as its start-game request command asks it) sends the start-game request with the
+            // session's ids, and the machine session's service info from its answer goes with the spin after it.
+            var api = machine.Resolve<IGameApi>();
+            // (The answer's conversion and validation past the session's service info need its total bets config: not
+            // reached yet.)
+            var startGame = api.StartGame(40);
+            FeatureLogin.WaitUntil(() => startGame.IsCompleted);
+            var start = _server.RequestsTo("slots/startGame").Single();
+            Assert.Contains("gameTypeId=40", start.Body);
+            Assert.Contains("sessionId=s-1", start.Body);
+            api.Spin(40, 20, 100).GetAwaiter().GetResult();
+            Assert.Contains("g-1", _server.RequestsTo("slots/spin").Single().Body);
         }
 
         public void Dispose()

@@ -4,6 +4,6 @@ namespace BRITEVEX.GameNRE.Model
 {
     public partial class BetInfoDto
     {
-        public virtual dynamic TotalBet { get; set; }
+        public virtual double TotalBet { get; set; }
     }
 }

@@ -4,6 +4,6 @@ namespace BRITEVEX.GameNRE.Model
 {
     public partial interface IGameResponse
     {
-        dynamic GameResponseDto { get; set; }
+        global::BRITEVEX.GameNRE.Model.GameResponseDto GameResponseDto { get; set; }
     }
 }

@@ -2,7 +2,8 @@
 
 namespace BRITEVEX.GameNRE.Model
 {
-    public partial class NreBonusGameResponse : global::BRITEVEX.GameNRE.Model.CommonResponse
+    public partial class NreBonusGameResponse : global::BRITEVEX.GameNRE.Model.CommonResponse, global::BRITEVEX.GameNRE.Model.IGameResponse
     {
+        public virtual global::BRITEVEX.GameNRE.Model.GameResponseDto GameResponseDto { get; set; }
     }
 }

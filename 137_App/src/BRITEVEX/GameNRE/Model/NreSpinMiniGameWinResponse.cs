@@ -2,8 +2,9 @@
 
 namespace BRITEVEX.GameNRE.Model
 {
-    public partial class NreSpinMiniGameWinResponse
+    public partial class NreSpinMiniGameWinResponse : global::BRITEVEX.GameNRE.Model.IGameResponse
     {
+        public virtual global::BRITEVEX.GameNRE.Model.GameResponseDto GameResponseDto { get; set; }
         public virtual global::BRITEVEX.GameNRE.Model.NreFeatureState[] FeatureStates { get; set; }
         public virtual bool bonusGameWon { get; set; }
         public virtual double bonusWinSum { get; set; }

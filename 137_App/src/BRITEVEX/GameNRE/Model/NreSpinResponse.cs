@@ -10,6 +10,6 @@ namespace BRITEVEX.GameNRE.Model
         public virtual global::BRITEVEX.GameNRE.Model.NreSpinResult spinResult { get; set; }
         public virtual global::BRITEVEX.GameNRE.Model.NreUserStatus userStatus { get; set; }
         public virtual string winType { get; set; }
-        public virtual dynamic GameResponseDto { get; set; }
+        public virtual global::BRITEVEX.GameNRE.Model.GameResponseDto GameResponseDto { get; set; }
     }
 }

@@ -15,6 +15,6 @@ namespace BRITEVEX.GameNRE.Model
         public virtual global::BRITEVEX.GameNRE.Model.NreScatterBucksFeatureData scatterBucksFeatureData { get; set; }
         public virtual dynamic serviceInfo { get; set; }
         public virtual global::BRITEVEX.GameNRE.Model.NreUserStatus userStatus { get; set; }
-        public virtual dynamic GameResponseDto { get; set; }
+        public virtual global::BRITEVEX.GameNRE.Model.GameResponseDto GameResponseDto { get; set; }
     }
 }

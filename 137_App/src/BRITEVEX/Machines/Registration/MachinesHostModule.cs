@@ -55,6 +55,11 @@ namespace BRITEVEX.Machines.Registration
             builder.Register(c => new GameContentProviderV3(new FileStorage(GamesDirectory(c).Path), c.Resolve<GameContentHierarchyBuilder>(),
                 GamesDirectory(c)));
 
+            // Each machine's scope has its own NRE game client (its machine session's service info from its start-game answer).
+            builder.RegisterType<BRITEVEX.GameNRE.NreGameApi>().InstancePerLifetimeScope();
+            // ... and its own count of reconnects after a lost connection (its service components set it up).
+            builder.RegisterType<BRITEVEX.MAAS.Core.Migration.ConnectionLostErrorHandler>().InstancePerLifetimeScope();
+
             // Each machine's scope has its own events aggregator and snapshot interactor (the session has one too).
             builder.RegisterType<MachinesEventAggregator>().InstancePerLifetimeScope();
             builder.RegisterType<BRITEVEX.Jackpot.API.Parameters.SnapshotInteractor>().As<BRITEVEX.Jackpot.API.Parameters.ISnapshotInteractor>()
