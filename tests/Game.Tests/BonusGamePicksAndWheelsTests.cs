@@ -141,7 +141,8 @@ namespace Game.Tests
         public void RubyVsPearlTrackAwardsTheFreeSpinsOfTheCardItStopsOn()
         {
             // Twenty-five cards, each its own feature paying one coin multiplier; the autoplay tap moves to card 3,
-            // which completes four free spins on top of the five the game started with.
+            // which completes four free spins on top of the five the game started with. Its animations take about ten
+            // seconds of real time, several times that on a loaded machine, hence the long wait.
             string Cards(int selected) => string.Join(",", Enumerable.Range(1, 25).Select(i =>
                 $"{{\"itemId\":{i},\"info\":{{\"selected\":{(i == selected).ToString().ToLowerInvariant()},\"feature\":{i}}}}}"));
             string Combinations(int complete) => string.Join(",", Enumerable.Range(1, 25).Select(i =>
@@ -157,7 +158,7 @@ namespace Game.Tests
             {
                 _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("ckx_btn")?.Tap());
                 return _ended.Count == 1;
-            }, 60000);
+            }, 180000);
             var reward = (BonusFreeSpinsRewardDataDto)_rewards.Single(r => r.Name == "BonusGameFreeSpinsGiven").Data;
             Assert.Equal(9, reward.FreeSpins);
         }
