@@ -25,14 +25,18 @@ namespace SF.Common
 
     public static class TaskExtensions
     {
-        /// <summary>Runs a step on the given scheduler (on the caller's when none is given), once the token allows it.</summary>
+        /// <summary>
+        /// Once the token is cancelled (the flow's owner has stopped), the flow goes no further: the step's task never
+        /// ends, so an owner awaiting it in an async void handler is left waiting rather than failed.
+        /// </summary>
+        private static Task StopIfCancelled(CancellationToken token) =>
+            token.IsCancellationRequested ? new TaskCompletionSource<bool>().Task : Task.CompletedTask;
+
+        /// <summary>Runs a step on the given scheduler (on the caller's when none is given), while the token allows it (the flow stops once it is cancelled).</summary>
         private static Task<TResult> OnScheduler<TResult>(Func<Task<TResult>> step, CancellationToken token, TaskScheduler scheduler)
         {
-            return Task.Factory.StartNew(() =>
-            {
-                token.ThrowIfCancellationRequested();
-                return step();
-            }, CancellationToken.None, TaskCreationOptions.None, scheduler ?? TaskScheduler.Current).Unwrap();
+            return Task.Factory.StartNew(() => token.IsCancellationRequested ? new TaskCompletionSource<TResult>().Task : step(),
+                CancellationToken.None, TaskCreationOptions.None, scheduler ?? TaskScheduler.Current).Unwrap();
         }
 
         /// <summary>Lets the task run on without waiting for it; a failure (other than a cancellation) is logged, not lost.</summary>
@@ -46,7 +50,7 @@ namespace SF.Common
         public static async Task<TResult> Then<T, TResult>(this Task<T> task, Func<T, Task<TResult>> next, CancellationToken token, TaskScheduler scheduler)
         {
             var result = await task;
-            token.ThrowIfCancellationRequested();
+            await StopIfCancelled(token);
             return await OnScheduler(() => next(result), token, scheduler);
         }
 
@@ -54,7 +58,7 @@ namespace SF.Common
         public static async Task<Monosyne.Unit> Then<T>(this Task<T> task, Func<T, Task> last, CancellationToken token, TaskScheduler scheduler)
         {
             var result = await task;
-            token.ThrowIfCancellationRequested();
+            await StopIfCancelled(token);
             return await OnScheduler(async () => { await last(result); return Monosyne.Unit.Nothing; }, token, scheduler);
         }
 
@@ -63,7 +67,7 @@ namespace SF.Common
         public static async Task<Monosyne.Unit> Then<T>(this Task<T> task, Action last, CancellationToken token, TaskScheduler scheduler)
         {
             await task;
-            token.ThrowIfCancellationRequested();
+            await StopIfCancelled(token);
             return await OnScheduler(() => { last(); return Task.FromResult(Monosyne.Unit.Nothing); }, token, scheduler);
         }
 
@@ -71,7 +75,7 @@ namespace SF.Common
         public static async Task<TResult> Select<TResult>(this Task task, Func<TResult> selector, CancellationToken token, TaskScheduler scheduler)
         {
             await task;
-            token.ThrowIfCancellationRequested();
+            await StopIfCancelled(token);
             return await OnScheduler(() => Task.FromResult(selector()), token, scheduler);
         }
 
@@ -145,11 +149,11 @@ namespace SF.Common
             }
         }
 
-        /// <summary>The next step on the task's result; skipped (the task is cancelled) once the token is cancelled.</summary>
+        /// <summary>The next step on the task's result; stopped once the token is cancelled.</summary>
         public static async Task<TResult> Then<T, TResult>(this Task<T> task, Func<T, TResult> next, CancellationToken stopToken = default(CancellationToken))
         {
             var result = await task;
-            stopToken.ThrowIfCancellationRequested();
+            await StopIfCancelled(stopToken);
             return next(result);
         }
 
@@ -200,14 +204,14 @@ namespace SF.Common
         }
 
         /// <summary>
-        /// The next step when the predicate holds for the task's result, else the given value; skipped (the task is
-        /// cancelled) once the token is cancelled.
+        /// The next step when the predicate holds for the task's result, else the given value; stopped once the token
+        /// is cancelled.
         /// </summary>
         public static async Task<TResult> ThenIf<T, TResult>(this Task<T> task, Func<T, bool> predicate, Func<Task<TResult>> next,
             TResult otherwise, CancellationToken stopToken = default(CancellationToken))
         {
             var result = await task;
-            stopToken.ThrowIfCancellationRequested();
+            await StopIfCancelled(stopToken);
             return predicate(result) ? await next() : otherwise;
         }
 
@@ -215,7 +219,7 @@ namespace SF.Common
         public static async Task ThenIf<T>(this Task<T> task, Func<T, bool> predicate, Func<Task> next, CancellationToken token = default(CancellationToken))
         {
             var result = await task;
-            token.ThrowIfCancellationRequested();
+            await StopIfCancelled(token);
             if (predicate(result))
                 await next();
         }
@@ -225,7 +229,7 @@ namespace SF.Common
             TResult otherwise, CancellationToken stopToken = default(CancellationToken))
         {
             await task;
-            stopToken.ThrowIfCancellationRequested();
+            await StopIfCancelled(stopToken);
             return predicate() ? await next() : otherwise;
         }
 
@@ -236,11 +240,11 @@ namespace SF.Common
             return task.ThenIf(_ => predicate(), next, otherwise, stopToken);
         }
 
-        /// <summary>The last step, run on the task's result; skipped (the task is cancelled) once the token is cancelled.</summary>
+        /// <summary>The last step, run on the task's result; stopped once the token is cancelled.</summary>
         public static async Task<Monosyne.Unit> Then<T>(this Task<T> task, Action<T> last, CancellationToken stopToken = default(CancellationToken))
         {
             var result = await task;
-            stopToken.ThrowIfCancellationRequested();
+            await StopIfCancelled(stopToken);
             last(result);
             return Monosyne.Unit.Nothing;
         }
@@ -249,12 +253,13 @@ namespace SF.Common
         public static async Task<Monosyne.Unit> Then<T>(this Task<T> task, Action<T> last, CancellationToken token, TaskScheduler scheduler)
         {
             var result = await task;
-            token.ThrowIfCancellationRequested();
+            await StopIfCancelled(token);
             await Task.Factory.StartNew(() =>
             {
-                token.ThrowIfCancellationRequested();
-                last(result);
+                if (!token.IsCancellationRequested)
+                    last(result);
             }, CancellationToken.None, TaskCreationOptions.None, scheduler ?? TaskScheduler.Current);
+            await StopIfCancelled(token);
             return Monosyne.Unit.Nothing;
         }
 
@@ -262,12 +267,13 @@ namespace SF.Common
         public static async Task<Monosyne.Unit> Then(this Task task, Action last, CancellationToken token, TaskScheduler scheduler)
         {
             await task;
-            token.ThrowIfCancellationRequested();
+            await StopIfCancelled(token);
             await Task.Factory.StartNew(() =>
             {
-                token.ThrowIfCancellationRequested();
-                last();
+                if (!token.IsCancellationRequested)
+                    last();
             }, CancellationToken.None, TaskCreationOptions.None, scheduler ?? TaskScheduler.Current);
+            await StopIfCancelled(token);
             return Monosyne.Unit.Nothing;
         }
 
@@ -297,27 +303,27 @@ namespace SF.Common
             }
         }
 
-        /// <summary>The value the selector gives once the task is done; skipped (the task is cancelled) once the token is cancelled.</summary>
+        /// <summary>The value the selector gives once the task is done; stopped once the token is cancelled.</summary>
         public static async Task<TResult> Select<TResult>(this Task task, Func<TResult> selector, CancellationToken token = default(CancellationToken))
         {
             await task;
-            token.ThrowIfCancellationRequested();
+            await StopIfCancelled(token);
             return selector();
         }
 
-        /// <summary>The next asynchronous step on the task's result; skipped (the task is cancelled) once the token is cancelled.</summary>
+        /// <summary>The next asynchronous step on the task's result; stopped once the token is cancelled.</summary>
         public static async Task<TResult> Then<T, TResult>(this Task<T> task, Func<T, Task<TResult>> next, CancellationToken stopToken = default(CancellationToken))
         {
             var result = await task;
-            stopToken.ThrowIfCancellationRequested();
+            await StopIfCancelled(stopToken);
             return await next(result);
         }
 
-        /// <summary>The last asynchronous step on the task's result; skipped (the task is cancelled) once the token is cancelled.</summary>
+        /// <summary>The last asynchronous step on the task's result; stopped once the token is cancelled.</summary>
         public static async Task<Monosyne.Unit> Then<T>(this Task<T> task, Func<T, Task> last, CancellationToken stopToken = default(CancellationToken))
         {
             var result = await task;
-            stopToken.ThrowIfCancellationRequested();
+            await StopIfCancelled(stopToken);
             await last(result);
             return Monosyne.Unit.Nothing;
         }
@@ -326,7 +332,7 @@ namespace SF.Common
         public static async Task<TResult> Then<TResult>(this Task task, Func<Task<TResult>> next, CancellationToken stopToken = default(CancellationToken))
         {
             await task;
-            stopToken.ThrowIfCancellationRequested();
+            await StopIfCancelled(stopToken);
             return await next();
         }
 
@@ -334,7 +340,7 @@ namespace SF.Common
         public static async Task<TResult> Then<T, TResult>(this Task<T> task, Func<Task<TResult>> next, CancellationToken stopToken = default(CancellationToken))
         {
             await task;
-            stopToken.ThrowIfCancellationRequested();
+            await StopIfCancelled(stopToken);
             return await next();
         }
 
@@ -346,7 +352,7 @@ namespace SF.Common
         public static async Task<Monosyne.Unit> Then<T>(this Task<T> task, Action last, CancellationToken stopToken = default(CancellationToken))
         {
             await task;
-            stopToken.ThrowIfCancellationRequested();
+            await StopIfCancelled(stopToken);
             last();
             return Monosyne.Unit.Nothing;
         }
@@ -355,7 +361,7 @@ namespace SF.Common
         public static async Task<Monosyne.Unit> Then(this Task task, Action last, CancellationToken stopToken = default(CancellationToken))
         {
             await task;
-            stopToken.ThrowIfCancellationRequested();
+            await StopIfCancelled(stopToken);
             last();
             return Monosyne.Unit.Nothing;
         }
@@ -372,11 +378,11 @@ namespace SF.Common
             return task.ThenIf(result => result, next, otherwise, stopToken);
         }
 
-        /// <summary>The next asynchronous step once the task is done; skipped (the task is cancelled) once the token is cancelled.</summary>
+        /// <summary>The next asynchronous step once the task is done; stopped once the token is cancelled.</summary>
         public static async Task<Monosyne.Unit> ThenAsync(this Task task, Func<Task> next, CancellationToken stopToken = default(CancellationToken))
         {
             await task;
-            stopToken.ThrowIfCancellationRequested();
+            await StopIfCancelled(stopToken);
             await next();
             return Monosyne.Unit.Nothing;
         }
