@@ -46,6 +46,8 @@ namespace Messaging
         /// <summary>No recent message replayed: only messages from now on, as NoReplay (125/Stories' choice unlocks).</summary>
         NoneRecent = NoReplay,
         /// <summary>Only messages from now on, those before the subscription may be lost, as NoReplay (125/Auctions' collected items).</summary>
-        MessageMightBeLost = NoReplay
+        MessageMightBeLost = NoReplay,
+        /// <summary>The name 125's pick game messages give ReplayLast: the latest progress or extra picks message.</summary>
+        Latest = ReplayLast
     }
 }

@@ -17,5 +17,18 @@ namespace Linq.Extras
 
         /// <summary>The items in a queue, first first.</summary>
         public static Queue<T> ToQueue<T>(this IEnumerable<T> source) => new Queue<T>(source);
+
+        /// <summary>The first item that matches, or the default given when none does.</summary>
+        public static T XFirstOrDefault<T>(this IEnumerable<T> source, System.Func<T, bool> predicate, T defaultValue)
+        {
+            foreach (var item in source)
+            {
+                if (predicate(item))
+                {
+                    return item;
+                }
+            }
+            return defaultValue;
+        }
     }
 }

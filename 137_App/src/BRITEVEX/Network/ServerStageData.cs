@@ -128,6 +128,8 @@ namespace BRITEVEX.Network
             { "stage_data:router_service_path", ServerCommunicator.MaasRouter },
             { "stage_data:maas_service_path", ServerCommunicator.Maas },
             { "stage_data:smart_bets_service_path", ServerCommunicator.SmartBets },
+            // The pick game service (125/PickGame's API builds its communicator from this key; not in UriResolver).
+            { "stage_data:pick_game_service_path", ServerCommunicator.PickGame },
         };
 
         public static void Apply(DynamicConfigStore dynamicConfig, ApplicationSettingsProvider settings)

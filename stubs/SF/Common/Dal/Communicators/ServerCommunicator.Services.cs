@@ -95,5 +95,7 @@ namespace SF.Common.Dal.Communicators
         public static readonly ServerCommunicator MaasRouter = new ServerCommunicator(nameof(MaasRouter), "maas-router");
         public static readonly ServerCommunicator Maas = new ServerCommunicator(nameof(Maas), "maas");
         public static readonly ServerCommunicator SmartBets = new ServerCommunicator(nameof(SmartBets), string.Empty);
+        // The pick game service (125/PickGame's progress, board and pick calls), on its own path.
+        public static readonly ServerCommunicator PickGame = new ServerCommunicator(nameof(PickGame), "pick-game");
     }
 }

@@ -1,0 +1,21 @@
+using BRITEVEX.PickGame.API.Enum;
+
+namespace BRITEVEX.PickGame.API.Model
+{
+    /// <summary>A pushed notice that a pick game of a type now has this many extra picks. Empty is no notice.</summary>
+    public class PickGameExtraPicksAddedMessageModel
+    {
+        public static readonly PickGameExtraPicksAddedMessageModel Empty =
+            new PickGameExtraPicksAddedMessageModel(PickGameType.Unknown, 0);
+
+        public PickGameExtraPicksAddedMessageModel(PickGameType gameType, int currentAmount)
+        {
+            GameType = gameType;
+            CurrentAmount = currentAmount;
+        }
+
+        public PickGameType GameType { get; }
+
+        public int CurrentAmount { get; }
+    }
+}

@@ -1,0 +1,4 @@
+// The BRITEVEX.SkuHandler.SkuUnitData namespace, which 125/PickGame imports; no type of it is used in the build.
+namespace BRITEVEX.SkuHandler.SkuUnitData
+{
+}
