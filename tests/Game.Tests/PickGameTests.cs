@@ -62,7 +62,7 @@ namespace Game.Tests
 
             var progress = await service.GetPickGameProgressInfo(PickGameType.MILESTONES);
 
-            Assert.Equal((9, ProgressStatus.New, "g-1", 0.25f), (progress.PickGameId, progress.Status, progress.AchievementId, progress.CurrentProgress));
+            Assert.Equal((9, ProgressStatus.New, "g-1", 0.25f), (progress.PickGameId, progress.Status, progress.Guid, progress.CurrentProgress));
 
             _server.Store("achievementInfoList", "[]");
             Assert.Same(PickGameProgressInfoModel.Empty, await service.GetPickGameProgressInfo(PickGameType.MILESTONES));
@@ -124,8 +124,8 @@ namespace Game.Tests
                 return !progress.IsEmpty && !picks.IsEmpty && available > 0;
             }, 60000);
 
-            Assert.All(progress, p => Assert.Equal((40d, 100d, "g-1"), (p.Progress, p.Target, p.LaneId)));
-            Assert.All(picks, p => Assert.Equal((PickGameType.MILESTONES, 4), (p.GameType, p.CurrentAmount)));
+            Assert.All(progress, p => Assert.Equal((40d, 100d, "g-1"), (p.Progress, p.Target, p.Guid)));
+            Assert.All(picks, p => Assert.Equal((PickGameType.MILESTONES, 4), (p.GameType, p.PicksAmount)));
         }
 
         private static string Goal(string package, string guid, int progress, int id) =>

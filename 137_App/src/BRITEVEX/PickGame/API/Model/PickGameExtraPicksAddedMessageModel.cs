@@ -8,14 +8,14 @@ namespace BRITEVEX.PickGame.API.Model
         public static readonly PickGameExtraPicksAddedMessageModel Empty =
             new PickGameExtraPicksAddedMessageModel(PickGameType.Unknown, 0);
 
-        public PickGameExtraPicksAddedMessageModel(PickGameType gameType, int currentAmount)
+        public PickGameExtraPicksAddedMessageModel(PickGameType gameType, int picksAmount)
         {
             GameType = gameType;
-            CurrentAmount = currentAmount;
+            PicksAmount = picksAmount;
         }
 
         public PickGameType GameType { get; }
 
-        public int CurrentAmount { get; }
+        public int PicksAmount { get; }
     }
 }

@@ -14,14 +14,14 @@ namespace BRITEVEX.PickGame.API.Model
             string.Empty, 0, DateTime.MinValue, string.Empty, ProgressStatus.Unknown, 0);
 
         public PickGameProgressInfoModel(PickGameType type, int pickGameId, string assetId, int extraPicksAmount,
-            DateTime finishTime, string achievementId, ProgressStatus status, float currentProgress)
+            DateTime finishTime, string guid, ProgressStatus status, float currentProgress)
         {
             Type = type;
             PickGameId = pickGameId;
             AssetId = assetId;
             ExtraPicksAmount = extraPicksAmount;
             FinishTime = finishTime;
-            AchievementId = achievementId;
+            Guid = guid;
             Status = status;
             CurrentProgress = currentProgress;
         }
@@ -37,7 +37,8 @@ namespace BRITEVEX.PickGame.API.Model
         /// <summary>When the game ends (UTC).</summary>
         public DateTime FinishTime { get; }
 
-        public string AchievementId { get; }
+        /// <summary>The guid of the achievement goal that fills it (pushed progress names it).</summary>
+        public string Guid { get; }
 
         public ProgressStatus Status { get; }
 
