@@ -46,6 +46,9 @@ namespace Messaging
         /// <summary>No recent message replayed: only messages from now on, as NoReplay (125/Stories' choice unlocks).</summary>
         NoneRecent = NoReplay,
         /// <summary>Only messages from now on, those before the subscription may be lost, as NoReplay (125/Auctions' collected items).</summary>
-        MessageMightBeLost = NoReplay
+        MessageMightBeLost = NoReplay,
+        DontReplay = NoReplay,
+        /// <summary>Kept and handed at once to a later subscriber, as ReplayLast (125/CasinoGuard's challenge messages).</summary>
+        ReplayDirectly = ReplayLast
     }
 }

@@ -27,6 +27,8 @@ namespace Monosyne
             SingleRunTimer = Repeating,
             /// <summary>Every interval until stopped, as Repeating (125's farm map idle animations).</summary>
             Looping = Repeating,
+            /// <summary>Every interval until stopped, as Repeating (125/CasinoGuard's countdown text).</summary>
+            Infinity = Repeating,
             /// <summary>Once, as OneShot (125's level map widget tooltip).</summary>
             Discrete = OneShot,
             /// <summary>Once, as OneShot (103's save tooltip hiding).</summary>

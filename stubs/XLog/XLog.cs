@@ -119,6 +119,10 @@ namespace XLog
         /// <summary>A logger tagged with the type's name.</summary>
         public Logger GetLogger<T>() => GetLogger(typeof(T).Name);
 
+        /// <summary>A logger tagged with the calling class's name.</summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public Logger GetLogger() => GetLogger(new System.Diagnostics.StackFrame(1).GetMethod()?.DeclaringType?.Name ?? "");
+
         /// <summary>A logger tagged with the tag; the category name is not used by this library's targets.</summary>
         public Logger GetLogger(string tag, string categoryName) => GetLogger(tag);
 

@@ -84,6 +84,10 @@ namespace ContentSystem.Scenes
 		v1_0_0,
 		Vector,
 		Static,
+		_1,
+		V0,
+		LATEST,
+		Desktop,
 		VersionV1 = V1
 	}
 }

@@ -34,7 +34,7 @@ namespace BRITEVEX.Messaging
         /// filter turns down is left unhandled, for other subscribers.
         /// </summary>
         public static Task<IDisposable> Subscribe<TPayload>(this IMessenger messenger, string messageType,
-            Func<Message<TPayload>, Task> handler, Func<Message<TPayload>, bool> messagePredicate, MessageReplayMode replayMode = MessageReplayMode.ReplayAll)
+            Func<Message<TPayload>, Task> handler, Predicate<Message<TPayload>> messagePredicate, MessageReplayMode replayMode = MessageReplayMode.ReplayAll)
         {
             return messenger.Subscribe<TPayload>(async message =>
             {

@@ -64,6 +64,7 @@ namespace Core.Http
         Component,
         Origin,
         Proxy,
-        UrlPath
+        UrlPath,
+        URLParameters = Url
     }
 }

@@ -12,5 +12,12 @@ namespace EventBus.Extensions
             foreach (var subscription in subscriptions)
                 subscription?.Dispose();
         }
+
+        /// <summary>The same for subscriptions kept by a key (125/CasinoGuard's widget notifications).</summary>
+        public static void DisposeAll<TKey>(this Dictionary<TKey, IDisposable> subscriptions)
+        {
+            foreach (var subscription in subscriptions.Values)
+                subscription?.Dispose();
+        }
     }
 }

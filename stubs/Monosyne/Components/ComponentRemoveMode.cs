@@ -85,6 +85,7 @@ namespace Monosyne.Components
         /// <summary>Taken out of its parent and disposed, as Dispose (125/Auctions' main screen).</summary>
         UnparentAndDispose = Dispose,
         /// <summary>A removed image is disposed, as Dispose (125/Auctions' widget).</summary>
-        RemoveImage = Dispose
+        RemoveImage = Dispose,
+        FROM_SCENE_TREE = Scene
     }
 }

@@ -31,7 +31,7 @@ namespace BRITEVEX.CasinoGuard.Command {
                 token.ThrowIfCancellationRequested();
                 // A failed response or one without the casinoguard section falls back to defaults,
                 // so the settings always end up initialized.
-                if (response.Status == SettingsResponseStatus.Ok && response.Model.casinoguard != null) {
+                if (response.Status == SettingsResponseStatus.Success && response.Model.casinoguard != null) {
                     _guardSettings.InitializeSettings(response.Model.casinoguard);
                 } else {
                     _guardSettings.InitializeWithDefault();

@@ -19,6 +19,7 @@ using BRITEVEX.CasinoGuard.Widget.Command;
 using BRITEVEX.CasinoGuard.Widget.Controller;
 using XLog;
 using EventBus;
+using EventBus.Extensions;
 using Monosyne.Ext;
 using BRITEVEX.CasinoGuard.Dto.MessagePayload;
 using BRITEVEX.CasinoGuard.Widget.Presenter;
@@ -128,7 +129,7 @@ namespace BRITEVEX.CasinoGuard.Controller
                 // follows the server's next raid time.
                 _timeService.UpdateRaidAlertTimer(raidModel.NextRaidDateUtc);
                 
-                if(raidModel.RaidType != CasinoGuardRaidType.NoRaid)
+                if(raidModel.RaidType != CasinoGuardRaidType.None)
                     await HandleRaid(raidModel);
             }
             catch (CasinoGuardInvalidDtoException e)

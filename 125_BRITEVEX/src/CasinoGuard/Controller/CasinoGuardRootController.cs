@@ -1,6 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using EventBus;
+using EventBus.Extensions;
 using SF.Common.Controllers.Infra;
 using BRITEVEX.AutofacExtensions.Controllers;
 using BRITEVEX.AutofacExtensions.Factories;

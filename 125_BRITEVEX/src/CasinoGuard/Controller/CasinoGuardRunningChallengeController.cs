@@ -18,6 +18,7 @@ using BRITEVEX.CasinoGuard.Timer.Service;
 using BRITEVEX.Contracts.GameState;
 using XLog;
 using EventBus;
+using EventBus.Extensions;
 using SF.Common.Time;
 using BRITEVEX.CasinoGuard.Command;
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using EventBus;
+using EventBus.Extensions;
 using SF.Common.Controllers.Infra;
 using BRITEVEX.CasinoGuard.Extensions;
 using BRITEVEX.CasinoGuard.Service;

@@ -14,7 +14,7 @@ namespace BRITEVEX.CasinoGuard.Utils
         /// canceled while subscribing, the subscription is disposed and OperationCanceledException
         /// is thrown, so nothing leaks.
         /// </summary>
-        public static async Task<IDisposable> AddSubscription<TPayload>(this ISlotomaniaMessagingService messagingService, Func<Message<TPayload>, Task> asyncHandler, string messageType,
+        public static async Task<IDisposable> AddSubscription<TPayload>(this IRenvatraMessagingService messagingService, Func<Message<TPayload>, Task> asyncHandler, string messageType,
             MessageReplayMode replayMode, CancellationToken ct, Predicate<Message<TPayload>> predicate = null)
         {
             ct.ThrowIfCancellationRequested();

@@ -11,7 +11,7 @@ namespace BRITEVEX.CasinoGuard.Utils
 {
     public static class CasinoGuardViewExtensions
     {
-        public static string GetTimerTextFromSec(int sec, string timerTextTemplate)
+        public static string GetTimerTextFromSec(this int sec, string timerTextTemplate)
         {
             // Rounds to whole minutes, with ties going to even: 90 s is 1.5 min and becomes 2 min,
             // "00:02:00"; 150 s is 2.5 min and also becomes 2 min.
@@ -19,7 +19,7 @@ namespace BRITEVEX.CasinoGuard.Utils
             return GetTimerText(timeForDisplay, timerTextTemplate);
         }
 
-        public static string GetTimerText(TimeSpan timeLeft, string timerTextTemplate)
+        public static string GetTimerText(this TimeSpan timeLeft, string timerTextTemplate)
         {
             if (timeLeft <= TimeSpan.Zero)
             {
@@ -36,7 +36,7 @@ namespace BRITEVEX.CasinoGuard.Utils
             return  string.Format(timerTextTemplate, hours, minutes, seconds);
         }
 
-        public static string GetTimerShortText(TimeSpan timeLeft, string timerTextTemplate)
+        public static string GetTimerShortText(this TimeSpan timeLeft, string timerTextTemplate)
         {
             if (timeLeft <= TimeSpan.Zero)
             {
@@ -51,12 +51,12 @@ namespace BRITEVEX.CasinoGuard.Utils
             return  string.Format(timerTextTemplate, minutes, seconds);
         }       
 
-        public static string GetCoinPrizeText(CasinoGuardRewardModel[] rewards)
+        public static string GetCoinPrizeText(this CasinoGuardRewardModel[] rewards)
         {
             return GetCoinsText(GetCoins(rewards));
         }
 
-        public static void AddSkuIconsToContainer(ContainerNode containerNode, System.Collections.Generic.List<AbstractNode> icons)
+        public static void AddSkuIconsToContainer(this ContainerNode containerNode, System.Collections.Generic.List<AbstractNode> icons)
         {
             // Starts at minus half the total width, so the row is centered on the container
             // origin. For widths 40 and 60 the positions are -50 and -10.
@@ -77,7 +77,7 @@ namespace BRITEVEX.CasinoGuard.Utils
         /// <summary>
         /// Get coins amount in double format
         /// </summary>
-        public static double GetCoins(CasinoGuardRewardModel[] rewards)
+        public static double GetCoins(this CasinoGuardRewardModel[] rewards)
         {
             if (rewards == null)
             {
@@ -98,13 +98,13 @@ namespace BRITEVEX.CasinoGuard.Utils
         /// <summary>
         /// Get coins amount in string format without currency
         /// </summary>
-        public static string GetCoinsText(double amount)
+        public static string GetCoinsText(this double amount)
         {
             string countString = amount.ToCommaSeparatedString();
             return  $"*{countString}";
         }
 
-        public static string GetCostText(double cost)
+        public static string GetCostText(this double cost)
         {
             return string.Format("{0}{1}", AppCurrencyProvider.CurrencyAsSign, cost.ToCommaSeparatedStringWithFractional());
         }

@@ -68,6 +68,30 @@ namespace BRITEVEX.AutofacExtensions.Controllers
         {
             return Run<TController, TResult>((ControllerBase)parent, setup, parameter, null, cancellationToken);
         }
+
+        public Task<TResult> RunUnsafe<TController, TParam, TResult>(IControllerBase parent, TParam parameter, System.Action<TController> setup = null,
+            IViewContext viewContext = null, CancellationToken cancellationToken = default(CancellationToken))
+            where TController : ControllerWithResultBase<TResult>
+        {
+            return Unsafe(_controllerFactory.CreateAndAddController<TController, TResult>((ControllerBase)parent, null, setup, parameter,
+                viewContext, cancellationToken));
+        }
+
+        public Task<TResult> RunUnsafe<TController, TResult>(IControllerBase parent, System.Action<TController> setup, object parameter,
+            CancellationToken cancellationToken)
+            where TController : ControllerWithResultBase<TResult>
+        {
+            return Unsafe(_controllerFactory.CreateAndAddController<TController, TResult>((ControllerBase)parent, null, setup, parameter,
+                null, cancellationToken));
+        }
+
+        private static async Task<TResult> Unsafe<TResult>(Task<Core.OperationResult<TResult>> run)
+        {
+            var result = await run;
+            if (!result.IsCompleted)
+                throw new System.OperationCanceledException();
+            return result.Value;
+        }
     }
 
     public class ControllerRunnerModule : IModuleBootstrapper

@@ -14,5 +14,16 @@ namespace BRITEVEX.AutofacExtensions.Controllers
         Task<TResult> Run<TController, TResult>(IControllerBase parent, Action<TController> setup, object parameter,
             CancellationToken cancellationToken)
             where TController : ControllerWithResultBase<TResult>;
+
+        /// <summary>Runs the controller with the parameter (set up by setup, on the view context given, else the parent's);
+        /// a run cut short throws OperationCanceledException instead of giving the default result.</summary>
+        Task<TResult> RunUnsafe<TController, TParam, TResult>(IControllerBase parent, TParam parameter, Action<TController> setup = null,
+            SF.Common.UI.IViewContext viewContext = null, CancellationToken cancellationToken = default(CancellationToken))
+            where TController : ControllerWithResultBase<TResult>;
+
+        /// <summary>The same, with the parameter as an object.</summary>
+        Task<TResult> RunUnsafe<TController, TResult>(IControllerBase parent, Action<TController> setup, object parameter,
+            CancellationToken cancellationToken)
+            where TController : ControllerWithResultBase<TResult>;
     }
 }

@@ -38,6 +38,10 @@ namespace PaymentPageTemplate.API.Model
         [JsonProperty("comfortZonePosition")]
         public int ComfortZonePosition { get; set; } = -1;
 
+        /// <summary>The page's first card (of its first card holder that has one); none when the page has no cards.</summary>
+        [JsonIgnore]
+        public PaymentPageTemplateCardModel FirstPaymentCard => CardHolders?.SelectMany(h => h.Cards).FirstOrDefault();
+
         [JsonIgnore]
         public PaymentPageTemplateOptionModel FirstPaymentOption => Options?.FirstOrDefault();
 

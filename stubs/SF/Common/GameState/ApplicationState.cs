@@ -25,6 +25,8 @@ namespace SF.Common.GameState
         EnteredBackground,
         /// <summary>As Attached (064's slot root: the player is in a machine).</summary>
         InSlot = Attached,
-        Unknown
+        Unknown,
+        FoundationCompleted,
+        Resume
     }
 }

@@ -152,6 +152,16 @@ namespace SF.Common.Model
         Machine,
         SkuClassicAuction,
         /// <summary>The coins SKU as 125/Auctions' preview names it.</summary>
-        SkuCoins = Coins
+        SkuCoins = Coins,
+        /// <summary>Cards, as Card (125/CasinoGuard builds its card rewards as Card and dresses their icons as Cards); the
+        /// others its icons name have numbers of their own, apart from the rest (their real SKU numbers are not known).</summary>
+        Cards = Card,
+        ClanPoints = 910001,
+        RoyalTickets = 910002,
+        BattlePass = 910003,
+        BattlePassDouble = 910004,
+        BookOfUnknown = 910005,
+        BookOfUnknownDouble = 910006,
+        MissionsDoubleIncome = 910007
     }
 }

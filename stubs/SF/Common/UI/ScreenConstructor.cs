@@ -210,6 +210,11 @@ namespace SF.Common.UI
         V3Blades,
         Lobby,
         Fixed,
-        WidgetPanel
+        WidgetPanel,
+        Constructor2,
+        ResolutionDependent,
+        ReturnsInstance,
+        Prefabs,
+        Unsafe
     }
 }

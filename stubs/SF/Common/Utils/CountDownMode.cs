@@ -6,6 +6,8 @@ namespace SF.Common.Utils
         Seconds,
 
         /// <summary>A plain countdown to the end time (125's whammy spin animator steps on it).</summary>
-        Regular
+        Regular,
+        LowEnd,
+        SamplePeriod
     }
 }

@@ -26,6 +26,20 @@ namespace SF.Common.Utils
             Reset(endTime);
         }
 
+        /// <summary>A timer to the end time on the game's clock that ticks every interval (milliseconds); the time left is
+        /// told by the date time service (125/CasinoGuard's timers).</summary>
+        public CountDownTimer(Game game, SF.Common.Time.IDateTimeService dateTimeService, DateTime endTime,
+            CountDownMode mode = CountDownMode.Seconds, int intervalMs = 1000)
+            : this(endTime, mode, intervalMs)
+        {
+            _now = dateTimeService.UtcNow;
+        }
+
+        private readonly Func<DateTime> _now = () => DateTime.UtcNow;
+
+        /// <summary>Set to end the given milliseconds from now (started by Start).</summary>
+        public void ResetWithDuration(int durationMs) => Reset(_now().AddMilliseconds(durationMs));
+
         public event Action<TimeSpan> Tick = left => { };
 
         public event Action Expire = () => { };
@@ -37,7 +51,7 @@ namespace SF.Common.Utils
         }
 
         /// <summary>Starts again, to end the given milliseconds from now.</summary>
-        public void ResetAndStart(int durationMs) => ResetAndStart(DateTime.UtcNow.AddMilliseconds(durationMs));
+        public void ResetAndStart(int durationMs) => ResetAndStart(_now().AddMilliseconds(durationMs));
 
         public void Reset(DateTime endTime)
         {
@@ -56,7 +70,7 @@ namespace SF.Common.Utils
 
         private void OnTick()
         {
-            var left = _endTime - DateTime.UtcNow;
+            var left = _endTime - _now();
             if (left > TimeSpan.Zero)
             {
                 Tick(left);

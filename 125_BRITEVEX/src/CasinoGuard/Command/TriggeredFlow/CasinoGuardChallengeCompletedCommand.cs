@@ -51,8 +51,8 @@ namespace BRITEVEX.CasinoGuard.Command.TriggeredFlow {
             
             // Whether a reward was earned decides between the reward and no-reward layouts.
             var popupType = completeModel.HasRewards
-                ? CasinoGuardChallengePopupType.WithReward
-                : CasinoGuardChallengePopupType.NoReward;
+                ? CasinoGuardChallengePopupType.End
+                : CasinoGuardChallengePopupType.Losing;
             var popupModel = new CasinoGuardChallengePopupModel(
                 completeModel.AssetId,
                 popupType,

@@ -9,6 +9,7 @@ using BRITEVEX.CasinoGuard.Command;
 using BRITEVEX.CasinoGuard.DeluxeOffer.Commands;
 using BRITEVEX.CasinoGuard.DeluxeOffer.View;
 using BRITEVEX.CasinoGuard.DeluxeOffer.Presenter;
+using BRITEVEX.CasinoGuard.DeluxeOffer.Presenter.Interface;
 using BRITEVEX.CasinoGuard.DeluxeOffer.Model;
 using BRITEVEX.CasinoGuard.Exception;
 using BRITEVEX.CasinoGuard.Model;
@@ -177,7 +178,7 @@ namespace BRITEVEX.CasinoGuard.DeluxeOffer.Controller
                 // the purchase context.
                 using (var purchaseContext = ViewContext.CreateChild(StopToken))
                 {
-                    ViewContext = purchaseContext;
+                    SetViewContext(purchaseContext);
                     if (await _commandFactory.Get<CasinoGuardProcessPaymentCommand>()
                             .Execute(_paymentModel.FirstPaymentOption, this))
                     {

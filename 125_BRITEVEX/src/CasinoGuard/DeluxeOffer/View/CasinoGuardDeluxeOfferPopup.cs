@@ -23,7 +23,8 @@ namespace BRITEVEX.CasinoGuard.DeluxeOffer.View
     /// that scene, or the lookups fail.
     /// </summary>
     [SceneResource("CasinoGuard/Popups/DeluxeOffer/sceneDeluxeOffer@.object", SF.Common.UI.ScreenConstructor.Constructor2, ContentSystem.Scenes.SceneVersion._1)]
-    public class CasinoGuardDeluxeOfferPopup : PopupV3<Unit>, ICasinoGuardDeluxeOfferPopup
+    public class CasinoGuardDeluxeOfferPopup : PopupV3<Unit>, ICasinoGuardDeluxeOfferPopup,
+        Utils.BubbleSpeechPresenter.ICasinoGuardBubbleSpeechView, Utils.CoinsRecountPresenter.ICasinoGuardCoinsRecountView
     {
         private readonly int _potAnimationDuration;
         private readonly string[] _dialogLines;

@@ -1,6 +1,7 @@
 using System;
 using Monosyne;
 using SF.Common.Controllers.Infra;
+using SF.Common.UI;
 using SF.Common.View.Communication;
 using BRITEVEX.CasinoGuard.Analytics;
 using BRITEVEX.CasinoGuard.Exception;

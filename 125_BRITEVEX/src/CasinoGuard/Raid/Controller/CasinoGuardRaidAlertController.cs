@@ -6,6 +6,7 @@ using Monosyne.Tools;
 using PaymentPageTemplate.API.Model;
 using SF.Common.Controllers.Infra;
 using SF.Common.Time;
+using SF.Common.UI;
 using SF.Common.View.Communication;
 using SF.Common.View.Exceptions;
 using BRITEVEX.AutofacExtensions.Factories;

@@ -4,6 +4,7 @@ using Monosyne;
 using Monosyne.Scene.V3;
 using Monosyne.Tools;
 using SF.Common.Controllers.Infra;
+using SF.Common.UI;
 using SF.Common.View.Communication;
 using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.CasinoGuard.Analytics;

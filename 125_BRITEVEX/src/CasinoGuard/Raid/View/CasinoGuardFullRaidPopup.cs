@@ -21,8 +21,8 @@ namespace BRITEVEX.CasinoGuard.Raid.View
 	[SceneResource("CasinoGuard/Popups/Raids/sceneFullRaid@.object", ScreenConstructor.ReturnsInstance)]
 	public class CasinoGuardFullRaidPopup : PopupV3<Unit>,
 															ICasinoGuardFullRaidPopup,
-															AutoClosePresenter.ICasinoGuardAutoCloseablePopup,
-															CoinsRecountPresenter.ICasinoGuardCoinsRecountView,
+															Utils.AutoClosePresenter.ICasinoGuardAutoCloseablePopup,
+															Utils.CoinsRecountPresenter.ICasinoGuardCoinsRecountView,
 															ICasinoGuardBuyBoosterView
 	{
 		public Game GameContainer { get { return Game; } }

@@ -19,7 +19,7 @@ using Monosyne.Ext;
 namespace BRITEVEX.CasinoGuard.SKUsIcons.View
 {
     [SceneResource("CasinoGuard/SKUsIcons/sceneStashSKUsIcons.object", ScreenConstructor.Gui, SceneVersion.V3)]
-    public class CasinoGuardSkuIcon :UIControlV3, ICasinoGuardSkuIcon
+    public class CasinoGuardSkuIcon :UIControlV3, ICasinoGuardSkuIcon, ISkuOwner, ICasinoGuardSkuIconTextProvider
     {
         /// <summary>
         /// Format strings for state ids. Their results must match the state names defined in the

@@ -13,9 +13,9 @@ namespace BRITEVEX.CasinoGuard.Service.Interface
         /// Overloads with and without timeoutSec; TryLoad returns false on failure instead of
         /// throwing.
         /// </summary>
-        Task<T> LoadAndCreate<T>(string tag, CancellationToken token, int timeoutSec) where T: class, IDisposableOwner;
-        Task<T> LoadAndCreate<T>(string tag, CancellationToken token) where T: class, IDisposableOwner;
-        Task<T> Create<T>(string tag, CancellationToken token) where T : class, IDisposableOwner;
+        Task<T> LoadAndCreate<T>(string tag, CancellationToken token, int timeoutSec) where T: class, IDisposableOwner, System.IDisposable;
+        Task<T> LoadAndCreate<T>(string tag, CancellationToken token) where T: class, IDisposableOwner, System.IDisposable;
+        Task<T> Create<T>(string tag, CancellationToken token) where T : class, IDisposableOwner, System.IDisposable;
         
         Task Load(string tag, CancellationToken token, int timeoutSec);
         

@@ -11,7 +11,7 @@ namespace BRITEVEX.CasinoGuard.Utils.AutoClosePresenter
         /// </summary>
         public readonly bool IsAutoStarted;
 
-        public CasinoGuardAutoCloseParameters(int autoClosePeriodSec, bool isAutoStarted)
+        public CasinoGuardAutoCloseParameters(int autoClosePeriodSec, bool isAutoStarted = true)
         {
             AutoClosePeriodSec = autoClosePeriodSec;
             IsAutoStarted = isAutoStarted;

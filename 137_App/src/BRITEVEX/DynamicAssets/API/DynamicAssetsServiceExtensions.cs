@@ -53,6 +53,11 @@ namespace BRITEVEX.DynamicAssets.API
         public static Task<Dictionary<string, string>> GetTextAssetsWithCache(this IDynamicAssetsService service, string assetId, string[] assetNames, CancellationToken stopToken = default(CancellationToken), bool inParallel = false, bool cacheEvenCanceled = false) =>
             service.GetAssetsWithCache<string>(new[] { assetId }, assetNames, cacheEvenCanceled ? CancellationToken.None : stopToken, inParallel);
 
+        /// <summary>The text assets of the pack whose names start with the template (a numbered series: dialogLine_1,
+        /// dialogLine_2, ...), cached, by name.</summary>
+        public static Task<Dictionary<string, string>> GetTextAssetsWithCacheByTemplateName(this IDynamicAssetsService service, string assetId, string nameTemplate, CancellationToken token = default(CancellationToken), bool inParallel = false) =>
+            service.GetTextAssetsWithCache(assetId, service.GetAssetNames(assetId).Where(name => name.StartsWith(nameTemplate)).ToArray(), token, inParallel);
+
         public static Task<Dictionary<string, string>> GetTextAssets(this IDynamicAssetsService service, string assetId, string[] assetNames, CancellationToken token = default(CancellationToken)) =>
             GetAssets(assetNames, name => service.GetAsset<string>(new[] { assetId }, name, token), false);
 

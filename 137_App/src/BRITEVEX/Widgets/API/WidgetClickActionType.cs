@@ -15,6 +15,7 @@ namespace BRITEVEX.Widgets.API
         /// <summary>The click opens scene nodes of the widget's own (042's tournament widget opens its arena itself).</summary>
         OpenSceneNodesOnClick,
         /// <summary>The click opens the feature's more-info screen (125/Auctions' widget opens its inventory).</summary>
-        MoreInfo
+        MoreInfo,
+        OpenChallengeInfoScreen
     }
 }

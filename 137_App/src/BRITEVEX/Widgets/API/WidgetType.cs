@@ -29,6 +29,7 @@ namespace BRITEVEX.Widgets.API
         /// <summary>The hidden-object event's widget (125/HiddenObject).</summary>
         HiddenObject,
         /// <summary>The auctions' slot widget (125/Auctions).</summary>
-        Auctions
+        Auctions,
+        CasinoGuard
     }
 }

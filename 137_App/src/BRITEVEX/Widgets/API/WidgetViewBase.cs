@@ -26,9 +26,9 @@ namespace BRITEVEX.Widgets.API
 
         public Action WidgetClicked { get; set; } = () => { };
 
-        public Action<Func<Task>, GameFeature> WidgetAskForFocus { get; set; } = (focused, feature) => { };
+        public WidgetFocusRequest WidgetAskForFocus { get; set; } = (focused, feature) => { };
 
-        public Action<Func<Task>, GameFeature> WidgetAskForPermanentFocus { get; set; } = (focused, feature) => { };
+        public WidgetFocusRequest WidgetAskForPermanentFocus { get; set; } = (focused, feature) => { };
 
         /// <summary>The size the widget takes in the panel (125/Auctions' widget grows it to show its spins limit).</summary>
         public Monosyne.Size ItemSize { get; protected set; }

@@ -22,10 +22,14 @@ namespace BRITEVEX.Payments.API.Model
         NeedRetry,
         RestrictedCountry,
         Unknown,
+        AcceptFailed,
+        ValidationFailed,
         Purchased = Success,
         Paid = Success,
         Completed = Success,
         Complete = Success,
-        OK = Success
+        OK = Success,
+        Failure = Failed,
+        PaymentRestricted = Restricted
     }
 }

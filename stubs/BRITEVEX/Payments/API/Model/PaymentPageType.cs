@@ -108,6 +108,9 @@ namespace BRITEVEX.Payments.API.Model
         SilverLionPremiumRound,
         /// <summary>The promo offer's discounted pack and the cherries pack (125/Auctions' promo offer after an item collected).</summary>
         MegaPromoOfferDiscount,
-        CherriesPack
+        CherriesPack,
+        /// <summary>Guard-the-casino's deluxe offer and its jar boosters' generic store page (125/CasinoGuard).</summary>
+        CasinoGuard,
+        GenericStore
     }
 }

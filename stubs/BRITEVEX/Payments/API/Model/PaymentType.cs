@@ -20,6 +20,8 @@ namespace BRITEVEX.Payments.API.Model
         Local_Second_Currency_Offer,
         Local_Specials,
         /// <summary>The lion tap game's premium round (125/SilverLion).</summary>
-        PremiumTapGame
+        PremiumTapGame,
+        /// <summary>Guard-the-casino's deluxe offer (125/CasinoGuard).</summary>
+        CasinoGuard
     }
 }

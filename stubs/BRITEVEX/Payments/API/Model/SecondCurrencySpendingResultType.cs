@@ -20,6 +20,7 @@ namespace BRITEVEX.Payments.API.Model
         Canceled,
         Successful = Success,
         InsufficientFunds = NotEnoughBalance,
-        NotEnoughPlayerBalance = NotEnoughBalance
+        NotEnoughPlayerBalance = NotEnoughBalance,
+        PurchaseCompleted = Success
     }
 }

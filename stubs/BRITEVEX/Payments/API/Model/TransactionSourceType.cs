@@ -99,6 +99,10 @@ namespace BRITEVEX.Payments.API.Model
         PremiumTapsGame,
         PremiumTapsGameAreYouSure,
         /// <summary>A challenge's boost bought in an offer (125/Auctions' item received offer).</summary>
-        ChallengeBoost
+        ChallengeBoost,
+        CasinoGuard,
+        CasinoGuardRaid,
+        CasinoGuardRaidAlert,
+        CG_IN_POPUP
     }
 }

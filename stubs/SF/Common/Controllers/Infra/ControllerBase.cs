@@ -128,6 +128,9 @@ namespace SF.Common.Controllers.Infra
         /// <summary>A child given by one of its contracts (a controller's interface).</summary>
         public void AddController(IControllerBase controller) => AddController(controller as ControllerBase);
 
+        /// <summary>As RemoveController, the child named by its contract.</summary>
+        public void RemoveController(IControllerBase controller) => RemoveController(controller as ControllerBase);
+
         public void RemoveController(ControllerBase controller)
         {
             if (controller == null || !_controllers.Remove(controller))

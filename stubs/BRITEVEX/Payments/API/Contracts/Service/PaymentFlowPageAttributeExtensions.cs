@@ -11,5 +11,17 @@ namespace BRITEVEX.Payments.API.Contracts.Service
         public static Task<SecondCurrencySpendingResultType> BuyWithSecondCurrencyInViewContext(this IPaymentFlow paymentFlow,
             IViewContext viewContext, long pageAttributeId, double cost, TransactionSourceType sourceType, CurrencyId currencyId) =>
             paymentFlow.BuyWithSecondCurrencyInViewContext(viewContext, (int)pageAttributeId, cost, sourceType, currencyId);
+
+        /// <summary>The same purchase, as 125/CasinoGuard's booster asks it (allowFailure, ignoreAutoPurchase and
+        /// showBalanceOnSuccess name the flow's popups, which the stand-in flow does not show); a cancelled token ends
+        /// the wait.</summary>
+        public static async Task<SecondCurrencySpendingResultType> BuyWithSecondCurrencyInViewContext(this IPaymentFlow paymentFlow,
+            IViewContext viewContext, int pageAttributeId, double cost, TransactionSourceType sourceType, CurrencyId currencyId,
+            bool allowFailure, bool ignoreAutoPurchase, bool showBalanceOnSuccess, System.Threading.CancellationToken token)
+        {
+            var result = await paymentFlow.BuyWithSecondCurrencyInViewContext(viewContext, pageAttributeId, cost, sourceType, currencyId);
+            token.ThrowIfCancellationRequested();
+            return result;
+        }
     }
 }

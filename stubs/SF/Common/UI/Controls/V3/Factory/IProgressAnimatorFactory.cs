@@ -14,6 +14,9 @@ namespace SF.Common.UI.Controls.V3.Factory
 
         /// <summary>An animator that also calls onStarted when an animation begins and onFinished when it reaches its end.</summary>
         IProgressAnimator Create(IFramePulse framePulse, double initialValue, Action<double> onValue, Action onStarted, Action onFinished);
+
+        /// <summary>The same; isAlwaysAnim: animate to a target equal to the value too (the stand-in animator always does).</summary>
+        IProgressAnimator Create(IFramePulse framePulse, double initialValue, Action<double> onValue, Action onStarted, Action onFinished, bool isAlwaysAnim);
     }
 
     public class ProgressAnimatorFactory : IProgressAnimatorFactory
@@ -22,6 +25,9 @@ namespace SF.Common.UI.Controls.V3.Factory
             new ProgressAnimator(framePulse, initialValue, onValue);
 
         public IProgressAnimator Create(IFramePulse framePulse, double initialValue, Action<double> onValue, Action onStarted, Action onFinished) =>
+            new ProgressAnimator(framePulse, initialValue, onValue, onStarted, onFinished);
+
+        public IProgressAnimator Create(IFramePulse framePulse, double initialValue, Action<double> onValue, Action onStarted, Action onFinished, bool isAlwaysAnim) =>
             new ProgressAnimator(framePulse, initialValue, onValue, onStarted, onFinished);
     }
 

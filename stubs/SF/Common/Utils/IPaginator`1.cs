@@ -1,8 +1,8 @@
-// Stand-in for the engine's paging contract (Monosyne.Scene.V3.Widgets.IPaginator<T>): a current item among several, moved
+// Stand-in for the framework's paging contract (SF.Common.Utils.IPaginator<T>): a current item among several, moved
 // forward and back.
 using System;
 
-namespace Monosyne.Scene.V3.Widgets
+namespace SF.Common.Utils
 {
     public interface IPaginator<T>
     {

@@ -1,10 +1,10 @@
-// Stand-in for the engine's list paging (Monosyne.Scene.V3.Widgets.ListPaginator<T>): pages through a list's items from
+// Stand-in for the framework's list paging (SF.Common.Utils.ListPaginator<T>): pages through a list's items from
 // the given index, raising CurrentChanged on each move.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 
-namespace Monosyne.Scene.V3.Widgets
+namespace SF.Common.Utils
 {
     public class ListPaginator<T> : IPaginator<T>
     {
