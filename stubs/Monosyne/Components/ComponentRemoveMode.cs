@@ -38,6 +38,8 @@ namespace Monosyne.Components
         /// <summary>Disposed with its removal, as Dispose (107's emoji panel).</summary>
         DisposeAndDestroy = Dispose,
         CascadeDispose = Dispose,
+        /// <summary>Only taken out of the scene, as Scene (125/AceMachine's game view detaches its prize icons, added again on its next showing).</summary>
+        RemoveFromHierarchy = Scene,
         /// <summary>Only taken out, as DoNotDispose (123's bingo cell releases the album card view it holds).</summary>
         Release = DoNotDispose,
         /// <summary>Only taken out of its parent, as Scene (125's shiny challenge card item empties its place holder so).</summary>

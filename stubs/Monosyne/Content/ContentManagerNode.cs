@@ -118,7 +118,8 @@ namespace Monosyne.Content
             // than look one up by id, find them there), and give the root's size in a line "<width>x<height>" (views
             // that lay out by their scene's size read it); a line "parent/child" names a touchable widget below a child,
             // "parent/child:ProgressBarNode" a widget of that type (Monosyne.Scene.V3.Widgets, or a full type name as
-            // "parent/child:SF.Common.UI.ModelView.CheckBoxNode", or a node that holds no children, as a text node).
+            // "parent/child:SF.Common.UI.ModelView.CheckBoxNode", or a node that holds no children, as a text node), and a
+            // text node's text after '=' ("parent/txt:Monosyne.Scene.V3.BitmapTextNode={0} SPINS", as the art holds it).
             if (scene is ContainerNode root)
             {
                 foreach (var line in ReadText(name).Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0))
@@ -129,7 +130,9 @@ namespace Monosyne.Content
                         root.BoundingRect = new Rectangle(0, 0, int.Parse(size.Groups[1].Value), int.Parse(size.Groups[2].Value));
                         continue;
                     }
-                    var typed = line.Split(':');
+                    var textAt = line.IndexOf('=');
+                    var text = textAt < 0 ? null : line.Substring(textAt + 1);
+                    var typed = (textAt < 0 ? line : line.Substring(0, textAt)).Split(':');
                     var widgetType = typed.Length > 1 ? typeof(Monosyne.Scene.V3.Widgets.WidgetNode).Assembly.GetType(typed[1].Contains('.') ? typed[1] : "Monosyne.Scene.V3.Widgets." + typed[1]) : null;
                     var ids = typed[0].Split('/');
                     ContainerNode parent = root;
@@ -144,6 +147,8 @@ namespace Monosyne.Content
                             node.Id = ids[i];
                             node.IsPlaceholder = true;
                             parent.AddChild(node);
+                            if (text != null && node is AbstractTextRendererNode textNode)
+                                textNode.TextRenderer.Text = text;
                             // A leaf of a type that holds no children (a text node: "parent/txt:Monosyne.Scene.V3.BitmapTextNode").
                             if (!(node is ContainerNode container))
                                 break;

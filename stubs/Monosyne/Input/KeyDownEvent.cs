@@ -29,6 +29,7 @@ namespace Monosyne.Input
         None,
         S,
         Space,
-        Spacebar = Space
+        Spacebar = Space,
+        Escape
     }
 }

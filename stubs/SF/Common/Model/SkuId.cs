@@ -152,6 +152,14 @@ namespace SF.Common.Model
         Machine,
         SkuClassicAuction,
         /// <summary>The coins SKU as 125/Auctions' preview names it.</summary>
-        SkuCoins = Coins
+        SkuCoins = Coins,
+        /// <summary>125/AceMachine's win line texts: a prize of no SKU of its own, extra picks, hints, doors tickets, a
+        /// snakes dice roll and the silver lion mini-game (the last two's numbers are not in the tree).</summary>
+        Unknown = -1,
+        ExtraPicks = ExtraPick,
+        Hints = HINTS,
+        DoorsGameTicket = DOORS_TICKETS,
+        SnakesDice = 300101,
+        SilverLionMiniGame
     }
 }

@@ -210,6 +210,7 @@ namespace SF.Common.UI
         V3Blades,
         Lobby,
         Fixed,
-        WidgetPanel
+        WidgetPanel,
+        Basic
     }
 }

@@ -1,4 +1,4 @@
-using BRITEVEX.AceMachine.Common.Model.Models;
+using BRITEVEX.FeatureMachineCommon.Common.Model.Models;
 
 namespace BRITEVEX.AceMachine.Common.Interactor
 {

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using BRITEVEX.AceMachine.Common.Model.Models;
+using BRITEVEX.FeatureMachineCommon.Common.Model.Models;
 
 namespace BRITEVEX.AceMachine.Common.Storage
 {

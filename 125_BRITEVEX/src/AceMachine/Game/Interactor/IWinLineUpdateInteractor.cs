@@ -1,5 +1,5 @@
 using Monosyne.Sprite;
-using BRITEVEX.AceMachine.Common.Model.Models;
+using BRITEVEX.FeatureMachineCommon.Common.Model.Models;
 
 namespace BRITEVEX.AceMachine.Game.Interactor
 {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using BRITEVEX.AceMachine.Common.Interactor;
-using BRITEVEX.AceMachine.Common.Model.Models;
+using BRITEVEX.FeatureMachineCommon.Common.Model.Models;
 using BRITEVEX.AceMachine.Game.Interactor;
 using BRITEVEX.AceMachine.Game.View;
 using BRITEVEX.Viper;

@@ -253,7 +253,7 @@ namespace BRITEVEX.AceMachine.Game.Presenter
     private void ResetSpinButtonState()
     {
       // The button stays disabled once no spins are left.
-      var state = _gameInteractor.HasSpins() ? AceMachineSpinButtonState.Enable : AceMachineSpinButtonState.Disable;
+      var state = _gameInteractor.HasSpins() ? AceMachineSpinButtonState.ReadyForSpin : AceMachineSpinButtonState.Disable;
       _gameView.SetSpinButtonState(state);
     }
 

@@ -7,7 +7,7 @@ using BRITEVEX.AceMachine.Game.Interactor;
 using BRITEVEX.AceMachine.Game.View;
 using BRITEVEX.AceMachine.Common.Utils;
 using BRITEVEX.Viper;
-using BRITEVEX.AceMachine.Common.Model.Models;
+using BRITEVEX.FeatureMachineCommon.Common.Model.Models;
 using Monosyne.Sprite;
 using SF.Common.Model;
 

@@ -13,6 +13,7 @@ using Monosyne.Scene.V3.Layout;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common.Sound;
 using SF.Common.UI;
+using SF.Common.View.Sprite;
 using BRITEVEX.AceMachine.Common.View;
 using BRITEVEX.AceMachine.Game.Model;
 using BRITEVEX.AceMachine.Reel.View;

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using Monosyne.Sprite;
-using BRITEVEX.AceMachine.Common.Model.Models;
+using BRITEVEX.FeatureMachineCommon.Common.Model.Models;
 
 namespace BRITEVEX.AceMachine.WinningScreen.Interactor
 {

@@ -9,6 +9,7 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
 using SF.Common;
 using SF.Common.UI;
+using SF.Common.View.Sprite;
 using BRITEVEX.AceMachine.Common.View;
 
 namespace BRITEVEX.AceMachine.WinningScreen.View

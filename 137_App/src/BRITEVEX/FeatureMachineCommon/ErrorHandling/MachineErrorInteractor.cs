@@ -1,4 +1,4 @@
-// The program's own machine feature common code (BRITEVEX.FeatureMachineCommon), written from its callers (125/TrophyMachine).
+// The program's own machine feature common code (BRITEVEX.FeatureMachineCommon), written from its callers (125/TrophyMachine, 125/AceMachine).
 using System;
 using System.Threading;
 using XLog;
@@ -8,7 +8,7 @@ using BRITEVEX.FeatureMachineCommon.Common.Service.Services;
 namespace BRITEVEX.FeatureMachineCommon.ErrorHandling
 {
     /// <summary>Fetches the machine's state again, so the spins and counter shown are the server's after a failed call.</summary>
-    public class MachineErrorInteractor : IMachineErrorInteractor
+    public class MachineErrorInteractor : IMachineErrorInteractor, BRITEVEX.AceMachine.ErrorHandling.IAceMachineErrorInteractor
     {
         private static readonly Logger Log = LogManager.Default.GetLogger(nameof(MachineErrorInteractor));
 

@@ -1,5 +1,5 @@
-using BRITEVEX.AceMachine.Common.Model.Models;
-using BRITEVEX.AceMachine.Common.Service.Dto;
+using BRITEVEX.FeatureMachineCommon.Common.Model.Models;
+using BRITEVEX.FeatureMachineCommon.Common.Service.Dto;
 
 namespace BRITEVEX.AceMachine.Common.Model.ModelBuilders
 {

@@ -1,5 +1,5 @@
 using System.Threading.Tasks;
-using BRITEVEX.AceMachine.Common.Service.Dto;
+using BRITEVEX.FeatureMachineCommon.Common.Service.Dto;
 
 namespace BRITEVEX.AceMachine.Common.Service.Services
 {

@@ -1,6 +1,6 @@
 using System.Threading;
 using System.Threading.Tasks;
-using BRITEVEX.AceMachine.Common.Model.Models;
+using BRITEVEX.FeatureMachineCommon.Common.Model.Models;
 
 namespace BRITEVEX.AceMachine.Common.Service.Services
 {

@@ -1,4 +1,4 @@
-// The program's own machine feature common code (BRITEVEX.FeatureMachineCommon), written from its callers (125/TrophyMachine).
+// The program's own machine feature common code (BRITEVEX.FeatureMachineCommon), written from its callers (125/TrophyMachine, 125/AceMachine).
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -8,7 +8,7 @@ using BRITEVEX.FeatureMachineCommon.Common.Storage;
 namespace BRITEVEX.FeatureMachineCommon.Common.Interactor
 {
     /// <summary>Makes sprites of the loaded assets: the reel icons apart, the others as extra assets.</summary>
-    public class DynamicAssetsStorageMutator : IDynamicAssetsStorageMutator
+    public class DynamicAssetsStorageMutator : IDynamicAssetsStorageMutator, BRITEVEX.AceMachine.Common.Interactor.IDynamicAssetsStorageMutator
     {
         private readonly IDynamicAssetsStorageMutable _storage;
         private readonly ISpriteFrameSheetFactory _spriteFactory;

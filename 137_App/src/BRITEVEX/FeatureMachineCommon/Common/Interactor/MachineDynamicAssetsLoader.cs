@@ -1,4 +1,4 @@
-// The program's own machine feature common code (BRITEVEX.FeatureMachineCommon), written from its callers (125/TrophyMachine).
+// The program's own machine feature common code (BRITEVEX.FeatureMachineCommon), written from its callers (125/TrophyMachine, 125/AceMachine).
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -9,7 +9,7 @@ using BRITEVEX.FeatureMachineCommon.Common.Service.Services;
 namespace BRITEVEX.FeatureMachineCommon.Common.Interactor
 {
     /// <summary>Loads the reel icons, their win icons, the generic coin prize icon and the info pages.</summary>
-    public class MachineDynamicAssetsLoader : IMachineDynamicAssetsLoader
+    public class MachineDynamicAssetsLoader : IMachineDynamicAssetsLoader, BRITEVEX.AceMachine.Common.Interactor.IAceMachineDynamicAssetsLoader
     {
         private readonly IMachineDynamicAssetsService _assetsService;
         private readonly IMachineConfig _config;

@@ -1,4 +1,4 @@
-// The program's own machine feature common code (BRITEVEX.FeatureMachineCommon), written from its callers (125/TrophyMachine).
+// The program's own machine feature common code (BRITEVEX.FeatureMachineCommon), written from its callers (125/TrophyMachine, 125/AceMachine).
 using System.Collections.Generic;
 using System.IO;
 using BRITEVEX.FeatureMachineCommon.Common.Model.Models;
@@ -6,7 +6,7 @@ using BRITEVEX.FeatureMachineCommon.Common.Storage;
 
 namespace BRITEVEX.FeatureMachineCommon.Common.Interactor
 {
-    public class MachineStateManager : IMachineStateManager
+    public class MachineStateManager : IMachineStateManager, BRITEVEX.AceMachine.Common.Interactor.IAceMachineStateManager
     {
         private readonly IGameStateStorageMutable _stateStorage;
         private readonly IDynamicAssetsStorageMutator _assetsMutator;

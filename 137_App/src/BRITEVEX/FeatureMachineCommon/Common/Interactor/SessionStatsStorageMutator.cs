@@ -1,11 +1,11 @@
-// The program's own machine feature common code (BRITEVEX.FeatureMachineCommon), written from its callers (125/TrophyMachine).
+// The program's own machine feature common code (BRITEVEX.FeatureMachineCommon), written from its callers (125/TrophyMachine, 125/AceMachine).
 using BRITEVEX.FeatureMachineCommon.Common.Model.Models;
 using BRITEVEX.FeatureMachineCommon.Common.Storage.Session;
 
 namespace BRITEVEX.FeatureMachineCommon.Common.Interactor
 {
     /// <summary>Adds a spin's prizes to the session's winnings, one entry an icon (amounts and quantities summed).</summary>
-    public class SessionStatsStorageMutator : ISessionStatsStorageMutator
+    public class SessionStatsStorageMutator : ISessionStatsStorageMutator, BRITEVEX.AceMachine.Common.Interactor.ISessionStatsStorageMutator
     {
         private readonly ISessionStatsStorageMutable _storage;
 

@@ -1,10 +1,10 @@
-// The program's own machine feature common code (BRITEVEX.FeatureMachineCommon), written from its callers (125/TrophyMachine).
+// The program's own machine feature common code (BRITEVEX.FeatureMachineCommon), written from its callers (125/TrophyMachine, 125/AceMachine).
 using System.Collections.Generic;
 using Monosyne.Sprite;
 
 namespace BRITEVEX.FeatureMachineCommon.Common.Storage
 {
-    public class DynamicAssetsStorage : IDynamicAssetsStorage, IDynamicAssetsStorageMutable
+    public class DynamicAssetsStorage : IDynamicAssetsStorage, IDynamicAssetsStorageMutable, BRITEVEX.AceMachine.Common.Storage.IDynamicAssetsStorage, BRITEVEX.AceMachine.Common.Storage.IDynamicAssetsStorageMutable
     {
         public Dictionary<string, SpriteFrameSheet> ExtraAssets { get; } = new Dictionary<string, SpriteFrameSheet>();
         public Dictionary<string, SpriteFrameSheet> ReelIconsMutable { get; } = new Dictionary<string, SpriteFrameSheet>();

@@ -1,11 +1,11 @@
-// The program's own machine feature common code (BRITEVEX.FeatureMachineCommon), written from its callers (125/TrophyMachine).
+// The program's own machine feature common code (BRITEVEX.FeatureMachineCommon), written from its callers (125/TrophyMachine, 125/AceMachine).
 using Monosyne.Sprite;
 using BRITEVEX.FeatureMachineCommon.Common.Interactor;
 using BRITEVEX.FeatureMachineCommon.Common.Storage;
 
 namespace BRITEVEX.FeatureMachineCommon.InfoScreen.Interactor
 {
-    public class InfoScreenInteractor : IInfoScreenInteractor
+    public class InfoScreenInteractor : IInfoScreenInteractor, BRITEVEX.AceMachine.InfoScreen.Interactor.IAceMachineInfoScreenInteractor
     {
         private readonly IDynamicAssetsStorage _assetsStorage;
         private readonly IMachineConfig _config;

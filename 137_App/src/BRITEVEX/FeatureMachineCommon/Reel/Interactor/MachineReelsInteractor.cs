@@ -1,4 +1,4 @@
-// The program's own machine feature common code (BRITEVEX.FeatureMachineCommon), written from its callers (125/TrophyMachine).
+// The program's own machine feature common code (BRITEVEX.FeatureMachineCommon), written from its callers (125/TrophyMachine, 125/AceMachine).
 using System.Collections.Generic;
 using System.Linq;
 using Monosyne.Sprite;
@@ -11,7 +11,7 @@ namespace BRITEVEX.FeatureMachineCommon.Reel.Interactor
     /// The reels' strips and stops. Each reel loops a few more items than the one before it; a reel whose earlier reels
     /// all show the same icon (or the wild) on the main row stops with anticipation, after a longer loop.
     /// </summary>
-    public class MachineReelsInteractor : IMachineReelsInteractor
+    public class MachineReelsInteractor : IMachineReelsInteractor, BRITEVEX.AceMachine.Reel.Interactor.IAceMachineReelsInteractor
     {
         private const int LoopItemsBeforeStop = 3;
         private const int LoopItemsPerReel = 2;

@@ -1,4 +1,4 @@
-// The program's own machine feature common code (BRITEVEX.FeatureMachineCommon), written from its callers (125/TrophyMachine).
+// The program's own machine feature common code (BRITEVEX.FeatureMachineCommon), written from its callers (125/TrophyMachine, 125/AceMachine).
 using System.Collections.Generic;
 using System.Linq;
 
@@ -8,7 +8,7 @@ namespace BRITEVEX.FeatureMachineCommon.Reel.View
     /// Deals the strip's items in order, looping. Once a result is set it deals the loop items asked for, then the
     /// result's items from the one above the stop position (off screen) down, one a slot, and then holds them.
     /// </summary>
-    public class MachineReelEngine : IMachineReelEngine
+    public class MachineReelEngine : IMachineReelEngine, BRITEVEX.AceMachine.Reel.View.IAceMachineReelEngine
     {
         private List<string> _items = new List<string>();
         private int _holdersCount;

@@ -6,6 +6,6 @@ namespace BRITEVEX.FeatureMachineCommon.Common.Model.ModelBuilders
 {
     public class ReelResultModelBuilder : IReelResultModelBuilder
     {
-        public ReelResultModel Build(ReelResultDto dto, int reelIndex) => new ReelResultModel(reelIndex, dto.stopPosition, null);
+        public ReelResultModel Build(ReelResultDto dto, int reelIndex) => new ReelResultModel(reelIndex, dto.stopPosition, dto.iconId);
     }
 }

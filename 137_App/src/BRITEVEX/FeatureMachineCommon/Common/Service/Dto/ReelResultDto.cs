@@ -6,5 +6,9 @@ namespace BRITEVEX.FeatureMachineCommon.Common.Service.Dto
     {
         /// <summary>The strip index shown on the reel's first row.</summary>
         public int stopPosition;
+
+        /// <summary>The icon the reel stops on (the ace machine's one win row; guessed, as the ace machine's reel result
+        /// model carries it and its builder is given the reel's result alone).</summary>
+        public string iconId;
     }
 }

@@ -1,4 +1,4 @@
-// The program's own machine feature common code (BRITEVEX.FeatureMachineCommon), written from its callers (125/TrophyMachine).
+// The program's own machine feature common code (BRITEVEX.FeatureMachineCommon), written from its callers (125/TrophyMachine, 125/AceMachine).
 using System.Threading.Tasks;
 using ApiCommunication.API.Infra.Communicators;
 using ApiCommunication.API.Infra.Conveyor;
@@ -14,10 +14,10 @@ namespace BRITEVEX.FeatureMachineCommon.Common.Service.Services
 {
     /// <summary>
     /// Client of the feature machines' service (its path under "stage_data:ace_machine_service_path", the service the
-    /// trophy machine's maintenance switch is named after): "{machineId}/state" and "{machineId}/spin" (the path key and
-    /// the endpoints are guessed: no file names them). A failed call throws; callers choose how to recover.
+    /// trophy machine's maintenance switch is named after): "{machineId}/state" and "{machineId}/spin", an album's ace machine
+    /// under its album id (the path key and the endpoints are guessed: no file names them). A failed call throws; callers choose how to recover.
     /// </summary>
-    public class MachineApi : IMachineApi
+    public class MachineApi : IMachineApi, BRITEVEX.AceMachine.Common.Service.Services.IAceMachineApi
     {
         private readonly IRequestConveyor _requestConveyor;
         private readonly IGameSession _gameSession;
@@ -41,6 +41,13 @@ namespace BRITEVEX.FeatureMachineCommon.Common.Service.Services
             var rpc = new RpcAddress(_serverCommunicator, machineId + "/spin", RequestPlacement.Body, HttpMethod.Post);
             return _requestConveyor.MakeRequest<SpinResultDto>(rpc, Request, new RequestExecutionParams(false));
         }
+
+        /// <summary>An album's ace machine: the machine of the album's id.</summary>
+        Task<StateDto> BRITEVEX.AceMachine.Common.Service.Services.IAceMachineApi.ExecuteGetStateRequest(int albumId) =>
+            ExecuteGetStateRequest(albumId.ToString(System.Globalization.CultureInfo.InvariantCulture));
+
+        Task<SpinResultDto> BRITEVEX.AceMachine.Common.Service.Services.IAceMachineApi.ExecutePostSpinRequest(int albumId) =>
+            ExecutePostSpinRequest(albumId.ToString(System.Globalization.CultureInfo.InvariantCulture));
 
         private object Request() => new UniformRequest()
             .WithSessionIdUnderscore(_gameSession.SessionId)

@@ -1,4 +1,4 @@
-// The program's own machine feature common code (BRITEVEX.FeatureMachineCommon), written from its callers (125/TrophyMachine).
+// The program's own machine feature common code (BRITEVEX.FeatureMachineCommon), written from its callers (125/TrophyMachine, 125/AceMachine).
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
@@ -9,7 +9,7 @@ using BRITEVEX.FeatureMachineCommon.Common.Interactor;
 namespace BRITEVEX.FeatureMachineCommon.Common.Service.Services
 {
     /// <summary>The machine's assets from its dynamic assets pack (the config's asset id of the machine id).</summary>
-    public class MachineDynamicAssetsService : IMachineDynamicAssetsService
+    public class MachineDynamicAssetsService : IMachineDynamicAssetsService, BRITEVEX.AceMachine.Common.Service.Services.IAceMachineDynamicAssetsService
     {
         private readonly IDynamicAssetsService _assetsService;
         private readonly IMachineConfig _config;

@@ -1,4 +1,4 @@
-// The program's own machine feature common code (BRITEVEX.FeatureMachineCommon), written from its callers (125/TrophyMachine).
+// The program's own machine feature common code (BRITEVEX.FeatureMachineCommon), written from its callers (125/TrophyMachine, 125/AceMachine).
 using System.Threading;
 using System.Threading.Tasks;
 using BRITEVEX.FeatureMachineCommon.Common.Model.Models;
@@ -8,7 +8,7 @@ using BRITEVEX.FeatureMachineCommon.Common.Interactor;
 namespace BRITEVEX.FeatureMachineCommon.Common.Service.Services
 {
     /// <summary>The machine's state and spins, as models, for the machine the config names.</summary>
-    public class MachineService : IMachineService
+    public class MachineService : IMachineService, BRITEVEX.AceMachine.Common.Service.Services.IAceMachineService
     {
         private readonly IMachineApi _api;
         private readonly IMachineConfig _config;

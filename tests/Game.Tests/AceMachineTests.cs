@@ -1,0 +1,130 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Autofac;
+using BRITEVEX.AceMachine.API.Context;
+using BRITEVEX.AceMachine.Game.View;
+using BRITEVEX.AceMachine.Reel.View;
+using BRITEVEX.AceMachine.WinningScreen.View;
+using BRITEVEX.EventBusExtensions.Commands;
+using BRITEVEX.Orchestrator.Registration;
+using DynamicConfig;
+using Monosyne.Scene.V3.Widgets;
+using Server;
+using SF.Common.View;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// 125's album ace machine in the started program: its module answers the bus topics "BRITEVEX.AceMachine" (as
+    /// 123's album screens request them), the album's state and spins come from the machine service (the server
+    /// stand-in), under the album's id.
+    /// </summary>
+    [Collection("App")]
+    public sealed class AceMachineTests : IDisposable
+    {
+        private const string Topic = "BRITEVEX.AceMachine";
+
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "ace-machine-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly GameServerStandIn _server = GameServerStandIn.Start();
+        private readonly TestApp _app;
+        private readonly ILifetimeScope _session;
+
+        public AceMachineTests()
+        {
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.AceMachine", "BRITEVEX.CommonViews.Popups");
+            // The art's spins left texts, one a plural category.
+            File.WriteAllText(Path.Combine(_root, "AceMachine/MainScreen/sceneAceMachine.object"), string.Join("\n",
+                new[] { "zero", "one", "two", "few", "many", "other", "default" }.Select(category =>
+                    "aceMachine/mainSceneContainer/spinLeftCon/texts/numSpinsLeft_plural_spin_" + category + ":Monosyne.Scene.V3.BitmapTextNode={0}")));
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
+            _app = TestApp.Start();
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:ace_machine_service_path", _server.BaseUrl + "ace/");
+            _session = FeatureLogin.LogIn(_app, _server).GetAwaiter().GetResult();
+            _server.Store("assets", "[]");
+        }
+
+        private static string State(int spins) =>
+            "{\"configuration\":{\"reels\":[{\"items\":[\"CoinSmall\",\"Wild\",\"Gold\"]},{\"items\":[\"CoinSmall\",\"Gold\",\"Wild\"]},{\"items\":[\"Gold\",\"CoinSmall\",\"Wild\"]}]}," +
+            "\"user\":{\"spins\":" + spins + "}}";
+
+        private AceMachineGameView Open(ViewContext root, bool isCurrentAlbum = true)
+        {
+            _app.Host.Run(() => { _session.Resolve<GenericCommandProxy>().Execute(Topic, "OpenAceMachine", new AceMachineContext(root, 7, "Wild West", isCurrentAlbum)); });
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<AceMachineGameView>(root.View)) != null, 30000);
+            return _app.Host.Run(() => FeatureLogin.Find<AceMachineGameView>(root.View));
+        }
+
+        [Fact]
+        public void Opens_the_albums_machine_with_its_spins_from_the_server()
+        {
+            _server.Store("ace/7/state", State(3));
+            var root = (ViewContext)_session.Resolve<IModulesOrchestrator>().RootViewContext;
+
+            var view = Open(root);
+
+            Assert.Equal("3", _app.Host.Run(() => view._numSpinsLeft.TextRenderer.Text));
+            Assert.False(_app.Host.Run(() => view._spinBtn.Disabled));
+        }
+
+        [Fact]
+        public void A_tap_on_spin_spends_the_last_spin_on_the_server_pays_its_coins_and_shows_what_was_won()
+        {
+            _server.Store("ace/7/state", State(1));
+            _server.Store("ace/7/spin", "{\"user\":{\"spins\":0}," +
+                "\"reels\":[{\"stopPosition\":0,\"iconId\":\"CoinSmall\"},{\"stopPosition\":0,\"iconId\":\"CoinSmall\"},{\"stopPosition\":1,\"iconId\":\"CoinSmall\"}]," +
+                "\"prizes\":[{\"image\":\"win_CoinSmall\",\"winLineId\":1,\"amount\":500,\"skuId\":0}]}");
+            var root = (ViewContext)_session.Resolve<IModulesOrchestrator>().RootViewContext;
+            var view = Open(root);
+            var coins = _app.Host.Run(() => _session.Resolve<BRITEVEX.Contracts.Balance.IBalanceProvider>().Balance.RealBalance);
+
+            _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(view, "spinBtn").Tap());
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => PlayTheReelsAnimation(view) && FeatureLogin.Find<AceMachineWinningScreenView>(root.View) != null), 30000);
+            Assert.Single(_server.RequestsTo("ace/7/spin"));
+            Assert.Equal("0", _app.Host.Run(() => view._numSpinsLeft.TextRenderer.Text));
+            Assert.True(_app.Host.Run(() => view._spinBtn.Disabled));
+            Assert.Equal(coins + 500, _app.Host.Run(() => _session.Resolve<BRITEVEX.Contracts.Balance.IBalanceProvider>().Balance.RealBalance));
+            var screen = _app.Host.Run(() => FeatureLogin.Find<AceMachineWinningScreenView>(root.View));
+            Assert.Equal("500", _app.Host.Run(() => FeatureLogin.Find<AceMachineWinningScreenBigItemView>(screen)._winningAmount.TextRenderer.Text));
+        }
+
+        /// <summary>What the reel scene's spin animation raises (the art is not here): each loop round shows its five items
+        /// and ends; the end animation, once posted, ends. Always true.</summary>
+        private static bool PlayTheReelsAnimation(AceMachineGameView view)
+        {
+            foreach (var reel in view.ReelViews.Cast<AceMachineReelView>())
+            {
+                var spin = reel._spinContainer;
+                if (spin.StateMachine.ActiveState.Id == "EndSpinAnimation")
+                {
+                    Raise(spin, "finishedEndAnim");
+                    continue;
+                }
+                for (var i = 0; i < 5; i++)
+                    Raise(spin, "showItem_" + i);
+                Raise(spin, "finishedLoopAnim");
+            }
+            return true;
+        }
+
+        private static void Raise(Monosyne.Scene.V3.AbstractNode node, string eventName)
+        {
+            foreach (var filter in node.EventFilters.ToList())
+                filter.Handle(new Monosyne.Events.Event(eventName));
+        }
+
+        public void Dispose()
+        {
+            _app.Host.Run(() => _session?.Dispose());
+            _app.Dispose();
+            _server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            Directory.Delete(_root, true);
+        }
+    }
+}
