@@ -162,6 +162,14 @@ namespace SF.Common.Model
         BattlePassDouble = 910004,
         BookOfUnknown = 910005,
         BookOfUnknownDouble = 910006,
-        MissionsDoubleIncome = 910007
+        MissionsDoubleIncome = 910007,
+        /// <summary>125/AceMachine's win line texts: a prize of no SKU of its own, extra picks, hints, doors tickets, a
+        /// snakes dice roll and the silver lion mini-game (the last two's numbers are not in the tree).</summary>
+        Unknown = -1,
+        ExtraPicks = ExtraPick,
+        Hints = HINTS,
+        DoorsGameTicket = DOORS_TICKETS,
+        SnakesDice = 300101,
+        SilverLionMiniGame
     }
 }

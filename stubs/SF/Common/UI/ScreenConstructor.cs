@@ -215,6 +215,7 @@ namespace SF.Common.UI
         ResolutionDependent,
         ReturnsInstance,
         Prefabs,
-        Unsafe
+        Unsafe,
+        Basic
     }
 }
