@@ -11,6 +11,20 @@ using Monosyne.Scene.V3.Widgets;
 using Server;
 using SF.Common.View.Communication;
 using Xunit;
+using BRITEVEX.Contracts.Session;
+using BRITEVEX.GiftCoupons.View.SelectCard;
+using BRITEVEX.GiftCoupons.View.SendGifts;
+using BRITEVEX.Shared.Common.Model;
+using BRITEVEX.SlotoCardsV2.Album.Card.Info.View;
+using BRITEVEX.SlotoCardsV2.Album.Album.View;
+using BRITEVEX.SlotoCardsV2.API.Gallery;
+using BRITEVEX.Social.Friends;
+using Com.Facebook;
+using Facebook.Common;
+using Monosyne.Scene.V3;
+using BRITEVEX.Social.User;
+using SocialNetwork;
+using SocialNetwork.Features;
 
 namespace Game.Tests
 {
@@ -67,15 +81,17 @@ namespace Game.Tests
             Assert.Single(_server.RequestsTo("client/game/wild-card/g-1/3"));
         }
 
-        private void StoreAlbum()
+        private void StoreAlbum() => StoreAlbum(_server);
+
+        internal static void StoreAlbum(GameServerStandIn server)
         {
-            _server.Store("collectibles/collection", "{\"id\":1,\"albums\":[{\"id\":7,\"state\":\"OPENED\",\"millisecondsToClose\":86400000}]}");
-            _server.Store("collectibles/album/7/config", "{\"id\":7,\"name\":\"Seven\",\"sets\":[" +
+            server.Store("collectibles/collection", "{\"id\":1,\"albums\":[{\"id\":7,\"state\":\"OPENED\",\"millisecondsToClose\":86400000}]}");
+            server.Store("collectibles/album/7/config", "{\"id\":7,\"name\":\"Seven\",\"sets\":[" +
                 "{\"id\":70,\"name\":\"First\",\"cards\":[{\"id\":700,\"setId\":70,\"name\":\"a\",\"rareness\":1,\"type\":\"SIMPLE\",\"isTradable\":true},{\"id\":701,\"setId\":70,\"name\":\"b\",\"rareness\":2,\"type\":\"GOLD\",\"isTradable\":true}]}]}");
-            _server.Store("collectibles/album/7/state", "{\"Id\":7,\"Sets\":[{\"Id\":70,\"Cards\":[{\"Id\":700,\"Count\":2}]}]}");
-            _server.Store("collectibles/album/7/benefits", "{\"id\":7,\"reward\":5000000,\"bundleRewards\":[],\"sets\":[{\"id\":70,\"reward\":100000,\"bundleRewards\":[]}]}");
-            _server.Store("assets", Assets);
-            _server.Store("mapping", "{\"Albums\":[]}");
+            server.Store("collectibles/album/7/state", "{\"Id\":7,\"Sets\":[{\"Id\":70,\"Cards\":[{\"Id\":700,\"Count\":2}]}]}");
+            server.Store("collectibles/album/7/benefits", "{\"id\":7,\"reward\":5000000,\"bundleRewards\":[],\"sets\":[{\"id\":70,\"reward\":100000,\"bundleRewards\":[]}]}");
+            server.Store("assets", Assets);
+            server.Store("mapping", "{\"Albums\":[]}");
         }
 
         public void Dispose()
@@ -83,6 +99,106 @@ namespace Game.Tests
             _app.Host.Run(() => _session.Dispose());
             _app.Dispose();
             _server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+            try
+            {
+                Directory.Delete(_root, true);
+            }
+            catch (IOException)
+            {
+            }
+        }
+    }
+
+    /// <summary>
+    /// 123's card album for a player signed in with Facebook whose segments allow giving cards: a duplicate card given
+    /// to a friend from its card info in the album's set, through the gift coupons' send popups (a friend, then the cards), on
+    /// the collectibles server stand-in.
+    /// </summary>
+    [Collection("App")]
+    public sealed class CardGiftJobsTests : IDisposable
+    {
+        private const string Topic = "BRITEVEX.SlotoCardsV2";
+
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "card-gift-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly GameServerStandIn _server = GameServerStandIn.Start();
+        private readonly TestApp _app;
+        private readonly ILifetimeScope _session;
+
+        public CardGiftJobsTests()
+        {
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.SlotoCardsV2", "BRITEVEX.GiftCoupons", "BRITEVEX.CommonViews", "SF.Common", "Core.Utils", "BRITEVEX.DynamicFont");
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
+            FacebookSdkStandIn.Reset();
+            FacebookSdkStandIn.RegisterUser(new FacebookAccount
+            {
+                Id = "100", Name = "Ann Lee", FirstName = "Ann", LastName = "Lee", AcceptedPermissions = { "public_profile", "user_friends" },
+                Friends = { new FacebookAccount { Id = "200", Name = "Bob Doe", FirstName = "Bob", LastName = "Doe", UsesApp = true } }
+            });
+            _app = TestApp.Start();
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:collectibles_server_path", _server.BaseUrl + "collectibles/");
+            _app.Resolve<DynamicConfigStore>().Set("collectibles:triggers_assets_id", "crs");
+            CardsJobsTests.StoreAlbum(_server);
+            _app.Resolve<IFacebook>().Authenticate(new[] { "public_profile", "user_friends" }, ignoreCachedToken: true).GetAwaiter().GetResult();
+            // The player's Facebook profile, as the Facebook login keeps it.
+            _app.Resolve<ISocialNetwork>().TryGetFeature(out ISocialUserApiFeature user);
+            _app.Resolve<ISocialNetworkProfileMutator>().UpdateProfile(user.GetMe().GetAwaiter().GetResult());
+            _session = FeatureLogin.LogIn(_app, _server, LoginMode.Facebook, new[] { GameFeature.AlbumCardsGifting }, GameFeatureString.SlotoCardsV2)
+                .GetAwaiter().GetResult();
+        }
+
+        [Fact]
+        public void A_duplicate_card_is_given_to_a_friend_from_its_card_info_in_the_albums_set()
+        {
+            _server.Store("collectibles/album/7/config", "{\"id\":7,\"name\":\"Seven\",\"sets\":[{\"id\":70,\"name\":\"First\",\"cards\":[" +
+                "{\"id\":700,\"setId\":70,\"name\":\"a\",\"rareness\":1,\"type\":\"SIMPLE\",\"isTradable\":true}]}]}");
+            _server.Store("collectibles/tradables", "{\"albumsWithTradables\":[7]}");
+            _server.Store("coupons/userStats", "{\"millisToReset\":3600000,\"dailyStats\":[{\"groupId\":3,\"sendLimit\":5,\"collectLimit\":10," +
+                "\"types\":[{\"typeId\":3,\"sent\":0,\"collected\":0,\"receivers\":[]}]}]}");
+            _server.Store("collectibles/giftCard", "{}");
+            FeatureLogin.WaitUntil(() => _session.Resolve<ISocialFriendsCache>().GetAllFriends().Length == 1, 30000);
+            var viewContext = _app.Resolve<IObservableViewContext>().ViewContext;
+            _app.Host.Run(() => _session.Resolve<GenericCommandProxy>().Execute(Topic, "OpenGallery", new GalleryContext(viewContext, 7, -1, GalleryOpenSource.Lobby)));
+            AlbumSetItemContainerView set = null;
+            FeatureLogin.WaitUntil(() => (set = _app.Host.Run(() => viewContext.View.FindByType<AlbumSetItemContainerView>().FirstOrDefault(s => s.ViewData != null))) != null, 30000);
+            _app.Host.Run(() => ((BRITEVEX.SlotoCardsV2.Album.Album.View.AlbumSetItemView)set.Content)._setIcon.Tap());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.SlotoCardsV2.Album.AlbumSet.View.ItemView.AlbumSetItemView>(viewContext.View)) != null, 30000);
+            // The set's one card (the table's other rows are blank).
+            _app.Host.Run(() => viewContext.View.FindByType<BRITEVEX.SlotoCardsV2.Album.AlbumSet.View.ItemView.AlbumSetItemView>().ToList().ForEach(item => item._cardIconBtn.Tap()));
+            CardInfoView info = null;
+            FeatureLogin.WaitUntil(() => (info = _app.Host.Run(() => FeatureLogin.Find<CardInfoView>(viewContext.View))) != null, 30000);
+
+            _app.Host.Run(() => info._btn_canSend.Tap());
+            GiftCouponSendPopup friends = null;
+            FeatureLogin.WaitUntil(() => (friends = _app.Host.Run(() => FeatureLogin.Find<GiftCouponSendPopup>(viewContext.View))) != null
+                && _app.Host.Run(() => FeatureLogin.Find<GiftCouponFriendsPickerListItem>(friends)) != null, 30000);
+            _app.Host.Run(() =>
+            {
+                friends.FindByType<GiftCouponFriendsPickerListItem>().Single().FindById<ButtonNode>("UnCheckedBtn").Tap();
+                friends.FindById<ButtonNode>("btnSelect").Tap();
+            });
+            GiftCouponSelectCardPopup cards = null;
+            FeatureLogin.WaitUntil(() => (cards = _app.Host.Run(() => FeatureLogin.Find<GiftCouponSelectCardPopup>(viewContext.View))) != null, 30000);
+            _app.Host.Run(() =>
+            {
+                FeatureLogin.Find<GiftCouponCardScrollItem>(cards)._btn.Tap();
+                cards._btnSend.Tap();
+            });
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("collectibles/giftCard").Count > 0, 30000);
+            var gift = _server.RequestsTo("collectibles/giftCard").Single();
+            Assert.Contains("receiver_user_sn=200", gift.Query + gift.Body);
+            Assert.Contains("card_ids=700", gift.Query + gift.Body);
+        }
+
+        public void Dispose()
+        {
+            _app.Host.Run(() => _session.Dispose());
+            _app.Dispose();
+            _server.Dispose();
+            FacebookSdkStandIn.Reset();
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
             try

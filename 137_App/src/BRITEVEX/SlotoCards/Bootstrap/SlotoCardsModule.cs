@@ -51,6 +51,10 @@ namespace BRITEVEX.SlotoCards.Bootstrap
             builder.RegisterType<SlotoCardsTradablesModelBuilder>();
             builder.RegisterType<SlotoCardsTradablesService>().As<ISlotoCardsTradablesService>();
 
+            // Cards given to a friend (the gift coupons' card popup) go by SlotoCardsV2's "giftCard" call.
+            builder.RegisterType<BRITEVEX.SlotoCardsV2.Album.SendGift.Common.CardsSendGiftCommand>()
+                .As<BRITEVEX.SlotoCards.API.API.ICollectiblesApi>();
+
             builder.RegisterType<SlotoCardsCommandsBinder>().AsSelf().As<IEventBusCommandsBinder>().SingleInstance();
             builder.RegisterType<HasArchivedAlbumsEventBusCommand>();
             builder.RegisterType<PreloadArchivedAlbumsEventBusCommand>();

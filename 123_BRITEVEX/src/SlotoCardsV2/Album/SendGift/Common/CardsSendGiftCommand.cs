@@ -14,7 +14,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.SendGift.Common
     /// <summary>
     /// Sends a gift of one or more cards to another player through a signed server RPC.
     /// </summary>
-    internal class CardsSendGiftCommand: ICardsSendGiftCommand
+    internal class CardsSendGiftCommand: ICardsSendGiftCommand, BRITEVEX.SlotoCards.API.API.ICollectiblesApi
     {
         private const string Iteration = "iteration";
         
@@ -70,5 +70,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.SendGift.Common
                 () => request.Fields,
                 new RequestExecutionParams(useSignedRequests: true));
         }
+
+        Task BRITEVEX.SlotoCards.API.API.ICollectiblesApi.GiftCard(string receiverId, int[] cardIds) => GiftCard(receiverId, cardIds);
     }
 }
