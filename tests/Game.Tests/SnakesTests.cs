@@ -9,6 +9,8 @@ using BRITEVEX.CommonViews.Popups;
 using BRITEVEX.CoinsFlyAnimation.Api.Settings;
 using BRITEVEX.Contracts.Session;
 using BRITEVEX.Games.API.GameIcon;
+using BRITEVEX.Games.API.Games;
+using BRITEVEX.Games.API.Model;
 using BRITEVEX.LeftSideBar;
 using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Segmentation.API;
@@ -16,6 +18,8 @@ using BRITEVEX.Snakes.Contracts;
 using BRITEVEX.Snakes.Prizes.UI;
 using BRITEVEX.Snakes.View;
 using BRITEVEX.Snakes.View.Map;
+using BRITEVEX.Snakes.Widget;
+using BRITEVEX.Widgets.View.Machines;
 using BRITEVEX.Wall;
 using BRITEVEX.Wall.API.Models;
 using BRITEVEX.Wall.API.WallTrade.Models;
@@ -32,8 +36,10 @@ using Monosyne.Scene.V3.Widgets;
 using Newtonsoft.Json.Linq;
 using Server;
 using SF.Common.Controllers.Infra;
+using SF.Common.GameState;
 using SF.Common.UI;
 using SF.Common.View;
+using SF.Common.View.Communication;
 using Xunit;
 
 namespace Game.Tests
@@ -57,6 +63,9 @@ namespace Game.Tests
             // The error popup a failed clan ask shows (the content is read when the program starts).
             Directory.CreateDirectory(Path.Combine(_root, "Popups/GenericError"));
             File.WriteAllText(Path.Combine(_root, "Popups/GenericError/sceneGenericErrorPopup.object"), "");
+            // The machine's widgets panel, where the Snakes widget shows.
+            Directory.CreateDirectory(Path.Combine(_root, "WidgetsPanel"));
+            File.WriteAllText(Path.Combine(_root, "WidgetsPanel/sceneWidgetsPanel@.object"), "");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
@@ -65,9 +74,9 @@ namespace Game.Tests
 
         private IModulesOrchestrator Orchestrator => _app.Resolve<IModulesOrchestrator>();
 
-        private void LogIn()
+        private void LogIn(params GameFeature[] more)
         {
-            _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.SnakesAndLadders, GameFeature.snl }).GetAwaiter().GetResult();
+            _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.SnakesAndLadders, GameFeature.snl }.Concat(more).ToArray()).GetAwaiter().GetResult();
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => _app.Resolve<ModulesOrchestrator>().GetByTag("SnakePanelActivationController")) != null);
         }
 
@@ -130,6 +139,50 @@ namespace Game.Tests
             _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("BRITEVEX.Arena", "FaceliftArenaInitialized",
                 Tuple.Create(Orchestrator.RootViewContext, (IGameIconViewModelBuilder)null)));
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => _app.Resolve<ModulesOrchestrator>().GetByTag("SnakeArenaController")) != null);
+        }
+
+        [Fact]
+        public void A_feature_refreshed_by_a_purchase_reloads_the_machines_left_panel_only_inside_a_machine()
+        {
+            StoreChallenge();
+            LogIn();
+            var bus = _app.Resolve<IEventBusService>();
+            var reloads = 0;
+            using (_app.Host.Run(() => bus.SubscribeSimple("BRITEVEX.Machines:LeftSidePanel", "LeftPanelReload", () => reloads++)))
+            {
+                _app.Host.Run(() => _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Lobby);
+                _app.Host.Run(() => bus.PublishSimple("InApps", "RefreshFeatureByInApp"));
+                Assert.Equal(0, reloads);
+
+                _app.Host.Run(() => _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Machine);
+                _app.Host.Run(() => bus.PublishSimple("InApps", "RefreshFeatureByInApp"));
+                Assert.Equal(1, reloads);
+            }
+        }
+
+        [Fact]
+        public void The_widget_in_a_machines_widgets_panel_shows_the_goals_progress_and_opens_the_snakes_panel()
+        {
+            StoreChallenge();
+            _server.Store("widgets", "{\"widgetsList\":[{\"id\":2,\"priority\":1}],\"forcedFeatureId\":0}");
+            LogIn(GameFeature.InAppWidgets, GameFeature.Widgets);
+            _app.Resolve<IGamesProvider>().GamesRepository.UpdateMachinesByType(new[] { new MachineModel(new MachineDto { id = 42, name = "Machine 42" }) }, "slots");
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => _app.Resolve<ModulesOrchestrator>().GetByTag("WidgetActivationController")) != null);
+            var request = new GetLeftSidePanelRequest(Orchestrator.RootViewContext, 42);
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("BRITEVEX.Machines:LeftSidePanel", "GetLeftSidePanelPlaceHolderContent", request));
+            WidgetsPanelView panel = null;
+            FeatureLogin.WaitUntil(() => (panel = request.Panels.OfType<WidgetsPanelView>().FirstOrDefault()) != null);
+            SnakesWidgetView widget = null;
+            FeatureLogin.WaitUntil(() => (widget = _app.Host.Run(() => FeatureLogin.Find<TableNode>(panel.ScrollArea).Children.OfType<SnakesWidgetView>().FirstOrDefault())) != null, 10000);
+
+            FeatureLogin.WaitUntil(() => Text(widget, "counter") == "60%", 10000);
+            var opened = new List<LeftPanelType>();
+            using (_app.Host.Run(() => _app.Resolve<IEventBusService>().Subscribe<LeftPanelType>("BRITEVEX.Machines:LeftSidePanel", "LeftPanelTabClicked", opened.Add)))
+            {
+                Tap(widget, "SnlWidgetBtn");
+                FeatureLogin.WaitUntil(() => opened.Count == 1);
+            }
+            Assert.Equal(LeftPanelType.Snakes, opened[0]);
         }
 
         [Fact]
