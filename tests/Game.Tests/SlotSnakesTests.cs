@@ -157,6 +157,44 @@ namespace Game.Tests
         }
 
         [Fact]
+        public async Task ABoardFinishedInTheRollPaysItsCoinsOnceShownAndTheNextBoardTakesItsPlace()
+        {
+            var events = await EnterTheSlot();
+            var bus = _app.Resolve<IEventBusService>();
+            var balance = _session.Resolve<IBalanceProvider>().Balance;
+            _app.Host.Run(() => balance.SetRealBalance(1000));
+            Shown<SlotSnakeDicesShadowView>(Slot());
+            _app.Host.Run(() => bus.SubscribeSimple("BRITEVEX.SlotSnakes", "SlotSnakeBoardFinished", () => events.Add("SlotSnakeBoardFinished")));
+
+            // The room: the roll finishes the board, whose 2,000 coins are this player's, and the next board is given.
+            _server.Push("messaging", "{\"id\":\"c3\",\"type\":\"chips.collecting.update.SnakesLadders\",\"payload\":" +
+                "{\"poolRewards\":[{\"id\":\"snl_board_coins\",\"amount\":\"2000\"}]}}");
+            var next = Board();
+            next["boardId"] = 2;
+            next["pinPosition"] = 0;
+            _app.Host.Run(() =>
+            {
+                bus.Publish("BRITEVEX.SlotSnakes", "SlotSnakeBoardStateUpdated", next);
+                bus.Publish<IDictionary<string, object>>("BRITEVEX.SlotSnakes", "SlotSnakePinPositionUpdated", new Dictionary<string, object>
+                {
+                    ["previousPinPosition"] = 3, ["newPinPosition"] = 8, ["connector"] = Ladder(), ["questionMarks"] = new IDictionary<string, object>[0]
+                });
+                bus.Publish<IDictionary<string, object>>("BRITEVEX.SlotSnakes", "SlotSnakeDicesUpdated", new Dictionary<string, object> { ["firstDiceResult"] = 2, ["secondDiceResult"] = 3, ["total"] = 5 });
+            });
+
+            var prize = Shown<SlotSnakeRewardBoardCoinsView>(Screen());
+            Assert.Equal("2,000", _app.Host.Run(() => FeatureLogin.Find<AbstractTextRendererNode>(prize, "txt_coins").TextRenderer.Text));
+            Assert.Equal(1000, balance.RealBalance);
+            _app.Host.Run(() => prize.OkBtn.Tap());
+
+            var seen = new List<string>();
+            while (!seen.Contains("SlotSnakeBoardFinished") && events.TryTake(out var e, TimeSpan.FromSeconds(10)))
+                seen.Add(e);
+            Assert.Contains("SlotSnakeBoardFinished", seen);
+            Assert.Equal(3000, balance.RealBalance);
+        }
+
+        [Fact]
         public async Task APrizeCellOfFreeSpinsStartsThemOnTheirRouteOnceThePlayerTakesThem()
         {
             await EnterTheSlot();
