@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using Autofac;
 using BRITEVEX.Boosters.API.Service;
 using BRITEVEX.Contracts.Session;
+using BRITEVEX.FeatureInfo.FeatureInfoMain.View;
 using BRITEVEX.Games.API.Games;
 using BRITEVEX.Games.API.Model;
 using BRITEVEX.LeftSideBar;
@@ -47,12 +48,15 @@ namespace Game.Tests
                      {
                          "WidgetsPanel/sceneWidgetsPanel@.object", "Trophies/Widget/sceneTrophiesWidget@.object",
                          "Trophies/MainScene/sceneTrophiesMainScreen.object", "Trophies/MainScene/sceneTrophiesPanel.object",
-                         "Trophies/MainScene/sceneItemWrapper.object", "Trophies/Popups/ReceivingPopup/sceneTrophyReceivingPopup.object"
+                         "Trophies/MainScene/sceneItemWrapper.object", "Trophies/Popups/ReceivingPopup/sceneTrophyReceivingPopup.object",
+                         "FeatureInfo/Popups/sceneDefaultFeatureInfoPopup@.object"
                      })
             {
                 Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(_root, scene)));
                 File.WriteAllText(Path.Combine(_root, scene), "");
             }
+            // The trophy machine a trophy's spins open.
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.TrophyMachine");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
@@ -60,10 +64,10 @@ namespace Game.Tests
         }
 
         /// <summary>Signs in with the trophies and the machines' widgets panel.</summary>
-        private ILifetimeScope LogIn()
+        private ILifetimeScope LogIn(params GameFeature[] more)
         {
             var session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone,
-                new[] { GameFeature.InAppWidgets, GameFeature.Widgets }, GameFeatureString.Trophies).GetAwaiter().GetResult();
+                new[] { GameFeature.InAppWidgets, GameFeature.Widgets }.Concat(more).ToArray(), GameFeatureString.Trophies).GetAwaiter().GetResult();
             _app.Resolve<IGamesProvider>().GamesRepository.UpdateMachinesByType(new[] { new MachineModel(new MachineDto { id = 42, name = "Machine 42" }) }, "slots");
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => _app.Resolve<ModulesOrchestrator>().GetByTag("WidgetActivationController")) != null);
             return session;
@@ -116,6 +120,35 @@ namespace Game.Tests
                 FeatureLogin.WaitUntil(() => _app.Host.Run(() =>
                     _app.Resolve<IModulesOrchestrator>().RootViewContext.View.FindByType<TrophiesMainPanelView>().Any()));
                 Assert.Single(_server.RequestsTo("trophies/regular/state/42"));
+            }
+        }
+
+        [Fact]
+        public void The_trophies_tutorial_is_shown_as_the_features_info_before_the_panel_and_then_finished()
+        {
+            _server.Store("trophies/regular/state/42", "{\"group\":\"ACE1\",\"status\":\"active\",\"total\":60,\"earned\":23," +
+                "\"trophies\":[{\"index\":0,\"type\":\"BRONZE\",\"state\":\"red\",\"progress\":0}]}");
+            _server.Store("tutorials", "{\"available\":[\"trophies\"]}");
+            var step = "{\"position\":1,\"stepData\":{\"dataType\":\"unknown\"},\"rewards\":[]}";
+            _server.Store("tutorial/steps", "[" + step + "]");
+            _server.Store("tutorial/step", step);
+            _server.Store("public/v2/proceed", "{\"tutorial\":null,\"stepRewardResults\":[]}");
+            _server.Store("cdn/p1.png", "P1");
+            _server.Store("assets", "[{\"id\":\"feature_info_trophies\",\"data\":[{\"name\":\"feature_info_manifest\",\"type\":3,\"data\":\"{\\\"pageResources\\\":[\\\"page1\\\"]}\"}," +
+                "{\"name\":\"page1\",\"type\":2,\"data\":\"" + _server.BaseUrl.TrimEnd('/') + "/cdn/p1.png\"}]}]");
+            using (LogIn(GameFeature.Tutorial, GameFeature.FtrTutorial))
+            {
+                var widget = ShowWidget();
+                var root = _app.Resolve<IModulesOrchestrator>().RootViewContext.View;
+                _app.Host.Run(() => widget.WidgetClicked());
+
+                FeatureInfoView info = null;
+                FeatureLogin.WaitUntil(() => (info = _app.Host.Run(() => FeatureLogin.Find<FeatureInfoView>(root))) != null, 10000);
+                Assert.False(_app.Host.Run(() => root.FindByType<TrophiesMainPanelView>().Any()));
+                _app.Host.Run(() => info._closeBtn.Tap());
+
+                FeatureLogin.WaitUntil(() => _app.Host.Run(() => root.FindByType<TrophiesMainPanelView>().Any()), 10000);
+                Assert.Contains("trophies", Assert.Single(_server.RequestsTo("public/v2/proceed")).Body);
             }
         }
 
@@ -186,6 +219,37 @@ namespace Game.Tests
                 _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(popup, "collectBtn").Tap());
 
                 FeatureLogin.WaitUntil(() => boosters.Reads == 1);
+            }
+        }
+
+        [Fact]
+        public void A_trophys_machine_spins_count_up_to_the_machines_balance_and_spin_now_opens_the_trophy_machine()
+        {
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:ace_machine_service_path", _server.BaseUrl + "ace/");
+            _server.Store("ace/trophy/state", "{\"configuration\":{\"multiSpinLimit\":5,\"reels\":[{\"items\":[\"CoinSmall\",\"Wild\",\"Gold\"]},{\"items\":[\"CoinSmall\",\"Gold\",\"Wild\"]},{\"items\":[\"Gold\",\"CoinSmall\",\"Wild\"]}]}," +
+                "\"user\":{\"spins\":4,\"multiplierCount\":1,\"multiplicationValue\":0}}");
+            _server.Store("assets", "[]");
+            _server.Store("bundles", "[{\"id\":\"78\",\"name\":\"Trophy\",\"skuUnits\":[{\"id\":\"u-1\",\"skuId\":\"200013\",\"multiplier\":1,\"data\":{\"amount\":3}}]}]");
+            using (LogIn())
+            {
+                ShowWidget();
+                _server.Push("messaging", "{\"id\":\"t-2\",\"type\":\"trophies.received\",\"payload\":" +
+                                          "{\"group\":\"ACE1\",\"trophyIndex\":1,\"trophyType\":\"SILVER\",\"bundleId\":78}}");
+                _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("BRITEVEX.Machines:SlotActivities", "SlotReady", 42));
+                var screen = _app.Resolve<IObservableViewContext>().ViewContext.View;
+                TrophiesReceivingPopup popup = null;
+                FeatureLogin.WaitUntil(() => (popup = _app.Host.Run(() => screen.FindByType<TrophiesReceivingPopup>().FirstOrDefault())) != null);
+
+                _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(popup, "collectBtn").Tap());
+                // The medal's spins reach the machine: the scene's transition asks for the count.
+                _app.Host.Run(() => SceneEvents.Raise(FeatureLogin.Find<ControlNode>(popup, "rewardType"), "startSpinsProgress"));
+                FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<BitmapTextNode>(popup, "machineSpinAmount").TextRenderer.Text) == "4", 10000);
+
+                Assert.Single(_server.RequestsTo("ace/trophy/state"));
+
+                // The trophy machine opens: it loads the player's machine.
+                _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(popup, "machineSpinBtn").Tap());
+                FeatureLogin.WaitUntil(() => _server.RequestsTo("ace/trophy/state").Count > 1, 10000);
             }
         }
 
