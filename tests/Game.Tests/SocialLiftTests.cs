@@ -15,8 +15,11 @@ using BRITEVEX.SocialLift.Api.Models.Join;
 using BRITEVEX.SocialLift.Character.Model;
 using BRITEVEX.SocialLift.CharacterSelection.View;
 using BRITEVEX.SocialLift.Contracts;
+using BRITEVEX.SocialLift.InactiveState.View;
+using BRITEVEX.SocialLift.InformationScreen.View;
 using BRITEVEX.SocialLift.Model;
 using BRITEVEX.SocialLift.Room.CellMap.Model;
+using BRITEVEX.SocialLift.Room.Progress.View;
 using BRITEVEX.SocialLift.Service;
 using DynamicConfig;
 using EventBus;
@@ -378,13 +381,129 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => popup.IsClosed);
         }
 
+        [Fact]
+        public async Task AnIdlePlayerIsWarnedAndStaysInTheRoomByGoingBack()
+        {
+            await OpenRoom();
+            EnterTheRoom();
+
+            _server.Push(RoomPath, Frame("USER_INACTIVE", new JObject { ["userId"] = "7", ["kickOutTimeInSec"] = 30 }));
+
+            var popup = Popup<SocialLiftInactiveStatePopup>();
+            Assert.True(_app.Host.Run(() => popup._popups.IsInState("showWarn")));
+            _app.Host.Run(() => popup._btnBack.Tap());
+            Assert.Equal("7", (string)Sent("USER_IS_ACTIVE")["data"]["userId"]);
+            FeatureLogin.WaitUntil(() => popup.IsClosed);
+            Assert.DoesNotContain(SentFrames(), f => (string)f["type"] == "LEAVE_ROOM");
+        }
+
+        [Fact]
+        public async Task APlayerTheRoomLetGoIsToldSoAndLeavesTheRoomAndTheMachine()
+        {
+            await OpenRoom();
+            var closed = EnterTheRoom();
+            var machineClosed = false;
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().SubscribeSimple("BRITEVEX.Machines", "CloseMachine", () => machineClosed = true));
+
+            // Another player's leaving is theirs only.
+            _server.Push(RoomPath, Frame("USER_LEFT_ROOM", new JObject { ["userId"] = "8" }));
+            _server.Push(RoomPath, Frame("USER_LEFT_ROOM", new JObject { ["userId"] = "7" }));
+
+            var popup = Popup<SocialLiftInactiveStatePopup>();
+            Assert.True(_app.Host.Run(() => popup._popups.IsInState("showExcluded")));
+            _app.Host.Run(() => popup._btnOk.Tap());
+            FeatureLogin.WaitUntil(() => machineClosed, 10000);
+            Assert.True(closed.Wait(10000));
+            Assert.Equal((2, 477), (closed.Result.Result, closed.Result.MachineId));
+        }
+
+        [Fact]
+        public async Task TheRoomsProgressBarShowsTheProgressTheRoomReports()
+        {
+            await OpenRoom(("social_lift_game_id_477", "progress_type", 1, "BigBadBoss"));
+            EnterTheRoom();
+            var view = Popup<SocialRoomProgressView>();
+
+            _server.Push(RoomPath, Frame("ROOM_PROGRESS_CHANGED", new JObject
+            {
+                ["userId"] = "8", ["userName"] = "Ann", ["diff"] = 20, ["currentProgress"] = 60, ["size"] = 100
+            }));
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => view._progress_bar.Numeric.Value) == 60f, 10000);
+            Assert.Equal(100f, _app.Host.Run(() => view._progress_bar.Numeric.Max));
+        }
+
+        [Fact]
+        public async Task TheSharedBonusRoundsPlayedInTheRoomAreHandedToTheBonusGame()
+        {
+            await OpenRoom();
+            var bus = _app.Resolve<IEventBusService>();
+            var relayed = new BlockingCollection<(string, IDictionary<string, object>)>();
+            _app.Host.Run(() =>
+            {
+                bus.Subscribe<IDictionary<string, object>>("BRITEVEX.SocialBonus", "SocialBonusStart", d => relayed.Add(("start", d)));
+                bus.Subscribe<IDictionary<string, object>>("BRITEVEX.SocialBonus", "SocialBonusStep", d => relayed.Add(("step", d)));
+            });
+            EnterTheRoom();
+
+            _server.Push(RoomPath, Frame("USER_PLAY_SOCIAL_BONUS", new JObject
+            {
+                ["type"] = "sloto-boss", ["data"] = new JObject { ["roundId"] = 0, ["uid"] = "b-1", ["team"] = new JObject { ["7"] = "red", ["8"] = "blue" } }
+            }));
+            _server.Push(RoomPath, Frame("USER_PLAY_SOCIAL_BONUS", new JObject
+            {
+                ["type"] = "sloto-boss", ["data"] = new JObject { ["roundId"] = 1, ["gameOver"] = true, ["uid"] = "b-1", ["team"] = new JObject { ["7"] = "red" } }
+            }));
+
+            var seen = relayed.GetConsumingEnumerable(new CancellationTokenSource(10000).Token).Take(3).ToList();
+            Assert.Equal(new[] { "start", "step", "step" }, seen.Select(r => r.Item1));
+            Assert.Equal(("sloto-boss", "b-1"), ((string)seen[0].Item2["Type"], (string)seen[0].Item2["SocialBonusId"]));
+            Assert.Equal((0, false), ((int)seen[1].Item2["RoundId"], (bool)seen[1].Item2["GameOver"]));
+            Assert.Equal(new[] { "7", "8" }, ((IEnumerable<object>)seen[1].Item2["PlayingUsers"]).Cast<string>());
+            Assert.Equal((1, true), ((int)seen[2].Item2["RoundId"], (bool)seen[2].Item2["GameOver"]));
+        }
+
+        [Fact]
+        public async Task TheRoomsInformationScreenTurnsItsPagesRoundAndClosesBackToTheRoom()
+        {
+            await OpenRoom();
+            EnterTheRoom();
+
+            _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(Screen(), "infoScreenBtn").Tap());
+
+            var info = Popup<SocialLiftInformationScreenPopup>();
+            bool OnPage(int page) => _app.Host.Run(() => FeatureLogin.Find<ControlNode>(info, "pages").IsInState("page_" + page));
+            _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(info, "back").Tap());
+            Assert.True(OnPage(2));
+            _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(info, "next").Tap());
+            Assert.True(OnPage(0));
+            _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(info, "beck_to_game").Tap());
+            FeatureLogin.WaitUntil(() => info.IsClosed);
+        }
+
+        /// <summary>The room opened for machine 477 is up: its machines are shown. Gives the room's answer to come.</summary>
+        private Task<RoomClosed> EnterTheRoom()
+        {
+            var closed = _app.Host.Run(() => _app.Resolve<IEventBusService>().PublishRequest<RoomClosed>("BRITEVEX.SocialLift", "OpenRoomWithResult",
+                new SocialLiftOpenRoomDto { LaunchSource = "Arena", MachineId = 477 }).Task);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(Screen(), "enterMaschineBtn1") != null), 10000);
+            return closed;
+        }
+
+        private T Popup<T>() where T : AbstractNode
+        {
+            T found = null;
+            FeatureLogin.WaitUntil(() => (found = _app.Host.Run(() => FeatureLogin.Find<T>(Screen()))) != null, 10000);
+            return found;
+        }
+
         /// <summary>
         /// Signs in with the room of machine 477 in place, its pictures on the stand-in, and the room's answers to the
         /// player's joining given: the join accepted, the player's profile and their seat at the entry.
         /// </summary>
-        private async Task OpenRoom()
+        private async Task OpenRoom(params (string pack, string name, int type, string data)[] more)
         {
-            StoreRoom();
+            StoreRoom(more);
             _server.Store("cdn/bg.png", "BG");
             _server.Store("cdn/screen.png", "SCREEN");
             _session = await FeatureLogin.LogIn(_app, _server);
