@@ -1,10 +1,12 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using System.Web;
 using Android.BillingClient.Api;
 using Autofac;
+using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.CommonViews.Popups;
 using BRITEVEX.Contracts.Balance;
@@ -14,6 +16,9 @@ using BRITEVEX.Payments.API.Contracts.Command;
 using BRITEVEX.Payments.API.Model;
 using BRITEVEX.Payments.API.Model.Result;
 using Monosyne.Scene.V3;
+using Newtonsoft.Json;
+using PaymentPageTemplate.API.Model;
+using PaymentPageTemplate.Api.Response;
 using PaymentPageTemplate.View;
 using Server;
 using SF.Common.Controllers.Infra;
@@ -118,6 +123,25 @@ namespace Game.Tests
             var result = await visit;
             Assert.False(result.IsHandled || result.IsCoinsResult);
             Assert.Null(_app.Host.Run(() => FeatureLogin.Find<PaymentPageFaceliftPopup>(Root)));
+        }
+
+        [Fact]
+        public async Task The_page_answers_template_model_and_cached_page_requests_over_the_bus()
+        {
+            _server.Store("payment_pages/PaymentPageV2", "{\"options\":[{\"optionId\":21,\"pageAttributeId\":45,\"cost\":9.99,\"currencyId\":1}]}");
+            var proxy = _session.Resolve<GenericCommandProxy>();
+            // The inbox asks for the model of the gift cards page its profile data holds.
+            var dto = JsonConvert.DeserializeObject<PaymentPageTemplateGetPageResponseDto>("{\"cardHolders\":[{\"positionId\":0,\"cards\":[{\"type\":\"Coins\"," +
+                "\"options\":[{\"optionId\":31,\"pageAttributeId\":46,\"cost\":1.99,\"currencyId\":1}]}]}]}");
+
+            var model = (PaymentPageTemplateModel)await proxy.Execute("PaymentPageTopic", "GetPaymentPageTemplateModel", dto);
+            Assert.Equal(31, model.FirstPaymentOption.OptionId);
+
+            var cached = (PaymentPageTemplateModel)await proxy.Execute("PaymentPageTopic", "GetCachedPaymentPage", CancellationToken.None);
+            var again = (PaymentPageTemplateModel)await proxy.Execute("PaymentPageTopic", "GetCachedPaymentPage", CancellationToken.None);
+            Assert.Equal(21, cached.FirstPaymentOption.OptionId);
+            Assert.Same(cached, again);
+            Assert.Single(_server.RequestsTo("payment_pages/PaymentPageV2"));
         }
 
         public void Dispose()
