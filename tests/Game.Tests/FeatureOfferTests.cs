@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using System.Web;
 using Android.BillingClient.Api;
@@ -54,10 +55,10 @@ namespace Game.Tests
                 .GetAwaiter().GetResult();
         }
 
-        private static string Card(int position, int optionId, string product, int coins) =>
+        private static string Card(int position, int optionId, string product, int coins, string more = "") =>
             "{\"positionId\":" + position + ",\"cards\":[{\"type\":\"Coins\",\"options\":[{\"optionId\":" + optionId +
             ",\"pageAttributeId\":44,\"paymentPageId\":9,\"cost\":4.99,\"currencyId\":1,\"mobileProductName\":\"" + product +
-            "\",\"mainBenefits\":[{\"skuId\":0,\"data\":{\"amount\":" + coins + "}}]}]}]}";
+            "\",\"mainBenefits\":[{\"skuId\":0,\"data\":{\"amount\":" + coins + "}}]" + more + "}]}]}";
 
         private ContainerNode Root => ((ViewContext)_app.Resolve<IModulesOrchestrator>().RootViewContext).View;
 
@@ -105,6 +106,27 @@ namespace Game.Tests
             _app.Host.Idle(500);
             Assert.Empty(_server.RequestsTo(VerifyPath));
             Assert.Equal(before, Balance);
+        }
+
+        [Fact]
+        public void AnOptionPricedInTheSecondCurrencyIsPaidFromTheJarAndItsPurchaseToldOnTheBus()
+        {
+            _server.Store("payment_pages/ROLLING_OFFER", "{\"cardHolders\":[" +
+                Card(0, 11, "rolling_1", 1000000, ",\"optionalPrices\":{\"8\":{\"cost\":50}}") + "," +
+                Card(1, 12, "rolling_2", 2000000) + "," + Card(2, 13, "rolling_3", 3000000) + "]}");
+            _server.Store("second_currency/buy", "{\"result\":\"Success\"}");
+            var told = 0;
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().SubscribeSimple("FeatureOfferTopic", "FeatureOfferBoughtSuccessfully",
+                () => Interlocked.Increment(ref told)));
+            var offer = TriggerTheRollingOffer();
+
+            _app.Host.Run(() => offer._buy_btn_0.Tap());
+
+            FeatureLogin.WaitUntil(() => Volatile.Read(ref told) == 1);
+            var buy = HttpUtility.ParseQueryString(_server.RequestsTo("second_currency/buy").Single().Body);
+            Assert.Equal(("44", "11", "SlotosaurusBenefit"), (buy["page_attribute_id"], buy["currency_id"], buy["source"]));
+            Assert.Empty(_server.RequestsTo("transaction/create"));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<FeatureOfferRollingOfferPopup>(Root)) == null);
         }
 
         public void Dispose()
