@@ -21,6 +21,8 @@ using PaymentPageTemplate.API.Model;
 using PaymentPageTemplate.Api.Response;
 using PaymentPageTemplate.View;
 using Server;
+using SF.Common.Model;
+using BRITEVEX.Boosters.API.Service;
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;
 using SF.Common.View;
@@ -123,6 +125,55 @@ namespace Game.Tests
             var result = await visit;
             Assert.False(result.IsHandled || result.IsCoinsResult);
             Assert.Null(_app.Host.Run(() => FeatureLogin.Find<PaymentPageFaceliftPopup>(Root)));
+        }
+
+        [Fact]
+        public async Task A_gems_card_and_a_booster_card_bought_show_their_result_popups_and_the_booster_is_added()
+        {
+            PlayBillingStandIn.AddProduct("gems_1", "inapp", "$1.99", "USD");
+            PlayBillingStandIn.AddProduct("boost_1", "inapp", "$2.99", "USD");
+            _server.Store("payment_pages/standardBankOffer", "{\"cardHolders\":[" +
+                "{\"positionId\":0,\"cards\":[{\"type\":\"Gems\",\"options\":[{\"optionId\":21,\"pageAttributeId\":45,\"paymentPageId\":9," +
+                "\"cost\":1.99,\"currencyId\":1,\"mobileProductName\":\"gems_1\",\"mainBenefits\":[{\"skuId\":" + (int)SkuId.Gems + ",\"data\":{\"amount\":500}}]}]}]}," +
+                "{\"positionId\":1,\"cards\":[{\"type\":\"Boosters\",\"options\":[{\"optionId\":22,\"pageAttributeId\":46,\"paymentPageId\":9," +
+                "\"cost\":2.99,\"currencyId\":1,\"mobileProductName\":\"boost_1\",\"mainBenefits\":[{\"skuId\":" + (int)SkuId.Booster +
+                ",\"itemType\":3,\"data\":{\"duration\":3600}}]}]}]}]}");
+
+            var visit = OpenPaymentPage();
+            Shown<PaymentPageTemplateCardView>();
+            PlayBillingStandIn.PayNextPurchase();
+            _app.Host.Run(() => Cards()[0].BuyBtn.Tap());
+            var popup = Shown<GenericPopup>();
+            _app.Host.Run(() => Assert.Equal("500 gems were added to your balance.", popup.Message.Text));
+            _app.Host.Run(() => popup.ButtonOk.Tap());
+            Assert.True((await visit).IsGemsResult);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<GenericPopup>(Root)) == null);
+
+            visit = OpenPaymentPage();
+            Shown<PaymentPageTemplateCardView>();
+            PlayBillingStandIn.PayNextPurchase();
+            _app.Host.Run(() => Cards()[1].BuyBtn.Tap());
+            popup = Shown<GenericPopup>();
+            _app.Host.Run(() => Assert.Equal("Your booster is active for 60 minutes.", popup.Message.Text));
+            _app.Host.Run(() => popup.ButtonOk.Tap());
+            var result = await visit;
+            Assert.True(result.IsBoosterResult);
+            Assert.Equal((int)SkuId.Booster, result.BoosterType);
+            Assert.Single(_session.Resolve<BoostersServiceStandIn>().Boosters.GetBoostersList());
+        }
+
+        private PaymentPageTemplateCardView[] Cards()
+        {
+            var cards = new System.Collections.Generic.List<PaymentPageTemplateCardView>();
+            void Collect(AbstractNode node)
+            {
+                if (node is PaymentPageTemplateCardView card)
+                    cards.Add(card);
+                foreach (var child in (node as ContainerNode)?.Children ?? Enumerable.Empty<AbstractNode>())
+                    Collect(child);
+            }
+            Collect(Root);
+            return cards.ToArray();
         }
 
         [Fact]
