@@ -52,7 +52,7 @@ namespace PaymentPageTemplate.API.Model
 
         /// <summary>Whether the option has a price in the bonus currency (SlotoBucks) for checkout.</summary>
         [JsonIgnore]
-        public bool CanBePurchaseWithSlotoBucks => OptionalPrices.ContainsKey(BRITEVEX.Payments.API.Model.CurrencyId.Bonus);
+        public bool CanBePurchaseWithSlotoBucks => OptionalPrices.ContainsKey(BRITEVEX.Payments.API.Model.CurrencyId.SlotoBucks);
 
         public T[] GetMainBenefits<T>() where T : class =>
             System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Where(System.Linq.Enumerable.Select(MainBenefits, b => b.GetBenefitData<T>()), d => d != null));

@@ -1,8 +1,8 @@
 // Stand-in for the framework's extra-benefits purchase flow (BRITEVEX.Payments.API.Contracts.Benefits.ExtraBenefitsFlow):
 // the page comes from the payment system, and its first option is the offer; the box is asked for over the bus
 // ("ExtraBenefitsBox"/"ExtraBenefitsBox.SetExtraBenefitsOnView", as the payment pages ask); the impression and the
-// cancelling go to the event stream; the offer is bought with real money through the payment flow over a transaction
-// the payment system opens. Paying with the bonus currency instead is not offered here.
+// cancelling go to the event stream; the offer is bought through the payment flow, which offers the bonus currency when
+// the offer has a price in it, else buys with real money over a transaction the payment system opens.
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
@@ -85,10 +85,10 @@ namespace BRITEVEX.Payments.API.Contracts.Benefits
                 return Task.FromResult(new PaymentFlowResult(PaymentFlowStatus.Failed));
             var page = _page;
             var option = _option;
-            return _paymentFlow.Buy(paymentType, option.mobileProductName, option.cost,
+            return _paymentFlow.BuyWithSlotoBucks(controller, option.pageAttributeId, paymentType, option.mobileProductName, option.cost,
+                option.optionalPrices,
                 () => _paymentSystem.CreateTransaction(paymentType, option.mobileProductName, option.cost, page.pageId, option.optionId,
-                    option.pageAttributeId, sourceType),
-                CancellationToken.None);
+                    option.pageAttributeId, sourceType));
         }
 
         private void Track(EventStreamEvent evt) =>
