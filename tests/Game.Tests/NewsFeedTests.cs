@@ -249,6 +249,44 @@ namespace Game.Tests
             Assert.Null(_app.Host.Run(() => FeatureLogin.Find<NewsFeedPopup>(Root)));
         }
 
+        [Fact]
+        public async Task TheTermsAndTheReadMoreLinkOfTheMessageShownOpenInTheBrowserTheLinkOnlyWhileItsPanelIsOpen()
+        {
+            _server.Store("img/a.png", "a");
+            _server.Store("user_messages/viewed", "");
+            var message = Message(71, MessageContentType.Image, 1, "img/a.png");
+            var data = (JObject)message["data"];
+            data["readMoreText"] = "All about it";
+            data["link"] = "https://news.test/more";
+            data["linkTitle"] = "More";
+            data["tosUrl"] = "https://news.test/tos";
+            await Messages(message);
+            OpenFromTheBottomPanel();
+            var item = Shown<NewsFeedMessageImageItem>();
+            int Opened(string url) => _app.Host.StartedActivities.Count(i => i.DataString == url);
+
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => item._btnTermsOfService.Tap());
+                Thread.Sleep(100);
+                return Opened("https://news.test/tos") > 0;
+            });
+            // The item takes taps once it is in focus: the player opens the panel and taps its link until it does.
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => item._btnLink.Tap());
+                Assert.Equal(0, Opened("https://news.test/more"));
+                _app.Host.Run(() => item._btnReadMore.Tap());
+                _app.Host.Run(() => item._btnLink.Tap());
+                Thread.Sleep(100);
+                return Opened("https://news.test/more") > 0;
+            });
+
+            _app.Host.Run(() => item._btnReadMore.Tap());
+            _app.Host.Run(() => item._btnLink.Tap());
+            Assert.Equal(1, Opened("https://news.test/more"));
+        }
+
         public void Dispose()
         {
             _app.Host.Run(() => _session.Dispose());
