@@ -8,6 +8,8 @@ using Autofac;
 using BRITEVEX.Contracts.Balance;
 using BRITEVEX.Contracts.Session;
 using BRITEVEX.Orchestrator.Registration;
+using BRITEVEX.PiggyBank.API.Events;
+using BRITEVEX.PiggyBank.API.Service;
 using BRITEVEX.PiggyBank.View;
 using BRITEVEX.PiggyBank.View.Indicator;
 using BRITEVEX.Segmentation.API;
@@ -134,6 +136,39 @@ namespace Game.Tests
             Assert.Equal(1250000, Balance);
             Assert.Equal(2, _server.RequestsTo("v2/7").Count);
             Assert.Equal(2, _server.RequestsTo("transaction/create").Count);
+        }
+
+        [Fact]
+        public void A_piggy_that_reaches_its_goal_is_offered_for_a_quick_buy_that_the_player_takes_and_breaks()
+        {
+            var container = _app.Host.Run(() => new ContainerNode(_app.Game));
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("BRITEVEX.Arena:TopPanel", "TopPanelInitialized",
+                new Dictionary<string, ContainerNode> { ["PiggyBankModule"] = container }));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => container.Children.OfType<PiggyBankButtonView>().Any()));
+            var offers = new List<PiggyTooltipData>();
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().Subscribe<PiggyTooltipData>("BRITEVEX.PiggyBank.API", "ShowPiggyQuickBuy",
+                d => { lock (offers) offers.Add(d); }));
+
+            // The piggy fills up to its goal, as the server tells at the next refresh.
+            _server.Store("v2/7", "{\"balance\":1000000,\"goal\":1000000,\"piggyCap\":2000000}");
+            _app.Host.Run(() => _session.Resolve<IPiggyBankService>().RefreshPiggyBank());
+
+            FeatureLogin.WaitUntil(() => { lock (offers) return offers.Count == 1; });
+            Assert.Equal((1000000d, 4.99), (offers[0].TotalCoins, offers[0].Cost));
+            PlayBillingStandIn.PayNextPurchase();
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("BRITEVEX.PiggyBank.API", "QuickBuyResult", true));
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo(Verify).Count == 1);
+            var create = HttpUtility.ParseQueryString(_server.RequestsTo("transaction/create").Single().Body);
+            Assert.Equal(("PayPiggy", "77"), (create["payment_type"], create["page_attribute_id"]));
+            var popup = Shown<BuyBreakPiggyBankPopup>();
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => popup._pigBtn.Tap());
+                System.Threading.Thread.Sleep(400);
+                return _app.Host.Run(() => FeatureLogin.Find<BuyBreakPiggyBankPopup>(Root)) == null;
+            }, 30000);
+            FeatureLogin.WaitUntil(() => Balance == 1250000);
         }
 
         [Fact]
