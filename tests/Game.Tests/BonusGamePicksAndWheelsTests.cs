@@ -141,8 +141,7 @@ namespace Game.Tests
         public void RubyVsPearlTrackAwardsTheFreeSpinsOfTheCardItStopsOn()
         {
             // Twenty-five cards, each its own feature paying one coin multiplier; the autoplay tap moves to card 3,
-            // which completes four free spins on top of the five the game started with. Its animations take about ten
-            // seconds of real time, several times that on a loaded machine, hence the long wait.
+            // which completes four free spins on top of the five the game started with.
             string Cards(int selected) => string.Join(",", Enumerable.Range(1, 25).Select(i =>
                 $"{{\"itemId\":{i},\"info\":{{\"selected\":{(i == selected).ToString().ToLowerInvariant()},\"feature\":{i}}}}}"));
             string Combinations(int complete) => string.Join(",", Enumerable.Range(1, 25).Select(i =>
@@ -158,7 +157,7 @@ namespace Game.Tests
             {
                 _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("ckx_btn")?.Tap());
                 return _ended.Count == 1;
-            }, 180000);
+            }, 60000);
             var reward = (BonusFreeSpinsRewardDataDto)_rewards.Single(r => r.Name == "BonusGameFreeSpinsGiven").Data;
             Assert.Equal(9, reward.FreeSpins);
         }

@@ -406,8 +406,8 @@ namespace BRITEVEX.RubyVsPearlFreeSpinsGame.GameContainer
 
         /// <summary>
         /// On completion the wheel stops on a random start-game wedge, or on a random mapped wedge
-        /// if none was recorded, in place of the server's sector. Random(25) yields 0..24 as the
-        /// map index.
+        /// if none was recorded, in place of the server's sector. The mapped wedge is that of a random
+        /// card of the track, 1 to 25.
         /// </summary>
         private void StopWheel(IAnimationBuilder actionBuilder, RubyVsPearlFreeSpinsMiniGameClickModel dto)
         {
@@ -415,7 +415,7 @@ namespace BRITEVEX.RubyVsPearlFreeSpinsGame.GameContainer
             if (dto.State == MiniGameClickState.Completed)
             {
                 Random random = new Random();
-                wedgeActiveCard = _startGameWheelWedges.Any() ? _startGameWheelWedges[random.Next(_startGameWheelWedges.Count)] : RubyVsPearlFreeSpinsMiniGameConstants.ItemsToWedgeIdMap[random.Next(25)];
+                wedgeActiveCard = _startGameWheelWedges.Any() ? _startGameWheelWedges[random.Next(_startGameWheelWedges.Count)] : RubyVsPearlFreeSpinsMiniGameConstants.ItemsToWedgeIdMap[random.Next(1, 26)];
                 actionBuilder.State.ChangeState("segment_"+$"{RubyVsPearlFreeSpinsMiniGameConstants.ItemsToWedgeIdMap[wedgeActiveCard]}", "start_game", false);
             }
 
