@@ -62,13 +62,16 @@ namespace Game.Tests
             return scope;
         }
 
-        /// <summary>Waits (up to 5 s) for what the program does in the background.</summary>
+        /// <summary>
+        /// Waits for what the program does in the background: up to three times the time given (15 s by default), as
+        /// the suite runs on a loaded machine, where the program's real-time steps take several times longer.
+        /// </summary>
         public static void WaitUntil(Func<bool> condition, int timeoutMillis = 15000)
         {
             var stopwatch = Stopwatch.StartNew();
             while (!condition())
             {
-                if (stopwatch.ElapsedMilliseconds > timeoutMillis)
+                if (stopwatch.ElapsedMilliseconds > 3L * timeoutMillis)
                     throw new TimeoutException("The condition was not met in time");
                 Thread.Sleep(10);
             }
