@@ -118,18 +118,21 @@ namespace Game.Tests
                 {
                     _server.Push("messaging", Goal("achievements_daily", "g-2", 90, pushes));
                     _server.Push("messaging", Goal("achievements_blasts", "g-1", 40, pushes));
+                    _server.Push("messaging", Goal("achievements_blasts", "g-1", 100, pushes, "RuleEngine.GoalAchieved"));
                     _server.Push("messaging", "{\"id\":\"x" + pushes + "\",\"type\":\"blastgames.extraPicksAdded\",\"payload\":{\"currentAmount\":4,\"gameType\":\"MILESTONES\"}}");
                     _server.Push("messaging", "{\"id\":\"a" + pushes + "\",\"type\":\"blastgames.blastGameAvailable\",\"payload\":{}}");
                 }
-                return !progress.IsEmpty && !picks.IsEmpty && available > 0;
+                return progress.Any(p => p.Progress == 40) && progress.Any(p => p.Progress == 100) && !picks.IsEmpty && available > 0;
             }, 60000);
 
-            Assert.All(progress, p => Assert.Equal((40d, 100d, "g-1"), (p.Progress, p.Target, p.Guid)));
+            // Goals progressed and achieved are relayed alike.
+            Assert.All(progress, p => Assert.Equal((100d, "g-1"), (p.Target, p.Guid)));
+            Assert.All(progress, p => Assert.Contains(p.Progress, new[] { 40d, 100d }));
             Assert.All(picks, p => Assert.Equal((PickGameType.MILESTONES, 4), (p.GameType, p.PicksAmount)));
         }
 
-        private static string Goal(string package, string guid, int progress, int id) =>
-            $"{{\"id\":\"m{package}{id}\",\"type\":\"RuleEngine.GoalProgressed\",\"payload\":{{\"packageId\":\"{package}\",\"laneId\":\"{guid}\"," +
+        private static string Goal(string package, string guid, int progress, int id, string type = "RuleEngine.GoalProgressed") =>
+            $"{{\"id\":\"m{type}{package}{id}\",\"type\":\"{type}\",\"payload\":{{\"packageId\":\"{package}\",\"laneId\":\"{guid}\"," +
             $"\"userState\":\"{{\\\"progress\\\":{progress},\\\"eventsCount\\\":2}}\",\"goal\":\"{{\\\"target\\\":100}}\"}}}}";
 
         public void Dispose()
