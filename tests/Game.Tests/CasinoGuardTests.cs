@@ -3,6 +3,9 @@ using System.IO;
 using System.Linq;
 using Autofac;
 using BRITEVEX.CasinoGuard.ChallengePopup.View;
+using BRITEVEX.CasinoGuard.Model;
+using BRITEVEX.CasinoGuard.Raid.View;
+using BRITEVEX.Contracts.GameState;
 using BRITEVEX.Segmentation.API;
 using DynamicConfig;
 using EventBus;
@@ -49,10 +52,10 @@ namespace Game.Tests
             "\"nextRaidInSec\":600,\"timeLeftSec\":3600,\"minBet\":1,\"betMultiplier\":1,\"booster\":{\"remainingSpins\":0}," +
             "\"currentRewards\":[{\"skuId\":0,\"data\":{\"amount\":5000},\"bonusId\":\"b-1\"}]}";
 
-        /// <summary>Signs in with guard-the-casino, popups allowed, in the lobby.</summary>
-        private void EnterTheLobby()
+        /// <summary>Signs in with guard-the-casino, popups allowed, in the lobby; the server holds the challenge's status.</summary>
+        private void EnterTheLobby(string status)
         {
-            _server.Store("casinoguard/challenge", Status);
+            _server.Store("casinoguard/challenge", status);
             _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.CasinoGuard).GetAwaiter().GetResult();
             var bus = _session.Resolve<IEventBusService>();
             _app.Host.Run(() =>
@@ -62,10 +65,21 @@ namespace Game.Tests
             });
         }
 
+        /// <summary>A machine's slot comes up, as 064's slot root controller and the machine's ready slot tell it.</summary>
+        private void EnterAMachine()
+        {
+            var bus = _session.Resolve<IEventBusService>();
+            _app.Host.Run(() =>
+            {
+                _session.Resolve<IApplicationStateHolder>().ApplicationState = ApplicationState.InSlot;
+                bus.Publish("BRITEVEX.Machines:SlotActivities", "SlotReady", 503);
+            });
+        }
+
         [Fact]
         public void A_started_challenge_shows_its_intro_popup_with_the_coins_to_guard()
         {
-            EnterTheLobby();
+            EnterTheLobby(Status);
 
             _server.Push("messaging", Message("casinoGuard.challenge.started", "{\"id\":\"c-1\",\"durationSec\":3600,\"assetId\":\"cg-intro\"}"));
 
@@ -74,6 +88,71 @@ namespace Game.Tests
             var popup = Find<CasinoGuardChallengePopup>();
             Assert.Equal("*5,000", _app.Host.Run(() => popup._txtCoinsPrize.TextLineRenderer.Text));
         }
+
+        [Fact]
+        public void A_full_raid_in_a_machine_shows_the_stash_before_it_and_is_acknowledged_when_closed()
+        {
+            _server.Store("casinoguard/challenge/processRaids", "{\"challengeId\":\"c-1\",\"nextRaidInSec\":600,\"usedJars\":0,\"lastRaidIndex\":1," +
+                "\"currentRewards\":[{\"skuId\":0,\"data\":{\"amount\":3000}}],\"lastSeenRewards\":[{\"skuId\":0,\"data\":{\"amount\":5000}}]," +
+                "\"stolenRewards\":[{\"skuId\":0,\"data\":{\"amount\":2000}}]}");
+            _server.Store("casinoguard/challenge/raid/confirm", "{}");
+            EnterTheLobby(Status.Replace("\"nextRaidInSec\":600", "\"nextRaidInSec\":2"));
+
+            // The player is in a machine when the challenge runs on (no intro), before the raid comes.
+            EnterAMachine();
+            _server.Push("messaging", Message("casinoGuard.challenge.inProgress", "{\"id\":\"c-1\"}"));
+
+            FeatureLogin.WaitUntil(() => Find<CasinoGuardFullRaidPopup>() != null, 30000);
+            var popup = Find<CasinoGuardFullRaidPopup>();
+            Assert.Equal("*5,000", _app.Host.Run(() => popup._txtCoinsPrize.TextRenderer.Text));
+            Assert.Empty(_server.RequestsTo("casinoguard/challenge/raid/confirm"));
+
+            _app.Host.Run(() => popup._btnClose.Tap());
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("casinoguard/challenge/raid/confirm").Any(), 30000);
+            var confirm = _server.RequestsTo("casinoguard/challenge/raid/confirm").Single();
+            Assert.Contains("\"challengeId\":\"c-1\"", confirm.Body);
+            Assert.Contains("\"raidIndex\":1", confirm.Body);
+        }
+
+        [Fact]
+        public void Spins_in_a_machine_move_the_challenge_progress_and_an_older_message_is_ignored()
+        {
+            EnterTheLobby(Status);
+            var bus = _session.Resolve<IEventBusService>();
+            var seen = new System.Collections.Concurrent.ConcurrentQueue<CasinoGuardProgressModel>();
+            using (bus.Subscribe<CasinoGuardProgressModel>("CasinoGuard.Topic", "CasinoGuard.ProgressUpdated", seen.Enqueue))
+            {
+                EnterAMachine();
+                _server.Push("messaging", Message("casinoGuard.challenge.inProgress", "{\"id\":\"c-1\"}"));
+
+                // The machine's challenge listens once its status is read again: a spin's progress is sent until it is heard.
+                var timestamp = 100;
+                var stopwatch = System.Diagnostics.Stopwatch.StartNew();
+                while (seen.IsEmpty && stopwatch.ElapsedMilliseconds < 30000)
+                {
+                    _server.Push("messaging", Progress(60, 1, ++timestamp));
+                    System.Threading.Thread.Sleep(300);
+                }
+                Assert.Equal((60d, 1), seen.Select(m => (m.BarProgress, m.CurrentJarIndex)).First());
+                System.Threading.Thread.Sleep(500);
+                var heard = seen.Count;
+
+                _server.Push("messaging", Progress(40, 0, 10));
+                _server.Push("messaging", Progress(80, 2, timestamp + 100));
+
+                FeatureLogin.WaitUntil(() => seen.Count == heard + 1, 30000);
+                System.Threading.Thread.Sleep(300);
+                Assert.Equal(new[] { (80d, 2) }, seen.Skip(heard).Select(m => (m.BarProgress, m.CurrentJarIndex)).ToArray());
+            }
+        }
+
+        private static string Progress(double barProgress, int jarIndex, double timestamp) =>
+            Message("RuleEngine.GoalProgressed", new Newtonsoft.Json.Linq.JObject
+            {
+                ["packageId"] = "casino-guard", ["ruleId"] = "305000001", ["eventTsMillis"] = timestamp, ["goal"] = "{}",
+                ["userState"] = $"{{\"barSize\":100,\"barProgress\":{barProgress},\"currentJarIndex\":{jarIndex}}}"
+            }.ToString());
 
         public void Dispose()
         {

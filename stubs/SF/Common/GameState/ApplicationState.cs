@@ -26,7 +26,10 @@ namespace SF.Common.GameState
         /// <summary>As Attached (064's slot root: the player is in a machine).</summary>
         InSlot = Attached,
         Unknown,
-        FoundationCompleted,
-        Resume
+        /// <summary>The app is in the foreground (125/CasinoGuard shows its popups then).</summary>
+        Resume,
+        /// <summary>A machine's slot is up, as InSlot (125/CasinoGuard's running challenge starts its in-slot part when
+        /// it finds the player there).</summary>
+        FoundationCompleted = InSlot
     }
 }
