@@ -42,11 +42,14 @@ namespace Messaging
         AllMessages = ReplayAll,
         /// <summary>The messages cached before the subscription are handed over, as ReplayAll (042's tournament win notices).</summary>
         ReplayCached = ReplayAll,
-        ReceiveTopStrategy,
+        /// <summary>The latest message straight away, as ReplayLast (126's machine 502 info board).</summary>
+        ReceiveTopStrategy = ReplayLast,
         /// <summary>No recent message replayed: only messages from now on, as NoReplay (125/Stories' choice unlocks).</summary>
         NoneRecent = NoReplay,
         /// <summary>Only messages from now on, those before the subscription may be lost, as NoReplay (125/Auctions' collected items).</summary>
         MessageMightBeLost = NoReplay,
+        /// <summary>The name 125's pick game messages give ReplayLast: the latest progress or extra picks message.</summary>
+        Latest = ReplayLast,
         DontReplay = NoReplay,
         /// <summary>Kept and handed at once to a later subscriber, as ReplayLast (125/CasinoGuard's challenge messages).</summary>
         ReplayDirectly = ReplayLast
