@@ -2,9 +2,14 @@ using System;
 using System.IO;
 using System.Linq;
 using Autofac;
+using BRITEVEX.Auctions.View.Popup;
 using BRITEVEX.Segmentation.API;
 using DynamicConfig;
+using EventBus;
+using EventBus.Events.Data;
 using Server;
+using SF.Common.GameState;
+using SF.Common.View.Communication;
 using Xunit;
 
 namespace Game.Tests
@@ -44,6 +49,58 @@ namespace Game.Tests
             var request = _server.RequestsTo("auctions/info").First();
             Assert.Contains(_session.Resolve<BRITEVEX.Contracts.Session.IGameSession>().SessionId, request.Query + request.Body);
         }
+
+        private const string Info = "{\"configId\":\"7\",\"status\":\"Collecting\",\"current\":{\"id\":\"vase\",\"assetId\":\"12\",\"rarity\":2," +
+            "\"extraMultiplier\":0},\"ttl\":3600000,\"assetId\":\"40\",\"required\":3,\"collected\":1,\"traderLevel\":0}";
+
+        /// <summary>Signs in with the auctions on, the screen in the lobby, and waits for the auction's info.</summary>
+        private void StartInTheLobby()
+        {
+            _server.Store("auctions/info", Info);
+            // The item's pack (its asset id): its texts and images.
+            _server.Store("cdn/vase.png", "V");
+            var image = "{\"type\":2,\"data\":\"" + _server.BaseUrl.TrimEnd('/') + "/cdn/vase.png\",\"name\":";
+            _server.Store("assets", "[{\"id\":\"12\",\"data\":[{\"name\":\"challenge_item_name\",\"type\":1,\"data\":\"Vase\"}," +
+                "{\"name\":\"challenge_item_rarity_name\",\"type\":1,\"data\":\"Rare\"},{\"name\":\"challenge_item_rarity_color\",\"type\":1,\"data\":\"#00f\"}," +
+                image + "\"challenge_item_image\"}," + image + "\"challenge_item_background\"}]}]");
+            _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.Auctions).GetAwaiter().GetResult();
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("auctions/info").Any(), 30000);
+            _app.Host.Run(() => _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Lobby);
+        }
+
+        /// <summary>Asks the feature as a lobby button does; until the feature's lobby controllers run, nobody answers.</summary>
+        private void Request(string name)
+        {
+            System.Threading.Tasks.Task<UnitSerializable> answer = null;
+            FeatureLogin.WaitUntil(() =>
+            {
+                if (answer == null || answer.IsFaulted)
+                    answer = _app.Host.Run(() => _app.Resolve<IEventBusService>().PublishRequest<UnitSerializable>("Auctions", name, UnitSerializable.Nothing).Task);
+                return !answer.IsFaulted;
+            }, 30000);
+        }
+
+        [Fact]
+        public void The_inventory_asked_from_the_lobby_shows_the_collected_items()
+        {
+            _server.Store("auctions/items/collected", "{\"items\":[{\"id\":\"vase\",\"assetId\":\"12\",\"rarity\":2,\"extraMultiplier\":0}]}");
+            StartInTheLobby();
+            var root = _app.Host.Run(() => _app.Resolve<IObservableViewContext>().ViewContext);
+
+            Request("ShowInventory");
+
+            var view = ((SF.Common.View.ViewContext)root).View;
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<AuctionsInventoryPopup>(view)) != null, 30000);
+            Assert.Single(_server.RequestsTo("auctions/items/collected"));
+            // A slot a needed item (the auction needs three).
+            Assert.Equal(3, _app.Host.Run(() => Count<AuctionsInventoryItemView>(view)));
+
+            _app.Host.Run(() => FeatureLogin.Find<Monosyne.Scene.V3.Widgets.ButtonNode>(FeatureLogin.Find<AuctionsInventoryPopup>(view), "closeBtn").Tap());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<AuctionsInventoryPopup>(view)) == null, 30000);
+        }
+
+        private static int Count<T>(Monosyne.Scene.V3.AbstractNode node) =>
+            (node is T ? 1 : 0) + ((node as Monosyne.Scene.V3.ContainerNode)?.Children.Sum(Count<T>) ?? 0);
 
         public void Dispose()
         {
