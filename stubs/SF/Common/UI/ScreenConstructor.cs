@@ -211,6 +211,11 @@ namespace SF.Common.UI
         Lobby,
         Fixed,
         WidgetPanel,
+        Constructor2,
+        ResolutionDependent,
+        ReturnsInstance,
+        Prefabs,
+        Unsafe,
         Basic
     }
 }
