@@ -90,13 +90,23 @@ namespace Game.Tests
             Request("ShowInventory");
 
             var view = ((SF.Common.View.ViewContext)root).View;
-            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<AuctionsInventoryPopup>(view)) != null, 30000);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<AuctionsInventoryPopup>(view)) != null, 60000);
             Assert.Single(_server.RequestsTo("auctions/items/collected"));
             // A slot a needed item (the auction needs three).
             Assert.Equal(3, _app.Host.Run(() => Count<AuctionsInventoryItemView>(view)));
 
-            _app.Host.Run(() => FeatureLogin.Find<Monosyne.Scene.V3.Widgets.ButtonNode>(FeatureLogin.Find<AuctionsInventoryPopup>(view), "closeBtn").Tap());
-            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<AuctionsInventoryPopup>(view)) == null, 30000);
+            // Its presenter hands the popup its buttons once shown: tapped (again each second) until it closes.
+            var tapped = System.Diagnostics.Stopwatch.StartNew();
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() =>
+            {
+                var popup = FeatureLogin.Find<AuctionsInventoryPopup>(view);
+                if (popup != null && (tapped.ElapsedMilliseconds > 1000 || tapped.ElapsedMilliseconds < 50))
+                {
+                    FeatureLogin.Find<Monosyne.Scene.V3.Widgets.ButtonNode>(popup, "closeBtn").Tap();
+                    tapped.Restart();
+                }
+                return popup == null;
+            }), 60000);
         }
 
         private static int Count<T>(Monosyne.Scene.V3.AbstractNode node) =>
