@@ -24,7 +24,8 @@ namespace Server
     /// (body = {"status":429,"headers":{"Retry-After":"1"},"body":"..."}), GET /_standin/requests.
     /// A WebSocket opened at a path gets the text frames pushed to that path (Push, or POST
     /// /_standin/push/{path} with the frame as body); frames it sends are recorded as "WS" requests to it. A WebSocket
-    /// opened at a path with a response queued for it gets that response instead (its handshake is refused).
+    /// opened at a path with a response queued for it gets that response instead (its handshake is refused). Drop ends
+    /// the WebSockets open at a path, as a lost connection would.
     /// </summary>
     public sealed class GameServerStandIn : IDisposable
     {
@@ -91,6 +92,23 @@ namespace Server
                 {
                     SendText(socket, text).GetAwaiter().GetResult();
                 }
+            }
+            finally
+            {
+                channel.Gate.Release();
+            }
+        }
+
+        /// <summary>Ends each WebSocket open at the path from the server's side (its connection is gone for the client).</summary>
+        public void Drop(string path)
+        {
+            if (!_channels.TryGetValue(Key(path), out var channel))
+                return;
+            channel.Gate.Wait();
+            try
+            {
+                foreach (var socket in channel.Sockets.Where(s => s.State == WebSocketState.Open))
+                    socket.CloseOutputAsync(WebSocketCloseStatus.EndpointUnavailable, "dropped", CancellationToken.None).GetAwaiter().GetResult();
             }
             finally
             {

@@ -481,6 +481,23 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => info.IsClosed);
         }
 
+        [Fact]
+        public async Task ALostConnectionToTheRoomClosesTheRoomAndTheMachine()
+        {
+            await OpenRoom();
+            var closed = EnterTheRoom();
+            var machineClosed = false;
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().SubscribeSimple("BRITEVEX.Machines", "CloseMachine", () => machineClosed = true));
+
+            _server.Drop(RoomPath);
+
+            FeatureLogin.WaitUntil(() => machineClosed, 10000);
+            Assert.True(closed.Wait(10000));
+            Assert.Equal((2, 477), (closed.Result.Result, closed.Result.MachineId));
+            var state = await _app.Host.Run(() => _app.Resolve<IEventBusService>().PublishRequest<State>("BRITEVEX.SocialLift", "SocialLiftStateRequest", new UnitSerializable()).Task);
+            Assert.False(state.IsActive);
+        }
+
         /// <summary>The room opened for machine 477 is up: its machines are shown. Gives the room's answer to come.</summary>
         private Task<RoomClosed> EnterTheRoom()
         {
