@@ -59,7 +59,7 @@ namespace Game.Tests
 
         public SnakesTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.Snakes", "BRITEVEX.BoardGame");
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.Snakes", "BRITEVEX.BoardGame", "BRITEVEX.ChoosePromo");
             // The error popup a failed clan ask shows (the content is read when the program starts).
             Directory.CreateDirectory(Path.Combine(_root, "Popups/GenericError"));
             File.WriteAllText(Path.Combine(_root, "Popups/GenericError/sceneGenericErrorPopup.object"), "");
@@ -223,6 +223,36 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => Text(dice, "RollsTxt") == "3 Rolls Left");
             Assert.Equal("POST", _server.RequestsTo("board_games/snl/2/play").Single().Method);
             Assert.False(board.IsClosed);
+        }
+
+        [Fact]
+        public void A_promo_choice_won_on_the_board_opens_the_poll_assigned_to_snakes()
+        {
+            StoreChallenge();
+            LogIn();
+            _server.Store("promotions", "{}");
+            _server.Store("polls/p1", "{\"id\":\"p1\",\"choices\":[],\"choicesLimit\":1,\"hasVoted\":false,\"hasDefaultChoices\":true,\"data\":{}}");
+            var panel = OpenMachine();
+            FeatureLogin.WaitUntil(() => Text(panel, "DiceRollsTxt") == "4");
+            Tap(panel, "ProgressionBoardBtn");
+            var dice = Shown<MovementControl>();
+            Shown<SnakePawnItem>();
+            _server.Enqueue("board_games/snl/2/play", 200,
+                "{\"startPosition\":7,\"wedge\":{\"id\":3,\"value\":3},\"checkpoints\":[],\"tokens\":3,\"timestamp\":77,\"rewards\":[" +
+                "{\"source\":\"MidBoard\",\"sku\":{\"id\":\"Coins\",\"data\":{\"amount\":500}}}," +
+                "{\"source\":\"MidBoard\",\"sku\":{\"id\":\"ChooseYourPromo\",\"data\":{\"pollId\":\"p1\"}}}]}");
+            Tap(dice, "RollButton");
+            var prize = Shown<SnakeMidBoardCoinsPrizePopup>();
+
+            // While the prizes show, the poll service assigns the player a poll for another feature, then one for Snakes.
+            _server.Push("messaging", "{\"id\":\"pl0\",\"type\":\"polls.assignment\",\"payload\":{\"poll\":{\"id\":\"p0\",\"data\":{\"triggerType\":\"ADV\"}}}}");
+            _server.Push("messaging", "{\"id\":\"pl1\",\"type\":\"polls.assignment\",\"payload\":{\"poll\":{\"id\":\"p1\",\"data\":{\"triggerType\":\"SNL\"}}}}");
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("messaging").Any(r => r.Method == "WS" && r.Body.Contains("pl1")), 10000);
+            Tap(prize, "CollectBtn");
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().PublishSimple("BRITEVEX.Arena:Coins", "CoinsAnimationFinished"));
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("polls/p1").Any(), 10000);
+            Assert.Empty(_server.RequestsTo("polls/p0"));
         }
 
         [Fact]
