@@ -162,6 +162,30 @@ namespace Game.Tests
             Assert.Single(_session.Resolve<BoostersServiceStandIn>().Boosters.GetBoostersList());
         }
 
+        [Fact]
+        public async Task The_personal_offer_the_server_makes_for_the_page_is_shown_on_it_and_bought_there()
+        {
+            PlayBillingStandIn.AddProduct("po_1", "inapp", "$9.99", "USD");
+            _server.Store("offers/trigger", "{\"triggered\":true,\"offers\":[{\"offerId\":\"po-1\",\"offerTypeId\":2,\"triggerTypeId\":4," +
+                "\"paymentPageId\":7,\"assetId\":\"po_art\",\"expiresIn\":600}]}");
+            _server.Store("payment_pages/by_id/7", "{\"options\":[{\"pageAttributeId\":31,\"cost\":9.99,\"currencyId\":0," +
+                "\"mobileProductName\":\"po_1\",\"mainBenefits\":[{\"skuId\":0,\"data\":{\"amount\":5000000}}]}]}");
+            _server.Store("offers/buy", "{\"result\":\"OK\"}");
+
+            var visit = OpenPaymentPage();
+            PaymentPageTemplateCardView offer = null;
+            FeatureLogin.WaitUntil(() => (offer = _app.Host.Run(() => Cards().FirstOrDefault(c => c.AmountTxt.Text == "5,000,000"))) != null);
+            Assert.Contains(_server.RequestsTo("offers/trigger"), r => HttpUtility.ParseQueryString(r.Body)["trigger_id"] == "4");
+
+            PlayBillingStandIn.PayNextPurchase();
+            _app.Host.Run(() => offer.BuyBtn.Tap());
+
+            await visit;
+            var buy = HttpUtility.ParseQueryString(_server.RequestsTo("offers/buy").Single().Body);
+            Assert.Equal(("po-1", "31"), (buy["offer_id"], buy["page_attribute_id"]));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<PaymentPageFaceliftPopup>(Root)) == null);
+        }
+
         private PaymentPageTemplateCardView[] Cards()
         {
             var cards = new System.Collections.Generic.List<PaymentPageTemplateCardView>();
