@@ -186,6 +186,22 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<PaymentPageFaceliftPopup>(Root)) == null);
         }
 
+        [Fact]
+        public void The_page_shows_the_players_loyalty_status_and_level_and_hides_the_status_while_the_program_is_in_maintenance()
+        {
+            var loyalty = _session.Resolve<BRITEVEX.Trs.API.Contracts.Service.TrsStandIn>();
+            _app.Host.Run(() => loyalty.Initialize(true, BRITEVEX.Trs.API.Model.Loyalty.LoyaltyStatus.Gold));
+            var level = _app.Host.Run(() => _session.Resolve<BRITEVEX.Contracts.UserInfo.IUserInfoProvider>().UserLevel);
+
+            OpenPaymentPage();
+            var page = Shown<PaymentPageFaceliftPopup>();
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => page._txt_trs0.TextLineRenderer.Text == page.TxtTrs0GoldText && !page._txt_trs0.Hidden));
+            _app.Host.Run(() => Assert.Equal(level.ToString("N0"), page._txt_trs1.TextLineRenderer.Text));
+
+            _app.Host.Run(() => loyalty.SetMaintenance(true));
+            Assert.True(_app.Host.Run(() => page._txt_trs0.Hidden));
+        }
+
         private PaymentPageTemplateCardView[] Cards()
         {
             var cards = new System.Collections.Generic.List<PaymentPageTemplateCardView>();
