@@ -139,7 +139,18 @@ namespace ReelsEngine
         public virtual void StartAnimation(global::Monosyne.Entities.Entity entity, string animationName) { }
         public virtual void StopAllAnimations() { }
         public virtual void StopAnimation(global::Monosyne.Entities.Entity entity, string animationName) { }
-        public virtual void Stop(int reel, global::System.Collections.Generic.List<int> arg1) { }
+        /// <summary>Lands the reel on the icons (its lines from the top): ReelStoped, then the after-braking system's stop; when
+        /// no reel spins any more, SlotsStoped.</summary>
+        public virtual void Stop(int reel, global::System.Collections.Generic.List<int> icons)
+        {
+            ReelVelocities.Remove(reel);
+            for (var line = 0; line < icons.Count; line++)
+                StoppedEntityIcons[(reel, line)] = icons[line];
+            ReelStoped?.Invoke(reel);
+            afterBrakingSystem?.OnReelStoped(reel);
+            if (ReelVelocities.Count == 0)
+                SlotsStoped?.Invoke();
+        }
         /// <summary>As Stop with a list of the icons.</summary>
         public void Stop(int reel, global::System.Collections.Generic.IEnumerable<int> icons) => Stop(reel, global::System.Linq.Enumerable.ToList(icons));
         public virtual void Update(global::Monosyne.GameTime time) { }

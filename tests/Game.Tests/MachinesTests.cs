@@ -96,6 +96,40 @@ namespace Game.Tests
             Assert.Contains("g-1", _server.RequestsTo("slots/spin").Single().Body);
         }
 
+        [Fact]
+        public void AMachinesStartGameAnswerGivesItsAvailableTotalBets()
+        {
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:video_slots_service_path", _server.BaseUrl + "slots/");
+            // The answer's "AVAILABLE_TOTAL_BETS" config lists the machine's total bets ("totalBets" values).
+            _server.Enqueue("slots/startGame", 200, "{\"linesCount\":20,\"serviceInfo\":{\"guid\":\"g-1\"},\"bonusGameCompleted\":true," +
+                Reels("lastSpinResult") + "\"reelsToSpin\":[[1,2,3,4],[1,2,3,4],[1,2,3,4],[1,2,3,4],[1,2,3,4]],\"freeSpinsReelsToSpin\":[]," +
+                "\"configs\":[{\"id\":1,\"featureId\":1,\"featureType\":\"AVAILABLE_TOTAL_BETS\"," +
+                "\"values\":{\"totalBets\":[{\"availableTotalBets\":[500,100,200],\"higherMaxBet\":false}]}}]," +
+                "\"GameResponseDto\":{\"BetInfoDto\":{\"TotalBet\":100}}}");
+            var scopes = new List<ILifetimeScope>();
+            _session.ChildLifetimeScopeBeginning += (sender, e) => { lock (scopes) scopes.Add(e.LifetimeScope); };
+            var bus = _app.Resolve<IEventBusService>();
+            _app.Host.Run(() => bus.Publish("BRITEVEX.Shared:Games", "SwitchGame", new SwitchGameEvent(Machine(40), 0)));
+            FeatureLogin.WaitUntil(() => { lock (scopes) return scopes.Any(s => Equals(s.Tag, 40)); });
+            ILifetimeScope machine;
+            lock (scopes) machine = scopes.Single(s => Equals(s.Tag, 40));
+            FeatureLogin.WaitUntil(() => machine.IsRegistered<GameModel>());
+
+            // As the slot preloader does: the answer passes the machine's start-game checks, and its bet manager takes the
+            // machine's total bets from it.
+            var startGame = machine.Resolve<IGameApi>().StartGame(40);
+            FeatureLogin.WaitUntil(() => startGame.IsCompleted, 30000);
+            Assert.False(startGame.IsFaulted, startGame.Exception?.ToString());
+            var betManager = machine.Resolve<BRITEVEX.Machines.BetManager>();
+            _app.Host.Run(() =>
+            {
+                betManager.CreateAlgorithm();
+                betManager.Initialize(startGame.Result, 40);
+            });
+            Assert.Equal(new[] { 100d, 200d, 500d }, betManager.TotalBets);
+            Assert.Equal(500d, betManager.MaxTotalBet);
+        }
+
         public void Dispose()
         {
             _app.Dispose();

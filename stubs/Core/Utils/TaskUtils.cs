@@ -26,9 +26,11 @@ namespace Core.Utils
         /// <summary>Asynchronous work: the task ends when the work's own task has.</summary>
         public static Task Run(Func<Task> function) => Task.Run(function);
 
-        /// <summary>Long work (a machine's loading) on a thread of its own rather than the pool's.</summary>
+        /// <summary>Long work (a machine's loading, which must run on the game thread) queued to the caller's thread (its
+        /// synchronization context, when it has one) after what it is doing now.</summary>
         public static Task RunLong(Action action) =>
-            Task.Factory.StartNew(action, CancellationToken.None, TaskCreationOptions.LongRunning, TaskScheduler.Default);
+            Task.Factory.StartNew(action, CancellationToken.None, TaskCreationOptions.LongRunning,
+                SynchronizationContext.Current != null ? TaskScheduler.FromCurrentSynchronizationContext() : TaskScheduler.Default);
 
         public static Task<T> Run<T>(Func<Task<T>> function, CancellationToken token) => Task.Run(function, token);
 

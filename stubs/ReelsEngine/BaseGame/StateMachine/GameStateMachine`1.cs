@@ -1,85 +1,346 @@
-// Stand-in written from the program's callers: ReelsEngine.BaseGame.StateMachine.GameStateMachine is used here but not held by this program.
+// Stand-in for the reel engine's game state machine (ReelsEngine.BaseGame.StateMachine.GameStateMachine<T>): the states a slot
+// goes through with its responses, and the transitions between them. The start-game response enters InitGame, which goes on
+// to Idle; a spin (DoSpin) goes from Idle through BeginMakeRequest to MakeRequest (the spin requestor asks the server on the
+// way); its response is pushed to the response holder and leads to Stopping (the reels stop on it), Stop, RegularSpin and back to
+// Idle. Each transition plays the animation the components set on it (built from the response it fires on) at once, as
+// there is nothing to render, then raises Finished; a state's subscribers hear it exited and entered with the responses.
+// The request is made on the way from BeginMakeRequest to MakeRequest, which is entered with its response.
+// The free-spin, gift-spin, bonus, scatter and recovery transitions are made (the components set their animations), but
+// their response tests are not written, so they are not in play: a response that needs them ends in Stop.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Monosyne.Fsm;
+using ReelsEngine.BaseGame.StateMachine.States;
+using ReelsEngine.BaseGame.StateMachine.Transitions;
+using ReelsEngine.BaseGame.StateMachine.Transitions.Infra;
+using XLog;
 
 namespace ReelsEngine.BaseGame.StateMachine
 {
     public partial class GameStateMachine<T>
     {
+        private static readonly Logger Log = LogManager.Default.GetLogger("GameStateMachine");
+
+        // The transitions a spin fires (the others fire by themselves when their state is entered).
+        private readonly HashSet<AbstractTransition> _spinTransitions = new HashSet<AbstractTransition>();
+        private ResponseState<T> _current;
+        private ResponseTransition<T> _beginMakeRequestToMakeRequest;
+        private ResponseTransition<T> _stoppingToStop;
+        private bool _firing;
+        private bool _disposed;
+
         public GameStateMachine() { }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.States.ResponseState<T> BeginFreeSpins { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.States.ResponseState<T> BeginGiftSpins { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.States.ResponseState<T> BeginMakeRequest { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.States.ResponseState<T> Bonus { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.States.ResponseState<T> BonusRecovery { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> BonusToBeginGiftSpin { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> BonusToFreeSpin { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> BonusToBeginFreeSpin { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> MakeRequestToStopFreeSpin { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> MakeRequestToStopBonus { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> MakeRequestToStopScatter { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> BonusToScatter { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> BeginFreeSpinToFreeSpin { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.MakeRequestToStopBeginGift<T> MakeRequestToStopBeginGift { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> BonusToGiftSpin { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.BonusToIdle<T> BonusToIdle { get; set; }
-        protected virtual void CreateStates() { }
-        protected virtual void CreateTransitions() { }
-        protected virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.StopToBeginFreeSpin<T> CreateStopToBeginFreeSpinTransition() => new global::ReelsEngine.BaseGame.StateMachine.Transitions.StopToBeginFreeSpin<T>(BeginFreeSpins, ResponseHolder);
-        protected virtual global::BRITEVEX.Machines.Slots.Components.FakeReels.States.ScatterToRegularSpin<T> CreateScatterToRegularSpinTransition() => new global::BRITEVEX.Machines.Slots.Components.FakeReels.States.ScatterToRegularSpin<T>(RegularSpin, ResponseHolder);
-        protected virtual global::ReelsEngine.BaseGame.StateMachine.MakeRequestToStopScatter<T> CreateMakeRequestToStopScatterTransition() => new global::ReelsEngine.BaseGame.StateMachine.MakeRequestToStopScatter<T>(Stopping, ResponseHolder);
-        protected virtual global::ReelsEngine.BaseGame.StateMachine.StopToScatter<T> CreateStopToScatterTransition() => new global::ReelsEngine.BaseGame.StateMachine.StopToScatter<T>(Scatter, ResponseHolder);
-        protected virtual global::ReelsEngine.BaseGame.StateMachine.MakeRequestToStopRegularSpin<T> CreateMakeRequestToStopRegularSpinTransition() => new global::ReelsEngine.BaseGame.StateMachine.MakeRequestToStopRegularSpin<T>(Stopping, ResponseHolder);
-        protected virtual global::ReelsEngine.BaseGame.StateMachine.StopToRegularSpin<T> CreateStopToRegularSpinTransition() => new global::ReelsEngine.BaseGame.StateMachine.StopToRegularSpin<T>(RegularSpin, ResponseHolder);
-        protected virtual global::ReelsEngine.BaseGame.StateMachine.MakeRequestToStopFreeSpin<T> CreateMakeRequestToStopFreeSpinTransition() => new global::ReelsEngine.BaseGame.StateMachine.MakeRequestToStopFreeSpin<T>(Stopping, ResponseHolder);
-        public virtual void Dispose() { }
-        public virtual void DoSpin() { }
-        public virtual void DoStart(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx currentResponse) { }
-        public virtual void DoStop() { }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> EndFreeSpinToIdle { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.States.ResponseState<T> EndOfFreeSpins { get; set; }
-        public virtual void EnterToInitState(global::BRITEVEX.Machines.Networking.Model.StartGameResponseEx response) { }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.States.ResponseState<T> FreeSpin { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.States.ResponseState<T> FreeSpinRecovery { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> FreeSpinRecoveryToFreeSpin { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> FreeSpinToMakeRequest { get; set; }
+
+        public GameStateMachine(global::Monosyne.Game game, global::Monosyne.IFramePulse pulse, ISpinRequestor<T> spinRequestor)
+        {
+            Game = game;
+            SpinRequestor = spinRequestor;
+            ResponseHolder = new ResponseHolder<T>();
+            // The machine's actions are played at once (nothing is rendered), so its states do not wait on the pulse.
+            Stm = new BaseState(nameof(GameStateMachine<T>));
+            CreateStates();
+            CreateTransitions();
+        }
+
         public virtual dynamic Game { get; set; }
-        public GameStateMachine(global::Monosyne.Game game, global::Monosyne.IFramePulse pulse, dynamic spinRequestor) { }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.States.ResponseState<T> GiftSpin { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.States.ResponseState<T> GiftSpinRecovery { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> GiftSpinToMakeRequest { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.States.ResponseState<T> Idle { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> IdleToMakeRequest { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.States.ResponseState<T> ImmediatelyStop { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> ImmediatelyStopToStop { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.States.ResponseState<T> InitGame { get; set; }
+        public virtual ISpinRequestor<T> SpinRequestor { get; set; }
+        public virtual BaseState Stm { get; set; }
+        public virtual ResponseHolder<T> ResponseHolder { get; set; }
+
+        /// <summary>The state the machine is in.</summary>
+        public ResponseState<T> CurrentState => _current;
+
+        public virtual ResponseState<T> InitGame { get; set; }
+        public virtual ResponseState<T> Idle { get; set; }
+        public virtual ResponseState<T> BeginMakeRequest { get; set; }
+        public virtual MakeRequest<T> MakeRequest { get; set; }
+        public virtual ResponseState<T> Stopping { get; set; }
+        public virtual ResponseState<T> ImmediatelyStop { get; set; }
+        public virtual ResponseState<T> Stop { get; set; }
+        public virtual ResponseState<T> RegularSpin { get; set; }
+        public virtual ResponseState<T> FreeSpin { get; set; }
+        public virtual ResponseState<T> FreeSpinRecovery { get; set; }
+        public virtual ResponseState<T> BeginFreeSpins { get; set; }
+        public virtual ResponseState<T> EndOfFreeSpins { get; set; }
+        public virtual ResponseState<T> GiftSpin { get; set; }
+        public virtual ResponseState<T> GiftSpinRecovery { get; set; }
+        public virtual ResponseState<T> BeginGiftSpins { get; set; }
+        public virtual ResponseState<T> Bonus { get; set; }
+        public virtual ResponseState<T> BonusRecovery { get; set; }
+        public virtual ResponseState<T> Scatter { get; set; }
+
+        public virtual ResponseTransition<T> InitToIdle { get; set; }
+        public virtual InitToFreeSpinRecovery<T> InitToFreeSpinRecovery { get; set; }
         public virtual global::BRITEVEX.Utils.Extensions.InitToBonusRecovery<T> InitToBonusRecovery { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.InitToFreeSpinRecovery<T> InitToFreeSpinRecovery { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> InitToGiftSpinRecovery { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> InitToIdle { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> InitToScatter { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.States.MakeRequest<T> MakeRequest { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> MakeRequestToBonus { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> MakeRequestToStopBeginFreeSpin { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> MakeRequestToStopGift { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> MakeRequestToStopRegularSpin { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.States.ResponseState<T> RegularSpin { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> RegularSpinToIdle { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.ResponseHolder<T> ResponseHolder { get; set; }
-        public virtual void Resume() { }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.States.ResponseState<T> Scatter { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> ScatterToBeginFreeSpin { get; set; }
-        public virtual dynamic SpinRequestor { get; set; }
-        public virtual global::Monosyne.Fsm.BaseState Stm { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.States.ResponseState<T> Stop { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.StopToBeginFreeSpin<T> StopToBeginFreeSpin { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> StopToBeginGiftSpin { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> StopToBonus { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.StopToEndFreeSpin<T> StopToEndFreeSpin { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.StopToEndGiftFreeSpin<T> StopToEndGiftFreeSpin { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> StopToFreeSpin { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> StopToGiftSpin { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> StopToRegularSpin { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T> StopToScatter { get; set; }
-        public virtual global::ReelsEngine.BaseGame.StateMachine.States.ResponseState<T> Stopping { get; set; }
-        public virtual void ToBonus() { }
+        public virtual ResponseTransition<T> InitToGiftSpinRecovery { get; set; }
+        public virtual ResponseTransition<T> InitToScatter { get; set; }
+        public virtual ResponseTransition<T> IdleToMakeRequest { get; set; }
+        public virtual ResponseTransition<T> FreeSpinToMakeRequest { get; set; }
+        public virtual ResponseTransition<T> GiftSpinToMakeRequest { get; set; }
+        public virtual ResponseTransition<T> MakeRequestToStopRegularSpin { get; set; }
+        public virtual ResponseTransition<T> MakeRequestToStopFreeSpin { get; set; }
+        public virtual ResponseTransition<T> MakeRequestToStopBonus { get; set; }
+        public virtual ResponseTransition<T> MakeRequestToStopScatter { get; set; }
+        public virtual ResponseTransition<T> MakeRequestToStopBeginFreeSpin { get; set; }
+        public virtual ResponseTransition<T> MakeRequestToStopGift { get; set; }
+        public virtual MakeRequestToStopBeginGift<T> MakeRequestToStopBeginGift { get; set; }
+        public virtual ResponseTransition<T> MakeRequestToBonus { get; set; }
+        public virtual ResponseTransition<T> ImmediatelyStopToStop { get; set; }
+        public virtual ResponseTransition<T> StopToRegularSpin { get; set; }
+        public virtual ResponseTransition<T> StopToFreeSpin { get; set; }
+        public virtual ResponseTransition<T> StopToGiftSpin { get; set; }
+        public virtual ResponseTransition<T> StopToBonus { get; set; }
+        public virtual ResponseTransition<T> StopToScatter { get; set; }
+        public virtual StopToBeginFreeSpin<T> StopToBeginFreeSpin { get; set; }
+        public virtual ResponseTransition<T> StopToBeginGiftSpin { get; set; }
+        public virtual StopToEndFreeSpin<T> StopToEndFreeSpin { get; set; }
+        public virtual StopToEndGiftFreeSpin<T> StopToEndGiftFreeSpin { get; set; }
+        public virtual ResponseTransition<T> RegularSpinToIdle { get; set; }
+        public virtual ResponseTransition<T> EndFreeSpinToIdle { get; set; }
+        public virtual ResponseTransition<T> BeginFreeSpinToFreeSpin { get; set; }
+        public virtual ResponseTransition<T> FreeSpinRecoveryToFreeSpin { get; set; }
+        public virtual ResponseTransition<T> ScatterToBeginFreeSpin { get; set; }
+        public virtual BonusToIdle<T> BonusToIdle { get; set; }
+        public virtual ResponseTransition<T> BonusToFreeSpin { get; set; }
+        public virtual ResponseTransition<T> BonusToBeginFreeSpin { get; set; }
+        public virtual ResponseTransition<T> BonusToBeginGiftSpin { get; set; }
+        public virtual ResponseTransition<T> BonusToGiftSpin { get; set; }
+        public virtual ResponseTransition<T> BonusToScatter { get; set; }
+
+        /// <summary>A state of the machine (one of its states).</summary>
+        protected ResponseState<T> CreateState(string id) => (ResponseState<T>)Stm.AddState(new ResponseState<T>(id));
+
+        protected virtual void CreateStates()
+        {
+            InitGame = CreateState(nameof(InitGame));
+            Idle = CreateState(nameof(Idle));
+            BeginMakeRequest = CreateState(nameof(BeginMakeRequest));
+            MakeRequest = (MakeRequest<T>)Stm.AddState(new MakeRequest<T>(Stm, ResponseHolder, nameof(MakeRequest)));
+            Stopping = CreateState(nameof(Stopping));
+            ImmediatelyStop = CreateState(nameof(ImmediatelyStop));
+            Stop = CreateState(nameof(Stop));
+            RegularSpin = CreateState(nameof(RegularSpin));
+            FreeSpin = CreateState(nameof(FreeSpin));
+            FreeSpinRecovery = CreateState(nameof(FreeSpinRecovery));
+            BeginFreeSpins = CreateState(nameof(BeginFreeSpins));
+            EndOfFreeSpins = CreateState(nameof(EndOfFreeSpins));
+            GiftSpin = CreateState(nameof(GiftSpin));
+            GiftSpinRecovery = CreateState(nameof(GiftSpinRecovery));
+            BeginGiftSpins = CreateState(nameof(BeginGiftSpins));
+            Bonus = CreateState(nameof(Bonus));
+            BonusRecovery = CreateState(nameof(BonusRecovery));
+            Scatter = CreateState(nameof(Scatter));
+        }
+
+        protected virtual void CreateTransitions()
+        {
+            // In play: the start, and a regular spin from Idle back to Idle.
+            InitToIdle = Add(InitGame, new ResponseTransition<T>(Idle, ResponseHolder));
+            IdleToMakeRequest = Add(Idle, new ResponseTransition<T>(BeginMakeRequest, ResponseHolder));
+            _spinTransitions.Add(IdleToMakeRequest);
+            _beginMakeRequestToMakeRequest = Add(BeginMakeRequest, new ResponseTransition<T>(MakeRequest, ResponseHolder));
+            MakeRequestToStopRegularSpin = Add(MakeRequest, CreateMakeRequestToStopRegularSpinTransition());
+            _stoppingToStop = Add(Stopping, new ResponseTransition<T>(Stop, ResponseHolder));
+            ImmediatelyStopToStop = Add(ImmediatelyStop, new ResponseTransition<T>(Stop, ResponseHolder));
+            StopToRegularSpin = Add(Stop, CreateStopToRegularSpinTransition());
+            RegularSpinToIdle = Add(RegularSpin, new ResponseTransition<T>(Idle, ResponseHolder));
+
+            // Made for the components to set their animations on; their response tests are not written (out of play).
+            InitToFreeSpinRecovery = new InitToFreeSpinRecovery<T>(FreeSpinRecovery, ResponseHolder);
+            InitToBonusRecovery = new global::BRITEVEX.Utils.Extensions.InitToBonusRecovery<T>(BonusRecovery, ResponseHolder);
+            InitToGiftSpinRecovery = new ResponseTransition<T>(GiftSpinRecovery, ResponseHolder);
+            InitToScatter = new ResponseTransition<T>(Scatter, ResponseHolder);
+            FreeSpinToMakeRequest = new ResponseTransition<T>(BeginMakeRequest, ResponseHolder);
+            GiftSpinToMakeRequest = new ResponseTransition<T>(BeginMakeRequest, ResponseHolder);
+            _spinTransitions.Add(FreeSpinToMakeRequest);
+            _spinTransitions.Add(GiftSpinToMakeRequest);
+            MakeRequestToStopFreeSpin = CreateMakeRequestToStopFreeSpinTransition();
+            MakeRequestToStopBonus = new ResponseTransition<T>(Stopping, ResponseHolder);
+            MakeRequestToStopScatter = CreateMakeRequestToStopScatterTransition();
+            MakeRequestToStopBeginFreeSpin = new ResponseTransition<T>(Stopping, ResponseHolder);
+            MakeRequestToStopGift = new ResponseTransition<T>(Stopping, ResponseHolder);
+            MakeRequestToStopBeginGift = new MakeRequestToStopBeginGift<T>(Stopping, ResponseHolder);
+            MakeRequestToBonus = new ResponseTransition<T>(Bonus, ResponseHolder);
+            StopToFreeSpin = new ResponseTransition<T>(FreeSpin, ResponseHolder);
+            StopToGiftSpin = new ResponseTransition<T>(GiftSpin, ResponseHolder);
+            StopToBonus = new ResponseTransition<T>(Bonus, ResponseHolder);
+            StopToScatter = CreateStopToScatterTransition();
+            StopToBeginFreeSpin = CreateStopToBeginFreeSpinTransition();
+            StopToBeginGiftSpin = new ResponseTransition<T>(BeginGiftSpins, ResponseHolder);
+            StopToEndFreeSpin = new StopToEndFreeSpin<T>(EndOfFreeSpins, ResponseHolder);
+            StopToEndGiftFreeSpin = new StopToEndGiftFreeSpin<T>(EndOfFreeSpins, ResponseHolder);
+            EndFreeSpinToIdle = new ResponseTransition<T>(Idle, ResponseHolder);
+            BeginFreeSpinToFreeSpin = new ResponseTransition<T>(FreeSpin, ResponseHolder);
+            FreeSpinRecoveryToFreeSpin = new ResponseTransition<T>(FreeSpin, ResponseHolder);
+            ScatterToBeginFreeSpin = new ResponseTransition<T>(BeginFreeSpins, ResponseHolder);
+            BonusToIdle = new BonusToIdle<T>(Idle, ResponseHolder);
+            BonusToFreeSpin = new ResponseTransition<T>(FreeSpin, ResponseHolder);
+            BonusToBeginFreeSpin = new ResponseTransition<T>(BeginFreeSpins, ResponseHolder);
+            BonusToBeginGiftSpin = new ResponseTransition<T>(BeginGiftSpins, ResponseHolder);
+            BonusToGiftSpin = new ResponseTransition<T>(GiftSpin, ResponseHolder);
+            BonusToScatter = new ResponseTransition<T>(Scatter, ResponseHolder);
+        }
+
+        protected virtual StopToBeginFreeSpin<T> CreateStopToBeginFreeSpinTransition() => new StopToBeginFreeSpin<T>(BeginFreeSpins, ResponseHolder);
+        protected virtual global::BRITEVEX.Machines.Slots.Components.FakeReels.States.ScatterToRegularSpin<T> CreateScatterToRegularSpinTransition() => new global::BRITEVEX.Machines.Slots.Components.FakeReels.States.ScatterToRegularSpin<T>(RegularSpin, ResponseHolder);
+        protected virtual MakeRequestToStopScatter<T> CreateMakeRequestToStopScatterTransition() => new MakeRequestToStopScatter<T>(Stopping, ResponseHolder);
+        protected virtual StopToScatter<T> CreateStopToScatterTransition() => new StopToScatter<T>(Scatter, ResponseHolder);
+        protected virtual MakeRequestToStopRegularSpin<T> CreateMakeRequestToStopRegularSpinTransition() => new MakeRequestToStopRegularSpin<T>(Stopping, ResponseHolder);
+        protected virtual StopToRegularSpin<T> CreateStopToRegularSpinTransition() => new StopToRegularSpin<T>(RegularSpin, ResponseHolder);
+        protected virtual MakeRequestToStopFreeSpin<T> CreateMakeRequestToStopFreeSpinTransition() => new MakeRequestToStopFreeSpin<T>(Stopping, ResponseHolder);
+
+        private TTransition Add<TTransition>(ResponseState<T> source, TTransition transition) where TTransition : AbstractTransition
+        {
+            source.AddTransition(transition);
+            return transition;
+        }
+
+        /// <summary>The start-game response enters InitGame; the machine goes on from there.</summary>
+        public virtual void EnterToInitState(global::BRITEVEX.Machines.Networking.Model.StartGameResponseEx response)
+        {
+            var start = (T)(object)response;
+            ResponseHolder.CurrentResponse = start;
+            Enter(InitGame, start, ResponseHolder.PreviousResponse);
+            Run(new ResponseEvent<T>(start));
+        }
+
+        /// <summary>A spin: from Idle (or a free or gift spin) to the request, whose response the machine goes on with.</summary>
+        public virtual void DoSpin()
+        {
+            if (_disposed || _current == null || _firing)
+                return;
+            var spin = _current.Transitions().OfType<ResponseTransition<T>>()
+                .FirstOrDefault(t => _spinTransitions.Contains(t) && t.SourceState == _current);
+            if (spin == null)
+                return;
+            var e = new ResponseEvent<T>(ResponseHolder.CurrentResponse);
+            if (Fire(spin, e))
+                Run(e);
+        }
+
+        /// <summary>The reels are stopped at once when they spin (they stop as soon as the response is in, as nothing is rendered).</summary>
+        public virtual void DoStop()
+        {
+        }
+
+        /// <summary>The machine goes on from the state it is in with the response (after a bonus game).</summary>
+        public virtual void DoStart(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx currentResponse)
+        {
+            if (_disposed || _current == null)
+                return;
+            var response = (T)(object)currentResponse;
+            ResponseHolder.Push(response);
+            Run(new ResponseEvent<T>(response));
+        }
+
+        /// <summary>The machine goes on from the state it is in.</summary>
+        public virtual void Resume()
+        {
+            if (_disposed || _current == null)
+                return;
+            Run(new ResponseEvent<T>(ResponseHolder.CurrentResponse));
+        }
+
+        /// <summary>To the bonus state with the current response.</summary>
+        public virtual void ToBonus()
+        {
+            if (_disposed || _current == null)
+                return;
+            _current.Exit();
+            Enter(Bonus, ResponseHolder.CurrentResponse, ResponseHolder.PreviousResponse);
+        }
+
+        public virtual void Dispose()
+        {
+            _disposed = true;
+        }
+
+        /// <summary>
+        /// Fires the transitions of each state entered that accept the response event, until a state that waits: Idle (for a
+        /// spin), BeginMakeRequest (for the response, asked of the spin requestor here) or a state none of whose transitions
+        /// accepts it.
+        /// </summary>
+        private void Run(ResponseEvent<T> e)
+        {
+            while (!_disposed && _current != null)
+            {
+                if (_current == BeginMakeRequest)
+                {
+                    Request();
+                    return;
+                }
+                var next = _current.Transitions().OfType<ResponseTransition<T>>()
+                    .Where(t => t.SourceState == _current && !_spinTransitions.Contains(t))
+                    .FirstOrDefault(t => Fire(t, e));
+                if (next == null)
+                    return;
+                e = new ResponseEvent<T>(ResponseHolder.CurrentResponse);
+            }
+        }
+
+        private async void Request()
+        {
+            T response;
+            try
+            {
+                response = await SpinRequestor.DoRequest();
+            }
+            catch (Exception ex)
+            {
+                // The requestor has reported the failed spin; the machine waits in Idle for the next one.
+                Log.Error("Spin request failed", ex);
+                response = default;
+            }
+            if (_disposed)
+                return;
+            if (response == null)
+            {
+                _current.Exit();
+                Enter(Idle, ResponseHolder.CurrentResponse, ResponseHolder.PreviousResponse);
+                return;
+            }
+            ResponseHolder.Push(response);
+            var e = new ResponseEvent<T>(response);
+            if (Fire(_beginMakeRequestToMakeRequest, e))
+                Run(e);
+        }
+
+        /// <summary>
+        /// The transition fires when its test accepts the event: the state it leaves is exited, its animation (built from the
+        /// response) is played, Finished is raised and its target state is entered with the responses.
+        /// </summary>
+        private bool Fire(ResponseTransition<T> transition, ResponseEvent<T> e)
+        {
+            if (transition == null || transition.SourceState != _current || !transition.TryFire(e))
+                return false;
+            _firing = true;
+            try
+            {
+                _current.Exit();
+                var animation = transition.Action;
+                if (animation != null)
+                {
+                    animation.Begin();
+                    if (!animation.IsDone)
+                        animation.End();
+                }
+                transition.Finish();
+                Enter((ResponseState<T>)transition.TargetState, ResponseHolder.CurrentResponse, ResponseHolder.PreviousResponse);
+            }
+            finally
+            {
+                _firing = false;
+            }
+            return true;
+        }
+
+        private void Enter(ResponseState<T> state, T current, T previous)
+        {
+            _current = state;
+            Stm.SendEvent(state.Id);
+            state.Enter(current, previous);
+        }
     }
 }

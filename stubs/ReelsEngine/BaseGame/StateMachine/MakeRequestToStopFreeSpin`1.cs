@@ -1,11 +1,14 @@
-// Stand-in written from the program's callers: ReelsEngine.BaseGame.StateMachine.MakeRequestToStopFreeSpin is used here but not held by this program.
+// Stand-in for the reel engine's game state machine transition ReelsEngine.BaseGame.StateMachine.MakeRequestToStopFreeSpin: a response transition
+// of the slot's game state machine (its animation is set from the response it fires on).
+using Monosyne.Fsm;
+using ReelsEngine.BaseGame.StateMachine.Transitions.Infra;
 
 namespace ReelsEngine.BaseGame.StateMachine
 {
-    public partial class MakeRequestToStopFreeSpin<T>
+    public partial class MakeRequestToStopFreeSpin<T> : ResponseTransition<T>
     {
-        public MakeRequestToStopFreeSpin() { }
-        public MakeRequestToStopFreeSpin(global::Monosyne.Fsm.BaseState targetState, dynamic responseHolder) { }
-        protected virtual bool ResponseEventTest(global::ReelsEngine.BaseGame.StateMachine.ResponseEvent<T> re) => true;
+        public MakeRequestToStopFreeSpin() : base(null, null) { }
+        public MakeRequestToStopFreeSpin(BaseState targetState, ResponseHolder<T> responseHolder) : base(targetState, responseHolder) { }
+        protected override bool ResponseEventTest(ResponseEvent<T> re) => true;
     }
 }

@@ -1,10 +1,22 @@
-// Stand-in written from the program's callers: ReelsEngine.BaseGame.StateMachine.MakeRequestTransition is used here but not held by this program.
+// Stand-in for the reel engine's request transition (ReelsEngine.BaseGame.StateMachine.MakeRequestTransition<T>): the transition
+// into a request state (a MakeRequest) whose response the spin requestor gives; the game thread environment it would
+// ask on is kept only.
+using Monosyne.Fsm;
+using ReelsEngine.BaseGame.StateMachine.Transitions.Infra;
 
 namespace ReelsEngine.BaseGame.StateMachine
 {
-    public partial class MakeRequestTransition<T>
+    public partial class MakeRequestTransition<T> : ResponseTransition<T>
     {
-        public MakeRequestTransition() { }
-        public MakeRequestTransition(dynamic respin, dynamic spinRequestor, dynamic gameThreadEnvironment, dynamic responseHolder) { }
+        public MakeRequestTransition(BaseState requestState, ISpinRequestor<T> spinRequestor, object gameThreadEnvironment, ResponseHolder<T> responseHolder)
+            : base(requestState, responseHolder)
+        {
+            SpinRequestor = spinRequestor;
+            GameThreadEnvironment = gameThreadEnvironment;
+        }
+
+        public ISpinRequestor<T> SpinRequestor { get; }
+
+        public object GameThreadEnvironment { get; }
     }
 }

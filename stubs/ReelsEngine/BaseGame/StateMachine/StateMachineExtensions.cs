@@ -1,10 +1,24 @@
-// Stand-in written from the program's callers: ReelsEngine.BaseGame.StateMachine.StateMachineExtensions is used here but not held by this program.
+// Stand-in for the reel engine's state machine extensions (ReelsEngine.BaseGame.StateMachine.StateMachineExtensions): a state's
+// transitions, the ones added to it (each leaves from the state it was added to until its source state is taken away).
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using Monosyne.Fsm;
 
 namespace ReelsEngine.BaseGame.StateMachine
 {
     public static partial class StateMachineExtensions
     {
-        public static void AddTransition(this global::Monosyne.Fsm.BaseState self, dynamic regularSpinToRespin) { }
-        public static dynamic CreateState<TTResponse>(this global::BRITEVEX.Machines.Slots.FreeFallSlot.FreeFallGameStateMachine<TTResponse> self, string arg0) where TTResponse : global::BRITEVEX.Machines.Networking.Model.SpinResponseEx => default;
+        private static readonly ConditionalWeakTable<BaseState, List<AbstractTransition>> StateTransitions =
+            new ConditionalWeakTable<BaseState, List<AbstractTransition>>();
+
+        public static void AddTransition(this BaseState self, AbstractTransition transition)
+        {
+            StateTransitions.GetOrCreateValue(self).Add(transition);
+            transition.SourceState = self;
+        }
+
+        /// <summary>The transitions added to the state, in the order they were added.</summary>
+        public static IReadOnlyList<AbstractTransition> Transitions(this BaseState self) =>
+            StateTransitions.TryGetValue(self, out var transitions) ? transitions : (IReadOnlyList<AbstractTransition>)new AbstractTransition[0];
     }
 }

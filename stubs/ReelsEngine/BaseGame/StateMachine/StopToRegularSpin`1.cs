@@ -1,11 +1,14 @@
-// Stand-in written from the program's callers: ReelsEngine.BaseGame.StateMachine.StopToRegularSpin is used here but not held by this program.
+// Stand-in for the reel engine's game state machine transition ReelsEngine.BaseGame.StateMachine.StopToRegularSpin: a response transition
+// of the slot's game state machine (its animation is set from the response it fires on).
+using Monosyne.Fsm;
+using ReelsEngine.BaseGame.StateMachine.Transitions.Infra;
 
 namespace ReelsEngine.BaseGame.StateMachine
 {
-    public partial class StopToRegularSpin<T>
+    public partial class StopToRegularSpin<T> : ResponseTransition<T>
     {
-        public StopToRegularSpin() { }
-        protected virtual bool ResponseEventTest(global::ReelsEngine.BaseGame.StateMachine.ResponseEvent<T> re) => true;
-        public StopToRegularSpin(global::Monosyne.Fsm.BaseState targetState, dynamic responseHolder) { }
+        public StopToRegularSpin() : base(null, null) { }
+        public StopToRegularSpin(BaseState targetState, ResponseHolder<T> responseHolder) : base(targetState, responseHolder) { }
+        protected override bool ResponseEventTest(ResponseEvent<T> re) => true;
     }
 }

@@ -7,7 +7,7 @@ using Monosyne.Scene.V3;
 
 namespace SF.Common.View
 {
-    public class ObservableMachineViewContext : IObservableMachineViewContext
+    public class ObservableMachineViewContext : IObservableMachineViewContext, BRITEVEX.Machines.Slots.Components.IObservableMachineViewContextMutator
     {
         public ObservableMachineViewContext(Monosyne.Game game)
         {
@@ -17,6 +17,14 @@ namespace SF.Common.View
         }
 
         public ViewContext ViewContext { get; }
+
+        /// <summary>The running machine's game view context (set by its view context component while it runs; none in the
+        /// lobby). Held only: nothing in the build reads it back.</summary>
+        public SF.Common.UI.IViewContext GameViewContext { get; private set; }
+
+        public void SetViewContext(SF.Common.UI.IViewContext gameViewContext) => GameViewContext = gameViewContext;
+
+        public void ResetViewContext() => GameViewContext = null;
     }
 
     public class ObservableMachineViewContextModule : IModuleBootstrapper
@@ -24,7 +32,8 @@ namespace SF.Common.View
         public void Register(ContainerBuilder builder)
         {
             // Its view context is found by its id as the other view contexts are (125's saga jackpot panel request).
-            builder.RegisterType<ObservableMachineViewContext>().As<IObservableMachineViewContext>().SingleInstance()
+            builder.RegisterType<ObservableMachineViewContext>().As<IObservableMachineViewContext>()
+                .As<BRITEVEX.Machines.Slots.Components.IObservableMachineViewContextMutator>().SingleInstance()
                 .OnActivated(e => e.Context.Resolve<SF.Common.UI.ViewContext.ViewContextProvider>().Add(e.Instance.ViewContext));
         }
     }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using EventBus;
+using BetCalculator = BRITEVEX.Machines.UI.Popups.OutOfCoins.BetCalculator;
 using EventBus.Extensions;
 using Messaging.Events;
 using Monosyne.Actions.Interval;

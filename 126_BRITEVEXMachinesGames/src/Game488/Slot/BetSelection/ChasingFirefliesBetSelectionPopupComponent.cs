@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Core.Controllers.Infra.Events;
 using EventBus;
+using BetCalculator = BRITEVEX.Machines.UI.Popups.OutOfCoins.BetCalculator;
 using EventBus.Extensions;
 using SF.Common.View;
 using BRITEVEX.Machines.Slots.Games.Common.BetRanges.Contracts;

@@ -24,6 +24,7 @@ using Core.Utils;
 using Monosyne.Events;
 using BRITEVEX.Chips.Api.Service;
 using EventBus;
+using BetCalculator = BRITEVEX.Machines.UI.Popups.OutOfCoins.BetCalculator;
 using static Messaging.MessengerExtensions;
 using Event = Monosyne.Events.Event;
 using BRITEVEX.Machines.Slots.Components.Chips;

@@ -1,3 +1,4 @@
+using BetCalculator = BRITEVEX.Machines.UI.Popups.OutOfCoins.BetCalculator;
 namespace BRITEVEX.Machines.Games.Game489.Slot.BottomPanelComponent
 {
     using System;

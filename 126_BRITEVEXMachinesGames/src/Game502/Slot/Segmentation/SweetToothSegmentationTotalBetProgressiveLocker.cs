@@ -1,5 +1,6 @@
 using Autofac;
 using EventBus;
+using BetCalculator = BRITEVEX.Machines.UI.Popups.OutOfCoins.BetCalculator;
 using BRITEVEX.Machines.Slots.Components.Segmentation;
 using BRITEVEX.Machines.Slots.Games.Common.BetRanges.Contracts;
 using BRITEVEX.Machines.Slots.Games.Common.BetSelection.ProgressiveLock;

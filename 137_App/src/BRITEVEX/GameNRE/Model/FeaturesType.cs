@@ -124,7 +124,6 @@ namespace BRITEVEX.GameNRE.Model
         START_REMOTE_BONUS_GAME,
         SUPER_TOTAL_CASH_SPINS,
         ScatterCounter,
-        SmartTotalBet,
         SpecialSymbol,
         SwapIcon,
         TOTAL_REEL_SPINS,
@@ -138,6 +137,8 @@ namespace BRITEVEX.GameNRE.Model
         WinningCombinations,
         personalizedJackpots,
         // A win paid as a multiple of the total bet (the feature-bet spins win).
-        Spins
+        Spins,
+        // The start-game config's "totalBets" values (FeatureWinTypeName.SmartTotalBets): one win type under two names.
+        SmartTotalBet = TotalBets,
     }
 }

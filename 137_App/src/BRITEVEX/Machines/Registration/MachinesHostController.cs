@@ -5,6 +5,7 @@ using BRITEVEX.Games.API.Events;
 using BRITEVEX.Machine.SSFF;
 using BRITEVEX.Machines.Controllers;
 using EventBus;
+using EventBus.Extensions;
 using SF.Common.Controllers.Infra;
 using XLog;
 
@@ -14,7 +15,9 @@ namespace BRITEVEX.Machines.Registration
     /// The lobby's machines host: when "BRITEVEX.Shared:Games"/"SwitchGame" asks for a game and no machine runs, it
     /// builds 064's slot root controller for the game, in the game's own scope, and runs it; a running machine answers
     /// "SwitchGame" itself (its result asks for the next game, which the host loads then). A machine that completes
-    /// (back to the lobby, or switched) is removed.
+    /// (back to the lobby, or switched) is removed. The machine's top panel (its art and indicators are in no file) is
+    /// answered here: "StartStopSlot"/"InitTopPanel" is answered with "EndInitTopPanel" once the panel is set up, and its
+    /// level-up animation start with its end.
     /// </summary>
     public class MachinesHostController : ControllerBase
     {
@@ -23,6 +26,8 @@ namespace BRITEVEX.Machines.Registration
         private readonly IEventBusService _eventBusService;
         private readonly IControllerFactory _controllerFactory;
         private IDisposable _subscription;
+        private IDisposable _topPanelSubscription;
+        private IDisposable _levelUpSubscription;
         private SlotRootController _slot;
 
         public MachinesHostController(IEventBusService eventBusService, IControllerFactory controllerFactory)
@@ -37,6 +42,10 @@ namespace BRITEVEX.Machines.Registration
         protected override void OnInitialize()
         {
             _subscription = _eventBusService.Subscribe<SwitchGameEvent>("BRITEVEX.Shared:Games", "SwitchGame", OnSwitchGame);
+            _topPanelSubscription = _eventBusService.SubscribeSimple("StartStopSlot", "InitTopPanel",
+                () => _eventBusService.PublishSimple("StartStopSlot", "EndInitTopPanel"));
+            _levelUpSubscription = _eventBusService.SubscribeSimple("StartStopSlot", "TopPanelShowLevelUpAnimationStart",
+                () => _eventBusService.PublishSimple("StartStopSlot", "TopPanelShowLevelUpAnimationEnd"));
         }
 
         private void OnSwitchGame(SwitchGameEvent e)
@@ -75,6 +84,8 @@ namespace BRITEVEX.Machines.Registration
         protected override void OnDispose()
         {
             _subscription?.Dispose();
+            _topPanelSubscription?.Dispose();
+            _levelUpSubscription?.Dispose();
         }
     }
 }

@@ -67,6 +67,16 @@ namespace BRITEVEX.Machines.Registration
             builder.RegisterType<ContentSystem.Scenes.MultiPathResolver>().As<ContentSystem.Scenes.IMultiPathResolver>().SingleInstance();
             builder.RegisterType<BRITEVEX.CommonViews.Splash.TrsSessionStateProvider>().As<BRITEVEX.CommonViews.Splash.ITrsSessionStateProvider>()
                 .InstancePerMatchingLifetimeScope("Authenticated");
+            builder.RegisterType<BRITEVEX.Machines.Contracts.Operations.SharingAvailabilityProvider>()
+                .As<BRITEVEX.Machines.Contracts.Operations.ISharingAvailabilityProvider>().SingleInstance();
+            builder.RegisterType<BRITEVEX.InGameNotifications.API.Contracts.Repository.InGameNotificationsRepository>()
+                .As<BRITEVEX.InGameNotifications.API.Contracts.Repository.IInGameNotificationsRepositoryProducer>()
+                .InstancePerMatchingLifetimeScope("Authenticated");
+            builder.RegisterType<BRITEVEX.Machines.LevelUp.LevelUpPopupAllower>().AsSelf().As<BRITEVEX.Machines.LevelUp.ILevelUpPopupAllower>()
+                .InstancePerMatchingLifetimeScope("Authenticated");
+            builder.RegisterType<BRITEVEX.Jackpot.API.Dto.CreateJackpotMinigameProxy>();
+            builder.RegisterType<BRITEVEX.Jackpot.API.Dto.ShowCashLinkWinPopupProxy>();
+            builder.RegisterType<BRITEVEX.Machines.Constants.RateUsStoreIntervalRequester>();
             builder.RegisterType<SlotRootController>().ExternallyOwned();
             builder.RegisterType<MachinesHostController>().ExternallyOwned();
             builder.RegisterType<MachinesHostStarter>().As<IFeatureModuleStartable>().SingleInstance();

@@ -1,6 +1,7 @@
 // Stand-in for the framework's slot canvas presenter (SF.Common.View.CanvasPresenter.CanvasInSlotPresenter): the slot
 // on screen is the machine view context's node; each layer is a node on it (named after the layer), and a view set on
-// a token is a child of its layer's node until the token is disposed.
+// a token is a child of its layer's node until the token is disposed. A running slot hands it its canvas factory (the
+// program's canvas-in-slot initializer), held while the slot runs (nothing here reads it back).
 using System.Linq;
 using Autofac;
 using BRITEVEX.AutofacExtensions;
@@ -10,7 +11,7 @@ using SF.Common.View.CanvasPresenter.Token;
 
 namespace SF.Common.View.CanvasPresenter
 {
-    public class CanvasInSlotPresenter : ICanvasInSlotPresenter
+    public class CanvasInSlotPresenter : ICanvasInSlotPresenter, BRITEVEX.Contracts.Property.ICanvasInSlotInitializer
     {
         private readonly IObservableMachineViewContext _machineViewContext;
 
@@ -18,6 +19,13 @@ namespace SF.Common.View.CanvasPresenter
         {
             _machineViewContext = machineViewContext;
         }
+
+        /// <summary>The running slot's canvas factory; none in the lobby.</summary>
+        public CanvasFactory.ICanvasFactory SlotCanvasFactory { get; private set; }
+
+        public void Initialize(CanvasFactory.ICanvasFactory canvasFactory) => SlotCanvasFactory = canvasFactory;
+
+        public void Deinitialize() => SlotCanvasFactory = null;
 
         public IRequestToShowViewToken RequestToShowView(ViewLayer layer, GameFeature feature)
         {
@@ -65,7 +73,8 @@ namespace SF.Common.View.CanvasPresenter
     {
         public void Register(ContainerBuilder builder)
         {
-            builder.RegisterType<CanvasInSlotPresenter>().As<ICanvasInSlotPresenter>().SingleInstance();
+            builder.RegisterType<CanvasInSlotPresenter>().As<ICanvasInSlotPresenter>().As<BRITEVEX.Contracts.Property.ICanvasInSlotInitializer>()
+                .SingleInstance();
         }
     }
 }

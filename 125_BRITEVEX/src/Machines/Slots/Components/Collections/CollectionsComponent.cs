@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using Core.Controllers.Infra.Events;
 using Core.Events;
 using EventBus;
+using BetCalculator = BRITEVEX.Machines.UI.Popups.OutOfCoins.BetCalculator;
 using EventBus.Extensions;
 using JsonParser.Implementation;
 using Monosyne.Ext;

@@ -2,7 +2,9 @@
 
 namespace BRITEVEX.Machines.Contracts.Operations
 {
+    /// <summary>Whether a win may be shared (the popups offer their share button then).</summary>
     public partial interface ISharingAvailabilityProvider
     {
+        bool IsSharingAvailable { get; }
     }
 }

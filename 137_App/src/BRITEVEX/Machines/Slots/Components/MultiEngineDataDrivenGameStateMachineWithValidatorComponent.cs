@@ -9,6 +9,9 @@ namespace BRITEVEX.Machines.Slots.Components
         protected virtual global::System.Threading.Tasks.Task AnalyzeResponse(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx currentResponse) => default;
         protected virtual global::ReelsEngine.BaseGame.StateMachine.GameStateMachine<global::BRITEVEX.Machines.Networking.Model.SpinResponseEx> CreateGameStateMachine() => default;
         protected virtual void DoSpin() { }
+        /// <summary>The spin's response from the server (through the request strategies); none when cancelled.</summary>
+        public virtual async global::System.Threading.Tasks.Task<global::BRITEVEX.Machines.Networking.Model.SpinResponseEx> DoRequest() =>
+            (await GetMachinesRequestResult(global::SF.Common.Model.Game.SpinCheat.Default, null, null)).Result;
         protected virtual global::System.Threading.Tasks.Task<global::BRITEVEX.Machines.Networking.Common.MachinesRequestResult<global::BRITEVEX.Machines.Networking.Model.SpinResponseEx>> GetMachinesRequestResult(global::SF.Common.Model.Game.SpinCheat cheat, int[][] cheatLinesConfig, string specialConfig) => default;
         public virtual dynamic IconReplacer { get; set; }
         public virtual global::BRITEVEX.Machines.Slots.Games.Common.GameStateMachine.ResponseIconReplacement.IIconReplacer IconReplacerOnGameFieldsSwitch { get; set; }

@@ -3,6 +3,7 @@ using Core.Controllers;
 using Core.Controllers.Infra.Events;
 using Core.Networking;
 using EventBus;
+using BetCalculator = BRITEVEX.Machines.UI.Popups.OutOfCoins.BetCalculator;
 using EventBus.Extensions;
 using Monosyne.Ext;
 using Monosyne.Fsm;

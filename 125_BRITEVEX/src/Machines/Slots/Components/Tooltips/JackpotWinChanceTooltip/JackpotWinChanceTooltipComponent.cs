@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using EventBus;
+using BetCalculator = BRITEVEX.Machines.UI.Popups.OutOfCoins.BetCalculator;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Ext;

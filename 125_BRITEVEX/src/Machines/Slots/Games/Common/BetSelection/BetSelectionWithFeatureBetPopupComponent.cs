@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using EventBus;
+using BetCalculator = BRITEVEX.Machines.UI.Popups.OutOfCoins.BetCalculator;
 using SF.Common.View;
 using BRITEVEX.Contracts.Balance;
 using BRITEVEX.Machines.Slots.Games.Common.BetRanges.Contracts;

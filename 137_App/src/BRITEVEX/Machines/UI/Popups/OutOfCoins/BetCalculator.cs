@@ -1,6 +1,7 @@
 // Written from the program's callers: BRITEVEX.Machines.UI.Popups.OutOfCoins.BetCalculator, a machine's bet calculator
 // (064's slot bootstrapper registers it as itself and as IBetCalculator in the machine's scope): it sets the machine's
-// total bet by 125's total-bet calculator algorithm over the machine's bet manager.
+// total bet by 125's total-bet calculator algorithm over the machine's bet manager. The machine's components that name
+// a BetCalculator under the bus's namespace are pointed at this one.
 using BRITEVEX.Machines.BetCalculatorTools;
 
 namespace BRITEVEX.Machines.UI.Popups.OutOfCoins
@@ -20,5 +21,14 @@ namespace BRITEVEX.Machines.UI.Popups.OutOfCoins
             _algorithm.ChangeTotalBetLowerOrEqualThen(value, decreaseLines);
 
         public void ChangeTotalBetHigherOrEqualThen(double value) => _algorithm.ChangeTotalBetHigherOrEqualThen(value);
+
+        /// <summary>Down to the available total bet at or below the value, the lines kept.</summary>
+        public void ChangeTotalBetLowerOrEqualThen(double value) => _algorithm.ChangeTotalBetLowerOrEqualThen(value, false);
+
+        public double GetHigherOrEqualTotalBetThen(double value) => _algorithm.GetHigherOrEqualTotalBetThen(value);
+
+        public double GetLowerOrEqualTotalBetThen(double value) => _algorithm.GetLowerOrEqualTotalBetThen(value);
+
+        public double GetLowerTotalBetThen(double value) => _algorithm.GetLowerTotalBetThen(value);
     }
 }

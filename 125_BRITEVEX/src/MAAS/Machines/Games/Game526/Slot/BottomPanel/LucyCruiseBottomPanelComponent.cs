@@ -1,3 +1,4 @@
+using BetCalculator = BRITEVEX.Machines.UI.Popups.OutOfCoins.BetCalculator;
 namespace BRITEVEX.MAAS.Machines.Games.Game526.Slot.BottomPanel
 {
     using System;

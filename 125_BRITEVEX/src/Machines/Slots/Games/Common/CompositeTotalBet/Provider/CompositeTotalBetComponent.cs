@@ -1,4 +1,5 @@
 using EventBus;
+using BetCalculator = BRITEVEX.Machines.UI.Popups.OutOfCoins.BetCalculator;
 using BRITEVEX.Contracts.Balance;
 using BRITEVEX.Machines.Slots.Games.Common.FeatureBet.Contracts;
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using ArtEngine.Core.ArtEngine;
 using EventBus;
+using BetCalculator = BRITEVEX.Machines.UI.Popups.OutOfCoins.BetCalculator;
 using EventBus.Extensions;
 using BRITEVEX.EventBusExtensions.BetInfo;
 using BRITEVEX.Machines.Slots.Components;

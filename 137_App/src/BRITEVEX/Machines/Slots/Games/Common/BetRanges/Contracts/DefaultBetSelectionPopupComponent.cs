@@ -16,13 +16,13 @@ namespace BRITEVEX.Machines.Slots.Games.Common.BetRanges.Contracts
         private const string PopupPath = "slot/popups/chooseBet/scene.object";
 
         private readonly IOverlayFactory _loadingOverlayFactory;
-        private readonly global::EventBus.BetCalculator _betCalculator;
+        private readonly global::BRITEVEX.Machines.UI.Popups.OutOfCoins.BetCalculator _betCalculator;
         private readonly BetManager _betManager;
         private readonly IBetRange _betRange;
 
         public DefaultBetSelectionPopupComponent() { }
 
-        public DefaultBetSelectionPopupComponent(IOverlayFactory loadingOverlayFactory, global::EventBus.BetCalculator betCalculator, BetManager betManager,
+        public DefaultBetSelectionPopupComponent(IOverlayFactory loadingOverlayFactory, global::BRITEVEX.Machines.UI.Popups.OutOfCoins.BetCalculator betCalculator, BetManager betManager,
             IBalanceProvider balanceProvider, IBetRange betRange, global::EventBus.IEventBusPublisher eventBusPublisher)
         {
             _loadingOverlayFactory = loadingOverlayFactory;

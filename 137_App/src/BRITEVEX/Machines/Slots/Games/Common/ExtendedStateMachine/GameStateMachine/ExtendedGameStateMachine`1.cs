@@ -5,6 +5,6 @@ namespace BRITEVEX.Machines.Slots.Games.Common.ExtendedStateMachine.GameStateMac
     public partial class ExtendedGameStateMachine<T> : global::ReelsEngine.BaseGame.StateMachine.GameStateMachine<T>
     {
         public ExtendedGameStateMachine() { }
-        public ExtendedGameStateMachine(global::Monosyne.Game game, global::Monosyne.IFramePulse pulse, dynamic spinRequestor, global::BRITEVEX.Machines.Slots.Games.Common.ExtendedStateMachine.Contracts.IFeatureAvailabilityByIdProvider featureAvailabilityByIdProvider) : base(game, pulse, (object)spinRequestor) { }
+        public ExtendedGameStateMachine(global::Monosyne.Game game, global::Monosyne.IFramePulse pulse, global::ReelsEngine.BaseGame.StateMachine.ISpinRequestor<T> spinRequestor, global::BRITEVEX.Machines.Slots.Games.Common.ExtendedStateMachine.Contracts.IFeatureAvailabilityByIdProvider featureAvailabilityByIdProvider) : base(game, pulse, spinRequestor) { }
     }
 }
