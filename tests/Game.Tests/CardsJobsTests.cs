@@ -7,6 +7,8 @@ using BRITEVEX.Segmentation.API;
 using BRITEVEX.SlotoCardsV2.Album.WildCard.Popup.View;
 using BRITEVEX.SlotoCardsV2.API.WildCard;
 using DynamicConfig;
+using BRITEVEX.SlotoCardsV2.AceChallengeProgress.Api.Context;
+using BRITEVEX.SlotoCardsV2.AceChallengeProgress.MilestineProgress.View;
 using Monosyne.Scene.V3.Widgets;
 using Server;
 using SF.Common.View.Communication;
@@ -79,6 +81,31 @@ namespace Game.Tests
 
             FeatureLogin.WaitUntil(() => shown.IsCompleted, 30000);
             Assert.Single(_server.RequestsTo("client/game/wild-card/g-1/3"));
+        }
+
+        [Fact]
+        public void The_ace_challenge_milestone_popup_shows_the_milestone_the_ace_machine_counts()
+        {
+            _app.Resolve<DynamicConfigStore>().Set("collectibles:albums_with_ace_challenge_indication", new[] { 7 });
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:ace_machine_service_path", _server.BaseUrl + "ace/");
+            _server.Store("assets", "[{\"id\":\"ace_challenge_7\",\"data\":[{\"name\":\"milestone_1\",\"type\":1,\"data\":\"" + _server.BaseUrl + "img/m1.png\"}," +
+                "{\"name\":\"milestone_2\",\"type\":1,\"data\":\"" + _server.BaseUrl + "img/m2.png\"}]}]");
+            _server.Store("img/m2.png", "png");
+            _server.Store("img/m1.png", "png");
+            // Six of ten aces: the second milestone (five aces) is reached.
+            _server.Store("ace/challenge/7", "{\"milestoneConfiguration\":{\"totalCards\":10,\"currentCards\":6,\"milestones\":[{\"cardsRequired\":3,\"spins\":1,\"prizes\":[]}," +
+                "{\"cardsRequired\":5,\"spins\":1,\"prizes\":[]},{\"cardsRequired\":10,\"spins\":2,\"prizes\":[]}]},\"aceRaritySpins\":[]}");
+            var viewContext = _app.Resolve<IObservableViewContext>().ViewContext;
+
+            var shown = _app.Host.Run(() => _session.Resolve<GenericCommandProxy>().Execute("BRITEVEX.SlotoCardsV2.AceChallengeProgress",
+                "ShowAceChallengeProgress", new AceChallengeProgressContext(7, 0, viewContext.Id)));
+
+            AceChallengeMilestoneProgressView popup = null;
+            FeatureLogin.WaitUntil(() => (popup = _app.Host.Run(() => FeatureLogin.Find<AceChallengeMilestoneProgressView>(viewContext.View))) != null, 30000);
+            Assert.NotEmpty(_server.RequestsTo("ace/challenge/7"));
+            Assert.NotEmpty(_server.RequestsTo("img/m2.png"));
+            Assert.Empty(_server.RequestsTo("img/m1.png"));
+            Assert.False(shown.IsCompleted);
         }
 
         private void StoreAlbum() => StoreAlbum(_server);
