@@ -7,6 +7,12 @@ using BRITEVEX.Segmentation.API;
 using BRITEVEX.SlotoCardsV2.Album.WildCard.Popup.View;
 using BRITEVEX.SlotoCardsV2.API.WildCard;
 using DynamicConfig;
+using System.Collections.Generic;
+using BRITEVEX.SlotoCardsV2.WallTrade.View;
+using BRITEVEX.Wall.API.WallTrade;
+using BRITEVEX.Wall.API.WallTrade.Models;
+using SF.Common.Controllers.Infra;
+using SF.Common.View;
 using BRITEVEX.SlotoCardsV2.AceChallengeProgress.Api.Context;
 using BRITEVEX.SlotoCardsV2.AceChallengeProgress.MilestineProgress.View;
 using Monosyne.Scene.V3.Widgets;
@@ -106,6 +112,26 @@ namespace Game.Tests
             Assert.NotEmpty(_server.RequestsTo("img/m2.png"));
             Assert.Empty(_server.RequestsTo("img/m1.png"));
             Assert.False(shown.IsCompleted);
+        }
+
+        [Fact]
+        public void The_clan_walls_card_ask_screen_lists_the_sets_with_cards_the_player_lacks()
+        {
+            StoreAlbum();
+            var command = _session.Resolve<IEnumerable<IOpenWallFeatureAskScreenCommand>>().Single(c => c.Feature == GameFeature.TradeArena);
+            var viewContext = _app.Resolve<IObservableViewContext>().ViewContext;
+
+            _app.Host.Run(() =>
+            {
+                var parent = new ControllerBase { ViewContext = (ViewContext)viewContext };
+                parent.Start();
+                return command.Execute(WallTradeFeatureAskInfoModel.Empty, parent, parent.ViewContext);
+            });
+
+            SlotoCardsTradeArenaItem set = null;
+            FeatureLogin.WaitUntil(() => (set = _app.Host.Run(() => viewContext.View.FindByType<SlotoCardsTradeArenaItem>()
+                .FirstOrDefault(item => item._setNameTxt.TextLineRenderer.Text == "First"))) != null, 30000);
+            Assert.Single(_app.Host.Run(() => set.FindByType<SlotoCardsTradeArenaCardView>().Where(card => !card.Hidden).ToList()));
         }
 
         private void StoreAlbum() => StoreAlbum(_server);
