@@ -72,11 +72,17 @@ namespace BRITEVEX.Machines.Registration
             builder.RegisterType<BRITEVEX.InGameNotifications.API.Contracts.Repository.InGameNotificationsRepository>()
                 .As<BRITEVEX.InGameNotifications.API.Contracts.Repository.IInGameNotificationsRepositoryProducer>()
                 .InstancePerMatchingLifetimeScope("Authenticated");
+            builder.RegisterType<InGameNotificationsCommandBinder>().As<global::EventBus.Extensions.Commands.IEventBusCommandsBinder>().SingleInstance();
             builder.RegisterType<BRITEVEX.Machines.LevelUp.LevelUpPopupAllower>().AsSelf().As<BRITEVEX.Machines.LevelUp.ILevelUpPopupAllower>()
                 .InstancePerMatchingLifetimeScope("Authenticated");
             builder.RegisterType<BRITEVEX.Jackpot.API.Dto.CreateJackpotMinigameProxy>();
             builder.RegisterType<BRITEVEX.Jackpot.API.Dto.ShowCashLinkWinPopupProxy>();
             builder.RegisterType<BRITEVEX.Machines.Constants.RateUsStoreIntervalRequester>();
+            // The slot screen's in-app messages controller, and the in-app messages' providers its base is given.
+            builder.RegisterType<BRITEVEX.Machines.InApps.SlotInAppMessageController>().ExternallyOwned();
+            builder.RegisterType<BRITEVEX.Shared.InApp.Providers.InAppsProvider>().SingleInstance();
+            builder.RegisterType<BRITEVEX.Shared.InApp.Providers.InAppsSettings>().SingleInstance();
+            builder.RegisterType<BRITEVEX.Shared.InApp.Providers.InAppExpirationMonitor>().SingleInstance();
             builder.RegisterType<SlotRootController>().ExternallyOwned();
             builder.RegisterType<MachinesHostController>().ExternallyOwned();
             builder.RegisterType<MachinesHostStarter>().As<IFeatureModuleStartable>().SingleInstance();
