@@ -73,6 +73,7 @@ namespace BRITEVEX.Machines.Registration
                 .As<BRITEVEX.InGameNotifications.API.Contracts.Repository.IInGameNotificationsRepositoryProducer>()
                 .InstancePerMatchingLifetimeScope("Authenticated");
             builder.RegisterType<InGameNotificationsCommandBinder>().As<global::EventBus.Extensions.Commands.IEventBusCommandsBinder>().SingleInstance();
+            builder.RegisterType<AddInGameNotificationsCommand>().AsSelf();
             builder.RegisterType<BRITEVEX.Machines.LevelUp.LevelUpPopupAllower>().AsSelf().As<BRITEVEX.Machines.LevelUp.ILevelUpPopupAllower>()
                 .InstancePerMatchingLifetimeScope("Authenticated");
             builder.RegisterType<BRITEVEX.Jackpot.API.Dto.CreateJackpotMinigameProxy>();
