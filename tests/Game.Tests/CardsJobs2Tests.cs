@@ -1,0 +1,95 @@
+using System;
+using System.IO;
+using System.Linq;
+using Autofac;
+using BRITEVEX.Contracts.Session;
+using BRITEVEX.Segmentation.API;
+using BRITEVEX.Shared.Common.Model;
+using BRITEVEX.SlotoCardsBingo.Bingo.Board.View;
+using BRITEVEX.SlotoCardsBingo.Bingo.Completion.View;
+using DynamicConfig;
+using BRITEVEX.EventBusExtensions.Commands;
+using Monosyne.Scene.V3.Widgets;
+using Server;
+using SF.Common.Controllers.Infra;
+using SF.Common.UI;
+using SF.Common.View;
+using SF.Common.View.Communication;
+using BRITEVEX.CommonViews.Popups;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// 123's card bingo board opened from the started program ("BRITEVEX.SlotoCardsBingo"/"OpenSlotoCardsBingo"): the
+    /// board shown with its cards (EvteriaCardsBingo's board presenter).
+    /// </summary>
+    [Collection("App")]
+    public sealed class CardsJobs2Tests : IDisposable
+    {
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "cards-jobs2-" + Guid.NewGuid().ToString("N"));
+        private readonly GameServerStandIn _server = GameServerStandIn.Start();
+        private readonly TestApp _app;
+        private readonly ILifetimeScope _session;
+
+        public CardsJobs2Tests()
+        {
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.SlotoCardsBingo", "BRITEVEX.SlotoCardsV2", "BRITEVEX.CommonViews", "SF.Common", "Core.Utils", "BRITEVEX.DynamicFont");
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
+            _app = TestApp.Start();
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:sloto_cards_bingo_service_path", _server.BaseUrl + "bingo/");
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:collectibles_server_path", _server.BaseUrl + "collectibles/");
+            _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.SlotoCardsBingo })
+                .GetAwaiter().GetResult();
+            _server.Store("bingo/introduction", "{\"seen\":true}");
+            _server.Store("collectibles/album/5/config", "{\"id\":5,\"name\":\"Five\",\"sets\":[{\"id\":50,\"name\":\"First\",\"cards\":[" +
+                string.Join(",", Enumerable.Range(100, 9).Select(id => $"{{\"id\":{id},\"setId\":50,\"name\":\"c{id}\",\"rareness\":1,\"type\":\"SIMPLE\"}}")) + "]}]}");
+            _server.Store("assets", "[]");
+        }
+
+        [Fact]
+        public void The_bingo_board_opens_with_its_cards()
+        {
+            _server.Store("bingo/state", State(pending: false));
+
+            var board = Open<BingoBoardView>();
+
+            Assert.NotNull(board);
+            Assert.Empty(_app.Host.Run(() => ((ViewContext)_app.Resolve<IObservableViewContext>().ViewContext).ShownViews.OfType<GenericErrorPopup>().ToList()));
+            Assert.NotEmpty(_server.RequestsTo("bingo/state"));
+        }
+
+        private T Open<T>() where T : class
+        {
+            var context = (ViewContext)_app.Resolve<IObservableViewContext>().ViewContext;
+            _app.Host.Run(() => _session.Resolve<GenericCommandProxy>().Execute("BRITEVEX.SlotoCardsBingo", "OpenSlotoCardsBingo", (IViewContext)context));
+            T view = null;
+            FeatureLogin.WaitUntil(() => (view = _app.Host.Run(() => context.ShownViews.OfType<T>().LastOrDefault())) != null, 30000);
+            return view;
+        }
+
+        private static string State(bool pending)
+        {
+            var rows = string.Join(",", Enumerable.Range(0, 3).Select(r => "[" + string.Join(",", Enumerable.Range(0, 3).Select(c =>
+            {
+                var id = r * 3 + c;
+                return $"{{\"id\":{id},\"cardId\":{100 + id},\"albumId\":5,\"status\":\"{(id < 3 ? "ACTIVE" : "INACTIVE")}\"}}";
+            })) + "]"));
+            return "{\"boards\":[{\"boardId\":\"b-1\",\"startAt\":\"" + DateTime.UtcNow.AddHours(-1).ToString("o") +
+                   "\",\"endAt\":\"" + DateTime.UtcNow.AddDays(1).ToString("o") + "\",\"isNew\":false,\"specialPrize\":5000,\"rows\":[" + rows +
+                   "],\"combinations\":[{\"combinationId\":\"row-0\",\"type\":\"ROW\",\"isSpecial\":false,\"status\":\"" +
+                   (pending ? "PENDING" : "COLLECTED") + "\",\"cells\":[0,1,2],\"coins\":1000}]}]}";
+        }
+
+        public void Dispose()
+        {
+            _app.Host.Run(() => _session.Dispose());
+            _app.Dispose();
+            _server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+            try { Directory.Delete(_root, true); } catch (IOException) { }
+        }
+    }
+}
