@@ -22,7 +22,8 @@ namespace Game.Tests
 {
     /// <summary>
     /// 123's card bingo board opened from the started program ("BRITEVEX.SlotoCardsBingo"/"OpenSlotoCardsBingo"): the
-    /// board shown with its cards (EvteriaCardsBingo's board presenter).
+    /// board shown with its cards (EvteriaCardsBingo's board presenter), and a completed line's reward loaded from the
+    /// player's bonuses, collected on the player's tap and credited to the balance (RaldaLin).
     /// </summary>
     [Collection("App")]
     public sealed class CardsJobs2Tests : IDisposable
@@ -58,6 +59,24 @@ namespace Game.Tests
             Assert.NotNull(board);
             Assert.Empty(_app.Host.Run(() => ((ViewContext)_app.Resolve<IObservableViewContext>().ViewContext).ShownViews.OfType<GenericErrorPopup>().ToList()));
             Assert.NotEmpty(_server.RequestsTo("bingo/state"));
+        }
+
+        [Fact]
+        public void A_completed_lines_reward_is_loaded_collected_and_credited_to_the_balance()
+        {
+            _server.Store("bingo/state", State(pending: true));
+            _server.Store("user_bonuses", "{\"bonuses\":[{\"bonusId\":\"ub-1\",\"bonusType\":\"BingoCards\"," +
+                                          "\"bonusInfo\":{\"boardId\":\"b-1\",\"combination\":{\"type\":\"ROW\",\"isSpecial\":false,\"combinationId\":\"row-0\"}}," +
+                                          "\"skuUnits\":[{\"id\":\"u-1\",\"skuId\":\"0\",\"multiplier\":1,\"data\":{\"amount\":1000}}]}]}");
+            _server.Store("user_bonuses/ub-1/collect", "{\"skuUnitResults\":[{\"skuUnit\":{\"skuId\":\"Coins\",\"skuData\":{\"amount\":1000}}}]}");
+            var balance = _session.Resolve<BRITEVEX.Contracts.Balance.IBalanceProvider>().Balance;
+            var before = _app.Host.Run(() => balance.RealBalance);
+
+            var reward = Open<BingoRewardView>();
+            _app.Host.Run(() => reward._okBtn.Tap());
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => balance.RealBalance) == before + 1000);
+            Assert.Single(_server.RequestsTo("user_bonuses/ub-1/collect"));
         }
 
         private T Open<T>() where T : class
