@@ -94,13 +94,21 @@ namespace BRITEVEX.Ixtalor.Api.Service
         {
             var socket = _socket;
             if (socket == null || socket.State != WebSocketState.Open)
-                throw new InvalidOperationException($"Not connected: {type} not sent");
+            {
+                // A frame sent after the room has let the player go (as the room's kick-out leave does) is dropped.
+                Log.Warn($"Not connected: {type} not sent");
+                return;
+            }
             var frame = new JObject { ["type"] = type, ["data"] = data == null ? null : JToken.FromObject(data) };
             var bytes = Encoding.UTF8.GetBytes(frame.ToString(Formatting.None));
             await _sendLock.WaitAsync(cancellationToken);
             try
             {
                 await socket.SendAsync(new ArraySegment<byte>(bytes), WebSocketMessageType.Text, true, cancellationToken);
+            }
+            catch (WebSocketException e)
+            {
+                Log.Warn($"{type} not sent", e);
             }
             finally
             {
