@@ -1,9 +1,20 @@
-// Stand-in written from the program's callers: BRITEVEX.Contracts.Slots.GetJackpotEligibilityApiProxy is used here but not held by this program.
+// Written from the program's callers: BRITEVEX.Contracts.Slots.GetJackpotEligibilityApiProxy sends the jackpots'
+// "GetJackpotEligibility" command over the bus with the slot's state and gives its answer (the jackpot, bet and status).
+using System.Collections.Generic;
+using BRITEVEX.Jackpot.API.Dto;
+using BRITEVEX.Jackpot.API.Parameters;
+using EventBus;
+using EventBus.Extensions.Commands;
+using EventBus.Extensions.RemoteApi;
 
 namespace BRITEVEX.Contracts.Slots
 {
-    public partial class GetJackpotEligibilityApiProxy
+    public partial class GetJackpotEligibilityApiProxy : EventBusCommandsProxy<JackpotStartGameParams, JackpotEligibilityScreenModel>
     {
-        public virtual dynamic Execute(string arg0, string arg1, global::BRITEVEX.Jackpot.API.Dto.JackpotEligibilityScreenModel request) => default;
+        public GetJackpotEligibilityApiProxy(IEventBusService busService, IEnumerable<IEventBusCommandsBinder> bindings,
+            IEventBusCommandsFactory factory, EventBusProxyStorage storage)
+            : base(busService, bindings, factory, storage)
+        {
+        }
     }
 }

@@ -1,10 +1,33 @@
-// Stand-in written from the program's callers: BRITEVEX.Jackpot.Extensions.JackpotRequestorManager is used here but not held by this program.
+// Written from the program's callers (the jackpot requestor's start and stop commands): the session's one running jackpot
+// requestor. StartNew replaces the running one with a new one started with the time given; Stop ends it.
+using System;
 
 namespace BRITEVEX.Jackpot.Extensions
 {
-    public partial class JackpotRequestorManager
+    public partial class JackpotRequestorManager : IDisposable
     {
-        public virtual void StartNew(float param) { }
-        public virtual void Stop() { }
+        private readonly Func<BRITEVEX.Components.Html.JackpotRequestor> _requestorFactory;
+
+        public JackpotRequestorManager(Func<BRITEVEX.Components.Html.JackpotRequestor> requestorFactory)
+        {
+            _requestorFactory = requestorFactory;
+        }
+
+        public BRITEVEX.Components.Html.JackpotRequestor Current { get; private set; }
+
+        public virtual void StartNew(float param)
+        {
+            Stop();
+            Current = _requestorFactory();
+            Current.Start(param);
+        }
+
+        public virtual void Stop()
+        {
+            Current?.Dispose();
+            Current = null;
+        }
+
+        public void Dispose() => Stop();
     }
 }

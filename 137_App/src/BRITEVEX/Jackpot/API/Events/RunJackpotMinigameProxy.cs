@@ -1,9 +1,19 @@
-// Stand-in written from the program's callers: BRITEVEX.Jackpot.API.Events.RunJackpotMinigameProxy is used here but not held by this program.
+// Written from the program's callers: BRITEVEX.Jackpot.API.Events.RunJackpotMinigameProxy sends the jackpots' "RunJackpotMinigame"
+// command over the bus and ends when the command has run.
+using System.Collections.Generic;
+using BRITEVEX.Jackpot.API.Parameters;
+using EventBus;
+using EventBus.Extensions.Commands;
+using EventBus.Extensions.RemoteApi;
 
 namespace BRITEVEX.Jackpot.API.Events
 {
-    public partial class RunJackpotMinigameProxy
+    public partial class RunJackpotMinigameProxy : EventBusCommandsProxy<object, RunJackpotCommandParams>
     {
-        public virtual global::System.Threading.Tasks.Task Execute(string arg0, string arg1, global::BRITEVEX.Jackpot.API.Parameters.RunJackpotCommandParams param) => default;
+        public RunJackpotMinigameProxy(IEventBusService busService, IEnumerable<IEventBusCommandsBinder> bindings,
+            IEventBusCommandsFactory factory, EventBusProxyStorage storage)
+            : base(busService, bindings, factory, storage)
+        {
+        }
     }
 }
