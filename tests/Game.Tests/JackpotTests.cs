@@ -108,6 +108,20 @@ namespace Game.Tests
             Assert.Equal((5, EligibilityStatus.Pending, 50d), ((int)pending.JackpotId, pending.Status, (double)pending.TotalBet));
         }
 
+        [Fact]
+        public async Task AJackpotTheServerTurnsOffExcludesItsGames()
+        {
+            _server.Store("jackpots", Jackpots());
+            var repository = StartRequestor();
+            _server.Store("jackpots", "{\"enabled\":false}");
+            FeatureLogin.WaitUntil(() => !repository.Feature.IsEnabled);
+
+            var answer = await _app.Host.Run(() => _session.Resolve<GetJackpotEligibilityApiProxy>().Execute(Topic, "GetJackpotEligibility",
+                new JackpotEligibilityScreenModel(Machine(15), 1000, 50, false, false, false, true)));
+
+            Assert.Equal((-1, EligibilityStatus.Excluded), ((int)answer.JackpotId, answer.Status));
+        }
+
         private sealed class PanelController : UIControllerBase
         {
             public PanelController(IUIFactory uiFactory, IOverlayFactory overlayFactory) : base(uiFactory, overlayFactory)
