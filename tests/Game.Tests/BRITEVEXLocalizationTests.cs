@@ -29,7 +29,7 @@ namespace Game.Tests
             MainLanguage = "en";
             var texts = new Dictionary<string, string>
             {
-                { "coin_default", "{0} coins" }, { "coin_zero", "no coins" }, { "coin_one", "{0} coin" },
+                { "coin_other", "{0} coins" }, { "coin_zero", "no coins" }, { "coin_one", "{0} coin" },
                 { "coin_two", "two coins" }, { "coin_few", "few coins" }, { "coin_many", "many coins" }
             };
 
@@ -45,7 +45,7 @@ namespace Game.Tests
         public void RussianTextsFromArtNodesFollowTheLastDigits()
         {
             MainLanguage = "ru";
-            var art = ArtTexts("day_{0}", "default", "zero", "one", "few", "many", "two");
+            var art = ArtTexts("day_{0}", "other", "zero", "one", "few", "many", "two");
 
             var resolver = _app.Resolve<IPluralTextResolver>().InitFromArt(art, "day_{0}");
 
@@ -54,7 +54,7 @@ namespace Game.Tests
             Assert.Equal("day_many", resolver.Resolve(11));
             Assert.Equal("day_many", resolver.Resolve(13));
             Assert.Equal("day_many", resolver.Resolve(25));
-            Assert.Equal("day_default", resolver.Resolve(2.5));
+            Assert.Equal("day_other", resolver.Resolve(2.5));
         }
 
         [Fact]
@@ -100,8 +100,8 @@ namespace Game.Tests
         public void LoadingFailsWhenAVariantIsMissingOrWasNeverLoaded()
         {
             MainLanguage = "en";
-            var art = ArtTexts("day_{0}", "default", "zero", "one", "two", "few");
-            var texts = new Dictionary<string, string> { { "coin_default", "coins" }, { "coin_one", "coin" } };
+            var art = ArtTexts("day_{0}", "other", "zero", "one", "two", "few");
+            var texts = new Dictionary<string, string> { { "coin_other", "coins" }, { "coin_one", "coin" } };
             var resolver = _app.Resolve<IPluralTextResolver>();
 
             Assert.Contains("day_many", Assert.Throws<ArgumentException>(() => resolver.InitFromArt(art, "day_{0}")).Message);

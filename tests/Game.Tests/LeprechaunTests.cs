@@ -3,6 +3,7 @@ using System.IO;
 using Autofac;
 using BRITEVEX.Leprechaun;
 using BRITEVEX.Leprechaun.View;
+using BRITEVEX.SlotoCards.API.Model;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Server;
@@ -27,7 +28,8 @@ namespace Game.Tests
         public LeprechaunTests()
         {
             Directory.CreateDirectory(Path.Combine(_content, "Leprechaun/LeprechaunPopups"));
-            File.WriteAllText(Path.Combine(_content, "Leprechaun/LeprechaunPopups/sceneQueuePopup@.object"), "");
+            foreach (var scene in new[] { "sceneQueuePopup", "sceneStartPopup", "sceneFinishPopup" })
+                File.WriteAllText(Path.Combine(_content, "Leprechaun/LeprechaunPopups/" + scene + "@.object"), "");
             Directory.CreateDirectory(Path.Combine(_content, "Leprechaun/LeprechaunWidget"));
             File.WriteAllText(Path.Combine(_content, "Leprechaun/LeprechaunWidget/sceneLeprechaunWidget@.object"), "");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _content);
@@ -80,6 +82,52 @@ namespace Game.Tests
             _app.Resolve<LeprechaunEventAggregator>().RequestInfoPopup();
 
             Assert.Equal(1, asked);
+        }
+
+        [Fact]
+        public void TheStartPopupShowsTheCardPackPrizeAndClosesWhenItsTimerRunsOut()
+        {
+            var popup = _app.Host.Run(() => _session.Resolve<IUIFactory>().CreateAndInitialize<LeprechaunStartPopup>());
+            _app.Host.Run(() =>
+            {
+                // The scene's texts, as its art holds them: the pack line's format and the card count's plural forms.
+                popup.BfSearch<BitmapTextNode>("benefitBottomTxt").TextRenderer.Text = "{0} packs of {1} stars";
+                foreach (var form in new[] { "zero", "one", "two", "few", "many", "other" })
+                    popup.BfSearch<BitmapTextNode>("cardsPluralTxt_" + form).TextRenderer.Text = form == "one" ? "{0} card" : "{0} cards";
+                popup.SetPrizeText("500K");
+                popup.SetSlotoCardRewardText(new PackageInfoDto { count = 2, rareness = 4, totalCount = 6 });
+                popup.SetTimer("00:59");
+            });
+
+            _app.Host.Run(() =>
+            {
+                Assert.Equal("500K", popup.BfSearch<BitmapTextNode>("coinsReward").TextRenderer.Text);
+                Assert.Equal("2 packs of 4 stars", popup.BfSearch<BitmapTextNode>("BenefitBottom").TextRenderer.Text);
+                Assert.Equal("6 cards", popup.BfSearch<BitmapTextNode>("BenefitTop").TextRenderer.Text);
+                Assert.Equal("00:59", popup.BfSearch<BitmapTextNode>("timerTxt").TextRenderer.Text);
+            });
+            Assert.False(popup.Result.IsCompleted);
+
+            _app.Host.Run(() => popup.HideTimer());
+
+            FeatureLogin.WaitUntil(() => popup.Result.IsCompleted);
+        }
+
+        [Fact]
+        public void TheRewardPopupShowsThePrizeAndGivesTheCoinsOriginWhenThePlayerTapsOk()
+        {
+            var popup = _app.Host.Run(() => _session.Resolve<IUIFactory>().CreateAndInitialize<LeprechaunRewardPopup>());
+            _app.Host.Run(() =>
+            {
+                popup.SetPrizeText("1.2M");
+                popup.SetCoinsOnlyReward(true);
+            });
+            Assert.Equal("1.2M", _app.Host.Run(() => popup.BfSearch<BitmapTextNode>("coinsReward").TextRenderer.Text));
+
+            _app.Host.Run(() => popup.BfSearch<ButtonNode>("OkBtn").Tap());
+
+            FeatureLogin.WaitUntil(() => popup.Result.IsCompleted);
+            Assert.Equal(_app.Host.Run(() => popup.BfSearch<ButtonNode>("OkBtn").TransformModel.WorldTransform.Position), popup.Result.Result);
         }
 
         public void Dispose()

@@ -36,7 +36,7 @@ namespace BRITEVEX.Localization.PluralText
 				// The pattern gets the lowercased category name as argument {0}, e.g. pattern
 				// "label_{0}" with One looks up "label_one". Default maps to "default", not
 				// "other".
-				string nodeId = string.Format(pattern, category.ToString().ToLowerInvariant());
+				string nodeId = string.Format(pattern, CategoryName(category));
 				var abstractTextRendererNode = node.FindById<AbstractTextRendererNode>(nodeId);
 
 				if (abstractTextRendererNode != null)
@@ -68,8 +68,8 @@ namespace BRITEVEX.Localization.PluralText
 			foreach (PluralCategory category in (PluralCategory[])Enum.GetValues(typeof(PluralCategory)))
 			{
 				// Key is the field plus the lowercased category with no separator, e.g. field
-				// "coin_" gives "coin_one" and "coin_default".
-				string nodeId = field + category.ToString().ToLowerInvariant();
+				// "coin_" gives "coin_one" and "coin_other".
+				string nodeId = field + CategoryName(category);
 				if (texts.ContainsKey(nodeId))
 				{
 					_storageBuilder.WithText(category, texts[nodeId]);
@@ -84,6 +84,13 @@ namespace BRITEVEX.Localization.PluralText
 			InitFromTextStorage(storage);
 			return this;
 		}
+
+		/// <summary>
+		/// The category's name in the art's node ids and the text tables' keys ("one", "few", ...); the Default
+		/// category's texts stand under "other", as the plural rules name it.
+		/// </summary>
+		private static string CategoryName(PluralCategory category) =>
+			category == PluralCategory.Default ? "other" : category.ToString().ToLowerInvariant();
 
 		public string Resolve(double count)
 		{
