@@ -17,7 +17,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.Album.Indications.ShinyWand.Interactor
     using BRITEVEX.SlotoCardsV2.API;
     using BRITEVEX.SlotoCardsV2.API.Gallery;
     using BRITEVEX.SlotoCardsV2.Contracts;
-    using BRITEVEX.ClansChallenges.API.Contracts;
+    using EventBus.Extensions;
     using Monosyne.Ext;
 
     using Monosyne;
