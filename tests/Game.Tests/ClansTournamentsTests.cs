@@ -1,11 +1,20 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using Autofac;
+using BRITEVEX.Clans.API.ClanBanner.Provider;
+using BRITEVEX.ClansTournaments.ClanBanner.Model;
+using BRITEVEX.ClansTournaments.ClanBanner.Provider;
+using BRITEVEX.ClansTournaments.ClanBanner.View;
+using BRITEVEX.ClansTournaments.ClansTournamentsMachineWidget.View;
 using BRITEVEX.ClansTournaments.Common.Service;
+using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Segmentation.API;
+using BRITEVEX.Widgets.API;
 using DynamicConfig;
 using EventBus;
 using EventBus.Events.Data;
@@ -15,6 +24,8 @@ using Monosyne.Scene.V3.Widgets;
 using Newtonsoft.Json.Linq;
 using Server;
 using SF.Common.View;
+using SF.Common.GameState;
+using SF.Common.View.Communication;
 using Xunit;
 
 namespace Game.Tests
@@ -71,7 +82,8 @@ namespace Game.Tests
             _server.Store("assets", "[" + new JObject
             {
                 ["id"] = "t-assets",
-                ["data"] = new JArray(new[] { ("ArenaTitle", "Spring Cup"), ("ArenaSubTitle", "Clan against clan"), ("ClanLobbyBannerImageUrl", "http://cdn/banner.png") }
+                ["data"] = new JArray(new[] { ("ArenaTitle", "Spring Cup"), ("ArenaSubTitle", "Clan against clan"), ("ClanLobbyBannerImageUrl", "http://cdn/banner.png"),
+                        ("PrizeBottomCustomImageUrl", "http://cdn/prize.png") }
                     .Select(a => new JObject { ["name"] = a.Item1, ["type"] = 1, ["data"] = a.Item2 }))
             } + "," + new JObject
             {
@@ -135,6 +147,91 @@ namespace Game.Tests
             _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(context.View, "openWallBtn").Tap());
 
             FeatureLogin.WaitUntil(() => shown.IsCompleted && wallOpened);
+        }
+
+        [Fact]
+        public void TheMachineWidgetShowsTheClansRankAndFollowsItsChanges()
+        {
+            _server.Store("tournaments/clan/clan-7/tournaments/shortInfo",
+                "[{\"tournamentId\":\"t-1\",\"tournamentEndsInMillis\":3600000,\"assetId\":\"t-assets\",\"rank\":4}]");
+            var registrator = new Registrator();
+            var machine = _app.Host.Run(() => _app.Resolve<IObservableMachineViewContext>().ViewContext);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => _app.Resolve<ModulesOrchestrator>().GetByTag("ClansTournamentsRootController")) != null);
+
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("Widgets", "GetWidgetContent",
+                new GetWidgetRequest(machine, registrator, new[] { WidgetType.ClansTournamentsMachineWidget }, WidgetFlow.MAIN, 42)));
+
+            FeatureLogin.WaitUntil(() => registrator.Registered.Count > 0);
+            var widget = Assert.IsType<ClansTournamentsMachineWidgetView>(registrator.Registered.Single().View);
+            Assert.Equal("4", _app.Host.Run(() => widget._placeNumTxt.TextLineRenderer.Text));
+
+            // The clan climbs in the tournament: the server pushes its new rank.
+            _server.Push("messaging", "{\"id\":\"m-1\",\"type\":\"clans.tournaments.rank.changed\",\"payload\":" +
+                "{\"tournamentId\":\"t-1\",\"clansGroupId\":\"g-1\",\"clanId\":\"clan-7\",\"rank\":2}}");
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => widget._placeNumTxt.TextLineRenderer.Text) == "2");
+
+            // The player left the clan: the widget leaves the machine.
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().SerializeAndPublish("BRITEVEX.Clans", "UserLeftClan", new Answer(new Dictionary<string, object> { ["ClanId"] = "clan-7" })));
+            FeatureLogin.WaitUntil(() => registrator.Unregistered.Count == 1);
+        }
+
+        [Fact]
+        public async Task TheClanLobbyGetsABannerOfTheRunningTournamentWithTheClansPlace()
+        {
+            _server.Store("tournaments/clan/clan-7/tournaments/shortInfo",
+                "[{\"tournamentId\":\"t-1\",\"tournamentEndsInMillis\":3600000,\"assetId\":\"t-assets\",\"rank\":4}]");
+            _server.Store("clans/public/v2/clans/clan-7", "{\"clanId\":\"clan-7\",\"name\":\"Wolves\",\"avatarId\":\"logo-clan-7\",\"type\":\"PUBLIC\"}");
+            // The clan lobby asks every banner provider of the session, as its banners controller does.
+            var provider = _session.Resolve<IEnumerable<IClanBannersProvider>>().OfType<ClanTournamentBannersProvider>().Single();
+
+            var banners = await _app.Host.Run(() => provider.GetBanners("clan-7", CancellationToken.None));
+
+            var banner = Assert.IsType<ClanTournamentBannerView>(Assert.Single(banners).Content);
+            _app.Host.Run(() =>
+            {
+                Assert.Equal("Spring Cup", banner._titleTxt.TextBlockRenderer.Text);
+                Assert.Equal("4", banner._positionTxt.TextRenderer.Text);
+            });
+            Assert.Equal("t-1", ((ClanTournamentBannerModel)banners[0].DataModel).TournamentId);
+        }
+
+        [Fact]
+        public void AWonTournamentShowsTheWinPopupWhoseCollectButtonCollectsTheReward()
+        {
+            // The player is in the lobby (in a machine, the popup waits until the slot has nothing going on).
+            var lobby = _app.Host.Run(() =>
+            {
+                _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Lobby;
+                return _app.Resolve<IObservableViewContext>().ViewContext;
+            });
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => _app.Resolve<ModulesOrchestrator>().GetByTag("ClansTournamentsRootController")) != null);
+            _server.Store("tournaments/group/g-1/collect", "null");
+            // The clans server answers the clan asked for.
+            _server.Enqueue("clans/public/v2/clans", 200, "{\"clans\":[{\"clanId\":\"clan-7\",\"name\":\"Wolves\",\"avatarId\":\"logo-clan-7\",\"type\":\"PUBLIC\"}]}");
+
+            _server.Push("messaging", "{\"id\":\"w-1\",\"type\":\"clans.tournaments.win\",\"payload\":{\"rank\":1,\"bundleId\":\"b-1\"," +
+                "\"coinsAmount\":50000,\"assetId\":\"t-assets\",\"rewardId\":\"r-1\",\"tournamentId\":\"t-1\",\"clansGroupId\":\"g-1\",\"clanId\":\"clan-7\"}}");
+
+            BitmapTextNode clanName = null;
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => (clanName = FeatureLogin.Find<BitmapTextNode>(lobby.View, "clanNameTxt")) != null));
+            Assert.Equal("Wolves", _app.Host.Run(() => clanName.TextLineRenderer.Text));
+            Assert.Empty(_server.RequestsTo("tournaments/group/g-1/collect"));
+
+            _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(lobby.View, "collectBtn").Tap());
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("tournaments/group/g-1/collect").Count == 1);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(lobby.View, "collectBtn")) == null);
+        }
+
+        private sealed class Registrator : IWidgetRegistrator
+        {
+            public ConcurrentQueue<(object View, WidgetModelBase Model)> Registered { get; } = new ConcurrentQueue<(object, WidgetModelBase)>();
+            public ConcurrentQueue<WidgetModelBase> Unregistered { get; } = new ConcurrentQueue<WidgetModelBase>();
+
+            public void RegisterWidget<TModel, TView>(TView view, TModel model) where TModel : WidgetModelBase where TView : WidgetViewBase<TModel> =>
+                Registered.Enqueue((view, model));
+
+            public void UnregisterWidget(WidgetModelBase model) => Unregistered.Enqueue(model);
         }
 
         private sealed class AnyArg : IFastDeserializable
