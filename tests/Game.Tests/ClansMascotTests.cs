@@ -1,12 +1,19 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Threading.Tasks;
 using Autofac;
+using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Segmentation.API;
 using DynamicConfig;
 using EventBus;
 using EventBus.Events.Data;
+using EventBus.Extensions;
 using EventBus.Request.Exceptions;
+using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Widgets;
+using SF.Common.GameState;
+using SF.Common.View.Communication;
 using Server;
 using Xunit;
 
@@ -20,12 +27,15 @@ namespace Game.Tests
     [Collection("App")]
     public sealed class ClansMascotTests : IDisposable
     {
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "clans-mascot-tests-" + Guid.NewGuid().ToString("N"));
         private readonly GameServerStandIn _server = GameServerStandIn.Start();
         private readonly TestApp _app;
         private readonly ILifetimeScope _session;
 
         public ClansMascotTests()
         {
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.ClansMascot", "BRITEVEX.SkuHandler");
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
             _app.Resolve<DynamicConfigStore>().Set("stage_data:clans_mascot_server_path", _server.BaseUrl + "mascot/");
@@ -59,6 +69,68 @@ namespace Game.Tests
         public void ReportsOffWhenTheClanHasNoMascot()
         {
             Assert.Equal("Off", AskStatus("token-3").ChallengeState);
+        }
+
+        [Fact]
+        public void ClanPointsPostedOnTheWallShowTheXpPopupWhoseButtonOpensTheMascotsItems()
+        {
+            StoreChallenge("\"challengeEndsInMillis\":3600000,\"goal\":50,\"progress\":20");
+            var opened = false;
+            var bus = _app.Resolve<IEventBusService>();
+            var lobby = _app.Host.Run(() =>
+            {
+                _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Lobby;
+                return _app.Resolve<IObservableViewContext>().ViewContext;
+            });
+            using (bus.SubscribeSimple("BRITEVEX.Clans", "OpenMascotItemsPage", () => opened = true))
+            {
+                FeatureLogin.WaitUntil(() => _app.Host.Run(() => _app.Resolve<ModulesOrchestrator>().GetByTag("ClansMascotRootController")) != null);
+
+                // The wall tells of a clan challenge post's points, as its mascot XP processor does.
+                _app.Host.Run(() => bus.SerializeAndPublish("BRITEVEX.Wall", "ClansMascotXpMessageInfo", new Request(new Dictionary<string, object>
+                {
+                    ["Title"] = "daily spins", ["ClanId"] = "clan-7", ["Amount"] = 2500L
+                })));
+
+                BitmapTextNode points = null;
+                FeatureLogin.WaitUntil(() => _app.Host.Run(() => (points = FeatureLogin.Find<BitmapTextNode>(lobby.View, "earnedXPTxt")) != null));
+                _app.Host.Run(() =>
+                {
+                    Assert.Equal("2,500", points.TextLineRenderer.Text);
+                    Assert.Equal("Daily spins", FeatureLogin.Find<BitmapTextNode>(lobby.View, "triggerTxt").TextLineRenderer.Text);
+                    FeatureLogin.Find<ButtonNode>(lobby.View, "seeInClanBtn").Tap();
+                });
+
+                FeatureLogin.WaitUntil(() => opened && _app.Host.Run(() => FeatureLogin.Find<BitmapTextNode>(lobby.View, "earnedXPTxt")) == null);
+            }
+        }
+
+        [Fact]
+        public void AnItemPushedByTheServerShowsTheItemReceivedPopupWhoseRewardIsCollected()
+        {
+            StoreChallenge("\"challengeEndsInMillis\":3600000,\"goal\":50,\"progress\":20");
+            // The hat's own scene, as the mascot's things ship.
+            Directory.CreateDirectory(Path.Combine(_root, "ClansMascot/Things"));
+            File.WriteAllText(Path.Combine(_root, "ClansMascot/Things/scenehat-2.object"), "");
+            _server.Store("clans/v2/collect", "{\"id\":\"b-1\",\"name\":\"Hat\",\"skuUnits\":[{\"id\":\"u-1\",\"skuId\":\"0\",\"multiplier\":1,\"data\":{\"amount\":5000}}]}");
+            var lobby = _app.Host.Run(() =>
+            {
+                _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Lobby;
+                return _app.Resolve<IObservableViewContext>().ViewContext;
+            });
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => _app.Resolve<ModulesOrchestrator>().GetByTag("ClansMascotRootController")) != null);
+
+            _server.Push("messaging", "{\"id\":\"i-1\",\"type\":\"clans.mascot.item\",\"payload\":{\"challengeId\":\"ch-9\",\"itemId\":\"hat-2\"," +
+                "\"rewardId\":\"r-1\",\"bundleId\":\"b-1\",\"clanId\":\"clan-7\"}}");
+
+            ButtonNode claim = null;
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => (claim = FeatureLogin.Find<ButtonNode>(lobby.View, "claimBtn")) != null));
+            _app.Host.Run(() => claim.Tap());
+            Assert.Empty(_server.RequestsTo("clans/v2/collect"));
+            _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(lobby.View, "collectBtn").Tap());
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("clans/v2/collect").Count == 1);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(lobby.View, "claimBtn")) == null);
         }
 
         private void StoreChallenge(string timing)
@@ -117,6 +189,8 @@ namespace Game.Tests
             _app.Dispose();
             _server.Dispose();
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            try { Directory.Delete(_root, true); } catch (IOException) { }
         }
     }
 }
