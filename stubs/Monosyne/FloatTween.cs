@@ -8,5 +8,8 @@ namespace Monosyne
         public virtual void Start(float start, float target, float duration, global::System.Func<float, float> quinticEaseInOut) { }
         public virtual global::SF.Common.TinyTween.TweenState State { get; set; }
         public virtual void Update(float dt) { }
+
+        /// <summary>Stops the tween where it is (125/Saga's clouds).</summary>
+        public virtual void Stop() => State = global::SF.Common.TinyTween.TweenState.Stopped;
     }
 }

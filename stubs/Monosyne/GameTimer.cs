@@ -16,6 +16,9 @@ namespace Monosyne
             Repeating,
             /// <summary>As Repeating (088's send button and gift timers).</summary>
             Repeat = Repeating,
+            /// <summary>As Periodic (125/Saga's widget and event island timers).</summary>
+            AutoReset = Periodic,
+            ScaledPeriodic = Periodic,
             /// <summary>Every interval from the start, as Repeating (088's item timers).</summary>
             FromNow = Repeating,
             /// <summary>Once, as OneShot (107's emoji bubble and inactivity timers).</summary>

@@ -62,6 +62,9 @@ namespace Monosyne
         /// <summary>Whether the rectangle holds the point (called as a plain method, both by reference).</summary>
         public static bool Contains(ref Rectangle rectangle, ref Vector2D point) => rectangle.Contains(ref point);
 
+        /// <summary>The same, called with values.</summary>
+        public static bool Contains(Rectangle rectangle, Vector2D point) => rectangle.Contains(ref point);
+
         /// <summary>The rectangle's centre.</summary>
         public Vector2D GetMidpoint() => new Vector2D(X + Width / 2f, Y + Height / 2f);
 

@@ -9,6 +9,10 @@ namespace Monosyne
 
         public static Vector2D Position(this Rectangle rectangle) => new Vector2D(rectangle.X, rectangle.Y);
 
+        public static Vector2D Position(this RectangleF rectangle) => new Vector2D(rectangle.X, rectangle.Y);
+
+        public static SizeF Size(this RectangleF rectangle) => new SizeF(rectangle.Width, rectangle.Height);
+
         /// <summary>The rectangle's top left corner.</summary>
         public static Vector2D GetLeftTop(this Rectangle rectangle) => new Vector2D(rectangle.X, rectangle.Y);
     }

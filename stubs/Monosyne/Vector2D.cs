@@ -93,6 +93,11 @@ namespace Monosyne
 
         public static float Angle(ref Vector2D a, ref Vector2D b) => (float)Math.Atan2(b.Y - a.Y, b.X - a.X);
 
+        /// <summary>The angle (radians) of the way from this point to the other.</summary>
+        public float Angle(Vector2D other) => Angle(ref this, ref other);
+
+        public static Vector2D Multiply(Vector2D value, float factor) => new Vector2D(value.X * factor, value.Y * factor);
+
         public bool Equals(Vector2D other) => X.Equals(other.X) && Y.Equals(other.Y);
 
         public override bool Equals(object obj) => obj is Vector2D other && Equals(other);

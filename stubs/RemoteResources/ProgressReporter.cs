@@ -8,7 +8,9 @@ namespace RemoteResources
     {
         NotStarted,
         Downloading,
-        CachedAndValidated
+        CachedAndValidated,
+        Invalidated,
+        ReadyToDownload
     }
 
     public class ProgressReporter<TKey>

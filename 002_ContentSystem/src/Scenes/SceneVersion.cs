@@ -88,6 +88,10 @@ namespace ContentSystem.Scenes
 		V0,
 		LATEST,
 		Desktop,
-		VersionV1 = V1
+		VersionV1 = V1,
+		v01_03,
+		v2 = V2,
+		Unknown,
+		Actual
 	}
 }

@@ -5,6 +5,7 @@ namespace BRITEVEX.Saga
 		Nothing,
 		Success,
 		CloseAll,
-		Error
+		Error,
+		Undefined
 	}
 }

@@ -25,6 +25,9 @@ namespace BRITEVEX.LeftSideBar
         OnBoarding,
         HOTournamaniaPanel,
         HOMachine,
-        HOMachinePanel
+        HOMachinePanel,
+        Saga,
+        SagaMachine,
+        SagaPanel
     }
 }

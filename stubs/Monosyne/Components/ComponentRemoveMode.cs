@@ -88,6 +88,12 @@ namespace Monosyne.Components
         UnparentAndDispose = Dispose,
         /// <summary>A removed image is disposed, as Dispose (125/Auctions' widget).</summary>
         RemoveImage = Dispose,
-        FROM_SCENE_TREE = Scene
+        FROM_SCENE_TREE = Scene,
+        /// <summary>Disposed with its removal, its children with it, as Dispose (125/Saga's views).</summary>
+        DestroyAll = Dispose,
+        DestroyNative = Dispose,
+        WithChildren = Dispose,
+        /// <summary>Only taken out, its children kept, as DoNotDispose (125/Saga's panel).</summary>
+        KeepChildComponents = DoNotDispose
     }
 }

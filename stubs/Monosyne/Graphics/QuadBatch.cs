@@ -6,7 +6,7 @@ namespace Monosyne.Graphics
     {
         public int QuadCount { get; private set; }
 
-        public void BeginBatch(Texture2D texture, int capacity)
+        public void BeginBatch(Texture2D texture, int capacity = 0)
         {
             QuadCount = 0;
         }

@@ -8,6 +8,13 @@ namespace Monosyne.Renderers
     {
         string Text { get; set; }
 
+        /// <summary>The text as a whole number (125/Saga's download percent): setting it sets the text.</summary>
+        int Number
+        {
+            get => int.TryParse(Text, out var number) ? number : 0;
+            set => Text = value.ToString();
+        }
+
         int MaxLength { get; set; }
 
         /// <summary>The text's format as the scene gives it (the text when none was set).</summary>

@@ -18,6 +18,13 @@ namespace Monosyne.Scene
         public event System.Action<Vector2D> ChangePosition;
 
         /// <summary>The area it moves was scrolled to the offset.</summary>
-        public void OnPositionChanged(Vector2D position) => ChangePosition?.Invoke(position);
+        public void OnPositionChanged(Vector2D position)
+        {
+            ChangePosition?.Invoke(position);
+            ScrollFinished?.Invoke();
+        }
+
+        /// <summary>Raised when a move has come to its end (at once here: the stand-in moves at once).</summary>
+        public event System.Action ScrollFinished;
     }
 }

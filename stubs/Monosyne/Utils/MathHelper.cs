@@ -14,6 +14,8 @@ namespace Monosyne.Utils
 
         public static float ToDegrees(this float radians) => (float)(radians * 180.0 / Math.PI);
 
+        public static float ToRadians(float degrees) => (float)(degrees * Math.PI / 180.0);
+
         /// <summary>The value at the part (0 to 1) of the way from one value to another, in a straight line.</summary>
         public static double LinearInterpolation(double from, double to, float part) => from + (to - from) * part;
 

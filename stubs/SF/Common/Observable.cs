@@ -55,6 +55,10 @@ namespace SF.Common
         }
 
         /// <summary>As Then with the last asynchronous step, run on the given scheduler.</summary>
+        /// <summary>The next step on the task's result, on the scheduler given (the caller's); stopped once the token is cancelled.</summary>
+        public static Task<TResult> Then<T, TResult>(this Task<T> task, Func<T, TResult> next, CancellationToken token, TaskScheduler scheduler) =>
+            task.Then(next, token);
+
         public static async Task<Monosyne.Unit> Then<T>(this Task<T> task, Func<T, Task> last, CancellationToken token, TaskScheduler scheduler)
         {
             var result = await task;
@@ -371,6 +375,11 @@ namespace SF.Common
             task.ThenIfTrue(next, default(TResult));
 
         /// <summary>The next step when the task's result is true, else the given value; skipped once the token is cancelled.</summary>
+
+        /// <summary>The next step when the predicate (which does not look at the task's result) holds, else the given value.</summary>
+        public static Task<TResult> ThenIfTrue<T, TResult>(this Task<T> task, Func<bool> predicate, Func<Task<TResult>> next,
+            TResult otherwise, CancellationToken stopToken = default(CancellationToken)) =>
+            task.ThenIf(predicate, next, otherwise, stopToken);
 
         public static Task<TResult> ThenIfTrue<TResult>(this Task<bool> task, Func<Task<TResult>> next, TResult otherwise,
             CancellationToken stopToken = default(CancellationToken))

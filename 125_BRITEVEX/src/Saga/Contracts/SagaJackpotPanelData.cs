@@ -14,6 +14,14 @@ namespace BRITEVEX.Saga.Contracts {
     public int Source;
     public int MachineId;
 
+    /// <summary>
+    /// Where the panel is shown (Source). The saga jackpot reads a source of 1 as a machine's
+    /// (LockOwnerType.Machine), so an island's popup is 0.
+    /// </summary>
+    public static class SourceType {
+      public const int IslandPopup = 0;
+    }
+
     public void Deserialize(IDictionary<string, object> data) {
       ViewContextId = (string)data["ViewContextId"];
       PanelContainerId = (string)data["PanelContainerId"];

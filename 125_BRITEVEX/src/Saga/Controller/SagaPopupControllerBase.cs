@@ -2,6 +2,7 @@ using System;
 using System.Threading.Tasks;
 using Core;
 using Core.Utils;
+using Core.Storage;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using SF.Common;

@@ -11,6 +11,12 @@ namespace BRITEVEX.Saga.Enum
 		LastAvailableIsland,
 		NextIsland,
 		PreviousIsland,
-		EventIsland
+		EventIsland,
+		OtherIsland,
+		Collect,
+		Islands,
+		MapAndIsland,
+		Tree,
+		FromProfileOrLobby
 	}
 }

@@ -10,5 +10,10 @@ namespace BRITEVEX.AutofacExtensions.Factories
         public static ControllerBuilder<T> CreateEx<T>(this IControllerFactory factory, IControllerParameters<T> parameters, ILifetimeScope scope)
             where T : ControllerBase =>
             factory.CreateEx<T>(parameters, scope);
+
+        /// <summary>The same, in the factory's own scope (125/Saga's island controllers).</summary>
+        public static ControllerBuilder<T> CreateEx<T>(this IControllerFactory factory, IControllerParameters<T> parameters)
+            where T : ControllerBase =>
+            factory.CreateEx<T>(parameters);
     }
 }

@@ -15,6 +15,12 @@ namespace BRITEVEX.Contracts.Common
 
         void AddIgnoredObjects(params ContainerNode[] nodes);
 
+        /// <summary>The same, for the container nodes among those given (125/Saga's tooltips).</summary>
+        void AddIgnoredObjects(AbstractNode[] nodes) => AddIgnoredObjects(System.Linq.Enumerable.ToArray(System.Linq.Enumerable.OfType<ContainerNode>(nodes)));
+
+        /// <summary>Watches with the nodes given, as AddCumulative (125/Saga's tooltips): a touch on them does not cancel.</summary>
+        void Add(AbstractNode[] nodes) => AddCumulative(System.Linq.Enumerable.ToArray(System.Linq.Enumerable.OfType<ContainerNode>(nodes)));
+
         void AddCumulative(params ContainerNode[] nodes);
 
         /// <summary>Watches with the given exclusivity; a touch on the nodes does not cancel (123's album set tooltip).</summary>

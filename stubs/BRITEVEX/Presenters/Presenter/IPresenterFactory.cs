@@ -19,7 +19,13 @@ namespace BRITEVEX.Presenters.Presenter
             where TView : class, IPresenterView;
 
         /// <summary>The presenter over a new view (initialized or not), made at once; null when the view could not be made.</summary>
-        TPresenter CreateWithView<TPresenter, TView>(bool initialize)
+        TPresenter CreateWithView<TPresenter, TView>(bool initialize = true)
+            where TPresenter : class
+            where TView : class, IPresenterView;
+
+        /// <summary>The presenter over a new view of one of the scenes of its multi-scene resource, chosen by the tag; null
+        /// when the view could not be made (or the token was cancelled).</summary>
+        Task<TPresenter> CreateWithMultiViewAsync<TPresenter, TView, TTag>(CancellationToken cancellationToken, TTag tag)
             where TPresenter : class
             where TView : class, IPresenterView;
 

@@ -20,6 +20,8 @@ namespace BRITEVEX.Presenters.Presenter
         private static readonly MethodInfo CreateView = typeof(IUIFactory).GetMethod(nameof(IUIFactory.CreateAndInitializeAsync), new[] { typeof(CancellationToken) });
         private static readonly MethodInfo CreateViewUninitialized = typeof(IUIFactory).GetMethod(nameof(IUIFactory.Create), 1, new[] { typeof(bool), typeof(object) });
 
+        private static readonly MethodInfo CreateMultiView = typeof(IUIFactory).GetMethod(nameof(IUIFactory.Create), 2, new[] { typeof(bool), typeof(object) });
+
         private readonly ILifetimeScope _scope;
         private readonly IUIFactory _uiFactory;
 
@@ -68,7 +70,27 @@ namespace BRITEVEX.Presenters.Presenter
             return Create<TPresenter, TView>(CancellationToken.None, initialize, new TypedParameter(typeof(TParam), param)).GetAwaiter().GetResult();
         }
 
-        public TPresenter CreateWithView<TPresenter, TView>(bool initialize)
+        public async Task<TPresenter> CreateWithMultiViewAsync<TPresenter, TView, TTag>(CancellationToken cancellationToken, TTag tag)
+            where TPresenter : class
+            where TView : class, IPresenterView
+        {
+            if (cancellationToken.IsCancellationRequested)
+                return null;
+            TView view;
+            try
+            {
+                view = (TView)CreateMultiView.MakeGenericMethod(typeof(TView), typeof(SF.Common.UI.MultiSceneResourceAttribute))
+                    .Invoke(_uiFactory, new object[] { true, tag });
+            }
+            catch (TargetInvocationException e) when (e.InnerException is ContentException)
+            {
+                return null;
+            }
+            await Task.Yield();
+            return _scope.Resolve<TPresenter>(new TypedParameter(typeof(PresenterParameters), new PresenterParameters(view)));
+        }
+
+        public TPresenter CreateWithView<TPresenter, TView>(bool initialize = true)
             where TPresenter : class
             where TView : class, IPresenterView
         {

@@ -98,6 +98,7 @@ namespace BRITEVEX.RemoteResourcesExtensions.Assets
         public void Register(ContainerBuilder builder)
         {
             builder.RegisterType<RemoteAssetsHandler>().As<IRemoteAssetsHandler>().SingleInstance();
+            builder.RegisterType<Cache.RemoteAssetsCachingService>().As<Cache.IRemoteAssetsCachingService>();
         }
     }
 }

@@ -10,8 +10,8 @@ namespace Monosyne.Ext.Utils
 
         void LinearInterpolation(float durationMs, float from, float to, Action<float> valueChanged);
 
-        void LinearInterpolationWithDone(float durationMs, float from, float to, Action<float> valueChanged, Func<float, float> timeFunction,
-            Action done);
+        void LinearInterpolationWithDone(float durationMs, float from, float to, Action<float> valueChanged, Func<float, float> timeFunction = null,
+            Action done = null);
 
         Task LinearInterpolationAsync(float durationMs, long from, long to, Action<long> valueChanged);
     }

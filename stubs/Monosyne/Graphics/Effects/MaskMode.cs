@@ -4,6 +4,7 @@ namespace Monosyne.Graphics.Effects
     public enum MaskMode
     {
         Select,
-        Exclude
+        Exclude,
+        BackgroundOfForeground
     }
 }

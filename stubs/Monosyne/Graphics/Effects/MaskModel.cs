@@ -8,6 +8,9 @@ namespace Monosyne.Graphics.Effects
 
         public Vector2D Position { get; set; }
 
+        /// <summary>The point of the mask placed at Position (only kept).</summary>
+        public Vector2D Origin { get; set; }
+
         public Vector2D Scale { get; set; } = Vector2D.One;
 
         public bool Enable { get; set; }

@@ -2,7 +2,7 @@
 // correction (nothing is drawn here; the correction is kept for callers to read back).
 namespace Monosyne.Scene.V3
 {
-    public class ColorCorrectionNode : ContainerNode
+    public class ColorCorrectionNode : RenderStatesNode
     {
         public ColorCorrectionNode(Game game) : base(game)
         {

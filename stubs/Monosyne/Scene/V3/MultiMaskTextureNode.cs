@@ -11,6 +11,11 @@ namespace Monosyne.Scene.V3
         {
         }
 
+        /// <summary>The mask node with the content manager of a view (its textures come from there).</summary>
+        public MultiMaskTextureNode(Game game, IContentManager contentManager) : base(game)
+        {
+        }
+
         public MaskModel MaskModel { get; } = new MaskModel();
 
         public MultiMaskModel MultiMaskModel { get; } = new MultiMaskModel();

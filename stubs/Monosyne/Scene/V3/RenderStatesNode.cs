@@ -8,6 +8,12 @@ namespace Monosyne.Scene.V3
         {
         }
 
+        /// <summary>A render states node drawn at the draw order given.</summary>
+        public RenderStatesNode(Game game, int drawOrder) : base(game)
+        {
+            DrawOrder = drawOrder;
+        }
+
         public Graphics.RenderStates RenderStates { get; } = new Graphics.RenderStates();
     }
 }

@@ -7,5 +7,11 @@ namespace Monosyne.Scene.V3
         public TileNode(Game game) : base(game)
         {
         }
+
+        /// <summary>How the image is repeated: over which size, from which offset (only kept: nothing is drawn here).</summary>
+        public Monosyne.Renderers.TileRenderer TileRenderer { get; } = new Monosyne.Renderers.TileRenderer();
+
+        /// <summary>The image repeated, sized in place (only kept).</summary>
+        public Monosyne.Renderers.SpriteRenderer SpriteRenderer { get; } = new Monosyne.Renderers.SpriteRenderer();
     }
 }

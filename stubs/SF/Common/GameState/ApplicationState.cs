@@ -30,6 +30,8 @@ namespace SF.Common.GameState
         Resume,
         /// <summary>A machine's slot is up, as InSlot (125/CasinoGuard's running challenge starts its in-slot part when
         /// it finds the player there).</summary>
-        FoundationCompleted = InSlot
+        FoundationCompleted = InSlot,
+        /// <summary>The lobby, in front (125/Saga's actions answer the open-screen request there).</summary>
+        Foreground = Lobby
     }
 }

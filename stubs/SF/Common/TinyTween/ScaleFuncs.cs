@@ -6,6 +6,10 @@ namespace SF.Common.TinyTween
     public static class ScaleFuncs
     {
         /// <summary>Quintic ease in for the first half, ease out for the second.</summary>
+        /// <summary>Eases in and out along a square curve (125/Saga's clouds).</summary>
+        public static readonly Func<float, float> QuadraticEaseInOut = t =>
+            t < 0.5f ? 2 * t * t : 1 - (float)Math.Pow(-2 * t + 2, 2) / 2;
+
         public static readonly Func<float, float> QuinticEaseInOut = t =>
         {
             if (t < 0.5f)

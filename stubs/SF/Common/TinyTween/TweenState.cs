@@ -7,6 +7,7 @@ namespace SF.Common.TinyTween
         Paused,
         Stopped,
         Completed,
-        Finished
+        Finished,
+        Complete = Completed
     }
 }

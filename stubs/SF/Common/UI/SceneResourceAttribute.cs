@@ -88,6 +88,13 @@ namespace SF.Common.UI
 
         public SceneVersionCustomStyle DefaultStyleSuffix { get; }
 
+        /// <summary>The scene, how its control is put together and its numbered version (the stand-in scenes are all
+        /// built alike, V3).</summary>
+        public SceneResourceAttribute(string path, ScreenConstructor constructor, long version)
+            : this(path, SceneVersion.V3, constructor)
+        {
+        }
+
         public string Path { get; }
 
         /// <summary>The one path, whatever the tag.</summary>

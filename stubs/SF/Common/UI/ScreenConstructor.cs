@@ -216,6 +216,14 @@ namespace SF.Common.UI
         ReturnsInstance,
         Prefabs,
         Unsafe,
-        Basic
+        Basic,
+        UIScalingModeConstructor,
+        Threaded,
+        Secondary,
+        Specific,
+        ENGINE,
+        SF_ScreenBase_Constructor,
+        ViewByType,
+        ForPopup
     }
 }

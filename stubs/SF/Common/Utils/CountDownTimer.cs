@@ -18,6 +18,12 @@ namespace SF.Common.Utils
         {
         }
 
+        /// <summary>A timer to the end time, ticking once a second.</summary>
+        public CountDownTimer(DateTime endTime)
+            : this(endTime, CountDownMode.Seconds, 1000)
+        {
+        }
+
         /// <summary>A timer to the end time that ticks every interval (milliseconds) instead of once a second.</summary>
         public CountDownTimer(DateTime endTime, CountDownMode mode, int intervalMs)
         {

@@ -7,6 +7,6 @@ namespace SF.Common.Utils
     public static class FloatExtensions
     {
         /// <summary>True when the value is no more than tolerance away from zero (e.g. 0.004 with 0.01).</summary>
-        public static bool IsInsignificant(this float value, float tolerance) => Math.Abs(value) <= tolerance;
+        public static bool IsInsignificant(this float value, float tolerance = (float)TypeExtensions.DefaultTolerance) => Math.Abs(value) <= tolerance;
     }
 }

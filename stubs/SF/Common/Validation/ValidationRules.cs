@@ -18,6 +18,8 @@ namespace SF.Common.Validation
         /// <summary>True when the value is at least min.</summary>
         public static bool CheckDoubleNotLess(double value, double min) => value >= min;
 
+        public static bool CheckFloatNotLess(float value, float min) => value >= min;
+
         /// <summary>True when the value is at least min.</summary>
         public static bool CheckLongNotLess(long value, long min) => value >= min;
 

@@ -13,7 +13,7 @@ namespace SF.Common.View
         T Create<T>(bool initialize = false, object tag = null) where T : IDisposableOwner;
 
         /// <summary>The control over the scene its resource attribute of that kind names for the tag (a skin's index).</summary>
-        T Create<T, TAttribute>(bool initialize, object tag) where T : IDisposableOwner where TAttribute : ResourcePathAttribute;
+        T Create<T, TAttribute>(bool initialize, object tag = null) where T : IDisposableOwner where TAttribute : ResourcePathAttribute;
 
         T CreateAndInitialize<T>() where T : IDisposableOwner;
 

@@ -132,6 +132,8 @@ namespace SF.Common.View
         {
             public static GenericShowingBehavior<T> EmptyShowingBehavior() => UI.ViewContext.ShowingBehaviors<T>.EmptyShowingBehavior();
 
+            public static GenericShowingBehavior<T> TutorialShowingBehavior() => UI.ViewContext.ShowingBehaviors<T>.TutorialShowingBehavior();
+
             public static GenericShowingBehavior<T> SnapshotBackShowingBehavior() => UI.ViewContext.ShowingBehaviors<T>.SnapshotBackShowingBehavior();
 
             public static GenericShowingBehavior<T> SnapshotWithFadeBackShowingBehavior() => UI.ViewContext.ShowingBehaviors<T>.SnapshotWithFadeBackShowingBehavior();

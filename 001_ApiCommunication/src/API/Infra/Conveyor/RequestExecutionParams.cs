@@ -15,6 +15,13 @@ namespace ApiCommunication.API.Infra.Conveyor
     public bool IsSessionLess;
 
     /// <summary>
+    /// A request a feature makes as it starts (125/Saga's); it is sent as any other.
+    /// </summary>
+    public RequestExecutionParams(bool? initRequest) : this(true, false)
+    {
+    }
+
+    /// <summary>
     /// Session data is sent by default with this constructor.
     /// </summary>
     public RequestExecutionParams(bool wrapWithRetry) : this()

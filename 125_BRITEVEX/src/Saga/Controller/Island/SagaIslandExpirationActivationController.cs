@@ -1,3 +1,4 @@
+using BRITEVEX.Saga.Enum;
 using System;
 using EventBus;
 using EventBus.Extensions;
@@ -56,7 +57,7 @@ namespace BRITEVEX.Saga.Controller.Island
         {
             // Navigation must switch to Collect before the machine closes, so the awaited request
             // comes first.
-            await _eventBusService.PublishRequestWithoutResponseSafe("BRITEVEX.Saga", nameof(SagaSubscriber.ChangeNavigationType), new SagaNavigationParameters { NavigationType = SagaNavigationType.Collect});
+            await _eventBusService.PublishRequestWithoutResponseSafe("BRITEVEX.Saga", nameof(SagaSubscriber.ChangeNavigationType), new SagaNavigationParameters { NavigationType = (int)SagaNavigationType.Collect});
             _eventBusService.PublishSimple("BRITEVEX.Machines", "CloseMachine");
         }
 

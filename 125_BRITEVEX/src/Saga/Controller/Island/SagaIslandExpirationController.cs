@@ -58,7 +58,7 @@ namespace BRITEVEX.Saga.Controller.Island
     /// <summary>
     /// Carries the expiration time into the factory-built SagaIslandExpirationController.
     /// </summary>
-    public class SagaIslandExpirationControllerParameters
+    public class SagaIslandExpirationControllerParameters : AutofacExtensions.Factories.IControllerParameters<SagaIslandExpirationController>
     {
         public readonly DateTime Expiration;
 

@@ -360,7 +360,7 @@ namespace BRITEVEX.Saga.Controller.Island
 
         private void OnStartMachine()
         {
-            var param = new SagaNavigationParameters { NavigationType = SagaNavigationType.OtherIsland };
+            var param = new SagaNavigationParameters { NavigationType = (int)SagaNavigationType.OtherIsland };
             _eventBusService.PublishRequestWithoutResponseSafe("BRITEVEX.Saga", 
                 "ChangeNavigationType", 
                 param,
@@ -984,7 +984,7 @@ namespace BRITEVEX.Saga.Controller.Island
             TryReSubscribeOnCollect();
         }
 
-        private Task<Unit> RunJackpotCollectFlow(SagaStepModel step)
+        private Task RunJackpotCollectFlow(SagaStepModel step)
         {
             return Observable.FromAsync(() => CollectJackpot(step))
                 .Then(TryGetIslandInfo, StopToken)

@@ -1,7 +1,6 @@
 using Monosyne;
 using SF.Common;
 using SF.Common.Controllers.Infra;
-using SF.Common.Controllers.Infra.Execution;
 using BRITEVEX.AutofacExtensions.Controllers;
 using BRITEVEX.Saga.Enum;
 using BRITEVEX.Saga.Model;

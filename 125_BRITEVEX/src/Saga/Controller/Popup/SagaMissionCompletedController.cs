@@ -1,3 +1,4 @@
+using BRITEVEX.Saga.Enum;
 using EventBus;
 using EventBus.Events.Data;
 using EventBus.Extensions;
@@ -46,7 +47,7 @@ namespace BRITEVEX.Saga.Controller.Popup
             {
                 _eventBusService.PublishSimple("BRITEVEX.Machines", "CloseMachine");
                 await _eventBusService.PublishRequestWithoutResponseSafe("BRITEVEX.Saga", "ChangeNavigationType",
-                    new SagaNavigationParameters() { NavigationType = NavigationType.FromProfileOrLobby });
+                    new SagaNavigationParameters() { NavigationType = (int)SagaNavigationType.FromProfileOrLobby });
             }
 
             return popupResult;

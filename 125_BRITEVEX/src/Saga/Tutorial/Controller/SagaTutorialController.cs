@@ -160,7 +160,7 @@ namespace BRITEVEX.Saga.Tutorial.Controller
         protected override void OnDispose() { }
     }
 
-    public class SagaTutorialControllerParams 
+    public class SagaTutorialControllerParams : AutofacExtensions.Factories.IControllerParameters<SagaTutorialController>
     {
         public readonly ISagaTutorialContainer TutorialContainer;
         public readonly SagaTutorialModel SagaTutorialModel;

@@ -18,7 +18,7 @@ namespace BRITEVEX.Saga.Tutorial.Presenters
         /// </summary>
         public readonly float TutorialDelay;
 
-        public SagaTutorialPresenterParams(ContainerNode tutorialContainer, bool removeOnTouch, bool onlyTargetTouch, float tutorialDelay = 0)
+        public SagaTutorialPresenterParams(ContainerNode tutorialContainer, bool removeOnTouch = false, bool onlyTargetTouch = false, float tutorialDelay = 0)
         {
             TutorialContainer = tutorialContainer;
             RemoveOnTouch = removeOnTouch;

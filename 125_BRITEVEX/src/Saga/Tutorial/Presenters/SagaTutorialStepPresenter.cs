@@ -1,4 +1,5 @@
 using Monosyne;
+using Monosyne.Components;
 using Monosyne.Graphics.Effects;
 using Monosyne.Models;
 using Monosyne.Scene.V3;

@@ -2,6 +2,7 @@ using System;
 using Monosyne;
 using Monosyne.Events;
 using Monosyne.Graphics;
+using Monosyne.Models;
 using Monosyne.Ext;
 using Monosyne.Graphics.Batching;
 using Monosyne.Scene.V3.Widgets;
@@ -20,7 +21,7 @@ namespace BRITEVEX.Saga.Tutorial.View
 		public event Action TouchedTarget = () => { };
 		public event Action TouchedNonTarget = () => { };
 
-		public SagaTutorialFadeNode(Game game, float fade, WidgetNode[] targetNodes)
+		public SagaTutorialFadeNode(Game game, float fade, params WidgetNode[] targetNodes)
 			: base(game)
 		{
 			_targetNodes = targetNodes;

@@ -5,9 +5,6 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common.UI;
 using BRITEVEX.Saga.Tutorial.Presenters.Interface;
-using BRITEVEX.Segmentation.API.DataTypes;
-using BRITEVEX.Segmentation.API.CacheData;
-using BRITEVEX.Segmentation.API.DataTypes.Interfaces;
 using Monosyne.Content;
 using Monosyne.Graphics;
 

@@ -4,7 +4,6 @@ using Monosyne.Content;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
-using SF.Common.Navigation.v2;
 using SF.Common.UI;
 
 namespace BRITEVEX.Saga.View.CollectReward

@@ -5,7 +5,6 @@ using Monosyne;
 using BRITEVEX.Saga.Assets;
 using BRITEVEX.Saga.Enum;
 using BRITEVEX.Saga.Model;
-using BRITEVEX.Saga.Utils;
 using SF.Common.Utils;
 
 namespace BRITEVEX.Saga.View.Fog

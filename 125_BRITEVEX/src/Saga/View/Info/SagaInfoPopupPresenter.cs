@@ -6,8 +6,6 @@ using Monosyne.Content;
 using Monosyne.Input;
 using SF.Common.Utils;
 using BRITEVEX.Presenters.Presenter;
-using BRITEVEX.Saga.UiCommon;
-using BRITEVEX.Saga.UiParameter;
 using BRITEVEX.TextValueFormatter.API;
 
 namespace BRITEVEX.Saga.View.Info

@@ -1,3 +1,4 @@
+using ContentSystem.Scenes;
 using System.IO;
 using Monosyne.Content;
 using Monosyne.Ext;

@@ -1,7 +1,6 @@
 using JetBrains.Annotations;
 using Monosyne;
 using Monosyne.Ext;
-using Monosyne.Ext.StateMachine;
 using Monosyne.Scene;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
@@ -11,10 +10,8 @@ using SF.Common.UI;
 using SF.Common.Utils;
 using SF.Common.View;
 using SF.Common.View.Customization;
-using SF.Resource;
 using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.Saga.Enum;
-using BRITEVEX.Saga.View.Background;
 using BRITEVEX.Saga.View.Fog;
 using BRITEVEX.Saga.View.Interface;
 using System;

@@ -8,7 +8,6 @@ using Newtonsoft.Json.Linq;
 using SF.Common.UI;
 using BRITEVEX.Saga.View.Island;
 using BRITEVEX.SkuHandler.API.View;
-using BRITEVEX.SkuHandler.Context;
 
 namespace BRITEVEX.Saga.View.Island
 {

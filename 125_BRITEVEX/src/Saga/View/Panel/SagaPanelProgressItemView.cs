@@ -1,3 +1,4 @@
+using ContentSystem.Scenes;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;

@@ -1,3 +1,4 @@
+using ContentSystem.Scenes;
 using System;
 using System.Threading.Tasks;
 using Monosyne.Components;

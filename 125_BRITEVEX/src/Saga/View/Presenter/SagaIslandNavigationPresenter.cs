@@ -4,7 +4,6 @@ namespace BRITEVEX.Saga.View.Presenter
 	using System.Threading;
 	using System.Threading.Tasks;
 	using Monosyne;
-	using Monosyne.Scene.Common.Math;
 	using Monosyne.Scene.V3;
 	using SF.Common.UI;
 	using BRITEVEX.Presenters.Presenter;

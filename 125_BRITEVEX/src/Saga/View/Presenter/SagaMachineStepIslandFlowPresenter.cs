@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using Monosyne;
 using Monosyne.Scene.V3;
 using RemoteResources;
-using SM.Features.API;
 using BRITEVEX.Games.API.Games;
 using BRITEVEX.Presenters.Presenter;
 using XLog;

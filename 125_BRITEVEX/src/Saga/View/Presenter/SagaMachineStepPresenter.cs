@@ -25,7 +25,7 @@ namespace BRITEVEX.Saga.View.Presenter
 
         private readonly IGamesProvider _gamesProvider;
         private readonly IFramePulse _framePulse;
-        private RemoteResources.ProgressState _gameDownloadState;
+        private global::RemoteResources.ProgressState _gameDownloadState;
         private readonly List<string> _optionalAssetNames = new List<string>();
 
         public SagaMachineStepPresenter(PresenterParameters parameters, IGamesProvider gamesProvider)
@@ -117,9 +117,9 @@ namespace BRITEVEX.Saga.View.Presenter
         {
             if(GameModel != null)
             {
-                if (GameModel.ProgressState != RemoteResources.ProgressState.Invalidated)
+                if (GameModel.ProgressState != global::RemoteResources.ProgressState.Invalidated)
                 {
-                    _gameDownloadState = RemoteResources.ProgressState.ReadyToDownload;
+                    _gameDownloadState = global::RemoteResources.ProgressState.ReadyToDownload;
                     SubscribeOnFramePulsate();
                 }
             }
@@ -172,22 +172,22 @@ namespace BRITEVEX.Saga.View.Presenter
             // progress is set on every frame.
             switch (GameModel.ProgressState)
             {
-                case RemoteResources.ProgressState.Invalidated:
+                case global::RemoteResources.ProgressState.Invalidated:
                     UnSubscribeOnFramePulsate();
                     View.ShowLoadFinishAnimation();
                     break;
-                case RemoteResources.ProgressState.ReadyToDownload:
+                case global::RemoteResources.ProgressState.ReadyToDownload:
                     if (GameModel.ProgressState != _gameDownloadState)
                     {
                         View.ShowLoadFinishAnimation();
-                        _gameDownloadState = RemoteResources.ProgressState.ReadyToDownload;
+                        _gameDownloadState = global::RemoteResources.ProgressState.ReadyToDownload;
                     }
                     break;
-                case RemoteResources.ProgressState.Downloading:
+                case global::RemoteResources.ProgressState.Downloading:
                     if (GameModel.ProgressState != _gameDownloadState)
                     {
                         View.ShowLoadStartAnimation();
-                        _gameDownloadState = RemoteResources.ProgressState.Downloading;
+                        _gameDownloadState = global::RemoteResources.ProgressState.Downloading;
                     }
                     View.SetLoadProgress(GameModel.Progress);
                     break;

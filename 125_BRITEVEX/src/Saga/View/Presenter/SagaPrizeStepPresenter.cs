@@ -1,10 +1,8 @@
 using System.Threading.Tasks;
 using Core.Utils;
 using SF.Common.Utils;
-using SF.Common.Utils.EnumExtensions;
 using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.Saga.Enum;
-using BRITEVEX.Saga.ExtensionMethods;
 using BRITEVEX.Saga.Model;
 using BRITEVEX.Saga.Settings;
 using BRITEVEX.Saga.View.Island;

@@ -1,6 +1,5 @@
 using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.Saga.Enum;
-using BRITEVEX.Saga.Enum.ExtensionMethods;
 using BRITEVEX.Saga.Model;
 using BRITEVEX.Saga.View.Interface.Step;
 using Core;

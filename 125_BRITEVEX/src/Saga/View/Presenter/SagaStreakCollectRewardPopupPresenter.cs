@@ -7,7 +7,6 @@ using BRITEVEX.ArenaRewards.API.Model;
 using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.Saga.View.Popup;
 using BRITEVEX.SkuHandler.API.Factory;
-using BRITEVEX.Saga.View.Popup.Icon;
 using Monosyne.Utils.Extensions;
 using System.Linq;
 using System.Threading;

@@ -2,12 +2,10 @@ using System;
 using SF.Common.UI.Controls.V3;
 using SF.Common.Time;
 using SF.Common.Utils;
-using SF.Common.Utils.EnumExtensions;
 using Monosyne;
 using Monosyne.Ext;
 using BRITEVEX.Localization.API.PluralText;
 using BRITEVEX.Presenters.Presenter;
-using BRITEVEX.Saga.Enum.ExtensionMethods;
 using BRITEVEX.Saga.Model;
 using BRITEVEX.Saga.View.Interface;
 

@@ -12,7 +12,7 @@ using BRITEVEX.SkuHandler.API.View;
 namespace BRITEVEX.Saga.View.World
 {
 	[SceneResource("Saga/World/sceneReward.object", ScreenConstructor.Base, SceneVersion.Version3)]
-	public class SagaWorldRewardView : UIControlV3, ISagaSkuReward
+	public class SagaWorldRewardView : UIControlV3, ISagaSkuReward, ISkuOwner
 	{
 		private ISkuIcon _icon;
 		private SkuModel _reward;

@@ -16,6 +16,7 @@ namespace BRITEVEX.Widgets.API
         OpenSceneNodesOnClick,
         /// <summary>The click opens the feature's more-info screen (125/Auctions' widget opens its inventory).</summary>
         MoreInfo,
-        OpenChallengeInfoScreen
+        OpenChallengeInfoScreen,
+        CustomAction
     }
 }

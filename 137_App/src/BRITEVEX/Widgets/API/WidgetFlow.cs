@@ -4,6 +4,8 @@ namespace BRITEVEX.Widgets.API
     public enum WidgetFlow
     {
         MAIN,
-        ADVENTURE
+        ADVENTURE,
+        Progress,
+        SimpleMachine
     }
 }

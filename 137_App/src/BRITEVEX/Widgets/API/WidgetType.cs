@@ -30,6 +30,7 @@ namespace BRITEVEX.Widgets.API
         HiddenObject,
         /// <summary>The auctions' slot widget (125/Auctions).</summary>
         Auctions,
-        CasinoGuard
+        CasinoGuard,
+        Saga
     }
 }

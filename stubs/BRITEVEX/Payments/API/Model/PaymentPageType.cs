@@ -111,6 +111,7 @@ namespace BRITEVEX.Payments.API.Model
         CherriesPack,
         /// <summary>Guard-the-casino's deluxe offer and its jar boosters' generic store page (125/CasinoGuard).</summary>
         CasinoGuard,
-        GenericStore
+        GenericStore,
+        IslandMissionProgressBoosterPack
     }
 }

@@ -103,6 +103,7 @@ namespace BRITEVEX.Payments.API.Model
         CasinoGuard,
         CasinoGuardRaid,
         CasinoGuardRaidAlert,
-        CG_IN_POPUP
+        CG_IN_POPUP,
+        SagaTaskProgressBooster
     }
 }

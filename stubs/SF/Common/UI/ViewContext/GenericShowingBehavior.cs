@@ -44,6 +44,9 @@ namespace SF.Common.UI.ViewContext
 
         IDisposable IShowingBehavior<T>.Show(AbstractNode holder, T view) => Show((ContainerNode)holder, view);
 
+        /// <summary>Shows the view in the holder given as a node (125/Saga's tutorial, in its root).</summary>
+        public IDisposable Show(AbstractNode holder, T view) => Show((ContainerNode)holder, view);
+
         private sealed class Shown : IDisposable
         {
             private readonly ContainerNode _holder;

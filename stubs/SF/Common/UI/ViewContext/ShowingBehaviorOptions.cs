@@ -18,6 +18,9 @@ namespace SF.Common.UI.ViewContext
         HideAndPreventNavigationBack = 32,
         /// <summary>The view fades in and out.</summary>
         Fade = 64,
-        Scale = 128
+        Scale = 128,
+        ContainerShowing = 256,
+        ContainerHiding = 512,
+        CoveringScreen = 1024
     }
 }

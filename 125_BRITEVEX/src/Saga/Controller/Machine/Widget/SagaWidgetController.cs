@@ -1,3 +1,4 @@
+using BRITEVEX.Saga.Enum;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
@@ -240,9 +241,9 @@ namespace BRITEVEX.Saga.Controller.Machine.Widget
                 await _eventBusService.PublishRequestWithoutResponseSafe(
                     "BRITEVEX.Saga",
                     "ChangeNavigationType",
-                    new SagaNavigationParameters { NavigationType = _sagaSettings.IsOnlyIslandsFlow 
+                    new SagaNavigationParameters { NavigationType = (int)(_sagaSettings.IsOnlyIslandsFlow 
                                                                         ? SagaNavigationType.Islands 
-                                                                        : SagaNavigationType.MapAndIsland});
+                                                                        : SagaNavigationType.MapAndIsland)});
             }
         }
 

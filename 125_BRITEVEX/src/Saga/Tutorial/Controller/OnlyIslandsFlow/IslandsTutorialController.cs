@@ -185,7 +185,7 @@ namespace BRITEVEX.Saga.Tutorial.Controller.OnlyIslandsFlow
             return _parameters.Presenter.View.StepsHolder.CalculateLocalToWorld(stepPosition);
         }   
     }
-    public class IslandsTutorialControllerParameters
+    public class IslandsTutorialControllerParameters : AutofacExtensions.Factories.IControllerParameters<IslandsTutorialController>
     {
         public readonly SagaIslandModel IslandModel;
         public readonly SagaIslandPresenter Presenter;

@@ -9,6 +9,7 @@ namespace BRITEVEX.Saga.Tutorial.Step.Island
     using BRITEVEX.Presenters.Presenter;
     using BRITEVEX.Saga.Tutorial.Model;
     using BRITEVEX.Saga.Tutorial.Presenters;
+    using BRITEVEX.Saga.Tutorial.Presenters.Interface;
     using BRITEVEX.Saga.Tutorial.View.Island;
     using XLog;
 

@@ -12,6 +12,7 @@ namespace BRITEVEX.Saga.Tutorial.Step.Island
     using BRITEVEX.Presenters.Presenter;
     using BRITEVEX.Saga.Tutorial.Model;
     using BRITEVEX.Saga.Tutorial.Presenters;
+    using BRITEVEX.Saga.Tutorial.Presenters.Interface;
     using BRITEVEX.Saga.Tutorial.View;
     using BRITEVEX.Saga.Tutorial.View.Island;
     using XLog;

@@ -11,6 +11,7 @@ namespace BRITEVEX.Saga.Tutorial.Step.World
     using BRITEVEX.Presenters.Presenter;
     using BRITEVEX.Saga.Tutorial.Model;
     using BRITEVEX.Saga.Tutorial.Presenters;
+    using BRITEVEX.Saga.Tutorial.Presenters.Interface;
     using BRITEVEX.Saga.Tutorial.View.World;
     using XLog;
 

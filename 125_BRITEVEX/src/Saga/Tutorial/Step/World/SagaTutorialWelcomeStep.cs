@@ -7,6 +7,7 @@ namespace BRITEVEX.Saga.Tutorial.Step.World
     using Core.Utils;
     using Monosyne.Scene.V3;
     using SF.Common.UI;
+    using SF.Common.View;
     using BRITEVEX.Presenters.Presenter;
     using BRITEVEX.Saga.Tutorial.Model;
     using BRITEVEX.Saga.Tutorial.Presenters;

@@ -1,5 +1,6 @@
 using System;
 using ContentSystem.Scenes;
+using Monosyne;
 using Monosyne.Content;
 using Monosyne.Ext;
 using Monosyne.Graphics;

@@ -10,7 +10,6 @@ namespace BRITEVEX.Saga.Tutorial.View.Island
 
     using SF.Common.UI;
     using BRITEVEX.Presenters.Presenter;
-    using BRITEVEX.Saga.API.Dto.TutorialSteps.CollectChest;
     using BRITEVEX.Saga.Tutorial.Presenters.Interface;
 
     using System;

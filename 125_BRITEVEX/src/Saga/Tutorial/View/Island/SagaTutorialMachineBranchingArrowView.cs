@@ -9,7 +9,6 @@ namespace BRITEVEX.Saga.Tutorial.View.Island
 
     using SF.Common.UI;
     using BRITEVEX.Presenters.Presenter;
-    using BRITEVEX.Saga.API.Dto.TutorialSteps.CollectChest;
 
     /// <summary>
     /// The saga tutorial machine branching.

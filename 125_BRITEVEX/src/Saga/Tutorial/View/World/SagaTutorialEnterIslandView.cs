@@ -8,7 +8,6 @@ using SF.Common.UI;
 using BRITEVEX.Saga.Tutorial.Presenters.Interface;
 using System;
 using Monosyne.Graphics;
-using Monosyne.Scene.V3.Controls;
 using Monosyne.Ext;
 
 namespace BRITEVEX.Saga.Tutorial.View.World

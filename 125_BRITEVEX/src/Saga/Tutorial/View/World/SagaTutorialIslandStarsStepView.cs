@@ -10,7 +10,6 @@ using BRITEVEX.Saga.Tutorial.Presenters;
 using BRITEVEX.Saga.Tutorial.Presenters.Interface;
 using System;
 using Monosyne.Graphics;
-using Monosyne.Scene.V3.Controls;
 using Monosyne.Ext;
 using Core.Utils;
 

@@ -7,7 +7,6 @@ using Monosyne.Scene.V3.Widgets;
 using SF.Common.UI;
 using BRITEVEX.Saga.Tutorial.Presenters.Interface;
 using Monosyne.Graphics;
-using Monosyne.Scene.V3.Controls;
 using BRITEVEX.Saga.View;
 using BRITEVEX.Presenters.Presenter;
 using Monosyne.Ext;

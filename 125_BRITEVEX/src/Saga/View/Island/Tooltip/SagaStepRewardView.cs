@@ -10,7 +10,6 @@ using BRITEVEX.Contracts.Common;
 using BRITEVEX.Saga.View.Island.Tooltip;
 using BRITEVEX.SkuHandler.API.Model;
 using BRITEVEX.SkuHandler.API.View;
-using BRITEVEX.SkuHandler.Context;
 
 namespace BRITEVEX.Saga.View.Island.Tooltip
 {

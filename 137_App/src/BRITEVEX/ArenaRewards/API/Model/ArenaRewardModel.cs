@@ -1,18 +1,16 @@
+using BRITEVEX.SkuHandler.API.Model;
 using BRITEVEX.SkuHandler.API.Model.Data;
 
 namespace BRITEVEX.ArenaRewards.API.Model
 {
     /// <summary>A collected reward item: its SKU, the SKU's data and the server's status of it; a game's id when it grants one.</summary>
-    public class ArenaRewardModel
+    public class ArenaRewardModel : SkuModel
     {
-        public ArenaRewardModel(string skuId, SkuDataModelBase skuData, int statusCode)
+        public ArenaRewardModel(string skuId, SkuDataModelBase skuData, int statusCode) : base(skuId, skuData)
         {
-            SkuId = skuId;
             SkuData = skuData;
             StatusCode = statusCode;
         }
-
-        public string SkuId { get; }
 
         public SkuDataModelBase SkuData { get; }
 

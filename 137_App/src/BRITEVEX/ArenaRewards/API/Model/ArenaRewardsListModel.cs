@@ -21,5 +21,8 @@ namespace BRITEVEX.ArenaRewards.API.Model
         public ArenaRewardCollectStatus Status { get; }
 
         public long ErrorCode { get; }
+
+        /// <summary>The rewards the server collected (status 0).</summary>
+        public ArenaRewardModel[] CollectedRewardModels() => System.Array.FindAll(Rewards, reward => reward.StatusCode == 0);
     }
 }

@@ -28,6 +28,7 @@ namespace BRITEVEX.Games.API.Model
             IsMaasMachine = dto.isMaasMachine;
             IsMfeSlot = dto.isMfeSlot;
             IsSkuManiaSlot = dto.isSkuManiaSlot;
+            SkuManiaAssetId = dto.skuManiaAssetId;
             IsSocialLiftEnabled = dto.isSocialLiftEnabled;
             AppUpdateRequired = dto.appUpdateRequired;
             IsAceSlotoCards = dto.isAceSlotoCards;
@@ -64,6 +65,15 @@ namespace BRITEVEX.Games.API.Model
         public bool IsMfeSlot { get; set; }
 
         public bool IsSkuManiaSlot { get; }
+
+        /// <summary>The sku-mania slot's asset.</summary>
+        public int SkuManiaAssetId { get; }
+
+        /// <summary>Where the download of the game's resources stands, and how far it is (0 to 1); the games
+        /// repository's downloads set them (there are none here: resources are at hand).</summary>
+        public global::RemoteResources.ProgressState ProgressState { get; set; }
+
+        public float Progress { get; set; }
 
         public bool IsSocialLiftEnabled { get; }
 

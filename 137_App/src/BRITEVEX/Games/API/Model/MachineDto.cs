@@ -22,6 +22,8 @@ namespace BRITEVEX.Games.API.Model
         public bool isMaasMachine;
         public bool isMfeSlot;
         public bool isSkuManiaSlot;
+        /// <summary>The sku-mania slot's asset (2: the shiny loot machine, as 125/Saga reads it).</summary>
+        public int skuManiaAssetId;
         public bool isSocialLiftEnabled;
         public bool appUpdateRequired;
         public bool isAceSlotoCards;

@@ -33,5 +33,8 @@ namespace BRITEVEX.Missions.API.Models
         public double Spins { get; set; }
 
         public string AssetKey { get; set; }
+
+        /// <summary>No task (125/Saga's panel, for a reward whose task the mission does not hold).</summary>
+        public static readonly TaskInfoModel Empty = new TaskInfoModel();
     }
 }

@@ -15,9 +15,11 @@ namespace SF.Common.UI.Controls.V3
         /// <summary>The stream of the picture shown (null: none).</summary>
         public Stream Stream { get; private set; }
 
-        public void SetStream(Stream stream)
+        /// <summary>Shows the picture in the stream; the node itself, for chained calls (125/Saga's assets).</summary>
+        public ImageStreamNode SetStream(Stream stream)
         {
             Stream = stream;
+            return this;
         }
 
         /// <summary>The area the picture is drawn in, how it is stretched and aligned there (kept for the draw).</summary>

@@ -6,6 +6,15 @@ namespace BRITEVEX.ArenaRewards.API.Model.Enums
         SuccessWithRequests,
         NoNewRewards,
         CancelRequested,
-        ServerError
+        ServerError,
+        /// <summary>Every reward collected, as SuccessWithRequests (125/Saga's collects).</summary>
+        OK = SuccessWithRequests,
+        Success = SuccessWithRequests,
+        /// <summary>Some rewards not collected, as CancelRequested (125/Saga's collects).</summary>
+        PartlyOK = CancelRequested,
+        Failed = CancelRequested,
+        /// <summary>Already collected, as NoNewRewards (125/Saga's collects).</summary>
+        AlreadyCollected = NoNewRewards,
+        NotCollectable = NoNewRewards
     }
 }

@@ -5,6 +5,8 @@ namespace BRITEVEX.SkuHandler.API.Model.Data
         Default,
         VideoPokerMiniGame,
         /// <summary>The video poker mini-game (game type "wild-card") shows as the wild card.</summary>
-        WildCard = VideoPokerMiniGame
+        WildCard = VideoPokerMiniGame,
+        /// <summary>As WildCard (125/Saga's rewards).</summary>
+        Wild = WildCard
     }
 }
