@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Autofac;
 using BRITEVEX.Saga.Contracts;
 using BRITEVEX.Saga.Enum;
@@ -8,8 +9,12 @@ using DynamicConfig;
 using EventBus;
 using EventBus.Events.Data;
 using EventBus.Extensions;
+using Monosyne.Scene.V3;
+using Newtonsoft.Json.Linq;
 using Server;
 using SF.Common.GameState;
+using SF.Common.UI.ContentScroll;
+using SF.Common.View;
 using SF.Common.View.Communication;
 using Xunit;
 
@@ -29,7 +34,7 @@ namespace Game.Tests
 
         public SagaTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.Saga");
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.Saga", "BRITEVEX.SkuHandler");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
@@ -49,6 +54,40 @@ namespace Game.Tests
             var navigation = Request<SagaNavigationParameters>("GetNavigationType", UnitSerializable.Nothing);
             Assert.Equal((int)SagaNavigationType.LastVisitedIsland, navigation.NavigationType);
         }
+
+        [Fact]
+        public void TheWorldMapShowsTheWorldsIslands()
+        {
+            _server.Store("saga/saga/info", "{\"ttl\":3600,\"worldConfigId\":\"w1\",\"assetId\":\"saga-w1\"}");
+            _server.Store("saga/world/w1/info", "{\"worldConfigId\":\"w1\",\"assetId\":\"saga-w1\",\"islands\":[" +
+                Island("i1", 0, "Unlocked") + "," + Island("i2", 1, "Locked") + "]}");
+            _server.Store("assets", "[" + new JObject
+            {
+                ["id"] = "saga-w1",
+                ["data"] = new JArray(new JObject
+                {
+                    ["name"] = "worldMapConfig", ["type"] = 3,
+                    ["data"] = "{\"height\":768,\"islands\":[{\"islandId\":\"i1\",\"x\":100,\"y\":200},{\"islandId\":\"i2\",\"x\":600,\"y\":200}]}"
+                })
+            } + "]");
+            FeatureLogin.WaitUntil(() => Request<SagaNavigationParameters>("GetNavigationType", UnitSerializable.Nothing) != null);
+
+            // The lobby's saga icon opens the map (the request is answered once the map closes).
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().PublishRequestSafe<UnitSerializable>("BRITEVEX.Saga", "OpenSagaScreen",
+                new SagaNavigationParameters { NavigationType = (int)SagaNavigationType.Map }));
+
+            ContentScrollNode map = null;
+            FeatureLogin.WaitUntil(() => (map = _app.Host.Run(() =>
+                FeatureLogin.Find<ContentScrollNode>(_app.Resolve<IObservableMachineViewContext>().ViewContext.View, "SagaMapNode"))) != null);
+            // Each island of the world stands on the map, where the world's map config places it (scaled to the screen).
+            var xs = new[] { "island_i1", "island_i2" }.Select(island =>
+                _app.Host.Run(() => map.Children.Single(c => FeatureLogin.Find<AbstractNode>(c, island) != null).TransformModel.Position.X)).ToArray();
+            Assert.Equal(600f / 100f, xs[1] / xs[0], 3);
+        }
+
+        private static string Island(string id, int index, string status) =>
+            "{\"islandId\":\"" + id + "\",\"index\":" + index + ",\"status\":\"" + status + "\",\"entryType\":\"Map\",\"ttl\":3600," +
+            "\"links\":[],\"availableBundles\":[],\"sagaPointsInfo\":{\"currentSagaPoints\":0,\"sagaPointsGoal\":10}}";
 
         private T Request<T>(string name, IFastSerializable data) where T : class, IFastDeserializable, new() => _app.Host.Run(() =>
             _app.Resolve<IEventBusService>().PublishRequestSafe<T>("BRITEVEX.Saga", name, data)).GetAwaiter().GetResult();
