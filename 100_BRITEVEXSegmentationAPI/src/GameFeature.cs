@@ -433,6 +433,8 @@ namespace BRITEVEX.Segmentation.API
         /// <summary>The hidden-object machine: its feature icon in the lobby opens the round (125/HiddenObject).</summary>
         HiddenObjectsMachine,
         /// <summary>Snakes' wall trade ("snl"); an invented id: the first commit holds none.</summary>
-        snl = 1910
+        snl = 1910,
+        /// <summary>The blast game's tutorial button on its progress panel (125/BlastGame); an invented id: the first commit holds none.</summary>
+        OfferingBlastGameTutorialButtonInProgressWidget = 1911
     }
 }

@@ -42,7 +42,9 @@ namespace Monosyne
             Simple = OneShot,
             Single = OneShot,
             EaseOut,
-            RealTime
+            RealTime,
+            /// <summary>Every interval until stopped, as Repeating (125/BlastGame's widget countdown).</summary>
+            Accumulative = Repeating
         }
 
         private readonly IFramePulse _framePulse;
@@ -124,6 +126,9 @@ namespace Monosyne
         }
 
         public event Action Elapsed;
+
+        /// <summary>Raises Elapsed at once (a tick ahead of the interval; 125/BlastGame's progress panel).</summary>
+        public void Fire() => Elapsed?.Invoke();
 
         public void Start()
         {

@@ -88,6 +88,7 @@ namespace ContentSystem.Scenes
 		V0,
 		LATEST,
 		Desktop,
-		VersionV1 = V1
+		VersionV1 = V1,
+		v2 = V2
 	}
 }

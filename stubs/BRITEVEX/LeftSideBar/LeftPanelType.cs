@@ -25,6 +25,11 @@ namespace BRITEVEX.LeftSideBar
         OnBoarding,
         HOTournamaniaPanel,
         HOMachine,
-        HOMachinePanel
+        HOMachinePanel,
+        Bastille,
+        Status,
+        BlastGame,
+        Turnomania,
+        BackToWidget
     }
 }

@@ -88,6 +88,11 @@ namespace Monosyne.Components
         UnparentAndDispose = Dispose,
         /// <summary>A removed image is disposed, as Dispose (125/Auctions' widget).</summary>
         RemoveImage = Dispose,
-        FROM_SCENE_TREE = Scene
+        FROM_SCENE_TREE = Scene,
+        /// <summary>125/BlastGame's names: disposed (DisposeRemoved, Recursively), deinitialized (CallDeinit), only taken out (DetachOnly).</summary>
+        DisposeRemoved = Dispose,
+        Recursively = Dispose,
+        CallDeinit = Exit,
+        DetachOnly = Scene
     }
 }

@@ -7,6 +7,10 @@ namespace Monosyne.Ext
 {
     public static class ActionHelpers
     {
+        /// <summary>Plays the action on the node (as its extension does).</summary>
+        public static System.Threading.Tasks.Task<bool> StartActionAsync(Monosyne.Scene.V3.AbstractNode node, Monosyne.Actions.AbstractAction action) =>
+            node.StartActionAsync(action);
+
         /// <summary>The bar's value moving from one value to the other over the time given (milliseconds).</summary>
         public static AbstractIntervalAction GetAnimateProgressBarValueAction(ProgressBarNode progressBar, float from, float to, float durationMs = 500f) =>
             progressBar.GetAnimateProgressBarValueAction(from, to, durationMs);

@@ -84,7 +84,7 @@ namespace BRITEVEX.BlastGame.Widget
             
             if (!isLoaded)
             {
-                Log.Error(Feature, "BlastGameWidgetController: Resources not loaded");
+                Log.Error(LogCategory.Feature, "BlastGameWidgetController: Resources not loaded");
                 return;
             }
             
@@ -98,7 +98,7 @@ namespace BRITEVEX.BlastGame.Widget
             // Compared by reference with the shared Empty instance, meaning no active blast game.
             if (_progressInfo == PickGameProgressInfoModel.Empty)
             {
-                Log.Info(Feature, "BlastGameWidgetController: No active blast games in storage!");
+                Log.Info(LogCategory.Feature, "BlastGameWidgetController: No active blast games in storage!");
                 return;
             }
 
@@ -106,7 +106,7 @@ namespace BRITEVEX.BlastGame.Widget
             // view's timeout event.
             if (_progressInfo.FinishTime <= System.DateTime.UtcNow)
             {
-                Log.Info(Feature, "BlastGameWidgetController: Blast is finished now!");
+                Log.Info(LogCategory.Feature, "BlastGameWidgetController: Blast is finished now!");
                 return;
             }
             
@@ -119,7 +119,7 @@ namespace BRITEVEX.BlastGame.Widget
             
             if (!isExternalResourcesLoaded)
             {
-                Log.Error(Feature, "BlastGameWidgetController: External resources not loaded");
+                Log.Error(LogCategory.Feature, "BlastGameWidgetController: External resources not loaded");
                 return;
             }
             
@@ -181,7 +181,7 @@ namespace BRITEVEX.BlastGame.Widget
         {
             if (model.Guid != _progressInfo?.Guid)
             {
-                Log.Info(Feature, "BlastGameProgress: wrong progress received!");
+                Log.Info(LogCategory.Feature, "BlastGameProgress: wrong progress received!");
                 return;
             }
 

@@ -216,6 +216,7 @@ namespace SF.Common.UI
         ReturnsInstance,
         Prefabs,
         Unsafe,
-        Basic
+        Basic,
+        Method
     }
 }

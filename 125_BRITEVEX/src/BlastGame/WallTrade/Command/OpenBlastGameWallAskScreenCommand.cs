@@ -69,7 +69,7 @@ namespace BRITEVEX.BlastGame.WallTrade.Command
                     result == WallTradeFeatureAskModel.UserNotInClanError ||
                     result == WallTradeFeatureAskModel.CoolDownIsActiveError)
                 {
-                    await controller.CreateAndShowPopup<Unit, AbstractNode>(_overlayFactory,
+                    await controller.CreateAndShowPopup(_overlayFactory,
                         () => _uiFactory.CreateAndInitialize<GenericErrorPopup>(), viewContext, null, controller.StopToken);
                 }
             }

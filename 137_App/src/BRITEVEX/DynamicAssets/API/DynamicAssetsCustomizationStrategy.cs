@@ -16,5 +16,8 @@ namespace BRITEVEX.DynamicAssets.API
 
         /// <summary>Done when every asset requested was loaded.</summary>
         public static readonly Func<int, int, bool> All = (requested, loaded) => loaded >= requested;
+
+        /// <summary>Done when at least the number given was loaded.</summary>
+        public static Func<int, int, bool> AtLeast(int count) => (requested, loaded) => loaded >= count;
     }
 }

@@ -42,8 +42,8 @@ namespace BRITEVEX.DynamicAssets.API
         public static Task<Stream> GetMediaAsset(this IDynamicAssetsService service, string assetId, string assetName, CancellationToken token = default(CancellationToken)) =>
             service.GetAsset<Stream>(new[] { assetId }, assetName, token);
 
-        public static Task<T> GetObjectAssetWithCache<T>(this IDynamicAssetsService service, string assetId, string assetName, CancellationToken token = default(CancellationToken)) where T : class =>
-            service.GetAssetWithCache<T>(new[] { assetId }, assetName, token);
+        public static Task<T> GetObjectAssetWithCache<T>(this IDynamicAssetsService service, string assetId, string objectName, CancellationToken token = default(CancellationToken)) where T : class =>
+            service.GetAssetWithCache<T>(new[] { assetId }, objectName, token);
 
         public static Task<T> GetObjectAsset<T>(this IDynamicAssetsService service, string assetId, string assetName, CancellationToken token = default(CancellationToken)) where T : class =>
             service.GetAsset<T>(new[] { assetId }, assetName, token);

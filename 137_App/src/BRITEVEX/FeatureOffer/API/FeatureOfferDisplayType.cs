@@ -11,6 +11,7 @@ namespace BRITEVEX.FeatureOffer.API
         Single,
         Unknown,
         AboveUI,
-        AboveUIAndImmediately
+        AboveUIAndImmediately,
+        Popup
     }
 }

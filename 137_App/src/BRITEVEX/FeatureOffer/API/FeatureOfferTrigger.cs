@@ -11,6 +11,9 @@ namespace BRITEVEX.FeatureOffer.API
         OnPurchaseFinished,
         HiddenObjectOutOfTime,
         FloatingIndicatorAutoPo,
-        FloatingIndicator
+        FloatingIndicator,
+        OnGameEnter,
+        BastilleProgress,
+        LoginFlow
     }
 }

@@ -49,6 +49,8 @@ namespace BRITEVEX.FeatureOffer.API
         FeatureOfferDecoy = DecoyOffer,
         StarterPackage,
         HiddenObjectsEventFeatureOffer,
-        COHints
+        COHints,
+        ToysHouse,
+        Auto
     }
 }

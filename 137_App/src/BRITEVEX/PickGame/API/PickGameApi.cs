@@ -62,7 +62,8 @@ namespace BRITEVEX.PickGame.API
             return new UniformRequest()
                 .WithUserIdCamelCase(_gameSession.UserId)
                 .WithSessionIdCamelCase(_gameSession.SessionId)
-                .WithField(GameTypeKey, type.ToString());
+                .WithField(GameTypeKey, type == PickGameType.MILESTONES ? nameof(PickGameType.MILESTONES)
+                    : type == PickGameType.NORMAL ? nameof(PickGameType.NORMAL) : type.ToString());
         }
     }
 }

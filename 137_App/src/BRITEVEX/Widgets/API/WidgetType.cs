@@ -30,6 +30,9 @@ namespace BRITEVEX.Widgets.API
         HiddenObject,
         /// <summary>The auctions' slot widget (125/Auctions).</summary>
         Auctions,
-        CasinoGuard
+        CasinoGuard,
+        /// <summary>A game's slot widget, and the blast game's (125/BlastGame).</summary>
+        Game,
+        BastilleGame
     }
 }

@@ -23,6 +23,14 @@ namespace SF.Common.Controllers.Infra
         }
     }
 
+    /// <summary>A UI controller with a result whose views are nodes of TNode (the stand-in's views are all nodes).</summary>
+    public abstract class UIControllerWithResultBase<T, TNode> : UIControllerWithResultBase<T>
+    {
+        protected UIControllerWithResultBase(IUIFactory uiFactory, IOverlayFactory overlayFactory) : base(uiFactory, overlayFactory)
+        {
+        }
+    }
+
     public abstract class UIControllerWithResultBase : UIControllerWithResultBase<Monosyne.Unit>
     {
         protected UIControllerWithResultBase(IUIFactory uiFactory, IOverlayFactory overlayFactory) : base(uiFactory, overlayFactory)

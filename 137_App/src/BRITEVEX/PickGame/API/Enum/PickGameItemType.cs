@@ -21,6 +21,19 @@ namespace BRITEVEX.PickGame.API.Enum
         Special,
         SecretDoor,
         FinalProgressReward,
-        DoorsClosed
+        DoorsClosed,
+        // The names the blast game's board, popups and the doors game read the same types by.
+        EmptySpace = Empty,
+        Star = Empty,
+        SmallReward = Coins,
+        SmallWin = Coins,
+        CoinsSmall = Coins,
+        Diamond = Coins,
+        FreeGems = Gems,
+        Gem = Gems,
+        FreeCards = Cards,
+        Card = Cards,
+        GrandWin = GrandPrize,
+        JackpotSymbol = Jackpot
     }
 }

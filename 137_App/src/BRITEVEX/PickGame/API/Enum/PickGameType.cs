@@ -9,6 +9,13 @@ namespace BRITEVEX.PickGame.API.Enum
     {
         Unknown,
         NORMAL,
-        MILESTONES
+        MILESTONES,
+        // The names the blast game (NORMAL) and the doors game (MILESTONES) read their types by.
+        Blast = NORMAL,
+        BlastGame = NORMAL,
+        New = NORMAL,
+        Doors = MILESTONES,
+        DoorsGame = MILESTONES,
+        Milestones = MILESTONES
     }
 }

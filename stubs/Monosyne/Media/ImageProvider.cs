@@ -1,0 +1,52 @@
+// Stand-in for the Monosyne engine's image decoding (Monosyne.Media.IImageProvider, the platform's media provider of
+// it, and TextureReader): an image's stream read as a texture of its size (a PNG's from its header, other data 1x1);
+// an empty or missing stream gives no texture. Nothing is drawn here. 123/Clans' logo provider reads its logos with it.
+using System;
+using System.IO;
+using Monosyne.Graphics;
+using Monosyne.Platform;
+
+namespace Monosyne.Media
+{
+    public interface IImageProvider
+    {
+        Texture2D Load(Stream stream);
+    }
+
+    public class ImageProvider : IImageProvider
+    {
+        public Texture2D Load(Stream stream)
+        {
+            if (stream == null)
+                return null;
+            var bytes = new MemoryStream();
+            stream.CopyTo(bytes);
+            var data = bytes.ToArray();
+            if (data.Length == 0)
+                return null;
+            // A PNG's width and height stand big-endian at bytes 16 and 20 (its IHDR chunk).
+            if (data.Length >= 24 && data[1] == 'P' && data[2] == 'N' && data[3] == 'G')
+                return new Texture2D(BigEndian(data, 16), BigEndian(data, 20));
+            return new Texture2D(1, 1);
+        }
+
+        private static int BigEndian(byte[] data, int at) => (data[at] << 24) | (data[at + 1] << 16) | (data[at + 2] << 8) | data[at + 3];
+    }
+
+    public static class TextureReader
+    {
+        public static Texture2D ReadTexture(Stream stream, IImageProvider imageProvider, IPlatform platform) => imageProvider?.Load(stream);
+
+        /// <summary>As above, for an image named and with options (123/Clans' logos; read alike here).</summary>
+        public static Texture2D ReadTexture(Stream stream, IImageProvider imageProvider, IPlatform platform, string name, object option) =>
+            ReadTexture(stream, imageProvider, platform);
+    }
+
+    public static class PlatformMediaExtensions
+    {
+        private static readonly ImageProvider Images = new ImageProvider();
+
+        /// <summary>The platform's provider of the media contract given (images; null for others).</summary>
+        public static object GetMediaProvider(this IPlatform platform, Type contract) => contract == typeof(IImageProvider) ? Images : null;
+    }
+}
