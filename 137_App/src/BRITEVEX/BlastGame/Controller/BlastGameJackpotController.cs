@@ -21,7 +21,7 @@ namespace BRITEVEX.BlastGame.Controller
     /// <summary>
     /// The blast board's progressive jackpots (named by BlastGameModule and BlastGamePopupController, in no file): on
     /// start, one holder per jackpot of the board's jackpot model, dressed from its asset
-    /// (BlastGameJackpotAssetKeyBuilder: its name and colour) and placed on the board, the board's jackpot symbols
+    /// (BlastGameJackpotAssetKeyBuilder: its name, colour and background) and placed on the board, the board's jackpot symbols
     /// coloured as their holder; then JackpotInitialized (JackpotFailed when a holder cannot be made). A jackpot symbol
     /// picked flies to its holder's next empty item and fills it; the amounts grow as the pick's jackpot reward says,
     /// and a jackpot won shows its win popup until its collect button is pressed.
@@ -59,8 +59,8 @@ namespace BRITEVEX.BlastGame.Controller
                 for (var i = 0; i < jackpots.Length; i++)
                 {
                     var holder = await _uiFactory.CreateAndInitializeAsync<JackpotHolderView>(StopToken);
-                    await customization.TryCustomizeAsText(BlastGameJackpotAssetKeyBuilder.GetAssetKey(JackpotId, jackpots[i].Index),
-                        new[] { "name", "colorState" }, holder, StopToken);
+                    await customization.TryCustomizeAsTextAndMedia(BlastGameJackpotAssetKeyBuilder.GetAssetKey(JackpotId, jackpots[i].Index),
+                        BlastGameDynamicAssetsComposer.JackpotTextAssets, BlastGameDynamicAssetsComposer.JackpotImageAssets, holder, StopToken);
                     holder.SetData(jackpots[i]);
                     _parameters.SetJackpotAction(i, holder);
                     _holders[i] = holder;
@@ -112,7 +112,7 @@ namespace BRITEVEX.BlastGame.Controller
             var popup = await _uiFactory.CreateAndInitializeAsync<BlastGameJackpotWinPopup>(StopToken);
             await _commandFactory.Get<BlastGamePopupCustomizationCommand>().TryCustomizeAsText(
                 BlastGameJackpotAssetKeyBuilder.GetAssetKey(JackpotId, _reward.ProgressedJackpotIndex),
-                new[] { "name", "colorState" }, popup, StopToken);
+                BlastGameDynamicAssetsComposer.JackpotTextAssets, popup, StopToken);
             popup.SetRewardAmount(_reward.JackpotWin.RewardAmount);
             popup.CollectButtonClicked += _ => popup.DoClose();
             await ViewContext.Show<Unit, AbstractNode>(popup, StopToken, null);

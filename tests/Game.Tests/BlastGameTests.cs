@@ -1,0 +1,93 @@
+using System;
+using System.Linq;
+using Autofac;
+using BRITEVEX.BlastGame.UI;
+using BRITEVEX.BlastGame.UI.ProgressPanel;
+using BRITEVEX.Contracts.Balance;
+using BRITEVEX.Contracts.Session;
+using BRITEVEX.LeftSideBar;
+using BRITEVEX.Orchestrator.Registration;
+using BRITEVEX.Segmentation.API;
+using EventBus;
+using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Widgets;
+using Server;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// 125's blast game in the signed-in program: its progress panel given to a machine's left side panel, the board
+    /// opened from it with its covers and art from the board's assets, and a tile picked on the server, its coins
+    /// credited.
+    /// </summary>
+    [Collection("App")]
+    public sealed class BlastGameTests : IDisposable
+    {
+        private readonly string _root = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "blast-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly GameServerStandIn _server = GameServerStandIn.Start();
+        private readonly TestApp _app;
+        private readonly ILifetimeScope _session;
+
+        public BlastGameTests()
+        {
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.BlastGame", "BRITEVEX.CommonViews.Popups");
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
+            _app = TestApp.Start();
+            _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.BlastGame }).GetAwaiter().GetResult();
+        }
+
+        private string Image(string name) =>
+            "{\"name\":\"" + name + "\",\"type\":2,\"data\":\"" + _server.BaseUrl + "img/" + name + ".png\"}";
+
+        [Fact]
+        public void TheBoardOpenedFromTheProgressPanelPaysAPickedTilesCoins()
+        {
+            var images = new[] { "logoUrl", "extraPickIconUrl", "progressIconUrl", "progressPanelTooltipUrl", "backgroundUrl",
+                "grandWinIconUrl", "welcomeScreenUrl", "lastBoardPrizeUrl", "cover1" };
+            foreach (var image in images)
+                _server.Store("img/" + image + ".png", "png");
+            _server.Store("assets", "[{\"id\":\"blast_1\",\"data\":[" + string.Join(",", images.Select(Image)) +
+                ",{\"name\":\"coversConfig\",\"type\":3,\"data\":\"{\\\"covers\\\":[{\\\"coverName\\\":\\\"cover1\\\",\\\"positions\\\":[0,1]}]}\"}]}]");
+            _server.Store("pick-game/progress", "{\"progressInfoList\":[{\"blastGameId\":5,\"assetId\":\"blast_1\",\"extraPicksAmount\":2," +
+                "\"priority\":1,\"status\":\"PROGRESSING\",\"timeToFinishSec\":3600}]}");
+            _server.Store("pick-game/board", "{\"boards\":[{\"id\":11},{\"id\":12}],\"currentBoardId\":11,\"currentBoardPosition\":1," +
+                "\"items\":[{\"position\":0,\"type\":\"HIDDEN\"},{\"position\":1,\"type\":\"HIDDEN\"}],\"blastGameId\":5,\"assetId\":\"blast_1\"," +
+                "\"totalBoardsAmount\":2,\"extraPicksAmount\":2,\"status\":\"NOT_COMPLETED\"}");
+            _server.Store("pick-game/pick", "{\"item\":{\"position\":1,\"type\":\"COINS\"},\"extraPicksAmount\":1,\"extraPickUsed\":true," +
+                "\"outcome\":\"EXTRA_PICK_REWARD\",\"rewardInfoList\":[{\"skuId\":\"0\",\"skuData\":{\"amount\":2500}}]}");
+
+            // A machine's screen asks for its left panels: the blast game's progress panel is given.
+            var request = new GetLeftSidePanelRequest(_app.Resolve<IModulesOrchestrator>().RootViewContext, 42);
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("BRITEVEX.Machines:LeftSidePanel", "GetLeftSidePanelPlaceHolderContent", request));
+            BlastGameProgressPanel panel = null;
+            FeatureLogin.WaitUntil(() => (panel = _app.Host.Run(() => request.Panels.OfType<BlastGameProgressPanel>().FirstOrDefault())) != null, 20000);
+
+            // The player goes to the board: its covered tiles are shown.
+            _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(panel, "btnGoToBoard").Tap());
+            var root = _app.Host.Run(() => ((SF.Common.View.ViewContext)_app.Resolve<IModulesOrchestrator>().RootViewContext).View);
+            BlastGamePopup board = null;
+            FeatureLogin.WaitUntil(() => (board = _app.Host.Run(() => FeatureLogin.Find<BlastGamePopup>(root))) != null, 20000);
+            var tile = _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(board, "item1"));
+            Assert.True(_app.Host.Run(() => tile.Visible));
+            Assert.Contains("blastGameId=5", Assert.Single(_server.RequestsTo("pick-game/board")).Body);
+
+            // A tile picked: the server's pick pays 2,500 coins, credited to the balance.
+            var coins = _app.Host.Run(() => _session.Resolve<IBalanceProvider>().Balance.RealBalance);
+            _app.Host.Run(() => tile.Tap());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => _session.Resolve<IBalanceProvider>().Balance.RealBalance) == coins + 2500, 20000);
+            Assert.Contains("position=1", Assert.Single(_server.RequestsTo("pick-game/pick")).Body);
+        }
+
+        public void Dispose()
+        {
+            _app.Host.Run(() => _session.Dispose());
+            _app.Dispose();
+            _server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            System.IO.Directory.Delete(_root, true);
+        }
+    }
+}
