@@ -2,7 +2,9 @@ using System;
 using System.Linq;
 using Autofac;
 using BRITEVEX.BlastGame.UI;
+using BRITEVEX.BlastGame.UI.Popups;
 using BRITEVEX.BlastGame.UI.ProgressPanel;
+using BRITEVEX.BlastGame.UI.ProgressiveJackpot;
 using BRITEVEX.Contracts.Balance;
 using BRITEVEX.Contracts.Session;
 using BRITEVEX.LeftSideBar;
@@ -11,6 +13,7 @@ using BRITEVEX.Segmentation.API;
 using EventBus;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
+using DynamicConfig;
 using Server;
 using Xunit;
 
@@ -41,22 +44,26 @@ namespace Game.Tests
         private string Image(string name) =>
             "{\"name\":\"" + name + "\",\"type\":2,\"data\":\"" + _server.BaseUrl + "img/" + name + ".png\"}";
 
-        [Fact]
-        public void TheBoardOpenedFromTheProgressPanelPaysAPickedTilesCoins()
+        private static string Text(string name, string text) => "{\"name\":\"" + name + "\",\"type\":1,\"data\":\"" + text + "\"}";
+
+        /// <summary>
+        /// The board of game 5 (two covered tiles; its boards as given) and its art on the server, then its progress panel given
+        /// to a machine's left panels and the board opened from it, as the player goes to it; more asset packs may be given.
+        /// </summary>
+        private BlastGamePopup OpenBoard(string boards, int boardPosition, params string[] packs)
         {
             var images = new[] { "logoUrl", "extraPickIconUrl", "progressIconUrl", "progressPanelTooltipUrl", "backgroundUrl",
-                "grandWinIconUrl", "welcomeScreenUrl", "lastBoardPrizeUrl", "cover1" };
+                "grandWinIconUrl", "welcomeScreenUrl", "lastBoardPrizeUrl", "cover1", "background" };
             foreach (var image in images)
                 _server.Store("img/" + image + ".png", "png");
             _server.Store("assets", "[{\"id\":\"blast_1\",\"data\":[" + string.Join(",", images.Select(Image)) +
-                ",{\"name\":\"coversConfig\",\"type\":3,\"data\":\"{\\\"covers\\\":[{\\\"coverName\\\":\\\"cover1\\\",\\\"positions\\\":[0,1]}]}\"}]}]");
+                ",{\"name\":\"coversConfig\",\"type\":3,\"data\":\"{\\\"covers\\\":[{\\\"coverName\\\":\\\"cover1\\\",\\\"positions\\\":[0,1]}]}\"}]}" +
+                string.Concat(packs.Select(p => "," + p)) + "]");
             _server.Store("pick-game/progress", "{\"progressInfoList\":[{\"blastGameId\":5,\"assetId\":\"blast_1\",\"extraPicksAmount\":2," +
                 "\"priority\":1,\"status\":\"PROGRESSING\",\"timeToFinishSec\":3600}]}");
-            _server.Store("pick-game/board", "{\"boards\":[{\"id\":11},{\"id\":12}],\"currentBoardId\":11,\"currentBoardPosition\":1," +
+            _server.Store("pick-game/board", "{\"boards\":" + boards + ",\"currentBoardId\":11,\"currentBoardPosition\":" + boardPosition + "," +
                 "\"items\":[{\"position\":0,\"type\":\"HIDDEN\"},{\"position\":1,\"type\":\"HIDDEN\"}],\"blastGameId\":5,\"assetId\":\"blast_1\"," +
                 "\"totalBoardsAmount\":2,\"extraPicksAmount\":2,\"status\":\"NOT_COMPLETED\"}");
-            _server.Store("pick-game/pick", "{\"item\":{\"position\":1,\"type\":\"COINS\"},\"extraPicksAmount\":1,\"extraPickUsed\":true," +
-                "\"outcome\":\"EXTRA_PICK_REWARD\",\"rewardInfoList\":[{\"skuId\":\"0\",\"skuData\":{\"amount\":2500}}]}");
 
             // A machine's screen asks for its left panels: the blast game's progress panel is given.
             var request = new GetLeftSidePanelRequest(_app.Resolve<IModulesOrchestrator>().RootViewContext, 42);
@@ -64,11 +71,22 @@ namespace Game.Tests
             BlastGameProgressPanel panel = null;
             FeatureLogin.WaitUntil(() => (panel = _app.Host.Run(() => request.Panels.OfType<BlastGameProgressPanel>().FirstOrDefault())) != null, 20000);
 
-            // The player goes to the board: its covered tiles are shown.
             _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(panel, "btnGoToBoard").Tap());
-            var root = _app.Host.Run(() => ((SF.Common.View.ViewContext)_app.Resolve<IModulesOrchestrator>().RootViewContext).View);
             BlastGamePopup board = null;
-            FeatureLogin.WaitUntil(() => (board = _app.Host.Run(() => FeatureLogin.Find<BlastGamePopup>(root))) != null, 20000);
+            FeatureLogin.WaitUntil(() => (board = _app.Host.Run(() => FeatureLogin.Find<BlastGamePopup>(Root()))) != null, 20000);
+            return board;
+        }
+
+        private ContainerNode Root() => ((SF.Common.View.ViewContext)_app.Resolve<IModulesOrchestrator>().RootViewContext).View;
+
+        [Fact]
+        public void TheBoardOpenedFromTheProgressPanelPaysAPickedTilesCoins()
+        {
+            _server.Store("pick-game/pick", "{\"item\":{\"position\":1,\"type\":\"COINS\"},\"extraPicksAmount\":1,\"extraPickUsed\":true," +
+                "\"outcome\":\"EXTRA_PICK_REWARD\",\"rewardInfoList\":[{\"skuId\":\"0\",\"skuData\":{\"amount\":2500}}]}");
+
+            // The player goes to the board: its covered tiles are shown.
+            var board = OpenBoard("[{\"id\":11},{\"id\":12}]", 1);
             var tile = _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(board, "item1"));
             Assert.True(_app.Host.Run(() => tile.Visible));
             Assert.Contains("blastGameId=5", Assert.Single(_server.RequestsTo("pick-game/board")).Body);
@@ -78,6 +96,32 @@ namespace Game.Tests
             _app.Host.Run(() => tile.Tap());
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => _session.Resolve<IBalanceProvider>().Balance.RealBalance) == coins + 2500, 20000);
             Assert.Contains("position=1", Assert.Single(_server.RequestsTo("pick-game/pick")).Body);
+        }
+
+        [Fact]
+        public void AJackpotBoardShowsItsJackpotFromItsAssetsAndAJackpotWonIsShownUntilCollected()
+        {
+            // The board's reward holds the progressive jackpot jp-7 (SKU 200004): one jackpot, 100,000 coins, green.
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:progressive_jackpot_path", _server.BaseUrl + "progressive_jackpot/");
+            _server.Store("progressive_jackpot/progress", "{\"jackpots\":[{\"index\":0,\"amount\":100000,\"maxItemsCount\":3,\"currentItemsCount\":2}]}");
+            _server.Store("bundles", "[{\"id\":\"b-jp\",\"name\":\"Jackpot\",\"skuUnits\":[{\"id\":\"u-1\",\"skuId\":\"200004\",\"multiplier\":1,\"data\":{\"jackpotId\":\"jp-7\"}}]}]");
+            _server.Store("pick-game/pick", "{\"item\":{\"position\":1,\"type\":\"JACKPOT\"},\"extraPicksAmount\":1,\"extraPickUsed\":false," +
+                "\"outcome\":\"EXTRA_PICK_REWARD\",\"rewardInfoList\":[{\"skuId\":\"216\",\"rewardResult\":{\"progressedJackpotIndex\":0," +
+                "\"jackpots\":[{\"index\":0,\"amount\":100000}],\"jackpotWin\":{\"rewardAmount\":100000,\"bonusId\":\"bonus-1\"}}}]}");
+
+            var board = OpenBoard("[{\"id\":1,\"finalBundleId\":\"b-jp\"},{\"id\":2}]", 1,
+                "{\"id\":\"progressivejackpot_jp-7_index_0\",\"data\":[" + Text("name", "Mega") + "," + Text("colorState", "green") + "," + Image("background") + "]}");
+            JackpotHolderView holder = null;
+            FeatureLogin.WaitUntil(() => (holder = _app.Host.Run(() => FeatureLogin.Find<JackpotHolderView>(board))) != null, 20000);
+            Assert.Equal((0, "green"), _app.Host.Run(() => (holder.JackpotIndex, holder.ColorState)));
+            Assert.Contains("jackpotId=jp-7", Assert.Single(_server.RequestsTo("progressive_jackpot/progress")).Body);
+
+            // The jackpot symbol picked completes the jackpot: its win popup stays until the player collects.
+            _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(board, "item1").Tap());
+            BlastGameJackpotWinPopup win = null;
+            FeatureLogin.WaitUntil(() => (win = _app.Host.Run(() => FeatureLogin.Find<BlastGameJackpotWinPopup>(Root()))) != null, 20000);
+            _app.Host.Run(() => win._collectNowBtn.Tap());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<BlastGameJackpotWinPopup>(Root())) == null, 20000);
         }
 
         public void Dispose()
