@@ -90,8 +90,8 @@ namespace ContentSystem.Scenes
 		Desktop,
 		VersionV1 = V1,
 		v01_03,
-		v2 = V2,
 		Unknown,
-		Actual
+		Actual,
+		v2 = V2
 	}
 }

@@ -28,6 +28,11 @@ namespace BRITEVEX.LeftSideBar
         HOMachinePanel,
         Saga,
         SagaMachine,
-        SagaPanel
+        SagaPanel,
+        Bastille,
+        Status,
+        BlastGame,
+        Turnomania,
+        BackToWidget
     }
 }

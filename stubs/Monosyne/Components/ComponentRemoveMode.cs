@@ -94,6 +94,11 @@ namespace Monosyne.Components
         DestroyNative = Dispose,
         WithChildren = Dispose,
         /// <summary>Only taken out, its children kept, as DoNotDispose (125/Saga's panel).</summary>
-        KeepChildComponents = DoNotDispose
+        KeepChildComponents = DoNotDispose,
+        /// <summary>125/BlastGame's names: disposed (DisposeRemoved, Recursively), deinitialized (CallDeinit), only taken out (DetachOnly).</summary>
+        DisposeRemoved = Dispose,
+        Recursively = Dispose,
+        CallDeinit = Exit,
+        DetachOnly = Scene
     }
 }

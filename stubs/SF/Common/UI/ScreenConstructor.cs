@@ -224,6 +224,7 @@ namespace SF.Common.UI
         ENGINE,
         SF_ScreenBase_Constructor,
         ViewByType,
-        ForPopup
+        ForPopup,
+        Method
     }
 }

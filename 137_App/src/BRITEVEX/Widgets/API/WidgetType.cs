@@ -31,6 +31,9 @@ namespace BRITEVEX.Widgets.API
         /// <summary>The auctions' slot widget (125/Auctions).</summary>
         Auctions,
         CasinoGuard,
-        Saga
+        Saga,
+        /// <summary>A game's slot widget, and the blast game's (125/BlastGame).</summary>
+        Game,
+        BastilleGame
     }
 }
