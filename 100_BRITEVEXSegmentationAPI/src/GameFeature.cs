@@ -433,6 +433,14 @@ namespace BRITEVEX.Segmentation.API
         /// <summary>The hidden-object machine: its feature icon in the lobby opens the round (125/HiddenObject).</summary>
         HiddenObjectsMachine,
         /// <summary>Snakes' wall trade ("snl"); an invented id: the first commit holds none.</summary>
-        snl = 1910
+        snl = 1910,
+        /// <summary>The mega bonus wheel's segments (125/MegaBonus): its feature (the hero game's), the star sector (black
+        /// wedges), the golden spin ready note's max value, two tests of its screen. Their ids are not in the tree:
+        /// numbered from 1951, where no other id is.</summary>
+        HeroGame = 1951,
+        StarsWheelSector = 1952,
+        NotificationGoldenSpinReady = 1953,
+        SegmentGranuarityPerfomanceTest = 1954,
+        TrsBadgeBiggerTest = 1955
     }
 }

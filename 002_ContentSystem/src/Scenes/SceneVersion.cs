@@ -88,6 +88,7 @@ namespace ContentSystem.Scenes
 		V0,
 		LATEST,
 		Desktop,
-		VersionV1 = V1
+		VersionV1 = V1,
+		V3_0 = V3
 	}
 }

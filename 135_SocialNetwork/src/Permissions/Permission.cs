@@ -22,6 +22,7 @@ namespace SocialNetwork.Permissions
         ReadFriends, // Mail.ru's friend access
         PublishToFeed, // posting to the feed, which Mail.ru counts as always granted
         Unknown, // a Mail.ru permission with no generic counterpart
-        UserAbout // Vkontakte's wall access
+        UserAbout, // Vkontakte's wall access
+        FriendsId = Friends // the friends list's ids, as the mega bonus asks for them
     }
 }

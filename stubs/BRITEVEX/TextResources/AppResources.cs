@@ -408,5 +408,19 @@ namespace BRITEVEX.TextResources
         public static string TrophyMachine_WinLineLevelBoomPlural => "{0} LEVEL BOOMS";
         public static string TrophyMachine_WinLineGoldCardSingular => "{0} GOLD CARD";
         public static string TrophyMachine_WinLineGoldCardPlural => "{0} GOLD CARDS";
+        // The mega bonus wheel (125/MegaBonus): its multiplier words, sharing, boost-me offer and permission popups.
+        public static string Double => "DOUBLE";
+        public static string Triple => "TRIPLE";
+        public static string Letter_X => "X";
+        public static string Sharing_MegaBonus_MegaBonusSharingTitle => "Mega Bonus!";
+        public static string Sharing_MegaBonus_MegaBonusSharingDescription => "I just won the Mega Bonus! Come and spin it too!";
+        public static string MegaBonus_BoostMe_Get => "GET X{0} MEGA BONUS FOR {1} DAYS";
+        public static string MegaBonus_BoostMe_For => "FOR {1}{0}";
+        public static string Popups_btnName_Next => "NEXT";
+        // The star dice bonus (125/StarDiceBonus).
+        public static string Popups_line_YourStarDiceResultIs => "Your Star Dice result: {0} x {1} = {2} coins";
+        public static string Booster_StarDiceFullName => "Star Dice";
+        public static string Popups_btnName_Collect => "COLLECT";
+        public static string Popups_line_StarDiceIsExperiencing => "Star Dice is experiencing technical difficulties. Please try again later.";
     }
 }

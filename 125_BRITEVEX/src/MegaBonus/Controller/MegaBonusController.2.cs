@@ -67,6 +67,7 @@ using SM.Currency.API.Settings;
 using BRITEVEX.DynamicAssets.API;
 using BRITEVEX.InApp.API.Interfaces;
 using BRITEVEX.InApp.API.Model;
+using BRITEVEX.InApp.API.Common;
 using BRITEVEX.MegaBonus.Controller.Answer;
 using BRITEVEX.MegaBonus.Model;
 using BRITEVEX.MegaBonus.Model.Sharing;
@@ -86,6 +87,9 @@ using SM.Service.Currency;
 using BRITEVEX.Sharing.API;
 using BRITEVEX.Sharing.API.Command;
 using BRITEVEX.Sharing.API.Model;
+using BRITEVEX.GameSharing.API.Model;
+using BRITEVEX.Machines.Contracts.Operations;
+using BRITEVEX.MegaBonus.Api.Model;
 using BRITEVEX.Shared.Analytics.Events;
 using BRITEVEX.Shared.Animations;
 using BRITEVEX.Shared.Casino.Common.Jackpot;
@@ -1041,7 +1045,7 @@ namespace BRITEVEX.MegaBonus.Controller
                 .With(func => _executionStrategies.RetryIfNoInternetWithPopup(func, ViewContext, default(TResponse), StopToken))
                 .With(func =>
                     _executionStrategies.ExecuteOnException<ApiResponseException, TResponse>(func, ShowAlreadyCollectedPopup,
-                        e => Shared.ServerErrorRegistry.IsBonusAlreadyCollectedError(e.ErrorCode), default(TResponse)))
+                        e => ServerErrorRegistry.IsBonusAlreadyCollectedError(e.ErrorCode), default(TResponse)))
                 .With(func =>  _executionStrategies.ExecuteOnRecoverableException(func, ShowErrorPopup, default(TResponse)))
                 .Build();
         }

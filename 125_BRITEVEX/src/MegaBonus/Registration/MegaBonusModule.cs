@@ -17,7 +17,8 @@ namespace BRITEVEX.MegaBonus.Registration
     {
         /// <summary>
         /// Controllers and views are externally owned, so the container does not dispose them;
-        /// their owner must.
+        /// their owner must. Their properties are injected, but not the view context, which their
+        /// parent gives them.
         /// </summary>
         public void Register(ContainerBuilder builder)
         {
@@ -26,8 +27,8 @@ namespace BRITEVEX.MegaBonus.Registration
             // One settings instance per Authenticated scope, shared within it and discarded with
             // it.
             builder.RegisterType<MegaBonusSettings>().InstancePerMatchingLifetimeScope("Authenticated");
-            builder.RegisterType<MegaBonusController>().PropertiesAutowired().ExternallyOwned();
-            builder.RegisterType<MegaBonusRootController>().PropertiesAutowired().ExternallyOwned();
+            builder.RegisterType<MegaBonusController>().PropertiesAutowired((property, instance) => property.PropertyType != typeof(SF.Common.View.ViewContext)).ExternallyOwned();
+            builder.RegisterType<MegaBonusRootController>().PropertiesAutowired((property, instance) => property.PropertyType != typeof(SF.Common.View.ViewContext)).ExternallyOwned();
             builder.RegisterType<MegaBonusValuesFormatter>().As<IMegaBonusValuesFormatter>();
             builder.RegisterType<MegaBonusModelBuilder>().As<IMegaBonusModelBuilder>();
             

@@ -1,12 +1,13 @@
 using System;
 using SF.Common.Dal.Localization;
 using SF.Common.UI;
+using Monosyne.Ext;
 using SF.Common.UI.Scene;
 using BRITEVEX.Missions.API;
 using Monosyne.Scene.V3;
 using Monosyne.Content;
 using Monosyne.Scene.V3.Widgets;
-using Monosyne.Unit;
+using Unit = Monosyne.Unit;
 using BRITEVEX.Animation.AnimationControllers;
 using BRITEVEX.Payments.API;
 using SM.ResourceUi;

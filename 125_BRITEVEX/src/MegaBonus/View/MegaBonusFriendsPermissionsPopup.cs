@@ -3,7 +3,7 @@ using SF.Common.UI.Scene;
 using Monosyne.Scene.V3;
 using Monosyne.Content;
 using Monosyne.Scene.V3.Widgets;
-using Monosyne.Unit;
+using Unit = Monosyne.Unit;
 using BRITEVEX.Analytics;
 using BRITEVEX.Shared.Analytics.Events;
 using BRITEVEX.TextResources;

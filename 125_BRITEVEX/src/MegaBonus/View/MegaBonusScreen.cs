@@ -26,6 +26,7 @@ using SF.Common.Network;
 using SF.Common.UI;
 using SF.Common.UI.Controls.V3;
 using SF.Common.View;
+using SF.Common.Settings;
 using BRITEVEX.Promotions.Model;
 using BRITEVEX.Bonuses.API.Models;
 using BRITEVEX.CommonViews.Items;

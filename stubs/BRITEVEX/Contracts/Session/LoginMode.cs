@@ -56,6 +56,9 @@ namespace BRITEVEX.Contracts.Session
         /// <summary>Whether the player can share to the network signed in with: a mode that brings a social profile.</summary>
         public bool SupportsSharing => HasSocialProfile;
 
+        /// <summary>Whether the network's permissions (friends, ...) must be granted apart from signing in: Facebook's.</summary>
+        public bool RequiresPermissions => SocialPlatform == SocialPlatform.Fb;
+
         /// <summary>Whether the player can send gifts to friends (a social network profile gives friends).</summary>
         public bool SupportsFriendGifts => HasSocialProfile;
 

@@ -10,6 +10,11 @@ namespace BRITEVEX.Promotions.Model
         PerksPlusPopup,
         /// <summary>The level-up popup's promotions (125/Machines LevelUpModelBuilder): golden levels and their multipliers.</summary>
         DoubleBoom,
-        LevelBlast
+        LevelBlast,
+        /// <summary>The mega bonus wheel's promotions (125/MegaBonus): the friends multiplier, the status boost; and the
+        /// star dice's loot box promotion (125/StarDiceBonus).</summary>
+        MegaBonusFriendsMultiplier,
+        StatusBoost,
+        Lootbox_star_dice
     }
 }

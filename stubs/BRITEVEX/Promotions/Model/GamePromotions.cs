@@ -21,6 +21,10 @@ namespace BRITEVEX.Promotions.Model
         public bool IsEnabled(GamePromotion type, string flag) =>
             IsEnabled(type) && (bool?)Get(type).Data[flag] == true;
 
+        /// <summary>The special bonus's (star dice's) promotion multiplier: its data's "multiplier", 1 when it has none.</summary>
+        public double GetSpecialBonusPromotionMultiplier() =>
+            (double?)Get(GamePromotion.Lootbox_star_dice)?.Data["multiplier"] ?? 1;
+
         public Promotion Get(GamePromotion type) => _promotions.TryGetValue(type, out var promotion) ? promotion : null;
     }
 }

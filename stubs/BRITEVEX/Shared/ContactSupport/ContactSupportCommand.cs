@@ -22,7 +22,7 @@ namespace BRITEVEX.Shared.ContactSupport
         public Task Execute(IViewContext viewContext) =>
             _commandProxy.Execute("ServicePopups", "ContactSupport", new ContactSupportBusCommandParams(viewContext));
 
-        public Task Execute(IControllerBase controller, PopupTextDescriptor texts, IViewContext viewContext) =>
+        public Task Execute(IControllerBase controller, PopupTextDescriptor texts, IViewContext viewContext = null) =>
             _commandProxy.Execute("ServicePopups", "ContactSupport", new ContactSupportBusCommandParams(viewContext ?? ((ControllerBase)controller).ViewContext, texts));
     }
 }

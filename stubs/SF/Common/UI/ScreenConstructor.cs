@@ -216,6 +216,8 @@ namespace SF.Common.UI
         ReturnsInstance,
         Prefabs,
         Unsafe,
-        Basic
+        Basic,
+        ForcePrecache,
+        Optimized
     }
 }

@@ -19,5 +19,8 @@ namespace SF.Common.Utils
         public const long BonusAlreadyCollectedErrorCode = 409;
 
         public static bool IsBonusAlreadyCollectedError(long errorCode) => errorCode == BonusAlreadyCollectedErrorCode;
+
+        /// <summary>The star dice bonus was collected already (its legacy calls answer so, as the other bonuses do).</summary>
+        public static bool IsStarDiceBonusAlreadyCollected(long errorCode) => errorCode == BonusAlreadyCollectedErrorCode;
     }
 }

@@ -138,6 +138,13 @@ namespace BRITEVEX.Bonuses.API.Models
         /// <summary>The lion tap game's bonus (125/SilverLion): the one collected from its offer popup, and the one the
         /// user bonuses bring and a collect answers with (V2).</summary>
         SilverLionTapGame,
-        SilverLionTapGameV2
+        SilverLionTapGameV2,
+        /// <summary>The mega bonus wheel's kinds (125/MegaBonus): the daily mega bonus, the golden spin (bought or
+        /// given), as its callers name them.</summary>
+        megaBonus,
+        goldenBonus,
+        Gold,
+        MegaBonus,
+        GoldenSpin
     }
 }

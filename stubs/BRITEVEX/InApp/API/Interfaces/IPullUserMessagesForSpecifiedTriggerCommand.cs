@@ -9,6 +9,6 @@ namespace BRITEVEX.InApp.API.Interfaces
     public interface IPullUserMessagesForSpecifiedTriggerCommand
     {
         /// <summary>True when the service had messages for the trigger.</summary>
-        Task<bool> Execute(InAppEventType inAppEventType, string eventValue = null, InAppModelSettings inAppModelSettings = null);
+        Task<bool> Execute(InAppEventType inAppEventType, string eventValue = null, InAppModelSettings settings = null);
     }
 }

@@ -17,5 +17,7 @@ namespace BRITEVEX.InApp.API.Model
         ForceShow,
         /// <summary>The player opened the clan wall.</summary>
         WallOpened,
+        /// <summary>The golden spin offer shows after a mega bonus spin (125/MegaBonus).</summary>
+        MegaBonus,
     }
 }

@@ -12,6 +12,9 @@ namespace BRITEVEX.Payments.API.Model
 
         public double cost;
 
+        /// <summary>The status points the option gives (125/MegaBonus's boost-me offer shows them).</summary>
+        public long srPoints;
+
         /// <summary>The page's default offer (the coins-per-dollar price falls back to it).</summary>
         public bool defaultOption;
 

@@ -24,12 +24,18 @@ namespace BRITEVEX.Payments.API.Model
         Unknown,
         AcceptFailed,
         ValidationFailed,
+        /// <summary>The flow's steps as 125/MegaBonus's boost-me purchase tells them apart: the transaction not created,
+        /// the store's purchase failed, the purchase not verified; bought (Succeeded, below).</summary>
+        CreationFailed,
+        BuyingFailed,
+        VerifyingFailed,
         Purchased = Success,
         Paid = Success,
         Completed = Success,
         Complete = Success,
         OK = Success,
         Failure = Failed,
-        PaymentRestricted = Restricted
+        PaymentRestricted = Restricted,
+        Succeeded = Success
     }
 }

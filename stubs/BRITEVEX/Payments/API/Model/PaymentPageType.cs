@@ -111,6 +111,9 @@ namespace BRITEVEX.Payments.API.Model
         CherriesPack,
         /// <summary>Guard-the-casino's deluxe offer and its jar boosters' generic store page (125/CasinoGuard).</summary>
         CasinoGuard,
-        GenericStore
+        GenericStore,
+        /// <summary>The golden spin offered after a mega bonus spin, the mega bonus's boost-me booster (125/MegaBonus).</summary>
+        MegaGoldenSpin,
+        MegaJackpotBooster
     }
 }

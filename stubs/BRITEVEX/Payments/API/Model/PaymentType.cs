@@ -22,6 +22,10 @@ namespace BRITEVEX.Payments.API.Model
         /// <summary>The lion tap game's premium round (125/SilverLion).</summary>
         PremiumTapGame,
         /// <summary>Guard-the-casino's deluxe offer (125/CasinoGuard).</summary>
-        CasinoGuard
+        CasinoGuard,
+        /// <summary>A transaction of the game's own (created at its server), and the store's (Google Play) purchase of it
+        /// (125/MegaBonus's boost-me booster).</summary>
+        Internal,
+        Google
     }
 }

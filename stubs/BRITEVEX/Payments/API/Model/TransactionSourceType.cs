@@ -103,6 +103,9 @@ namespace BRITEVEX.Payments.API.Model
         CasinoGuard,
         CasinoGuardRaid,
         CasinoGuardRaidAlert,
-        CG_IN_POPUP
+        CG_IN_POPUP,
+        /// <summary>The mega bonus's boost-me booster and the golden spin offered after a spin (125/MegaBonus).</summary>
+        MegaJackpotBooster,
+        CrossSellGoldenBonus
     }
 }

@@ -43,6 +43,9 @@ namespace BRITEVEX.Shared.Common.Model
         public BRITEVEX.Games.API.Games.IGamesRepository Games { get; set; }
 
         /// <summary>The session's club model.</summary>
+        /// <summary>The promotions running for the player (none until they are read).</summary>
+        public BRITEVEX.Promotions.Model.GamePromotions Promotions { get; set; } = new BRITEVEX.Promotions.Model.GamePromotions(new BRITEVEX.Promotions.Model.Promotion[0]);
+
         public BRITEVEX.Shared.SlotoClub.SlotoClubModelRepository SlotoClubModelRepository { get; } = new BRITEVEX.Shared.SlotoClub.SlotoClubModelRepository();
     }
 }

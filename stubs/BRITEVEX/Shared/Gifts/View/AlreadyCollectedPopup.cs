@@ -18,6 +18,11 @@ namespace BRITEVEX.Shared.Gifts.View
             CloseBtn.Clicked += () => DoClose(Unit.Nothing);
         }
 
+        /// <summary>The popup for a mega bonus, a star dice bonus (its texts are the scene's).</summary>
+        public AlreadyCollectedPopup AsMegaBonus() => this;
+
+        public AlreadyCollectedPopup AsStarDiceBonus() => this;
+
         public ButtonNode OkBtn { get; private set; }
 
         public ButtonNode CloseBtn { get; private set; }

@@ -7,6 +7,10 @@ namespace BRITEVEX.Sharing.API.Model
         LevelUp,
         COMPLETE_SET_WON,
         FinishAlbum,
-        Receive
+        Receive,
+        /// <summary>A golden spin's or a mega bonus's win (125/MegaBonus); none (125/StarDiceBonus's dice).</summary>
+        GoldenSpin,
+        MegaBonus,
+        None
     }
 }

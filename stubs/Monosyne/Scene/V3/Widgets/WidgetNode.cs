@@ -25,6 +25,13 @@ namespace Monosyne.Scene.V3.Widgets
         /// <summary>A widget that does not accept touches ignores them (false while a button is greyed out).</summary>
         public bool AcceptTouch { get; set; } = true;
 
+        /// <summary>Takes every touch on it (none passes to what lies beneath), as a popup's background does.</summary>
+        public void AcceptAllTouchEvent()
+        {
+            AcceptTouch = true;
+            BlockEvents = false;
+        }
+
         /// <summary>The pointer shown while hovering over the widget.</summary>
         public Monosyne.Input.PointerType HoverPointerType { get; set; }
 

@@ -15,5 +15,9 @@ namespace BRITEVEX.RegistrationReminders.API.Model
         Share,
         WinOpportunity,
         AlbumCompleted,
+        /// <summary>A mega bonus won, its win shared, a star dice bonus collected (125/MegaBonus, 125/StarDiceBonus).</summary>
+        WinMegabonus,
+        RewardShare,
+        BuySuccess,
     }
 }

@@ -33,7 +33,7 @@ namespace BRITEVEX.Payments.API.Contracts.View
 
         /// <summary>The booster bought (its SKU) and how long it runs (seconds).</summary>
         Task ShowSuccessBoostersPopup(IControllerBase controller, int boosterType, long timeToFinish, double cost, long srPoints, double clubPoints,
-            IViewContext lockedContext, bool isPurchasedWithPromo);
+            IViewContext lockedContext = null, bool isPurchasedWithPromo = false);
 
         /// <summary>The gems bought.</summary>
         Task ShowSuccessSecondCurrencyPopup(IControllerBase controller, double purchasedAmount, double cost, long srPoints, double clubPoints,

@@ -2,9 +2,15 @@
 // bought booster lasts.
 namespace BRITEVEX.Payments.API.Model.Result
 {
-    public class BuyMegaBonanzaResult : BuyResultBase
+    public class BuyMegaBonanzaResult : BRITEVEX.Boosters.API.Model.BuyBoostersResultBase
     {
-        /// <summary>Seconds until the booster ends.</summary>
-        public int TimeToFinish { get; set; }
+        /// <summary>A mega bonanza booster bought (its kind; how long it lasts is the base's TimeToFinish).</summary>
+        public BuyMegaBonanzaResult()
+        {
+            Type = SF.Common.Model.SkuId.MegaBonanza;
+        }
+
+        /// <summary>How much the booster multiplies the mega bonus (125/MegaBonus's boost-me offer).</summary>
+        public double Multiplier { get; set; }
     }
 }

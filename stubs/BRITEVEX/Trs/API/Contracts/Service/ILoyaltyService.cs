@@ -14,6 +14,9 @@ namespace BRITEVEX.Trs.API.Contracts.Service
 
         LoyaltyStatus SocialStatus { get; }
 
+        /// <summary>The name of the status tier (the status's own name).</summary>
+        string GetTierName(int tier);
+
         /// <summary>Reads the player's loyalty status again (forceUpdate: even if it was read lately).</summary>
         Task Update(bool forceUpdate);
     }

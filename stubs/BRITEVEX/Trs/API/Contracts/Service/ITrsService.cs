@@ -17,6 +17,9 @@ namespace BRITEVEX.Trs.API.Contracts.Service
 
         bool IsMaintenance { get; }
 
+        /// <summary>The mega bonus's extra by status (a ratio of the wheel's win), as the program's data gives it.</summary>
+        System.Collections.Generic.Dictionary<BRITEVEX.Trs.API.Model.Loyalty.LoyaltyStatus, double> MegaBonusTrsPercents { get; }
+
         /// <summary>Asks for the player's loyalty status again (after a purchase, which may raise it).</summary>
         void UpdateLoyaltyStatus();
 

@@ -25,6 +25,11 @@ namespace BRITEVEX.Trs.API.Contracts.Service
 
         public LoyaltyStatus SocialStatus { get; private set; }
 
+        public string GetTierName(int tier) => ((LoyaltyStatus)tier).ToString();
+
+        /// <summary>None read: the OneReward data is not kept here.</summary>
+        public System.Collections.Generic.Dictionary<LoyaltyStatus, double> MegaBonusTrsPercents { get; } = new System.Collections.Generic.Dictionary<LoyaltyStatus, double>();
+
         /// <summary>The program starts (enabled or not) with the player's status.</summary>
         public void Initialize(bool enabled, LoyaltyStatus status)
         {

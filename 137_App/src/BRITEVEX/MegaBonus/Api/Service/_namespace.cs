@@ -1,5 +1,0 @@
-// Stand-in written from the program's callers: namespace BRITEVEX.MegaBonus.Api.Service is used here but not held by this program.
-
-namespace BRITEVEX.MegaBonus.Api.Service
-{
-}

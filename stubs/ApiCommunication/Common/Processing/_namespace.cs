@@ -1,0 +1,5 @@
+// Stand-in written from the program's callers: namespace ApiCommunication.Common.Processing is used here but not held by this program.
+
+namespace ApiCommunication.Common.Processing
+{
+}

@@ -1,0 +1,114 @@
+using System;
+using System.IO;
+using System.Linq;
+using Autofac;
+using BRITEVEX.EventBusExtensions.Slots;
+using BRITEVEX.MegaBonus.Api.Service;
+using BRITEVEX.MegaBonus.View;
+using BRITEVEX.Orchestrator.Registration;
+using BRITEVEX.Segmentation.API;
+using BRITEVEX.Shared.Common.Model;
+using EventBus;
+using EventBus.Extensions;
+using BRITEVEX.Contracts.Session;
+using Monosyne.Scene.V3;
+using Server;
+using SF.Common.GameState;
+using SF.Common.View;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// 125/MegaBonus in the signed-in program: a golden spin ("Shared:UserBonuses"/StartGoldenMegaBonus) opens the
+    /// mega bonus wheel with the wedge values the server gives, at once in the lobby and only once the slot is idle in a
+    /// machine; the mega bonus settings service gives the level-up popup the most the wheel pays.
+    /// </summary>
+    [Collection("App")]
+    public sealed class MegaBonusTests : IDisposable
+    {
+        private const string Values = "{\"segments\":{\"0\":250,\"1\":400,\"2\":600,\"3\":5000,\"4\":800,\"5\":400,\"6\":600,\"7\":1500," +
+                                      "\"8\":300,\"9\":500,\"10\":700,\"11\":5000,\"12\":300,\"13\":500,\"14\":800},\"bonusMultiplier\":1}";
+
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "mega-bonus-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly GameServerStandIn _server = GameServerStandIn.Start();
+        private readonly TestApp _app;
+        private readonly ILifetimeScope _session;
+
+        public MegaBonusTests()
+        {
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.MegaBonus", "BRITEVEX.CommonViews");
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
+            _server.Store("mega_bonus", Values);
+            _server.Store("promotions", "{}");
+            _app = TestApp.Start();
+            _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.HeroGame }).GetAwaiter().GetResult();
+        }
+
+        private ContainerNode Root => ((ViewContext)_app.Resolve<IModulesOrchestrator>().RootViewContext).View;
+
+        private void Publish<T>(string topic, string name, T data) => _app.Host.Run(() => _session.Resolve<IEventBusService>().Publish(topic, name, data));
+
+        private void GoldenSpinArrives() => _app.Host.Run(() => _session.Resolve<IEventBusService>().PublishSimple("BRITEVEX.Shared:UserBonuses", "StartGoldenMegaBonus"));
+
+        private string[] WedgeTexts() => _app.Host.Run(() =>
+            Root.FindAllById<BitmapTextNode>("ValueText").Select(t => t.TextLineRenderer.Text).ToArray());
+
+        [Fact]
+        public void AGoldenSpinInTheLobbyOpensTheWheelWithTheServersValues()
+        {
+            Publish("BRITEVEX.Arena:TopPanel", "TopPanelLocationUpdated", ApplicationState.Lobby);
+            GoldenSpinArrives();
+
+            FeatureLogin.WaitUntil(() => WedgeTexts().Length == 15 && WedgeTexts()[3] == "5,000");
+            Assert.Equal(new[] { "250", "400", "600", "5,000", "800" }, WedgeTexts().Take(5));
+            Assert.Contains("bonusType=Gold", _server.RequestsTo("mega_bonus").Single().Query + _server.RequestsTo("mega_bonus").Single().Body);
+        }
+
+        [Fact]
+        public void AGoldenSpinInAMachineWaitsUntilTheSlotIsIdle()
+        {
+            var busy = new SlotActivityContext(false, false, true, false, false, false, true);
+            var idle = new SlotActivityContext(false, false, false, false, false, false, true);
+            Publish("BRITEVEX.Machines:SlotActivities", "SlotActivitiesUpdated", busy);
+            GoldenSpinArrives();
+            Publish("BRITEVEX.Machines:SlotActivities", "SlotActivitiesUpdated", busy);
+
+            System.Threading.Thread.Sleep(500);
+            Assert.Null(_app.Host.Run(() => FeatureLogin.Find<MegaBonusScreen>(Root)));
+            Assert.Empty(_server.RequestsTo("mega_bonus"));
+
+            Publish("BRITEVEX.Machines:SlotActivities", "SlotActivitiesUpdated", idle);
+            FeatureLogin.WaitUntil(() => WedgeTexts().Length == 15 && WedgeTexts()[0] == "250");
+        }
+
+        [Fact]
+        public void TheLevelUpReadsTheMostTheMegaBonusWheelPays()
+        {
+            _server.Store("time_bonuses/MegaBonus/settings", "{\"wheel\":{\"wedges\":[" +
+                Wedge(1, 300, 450) + "," + Wedge(2, 5000, 7500) + "," + Wedge(3, 800, 1200) + "]}}");
+
+            var settings = _session.Resolve<IMegaBonusService>().GetMegaBonusSettings().GetAwaiter().GetResult();
+
+            Assert.Equal(new[] { 300.0, 5000, 800 }, settings.Wedges.Select(w => w.Amount));
+            Assert.Equal(50, settings.Wedges[1].TrsMultiplier);
+            Assert.Equal(7500, settings.MaxMegaBonusValue);
+        }
+
+        private static string Wedge(int id, double coins, double total) =>
+            $"{{\"id\":{id},\"colorId\":0,\"skuUnits\":[{{\"skuId\":\"Coins\",\"skuData\":{{\"amount\":{coins}}}}}]," +
+            $"\"totalSkuUnits\":[{{\"skuId\":\"Coins\",\"skuData\":{{\"amount\":{total}}}}}]," +
+            $"\"additionalWins\":[{{\"type\":\"TRS_BONUS\",\"multiplier\":50,\"skuUnit\":{{\"skuId\":\"Coins\",\"skuData\":{{\"amount\":{total - coins}}}}}}}]}}";
+
+        public void Dispose()
+        {
+            _app.Host.Run(() => _session.Dispose());
+            _app.Dispose();
+            _server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+            try { Directory.Delete(_root, true); } catch (IOException) { }
+        }
+    }
+}
