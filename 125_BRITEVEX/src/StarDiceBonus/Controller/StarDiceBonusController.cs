@@ -38,6 +38,7 @@ using BRITEVEX.Shared.Gifts.View;
 using BRITEVEX.Shared.SlotoClub.Model.Interfaces;
 using BRITEVEX.Sharing.API;
 using BRITEVEX.Sharing.API.Command;
+using BRITEVEX.Machines.Contracts.Operations;
 using BRITEVEX.Promotions.Model;
 using BRITEVEX.Promotions.Repository;
 using BRITEVEX.RegistrationReminders.API.Model;

@@ -28,7 +28,7 @@ namespace BRITEVEX.StarDiceBonus.Registration
             // them; their owner must.
             builder.RegisterType<StarDiceBonusRootController>()
                 .ExternallyOwned()
-                .PropertiesAutowired();
+                .PropertiesAutowired((property, instance) => property.PropertyType != typeof(SF.Common.View.ViewContext));
 
             builder.RegisterType<StarDiceBonusController>()
                 .ExternallyOwned();

@@ -7,6 +7,8 @@ using BRITEVEX.CoinsFlyAnimation.Api;
 using BRITEVEX.CoinsFlyAnimation.Api.Settings;
 using Monosyne.Ext;
 using Monosyne.Ext.Utils;
+using SF.Common.Settings;
+using CheckBoxNode = SF.Common.UI.ModelView.CheckBoxNode;
 using System;
 using SF.Common;
 using EventBus;
