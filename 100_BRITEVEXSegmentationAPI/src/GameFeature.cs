@@ -435,6 +435,14 @@ namespace BRITEVEX.Segmentation.API
         /// <summary>Snakes' wall trade ("snl"); an invented id: the first commit holds none.</summary>
         snl = 1910,
         /// <summary>The blast game's tutorial button on its progress panel (125/BlastGame); an invented id: the first commit holds none.</summary>
-        OfferingBlastGameTutorialButtonInProgressWidget = 1911
+        OfferingBlastGameTutorialButtonInProgressWidget = 1911,
+        /// <summary>The mega bonus wheel's segments (125/MegaBonus): its feature (the hero game's), the star sector (black
+        /// wedges), the golden spin ready note's max value, two tests of its screen. Their ids are not in the tree:
+        /// numbered from 1951, where no other id is.</summary>
+        HeroGame = 1951,
+        StarsWheelSector = 1952,
+        NotificationGoldenSpinReady = 1953,
+        SegmentGranuarityPerfomanceTest = 1954,
+        TrsBadgeBiggerTest = 1955
     }
 }

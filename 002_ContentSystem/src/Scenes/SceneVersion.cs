@@ -92,6 +92,7 @@ namespace ContentSystem.Scenes
 		v01_03,
 		Unknown,
 		Actual,
-		v2 = V2
+		v2 = V2,
+		V3_0 = V3
 	}
 }

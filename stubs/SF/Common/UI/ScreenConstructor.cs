@@ -225,6 +225,8 @@ namespace SF.Common.UI
         SF_ScreenBase_Constructor,
         ViewByType,
         ForPopup,
-        Method
+        Method,
+        ForcePrecache,
+        Optimized
     }
 }

@@ -112,6 +112,9 @@ namespace BRITEVEX.Payments.API.Model
         /// <summary>Guard-the-casino's deluxe offer and its jar boosters' generic store page (125/CasinoGuard).</summary>
         CasinoGuard,
         GenericStore,
-        IslandMissionProgressBoosterPack
+        IslandMissionProgressBoosterPack,
+        /// <summary>The golden spin offered after a mega bonus spin, the mega bonus's boost-me booster (125/MegaBonus).</summary>
+        MegaGoldenSpin,
+        MegaJackpotBooster
     }
 }

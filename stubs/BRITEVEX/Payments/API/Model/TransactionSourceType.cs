@@ -104,6 +104,9 @@ namespace BRITEVEX.Payments.API.Model
         CasinoGuardRaid,
         CasinoGuardRaidAlert,
         CG_IN_POPUP,
-        SagaTaskProgressBooster
+        SagaTaskProgressBooster,
+        /// <summary>The mega bonus's boost-me booster and the golden spin offered after a spin (125/MegaBonus).</summary>
+        MegaJackpotBooster,
+        CrossSellGoldenBonus
     }
 }
