@@ -52,6 +52,8 @@ namespace Messaging
         Latest = ReplayLast,
         DontReplay = NoReplay,
         /// <summary>Kept and handed at once to a later subscriber, as ReplayLast (125/CasinoGuard's challenge messages).</summary>
-        ReplayDirectly = ReplayLast
+        ReplayDirectly = ReplayLast,
+        /// <summary>No replay: only messages from now on, as NoReplay (125/XHunt's progress pushes).</summary>
+        Disabled = NoReplay
     }
 }

@@ -183,6 +183,8 @@ namespace XLog
         public void Info([System.Runtime.CompilerServices.CallerMemberName] string member = null) => Write(LogLevel.Info, 0, member, null);
         public void Warn(string message, Exception e = null) => Write(LogLevel.Warn, 0, message, e);
         public void Error(string message, Exception e = null) => Write(LogLevel.Error, 0, message, e);
+        /// <summary>An error message from a format and its values (125/XHunt).</summary>
+        public void ErrorFormat(string format, params object[] args) => Error(string.Format(format, args));
         public void Fatal(string message, Exception e = null) => Write(LogLevel.Fatal, 0, message, e);
 
         /// <summary>A message at the level given.</summary>

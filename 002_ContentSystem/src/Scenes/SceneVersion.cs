@@ -88,6 +88,10 @@ namespace ContentSystem.Scenes
 		V0,
 		LATEST,
 		Desktop,
-		VersionV1 = V1
+		VersionV1 = V1,
+		Indep,
+		VGA,
+		v1 = V1,
+		Normal
 	}
 }

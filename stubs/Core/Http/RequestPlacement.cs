@@ -65,6 +65,8 @@ namespace Core.Http
         Origin,
         Proxy,
         UrlPath,
-        URLParameters = Url
+        URLParameters = Url,
+        /// <summary>The request's fields are its body, as with Body (125/XHunt's pass payment page call, a form).</summary>
+        DataStream = Body
     }
 }

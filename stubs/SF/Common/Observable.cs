@@ -21,6 +21,20 @@ namespace SF.Common
                 return Task.FromException<T>(e);
             }
         }
+
+        /// <summary>Runs the action now; its failure, if any, is in the returned task.</summary>
+        public static Task<Monosyne.Unit> FromAction(Action action)
+        {
+            try
+            {
+                action();
+                return Task.FromResult(Monosyne.Unit.Nothing);
+            }
+            catch (Exception e)
+            {
+                return Task.FromException<Monosyne.Unit>(e);
+            }
+        }
     }
 
     public static class TaskExtensions
@@ -391,6 +405,10 @@ namespace SF.Common
         /// The task's result, or what the handler gives for its failure; once the token is cancelled (the flow's owner
         /// has stopped), a failure gives default without the handler.
         /// </summary>
+        /// <summary>As Catch with a token; the handler runs on the caller's context whatever scheduler is given.</summary>
+        public static Task<T> Catch<T>(this Task<T> task, Func<Exception, Task<T>> onError, CancellationToken token,
+            TaskScheduler scheduler) => task.Catch(onError, token);
+
         public static async Task<T> Catch<T>(this Task<T> task, Func<Exception, Task<T>> onError, CancellationToken token)
         {
             try

@@ -101,6 +101,8 @@ namespace BRITEVEX.Contracts.Api
         /// <summary>A service on the game's API domain at its stage data path, as Common (125/Stories' story service).</summary>
         ApiDomain,
         /// <summary>A content delivery service at its stage data path, as Common (125/Auctions' service and animation files).</summary>
-        CDN
+        CDN,
+        /// <summary>The hunt's service at its stage data path, as Common (125/XHunt's chase service).</summary>
+        XHunt
     }
 }

@@ -30,6 +30,10 @@ namespace SF.Common.GameState
         Resume,
         /// <summary>A machine's slot is up, as InSlot (125/CasinoGuard's running challenge starts its in-slot part when
         /// it finds the player there).</summary>
-        FoundationCompleted = InSlot
+        FoundationCompleted = InSlot,
+        /// <summary>As Attached: a machine is open (125/XHunt's rewards wait there until the slot is idle).</summary>
+        Open = Attached,
+        /// <summary>As Attached: the machine's screen where 125/XHunt builds its widgets-panel widget.</summary>
+        Parallax = Attached
     }
 }

@@ -15,5 +15,8 @@ namespace SF.Common.Network
 
         /// <summary>The picture's file at the URL, loaded after those asked before it (one at a time).</summary>
         Task<Stream> LoadInQueue(string url, CancellationToken token) => Load(url, token);
+
+        /// <summary>The picture's file at the URL, loaded after those asked before it, however long it takes.</summary>
+        Task<Stream> LoadInQueue(string url) => LoadInQueue(url, CancellationToken.None);
     }
 }

@@ -216,6 +216,12 @@ namespace SF.Common.UI
         ReturnsInstance,
         Prefabs,
         Unsafe,
-        Basic
+        Basic,
+        SeparateCameraOrthogonalTransformedToRTInBack,
+        init,
+        Normal,
+        Framework,
+        Popup_Scene_V3,
+        CreateScreen
     }
 }

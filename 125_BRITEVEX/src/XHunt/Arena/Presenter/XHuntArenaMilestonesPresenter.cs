@@ -25,7 +25,7 @@ using BRITEVEX.XHunt.Payments.Presenter;
 using Autofac;
 using SF.Common.UI;
 using BRITEVEX.AutofacExtensions.Factories;
-using SM.Misc.Api.CommonTypes;
+using BRITEVEX.Misc.Api.CommonTypes;
 using BRITEVEX.XHunt.Arena.Common;
 using BRITEVEX.XHunt.Common.Utils;
 using XLog;

@@ -1,6 +1,7 @@
 using System;
 using Autofac;
 using Core.Utils;
+using Monosyne;
 using SF.Common;
 using SF.Common.UI;
 using BRITEVEX.Viper;

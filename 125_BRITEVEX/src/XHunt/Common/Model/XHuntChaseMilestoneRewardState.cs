@@ -9,6 +9,8 @@ namespace BRITEVEX.XHunt.Common.Model
         Unreached,
         Reached,
         UnlockAnim,
-        Collected
+        Collected,
+        Failed,
+        Hide
     }
 }

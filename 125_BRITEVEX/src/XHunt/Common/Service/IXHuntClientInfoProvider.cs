@@ -9,6 +9,6 @@ namespace BRITEVEX.XHunt.Common.Service
     /// </summary>
     public interface IXHuntClientInfoProvider
     {
-        Task<XHuntClientInfoDto> GetClientInfo(string chaseId, CancellationToken cancellationToken);
+        Task<XHuntClientInfoDto> GetClientInfo(string chaseId, CancellationToken cancellationToken = default);
     }
 }

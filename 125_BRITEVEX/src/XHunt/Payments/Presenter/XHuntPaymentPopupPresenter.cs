@@ -15,6 +15,7 @@ using BRITEVEX.Payments.API;
 using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Presenter;
 using BRITEVEX.XHunt.Arena.Common;
 using BRITEVEX.XHunt.Arena.Presenter;
+using BRITEVEX.XHunt.Arena.View;
 using BRITEVEX.XHunt.Payments.Commands;
 using BRITEVEX.XHunt.Payments.Interactor;
 using BRITEVEX.XHunt.Payments.View;

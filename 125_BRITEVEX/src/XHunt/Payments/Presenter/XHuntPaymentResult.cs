@@ -5,6 +5,6 @@ namespace BRITEVEX.XHunt.Payments.Presenter
 /// </summary>
 public enum XHuntPaymentResult
 {
-Purchased, None
+Bought, None
 }
 }

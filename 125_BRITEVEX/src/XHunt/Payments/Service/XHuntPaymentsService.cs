@@ -40,7 +40,7 @@ namespace BRITEVEX.XHunt.Payments.Service
             
             try
             {
-                var response = await _requestConveyor.MakeRequest(_createPaymentPageRpc, (Func<object>) Func,
+                var response = await _requestConveyor.MakeRequest<object>(_createPaymentPageRpc, (Func<object>) Func,
                     new RequestExecutionParams(true), null, "application/x-www-form-urlencoded");   
                 return response != null;
             }

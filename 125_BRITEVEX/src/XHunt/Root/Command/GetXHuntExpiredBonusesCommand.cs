@@ -135,7 +135,7 @@ namespace BRITEVEX.XHunt.Root.Command
         /// </summary>
         private async Task<bool> IsValid(UserBonus userBonus, CancellationToken stopToken)
         {
-            if (userBonus.BonusType != BonusHandlerType.XHunt)
+            if (userBonus.BonusType != BRITEVEX.Bonuses.API.Models.BonusTypeId.XHuntChase)
             {
                 return false;
             }
@@ -164,7 +164,7 @@ namespace BRITEVEX.XHunt.Root.Command
         /// </summary>
         private async Task<string> GetImageUrl(UserBonus userBonus, CancellationToken stopToken)
         {
-            if (userBonus.BonusType != BonusHandlerType.XHunt)
+            if (userBonus.BonusType != BRITEVEX.Bonuses.API.Models.BonusTypeId.XHuntChase)
             {
                 return null;
             }
@@ -201,7 +201,7 @@ namespace BRITEVEX.XHunt.Root.Command
 
             var skuModel = _skuModelConverter.Convert(skuUnit);
             // The text provider must be set up with the model before GetText can be asked for it.
-            await _skuTextProvider.Setup(new[] { skuModel }, stopToken: stopToken);
+            await _skuTextProvider.Setup(new[] { skuModel }, token: stopToken);
             if (stopToken.IsCancellationRequested)
             {
                 return string.Empty;

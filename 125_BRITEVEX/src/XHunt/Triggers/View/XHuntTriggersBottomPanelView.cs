@@ -28,7 +28,7 @@ namespace BRITEVEX.XHunt.Triggers.View
     /// <summary>
     /// Events start with empty handlers so raising them needs no null check.
     /// </summary>
-    public event Action BuyEvteriaPassClicked = () => { };
+    public event Action BuySlotoPassClicked = () => { };
     public event Action GoToArenaClicked = () => { };
     public event Action Closed = () => { };
 
@@ -64,7 +64,7 @@ namespace BRITEVEX.XHunt.Triggers.View
       
       // Only the pass and arena buttons raise events; the missions button has no click handler
       // here.
-      _slotopassBtn.Clicked += () => BuyEvteriaPassClicked();
+      _slotopassBtn.Clicked += () => BuySlotoPassClicked();
       _arenaBtn.Clicked += () => GoToArenaClicked();
     }
 

@@ -16,6 +16,8 @@ namespace BRITEVEX.Widgets.API
         OpenSceneNodesOnClick,
         /// <summary>The click opens the feature's more-info screen (125/Auctions' widget opens its inventory).</summary>
         MoreInfo,
-        OpenChallengeInfoScreen
+        OpenChallengeInfoScreen,
+        /// <summary>The click is handled by the widget's own presenter (125/XHunt's widget opens the hunt).</summary>
+        Custom
     }
 }

@@ -30,6 +30,8 @@ namespace BRITEVEX.Widgets.API
         HiddenObject,
         /// <summary>The auctions' slot widget (125/Auctions).</summary>
         Auctions,
-        CasinoGuard
+        CasinoGuard,
+        /// <summary>The hunt's widget (125/XHunt).</summary>
+        CE_XHunt
     }
 }

@@ -138,6 +138,8 @@ namespace BRITEVEX.Bonuses.API.Models
         /// <summary>The lion tap game's bonus (125/SilverLion): the one collected from its offer popup, and the one the
         /// user bonuses bring and a collect answers with (V2).</summary>
         SilverLionTapGame,
-        SilverLionTapGameV2
+        SilverLionTapGameV2,
+        /// <summary>A hunt's milestone reward (125/XHunt), its chase, step and track in the bonus info.</summary>
+        XHuntChase
     }
 }

@@ -111,6 +111,9 @@ namespace BRITEVEX.Payments.API.Model
         CherriesPack,
         /// <summary>Guard-the-casino's deluxe offer and its jar boosters' generic store page (125/CasinoGuard).</summary>
         CasinoGuard,
-        GenericStore
+        GenericStore,
+        /// <summary>The hunt's pass page, asked among the in-app pages (125/XHunt).</summary>
+        NewXHuntPass,
+        InApp
     }
 }

@@ -22,6 +22,9 @@ namespace BRITEVEX.Payments.API.Model
         /// <summary>The lion tap game's premium round (125/SilverLion).</summary>
         PremiumTapGame,
         /// <summary>Guard-the-casino's deluxe offer (125/CasinoGuard).</summary>
-        CasinoGuard
+        CasinoGuard,
+        /// <summary>An in-app purchase, and the hunt's pass bought (125/XHunt).</summary>
+        InApp,
+        NewXHuntPurchase
     }
 }

@@ -103,6 +103,8 @@ namespace BRITEVEX.Payments.API.Model
         CasinoGuard,
         CasinoGuardRaid,
         CasinoGuardRaidAlert,
-        CG_IN_POPUP
+        CG_IN_POPUP,
+        /// <summary>The hunt's pass bought from its payment popup (125/XHunt).</summary>
+        FromExcursionsResultPopup
     }
 }

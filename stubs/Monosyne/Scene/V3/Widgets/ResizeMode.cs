@@ -23,6 +23,10 @@ namespace Monosyne.Scene.V3.Widgets
         /// <summary>Each column sized relative to the table (the store's grid).</summary>
         Relative,
         FillParent,
-        Resizable
+        Resizable,
+        /// <summary>The columns stretch to the table's width, as FillParent (125/XHunt's payment rewards).</summary>
+        FitParent = FillParent,
+        /// <summary>The columns fill the table's width, as FillParent (125/XHunt's triggers list).</summary>
+        FilledPodium = FillParent
     }
 }

@@ -14,6 +14,9 @@ namespace SF.Common.View.Sprite
 
         public SpriteFrameSheet SpriteFrameSheet { get; private set; }
 
+        /// <summary>What draws the sheet: the node itself here (125/XHunt sizes a node to its sheet's texture).</summary>
+        public SpriteFrameSheetReferenceNode SpriteRenderer => this;
+
         public void SetSpriteFrameSheet(SpriteFrameSheet sheet)
         {
             SpriteFrameSheet = sheet;

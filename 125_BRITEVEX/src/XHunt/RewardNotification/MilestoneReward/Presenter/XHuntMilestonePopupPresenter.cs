@@ -5,6 +5,7 @@ using System.Threading.Tasks;
 using Core;
 using Monosyne;
 using SF.Common;
+using SF.Common.UI;
 using SF.Common.View.Communication;
 using BRITEVEX.Bundles.API.Model;
 using BRITEVEX.EventBusExtensions.Commands;

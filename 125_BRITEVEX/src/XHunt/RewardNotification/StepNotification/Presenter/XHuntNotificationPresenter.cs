@@ -1,6 +1,8 @@
 using System.Threading.Tasks;
 using JetBrains.Annotations;
 using Monosyne;
+using SF.Common;
+using SF.Common.UI;
 using SF.Common.Navigation;
 using SF.Common.View.Communication;
 using BRITEVEX.EventBusExtensions.Commands;

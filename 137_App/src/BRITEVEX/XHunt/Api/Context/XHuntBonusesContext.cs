@@ -5,7 +5,7 @@ using BRITEVEX.UserBonuses.API.Model.UserBonuses;
 namespace BRITEVEX.XHunt.Api.Context
 {
     /// <summary>The player's bonuses that the hunt looks among for its expired ones ("GetXHuntExpiredBonuses").</summary>
-    public class XHuntBonusesContext
+    public partial class XHuntBonusesContext
     {
         public XHuntBonusesContext(IEnumerable<UserBonus> bonuses, CancellationToken stopToken)
         {

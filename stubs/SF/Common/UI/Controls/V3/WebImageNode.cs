@@ -30,7 +30,7 @@ namespace SF.Common.UI.Controls.V3
         /// <summary>A node that keeps its own size when its picture is given as a stream (123's clan tutorial pages); an
         /// auto-laid-out node fits its holder (132's wall tournament logo).</summary>
         public WebImageNode(Game game, IWebImageLoader loader, bool fitToParent = false, bool preserveSizeOnStreamSet = false,
-            bool isAutoLayout = false)
+            bool isAutoLayout = false, bool editorMode = false)
             : this(game, loader, fitToParent || isAutoLayout)
         {
             PreserveSizeOnStreamSet = preserveSizeOnStreamSet;

@@ -1,0 +1,4 @@
+// Stand-in for the namespace BRITEVEX.Viper.LifeCycle, which 125/XHunt's files import; no type of it is used there.
+namespace BRITEVEX.Viper.LifeCycle
+{
+}

@@ -1,0 +1,4 @@
+// Stand-in for the namespace Monosyne.V3.Ext.Utils, which 125/XHunt's files import; no type of it is used there.
+namespace Monosyne.V3.Ext.Utils
+{
+}
