@@ -92,7 +92,11 @@ namespace ContentSystem.Scenes
 		v01_03,
 		Unknown,
 		Actual,
+		Indep,
+		VGA,
+		Normal,
 		v2 = V2,
-		V3_0 = V3
+		V3_0 = V3,
+		v1 = V1
 	}
 }

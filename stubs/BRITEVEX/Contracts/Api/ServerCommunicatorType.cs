@@ -102,6 +102,8 @@ namespace BRITEVEX.Contracts.Api
         ApiDomain,
         /// <summary>A content delivery service at its stage data path, as Common (125/Auctions' service and animation files).</summary>
         CDN,
-        Dynamic
+        Dynamic,
+        /// <summary>The hunt's service at its stage data path, as Common (125/XHunt's chase service).</summary>
+        XHunt
     }
 }

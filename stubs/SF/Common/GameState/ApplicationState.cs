@@ -32,6 +32,10 @@ namespace SF.Common.GameState
         /// it finds the player there).</summary>
         FoundationCompleted = InSlot,
         /// <summary>The lobby, in front (125/Saga's actions answer the open-screen request there).</summary>
-        Foreground = Lobby
+        Foreground = Lobby,
+        /// <summary>As Attached: a machine is open (125/XHunt's rewards wait there until the slot is idle).</summary>
+        Open = Attached,
+        /// <summary>As Attached: the machine's screen where 125/XHunt builds its widgets-panel widget.</summary>
+        Parallax = Attached
     }
 }

@@ -29,5 +29,8 @@ namespace SF.Common.Network
                 return Monosyne.Images.Image.FromBytes(bytes.ToArray(), option);
             }
         }
+
+        /// <summary>The picture's file at the URL, loaded after those asked before it, however long it takes.</summary>
+        Task<Stream> LoadInQueue(string url) => LoadInQueue(url, CancellationToken.None);
     }
 }

@@ -227,6 +227,12 @@ namespace SF.Common.UI
         ForPopup,
         Method,
         ForcePrecache,
-        Optimized
+        Optimized,
+        SeparateCameraOrthogonalTransformedToRTInBack,
+        init,
+        Normal,
+        Framework,
+        Popup_Scene_V3,
+        CreateScreen
     }
 }

@@ -19,6 +19,8 @@ namespace BRITEVEX.Widgets.API
         OpenChallengeInfoScreen,
         CustomAction,
         /// <summary>The click is handled by the feature's own widget controller (125/BlastGame).</summary>
-        GameSpecific
+        GameSpecific,
+        /// <summary>The click is handled by the widget's own presenter (125/XHunt's widget opens the hunt).</summary>
+        Custom
     }
 }

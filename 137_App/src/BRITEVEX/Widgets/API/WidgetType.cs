@@ -34,6 +34,8 @@ namespace BRITEVEX.Widgets.API
         Saga,
         /// <summary>A game's slot widget, and the blast game's (125/BlastGame).</summary>
         Game,
-        BastilleGame
+        BastilleGame,
+        /// <summary>The hunt's widget (125/XHunt).</summary>
+        CE_XHunt
     }
 }

@@ -145,6 +145,8 @@ namespace BRITEVEX.Bonuses.API.Models
         goldenBonus,
         Gold,
         MegaBonus,
-        GoldenSpin
+        GoldenSpin,
+        /// <summary>A hunt's milestone reward (125/XHunt), its chase, step and track in the bonus info.</summary>
+        XHuntChase
     }
 }

@@ -115,6 +115,9 @@ namespace BRITEVEX.Payments.API.Model
         IslandMissionProgressBoosterPack,
         /// <summary>The golden spin offered after a mega bonus spin, the mega bonus's boost-me booster (125/MegaBonus).</summary>
         MegaGoldenSpin,
-        MegaJackpotBooster
+        MegaJackpotBooster,
+        /// <summary>The hunt's pass page, asked among the in-app pages (125/XHunt).</summary>
+        NewXHuntPass,
+        InApp
     }
 }

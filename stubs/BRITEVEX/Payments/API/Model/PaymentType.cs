@@ -26,6 +26,9 @@ namespace BRITEVEX.Payments.API.Model
         /// <summary>A transaction of the game's own (created at its server), and the store's (Google Play) purchase of it
         /// (125/MegaBonus's boost-me booster).</summary>
         Internal,
-        Google
+        Google,
+        /// <summary>An in-app purchase, and the hunt's pass bought (125/XHunt).</summary>
+        InApp,
+        NewXHuntPurchase
     }
 }

@@ -107,6 +107,8 @@ namespace BRITEVEX.Payments.API.Model
         SagaTaskProgressBooster,
         /// <summary>The mega bonus's boost-me booster and the golden spin offered after a spin (125/MegaBonus).</summary>
         MegaJackpotBooster,
-        CrossSellGoldenBonus
+        CrossSellGoldenBonus,
+        /// <summary>The hunt's pass bought from its payment popup (125/XHunt).</summary>
+        FromExcursionsResultPopup
     }
 }
