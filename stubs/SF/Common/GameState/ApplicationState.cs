@@ -13,6 +13,10 @@ namespace SF.Common.GameState
         MachineReady,
         /// <summary>A machine's screen was closed.</summary>
         MachineClosed,
+        EnteredBackground,
+        Unknown,
+        /// <summary>The app is in the foreground (125/CasinoGuard shows its popups then).</summary>
+        Resume,
         /// <summary>As Attached: a machine's screen is shown (125's level rush).</summary>
         Machine = Attached,
         /// <summary>As Attached: a slot machine's screen is shown (125's social bonus).</summary>
@@ -22,12 +26,8 @@ namespace SF.Common.GameState
         GameView = Attached,
         /// <summary>As Attached: the player is in a game's screen (042's tournament win popup waits for it to end).</summary>
         InGame = Attached,
-        EnteredBackground,
         /// <summary>As Attached (064's slot root: the player is in a machine).</summary>
         InSlot = Attached,
-        Unknown,
-        /// <summary>The app is in the foreground (125/CasinoGuard shows its popups then).</summary>
-        Resume,
         /// <summary>A machine's slot is up, as InSlot (125/CasinoGuard's running challenge starts its in-slot part when
         /// it finds the player there).</summary>
         FoundationCompleted = InSlot,
