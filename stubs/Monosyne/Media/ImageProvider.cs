@@ -1,5 +1,5 @@
 // Stand-in for the Monosyne engine's image decoding (Monosyne.Media.IImageProvider, the platform's media provider of
-// it, and TextureReader): an image's stream read as a texture of its size (a PNG's from its header, other data 1x1);
+// it, and TextureReader, which 125/Saga reaches here too): an image's stream read as a texture of its size (a PNG's from its header, other data 1x1);
 // an empty or missing stream gives no texture. Nothing is drawn here. 123/Clans' logo provider reads its logos with it.
 using System;
 using System.IO;
@@ -40,6 +40,10 @@ namespace Monosyne.Media
         /// <summary>As above, for an image named and with options (123/Clans' logos; read alike here).</summary>
         public static Texture2D ReadTexture(Stream stream, IImageProvider imageProvider, IPlatform platform, string name, object option) =>
             ReadTexture(stream, imageProvider, platform);
+
+        /// <summary>A texture of a decoded image's size (125/Saga's island backgrounds); none for an image without data.</summary>
+        public static Texture2D ReadTexture(Monosyne.Images.Image image, IPlatform platform) =>
+            image?.Data == null ? null : new Texture2D(image.GetWidth(), image.GetHeight());
     }
 
     public static class PlatformMediaExtensions

@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 using Monosyne;
 using Monosyne.Content;
 using Monosyne.Images;
+using Monosyne.Media;
 using Monosyne.Scene.V3;
 using Monosyne.Sprite;
 using SF.Common.Network;
