@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using Autofac;
+using BRITEVEX.BlastGame.Tutorial.UI;
 using BRITEVEX.BlastGame.UI;
 using BRITEVEX.BlastGame.UI.Popups;
 using BRITEVEX.BlastGame.UI.ProgressPanel;
@@ -38,7 +39,8 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
-            _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.BlastGame }).GetAwaiter().GetResult();
+            _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone,
+                new[] { GameFeature.BlastGame, GameFeature.OfferingBlastGameTutorialButtonInProgressWidget }).GetAwaiter().GetResult();
         }
 
         private string Image(string name) =>
@@ -48,15 +50,17 @@ namespace Game.Tests
 
         /// <summary>
         /// The board of game 5 (two covered tiles; its boards as given) and its art on the server, then its progress panel given
-        /// to a machine's left panels and the board opened from it, as the player goes to it; more asset packs may be given.
+        /// to a machine's left panels; more asset packs may be given.
         /// </summary>
-        private BlastGamePopup OpenBoard(string boards, int boardPosition, params string[] packs)
+        private BlastGameProgressPanel OpenPanel(string boards, int boardPosition, params string[] packs)
         {
             var images = new[] { "logoUrl", "extraPickIconUrl", "progressIconUrl", "progressPanelTooltipUrl", "backgroundUrl",
-                "grandWinIconUrl", "welcomeScreenUrl", "lastBoardPrizeUrl", "cover1", "background" };
+                "grandWinIconUrl", "welcomeScreenUrl", "lastBoardPrizeUrl", "cover1", "background", "tutorialPage2ExtraPicksUrl",
+                "tutorialPage3PrizeInBoardsProgressUrl", "tutorialPage3PrizeUrl" };
             foreach (var image in images)
                 _server.Store("img/" + image + ".png", "png");
-            _server.Store("assets", "[{\"id\":\"blast_1\",\"data\":[" + string.Join(",", images.Select(Image)) +
+            _server.Store("assets", "[{\"id\":\"blast_1\",\"data\":[" + string.Join(",", images.Select(Image)) + "," +
+                string.Join(",", new[] { "tutorialPage0CollectItemsName", "tutorialPage3PrizeName", "tutorialPage3BoardsProgress" }.Select(t => Text(t, t))) +
                 ",{\"name\":\"coversConfig\",\"type\":3,\"data\":\"{\\\"covers\\\":[{\\\"coverName\\\":\\\"cover1\\\",\\\"positions\\\":[0,1]}]}\"}]}" +
                 string.Concat(packs.Select(p => "," + p)) + "]");
             _server.Store("pick-game/progress", "{\"progressInfoList\":[{\"blastGameId\":5,\"assetId\":\"blast_1\",\"extraPicksAmount\":2," +
@@ -70,7 +74,13 @@ namespace Game.Tests
             _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("BRITEVEX.Machines:LeftSidePanel", "GetLeftSidePanelPlaceHolderContent", request));
             BlastGameProgressPanel panel = null;
             FeatureLogin.WaitUntil(() => (panel = _app.Host.Run(() => request.Panels.OfType<BlastGameProgressPanel>().FirstOrDefault())) != null, 20000);
+            return panel;
+        }
 
+        /// <summary>As OpenPanel, then the board opened from the panel, as the player goes to it.</summary>
+        private BlastGamePopup OpenBoard(string boards, int boardPosition, params string[] packs)
+        {
+            var panel = OpenPanel(boards, boardPosition, packs);
             _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(panel, "btnGoToBoard").Tap());
             BlastGamePopup board = null;
             FeatureLogin.WaitUntil(() => (board = _app.Host.Run(() => FeatureLogin.Find<BlastGamePopup>(Root()))) != null, 20000);
@@ -122,6 +132,18 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => (win = _app.Host.Run(() => FeatureLogin.Find<BlastGameJackpotWinPopup>(Root()))) != null, 20000);
             _app.Host.Run(() => win._collectNowBtn.Tap());
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<BlastGameJackpotWinPopup>(Root())) == null, 20000);
+        }
+
+        [Fact]
+        public void ThePanelsInfoButtonShowsTheTutorialOfThePlayersBoard()
+        {
+            var panel = OpenPanel("[{\"id\":11},{\"id\":12}]", 1);
+
+            _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(panel, "btn_info").Tap());
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<BlastGameTutorialPopup>(Root())) != null, 20000);
+            Assert.Contains("blastGameId=5", Assert.Single(_server.RequestsTo("pick-game/board")).Body);
+            Assert.NotEmpty(_server.RequestsTo("img/cover1.png"));
         }
 
         public void Dispose()

@@ -357,6 +357,11 @@ namespace BRITEVEX.BlastGame.Controller
             // it more than once.
             _panel.BtnTutorialClicked -= TryOpenTutorial;
             await OpenTutorial();
+            // The controller (and its panel) may have gone while the tutorial was open, as OpenBoard checks.
+            if (!IsControllerAlive)
+            {
+                return;
+            }
             _panel.BtnTutorialClicked += TryOpenTutorial;
         }
 
