@@ -1,23 +1,24 @@
 using System;
 using System.IO;
-using System.Linq;
 using Autofac;
 using BRITEVEX.Contracts.Balance;
+using BRITEVEX.Orchestrator.Registration;
+using BRITEVEX.Segmentation.API;
 using BRITEVEX.StarDiceBonus.View;
 using EventBus;
 using EventBus.Events.Data;
 using Monosyne.Scene.V3;
 using Server;
 using SF.Common.View;
-using BRITEVEX.Orchestrator.Registration;
 using Xunit;
 
 namespace Game.Tests
 {
     /// <summary>
     /// 125/StarDiceBonus in the signed-in program: "BRITEVEX.StarDiceBonus"/PlayStarDiceBonus rolls the dice at the
-    /// server, shows the dice scene with the roll, and the collect button collects the win at the server, whose balance
-    /// the player then has; the request is answered once the bonus ends.
+    /// server (the legacy dice calls, or the time bonuses' settings and roll when the player has their migration), shows
+    /// the dice scene with the roll, and the collect button collects the win at the server, whose balance the player
+    /// then has; the request is answered once the bonus ends.
     /// </summary>
     [Collection("App")]
     public sealed class StarDiceBonusTests : IDisposable
@@ -25,26 +26,23 @@ namespace Game.Tests
         private readonly string _root = Path.Combine(Path.GetTempPath(), "star-dice-tests-" + Guid.NewGuid().ToString("N"));
         private readonly GameServerStandIn _server = GameServerStandIn.Start();
         private readonly TestApp _app;
-        private readonly ILifetimeScope _session;
+        private ILifetimeScope _session;
 
         public StarDiceBonusTests()
         {
             FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.StarDiceBonus", "BRITEVEX.CommonViews");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
+            _server.Store("user_bonuses", "{\"bonuses\":[]}");
             _app = TestApp.Start();
-            _session = FeatureLogin.LogIn(_app, _server).GetAwaiter().GetResult();
         }
 
         private ContainerNode Screen => ((ViewContext)_app.Resolve<IModulesOrchestrator>().RootViewContext).View;
 
-        [Fact]
-        public void TheDiceRolledAtTheServerAreShownAndTheirWinCollected()
+        /// <summary>Signs in with the features, asks for the bonus, collects what the scene shows; gives the scene's win.</summary>
+        private string PlayAndCollect(params GameFeatureString[] features)
         {
-            _server.Store("star_dice_bonus/spin", "{\"winIndex\":4,\"winMultiplier\":4,\"jokerMultiplier\":2,\"baseAmount\":1000,\"totalAmount\":4000}");
-            _server.Store("star_dice_bonus/collect", "{\"bonusValue\":4000,\"balance\":54000}");
-            _server.Store("user_bonuses", "{\"bonuses\":[]}");
-
+            _session = FeatureLogin.LogIn(_app, _server, features).GetAwaiter().GetResult();
             System.Threading.Tasks.Task<UnitSerializable> answer = null;
             FeatureLogin.WaitUntil(() =>
             {
@@ -55,20 +53,45 @@ namespace Game.Tests
 
             StarDiceBonusScene scene = null;
             FeatureLogin.WaitUntil(() => (scene = _app.Host.Run(() => FeatureLogin.Find<StarDiceBonusScene>(Screen))) != null);
-            Assert.Equal("4,000", _app.Host.Run(() => scene._winTxt.TextLineRenderer.Text));
-            Assert.Empty(_server.RequestsTo("star_dice_bonus/collect"));
+            var win = _app.Host.Run(() => scene._winTxt.TextLineRenderer.Text);
+            Assert.False(answer.IsCompleted);
 
             _app.Host.Run(() => scene._collectBtn.Tap());
-
-            FeatureLogin.WaitUntil(() => _server.RequestsTo("star_dice_bonus/collect").Count == 1);
-            FeatureLogin.WaitUntil(() => _session.Resolve<IBalanceProvider>().Balance.RealBalance == 54000);
             FeatureLogin.WaitUntil(() => answer.IsCompleted);
+            return win;
+        }
+
+        [Fact]
+        public void TheDiceRolledAtTheServerAreShownAndTheirWinCollected()
+        {
+            _server.Store("star_dice_bonus/spin", "{\"winIndex\":4,\"winMultiplier\":4,\"jokerMultiplier\":2,\"baseAmount\":1000,\"totalAmount\":4000}");
+            _server.Store("star_dice_bonus/collect", "{\"bonusValue\":4000,\"balance\":54000}");
+
+            Assert.Equal("4,000", PlayAndCollect());
+
             Assert.Single(_server.RequestsTo("star_dice_bonus/spin"));
+            Assert.Single(_server.RequestsTo("star_dice_bonus/collect"));
+            Assert.Equal(54000, _session.Resolve<IBalanceProvider>().Balance.RealBalance);
+        }
+
+        [Fact]
+        public void WithTheTimeBonusesTheRollAndItsBonusComeFromThem()
+        {
+            _server.Store("time_bonuses/StarDiceBonus/settings", "{\"jokerMultiplier\":3}");
+            _server.Store("time_bonuses/StarDiceBonus/process", "{\"bonusId\":\"b-1\",\"winIndex\":2,\"winMultiplier\":2,\"baseAmount\":500,\"totalAmount\":1000}");
+            _server.Store("user_bonuses/b-1/collect", "{\"balance\":31000,\"skuUnitResults\":[{\"skuUnit\":{\"skuId\":\"Coins\",\"skuData\":{\"amount\":1000}}}]}");
+
+            Assert.Equal("1,000", PlayAndCollect(GameFeatureString.TimeBonusesApiMigration));
+
+            Assert.Single(_server.RequestsTo("user_bonuses/b-1/collect"));
+            Assert.Empty(_server.RequestsTo("star_dice_bonus/spin"));
+            Assert.Equal(31000, _session.Resolve<IBalanceProvider>().Balance.RealBalance);
         }
 
         public void Dispose()
         {
-            _app.Host.Run(() => _session.Dispose());
+            if (_session != null)
+                _app.Host.Run(() => _session.Dispose());
             _app.Dispose();
             _server.Dispose();
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
