@@ -41,7 +41,6 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _server.Store("mega_bonus", Values);
-            _server.Store("promotions", "{}");
             _app = TestApp.Start();
             _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.HeroGame }).GetAwaiter().GetResult();
         }

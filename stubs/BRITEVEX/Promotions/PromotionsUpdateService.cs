@@ -49,6 +49,10 @@ namespace BRITEVEX.Promotions
             {
                 Log.Error("The promotions were not refreshed", e);
             }
+            catch (NoResponseException e)
+            {
+                Log.Error("The promotions were not refreshed", e);
+            }
         }
     }
 }
