@@ -34,7 +34,7 @@ namespace Game.Tests
 
         public ClansMascotTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.ClansMascot", "BRITEVEX.SkuHandler");
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.ClansMascot", "BRITEVEX.SkuHandler", "BRITEVEX.CommonViews");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
@@ -131,6 +131,53 @@ namespace Game.Tests
 
             FeatureLogin.WaitUntil(() => _server.RequestsTo("clans/v2/collect").Count == 1);
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(lobby.View, "claimBtn")) == null);
+        }
+
+        [Fact]
+        public void TheClanLobbyRunsTheMascotInItsHolderWithTheChallengesProgress()
+        {
+            StoreChallenge("\"challengeEndsInMillis\":3600000,\"goal\":50,\"progress\":4");
+            var bus = _app.Resolve<IEventBusService>();
+            var clicked = false;
+            var lobby = _app.Host.Run(() =>
+            {
+                _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Lobby;
+                return _app.Resolve<IObservableViewContext>().ViewContext;
+            });
+            AskStatus("token-4");
+            // The clan lobby's scene, with the mascot's holder.
+            var holder = _app.Host.Run(() =>
+            {
+                var node = new ContainerNode(_app.Game) { Id = "mascotHolder" };
+                ((Core.UI.IViewContext<ContainerNode>)lobby).View.AddChild(node);
+                return node;
+            });
+            using (bus.SubscribeSimple("BRITEVEX.ClansMascot", "MascotProgressButtonClicked", () => clicked = true))
+            {
+                // The clan lobby's part, as its mascot controller plays it: run the mascot, then hand it the lobby's holder
+                // (again until the mascot, getting ready in the background, has taken it).
+                Task run = null;
+                _app.Host.Run(() => run = bus.PublishRequest<UnitSerializable>("BRITEVEX.ClansMascot", "InitAndRunMascot", new Request(new Dictionary<string, object>
+                {
+                    ["ClanId"] = "clan-7", ["ViewType"] = "Default", ["PresentationId"] = "p-1", ["ViewContextId"] = lobby.Id
+                })).Task);
+
+                BitmapTextNode earned = null;
+                FeatureLogin.WaitUntil(() => _app.Host.Run(() =>
+                {
+                    bus.SerializeAndPublish("BRITEVEX.ClansMascot", "UpdateMascotHolder", new Request(new Dictionary<string, object>
+                    {
+                        ["HolderId"] = "mascotHolder", ["PresentationId"] = "p-1"
+                    }));
+                    earned = FeatureLogin.Find<BitmapTextNode>(holder, "earnedMascotProgressPointsTxt");
+                    return earned != null && earned.TextLineRenderer.Text == "4";
+                }));
+                Assert.Equal("10", _app.Host.Run(() => FeatureLogin.Find<BitmapTextNode>(holder, "goalMascotProgressPointsTxt").TextLineRenderer.Text));
+                Assert.False(run.IsCompleted);
+
+                _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(holder, "someMascotProgressBtn").Tap());
+                Assert.True(clicked);
+            }
         }
 
         private void StoreChallenge(string timing)
