@@ -6,6 +6,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Autofac;
+using BRITEVEX.Clans.API.ClanBanner.Command;
 using BRITEVEX.Clans.API.ClanBanner.Provider;
 using BRITEVEX.ClansTournaments.ClanBanner.Model;
 using BRITEVEX.ClansTournaments.ClanBanner.Provider;
@@ -176,7 +177,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public async Task TheClanLobbyGetsABannerOfTheRunningTournamentWithTheClansPlace()
+        public async Task TheClanLobbyGetsABannerOfTheRunningTournamentWithTheClansPlaceWhoseTapOpensTheArena()
         {
             _server.Store("tournaments/clan/clan-7/tournaments/shortInfo",
                 "[{\"tournamentId\":\"t-1\",\"tournamentEndsInMillis\":3600000,\"assetId\":\"t-assets\",\"rank\":4}]");
@@ -192,7 +193,38 @@ namespace Game.Tests
                 Assert.Equal("Spring Cup", banner._titleTxt.TextBlockRenderer.Text);
                 Assert.Equal("4", banner._positionTxt.TextRenderer.Text);
             });
-            Assert.Equal("t-1", ((ClanTournamentBannerModel)banners[0].DataModel).TournamentId);
+
+            // The player taps the banner in the clan lobby: the banners controller hands it to the tournaments' click action.
+            var context = _app.Host.Run(() => _app.Resolve<IObservableMachineViewContext>().ViewContext);
+            var lobby = new BannersHolder();
+            _app.Host.Run(() =>
+            {
+                lobby.SetViewContext(context);
+                _app.Resolve<ModulesOrchestrator>().AddController(lobby);
+            });
+            var click = _session.Resolve<IEnumerable<IClanBannerClickActionCommand>>().Single(c => c.FeatureId == banners[0].FeatureId);
+            Task clicked = null;
+            _app.Host.Run(() => clicked = click.Execute(lobby, "clan-7", banners[0].DataModel));
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<BitmapTextNode>(context.View, "headerTxt")?.TextLineRenderer.Text == "Spring Cup"));
+            Assert.False(clicked.IsCompleted);
+            _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(context.View, "closeBtn").Tap());
+            FeatureLogin.WaitUntil(() => clicked.IsCompleted);
+        }
+
+        private sealed class BannersHolder : SF.Common.Controllers.Infra.ControllerBase
+        {
+            protected override void OnInitialize()
+            {
+            }
+
+            protected override void OnStart()
+            {
+            }
+
+            protected override void OnStop()
+            {
+            }
         }
 
         [Fact]
