@@ -58,18 +58,8 @@ namespace Game.Tests
         [Fact]
         public void TheWorldMapShowsTheWorldsIslands()
         {
-            _server.Store("saga/saga/info", "{\"ttl\":3600,\"worldConfigId\":\"w1\",\"assetId\":\"saga-w1\"}");
-            _server.Store("saga/world/w1/info", "{\"worldConfigId\":\"w1\",\"assetId\":\"saga-w1\",\"islands\":[" +
-                Island("i1", 0, "Unlocked") + "," + Island("i2", 1, "Locked") + "]}");
-            _server.Store("assets", "[" + new JObject
-            {
-                ["id"] = "saga-w1",
-                ["data"] = new JArray(new JObject
-                {
-                    ["name"] = "worldMapConfig", ["type"] = 3,
-                    ["data"] = "{\"height\":768,\"islands\":[{\"islandId\":\"i1\",\"x\":100,\"y\":200},{\"islandId\":\"i2\",\"x\":600,\"y\":200}]}"
-                })
-            } + "]");
+            StoreWorld();
+            StoreAssets(("saga-w1", "worldMapConfig", 3, WorldMap));
             FeatureLogin.WaitUntil(() => Request<SagaNavigationParameters>("GetNavigationType", UnitSerializable.Nothing) != null);
 
             // The lobby's saga icon opens the map (the request is answered once the map closes).
@@ -84,6 +74,44 @@ namespace Game.Tests
                 _app.Host.Run(() => map.Children.Single(c => FeatureLogin.Find<AbstractNode>(c, island) != null).TransformModel.Position.X)).ToArray();
             Assert.Equal(600f / 100f, xs[1] / xs[0], 3);
         }
+
+        [Fact]
+        public void TheLastAvailableIslandIsOpenedFromTheMap()
+        {
+            StoreWorld();
+            _server.Store("saga/world/w1/island/i1/info", "{\"assetId\":\"saga-i1\",\"ttl\":3600,\"totalSagaPoints\":3,\"featureKey\":\"saga\",\"steps\":[" +
+                "{\"stepId\":\"s1\",\"type\":\"Machine\",\"status\":\"Open\",\"stepLinks\":[\"s2\"],\"stepData\":{\"machineId\":15,\"sagaPointsInfo\":{\"currentSagaPoints\":3,\"sagaPointsGoal\":10},\"taskRewards\":[]}}," +
+                "{\"stepId\":\"s2\",\"type\":\"Prize\",\"status\":\"Locked\",\"stepLinks\":[],\"stepData\":{\"rewardId\":\"p1\",\"sagaPointsInfo\":{\"currentSagaPoints\":0,\"sagaPointsGoal\":0},\"taskRewards\":[]}}]}");
+            _server.Store("cdn/island.png", "PNG");
+            StoreAssets(("saga-w1", "worldMapConfig", 3, WorldMap), ("saga-i1", "stepsConfigs", 3,
+                "{\"configs\":[{\"stepId\":\"s1\",\"positionX\":100,\"positionY\":100},{\"stepId\":\"s2\",\"positionX\":400,\"positionY\":100}]}"),
+                ("saga-i1", "background", 2, _server.BaseUrl.TrimEnd('/') + "/cdn/island.png"));
+            FeatureLogin.WaitUntil(() => Request<SagaNavigationParameters>("GetNavigationType", UnitSerializable.Nothing) != null);
+
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().PublishRequestSafe<UnitSerializable>("BRITEVEX.Saga", "OpenSagaScreen",
+                new SagaNavigationParameters { NavigationType = (int)SagaNavigationType.LastAvailableIsland }));
+
+            // The map goes on to the island: its steps are asked of the server and its screen is built over the
+            // background of the island's assets.
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("cdn/island.png").Count > 0);
+            Assert.Single(_server.RequestsTo("saga/world/w1/island/i1/info"));
+        }
+
+        private const string WorldMap = "{\"height\":768,\"islands\":[{\"islandId\":\"i1\",\"x\":100,\"y\":200},{\"islandId\":\"i2\",\"x\":600,\"y\":200}]}";
+
+        private void StoreWorld()
+        {
+            _server.Store("saga/saga/info", "{\"ttl\":3600,\"worldConfigId\":\"w1\",\"assetId\":\"saga-w1\"}");
+            _server.Store("saga/world/w1/info", "{\"worldConfigId\":\"w1\",\"assetId\":\"saga-w1\",\"islands\":[" +
+                Island("i1", 0, "Unlocked") + "," + Island("i2", 1, "Locked") + "]}");
+        }
+
+        private void StoreAssets(params (string pack, string name, int type, string data)[] assets) =>
+            _server.Store("assets", new JArray(assets.GroupBy(a => a.pack).Select(pack => new JObject
+            {
+                ["id"] = pack.Key,
+                ["data"] = new JArray(pack.Select(a => new JObject { ["name"] = a.name, ["type"] = a.type, ["data"] = a.data }))
+            })).ToString());
 
         private static string Island(string id, int index, string status) =>
             "{\"islandId\":\"" + id + "\",\"index\":" + index + ",\"status\":\"" + status + "\",\"entryType\":\"Map\",\"ttl\":3600," +

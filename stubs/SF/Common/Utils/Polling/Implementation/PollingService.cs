@@ -40,3 +40,16 @@ namespace SF.Common.Utils.Polling.Implementation
         public void Dispose() => _disposed.Cancel();
     }
 }
+
+namespace SF.Common.Utils.Polling.Implementation
+{
+    /// <summary>The polling service for the features that do not register their own (125/Saga's dash points): one for
+    /// each lifetime scope, stopped with it.</summary>
+    public class PollingServiceModule : BRITEVEX.AutofacExtensions.IModuleBootstrapper
+    {
+        public void Register(Autofac.ContainerBuilder builder)
+        {
+            Autofac.RegistrationExtensions.RegisterType<PollingService>(builder).As<IPollingService>().InstancePerLifetimeScope();
+        }
+    }
+}
