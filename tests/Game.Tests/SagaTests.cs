@@ -22,7 +22,8 @@ namespace Game.Tests
 {
     /// <summary>
     /// 125's saga in the started program, for a player whose features have the saga: its starter runs in the signed-in
-    /// session, and in the lobby its actions answer "BRITEVEX.Saga"'s navigation requests.
+    /// session; in the lobby its actions answer "BRITEVEX.Saga"'s navigation requests and open the world map and an island
+    /// from the server stand-in's worlds, islands and the dynamic assets that place them.
     /// </summary>
     [Collection("App")]
     public sealed class SagaTests : IDisposable
@@ -76,7 +77,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheLastAvailableIslandIsOpenedFromTheMap()
+        public void TheLastAvailableIslandOpensFromTheMapWithItsSteps()
         {
             StoreWorld();
             _server.Store("saga/world/w1/island/i1/info", "{\"assetId\":\"saga-i1\",\"ttl\":3600,\"totalSagaPoints\":3,\"featureKey\":\"saga\",\"steps\":[" +
@@ -85,16 +86,24 @@ namespace Game.Tests
             _server.Store("cdn/island.png", "PNG");
             StoreAssets(("saga-w1", "worldMapConfig", 3, WorldMap), ("saga-i1", "stepsConfigs", 3,
                 "{\"configs\":[{\"stepId\":\"s1\",\"positionX\":100,\"positionY\":100},{\"stepId\":\"s2\",\"positionX\":400,\"positionY\":100}]}"),
-                ("saga-i1", "background", 2, _server.BaseUrl.TrimEnd('/') + "/cdn/island.png"));
+                ("saga-i1", "background", 2, _server.BaseUrl.TrimEnd('/') + "/cdn/island.png"),
+                ("saga-i1", "step_s1", 2, _server.BaseUrl.TrimEnd('/') + "/cdn/island.png"),
+                ("saga-i1", "step_s2", 2, _server.BaseUrl.TrimEnd('/') + "/cdn/island.png"));
             FeatureLogin.WaitUntil(() => Request<SagaNavigationParameters>("GetNavigationType", UnitSerializable.Nothing) != null);
 
             _app.Host.Run(() => _app.Resolve<IEventBusService>().PublishRequestSafe<UnitSerializable>("BRITEVEX.Saga", "OpenSagaScreen",
                 new SagaNavigationParameters { NavigationType = (int)SagaNavigationType.LastAvailableIsland }));
 
-            // The map goes on to the island: its steps are asked of the server and its screen is built over the
-            // background of the island's assets.
-            FeatureLogin.WaitUntil(() => _server.RequestsTo("cdn/island.png").Count > 0);
+            // The map goes on to the island: its steps are asked of the server and shown over the island's
+            // background, where the island's assets place them.
+            BRITEVEX.Saga.View.Island.SagaIslandView island = null;
+            FeatureLogin.WaitUntil(() => (island = _app.Host.Run(() =>
+                FeatureLogin.Find<BRITEVEX.Saga.View.Island.SagaIslandView>(_app.Resolve<IObservableMachineViewContext>().ViewContext.View))) != null);
             Assert.Single(_server.RequestsTo("saga/world/w1/island/i1/info"));
+            var steps = _app.Host.Run(() => FeatureLogin.Find<AbstractNode>(island, "stepContainer") is ContainerNode container
+                ? container.Children.Select(step => (step.GetType().Name, step.TransformModel.Position.X)).ToArray() : null);
+            Assert.Equal(new[] { "SagaIslandMachineView", "SagaIslandPrizeView" }, steps.Select(step => step.Name));
+            Assert.Equal(400f / 100f, steps[1].X / steps[0].X, 3);
         }
 
         private const string WorldMap = "{\"height\":768,\"islands\":[{\"islandId\":\"i1\",\"x\":100,\"y\":200},{\"islandId\":\"i2\",\"x\":600,\"y\":200}]}";
