@@ -184,6 +184,7 @@ namespace BRITEVEX.UserBonuses.API
         public void Register(ContainerBuilder builder)
         {
             builder.RegisterType<UserBonusService>().As<IUserBonusService>().As<IUserBonusServiceInjectable>().InstancePerMatchingLifetimeScope("Authenticated");
+            builder.RegisterType<SkuModelConverter.SkuModelConverter>().As<SkuModelConverter.ISkuModelConverter>();
         }
     }
 }

@@ -1,0 +1,120 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using Autofac;
+using BRITEVEX.EventBusExtensions.Commands;
+using BRITEVEX.Orchestrator.Registration;
+using BRITEVEX.Segmentation.API;
+using BRITEVEX.XHunt.API.Context;
+using BRITEVEX.XHunt.Api.Context;
+using BRITEVEX.XHunt.Api.Model;
+using BRITEVEX.XHunt.Arena.View;
+using DynamicConfig;
+using Monosyne.Scene.V3;
+using Newtonsoft.Json.Linq;
+using Server;
+using SF.Common.View;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// 125/XHunt (the chase pass) in the started program, for a player whom the segmentation gives the hunt: its module
+    /// answers the bus topic "BRITEVEX.XHunt"; a chase's state comes from the hunt service on the server stand-in
+    /// (stage_data:xhunt_service_path), its rewards from the bundles and the player's bonuses, its looks from its
+    /// dynamic assets packs.
+    /// </summary>
+    [Collection("App")]
+    public sealed class XHuntTests : IDisposable
+    {
+        private const string Topic = "BRITEVEX.XHunt";
+
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "xhunt-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly GameServerStandIn _server = GameServerStandIn.Start();
+        private readonly TestApp _app;
+        private readonly ILifetimeScope _session;
+
+        public XHuntTests()
+        {
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.XHunt", "BRITEVEX.CommonViews.Popups");
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
+            _app = TestApp.Start();
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:xhunt_service_path", _server.BaseUrl + "xhunt/");
+            _server.Store("cdn/icon.png", "PNG-BYTES");
+            _server.Store("assets", "[" + Pack("xhunt_c1", ("layout_config", 3, "{\"Layers\":[{\"LayerName\":\"templates\"}]}"), ("hunt_icon", 2, IconUrl)) + "," +
+                Pack("xhunt_c2", ("hunt_icon", 2, IconUrl)) + "," + Pack("xhunt_misc_c1", ("dynamic_btn_bg1", 2, IconUrl)) + "," +
+                Pack("xhunt_clientinfo_c1", ("xhunt_clientinfo", 3, "{\"showTriggerScreen\":false,\"hidePaymentScreen\":true,\"scrollDir\":\"LEFT_RIGHT\"}")) + "]");
+            _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.XHunt).GetAwaiter().GetResult();
+        }
+
+        private static readonly TimeSpan Timeout = TimeSpan.FromSeconds(45);
+
+        private string IconUrl => _server.BaseUrl.TrimEnd('/') + "/cdn/icon.png";
+
+        private static string Pack(string id, params (string name, int type, string data)[] items) =>
+            new JObject
+            {
+                ["id"] = id,
+                ["data"] = new JArray(items.Select(i => new JObject { ["name"] = i.name, ["type"] = i.type, ["data"] = i.data }))
+            }.ToString();
+
+        /// <summary>A chase of five steps with a free prize at steps 2 and 5, the player at the given step.</summary>
+        private static string Chase(string id, int steps, long remainingMs) =>
+            "{\"id\":\"" + id + "\",\"hasPass\":false,\"steps\":" + steps + ",\"totalSteps\":5,\"remainingTimeMs\":" + remainingMs + "," +
+            "\"milestones\":[{\"stepsRequired\":2,\"prizes\":[{\"bundleId\":\"b-1\",\"type\":\"FREE\"}]}," +
+            "{\"stepsRequired\":5,\"prizes\":[{\"bundleId\":\"b-2\",\"type\":\"FREE\"}]}],\"triggers\":[]}";
+
+        private static string Bonus(string id, string chaseId, int step) =>
+            "{\"bonusId\":\"" + id + "\",\"bonusType\":\"XHuntChase\",\"isAvailableToCollect\":true," +
+            "\"skuUnits\":[{\"skuId\":\"Coins\",\"skuData\":{\"amount\":5000}}]," +
+            "\"bonusInfo\":{\"chaseId\":\"" + chaseId + "\",\"step\":" + step + ",\"type\":\"FREE\"}}";
+
+        [Fact]
+        public void Opens_the_arena_from_the_bus_with_the_chases_milestone_trail()
+        {
+            _server.Store("xhunt/chase/c1", Chase("c1", 3, 3600000));
+            _server.Store("bundles", "[{\"id\":\"b-1\",\"name\":\"P1\",\"skuUnits\":[{\"id\":\"u-1\",\"skuId\":\"0\",\"multiplier\":1,\"data\":{\"amount\":5000}}]}," +
+                "{\"id\":\"b-2\",\"name\":\"P2\",\"skuUnits\":[{\"id\":\"u-2\",\"skuId\":\"0\",\"multiplier\":1,\"data\":{\"amount\":9000}}]}]");
+            _server.Store("user_bonuses", "{\"bonuses\":[" + Bonus("xb-1", "c1", 2) + "]}");
+            var root = (ViewContext)_session.Resolve<IModulesOrchestrator>().RootViewContext;
+
+            _app.Host.Run(() => { _session.Resolve<GenericCommandProxy>().Execute<bool, IXHuntContext>(Topic, "OpenXHunt", new XHuntContext(root, "test", "c1")); });
+
+            // The trail shows a stop for each milestone (steps 2 and 5) among the step dots, as the chase service gives them.
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => string.Join(",", Containers(root).Select(c => c._scrolDotBigTxt.TextLineRenderer.Text))) == "2,5");
+            Assert.NotNull(_app.Host.Run(() => FeatureLogin.Find<XHuntArenaView>(root.View)));
+            Assert.Equal(3, _app.Host.Run(() => FindAll<XHuntMilestoneStepItemView>(root.View).Count()));
+        }
+
+        private static XHuntMilestoneItemContainer[] Containers(ViewContext root) =>
+            FindAll<XHuntMilestoneItemContainer>(root.View).ToArray();
+
+        private static System.Collections.Generic.IEnumerable<T> FindAll<T>(AbstractNode node) where T : AbstractNode =>
+            (node is T found ? new[] { found } : Enumerable.Empty<T>())
+                .Concat((node as ContainerNode)?.Children.SelectMany(FindAll<T>) ?? Enumerable.Empty<T>());
+
+        [Fact]
+        public async Task Answers_a_chases_info_from_the_hunt_service()
+        {
+            _server.Store("xhunt/chase/c1", Chase("c1", 3, 3600000));
+            var proxy = _session.Resolve<GenericCommandProxy>();
+
+            var info = await _app.Host.Run(() => proxy.Execute<XHuntInfo, IXHuntInfoContext>(Topic, "GetXHuntInfo", new XHuntInfoContext("c1", true, CancellationToken.None))).WaitAsync(Timeout);
+
+            Assert.Equal(("c1", 3, 5, true, IconUrl), (info.ChaseId, info.Steps, info.TotalSteps, info.HasExtendedSession, info.ImageUrl));
+        }
+
+        public void Dispose()
+        {
+            _app.Host.Run(() => _session?.Dispose());
+            _app.Dispose();
+            _server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            try { Directory.Delete(_root, true); } catch (IOException) { }
+        }
+    }
+}
