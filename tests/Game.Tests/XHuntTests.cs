@@ -38,14 +38,14 @@ namespace Game.Tests
 
         public XHuntTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.XHunt", "BRITEVEX.CommonViews.Popups");
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.XHunt", "BRITEVEX.SkuHandler", "BRITEVEX.CommonViews.Popups");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
             _app.Resolve<DynamicConfigStore>().Set("stage_data:xhunt_service_path", _server.BaseUrl + "xhunt/");
             _server.Store("cdn/icon.png", "PNG-BYTES");
             _server.Store("assets", "[" + Pack("xhunt_c1", ("layout_config", 3, "{\"Layers\":[{\"LayerName\":\"templates\"}]}"), ("hunt_icon", 2, IconUrl)) + "," +
-                Pack("xhunt_c2", ("hunt_icon", 2, IconUrl)) + "," + Pack("xhunt_misc_c1", ("dynamic_btn_bg1", 2, IconUrl)) + "," +
+                Pack("xhunt_c2", ("hunt_icon", 2, IconUrl)) + "," + Pack("xhunt_misc_c1", ("dynamic_btn_bg1", 2, IconUrl)) + "," + Pack("xhunt_skuicons_c1", ("sku_reward_0", 2, IconUrl)) + "," +
                 Pack("xhunt_clientinfo_c1", ("xhunt_clientinfo", 3, "{\"showTriggerScreen\":false,\"hidePaymentScreen\":true,\"scrollDir\":\"LEFT_RIGHT\"}")) + "]");
             _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.XHunt).GetAwaiter().GetResult();
         }
@@ -68,7 +68,7 @@ namespace Game.Tests
             "{\"stepsRequired\":5,\"prizes\":[{\"bundleId\":\"b-2\",\"type\":\"FREE\"}]}],\"triggers\":[]}";
 
         private static string Bonus(string id, string chaseId, int step) =>
-            "{\"bonusId\":\"" + id + "\",\"bonusType\":\"XHuntChase\",\"isAvailableToCollect\":true," +
+            "{\"bonusId\":\"" + id + "\",\"bonusType\":\"XHuntChase\"," +
             "\"skuUnits\":[{\"skuId\":\"Coins\",\"skuData\":{\"amount\":5000}}]," +
             "\"bonusInfo\":{\"chaseId\":\"" + chaseId + "\",\"step\":" + step + ",\"type\":\"FREE\"}}";
 
@@ -87,6 +87,23 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => string.Join(",", Containers(root).Select(c => c._scrolDotBigTxt.TextLineRenderer.Text))) == "2,5");
             Assert.NotNull(_app.Host.Run(() => FeatureLogin.Find<XHuntArenaView>(root.View)));
             Assert.Equal(3, _app.Host.Run(() => FindAll<XHuntMilestoneStepItemView>(root.View).Count()));
+        }
+
+        [Fact]
+        public void A_tap_on_a_reached_milestone_collects_its_reward_from_the_players_bonuses()
+        {
+            _server.Store("xhunt/chase/c1", Chase("c1", 3, 3600000));
+            _server.Store("bundles", "[{\"id\":\"b-1\",\"name\":\"P1\",\"skuUnits\":[{\"id\":\"u-1\",\"skuId\":\"0\",\"multiplier\":1,\"data\":{\"amount\":5000}}]}," +
+                "{\"id\":\"b-2\",\"name\":\"P2\",\"skuUnits\":[{\"id\":\"u-2\",\"skuId\":\"0\",\"multiplier\":1,\"data\":{\"amount\":9000}}]}]");
+            _server.Store("user_bonuses", "{\"bonuses\":[" + Bonus("xb-1", "c1", 2) + "]}");
+            _server.Store("user_bonuses/xb-1/collect", "{\"bonusId\":\"xb-1\",\"skuUnitResults\":[]}");
+            var root = (ViewContext)_session.Resolve<IModulesOrchestrator>().RootViewContext;
+            _app.Host.Run(() => { _session.Resolve<GenericCommandProxy>().Execute<bool, IXHuntContext>(Topic, "OpenXHunt", new XHuntContext(root, "test", "c1")); });
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FindAll<XHuntMilestoneItemView>(root.View).Count()) == 2);
+            _app.Host.Run(() => FeatureLogin.Find<Monosyne.Scene.V3.Widgets.ButtonNode>(Containers(root)[0], "collectBtn").Tap());
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("user_bonuses/xb-1/collect").Count == 1);
         }
 
         private static XHuntMilestoneItemContainer[] Containers(ViewContext root) =>

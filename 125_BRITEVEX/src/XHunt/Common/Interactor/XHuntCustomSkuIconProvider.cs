@@ -208,7 +208,7 @@ namespace BRITEVEX.XHunt.Common.Interactor
                 }
             }
 
-            return pairs.Select(p => p?.Item1).ToArray();
+            return pairs.Select(p => (AbstractNode)p?.Item1).ToArray();
         }
     }
 
