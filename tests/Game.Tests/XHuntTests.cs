@@ -45,7 +45,7 @@ namespace Game.Tests
             _app.Resolve<DynamicConfigStore>().Set("stage_data:xhunt_service_path", _server.BaseUrl + "xhunt/");
             _server.Store("cdn/icon.png", "PNG-BYTES");
             _server.Store("assets", "[" + Pack("xhunt_c1", ("layout_config", 3, "{\"Layers\":[{\"LayerName\":\"templates\"}]}"), ("hunt_icon", 2, IconUrl)) + "," +
-                Pack("xhunt_c2", ("hunt_icon", 2, IconUrl)) + "," + Pack("xhunt_misc_c1", ("dynamic_btn_bg1", 2, IconUrl)) + "," + Pack("xhunt_skuicons_c1", ("sku_reward_0", 2, IconUrl)) + "," +
+                Pack("xhunt_c2", ("hunt_icon", 2, IconUrl)) + "," + Pack("xhunt_misc_c1", ("dynamic_btn_bg1", 2, IconUrl)) + "," + Pack("xhunt_skuicons_c1", ("sku_reward_0", 2, IconUrl)) + "," + Pack("sku_handler_icons", ("sku_text_0", 1, "Coins")) + "," +
                 Pack("xhunt_clientinfo_c1", ("xhunt_clientinfo", 3, "{\"showTriggerScreen\":false,\"hidePaymentScreen\":true,\"scrollDir\":\"LEFT_RIGHT\"}")) + "]");
             _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.XHunt).GetAwaiter().GetResult();
         }
@@ -114,7 +114,7 @@ namespace Game.Tests
                 .Concat((node as ContainerNode)?.Children.SelectMany(FindAll<T>) ?? Enumerable.Empty<T>());
 
         [Fact]
-        public async Task Answers_a_chases_info_from_the_hunt_service()
+        public async Task Answers_a_chases_info_and_the_bonuses_of_ended_chases()
         {
             _server.Store("xhunt/chase/c1", Chase("c1", 3, 3600000));
             var proxy = _session.Resolve<GenericCommandProxy>();
@@ -122,6 +122,13 @@ namespace Game.Tests
             var info = await _app.Host.Run(() => proxy.Execute<XHuntInfo, IXHuntInfoContext>(Topic, "GetXHuntInfo", new XHuntInfoContext("c1", true, CancellationToken.None))).WaitAsync(Timeout);
 
             Assert.Equal(("c1", 3, 5, true, IconUrl), (info.ChaseId, info.Steps, info.TotalSteps, info.HasExtendedSession, info.ImageUrl));
+
+            // Of the player's hunt bonuses, those of a chase that has ended (c2) are the expired ones, with the hunt's icon.
+            _server.Store("xhunt/chase/c2", Chase("c2", 5, 0));
+            var bonuses = new[] { Bonus("xb-1", "c1", 2), Bonus("xb-2", "c2", 5) }.Select(Newtonsoft.Json.JsonConvert.DeserializeObject<BRITEVEX.UserBonuses.API.Model.UserBonuses.UserBonus>).ToList();
+            var expired = await _app.Host.Run(() => proxy.Execute<XHuntExpiredBonuses, XHuntBonusesContext>(Topic, "GetXHuntExpiredBonuses", new XHuntBonusesContext(bonuses, CancellationToken.None))).WaitAsync(Timeout);
+            var bonus = Assert.Single(expired.ExpiredBonuses);
+            Assert.Equal(("xb-2", IconUrl), (bonus.Bonus.BonusId, bonus.ImageUrl));
         }
 
         public void Dispose()
