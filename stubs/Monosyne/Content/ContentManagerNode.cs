@@ -75,10 +75,11 @@ namespace Monosyne.Content
             return asset;
         }
 
+        /// <summary>The named file's stream; null when the folder has no such file (as the machines' config readers check).</summary>
         public Stream OpenStream(string name)
         {
             if (_storage == null || !_storage.Exists(name))
-                throw new FileNotFoundException($"No '{name}' in {Tag}");
+                return null;
             return _storage.OpenRead(name);
         }
 

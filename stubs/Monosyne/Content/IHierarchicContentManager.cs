@@ -16,6 +16,7 @@ namespace Monosyne.Content
         /// <summary>The named asset as the type (null when the folder has no such asset).</summary>
         object Load(Type type, string name);
 
+        /// <summary>The named file's stream (null when the folder has no such file).</summary>
         Stream OpenStream(string name);
 
         /// <summary>Unloads this manager's assets.</summary>

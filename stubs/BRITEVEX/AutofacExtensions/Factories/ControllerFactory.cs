@@ -86,7 +86,7 @@ namespace BRITEVEX.AutofacExtensions.Factories
             if (controller.Scope == null)
                 controller.Scope = _scope;
             if (_viewContext != null)
-                controller.ViewContext = _viewContext as SF.Common.View.ViewContext;
+                controller.ViewContext = SF.Common.View.ViewContext.Over(_viewContext);
             if (_canvas != null)
                 controller.SetCanvas(_canvas);
             foreach (var setter in _setters)

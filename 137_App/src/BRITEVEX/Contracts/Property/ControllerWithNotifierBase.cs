@@ -1,6 +1,7 @@
 // Stand-in for the framework's controller whose lifetime steps are asynchronous (BRITEVEX.Contracts.Property.ControllerWithNotifierBase),
 // written from the slot controller that derives from it: initialize runs OnInitializeEx, start runs OnStartAsync, stop cancels
-// StopToken and runs OnStopAsync, dispose runs OnDisposeEx; the controller's scope is kept for its children.
+// StopToken and runs OnStopAsync, dispose runs OnDisposeEx; the controller's scope is kept for its children. A start that fails
+// is logged.
 using System.Threading;
 using System.Threading.Tasks;
 using SF.Common.Controllers.Infra;
@@ -9,6 +10,7 @@ namespace BRITEVEX.Contracts.Property
 {
     public partial class ControllerWithNotifierBase : ControllerBase
     {
+        private static readonly XLog.Logger Log = XLog.LogManager.Default.GetLogger(nameof(ControllerWithNotifierBase));
         private CancellationTokenSource _stopTokenSource = new CancellationTokenSource();
 
         public virtual global::Autofac.ILifetimeScope Scope { get; set; }
@@ -22,7 +24,8 @@ namespace BRITEVEX.Contracts.Property
         {
             if (_stopTokenSource.IsCancellationRequested)
                 _stopTokenSource = new CancellationTokenSource();
-            _ = OnStartAsync();
+            OnStartAsync().ContinueWith(t => Log.Error($"{GetType().Name} failed to start", t.Exception?.GetBaseException()),
+                TaskContinuationOptions.OnlyOnFaulted);
         }
 
         protected sealed override void OnStop()

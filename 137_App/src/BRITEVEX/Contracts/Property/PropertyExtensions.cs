@@ -10,7 +10,12 @@ namespace BRITEVEX.Contracts.Property
         public static bool IsBehaviorSupported<TSceneBehavior>(this global::BRITEVEX.Machines.UI.Panels.FaceliftMachineBottomPanel self)
             where TSceneBehavior : global::BRITEVEX.Machines.Utils.ISceneBehavior => true;
         public static bool IsExternalGameSuperGameMania(this string self) => default;
-        public static global::System.Threading.Tasks.Task<global::System.IDisposable> WaitEx(this global::Nito.AsyncEx.AsyncSemaphore self) => default;
+        /// <summary>Takes the semaphore; disposing the answer releases it.</summary>
+        public static async global::System.Threading.Tasks.Task<global::System.IDisposable> WaitEx(this global::Nito.AsyncEx.AsyncSemaphore self)
+        {
+            await self.WaitAsync();
+            return global::System.Reactive.Disposables.Disposable.Create(() => self.Release());
+        }
         public static void WithScope(this global::SF.Common.View.UIFactory self, global::Autofac.ILifetimeScope scope) { }
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for the framework's in-app messages controller (BRITEVEX.Shared.InApp.Providers.InAppMessageController): a controller that
 // shows the player's in-app messages while it runs. The in-app messages feature is not in this program: an update of the
-// messages finds none new (OnUserMessagesUpdated is still told it ran); whether the player is actively playing is kept for
+// messages finds none new, so OnUserMessagesUpdated (told when the player's messages change) is not called (the slot's
+// controller starts another update from it: telling it on each update looped without end); whether the player is actively playing is kept for
 // the messages to wait on.
 using System.Threading.Tasks;
 using BRITEVEX.AutofacExtensions.Factories;
@@ -28,7 +29,6 @@ namespace BRITEVEX.Shared.InApp.Providers
 
         public virtual Task StartMessagesUpdate()
         {
-            OnUserMessagesUpdated();
             return Task.CompletedTask;
         }
 
