@@ -24,13 +24,10 @@ namespace Monosyne.Media
             var data = bytes.ToArray();
             if (data.Length == 0)
                 return null;
-            // A PNG's width and height stand big-endian at bytes 16 and 20 (its IHDR chunk).
-            if (data.Length >= 24 && data[1] == 'P' && data[2] == 'N' && data[3] == 'G')
-                return new Texture2D(BigEndian(data, 16), BigEndian(data, 20));
-            return new Texture2D(1, 1);
+            // A PNG's size as the image decoder reads it; other data 1x1.
+            var image = Monosyne.Images.Image.FromBytes(data, null);
+            return image.GetWidth() > 0 ? new Texture2D(image.GetWidth(), image.GetHeight()) : new Texture2D(1, 1);
         }
-
-        private static int BigEndian(byte[] data, int at) => (data[at] << 24) | (data[at + 1] << 16) | (data[at + 2] << 8) | data[at + 3];
     }
 
     public static class TextureReader
