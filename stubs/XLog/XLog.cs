@@ -16,7 +16,9 @@ namespace XLog
         Error,
         Fatal,
         /// <summary>As Debug (126's machine 502 logs at it).</summary>
-        DEBUG = Debug
+        DEBUG = Debug,
+        /// <summary>As Info (125's time machine popup logs at it).</summary>
+        INFO = Info
     }
 
     public class Entry

@@ -17,6 +17,7 @@ using BRITEVEX.TimeMachine.Service;
 using BRITEVEX.TimeMachine.UI;
 using BRITEVEX.TimeMachine.Timer.Contracts;
 using BRITEVEX.AutofacExtensions.Controllers;
+using BRITEVEX.Contracts.Property; // AsyncSemaphore.WaitEx
 using XLog;
 using SF.Common;
 

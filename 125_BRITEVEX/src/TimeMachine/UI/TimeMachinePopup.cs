@@ -372,7 +372,7 @@ namespace BRITEVEX.TimeMachine.UI
             // The animation player runs on the popup node's frame pulse with a frame time of 1 and
             // reports through this class's IAnimationPlayerLogger methods. The player is created
             // only here and disposed in Hide.
-            _animationPlayer = new BRITEVEX.AnimationPlayer.Implementations.AnimationPlayer(node.GetFramePulse(), frameTime: 1, logger: this);
+            _animationPlayer = new BRITEVEX.AnimationPlayer.Implementations.AnimationPlayer(node.GetFramePulse(), 1, this);
             _yes_btn.Clicked += OnConfirmTimeTravelClick;
             _no_btn.Clicked += OnDiscardTimeTravelClick;
             // Starts with the travel button disabled and in its "dis" state. Clicks are ignored

@@ -1,9 +1,9 @@
-// Stand-in written from the program's callers: BRITEVEX.TimeMachine.Api.TimeMachineRewardModel is used here but not held by this program.
-
+// Written from the program's callers: BRITEVEX.TimeMachine.Api.TimeMachineRewardModel is used here but not held by this program.
+// The coins a time travel gave back (the saved win), as the slot adds them to the balance.
 namespace BRITEVEX.TimeMachine.Api
 {
-    public partial class TimeMachineRewardModel
+    public class TimeMachineRewardModel
     {
-        public virtual dynamic RewardValue { get; set; }
+        public double RewardValue { get; set; }
     }
 }
