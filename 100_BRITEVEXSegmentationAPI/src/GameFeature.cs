@@ -245,6 +245,8 @@ namespace BRITEVEX.Segmentation.API
         MedusaDoors = DoorsGame,
         DoorsOfferPayment = 1338,
         DoorsGameCabinsIndication = 1339,
+        DOORS_GAME = DoorsGame,
+        DOORS_GAME_CABINS_AMOUNT_INDICATION = DoorsGameCabinsIndication,
         PersonalOffersFacelift = 1350,
         JackpotPopupCustomSound = 1356,
         PuzzleGameGemsBalance = 1362,

@@ -47,7 +47,9 @@ namespace Monosyne
             EaseOut,
             RealTime,
             /// <summary>Every interval until stopped, as Repeating (125/BlastGame's widget countdown).</summary>
-            Accumulative = Repeating
+            Accumulative = Repeating,
+            /// <summary>Once, as OneShot (125/DoorsGame's widget).</summary>
+            ONE_SHOT = OneShot
         }
 
         private readonly IFramePulse _framePulse;

@@ -97,6 +97,7 @@ namespace ContentSystem.Scenes
 		Normal,
 		v2 = V2,
 		V3_0 = V3,
-		v1 = V1
+		v1 = V1,
+		Version20 = V2
 	}
 }

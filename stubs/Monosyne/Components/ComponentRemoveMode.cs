@@ -99,6 +99,8 @@ namespace Monosyne.Components
         DisposeRemoved = Dispose,
         Recursively = Dispose,
         CallDeinit = Exit,
-        DetachOnly = Scene
+        DetachOnly = Scene,
+        /// <summary>Disposed with its removal, as Dispose (125/DoorsGame's board replaces its cabins and doors so).</summary>
+        AndDispose = Dispose
     }
 }

@@ -427,7 +427,7 @@ namespace BRITEVEX.DoorsGame.Controller
 			string milestoneRewardId = nextMilestone.IsLastBoard
 				? nextMilestone.BoardReward.Id
 				: nextMilestone.PreviousSubCycleReward.Id;
-			BundleModel[] milestoneReward = await _bundlesService.GetBundlesList(milestoneRewardId);
+			BundleModel[] milestoneReward = await _bundlesService.GetBundlesList(new[] { milestoneRewardId });
 			if (!IsControllerAlive)
 			{
 				Log.Info(LogCategory.Feature, @"Doors Game: HandleMilestoneUpgradeReward failed");
@@ -629,7 +629,7 @@ namespace BRITEVEX.DoorsGame.Controller
 
 		private Task ShowPopup(DoorsGamePopupsControllerParameters parameters)
 		{
-			return this.CreateAndAddController(_controllerFactory, OverlayFactory,
+			return this.CreateAndAddController<DoorsGamePopupsController, bool>(_controllerFactory, OverlayFactory,
 				cf =>
 					cf.CreateEx<DoorsGamePopupsController, DoorsGamePopupsControllerParameters>(parameters));
 		}

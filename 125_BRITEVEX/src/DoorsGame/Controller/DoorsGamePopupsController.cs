@@ -265,7 +265,9 @@ namespace BRITEVEX.DoorsGame.Controller
                 case DoorsGamePopupType.WelcomeView:
                     return await CreatePopup<DoorsGameWelcomeView>();
                 default:
-                    return await CreatePopup<GenericErrorPopup>();
+                    // The generic error popup closes with its own result type: it is shown here, and no popup is given back.
+                    await ViewContext.Show(await UIFactory.CreateAndInitializeAsync<GenericErrorPopup>(StopToken), StopToken);
+                    return null;
             }
         }
 

@@ -5,6 +5,7 @@ using Monosyne;
 using Monosyne.Actions;
 using Monosyne.Components;
 using Monosyne.Content;
+using Monosyne.Ext;
 using Monosyne.Ext.Utils;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;

@@ -2,6 +2,7 @@ using System;
 using Monosyne.Ext;
 using Monosyne.Ext.Utils;
 using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Widgets;
 using Monosyne.Utils;
 using SF.Common.UI;
 using BRITEVEX.DoorsGame.View.Contract;

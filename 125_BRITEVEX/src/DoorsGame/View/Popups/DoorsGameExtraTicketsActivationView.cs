@@ -2,6 +2,7 @@ using System;
 using Monosyne.Content;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
+using SF.Common.UI;
 using SF.Common.Utils;
 using BRITEVEX.DoorsGame.View.Contract;
 

@@ -5,6 +5,7 @@ using Monosyne.Content;
 using Monosyne.Ext;
 using Monosyne.Renderers;
 using Monosyne.Scene.V3;
+using SF.Common.UI;
 using Monosyne.Scene.V3.Layout;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common.UI.Controls.V3;

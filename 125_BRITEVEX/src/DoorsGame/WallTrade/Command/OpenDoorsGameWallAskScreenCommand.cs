@@ -75,7 +75,7 @@ namespace BRITEVEX.DoorsGame.WallTrade.Command
                     || feature == WallTradeFeatureAskModel.UserNotInClanError
                     || feature == WallTradeFeatureAskModel.CoolDownIsActiveError)
                 {
-                    await controller.CreateAndShowPopup<Monosyne.Unit, Monosyne.Scene.V3.AbstractNode>(
+                    await controller.CreateAndShowPopup(
                         _overlayFactory,
                         () => _uiFactory.CreateAndInitialize<GenericErrorPopup>(),
                         viewContext,

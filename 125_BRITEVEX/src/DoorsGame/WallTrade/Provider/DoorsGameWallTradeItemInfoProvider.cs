@@ -1,6 +1,6 @@
 using System;
 using System.Threading.Tasks;
-using DynamicAssets = BRITEVEX.DynamicAssets.API;
+using BRITEVEX.DynamicAssets.API;
 using JetBrains.Annotations;
 using BRITEVEX.DoorsGame.WallTrade.Model;
 using BRITEVEX.PickGame.API.Enum;
@@ -26,7 +26,7 @@ namespace BRITEVEX.DoorsGame.WallTrade.Provider
 
         private static readonly Logger Log = LogManager.Default.GetLogger("DoorsGameWallTradeItemInfoProvider");
 
-        private readonly DynamicAssets.IDynamicAssetsService _dynamicAssetsService;
+        private readonly IDynamicAssetsService _dynamicAssetsService;
         private readonly IPickGameProgressService _pickGameProgressService;
 
         private long _lastCacheToken;
@@ -34,7 +34,7 @@ namespace BRITEVEX.DoorsGame.WallTrade.Provider
         
         private readonly WallTradeTrainTicketAmountModel _trainTicketAmountModel;
 
-        public DoorsGameWallTradeItemInfoProvider(DynamicAssets.IDynamicAssetsService dynamicAssetsService,
+        public DoorsGameWallTradeItemInfoProvider(IDynamicAssetsService dynamicAssetsService,
             IPickGameProgressService pickGameProgressService)
         {
             _dynamicAssetsService = dynamicAssetsService;

@@ -1,6 +1,6 @@
 using System;
 using System.Threading.Tasks;
-using DynamicAssets = BRITEVEX.DynamicAssets.API;
+using BRITEVEX.DynamicAssets.API;
 using JetBrains.Annotations;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.Wall.API.WallTrade;
@@ -37,9 +37,9 @@ namespace BRITEVEX.DoorsGame.WallTrade.Provider
         }
         #endregion
         
-        private readonly DynamicAssets.IDynamicAssetsService _dynamicAssetsService;
+        private readonly IDynamicAssetsService _dynamicAssetsService;
 
-        public DoorsGameWallTradeStatusInfoProvider(DynamicAssets.IDynamicAssetsService dynamicAssetsService)
+        public DoorsGameWallTradeStatusInfoProvider(IDynamicAssetsService dynamicAssetsService)
         {
             _dynamicAssetsService = dynamicAssetsService;
         }

@@ -12,6 +12,7 @@ namespace BRITEVEX.FeatureOffer.API
         Unknown,
         AboveUI,
         AboveUIAndImmediately,
-        Popup
+        Popup,
+        PopupGeneral = Popup
     }
 }

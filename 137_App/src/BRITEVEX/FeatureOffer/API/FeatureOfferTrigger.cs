@@ -14,6 +14,9 @@ namespace BRITEVEX.FeatureOffer.API
         FloatingIndicator,
         OnGameEnter,
         BastilleProgress,
-        LoginFlow
+        LoginFlow,
+        // The doors game's triggers: the login in-apps shown, and a pick of its bonus flow.
+        Login = LogInInAppsEvent,
+        BonusGameFlow
     }
 }

@@ -51,6 +51,9 @@ namespace BRITEVEX.FeatureOffer.API
         HiddenObjectsEventFeatureOffer,
         COHints,
         ToysHouse,
-        Auto
+        Auto,
+        // The names the doors game asks its tickets offers by (guessed: the doors offer).
+        DoorsTicketsActivation = FeatureOfferDoors,
+        ExtraTickets = FeatureOfferDoors
     }
 }

@@ -36,6 +36,8 @@ namespace BRITEVEX.Widgets.API
         Game,
         BastilleGame,
         /// <summary>The hunt's widget (125/XHunt).</summary>
-        CE_XHunt
+        CE_XHunt,
+        DoorsGame,
+        DOORS_FEATURE = DoorsGame
     }
 }

@@ -16,6 +16,7 @@ namespace BRITEVEX.PickGame.API.Enum
         New = NORMAL,
         Doors = MILESTONES,
         DoorsGame = MILESTONES,
+        DOORS_GAME = MILESTONES,
         Milestones = MILESTONES
     }
 }

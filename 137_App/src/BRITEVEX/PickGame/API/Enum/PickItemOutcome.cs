@@ -10,6 +10,10 @@ namespace BRITEVEX.PickGame.API.Enum
         Unknown,
         BoardFinished,
         ExtraPickReward,
-        Restart
+        Restart,
+        // The names the doors game reads the same outcomes by.
+        NextBoard = BoardFinished,
+        Default = ExtraPickReward,
+        SessionComplete = Restart
     }
 }

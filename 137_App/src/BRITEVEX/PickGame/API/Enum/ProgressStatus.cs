@@ -9,6 +9,7 @@ namespace BRITEVEX.PickGame.API.Enum
         Unknown,
         New,
         Progressing,
-        Ready
+        Ready,
+        IS_READY = Ready
     }
 }

@@ -1,4 +1,6 @@
+using System.Linq;
 using BRITEVEX.Bundles.API.Model;
+using BRITEVEX.SkuHandler.API.Model.Data;
 
 namespace BRITEVEX.PickGame.API.Model
 {
@@ -33,5 +35,12 @@ namespace BRITEVEX.PickGame.API.Model
         public bool IsCompleted { get; }
 
         public bool IsLastBoard { get; }
+
+        /// <summary>Whether the board starts a sub-cycle of boards (the doors game's name of IsFirstBoardInCycle).</summary>
+        public bool IsFirstBoardInSubCycle => IsFirstBoardInCycle;
+
+        /// <summary>The milestone coins (the "112" unit) that completing the board pays; 0 for none.</summary>
+        public double CoinsReward =>
+            (BoardReward.AllSkuUnits.FirstOrDefault(u => u.SkuId == "112")?.Data as SkuDataAmountModel)?.Amount ?? 0;
     }
 }

@@ -10,6 +10,7 @@ namespace BRITEVEX.SlotoCardsV2.API.WildCard
         DontMutePlayers,
         SelectedGames,
         SingleGame,
-        Preloaded
+        Preloaded,
+        Single = SingleGame
     }
 }
