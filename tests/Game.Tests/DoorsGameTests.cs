@@ -1,0 +1,167 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Linq;
+using Autofac;
+using BRITEVEX.CoinsFlyAnimation.Api.Settings;
+using BRITEVEX.CommonViews.Popups;
+using BRITEVEX.Contracts.Session;
+using BRITEVEX.DoorsGame.View;
+using BRITEVEX.DoorsGame.View.Popups;
+using BRITEVEX.DoorsGame.Widget;
+using BRITEVEX.Orchestrator.Registration;
+using BRITEVEX.Segmentation.API;
+using BRITEVEX.Wall.API.WallTrade;
+using BRITEVEX.Wall.API.WallTrade.Models;
+using BRITEVEX.Widgets.API;
+using EventBus;
+using EventBus.Extensions;
+using Monosyne.Scene.V3;
+using DynamicConfig;
+using Server;
+using SF.Common.Controllers.Infra;
+using SF.Common.View;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// 125's doors game in the signed-in program: its widget given to a machine, the game opened from it with the
+    /// board's train of cabins, and a door picked on the server, its coins shown and credited.
+    /// </summary>
+    [Collection("App")]
+    public sealed class DoorsGameTests : IDisposable
+    {
+        private readonly string _root = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "doors-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly GameServerStandIn _server = GameServerStandIn.Start();
+        private readonly TestApp _app;
+        private readonly ILifetimeScope _session;
+
+        public DoorsGameTests()
+        {
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.DoorsGame", "BRITEVEX.CommonViews.Popups");
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
+            _app = TestApp.Start();
+            // The player is in a clan (the clans feature reads it from the clans server).
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:clans_service_path_v2", _server.BaseUrl + "clans/");
+            _server.Store("clans/public/v2/users/me/clans", "{\"myClan\":{\"clanId\":\"clan-7\",\"role\":\"MEMBER\"}}");
+            _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.DoorsGame, GameFeature.Clans }).GetAwaiter().GetResult();
+        }
+
+        private ContainerNode Root() => ((ViewContext)_app.Resolve<IModulesOrchestrator>().RootViewContext).View;
+
+        [Fact]
+        public void ADoorPickedInTheGameOpenedFromTheWidgetWinsItsCoinsAndEndsTheGame()
+        {
+            _server.Store("pick-game/progress", "{\"progressInfoList\":[{\"blastGameId\":9,\"assetId\":\"doors_1\",\"extraPicksAmount\":0," +
+                "\"priority\":1,\"status\":\"PROGRESSING\",\"timeToFinishSec\":3600}]}");
+            _server.Store("pick-game/board", "{\"boards\":[{\"id\":1},{\"id\":2}],\"currentBoardId\":21,\"currentBoardPosition\":1," +
+                "\"items\":[{\"position\":1,\"type\":\"HIDDEN\"},{\"position\":2,\"type\":\"HIDDEN\"},{\"position\":3,\"type\":\"HIDDEN\"}]," +
+                "\"blastGameId\":9,\"assetId\":\"doors_1\",\"totalBoardsAmount\":2,\"extraPicksAmount\":0,\"status\":\"NOT_COMPLETED\"}");
+            _server.Store("pick-game/pick", "{\"item\":{\"position\":1,\"type\":\"COINS\"},\"extraPicksAmount\":0,\"extraPickUsed\":false," +
+                "\"outcome\":\"SESSION_COMPLETE\",\"rewardInfoList\":[{\"skuId\":\"0\",\"skuData\":{\"amount\":5000}}]}");
+
+            // A machine asks for its widgets: the doors game's widget is given.
+            var registrator = new Registrator();
+            var bus = _session.Resolve<IEventBusService>();
+            var context = _app.Resolve<IModulesOrchestrator>().RootViewContext;
+            var asked = DateTime.MinValue;
+            FeatureLogin.WaitUntil(() =>
+            {
+                if (!registrator.Registered.IsEmpty)
+                    return true;
+                if (DateTime.UtcNow - asked > TimeSpan.FromSeconds(1))
+                {
+                    asked = DateTime.UtcNow;
+                    _app.Host.Run(() => bus.Publish("Widgets", "GetWidgetContent",
+                        new GetWidgetRequest(context, registrator, new[] { WidgetType.DoorsGame }, WidgetFlow.MAIN, 42)));
+                }
+                return false;
+            }, 20000);
+            var widget = (DoorsGameWidgetView)registrator.Registered.Single();
+
+            // The player taps it: the board of the player's game opens, and its intro plays (the scene's event, raised here).
+            _app.Host.Run(() => widget._doorsWidgetBtn.Tap());
+            DoorsGamePopupView board = null;
+            FeatureLogin.WaitUntil(() => (board = _app.Host.Run(() => FeatureLogin.Find<DoorsGamePopupView>(Root()))) != null, 20000);
+            Assert.Contains("blastGameId=9", _server.RequestsTo("pick-game/board").First().Body);
+            _app.Host.Run(() =>
+            {
+                foreach (var filter in board._cabins.EventFilters.ToList())
+                    filter.Handle(new Monosyne.Events.Event("introFinished"));
+            });
+
+            // The tutorial of the first visit is closed; the welcome popup closes by itself, then a door is picked.
+            DoorsGameTutorialView tutorial = null;
+            FeatureLogin.WaitUntil(() => (tutorial = _app.Host.Run(() => FeatureLogin.Find<DoorsGameTutorialView>(Root()))) != null, 20000);
+            _app.Host.Run(() => tutorial._btnClose.Tap());
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => board._doors_1doorsdoor_0.Tap());
+                return _server.RequestsTo("pick-game/pick").Any();
+            }, 20000);
+            Assert.Contains("position=1", Assert.Single(_server.RequestsTo("pick-game/pick")).Body);
+
+            // The door held coins: the win popup counts them up; collected, they fly to the balance (the arena's coins
+            // animation, answered here as it would) and the game ends.
+            DoorsGameCoinsWinView win = null;
+            FeatureLogin.WaitUntil(() => (win = _app.Host.Run(() => FeatureLogin.Find<DoorsGameCoinsWinView>(Root()))) != null, 20000);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => win._winTxt.TextRenderer.Text) == "5,000", 20000);
+            CoinsFlyFixedAnimationParameters fly = null;
+            using (_app.Host.Run(() => bus.Subscribe<CoinsFlyFixedAnimationParameters>("BRITEVEX.Arena:Coins", "StartCoinsAnimation", p =>
+                   {
+                       fly = p;
+                       bus.PublishSimple("BRITEVEX.Arena:Coins", "CoinsAnimationFinished");
+                   })))
+            {
+                _app.Host.Run(() => win._collectBtn.Tap());
+                FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<DoorsGamePopupView>(Root())) == null, 20000);
+            }
+            Assert.Equal(5000, fly.CoinsDecreaseDelta);
+        }
+
+        [Fact]
+        public void ATicketIsAskedOfTheClansWall()
+        {
+            _server.Store("trade/ask", "{\"timeToNextAskMs\":60000}");
+            // The wall's ask screen asks the doors game's command, as it does each feature's.
+            var command = _session.Resolve<IEnumerable<IOpenWallFeatureAskScreenCommand>>().Single(c => c.Feature == GameFeature.DoorsGame);
+            var run = _app.Host.Run(() =>
+            {
+                var parent = new ControllerBase { ViewContext = (ViewContext)_app.Resolve<IModulesOrchestrator>().RootViewContext };
+                parent.Start();
+                return command.Execute(WallTradeFeatureAskInfoModel.Empty, parent, parent.ViewContext);
+            });
+            FeatureLogin.WaitUntil(() => run.IsCompleted);
+
+            // One train ticket is asked of the wall, and no error is shown.
+            var ask = Assert.Single(_server.RequestsTo("trade/ask")).Query;
+            Assert.Contains("feature=doors", ask);
+            Assert.Contains("itemId=1", ask);
+            Assert.Null(_app.Host.Run(() => FeatureLogin.Find<GenericErrorPopup>(Root())));
+        }
+
+        private sealed class Registrator : IWidgetRegistrator
+        {
+            public ConcurrentQueue<object> Registered { get; } = new ConcurrentQueue<object>();
+
+            public void RegisterWidget<TModel, TView>(TView view, TModel model) where TModel : WidgetModelBase where TView : WidgetViewBase<TModel> =>
+                Registered.Enqueue(view);
+
+            public void UnregisterWidget(WidgetModelBase model)
+            {
+            }
+        }
+
+        public void Dispose()
+        {
+            _app.Host.Run(() => _session.Dispose());
+            _app.Dispose();
+            _server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            System.IO.Directory.Delete(_root, true);
+        }
+    }
+}
