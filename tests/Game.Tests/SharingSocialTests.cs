@@ -4,6 +4,8 @@ using System.Threading;
 using System.Threading.Tasks;
 using Autofac;
 using BRITEVEX.Contracts.Session;
+using BRITEVEX.EventBusExtensions.Commands;
+using BRITEVEX.RegistrationReminders.API.Model;
 using BRITEVEX.Shared.Common.Model;
 using BRITEVEX.Sharing.API.Command;
 using BRITEVEX.Sharing.API.Model;
@@ -75,6 +77,19 @@ namespace Game.Tests
             }
             var post = Assert.Single(_network.Posts);
             Assert.Equal(("I won 5,000 coins", Redirector + "?type=bigwin&amount=5000&prefer=0"), (post.Fields["message"], post.Fields["attachments"]));
+        }
+
+        [Fact]
+        public async Task A_share_sent_over_the_bus_as_the_features_send_it_is_posted_and_answered()
+        {
+            using (var scope = await SignInWithVkontakte())
+            {
+                var shared = _app.Host.Run(() => scope.Resolve<GenericCommandProxy>().Execute<ShareResult, ShareParams>("BRITEVEX.Sharing", "Share",
+                    new ShareParams(new BigWinSharing(), null, CancellationToken.None, RegistrationReminderTriggers.WinOpportunity)));
+
+                Assert.Equal(ShareOperationResult.Success, (await shared.WaitAsync(TimeSpan.FromSeconds(10))).Result);
+            }
+            Assert.Equal("I won 5,000 coins", Assert.Single(_network.Posts).Fields["message"]);
         }
 
         [Fact]

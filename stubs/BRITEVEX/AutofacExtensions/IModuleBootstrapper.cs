@@ -25,6 +25,16 @@ namespace BRITEVEX.AutofacExtensions
             module.Register(builder);
         }
 
+        /// <summary>
+        /// Registers an Autofac module nested in another or listed with the parts' modules (ModulesRegistratorCommand), and
+        /// notes the module's type there.
+        /// </summary>
+        public static Autofac.Core.Registration.IModuleRegistrar RegisterModule(this ContainerBuilder builder, Module module)
+        {
+            builder.ComposedModules().Add(module.GetType());
+            return ModuleRegistrationExtensions.RegisterModule(builder, module);
+        }
+
         /// <summary>The types of the modules nested in others on this builder (RegisterModule).</summary>
         public static ISet<Type> ComposedModules(this ContainerBuilder builder)
         {

@@ -68,12 +68,4 @@ namespace PaymentPageTemplate.API
             }
         }
     }
-
-    public class PaymentPageTemplateModule : IModuleBootstrapper
-    {
-        public void Register(ContainerBuilder builder)
-        {
-            builder.RegisterType<PaymentPageTemplateService>().As<IPaymentPageTemplateService>().InstancePerMatchingLifetimeScope("Authenticated");
-        }
-    }
 }

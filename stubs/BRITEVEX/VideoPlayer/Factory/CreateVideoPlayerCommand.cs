@@ -76,13 +76,4 @@ namespace BRITEVEX.VideoPlayer.Factory
 
         public IVideoPlayer VideoPlayer { get; }
     }
-
-    public class VideoPlayerModule : IModuleBootstrapper
-    {
-        public void Register(ContainerBuilder builder)
-        {
-            builder.RegisterType<CreateVideoPlayerCommand>().AsSelf();
-            builder.RegisterType<Shared.InApp.Views.InAppVideoPopup>().AsSelf();
-        }
-    }
 }
