@@ -64,6 +64,7 @@ namespace BRITEVEX.Machine.SSFF
     public class SlotCompositeController : ControllerWithNotifierBase
     {
         private readonly List<IDisposable> _eventSubscriptions = new List<IDisposable>();
+        private IDisposable _doSpinSubscription;
         private SlotCompositeEventDispatcher _eventDispather;
         private static readonly Logger Log = LogManager.Default.GetLogger("SlotCompositeController");
 
@@ -556,7 +557,7 @@ namespace BRITEVEX.Machine.SSFF
 
             _eventBusService.PublishSimple("BRITEVEX.Jackpots", "ShowJackpotAnnouncement");
 
-            _eventSubscriptions.Add(_eventBusService.Subscribe<bool>("BRITEVEX.Machines:SlotActivities", "DoSpin", DoSpin));
+            _doSpinSubscription = _eventBusService.Subscribe<bool>("BRITEVEX.Machines:SlotActivities", "DoSpin", DoSpin);
 
             DispatchDivingEvent(StartEvent.Default);
 
@@ -613,6 +614,7 @@ namespace BRITEVEX.Machine.SSFF
                 _gameStateMachine.InitToIdle.Finished -= OnMachineInitFinished;
             }
             _slotScenes.ReelScene.ActiveChanged -= OnActiveChanged;
+            _doSpinSubscription?.Dispose();
 
             Canvas.RemoveChild(_gameView);
 
@@ -689,6 +691,7 @@ namespace BRITEVEX.Machine.SSFF
             _gameViewContext.Dispose();
 
             _eventSubscriptions.DisposeAll();
+            _doSpinSubscription?.Dispose();
             _eventBusService.PublishSimple("BRITEVEX.Machines:MachinesActivity", "SceneDeinitialized");
             _eventBusService.PublishSimple("BRITEVEX.Machines:SlotActivities", "SlotDisposed");
 

@@ -1,10 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using Autofac;
 using BRITEVEX.Games.API.Events;
+using BRITEVEX.Contracts.Session;
 using BRITEVEX.Games.API.Model;
+using BRITEVEX.Machines.UI.Popups.MegaWin;
+using BRITEVEX.Segmentation.API;
 using DynamicConfig;
 using EventBus;
 using EventBus.Extensions;
@@ -22,9 +26,10 @@ namespace Game.Tests
     {
         private readonly string _root = Path.Combine(Path.GetTempPath(), "machine-lifecycle-tests-" + Guid.NewGuid().ToString("N"));
         private readonly GameServerStandIn _server = GameServerStandIn.Start();
-        private readonly TestApp _app;
-        private readonly ILifetimeScope _session;
-        private readonly IEventBusService _bus;
+        private TestApp _app;
+        private ILifetimeScope _session;
+        private IEventBusService _bus;
+        private Monosyne.Scene.V3.ContainerNode _machineView;
 
         public MachineLifecycleTests()
         {
@@ -42,7 +47,8 @@ namespace Game.Tests
                     "\"Lines\":[{\"Cells\":[1,1,1,1,1]},{\"Cells\":[0,0,0,0,0]},{\"Cells\":[2,2,2,2,2]}]}",
                 ["game15/loading/scene.object"] = "",
                 ["game15/slot/scene.object"] = "icons_holder/slot_start\nicons_holder/slot_end\nanim_icons_holder\nlines_holder\nanticipators\nanticipators_bg\nslot_bg\nreel_bg",
-                ["game15/slot/emotions.object"] = "",
+                // Its reactions to big wins: one sound.
+                ["game15/slot/emotions.object"] = "emotion_1",
                 ["game15/slot/icons.object"] = "",
                 ["game15/slot/sounds.object"] = "",
             };
@@ -54,8 +60,13 @@ namespace Game.Tests
             FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.Machines");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
-            _app = TestApp.Start();
-            _session = FeatureLogin.LogIn(_app, _server).GetAwaiter().GetResult();
+        }
+
+        /// <summary>Starts the program and signs in a player whose segments have the given features.</summary>
+        private void Start(GameFeature[] segments = null, IDictionary<string, object> dynamicConfig = null)
+        {
+            _app = TestApp.Start(dynamicConfig: dynamicConfig);
+            _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, segments ?? new GameFeature[0]).GetAwaiter().GetResult();
             _app.Resolve<DynamicConfigStore>().Set("stage_data:video_slots_service_path", _server.BaseUrl + "slots/");
             _server.Store("user_messages/trigger", "{\"messages\":[]}");
             _bus = _app.Resolve<IEventBusService>();
@@ -76,6 +87,8 @@ namespace Game.Tests
                 if (Equals(e.LifetimeScope.Tag, 15)) Volatile.Write(ref scope, e.LifetimeScope);
             };
             _session.ChildLifetimeScopeBeginning += beginning;
+            using (_bus.Subscribe<SF.Common.View.ViewContext>("BRITEVEX.Machines:MachinesActivity", "SceneInitialized",
+                c => _machineView = c.View))
             using (_bus.SubscribeDeserializableData<EventStreamBridge.Contracts.SlotGameInfoDto>("BRITEVEX.Machine.SSFF", "MachineReadyForSpin", d => Interlocked.Exchange(ref ready, d.gameId)))
             {
                 var game = new GameModel(new MachineModel(new MachineDto { id = 15, name = "m15", resourceId = 15, isV3 = true }), "regular");
@@ -89,18 +102,35 @@ namespace Game.Tests
         [Fact]
         public void BackToLobbyDisposesTheMachinesScopeAndAnotherMachineLoadsAfter()
         {
-            var machine = LoadMachine15();
+            Start();
             var loaded = 0;
             var unloaded = 0;
+            var started = 0;
+            var stopped = 0;
+            var spins = 0;
+            ILifetimeScope machine;
+            // The end of each start of the machine's slot (its jackpot announcement asked for).
+            using (_bus.SubscribeSimple("BRITEVEX.Jackpots", "ShowJackpotAnnouncement", () => Interlocked.Increment(ref started)))
             using (_bus.SubscribeSimple("BRITEVEX.Machines:MachinesActivity", "Unloaded", () => Interlocked.Increment(ref unloaded)))
             using (_bus.SubscribeSimple("BRITEVEX.Machines:MachinesActivity", "Loaded", () => Interlocked.Increment(ref loaded)))
+            using (_bus.SubscribeSimple("BRITEVEX.Machines:MachinesActivity", "SpinStopped", () => Interlocked.Increment(ref stopped)))
+            using (_bus.SubscribeSimple("BRITEVEX.Machines:SlotActivities", "Start", () => Interlocked.Increment(ref spins)))
             {
-                // Stopped and unloaded (as for a bonus game), loaded and restarted: the machine stays.
+                machine = LoadMachine15();
+                FeatureLogin.WaitUntil(() => Volatile.Read(ref started) == 1);
+                // Stopped and unloaded (as for a bonus game), loaded and restarted: the machine stays, and spins once a spin.
                 _app.Host.Run(() => _bus.PublishSimple("BRITEVEX.Machines:MachinesActivity", "Stop"));
                 _app.Host.Run(() => _bus.PublishSimple("BRITEVEX.Machines:MachinesActivity", "Unload"));
                 _app.Host.Run(() => _bus.PublishSimple("BRITEVEX.Machines:MachinesActivity", "Load"));
                 _app.Host.Run(() => _bus.PublishSimple("BRITEVEX.Machines:MachinesActivity", "Restart"));
-                FeatureLogin.WaitUntil(() => Volatile.Read(ref unloaded) == 1 && Volatile.Read(ref loaded) == 1);
+                FeatureLogin.WaitUntil(() => Volatile.Read(ref unloaded) == 1 && Volatile.Read(ref loaded) == 1 && Volatile.Read(ref started) == 2);
+                _server.Enqueue("slots/spin", 200, "{\"spinResult\":{\"viewReels\":[[5,1,5],[6,1,6],[7,1,7],[8,1,8],[9,1,9]],\"totalBet\":100,\"winAmount\":0," +
+                    "\"linesCount\":20,\"winLines\":[],\"features\":[],\"featureStates\":[]},\"features\":{\"jackpot\":{}},\"GameResponseDto\":{\"BetInfoDto\":{\"TotalBet\":100}}," +
+                    "\"userStatus\":{\"balanceInCoins\":900}}");
+                _app.Host.Run(() => _bus.Publish("BRITEVEX.Machines:SlotActivities", "DoSpin", false));
+                FeatureLogin.WaitUntil(() => Volatile.Read(ref stopped) == 1, 30000);
+                Assert.Single(_server.RequestsTo("slots/spin"));
+                Assert.Equal(1, Volatile.Read(ref spins));
             }
             var ended = 0;
             var disposed = 0;
@@ -117,9 +147,56 @@ namespace Game.Tests
             Assert.NotSame(machine, LoadMachine15());
         }
 
+        [Fact]
+        public void AMegaWinShowsItsPopupAndThePostWinPopupsAndIsCredited()
+        {
+            Start();
+            LoadMachine15();
+            var balance = _app.Host.Run(() => _session.Resolve<BRITEVEX.Contracts.Balance.IBalanceProvider>().Balance.RealBalance);
+            // The server's result: a mega win of 5000 on the middle line.
+            _server.Enqueue("slots/spin", 200, "{\"winType\":\"MEGA_WIN\",\"spinResult\":{\"viewReels\":[[5,1,5],[6,1,6],[7,1,7],[8,1,8],[9,1,9]],\"totalBet\":100," +
+                "\"winAmount\":5000,\"linesCount\":20,\"winLines\":[{\"lineId\":0,\"winAmount\":5000,\"icons\":[1,1,1,1,1]}],\"features\":[],\"featureStates\":[]}," +
+                "\"features\":{\"jackpot\":{}},\"GameResponseDto\":{\"BetInfoDto\":{\"TotalBet\":100}},\"userStatus\":{\"balanceInCoins\":" + (balance + 4900) + "}}");
+            string winType = null;
+            var shown = 0;
+            using (_bus.SubscribeDeserializableData<BRITEVEX.SocialLift.Contracts.UserGotBigMegaWinDto>("BRITEVEX.Machines", "UserGotBigMegaWin", d => Volatile.Write(ref winType, d.WinType)))
+            using (_bus.SubscribeSimple("BRITEVEX.Machines", "BigMegaWinPopupShown", () => Interlocked.Exchange(ref shown, 1)))
+            {
+                _app.Host.Run(() => _bus.Publish("BRITEVEX.Machines:SlotActivities", "DoSpin", false));
+                FeatureLogin.WaitUntil(() => Volatile.Read(ref winType) != null, 30000);
+                Assert.Equal("MegaWin", winType);
+                // The mega win popup counts up to the win; a tap anywhere closes it.
+                FeatureLogin.WaitUntil(() => _app.Host.Run(() =>
+                    FeatureLogin.Find<Monosyne.Scene.V3.BitmapTextNode>(FeatureLogin.Find<MegaWinPopup>(_machineView), "WinAmountTxt")?.TextLineRenderer.Text) == "5,000", 30000);
+                _app.Host.Run(() =>
+                {
+                    foreach (var filter in _app.Resolve<BRITEVEX.Arena.Navigator>().Root.EventFilters.ToList())
+                        filter.Handle(new Monosyne.Events.UpEvent());
+                });
+                FeatureLogin.WaitUntil(() => Volatile.Read(ref shown) == 1, 30000);
+            }
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => _session.Resolve<BRITEVEX.Contracts.Balance.IBalanceProvider>().Balance.RealBalance) == balance + 4900, 30000);
+        }
+
+        [Fact]
+        public void TurboSpinScalesGameTimeWhileAnAllowedMachineIsOpen()
+        {
+            Start(new[] { GameFeature.TurboSpin }, new Dictionary<string, object>
+            {
+                ["turbo_spin:speedMultiplier"] = 2.5f,
+                ["turbo_spin:included_machines"] = new[] { 15 }
+            });
+            Assert.Equal(1f, _app.Host.Run(() => _app.Game.TimeScale));
+            LoadMachine15();
+            Assert.Equal(2.5f, _app.Host.Run(() => _app.Game.TimeScale));
+            // Back in the lobby (the machine's scene gone), game time runs at its own speed again.
+            _app.Host.Run(() => _bus.PublishSimple("BRITEVEX.Machines:MachinesActivity", "BackToLobby"));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => _app.Game.TimeScale) == 1f);
+        }
+
         public void Dispose()
         {
-            _app.Dispose();
+            _app?.Dispose();
             _server.Dispose();
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);

@@ -193,16 +193,6 @@ namespace BRITEVEX.Machines.Slots.Components
             _machinesEventAggregator.Spin.SubscribeWithCancellation(DoSpin, DisposeToken);
             _machinesEventAggregator.Stop.SubscribeWithCancellation(DoStop, DisposeToken);
 
-            if (GameEnvironment.GameStateMachine.Stop != null)
-            {
-                GameEnvironment.GameStateMachine.Stop.Entered += DoStopReels;
-            }
-
-            if (GameEnvironment.GameStateMachine.FreeSpin != null)
-            {
-                GameEnvironment.GameStateMachine.FreeSpin.Entered += OnFreespin;
-            }
-
             InitializeScatterLogs();
 
             if (UseLockControlManager)
@@ -241,6 +231,21 @@ namespace BRITEVEX.Machines.Slots.Components
         {
             _eventBusService.PublishSimple(MachinesEventBusChannels.MachinesActivity,
                 MachinesEventBusChannels.MachinesActivityEvents.FreeSpinStarted);
+        }
+
+        // Hooked on each start, as OnStop unhooks them on each stop (a restarted slot still reports its stops).
+        protected override void OnStart()
+        {
+            base.OnStart();
+            if (GameEnvironment.GameStateMachine.Stop != null)
+            {
+                GameEnvironment.GameStateMachine.Stop.Entered += DoStopReels;
+            }
+
+            if (GameEnvironment.GameStateMachine.FreeSpin != null)
+            {
+                GameEnvironment.GameStateMachine.FreeSpin.Entered += OnFreespin;
+            }
         }
 
         protected override void OnStop()
