@@ -1,0 +1,205 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using Autofac;
+using BRITEVEX.Games.API.Events;
+using BRITEVEX.Contracts.Session;
+using BRITEVEX.Games.API.Model;
+using BRITEVEX.Machines.UI.Popups.MegaWin;
+using BRITEVEX.Segmentation.API;
+using DynamicConfig;
+using EventBus;
+using EventBus.Extensions;
+using Server;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// A machine's life in the running program, past its first spin: machine 15 (MachineSpinTests' content and start-game
+    /// answer) left for the lobby through "BRITEVEX.Machines:MachinesActivity", its big wins, turbo spin while it is open.
+    /// </summary>
+    [Collection("App")]
+    public sealed class MachineLifecycleTests : IDisposable
+    {
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "machine-lifecycle-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly GameServerStandIn _server = GameServerStandIn.Start();
+        private TestApp _app;
+        private ILifetimeScope _session;
+        private IEventBusService _bus;
+        private Monosyne.Scene.V3.ContainerNode _machineView;
+
+        public MachineLifecycleTests()
+        {
+            const string spin = "{\"spinSpeed\":10,\"nextSpinDelay\":0,\"directions\":[1,1,1,1,1],\"wins\":{\"linesBlink\":1,\"blinkTime\":10}," +
+                "\"spinDuration\":{\"spinStartDelay\":0,\"spinStopDelay\":0,\"startSwingDuration\":0,\"accelerationDuration\":0,\"continueDuration\":0,\"bounceDuration\":0}}";
+            var files = new Dictionary<string, string>
+            {
+                ["Game/Common/placeholder.txt"] = "",
+                ["game15/config/conf.json"] = "{}",
+                ["game15/config/game_config_15.json"] = "{}",
+                ["game15/default_config.json"] = "{\"staticConfig\":{\"reels\":[[1,2,3],[1,2,3],[1,2,3],[1,2,3],[1,2,3]],\"spinFramerate\":30," +
+                    "\"reelsHeight\":[3,3,3,3,3]},\"regularSpin\":" + spin + ",\"freeSpin\":" + spin + ",\"giftSpin\":" + spin + ",\"anticipationParameters\":" +
+                    "{\"anticipationIcons\":[],\"anticipationReels\":[],\"anticipationMinIconsForWin\":[],\"additionalAnticipationIcons\":[]}}",
+                ["game15/config/lines_game_field_0.json"] = "{\"LinesHolderID\":\"lines_holder\",\"ReelsColumnsCount\":5,\"ReelsRowsCount\":3," +
+                    "\"Lines\":[{\"Cells\":[1,1,1,1,1]},{\"Cells\":[0,0,0,0,0]},{\"Cells\":[2,2,2,2,2]}]}",
+                ["game15/loading/scene.object"] = "",
+                ["game15/slot/scene.object"] = "icons_holder/slot_start\nicons_holder/slot_end\nanim_icons_holder\nlines_holder\nanticipators\nanticipators_bg\nslot_bg\nreel_bg",
+                // Its reactions to big wins: one sound.
+                ["game15/slot/emotions.object"] = "emotion_1",
+                ["game15/slot/icons.object"] = "",
+                ["game15/slot/sounds.object"] = "",
+            };
+            foreach (var file in files)
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(_root, file.Key)));
+                File.WriteAllText(Path.Combine(_root, file.Key), file.Value);
+            }
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.Machines");
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
+        }
+
+        /// <summary>Starts the program and signs in a player whose segments have the given features.</summary>
+        private void Start(GameFeature[] segments = null, IDictionary<string, object> dynamicConfig = null)
+        {
+            _app = TestApp.Start(dynamicConfig: dynamicConfig);
+            _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, segments ?? new GameFeature[0]).GetAwaiter().GetResult();
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:video_slots_service_path", _server.BaseUrl + "slots/");
+            _server.Store("user_messages/trigger", "{\"messages\":[]}");
+            _bus = _app.Resolve<IEventBusService>();
+        }
+
+        /// <summary>Machine 15 loaded from the lobby, as in MachineSpinTests; gives its scope once it is ready for spin.</summary>
+        private ILifetimeScope LoadMachine15()
+        {
+            _server.Enqueue("slots/startGame", 200, "{\"linesCount\":20,\"serviceInfo\":{\"guid\":\"g-1\"},\"bonusGameCompleted\":true," +
+                "\"lastSpinResult\":{\"viewReels\":[[1,2,3],[4,5,6],[7,8,9],[1,2,3],[4,5,6]],\"features\":[],\"winLines\":[]}," +
+                "\"reelsToSpin\":[[1,2,3,4],[1,2,3,4],[1,2,3,4],[1,2,3,4],[1,2,3,4]],\"freeSpinsReelsToSpin\":[],\"configs\":[{\"id\":1,\"featureId\":1," +
+                "\"featureType\":\"AVAILABLE_TOTAL_BETS\",\"values\":{\"totalBets\":[{\"availableTotalBets\":[100,200,500],\"higherMaxBet\":false}]}}]," +
+                "\"GameResponseDto\":{\"BetInfoDto\":{\"TotalBet\":100}},\"userStatus\":{\"balanceInCoins\":1000}}");
+            ILifetimeScope scope = null;
+            var ready = 0;
+            EventHandler<Autofac.Core.Lifetime.LifetimeScopeBeginningEventArgs> beginning = (s, e) =>
+            {
+                if (Equals(e.LifetimeScope.Tag, 15)) Volatile.Write(ref scope, e.LifetimeScope);
+            };
+            _session.ChildLifetimeScopeBeginning += beginning;
+            using (_bus.Subscribe<SF.Common.View.ViewContext>("BRITEVEX.Machines:MachinesActivity", "SceneInitialized",
+                c => _machineView = c.View))
+            using (_bus.SubscribeDeserializableData<EventStreamBridge.Contracts.SlotGameInfoDto>("BRITEVEX.Machine.SSFF", "MachineReadyForSpin", d => Interlocked.Exchange(ref ready, d.gameId)))
+            {
+                var game = new GameModel(new MachineModel(new MachineDto { id = 15, name = "m15", resourceId = 15, isV3 = true }), "regular");
+                _app.Host.Run(() => _bus.Publish("BRITEVEX.Shared:Games", "SwitchGame", new SwitchGameEvent(game, 0)));
+                FeatureLogin.WaitUntil(() => Volatile.Read(ref ready) == 15, 30000);
+            }
+            _session.ChildLifetimeScopeBeginning -= beginning;
+            return Volatile.Read(ref scope);
+        }
+
+        [Fact]
+        public void BackToLobbyDisposesTheMachinesScopeAndAnotherMachineLoadsAfter()
+        {
+            Start();
+            var loaded = 0;
+            var unloaded = 0;
+            var started = 0;
+            var stopped = 0;
+            var spins = 0;
+            ILifetimeScope machine;
+            // The end of each start of the machine's slot (its jackpot announcement asked for).
+            using (_bus.SubscribeSimple("BRITEVEX.Jackpots", "ShowJackpotAnnouncement", () => Interlocked.Increment(ref started)))
+            using (_bus.SubscribeSimple("BRITEVEX.Machines:MachinesActivity", "Unloaded", () => Interlocked.Increment(ref unloaded)))
+            using (_bus.SubscribeSimple("BRITEVEX.Machines:MachinesActivity", "Loaded", () => Interlocked.Increment(ref loaded)))
+            using (_bus.SubscribeSimple("BRITEVEX.Machines:MachinesActivity", "SpinStopped", () => Interlocked.Increment(ref stopped)))
+            using (_bus.SubscribeSimple("BRITEVEX.Machines:SlotActivities", "Start", () => Interlocked.Increment(ref spins)))
+            {
+                machine = LoadMachine15();
+                FeatureLogin.WaitUntil(() => Volatile.Read(ref started) == 1);
+                // Stopped and unloaded (as for a bonus game), loaded and restarted: the machine stays, and spins once a spin.
+                _app.Host.Run(() => _bus.PublishSimple("BRITEVEX.Machines:MachinesActivity", "Stop"));
+                _app.Host.Run(() => _bus.PublishSimple("BRITEVEX.Machines:MachinesActivity", "Unload"));
+                _app.Host.Run(() => _bus.PublishSimple("BRITEVEX.Machines:MachinesActivity", "Load"));
+                _app.Host.Run(() => _bus.PublishSimple("BRITEVEX.Machines:MachinesActivity", "Restart"));
+                FeatureLogin.WaitUntil(() => Volatile.Read(ref unloaded) == 1 && Volatile.Read(ref loaded) == 1 && Volatile.Read(ref started) == 2);
+                _server.Enqueue("slots/spin", 200, "{\"spinResult\":{\"viewReels\":[[5,1,5],[6,1,6],[7,1,7],[8,1,8],[9,1,9]],\"totalBet\":100,\"winAmount\":0," +
+                    "\"linesCount\":20,\"winLines\":[],\"features\":[],\"featureStates\":[]},\"features\":{\"jackpot\":{}},\"GameResponseDto\":{\"BetInfoDto\":{\"TotalBet\":100}}," +
+                    "\"userStatus\":{\"balanceInCoins\":900}}");
+                _app.Host.Run(() => _bus.Publish("BRITEVEX.Machines:SlotActivities", "DoSpin", false));
+                FeatureLogin.WaitUntil(() => Volatile.Read(ref stopped) == 1, 30000);
+                Assert.Single(_server.RequestsTo("slots/spin"));
+                Assert.Equal(1, Volatile.Read(ref spins));
+            }
+            var ended = 0;
+            var disposed = 0;
+            var lobby = -1;
+            machine.CurrentScopeEnding += (s, e) => Interlocked.Exchange(ref ended, 1);
+            using (_bus.SubscribeSimple("BRITEVEX.Machines:SlotActivities", "SlotDisposed", () => Interlocked.Exchange(ref disposed, 1)))
+            using (_bus.Subscribe<int>("General", "BackToLobby", d => Interlocked.Exchange(ref lobby, d)))
+            {
+                _app.Host.Run(() => _bus.PublishSimple("BRITEVEX.Machines:MachinesActivity", "BackToLobby"));
+                FeatureLogin.WaitUntil(() => Volatile.Read(ref disposed) == 1 && Volatile.Read(ref ended) == 1);
+            }
+            Assert.Equal((int)BRITEVEX.Contracts.Arena.ArenaDestination.ArenaRoom, lobby);
+            // The lobby loads the next machine in a new scope.
+            Assert.NotSame(machine, LoadMachine15());
+        }
+
+        [Fact]
+        public void AMegaWinShowsItsPopupAndThePostWinPopupsAndIsCredited()
+        {
+            Start();
+            LoadMachine15();
+            var balance = _app.Host.Run(() => _session.Resolve<BRITEVEX.Contracts.Balance.IBalanceProvider>().Balance.RealBalance);
+            // The server's result: a mega win of 5000 on the middle line.
+            _server.Enqueue("slots/spin", 200, "{\"winType\":\"MEGA_WIN\",\"spinResult\":{\"viewReels\":[[5,1,5],[6,1,6],[7,1,7],[8,1,8],[9,1,9]],\"totalBet\":100," +
+                "\"winAmount\":5000,\"linesCount\":20,\"winLines\":[{\"lineId\":0,\"winAmount\":5000,\"icons\":[1,1,1,1,1]}],\"features\":[],\"featureStates\":[]}," +
+                "\"features\":{\"jackpot\":{}},\"GameResponseDto\":{\"BetInfoDto\":{\"TotalBet\":100}},\"userStatus\":{\"balanceInCoins\":" + (balance + 4900) + "}}");
+            string winType = null;
+            var shown = 0;
+            using (_bus.SubscribeDeserializableData<BRITEVEX.SocialLift.Contracts.UserGotBigMegaWinDto>("BRITEVEX.Machines", "UserGotBigMegaWin", d => Volatile.Write(ref winType, d.WinType)))
+            using (_bus.SubscribeSimple("BRITEVEX.Machines", "BigMegaWinPopupShown", () => Interlocked.Exchange(ref shown, 1)))
+            {
+                _app.Host.Run(() => _bus.Publish("BRITEVEX.Machines:SlotActivities", "DoSpin", false));
+                FeatureLogin.WaitUntil(() => Volatile.Read(ref winType) != null, 30000);
+                Assert.Equal("MegaWin", winType);
+                // The mega win popup counts up to the win; a tap anywhere closes it.
+                FeatureLogin.WaitUntil(() => _app.Host.Run(() =>
+                    FeatureLogin.Find<Monosyne.Scene.V3.BitmapTextNode>(FeatureLogin.Find<MegaWinPopup>(_machineView), "WinAmountTxt")?.TextLineRenderer.Text) == "5,000", 30000);
+                _app.Host.Run(() =>
+                {
+                    foreach (var filter in _app.Resolve<BRITEVEX.Arena.Navigator>().Root.EventFilters.ToList())
+                        filter.Handle(new Monosyne.Events.UpEvent());
+                });
+                FeatureLogin.WaitUntil(() => Volatile.Read(ref shown) == 1, 30000);
+            }
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => _session.Resolve<BRITEVEX.Contracts.Balance.IBalanceProvider>().Balance.RealBalance) == balance + 4900, 30000);
+        }
+
+        [Fact]
+        public void TurboSpinScalesGameTimeWhileAnAllowedMachineIsOpen()
+        {
+            Start(new[] { GameFeature.TurboSpin }, new Dictionary<string, object>
+            {
+                ["turbo_spin:speedMultiplier"] = 2.5f,
+                ["turbo_spin:included_machines"] = new[] { 15 }
+            });
+            Assert.Equal(1f, _app.Host.Run(() => _app.Game.TimeScale));
+            LoadMachine15();
+            Assert.Equal(2.5f, _app.Host.Run(() => _app.Game.TimeScale));
+            // Back in the lobby (the machine's scene gone), game time runs at its own speed again.
+            _app.Host.Run(() => _bus.PublishSimple("BRITEVEX.Machines:MachinesActivity", "BackToLobby"));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => _app.Game.TimeScale) == 1f);
+        }
+
+        public void Dispose()
+        {
+            _app?.Dispose();
+            _server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+        }
+    }
+}
