@@ -5,8 +5,10 @@
 // Idle. Each transition plays the animation the components set on it (built from the response it fires on) at once, as
 // there is nothing to render, then raises Finished; a state's subscribers hear it exited and entered with the responses.
 // The request is made on the way from BeginMakeRequest to MakeRequest, which is entered with its response.
-// The free-spin, gift-spin, bonus, scatter and recovery transitions are made (the components set their animations), but
-// their response tests are not written, so they are not in play: a response that needs them ends in Stop.
+// A response that starts a bonus game, a scatter game or free (gift) spins leads from Stop to their states (Bonus, Scatter,
+// BeginFreeSpins), free spins are spun one after another from FreeSpin, and the last leads to EndOfFreeSpins. The states
+// whose components show something first (a popup, the bonus game) wait there until a component resumes the machine. The
+// recovery transitions are made (the components set their animations), but their tests are not written: not in play.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -28,6 +30,11 @@ namespace ReelsEngine.BaseGame.StateMachine
         private ResponseState<T> _current;
         private ResponseTransition<T> _beginMakeRequestToMakeRequest;
         private ResponseTransition<T> _stoppingToStop;
+        private ResponseTransition<T> _beginGiftSpinToGiftSpin;
+        // The states left only when the machine is resumed (by the component that shows what they start), and whether it
+        // was resumed while it was entering the state it is in.
+        private readonly HashSet<BaseState> _waitingStates = new HashSet<BaseState>();
+        private bool _resumed;
         private bool _firing;
         private bool _disposed;
 
@@ -42,6 +49,7 @@ namespace ReelsEngine.BaseGame.StateMachine
             Stm = new BaseState(nameof(GameStateMachine<T>));
             CreateStates();
             CreateTransitions();
+            _waitingStates.UnionWith(new BaseState[] { BeginFreeSpins, EndOfFreeSpins, BeginGiftSpins, Bonus, BonusRecovery, Scatter, FreeSpinRecovery, GiftSpinRecovery });
         }
 
         public virtual dynamic Game { get; set; }
@@ -147,40 +155,61 @@ namespace ReelsEngine.BaseGame.StateMachine
             StopToRegularSpin = Add(Stop, CreateStopToRegularSpinTransition());
             RegularSpinToIdle = Add(RegularSpin, new ResponseTransition<T>(Idle, ResponseHolder));
 
-            // Made for the components to set their animations on; their response tests are not written (out of play).
+            // A spin's response that starts a bonus game, a scatter game or free (gift) spins, or a free spin's: from the
+            // request through Stopping and Stop to the state it leads to (each transition's test says which response it takes).
+            MakeRequestToStopFreeSpin = Add(MakeRequest, CreateMakeRequestToStopFreeSpinTransition());
+            MakeRequestToStopBonus = Add(MakeRequest, new When(Stopping, ResponseHolder, (r, p) => SpinResponseTests.IsBonus(r)));
+            MakeRequestToStopScatter = Add(MakeRequest, CreateMakeRequestToStopScatterTransition());
+            MakeRequestToStopBeginFreeSpin = Add(MakeRequest, new When(Stopping, ResponseHolder,
+                (r, p) => SpinResponseTests.BeginsFreeSpins(r) && !SpinResponseTests.IsGift(r)));
+            MakeRequestToStopGift = Add(MakeRequest, new When(Stopping, ResponseHolder,
+                (r, p) => SpinResponseTests.IsPlain(r) && SpinResponseTests.FreeSpins(p) > 0 && SpinResponseTests.IsGift(p)));
+            MakeRequestToStopBeginGift = Add(MakeRequest, new MakeRequestToStopBeginGift<T>(Stopping, ResponseHolder));
+            StopToBonus = Add(Stop, new When(Bonus, ResponseHolder, (r, p) => SpinResponseTests.IsBonus(r)));
+            StopToScatter = Add(Stop, CreateStopToScatterTransition());
+            StopToBeginFreeSpin = Add(Stop, CreateStopToBeginFreeSpinTransition());
+            StopToBeginGiftSpin = Add(Stop, new When(BeginGiftSpins, ResponseHolder,
+                (r, p) => SpinResponseTests.BeginsFreeSpins(r) && SpinResponseTests.IsGift(r)));
+            StopToEndFreeSpin = Add(Stop, new StopToEndFreeSpin<T>(EndOfFreeSpins, ResponseHolder));
+            StopToEndGiftFreeSpin = Add(Stop, new StopToEndGiftFreeSpin<T>(EndOfFreeSpins, ResponseHolder));
+            StopToFreeSpin = Add(Stop, new When(FreeSpin, ResponseHolder,
+                (r, p) => SpinResponseTests.IsPlain(r) && SpinResponseTests.FreeSpins(r) > 0 && !SpinResponseTests.IsGift(r)));
+            StopToGiftSpin = Add(Stop, new When(GiftSpin, ResponseHolder,
+                (r, p) => SpinResponseTests.IsPlain(r) && SpinResponseTests.FreeSpins(r) > 0 && SpinResponseTests.IsGift(r)));
+            // Free (gift) spins: the start goes on to them when resumed (after its popup); each is spun by itself, as the
+            // engine plays them; the end goes back to Idle when resumed (after its popup).
+            BeginFreeSpinToFreeSpin = Add(BeginFreeSpins, new ResponseTransition<T>(FreeSpin, ResponseHolder));
+            _beginGiftSpinToGiftSpin = Add(BeginGiftSpins, new ResponseTransition<T>(GiftSpin, ResponseHolder));
+            FreeSpinToMakeRequest = Add(FreeSpin, new ResponseTransition<T>(BeginMakeRequest, ResponseHolder));
+            GiftSpinToMakeRequest = Add(GiftSpin, new ResponseTransition<T>(BeginMakeRequest, ResponseHolder));
+            _spinTransitions.Add(FreeSpinToMakeRequest);
+            _spinTransitions.Add(GiftSpinToMakeRequest);
+            EndFreeSpinToIdle = Add(EndOfFreeSpins, new ResponseTransition<T>(Idle, ResponseHolder));
+            // The bonus game's state: left when resumed (once the game has ended) for what its response says next.
+            BonusToScatter = Add(Bonus, new When(Scatter, ResponseHolder, (r, p) => SpinResponseTests.IsScatter(r)));
+            BonusToBeginFreeSpin = Add(Bonus, new When(BeginFreeSpins, ResponseHolder,
+                (r, p) => SpinResponseTests.BeginsFreeSpins(r) && !SpinResponseTests.IsGift(r)));
+            BonusToBeginGiftSpin = Add(Bonus, new When(BeginGiftSpins, ResponseHolder,
+                (r, p) => SpinResponseTests.BeginsFreeSpins(r) && SpinResponseTests.IsGift(r)));
+            BonusToFreeSpin = Add(Bonus, new When(FreeSpin, ResponseHolder, (r, p) =>
+                !SpinResponseTests.IsScatter(r) && !SpinResponseTests.BeginsFreeSpins(r) && SpinResponseTests.FreeSpins(r) > 0 && !SpinResponseTests.IsGift(r)));
+            BonusToGiftSpin = Add(Bonus, new When(GiftSpin, ResponseHolder, (r, p) =>
+                !SpinResponseTests.IsScatter(r) && !SpinResponseTests.BeginsFreeSpins(r) && SpinResponseTests.FreeSpins(r) > 0 && SpinResponseTests.IsGift(r)));
+            BonusToIdle = Add(Bonus, new BonusToIdle<T>(Idle, ResponseHolder));
+            // The scatter game's state: left when resumed, for free spins when its response begins them.
+            ScatterToBeginFreeSpin = Add(Scatter, new When(BeginFreeSpins, ResponseHolder,
+                (r, p) => (r as ReelNetAPI.SpinResponse)?.FreeSpins?.IsBegin == true));
+            Add(Scatter, CreateScatterToRegularSpinTransition());
+
+            // Made for the components to set their animations on; the recovery of a game left in free spins, a bonus game
+            // or a scatter is not in play (their start-game responses' tests are not written), nor the request straight to
+            // the bonus game.
             InitToFreeSpinRecovery = new InitToFreeSpinRecovery<T>(FreeSpinRecovery, ResponseHolder);
             InitToBonusRecovery = new global::BRITEVEX.Utils.Extensions.InitToBonusRecovery<T>(BonusRecovery, ResponseHolder);
             InitToGiftSpinRecovery = new ResponseTransition<T>(GiftSpinRecovery, ResponseHolder);
             InitToScatter = new ResponseTransition<T>(Scatter, ResponseHolder);
-            FreeSpinToMakeRequest = new ResponseTransition<T>(BeginMakeRequest, ResponseHolder);
-            GiftSpinToMakeRequest = new ResponseTransition<T>(BeginMakeRequest, ResponseHolder);
-            _spinTransitions.Add(FreeSpinToMakeRequest);
-            _spinTransitions.Add(GiftSpinToMakeRequest);
-            MakeRequestToStopFreeSpin = CreateMakeRequestToStopFreeSpinTransition();
-            MakeRequestToStopBonus = new ResponseTransition<T>(Stopping, ResponseHolder);
-            MakeRequestToStopScatter = CreateMakeRequestToStopScatterTransition();
-            MakeRequestToStopBeginFreeSpin = new ResponseTransition<T>(Stopping, ResponseHolder);
-            MakeRequestToStopGift = new ResponseTransition<T>(Stopping, ResponseHolder);
-            MakeRequestToStopBeginGift = new MakeRequestToStopBeginGift<T>(Stopping, ResponseHolder);
             MakeRequestToBonus = new ResponseTransition<T>(Bonus, ResponseHolder);
-            StopToFreeSpin = new ResponseTransition<T>(FreeSpin, ResponseHolder);
-            StopToGiftSpin = new ResponseTransition<T>(GiftSpin, ResponseHolder);
-            StopToBonus = new ResponseTransition<T>(Bonus, ResponseHolder);
-            StopToScatter = CreateStopToScatterTransition();
-            StopToBeginFreeSpin = CreateStopToBeginFreeSpinTransition();
-            StopToBeginGiftSpin = new ResponseTransition<T>(BeginGiftSpins, ResponseHolder);
-            StopToEndFreeSpin = new StopToEndFreeSpin<T>(EndOfFreeSpins, ResponseHolder);
-            StopToEndGiftFreeSpin = new StopToEndGiftFreeSpin<T>(EndOfFreeSpins, ResponseHolder);
-            EndFreeSpinToIdle = new ResponseTransition<T>(Idle, ResponseHolder);
-            BeginFreeSpinToFreeSpin = new ResponseTransition<T>(FreeSpin, ResponseHolder);
             FreeSpinRecoveryToFreeSpin = new ResponseTransition<T>(FreeSpin, ResponseHolder);
-            ScatterToBeginFreeSpin = new ResponseTransition<T>(BeginFreeSpins, ResponseHolder);
-            BonusToIdle = new BonusToIdle<T>(Idle, ResponseHolder);
-            BonusToFreeSpin = new ResponseTransition<T>(FreeSpin, ResponseHolder);
-            BonusToBeginFreeSpin = new ResponseTransition<T>(BeginFreeSpins, ResponseHolder);
-            BonusToBeginGiftSpin = new ResponseTransition<T>(BeginGiftSpins, ResponseHolder);
-            BonusToGiftSpin = new ResponseTransition<T>(GiftSpin, ResponseHolder);
-            BonusToScatter = new ResponseTransition<T>(Scatter, ResponseHolder);
         }
 
         protected virtual StopToBeginFreeSpin<T> CreateStopToBeginFreeSpinTransition() => new StopToBeginFreeSpin<T>(BeginFreeSpins, ResponseHolder);
@@ -235,11 +264,20 @@ namespace ReelsEngine.BaseGame.StateMachine
             Run(new ResponseEvent<T>(response));
         }
 
-        /// <summary>The machine goes on from the state it is in.</summary>
+        /// <summary>
+        /// The machine goes on from the state it is in (a state that waits is left); resumed while it enters a state, it goes
+        /// on once the state is entered.
+        /// </summary>
         public virtual void Resume()
         {
             if (_disposed || _current == null)
                 return;
+            if (_firing)
+            {
+                _resumed = true;
+                return;
+            }
+            _resumed = true;
             Run(new ResponseEvent<T>(ResponseHolder.CurrentResponse));
         }
 
@@ -259,8 +297,8 @@ namespace ReelsEngine.BaseGame.StateMachine
 
         /// <summary>
         /// Fires the transitions of each state entered that accept the response event, until a state that waits: Idle (for a
-        /// spin), BeginMakeRequest (for the response, asked of the spin requestor here) or a state none of whose transitions
-        /// accepts it.
+        /// spin), BeginMakeRequest (for the response, asked of the spin requestor here), a state that waits to be resumed
+        /// (until it is) or a state none of whose transitions accepts it. A free (gift) spin is spun at once.
         /// </summary>
         private void Run(ResponseEvent<T> e)
         {
@@ -271,13 +309,30 @@ namespace ReelsEngine.BaseGame.StateMachine
                     Request();
                     return;
                 }
+                if (_waitingStates.Contains(_current) && !_resumed)
+                    return;
+                _resumed = false;
+                var spin = _current == FreeSpin || _current == GiftSpin;
                 var next = _current.Transitions().OfType<ResponseTransition<T>>()
-                    .Where(t => t.SourceState == _current && !_spinTransitions.Contains(t))
+                    .Where(t => t.SourceState == _current && _spinTransitions.Contains(t) == spin)
                     .FirstOrDefault(t => Fire(t, e));
                 if (next == null)
                     return;
                 e = new ResponseEvent<T>(ResponseHolder.CurrentResponse);
             }
+        }
+
+        /// <summary>A transition of the machine's own, fired when its test accepts the response (and the one before it).</summary>
+        private sealed class When : ResponseTransition<T>
+        {
+            private readonly Func<T, T, bool> _test;
+
+            public When(BaseState targetState, ResponseHolder<T> responseHolder, Func<T, T, bool> test) : base(targetState, responseHolder)
+            {
+                _test = test;
+            }
+
+            protected override bool ResponseEventTest(ResponseEvent<T> re) => _test(re.Response, PreviousResponse);
         }
 
         private async void Request()
@@ -327,6 +382,7 @@ namespace ReelsEngine.BaseGame.StateMachine
                         animation.End();
                 }
                 transition.Finish();
+                _resumed = false;
                 Enter((ResponseState<T>)transition.TargetState, ResponseHolder.CurrentResponse, ResponseHolder.PreviousResponse);
             }
             finally

@@ -10,5 +10,8 @@ namespace ReelsEngine.BaseGame.StateMachine
         public MakeRequestToStopBeginGift(BaseState targetState, ResponseHolder<T> responseHolder) : base(targetState, responseHolder)
         {
         }
+
+        /// <summary>Gift spins begin with the response.</summary>
+        protected override bool ResponseEventTest(ResponseEvent<T> re) => SpinResponseTests.BeginsFreeSpins(re.Response) && SpinResponseTests.IsGift(re.Response);
     }
 }

@@ -9,6 +9,8 @@ namespace ReelsEngine.BaseGame.StateMachine
     {
         public MakeRequestToStopFreeSpin() : base(null, null) { }
         public MakeRequestToStopFreeSpin(BaseState targetState, ResponseHolder<T> responseHolder) : base(targetState, responseHolder) { }
-        protected override bool ResponseEventTest(ResponseEvent<T> re) => true;
+        // A plain spin's response while free spins (not gift spins) were running.
+        protected override bool ResponseEventTest(ResponseEvent<T> re) =>
+            SpinResponseTests.IsPlain(re.Response) && SpinResponseTests.FreeSpins(PreviousResponse) > 0 && !SpinResponseTests.IsGift(PreviousResponse);
     }
 }

@@ -9,6 +9,7 @@ namespace ReelsEngine.BaseGame.StateMachine
     {
         public MakeRequestToStopRegularSpin() : base(null, null) { }
         public MakeRequestToStopRegularSpin(BaseState targetState, ResponseHolder<T> responseHolder) : base(targetState, responseHolder) { }
-        protected override bool ResponseEventTest(ResponseEvent<T> re) => true;
+        // A plain spin's response after a regular spin (free spins were not running).
+        protected override bool ResponseEventTest(ResponseEvent<T> re) => SpinResponseTests.IsPlain(re.Response) && SpinResponseTests.FreeSpins(PreviousResponse) == 0;
     }
 }

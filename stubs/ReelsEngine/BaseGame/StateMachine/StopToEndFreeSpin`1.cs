@@ -10,5 +10,9 @@ namespace ReelsEngine.BaseGame.StateMachine
         public StopToEndFreeSpin(BaseState targetState, ResponseHolder<T> responseHolder) : base(targetState, responseHolder)
         {
         }
+
+        /// <summary>The last free spin (of free spins, not gift spins): a plain response with none left after some were.</summary>
+        protected override bool ResponseEventTest(ResponseEvent<T> re) => SpinResponseTests.IsPlain(re.Response) && SpinResponseTests.FreeSpins(re.Response) == 0 &&
+            SpinResponseTests.FreeSpins(PreviousResponse) > 0 && !SpinResponseTests.IsGift(PreviousResponse);
     }
 }

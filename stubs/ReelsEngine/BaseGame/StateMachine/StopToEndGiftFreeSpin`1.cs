@@ -10,5 +10,9 @@ namespace ReelsEngine.BaseGame.StateMachine
         public StopToEndGiftFreeSpin(BaseState targetState, ResponseHolder<T> responseHolder) : base(targetState, responseHolder)
         {
         }
+
+        /// <summary>The last gift spin: a plain response with none left after gift spins were.</summary>
+        protected override bool ResponseEventTest(ResponseEvent<T> re) => SpinResponseTests.IsPlain(re.Response) && SpinResponseTests.FreeSpins(re.Response) == 0 &&
+            SpinResponseTests.FreeSpins(PreviousResponse) > 0 && SpinResponseTests.IsGift(PreviousResponse);
     }
 }

@@ -9,6 +9,8 @@ namespace ReelsEngine.BaseGame.StateMachine
     {
         public StopToRegularSpin() : base(null, null) { }
         public StopToRegularSpin(BaseState targetState, ResponseHolder<T> responseHolder) : base(targetState, responseHolder) { }
-        protected override bool ResponseEventTest(ResponseEvent<T> re) => true;
+        // A plain spin's response with no free spins left or running before it.
+        protected override bool ResponseEventTest(ResponseEvent<T> re) =>
+            SpinResponseTests.IsPlain(re.Response) && SpinResponseTests.FreeSpins(re.Response) == 0 && SpinResponseTests.FreeSpins(PreviousResponse) == 0;
     }
 }

@@ -5,5 +5,8 @@ namespace ReelsEngine.BaseGame.StateMachine
     public partial class StopToScatter<T> : global::ReelsEngine.BaseGame.StateMachine.Transitions.Infra.ResponseTransition<T>
     {
         public StopToScatter(global::Monosyne.Fsm.BaseState targetState, global::ReelsEngine.BaseGame.StateMachine.ResponseHolder<T> responseHolder) : base(targetState, responseHolder) { }
+
+        /// <summary>The response starts a scatter game.</summary>
+        protected override bool ResponseEventTest(global::ReelsEngine.BaseGame.StateMachine.ResponseEvent<T> re) => SpinResponseTests.IsScatter(re.Response);
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Threading.Tasks;
 using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Games.API.Events;
@@ -16,7 +17,8 @@ namespace BRITEVEX.Machines.Registration
     /// builds 064's slot root controller for the game, in the game's own scope, and runs it; a running machine answers
     /// "SwitchGame" itself (its result asks for the next game, which the host loads then). A machine that completes
     /// (back to the lobby, or switched) is removed. The machine's top panel (its art and indicators are in no file) is
-    /// answered here: "StartStopSlot"/"InitTopPanel" is answered with "EndInitTopPanel" once the panel is set up, and its
+    /// answered here: on "StartStopSlot"/"InitTopPanel" the machine gets its top panel (MachinesTopPanelController), and
+    /// "EndInitTopPanel" is published once the panel is set up, and its
     /// level-up animation start with its end.
     /// </summary>
     public class MachinesHostController : ControllerBase
@@ -42,10 +44,17 @@ namespace BRITEVEX.Machines.Registration
         protected override void OnInitialize()
         {
             _subscription = _eventBusService.Subscribe<SwitchGameEvent>("BRITEVEX.Shared:Games", "SwitchGame", OnSwitchGame);
-            _topPanelSubscription = _eventBusService.SubscribeSimple("StartStopSlot", "InitTopPanel",
-                () => _eventBusService.PublishSimple("StartStopSlot", "EndInitTopPanel"));
+            _topPanelSubscription = _eventBusService.SubscribeSimple("StartStopSlot", "InitTopPanel", InitTopPanel);
             _levelUpSubscription = _eventBusService.SubscribeSimple("StartStopSlot", "TopPanelShowLevelUpAnimationStart",
                 () => _eventBusService.PublishSimple("StartStopSlot", "TopPanelShowLevelUpAnimationEnd"));
+        }
+
+        /// <summary>The running machine gets its top panel (once), then is told it is set up.</summary>
+        private void InitTopPanel()
+        {
+            if (_slot != null && !_slot.Controllers.OfType<MachinesTopPanelController>().Any())
+                _slot.AddController(_controllerFactory.CreateEx<MachinesTopPanelController>().Build());
+            _eventBusService.PublishSimple("StartStopSlot", "EndInitTopPanel");
         }
 
         private void OnSwitchGame(SwitchGameEvent e)

@@ -86,6 +86,7 @@ namespace BRITEVEX.Machines.Registration
             builder.RegisterType<BRITEVEX.Shared.InApp.Providers.InAppExpirationMonitor>().SingleInstance();
             builder.RegisterType<SlotRootController>().ExternallyOwned();
             builder.RegisterType<MachinesHostController>().ExternallyOwned();
+            builder.RegisterType<MachinesTopPanelController>().ExternallyOwned();
             builder.RegisterType<MachinesHostStarter>().As<IFeatureModuleStartable>().SingleInstance();
         }
 

@@ -11,5 +11,9 @@ namespace ReelsEngine.BaseGame.StateMachine.Transitions
         public BonusToIdle(BaseState targetState, ResponseHolder<T> responseHolder) : base(targetState, responseHolder)
         {
         }
+
+        /// <summary>After the bonus game: no scatter game, and no free spins beginning or left.</summary>
+        protected override bool ResponseEventTest(ResponseEvent<T> re) => !SpinResponseTests.IsScatter(re.Response) &&
+            !SpinResponseTests.BeginsFreeSpins(re.Response) && SpinResponseTests.FreeSpins(re.Response) == 0;
     }
 }

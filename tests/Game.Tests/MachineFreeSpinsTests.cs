@@ -1,0 +1,148 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading;
+using Autofac;
+using BRITEVEX.Contracts.Balance;
+using BRITEVEX.Games.API.Events;
+using BRITEVEX.Games.API.Model;
+using BRITEVEX.Machines.UI.Popups;
+using DynamicConfig;
+using EventBus;
+using EventBus.Extensions;
+using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Widgets;
+using Server;
+using SF.Common.View;
+using BRITEVEX.Orchestrator.Registration;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Free spins and bonus games inside a machine in the running program: machine 15 loaded from the lobby as in
+    /// MachineSpinTests, the spins that start them and the free spins queued on the game server stand-in.
+    /// </summary>
+    [Collection("App")]
+    public sealed class MachineFreeSpinsTests : IDisposable
+    {
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "machine-free-spins-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly GameServerStandIn _server = GameServerStandIn.Start();
+        private readonly TestApp _app;
+        private readonly ILifetimeScope _session;
+
+        public MachineFreeSpinsTests()
+        {
+            Directory.CreateDirectory(Path.Combine(_root, "Game/Common"));
+            File.WriteAllText(Path.Combine(_root, "Game/Common/placeholder.txt"), "");
+            const string spin = "{\"spinSpeed\":10,\"nextSpinDelay\":0,\"directions\":[1,1,1,1,1],\"wins\":{\"linesBlink\":1,\"blinkTime\":10}," +
+                "\"spinDuration\":{\"spinStartDelay\":0,\"spinStopDelay\":0,\"startSwingDuration\":0,\"accelerationDuration\":0,\"continueDuration\":0,\"bounceDuration\":0}}";
+            var files = new Dictionary<string, string>
+            {
+                ["config/conf.json"] = "{}",
+                ["default_config.json"] = "{\"staticConfig\":{\"reels\":[[1,2,3],[1,2,3],[1,2,3],[1,2,3],[1,2,3]],\"spinFramerate\":30,\"reelsHeight\":[3,3,3,3,3]}," +
+                    "\"regularSpin\":" + spin + ",\"freeSpin\":" + spin + ",\"giftSpin\":" + spin + "," +
+                    "\"anticipationParameters\":{\"anticipationIcons\":[],\"anticipationReels\":[],\"anticipationMinIconsForWin\":[],\"additionalAnticipationIcons\":[]}}",
+                ["config/game_config_15.json"] = "{}",
+                ["config/lines_game_field_0.json"] = "{\"LinesHolderID\":\"lines_holder\",\"ReelsColumnsCount\":5,\"ReelsRowsCount\":3," +
+                    "\"Lines\":[{\"Cells\":[1,1,1,1,1]},{\"Cells\":[0,0,0,0,0]},{\"Cells\":[2,2,2,2,2]}]}",
+                ["loading/scene.object"] = "",
+                ["slot/scene.object"] = "icons_holder/slot_start\nicons_holder/slot_end\nanim_icons_holder\nlines_holder\nanticipators\nanticipators_bg\nslot_bg\nreel_bg",
+                ["slot/emotions.object"] = "",
+                ["slot/icons.object"] = "",
+                ["slot/sounds.object"] = "",
+                ["slot/popups/start_freespins/scene.object"] = "",
+                ["slot/popups/freespins/scene.object"] = "",
+            };
+            foreach (var file in files)
+            {
+                var path = Path.Combine(_root, "game15", file.Key);
+                Directory.CreateDirectory(Path.GetDirectoryName(path));
+                File.WriteAllText(path, file.Value);
+            }
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.Machines");
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
+            _app = TestApp.Start();
+            _session = FeatureLogin.LogIn(_app, _server).GetAwaiter().GetResult();
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:video_slots_service_path", _server.BaseUrl + "slots/");
+            _server.Store("user_messages/trigger", "{\"messages\":[]}");
+        }
+
+        /// <summary>Machine 15 from the lobby, to "MachineReadyForSpin" (as MachineSpinTests loads it).</summary>
+        private void LoadMachine15()
+        {
+            _server.Enqueue("slots/startGame", 200, "{\"linesCount\":20,\"serviceInfo\":{\"guid\":\"g-1\"},\"bonusGameCompleted\":true," +
+                "\"lastSpinResult\":{\"viewReels\":[[1,2,3],[4,5,6],[7,8,9],[1,2,3],[4,5,6]],\"features\":[],\"winLines\":[]}," +
+                "\"reelsToSpin\":[[1,2,3,4],[1,2,3,4],[1,2,3,4],[1,2,3,4],[1,2,3,4]],\"freeSpinsReelsToSpin\":[]," +
+                "\"configs\":[{\"id\":1,\"featureId\":1,\"featureType\":\"AVAILABLE_TOTAL_BETS\",\"values\":{\"totalBets\":[{\"availableTotalBets\":[100,200,500],\"higherMaxBet\":false}]}}]," +
+                "\"GameResponseDto\":{\"BetInfoDto\":{\"TotalBet\":100}},\"userStatus\":{\"balanceInCoins\":1000}}");
+            var ready = 0;
+            var bus = _app.Resolve<IEventBusService>();
+            using (bus.SubscribeDeserializableData<EventStreamBridge.Contracts.SlotGameInfoDto>("BRITEVEX.Machine.SSFF", "MachineReadyForSpin", d => Interlocked.Exchange(ref ready, d.gameId)))
+            {
+                var game = new GameModel(new MachineModel(new MachineDto { id = 15, name = "m15", resourceId = 15, isV3 = true }), "regular");
+                _app.Host.Run(() => bus.Publish("BRITEVEX.Shared:Games", "SwitchGame", new SwitchGameEvent(game, 0)));
+                FeatureLogin.WaitUntil(() => Volatile.Read(ref ready) == 15, 30000);
+            }
+        }
+
+        /// <summary>A spin's answer: its result's own fields (free spins, scatter, wins) and the balance after it.</summary>
+        private void EnqueueSpin(string result, double balance) =>
+            _server.Enqueue("slots/spin", 200, "{\"spinResult\":{\"viewReels\":[[5,1,5],[6,1,6],[7,1,7],[8,1,8],[9,1,9]],\"totalBet\":100,\"linesCount\":20," +
+                "\"features\":[],\"featureStates\":[]," + result + "},\"features\":{\"jackpot\":{}},\"GameResponseDto\":{\"BetInfoDto\":{\"TotalBet\":100}}," +
+                "\"userStatus\":{\"balanceInCoins\":" + balance + "}}");
+
+        private T WaitForPopup<T>(AbstractNode root) where T : AbstractNode
+        {
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<T>(root)) != null, 30000);
+            return _app.Host.Run(() => FeatureLogin.Find<T>(root));
+        }
+
+        [Fact]
+        public void ASpinThatGrantsFreeSpinsPlaysThemFromTheServersAnswersAndCreditsTheirWin()
+        {
+            LoadMachine15();
+            var balance = _app.Host.Run(() => _session.Resolve<IBalanceProvider>().Balance.RealBalance);
+            // The regular spin that grants two free spins (a free-spins scatter), then the two free spins: 40 and 60 won.
+            EnqueueSpin("\"winAmount\":0,\"winLines\":[],\"scatter\":true,\"scatterType\":\"FREE_SPINS\",\"freeSpins\":2,\"totalFreeSpins\":2", balance - 100);
+            EnqueueSpin("\"winAmount\":40,\"winLines\":[{\"lineId\":0,\"winAmount\":40,\"icons\":[1,1,1,1,1]}],\"freeSpins\":1,\"totalFreeSpins\":2,\"freeSpinsAmount\":40", balance - 60);
+            EnqueueSpin("\"winAmount\":60,\"winLines\":[{\"lineId\":0,\"winAmount\":60,\"icons\":[1,1,1,1,1]}],\"freeSpins\":0,\"totalFreeSpins\":2,\"freeSpinsAmount\":100", balance);
+            var bus = _app.Resolve<IEventBusService>();
+            var root = ((ViewContext)_session.Resolve<IModulesOrchestrator>().RootViewContext).View;
+            var freeSpins = 0;
+            var idle = 0;
+            using (bus.SubscribeSimple("BRITEVEX.Machines:MachinesActivity", "FreeSpinStarted", () => Interlocked.Increment(ref freeSpins)))
+            using (bus.SubscribeSimple("BRITEVEX.Machines:MachinesActivity", "OnEnteringIdle", () => Interlocked.Increment(ref idle)))
+            {
+                _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:SlotActivities", "DoSpin", false));
+
+                // The start free-spins popup tells the spins won; the machine waits on it.
+                var start = WaitForPopup<StartFreeSpinPopup>(root);
+                Assert.Equal("2", _app.Host.Run(() => FeatureLogin.Find<BitmapTextNode>(start, "freespin_text").TextLineRenderer.Text));
+                Assert.Equal(0, Volatile.Read(ref freeSpins));
+                _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(start, "start").Tap());
+
+                // The two free spins play by themselves from the server's answers; the end popup tells their total win.
+                var end = WaitForPopup<EndFreeSpinPopup>(root);
+                Assert.Equal(2, Volatile.Read(ref freeSpins));
+                Assert.Equal("100", _app.Host.Run(() => FeatureLogin.Find<BitmapTextNode>(end, "total_win_text").TextLineRenderer.Text));
+                Assert.Equal("2", _app.Host.Run(() => FeatureLogin.Find<BitmapTextNode>(end, "spins_win_text").TextLineRenderer.Text));
+                Assert.Equal(balance, _app.Host.Run(() => _session.Resolve<IBalanceProvider>().Balance.RealBalance));
+                var idleBefore = Volatile.Read(ref idle);
+                _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(end, "back_to_game").Tap());
+
+                // Back to regular spins.
+                FeatureLogin.WaitUntil(() => Volatile.Read(ref idle) > idleBefore, 30000);
+            }
+        }
+
+        public void Dispose()
+        {
+            _app.Dispose();
+            _server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+        }
+    }
+}
