@@ -53,6 +53,10 @@ namespace Game.Tests
                 ["slot/sounds.object"] = "",
                 ["slot/popups/start_freespins/scene.object"] = "",
                 ["slot/popups/freespins/scene.object"] = "",
+                // The mini-game's scenes: the dragons to pick, the second dragon's rows of cards, the win popup.
+                ["bonus/intro/scene.object"] = "",
+                ["bonus/round1/scene.object"] = "",
+                ["bonus/win/scene.object"] = "pages/total_win_text:Monosyne.Scene.V3.BitmapTextNode",
             };
             foreach (var file in files)
             {
@@ -87,16 +91,19 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>The bet an answer is for.</summary>
+        private const string Bet = "\"GameResponseDto\":{\"BetInfoDto\":{\"TotalBet\":100}}";
+
         /// <summary>A spin's answer: its result's own fields (free spins, scatter, wins) and the balance after it.</summary>
         private void EnqueueSpin(string result, double balance) =>
             _server.Enqueue("slots/spin", 200, "{\"spinResult\":{\"viewReels\":[[5,1,5],[6,1,6],[7,1,7],[8,1,8],[9,1,9]],\"totalBet\":100,\"linesCount\":20," +
                 "\"features\":[],\"featureStates\":[]," + result + "},\"features\":{\"jackpot\":{}},\"GameResponseDto\":{\"BetInfoDto\":{\"TotalBet\":100}}," +
                 "\"userStatus\":{\"balanceInCoins\":" + balance + "}}");
 
-        private T WaitForPopup<T>(AbstractNode root) where T : AbstractNode
+        private T WaitForPopup<T>(AbstractNode root, string id = null) where T : AbstractNode
         {
-            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<T>(root)) != null, 30000);
-            return _app.Host.Run(() => FeatureLogin.Find<T>(root));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<T>(root, id)) != null, 30000);
+            return _app.Host.Run(() => FeatureLogin.Find<T>(root, id));
         }
 
         [Fact]
@@ -134,6 +141,43 @@ namespace Game.Tests
 
                 // Back to regular spins.
                 FeatureLogin.WaitUntil(() => Volatile.Read(ref idle) > idleBefore, 30000);
+            }
+        }
+
+        [Fact]
+        public void ASpinThatTriggersTheBonusGameRunsItAndTheSlotGetsItsResultBack()
+        {
+            LoadMachine15();
+            var balance = _app.Host.Run(() => _session.Resolve<IBalanceProvider>().Balance.RealBalance);
+            // The spin that triggers the machine's bonus game, the game's start, the dragon picked and the row's pick that
+            // closes it with 250 won.
+            EnqueueSpin("\"winAmount\":0,\"winLines\":[],\"bonus\":true,\"bonusChoosenRoom\":0", balance - 100);
+            _server.Enqueue("slots/startBonusGame", 200, "{\"bonusState\":\"OPEN\",\"bonusUniqueId\":7,\"totalbet\":100," + Bet + "}");
+            _server.Enqueue("slots/bonusChoose", 200, "{\"bonusState\":\"OPEN\",\"bonusUniqueId\":7,\"userSelection\":1,\"totalbet\":100," + Bet + "}");
+            _server.Enqueue("slots/bonusChoose", 200, "{\"bonusState\":\"CLOSED\",\"bonusUniqueId\":7,\"userSelection\":2,\"totalbet\":100," +
+                "\"icons\":[50,50,0,50,50,50,50],\"amount\":250,\"totalWin\":250," + Bet + "}");
+            var bus = _app.Resolve<IEventBusService>();
+            var root = ((ViewContext)_session.Resolve<IModulesOrchestrator>().RootViewContext).View;
+            var idle = 0;
+            using (bus.SubscribeSimple("BRITEVEX.Machines:MachinesActivity", "OnEnteringIdle", () => Interlocked.Increment(ref idle)))
+            {
+                _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:SlotActivities", "DoSpin", false));
+
+                // The bonus game (the machine's mini-game) is loaded and played: a dragon, then a card of the first row.
+                var dragon = WaitForPopup<AbstractButtonNode>(root, "item_1");
+                _app.Host.Run(() => dragon.Tap());
+                var row = WaitForPopup<ContainerNode>(root, "items_row_0");
+                _app.Host.Run(() => FeatureLogin.Find<AbstractButtonNode>(row, "item_2").Tap());
+                var win = WaitForPopup<BitmapTextNode>(root, "total_win_text");
+                Assert.Equal("250", _app.Host.Run(() => win.TextLineRenderer.Text));
+                var idleBefore = Volatile.Read(ref idle);
+                // Not shared (the share box unticked), back to the game.
+                _app.Host.Run(() => FeatureLogin.Find<SF.Common.UI.ModelView.CheckBoxNode>(root, "share").Tap());
+                _app.Host.Run(() => FeatureLogin.Find<AbstractButtonNode>(root, "back_to_game").Tap());
+
+                // Back in the slot with the game's result: its win credited, the machine back to regular spins.
+                FeatureLogin.WaitUntil(() => Volatile.Read(ref idle) > idleBefore, 30000);
+                Assert.Equal(balance + 150, _app.Host.Run(() => _session.Resolve<IBalanceProvider>().Balance.RealBalance));
             }
         }
 

@@ -6,6 +6,7 @@ namespace Monosyne.Scene.V3
     {
         public ControllerResultBase() { }
         public virtual global::SF.Common.Controllers.Infra.ControllerBase Controller { get; set; }
-        public ControllerResultBase(dynamic controller) { }
+        /// <summary>A result of the controller that gives it (the one its handler removes or reads the stop token of).</summary>
+        public ControllerResultBase(dynamic controller) { Controller = (object)controller as global::SF.Common.Controllers.Infra.ControllerBase; }
     }
 }

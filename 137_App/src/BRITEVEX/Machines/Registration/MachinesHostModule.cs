@@ -79,6 +79,7 @@ namespace BRITEVEX.Machines.Registration
             builder.RegisterType<BRITEVEX.Jackpot.API.Dto.CreateJackpotMinigameProxy>();
             builder.RegisterType<BRITEVEX.Jackpot.API.Dto.ShowCashLinkWinPopupProxy>();
             builder.RegisterType<BRITEVEX.Machines.Constants.RateUsStoreIntervalRequester>();
+            builder.RegisterType<BRITEVEX.Contracts.RateUs.RateUsCheckCommand>().As<BRITEVEX.Contracts.RateUs.IRateUsCheckCommand>();
             // The slot screen's in-app messages controller, and the in-app messages' providers its base is given.
             builder.RegisterType<BRITEVEX.Machines.InApps.SlotInAppMessageController>().ExternallyOwned();
             builder.RegisterType<BRITEVEX.Shared.InApp.Providers.InAppsProvider>().SingleInstance();

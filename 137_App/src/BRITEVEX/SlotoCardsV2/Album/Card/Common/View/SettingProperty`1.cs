@@ -30,5 +30,8 @@ namespace BRITEVEX.SlotoCardsV2.Album.Card.Common.View
         public static implicit operator SettingProperty<T>(AppSetting<T> setting) => setting == null ? null : new SettingProperty<T>(setting);
 
         public static implicit operator AppSetting<T>(SettingProperty<T> property) => property?._setting;
+
+        /// <summary>The setting's value, where the code reads the property as one (a popup's share check box state).</summary>
+        public static implicit operator T(SettingProperty<T> property) => property.Value;
     }
 }
