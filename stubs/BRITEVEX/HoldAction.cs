@@ -1,5 +1,6 @@
 // Stand-in for the framework's hold action (BRITEVEX.HoldAction): a counted lock. The first Hold runs the lock handler,
-// the Release that balances the last Hold runs the unlock handler; IsReleased says nothing holds it.
+// the Release that balances the last Hold runs the unlock handler; IsReleased says nothing holds it. An owner available by
+// default is made available by a Release that finds nothing held too (the bottom panel shows itself by one on its start).
 using System;
 
 namespace BRITEVEX
@@ -8,6 +9,7 @@ namespace BRITEVEX
     {
         private readonly Action _lockHandler;
         private readonly Action _unlockHandler;
+        private readonly bool _availabilityByDefault;
         private int _holds;
 
         /// <summary>
@@ -18,6 +20,7 @@ namespace BRITEVEX
         {
             _lockHandler = lockHandler;
             _unlockHandler = unlockHandler;
+            _availabilityByDefault = availabilityByDefault;
             if (availabilityByDefault)
                 _unlockHandler?.Invoke();
         }
@@ -33,7 +36,11 @@ namespace BRITEVEX
         public void Release()
         {
             if (_holds == 0)
+            {
+                if (_availabilityByDefault)
+                    _unlockHandler?.Invoke();
                 return;
+            }
             if (--_holds == 0)
                 _unlockHandler?.Invoke();
         }

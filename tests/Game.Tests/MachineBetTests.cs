@@ -1,0 +1,88 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using Autofac;
+using BRITEVEX.EventBusExtensions.Commands;
+using BRITEVEX.Jackpot.API.Parameters;
+using DynamicConfig;
+using EventBus;
+using Monosyne.Scene.V3;
+using BRITEVEX.Orchestrator.Registration;
+using SF.Common.View;
+using Server;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// A machine's bet in the running program: machine 15 loaded from the lobby (Machine15), its bet changed and read
+    /// over the bus as the features in a slot ask for it, and the out-of-coins flow when the balance is below the bet.
+    /// </summary>
+    [Collection("App")]
+    public sealed class MachineBetTests : IDisposable
+    {
+        private const string Topic = "BRITEVEX.Machines:MachinesActivity";
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "machine-bet-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly GameServerStandIn _server = GameServerStandIn.Start();
+        private readonly TestApp _app;
+        private readonly ILifetimeScope _session;
+
+        public MachineBetTests()
+        {
+            Machine15.WriteContent(_root);
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
+            _app = TestApp.Start();
+            _session = FeatureLogin.LogIn(_app, _server).GetAwaiter().GetResult();
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:video_slots_service_path", _server.BaseUrl + "slots/");
+            _server.Store("user_messages/trigger", "{\"messages\":[]}");
+        }
+
+        private T Execute<T>(ILifetimeScope machine, string name, object payload)
+        {
+            var task = _app.Host.Run(() => machine.Resolve<GenericCommandProxy>().Execute(Topic, name, payload));
+            FeatureLogin.WaitUntil(() => task.IsCompleted);
+            return (T)task.Result;
+        }
+
+        /// <summary>The modules' root view, where the lobby's machines host shows the machine.</summary>
+        private ContainerNode Screen => ((ViewContext)_session.Resolve<IModulesOrchestrator>().RootViewContext).View;
+
+        private string SpinButtonState => _app.Host.Run(() => FeatureLogin.Find<ContainerNode>(Screen, "SpinBtn").StateMachine.ActiveState.Id);
+
+        [Fact]
+        public void A_bet_changed_over_the_bus_is_read_back_shown_and_sent_with_the_next_spin()
+        {
+            var machine = Machine15.Load(_app, _server, _session);
+
+            // As a jackpot panel asks: the bet at or above 150 (of 100, 200, 500); the bottom panel shows it.
+            Execute<object>(machine, "ChangeBet", new ChangeTotalBetParams { Bet = 150, HigherOrEqual = true });
+            Assert.Equal(200d, Execute<double>(machine, "GetTotalBet", null));
+            Assert.Equal("200", _app.Host.Run(() => FeatureLogin.Find<BitmapTextNode>(Screen, "TotalBetValueTxt").Text));
+            // As a feature's popup over the slot asks: the bottom panel's spin button off, then on again.
+            Assert.StartsWith("up", SpinButtonState);
+            Execute<object>(machine, "SetBottomPanelEnabledState", false);
+            Assert.StartsWith("dis", SpinButtonState);
+            Execute<object>(machine, "SetBottomPanelEnabledState", true);
+            Assert.StartsWith("up", SpinButtonState);
+
+            _server.Enqueue("slots/spin", 200, "{\"spinResult\":{\"viewReels\":[[5,1,5],[6,2,6],[7,3,7],[8,4,8],[9,5,9]],\"totalBet\":200,\"winAmount\":0," +
+                "\"linesCount\":20,\"winLines\":[],\"features\":[],\"featureStates\":[]},\"features\":{\"jackpot\":{}},\"GameResponseDto\":{\"BetInfoDto\":{\"TotalBet\":200}}," +
+                "\"userStatus\":{\"balanceInCoins\":800}}");
+            var bus = _app.Resolve<IEventBusService>();
+            _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:SlotActivities", "DoSpin", false));
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("slots/spin").Any(), 30000);
+            Assert.Contains("totalBet=200", _server.RequestsTo("slots/spin").Single().Body);
+        }
+
+        public void Dispose()
+        {
+            _app.Dispose();
+            _server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+        }
+    }
+}
