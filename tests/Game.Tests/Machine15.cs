@@ -52,15 +52,15 @@ namespace Game.Tests
             FeatureLogin.WritePlaceholderScenes(root, "BRITEVEX.Machines");
         }
 
-        /// <summary>Loads machine 15 from the lobby until it is ready for a spin; gives the machine's own scope.</summary>
-        public static ILifetimeScope Load(TestApp app, GameServerStandIn server, ILifetimeScope session)
+        /// <summary>Loads machine 15 from the lobby until it is ready for a spin (the answer's balance given); gives the machine's own scope.</summary>
+        public static ILifetimeScope Load(TestApp app, GameServerStandIn server, ILifetimeScope session, int balance = 1000)
         {
             server.Enqueue("slots/startGame", 200, "{\"linesCount\":20,\"serviceInfo\":{\"guid\":\"g-1\"},\"bonusGameCompleted\":true," +
                 "\"lastSpinResult\":{\"viewReels\":[[1,2,3],[4,5,6],[7,8,9],[1,2,3],[4,5,6]],\"features\":[],\"winLines\":[]}," +
                 "\"reelsToSpin\":[[1,2,3,4],[1,2,3,4],[1,2,3,4],[1,2,3,4],[1,2,3,4]],\"freeSpinsReelsToSpin\":[]," +
                 "\"configs\":[{\"id\":1,\"featureId\":1,\"featureType\":\"AVAILABLE_TOTAL_BETS\"," +
                 "\"values\":{\"totalBets\":[{\"availableTotalBets\":[100,200,500],\"higherMaxBet\":false}]}}]," +
-                "\"GameResponseDto\":{\"BetInfoDto\":{\"TotalBet\":100}},\"userStatus\":{\"balanceInCoins\":1000}}");
+                "\"GameResponseDto\":{\"BetInfoDto\":{\"TotalBet\":100}},\"userStatus\":{\"balanceInCoins\":" + balance + "}}");
             var scopes = new List<ILifetimeScope>();
             session.ChildLifetimeScopeBeginning += (sender, e) => { lock (scopes) scopes.Add(e.LifetimeScope); };
             var ready = 0;

@@ -9,6 +9,8 @@ using BRITEVEX.Jackpot.API.Parameters;
 using DynamicConfig;
 using EventBus;
 using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Widgets;
+using BRITEVEX.Machines.UI.Popups.OutOfCoins;
 using BRITEVEX.Orchestrator.Registration;
 using SF.Common.View;
 using Server;
@@ -75,6 +77,26 @@ namespace Game.Tests
             _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:SlotActivities", "DoSpin", false));
             FeatureLogin.WaitUntil(() => _server.RequestsTo("slots/spin").Any(), 30000);
             Assert.Contains("totalBet=200", _server.RequestsTo("slots/spin").Single().Body);
+        }
+
+        [Fact]
+        public void A_spin_the_balance_cannot_pay_offers_coins_and_when_none_are_bought_lowers_the_bet_to_the_balance()
+        {
+            var machine = Machine15.Load(_app, _server, _session, balance: 300);
+            Execute<object>(machine, "ChangeBet", new ChangeTotalBetParams { Bet = 500, HigherOrEqual = true });
+
+            // A spin of 500 on a balance of 300: the not-enough-coins popup (the classic out-of-coins flow), no spin.
+            var bus = _app.Resolve<IEventBusService>();
+            _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:SlotActivities", "DoSpin", false));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<NotEnoughCoinsPopup>(Screen)) != null);
+            Assert.StartsWith("dis", SpinButtonState);
+            // Closed without buying: the bet comes down to the highest the balance pays, and the player plays on.
+            _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(FeatureLogin.Find<NotEnoughCoinsPopup>(Screen), "CloseBtn").Tap());
+            FeatureLogin.WaitUntil(() => SpinButtonState.StartsWith("up"));
+            Assert.Null(_app.Host.Run(() => FeatureLogin.Find<NotEnoughCoinsPopup>(Screen)));
+            Assert.Equal(200d, Execute<double>(machine, "GetTotalBet", null));
+            Assert.Equal("200", _app.Host.Run(() => FeatureLogin.Find<BitmapTextNode>(Screen, "TotalBetValueTxt").Text));
+            Assert.Empty(_server.RequestsTo("slots/spin"));
         }
 
         public void Dispose()

@@ -1,4 +1,6 @@
 using System.Threading.Tasks;
+using Autofac;
+using BRITEVEX.Contracts.Balance;
 using BRITEVEX.AutofacExtensions.Controllers;
 using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Machines.UI.Popups.OutOfCoins;
@@ -13,8 +15,10 @@ namespace BRITEVEX.Machines.Controllers.Popups
     /// <summary>
     /// The out-of-coins flow of a machine (one of the balance-check controllers the segment picks): it offers the player
     /// coins, and completes with Continue once the player bought some (the balance can pay the bet again), else with
-    /// Close. IsOutOfCoinsDecreaseBet is the flow's flag that the bet is lowered afterwards (stored only: the flow's
-    /// caller lowers it). The popups are shown without their scenes (not in the tree).
+    /// Close. IsOutOfCoinsDecreaseBet is the flow's flag that the bet is lowered when no coins were bought (a machine
+    /// clears it while a booster runs, so the bet is not lowered then): down to the highest bet the balance pays, the
+    /// lowest when it pays none, as the composite-bet flow lowers its bet. The popups are shown without their scenes
+    /// (not in the tree).
     /// </summary>
     public abstract class BalanceCheckControllerBase : UIControllerWithResultBase<BalanceCheckResult>
     {
@@ -31,8 +35,18 @@ namespace BRITEVEX.Machines.Controllers.Popups
         protected override async void OnStart()
         {
             var bought = await OfferCoins();
-            if (IsControllerAlive)
-                Complete(bought ? BalanceCheckResult.Continue : BalanceCheckResult.Close);
+            if (!IsControllerAlive)
+                return;
+            if (!bought && IsOutOfCoinsDecreaseBet)
+                DecreaseBet();
+            Complete(bought ? BalanceCheckResult.Continue : BalanceCheckResult.Close);
+        }
+
+        private void DecreaseBet()
+        {
+            var betManager = Scope.Resolve<BetManager>();
+            var balance = Scope.Resolve<IBalanceProvider>().Balance.DisplayBalance;
+            Scope.Resolve<BetCalculator>().DecreaseTotalBetTo(betManager.MinTotalBet > balance ? betManager.MinTotalBet : balance);
         }
 
         /// <summary>Offers the player coins; true once some were bought.</summary>
