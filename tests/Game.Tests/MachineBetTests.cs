@@ -6,7 +6,9 @@ using System.Threading.Tasks;
 using Autofac;
 using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.Jackpot.API.Parameters;
+using BRITEVEX.EventBusExtensions.Slots;
 using DynamicConfig;
+using EventBus.Extensions;
 using EventBus;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
@@ -52,6 +54,12 @@ namespace Game.Tests
         /// <summary>The modules' root view, where the lobby's machines host shows the machine.</summary>
         private ContainerNode Screen => ((ViewContext)_session.Resolve<IModulesOrchestrator>().RootViewContext).View;
 
+        /// <summary>The server's answer to the next spin: nothing won, the bet taken from the balance.</summary>
+        private void EnqueueLostSpin(int totalBet, int balance) =>
+            _server.Enqueue("slots/spin", 200, "{\"spinResult\":{\"viewReels\":[[5,1,5],[6,2,6],[7,3,7],[8,4,8],[9,5,9]],\"totalBet\":" + totalBet +
+                ",\"winAmount\":0,\"linesCount\":20,\"winLines\":[],\"features\":[],\"featureStates\":[]},\"features\":{\"jackpot\":{}}," +
+                "\"GameResponseDto\":{\"BetInfoDto\":{\"TotalBet\":" + totalBet + "}},\"userStatus\":{\"balanceInCoins\":" + balance + "}}");
+
         private string SpinButtonState => _app.Host.Run(() => FeatureLogin.Find<ContainerNode>(Screen, "SpinBtn").StateMachine.ActiveState.Id);
 
         [Fact]
@@ -70,9 +78,7 @@ namespace Game.Tests
             Execute<object>(machine, "SetBottomPanelEnabledState", true);
             Assert.StartsWith("up", SpinButtonState);
 
-            _server.Enqueue("slots/spin", 200, "{\"spinResult\":{\"viewReels\":[[5,1,5],[6,2,6],[7,3,7],[8,4,8],[9,5,9]],\"totalBet\":200,\"winAmount\":0," +
-                "\"linesCount\":20,\"winLines\":[],\"features\":[],\"featureStates\":[]},\"features\":{\"jackpot\":{}},\"GameResponseDto\":{\"BetInfoDto\":{\"TotalBet\":200}}," +
-                "\"userStatus\":{\"balanceInCoins\":800}}");
+            EnqueueLostSpin(200, 800);
             var bus = _app.Resolve<IEventBusService>();
             _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:SlotActivities", "DoSpin", false));
             FeatureLogin.WaitUntil(() => _server.RequestsTo("slots/spin").Any(), 30000);
@@ -97,6 +103,36 @@ namespace Game.Tests
             Assert.Equal(200d, Execute<double>(machine, "GetTotalBet", null));
             Assert.Equal("200", _app.Host.Run(() => FeatureLogin.Find<BitmapTextNode>(Screen, "TotalBetValueTxt").Text));
             Assert.Empty(_server.RequestsTo("slots/spin"));
+        }
+
+        [Fact]
+        public void The_slot_tells_the_rest_of_the_game_what_it_is_doing()
+        {
+            var bus = _app.Resolve<IEventBusService>();
+            var heard = new System.Collections.Concurrent.ConcurrentQueue<string>();
+            SpinResponseResultData summary = null;
+            SlotActivityContext activities = null;
+            const string slot = "BRITEVEX.Machines:SlotActivities";
+            using (bus.Subscribe<int>(slot, "SlotReady", id => heard.Enqueue("SlotReady " + id)))
+            using (bus.SubscribeSimple(slot, "SlotDisposed", () => heard.Enqueue("SlotDisposed")))
+            using (bus.SubscribeSimple(Topic, "SpinStarted", () => heard.Enqueue("SpinStarted")))
+            using (bus.Subscribe<SpinResponseResultData>(Topic, "SpinResponseDataUpdated", d => { Volatile.Write(ref summary, d); heard.Enqueue("SpinResponseDataUpdated"); }))
+            using (bus.Subscribe<SlotActivityContext>(slot, "SlotActivitiesUpdated", d => { Volatile.Write(ref activities, d); heard.Enqueue("SlotActivitiesUpdated"); }))
+            {
+                Machine15.Load(_app, _server, _session);
+                EnqueueLostSpin(100, 900);
+                // The player taps the spin button.
+                _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(FeatureLogin.Find<ContainerNode>(Screen, "SpinBtn"), "landscape").Tap());
+                FeatureLogin.WaitUntil(() => heard.Contains("SlotActivitiesUpdated"), 30000);
+                _app.Host.Run(() => bus.PublishSimple(Topic, "BackToLobby"));
+                FeatureLogin.WaitUntil(() => heard.Contains("SlotDisposed"), 30000);
+            }
+            // The machine came up, a spin started and brought no free spins or bonus, its reels stopped with nothing left
+            // to play, and the machine went away.
+            Assert.Equal(new[] { "SlotReady 15", "SpinStarted", "SpinResponseDataUpdated", "SlotActivitiesUpdated", "SlotDisposed" }, heard.Distinct());
+            Assert.False(summary.IsFreeSpin || summary.IsBonus);
+            Assert.True(activities.IsReelsStopped);
+            Assert.True(activities.NoSlotActivity);
         }
 
         public void Dispose()
