@@ -7,12 +7,16 @@ using Autofac;
 using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.Jackpot.API.Parameters;
 using BRITEVEX.EventBusExtensions.Slots;
+using BRITEVEX.Segmentation.API;
+using BRITEVEX.Contracts.Session;
 using DynamicConfig;
 using EventBus.Extensions;
 using EventBus;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using BRITEVEX.Machines.UI.Popups.OutOfCoins;
+using BRITEVEX.Machines.PlayOnLowBet.View;
+using BRITEVEX.CoinsFlyAnimation.Api.Settings;
 using BRITEVEX.Orchestrator.Registration;
 using SF.Common.View;
 using Server;
@@ -39,7 +43,9 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
-            _session = FeatureLogin.LogIn(_app, _server).GetAwaiter().GetResult();
+            // A player of the play-on-low-bet segments (its popup and its free coins for the lowest bet).
+            _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.PlayOnLowBet, GameFeature.PlayOnLowBetWheel })
+                .GetAwaiter().GetResult();
             _app.Resolve<DynamicConfigStore>().Set("stage_data:video_slots_service_path", _server.BaseUrl + "slots/");
             _server.Store("user_messages/trigger", "{\"messages\":[]}");
         }
@@ -102,6 +108,35 @@ namespace Game.Tests
             Assert.Null(_app.Host.Run(() => FeatureLogin.Find<NotEnoughCoinsPopup>(Screen)));
             Assert.Equal(200d, Execute<double>(machine, "GetTotalBet", null));
             Assert.Equal("200", _app.Host.Run(() => FeatureLogin.Find<BitmapTextNode>(Screen, "TotalBetValueTxt").Text));
+            Assert.Empty(_server.RequestsTo("slots/spin"));
+        }
+
+        [Fact]
+        public void Below_the_lowest_bet_the_player_gets_the_coins_of_the_low_bet_reward()
+        {
+            // The server holds the player's low-bet reward: 400 coins.
+            _server.Store("user_bonuses", "{\"bonuses\":[{\"bonusId\":\"lb-1\",\"bonusType\":\"LowBetRewardPopup\",\"bonusInfo\":{\"amount\":400}}]}");
+            _server.Store("user_bonuses/lb-1/collect", "{\"skuUnitResults\":[]}");
+            Machine15.Load(_app, _server, _session, balance: 50);
+
+            // A spin the balance cannot pay even at the lowest bet: the reward is collected and shown, no spin sent.
+            var bus = _app.Resolve<IEventBusService>();
+            _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:SlotActivities", "DoSpin", false));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<LowBetRewardPopup>(Screen)) != null, 30000);
+            var popup = _app.Host.Run(() => FeatureLogin.Find<LowBetRewardPopup>(Screen));
+            Assert.Equal("400", _app.Host.Run(() => FeatureLogin.Find<BitmapTextNode>(popup, "coinsReward").Text));
+            var balance = _session.Resolve<BRITEVEX.Contracts.Balance.IBalanceProvider>().Balance;
+            Assert.Equal(450, _app.Host.Run(() => balance.RealBalance));
+            // Collected: the coins fly to the balance shown, and the player plays on, without the not-enough-coins popup.
+            var flown = 0;
+            using (bus.Subscribe<CoinsFlyAnimationSettings>("BRITEVEX.Arena:Coins", "StartCoinsAnimation", _ => Interlocked.Exchange(ref flown, 1)))
+            {
+                _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(popup, "btnCollect").Tap());
+                FeatureLogin.WaitUntil(() => SpinButtonState.StartsWith("up"));
+                Assert.Equal(1, Volatile.Read(ref flown));
+            }
+            Assert.Equal(450, _app.Host.Run(() => balance.DisplayBalance));
+            Assert.Null(_app.Host.Run(() => FeatureLogin.Find<NotEnoughCoinsPopup>(Screen)));
             Assert.Empty(_server.RequestsTo("slots/spin"));
         }
 
