@@ -2,22 +2,21 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Threading;
-using System.Threading.Tasks;
 using Autofac;
-using BRITEVEX.EventBusExtensions.Commands;
-using BRITEVEX.Jackpot.API.Parameters;
-using BRITEVEX.EventBusExtensions.Slots;
-using BRITEVEX.Segmentation.API;
+using BRITEVEX.CoinsFlyAnimation.Api.Settings;
 using BRITEVEX.Contracts.Session;
+using BRITEVEX.EventBusExtensions.Commands;
+using BRITEVEX.EventBusExtensions.Slots;
+using BRITEVEX.Jackpot.API.Parameters;
+using BRITEVEX.Machines.PlayOnLowBet.View;
+using BRITEVEX.Machines.UI.Popups.OutOfCoins;
+using BRITEVEX.Orchestrator.Registration;
+using BRITEVEX.Segmentation.API;
 using DynamicConfig;
-using EventBus.Extensions;
 using EventBus;
+using EventBus.Extensions;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
-using BRITEVEX.Machines.UI.Popups.OutOfCoins;
-using BRITEVEX.Machines.PlayOnLowBet.View;
-using BRITEVEX.CoinsFlyAnimation.Api.Settings;
-using BRITEVEX.Orchestrator.Registration;
 using SF.Common.View;
 using Server;
 using Xunit;
@@ -26,7 +25,8 @@ namespace Game.Tests
 {
     /// <summary>
     /// A machine's bet in the running program: machine 15 loaded from the lobby (Machine15), its bet changed and read
-    /// over the bus as the features in a slot ask for it, and the out-of-coins flow when the balance is below the bet.
+    /// over the bus as the features in a slot ask for it, the out-of-coins flow when the balance is below the bet, and what
+    /// the slot tells the rest of the game on the bus.
     /// </summary>
     [Collection("App")]
     public sealed class MachineBetTests : IDisposable
