@@ -227,6 +227,34 @@ namespace Game.Tests
             }
         }
 
+        [Fact]
+        public void AWonTournamentShowsTheWinPopupWhoseCollectButtonCollectsTheReward()
+        {
+            // The player is in the lobby (in a machine, the popup waits until the slot has nothing going on).
+            var lobby = _app.Host.Run(() =>
+            {
+                _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Lobby;
+                return _app.Resolve<IObservableViewContext>().ViewContext;
+            });
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => _app.Resolve<ModulesOrchestrator>().GetByTag("ClansTournamentsRootController")) != null);
+            _server.Store("tournaments/group/g-1/collect", "null");
+            // The clans server answers the clan asked for.
+            _server.Enqueue("clans/public/v2/clans", 200, "{\"clans\":[{\"clanId\":\"clan-7\",\"name\":\"Wolves\",\"avatarId\":\"logo-clan-7\",\"type\":\"PUBLIC\"}]}");
+
+            _server.Push("messaging", "{\"id\":\"w-1\",\"type\":\"clans.tournaments.win\",\"payload\":{\"rank\":1,\"bundleId\":\"b-1\"," +
+                "\"coinsAmount\":50000,\"assetId\":\"t-assets\",\"rewardId\":\"r-1\",\"tournamentId\":\"t-1\",\"clansGroupId\":\"g-1\",\"clanId\":\"clan-7\"}}");
+
+            BitmapTextNode clanName = null;
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => (clanName = FeatureLogin.Find<BitmapTextNode>(lobby.View, "clanNameTxt")) != null));
+            Assert.Equal("Wolves", _app.Host.Run(() => clanName.TextLineRenderer.Text));
+            Assert.Empty(_server.RequestsTo("tournaments/group/g-1/collect"));
+
+            _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(lobby.View, "collectBtn").Tap());
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("tournaments/group/g-1/collect").Count == 1);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(lobby.View, "collectBtn")) == null);
+        }
+
         private sealed class Registrator : IWidgetRegistrator
         {
             public ConcurrentQueue<(object View, WidgetModelBase Model)> Registered { get; } = new ConcurrentQueue<(object, WidgetModelBase)>();

@@ -24,6 +24,7 @@ namespace BRITEVEX.ClansTournaments.ClansTournamentsWinPopup.Service
     private readonly IThreadEnvironment _gameThreadEnvironment;
     private readonly IClansTournamentsWinModelBuilder _modelBuilder;
     private IDisposable _popupReceivedSubscription;
+    private bool _subscribed;
     private readonly List<string> _handledMessageIds = new List<string>();
     private readonly object _lockObject = new object();
 
@@ -54,6 +55,7 @@ namespace BRITEVEX.ClansTournaments.ClansTournamentsWinPopup.Service
       }
       else
       {
+        this._subscribed = true;
         // ReplayCached lets messages sent before subscribing be delivered, which is why duplicates
         // must be filtered.
         this._popupReceivedSubscription = await this._messagingService.Messenger.Subscribe<ClansTournamentsWinMessageDto>(new Func<Message<ClansTournamentsWinMessageDto>, Task<bool>>(this.OnMessageReceived), "clans.tournaments.win", MessageReplayMode.ReplayCached);
@@ -62,6 +64,7 @@ namespace BRITEVEX.ClansTournaments.ClansTournamentsWinPopup.Service
 
     public void Unsubscribe()
     {
+      this._subscribed = false;
       this._popupReceivedSubscription?.Dispose();
       this._popupReceivedSubscription = (IDisposable) null;
     }
@@ -89,6 +92,13 @@ namespace BRITEVEX.ClansTournaments.ClansTournamentsWinPopup.Service
       this._handledMessageIds.Add(messageId);
       // Listeners run on the game thread, because they drive UI.
       await SwitchContext.To(this._gameThreadEnvironment, false);
+      // Unsubscribed meanwhile (its listener is gone, so nothing would complete the handle, and the messenger would wait
+      // for it forever): the message is left unhandled, for the next subscriber.
+      if (!this._subscribed)
+      {
+        this._handledMessageIds.Remove(messageId);
+        return false;
+      }
       ClansTournamentsWinNotificationsService.Log.Info("Sending event MessageReceived(model), message id=" + messageId);
       this.MessageReceived(model);
       // Waits until a listener completes the source. If no listener ever does, this never returns.
