@@ -109,6 +109,32 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AJackpotBoardShowsItsJackpotFromItsAssetsAndAJackpotWonIsShownUntilCollected()
+        {
+            // The board's reward holds the progressive jackpot jp-7 (SKU 200004): one jackpot, 100,000 coins, green.
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:progressive_jackpot_path", _server.BaseUrl + "progressive_jackpot/");
+            _server.Store("progressive_jackpot/progress", "{\"jackpots\":[{\"index\":0,\"amount\":100000,\"maxItemsCount\":3,\"currentItemsCount\":2}]}");
+            _server.Store("bundles", "[{\"id\":\"b-jp\",\"name\":\"Jackpot\",\"skuUnits\":[{\"id\":\"u-1\",\"skuId\":\"200004\",\"multiplier\":1,\"data\":{\"jackpotId\":\"jp-7\"}}]}]");
+            _server.Store("pick-game/pick", "{\"item\":{\"position\":1,\"type\":\"JACKPOT\"},\"extraPicksAmount\":1,\"extraPickUsed\":false," +
+                "\"outcome\":\"EXTRA_PICK_REWARD\",\"rewardInfoList\":[{\"skuId\":\"216\",\"rewardResult\":{\"progressedJackpotIndex\":0," +
+                "\"jackpots\":[{\"index\":0,\"amount\":100000}],\"jackpotWin\":{\"rewardAmount\":100000,\"bonusId\":\"bonus-1\"}}}]}");
+
+            var board = OpenBoard("[{\"id\":1,\"finalBundleId\":\"b-jp\"},{\"id\":2}]", 1,
+                "{\"id\":\"progressivejackpot_jp-7_index_0\",\"data\":[" + Text("name", "Mega") + "," + Text("colorState", "green") + "," + Image("background") + "]}");
+            JackpotHolderView holder = null;
+            FeatureLogin.WaitUntil(() => (holder = _app.Host.Run(() => FeatureLogin.Find<JackpotHolderView>(board))) != null, 20000);
+            Assert.Equal((0, "green"), _app.Host.Run(() => (holder.JackpotIndex, holder.ColorState)));
+            Assert.Contains("jackpotId=jp-7", Assert.Single(_server.RequestsTo("progressive_jackpot/progress")).Body);
+
+            // The jackpot symbol picked completes the jackpot: its win popup stays until the player collects.
+            _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(board, "item1").Tap());
+            BlastGameJackpotWinPopup win = null;
+            FeatureLogin.WaitUntil(() => (win = _app.Host.Run(() => FeatureLogin.Find<BlastGameJackpotWinPopup>(Root()))) != null, 20000);
+            _app.Host.Run(() => win._collectNowBtn.Tap());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<BlastGameJackpotWinPopup>(Root())) == null, 20000);
+        }
+
+        [Fact]
         public void ThePanelsInfoButtonShowsTheTutorialOfThePlayersBoard()
         {
             var panel = OpenPanel("[{\"id\":11},{\"id\":12}]", 1);

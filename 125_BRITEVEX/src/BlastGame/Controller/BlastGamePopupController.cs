@@ -367,6 +367,9 @@ namespace BRITEVEX.BlastGame.Controller
                 case PickItemOutcome.ExtraPickReward:
                     
                     await _blastGamePopup.ActivateExtraPick();
+                    // The controller may have ended during the animation (its popup released).
+                    if (!IsControllerAlive)
+                        return;
                     _blastGamePopup.ItemClicked += ProcessItemClick;
                     break;
                     
