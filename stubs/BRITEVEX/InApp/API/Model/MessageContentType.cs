@@ -5,8 +5,11 @@ namespace BRITEVEX.InApp.API.Model
     public enum MessageContentType
     {
         Image,
-        RemoteImage,
-        Video,
-        Bundle,
+
+        /// <summary>The name the news feed's first-message wait gives Image: a message shown from its remote image
+        /// (084's image items are shown once their url is stored).</summary>
+        RemoteImage = Image,
+        Video = 2,
+        Bundle = 3,
     }
 }
