@@ -2,14 +2,12 @@
 
 namespace BRITEVEX.Machines.Slots.Components
 {
-    public partial class CashSlotReelEngineSwitcherComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
+    public partial class CashSlotReelEngineSwitcherComponent : global::BRITEVEX.Machines.Slots.Components.DefaultReelsEngine.DefaultMultiEngineReelEngineComponent
     {
         public bool ResetRespinTotalWin { get; set; } = true;
         public virtual global::BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.MultiReelTypes.ReelsModeSelector.ICashReelsModeIdSelector CashReelsModeIdSelector { get; set; }
         public CashSlotReelEngineSwitcherComponent() { }
-        public CashSlotReelEngineSwitcherComponent(dynamic game, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent configComponent, global::BRITEVEX.Machines.Slots.Components.FakeReels.IMultiEngineIconEnumerator iconEnumeratorComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineIconRenderObjectComponent iconRenderObjectComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineAnimIconRenderObjectComponent animIconRenderObjectComponent, global::BRITEVEX.Machines.Slots.Components.IconModelComponent iconModelComponent) { }
+        public CashSlotReelEngineSwitcherComponent(global::Monosyne.Game game, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent configComponent, global::BRITEVEX.Machines.Slots.Components.FakeReels.IMultiEngineIconEnumerator iconEnumeratorComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineIconRenderObjectComponent iconRenderObjectComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineAnimIconRenderObjectComponent animIconRenderObjectComponent, global::BRITEVEX.Machines.Slots.Components.IconModelComponent iconModelComponent) : base(game, configComponent, iconEnumeratorComponent, iconRenderObjectComponent, animIconRenderObjectComponent, iconModelComponent) { }
         protected virtual void SwitchEngines(int id) { }
-        protected global::BRITEVEX.Machines.Slots.Components.MultiEngine.Detectors.Contracts.IActivityDetector ActivityDetector;
-        public void SetActivityDetector(global::BRITEVEX.Machines.Slots.Components.MultiEngine.Detectors.Contracts.IActivityDetector activityDetector) => ActivityDetector = activityDetector;
     }
 }

@@ -1,10 +1,31 @@
 // Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Components.DataDrivenDefaultSlotComponents is used here but not held by this program.
+// The data-driven set is the default set with the data-driven parts its callers (the multi-engine and feature-bet sets, the
+// machines) replace, remove and configure in the places of the default ones: the game state machine, the divided icon model,
+// the feature builder as the response analyzer, the end-of-bonus handler that reads the response, the data-driven spin, free-spin,
+// bonus and scatter animations, and the reel actions (their data, sources and animations) in the action plan builder's place.
 
 namespace BRITEVEX.Machines.Slots.Components
 {
     public partial class DataDrivenDefaultSlotComponents : global::BRITEVEX.Machines.Slots.Info.DefaultSlotComponents
     {
         public DataDrivenDefaultSlotComponents(global::BRITEVEX.Machines.Slots.ComponentFactory controllerContext, global::BRITEVEX.Machines.Slots.Components.Infra.SlotContext slotContext = null) : base(controllerContext, slotContext) { }
+
+        protected override void Register()
+        {
+            base.Register();
+
+            Replace(typeof(GameStateMachineComponent), typeof(global::BRITEVEX.Machines.Slots.Games.Common.DataDrivenGameStateMachineComponent));
+            Replace(typeof(IconModelComponent), typeof(DividedIconModelComponent));
+            AppendAs(typeof(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureBuilderComponent), typeof(global::BRITEVEX.Machines.Slots.Games.Common.Features.IAnalyzeResponse));
+            Replace(typeof(Composite.EndBonusCompositeEventHandler), typeof(Composite.EndBonusCompositeResponseEventHandler));
+            InsertInsteadOf(typeof(Animations.RegularSpinAnimationComponent), typeof(global::BRITEVEX.Machines.Slots.Games.Common.DataDrivenAnimationComponents.DataDrivenRegularSpinAnimationComponentOld));
+            InsertInsteadOf(typeof(Animations.FreespinAnimationComponent), typeof(global::BRITEVEX.Machines.Slots.Games.Common.DataDrivenAnimationComponents.DataDrivenFreeSpinsAnimationComponent));
+            InsertInsteadOf(typeof(Animations.BonusAnimationComponent), typeof(global::BRITEVEX.Machines.Slots.Games.Common.DataDrivenAnimationComponents.DataDrivenBonusAnimationComponent));
+            InsertInsteadOf(typeof(Animations.ScatterAnimationComponent), typeof(global::BRITEVEX.Machines.Slots.Games.Common.DataDrivenAnimationComponents.DataDrivenScatterAnimationComponent));
+            InsertInsteadOf(typeof(ActionPlanBuilderComponent), typeof(global::BRITEVEX.Machines.Slots.Games.Common.ReelActions.DefaultBehavior.ReelsActionDataBuilderComponent));
+            Append(typeof(global::BRITEVEX.Machines.Slots.Games.Common.ReelActions.DefaultBehavior.ReelsActionSourceComponent));
+            Append(typeof(global::BRITEVEX.Machines.Slots.Games.Common.ReelActions.ReelsAnimationBuilderComponent));
+        }
         public virtual int DefaultMultiEngineId { get; set; }
         public virtual dynamic GamePlayEvents { get; set; }
         public virtual int JackpotLineIndicationTimeSec { get; set; }

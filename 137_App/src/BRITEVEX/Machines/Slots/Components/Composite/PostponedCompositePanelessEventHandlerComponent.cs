@@ -2,7 +2,8 @@
 
 namespace BRITEVEX.Machines.Slots.Components.Composite
 {
-    public partial class PostponedCompositePanelessEventHandlerComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
+    internal partial class PostponedCompositePanelessEventHandlerComponent : global::BRITEVEX.Machines.Slots.Components.Composite.EndSpinCompositeEventHandlerComponent
     {
+        public PostponedCompositePanelessEventHandlerComponent(global::BRITEVEX.Machines.Slots.ComponentFactory componentContext, global::BRITEVEX.Machines.MachinesEventAggregator eventAggregator, global::Monosyne.Game game) : base(componentContext, eventAggregator, game) { }
     }
 }

@@ -2,8 +2,9 @@
 
 namespace BRITEVEX.Machines.Slots.Components.MultiEngine
 {
-    public partial class MultiEngineAnimIconRenderObjectComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase, global::BRITEVEX.Machines.Slots.Components.MultiEngine.Contract.IIconRenderObjectComponent
+    public partial class MultiEngineAnimIconRenderObjectComponent : global::BRITEVEX.Machines.Slots.Components.AnimIconRenderObjectComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.Contract.IIconRenderObjectComponent
     {
+        public MultiEngineAnimIconRenderObjectComponent(global::Monosyne.Game game) : base(game) { }
         /// <summary>Each engine's animated-icon render object, by engine index.</summary>
         public virtual global::System.Collections.Generic.IReadOnlyList<global::BRITEVEX.ReelsEngine.IReelsIconsObject> AnimIconRenderObjects { get; set; }
 

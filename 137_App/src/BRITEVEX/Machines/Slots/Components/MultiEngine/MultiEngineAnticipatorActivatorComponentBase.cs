@@ -2,7 +2,7 @@
 // The multi-engine machines' anticipator activators as a slot component: one activator per reel engine.
 namespace BRITEVEX.Machines.Slots.Components.MultiEngine
 {
-    public partial class MultiEngineAnticipatorActivatorComponentBase : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
+    public partial class MultiEngineAnticipatorActivatorComponentBase : global::BRITEVEX.Machines.Slots.Components.AnticipatorActivatorComponent
     {
         public virtual global::System.Collections.Generic.IReadOnlyList<global::ReelsEngine.IReelAnimationActivator> AnticipatorActivators { get; set; }
     }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.MultiEngine
 {
-    public partial class MultiEngineFreeSpinsBackgroundComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
+    public partial class MultiEngineFreeSpinsBackgroundComponent : global::BRITEVEX.Machines.Slots.Components.FreeSpinsBackgroundComponent
     {
         /// <summary>Stored only: whether the background animates back from free spins to the regular game (528 and 531 set it).</summary>
         public bool AnimateFsToRegular { get; set; }

@@ -2,8 +2,9 @@
 
 namespace BRITEVEX.Machines.Slots.Components.MultiEngine
 {
-    public partial class MultiEngineIconRenderObjectComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase, global::BRITEVEX.Machines.Slots.Components.MultiEngine.Contract.IIconRenderObjectComponent
+    public partial class MultiEngineIconRenderObjectComponent : global::BRITEVEX.Machines.Slots.Components.IconRenderObjectComponent, global::BRITEVEX.Machines.Slots.Components.MultiEngine.Contract.IIconRenderObjectComponent
     {
+        public MultiEngineIconRenderObjectComponent(global::Monosyne.Game game) : base(game) { }
         /// <summary>Each engine's icon render object, by engine index.</summary>
         public virtual global::System.Collections.Generic.IReadOnlyList<global::BRITEVEX.ReelsEngine.IReelsIconsObject> IconRenderObjects { get; set; }
         /// <summary>Each engine's icon comparer factory, by engine index, as the machines set them.</summary>

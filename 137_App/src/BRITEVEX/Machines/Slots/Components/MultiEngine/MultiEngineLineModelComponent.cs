@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.MultiEngine
 {
-    public partial class MultiEngineLineModelComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
+    public partial class MultiEngineLineModelComponent : global::BRITEVEX.Machines.Slots.Components.LineModelComponent
     {
         public MultiEngineLineModelComponent() { }
         protected virtual global::ReelsEngine.Lines.ILineModel CreateLineModel(int index, int lineWidth) => default;

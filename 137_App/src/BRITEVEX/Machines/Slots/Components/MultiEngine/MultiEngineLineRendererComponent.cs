@@ -2,8 +2,9 @@
 
 namespace BRITEVEX.Machines.Slots.Components.MultiEngine
 {
-    public partial class MultiEngineLineRendererComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
+    public partial class MultiEngineLineRendererComponent : global::BRITEVEX.Machines.Slots.Components.LineRendererComponent
     {
+        public MultiEngineLineRendererComponent(global::Monosyne.Game game) : base(game) { }
         public virtual global::System.Collections.Generic.IReadOnlyList<global::BRITEVEX.ReelsEngine.IReelsLinesObject> LineRenderObjects { get; set; }
     }
 }

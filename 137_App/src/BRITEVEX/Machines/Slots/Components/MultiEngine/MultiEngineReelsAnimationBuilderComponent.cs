@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.MultiEngine
 {
-    public partial class MultiEngineReelsAnimationBuilderComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
+    public partial class MultiEngineReelsAnimationBuilderComponent : global::BRITEVEX.Machines.Slots.Games.Common.ReelActions.ReelsAnimationBuilderComponent
     {
         protected global::BRITEVEX.Machines.Slots.Games.Common.ReelActions.Dto.SeriesStopOrderGameFieldsDto[] StopOrderGameFields { get; private set; }
         public void SetStopOrderGameFieldsConfiguration(global::BRITEVEX.Machines.Slots.Games.Common.ReelActions.Dto.SeriesStopOrderGameFieldsDto[] stopOrderGameFields) => StopOrderGameFields = stopOrderGameFields;

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.Composite.Stub
 {
-    public partial class MultiEngineAnticipatorActivatorComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
+    public partial class MultiEngineAnticipatorActivatorComponent : global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineAnticipatorActivatorComponentBase
     {
     }
 }

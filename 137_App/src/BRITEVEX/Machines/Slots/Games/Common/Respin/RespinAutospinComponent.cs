@@ -2,7 +2,8 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.Respin
 {
-    public partial class RespinAutospinComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
+    internal partial class RespinAutospinComponent : global::BRITEVEX.Machines.Slots.Components.Autospins.AutospinComponent
     {
+        public RespinAutospinComponent(global::BRITEVEX.Machines.MachinesEventAggregator machinesEventAggregator, global::BRITEVEX.Analytics.RenvatraAnalytics analytics) : base(machinesEventAggregator, analytics) { }
     }
 }

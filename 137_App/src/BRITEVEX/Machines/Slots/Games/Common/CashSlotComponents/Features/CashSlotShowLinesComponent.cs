@@ -2,7 +2,8 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.Features
 {
-    public partial class CashSlotShowLinesComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
+    public partial class CashSlotShowLinesComponent : global::BRITEVEX.Machines.Slots.Components.ShowLinesComponent
     {
+        public CashSlotShowLinesComponent(global::BRITEVEX.Machines.BetManager betManager) : base(betManager) { }
     }
 }

@@ -5,9 +5,9 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.IconHandling
     public partial class CashSlotMultiEngineIconRenderObjectComponent : global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineIconRenderObjectComponent
     {
         public virtual global::BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.MultiReelTypes.ReelsModeSelector.ICashReelsModeIdSelector CashReelsModeIdSelector { get; set; }
-        public CashSlotMultiEngineIconRenderObjectComponent() { }
+        public CashSlotMultiEngineIconRenderObjectComponent() : base(null) { }
         public virtual void AddReelEngine(int index, dynamic engine) { }
-        public CashSlotMultiEngineIconRenderObjectComponent(global::Monosyne.Game game, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent configComponent) { }
+        public CashSlotMultiEngineIconRenderObjectComponent(global::Monosyne.Game game, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent configComponent) : base(game) { }
         public virtual dynamic IconRenderObject(int index) => default;
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.MultiReelTypes.ReelActions
 {
-    public partial class CashSlotMultiReelsActionSourceComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
+    public partial class CashSlotMultiReelsActionSourceComponent : global::BRITEVEX.Machines.Slots.Games.Common.ReelActions.DefaultBehavior.ReelsActionSourceComponent
     {
         public CashSlotMultiReelsActionSourceComponent() { }
         public CashSlotMultiReelsActionSourceComponent(global::BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.MultiReelTypes.ReelActions.IconMultiReelActionSourceComponent iconMultiReelActionSourceComponent) { }
