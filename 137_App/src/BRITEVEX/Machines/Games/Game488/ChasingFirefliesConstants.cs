@@ -27,7 +27,9 @@ namespace BRITEVEX.Machines.Games.Game488
         public static readonly KeyValuePair<int, int>[] IconSoundMapping = new KeyValuePair<int, int>[0];
 
         public static readonly SlotParams SlotParams = new SlotParams(3, 5);
-        public static readonly WinLinesMapping[] WinLinesMapping = new WinLinesMapping[0];
+        /// <summary>The win lines of engine 0 (13488 reads them by index); no caller shows its lines: none, as the multi-engine
+        /// reel config gives an engine without its own.</summary>
+        public static readonly WinLinesMapping[] WinLinesMapping = { new WinLinesMapping(1, 0) };
         public static readonly IFakeReelsConfig[] FakeReelsConfig = new IFakeReelsConfig[0];
         public static readonly GroupsIconComparerInfo[] IconComparerInfos = new GroupsIconComparerInfo[0];
         public static readonly IReadOnlyList<AnticipationBaseTypeConfig> AnticipationConfigs = new AnticipationBaseTypeConfig[0];

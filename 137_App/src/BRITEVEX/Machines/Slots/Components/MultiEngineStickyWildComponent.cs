@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components
 {
-    public partial class MultiEngineStickyWildComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
+    public partial class MultiEngineStickyWildComponent : global::BRITEVEX.Machines.Slots.Components.StickyWildComponent
     {
     }
 }

@@ -2,8 +2,8 @@
 
 namespace BRITEVEX.Machines.Slots.Components.Composite
 {
-    public partial class CashSlotPostponedConditionComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
+    public partial class CashSlotPostponedConditionComponent : global::BRITEVEX.Machines.Slots.Components.Composite.PostponedConditionComponent
     {
-        public virtual bool ShouldHandleCustomEvent(global::Core.Controllers.Infra.Events.IEvent e) => default;
+        public override bool ShouldHandleCustomEvent(global::Core.Controllers.Infra.Events.IEvent e) => default;
     }
 }

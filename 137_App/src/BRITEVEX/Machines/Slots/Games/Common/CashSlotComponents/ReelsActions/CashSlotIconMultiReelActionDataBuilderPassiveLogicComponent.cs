@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.ReelsActions
 {
-    public partial class CashSlotIconMultiReelActionDataBuilderPassiveLogicComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
+    public partial class CashSlotIconMultiReelActionDataBuilderPassiveLogicComponent : global::BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.Features.IconMultiReelActionDataBuilderPassiveLogicComponent
     {
         public virtual global::BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.MultiReelTypes.ReelsModeSelector.ICashReelsModeIdSelector CashReelsModeIdSelector { get; set; }
         public CashSlotIconMultiReelActionDataBuilderPassiveLogicComponent() { }

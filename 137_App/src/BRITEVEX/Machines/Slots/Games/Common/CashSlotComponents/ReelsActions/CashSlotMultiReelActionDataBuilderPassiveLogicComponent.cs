@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.ReelsActions
 {
-    public partial class CashSlotMultiReelActionDataBuilderPassiveLogicComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
+    public partial class CashSlotMultiReelActionDataBuilderPassiveLogicComponent : global::BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.Features.MultiReelActionDataBuilderPassiveLogicComponent
     {
         public virtual global::BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.MultiReelTypes.ReelsModeSelector.ICashReelsModeIdSelector CashReelsModeIdSelector { get; set; }
         public virtual global::BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.Features.CashSlotMultiReelActionDataBuilderContext Context { get; set; }

@@ -2,8 +2,19 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.ExtendedStateMachine.Component
 {
-    public partial class BonusComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
+    public partial class BonusComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase, global::BRITEVEX.Machines.Slots.Games.Common.ExtendedStateMachine.Component.IIgnoreBonusGame
     {
+        private readonly global::BRITEVEX.Machines.Networking.API.IGameApi _gameApi;
+
+        public BonusComponent(global::BRITEVEX.Machines.Networking.API.IGameApi gameApi)
+        {
+            _gameApi = gameApi;
+        }
+
+        /// <summary>The bonus the server keeps for the machine is ignored (the feature-manager machines ask it in the place of
+        /// the default bonus starter).</summary>
+        public global::System.Threading.Tasks.Task IgnoreBonus() => _gameApi.IgnoreBonus(GameId);
+
         protected bool BonusRestoreWithPopup = true;
         public void SetBonusRestoreWithPopup(bool bonusRestoreWithPopup) => BonusRestoreWithPopup = bonusRestoreWithPopup;
         /// <summary>Bonus ids started without the preloader.</summary>
