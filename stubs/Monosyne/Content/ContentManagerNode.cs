@@ -120,11 +120,15 @@ namespace Monosyne.Content
             // that lay out by their scene's size read it); a line "parent/child" names a touchable widget below a child,
             // "parent/child:ProgressBarNode" a widget of that type (Monosyne.Scene.V3.Widgets, or a full type name as
             // "parent/child:SF.Common.UI.ModelView.CheckBoxNode", or a node that holds no children, as a text node), and a
-            // text node's text after '=' ("parent/txt:Monosyne.Scene.V3.BitmapTextNode={0} SPINS", as the art holds it).
+            // text node's text after '=' ("parent/txt:Monosyne.Scene.V3.BitmapTextNode={0} SPINS", as the art holds it), and
+            // a state of the node's state machine after '#' ("parent/child#204": views that ask which states the art has).
             if (scene is ContainerNode root)
             {
-                foreach (var line in ReadText(name).Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0))
+                foreach (var entry in ReadText(name).Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0))
                 {
+                    var stateAt = entry.IndexOf('=') < 0 ? entry.IndexOf('#') : -1;
+                    var line = stateAt < 0 ? entry : entry.Substring(0, stateAt);
+                    AbstractNode reached = root;
                     var size = System.Text.RegularExpressions.Regex.Match(line, "^([0-9]+)x([0-9]+)$");
                     if (size.Success)
                     {
@@ -148,6 +152,7 @@ namespace Monosyne.Content
                             node.Id = ids[i];
                             node.IsPlaceholder = true;
                             parent.AddChild(node);
+                            reached = node;
                             if (text != null && node is AbstractTextRendererNode textNode)
                                 textNode.TextRenderer.Text = text;
                             // A leaf of a type that holds no children (a text node: "parent/txt:Monosyne.Scene.V3.BitmapTextNode").
@@ -156,7 +161,10 @@ namespace Monosyne.Content
                             child = container;
                         }
                         parent = child;
+                        reached = child;
                     }
+                    if (stateAt >= 0)
+                        reached.StateMachine.FindStateById(entry.Substring(stateAt + 1));
                 }
             }
             return scene;
