@@ -127,6 +127,8 @@ namespace Game.Tests
             _app.Host.Run(() => machines._machinesContainer.FindById<ButtonNode>("machine_42").Tap());
 
             FeatureLogin.WaitUntil(() => Launched.Contains(42));
+            Assert.Contains(_app.Resolve<EventStreaming.EventStreamingService>().SentEvents,
+                e => e.Name == "TrophiesMachineOpenedEvent" && e.Fields.Any(f => f.Key == "machineId" && f.Value == "42"));
             Assert.Null(_app.Host.Run(() => _app.Resolve<IObservableViewContext>().ViewContext.View.FindByType<PlayerProfileView>().FirstOrDefault()));
         }
 
@@ -151,6 +153,24 @@ namespace Game.Tests
                 new[] { view, _app.Resolve<IObservableViewContext>().ViewContext.View,
                         ((SF.Common.View.ViewContext)_app.Resolve<IModulesOrchestrator>().RootViewContext).View }
                     .Select(v => FeatureLogin.Find<BRITEVEX.FeatureInfo.FeatureInfoMain.View.FeatureInfoView>(v)).ToList()).Any(x => x != null));
+        }
+
+        [Fact]
+        public void The_trophies_page_shows_the_trophy_machines_spins_and_logs_spin_now()
+        {
+            LogIn();
+            _server.Store("player_profile/info", Info(Trophies("GOLD", 3)));
+            _server.Store("player_profile/details", "{\"aggregate\":[{\"service\":{\"code\":0},\"source\":\"trophies-full\"," +
+                                                    "\"data\":{\"medals\":[],\"machines\":[]}}]}");
+            var view = Open(PlayerProfilePageType.Trophies);
+            TrophiesMedalMachineInfoView info = null;
+            FeatureLogin.WaitUntil(() => (info = _app.Host.Run(() => view.FindByType<TrophiesMedalMachineInfoView>().FirstOrDefault())) != null);
+            Assert.Equal("5", _app.Host.Run(() => info._txtSpins.Text));
+
+            _app.Host.Run(() => info._btnSpinNow.Tap());
+
+            // Spin now is logged, then the trophy machine is asked to open ("BRITEVEX.TrophyMachine"/"OpenTrophyMachine").
+            FeatureLogin.WaitUntil(() => _app.Resolve<EventStreaming.EventStreamingService>().SentEvents.Any(e => e.Name == "TrophiesProfileSpinNowClickedEvent"));
         }
 
         [Fact]
