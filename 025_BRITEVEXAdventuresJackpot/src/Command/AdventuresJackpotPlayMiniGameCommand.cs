@@ -61,7 +61,7 @@ namespace BRITEVEX.AdventuresJackpot.Command
         {
             var popup = _uiFactory.CreateAndInitialize<GenericErrorPopup>();
             popup.SomethingWentWrongExitEvteriaQuest();
-            return controller.ViewContext.Show<Unit, AbstractNode>(popup, controller.StopToken);
+            return controller.ViewContext.Show(popup, controller.StopToken);
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Monosyne;
 using SF.Common.Time;
 using SF.Common.Utils;

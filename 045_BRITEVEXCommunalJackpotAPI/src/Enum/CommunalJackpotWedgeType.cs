@@ -21,13 +21,23 @@ namespace BRITEVEX.CommunalJackpot.API.Enum
         Empty,
         Arrow,
         Unknown,
+        // The multiplier wedges of 025's adventures jackpot wheel (no prize on the wedge itself).
+        BaseMultiplier,
+        BaseFrenzyMultiplier,
         // Other names 125's saga jackpot gives the same wedges.
         None = Empty,
         Default = Empty,
         JackpotMain = Jackpot,
+        Jp = Jackpot,
         Minor = MinorJackpot,
         Major = MajorJackpot,
         Grand = GrandJackpot,
+        // Other names 025's adventures jackpot gives the same wedges.
+        WedgeMinorCashMoney = Coins,
+        BallinkoClassicMultiplier = BallinkoClassic,
+        BallinkoHeatMultiplier = BallinkoHeat,
+        Lion = LionMiniGame,
+        Wolf = WolfMiniGame,
         MinorJP = MinorJackpot,
         MajorJP = MajorJackpot,
         GrandJP = GrandJackpot,

@@ -422,5 +422,16 @@ namespace BRITEVEX.TextResources
         public static string Booster_StarDiceFullName => "Star Dice";
         public static string Popups_btnName_Collect => "COLLECT";
         public static string Popups_line_StarDiceIsExperiencing => "Star Dice is experiencing technical difficulties. Please try again later.";
+        // The adventures jackpot's panel and popups (025).
+        public static string AdventuresJackpot_JackpotPanel_WinnerField => "WINNER";
+        public static string AdventuresJackpot_PrizeWinPopup_CollectAndQuestField => "COLLECT & QUEST";
+        public static string AdventuresJackpot_PrizeWinPopup_DontStopField => "Don't stop now!";
+        public static string AdventuresJackpot_PrizeWinPopup_KeepOnQuestingField => "Keep on questing";
+        public static string AdventuresJackpot_PrizeWinPopup_LetsGoField => "LET'S GO";
+        public static string AdventuresJackpot_PrizeWinPopup_YouJustWonField => "You just won";
+        public static string AdventuresJackpot_WinJackpotPopup_GrandJackpotHeaderField => "GRAND JACKPOT";
+        public static string AdventuresJackpot_WinJackpotPopup_MajorJackpotHeaderField => "MAJOR JACKPOT";
+        public static string AdventuresJackpot_WinJackpotPopup_MinorJackpotHeaderField => "MINOR JACKPOT";
+        public static string AdventuresJackpot_WinJackpotPopup_SharingTextField => "Share with friends";
     }
 }

@@ -431,6 +431,18 @@ namespace SF.Common
                 return await onError(e);
             }
         }
+        /// <summary>Runs the action once the task is done, whatever its outcome; the task's failure stays.</summary>
+        public static async Task Finally(this Task task, Action action)
+        {
+            try
+            {
+                await task;
+            }
+            finally
+            {
+                action();
+            }
+        }
         /// <summary>Runs the action once the task is done, whatever its outcome; the task's result or failure stays.</summary>
         public static async Task<T> Finally<T>(this Task<T> task, Action action)
         {

@@ -15,6 +15,7 @@ using BRITEVEX.DynamicAssets.API;
 using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.TextResources;
 using BRITEVEX.UI.Enum;
+using CheckBoxNode = SF.Common.UI.ModelView.CheckBoxNode;
 
 namespace BRITEVEX.AdventuresJackpot.View.Popup
 {
@@ -23,10 +24,10 @@ namespace BRITEVEX.AdventuresJackpot.View.Popup
     /// without constraining proportions.
     /// </summary>
     [SceneResource(
-        location: "Adventures/Popups/JackpotWin/sceneJackpotWin@.object",
-        scaleStrategy: ScreenConstructor.StretchHorizNoConstrain)]
+        "Adventures/Popups/JackpotWin/sceneJackpotWin@.object",
+        ScreenConstructor.StretchHorizNoConstrain)]
     public class AdventuresJackpotWinJackpotPopup :
-        PopupV3<Unit>,
+        PopupV3<Monosyne.Unit>,
         IAdventuresJackpotWinJackpotPopup
     {
         #region const

@@ -111,6 +111,15 @@ namespace BRITEVEX.AutofacExtensions.Controllers
             return ((ControllerBase)parent).CreateAndAddController<TController, TResult>(controllerFactory, overlayFactory, create, null, null, viewContext, stopToken);
         }
 
+        /// <summary>The same with something set on the child before it starts, under a parent handed on as IControllerBase.</summary>
+        public static Task<OperationResult<TResult>> CreateAndAddController<TController, TResult>(this IControllerBase parent,
+            IControllerFactory controllerFactory, IOverlayFactory overlayFactory, Func<IControllerFactory, ControllerBuilder<TController>> create,
+            Action<TController> initializeAction)
+            where TController : ControllerWithResultBase<TResult>
+        {
+            return ((ControllerBase)parent).CreateAndAddController<TController, TResult>(controllerFactory, overlayFactory, create, initializeAction, null, null);
+        }
+
         /// <summary>The same, on the view context given (else the parent's); the argument is the one create gave the builder.</summary>
         public static Task<OperationResult<TResult>> CreateAndAddController<TController, TResult>(this ControllerBase parent,
             IControllerFactory controllerFactory, IOverlayFactory overlayFactory, Func<IControllerFactory, ControllerBuilder<TController>> create,

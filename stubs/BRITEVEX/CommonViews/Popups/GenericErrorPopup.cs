@@ -32,6 +32,9 @@ namespace BRITEVEX.CommonViews.Popups
 
         public GenericErrorPopup SomethingWentWrong() => With("Oops!", BRITEVEX.TextResources.AppResources.SomethingWentWrong);
 
+        /// <summary>The adventures jackpot's wheel could not be played (025).</summary>
+        public GenericErrorPopup SomethingWentWrongExitEvteriaQuest() => With("Oops!", BRITEVEX.TextResources.AppResources.SomethingWentWrong);
+
         public GenericErrorPopup SomethingHappened() => With("Oops!", BRITEVEX.TextResources.AppResources.SomethingWentWrong);
 
         public GenericErrorPopup PleaseTryAgainLater() => With("Oops!", "Something went wrong. Please try again later.");

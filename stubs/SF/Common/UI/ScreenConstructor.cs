@@ -233,6 +233,9 @@ namespace SF.Common.UI
         Normal,
         Framework,
         Popup_Scene_V3,
-        CreateScreen
+        CreateScreen,
+        NonInteractive,
+        AdventuresJackpot,
+        StretchHorizNoConstrain
     }
 }

@@ -10,6 +10,9 @@ namespace SF.Common.Utils
     {
         private static readonly string[] Suffixes = { "", "K", "M", "B", "T" };
 
+        /// <summary>With no digit or one after the point, as in the example above.</summary>
+        public static string Format(double value) => Format(value, 0, 1);
+
         public static string Format(double value, int minDigitsAfterDecimal, int maxDigitsAfterDecimal, string prefix = "")
         {
             var step = 0;

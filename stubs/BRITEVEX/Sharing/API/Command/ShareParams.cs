@@ -17,6 +17,12 @@ namespace BRITEVEX.Sharing.API.Command
             Trigger = trigger;
         }
 
+        /// <summary>A share with no registration-reminder trigger.</summary>
+        public ShareParams(ISharing sharing, IViewContext viewContext, CancellationToken token)
+            : this(sharing, viewContext, token, default(RegistrationReminderTriggers))
+        {
+        }
+
         public ISharing Sharing { get; }
 
         public IViewContext ViewContext { get; }

@@ -10,6 +10,9 @@ namespace SF.Common.Controllers.Infra
 
         void AddController(ControllerBase controller);
 
+        /// <summary>The view context the controller shows its views on (025's jackpot machine controller sets it on a child).</summary>
+        void SetViewContext(SF.Common.UI.IViewContext viewContext);
+
         ControllerState State { get; }
 
         System.Threading.CancellationToken StopToken { get; }
