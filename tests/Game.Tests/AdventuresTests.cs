@@ -1,29 +1,50 @@
 using System;
+using System.IO;
+using System.Linq;
 using Autofac;
+using BRITEVEX.AdventuresJackpot.Contracts;
 using BRITEVEX.AdventuresJackpot.PrizePools;
+using BRITEVEX.AdventuresJackpot.View.Machine;
+using BRITEVEX.Contracts.Property;
+using BRITEVEX.EventBusExtensions.Commands;
+using BRITEVEX.Games.API.Command;
+using BRITEVEX.Games.API.Command.UpdateMachines;
+using BRITEVEX.Games.API.Games;
 using BRITEVEX.Segmentation.API;
+using BRITEVEX.Shared.GameMode;
+using EventBus;
+using EventBus.Events.Data;
+using EventBus.Extensions;
+using Monosyne.Scene.V3;
 using Server;
+using SF.Common.View;
+using SF.Common.View.CanvasFactory;
 using Xunit;
 
 namespace Game.Tests
 {
     /// <summary>
     /// 025's adventures jackpot in the started program, for a player whose features have it: its starter's root controller
-    /// reads the "QUEST_JP" jackpot's prize pools from the server into the prize pool repository, which gives the pools
-    /// of the jackpot instance that is made active, and marks its unfinished wheels for restoring.
+    /// reads the "QUEST_JP" jackpot's prize pools from the server into the prize pool repository, and puts the jackpot
+    /// panel on an adventure room's slot screen when the machine is initialized. The adventure's chapter data
+    /// ("BRITEVEX.Adventures"/GetAdventuresData) and the adventure rooms' list come from 125's Adventures, which is not in
+    /// the build: the test answers and asks them as it would.
     /// </summary>
     [Collection("App")]
     public sealed class AdventuresTests : IDisposable
     {
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "adventures-tests-" + Guid.NewGuid().ToString("N"));
         private readonly GameServerStandIn _server = GameServerStandIn.Start();
         private readonly TestApp _app;
         private readonly ILifetimeScope _session;
 
         public AdventuresTests()
         {
-            _server.Store("communal_jackpot/QUEST_JP/info", "{\"jackpots\":[{\"jackpotInstanceId\":\"j-1\",\"maxAvailableJackpotIndex\":2," +
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.AdventuresJackpot");
+            _server.Store("communal_jackpot/QUEST_JP/info", "{\"jackpots\":[{\"jackpotInstanceId\":\"m-1\",\"maxAvailableJackpotIndex\":2," +
                 "\"activeGames\":[\"g-1\"],\"prizePools\":[{\"jackpotIndex\":0,\"amount\":100},{\"jackpotIndex\":1,\"amount\":500}," +
                 "{\"jackpotIndex\":2,\"amount\":9000}]}]}");
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
             _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.AdventuresJackpot).GetAwaiter().GetResult();
@@ -33,13 +54,44 @@ namespace Game.Tests
         public void TheJackpotsPrizePoolsAreReadFromTheServerAtTheStart()
         {
             var repository = _session.Resolve<IPrizePoolRepository>();
-            // The instance is made active as the jackpot's panel and wheel make it; its pools come when the server answers.
-            _app.Host.Run(() => repository.ActivateJackpotInstance("j-1"));
 
-            FeatureLogin.WaitUntil(() => repository.JackpotModel.JackpotInstanceId == "j-1");
+            // The instance is made active as the jackpot's panel and wheel make it; its pools come when the server answers.
+            _app.Host.Run(() => repository.ActivateJackpotInstance("m-1"));
+
+            FeatureLogin.WaitUntil(() => repository.JackpotModel.JackpotInstanceId == "m-1");
             Assert.Single(_server.RequestsTo("communal_jackpot/QUEST_JP/info"));
             Assert.Equal(9000d, repository.JackpotModel.PrizePools[2].Amount);
             Assert.True(repository.IsRestoringNeeded);
+        }
+
+        [Fact]
+        public void AnAdventureRoomsSlotGetsTheJackpotPanelWithItsPools()
+        {
+            _server.Store("adventures", "[{\"id\":42,\"name\":\"Island\",\"isAdventureRoom\":true}]");
+            _session.Resolve<GenericCommandProxy>().Execute("BRITEVEX.Games:MachinesService", "UpdateMachines",
+                new UpdateMachinesCommandParams { MachineType = "adventures", GamesRepository = _app.Resolve<IGamesProvider>().GamesRepository })
+                .GetAwaiter().GetResult();
+            var holder = _app.Host.Run(() =>
+            {
+                _app.Resolve<IEventBusService>().SubscribeRequest<UnitSerializable, AdventuresSelectedChapterData>("BRITEVEX.Adventures",
+                    "GetAdventuresData", (_, __) => System.Threading.Tasks.Task.FromResult(
+                        new AdventuresSelectedChapterData { SelectedDifficulty = 3, MissionUid = "m-1" }));
+                // The slot screen's canvas, with its layers, as 064's slot registers it.
+                var slot = _app.Resolve<IObservableMachineViewContext>().ViewContext;
+                var layer = new ContainerNode(slot.View.Game);
+                slot.View.AddChild(layer);
+                var canvas = new CanvasFactory();
+                canvas.SetContainer((int)CanvasFactoryLayer.StaticInfoHigh, layer);
+                _app.Resolve<ICanvasFactoryRegister>().RegisterFactoryWithId("SlotController", canvas);
+                _app.Resolve<IEventBusService>().Publish("BRITEVEX.Machines:MachinesActivity", "Initialized",
+                    new SlotInitializedParams { GameId = 42, ViewContext = slot });
+                return layer;
+            });
+
+            AdventuresJackpotPanel panel = null;
+            FeatureLogin.WaitUntil(() => (panel = _app.Host.Run(() => holder.FindByType<AdventuresJackpotPanel>().FirstOrDefault())) != null);
+            Assert.Equal("m-1", _session.Resolve<IPrizePoolRepository>().JackpotModel.JackpotInstanceId);
+            Assert.False(string.IsNullOrEmpty(_app.Host.Run(() => panel._amountTxtGrand.TextLineRenderer.Text)));
         }
 
         public void Dispose()
@@ -47,6 +99,8 @@ namespace Game.Tests
             _app.Host.Run(() => _session.Dispose());
             _app.Dispose();
             _server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
         }
     }
 }

@@ -1,6 +1,6 @@
 // Written from the popup's own code (its other partial is in no file): the wedge tables, the actions InitActions fills
 // in, the play button's handler and the scene's named state events, after 125's saga jackpot wheel, which is built the
-// same way. Guessed: the wheel looks by priority (the adventure's difficulty 0, 1, 2: one, two or all three jackpots),
+// same way. Guessed: the wheel looks by priority (the adventure's difficulty 1, 2, 3: one, two or all three jackpots, as the jackpot panel reads it),
 // and the state names, which are the saga wheel's.
 using System;
 using System.Collections.Generic;
@@ -112,9 +112,9 @@ namespace BRITEVEX.AdventuresJackpot.View.Popup
 
             _circleActions = new Dictionary<int, Action>
             {
-                { 0, () => SetWheelState("minor") },
-                { 1, () => SetWheelState("major") },
-                { 2, () => SetWheelState("grand") }
+                { 1, () => SetWheelState("minor") },
+                { 2, () => SetWheelState("major") },
+                { 3, () => SetWheelState("grand") }
             };
 
             _glowCircleActions = new Dictionary<int, Action>
