@@ -50,6 +50,7 @@ namespace Game.Tests
         private readonly TestApp _app;
         private ILifetimeScope _session;
         private ISocialLiftService _service;
+        private GameFeature[] _segments = new GameFeature[0];
 
         public SocialLiftTests()
         {
@@ -482,6 +483,25 @@ namespace Game.Tests
         }
 
         [Fact]
+        public async Task AStandingPlayerIsShownTheSeatingHintAndSittingAtAMachineFinishesIt()
+        {
+            _server.Store("tutorials", "{\"available\":[\"SocialLiftRoomSeating\"]}");
+            _server.Store("public/v2/proceed", "{\"tutorial\":null,\"stepRewardResults\":[]}");
+            _segments = new[] { GameFeature.Tutorial, GameFeature.FtrTutorial };
+            await OpenRoom();
+            // The tutorials' list is read as the tutorial module's command reads it (nothing in the tree reads it at sign-in).
+            await _session.Resolve<BRITEVEX.Tutorial.Api.Command.IUpdateTutorialsDataCommand>().Execute();
+            EnterTheRoom();
+
+            var room = Popup<BRITEVEX.SocialLift.Room.View.SocialLiftRoomPopup>();
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => room._tooltipSeatMachine.IsInState("show")), 10000);
+            SitAtTheFirstMachine();
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("public/v2/proceed").Any(), 10000);
+            Assert.Contains("SocialLiftRoomSeating", Assert.Single(_server.RequestsTo("public/v2/proceed")).Body);
+        }
+
+        [Fact]
         public async Task ALostConnectionToTheRoomClosesTheRoomAndTheMachine()
         {
             await OpenRoom();
@@ -523,7 +543,7 @@ namespace Game.Tests
             StoreRoom(more);
             _server.Store("cdn/bg.png", "BG");
             _server.Store("cdn/screen.png", "SCREEN");
-            _session = await FeatureLogin.LogIn(_app, _server);
+            _session = await FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, _segments);
             _server.Push(RoomPath, Frame("USER_JOIN_ACCEPTED", new JObject { ["userId"] = "7", ["gameId"] = "477", ["roomNumber"] = "12", ["users"] = new JArray() }));
             _server.Push(RoomPath, Frame("USER_PROFILE", new JObject { ["userId"] = "7", ["profile"] = new JObject { ["userName"] = "me", ["characterId"] = "2" } }));
             _server.Push(RoomPath, Frame("POSITION_HAS_CHANGED", new JObject { ["userId"] = "7", ["target"] = new JObject { ["type"] = "HALL", ["id"] = 0 } }));
