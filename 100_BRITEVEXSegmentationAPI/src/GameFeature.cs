@@ -445,6 +445,8 @@ namespace BRITEVEX.Segmentation.API
         StarsWheelSector = 1952,
         NotificationGoldenSpinReady = 1953,
         SegmentGranuarityPerfomanceTest = 1954,
-        TrsBadgeBiggerTest = 1955
+        TrsBadgeBiggerTest = 1955,
+        ShowDiamondSegment = 1956,
+        LottoPremiumWithTrs = 1957
     }
 }

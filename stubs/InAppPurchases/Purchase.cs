@@ -11,6 +11,7 @@ namespace InAppPurchases
         Purchased,
         Canceled,
         Failed,
+        Unavailable,
     }
 
     public enum PurchaseError

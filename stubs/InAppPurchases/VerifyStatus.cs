@@ -9,5 +9,6 @@ namespace InAppPurchases
         Failed,
         /// <summary>The verification could not reach the server.</summary>
         NetworkError,
+        Error,
     }
 }

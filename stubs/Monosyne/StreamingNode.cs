@@ -19,6 +19,9 @@ namespace Monosyne
 
         public string SoundName { get; set; }
 
+        /// <summary>The node's audio player, as streamed sound nodes name it.</summary>
+        public Monosyne.AudioPlayers.SoundPlayer StreamingPlayer => Player;
+
         public SoundModel SoundModel { get; } = new SoundModel();
     }
 }

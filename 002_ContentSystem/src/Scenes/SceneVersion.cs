@@ -98,6 +98,8 @@ namespace ContentSystem.Scenes
 		v2 = V2,
 		V3_0 = V3,
 		v1 = V1,
-		Version20 = V2
+		Version20 = V2,
+		NotSpecified,
+		Iteration3 = V3
 	}
 }

@@ -12,6 +12,8 @@ namespace BRITEVEX.TextResources
         public static string Panels_Top_scene_freeSpinsTxt_FreeSpin => "FREE SPINS";
 
         public static string Popups_title_OopsWithDots => "Oops...";
+        public static string Popups_title_SpaceOopsDots => " Oops...";
+        public static string Popups_line_YouHaveAlreadyPlayedBounusOnAnotherDevice => "You have already played this bonus on another device.";
 
         /// <summary>The clan invite shared to another app (123's ClanSharingInviteCommand); {0} is the invite link.</summary>
         public static string ClanSharingLinkText => "Join my clan! {0}";

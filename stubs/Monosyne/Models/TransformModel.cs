@@ -129,6 +129,9 @@ namespace Monosyne.Models
         /// <summary>The same, the point given by value.</summary>
         public Vector2D InvertTransformVector(Vector2D worldPosition) => InvertTransformVector(ref worldPosition);
 
+        /// <summary>The same, the point given by reference.</summary>
+        public Vector2D TransformVector(ref Vector2D localPosition) => TransformVector(localPosition);
+
         /// <summary>A point in this transform's own space, in world space.</summary>
         public Vector2D TransformVector(Vector2D localPosition)
         {

@@ -314,7 +314,7 @@ namespace BRITEVEX.LottoBonus.Controller
 				.Execute(this);
 		}
 
-		protected void TrackImpressionSuccessEvent(GameFeatureDialogTypes dialogType)
+		protected void TrackImpressionSuccessEvent(string dialogType)
 		{
 			_analytics.LogEvent(_analytics.CreateEventBuilder(GameFeatureEvents.GameFeatureDialogImpressionSuccessEvent(GameFeatureTypes.Dialog, dialogType, "n"))
 				.ApplyFunnel("transaction")
@@ -344,7 +344,7 @@ namespace BRITEVEX.LottoBonus.Controller
 				.Build());
 		}
 
-		protected void TrackDialogActionEvent(GameFeatureDialogTypes dialogType, GameFeatureDialogActionTypes actionType)
+		protected void TrackDialogActionEvent(string dialogType, string actionType)
 		{
 			_analytics.LogEvent(_analytics.CreateEventBuilder(GameFeatureEvents.GameFeatureDialogUserActionEvent(GameFeatureTypes.Dialog, dialogType, actionType, "n"))
 				.ApplyFunnel("transaction")

@@ -2,6 +2,7 @@ using ContentSystem;
 using Core.Utils;
 using DynamicConfig;
 using EventBus;
+using EventBus.Extensions;
 using InAppPurchases;
 using Linq.Extras;
 using Monosyne;
@@ -30,6 +31,7 @@ using BRITEVEX.CommonViews.Overlays;
 using BRITEVEX.Contracts.Balance;
 using BRITEVEX.Contracts.GameState;
 using BRITEVEX.Contracts.Notifications;
+using BRITEVEX.InApp.API.Common;
 using BRITEVEX.InApp.API.Interfaces;
 using BRITEVEX.InApp.API.Model;
 using BRITEVEX.Shared.Common.Model;
@@ -441,8 +443,8 @@ namespace BRITEVEX.LottoBonus.Controller
                     return;
                 }
                 
-                var areYouSurePopup = (await TaskUtils.Run(() => UIFactory.Create<AreYouSurePopup>(loading: true,
-                        logic: popupViewId)))
+                var areYouSurePopup = (await TaskUtils.Run(() => UIFactory.Create<AreYouSurePopup>(true,
+                        popupViewId)))
                     .With(multipliedBonusValue, _extraBenefitsFlow.FormattedCostWithCurrencySign, popupViewId)
                     .ForLottoPremium(_extraBenefitsFlow.FormattedCostWithCurrencySign, isLottoPremiumWithTrs, getInfo.LottoBonus.RequiredNumberOfDays);
 

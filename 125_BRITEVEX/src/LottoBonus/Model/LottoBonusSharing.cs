@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Monosyne.Ext;
 using BRITEVEX.Sharing.API.Model;
+using BRITEVEX.GameSharing.API.Model;
 using BRITEVEX.Sharing.API.Model.Facebook;
 using BRITEVEX.Sharing.API.Model.Social;
 

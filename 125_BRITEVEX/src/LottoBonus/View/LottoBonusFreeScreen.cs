@@ -16,7 +16,7 @@ using SF.Common.Navigation;
 using SF.Common.UI;
 using SF.Common.View;
 using BRITEVEX.CommonViews.BalanceAnimation;
-using BRITEVEX.CommonViews.Items.TouchHook;
+using BRITEVEX.CommonViews.Items;
 using BRITEVEX.LottoBonus.Settings;
 using BRITEVEX.LottoBonus.View.Item;
 using BRITEVEX.TimeBonuses.API.Model.LottoBonus.Settings;

@@ -7,7 +7,7 @@ using Monosyne;
 using Monosyne.Actions;
 using Monosyne.Events;
 using Monosyne.Ext;
-using Monosyne.Ext.Action;
+using Monosyne.Ext.Actions;
 using Monosyne.Ext.Scene;
 using Monosyne.Ext.Utils;
 using Monosyne.Fsm;
@@ -23,6 +23,7 @@ using BRITEVEX.CommonViews.Items;
 using BRITEVEX.LottoBonus.Settings;
 using BRITEVEX.TimeBonuses.API.Model.LottoBonus.Settings;
 using Monosyne.Content;
+using ContentSystem.Scenes;
 using SF.Common.Navigation;
 
 namespace BRITEVEX.LottoBonus.View

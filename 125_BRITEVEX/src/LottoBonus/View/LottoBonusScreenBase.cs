@@ -16,7 +16,7 @@ using Monosyne.Scene.V3.Widgets;
 using BRITEVEX.Animation;
 using BRITEVEX.CommonHelpers;
 using BRITEVEX.CommonViews.BalanceAnimation;
-using BRITEVEX.CommonViews.Items.TouchHook;
+using BRITEVEX.CommonViews.Items;
 using BRITEVEX.Scene.V3.Entities;
 using BRITEVEX.TextValueFormatter.Components;
 

@@ -6,6 +6,8 @@ namespace BRITEVEX.Analytics.FeaturesTracking
     {
         public const string Button1 = "Button1";
         public const string Close = "Close";
+        public const string Collect = "Collect";
+        public const string ClickEggsCollect = "ClickEggsCollect";
         public const string Share = "Share";
     }
 }

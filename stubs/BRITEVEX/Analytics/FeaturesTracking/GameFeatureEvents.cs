@@ -19,6 +19,12 @@ namespace BRITEVEX.Analytics.FeaturesTracking
                 Fields = new[] { Field("feature", feature), Field("dialog", dialog), Field("action", action), Field("messageId", messageId) }
             };
 
+        public static EventStreamEvent GameFeatureDialogImpressionFailEvent(string feature, string dialog, string errorCode) =>
+            new EventStreamEvent("GameFeatureDialogImpressionFailEvent")
+            {
+                Fields = new[] { Field("feature", feature), Field("dialog", dialog), Field("errorCode", errorCode) }
+            };
+
         private static KeyValuePair<string, string> Field(string key, string value) => new KeyValuePair<string, string>(key, value);
     }
 }

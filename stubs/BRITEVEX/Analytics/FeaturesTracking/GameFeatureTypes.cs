@@ -4,5 +4,6 @@ namespace BRITEVEX.Analytics.FeaturesTracking
     public static class GameFeatureTypes
     {
         public const string Collectibles = "Collectibles";
+        public const string Dialog = "Dialog";
     }
 }

@@ -15,6 +15,7 @@ namespace BRITEVEX.Promotions.Model
         /// star dice's loot box promotion (125/StarDiceBonus).</summary>
         MegaBonusFriendsMultiplier,
         StatusBoost,
-        Lootbox_star_dice
+        Lootbox_star_dice,
+        Status
     }
 }

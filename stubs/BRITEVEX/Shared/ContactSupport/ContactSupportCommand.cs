@@ -22,6 +22,8 @@ namespace BRITEVEX.Shared.ContactSupport
         public Task Execute(IViewContext viewContext) =>
             _commandProxy.Execute("ServicePopups", "ContactSupport", new ContactSupportBusCommandParams(viewContext));
 
+        public Task Execute(IControllerBase controller) => Execute(((ControllerBase)controller).ViewContext);
+
         public Task Execute(IControllerBase controller, PopupTextDescriptor texts, IViewContext viewContext = null) =>
             _commandProxy.Execute("ServicePopups", "ContactSupport", new ContactSupportBusCommandParams(viewContext ?? ((ControllerBase)controller).ViewContext, texts));
     }

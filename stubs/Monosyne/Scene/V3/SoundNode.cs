@@ -13,6 +13,9 @@ namespace Monosyne.Scene.V3
 
         public string SoundName { get; set; }
 
+        /// <summary>The node's audio player, as sound nodes name it.</summary>
+        public Monosyne.AudioPlayers.SoundPlayer SoundPlayer => Player;
+
         public SoundModel SoundModel { get; } = new SoundModel();
     }
 }

@@ -54,7 +54,7 @@ namespace SF.Common.UI
         }
 
         /// <summary>The scene, how its control is put together and the scene version, as callers name them (path, constructor, sceneVersion).</summary>
-        public SceneResourceAttribute(ScreenConstructor constructor, SceneVersion sceneVersion, string path)
+        public SceneResourceAttribute(string path, ScreenConstructor constructor, SceneVersion sceneVersion)
             : this(path, sceneVersion, constructor)
         {
         }

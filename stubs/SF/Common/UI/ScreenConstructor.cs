@@ -236,6 +236,7 @@ namespace SF.Common.UI
         CreateScreen,
         UIControl,
         ByContentManager,
-        SM_V3
+        SM_V3,
+        ViaConstructorActivator
     }
 }

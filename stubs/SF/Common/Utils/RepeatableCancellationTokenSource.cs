@@ -15,5 +15,7 @@ namespace SF.Common.Utils
             var cancelled = Interlocked.Exchange(ref _source, new CancellationTokenSource());
             cancelled.Cancel();
         }
+
+        public void Dispose() => _source.Dispose();
     }
 }

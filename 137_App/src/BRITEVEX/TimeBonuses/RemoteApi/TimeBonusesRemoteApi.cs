@@ -35,6 +35,11 @@ namespace BRITEVEX.TimeBonuses.RemoteApi
                 new RpcAddress(ServerCommunicator.Infrastructure, $"time_bonuses/{bonusType}/process", RequestPlacement.Body, HttpMethod.Post),
                 SessionFields, new RequestExecutionParams(false));
 
+        public Task<T> GetInfo<T>() where T : class =>
+            _requestConveyor.MakeRequest<T>(
+                new RpcAddress(ServerCommunicator.Infrastructure, "time_bonuses/info", RequestPlacement.Query, HttpMethod.Get),
+                SessionFields, new RequestExecutionParams(true));
+
         private UniformRequest SessionFields() =>
             new UniformRequest().WithUserIdUnderscore(_gameSession.UserId).WithSessionIdUnderscore(_gameSession.SessionId);
     }

@@ -147,6 +147,10 @@ namespace BRITEVEX.Bonuses.API.Models
         MegaBonus,
         GoldenSpin,
         /// <summary>A hunt's milestone reward (125/XHunt), its chase, step and track in the bonus info.</summary>
-        XHuntChase
+        XHuntChase,
+        /// <summary>The free lotto draw and the special bonus its balls multiply (125/LottoBonus).</summary>
+        LottoBonusFree,
+        RoyalSpecialBonus,
+        SpecialBonus
     }
 }

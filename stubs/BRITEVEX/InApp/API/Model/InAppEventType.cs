@@ -19,5 +19,7 @@ namespace BRITEVEX.InApp.API.Model
         WallOpened,
         /// <summary>The golden spin offer shows after a mega bonus spin (125/MegaBonus).</summary>
         MegaBonus,
+        /// <summary>The offer before the premium lotto draw (125/LottoBonus).</summary>
+        BeforeLottoBonusPremium
     }
 }

@@ -36,6 +36,8 @@ namespace BRITEVEX.Payments.API.Model
         OK = Success,
         Failure = Failed,
         PaymentRestricted = Restricted,
-        Succeeded = Success
+        Succeeded = Success,
+        PaymentsRestricted = Restricted,
+        ProcessingError
     }
 }

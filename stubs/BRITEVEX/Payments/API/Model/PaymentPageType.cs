@@ -118,6 +118,7 @@ namespace BRITEVEX.Payments.API.Model
         MegaJackpotBooster,
         /// <summary>The hunt's pass page, asked among the in-app pages (125/XHunt).</summary>
         NewXHuntPass,
-        InApp
+        InApp,
+        LottoBonus
     }
 }

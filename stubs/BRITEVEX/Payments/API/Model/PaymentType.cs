@@ -29,6 +29,7 @@ namespace BRITEVEX.Payments.API.Model
         Google,
         /// <summary>An in-app purchase, and the hunt's pass bought (125/XHunt).</summary>
         InApp,
-        NewXHuntPurchase
+        NewXHuntPurchase,
+        LottoBonusBalance
     }
 }

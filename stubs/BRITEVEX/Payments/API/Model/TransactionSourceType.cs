@@ -109,6 +109,9 @@ namespace BRITEVEX.Payments.API.Model
         MegaJackpotBooster,
         CrossSellGoldenBonus,
         /// <summary>The hunt's pass bought from its payment popup (125/XHunt).</summary>
-        FromExcursionsResultPopup
+        FromExcursionsResultPopup,
+        /// <summary>The premium lotto draw bought from its screen, or from the are-you-sure popup on closing it (125/LottoBonus).</summary>
+        LottoBonusPremiumBuy,
+        LottoBonusPremiumBuyClose
     }
 }

@@ -23,6 +23,10 @@ namespace BRITEVEX.Shared.Gifts.View
 
         public AlreadyCollectedPopup AsStarDiceBonus() => this;
 
+        public AlreadyCollectedPopup AsLottoBonus() => this;
+
+        public AlreadyCollectedPopup AsLottoPremiumBonus() => this;
+
         public ButtonNode OkBtn { get; private set; }
 
         public ButtonNode CloseBtn { get; private set; }

@@ -11,6 +11,9 @@ namespace BRITEVEX.Sharing.API.Model
         /// <summary>A golden spin's or a mega bonus's win (125/MegaBonus); none (125/StarDiceBonus's dice).</summary>
         GoldenSpin,
         MegaBonus,
-        None
+        None,
+        LottoBonusRegularShare,
+        LottoBonusPremiumRegularShare,
+        LottoBonusPremiumSuperShare
     }
 }

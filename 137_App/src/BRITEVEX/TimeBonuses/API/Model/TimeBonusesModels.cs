@@ -19,3 +19,12 @@ namespace BRITEVEX.TimeBonuses.API.Model
         public BRITEVEX.MegaBonus.Api.Dto.MegaBonusWedgeDto win_wedge;
     }
 }
+
+namespace BRITEVEX.Bonuses.API.Models.LottoBonus
+{
+    /// <summary>What a pending lotto bonus carries (its user bonus's info): the balls drawn.</summary>
+    public class LottoBonusAdditionalInfo
+    {
+        public System.Collections.Generic.List<int> winIds;
+    }
+}

@@ -11,5 +11,7 @@ namespace BRITEVEX.TimeBonuses.API.Service
         Task<TimeBonusesSettingsModel> GetSettings(BonusTypeId bonusType, long configurationId = -1);
 
         Task<TimeBonusesProcessModel> ProcessBonus(BonusTypeId bonusType);
+
+        Task<BRITEVEX.TimeBonuses.API.Model.GetInfo.TimeBonusesInfoModel> GetInfo();
     }
 }

@@ -1,16 +1,22 @@
 // Written from the program's callers: the time bonuses service over the time bonuses server calls. The mega bonus
 // kinds' settings are built by 125/MegaBonus's model builder, their spin read as the legacy spin answer; the star dice
-// bonus's settings (joker multiplier) and roll (the legacy roll's fields with the bonus id). Other kinds have no models here (null).
+// bonus's settings (joker multiplier) and roll (the legacy roll's fields with the bonus id); the lotto draws' settings
+// (balls, balls won, loyalty multiplier) and draw, and the special bonus the balls multiply. Other kinds have no models
+// here (null). The info: the lotto premium offer's days.
 using System.Threading.Tasks;
 using BRITEVEX.Bonuses.API.Models;
 using BRITEVEX.Bonuses.API.Models.MegaBonus;
 using BRITEVEX.MegaBonus.Api;
 using BRITEVEX.MegaBonus.Api.Dto;
 using BRITEVEX.TimeBonuses.API.Model;
+using BRITEVEX.TimeBonuses.API.Model.GetInfo;
+using BRITEVEX.LottoBonus.Settings;
+using BRITEVEX.TimeBonuses.API.Model.SpecialBonus.Settings;
 using BRITEVEX.TimeBonuses.API.Model.MegaBonus.Spin;
 using BRITEVEX.TimeBonuses.API.Model.StarDiceBonus.Roll;
 using BRITEVEX.TimeBonuses.API.Model.StarDiceBonus.Settings;
 using BRITEVEX.TimeBonuses.RemoteApi.Contracts;
+using BRITEVEX.TimeBonuses.RemoteApi.Dto.LottoBonus;
 
 namespace BRITEVEX.TimeBonuses.API.Service
 {
@@ -18,9 +24,11 @@ namespace BRITEVEX.TimeBonuses.API.Service
     {
         private readonly ITimeBonusesRemoteApi _api;
         private readonly IMegaBonusModelBuilder _megaBonusModelBuilder;
+        private readonly ILottoBonusModelBuilder _lottoBonusModelBuilder;
 
-        public TimeBonusesService(ITimeBonusesRemoteApi api, IMegaBonusModelBuilder megaBonusModelBuilder)
+        public TimeBonusesService(ITimeBonusesRemoteApi api, IMegaBonusModelBuilder megaBonusModelBuilder, ILottoBonusModelBuilder lottoBonusModelBuilder)
         {
+            _lottoBonusModelBuilder = lottoBonusModelBuilder;
             _api = api;
             _megaBonusModelBuilder = megaBonusModelBuilder;
         }
@@ -31,6 +39,8 @@ namespace BRITEVEX.TimeBonuses.API.Service
 
         private static bool IsStarDice(BonusTypeId bonusType) => bonusType == BonusTypeId.StarDiceBonus || bonusType == BonusTypeId.StarDice;
 
+        private static bool IsLotto(BonusTypeId bonusType) => bonusType == BonusTypeId.LottoBonusFree || bonusType == BonusTypeId.LottoBonusPremium;
+
         public async Task<TimeBonusesSettingsModel> GetSettings(BonusTypeId bonusType, long configurationId = -1)
         {
             if (IsMegaBonus(bonusType))
@@ -39,6 +49,15 @@ namespace BRITEVEX.TimeBonuses.API.Service
             {
                 var settings = await _api.GetSettings<StarDiceBonusSettingsDto>(bonusType, configurationId);
                 return settings == null ? StarDiceBonusSettingsModel.Empty : new StarDiceBonusSettingsModel(settings.jokerMultiplier);
+            }
+            if (IsLotto(bonusType))
+            {
+                return _lottoBonusModelBuilder.BuildSettingsModel(await _api.GetSettings<LottoBonusSettingsDto>(bonusType, configurationId));
+            }
+            if (bonusType == BonusTypeId.RoyalSpecialBonus)
+            {
+                var settings = await _api.GetSettings<SpecialBonusSettingsDto>(bonusType, configurationId);
+                return settings == null ? SpecialBonusSettingsModel.Empty : new SpecialBonusSettingsModel(settings.bonusWinValue, settings.clubMultiplier, settings.prasMultiplier);
             }
             return null;
         }
@@ -60,7 +79,27 @@ namespace BRITEVEX.TimeBonuses.API.Service
                     ? StarDiceBonusRollModel.Empty
                     : new StarDiceBonusRollModel(roll.bonusId, roll.winIndex, roll.winMultiplier, roll.baseAmount, roll.totalAmount);
             }
+            if (IsLotto(bonusType))
+            {
+                return _lottoBonusModelBuilder.BuildShuffleModel(await _api.ProcessBonus<LottoBonusShuffleDto>(bonusType));
+            }
             return null;
+        }
+
+        public async Task<TimeBonusesInfoModel> GetInfo()
+        {
+            var info = await _api.GetInfo<TimeBonusesInfoDto>();
+            return info?.lottoBonus == null ? TimeBonusesInfoModel.Empty : new TimeBonusesInfoModel(new LottoBonusInfoModel(info.lottoBonus.requiredNumberOfDays));
+        }
+
+        private class TimeBonusesInfoDto
+        {
+            public LottoBonusInfoDto lottoBonus;
+        }
+
+        private class LottoBonusInfoDto
+        {
+            public int requiredNumberOfDays;
         }
 
         private class StarDiceBonusSettingsDto

@@ -10,5 +10,7 @@ namespace BRITEVEX.TimeBonuses.RemoteApi.Contracts
         Task<T> GetSettings<T>(BonusTypeId bonusType, long configurationId = -1) where T : class;
 
         Task<T> ProcessBonus<T>(BonusTypeId bonusType) where T : class;
+
+        Task<T> GetInfo<T>() where T : class;
     }
 }

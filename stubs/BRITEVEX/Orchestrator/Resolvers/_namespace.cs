@@ -1,0 +1,5 @@
+// Stand-in written from the program's callers: namespace BRITEVEX.Orchestrator.Resolvers is used here (125/LottoBonus imports it) but not held by this program.
+
+namespace BRITEVEX.Orchestrator.Resolvers
+{
+}
