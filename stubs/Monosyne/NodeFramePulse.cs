@@ -17,6 +17,14 @@ namespace Monosyne
 
         public float TimeScale { get; set; } = 1f;
 
+        /// <summary>The node is disposed: what listened on its pulse hears no more (as a node taken out of the scene).</summary>
+        public void Stop()
+        {
+            foreach (var scaled in _scaled.Values)
+                _source.FramePulsate -= scaled;
+            _scaled.Clear();
+        }
+
         public event Action<float> FramePulsate
         {
             add

@@ -25,9 +25,9 @@ namespace BRITEVEX.LottoBonus.Registration
             builder.RegisterType<LottoBonusBall>().ExternallyOwned();
             builder.RegisterType<LottoBonusFreeScreen>().ExternallyOwned();
             builder.RegisterType<LottoBonusPremiumScreen>().ExternallyOwned();
-            // Properties are autowired but with no special options, so circular property
-            // dependencies aren't allowed.
-            builder.RegisterType<LottoBonusRootController>().PropertiesAutowired(PropertyWiringOptions.None).ExternallyOwned();
+            // Properties are autowired, but not the view context that the starter gives it (the stand-in's ViewContext
+            // is resolvable by type, as in 125/MegaBonus's module).
+            builder.RegisterType<LottoBonusRootController>().PropertiesAutowired((property, instance) => property.PropertyType != typeof(SF.Common.View.ViewContext)).ExternallyOwned();
             // Single instance registered as a startable feature module, picked up through that
             // interface at start-up.
             builder.RegisterType<LottoBonusModuleStarter>().As<IFeatureModuleStartable>().SingleInstance();

@@ -271,6 +271,7 @@ namespace Monosyne.Scene.V3
 
         protected override void OnDispose()
         {
+            _framePulse?.Stop();
             Parent?.RemoveChild(this);
         }
 

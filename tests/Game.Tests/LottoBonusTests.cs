@@ -1,0 +1,101 @@
+using System;
+using System.IO;
+using System.Linq;
+using Autofac;
+using BRITEVEX.LottoBonus.View;
+using BRITEVEX.Orchestrator.Registration;
+using BRITEVEX.Segmentation.API;
+using EventBus;
+using EventBus.Events.Data;
+using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Widgets;
+using Server;
+using SF.Common.View;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// 125/LottoBonus in the signed-in program: "BRITEVEX.LottoBonus"/PlayLottoBonusFree opens the free lotto draw with
+    /// the time bonuses' balls and special bonus, the shuffle button draws at the server, and the collect button collects
+    /// the draw's bonus at the server; the request is answered once the draw ends.
+    /// </summary>
+    [Collection("App")]
+    public sealed class LottoBonusTests : IDisposable
+    {
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "lotto-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly GameServerStandIn _server = GameServerStandIn.Start();
+        private readonly TestApp _app;
+        private ILifetimeScope _session;
+
+        public LottoBonusTests()
+        {
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.LottoBonus", "BRITEVEX.CommonViews");
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
+            _server.Store("user_bonuses", "{\"bonuses\":[]}");
+            _app = TestApp.Start();
+        }
+
+        private ContainerNode Screen => ((ViewContext)_app.Resolve<IModulesOrchestrator>().RootViewContext).View;
+
+        [Fact]
+        public void TheFreeDrawIsDrawnAtTheServerAndItsBonusCollected()
+        {
+            var balls = string.Join(",", Enumerable.Range(1, 20).Select(i => $"{{\"id\":{i},\"colorId\":{i % 4},\"multiplier\":{i}}}"));
+            _server.Store("time_bonuses/LottoBonusFree/settings", "{\"balls\":[" + balls + "],\"winBallsCount\":1,\"trsMultiplier\":0}");
+            _server.Store("time_bonuses/RoyalSpecialBonus/settings", "{\"bonusWinValue\":3000,\"clubMultiplier\":1,\"prasMultiplier\":1}");
+            _server.Store("time_bonuses/LottoBonusFree/process", "{\"bonusId\":\"lotto-1\",\"specialBonusValue\":3000,\"totalBonusWinValue\":5000,\"winIds\":[5]}");
+            _server.Store("user_bonuses/lotto-1/collect", "{\"balance\":55000,\"skuUnitResults\":[{\"skuUnit\":{\"skuId\":\"Coins\",\"skuData\":{\"amount\":5000}}}]}");
+
+            _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.LottoBonusFacelift).GetAwaiter().GetResult();
+            System.Threading.Tasks.Task<UnitSerializable> answer = null;
+            FeatureLogin.WaitUntil(() =>
+            {
+                try
+                {
+                    if (answer == null || answer.IsFaulted)
+                        answer = _app.Host.Run(() => _session.Resolve<IEventBusService>().PublishRequest<UnitSerializable>("BRITEVEX.LottoBonus", "PlayLottoBonusFree", new FreeDraw()).Task);
+                }
+                catch (EventBus.Request.Exceptions.EventBusNoSubscribersException)
+                {
+                    return false; // the feature's root controller is not started yet
+                }
+                return !answer.IsFaulted;
+            });
+
+            LottoBonusFreeScreen screen = null;
+            FeatureLogin.WaitUntil(() => (screen = _app.Host.Run(() => FeatureLogin.Find<LottoBonusFreeScreen>(Screen))) != null);
+            _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(screen, "btnShuffle").Tap());
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("time_bonuses/LottoBonusFree/process").Any());
+
+            FeatureLogin.WaitUntil(() =>
+            {
+                if (!_server.RequestsTo("user_bonuses/lotto-1/collect").Any())
+                    _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(screen, "btn_collect")?.Tap());
+                return answer.IsCompleted;
+            });
+
+            Assert.Single(_server.RequestsTo("time_bonuses/LottoBonusFree/process"));
+            Assert.Single(_server.RequestsTo("user_bonuses/lotto-1/collect"));
+        }
+
+        /// <summary>A free draw asked for as a caller sends it (not a restored one).</summary>
+        private sealed class FreeDraw : IFastSerializable
+        {
+            public System.Collections.Generic.IDictionary<string, object> Serialize() =>
+                new System.Collections.Generic.Dictionary<string, object> { { "IsRestore", false } };
+        }
+
+        public void Dispose()
+        {
+            if (_session != null)
+                _app.Host.Run(() => _session.Dispose());
+            _app.Dispose();
+            _server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+            try { Directory.Delete(_root, true); } catch (IOException) { }
+        }
+    }
+}
