@@ -240,5 +240,6 @@ namespace SF.Common.UI
         NonInteractive,
         AdventuresJackpot,
         StretchHorizNoConstrain,
+        ViaConstructorActivator,
     }
 }

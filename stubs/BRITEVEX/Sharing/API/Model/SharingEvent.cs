@@ -13,6 +13,9 @@ namespace BRITEVEX.Sharing.API.Model
         MegaBonus,
         None,
         /// <summary>An adventures jackpot's win (025).</summary>
-        AdventuresJackpot
+        AdventuresJackpot,
+        LottoBonusRegularShare,
+        LottoBonusPremiumRegularShare,
+        LottoBonusPremiumSuperShare,
     }
 }
