@@ -10,6 +10,8 @@ using BRITEVEX.Network.RequestConveyors;
 using BRITEVEX.ServicePopups;
 using BRITEVEX.Shared.Common.Model;
 using DynamicConfig;
+using EventBus;
+using EventBus.Extensions;
 using Monosyne.Scene.V3;
 using Newtonsoft.Json.Linq;
 using Server;
@@ -134,6 +136,9 @@ namespace Game.Tests
             PickGuest();
 
             var popup = WaitFor<AgeConsentRequiredPopup>();
+            // The session ready, so that the app ends with no session still opening in the background.
+            var ready = false;
+            using var subscription = _app.Host.Run(() => _app.Resolve<IEventBusService>().Subscribe<GameSession>("General", "GameSessionReady", s => ready = true));
             _app.Host.Run(() =>
             {
                 popup._ageEditor.Tap();
@@ -142,6 +147,7 @@ namespace Game.Tests
             _app.Host.Run(() => popup._btn_confirm.Tap());
 
             FeatureLogin.WaitForSession(_app);
+            FeatureLogin.WaitUntil(() => ready);
             Assert.Equal("21", (string)JObject.Parse(_server.RequestsTo(AgeConsentPath).Single().Body)["parameters"]["age"]);
         }
 
