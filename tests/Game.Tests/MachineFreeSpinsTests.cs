@@ -33,24 +33,9 @@ namespace Game.Tests
 
         public MachineFreeSpinsTests()
         {
-            Directory.CreateDirectory(Path.Combine(_root, "Game/Common"));
-            File.WriteAllText(Path.Combine(_root, "Game/Common/placeholder.txt"), "");
-            const string spin = "{\"spinSpeed\":10,\"nextSpinDelay\":0,\"directions\":[1,1,1,1,1],\"wins\":{\"linesBlink\":1,\"blinkTime\":10}," +
-                "\"spinDuration\":{\"spinStartDelay\":0,\"spinStopDelay\":0,\"startSwingDuration\":0,\"accelerationDuration\":0,\"continueDuration\":0,\"bounceDuration\":0}}";
+            Machine15.WriteContent(_root);
             var files = new Dictionary<string, string>
             {
-                ["config/conf.json"] = "{}",
-                ["default_config.json"] = "{\"staticConfig\":{\"reels\":[[1,2,3],[1,2,3],[1,2,3],[1,2,3],[1,2,3]],\"spinFramerate\":30,\"reelsHeight\":[3,3,3,3,3]}," +
-                    "\"regularSpin\":" + spin + ",\"freeSpin\":" + spin + ",\"giftSpin\":" + spin + "," +
-                    "\"anticipationParameters\":{\"anticipationIcons\":[],\"anticipationReels\":[],\"anticipationMinIconsForWin\":[],\"additionalAnticipationIcons\":[]}}",
-                ["config/game_config_15.json"] = "{}",
-                ["config/lines_game_field_0.json"] = "{\"LinesHolderID\":\"lines_holder\",\"ReelsColumnsCount\":5,\"ReelsRowsCount\":3," +
-                    "\"Lines\":[{\"Cells\":[1,1,1,1,1]},{\"Cells\":[0,0,0,0,0]},{\"Cells\":[2,2,2,2,2]}]}",
-                ["loading/scene.object"] = "",
-                ["slot/scene.object"] = "icons_holder/slot_start\nicons_holder/slot_end\nanim_icons_holder\nlines_holder\nanticipators\nanticipators_bg\nslot_bg\nreel_bg",
-                ["slot/emotions.object"] = "",
-                ["slot/icons.object"] = "",
-                ["slot/sounds.object"] = "",
                 ["slot/popups/start_freespins/scene.object"] = "",
                 ["slot/popups/freespins/scene.object"] = "",
                 // The mini-game's scenes: the dragons to pick, the second dragon's rows of cards, the win popup.
@@ -64,7 +49,6 @@ namespace Game.Tests
                 Directory.CreateDirectory(Path.GetDirectoryName(path));
                 File.WriteAllText(path, file.Value);
             }
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.Machines");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
@@ -73,23 +57,7 @@ namespace Game.Tests
             _server.Store("user_messages/trigger", "{\"messages\":[]}");
         }
 
-        /// <summary>Machine 15 from the lobby, to "MachineReadyForSpin" (as MachineSpinTests loads it).</summary>
-        private void LoadMachine15()
-        {
-            _server.Enqueue("slots/startGame", 200, "{\"linesCount\":20,\"serviceInfo\":{\"guid\":\"g-1\"},\"bonusGameCompleted\":true," +
-                "\"lastSpinResult\":{\"viewReels\":[[1,2,3],[4,5,6],[7,8,9],[1,2,3],[4,5,6]],\"features\":[],\"winLines\":[]}," +
-                "\"reelsToSpin\":[[1,2,3,4],[1,2,3,4],[1,2,3,4],[1,2,3,4],[1,2,3,4]],\"freeSpinsReelsToSpin\":[]," +
-                "\"configs\":[{\"id\":1,\"featureId\":1,\"featureType\":\"AVAILABLE_TOTAL_BETS\",\"values\":{\"totalBets\":[{\"availableTotalBets\":[100,200,500],\"higherMaxBet\":false}]}}]," +
-                "\"GameResponseDto\":{\"BetInfoDto\":{\"TotalBet\":100}},\"userStatus\":{\"balanceInCoins\":1000}}");
-            var ready = 0;
-            var bus = _app.Resolve<IEventBusService>();
-            using (bus.SubscribeDeserializableData<EventStreamBridge.Contracts.SlotGameInfoDto>("BRITEVEX.Machine.SSFF", "MachineReadyForSpin", d => Interlocked.Exchange(ref ready, d.gameId)))
-            {
-                var game = new GameModel(new MachineModel(new MachineDto { id = 15, name = "m15", resourceId = 15, isV3 = true }), "regular");
-                _app.Host.Run(() => bus.Publish("BRITEVEX.Shared:Games", "SwitchGame", new SwitchGameEvent(game, 0)));
-                FeatureLogin.WaitUntil(() => Volatile.Read(ref ready) == 15, 30000);
-            }
-        }
+        private void LoadMachine15() => Machine15.Load(_app, _server, _session);
 
         /// <summary>The bet an answer is for.</summary>
         private const string Bet = "\"GameResponseDto\":{\"BetInfoDto\":{\"TotalBet\":100}}";

@@ -33,31 +33,9 @@ namespace Game.Tests
 
         public MachineLifecycleTests()
         {
-            const string spin = "{\"spinSpeed\":10,\"nextSpinDelay\":0,\"directions\":[1,1,1,1,1],\"wins\":{\"linesBlink\":1,\"blinkTime\":10}," +
-                "\"spinDuration\":{\"spinStartDelay\":0,\"spinStopDelay\":0,\"startSwingDuration\":0,\"accelerationDuration\":0,\"continueDuration\":0,\"bounceDuration\":0}}";
-            var files = new Dictionary<string, string>
-            {
-                ["Game/Common/placeholder.txt"] = "",
-                ["game15/config/conf.json"] = "{}",
-                ["game15/config/game_config_15.json"] = "{}",
-                ["game15/default_config.json"] = "{\"staticConfig\":{\"reels\":[[1,2,3],[1,2,3],[1,2,3],[1,2,3],[1,2,3]],\"spinFramerate\":30," +
-                    "\"reelsHeight\":[3,3,3,3,3]},\"regularSpin\":" + spin + ",\"freeSpin\":" + spin + ",\"giftSpin\":" + spin + ",\"anticipationParameters\":" +
-                    "{\"anticipationIcons\":[],\"anticipationReels\":[],\"anticipationMinIconsForWin\":[],\"additionalAnticipationIcons\":[]}}",
-                ["game15/config/lines_game_field_0.json"] = "{\"LinesHolderID\":\"lines_holder\",\"ReelsColumnsCount\":5,\"ReelsRowsCount\":3," +
-                    "\"Lines\":[{\"Cells\":[1,1,1,1,1]},{\"Cells\":[0,0,0,0,0]},{\"Cells\":[2,2,2,2,2]}]}",
-                ["game15/loading/scene.object"] = "",
-                ["game15/slot/scene.object"] = "icons_holder/slot_start\nicons_holder/slot_end\nanim_icons_holder\nlines_holder\nanticipators\nanticipators_bg\nslot_bg\nreel_bg",
-                // Its reactions to big wins: one sound.
-                ["game15/slot/emotions.object"] = "emotion_1",
-                ["game15/slot/icons.object"] = "",
-                ["game15/slot/sounds.object"] = "",
-            };
-            foreach (var file in files)
-            {
-                Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(_root, file.Key)));
-                File.WriteAllText(Path.Combine(_root, file.Key), file.Value);
-            }
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.Machines");
+            Machine15.WriteContent(_root);
+            // Its reactions to big wins: one sound.
+            File.WriteAllText(Path.Combine(_root, "game15/slot/emotions.object"), "emotion_1");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
         }
@@ -75,28 +53,9 @@ namespace Game.Tests
         /// <summary>Machine 15 loaded from the lobby, as in MachineSpinTests; gives its scope once it is ready for spin.</summary>
         private ILifetimeScope LoadMachine15()
         {
-            _server.Enqueue("slots/startGame", 200, "{\"linesCount\":20,\"serviceInfo\":{\"guid\":\"g-1\"},\"bonusGameCompleted\":true," +
-                "\"lastSpinResult\":{\"viewReels\":[[1,2,3],[4,5,6],[7,8,9],[1,2,3],[4,5,6]],\"features\":[],\"winLines\":[]}," +
-                "\"reelsToSpin\":[[1,2,3,4],[1,2,3,4],[1,2,3,4],[1,2,3,4],[1,2,3,4]],\"freeSpinsReelsToSpin\":[],\"configs\":[{\"id\":1,\"featureId\":1," +
-                "\"featureType\":\"AVAILABLE_TOTAL_BETS\",\"values\":{\"totalBets\":[{\"availableTotalBets\":[100,200,500],\"higherMaxBet\":false}]}}]," +
-                "\"GameResponseDto\":{\"BetInfoDto\":{\"TotalBet\":100}},\"userStatus\":{\"balanceInCoins\":1000}}");
-            ILifetimeScope scope = null;
-            var ready = 0;
-            EventHandler<Autofac.Core.Lifetime.LifetimeScopeBeginningEventArgs> beginning = (s, e) =>
-            {
-                if (Equals(e.LifetimeScope.Tag, 15)) Volatile.Write(ref scope, e.LifetimeScope);
-            };
-            _session.ChildLifetimeScopeBeginning += beginning;
             using (_bus.Subscribe<SF.Common.View.ViewContext>("BRITEVEX.Machines:MachinesActivity", "SceneInitialized",
                 c => _machineView = c.View))
-            using (_bus.SubscribeDeserializableData<EventStreamBridge.Contracts.SlotGameInfoDto>("BRITEVEX.Machine.SSFF", "MachineReadyForSpin", d => Interlocked.Exchange(ref ready, d.gameId)))
-            {
-                var game = new GameModel(new MachineModel(new MachineDto { id = 15, name = "m15", resourceId = 15, isV3 = true }), "regular");
-                _app.Host.Run(() => _bus.Publish("BRITEVEX.Shared:Games", "SwitchGame", new SwitchGameEvent(game, 0)));
-                FeatureLogin.WaitUntil(() => Volatile.Read(ref ready) == 15, 30000);
-            }
-            _session.ChildLifetimeScopeBeginning -= beginning;
-            return Volatile.Read(ref scope);
+                return Machine15.Load(_app, _server, _session);
         }
 
         [Fact]
