@@ -50,7 +50,7 @@ namespace Game.Tests
             _app.Resolve<DynamicConfigStore>().Set("stage_data:player_profile_service_path", _server.BaseUrl + "player_profile/");
             _app.Resolve<IFacebook>().Authenticate(new[] { "public_profile", "user_friends" }, ignoreCachedToken: true).GetAwaiter().GetResult();
             _session = FeatureLogin.LogIn(_app, _server, LoginMode.Facebook, new[] { GameFeature.PlayerProfile },
-                GameFeatureString.PlayerProfile, GameFeatureString.Inbox).GetAwaiter().GetResult();
+                GameFeatureString.PlayerProfile, GameFeatureString.Inbox, GameFeatureString.AdditionalGiftCards).GetAwaiter().GetResult();
             _server.Store("player_profile/info", "{\"name\":\"Ann\",\"subFeatures\":[{\"name\":\"inbox\",\"priority\":2,\"position\":\"Left\",\"info\":{}}]}");
         }
 
@@ -115,6 +115,27 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _app.Host.Run(() =>
                 _app.Resolve<IObservableViewContext>().ViewContext.View.FindByType<BRITEVEX.GiftCoupons.View.SendGifts.GiftCouponSendPopup>().Any() ||
                 _app.Resolve<SF.Common.View.IObservableMachineViewContext>().ViewContext.View.FindByType<BRITEVEX.GiftCoupons.View.SendGifts.GiftCouponSendPopup>().Any()));
+        }
+
+        [Fact]
+        public void A_gift_card_group_at_its_cap_buys_more_cards_with_gems_and_reads_the_cap_again()
+        {
+            _server.Store("player_profile/details", "{\"aggregate\":[{\"service\":{\"code\":0},\"source\":\"coupons-full\",\"data\":{\"aggregate\":[" +
+                "{\"createdDate\":1,\"groupId\":5,\"token\":\"g1\",\"typeId\":24,\"quantity\":1}]}}," +
+                "{\"service\":{\"code\":0},\"source\":\"payment-page-template\",\"data\":{\"cardHolders\":[{\"positionId\":0,\"cards\":[{\"type\":\"Coins\"," +
+                "\"options\":[{\"optionId\":31,\"pageAttributeId\":46,\"cost\":20,\"currencyId\":2,\"mainBenefits\":[{\"data\":{\"delta\":3}}]}]}]}]}}]}");
+            _server.Store("second_currency/buy", "{\"result\":\"Success\"}");
+            var view = Open();
+            InboxGroupItemView group = null;
+            FeatureLogin.WaitUntil(() => (group = _app.Host.Run(() => view.FindByType<InboxGroupItemView>().FirstOrDefault())) != null);
+            var statsBefore = _server.RequestsTo("coupons/userStats").Count;
+
+            _app.Host.Run(() => group._giftCardBtn.Tap());
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("coupons/userStats").Count > statsBefore);
+            var buy = Uri.UnescapeDataString(_server.RequestsTo("second_currency/buy").Single().Body);
+            Assert.Contains("page_attribute_id=46", buy);
+            Assert.Contains("cost=20", buy);
         }
 
         private InboxInnerItemView FirstGift(PlayerProfileView view)
