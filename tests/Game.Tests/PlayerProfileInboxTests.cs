@@ -38,12 +38,7 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             FacebookSdkStandIn.Reset();
-            FacebookSdkStandIn.RegisterUser(new FacebookAccount
-            {
-                Id = "100", Name = "Ann Lee", FirstName = "Ann", LastName = "Lee",
-                AcceptedPermissions = { "public_profile", "user_friends" },
-                Friends = { new FacebookAccount { Id = "200", Name = "Bob Doe", FirstName = "Bob", LastName = "Doe", UsesApp = true } }
-            });
+            FacebookSdkStandIn.RegisterUser(Ann());
             _server.Store("coupons/userStats", "{\"millisToReset\":3600000,\"dailyStats\":[{\"groupId\":1,\"sendLimit\":5,\"collectLimit\":10," +
                 "\"types\":[{\"typeId\":1,\"sent\":0,\"collected\":0,\"receivers\":[]}]}]}");
             _app = TestApp.Start();
@@ -138,6 +133,23 @@ namespace Game.Tests
             Assert.Contains("cost=20", buy);
         }
 
+        [Fact]
+        public void The_friends_permission_prompt_asks_for_the_permission_and_closes_the_profile_once_granted()
+        {
+            FacebookSdkStandIn.RegisterUser(Ann());
+            _app.Resolve<IFacebook>().Authenticate(new[] { "public_profile" }, ignoreCachedToken: true).GetAwaiter().GetResult();
+            _server.Store("player_profile/details", "{\"aggregate\":[{\"service\":{\"code\":0},\"source\":\"bonus-frontend-full\",\"data\":{\"aggregate\":[" +
+                "{\"bonusId\":\"b1\",\"bonusType\":\"COMPENSATION\",\"isAvailableToCollect\":false,\"skuUnits\":[{\"skuId\":\"Coins\",\"skuData\":{\"amount\":500}}]}]}}]}");
+            var view = Open();
+            InboxGroupItemView group = null;
+            FeatureLogin.WaitUntil(() => (group = _app.Host.Run(() => view.FindByType<InboxGroupItemView>().FirstOrDefault())) != null);
+
+            _app.Host.Run(() => group._acceptBtn.Tap());
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => !_app.Resolve<IObservableViewContext>().ViewContext.View.FindByType<PlayerProfileView>().Any()));
+            Assert.True(_session.Resolve<SocialNetwork.Permissions.IPermissionsManager>().HasPermissionAsync(SocialNetwork.Permissions.Permission.Friends).GetAwaiter().GetResult());
+        }
+
         private InboxInnerItemView FirstGift(PlayerProfileView view)
         {
             InboxGroupItemView group = null;
@@ -156,6 +168,13 @@ namespace Game.Tests
                 _app.Resolve<IObservableViewContext>().ViewContext.View.FindByType<PlayerProfileView>().FirstOrDefault())) != null);
             return view;
         }
+
+        private static FacebookAccount Ann() => new FacebookAccount
+        {
+            Id = "100", Name = "Ann Lee", FirstName = "Ann", LastName = "Lee",
+            AcceptedPermissions = { "public_profile", "user_friends" },
+            Friends = { new FacebookAccount { Id = "200", Name = "Bob Doe", FirstName = "Bob", LastName = "Doe", UsesApp = true } }
+        };
 
         /// <summary>The Inbox page's details: coins coupons a friend sent, one per token.</summary>
         private static string Coupons(params string[] tokens) =>

@@ -1,6 +1,6 @@
 // Stand-in for the framework's friends cache (BRITEVEX.Social.Friends.SocialFriendsCache): one per signed-in session;
 // it reads the player's friends from the social network signed in with (its user API) when the session begins, and
-// holds them; a player with no social network, or one that gives no friends, has none.
+// holds them, and reads them again when asked (a friends permission granted); a player with no social network, or one that gives no friends, has none.
 using System;
 using System.Linq;
 using System.Threading.Tasks;
@@ -17,20 +17,24 @@ namespace BRITEVEX.Social.Friends
         private static readonly Logger Log = LogManager.Default.GetLogger(nameof(SocialFriendsCache));
 
         private volatile SocialNetworkFriend[] _friends = new SocialNetworkFriend[0];
+        private readonly ISocialUserApiFeature _userApi;
 
         public SocialFriendsCache(ISocialNetwork socialNetwork)
         {
-            if (socialNetwork != null && socialNetwork.TryGetFeature(out ISocialUserApiFeature userApi))
-                Load(userApi);
+            if (socialNetwork != null && socialNetwork.TryGetFeature(out _userApi))
+                _ = Reload();
         }
 
         public SocialNetworkFriend[] GetAllFriends() => _friends;
 
-        private async void Load(ISocialUserApiFeature userApi)
+        /// <summary>Reads the friends again (a permission newly granted shows more of them).</summary>
+        public async Task Reload()
         {
+            if (_userApi == null)
+                return;
             try
             {
-                var friends = await userApi.GetFriends();
+                var friends = await _userApi.GetFriends();
                 _friends = friends?.ToArray() ?? new SocialNetworkFriend[0];
             }
             catch (Exception e)
