@@ -1,8 +1,10 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
 using Autofac;
+using Autofac.Core.Lifetime;
 using BRITEVEX.Games.API.Events;
 using BRITEVEX.Games.API.Model;
 using EventBus;
@@ -62,7 +64,8 @@ namespace Game.Tests
                 "\"values\":{\"totalBets\":[{\"availableTotalBets\":[100,200,500],\"higherMaxBet\":false}]}}]," +
                 "\"GameResponseDto\":{\"BetInfoDto\":{\"TotalBet\":100}},\"userStatus\":{\"balanceInCoins\":" + balance + "}}");
             var scopes = new List<ILifetimeScope>();
-            session.ChildLifetimeScopeBeginning += (sender, e) => { lock (scopes) scopes.Add(e.LifetimeScope); };
+            EventHandler<LifetimeScopeBeginningEventArgs> begun = (sender, e) => { lock (scopes) scopes.Add(e.LifetimeScope); };
+            session.ChildLifetimeScopeBeginning += begun;
             var ready = 0;
             var bus = app.Resolve<IEventBusService>();
             // Heard as the program's machine metrics hear it.
@@ -72,6 +75,7 @@ namespace Game.Tests
                 app.Host.Run(() => bus.Publish("BRITEVEX.Shared:Games", "SwitchGame", new SwitchGameEvent(game, 0)));
                 FeatureLogin.WaitUntil(() => Volatile.Read(ref ready) == 15, 30000);
             }
+            session.ChildLifetimeScopeBeginning -= begun;
             lock (scopes) return scopes.Single(s => Equals(s.Tag, 15));
         }
     }
