@@ -76,6 +76,9 @@ namespace BRITEVEX.MinigameCore.Dto
         BonusWin = Finish,
         // The names the mission and prize wheels give their one spin (or grab), the last.
         WaitingClick = Finish,
-        Choose = Finish
+        Choose = Finish,
+        // The names the heads-or-tails bonus gives a round with more to come and the last one.
+        MiddleMiniGame = Click,
+        FinishMiniGame = Finish
     }
 }

@@ -15,6 +15,8 @@ namespace BRITEVEX.AnimationBuilder.Contracts.Builders
 		// The names the machines' bonus games give it.
 		Concurrently = WaitAll,
 		Wait = WaitAll,
+		// The name the heads-or-tails bonus gives it: its groups of flips, flights and texts, all of them awaited.
+		Fast = WaitAll,
 		/// <summary>
 		/// The group completes when its first child finishes.
 		/// </summary>
