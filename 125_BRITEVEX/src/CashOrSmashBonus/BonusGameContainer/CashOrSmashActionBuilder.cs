@@ -35,7 +35,7 @@ namespace BRITEVEX.CashOrSmashBonus.BonusGameContainer
         {
             IAnimationBuilder animationBuilder = AnimationBuilder.CreateSeries(actionFactoryContainer);
 
-            if (userChoice.UserActionType == UserActionType.Touch)
+            if (userChoice.UserActionType == UserActionType.Interact)
             {
                 var showInfoSound = "show_info";
                 animationBuilder.State.ChangeState("interact_item_0", "hide");
@@ -72,7 +72,7 @@ namespace BRITEVEX.CashOrSmashBonus.BonusGameContainer
             {
                 var itemAnimation = $"item_{dto.SelectedItem.ItemId}";
                 animationBuilder.Group.Parallel();
-                animationBuilder.Sound.PlaySound("sound_pick", repeatable: true);
+                animationBuilder.Sound.PlaySound("sound_pick");
                 animationBuilder.State.WaitState(itemAnimation, "pick");
                 animationBuilder.Group.End();
                 // While an offer is coming, the picks counter is left alone.
@@ -81,7 +81,7 @@ namespace BRITEVEX.CashOrSmashBonus.BonusGameContainer
                 {
                     animationBuilder.Text.ChangeText("txt_picks", dto.PicksLeft.ToString());
                 }
-                animationBuilder.State.ChangeState(itemAnimation, "static", loop: false);
+                animationBuilder.State.ChangeState(itemAnimation, "static");
             }
 
             // More than one played item means the round's picks are complete and the multipliers
@@ -208,7 +208,7 @@ namespace BRITEVEX.CashOrSmashBonus.BonusGameContainer
             ShowStartPopup(animationBuilder);
             animationBuilder.State.ChangeState("game", "play", false);
             animationBuilder.State.ChangeState("sound_bg", "play0", false);
-            animationBuilder.Sound.PlaySound("sound_pickVo", repeatable: false);
+            animationBuilder.Sound.PlaySound("sound_pickVo");
 
             return animationBuilder.Build();
         }
@@ -274,7 +274,7 @@ namespace BRITEVEX.CashOrSmashBonus.BonusGameContainer
 
             var animationBuilder = AnimationBuilder.CreateSeries(actionFactoryContainer);
 
-            animationBuilder.Sound.PlaySound("sound_pick", repeatable: false);
+            animationBuilder.Sound.PlaySound("sound_pick");
             animationBuilder.State.ChangeState("announcement", "empty");
 
             animationBuilder.State.ChangeState("fly_pig", "default");
@@ -432,7 +432,7 @@ namespace BRITEVEX.CashOrSmashBonus.BonusGameContainer
             // These delays (600 + 1900 + 1900 ms) run in series beside the resmash state and line
             // the sounds up with it.
             animationBuilder.General.Delay(600);
-            animationBuilder.Sound.PlaySound("sound_smashing", repeatable: false);
+            animationBuilder.Sound.PlaySound("sound_smashing");
             animationBuilder.General.Delay(1900);
             animationBuilder.State.ChangeState("sound_swipeVo", $"play{sound}", false);
             animationBuilder.General.Delay(1900);
@@ -453,7 +453,7 @@ namespace BRITEVEX.CashOrSmashBonus.BonusGameContainer
             var win = mult >= 13 ? "sound_win0" : "sound_win1";
             var multipierIndexAnimation = $"multiplier_{mult}";
             animationBuilder.Group.Series();
-            animationBuilder.Sound.PlaySound("sound_smashing", repeatable: false);
+            animationBuilder.Sound.PlaySound("sound_smashing");
             animationBuilder.General.Delay(700);
             animationBuilder.Group.Parallel()
                 .State.ChangeState("sound_multipliersVo", $"play{mult}")
@@ -568,12 +568,12 @@ namespace BRITEVEX.CashOrSmashBonus.BonusGameContainer
             {
                 animationBuilder.State.ChangeState("lucy_final", "show");
             }
-            animationBuilder.Sound.PlaySound("sound_final", repeatable: false);
+            animationBuilder.Sound.PlaySound("sound_final");
             animationBuilder.State.WaitState("round", "last");
             animationBuilder.State.ChangeState("round", "default", false);
             animationBuilder.Group.Parallel();
             animationBuilder.State.WaitState("lucy_final", "idle");
-            animationBuilder.Sound.PlaySound("sound_keepVo", repeatable: false);
+            animationBuilder.Sound.PlaySound("sound_keepVo");
             animationBuilder.Group.End();
 
             return animationBuilder.Build();
@@ -605,7 +605,7 @@ namespace BRITEVEX.CashOrSmashBonus.BonusGameContainer
             animationBuilder.State.ChangeState("final_multipliers", multipierIndexAnimation);
             animationBuilder.Group.Parallel();
             animationBuilder.State.WaitState("lucy_final", $"smash{state}");
-            animationBuilder.Group.Series().General.Delay(600).Sound.PlaySound("sound_smashing", repeatable: false).Group.End();
+            animationBuilder.Group.Series().General.Delay(600).Sound.PlaySound("sound_smashing").Group.End();
             animationBuilder.Group.End();
 
             animationBuilder.Group.Parallel();

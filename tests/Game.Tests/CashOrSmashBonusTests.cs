@@ -1,0 +1,108 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Autofac;
+using BonusGame.Api.Model.Dto;
+using BRITEVEX.BonusGame.Common;
+using BRITEVEX.BonusGame.Controller.Popups;
+using EventBus;
+using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Widgets;
+using Server;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// 125/CashOrSmashBonus in the signed-in program: a cash-or-smash variant started by its type through the bonus game
+    /// host, its rules popup opened from the game's info button (the service not told), a case picked at the service, the
+    /// banker's offer it answers with shown, and the offer taken: the game ends paying the service's win.
+    /// </summary>
+    [Collection("App")]
+    public sealed class CashOrSmashBonusTests : IDisposable
+    {
+        private const string Scenes = "PickItemsBonus/CashOrSmashSmashomania/game/";
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "cashorsmash-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly GameServerStandIn _server = GameServerStandIn.Start();
+        private readonly TestApp _app;
+        private readonly ILifetimeScope _session;
+        private readonly List<string> _ended = new List<string>();
+        private readonly List<BonusGameWinDataDto> _prizes = new List<BonusGameWinDataDto>();
+        private readonly List<IDisposable> _subscriptions = new List<IDisposable>();
+
+        public CashOrSmashBonusTests()
+        {
+            Directory.CreateDirectory(Path.Combine(_root, Scenes));
+            foreach (var scene in new[] { "scene", "scene_start", "scene_end", "scene_infoBtn" })
+                File.WriteAllText(Path.Combine(_root, Scenes, scene + "@.object"), "");
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
+            _app = TestApp.Start(dynamicConfig: new Dictionary<string, object> { ["external_game:default_download_timeout_sec"] = 10 });
+            _session = FeatureLogin.LogIn(_app, _server).GetAwaiter().GetResult();
+            var bus = _session.Resolve<IEventBusService>();
+            _subscriptions.Add(bus.Subscribe<BonusGameData>("BRITEVEX.BonusGame", "BonusGameEnded", d => _ended.Add(d.Type)));
+            _subscriptions.Add(bus.Subscribe<object>("BRITEVEX.BonusGame", "BonusGameFinishedWithPrize", p => _prizes.Add((BonusGameWinDataDto)p)));
+        }
+
+        [Fact]
+        public void TheRulesOpenFromTheInfoButtonAndTakingTheBankersOfferAfterAPickPaysItsWin()
+        {
+            // Round 1 with one pick left; the pick (case 7) leaves none, so the banker offers x5 (x3 before it).
+            const string offer = "\"picksLeft\":0,\"gameRound\":1,\"multipliers\":[3,5]";
+            _server.Store("bonusgame/games/Smashomania", "{\"games\":[{\"gameId\":\"g-1\",\"type\":\"Smashomania\",\"info\":{}}]}");
+            _server.Store("bonusgame/game/g-1", "{\"info\":{\"seed\":200,\"picksLeft\":1,\"gameRound\":1,\"multipliers\":[]},\"items\":[],\"combinations\":[]}");
+            _server.Store("bonusgame/game/g-1/7", "{\"roundId\":1,\"gameOver\":false,\"info\":{" + offer + ",\"totalWin\":0},\"selectedItems\":[" +
+                "{\"itemId\":7,\"info\":{\"selected\":true,\"active\":true,\"order\":0,\"groupId\":1,\"feature\":3}}],\"combinations\":[]}");
+            _server.Store("bonusgame/game/g-1/30", "{\"roundId\":1,\"gameOver\":true,\"info\":{" + offer + ",\"totalWin\":1000},\"selectedItems\":[],\"combinations\":[]}");
+            _app.Host.Run(() => _session.Resolve<IEventBusService>().Publish("BRITEVEX.BonusGame", "StartBonusGame",
+                new BonusGameData(string.Empty, 0, "Smashomania", BonusLaunchModes.Mfe)));
+
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Screen().BfSearch<WidgetNode>("btn_close")?.Tap());
+                _app.Host.Run(() => Screen().BfSearch<WidgetNode>("interact_item_0")?.Tap());
+                return _app.Host.Run(() => Screen().FindByType<RulesInfoPopup>().Any());
+            }, 10000);
+            _app.Host.Run(() => Screen().FindByType<RulesInfoPopup>().Single().BfSearch<ButtonNode>("btn_close").Tap());
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Screen().BfSearch<WidgetNode>("item_7")?.Tap());
+                return _server.RequestsTo("bonusgame/game/g-1/7").Count > 0;
+            }, 10000);
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Screen().BfSearch<WidgetNode>("btn_deal")?.Tap());
+                return _server.RequestsTo("bonusgame/game/g-1/30").Count > 0;
+            }, 30000);
+            Assert.Equal("5.00x", _app.Host.Run(() => TextOf("txt_multiplier_offer")));
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Screen().BfSearch<WidgetNode>("btn_backToGame")?.Tap());
+                return _ended.Count == 1;
+            }, 30000);
+
+            Assert.Equal(1000d, _prizes.Single().WinAmount);
+            Assert.Empty(_server.RequestsTo("bonusgame/game/g-1/0"));
+        }
+
+        private string TextOf(string id)
+        {
+            var node = Screen().BfSearch<AbstractNode>(id);
+            return (node as BitmapTextNode ?? node.FindByType<BitmapTextNode>().FirstOrDefault())?.Text;
+        }
+
+        private ContainerNode Screen() => _app.Resolve<SF.Common.View.Communication.IObservableViewContext>().ViewContext.View;
+
+        public void Dispose()
+        {
+            _subscriptions.ForEach(s => s.Dispose());
+            _app.Host.Run(() => _session.Dispose());
+            _app.Dispose();
+            _server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+            try { Directory.Delete(_root, true); } catch (IOException) { }
+        }
+    }
+}
