@@ -16,6 +16,9 @@ namespace Monosyne.Device
         /// <summary>A warning buzz (125/Stories' locked answer).</summary>
         Warning,
         /// <summary>The light tap as 125/Stories' answer buttons name it, as Light.</summary>
-        Lighten = Light
+        Lighten = Light,
+        /// <summary>The royal flip bonus's soft tap on a pick and strong buzz on a coin that ends its turn.</summary>
+        Soft = Warning + 1,
+        Strong
     }
 }

@@ -19,6 +19,8 @@ using Monosyne.Device;
 
 namespace BRITEVEX.RoyalFlipBonus.BonusGameContainer.Builders
 {
+    using AnimationBuilder = BRITEVEX.AnimationBuilder.Implementation.Builders.AnimationBuilder;
+
     public class RoyalFlipBonusActionBuilder : IMinigameActionBuilder<RoyalFlipBonusStartModel,
         RoyalFlipBonusClickModel>
     {
@@ -128,12 +130,12 @@ namespace BRITEVEX.RoyalFlipBonus.BonusGameContainer.Builders
 
             // Only the "c" multiplier text is restored because the static win state shows only
             // that text; end coins have no multiplier text.
-            if (item.WinType == WinType.Multiplier)
+            if (item.WinType == ItemType.Multiplier)
             {
                 builder.Text.ChangeText($"multi_txt{item.Id}c", $"x{item.MultiplierValue}");
             }
 
-            var state = item.WinType == WinType.Multiplier ? "win_multi_static" : "win_RF1_static";
+            var state = item.WinType == ItemType.Multiplier ? "win_multi_static" : "win_RF1_static";
             var mcName = $"item_{item.Id}";
             builder.State.ChangeState(mcName, state, false);
         }

@@ -194,8 +194,8 @@ namespace BRITEVEX.RoyalFlipBonus.BonusGameContainer.Builders
 
                 result.Add(new RoyalFlipBonusCombinationsDto(id: item.combinationId,
                                                              itemType: itemType,
-                                                             matchCount: multiplierValue,
-                                                             multiplierValue: item.matchCount,
+                                                             matchCount: item.matchCount,
+                                                             multiplierValue: multiplierValue,
                                                              features: item.features));
             }
 

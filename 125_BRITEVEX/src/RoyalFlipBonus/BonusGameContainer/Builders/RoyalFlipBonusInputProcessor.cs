@@ -109,13 +109,13 @@ namespace BRITEVEX.RoyalFlipBonus.BonusGameContainer.Builders
             switch (selectedButton.Id)
             {
                 case "btn_moreInfo":
-                    _taskCompletionSource.SetResult(new UserActionResult(id: (int)ClosedButtonIds.MoreInfo, userActionType: UserActionType.Button));
+                    _taskCompletionSource.SetResult(new UserActionResult(userChoose: (int)ClosedButtonIds.MoreInfo, userActionType: UserActionType.Interact));
                     return;
                 case "btn_close":
-                    _taskCompletionSource.SetResult(new UserActionResult(id: (int)ClosedButtonIds.Close, userActionType: UserActionType.Button));
+                    _taskCompletionSource.SetResult(new UserActionResult(userChoose: (int)ClosedButtonIds.Close, userActionType: UserActionType.Interact));
                     return;
                 case "btn_sound":
-                    _taskCompletionSource.SetResult(new UserActionResult(id: (int)ClosedButtonIds.Sound, userActionType: UserActionType.Button));
+                    _taskCompletionSource.SetResult(new UserActionResult(userChoose: (int)ClosedButtonIds.Sound, userActionType: UserActionType.Interact));
                     return;
             }
 
@@ -123,7 +123,7 @@ namespace BRITEVEX.RoyalFlipBonus.BonusGameContainer.Builders
             // coin list is reported as the picked id.
             var itemIndex = _allCoins.IndexOf(selectedButton);
 
-            _taskCompletionSource.SetResult(new UserActionResult(id: itemIndex, userActionType: UserActionType.Touch));
+            _taskCompletionSource.SetResult(new UserActionResult(userChoose: itemIndex, userActionType: UserActionType.Touch));
         }
     }
 }

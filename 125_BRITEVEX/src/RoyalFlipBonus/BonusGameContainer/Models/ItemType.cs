@@ -8,6 +8,10 @@ namespace BRITEVEX.RoyalFlipBonus.BonusGameContainer.Models
 		None = -1,
 		Multiplier,
 		Collect,
-		KeepPlaying
+		KeepPlaying,
+		// The names its data builder gives them: a coin whose combination has no reward (shown as the action builder
+		// shows a coin of no type, the keep-playing coin), and the end coin, which closes the round.
+		NoWin = None,
+		EndGame = Collect
 	}
 }

@@ -31,21 +31,21 @@ namespace BRITEVEX.RoyalFlipBonus.BonusGameContainer.Models
         /// </summary>
         public bool IsNonSlotLaunch => LaunchMode != BonusLaunchModes.NonGameLaunch;
 
-        public RoyalFlipBonusClickModel(MiniGameClickState bonusState, double averageBet,
-            double totalAmount, double currentAmount, RoyalFlipBonusItemDto pickedItem,
-            bool isTicketGame, BonusGameWinDataDto winData, BonusLaunchModes launchMode, ItemType itemTypeWin,
-            bool gameOver, List<RoyalFlipBonusItemDto> notSelectedItems) : base(bonusState)
+        public RoyalFlipBonusClickModel(MiniGameClickState state, double averageBet,
+            double cumulatedMultiplier, double amountWon, RoyalFlipBonusItemDto clickedCoin,
+            bool isTicketGame, BonusGameWinDataDto bonusGameWinData, BonusLaunchModes launchMode, ItemType itemType,
+            bool gameOver, List<RoyalFlipBonusItemDto> nonPickedItems) : base(state)
         {
             AverageBet = averageBet;
-            TotalAmount = totalAmount;
-            CurrentAmount = currentAmount;
-            PickedItem = pickedItem;
+            TotalAmount = cumulatedMultiplier;
+            CurrentAmount = amountWon;
+            PickedItem = clickedCoin;
             IsTicketGame = isTicketGame;
-            WinData = winData;
+            WinData = bonusGameWinData;
             LaunchMode = launchMode;
-            ItemTypeWin = itemTypeWin;
+            ItemTypeWin = itemType;
             GameOver = gameOver;
-            NotSelectedItems = notSelectedItems;
+            NotSelectedItems = nonPickedItems;
         }
     }
 }

@@ -14,14 +14,14 @@ namespace BRITEVEX.RoyalFlipBonus.BonusGameContainer.Models
         public readonly RoyalFlipBonusTableModel Table;
         public readonly bool IsNonSlotLaunch;
 
-        public RoyalFlipBonusStartModel(MiniGameStartState startState, double averageBet, double totalAmount,
-            RoyalFlipBonusTableModel table, bool isNonSlotLaunch) :base(startState)
+        public RoyalFlipBonusStartModel(MiniGameStartState startState, double averageBet, double cumulatedMultiplier,
+            RoyalFlipBonusTableModel table, bool showInfoOnStart) :base(startState)
         {
             StartState = startState;
             AverageBet = averageBet;
-            TotalAmount = totalAmount;
+            TotalAmount = cumulatedMultiplier;
             Table = table;
-            IsNonSlotLaunch = isNonSlotLaunch;
+            IsNonSlotLaunch = showInfoOnStart;
         }
     }
 }

@@ -34,6 +34,9 @@ namespace BonusGame.Api.Model.Dto
         Server,
         InSpin,
         Normal,
-        RequestFromTrigger
+        RequestFromTrigger,
+        // The royal flip bonus's names for a launch from the slot: its models take any other as a launch outside it.
+        GameMap = Slot,
+        NonGameLaunch = Slot
     }
 }

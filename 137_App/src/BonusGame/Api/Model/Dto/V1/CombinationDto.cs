@@ -10,5 +10,7 @@ namespace BonusGame.Api.Model.Dto.V1
         public RewardDto[] rewards;
         public bool complete;
         public object info;
+        /// <summary>How many of the combination's items were found (the royal flip bonus's coins).</summary>
+        public int matchCount;
     }
 }
