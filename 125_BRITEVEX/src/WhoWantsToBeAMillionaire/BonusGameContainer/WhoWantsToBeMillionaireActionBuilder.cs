@@ -604,7 +604,7 @@ namespace BRITEVEX.WhoWantsToBeAMillionaire.BonusGameContainer
                 {
                     builder.Text.ChangeText($"item_0_txt_{item.Id}", item.Probability + "%");
                     // Probability is a percentage, so 45 moves the bar to 0.45.
-                    builder.ProgressBar.MoveProgressBar($"progress_bar_{item.Id}", 0, item.Probability * 0.01f);
+                    builder.ProgressBar.MoveProgressBar($"progress_bar_{item.Id}", 0, item.Probability * 0.01f, 1);
                 }
             }
             else if (dto.HelpId == 2)

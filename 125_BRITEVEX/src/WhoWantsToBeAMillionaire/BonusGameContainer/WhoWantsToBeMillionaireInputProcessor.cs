@@ -38,7 +38,7 @@ namespace BRITEVEX.WhoWantsToBeAMillionaire.BonusGameContainer
             {
                 if (touchEvent is Monosyne.Events.UpEvent)
                 {
-                    var result = new UserActionResult(Array.IndexOf(interactButtons, selectedButton), UserActionType.Press);
+                    var result = new UserActionResult(Array.IndexOf(interactButtons, selectedButton), UserActionType.Interact);
                     foreach (var interactButton in interactButtons)
                     {
                         interactButton.TouchEvent -= subscribeAction;
@@ -63,8 +63,9 @@ namespace BRITEVEX.WhoWantsToBeAMillionaire.BonusGameContainer
 
         /// <summary>
         /// Maps a raw choice to the answer actually sent. Walk-away confirmation (7) becomes choice
-        /// 4, and a final-answer tap becomes the stored answer. Both use type None so
-        /// IsAnswerChoice does not fire again.
+        /// 4, and a final-answer tap becomes the stored answer. Both use type Play, so the
+        /// controller sends them to the server and IsAnswerChoice does not fire again; every other
+        /// tap is an Interact the game plays on its own.
         /// </summary>
         public UserActionResult GetActualUserChoice(UserActionResult userChoice)
         {
@@ -74,11 +75,11 @@ namespace BRITEVEX.WhoWantsToBeAMillionaire.BonusGameContainer
             }
             else if (WhoWantsToBeMillionaireUserChoice.IsWalkAwayYes(userChoice))
             {
-                return new UserActionResult(4, UserActionType.None);
+                return new UserActionResult(4, UserActionType.Play);
             }
             else if (WhoWantsToBeMillionaireUserChoice.IsFinalAnswerChoice(userChoice))
             {
-                return new UserActionResult(_actualUserChoice, UserActionType.None);
+                return new UserActionResult(_actualUserChoice, UserActionType.Play);
             }
 
             return userChoice;

@@ -11,7 +11,7 @@ namespace BRITEVEX.WhoWantsToBeAMillionaire.BonusGameContainer
         public static bool IsWalkAwayChoice(UserActionResult userChoice)
         {
             return userChoice.UserChoose == 4 &&
-                   userChoice.UserActionType == UserActionType.Press;
+                   userChoice.UserActionType == UserActionType.Interact;
         }
 
         public static bool IsWalkAwayYes(UserActionResult userChoice)
@@ -47,18 +47,18 @@ namespace BRITEVEX.WhoWantsToBeAMillionaire.BonusGameContainer
         public static bool IsAnswerChoice(UserActionResult userChoice)
         {
             // Index 4 and above are control buttons. Negative values such as -1 from cancellation
-            // also pass this check when the type is Press.
+            // also pass this check when the type is Interact.
             return userChoice.UserChoose < 4 &&
-                   userChoice.UserActionType == UserActionType.Press;
+                   userChoice.UserActionType == UserActionType.Interact;
         }
 
         public static bool IsFinalAnswerChoice(UserActionResult userChoice)
         {
-            // Besides the final-answer button (5), an answer index with type None counts.
+            // Besides the final-answer button (5), an answer index with type Play counts.
             // GetActualUserChoice produces that for a remapped final answer.
             return userChoice.UserChoose == 5 ||
                    (userChoice.UserChoose < 4 &&
-                    userChoice.UserActionType == UserActionType.None);
+                    userChoice.UserActionType == UserActionType.Play);
         }
 
         public static bool IsRulesInfo(UserActionResult userChoice)

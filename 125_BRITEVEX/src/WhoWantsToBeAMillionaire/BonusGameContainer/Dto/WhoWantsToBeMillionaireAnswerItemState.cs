@@ -10,5 +10,7 @@ namespace BRITEVEX.WhoWantsToBeAMillionaire.BonusGameContainer.Dto
         Win,
         Lose,
         Hidden,
+        // The name its item model gives an answer shown as it is.
+        Normal = Default,
     }
 }
