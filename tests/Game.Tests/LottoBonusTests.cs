@@ -46,7 +46,7 @@ namespace Game.Tests
             _server.Store("time_bonuses/LottoBonusFree/settings", "{\"balls\":[" + balls + "],\"winBallsCount\":1,\"trsMultiplier\":0}");
             _server.Store("time_bonuses/RoyalSpecialBonus/settings", "{\"bonusWinValue\":3000,\"clubMultiplier\":1,\"prasMultiplier\":1}");
             _server.Store("time_bonuses/LottoBonusFree/process", "{\"bonusId\":\"lotto-1\",\"specialBonusValue\":3000,\"totalBonusWinValue\":5000,\"winIds\":[5]}");
-            _server.Store("user_bonuses/lotto-1/collect", "{\"balance\":55000,\"skuUnitResults\":[{\"skuUnit\":{\"skuId\":\"Coins\",\"skuData\":{\"amount\":5000}}}]}");
+            _server.Store("user_bonuses/lotto-1/collect", "{\"balance\":5000,\"skuUnitResults\":[{\"skuUnit\":{\"skuId\":\"Coins\",\"skuData\":{\"amount\":5000}}}]}");
 
             _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.LottoBonusFacelift).GetAwaiter().GetResult();
             System.Threading.Tasks.Task<UnitSerializable> answer = null;
@@ -78,6 +78,8 @@ namespace Game.Tests
 
             Assert.Single(_server.RequestsTo("time_bonuses/LottoBonusFree/process"));
             Assert.Single(_server.RequestsTo("user_bonuses/lotto-1/collect"));
+            // The reward is credited by the coins flown to the balance.
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => _session.Resolve<BRITEVEX.Contracts.Balance.IBalanceProvider>().Balance.RealBalance) == 5000);
         }
 
         /// <summary>A free draw asked for as a caller sends it (not a restored one).</summary>
