@@ -61,6 +61,8 @@ namespace BRITEVEX.MinigameCore.Dto
 		// The name the pick-items bonus gives a first round.
 		Regular = Start,
 		// The name the mission wheel gives its first start.
-		BonusPopup = Start
+		BonusPopup = Start,
+		// The name the Lucy casino map wheel gives its first start.
+		Active = Start
 	}
 }
