@@ -100,6 +100,7 @@ namespace ContentSystem.Scenes
 		v1 = V1,
 		Version20 = V2,
 		NotSpecified,
-		Iteration3 = V3
+		Iteration3 = V3,
+		MD3 = V3
 	}
 }

@@ -101,6 +101,8 @@ namespace Monosyne.Components
         CallDeinit = Exit,
         DetachOnly = Scene,
         /// <summary>Disposed with its removal, as Dispose (125/DoorsGame's board replaces its cabins and doors so).</summary>
-        AndDispose = Dispose
+        AndDispose = Dispose,
+        /// <summary>Only taken out of its parent, as Scene (125/Wolf3Map's clan list: its holder moved under a scroller, its rows cleared).</summary>
+        SafeMark = Scene
     }
 }

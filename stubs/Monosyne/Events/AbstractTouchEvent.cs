@@ -20,6 +20,9 @@ namespace Monosyne.Events
 
         public void Capture() => Captured = true;
 
+        /// <summary>Accepted by the widget: the nodes below it do not get the touch.</summary>
+        public void Accept(Monosyne.Scene.V3.Widgets.WidgetNode widget) => Accept();
+
         /// <summary>The widget that took the touch for itself (it gets the rest of the touch).</summary>
         public Monosyne.Scene.V3.Widgets.WidgetNode CapturedBy { get; private set; }
 

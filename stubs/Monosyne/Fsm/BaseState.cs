@@ -61,6 +61,9 @@ namespace Monosyne.Fsm
         /// <summary>Raised for each event sent to the machine.</summary>
         public event System.Action<Event> EventPosted;
 
+        /// <summary>Raised when the machine goes to another state.</summary>
+        public event System.Action ActiveStateChanged;
+
         /// <summary>The machine's states.</summary>
         public IReadOnlyList<AbstractState> Children => new List<AbstractState>(_states.Values);
 
@@ -105,6 +108,8 @@ namespace Monosyne.Fsm
             if (previous.EnterAction != null && !previous.EnterAction.IsDone && previous != target)
                 previous.EnterAction.End();
             _active = target;
+            if (previous != target)
+                ActiveStateChanged?.Invoke();
             target.RaiseEntered();
             var action = target.EnterAction;
             if (action == null)

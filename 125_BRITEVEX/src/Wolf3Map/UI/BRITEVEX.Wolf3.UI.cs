@@ -120,6 +120,7 @@ namespace BRITEVEX.Wolf3Map.UI
 		public ControlNode _idle;
 		public ControlNode _wolf_sounds;
 		public ControlNode _plus_sound;
+		public ControlNode _bonus_result_1;
 		/// <summary>
 		/// Background sliders 0 to 2 correspond by index to _bgScrollArea0 to 2 and _bgItems0 to 2
 		/// above.

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Core.Utils;
 using Monosyne;
+using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Components;
 using Monosyne.Content;

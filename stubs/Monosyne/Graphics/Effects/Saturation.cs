@@ -7,5 +7,8 @@ namespace Monosyne.Graphics.Effects
         public Saturation(RenderSupport renderSupport)
         {
         }
+
+        /// <summary>Its bit in an effect factory's interface mask.</summary>
+        public const long InterfaceMask = 2;
     }
 }

@@ -10,5 +10,8 @@ namespace Monosyne.Graphics.Effects
         }
 
         public RenderSupport RenderSupport { get; }
+
+        /// <summary>Its bit in an effect factory's interface mask.</summary>
+        public const long InterfaceMask = 1;
     }
 }

@@ -8,6 +8,10 @@ namespace Monosyne.Scene.V3
         {
         }
 
+        public ColorCorrectionNode(Game game, int drawOrder) : base(game, drawOrder)
+        {
+        }
+
         public ColorCorrectionModel ColorCorrectionModel { get; } = new ColorCorrectionModel();
     }
 }

@@ -56,6 +56,13 @@ namespace Monosyne.Scene.V3
             StateMachine.SendEvent(new Event(stateId));
         }
 
+        /// <summary>Raised when the control's machine goes to another state.</summary>
+        public event System.Action StateChanged
+        {
+            add => StateMachine.ActiveStateChanged += value;
+            remove => StateMachine.ActiveStateChanged -= value;
+        }
+
         /// <summary>Whether the machine is in the state.</summary>
         public bool IsInState(string stateId) => StateMachine.ActiveState.Id == stateId;
     }

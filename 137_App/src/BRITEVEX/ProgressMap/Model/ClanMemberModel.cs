@@ -7,7 +7,7 @@ namespace BRITEVEX.ProgressMap.Model
         {
             UserId = userId;
             Name = name;
-            AvatarUrl = avatarUrl;
+            Avatar = avatarUrl;
             Progress = progress;
         }
 
@@ -15,7 +15,7 @@ namespace BRITEVEX.ProgressMap.Model
 
         public string Name { get; }
 
-        public string AvatarUrl { get; }
+        public string Avatar { get; }
 
         public int Progress { get; }
     }

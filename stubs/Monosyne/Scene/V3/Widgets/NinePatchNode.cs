@@ -9,5 +9,8 @@ namespace Monosyne.Scene.V3.Widgets
         }
 
         public NinePatchRenderer NinePatchRenderer { get; } = new NinePatchRenderer();
+
+        /// <summary>The size it is drawn at, as a sprite's (125/Wolf3Map's clan list background is resized through it).</summary>
+        public Monosyne.Renderers.SpriteRenderer SpriteRenderer { get; } = new Monosyne.Renderers.SpriteRenderer();
     }
 }

@@ -1,0 +1,4 @@
+// Stand-in for the namespace Monosyne.Scene.V3.Nodes.Bitmap.V4, which 125/Wolf3Map's map popup imports; no type of it is used there.
+namespace Monosyne.Scene.V3.Nodes.Bitmap.V4
+{
+}

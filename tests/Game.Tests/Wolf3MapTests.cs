@@ -1,0 +1,89 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Autofac;
+using BRITEVEX.EventBusExtensions.Events.Minigame;
+using BRITEVEX.EventBusExtensions.Params;
+using BRITEVEX.Wolf3Map.UI;
+using EventBus;
+using Monosyne.Scene.V3;
+using Server;
+using SF.Common.View;
+using SF.Common.View.Communication;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// 125's Wolf3 map (skin 462) in the started program, through the progress map's starter in the signed-in session:
+    /// a slot asks for its map, the map's state is read and the Wolf3 popup shown; the player leaves it without a choice,
+    /// so the map takes its path step by itself and starts the mini-game the server attached to it.
+    /// </summary>
+    [Collection("App")]
+    public sealed class Wolf3MapTests : IDisposable
+    {
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "wolf3-map-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly GameServerStandIn _server = GameServerStandIn.Start();
+        private readonly TestApp _app;
+        private ILifetimeScope _session;
+
+        public Wolf3MapTests()
+        {
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.Wolf3Map", "BRITEVEX.CommonViews.Popups");
+            // The map's scene: its stops along the path and their clan markers, which the popup finds by walking its slider.
+            File.WriteAllText(Path.Combine(_root, "ProgressMapsModule/progressMap_3/scene@.object"), string.Join("\n",
+                Enumerable.Range(0, 21).SelectMany(i => new[] { $"map/item_slider/item{i}", $"map/item_slider/user_{i}" }).Select(id => id + ":Monosyne.Scene.V3.ControlNode")));
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
+            _app = TestApp.Start();
+        }
+
+        private ContainerNode Screen => _app.Resolve<IObservableViewContext>().ViewContext is ViewContext context ? context.View : null;
+
+        private Wolf3MapSelectionPopup Popup() => _app.Host.Run(() => FeatureLogin.Find<Wolf3MapSelectionPopup>(Screen, null));
+
+        private static string Map(int path, string miniGame = null) =>
+            "{\"actions\":[],\"items\":[" +
+            "{\"id\":61,\"groupId\":0,\"type\":\"PATH\",\"status\":\"READY\",\"level\":" + path + ",\"maxLevel\":20}," +
+            "{\"id\":62,\"groupId\":0,\"type\":\"SUPER_FREE_SPINS\",\"status\":\"BLOCKED\",\"level\":1,\"maxLevel\":5}]" +
+            (miniGame == null ? "" : ",\"miniGame\":{\"id\":\"" + miniGame + "\",\"type\":\"Wolf3Wheel\",\"external\":false}") + "}";
+
+        [Fact]
+        public async Task TheMapIsShownAndLeavingItTakesThePathStepAndStartsItsGame()
+        {
+            _server.Store("machines/462", Map(3));
+            _server.Store("machines/462/select", Map(4, "mg-3"));
+            _server.Store("state/values", "{}");
+            _session = await FeatureLogin.LogIn(_app, _server);
+            var bus = _session.Resolve<IEventBusService>();
+            MiniGameEventData started = null;
+            using var subscription = bus.Subscribe<MiniGameEventData>("BRITEVEX.MiniGameService", "StartMinigameByGuid", d => started = d);
+
+            _app.Host.Run(() =>
+            {
+                bus.Publish("BRITEVEX.Arena:TopPanel", "TopPanelViewContextUpdated", _app.Resolve<IObservableViewContext>().ViewContext);
+                bus.Publish("BRITEVEX.ProgressMap", "OpenProgressMap", new OpenProgressMapParams(462, false));
+            });
+            FeatureLogin.WaitUntil(() => Popup() != null);
+            Assert.Single(_server.RequestsTo("machines/462"));
+
+            _app.Host.Run(() => Popup()._btn_backToGame.Tap());
+
+            FeatureLogin.WaitUntil(() => started != null, 8000);
+            Assert.Equal(("mg-3", 462, "Wolf3Wheel"), (started.Guid, started.SkinId, started.Type));
+            Assert.Contains("itemId=61", Assert.Single(_server.RequestsTo("machines/462/select")).Query);
+        }
+
+        public void Dispose()
+        {
+            if (_session != null)
+                _app.Host.Run(() => _session.Dispose());
+            _app.Dispose();
+            _server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            Directory.Delete(_root, true);
+        }
+    }
+}
