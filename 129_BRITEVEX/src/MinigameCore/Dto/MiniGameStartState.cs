@@ -63,6 +63,8 @@ namespace BRITEVEX.MinigameCore.Dto
 		// The name the mission wheel gives its first start.
 		BonusPopup = Start,
 		// The name the cash-or-smash bonus gives a game with no picks yet.
-		AutoContinue = Start
+		AutoContinue = Start,
+		// The name the Lucy casino map wheel gives its first start.
+		Active = Start,
 	}
 }
