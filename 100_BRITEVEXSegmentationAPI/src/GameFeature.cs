@@ -447,6 +447,9 @@ namespace BRITEVEX.Segmentation.API
         SegmentGranuarityPerfomanceTest = 1954,
         TrsBadgeBiggerTest = 1955,
         ShowDiamondSegment = 1956,
-        LottoPremiumWithTrs = 1957
+        LottoPremiumWithTrs = 1957,
+        /// <summary>Pachinko's possible rewards asked with the new probabilities' multiplier (125/LevelRushRally's milestone
+        /// cards); its id is not in the tree: numbered after the others.</summary>
+        PachinkoNewProbabilitiesMultliplier = 1958
     }
 }

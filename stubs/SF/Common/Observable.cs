@@ -175,6 +175,26 @@ namespace SF.Common
             return next(result);
         }
 
+        /// <summary>The task's result, or the given value after a failure of the given kind has been handed to onError (only
+        /// the value once the token is cancelled).</summary>
+        public static async Task<T> Catch<T, TException>(this Task<T> task, Action<TException> onError, T otherwise, CancellationToken stopToken)
+            where TException : Exception
+        {
+            try
+            {
+                return await task;
+            }
+            catch (TException e)
+            {
+                if (!stopToken.IsCancellationRequested)
+                    onError(e);
+                return otherwise;
+            }
+        }
+
+        /// <summary>Lets the flow run on by itself (its end is not awaited; a failure is logged, not lost).</summary>
+        public static void Observe(this Task task) => task.RunTask();
+
         /// <summary>The task's result, or default after its failure has been handed to onError (skipped once the token is cancelled).</summary>
         public static async Task<T> Catch<T>(this Task<T> task, Action<Exception> onError, CancellationToken token)
         {

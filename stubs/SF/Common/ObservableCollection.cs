@@ -22,6 +22,10 @@ namespace SF.Common
 
         public bool Remove(T item) => _items.Remove(item);
 
+        public T this[int index] => _items[index];
+
+        public void RemoveAt(int index) => _items.RemoveAt(index);
+
         public IDisposable SubscribeAdd(Action<T> onAdded)
         {
             _onAdded.Add(onAdded);

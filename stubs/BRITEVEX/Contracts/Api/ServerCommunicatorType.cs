@@ -104,6 +104,8 @@ namespace BRITEVEX.Contracts.Api
         CDN,
         Dynamic,
         /// <summary>The hunt's service at its stage data path, as Common (125/XHunt's chase service).</summary>
-        XHunt
+        XHunt,
+        /// <summary>A service named a mockup, at its stage data path, as Common (125/LevelRushRally's challenge service).</summary>
+        Mockup
     }
 }

@@ -28,6 +28,11 @@ namespace BRITEVEX.Viper.Extensions
             return Task.FromResult(view);
         }
 
+        public bool CanProvide(System.Type viewType) => viewType.IsAssignableFrom(typeof(TView));
+
+        public async Task<object> ResolveRawViewAsync(object parameters, CancellationToken cancellationToken) =>
+            await ResolveViewAsync(parameters, cancellationToken);
+
         /// <summary>The view made for the tag's scene (when given).</summary>
         protected Task<TView> GetViewAsync(object parameters = null, CancellationToken cancellationToken = default(CancellationToken), object tag = null) =>
             ResolveViewAsync(parameters, cancellationToken, tag);

@@ -14,6 +14,9 @@ namespace BRITEVEX.LevelRushRally.Arena.Bootstrap
     public enum LevelRushRallyArenaTargetScreen
     {
         Default,
-        MilestoneSucceed
+        MilestoneSucceed,
+        // The arena presenter opens its intro and challenge for Arena, which every opening asks as Default: one value
+        // (guessed from the callers).
+        Arena = Default
     }
 }

@@ -87,7 +87,7 @@ namespace BRITEVEX.LevelRushRally.Common.Service
                 _requestConveyor.MakeRequest<LevelRushRallyChallengeDto>(
                     _activeChallengeRpc, 
                     request, new RequestExecutionParams(true),
-                    encoding: "application/x-www-form-urlencoded"));
+                    contentType: "application/x-www-form-urlencoded"));
             
             return await task.Build();
         }
@@ -108,7 +108,7 @@ namespace BRITEVEX.LevelRushRally.Common.Service
                 _startMilestoneRpc, 
                 request,
                 new RequestExecutionParams(true),    
-                encoding: "application/x-www-form-urlencoded");
+                contentType: "application/x-www-form-urlencoded");
         }                
 
         public async Task<bool> GrabAndGo()
@@ -129,7 +129,7 @@ namespace BRITEVEX.LevelRushRally.Common.Service
                 await _requestConveyor.MakeRequest<object>(_grabAndGoRpc, 
                     request, 
                     new RequestExecutionParams(true),
-                    encoding: "application/x-www-form-urlencoded");
+                    contentType: "application/x-www-form-urlencoded");
             }
             catch
             {
@@ -157,7 +157,7 @@ namespace BRITEVEX.LevelRushRally.Common.Service
                 await _requestConveyor.MakeRequest<object>(_keepSpinningRpc, 
                     request, 
                     new RequestExecutionParams(true),
-                    encoding: "application/x-www-form-urlencoded");
+                    contentType: "application/x-www-form-urlencoded");
             }
             catch
             {

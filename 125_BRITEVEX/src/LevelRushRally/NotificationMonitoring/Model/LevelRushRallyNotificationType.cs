@@ -14,5 +14,8 @@ namespace BRITEVEX.LevelRushRally.NotificationMonitoring.Model
         /// Нотификация успешной победы в челлендже Level Rush Rally.
         /// </summary>
         ChallengeSucceed,
+
+        // A milestone reached (the top panel's interactor refreshes the challenge on it); guessed from its caller.
+        MilestoneUp,
     }
 }

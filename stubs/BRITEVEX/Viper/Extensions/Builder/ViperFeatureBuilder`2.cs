@@ -6,7 +6,7 @@ using Monosyne.Threading;
 
 namespace BRITEVEX.Viper.Extensions.Builder
 {
-    public abstract class ViperFeatureBuilder<TRoot, TContext> where TRoot : PresenterBase
+    public abstract class ViperFeatureBuilder<TRoot, TContext> : IViperFeatureBuilder<TRoot, TContext> where TRoot : PresenterBase
     {
         private readonly ILifetimeScope _parentLifetimeScope;
         private readonly IThreadEnvironment _threadEnvironment;
@@ -20,9 +20,9 @@ namespace BRITEVEX.Viper.Extensions.Builder
         /// <summary>The feature's registrations.</summary>
         protected abstract void Configuration(ContainerBuilder builder);
 
-        /// <summary>The feature's presentation, started with the context (a PresentationRoot; ends with its root
-        /// presenter). The flag is the callers' (whether the feature is shown at once); it changes nothing here.</summary>
-        public PresenterBase BuildFeature(TContext context, bool immediately) =>
+        /// <summary>The feature's presentation, started with the context (ends with its root presenter). The flag is the
+        /// callers' (whether the feature's analytics are left out); it changes nothing here.</summary>
+        public PresentationRoot BuildFeature(TContext context, bool ignoreAnalytics = false) =>
             new PresentationBuilder(_parentLifetimeScope, _threadEnvironment?.TaskScheduler)
                 .SetConfiguration(Configuration)
                 .BuildWithParam<TRoot, TContext>(context);

@@ -2,7 +2,7 @@ using System;
 using System.Threading.Tasks;
 using Monosyne;
 using SF.Common;
-using SF.Common.TaskExtensions;
+using static SF.Common.TaskExtensions;
 using SF.Common.Time;
 using SF.Common.Tools;
 using SF.Common.Utils;
@@ -11,6 +11,7 @@ using BRITEVEX.LevelRushRally.API.ViewContracts.Data;
 using BRITEVEX.LevelRushRally.Arena.Challenge.Interactor;
 using BRITEVEX.LevelRushRally.Arena.Root.Presenter.ComposedView;
 using BRITEVEX.Viper;
+using BRITEVEX.Viper.Extensions.Timer.Presenter;
 using BRITEVEX.Viper.Extensions.Timer.View;
 using Unit = Monosyne.Unit;
 

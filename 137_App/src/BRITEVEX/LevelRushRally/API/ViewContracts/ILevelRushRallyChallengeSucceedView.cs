@@ -8,7 +8,7 @@ namespace BRITEVEX.LevelRushRally.API.ViewContracts
     /// <summary>
     /// The popup of a completed challenge: its milestone card, play now or save for later.
     /// </summary>
-    public interface ILevelRushRallyChallengeSucceedView
+    public interface ILevelRushRallyChallengeSucceedView : SF.Common.UI.IContentViewWithResult<bool, Monosyne.Scene.V3.AbstractNode>
     {
         event Action PlayClicked;
 

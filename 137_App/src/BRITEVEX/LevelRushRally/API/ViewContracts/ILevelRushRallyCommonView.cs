@@ -3,7 +3,7 @@ namespace BRITEVEX.LevelRushRally.API.ViewContracts
     /// <summary>
     /// The rally's root popup, which holds its screens (each shown in its place on it).
     /// </summary>
-    public interface ILevelRushRallyCommonView
+    public interface ILevelRushRallyCommonView : SF.Common.UI.IContentViewWithResult<bool, Monosyne.Scene.V3.AbstractNode>
     {
         void SetActive(bool active);
 

@@ -3,15 +3,16 @@ using System.Threading;
 using System.Threading.Tasks;
 using BRITEVEX.LevelRushRally.API.ViewContracts.Data;
 
-namespace BRITEVEX.LevelRushRally.API.ViewContracts
+namespace BRITEVEX.LevelRushRally
 {
     /// <summary>
     /// The data of a challenge's milestone cards (125's LevelRushRallyMilestoneViewDataBuilder), for the milestones
-    /// asked, in that order; null when the token ended first.
+    /// asked, in that order; null when the token ended first. (In the namespace that both 060's view factory and 125's
+    /// builder reach.)
     /// </summary>
     public interface ILevelRushRallyMilestoneViewDataBuilder
     {
-        Task<IReadOnlyList<LevelRushRallyArenaMilestoneViewData>> Build(string challengeId, List<int> milestoneIndexes,
+        Task<IReadOnlyList<LevelRushRallyArenaMilestoneViewData>> Build(string challengeId, IReadOnlyList<int> milestoneIndexes,
             CancellationToken cancellationToken = default(CancellationToken), bool setupBallinkoIndication = false, bool showNextIndex = false);
     }
 }

@@ -9,7 +9,7 @@ namespace BRITEVEX.LevelRushRally.API.ViewContracts
     public interface ILevelRushRallyMilestoneViewFactory
     {
         Task<LevelRushMilestoneViewResult<ILevelRushRallyArenaMilestoneView>> CreateMilestoneView(string challengeId, int milestoneIndex,
-            CancellationToken cancellationToken = default(CancellationToken), bool setupBallinkoIndication = false, bool showNextIndex = false);
+            CancellationToken cancellationToken = default(CancellationToken), bool setupBallinkoIndication = false, bool isFromPreviousMilestone = false);
 
         Task<LevelRushMilestoneViewResult<ILevelRushRallyArenaMilestoneViewContent>> CreateMilestoneContentView(string challengeId,
             int milestoneIndex, CancellationToken cancellationToken = default(CancellationToken), bool showNextIndex = false);

@@ -8,6 +8,6 @@ namespace BRITEVEX.SlotoCardsV2.AceChallengeProgress.Bootstrap
     /// </summary>
     public interface IAceChallengeProgressFeatureBuilder
     {
-        PresenterBase BuildFeature(AceChallengeProgressContext context, bool immediately);
+        PresentationRoot BuildFeature(AceChallengeProgressContext context, bool immediately);
     }
 }

@@ -1,0 +1,143 @@
+using System;
+using System.IO;
+using System.Linq;
+using Autofac;
+using BRITEVEX.LevelRushRally.Contracts;
+using BRITEVEX.LevelRushRally.View.Arena;
+using BRITEVEX.LevelRushRally.View.MilestoneSucceed;
+using BRITEVEX.Orchestrator.Registration;
+using BRITEVEX.Segmentation.API;
+using EventBus;
+using Monosyne.Scene.V3;
+using Server;
+using SF.Common.GameState;
+using SF.Common.UI.EventFilter;
+using SF.Common.View;
+using SF.Common.View.Communication;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// 125's level rush rally in the started program, started by its feature starter in the signed-in session of a player
+    /// with the rally's feature: the arena opened on its bus request (the challenge from the rally service on the server
+    /// stand-in, stage_data:level_rush_service_path), a milestone succeeded pushed by the server once a machine's screen
+    /// is ready (keep spinning), and a milestone whose time runs out shown as lost.
+    /// </summary>
+    [Collection("App")]
+    public sealed class LevelRushRallyTests : IDisposable
+    {
+        private static readonly string[] Scenes =
+        {
+            "ArenaChallenge/sceneLRRallyArenaChallenge@", "ArenaIntro/sceneLRRallyArenaIntro@", "Failed/sceneLRRallyFailed@",
+            "Completed/sceneLRRallyCompleted@", "RootPopups/sceneLRRallyRootPopups@",
+            "MilestoneCompletedPopups/sceneLRRallyAreYouSureScreen@", "MilestoneCompletedPopups/sceneLRRallyCelebration@",
+            "MilestoneCompletedPopups/sceneLRRallyDecisionScreen@", "MilestonesContainer/sceneLRRallyMilestonesContainer",
+            "MilestonesContainer/sceneLRRallyLayoutItem", "MilestonesContainer/sceneLRRallyItemContainer",
+            "MilestonesContainer/sceneLRRallyMilestoneItem", "MilestonesContainer/sceneLRRallyBalinkoLogo"
+        };
+
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "lrr-rally-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly GameServerStandIn _server = GameServerStandIn.Start();
+        private readonly TestApp _app;
+        private ILifetimeScope _session;
+
+        public LevelRushRallyTests()
+        {
+            foreach (var scene in Scenes)
+            {
+                var file = Path.Combine(_root, "LevelRushRally", scene + ".object");
+                Directory.CreateDirectory(Path.GetDirectoryName(file));
+                File.WriteAllText(file, "");
+            }
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.LevelRushRally", "BRITEVEX.CommonViews.Popups");
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
+            _app = TestApp.Start();
+            _server.Store("assets", "[{\"id\":\"level_rush_rally_cfg-1\",\"data\":[]}]");
+        }
+
+        /// <summary>A rally of three milestones (each with its Ballinko reward, SKU 146), the player on the given one.</summary>
+        private static string Challenge(int milestone, int timeLeftSec, string state = "ACTIVE") =>
+            "{\"id\":\"ch-1\",\"configurationId\":\"cfg-1\",\"challengeMilestones\":[" +
+            string.Join(",", Enumerable.Range(0, 3).Select(i => "{\"index\":" + i + ",\"bundleId\":" + i + ",\"rewards\":[{\"skuId\":146,\"data\":{\"balls\":5}}]}")) +
+            "],\"currentMilestone\":{\"index\":" + milestone + ",\"startLevel\":4,\"finishLevel\":6,\"timeLeftSec\":" + timeLeftSec +
+            ",\"state\":\"" + state + "\",\"xpBooster\":{\"multiplier\":2,\"durationInMinutes\":30}}}";
+
+        private ContainerNode Screen => ((ViewContext)_app.Resolve<IObservableViewContext>().ViewContext).View;
+
+        private T Find<T>(ContainerNode node) where T : AbstractNode => _app.Host.Run(() => FeatureLogin.Find<T>(node));
+
+        /// <summary>Signs in a player with the rally; a machine's screen gets ready, which starts the rally's monitoring.</summary>
+        private void SignInAtAMachine()
+        {
+            _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.LevelRushRally).GetAwaiter().GetResult();
+            _app.Host.Run(() => _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.MachineReady);
+        }
+
+        [Fact]
+        public void TheArenaOpenedOnItsRequestShowsTheIntroThenTheMilestonesChallengeWhoseCloseStartsTheNextMilestone()
+        {
+            _server.Store("level_rush/v2/challenge", Challenge(0, 3600));
+            _server.Store("level_rush/v2/start-next-milestone", Challenge(1, 3600));
+            _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.LevelRushRally).GetAwaiter().GetResult();
+            var root = (ViewContext)_session.Resolve<IModulesOrchestrator>().RootViewContext;
+
+            var request = new OpenLevelRushRallyArenaRequest { ViewContextId = root.Id };
+            var answer = _app.Host.Run(() => _app.Resolve<IEventBusService>().PublishRequest<OpenLevelRushRallyArenaResponse>(
+                "BRITEVEX.LevelRushRally", "OpenLevelRushRallyArena", request).Task);
+
+            FeatureLogin.WaitUntil(() => Find<LevelRushRallyArenaIntroView>(root.View) != null);
+            var intro = Find<LevelRushRallyArenaIntroView>(root.View);
+            Assert.Equal(3, _app.Host.Run(() => intro.MilestoneViews.Count()));
+            // The intro's scene tells that its appearing has ended (a placeholder scene plays no animation).
+            _app.Host.Run(() => SceneEvents.Raise(intro._mainScene, "finishedArenaIntroAppear"));
+            FeatureLogin.WaitUntil(() => Find<LevelRushRallyArenaChallengeView>(root.View) != null);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Find<LevelRushRallyArenaChallengeView>(root.View)._numReachLevel.TextLineRenderer.Text) == "6");
+            _app.Host.Run(() => Find<LevelRushRallyArenaChallengeView>(root.View)._btnClose.Tap());
+
+            FeatureLogin.WaitUntil(() => answer.IsCompleted);
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("level_rush/v2/start-next-milestone").Count == 1);
+        }
+
+        [Fact]
+        public void AMilestoneSucceededAtAMachineIsCelebratedAndKeepSpinningGoesOnToTheNextMilestonesChallenge()
+        {
+            _server.Store("level_rush/v2/challenge", Challenge(0, 3600, "PENDING_GRAB_AND_GO"));
+            _server.Store("level_rush/v2/keepSpinning", "{}");
+            SignInAtAMachine();
+
+            _server.Push("messaging", "{\"id\":\"m1\",\"type\":\"levelRush.v2.succeed\",\"payload\":{\"levelUpChallengeId\":\"ch-1\"," +
+                "\"configurationId\":\"cfg-1\",\"lastMilestoneIndex\":2,\"milestoneIndex\":0,\"rewards\":[]}}");
+            FeatureLogin.WaitUntil(() => Find<LevelRushMilestoneSucceedCelebrationView>(Screen) != null);
+            _server.Store("level_rush/v2/challenge", Challenge(1, 3600));
+            _app.Host.Run(() => Find<LevelRushMilestoneSucceedCelebrationView>(Screen)._nextStateBtn.Tap());
+            FeatureLogin.WaitUntil(() => Find<LevelRushMilestoneSucceedDecisionView>(Screen) != null);
+            _app.Host.Run(() => Find<LevelRushMilestoneSucceedDecisionView>(Screen)._keepSpinningBtn.Tap());
+
+            FeatureLogin.WaitUntil(() => Find<LevelRushRallyArenaChallengeView>(Screen) != null);
+            Assert.Single(_server.RequestsTo("level_rush/v2/keepSpinning"));
+        }
+
+        [Fact]
+        public void AMilestoneWhoseTimeRunsOutIsShownAsLost()
+        {
+            _server.Store("level_rush/v2/challenge", Challenge(0, 2));
+            SignInAtAMachine();
+
+            FeatureLogin.WaitUntil(() => Find<LevelRushRallyChallengeFailedView>(Screen) != null);
+            Assert.Equal("00:00", _app.Host.Run(() => Find<LevelRushRallyChallengeFailedView>(Screen)._txtTimer.TextLineRenderer.Text));
+        }
+
+        public void Dispose()
+        {
+            if (_session != null)
+                _app.Host.Run(() => _session.Dispose());
+            _app.Dispose();
+            _server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            try { Directory.Delete(_root, true); } catch (IOException) { }
+        }
+    }
+}
