@@ -2,11 +2,16 @@ using System;
 using System.IO;
 using System.Linq;
 using Autofac;
+using BRITEVEX.Contracts.UserInfo;
 using BRITEVEX.LevelRushRally.Contracts;
+using BRITEVEX.LevelRushRally.View.ChallengeSucceed;
 using BRITEVEX.LevelRushRally.View.Arena;
 using BRITEVEX.LevelRushRally.View.MilestoneSucceed;
 using BRITEVEX.Orchestrator.Registration;
+using BRITEVEX.Promotions.Contracts.View;
+using BRITEVEX.Promotions.Indications;
 using BRITEVEX.Segmentation.API;
+using BRITEVEX.UserBonuses.API.Model.UserBonuses;
 using EventBus;
 using Monosyne.Scene.V3;
 using Server;
@@ -22,7 +27,8 @@ namespace Game.Tests
     /// 125's level rush rally in the started program, started by its feature starter in the signed-in session of a player
     /// with the rally's feature: the arena opened on its bus request (the challenge from the rally service on the server
     /// stand-in, stage_data:level_rush_service_path), a milestone succeeded pushed by the server once a machine's screen
-    /// is ready (keep spinning), and a milestone whose time runs out shown as lost.
+    /// is ready (keep spinning; grab and go, whose succeeded popup collects the rally's bonus), a milestone whose time
+    /// runs out shown as lost, and the top panel's indication. The tests play the scenes' animation-end events.
     /// </summary>
     [Collection("App")]
     public sealed class LevelRushRallyTests : IDisposable
@@ -127,6 +133,81 @@ namespace Game.Tests
 
             FeatureLogin.WaitUntil(() => Find<LevelRushRallyChallengeFailedView>(Screen) != null);
             Assert.Equal("00:00", _app.Host.Run(() => Find<LevelRushRallyChallengeFailedView>(Screen)._txtTimer.TextLineRenderer.Text));
+        }
+
+        [Fact]
+        public void GrabAndGoOnAReachedMilestoneCollectsTheRallysBonusOnTheSucceededPopupsPlay()
+        {
+            _server.Store("level_rush/v2/challenge", Challenge(0, 3600, "PENDING_GRAB_AND_GO"));
+            _server.Store("level_rush/v2/grabAndGo", "{}");
+            _server.Store("user_bonuses", "{\"bonuses\":[{\"bonusId\":\"lrr-1\",\"bonusType\":\"LevelRushRallyChallenge\",\"bonusInfo\":{\"levelRushRallyChallengeId\":\"cfg-1\"}}]}");
+            _server.Store("user_bonuses/lrr-1/collect", "{\"skuUnitResults\":[]}");
+            SignInAtAMachine();
+            CollectUserBonusResponse collected = null;
+            using var subscription = _session.Resolve<IEventBusService>().Subscribe<CollectUserBonusResponse>("LevelRushRallyTopic", "LevelRushRallyBonusCollectedEvent", r => collected = r);
+
+            _server.Push("messaging", "{\"id\":\"m1\",\"type\":\"levelRush.v2.succeed\",\"payload\":{\"levelUpChallengeId\":\"ch-1\"," +
+                "\"configurationId\":\"cfg-1\",\"lastMilestoneIndex\":2,\"milestoneIndex\":0,\"rewards\":[]}}");
+            FeatureLogin.WaitUntil(() => Find<LevelRushMilestoneSucceedCelebrationView>(Screen) != null);
+            _app.Host.Run(() => Find<LevelRushMilestoneSucceedCelebrationView>(Screen)._nextStateBtn.Tap());
+            FeatureLogin.WaitUntil(() => Find<LevelRushMilestoneSucceedDecisionView>(Screen) != null);
+            _app.Host.Run(() => Find<LevelRushMilestoneSucceedDecisionView>(Screen)._playBalinkoSmallBtn.Tap());
+            FeatureLogin.WaitUntil(() => Find<LevelRushMilestoneSucceedAreYouSureView>(Screen) != null);
+            _app.Host.Run(() => Find<LevelRushMilestoneSucceedAreYouSureView>(Screen)._quitRallyBtn.Tap());
+
+            FeatureLogin.WaitUntil(() => Find<LevelRushRallyChallengeSucceedView>(Screen) != null);
+            Assert.Single(_server.RequestsTo("level_rush/v2/grabAndGo"));
+            var succeeded = Find<LevelRushRallyChallengeSucceedView>(Screen);
+            _app.Host.Run(() => succeeded._playNowBtn.Tap());
+            _app.Host.Run(() => SceneEvents.Raise(succeeded._popupScene, "finishedPopupDisappear"));
+            FeatureLogin.WaitUntil(() => collected != null);
+            Assert.Equal("lrr-1", collected.BonusId);
+        }
+
+        [Fact]
+        public void TheTopPanelShowsTheRallysIndicationWhichOpensTheArena()
+        {
+            _server.Store("level_rush/v2/challenge", Challenge(0, 3600));
+            SignInAtAMachine();
+            var panel = new TopPanel();
+            ITopPanelIndicationSelector selector = null;
+            var bus = _session.Resolve<IEventBusService>();
+
+            _app.Host.Run(() => bus.Publish<ITopPanelIndicationRegistrator>("TopPanelIndication", "RegisterIndication", new Registrator(s => selector = s)));
+            // The rally's challenge, once the service gave it, makes its indication active; the top panel then shows it.
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => selector.IsActive()));
+            _app.Host.Run(() => bus.Publish("TopPanelIndication", "ShowIndication", new TopPanelIndicationUpdateEventArg(panel)));
+
+            FeatureLogin.WaitUntil(() => panel.Shown);
+            Assert.Equal(6 - _session.Resolve<IUserInfoProvider>().UserLevel, panel.LevelsToFinish);
+            _app.Host.Run(panel.Click);
+            FeatureLogin.WaitUntil(() => Find<LevelRushRallyArenaIntroView>(Screen) != null);
+        }
+
+        /// <summary>The lobby's top panel (not in the build), as the rally's indication sees it.</summary>
+        private sealed class TopPanel : IPromotionsView, ILevelRushRallyPromotionView
+        {
+            public bool Shown;
+            public int LevelsToFinish = -1;
+            public ILevelPromotionView LevelPromotionView => null;
+            public ILevelRushPromotionView LevelRushPromotionView => null;
+            public ILevelRushRallyPromotionView LevelRushRallyPromotionView => this;
+            public ISalePromotionView SalePromotionView => null;
+            public event Action RushRallyIndicationClicked = () => { };
+            public void Click() => RushRallyIndicationClicked();
+            public void HideLevelRushRallyIndication() => Shown = false;
+            public void SetLevelRashRallyProgress(float progress) { }
+            public void SetLevelRushRallyTimer(string timerStr) { }
+            public void SetRallyProgressActivity(bool enabled) { }
+            public void ShowLevelRushRallyIndication(bool isShowAnimation) => Shown = true;
+            public void UpdateLevelsToFinishRally(int levelsToFinish) => LevelsToFinish = levelsToFinish;
+        }
+
+        private sealed class Registrator : ITopPanelIndicationRegistrator
+        {
+            private readonly Action<ITopPanelIndicationSelector> _register;
+            public Registrator(Action<ITopPanelIndicationSelector> register) => _register = register;
+            public void Register(ITopPanelIndicationSelector selector) => _register(selector);
         }
 
         public void Dispose()

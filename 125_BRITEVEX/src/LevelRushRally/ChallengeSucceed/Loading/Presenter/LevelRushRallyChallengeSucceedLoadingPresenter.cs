@@ -7,6 +7,7 @@ using BRITEVEX.FunnelService.Contracts;
 using BRITEVEX.LevelRushRally.API.ViewContracts;
 using BRITEVEX.LevelRushRally.ChallengeSucceed.Loading.Interactor;
 using BRITEVEX.LevelRushRally.Common.Model;
+using BRITEVEX.LevelRushRally.Common.Storage;
 using BRITEVEX.Viper;
 
 namespace BRITEVEX.LevelRushRally.ChallengeSucceed.Loading.Presenter
@@ -28,8 +29,11 @@ namespace BRITEVEX.LevelRushRally.ChallengeSucceed.Loading.Presenter
             IOverlay overlay,
             ILevelRushRallyChallengeSucceedLoadingInteractor interactor,
             ILevelRushRallyChallengeSucceedViewProvider challengeSucceedViewProvider,
-            ITrackFunnelService trackFunnelService)
+            ITrackFunnelService trackFunnelService,
+            ILevelRushRallyChallengeStorage challengeStorage)
         {
+            // The challenge whose milestone icons are loaded: the current one (the field was read and never set).
+            _challenge = challengeStorage.CurrentChallenge.Value;
             _overlay = overlay;
             _interactor = interactor;
             _challengeSucceedViewProvider = challengeSucceedViewProvider;
