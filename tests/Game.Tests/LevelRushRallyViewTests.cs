@@ -3,11 +3,15 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using Autofac;
 using BRITEVEX.CommonViews.Scroll;
+using BRITEVEX.LevelRushRally.API.DynamicAssets;
 using BRITEVEX.LevelRushRally.API.ViewContracts;
 using BRITEVEX.LevelRushRally.API.ViewContracts.Data;
 using BRITEVEX.LevelRushRally.View.Arena;
 using BRITEVEX.LevelRushRally.View.ChallengeSucceed;
+using BRITEVEX.LevelRushRally.View.Common;
+using BRITEVEX.LevelRushRally.View.DynamicAssets;
 using BRITEVEX.LevelRushRally.View.MilestoneSucceed;
 using Monosyne.Scene.V3;
 using SF.Common.UI.EventFilter;
@@ -18,7 +22,7 @@ namespace Game.Tests
     /// <summary>
     /// 060's Level Rush Rally views in the running program: each screen made by its provider over its (placeholder)
     /// scene, its buttons pressed by name raising the screen's events, and the arena intro's milestone track showing a
-    /// card for each milestone. The presenters that drive them come with 125.
+    /// card for each milestone. The presenters that drive them (125) are tested in LevelRushRallyTests.
     /// </summary>
     [Collection("App")]
     public sealed class LevelRushRallyViewTests : IDisposable
@@ -45,7 +49,22 @@ namespace Game.Tests
                 File.WriteAllText(file, "");
             }
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
-            _app = TestApp.Start();
+            // The screens' providers and the track's factories in the container (the rally's presenters get them in
+            // their own scopes, from 125's LevelRushRallyViewConfiguration).
+            _app = TestApp.Start(beforeStart: b =>
+            {
+                b.RegisterType<LevelRushRallyMilestonesBindingFactory>().As<ILevelRushRallyMilestonesBindingFactory>();
+                b.RegisterType<LevelRushRallyMilestoneViewFactory>().As<ILevelRushRallyMilestoneViewFactory>();
+                b.RegisterType<AssetInfoSpriteFrameSheetFactory>().As<IAssetInfoFactory>();
+                b.RegisterType<LevelRushRallyCommonViewProvider>().As<ILevelRushRallyCommonViewProvider>();
+                b.RegisterType<LevelRushRallyArenaIntroViewProvider>().As<ILevelRushRallyArenaIntroViewProvider>();
+                b.RegisterType<LevelRushRallyArenaChallengeViewProvider>().As<ILevelRushRallyArenaChallengeViewProvider>();
+                b.RegisterType<LevelRushRallyChallengeFailedViewProvider>().As<ILevelRushRallyChallengeFailedViewProvider>();
+                b.RegisterType<LevelRushRallyChallengeSucceedViewProvider>().As<ILevelRushRallyChallengeSucceedViewProvider>();
+                b.RegisterType<LevelRushMilestoneSucceedAreYouSureViewProvider>().As<ILevelRushMilestoneSucceedAreYouSureViewProvider>();
+                b.RegisterType<LevelRushMilestoneSucceedCelebrationViewProvider>().As<ILevelRushMilestoneSucceedCelebrationViewProvider>();
+                b.RegisterType<LevelRushMilestoneSucceedDecisionViewProvider>().As<ILevelRushMilestoneSucceedDecisionViewProvider>();
+            });
         }
 
         [Fact]
