@@ -118,8 +118,6 @@ namespace BRITEVEX.Bonuses.API.Models
         MyDailyTreatGift,
         /// <summary>A level rush challenge's reward (its bonus info names the challenge, 125's LevelRush).</summary>
         LevelUp,
-        /// <summary>A level rush rally challenge's reward (its bonus info names the challenge, 125's LevelRushRally).</summary>
-        LevelRushRallyChallenge,
         SmWheelOfStars2,
         /// <summary>A gift of the second currency (or another SKU a feature registers for the gift popups, 125's FeaturePromoPopup).</summary>
         SecondCurrencyGift,
@@ -153,6 +151,8 @@ namespace BRITEVEX.Bonuses.API.Models
         /// <summary>The free lotto draw and the special bonus its balls multiply (125/LottoBonus).</summary>
         LottoBonusFree,
         RoyalSpecialBonus,
-        SpecialBonus
+        SpecialBonus,
+        /// <summary>A level rush rally challenge's reward (its bonus info names the challenge, 125's LevelRushRally).</summary>
+        LevelRushRallyChallenge
     }
 }
