@@ -151,6 +151,8 @@ namespace BRITEVEX.Bonuses.API.Models
         /// <summary>The free lotto draw and the special bonus its balls multiply (125/LottoBonus).</summary>
         LottoBonusFree,
         RoyalSpecialBonus,
-        SpecialBonus
+        SpecialBonus,
+        /// <summary>A level rush rally challenge's reward (its bonus info names the challenge, 125's LevelRushRally).</summary>
+        LevelRushRallyChallenge
     }
 }
