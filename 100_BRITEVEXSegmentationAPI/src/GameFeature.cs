@@ -447,6 +447,11 @@ namespace BRITEVEX.Segmentation.API
         SegmentGranuarityPerfomanceTest = 1954,
         TrsBadgeBiggerTest = 1955,
         ShowDiamondSegment = 1956,
-        LottoPremiumWithTrs = 1957
+        LottoPremiumWithTrs = 1957,
+        /// <summary>The adventure's names for its feature (125/Adventures: its starter's, its machine panel's, its assets'
+        /// unlock level); their ids are not in the tree: taken as the adventures feature's.</summary>
+        Adventures2019 = Adventures,
+        AdventurePanel = Adventures,
+        AdventuresV3 = Adventures
     }
 }

@@ -112,6 +112,15 @@ namespace Monosyne
         {
         }
 
+        /// <summary>A periodic timer on the frame pulse that runs from its making (125/Adventures' seconds tickers, which
+        /// never start it), firing every interval.</summary>
+        public GameTimer(float initialDelayMs, float intervalMs, IFramePulse framePulse)
+            : this(intervalMs, framePulse, TimerMode.Periodic)
+        {
+            _initialDelayMs = (int)initialDelayMs;
+            Start();
+        }
+
         private readonly int _initialDelayMs = -1;
         private DateTime _startedAt;
         private bool _running;

@@ -10,7 +10,11 @@ namespace RemoteResources
         Downloading,
         CachedAndValidated,
         Invalidated,
-        ReadyToDownload
+        ReadyToDownload,
+        /// <summary>The names 125/Adventures' map station reads a machine's download by: done, not begun, under way.</summary>
+        Completed = CachedAndValidated,
+        Awaiting = NotStarted,
+        Repeated = Downloading
     }
 
     public class ProgressReporter<TKey>

@@ -33,6 +33,11 @@ namespace BRITEVEX.LeftSideBar
         Status,
         BlastGame,
         Turnomania,
-        BackToWidget
+        BackToWidget,
+        /// <summary>125/Adventures' machine panel (its own kind, its info tab, its lobby widget's tab) and its back-to-widget button.</summary>
+        Adventure,
+        info = Adventure,
+        HudAdventures = Adventure,
+        info_right = BackToWidget
     }
 }

@@ -58,6 +58,22 @@ namespace Core.Utils
             return done.Task;
         }
 
+        /// <summary>As FromEvent, the handler of the event's own delegate type (one without arguments, 125/Adventures' map
+        /// scroll).</summary>
+        public static Task FromEvent<TDelegate>(Action<TDelegate> subscribe, Action<TDelegate> unsubscribe) where TDelegate : Delegate
+        {
+            var done = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+            TDelegate handler = null;
+            Action raised = () =>
+            {
+                unsubscribe(handler);
+                done.TrySetResult(true);
+            };
+            handler = (TDelegate)Delegate.CreateDelegate(typeof(TDelegate), raised.Target, raised.Method);
+            subscribe(handler);
+            return done.Task;
+        }
+
         /// <summary>As FromEvent, with no token: the task ends only when the event is raised.</summary>
         public static Task FromEvent(Action<Action> subscribe, Action<Action> unsubscribe) =>
             FromEvent(subscribe, unsubscribe, CancellationToken.None);

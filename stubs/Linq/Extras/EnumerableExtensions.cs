@@ -15,6 +15,16 @@ namespace Linq.Extras
         public static HashSet<T> ToHashSet<T>(this IEnumerable<T> source, params IEqualityComparer<T>[] comparer) =>
             new HashSet<T>(source, comparer.Length > 0 ? comparer[0] : null);
 
+        /// <summary>The items in an array of the length given (the sequence's count, known to the caller).</summary>
+        public static T[] ToArray<T>(this IEnumerable<T> source, int count)
+        {
+            var items = new T[count];
+            var index = 0;
+            foreach (var item in source)
+                items[index++] = item;
+            return items;
+        }
+
         /// <summary>The items in a queue, first first.</summary>
         public static Queue<T> ToQueue<T>(this IEnumerable<T> source) => new Queue<T>(source);
 

@@ -19,6 +19,8 @@ namespace SF.Common
         /// <summary>As Exclusive (125/Auctions' challenge popup).</summary>
         Active = Exclusive,
         /// <summary>Touches shared with the other filters, as Default (125/Auctions' item received popup).</summary>
-        Mutual = Default
+        Mutual = Default,
+        /// <summary>As Exclusive (125/Adventures' paystation tooltip, which holds every touch until it is closed).</summary>
+        Modal = Exclusive
     }
 }

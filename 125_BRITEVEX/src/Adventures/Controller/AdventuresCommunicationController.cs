@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 using EventBus;
 using SF.Common.Controllers.Infra;
 using BRITEVEX.Adventures.Contracts;
+using BRITEVEX.AdventuresJackpot.Contracts;
 using BRITEVEX.Adventures.Service;
 using BRITEVEX.Adventures.Model.FullInfo;
 using BRITEVEX.Adventures.Model.ShortInfo;

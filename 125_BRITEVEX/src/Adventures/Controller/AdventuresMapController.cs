@@ -6,6 +6,7 @@ using Autofac;
 using Core;
 using Core.Controllers.Infra.Events;
 using EventBus;
+using EventBus.Extensions;
 using Monosyne;
 using Monosyne.Scene.V3;
 using SF.Common.UI;

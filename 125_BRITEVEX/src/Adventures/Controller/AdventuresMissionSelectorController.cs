@@ -175,7 +175,7 @@ namespace BRITEVEX.Adventures.Controller
             }
 
             var result = mission != MissionShortInfoModel.Empty
-                ? AdventuresMissionSelectorControllerResult.Success
+                ? AdventuresMissionSelectorControllerResult.Selected
                 : AdventuresMissionSelectorControllerResult.Unknown;
 
             Complete(result);

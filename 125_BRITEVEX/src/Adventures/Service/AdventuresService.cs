@@ -18,8 +18,8 @@ using XLog;
 using Core.Utils;
 using BRITEVEX.Games.API.Command.UpdateMachines;
 using BRITEVEX.Games.API.Games;
-using BRITEVEX.EvteriaCards.API.Commands.Params;
-using BRITEVEX.EvteriaCards.API.Model;
+using BRITEVEX.SlotoCards.API.Commands.Params;
+using BRITEVEX.SlotoCards.API.Model;
 
 #endregion
 
@@ -174,7 +174,7 @@ namespace BRITEVEX.Adventures.Service
             }
 
             var parameters = new GetCollectiblesPackagesInfoCommandParams { PackageIds = packageIds.ToArray() };
-            var packagesInfo = await Exec.AsyncBlock(() => _commandProxy.Execute("BRITEVEX.EvteriaCards",
+            var packagesInfo = await Exec.AsyncBlock(() => _commandProxy.Execute("BRITEVEX.SlotoCards",
                                             "GetCollectiblesPackagesInfo",
                                             parameters))
                                      .With(func => _executionStrategies.ReturnOnRecoverableException(func, (object)AllPackagesInfoDto.Empty))

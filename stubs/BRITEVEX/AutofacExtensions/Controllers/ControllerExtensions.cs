@@ -67,6 +67,15 @@ namespace BRITEVEX.AutofacExtensions.Controllers
                 viewContext, stopToken);
         }
 
+        /// <summary>The same, the child's initializer and view context named as 125/Adventures names them.</summary>
+        public static Task<OperationResult<TResult>> CreateAndAddController<TController, TResult>(this ControllerBase parent,
+            IControllerFactory controllerFactory, IOverlayFactory overlayFactory, IViewContext viewContext = null,
+            Action<TController> processingBehavior = null)
+            where TController : ControllerWithResultBase<TResult>
+        {
+            return controllerFactory.CreateAndAddController<TController, TResult>(parent, overlayFactory, processingBehavior, null, viewContext);
+        }
+
         /// <summary>The same, with nothing to set on the child before it starts.</summary>
         public static Task<OperationResult<TResult>> CreateAndAddController<TController, TResult>(this ControllerBase parent,
             IControllerFactory controllerFactory, IOverlayFactory overlayFactory)

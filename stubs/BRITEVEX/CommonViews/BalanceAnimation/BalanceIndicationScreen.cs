@@ -9,6 +9,8 @@ namespace BRITEVEX.CommonViews.BalanceAnimation
         LevelUp,
         LottoBonus,
         WebFatPopUp,
-        WinResult
+        WinResult,
+        Awards,
+        AdventuresCoinsPrize
     }
 }

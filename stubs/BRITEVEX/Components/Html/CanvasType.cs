@@ -6,6 +6,8 @@ namespace BRITEVEX.Components.Html
     public enum CanvasType
     {
         /// <summary>The canvas above the arena's content, for announcements and notifications.</summary>
-        Notifications
+        Notifications,
+        /// <summary>The arena's main canvas, where a component's screen covers the arena (125/Adventures' map).</summary>
+        CIRCLE
     }
 }

@@ -16,6 +16,7 @@ namespace BRITEVEX.Promotions.Model
         MegaBonusFriendsMultiplier,
         StatusBoost,
         Lootbox_star_dice,
-        Status
+        Status,
+        XpMultiplierPromotion
     }
 }

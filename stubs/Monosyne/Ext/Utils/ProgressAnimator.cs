@@ -12,6 +12,7 @@ namespace Monosyne.Ext.Utils
         private readonly Func<float, float> _easing;
         private readonly Action _onEnd;
         private readonly bool _isAlwaysAnim;
+        private readonly Action _onStarted;
         private double _from;
         private double _to;
         private float _duration;
@@ -36,9 +37,17 @@ namespace Monosyne.Ext.Utils
         {
         }
 
+        /// <summary>A counter with no easing, calling onStarted when an animation starts and onEnd when it ends (125/Adventures'
+        /// step progress plates).</summary>
+        public ProgressAnimator(IFramePulse framePulse, double value, Action<double> valueChanged, Action onStarted, Action onEnd)
+            : this(framePulse, value, valueChanged, (Func<float, float>)null, onEnd)
+        {
+            _onStarted = onStarted;
+        }
+
         /// <summary>A counter with no easing and nothing to call at the end.</summary>
         public ProgressAnimator(IFramePulse framePulse, double value, Action<double> valueChanged)
-            : this(framePulse, value, valueChanged, null, null)
+            : this(framePulse, value, valueChanged, (Func<float, float>)null, null)
         {
         }
 
@@ -60,6 +69,7 @@ namespace Monosyne.Ext.Utils
             _to = to;
             _duration = durationInMilliseconds;
             _elapsed = 0;
+            _onStarted?.Invoke();
             if ((!_isAlwaysAnim && to.Equals(Value)) || durationInMilliseconds <= 0 || _framePulse == null)
             {
                 Finish();

@@ -6,6 +6,7 @@ namespace SF.Common.Screen
     {
         Landscape,
         Portrait,
-        Unknown
+        Unknown,
+        Horizontal = Landscape
     }
 }

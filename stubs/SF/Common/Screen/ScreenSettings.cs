@@ -79,6 +79,9 @@ namespace SF.Common.Screen
 
         /// <summary>An 18:9 screen.</summary>
         public static readonly AspectRatio Aspect18X9 = new AspectRatio(18f / 9f);
+
+        /// <summary>A 3:2 screen.</summary>
+        public static readonly AspectRatio Aspect3X2 = new AspectRatio(3f / 2f);
     }
 
     /// <summary>Registers the program's one screen settings.</summary>

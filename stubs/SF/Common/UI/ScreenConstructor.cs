@@ -241,5 +241,9 @@ namespace SF.Common.UI
         AdventuresJackpot,
         StretchHorizNoConstrain,
         ViaConstructorActivator,
+        CenterZoom,
+        Autofac,
+        Dynamic,
+        Flex,
     }
 }

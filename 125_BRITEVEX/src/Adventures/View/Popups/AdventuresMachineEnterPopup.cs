@@ -15,7 +15,7 @@ using Monosyne.Renderers;
 using System;
 using SF.Common.Services;
 using SF.Common.View.Customization;
-using SM.Achievement;
+using BRITEVEX.Achievement;
 using Monosyne.Components;
 using Monosyne.Scene.V3.BackgroundImage;
 

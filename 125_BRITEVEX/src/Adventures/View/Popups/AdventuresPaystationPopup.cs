@@ -3,7 +3,7 @@ namespace BRITEVEX.Adventures.View.Popups
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using Contracts.Balance;
+    using BRITEVEX.Contracts.Balance;
     using Monosyne;
     using Monosyne.Actions.Interval;
     using Monosyne.Content;

@@ -23,6 +23,8 @@ namespace BRITEVEX.Widgets.API
         /// <summary>The click is handled by the widget's own presenter (125/XHunt's widget opens the hunt).</summary>
         Custom,
         /// <summary>The click's action comes with the widget's config (125/DoorsGame's widget).</summary>
-        CONFIG
+        CONFIG,
+        LeftSidePanelPlugin,
+        Unclassified
     }
 }

@@ -6,6 +6,7 @@ namespace BRITEVEX.Widgets.API
         MAIN,
         ADVENTURE,
         Progress,
-        SimpleMachine
+        SimpleMachine,
+        LeftSidePanel
     }
 }

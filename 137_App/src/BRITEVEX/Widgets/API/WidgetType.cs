@@ -38,6 +38,8 @@ namespace BRITEVEX.Widgets.API
         /// <summary>The hunt's widget (125/XHunt).</summary>
         CE_XHunt,
         DoorsGame,
-        DOORS_FEATURE = DoorsGame
+        DOORS_FEATURE = DoorsGame,
+        Adventures,
+        Adventure = Adventures
     }
 }

@@ -16,6 +16,7 @@ namespace BRITEVEX.Games.API.Model
         MfeSlotFromApiBonus,
         MfeSlotPush,
         Push,
-        UnlockPopup
+        UnlockPopup,
+        MapQuest
     }
 }

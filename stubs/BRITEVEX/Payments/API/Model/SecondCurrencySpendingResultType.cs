@@ -21,6 +21,7 @@ namespace BRITEVEX.Payments.API.Model
         Successful = Success,
         InsufficientFunds = NotEnoughBalance,
         NotEnoughPlayerBalance = NotEnoughBalance,
-        PurchaseCompleted = Success
+        PurchaseCompleted = Success,
+        CurrencyGotSpent = Success
     }
 }

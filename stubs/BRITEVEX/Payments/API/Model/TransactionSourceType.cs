@@ -112,6 +112,7 @@ namespace BRITEVEX.Payments.API.Model
         FromExcursionsResultPopup,
         /// <summary>The premium lotto draw bought from its screen, or from the are-you-sure popup on closing it (125/LottoBonus).</summary>
         LottoBonusPremiumBuy,
-        LottoBonusPremiumBuyClose
+        LottoBonusPremiumBuyClose,
+        AdventuresPowerUps
     }
 }

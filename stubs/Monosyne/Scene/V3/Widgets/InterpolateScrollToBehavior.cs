@@ -52,6 +52,9 @@ namespace Monosyne.Scene.V3.Widgets
             ScrollFinished?.Invoke();
         }
 
+        /// <summary>Stops a running scroll where it is (ScrollFinished is not raised).</summary>
+        public void Cancel() => Stop();
+
         private void Stop()
         {
             if (_framePulse != null)

@@ -5,6 +5,7 @@ namespace SF.Common.UI.Controls
     public enum SplitDirection
     {
         Horizontal,
-        Vertical
+        Vertical,
+        Left
     }
 }

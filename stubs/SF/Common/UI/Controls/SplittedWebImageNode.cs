@@ -22,6 +22,11 @@ namespace SF.Common.UI.Controls
 
         public SplitDirection Direction { get; }
 
+        /// <summary>How long a picture's download may take (the stand-in's loader keeps its own).</summary>
+        public System.TimeSpan HttpTimeOut { get; private set; }
+
+        public void SetHttpTimeOut(System.TimeSpan timeOut) => HttpTimeOut = timeOut;
+
         /// <summary>Loads the picture at the URL into the node, sized as given; false when it could not be had or the
         /// token was cancelled.</summary>
         public async Task<bool> LoadImage(string url, Size size, CancellationToken token)

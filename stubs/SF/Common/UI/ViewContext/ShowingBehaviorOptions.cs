@@ -21,6 +21,8 @@ namespace SF.Common.UI.ViewContext
         Scale = 128,
         ContainerShowing = 256,
         ContainerHiding = 512,
-        CoveringScreen = 1024
+        CoveringScreen = 1024,
+        BottomAligned = 2048,
+        Show = 4096
     }
 }

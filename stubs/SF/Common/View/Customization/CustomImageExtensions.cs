@@ -32,6 +32,14 @@ namespace SF.Common.View.Customization
             AddCustomImage(stream, holder);
         }
 
+        /// <summary>The picture shown in an image stream node, in place of the one it showed (125/Adventures' map stations).</summary>
+        public static void AddCustomImage(this Stream stream, SF.Common.UI.Controls.V3.ImageStreamNode node, ComponentRemoveMode removeMode)
+        {
+            if (stream.CanSeek)
+                stream.Position = 0;
+            node.SetStream(stream);
+        }
+
         /// <summary>The downloaded image shown in the dynamic holder in place of the default sprite, which is hidden; with
         /// no image (a null stream) the default sprite stays shown (125/Auctions' screens).</summary>
         public static void HandleCustomImage(this Stream stream, AbstractNode defaultImage, ContainerNode dynamicHolder)

@@ -45,14 +45,14 @@ namespace BRITEVEX.Adventures.Controller.Machines.Controller
         {
             // Level-up events keep the check running until the assets have been requested once.
             _levelUpSubscription = _eventBus.Subscribe<int>(
-                machineForName: "BRITEVEX.Machines:LevelUp",
-                destinationName: "LevelUpFinished",
-                action: CheckPreloadingAssets,
+                topic: "BRITEVEX.Machines:LevelUp",
+                eventName: "LevelUpFinished",
+                handler: CheckPreloadingAssets,
                 filter: null
             );
             _unlockRequestSubscription = _eventBus.SubscribeSimple(
-                machineToName: "BRITEVEX.Adventures",
-                destinationName: "RequestFeatureUnlockValue",
+                topic: "BRITEVEX.Adventures",
+                eventName: "RequestFeatureUnlockValue",
                 OnRequestFeatureUnlocked
             );
         }
@@ -62,7 +62,7 @@ namespace BRITEVEX.Adventures.Controller.Machines.Controller
             var featureUnlocked = IsFeatureUnlocked(_userInfoProvider.UserLevel);
             // The reply uses the same advance margin as preloading, so it becomes true two levels
             // before the real unlock level.
-            _eventBus.Publish(machineFrom: "BRITEVEX.Adventures", destinationName: "FeatureUnlockValue", data: featureUnlocked);
+            _eventBus.Publish(topic: "BRITEVEX.Adventures", eventName: "FeatureUnlockValue", data: featureUnlocked);
         }
 
         protected override void OnStart()

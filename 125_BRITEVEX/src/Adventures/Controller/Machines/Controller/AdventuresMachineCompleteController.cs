@@ -86,7 +86,7 @@ namespace BRITEVEX.Adventures.Controller.Machines.Controller
             }
 
             if (IsControllerAlive)
-                Complete(value: Monosyne.Unit.Nothing);
+                Complete(Monosyne.Unit.Nothing);
         }
 
         protected override void OnStop()

@@ -5,6 +5,7 @@ using System.Threading.Tasks;
 using Core.Controllers.Infra.Events;
 using Core.Utils;
 using EventBus;
+using EventBus.Extensions;
 using FeaturesSpecific.Common.UI.Settings;
 using Monosyne;
 using Monosyne.Ext;

@@ -10,6 +10,8 @@ namespace BRITEVEX.AdventuresJackpot.API.Enum
         Cancelled,
         ActiveJackpotNotFound,
         ActiveMiniGameNotFound,
-        CanNotPlayMiniGame
+        CanNotPlayMiniGame,
+        /// <summary>The name 125/Adventures' map (an older caller) reads a wheel left unplayed by: as CanNotPlayMiniGame.</summary>
+        NotAllRestored = CanNotPlayMiniGame
     }
 }

@@ -22,6 +22,8 @@ namespace BRITEVEX.Games.API.Games
                 return _gamesById.TryGetValue(id, out var game) ? game : null;
         }
 
+        public bool IsAllMachineIdsAvailable(int[] ids) => ids.All(id => GetById(id) != null);
+
         public IEnumerable<GameModel> FindByUnlockLevel(int level) => All.Where(game => game.UnlockLevel == level);
 
         public IEnumerable<GameModel> All

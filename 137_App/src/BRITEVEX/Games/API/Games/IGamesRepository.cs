@@ -15,6 +15,9 @@ namespace BRITEVEX.Games.API.Games
 
         IEnumerable<GameModel> GetGameModelsByType(string type);
 
+        /// <summary>Whether every id has its game (125/Adventures refreshes its machines when one is missing).</summary>
+        bool IsAllMachineIdsAvailable(int[] ids);
+
         /// <summary>The games the level unlocks (each once).</summary>
         IEnumerable<GameModel> FindByUnlockLevel(int level);
 

@@ -121,7 +121,11 @@ namespace BRITEVEX.Games.API.Model
         public void SetGameManiaState(bool enabled)
         {
             IsGameManiaEnabled = enabled;
+            Refreshed?.Invoke();
         }
+
+        /// <summary>Raised when the game's looks change (its Game Mania state); 125/Adventures' map station redraws on it.</summary>
+        public event System.Action Refreshed;
 
         /// <summary>Where the game's latest launch came from; null before one sets it.</summary>
         public LaunchGameSource LaunchSource { get; set; }

@@ -23,7 +23,7 @@ namespace BRITEVEX.Payments.API.Contracts.Service
 
         /// <summary>The same, in the controller's view context (suppressPopup: without the flow's popups).</summary>
         Task<SecondCurrencySpendingResultType> BuyWithSecondCurrency(SF.Common.Controllers.Infra.IControllerBase controller,
-            int pageAttributeId, double cost, TransactionSourceType sourceType, CurrencyId currencyId, bool suppressPopup = false);
+            int pageAttributeId, double price, TransactionSourceType sourceType, CurrencyId currency, bool suppressPopup = false);
 
         /// <summary>Buys the store product: opens the transaction, buys in the device's store, has the server verify it.</summary>
         Task<PaymentFlowResult> Buy(PaymentType paymentType, string mobileProductName, double cost,

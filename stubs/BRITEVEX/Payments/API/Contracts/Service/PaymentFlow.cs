@@ -171,8 +171,8 @@ namespace BRITEVEX.Payments.API.Contracts.Service
         }
 
         public Task<SecondCurrencySpendingResultType> BuyWithSecondCurrency(SF.Common.Controllers.Infra.IControllerBase controller,
-            int pageAttributeId, double cost, TransactionSourceType sourceType, CurrencyId currencyId, bool suppressPopup = false) =>
-            BuyWithSecondCurrencyInViewContext(controller.ViewContext, pageAttributeId, cost, sourceType, currencyId);
+            int pageAttributeId, double price, TransactionSourceType sourceType, CurrencyId currency, bool suppressPopup = false) =>
+            BuyWithSecondCurrencyInViewContext(controller.ViewContext, pageAttributeId, price, sourceType, currency);
 
         public async Task<SecondCurrencySpendingResultType> BuyWithSecondCurrency(SF.Common.Controllers.Infra.IControllerBase controller,
             long pageAttributeId, double cost, TransactionSourceType sourceType, CurrencyId currencyId, bool withConfirmation,
