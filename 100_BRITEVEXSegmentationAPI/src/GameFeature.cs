@@ -448,10 +448,10 @@ namespace BRITEVEX.Segmentation.API
         TrsBadgeBiggerTest = 1955,
         ShowDiamondSegment = 1956,
         LottoPremiumWithTrs = 1957,
-        /// <summary>The adventure's names for its feature (125/Adventures: its starter's, its machine panel's, its assets'
-        /// unlock level); their ids are not in the tree: taken as the adventures feature's.</summary>
-        Adventures2019 = Adventures,
-        AdventurePanel = Adventures,
-        AdventuresV3 = Adventures
+        /// <summary>The adventure's segments (125/Adventures: its starter's, its machine panel's, its assets' unlock level);
+        /// their ids are not in the tree: numbered from 2251, where no other id is.</summary>
+        Adventures2019 = 2251,
+        AdventurePanel = 2252,
+        AdventuresV3 = 2253
     }
 }

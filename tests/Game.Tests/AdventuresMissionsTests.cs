@@ -53,7 +53,7 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
-            _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.Adventures }).GetAwaiter().GetResult();
+            _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.Adventures, GameFeature.Adventures2019 }).GetAwaiter().GetResult();
         }
 
         [Fact]
