@@ -450,6 +450,11 @@ namespace BRITEVEX.Segmentation.API
         LottoPremiumWithTrs = 1957,
         /// <summary>Pachinko's possible rewards asked with the new probabilities' multiplier (125/LevelRushRally's milestone
         /// cards); its id is not in the tree: numbered after the others.</summary>
-        PachinkoNewProbabilitiesMultliplier = 1958
+        PachinkoNewProbabilitiesMultliplier = 1958,
+        /// <summary>The adventure's segments (125/Adventures: its starter's, its machine panel's, its assets' unlock level);
+        /// their ids are not in the tree: numbered from 2251, where no other id is.</summary>
+        Adventures2019 = 2251,
+        AdventurePanel = 2252,
+        AdventuresV3 = 2253,
     }
 }

@@ -101,6 +101,8 @@ namespace ContentSystem.Scenes
 		Version20 = V2,
 		NotSpecified,
 		Iteration3 = V3,
-		MD3 = V3
+		V10,
+		MD3 = V3,
+		Current = V3,
 	}
 }

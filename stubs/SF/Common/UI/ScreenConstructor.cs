@@ -242,5 +242,9 @@ namespace SF.Common.UI
         StretchHorizNoConstrain,
         ViaConstructorActivator,
         Deferred,
+        CenterZoom,
+        Autofac,
+        Dynamic,
+        Flex,
     }
 }
