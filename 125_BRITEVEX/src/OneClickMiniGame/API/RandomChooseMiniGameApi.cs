@@ -1,4 +1,5 @@
 using System.Threading.Tasks;
+using ApiCommunication.Network;
 using Core;
 using Core.Utils;
 using SF.Common.Utils;

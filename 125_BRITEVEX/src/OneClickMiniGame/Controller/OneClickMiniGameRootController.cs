@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using ContentSystem.Scenes;
+using ApiCommunication.Network;
 using Core;
 using Core.Utils;
 using EventBus;
@@ -209,6 +210,13 @@ namespace OneClickMiniGame.Controller
             _miniGameInterruptTokenSource = new CancellationTokenSource();
 
             var miniGameConfiguration = _miniGameConfigurationActivator.Activator(type, skinId);
+            // No game of this type and skin is in the client: cancelled, as when its holder is missing.
+            if (miniGameConfiguration == null)
+            {
+                Log.Error($"No configuration for MiniGame with guid '{guid}' type '{type}' and skin id '{skinId}'. MiniGame will be canceled.");
+                _eventBusService.Publish("BRITEVEX.MiniGameService", "OneClickMiniGameCanceled", new MiniGameEventData(guid, skinId, type));
+                return;
+            }
             var miniGameContainer = miniGameConfiguration.GetMiniGameContainer();
             var miniGameResourceHandler = _oneClickMiniGameResourceContainer.GetResourceHandler(miniGameConfiguration.ResourceHandlerId);
 

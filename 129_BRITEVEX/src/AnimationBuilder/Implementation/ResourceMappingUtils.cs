@@ -12,7 +12,7 @@ namespace BRITEVEX.AnimationBuilder.Implementation
         /// a3→b6, with the values matched by position. A value range shorter than its key range
         /// throws.
         /// </summary>
-        public static Dictionary<string, ObjectPath> ParseDictionary(Dictionary<string, ObjectPath> resourceMapping)
+        public static Dictionary<string, ObjectPath> ParseDictionary(this Dictionary<string, ObjectPath> resourceMapping)
         {
             var newResourceMapping = new Dictionary<string, ObjectPath>();
             foreach (var objectId in resourceMapping.Keys)

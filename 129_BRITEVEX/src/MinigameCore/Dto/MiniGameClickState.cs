@@ -76,6 +76,11 @@ namespace BRITEVEX.MinigameCore.Dto
         BonusWin = Finish,
         // The names the mission and prize wheels give their one spin (or grab), the last.
         WaitingClick = Finish,
-        Choose = Finish
+        Choose = Finish,
+        // The one-click mini-games' names for their one click, which ends the game.
+        UserAction = Finish,
+        Pick = Finish,
+        Answered = Finish,
+        WaitAnimation = Finish
     }
 }

@@ -61,6 +61,11 @@ namespace BRITEVEX.MinigameCore.Dto
 		// The name the pick-items bonus gives a first round.
 		Regular = Start,
 		// The name the mission wheel gives its first start.
-		BonusPopup = Start
+		BonusPopup = Start,
+		// The one-click mini-games' names for their start.
+		Success = Start,
+		Default = Start,
+		Ready = Start,
+		PickMandatory1 = Start
 	}
 }

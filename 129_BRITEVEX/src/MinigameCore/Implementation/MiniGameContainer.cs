@@ -36,7 +36,15 @@ namespace BRITEVEX.MinigameCore.Implementation
             _gameSet = gameSet;
             // Without a scene provider, scenes are created from the factory and added to the
             // holder.
-            _miniGameSceneProvider = miniGameSceneProvider ?? new MiniGameSceneProvider();
+            _miniGameSceneProvider = miniGameSceneProvider ?? (gameSet as MiniGameSet<TStartResponse, TClickResponse, TStartModel, TClickModel>)?.MinigameInternalSceneProvider ?? new MiniGameSceneProvider();
+        }
+
+        /// <summary>
+        /// The one-click mini-games' form: the scene provider comes with the set; they pass no key.
+        /// </summary>
+        public MiniGameContainer(IMinigameSet<TStartResponse, TClickResponse, TStartModel, TClickModel> gameSet, object minigameKey)
+            : this(gameSet)
+        {
         }
 
         public int MiniGameId => _gameSet.MiniGameId;

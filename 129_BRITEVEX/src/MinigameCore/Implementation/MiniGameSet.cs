@@ -25,6 +25,18 @@ namespace BRITEVEX.MinigameCore.Implementation
             InputProcessor = inputProcessor;
         }
 
+        /// <summary>
+        /// The one-click mini-games' form: their names, and the scene provider carried by the set.
+        /// </summary>
+        public MiniGameSet(int minigameId, string[] paths, Dictionary<string, ObjectPath> resourcesMapping, IMinigameDataBuilder<TStartResponse, TClickResponse, TStartModel, TClickModel> dataConverter,
+            IMinigameActionBuilder<TStartModel, TClickModel> actionBuilder, IInputProcessor<TStartModel, TClickModel> inputProcessor, IMiniGameSceneProvider minigameInternalSceneProvider)
+            : this(minigameId, paths, resourcesMapping, dataConverter, actionBuilder, inputProcessor)
+        {
+            MinigameInternalSceneProvider = minigameInternalSceneProvider;
+        }
+
+        public IMiniGameSceneProvider MinigameInternalSceneProvider { get; private set; }
+
         public int MiniGameId { get; private set; }
         public string[] ResourcePaths { get; private set; }
         public Dictionary<string, ObjectPath> ResourceIdMapping { get; private set; }

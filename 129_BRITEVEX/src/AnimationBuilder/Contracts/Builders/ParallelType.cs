@@ -15,6 +15,9 @@ namespace BRITEVEX.AnimationBuilder.Contracts.Builders
 		// The names the machines' bonus games give it.
 		Concurrently = WaitAll,
 		Wait = WaitAll,
+		// The names the one-click mini-games give it.
+		None = WaitAll,
+		Sequential = WaitAll,
 		/// <summary>
 		/// The group completes when its first child finishes.
 		/// </summary>

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Newtonsoft.Json;
 using OneClickMiniGame.MiniGameContainers.EvroTecWheelMiniGame.Model;
 using BRITEVEX.MinigameCore.Contracts;
+using BRITEVEX.MinigameCore.Dto;
 using BRITEVEX.MiniGameService.API.Model.Dto;
 
 namespace OneClickMiniGame.MiniGameContainers.EvroTecWheelMiniGame.Builders {

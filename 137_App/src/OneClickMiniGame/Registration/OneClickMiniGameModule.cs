@@ -1,0 +1,82 @@
+using System.Linq;
+using Autofac;
+using Monosyne.Threading;
+using OneClickMiniGame.Contracts;
+using OneClickMiniGame.Controller;
+using OneClickMiniGame.MiniGameContainers.AstrologyIncMiniGame;
+using OneClickMiniGame.MiniGameContainers.EvroTecWheelMiniGame;
+using OneClickMiniGame.MiniGameContainers.FarmFortuneFeedingAnimalsMiniGameContainer;
+using OneClickMiniGame.MiniGameContainers.TimeCashFreeSpinsPicker;
+using OneClickMiniGame.MiniGameContainers.WildQueenFreeSpinsPicker;
+using OneClickMiniGame.ResourceHandlers.Contracts;
+using OneClickMiniGame.ResourceHandlers.Implementations;
+using BRITEVEX.AutofacExtensions;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Orchestrator.Registration;
+using SF.Common.Controllers.Infra;
+using SF.Common.UI;
+
+namespace OneClickMiniGame.Registration
+{
+    /// <summary>
+    /// One-click mini-games: the root controller that starts them by type or guid, the session's resource handlers,
+    /// and each game's configuration under the "type" it is started by (and a "skinId" where one game type has
+    /// several skins), picked by the activator as the bonus game host picks its configurations.
+    /// </summary>
+    public class OneClickMiniGameModule : IModuleBootstrapper
+    {
+        public void Register(ContainerBuilder builder)
+        {
+            builder.RegisterType<OneClickMiniGameRootController>()
+                .ExternallyOwned()
+                .PropertiesAutowired((property, instance) => property.PropertyType != typeof(SF.Common.View.ViewContext));
+            builder.RegisterType<OneClickMiniGameResourceContainer>().As<IOneClickMiniGameResourceContainer>()
+                .InstancePerMatchingLifetimeScope("Authenticated");
+            builder.RegisterType<OneClickMiniGameModuleStarter>().As<IFeatureModuleStartable>().SingleInstance();
+
+            // Built on each start: a configuration adds its resource handler when made, and the root controller
+            // removes it when the game is over.
+            builder.RegisterType<EvroTecWheelConfiguration>().As<IOneClickMiniGameConfiguration>()
+                .WithMetadata("type", "evrotec_wheel_minigame");
+            builder.RegisterType<AstrologyIncMiniGameConfiguration>().As<IOneClickMiniGameConfiguration>()
+                .WithMetadata("type", "astrology_wheel_minigame");
+            builder.RegisterType<FeedingAnimalsMiniGameConfiguration>().As<IOneClickMiniGameConfiguration>()
+                .WithMetadata("type", "single_wheel_minigame");
+            builder.RegisterType<WildQueenPickerConfiguration>().As<IOneClickMiniGameConfiguration>()
+                .WithMetadata("type", "wild_queen_freespins_picker_minigame");
+            builder.RegisterType<TimeCashFreeSpinsPickerConfiguration>().As<IOneClickMiniGameConfiguration>()
+                .WithMetadata("type", "time_cash_freespins_picker_minigame");
+
+            builder.Register(c =>
+            {
+                var context = c.Resolve<IComponentContext>();
+                return new OneClickMiniGameConfigurationActivator((type, skinId) =>
+                {
+                    var registration = context.ComponentRegistry
+                        .RegistrationsFor(new Autofac.Core.TypedService(typeof(IOneClickMiniGameConfiguration)))
+                        .FirstOrDefault(r => Equals(r.Target.Metadata.TryGetValue("type", out var t) ? t : null, type) &&
+                                             (!r.Target.Metadata.TryGetValue("skinId", out var skin) || Equals(skin, skinId)));
+                    return registration == null
+                        ? null
+                        : (IOneClickMiniGameConfiguration) context.ResolveComponent(registration, Enumerable.Empty<Autofac.Core.Parameter>());
+                });
+            });
+        }
+    }
+
+    public class OneClickMiniGameModuleStarter : FeatureModuleStarterBase
+    {
+        public OneClickMiniGameModuleStarter(IModulesOrchestrator modulesOrchestrator, IThreadEnvironment threadEnvironment)
+            : base(modulesOrchestrator, threadEnvironment) { }
+
+        protected override string FeatureName => "OneClickMiniGame";
+
+        protected override ControllerBase BuildRootController(IControllerFactory controllerFactory, IViewContext viewContext)
+        {
+            return controllerFactory
+                .CreateEx<OneClickMiniGameRootController>()
+                .WithContext(viewContext)
+                .Build();
+        }
+    }
+}

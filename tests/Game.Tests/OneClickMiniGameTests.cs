@@ -1,0 +1,99 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Autofac;
+using BRITEVEX.EventBusExtensions.Events.Minigame;
+using EventBus;
+using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Widgets;
+using BRITEVEX.Orchestrator.Registration;
+using Server;
+using SF.Common.View;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// 125's one-tap mini-games in the signed-in program: a game started by its type on "MiniGameService" (as the
+    /// calendar starts it), found among the service's games of the type by its skin, downloaded, shown, spun with the
+    /// service's answer, and reported ended with its reward.
+    /// </summary>
+    [Collection("App")]
+    public sealed class OneClickMiniGameTests : IDisposable
+    {
+        private const string Type = "evrotec_wheel_minigame";
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "oneclick-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly GameServerStandIn _server = GameServerStandIn.Start();
+        private readonly TestApp _app;
+        private readonly ILifetimeScope _session;
+
+        public OneClickMiniGameTests()
+        {
+            var scene = Path.Combine(_root, "WheelGameModule/FunPointsWheel/game/scene@.object");
+            Directory.CreateDirectory(Path.GetDirectoryName(scene));
+            File.WriteAllText(scene, "main/item_0:ButtonNode");
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
+            _app = TestApp.Start();
+            _session = FeatureLogin.LogIn(_app, _server).GetAwaiter().GetResult();
+        }
+
+        [Fact]
+        public void AWheelStartedByTypeIsSpunWithTheServicesAnswerAndEndsWithItsReward()
+        {
+            // Two games of the type; the skin's (featureId 157) is played. Wedge i pays 10(i+1) points and moves day i.
+            _server.Store("client/game/" + Type, "{\"games\":[{\"gameId\":\"g-0\",\"info\":{\"featureId\":\"5\"}},{\"gameId\":\"g-1\",\"info\":{\"featureId\":\"157\"}}]}");
+            var wedges = string.Join(",", Enumerable.Range(0, 7).Select(i =>
+                $"{{\"wedgeId\":{i},\"rewards\":[{{\"info\":{{\"skuId\":157,\"skuValue\":{10 * (i + 1)}}}}},{{\"info\":{{\"skuId\":149,\"skuData\":{{\"dayOfWeek\":{i}}}}}}}]}}"));
+            _server.Enqueue("client/game/" + Type + "/g-1", 200, "{\"gameId\":\"g-1\",\"info\":{},\"wedges\":[" + wedges + "]}");
+            _server.Enqueue("client/game/" + Type + "/g-1", 200, "{\"wedgeId\":2,\"rewards\":[{\"info\":{\"skuId\":149,\"skuData\":{\"dayOfWeek\":2},\"result\":\"day-2\"}}]}");
+            var bus = _session.Resolve<IEventBusService>();
+            var events = new List<(string Name, object Data)>();
+            var subscriptions = new[] { "OneClickMiniGameStarted", "OneClickMiniGameEnded" }
+                .Select(name => bus.Subscribe<MiniGameEventData>("BRITEVEX.MiniGameService", name, d => { lock (events) events.Add((name, d)); }))
+                .Append(bus.Subscribe<object>("BRITEVEX.MiniGameService", "BRITEVEX.EvroTecWheelMiniGameFinished", d => { lock (events) events.Add(("BRITEVEX.EvroTecWheelMiniGameFinished", d)); }))
+                .ToList();
+
+            // The scene's holder of the wheel games, in the features' root view.
+            _app.Host.Run(() => Root().AddChild(new ContainerNode(Root().Game) { Id = "holder_wheelGame" }));
+            _app.Host.Run(() => bus.Publish("BRITEVEX.MiniGameService", "StartMinigameByType", new MiniGameEventData(string.Empty, 157, Type)));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => TextOf("funPoint_6")) == "70", 10000);
+            Assert.Equal("30", _app.Host.Run(() => TextOf("funPoint_2")));
+
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Root().BfSearch<WidgetNode>("item_0")?.Tap());
+                return _server.RequestsTo("client/game/" + Type + "/g-1").Count == 2;
+            }, 10000);
+            FeatureLogin.WaitUntil(() => { lock (events) return events.Any(e => e.Name == "OneClickMiniGameEnded"); }, 30000);
+
+            Assert.Equal(new[] { "GET", "POST" }, _server.RequestsTo("client/game/" + Type + "/g-1").Select(c => c.Method));
+            lock (events)
+            {
+                Assert.Equal(new[] { "OneClickMiniGameStarted", "BRITEVEX.EvroTecWheelMiniGameFinished", "OneClickMiniGameEnded" }, events.Select(e => e.Name));
+                Assert.Equal("day-2", events[1].Data);
+                Assert.Equal(("g-1", 157, Type), ((MiniGameEventData)events[2].Data is var d ? (d.Guid, d.SkinId, d.Type) : default));
+            }
+            subscriptions.ForEach(s => s.Dispose());
+        }
+
+        private string TextOf(string id)
+        {
+            var node = Root().BfSearch<AbstractNode>(id);
+            return node == null ? null : (node as BitmapTextNode ?? node.FindByType<BitmapTextNode>().FirstOrDefault())?.Text;
+        }
+
+        private ContainerNode Root() => ((ViewContext)_session.Resolve<IModulesOrchestrator>().RootViewContext).View;
+
+        public void Dispose()
+        {
+            _app.Host.Run(() => _session.Dispose());
+            _app.Dispose();
+            _server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+            try { Directory.Delete(_root, true); } catch (IOException) { }
+        }
+    }
+}
