@@ -447,6 +447,7 @@ namespace BRITEVEX.Segmentation.API
         SegmentGranuarityPerfomanceTest = 1954,
         TrsBadgeBiggerTest = 1955,
         ShowDiamondSegment = 1956,
-        LottoPremiumWithTrs = 1957
+        LottoPremiumWithTrs = 1957,
+        CasinoBonusBaseLayer = 1958
     }
 }

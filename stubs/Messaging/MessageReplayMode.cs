@@ -53,6 +53,8 @@ namespace Messaging
         DontReplay = NoReplay,
         /// <summary>Kept and handed at once to a later subscriber, as ReplayLast (125/CasinoGuard's challenge messages).</summary>
         ReplayDirectly = ReplayLast,
+        /// <summary>The most recent message, as ReplayLast (125/CasinoBonusBL's pushed multiplier).</summary>
+        Last = ReplayLast,
         /// <summary>No replay: only messages from now on, as NoReplay (125/XHunt's progress pushes).</summary>
         Disabled = NoReplay
     }

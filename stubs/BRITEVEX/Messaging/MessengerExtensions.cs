@@ -45,6 +45,13 @@ namespace BRITEVEX.Messaging
             }, messageType, replayMode);
         }
 
+        /// <summary>As the one above, the replay mode before the filter (as 125/CasinoBonusBL names them).</summary>
+        public static Task<IDisposable> Subscribe<TPayload>(this IMessenger messenger, string messageType,
+            Func<Message<TPayload>, Task> handler, MessageReplayMode replayMode, Predicate<Message<TPayload>> filter)
+        {
+            return Subscribe(messenger, messageType, handler, filter, replayMode);
+        }
+
         /// <summary>For messages with no payload: the handler is told only that one came.</summary>
         public static Task<IDisposable> SubscribeEmptyMessage(this IMessenger messenger, string messageType, Func<Task> handler,
             MessageReplayMode replayMode = MessageReplayMode.ReplayAll)

@@ -6,6 +6,7 @@ using EventBus.Extensions;
 using EventBus;
 using Monosyne.Ext;
 using Monosyne.Threading;
+using ApiCommunication.Network;
 using Core;
 using BRITEVEX.CasinoBonusBL.UI.Popups;
 using BRITEVEX.CasinoBonusBL.Service;
@@ -205,7 +206,7 @@ namespace BRITEVEX.CasinoBonusBL.Controller
             {
                 // A lobby handler is attached only when requested. Otherwise closing the popup
                 // just closes it.
-                Action<OperationResult<Monosyne.Unit>> navigateToLobbyDelegate = null;
+                Action<OperationResult<GenericPopupResult>> navigateToLobbyDelegate = null;
                 navigateToLobbyDelegate = _ =>
                 {
                     genericErrorPopup.Closed -= navigateToLobbyDelegate;

@@ -276,7 +276,7 @@ namespace BRITEVEX.CasinoBonusBL.Controller
 				NavigateToLobby();
 			};
 			popup.Closed += navigateToLobbyDelegate;
-			return this.CreateAndShowPopup<Unit>(() => popup);
+			return this.CreateAndShowPopup<Unit, AbstractNode>(() => popup);
 		}
 
 		private void NavigateToLobby()

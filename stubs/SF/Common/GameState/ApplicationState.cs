@@ -17,6 +17,8 @@ namespace SF.Common.GameState
         Unknown,
         /// <summary>The app is in the foreground (125/CasinoGuard shows its popups then).</summary>
         Resume,
+        /// <summary>A machine reached by scrolling the lobby (125/CasinoBonusBL waits for it to be left before a recovery).</summary>
+        MachineByScroll,
         /// <summary>As Attached: a machine's screen is shown (125's level rush).</summary>
         Machine = Attached,
         /// <summary>As Attached: a slot machine's screen is shown (125's social bonus).</summary>

@@ -40,11 +40,11 @@ namespace ApiCommunication.API.Infra.Conveyor
     /// The program has no login page to redirect to on an expired session, so avoidRedirectToLoginPage changes nothing.
     /// Without useSession the request is sent session-less; a failed request always ends in an error, so throwError
     /// changes nothing either. The program shows no reconnect overlay and its server stand-in checks no request
-    /// signature, so showReconnectOverlay, useSignedRequests and needSignature change nothing.
+    /// signature, so showReconnectOverlay, useSignedRequests and needSignature change nothing; nor does preferCache: no answer is cached.
     /// </summary>
     public RequestExecutionParams(bool wrapWithRetry = true, bool ignoreSessionRestore = false, bool avoidRedirectToLoginPage = false,
       bool useSession = true, bool throwError = true, bool showReconnectOverlay = false, bool useSignedRequests = false,
-      bool needSignature = false)
+      bool needSignature = false, bool preferCache = false)
       : this(wrapWithRetry, ignoreSessionRestore || !useSession)
     {
     }

@@ -12,6 +12,9 @@ namespace BRITEVEX.Chips.Api.Model
         public double AverageTotalBet;
         public double Jackpot;
 
+        /// <summary>The chips with the bonus chips not yet added to them.</summary>
+        public int TotalNumberOfChips => ChipsAmount + AdditionalChips;
+
         public ChipsDtoModel Clone() => (ChipsDtoModel)MemberwiseClone();
     }
 }

@@ -25,5 +25,18 @@ namespace BRITEVEX.Chips.Api.Service
 
         /// <summary>Hands each pushed message of this type to the handler as TData, until the subscription is disposed.</summary>
         Task<IDisposable> Subscribe<TData>(string messageType, Func<TData, Task> asyncHandler) where TData : class;
+
+        /// <summary>Whether pushed chips are not yet taken into the state (GetState must have run).</summary>
+        bool HasNewData();
+
+        /// <summary>The state with the pushed chips.</summary>
+        ChipsDtoModel GetNewChips();
+
+        /// <summary>Takes the pushed chips, and their bonus chips, into the state.</summary>
+        void SyncData();
+
+        void ClearChips();
+
+        void SetAverageBet(double averageBet);
     }
 }

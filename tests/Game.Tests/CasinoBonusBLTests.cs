@@ -1,0 +1,93 @@
+using System;
+using System.Linq;
+using Autofac;
+using BRITEVEX.CasinoBonusBL.API.Model;
+using BRITEVEX.CasinoBonusBL.Model.API;
+using BRITEVEX.Contracts.Session;
+using BRITEVEX.EventBusExtensions.Params;
+using BRITEVEX.Segmentation.API;
+using EventBus;
+using EventBus.Extensions;
+using Server;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// 125's roulette casino bonus logic in the signed-in program (a player with the casino bonus feature): the bonus
+    /// of a machine loaded when its bonus component asks (chips, state, configuration), and a bonus game opened by
+    /// its guid and played, each with the casino bonus service's answers, its results published for the view.
+    /// </summary>
+    [Collection("App")]
+    public sealed class CasinoBonusBLTests : IDisposable
+    {
+        private const string Component = "BRITEVEX.Machines.Slots.CasinoBonus.BonusComponent";
+        private const string Topic = "BRITEVEX.CasinoBonusBL";
+        private readonly GameServerStandIn _server = GameServerStandIn.Start();
+        private readonly TestApp _app;
+        private readonly ILifetimeScope _session;
+
+        public CasinoBonusBLTests()
+        {
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
+            _app = TestApp.Start();
+            _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.CasinoBonusBaseLayer }).GetAwaiter().GetResult();
+            _server.Store("state/valuesByName", "{\"chipsAmount\":12,\"averageBet\":200}");
+            _server.Store("client/fullConfig/roulette", "{\"rules\":{\"maxBet\":3}}");
+        }
+
+        private IEventBusService Bus => _session.Resolve<IEventBusService>();
+
+        [Fact]
+        public void AMachinesBonusIsLoadedWithItsChipsStateAndConfigurationForTheView()
+        {
+            _server.Store("client/config", "{\"multiplier\":5}");
+            CasinoBonusBLViewDtoModel view = null;
+            using var subscription = Bus.Subscribe<CasinoBonusBLViewDtoModel>(Topic, "InitCasinoBonusViewResource", v => view = v);
+
+            _app.Host.Run(() =>
+            {
+                Bus.PublishSimple(Component, "InitializeCasinoBonusBLController");
+                Bus.Publish(Component, "InitCasinoBonusResource", Tuple.Create(CasinoBonusGameParams.Create("461", 461), "roulette"));
+            });
+
+            FeatureLogin.WaitUntil(() => view != null);
+            Assert.Equal(("461", 12), (view.identifier.GameId, view.casinoBonusData._chipsDtoModel.ChipsAmount));
+            // The chips' value is the average bet times the bonus' multiplier.
+            Assert.Equal((5d, 1000d), (view.casinoBonusData._casinoBonusBlInfoModel.Multiplier, view.casinoBonusData._casinoBonusBlInfoModel.ChipsValue));
+            Assert.NotNull(view.casinoBonusData._casinoBonusBlConfigModel.Rules);
+            Assert.Single(_server.RequestsTo("client/fullConfig/roulette"));
+        }
+
+        [Fact]
+        public void ABonusOpenedByItsGuidIsPlayedAtTheServiceAndItsResultPublished()
+        {
+            _server.Store("client/game/instance", "{\"gameGuid\":\"rg-1\",\"gameType\":\"roulette\"}");
+            _server.Store("client/game/play", "{\"totalWin\":3600}");
+            CasinoBonusBLOpenByGuidDtoModel opened = null;
+            CasinoBonusBLResultModel result = null;
+            using var openSubscription = Bus.Subscribe<CasinoBonusBLOpenByGuidDtoModel>(Topic, "OpenCasinoBonusByGuid", o => opened = o);
+            using var playSubscription = Bus.Subscribe<CasinoBonusBLResultModel>(Topic, "OnPlayDelegate", r => result = r);
+
+            _app.Host.Run(() => Bus.Publish("BRITEVEX.SicBoBonus", "OpenSicBoByGuid", new OpenCasinoBonusParams("rg-1", "461", new System.Threading.Tasks.TaskCompletionSource())));
+            FeatureLogin.WaitUntil(() => opened != null);
+            Assert.Equal(("rg-1", 461, "rg-1", 12), (opened.gameGuid, opened.resourceId, opened.casinoBonusBLBonusInfoModel.Guid, opened.chipsDtoModel.ChipsAmount));
+            Assert.Contains("rg-1", Assert.Single(_server.RequestsTo("client/game/instance")).Query);
+
+            _app.Host.Run(() => Bus.Publish("BRITEVEX.CasinoBonusView", "OnPlayDelegate", new[] { "red:100" }));
+            FeatureLogin.WaitUntil(() => result != null);
+            Assert.Equal(3600d, result.TotalWin);
+            var play = Uri.UnescapeDataString(Assert.Single(_server.RequestsTo("client/game/play")).Body);
+            Assert.Contains("rg-1", play);
+            Assert.Contains("red:100", play);
+        }
+
+        public void Dispose()
+        {
+            _app.Host.Run(() => _session.Dispose());
+            _app.Dispose();
+            _server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+        }
+    }
+}
