@@ -1,14 +1,18 @@
 using System;
+using System.IO;
 using System.Linq;
 using Autofac;
 using BRITEVEX.CasinoBonusBL.API.Model;
 using BRITEVEX.CasinoBonusBL.Model.API;
+using BRITEVEX.CommonViews.Popups;
 using BRITEVEX.Contracts.Session;
 using BRITEVEX.EventBusExtensions.Params;
 using BRITEVEX.Segmentation.API;
 using EventBus;
 using EventBus.Extensions;
+using Monosyne.Scene.V3;
 using Server;
+using SF.Common.View.Communication;
 using Xunit;
 
 namespace Game.Tests
@@ -23,12 +27,15 @@ namespace Game.Tests
     {
         private const string Component = "BRITEVEX.Machines.Slots.CasinoBonus.BonusComponent";
         private const string Topic = "BRITEVEX.CasinoBonusBL";
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "casinobonus-tests-" + Guid.NewGuid().ToString("N"));
         private readonly GameServerStandIn _server = GameServerStandIn.Start();
         private readonly TestApp _app;
         private readonly ILifetimeScope _session;
 
         public CasinoBonusBLTests()
         {
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.CommonViews.Popups");
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
             _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.CasinoBonusBaseLayer }).GetAwaiter().GetResult();
@@ -82,12 +89,32 @@ namespace Game.Tests
             Assert.Contains("red:100", play);
         }
 
+        [Fact]
+        public void ABonusTheServiceCannotReadShowsTheConnectionLostPopupWhoseOkGoesBackToTheLobby()
+        {
+            _server.Enqueue("client/game/instance", 500);
+            var backToLobby = false;
+            using var subscription = Bus.SubscribeSimple(Topic, "BackToLobby", () => backToLobby = true);
+
+            _app.Host.Run(() => Bus.Publish("BRITEVEX.SicBoBonus", "OpenSicBoByGuid", new OpenCasinoBonusParams("rg-2", "461", new System.Threading.Tasks.TaskCompletionSource())));
+            ConnectionLostPopup popup = null;
+            FeatureLogin.WaitUntil(() => (popup = _app.Host.Run(() => FeatureLogin.Find<ConnectionLostPopup>(Screen))) != null);
+            Assert.False(backToLobby);
+
+            _app.Host.Run(() => popup.ButtonOk.Tap());
+            FeatureLogin.WaitUntil(() => backToLobby);
+        }
+
+        private ContainerNode Screen => _app.Resolve<IObservableViewContext>().ViewContext.View;
+
         public void Dispose()
         {
             _app.Host.Run(() => _session.Dispose());
             _app.Dispose();
             _server.Dispose();
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            try { Directory.Delete(_root, true); } catch (IOException) { }
         }
     }
 }
