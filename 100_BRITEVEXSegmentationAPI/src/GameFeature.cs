@@ -456,5 +456,8 @@ namespace BRITEVEX.Segmentation.API
         Adventures2019 = 2251,
         AdventurePanel = 2252,
         AdventuresV3 = 2253,
+        /// <summary>The casino bonus base layer's segment (125/CasinoBonusBL); its id is not in the tree: numbered after the
+        /// others.</summary>
+        CasinoBonusBaseLayer = 1959,
     }
 }

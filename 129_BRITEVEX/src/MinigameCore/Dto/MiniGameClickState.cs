@@ -79,6 +79,11 @@ namespace BRITEVEX.MinigameCore.Dto
         Choose = Finish,
         // The names the heads-or-tails bonus gives a round with more to come and the last one.
         MiddleMiniGame = Click,
-        FinishMiniGame = Finish
+        FinishMiniGame = Finish,
+        // The one-click mini-games' names for their one click, which ends the game.
+        UserAction = Finish,
+        Pick = Finish,
+        Answered = Finish,
+        WaitAnimation = Finish,
     }
 }

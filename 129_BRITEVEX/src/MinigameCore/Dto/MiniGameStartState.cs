@@ -66,5 +66,10 @@ namespace BRITEVEX.MinigameCore.Dto
 		AutoContinue = Start,
 		// The name the Lucy casino map wheel gives its first start.
 		Active = Start,
+		// The one-click mini-games' names for their start.
+		Success = Start,
+		Default = Start,
+		Ready = Start,
+		PickMandatory1 = Start,
 	}
 }

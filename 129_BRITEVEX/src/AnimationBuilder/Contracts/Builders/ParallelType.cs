@@ -17,6 +17,9 @@ namespace BRITEVEX.AnimationBuilder.Contracts.Builders
 		Wait = WaitAll,
 		// The name the heads-or-tails bonus gives it: its groups of flips, flights and texts, all of them awaited.
 		Fast = WaitAll,
+		// The names the one-click mini-games give it.
+		None = WaitAll,
+		Sequential = WaitAll,
 		/// <summary>
 		/// The group completes when its first child finishes.
 		/// </summary>
