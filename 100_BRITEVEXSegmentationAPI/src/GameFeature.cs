@@ -259,6 +259,12 @@ namespace BRITEVEX.Segmentation.API
         MachineEligibility = 1428,
         Stash = 1474,
         MgapJackpot = 1450,
+        /// <summary>047's three-jackpot reel animation checks the segment under its id.</summary>
+        Res1450 = MgapJackpot,
+        /// <summary>047's double mini-game after purchase, and the loyalty perks offer on it. Their ids are not in the
+        /// tree: numbered from 4701, where no other id is.</summary>
+        DoubleMgap = 4701,
+        DynamicLoyalty = 4702,
         DrinkOnUs3Cocktails = 1452,
         DrinkOnUs7Cocktails = 1451,
         RewardedVideosAfterSpecialBonus = 1609,

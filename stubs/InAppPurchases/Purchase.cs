@@ -12,6 +12,8 @@ namespace InAppPurchases
         Canceled,
         Failed,
         Unavailable,
+        /// <summary>Bought, as 047's spin purchase names it.</summary>
+        Completed = Purchased
     }
 
     public enum PurchaseError

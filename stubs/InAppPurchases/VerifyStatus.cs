@@ -10,5 +10,7 @@ namespace InAppPurchases
         /// <summary>The verification could not reach the server.</summary>
         NetworkError,
         Error,
+        /// <summary>Asked, its answer not come yet (047).</summary>
+        InProgress
     }
 }

@@ -7,6 +7,9 @@ namespace Messaging
         ReplayAll,
         ReplayLast,
 
+        /// <summary>The name 047's double mini-game service gives ReplayLast: the offer sent before it subscribed.</summary>
+        LastWithRelated = ReplayLast,
+
         /// <summary>The name some subscribers give ReplayLast.</summary>
         LastReceived = ReplayLast,
 

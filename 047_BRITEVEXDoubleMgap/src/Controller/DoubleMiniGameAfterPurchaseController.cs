@@ -55,6 +55,8 @@ using BRITEVEX.Shared.PerksPlus.View;
 using BRITEVEX.SlotoStore.Core.Model.PaymentPage;
 using BRITEVEX.Sharing.API;
 using BRITEVEX.Sharing.API.Command;
+using BRITEVEX.GameSharing.API.Model;
+using BRITEVEX.Machines.Contracts.Operations;
 using BRITEVEX.StaticAssetsLoadingSettings;
 
 namespace BRITEVEX.DoubleMgap.Controller
@@ -658,7 +660,7 @@ namespace BRITEVEX.DoubleMgap.Controller
         private async Task CompleteWithErrorPopup()
         {
             // An error popup is shown in the locked context before the cycle ends.
-            await this.CreateAndShowPopup<Unit, DoubleMiniGameAfterPurchaseController, AbstractNode>(
+            await this.CreateAndShowPopup<GenericPopupResult, AbstractNode>(
                 () => UIFactory.CreateAndInitialize<GenericErrorPopup>(),
                 _lockedContext );
             Complete();
@@ -732,10 +734,11 @@ namespace BRITEVEX.DoubleMgap.Controller
         private async void Complete()
         {
             _lastDoubleSpinModel = null;
+            // The win is read before the reset: the reset clears the spins it is made from.
+            var model = _mgapService.DoubleWinData;
             _mgapService.Reset();
             DisposePresenters();
             _eventBusService.Publish( "Payments.Popup", "PaymentPopupClosed", PaymentPageType.EstimatedCurationStageEnding );
-            var model = _mgapService.DoubleWinData;
             if ( model != null )
             {
                 await _buyHandler.ShowSuccessfulPurchasePopup( model, _lastSuccessfulPurchaseResult, false );

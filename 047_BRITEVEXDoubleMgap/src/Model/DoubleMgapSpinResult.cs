@@ -3,6 +3,7 @@ using Monosyne.Ext;
 using BRITEVEX.Sharing.API.Model;
 using BRITEVEX.Sharing.API.Model.Facebook;
 using BRITEVEX.Sharing.API.Model.Social;
+using BRITEVEX.GameSharing.API.Model;
 
 namespace BRITEVEX.DoubleMgap.Model
 {

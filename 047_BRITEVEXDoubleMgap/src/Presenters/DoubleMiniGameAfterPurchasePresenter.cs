@@ -19,6 +19,8 @@ using BRITEVEX.StaticAssetsLoadingSettings;
 using BRITEVEX.TextResources;
 using BRITEVEX.DoubleMgap.Model;
 using Monosyne.Ext;
+using Monosyne.Threading;
+using SF.Common.Settings;
 
 namespace BRITEVEX.DoubleMgap.Presenters
 {

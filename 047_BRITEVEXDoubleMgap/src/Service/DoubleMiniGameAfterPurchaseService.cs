@@ -258,12 +258,12 @@ namespace BRITEVEX.DoubleMgap.Service
                     return null;
                 }
                 return new DoubleWinViewModel(
-                    winAmount: (double)_doubleSpinResult.winAmount, 
+                    finalWinAmount: (double)_doubleSpinResult.winAmount, 
                     winMultiplier: (double)_doubleSpinResult.finalWinMultiplier,
-                    srPoints: (double)_doubleSpinResult.srPoints,
+                    srPoints: (int)_doubleSpinResult.srPoints,
                     origTransactionAmount: (double)_doubleSpinResult.origTransactionAmount,
                     origTransactionCost: (double)_doubleSpinResult.origTransactionCost,
-                    sharedCouponToken: _doubleSpinResult.sharedCouponEvidenceToken);
+                    sharedCouponEvidenceToken: _doubleSpinResult.sharedCouponEvidenceToken);
             }
         }
 

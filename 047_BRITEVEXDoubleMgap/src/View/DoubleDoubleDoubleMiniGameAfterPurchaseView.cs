@@ -19,6 +19,7 @@ using PaymentPageTemplate.API;
 using Monosyne.Visual.StateMachines;
 using Monosyne.Renderers;
 using BRITEVEX.Shared.PerksPlus.View;
+using CheckBoxNode = SF.Common.UI.ModelView.CheckBoxNode;
 
 namespace BRITEVEX.DoubleMgap.View
 {
@@ -719,6 +720,11 @@ namespace BRITEVEX.DoubleMgap.View
     /// the second spin.
     /// </summary>
     public Task AnimateWin(int spinNumber) => spinNumber == 1 ? this._firstSpinIndication.PostStateMachineEventAsync("winAnim", new CancellationToken()) : this._secondSpinIndication.PostStateMachineEventAsync("winAnim", new CancellationToken());
+
+    /// <summary>
+    /// Puts the three reels back from their stop state to their start state; ends when all three did.
+    /// </summary>
+    public Task FromStopToStart() => Task.WhenAll(this._reel0.PostStateMachineEventAsync("from_stop_to_start", new CancellationToken()), this._reel1.PostStateMachineEventAsync("from_stop_to_start", new CancellationToken()), this._reel2.PostStateMachineEventAsync("from_stop_to_start", new CancellationToken()));
 
     /// <summary>
     /// Chooses the select layout of Info for the currency, in the same way ShowInfoPurchase chooses

@@ -52,7 +52,7 @@ namespace BRITEVEX.DoubleMgap.View
         {
             // The reward is rounded to whole coins and counted up over 1300 ms, e.g. 2499.6 shows
             // as "+2500".
-            _txtCoins.AnimateLongValue((long)Math.Round(finalReward), 1300, "+{0}");
+            _txtCoinstxtCoins.AnimateLongValue((long)Math.Round(finalReward), 1300, "+{0}");
         }
 
         public void ToggleBtn(bool enabled)

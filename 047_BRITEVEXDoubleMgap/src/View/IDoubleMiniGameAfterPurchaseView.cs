@@ -6,6 +6,7 @@ using Monosyne.Scene.V3.Widgets;
 using SF.Common.Navigation;
 using SF.Common.UI;
 using BRITEVEX.Presenters.Presenter;
+using CheckBoxNode = SF.Common.UI.ModelView.CheckBoxNode;
 
 namespace BRITEVEX.DoubleMgap.View
 {
@@ -30,6 +31,7 @@ namespace BRITEVEX.DoubleMgap.View
         event Action Swiped;
         event Action BackButtonClicked;
         event Action OnViewShow;
+        event Action Disposing;
         ContainerNode ExtraBenefitsBoxContainer { get; }
         CheckBoxNode ShareBtn { get; }
         /// <summary>

@@ -17,6 +17,7 @@ namespace BRITEVEX.DoubleMgap.View
         /// Raised when the reward count-up begins.
         /// </summary>
         event Action StartCounting;
+        event Action Disposing;
         void SetReward(double finalReward);
         void ToggleBtn(bool enabled);
         void Subscribe();

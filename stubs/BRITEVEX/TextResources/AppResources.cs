@@ -423,6 +423,9 @@ namespace BRITEVEX.TextResources
         public static string Popups_line_YourStarDiceResultIs => "Your Star Dice result: {0} x {1} = {2} coins";
         public static string Booster_StarDiceFullName => "Star Dice";
         public static string Popups_btnName_Collect => "COLLECT";
+        /// <summary>047's double mini-game: its button and its spin line.</summary>
+        public static string LuckySpin_SpinButton => "SPIN";
+        public static string LuckySpin_SpinText => "SPIN TO MULTIPLY YOUR PURCHASE";
         public static string Popups_line_StarDiceIsExperiencing => "Star Dice is experiencing technical difficulties. Please try again later.";
         // The adventures jackpot's panel and popups (025).
         public static string AdventuresJackpot_JackpotPanel_WinnerField => "WINNER";

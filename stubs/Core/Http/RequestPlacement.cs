@@ -38,6 +38,8 @@ namespace Core.Http
         Absolute = Url,
         /// <summary>The request's fields are its body, as with Body (125's second currency calls).</summary>
         Context = Body,
+        /// <summary>The request's fields are its body, sent as a form, as with Body (047's double mini-game calls).</summary>
+        DataForm = Body,
         /// <summary>The fields go into the URL's query string, as with Url (125's bundles call).</summary>
         Uri = Url,
         /// <summary>The request's fields are its body, as with Body (125's coupon calls).</summary>

@@ -13,5 +13,9 @@ namespace Monosyne.Events
         }
 
         public SwipeDirection Direction { get; }
+
+        /// <summary>The swipe as seen in a node's own coordinates (047's double mini-game); the stand-in's nodes are
+        /// neither rotated nor mirrored, so its direction stays.</summary>
+        public SwipeEvent ApplyTransformModel(Monosyne.Models.TransformModel transformModel) => this;
     }
 }

@@ -34,6 +34,12 @@ namespace ApiCommunication.Network
             Headers = headers;
         }
 
+        /// <summary>The address with where its fields go named as requestPlacement (047's double mini-game calls).</summary>
+        public RpcAddress(IServerCommunicator serverCommunicator, string MethodPath, RequestPlacement requestPlacement)
+            : this(serverCommunicator, MethodPath, requestPlacement, HttpMethod.Post)
+        {
+        }
+
         /// <summary>The address with its HTTP verb named as method (125's level map collect call).</summary>
         public RpcAddress(IServerCommunicator serverCommunicator, string MethodPath, HttpMethod method,
             RequestPlacement placement = RequestPlacement.Body)

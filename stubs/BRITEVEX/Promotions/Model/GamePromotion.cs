@@ -16,6 +16,8 @@ namespace BRITEVEX.Promotions.Model
         MegaBonusFriendsMultiplier,
         StatusBoost,
         Lootbox_star_dice,
-        Status
+        Status,
+        /// <summary>The loyalty perks indication on 047's double mini-game.</summary>
+        Mgap
     }
 }

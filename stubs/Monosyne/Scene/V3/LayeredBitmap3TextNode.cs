@@ -1,10 +1,11 @@
-// Stand-in written from the program's callers: Monosyne.Scene.V3.LayeredBitmap3TextNode is used here but not held by this program.
-
+// Stand-in for the Monosyne engine's layered bitmap-font text node (Monosyne.Scene.V3.LayeredBitmap3TextNode): a text
+// node that keeps the text it shows (its layers are drawn alike, so they are not kept apart).
 namespace Monosyne.Scene.V3
 {
-    public partial class LayeredBitmap3TextNode
+    public partial class LayeredBitmap3TextNode : AbstractTextRendererNode
     {
-        public virtual global::Monosyne.Renderers.ITextRenderer TextLineRenderer { get; set; }
-        public virtual dynamic TextRenderer { get; set; }
+        public LayeredBitmap3TextNode(Game game) : base(game)
+        {
+        }
     }
 }

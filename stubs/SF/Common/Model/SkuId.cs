@@ -156,6 +156,9 @@ namespace SF.Common.Model
         /// <summary>Cards, as Card (125/CasinoGuard builds its card rewards as Card and dresses their icons as Cards); the
         /// others its icons name have numbers of their own, apart from the rest (their real SKU numbers are not known).</summary>
         Cards = Card,
+        /// <summary>047's double mini-game spin as a payment page benefit (and its Canadian pages'); numbers not in the tree.</summary>
+        mg_spin = 204701,
+        mg_spin_loonie = 204702,
         ClanPoints = 910001,
         RoyalTickets = 910002,
         BattlePass = 910003,

@@ -241,5 +241,6 @@ namespace SF.Common.UI
         AdventuresJackpot,
         StretchHorizNoConstrain,
         ViaConstructorActivator,
+        GameUI,
     }
 }

@@ -13,5 +13,15 @@ namespace ApiCommunication.API.Infra.Conveyor
         {
             return conveyor.MakeRequest<T>(rpcAddress, requestDtoFactory, default(RequestExecutionParams));
         }
+
+        /// <summary>The answer's field of that name read as T; a null field: the whole answer (047's double mini-game calls).</summary>
+        public static async Task<T> MakeRequest<T>(this IRequestConveyor conveyor, RpcAddress rpcAddress, Func<object> requestDtoFactory,
+            RequestExecutionParams reqParams, string field) where T : class
+        {
+            if (field == null)
+                return await conveyor.MakeRequest<T>(rpcAddress, requestDtoFactory, reqParams);
+            var answer = await conveyor.MakeRequest<Newtonsoft.Json.Linq.JObject>(rpcAddress, requestDtoFactory, reqParams);
+            return answer?[field]?.ToObject<T>();
+        }
     }
 }

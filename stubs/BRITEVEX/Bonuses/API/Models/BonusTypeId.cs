@@ -151,6 +151,8 @@ namespace BRITEVEX.Bonuses.API.Models
         /// <summary>The free lotto draw and the special bonus its balls multiply (125/LottoBonus).</summary>
         LottoBonusFree,
         RoyalSpecialBonus,
-        SpecialBonus
+        SpecialBonus,
+        /// <summary>The double mini-game after purchase's spin (047), recovered as a bonus.</summary>
+        DoubleSpin
     }
 }

@@ -20,6 +20,8 @@ namespace BRITEVEX.InApp.API.Model
         /// <summary>The golden spin offer shows after a mega bonus spin (125/MegaBonus).</summary>
         MegaBonus,
         /// <summary>The offer before the premium lotto draw (125/LottoBonus).</summary>
-        BeforeLottoBonusPremium
+        BeforeLottoBonusPremium,
+        /// <summary>The loyalty perks offer on 047's double mini-game.</summary>
+        VIPGoldNow
     }
 }

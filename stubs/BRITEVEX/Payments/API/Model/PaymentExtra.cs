@@ -4,5 +4,8 @@ namespace BRITEVEX.Payments.API.Model
     public class PaymentExtra
     {
         public TransactionStatusResponse TransactionStatusResponse { get; set; }
+
+        /// <summary>The transaction the purchase was made over.</summary>
+        public string TransactionId { get; set; }
     }
 }

@@ -34,10 +34,16 @@ namespace BRITEVEX.Payments.API.Model
         Completed = Success,
         Complete = Success,
         OK = Success,
+        /// <summary>047's spin purchase cancelled by the player (as Cancelled), bought (as Success).</summary>
+        PurchaseCancelled = Cancelled,
+        Finished = Success,
         Failure = Failed,
         PaymentRestricted = Restricted,
         Succeeded = Success,
         PaymentsRestricted = Restricted,
-        ProcessingError
+        ProcessingError,
+        /// <summary>047's spin purchase: blocked for a VPN; aborted (its token cancelled).</summary>
+        ErrorDueToVpn,
+        Aborted
     }
 }

@@ -119,6 +119,8 @@ namespace BRITEVEX.Payments.API.Model
         /// <summary>The hunt's pass page, asked among the in-app pages (125/XHunt).</summary>
         NewXHuntPass,
         InApp,
-        LottoBonus
+        LottoBonus,
+        /// <summary>The page of 047's double mini-game after purchase (its spin offer).</summary>
+        EstimatedCurationStageEnding
     }
 }

@@ -30,6 +30,8 @@ namespace BRITEVEX.Payments.API.Model
         /// <summary>An in-app purchase, and the hunt's pass bought (125/XHunt).</summary>
         InApp,
         NewXHuntPurchase,
-        LottoBonusBalance
+        LottoBonusBalance,
+        /// <summary>Paid with SlotoBucks (047's double mini-game spin).</summary>
+        SlotoBucks
     }
 }

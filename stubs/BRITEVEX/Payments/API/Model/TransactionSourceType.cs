@@ -112,6 +112,9 @@ namespace BRITEVEX.Payments.API.Model
         FromExcursionsResultPopup,
         /// <summary>The premium lotto draw bought from its screen, or from the are-you-sure popup on closing it (125/LottoBonus).</summary>
         LottoBonusPremiumBuy,
-        LottoBonusPremiumBuyClose
+        LottoBonusPremiumBuyClose,
+        /// <summary>The double mini-game after a coin purchase (047): its spin bought, its offer shown.</summary>
+        DoubleMgap,
+        DoubleMiniGameAfterPurchase
     }
 }

@@ -17,5 +17,7 @@ namespace BRITEVEX.Sharing.API.Model
         LottoBonusRegularShare,
         LottoBonusPremiumRegularShare,
         LottoBonusPremiumSuperShare,
+        /// <summary>A win shared with a gift coupon (047's double mini-game).</summary>
+        EventOffering_GiftCouponShared
     }
 }

@@ -19,5 +19,7 @@ namespace BRITEVEX.RegistrationReminders.API.Model
         WinMegabonus,
         RewardShare,
         BuySuccess,
+        /// <summary>A double mini-game after purchase win shared (047).</summary>
+        DoubleMiniGameAfterPurchase
     }
 }

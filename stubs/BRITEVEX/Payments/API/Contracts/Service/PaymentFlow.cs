@@ -94,7 +94,7 @@ namespace BRITEVEX.Payments.API.Contracts.Service
                 Log.Warn($"Purchase of {mobileProductName} was not verified: {e.Message}");
             }
 
-            var extra = new PaymentExtra { TransactionStatusResponse = answer };
+            var extra = new PaymentExtra { TransactionStatusResponse = answer, TransactionId = transaction.TransactionId };
             if (answer?.result != "OK")
             {
                 var verifyStatus = answer == null ? VerifyStatus.NotVerified : VerifyStatus.Failed;

@@ -20,6 +20,11 @@ namespace BRITEVEX.Payments.API.Contracts.View
             IViewContext lockedContext, bool isPurchasedWithPromo, bool purchaseWithStampCard, long extraPicks, long doorsExtraTickets,
             double slotoBucks, bool withCoinsAnimation);
 
+        /// <summary>The same, as 047's double mini-game gives it (a long for the hints).</summary>
+        Task ShowSuccessPopup(IControllerBase controller, double purchasedAmount, double cost, long srPoints, double clubPoints, long hintsOffer,
+            IViewContext lockedContext, bool isPurchasedWithPromo, bool purchaseWithStampCard, long extraPicks, long doorsExtraTickets,
+            double slotoBucks, bool withCoinsAnimation);
+
         /// <summary>The coins bought (with what came with them), over the controller's screen (125's feature offers).</summary>
         Task ShowSuccessPopup(IControllerBase controller, double purchasedAmount, double cost, long srPoints, double clubPoints, long hintsOffer,
             long extraPicksPoints = 0, long doorsTicketsAmount = 0, double slotoBucksAmount = 0, bool forceShowSlotoBucks = false);

@@ -44,6 +44,11 @@ namespace BRITEVEX.Payments.API.Contracts.View
             ShowSuccess(lockedContext, string.Format(AppResources.Payments_line_CoinsAdded, Amount(purchasedAmount)));
 
         public Task ShowSuccessPopup(IControllerBase controller, double purchasedAmount, double cost, long srPoints, double clubPoints, long hintsOffer,
+            IViewContext lockedContext, bool isPurchasedWithPromo, bool purchaseWithStampCard, long extraPicks, long doorsExtraTickets,
+            double slotoBucks, bool withCoinsAnimation) =>
+            ShowSuccess(lockedContext, string.Format(AppResources.Payments_line_CoinsAdded, Amount(purchasedAmount)));
+
+        public Task ShowSuccessPopup(IControllerBase controller, double purchasedAmount, double cost, long srPoints, double clubPoints, long hintsOffer,
             long extraPicksPoints = 0, long doorsTicketsAmount = 0, double slotoBucksAmount = 0, bool forceShowSlotoBucks = false) =>
             ShowSuccess(((ControllerBase)controller).ViewContext, string.Format(AppResources.Payments_line_CoinsAdded, Amount(purchasedAmount)));
 

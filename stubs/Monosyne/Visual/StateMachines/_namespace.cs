@@ -1,0 +1,5 @@
+// Stand-in written from the program's callers: namespace Monosyne.Visual.StateMachines is used here but not held by this program.
+
+namespace Monosyne.Visual.StateMachines
+{
+}

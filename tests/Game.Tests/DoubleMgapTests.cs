@@ -1,0 +1,150 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Web;
+using Android.BillingClient.Api;
+using Autofac;
+using BRITEVEX.DoubleMgap.View;
+using BRITEVEX.Payments.API.Model;
+using BRITEVEX.RemoteResourcesExtensions.Assets;
+using BRITEVEX.Contracts.Session;
+using BRITEVEX.Segmentation.API;
+using BRITEVEX.Shared.Common.Model;
+using EventBus;
+using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Widgets;
+using PaymentPageTemplate.API.Model;
+using PaymentPageTemplate.API.Model.Benefits;
+using Server;
+using SF.Common.GameState;
+using SF.Common.Model;
+using SF.Common.View;
+using SF.Common.View.Communication;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// 047's double mini-game after a coin purchase in the signed-in program (segment and feature DoubleMgap on): the
+    /// server's "mgap.purchase.enable" message offers the paid spin with the server's multipliers and the offer's payment
+    /// page; the spin is bought in the store, or the offer cancelled at the server; a payment page offering the spin has
+    /// the mini-game's assets fetched.
+    /// </summary>
+    [Collection("App")]
+    public sealed class DoubleMgapTests : IDisposable
+    {
+        private const string Verify = "purchase/verify";
+
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "mgap-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly GameServerStandIn _server = GameServerStandIn.Start();
+        private readonly TestApp _app;
+        private readonly ILifetimeScope _session;
+
+        public DoubleMgapTests()
+        {
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.DoubleMgap", "BRITEVEX.CommonViews.Popups");
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
+            PlayBillingStandIn.Reset();
+            PlayBillingStandIn.AddProduct("mgap_1", "inapp", "$1.99", "USD");
+            _server.Store("game/multipliers", "{\"multipliers\":[1.5,2,3,5,10,20]}");
+            _server.Store("payment_pages/EstimatedCurationStageEnding", "{\"pageId\":6,\"options\":[{\"optionId\":1,\"pageAttributeId\":77," +
+                "\"mobileProductName\":\"mgap_1\",\"cost\":1.99,\"currencyId\":0}]}");
+            _app = TestApp.Start();
+            _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.DoubleMgap }, GameFeatureString.DoubleMgap)
+                .GetAwaiter().GetResult();
+            // The screen on top changes (the lobby comes up): the feature's controller is built on it.
+            _app.Host.Run(() => _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Lobby);
+        }
+
+        private ContainerNode Root => _app.Host.Run(() => ((ViewContext)_app.Resolve<IObservableViewContext>().ViewContext).View);
+
+        private T Shown<T>(string id = null) where T : AbstractNode
+        {
+            T found = null;
+            FeatureLogin.WaitUntil(() => (found = _app.Host.Run(() => FeatureLogin.Find<T>(Root, id))) != null);
+            return found;
+        }
+
+        private static string Frame(string id, string type, string payload) =>
+            $"{{\"id\":\"{id}\",\"type\":\"{type}\",\"payload\":{payload}}}";
+
+        /// <summary>The server offers the spin after a coin purchase; the offer's popup comes up.</summary>
+        private DoubleDoubleDoubleMiniGameAfterPurchaseView Offer()
+        {
+            _server.Push("messaging", Frame("p1", "mgap.purchase.enable", "{\"sourceTransactionTicket\":42,\"sourcePageAttributeId\":77,\"purchaseEnabled\":true}"));
+            var view = Shown<DoubleDoubleDoubleMiniGameAfterPurchaseView>();
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => view._txtMultiply2Spins.TextRenderer.Text) == "20");
+            return view;
+        }
+
+        [Fact]
+        public void A_purchase_offer_from_the_server_shows_the_multipliers_and_the_price()
+        {
+            var opened = new List<PaymentPageType>();
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().Subscribe<PaymentPageType>("Payments.Popup", "PaymentPopupOpened", t => { lock (opened) opened.Add(t); }));
+
+            var view = Offer();
+
+            Assert.Contains("1.99", _app.Host.Run(() => view._btnSpinTwicePurchaseSpinTwicePurchaseBtnTxt.TextRenderer.Text));
+            Assert.Equal("77", HttpUtility.ParseQueryString(_server.RequestsTo("payment_pages/EstimatedCurationStageEnding").Single().Query)["attributeId"]);
+            lock (opened) Assert.Equal(new[] { PaymentPageType.EstimatedCurationStageEnding }, opened);
+        }
+
+        [Fact]
+        public void The_spin_is_bought_in_the_store_over_a_transaction_the_server_verifies()
+        {
+            _server.Store("transaction/create", "{\"result\":\"OK\",\"transactionId\":\"tx-9\"}");
+            _server.Store(Verify, "{\"result\":\"OK\"}");
+            var view = Offer();
+
+            PlayBillingStandIn.PayNextPurchase();
+            _app.Host.Run(() => view._btnSpinTwicePurchase.Tap());
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo(Verify).Count == 1);
+            var create = HttpUtility.ParseQueryString(_server.RequestsTo("transaction/create").Single().Body);
+            Assert.Equal(("SlotoBucks", "77", "DoubleMgap"), (create["payment_type"], create["page_attribute_id"], create["source"]));
+            Assert.Equal("tx-9", HttpUtility.ParseQueryString(_server.RequestsTo(Verify)[0].Body)["transaction_id"]);
+        }
+
+        [Fact]
+        public void Closing_the_offer_cancels_the_purchase_at_the_server()
+        {
+            _server.Store("purchase/disable", "{}");
+            var view = Offer();
+
+            _app.Host.Run(() => view._closeBtn.Tap());
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("purchase/disable").Any());
+            Assert.Equal("42", HttpUtility.ParseQueryString(_server.RequestsTo("purchase/disable").Single().Body)["sourceTransactionTicket"]);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<DoubleDoubleDoubleMiniGameAfterPurchaseView>(Root)) == null);
+        }
+
+        [Fact]
+        public void A_payment_page_offering_the_spin_has_the_mini_game_assets_fetched()
+        {
+            var page = new PaymentPageTemplateModel { CardHolders = new[] { new PaymentPageTemplateCardHolderModel { Cards = new[] {
+                new PaymentPageTemplateCardModel { Benefits = new[] { new PaymentPageTemplateBenefitModel { SkuId = SkuId.mg_spin } } } } } } };
+            var assets = _session.Resolve<IRemoteAssetsHandler>();
+            Assert.False(assets.IsAssetsAvailable("double_mini_game_after_purchase"));
+
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("PaymentPageTopic", "PaymentPageOpened", page));
+                return assets.IsAssetsAvailable("double_mini_game_after_purchase");
+            });
+        }
+
+        public void Dispose()
+        {
+            _app.Host.Run(() => _session.Dispose());
+            _app.Dispose();
+            _server.Dispose();
+            PlayBillingStandIn.Reset();
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+            try { Directory.Delete(_root, true); } catch (IOException) { }
+        }
+    }
+}
