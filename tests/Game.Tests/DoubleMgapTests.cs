@@ -28,8 +28,9 @@ namespace Game.Tests
     /// <summary>
     /// 047's double mini-game after a coin purchase in the signed-in program (segment and feature DoubleMgap on): the
     /// server's "mgap.purchase.enable" message offers the paid spin with the server's multipliers and the offer's payment
-    /// page; the spin is bought in the store, or the offer cancelled at the server; a payment page offering the spin has
-    /// the mini-game's assets fetched.
+    /// page; the spin is bought in the store, or the offer cancelled at the server; "mgap.bonus.game.enable" opens the
+    /// spins with the game's state from the server, each spin asked from the server, and the win collected shows the
+    /// purchase's result with the doubled coins; a payment page offering the spin has the mini-game's assets fetched.
     /// </summary>
     [Collection("App")]
     public sealed class DoubleMgapTests : IDisposable
@@ -79,6 +80,28 @@ namespace Game.Tests
             return view;
         }
 
+        /// <summary>The server opens the spins (one spin left); the spin is tapped, the reels stop (the scene's loop state
+        /// is entered, as its animation does) and the reward screen comes up.</summary>
+        private DoublewMiniGameAfterPurchaseCollectRewardView PlayTheSpin()
+        {
+            _server.Store("game/spin", "{\"multipliers\":[1.5,2,3,5,10,20],\"previousWinMultipliers\":[],\"maxAvailableSpins\":1,\"origTransactionAmount\":1000}");
+            _server.Push("messaging", Frame("b1", "mgap.bonus.game.enable", "{\"miniGameEnabled\":true,\"miniGameId\":9}"));
+            var view = Shown<DoubleDoubleDoubleMiniGameAfterPurchaseView>();
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("game/spin").Any());
+            // The spin's answer (the state was read).
+            _server.Enqueue("game/spin", 200, "{\"previousWinMultipliers\":[],\"winMultiplier\":3,\"finalWinMultiplier\":3,\"winAmount\":3000,\"srPoints\":5," +
+                "\"origTransactionAmount\":1000,\"origTransactionCost\":1.99,\"mgapConfigurationGroupId\":1,\"reelsConfigurationList\":[[1,2,3],[1,2,3],[1,2,3]]}");
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => { view._spinBtn.Tap(); return true; }) && _server.RequestsTo("game/spin").Count == 2);
+            DoublewMiniGameAfterPurchaseCollectRewardView reward = null;
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => { for (var i = 0; i < 3; i++) view.GetReel(i).PostStateMachineEvent("loop"); });
+                return (reward = _app.Host.Run(() => FeatureLogin.Find<DoublewMiniGameAfterPurchaseCollectRewardView>(Root))) != null;
+            });
+            return reward;
+        }
+
         [Fact]
         public void A_purchase_offer_from_the_server_shows_the_multipliers_and_the_price()
         {
@@ -119,6 +142,27 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _server.RequestsTo("purchase/disable").Any());
             Assert.Equal("42", HttpUtility.ParseQueryString(_server.RequestsTo("purchase/disable").Single().Body)["sourceTransactionTicket"]);
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<DoubleDoubleDoubleMiniGameAfterPurchaseView>(Root)) == null);
+        }
+
+        [Fact]
+        public void The_spins_opened_by_the_server_are_spun_there_until_the_last_and_the_collected_win_shows_the_doubled_coins()
+        {
+            var reward = PlayTheSpin();
+
+            var state = _server.RequestsTo("game/spin")[0];
+            // The state is asked with the address's default verb, the spin with PUT, both on game/spin.
+            Assert.Equal(("POST", "9"), (state.Method, HttpUtility.ParseQueryString(state.Body)["miniGameId"]));
+            Assert.Equal("PUT", _server.RequestsTo("game/spin")[1].Method);
+            // The popup's animation reaches its count (the scene's "startCounting" event): the win is counted up.
+            _app.Host.Run(() => { foreach (var filter in reward._popup.EventFilters.ToList()) filter.Handle(new Monosyne.Events.Event("startCounting")); });
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => reward._txtCoinstxtCoins.TextRenderer.Text) == "+3000");
+
+            _app.Host.Run(() => reward._collectBtn.Tap());
+
+            var popup = Shown<BRITEVEX.CommonViews.Popups.GenericPopup>();
+            Assert.Equal("3,000 coins were added to your balance.", _app.Host.Run(() => popup.Message.Text));
+            _app.Host.Run(() => popup.ButtonOk.Tap());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.CommonViews.Popups.GenericPopup>(Root)) == null);
         }
 
         [Fact]
