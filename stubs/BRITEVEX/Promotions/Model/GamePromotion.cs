@@ -17,6 +17,8 @@ namespace BRITEVEX.Promotions.Model
         StatusBoost,
         Lootbox_star_dice,
         Status,
-        XpMultiplierPromotion
+        XpMultiplierPromotion,
+        /// <summary>The loyalty perks indication on 047's double mini-game.</summary>
+        Mgap,
     }
 }

@@ -246,5 +246,6 @@ namespace SF.Common.UI
         Autofac,
         Dynamic,
         Flex,
+        GameUI,
     }
 }

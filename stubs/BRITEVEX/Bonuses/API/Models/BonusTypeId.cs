@@ -153,6 +153,8 @@ namespace BRITEVEX.Bonuses.API.Models
         RoyalSpecialBonus,
         SpecialBonus,
         /// <summary>A level rush rally challenge's reward (its bonus info names the challenge, 125's LevelRushRally).</summary>
-        LevelRushRallyChallenge
+        LevelRushRallyChallenge,
+        /// <summary>The double mini-game after purchase's spin (047), recovered as a bonus.</summary>
+        DoubleSpin,
     }
 }

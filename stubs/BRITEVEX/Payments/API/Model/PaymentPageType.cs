@@ -121,6 +121,8 @@ namespace BRITEVEX.Payments.API.Model
         InApp,
         LottoBonus,
         None,
-        PurePower
+        PurePower,
+        /// <summary>The page of 047's double mini-game after purchase (its spin offer).</summary>
+        EstimatedCurationStageEnding,
     }
 }

@@ -113,6 +113,9 @@ namespace BRITEVEX.Payments.API.Model
         /// <summary>The premium lotto draw bought from its screen, or from the are-you-sure popup on closing it (125/LottoBonus).</summary>
         LottoBonusPremiumBuy,
         LottoBonusPremiumBuyClose,
-        AdventuresPowerUps
+        AdventuresPowerUps,
+        /// <summary>The double mini-game after a coin purchase (047): its spin bought, its offer shown.</summary>
+        DoubleMgap,
+        DoubleMiniGameAfterPurchase,
     }
 }
