@@ -18,7 +18,9 @@ namespace XLog
         /// <summary>As Debug (126's machine 502 logs at it).</summary>
         DEBUG = Debug,
         /// <summary>As Info (125's time machine popup logs at it).</summary>
-        INFO = Info
+        INFO = Info,
+        /// <summary>As Info (125's team social bonus logs its steps at it).</summary>
+        Log = Info
     }
 
     public class Entry

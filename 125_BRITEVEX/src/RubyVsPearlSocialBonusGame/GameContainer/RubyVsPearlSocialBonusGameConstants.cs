@@ -2,7 +2,7 @@ namespace BRITEVEX.RubyVsPearlSocialBonusGame.GameContainer
 {
     using System.Collections.Generic;
     using AnimationBuilder.Implementation.ResourceProviders;
-    using Contracts.Slots;
+    using BRITEVEX.Contracts.Slots;
     using Data;
 
     public class RubyVsPearlSocialBonusGameConstants

@@ -12,10 +12,10 @@ namespace BRITEVEX.RubyVsPearlSocialBonusGame.GameContainer
     public class RubyVsPearlSocialBonusGameDataBuilder 
         : IMinigameDataBuilder<ISocialBonusData, ISocialBonusData, RubyVsPearlSocialBonusGameStartModel, RubyVsPearlSocialBonusGameClickModel>
     {
-        private readonly Contracts.Session.IGameSession _gameSession;
+        private readonly BRITEVEX.Contracts.Session.IGameSession _gameSession;
         private readonly Logger _logger = LogManager.Default.GetLogger("RubyVsPearlSocialBonusGameDataBuilder");
 
-        public RubyVsPearlSocialBonusGameDataBuilder(Contracts.Session.IGameSession gameSession)
+        public RubyVsPearlSocialBonusGameDataBuilder(BRITEVEX.Contracts.Session.IGameSession gameSession)
         {
             _gameSession = gameSession;
         }
@@ -29,14 +29,14 @@ namespace BRITEVEX.RubyVsPearlSocialBonusGame.GameContainer
             _logger.Log(LogLevel.Log, response.StepData.Data);
             var dto = JsonConvert.DeserializeObject<RubyVsPearlStepDto>(response.StepData.Data);
             return new RubyVsPearlSocialBonusGameStartModel(
-                State: dto.roundId == 0 ? MiniGameStartState.Enter : MiniGameStartState.Continue,
-                spinsLeft: dto.spinsAmount - (dto.roundId + 1),
-                spinsAmount: dto.spinsAmount,
-                iconIds: dto.reels,
-                level: dto.level,
-                attacksCount: dto.attacks,
-                upgradesCount: dto.upgrades,
-                isPearlTeamUser: _gameSession != null && CheckIsPearlTeam(dto.team));
+                dto.roundId == 0 ? MiniGameStartState.Enter : MiniGameStartState.Continue,
+                dto.spinsAmount - (dto.roundId + 1),
+                dto.spinsAmount,
+                dto.reels,
+                dto.level,
+                dto.attacks,
+                dto.upgrades,
+                _gameSession != null && CheckIsPearlTeam(dto.team));
         }
 
         public RubyVsPearlSocialBonusGameClickModel BuildClickDto(ISocialBonusData response, RubyVsPearlSocialBonusGameStartModel startDto)
@@ -45,16 +45,16 @@ namespace BRITEVEX.RubyVsPearlSocialBonusGame.GameContainer
             var dto = JsonConvert.DeserializeObject<RubyVsPearlStepDto>(response.StepData.Data);
 
             return new RubyVsPearlSocialBonusGameClickModel(
-                State: dto.roundId == dto.spinsAmount -1 ? MiniGameClickState.Finished : MiniGameClickState.Continue,
-                spinsLeft: dto.spinsAmount - (dto.roundId + 1),
-                level: dto.level,
-                extraSpins: dto.extraSpins,
-                iconIds: dto.reels,
-                attacksCount: dto.attacks,
-                upgradesCount: dto.upgrades,
-                ceaseFire: dto.ceaseFire,
-                userId: dto.uid,
-                isPearlTeamUser: _gameSession != null && CheckIsPearlTeam(dto.team));
+                dto.roundId == dto.spinsAmount -1 ? MiniGameClickState.Finished : MiniGameClickState.Continue,
+                dto.spinsAmount - (dto.roundId + 1),
+                dto.level,
+                dto.extraSpins,
+                dto.reels,
+                dto.attacks,
+                dto.upgrades,
+                dto.ceaseFire,
+                dto.uid,
+                _gameSession != null && CheckIsPearlTeam(dto.team));
         }
 
         /// <summary>

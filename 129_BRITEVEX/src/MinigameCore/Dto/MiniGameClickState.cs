@@ -76,6 +76,8 @@ namespace BRITEVEX.MinigameCore.Dto
         BonusWin = Finish,
         // The names the mission and prize wheels give their one spin (or grab), the last.
         WaitingClick = Finish,
-        Choose = Finish
+        Choose = Finish,
+        // The name the mole social bonus gives a finished game's step (no more clicks).
+        Locked = Finish
     }
 }

@@ -61,6 +61,9 @@ namespace BRITEVEX.MinigameCore.Dto
 		// The name the pick-items bonus gives a first round.
 		Regular = Start,
 		// The name the mission wheel gives its first start.
-		BonusPopup = Start
+		BonusPopup = Start,
+		// The names the mole and team social bonuses give a first round.
+		First = Start,
+		Enter = Start
 	}
 }

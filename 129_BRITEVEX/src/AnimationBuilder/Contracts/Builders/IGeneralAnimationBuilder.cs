@@ -14,6 +14,6 @@ namespace BRITEVEX.AnimationBuilder.Contracts.Builders
         /// </summary>
         IAnimationBuilder Custom(AbstractIntervalAction abstractIntervalAction);
 
-		IAnimationBuilder SetVisible(string path, bool visible);
+		IAnimationBuilder SetVisible(string path, bool visible = true);
     }
 }

@@ -10,6 +10,8 @@ namespace BRITEVEX.AnimationBuilder.Contracts.Builders
 		All = WaitAll,
 		ToEnd = WaitAll,
 		WaitForAll = WaitAll,
+		// The name the team social bonus gives it (its reels, texts and sounds, all awaited).
+		SkipWithCoroutines = WaitAll,
 		// The name the match-three bonus gives it: its group of dim and win animations, all of them awaited.
 		DependOnVisible = WaitAll,
 		// The names the machines' bonus games give it.

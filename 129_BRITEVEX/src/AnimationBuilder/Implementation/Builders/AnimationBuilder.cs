@@ -254,7 +254,7 @@ namespace BRITEVEX.AnimationBuilder.Implementation.Builders
             return this;
         }
 
-        public IAnimationBuilder SetVisible(string path, bool visible)
+        public IAnimationBuilder SetVisible(string path, bool visible = true)
         {
             AddSingleInternal(_actionFactoryContainer.General.SetVisibleAction(path, visible));
             return this;

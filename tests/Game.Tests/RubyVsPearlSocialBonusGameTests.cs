@@ -1,0 +1,107 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Autofac;
+using BRITEVEX.Contracts.Session;
+using EventBus;
+using EventBus.Events.Data;
+using Monosyne.Scene.V3;
+using Server;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// 125's team social bonus (ruby against pearl) in the signed-in program: started by its type through the social bonus
+    /// host in a slot, it spins the server's 40 reels step by step and, on the last spin, counts each team's multiplier
+    /// coins into its box and publishes the bonus finished.
+    /// </summary>
+    [Collection("App")]
+    public sealed class RubyVsPearlSocialBonusGameTests : IDisposable
+    {
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "rubyvspearl-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly GameServerStandIn _server = GameServerStandIn.Start();
+        private readonly TestApp _app;
+        private readonly ILifetimeScope _session;
+
+        public RubyVsPearlSocialBonusGameTests()
+        {
+            foreach (var name in new[] { "items.object", "scene@.object", "ceaseFire@.object", "retrigger@.object" })
+            {
+                var scene = Path.Combine(_root, "SocialLiftModule/Bonus/game", name);
+                Directory.CreateDirectory(Path.GetDirectoryName(scene));
+                File.WriteAllText(scene, "");
+            }
+            // The host's players panel, shown over the game in a slot.
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.SocialBonus");
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
+            _app = TestApp.Start();
+            _session = FeatureLogin.LogIn(_app, _server).GetAwaiter().GetResult();
+        }
+
+        [Fact]
+        public void TheLastSpinCountsEachTeamsMultiplierCoinsAndEndsTheGame()
+        {
+            var bus = _session.Resolve<IEventBusService>();
+            var me = _session.Resolve<IGameSession>().UserId;
+            var finished = new List<object>();
+            using var subscription = bus.Subscribe<IDictionary<string, object>>("BRITEVEX.SocialBonus", "SocialBonusFinish",
+                d => finished.Add(d["SocialBonusId"]));
+            _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:SlotActivities", "SlotReady", 488));
+
+            Step(me, 0, Spin(me, 0), false);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => TextOf("txt_spins")) == "1", 30000);
+
+            // The last of two spins: ruby's coins x2 and x3 count to 5, pearl's one x4 coin to 4.
+            Step(me, 1, Spin(me, 1), true);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => (TextOf("txt_multiplier_red") ?? "").Contains("5") &&
+                (TextOf("txt_multiplier_blue") ?? "").Contains("4") && TextOf("txt_spins") == "0"), 60000);
+            FeatureLogin.WaitUntil(() => finished.Count > 0, 30000);
+            Assert.Equal("rp-1", finished.Single());
+        }
+
+        /// <summary>A spin of two: 40 reels, ruby's multiplier coins on 0 and 1, pearl's on 10, the rest empty; the player on pearl.</summary>
+        private static string Spin(string me, int round) =>
+            $"{{\"roundId\":{round},\"level\":0,\"spinsAmount\":2,\"extraSpins\":0,\"ceaseFire\":false,\"uid\":\"rp-1\"," +
+            $"\"team\":{{\"{me}\":\"BLUE\"}},\"attacks\":[],\"upgrades\":[],\"reels\":[" + string.Join(",", Enumerable.Range(0, 40).Select(p =>
+                p == 0 || p == 1 ? $"{{\"position\":{p},\"team\":\"RED\",\"type\":\"MULTIPLIER\",\"value\":{p + 2}}}"
+                : p == 10 ? $"{{\"position\":{p},\"team\":\"BLUE\",\"type\":\"MULTIPLIER\",\"value\":4}}"
+                : $"{{\"position\":{p},\"team\":\"RED\",\"type\":\"EMPTY\",\"value\":0}}")) + "]}";
+
+        private void Step(string me, int round, string data, bool gameOver)
+        {
+            var bus = _session.Resolve<IEventBusService>();
+            _app.Host.Run(() => bus.SerializeAndPublish("BRITEVEX.SocialBonus", "SocialBonusStep", new Data(new Dictionary<string, object>
+            {
+                ["Type"] = "RubyVsPearl", ["RoundId"] = round, ["Data"] = data, ["GameOver"] = gameOver, ["PlayingUsers"] = new[] { me }
+            })));
+        }
+
+        private string TextOf(string id)
+        {
+            var node = _app.Resolve<SF.Common.View.Communication.IObservableViewContext>().ViewContext.View.BfSearch<AbstractNode>(id);
+            return node == null ? null : (node as BitmapTextNode ?? node.FindByType<BitmapTextNode>().FirstOrDefault())?.Text;
+        }
+
+        private sealed class Data : IFastSerializable
+        {
+            private readonly IDictionary<string, object> _data;
+
+            public Data(IDictionary<string, object> data) => _data = data;
+
+            public IDictionary<string, object> Serialize() => _data;
+        }
+
+        public void Dispose()
+        {
+            _app.Host.Run(() => _session.Dispose());
+            _app.Dispose();
+            _server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+            try { Directory.Delete(_root, true); } catch (IOException) { }
+        }
+    }
+}
