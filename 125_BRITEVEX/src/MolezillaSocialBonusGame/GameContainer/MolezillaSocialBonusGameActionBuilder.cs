@@ -38,7 +38,7 @@ namespace BRITEVEX.MolezillaSocialBonusGame.GameContainer {
         /// </summary>
         public AbstractIntervalAction BuildStartAnimation(MolezillaSocialBonusGameStartModel dto,
             IActionFactoryContainer actionFactoryContainer) {
-            IAnimationBuilder animationBuilder = AnimationBuilder.CreateSeries(actionFactoryContainer);
+            IAnimationBuilder animationBuilder = AnimationBuilder.Implementation.Builders.AnimationBuilder.CreateSeries(actionFactoryContainer);
 
             InitAnimation(animationBuilder, dto.Data);
             PlayBonusAnimations(animationBuilder, dto.Data);
@@ -61,7 +61,7 @@ namespace BRITEVEX.MolezillaSocialBonusGame.GameContainer {
 
         public AbstractIntervalAction BuildClickResponseAnimation(MolezillaSocialBonusGameClickModel dto,
             IActionFactoryContainer actionFactoryContainer) {
-            IAnimationBuilder animationBuilder = AnimationBuilder.CreateSeries(actionFactoryContainer);
+            IAnimationBuilder animationBuilder = AnimationBuilder.Implementation.Builders.AnimationBuilder.CreateSeries(actionFactoryContainer);
 
             PlayBonusAnimations(animationBuilder, dto.Data);
 
