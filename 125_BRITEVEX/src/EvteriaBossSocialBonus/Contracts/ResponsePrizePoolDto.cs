@@ -1,4 +1,4 @@
-namespace BRITEVEX.EvteriaBossSocialBonus.Contracts
+namespace BRITEVEX.SlotoBossSocialBonus.Contracts
 {
     using System.Collections.Generic;
 

@@ -78,6 +78,9 @@ namespace BRITEVEX.MinigameCore.Dto
         WaitingClick = Finish,
         Choose = Finish,
         // The name the mole social bonus gives a finished game's step (no more clicks).
-        Locked = Finish
+        Locked = Finish,
+        // The names the boss social bonus gives a step and the one that ends the game.
+        Progress = Click,
+        Result = Finish
     }
 }

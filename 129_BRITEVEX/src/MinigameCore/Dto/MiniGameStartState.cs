@@ -64,6 +64,8 @@ namespace BRITEVEX.MinigameCore.Dto
 		BonusPopup = Start,
 		// The names the mole and team social bonuses give a first round.
 		First = Start,
-		Enter = Start
+		Enter = Start,
+		// The name the boss social bonus gives every step it starts from.
+		Progress = Start
 	}
 }

@@ -109,5 +109,7 @@ namespace BRITEVEX.TextValueFormatter.Implementation
         DoubleDot,
         SpinWinFormatter,
         ShortCurrency,
+        // The boss social bonus's prize pool in chips (the Simple one formats it).
+        Chips,
 	}
 }

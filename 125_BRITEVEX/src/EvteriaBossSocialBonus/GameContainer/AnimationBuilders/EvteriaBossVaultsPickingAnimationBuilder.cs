@@ -1,4 +1,4 @@
-namespace BRITEVEX.EvteriaBossSocialBonus.GameContainer.AnimationBuilders
+namespace BRITEVEX.SlotoBossSocialBonus.GameContainer.AnimationBuilders
 {
     using System;
     using System.Collections.Generic;
@@ -16,12 +16,12 @@ namespace BRITEVEX.EvteriaBossSocialBonus.GameContainer.AnimationBuilders
     /// server response. It keeps two flags across calls, so one instance should serve one game
     /// session.
     /// </summary>
-    public class EvteriaBossVaultsPickingAnimationBuilder : EvteriaBossAnimationBuilderBase
+    public class SlotoBossVaultsPickingAnimationBuilder : SlotoBossAnimationBuilderBase
     {
         private readonly bool _inRoom;
         private readonly int _machineId;
         private readonly string _chipsStateKey;
-        private readonly EvteriaBossTimerAnimationBuilder _pickerTimer;
+        private readonly SlotoBossTimerAnimationBuilder _pickerTimer;
         
         /// <summary>
         /// True only after a local click started the selection sound. The next response then skips
@@ -34,18 +34,18 @@ namespace BRITEVEX.EvteriaBossSocialBonus.GameContainer.AnimationBuilders
         /// </summary>
         private bool _pickNowShown;
 
-        public EvteriaBossVaultsPickingAnimationBuilder(IAnimationPlayer animationPlayer, bool inRoom, int machineId, string chipsStateKey)
+        public SlotoBossVaultsPickingAnimationBuilder(IAnimationPlayer animationPlayer, bool inRoom, int machineId, string chipsStateKey)
         {
             _inRoom = inRoom;
             _machineId = machineId;
             _chipsStateKey = chipsStateKey;
-            _pickerTimer = new EvteriaBossTimerAnimationBuilder(Objects.PickerTimer,
+            _pickerTimer = new SlotoBossTimerAnimationBuilder(Objects.PickerTimer,
                 Objects.PickerTimerTxt,
                 Objects.PickerTimerBackground,
                 animationPlayer);
         }
 
-        public void Init(EvteriaBossData data,
+        public void Init(SlotoBossData data,
                          IAnimationBuilder builder,
                          IActionFactoryContainer actionFactory )
         {
@@ -65,7 +65,7 @@ namespace BRITEVEX.EvteriaBossSocialBonus.GameContainer.AnimationBuilders
             }
         }
 
-        public void BuildResponseAnimation(EvteriaBossData data, IAnimationBuilder builder, IActionFactoryContainer actionFactory)
+        public void BuildResponseAnimation(SlotoBossData data, IAnimationBuilder builder, IActionFactoryContainer actionFactory)
         {
             // Every vault is made untouchable first. Only the branch below that runs when the
             // local player picks next makes closed vaults touchable again, so no other response
@@ -106,11 +106,11 @@ namespace BRITEVEX.EvteriaBossSocialBonus.GameContainer.AnimationBuilders
 
         private void HidePickNowPopup(IAnimationBuilder builder)
         {
-            builder.State.ChangeState(Objects.PickNowPopup, States.PickNowPopupHideState, playerIndependent: false);
+            builder.State.ChangeState(Objects.PickNowPopup, States.PickNowPopupHideState, false);
             _pickNowShown = false;
         }
 
-        public void HighlightLastVault(EvteriaBossData data, IAnimationBuilder builder)
+        public void HighlightLastVault(SlotoBossData data, IAnimationBuilder builder)
         {
             // The delay lets the prize-vault animation run first. First throws
             // InvalidOperationException if no vault is still Closed, so call this only while at
@@ -131,7 +131,7 @@ namespace BRITEVEX.EvteriaBossSocialBonus.GameContainer.AnimationBuilders
         /// Static so it can run outside a picking session too. A null booster means the vault holds
         /// none, and nothing is queued.
         /// </summary>
-        public static void AnimateFlyingBooster(EvteriaBossBooster booster, IAnimationBuilder builder)
+        public static void AnimateFlyingBooster(SlotoBossBooster booster, IAnimationBuilder builder)
         {
             if (booster == null) return;
 
@@ -146,15 +146,15 @@ namespace BRITEVEX.EvteriaBossSocialBonus.GameContainer.AnimationBuilders
                 // panel pin, then resets it and lights the panel. The tooltips are forced to
                 // default before the type-specific state, so the win animation restarts even if it
                 // was already showing.
-                builder.Position.ChangePosition(flyBooster, string.Format(Objects.VaultPinCenter, booster.VaultId), playerIndependent: false)
+                builder.Position.ChangePosition(flyBooster, string.Format(Objects.VaultPinCenter, booster.VaultId), false)
                 .Sound.PlaySound(Objects.SoundBoosterAppeared)
                 .State.WaitState(flyBooster, string.Format(States.DiamondIntroAnimStatePattern, boosterType))
                 .Sound.PlaySound(Objects.SoundBoosterFly)
                 .Move.MoveToObjectWithDuration(flyBooster, string.Format(Objects.DiamondPanelPinPattern, boosterType), Constants.BoosterFlyDuration)
-                .State.ChangeState(flyBooster, States.DiamondDefaultState, playerIndependent: false)
-                .State.ChangeState(string.Format(Objects.DiamondPanelPattern, boosterType), string.Format(States.DiamondPanelShowStatePattern, boosterType), playerIndependent: false)
-                .State.ChangeState(Objects.DiamondTooltips, States.DiamondTooltipsDefaultState, playerIndependent: false)
-                .State.ChangeState(Objects.DiamondTooltips, string.Format(States.DiamondTooltipsStatePattern, boosterType), playerIndependent: false);
+                .State.ChangeState(flyBooster, States.DiamondDefaultState, false)
+                .State.ChangeState(string.Format(Objects.DiamondPanelPattern, boosterType), string.Format(States.DiamondPanelShowStatePattern, boosterType), false)
+                .State.ChangeState(Objects.DiamondTooltips, States.DiamondTooltipsDefaultState, false)
+                .State.ChangeState(Objects.DiamondTooltips, string.Format(States.DiamondTooltipsStatePattern, boosterType), false);
             });
         }
 
@@ -163,13 +163,13 @@ namespace BRITEVEX.EvteriaBossSocialBonus.GameContainer.AnimationBuilders
             builder.Group.Parallel(() =>
             {
                 builder.State
-                    .ChangeState(Objects.BlueDiamondPanel, States.DiamondPanelDefaultState, playerIndependent: false)
-                    .State.ChangeState(Objects.RedDiamondPanel, States.DiamondPanelDefaultState, playerIndependent: false)
-                    .State.ChangeState(Objects.GreenDiamondPanel, States.DiamondPanelDefaultState, playerIndependent: false);
+                    .ChangeState(Objects.BlueDiamondPanel, States.DiamondPanelDefaultState, false)
+                    .State.ChangeState(Objects.RedDiamondPanel, States.DiamondPanelDefaultState, false)
+                    .State.ChangeState(Objects.GreenDiamondPanel, States.DiamondPanelDefaultState, false);
             });
         }
 
-        public void AnimateMultiplierReplacing(EvteriaBossMultiplier multiplier, IAnimationBuilder builder)
+        public void AnimateMultiplierReplacing(SlotoBossMultiplier multiplier, IAnimationBuilder builder)
         {
             // WaitState blocks the sequence until the show or hide animation ends.
             // UpdateMultiplier sets the final text and state without waiting.
@@ -179,19 +179,19 @@ namespace BRITEVEX.EvteriaBossSocialBonus.GameContainer.AnimationBuilders
                     multiplier.IsActive ? States.MultiplierShowAnimState : States.MultiplierHideAnimState);
         }
 
-        public void UpdateMultiplier(EvteriaBossMultiplier multiplier, IAnimationBuilder builder)
+        public void UpdateMultiplier(SlotoBossMultiplier multiplier, IAnimationBuilder builder)
         {
             builder.Text.ChangeText(string.Format(Objects.MultiplierTxtPattern, multiplier.Id), MultiplierFormatter.Format(multiplier.Value))
                 .State.ChangeState(string.Format(Objects.MultiplierPatternId, multiplier.Id),
-                    multiplier.IsActive ? States.MultiplierUpdateState : States.MultiplierDimState, playerIndependent: false);
+                    multiplier.IsActive ? States.MultiplierUpdateState : States.MultiplierDimState, false);
         }
 
         private static void ChooseVaultAnimation(int vaultId, IAnimationBuilder builder)
         {
-            builder.State.ChangeState(string.Format(Objects.VaultPatternId, vaultId), States.VaultClickState, playerIndependent: false);
+            builder.State.ChangeState(string.Format(Objects.VaultPatternId, vaultId), States.VaultClickState, false);
         }
 
-        private static void DisableVaults(EvteriaBossVault[] vaults, IAnimationBuilder builder)
+        private static void DisableVaults(SlotoBossVault[] vaults, IAnimationBuilder builder)
         {
             builder.Group.Parallel( () => vaults.Each(v =>
             {
@@ -199,20 +199,20 @@ namespace BRITEVEX.EvteriaBossSocialBonus.GameContainer.AnimationBuilders
             }));
         }
 
-        private void InitVaults(EvteriaBossVault[] vaults, IAnimationBuilder builder)
+        private void InitVaults(SlotoBossVault[] vaults, IAnimationBuilder builder)
         {
             vaults.Each(v => InitVaultState(v, builder));
         }
 
-        private void InitVaultState(EvteriaBossVault vault, IAnimationBuilder builder)
+        private void InitVaultState(SlotoBossVault vault, IAnimationBuilder builder)
         {
             UpdateVaultValue(vault, builder);
             // The indexer throws KeyNotFoundException for a VaultState missing from
             // VaultInitStateMap, so every new state needs an entry there.
-            builder.State.ChangeState(string.Format(Objects.VaultPatternId, vault.Id), States.VaultInitStateMap[vault.State], playerIndependent: false);
+            builder.State.ChangeState(string.Format(Objects.VaultPatternId, vault.Id), States.VaultInitStateMap[vault.State], false);
         }
 
-        private void BuildStartLevelAnimation(EvteriaBossData data, IAnimationBuilder builder)
+        private void BuildStartLevelAnimation(SlotoBossData data, IAnimationBuilder builder)
         {
             if (data.IsStartGame)
             {
@@ -225,30 +225,30 @@ namespace BRITEVEX.EvteriaBossSocialBonus.GameContainer.AnimationBuilders
             ShowPickNowPopup(data, builder);
         }
 
-        private void ShowPickNowPopup(EvteriaBossData data, IAnimationBuilder builder)
+        private void ShowPickNowPopup(SlotoBossData data, IAnimationBuilder builder)
         {
             // This checks IsLevelStarted again even though the only caller already did, so the
             // method also holds if called from elsewhere.
             if (data.IsLevelStarted && data.IsCurrentPlayerNextPicker)
             {
-                builder.State.ChangeState(Objects.PickNowPopup, States.PickNowPopupShowState, playerIndependent: false);
+                builder.State.ChangeState(Objects.PickNowPopup, States.PickNowPopupShowState, false);
                 _pickNowShown = true;
             }
         }
 
-        public void HideOpenedVaults(EvteriaBossData data, IAnimationBuilder builder)
+        public void HideOpenedVaults(SlotoBossData data, IAnimationBuilder builder)
         {
             builder.Group.Parallel(() =>
             {
                 data.Vaults.Where(v => v.State == VaultState.Opened)
                     .Each(v =>
                         {
-                            builder.State.ChangeState(string.Format(Objects.VaultPatternId, v.Id), States.VaultHiddenState, playerIndependent: false);
+                            builder.State.ChangeState(string.Format(Objects.VaultPatternId, v.Id), States.VaultHiddenState, false);
                         });
             });
         }
 
-        private void BuildChooseVaultAnimation(EvteriaBossVault vault, IAnimationBuilder builder)
+        private void BuildChooseVaultAnimation(SlotoBossVault vault, IAnimationBuilder builder)
         {
             PlayChooseSound(false, builder);
             // Only Selected and Moved vaults animate here. Other states get the choose sound and
@@ -264,7 +264,7 @@ namespace BRITEVEX.EvteriaBossSocialBonus.GameContainer.AnimationBuilders
             }
         }
 
-        private static void EnableClosedVaults(EvteriaBossVault[] vaults, IAnimationBuilder builder)
+        private static void EnableClosedVaults(SlotoBossVault[] vaults, IAnimationBuilder builder)
         {
             builder.Group.Parallel(() => vaults.Each(v =>
             {
@@ -274,7 +274,7 @@ namespace BRITEVEX.EvteriaBossSocialBonus.GameContainer.AnimationBuilders
             }));
         }
 
-        private void BuildLastRoundAnimation(EvteriaBossData data, IAnimationBuilder builder)
+        private void BuildLastRoundAnimation(SlotoBossData data, IAnimationBuilder builder)
         {
             // This delay is queued before the per-vault groups, so all openings start one
             // DelayBeforeVaultsOpening (1000 ms) after the response.
@@ -293,7 +293,7 @@ namespace BRITEVEX.EvteriaBossSocialBonus.GameContainer.AnimationBuilders
                 });
         }
 
-        private void ShowFirstPickerPopup(EvteriaBossData data, IAnimationBuilder builder)
+        private void ShowFirstPickerPopup(SlotoBossData data, IAnimationBuilder builder)
         {
             if (_inRoom)
             {
@@ -304,11 +304,11 @@ namespace BRITEVEX.EvteriaBossSocialBonus.GameContainer.AnimationBuilders
             bool isYouNextPicker = data.CurrentPlayer != null && data.NextPicker.UserId == data.CurrentPlayer.UserId;
             builder.Image.Reload(Objects.FirstPopupPickerAvatarHolder, data.NextPicker.ImageUrl)
                                 .Text.ChangeText(Objects.FirstPopupUserNameTxtId, data.NextPicker.UserName)
-                                .State.ChangeState(Objects.FirstPopupUserNameId, isYouNextPicker ? States.PickerNameYouState : States.PickerNameUserState, playerIndependent: false)
+                                .State.ChangeState(Objects.FirstPopupUserNameId, isYouNextPicker ? States.PickerNameYouState : States.PickerNameUserState, false)
                                 .State.WaitState(Objects.FirstPickerPopupId, States.FirstPickerPopupShowState);
         }
 
-        private void ShowPickerPopup(EvteriaBossData data, IAnimationBuilder builder)
+        private void ShowPickerPopup(SlotoBossData data, IAnimationBuilder builder)
         {
             if (_inRoom)
             {
@@ -319,7 +319,7 @@ namespace BRITEVEX.EvteriaBossSocialBonus.GameContainer.AnimationBuilders
             builder.Image.Reload(Objects.RegularPickerPopupPlayerImg, data.NextPicker.ImageUrl)
                 .Text.ChangeText(Objects.RegularPickerPopupPicks, data.PicksLeft.ToString())
                 .Text.ChangeText(Objects.PickerPopupRoundTxt, data.Level.ToString())
-                .State.ChangeState(Objects.PickerPopupLastRound, data.Level == 6 ? States.PickerPopupLastRoundState : States.PickerPopupRoundState, playerIndependent: false)
+                .State.ChangeState(Objects.PickerPopupLastRound, data.Level == 6 ? States.PickerPopupLastRoundState : States.PickerPopupRoundState, false)
                 .State.WaitState(Objects.RegularPickerPopup, States.RegularPickerPopupShowState);
         }
 
@@ -327,12 +327,12 @@ namespace BRITEVEX.EvteriaBossSocialBonus.GameContainer.AnimationBuilders
         {
             builder.State.WaitState(string.Format(Objects.VaultPatternId, vaultId), States.VaultFlyState)
                 .Sound.PlaySound(Objects.VaultFliesDownSound)
-                .Position.ChangePosition(Objects.FlySafeId, string.Format(Objects.VaultPatternId, vaultId), playerIndependent: false)
-                .State.ChangeState(Objects.FlySafeId, States.FlyingVaultShowState, playerIndependent: false)
-                .State.ChangeState(Objects.FlyItemsObjectId, string.Format("safe_{0}", vaultId), playerIndependent: false)
+                .Position.ChangePosition(Objects.FlySafeId, string.Format(Objects.VaultPatternId, vaultId), false)
+                .State.ChangeState(Objects.FlySafeId, States.FlyingVaultShowState, false)
+                .State.ChangeState(Objects.FlyItemsObjectId, string.Format("safe_{0}", vaultId), false)
                 .Move.MoveToObjectWithDuration(Objects.FlySafeId, Objects.FlyVaultPinCenter, Constants.VaultFlyDuration)
-                .State.ChangeState(Objects.SavedPrizeVaultId, States.SavedPrizeVaultAnimState, playerIndependent: false)
-                .State.ChangeState(Objects.SavedVaultHolderId, string.Format(States.SavedVaultStatePattern, vaultId), playerIndependent: false);
+                .State.ChangeState(Objects.SavedPrizeVaultId, States.SavedPrizeVaultAnimState, false)
+                .State.ChangeState(Objects.SavedVaultHolderId, string.Format(States.SavedVaultStatePattern, vaultId), false);
         }
 
         private void PlayChooseSound(bool isClick, IAnimationBuilder builder)
@@ -350,12 +350,12 @@ namespace BRITEVEX.EvteriaBossSocialBonus.GameContainer.AnimationBuilders
             _pickVaultSoundStarted = isClick;
         }
 
-        private void OpenVaultAnimation(EvteriaBossVault vault, IAnimationBuilder builder)
+        private void OpenVaultAnimation(SlotoBossVault vault, IAnimationBuilder builder)
         {
             // Series() opens a group that End() below closes, so every step from here on runs in
             // order. The two calls must stay paired.
             builder.Group.Series();
-            builder.State.ChangeState(string.Format(Objects.VaultPatternId, vault.Id), States.VaultPickState, playerIndependent: false )
+            builder.State.ChangeState(string.Format(Objects.VaultPatternId, vault.Id), States.VaultPickState, false )
                 .Sound.PlaySound(Objects.VaultOpeningSound)
                 .General.Delay(Constants.DelayBeforeVaultsOpening + 500);
 
@@ -363,36 +363,36 @@ namespace BRITEVEX.EvteriaBossSocialBonus.GameContainer.AnimationBuilders
             // the door is open.
             UpdateVaultValue(vault, builder);
 
-            builder.Position.ChangePosition(Objects.FlyingLightToMultiplier, string.Format(Objects.VaultPinCenter, vault.Id), playerIndependent: false)
+            builder.Position.ChangePosition(Objects.FlyingLightToMultiplier, string.Format(Objects.VaultPinCenter, vault.Id), false)
                 .Rotation.SetAngleByObjectPosition(Objects.FlyingLightToMultiplier, string.Format(Objects.MultiplierPinCenter, vault.Multiplier.Id), Constants.FlyAngleOffset)
-                .State.ChangeState(Objects.FlyingLightToMultiplier, States.FlyingLightAnimState, playerIndependent: false)
+                .State.ChangeState(Objects.FlyingLightToMultiplier, States.FlyingLightAnimState, false)
                 .Sound.PlaySound(Objects.SoundMultiplierFly)
                 .Move.MoveToObjectWithDuration(Objects.FlyingLightToMultiplier, string.Format(Objects.MultiplierPinCenter, vault.Multiplier.Id), Constants.MultiplierFlyDuration)
-                .State.ChangeState(string.Format(Objects.MultiplierPatternId, vault.Multiplier.Id), States.MultiplierDimAnimState, playerIndependent: false);
+                .State.ChangeState(string.Format(Objects.MultiplierPatternId, vault.Multiplier.Id), States.MultiplierDimAnimState, false);
             VoiceOverAnimation(vault, builder);
             builder.Group.End();
         }
 
-        private static void VoiceOverAnimation(EvteriaBossVault vault, IAnimationBuilder builder)
+        private static void VoiceOverAnimation(SlotoBossVault vault, IAnimationBuilder builder)
         {
             // Multiplier ids under 5 cheer and ids over 18 boo. Ids 5..18 get no voice-over. The
             // checks use the multiplier id, not its value. The tooltip state is keyed by vault id.
             if (vault.Multiplier.Id < Constants.VoiceOverWooThreshold)
             {
-                builder.State.ChangeState(Objects.VoiceOverId, string.Format(States.VoiceOverWooStatePattern, vault.Id), playerIndependent: false)
+                builder.State.ChangeState(Objects.VoiceOverId, string.Format(States.VoiceOverWooStatePattern, vault.Id), false)
                     .Sound.StopSound(Objects.VoiceOverCheersSound)
                     .Sound.PlaySound(Objects.VoiceOverCheersSound);
             }
 
             if (vault.Multiplier.Id > Constants.VoiceOverOhNoThreshold)
             {
-                builder.State.ChangeState(Objects.VoiceOverId, string.Format(States.VoiceOverOhNoStatePattern, vault.Id), playerIndependent: false)
+                builder.State.ChangeState(Objects.VoiceOverId, string.Format(States.VoiceOverOhNoStatePattern, vault.Id), false)
                     .Sound.StopSound(Objects.VoiceOverBooingSound)
                     .Sound.PlaySound(Objects.VoiceOverBooingSound);
             }
         }
 
-        private void UpdateVaultValue(EvteriaBossVault vault, IAnimationBuilder builder)
+        private void UpdateVaultValue(SlotoBossVault vault, IAnimationBuilder builder)
         {
             if (vault.HasMultiplier)
             {
@@ -407,7 +407,7 @@ namespace BRITEVEX.EvteriaBossSocialBonus.GameContainer.AnimationBuilders
             builder.Button.SetTouchable(string.Format(Objects.VaultPatternId, id), touchable);
         }
 
-        private void InitMultipliersPanel(EvteriaBossMultiplier[] multipliers, IAnimationBuilder builder)
+        private void InitMultipliersPanel(SlotoBossMultiplier[] multipliers, IAnimationBuilder builder)
         {
             multipliers.Each(m =>
             {
@@ -416,7 +416,7 @@ namespace BRITEVEX.EvteriaBossSocialBonus.GameContainer.AnimationBuilders
                         MultiplierFormatter.Format(m.Value))
                     .State.ChangeState(
                         string.Format(Objects.MultiplierPatternId, m.Id),
-                        m.IsActive ? States.MultiplierDefaultState : States.MultiplierDimState, playerIndependent: false);
+                        m.IsActive ? States.MultiplierDefaultState : States.MultiplierDimState, false);
             });
         }
 

@@ -17,5 +17,15 @@ namespace BRITEVEX.AnimationBuilder.Contracts.Builders
 		/// Closes the innermost open group.
 		/// </summary>
 		IAnimationBuilder End();
+
+		/// <summary>
+		/// A series group holding the steps the body adds (as Series(), the body, End()).
+		/// </summary>
+		IAnimationBuilder Series(System.Action body);
+
+		/// <summary>
+		/// A parallel group (all awaited) holding the steps the body adds (as Parallel(), the body, End()).
+		/// </summary>
+		IAnimationBuilder Parallel(System.Action body);
     }
 }

@@ -284,6 +284,20 @@ namespace BRITEVEX.AnimationBuilder.Implementation.Builders
             return this;
         }
 
+        public IAnimationBuilder Series(Action body)
+        {
+            Series();
+            body();
+            return End();
+        }
+
+        public IAnimationBuilder Parallel(Action body)
+        {
+            Parallel();
+            body();
+            return End();
+        }
+
         /// <summary>
         /// If the last step was a leaf, the cursor moves to the parent of the leaf's group, which
         /// closes that group. Otherwise the cursor is an open group that is left to its parent, and

@@ -1,0 +1,122 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Autofac;
+using BRITEVEX.Contracts.Session;
+using EventBus;
+using EventBus.Events.Data;
+using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Widgets;
+using Server;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// 125's boss social bonus in the signed-in program: started by its type through the social bonus host in a slot, it
+    /// lays out the server's vaults and multipliers, lets the player whose turn it is pick a vault (sent to the social
+    /// room), and on the step that ends the game shows the summary and publishes the bonus finished.
+    /// </summary>
+    [Collection("App")]
+    public sealed class SlotoBossSocialBonusTests : IDisposable
+    {
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "slotoboss-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly GameServerStandIn _server = GameServerStandIn.Start();
+        private readonly TestApp _app;
+        private readonly ILifetimeScope _session;
+
+        public SlotoBossSocialBonusTests()
+        {
+            var scene = Path.Combine(_root, "SocialLiftModule/Bonus/game/game_2/scene@.object");
+            Directory.CreateDirectory(Path.GetDirectoryName(scene));
+            // The vaults (0-23) and the offer's buttons (24-28) are the game's items; the sound button is found by its type.
+            File.WriteAllText(scene, string.Join("\n", Enumerable.Range(0, 29).Select(i => $"game/item_{i}:ButtonNode")) + "\ngame/sound_btn:ButtonNode");
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
+            _app = TestApp.Start();
+            _session = FeatureLogin.LogIn(_app, _server).GetAwaiter().GetResult();
+        }
+
+        [Fact]
+        public void ThePlayerPicksAVaultOnTheirTurnAndTheLastStepEndsTheGame()
+        {
+            var bus = _session.Resolve<IEventBusService>();
+            var me = _session.Resolve<IGameSession>().UserId;
+            var picked = new List<object>();
+            var finished = new List<(object, string)>();
+            using var pick = bus.Subscribe<IDictionary<string, object>>("BRITEVEX.SocialLift", "UserSelectedItem", d => picked.Add(d["ItemId"]));
+            // The summary is read as the bonus finishes (the game's scene goes with it).
+            using var finish = bus.Subscribe<IDictionary<string, object>>("BRITEVEX.SocialBonus", "SocialBonusFinish",
+                d => finished.Add((d["SocialBonusId"], TextOf("summary_pop_up"))));
+            _server.Store("state/valuesByName", "{\"amount\":25000}");
+            _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:SlotActivities", "SlotReady", 515));
+
+            // Level 1 starts with the player to pick first: the machine's prize pool and the multipliers are laid out, the
+            // picker's timer counts the step's ten seconds down and the closed vaults can be tapped.
+            Step(me, 0, Boss(me, 0, false, 1), false);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => (TextOf("prize_txt") ?? "").Contains("25") && TextOf("multiplier_2") == "x5" &&
+                int.TryParse(TextOf("auto_picker_items_timer_txt"), out var left) && left > 0 && left <= 10 &&
+                Lobby().BfSearch<WidgetNode>("item_5")?.Disabled == false), 30000);
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("item_5")?.Tap());
+                return picked.Count > 0;
+            }, 10000);
+            Assert.Equal(5, Convert.ToInt32(picked.Single()));
+
+            // The game's last step: the summary shows the player's final multiplier before the bonus is finished.
+            Step(me, 1, Boss(me, 1, true, 7), true);
+            FeatureLogin.WaitUntil(() => finished.Count > 0, 30000);
+            Assert.Equal(("sb-1", "x7"), finished.Single());
+        }
+
+        /// <summary>A step of level 1: three multipliers, no vault opened yet, the player next to pick (with the given multiplier) and one other player.</summary>
+        private static string Boss(string me, int round, bool gameOver, int multiplier)
+        {
+            var ts = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+            return $"{{\"roundId\":{round},\"levelStarted\":{(round == 0).ToString().ToLowerInvariant()},\"offerRound\":false,\"level\":1,\"picksLeft\":3," +
+                "\"multiplierInfos\":[{\"id\":0,\"value\":1,\"active\":true},{\"id\":1,\"value\":2,\"active\":true},{\"id\":2,\"value\":5,\"active\":true}]," +
+                $"\"firstPickedId\":-1,\"offer\":0,\"gameOver\":{gameOver.ToString().ToLowerInvariant()},\"uid\":\"sb-1\",\"selectedItems\":[],\"wait\":10," +
+                $"\"autoClick\":false,\"offerHistory\":[],\"timerStartedTs\":{ts},\"eventTs\":{ts},\"boosters\":[],\"boosterApplied\":\"EMPTY\",\"players\":[" +
+                $"{{\"slotId\":0,\"userId\":\"{me}\",\"userName\":\"Me\",\"next\":true,\"multiplier\":{multiplier}}}," +
+                "{\"slotId\":1,\"userId\":\"u-2\",\"userName\":\"Ann\",\"multiplier\":1}]}";
+        }
+
+        private void Step(string me, int round, string data, bool gameOver)
+        {
+            var bus = _session.Resolve<IEventBusService>();
+            _app.Host.Run(() => bus.SerializeAndPublish("BRITEVEX.SocialBonus", "SocialBonusStep", new Data(new Dictionary<string, object>
+            {
+                ["Type"] = "sloto-boss", ["RoundId"] = round, ["Data"] = data, ["GameOver"] = gameOver, ["PlayingUsers"] = new[] { me }
+            })));
+        }
+
+        private string TextOf(string id)
+        {
+            var node = Lobby().BfSearch<AbstractNode>(id);
+            return node == null ? null : (node as BitmapTextNode ?? node.FindByType<BitmapTextNode>().FirstOrDefault())?.Text;
+        }
+
+        private ContainerNode Lobby() => _app.Resolve<SF.Common.View.Communication.IObservableViewContext>().ViewContext.View;
+
+        private sealed class Data : IFastSerializable
+        {
+            private readonly IDictionary<string, object> _data;
+
+            public Data(IDictionary<string, object> data) => _data = data;
+
+            public IDictionary<string, object> Serialize() => _data;
+        }
+
+        public void Dispose()
+        {
+            _app.Host.Run(() => _session.Dispose());
+            _app.Dispose();
+            _server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+            try { Directory.Delete(_root, true); } catch (IOException) { }
+        }
+    }
+}
