@@ -65,19 +65,32 @@ namespace Game.Tests
             }, 10000);
             Assert.Equal(5, Convert.ToInt32(picked.Single()));
 
+            // The level's picks are done: the boss offers x3 and the player takes it.
+            Step(me, 1, Boss(me, 1, false, 1, offer: 3), false);
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("item_24")?.Tap());
+                return picked.Count > 1;
+            }, 30000);
+            Assert.Equal(24, Convert.ToInt32(picked.Last()));
+
             // The game's last step: the summary shows the player's final multiplier before the bonus is finished.
-            Step(me, 1, Boss(me, 1, true, 7), true);
+            Step(me, 2, Boss(me, 2, true, 7), true);
             FeatureLogin.WaitUntil(() => finished.Count > 0, 30000);
             Assert.Equal(("sb-1", "x7"), finished.Single());
         }
 
-        /// <summary>A step of level 1: three multipliers, no vault opened yet, the player next to pick (with the given multiplier) and one other player.</summary>
-        private static string Boss(string me, int round, bool gameOver, int multiplier)
+        /// <summary>
+        /// A step of level 1: three multipliers, no vault opened yet, the player next to pick (with the given multiplier) and
+        /// one other player; with an offer, the level's offer round (no picks left).
+        /// </summary>
+        private static string Boss(string me, int round, bool gameOver, int multiplier, int offer = 0)
         {
             var ts = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
-            return $"{{\"roundId\":{round},\"levelStarted\":{(round == 0).ToString().ToLowerInvariant()},\"offerRound\":false,\"level\":1,\"picksLeft\":3," +
+            return $"{{\"roundId\":{round},\"levelStarted\":{(round == 0).ToString().ToLowerInvariant()},\"offerRound\":{(offer > 0).ToString().ToLowerInvariant()}," +
+                $"\"level\":1,\"picksLeft\":{(offer > 0 ? 0 : 3)}," +
                 "\"multiplierInfos\":[{\"id\":0,\"value\":1,\"active\":true},{\"id\":1,\"value\":2,\"active\":true},{\"id\":2,\"value\":5,\"active\":true}]," +
-                $"\"firstPickedId\":-1,\"offer\":0,\"gameOver\":{gameOver.ToString().ToLowerInvariant()},\"uid\":\"sb-1\",\"selectedItems\":[],\"wait\":10," +
+                $"\"firstPickedId\":-1,\"offer\":{offer},\"gameOver\":{gameOver.ToString().ToLowerInvariant()},\"uid\":\"sb-1\",\"selectedItems\":[],\"wait\":10," +
                 $"\"autoClick\":false,\"offerHistory\":[],\"timerStartedTs\":{ts},\"eventTs\":{ts},\"boosters\":[],\"boosterApplied\":\"EMPTY\",\"players\":[" +
                 $"{{\"slotId\":0,\"userId\":\"{me}\",\"userName\":\"Me\",\"next\":true,\"multiplier\":{multiplier}}}," +
                 "{\"slotId\":1,\"userId\":\"u-2\",\"userName\":\"Ann\",\"multiplier\":1}]}";

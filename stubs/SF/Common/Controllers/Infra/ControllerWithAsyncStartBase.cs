@@ -1,6 +1,7 @@
 // Stand-in for the framework's controller with an asynchronous start (SF.Common.Controllers.Infra.ControllerWithAsyncStartBase):
-// Start runs OnStartAsync; when it ends the controller completes with Unit (unless it has completed or failed already),
-// and an error it throws fails the result.
+// Start runs OnStartAsync, and an error it throws fails the result; the controller completes when it calls Complete (its
+// start's end does not complete it: the social bonus flow goes on taking steps and clicks after its start, and ends
+// itself on an exit or the game's end, as its lifecycle does on the bonus finished).
 using System;
 using System.Threading.Tasks;
 
@@ -20,7 +21,6 @@ namespace SF.Common.Controllers.Infra
             try
             {
                 await OnStartAsync();
-                Complete(Monosyne.Unit.Nothing);
             }
             catch (Exception e)
             {
