@@ -54,20 +54,25 @@ namespace Game.Tests
             Step(me, 0, Spin(me, 0), false);
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => TextOf("txt_spins")) == "1", 30000);
 
-            // The last of two spins: ruby's coins x2 and x3 count to 5, pearl's one x4 coin to 4.
+            // The last of two spins: pearl's attack on reel 20 captures ruby's x3 coin, so ruby's x2 counts to 2 and pearl's
+            // x4 and the captured x3 to 7.
             Step(me, 1, Spin(me, 1), true);
-            FeatureLogin.WaitUntil(() => _app.Host.Run(() => (TextOf("txt_multiplier_red") ?? "").Contains("5") &&
-                (TextOf("txt_multiplier_blue") ?? "").Contains("4") && TextOf("txt_spins") == "0"), 60000);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => (TextOf("txt_multiplier_red") ?? "").Contains("2") &&
+                (TextOf("txt_multiplier_blue") ?? "").Contains("7") && TextOf("txt_spins") == "0"), 60000);
             FeatureLogin.WaitUntil(() => finished.Count > 0, 30000);
             Assert.Equal("rp-1", finished.Single());
         }
 
-        /// <summary>A spin of two: 40 reels, ruby's multiplier coins on 0 and 1, pearl's on 10, the rest empty; the player on pearl.</summary>
+        /// <summary>
+        /// A spin of two: 40 reels, ruby's multiplier coins on 0 and 1, pearl's on 10, the rest empty; the player on pearl.
+        /// The second spin lands pearl's attack on 20, aimed at ruby's coin on 1.
+        /// </summary>
         private static string Spin(string me, int round) =>
             $"{{\"roundId\":{round},\"level\":0,\"spinsAmount\":2,\"extraSpins\":0,\"ceaseFire\":false,\"uid\":\"rp-1\"," +
-            $"\"team\":{{\"{me}\":\"BLUE\"}},\"attacks\":[],\"upgrades\":[],\"reels\":[" + string.Join(",", Enumerable.Range(0, 40).Select(p =>
+            $"\"team\":{{\"{me}\":\"BLUE\"}},\"attacks\":" + (round == 1 ? "[{\"trigger\":20,\"targets\":[1]}]" : "[]") + ",\"upgrades\":[],\"reels\":[" + string.Join(",", Enumerable.Range(0, 40).Select(p =>
                 p == 0 || p == 1 ? $"{{\"position\":{p},\"team\":\"RED\",\"type\":\"MULTIPLIER\",\"value\":{p + 2}}}"
                 : p == 10 ? $"{{\"position\":{p},\"team\":\"BLUE\",\"type\":\"MULTIPLIER\",\"value\":4}}"
+                : p == 20 && round == 1 ? $"{{\"position\":{p},\"team\":\"BLUE\",\"type\":\"ATTACK\",\"value\":0}}"
                 : $"{{\"position\":{p},\"team\":\"RED\",\"type\":\"EMPTY\",\"value\":0}}")) + "]}";
 
         private void Step(string me, int round, string data, bool gameOver)
