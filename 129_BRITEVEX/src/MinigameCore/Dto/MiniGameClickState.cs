@@ -85,5 +85,10 @@ namespace BRITEVEX.MinigameCore.Dto
         Pick = Finish,
         Answered = Finish,
         WaitAnimation = Finish,
+        // The name the mole social bonus gives a finished game's step (no more clicks).
+        Locked = Finish,
+        // The names the boss social bonus gives a step and the one that ends the game.
+        Progress = Click,
+        Result = Finish,
     }
 }

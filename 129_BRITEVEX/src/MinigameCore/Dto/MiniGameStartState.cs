@@ -71,5 +71,10 @@ namespace BRITEVEX.MinigameCore.Dto
 		Default = Start,
 		Ready = Start,
 		PickMandatory1 = Start,
+		// The names the mole and team social bonuses give a first round.
+		First = Start,
+		Enter = Start,
+		// The name the boss social bonus gives every step it starts from.
+		Progress = Start,
 	}
 }

@@ -254,7 +254,7 @@ namespace BRITEVEX.AnimationBuilder.Implementation.Builders
             return this;
         }
 
-        public IAnimationBuilder SetVisible(string path, bool visible)
+        public IAnimationBuilder SetVisible(string path, bool visible = true)
         {
             AddSingleInternal(_actionFactoryContainer.General.SetVisibleAction(path, visible));
             return this;
@@ -282,6 +282,20 @@ namespace BRITEVEX.AnimationBuilder.Implementation.Builders
             _groupCounter++;
 
             return this;
+        }
+
+        public IAnimationBuilder Series(Action body)
+        {
+            Series();
+            body();
+            return End();
+        }
+
+        public IAnimationBuilder Parallel(Action body)
+        {
+            Parallel();
+            body();
+            return End();
         }
 
         /// <summary>
