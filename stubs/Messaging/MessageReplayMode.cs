@@ -13,6 +13,9 @@ namespace Messaging
         /// <summary>The name 125's restore-your-balance service gives ReplayLast: the most recent offer.</summary>
         ReplayLatest = ReplayLast,
 
+        /// <summary>The name 125/SlotoHeroes's service gives ReplayLast: the latest message handed over on subscribing.</summary>
+        EnabledWithLatestDelivery = ReplayLast,
+
         /// <summary>The name 125's second currency balance service gives ReplayLast.</summary>
         ReplayLastMessage = ReplayLast,
 

@@ -20,6 +20,8 @@ namespace Core.Http
         UrlQuery,
         /// <summary>The request's object is its body, as with Body (072's mobile register and connect calls).</summary>
         Answer = Body,
+        /// <summary>The request's fields are its body, as with Body (125/SlotoHeroes's watermark confirm).</summary>
+        Post = Body,
         /// <summary>The request's fields are its body, as with Body (066's migrate call).</summary>
         Args = Body,
         /// <summary>The fields go into the URL's query string, as with Url (038's cashback calls).</summary>

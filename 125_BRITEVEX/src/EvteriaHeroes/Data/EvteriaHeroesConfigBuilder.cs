@@ -1,18 +1,18 @@
 using System.Collections.Generic;
 using JsonParser.Contract;
 using JsonParser.Implementation;
-using BRITEVEX.EvteriaHeroes.Data.PetBookConfigs;
+using BRITEVEX.SlotoHeroes.Data.PetBookConfigs;
 
-namespace BRITEVEX.EvteriaHeroes.Data
+namespace BRITEVEX.SlotoHeroes.Data
 {
-    public class EvteriaHeroesConfigBuilder
+    public class SlotoHeroesConfigBuilder
     {
         /// <summary>
         /// Maps a top-level component name to the step that fills its part of the config.
         /// </summary>
-        private readonly Dictionary<string, System.Action<IJsonToken, EvteriaHeroesConfigModel>> _subBuilders = new Dictionary<string, System.Action<IJsonToken, EvteriaHeroesConfigModel>>
+        private readonly Dictionary<string, System.Action<IJsonToken, SlotoHeroesConfigModel>> _subBuilders = new Dictionary<string, System.Action<IJsonToken, SlotoHeroesConfigModel>>
         {
-            {"EvteriaHeroesWidget", BuildWidgetConfig},
+            {"SlotoHeroesWidget", BuildWidgetConfig},
             {"PetBookComponent", BuildPetBookConfig},
             {"PetStoreComponent", BuildPetStoreConfig}
         };
@@ -36,11 +36,11 @@ namespace BRITEVEX.EvteriaHeroes.Data
             {"PetBookPopupFactory", ()=> new PetBookPopupFactoryConfigModel()},
             {"SecondCurrency", ()=> new SecondCurrencyConfigModel()},
             {"SimpleTooltip", ()=> new SimpleTooltipConfigModel()},
-            {"EvteriaHeroesRewardStarterOnPageComplete", ()=> new EvteriaHeroesRewardStarterOnPageCompleteConfigModel()},
+            {"SlotoHeroesRewardStarterOnPageComplete", ()=> new SlotoHeroesRewardStarterOnPageCompleteConfigModel()},
             {"WildItemReward", ()=> new SimpleConfigModel()},
             {"TagsOnPagesWithFlyDuplicates", ()=> new TagsOnPagesWithFlyDuplicatesConfigModel()},
-            {"EvteriaHeroesBoxReward", ()=> new EvteriaHeroesBoxRewardConfigModel()},
-            {"EvteriaHeroesFtue", ()=> new SimpleConfigModel()},
+            {"SlotoHeroesBoxReward", ()=> new SlotoHeroesBoxRewardConfigModel()},
+            {"SlotoHeroesFtue", ()=> new SimpleConfigModel()},
             {"PetBookAppearAnimLastPage", () => new SimpleConfigModel()}
         };
 
@@ -48,9 +48,9 @@ namespace BRITEVEX.EvteriaHeroes.Data
         /// Any component whose name is not in the map is skipped silently, and a missing part
         /// leaves its field null.
         /// </summary>
-        public EvteriaHeroesConfigModel Build(string text)
+        public SlotoHeroesConfigModel Build(string text)
         {
-            var evteriaHeroesConfig = new EvteriaHeroesConfigModel();
+            var evteriaHeroesConfig = new SlotoHeroesConfigModel();
             
             // Assumes a "Components" array at the root of the JSON.
             var components = JsonObject.Parse(text).GetValue("Components");
@@ -75,21 +75,21 @@ namespace BRITEVEX.EvteriaHeroes.Data
 
         #region AddSubBuilders
         
-        private static void BuildWidgetConfig(IJsonToken jsonToken, EvteriaHeroesConfigModel evteriaHeroesConfigModel)
+        private static void BuildWidgetConfig(IJsonToken jsonToken, SlotoHeroesConfigModel evteriaHeroesConfigModel)
         {
-            var widgetConfigModel = jsonToken.ToObject<EvteriaHeroesWidgetConfigModel>();
+            var widgetConfigModel = jsonToken.ToObject<SlotoHeroesWidgetConfigModel>();
             evteriaHeroesConfigModel.WidgetConfig =  widgetConfigModel;
         }        
         
-        private static void BuildPetStoreConfig(IJsonToken jsonToken, EvteriaHeroesConfigModel evteriaHeroesConfigModel)
+        private static void BuildPetStoreConfig(IJsonToken jsonToken, SlotoHeroesConfigModel evteriaHeroesConfigModel)
         {
-            var storeConfigModel = jsonToken.ToObject<EvteriaHeroesStoreConfigModel>();
+            var storeConfigModel = jsonToken.ToObject<SlotoHeroesStoreConfigModel>();
             evteriaHeroesConfigModel.StoreConfig = storeConfigModel;
         }
         
-        private static void BuildPetBookConfig(IJsonToken jsonToken, EvteriaHeroesConfigModel evteriaHeroesConfigModel)
+        private static void BuildPetBookConfig(IJsonToken jsonToken, SlotoHeroesConfigModel evteriaHeroesConfigModel)
         {
-            var petBookConfigModel = jsonToken.ToObject<EvteriaHeroesPetBookConfigModel>();
+            var petBookConfigModel = jsonToken.ToObject<SlotoHeroesPetBookConfigModel>();
 
             // Book components are only parsed for this format type; any other format keeps just
             // the fields mapped by ToObject.
@@ -102,7 +102,7 @@ namespace BRITEVEX.EvteriaHeroes.Data
         }
 
         private static void BuildBookComponentsLikeObjs(IJsonToken jsonToken,
-            EvteriaHeroesPetBookConfigModel petBookConfigModel)
+            SlotoHeroesPetBookConfigModel petBookConfigModel)
         {
             var bookComponentList = jsonToken["bookComponents"];
             foreach (var comp in bookComponentList)

@@ -1,23 +1,23 @@
-using BRITEVEX.EvteriaHeroes.Data.PetBookConfigs;
+using BRITEVEX.SlotoHeroes.Data.PetBookConfigs;
 
-namespace BRITEVEX.EvteriaHeroes.Data
+namespace BRITEVEX.SlotoHeroes.Data
 {
     /// <summary>
     /// Parts stay null unless a matching component is in the config.
     /// </summary>
-    public class EvteriaHeroesConfigModel
+    public class SlotoHeroesConfigModel
     {
-        public EvteriaHeroesWidgetConfigModel WidgetConfig;
-        public EvteriaHeroesPetBookConfigModel PetBookConfig;
-        public EvteriaHeroesStoreConfigModel StoreConfig;
+        public SlotoHeroesWidgetConfigModel WidgetConfig;
+        public SlotoHeroesPetBookConfigModel PetBookConfig;
+        public SlotoHeroesStoreConfigModel StoreConfig;
 
-        public EvteriaHeroesConfigModel()
+        public SlotoHeroesConfigModel()
         {
             
         }
     }
     
-    public class EvteriaHeroesWidgetConfigModel
+    public class SlotoHeroesWidgetConfigModel
     {
         /// <summary>
         /// Holds an int key, unlike AverageBetKey, which holds a string.
@@ -27,7 +27,7 @@ namespace BRITEVEX.EvteriaHeroes.Data
         public string SecondCurrencyFormat;
     }
     
-    public class EvteriaHeroesStoreConfigModel
+    public class SlotoHeroesStoreConfigModel
     {
         public string PetStoreResourceTag;
         public string PetStoreId;

@@ -1,12 +1,12 @@
 using System;
 using BRITEVEX.Widgets.API;
 
-namespace BRITEVEX.EvteriaHeroes.Data
+namespace BRITEVEX.SlotoHeroes.Data
 {
     /// <summary>
     /// Change events fire after the backing field is set, so handlers read the new value.
     /// </summary>
-    public class EvteriaHeroesWidgetModel : WidgetModelBase
+    public class SlotoHeroesWidgetModel : WidgetModelBase
     {  
         public event Action<double> OnBalanceChanged;
         public event Action<double> OnBalanceUpdated;
@@ -24,8 +24,8 @@ namespace BRITEVEX.EvteriaHeroes.Data
 
         public bool IsAvailablePrice => _isAvailablePrice;
 
-        public EvteriaHeroesWidgetModel()
-            : base(WidgetType.EvteriaHeroes, WidgetClickActionType.StoreButton)
+        public SlotoHeroesWidgetModel()
+            : base(WidgetType.SlotoHeroes, WidgetClickActionType.StoreButton)
         { }
 
         /// <summary>

@@ -1,4 +1,4 @@
-namespace BRITEVEX.EvteriaHeroes.ModulesReferences
+namespace BRITEVEX.SlotoHeroes.ModulesReferences
 {
     /// <summary>
     /// Event names exchanged with other modules over the event bus; they must match the sending

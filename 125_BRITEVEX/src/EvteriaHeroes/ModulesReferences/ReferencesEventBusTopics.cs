@@ -1,4 +1,4 @@
-namespace BRITEVEX.EvteriaHeroes.ModulesReferences
+namespace BRITEVEX.SlotoHeroes.ModulesReferences
 {
     /// <summary>
     /// Topic names shared with other modules; changing one breaks routing.

@@ -1,8 +1,8 @@
 using SF.Common.Logging;
 using SF.Core;
 using BRITEVEX.Messaging;
-using BRITEVEX.EvteriaHeroes.API;
-using BRITEVEX.EvteriaHeroes.Data.Messaging;
+using BRITEVEX.SlotoHeroes.API;
+using BRITEVEX.SlotoHeroes.Data.Messaging;
 using System;
 using System.Threading.Tasks;
 using EventBus.Events.Data;
@@ -11,37 +11,37 @@ using Monosyne.Ext;
 using XLog;
 using CommunicationException = ApiCommunication.Exceptions.BadResponseException;
 
-namespace BRITEVEX.EvteriaHeroes.Service
+namespace BRITEVEX.SlotoHeroes.Service
 {
     /// <summary>
     /// Service for module's events passing
     /// </summary>
-    public class EvteriaHeroesService : SF.Common.Utils.DisposableType, IEvteriaHeroesService
+    public class SlotoHeroesService : SF.Common.Utils.DisposableType, ISlotoHeroesService
     {
         /// <summary>
         /// One logger shared by every instance of the service.
         /// </summary>
-        private static readonly Logger Log = LogManager.Default.GetLogger(nameof(EvteriaHeroesService));
+        private static readonly Logger Log = LogManager.Default.GetLogger(nameof(SlotoHeroesService));
         
         /// <summary>
         /// Each event starts with an empty handler, so raising it with no subscribers never hits a
         /// null delegate.
         /// </summary>
         public event Action OnInitMessageReceived = () => { };
-        public event Action<EvteriaHeroesWatermarksDto> OnWatermarksMessageReceived = _ => { };
-        public event Action<EvteriaHeroesProbabilityDataPointsDto> OnProbabilityMessageReceived = _ => { };
-        public event Action<EvteriaHeroesLootBoxCreatedDto> OnLootBoxCreatedMessageReceived = _ => { };
+        public event Action<SlotoHeroesWatermarksDto> OnWatermarksMessageReceived = _ => { };
+        public event Action<SlotoHeroesProbabilityDataPointsDto> OnProbabilityMessageReceived = _ => { };
+        public event Action<SlotoHeroesLootBoxCreatedDto> OnLootBoxCreatedMessageReceived = _ => { };
 
-        private readonly IEvteriaHeroesApi _api;
+        private readonly ISlotoHeroesApi _api;
         private readonly SF.Common.Utils.IExecutionStrategies _executionStrategies;
         private readonly IRenvatraMessagingService _messagingService;
 
         private System.IDisposable[] _messagingSubscriptions;
-        private EvteriaHeroesInitDto _initDataCache;
-        private EvteriaHeroesProbabilityDataPointsDto _probabilityDataCache;
+        private SlotoHeroesInitDto _initDataCache;
+        private SlotoHeroesProbabilityDataPointsDto _probabilityDataCache;
 
-        public EvteriaHeroesService(
-            IEvteriaHeroesApi api,
+        public SlotoHeroesService(
+            ISlotoHeroesApi api,
             SF.Common.Utils.IExecutionStrategies executionStrategies,
             IRenvatraMessagingService messagingService)
         {
@@ -63,17 +63,17 @@ namespace BRITEVEX.EvteriaHeroes.Service
                 await _api.ConfirmWatermarks(confirmWatermarkGuid, clientSpinGuid);
                 return ExecutionResult.Success;
             })
-                .With(f => _executionStrategies.ReturnOnException<global::Core.NoResponseException, ExecutionResult>(f, ExecutionResult.Error))
+                .With(f => _executionStrategies.ReturnOnException<global::ApiCommunication.Network.NoResponseException, ExecutionResult>(f, ExecutionResult.Error))
                 .With(f => _executionStrategies.ReturnOnException<CommunicationException, ExecutionResult>(f, ExecutionResult.Error))
                 .Build();
 
             switch (result)
             {
                 case ExecutionResult.Success:
-                    Log.Info(LogCategory.Application | LogCategory.Feature | LogCategory.Api, "EvteriaHeroes: Returned watermark confirm response success");
+                    Log.Info(LogCategory.Application | LogCategory.Feature | LogCategory.Api, "SlotoHeroes: Returned watermark confirm response success");
                     break;
                 case ExecutionResult.Error:
-                    Log.Error(LogCategory.Application | LogCategory.Feature | LogCategory.Api, "EvteriaHeroes: Returned watermark confirm response with error");
+                    Log.Error(LogCategory.Application | LogCategory.Feature | LogCategory.Api, "SlotoHeroes: Returned watermark confirm response with error");
                     break;
             }
 
@@ -82,7 +82,7 @@ namespace BRITEVEX.EvteriaHeroes.Service
             return UnitSerializable.Nothing;
         }
         
-        public EvteriaHeroesInitDto GetInitDataFromCache()
+        public SlotoHeroesInitDto GetInitDataFromCache()
         {
             // Null until the first valid active-machines message arrives.
             if (_initDataCache == null)
@@ -94,7 +94,7 @@ namespace BRITEVEX.EvteriaHeroes.Service
             return _initDataCache;
         }
         
-        public EvteriaHeroesProbabilityDataPointsDto GetProbabilityDataFromCache()
+        public SlotoHeroesProbabilityDataPointsDto GetProbabilityDataFromCache()
         {
             // Can return null before the first valid probability message; callers must check.
             return _probabilityDataCache;
@@ -107,7 +107,7 @@ namespace BRITEVEX.EvteriaHeroes.Service
         {
             // Each awaited subscribe is followed by a dispose check, because Dispose may run while
             // the await is pending and would not see the new subscription.
-            var activeMachinesSubscription = await _messagingService.Messenger.Subscribe<EvteriaHeroesInitDto>(
+            var activeMachinesSubscription = await _messagingService.Messenger.Subscribe<SlotoHeroesInitDto>(
                 "slotoheroes.activemachines",
                 OnLobbyInitMessageReceived);
 
@@ -121,7 +121,7 @@ namespace BRITEVEX.EvteriaHeroes.Service
             
             // Replay with latest delivery hands over the most recent watermark even if it was
             // published before subscribing.
-            var waterMarksSubscription = await _messagingService.Messenger.Subscribe<EvteriaHeroesWatermarksDto>(
+            var waterMarksSubscription = await _messagingService.Messenger.Subscribe<SlotoHeroesWatermarksDto>(
                 "slotoheroes.watermarks",
                 OnMachineWatermarksMessageReceived,
                 replayMode: global::Messaging.MessageReplayMode.EnabledWithLatestDelivery);
@@ -132,7 +132,7 @@ namespace BRITEVEX.EvteriaHeroes.Service
                 return;
             }
 
-            var machineWatermarkProbabilitiesSubscription = await _messagingService.Messenger.Subscribe<EvteriaHeroesProbabilityDataPointsDto>(
+            var machineWatermarkProbabilitiesSubscription = await _messagingService.Messenger.Subscribe<SlotoHeroesProbabilityDataPointsDto>(
                 "slotoheroes.startgame",
                 OnMachineProbabilitiesMessageReceived,
                 replayMode: global::Messaging.MessageReplayMode.EnabledWithLatestDelivery);
@@ -142,7 +142,7 @@ namespace BRITEVEX.EvteriaHeroes.Service
                 machineWatermarkProbabilitiesSubscription.DisposeIfNotNull();
                 return;
             }
-            var lootBoxCreatedSubscription = await _messagingService.Messenger.Subscribe<EvteriaHeroesLootBoxCreatedDto>(
+            var lootBoxCreatedSubscription = await _messagingService.Messenger.Subscribe<SlotoHeroesLootBoxCreatedDto>(
                 "lootbox.slotoheroes.box-created",
                 OnLootBoxCreatedReceived,
                 replayMode: global::Messaging.MessageReplayMode.EnabledWithLatestDelivery
@@ -165,7 +165,7 @@ namespace BRITEVEX.EvteriaHeroes.Service
 			};
 		}
 
-        private Task OnLobbyInitMessageReceived(global::Messaging.Message<EvteriaHeroesInitDto> message)
+        private Task OnLobbyInitMessageReceived(global::Messaging.Message<SlotoHeroesInitDto> message)
         {
             // A null payload keeps the previous cache and raises no event.
             if (message.Payload == null)
@@ -180,7 +180,7 @@ namespace BRITEVEX.EvteriaHeroes.Service
             return Task.CompletedTask;
         }
         
-        private Task OnMachineWatermarksMessageReceived(global::Messaging.Message<EvteriaHeroesWatermarksDto> message)
+        private Task OnMachineWatermarksMessageReceived(global::Messaging.Message<SlotoHeroesWatermarksDto> message)
         {
             // Messages without a reward guid are dropped, because confirming a watermark needs
             // that guid.
@@ -197,7 +197,7 @@ namespace BRITEVEX.EvteriaHeroes.Service
             return Task.CompletedTask;
         }
         
-        private Task OnMachineProbabilitiesMessageReceived(global::Messaging.Message<EvteriaHeroesProbabilityDataPointsDto> message)
+        private Task OnMachineProbabilitiesMessageReceived(global::Messaging.Message<SlotoHeroesProbabilityDataPointsDto> message)
         {
             // An empty list is rejected because the bet-range math reads the first and last data
             // points.
@@ -216,7 +216,7 @@ namespace BRITEVEX.EvteriaHeroes.Service
             return Task.CompletedTask;
         }
 
-        private Task OnLootBoxCreatedReceived(global::Messaging.Message<EvteriaHeroesLootBoxCreatedDto> message)
+        private Task OnLootBoxCreatedReceived(global::Messaging.Message<SlotoHeroesLootBoxCreatedDto> message)
         {
 			// A box with no collection is treated as malformed and never raised.
 			if (message.Payload == null || message.Payload.clientInfo == null || message.Payload.clientInfo.collection.IsNullOrEmpty())

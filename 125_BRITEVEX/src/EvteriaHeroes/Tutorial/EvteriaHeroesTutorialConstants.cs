@@ -1,11 +1,11 @@
-namespace BRITEVEX.EvteriaHeroes.Tutorial
+namespace BRITEVEX.SlotoHeroes.Tutorial
 {
-    public class EvteriaHeroesTutorialConstants
+    public class SlotoHeroesTutorialConstants
     {
         /// <summary>
         /// Asset tag and tutorial type ids used to look up the tutorial.
         /// </summary>
         public const string AssetTag = "slotoheroes_tutorial";
-        public const string EvteriaHeroesTutorialType = "slotoheroes_ftue";
+        public const string SlotoHeroesTutorialType = "slotoheroes_ftue";
     }
 }

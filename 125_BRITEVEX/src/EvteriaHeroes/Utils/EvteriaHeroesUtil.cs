@@ -1,15 +1,15 @@
 using System.Linq;
-using BRITEVEX.EvteriaHeroes.Data.Messaging;
+using BRITEVEX.SlotoHeroes.Data.Messaging;
 
-namespace BRITEVEX.EvteriaHeroes.Utils
+namespace BRITEVEX.SlotoHeroes.Utils
 {
-    public static class EvteriaHeroesUtil
+    public static class SlotoHeroesUtil
     {
         /// <summary>
         /// Interpolates linearly between the first and last point's probability. With points (100,
         /// 0.2) and (500, 0.6), a bet of 300 gives 0.2 + 0.4 * 0.5 = 0.4.
         /// </summary>
-        public static double CalculateFakeReelsProbability(double totalBet, EvteriaHeroesProbabilityDataPointsDto probabilityData)
+        public static double CalculateFakeReelsProbability(double totalBet, SlotoHeroesProbabilityDataPointsDto probabilityData)
         {
             var relativePositionInBetRange = CalcRelativePositionInBetRange(totalBet, probabilityData);
             // The first and last list entries are taken as the low and high ends, so the list must
@@ -20,7 +20,7 @@ namespace BRITEVEX.EvteriaHeroes.Utils
             return minProbability + (maxProbability - minProbability) * relativePositionInBetRange;
         }
         
-        public static double CalculateWidgetIndicatorProbability(double totalBet, EvteriaHeroesProbabilityDataPointsDto probabilityData)
+        public static double CalculateWidgetIndicatorProbability(double totalBet, SlotoHeroesProbabilityDataPointsDto probabilityData)
         {
             var relativePositionInBetRange = CalcRelativePositionInBetRange(totalBet, probabilityData);
             
@@ -38,7 +38,7 @@ namespace BRITEVEX.EvteriaHeroes.Utils
         /// </summary>
         private static double CalcRelativePositionInBetRange(
             double totalBet, 
-            EvteriaHeroesProbabilityDataPointsDto probabilityData)
+            SlotoHeroesProbabilityDataPointsDto probabilityData)
         {
             var minTotalBet = probabilityData.probabilityDataPoints.FirstOrDefault().totalBet;
             var maxTotalBet = probabilityData.probabilityDataPoints.LastOrDefault().totalBet;

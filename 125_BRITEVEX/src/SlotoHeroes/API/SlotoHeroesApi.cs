@@ -29,11 +29,11 @@ namespace BRITEVEX.SlotoHeroes.API
         {
             var rpcAddress = new RpcAddress(
                 serverCommunicator: _serverCommunicator,
-                url: $"watermarks/confirm/{confirmWatermarkGuid}/{clientSpinGuid}",
-                requestPlacement: RequestPlacement.Post,
+                MethodPath: $"watermarks/confirm/{confirmWatermarkGuid}/{clientSpinGuid}",
+                placement: RequestPlacement.Post,
                 httpMethod: HttpMethod.Post).WithExpectNullData();
 
-            await _requestConveyor.MakeRequest<object>(rpcAddress, Request, new RequestExecutionParams(shouldProcess: true), null, "application/x-www-form-urlencoded");
+            await _requestConveyor.MakeRequest<object>(rpcAddress, Request, new RequestExecutionParams(true), null, "application/x-www-form-urlencoded");
         }
 
         /// <summary>

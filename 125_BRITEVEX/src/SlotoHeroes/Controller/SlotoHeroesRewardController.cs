@@ -152,12 +152,12 @@ namespace BRITEVEX.SlotoHeroes.Controller
 
         private static bool IsMFeSlotReward(UserBonus bonusInfo)
         {
-            return bonusInfo.SkuUnits.Any(sku => sku.skuId == 200007);
+            return bonusInfo.SkuUnits.Any(sku => (long)sku.skuId == 200007);
         }
 
         private static bool IsSilverLionReward(UserBonus bonusInfo)
         {
-            return bonusInfo.SkuUnits.Any(sku => sku.skuId == 200032);
+            return bonusInfo.SkuUnits.Any(sku => (long)sku.skuId == 200032);
         }
 
         protected override void OnStart()

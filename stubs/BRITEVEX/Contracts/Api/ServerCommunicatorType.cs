@@ -96,6 +96,8 @@ namespace BRITEVEX.Contracts.Api
         PB = StageServer,
         Cloud,
         MachinesBackup,
+        /// <summary>The SlotoHeroes service at its stage data path, as Common (125/SlotoHeroes's watermark confirms).</summary>
+        SlotoHeroesServer,
         WebSocket,
         Versioned,
         /// <summary>A service on the game's API domain at its stage data path, as Common (125/Stories' story service).</summary>

@@ -21,6 +21,9 @@ namespace SF.Common.Logging
         /// <summary>The machines' core (064's slot root, 125/Machines' bonus controller, spin provider and spin config).</summary>
         Core = 1 << 13,
         Dispose = 1 << 14,
+        /// <summary>A view or controller created, or removed (125/SlotoHeroes's widget).</summary>
+        Create = 1 << 16,
+        Delete = 1 << 17,
         Messaging = 1 << 15
     }
 }

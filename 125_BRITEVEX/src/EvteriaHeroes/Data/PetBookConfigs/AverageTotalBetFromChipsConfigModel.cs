@@ -3,7 +3,7 @@ using EventBus.Events.Data;
 using JsonParser.Contract;
 using JsonParser.Implementation;
 
-namespace BRITEVEX.EvteriaHeroes.Data.PetBookConfigs
+namespace BRITEVEX.SlotoHeroes.Data.PetBookConfigs
 {
     public class AverageTotalBetFromChipsConfigModel : IPetBookConfigModel, IFastSerializable
     {

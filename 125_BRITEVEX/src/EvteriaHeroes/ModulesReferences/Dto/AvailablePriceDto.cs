@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using EventBus.Events.Data;
 
-namespace BRITEVEX.EvteriaHeroes.ModulesReferences.Dto
+namespace BRITEVEX.SlotoHeroes.ModulesReferences.Dto
 {
     public class AvailablePriceDto : IFastDeserializable
     {

@@ -17,6 +17,8 @@ namespace BRITEVEX.Widgets.API
         /// <summary>The click opens the feature's more-info screen (125/Auctions' widget opens its inventory).</summary>
         MoreInfo,
         OpenChallengeInfoScreen,
+        /// <summary>The click opens the feature's book; the widget's store button opens the store (125/SlotoHeroes).</summary>
+        StoreButton,
         CustomAction,
         /// <summary>The click is handled by the feature's own widget controller (125/BlastGame).</summary>
         GameSpecific,

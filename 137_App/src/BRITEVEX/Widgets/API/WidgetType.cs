@@ -19,6 +19,8 @@ namespace BRITEVEX.Widgets.API
         SlotoShowShiny,
         SlotoShowCastleShiny,
         Dummy,
+        /// <summary>The SlotoHeroes widget (125/SlotoHeroes).</summary>
+        SlotoHeroes,
         /// <summary>The card bingo widget (123's SlotoCardsBingo), and the badge kind its listener looks for.</summary>
         SlotoCardsBingo,
         SlotoBingoBadge,

@@ -99,6 +99,8 @@ namespace BRITEVEX.Bonuses.API.Models
         SlotoBossBonus,
         SlotoBossFinalBonus,
         SlotoBucks,
+        /// <summary>A completed SlotoHeroes collection set's reward (125/SlotoHeroes).</summary>
+        SlotoHeroes,
         SocialLiftBonus,
         SpinCashback,
         StampCards,

@@ -15,6 +15,7 @@ namespace BRITEVEX.Games.API.Games
         private readonly Dictionary<string, GameModel[]> _gamesByType = new Dictionary<string, GameModel[]>();
         private readonly Dictionary<int, GameModel> _gamesById = new Dictionary<int, GameModel>();
         private Dictionary<int, string> _badges = new Dictionary<int, string>();
+        private HashSet<int> _slotoHeroesMachines = new HashSet<int>();
 
         public GameModel GetById(int id)
         {
@@ -48,8 +49,19 @@ namespace BRITEVEX.Games.API.Games
                 {
                     game.Badge = _badges.TryGetValue(game.GameId, out var badge) ? badge : null;
                     _gamesById[game.GameId] = game;
+                    game.IsSlotoHeroes = _slotoHeroesMachines.Contains(game.GameId);
                 }
                 _gamesByType[type] = games;
+            }
+        }
+
+        public void UpdateSlotoHeroesLabels(List<int> machines)
+        {
+            lock (_lock)
+            {
+                _slotoHeroesMachines = new HashSet<int>(machines);
+                foreach (var game in _gamesById.Values)
+                    game.IsSlotoHeroes = _slotoHeroesMachines.Contains(game.GameId);
             }
         }
 

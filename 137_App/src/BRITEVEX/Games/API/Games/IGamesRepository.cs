@@ -21,6 +21,9 @@ namespace BRITEVEX.Games.API.Games
         /// <summary>Replaces the games of the type with these machines.</summary>
         void UpdateMachinesByType(MachineModel[] machines, string type);
 
+        /// <summary>Marks the machines of the SlotoHeroes feature (125/SlotoHeroes's lobby labels); the others lose the mark.</summary>
+        void UpdateSlotoHeroesLabels(List<int> machines);
+
         /// <summary>Sets the badges: (machine id, badge type) pairs; games left out lose their badge.</summary>
         void UpdateBadges(List<Tuple<int, string>> badges);
     }

@@ -112,6 +112,9 @@ namespace BRITEVEX.Games.API.Model
         /// <summary>The badge type shown on the game's icon; null when it has none.</summary>
         public string Badge { get; set; }
 
+        /// <summary>Whether the game's icon carries the SlotoHeroes label (the feature is active on the machine).</summary>
+        public bool IsSlotoHeroes { get; set; }
+
         /// <summary>Whether the game is being launched from a lobby machine playlist.</summary>
         public bool IsPartOfMachinePlaylist { get; set; }
 

@@ -10,6 +10,9 @@ namespace BRITEVEX.UserBonuses.API.Model.UserBonuses
 {
     public class UserBonus
     {
+        /// <summary>No bonus: what a search that finds none answers (125/SlotoHeroes's reward controller).</summary>
+        public static readonly UserBonus Empty = new UserBonus();
+
         [JsonProperty("bonusId")]
         public string BonusId { get; set; }
 

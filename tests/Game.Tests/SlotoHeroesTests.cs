@@ -1,0 +1,153 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Autofac;
+using BRITEVEX.EventBusExtensions.BetInfo;
+using BRITEVEX.Games.API.Games;
+using BRITEVEX.Games.API.Model;
+using BRITEVEX.Segmentation.API;
+using EventBus;
+using EventBus.Events.Data;
+using EventBus.Extensions;
+using Server;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// 125's SlotoHeroes (with EvteriaHeroes's half: its module, service, models and util) in the signed-in program of a
+    /// player with the feature: the server's pushed messages name its machines, whose icon watermarks, bet-based chance and
+    /// watermark confirms run in a machine; the lobby marks its machines; its rewards are collected.
+    /// </summary>
+    [Collection("App")]
+    public sealed class SlotoHeroesTests : IDisposable
+    {
+        private readonly GameServerStandIn _server = GameServerStandIn.Start();
+        private readonly TestApp _app;
+        private readonly ILifetimeScope _session;
+        private readonly List<IDisposable> _subscriptions = new List<IDisposable>();
+
+        public SlotoHeroesTests()
+        {
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
+            _app = TestApp.Start(dynamicConfig: new Dictionary<string, object> { ["stage_data:slotoheroes_service_path"] = _server.BaseUrl + "heroes/" });
+            _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.SlotoHeroes).GetAwaiter().GetResult();
+        }
+
+        private IEventBusService Bus => _session.Resolve<IEventBusService>();
+
+        private IGamesRepository Games => _app.Resolve<IGamesProvider>().GamesRepository;
+
+        /// <summary>
+        /// The lobby lists machines 15 and 17 and the arena is up; the server's message of the machines the feature is on
+        /// (15 and 16) is pushed again until the lobby has marked them.
+        /// </summary>
+        private void PushTheActiveMachines()
+        {
+            Games.UpdateMachinesByType(new[] { new MachineModel(new MachineDto { id = 15, name = "A" }), new MachineModel(new MachineDto { id = 17, name = "B" }) }, "lobby");
+            _app.Host.Run(() => Bus.PublishSimple("BRITEVEX.Arena", "FaceliftArenaInitialized"));
+            var pushed = DateTime.MinValue;
+            FeatureLogin.WaitUntil(() =>
+            {
+                if (Games.GetById(15).IsSlotoHeroes)
+                    return true;
+                if (DateTime.UtcNow - pushed > TimeSpan.FromSeconds(1))
+                {
+                    pushed = DateTime.UtcNow;
+                    _server.Push("messaging", Frame("slotoheroes.activemachines",
+                        "{\"machines\":[15,16],\"clientConfig\":{\"watermarksIconAssetKey\":\"hero_wm\"}}"));
+                }
+                return false;
+            });
+        }
+
+        [Fact]
+        public void InAMachineOfTheFeatureItsWatermarksAreShownItsChanceFollowsTheBetAndASpinsWatermarksAreConfirmed()
+        {
+            _server.Store("heroes/watermarks/confirm/wm-1/spin-9", "");
+            var watermarks = new BlockingCollection<string>();
+            var chances = new BlockingCollection<double>();
+            _subscriptions.Add(Bus.SubscribeRequest<Args, UnitSerializable>("BRITEVEX.IconWatermarks", "UpdateIconWatermarks",
+                (asked, cts) => { watermarks.Add((string)asked.Data["WatermarkKey"]); return Task.FromResult(new UnitSerializable()); }));
+            _subscriptions.Add(Bus.SubscribeDeserializableData<Args>("BRITEVEX.IconWatermarks", "UpdateWatermarksFakeReelsProbability",
+                a => chances.Add(Convert.ToDouble(a.Data["fakeReelsProbavility"]))));
+
+            // The machines come, then the bet curve of the machine started; machine 15 is ready.
+            PushTheActiveMachines();
+            _server.Push("messaging", Frame("slotoheroes.startgame",
+                "{\"probabilityDataPoints\":[{\"totalBet\":100,\"probability\":0.2},{\"totalBet\":500,\"probability\":0.6}]}"));
+            _app.Host.Run(() => Bus.Publish("BRITEVEX.Machines:SlotActivities", "SlotReady", 15));
+            Assert.True(watermarks.TryTake(out var key, TimeSpan.FromSeconds(10)));
+            Assert.Equal("hero_wm", key);
+
+            // A bet of 300 lies half way along the curve: the fake reels show watermarks with a chance of 0.4.
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Bus.Publish("BRITEVEX.Machines:MachinesActivity", "BetInfoUpdated", new DefaultTotalBetDto(300)));
+                return chances.TryTake(out var chance, 300) && Math.Abs(chance - 0.4) < 1e-9;
+            });
+
+            // The spin's watermarks are confirmed at the server.
+            _app.Host.Run(() => Bus.SerializeAndPublish("BRITEVEX.IconWatermarks", "ConfirmWatermarkByGuid",
+                new Fields(("confirmWatermarkGuid", "wm-1"), ("clientSpinGuid", "spin-9"))));
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("heroes/watermarks/confirm/wm-1/spin-9").Any());
+        }
+
+        [Fact]
+        public void TheLobbyMarksTheFeaturesMachinesOnceTheArenaIsUp()
+        {
+            PushTheActiveMachines();
+            Assert.False(Games.GetById(17).IsSlotoHeroes);
+        }
+
+        [Fact]
+        public void ASetsRewardIsCollectedAndTheLionGameItGaveRestoresTheBooksPageOnceItCloses()
+        {
+            _server.Store("user_bonuses", "{\"bonuses\":[{\"bonusId\":\"b-2\",\"bonusType\":\"SlotoHeroes\",\"skuUnits\":[{\"skuId\":200032}]," +
+                "\"bonusInfo\":{\"completedCollectionSetName\":\"set_red\"}}]}");
+            _server.Store("user_bonuses/b-2/collect", "{\"bonusId\":\"b-2\",\"bonusType\":\"SlotoHeroes\",\"skuUnitResults\":[]}");
+            var restored = new BlockingCollection<string>();
+            _subscriptions.Add(Bus.Subscribe<string>("BRITEVEX.PetBook", "BRITEVEX.PetBookRestorePageCompleteBonus", restored.Add));
+
+            FeatureLogin.WaitUntil(() =>
+            {
+                var reply = Bus.PublishRequest<UnitSerializable>("BRITEVEX.SlotoHeroes", "ApplySlotoHeroesReward", new Fields(("RewardKey", "set_red")));
+                try { return reply.Task.Wait(TimeSpan.FromSeconds(5)) && _server.RequestsTo("user_bonuses/b-2/collect").Any(); }
+                catch (AggregateException) { return false; }
+            });
+
+            _app.Host.Run(() => Bus.SerializeAndPublish("BRITEVEX.SilverLion", "SilverLionTapGameClosed", new Fields()));
+            Assert.True(restored.TryTake(out _, TimeSpan.FromSeconds(10)));
+        }
+
+        private static string Frame(string type, string payload) =>
+            $"{{\"id\":\"{Guid.NewGuid():N}\",\"type\":\"{type}\",\"payload\":{payload}}}";
+
+        private sealed class Args : IFastDeserializable
+        {
+            public IDictionary<string, object> Data;
+
+            public void Deserialize(IDictionary<string, object> data) => Data = data;
+        }
+
+        private sealed class Fields : IFastSerializable
+        {
+            private readonly (string Key, object Value)[] _fields;
+
+            public Fields(params (string, object)[] fields) => _fields = fields;
+
+            public IDictionary<string, object> Serialize() => _fields.ToDictionary(f => f.Key, f => f.Value);
+        }
+
+        public void Dispose()
+        {
+            _subscriptions.ForEach(s => s.Dispose());
+            _app.Host.Run(() => _session.Dispose());
+            _app.Dispose();
+            _server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+        }
+    }
+}
