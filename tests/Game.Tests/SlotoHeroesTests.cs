@@ -29,11 +29,24 @@ namespace Game.Tests
         private readonly ILifetimeScope _session;
         private readonly List<IDisposable> _subscriptions = new List<IDisposable>();
 
+        private readonly string _root = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "sloto-heroes-tests-" + Guid.NewGuid().ToString("N"));
+
         public SlotoHeroesTests()
         {
+            // The widget's scene and its config (its gems currency, average bet key and format; the book's pages; the
+            // pet store), in the content; the player holds 120 of the feature's gems.
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.SlotoHeroes");
+            System.IO.Directory.CreateDirectory(System.IO.Path.Combine(_root, "SlotoHeroes/Widget/config/json"));
+            System.IO.File.WriteAllText(System.IO.Path.Combine(_root, "SlotoHeroes/Widget/config/json/conf.json"), "{\"Components\":[" +
+                "{\"name\":\"SlotoHeroesWidget\",\"SecondCurrencyKey\":2,\"AverageBetKey\":\"hero_avg\",\"SecondCurrencyFormat\":\"{0} gems\"}," +
+                "{\"name\":\"PetBookComponent\",\"FormatType\":\"bookComponentsLikeObjs\",\"bookComponents\":[{\"name\":\"Pages\",\"MinPageCount\":1,\"MaxPageCount\":3}]}," +
+                "{\"name\":\"PetStoreComponent\",\"PetStoreResourceTag\":\"heroes_store\",\"PetStoreId\":\"store-3\"}]}");
+            _server.Store("ips/v2/balances", "{\"balances\":[{\"currencyId\":2,\"balance\":120}]}");
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start(dynamicConfig: new Dictionary<string, object> { ["stage_data:slotoheroes_service_path"] = _server.BaseUrl + "heroes/" });
-            _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.SlotoHeroes).GetAwaiter().GetResult();
+            // The player's segment has the gems (the second currency the widget shows).
+            _session = FeatureLogin.LogIn(_app, _server, BRITEVEX.Contracts.Session.LoginMode.Standalone, new[] { GameFeature.SlotoBucks }, GameFeatureString.SlotoHeroes).GetAwaiter().GetResult();
         }
 
         private IEventBusService Bus => _session.Resolve<IEventBusService>();
@@ -122,6 +135,47 @@ namespace Game.Tests
             Assert.True(restored.TryTake(out _, TimeSpan.FromSeconds(10)));
         }
 
+        [Fact]
+        public void AMachineOfTheFeatureGetsItsWidgetWithTheGemsBalanceWhoseTapOpensTheBook()
+        {
+            _server.Store("state/values", "{\"hero_avg\":2500}");
+            var stores = new BlockingCollection<string>();
+            var bookOpened = new BlockingCollection<bool>();
+            _subscriptions.Add(Bus.SubscribeDeserializableData<Args>("BRITEVEX.InGameStore", "InitInGameStore", a => stores.Add((string)a.Data["StoreId"])));
+            _subscriptions.Add(Bus.SubscribeSimple("BRITEVEX.PetBook", "OpenPetBook", () => bookOpened.Add(true)));
+            PushTheActiveMachines();
+
+            // Machine 15 asks for its widgets: the feature's widget is given, and its config handed to the pet store.
+            var registrator = new Registrator();
+            var context = _app.Resolve<BRITEVEX.Orchestrator.Registration.IModulesOrchestrator>().RootViewContext;
+            _app.Host.Run(() => Bus.Publish("Widgets", "GetWidgetContent",
+                new BRITEVEX.Widgets.API.GetWidgetRequest(context, registrator, new[] { BRITEVEX.Widgets.API.WidgetType.SlotoHeroes }, BRITEVEX.Widgets.API.WidgetFlow.MAIN, 15)));
+            FeatureLogin.WaitUntil(() => !registrator.Registered.IsEmpty);
+            var widget = registrator.Registered.Single();
+            Assert.True(stores.TryTake(out var store, TimeSpan.FromSeconds(10)));
+            Assert.Equal("store-3", store);
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => widget._balance.Text) == "120 gems" && _app.Host.Run(() => widget._averageBet.Text) == "2500");
+            _app.Host.Run(() => widget._widgetBtn.Tap());
+            Assert.True(bookOpened.TryTake(out _, TimeSpan.FromSeconds(10)));
+        }
+
+        private sealed class Registrator : BRITEVEX.Widgets.API.IWidgetRegistrator
+        {
+            public ConcurrentQueue<BRITEVEX.SlotoHeroes.View.SlotoHeroesWidgetView> Registered { get; } = new ConcurrentQueue<BRITEVEX.SlotoHeroes.View.SlotoHeroesWidgetView>();
+
+            public void RegisterWidget<TModel, TView>(TView view, TModel model) where TModel : BRITEVEX.Widgets.API.WidgetModelBase
+                where TView : BRITEVEX.Widgets.API.WidgetViewBase<TModel>
+            {
+                view.SetData(model, 0);
+                Registered.Enqueue(view as BRITEVEX.SlotoHeroes.View.SlotoHeroesWidgetView);
+            }
+
+            public void UnregisterWidget(BRITEVEX.Widgets.API.WidgetModelBase model)
+            {
+            }
+        }
+
         private static string Frame(string type, string payload) =>
             $"{{\"id\":\"{Guid.NewGuid():N}\",\"type\":\"{type}\",\"payload\":{payload}}}";
 
@@ -148,6 +202,8 @@ namespace Game.Tests
             _app.Dispose();
             _server.Dispose();
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            try { System.IO.Directory.Delete(_root, true); } catch (System.IO.IOException) { }
         }
     }
 }

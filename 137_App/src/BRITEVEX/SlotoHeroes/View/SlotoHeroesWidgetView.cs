@@ -33,6 +33,17 @@ namespace BRITEVEX.SlotoHeroes.View
             _ftueTooltip.Hidden = true;
         }
 
+        protected override void InitializeComponents()
+        {
+            _widgetBtn = _sceneObject.FindById<ButtonNode>("widgetBtn");
+            _balance = _sceneObject.FindById<BitmapTextNode>("balance");
+            _averageBet = _sceneObject.FindById<BitmapTextNode>("averageBet");
+            _betIndicator = _sceneObject.FindById<ProgressBarNode>("betIndicator");
+            _buyTooltip = _sceneObject.FindById<WidgetNode>("buyTooltip");
+            _storeBtn = _buyTooltip.FindById<ButtonNode>("storeBtn");
+            _ftueTooltip = _sceneObject.FindById<ControlNode>("ftueTooltip");
+        }
+
         public void SetSecondCurrencyFormat(string secondCurrencyFormat)
         {
             _secondCurrencyFormat = secondCurrencyFormat ?? "{0}";
