@@ -19,8 +19,6 @@ namespace BRITEVEX.Widgets.API
         SlotoShowShiny,
         SlotoShowCastleShiny,
         Dummy,
-        /// <summary>The SlotoHeroes widget (125/SlotoHeroes).</summary>
-        SlotoHeroes,
         /// <summary>The card bingo widget (123's SlotoCardsBingo), and the badge kind its listener looks for.</summary>
         SlotoCardsBingo,
         SlotoBingoBadge,
@@ -40,6 +38,8 @@ namespace BRITEVEX.Widgets.API
         /// <summary>The hunt's widget (125/XHunt).</summary>
         CE_XHunt,
         DoorsGame,
-        DOORS_FEATURE = DoorsGame
+        DOORS_FEATURE = DoorsGame,
+        /// <summary>The SlotoHeroes widget (125/SlotoHeroes).</summary>
+        SlotoHeroes
     }
 }

@@ -99,8 +99,6 @@ namespace BRITEVEX.Bonuses.API.Models
         SlotoBossBonus,
         SlotoBossFinalBonus,
         SlotoBucks,
-        /// <summary>A completed SlotoHeroes collection set's reward (125/SlotoHeroes).</summary>
-        SlotoHeroes,
         SocialLiftBonus,
         SpinCashback,
         StampCards,
@@ -153,6 +151,8 @@ namespace BRITEVEX.Bonuses.API.Models
         /// <summary>The free lotto draw and the special bonus its balls multiply (125/LottoBonus).</summary>
         LottoBonusFree,
         RoyalSpecialBonus,
-        SpecialBonus
+        SpecialBonus,
+        /// <summary>A completed SlotoHeroes collection set's reward (125/SlotoHeroes).</summary>
+        SlotoHeroes
     }
 }
