@@ -40,6 +40,8 @@ namespace BRITEVEX.Widgets.API
         DoorsGame,
         DOORS_FEATURE = DoorsGame,
         Adventures,
-        Adventure = Adventures
+        Adventure = Adventures,
+        /// <summary>The SlotoHeroes widget (125/SlotoHeroes).</summary>
+        SlotoHeroes
     }
 }

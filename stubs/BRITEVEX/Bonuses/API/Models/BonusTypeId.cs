@@ -156,5 +156,7 @@ namespace BRITEVEX.Bonuses.API.Models
         LevelRushRallyChallenge,
         /// <summary>The double mini-game after purchase's spin (047), recovered as a bonus.</summary>
         DoubleSpin,
+        /// <summary>A completed SlotoHeroes collection set's reward (125/SlotoHeroes).</summary>
+        SlotoHeroes
     }
 }
