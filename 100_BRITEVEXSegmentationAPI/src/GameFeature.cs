@@ -447,6 +447,9 @@ namespace BRITEVEX.Segmentation.API
         SegmentGranuarityPerfomanceTest = 1954,
         TrsBadgeBiggerTest = 1955,
         ShowDiamondSegment = 1956,
-        LottoPremiumWithTrs = 1957
+        LottoPremiumWithTrs = 1957,
+        /// <summary>125/Pachinko's segment switch and its basic (non-deluxe) board; ids not in the tree, guessed.</summary>
+        PachinkoEnabled = 1958,
+        PachinkoBasic = 1959
     }
 }

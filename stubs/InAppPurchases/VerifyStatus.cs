@@ -10,5 +10,6 @@ namespace InAppPurchases
         /// <summary>The verification could not reach the server.</summary>
         NetworkError,
         Error,
+        None,
     }
 }

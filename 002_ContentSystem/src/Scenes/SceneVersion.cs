@@ -100,6 +100,8 @@ namespace ContentSystem.Scenes
 		v1 = V1,
 		Version20 = V2,
 		NotSpecified,
-		Iteration3 = V3
+		Iteration3 = V3,
+		One = V1,
+		V45
 	}
 }

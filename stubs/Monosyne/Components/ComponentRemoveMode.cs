@@ -101,6 +101,8 @@ namespace Monosyne.Components
         CallDeinit = Exit,
         DetachOnly = Scene,
         /// <summary>Disposed with its removal, as Dispose (125/DoorsGame's board replaces its cabins and doors so).</summary>
-        AndDispose = Dispose
+        AndDispose = Dispose,
+        /// <summary>Disposed with its removal, as Dispose (125/Pachinko's sku pins).</summary>
+        DisposeNode = Dispose
     }
 }

@@ -124,7 +124,7 @@ namespace BRITEVEX.Pachinko.Command
 
                 // RequiredHits is passed twice, which formats the text as for a fully reached
                 // target.
-                string text = _textProvider.FormatString(topTooltipText, rewardPin.Rewards, rewardPin.RequiredHits, rewardPin.RequiredHits, popup);
+                string text = _textProvider.FormatString(topTooltipText, rewardPin.Rewards, rewardPin.RequiredHits, rewardPin.RequiredHits, popup, false);
                 popup.SetSkuText(text.ToUpper(), i);
             }
         }

@@ -120,7 +120,7 @@ namespace BRITEVEX.Pachinko.Controller
 
 			// The game flow starts from the popup's Opened event rather than here, so balls drop
 			// only once the board popup is shown.
-			if (_dataStorage.GameModel.GameMode == GameMode.Regular)
+			if (_dataStorage.GameModel.GameMode == PachinkoGameMode.Regular)
 			{
 				// The handler unsubscribes itself on first call, so the flow starts at most once
 				// per controller.
@@ -148,7 +148,7 @@ namespace BRITEVEX.Pachinko.Controller
 				_pachinkoViews.GameView.ShowPachinko();
 			}
 
-			await this.ShowPopup(_pachinkoViews.Popup, showingBehavior: SF.Common.UI.ViewContext.ShowingBehaviors<AbstractNode>.SnapshotBackShowingBehavior(), stopToken: StopToken);
+			await this.ShowPopup(_pachinkoViews.Popup, showingBehavior: SF.Common.UI.ViewContext.ShowingBehaviors<AbstractNode>.SnapshotBackShowingBehavior());
 		}
 
 		/// <summary>

@@ -252,7 +252,7 @@ namespace BRITEVEX.Pachinko.Controller
                 // the running per-ball sum.
                 _pachinkoViews.RewardPresenter.UpdateRewardWithTween(_dataStorage.GameModel.TotalCoinsReward);
                 await _pachinkoViews.RewardPinsPresenter.UpdateRewardPins(_jackpotResultModel.PinsToReInit, _dataStorage.GameModel.GameMode,
-                    wonSpin: false, cRetriggerCount: 0);
+                    animate: false, additionalJackpotBalls: 0);
 
                 Complete(Unit.Nothing);
             }

@@ -238,7 +238,7 @@ namespace BRITEVEX.Pachinko.Controller
                 {
                     // An icon the customizer cannot set up is disposed and left out, so the popup
                     // only gets set-up icons.
-                    if (PachinkoRewardIconCustomizer.Perform(skuIconViews[ii], nonCoinsSkusWon[ii], horizontalMode: true))
+                    if (PachinkoRewardIconCustomizer.Perform(skuIconViews[ii], nonCoinsSkusWon[ii], withBadges: true))
                     {
                         createdIcons.Add(skuIconViews[ii]);
                     }

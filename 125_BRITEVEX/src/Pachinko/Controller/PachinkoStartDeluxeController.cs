@@ -178,7 +178,7 @@ namespace BRITEVEX.Pachinko.Controller
             {
                 purchasePopup = await _uiFactory.CreateAndInitializeAsync<PachinkoBuyDeluxePopup>
                 (
-                    exceptionHandler: cancellationToken
+                    cancellationToken: cancellationToken.Token
                 );
             }
             else
@@ -224,7 +224,7 @@ namespace BRITEVEX.Pachinko.Controller
         {
             PachinkoHeatBuyDeluxePopup popup = await _uiFactory.CreateAndInitializeAsync<PachinkoHeatBuyDeluxePopup>
             (
-                exceptionHandler: cancellationToken
+                cancellationToken: cancellationToken.Token
             );
             int jackpotBalls = GetJackpotPurchaseBallsAmount();
             if (jackpotBalls == -1)
@@ -488,7 +488,7 @@ namespace BRITEVEX.Pachinko.Controller
         private async void OnBuyClicked(TransactionSourceType transactionSource)
         {
             using (_overlayFactory
-                .WithPurchaseInProcessText(timeout: 3000)
+                .WithPurchaseInProcessText(textDelayMs: 3000)
                 .Show(ViewContext))
             {
                 await ProcessPayment(transactionSource);

@@ -62,7 +62,7 @@ namespace BRITEVEX.Pachinko.Service
 			return _requestConveyor.MakeRequestSafe<PachinkoPreviewDto>(_previewRpc, () => skuData, new RequestExecutionParams(false), JsonConvert.SerializeObject, "application/json", PachinkoErrorCodes.AllowedCodes);
 		}
 
-		public Dictionary<string, string> GameRequest(string boardId)
+		public IDictionary<string, object> GameRequest(string boardId)
 		{
 			var request = new UniformRequest()
 				.WithUserIdCamelCase(_gameSession.UserId)

@@ -22,6 +22,14 @@ namespace BRITEVEX.Pachinko.Service
         public const int LionMiniGame = 200002;
         public const int MiniJackpotBalls = 968001;
         public const int JackpotBalls = 968002;
+        // Names the tooltip texts use for the ids above (Cards, SicboFourDicesV2, MiniFreeGame, AddBall); Joker and
+        // BallHits (a pin's hit counter, a key the tooltip templates use) have no id in the tree: guessed.
+        public const int Cards = SlotoCards;
+        public const int SicboFourDicesV2 = SicBo;
+        public const int MiniFreeGame = MfeBonusGame;
+        public const int AddBall = MiniJackpotBalls;
+        public const int Joker = 119;
+        public const int BallHits = 968003;
 
         public static bool IsCoinsSku(this int skuId)
         {

@@ -10,12 +10,12 @@ namespace BRITEVEX.Pachinko.View
     {
         public static string FormatForBucket(double value)
         {
-            return CoinsShortFormatter.Format(value, foramtIndex: 0, skipThousands: 1);
+            return CoinsShortFormatter.Format(value, minDigitsAfterDecimal: 0, maxDigitsAfterDecimal: 1);
         }
 
         public static string FormatForTotalWin(double value)
         {
-            return CoinsShortFormatter.Format(value, foramtIndex: 2, skipThousands: 2);
+            return CoinsShortFormatter.Format(value, minDigitsAfterDecimal: 2, maxDigitsAfterDecimal: 2);
         }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using Monosyne;
 using Monosyne.Content;
 using Monosyne.Ext;
+using Monosyne.Scene.Common;
 using Monosyne.Scene.V3;
 using SF.Common.UI;
 using BRITEVEX.Pachinko.Service.Model;

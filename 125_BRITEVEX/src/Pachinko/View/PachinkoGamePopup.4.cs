@@ -16,8 +16,6 @@ using SF.Common.UI;
 using SF.Communication.API;
 using SF.Core;
 using BRITEVEX.Components.Profile;
-using BRITEVEX.Events;
-using BRITEVEX.Events.PlayerProfileEvents;
 using BRITEVEX.FeatureInfo.API;
 using Monosyne.Unity.Components;
 using SM.Gameplay.Bilan;

@@ -925,51 +925,5 @@ namespace BRITEVEX.Pachinko.View
         private const String BucketGreen = "green";
 
         #endregion
-
-        #region Fields
-
-        /// <summary>
-        /// The arrays are readonly, so each is assigned once, at construction, and never swapped
-        /// afterwards; only their elements can change. Their length and order must match the
-        /// numbered node groups above. The five-entry arrays follow the baskets and the
-        /// eleven-entry ones follow the sockets.
-        /// </summary>
-        private readonly WidgetNode[] _startPoints;
-        private readonly ControlNode[] _startPointColors;
-        private readonly ControlNode[] _startPointSounds;
-        private readonly ControlNode[] _buckets;
-        private readonly ControlNode[] _sockets;
-        private readonly ControlNode[] _socketsColor;
-        private readonly ControlNode[] _bucketsShimmer;
-        private readonly ControlNode[] _bucketsShimmerColor;
-        private readonly ControlNode[] _bucketsPrizesNodes;
-        private readonly ControlNode[] _partsOfSocket;
-        private readonly ControlNode[] _partsOfSocketColor;
-        private readonly ControlNode[] _socketLights;
-        private readonly ControlNode[] _bucketIcons;
-        /// <summary>
-        /// This token source is readonly and owned by the popup. Work that runs beyond the popup's
-        /// life is expected to observe this token so it can be stopped.
-        /// </summary>
-        private readonly CancellationTokenSource _disposeToken;
-        /// <summary>
-        /// Each entry is a list of the prize text nodes for one position. An entry can hold more
-        /// than one node, in line with the multiline price text collections.
-        /// </summary>
-        private readonly List<MultilineBitmapTextNode>[] _bucketsPrizes;
-        /// <summary>
-        /// These actions are mutable and may be unset. Any caller has to allow for a null value
-        /// before invoking them.
-        /// </summary>
-        private Action _deluxeZoomInAction;
-        private Action _deluxeZoomOutAction;
-        private Action _greenBallWinBoardLinesAction;
-        /// <summary>
-        /// This holds one of the two deluxe socket state names, and it stays null until one is
-        /// assigned.
-        /// </summary>
-        private string _deluxeSocketState;
-
-        #endregion
     }
 }

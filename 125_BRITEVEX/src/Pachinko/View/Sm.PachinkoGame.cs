@@ -2,9 +2,11 @@
 
 #pragma warning disable 1591
 
+using System.Linq;
+
 namespace BRITEVEX.Pachinko.View
 {
-	public partial class PachinkoGamePopup : global::SF.Common.UI.PopupV3<global::Monosyne.Unit>, global::BRITEVEX.Pachinko.View.Presenter.Interface.IPachinkoGameSocketView, global::BRITEVEX.Presenters.Presenter.IPresenterView, global::BRITEVEX.Pachinko.View.Presenter.Interface.IPachinkoBallIndicationView, global::BRITEVEX.Pachinko.View.Presenter.Interface.IPachinkoHitBallIndicationView, global::BRITEVEX.Pachinko.View.Presenter.Interface.IPachinkoGameBucketsView, global::BRITEVEX.Pachinko.View.Presenter.Interface.IPachinkoGameRewardView, global::BRITEVEX.Pachinko.View.Presenter.Interface.IPachinkoPinsView, global::BRITEVEX.Pachinko.View.Presenter.Interface.IPachinkoGameTutorialContainerView, global::BRITEVEX.Pachinko.View.Presenter.Interface.IPachinkoGameView, global::BRITEVEX.Pachinko.View.Presenter.Interface.IPachinkoSideBoardView
+	public partial class PachinkoGamePopup : global::SF.Common.UI.PopupV3<global::Monosyne.Unit>, global::BRITEVEX.Pachinko.View.Presenter.Interface.IPachinkoGameSocketView, global::BRITEVEX.Presenters.Presenter.IPresenterView, global::BRITEVEX.Pachinko.View.Presenter.Interface.IPachinkoBallIndicationView, global::BRITEVEX.Pachinko.View.Presenter.Interface.IPachinkoHitBallIndicationView, global::BRITEVEX.Pachinko.View.Presenter.Interface.IPachinkoGameBucketsView, global::BRITEVEX.Pachinko.View.Presenter.Interface.IPachinkoGameRewardView, global::BRITEVEX.Pachinko.View.Presenter.Interface.IPachinkoPinsView, global::BRITEVEX.Pachinko.View.Presenter.Interface.IPachinkoGameTutorialContainerView, global::BRITEVEX.Pachinko.View.IPachinkoGameView, global::BRITEVEX.Pachinko.View.Presenter.Interface.IPachinkoSideBoardView
 	{
 		public void ChangeToHeatDeluxe()
 		{

@@ -104,6 +104,7 @@ namespace BRITEVEX.Contracts.Api
         CDN,
         Dynamic,
         /// <summary>The hunt's service at its stage data path, as Common (125/XHunt's chase service).</summary>
-        XHunt
+        XHunt,
+        DefaultServer = Default
     }
 }

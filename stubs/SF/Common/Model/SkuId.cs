@@ -170,6 +170,13 @@ namespace SF.Common.Model
         Hints = HINTS,
         DoorsGameTicket = DOORS_TICKETS,
         SnakesDice = 300101,
-        SilverLionMiniGame
+        SilverLionMiniGame,
+        /// <summary>125/Pachinko's deluxe round pack, its heat jackpot ball set, a free bonus game won on its board, and the
+        /// MFE and piggy pinata rewards it shows.</summary>
+        PachinkoClassicDeluxePack,
+        HeatJackpotBallset,
+        FreeBonusGame,
+        Mfe,
+        PiggyPinata
     }
 }

@@ -241,5 +241,11 @@ namespace SF.Common.UI
         AdventuresJackpot,
         StretchHorizNoConstrain,
         ViaConstructorActivator,
+        SceneRoot,
+        Infected,
+        CreateAndLoadArt,
+        AbstractVersionThree,
+        FromObject,
+        InheritedName,
     }
 }

@@ -12,7 +12,7 @@ using SF.Common.UI;
 
 namespace SF.Common.View
 {
-    public class UIFactory : UIFactoryBase, IUIFactory
+    public class UIFactory : UIFactoryBase, IUIFactory, ISlotomaniaUIFactoryBase
     {
         public UIFactory(IUIFactoryImplementor uiFactoryImplementor, IUiControlSceneMetadataResolver uiControlSceneMetadataResolver)
             : base(uiFactoryImplementor, uiControlSceneMetadataResolver)

@@ -241,7 +241,7 @@ namespace BRITEVEX.Pachinko.Trigger.Service
 		private void OnBonusCollected(CollectUserBonusResponse bonusCollection)
 		{
 			// Bonuses without the pachinko SKU are ignored; with several, only the first is used.
-			var pachinkoSku = bonusCollection.SkuUnitResults.FirstOrDefault(skuResult => skuResult.SkuUnit.skuId == 146);
+			var pachinkoSku = bonusCollection.SkuUnitResults.FirstOrDefault(skuResult => (int)skuResult.SkuUnit.skuId == 146);
 			if (pachinkoSku == null)
 			{
 				return;

@@ -2,6 +2,7 @@ using PaymentPageTemplate.API;
 using BRITEVEX.Localization.API.PluralText;
 using Monosyne;
 using Monosyne.Ext;
+using Monosyne.Ext.Utils;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets; // generated
 

@@ -151,6 +151,10 @@ namespace BRITEVEX.Bonuses.API.Models
         /// <summary>The free lotto draw and the special bonus its balls multiply (125/LottoBonus).</summary>
         LottoBonusFree,
         RoyalSpecialBonus,
-        SpecialBonus
+        SpecialBonus,
+        Pachinko,
+        Pach2,
+        PachinkoDeluxe,
+        Pach2Deluxe
     }
 }

@@ -38,6 +38,9 @@ namespace BRITEVEX.Payments.API.Model
         PaymentRestricted = Restricted,
         Succeeded = Success,
         PaymentsRestricted = Restricted,
-        ProcessingError
+        ProcessingError,
+        Canceled = Cancelled,
+        VerificationFailed = VerifyingFailed,
+        NotConsumed
     }
 }

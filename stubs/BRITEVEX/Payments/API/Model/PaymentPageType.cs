@@ -119,6 +119,8 @@ namespace BRITEVEX.Payments.API.Model
         /// <summary>The hunt's pass page, asked among the in-app pages (125/XHunt).</summary>
         NewXHuntPass,
         InApp,
-        LottoBonus
+        LottoBonus,
+        PachinkoClassicDeluxePreview,
+        PachinkoHeatDeluxePreview
     }
 }

@@ -30,6 +30,7 @@ namespace BRITEVEX.Payments.API.Model
         /// <summary>An in-app purchase, and the hunt's pass bought (125/XHunt).</summary>
         InApp,
         NewXHuntPurchase,
-        LottoBonusBalance
+        LottoBonusBalance,
+        SlotoPages
     }
 }

@@ -112,6 +112,14 @@ namespace BRITEVEX.Payments.API.Model
         FromExcursionsResultPopup,
         /// <summary>The premium lotto draw bought from its screen, or from the are-you-sure popup on closing it (125/LottoBonus).</summary>
         LottoBonusPremiumBuy,
-        LottoBonusPremiumBuyClose
+        LottoBonusPremiumBuyClose,
+        /// <summary>The pachinko deluxe round bought from its offer or its are-you-sure popup (125/Pachinko).</summary>
+        PachinkoDeluxePurchase,
+        PachinkoDeluxeAreYouSurePurchase,
+        PachinkoPack,
+        PachinkoJackpotPack,
+        PachinkoPackClose,
+        PachinkoJackpotPackClose,
+        PACHINKO_HEAT_BUY_DELUXE
     }
 }

@@ -10,5 +10,8 @@ namespace SF.Common.UI.Progress
 
         /// <summary>Moves the value from where it is now to the given one.</summary>
         void Animate(double to, float durationMs);
+
+        /// <summary>Sets the value a later Animate(to, duration) starts from, stopping a running animation.</summary>
+        void SetRespinRecoveryInitialValue(double value);
     }
 }

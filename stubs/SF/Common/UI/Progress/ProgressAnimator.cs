@@ -57,6 +57,12 @@ namespace SF.Common.UI.Progress
         public void Animate(double to, float durationMs) =>
             Animate(_running && _duration > 0 ? _from + (_to - _from) * Math.Min(1, _elapsed / _duration) : _to, to, durationMs);
 
+        public void SetRespinRecoveryInitialValue(double value)
+        {
+            Stop();
+            _from = _to = value;
+        }
+
         public void Dispose() => Stop();
 
         private void OnFrame(float frameTimeMs)

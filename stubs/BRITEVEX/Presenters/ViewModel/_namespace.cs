@@ -1,0 +1,5 @@
+// Stand-in for the BRITEVEX.Presenters.ViewModel namespace: 125/Pachinko's files import it and use nothing of it; the namespace is
+// declared so that the using line compiles.
+namespace BRITEVEX.Presenters.ViewModel
+{
+}
