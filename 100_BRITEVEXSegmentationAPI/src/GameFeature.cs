@@ -465,5 +465,8 @@ namespace BRITEVEX.Segmentation.API
         /// <summary>The casino bonus base layer's segment (125/CasinoBonusBL); its id is not in the tree: numbered after the
         /// others.</summary>
         CasinoBonusBaseLayer = 1959,
+        /// <summary>125/Pachinko's segment switch and its basic (non-deluxe) board; ids not in the tree: numbered after the others.</summary>
+        PachinkoEnabled = 1960,
+        PachinkoBasic = 1961
     }
 }

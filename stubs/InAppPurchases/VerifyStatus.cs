@@ -11,6 +11,7 @@ namespace InAppPurchases
         NetworkError,
         Error,
         /// <summary>Asked, its answer not come yet (047).</summary>
-        InProgress
+        InProgress,
+        None,
     }
 }

@@ -104,5 +104,7 @@ namespace ContentSystem.Scenes
 		V10,
 		MD3 = V3,
 		Current = V3,
+		One = V1,
+		V45
 	}
 }

@@ -106,5 +106,7 @@ namespace Monosyne.Components
         /// <summary>Only taken out of the scene, as Scene (125/Adventures' map containers).</summary>
         SafeMark = Scene,
         SoftDelete = Scene,
+        /// <summary>Disposed with its removal, as Dispose (125/Pachinko's sku pins).</summary>
+        DisposeNode = Dispose
     }
 }

@@ -108,6 +108,7 @@ namespace BRITEVEX.Contracts.Api
         /// <summary>The hunt's service at its stage data path, as Common (125/XHunt's chase service).</summary>
         XHunt,
         /// <summary>A service named a mockup, at its stage data path, as Common (125/LevelRushRally's challenge service).</summary>
-        Mockup
+        Mockup,
+        DefaultServer = Default
     }
 }

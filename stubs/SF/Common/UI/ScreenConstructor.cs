@@ -247,5 +247,11 @@ namespace SF.Common.UI
         Dynamic,
         Flex,
         GameUI,
+        SceneRoot,
+        Infected,
+        CreateAndLoadArt,
+        AbstractVersionThree,
+        FromObject,
+        InheritedName,
     }
 }

@@ -157,6 +157,10 @@ namespace BRITEVEX.Bonuses.API.Models
         /// <summary>The double mini-game after purchase's spin (047), recovered as a bonus.</summary>
         DoubleSpin,
         /// <summary>A completed SlotoHeroes collection set's reward (125/SlotoHeroes).</summary>
-        SlotoHeroes
+        SlotoHeroes,
+        Pachinko,
+        Pach2,
+        PachinkoDeluxe,
+        Pach2Deluxe
     }
 }

@@ -44,6 +44,9 @@ namespace BRITEVEX.Payments.API.Model
         ProcessingError,
         /// <summary>047's spin purchase: blocked for a VPN; aborted (its token cancelled).</summary>
         ErrorDueToVpn,
-        Aborted
+        Aborted,
+        Canceled = Cancelled,
+        VerificationFailed = VerifyingFailed,
+        NotConsumed
     }
 }

@@ -124,5 +124,7 @@ namespace BRITEVEX.Payments.API.Model
         PurePower,
         /// <summary>The page of 047's double mini-game after purchase (its spin offer).</summary>
         EstimatedCurationStageEnding,
+        PachinkoClassicDeluxePreview,
+        PachinkoHeatDeluxePreview
     }
 }

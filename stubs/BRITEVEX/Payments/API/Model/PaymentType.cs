@@ -32,6 +32,7 @@ namespace BRITEVEX.Payments.API.Model
         NewXHuntPurchase,
         LottoBonusBalance,
         /// <summary>Paid with SlotoBucks (047's double mini-game spin).</summary>
-        SlotoBucks
+        SlotoBucks,
+        SlotoPages
     }
 }

@@ -117,5 +117,13 @@ namespace BRITEVEX.Payments.API.Model
         /// <summary>The double mini-game after a coin purchase (047): its spin bought, its offer shown.</summary>
         DoubleMgap,
         DoubleMiniGameAfterPurchase,
+        /// <summary>The pachinko deluxe round bought from its offer or its are-you-sure popup (125/Pachinko).</summary>
+        PachinkoDeluxePurchase,
+        PachinkoDeluxeAreYouSurePurchase,
+        PachinkoPack,
+        PachinkoJackpotPack,
+        PachinkoPackClose,
+        PachinkoJackpotPackClose,
+        PACHINKO_HEAT_BUY_DELUXE
     }
 }
