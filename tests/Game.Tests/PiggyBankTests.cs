@@ -8,6 +8,8 @@ using Autofac;
 using BRITEVEX.Contracts.Balance;
 using BRITEVEX.Contracts.Session;
 using BRITEVEX.Orchestrator.Registration;
+using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.PiggyBank.API.Command;
 using BRITEVEX.PiggyBank.API.Events;
 using BRITEVEX.PiggyBank.API.Service;
 using BRITEVEX.PiggyBank.View;
@@ -30,8 +32,8 @@ namespace Game.Tests
     /// panel's container and a tap on it opens the buy-and-break popup with the piggy's coins read from the piggy bank
     /// server; the break button buys the piggy's payment page option in the store over a transaction of the piggy's
     /// payment token, the server verifies it, the pig breaks and the coins come into the balance. A purchase the player
-    /// cancels breaks nothing and adds no coins. A collected bonus that gives a free piggy replays its break and brings
-    /// its coins, with nothing bought.
+    /// cancels breaks nothing and adds no coins. A collected bonus or a reward that gives a free piggy replays its break
+    /// and brings its coins, with nothing bought.
     /// </summary>
     [Collection("App")]
     public sealed class PiggyBankTests : IDisposable
@@ -199,6 +201,27 @@ namespace Game.Tests
                 return _app.Host.Run(() => FeatureLogin.Find<BuyBreakPiggyBankPopup>(Root)) == null;
             }, 30000);
             FeatureLogin.WaitUntil(() => Balance == 1005000);
+            Assert.Empty(_server.RequestsTo("transaction/create"));
+        }
+
+        [Fact]
+        public void A_free_piggy_from_a_reward_replays_the_break_of_both_piggies_with_nothing_bought()
+        {
+            _server.Store("payment_pages/MiniPiggyBank", "{\"options\":[{\"pageAttributeId\":78,\"cost\":0,\"currencyId\":0}]}");
+            _server.Store("user_score/coins", "1007000");
+            // As the level map's free-piggy reward collector asks it: the piggy's coins and the pinata's.
+            var replay = _app.Host.Run(() => _session.Resolve<ICommandFactory>().Get<IBreakPiggyFromRewardCommand>()
+                .Execute(4000, 3000, _app.Resolve<IModulesOrchestrator>().RootViewContext, System.Threading.CancellationToken.None));
+
+            var popup = Shown<BuyBreakPiggyBankPopup>();
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => popup._pigCoin.TextLineRenderer.Text) == "7,000");
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => popup._pigBtn.Tap());
+                System.Threading.Thread.Sleep(400);
+                return replay.IsCompleted;
+            }, 30000);
+            Assert.Equal(1007000, Balance);
             Assert.Empty(_server.RequestsTo("transaction/create"));
         }
 
