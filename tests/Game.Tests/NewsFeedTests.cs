@@ -116,6 +116,25 @@ namespace Game.Tests
         }
 
         [Fact]
+        public async Task TheFeedMovesOnByItselfOnceTheMessagesRotationIsUpCountingTheMessageItLeftSeen()
+        {
+            _server.Store("img/a.png", "a");
+            _server.Store("user_messages/viewed", "");
+            var first = Message(31, MessageContentType.Image, 5, "img/a.png");
+            var second = Message(32, MessageContentType.Image, 1, "img/a.png");
+            first["rotation"] = second["rotation"] = 1;
+            await Messages(first, second);
+
+            OpenFromTheBottomPanel();
+            Shown<NewsFeedPopup>();
+
+            // No tap: after its second on screen the first message gives way to the next, and is counted seen.
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("user_messages/viewed").Count == 1);
+            Assert.Equal("31", HttpUtility.ParseQueryString(_server.RequestsTo("user_messages/viewed").Single().Body)["inAppId"]);
+            Assert.NotNull(_app.Host.Run(() => FeatureLogin.Find<NewsFeedPopup>(Root)));
+        }
+
+        [Fact]
         public async Task FeedItemsAreBuiltFromTheMessagesByPriorityLeavingOutBundlesWithoutCoins()
         {
             _server.Store("bundles", "[{\"id\":\"b-1\",\"skuUnits\":[{\"id\":\"u-1\",\"skuId\":\"0\",\"data\":{\"amount\":5000}}]}," +
