@@ -58,13 +58,19 @@ namespace Game.Tests
             _app.Host.Run(() => _session.Resolve<IEventBusService>().Publish("BRITEVEX.BonusGame", "StartBonusGame",
                 new BonusGameData(string.Empty, 0, "Smashomania", BonusLaunchModes.Mfe)));
 
-            FeatureLogin.WaitUntil(() =>
+            // The rules popup is closed in the same step that finds it (a close tapped for the intro must not close it first).
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() =>
             {
-                _app.Host.Run(() => Screen().BfSearch<WidgetNode>("btn_close")?.Tap());
-                _app.Host.Run(() => Screen().BfSearch<WidgetNode>("interact_item_0")?.Tap());
-                return _app.Host.Run(() => Screen().FindByType<RulesInfoPopup>().Any());
-            }, 10000);
-            _app.Host.Run(() => Screen().FindByType<RulesInfoPopup>().Single().BfSearch<ButtonNode>("btn_close").Tap());
+                var rules = Screen().FindByType<RulesInfoPopup>().FirstOrDefault();
+                if (rules != null)
+                {
+                    rules.BfSearch<ButtonNode>("btn_close").Tap();
+                    return true;
+                }
+                Screen().BfSearch<WidgetNode>("btn_close")?.Tap();
+                Screen().BfSearch<WidgetNode>("interact_item_0")?.Tap();
+                return false;
+            }), 10000);
             FeatureLogin.WaitUntil(() =>
             {
                 _app.Host.Run(() => Screen().BfSearch<WidgetNode>("item_7")?.Tap());
