@@ -20,7 +20,9 @@ namespace XLog
         /// <summary>As Info (125's time machine popup logs at it).</summary>
         INFO = Info,
         /// <summary>As Info (125's team social bonus logs its steps at it).</summary>
-        Log = Info
+        Log = Info,
+        /// <summary>As Error (125/BoosterBonusEpisodes2 logs failed payment and bonus calls at it).</summary>
+        Severe = Error
     }
 
     public class Entry

@@ -102,7 +102,7 @@ namespace BRITEVEX.BoosterBonusEpisodes2.Services
         /// Unlike PurchaseInternalAsync, this goes through the spending command tied to a
         /// controller, and charges the caller's cost, not the price on the page option.
         /// </summary>
-        public async Task<Payments.API.SecondCurrencySpendingResultType> BuyWithSecondCurrency(IControllerBase controller, double cost, BonusGameContainer.Models.Episodes2BoosterType boosterType)
+        public async Task<Payments.API.Model.SecondCurrencySpendingResultType> BuyWithSecondCurrency(IControllerBase controller, double cost, BonusGameContainer.Models.Episodes2BoosterType boosterType)
         {
             var paymentPage = await GetPaymentPage();
             var option = GetDataOption(paymentPage, boosterType);
@@ -110,7 +110,7 @@ namespace BRITEVEX.BoosterBonusEpisodes2.Services
             {
                 Logger.Log(LogLevel.Severe,
                     $"Payment page contains no valid option for boostertype {boosterType}");
-                return Payments.API.SecondCurrencySpendingResultType.FAILED;
+                return Payments.API.Model.SecondCurrencySpendingResultType.FAILED;
             }
 
             var pageAttributeId = option.pageAttributeId;
@@ -163,7 +163,7 @@ namespace BRITEVEX.BoosterBonusEpisodes2.Services
         /// A fresh token source per request replaces the previous one; nothing cancels it here, so
         /// the request runs until the payment system completes it.
         /// </summary>
-        private async Task<PaymentPageV3> GetPaymentPage()
+        private async Task<QueryPaymentPageV3Response> GetPaymentPage()
         {
             _cancellationTokenSource = new CancellationTokenSource();
             return await _paymentSystem.GetPaymentPageV3(
@@ -177,18 +177,18 @@ namespace BRITEVEX.BoosterBonusEpisodes2.Services
         /// Picks the first option whose bundle holds an item with a matching gameType; null when
         /// none match.
         /// </summary>
-        private OptionV3 GetDataOption(PaymentPageV3 paymentPage,
+        private OptionV3 GetDataOption(QueryPaymentPageV3Response paymentPage,
             BonusGameContainer.Models.Episodes2BoosterType boosterType)
         {
             return paymentPage.options.FirstOrDefault(o =>
-                o.bundle.bundleItems.Exists(b => MatchBundle(b, boosterType)));
+                System.Array.Exists(o.bundle.bundleItems, b => MatchBundle(b, boosterType)));
         }
 
         /// <summary>
         /// The gameType sku value is compared case-insensitively with the enum name, e.g.
         /// "speedboost" matches a member named SpeedBoost.
         /// </summary>
-        private bool MatchBundle(BundleItemData bundleItemData,
+        private bool MatchBundle(OptionBundleItemV3 bundleItemData,
             BonusGameContainer.Models.Episodes2BoosterType boosterType)
         {
             bundleItemData.skuData.TryGetValue("gameType", out var boosterTypeId);

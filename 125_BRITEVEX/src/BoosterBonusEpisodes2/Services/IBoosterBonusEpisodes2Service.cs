@@ -5,6 +5,7 @@ namespace BRITEVEX.BoosterBonusEpisodes2.Services
     using SF.Common.Controllers.Infra;
     using BRITEVEX.BoosterBonusEpisodes2.BonusGameContainer.Models;
     using BRITEVEX.Payments.API;
+    using BRITEVEX.Payments.API.Model;
 
     /// <summary>
     /// Episodes2 booster service covering pricing, purchase and the bonus game API calls.

@@ -52,7 +52,7 @@ namespace BRITEVEX.BoosterBonusEpisodes2.Views
         /// The returned task completes when the channel finishes or the token is cancelled; callers
         /// awaiting it should pass a token tied to the popup's lifetime.
         /// </summary>
-        protected Task PlayAnimation(AbstractIntervalAction action, CancellationToken token)
+        protected Task PlayAnimation(AbstractIntervalAction action, CancellationToken token = default)
         {
             return _animationPlayer.PlayAndWaitForChannelFinished(_animationChannelName, action, token);
         }

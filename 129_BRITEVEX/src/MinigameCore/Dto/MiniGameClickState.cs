@@ -90,5 +90,7 @@ namespace BRITEVEX.MinigameCore.Dto
         // The names the boss social bonus gives a step and the one that ends the game.
         Progress = Click,
         Result = Finish,
+        // The name 125/BoosterBonusEpisodes2 gives the click that ends the game.
+        BonusOver = Finish,
     }
 }

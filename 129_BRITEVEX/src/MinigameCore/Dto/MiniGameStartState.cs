@@ -76,5 +76,7 @@ namespace BRITEVEX.MinigameCore.Dto
 		Enter = Start,
 		// The name the boss social bonus gives every step it starts from.
 		Progress = Start,
+		// The name 125/BoosterBonusEpisodes2 gives a game the server has rounds of already.
+		Resuming = Restore,
 	}
 }

@@ -5,5 +5,7 @@ namespace BRITEVEX.Contracts.Balance
     public interface IBalanceProvider
     {
         IBalance Balance { get; }
+        /// <summary>The coin balance fetched from the server (125/BoosterBonusEpisodes2); null when it could not be fetched.</summary>
+        System.Threading.Tasks.Task<double?> FetchActualBalance();
     }
 }

@@ -22,6 +22,8 @@ namespace BRITEVEX.Payments.API.Model
         InsufficientFunds = NotEnoughBalance,
         NotEnoughPlayerBalance = NotEnoughBalance,
         PurchaseCompleted = Success,
-        CurrencyGotSpent = Success
+        CurrencyGotSpent = Success,
+        SUCCESS = Success,
+        FAILED = Failed
     }
 }

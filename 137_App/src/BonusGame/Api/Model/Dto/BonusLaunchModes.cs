@@ -37,6 +37,10 @@ namespace BonusGame.Api.Model.Dto
         RequestFromTrigger,
         // The royal flip bonus's names for a launch from the slot: its models take any other as a launch outside it.
         GameMap = Slot,
-        NonGameLaunch = Slot
+        NonGameLaunch = Slot,
+        /// <summary>125/BoosterBonusEpisodes2: a game shown in its own controller's view context, and one started from the
+        /// machine list (shown in the machine's view context); numbered after RequestFromTrigger.</summary>
+        Direct = 9,
+        MachineList
     }
 }
