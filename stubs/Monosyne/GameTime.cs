@@ -21,6 +21,9 @@ namespace Monosyne
 
         public float ElapsedMilliseconds { get; private set; }
 
+        /// <summary>The time since launch.</summary>
+        public System.TimeSpan TotalTime => System.TimeSpan.FromMilliseconds(TotalMilliseconds);
+
         /// <summary>The time since the last frame.</summary>
         public System.TimeSpan ElapsedTime => System.TimeSpan.FromMilliseconds(ElapsedMilliseconds);
 

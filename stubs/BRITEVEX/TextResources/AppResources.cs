@@ -46,6 +46,7 @@ namespace BRITEVEX.TextResources
 
         /// <summary>The card album cannot be reached (125/AlbumRecompletion's errors, 123's card album).</summary>
         public static string SlotoCards_ErrorConfig_Line2 => "The card album is under maintenance.";
+        public static string EvteriaCards_ErrorConfig_Line3 => "Please try again later.";
 
         public static string Popups_line_SomethingBadHappened => "Something bad happened. Please try again later.";
 

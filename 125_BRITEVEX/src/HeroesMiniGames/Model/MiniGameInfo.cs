@@ -14,7 +14,7 @@ namespace BRITEVEX.HeroesMiniGames.Model
         public IViewContext ViewContext { get; }
         public IHeroIndication HeroIndication { get; }
 
-        public MiniGameInfo(string gameId, string gameType, IViewContext context, IHeroIndication heroIndication)
+        public MiniGameInfo(string gameId, string gameType, IViewContext context, IHeroIndication heroIndication = null)
         {
             GameId = gameId;
             GameType = gameType;

@@ -9,13 +9,13 @@ namespace BRITEVEX.HeroesMiniGames.Service {
     public interface IHeroesClickForRewardMiniGameService {
         Task<HeroesClickForRewardMiniGamePreviewModel> StartClickForRewardMiniGameRequest(
             string gameType,
-            string guid
+            string gameId
         );
 
         Task<HeroesClickForRewardMiniGameRewardModel> ClickForRewardMiniGameActionRequest(
             string gameType,
-            string guid,
-            int wedgeId
+            string gameId,
+            int wedge
         );
     }
 }

@@ -8,12 +8,12 @@ namespace BRITEVEX.HeroesMiniGames.Service {
     public interface IHeroesOneOfThreeMiniGameService {
         Task<HeroesOneOfThreeMiniGamePreviewModel> StartOneOfThreeMiniGameRequest(
             string gameType,
-            string guid
+            string gameId
         );
 
         Task<HeroesOneOfThreeMiniGameRewardModel> OneOfThreeMiniGameActionRequest(
             string gameType,
-            string guid
+            string gameId
         );
     }
 }

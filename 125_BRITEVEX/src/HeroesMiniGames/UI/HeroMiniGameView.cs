@@ -41,7 +41,7 @@ namespace BRITEVEX.HeroesMiniGames.UI
             }
             switch (state)
             {
-                case HeroActionState.Passive:
+                case HeroActionState.Idle:
                     // Level 2 in the passive state sends "Level2_Idle_repeat"; the scene's state
                     // machine must define an event for every level that can be passed in.
                     _heroState.StateMachine.SendEvent(new ParamEvent<string>(string.Format("Level{0}_Idle_repeat", _level)));

@@ -13,7 +13,7 @@ using SF.Common;
 using SF.Common.UI;
 using BRITEVEX.HeroesMiniGames.Common;
 using BRITEVEX.HeroesMiniGames.Model;
-using static SF.Common.UI.ViewContext;
+using SF.Common.UI.ViewContext;
 
 namespace BRITEVEX.HeroesMiniGames.UI
 {

@@ -681,6 +681,6 @@ namespace BRITEVEX.HeroesMiniGames.UI {
         /// Shared static behavior for showing this popup: it fades in over a snapshot of the screen
         /// behind it.
         /// </summary>
-        public static readonly IShowingBehavior<AbstractNode> ShowingBehavior = ViewContext.ShowingBehaviors<AbstractNode>.SnapshotWithFadeBackShowingBehavior();
+        public static readonly IShowingBehavior<AbstractNode> ShowingBehavior = SF.Common.UI.ViewContext.ShowingBehaviors<AbstractNode>.SnapshotWithFadeBackShowingBehavior();
     }
 }

@@ -39,6 +39,9 @@ namespace Monosyne.Scene.V3
 
         public TransformModel TransformModel { get; } = new TransformModel();
 
+        /// <summary>The transform the node follows (its transform's parent).</summary>
+        public TransformModel ParentTransformModel { get => TransformModel.Parent; set => TransformModel.Parent = value; }
+
         /// <summary>The node's bounds in world space, as its scene lays it out (empty for a node nothing sizes).</summary>
         public Rectangle BoundingRect;
 

@@ -5,7 +5,7 @@ using SF.Common.UI;
 
 namespace SF.Common.View
 {
-    public class Overlay : IOverlay
+    public class Overlay : IOverlay, IDisposable
     {
         private readonly IOverlayFactory _overlayFactory;
         private readonly IViewContext _viewContext;
@@ -28,5 +28,7 @@ namespace SF.Common.View
             _shown?.Dispose();
             _shown = null;
         }
+
+        public void Dispose() => HideOverlay();
     }
 }
