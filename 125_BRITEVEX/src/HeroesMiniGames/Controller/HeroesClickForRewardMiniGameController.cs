@@ -247,9 +247,8 @@ namespace BRITEVEX.HeroesMiniGames.Controller
         {
             return _commandFactory.Get<IShowCoinsFlyFixedAnimationCommand>()
                 .Execute(new CoinsFlyFixedAnimationParameters(
-                    target: node,
-                    coinsCount: delta,
-                    delayStart: 0));
+                    coinsAnimationContainer: node,
+                    coinsDecreaseDelta: delta));
         }
 
         /// <summary>

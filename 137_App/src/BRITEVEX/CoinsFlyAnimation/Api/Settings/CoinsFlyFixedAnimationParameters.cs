@@ -19,14 +19,5 @@ namespace BRITEVEX.CoinsFlyAnimation.Api.Settings
             CoinsDecreaseDelta = coinsDecreaseDelta;
             CoinsRealBalance = coinsRealBalance;
         }
-
-        /// <summary>The node it plays in and the amount, started after the delay (as the hero mini-games name them).</summary>
-        public CoinsFlyFixedAnimationParameters(ContainerNode target, double coinsCount, int delayStart)
-            : this(target, coinsCount)
-        {
-            DelayStart = delayStart;
-        }
-
-        public int DelayStart { get; }
     }
 }
