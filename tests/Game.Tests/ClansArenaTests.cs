@@ -11,6 +11,7 @@ using BRITEVEX.Clans.Arena.ClanSearching.View;
 using BRITEVEX.Clans.Arena.Contracts;
 using BRITEVEX.Clans.Arena.Lobby.View;
 using BRITEVEX.Clans.Arena.Lobby.View.LeaveClanPopup;
+using BRITEVEX.Clans.Arena.Messages.View;
 using BRITEVEX.Clans.Arena.Navigation.View;
 using BRITEVEX.Contracts.Session;
 using BRITEVEX.Segmentation.API;
@@ -118,6 +119,22 @@ namespace Game.Tests
             OpenArenaWelcome();
 
             Assert.NotEmpty(_server.RequestsTo("clans/public/v2/users/me/clans"));
+        }
+
+        [Fact]
+        public void ARejectedJoinRequestPushedByTheServerIsShownAndConfirmed()
+        {
+            _server.Store("user/confirmMessage/m-1", "null");
+            OpenArenaWelcome();
+
+            _server.Push("messaging", "{\"id\":\"s-1\",\"type\":\"clans-service.joinPrivateClan\",\"payload\":{\"uniqueId\":\"m-1\"," +
+                "\"clanId\":\"clan-2\",\"userClanStatus\":\"REJECTED\",\"clanName\":\"Tigers\",\"avatarId\":\"logo-2\"}}");
+
+            ClanStatusMessagePopup notice = null;
+            FeatureLogin.WaitUntil(() => (notice = _app.Host.Run(() => FeatureLogin.Find<ClanStatusMessagePopup>(_root))) != null);
+            Assert.Equal("Tigers", _app.Host.Run(() => notice._clanName.TextRenderer.Text));
+            _app.Host.Run(() => notice._closeBtn.Tap());
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("user/confirmMessage/m-1").Count == 1);
         }
 
         [Fact]

@@ -11,6 +11,7 @@ using BRITEVEX.Clans.API.Interfaces.Command;
 using BRITEVEX.Clans.Arena.Chests.ClanChestsCycleFinish.Controller;
 using BRITEVEX.Clans.Arena.Chests.ClanEligibility.Controller;
 using BRITEVEX.Clans.Arena.Messages.Controller;
+using BRITEVEX.Clans.Arena.Messages.Interface;
 using SF.Common.Controllers.Infra;
 
 namespace BRITEVEX.Clans.Arena.Controller
@@ -20,11 +21,13 @@ namespace BRITEVEX.Clans.Arena.Controller
         private readonly IControllerFactory _controllerFactory;
         private readonly IEventBusService _eventBus;
         private readonly IOpenClanWallCommand _openClanWallCommand;
+        private readonly IClanStatusMessagesService _statusMessagesService;
         private IDisposable _openWallSubscription;
 
         public ClansArenaRootController(IControllerFactory controllerFactory, IEventBusService eventBus,
-            IOpenClanWallCommand openClanWallCommand)
+            IOpenClanWallCommand openClanWallCommand, IClanStatusMessagesService statusMessagesService)
         {
+            _statusMessagesService = statusMessagesService;
             _controllerFactory = controllerFactory;
             _eventBus = eventBus;
             _openClanWallCommand = openClanWallCommand;
@@ -32,6 +35,8 @@ namespace BRITEVEX.Clans.Arena.Controller
 
         protected override void OnInitialize()
         {
+            // The status notices ("clans-service.joinPrivateClan") are heard while the clans feature runs.
+            _statusMessagesService.Initialize();
             AddChild<ClanWidgetActivationController>();
             AddChild<ClanChestsEligibilityController>();
             AddChild<ClanChestCycleFinishController>();
@@ -43,6 +48,7 @@ namespace BRITEVEX.Clans.Arena.Controller
         {
             _openWallSubscription?.Dispose();
             _openWallSubscription = null;
+            _statusMessagesService.Deinitialize();
         }
 
         private void AddChild<TController>() where TController : ControllerBase
