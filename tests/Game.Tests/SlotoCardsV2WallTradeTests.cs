@@ -2,7 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Autofac;
+using BRITEVEX.CommonViews.Popups;
+using BRITEVEX.Contracts.Session;
 using BRITEVEX.Segmentation.API;
+using BRITEVEX.SlotoCardsV2.WallTrade.View;
+using DynamicConfig;
 using BRITEVEX.Wall.API.WallTrade;
 using BRITEVEX.Wall.API.WallTrade.Models;
 using Server;
@@ -52,6 +56,77 @@ namespace Game.Tests
             _app.Dispose();
             _server.Dispose();
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+        }
+    }
+
+    /// <summary>
+    /// 102's ask screen for a player in a clan whose album is on: the card the player lacks, picked on the screen, is
+    /// asked of the clan's wall (the wall server) for the card album.
+    /// </summary>
+    [Collection("App")]
+    public sealed class SlotoCardsV2WallTradeAskTests : IDisposable
+    {
+        private readonly string _root = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "wall-ask-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly GameServerStandIn _server = GameServerStandIn.Start();
+        private readonly TestApp _app;
+        private readonly ILifetimeScope _session;
+
+        public SlotoCardsV2WallTradeAskTests()
+        {
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.SlotoCardsV2", "BRITEVEX.CommonViews", "SF.Common", "Core.Utils", "BRITEVEX.DynamicFont");
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
+            _app = TestApp.Start();
+            var config = _app.Resolve<DynamicConfigStore>();
+            config.Set("stage_data:collectibles_server_path", _server.BaseUrl + "collectibles/");
+            config.Set("collectibles:triggers_assets_id", "crs");
+            config.Set("stage_data:clans_service_path_v2", _server.BaseUrl + "clans/");
+            _server.Store("clans/public/v2/users/me/clans", "{\"myClan\":{\"clanId\":\"clan-7\",\"role\":\"MEMBER\"}}");
+            CardsJobsTests.StoreAlbum(_server);
+            _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.Clans }, GameFeatureString.SlotoCardsV2)
+                .GetAwaiter().GetResult();
+        }
+
+        [Fact]
+        public void TheCardPickedOnTheAskScreenIsAskedOfTheClansWall()
+        {
+            _server.Store("trade/ask", "{\"timeToNextAskMs\":60000}");
+            var command = _session.Resolve<IEnumerable<IOpenWallFeatureAskScreenCommand>>().Single(c => c.Feature == GameFeature.TradeArena);
+            var viewContext = _app.Resolve<IObservableViewContext>().ViewContext;
+            var run = _app.Host.Run(() =>
+            {
+                var parent = new ControllerBase { ViewContext = (ViewContext)viewContext };
+                parent.Start();
+                return command.Execute(WallTradeFeatureAskInfoModel.Empty, parent, parent.ViewContext);
+            });
+            SlotoCardsTradeArenaCardView card = null;
+            FeatureLogin.WaitUntil(() => (card = _app.Host.Run(() => viewContext.View.FindByType<SlotoCardsTradeArenaCardView>()
+                .FirstOrDefault(c => !c.Hidden))) != null, 30000);
+
+            _app.Host.Run(() => card._cardTouch.Tap());
+            _app.Host.Run(() => FeatureLogin.Find<SlotoCardsWallTradeScreenPopup>(viewContext.View)._askBtn.Tap());
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("trade/ask").Any(), 30000);
+            var ask = Assert.Single(_server.RequestsTo("trade/ask")).Query;
+            Assert.Contains("itemId=701", ask);
+            FeatureLogin.WaitUntil(() => run.IsCompleted, 30000);
+            Assert.Null(_app.Host.Run(() => FeatureLogin.Find<GenericErrorPopup>(viewContext.View)));
+        }
+
+        public void Dispose()
+        {
+            _app.Host.Run(() => _session.Dispose());
+            _app.Dispose();
+            _server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+            try
+            {
+                System.IO.Directory.Delete(_root, true);
+            }
+            catch (System.IO.IOException)
+            {
+            }
         }
     }
 }

@@ -17,9 +17,9 @@ namespace BRITEVEX.SlotoCardsV2.WallTrade.Interactor {
         public SlotoCardsWallAskPopupInteractor(ISlotoCardsWallAskStorage storage, IWallTradeAskService askService) {
             _storage = storage;
             _askService = askService;
-            // The ask service is bound to this feature here, so each ask is made on behalf of
-            // SlotoCardsV2.
-            _askService.Init(GameFeature.SlotoCardsV2);
+            // The ask service is bound to the cards' trade feature here (the wall trades cards as SlotoCards,
+            // "slotocards": under SlotoCardsV2 no trade provider answers and every ask came back empty).
+            _askService.Init(GameFeature.SlotoCards);
         }
 
         public async Task<bool> AskSafe(int itemId) {
