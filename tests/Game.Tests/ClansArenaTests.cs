@@ -7,6 +7,8 @@ using Autofac;
 using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Clans.API.Interfaces.Command;
 using BRITEVEX.Clans.Arena.ClanCreating.View;
+using BRITEVEX.Clans.Arena.Commands.Params;
+using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.Clans.Arena.ClanSearching.View;
 using BRITEVEX.Clans.Arena.Contracts;
 using BRITEVEX.Clans.Arena.Lobby.View;
@@ -135,6 +137,26 @@ namespace Game.Tests
             Assert.Equal("Tigers", _app.Host.Run(() => notice._clanName.TextRenderer.Text));
             _app.Host.Run(() => notice._closeBtn.Tap());
             FeatureLogin.WaitUntil(() => _server.RequestsTo("user/confirmMessage/m-1").Count == 1);
+        }
+
+        [Fact]
+        public void AJoinClanInviteOpensTheInvitedClansLobby()
+        {
+            StoreClan();
+            _server.Store("clans/public/v2/users/me/clans", "{\"requestedClanIds\":[]}");
+            var lobby = _session.Resolve<IModulesOrchestrator>();
+            _root = ((ViewContext)lobby.RootViewContext).View;
+
+            _app.Host.Run(() =>
+            {
+                var parent = new ControllerBase { ViewContext = (ViewContext)lobby.RootViewContext };
+                parent.Start();
+                return _session.Resolve<GenericCommandProxy>().Execute("BRITEVEX.Clan", "JoinClanDeeplinkProccesing",
+                    new JoinClanDeeplinkParams { Controller = parent, ClanId = "clan-1" });
+            });
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ClanLobbyContent>(_root)) != null);
+            Assert.NotEmpty(_server.RequestsTo("clans/public/v2/clans/clan-1"));
         }
 
         [Fact]
