@@ -156,7 +156,7 @@ namespace Game.Tests
             });
 
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ClanLobbyContent>(_root)) != null);
-            Assert.NotEmpty(_server.RequestsTo("clans/public/v2/clans/clan-1"));
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("clans/public/v2/clans/clan-1").Count > 0);
         }
 
         [Fact]
