@@ -105,6 +105,8 @@ namespace ContentSystem.Scenes
 		MD3 = V3,
 		Current = V3,
 		One = V1,
-		V45
+		V45,
+		Hera4,
+		SceneFormat_2
 	}
 }

@@ -48,6 +48,7 @@ namespace SF.Common.UI
 
         /// <summary>The area of the popup that takes touches (empty: none).</summary>
         public Monosyne.Rectangle TouchableArea;
+        public bool AcceptTouch { get; set; }
 
         /// <summary>Raised with each touch on the popup's area (the popup's paging swipes), as the engine delivers it
         /// (Touch); the popup is no widget, so no widget is given.</summary>

@@ -95,6 +95,19 @@ namespace SF.Common.UI
         {
         }
 
+        /// <summary>The scene and whether the controls of the type share one loaded scene (how it is put together and its
+        /// version set by name: SceneConstructor =, SceneVersion =).</summary>
+        public SceneResourceAttribute(string path, bool shared)
+            : this(path, SceneVersion.V3)
+        {
+            Shared = shared;
+        }
+        /// <summary>How the control is put together, by the name callers set it under.</summary>
+        public ScreenConstructor SceneConstructor
+        {
+            get => Constructor;
+            set => Constructor = value;
+        }
         public string Path { get; }
 
         /// <summary>The one path, whatever the tag.</summary>

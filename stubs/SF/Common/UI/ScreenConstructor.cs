@@ -253,5 +253,7 @@ namespace SF.Common.UI
         AbstractVersionThree,
         FromObject,
         InheritedName,
+        FullscreenPopup,
+        Disposable,
     }
 }

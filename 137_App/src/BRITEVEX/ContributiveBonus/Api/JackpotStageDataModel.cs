@@ -6,6 +6,7 @@ namespace BRITEVEX.ContributiveBonus.Api
     {
         public virtual dynamic CurrentData { get; set; }
         public virtual bool IsStageModelChanged { get; set; }
+        public virtual double StageReward { get; set; }
         public virtual void SetJackpotStageData(dynamic data) { }
         public virtual void SetJackpotStageReward(double reward) { }
         public virtual void UpdateJackpotStageData(global::BRITEVEX.ContributiveBonus.Api.JackpotStageData arg0) { }

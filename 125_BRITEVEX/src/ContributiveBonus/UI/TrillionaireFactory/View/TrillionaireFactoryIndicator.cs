@@ -34,12 +34,12 @@ namespace BRITEVEX.ContributiveBonus.UI.TrillionaireFactory.View
 			: base(rootNode, contentManager)
 		{
 			// The animation player is disposed in OnDeinitialize, before the base teardown.
-			AnimationPlayer = new AnimationPlayer(rootNode.GetFramePulse(), 1, this);
+			AnimationPlayer = new BRITEVEX.AnimationPlayer.Implementations.AnimationPlayer(rootNode.GetFramePulse(), 1, this);
 			_buttonActualStates = new Dictionary<string, string>();
 		}
 
 
-		public readonly AnimationPlayer AnimationPlayer;
+		public readonly BRITEVEX.AnimationPlayer.Implementations.AnimationPlayer AnimationPlayer;
 
 		private static readonly Logger ErrorLogger = LogManager.Default.GetLogger(
 			"TrillionaireFactoryIndicator"

@@ -17,6 +17,7 @@ namespace BRITEVEX.ContributiveBonus.UI.TrillionaireFactory.View
     using ContentSystem.Scenes;
     using Model;
     using Model.Message;
+    using Monosyne;
     using Monosyne.Actions;
     using Monosyne.Actions.Interval;
     using Monosyne.Audio;

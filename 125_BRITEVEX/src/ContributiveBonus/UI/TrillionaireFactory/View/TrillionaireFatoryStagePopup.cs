@@ -4,6 +4,7 @@ using Monosyne.Actions.Interval;
 using Monosyne.Content;
 using Monosyne.Ext;
 using Monosyne.Ext.Utils;
+using Monosyne.Scene.Common;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Layout;
 using Monosyne.Scene.V3.Widgets;

@@ -1,0 +1,5 @@
+// Stand-in written from the program's callers: namespace BRITEVEX.ArtEngineBridge.Animator is used here but not held by this program.
+
+namespace BRITEVEX.ArtEngineBridge.Animator
+{
+}
