@@ -107,6 +107,8 @@ namespace ContentSystem.Scenes
 		One = V1,
 		V45,
 		ApplicationSceneDefinition,
-		NGUI2D
+		NGUI2D,
+		Hera4,
+		SceneFormat_2
 	}
 }

@@ -255,5 +255,7 @@ namespace SF.Common.UI
         InheritedName,
         MostRecent,
         ExactSize,
+        FullscreenPopup,
+        Disposable,
     }
 }
