@@ -467,6 +467,9 @@ namespace BRITEVEX.Segmentation.API
         CasinoBonusBaseLayer = 1959,
         /// <summary>125/Pachinko's segment switch and its basic (non-deluxe) board; ids not in the tree: numbered after the others.</summary>
         PachinkoEnabled = 1960,
-        PachinkoBasic = 1961
+        PachinkoBasic = 1961,
+        /// <summary>048's paid extra pick and its gems shop text; ids not in the tree: numbered after the others.</summary>
+        PickExtraPackageForGems = 1962,
+        gems_thru_text_new_modals_from_shop = 1963,
     }
 }

@@ -7,6 +7,17 @@ namespace Monosyne
         /// <summary>The size of nothing.</summary>
         public static readonly Size Empty = new Size();
 
+        /// <summary>The size of nothing, by the name 048's sprite nodes compare with.</summary>
+        public static readonly Size Zero = new Size();
+
+        public static bool operator ==(Size a, Size b) => a.Width == b.Width && a.Height == b.Height;
+
+        public static bool operator !=(Size a, Size b) => !(a == b);
+
+        public override bool Equals(object obj) => obj is Size other && this == other;
+
+        public override int GetHashCode() => Width * 397 ^ Height;
+
         public int Width;
         public int Height;
 

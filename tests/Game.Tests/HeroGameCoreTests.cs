@@ -149,8 +149,10 @@ namespace Game.Tests
         [Fact]
         public async Task Without_registered_hero_games_nothing_is_asked_of_the_server()
         {
+            // The elevator mini-game (048) registers its heroes at the start of a player who has its features: this one has none.
             ServerHeroes(Hero(10, 3));
-            var proxy = await SignInAndRegister(register: false);
+            _session = await FeatureLogin.LogIn(_app, _server, GameFeatureString.LanguageSelector);
+            var proxy = _session.Resolve<GenericCommandProxy>();
 
             Assert.Null(await proxy.Execute(Topic, "HeroGameGetAvailableHeroes", new GetAvailableHeroGamesParameters(false)));
             Assert.Empty(_server.RequestsTo("user"));

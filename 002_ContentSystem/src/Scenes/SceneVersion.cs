@@ -105,6 +105,10 @@ namespace ContentSystem.Scenes
 		MD3 = V3,
 		Current = V3,
 		One = V1,
-		V45
+		V45,
+		V_3_0 = V3,
+		V11,
+		StepUp,
+		AllLevels
 	}
 }

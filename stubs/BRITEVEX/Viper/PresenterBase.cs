@@ -53,10 +53,10 @@ namespace BRITEVEX.Viper
             AddChild<TChild>((Action<ContainerBuilder>)null);
 
         /// <summary>A child given a value for its own constructor (the child's children are given theirs by it).</summary>
-        protected TChild AddChild<TChild, TParam>(TParam param) where TChild : PresenterBase =>
+        protected TChild AddChild<TChild, TParam>(TParam param = default) where TChild : PresenterBase =>
             AddChildWith<TChild>(Given(param));
 
-        protected TChild AddChild<TChild, TParam1, TParam2>(TParam1 param1, TParam2 param2) where TChild : PresenterBase =>
+        protected TChild AddChild<TChild, TParam1, TParam2>(TParam1 param1, TParam2 param2 = default) where TChild : PresenterBase =>
             AddChildWith<TChild>(Given(param1), Given(param2));
 
         private static Autofac.Core.Parameter Given<T>(T value) =>

@@ -65,7 +65,7 @@ namespace BRITEVEX.ElevatorMiniGame.BonusGame.Root
         public async Task<BonusGameState> GetGamePreview(string gameUid)
         {
             BonusGameApiPreviewDto response =
-                await _service.GetGamePreview(gameUid, useCached: false);
+                await _service.GetGamePreview(gameUid, false);
 
             if (_disposeToken.IsCancellationRequested)
             {
@@ -81,7 +81,7 @@ namespace BRITEVEX.ElevatorMiniGame.BonusGame.Root
         public async Task<BonusGameState> PlayBonusGame(string gameUid, int pickedItemId)
         {
             BonusGameApiPlayDto response =
-                await _service.PlayBonusGame(gameUid, pickedItemId, useCached: false);
+                await _service.PlayBonusGame(gameUid, pickedItemId, false);
 
             if (_disposeToken.IsCancellationRequested)
             {

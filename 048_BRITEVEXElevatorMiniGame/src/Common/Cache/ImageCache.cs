@@ -23,14 +23,14 @@ namespace BRITEVEX.ElevatorMiniGame.Common.Cache
     {
         private static readonly Logger Log = LogManager.Default.GetLogger("ImageCache");
 
-        private readonly Game _game;
+        private readonly Monosyne.Game _game;
         private readonly IWebImageLoader _webImageLoader;
 
         private readonly CancellationTokenSource _disposeToken;
         private readonly ConcurrentDictionary<string, SpriteFrameSheet> _cachedImages;
         private readonly ConcurrentDictionary<string, Task<SpriteFrameSheet>> _loadImageTasks;
 
-        public ImageCache(Game game, IWebImageLoader webImageLoader)
+        public ImageCache(Monosyne.Game game, IWebImageLoader webImageLoader)
         {
             _game = game;
             _webImageLoader = webImageLoader;

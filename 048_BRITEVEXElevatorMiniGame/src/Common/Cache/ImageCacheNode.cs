@@ -21,7 +21,7 @@ namespace BRITEVEX.ElevatorMiniGame.Common.Cache
         private readonly IImageCache _imageCache;
         private readonly CancellationTokenSource _disposeToken;
 
-        public ImageCacheNode(Game game, IImageCache imageCache) : base(game)
+        public ImageCacheNode(Monosyne.Game game, IImageCache imageCache) : base(game)
         {
             _imageCache = imageCache;
             _disposeToken = new CancellationTokenSource();

@@ -11,7 +11,7 @@ namespace BRITEVEX.ElevatorMiniGame.Common.Cache
     /// </summary>
     public class SpriteFrameSheetReferenceNode : SpriteRendererNode
     {
-        public SpriteFrameSheetReferenceNode(Game game) :
+        public SpriteFrameSheetReferenceNode(Monosyne.Game game) :
             base(game, new SpriteRenderer())
         {
         }

@@ -1,3 +1,4 @@
+using BRITEVEX.ElevatorMiniGame.BonusGame.Contracts;
 using BRITEVEX.CommonViews.Popups;
 using BRITEVEX.ElevatorMiniGame.Common.Settings;
 using BRITEVEX.ElevatorMiniGame.Game.Analytics;

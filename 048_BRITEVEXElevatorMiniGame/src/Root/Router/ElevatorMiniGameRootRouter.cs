@@ -1,3 +1,4 @@
+using SF.Common;
 using Autofac;
 using Monosyne;
 using SF.Common.UI;

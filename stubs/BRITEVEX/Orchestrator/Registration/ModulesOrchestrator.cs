@@ -63,6 +63,7 @@ namespace BRITEVEX.Orchestrator.Registration
                     var type = module.GetType();
                     if (_started.Contains(type)
                         || !module.Features.All(featureProvider.IsSegmentIdEnabled)
+                        || module.FeaturesString == null // a module with no feature available (048's starter) is not started
                         || !module.FeaturesString.All(featureProvider.IsFeatureIdEnabled))
                         continue;
                     _started.Add(type);

@@ -180,6 +180,8 @@ namespace SF.Common.Model
         HeatJackpotBallset,
         FreeBonusGame,
         Mfe,
-        PiggyPinata
+        PiggyPinata,
+        /// <summary>No SKU (048's bonus game rewards without one).</summary>
+        EmptySkuId,
     }
 }

@@ -95,6 +95,13 @@ namespace SF.Common.UI
         {
         }
 
+        /// <summary>The scene, how its control is put together and the scene version, as callers name them (scene:,
+        /// constructor:, sceneVersion:).</summary>
+        public SceneResourceAttribute(ScreenConstructor constructor, SceneVersion sceneVersion, string scene)
+            : this(scene, sceneVersion, constructor)
+        {
+        }
+
         public string Path { get; }
 
         /// <summary>The one path, whatever the tag.</summary>

@@ -253,5 +253,14 @@ namespace SF.Common.UI
         AbstractVersionThree,
         FromObject,
         InheritedName,
+        HierarchicalContainer,
+        Runtime,
+        SceneHack,
+        SMGAMES_STACK,
+        Body,
+        MobileAndHDScene,
+        FullScreenPopup,
+        FullScreenUUPopup,
+        CustomPopup,
     }
 }

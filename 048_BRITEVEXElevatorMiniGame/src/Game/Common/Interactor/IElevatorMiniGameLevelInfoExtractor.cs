@@ -17,7 +17,7 @@ namespace BRITEVEX.ElevatorMiniGame.Game.Common.Interactor
         /// <summary>
         /// Number of levels left before the next level of the given special type.
         /// </summary>
-        int CaclulateRemainLevelsUntilSpecial(BonusGameState gameState, BonusGameLevelsInfo bonusGameLevelsInfo, string levelType);
+        int CaclulateRemainLevelsUntilSpecial(BonusGameState gameState, BonusGameLevelsInfo bonusGameLevelsInfo, string levelType = null);
 
         /// <summary>
         /// Chooses which confirmation popup to show from the distance to the next special level.

@@ -8,5 +8,6 @@ namespace BRITEVEX.ElevatorMiniGame.Game.Common.Model
         Nothing,
         Exit,
         KeepPlaying,
+        Success,
     }
 }

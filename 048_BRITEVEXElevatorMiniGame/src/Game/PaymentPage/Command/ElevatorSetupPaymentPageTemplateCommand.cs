@@ -10,14 +10,13 @@ using PaymentPageTemplate.API.Model;
 using BRITEVEX.ElevatorMiniGame.Game.PaymentPage.Storage;
 using BRITEVEX.Payments.API.Model;
 using static XLog.LogManager;
-using XLog = XLog.Logger;
 
 namespace BRITEVEX.ElevatorMiniGame.Game.PaymentPage.Command
 {
     internal class ElevatorSetupPaymentPageTemplateCommand : IElevatorSetupPaymentPageTemplateCommand
     {
         [NotNull]
-        private static readonly XLog Log = Default.GetLogger("ElevatorSetupPaymentPageTemplateCommand");
+        private static readonly global::XLog.Logger Log = Default.GetLogger("ElevatorSetupPaymentPageTemplateCommand");
         [NotNull]
         private readonly IPaymentPageTemplateService _paymentPageTemplateService;
         [NotNull]

@@ -11,7 +11,6 @@ using BRITEVEX.ElevatorMiniGame.Game.Common.DynamicAssets;
 using BRITEVEX.ElevatorMiniGame.Game.Common.Interactor;
 using BRITEVEX.ElevatorMiniGame.Game.Common.Storage;
 using static XLog.LogManager;
-using XLog = XLog.Logger;
 
 namespace BRITEVEX.ElevatorMiniGame.Game.PickingScreen.Interactor
 {
@@ -22,7 +21,7 @@ namespace BRITEVEX.ElevatorMiniGame.Game.PickingScreen.Interactor
     internal class ElevatorMiniGameInteractor : IElevatorMiniGameInteractor
     {
         [NotNull]
-        private static readonly XLog Log = Default.GetLogger("ElevatorMiniGameInteractor");
+        private static readonly global::XLog.Logger Log = Default.GetLogger("ElevatorMiniGameInteractor");
         [NotNull]
         private readonly IElevatorMiniGameStorage _gameStorage;
         [NotNull]

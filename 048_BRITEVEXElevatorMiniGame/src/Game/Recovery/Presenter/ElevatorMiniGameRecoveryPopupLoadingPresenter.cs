@@ -31,7 +31,7 @@ namespace BRITEVEX.ElevatorMiniGame.Game.Recovery.Presenter
         {
             // Any exception is swallowed and becomes false, so the presenter always completes.
             Observable.FromAsync(Load)
-                .Catch(ex => { }, defaultValue: false, DisposeToken)
+                .Catch(ex => { }, false, DisposeToken)
                 .Then(Complete, DisposeToken);
 
             return Task.CompletedTask;

@@ -1,3 +1,4 @@
+using Monosyne;
 using Monosyne.Content;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;

@@ -1,3 +1,4 @@
+using BRITEVEX.ElevatorMiniGame.BonusGame.Contracts;
 using BRITEVEX.ElevatorMiniGame.BonusGame.Model;
 using BRITEVEX.ElevatorMiniGame.BonusGame.Root;
 using BRITEVEX.ElevatorMiniGame.Game.Common.DynamicAssets;

@@ -1,3 +1,4 @@
+using BRITEVEX.ElevatorMiniGame.BonusGame.Contracts;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;

@@ -122,7 +122,7 @@ namespace BRITEVEX.ElevatorMiniGame.Game.ShowsOverScreen.Presenter
         private async Task<Unit> ShowCoinsAnim()
         {
             // A coin reward of zero or an insignificant amount plays no animation.
-            if (!TypeExtensions.IsInsignificant(_interactor.CoinsReward))
+            if (!SF.Common.Utils.TypeExtensions.IsInsignificant(_interactor.CoinsReward))
             {
                 await _showCoinsFlyFixedAnimationCommand.Execute(
                     new CoinsFlyFixedAnimationParameters(_showOverPopup.CoinsTarget, _interactor.CoinsReward));

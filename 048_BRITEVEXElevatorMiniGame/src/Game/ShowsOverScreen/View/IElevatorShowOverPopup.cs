@@ -13,7 +13,9 @@ namespace BRITEVEX.ElevatorMiniGame.Game.ShowsOverScreen.View
     internal enum ElevatorShowOverPopups
     {
         Applause,
-        ShowOver
+        ShowOver,
+        ButtonOverPopup,
+        BallsOverPopup,
     }
 
     /// <summary>

@@ -17,6 +17,8 @@ namespace BRITEVEX.FeatureOffer.API
         LoginFlow,
         // The doors game's triggers: the login in-apps shown, and a pick of its bonus flow.
         Login = LogInInAppsEvent,
-        BonusGameFlow
+        BonusGameFlow,
+        /// <summary>048's gems offer trigger.</summary>
+        ElevatorMiniGameGems,
     }
 }

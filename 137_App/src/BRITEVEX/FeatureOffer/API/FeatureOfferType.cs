@@ -54,6 +54,9 @@ namespace BRITEVEX.FeatureOffer.API
         Auto,
         // The names the doors game asks its tickets offers by (guessed: the doors offer).
         DoorsTicketsActivation = FeatureOfferDoors,
-        ExtraTickets = FeatureOfferDoors
+        ExtraTickets = FeatureOfferDoors,
+        /// <summary>048's shiny gems offers.</summary>
+        ComfortZoneBasedPuzzleGemsOffer,
+        PuzzleGemsOffer,
     }
 }

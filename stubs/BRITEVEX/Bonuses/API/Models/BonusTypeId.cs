@@ -161,6 +161,11 @@ namespace BRITEVEX.Bonuses.API.Models
         Pachinko,
         Pach2,
         PachinkoDeluxe,
-        Pach2Deluxe
+        Pach2Deluxe,
+        /// <summary>125/ElevatorMiniGameAsSku's kinds (None: no bonus, as Undefined).</summary>
+        ElevatorMiniGameAsSku,
+        HeroPower,
+        SkuBonusActivation,
+        None = Undefined,
     }
 }

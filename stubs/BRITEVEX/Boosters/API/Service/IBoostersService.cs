@@ -9,7 +9,7 @@ namespace BRITEVEX.Boosters.API.Service
 {
     public interface IBoostersService
     {
-        Task GetActiveBoosters(CancellationToken token);
+        Task GetActiveBoosters(CancellationToken token = default);
 
         /// <summary>Reads the active boosters again (force: even when they were read lately).</summary>
         Task GetActiveBoosters(bool force);

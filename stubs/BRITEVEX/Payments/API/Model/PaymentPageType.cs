@@ -125,6 +125,8 @@ namespace BRITEVEX.Payments.API.Model
         /// <summary>The page of 047's double mini-game after purchase (its spin offer).</summary>
         EstimatedCurationStageEnding,
         PachinkoClassicDeluxePreview,
-        PachinkoHeatDeluxePreview
+        PachinkoHeatDeluxePreview,
+        /// <summary>The gems packs page (048's elevator payments).</summary>
+        GemsPack,
     }
 }

@@ -22,6 +22,8 @@ namespace BRITEVEX.Payments.API.Model
         InsufficientFunds = NotEnoughBalance,
         NotEnoughPlayerBalance = NotEnoughBalance,
         PurchaseCompleted = Success,
-        CurrencyGotSpent = Success
+        CurrencyGotSpent = Success,
+        /// <summary>The name 048's elevator payments read success by.</summary>
+        PurchaseRequestSuccessful = Success,
     }
 }

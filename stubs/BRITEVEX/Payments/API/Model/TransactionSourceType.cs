@@ -124,6 +124,8 @@ namespace BRITEVEX.Payments.API.Model
         PachinkoJackpotPack,
         PachinkoPackClose,
         PachinkoJackpotPackClose,
-        PACHINKO_HEAT_BUY_DELUXE
+        PACHINKO_HEAT_BUY_DELUXE,
+        /// <summary>048's paid extra pick.</summary>
+        ElevatorMiniGameExtraGuess,
     }
 }

@@ -13,7 +13,7 @@ namespace BRITEVEX.ElevatorMiniGame.Game.BombScreen.LoseScreen.View
     /// Lose popup view: five icon slots that receive downloaded images, a reward placeholder, and
     /// the state machines that drive the lose animation.
     /// </summary>
-    [SceneResource("Elevator/Popups/LastChance/sceneOhNoLosingPopup@.object", ScreenConstructor.HierarchicalContainer, SceneVersion.Version2)]
+    [SceneResource("Elevator/Popups/LastChance/sceneOhNoLosingPopup@.object", ScreenConstructor.HierarchicalContainer, ContentSystem.Scenes.SceneVersion.Version2)]
     public class ElevatorMiniGameLosePopup : PopupV3<Unit>,
         IElevatorMiniGameLosePopup
     {

@@ -68,7 +68,7 @@ namespace BRITEVEX.ElevatorMiniGame.Game.BombScreen.OhNoScreen.View
 		/// state decides when the image is visible.
 		/// </summary>
 		public ContainerNode DynamicImagePlaceholder => _loseIcon_0;
-		public Game SceneGame => _sceneObject.Game;
+		public Monosyne.Game SceneGame => _sceneObject.Game;
 
 		public ElevatorMiniGameOhNoPopup(
 			[NotNull] ContainerNode node

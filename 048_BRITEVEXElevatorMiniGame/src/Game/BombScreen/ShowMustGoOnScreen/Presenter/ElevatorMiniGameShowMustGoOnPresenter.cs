@@ -190,7 +190,7 @@ namespace BRITEVEX.ElevatorMiniGame.Game.BombScreen.ShowMustGoOnScreen.Presenter
                 // The payment presenter gets its own child context so its screens sit above this
                 // popup.
                 ElevatorMiniGameActionResult paymentResult = await AddChild<ElevatorPaymentsPresenter>(
-                    register: c => c.RegisterInstance(childContext).As<IViewContext>()
+                    c => c.RegisterInstance(childContext).As<IViewContext>()
                 ).ObserveWithResult();
         
                 // If this presenter completed while payment was open, stop here and do not confirm

@@ -6,6 +6,7 @@ namespace BRITEVEX.ElevatorMiniGameAsSku.Flow.GameUnavailable.Model
 	public enum GameUnavailablePopupType
 	{
 		GameUnavailable,
-		SomethingWasWrong
+		SomethingWasWrong,
+		Unavailable,
 	}
 }

@@ -13,7 +13,7 @@ namespace BRITEVEX.PlayerProfile.API.Interface
     /// </summary>
     public interface IInboxSpecificCollectBonusCommand
     {
-        IReadOnlyCollection<BonusTypeId> BonusTypes { get; }
+        BonusTypeId[] BonusTypes { get; }
 
         Task<CollectUserBonusResponse> Execute(UserBonus bonus, IViewContext viewContext, CancellationToken stopToken);
     }

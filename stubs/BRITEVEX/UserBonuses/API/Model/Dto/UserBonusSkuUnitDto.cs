@@ -29,5 +29,7 @@ namespace BRITEVEX.UserBonuses.API.Model.Dto
         public string packageId;
         public int traderLevel;
         public float coinsMultiplier;
+        /// <summary>The hero whose mini-game a game-as-SKU bonus starts (125/ElevatorMiniGameAsSku).</summary>
+        public int heroId;
     }
 }

@@ -11,5 +11,8 @@ namespace BRITEVEX.UserBonuses.API.Model.UserBonuses
 
         /// <summary>The lion tap game's bonus (125/SilverLion's trigger service).</summary>
         public const BonusTypeId SilverLionTapGameV2 = BonusTypeId.SilverLionTapGameV2;
+
+        /// <summary>A mini-game granted as a SKU (125/ElevatorMiniGameAsSku's trigger; guessed: the kind its inbox collect names).</summary>
+        public const BonusTypeId GameAsSKU = BonusTypeId.ElevatorMiniGameAsSku;
     }
 }

@@ -1,3 +1,4 @@
+using BRITEVEX.ElevatorMiniGame.BonusGame.Contracts;
 using Autofac;
 using Monosyne;
 using Monosyne.Content;

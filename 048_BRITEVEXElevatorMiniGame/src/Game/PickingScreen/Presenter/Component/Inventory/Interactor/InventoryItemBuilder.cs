@@ -1,3 +1,4 @@
+using BRITEVEX.ElevatorMiniGame.BonusGame.Contracts;
 using System.Linq;
 using BRITEVEX.ElevatorMiniGame.BonusGame.Model;
 using BRITEVEX.ElevatorMiniGame.BonusGame.Root;

@@ -32,7 +32,7 @@ namespace BRITEVEX.ElevatorMiniGame.Game.PickingScreen.Presenter.Component.PickZ
 		public int ItemId { get; private set; }
 
 		// defines item index of view id (ObjectItem0, ObjectItem1,.., ObjectItemN) 
-		public void Initialize(Game game, ContainerNode itemHolder, int viewItemNumber)
+		public void Initialize(Monosyne.Game game, ContainerNode itemHolder, int viewItemNumber)
 		{
 			_itemHolder = itemHolder;
 
