@@ -109,6 +109,10 @@ namespace ContentSystem.Scenes
 		ApplicationSceneDefinition,
 		NGUI2D,
 		Hera4,
-		SceneFormat_2
+		SceneFormat_2,
+		V_3_0 = V3,
+		V11,
+		StepUp,
+		AllLevels
 	}
 }

@@ -108,6 +108,14 @@ namespace SF.Common.UI
             get => Constructor;
             set => Constructor = value;
         }
+
+        /// <summary>The scene, how its control is put together and the scene version, as callers name them (scene:,
+        /// constructor:, sceneVersion:).</summary>
+        public SceneResourceAttribute(ScreenConstructor constructor, SceneVersion sceneVersion, string scene)
+            : this(scene, sceneVersion, constructor)
+        {
+        }
+
         public string Path { get; }
 
         /// <summary>The one path, whatever the tag.</summary>

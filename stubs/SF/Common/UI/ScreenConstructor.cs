@@ -257,5 +257,14 @@ namespace SF.Common.UI
         ExactSize,
         FullscreenPopup,
         Disposable,
+        HierarchicalContainer,
+        Runtime,
+        SceneHack,
+        SMGAMES_STACK,
+        Body,
+        MobileAndHDScene,
+        FullScreenPopup,
+        FullScreenUUPopup,
+        CustomPopup,
     }
 }

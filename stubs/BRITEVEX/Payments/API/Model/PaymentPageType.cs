@@ -127,6 +127,8 @@ namespace BRITEVEX.Payments.API.Model
         PachinkoClassicDeluxePreview,
         PachinkoHeatDeluxePreview,
         /// <summary>The booster page of 125/BoosterBonusEpisodes2 (the gems price of its boosters).</summary>
-        Bonus_booster
+        Bonus_booster,
+        /// <summary>The gems packs page (048's elevator payments).</summary>
+        GemsPack,
     }
 }

@@ -24,6 +24,8 @@ namespace BRITEVEX.Payments.API.Model
         PurchaseCompleted = Success,
         CurrencyGotSpent = Success,
         SUCCESS = Success,
-        FAILED = Failed
+        FAILED = Failed,
+        /// <summary>The name 048's elevator payments read success by.</summary>
+        PurchaseRequestSuccessful = Success,
     }
 }
