@@ -30,8 +30,8 @@ namespace BRITEVEX.Social.Friends
         protected override async Task ProcessCommand(AcquireFriendsPermissionAndUpdateParams parameters)
         {
             var granted = (await _permissionsManager.RequestPermissionsAsync(Permission.Friends)).Contains(Permission.Friends);
-            if (granted && _friendsCache is SocialFriendsCache cache)
-                await cache.Reload();
+            if (granted)
+                await _friendsCache.Reload();
             Result = granted;
         }
     }

@@ -27,7 +27,6 @@ namespace BRITEVEX.Social.Friends
 
         public SocialNetworkFriend[] GetAllFriends() => _friends;
 
-        /// <summary>Reads the friends again (a permission newly granted shows more of them).</summary>
         public async Task Reload()
         {
             if (_userApi == null)
