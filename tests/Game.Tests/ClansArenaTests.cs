@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using Autofac;
 using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Clans.API.Interfaces.Command;
+using BRITEVEX.Clans.API.Interfaces.Service;
 using BRITEVEX.Clans.Arena.ClanCreating.View;
 using BRITEVEX.Clans.Arena.Commands.Params;
 using BRITEVEX.EventBusExtensions.Commands;
@@ -127,6 +128,7 @@ namespace Game.Tests
         public void ARejectedJoinRequestPushedByTheServerIsShownAndConfirmed()
         {
             _server.Store("user/confirmMessage/m-1", "null");
+            _server.Store("clans/public/v2/users/me/clans", "{\"requestedClanIds\":[]}");
             OpenArenaWelcome();
 
             _server.Push("messaging", "{\"id\":\"s-1\",\"type\":\"clans-service.joinPrivateClan\",\"payload\":{\"uniqueId\":\"m-1\"," +
@@ -135,8 +137,12 @@ namespace Game.Tests
             ClanStatusMessagePopup notice = null;
             FeatureLogin.WaitUntil(() => (notice = _app.Host.Run(() => FeatureLogin.Find<ClanStatusMessagePopup>(_root))) != null);
             Assert.Equal("Tigers", _app.Host.Run(() => notice._clanName.TextRenderer.Text));
+            var statusReads = _server.RequestsTo("clans/public/v2/users/me/clans").Count;
             _app.Host.Run(() => notice._closeBtn.Tap());
             FeatureLogin.WaitUntil(() => _server.RequestsTo("user/confirmMessage/m-1").Count == 1);
+            // A rejection reads the player's clan statuses again; the test ends only once that read is answered.
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("clans/public/v2/users/me/clans").Count > statusReads);
+            Assert.True(_session.Resolve<IClansUpdateService>().GetUserClanStatuses().Wait(TimeSpan.FromSeconds(10)));
         }
 
         [Fact]
