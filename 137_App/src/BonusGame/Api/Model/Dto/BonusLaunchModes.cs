@@ -27,7 +27,8 @@ namespace BonusGame.Api.Model.Dto
         GameManiaBonus = Mfe,
         MfeV2 = Mfe,
         Default = Slot,
-        Auto,
+        // Launches of their own, numbered after Inline.
+        Auto = Inline + 1,
         Bonus,
         Event,
         Postponed,
@@ -40,7 +41,7 @@ namespace BonusGame.Api.Model.Dto
         NonGameLaunch = Slot,
         /// <summary>125/BoosterBonusEpisodes2: a game shown in its own controller's view context, and one started from the
         /// machine list (shown in the machine's view context); numbered after RequestFromTrigger.</summary>
-        Direct = 9,
+        Direct = RequestFromTrigger + 1,
         MachineList
     }
 }
