@@ -6,8 +6,6 @@ namespace Linq.Extras
 {
     public static class EnumerableExtensions
     {
-        public static bool IsNullOrEmpty<T>(this IEnumerable<T> source) => source == null || !source.Any();
-
         /// <summary>
         /// The items as a set, compared with the comparer (the default one when null). The comparer is taken as params,
         /// so that where System.Linq's ToHashSet is in scope too, that one is chosen.

@@ -18,6 +18,9 @@ namespace Monosyne.Scene.V3
 
         public bool IsPlaying { get; private set; }
 
+        /// <summary>The node's sound settings (its volume).</summary>
+        public SoundModel SoundModel { get; } = new SoundModel();
+
         public event Action Finished;
 
         private Monosyne.AudioPlayers.SoundPlayer _player;

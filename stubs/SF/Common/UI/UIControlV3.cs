@@ -46,6 +46,9 @@ namespace SF.Common.UI
 
         public ContainerNode Scene => _sceneObject;
 
+        /// <summary>The control's scene root node, as the views name it.</summary>
+        public ContainerNode Node => _sceneObject;
+
         public IHierarchicContentManager ContentManager { get; }
 
 

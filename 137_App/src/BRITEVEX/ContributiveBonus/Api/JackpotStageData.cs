@@ -1,10 +1,21 @@
-// Stand-in written from the program's callers: BRITEVEX.ContributiveBonus.Api.JackpotStageData is used here but not held by this program.
-
+// The program's own model, written from its callers: one reading of the TrillionaireFactory jackpot stage (the slot's
+// stage component reads it from the chips service: the stage level, the progress to the next stage in percent, and
+// the next stage's reward).
 namespace BRITEVEX.ContributiveBonus.Api
 {
-    public partial class JackpotStageData
+    public class JackpotStageData
     {
-        public JackpotStageData() { }
-        public JackpotStageData(int level, double progress, double nextStageReward) { }
+        public JackpotStageData(int level, double progress, double nextStageReward)
+        {
+            Level = level;
+            Progress = progress;
+            NextStageReward = nextStageReward;
+        }
+
+        public int Level { get; }
+
+        public double Progress { get; }
+
+        public double NextStageReward { get; }
     }
 }

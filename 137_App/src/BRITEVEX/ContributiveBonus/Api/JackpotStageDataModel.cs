@@ -1,15 +1,32 @@
-// Stand-in written from the program's callers: BRITEVEX.ContributiveBonus.Api.JackpotStageDataModel is used here but not held by this program.
-
+// The program's own model, written from its callers: the jackpot stage as shown (CurrentData) and as last read
+// (UpdatedData), and the reward of the stage reached. Set gives both the one reading; an update changes only the
+// reading, so the model has changed until the views show it.
 namespace BRITEVEX.ContributiveBonus.Api
 {
-    public partial class JackpotStageDataModel
+    public class JackpotStageDataModel
     {
-        public virtual dynamic CurrentData { get; set; }
-        public virtual bool IsStageModelChanged { get; set; }
-        public virtual double StageReward { get; set; }
-        public virtual void SetJackpotStageData(dynamic data) { }
-        public virtual void SetJackpotStageReward(double reward) { }
-        public virtual void UpdateJackpotStageData(global::BRITEVEX.ContributiveBonus.Api.JackpotStageData arg0) { }
-        public virtual dynamic UpdatedData { get; set; }
+        public JackpotStageData CurrentData { get; private set; }
+
+        public JackpotStageData UpdatedData { get; private set; }
+
+        public bool IsStageModelChanged => UpdatedData != CurrentData;
+
+        public double StageReward { get; private set; }
+
+        public void SetJackpotStageData(JackpotStageData data)
+        {
+            CurrentData = data;
+            UpdatedData = data;
+        }
+
+        public void UpdateJackpotStageData(JackpotStageData data)
+        {
+            UpdatedData = data;
+        }
+
+        public void SetJackpotStageReward(double reward)
+        {
+            StageReward = reward;
+        }
     }
 }

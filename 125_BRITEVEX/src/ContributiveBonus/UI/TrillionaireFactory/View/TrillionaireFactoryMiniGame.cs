@@ -291,7 +291,7 @@ namespace BRITEVEX.ContributiveBonus.UI.TrillionaireFactory.View
         /// its logger.
         /// </summary>
         public TrillionaireFactoryMiniGame(ContainerNode node, IHierarchicContentManager contentManager) : base(node, contentManager) {
-            this.AnimationPlayer = new AnimationPlayer(this.Node.GetFramePulse(), logger: this);
+            this.AnimationPlayer = new AnimationPlayer(this.Node.GetFramePulse(), 1, this);
 
             this._sectorsFormatter = new StaticFormatterShort();
             this._btn_backToGame.Clicked += Cancel;
