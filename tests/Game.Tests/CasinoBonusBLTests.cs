@@ -76,7 +76,7 @@ namespace Game.Tests
             using var openSubscription = Bus.Subscribe<CasinoBonusBLOpenByGuidDtoModel>(Topic, "OpenCasinoBonusByGuid", o => opened = o);
             using var playSubscription = Bus.Subscribe<CasinoBonusBLResultModel>(Topic, "OnPlayDelegate", r => result = r);
 
-            _app.Host.Run(() => Bus.Publish("BRITEVEX.SicBoBonus", "OpenSicBoByGuid", new OpenCasinoBonusParams("rg-1", "461", new System.Threading.Tasks.TaskCompletionSource())));
+            _app.Host.Run(() => Bus.Publish("BRITEVEX.SicBoBonus", "OpenSicBoByGuid", new OpenSicBoParams("rg-1", "461", new System.Threading.Tasks.TaskCompletionSource())));
             FeatureLogin.WaitUntil(() => opened != null);
             Assert.Equal(("rg-1", 461, "rg-1", 12), (opened.gameGuid, opened.resourceId, opened.casinoBonusBLBonusInfoModel.Guid, opened.chipsDtoModel.ChipsAmount));
             Assert.Contains("rg-1", Assert.Single(_server.RequestsTo("client/game/instance")).Query);
@@ -96,7 +96,7 @@ namespace Game.Tests
             var backToLobby = false;
             using var subscription = Bus.SubscribeSimple(Topic, "BackToLobby", () => backToLobby = true);
 
-            _app.Host.Run(() => Bus.Publish("BRITEVEX.SicBoBonus", "OpenSicBoByGuid", new OpenCasinoBonusParams("rg-2", "461", new System.Threading.Tasks.TaskCompletionSource())));
+            _app.Host.Run(() => Bus.Publish("BRITEVEX.SicBoBonus", "OpenSicBoByGuid", new OpenSicBoParams("rg-2", "461", new System.Threading.Tasks.TaskCompletionSource())));
             ConnectionLostPopup popup = null;
             FeatureLogin.WaitUntil(() => (popup = _app.Host.Run(() => FeatureLogin.Find<ConnectionLostPopup>(Screen))) != null);
             Assert.False(backToLobby);

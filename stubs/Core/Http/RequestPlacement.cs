@@ -71,6 +71,8 @@ namespace Core.Http
         UrlPath,
         URLParameters = Url,
         /// <summary>The request's fields are its body, as with Body (125/XHunt's pass payment page call, a form).</summary>
-        DataStream = Body
+        DataStream = Body,
+        /// <summary>The request's fields are its body, as with Body (125/SicBo's calls, sent as a form).</summary>
+        Custom = Body
     }
 }

@@ -65,7 +65,7 @@ namespace BRITEVEX.CasinoBonusBL.Controller
 			Subscriptions.Add(_eventBusService.SubscribeSimple("BRITEVEX.Machines.Slots.CasinoBonus.BonusComponent", "DisposeCasinoBonusBLController",
 				() => DisposeCasinoBonusBLController()));
 			Subscriptions.Add(_eventBusService.Subscribe<RecoverableTypesParams>("BRITEVEX.Recovery", "PublishRecoverableTypes", OnRecoveryCasinoBonus));
-			Subscriptions.Add(_eventBusService.Subscribe<OpenCasinoBonusParams>("BRITEVEX.SicBoBonus", "OpenSicBoByGuid", OnCasinoBonusOpenByGuid));
+			Subscriptions.Add(_eventBusService.Subscribe<OpenSicBoParams>("BRITEVEX.SicBoBonus", "OpenSicBoByGuid", OnCasinoBonusOpenByGuid));
 			Subscriptions.Add(_eventBusService.SubscribeSimple("BRITEVEX.Machines:SlotActivities", "SlotDisposed", OnSlotDisposed));
 		}
 		
@@ -153,7 +153,7 @@ namespace BRITEVEX.CasinoBonusBL.Controller
 			await CasinoBonusOpenSkuBonus(userBonusSkuUnits);
 		}
 
-		private async void OnCasinoBonusOpenByGuid(OpenCasinoBonusParams openCasinoBonusParams)
+		private async void OnCasinoBonusOpenByGuid(OpenSicBoParams openCasinoBonusParams)
 		{
 			try
 			{

@@ -21,7 +21,7 @@ using BRITEVEX.SicBo.Contract;
 using BRITEVEX.SicBo.Model;
 using BRITEVEX.SicBo.Service;
 using BRITEVEX.SicBo.UI;
-using BRITEVEX.SicBo.UI.Popup;
+using BRITEVEX.CasinoBonusBL.UI.Popup;
 using BRITEVEX.Contracts.Balance;
 using XLog;
 

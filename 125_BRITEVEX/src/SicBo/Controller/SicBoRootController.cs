@@ -103,7 +103,7 @@ namespace BRITEVEX.SicBo.Controller
         {
             // Only SicBo items are played, one round at a time in order. Once the controller is
             // dead, the remaining items are skipped.
-            var skus = userBonusSkuUnits.Where(sku => sku.SkuId == SkuId.SicBo);
+            var skus = userBonusSkuUnits.Where(sku => (SkuId)sku.SkuId == SkuId.SicBo);
             foreach (var sicBo in skus)
             {
                 if (!IsControllerAlive)

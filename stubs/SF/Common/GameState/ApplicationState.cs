@@ -38,6 +38,8 @@ namespace SF.Common.GameState
         /// <summary>As Attached: a machine is open (125/XHunt's rewards wait there until the slot is idle).</summary>
         Open = Attached,
         /// <summary>As Attached: the machine's screen where 125/XHunt builds its widgets-panel widget.</summary>
-        Parallax = Attached
+        Parallax = Attached,
+        /// <summary>As EnteredBackground: the app is in the background (125/SicBo waits for it to come back before a recovery).</summary>
+        Background = EnteredBackground
     }
 }

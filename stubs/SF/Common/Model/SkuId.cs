@@ -183,5 +183,7 @@ namespace SF.Common.Model
         PiggyPinata,
         /// <summary>No SKU (048's bonus game rewards without one).</summary>
         EmptySkuId,
+        /// <summary>A sic bo (dice) bonus game (125/SicBo's gifted bonuses), the number 125/Pachinko gives it.</summary>
+        SicBo = 115,
     }
 }

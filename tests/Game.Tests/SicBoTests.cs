@@ -1,0 +1,108 @@
+using System;
+using System.IO;
+using System.Threading.Tasks;
+using Autofac;
+using BRITEVEX.Contracts.Balance;
+using BRITEVEX.Contracts.Session;
+using BRITEVEX.EventBusExtensions.Params;
+using BRITEVEX.Segmentation.API;
+using EventBus;
+using EventBus.Extensions;
+using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Widgets;
+using Server;
+using SF.Common.View.Communication;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// 125's sic bo (dice) bonus in the signed-in program: a game opened by its guid (as the adventures' reward opens it)
+    /// is read from the sic bo service, shown, played with the player's bets and its win credited on close; and the sic
+    /// bo wrapper started for its segment.
+    /// </summary>
+    [Collection("App")]
+    public sealed class SicBoTests : IDisposable
+    {
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "sicbo-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly GameServerStandIn _server = GameServerStandIn.Start();
+        private TestApp _app;
+        private ILifetimeScope _session;
+
+        private void LogIn(GameFeature feature)
+        {
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.CommonViews.Popups");
+            var scene = Path.Combine(_root, "SicBoModule/SicBoService_437/scene@.object");
+            Directory.CreateDirectory(Path.GetDirectoryName(scene));
+            File.WriteAllText(scene, "");
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
+            _app = TestApp.Start();
+            _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { feature }).GetAwaiter().GetResult();
+        }
+
+        private IEventBusService Bus => _session.Resolve<IEventBusService>();
+
+        private ContainerNode Screen => _app.Resolve<IObservableViewContext>().ViewContext.View;
+
+        private T Find<T>(string id) where T : AbstractNode => _app.Host.Run(() => FeatureLogin.Find<T>(Screen, id));
+
+        [Fact]
+        public void ADiceGameOpenedByItsGuidIsPlayedAtTheServiceAndItsWinCreditedOnClose()
+        {
+            LogIn(GameFeature.SicBo);
+            _server.Store("client/game/instance", "{\"gameGuid\":\"sb-1\",\"gameType\":\"dice\"}");
+            _server.Store("client/fullConfig", "{\"rules\":[{\"id\":\"big\"},{\"id\":\"small\"}]}");
+            _server.Store("client/game/play", "{\"dice\":[4,5,6],\"totalWin\":300}");
+            var balance = _session.Resolve<IBalanceProvider>().Balance;
+            var coins = _app.Host.Run(() => balance.RealBalance);
+            var over = new TaskCompletionSource();
+
+            _app.Host.Run(() => Bus.Publish("BRITEVEX.SicBoBonus", "OpenSicBoByGuid", new OpenSicBoParams("sb-1", "adventures", over)));
+            FeatureLogin.WaitUntil(() => Find<ButtonNode>("bet_big") != null);
+            Assert.Contains("sb-1", Assert.Single(_server.RequestsTo("client/game/instance")).Query);
+
+            _app.Host.Run(() =>
+            {
+                Find<ButtonNode>("bet_big").Tap();
+                Find<ButtonNode>("bet_big").Tap();
+                Find<ButtonNode>("btn_play").Tap();
+            });
+            FeatureLogin.WaitUntil(() => Find<BitmapTextNode>("txt_win")?.Text == "300");
+            var play = Uri.UnescapeDataString(Assert.Single(_server.RequestsTo("client/game/play")).Body);
+            Assert.Contains("sb-1", play);
+            Assert.Contains("big", play);
+            Assert.Equal("6", Find<BitmapTextNode>("txt_dice_2").Text);
+
+            _app.Host.Run(() => Find<ButtonNode>("btn_close").Tap());
+            FeatureLogin.WaitUntil(() => over.Task.IsCompleted);
+            Assert.Equal(coins + 300, _app.Host.Run(() => balance.RealBalance));
+            Assert.Null(Find<ButtonNode>("btn_play"));
+        }
+
+        [Fact]
+        public void TheWrapperStartedForItsSegmentTellsTheMachineThatTheSicBoClosed()
+        {
+            LogIn(GameFeature.SicBoWrapper);
+            var closed = false;
+            using var subscription = Bus.SubscribeSimple("BRITEVEX.Machines:SlotActivities", "CloseSicBo", () => closed = true);
+
+            _app.Host.Run(() => Bus.PublishSimple("BRITEVEX.SicBoWrapper", "CloseSicBo"));
+
+            FeatureLogin.WaitUntil(() => closed);
+        }
+
+        public void Dispose()
+        {
+            if (_app != null)
+            {
+                _app.Host.Run(() => _session?.Dispose());
+                _app.Dispose();
+            }
+            _server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            try { Directory.Delete(_root, true); } catch (IOException) { }
+        }
+    }
+}
