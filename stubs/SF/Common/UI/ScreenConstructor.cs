@@ -266,5 +266,6 @@ namespace SF.Common.UI
         FullScreenPopup,
         FullScreenUUPopup,
         CustomPopup,
+        ThreeDim,
     }
 }

@@ -5,6 +5,7 @@ namespace BRITEVEX.MyDearPuppyMap.Registration.Controller
     using System.Threading.Tasks;
     using EventBus;
     using EventBus.Extensions;
+    using AutofacExtensions.Controllers;
     using BonusGame.Common;
     using global::BonusGame.Api.Model.Dto;
     using Chips.Api.Model;

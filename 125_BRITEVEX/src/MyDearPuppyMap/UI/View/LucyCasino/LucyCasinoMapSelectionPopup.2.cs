@@ -12,7 +12,7 @@ using Monosyne.Scene.V3.Formatters;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common;
 using SF.Common.UI;
-using SM.Content;
+using BRITEVEX.Content;
 using Newtonsoft.Json;
 using BRITEVEX.AnimationBuilder.Contracts.ActionBuilders;
 using BRITEVEX.AnimationBuilder.Contracts.ActionFactories;

@@ -2,12 +2,11 @@ using Monosyne;
 using Monosyne.Ext;
 using Monosyne.Animation;
 using Monosyne.Content;
-using Monosyne.Scene.v3;
 using SF.Common.UI;
 using BRITEVEX.AnimationPlayer.Contracts;
-using SM.Map.Contracts;
-using SM.Map.Views.Navigation;
-using SM.PauseContinue.Contracts;
+using BRITEVEX.Map.Contracts;
+using BRITEVEX.Map.Views.Navigation;
+using BRITEVEX.PauseContinue.Contracts;
 using BRITEVEX.Tutorial;
 
 namespace BRITEVEX.MyDearPuppyMap.UI.View.LucyCasino

@@ -24,6 +24,9 @@ using System.Linq;
 
 namespace BRITEVEX.MyDearPuppyMap.UI.View.LucyCasino
 {
+    using AnimationPlayer = global::BRITEVEX.AnimationPlayer.Implementations.AnimationPlayer;
+    using AnimationBuilder = global::BRITEVEX.AnimationBuilder.Implementation.Builders.AnimationBuilder;
+
     [SceneResource("ProgressMapsModule/progressMap_5/scene@.object", screenConstructor: ScreenConstructor.ThreeDim)]
     public partial class LucyCasinoMapSelectionPopup : PopupV3<bool>, IAnimationPlayerLogger, IMapSelectionPopup
     {
@@ -410,7 +413,7 @@ namespace BRITEVEX.MyDearPuppyMap.UI.View.LucyCasino
             // MiniGameOpened, PlayAnimationAfterSelectLocation, PlayTaxiAnimationAfterMiniGame and
             // UpdateAfterBonus all use them, so WithData must run before any of those methods.
             _container = InitContainer();
-            _animationPlayer = new AnimationPlayer(_sceneObject.GetFramePulse(), logger: this);
+            _animationPlayer = new AnimationPlayer(_sceneObject.GetFramePulse(), 1, this);
 
             _uiModel = model;
 
@@ -559,7 +562,7 @@ namespace BRITEVEX.MyDearPuppyMap.UI.View.LucyCasino
                                 _container,
                                 _uiModel.PathToLocationModel.FromArtIndex,
                                 _uiModel.PathToLocationModel.ToArtIndex,
-                                _uiModel.PathToLocationModel.MaxLevel, false, true))
+                                _uiModel.PathToLocationModel.MaxLevel, false, true, "default"))
                         .State.ChangeState(pathTitle, "default", false);
                 var animation = sequence.Build();
 

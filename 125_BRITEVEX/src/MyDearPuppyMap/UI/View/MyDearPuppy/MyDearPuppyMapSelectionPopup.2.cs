@@ -25,6 +25,8 @@ using Newtonsoft.Json;
 
 namespace BRITEVEX.MyDearPuppyMap.UI.View.MyDearPuppy
 {
+    using AnimationBuilder = global::BRITEVEX.AnimationBuilder.Implementation.Builders.AnimationBuilder;
+
     public partial class MyDearPuppyMapSelectionPopup : PopupV3<bool>, IAnimationPlayerLogger, IMapSelectionPopup
     {
         #region tooltips

@@ -12,7 +12,7 @@ namespace BRITEVEX.MyDearPuppyMap.UI.View.MyDearPuppy
     using SF.Common.UI;
 
     using BRITEVEX.AnimationPlayer.Contracts;
-    using BRITEVEX.Core.Errors;
+    using global::Core.Errors;
     using BRITEVEX.Shared;
     using BRITEVEX.Shared.UiHelpers;
     using BRITEVEX.Shared.UiV3;

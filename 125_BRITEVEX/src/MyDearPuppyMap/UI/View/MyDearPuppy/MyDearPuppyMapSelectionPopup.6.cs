@@ -18,7 +18,6 @@ namespace BRITEVEX.MyDearPuppyMap.UI.View.MyDearPuppy {
     using BRITEVEX.Utils;
 
     // desc: MyDearPuppyMapSelectionPopup
-    [SceneResource("ProgressMapsModule/progressMap_1/scene@.object", ScreenConstructor.AllScreensButAudio)]
     public partial class MyDearPuppyMapSelectionPopup : PopupV3<bool>,  BRITEVEX.AnimationPlayer.Contracts.IAnimationPlayerLogger, IMapSelectionPopup {
     
         /// <summary>

@@ -5,6 +5,7 @@ using Autofac;
 using Monosyne.Actions;
 using Monosyne.Actions.Interval;
 using Monosyne.Content;
+using ContentSystem.Scenes;
 using Monosyne.Events.Filters;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
@@ -26,6 +27,9 @@ using Logger = XLog.Logger;
 
 namespace BRITEVEX.MyDearPuppyMap.UI.View.MyDearPuppy
 {
+    using AnimationPlayer = global::BRITEVEX.AnimationPlayer.Implementations.AnimationPlayer;
+    using AnimationBuilder = global::BRITEVEX.AnimationBuilder.Implementation.Builders.AnimationBuilder;
+
     /// <summary>
     /// Popup for selecting a map location and entering the mini game
     /// </summary>

@@ -7,7 +7,7 @@ using BRITEVEX.TextValueFormatter;
 using BRITEVEX.Common.UI;
 using BRITEVEX.Common.UI.UiCommon;
 using BRITEVEX.AnimationPlayer.Contracts;
-using SM.TextFormatter.Contracts;
+using BRITEVEX.TextFormatter.Contracts;
 using BRITEVEX.Common.Carousels;
 
 namespace BRITEVEX.MyDearPuppyMap.UI.View.MyDearPuppy

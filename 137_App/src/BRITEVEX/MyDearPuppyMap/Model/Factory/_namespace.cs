@@ -1,0 +1,4 @@
+// The BRITEVEX.MyDearPuppyMap.Model.Factory namespace, which 125/MyDearPuppyMap imports; no type of it is used in the build.
+namespace BRITEVEX.MyDearPuppyMap.Model.Factory
+{
+}

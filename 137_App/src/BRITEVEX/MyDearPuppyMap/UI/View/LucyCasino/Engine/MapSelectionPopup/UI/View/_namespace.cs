@@ -1,0 +1,4 @@
+// The BRITEVEX.MyDearPuppyMap.UI.View.LucyCasino.Engine.MapSelectionPopup.UI.View namespace, which 125/MyDearPuppyMap imports; no type of it is used in the build.
+namespace BRITEVEX.MyDearPuppyMap.UI.View.LucyCasino.Engine.MapSelectionPopup.UI.View
+{
+}

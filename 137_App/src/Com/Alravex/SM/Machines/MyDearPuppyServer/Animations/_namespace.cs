@@ -1,0 +1,4 @@
+// The Com.Alravex.SM.Machines.MyDearPuppyServer.Animations namespace, which 125/MyDearPuppyMap imports; no type of it is used in the build.
+namespace Com.Alravex.SM.Machines.MyDearPuppyServer.Animations
+{
+}

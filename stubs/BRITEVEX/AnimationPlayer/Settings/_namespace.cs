@@ -1,0 +1,4 @@
+// The BRITEVEX.AnimationPlayer.Settings namespace, which 125/MyDearPuppyMap imports; no type of it is used in the build.
+namespace BRITEVEX.AnimationPlayer.Settings
+{
+}

@@ -1,0 +1,4 @@
+// The Core.Errors namespace, which 125/MyDearPuppyMap imports; no type of it is used in the build.
+namespace Core.Errors
+{
+}

@@ -1,0 +1,4 @@
+// The SF.Common.Localization.Models namespace, which 125/MyDearPuppyMap imports; no type of it is used in the build.
+namespace SF.Common.Localization.Models
+{
+}

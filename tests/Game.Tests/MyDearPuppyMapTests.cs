@@ -1,0 +1,154 @@
+using System;
+using System.IO;
+using System.Threading.Tasks;
+using Autofac;
+using BRITEVEX.EventBusExtensions.Events.Minigame;
+using BRITEVEX.EventBusExtensions.Params;
+using BRITEVEX.MyDearPuppyMap.UI.View.LucyCasino;
+using BRITEVEX.MyDearPuppyMap.UI.View.MyDearPuppy;
+using BonusGame.Api.Model.Dto;
+using EventBus;
+using EventBus.Extensions;
+using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Widgets;
+using Server;
+using SF.Common.View;
+using SF.Common.View.Communication;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// 125's puppy progress maps in the started program, through their starter in the signed-in session: a slot of the
+    /// puppy machine (skin 444) asks for its map, the map is read and shown, the player chooses a location and confirms
+    /// it, the path is sent and the mini-game the server attached started; the game skips the taxi a step, and when it
+    /// ends the map is read again, the taxi moves and the map closes. The Lucy casino map (skin 507): its city's bonus
+    /// game started, a ticket won in it, and the map read again when it ends.
+    /// </summary>
+    [Collection("App")]
+    public sealed class MyDearPuppyMapTests : IDisposable
+    {
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "puppy-map-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly GameServerStandIn _server = GameServerStandIn.Start();
+        private readonly TestApp _app;
+        private ILifetimeScope _session;
+
+        public MyDearPuppyMapTests()
+        {
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.MyDearPuppyMap", "BRITEVEX.CommonViews.Popups");
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
+            _app = TestApp.Start();
+        }
+
+        private ContainerNode Screen => _app.Resolve<IObservableViewContext>().ViewContext is ViewContext context ? context.View : null;
+
+        private T Popup<T>() where T : AbstractNode => _app.Host.Run(() => FeatureLogin.Find<T>(Screen, null));
+
+        /// <summary>A map of three cities (the first reached), their tickets, and two paths from the first: ready to choose,
+        /// or the second in progress at the given step, with the game given attached.</summary>
+        private static string Map(string[] cities, int pathStep = -1, string miniGame = null)
+        {
+            string Item(int id, string type, string status, int level, int max, string info = null) =>
+                "{\"id\":" + id + ",\"groupId\":" + id + ",\"type\":\"" + type + "\",\"status\":\"" + status + "\",\"level\":" + level +
+                ",\"maxLevel\":" + max + (info == null ? "" : ",\"info\":" + info) + "}";
+            string Path(string to) => "{\"from\":\"" + cities[0] + "\",\"to\":\"" + to + "\"}";
+            var items = new System.Collections.Generic.List<string>();
+            for (var i = 0; i < cities.Length; i++)
+            {
+                items.Add(Item(1 + i, cities[i], "BLOCKED", i == 0 ? 1 : 0, 1));
+                items.Add(Item(5 + i, cities[i] + "_TICKET", "BLOCKED", 0, 1));
+            }
+            items.Add(Item(10, "PATH", pathStep < 0 ? "READY" : "BLOCKED", 0, 5, Path(cities[2])));
+            items.Add(Item(11, "PATH", pathStep < 0 ? "READY" : "PROGRESS", Math.Max(pathStep, 0), 5, Path(cities[1])));
+            return "{\"actions\":[],\"items\":[" + string.Join(",", items) + "]" + (miniGame == null ? "" : ",\"miniGame\":" + miniGame) + "}";
+        }
+
+        private async Task<IEventBusService> OpenTheMap(int skinId)
+        {
+            _server.Store("state/values", "{}");
+            _session = await FeatureLogin.LogIn(_app, _server);
+            var bus = _session.Resolve<IEventBusService>();
+            _app.Host.Run(() =>
+            {
+                bus.Publish("BRITEVEX.Arena:TopPanel", "TopPanelViewContextUpdated", _app.Resolve<IObservableViewContext>().ViewContext);
+                bus.Publish("BRITEVEX.ProgressMap", "OpenProgressMap", new OpenProgressMapParams(skinId, false));
+            });
+            return bus;
+        }
+
+        [Fact]
+        public async Task ALocationChosenStartsItsGameAndASkippedStepMovesTheTaxiThenTheMapCloses()
+        {
+            string[] cities = { "MOULIN_ROUGE", "BASTILLE", "NOTRE_DAME" };
+            _server.Store("machines/444", Map(cities));
+            _server.Store("machines/444/select", Map(cities, 1, "{\"id\":\"mg-1\",\"type\":\"MyDearPuppyTaxiWheel\",\"external\":false}"));
+            MiniGameEventData started = null;
+            int? selected = null;
+            var bus = await OpenTheMap(444);
+            using var subscription = bus.Subscribe<MiniGameEventData>("BRITEVEX.MiniGameService", "StartMinigameByGuid", d => started = d);
+            using var selectedSubscription = bus.Subscribe<int>("BRITEVEX.ProgressMap", "SelectProgressMap", id => selected = id);
+            FeatureLogin.WaitUntil(() => Popup<MyDearPuppyMapSelectionPopup>() != null);
+            Assert.Single(_server.RequestsTo("machines/444"));
+
+            // Bastille (art number 1) chosen on the map, and the choice confirmed.
+            _app.Host.Run(() => Popup<MyDearPuppyMapSelectionPopup>()._map.FindById<ButtonNode>("item_1").Tap());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Popup<MyDearPuppyMapSelectionPopup>()._confirmation.StateMachine.ActiveState?.Id) == "static");
+            _app.Host.Run(() => Popup<MyDearPuppyMapSelectionPopup>()._btn_yes.Tap());
+            FeatureLogin.WaitUntil(() => started != null);
+            Assert.Equal(("mg-1", 444, "MyDearPuppyTaxiWheel"), (started.Guid, started.SkinId, started.Type));
+            Assert.Contains("itemId=11", Assert.Single(_server.RequestsTo("machines/444/select")).Query);
+
+            // The game skips a step of the path; when it ends the map is read again, the taxi moves and the map closes.
+            _server.Store("machines/444", Map(cities, 2));
+            _app.Host.Run(() =>
+            {
+                bus.Publish<object>("BRITEVEX.MiniGameService", "ProgressMapSkipStep", started);
+                bus.Publish("BRITEVEX.MiniGameService", "OneClickMiniGameEnded", started);
+            });
+            FeatureLogin.WaitUntil(() => selected != null);
+            Assert.Equal(444, selected);
+            Assert.Equal(2, _server.RequestsTo("machines/444").Count);
+            FeatureLogin.WaitUntil(() => Popup<MyDearPuppyMapSelectionPopup>() == null);
+        }
+
+        [Fact]
+        public async Task TheLucyMapStartsItsCitysBonusGameAndReadsTheMapAgainWhenItEndsWithATicket()
+        {
+            string[] cities = { "SYDNEY", "LONDON", "MACAU" };
+            _server.Store("machines/507", Map(cities));
+            _server.Store("machines/507/select", Map(cities, 1, "{\"id\":\"bg-1\",\"type\":\"London\",\"external\":true}"));
+            BonusGameData started = null;
+            var bus = await OpenTheMap(507);
+            using var subscription = bus.Subscribe<BonusGameData>("BRITEVEX.BonusGame", "StartBonusGame", d => started = d);
+            FeatureLogin.WaitUntil(() => Popup<LucyCasinoMapSelectionPopup>() != null);
+
+            _app.Host.Run(() => Popup<LucyCasinoMapSelectionPopup>()._map.FindById<ButtonNode>("item_1").Tap());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Popup<LucyCasinoMapSelectionPopup>()._confirmation.StateMachine.ActiveState?.Id) == "static");
+            _app.Host.Run(() => Popup<LucyCasinoMapSelectionPopup>()._btn_yes.Tap());
+            FeatureLogin.WaitUntil(() => started != null);
+            Assert.Equal(("bg-1", 507, "London"), (started.Guid, started.SkinId, started.Type));
+
+            // The London ticket won in the game: the map read again shows it landing in the first free holder.
+            _server.Store("machines/507", Map(cities, 1).Replace("\"type\":\"LONDON_TICKET\",\"status\":\"BLOCKED\",\"level\":0", "\"type\":\"LONDON_TICKET\",\"status\":\"BLOCKED\",\"level\":1"));
+            _app.Host.Run(() =>
+            {
+                bus.PublishSimple("BRITEVEX.BonusGame", "ProgressMapLevelUp");
+                bus.Publish("BRITEVEX.BonusGame", "BonusGameEnded", started);
+            });
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Popup<LucyCasinoMapSelectionPopup>()?._chips_static_1.StateMachine.ActiveState?.Id) == "london_landing", 10000);
+            Assert.Equal(2, _server.RequestsTo("machines/507").Count);
+        }
+
+        public void Dispose()
+        {
+            if (_session != null)
+                _app.Host.Run(() => _session.Dispose());
+            _app.Dispose();
+            _server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            Directory.Delete(_root, true);
+        }
+    }
+}
