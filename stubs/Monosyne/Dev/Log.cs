@@ -28,6 +28,9 @@ namespace Monosyne.Dev
         /// <summary>An engine information message, through the handler the app set.</summary>
         public static void Info(string message) => Handler?.Write("INFO {0}", message);
 
+        /// <summary>An engine information message made of a format and its values.</summary>
+        public static void Info(string format, params object[] args) => Handler?.Write("INFO " + format, args);
+
         public static void Warning(string message) => Handler?.Write("WARNING {0}", message);
 
         /// <summary>An engine debug message, through the handler the app set.</summary>

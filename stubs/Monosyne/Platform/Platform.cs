@@ -36,6 +36,9 @@ namespace Monosyne.Platform
     {
         Monosyne.Threading.IThreadEnvironment MainThreadEnvironment { get; }
         Monosyne.Threading.IThreadEnvironment GameThreadEnvironment { get; }
+
+        /// <summary>Where scenes are loaded off the game thread (a background thread's scheduler).</summary>
+        Monosyne.Threading.IThreadEnvironment LoadingThreadEnvironment { get; }
         IGameView GameView { get; }
         Audio.AudioDevice AudioDevice { get; }
 

@@ -22,17 +22,17 @@ using SF.Common.View;
 using BRITEVEX.AutofacExtensions.Controllers;
 using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.CasinoBonusBL.API.Model;
-using BRITEVEX.CasinoBonusBL.API.Service;
+using BRITEVEX.CasinoBonusBL.Service;
 using BRITEVEX.CasinoBonusBL.Model.API;
 using BRITEVEX.Chips.Api.Model;
 using BRITEVEX.Chips.Api.Service;
 using BRITEVEX.CommonViews.Popups;
 using BRITEVEX.Contracts.Balance;
 using BRITEVEX.Machines;
-using SM.MiniGame.API.Helpers.UiScene;
+using BRITEVEX.MiniGame.API.Helpers.UiScene;
 using BRITEVEX.RouletteBonusView.Command;
 using BRITEVEX.RouletteBonusView.UI;
-using BRITEVEX.RouletteBonusView.UI.Popup;
+using BRITEVEX.CasinoBonusBL.UI.Popup;
 using XLog;
 
 namespace BRITEVEX.RouletteBonusView.Controller

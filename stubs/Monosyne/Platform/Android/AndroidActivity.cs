@@ -29,6 +29,7 @@ namespace Monosyne.Platform.Android
         public ThreadEnvironment GameThread { get; } = new ThreadEnvironment();
         public IThreadEnvironment MainThreadEnvironment => MainThread;
         public IThreadEnvironment GameThreadEnvironment => GameThread;
+        public IThreadEnvironment LoadingThreadEnvironment { get; } = new ThreadEnvironment();
         public IGameView GameView { get; } = new GameView();
         public Audio.AudioDevice AudioDevice { get; } = new Audio.AudioDevice();
         public Input.ISoftInput SoftInput { get; } = new Input.SoftInput();

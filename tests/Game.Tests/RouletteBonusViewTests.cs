@@ -1,0 +1,121 @@
+using System;
+using System.IO;
+using Autofac;
+using BRITEVEX.Contracts.Balance;
+using BRITEVEX.Contracts.Session;
+using BRITEVEX.EventBusExtensions.Params;
+using BRITEVEX.Orchestrator.Registration;
+using BRITEVEX.Segmentation.API;
+using EventBus;
+using EventBus.Extensions;
+using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Widgets;
+using Server;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// 125's roulette bonus view in the signed-in program (a player with the casino bonus feature): the view created for
+    /// a machine's casino bonus and its info shown and closed, and a bonus opened by its guid played on the table, its
+    /// result shown and its win credited when it is closed.
+    /// </summary>
+    [Collection("App")]
+    public sealed class RouletteBonusViewTests : IDisposable
+    {
+        private const string Component = "BRITEVEX.Machines.Slots.CasinoBonus.BonusComponent";
+        private const string ViewTopic = "BRITEVEX.CasinoBonusView";
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "roulette-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly GameServerStandIn _server = GameServerStandIn.Start();
+        private readonly TestApp _app;
+        private readonly ILifetimeScope _session;
+
+        public RouletteBonusViewTests()
+        {
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.CommonViews.Popups");
+            var scene = Path.Combine(_root, "SicBoModule/SicBoService_461/scene@.object");
+            Directory.CreateDirectory(Path.GetDirectoryName(scene));
+            File.WriteAllText(scene, "table/red:ButtonNode\ntable/17:ButtonNode");
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
+            _app = TestApp.Start();
+            _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.CasinoBonusBaseLayer }).GetAwaiter().GetResult();
+            _server.Store("state/valuesByName", "{\"chipsAmount\":12,\"averageBet\":200}");
+            _server.Store("client/fullConfig/roulette", "{\"rules\":{\"maxBet\":3}}");
+        }
+
+        private IEventBusService Bus => _session.Resolve<IEventBusService>();
+
+        [Fact]
+        public void AMachinesCasinoBonusIsShownInTheRouletteViewAndItsInfoShownAndClosed()
+        {
+            _server.Store("client/config", "{\"multiplier\":5}");
+            var loaded = false;
+            var infoClosed = false;
+            using var loadedSubscription = Bus.Subscribe<int>(ViewTopic, "InitBonusViewResourceComplete", _ => loaded = true);
+            using var infoSubscription = Bus.SubscribeSimple(ViewTopic, "EnableInfoButton", () => infoClosed = true);
+
+            _app.Host.Run(() =>
+            {
+                Bus.PublishSimple(Component, "InitializeCasinoBonusBLController");
+                Bus.PublishSimple(Component, "CreateRouletteViewController");
+                Bus.Publish(Component, "InitCasinoBonusResource", Tuple.Create(CasinoBonusGameParams.Create("461", 461), "roulette"));
+            });
+            FeatureLogin.WaitUntil(() => loaded);
+            var view = _app.Host.Run(() => FeatureLogin.Find<ControlNode>(Screen, "SicBo Module"));
+            Assert.Equal(("12", "x5", "1000"), _app.Host.Run(() => (Text(view, "txt_chips"), Text(view, "txt_multiplier"), Text(view, "txt_chips_value"))));
+
+            var info = _app.Host.Run(() => FeatureLogin.Find<ControlNode>(view, "info"));
+            Assert.True(info.Hidden);
+            _app.Host.Run(() => Bus.PublishSimple(Component, "CasinoBonusInfoButtonPressed"));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => !info.Hidden));
+            Assert.Contains("maxBet", _app.Host.Run(() => Text(info, "txt_rules")));
+
+            _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(info, "btn_info_close").Tap());
+            FeatureLogin.WaitUntil(() => infoClosed);
+            Assert.True(info.Hidden);
+        }
+
+        [Fact]
+        public void ABonusOpenedByItsGuidIsPlayedOnTheTableItsWinShownAndCreditedOnClose()
+        {
+            _server.Store("client/game/instance", "{\"gameGuid\":\"rg-1\",\"gameType\":\"roulette\"}");
+            _server.Store("client/game/play", "{\"totalWin\":3600}");
+            _app.Host.Run(() => Bus.Publish("BRITEVEX.SicBoBonus", "OpenSicBoByGuid", new OpenCasinoBonusParams("rg-1", "461", new System.Threading.Tasks.TaskCompletionSource())));
+
+            ButtonNode play = null;
+            FeatureLogin.WaitUntil(() => (play = _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(Screen, "btn_play"))) != null);
+            var view = _app.Host.Run(() => play.Parent);
+            _app.Host.Run(() =>
+            {
+                FeatureLogin.Find<ButtonNode>(view, "red").Tap();
+                FeatureLogin.Find<ButtonNode>(view, "red").Tap();
+                FeatureLogin.Find<ButtonNode>(view, "17").Tap();
+                play.Tap();
+            });
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Text(view, "txt_win")) == "3600");
+            var bets = Uri.UnescapeDataString(Assert.Single(_server.RequestsTo("client/game/play")).Body);
+            Assert.Contains("red:2", bets);
+            Assert.Contains("17:1", bets);
+
+            var balance = _app.Host.Run(() => _session.Resolve<IBalanceProvider>().Balance.RealBalance);
+            _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(view, "btn_close").Tap());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(Screen, "btn_play")) == null);
+            Assert.Equal(balance + 3600, _app.Host.Run(() => _session.Resolve<IBalanceProvider>().Balance.RealBalance));
+        }
+
+        private static string Text(AbstractNode node, string id) => FeatureLogin.Find<BitmapTextNode>(node, id).Text;
+
+        private ContainerNode Screen => _session.Resolve<IModulesOrchestrator>().RootViewContext.View;
+
+        public void Dispose()
+        {
+            _app.Host.Run(() => _session.Dispose());
+            _app.Dispose();
+            _server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            try { Directory.Delete(_root, true); } catch (IOException) { }
+        }
+    }
+}
