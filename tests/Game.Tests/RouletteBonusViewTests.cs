@@ -81,7 +81,7 @@ namespace Game.Tests
         {
             _server.Store("client/game/instance", "{\"gameGuid\":\"rg-1\",\"gameType\":\"roulette\"}");
             _server.Store("client/game/play", "{\"totalWin\":3600}");
-            _app.Host.Run(() => Bus.Publish("BRITEVEX.SicBoBonus", "OpenSicBoByGuid", new OpenCasinoBonusParams("rg-1", "461", new System.Threading.Tasks.TaskCompletionSource())));
+            _app.Host.Run(() => Bus.Publish("BRITEVEX.SicBoBonus", "OpenSicBoByGuid", new OpenSicBoParams("rg-1", "461", new System.Threading.Tasks.TaskCompletionSource())));
 
             ButtonNode play = null;
             FeatureLogin.WaitUntil(() => (play = _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(Screen, "btn_play"))) != null);
