@@ -471,5 +471,7 @@ namespace BRITEVEX.Segmentation.API
         /// <summary>048's paid extra pick and its gems shop text; ids not in the tree: numbered after the others.</summary>
         PickExtraPackageForGems = 1962,
         gems_thru_text_new_modals_from_shop = 1963,
+        /// <summary>125/Dashes' extended spins tooltip threshold switch; its id is not in the tree: numbered where no other id is.</summary>
+        RegularChallengesExtendTooltip = 2511,
     }
 }

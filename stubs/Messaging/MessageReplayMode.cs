@@ -62,6 +62,9 @@ namespace Messaging
         /// <summary>The most recent message, as ReplayLast (125/CasinoBonusBL's pushed multiplier).</summary>
         Last = ReplayLast,
         /// <summary>No replay: only messages from now on, as NoReplay (125/XHunt's progress pushes).</summary>
-        Disabled = NoReplay
+        Disabled = NoReplay,
+
+        /// <summary>The name 125/Dashes' regular challenges give ReplayLast: the latest challenges state.</summary>
+        Replay = ReplayLast,
     }
 }

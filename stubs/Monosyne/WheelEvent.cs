@@ -1,8 +1,8 @@
-// Stand-in for the Monosyne engine's mouse wheel event (Monosyne.WheelEvent): a wheel turn at a touch's location.
+// Stand-in for the Monosyne engine's mouse wheel event (Monosyne.Events.WheelEvent, where 125/Dashes finds it; the other callers import Monosyne.Events too): a wheel turn at a touch's location.
 using Monosyne.Events;
 using Monosyne.Input;
 
-namespace Monosyne
+namespace Monosyne.Events
 {
     public class WheelEvent : Event
     {

@@ -113,6 +113,9 @@ namespace ContentSystem.Scenes
 		V_3_0 = V3,
 		V11,
 		StepUp,
-		AllLevels
+		AllLevels,
+		V19,
+		v4,
+		DashChallengesPlus
 	}
 }

@@ -107,6 +107,11 @@ namespace Monosyne.Components
         SafeMark = Scene,
         SoftDelete = Scene,
         /// <summary>Disposed with its removal, as Dispose (125/Pachinko's sku pins).</summary>
-        DisposeNode = Dispose
+        DisposeNode = Dispose,
+        /// <summary>125/Dashes' names: taken out and disposed (DisposeDetached, Recursive), only taken out (Remove: the bank view
+        /// its scroll holder shows again).</summary>
+        DisposeDetached = Dispose,
+        Recursive = Dispose,
+        Remove = DoNotDispose
     }
 }

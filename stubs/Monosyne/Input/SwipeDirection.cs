@@ -6,6 +6,9 @@ namespace Monosyne.Input
         Left,
         Right,
         Up,
-        Down
+        Down,
+        /// <summary>The compass names 125/Dashes' info popup reads (west is left).</summary>
+        West = Left,
+        East = Right
     }
 }

@@ -79,6 +79,13 @@ namespace Monosyne.Models
         /// <summary>The colour the node is tinted with (opaque white: none).</summary>
         public Color Color { get; set; } = new Color(new ColorF(1f, 1f, 1f, 1f));
 
+        /// <summary>The colour's alpha (125/Dashes fades its gift boxes with it).</summary>
+        public byte ColorA
+        {
+            get => Color.A;
+            set => Color = new Color(Color.R, Color.G, Color.B, value);
+        }
+
         public DirtyFlags Dirty { get; set; } = DirtyFlags.All;
 
         public DirtyFlags WorldDirty { get; set; } = DirtyFlags.All;

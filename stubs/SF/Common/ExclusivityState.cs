@@ -21,6 +21,9 @@ namespace SF.Common
         /// <summary>Touches shared with the other filters, as Default (125/Auctions' item received popup).</summary>
         Mutual = Default,
         /// <summary>As Exclusive (125/Adventures' paystation tooltip, which holds every touch until it is closed).</summary>
-        Modal = Exclusive
+        Modal = Exclusive,
+        /// <summary>Touches on the node go to its own handlers, shared as Default (125/Dashes' gift boxes).</summary>
+        ButtonPress = Default,
+        TouchLogic = Default
     }
 }

@@ -1,10 +1,8 @@
 using EventBus.Events;
-using BRITEVEX.Dashes.Bar.Data;
 using BRITEVEX.DashPoints.API;
 using BRITEVEX.DashPoints.API.Model;
 using BRITEVEX.DynamicAssets.API;
 using Monosyne.Components;
-using Monosyne.Xml;
 using SF.Common.UI.Controls.V3;
 
 namespace BRITEVEX.Dashes.Bar

@@ -9,6 +9,8 @@ namespace BRITEVEX.Dashes.Common
 		Success,
 		Close,
 		Error,
-		Accept
+		Accept,
+		Undefined,
+		DialogClosed
 	}
 }

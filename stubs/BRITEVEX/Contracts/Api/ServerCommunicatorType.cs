@@ -109,6 +109,10 @@ namespace BRITEVEX.Contracts.Api
         XHunt,
         /// <summary>A service named a mockup, at its stage data path, as Common (125/LevelRushRally's challenge service).</summary>
         Mockup,
+        /// <summary>125/Dashes' services at their stage data paths, as Common: momentum, regular and super challenges.</summary>
+        OldMomentum,
+        NetworkStandard,
+        SfManagedService,
         DefaultServer = Default
     }
 }

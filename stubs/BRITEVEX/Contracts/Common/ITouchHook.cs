@@ -18,8 +18,8 @@ namespace BRITEVEX.Contracts.Common
         /// <summary>The same, for the container nodes among those given (125/Saga's tooltips).</summary>
         void AddIgnoredObjects(AbstractNode[] nodes) => AddIgnoredObjects(System.Linq.Enumerable.ToArray(System.Linq.Enumerable.OfType<ContainerNode>(nodes)));
 
-        /// <summary>Watches with the nodes given, as AddCumulative (125/Saga's tooltips): a touch on them does not cancel.</summary>
-        void Add(AbstractNode[] nodes) => AddCumulative(System.Linq.Enumerable.ToArray(System.Linq.Enumerable.OfType<ContainerNode>(nodes)));
+        /// <summary>Watches with the nodes given, as AddCumulative (125/Saga's tooltips, 125/Dashes' bank info): a touch on them does not cancel.</summary>
+        void Add(params AbstractNode[] nodes) => AddCumulative(System.Linq.Enumerable.ToArray(System.Linq.Enumerable.OfType<ContainerNode>(nodes)));
 
         void AddCumulative(params ContainerNode[] nodes);
 

@@ -266,5 +266,12 @@ namespace SF.Common.UI
         FullScreenPopup,
         FullScreenUUPopup,
         CustomPopup,
+        ContentManager,
+        SharedFullRootNode,
+        DefaultWithOpenCloseState,
+        Override,
+        DashesPlusCollectPopup,
+        ContentControl,
+        ByFactory,
     }
 }

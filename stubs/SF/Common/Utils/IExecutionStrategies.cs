@@ -33,6 +33,10 @@ namespace SF.Common.Utils
         Func<Task<T>> ExecuteOnException<TException, T>(Func<Task<T>> func, Func<TException, Task> handler,
             Func<TException, bool> filter = null, T defaultValue = default(T)) where TException : Exception;
 
+        /// <summary>The same for a failure of any kind (125/Dashes' challenges calls).</summary>
+        Func<Task<T>> ExecuteOnException<T>(Func<Task<T>> func, Func<Exception, Task> handler, Func<Exception, bool> filter = null,
+            T defaultValue = default(T)) => ExecuteOnException<Exception, T>(func, handler, filter, defaultValue);
+
         /// <summary>The call, answering defaultValue when it fails with a TException that the filter (if any) accepts.</summary>
         Func<Task<T>> IgnoreException<TException, T>(Func<Task<T>> func, T defaultValue = default(T), Func<TException, bool> filter = null)
             where TException : Exception;

@@ -29,8 +29,8 @@ namespace SF.Common.Utils
             ToShorthandStringWithFractional(value, startAt, digitsAfterComa);
 
         /// <summary>As ToShorthandStringWithFractional, the value first rounded up to a whole number (125/Auctions' widget
-        /// shows its challenge's target so).</summary>
-        public static string ToCeilingShorthandStringWithFractional(this double value, int startAt, int digitsAfterComa) =>
+        /// shows its challenge's target so; 125/Dashes' challenges with the defaults).</summary>
+        public static string ToCeilingShorthandStringWithFractional(this double value, int startAt = 4, int digitsAfterComa = 2) =>
             ToShorthandStringWithFractional(Math.Ceiling(value), startAt, digitsAfterComa);
     }
 }

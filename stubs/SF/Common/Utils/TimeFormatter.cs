@@ -71,6 +71,16 @@ namespace SF.Common.Utils
             return left.ToString(format);
         }
 
+        /// <summary>A time left of a day or more written short with the templates ({0}: the days, {1}: the hours; the days
+        /// template when no hours are left over), a shorter one in the format (125/Dashes' timers).</summary>
+        public static string FormatTimeToEndShortened(long ticks, string daysTemplate, string daysAndHoursTemplate, string format)
+        {
+            var left = TimeSpan.FromTicks(Math.Max(0, ticks));
+            if (left.TotalDays >= 1)
+                return left.Hours > 0 ? string.Format(daysAndHoursTemplate, left.Days, left.Hours) : string.Format(daysTemplate, left.Days);
+            return left.ToString(format);
+        }
+
         /// <summary>The time left in the TimeSpan format, its hours counted in full (a time of a day or more shows more than
         /// 24 hours).</summary>
         public static string FormatTimeToEndFullHours(long ticks, string format = @"hh\:mm\:ss")

@@ -20,6 +20,10 @@ namespace SF.Common.View
         /// <summary>As CreateAndInitialize, for a caller that holds a token (the control is made even once it is cancelled).</summary>
         T CreateAndInitialize<T>(CancellationToken token) where T : IDisposableOwner => CreateAndInitialize<T>();
 
+        /// <summary>As CreateAndInitialize, the control placed in its parent's layout when autoNestedPositioning is set (all
+        /// stand-in controls are built alike; 125/Dashes' rewards scroll items).</summary>
+        T CreateAndInitialize<T>(bool autoNestedPositioning) where T : IDisposableOwner => CreateAndInitialize<T>();
+
         Task<T> CreateAndInitializeAsync<T>(CancellationToken cancellationToken = default(CancellationToken)) where T : IDisposableOwner;
 
         Task<T> CreateAndInitializeAsync<T>(string path) where T : IDisposableOwner;

@@ -10,5 +10,9 @@ namespace BRITEVEX.DashPoints.API.Model
         CollectAvailable,
         Collected,
         Locked,
+        /// <summary>
+        /// The state of the empty reward a milestone without that reward holds, as 125/Dashes' scroll items read it.
+        /// </summary>
+        Empty = Unknown,
     }
 }

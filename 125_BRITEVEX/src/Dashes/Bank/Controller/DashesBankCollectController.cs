@@ -1,7 +1,6 @@
 using System.Threading.Tasks;
 using Monosyne;
 using SF.Common;
-using SF.Common.Exception;
 using SF.Common.UI;
 using BRITEVEX.ArenaRewards.API;
 using BRITEVEX.ArenaRewards.API.Model;

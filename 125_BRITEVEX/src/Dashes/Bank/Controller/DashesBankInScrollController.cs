@@ -4,11 +4,11 @@ using EventBus;
 using EventBus.Extensions;
 using Facebook.Common;
 using Monosyne.Ext;
-using SF.Common.Exception;
 using SF.Common.UI;
 using BRITEVEX.AutofacExtensions.Controllers;
 using BRITEVEX.Dashes.Bank.Service;
 using BRITEVEX.Dashes.Bank.View.Scroll;
+using BRITEVEX.Dashes.Common;
 using BRITEVEX.Dashes.Common.Controller;
 using XLog;
 

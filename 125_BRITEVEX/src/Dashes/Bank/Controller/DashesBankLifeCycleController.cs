@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using Linq.Extras;
 using SF.Common;
 using SF.Common.Controllers.Infra;
-using SF.Common.Exception;
 using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Dashes.Bank.Command;
 using BRITEVEX.Dashes.Bank.Model;

@@ -6,7 +6,6 @@ using EventBus;
 using EventBus.Extensions;
 using SF.Common.UI;
 using BRITEVEX.AutofacExtensions.Controllers;
-using BRITEVEX.AutofacExtensions.Controllers.Result;
 using BRITEVEX.DashPoints.API.Model;
 using BRITEVEX.DashPoints.API.Service;
 using BRITEVEX.Dashes.Bar.View.PurchasePanel;
@@ -81,7 +80,7 @@ namespace BRITEVEX.Dashes.Bar.Controller
             using (IViewContext context = ViewContext.CreateChild())
             {
                 var result = await _controllerRunner.Run<DashesBarPurchasePopupController, DashesPopupResult>(this,
-                    context: context);
+                    viewContext: context);
 
                 // The controller may have stopped while the popup was open, so the refresh and tab
                 // switch run only if it is still alive.

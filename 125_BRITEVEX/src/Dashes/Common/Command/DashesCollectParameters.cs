@@ -15,6 +15,12 @@ namespace BRITEVEX.Dashes.Common.Command
         /// Unlike the other fields, AssetIds is writable after construction.
         /// </summary>
         public string[] AssetIds;
+
+        /// <summary>
+        /// Given by the bar's collect (both false there); nothing reads them yet.
+        /// </summary>
+        public readonly bool SuppressErrorPopup;
+        public readonly bool ShowCollectSoundEffect;
         
 
         public DashesCollectParameters(
@@ -22,8 +28,12 @@ namespace BRITEVEX.Dashes.Common.Command
             string arenaRewardId,
             string[] assetIds,
             int currentDash = 0,
-            int totalDashes = 0)
+            int totalDashes = 0,
+            bool suppressErrorPopup = false,
+            bool showCollectSoundEffect = true)
         {
+            SuppressErrorPopup = suppressErrorPopup;
+            ShowCollectSoundEffect = showCollectSoundEffect;
             CurrentDash = currentDash;
             TotalDashes = totalDashes;
             SubFeature = subFeature;

@@ -1,6 +1,5 @@
 using System.Threading.Tasks;
 using Monosyne;
-using Monosyne.Components.Utils;
 using Nito.AsyncEx;
 using SF.Common;
 using SF.Common.Semaphore;

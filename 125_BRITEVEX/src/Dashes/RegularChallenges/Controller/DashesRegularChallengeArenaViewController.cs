@@ -18,7 +18,6 @@ namespace BRITEVEX.Dashes.RegularChallenges.Controller
 
     using Presenters.Presenter;
 
-    using RemoteResources.Resource;
     using RemoteResourcesExtensions.Assets;
 
     using View.Arena;
@@ -30,11 +29,9 @@ namespace BRITEVEX.Dashes.RegularChallenges.Controller
     using Service;
 
     using Monosyne;
-    using Monosyne.Components.UIController;
     using SF.Common;
     using SF.Common.Semaphore;
 
-    using Logging = XLog.XLogger<DashesRegularChallengeArenaViewController>;
 
     /// <summary>
     /// Builds the arena view for the current regular challenge, keeps it in the holder while

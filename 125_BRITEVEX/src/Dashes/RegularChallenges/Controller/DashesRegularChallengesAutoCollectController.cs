@@ -20,7 +20,6 @@ namespace BRITEVEX.Dashes.RegularChallenges.Controller
     using AutofacExtensions.Factories;
 
     using XLog;
-    using Logging = XLog.XLogger<DashesRegularChallengesAutoCollectController>;
 
     /// <summary>
     /// Collects a finished challenge's reward without player input, once per reward id for the life

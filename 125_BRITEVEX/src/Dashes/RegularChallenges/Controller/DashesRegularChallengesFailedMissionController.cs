@@ -20,6 +20,7 @@ using BRITEVEX.Dashes.RegularChallenges.Contracts;
 using BRITEVEX.Dashes.RegularChallenges.Service;
 using BRITEVEX.Dashes.RegularChallenges.Settings;
 using BRITEVEX.Payments.API;
+using BRITEVEX.Payments.API.Model;
 using XLog;
 
 namespace BRITEVEX.Dashes.RegularChallenges.Controller

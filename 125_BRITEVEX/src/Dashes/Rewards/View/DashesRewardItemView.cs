@@ -7,7 +7,6 @@ using Monosyne.Scene.V3.Widgets;
 using BRITEVEX.Dashes.Common.View;
 using BRITEVEX.Dashes.Common.View.Collect;
 using BRITEVEX.SkuHandler.API.View;
-using SceneObject = Monosyne.Scene.V3.Scene;
 
 namespace BRITEVEX.Dashes.Rewards.View
 {

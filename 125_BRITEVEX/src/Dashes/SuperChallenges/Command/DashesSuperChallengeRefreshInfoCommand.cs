@@ -32,7 +32,8 @@ namespace BRITEVEX.Dashes.SuperChallenges.Command
             // The cache is cleaned before the service refresh, so anything that reads the wrapper
             // afterwards fetches again and does not get the old challenge.
             return Observable.FromAsync(CleanTimeChallengesCache)
-                             .Then(_superChallengesService.RefreshInfo, token);
+                             .Then(_superChallengesService.RefreshInfo, token)
+                             .Then(_ => Unit.Nothing, token);
         }
 
         private Task<Unit> CleanTimeChallengesCache()

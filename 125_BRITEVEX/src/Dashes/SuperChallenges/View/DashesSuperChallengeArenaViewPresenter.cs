@@ -15,8 +15,6 @@ using BRITEVEX.Bundles.API.Model;
 using BRITEVEX.Dashes.Common.Command;
 using BRITEVEX.Dashes.SuperChallenges.Api.Model;
 using BRITEVEX.Dashes.SuperChallenges.Settings;
-using SM.Domain;
-using BRITEVEX.Platform.UI;
 using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.TimeChallenges.API.Model;
 using XLog;

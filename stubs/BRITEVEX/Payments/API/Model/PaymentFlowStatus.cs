@@ -47,6 +47,12 @@ namespace BRITEVEX.Payments.API.Model
         Aborted,
         Canceled = Cancelled,
         VerificationFailed = VerifyingFailed,
-        NotConsumed
+        NotConsumed,
+        /// <summary>125/Dashes' premium track purchase: not paid with SlotoBucks or cash, short of cash, bought (Ok), refused
+        /// for a restricted player.</summary>
+        SlotobucksOrCashFailed,
+        NotEnoughCash,
+        Ok = Success,
+        RestrictedUser = Restricted
     }
 }

@@ -130,5 +130,8 @@ namespace BRITEVEX.Payments.API.Model
         Bonus_booster,
         /// <summary>The gems packs page (048's elevator payments).</summary>
         GemsPack,
+        /// <summary>125/Dashes' premium track page and its extended challenge spins page.</summary>
+        SpecialCampaign,
+        DASHING_SPIN,
     }
 }

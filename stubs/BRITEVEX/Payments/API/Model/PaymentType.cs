@@ -33,6 +33,8 @@ namespace BRITEVEX.Payments.API.Model
         LottoBonusBalance,
         /// <summary>Paid with SlotoBucks (047's double mini-game spin).</summary>
         SlotoBucks,
-        SlotoPages
+        SlotoPages,
+        /// <summary>125/Dashes' premium track ("DashMax").</summary>
+        DashesMaxPurchase
     }
 }

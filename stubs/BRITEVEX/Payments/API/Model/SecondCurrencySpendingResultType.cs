@@ -27,5 +27,7 @@ namespace BRITEVEX.Payments.API.Model
         FAILED = Failed,
         /// <summary>The name 048's elevator payments read success by.</summary>
         PurchaseRequestSuccessful = Success,
+        /// <summary>The name 125/Dashes' extended spins purchase reads success by.</summary>
+        Purchased = Success,
     }
 }

@@ -127,5 +127,8 @@ namespace BRITEVEX.Payments.API.Model
         PACHINKO_HEAT_BUY_DELUXE,
         /// <summary>048's paid extra pick.</summary>
         ElevatorMiniGameExtraGuess,
+        /// <summary>125/Dashes' premium track bought; a game feature's own purchase (125/Dashes' extended challenge spins).</summary>
+        DashesMaxPurchase,
+        GameFeature,
     }
 }

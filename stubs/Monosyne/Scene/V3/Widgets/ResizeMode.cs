@@ -24,6 +24,8 @@ namespace Monosyne.Scene.V3.Widgets
         Relative,
         FillParent,
         Resizable,
+        /// <summary>The columns sized along the table's width (125/Dashes' rewards scroll).</summary>
+        Horizontal,
         /// <summary>The columns stretch to the table's width, as FillParent (125/XHunt's payment rewards).</summary>
         FitParent = FillParent,
         /// <summary>The columns fill the table's width, as FillParent (125/XHunt's triggers list).</summary>

@@ -40,6 +40,9 @@ namespace Monosyne.Scene.V3.Widgets
         /// <summary>Scrolls the cells to the offset over the time given (at once here).</summary>
         public void ScrollToPosition(Vector2D offset, int durationMs) => ScrollTo(offset);
 
+        /// <summary>Scrolls the cells to the offset at once.</summary>
+        public void ScrollToPosition(Vector2D offset) => ScrollTo(offset);
+
         /// <summary>Scrolls to the offset (eased over the duration; here at once), then runs onFinished.</summary>
         public void ScrollToPosition(Vector2D offset, int durationMs, System.Func<float, float> easing, System.Action onFinished)
         {

@@ -1,6 +1,5 @@
 using System;
 using BRITEVEX.Presenters.Presenter;
-using SM.OfferProvider.API;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 

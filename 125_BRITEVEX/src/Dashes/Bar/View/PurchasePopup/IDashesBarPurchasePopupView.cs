@@ -2,9 +2,7 @@ using System;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using BRITEVEX.Dashes.Common;
-using SM.KoinProgressBar.API.Model;
 using BRITEVEX.Presenters.Presenter;
-using SM.OfferProvider.API;
 
 namespace BRITEVEX.Dashes.Bar.View.PurchasePopup
 {

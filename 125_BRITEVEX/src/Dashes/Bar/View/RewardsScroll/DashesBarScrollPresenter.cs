@@ -194,7 +194,7 @@ namespace BRITEVEX.Dashes.Bar.View.RewardsScroll
             int currentMilestone = dashesBarModel.CurrentMilestone.MilestoneIndex - 1;
 
             //second local position
-            Vector2D startPosition = _tableNode.GetItemLocalPosition(new Index(0, currentMilestone));
+            Vector2D startPosition = _tableNode.GetItemLocalPosition(row: currentMilestone, column: 0);
 
             //if we are on first tree don't crop left edge of scroll container
             if (startPosition.X < 0)

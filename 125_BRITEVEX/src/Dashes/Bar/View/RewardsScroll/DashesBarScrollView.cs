@@ -3,9 +3,7 @@ using Monosyne.Content;
 using Monosyne.Ext;
 using Monosyne.Scene.V3;
 using SF.Common.UI;
-using BRITEVEX.CommonViews.Images;
 using BRITEVEX.Dashes.Common.View;
-using BRITEVEX.Dashes.Navigation.Controller;
 using BRITEVEX.DashPoints.API;
 using BRITEVEX.Presenters.Presenter;
 

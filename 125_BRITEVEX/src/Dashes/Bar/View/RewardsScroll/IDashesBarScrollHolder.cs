@@ -1,5 +1,4 @@
 using Monosyne.Scene.V3;
-using Widget.Scene.Branding;
 
 namespace BRITEVEX.Dashes.Bar.View.RewardsScroll
 {

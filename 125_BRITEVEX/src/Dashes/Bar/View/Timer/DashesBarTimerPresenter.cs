@@ -1,11 +1,9 @@
 using System;
-using ContentSystem.Models.Abstract.Transforms;
 using EventBus.Events;
 using Monosyne;
 using Monosyne.Dev;
 using SF.Common.Utils;
 using SF.Common.View;
-using BRITEVEX.Dashes.Bar.Data;
 using BRITEVEX.DashPoints.API.Model;
 using BRITEVEX.Presenters.Presenter;
 

@@ -1,4 +1,3 @@
-using SkuSystem.Skus;
 using System;
 using System.Threading.Tasks;
 using Monosyne.Scene.V3;

@@ -5,7 +5,6 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common.UI;
 using BRITEVEX.Dashes.Common.View;
-using BRITEVEX.Platform.UIUtils;
 using ContentSystem.Scenes;
 
 namespace BRITEVEX.Dashes.Momentum.View.Arena {

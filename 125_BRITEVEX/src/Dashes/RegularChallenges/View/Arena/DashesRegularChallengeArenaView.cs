@@ -9,20 +9,16 @@ using Monosyne.Ext;
 using Monosyne.Ext.Utils;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Operations;
-using Monosyne.Scene.V3.Transform;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common;
 using SF.Common.UI;
 using SF.Common.View.Customization;
 using SF.Core;
-using SF.Missions;
 using BRITEVEX.Contracts.Common;
 using BRITEVEX.Dashes.Common.View;
 using BRITEVEX.Localization.Api;
-using BRITEVEX.Missions.Common;
 using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.Shared;
-using BRITEVEX.Shared.Localization;
 
 namespace BRITEVEX.Dashes.RegularChallenges.View.Arena
 {

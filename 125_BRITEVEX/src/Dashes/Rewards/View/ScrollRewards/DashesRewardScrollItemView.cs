@@ -12,7 +12,6 @@ using BRITEVEX.Dashes.Common.View;
 using BRITEVEX.Presenters.Presenter;
 using BRITEVEX.SkuHandler.API.Model;
 using BRITEVEX.SkuHandler.API.View;
-using SceneObject = Monosyne.Scene.V3.Scene;
 
 namespace BRITEVEX.Dashes.Rewards.View.ScrollRewards
 {

@@ -21,5 +21,8 @@ namespace BRITEVEX.SkuHandler.API.Extension
                 .Where(data => data != null)
                 .Sum(data => data.Amount);
         }
+
+        /// <summary>The coins the SKUs add up to (coins are SKU "0"; 125/Dashes' bank collect shows them).</summary>
+        public static double GetCoinsAmount<T>(this IEnumerable<T> skus) where T : SkuModel => skus.GetSkuAmount("0");
     }
 }

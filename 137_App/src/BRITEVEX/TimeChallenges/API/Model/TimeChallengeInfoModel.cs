@@ -38,20 +38,6 @@ namespace BRITEVEX.TimeChallenges.API.Model
 
         public DateTime Expiration { get; }
 
-        /// <summary>Whether any progress is made towards the target.</summary>
-        public bool HasProgress => Progress > 0;
-
-        /// <summary>The progress as a percentage of the target (0 to 100).</summary>
-        public int Percentage => Target > 0 ? (int)Math.Min(100, Progress * 100 / Target) : 0;
-
-        /// <summary>Whether the challenge must be done within a number of spins: its "spins" condition (the key is named
-        /// to fit; the tree does not hold it), of which SpinsLeft are left after the spins counted.</summary>
-        public bool HasLimits => Conditions != null && Conditions.ContainsKey(SpinsCondition);
-
-        public int SpinsLeft => HasLimits ? Math.Max(0, (int)Conditions[SpinsCondition] - EventsCount) : 0;
-
-        private const string SpinsCondition = "spins";
-
         public void UpdateProgress(TimeChallengeInfoModel model)
         {
             if (model.UniqueId != UniqueId)

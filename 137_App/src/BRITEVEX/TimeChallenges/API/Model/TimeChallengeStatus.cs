@@ -8,6 +8,9 @@ namespace BRITEVEX.TimeChallenges.API.Model
         InProgress,
         Completed,
         Finished,
-        Collected
+        Collected,
+        /// <summary>The names 125/Dashes' super challenges read a running and a completed challenge by.</summary>
+        ACTIVE = InProgress,
+        COMPLETED = Completed
     }
 }

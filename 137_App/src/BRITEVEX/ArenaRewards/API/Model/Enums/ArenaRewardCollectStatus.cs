@@ -15,6 +15,12 @@ namespace BRITEVEX.ArenaRewards.API.Model.Enums
         Failed = CancelRequested,
         /// <summary>Already collected, as NoNewRewards (125/Saga's collects).</summary>
         AlreadyCollected = NoNewRewards,
-        NotCollectable = NoNewRewards
+        NotCollectable = NoNewRewards,
+        /// <summary>The names 125/Dashes' bank and rewards collects read the same outcomes by.</summary>
+        SUCCESS = SuccessWithRequests,
+        NOT_COLLECTED = CancelRequested,
+        InProgress = CancelRequested,
+        NOTHING_TO_COLLECT = NoNewRewards,
+        EmptyResult = NoNewRewards
     }
 }
