@@ -1,0 +1,104 @@
+using System;
+using System.IO;
+using Autofac;
+using BRITEVEX.Dashes.Contracts;
+using BRITEVEX.Dashes.RegularChallenges.View.Arena;
+using BRITEVEX.Dashes.View.Arena;
+using BRITEVEX.Segmentation.API;
+using DynamicConfig;
+using EventBus;
+using EventBus.Events.Data;
+using EventBus.Extensions;
+using Server;
+using SF.Common.GameState;
+using SF.Common.View;
+using SF.Common.View.Communication;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// 125's dashes (the challenges arena) in the started program, for a player whose features have the dashes: its
+    /// starter runs in the signed-in session, and in the lobby its controllers answer "BRITEVEX.Dashes"'s requests from
+    /// the challenges services on the server stand-in.
+    /// </summary>
+    [Collection("App")]
+    public sealed class DashesTests : IDisposable
+    {
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "dashes-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly GameServerStandIn _server = GameServerStandIn.Start();
+        private readonly TestApp _app;
+        private ILifetimeScope _session;
+
+        public DashesTests()
+        {
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.Dashes", "BRITEVEX.SkuHandler");
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
+            _app = TestApp.Start();
+            var config = _app.Resolve<DynamicConfigStore>();
+            foreach (var service in new[] { "challenges", "dashes", "dashes_bank", "dashes_momentum" })
+                config.Set("stage_data:" + service + "_service_path", _server.BaseUrl + service + "/");
+        }
+
+        private void SignIn(params GameFeatureString[] features)
+        {
+            _session = FeatureLogin.LogIn(_app, _server, features).GetAwaiter().GetResult();
+            _app.Host.Run(() => _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Lobby);
+        }
+
+        private T Find<T>(string id = null) where T : Monosyne.Scene.V3.AbstractNode => _app.Host.Run(() =>
+            FeatureLogin.Find<T>(((ViewContext)_app.Resolve<IObservableViewContext>().ViewContext).View, id));
+
+        /// <summary>
+        /// The player's dashes as the server gives them at sign-in: one running challenge (achievement a1, its goal g-1 at
+        /// 10 of 100, rewarding bundle b1's coins, its texts in asset pack dash-1) and the points bar's state pushed.
+        /// </summary>
+        private void SignInWithARunningChallenge()
+        {
+            _server.Store("achievementInfoList", "[{\"achievementId\":\"a1\",\"goalInfoList\":[{\"guid\":\"g-1\",\"status\":\"ACTIVE\"," +
+                "\"goal\":\"{\\\"target\\\":100}\",\"userState\":\"{\\\"progress\\\":10}\"}]}]");
+            _server.Store("bundles", "[{\"id\":\"b1\",\"name\":\"Coins\",\"skuUnits\":[{\"id\":\"u-1\",\"skuId\":\"0\",\"multiplier\":1,\"data\":{\"amount\":5000}}]}]");
+            _server.Store("assets", "[{\"id\":\"dash-1\",\"data\":[{\"name\":\"challenge_description\",\"type\":1,\"data\":\"Win [target] coins\"}]}]");
+            _server.Push("messaging", "{\"id\":\"c1\",\"type\":\"challenges\",\"payload\":{\"ttl\":3600000,\"expiry\":\"e1\",\"challenges\":[" +
+                "{\"id\":1,\"order\":1,\"status\":2,\"assetKeys\":[\"dash-1\"],\"achievementId\":\"a1\",\"rewardId\":\"\",\"bundleId\":\"b1\"}]}}");
+            _server.Push("messaging", "{\"id\":\"p1\",\"type\":\"dash-points-state-v2\",\"payload\":{\"points\":150,\"ttl\":3600000," +
+                "\"purchased\":false,\"assetId\":\"bar-1\",\"rewards\":[{\"points\":100,\"bundle\":\"b1\",\"type\":\"Free\",\"collected\":false,\"reward\":\"r-1\"}," +
+                "{\"points\":300,\"bundle\":\"b1\",\"type\":\"Free\",\"collected\":false,\"reward\":\"r-2\"}]}}");
+            SignIn(GameFeatureString.Dashes);
+        }
+
+        /// <summary>The lobby's dashes icon asks for the arena (the request is answered once the arena closes).</summary>
+        private DashesArenaScreen OpenArena()
+        {
+            DashesArenaScreen arena = null;
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => _app.Resolve<IEventBusService>()
+                .PublishRequestWithoutResponseSafe("BRITEVEX.Dashes", "OpenDashesArena", new OpenDashesArenaDto())) != null &&
+                (arena = Find<DashesArenaScreen>()) != null);
+            return arena;
+        }
+
+        [Fact]
+        public void TheArenaOpensWithTheRunningChallenge()
+        {
+            SignInWithARunningChallenge();
+
+            OpenArena();
+
+            DashesRegularChallengeArenaView challenge = null;
+            FeatureLogin.WaitUntil(() => (challenge = Find<DashesRegularChallengeArenaView>()) != null);
+            Assert.Equal(("Win 100 coins", "10/100"), _app.Host.Run(() => (challenge._missionTxt.TextRenderer.Text, challenge._percentageTxt.TextRenderer.Text)));
+        }
+
+        public void Dispose()
+        {
+            if (_session != null)
+                _app.Host.Run(() => _session.Dispose());
+            _app.Dispose();
+            _server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+            try { Directory.Delete(_root, true); } catch (IOException) { }
+        }
+    }
+}
