@@ -2,12 +2,14 @@ using System;
 using System.IO;
 using Autofac;
 using BRITEVEX.Dashes.Contracts;
+using BRITEVEX.Dashes.MachineIcon.View;
 using BRITEVEX.Dashes.RegularChallenges.View.Arena;
+using BRITEVEX.Dashes.Rewards.View;
 using BRITEVEX.Dashes.View.Arena;
+using BRITEVEX.EventBusExtensions.Params.MachineBottomPanel;
 using BRITEVEX.Segmentation.API;
 using DynamicConfig;
 using EventBus;
-using EventBus.Events.Data;
 using EventBus.Extensions;
 using Server;
 using SF.Common.GameState;
@@ -88,6 +90,60 @@ namespace Game.Tests
             DashesRegularChallengeArenaView challenge = null;
             FeatureLogin.WaitUntil(() => (challenge = Find<DashesRegularChallengeArenaView>()) != null);
             Assert.Equal(("Win 100 coins", "10/100"), _app.Host.Run(() => (challenge._missionTxt.TextRenderer.Text, challenge._percentageTxt.TextRenderer.Text)));
+        }
+
+        [Fact]
+        public void PointsPastAMilestoneOpenTheArenaOnItsRewards()
+        {
+            SignInWithARunningChallenge();
+
+            // A spin's points take the bar from 150 past its 300-point milestone (the bar state is pushed again first, for
+            // the bar's watcher to start from 150 once it is listening).
+            DashesArenaScreen arena = null;
+            FeatureLogin.WaitUntil(() =>
+            {
+                _server.Push("messaging", "{\"id\":\"" + Guid.NewGuid() + "\",\"type\":\"dash-points-update\",\"payload\":{\"points\":150}}");
+                _server.Push("messaging", "{\"id\":\"" + Guid.NewGuid() + "\",\"type\":\"dash-points-update\",\"payload\":{\"points\":320}}");
+                System.Threading.Thread.Sleep(300);
+                return (arena = Find<DashesArenaScreen>()) != null;
+            });
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => arena.IsScreenStateRewards));
+        }
+
+        [Fact]
+        public void ASpinsProgressMovesTheMachineIcon()
+        {
+            SignInWithARunningChallenge();
+            _app.Host.Run(() => _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Machine);
+
+            // The machine's bottom panel asks the features for its placeholder's content: the dashes icon.
+            DashesMachineIcon icon = null;
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("BRITEVEX.Machines:BottomPanel", "GetBottomPanelPlaceHolderContent",
+                    new GetBottomPanelPlaceHolderContentRequest(content => icon = (DashesMachineIcon)content)));
+                return icon != null && _app.Host.Run(() => icon.CurrentProgress) == 10;
+            });
+
+            // The rule engine tells of the challenge's goal after a spin.
+            _server.Push("messaging", "{\"id\":\"g1\",\"type\":\"RuleEngine.GoalProgressed\",\"payload\":{\"packageId\":\"achievements_daily\"," +
+                "\"laneId\":\"g-1\",\"userState\":\"{\\\"progress\\\":40,\\\"eventsCount\\\":3}\",\"goal\":\"{\\\"target\\\":100}\",\"ruleEngineNotificationTs\":5}}");
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => icon.CurrentProgress) == 40);
+        }
+
+        [Fact]
+        public void AFinishedSuperChallengeIsCollectedWhenItsTimeIsUp()
+        {
+            _server.Store("time_challenges/super-dash/single", "{\"id\":\"sc-1\",\"laneId\":\"l-1\",\"runId\":\"r-1\",\"assetKeys\":[\"sd-1\"],\"status\":\"Finished\"," +
+                "\"ttl\":1500,\"bundleId\":\"b1\",\"rewardId\":\"sr-1\",\"state\":{\"progress\":10,\"eventsCount\":4},\"goal\":{\"target\":10}}");
+            _server.Store("collect", "{\"rewardResults\":[{\"skuId\":\"0\",\"statusCode\":0,\"data\":{\"amount\":5000}}]}");
+            SignIn(GameFeatureString.Dashes, GameFeatureString.SuperDash);
+
+            // Once the finished challenge's time is up, its reward is collected and shown.
+            FeatureLogin.WaitUntil(() => Find<DashesCollectPopup>() != null);
+            Assert.Contains("rewardId=sr-1", Assert.Single(_server.RequestsTo("collect")).Query);
         }
 
         public void Dispose()
