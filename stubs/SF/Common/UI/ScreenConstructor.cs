@@ -267,5 +267,12 @@ namespace SF.Common.UI
         FullScreenUUPopup,
         CustomPopup,
         ThreeDim,
+        ContentManager,
+        SharedFullRootNode,
+        DefaultWithOpenCloseState,
+        Override,
+        DashesPlusCollectPopup,
+        ContentControl,
+        ByFactory,
     }
 }
