@@ -196,6 +196,53 @@ namespace Game.Tests
         }
 
         [Fact]
+        public async Task A_box_left_unopened_in_the_puzzle_store_is_opened_with_the_wild_piece_the_pet_book_gives_after_the_gems_offer()
+        {
+            _server.Store("payment_pages/PuzzleStore", Page(CurrencyId.PuzzleFragment, 30, 80, 120));
+            _server.Store("ips/v2/balances", "{\"balances\":[{\"currencyId\":" + (int)CurrencyId.Gems + ",\"balance\":150}]}");
+            _server.Store("payment_pages/PackSpecialOffer", "{\"cardHolders\":[{\"positionId\":1,\"cards\":[{\"options\":" +
+                "[{\"pageAttributeId\":600,\"paymentPageId\":9,\"cost\":20,\"currencyId\":" + (int)CurrencyId.Gems + "}]}]}]}");
+            _server.Store("second_currency/buy", "{\"result\":\"Success\"}");
+            // A box bought earlier and never opened, which the store resumes when it is shown.
+            _server.Store("feature/cubs_and_joeys/box/all", "[{\"guid\":\"g-7\",\"type\":\"cubs_and_joeys_box_panda\"}]");
+            _server.Store("box/g-7/open", "{\"contents\":[{\"id\":3,\"collectionSetName\":\"cubs_1\",\"isNew\":true}],\"additionalInfo\":{\"completedSets\":[]}}");
+
+            using (await LogInWithGreenGems(50))
+            {
+                var bus = _app.Resolve<IEventBusService>();
+                var resumed = 0;
+                var wildAsked = 0;
+                using (bus.SubscribeRequest<UnitSerializable, PetBookPages>("BRITEVEX.PetBook", "GetAvailablePageServerIds",
+                           (_, token) => Task.FromResult(new PetBookPages { Available = new[] { "1", "2" }, All = new[] { "1", "2" } })))
+                using (bus.SubscribeRequest<UnitSerializable, PetBookDuplicates>("BRITEVEX.PetBook", "GetDuplicates",
+                           (_, token) => Task.FromResult(new PetBookDuplicates())))
+                using (bus.SubscribeRequest<UnitSerializable, WildRewards>("BRITEVEX.PetBook", "GetWildItemRewards",
+                           (_, token) => { wildAsked++; return Task.FromResult(new WildRewards { SetName = "cubs_2" }); }))
+                using (bus.SubscribeSimple("BRITEVEX.PetBook", "BRITEVEX.OpenPetBookAndPetStore", () => resumed++))
+                {
+                    OpenStore("PuzzleStore");
+                    FeatureLogin.WaitUntil(() => resumed == 1);
+
+                    _app.Host.Run(() => bus.SerializeAndPublish("BRITEVEX.InGameStore", "ShowInGameStoreDirectly", new UnitSerializable()));
+                    var popup = WaitForView<BRITEVEX.InGameStore.View.PuzzleStore.PuzzleStorePopup>();
+                    var yes = _app.Host.Run(() => FeatureLogin.Find<Monosyne.Scene.V3.Widgets.ButtonNode>(popup, "btn_yes"));
+                    FeatureLogin.WaitUntil(() =>
+                    {
+                        _app.Host.Run(() => yes.Tap());
+                        return _server.RequestsTo("second_currency/buy").Any();
+                    });
+
+                    // The wild piece of the pet book's page 2 joins the box's pieces.
+                    var extra = _app.Host.Run(() => FeatureLogin.Find<Monosyne.Scene.V3.MultilineBitmapTextNode>(popup, "txt_extra_item"));
+                    FeatureLogin.WaitUntil(() => _app.Host.Run(() => extra.TextRenderer.Text) == "2");
+                    Assert.Equal(1, wildAsked);
+                    Assert.Contains("page_attribute_id=600", Uri.UnescapeDataString(Assert.Single(_server.RequestsTo("second_currency/buy")).Body));
+                    Assert.Equal("POST", Assert.Single(_server.RequestsTo("box/g-7/open")).Method);
+                }
+            }
+        }
+
+        [Fact]
         public async Task An_opened_game_mania_store_tells_its_cheapest_fun_points_price()
         {
             // Four offers (its fun-time and game-mania pages); the one at no cost is no offer.
@@ -211,6 +258,87 @@ namespace Game.Tests
                     FeatureLogin.WaitUntil(() => prices.Count > 0);
                     Assert.Equal(20, Assert.Single(prices));
                 }
+            }
+        }
+
+        /// <summary>Opens the star-points store with its page of two offers, once its price is told, and shows it.</summary>
+        private Monosyne.Scene.V3.AbstractNode ShowStarPointsStore(IEventBusService bus)
+        {
+            var prices = new List<double>();
+            using (bus.Subscribe<double>("BRITEVEX.InGameStoreTopic", "BRITEVEX.MinFunPointsPrice", prices.Add))
+            {
+                OpenStore("AstrologyStarPointsStore");
+                FeatureLogin.WaitUntil(() => prices.Count > 0);
+            }
+            _app.Host.Run(() => bus.SerializeAndPublish("BRITEVEX.InGameStore", "ShowInGameStoreDirectly", new UnitSerializable()));
+            return WaitForView<BRITEVEX.InGameStore.View.StarPointsStore.AstrologyStarPointsStorePopup>();
+        }
+
+        private void TapUntilBought(Monosyne.Scene.V3.AbstractNode popup, string button, int buys)
+        {
+            var node = _app.Host.Run(() => FeatureLogin.Find<Monosyne.Scene.V3.Widgets.WidgetNode>(popup, button));
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => node.Tap());
+                return _server.RequestsTo("second_currency/buy").Count >= buys;
+            });
+        }
+
+        [Fact]
+        public async Task Game_mania_bought_with_star_points_is_told_to_the_calendar()
+        {
+            _server.Store("payment_pages/AstrologyPts", Page(CurrencyId.Black, 30, 40));
+            _server.Store("ips/v2/balances", "{\"balances\":[{\"currencyId\":" + (int)CurrencyId.Black + ",\"balance\":100}]}");
+            _server.Store("second_currency/buy", "{\"result\":\"Success\"}");
+
+            using (await LogInWithGreenGems(50))
+            {
+                var bus = _app.Resolve<IEventBusService>();
+                var bought = new List<bool>();
+                using (bus.Subscribe<bool>("BRITEVEX.InGameStoreTopic", "BRITEVEX.GameManiaBought", bought.Add))
+                {
+                    var popup = ShowStarPointsStore(bus);
+                    TapUntilBought(popup, "btn_gameMania", 1);
+
+                    FeatureLogin.WaitUntil(() => bought.Count == 1);
+                    Assert.True(bought[0]);
+                    var buy = Uri.UnescapeDataString(Assert.Single(_server.RequestsTo("second_currency/buy")).Body);
+                    Assert.Contains("cost=30.0", buy);
+                    Assert.Contains("currency_id=" + (int)CurrencyId.Black, buy);
+                }
+            }
+        }
+
+        [Fact]
+        public async Task A_week_bought_with_gems_in_the_star_points_store_brings_the_limited_offer_that_the_player_takes()
+        {
+            // The left side's week is sold for money on its second page; the limited offer's six options are in star points.
+            _server.Store("payment_pages/AstrologyPts", "{\"cardHolders\":[" +
+                "{\"positionId\":1,\"cards\":[{\"options\":[{\"pageAttributeId\":201,\"paymentPageId\":7,\"cost\":5,\"currencyId\":" + (int)CurrencyId.Real + "}]}]}," +
+                "{\"positionId\":2,\"cards\":[{\"options\":[{\"pageAttributeId\":202,\"paymentPageId\":7,\"cost\":40,\"currencyId\":" + (int)CurrencyId.Black + "}]}]}]}");
+            _server.Store("payment_pages/AstrologyGems", Page(CurrencyId.Black, 10, 20, 30, 40, 50, 60));
+            _server.Store("ips/v2/balances", "{\"balances\":[{\"currencyId\":" + (int)CurrencyId.Black + ",\"balance\":100}]}");
+            _server.Store("second_currency/buy", "{\"result\":\"Success\"}");
+
+            using (var session = await LogInWithGreenGems(50))
+            {
+                var bus = _app.Resolve<IEventBusService>();
+                var popup = ShowStarPointsStore(bus);
+                // The store reads the player's gems under the Free currency, as the server pushes them.
+                _server.Push("messaging", "{\"id\":\"m2\",\"type\":\"ips.balance.update\",\"payload\":{\"delta\":0,\"newBalance\":12" +
+                    ",\"timestamp\":1001,\"currencyId\":" + (int)CurrencyId.Free + ",\"eventType\":\"PURCHASE\"}}");
+                FeatureLogin.WaitUntil(() => session.Resolve<ISecondCurrencyBalanceService>().GetCurrencyBalance(CurrencyId.Free) == 12);
+                TapUntilBought(popup, "btn_funTime", 1);
+
+                // The limited offer is up once the store reloads its page after it.
+                FeatureLogin.WaitUntil(() => _server.RequestsTo("payment_pages/AstrologyGems").Any() && _server.RequestsTo("payment_pages/AstrologyPts").Count >= 2);
+                TapUntilBought(popup, "btn_FT_dialog", 2);
+
+                var buys = _server.RequestsTo("second_currency/buy").Select(r => Uri.UnescapeDataString(r.Body)).ToList();
+                Assert.Contains("page_attribute_id=201", buys[0]);
+                Assert.Contains("page_attribute_id=101", buys[1]);
+                Assert.Contains("cost=10.0", buys[1]);
+                Assert.Contains("source=AstrologyFUNTIMESecondPage", buys[1]);
             }
         }
 
@@ -269,6 +397,17 @@ namespace Game.Tests
                 new Dictionary<string, object>
                 {
                     { "Duplicates", new List<IDictionary<string, object>> { new Dictionary<string, object> { { "PageId", "1" }, { "Size", 6 }, { "Progress", 2 } } } }
+                };
+        }
+
+        private sealed class WildRewards : IFastSerializable
+        {
+            public string SetName;
+
+            public IDictionary<string, object> Serialize() =>
+                new Dictionary<string, object>
+                {
+                    { "Rewards", new IDictionary<string, object>[] { new Dictionary<string, object> { { "CollectionSetName", SetName }, { "Guid", "w-1" } } } }
                 };
         }
 
