@@ -271,7 +271,20 @@ namespace Game.Tests
                 FeatureLogin.WaitUntil(() => prices.Count > 0);
             }
             _app.Host.Run(() => bus.SerializeAndPublish("BRITEVEX.InGameStore", "ShowInGameStoreDirectly", new UnitSerializable()));
-            return WaitForView<BRITEVEX.InGameStore.View.StarPointsStore.AstrologyStarPointsStorePopup>();
+            // Unlike the pet and puzzle stores, it shows in the view context the program started it in.
+            var root = ((SF.Common.View.ViewContext)_app.Resolve<BRITEVEX.Orchestrator.Registration.IModulesOrchestrator>().RootViewContext).View;
+            BRITEVEX.InGameStore.View.StarPointsStore.AstrologyStarPointsStorePopup popup = null;
+            FeatureLogin.WaitUntil(() => (popup = _app.Host.Run(() =>
+                FeatureLogin.Find<BRITEVEX.InGameStore.View.StarPointsStore.AstrologyStarPointsStorePopup>(root))) != null);
+            return popup;
+        }
+
+        /// <summary>The server pushes the player's balance of a currency, as it does for the store's own.</summary>
+        private void PushBalance(ILifetimeScope session, CurrencyId currency, double balance, int n)
+        {
+            _server.Push("messaging", "{\"id\":\"b" + n + "\",\"type\":\"ips.balance.update\",\"payload\":{\"delta\":0,\"newBalance\":" + balance +
+                ",\"timestamp\":" + (2000 + n) + ",\"currencyId\":" + (int)currency + ",\"eventType\":\"PURCHASE\"}}");
+            FeatureLogin.WaitUntil(() => session.Resolve<ISecondCurrencyBalanceService>().GetCurrencyBalance(currency) == balance);
         }
 
         private void TapUntilBought(Monosyne.Scene.V3.AbstractNode popup, string button, int buys)
@@ -288,11 +301,11 @@ namespace Game.Tests
         public async Task Game_mania_bought_with_star_points_is_told_to_the_calendar()
         {
             _server.Store("payment_pages/AstrologyPts", Page(CurrencyId.Black, 30, 40));
-            _server.Store("ips/v2/balances", "{\"balances\":[{\"currencyId\":" + (int)CurrencyId.Black + ",\"balance\":100}]}");
             _server.Store("second_currency/buy", "{\"result\":\"Success\"}");
 
-            using (await LogInWithGreenGems(50))
+            using (var session = await LogInWithGreenGems(50))
             {
+                PushBalance(session, CurrencyId.Black, 100, 1);
                 var bus = _app.Resolve<IEventBusService>();
                 var bought = new List<bool>();
                 using (bus.Subscribe<bool>("BRITEVEX.InGameStoreTopic", "BRITEVEX.GameManiaBought", bought.Add))
@@ -317,17 +330,15 @@ namespace Game.Tests
                 "{\"positionId\":1,\"cards\":[{\"options\":[{\"pageAttributeId\":201,\"paymentPageId\":7,\"cost\":5,\"currencyId\":" + (int)CurrencyId.Real + "}]}]}," +
                 "{\"positionId\":2,\"cards\":[{\"options\":[{\"pageAttributeId\":202,\"paymentPageId\":7,\"cost\":40,\"currencyId\":" + (int)CurrencyId.Black + "}]}]}]}");
             _server.Store("payment_pages/AstrologyGems", Page(CurrencyId.Black, 10, 20, 30, 40, 50, 60));
-            _server.Store("ips/v2/balances", "{\"balances\":[{\"currencyId\":" + (int)CurrencyId.Black + ",\"balance\":100}]}");
             _server.Store("second_currency/buy", "{\"result\":\"Success\"}");
 
             using (var session = await LogInWithGreenGems(50))
             {
+                PushBalance(session, CurrencyId.Black, 100, 1);
                 var bus = _app.Resolve<IEventBusService>();
                 var popup = ShowStarPointsStore(bus);
-                // The store reads the player's gems under the Free currency, as the server pushes them.
-                _server.Push("messaging", "{\"id\":\"m2\",\"type\":\"ips.balance.update\",\"payload\":{\"delta\":0,\"newBalance\":12" +
-                    ",\"timestamp\":1001,\"currencyId\":" + (int)CurrencyId.Free + ",\"eventType\":\"PURCHASE\"}}");
-                FeatureLogin.WaitUntil(() => session.Resolve<ISecondCurrencyBalanceService>().GetCurrencyBalance(CurrencyId.Free) == 12);
+                // The open store takes the player's gems under the Free currency, as the server pushes them.
+                PushBalance(session, CurrencyId.Free, 12, 2);
                 TapUntilBought(popup, "btn_funTime", 1);
 
                 // The limited offer is up once the store reloads its page after it.
