@@ -66,10 +66,10 @@ namespace Game.Tests
 
         private ContainerNode Root => ((ViewContext)_app.Resolve<IModulesOrchestrator>().RootViewContext).View;
 
-        private T Shown<T>() where T : AbstractNode
+        private T Shown<T>(string name = null) where T : AbstractNode
         {
             T found = null;
-            FeatureLogin.WaitUntil(() => (found = _app.Host.Run(() => FeatureLogin.Find<T>(Root))) != null);
+            FeatureLogin.WaitUntil(() => (found = _app.Host.Run(() => FeatureLogin.Find<T>(Root, name))) != null);
             return found;
         }
 
@@ -223,6 +223,36 @@ namespace Game.Tests
             }, 30000);
             Assert.Equal(1007000, Balance);
             Assert.Empty(_server.RequestsTo("transaction/create"));
+        }
+
+        [Fact]
+        public void The_pinata_popups_info_button_shows_the_piggys_info_image()
+        {
+            // The player's segments, got again, now have the pinata; the piggy's page names its dynamic assets.
+            var cdn = _server.BaseUrl.TrimEnd('/') + "/cdn/";
+            _server.Store("cdn/bg.png", "PNG");
+            _server.Store("assets", "[{\"id\":\"piggy-assets\",\"data\":[{\"name\":\"backgroundUrl\",\"type\":2,\"data\":\"" + cdn + "bg.png\"}," +
+                "{\"name\":\"infoImageUrl\",\"type\":2,\"data\":\"" + cdn + "info.png\"}]}]");
+            _server.Store("payment_pages/Piggy", "{\"pageId\":5,\"dynamicAssetId\":\"piggy-assets\",\"options\":[{\"optionId\":1,\"pageAttributeId\":77," +
+                "\"mobileProductName\":\"piggy_1\",\"cost\":4.99,\"currencyId\":0}]}");
+            _server.Store("v2/7", "{\"firstPiggy\":{\"balance\":250000,\"goal\":1000000,\"piggyCap\":2000000}," +
+                "\"secondPiggy\":{\"balance\":3000,\"goal\":10000,\"piggyCap\":20000}}");
+            _server.Store("game_features/v2", "{\"segmentIds\":[" + (int)GameFeature.Piggy + "," + (int)GameFeature.PiggyBank + "," +
+                (int)GameFeature.PiggyBankDynamicBackground + "],\"featureIds\":[]}");
+            new SF.Common.Utils.TaskResultNode.TaskResultNodeChain(_session.Resolve<BRITEVEX.Segmentation.Extenders.GetGameFeaturesExtender>(),
+                _session.Resolve<BRITEVEX.Segmentation.Extenders.SaveGameFeaturesExtender>()).Execute().GetAwaiter().GetResult();
+
+            var container = _app.Host.Run(() => new ContainerNode(_app.Game));
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("BRITEVEX.Arena:TopPanel", "TopPanelInitialized",
+                new Dictionary<string, ContainerNode> { ["PiggyBankModule"] = container }));
+            PiggyPinataButtonView indicator = null;
+            FeatureLogin.WaitUntil(() => (indicator = _app.Host.Run(() => container.Children.OfType<PiggyPinataButtonView>().FirstOrDefault())) != null);
+            _app.Host.Run(() => indicator._btnPiggyPinata.Tap());
+            var popup = Shown<BRITEVEX.PiggyBank.View.Pinata.PiggyPinataPopup>();
+
+            _app.Host.Run(() => popup.InfoButton.Tap());
+            var info = Shown<ContainerNode>("FeatureInfoImagePopup");
+            Assert.Equal(cdn + "info.png", _app.Host.Run(() => FeatureLogin.Find<SF.Common.UI.Controls.V3.WebImageNode>(info, "Image").Url));
         }
 
         public void Dispose()

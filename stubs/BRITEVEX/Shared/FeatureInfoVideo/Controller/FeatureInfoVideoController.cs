@@ -48,6 +48,8 @@ namespace BRITEVEX.Shared.FeatureInfoVideo.Controller
         {
             builder.RegisterType<FeatureInfoVideoController>().ExternallyOwned();
             builder.RegisterType<Command.ShowFeatureInfoVideoCommand>().AsSelf().As<global::EventBus.Extensions.Commands.IEventBusCommand>();
+            builder.RegisterType<Command.ShowFeatureInfoImageCommand>().AsSelf().As<global::EventBus.Extensions.Commands.IEventBusCommand>();
+            builder.RegisterType<View.FeatureInfoImagePopup>().AsSelf();
             builder.RegisterType<Registration.FeatureInfoVideoCommandBinder>().As<global::EventBus.Extensions.Commands.IEventBusCommandsBinder>().SingleInstance();
         }
     }

@@ -1,5 +1,5 @@
-// Stand-in for the framework's feature info video command binder: "FeatureInfo"/"ShowFeatureInfoVideo", as the
-// features' info screens and tutorials send it.
+// Stand-in for the framework's feature info video command binder: "FeatureInfo"/"ShowFeatureInfoVideo" (and
+// "ShowFeatureInfoImage"), as the features' info screens and tutorials send them.
 using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.Shared.FeatureInfoVideo.Command;
 using EventBus;
@@ -11,6 +11,7 @@ namespace BRITEVEX.Shared.FeatureInfoVideo.Registration
         public FeatureInfoVideoCommandBinder(IEventBusSubscriber subscriber) : base(subscriber, "FeatureInfo")
         {
             Bind("ShowFeatureInfoVideo").To<ShowFeatureInfoVideoCommand>().Build();
+            Bind("ShowFeatureInfoImage").To<ShowFeatureInfoImageCommand>().Build();
         }
     }
 }
