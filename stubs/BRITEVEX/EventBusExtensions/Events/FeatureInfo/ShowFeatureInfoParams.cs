@@ -1,6 +1,6 @@
 // Stand-in for the framework's feature info video request ("FeatureInfo"/"ShowFeatureInfoVideo",
 // BRITEVEX.EventBusExtensions.Events.FeatureInfo.ShowFeatureInfoParams): the video to play (its address, or the dynamic
-// asset that holds it) and where.
+// asset that holds it) and where; "ShowFeatureInfoImage" takes the picture's address in its place.
 using System.Threading;
 using SF.Common.UI;
 
