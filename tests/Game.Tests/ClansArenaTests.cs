@@ -24,6 +24,7 @@ using BRITEVEX.Wall.Tournament.UI;
 using Monosyne.Events;
 using EventBus.Extensions;
 using BRITEVEX.Clans.Arena.Welcome.View;
+using BRITEVEX.Clans.Arena.Tutorial.View;
 using BRITEVEX.Orchestrator.Registration;
 using DynamicConfig;
 using EventBus;
@@ -163,6 +164,26 @@ namespace Game.Tests
 
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ClanLobbyContent>(_root)) != null);
             FeatureLogin.WaitUntil(() => _server.RequestsTo("clans/public/v2/clans/clan-1").Count > 0);
+        }
+
+        [Fact]
+        public void TheWelcomesInfoButtonShowsTheClanTutorialWithItsPages()
+        {
+            foreach (var image in new[] { "tutorial-bg", "page-1", "page-2" })
+                _server.Store("img/" + image + ".png", "png");
+            var pages = new JObject { ["pages"] = new JArray(new[] { 2, 1 }.Select(n => new JObject { ["orderId"] = n, ["imageUrl"] = _server.BaseUrl + "img/page-" + n + ".png" })) };
+            _server.Store("assets", new JArray(new JObject { ["id"] = "clans-art", ["data"] = new JArray(
+                new JObject { ["name"] = "tutorialBackground", ["type"] = 2, ["data"] = _server.BaseUrl + "img/tutorial-bg.png" },
+                new JObject { ["name"] = "tutorialPages", ["type"] = 3, ["data"] = pages.ToString() }) }).ToString());
+            var welcome = OpenArenaWelcome();
+
+            Tap(welcome, "infoBtn");
+
+            ClanTutorialPopup tutorial = null;
+            FeatureLogin.WaitUntil(() => (tutorial = _app.Host.Run(() => FeatureLogin.Find<ClanTutorialPopup>(_root))) != null);
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("img/page-1.png").Count > 0 && _server.RequestsTo("img/page-2.png").Count > 0);
+            Tap(tutorial, "closeBtn");
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ClanTutorialPopup>(_root)) == null);
         }
 
         [Fact]

@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
 using Autofac;
 using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Segmentation.API;
+using BRITEVEX.Wall.API;
 using DynamicConfig;
 using EventBus;
 using EventBus.Events.Data;
@@ -177,6 +179,21 @@ namespace Game.Tests
 
                 _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(holder, "someMascotProgressBtn").Tap());
                 Assert.True(clicked);
+            }
+        }
+
+        [Fact]
+        public async Task TheWallGetsAMascotItemsThumbnailFromTheMascot()
+        {
+            Directory.CreateDirectory(Path.Combine(_root, "ClansMascot/Things"));
+            File.WriteAllText(Path.Combine(_root, "ClansMascot/Things/scenehat-2.object"), "");
+            // The wall's mascot post providers take the first info provider of the session that gives the mascot's items.
+            var provider = _session.Resolve<IEnumerable<IWallFeatureInfoProvider>>().First(p => p.CanProvide(GameFeatureString.ClanMascot));
+
+            using (var item = await _app.Host.Run(() => provider.Provide("hat-2")))
+            {
+                Assert.Equal("hat-2", item.ItemId);
+                Assert.NotNull(item.ItemView);
             }
         }
 

@@ -8,6 +8,7 @@ using System.Threading.Tasks;
 using Autofac;
 using BRITEVEX.Clans.API.ClanBanner.Command;
 using BRITEVEX.Clans.API.ClanBanner.Provider;
+using BRITEVEX.Clans.Arena.Lobby.View;
 using BRITEVEX.ClansTournaments.ClanBanner.Model;
 using BRITEVEX.ClansTournaments.ClanBanner.Provider;
 using BRITEVEX.ClansTournaments.ClanBanner.View;
@@ -48,7 +49,7 @@ namespace Game.Tests
 
         public ClansTournamentsTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.ClansTournaments");
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.Clans", "BRITEVEX.CommonViews", "BRITEVEX.Wall", "BRITEVEX.SkuHandler");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
@@ -89,7 +90,9 @@ namespace Game.Tests
             } + "," + new JObject
             {
                 ["id"] = "clan-assets",
-                ["data"] = new JArray(new JObject { ["name"] = "clansLogo", ["type"] = 3, ["data"] = logos.ToString() })
+                ["data"] = new JArray(new JObject { ["name"] = "clansLogo", ["type"] = 3, ["data"] = logos.ToString() },
+                    // The clan lobby's navigation bar (a clan's lobby opens from the arena).
+                    new JObject { ["name"] = "clanNavigationBar", ["type"] = 3, ["data"] = "{\"items\":[{\"position\":0,\"type\":\"MyClan\",\"name\":\"My Clan\"}]}" })
             } + "]");
         }
 
@@ -148,6 +151,31 @@ namespace Game.Tests
             _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(context.View, "openWallBtn").Tap());
 
             FeatureLogin.WaitUntil(() => shown.IsCompleted && wallOpened);
+        }
+
+        [Fact]
+        public void AnotherClanTappedInTheArenaOpensItsLobbyAsAPreview()
+        {
+            _server.Store("clans/public/v2/clans/clan-1", "{\"clanId\":\"clan-1\",\"name\":\"Lions\",\"type\":\"PUBLIC\",\"memberCapacity\":50,\"memberCount\":1}");
+            _server.Store("cycle/clan-1", "{\"cycleEndTimestamp\":0,\"totalPoints\":0,\"rewards\":[],\"users\":[]}");
+            _server.Store("clans/public/v2/clans/clan-1/members", "{\"clanId\":\"clan-1\",\"members\":[{\"userId\":\"5\",\"userRole\":\"Owner\",\"userInfo\":{\"userName\":\"Anna\"}}]}");
+            var root = ((ViewContext)_session.Resolve<IModulesOrchestrator>().RootViewContext).View;
+            var context = _app.Host.Run(() => _app.Resolve<IObservableMachineViewContext>().ViewContext);
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().PublishRequest<UnitSerializable>("BRITEVEX.ClansTournaments",
+                "ShowClansTournamentsArena", new Answer(new Dictionary<string, object>
+                {
+                    ["ClanId"] = "clan-7", ["TournamentId"] = "t-1", ["ViewContextId"] = context.Id
+                })));
+            ButtonNode first = null;
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<BitmapTextNode>(context.View, "headerTxt")?.TextLineRenderer.Text == "Spring Cup" &&
+                (first = FeatureLogin.Find<ButtonNode>(FeatureLogin.Find<ContainerNode>(context.View, "place_1"), "clanBtn")) != null));
+
+            // The player taps the first place's clan, the Lions.
+            _app.Host.Run(() => first.Tap());
+
+            ClanLobbyContent lobby = null;
+            FeatureLogin.WaitUntil(() => (lobby = _app.Host.Run(() => FeatureLogin.Find<ClanLobbyContent>(root))) != null);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => lobby._nameTxt.TextLineRenderer.Text) == "Lions");
         }
 
         [Fact]

@@ -49,13 +49,13 @@ namespace BRITEVEX.Clans.Arena.Lobby.Model
                 return;
             }
 
-            // Admins and mentors get Invite only when inviting is enabled; otherwise the button is
-            // hidden.
+            // Admins and mentors get the invite button (InviteMoreFriends, the state the button's
+            // texts and the lobby's click read) only when inviting is enabled; otherwise it is hidden.
             if (_userRole == API.Model.ClanUserRole.Admin ||
                 _userRole == API.Model.ClanUserRole.Mentor)
             {
 	            _currentState = _isInviteEnabled ? 
-					UserListActionButtonState.Invite : UserListActionButtonState.Hidden;				
+					UserListActionButtonState.InviteMoreFriends : UserListActionButtonState.Hidden;				
                 return;
             }
 
