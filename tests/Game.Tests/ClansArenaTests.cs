@@ -24,6 +24,8 @@ using BRITEVEX.Wall.Tournament.UI;
 using Monosyne.Events;
 using EventBus.Extensions;
 using BRITEVEX.Clans.Arena.Welcome.View;
+using BRITEVEX.Clans.Arena.JoinInvite.View;
+using BRITEVEX.Clans.API.InviteJoin;
 using BRITEVEX.Clans.Arena.Tutorial.View;
 using BRITEVEX.Orchestrator.Registration;
 using DynamicConfig;
@@ -184,6 +186,28 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _server.RequestsTo("img/page-1.png").Count > 0 && _server.RequestsTo("img/page-2.png").Count > 0);
             Tap(tutorial, "closeBtn");
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ClanTutorialPopup>(_root)) == null);
+        }
+
+        [Fact]
+        public void TheJoinInvitePopupsPickOneButtonQuickJoinsAClan()
+        {
+            _server.Store("clans/public/v2/clans/quick-join", "null");
+            _server.Store("clans/public/v2/users/me/clans", "{\"requestedClanIds\":[]}");
+            var lobby = _session.Resolve<IModulesOrchestrator>();
+            _root = ((ViewContext)lobby.RootViewContext).View;
+
+            // As 125's progress map asks a player in no clan to join one.
+            _app.Host.Run(() =>
+            {
+                var parent = new ControllerBase { ViewContext = (ViewContext)lobby.RootViewContext };
+                parent.Start();
+                return _session.Resolve<IShowClanJoinInviteCommand>().Execute(parent, true);
+            });
+            ClanJoinInvitePopup invite = null;
+            FeatureLogin.WaitUntil(() => (invite = _app.Host.Run(() => FeatureLogin.Find<ClanJoinInvitePopup>(_root))) != null);
+            Tap(invite, "pickOneBtn");
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("clans/public/v2/clans/quick-join").Count == 1);
         }
 
         [Fact]
