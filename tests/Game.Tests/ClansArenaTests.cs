@@ -24,6 +24,9 @@ using BRITEVEX.Wall.Tournament.UI;
 using Monosyne.Events;
 using EventBus.Extensions;
 using BRITEVEX.Clans.Arena.Welcome.View;
+using BRITEVEX.Clans.Arena.JoinInvite.View;
+using BRITEVEX.Clans.API.InviteJoin;
+using BRITEVEX.Clans.Arena.Tutorial.View;
 using BRITEVEX.Orchestrator.Registration;
 using DynamicConfig;
 using EventBus;
@@ -163,6 +166,48 @@ namespace Game.Tests
 
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ClanLobbyContent>(_root)) != null);
             FeatureLogin.WaitUntil(() => _server.RequestsTo("clans/public/v2/clans/clan-1").Count > 0);
+        }
+
+        [Fact]
+        public void TheWelcomesInfoButtonShowsTheClanTutorialWithItsPages()
+        {
+            foreach (var image in new[] { "tutorial-bg", "page-1", "page-2" })
+                _server.Store("img/" + image + ".png", "png");
+            var pages = new JObject { ["pages"] = new JArray(new[] { 2, 1 }.Select(n => new JObject { ["orderId"] = n, ["imageUrl"] = _server.BaseUrl + "img/page-" + n + ".png" })) };
+            _server.Store("assets", new JArray(new JObject { ["id"] = "clans-art", ["data"] = new JArray(
+                new JObject { ["name"] = "tutorialBackground", ["type"] = 2, ["data"] = _server.BaseUrl + "img/tutorial-bg.png" },
+                new JObject { ["name"] = "tutorialPages", ["type"] = 3, ["data"] = pages.ToString() }) }).ToString());
+            var welcome = OpenArenaWelcome();
+
+            Tap(welcome, "infoBtn");
+
+            ClanTutorialPopup tutorial = null;
+            FeatureLogin.WaitUntil(() => (tutorial = _app.Host.Run(() => FeatureLogin.Find<ClanTutorialPopup>(_root))) != null);
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("img/page-1.png").Count > 0 && _server.RequestsTo("img/page-2.png").Count > 0);
+            Tap(tutorial, "closeBtn");
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ClanTutorialPopup>(_root)) == null);
+        }
+
+        [Fact]
+        public void TheJoinInvitePopupsPickOneButtonQuickJoinsAClan()
+        {
+            _server.Store("clans/public/v2/clans/quick-join", "null");
+            _server.Store("clans/public/v2/users/me/clans", "{\"requestedClanIds\":[]}");
+            var lobby = _session.Resolve<IModulesOrchestrator>();
+            _root = ((ViewContext)lobby.RootViewContext).View;
+
+            // As 125's progress map asks a player in no clan to join one.
+            _app.Host.Run(() =>
+            {
+                var parent = new ControllerBase { ViewContext = (ViewContext)lobby.RootViewContext };
+                parent.Start();
+                return _session.Resolve<IShowClanJoinInviteCommand>().Execute(parent, true);
+            });
+            ClanJoinInvitePopup invite = null;
+            FeatureLogin.WaitUntil(() => (invite = _app.Host.Run(() => FeatureLogin.Find<ClanJoinInvitePopup>(_root))) != null);
+            Tap(invite, "pickOneBtn");
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("clans/public/v2/clans/quick-join").Count == 1);
         }
 
         [Fact]
