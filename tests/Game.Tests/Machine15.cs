@@ -14,40 +14,40 @@ using Server;
 namespace Game.Tests
 {
     /// <summary>
-    /// Machine 15 (the plain default set) for the machine tests: its reels, game and lines configs and blank scenes under
+    /// Machine 15 (the plain default set; another machine by its id) for the machine tests: its reels, game and lines configs and blank scenes under
     /// a test's content root, and its load from the lobby's "BRITEVEX.Shared:Games"/"SwitchGame" to "MachineReadyForSpin",
     /// its start-game answer (total bets 100, 200, 500; bet 100) queued on the game server stand-in.
     /// </summary>
     internal static class Machine15
     {
-        public static void WriteContent(string root)
+        public static void WriteContent(string root, int id = 15, string slotNodes = "")
         {
             Directory.CreateDirectory(Path.Combine(root, "Game/Common"));
             File.WriteAllText(Path.Combine(root, "Game/Common/placeholder.txt"), "");
-            Directory.CreateDirectory(Path.Combine(root, "game15/config"));
-            File.WriteAllText(Path.Combine(root, "game15/config/conf.json"), "{}");
+            Directory.CreateDirectory(Path.Combine(root, $"game{id}/config"));
+            File.WriteAllText(Path.Combine(root, $"game{id}/config/conf.json"), "{}");
             // The machine's reels config (five reels of three icons, spun as the server's strips say).
             const string spin = "{\"spinSpeed\":10,\"nextSpinDelay\":0,\"directions\":[1,1,1,1,1],\"wins\":{\"linesBlink\":1,\"blinkTime\":10}," +
                 "\"spinDuration\":{\"spinStartDelay\":0,\"spinStopDelay\":0,\"startSwingDuration\":0,\"accelerationDuration\":0,\"continueDuration\":0,\"bounceDuration\":0}}";
-            File.WriteAllText(Path.Combine(root, "game15/default_config.json"), "{\"staticConfig\":{\"reels\":[[1,2,3],[1,2,3],[1,2,3],[1,2,3],[1,2,3]]," +
+            File.WriteAllText(Path.Combine(root, $"game{id}/default_config.json"), "{\"staticConfig\":{\"reels\":[[1,2,3],[1,2,3],[1,2,3],[1,2,3],[1,2,3]]," +
                 "\"spinFramerate\":30,\"reelsHeight\":[3,3,3,3,3]},\"regularSpin\":" + spin + ",\"freeSpin\":" + spin + ",\"giftSpin\":" + spin + "," +
                 "\"anticipationParameters\":{\"anticipationIcons\":[],\"anticipationReels\":[],\"anticipationMinIconsForWin\":[],\"additionalAnticipationIcons\":[]}}");
-            File.WriteAllText(Path.Combine(root, "game15/config/game_config_15.json"), "{}");
+            File.WriteAllText(Path.Combine(root, $"game{id}/config/game_config_{id}.json"), "{}");
             // Its lines: three across the rows.
-            File.WriteAllText(Path.Combine(root, "game15/config/lines_game_field_0.json"), "{\"LinesHolderID\":\"lines_holder\",\"ReelsColumnsCount\":5," +
+            File.WriteAllText(Path.Combine(root, $"game{id}/config/lines_game_field_0.json"), "{\"LinesHolderID\":\"lines_holder\",\"ReelsColumnsCount\":5," +
                 "\"ReelsRowsCount\":3,\"Lines\":[{\"Cells\":[1,1,1,1,1]},{\"Cells\":[0,0,0,0,0]},{\"Cells\":[2,2,2,2,2]}]}");
             // The machine's scenes: blank placeholders (a line names a child the slot's components walk to).
             var scenes = new Dictionary<string, string>
             {
                 ["loading/scene.object"] = "",
-                ["slot/scene.object"] = "icons_holder/slot_start\nicons_holder/slot_end\nanim_icons_holder\nlines_holder\nanticipators\nanticipators_bg\nslot_bg\nreel_bg",
+                ["slot/scene.object"] = "icons_holder/slot_start\nicons_holder/slot_end\nanim_icons_holder\nlines_holder\nanticipators\nanticipators_bg\nslot_bg\nreel_bg" + slotNodes,
                 ["slot/emotions.object"] = "",
                 ["slot/icons.object"] = "",
                 ["slot/sounds.object"] = "",
             };
             foreach (var scene in scenes)
             {
-                var file = Path.Combine(root, "game15", scene.Key);
+                var file = Path.Combine(root, $"game{id}", scene.Key);
                 Directory.CreateDirectory(Path.GetDirectoryName(file));
                 File.WriteAllText(file, scene.Value);
             }
@@ -55,7 +55,7 @@ namespace Game.Tests
         }
 
         /// <summary>Loads machine 15 from the lobby until it is ready for a spin (the answer's balance given); gives the machine's own scope.</summary>
-        public static ILifetimeScope Load(TestApp app, GameServerStandIn server, ILifetimeScope session, int balance = 1000)
+        public static ILifetimeScope Load(TestApp app, GameServerStandIn server, ILifetimeScope session, int balance = 1000, int id = 15)
         {
             server.Enqueue("slots/startGame", 200, "{\"linesCount\":20,\"serviceInfo\":{\"guid\":\"g-1\"},\"bonusGameCompleted\":true," +
                 "\"lastSpinResult\":{\"viewReels\":[[1,2,3],[4,5,6],[7,8,9],[1,2,3],[4,5,6]],\"features\":[],\"winLines\":[]}," +
@@ -71,12 +71,12 @@ namespace Game.Tests
             // Heard as the program's machine metrics hear it.
             using (bus.SubscribeDeserializableData<EventStreamBridge.Contracts.SlotGameInfoDto>("BRITEVEX.Machine.SSFF", "MachineReadyForSpin", d => Interlocked.Exchange(ref ready, d.gameId)))
             {
-                var game = new GameModel(new MachineModel(new MachineDto { id = 15, name = "m15", resourceId = 15, isV3 = true }), "regular");
+                var game = new GameModel(new MachineModel(new MachineDto { id = id, name = "m" + id, resourceId = id, isV3 = true }), "regular");
                 app.Host.Run(() => bus.Publish("BRITEVEX.Shared:Games", "SwitchGame", new SwitchGameEvent(game, 0)));
-                FeatureLogin.WaitUntil(() => Volatile.Read(ref ready) == 15, 30000);
+                FeatureLogin.WaitUntil(() => Volatile.Read(ref ready) == id, 30000);
             }
             session.ChildLifetimeScopeBeginning -= begun;
-            lock (scopes) return scopes.Single(s => Equals(s.Tag, 15));
+            lock (scopes) return scopes.Single(s => Equals(s.Tag, id));
         }
     }
 }
