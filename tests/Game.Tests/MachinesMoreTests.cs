@@ -1,7 +1,16 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using ArtEngine.Base.ArtEngine.Loader;
 using System.Threading;
 using Autofac;
+using BRITEVEX.Machines.Bind;
+using BRITEVEX.Machines.Composition;
+using BRITEVEX.Machines.Slots;
+using BRITEVEX.Machines.Slots.Components.Infra;
+using BRITEVEX.Machines.Slots.Games.Common.BetRanges;
+using BRITEVEX.Machines.Slots.Games.Common.BetRanges.Contracts;
 using DynamicConfig;
 using EventBus;
 using EventBus.Extensions;
@@ -12,7 +21,8 @@ namespace Game.Tests
 {
     /// <summary>
     /// More machines of the machine tables loaded from the lobby's "BRITEVEX.Shared:Games"/"SwitchGame" and spun, as
-    /// MachineSpinTests does with machine 15: machine 40 (a single-engine line slot with a scatter mini-game).
+    /// MachineSpinTests does with machine 15: machine 40 (a single-engine line slot with a scatter mini-game); machines whose
+    /// composition threw (as MachineTablesTests builds a machine by its number).
     /// </summary>
     [Collection("App")]
     public sealed class MachinesMoreTests : IDisposable
@@ -56,6 +66,23 @@ namespace Game.Tests
         {
             Machine15.Load(_app, _server, _session, id: 40);
             SpinOnce();
+        }
+
+        [Fact]
+        public void MachinesWithBetRangesReplaceTheDataDrivenSetsStubBetRange()
+        {
+            using (var machine = _session.BeginLifetimeScope(b =>
+                   {
+                       b.RegisterType<ComponentFactory>();
+                       b.RegisterType<SlotContextInitializer>().As<ISlotContextInitializer>();
+                       b.RegisterType<ConfigLoader>();
+                   }))
+            {
+                var machines = new CompositePririTix(machine.ResolveNamed<IEnumerable<IPririTix>>("PririTix"));
+                // Each replaced the stub bet range, which the data-driven set did not have, so each threw while composed.
+                foreach (var id in new[] { 407, 424, 488 })
+                    Assert.Contains(machines.GetSlotData(id).ComponentsTypes, c => c.Type == typeof(BetRangeComponent) && c.AliasTypes.Contains(typeof(IBetRange)));
+            }
         }
 
         public void Dispose()

@@ -2,7 +2,8 @@
 // The data-driven set is the default set with the data-driven parts its callers (the multi-engine and feature-bet sets, the
 // machines) replace, remove and configure in the places of the default ones: the game state machine, the divided icon model,
 // the feature builder as the response analyzer (with the start-game config it reads), the end-of-bonus handler that reads the response, the data-driven spin, free-spin,
-// bonus and scatter animations, and the reel actions (their data, sources and animations) in the action plan builder's place.
+// bonus and scatter animations, the reel actions (their data, sources and animations) in the action plan builder's place, and
+// the stub bet range as the IBetRange that the machines with bet ranges replace (as 265 and 519 append it themselves).
 
 namespace BRITEVEX.Machines.Slots.Components
 {
@@ -26,6 +27,8 @@ namespace BRITEVEX.Machines.Slots.Components
             InsertInsteadOf(typeof(ActionPlanBuilderComponent), typeof(global::BRITEVEX.Machines.Slots.Games.Common.ReelActions.DefaultBehavior.ReelsActionDataBuilderComponent));
             Append(typeof(global::BRITEVEX.Machines.Slots.Games.Common.ReelActions.DefaultBehavior.ReelsActionSourceComponent));
             Append(typeof(global::BRITEVEX.Machines.Slots.Games.Common.ReelActions.ReelsAnimationBuilderComponent));
+            Append(typeof(global::BRITEVEX.Machines.Slots.Games.Common.BetRanges.StubBetRangeComponent));
+            SetAliases(typeof(global::BRITEVEX.Machines.Slots.Games.Common.BetRanges.StubBetRangeComponent), typeof(global::BRITEVEX.Machines.Slots.Games.Common.BetRanges.Contracts.IBetRange));
         }
         public virtual int DefaultMultiEngineId { get; set; }
         public virtual dynamic GamePlayEvents { get; set; }
