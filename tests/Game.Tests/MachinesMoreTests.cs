@@ -69,7 +69,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void MachinesWithBetRangesReplaceTheDataDrivenSetsStubBetRange()
+        public void MachinesWhoseCompositionThrewAreComposedByTheirNumbers()
         {
             using (var machine = _session.BeginLifetimeScope(b =>
                    {
@@ -82,6 +82,8 @@ namespace Game.Tests
                 // Each replaced the stub bet range, which the data-driven set did not have, so each threw while composed.
                 foreach (var id in new[] { 407, 424, 488 })
                     Assert.Contains(machines.GetSlotData(id).ComponentsTypes, c => c.Type == typeof(BetRangeComponent) && c.AliasTypes.Contains(typeof(IBetRange)));
+                // 408 replaces the reel actions' data builder with its anticipating one, which was no data builder.
+                Assert.Contains(machines.GetSlotData(408).ComponentsTypes, c => c.Type == typeof(BRITEVEX.Machines.Games.Game408.Slot.AnticipatingReelsActionDataBuilderComponent));
             }
         }
 

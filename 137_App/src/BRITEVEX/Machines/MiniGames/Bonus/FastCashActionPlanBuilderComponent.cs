@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.MiniGames.Bonus
 {
-    public partial class FastCashActionPlanBuilderComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
+    public partial class FastCashActionPlanBuilderComponent : global::BRITEVEX.Machines.Slots.Components.ActionPlanBuilderComponent
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components
 {
-    public partial class KingGoldIconModelComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
+    public partial class KingGoldIconModelComponent : global::BRITEVEX.Machines.Slots.Components.IconModelComponent
     {
     }
 }

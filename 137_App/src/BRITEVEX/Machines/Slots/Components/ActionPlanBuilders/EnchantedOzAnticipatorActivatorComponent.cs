@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.ActionPlanBuilders
 {
-    public partial class EnchantedOzAnticipatorActivatorComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
+    public partial class EnchantedOzAnticipatorActivatorComponent : global::BRITEVEX.Machines.Slots.Components.AnticipatorActivatorComponent
     {
     }
 }

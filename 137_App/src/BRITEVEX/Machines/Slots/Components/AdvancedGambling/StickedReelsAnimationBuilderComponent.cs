@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.AdvancedGambling
 {
-    public partial class StickedReelsAnimationBuilderComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
+    public partial class StickedReelsAnimationBuilderComponent : global::BRITEVEX.Machines.Slots.Games.Common.ReelActions.ReelsAnimationBuilderComponent
     {
     }
 }

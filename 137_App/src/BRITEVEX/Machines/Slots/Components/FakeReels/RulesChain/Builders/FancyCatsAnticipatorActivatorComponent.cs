@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Components.FakeReels.RulesChain.Builders
 {
-    public partial class FancyCatsAnticipatorActivatorComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
+    public partial class FancyCatsAnticipatorActivatorComponent : global::BRITEVEX.Machines.Slots.Components.AnticipatorActivatorComponent
     {
     }
 }

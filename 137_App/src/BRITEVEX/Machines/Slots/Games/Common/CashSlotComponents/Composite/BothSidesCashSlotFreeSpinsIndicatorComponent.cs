@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.Composite
 {
-    public partial class BothSidesCashSlotFreeSpinsIndicatorComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
+    public partial class BothSidesCashSlotFreeSpinsIndicatorComponent : global::BRITEVEX.Machines.Slots.Components.FreeSpinsIndicatorComponent
     {
     }
 }

@@ -2,7 +2,7 @@
 
 namespace BRITEVEX.Machines.Slots.Games.Common.IconComparers.IconComparerFactory.Implementations
 {
-    public partial class DespicableWolfScatterAnimationComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
+    public partial class DespicableWolfScatterAnimationComponent : global::BRITEVEX.Machines.Slots.Components.Animations.ScatterAnimationComponent
     {
     }
 }
