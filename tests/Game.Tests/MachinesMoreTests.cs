@@ -36,6 +36,7 @@ namespace Game.Tests
         {
             // Machine 40's scatter mini-game panel (three picks, each a button) and its free spins' sound.
             Machine15.WriteContent(_root, 40, "\nscatter/scatter_0/btn:ButtonNode\nscatter/scatter_1/btn:ButtonNode\nscatter/scatter_2/btn:ButtonNode\nreels_free_spin");
+            Machine15.WriteContent(_root, 17);
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
@@ -66,6 +67,13 @@ namespace Game.Tests
         {
             Machine15.Load(_app, _server, _session, id: 40);
             SpinOnce();
+        }
+
+        [Fact]
+        public void APlainDefaultMachineOtherThan15IsLoadedFromTheLobby()
+        {
+            // Machine 17's set stands in as the plain default set, whose own bottom panel is abstract.
+            Machine15.Load(_app, _server, _session, id: 17);
         }
 
         [Fact]

@@ -1,5 +1,7 @@
-// Stand-in: machine 394's own component set is not in the tree; the plain default set.
+// Stand-in: machine 394's own component set is not in the tree; the plain default set, with the bottom panel most machines
+// use (the default set's bottom panel is abstract: every machine names its own), as 015.
 using BRITEVEX.Machines.Slots;
+using BRITEVEX.Machines.Slots.Components.BottomPanelComponents;
 using BRITEVEX.Machines.Slots.Components.Infra;
 using BRITEVEX.Machines.Slots.Info;
 
@@ -9,6 +11,11 @@ namespace BRITEVEX.Machines.Games.Game394
     {
         public SlotComponents394(ComponentFactory controllerContext, SlotContext slotContext = null) : base(controllerContext, slotContext)
         {
+        }
+
+        protected override void Configure()
+        {
+            Replace(typeof(DefaultBottomPanelComponent), typeof(FaceliftBottomPanelComponentOld));
         }
     }
 }
