@@ -31,8 +31,9 @@ namespace BRITEVEX.UserBonuses.API
         /// <summary>Reads the player's bonuses from the server.</summary>
         Task Refresh();
 
-        /// <summary>Collects the bonus at the server and gives what it granted; fails as the server call fails.</summary>
-        Task<CollectUserBonusResponse> Collect(string bonusId, BonusTypeId bonusType = BonusTypeId.Undefined, bool receivedFromNewBonusFrontend = false, bool addToSkuModel = false);
+        /// <summary>Collects the bonus at the server and gives what it granted; fails as the server call fails. silent: the
+        /// caller shows the collect itself (125/ElevatorMiniGameAsSku); nothing here announces a collect either way.</summary>
+        Task<CollectUserBonusResponse> Collect(string bonusId, BonusTypeId bonusType = BonusTypeId.Undefined, bool receivedFromNewBonusFrontend = false, bool addToSkuModel = false, bool silent = false);
 
         /// <summary>Collects the bonuses at the server one after another, with their own kinds; one answer a bonus collected.</summary>
         Task<CollectUserBonusResponse[]> BatchCollect(string[] bonusIds);

@@ -100,7 +100,7 @@ namespace BRITEVEX.UserBonuses.API
             return Collect(bonusId, bonus?.BonusType ?? BonusTypeId.Undefined, bonus?.ReceivedFromNewBonusFrontend ?? false);
         }
 
-        public async Task<CollectUserBonusResponse> Collect(string bonusId, BonusTypeId bonusType = BonusTypeId.Undefined, bool receivedFromNewBonusFrontend = false, bool addToSkuModel = false)
+        public async Task<CollectUserBonusResponse> Collect(string bonusId, BonusTypeId bonusType = BonusTypeId.Undefined, bool receivedFromNewBonusFrontend = false, bool addToSkuModel = false, bool silent = false)
         {
             lock (_lock)
                 _collecting.Add(bonusId);

@@ -162,9 +162,11 @@ namespace BRITEVEX.Bonuses.API.Models
         Pach2,
         PachinkoDeluxe,
         Pach2Deluxe,
-        /// <summary>125/ElevatorMiniGameAsSku's kinds (None: no bonus, as Undefined).</summary>
+        /// <summary>125/ElevatorMiniGameAsSku's kinds (None: no bonus, as Undefined). A hero game granted as a SKU is one
+        /// kind under two names: its trigger takes it as the game-as-SKU kind, its inbox collect as ElevatorMiniGameAsSku,
+        /// and its collect-and-play flow reads and collects the same bonus as HeroPower.</summary>
         ElevatorMiniGameAsSku,
-        HeroPower,
+        HeroPower = ElevatorMiniGameAsSku,
         SkuBonusActivation,
         None = Undefined,
     }

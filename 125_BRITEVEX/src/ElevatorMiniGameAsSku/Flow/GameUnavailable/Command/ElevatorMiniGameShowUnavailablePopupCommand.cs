@@ -23,17 +23,20 @@ namespace BRITEVEX.ElevatorMiniGameAsSku.Flow.GameUnavailable.Command
         private readonly IUIFactory _uiFactory;
         private readonly IOverlayFactory _overlayFactory;
         private readonly ShowPopupDependingOnApplicationStateComponent<Unit> _showPopupComponent;
+        private readonly ShowPopupDependingOnApplicationStateComponent<GenericPopupResult> _showGenericPopupComponent;
 
         public ElevatorMiniGameShowUnavailablePopupCommand(
             IElevatorMiniGameAsSkuAssetsLoadingInteractor assetsInteractor, 
             IUIFactory uiFactory,
             IOverlayFactory overlayFactory,
-            ShowPopupDependingOnApplicationStateComponent<Unit> showPopupComponent)
+            ShowPopupDependingOnApplicationStateComponent<Unit> showPopupComponent,
+            ShowPopupDependingOnApplicationStateComponent<GenericPopupResult> showGenericPopupComponent)
         {
             _assetsInteractor = assetsInteractor;
             _uiFactory = uiFactory;
             _overlayFactory = overlayFactory;
             _showPopupComponent = showPopupComponent;
+            _showGenericPopupComponent = showGenericPopupComponent;
         }
 
         public async Task Execute(
@@ -48,8 +51,16 @@ namespace BRITEVEX.ElevatorMiniGameAsSku.Flow.GameUnavailable.Command
             if (stopToken.IsCancellationRequested)
                 return;
             
-            PopupV3<Unit> popup = await CreateAndInitPopupView(assetsLoaded, popupType, stopToken);
-            
+            if (assetsLoaded)
+                await ShowPopup(await CreateAndInitPopupView(popupType, stopToken), _showPopupComponent, stopToken, viewContext);
+            else
+                // If the assets did not load, the generic popup is used instead, because it needs none
+                // of the elevator scene. It closes with its own result type, so its own component shows it.
+                await ShowPopup(await _uiFactory.CreateAndInitializeAsync<GenericErrorPopup>(stopToken), _showGenericPopupComponent, stopToken, viewContext);
+        }
+
+        private static async Task ShowPopup<T>(PopupV3<T> popup, ShowPopupDependingOnApplicationStateComponent<T> showPopupComponent, CancellationToken stopToken, IViewContext viewContext)
+        {
             // A popup created after cancellation still has to be disposed. DisposeIfNotNull covers
             // the case where creation returned null.
             if (stopToken.IsCancellationRequested || popup == null)
@@ -58,7 +69,7 @@ namespace BRITEVEX.ElevatorMiniGameAsSku.Flow.GameUnavailable.Command
                 return;
             }
             
-            await _showPopupComponent.TryShowPopup(popup, stopToken, viewContext);
+            await showPopupComponent.TryShowPopup(popup, stopToken, viewContext);
             // The popup is disposed after it is shown or skipped, so it cannot be reused.
             popup.Dispose();
         }
@@ -77,17 +88,11 @@ namespace BRITEVEX.ElevatorMiniGameAsSku.Flow.GameUnavailable.Command
             return await _assetsInteractor.LoadAssets("elevator_mini_game_unavailable_popup", stopToken);
         }
 
-        private async Task<PopupV3<Unit>> CreateAndInitPopupView(bool isAssetsLoaded, GameUnavailablePopupType popupType, CancellationToken stopToken)
+        private async Task<PopupV3<Unit>> CreateAndInitPopupView(GameUnavailablePopupType popupType, CancellationToken stopToken)
         {
-            if (isAssetsLoaded)
-            {
-                ElevatorMiniGameUnavailablePopup popup = await _uiFactory.CreateAndInitializeAsync<ElevatorMiniGameUnavailablePopup>(stopToken);
-                popup?.SetViewType(popupType);
-                return popup;
-            }
-            // If the assets did not load, the generic popup is used instead, because it needs none
-            // of the elevator scene.
-            return await _uiFactory.CreateAndInitializeAsync<GenericErrorPopup>(stopToken);
+            ElevatorMiniGameUnavailablePopup popup = await _uiFactory.CreateAndInitializeAsync<ElevatorMiniGameUnavailablePopup>(stopToken);
+            popup?.SetViewType(popupType);
+            return popup;
         }
     }
 }

@@ -6,7 +6,6 @@ namespace BRITEVEX.ElevatorMiniGameAsSku.Flow.GameUnavailable.Model
 	public enum GameUnavailablePopupType
 	{
 		GameUnavailable,
-		SomethingWasWrong,
-		Unavailable,
+		SomethingWasWrong
 	}
 }

@@ -37,8 +37,8 @@ namespace BRITEVEX.ElevatorMiniGameAsSku.Flow.GameUnavailable.View
 
         public void SetViewType(GameUnavailablePopupType popupType)
         {
-            // Any type other than Unavailable falls back to the "something went wrong" layout.
-            if (popupType == GameUnavailablePopupType.Unavailable)
+            // Any type other than GameUnavailable falls back to the "something went wrong" layout.
+            if (popupType == GameUnavailablePopupType.GameUnavailable)
             {
                 SetGameUnavailableView();
                 return;

@@ -12,7 +12,7 @@ namespace BRITEVEX.UserBonuses.API.Model.UserBonuses
         /// <summary>The lion tap game's bonus (125/SilverLion's trigger service).</summary>
         public const BonusTypeId SilverLionTapGameV2 = BonusTypeId.SilverLionTapGameV2;
 
-        /// <summary>A mini-game granted as a SKU (125/ElevatorMiniGameAsSku's trigger; guessed: the kind its inbox collect names).</summary>
+        /// <summary>A mini-game granted as a SKU (125/ElevatorMiniGameAsSku's trigger; guessed: the kind its inbox collect names, which its collect-and-play flow reads as HeroPower).</summary>
         public const BonusTypeId GameAsSKU = BonusTypeId.ElevatorMiniGameAsSku;
     }
 }
