@@ -1,28 +1,48 @@
 using System;
+using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
 using Autofac;
+using BRITEVEX.ElevatorMiniGame.Api.Model;
+using BRITEVEX.ElevatorMiniGame.Api.Parameters;
+using BRITEVEX.ElevatorMiniGame.Game.Intro.View;
+using BRITEVEX.ElevatorMiniGame.Game.PickingScreen.Presenter.Component.PickZone.View;
+using BRITEVEX.ElevatorMiniGame.Game.PickingScreen.View.SlotoShow;
 using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.HeroGameCore.Api.Model;
 using BRITEVEX.HeroGameCore.Api.Parameters;
 using BRITEVEX.Segmentation.API;
+using Monosyne.Scene.V3.Widgets;
 using Server;
+using SF.Common.GameState;
+using SF.Common.UI;
+using SF.Common.View;
+using SF.Common.View.Communication;
 using Xunit;
 
 namespace Game.Tests
 {
     /// <summary>
     /// 048 in the started program: the elevator mini-game registers its hero games with the hero games hub when the
-    /// signed-in session starts, so the hub serves its hero without any other registration.
+    /// signed-in session starts, so the hub serves its hero without any other registration; a game played from the bus
+    /// command activates its hero, shows the intro and the picking screen, and a floor's pick goes to the bonus game
+    /// service and takes the player up a level.
     /// </summary>
     [Collection("App")]
     public sealed class ElevatorMiniGameTests : IDisposable
     {
+        private const string Hero = "{\"id\":10,\"albumId\":3,\"level\":1,\"cooldown\":0,\"actualityState\":\"ACTIVE\",\"power\":{\"configuration\":" +
+            "{\"gameType\":\"Hero10\",\"assetKey\":\"k\"},\"powerUpActivationData\":{\"gameUid\":\"g-1\",\"clientInfo\":{\"configLabel\":\"c\"," +
+            "\"maxCoinsReward\":1000,\"premiumLevelMaxId\":5,\"freemiumLevelMaxId\":3,\"specialLevels\":[]}}}}";
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "elevator-tests-" + Guid.NewGuid().ToString("N"));
         private readonly GameServerStandIn _server = GameServerStandIn.Start();
         private readonly TestApp _app;
         private ILifetimeScope _session;
 
         public ElevatorMiniGameTests()
         {
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.ElevatorMiniGame");
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
         }
@@ -39,11 +59,70 @@ namespace Game.Tests
             Assert.Equal(10, Assert.Single(heroes).Id);
         }
 
+        /// <summary>
+        /// The hero's game (g-1) played from the bus in the lobby, as a feature asks it: its hero activated, its state and
+        /// art lists read from the server, its intro's play button pressed; the picking screen, once shown.
+        /// </summary>
+        private SlotoShowGamePopup PickingScreen()
+        {
+            _server.Store("user", "{\"heroes\":[" + Hero + "]}");
+            _server.Store("activateHero", "{\"heroes\":[" + Hero + "]}");
+            _server.Store("bonusgame/game/g-1", "{\"info\":{\"simpleValues\":{\"level\":0,\"maxLevelId\":5},\"picksLeft\":1},\"items\":[" +
+                string.Join(",", Enumerable.Range(0, 4).Select(i => "{\"itemId\":" + i + ",\"info\":{\"characteristic\":\"freePickItem\"}}")) + "],\"combinations\":[]}");
+            // The game's art as the assets service lists it (its theme, scene, covers, tooltips and intro), each an image here.
+            _server.Store("art", "{}");
+            string Art(string name) => "{\"name\":\"" + name + "\",\"type\":1,\"data\":\"" + _server.BaseUrl + "art\"}";
+            _server.Store("assets", "[{\"id\":\"slotoshow_k\",\"data\":[" + string.Join(",", new[] { "theme_bg_regular", "scene_bg_regular",
+                "pickzone_item_cover_regular", "pickzone_reward_end_game" }.Select(Art)) + "]},{\"id\":\"slotoshow_k_c\",\"data\":[" +
+                string.Join(",", Enumerable.Range(0, 6).Select(i => Art("tooltip_" + i)).Append(Art("intro"))) + "]}]");
+            _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.SlotoShowMiniGame).GetAwaiter().GetResult();
+            var lobby = _app.Host.Run(() =>
+            {
+                _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Lobby;
+                return _app.Resolve<IObservableViewContext>().ViewContext;
+            });
+            var proxy = _session.Resolve<GenericCommandProxy>();
+            _app.Host.Run(() => proxy.Execute("BRITEVEX.ElevatorMiniGame", "ShowElevatorMiniGame",
+                new ElevatorMiniGamePlayParameters(lobby.Id, 10, "Hero10", "Test", ElevatorMiniGamePlayMode.Play)));
+
+            var view = ((ViewContext)lobby).View;
+            ElevatorMiniGameIntroPopup intro = null;
+            FeatureLogin.WaitUntil(() => (intro = _app.Host.Run(() => FeatureLogin.Find<ElevatorMiniGameIntroPopup>(view))) != null);
+            _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(intro, "playBtn").Tap());
+            SlotoShowGamePopup screen = null;
+            FeatureLogin.WaitUntil(() => (screen = _app.Host.Run(() => FeatureLogin.Find<SlotoShowGamePopup>(view))) != null);
+            return screen;
+        }
+
+        [Fact]
+        public void A_floor_picked_is_played_at_the_bonus_game_service_and_takes_the_player_up_a_level()
+        {
+            _server.Store("bonusgame/game/g-1/0", "{\"roundId\":1,\"selectedItems\":[{\"itemId\":0,\"info\":{\"selected\":true," +
+                "\"characteristic\":\"freePickItem\"}}],\"combinations\":[],\"gameOver\":false,\"info\":{\"simpleValues\":{\"level\":1,\"maxLevelId\":5},\"picksLeft\":1}}");
+            var screen = PickingScreen();
+            Assert.Equal("1/6", _app.Host.Run(() => screen._actLevelRegular.TextLineRenderer.Text));
+            var item = _app.Host.Run(() => FeatureLogin.Find<ElevatorMiniGamePickItemView>(screen));
+
+            // The floor takes picks once its opening animation is over.
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => item.TouchZone.Tap());
+                _app.Host.Idle(200);
+                return _server.RequestsTo("bonusgame/game/g-1/0").Count > 0;
+            });
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => screen._actLevelRegular.TextLineRenderer.Text) == "2/6");
+            Assert.Equal("POST", Assert.Single(_server.RequestsTo("bonusgame/game/g-1/0")).Method);
+        }
+
         public void Dispose()
         {
-            _session?.Dispose();
+            if (_session != null)
+                _app.Host.Run(() => _session.Dispose());
             _app.Dispose();
             _server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            try { Directory.Delete(_root, true); } catch (IOException) { }
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
         }
     }
