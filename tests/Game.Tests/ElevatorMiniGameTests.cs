@@ -5,6 +5,7 @@ using System.Threading.Tasks;
 using Autofac;
 using BRITEVEX.ElevatorMiniGame.Api.Model;
 using BRITEVEX.ElevatorMiniGame.Api.Parameters;
+using BRITEVEX.ElevatorMiniGame.Game.BombScreen.OhNoScreen.View;
 using BRITEVEX.ElevatorMiniGame.Game.Intro.View;
 using BRITEVEX.ElevatorMiniGame.Game.PickingScreen.Presenter.Component.PickZone.View;
 using BRITEVEX.ElevatorMiniGame.Game.PickingScreen.View.SlotoShow;
@@ -101,18 +102,40 @@ namespace Game.Tests
                 "\"characteristic\":\"freePickItem\"}}],\"combinations\":[],\"gameOver\":false,\"info\":{\"simpleValues\":{\"level\":1,\"maxLevelId\":5},\"picksLeft\":1}}");
             var screen = PickingScreen();
             Assert.Equal("1/6", _app.Host.Run(() => screen._actLevelRegular.TextLineRenderer.Text));
-            var item = _app.Host.Run(() => FeatureLogin.Find<ElevatorMiniGamePickItemView>(screen));
 
-            // The floor takes picks once its opening animation is over.
+            PickFirstItem(screen);
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => screen._actLevelRegular.TextLineRenderer.Text) == "2/6");
+            Assert.Equal("POST", Assert.Single(_server.RequestsTo("bonusgame/game/g-1/0")).Method);
+        }
+
+        /// <summary>Taps the floor's first item (id 0) as the player does, once the floor takes picks (after its opening animation).</summary>
+        private void PickFirstItem(SlotoShowGamePopup screen)
+        {
+            var item = _app.Host.Run(() => FeatureLogin.Find<ElevatorMiniGamePickItemView>(screen));
             FeatureLogin.WaitUntil(() =>
             {
                 _app.Host.Run(() => item.TouchZone.Tap());
                 _app.Host.Idle(200);
                 return _server.RequestsTo("bonusgame/game/g-1/0").Count > 0;
             });
+        }
 
-            FeatureLogin.WaitUntil(() => _app.Host.Run(() => screen._actLevelRegular.TextLineRenderer.Text) == "2/6");
-            Assert.Equal("POST", Assert.Single(_server.RequestsTo("bonusgame/game/g-1/0")).Method);
+        [Fact]
+        public void A_floor_picked_with_a_bomb_shows_the_oh_no_screen()
+        {
+            _server.Store("bonusgame/game/g-1/0", "{\"roundId\":1,\"selectedItems\":[{\"itemId\":0,\"info\":{\"selected\":true,\"feature\":7," +
+                "\"characteristic\":\"freePickItem\"}}],\"combinations\":[{\"combinationId\":1,\"features\":[{\"id\":7,\"matched\":true}]," +
+                "\"rewards\":[{\"type\":\"END_GAME\"}]}],\"gameOver\":false,\"info\":{\"simpleValues\":{\"level\":0,\"maxLevelId\":5},\"picksLeft\":1}}");
+            // The paid extra pick the screen offers: the gems page's first option.
+            _server.Store("payment_pages/GemsPack", "{\"cardHolders\":[{\"positionId\":0,\"cards\":[{\"type\":\"Coins\",\"options\":[{\"optionId\":5," +
+                "\"pageAttributeId\":44,\"paymentPageId\":9,\"cost\":20,\"currencyId\":1,\"mainBenefits\":[{\"skuId\":0,\"data\":{\"amount\":1}}]}]}]}]}");
+            var screen = PickingScreen();
+
+            PickFirstItem(screen);
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ElevatorMiniGameOhNoPopup>(screen.Parent)) != null);
+            Assert.Equal("1/6", _app.Host.Run(() => screen._actLevelRegular.TextLineRenderer.Text));
         }
 
         public void Dispose()
