@@ -1,0 +1,132 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using Autofac;
+using BRITEVEX.Auctions.View.Popup;
+using BRITEVEX.Clans.Arena.Challenges.Arena.Command;
+using BRITEVEX.Clans.Arena.Lobby.View;
+using BRITEVEX.Contracts.Session;
+using BRITEVEX.InApp.API.Model;
+using BRITEVEX.Orchestrator.Registration;
+using BRITEVEX.Segmentation.API;
+using DynamicConfig;
+using Monosyne.Scene.V3;
+using Newtonsoft.Json.Linq;
+using Server;
+using SF.Common.GameState;
+using SF.Common.View;
+using SF.Common.View.Communication;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The deep links of the features in the tree, given to the started program as a player's device gives them (the
+    /// launch link, a line on standard input, a challenge's call to action): each reaches its feature once signed in.
+    /// </summary>
+    [Collection("App")]
+    public sealed class DeepLinkTests : IDisposable
+    {
+        private const string ClanInvite = "https://go.game.example/invite?join_clan_id=clan-1&clan_type=PUBLIC";
+
+        private readonly string _content = Path.Combine(Path.GetTempPath(), "deep-link-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly GameServerStandIn _server = GameServerStandIn.Start();
+        private TestApp _app;
+        private ILifetimeScope _session;
+
+        private void Start(string link)
+        {
+            FeatureLogin.WritePlaceholderScenes(_content, "BRITEVEX.Clans", "BRITEVEX.CommonViews", "BRITEVEX.Wall", "BRITEVEX.SkuHandler", "BRITEVEX.Auctions");
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _content);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
+            _app = TestApp.Start(link);
+            var config = _app.Resolve<DynamicConfigStore>();
+            config.Set("stage_data:clans_service_path_v2", _server.BaseUrl + "clans/");
+            config.Set("clans:logo_assets_id", "clans-art");
+            config.Set("stage_data:wall_server_path", _server.BaseUrl + "wall/");
+            config.Set("stage_data:auctions_service_path", _server.BaseUrl + "auctions/");
+        }
+
+        private void SignInWithClans()
+        {
+            _server.Store("clans/public/v2/users/me/clans", "{\"requestedClanIds\":[]}");
+            _server.Store("clans/public/v2/clans/clan-1", "{\"clanId\":\"clan-1\",\"name\":\"Lions\",\"type\":\"PUBLIC\",\"memberCapacity\":50,\"memberCount\":2}");
+            _server.Store("clans/public/v2/clans/clan-1/members", "{\"clanId\":\"clan-1\",\"members\":[{\"userId\":\"5\",\"userRole\":\"Owner\",\"userInfo\":{\"userName\":\"Anna\"}}]}");
+            // The clan arena's navigation bar (its assets).
+            var bar = new JObject { ["items"] = new JArray(new JObject { ["position"] = 0, ["type"] = "MyClan", ["name"] = "My Clan" }) };
+            _server.Store("assets", new JArray(new JObject { ["id"] = "clans-art", ["data"] = new JArray(
+                new JObject { ["name"] = "clanNavigationBar", ["type"] = 3, ["data"] = bar.ToString() }) }).ToString());
+            _server.Store("cycle/clan-1", "{\"cycleEndTimestamp\":0,\"totalPoints\":0,\"rewards\":[],\"users\":[]}");
+            _server.Store("user_messages/trigger", "{\"messages\":[]}");
+            _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.Clans, GameFeature.Wall, GameFeature.ClanTournaments },
+                GameFeatureString.ClanTournaments).GetAwaiter().GetResult();
+        }
+
+        private AbstractNode Lobby => ((ViewContext)_app.Resolve<IModulesOrchestrator>().RootViewContext).View;
+
+        private void WaitForTheClansLobby()
+        {
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ClanLobbyContent>(Lobby)) != null);
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("clans/public/v2/clans/clan-1").Count > 0);
+        }
+
+        [Fact]
+        public void AClanInviteGivenAtTheStartOpensTheInvitedClansLobbyOnceSignedIn()
+        {
+            Start(ClanInvite);
+
+            SignInWithClans();
+
+            WaitForTheClansLobby();
+        }
+
+        [Fact]
+        public void AChallengesCallToActionsLinkReachesTheFeatureItNames()
+        {
+            Start(null);
+            SignInWithClans();
+
+            // As the clan challenges arena's call-to-action button does.
+            _app.Host.Run(() => _session.Resolve<IClanChallengesCtaCommand>().Execute(MessageAction.DEEP_LINK, ClanInvite));
+
+            WaitForTheClansLobby();
+        }
+
+        [Fact]
+        public void AnAuctionsLinkOnStandardInputShowsTheAuctionsPreviewInTheLobby()
+        {
+            Start(null);
+            _server.Store("auctions/info", "{\"configId\":\"7\",\"status\":\"Collecting\",\"current\":{\"id\":\"vase\",\"assetId\":\"12\",\"rarity\":2," +
+                "\"extraMultiplier\":0},\"ttl\":3600000,\"assetId\":\"40\",\"required\":3,\"collected\":1,\"traderLevel\":0}");
+            _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.Auctions).GetAwaiter().GetResult();
+            _app.Host.Run(() => _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Lobby);
+            var root = ((ViewContext)_app.Host.Run(() => _app.Resolve<IObservableViewContext>().ViewContext)).View;
+
+            // Given again until the feature's lobby controllers, which answer it, run.
+            var clock = Stopwatch.StartNew();
+            var next = 0L;
+            FeatureLogin.WaitUntil(() =>
+            {
+                if (_app.Host.Run(() => FeatureLogin.Find<AuctionsMainScreen>(root)) != null)
+                    return true;
+                if (clock.ElapsedMilliseconds >= next)
+                {
+                    _app.Host.HandleLine("game://open?topic=Auctions&event=OpenMainScreen&flow_id=3&coins=1000", TextWriter.Null);
+                    next = clock.ElapsedMilliseconds + 3000;
+                }
+                return false;
+            }, 30000);
+        }
+
+        public void Dispose()
+        {
+            if (_session != null)
+                _app.Host.Run(() => _session.Dispose());
+            _app?.Dispose();
+            _server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+            Directory.Delete(_content, true);
+        }
+    }
+}
