@@ -54,8 +54,8 @@ namespace Game.Tests
             FeatureLogin.WritePlaceholderScenes(root, "BRITEVEX.Machines");
         }
 
-        /// <summary>Loads machine 15 from the lobby until it is ready for a spin (the answer's balance given); gives the machine's own scope.</summary>
-        public static ILifetimeScope Load(TestApp app, GameServerStandIn server, ILifetimeScope session, int balance = 1000)
+        /// <summary>Loads machine 15 (or the lobby's game given) from the lobby until it is ready for a spin (the answer's balance given); gives the machine's own scope.</summary>
+        public static ILifetimeScope Load(TestApp app, GameServerStandIn server, ILifetimeScope session, int balance = 1000, GameModel game = null)
         {
             server.Enqueue("slots/startGame", 200, "{\"linesCount\":20,\"serviceInfo\":{\"guid\":\"g-1\"},\"bonusGameCompleted\":true," +
                 "\"lastSpinResult\":{\"viewReels\":[[1,2,3],[4,5,6],[7,8,9],[1,2,3],[4,5,6]],\"features\":[],\"winLines\":[]}," +
@@ -71,7 +71,7 @@ namespace Game.Tests
             // Heard as the program's machine metrics hear it.
             using (bus.SubscribeDeserializableData<EventStreamBridge.Contracts.SlotGameInfoDto>("BRITEVEX.Machine.SSFF", "MachineReadyForSpin", d => Interlocked.Exchange(ref ready, d.gameId)))
             {
-                var game = new GameModel(new MachineModel(new MachineDto { id = 15, name = "m15", resourceId = 15, isV3 = true }), "regular");
+                game = game ?? new GameModel(new MachineModel(new MachineDto { id = 15, name = "m15", resourceId = 15, isV3 = true }), "regular");
                 app.Host.Run(() => bus.Publish("BRITEVEX.Shared:Games", "SwitchGame", new SwitchGameEvent(game, 0)));
                 FeatureLogin.WaitUntil(() => Volatile.Read(ref ready) == 15, 30000);
             }

@@ -4,6 +4,10 @@ using Autofac;
 using EventBus;
 using BRITEVEX.AutofacExtensions;
 using BRITEVEX.Contracts.Session;
+using BRITEVEX.EventBusExtensions.Commands;
+using BRITEVEX.Games.API.Command.UpdateMachines;
+using BRITEVEX.Games.API.Games;
+using BRITEVEX.Games.API.Model;
 using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.Segmentation.Extenders;
@@ -21,7 +25,7 @@ namespace BRITEVEX.Arena.Login
     /// a run that ends with the player's choice (RequiresSilentLoginToUserServiceLoginResult) is followed by a new run
     /// that takes the choice over; a signed-in run opens the "Authenticated" scope with the game session, loads the
     /// player's feature flags and has the modules orchestrator start the feature modules on the game thread, then tells
-    /// the bus the session is ready ("General"/"GameSessionReady", with the GameSession). The scope
+    /// the bus the session is ready ("General"/"GameSessionReady", with the GameSession) and fetches the lobby's games list. The scope
     /// is kept until the app ends.
     /// </summary>
     public class StartupLogin : IDisposable
@@ -102,6 +106,10 @@ namespace BRITEVEX.Arena.Login
                     scope.Resolve<IModulesOrchestrator>().StartFeatureDependentModules(scope.Resolve<IFeatureProvider>());
                     // The session is ready: the feature controllers that wait for it (125's second currency) go on.
                     scope.Resolve<IEventBusService>().Publish("General", "GameSessionReady", session);
+                    // The lobby's games list, fetched into the games repository (machines are switched to from it).
+                    scope.Resolve<GenericCommandProxy>().Execute("BRITEVEX.Games:MachinesService", "UpdateMachines",
+                            new UpdateMachinesCommandParams { MachineType = MachineType.Lobby, GamesRepository = scope.Resolve<IGamesProvider>().GamesRepository })
+                        .ContinueWith(t => Log.Error($"Fetching the lobby's games failed: {t.Exception}"), TaskContinuationOptions.OnlyOnFaulted);
                 });
             }
             catch (Exception e)
