@@ -5,7 +5,6 @@ using Android.Content;
 using BRITEVEX.Arena;
 using BRITEVEX.Arena.PathHelper;
 using BRITEVEX.AutofacExtensions;
-using BRITEVEX.DynamicAssets.Registration;
 using BRITEVEX.XA.Common;
 using BRITEVEX.XA.Common.CompositionModules;
 using BRITEVEX.XA.Common.Google.BootstrapperModules;
@@ -55,8 +54,6 @@ namespace BRITEVEX.App
             yield return new AndroidOdnoklassnikiModule(game.Platform.MainThreadEnvironment.TaskScheduler);
             yield return new AndroidVkontakteModule(game.Platform.MainThreadEnvironment.TaskScheduler);
             yield return new GooglePlayServicesModule(game);
-            // 125's dynamic assets module takes the offline flag; the game runs online, as ModulesRegistratorCommand's default.
-            yield return new DynamicAssetsModule(false);
         }
     }
 }

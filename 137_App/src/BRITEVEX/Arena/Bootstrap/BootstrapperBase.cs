@@ -2,6 +2,8 @@ using System.Collections.Generic;
 using System.Linq;
 using Autofac;
 using BRITEVEX.AutofacExtensions;
+using BRITEVEX.ModulesRegistrator;
+using BRITEVEX.Shared;
 using EventBus;
 using EventBus.Extensions.Commands;
 using EventBus.Extensions.RemoteApi;
@@ -11,8 +13,9 @@ using XLog;
 namespace BRITEVEX.Arena.Bootstrap
 {
     /// <summary>
-    /// Builds the program's container: the program's single event bus and its command layer, then every
-    /// part's module, the platform's modules and the configuration's additional modules, each logged by
+    /// Builds the program's container: the program's single event bus and its command layer, then the parts'
+    /// modules that the scan found, the feature modules in ModulesRegistratorCommand's order (a later registration
+    /// wins; the offline flag reaches DynamicAssetsModule), the platform's modules and the configuration's additional modules, each logged by
     /// name; once built, every command binder is bound to the bus.
     /// </summary>
     public abstract class BootstrapperBase
@@ -41,10 +44,20 @@ namespace BRITEVEX.Arena.Bootstrap
             builder.RegisterType<EventBusCommandsFactory>().As<IEventBusCommandsFactory>();
             builder.RegisterGeneric(typeof(EventBusCommandsProxy<,>)).AsSelf().As(typeof(IEventBusProxy<,>));
 
-            var modules = modulesBootstrapper.Modules
-                .Concat(CreatePlatformModules(game))
-                .Concat(_additionalModules)
-                .ToList();
+            var platformModules = CreatePlatformModules(game).Concat(_additionalModules).ToList();
+            Register(builder, modulesBootstrapper.Modules);
+            new ModulesRegistratorCommand().RegisterModules(builder, StandMode.FullOffline);
+            Register(builder, platformModules);
+            var modules = modulesBootstrapper.Modules.Concat(platformModules).ToList();
+            Container = builder.Build();
+            foreach (var binder in Container.Resolve<IEnumerable<IEventBusCommandsBinder>>())
+                binder.BindAll();
+            Log.Info($"Container built with {modules.Count} modules: {string.Join(", ", modules.Select(m => m.GetType().FullName))}");
+            return Container;
+        }
+
+        private static void Register(ContainerBuilder builder, IEnumerable<object> modules)
+        {
             foreach (var module in modules)
             {
                 if (module is IModuleBootstrapper bootstrapper)
@@ -52,11 +65,6 @@ namespace BRITEVEX.Arena.Bootstrap
                 else
                     builder.RegisterModule((Autofac.Core.IModule)module);
             }
-            Container = builder.Build();
-            foreach (var binder in Container.Resolve<IEnumerable<IEventBusCommandsBinder>>())
-                binder.BindAll();
-            Log.Info($"Container built with {modules.Count} modules: {string.Join(", ", modules.Select(m => m.GetType().FullName))}");
-            return Container;
         }
     }
 }

@@ -4,6 +4,8 @@ using System.Linq;
 using System.Reflection;
 using Autofac;
 using BRITEVEX.AutofacExtensions;
+using BRITEVEX.ModulesRegistrator;
+using BRITEVEX.Shared;
 using XLog;
 
 namespace BRITEVEX.Arena.Bootstrap
@@ -14,7 +16,8 @@ namespace BRITEVEX.Arena.Bootstrap
     /// are made by the platform's bootstrapper instead. A module that another found module composes (a
     /// base class it extends, or a module it registers inside its own Register, as 027's Android
     /// composition of the sign-in modules does) is left to that module, so it is registered once and in
-    /// the composing module's order.
+    /// the composing module's order. The feature modules that ModulesRegistratorCommand lists are left to it: it
+    /// registers them, in its order (BootstrapperBase.Build), and the scan adds only the others.
     /// </summary>
     public class ModulesBootstrapper
     {
@@ -43,6 +46,9 @@ namespace BRITEVEX.Arena.Bootstrap
                 .Select(Activator.CreateInstance)
                 .ToList();
             var composed = ComposedModules(found);
+            var listed = new ContainerBuilder();
+            new ModulesRegistratorCommand().RegisterModules(listed, StandMode.FullOffline);
+            composed.UnionWith(listed.ComposedModules());
             _modules = found.Where(m => !composed.Contains(m.GetType())).ToList();
             Log.Info($"Found {_modules.Count} modules (stand mode: {_standMode}); registered by the modules that compose them: " +
                 string.Join(", ", found.Where(m => composed.Contains(m.GetType())).Select(m => m.GetType().Name)));
