@@ -474,5 +474,7 @@ namespace BRITEVEX.Segmentation.API
         /// <summary>The sic bo wrapper's segment (125/SicBoWrapper); its id is not in the tree: numbered from 2271, where no
         /// other id is.</summary>
         SicBoWrapper = 2271,
+        /// <summary>125/Dashes' extended spins tooltip threshold switch; its id is not in the tree: numbered where no other id is.</summary>
+        RegularChallengesExtendTooltip = 2511,
     }
 }
