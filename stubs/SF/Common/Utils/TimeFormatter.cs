@@ -36,7 +36,12 @@ namespace SF.Common.Utils
         public static string FormatTimeToEnd(this long ticks, FormatTimeParameters parameters)
         {
             var left = TimeSpan.FromTicks(Math.Max(0, ticks));
-            return left.ToString(parameters.TimeFormat);
+            var time = parameters.DayResolver != null && left.TotalDays >= 1
+                ? FormatTimeToEnd(ticks, parameters.DayResolver)
+                : left.ToString(parameters.TimeFormat);
+            if (string.IsNullOrEmpty(parameters.TimeText))
+                return time;
+            return parameters.TimeText.Contains("{0}") ? string.Format(parameters.TimeText, time) : parameters.TimeText + " " + time;
         }
 
         /// <summary>As FormatTimeToEnd with the day word's resolver, but a time left under the hours given is written in

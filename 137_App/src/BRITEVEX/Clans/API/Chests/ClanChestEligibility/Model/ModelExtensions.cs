@@ -4,7 +4,8 @@ namespace BRITEVEX.Clans.API.Chests.ClanChestEligibility.Model
 {
     public static partial class ModelExtensions
     {
-        public static global::System.Threading.Tasks.Task ShowModal(this global::SF.Common.UI.IViewContext self, global::BRITEVEX.Clans.Arena.Chests.ClanEligibility.UI.ClanChestsEligibilityPopup popup, global::System.Threading.CancellationToken stopToken) => default;
-        public static dynamic WithPluralDayResolver(this global::SF.Common.Utils.FormatTimeParameters.Builder self, global::BRITEVEX.Localization.API.PluralText.IPluralTextResolver timerTextResolver) => default;
+        /// <summary>Shows the eligibility popup on the view context until it closes (or the token ends it).</summary>
+        public static global::System.Threading.Tasks.Task ShowModal(this global::SF.Common.UI.IViewContext self, global::BRITEVEX.Clans.Arena.Chests.ClanEligibility.UI.ClanChestsEligibilityPopup popup, global::System.Threading.CancellationToken stopToken) =>
+            global::SF.Common.UI.ViewContextModalExtensions.ShowModal<global::Monosyne.Unit>(self, popup, stopToken);
     }
 }
