@@ -8,6 +8,7 @@ using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Clans.API.Interfaces.Command;
 using BRITEVEX.Clans.API.Interfaces.Service;
 using BRITEVEX.Clans.Arena.ClanCreating.View;
+using BRITEVEX.Clans.Arena.Chests.ClanEligibility.UI;
 using BRITEVEX.Clans.Arena.Commands.Params;
 using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.Clans.Arena.ClanSearching.View;
@@ -36,7 +37,9 @@ using Monosyne.Scene.V3.Widgets;
 using Newtonsoft.Json.Linq;
 using Server;
 using SF.Common.Controllers.Infra;
+using SF.Common.GameState;
 using SF.Common.View;
+using SF.Common.View.Communication;
 using Xunit;
 
 namespace Game.Tests
@@ -382,6 +385,25 @@ namespace Game.Tests
 
             FeatureLogin.WaitUntil(() => left == "clan-1");
             Assert.Equal("POST", Assert.Single(_server.RequestsTo("clans/public/v2/clans/my/leave")).Method);
+        }
+
+        [Fact]
+        public void AChestEligibilityPushedByTheServerShowsItsPopupInTheLobby()
+        {
+            _server.Store("clans/public/v2/users/me/clans", "{\"myClan\":{\"clanId\":\"clan-7\",\"role\":\"MEMBER\"}}");
+            // The player is in the lobby (the chest popups wait there, or for an idle slot in a machine).
+            _app.Host.Run(() => _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Lobby);
+            _root = ((ViewContext)_app.Resolve<ObservableViewContext>().ViewContext).View;
+
+            // The player's clan became eligible for this cycle's chest: the server pushes it (to the game thread's handlers).
+            _server.Push("messaging", "{\"id\":\"e-1\",\"type\":\"clan.chests.eligible\",\"payload\":{\"clanId\":\"clan-7\"," +
+                "\"clanEligiblePoints\":12000,\"cycleEndTimestampMillis\":" + DateTimeOffset.UtcNow.AddDays(2).ToUnixTimeMilliseconds() + ",\"eventId\":\"ev-1\"}}");
+
+            ClanChestsEligibilityPopup popup = null;
+            FeatureLogin.WaitUntil(() => (popup = _app.Host.Run(() => FeatureLogin.Find<ClanChestsEligibilityPopup>(_root))) != null);
+            Assert.False(_app.Host.Run(() => popup._rewardBtn.Hidden));
+            Tap(popup, "closeBtn");
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ClanChestsEligibilityPopup>(_root)) == null);
         }
 
         private static List<T> FindAll<T>(AbstractNode node) where T : AbstractNode

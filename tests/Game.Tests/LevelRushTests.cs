@@ -75,7 +75,8 @@ namespace Game.Tests
 
             _server.Push("messaging", "{\"id\":\"m2\",\"type\":\"levelRush.succeed\",\"payload\":{\"levelUpChallengeId\":\"c-1\",\"rewards\":[{\"skuId\":0,\"data\":{\"mode\":\"fixed\"}}]}}");
             FeatureLogin.WaitUntil(() => Find<LevelRushSuccessPopup>() != null);
-            Assert.Null(Find<LevelRushPopup>());
+            // The info popup is closed once the result popup is shown.
+            FeatureLogin.WaitUntil(() => Find<LevelRushPopup>() == null);
             _app.Host.Run(() => Find<LevelRushSuccessPopup>()._btnPlay.Tap());
 
             FeatureLogin.WaitUntil(() => collected != null);
@@ -93,7 +94,7 @@ namespace Game.Tests
 
             FeatureLogin.WaitUntil(() => Find<LevelRushFailPopup>() != null, 8000);
             Assert.Single(_server.RequestsTo("level_rush/challenge"));
-            Assert.Null(Find<LevelRushPopup>());
+            FeatureLogin.WaitUntil(() => Find<LevelRushPopup>() == null);
         }
 
         [Fact]

@@ -11,7 +11,8 @@ namespace Messaging
 {
     /// <summary>
     /// Server-pushed messages: one messenger for the game, over a WebSocket to the game server's messaging
-    /// endpoint (server:base_url + "messaging", with the ws scheme).
+    /// endpoint (server:base_url + "messaging", with the ws scheme). Its handlers run on the game thread, as the parts'
+    /// handlers take them (123's chest eligibility cache checks it).
     /// </summary>
     public class MessagingModule : IModuleBootstrapper
     {
@@ -28,7 +29,7 @@ namespace Messaging
                     c.Resolve<IRawMessenger<SocketMessage>>(),
                     message => !string.IsNullOrEmpty(message.Type),
                     c.Resolve<IMessageConverter<SocketMessage, string>>(),
-                    new AmbientTaskFactory<Task<bool>>(new TaskFactory<Task<bool>>(TaskScheduler.Default)),
+                    new AmbientTaskFactory<Task<bool>>(new TaskFactory<Task<bool>>(c.Resolve<Monosyne.Threading.IThreadEnvironment>().TaskScheduler)),
                     c.Resolve<IMessageLifecycleListener>()))
                 .As<IMessenger>().SingleInstance();
         }
