@@ -3,6 +3,9 @@ using EventBus.Extensions.Commands;
 using BRITEVEX.PuzzleCardGame.Bootstrap.Command;
 using BRITEVEX.PuzzleCardGame.Game.Recovery.Command;
 using BRITEVEX.PuzzleCardGame.Game.Root.Storage;
+using BRITEVEX.PuzzleCardGame.HeroGame.Bootstrap;
+using BRITEVEX.PuzzleCardGame.HeroWidget.Bootstrap;
+using BRITEVEX.Orchestrator.Registration;
 using SF.Common.UI.ViewContext;
 
 namespace BRITEVEX.PuzzleCardGame.Bootstrap
@@ -10,7 +13,9 @@ namespace BRITEVEX.PuzzleCardGame.Bootstrap
     /// <summary>
     /// The hero puzzle card game (094), named by ModulesRegistratorCommand: its commands on "BRITEVEX.PuzzleCardGame"
     /// and the restore lookup (the ids of a game type's unfinished games), with the feature's storage and the view
-    /// context register its lobby widget keeps its locked contexts in.
+    /// context register its lobby widget keeps its locked contexts in; the hero games' and the hero widget's own
+    /// registrations (HeroGameConfiguration, HeroWidgetConfiguration, which nothing called) and the feature root that
+    /// registers the hero games and runs the widget.
     /// </summary>
     public class PuzzleCardGameModule : Module
     {
@@ -21,6 +26,10 @@ namespace BRITEVEX.PuzzleCardGame.Bootstrap
             builder.RegisterType<GetPuzzleCardGameIdsToRestoreCommand>().As<IGetPuzzleCardGameIdsToRestoreCommand>();
             builder.RegisterType<PuzzleCardGameFeatureStorage>().As<IPuzzleCardGameFeatureStorage>().SingleInstance();
             builder.RegisterType<ViewContextRegister>().As<IViewContextRegister>().SingleInstance();
+            HeroGameConfiguration.ConfigureModule(builder);
+            HeroWidgetConfiguration.ConfigureModule(builder);
+            builder.RegisterType<PuzzleCardGameFeatureModuleStarter>().As<IFeatureModuleStartable>().SingleInstance();
+            builder.RegisterType<PuzzleCardGameFeatureController>().ExternallyOwned();
         }
     }
 }

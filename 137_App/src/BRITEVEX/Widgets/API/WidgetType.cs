@@ -6,18 +6,23 @@ namespace BRITEVEX.Widgets.API
         Trophies,
         QuickBuyOffer,
         Snakes,
-        /// <summary>The hero puzzle game's lobby widgets (094's HeroWidgetController and skins), by their looks.</summary>
-        ShinySlotoCity,
-        ShinyTV,
-        ShinyCelebrations,
-        ShinySlotoShow,
-        ShinySlotoShowEntrance,
-        ShinySlotoShowBonusBanner,
+        /// <summary>
+        /// The hero puzzle game's lobby widgets (094), by their looks. HeroWidgetController takes a request for
+        /// ShinySlotoCity, ShinyTV, ... and its builder picks the skin by that type's name; the skins answer to
+        /// SlotoCityShiny, TvShiny, ... and register the widget under those, which the widgets panel must find among the
+        /// request's types: one widget each, named (first, as the type's text) by its skin.
+        /// </summary>
         SlotoCityShiny,
         TvShiny,
         CelebrationsOfEuropeaShiny,
         SlotoShowShiny,
-        SlotoShowCastleShiny,
+        ShinySlotoShowEntrance,
+        ShinySlotoShowBonusBanner,
+        ShinySlotoCity = SlotoCityShiny,
+        ShinyTV = TvShiny,
+        ShinyCelebrations = CelebrationsOfEuropeaShiny,
+        ShinySlotoShow = SlotoShowShiny,
+        SlotoShowCastleShiny = 13,
         Dummy,
         /// <summary>The card bingo widget (123's SlotoCardsBingo), and the badge kind its listener looks for.</summary>
         SlotoCardsBingo,
