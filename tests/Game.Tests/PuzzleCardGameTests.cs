@@ -5,6 +5,8 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Autofac;
+using BRITEVEX.ElevatorMiniGame.Api.Model;
+using BRITEVEX.ElevatorMiniGame.Api.Parameters;
 using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.HeroGameCore.Api.Model;
 using BRITEVEX.HeroGameCore.Api.Parameters;
@@ -13,6 +15,7 @@ using BRITEVEX.PuzzleCardGame.HeroWidget.View;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.Widgets.API;
 using EventBus;
+using EventBus.Extensions.RemoteApi;
 using Monosyne.Scene.V3.Widgets;
 using Server;
 using Xunit;
@@ -75,11 +78,19 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>
+        /// A machine's widgets panel asks for the hotel hero's widget (ShinySlotoShow): the hub says the hero is ready, so the
+        /// widget is given; tapped, it launches the hero's elevator game to restore on the context it locked.
+        /// </summary>
         [Fact]
-        public async Task A_machines_widgets_panel_gets_the_widget_of_a_ready_shiny_hero()
+        public async Task A_machines_widgets_panel_gets_a_ready_heros_widget_whose_tap_launches_its_game()
         {
-            _server.Store("user", "{\"heroes\":[" + ShinyTvHero + "]}");
-            using (var session = await FeatureLogin.LogIn(_app, _server, GameFeatureString.ShinyTVMiniGame))
+            _server.Store("user", "{\"heroes\":[{\"id\":10,\"albumId\":3,\"level\":1,\"cooldown\":0,\"actualityState\":\"ACTIVE\"," +
+                "\"power\":{\"configuration\":{\"gameType\":\"Hero10\"}}}]}");
+            var launched = new ConcurrentQueue<ElevatorMiniGamePlayParameters>();
+            using (_app.Resolve<IEventBusService>().Subscribe<GuidableObject<PayloadWithFactory>>("BRITEVEX.ElevatorMiniGame",
+                       "ShowElevatorMiniGame", r => launched.Enqueue((ElevatorMiniGamePlayParameters)r.Payload.PayLoad)))
+            using (var session = await FeatureLogin.LogIn(_app, _server, GameFeatureString.SlotoShowMiniGame))
             {
                 var registrator = new Registrator();
                 var context = _app.Resolve<IModulesOrchestrator>().RootViewContext;
@@ -92,15 +103,19 @@ namespace Game.Tests
                     {
                         asked = DateTime.UtcNow;
                         _app.Host.Run(() => session.Resolve<IEventBusService>().Publish("Widgets", "GetWidgetContent",
-                            new GetWidgetRequest(context, registrator, new[] { WidgetType.ShinyTV }, WidgetFlow.MAIN, 42)));
+                            new GetWidgetRequest(context, registrator, new[] { WidgetType.ShinySlotoShow }, WidgetFlow.MAIN, 42)));
                     }
                     return false;
                 });
 
                 var (view, model) = registrator.Registered.First();
-                Assert.IsType<HeroWidgetView>(view);
-                Assert.Equal(WidgetType.TvShiny, model.Type);
-                Assert.Contains(_server.RequestsTo("user"), r => r.Method == "GET");
+                Assert.Equal(WidgetType.SlotoShowShiny, model.Type);
+                _app.Host.Run(() => ((HeroWidgetView)view)._sCBingoWidgetBtn.Tap());
+
+                FeatureLogin.WaitUntil(() => !launched.IsEmpty);
+                var game = launched.Single().MiniGameContext;
+                Assert.Equal((10, "ShinyWidget", ElevatorMiniGamePlayMode.Restore), (game.HeroId, game.ActivationSource, game.PlayMode));
+                Assert.Equal(context.Id, launched.Single().ViewContextId);
             }
         }
 
