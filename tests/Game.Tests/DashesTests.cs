@@ -52,22 +52,27 @@ namespace Game.Tests
         private T Find<T>(string id = null) where T : Monosyne.Scene.V3.AbstractNode => _app.Host.Run(() =>
             FeatureLogin.Find<T>(((ViewContext)_app.Resolve<IObservableViewContext>().ViewContext).View, id));
 
+        private void SignInWithARunningChallenge()
+        {
+            StoreARunningChallenge(_server);
+            SignIn(GameFeatureString.Dashes);
+        }
+
         /// <summary>
         /// The player's dashes as the server gives them at sign-in: one running challenge (achievement a1, its goal g-1 at
         /// 10 of 100, rewarding bundle b1's coins, its texts in asset pack dash-1) and the points bar's state pushed.
         /// </summary>
-        private void SignInWithARunningChallenge()
+        internal static void StoreARunningChallenge(GameServerStandIn server)
         {
-            _server.Store("achievementInfoList", "[{\"achievementId\":\"a1\",\"goalInfoList\":[{\"guid\":\"g-1\",\"status\":\"ACTIVE\"," +
+            server.Store("achievementInfoList", "[{\"achievementId\":\"a1\",\"goalInfoList\":[{\"guid\":\"g-1\",\"status\":\"ACTIVE\"," +
                 "\"goal\":\"{\\\"target\\\":100}\",\"userState\":\"{\\\"progress\\\":10}\"}]}]");
-            _server.Store("bundles", "[{\"id\":\"b1\",\"name\":\"Coins\",\"skuUnits\":[{\"id\":\"u-1\",\"skuId\":\"0\",\"multiplier\":1,\"data\":{\"amount\":5000}}]}]");
-            _server.Store("assets", "[{\"id\":\"dash-1\",\"data\":[{\"name\":\"challenge_description\",\"type\":1,\"data\":\"Win [target] coins\"}]}]");
-            _server.Push("messaging", "{\"id\":\"c1\",\"type\":\"challenges\",\"payload\":{\"ttl\":3600000,\"expiry\":\"e1\",\"challenges\":[" +
+            server.Store("bundles", "[{\"id\":\"b1\",\"name\":\"Coins\",\"skuUnits\":[{\"id\":\"u-1\",\"skuId\":\"0\",\"multiplier\":1,\"data\":{\"amount\":5000}}]}]");
+            server.Store("assets", "[{\"id\":\"dash-1\",\"data\":[{\"name\":\"challenge_description\",\"type\":1,\"data\":\"Win [target] coins\"}]}]");
+            server.Push("messaging", "{\"id\":\"c1\",\"type\":\"challenges\",\"payload\":{\"ttl\":3600000,\"expiry\":\"e1\",\"challenges\":[" +
                 "{\"id\":1,\"order\":1,\"status\":2,\"assetKeys\":[\"dash-1\"],\"achievementId\":\"a1\",\"rewardId\":\"\",\"bundleId\":\"b1\"}]}}");
-            _server.Push("messaging", "{\"id\":\"p1\",\"type\":\"dash-points-state-v2\",\"payload\":{\"points\":150,\"ttl\":3600000," +
+            server.Push("messaging", "{\"id\":\"p1\",\"type\":\"dash-points-state-v2\",\"payload\":{\"points\":150,\"ttl\":3600000," +
                 "\"purchased\":false,\"assetId\":\"bar-1\",\"rewards\":[{\"points\":100,\"bundle\":\"b1\",\"type\":\"Free\",\"collected\":false,\"reward\":\"r-1\"}," +
                 "{\"points\":300,\"bundle\":\"b1\",\"type\":\"Free\",\"collected\":false,\"reward\":\"r-2\"}]}}");
-            SignIn(GameFeatureString.Dashes);
         }
 
         /// <summary>The lobby's dashes icon asks for the arena (the request is answered once the arena closes).</summary>
@@ -99,16 +104,23 @@ namespace Game.Tests
 
             // A spin's points take the bar from 150 past its 300-point milestone (the bar state is pushed again first, for
             // the bar's watcher to start from 150 once it is listening).
+            var arena = PushPointsPastTheMilestone(_server, () => Find<DashesArenaScreen>());
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => arena.IsScreenStateRewards));
+        }
+
+        /// <summary>Pushes the bar's points from 150 to 320 (past its 300-point milestone) until the arena is shown.</summary>
+        internal static DashesArenaScreen PushPointsPastTheMilestone(GameServerStandIn server, Func<DashesArenaScreen> find)
+        {
             DashesArenaScreen arena = null;
             FeatureLogin.WaitUntil(() =>
             {
-                _server.Push("messaging", "{\"id\":\"" + Guid.NewGuid() + "\",\"type\":\"dash-points-update\",\"payload\":{\"points\":150}}");
-                _server.Push("messaging", "{\"id\":\"" + Guid.NewGuid() + "\",\"type\":\"dash-points-update\",\"payload\":{\"points\":320}}");
+                server.Push("messaging", "{\"id\":\"" + Guid.NewGuid() + "\",\"type\":\"dash-points-update\",\"payload\":{\"points\":150}}");
+                server.Push("messaging", "{\"id\":\"" + Guid.NewGuid() + "\",\"type\":\"dash-points-update\",\"payload\":{\"points\":320}}");
                 System.Threading.Thread.Sleep(300);
-                return (arena = Find<DashesArenaScreen>()) != null;
+                return (arena = find()) != null;
             });
-
-            FeatureLogin.WaitUntil(() => _app.Host.Run(() => arena.IsScreenStateRewards));
+            return arena;
         }
 
         [Fact]

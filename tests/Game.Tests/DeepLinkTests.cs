@@ -5,6 +5,7 @@ using Autofac;
 using BRITEVEX.Auctions.View.Popup;
 using BRITEVEX.Clans.Arena.Challenges.Arena.Command;
 using BRITEVEX.Clans.Arena.Lobby.View;
+using BRITEVEX.Dashes.View.Arena;
 using BRITEVEX.Contracts.Session;
 using BRITEVEX.InApp.API.Model;
 using BRITEVEX.Orchestrator.Registration;
@@ -13,6 +14,7 @@ using DynamicConfig;
 using Monosyne.Scene.V3;
 using Newtonsoft.Json.Linq;
 using Server;
+using SF.Common.UI.ContentScroll;
 using SF.Common.GameState;
 using SF.Common.View;
 using SF.Common.View.Communication;
@@ -36,7 +38,8 @@ namespace Game.Tests
 
         private void Start(string link)
         {
-            FeatureLogin.WritePlaceholderScenes(_content, "BRITEVEX.Clans", "BRITEVEX.CommonViews", "BRITEVEX.Wall", "BRITEVEX.SkuHandler", "BRITEVEX.Auctions");
+            FeatureLogin.WritePlaceholderScenes(_content, "BRITEVEX.Clans", "BRITEVEX.CommonViews", "BRITEVEX.Wall", "BRITEVEX.SkuHandler", "BRITEVEX.Auctions",
+                "BRITEVEX.Saga", "BRITEVEX.Dashes");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _content);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start(link);
@@ -45,6 +48,36 @@ namespace Game.Tests
             config.Set("clans:logo_assets_id", "clans-art");
             config.Set("stage_data:wall_server_path", _server.BaseUrl + "wall/");
             config.Set("stage_data:auctions_service_path", _server.BaseUrl + "auctions/");
+            foreach (var service in new[] { "saga", "challenges", "dashes", "dashes_bank", "dashes_momentum" })
+                config.Set("stage_data:" + service + "_service_path", _server.BaseUrl + service + "/");
+        }
+
+        /// <summary>Signs in with the features, in the lobby, and gives the lobby's view.</summary>
+        private AbstractNode SignInToTheLobby(params GameFeatureString[] features)
+        {
+            _session = FeatureLogin.LogIn(_app, _server, features).GetAwaiter().GetResult();
+            _app.Host.Run(() => _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Lobby);
+            return ((ViewContext)_app.Host.Run(() => _app.Resolve<IObservableViewContext>().ViewContext)).View;
+        }
+
+        /// <summary>Gives the link on standard input until what it opens is shown (the feature's lobby controllers, which answer it, start after sign-in).</summary>
+        private T GiveOnStandardInputUntilShown<T>(string link, Func<T> shown) where T : class
+        {
+            T found = null;
+            var clock = Stopwatch.StartNew();
+            var next = 0L;
+            FeatureLogin.WaitUntil(() =>
+            {
+                if ((found = _app.Host.Run(shown)) != null)
+                    return true;
+                if (clock.ElapsedMilliseconds >= next)
+                {
+                    _app.Host.HandleLine(link, TextWriter.Null);
+                    next = clock.ElapsedMilliseconds + 3000;
+                }
+                return false;
+            }, 30000);
+            return found;
         }
 
         private void SignInWithClans()
@@ -98,24 +131,39 @@ namespace Game.Tests
             Start(null);
             _server.Store("auctions/info", "{\"configId\":\"7\",\"status\":\"Collecting\",\"current\":{\"id\":\"vase\",\"assetId\":\"12\",\"rarity\":2," +
                 "\"extraMultiplier\":0},\"ttl\":3600000,\"assetId\":\"40\",\"required\":3,\"collected\":1,\"traderLevel\":0}");
-            _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.Auctions).GetAwaiter().GetResult();
-            _app.Host.Run(() => _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Lobby);
-            var root = ((ViewContext)_app.Host.Run(() => _app.Resolve<IObservableViewContext>().ViewContext)).View;
+            var root = SignInToTheLobby(GameFeatureString.Auctions);
 
-            // Given again until the feature's lobby controllers, which answer it, run.
-            var clock = Stopwatch.StartNew();
-            var next = 0L;
-            FeatureLogin.WaitUntil(() =>
-            {
-                if (_app.Host.Run(() => FeatureLogin.Find<AuctionsMainScreen>(root)) != null)
-                    return true;
-                if (clock.ElapsedMilliseconds >= next)
-                {
-                    _app.Host.HandleLine("game://open?topic=Auctions&event=OpenMainScreen&flow_id=3&coins=1000", TextWriter.Null);
-                    next = clock.ElapsedMilliseconds + 3000;
-                }
-                return false;
-            }, 30000);
+            GiveOnStandardInputUntilShown("game://open?topic=Auctions&event=OpenMainScreen&flow_id=3&coins=1000",
+                () => FeatureLogin.Find<AuctionsMainScreen>(root));
+        }
+
+        [Fact]
+        public void ASagaLinkOpensTheSagaMapItNames()
+        {
+            Start(null);
+            _server.Store("saga/saga/info", "{\"ttl\":3600,\"worldConfigId\":\"w1\",\"assetId\":\"saga-w1\"}");
+            _server.Store("saga/world/w1/info", "{\"worldConfigId\":\"w1\",\"assetId\":\"saga-w1\",\"islands\":[{\"islandId\":\"i1\",\"index\":0," +
+                "\"status\":\"Unlocked\",\"entryType\":\"Map\",\"ttl\":3600,\"links\":[],\"availableBundles\":[],\"sagaPointsInfo\":{\"currentSagaPoints\":0,\"sagaPointsGoal\":10}}]}");
+            _server.Store("assets", new JArray(new JObject { ["id"] = "saga-w1", ["data"] = new JArray(new JObject { ["name"] = "worldMapConfig", ["type"] = 3,
+                ["data"] = "{\"height\":768,\"islands\":[{\"islandId\":\"i1\",\"x\":100,\"y\":200}]}" }) }).ToString());
+            SignInToTheLobby(GameFeatureString.Saga);
+
+            // The link's navigation type is the saga's Map (1).
+            GiveOnStandardInputUntilShown("game://open?topic=BRITEVEX.Saga&event=OpenSagaScreen&NavigationType=1",
+                () => FeatureLogin.Find<ContentScrollNode>(_app.Resolve<IObservableMachineViewContext>().ViewContext.View, "SagaMapNode"));
+        }
+
+        [Fact]
+        public void ADashesLinkOpensTheArenaOnTheTabItNames()
+        {
+            Start(null);
+            var root = SignInToTheLobby(GameFeatureString.Dashes);
+
+            // The link's target is the arena's rewards tab (DashesDeeplink.Rewards, 2).
+            var arena = GiveOnStandardInputUntilShown("game://open?topic=BRITEVEX.Dashes&event=OpenDashesArena&Deeplink=2",
+                () => FeatureLogin.Find<DashesArenaScreen>(root));
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => arena.IsScreenStateRewards));
         }
 
         public void Dispose()

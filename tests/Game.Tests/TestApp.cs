@@ -1,6 +1,10 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
 using System.Threading;
+using System.Threading.Tasks;
 using Android.App;
 using Autofac;
 using BRITEVEX.App;
@@ -20,6 +24,9 @@ namespace Game.Tests
     public sealed class TestApp : IDisposable
     {
         private static readonly SemaphoreSlim Gate = new SemaphoreSlim(1, 1);
+        private readonly ConsoleInput _input;
+        private readonly TextReader _stdin;
+        private readonly Task<int> _main;
 
         private TestApp(string deepLink, IDictionary<string, object> dynamicConfig, Action<ContainerBuilder> beforeStart)
         {
@@ -39,6 +46,45 @@ namespace Game.Tests
                 throw;
             }
         }
+
+        private TestApp(string deepLink)
+        {
+            Gate.Wait();
+            try
+            {
+                CopyProgramContent();
+                // As `dotnet run --project Game` runs it: its entry point, with the link as its argument and the test's
+                // lines as its standard input. Main launches the app from the entry assembly, then reads its input.
+                _input = new ConsoleInput();
+                _stdin = Console.In;
+                Console.SetIn(_input);
+                var entry = Assembly.GetEntryAssembly();
+                Assembly.SetEntryAssembly(typeof(GameApplication).Assembly);
+                _main = Task.Factory.StartNew(() => AndroidHost.Main(deepLink == null ? new string[0] : new[] { deepLink }), TaskCreationOptions.LongRunning);
+                WaitHandle.WaitAny(new[] { _input.Reading.WaitHandle, ((IAsyncResult)_main).AsyncWaitHandle });
+                Assembly.SetEntryAssembly(entry);
+                if (_main.IsCompleted)
+                    _main.GetAwaiter().GetResult();
+                Host = AndroidHost.Current;
+                Host.Idle();
+            }
+            catch
+            {
+                if (_stdin != null)
+                    Console.SetIn(_stdin);
+                Gate.Release();
+                throw;
+            }
+        }
+
+        /// <summary>Starts the program through its entry point; <see cref="Input"/> gives it lines on standard input, and the end leaves it (<see cref="ExitCode"/>).</summary>
+        public static TestApp StartThroughMain(string deepLink) => new TestApp(deepLink);
+
+        /// <summary>A line on the program's standard input (started by <see cref="StartThroughMain"/>).</summary>
+        public void Input(string line) => _input.Lines.Add(line);
+
+        /// <summary>The exit code of the program's Main, once its input has ended and it has left.</summary>
+        public int? ExitCode { get; private set; }
 
         /// <summary>
         /// Starts the program. What the start-up login and the services it makes read at once must be in place before
@@ -114,12 +160,34 @@ namespace Game.Tests
         {
             try
             {
-                Host.Leave();
+                if (_main == null)
+                    Host.Leave();
+                else
+                {
+                    // The end of standard input: Main leaves the app and returns its exit code.
+                    _input.Lines.CompleteAdding();
+                    ExitCode = _main.GetAwaiter().GetResult();
+                }
             }
             finally
             {
+                if (_stdin != null)
+                    Console.SetIn(_stdin);
                 Gate.Release();
             }
+        }
+    }
+
+    /// <summary>Standard input that the test writes line by line; a read waits for the next line, or gives null once the input has ended.</summary>
+    internal sealed class ConsoleInput : TextReader
+    {
+        public readonly BlockingCollection<string> Lines = new BlockingCollection<string>();
+        public readonly ManualResetEventSlim Reading = new ManualResetEventSlim();
+
+        public override string ReadLine()
+        {
+            Reading.Set();
+            return Lines.TryTake(out var line, Timeout.Infinite) ? line : null;
         }
     }
 

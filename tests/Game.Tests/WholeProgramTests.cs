@@ -5,8 +5,10 @@ using System.Threading;
 using Autofac;
 using BRITEVEX.Arena.Login;
 using BRITEVEX.Contracts.Balance;
+using BRITEVEX.Dashes.View.Arena;
 using BRITEVEX.Games.API.Games;
 using BRITEVEX.Machines.UI.Popups.MegaWin;
+using BRITEVEX.Segmentation.API;
 using DynamicConfig;
 using EventBus;
 using Server;
@@ -15,8 +17,9 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The program as a player runs it: launched from a link, signed in as a guest on the login screen, a machine of the
-    /// lobby's games list played once with a mega win, and the app left.
+    /// The program as a player runs it, through its entry point: launched from a link, signed in as a guest on the login
+    /// screen, a machine of the lobby's games list played once with a mega win, the spin's dash points opening the dashes
+    /// arena on its rewards, and the app left at the end of standard input, with exit code 0.
     /// </summary>
     [Collection("App")]
     public sealed class WholeProgramTests : IDisposable
@@ -27,6 +30,7 @@ namespace Game.Tests
         public WholeProgramTests()
         {
             Machine15.WriteContent(_root);
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.Dashes", "BRITEVEX.SkuHandler");
             // Its reactions to big wins: one sound.
             File.WriteAllText(Path.Combine(_root, "game15/slot/emotions.object"), "emotion_1");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
@@ -38,15 +42,18 @@ namespace Game.Tests
         {
             var log = new StringWriter();
             Console.SetOut(TextWriter.Synchronized(log));
-            _server.Store("game_features/v2", "{\"segmentIds\":[],\"featureIds\":[]}");
+            _server.Store("game_features/v2", "{\"segmentIds\":[],\"featureIds\":[\"" + GameFeatureString.Dashes.Id + "\"]}");
             _server.Store("lobby", "[{\"id\":15,\"name\":\"Sevens\",\"resourceId\":15,\"resourceVersion\":\"0\",\"isV3\":true}]");
             _server.Store("user_messages/trigger", "{\"messages\":[]}");
-            var app = TestApp.Start("game://open?machine=15");
+            var app = TestApp.StartThroughMain("game://open?machine=15");
             using (app)
             {
-                app.Resolve<DynamicConfigStore>().Set("stage_data:video_slots_service_path", _server.BaseUrl + "slots/");
+                var config = app.Resolve<DynamicConfigStore>();
+                foreach (var service in new[] { "video_slots", "challenges", "dashes", "dashes_bank", "dashes_momentum" })
+                    config.Set("stage_data:" + service + "_service_path", _server.BaseUrl + (service == "video_slots" ? "slots" : service) + "/");
+                DashesTests.StoreARunningChallenge(_server);
                 FeatureLogin.WaitUntil(() => app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Mobile.Login.Platforms.View.LoginScreenWithOneConnect>(app.Game.RootCanvas)) != null);
-                Assert.True(app.Host.HandleLine("tap LaterBtn", TextWriter.Null));
+                app.Input("tap LaterBtn");
                 FeatureLogin.WaitForSession(app);
                 var session = app.Resolve<StartupLogin>().AuthenticatedScope;
                 var games = app.Resolve<IGamesProvider>().GamesRepository;
@@ -66,8 +73,13 @@ namespace Game.Tests
                 FeatureLogin.WaitUntil(() => app.Host.Run(() =>
                     FeatureLogin.Find<Monosyne.Scene.V3.BitmapTextNode>(FeatureLogin.Find<MegaWinPopup>(machineView), "WinAmountTxt")?.TextLineRenderer.Text) == "5,000", 30000);
                 FeatureLogin.WaitUntil(() => app.Host.Run(() => session.Resolve<IBalanceProvider>().Balance.RealBalance) == balance + 4900, 30000);
+
+                // The server tells of the spin's dash points: past the bar's milestone, the arena opens on its rewards.
+                var arena = DashesTests.PushPointsPastTheMilestone(_server, () => app.Host.Run(() => FeatureLogin.Find<DashesArenaScreen>(app.Game.RootCanvas)));
+                FeatureLogin.WaitUntil(() => app.Host.Run(() => arena.IsScreenStateRewards));
             }
 
+            Assert.Equal(0, app.ExitCode);
             var text = log.ToString();
             var order = new[] { "HandleDeeplink: game://open?machine=15", "OnPause", "OnStop", "OnDestroy" }
                 .Select(marker => text.IndexOf(marker, StringComparison.Ordinal)).ToArray();

@@ -26,7 +26,7 @@ namespace BRITEVEX.Arena.Deeplink
     /// that handles them once the signed-in session is ready (a link before that waits for it): a clan invite
     /// ("join_clan_id", as the clan's invite links are built) to "BRITEVEX.Clan"/"JoinClanDeeplinkProccesing" from the
     /// lobby's controller, and a link naming a feature's bus request ("topic" and "event", as "Auctions"/"OpenMainScreen")
-    /// to that request, with the link's parameters as its arguments.
+    /// to that request, with the link's parameters as its arguments (a whole number as an int).
     /// </summary>
     public class DeepLinkRouter : IDisposable
     {
@@ -60,7 +60,7 @@ namespace BRITEVEX.Arena.Deeplink
         {
             lock (_pending)
             {
-                if (_lobby == null)
+                if (_lobby == null || !_lobby.IsControllerAlive)
                 {
                     _pending.Add(parameters);
                     return;
@@ -71,9 +71,13 @@ namespace BRITEVEX.Arena.Deeplink
 
         private void OnSessionReady()
         {
-            var lobby = new ControllerBase();
-            lobby.SetViewContext(_orchestrator.RootViewContext);
-            _orchestrator.AddController(lobby);
+            // One lobby controller for the session: the session's end disposes it with the other feature controllers.
+            var lobby = _lobby != null && _lobby.IsControllerAlive ? _lobby : new ControllerBase();
+            if (lobby != _lobby)
+            {
+                lobby.SetViewContext(_orchestrator.RootViewContext);
+                _orchestrator.AddController(lobby);
+            }
             List<Dictionary<string, string>> pending;
             lock (_pending)
             {
@@ -117,7 +121,24 @@ namespace BRITEVEX.Arena.Deeplink
                 _parameters = parameters;
             }
 
-            public IDictionary<string, object> Serialize() => _parameters.ToDictionary(p => p.Key, p => (object)p.Value);
+            // The features' requests read their numbers as ints (Saga's "NavigationType", Dashes' "Deeplink") and a
+            // parameter the link does not give as null (Saga's "ViewContextId"), as their own callers send them.
+            public IDictionary<string, object> Serialize()
+            {
+                var arguments = new Arguments();
+                foreach (var p in _parameters)
+                    arguments.Add(p.Key, int.TryParse(p.Value, out var number) ? number : (object)p.Value);
+                return arguments;
+            }
+
+            private sealed class Arguments : Dictionary<string, object>, IDictionary<string, object>
+            {
+                object IDictionary<string, object>.this[string key]
+                {
+                    get => TryGetValue(key, out var value) ? value : null;
+                    set => this[key] = value;
+                }
+            }
         }
     }
 
