@@ -12,6 +12,9 @@ using BRITEVEX.Segmentation.API;
 using DynamicConfig;
 using EventBus;
 using Server;
+using SF.Common.GameState;
+using SF.Common.View;
+using SF.Common.View.Communication;
 using Xunit;
 
 namespace Game.Tests
@@ -55,6 +58,9 @@ namespace Game.Tests
                 FeatureLogin.WaitUntil(() => app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Mobile.Login.Platforms.View.LoginScreenWithOneConnect>(app.Game.RootCanvas)) != null);
                 app.Input("tap LaterBtn");
                 FeatureLogin.WaitForSession(app);
+                // The screen's state (the lobby, then a machine) is set as the feature tests set it: no screen of the program sets it.
+                var screenState = app.Resolve<ObservableViewContext>();
+                app.Host.Run(() => screenState.ViewContextApplicationState = ApplicationState.Lobby);
                 var session = app.Resolve<StartupLogin>().AuthenticatedScope;
                 var games = app.Resolve<IGamesProvider>().GamesRepository;
                 FeatureLogin.WaitUntil(() => games.GetById(15) != null);
@@ -63,6 +69,7 @@ namespace Game.Tests
                 var bus = app.Resolve<IEventBusService>();
                 using (bus.Subscribe<SF.Common.View.ViewContext>("BRITEVEX.Machines:MachinesActivity", "SceneInitialized", c => machineView = c.View))
                     Machine15.Load(app, _server, session, 1000, games.GetById(15));
+                app.Host.Run(() => screenState.ViewContextApplicationState = ApplicationState.Machine);
                 var balance = app.Host.Run(() => session.Resolve<IBalanceProvider>().Balance.RealBalance);
                 _server.Enqueue("slots/spin", 200, "{\"winType\":\"MEGA_WIN\",\"spinResult\":{\"viewReels\":[[5,1,5],[6,1,6],[7,1,7],[8,1,8],[9,1,9]],\"totalBet\":100," +
                     "\"winAmount\":5000,\"linesCount\":20,\"winLines\":[{\"lineId\":0,\"winAmount\":5000,\"icons\":[1,1,1,1,1]}],\"features\":[],\"featureStates\":[]}," +
@@ -74,8 +81,16 @@ namespace Game.Tests
                     FeatureLogin.Find<Monosyne.Scene.V3.BitmapTextNode>(FeatureLogin.Find<MegaWinPopup>(machineView), "WinAmountTxt")?.TextLineRenderer.Text) == "5,000", 30000);
                 FeatureLogin.WaitUntil(() => app.Host.Run(() => session.Resolve<IBalanceProvider>().Balance.RealBalance) == balance + 4900, 30000);
 
+                // The player taps the win popup away.
+                app.Host.Run(() =>
+                {
+                    foreach (var filter in app.Resolve<BRITEVEX.Arena.Navigator>().Root.EventFilters.ToList())
+                        filter.Handle(new Monosyne.Events.UpEvent());
+                });
+
                 // The server tells of the spin's dash points: past the bar's milestone, the arena opens on its rewards.
-                var arena = DashesTests.PushPointsPastTheMilestone(_server, () => app.Host.Run(() => FeatureLogin.Find<DashesArenaScreen>(app.Game.RootCanvas)));
+                var screen = ((ViewContext)app.Host.Run(() => app.Resolve<IObservableViewContext>().ViewContext)).View;
+                var arena = DashesTests.PushPointsPastTheMilestone(_server, () => app.Host.Run(() => FeatureLogin.Find<DashesArenaScreen>(screen)));
                 FeatureLogin.WaitUntil(() => app.Host.Run(() => arena.IsScreenStateRewards));
             }
 
