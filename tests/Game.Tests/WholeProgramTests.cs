@@ -5,18 +5,24 @@ using System.Threading;
 using Autofac;
 using BRITEVEX.Arena.Login;
 using BRITEVEX.Contracts.Balance;
+using BRITEVEX.Dashes.View.Arena;
 using BRITEVEX.Games.API.Games;
 using BRITEVEX.Machines.UI.Popups.MegaWin;
+using BRITEVEX.Segmentation.API;
 using DynamicConfig;
 using EventBus;
 using Server;
+using SF.Common.GameState;
+using SF.Common.View;
+using SF.Common.View.Communication;
 using Xunit;
 
 namespace Game.Tests
 {
     /// <summary>
-    /// The program as a player runs it: launched from a link, signed in as a guest on the login screen, a machine of the
-    /// lobby's games list played once with a mega win, and the app left.
+    /// The program as a player runs it, through its entry point: launched from a link, signed in as a guest on the login
+    /// screen, a machine of the lobby's games list played once with a mega win, the spin's dash points opening the dashes
+    /// arena on its rewards, and the app left at the end of standard input, with exit code 0.
     /// </summary>
     [Collection("App")]
     public sealed class WholeProgramTests : IDisposable
@@ -27,6 +33,7 @@ namespace Game.Tests
         public WholeProgramTests()
         {
             Machine15.WriteContent(_root);
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.Dashes", "BRITEVEX.SkuHandler");
             // Its reactions to big wins: one sound.
             File.WriteAllText(Path.Combine(_root, "game15/slot/emotions.object"), "emotion_1");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
@@ -38,16 +45,22 @@ namespace Game.Tests
         {
             var log = new StringWriter();
             Console.SetOut(TextWriter.Synchronized(log));
-            _server.Store("game_features/v2", "{\"segmentIds\":[],\"featureIds\":[]}");
+            _server.Store("game_features/v2", "{\"segmentIds\":[],\"featureIds\":[\"" + GameFeatureString.Dashes.Id + "\"]}");
             _server.Store("lobby", "[{\"id\":15,\"name\":\"Sevens\",\"resourceId\":15,\"resourceVersion\":\"0\",\"isV3\":true}]");
             _server.Store("user_messages/trigger", "{\"messages\":[]}");
-            var app = TestApp.Start("game://open?machine=15");
+            var app = TestApp.StartThroughMain("game://open?machine=15");
             using (app)
             {
-                app.Resolve<DynamicConfigStore>().Set("stage_data:video_slots_service_path", _server.BaseUrl + "slots/");
+                var config = app.Resolve<DynamicConfigStore>();
+                foreach (var service in new[] { "video_slots", "challenges", "dashes", "dashes_bank", "dashes_momentum" })
+                    config.Set("stage_data:" + service + "_service_path", _server.BaseUrl + (service == "video_slots" ? "slots" : service) + "/");
+                DashesTests.StoreARunningChallenge(_server);
                 FeatureLogin.WaitUntil(() => app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Mobile.Login.Platforms.View.LoginScreenWithOneConnect>(app.Game.RootCanvas)) != null);
-                Assert.True(app.Host.HandleLine("tap LaterBtn", TextWriter.Null));
+                app.Input("tap LaterBtn");
                 FeatureLogin.WaitForSession(app);
+                // The screen's state (the lobby, then a machine) is set as the feature tests set it: no screen of the program sets it.
+                var screenState = app.Resolve<ObservableViewContext>();
+                app.Host.Run(() => screenState.ViewContextApplicationState = ApplicationState.Lobby);
                 var session = app.Resolve<StartupLogin>().AuthenticatedScope;
                 var games = app.Resolve<IGamesProvider>().GamesRepository;
                 FeatureLogin.WaitUntil(() => games.GetById(15) != null);
@@ -56,6 +69,7 @@ namespace Game.Tests
                 var bus = app.Resolve<IEventBusService>();
                 using (bus.Subscribe<SF.Common.View.ViewContext>("BRITEVEX.Machines:MachinesActivity", "SceneInitialized", c => machineView = c.View))
                     Machine15.Load(app, _server, session, 1000, games.GetById(15));
+                app.Host.Run(() => screenState.ViewContextApplicationState = ApplicationState.Machine);
                 var balance = app.Host.Run(() => session.Resolve<IBalanceProvider>().Balance.RealBalance);
                 _server.Enqueue("slots/spin", 200, "{\"winType\":\"MEGA_WIN\",\"spinResult\":{\"viewReels\":[[5,1,5],[6,1,6],[7,1,7],[8,1,8],[9,1,9]],\"totalBet\":100," +
                     "\"winAmount\":5000,\"linesCount\":20,\"winLines\":[{\"lineId\":0,\"winAmount\":5000,\"icons\":[1,1,1,1,1]}],\"features\":[],\"featureStates\":[]}," +
@@ -66,8 +80,21 @@ namespace Game.Tests
                 FeatureLogin.WaitUntil(() => app.Host.Run(() =>
                     FeatureLogin.Find<Monosyne.Scene.V3.BitmapTextNode>(FeatureLogin.Find<MegaWinPopup>(machineView), "WinAmountTxt")?.TextLineRenderer.Text) == "5,000", 30000);
                 FeatureLogin.WaitUntil(() => app.Host.Run(() => session.Resolve<IBalanceProvider>().Balance.RealBalance) == balance + 4900, 30000);
+
+                // The player taps the win popup away.
+                app.Host.Run(() =>
+                {
+                    foreach (var filter in app.Resolve<BRITEVEX.Arena.Navigator>().Root.EventFilters.ToList())
+                        filter.Handle(new Monosyne.Events.UpEvent());
+                });
+
+                // The server tells of the spin's dash points: past the bar's milestone, the arena opens on its rewards.
+                var screen = ((ViewContext)app.Host.Run(() => app.Resolve<IObservableViewContext>().ViewContext)).View;
+                var arena = DashesTests.PushPointsPastTheMilestone(_server, () => app.Host.Run(() => FeatureLogin.Find<DashesArenaScreen>(screen)));
+                FeatureLogin.WaitUntil(() => app.Host.Run(() => arena.IsScreenStateRewards));
             }
 
+            Assert.Equal(0, app.ExitCode);
             var text = log.ToString();
             var order = new[] { "HandleDeeplink: game://open?machine=15", "OnPause", "OnStop", "OnDestroy" }
                 .Select(marker => text.IndexOf(marker, StringComparison.Ordinal)).ToArray();
