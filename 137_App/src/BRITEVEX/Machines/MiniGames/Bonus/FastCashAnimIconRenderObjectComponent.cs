@@ -1,10 +1,10 @@
 // Stand-in written from the program's callers: BRITEVEX.Machines.MiniGames.Bonus.FastCashAnimIconRenderObjectComponent is used here but not held by this program.
+// Machine 335 puts it in the animated icons' render object's place, so it is of that kind (the icon comparer factory is the base's).
 
 namespace BRITEVEX.Machines.MiniGames.Bonus
 {
-    public partial class FastCashAnimIconRenderObjectComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
+    public partial class FastCashAnimIconRenderObjectComponent : global::BRITEVEX.Machines.Slots.Components.AnimIconRenderObjectComponent
     {
-        public virtual void SetIconComparerFactory(global::BRITEVEX.Machines.Slots.Games.Common.IconComparers.IconComparerFactory.Contracts.IIconComparerFactory iconComparerFactory) => IconComparerFactory = iconComparerFactory;
-        protected global::BRITEVEX.Machines.Slots.Games.Common.IconComparers.IconComparerFactory.Contracts.IIconComparerFactory IconComparerFactory;
+        public FastCashAnimIconRenderObjectComponent(global::Monosyne.Game game) : base(game) { }
     }
 }

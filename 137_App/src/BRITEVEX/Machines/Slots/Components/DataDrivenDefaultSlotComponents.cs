@@ -3,7 +3,10 @@
 // machines) replace, remove and configure in the places of the default ones: the game state machine, the divided icon model,
 // the feature builder as the response analyzer (with the start-game config it reads), the end-of-bonus handler that reads the response, the data-driven spin, free-spin,
 // bonus and scatter animations, the reel actions (their data, sources and animations) in the action plan builder's place, and
-// the stub bet range as the IBetRange that the machines with bet ranges replace (as 265 and 519 append it themselves).
+// the stub bet range as the IBetRange that the machines with bet ranges replace (as 265 and 519 append it themselves), the
+// postponed emotion sounds in the emotions' place (the data-driven machines replace them: 370, 398, 400, 429, ...), and the
+// jackpot component as the IJackpot and the view-context-driven frame pulse as the provider its feature builders take (as the
+// data-driven feature matrix and its set append them).
 
 namespace BRITEVEX.Machines.Slots.Components
 {
@@ -29,6 +32,9 @@ namespace BRITEVEX.Machines.Slots.Components
             Append(typeof(global::BRITEVEX.Machines.Slots.Games.Common.ReelActions.ReelsAnimationBuilderComponent));
             Append(typeof(global::BRITEVEX.Machines.Slots.Games.Common.BetRanges.StubBetRangeComponent));
             SetAliases(typeof(global::BRITEVEX.Machines.Slots.Games.Common.BetRanges.StubBetRangeComponent), typeof(global::BRITEVEX.Machines.Slots.Games.Common.BetRanges.Contracts.IBetRange));
+            Replace(typeof(EmotionsGameComponent), typeof(global::BRITEVEX.Machines.Slots.Games.Common.PostponedEmotionSounds.PostponedEmotionSoundsComponent));
+            AppendAs(typeof(global::BRITEVEX.Machines.Networking.Components.JackpotComponent), typeof(global::BRITEVEX.Machines.Networking.Interfaces.IJackpot));
+            AppendAs(typeof(global::BRITEVEX.Machines.Slots.Games.Common.ViewContextDrivenFramePulse.ViewContextDrivenFramePulseComponent), typeof(global::BRITEVEX.Machines.Slots.Games.Common.ViewContextDrivenFramePulse.IViewContextDrivenFramePulseProvider));
         }
         public virtual int DefaultMultiEngineId { get; set; }
         public virtual dynamic GamePlayEvents { get; set; }
