@@ -363,7 +363,7 @@ namespace BRITEVEX.Machine.SSFF
                     ResourceId = Params.ResourceId,
                     ContestId = Params.ContestId,
                     GameViewContext = _gameViewContext,
-                    GlobalViewContext = ViewContext,
+                    GlobalViewContext = _globalViewContext,
                     Scenes = _slotScenes,
                     GameView = _gameView,
                     StartGameResponse = Params.Response,

@@ -1,5 +1,7 @@
 // Stand-in for the reel engine's ReelsEngine.Symbol: a tall icon of a machine's reels, its icon index, the cells it covers on a reel
-// (iconsInRowCount, its Height), how many of its rows show at once, and the one reel it stands on (-1: any reel).
+// (iconsInRowCount, its Height), how many of its rows show at once, and the one reel it stands on (-1: any reel). Its complex
+// index (the id the answers give the tall icon) is its index unless set (ours: no caller shows another rule; the watermark
+// detectors map each machine's complex indexes to indexes one to one).
 
 namespace ReelsEngine
 {
@@ -10,6 +12,7 @@ namespace ReelsEngine
         public Symbol(int index, int iconsInRowCount, int maxRowsShown, int specificReel = -1)
         {
             Index = index;
+            ComplexIndex = index;
             Height = iconsInRowCount;
             MaxRowsShown = maxRowsShown;
             SpecificReel = specificReel;

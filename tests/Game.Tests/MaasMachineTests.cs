@@ -51,6 +51,9 @@ namespace Game.Tests
                 Assert.Contains(machines.GetSlotData(13487).ComponentsTypes, c => c.Type == typeof(HappyLionCrackItMfeEndSessionComponent));
                 Assert.Contains(machines.GetSlotData(13488).ComponentsTypes, c => c.Type == typeof(ChasingFirefliesMfeEndSessionComponent));
                 Assert.Contains(machines.GetSlotData(526).ComponentsTypes, c => c.Type == typeof(MaasMultiEngineGameStateMachineWithFeatureManagerComponent));
+                // Its feature builder takes the slot's IJackpot, which no code-composed set gave (the data-driven set now does).
+                Assert.Contains(machines.GetSlotData(526).ComponentsTypes, c => c.Type == typeof(BRITEVEX.Machines.Networking.Components.JackpotComponent) &&
+                                                                               c.BaseType == typeof(BRITEVEX.Machines.Networking.Interfaces.IJackpot));
             }
         }
 

@@ -95,6 +95,38 @@ namespace Game.Tests
             }
         }
 
+        [Fact]
+        public void Machine400IsComposedWithTheEmotionSoundsItReplacesAndTheJackpotItsFeaturesTake()
+        {
+            var components = ComposedByTheMachineTables(400);
+            // It replaces the postponed emotion sounds, which its data-driven set lacked (it threw), and its feature builder
+            // takes the slot's IJackpot (no set gave one).
+            Assert.Contains(components, c => c.Type == typeof(BRITEVEX.Machines.Slots.Games.Common.PostponedEmotionSounds.PostponedCustomEmotionSoundsComponent));
+            Assert.Contains(components, c => c.Type == typeof(BRITEVEX.Machines.Networking.Components.JackpotComponent) &&
+                                             c.BaseType == typeof(BRITEVEX.Machines.Networking.Interfaces.IJackpot));
+        }
+
+        [Fact]
+        public void MachinesPuttingARebasedComponentInAnothersPlaceAreComposed()
+        {
+            // Each threw in Replace: the component written from its callers was no kind of the one it replaces.
+            Assert.Contains(ComposedByTheMachineTables(374), c => c.Type == typeof(BRITEVEX.Machines.Slots.Components.SeparatedFreespinsPopup.SeparatedStartFreespinsPopupComponent));
+            Assert.Contains(ComposedByTheMachineTables(469), c => c.Type == typeof(BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.Anticipation.CashSlotMegaWinPopupComponent));
+            Assert.Contains(ComposedByTheMachineTables(492), c => c.Type == typeof(BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.Composite.RespinsBalanceComponent));
+        }
+
+        /// <summary>The machine of the id as the machine tables compose it in a machine's scope (as MachineTablesTests builds one).</summary>
+        private IReadOnlyList<IComponentType> ComposedByTheMachineTables(int id)
+        {
+            using (var machine = _session.BeginLifetimeScope(b =>
+                   {
+                       b.RegisterType<ComponentFactory>();
+                       b.RegisterType<SlotContextInitializer>().As<ISlotContextInitializer>();
+                       b.RegisterType<ConfigLoader>();
+                   }))
+                return new CompositePririTix(machine.ResolveNamed<IEnumerable<IPririTix>>("PririTix")).GetSlotData(id).ComponentsTypes.ToList();
+        }
+
         public void Dispose()
         {
             _app.Dispose();

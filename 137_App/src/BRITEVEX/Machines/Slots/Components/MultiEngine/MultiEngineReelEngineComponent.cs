@@ -17,7 +17,7 @@ using BRITEVEX.Machines.Slots.Games.Common.Features.Dto.Icons;
 
 namespace BRITEVEX.Machines.Slots.Components.MultiEngine
 {
-    public partial class MultiEngineReelEngineComponent : ReelEngineComponent, IMultiEngineSwitcher
+    public partial class MultiEngineReelEngineComponent : ReelEngineComponent, IMultiEngineSwitcher, DefaultReelsEngine.IReelEngineEvent
     {
         public MultiEngineReelEngineComponent() : base(null) { }
 
