@@ -9,6 +9,13 @@ using BRITEVEX.Clans.API.Interfaces.Command;
 using BRITEVEX.Clans.API.Interfaces.Service;
 using BRITEVEX.Clans.Arena.ClanCreating.View;
 using BRITEVEX.Clans.Arena.Chests.ClanEligibility.UI;
+using BRITEVEX.Clans.Arena.Chests.ClanChestsCycleFinish.UI;
+using BRITEVEX.Clans.Arena.Challenges.Arena.View;
+using BRITEVEX.Clans.Arena.Navigation.View.Buttons;
+using BRITEVEX.Clans.Arena.Questions.View;
+using BRITEVEX.Contracts.Balance;
+using BRITEVEX.Wall.Challenge.UI;
+using Android.Content;
 using BRITEVEX.Clans.Arena.Commands.Params;
 using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.Clans.Arena.ClanSearching.View;
@@ -266,6 +273,8 @@ namespace Game.Tests
             var created = JObject.Parse(_server.RequestsTo("clans/public/v2/clans")[0].Body);
             Assert.Equal(("Wolves", "We *** win"), ((string)created["name"], (string)created["description"]));
             Assert.Contains("We always win", Assert.Single(_server.RequestsTo("content/moderate")).Body);
+            // The flow goes on to the "great" screen of the clan made; the test ends once it shows.
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ClanCreatingGreatPopup>(_root)) != null);
         }
 
         /// <summary>
@@ -298,12 +307,15 @@ namespace Game.Tests
                 "{\"userId\":\"5\",\"userRole\":\"Owner\",\"userInfo\":{\"userName\":\"Anna\"}}]}");
             _server.Store("user_messages/trigger", "{\"messages\":[]}");
             _server.Store("cycle/clan-1", "{\"cycleEndTimestamp\":0,\"totalPoints\":1250,\"rewards\":[],\"users\":[]}");
-            var bar = new JObject { ["items"] = new JArray(
+            var bar = new JObject { ["items"] = new JArray(new[] {
                 new JObject { ["position"] = 0, ["type"] = "MyClan", ["name"] = "My Clan" },
-                new JObject { ["position"] = 1, ["type"] = "Wall", ["name"] = "Wall" }) };
-            _server.Store("assets", new JArray(new[] { new JObject { ["id"] = "clans-art", ["data"] = new JArray(
-                new JObject { ["name"] = "clanNavigationBar", ["type"] = 3, ["data"] = bar.ToString() }) } }.Concat(assetPacks)).ToString());
+                new JObject { ["position"] = 1, ["type"] = "Wall", ["name"] = "Wall" } }.Concat(_barItems)) };
+            _server.Store("assets", new JArray(new[] { new JObject { ["id"] = "clans-art", ["data"] = new JArray(new[] {
+                new JObject { ["name"] = "clanNavigationBar", ["type"] = 3, ["data"] = bar.ToString() } }.Concat(_clansArt)) } }.Concat(assetPacks)).ToString());
         }
+
+        /// <summary>More pages of the clan's navigation bar, and more items of the clans' assets, for StoreClan.</summary>
+        private readonly List<JObject> _barItems = new List<JObject>(), _clansArt = new List<JObject>();
 
         private static JObject TextPack(string id, params (string name, string text)[] texts) => new JObject
         {
@@ -404,6 +416,85 @@ namespace Game.Tests
             Assert.False(_app.Host.Run(() => popup._rewardBtn.Hidden));
             Tap(popup, "closeBtn");
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ClanChestsEligibilityPopup>(_root)) == null);
+        }
+
+        [Fact]
+        public void AChestCycleLostPushedByTheServerShowsItsPopupWhoseButtonCollectsTheCoins()
+        {
+            _server.Store("clans/public/v2/users/me/clans", "{\"myClan\":{\"clanId\":\"clan-7\",\"role\":\"MEMBER\"}}");
+            _server.Store("reward/r-1", "null");
+            _app.Host.Run(() => _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Lobby);
+            _root = ((ViewContext)_app.Resolve<ObservableViewContext>().ViewContext).View;
+            var balance = _session.Resolve<IBalanceProvider>().Balance;
+            var before = balance.RealBalance;
+
+            // The chests cycle ended with the clan short of the chest: the server pushes the player's consolation reward.
+            _server.Push("messaging", "{\"id\":\"c-1\",\"type\":\"clan.chests.reward\",\"payload\":{\"rewardId\":\"r-1\"," +
+                "\"rewardType\":\"NOT_ELIGIBLE\",\"coinsAmount\":500,\"currentClanPoints\":300,\"eligibleClanPoints\":1200,\"userPoints\":40,\"achievedChests\":[]}}");
+
+            ChestCycleFinishLosePopup popup = null;
+            FeatureLogin.WaitUntil(() => (popup = _app.Host.Run(() => FeatureLogin.Find<ChestCycleFinishLosePopup>(_root))) != null);
+            Assert.Equal(("500", "300/1,200"), _app.Host.Run(() => (popup._coinsRewardTxt.TextLineRenderer.Text, popup._clanPointsTxt.TextLineRenderer.Text)));
+            Tap(popup, "closeBtn");
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ChestCycleFinishLosePopup>(_root)) == null);
+            Assert.Equal("POST", Assert.Single(_server.RequestsTo("reward/r-1")).Method);
+            Assert.Equal(before + 500, _app.Host.Run(() => balance.RealBalance));
+        }
+
+        [Fact]
+        public void AChallengePostOnTheWallOpensTheClansChallengeArenaWithItsProgress()
+        {
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:clan_challenges_server_path", _server.BaseUrl + "challenges/");
+            _server.Store("challenges/v2/clan/clan-1/challenges/ch-1", "{\"challengeId\":\"ch-1\",\"feature\":\"Arena\",\"position\":1," +
+                "\"challengeEndsInMillis\":3600000,\"goal\":50,\"progress\":20,\"assetId\":55,\"rewards\":[{\"bundleId\":\"b-1\",\"progressPosition\":50,\"rewardId\":\"r-1\",\"milestoneId\":1}]}");
+            _server.Store("bundles", "[{\"id\":\"b-1\",\"name\":\"Final\",\"skuUnits\":[{\"id\":\"u-1\",\"skuId\":\"0\",\"multiplier\":1,\"data\":{\"amount\":9000}}]}]");
+            var post = OpenWallWith<WallChallengeMessageItem>("{\"messageId\":\"m-c\",\"channel\":\"COMMON\",\"messageType\":\"ChallengesEvent\"," +
+                    "\"timestampMs\":600,\"assetId\":\"post-art\",\"payload\":{\"challengeId\":\"ch-1\",\"assetId\":55,\"endTs\":3601000,\"expirationTs\":7201000}}",
+                TextPack("post-art", ("ChallengeMessageHeadLine", "Spin together"), ("ChallengeMessageSubtitle", "All of us"), ("ChallengeMessageButtonName", "Go"),
+                    ("ChallengeMessageNotificationTitleTemplate", "t"), ("ChallengeMessageNotificationSubtitle", "s")),
+                TextPack("55", ("ChallengeArenaHeader", "Spin Marathon"), ("ChallengeArenaCtaActionType", "DEEP_LINK"), ("ChallengeArenaButtonText", "Spin")));
+
+            Tap(post, "doBtn");
+
+            ClanChallengesArenaView arena = null;
+            FeatureLogin.WaitUntil(() => (arena = _app.Host.Run(() => FeatureLogin.Find<ClanChallengesArenaView>(_root))) != null);
+            Assert.Equal("Spin Marathon", _app.Host.Run(() => FeatureLogin.Find<BitmapTextNode>(arena, "headerTxt").TextLineRenderer.Text));
+            Assert.NotEmpty(_server.RequestsTo("challenges/v2/clan/clan-1/challenges/ch-1"));
+        }
+
+        [Fact]
+        public void AnOfficersInviteButtonSharesTheClansInviteLinkWithItsLogo()
+        {
+            _app.Resolve<DynamicConfigStore>().Set("redirector:redirect_url", "https://go.example/r");
+            _server.Store("img/share.png", "png");
+            _clansArt.Add(new JObject { ["name"] = "inviteButtonAvailable", ["type"] = 1, ["data"] = "show" });
+            _clansArt.Add(new JObject { ["name"] = "clanSharingLogo", ["type"] = 2, ["data"] = _server.BaseUrl + "img/share.png" });
+            OpenClanLobby();
+
+            Tap(_root, "listUserBtn");
+
+            FeatureLogin.WaitUntil(() => _app.Host.StartedActivities.Any(i => i.Action == Intent.ActionSend));
+            var link = _app.Game.Platform.ClipBoard.GetText();
+            Assert.StartsWith("https://go.example/r?join_clan_id=clan-1&clan_type=", link);
+            Assert.Equal("Join my clan! " + link, _app.Host.StartedActivities.Single(i => i.Action == Intent.ActionSend).GetStringExtra(Intent.ExtraText));
+        }
+
+        [Fact]
+        public void TheNavigationsFaqPageShowsTheClanQuestions()
+        {
+            _barItems.Add(new JObject { ["position"] = 2, ["type"] = "More", ["name"] = "More" });
+            _barItems.Add(new JObject { ["position"] = 3, ["type"] = "FAQ", ["name"] = "FAQ" });
+            _clansArt.Add(new JObject { ["name"] = "questions", ["type"] = 3, ["data"] = "{\"items\":[{\"orderId\":2,\"question\":\"Who leads?\",\"answer\":\"The owner\"}," +
+                "{\"orderId\":1,\"question\":\"How to join?\",\"answer\":\"Tap join\"}]}" });
+            OpenClanLobby();
+
+            Tap(_app.Host.Run(() => FeatureLogin.Find<ClanNavigationMoreButton>(_root)), "button");
+            Tap(_app.Host.Run(() => FeatureLogin.Find<ClanNavigationMoreMenuButton>(_root)), "button");
+
+            ClanQuestionPopup questions = null;
+            FeatureLogin.WaitUntil(() => (questions = _app.Host.Run(() => FeatureLogin.Find<ClanQuestionPopup>(_root))) != null);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FindAll<ClanQuestionItem>(questions).Count) == 2);
         }
 
         private static List<T> FindAll<T>(AbstractNode node) where T : AbstractNode

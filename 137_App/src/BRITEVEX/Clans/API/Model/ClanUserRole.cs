@@ -1,4 +1,6 @@
-// A player's role in a clan, as the clans server names it (read case-insensitively); None for one not in it.
+// A player's role in a clan, as the clans server names it (read case-insensitively); None for one not in it. Admin is
+// the Owner and Mentor the Officer under the names 123's lobby also reads them by (the invite button and the chest reward
+// page for Admin/Mentor, the member page for Owner/Officer, the owner's kick for a viewer who is Admin).
 namespace BRITEVEX.Clans.API.Model
 {
     public enum ClanUserRole
@@ -6,9 +8,9 @@ namespace BRITEVEX.Clans.API.Model
         None,
         Member,
         Owner,
-        Admin,
+        Admin = Owner,
         Officer,
-        Mentor,
+        Mentor = Officer,
         Guest,
         NotMember,
         NoRole

@@ -1,9 +1,9 @@
-// Stand-in written from the program's callers: BRITEVEX.Clans.API.Chests.ClanChestsCycleFinish.Model.ChestCycleFinishCollectError is used here but not held by this program.
-
+// The chests server's error codes for collecting a finished cycle's reward (123's ClanChestsCycleFinishMessageService
+// reads a failed collect under ChestCollectFailed; its API allows that code, 2860002, in the collect's answer).
 namespace BRITEVEX.Clans.API.Chests.ClanChestsCycleFinish.Model
 {
-    public partial class ChestCycleFinishCollectError
+    public enum ChestCycleFinishCollectError : long
     {
-        public static long ChestCollectFailed { get; set; }
+        ChestCollectFailed = 2860002
     }
 }
