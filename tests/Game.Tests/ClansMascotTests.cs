@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Autofac;
+using BRITEVEX.ClansMascot.Character.Tutorial.View;
 using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.Wall.API;
@@ -46,7 +47,7 @@ namespace Game.Tests
             _server.Store("assets", "[{\"id\":\"m-assets\",\"data\":[{\"name\":\"HeaderProgressHeadline\",\"type\":1,\"data\":\"Dress up the mascot\"}]}]");
             _server.Store("bundles", "[{\"id\":\"b-1\",\"name\":\"Hat\",\"skuUnits\":[{\"id\":\"u-1\",\"skuId\":\"0\",\"multiplier\":1,\"data\":{\"amount\":5000}}]}]");
             _session = FeatureLogin.LogIn(_app, _server, BRITEVEX.Contracts.Session.LoginMode.Standalone,
-                new[] { GameFeature.ClanMascot, GameFeature.ClanMascotAbTest_AB_Client }, GameFeatureString.ClanMascot).GetAwaiter().GetResult();
+                new[] { GameFeature.ClanMascot, GameFeature.ClanMascotAbTest_AB_Client, GameFeature.FtrTutorial }, GameFeatureString.ClanMascot).GetAwaiter().GetResult();
         }
 
         [Fact]
@@ -180,6 +181,49 @@ namespace Game.Tests
                 _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(holder, "someMascotProgressBtn").Tap());
                 Assert.True(clicked);
             }
+        }
+
+        [Fact]
+        public void TheClanLobbysMascotShowsItsIntroTutorialWhoseStepsGoToTheTutorialService()
+        {
+            StoreChallenge("\"challengeEndsInMillis\":3600000,\"goal\":50,\"progress\":4");
+            // The clan's mascot intro (its tutorials' prefix and "clanLobby") is on its first step.
+            var step = "{\"position\":1,\"stepData\":{\"dataType\":\"unknown\"},\"rewards\":[]}";
+            _server.Store("tutorials", "{\"available\":[\"mascot_clanLobby\"]}");
+            _server.Store("tutorial/steps", "[" + step + "]");
+            _server.Store("tutorial/step", step);
+            _server.Store("public/v2/proceed", "{\"tutorial\":null,\"stepRewardResults\":[]}");
+            var bus = _app.Resolve<IEventBusService>();
+            var lobby = _app.Host.Run(() =>
+            {
+                _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Lobby;
+                return _app.Resolve<IObservableViewContext>().ViewContext;
+            });
+            AskStatus("token-5");
+            var holder = _app.Host.Run(() =>
+            {
+                var node = new ContainerNode(_app.Game) { Id = "mascotHolder" };
+                ((Core.UI.IViewContext<ContainerNode>)lobby).View.AddChild(node);
+                return node;
+            });
+
+            _app.Host.Run(() => bus.PublishRequest<UnitSerializable>("BRITEVEX.ClansMascot", "InitAndRunMascot", new Request(new Dictionary<string, object>
+            {
+                ["ClanId"] = "clan-7", ["ViewType"] = "Default", ["PresentationId"] = "p-5", ["ViewContextId"] = lobby.Id
+            })));
+            ClansMascotIntroTutorialView intro = null;
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() =>
+            {
+                bus.SerializeAndPublish("BRITEVEX.ClansMascot", "UpdateMascotHolder", new Request(new Dictionary<string, object>
+                {
+                    ["HolderId"] = "mascotHolder", ["PresentationId"] = "p-5"
+                }));
+                return (intro = FeatureLogin.Find<ClansMascotIntroTutorialView>(lobby.View)) != null;
+            }));
+            _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(intro, "continueBtn").Tap());
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("public/v2/proceed").Count == 1);
+            Assert.Contains("mascot_clanLobby", _server.RequestsTo("public/v2/proceed")[0].Body);
         }
 
         [Fact]
