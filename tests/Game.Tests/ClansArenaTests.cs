@@ -13,6 +13,7 @@ using BRITEVEX.Clans.Arena.Chests.ClanChestsCycleFinish.UI;
 using BRITEVEX.Clans.Arena.Challenges.Arena.View;
 using BRITEVEX.Clans.Arena.Navigation.View.Buttons;
 using BRITEVEX.Clans.Arena.Questions.View;
+using BRITEVEX.CommonViews.Popups;
 using BRITEVEX.Contracts.Balance;
 using BRITEVEX.Wall.Challenge.UI;
 using Android.Content;
@@ -440,6 +441,30 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ChestCycleFinishLosePopup>(_root)) == null);
             Assert.Equal("POST", Assert.Single(_server.RequestsTo("reward/r-1")).Method);
             Assert.Equal(before + 500, _app.Host.Run(() => balance.RealBalance));
+        }
+
+        [Fact]
+        public void AChestCycleRewardWhoseCollectFailsTellsTheConnectionIsLostAndCreditsNothing()
+        {
+            // The chests server has nothing for the reward's collect (it answers 404).
+            _server.Store("clans/public/v2/users/me/clans", "{\"myClan\":{\"clanId\":\"clan-7\",\"role\":\"MEMBER\"}}");
+            _app.Host.Run(() => _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Lobby);
+            _root = ((ViewContext)_app.Resolve<ObservableViewContext>().ViewContext).View;
+            var balance = _session.Resolve<IBalanceProvider>().Balance;
+            var before = balance.RealBalance;
+            _server.Push("messaging", "{\"id\":\"c-2\",\"type\":\"clan.chests.reward\",\"payload\":{\"rewardId\":\"r-2\"," +
+                "\"rewardType\":\"NOT_ELIGIBLE\",\"coinsAmount\":500,\"currentClanPoints\":300,\"eligibleClanPoints\":1200,\"userPoints\":40,\"achievedChests\":[]}}");
+            ChestCycleFinishLosePopup popup = null;
+            FeatureLogin.WaitUntil(() => (popup = _app.Host.Run(() => FeatureLogin.Find<ChestCycleFinishLosePopup>(_root))) != null);
+
+            Tap(popup, "closeBtn");
+
+            GenericErrorPopup error = null;
+            FeatureLogin.WaitUntil(() => (error = _app.Host.Run(() => FeatureLogin.Find<GenericErrorPopup>(_root))) != null);
+            Assert.Equal("Connection lost", _app.Host.Run(() => error.Title.Text));
+            Tap(error, "btn_ok");
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ChestCycleFinishLosePopup>(_root)) == null);
+            Assert.Equal(before, _app.Host.Run(() => balance.RealBalance));
         }
 
         [Fact]
