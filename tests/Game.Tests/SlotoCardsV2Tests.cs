@@ -6,6 +6,7 @@ using System.Linq;
 using Autofac;
 using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.Segmentation.API;
+using BRITEVEX.SlotoCards.API.Model;
 using BRITEVEX.SlotoCardsV2.AceChallengeProgress.Api.Context;
 using BRITEVEX.SlotoCardsV2.Album.Album.View;
 using BRITEVEX.SlotoCardsV2.Album.Card.Info.View;
@@ -19,6 +20,8 @@ using BRITEVEX.SlotoCardsV2.CardsReceived.View;
 using DynamicConfig;
 using EventBus;
 using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Widgets;
+using Newtonsoft.Json.Linq;
 using Server;
 using SF.Common.View.Communication;
 using Xunit;
@@ -53,7 +56,7 @@ namespace Game.Tests
             _app.Resolve<DynamicConfigStore>().Set("stage_data:collectibles_server_path", _server.BaseUrl + "collectibles/");
             _app.Resolve<DynamicConfigStore>().Set("collectibles:triggers_assets_id", "crs");
             _server.Store("assets", Assets);
-            _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.SlotoCardsV2).GetAwaiter().GetResult();
+            _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.SlotoCardsV2, GameFeatureString.ClansAlbumMilestoneSetCompletion).GetAwaiter().GetResult();
         }
 
         [Fact]
@@ -82,6 +85,36 @@ namespace Game.Tests
             var viewContext2 = _app.Resolve<IObservableViewContext>().ViewContext;
             var album = _app.Host.Run(() => FeatureLogin.Find<AlbumView>(viewContext2.View));
             Assert.NotNull(album);
+        }
+
+        [Fact]
+        public void An_album_of_a_milestone_skin_shows_the_starter_kits_progress_from_the_milestone_service()
+        {
+            // The current album, 26, has the jungle skin, whose album shows the starter kit's milestone strip.
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:milestone_service_path", _server.BaseUrl + "milestones/");
+            _server.Store("collectibles/collection", "{\"id\":1,\"albums\":[{\"id\":26,\"state\":\"OPENED\",\"millisecondsToClose\":86400000}]}");
+            _server.Store("collectibles/album/26/config", "{\"id\":26,\"name\":\"Jungle\",\"sets\":[{\"id\":260,\"name\":\"First\",\"cards\":[{\"id\":2600,\"setId\":260,\"name\":\"a\",\"rareness\":1,\"type\":\"SIMPLE\"}]}]}");
+            _server.Store("collectibles/album/26/state", "{\"Id\":26,\"Sets\":[{\"Id\":260,\"Cards\":[]}]}");
+            _server.Store("collectibles/album/26/benefits", "{\"id\":26,\"reward\":5000000,\"bundleRewards\":[],\"sets\":[{\"id\":260,\"reward\":100000,\"bundleRewards\":[]}]}");
+            // The player's starter kit: 350 of 500 points, two milestones with their case pictures, and the kit's card pictures.
+            _server.Store("milestones/COLLECTIBLES_SET_COMPLETION", "{\"milestoneId\":\"sk-1\",\"currentPoints\":350,\"maxPoints\":500,\"assetId\":90," +
+                "\"milestones\":[{\"points\":500,\"assetId\":92,\"rewards\":[]},{\"points\":300,\"assetId\":91,\"rewards\":[]}]}");
+            JObject Pack(string id, IEnumerable<string> names) => new JObject
+            {
+                ["id"] = id, ["data"] = new JArray(names.Select(name => new JObject { ["name"] = name, ["type"] = 1, ["data"] = "http://cdn/" + id + "/" + name + ".png" }))
+            };
+            var cases = new[] { "case_small", "case_big" };
+            _server.Store("assets", new JArray(JArray.Parse(Assets).Concat(new[] { Pack("91", cases), Pack("92", cases),
+                Pack("90", Enum.GetNames(typeof(SlotoCardType)).Select(type => "card_" + type.ToLower()).Append("card_wild").Distinct()) })).ToString());
+            var viewContext = _app.Resolve<IObservableViewContext>().ViewContext;
+
+            _app.Host.Run(() => _session.Resolve<GenericCommandProxy>().Execute(Topic, "OpenGallery",
+                new GalleryContext(viewContext, -1, -1, GalleryOpenSource.Lobby)));
+
+            BitmapTextNode progress = null;
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => (progress = FeatureLogin.Find<BitmapTextNode>(viewContext.View, "statterKitProgressTxt")) != null
+                && progress.TextRenderer.Text == "350/500"), 30000);
+            Assert.Single(_server.RequestsTo("milestones/COLLECTIBLES_SET_COMPLETION"));
         }
 
         [Fact]

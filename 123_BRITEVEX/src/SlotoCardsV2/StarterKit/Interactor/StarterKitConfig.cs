@@ -23,7 +23,9 @@ namespace BRITEVEX.SlotoCardsV2.StarterKit.Interactor
             var resultNames = System.Enum.GetNames(typeof (SlotoCardType)).Select(c => MilestonePrizePreviewCardsPrefix + c.ToLower()).ToList();
             resultNames.Add(WildFullNameCardName);
             MilestoneAssetImageNames = new[] { MilestoneImageSmallAssetName, MilestoneImageBigAssetName};
-            CommonAssetsImagesNames = resultNames;
+            // Each name once: the card types hold Wild as well, and the loading compares the pictures it got, by name,
+            // with the number of names asked.
+            CommonAssetsImagesNames = resultNames.Distinct().ToList();
         }
 
         public string MilestonePrizePreviewCardsPrefix { get; }
