@@ -12,7 +12,6 @@ using BRITEVEX.Segmentation.API;
 using DynamicConfig;
 using EventBus;
 using Server;
-using SF.Common.GameState;
 using SF.Common.View;
 using SF.Common.View.Communication;
 using Xunit;
@@ -58,9 +57,6 @@ namespace Game.Tests
                 FeatureLogin.WaitUntil(() => app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Mobile.Login.Platforms.View.LoginScreenWithOneConnect>(app.Game.RootCanvas)) != null);
                 app.Input("tap LaterBtn");
                 FeatureLogin.WaitForSession(app);
-                // The screen's state (the lobby, then a machine) is set as the feature tests set it: no screen of the program sets it.
-                var screenState = app.Resolve<ObservableViewContext>();
-                app.Host.Run(() => screenState.ViewContextApplicationState = ApplicationState.Lobby);
                 var session = app.Resolve<StartupLogin>().AuthenticatedScope;
                 var games = app.Resolve<IGamesProvider>().GamesRepository;
                 FeatureLogin.WaitUntil(() => games.GetById(15) != null);
@@ -69,7 +65,6 @@ namespace Game.Tests
                 var bus = app.Resolve<IEventBusService>();
                 using (bus.Subscribe<SF.Common.View.ViewContext>("BRITEVEX.Machines:MachinesActivity", "SceneInitialized", c => machineView = c.View))
                     Machine15.Load(app, _server, session, 1000, games.GetById(15));
-                app.Host.Run(() => screenState.ViewContextApplicationState = ApplicationState.Machine);
                 var balance = app.Host.Run(() => session.Resolve<IBalanceProvider>().Balance.RealBalance);
                 _server.Enqueue("slots/spin", 200, "{\"winType\":\"MEGA_WIN\",\"spinResult\":{\"viewReels\":[[5,1,5],[6,1,6],[7,1,7],[8,1,8],[9,1,9]],\"totalBet\":100," +
                     "\"winAmount\":5000,\"linesCount\":20,\"winLines\":[{\"lineId\":0,\"winAmount\":5000,\"icons\":[1,1,1,1,1]}],\"features\":[],\"featureStates\":[]}," +

@@ -8,6 +8,8 @@ using BRITEVEX.Machines.Controllers;
 using EventBus;
 using EventBus.Extensions;
 using SF.Common.Controllers.Infra;
+using SF.Common.GameState;
+using SF.Common.View.Communication;
 using XLog;
 
 namespace BRITEVEX.Machines.Registration
@@ -19,7 +21,9 @@ namespace BRITEVEX.Machines.Registration
     /// (back to the lobby, or switched) is removed. The machine's top panel (its art and indicators are in no file) is
     /// answered here: on "StartStopSlot"/"InitTopPanel" the machine gets its top panel (MachinesTopPanelController), and
     /// "EndInitTopPanel" is published once the panel is set up, and its
-    /// level-up animation start with its end.
+    /// level-up animation start with its end. The host sets the screen's state as the screens would: a machine ready
+    /// for its spin is MachineReady, then Machine while it is shown; a machine that completes is MachineClosed, then
+    /// Lobby unless the next game loads.
     /// </summary>
     public class MachinesHostController : ControllerBase
     {
@@ -27,15 +31,18 @@ namespace BRITEVEX.Machines.Registration
 
         private readonly IEventBusService _eventBusService;
         private readonly IControllerFactory _controllerFactory;
+        private readonly ObservableViewContext _screen;
         private IDisposable _subscription;
+        private IDisposable _readySubscription;
         private IDisposable _topPanelSubscription;
         private IDisposable _levelUpSubscription;
         private SlotRootController _slot;
 
-        public MachinesHostController(IEventBusService eventBusService, IControllerFactory controllerFactory)
+        public MachinesHostController(IEventBusService eventBusService, IControllerFactory controllerFactory, ObservableViewContext screen)
         {
             _eventBusService = eventBusService;
             _controllerFactory = controllerFactory;
+            _screen = screen;
         }
 
         /// <summary>The machine that runs now; null in the lobby.</summary>
@@ -47,6 +54,12 @@ namespace BRITEVEX.Machines.Registration
             _topPanelSubscription = _eventBusService.SubscribeSimple("StartStopSlot", "InitTopPanel", InitTopPanel);
             _levelUpSubscription = _eventBusService.SubscribeSimple("StartStopSlot", "TopPanelShowLevelUpAnimationStart",
                 () => _eventBusService.PublishSimple("StartStopSlot", "TopPanelShowLevelUpAnimationEnd"));
+            _readySubscription = _eventBusService.SubscribeDeserializableData<EventStreamBridge.Contracts.SlotGameInfoDto>("BRITEVEX.Machine.SSFF",
+                "MachineReadyForSpin", _ =>
+                {
+                    _screen.ViewContextApplicationState = ApplicationState.MachineReady;
+                    _screen.ViewContextApplicationState = ApplicationState.Machine;
+                });
         }
 
         /// <summary>The running machine gets its top panel (once), then is told it is set up.</summary>
@@ -85,8 +98,11 @@ namespace BRITEVEX.Machines.Registration
             if (ReferenceEquals(_slot, slot))
                 _slot = null;
             RemoveController(slot);
+            _screen.ViewContextApplicationState = ApplicationState.MachineClosed;
             if (result is SwitchToGameResult switchResult && _slot == null && !IsDisposed)
                 Launch(switchResult.Event);
+            else if (_slot == null && !IsDisposed)
+                _screen.ViewContextApplicationState = ApplicationState.Lobby;
             return Task.CompletedTask;
         }
 
@@ -95,6 +111,7 @@ namespace BRITEVEX.Machines.Registration
             _subscription?.Dispose();
             _topPanelSubscription?.Dispose();
             _levelUpSubscription?.Dispose();
+            _readySubscription?.Dispose();
         }
     }
 }

@@ -1,7 +1,8 @@
 // Stand-in for the framework's current view context (SF.Common.View.Communication.ObservableViewContext): the screen on
 // top is the machine screen's view context (the lobby is not in the build); views may be shown on it unless the
 // screen says otherwise (CanViewContextShow is set false while it cannot show, e.g. during loading); the screen's state
-// (a machine ready or closed) is set by the screen, and its change raised.
+// is set by the screens (the lobby after sign-in by StartupLogin, a machine ready or closed by the machines host), and its
+// change raised.
 using Autofac;
 using BRITEVEX.AutofacExtensions;
 using SF.Common.UI;
