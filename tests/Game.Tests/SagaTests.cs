@@ -79,10 +79,37 @@ namespace Game.Tests
         [Fact]
         public void TheLastAvailableIslandOpensFromTheMapWithItsSteps()
         {
+            var island = OpenIsland("Locked");
+
+            // The map goes on to the island: its steps are asked of the server and shown over the island's
+            // background, where the island's assets place them.
+            Assert.Single(_server.RequestsTo("saga/world/w1/island/i1/info"));
+            var steps = _app.Host.Run(() => FeatureLogin.Find<AbstractNode>(island, "stepContainer") is ContainerNode container
+                ? container.Children.Select(step => (step.GetType().Name, step.TransformModel.Position.X)).ToArray() : null);
+            Assert.Equal(new[] { "SagaIslandMachineView", "SagaIslandPrizeView" }, steps.Select(step => step.Name));
+            Assert.Equal(400f / 100f, steps[1].X / steps[0].X, 3);
+        }
+
+        [Fact]
+        public void AnOpenPrizeStepsRewardIsCollectedAndShown()
+        {
+            _server.Store("collect", "{\"rewardResults\":[{\"skuId\":\"0\",\"statusCode\":0,\"data\":{\"amount\":5000}}]}");
+            var island = OpenIsland("Open");
+
+            _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Saga.View.Island.SagaIslandPrizeView>(island)._btnOpen.Tap());
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Saga.View.CollectReward.SagaCollectRewardRewardPopup>(
+                _app.Resolve<IObservableMachineViewContext>().ViewContext.View)) != null);
+            Assert.Contains("rewardId=p1", Assert.Single(_server.RequestsTo("collect")).Query);
+        }
+
+        /// <summary>Opens the world's first island from the map, its prize step (after its machine) in the given status.</summary>
+        private BRITEVEX.Saga.View.Island.SagaIslandView OpenIsland(string prizeStatus)
+        {
             StoreWorld();
             _server.Store("saga/world/w1/island/i1/info", "{\"assetId\":\"saga-i1\",\"ttl\":3600,\"totalSagaPoints\":3,\"featureKey\":\"saga\",\"steps\":[" +
                 "{\"stepId\":\"s1\",\"type\":\"Machine\",\"status\":\"Open\",\"stepLinks\":[\"s2\"],\"stepData\":{\"machineId\":15,\"sagaPointsInfo\":{\"currentSagaPoints\":3,\"sagaPointsGoal\":10},\"taskRewards\":[]}}," +
-                "{\"stepId\":\"s2\",\"type\":\"Prize\",\"status\":\"Locked\",\"stepLinks\":[],\"stepData\":{\"rewardId\":\"p1\",\"sagaPointsInfo\":{\"currentSagaPoints\":0,\"sagaPointsGoal\":0},\"taskRewards\":[]}}]}");
+                "{\"stepId\":\"s2\",\"type\":\"Prize\",\"status\":\"" + prizeStatus + "\",\"stepLinks\":[],\"stepData\":{\"rewardId\":\"p1\",\"sagaPointsInfo\":{\"currentSagaPoints\":0,\"sagaPointsGoal\":0},\"taskRewards\":[]}}]}");
             _server.Store("cdn/island.png", "PNG");
             StoreAssets(("saga-w1", "worldMapConfig", 3, WorldMap), ("saga-i1", "stepsConfigs", 3,
                 "{\"configs\":[{\"stepId\":\"s1\",\"positionX\":100,\"positionY\":100},{\"stepId\":\"s2\",\"positionX\":400,\"positionY\":100}]}"),
@@ -94,16 +121,10 @@ namespace Game.Tests
             _app.Host.Run(() => _app.Resolve<IEventBusService>().PublishRequestSafe<UnitSerializable>("BRITEVEX.Saga", "OpenSagaScreen",
                 new SagaNavigationParameters { NavigationType = (int)SagaNavigationType.LastAvailableIsland }));
 
-            // The map goes on to the island: its steps are asked of the server and shown over the island's
-            // background, where the island's assets place them.
             BRITEVEX.Saga.View.Island.SagaIslandView island = null;
             FeatureLogin.WaitUntil(() => (island = _app.Host.Run(() =>
                 FeatureLogin.Find<BRITEVEX.Saga.View.Island.SagaIslandView>(_app.Resolve<IObservableMachineViewContext>().ViewContext.View))) != null);
-            Assert.Single(_server.RequestsTo("saga/world/w1/island/i1/info"));
-            var steps = _app.Host.Run(() => FeatureLogin.Find<AbstractNode>(island, "stepContainer") is ContainerNode container
-                ? container.Children.Select(step => (step.GetType().Name, step.TransformModel.Position.X)).ToArray() : null);
-            Assert.Equal(new[] { "SagaIslandMachineView", "SagaIslandPrizeView" }, steps.Select(step => step.Name));
-            Assert.Equal(400f / 100f, steps[1].X / steps[0].X, 3);
+            return island;
         }
 
         private const string WorldMap = "{\"height\":768,\"islands\":[{\"islandId\":\"i1\",\"x\":100,\"y\":200},{\"islandId\":\"i2\",\"x\":600,\"y\":200}]}";
