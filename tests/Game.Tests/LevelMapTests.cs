@@ -77,6 +77,22 @@ namespace Game.Tests
             Assert.False(PingAvailability());
         }
 
+        [Fact]
+        public async Task TheLobbyIconOpensThePlayersMapWithItsLevelsAndMilestones()
+        {
+            _server.Store("level_map/map", "{\"progress\":3,\"prevShownLevel\":3,\"stepsCount\":10,\"restored\":false,\"milestones\":[" +
+                "{\"level\":5,\"status\":\"locked\",\"rewardId\":\"r-5\",\"rewardType\":\"coins\"}]}");
+            // The popup's art places the road's curve (its points P0-P3) across the screen.
+            File.WriteAllText(Path.Combine(_root, "LevelMap/Popups/sceneLevelMapPopup@.object"), "levelMapPopup/P0@-100,0\nlevelMapPopup/P1@300,0\nlevelMapPopup/P2@600,0\nlevelMapPopup/P3@1000,0");
+            await EnterTheLobby(claimed: true);
+            FeatureLogin.WaitUntil(() => PingAvailability() == true);
+
+            _app.Host.Run(() => _session.Resolve<IEventBusService>().Publish("LevelMap", "OpenLevelMap", LevelMapOpenSource.LobbyIcon));
+
+            FeatureLogin.WaitUntil(() => Find<BRITEVEX.LevelMap.MapPopup.View.LevelMapPopup>() != null);
+            Assert.Single(_server.RequestsTo("level_map/map"));
+        }
+
         public void Dispose()
         {
             if (_session != null)

@@ -121,11 +121,14 @@ namespace Monosyne.Content
             // "parent/child:ProgressBarNode" a widget of that type (Monosyne.Scene.V3.Widgets, or a full type name as
             // "parent/child:SF.Common.UI.ModelView.CheckBoxNode", or a node that holds no children, as a text node), and a
             // text node's text after '=' ("parent/txt:Monosyne.Scene.V3.BitmapTextNode={0} SPINS", as the art holds it), and
-            // a state of the node's state machine after '#' ("parent/child#204": views that ask which states the art has).
+            // a state of the node's state machine after '#' ("parent/child#204": views that ask which states the art has),
+            // and the node's position after '@' ("parent/P0@-100,50": views that lay out by where the art places a node).
             if (scene is ContainerNode root)
             {
-                foreach (var entry in ReadText(name).Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0))
+                foreach (var placed in ReadText(name).Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0))
                 {
+                    var position = System.Text.RegularExpressions.Regex.Match(placed, "@(-?[0-9.]+),(-?[0-9.]+)$");
+                    var entry = position.Success ? placed.Substring(0, position.Index) : placed;
                     var stateAt = entry.IndexOf('=') < 0 ? entry.IndexOf('#') : -1;
                     var line = stateAt < 0 ? entry : entry.Substring(0, stateAt);
                     AbstractNode reached = root;
@@ -165,6 +168,10 @@ namespace Monosyne.Content
                     }
                     if (stateAt >= 0)
                         reached.StateMachine.FindStateById(entry.Substring(stateAt + 1));
+                    if (position.Success)
+                        reached.TransformModel.Position = new Vector2D(
+                            float.Parse(position.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture),
+                            float.Parse(position.Groups[2].Value, System.Globalization.CultureInfo.InvariantCulture));
                 }
             }
             return scene;
