@@ -1,9 +1,17 @@
 using System;
 using System.IO;
+using System.Linq;
 using Autofac;
 using BRITEVEX.Contracts.Session;
 using BRITEVEX.EventBusExtensions.Slots;
+using BRITEVEX.EventBusExtensions.Commands;
+using BRITEVEX.Contracts.Property;
+using BRITEVEX.Games.API.Command;
+using BRITEVEX.Games.API.Command.UpdateMachines;
+using BRITEVEX.Shared.GameMode;
+using BRITEVEX.Games.API.Games;
 using BRITEVEX.SagaJackpot.Contracts;
+using BRITEVEX.SagaJackpot.View.Popup;
 using BRITEVEX.Segmentation.API;
 using EventBus;
 using EventBus.Extensions;
@@ -11,6 +19,7 @@ using Monosyne.Scene.V3;
 using Server;
 using SF.Common.GameState;
 using SF.Common.View;
+using SF.Common.View.CanvasFactory;
 using SF.Common.View.Communication;
 using Xunit;
 
@@ -31,8 +40,7 @@ namespace Game.Tests
 
         public SagaJackpotTests()
         {
-            Directory.CreateDirectory(Path.Combine(_root, "Saga/JackpotPanel"));
-            File.WriteAllText(Path.Combine(_root, "Saga/JackpotPanel/sceneJackpotPanel@.object"), "");
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.SagaJackpot");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
@@ -58,6 +66,52 @@ namespace Game.Tests
             Assert.True(first.IsCreatedSuccessfully);
 
             Assert.False(RequestPanel().IsCreatedSuccessfully);
+        }
+
+        [Fact]
+        public void AWheelReadyOnTheServerIsShownWhenTheAdventureRoomsSlotIsIdleAndPlayedOnItsButton()
+        {
+            // The wheel's four rings: 16, 12, 8 wedges and the jackpot's one.
+            var circles = new[] { 16, 12, 8, 1 }.Select((count, circle) => "{\"circleId\":" + circle + ",\"wedges\":[" +
+                string.Join(",", Enumerable.Range(0, count).Select(w => "{\"id\":" + w + ",\"type\":\"COINS\",\"winAmount\":700}")) + "]}");
+            _server.Store("communal_jackpot/game/g-1", "{\"assetId\":\"\",\"circles\":[" + string.Join(",", circles) + "]}");
+            _server.Store("adventures", "[{\"id\":42,\"name\":\"Island\",\"isAdventureRoom\":true}]");
+            _session.Resolve<GenericCommandProxy>().Execute("BRITEVEX.Games:MachinesService", "UpdateMachines",
+                new UpdateMachinesCommandParams { MachineType = "adventures", GamesRepository = _app.Resolve<IGamesProvider>().GamesRepository })
+                .GetAwaiter().GetResult();
+            // An adventure room's slot is initialized in the machine, with its canvas registered as 064's slot registers it.
+            var slot = _app.Host.Run(() =>
+            {
+                _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Lobby;
+                _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Machine;
+                var context = _app.Resolve<IObservableMachineViewContext>().ViewContext;
+                var layer = new ContainerNode(context.View.Game);
+                context.View.AddChild(layer);
+                var canvas = new CanvasFactory();
+                canvas.SetContainer((int)CanvasFactoryLayer.StaticInfoHigh, layer);
+                canvas.SetContainer(SlotRowTypes.Row3, new ContainerNode(context.View.Game) { Id = "row3" });
+                _app.Resolve<ICanvasFactoryRegister>().RegisterFactoryWithId("SlotController", canvas);
+                _app.Resolve<IEventBusService>().Publish("BRITEVEX.Machines:MachinesActivity", "Initialized",
+                    new SlotInitializedParams { GameId = 42, ViewContext = context });
+                return (ContainerNode)context.View;
+            });
+
+            _server.Push("messaging", "{\"id\":\"m2\",\"type\":\"communal.gameReady\",\"payload\":{\"gameId\":\"g-1\"}}");
+            SagaJackpotWheelMiniGamePopup wheel = null;
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("BRITEVEX.Machines:SlotActivities", "SlotActivitiesUpdated",
+                    new SlotActivityContext(false, false, false, false, false, false, true)));
+                return (wheel = _app.Host.Run(() => slot.FindByType<SagaJackpotWheelMiniGamePopup>().FirstOrDefault())) != null;
+            });
+            _server.Store("communal_jackpot/game/g-1/play", "{\"prizePools\":[],\"circles\":[" +
+                string.Join(",", Enumerable.Range(0, 4).Select(c => "{\"circleId\":" + c + ",\"wedgeId\":0,\"win\":" + (c == 0 ? "true" : "false") + "}")) +
+                "],\"rewardResponses\":[{\"skuId\":0,\"skuData\":{\"amount\":700}}]}");
+            _app.Host.Run(() => wheel._btn.Tap());
+
+            // The wheel turns to the won wedge and its prize is shown.
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => slot.FindByType<SagaJackpotPrizeWinPopup>().FirstOrDefault()) != null);
+            Assert.Single(_server.RequestsTo("communal_jackpot/game/g-1/play"));
         }
 
         private SagaJackpotPanelCreationResult RequestPanel() => _app.Host.Run(() =>
