@@ -94,10 +94,15 @@ namespace Game.Tests
 
             AdventuresJackpotWheelMiniGamePopup wheel = null;
             FeatureLogin.WaitUntil(() => (wheel = _app.Host.Run(() => slot.FindByType<AdventuresJackpotWheelMiniGamePopup>().FirstOrDefault())) != null);
+            _server.Store("communal_jackpot/game/g-1/play", "{\"prizePools\":[],\"circles\":[" +
+                string.Join(",", Enumerable.Range(0, 4).Select(c => "{\"circleId\":" + c + ",\"wedgeId\":0,\"win\":" + (c == 0 ? "true" : "false") + "}")) +
+                "],\"rewardResponses\":[{\"skuId\":0,\"skuData\":{\"amount\":700}}]}");
             _app.Host.Run(() => wheel._btn.Tap());
 
             FeatureLogin.WaitUntil(() => _server.RequestsTo("communal_jackpot/game/g-1/play").Count == 1);
             Assert.True(_app.Host.Run(() => wheel._btn.Hidden));
+            // The wheel turns to the won wedge and its prize is shown.
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => slot.FindByType<AdventuresJackpotPrizeWinPopup>().FirstOrDefault()) != null);
         }
 
         /// <summary>
