@@ -146,6 +146,24 @@ namespace Game.Tests
             Assert.Contains("rewardId=sr-1", Assert.Single(_server.RequestsTo("collect")).Query);
         }
 
+        [Fact]
+        public void ABankRewardPushedInTheLobbyIsCollectedAndShown()
+        {
+            _server.Store("collect", "{\"rewardResults\":[{\"skuId\":\"0\",\"statusCode\":0,\"data\":{\"amount\":3000}}]}");
+            SignIn(GameFeatureString.Dashes);
+
+            // The bank's state, with a reward to collect, is pushed (again, newer, until the lobby's bank watcher has it).
+            var timestamp = 0;
+            FeatureLogin.WaitUntil(() =>
+            {
+                _server.Push("messaging", "{\"id\":\"" + Guid.NewGuid() + "\",\"type\":\"dashes.bank\",\"payload\":{\"coins\":3000," +
+                    "\"coinsPerPoint\":10,\"coinsCap\":10000,\"rewardId\":\"bank-1\",\"active\":true,\"purchased\":false,\"timestamp\":" + ++timestamp + "}}");
+                System.Threading.Thread.Sleep(300);
+                return Find<BRITEVEX.Dashes.Bank.View.Collect.DashesBankCollectPopup>() != null;
+            });
+            Assert.Contains("rewardId=bank-1", Assert.Single(_server.RequestsTo("collect")).Query);
+        }
+
         public void Dispose()
         {
             if (_session != null)
