@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Autofac;
 using BRITEVEX.Dashes.Contracts;
 using BRITEVEX.Dashes.MachineIcon.View;
@@ -56,7 +57,7 @@ namespace Game.Tests
         /// The player's dashes as the server gives them at sign-in: one running challenge (achievement a1, its goal g-1 at
         /// 10 of 100, rewarding bundle b1's coins, its texts in asset pack dash-1) and the points bar's state pushed.
         /// </summary>
-        private void SignInWithARunningChallenge()
+        private void SignInWithARunningChallenge(params GameFeatureString[] features)
         {
             _server.Store("achievementInfoList", "[{\"achievementId\":\"a1\",\"goalInfoList\":[{\"guid\":\"g-1\",\"status\":\"ACTIVE\"," +
                 "\"goal\":\"{\\\"target\\\":100}\",\"userState\":\"{\\\"progress\\\":10}\"}]}]");
@@ -67,7 +68,7 @@ namespace Game.Tests
             _server.Push("messaging", "{\"id\":\"p1\",\"type\":\"dash-points-state-v2\",\"payload\":{\"points\":150,\"ttl\":3600000," +
                 "\"purchased\":false,\"assetId\":\"bar-1\",\"rewards\":[{\"points\":100,\"bundle\":\"b1\",\"type\":\"Free\",\"collected\":false,\"reward\":\"r-1\"}," +
                 "{\"points\":300,\"bundle\":\"b1\",\"type\":\"Free\",\"collected\":false,\"reward\":\"r-2\"}]}}");
-            SignIn(GameFeatureString.Dashes);
+            SignIn(new[] { GameFeatureString.Dashes }.Concat(features).ToArray());
         }
 
         /// <summary>The lobby's dashes icon asks for the arena (the request is answered once the arena closes).</summary>
@@ -90,6 +91,22 @@ namespace Game.Tests
             DashesRegularChallengeArenaView challenge = null;
             FeatureLogin.WaitUntil(() => (challenge = Find<DashesRegularChallengeArenaView>()) != null);
             Assert.Equal(("Win 100 coins", "10/100"), _app.Host.Run(() => (challenge._missionTxt.TextRenderer.Text, challenge._percentageTxt.TextRenderer.Text)));
+        }
+
+        [Fact]
+        public void TheArenaShowsTheMomentumProgressPushedToIt()
+        {
+            SignInWithARunningChallenge(GameFeatureString.DashMomentum);
+            // The momentum's state is pushed (its service asks the server only on its first poll).
+            _server.Push("messaging", "{\"id\":\"mo-1\",\"type\":\"dashes.momentum\",\"payload\":{\"multiplier\":1.5,\"progress\":7,\"purchased\":false," +
+                "\"ttl\":3600000,\"multipliers\":[{\"multiplier\":1.5,\"target\":5,\"purchasable\":false},{\"multiplier\":2,\"target\":10,\"purchasable\":true}]}}");
+
+            OpenArena();
+
+            BRITEVEX.Dashes.Momentum.View.Arena.DashesMomentumArenaView momentum = null;
+            FeatureLogin.WaitUntil(() => (momentum = Find<BRITEVEX.Dashes.Momentum.View.Arena.DashesMomentumArenaView>()) != null &&
+                _app.Host.Run(() => momentum._momentumIndicationTxt.TextRenderer.Text) == "7");
+            Assert.Empty(_server.RequestsTo("dashes_momentum/info"));
         }
 
         [Fact]
