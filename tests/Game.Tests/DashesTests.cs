@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Autofac;
 using BRITEVEX.Dashes.Contracts;
 using BRITEVEX.Dashes.MachineIcon.View;
@@ -52,10 +53,10 @@ namespace Game.Tests
         private T Find<T>(string id = null) where T : Monosyne.Scene.V3.AbstractNode => _app.Host.Run(() =>
             FeatureLogin.Find<T>(((ViewContext)_app.Resolve<IObservableViewContext>().ViewContext).View, id));
 
-        private void SignInWithARunningChallenge()
+        private void SignInWithARunningChallenge(params GameFeatureString[] features)
         {
             StoreARunningChallenge(_server);
-            SignIn(GameFeatureString.Dashes);
+            SignIn(new[] { GameFeatureString.Dashes }.Concat(features).ToArray());
         }
 
         /// <summary>
@@ -95,6 +96,22 @@ namespace Game.Tests
             DashesRegularChallengeArenaView challenge = null;
             FeatureLogin.WaitUntil(() => (challenge = Find<DashesRegularChallengeArenaView>()) != null);
             Assert.Equal(("Win 100 coins", "10/100"), _app.Host.Run(() => (challenge._missionTxt.TextRenderer.Text, challenge._percentageTxt.TextRenderer.Text)));
+        }
+
+        [Fact]
+        public void TheArenaShowsTheMomentumProgressPushedToIt()
+        {
+            SignInWithARunningChallenge(GameFeatureString.DashMomentum);
+            // The momentum's state is pushed (its service asks the server only on its first poll).
+            _server.Push("messaging", "{\"id\":\"mo-1\",\"type\":\"dashes.momentum\",\"payload\":{\"multiplier\":1.5,\"progress\":7,\"purchased\":false," +
+                "\"ttl\":3600000,\"multipliers\":[{\"multiplier\":1.5,\"target\":5,\"purchasable\":false},{\"multiplier\":2,\"target\":10,\"purchasable\":true}]}}");
+
+            OpenArena();
+
+            BRITEVEX.Dashes.Momentum.View.Arena.DashesMomentumArenaView momentum = null;
+            FeatureLogin.WaitUntil(() => (momentum = Find<BRITEVEX.Dashes.Momentum.View.Arena.DashesMomentumArenaView>()) != null &&
+                _app.Host.Run(() => momentum._momentumIndicationTxt.TextRenderer.Text) == "7");
+            Assert.Empty(_server.RequestsTo("dashes_momentum/info"));
         }
 
         [Fact]
@@ -156,6 +173,24 @@ namespace Game.Tests
             // Once the finished challenge's time is up, its reward is collected and shown.
             FeatureLogin.WaitUntil(() => Find<DashesCollectPopup>() != null);
             Assert.Contains("rewardId=sr-1", Assert.Single(_server.RequestsTo("collect")).Query);
+        }
+
+        [Fact]
+        public void ABankRewardPushedInTheLobbyIsCollectedAndShown()
+        {
+            _server.Store("collect", "{\"rewardResults\":[{\"skuId\":\"0\",\"statusCode\":0,\"data\":{\"amount\":3000}}]}");
+            SignIn(GameFeatureString.Dashes);
+
+            // The bank's state, with a reward to collect, is pushed (again, newer, until the lobby's bank watcher has it).
+            var timestamp = 0;
+            FeatureLogin.WaitUntil(() =>
+            {
+                _server.Push("messaging", "{\"id\":\"" + Guid.NewGuid() + "\",\"type\":\"dashes.bank\",\"payload\":{\"coins\":3000," +
+                    "\"coinsPerPoint\":10,\"coinsCap\":10000,\"rewardId\":\"bank-1\",\"active\":true,\"purchased\":false,\"timestamp\":" + ++timestamp + "}}");
+                System.Threading.Thread.Sleep(300);
+                return Find<BRITEVEX.Dashes.Bank.View.Collect.DashesBankCollectPopup>() != null;
+            });
+            Assert.Contains("rewardId=bank-1", Assert.Single(_server.RequestsTo("collect")).Query);
         }
 
         public void Dispose()
