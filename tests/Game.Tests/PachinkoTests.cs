@@ -5,6 +5,8 @@ using Autofac;
 using BRITEVEX.Contracts.Session;
 using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Pachinko.Trigger.Service;
+using BRITEVEX.Pachinko.View;
+using BRITEVEX.Pachinko.View.Popups;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.SkuHandler.API.Builder;
 using BRITEVEX.SkuHandler.API.Command;
@@ -12,7 +14,9 @@ using BRITEVEX.SkuHandler.API.Dto;
 using BRITEVEX.SkuHandler.API.Model;
 using DynamicConfig;
 using EventBus;
+using Monosyne.Events;
 using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Widgets;
 using Newtonsoft.Json;
 using Server;
 using SF.Common.Controllers.Infra;
@@ -45,15 +49,55 @@ namespace Game.Tests
         [Fact]
         public void AGrantedBoardIsOpenedWhileASlotIsOpenAndItsRoundAskedForAtTheServer()
         {
+            OpenBoardInASlot();
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("pachinko/start").Any());
+            var request = Assert.Single(_server.RequestsTo("pachinko/start"));
+            Assert.Contains("boardId=b-1", request.Body + request.Query);
+        }
+
+        [Fact]
+        public void ABallDroppedFromATappedSocketRunsDownTheClassicBoardIntoTheServersBucketAndTheRoundsWinIsShown()
+        {
+            // The classic board's round: one green ball; bucket i holds 100(i+1) coins.
+            var buckets = string.Join(",", Enumerable.Range(0, 11).Select(i => $"{{\"index\":{i},\"rewards\":[{{\"skuId\":0,\"data\":{{\"amount\":{100 * (i + 1)}}}}}]}}"));
+            _server.Store("pachinko/start", "{\"boardId\":\"pachinko-classic\",\"gameId\":\"pg-1\",\"balls\":[{\"type\":\"green\"}],\"buckets\":[" + buckets + "],\"pins\":[],\"totalRewards\":[]}");
+            // The board's five sockets; the board layout and the recorded paths are the program's own content.
+            File.WriteAllText(Path.Combine(_root, "Pachinko/scenePachinkoGame@.object"),
+                string.Join("\n", Enumerable.Range(0, 5).Select(i => "Pachinko/gameObject/basketsContainer/basket_" + i)));
+            _server.Store("pachinko/dropBall", "{\"dropResult\":{\"dropped\":true,\"type\":\"green\",\"bucketIndex\":3},\"remainingBalls\":[],\"totalRewards\":[{\"skuId\":0,\"data\":{\"amount\":400}}],\"bucketRewards\":[],\"pinRewards\":[]}");
+            _server.Store("user_bonuses", "{\"bonuses\":[]}");
+            var root = OpenBoardInASlot();
+            PachinkoGamePopup board = null;
+            FeatureLogin.WaitUntil(() => (board = _app.Host.Run(() => FeatureLogin.Find<PachinkoGamePopup>(root))) != null);
+
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => board._basketsContainer.FindById<WidgetNode>("basket_2").Touch(new TouchEvent()));
+                return _server.RequestsTo("pachinko/dropBall").Any();
+            });
+
+            // The round's result popup, with the green ball's bucket and the round's total.
+            (string Green, string Total)? shown = null;
+            FeatureLogin.WaitUntil(() => (shown = _app.Host.Run(() => FeatureLogin.Find<PachinkoGameResultPopup>(root) is PachinkoGameResultPopup r
+                ? (r._txtGreenWin.TextRenderer.Text, r._txtTotalWin.TextRenderer.Text) : ((string, string)?)null)) != null, 20000);
+            var drop = Assert.Single(_server.RequestsTo("pachinko/dropBall"));
+            Assert.Contains("socketIndex=2", drop.Path + drop.Query);
+            Assert.Equal(("400", "400"), shown);
+        }
+
+        /// <summary>A board granted as a SKU (146) while the machine's slot is open and ready; the slot's screen.</summary>
+        private ContainerNode OpenBoardInASlot()
+        {
             _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.Pachinko, GameFeature.PachinkoEnabled })
                 .GetAwaiter().GetResult();
             var orchestrator = _session.Resolve<ModulesOrchestrator>();
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => orchestrator.GetByTag("PachinkoRootController")) != null);
             // The machine's slot controller, bound to its tag as 064's SlotCompositeController does, and the slot ready.
+            var screen = _app.Host.Run(() => new ContainerNode(_app.Game) { Id = "slot" });
             _app.Host.Run(() =>
             {
                 _session.Resolve<IPachinkoTriggerNotifierService>();
-                var screen = new ContainerNode(_app.Game) { Id = "slot" };
                 screen.Initialize();
                 var slot = new SlotController();
                 slot.SetViewContext(new ViewContext(screen, "slot"));
@@ -63,11 +107,9 @@ namespace Game.Tests
             });
 
             var board = new SkuModel("146", _session.Resolve<ISkuDataBuilder>().BuildSkuData("146", JsonConvert.DeserializeObject<SkuDataDto>("{\"boardId\":\"b-1\"}")));
-            _session.Resolve<ISkuHandlerPostProcessorCommand>().Execute(new[] { board }).GetAwaiter().GetResult();
-
-            FeatureLogin.WaitUntil(() => _server.RequestsTo("pachinko/start").Any());
-            var request = Assert.Single(_server.RequestsTo("pachinko/start"));
-            Assert.Contains("boardId=b-1", request.Body + request.Query);
+            // Handled on the game thread, where the board's game runs until it ends.
+            _app.Host.Run(() => { _session.Resolve<ISkuHandlerPostProcessorCommand>().Execute(new[] { board }); });
+            return screen;
         }
 
         private sealed class SlotController : ControllerBase
