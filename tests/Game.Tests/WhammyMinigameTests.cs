@@ -1,7 +1,10 @@
 using System;
 using System.IO;
 using Autofac;
+using BRITEVEX.Recovery.Api.EventBusParams;
 using BRITEVEX.Segmentation.API;
+using EventBus;
+using EventBus.Extensions;
 using Server;
 using Xunit;
 
@@ -52,6 +55,30 @@ namespace Game.Tests
                 return _server.RequestsTo("bonusgame/game/wg-1").Count > 0;
             }, 20000);
             Assert.Empty(_server.RequestsTo("bonusgame/game/og-1"));
+        }
+
+        [Fact]
+        public void AnUnfinishedGameOfTheRecoverableTypesIsReadAndLaunchedOnceTheLobbyIsReady()
+        {
+            _server.Store("bonusgame/games/Whammy", "{\"games\":[{\"gameId\":\"wg-2\"}]}");
+            _server.Store("bonusgame/game/wg-2", "{\"info\":{},\"items\":[],\"combinations\":[]}");
+            _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.WhammyMinigame).GetAwaiter().GetResult();
+            var bus = _session.Resolve<IEventBusService>();
+
+            // The lobby ready and the recovery's types, as the arena and 125/Recovery publish them, until the feature's
+            // start has heard them.
+            var tries = 0;
+            FeatureLogin.WaitUntil(() =>
+            {
+                if (tries++ % 20 == 0)
+                    _app.Host.Run(() =>
+                    {
+                        bus.PublishSimple("BRITEVEX.Arena", "ArenaReady");
+                        bus.Publish("BRITEVEX.Recovery", "PublishRecoverableTypes", new RecoverableTypesParams { RecoverableTypes = { "Whammy" } });
+                    });
+                return _server.RequestsTo("bonusgame/game/wg-2").Count > 0;
+            }, 20000);
+            Assert.NotEmpty(_server.RequestsTo("bonusgame/games/Whammy"));
         }
 
         public void Dispose()
