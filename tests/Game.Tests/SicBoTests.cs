@@ -10,6 +10,7 @@ using EventBus;
 using EventBus.Extensions;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
+using BRITEVEX.Recovery.Api.EventBusParams;
 using Server;
 using SF.Common.View.Communication;
 using Xunit;
@@ -78,6 +79,22 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => over.Task.IsCompleted);
             Assert.Equal(coins + 300, _app.Host.Run(() => balance.RealBalance));
             Assert.Null(Find<ButtonNode>("btn_play"));
+        }
+
+        [Fact]
+        public void AnUnfinishedDiceGameTheRecoveryNamesIsReadAndShown()
+        {
+            LogIn(GameFeature.SicBo);
+            _server.Store("client/game/user", "[\"sb-2\"]");
+            _server.Store("client/game/instance", "{\"gameGuid\":\"sb-2\",\"gameType\":\"dice\"}");
+            _server.Store("client/fullConfig", "{\"rules\":[{\"id\":\"big\"}]}");
+
+            // The recoverable types, as 125/Recovery publishes them.
+            _app.Host.Run(() => Bus.Publish("BRITEVEX.Recovery", "PublishRecoverableTypes", new RecoverableTypesParams { RecoverableTypes = { "SicBo" } }));
+
+            FeatureLogin.WaitUntil(() => Find<ButtonNode>("bet_big") != null);
+            Assert.Contains("gameOwner=gcp", Uri.UnescapeDataString(_server.RequestsTo("client/game/user")[0].Query));
+            Assert.Contains("sb-2", Assert.Single(_server.RequestsTo("client/game/instance")).Query);
         }
 
         [Fact]
