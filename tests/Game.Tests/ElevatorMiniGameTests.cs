@@ -9,6 +9,7 @@ using BRITEVEX.ElevatorMiniGame.Game.BombScreen.OhNoScreen.View;
 using BRITEVEX.ElevatorMiniGame.Game.Intro.View;
 using BRITEVEX.ElevatorMiniGame.Game.PickingScreen.Presenter.Component.PickZone.View;
 using BRITEVEX.ElevatorMiniGame.Game.PickingScreen.View.SlotoShow;
+using BRITEVEX.ElevatorMiniGame.Game.ShowsOverScreen.View;
 using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.HeroGameCore.Api.Model;
 using BRITEVEX.HeroGameCore.Api.Parameters;
@@ -64,11 +65,11 @@ namespace Game.Tests
         /// The hero's game (g-1) played from the bus in the lobby, as a feature asks it: its hero activated, its state and
         /// art lists read from the server, its intro's play button pressed; the picking screen, once shown.
         /// </summary>
-        private SlotoShowGamePopup PickingScreen()
+        private SlotoShowGamePopup PickingScreen(int level = 0)
         {
             _server.Store("user", "{\"heroes\":[" + Hero + "]}");
             _server.Store("activateHero", "{\"heroes\":[" + Hero + "]}");
-            _server.Store("bonusgame/game/g-1", "{\"info\":{\"simpleValues\":{\"level\":0,\"maxLevelId\":5},\"picksLeft\":1},\"items\":[" +
+            _server.Store("bonusgame/game/g-1", "{\"info\":{\"simpleValues\":{\"level\":" + level + ",\"maxLevelId\":5},\"picksLeft\":1},\"items\":[" +
                 string.Join(",", Enumerable.Range(0, 4).Select(i => "{\"itemId\":" + i + ",\"info\":{\"characteristic\":\"freePickItem\"}}")) + "],\"combinations\":[]}");
             // The game's art as the assets service lists it (its theme, scene, covers, tooltips and intro), each an image here.
             _server.Store("art", "{}");
@@ -121,8 +122,8 @@ namespace Game.Tests
             });
         }
 
-        [Fact]
-        public void A_floor_picked_with_a_bomb_shows_the_oh_no_screen()
+        /// <summary>The floor's pick (item 0) hits a bomb; the gems page offers the paid extra pick.</summary>
+        private void StoreBombPick()
         {
             _server.Store("bonusgame/game/g-1/0", "{\"roundId\":1,\"selectedItems\":[{\"itemId\":0,\"info\":{\"selected\":true,\"feature\":7," +
                 "\"characteristic\":\"freePickItem\"}}],\"combinations\":[{\"combinationId\":1,\"features\":[{\"id\":7,\"matched\":true}]," +
@@ -130,12 +131,81 @@ namespace Game.Tests
             // The paid extra pick the screen offers: the gems page's first option.
             _server.Store("payment_pages/GemsPack", "{\"cardHolders\":[{\"positionId\":0,\"cards\":[{\"type\":\"Coins\",\"options\":[{\"optionId\":5," +
                 "\"pageAttributeId\":44,\"paymentPageId\":9,\"cost\":20,\"currencyId\":1,\"mainBenefits\":[{\"skuId\":0,\"data\":{\"amount\":1}}]}]}]}]}");
+        }
+
+        [Fact]
+        public void A_floor_picked_with_a_bomb_shows_the_oh_no_screen()
+        {
+            StoreBombPick();
             var screen = PickingScreen();
 
             PickFirstItem(screen);
 
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ElevatorMiniGameOhNoPopup>(screen.Parent)) != null);
             Assert.Equal("1/6", _app.Host.Run(() => screen._actLevelRegular.TextLineRenderer.Text));
+        }
+
+        [Fact]
+        public void An_extra_pick_bought_with_gems_after_a_bomb_is_confirmed_to_the_bonus_game_and_the_floor_stays_open()
+        {
+            StoreBombPick();
+            _server.Store("second_currency/buy", "{\"result\":\"Success\"}");
+            _server.Store("bonusgame/game/g-1/2000", "{\"roundId\":2,\"selectedItems\":[],\"combinations\":[],\"gameOver\":false," +
+                "\"info\":{\"simpleValues\":{\"level\":0,\"maxLevelId\":5},\"picksLeft\":1}}");
+            var screen = PickingScreen();
+            PickFirstItem(screen);
+            ElevatorMiniGameOhNoPopup ohNo = null;
+            FeatureLogin.WaitUntil(() => (ohNo = _app.Host.Run(() => FeatureLogin.Find<ElevatorMiniGameOhNoPopup>(screen.Parent))) != null);
+
+            _app.Host.Run(() => ohNo.KeepPlaying.Tap());
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("bonusgame/game/g-1/2000").Count == 1);
+            var buy = Uri.UnescapeDataString(Assert.Single(_server.RequestsTo("second_currency/buy")).Body);
+            Assert.Contains("page_attribute_id=44", buy);
+            Assert.Contains("source=ElevatorMiniGameExtraGuess", buy);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ElevatorMiniGameOhNoPopup>(screen.Parent)) == null);
+            Assert.Equal("1/6", _app.Host.Run(() => screen._actLevelRegular.TextLineRenderer.Text));
+        }
+
+        [Fact]
+        public void Grab_and_go_on_a_higher_floor_shows_the_shows_over_screen_whose_collect_force_ends_the_game()
+        {
+            _server.Store("bonusgame/game/g-1/1000", "{\"roundId\":2,\"selectedItems\":[],\"combinations\":[],\"gameOver\":true,\"info\":{\"simpleValues\":{\"level\":1,\"maxLevelId\":5}}}");
+            var screen = PickingScreen(level: 1);
+
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => screen._btnGrabNGo.Tap());
+                _app.Host.Idle(200);
+                return _app.Host.Run(() => FeatureLogin.Find<ElevatorShowOverPopup>(screen.Parent)) != null;
+            });
+            var showsOver = _app.Host.Run(() => FeatureLogin.Find<ElevatorShowOverPopup>(screen.Parent));
+            Assert.Equal("2/6", _app.Host.Run(() => showsOver._actStepTxt.TextRenderer.Text));
+            _app.Host.Run(() => showsOver._colectBtn.Tap());
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("bonusgame/game/g-1/1000").Count == 1);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<SlotoShowGamePopup>(((ViewContext)_app.Resolve<IObservableViewContext>().ViewContext).View)) == null);
+        }
+
+        [Fact]
+        public void The_last_floors_win_shows_the_complete_screen_whose_collect_ends_the_game_and_hands_on_its_pachinko_board()
+        {
+            _server.Store("bonusgame/game/g-1/0", "{\"roundId\":1,\"selectedItems\":[{\"itemId\":0,\"info\":{\"selected\":true,\"feature\":8," +
+                "\"characteristic\":\"freePickItem\"}}],\"combinations\":[{\"combinationId\":2,\"features\":[{\"id\":8,\"matched\":true}]," +
+                "\"rewards\":[{\"type\":\"GOODS\",\"value\":146,\"info\":{\"rewardType\":\"BALLINKO\",\"boardId\":\"b-7\"}}]}],\"gameOver\":false," +
+                "\"info\":{\"simpleValues\":{\"level\":5,\"maxLevelId\":5,\"lastLevelReached\":true},\"picksLeft\":0}}");
+            _server.Store("bonusgame/game/g-1/3000", "{\"roundId\":2,\"selectedItems\":[],\"combinations\":[],\"gameOver\":true,\"info\":{\"simpleValues\":{\"level\":5,\"maxLevelId\":5}}}");
+            string board = null;
+            var screen = PickingScreen(level: 5);
+            using var pachinko = _session.Resolve<EventBus.IEventBusService>().Subscribe<string>("BRITEVEX.ElevatorMiniGame", "PachinkoReceived", b => board = b);
+
+            PickFirstItem(screen);
+
+            ElevatorShowOverPopup complete = null;
+            FeatureLogin.WaitUntil(() => (complete = _app.Host.Run(() => FeatureLogin.Find<ElevatorShowOverPopup>(screen.Parent))) != null);
+            _app.Host.Run(() => complete._colectBtn.Tap());
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("bonusgame/game/g-1/3000").Count == 1 && board != null);
+            Assert.Equal("b-7", board);
         }
 
         public void Dispose()

@@ -15,7 +15,7 @@ using Monosyne.Ext;
 namespace BRITEVEX.ElevatorMiniGame.Game.PaymentPage.Presenter
 {
     /// <summary>
-    /// Loads the extra-pick price, runs the purchase and completes with Success or Nothing.
+    /// Loads the extra-pick price, runs the purchase and completes with KeepPlaying or Nothing.
     /// </summary>
     internal class ElevatorPaymentsPresenter
         : PresenterBase<ElevatorMiniGameActionResult>
@@ -68,7 +68,7 @@ namespace BRITEVEX.ElevatorMiniGame.Game.PaymentPage.Presenter
             var purchased = await _interactor.MakePurchase(_viewContext, DisposeToken);
 
             // A refused or cancelled purchase completes with Nothing, not an error.
-            return purchased ? ElevatorMiniGameActionResult.Success : ElevatorMiniGameActionResult.Nothing;
+            return purchased ? ElevatorMiniGameActionResult.KeepPlaying : ElevatorMiniGameActionResult.Nothing;
         }
 
         /// <summary>
