@@ -61,6 +61,17 @@ namespace Game.Tests
             Assert.Equal(10, Assert.Single(heroes).Id);
         }
 
+        /// <summary>The game's art (asset key k, label c) as the assets service lists it (its theme, scene, covers,
+        /// tooltips and intro), each an image here.</summary>
+        private void StoreArt()
+        {
+            _server.Store("art", "{}");
+            string Art(string name) => "{\"name\":\"" + name + "\",\"type\":1,\"data\":\"" + _server.BaseUrl + "art\"}";
+            _server.Store("assets", "[{\"id\":\"slotoshow_k\",\"data\":[" + string.Join(",", new[] { "theme_bg_regular", "scene_bg_regular",
+                "pickzone_item_cover_regular", "pickzone_reward_end_game" }.Select(Art)) + "]},{\"id\":\"slotoshow_k_c\",\"data\":[" +
+                string.Join(",", Enumerable.Range(0, 6).Select(i => Art("tooltip_" + i)).Append(Art("intro"))) + "]}]");
+        }
+
         /// <summary>
         /// The hero's game (g-1) played from the bus in the lobby, as a feature asks it: its hero activated, its state and
         /// art lists read from the server, its intro's play button pressed; the picking screen, once shown.
@@ -71,12 +82,7 @@ namespace Game.Tests
             _server.Store("activateHero", "{\"heroes\":[" + Hero + "]}");
             _server.Store("bonusgame/game/g-1", "{\"info\":{\"simpleValues\":{\"level\":" + level + ",\"maxLevelId\":5},\"picksLeft\":1},\"items\":[" +
                 string.Join(",", Enumerable.Range(0, 4).Select(i => "{\"itemId\":" + i + ",\"info\":{\"characteristic\":\"freePickItem\"}}")) + "],\"combinations\":[]}");
-            // The game's art as the assets service lists it (its theme, scene, covers, tooltips and intro), each an image here.
-            _server.Store("art", "{}");
-            string Art(string name) => "{\"name\":\"" + name + "\",\"type\":1,\"data\":\"" + _server.BaseUrl + "art\"}";
-            _server.Store("assets", "[{\"id\":\"slotoshow_k\",\"data\":[" + string.Join(",", new[] { "theme_bg_regular", "scene_bg_regular",
-                "pickzone_item_cover_regular", "pickzone_reward_end_game" }.Select(Art)) + "]},{\"id\":\"slotoshow_k_c\",\"data\":[" +
-                string.Join(",", Enumerable.Range(0, 6).Select(i => Art("tooltip_" + i)).Append(Art("intro"))) + "]}]");
+            StoreArt();
             _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.SlotoShowMiniGame).GetAwaiter().GetResult();
             var lobby = _app.Host.Run(() =>
             {
@@ -88,10 +94,14 @@ namespace Game.Tests
                 new ElevatorMiniGamePlayParameters(lobby.Id, 10, "Hero10", "Test", ElevatorMiniGamePlayMode.Play)));
 
             var view = ((ViewContext)lobby).View;
-            ElevatorMiniGameIntroPopup intro = null;
-            FeatureLogin.WaitUntil(() => (intro = _app.Host.Run(() => FeatureLogin.Find<ElevatorMiniGameIntroPopup>(view))) != null);
-            _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(intro, "playBtn").Tap());
             SlotoShowGamePopup screen = null;
+            if (level == 0)
+            {
+                // A game on its first floor opens with its intro (a game past it does not).
+                ElevatorMiniGameIntroPopup intro = null;
+                FeatureLogin.WaitUntil(() => (intro = _app.Host.Run(() => FeatureLogin.Find<ElevatorMiniGameIntroPopup>(view))) != null);
+                _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(intro, "playBtn").Tap());
+            }
             FeatureLogin.WaitUntil(() => (screen = _app.Host.Run(() => FeatureLogin.Find<SlotoShowGamePopup>(view))) != null);
             return screen;
         }
@@ -168,6 +178,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void The_picking_screens_info_button_opens_the_feature_info_with_the_elevators_pack()
+        {
+            var screen = PickingScreen();
+
+            // Tapped as the player does, once the floor takes taps (after its opening animation).
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => screen._infoBtn.Tap());
+                _app.Host.Idle(200);
+                return _server.RequestsTo("assets").Any(r => r.Query.Contains("assetIds=feature_info_slotoshow_k"));
+            });
+        }
+
+        [Fact]
         public void Grab_and_go_on_a_higher_floor_shows_the_shows_over_screen_whose_collect_force_ends_the_game()
         {
             _server.Store("bonusgame/game/g-1/1000", "{\"roundId\":2,\"selectedItems\":[],\"combinations\":[],\"gameOver\":true,\"info\":{\"simpleValues\":{\"level\":1,\"maxLevelId\":5}}}");
@@ -206,6 +230,22 @@ namespace Game.Tests
             _app.Host.Run(() => complete._colectBtn.Tap());
             FeatureLogin.WaitUntil(() => _server.RequestsTo("bonusgame/game/g-1/3000").Count == 1 && board != null);
             Assert.Equal("b-7", board);
+        }
+
+        [Fact]
+        public void An_unfinished_castle_game_the_recovery_lists_after_login_is_looked_up_in_the_restoring_flow()
+        {
+            _server.Store("bonusgame/games/SlotohotelCastleHero", "{\"games\":[]}");
+            _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.SlotoShowCastleMiniGame).GetAwaiter().GetResult();
+
+            _app.Host.Run(() =>
+            {
+                _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Lobby;
+                _session.Resolve<EventBus.IEventBusService>().Publish("BRITEVEX.Recovery", "PublishRecoverableTypes",
+                    new BRITEVEX.Recovery.Api.EventBusParams.RecoverableTypesParams { RecoverableTypes = { "SlotohotelCastleHero" } });
+            });
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("bonusgame/games/SlotohotelCastleHero").Count == 1);
         }
 
         public void Dispose()

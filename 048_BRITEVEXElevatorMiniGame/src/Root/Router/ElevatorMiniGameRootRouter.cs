@@ -67,8 +67,9 @@ namespace BRITEVEX.ElevatorMiniGame.Root.Router
                 case ElevatorMiniGamePlayMode.Play:
                     return Play(miniGameContext);
 
-                // GoToPickState shares the restoring flow with Restore.
+                // GoToPickState and the recovery after login share the restoring flow with Restore.
                 case ElevatorMiniGamePlayMode.GoToPickState:
+                case ElevatorMiniGamePlayMode.Recovery:
                 case ElevatorMiniGamePlayMode.Restore:
                     return Restore(miniGameContext);
 

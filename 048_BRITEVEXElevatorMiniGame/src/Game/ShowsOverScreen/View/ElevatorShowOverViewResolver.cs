@@ -19,10 +19,11 @@ namespace BRITEVEX.ElevatorMiniGame.Game.ShowsOverScreen.View
 
         public IElevatorShowOverPopup Resolve()
         {
-            // Reaching the last level selects the balls-over variant; otherwise the button-over
-            // variant is used.
-            var type = _storage.GameState.Info.LastLevelReached ? ElevatorShowOverPopups.BallsOverPopup : ElevatorShowOverPopups.ButtonOverPopup;
-            // The enum value is the scene index passed to the view provider.
+            // Reaching the last level selects the applause (complete) scene; otherwise the shows-over
+            // scene is used.
+            var type = _storage.GameState.Info.LastLevelReached ? ElevatorShowOverPopups.Applause : ElevatorShowOverPopups.ShowOver;
+            // The enum value is the scene index passed to the view provider: the view names two
+            // scenes, complete (0) and shows-over (1).
             return GetView(default(ContainerNode), (int)type);
         }
     }
