@@ -70,6 +70,30 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AMachineRestoredWithItsChooseMiniGamePendingOpensTheBonusWithItsAdditionalChips()
+        {
+            _server.Store("client/config", "{\"multiplier\":5}");
+            _server.Store("client/game/choose-minigame", "{\"games\":[{\"gameId\":\"m-1\",\"type\":\"choose-minigame\",\"info\":{\"featureId\":\"461\"}}]}");
+            CasinoBonusBLViewDtoModel view = null;
+            Tuple<BRITEVEX.Chips.Api.Model.ChipsDtoModel, CasinoBonusBLInfoModel> opened = null;
+            using var viewSubscription = Bus.Subscribe<CasinoBonusBLViewDtoModel>(Topic, "InitCasinoBonusViewResource", v => view = v);
+            using var openSubscription = Bus.Subscribe<Tuple<BRITEVEX.Chips.Api.Model.ChipsDtoModel, CasinoBonusBLInfoModel>>(Topic,
+                "OpenCasinoBonusWithAdditionalChips", o => opened = o);
+            _app.Host.Run(() =>
+            {
+                Bus.PublishSimple(Component, "InitializeCasinoBonusBLController");
+                Bus.Publish(Component, "InitCasinoBonusResource", Tuple.Create(CasinoBonusGameParams.Create("461", 461), "roulette"));
+            });
+            FeatureLogin.WaitUntil(() => view != null);
+
+            // The slot's start animation asks for a bonus to restore: the machine's pending choose-minigame game.
+            _app.Host.Run(() => Bus.PublishSimple("StartSlotAnimationComponent", "TryToRestoreCasinoBonusEvent"));
+
+            FeatureLogin.WaitUntil(() => opened != null);
+            Assert.Single(_server.RequestsTo("client/game/choose-minigame"));
+        }
+
+        [Fact]
         public void ABonusOpenedByItsGuidIsPlayedAtTheServiceAndItsResultPublished()
         {
             _server.Store("client/game/instance", "{\"gameGuid\":\"rg-1\",\"gameType\":\"roulette\"}");
