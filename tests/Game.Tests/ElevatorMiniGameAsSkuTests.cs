@@ -82,6 +82,25 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AHeroBonusCollectedFromTheInboxIsCollectedAtTheServerWhenItsHeroGameIsAvailable()
+        {
+            _server.Store("user_bonuses/e-1/collect", "{\"bonusId\":\"e-1\",\"skuUnitResults\":[]}");
+            var lobby = BonusReady("{\"id\":10,\"albumId\":3,\"level\":1,\"cooldown\":0,\"actualityState\":\"ACTIVE\",\"power\":{\"configuration\":{\"gameType\":\"Hero10\"}}}");
+            var bonuses = _session.Resolve<IUserBonusService>();
+            BRITEVEX.UserBonuses.API.Model.UserBonuses.UserBonus bonus = null;
+            FeatureLogin.WaitUntil(() => (bonus = _app.Host.Run(() => bonuses.GetBonuses(BRITEVEX.Bonuses.API.Models.BonusTypeId.HeroPower).FirstOrDefault())) != null);
+            // The inbox collects a bonus with the collect command registered for its type.
+            var inboxCollect = _session.Resolve<System.Collections.Generic.IEnumerable<BRITEVEX.PlayerProfile.API.Interface.IInboxSpecificCollectBonusCommand>>()
+                .Single(c => c.BonusTypes.Contains(BRITEVEX.Bonuses.API.Models.BonusTypeId.ElevatorMiniGameAsSku));
+
+            var collect = _app.Host.Run(() => inboxCollect.Execute(bonus, lobby, System.Threading.CancellationToken.None));
+
+            FeatureLogin.WaitUntil(() => collect.IsCompleted);
+            Assert.Equal("e-1", collect.Result.BonusId);
+            Assert.Single(_server.RequestsTo("user_bonuses/e-1/collect"));
+        }
+
+        [Fact]
         public void AHeroBonusWhoseGameIsNotAvailableShowsTheUnavailablePopupAndCollectsNothing()
         {
             var lobby = BonusReady("");
