@@ -68,6 +68,14 @@ namespace Game.Tests
                     "{\"type\":\"saveVariable\",\"saveAs\":\"stopAt\",\"value\":\"{prize}\"}",
                     "{\"type\":\"waitStopSectorWheelRotation\",\"animationObjectName\":\"turning\",\"stopSectorIndex\":\"{stopAt}\"}",
                     "{\"type\":\"sendStringEvent\",\"topic\":\"Test.Art\",\"event\":\"Said\",\"message\":\"stopped on {stopAt}\"}") + "]}]}");
+            // A Joburg round's script: the start and play answers turned into its view data by the platform's builders.
+            Write("Art/Joburg/conf.json", Conf(Trigger("InitArtEngine", "round"),
+                Anim("round",
+                    "{\"type\":\"request\",\"configUrlKey\":\"stage_data:joburg_bonus_service_path\",\"relativePath\":\"bonus/{GameUid}/start\",\"saveAs\":\"initBonusResponse\"}",
+                    "{\"type\":\"builder\",\"name\":\"JoburgStartBonus\"}",
+                    "{\"type\":\"request\",\"configUrlKey\":\"stage_data:joburg_bonus_service_path\",\"relativePath\":\"bonus/{GameUid}/play\",\"saveAs\":\"playBonusResponse\"}",
+                    "{\"type\":\"builder\",\"name\":\"JoburgClickBonus\"}",
+                    "{\"type\":\"sendStringEvent\",\"topic\":\"Test.Art\",\"event\":\"Said\",\"message\":\"{startViewDto.ChanceToFail} {playViewDto.WinItemId} {isFinish} {rewardData.g9}\"}")));
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
@@ -142,6 +150,26 @@ namespace Game.Tests
             var graph = Await(_app.Host.Run(() => _bus.PublishRequest<UniversalEventBusDto>(Platform, "GetGraph",
                 new TriggerDto { Identifier = id, Trigger = "InitArtEngine" }).Task)).Serialize();
             Assert.Contains("StartSectorWheelRotationExec _resId:wheel", (string)graph["Graph"]);
+        }
+
+        [Fact]
+        public void A_Joburg_rounds_start_and_pick_answers_become_its_view_data_and_reward()
+        {
+            // Combinations: 1 the clown (ends the game), 2 the walk-away, 3 and 4 multipliers of 3 and 5; the pick wins 4.
+            const string combinations = "\"Combinations\":[{\"CombinationId\":1,\"Rewards\":[{\"Type\":\"END_GAME\",\"Value\":0}]}," +
+                "{\"CombinationId\":2,\"Rewards\":[{\"Type\":\"VALUE_MODIFIER\",\"Value\":0}]},{\"CombinationId\":3,\"Rewards\":[{\"Type\":\"MULTIPLIER\",\"Value\":3}]}," +
+                "{\"CombinationId\":4,\"Rewards\":[{\"Type\":\"MULTIPLIER\",\"Value\":5}]}]";
+            _server.Store("joburg/bonus/g9/start", "{" + combinations + ",\"Info\":{\"Seed\":40,\"RoundId\":0,\"SimpleValues\":{\"NextCombinations\":[1,2,3,4],\"TotalMultiplier\":1,\"NextProbability\":80}}}");
+            _server.Store("joburg/bonus/g9/play", "{\"GameOver\":true,\"SelectedItems\":[{\"ItemId\":7,\"Info\":{\"Feature\":4,\"Selected\":true}}]," + combinations +
+                ",\"Info\":{\"SimpleValues\":{\"NextCombinations\":[2,3],\"TotalMultiplier\":5,\"NextProbability\":50}}}");
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:joburg_bonus_service_path", _server.BaseUrl + "joburg/");
+            var id = new ArtEngineIdDto { ResourceTag = "joburg", ResourcePath = "Art/Joburg/conf.json" };
+
+            Await(_app.Host.Run(() => _bus.PublishRequest<UnitSerializable>(Platform, "AwaitInitializeEngine",
+                new InitArtEngineDto { Id = id, Message = new Dictionary<string, object> { { "GameUid", "g9" }, { "maxMultiplierByRound", 2 } } }).Task));
+
+            // 20% to fail at the start; the pick won multiplier slot 1 (combination 4), ending the game with 5 x the seed's average bet.
+            Assert.Equal("20 1 True 200", Heard());
         }
 
         private static TriggerWithMessageDto Trigger(ArtEngineIdDto id, string trigger)
