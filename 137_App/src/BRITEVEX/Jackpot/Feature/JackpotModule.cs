@@ -28,6 +28,7 @@ namespace BRITEVEX.Jackpot.Feature
             builder.RegisterType<JackpotRepository>().InstancePerMatchingLifetimeScope("Authenticated");
             builder.RegisterType<JackpotProgressionService>().As<IJackpotProgressionService>().InstancePerMatchingLifetimeScope("Authenticated");
             builder.RegisterType<JackpotsApi>().InstancePerMatchingLifetimeScope("Authenticated");
+            builder.RegisterType<JackpotMinigameApi>().As<IJackpotMinigameApi>().InstancePerMatchingLifetimeScope("Authenticated");
             builder.RegisterType<JackpotRequestor>().ExternallyOwned();
             builder.RegisterType<JackpotRequestorManager>().InstancePerMatchingLifetimeScope("Authenticated");
             builder.RegisterType<JackpotStandaloneAvatarProvider>().ExternallyOwned();
