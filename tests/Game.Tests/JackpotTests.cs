@@ -163,19 +163,24 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => balance.RealBalance) == coins + 5000);
         }
 
-        [Fact]
-        public void ASuperJackpotWonInASpinPlaysItsMiniGameAndTheSlotGoesOn()
+        /// <summary>Loads machine 15 of the lobby's games, playing for the super jackpot of the jackpots the server gives.</summary>
+        private void LoadMachine15WithItsJackpot()
         {
             _server.Store("jackpots", Jackpots());
-            _server.Store("minigames/create", "{\"mini_game_id\":9,\"mini_game\":{\"version\":2,\"steps\":[]}}");
-            _server.Store("minigames/play", "{\"win_amount\":90000}");
             _app.Resolve<DynamicConfigStore>().Set("stage_data:video_slots_service_path", _server.BaseUrl + "slots/");
             _server.Store("user_messages/trigger", "{\"messages\":[]}");
-            // Machine 15 of the lobby's games, playing for a super jackpot.
             var games = _app.Resolve<IGamesProvider>().GamesRepository;
             games.UpdateMachinesByType(new[] { new MachineModel(new MachineDto { id = 15, name = "m15", resourceId = 15, isV3 = true, jackpotKind = JackpotKind.Super }) }, "lobby");
             Machine15.Load(_app, _server, _session, game: games.GetById(15));
             StartRequestor();
+        }
+
+        [Fact]
+        public void ASuperJackpotWonInASpinPlaysItsMiniGameAndTheSlotGoesOn()
+        {
+            _server.Store("minigames/create", "{\"mini_game_id\":9,\"mini_game\":{\"version\":2,\"steps\":[]}}");
+            _server.Store("minigames/play", "{\"win_amount\":90000}");
+            LoadMachine15WithItsJackpot();
             // The spin that wins machine 15's super jackpot: the answer carries the win's token.
             _server.Enqueue("slots/spin", 200, "{\"spinResult\":{\"viewReels\":[[5,1,5],[6,2,6],[7,3,7],[8,4,8],[9,5,9]],\"totalBet\":100,\"winAmount\":0," +
                 "\"linesCount\":20,\"winLines\":[],\"features\":[],\"featureStates\":[]},\"features\":{\"jackpot\":{\"tokenId\":\"t-1\"}}," +

@@ -25,6 +25,7 @@ namespace BRITEVEX.Jackpot.Feature
         {
             builder.RegisterType<JackpotSettings>().InstancePerMatchingLifetimeScope("Authenticated");
             builder.RegisterType<JackpotAnnouncementRepository>().InstancePerMatchingLifetimeScope("Authenticated");
+            builder.RegisterType<BRITEVEX.Contracts.Attributes.NotificationScheduler>().InstancePerMatchingLifetimeScope("Authenticated");
             builder.RegisterType<JackpotRepository>().InstancePerMatchingLifetimeScope("Authenticated");
             builder.RegisterType<JackpotProgressionService>().As<IJackpotProgressionService>().InstancePerMatchingLifetimeScope("Authenticated");
             builder.RegisterType<JackpotsApi>().InstancePerMatchingLifetimeScope("Authenticated");
