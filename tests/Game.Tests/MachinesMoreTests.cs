@@ -37,6 +37,11 @@ namespace Game.Tests
             // Machine 40's scatter mini-game panel (three picks, each a button) and its free spins' sound.
             Machine15.WriteContent(_root, 40, "\nscatter/scatter_0/btn:ButtonNode\nscatter/scatter_1/btn:ButtonNode\nscatter/scatter_2/btn:ButtonNode\nreels_free_spin");
             Machine15.WriteContent(_root, 17);
+            foreach (var popup in new[] { "start_freespins", "freespins" })
+            {
+                Directory.CreateDirectory(Path.Combine(_root, "game40/slot/popups", popup));
+                File.WriteAllText(Path.Combine(_root, "game40/slot/popups", popup, "scene.object"), "");
+            }
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
@@ -67,6 +72,32 @@ namespace Game.Tests
         {
             Machine15.Load(_app, _server, _session, id: 40);
             SpinOnce();
+        }
+
+        [Fact]
+        public void Machine40sFreeSpinsCountDownOnItsIndicator()
+        {
+            Machine15.Load(_app, _server, _session, id: 40);
+            // The spin that grants two free spins (a free-spins scatter), then the two free spins.
+            foreach (var result in new[] { "\"scatter\":true,\"scatterType\":\"FREE_SPINS\",\"freeSpins\":2", "\"freeSpins\":1", "\"freeSpins\":0" })
+                _server.Enqueue("slots/spin", 200, "{\"spinResult\":{\"viewReels\":[[5,1,5],[6,2,6],[7,3,7],[8,4,8],[9,5,9]],\"totalBet\":100,\"winAmount\":0,\"linesCount\":20," +
+                    "\"winLines\":[],\"features\":[],\"featureStates\":[],\"totalFreeSpins\":2," + result + "},\"features\":{\"jackpot\":{}}," +
+                    "\"GameResponseDto\":{\"BetInfoDto\":{\"TotalBet\":100}},\"userStatus\":{\"balanceInCoins\":900}}");
+            var bus = _app.Resolve<IEventBusService>();
+            var screen = ((SF.Common.View.ViewContext)_session.Resolve<BRITEVEX.Orchestrator.Registration.IModulesOrchestrator>().RootViewContext).View;
+            var shown = new HashSet<string>();
+            _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:SlotActivities", "DoSpin", false));
+
+            // The free spins play at once (the machine has no start popup); each free spin's answer tells the spins left on
+            // the machine's free-spins indicator, until the end popup.
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() =>
+            {
+                var spins = FeatureLogin.Find<Monosyne.Scene.V3.BitmapTextNode>(screen, "txt_spin");
+                if (spins != null && !spins.Hidden)
+                    shown.Add(spins.TextLineRenderer.Text);
+                return FeatureLogin.Find<BRITEVEX.Machines.UI.Popups.EndFreeSpinPopup>(screen) != null;
+            }), 30000);
+            Assert.Contains("1", shown);
         }
 
         [Fact]
