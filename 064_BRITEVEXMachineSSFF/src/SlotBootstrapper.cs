@@ -284,6 +284,7 @@ namespace BRITEVEX.Machine.SSFF
             _builder.RegisterType<MachineUnlockedPopupController>().ExternallyOwned();
             _builder.RegisterType<MachineUnlockedNotificationController>().ExternallyOwned();
             _builder.RegisterType<ScatterRequestCommand>();
+            _builder.RegisterType<BRITEVEX.Machines.Slots.Components.DownloadUnlockedGameCommand>();
 
             _builder.RegisterType<MachineConfigLoader>().InstancePerLifetimeScope();
 
