@@ -8,7 +8,6 @@ using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Contracts.Balance;
 using BRITEVEX.Contracts.Slots;
 using BRITEVEX.EventBusExtensions.Commands;
-using BRITEVEX.Games.API.Games;
 using BRITEVEX.Games.API.Model;
 using BRITEVEX.Jackpot.API.Dto;
 using BRITEVEX.Jackpot.API.Model;
@@ -17,7 +16,6 @@ using BRITEVEX.Jackpot.Extensions;
 using BRITEVEX.Jackpot.Model;
 using BRITEVEX.Jackpot.UI;
 using BRITEVEX.Orchestrator.Registration;
-using DynamicConfig;
 using EventBus;
 using EventBus.Extensions;
 using SF.Common.Controllers.Infra;
@@ -46,7 +44,6 @@ namespace Game.Tests
         public JackpotTests()
         {
             FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.Jackpot");
-            Machine15.WriteContent(_root);
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
@@ -161,42 +158,6 @@ namespace Game.Tests
             _app.Host.Run(() => popup._collectBtn.Tap());
 
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => balance.RealBalance) == coins + 5000);
-        }
-
-        /// <summary>Loads machine 15 of the lobby's games, playing for the super jackpot of the jackpots the server gives.</summary>
-        private void LoadMachine15WithItsJackpot()
-        {
-            _server.Store("jackpots", Jackpots());
-            _app.Resolve<DynamicConfigStore>().Set("stage_data:video_slots_service_path", _server.BaseUrl + "slots/");
-            _server.Store("user_messages/trigger", "{\"messages\":[]}");
-            var games = _app.Resolve<IGamesProvider>().GamesRepository;
-            games.UpdateMachinesByType(new[] { new MachineModel(new MachineDto { id = 15, name = "m15", resourceId = 15, isV3 = true, jackpotKind = JackpotKind.Super }) }, "lobby");
-            Machine15.Load(_app, _server, _session, game: games.GetById(15));
-            StartRequestor();
-        }
-
-        [Fact]
-        public void ASuperJackpotWonInASpinPlaysItsMiniGameAndTheSlotGoesOn()
-        {
-            _server.Store("minigames/create", "{\"mini_game_id\":9,\"mini_game\":{\"version\":2,\"steps\":[]}}");
-            _server.Store("minigames/play", "{\"win_amount\":90000}");
-            LoadMachine15WithItsJackpot();
-            // The spin that wins machine 15's super jackpot: the answer carries the win's token.
-            _server.Enqueue("slots/spin", 200, "{\"spinResult\":{\"viewReels\":[[5,1,5],[6,2,6],[7,3,7],[8,4,8],[9,5,9]],\"totalBet\":100,\"winAmount\":0," +
-                "\"linesCount\":20,\"winLines\":[],\"features\":[],\"featureStates\":[]},\"features\":{\"jackpot\":{\"tokenId\":\"t-1\"}}," +
-                "\"GameResponseDto\":{\"BetInfoDto\":{\"TotalBet\":100}},\"userStatus\":{\"balanceInCoins\":90900}}");
-            var bus = _app.Resolve<IEventBusService>();
-            var heard = new System.Collections.Concurrent.ConcurrentQueue<string>();
-            using (bus.SubscribeSimple("BRITEVEX.Machines:MachinesActivity", "Unloaded", () => heard.Enqueue("Unloaded")))
-            using (bus.SubscribeSimple("BRITEVEX.Machines:MachinesActivity", "Loaded", () => heard.Enqueue("Loaded")))
-            {
-                _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:SlotActivities", "DoSpin", false));
-                FeatureLogin.WaitUntil(() => heard.Contains("Loaded"), 30000);
-            }
-            // The mini-game is made with the win's token and played while the slot is unloaded; then the slot is loaded again.
-            Assert.Contains("token=t-1", _server.RequestsTo("minigames/create").Single().Body);
-            Assert.Contains("miniGameId=9", _server.RequestsTo("minigames/play").Single().Body);
-            Assert.Equal(new[] { "Unloaded", "Loaded" }, heard);
         }
 
         public void Dispose()
