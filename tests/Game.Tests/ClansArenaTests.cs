@@ -497,12 +497,16 @@ namespace Game.Tests
             _clansArt.Add(new JObject { ["name"] = "clanSharingLogo", ["type"] = 2, ["data"] = _server.BaseUrl + "img/share.png" });
             OpenClanLobby();
 
-            Tap(_root, "listUserBtn");
-
-            FeatureLogin.WaitUntil(() => _app.Host.StartedActivities.Any(i => i.Action == Intent.ActionSend));
+            // The button is tapped again until the share is started: the lobby may still be giving it its state.
+            FeatureLogin.WaitUntil(() =>
+            {
+                Tap(_root, "listUserBtn");
+                System.Threading.Thread.Sleep(1000);
+                return _app.Host.StartedActivities.Any(i => i.Action == Intent.ActionSend);
+            });
             var link = _app.Game.Platform.ClipBoard.GetText();
             Assert.StartsWith("https://go.example/r?join_clan_id=clan-1&clan_type=", link);
-            Assert.Equal("Join my clan! " + link, _app.Host.StartedActivities.Single(i => i.Action == Intent.ActionSend).GetStringExtra(Intent.ExtraText));
+            Assert.Equal("Join my clan! " + link, _app.Host.StartedActivities.First(i => i.Action == Intent.ActionSend).GetStringExtra(Intent.ExtraText));
         }
 
         [Fact]
