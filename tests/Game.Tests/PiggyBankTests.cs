@@ -255,6 +255,62 @@ namespace Game.Tests
             Assert.Equal(cdn + "info.png", _app.Host.Run(() => FeatureLogin.Find<SF.Common.UI.Controls.V3.WebImageNode>(info, "Image").Url));
         }
 
+        private sealed class HostController : SF.Common.Controllers.Infra.UIControllerBase
+        {
+            public HostController(IUIFactory uiFactory, IOverlayFactory overlayFactory) : base(uiFactory, overlayFactory)
+            {
+            }
+        }
+
+        [Fact]
+        public void The_piggy_info_popup_a_feature_asks_for_shows_the_amount_and_ends_on_ok()
+        {
+            // Its caller is outside the tree: a feature hands its own controller, as this one.
+            var controller = _app.Host.Run(() =>
+            {
+                var host = new HostController(_session.Resolve<IUIFactory>(), _session.Resolve<IOverlayFactory>());
+                host.SetViewContext(_app.Resolve<IModulesOrchestrator>().RootViewContext);
+                _app.Resolve<IModulesOrchestrator>().AddController(host);
+                return host;
+            });
+            var shown = _app.Host.Run(() => _session.Resolve<ICommandFactory>().Get<IShowPiggyBankInfoPopupCommand>().Execute(controller, 250000, false));
+
+            var popup = Shown<PiggyBankInfoPopup>();
+            Assert.Equal("250,000", _app.Host.Run(() => popup._titleTxt.TextLineRenderer.Text));
+            _app.Host.Run(() => popup._okBtn.Tap());
+            FeatureLogin.WaitUntil(() => shown.IsCompleted);
+            Assert.True(shown.Result);
+        }
+
+        private sealed class RecoveredPurchase : BRITEVEX.Payments.API.Model.TransactionStatus.ITransactionStatusModel
+        {
+            public string TransactionTicket => "tx-9";
+            public double Cost => 0;
+            public BRITEVEX.Payments.API.Model.PurchaseSpecificInfo PurchaseSpecificInfo { get; } = new BRITEVEX.Payments.API.Model.PurchaseSpecificInfo { coinsAdded = 6000 };
+        }
+
+        [Fact]
+        public void A_recovered_piggy_purchase_replays_its_break_with_the_coins_it_added()
+        {
+            _server.Store("payment_pages/MiniPiggyBank", "{\"options\":[{\"pageAttributeId\":78,\"cost\":0,\"currencyId\":0}]}");
+            _server.Store("user_score/coins", "1006000");
+            // As the payments framework's recovery (outside the tree) hands a purchase paid earlier.
+            _app.Host.Run(() => _session.Resolve<ICommandFactory>().Get<IBreakPiggyBankFromRecoveryCommand>().Execute(
+                _app.Resolve<IModulesOrchestrator>().RootViewContext,
+                new BRITEVEX.Payments.API.Model.PaymentRecoverInfo { Status = new RecoveredPurchase() }, System.Threading.CancellationToken.None));
+
+            var popup = Shown<BuyBreakPiggyBankPopup>();
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => popup._pigCoin.TextLineRenderer.Text) == "6,000");
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => popup._pigBtn.Tap());
+                System.Threading.Thread.Sleep(400);
+                return _app.Host.Run(() => FeatureLogin.Find<BuyBreakPiggyBankPopup>(Root)) == null;
+            }, 30000);
+            FeatureLogin.WaitUntil(() => Balance == 1006000);
+            Assert.Empty(_server.RequestsTo("transaction/create"));
+        }
+
         public void Dispose()
         {
             _app.Host.Run(() => _session.Dispose());
