@@ -10,6 +10,7 @@ using BRITEVEX.Clans.API.Interfaces.Service;
 using BRITEVEX.Clans.Arena.ClanCreating.View;
 using BRITEVEX.Clans.Arena.Chests.ClanEligibility.UI;
 using BRITEVEX.Clans.Arena.Chests.ClanChestsCycleFinish.UI;
+using BRITEVEX.Clans.Arena.Chests.RewardPage.UI;
 using BRITEVEX.Clans.Arena.Challenges.Arena.View;
 using BRITEVEX.Clans.Arena.Navigation.View.Buttons;
 using BRITEVEX.Clans.Arena.Questions.View;
@@ -282,9 +283,9 @@ namespace Game.Tests
         /// Opens the clan arena from the lobby for a player who is an officer of the clan "Lions" (its page, members and
         /// chests from the clans servers, its navigation bar from the clans' assets), and gives the clan lobby shown.
         /// </summary>
-        private ClanLobbyContent OpenClanLobby()
+        private ClanLobbyContent OpenClanLobby(params JObject[] assetPacks)
         {
-            StoreClan();
+            StoreClan(assetPacks);
             var lobby = _session.Resolve<IModulesOrchestrator>();
             _root = ((ViewContext)lobby.RootViewContext).View;
             _app.Host.Run(() =>
@@ -307,13 +308,16 @@ namespace Game.Tests
                 "{\"userId\":\"7\",\"userRole\":\"Officer\",\"userInfo\":{\"userName\":\"Me\"}}," +
                 "{\"userId\":\"5\",\"userRole\":\"Owner\",\"userInfo\":{\"userName\":\"Anna\"}}]}");
             _server.Store("user_messages/trigger", "{\"messages\":[]}");
-            _server.Store("cycle/clan-1", "{\"cycleEndTimestamp\":0,\"totalPoints\":1250,\"rewards\":[],\"users\":[]}");
+            _server.Store("cycle/clan-1", _cycle);
             var bar = new JObject { ["items"] = new JArray(new[] {
                 new JObject { ["position"] = 0, ["type"] = "MyClan", ["name"] = "My Clan" },
                 new JObject { ["position"] = 1, ["type"] = "Wall", ["name"] = "Wall" } }.Concat(_barItems)) };
             _server.Store("assets", new JArray(new[] { new JObject { ["id"] = "clans-art", ["data"] = new JArray(new[] {
                 new JObject { ["name"] = "clanNavigationBar", ["type"] = 3, ["data"] = bar.ToString() } }.Concat(_clansArt)) } }.Concat(assetPacks)).ToString());
         }
+
+        /// <summary>The clan's chests cycle, for StoreClan.</summary>
+        private string _cycle = "{\"cycleEndTimestamp\":0,\"totalPoints\":1250,\"rewards\":[],\"users\":[]}";
 
         /// <summary>More pages of the clan's navigation bar, and more items of the clans' assets, for StoreClan.</summary>
         private readonly List<JObject> _barItems = new List<JObject>(), _clansArt = new List<JObject>();
@@ -468,24 +472,100 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AChestCycleWonPushedByTheServerShowsTheChestWithTheBundlesSkusWhoseCollectCreditsTheCoins()
+        {
+            _server.Store("clans/public/v2/users/me/clans", "{\"myClan\":{\"clanId\":\"clan-7\",\"role\":\"MEMBER\"}}");
+            _server.Store("reward/r-3", "null");
+            _server.Store("img/chest.png", "png");
+            _server.Store("assets", "[" + TextPack("chest-1", ("ChestUnLocked", _server.BaseUrl + "img/chest.png"), ("ClanChestName", "Gold Chest")) + "]");
+            _server.Store("bundles", "[{\"id\":\"b-3\",\"name\":\"Chest\",\"skuUnits\":[{\"id\":\"u-1\",\"skuId\":\"0\",\"multiplier\":1,\"data\":{\"amount\":700}}]}]");
+            _app.Host.Run(() => _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Lobby);
+            _root = ((ViewContext)_app.Resolve<ObservableViewContext>().ViewContext).View;
+            var balance = _session.Resolve<IBalanceProvider>().Balance;
+            var before = balance.RealBalance;
+
+            // The clan won the cycle's chest: the server pushes the player's reward, coins and a bundle.
+            _server.Push("messaging", "{\"id\":\"c-3\",\"type\":\"clan.chests.reward\",\"payload\":{\"rewardId\":\"r-3\",\"rewardType\":\"ELIGIBLE\"," +
+                "\"coinsAmount\":2000,\"bundleId\":\"b-3\",\"currentClanPoints\":1300,\"eligibleClanPoints\":1200,\"userPoints\":40," +
+                "\"achievedChests\":[{\"assetId\":\"chest-1\",\"fromUserPoints\":0}]}}");
+
+            ChestCycleFinishWinPopup popup = null;
+            FeatureLogin.WaitUntil(() => (popup = _app.Host.Run(() => FeatureLogin.Find<ChestCycleFinishWinPopup>(_root))) != null);
+            // The bundle's one SKU fills the first reward slot; the other slots are taken away.
+            Assert.Equal((false, true), _app.Host.Run(() => (popup._additionalRewardItem0.Hidden, popup._additionalRewardItem1.Hidden)));
+            Tap(popup, "openChestBtn");
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => popup._coinsRewardTxt.TextLineRenderer.Text) == "2,000");
+            Tap(popup, "closeBtn");
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ChestCycleFinishWinPopup>(_root)) == null);
+            Assert.Equal("POST", Assert.Single(_server.RequestsTo("reward/r-3")).Method);
+            Assert.Equal(before + 2000, _app.Host.Run(() => balance.RealBalance));
+        }
+
+        [Fact]
         public void AChallengePostOnTheWallOpensTheClansChallengeArenaWithItsProgress()
         {
+            var arena = OpenChallengeArena("\"challengeEndsInMillis\":3600000,\"goal\":50,\"progress\":20");
+
+            Assert.Equal("Spin Marathon", _app.Host.Run(() => FeatureLogin.Find<BitmapTextNode>(arena, "headerTxt").TextLineRenderer.Text));
+            Assert.NotEmpty(_server.RequestsTo("challenges/v2/clan/clan-1/challenges/ch-1"));
+        }
+
+        [Fact]
+        public void TheArenaOfACompletedChallengeCollectsItsRewardAndCreditsItsCoins()
+        {
+            _server.Store("challenges/v2/collect", "{\"id\":\"b-1\",\"name\":\"Final\",\"skuUnits\":[{\"id\":\"u-1\",\"skuId\":\"0\",\"multiplier\":1,\"data\":{\"amount\":9000}}]}");
+            var balance = _session.Resolve<IBalanceProvider>().Balance;
+            var before = balance.RealBalance;
+            var arena = OpenChallengeArena("\"challengeEndsInMillis\":3600000,\"goal\":50,\"progress\":50");
+
+            Tap(arena, "centralBtn");
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("challenges/v2/collect").Count == 1);
+            Assert.Contains("r-1", _server.RequestsTo("challenges/v2/collect")[0].Body + _server.RequestsTo("challenges/v2/collect")[0].Query);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => balance.RealBalance) == before + 9000);
+        }
+
+        [Fact]
+        public void TheArenaOfARunningChallengeHandsItsCallToActionToTheInApps()
+        {
+            var actions = new System.Collections.Concurrent.ConcurrentQueue<object>();
+            using (_app.Resolve<IEventBusService>().Subscribe<EventBus.Extensions.RemoteApi.GuidableObject<EventBus.Extensions.RemoteApi.PayloadWithFactory>>(
+                       "InApps", "HandleInAppAction", r => actions.Enqueue(r.Payload.PayLoad)))
+            {
+                var arena = OpenChallengeArena("\"challengeEndsInMillis\":3600000,\"goal\":50,\"progress\":20");
+
+                Tap(arena, "centralBtn");
+
+                FeatureLogin.WaitUntil(() => !actions.IsEmpty);
+            }
+            var message = Assert.IsType<BRITEVEX.InApp.API.Model.UserMessageModel>(actions.Single());
+            Assert.Equal(("DEEP_LINK", "slots://lobby"), (message.Data.Action.ToString(), message.Data.ActionData));
+        }
+
+        /// <summary>
+        /// Has the clan's challenge ch-1 (its timing and progress given) posted on the clan wall and its post tapped, and gives
+        /// the challenge arena shown, its final reward (r-1 at 50, bundle b-1) and its call to action (a deep link) from the
+        /// challenge's assets.
+        /// </summary>
+        private ClanChallengesArenaView OpenChallengeArena(string timingAndProgress)
+        {
             _app.Resolve<DynamicConfigStore>().Set("stage_data:clan_challenges_server_path", _server.BaseUrl + "challenges/");
-            _server.Store("challenges/v2/clan/clan-1/challenges/ch-1", "{\"challengeId\":\"ch-1\",\"feature\":\"Arena\",\"position\":1," +
-                "\"challengeEndsInMillis\":3600000,\"goal\":50,\"progress\":20,\"assetId\":55,\"rewards\":[{\"bundleId\":\"b-1\",\"progressPosition\":50,\"rewardId\":\"r-1\",\"milestoneId\":1}]}");
+            _server.Store("challenges/v2/clan/clan-1/challenges/ch-1", "{\"challengeId\":\"ch-1\",\"feature\":\"Arena\",\"position\":1," + timingAndProgress +
+                ",\"assetId\":55,\"rewards\":[{\"bundleId\":\"b-1\",\"progressPosition\":50,\"rewardId\":\"r-1\",\"milestoneId\":1}]}");
             _server.Store("bundles", "[{\"id\":\"b-1\",\"name\":\"Final\",\"skuUnits\":[{\"id\":\"u-1\",\"skuId\":\"0\",\"multiplier\":1,\"data\":{\"amount\":9000}}]}]");
             var post = OpenWallWith<WallChallengeMessageItem>("{\"messageId\":\"m-c\",\"channel\":\"COMMON\",\"messageType\":\"ChallengesEvent\"," +
                     "\"timestampMs\":600,\"assetId\":\"post-art\",\"payload\":{\"challengeId\":\"ch-1\",\"assetId\":55,\"endTs\":3601000,\"expirationTs\":7201000}}",
                 TextPack("post-art", ("ChallengeMessageHeadLine", "Spin together"), ("ChallengeMessageSubtitle", "All of us"), ("ChallengeMessageButtonName", "Go"),
                     ("ChallengeMessageNotificationTitleTemplate", "t"), ("ChallengeMessageNotificationSubtitle", "s")),
-                TextPack("55", ("ChallengeArenaHeader", "Spin Marathon"), ("ChallengeArenaCtaActionType", "DEEP_LINK"), ("ChallengeArenaButtonText", "Spin")));
+                TextPack("55", ("ChallengeArenaHeader", "Spin Marathon"), ("ChallengeArenaCtaActionType", "DEEP_LINK"), ("ChallengeArenaCtaActionData", "slots://lobby"),
+                    ("ChallengeArenaButtonText", "Spin")));
 
             Tap(post, "doBtn");
 
             ClanChallengesArenaView arena = null;
             FeatureLogin.WaitUntil(() => (arena = _app.Host.Run(() => FeatureLogin.Find<ClanChallengesArenaView>(_root))) != null);
-            Assert.Equal("Spin Marathon", _app.Host.Run(() => FeatureLogin.Find<BitmapTextNode>(arena, "headerTxt").TextLineRenderer.Text));
-            Assert.NotEmpty(_server.RequestsTo("challenges/v2/clan/clan-1/challenges/ch-1"));
+            return arena;
         }
 
         [Fact]
@@ -524,6 +604,24 @@ namespace Game.Tests
             ClanQuestionPopup questions = null;
             FeatureLogin.WaitUntil(() => (questions = _app.Host.Run(() => FeatureLogin.Find<ClanQuestionPopup>(_root))) != null);
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FindAll<ClanQuestionItem>(questions).Count) == 2);
+        }
+
+        [Fact]
+        public void TheNavigationsChestsPageShowsTheClansRewardPageWithTheChestsOfItsLevel()
+        {
+            _barItems.Add(new JObject { ["position"] = 2, ["type"] = "Chests", ["name"] = "Chests" });
+            _cycle = "{\"cycleEndTimestamp\":0,\"assetId\":\"chests-art\",\"totalPoints\":1250,\"users\":[],\"rewards\":[{\"fromClanPoints\":1000,\"chests\":[" +
+                "{\"fromUserPoints\":0,\"assetId\":\"chest-1\",\"coinsAmount\":3000},{\"fromUserPoints\":100,\"assetId\":\"chest-2\",\"coinsAmount\":9000}]}]}";
+            OpenClanLobby(TextPack("chests-art", ("RewardPageHeaderLineOne", "Clan Chests")),
+                TextPack("chest-1", ("RewardPageChestDescription", "Gold for all"), ("ChestUnLocked", "http://cdn/chest-1.png")));
+
+            Tap(_app.Host.Run(() => FindAll<ClanNavigationBarButton>(_root).First(b => b._nameTxt.Text == "Chests")), "button");
+
+            ClanRewardPagePopup page = null;
+            FeatureLogin.WaitUntil(() => (page = _app.Host.Run(() => FeatureLogin.Find<ClanRewardPagePopup>(_root))) != null);
+            Assert.Equal(("Clan Chests", "Gold for all", "3,000"), _app.Host.Run(() =>
+                (page._headerTitleTxt.TextLineRenderer.Text, page._headerTxt.TextLineRenderer.Text, page._coinsRewardTxt.TextLineRenderer.Text)));
+            Assert.Equal(2, _app.Host.Run(() => FindAll<ClanRewardChestItemView>(page).Count));
         }
 
         private static List<T> FindAll<T>(AbstractNode node) where T : AbstractNode
