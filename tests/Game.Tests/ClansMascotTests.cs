@@ -4,7 +4,9 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Autofac;
+using BRITEVEX.ClansMascot.Character.ItemList.View;
 using BRITEVEX.ClansMascot.Character.Tutorial.View;
+using BRITEVEX.ClansMascot.Character.Tutorial.ByeTutorial.View;
 using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.Wall.API;
@@ -224,6 +226,91 @@ namespace Game.Tests
 
             FeatureLogin.WaitUntil(() => _server.RequestsTo("public/v2/proceed").Count == 1);
             Assert.Contains("mascot_clanLobby", _server.RequestsTo("public/v2/proceed")[0].Body);
+        }
+
+        [Fact]
+        public void AnExtendedItemTriedOnTheItemsPageIsBoughtWithGemsAtItsPaymentPagesPrice()
+        {
+            StoreWonHat();
+            _server.Store("second_currency/buy", "{\"result\":\"Success\"}");
+
+            var item = RunMascot<ClansMascotListItem>("ItemsPage", "p-6");
+            Assert.Equal("50", _app.Host.Run(() => item._extendBuyTxt.TextRenderer.Text));
+            _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(item, "tryItBtn").Tap());
+            _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(item, "buyBtn").Tap());
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("second_currency/buy").Count == 1);
+            var buy = Uri.UnescapeDataString(_server.RequestsTo("second_currency/buy")[0].Body);
+            Assert.Contains("page_attribute_id=901", buy);
+            Assert.Contains("cost=50", buy);
+        }
+
+        [Fact]
+        public void TheItemsPageShowsItsItemTabTutorialWhenItIsOnItsFirstStep()
+        {
+            StoreWonHat();
+            var step = "{\"position\":1,\"stepData\":{\"dataType\":\"unknown\"},\"rewards\":[]}";
+            _server.Store("tutorials", "{\"available\":[\"mascot_itemPage\"]}");
+            _server.Store("tutorial/steps", "[" + step + "]");
+            _server.Store("tutorial/step", step);
+
+            RunMascot<ClansMascotItemTutorialView>("ItemsPage", "p-8");
+        }
+
+        [Fact]
+        public void TheMascotsByeByeFlowShowsTheGoodbyeTutorialWhenTheIntroIsOnItsLastStep()
+        {
+            StoreChallenge("\"challengeEndsInMillis\":3600000,\"goal\":50,\"progress\":4");
+            // The clan's mascot intro is on its bye step (4).
+            var step = "{\"position\":4,\"stepData\":{\"dataType\":\"unknown\"},\"rewards\":[]}";
+            _server.Store("tutorials", "{\"available\":[\"mascot_clanLobby\"]}");
+            _server.Store("tutorial/steps", "[" + step + "]");
+            _server.Store("tutorial/step", step);
+
+            RunMascot<ClansMascotByeTutorialView>("ByeBye", "p-7");
+        }
+
+        /// <summary>The clan's hat is won (its milestone reached); its extended look sells on the mascot's props page for 50 gems.</summary>
+        private void StoreWonHat()
+        {
+            _server.Store("mascot/clan/clan-7", "{\"tutorialTypePrefix\":\"mascot_\",\"assetId\":\"m-assets\"," +
+                "\"items\":[{\"activeId\":\"hat-1\",\"states\":[{\"id\":\"hat-1\",\"type\":\"Basic\"},{\"id\":\"hat-1x\",\"type\":\"Extended\"}]}]," +
+                "\"mascotChallenge\":{\"challengeId\":\"ch-9\",\"itemConfigs\":[{\"milestoneId\":1,\"itemId\":\"hat-1\"}]}}");
+            _server.Store("clans/v2/clan/clan-7/challenges/ch-9", "{\"challengeId\":\"ch-9\",\"feature\":\"Mascot\",\"position\":1,\"challengeEndsInMillis\":3600000," +
+                "\"goal\":10,\"progress\":10,\"rewards\":[{\"bundleId\":\"b-1\",\"progressPosition\":10,\"rewardId\":\"r-1\",\"milestoneId\":1}]}");
+            _server.Store("payment_pages/v3/ClansMascotPropsBuyPageV2", "{\"options\":[{\"cost\":50,\"pageAttributeId\":901,\"currencyId\":2," +
+                "\"bundle\":{\"bundleItems\":[{\"skuData\":{\"itemId\":\"hat-1x\"}}]}}]}");
+        }
+
+        /// <summary>
+        /// Runs the mascot's flow of the given view type for clan-7 in the lobby, as the clans feature does ("InitAndRunMascot",
+        /// then the lobby's holder handed over until the mascot has taken it), and gives the node of type T once it shows.
+        /// </summary>
+        private T RunMascot<T>(string viewType, string presentationId) where T : AbstractNode
+        {
+            var bus = _app.Resolve<IEventBusService>();
+            var lobby = _app.Host.Run(() =>
+            {
+                _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Lobby;
+                return _app.Resolve<IObservableViewContext>().ViewContext;
+            });
+            AskStatus("token-" + presentationId);
+            _app.Host.Run(() => ((Core.UI.IViewContext<ContainerNode>)lobby).View.AddChild(new ContainerNode(_app.Game) { Id = "mascotHolder" }));
+
+            _app.Host.Run(() => bus.PublishRequest<UnitSerializable>("BRITEVEX.ClansMascot", "InitAndRunMascot", new Request(new Dictionary<string, object>
+            {
+                ["ClanId"] = "clan-7", ["ViewType"] = viewType, ["PresentationId"] = presentationId, ["ViewContextId"] = lobby.Id
+            })));
+            T shown = null;
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() =>
+            {
+                bus.SerializeAndPublish("BRITEVEX.ClansMascot", "UpdateMascotHolder", new Request(new Dictionary<string, object>
+                {
+                    ["HolderId"] = "mascotHolder", ["PresentationId"] = presentationId
+                }));
+                return (shown = FeatureLogin.Find<T>(lobby.View)) != null;
+            }));
+            return shown;
         }
 
         [Fact]
