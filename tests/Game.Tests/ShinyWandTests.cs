@@ -72,6 +72,8 @@ namespace Game.Tests
                 AlbumShinyWandIndicationView wand = null;
                 FeatureLogin.WaitUntil(() => _app.Host.Run(() => (wand = FeatureLogin.Find<AlbumShinyWandIndicationView>(viewContext.View)) != null &&
                                                                  !wand.Hidden && wand._albumCountShinyActivationScreenTxt.TextLineRenderer.Text == "3"), 30000);
+                // The card timer (TimerPresenter) counts the wands' two hours down in the indication.
+                Assert.Matches("^0(1:59|2:00)$", _app.Host.Run(() => wand._albumTimerShinyActivationScreenTxt.TextLineRenderer.Text));
 
                 _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(wand, "btn_Activation").Tap());
 

@@ -4,6 +4,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Autofac;
+using BRITEVEX.ElevatorMiniGame.Api.Model;
+using BRITEVEX.ElevatorMiniGame.Api.Parameters;
 using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.SlotoCards.API.Model;
@@ -17,8 +19,10 @@ using BRITEVEX.SlotoCardsV2.API.Gallery;
 using BRITEVEX.SlotoCardsV2.API.Model;
 using BRITEVEX.SlotoCardsV2.API.Tradable;
 using BRITEVEX.SlotoCardsV2.CardsReceived.View;
+using BRITEVEX.SlotoCardsV2.Tutorial.Onboarding.Steps.Welcome.View;
 using DynamicConfig;
 using EventBus;
+using EventBus.Extensions.RemoteApi;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Newtonsoft.Json.Linq;
@@ -56,7 +60,8 @@ namespace Game.Tests
             _app.Resolve<DynamicConfigStore>().Set("stage_data:collectibles_server_path", _server.BaseUrl + "collectibles/");
             _app.Resolve<DynamicConfigStore>().Set("collectibles:triggers_assets_id", "crs");
             _server.Store("assets", Assets);
-            _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.SlotoCardsV2, GameFeatureString.ClansAlbumMilestoneSetCompletion).GetAwaiter().GetResult();
+            _session = FeatureLogin.LogIn(_app, _server, BRITEVEX.Contracts.Session.LoginMode.Standalone, new[] { GameFeature.FtrTutorial },
+                GameFeatureString.SlotoCardsV2, GameFeatureString.ClansAlbumMilestoneSetCompletion, GameFeatureString.SlotoShowMiniGame).GetAwaiter().GetResult();
         }
 
         [Fact]
@@ -115,6 +120,45 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => (progress = FeatureLogin.Find<BitmapTextNode>(viewContext.View, "statterKitProgressTxt")) != null
                 && progress.TextRenderer.Text == "350/500"), 30000);
             Assert.Single(_server.RequestsTo("milestones/COLLECTIBLES_SET_COMPLETION"));
+        }
+
+        [Fact]
+        public void The_shiny_album_opened_from_the_lobby_plays_its_onboarding_tutorials_welcome_step()
+        {
+            // Album 30 (the shiny album) is current; the tutorial service has the onboarding's welcome on its first step.
+            _server.Store("collectibles/collection", "{\"id\":1,\"albums\":[{\"id\":30,\"state\":\"OPENED\",\"millisecondsToClose\":86400000}]}");
+            _server.Store("collectibles/album/30/config", "{\"id\":30,\"name\":\"Shiny\",\"sets\":[{\"id\":300,\"name\":\"First\",\"cards\":[{\"id\":3000,\"setId\":300,\"name\":\"a\",\"rareness\":1,\"type\":\"SIMPLE\"}]}]}");
+            _server.Store("collectibles/album/30/state", "{\"Id\":30,\"Sets\":[{\"Id\":300,\"Cards\":[]}]}");
+            _server.Store("collectibles/album/30/benefits", "{\"id\":30,\"reward\":5000000,\"bundleRewards\":[],\"sets\":[{\"id\":300,\"reward\":100000,\"bundleRewards\":[]}]}");
+            _server.Store("public/tutorials/step", "{\"tutorials\":[{\"type\":\"slotocards_onboarding.welcome\",\"currentStep\":{\"position\":1,\"stepData\":{\"dataType\":\"unknown\"},\"rewards\":[]}}]}");
+            var viewContext = _app.Resolve<IObservableViewContext>().ViewContext;
+
+            _app.Host.Run(() => _session.Resolve<GenericCommandProxy>().Execute(Topic, "OpenGallery",
+                new GalleryContext(viewContext, -1, -1, GalleryOpenSource.Lobby)));
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<WelcomeStepView>(_app.Resolve<BRITEVEX.Arena.Navigator>().Root)) != null, 30000);
+        }
+
+        [Fact]
+        public void An_album_whose_hero_has_a_game_to_restore_resumes_the_heros_elevator_game_when_it_opens()
+        {
+            StoreAlbum();
+            _server.Store("tutorials", "{\"available\":[]}");
+            // The album's hero is the hotel's (10, registered by the elevator mini-game at the start).
+            _server.Store("user", "{\"heroes\":[{\"id\":10,\"albumId\":7,\"level\":1,\"cooldown\":0,\"actualityState\":\"ACTIVE\"," +
+                "\"power\":{\"configuration\":{\"gameType\":\"Hero10\"}}}]}");
+            var launched = new ConcurrentQueue<ElevatorMiniGamePlayParameters>();
+            using (_app.Resolve<IEventBusService>().Subscribe<GuidableObject<PayloadWithFactory>>("BRITEVEX.ElevatorMiniGame",
+                       "ShowElevatorMiniGame", r => launched.Enqueue((ElevatorMiniGamePlayParameters)r.Payload.PayLoad)))
+            {
+                var viewContext = _app.Resolve<IObservableViewContext>().ViewContext;
+                _app.Host.Run(() => _session.Resolve<GenericCommandProxy>().Execute(Topic, "OpenGallery",
+                    new GalleryContext(viewContext, 7, -1, GalleryOpenSource.Lobby)));
+
+                FeatureLogin.WaitUntil(() => !launched.IsEmpty, 30000);
+            }
+            var game = launched.First().MiniGameContext;
+            Assert.Equal((10, "Hero10", "RecoveryOnAlbumOpen", ElevatorMiniGamePlayMode.Activation), (game.HeroId, game.GameType, game.ActivationSource, game.PlayMode));
         }
 
         [Fact]

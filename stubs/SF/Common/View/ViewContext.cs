@@ -1,7 +1,7 @@
 // Stand-in for the framework's view context (SF.Common.View.ViewContext): shows views on its node (View), one above
 // the other; a shown view is taken off when it closes or the show is cancelled. Lock is one holder at a time, in
-// turn; the locked context and the children share the node (a child, made for another controller to show on, is
-// locked on its own). A child or a locked context ends with its token or when
+// turn; the locked context and the children share the node (a child, made for another controller to show on, and a
+// locked context, for its holder's nested locks, are locked on their own). A child or a locked context ends with its token or when
 // disposed (disposing a locked one frees the lock). Controllers hold their context as this type; its ShowingBehaviors
 // are the framework's presets (SF.Common.UI.ViewContext.ShowingBehaviors<T>), reached from a controller as
 // ViewContext.ShowingBehaviors<T>. A controller given another kind of view context (125's MachinesViewContext) reads it
@@ -23,6 +23,9 @@ namespace SF.Common.View
         private readonly SemaphoreSlim _lock;
         private readonly CancellationTokenSource _life;
         private readonly bool _holdsLock;
+        // A locked context: the gate of the context it holds (freed when disposed); its own gate (_lock) is the one its
+        // holder's nested locks wait on, as a child's.
+        private SemaphoreSlim _heldGate;
         private int _disposed;
         private readonly IViewContext _given;
 
@@ -72,7 +75,7 @@ namespace SF.Common.View
 
         public bool IsAlive => _given != null ? _given.IsAlive : !_life.IsCancellationRequested;
 
-        public bool IsLocked => _given != null ? _given.IsLocked : _lock.CurrentCount == 0;
+        public bool IsLocked => _given != null ? _given.IsLocked : _lock.CurrentCount == 0 || _heldGate?.CurrentCount == 0;
 
         /// <summary>The views shown on this node now, the last shown last.</summary>
         public IReadOnlyList<AbstractNode> ShownViews => View.Children;
@@ -104,7 +107,7 @@ namespace SF.Common.View
             if (_given != null)
                 return await _given.Lock(cancellationToken);
             await _lock.WaitAsync(cancellationToken);
-            return new ViewContext(View, Id, _lock, _life.Token, true);
+            return new ViewContext(View, Id, new SemaphoreSlim(1, 1), _life.Token, false) { _heldGate = _lock };
         }
 
         public IViewContext CreateChild(CancellationToken cancellationToken = default(CancellationToken))
@@ -157,6 +160,7 @@ namespace SF.Common.View
             _life.Cancel();
             if (_holdsLock)
                 _lock.Release();
+            _heldGate?.Release();
         }
     }
 }
