@@ -258,6 +258,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheItemsPagesTryItTutorialPointsAtTheWonItemUnderItsFade()
+        {
+            StoreWonHat();
+            // The item tab tutorial is on its try-it step (2).
+            var step = "{\"position\":2,\"stepData\":{\"dataType\":\"unknown\"},\"rewards\":[]}";
+            _server.Store("tutorials", "{\"available\":[\"mascot_itemPage\"]}");
+            _server.Store("tutorial/steps", "[" + step + "]");
+            _server.Store("tutorial/step", step);
+
+            var item = RunMascot<ClansMascotListItem>("ItemsPage", "p-9");
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => !item._tutorialFadeNode.Hidden));
+        }
+
+        [Fact]
         public void TheMascotsByeByeFlowShowsTheGoodbyeTutorialWhenTheIntroIsOnItsLastStep()
         {
             StoreChallenge("\"challengeEndsInMillis\":3600000,\"goal\":50,\"progress\":4");
