@@ -22,7 +22,6 @@ namespace SF.Common.View
     {
         private readonly SemaphoreSlim _lock;
         private readonly CancellationTokenSource _life;
-        private readonly bool _holdsLock;
         // A locked context: the gate of the context it holds (freed when disposed); its own gate (_lock) is the one its
         // holder's nested locks wait on, as a child's.
         private SemaphoreSlim _heldGate;
@@ -42,12 +41,11 @@ namespace SF.Common.View
         {
         }
 
-        private ViewContext(ContainerNode view, string id, SemaphoreSlim lockGate, CancellationToken parentLife, bool holdsLock)
+        private ViewContext(ContainerNode view, string id, SemaphoreSlim lockGate, CancellationToken parentLife)
         {
             _view = view;
             Id = id;
             _lock = lockGate;
-            _holdsLock = holdsLock;
             _life = CancellationTokenSource.CreateLinkedTokenSource(parentLife);
         }
 
@@ -107,7 +105,7 @@ namespace SF.Common.View
             if (_given != null)
                 return await _given.Lock(cancellationToken);
             await _lock.WaitAsync(cancellationToken);
-            return new ViewContext(View, Id, new SemaphoreSlim(1, 1), _life.Token, false) { _heldGate = _lock };
+            return new ViewContext(View, Id, new SemaphoreSlim(1, 1), _life.Token) { _heldGate = _lock };
         }
 
         public IViewContext CreateChild(CancellationToken cancellationToken = default(CancellationToken))
@@ -115,7 +113,7 @@ namespace SF.Common.View
             if (_given != null)
                 return _given.CreateChild(cancellationToken);
             // The child is the place the holder of this context's lock hands on: it has a lock of its own.
-            var child = new ViewContext(View, Id, new SemaphoreSlim(1, 1), _life.Token, false);
+            var child = new ViewContext(View, Id, new SemaphoreSlim(1, 1), _life.Token);
             if (cancellationToken.CanBeCanceled)
                 cancellationToken.Register(child.Dispose);
             return child;
@@ -158,8 +156,6 @@ namespace SF.Common.View
                 return;
             }
             _life.Cancel();
-            if (_holdsLock)
-                _lock.Release();
             _heldGate?.Release();
         }
     }
