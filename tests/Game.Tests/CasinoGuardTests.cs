@@ -147,6 +147,33 @@ namespace Game.Tests
             }
         }
 
+        [Fact]
+        public void A_completed_challenge_s_collect_button_collects_its_coin_rewards_and_flies_their_coins()
+        {
+            _server.Store("user_bonuses/b-9/collect", "{\"skuUnitResults\":[{\"skuUnit\":{\"skuId\":\"Coins\",\"skuData\":{\"amount\":7000}}}]}");
+            EnterTheLobby(Status);
+            var bus = _session.Resolve<IEventBusService>();
+            var flown = new System.Collections.Concurrent.ConcurrentQueue<double>();
+            using var coins = bus.Subscribe<BRITEVEX.CoinsFlyAnimation.Api.Settings.CoinsFlyFixedAnimationParameters>("BRITEVEX.Arena:Coins", "StartCoinsAnimation",
+                p => flown.Enqueue(p.CoinsDecreaseDelta));
+
+            _server.Push("messaging", Message("casinoGuard.challenge.completed", "{\"id\":\"c-1\",\"assetId\":\"cg-end\",\"rewards\":[" +
+                "{\"skuId\":0,\"data\":{\"amount\":7000},\"bonusId\":\"b-9\"},{\"skuId\":0,\"data\":{\"amount\":100}}]}"));
+
+            // The popup's show animation ends (its scene's timer mark); the collect button answers once the guard's speech
+            // has ended and the rewards are shown.
+            FeatureLogin.WaitUntil(() => Find<CasinoGuardChallengePopup>() != null, 30000);
+            _app.Host.Run(() => SF.Common.UI.EventFilter.SceneEvents.Raise(Find<CasinoGuardChallengePopup>()._dialogPopup, "TimerStarted"));
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Find<CasinoGuardChallengePopup>()?._btnCollect.Tap());
+                System.Threading.Thread.Sleep(300);
+                return !flown.IsEmpty;
+            }, 30000);
+            Assert.Single(_server.RequestsTo("user_bonuses/b-9/collect"));
+            Assert.Equal(7000d, flown.Single());
+        }
+
         private static string Progress(double barProgress, int jarIndex, double timestamp) =>
             Message("RuleEngine.GoalProgressed", new Newtonsoft.Json.Linq.JObject
             {

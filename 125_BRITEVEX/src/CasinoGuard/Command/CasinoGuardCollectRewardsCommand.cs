@@ -27,6 +27,15 @@ namespace BRITEVEX.CasinoGuard.Command {
         private readonly IEventBusService _eventBusService;
         private readonly IObservableViewContext _observableViewContext;
 
+        public CasinoGuardCollectRewardsCommand(IUserBonusService userBonusService, IEventBusService eventBusService,
+            IObservableViewContext observableViewContext) {
+            // Coins are the rewards collected here: the animation below counts only their amount.
+            _autoCollectSkus = new[] { SkuId.Coins };
+            _userBonusService = userBonusService;
+            _eventBusService = eventBusService;
+            _observableViewContext = observableViewContext;
+        }
+
         public async Task Execute(CasinoGuardRewardModel[] rewards, CancellationToken token) {
             Log.Info($"Starting collection for reward skus: {string.Join(",",rewards.Select(r=>r.SkuId.ToString()))}");
             // Only rewards that are both rewarded and on the auto-collect list are sent; an empty
