@@ -93,6 +93,41 @@ namespace Game.Tests
             Assert.Single(_server.RequestsTo("level_map/map"));
         }
 
+        /// <summary>
+        /// The map opened on an active milestone: once its levels show, the engine's frames run the avatar's jump to it,
+        /// which activates the milestone; its popup's collect button collects the reward on the server.
+        /// </summary>
+        [Fact]
+        public async Task TheAvatarsJumpToAnActiveMilestoneOpensItsPopupWhoseCollectCollectsItsReward()
+        {
+            _server.Store("level_map/map", "{\"progress\":5,\"prevShownLevel\":5,\"stepsCount\":10,\"restored\":false,\"milestones\":[" +
+                "{\"level\":5,\"status\":\"active\",\"rewardId\":\"r-5\",\"rewardType\":\"double_xp\"}]}");
+            _server.Store("level_map/map/milestone/5", "{\"level\":5,\"status\":\"active\",\"rewardId\":\"r-5\",\"rewardType\":\"double_xp\"," +
+                "\"rewards\":[]}");
+            _server.Store("level_map/map/milestone/collect", "{\"rewardId\":\"r-5\",\"rewards\":[]}");
+            File.WriteAllText(Path.Combine(_root, "LevelMap/Popups/sceneLevelMapPopup@.object"), "levelMapPopup/P0@-100,0\nlevelMapPopup/P1@300,0\nlevelMapPopup/P2@600,0\nlevelMapPopup/P3@1000,0");
+            await EnterTheLobby(claimed: true);
+            FeatureLogin.WaitUntil(() => PingAvailability() == true);
+            _session.Resolve<BRITEVEX.LevelMap.Settings.ILevelMapSettings>().IsOnBoardingTutorialShown.Value = true;
+
+            _app.Host.Run(() => _session.Resolve<IEventBusService>().Publish("LevelMap", "OpenLevelMap", LevelMapOpenSource.LobbyIcon));
+            FeatureLogin.WaitUntil(() => Find<BRITEVEX.LevelMap.MapPopup.View.LevelMapPopup>() != null);
+            var popup = Find<BRITEVEX.LevelMap.MapPopup.View.LevelMapPopup>();
+            _app.Host.Run(() => SF.Common.UI.EventFilter.SceneEvents.Raise(popup._levelMapPopup, "startMilestoneAnimation"));
+
+            // The engine's frames over the popup (100 ms each) until the milestone's popup shows.
+            var time = new Monosyne.GameTime();
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => { time.Advance(100); popup.Update(time, null, (Monosyne.Models.AbstractModel[])null); });
+                return Find<BRITEVEX.LevelMap.NewFeature.View.LevelMapNewFeaturePopupView>() != null;
+            });
+            _app.Host.Run(() => Find<BRITEVEX.LevelMap.NewFeature.View.LevelMapNewFeaturePopupView>()._btnCollect.Tap());
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("level_map/map/milestone/collect").Count > 0);
+            Assert.Contains("r-5", Uri.UnescapeDataString(_server.RequestsTo("level_map/map/milestone/collect")[0].Body));
+        }
+
         public void Dispose()
         {
             if (_session != null)
