@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Autofac;
+using Android.BillingClient.Api;
 using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Segmentation.API;
@@ -12,6 +13,7 @@ using BRITEVEX.XHunt.Api.Context;
 using BRITEVEX.XHunt.Api.Model;
 using BRITEVEX.XHunt.Arena.View;
 using DynamicConfig;
+using EventBus.Extensions;
 using Monosyne.Scene.V3;
 using Newtonsoft.Json.Linq;
 using Server;
@@ -46,7 +48,7 @@ namespace Game.Tests
             _server.Store("cdn/icon.png", "PNG-BYTES");
             _server.Store("assets", "[" + Pack("xhunt_c1", ("layout_config", 3, "{\"Layers\":[{\"LayerName\":\"templates\"}]}"), ("hunt_icon", 2, IconUrl)) + "," +
                 Pack("xhunt_c2", ("hunt_icon", 2, IconUrl)) + "," + Pack("xhunt_misc_c1", ("dynamic_btn_bg1", 2, IconUrl)) + "," + Pack("xhunt_skuicons_c1", ("sku_reward_0", 2, IconUrl)) + "," + Pack("sku_handler_icons", ("sku_text_0", 1, "Coins")) + "," +
-                Pack("xhunt_clientinfo_c1", ("xhunt_clientinfo", 3, "{\"showTriggerScreen\":false,\"hidePaymentScreen\":true,\"scrollDir\":\"LEFT_RIGHT\"}")) + "]");
+                Pack("xhunt_clientinfo_c1", ("xhunt_clientinfo", 3, "{\"showTriggerScreen\":false,\"hidePaymentScreen\":false,\"scrollDir\":\"LEFT_RIGHT\"}")) + "]");
             _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.XHunt).GetAwaiter().GetResult();
         }
 
@@ -104,6 +106,41 @@ namespace Game.Tests
             _app.Host.Run(() => FeatureLogin.Find<Monosyne.Scene.V3.Widgets.ButtonNode>(Containers(root)[0], "collectBtn").Tap());
 
             FeatureLogin.WaitUntil(() => _server.RequestsTo("user_bonuses/xb-1/collect").Count == 1);
+        }
+
+        /// <summary>A chase whose first milestone also has the pass's prize ("PASS"): its lock opens the pass's payment, bought in
+        /// the store (the test pays the store's next purchase).</summary>
+        [Fact]
+        public void A_paid_prize_s_lock_opens_the_pass_payment_whose_purchase_unlocks_the_pass()
+        {
+            _server.Store("xhunt/chase/c1", Chase("c1", 3, 3600000).Replace("{\"bundleId\":\"b-1\",\"type\":\"FREE\"}",
+                "{\"bundleId\":\"b-1\",\"type\":\"FREE\"},{\"bundleId\":\"b-3\",\"type\":\"PASS\"}"));
+            _server.Store("bundles", "[{\"id\":\"b-1\",\"name\":\"P1\",\"skuUnits\":[{\"id\":\"u-1\",\"skuId\":\"0\",\"multiplier\":1,\"data\":{\"amount\":5000}}]}," +
+                "{\"id\":\"b-2\",\"name\":\"P2\",\"skuUnits\":[{\"id\":\"u-2\",\"skuId\":\"0\",\"multiplier\":1,\"data\":{\"amount\":9000}}]}," +
+                "{\"id\":\"b-3\",\"name\":\"P3\",\"skuUnits\":[{\"id\":\"u-3\",\"skuId\":\"0\",\"multiplier\":1,\"data\":{\"amount\":20000}}]}]");
+            _server.Store("user_bonuses", "{\"bonuses\":[]}");
+            _server.Store("xhunt/pass/createPaymentPage", "{}");
+            _server.Store("payment_pages/NewXHuntPass", "{\"pageId\":6,\"cardHolders\":[{\"positionId\":1,\"cards\":[{\"options\":[" +
+                "{\"optionId\":1,\"pageAttributeId\":88,\"mobileProductName\":\"pass_1\",\"cost\":9.99,\"currencyId\":0}]}]}]}");
+            _server.Store("transaction/create", "{\"result\":\"OK\",\"transactionId\":\"tx-1\"}");
+            _server.Store("purchase/verify", "{\"result\":\"OK\",\"balance\":1000}");
+            PlayBillingStandIn.Reset();
+            PlayBillingStandIn.AddProduct("pass_1", "inapp", "$9.99", "USD");
+            var purchased = false;
+            using var subscription = _session.Resolve<EventBus.IEventBusService>().SubscribeSimple(Topic, "PassPurchased", () => purchased = true);
+            var root = (ViewContext)_session.Resolve<IModulesOrchestrator>().RootViewContext;
+            _app.Host.Run(() => { _session.Resolve<GenericCommandProxy>().Execute<bool, IXHuntContext>(Topic, "OpenXHunt", new XHuntContext(root, "test", "c1")); });
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Containers(root).Length) == 2);
+
+            // The locks of the first milestone's prizes: the paid one (the pass's) opens the pass's payment.
+            _app.Host.Run(() => { foreach (var item in FindAll<XHuntMilestoneItemView>(Containers(root)[0]).ToList()) item._itemLockBtn.Tap(); });
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.XHunt.Payments.View.XHuntPaymentView>(root.View)) != null);
+            PlayBillingStandIn.PayNextPurchase();
+            _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.XHunt.Payments.View.XHuntPaymentView>(root.View)._buyBtn.Tap());
+
+            FeatureLogin.WaitUntil(() => purchased);
+            Assert.Single(_server.RequestsTo("purchase/verify"));
+            Assert.Single(_server.RequestsTo("xhunt/pass/createPaymentPage"));
         }
 
         private static XHuntMilestoneItemContainer[] Containers(ViewContext root) =>
