@@ -140,10 +140,40 @@ namespace Game.Tests
         [Fact]
         public void MachinesPuttingARebasedComponentInAnothersPlaceAreComposed()
         {
-            // Each threw in Replace: the component written from its callers was no kind of the one it replaces.
-            Assert.Contains(ComposedByTheMachineTables(374), c => c.Type == typeof(BRITEVEX.Machines.Slots.Components.SeparatedFreespinsPopup.SeparatedStartFreespinsPopupComponent));
-            Assert.Contains(ComposedByTheMachineTables(469), c => c.Type == typeof(BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.Anticipation.CashSlotMegaWinPopupComponent));
-            Assert.Contains(ComposedByTheMachineTables(492), c => c.Type == typeof(BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.Composite.RespinsBalanceComponent));
+            // Each threw in Replace (or SetAliases): the component written from its callers was no kind of the one it replaces
+            // (by name: some are internal, as their bases are).
+            foreach (var (id, component) in new[]
+                     {
+                         (374, "BRITEVEX.Machines.Slots.Components.SeparatedFreespinsPopup.SeparatedStartFreespinsPopupComponent"),
+                         (469, "BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.Anticipation.CashSlotMegaWinPopupComponent"),
+                         (492, "BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.Composite.RespinsBalanceComponent"),
+                         (297, "BRITEVEX.Machines.Slots.Components.KingGoldGiftPopupsComponent"),
+                         (385, "BRITEVEX.Machines.Slots.Components.KingGoldGiftPopupsComponent"),
+                         (335, "BRITEVEX.Machines.Slots.Components.HmbConditionalStartGameController"),
+                         (352, "BRITEVEX.Machines.Slots.Components.HmbConditionalStartGameController"),
+                         (348, "BRITEVEX.Machines.Slots.Games.Common.IconComparers.IconComparerFactory.Implementations.ProgressPanelAutospinComponent"),
+                         (364, "BRITEVEX.Machines.Slots.Components.BottomPanelComponents.ButtonsStatesModels.JackpotPostponedCompositeEventHandlerComponent"),
+                         (493, "BRITEVEX.Machines.Slots.Components.Composite.PostponedCompositeEventHandlerComponent"),
+                         (498, "BRITEVEX.Machines.Games.Game408.Slot.Animations.HappyRedBonusSpinAnimationComponent"),
+                         (516, "BRITEVEX.Machines.Games.Game516.Slot.FreeSpinPopup.HighLifeMysteryEndFreeSpinsPopupComponent"),
+                         // The multi-engine X-in-row popup, aliased as the X-in-row popup (428's family).
+                         (428, "BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineXInRowPopupComponent"),
+                         (13522, "BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineXInRowPopupComponent"),
+                         (434, "BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineXInRowPopupComponent"),
+                         (438, "BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineXInRowPopupComponent"),
+                         (442, "BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineXInRowPopupComponent"),
+                         (443, "BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineXInRowPopupComponent"),
+                         (447, "BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineXInRowPopupComponent"),
+                         (452, "BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineXInRowPopupComponent"),
+                         (456, "BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineXInRowPopupComponent"),
+                         (465, "BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineXInRowPopupComponent"),
+                         (472, "BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineXInRowPopupComponent"),
+                         (477, "BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineXInRowPopupComponent"),
+                         (490, "BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineXInRowPopupComponent"),
+                         (502, "BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineXInRowPopupComponent"),
+                         (510, "BRITEVEX.Machines.Games.Game510.Slot.Components.WickedHeistMultiEngineXInRowPopupComponent"),
+                     })
+                Assert.Contains(ComposedByTheMachineTables(id), c => c.Type.FullName == component);
         }
 
         /// <summary>The machine of the id as the machine tables compose it in a machine's scope (as MachineTablesTests builds one).</summary>
