@@ -156,6 +156,16 @@ namespace Game.Tests
                          (493, "BRITEVEX.Machines.Slots.Components.Composite.PostponedCompositeEventHandlerComponent"),
                          (498, "BRITEVEX.Machines.Games.Game408.Slot.Animations.HappyRedBonusSpinAnimationComponent"),
                          (516, "BRITEVEX.Machines.Games.Game516.Slot.FreeSpinPopup.HighLifeMysteryEndFreeSpinsPopupComponent"),
+                         (265, "BRITEVEX.Machines.Games.Game265.Slot.BottomPanel.LovePandaFaceliftBottomPanelComponent"),
+                         (370, "BRITEVEX.Machines.Slots.Components.FakeReels.RulesChain.Builders.FancyCatsFaceliftBottomPanelComponent"),
+                         (289, "BRITEVEX.Machines.Slots.Components.ActionPlanBuilders.EnchantedOzAutospinComponent"),
+                         (375, "BRITEVEX.Machines.Slots.Games.Game375.Slot.ReelsActions.SinfulWinsReelsActionSourceComponent"),
+                         (381, "BRITEVEX.Machines.Slots.Games.Common.ReelActions.PreAnticipatingBehavior.NextReelHighlightReelsActionSourceComponent"),
+                         (481, "BRITEVEX.Machines.Games.Game481.Slot.AnimationComponents.SamuraiHonorScatterSpinAnimationComponent"),
+                         // The data-driven spin animation, which the data-driven set lacked (466 replaces it).
+                         (466, "BRITEVEX.Machines.Games.Game466.Slot.AnimationComponents.OpenSesameSpinAnimationComponent"),
+                         // The data-driven reel action source (a stand-in of 520's namespace was taken for it).
+                         (520, "BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.MultiReelTypes.ReelActions.CashSlotMultiReelsActionSourceComponent"),
                          // The multi-engine X-in-row popup, aliased as the X-in-row popup (428's family).
                          (428, "BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineXInRowPopupComponent"),
                          (13522, "BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineXInRowPopupComponent"),

@@ -16,7 +16,8 @@ using BRITEVEX.Machines.Games.Game520.Slot.CoinGrab.GongTransition;
 using BRITEVEX.Machines.Games.Game520.Slot.CoinGrab.Jackpot;
 using BRITEVEX.Machines.Games.Game520.Slot.CoinGrab.IconAnimation;
 using BRITEVEX.Machines.Games.Game520.Slot.CoinGrab.IconAnimationTwinkReelStop;
-using BRITEVEX.Machines.Games.Game520.Slot.CoinsGrab;
+// The reel action source this set replaces is the data-driven set's (a stand-in of the same name in this namespace, in no file, was taken for it: it threw while composed).
+using ReelsActionSourceComponent = BRITEVEX.Machines.Slots.Games.Common.ReelActions.DefaultBehavior.ReelsActionSourceComponent;
 using BRITEVEX.Machines.Games.Game520.Slot.ExpandingWild;
 using BRITEVEX.Machines.Games.Game520.Slot.FreeSpins;
 using BRITEVEX.Machines.Games.Game520.Slot.Icons;

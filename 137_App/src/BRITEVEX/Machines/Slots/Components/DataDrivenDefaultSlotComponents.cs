@@ -6,7 +6,8 @@
 // the stub bet range as the IBetRange that the machines with bet ranges replace (as 265 and 519 append it themselves), the
 // postponed emotion sounds in the emotions' place (the data-driven machines replace them: 370, 398, 400, 429, ...), and the
 // jackpot component as the IJackpot and the view-context-driven frame pulse as the provider its feature builders take (as the
-// data-driven feature matrix and its set append them).
+// data-driven feature matrix and its set append them), and the data-driven spin animation (its immediate stop), which 444, 466
+// and 507 replace with their own.
 
 namespace BRITEVEX.Machines.Slots.Components
 {
@@ -30,6 +31,7 @@ namespace BRITEVEX.Machines.Slots.Components
             InsertInsteadOf(typeof(ActionPlanBuilderComponent), typeof(global::BRITEVEX.Machines.Slots.Games.Common.ReelActions.DefaultBehavior.ReelsActionDataBuilderComponent));
             Append(typeof(global::BRITEVEX.Machines.Slots.Games.Common.ReelActions.DefaultBehavior.ReelsActionSourceComponent));
             Append(typeof(global::BRITEVEX.Machines.Slots.Games.Common.ReelActions.ReelsAnimationBuilderComponent));
+            Append(typeof(global::BRITEVEX.Machines.Slots.Games.Common.DataDrivenAnimationComponents.DataDrivenSpinAnimationComponent));
             Append(typeof(global::BRITEVEX.Machines.Slots.Games.Common.BetRanges.StubBetRangeComponent));
             SetAliases(typeof(global::BRITEVEX.Machines.Slots.Games.Common.BetRanges.StubBetRangeComponent), typeof(global::BRITEVEX.Machines.Slots.Games.Common.BetRanges.Contracts.IBetRange));
             Replace(typeof(EmotionsGameComponent), typeof(global::BRITEVEX.Machines.Slots.Games.Common.PostponedEmotionSounds.PostponedEmotionSoundsComponent));

@@ -1,8 +1,17 @@
 // Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Components.FakeReels.RulesChain.Builders.FancyCatsFaceliftBottomPanelComponent is used here but not held by this program.
-
+// Machine 370 puts it in the default bottom panel's place (abstract: every machine names its own), so it is of that kind:
+// the plain facelift bottom panel, as 434's.
 namespace BRITEVEX.Machines.Slots.Components.FakeReels.RulesChain.Builders
 {
-    public partial class FancyCatsFaceliftBottomPanelComponent : global::BRITEVEX.Machines.Slots.Components.SlotComponentBase
+    public partial class FancyCatsFaceliftBottomPanelComponent : global::BRITEVEX.Machines.Slots.Components.BottomPanelComponents.FaceliftBottomPanelComponent
     {
+        public FancyCatsFaceliftBottomPanelComponent(global::Monosyne.Game game, global::BRITEVEX.Machines.BetManager betManager, global::SF.Common.View.UIFactory uiFactory, global::SF.Common.View.IOverlayFactory loadingOverlayFactory,
+            global::BRITEVEX.Contracts.Property.IPropertyProvider propertyProvider, global::BRITEVEX.Machines.MachinesEventAggregator machinesEventAggregator,
+            global::EventBus.IEventBusPublisher eventBusPublisher, global::BRITEVEX.Machines.Slots.Components.Autospins.AutospinFeature autospinFeature, global::BRITEVEX.Machines.Slots.Games.Common.CompositeTotalBet.Contracts.ICompositeTotalBet compositeTotalBet,
+            global::BRITEVEX.StaticAssetsLoadingSettings.IInnerCircleAvailableSettings innerCircleAvailableSettings)
+            : base(game, betManager, uiFactory, loadingOverlayFactory, propertyProvider, machinesEventAggregator, eventBusPublisher,
+                autospinFeature, compositeTotalBet, innerCircleAvailableSettings)
+        {
+        }
     }
 }
