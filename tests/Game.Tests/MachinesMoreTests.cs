@@ -166,6 +166,11 @@ namespace Game.Tests
                          (466, "BRITEVEX.Machines.Games.Game466.Slot.AnimationComponents.OpenSesameSpinAnimationComponent"),
                          // The data-driven reel action source (a stand-in of 520's namespace was taken for it).
                          (520, "BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.MultiReelTypes.ReelActions.CashSlotMultiReelsActionSourceComponent"),
+                         // A component their set lacked: 423's fortune reel line model (457), 435's free-spins background sound (467),
+                         // 374's reference anticipators activator (495; 374 named a stand-in taken for it).
+                         (457, "BRITEVEX.Machines.Games.Game457.Slot.WinLine.RobinHoodLineModelComponent"),
+                         (467, "BRITEVEX.Machines.Games.Game467.Slot.Sounds.FlippinNaughtyFreeSpinsBackgroundSoundComponent"),
+                         (495, "BRITEVEX.Machines.Slots.Components.FakeAnticipatorsActivatorComponent"),
                          // The multi-engine X-in-row popup, aliased as the X-in-row popup (428's family).
                          (428, "BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineXInRowPopupComponent"),
                          (13522, "BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineXInRowPopupComponent"),

@@ -4,7 +4,6 @@ using BRITEVEX.Machines.Games.Game374.Slot.BottomPanel;
 using BRITEVEX.Machines.Games.Game374.Slot.FakeReels;
 using BRITEVEX.Machines.Games.Game374.Slot.FreeSpins;
 using BRITEVEX.Machines.Games.Game374.Slot.WinLines;
-using BRITEVEX.Machines.Info.Slot;
 using BRITEVEX.Machines.Slots;
 using BRITEVEX.Machines.Slots.Builders;
 using BRITEVEX.Machines.Slots.Components;
@@ -122,7 +121,7 @@ namespace BRITEVEX.Machines.Games.Game374
 			});
 
 			Replace(typeof(EmotionsGameComponent), typeof(PostponedCustomEmotionSoundsComponent));
-			Replace(typeof(AnticipatorActivatorComponent), typeof(ReferenceAnticipators.ReferenceAnticipatorsActivatorComponent));
+			Replace(typeof(AnticipatorActivatorComponent), typeof(Slots.Components.ReferenceAnticipators.ReferenceAnticipatorsActivatorComponent));
 
 			Replace(typeof(ReelsActionSourceComponent), typeof(MedusaReelsActionSourceComponent));
 

@@ -15,6 +15,8 @@ namespace BRITEVEX.Machines.Games.Game435
         protected override void Register()
         {
             base.Register();
+            // The free-spins background sound with states, which 467 replaces with its own.
+            Append(typeof(global::BRITEVEX.Machines.Slots.Components.Sounds.OnlyFreeSpinsBackgroundSoundWithStatesComponent));
             RegisterMerits();
             RegisterBottomPanel();
         }
