@@ -8,16 +8,21 @@ using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Contracts.Balance;
 using BRITEVEX.Contracts.Slots;
 using BRITEVEX.EventBusExtensions.Commands;
+using BRITEVEX.Games.API.Games;
 using BRITEVEX.Games.API.Model;
 using BRITEVEX.Jackpot.API.Dto;
 using BRITEVEX.Jackpot.API.Model;
+using BRITEVEX.Jackpot.API.Parameters;
 using BRITEVEX.Jackpot.Command;
 using BRITEVEX.Jackpot.Extensions;
 using BRITEVEX.Jackpot.Model;
 using BRITEVEX.Jackpot.UI;
+using BRITEVEX.Jackpot.View;
 using BRITEVEX.Orchestrator.Registration;
+using DynamicConfig;
 using EventBus;
 using EventBus.Extensions;
+using Monosyne.Scene.V3;
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;
 using SF.Common.View;
@@ -44,6 +49,7 @@ namespace Game.Tests
         public JackpotTests()
         {
             FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.Jackpot");
+            Machine15.WriteContent(_root);
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
@@ -51,7 +57,7 @@ namespace Game.Tests
         }
 
         private static string Jackpots(string progression = "null") =>
-            "{\"enabled\":true,\"jackpots\":[{\"id\":5,\"kind\":\"Super\",\"pools\":[{\"type\":\"Minor\",\"prize\":1000,\"min_bet_amount\":10}," +
+            "{\"enabled\":true,\"jackpots\":[{\"id\":5,\"kind\":\"SuperJackpot\",\"pools\":[{\"type\":\"Minor\",\"prize\":1000,\"min_bet_amount\":10}," +
             "{\"type\":\"Super\",\"prize\":90000,\"min_bet_amount\":500}]}],\"games\":[{\"machine_id\":15,\"jackpot_id\":5}],\"progression\":" + progression + "}";
 
         private static GameModel Machine(int id) =>
@@ -77,7 +83,7 @@ namespace Game.Tests
                 FeatureLogin.WaitUntil(() => _server.RequestsTo("jackpots").Count >= 2);
                 Assert.NotNull(ticker);
                 var game = repository.Jackpots.GetJackpotGameInfo(15);
-                Assert.Equal((5, JackpotKind.Super), (game.Jackpot.Id, game.Jackpot.JackpotKind));
+                Assert.Equal((5, JackpotKind.SuperJackpot), (game.Jackpot.Id, game.Jackpot.JackpotKind));
                 Assert.Equal(new[] { JackpotPoolType.Minor }, game.EligiblePoolTypes(100));
             }
 
@@ -158,6 +164,103 @@ namespace Game.Tests
             _app.Host.Run(() => popup._collectBtn.Tap());
 
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => balance.RealBalance) == coins + 5000);
+        }
+
+        /// <summary>Loads machine 15 of the lobby's games, playing for the jackpot of the jackpots the server gives (known before, as
+        /// the lobby leaves them); without waiting for the load when the test has to answer the machine's eligibility screen.</summary>
+        private Task<ILifetimeScope> LoadMachine15WithItsJackpot(string jackpots = null)
+        {
+            _server.Store("jackpots", jackpots ?? Jackpots());
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:video_slots_service_path", _server.BaseUrl + "slots/");
+            _server.Store("user_messages/trigger", "{\"messages\":[]}");
+            var games = _app.Resolve<IGamesProvider>().GamesRepository;
+            games.UpdateMachinesByType(new[] { new MachineModel(new MachineDto { id = 15, name = "m15", resourceId = 15, isV3 = true, jackpotKind = JackpotKind.SuperJackpot }) }, "lobby");
+            StartRequestor();
+            return Task.Run(() => Machine15.Load(_app, _server, _session, game: games.GetById(15)));
+        }
+
+        /// <summary>The server's answer to a spin of machine 15 that wins a jackpot: the answer carries the win's token.</summary>
+        private void EnqueueJackpotSpin(string token, int balance) =>
+            _server.Enqueue("slots/spin", 200, "{\"spinResult\":{\"viewReels\":[[5,1,5],[6,2,6],[7,3,7],[8,4,8],[9,5,9]],\"totalBet\":100,\"winAmount\":0," +
+                "\"linesCount\":20,\"winLines\":[],\"features\":[],\"featureStates\":[]},\"features\":{\"jackpot\":{\"tokenId\":\"" + token + "\"}}," +
+                "\"GameResponseDto\":{\"BetInfoDto\":{\"TotalBet\":100}},\"userStatus\":{\"balanceInCoins\":" + balance + "}}");
+
+        private ContainerNode Screen => ((ViewContext)_session.Resolve<IModulesOrchestrator>().RootViewContext).View;
+
+        private T Shown<T>() where T : AbstractNode
+        {
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<T>(Screen)) != null, 30000);
+            return _app.Host.Run(() => FeatureLogin.Find<T>(Screen));
+        }
+
+        [Fact]
+        public void AJackpotMachinesEligibilityScreenGivesTheBetPickedAndItsPanelShowsThePools()
+        {
+            JackpotStartGameParams given = null;
+            using var heard = _app.Resolve<IEventBusService>().Subscribe<JackpotStartGameParams>("StartStopSlot", "JackpotResponse", p => given = p);
+            // Machine 15's super jackpot asks for its eligibility screen, with the bets 100, 200 and 500 on it.
+            var loaded = LoadMachine15WithItsJackpot("{\"enabled\":true,\"jackpots\":[{\"id\":5,\"kind\":\"SuperJackpot\",\"eligibility_screen\":true,\"pools\":[" +
+                "{\"type\":\"Eligibility\",\"prize\":0,\"min_bet_amount\":100},{\"type\":\"Minor\",\"prize\":1000,\"min_bet_amount\":100}," +
+                "{\"type\":\"Major\",\"prize\":5000,\"min_bet_amount\":200},{\"type\":\"Grand\",\"prize\":20000,\"min_bet_amount\":200}," +
+                "{\"type\":\"Super\",\"prize\":90000,\"min_bet_amount\":500}]}],\"games\":[{\"machine_id\":15,\"jackpot_id\":5,\"eligibility_screens\":[{\"bets\":[100,200,500]}]}]}");
+
+            // The player picks the second bet.
+            var screen = Shown<SuperJackpotEligibilityScreenPopup>();
+            Assert.Equal("200", _app.Host.Run(() => screen._betButton2BetButtonBlueBtnTxt.TextLineRenderer.Text));
+            _app.Host.Run(() => screen._betButton2BetButton.Tap());
+            loaded.GetAwaiter().GetResult();
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<SuperJackpotEligibilityScreenPopup>(Screen)) == null);
+
+            // The machine is given the bet picked for its jackpot, and its panel shows the jackpot's pools.
+            Assert.Equal((5, 200d, EligibilityStatus.Eligible), ((int)given.JackpotId, (double)given.TotalBet, given.Status));
+            var panel = Shown<SuperJackpotPanel>();
+            Assert.Equal("90,000", _app.Host.Run(() => panel._superTxt.TextLineRenderer.Text));
+        }
+
+        [Fact]
+        public void ASuperJackpotWonInASpinPlaysItsMiniGameAndTheSlotGoesOn()
+        {
+            _server.Store("minigames/create", "{\"mini_game_id\":9,\"mini_game\":{\"version\":2,\"steps\":[]}}");
+            _server.Store("minigames/play", "{\"win_amount\":90000}");
+            LoadMachine15WithItsJackpot().GetAwaiter().GetResult();
+            EnqueueJackpotSpin("t-1", 90900);
+            var bus = _app.Resolve<IEventBusService>();
+            var heard = new System.Collections.Concurrent.ConcurrentQueue<string>();
+            using (bus.SubscribeSimple("BRITEVEX.Machines:MachinesActivity", "Unloaded", () => heard.Enqueue("Unloaded")))
+            using (bus.SubscribeSimple("BRITEVEX.Machines:MachinesActivity", "Loaded", () => heard.Enqueue("Loaded")))
+            {
+                _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:SlotActivities", "DoSpin", false));
+                FeatureLogin.WaitUntil(() => heard.Contains("Loaded"), 30000);
+            }
+            // The mini-game is made with the win's token and played while the slot is unloaded; then the slot is loaded again.
+            Assert.Contains("token=t-1", _server.RequestsTo("minigames/create").Single().Body);
+            Assert.Contains("miniGameId=9", _server.RequestsTo("minigames/play").Single().Body);
+            Assert.Equal(new[] { "Unloaded", "Loaded" }, heard);
+        }
+
+        [Fact]
+        public void ACashLinkJackpotWonInASpinShowsItsWinPopupAndCreditsTheWinWhenClosed()
+        {
+            _server.Store("minigames/create", "{\"mini_game_id\":7,\"mini_game\":{\"version\":1,\"steps\":[{\"options\":[{\"value\":2}]}]}}");
+            _server.Store("minigames/play", "{\"win_amount\":75000}");
+            LoadMachine15WithItsJackpot().GetAwaiter().GetResult();
+            // Machine 15's jackpot turns into a CashLink one once it is up (at the load, a CashLink jackpot's eligibility screen
+            // waits for the CashLink panel of the machines that have one; 15 has none).
+            _server.Store("jackpots", Jackpots().Replace("SuperJackpot", "CashLink"));
+            var repository = _session.Resolve<JackpotRepository>();
+            FeatureLogin.WaitUntil(() => repository.Jackpots.GetJackpotGameInfo(15).Jackpot.JackpotKind == JackpotKind.CashLink);
+            var balance = _session.Resolve<IBalanceProvider>().Balance;
+            EnqueueJackpotSpin("t-2", 900);
+
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("BRITEVEX.Machines:SlotActivities", "DoSpin", false));
+
+            // The CashLink mini-game is made with the win's token and played on the server; its popup shows the super win.
+            var popup = Shown<CashLinkWinPopup>();
+            Assert.Equal("75,000", _app.Host.Run(() => popup._txt_super.TextLineRenderer.Text));
+            Assert.Contains("token=t-2", _server.RequestsTo("minigames/create").Single().Body);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => balance.RealBalance) == 900);
+            // Closed (its close button works once its show is over), the win is credited.
+            FeatureLogin.WaitUntil(() => { _app.Host.Run(() => popup._close.Tap()); return _app.Host.Run(() => balance.RealBalance) == 75900; });
         }
 
         public void Dispose()

@@ -86,7 +86,7 @@ namespace BRITEVEX.Jackpot.Controller
             _remoteAssetsHandler.RequestResources("jackpot_mini_game");
             _remoteAssetsHandler.RequestResources("jackpot_intro");
 
-            if (JackpotGame.Jackpot.JackpotKind == JackpotKind.Super)
+            if (JackpotGame.Jackpot.JackpotKind == JackpotKind.SuperJackpot)
             {
                 _jackpotController = CreateJackpotPanelController<SuperJackpotPanelController>("super_jackpot_panel");
             } else {

@@ -52,17 +52,23 @@ namespace BRITEVEX.Jackpot.API.Api
         public JackpotGameDto[] games;
         public BRITEVEX.Jackpot.API.Dto.JackpotProgressionInfoModel progression;
 
-        /// <summary>The jackpots' data as the repository keeps it; the feature shows the kinds of the jackpots given.</summary>
+        /// <summary>The jackpots' data as the repository keeps it; the feature shows the kinds of the jackpots given, and the
+        /// eligibility screen of those whose jackpot asks for it, with the screens each game is given.</summary>
         public JackpotCollection ToCollection(JackpotFeature feature)
         {
             var infos = (jackpots ?? new JackpotDto[0]).Select(j => j.ToInfo()).ToList();
             if (enabled)
-                feature.Enable(infos.Select(i => i.JackpotKind), infos.Select(i => i.JackpotKind));
+                feature.Enable(infos.Select(i => i.JackpotKind),
+                    (jackpots ?? new JackpotDto[0]).Where(j => j.eligibility_screen).Select(j => j.ToInfo().JackpotKind));
             else
                 feature.Disable();
             var gamesById = new Dictionary<int, JackpotGame>();
             foreach (var game in games ?? new JackpotGameDto[0])
-                gamesById[game.machine_id] = new JackpotGame { Jackpot = infos.FirstOrDefault(i => i.Id == game.jackpot_id) };
+                gamesById[game.machine_id] = new JackpotGame
+                {
+                    Jackpot = infos.FirstOrDefault(i => i.Id == game.jackpot_id),
+                    EligibilityScreens = game.eligibility_screens ?? new BRITEVEX.Jackpot.API.Dto.JackpotEligibilityScreenDto[0]
+                };
             return new JackpotCollection(gamesById, infos, feature);
         }
     }
@@ -71,13 +77,14 @@ namespace BRITEVEX.Jackpot.API.Api
     {
         public int id;
         public string kind;
+        public bool eligibility_screen;
         public long? timestamp;
         public JackpotPoolDto[] pools;
 
         public JackpotInfo ToInfo() => new JackpotInfo
         {
             Id = id,
-            JackpotKind = Enum.TryParse(kind, true, out JackpotKind k) ? k : JackpotKind.Super,
+            JackpotKind = Enum.TryParse(kind, true, out JackpotKind k) ? k : JackpotKind.SuperJackpot,
             Timestamp = timestamp,
             Pools = (pools ?? new JackpotPoolDto[0]).Select(p => new Monosyne.Ext.JackpotPool
             {
@@ -101,5 +108,6 @@ namespace BRITEVEX.Jackpot.API.Api
     {
         public int machine_id;
         public int jackpot_id;
+        public BRITEVEX.Jackpot.API.Dto.JackpotEligibilityScreenDto[] eligibility_screens;
     }
 }

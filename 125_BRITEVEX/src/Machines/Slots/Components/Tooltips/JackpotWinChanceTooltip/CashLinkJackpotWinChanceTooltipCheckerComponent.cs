@@ -31,7 +31,7 @@ namespace BRITEVEX.Machines.Slots.Components.Tooltips.JackpotWinChanceTooltip
                 "GetJackpotGame", GameId);
             
             // A null result means the game has no jackpot, which is treated as feature not found.
-            if (jackpotGameInfo != null && jackpotGameInfo.Jackpot.JackpotKind == JackpotKind.Cashlink)
+            if (jackpotGameInfo != null && jackpotGameInfo.Jackpot.JackpotKind == JackpotKind.CashLink)
             {
                 isJackpotFeatureFound = true;
             }
