@@ -29,7 +29,7 @@ namespace SF.Common.View
         private readonly IViewContext _given;
 
         public ViewContext(ContainerNode view, string id)
-            : this(view, id, new SemaphoreSlim(1, 1), CancellationToken.None, false)
+            : this(view, id, new SemaphoreSlim(1, 1), CancellationToken.None)
         {
         }
 
