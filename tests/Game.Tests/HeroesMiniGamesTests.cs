@@ -1,13 +1,21 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Autofac;
 using BRITEVEX.HeroesMiniGames.Model;
 using BRITEVEX.HeroesMiniGames.Service;
+using BRITEVEX.HeroesMiniGames.UI;
 using BRITEVEX.Segmentation.API;
+using EventBus;
+using EventBus.Extensions;
+using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Widgets;
 using Server;
+using SF.Common.UI.EventFilter;
+using SF.Common.View.Communication;
 using Xunit;
 
 namespace Game.Tests
@@ -15,20 +23,25 @@ namespace Game.Tests
     /// <summary>
     /// 125's HeroesMiniGames in the signed-in program of a player with the standalone hero mini-games: a lion game the
     /// server holds is restored with its hero, then played through the mini-game server by type and guid: its wedges and
-    /// timer previewed, the wedge reached sent, its coins and gems given back.
+    /// timer previewed, the wedge reached sent, its coins and gems given back; a wolf game the server pushes is shown
+    /// by the feature's root controller with its three baskets, and the basket the player picks is played there.
     /// </summary>
     [Collection("App")]
     public sealed class HeroesMiniGamesTests : IDisposable
     {
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "heroes-mini-tests-" + Guid.NewGuid().ToString("N"));
         private readonly GameServerStandIn _server = GameServerStandIn.Start();
         private readonly TestApp _app;
         private readonly ILifetimeScope _session;
 
         public HeroesMiniGamesTests()
         {
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.HeroesMiniGames");
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
-            _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.HeroesStandaloneMiniGamesFeatureAvailable).GetAwaiter().GetResult();
+            _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.HeroesStandaloneMiniGamesFeatureAvailable,
+                GameFeatureString.HeroesMiniGamesFeatureAvailable).GetAwaiter().GetResult();
         }
 
         [Fact]
@@ -55,12 +68,42 @@ namespace Game.Tests
             Assert.Equal("POST", _server.RequestsTo("client/game/lion_mini_game/g1/10").Single().Method);
         }
 
+        [Fact]
+        public void APushedWolfGameShowsItsBasketsAndThePickedOneIsPlayedAtTheServer()
+        {
+            // The preview (GET) of the game's three baskets, each a card pack; the pick (POST, same path) wins wedge 2.
+            _server.Enqueue("client/game/wolf_mini_game/w1", 200, "{\"gameId\":\"w1\",\"info\":{\"level\":1},\"wedges\":[" +
+                string.Join(",", new[] { 1, 2, 3 }.Select(w => $"{{\"wedgeId\":{w},\"rewards\":[{{\"info\":{{\"skuValue\":{100 + w}}}}}]}}")) + "]}");
+            _server.Store("client/game/wolf_mini_game/w1", "{\"wedgeId\":2,\"rewards\":[{\"info\":{\"skuValue\":102}}]}");
+            _app.Host.Run(() => _session.Resolve<IEventBusService>().PublishSimple("BRITEVEX.Arena", "ArenaReady"));
+
+            _server.Push("messaging", "{\"id\":\"m1\",\"type\":\"minigame.gameCreatedForUser\",\"payload\":{\"gameId\":\"w1\",\"type\":\"wolf_mini_game\",\"info\":{}}}");
+            HeroesOneOfThreeMiniGameView view = null;
+            FeatureLogin.WaitUntil(() => (view = _app.Host.Run(() =>
+                FeatureLogin.Find<HeroesOneOfThreeMiniGameView>(_app.Resolve<IObservableViewContext>().ViewContext.View))) != null);
+            // The baskets take taps once the intro (its scene's animation ends with "CloseIntro") and the shuffle have played.
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => SceneEvents.Raise(FeatureLogin.Find<ControlNode>(view, "wolfMiniGame"), "CloseIntro"));
+                _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(view, "item_1").Tap());
+                _app.Host.Idle(200);
+                return _server.RequestsTo("client/game/wolf_mini_game/w1").Any(r => r.Method == "POST");
+            });
+
+            Assert.Equal(new[] { "GET", "POST" }, _server.RequestsTo("client/game/wolf_mini_game/w1").Select(r => r.Method));
+            _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(view, "CloseBtn").Tap());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() =>
+                FeatureLogin.Find<HeroesOneOfThreeMiniGameView>(_app.Resolve<IObservableViewContext>().ViewContext.View)) == null);
+        }
+
         public void Dispose()
         {
             _app.Host.Run(() => _session.Dispose());
             _app.Dispose();
             _server.Dispose();
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            try { Directory.Delete(_root, true); } catch (IOException) { }
         }
     }
 }
