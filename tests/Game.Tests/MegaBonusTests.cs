@@ -11,7 +11,10 @@ using BRITEVEX.Shared.Common.Model;
 using EventBus;
 using EventBus.Extensions;
 using BRITEVEX.Contracts.Session;
+using Com.Facebook;
+using Facebook.Common;
 using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Widgets;
 using Server;
 using SF.Common.GameState;
 using SF.Common.View;
@@ -22,7 +25,8 @@ namespace Game.Tests
     /// <summary>
     /// 125/MegaBonus in the signed-in program: a golden spin ("Shared:UserBonuses"/StartGoldenMegaBonus) opens the
     /// mega bonus wheel with the wedge values the server gives, at once in the lobby and only once the slot is idle in a
-    /// machine; the mega bonus settings service gives the level-up popup the most the wheel pays.
+    /// machine; the wheel spun at the server shows the win, and its more-coins button asks for the friends permission in
+    /// its popup; the mega bonus settings service gives the level-up popup the most the wheel pays.
     /// </summary>
     [Collection("App")]
     public sealed class MegaBonusTests : IDisposable
@@ -83,6 +87,43 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AfterTheSpinTheMoreCoinsPopupAsksTheSocialNetworkForTheFriendsPermission()
+        {
+            FacebookSdkStandIn.Reset();
+            FacebookSdkStandIn.RegisterUser(new FacebookAccount { Id = "100", Name = "Ann Lee", FirstName = "Ann", LastName = "Lee", AcceptedPermissions = { "public_profile", "user_friends" } });
+            _app.Resolve<IFacebook>().Authenticate(new[] { "public_profile" }, ignoreCachedToken: true).GetAwaiter().GetResult();
+            _server.Store("mega_bonus/spin", "{\"bonusId\":9,\"winId\":3,\"megaBonusAmount\":5000,\"totalAmount\":5000}");
+            Publish("BRITEVEX.Arena:TopPanel", "TopPanelLocationUpdated", ApplicationState.Lobby);
+            GoldenSpinArrives();
+            FeatureLogin.WaitUntil(() => WedgeTexts().Length == 15);
+
+            // The wheel takes the tap once its values are in; it turns (the scene's rotation, played here) until it stops
+            // on the server's wedge and shows the win.
+            var rotation = new[] { "wheel_rotate", "wheel_rotate_1" };
+            var frame = 0;
+            FeatureLogin.WaitUntil(() =>
+            {
+                var wheel = _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(Root, "WheelBtn"));
+                if (!_server.RequestsTo("mega_bonus/spin").Any())
+                    _app.Host.Run(() => wheel.Tap());
+                else
+                    _app.Host.Run(() => wheel.PostStateMachineEvent(rotation[frame++ % 2]));
+                _app.Host.Idle(200);
+                return _app.Host.Run(() => FeatureLogin.Find<BitmapTextNode>(Root, "ResultText").TextLineRenderer.Text) == "5,000";
+            });
+            Assert.Single(_server.RequestsTo("mega_bonus/spin"));
+
+            _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(Root, "MoreCoinsBtn").Tap());
+            MegaBonusFriendsPermissionsPopup popup = null;
+            FeatureLogin.WaitUntil(() => (popup = _app.Host.Run(() => FeatureLogin.Find<MegaBonusFriendsPermissionsPopup>(Root))) != null);
+            _app.Host.Run(() => popup._nextBtn.Tap());
+
+            FeatureLogin.WaitUntil(() => _session.Resolve<SocialNetwork.Permissions.IPermissionsManager>()
+                .HasPermissionAsync(SocialNetwork.Permissions.Permission.Friends).GetAwaiter().GetResult());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<MegaBonusFriendsPermissionsPopup>(Root)) == null);
+        }
+
+        [Fact]
         public void TheLevelUpReadsTheMostTheMegaBonusWheelPays()
         {
             _server.Store("time_bonuses/MegaBonus/settings", "{\"wheel\":{\"wedges\":[" +
@@ -102,6 +143,7 @@ namespace Game.Tests
 
         public void Dispose()
         {
+            FacebookSdkStandIn.Reset();
             _app.Host.Run(() => _session.Dispose());
             _app.Dispose();
             _server.Dispose();
