@@ -1,7 +1,9 @@
 // Stand-in for the framework's currency ids (BRITEVEX.Payments.API.Model.CurrencyId): the currencies the payment
 // pages, stores and the second-currency service name. The server sends a currency as its number; SlotoBucks is 10005,
 // as the tree shows (SlotoBucksRootController, InboxBalanceAnimationController); the others are numbered here. Names
-// the callers spell two ways (GEM, Gem, Gems; SLOTO_BUCKS, SlotoBucks; SECOND_CURRENCY, SecondCurrency) are one id.
+// the callers spell two ways (GEM, Gem, Gems; SLOTO_BUCKS, SlotoBucks; SECOND_CURRENCY, SecondCurrency) are one id; the
+// second currency is the gems (the only currency the second-currency balance keeps; 125's booster bonus and cubs-and-joeys
+// wheel read their gems under SECOND_CURRENCY/SecondCurrency).
 namespace BRITEVEX.Payments.API.Model
 {
     public enum CurrencyId
@@ -15,7 +17,7 @@ namespace BRITEVEX.Payments.API.Model
         MERMAIDS_GEM = 5,
         SPHINX_GEM = 6,
         UNICORN_GEM = 7,
-        SecondCurrency = 8,
+        SecondCurrency = Gems,
         SECOND_CURRENCY = SecondCurrency,
         SecondCurrencyBasic = 9,
         SC = 10,
