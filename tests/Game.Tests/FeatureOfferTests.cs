@@ -112,7 +112,7 @@ namespace Game.Tests
         public void AnOptionPricedInTheSecondCurrencyIsPaidFromTheJarAndItsPurchaseToldOnTheBus()
         {
             _server.Store("payment_pages/ROLLING_OFFER", "{\"cardHolders\":[" +
-                Card(0, 11, "rolling_1", 1000000, ",\"optionalPrices\":{\"8\":{\"cost\":50}}") + "," +
+                Card(0, 11, "rolling_1", 1000000, ",\"optionalPrices\":{\"2\":{\"cost\":50}}") + "," +
                 Card(1, 12, "rolling_2", 2000000) + "," + Card(2, 13, "rolling_3", 3000000) + "]}");
             _server.Store("second_currency/buy", "{\"result\":\"Success\"}");
             var told = 0;
