@@ -11,9 +11,7 @@ namespace BRITEVEX.GameNRE.Model
         public static void Initialize(this global::BRITEVEX.Machines.UI.IconsSceneObject self) { }
         public static bool IsAppropriateLevel(this global::BRITEVEX.Contracts.Notifications.IAllowNotificationsTrigger self, int level) => default;
         public static bool IsReelExpanding(this global::BRITEVEX.Machines.Slots.Games.Common.ReelSegmentation.SegmentDescription self, int count) => default;
-        public static void Marshal(this global::Monosyne.Threading.IThreadEnvironment self, global::System.Action arg0) { }
         public static void PostStateMachineEvent(this global::Monosyne.Scene.V3.ContainerNode self, string arg0) { }
-        public static dynamic ReloadActiveOffer(this global::BRITEVEX.PersonalOffers.API.Service.IPersonalOffersService self) => default;
         public static void SetStates(this global::BRITEVEX.Machines.Games.Game502.Slot.Layout.SweetToothBackgroundComponent self, global::System.Collections.Generic.Dictionary<string, int> freeSpinsElementsStateNames) { }
         public static dynamic ToJson<TTKey, TTValue>(this global::System.Collections.Generic.Dictionary<TTKey, TTValue> self) => default;
         public static void ToState<TT>(this global::System.Collections.Generic.IEnumerable<TT> self, string arg0) { }

@@ -65,6 +65,14 @@ namespace BRITEVEX.PersonalOffers.Service
 
         public PersonalOfferModel ActiveOffer => Active().FirstOrDefault() ?? PersonalOfferModel.Empty;
 
+        public Task ReloadActiveOffer()
+        {
+            var active = Active().ToList();
+            lock (_sync)
+                _offers = active;
+            return Task.CompletedTask;
+        }
+
         /// <summary>The offer was bought: it is no longer offered.</summary>
         public void OfferBought(string offerId)
         {

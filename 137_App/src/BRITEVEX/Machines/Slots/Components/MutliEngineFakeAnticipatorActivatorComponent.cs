@@ -4,5 +4,9 @@ namespace BRITEVEX.Machines.Slots.Components
 {
     public partial class MutliEngineFakeAnticipatorActivatorComponent : global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineAnticipatorActivatorComponentBase
     {
+        public MutliEngineFakeAnticipatorActivatorComponent(global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent configComponent)
+            : base(configComponent)
+        {
+        }
     }
 }

@@ -17,5 +17,8 @@ namespace BRITEVEX.PersonalOffers.API.Service
 
         /// <summary>The first active offer that has not ended, or Empty (the coins-per-dollar price reads it).</summary>
         PersonalOfferModel ActiveOffer { get; }
+
+        /// <summary>Reads the active offers again (the level-up asks it after a level-up): those past their end are dropped.</summary>
+        Task ReloadActiveOffer();
     }
 }

@@ -4,5 +4,9 @@ namespace BRITEVEX.Machines.Slots.Components.Composite.Stub
 {
     public partial class MultiEngineAnticipatorActivatorComponent : global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineAnticipatorActivatorComponentBase
     {
+        public MultiEngineAnticipatorActivatorComponent(global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent configComponent)
+            : base(configComponent)
+        {
+        }
     }
 }
