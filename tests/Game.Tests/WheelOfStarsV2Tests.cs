@@ -1,10 +1,19 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Autofac;
 using BRITEVEX.EventBusExtensions.Commands;
+using BRITEVEX.Games.API.Games;
+using BRITEVEX.Games.API.Model;
 using BRITEVEX.Segmentation.API;
+using BRITEVEX.TextResources;
+using BRITEVEX.Viper.Extensions.ErrorHandlingV2.View;
+using BRITEVEX.WheelOfStarsV2.CardsSelectionScreen.TitleScreen.View;
+using BRITEVEX.WheelOfStarsV2.CardsSelectionScreen.View;
+using BRITEVEX.WheelOfStarsV2.Wheels.Common.View;
+using BRITEVEX.WheelOfStarsV2.WinningScreen.View;
 using BRITEVEX.WheelOfStarsV2.API.Context;
 using BRITEVEX.WheelOfStarsV2.Api.Context;
 using BRITEVEX.WheelOfStarsV2.Api.Model;
@@ -30,15 +39,21 @@ namespace Game.Tests
     {
         private const string Topic = "BRITEVEX.WheelOfStarsV2";
 
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "wos-tests-" + Guid.NewGuid().ToString("N"));
         private readonly GameServerStandIn _server = GameServerStandIn.Start();
         private readonly TestApp _app;
         private ILifetimeScope _session;
+        private Task<object> _opened;
 
         public WheelOfStarsV2Tests()
         {
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.WheelOfStarsV2", "BRITEVEX.SlotoCardsV2", "BRITEVEX.CommonViews", "SF.Common", "Core.Utils");
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
             _app.Resolve<DynamicConfigStore>().Set("stage_data:wheel_of_stars_service_path", _server.BaseUrl + "wos/");
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:collectibles_server_path", _server.BaseUrl + "collectibles/");
+            _app.Resolve<DynamicConfigStore>().Set("wos2:asset_id_prefix", "wos2_");
         }
 
         private async Task SignIn(bool featureOn = true) =>
@@ -50,6 +65,12 @@ namespace Game.Tests
             _app.Host.Run(() => _session.Resolve<GenericCommandProxy>().Execute(Topic, name, context));
 
         private IViewContext ViewContext() => _app.Resolve<IObservableViewContext>().ViewContext;
+
+        private IViewContext Lobby() => _app.Host.Run(() =>
+        {
+            _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Lobby;
+            return ViewContext();
+        });
 
         [Fact]
         public async Task The_availability_of_a_collections_wheel_is_its_cooldown_at_the_server()
@@ -112,12 +133,124 @@ namespace Game.Tests
             Assert.Contains("session_id=s-1", _server.RequestsTo("wos/collectionGames").Single().Query);
         }
 
+        /// <summary>
+        /// The collection (3, album 12) that the player's wheel is opened for: three regular wheels and the special
+        /// one, one card of the album that the server chooses for the player, the title screen to show first; the
+        /// album's cards from the collectibles stand-in.
+        /// </summary>
+        private void StoreWheel()
+        {
+            _server.Store("wos/collectionGames", "[]");
+            _server.Store("wos/cooldown", "{\"timeLeft\":0}");
+            string Wheel(int id, string type, int price) => "{\"index\":" + id + ",\"id\":" + id + ",\"wheelType\":\"" + type + "\",\"priceType\":\"" + type +
+                "\",\"price\":" + price + ",\"wedges\":[{\"index\":0,\"multiplier\":1,\"rewards\":[]},{\"index\":1,\"multiplier\":2,\"rewards\":[]}]}";
+            _server.Store("wos/preview", "{\"cards\":[{\"id\":120,\"amount\":2,\"rarity\":1,\"type\":\"SIMPLE\",\"prices\":[{\"priceType\":\"REGULAR\",\"price\":10}]}]," +
+                "\"wheels\":[" + Wheel(1, "REGULAR", 10) + "," + Wheel(2, "REGULAR", 20) + "," + Wheel(3, "REGULAR", 30) + "," + Wheel(4, "SPECIAL", 5) + "]," +
+                "\"previousBalance\":[],\"showInitialTitle\":true,\"showIntroTooltip\":false,\"chooseForMeCards\":[{\"id\":120,\"amount\":1}]}");
+            _server.Store("assets", "[{\"id\":\"wos2_3\",\"data\":[]}]");
+            _server.Store("collectibles/collection", "{\"id\":1,\"albums\":[{\"id\":12,\"state\":\"ACTIVE\",\"millisecondsToClose\":86400000}]}");
+            _server.Store("collectibles/album/12/config", "{\"id\":12,\"name\":\"Twelve\",\"sets\":[{\"id\":121,\"name\":\"First\",\"cards\":[{\"id\":120,\"setId\":121,\"name\":\"a\",\"rareness\":1,\"type\":\"SIMPLE\"}]}]}");
+            _server.Store("collectibles/album/12/state", "{\"Id\":12,\"Sets\":[{\"Id\":121,\"Cards\":[{\"Id\":120,\"Count\":2}]}]}");
+            _server.Store("collectibles/album/12/benefits", "{\"id\":12,\"reward\":5000000,\"bundleRewards\":[],\"sets\":[{\"id\":121,\"reward\":100000,\"bundleRewards\":[]}]}");
+        }
+
+        /// <summary>
+        /// The round played from the lobby: the player has the cards chosen for them and goes on; the wheel the cards
+        /// reach is spun (its start, loop and stop: the scene's events, raised here) and stops on the server's wedge
+        /// (the spin's answer, with these final rewards); the winning screen, once shown.
+        /// </summary>
+        private async Task<WOSWinningSceenView> PlayRound(string extraRewards)
+        {
+            StoreWheel();
+            _server.Store("wos/spin", "{\"gameFinished\":true,\"previousWheels\":[{\"index\":1,\"id\":1,\"wheelType\":\"REGULAR\",\"winningWedge\":1," +
+                "\"wedges\":[{\"index\":0,\"multiplier\":1,\"rewards\":[]},{\"index\":1,\"multiplier\":2,\"rewards\":[]}]}],\"nextWheels\":[]," +
+                "\"finalRewards\":{\"extraRewards\":[{\"skuId\":\"RegularReward\",\"skuData\":{\"amount\":25000}}" + extraRewards + "]}}");
+            await SignIn();
+            var view = ((SF.Common.View.ViewContext)Lobby()).View;
+            _opened = _app.Host.Run(() => Send("OpenWOS", new WOSContext(ViewContext(), 3)));
+            WOSTitleScreenView title = null;
+            FeatureLogin.WaitUntil(() => (title = _app.Host.Run(() => FeatureLogin.Find<WOSTitleScreenView>(view))) != null);
+            _app.Host.Run(() => title._titleCloseBigBtn.Tap());
+            CardsSelectionScreenView screen = null;
+            FeatureLogin.WaitUntil(() => (screen = _app.Host.Run(() => FeatureLogin.Find<CardsSelectionScreenView>(view))) != null);
+
+            _app.Host.Run(() => screen._btnChooseForMebtnChooseForMe.Tap());
+            WOSWheelView wheel = null;
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => screen._continueBtn.Tap());
+                _app.Host.Idle(200);
+                return (wheel = _app.Host.Run(() => FeatureLogin.Find<WOSWheelView>(view))) != null;
+            });
+            _app.Host.Run(() => wheel._spinBtn.Tap());
+            WOSWinningSceenView win = null;
+            FeatureLogin.WaitUntil(() => (win = _app.Host.Run(() =>
+            {
+                foreach (var name in new[] { "EndStartAnimation", "finishLoop", "EndStopAnimation" })
+                    foreach (var filter in wheel._wheelMoveAnimation.EventFilters.ToList())
+                        filter.Handle(new Monosyne.Events.Event(name));
+                return FeatureLogin.Find<WOSWinningSceenView>(view);
+            })) != null);
+            return win;
+        }
+
+        [Fact]
+        public async Task A_round_chooses_the_cards_for_the_player_spins_the_wheel_at_the_server_and_shows_its_win()
+        {
+            var win = await PlayRound("");
+
+            Assert.Equal("25,000", _app.Host.Run(() => win._winTxt.TextLineRenderer.Text));
+            var spin = Assert.Single(_server.RequestsTo("wos/spin"));
+            Assert.Contains("collectionId=3", spin.Query);
+            Assert.Contains("\"cards\":[{\"id\":120,\"amount\":1}]", spin.Body);
+            Assert.Contains("\"chosenForMe\":true", spin.Body);
+            var sent = _app.Resolve<EventStreaming.EventStreamingService>().SentEvents.Select(e => e.Name).ToList();
+            Assert.Contains("WOS2_CARD_SELECTION_ENTER", sent);
+            Assert.Contains("Wos2CardsSelectionScreenGoSpinClickEvent", sent);
+        }
+
+        [Fact]
+        public async Task The_prizes_are_collected_at_the_server_with_their_bonuses_and_a_won_machine_shows_its_icon()
+        {
+            _app.Resolve<IGamesProvider>().GamesRepository.UpdateMachinesByType(new[] { new MachineModel(new MachineDto { id = 42, name = "Sevens" }) }, "lobby");
+            _server.Store("wos/collect", "{\"rewardId\":\"r-1\",\"bonusIds\":[{\"skuId\":1,\"bonusId\":\"b-1\"}]}");
+            _server.Store("user_bonuses/b-1/collect", "{\"skuUnitResults\":[]}");
+            var win = await PlayRound(",{\"skuId\":\"GameManiaSku\",\"skuData\":{\"machine\":42}}");
+            Assert.Single(_app.Host.Run(() => win._icon0machineIconHolder.Children.ToList()));
+
+            _app.Host.Run(() => win._collectBtn.Tap());
+
+            FeatureLogin.WaitUntil(() => _opened.IsCompleted);
+            Assert.Null(_app.Host.Run(() => FeatureLogin.Find<WOSWinningSceenView>(ViewContext().View)));
+            Assert.Contains("collectionId=3", Assert.Single(_server.RequestsTo("wos/collect")).Body);
+            Assert.Contains("bonusType=SmWheelOfStars2", Uri.UnescapeDataString(Assert.Single(_server.RequestsTo("user_bonuses/b-1/collect")).Body));
+            Assert.Contains("WOS2_WINNING_SCREEN_CONTINUE", _app.Resolve<EventStreaming.EventStreamingService>().SentEvents.Select(e => e.Name));
+        }
+
+        [Fact]
+        public async Task A_wheel_whose_state_comes_empty_from_the_server_shows_the_error_popup_whose_ok_ends_it()
+        {
+            StoreWheel();
+            _server.Store("wos/preview", "{}");
+            await SignIn();
+            var view = ((SF.Common.View.ViewContext)Lobby()).View;
+
+            var opened = _app.Host.Run(() => Send("OpenWOS", new WOSContext(ViewContext(), 3)));
+
+            ErrorPopup error = null;
+            FeatureLogin.WaitUntil(() => (error = _app.Host.Run(() => FeatureLogin.Find<ErrorPopup>(view))) != null);
+            Assert.Equal(AppResources.SomethingWentWrong, _app.Host.Run(() => error._messageText.Text));
+            _app.Host.Run(() => error._okBtn.Tap());
+            FeatureLogin.WaitUntil(() => opened.IsCompleted);
+        }
+
         public void Dispose()
         {
             _session?.Dispose();
             _app.Dispose();
             _server.Dispose();
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
         }
     }
 }

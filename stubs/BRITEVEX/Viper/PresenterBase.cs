@@ -1,6 +1,7 @@
 // Stand-in for the framework's presenter base (BRITEVEX.Viper.PresenterBase and PresenterBase<TResult>): a step of a
 // presentation (a feature's flow of popups and work). Initializing runs OnInitialize; a failure there ends the
-// presenter with that failure. Complete ends it (with a result for PresenterBase<TResult>) and disposes it: DisposeToken
+// presenter with that failure. Complete ends it (with a result for PresenterBase<TResult>; the result's default when
+// Complete is given none) and disposes it: DisposeToken
 // is cancelled, its children are disposed, OnDispose runs and the lifetime scope it was made in ends. A child
 // (AddChild) is made in its own lifetime scope below the parent's, tagged with the child's type (so a registration
 // InScopeOf that type is one per child); the values given to it go to its constructor as their declared types (a
@@ -238,7 +239,7 @@ namespace BRITEVEX.Viper
         public async Task<TResult> ObserveWithResult()
         {
             await Observe();
-            return (TResult)Completion.Task.Result;
+            return (TResult)(Completion.Task.Result ?? default(TResult));
         }
 
         protected void Complete(TResult result) => Finish(() => Completion.TrySetResult(result));

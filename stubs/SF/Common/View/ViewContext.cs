@@ -1,7 +1,7 @@
 // Stand-in for the framework's view context (SF.Common.View.ViewContext): shows views on its node (View), one above
 // the other; a shown view is taken off when it closes or the show is cancelled. Lock is one holder at a time, in
 // turn; the locked context and the children share the node (a child, made for another controller to show on, is
-// locked on its own). A child or a locked context ends with its token or when
+// locked on its own, and so is the locked context: its holder hands it on, and whoever it is handed to locks it in turn). A child or a locked context ends with its token or when
 // disposed (disposing a locked one frees the lock). Controllers hold their context as this type; its ShowingBehaviors
 // are the framework's presets (SF.Common.UI.ViewContext.ShowingBehaviors<T>), reached from a controller as
 // ViewContext.ShowingBehaviors<T>. A controller given another kind of view context (125's MachinesViewContext) reads it
@@ -22,12 +22,12 @@ namespace SF.Common.View
     {
         private readonly SemaphoreSlim _lock;
         private readonly CancellationTokenSource _life;
-        private readonly bool _holdsLock;
+        private readonly SemaphoreSlim _held;
         private int _disposed;
         private readonly IViewContext _given;
 
         public ViewContext(ContainerNode view, string id)
-            : this(view, id, new SemaphoreSlim(1, 1), CancellationToken.None, false)
+            : this(view, id, new SemaphoreSlim(1, 1), CancellationToken.None, null)
         {
         }
 
@@ -39,12 +39,12 @@ namespace SF.Common.View
         {
         }
 
-        private ViewContext(ContainerNode view, string id, SemaphoreSlim lockGate, CancellationToken parentLife, bool holdsLock)
+        private ViewContext(ContainerNode view, string id, SemaphoreSlim lockGate, CancellationToken parentLife, SemaphoreSlim held)
         {
             _view = view;
             Id = id;
             _lock = lockGate;
-            _holdsLock = holdsLock;
+            _held = held;
             _life = CancellationTokenSource.CreateLinkedTokenSource(parentLife);
         }
 
@@ -104,7 +104,7 @@ namespace SF.Common.View
             if (_given != null)
                 return await _given.Lock(cancellationToken);
             await _lock.WaitAsync(cancellationToken);
-            return new ViewContext(View, Id, _lock, _life.Token, true);
+            return new ViewContext(View, Id, new SemaphoreSlim(1, 1), _life.Token, _lock);
         }
 
         public IViewContext CreateChild(CancellationToken cancellationToken = default(CancellationToken))
@@ -112,7 +112,7 @@ namespace SF.Common.View
             if (_given != null)
                 return _given.CreateChild(cancellationToken);
             // The child is the place the holder of this context's lock hands on: it has a lock of its own.
-            var child = new ViewContext(View, Id, new SemaphoreSlim(1, 1), _life.Token, false);
+            var child = new ViewContext(View, Id, new SemaphoreSlim(1, 1), _life.Token, null);
             if (cancellationToken.CanBeCanceled)
                 cancellationToken.Register(child.Dispose);
             return child;
@@ -155,8 +155,7 @@ namespace SF.Common.View
                 return;
             }
             _life.Cancel();
-            if (_holdsLock)
-                _lock.Release();
+            _held?.Release();
         }
     }
 }

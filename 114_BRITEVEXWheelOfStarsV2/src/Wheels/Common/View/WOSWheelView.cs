@@ -28,7 +28,7 @@ using BRITEVEX.WheelOfStarsV2.Wheels.Outer.View;
 namespace BRITEVEX.WheelOfStarsV2.Wheels.Common.View
 {
     [SceneResource("WheelOfStarsVer2/WheelScreen/sceneWheelScreen@.object")]
-    public class WOSWheelView : PopupV3<Unit>, IWOSWheelView
+    public class WOSWheelView : PopupV3<Unit>, IWOSWheelView, IWOSOuterWheelView, Inner.View.IWOSInnerWheelView, IWosOuterWheelSpinView
     {
         private IWebImageLoader _webImageLoader;
         private IWOSWheelAnalytics _analytics;

@@ -1,8 +1,11 @@
 // Stand-in for the framework's error handling setup of a presentation
 // (BRITEVEX.Viper.Extensions.ErrorHandlingV2.Bootstrap.ErrorHandlingConfiguration): registers the error presenter and
-// the generic error presenter that a presentation adds as a child when its flow fails.
+// the generic error presenter that a presentation adds as a child when its flow fails, with the generic error texts
+// the error presenter shows (a feature that has texts of its own registers them after these).
 using Autofac;
+using BRITEVEX.TextResources;
 using BRITEVEX.Viper.Extensions.ErrorHandlingV2.Presenter;
+using SF.Common.Utils;
 
 namespace BRITEVEX.Viper.Extensions.ErrorHandlingV2.Bootstrap
 {
@@ -12,6 +15,7 @@ namespace BRITEVEX.Viper.Extensions.ErrorHandlingV2.Bootstrap
         {
             builder.RegisterType<ErrorPresenter>();
             builder.RegisterType<GenericErrorPresenter>();
+            builder.Register(c => new PopupTextDescriptor(AppResources.Popups_title_OopsEMark, AppResources.SomethingWentWrong, AppResources.Popups_btnName_Ok));
         }
     }
 }
