@@ -113,6 +113,22 @@ namespace Game.Tests
         }
 
         [Fact]
+        public async Task TheInfoButtonShowsTheMapsTooltipsOnceTheMapHasOpened()
+        {
+            _server.Store("machines/444", Map(new[] { "MOULIN_ROUGE", "BASTILLE", "NOTRE_DAME" }));
+            await OpenTheMap(444);
+            FeatureLogin.WaitUntil(() => Popup<MyDearPuppyMapSelectionPopup>() != null);
+            var popup = Popup<MyDearPuppyMapSelectionPopup>();
+
+            // A tap on the info button shows the tooltips (tapped again until the opening animation has enabled it).
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() =>
+            {
+                popup._btn_info.Tap();
+                return popup._tooltips.StateMachine.ActiveState?.Id;
+            }) == "show");
+        }
+
+        [Fact]
         public async Task TheLucyMapStartsItsCitysBonusGameAndReadsTheMapAgainWhenItEndsWithATicket()
         {
             string[] cities = { "SYDNEY", "LONDON", "MACAU" };
