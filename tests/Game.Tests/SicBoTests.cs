@@ -3,7 +3,9 @@ using System.IO;
 using System.Threading.Tasks;
 using Autofac;
 using BRITEVEX.Contracts.Balance;
+using BRITEVEX.Chips.Api.Service;
 using BRITEVEX.Contracts.Session;
+using BRITEVEX.EventBusExtensions.Dto;
 using BRITEVEX.EventBusExtensions.Params;
 using BRITEVEX.Segmentation.API;
 using EventBus;
@@ -95,6 +97,48 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => Find<ButtonNode>("bet_big") != null);
             Assert.Contains("gameOwner=gcp", Uri.UnescapeDataString(_server.RequestsTo("client/game/user")[0].Query));
             Assert.Contains("sb-2", Assert.Single(_server.RequestsTo("client/game/instance")).Query);
+        }
+
+        [Fact]
+        public void AGiftedSicBoBonusOpensItsGameAndOtherSkusAreNotPlayed()
+        {
+            LogIn(GameFeature.SicBo);
+            _server.Store("client/game/instance", "{\"gameGuid\":\"sb-3\",\"gameType\":\"dice\"}");
+            _server.Store("client/fullConfig", "{\"rules\":[{\"id\":\"big\"}]}");
+
+            _app.Host.Run(() => Bus.Publish("BRITEVEX.Arena:GiftUserBonuses", "UserBonusCollected",
+                new[] { new BonusCollectedItemParams { SkuId = 7, Result = "other" }, new BonusCollectedItemParams { SkuId = 115, Result = "sb-3" } }));
+
+            FeatureLogin.WaitUntil(() => Find<ButtonNode>("bet_big") != null);
+            Assert.Contains("sb-3", Assert.Single(_server.RequestsTo("client/game/instance")).Query);
+        }
+
+        [Fact]
+        public void ChipsWonWhileTheGameIsOpenAreAddedToTheTableWhenItOpensWithAdditionalChips()
+        {
+            LogIn(GameFeature.SicBo);
+            _server.Store("client/game/instance", "{\"gameGuid\":\"sb-4\",\"gameType\":\"dice\"}");
+            _server.Store("client/fullConfig", "{\"rules\":[{\"id\":\"big\"}]}");
+            _server.Store("client/config", "{\"multiplier\":5}");
+            _server.Store("state/valuesByName", "{\"chipsAmount\":4,\"averageBet\":20}");
+            var shown = false;
+            using var subscription = Bus.SubscribeSimple("BRITEVEX.SicBoWrapper", "SicBoAdditionalChipsShowed", () => shown = true);
+            _app.Host.Run(() => Bus.Publish("BRITEVEX.SicBoBonus", "OpenSicBoByGuid", new OpenSicBoParams("sb-4", "gcp", new TaskCompletionSource())));
+            FeatureLogin.WaitUntil(() => Find<ButtonNode>("bet_big") != null);
+
+            // The table's info button, as the machine's panel sends it: the chips and their value are read.
+            _app.Host.Run(() => Bus.Publish("BRITEVEX.SicBoBonus", "SicBoButtonPressed", 437));
+            FeatureLogin.WaitUntil(() => Find<BitmapTextNode>("txt_chips_value")?.Text == "100");
+            Assert.Equal("4", Find<BitmapTextNode>("txt_chips").Text);
+
+            // Two chips more, pushed by the chips service; then the machine opens the game with them.
+            var chips = _session.Resolve<IChipsService>();
+            _server.Push("messaging", "{\"id\":\"c1\",\"type\":\"chips.collecting.update.additionalChips\",\"payload\":{\"additionalChips\":2}}");
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => chips.HasNewData()));
+            _app.Host.Run(() => Bus.PublishSimple("BRITEVEX.SicBoBonus", "SicBoOpenBonusWithAdditionalChips"));
+
+            Assert.Equal("6", Find<BitmapTextNode>("txt_chips").Text);
+            Assert.True(shown);
         }
 
         [Fact]
