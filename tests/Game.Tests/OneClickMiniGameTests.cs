@@ -17,7 +17,7 @@ namespace Game.Tests
     /// <summary>
     /// 125's one-tap mini-games in the signed-in program: a game started by its type on "MiniGameService" (as the
     /// calendar starts it), found among the service's games of the type by its skin, downloaded, shown, spun with the
-    /// service's answer, and reported ended with its reward.
+    /// service's answer, and reported ended with its reward; a free-spins picker's item picked grants its spins and mode.
     /// </summary>
     [Collection("App")]
     public sealed class OneClickMiniGameTests : IDisposable
@@ -33,6 +33,10 @@ namespace Game.Tests
             var scene = Path.Combine(_root, "WheelGameModule/FunPointsWheel/game/scene@.object");
             Directory.CreateDirectory(Path.GetDirectoryName(scene));
             File.WriteAllText(scene, "main/item_0:ButtonNode");
+            // The free-spins picker's scene: its five items.
+            var picker = Path.Combine(_root, "FreeSpinsGameModule/FreeSpinsGame_0/scene@.object");
+            Directory.CreateDirectory(Path.GetDirectoryName(picker));
+            File.WriteAllText(picker, string.Join("\n", Enumerable.Range(0, 5).Select(i => $"root/item_{i}:ButtonNode")));
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
@@ -76,6 +80,38 @@ namespace Game.Tests
                 Assert.Equal(("g-1", 157, Type), ((MiniGameEventData)events[2].Data is var d ? (d.Guid, d.SkinId, d.Type) : default));
             }
             subscriptions.ForEach(s => s.Dispose());
+        }
+
+        [Fact]
+        public void AFreeSpinsPickerStartedByTypeGrantsThePickedItemsSpinsAndMode()
+        {
+            const string type = "wild_queen_freespins_picker_minigame";
+            // Five items: four of 8 + i free spins at x(i + 2), the last the mystery item.
+            string Info(string amounts, string multipliers) => $"{{\"clientInfo\":{{\"fsAmounts\":[{amounts}],\"fsModes\":[\"0\",\"1\",\"2\",\"3\"],\"fsMultipliers\":[{multipliers}]}}}}";
+            var wedges = string.Join(",", Enumerable.Range(0, 5).Select(i => $"{{\"wedgeId\":{i},\"info\":" +
+                (i < 4 ? Info($"\"{8 + i}\"", $"\"x{i + 2}\"") : Info("\"5\",\"25\"", "\"x1\",\"x2\",\"x3\",\"x5\"")) + "}"));
+            _server.Store("client/game/" + type, "{\"games\":[{\"gameId\":\"q-1\",\"info\":{\"featureId\":\"7\"}}]}");
+            _server.Store("client/game/" + type + "/q-1", "{\"gameId\":\"q-1\",\"info\":{},\"wedges\":[" + wedges + "]}");
+            _server.Store("client/game/" + type + "/q-1/1", "{\"wedgeId\":1,\"rewards\":[{\"info\":{\"skuValue\":9}}],\"info\":" + Info("\"9\"", "\"x3\"") + "}");
+            var bus = _session.Resolve<IEventBusService>();
+            int? spins = null;
+            Dictionary<string, object> mode = null;
+            using var given = bus.Subscribe<object>("BRITEVEX.MiniGameService", "OneClickMiniGameFreeSpinsGiven", d => spins = (d as MiniGameFreeSpinsRewardData)?.FreeSpinsCount);
+            using var chosen = bus.Subscribe<object>("BRITEVEX.MiniGameService", "OneClickMiniGameResultInfo", d => mode = d as Dictionary<string, object>);
+
+            _app.Host.Run(() => Root().AddChild(new ContainerNode(Root().Game) { Id = "FeatureTopMostHolder" }));
+            _app.Host.Run(() => bus.Publish("BRITEVEX.MiniGameService", "StartMinigameByType", new MiniGameEventData(string.Empty, 7, type)));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => TextOf("txt_multiRandom_3")) == "x5", 10000);
+            Assert.Equal(("9", "x3", "25"), _app.Host.Run(() => (TextOf("win_amount_txt_1"), TextOf("txt_multiplier_1"), TextOf("random_fs_txt_1"))));
+
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Root().BfSearch<WidgetNode>("item_1")?.Tap());
+                return _server.RequestsTo("client/game/" + type + "/q-1/1").Count == 1;
+            }, 10000);
+            FeatureLogin.WaitUntil(() => mode != null, 10000);
+            Assert.Equal(9, spins);
+            Assert.Equal(("x3", "YOU CHOSE"), ((string)mode["txt_multiplier"], (string)mode["txt_title"]));
         }
 
         private string TextOf(string id)

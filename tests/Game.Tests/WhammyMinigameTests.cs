@@ -3,16 +3,20 @@ using System.IO;
 using Autofac;
 using BRITEVEX.Recovery.Api.EventBusParams;
 using BRITEVEX.Segmentation.API;
+using BRITEVEX.WhammyMinigame.Game.MainScreen.View;
+using BRITEVEX.WhammyMinigame.Game.RewardScreen.View;
 using EventBus;
 using EventBus.Extensions;
 using Server;
+using SF.Common.View.Communication;
 using Xunit;
 
 namespace Game.Tests
 {
     /// <summary>
     /// 125's whammy spin mini-game in the signed-in program: a game the server's notice pushes is queued and launched
-    /// over the bus, and the launched game asks the bonus game service for its board.
+    /// over the bus, and the launched game asks the bonus game service for its board; its spin is started and stopped,
+    /// and the won item's reward shown and collected.
     /// </summary>
     [Collection("App")]
     public sealed class WhammyMinigameTests : IDisposable
@@ -24,8 +28,8 @@ namespace Game.Tests
 
         public WhammyMinigameTests()
         {
-            // The game's scenes, blank placeholders.
-            foreach (var path in new[] { "Whammy/MainScene/sceneWhammyMainScreen@.object", "Whammy/MainScene/sceneItem.object", "Whammy/Reward/sceneWhammyReward.object" })
+            // The game's scenes and the rewards' texts, blank placeholders.
+            foreach (var path in new[] { "Whammy/MainScene/sceneWhammyMainScreen@.object", "Whammy/MainScene/sceneItem.object", "Whammy/Reward/sceneWhammyReward.object", "Sku/Texts/sceneSkuTexts.object" })
             {
                 var file = Path.Combine(_root, path);
                 Directory.CreateDirectory(Path.GetDirectoryName(file));
@@ -42,19 +46,55 @@ namespace Game.Tests
             _server.Store("bonusgame/game/wg-1", "{\"info\":{},\"items\":[],\"combinations\":[]}");
             _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.WhammyMinigame).GetAwaiter().GetResult();
 
-            // The notices are pushed until the game's listener (subscribed by the feature's start) takes one; a notice of
-            // another game type is not this game's.
+            PushUntil("wg-1", () => _server.RequestsTo("bonusgame/game/wg-1").Count > 0);
+            Assert.Empty(_server.RequestsTo("bonusgame/game/og-1"));
+        }
+
+        [Fact]
+        public void TheSpinStoppedByThePlayerEndsOnTheServersItemWhoseRewardIsShownAndCollected()
+        {
+            // Two items: item 0 pays 100 coins, item 1 (the server's pick) 500.
+            const string combinations = "\"combinations\":[{\"combinationId\":1,\"features\":[{\"id\":1}],\"rewards\":[{\"type\":\"COINS\",\"value\":100}]}," +
+                "{\"combinationId\":2,\"features\":[{\"id\":2}],\"rewards\":[{\"type\":\"COINS\",\"value\":500}]}]";
+            _server.Store("bonusgame/game/wg-3", "{\"info\":{\"simpleValues\":{\"assetId\":\"whammy\"}},\"items\":[{\"itemId\":0,\"info\":{\"feature\":1}},{\"itemId\":1,\"info\":{\"feature\":2}}]," + combinations + "}");
+            _server.Store("bonusgame/game/wg-3/0", "{\"selectedItems\":[{\"itemId\":1,\"info\":{\"feature\":2,\"selected\":true}}]," + combinations + "}");
+            _server.Store("bonusgame/game/wg-3/1000", "{\"selectedItems\":[{\"itemId\":1,\"info\":{\"feature\":2,\"selected\":true}}]," + combinations + "}");
+            _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.WhammyMinigame).GetAwaiter().GetResult();
+            var root = _app.Host.Run(() => _app.Resolve<IObservableViewContext>().ViewContext.View);
+            WhammyMinigameMainScreenView screen = null;
+            PushUntil("wg-3", () => (screen = _app.Host.Run(() => FeatureLogin.Find<WhammyMinigameMainScreenView>(root))) != null);
+
+            // Spin: the server's answer starts the run of the lights; stop ends it.
+            var running = false;
+            _app.Host.Run(() => screen._buttonState.StateMachine.EventPosted += e => running |= e.Name == "spinToStart");
+            _app.Host.Run(() => screen._spinBtn.Tap());
+            FeatureLogin.WaitUntil(() => running);
+            _app.Host.Run(() => screen._stopBtn.Tap());
+
+            WhammyMinigameRewardScreenView reward = null;
+            FeatureLogin.WaitUntil(() => (reward = _app.Host.Run(() => FeatureLogin.Find<WhammyMinigameRewardScreenView>(root))) != null);
+            Assert.Equal(1, _app.Host.Run(() => FeatureLogin.Find<WhammyMinigameMainScreenItemView>(reward._itemHolder).Id));
+            Assert.Single(_server.RequestsTo("bonusgame/game/wg-3/1000"));
+
+            _app.Host.Run(() => reward._collectBtn.Tap());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<WhammyMinigameMainScreenView>(root)) == null);
+            Assert.Null(_app.Host.Run(() => FeatureLogin.Find<WhammyMinigameRewardScreenView>(root)));
+        }
+
+        /// <summary>The server's notices of a game are pushed until the game's listener (subscribed by the feature's start)
+        /// has taken one and the condition holds; a notice of another game type is not this game's.</summary>
+        private void PushUntil(string gameId, Func<bool> condition)
+        {
             var pushes = 0;
             FeatureLogin.WaitUntil(() =>
             {
                 if (pushes++ % 20 == 0)
                 {
                     _server.Push("messaging", "{\"id\":\"o" + pushes + "\",\"type\":\"external-games.Whammy.created\",\"payload\":{\"gameType\":\"Other\",\"gameUid\":\"og-1\"}}");
-                    _server.Push("messaging", "{\"id\":\"w" + pushes + "\",\"type\":\"external-games.Whammy.created\",\"payload\":{\"gameType\":\"Whammy\",\"gameUid\":\"wg-1\"}}");
+                    _server.Push("messaging", "{\"id\":\"w" + pushes + "\",\"type\":\"external-games.Whammy.created\",\"payload\":{\"gameType\":\"Whammy\",\"gameUid\":\"" + gameId + "\"}}");
                 }
-                return _server.RequestsTo("bonusgame/game/wg-1").Count > 0;
+                return condition();
             }, 20000);
-            Assert.Empty(_server.RequestsTo("bonusgame/game/og-1"));
         }
 
         [Fact]
