@@ -5,6 +5,8 @@ using System.Web;
 using Autofac;
 using DynamicConfig;
 using BRITEVEX.Segmentation.API;
+using BRITEVEX.SilverLion.View.AdditionalResources;
+using BRITEVEX.SilverLion.View.Game;
 using BRITEVEX.SilverLion.View.Popup;
 using BRITEVEX.UserBonuses.API;
 using Server;
@@ -17,7 +19,8 @@ namespace Game.Tests
     /// <summary>
     /// 125/SilverLion in the signed-in program (feature "tapping-game.silver-lion"): a lion tap game bonus the player's
     /// bonuses bring is offered in its popup; the player takes it, so the bonus is collected and the round is asked of
-    /// the taps game service for the bonus's game; a player who closes the offer collects nothing.
+    /// the taps game service for the bonus's game; a player who closes the offer collects nothing; a premium round the
+    /// recovery names is played again on its premium board.
     /// </summary>
     [Collection("App")]
     public sealed class SilverLionTests : IDisposable
@@ -29,7 +32,7 @@ namespace Game.Tests
 
         public SilverLionTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.SilverLion", "BRITEVEX.CommonViews");
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.SilverLion", "BRITEVEX.CommonViews", "BRITEVEX.SkuHandler");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _server.Store("user_bonuses/sl-1/collect", "{\"skuUnitResults\":[]}");
@@ -72,6 +75,33 @@ namespace Game.Tests
             _app.Host.Idle(500);
             Assert.Empty(_server.RequestsTo("user_bonuses/sl-1/collect"));
             Assert.Empty(_server.RequestsTo("taps/play"));
+        }
+
+        [Fact]
+        public void APremiumRoundTheRecoveryNamesIsPlayedAgainOnItsPremiumBoardOnceTheInAppsAreShown()
+        {
+            _server.Store("taps/play", "{\"TapInfos\":[{\"TapId\":0,\"TapRewards\":[{\"Type\":\"COINS\",\"Value\":{\"value\":100}}]}],\"Duration\":5,\"Jackpot\":1000," +
+                "\"InitTiles\":{\"Left\":[1],\"Center\":[],\"Right\":[2]},\"PrasBenefits\":{\"ExtraTime\":0}," +
+                "\"SkuRewards\":{\"Left\":[{\"skuId\":0,\"skuData\":{\"amount\":500}}],\"Right\":[{\"skuId\":0,\"skuData\":{\"amount\":700}}]}}");
+            var bus = _session.Resolve<EventBus.IEventBusService>();
+
+            // The taps service's recovery notice names the premium round; the in-apps shown after login start it.
+            var pushes = 0;
+            FeatureLogin.WaitUntil(() =>
+            {
+                if (pushes++ % 20 == 0)
+                {
+                    _server.Push("messaging", "{\"id\":\"r" + pushes + "\",\"type\":\"tapsGameRecovery\",\"payload\":{\"ExistingGames\":[{\"Id\":\"game-9\",\"RecoveryType\":\"PLAY_PREMIUM\"}]}}");
+                    _app.Host.Run(() => bus.Publish("InApps", "InAppsShown", true));
+                }
+                return _server.RequestsTo("taps/play").Count > 0;
+            }, 20000);
+
+            var play = HttpUtility.ParseQueryString(_server.RequestsTo("taps/play").Single().Body);
+            Assert.Equal(("game-9", "PREMIUM"), (play["gameId"], play["type"]));
+            Assert.Empty(_server.RequestsTo("user_bonuses/sl-1/collect"));
+            var root = ((ViewContext)_app.Host.Run(() => _app.Resolve<IObservableViewContext>().ViewContext)).View;
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<SilverLionTapGameView>(root)?.FindByType<SilverLionTapGamePremiumBgView>().Any()) == true);
         }
 
         public void Dispose()
