@@ -19,8 +19,9 @@ namespace Game.Tests
     /// <summary>
     /// 125/SilverLion in the signed-in program (feature "tapping-game.silver-lion"): a lion tap game bonus the player's
     /// bonuses bring is offered in its popup; the player takes it, so the bonus is collected and the round is asked of
-    /// the taps game service for the bonus's game; a player who closes the offer collects nothing; a premium round the
-    /// recovery names is played again on its premium board.
+    /// the taps game service for the bonus's game; a player who closes the offer collects nothing; the lion tapped within the
+    /// round's time ends the round with its taps at the service; a premium round the recovery names is played again on its
+    /// premium board.
     /// </summary>
     [Collection("App")]
     public sealed class SilverLionTests : IDisposable
@@ -77,12 +78,38 @@ namespace Game.Tests
             Assert.Empty(_server.RequestsTo("taps/play"));
         }
 
+        /// <summary>A round of the taps service: a second long, one tap's coins queued, a coin SKU on the side spheres.</summary>
+        private const string Round = "{\"TapInfos\":[{\"TapId\":0,\"TapRewards\":[{\"Type\":\"COINS\",\"Value\":{\"value\":100}}]}],\"Duration\":1,\"Jackpot\":1000," +
+            "\"InitTiles\":{\"Left\":[1],\"Center\":[],\"Right\":[2]},\"PrasBenefits\":{\"ExtraTime\":0}," +
+            "\"SkuRewards\":{\"Left\":[{\"skuId\":0,\"skuData\":{\"amount\":500}}],\"Right\":[{\"skuId\":0,\"skuData\":{\"amount\":700}}]}}";
+
+        [Fact]
+        public void TheLionTappedWithinTheRoundsTimeIsCountedAndTheTapsSentWithTheRoundsEnd()
+        {
+            _server.Store("taps/play", Round);
+            var popup = Offered();
+            _app.Host.Run(() => popup._btn_start.Tap());
+            var root = ((ViewContext)_app.Host.Run(() => _app.Resolve<IObservableViewContext>().ViewContext)).View;
+            SilverLionTapGameView game = null;
+            FeatureLogin.WaitUntil(() => (game = _app.Host.Run(() => FeatureLogin.Find<SilverLionTapGameView>(root))) != null);
+
+            // The scene's intro ends in its in-game state; the first hit starts the round, the next are its taps.
+            _app.Host.Run(() => game._silverlion.PostStateMachineEvent("InGame"));
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => { if (!game._btn_hit.Disabled) game._btn_hit.Tap(); });
+                return _server.RequestsTo("taps/finish").Count > 0;
+            });
+
+            var finish = HttpUtility.ParseQueryString(_server.RequestsTo("taps/finish").Single().Body);
+            Assert.Equal(("game-7", "FREEMIUM"), (finish["gameId"], finish["type"]));
+            Assert.True(int.Parse(finish["taps"]) > 0);
+        }
+
         [Fact]
         public void APremiumRoundTheRecoveryNamesIsPlayedAgainOnItsPremiumBoardOnceTheInAppsAreShown()
         {
-            _server.Store("taps/play", "{\"TapInfos\":[{\"TapId\":0,\"TapRewards\":[{\"Type\":\"COINS\",\"Value\":{\"value\":100}}]}],\"Duration\":5,\"Jackpot\":1000," +
-                "\"InitTiles\":{\"Left\":[1],\"Center\":[],\"Right\":[2]},\"PrasBenefits\":{\"ExtraTime\":0}," +
-                "\"SkuRewards\":{\"Left\":[{\"skuId\":0,\"skuData\":{\"amount\":500}}],\"Right\":[{\"skuId\":0,\"skuData\":{\"amount\":700}}]}}");
+            _server.Store("taps/play", Round);
             var bus = _session.Resolve<EventBus.IEventBusService>();
 
             // The taps service's recovery notice names the premium round; the in-apps shown after login start it.

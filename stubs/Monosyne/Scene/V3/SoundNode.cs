@@ -9,6 +9,11 @@ namespace Monosyne.Scene.V3
             ContentManager = contentManager;
         }
 
+        /// <summary>A sound node of a placeholder scene (made when a view looks it up), with no content to load from.</summary>
+        public SoundNode(Game game) : this(game, null)
+        {
+        }
+
         public Monosyne.Content.IHierarchicContentManager ContentManager { get; }
 
         public string SoundName { get; set; }
