@@ -1,14 +1,5 @@
 // Stand-in written from the program's callers: BRITEVEX.Machines.Games.Game265.Slot.BottomPanel.LovePandaFreeSpinAnimationComponent is used here but not held by this program.
 // Machine 265 puts it in the free-spin animation's place, so it is of that kind.
-using Core.Controllers.Infra.Events;
-using Monosyne.Actions;
-using Monosyne.Actions.Interval;
-using ReelsEngine.BaseGame.StateMachine;
-using ReelsEngine.BaseGame.StateMachine.Transitions;
-using BRITEVEX.AnimationActions;
-using BRITEVEX.Machines.Networking.Model;
-using BRITEVEX.Machines.Slots.Components.Events;
-using BRITEVEX.Machines.Slots.Games.Common.SlotState.Events;
 using BRITEVEX.Machines.SlotEngine.ArtEngine.Core;
 
 namespace BRITEVEX.Machines.Games.Game265.Slot.BottomPanel

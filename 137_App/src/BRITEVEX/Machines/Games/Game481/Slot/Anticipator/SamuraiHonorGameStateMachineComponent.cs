@@ -1,23 +1,10 @@
 // Stand-in written from the program's callers: BRITEVEX.Machines.Games.Game481.Slot.Anticipator.SamuraiHonorGameStateMachineComponent is used here but not held by this program.
 // Machine 481 puts it in the feature-manager game state machine's place, so it is of that kind.
-using System;
-using System.Collections.Generic;
-using System.Threading.Tasks;
-using Monosyne.Ext;
-using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Components;
-using BRITEVEX.Machines.Slots.Components.MultiEngine;
 using BRITEVEX.Machines.Slots.Games.Common.ExtendedStateMachine.Contracts;
-using BRITEVEX.Machines.Slots.Games.Common.ExtendedStateMachine.GameStateMachine;
 using BRITEVEX.Machines.Slots.Games.Common.Features;
-using BRITEVEX.Machines.Slots.Games.Common.GameStateMachine;
-using BRITEVEX.Machines.Slots.Games.Common.SlotState.Events;
-using Core.Controllers.Infra.Events;
-using ReelsEngine.BaseGame.StateMachine;
 using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Machines.Slots.Games.Common.CompositeTotalBet.Contracts;
-using BRITEVEX.Machines.Slots.Games.Common.ExtendedStateMachine.GameStateMachine.Respin;
-using BRITEVEX.Machines.Slots.Games.Common.ExtendedStateMachine.GameStateMachine.IdleToBeginFreeSpins;
 using BRITEVEX.Machines.Slots.Games.Common.FeatureManager.Components;
 
 namespace BRITEVEX.Machines.Games.Game481.Slot.Anticipator
