@@ -56,8 +56,9 @@ namespace Game.Tests
                 var bonuses = scope.Resolve<IUserBonusService>();
                 await bonuses.Refresh();
 
-                FeatureLogin.WaitUntil(() => bonuses.GetBonusesInfo(BonusTypeId.Undefined).Select(b => b.BonusId).SequenceEqual(new[] { "b-1" }));
-                Assert.Single(_server.RequestsTo("user_bonuses/b-2/collect"));
+                // The list may drop b-2 before the stand-in has logged its request: wait for both.
+                FeatureLogin.WaitUntil(() => bonuses.GetBonusesInfo(BonusTypeId.Undefined).Select(b => b.BonusId).SequenceEqual(new[] { "b-1" })
+                    && _server.RequestsTo("user_bonuses/b-2/collect").Count == 1);
             }
         }
 
