@@ -8,6 +8,7 @@ using BRITEVEX.ContributiveBonus.Api;
 using BRITEVEX.ContributiveBonus.Configuration;
 using BRITEVEX.ContributiveBonus.Model;
 using BRITEVEX.ContributiveBonus.UI.TrillionaireFactory.View;
+using BRITEVEX.Machines.EventBus;
 using EventBus;
 using EventBus.Extensions;
 using Monosyne.Scene.V3;
@@ -22,7 +23,8 @@ namespace Game.Tests
     /// 125/ContributiveBonus in the signed-in program: the TrillionaireFactory bonus's container, made by the
     /// configuration its module registers, shows the wheel with its sectors' values and the jackpot stage the slot's
     /// stage component gives, the info popup from the wheel's info button, and the stage popup when the slot's spin
-    /// reaches a stage, whose collect credits the stage's reward and lets the spin go on.
+    /// reaches a stage, whose collect credits the stage's reward and lets the spin go on. A machine's TrillionaireFactory
+    /// start reads the wheels' states from the server, and the picked wheel's spin is played there and its win credited.
     /// </summary>
     [Collection("App")]
     public sealed class ContributiveBonusTests : IDisposable
@@ -37,6 +39,8 @@ namespace Game.Tests
         public ContributiveBonusTests()
         {
             FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.ContributiveBonus");
+            // The win popup's scene (its path is a pattern of the popup's tag).
+            File.WriteAllText(Path.Combine(Directory.CreateDirectory(Path.Combine(_root, "ContributiveBonus/TrillionaireFactory/Popup_0")).FullName, "scene.object"), "");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
@@ -96,6 +100,42 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => shownStages);
             Assert.Equal(5000, rewarded);
             Assert.False(stage.IsStageModelChanged);
+        }
+
+        [Fact]
+        public void AMachinesWheelFromTheServerIsSpunThereAndItsWinRewarded()
+        {
+            var items = string.Join(",", Enumerable.Range(0, 8).Select(p => "{\"position\":" + p + ",\"value\":" + (100 + p) + ",\"type\":\"ADDED\"}"));
+            _server.Store("contributivebonus/state", "{\"Mega\":{\"items\":[" + items + "]}}");
+            _server.Store("contributivebonus/play", "{\"position\":3,\"type\":\"ADDED\",\"value\":7500}");
+            double rewarded = 0;
+            using var rewardSubscription = _bus.Subscribe<double>(Topic, "Rewarded", r => rewarded = r);
+            var view = ((ViewContext)_app.Resolve<IObservableViewContext>().ViewContext).View;
+
+            // As the machine's TrillionaireFactory component starts the feature and picks its wheel.
+            var initialized = _app.Host.Run(() => _bus.RequestWithResult<ContributiveBonusInputModel, InitializeType>(Topic,
+                "InitContributiveBonusFeature", "Initialized.TrillionaireFactory", new ContributiveBonusInputModel("TrillionaireFactory", 15, 0)));
+            FeatureLogin.WaitUntil(() => initialized.IsCompleted);
+            Assert.Equal(InitializeType.Initialized, initialized.Result);
+            _app.Host.Run(() =>
+            {
+                _bus.Publish(Topic, "ChangeIndicator", "mega");
+                _bus.PublishSimple(Topic, "OpenMiniGame");
+            });
+
+            var miniGame = Shown<TrillionaireFactoryMiniGame>(view);
+            Assert.Equal("107", _app.Host.Run(() => miniGame._wheel_fun.FindById<ContainerNode>("sector_7").FindById<BitmapTextNode>("funPoint").Text));
+            _app.Host.Run(() => miniGame._btn.Tap());
+            var popup = Shown<TrillionaireFactoryPopup>(view);
+            Assert.Equal("7500", _app.Host.Run(() => popup._popups.FindById<BitmapTextNode>("txt_mega").Text));
+            Assert.Equal(0, rewarded);
+            _app.Host.Run(() => popup._popupsbtn_backToGame.Tap());
+
+            FeatureLogin.WaitUntil(() => rewarded == 7500);
+            var play = Assert.Single(_server.RequestsTo("contributivebonus/play"));
+            Assert.Contains("bonusName=Mega", play.Body);
+            Assert.Contains("machineId=15", play.Body);
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("contributivebonus/state").Count == 2);
         }
 
         public void Dispose()

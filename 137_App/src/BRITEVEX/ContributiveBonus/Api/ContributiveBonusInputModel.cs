@@ -1,10 +1,23 @@
-// Stand-in written from the program's callers: BRITEVEX.ContributiveBonus.Api.ContributiveBonusInputModel is used here but not held by this program.
+// The program's own model, written from its caller (TrillionaireFactoryComponent's "InitContributiveBonusFeature"):
+// the feature a slot starts (its configuration's name), the machine and the slot's module resource.
 
 namespace BRITEVEX.ContributiveBonus.Api
 {
     public partial class ContributiveBonusInputModel
     {
         public ContributiveBonusInputModel() { }
-        public ContributiveBonusInputModel(string featureName, int machineId, int moduleResourceId) { }
+
+        public ContributiveBonusInputModel(string featureName, int machineId, int moduleResourceId)
+        {
+            FeatureName = featureName;
+            MachineId = machineId;
+            ModuleResourceId = moduleResourceId;
+        }
+
+        public string FeatureName { get; }
+
+        public int MachineId { get; }
+
+        public int ModuleResourceId { get; }
     }
 }
