@@ -48,10 +48,10 @@ namespace Game.Tests
             _bus = _session.Resolve<IEventBusService>();
         }
 
-        private T Shown<T>(AbstractNode view) where T : AbstractNode
+        private T Shown<T>(AbstractNode view, int timeoutMillis = 15000) where T : AbstractNode
         {
             T shown = null;
-            FeatureLogin.WaitUntil(() => (shown = _app.Host.Run(() => FeatureLogin.Find<T>(view))) != null);
+            FeatureLogin.WaitUntil(() => (shown = _app.Host.Run(() => FeatureLogin.Find<T>(view))) != null, timeoutMillis);
             return shown;
         }
 
@@ -126,7 +126,8 @@ namespace Game.Tests
             var miniGame = Shown<TrillionaireFactoryMiniGame>(view);
             Assert.Equal("107", _app.Host.Run(() => miniGame._wheel_fun.FindById<ContainerNode>("sector_7").FindById<BitmapTextNode>("funPoint").Text));
             _app.Host.Run(() => miniGame._btn.Tap());
-            var popup = Shown<TrillionaireFactoryPopup>(view);
+            // Once the wheel has turned and stopped on the won sector (seconds, as the wheel's braking takes).
+            var popup = Shown<TrillionaireFactoryPopup>(view, 60000);
             Assert.Equal("7500", _app.Host.Run(() => popup._popups.FindById<BitmapTextNode>("txt_mega").Text));
             Assert.Equal(0, rewarded);
             _app.Host.Run(() => popup._popupsbtn_backToGame.Tap());
