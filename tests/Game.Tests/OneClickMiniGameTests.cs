@@ -8,6 +8,7 @@ using EventBus;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using BRITEVEX.Orchestrator.Registration;
+using BRITEVEX.SlotEventDispatcher.EventData;
 using Server;
 using SF.Common.View;
 using Xunit;
@@ -17,7 +18,9 @@ namespace Game.Tests
     /// <summary>
     /// 125's one-tap mini-games in the signed-in program: a game started by its type on "MiniGameService" (as the
     /// calendar starts it), found among the service's games of the type by its skin, downloaded, shown, spun with the
-    /// service's answer, and reported ended with its reward; a free-spins picker's item picked grants its spins and mode.
+    /// service's answer, and reported ended with its reward; a free-spins picker's item picked grants its spins and mode; a
+    /// single wheel spun at the server's random wedge ends once its win dialogue is closed; a time-cash picker's spins are
+    /// granted once the player starts them.
     /// </summary>
     [Collection("App")]
     public sealed class OneClickMiniGameTests : IDisposable
@@ -37,6 +40,13 @@ namespace Game.Tests
             var picker = Path.Combine(_root, "FreeSpinsGameModule/FreeSpinsGame_0/scene@.object");
             Directory.CreateDirectory(Path.GetDirectoryName(picker));
             File.WriteAllText(picker, string.Join("\n", Enumerable.Range(0, 5).Select(i => $"root/item_{i}:ButtonNode")));
+            // The single wheel's scene (its spin button) and the time-cash picker's (four items and the start button).
+            var wheel = Path.Combine(_root, "WheelGameModule/WheelGame_0/scene@.object");
+            Directory.CreateDirectory(Path.GetDirectoryName(wheel));
+            File.WriteAllText(wheel, "root/item_0:ButtonNode");
+            var timeCash = Path.Combine(_root, "FreeSpinsGameModule/FreeSpinsGame_2/scene@.object");
+            Directory.CreateDirectory(Path.GetDirectoryName(timeCash));
+            File.WriteAllText(timeCash, string.Join("\n", Enumerable.Range(0, 4).Select(i => $"root/item_{i}:ButtonNode").Append("root/btn_start:ButtonNode")));
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
@@ -112,6 +122,71 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => mode != null, 10000);
             Assert.Equal(9, spins);
             Assert.Equal(("x3", "YOU CHOSE"), ((string)mode["txt_multiplier"], (string)mode["txt_title"]));
+        }
+
+        [Fact]
+        public void ASingleWheelIsSpunAtTheServersRandomWedgeAndEndsOnceItsWinDialogueIsClosed()
+        {
+            const string type = "single_wheel_minigame";
+            // Eight wedges of 100(i+1) coins; wedge 2 wins all: it is black, the wedges of the other parity white.
+            var wedges = string.Join(",", Enumerable.Range(0, 8).Select(i =>
+                $"{{\"wedgeId\":{i},\"info\":{{\"winAll\":{(i == 2 ? "true" : "false")}}},\"rewards\":[{{\"info\":{{\"skuValue\":{100 * (i + 1)}}}}}]}}"));
+            _server.Store("client/game/" + type, "{\"games\":[{\"gameId\":\"w-1\",\"info\":{\"featureId\":\"3\"}}]}");
+            _server.Enqueue("client/game/" + type + "/w-1", 200, "{\"gameId\":\"w-1\",\"info\":{},\"wedges\":[" + wedges + "]}");
+            _server.Enqueue("client/game/" + type + "/w-1", 200, "{\"wedgeId\":2,\"info\":{\"winAll\":true},\"rewards\":[{\"info\":{\"skuValue\":300}}]}");
+            var bus = _session.Resolve<IEventBusService>();
+            object won = null;
+            var ended = false;
+            // The machine that hosts the wheel shows the win dialogue and closes it (here at once).
+            using var dialogue = bus.Subscribe<WaitActionAndData>("BRITEVEX.MiniGameService", "MiniGameShowWinDialoguePopupEvent", w => { won = w.Data; w.WaitAction.Skip = true; });
+            using var end = bus.Subscribe<MiniGameEventData>("BRITEVEX.MiniGameService", "OneClickMiniGameEnded", d => ended = true);
+
+            _app.Host.Run(() => Root().AddChild(new ContainerNode(Root().Game) { Id = "SingleWheelMinigameHolder" }));
+            _app.Host.Run(() => bus.Publish("BRITEVEX.MiniGameService", "StartMinigameByType", new MiniGameEventData(string.Empty, 3, type)));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => TextOf("txt_coins_white_7")) == "800", 10000);
+            Assert.Equal(("300", "100"), _app.Host.Run(() => (TextOf("txt_coins_black_2"), TextOf("txt_coins_red_0"))));
+
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Root().BfSearch<WidgetNode>("item_0")?.Tap());
+                return _server.RequestsTo("client/game/" + type + "/w-1").Count == 2;
+            }, 10000);
+            FeatureLogin.WaitUntil(() => ended, 30000);
+            Assert.Equal(new[] { "GET", "POST" }, _server.RequestsTo("client/game/" + type + "/w-1").Select(c => c.Method));
+            Assert.Equal(300.0, won);
+        }
+
+        [Fact]
+        public void ATimeCashPickersPickedSpinsAreGrantedWithTheirModeOnceThePlayerStartsThem()
+        {
+            const string type = "time_cash_freespins_picker_minigame";
+            // Four items of 10 + i free spins in mode i.
+            string Info(int amount, int mode) => $"{{\"clientInfo\":{{\"FsAmounts\":[\"{amount}\"],\"FsModes\":[\"{mode}\"]}}}}";
+            var wedges = string.Join(",", Enumerable.Range(0, 4).Select(i => $"{{\"wedgeId\":{i},\"info\":{Info(10 + i, i)}}}"));
+            _server.Store("client/game/" + type, "{\"games\":[{\"gameId\":\"t-1\",\"info\":{\"featureId\":\"4\"}}]}");
+            _server.Store("client/game/" + type + "/t-1", "{\"gameId\":\"t-1\",\"info\":{},\"wedges\":[" + wedges + "]}");
+            _server.Store("client/game/" + type + "/t-1/2", "{\"wedgeId\":2,\"info\":" + Info(12, 2) + "}");
+            var bus = _session.Resolve<IEventBusService>();
+            MiniGameFreeSpinsRewardData given = null;
+            using var subscription = bus.Subscribe<object>("BRITEVEX.MiniGameService", "OneClickMiniGameFreeSpinsGiven", d => given = d as MiniGameFreeSpinsRewardData);
+
+            _app.Host.Run(() => Root().AddChild(new ContainerNode(Root().Game) { Id = "FeatureTopMostHolder" }));
+            _app.Host.Run(() => bus.Publish("BRITEVEX.MiniGameService", "StartMinigameByType", new MiniGameEventData(string.Empty, 4, type)));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => TextOf("win_amount_txt_3")) == "13", 10000);
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Root().BfSearch<WidgetNode>("item_2")?.Tap());
+                return _server.RequestsTo("client/game/" + type + "/t-1/2").Count == 1;
+            }, 10000);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => TextOf("txt_freeSpins")) == "12", 10000);
+            Assert.Null(given);
+
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Root().BfSearch<WidgetNode>("btn_start")?.Tap());
+                return given != null;
+            }, 10000);
+            Assert.Equal((12, 2), (given.FreeSpinsCount, given.Mode));
         }
 
         private string TextOf(string id)

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Web;
+using Android.BillingClient.Api;
 using Autofac;
 using DynamicConfig;
 using BRITEVEX.Segmentation.API;
@@ -21,7 +22,8 @@ namespace Game.Tests
     /// bonuses bring is offered in its popup; the player takes it, so the bonus is collected and the round is asked of
     /// the taps game service for the bonus's game; a player who closes the offer collects nothing; the lion tapped within the
     /// round's time ends the round with its taps at the service; a premium round the recovery names is played again on its
-    /// premium board.
+    /// premium board; a premium round offered between the rounds is played once bought in the store, and not when the store's
+    /// purchase is cancelled and the service has it unbought.
     /// </summary>
     [Collection("App")]
     public sealed class SilverLionTests : IDisposable
@@ -129,6 +131,82 @@ namespace Game.Tests
             Assert.Empty(_server.RequestsTo("user_bonuses/sl-1/collect"));
             var root = ((ViewContext)_app.Host.Run(() => _app.Resolve<IObservableViewContext>().ViewContext)).View;
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<SilverLionTapGameView>(root)?.FindByType<SilverLionTapGamePremiumBgView>().Any()) == true);
+        }
+
+        /// <summary>
+        /// The taps service's recovery names a game between its rounds: the freemium round's win restored is collected and the
+        /// premium round offered at its payment page's price.
+        /// </summary>
+        private SilverLionTapGameView PremiumOffered()
+        {
+            PlayBillingStandIn.Reset();
+            PlayBillingStandIn.AddProduct("lion_premium", "inapp", "$2.99", "USD");
+            _server.Store("payment_pages/SilverLionPremiumRound", "{\"pageId\":4,\"options\":[{\"optionId\":1,\"pageAttributeId\":61," +
+                "\"mobileProductName\":\"lion_premium\",\"cost\":2.99,\"currencyId\":0}]}");
+            _server.Store("transaction/create", "{\"result\":\"OK\",\"transactionId\":\"tx-4\"}");
+            _server.Store("purchase/verify", "{\"result\":\"OK\"}");
+            const string skus = "{\"Left\":[{\"skuId\":0,\"skuData\":{\"amount\":500}}],\"Right\":[{\"skuId\":0,\"skuData\":{\"amount\":700}}]}";
+            const string tiles = "{\"Left\":[1],\"Center\":[],\"Right\":[2]}";
+            var transition = "{\"RoundRewards\":{\"Coins\":500,\"SkuRewards\":" + skus + ",\"Tiles\":" + tiles + "}," +
+                "\"PremiumRoundInfo\":{\"Jackpot\":2000,\"SkuRewards\":" + skus + ",\"Tiles\":" + tiles + ",\"CoinsUpTo\":9000}}";
+            var bus = _session.Resolve<EventBus.IEventBusService>();
+            var root = ((ViewContext)_app.Host.Run(() => _app.Resolve<IObservableViewContext>().ViewContext)).View;
+            SilverLionTapGameView game = null;
+            var pushes = 0;
+            FeatureLogin.WaitUntil(() =>
+            {
+                if (pushes++ % 20 == 0)
+                {
+                    _server.Push("messaging", "{\"id\":\"t" + pushes + "\",\"type\":\"tapsGameRecovery\",\"payload\":{\"ExistingGames\":[{\"Id\":\"game-9\"," +
+                        "\"RecoveryType\":\"TRANSITION\",\"TransitionInfo\":" + transition + "}]}}");
+                    _app.Host.Run(() => bus.Publish("InApps", "InAppsShown", true));
+                }
+                return (game = _app.Host.Run(() => FeatureLogin.Find<SilverLionTapGameView>(root))) != null;
+            }, 20000);
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => { if (!game._collectBtn.Disabled) game._collectBtn.Tap(); });
+                return _app.Host.Run(() => game._txt_price_benefits.TextRenderer.Text) == "$2.99";
+            });
+            return game;
+        }
+
+        [Fact]
+        public void APremiumRoundBoughtBetweenTheRoundsIsPaidInTheStoreAndThenPlayed()
+        {
+            _server.Store("taps/play", Round);
+            var game = PremiumOffered();
+
+            PlayBillingStandIn.PayNextPurchase();
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => { if (!game._buyBtn.Disabled) game._buyBtn.Tap(); });
+                return _server.RequestsTo("taps/play").Count > 0;
+            });
+
+            var create = HttpUtility.ParseQueryString(_server.RequestsTo("transaction/create").Single().Body);
+            Assert.Equal(("PremiumTapGame", "61", "game-9"), (create["payment_type"], create["page_attribute_id"], create["gameId"]));
+            Assert.Single(_server.RequestsTo("purchase/verify"));
+            var play = HttpUtility.ParseQueryString(_server.RequestsTo("taps/play").Single().Body);
+            Assert.Equal(("game-9", "PREMIUM"), (play["gameId"], play["type"]));
+        }
+
+        [Fact]
+        public void APremiumRoundWhoseStorePurchaseIsCancelledIsNotPlayedUnlessTheServerHasItBought()
+        {
+            _server.Store("taps/preview", "[{\"Id\":\"game-9\",\"BuyPremium\":false}]");
+            var game = PremiumOffered();
+
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => { if (!game._buyBtn.Disabled) game._buyBtn.Tap(); });
+                return _server.RequestsTo("taps/preview").Count > 0;
+            });
+            _app.Host.Idle(500);
+            Assert.Empty(_server.RequestsTo("purchase/verify"));
+            Assert.Empty(_server.RequestsTo("taps/play"));
+            // The offer stays: its buy button is given back for another try.
+            Assert.False(_app.Host.Run(() => game._buyBtn.Disabled));
         }
 
         public void Dispose()
