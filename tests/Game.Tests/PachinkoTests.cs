@@ -3,7 +3,10 @@ using System.IO;
 using System.Linq;
 using Autofac;
 using BRITEVEX.Contracts.Session;
+using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.Orchestrator.Registration;
+using BRITEVEX.Pachinko.API.Dto;
+using BRITEVEX.Pachinko.API.Model;
 using BRITEVEX.Pachinko.Trigger.Service;
 using BRITEVEX.Pachinko.View;
 using BRITEVEX.Pachinko.View.Popups;
@@ -21,13 +24,15 @@ using Newtonsoft.Json;
 using Server;
 using SF.Common.Controllers.Infra;
 using SF.Common.View;
+using SF.Common.View.Communication;
 using Xunit;
 
 namespace Game.Tests
 {
     /// <summary>
     /// 125/Pachinko in the signed-in program: a pachinko board granted as a SKU while a slot is open is opened, its round
-    /// asked for at the pachinko service with the board's id.
+    /// asked for at the pachinko service with the board's id; a board's max win is its preview's possible coins; the heat
+    /// board's tutorial is shown over the screen that asks for it.
     /// </summary>
     [Collection("App")]
     public sealed class PachinkoTests : IDisposable
@@ -84,6 +89,36 @@ namespace Game.Tests
             var drop = Assert.Single(_server.RequestsTo("pachinko/dropBall"));
             Assert.Contains("socketIndex=2", drop.Path + drop.Query);
             Assert.Equal(("400", "400"), shown);
+        }
+
+        [Fact]
+        public async System.Threading.Tasks.Task ABoardsMaxWinIsTheCoinsOfThePossibleRewardsThePachinkoServicePreviews()
+        {
+            _server.Store("pachinko/preview", "{\"boardId\":\"pachinko-classic\",\"balls\":[],\"buckets\":[],\"pins\":[]," +
+                "\"possibleRewards\":[{\"skuId\":0,\"data\":{\"amount\":25000}},{\"skuId\":0,\"data\":{\"amount\":5000}}]}");
+            _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.Pachinko, GameFeature.PachinkoEnabled })
+                .GetAwaiter().GetResult();
+
+            // As the level rush asks it for a milestone's board.
+            var maxWin = await _session.Resolve<GenericCommandProxy>().Execute<PachinkoPossibleRewardModel, GetPachinkoRewardsCommandParams>(
+                "PachinkoTopic", "PachinkoGetMaxWin",
+                new GetPachinkoRewardsCommandParams(new PachinkoPreviewRequestDto { skuData = new { boardId = "b-2" } }, default, null, true));
+
+            Assert.Equal((30000d, 0), (maxWin.TotalCoinsCoinsReward, maxWin.JackpotBallsReward));
+            Assert.Contains("\"boardId\":\"b-2\"", Assert.Single(_server.RequestsTo("pachinko/preview")).Body);
+        }
+
+        [Fact]
+        public void TheHeatBoardsTutorialAskedForOverAScreenIsShownThere()
+        {
+            _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.Pachinko, GameFeature.PachinkoEnabled })
+                .GetAwaiter().GetResult();
+            var context = _app.Host.Run(() => _app.Resolve<IObservableViewContext>().ViewContext);
+
+            // As the level rush's info popup asks it when its heat info button is pressed.
+            _app.Host.Run(() => { _session.Resolve<GenericCommandProxy>().Execute("PachinkoTopic", "PachinkoShowHeatTutorial", new ShowPachinkoHeatTutorialPrams(context, default)); });
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<PachinkoHeatTutorialPopup>(((ViewContext)context).View)) != null);
         }
 
         /// <summary>A board granted as a SKU (146) while the machine's slot is open and ready; the slot's screen.</summary>

@@ -34,8 +34,9 @@ namespace BRITEVEX.Pachinko.Service.Model.Builder
 
         public static PachinkoGameModel BuildPreviewGameModel(PachinkoPreviewDto dto)
         {
-            return new PachinkoGameModel(BuildBalls(dto.balls), BuildBuckets(dto.buckets), BuildPins(dto.pins), BuildRewards(dto.possibleRewards),
-                PachinkoGameMode.Deluxe, BuildBoardType(dto.boardId), 0, string.Empty, 0, new int[0], new PachinkoRewardPinModel[0]);
+            var possibleRewards = BuildRewards(dto.possibleRewards);
+            return new PachinkoGameModel(BuildBalls(dto.balls), BuildBuckets(dto.buckets), BuildPins(dto.pins), possibleRewards,
+                PachinkoGameMode.Deluxe, BuildBoardType(dto.boardId), CoinsOf(possibleRewards), string.Empty, 0, new int[0], new PachinkoRewardPinModel[0]);
         }
 
         public static PachinkoJackpotResultModel BuildJackpotModel(PachinkoJackpotResultDto dto)
