@@ -216,6 +216,46 @@ namespace Game.Tests
                 Assert.Contains(ComposedByTheMachineTables(id), c => c.Type.FullName == component);
         }
 
+        [Fact]
+        public void MachinesWhoseConstantsNoFileHeldAreComposed()
+        {
+            // Each threw while composed: 429 (and 464 on it), 444 (and 507 on its constants) and 458 read constants that were
+            // null stand-ins; 480 configures a CashLink jackpot nothing appended.
+            foreach (var (id, component) in new[]
+                     {
+                         (429, "BRITEVEX.GameNRE.Model.KingsValorJackpotIndicationComponent"),
+                         (464, "BRITEVEX.GameNRE.Model.KingsValorJackpotIndicationComponent"),
+                         (444, "BRITEVEX.Machines.Games.Game444.Slot.MultiEngine.MyDearPuppyMultiEngineConfigComponent"),
+                         (507, "BRITEVEX.Machines.Games.Game507.ProgressiveMeter.LucyCasinoProgressiveBarFeatureComponent"),
+                         (458, "BRITEVEX.Machines.Games.Game458.Slot.AnimationComponents.Civil3RegularSpinAnimationComponent"),
+                         (480, "BRITEVEX.Machines.Slots.Components.PopupsComponents.LobbyPopups.CashLinkJackpotComponent"),
+                     })
+                Assert.Contains(ComposedByTheMachineTables(id), c => c.Type.FullName == component);
+        }
+
+        [Fact]
+        public void Machine514ReskinnedFrom486sSetIsLoadedAndSpun()
+        {
+            // It configures the fortune reel's fake-reels enumerator (with 457's rules), which 486's set lacked (it threw while composed).
+            Machine15.WriteContent(_root, 514);
+            Machine15.Load(_app, _server, _session, id: 514);
+            SpinOnce();
+        }
+
+        [Fact]
+        public void ADataDrivenMachineIsBuiltFromItsPackagesComponentsAndSpun()
+        {
+            // Machine 3's package (no file holds one) names its components by their feature-matrix names: the plain default
+            // set's, as machine 15 has them (the slot engine appends the bet mode switcher itself).
+            var matrix = BRITEVEX.Machines.SlotEngine.SlotComponentsFeatureMatrix.CreateFeatureMatrix();
+            var names = ComposedByTheMachineTables(15).Select(c => c.Type.Name).Where(n => matrix.ContainsKey(n) && n != "BetModeSwitcherComponent");
+            Machine15.WriteContent(_root, 3);
+            File.WriteAllText(Path.Combine(_root, "game3/config/conf.json"),
+                Newtonsoft.Json.JsonConvert.SerializeObject(new { Components = names.Select(n => new { name = n }) }));
+            Machine15.Load(_app, _server, _session, id: 3);
+            SpinOnce();
+        }
+
         /// <summary>The machine of the id as the machine tables compose it in a machine's scope (as MachineTablesTests builds one).</summary>
         private IReadOnlyList<IComponentType> ComposedByTheMachineTables(int id)
         {

@@ -205,6 +205,9 @@ namespace BRITEVEX.Machines.Games.Game480
 				jp.SetShouldHideOnFreeSpins( false );
 			} );
 			Append<PersonalJackpotsComponent>();
+			// The CashLink jackpot configured below (a package's component list brought it in through the feature matrix; no
+			// file holds 480's list).
+			Append<CashLinkJackpotComponent>();
 			AppendAs<CashLinkJackpotWinChanceTooltipCheckerComponent , IJackpotWinChanceTooltipChecker>();
 			Append<JackpotWinChanceTooltipComponent>();
 

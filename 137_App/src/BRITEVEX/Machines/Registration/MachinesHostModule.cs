@@ -47,7 +47,9 @@ namespace BRITEVEX.Machines.Registration
             builder.RegisterType<OfflineModeOptions>().SingleInstance();
             builder.RegisterType<GetJackpotEligibilityApiProxy>();
             builder.RegisterType<Monosyne.ScreenManager>().SingleInstance();
-            builder.RegisterType<ArtEngine.Base.ArtEngine.Loader.ConfigLoader>().InstancePerLifetimeScope();
+            // One per session: the slot root controller inits it with the machine's config folder, and the machine tables in the
+            // machine's own scope load its data-driven machines' package config from it (each scope had its own, never inited).
+            builder.RegisterType<ArtEngine.Base.ArtEngine.Loader.ConfigLoader>().InstancePerMatchingLifetimeScope("Authenticated");
             builder.RegisterType<MachineGamerSettings>();
             builder.RegisterType<GameContentHierarchyBuilder>();
             builder.Register(c => new GameContentProvider(c.Resolve<Monosyne.Game>(), c.Resolve<GameContentHierarchyBuilder>(),
