@@ -228,6 +228,19 @@ namespace Game.Tests
         }
 
         [Fact]
+        public async Task A_prize_that_closes_the_wheel_once_collected_ends_it_without_the_error_popup()
+        {
+            _server.Store("wos/collect", "{\"rewardId\":\"r-1\",\"bonusIds\":[]}");
+            var win = await PlayRound(",{\"skuId\":\"FreeSpins\",\"skuData\":{\"amount\":5}}");
+
+            _app.Host.Run(() => win._collectBtn.Tap());
+
+            // Free spins need nothing more of the wheel: the SKU handler closes it, and the feature ends there.
+            FeatureLogin.WaitUntil(() => _opened.IsCompleted);
+            Assert.Null(_app.Host.Run(() => FeatureLogin.Find<ErrorPopup>(ViewContext().View)));
+        }
+
+        [Fact]
         public async Task A_wheel_whose_state_comes_empty_from_the_server_shows_the_error_popup_whose_ok_ends_it()
         {
             StoreWheel();

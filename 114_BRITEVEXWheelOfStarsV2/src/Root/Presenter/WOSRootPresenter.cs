@@ -135,6 +135,7 @@ namespace BRITEVEX.WheelOfStarsV2.Root.Presenter
 			switch (closeResult.Action)
 			{
 				case WOSCloseAction.None:
+				case WOSCloseAction.Close:
 					Complete();
 					break;
 				case WOSCloseAction.OpenMachine:
