@@ -6,6 +6,7 @@ using Autofac;
 using BRITEVEX.ElevatorMiniGame.Api.Model;
 using BRITEVEX.ElevatorMiniGame.Api.Parameters;
 using BRITEVEX.ElevatorMiniGame.Game.BombScreen.OhNoScreen.View;
+using BRITEVEX.ElevatorMiniGame.Game.FeatureInfo.View;
 using BRITEVEX.ElevatorMiniGame.Game.Intro.View;
 using BRITEVEX.ElevatorMiniGame.Game.PickingScreen.Presenter.Component.PickZone.View;
 using BRITEVEX.ElevatorMiniGame.Game.PickingScreen.View.SlotoShow;
@@ -18,6 +19,7 @@ using Monosyne.Scene.V3.Widgets;
 using Server;
 using SF.Common.GameState;
 using SF.Common.UI;
+using SF.Common.UI.Controls.V3;
 using SF.Common.View;
 using SF.Common.View.Communication;
 using Xunit;
@@ -178,9 +180,12 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void The_picking_screens_info_button_opens_the_feature_info_with_the_elevators_pack()
+        public void The_picking_screens_info_button_opens_the_elevators_feature_info_with_its_pack()
         {
             var screen = PickingScreen();
+            _server.Store("assets", "[{\"id\":\"feature_info_slotoshow_k\",\"data\":[{\"name\":\"feature_info_manifest\",\"type\":3," +
+                "\"data\":\"{\\\"pageResources\\\":[\\\"page1\\\"]}\"},{\"name\":\"page1\",\"type\":2,\"data\":\"" + _server.BaseUrl + "page1.png\"}]}]");
+            _server.Store("page1.png", "png");
 
             // Tapped as the player does, once the floor takes taps (after its opening animation).
             FeatureLogin.WaitUntil(() =>
@@ -189,6 +194,10 @@ namespace Game.Tests
                 _app.Host.Idle(200);
                 return _server.RequestsTo("assets").Any(r => r.Query.Contains("assetIds=feature_info_slotoshow_k"));
             });
+            // The pack read, its page is shown in the elevator's own info popup (the skin of its feature info id).
+            ElevatorFeatureInfoView info = null;
+            FeatureLogin.WaitUntil(() => (info = _app.Host.Run(() => FeatureLogin.Find<ElevatorFeatureInfoView>(screen.Parent))) != null);
+            Assert.Equal(_server.BaseUrl + "page1.png", _app.Host.Run(() => FeatureLogin.Find<WebImageNode>(info._backgroundHolder).Url));
         }
 
         [Fact]
@@ -233,9 +242,14 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void An_unfinished_castle_game_the_recovery_lists_after_login_is_looked_up_in_the_restoring_flow()
+        public void An_unfinished_castle_game_the_recovery_lists_after_login_is_resumed_on_its_floor()
         {
-            _server.Store("bonusgame/games/SlotohotelCastleHero", "{\"games\":[]}");
+            // The castle game g-2 the server lists as unfinished, on its second floor.
+            _server.Store("bonusgame/games/SlotohotelCastleHero", "{\"games\":[{\"gameId\":\"g-2\",\"info\":{\"assetKey\":\"k\",\"configLabel\":\"c\"," +
+                "\"maxCoinsReward\":1000,\"premiumLevelMaxId\":5,\"freemiumLevelMaxId\":3,\"specialLevels\":[]}}]}");
+            _server.Store("bonusgame/game/g-2", "{\"info\":{\"simpleValues\":{\"level\":1,\"maxLevelId\":5},\"picksLeft\":1},\"items\":[" +
+                string.Join(",", Enumerable.Range(0, 4).Select(i => "{\"itemId\":" + i + ",\"info\":{\"characteristic\":\"freePickItem\"}}")) + "],\"combinations\":[]}");
+            StoreArt();
             _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.SlotoShowCastleMiniGame).GetAwaiter().GetResult();
 
             _app.Host.Run(() =>
@@ -246,6 +260,10 @@ namespace Game.Tests
             });
 
             FeatureLogin.WaitUntil(() => _server.RequestsTo("bonusgame/games/SlotohotelCastleHero").Count == 1);
+            SlotoShowGamePopup screen = null;
+            FeatureLogin.WaitUntil(() => (screen = _app.Host.Run(() =>
+                FeatureLogin.Find<SlotoShowGamePopup>(((ViewContext)_app.Resolve<IObservableViewContext>().ViewContext).View))) != null);
+            Assert.Equal("2/6", _app.Host.Run(() => screen._actLevelRegular.TextLineRenderer.Text));
         }
 
         public void Dispose()

@@ -46,7 +46,7 @@ namespace Game.Tests
 
         public PlayerProfileTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.PlayerProfile", "BRITEVEX.Common.Profile", "BRITEVEX.CommonViews.Popups", "BRITEVEX.FeatureInfo");
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.PlayerProfile", "BRITEVEX.Common.Profile", "BRITEVEX.CommonViews.Popups", "BRITEVEX.FeatureInfo", "BRITEVEX.Trophies.FeatureInfo");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             // A machine launch is kept here, as the machines (125/Machines, whose launch is not joined yet) would answer it;
@@ -152,7 +152,7 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _app.Host.Run(() =>
                 new[] { view, _app.Resolve<IObservableViewContext>().ViewContext.View,
                         ((SF.Common.View.ViewContext)_app.Resolve<IModulesOrchestrator>().RootViewContext).View }
-                    .Select(v => FeatureLogin.Find<BRITEVEX.FeatureInfo.FeatureInfoMain.View.FeatureInfoView>(v)).ToList()).Any(x => x != null));
+                    .Select(v => FeatureLogin.Find<BRITEVEX.Trophies.FeatureInfo.View.TrophiesFeatureInfoView>(v)).ToList()).Any(x => x != null));
         }
 
         [Fact]

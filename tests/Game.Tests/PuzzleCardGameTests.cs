@@ -115,7 +115,8 @@ namespace Game.Tests
                 FeatureLogin.WaitUntil(() => !launched.IsEmpty);
                 var game = launched.Single().MiniGameContext;
                 Assert.Equal((10, "ShinyWidget", ElevatorMiniGamePlayMode.Restore), (game.HeroId, game.ActivationSource, game.PlayMode));
-                Assert.Equal(context.Id, launched.Single().ViewContextId);
+                // On the panel's context, locked by the widget: the locked context, under its own id.
+                Assert.StartsWith(context.Id + "/", launched.Single().ViewContextId);
             }
         }
 

@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 using Autofac;
 using BRITEVEX.Boosters.API.Service;
 using BRITEVEX.Contracts.Session;
-using BRITEVEX.FeatureInfo.FeatureInfoMain.View;
+using BRITEVEX.Trophies.FeatureInfo.View;
 using BRITEVEX.Games.API.Games;
 using BRITEVEX.Games.API.Model;
 using BRITEVEX.LeftSideBar;
@@ -49,7 +49,7 @@ namespace Game.Tests
                          "WidgetsPanel/sceneWidgetsPanel@.object", "Trophies/Widget/sceneTrophiesWidget@.object",
                          "Trophies/MainScene/sceneTrophiesMainScreen.object", "Trophies/MainScene/sceneTrophiesPanel.object",
                          "Trophies/MainScene/sceneItemWrapper.object", "Trophies/Popups/ReceivingPopup/sceneTrophyReceivingPopup.object",
-                         "FeatureInfo/Popups/sceneDefaultFeatureInfoPopup@.object"
+                         "Trophies/Popups/FeatureInfo/sceneTrophiesInfoPopup@.object"
                      })
             {
                 Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(_root, scene)));
@@ -142,8 +142,8 @@ namespace Game.Tests
                 var root = _app.Resolve<IModulesOrchestrator>().RootViewContext.View;
                 _app.Host.Run(() => widget.WidgetClicked());
 
-                FeatureInfoView info = null;
-                FeatureLogin.WaitUntil(() => (info = _app.Host.Run(() => FeatureLogin.Find<FeatureInfoView>(root))) != null, 10000);
+                TrophiesFeatureInfoView info = null;
+                FeatureLogin.WaitUntil(() => (info = _app.Host.Run(() => FeatureLogin.Find<TrophiesFeatureInfoView>(root))) != null, 10000);
                 Assert.False(_app.Host.Run(() => root.FindByType<TrophiesMainPanelView>().Any()));
                 _app.Host.Run(() => info._closeBtn.Tap());
 

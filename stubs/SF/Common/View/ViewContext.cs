@@ -1,7 +1,8 @@
 // Stand-in for the framework's view context (SF.Common.View.ViewContext): shows views on its node (View), one above
 // the other; a shown view is taken off when it closes or the show is cancelled. Lock is one holder at a time, in
 // turn; the locked context and the children share the node (a child, made for another controller to show on, and a
-// locked context, for its holder's nested locks, are locked on their own). A child or a locked context ends with its token or when
+// locked context, for its holder's nested locks, are locked on their own; a locked context has an id of its own, by
+// which the lookup finds it while it holds). A child or a locked context ends with its token or when
 // disposed (disposing a locked one frees the lock). Controllers hold their context as this type; its ShowingBehaviors
 // are the framework's presets (SF.Common.UI.ViewContext.ShowingBehaviors<T>), reached from a controller as
 // ViewContext.ShowingBehaviors<T>. A controller given another kind of view context (125's MachinesViewContext) reads it
@@ -25,6 +26,9 @@ namespace SF.Common.View
         // A locked context: the gate of the context it holds (freed when disposed); its own gate (_lock) is the one its
         // holder's nested locks wait on, as a child's.
         private SemaphoreSlim _heldGate;
+        // A held context: its locked context, under an id of its own, by which the lookup finds it (the holder hands that
+        // id to what it runs); a locked context: the context it holds.
+        private ViewContext _holder, _held;
         private int _disposed;
         private readonly IViewContext _given;
 
@@ -105,8 +109,11 @@ namespace SF.Common.View
             if (_given != null)
                 return await _given.Lock(cancellationToken);
             await _lock.WaitAsync(cancellationToken);
-            return new ViewContext(View, Id, new SemaphoreSlim(1, 1), _life.Token) { _heldGate = _lock };
+            return _holder = new ViewContext(View, Id + "/locked", new SemaphoreSlim(1, 1), _life.Token) { _heldGate = _lock, _held = this };
         }
+
+        /// <summary>The locked context that holds this one now, if any.</summary>
+        internal ViewContext Holder => _holder;
 
         public IViewContext CreateChild(CancellationToken cancellationToken = default(CancellationToken))
         {
@@ -156,6 +163,8 @@ namespace SF.Common.View
                 return;
             }
             _life.Cancel();
+            if (_held != null && _held._holder == this)
+                _held._holder = null;
             _heldGate?.Release();
         }
     }

@@ -18,7 +18,8 @@ namespace BRITEVEX.ElevatorMiniGame.Game.FeatureInfo.View
     [SceneResource("Elevator/Popups/FeatureInfo/sceneElevatorInfoPopup@.object")]
     public class ElevatorFeatureInfoView
         : PopupV3<bool>,
-          IFeatureInfoView
+          IFeatureInfoView,
+          IFeatureInfoVideoContentView
     {
         /// <summary>
         /// The image node is made in code and attached under BackgroundHolder, since the scene only

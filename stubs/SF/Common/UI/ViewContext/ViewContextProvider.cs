@@ -1,6 +1,6 @@
 // Stand-in for the framework's view context lookup (SF.Common.UI.ViewContext.ViewContextProvider): every view context
 // the container makes (ViewContext.Factory) is kept under its id, the latest of one id first; a context stays found
-// after it ends, and its callers check IsAlive.
+// after it ends, and its callers check IsAlive. A locked context is found under its own id while it holds its context.
 using System.Collections.Generic;
 
 namespace SF.Common.UI.ViewContext
@@ -23,7 +23,18 @@ namespace SF.Common.UI.ViewContext
             if (viewContextId == null)
                 return false;
             lock (_contexts)
-                return _contexts.TryGetValue(viewContextId, out viewContext);
+            {
+                if (_contexts.TryGetValue(viewContextId, out viewContext))
+                    return true;
+                foreach (var context in _contexts.Values)
+                    for (var held = (context as global::SF.Common.View.ViewContext)?.Holder; held != null; held = held.Holder)
+                        if (held.Id == viewContextId)
+                        {
+                            viewContext = held;
+                            return true;
+                        }
+                return false;
+            }
         }
     }
 }

@@ -15,12 +15,11 @@ namespace BRITEVEX.FeatureInfo.Common.Bootstrap
 {
     /// <summary>
     /// Builds a feature info presentation on the game thread, in its own scope below the caller's: its loading and main
-    /// presenters share one storage of pages, content and video, and the popup is the default skin's.
+    /// presenters share one storage of pages, content and video, and the popup is the skin of the feature info's id (the
+    /// default skin when no skin has that id).
     /// </summary>
     public class FeatureInfoBuilder : IFeatureInfoBuilder
     {
-        private const string SkinId = "Default";
-
         private readonly ILifetimeScope _parentScope;
         private readonly IThreadEnvironment _threadEnvironment;
         private readonly IFeatureInfoSkinBuilderProvider _skinBuilderProvider;
@@ -52,7 +51,7 @@ namespace BRITEVEX.FeatureInfo.Common.Bootstrap
             FeatureInfoLoadingConfiguration.ConfigureBuilder(builder);
             FeatureInfoConfiguration.ConfigureBuilder(builder);
             ErrorHandlingConfiguration.ConfigureBuilder(builder);
-            _skinBuilderProvider.GetSkinBuilder(SkinId).Register(builder, typeof(FeatureInfoPresenter));
+            _skinBuilderProvider.GetSkinBuilder(context.FeatureInfoId).Register(builder, typeof(FeatureInfoPresenter));
         }
     }
 }
