@@ -4,6 +4,7 @@ using System.Linq;
 using Autofac;
 using BRITEVEX.LottoBonus.View;
 using BRITEVEX.Orchestrator.Registration;
+using BRITEVEX.Contracts.Session;
 using BRITEVEX.Segmentation.API;
 using EventBus;
 using EventBus.Events.Data;
@@ -39,8 +40,11 @@ namespace Game.Tests
 
         private ContainerNode Screen => ((ViewContext)_app.Resolve<IModulesOrchestrator>().RootViewContext).View;
 
-        [Fact]
-        public void TheFreeDrawIsDrawnAtTheServerAndItsBonusCollected()
+        /// <summary>
+        /// The free draw asked for on the bus (with the time bonuses' 20 balls and special bonus), drawn at the server and its
+        /// bonus collected; the request's answer.
+        /// </summary>
+        private System.Threading.Tasks.Task<UnitSerializable> DrawAndCollectTheFreeDraw(params GameFeature[] segments)
         {
             var balls = string.Join(",", Enumerable.Range(1, 20).Select(i => $"{{\"id\":{i},\"colorId\":{i % 4},\"multiplier\":{i}}}"));
             _server.Store("time_bonuses/LottoBonusFree/settings", "{\"balls\":[" + balls + "],\"winBallsCount\":1,\"trsMultiplier\":0}");
@@ -48,7 +52,7 @@ namespace Game.Tests
             _server.Store("time_bonuses/LottoBonusFree/process", "{\"bonusId\":\"lotto-1\",\"specialBonusValue\":3000,\"totalBonusWinValue\":5000,\"winIds\":[5]}");
             _server.Store("user_bonuses/lotto-1/collect", "{\"balance\":5000,\"skuUnitResults\":[{\"skuUnit\":{\"skuId\":\"Coins\",\"skuData\":{\"amount\":5000}}}]}");
 
-            _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.LottoBonusFacelift).GetAwaiter().GetResult();
+            _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, segments, GameFeatureString.LottoBonusFacelift).GetAwaiter().GetResult();
             System.Threading.Tasks.Task<UnitSerializable> answer = null;
             FeatureLogin.WaitUntil(() =>
             {
@@ -73,13 +77,37 @@ namespace Game.Tests
             {
                 if (!_server.RequestsTo("user_bonuses/lotto-1/collect").Any())
                     _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(screen, "btn_collect")?.Tap());
-                return answer.IsCompleted;
+                return _server.RequestsTo("user_bonuses/lotto-1/collect").Any();
             });
+            return answer;
+        }
 
+        [Fact]
+        public void TheFreeDrawIsDrawnAtTheServerAndItsBonusCollected()
+        {
+            var answer = DrawAndCollectTheFreeDraw();
+
+            FeatureLogin.WaitUntil(() => answer.IsCompleted);
             Assert.Single(_server.RequestsTo("time_bonuses/LottoBonusFree/process"));
             Assert.Single(_server.RequestsTo("user_bonuses/lotto-1/collect"));
             // The reward is credited by the coins flown to the balance.
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => _session.Resolve<BRITEVEX.Contracts.Balance.IBalanceProvider>().Balance.RealBalance) == 5000);
+        }
+
+        [Fact]
+        public void WithThePremiumDrawOnItsOfferIsShownAfterTheFreeDrawWithItsPaymentPage()
+        {
+            var balls = string.Join(",", Enumerable.Range(1, 11).Select(i => $"{{\"id\":{i},\"colorId\":{i % 4},\"multiplier\":{i}}}"));
+            _server.Store("time_bonuses/LottoBonusPremium/settings", "{\"balls\":[" + balls + "],\"winBallsCount\":1,\"trsMultiplier\":0}");
+            _server.Store("payment_pages/LottoBonus", "{\"pageId\":3,\"options\":[{\"optionId\":1,\"pageAttributeId\":31,\"cost\":4.99,\"currencyId\":0}]}");
+
+            // No in-app message is stored for the trigger asked before the premium draw: the server answers 404 (no messages).
+            var answer = DrawAndCollectTheFreeDraw(GameFeature.LottoBonusPremium);
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<LottoBonusPremiumScreen>(Screen)) != null);
+            Assert.Single(_server.RequestsTo("payment_pages/LottoBonus"));
+            Assert.Single(_server.RequestsTo("user_messages/trigger"));
+            Assert.False(answer.IsCompleted);
         }
 
         /// <summary>A free draw asked for as a caller sends it (not a restored one).</summary>

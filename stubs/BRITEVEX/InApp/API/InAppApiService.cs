@@ -1,7 +1,7 @@
 // Stand-in for the in-app API's server calls (BRITEVEX.InApp.API.InAppApiService) and their registration: the user
 // messages service on the game server (the UserMessages communicator), for the signed-in player's session. A
 // trigger's messages are asked with POST user_messages/trigger (userId, sessionId, trigger, eventValue), answered
-// {"messages":[...]}; the player's action is sent with POST user_messages/action (userId, sessionId, inAppId,
+// {"messages":[...]} (a failed ask: none); the player's action is sent with POST user_messages/action (userId, sessionId, inAppId,
 // ctaId, action), answered with no data; a message the player has seen with POST user_messages/viewed (userId,
 // sessionId, inAppId), answered with no data. The player's messages are kept per session in a UserMessagesRepository.
 using System.Threading.Tasks;
@@ -35,12 +35,14 @@ namespace BRITEVEX.InApp.API
         public async Task<UserMessageModel[]> GetInAppsTask(InAppEventType inAppEventType, string eventValue)
         {
             var address = new RpcAddress(ServerCommunicator.UserMessages, "user_messages/trigger", RequestPlacement.Body, HttpMethod.Post);
-            var response = await _requestConveyor.MakeRequest<UserMessagesResponse>(address, () => Request()
+            // A trigger the server answers with no messages or not at all gives none: the pull's callers (in async void
+            // handlers, unawaited) take an empty pull as its only failure.
+            var response = await _requestConveyor.MakeRawRequest<UserMessagesResponse>(address, () => Request()
                     .WithField("trigger", inAppEventType.ToString())
                     .WithField("eventValue", eventValue)
                     .Fields,
                 new RequestExecutionParams(false)).ConfigureAwait(false);
-            return response?.Messages ?? new UserMessageModel[0];
+            return response.GetResultSafe().Data?.Messages ?? new UserMessageModel[0];
         }
 
         public Task SendUserActionRequest(long inAppId, long ctaId, MessageAction actionId)

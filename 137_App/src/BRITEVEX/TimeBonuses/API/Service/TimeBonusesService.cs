@@ -54,9 +54,10 @@ namespace BRITEVEX.TimeBonuses.API.Service
             {
                 return _lottoBonusModelBuilder.BuildSettingsModel(await _api.GetSettings<LottoBonusSettingsDto>(bonusType, configurationId));
             }
-            if (bonusType == BonusTypeId.RoyalSpecialBonus)
+            if (bonusType == BonusTypeId.RoyalSpecialBonus || bonusType == BonusTypeId.SpecialBonus)
             {
-                var settings = await _api.GetSettings<SpecialBonusSettingsDto>(bonusType, configurationId);
+                // One special bonus: the free draw names it RoyalSpecialBonus, the premium draw SpecialBonus.
+                var settings = await _api.GetSettings<SpecialBonusSettingsDto>(BonusTypeId.RoyalSpecialBonus, configurationId);
                 return settings == null ? SpecialBonusSettingsModel.Empty : new SpecialBonusSettingsModel(settings.bonusWinValue, settings.clubMultiplier, settings.prasMultiplier);
             }
             return null;
