@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Autofac;
 using BRITEVEX.BlastGame.Tutorial.UI;
@@ -6,16 +7,22 @@ using BRITEVEX.BlastGame.UI;
 using BRITEVEX.BlastGame.UI.Popups;
 using BRITEVEX.BlastGame.UI.ProgressPanel;
 using BRITEVEX.BlastGame.UI.ProgressiveJackpot;
+using BRITEVEX.BlastGame.Widget;
+using BRITEVEX.CommonViews.Popups;
 using BRITEVEX.Contracts.Balance;
 using BRITEVEX.Contracts.Session;
 using BRITEVEX.LeftSideBar;
 using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Segmentation.API;
+using BRITEVEX.Wall.API.WallTrade;
+using BRITEVEX.Wall.API.WallTrade.Models;
+using BRITEVEX.Widgets.API;
 using EventBus;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using DynamicConfig;
 using Server;
+using SF.Common.Controllers.Infra;
 using Xunit;
 
 namespace Game.Tests
@@ -39,8 +46,11 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
+            // The player is in a clan (the clans feature reads it from the clans server), whose wall the game asks.
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:clans_service_path_v2", _server.BaseUrl + "clans/");
+            _server.Store("clans/public/v2/users/me/clans", "{\"myClan\":{\"clanId\":\"clan-7\",\"role\":\"MEMBER\"}}");
             _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone,
-                new[] { GameFeature.BlastGame, GameFeature.OfferingBlastGameTutorialButtonInProgressWidget }).GetAwaiter().GetResult();
+                new[] { GameFeature.BlastGame, GameFeature.OfferingBlastGameTutorialButtonInProgressWidget, GameFeature.Clans }).GetAwaiter().GetResult();
         }
 
         private string Image(string name) =>
@@ -144,6 +154,56 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<BlastGameTutorialPopup>(Root())) != null, 20000);
             Assert.Contains("blastGameId=5", Assert.Single(_server.RequestsTo("pick-game/board")).Body);
             Assert.NotEmpty(_server.RequestsTo("img/cover1.png"));
+        }
+
+        [Fact]
+        public void TheWidgetGivenToAMachineOpensTheBlastGameTabOfTheLeftPanel()
+        {
+            OpenPanel("[{\"id\":11},{\"id\":12}]", 1);
+            var registrator = new Registrator();
+            var bus = _session.Resolve<IEventBusService>();
+            _app.Host.Run(() => bus.Publish("Widgets", "GetWidgetContent", new GetWidgetRequest(_app.Resolve<IModulesOrchestrator>().RootViewContext,
+                registrator, new[] { WidgetType.BastilleGame }, WidgetFlow.MAIN, 42)));
+            FeatureLogin.WaitUntil(() => !registrator.Registered.IsEmpty, 20000);
+            var widget = (BlastGameWidgetView)registrator.Registered.Single();
+
+            LeftPanelType? tab = null;
+            using var clicked = _app.Host.Run(() => bus.Subscribe<LeftPanelType>("BRITEVEX.Machines:LeftSidePanel", "LeftPanelTabClicked", t => tab = t));
+            _app.Host.Run(() => widget._xBlastWidgetBtn.Tap());
+
+            FeatureLogin.WaitUntil(() => tab != null);
+            Assert.Equal(LeftPanelType.BlastGame, tab);
+        }
+
+        [Fact]
+        public void AnExtraPickIsAskedOfTheClansWall()
+        {
+            _server.Store("trade/ask", "{\"timeToNextAskMs\":60000}");
+            var command = _session.Resolve<IEnumerable<IOpenWallFeatureAskScreenCommand>>().Single(c => c.Feature == GameFeature.BlastGame);
+            var run = _app.Host.Run(() =>
+            {
+                var parent = new ControllerBase { ViewContext = (SF.Common.View.ViewContext)_app.Resolve<IModulesOrchestrator>().RootViewContext };
+                parent.Start();
+                return command.Execute(WallTradeFeatureAskInfoModel.Empty, parent, parent.ViewContext);
+            });
+            FeatureLogin.WaitUntil(() => run.IsCompleted, 20000);
+
+            var ask = Assert.Single(_server.RequestsTo("trade/ask")).Query;
+            Assert.Contains("feature=blast", ask);
+            Assert.Contains("itemId=1", ask);
+            Assert.Null(_app.Host.Run(() => FeatureLogin.Find<GenericErrorPopup>(Root())));
+        }
+
+        private sealed class Registrator : IWidgetRegistrator
+        {
+            public System.Collections.Concurrent.ConcurrentQueue<object> Registered { get; } = new System.Collections.Concurrent.ConcurrentQueue<object>();
+
+            public void RegisterWidget<TModel, TView>(TView view, TModel model) where TModel : WidgetModelBase where TView : WidgetViewBase<TModel> =>
+                Registered.Enqueue(view);
+
+            public void UnregisterWidget(WidgetModelBase model)
+            {
+            }
         }
 
         public void Dispose()
