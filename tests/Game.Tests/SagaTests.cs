@@ -11,6 +11,7 @@ using EventBus.Events.Data;
 using EventBus.Extensions;
 using Monosyne.Scene.V3;
 using Newtonsoft.Json.Linq;
+using BRITEVEX.Widgets.API;
 using Server;
 using SF.Common.GameState;
 using SF.Common.UI.ContentScroll;
@@ -101,6 +102,45 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Saga.View.CollectReward.SagaCollectRewardRewardPopup>(
                 _app.Resolve<IObservableMachineViewContext>().ViewContext.View)) != null);
             Assert.Contains("rewardId=p1", Assert.Single(_server.RequestsTo("collect")).Query);
+        }
+
+        [Fact]
+        public void TheWidgetInAnotherMachineTakesThePlayerToTheSagasMapAndIsland()
+        {
+            StoreWorld();
+            // The player goes into a machine: the saga's machine controllers answer its widget host.
+            _app.Host.Run(() => _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Machine);
+            var bus = _app.Resolve<IEventBusService>();
+            var registrator = new Registrator();
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => bus.Publish("Widgets", "GetWidgetContent", new GetWidgetRequest(
+                    _app.Resolve<IObservableViewContext>().ViewContext, registrator, new[] { WidgetType.Saga }, WidgetFlow.MAIN, 42)));
+                return registrator.Widget.Task.Wait(1000);
+            });
+            var closed = false;
+            using (_app.Host.Run(() => bus.SubscribeSimple("BRITEVEX.Machines", "CloseMachine", () => closed = true)))
+            {
+                _app.Host.Run(() => registrator.Widget.Task.Result._sagaWidgetBtn.Touch(new Monosyne.Events.UpEvent()));
+
+                // The machine is closed and the saga opens on its map and island.
+                FeatureLogin.WaitUntil(() => closed);
+                FeatureLogin.WaitUntil(() => Request<SagaNavigationParameters>("GetNavigationType", UnitSerializable.Nothing).NavigationType ==
+                    (int)SagaNavigationType.MapAndIsland);
+            }
+        }
+
+        private sealed class Registrator : BRITEVEX.Widgets.API.IWidgetRegistrator
+        {
+            public readonly System.Threading.Tasks.TaskCompletionSource<BRITEVEX.Saga.View.Widget.SagaWidgetView> Widget =
+                new System.Threading.Tasks.TaskCompletionSource<BRITEVEX.Saga.View.Widget.SagaWidgetView>();
+
+            public void RegisterWidget<TModel, TView>(TView view, TModel model) where TModel : BRITEVEX.Widgets.API.WidgetModelBase
+                where TView : BRITEVEX.Widgets.API.WidgetViewBase<TModel> => Widget.TrySetResult(view as BRITEVEX.Saga.View.Widget.SagaWidgetView);
+
+            public void UnregisterWidget(BRITEVEX.Widgets.API.WidgetModelBase model)
+            {
+            }
         }
 
         /// <summary>Opens the world's first island from the map, its prize step (after its machine) in the given status.</summary>
