@@ -5,7 +5,11 @@ using System.Threading;
 using Autofac;
 using BRITEVEX.Adventures.Controller;
 using BRITEVEX.Adventures.Service;
+using BRITEVEX.Adventures.View.Machine;
+using BRITEVEX.Adventures.View.Popups;
+using BRITEVEX.LeftSideBar;
 using BRITEVEX.AdventuresJackpot.Contracts;
+using BRITEVEX.AdventuresJackpot.View.Popup;
 using BRITEVEX.Contracts.Arena;
 using BRITEVEX.Contracts.Session;
 using BRITEVEX.Orchestrator.Registration;
@@ -24,7 +28,8 @@ namespace Game.Tests
     /// 125's Adventures in the started program, for a player whose segments have the adventures: the lobby's missions and
     /// the active mission's map read from the server (its machine step's machine fetched with the adventure rooms), its
     /// step proceeded, the chapter data 025's jackpot asks for answered from them, and the map opened from the bus by the
-    /// arena's adventures component.
+    /// arena's adventures component; an adventure room's left panel showing the machine step's progress and completion, the
+    /// info screen, and 025's unplayed wheel resumed once the map has settled.
     /// </summary>
     [Collection("App")]
     public sealed class AdventuresMissionsTests : IDisposable
@@ -53,7 +58,12 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
-            _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.Adventures, GameFeature.Adventures2019 }).GetAwaiter().GetResult();
+            // 025's jackpot is on too; its "QUEST_JP" jackpot has the mission's instance, with a wheel left unplayed.
+            _server.Store("communal_jackpot/QUEST_JP/info", "{\"jackpots\":[{\"jackpotInstanceId\":\"m-1\",\"maxAvailableJackpotIndex\":2," +
+                "\"activeGames\":[\"g-1\"],\"prizePools\":[{\"jackpotIndex\":0,\"amount\":100},{\"jackpotIndex\":1,\"amount\":500}," +
+                "{\"jackpotIndex\":2,\"amount\":9000}]}]}");
+            _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.Adventures, GameFeature.Adventures2019, GameFeature.AdventurePanel },
+                GameFeatureString.AdventuresJackpot).GetAwaiter().GetResult();
         }
 
         [Fact]
@@ -92,9 +102,100 @@ namespace Game.Tests
         [Fact]
         public void TheMapOpenedFromTheBusReadsTheActiveMissionsMap()
         {
-            var component = _session.Resolve<System.Collections.Generic.IEnumerable<ISlimArenaComponent>>().OfType<AdventuresArenaComponent>().Single();
             var hidden = false;
-            component.OnHideUi += () => hidden = true;
+            OpenMap(component => component.OnHideUi += () => hidden = true);
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("adventures/missions/5").Count > 0);
+            Assert.True(hidden);
+        }
+
+        [Fact]
+        public void TheMachineStepsPanelShowsItsGoalsProgressAndTheStepsCompletion()
+        {
+            StoreChapterArt();
+            var service = _session.Resolve<IAdventuresService>();
+            service.UpdateAdventureLobbyInfo().GetAwaiter().GetResult();
+            service.UpdateAdventureMapInfo(5, CancellationToken.None).GetAwaiter().GetResult();
+
+            // The step's machine, an adventure room, asks for its left panels: the step's progress panel is given.
+            var request = new GetLeftSidePanelRequest(_session.Resolve<IModulesOrchestrator>().RootViewContext, 42);
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("BRITEVEX.Machines:LeftSidePanel", "GetLeftSidePanelPlaceHolderContent", request));
+            AdventuresProgressPanel panel = null;
+            FeatureLogin.WaitUntil(() => (panel = _app.Host.Run(() => request.Panels.OfType<AdventuresProgressPanel>().FirstOrDefault())) != null);
+
+            // A spin's progress on the step's goal is pushed: its plate shows it.
+            _server.Push("messaging", "{\"id\":\"p1\",\"type\":\"RuleEngine.GoalProgressed\",\"payload\":{\"ruleId\":7," +
+                "\"userState\":{\"progress\":4},\"goal\":{\"target\":10,\"machineId\":42}}}");
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => panel._progress_0ProgressBarTxtProgress.TextLineRenderer.Text) == "4/10");
+
+            // The step completed: once the slot is idle, the machine's complete popup is shown.
+            _server.Push("messaging", "{\"id\":\"p2\",\"type\":\"missions.StepCompleted\",\"payload\":{\"stepId\":11}}");
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<AdventuresMachineCompletePopup>(Root)) != null);
+        }
+
+        [Fact]
+        public void TheInfoScreenAskedOnTheBusShowsThePowerUpsDuration()
+        {
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("BRITEVEX.Adventures", "ShowAdventureInfoScreen", new BRITEVEX.Adventures.API.Model.AdventureInfoScreenModel
+                { ViewContext = _session.Resolve<IModulesOrchestrator>().RootViewContext, PowerUpDurationSec = 600 }));
+
+            AdventureInfoScreen screen = null;
+            FeatureLogin.WaitUntil(() => (screen = _app.Host.Run(() => FeatureLogin.Find<AdventureInfoScreen>(Root))) != null);
+            Assert.Equal("10:00", _app.Host.Run(() => screen._powerUpTxt.TextRenderer.Text));
+        }
+
+        [Fact]
+        public void TheMapOnceSettledResumesTheJackpotsUnplayedWheel()
+        {
+            StoreChapterArt();
+            // The wheel's four rings: 16, 12, 8 wedges and the jackpot's one.
+            _server.Store("communal_jackpot/game/g-1", "{\"assetId\":\"\",\"circles\":[" + string.Join(",", new[] { 16, 12, 8, 1 }.Select((count, circle) =>
+                "{\"circleId\":" + circle + ",\"wedges\":[" + string.Join(",", Enumerable.Range(0, count).Select(w => "{\"id\":" + w +
+                ",\"type\":\"COINS\",\"winAmount\":700}")) + "]}")) + "]}");
+            CancellationTokenSource close = null;
+            var lobbyShown = false;
+            OpenMap(component =>
+            {
+                component.OnClose += source => close = source;
+                component.OnShowUi += () => lobbyShown = true;
+            });
+
+            // Once the map has settled, the wheel the jackpot's instance still holds is asked for and shown, to be played.
+            AdventuresJackpotWheelMiniGamePopup wheel = null;
+            FeatureLogin.WaitUntil(() => (wheel = _app.Host.Run(() => FeatureLogin.Find<AdventuresJackpotWheelMiniGamePopup>(Root))) != null, 30000);
+            Assert.Single(_server.RequestsTo("communal_jackpot/game/g-1"));
+
+            // Played to its prize, collected.
+            _server.Store("communal_jackpot/game/g-1/play", "{\"prizePools\":[],\"circles\":[" + string.Join(",", Enumerable.Range(0, 4).Select(c =>
+                "{\"circleId\":" + c + ",\"wedgeId\":0,\"win\":" + (c == 0 ? "true" : "false") + "}")) + "],\"rewardResponses\":[{\"skuId\":0,\"skuData\":{\"amount\":700}}]}");
+            _app.Host.Run(() => wheel._btn.Tap());
+            AdventuresJackpotPrizeWinPopup prize = null;
+            FeatureLogin.WaitUntil(() => (prize = _app.Host.Run(() => FeatureLogin.Find<AdventuresJackpotPrizeWinPopup>(Root))) != null);
+            _app.Host.Run(() => prize._btnCollect.Tap());
+
+            // The player leaves the map (a map left while it sets up would make its error popup in the ended session).
+            _app.Host.Run(() => close.Cancel());
+            FeatureLogin.WaitUntil(() => lobbyShown);
+        }
+
+        private ContainerNode Root => ((SF.Common.View.ViewContext)_session.Resolve<IModulesOrchestrator>().RootViewContext).View;
+
+        /// <summary>The chapter's art (pack ADVENTURES_m-1_2) and the machine icons, which its map and panel are built with.</summary>
+        private void StoreChapterArt()
+        {
+            _server.Store("cdn/a.png", "PNG");
+            var image = _server.BaseUrl.TrimEnd('/') + "/cdn/a.png";
+            _server.Store("assets", "[{\"id\":\"ADVENTURES_m-1_2\",\"data\":[" + string.Join(",", new[] { "header_background", "timer_background",
+                "header_logo", "background" }.Select(name => "{\"name\":\"" + name + "\",\"type\":2,\"data\":\"" + image + "\"}")) +
+                ",{\"name\":\"header_text\",\"type\":1,\"data\":\"Island\"}]},{\"id\":\"ADVENTURES_MACHINE_ICONS\",\"data\":[" +
+                "{\"name\":\"42\",\"type\":2,\"data\":\"" + image + "\"}]}]");
+        }
+
+        /// <summary>The map opened from the bus by the arena's adventures component, over a canvas of the lobby's view.</summary>
+        private void OpenMap(Action<AdventuresArenaComponent> watch)
+        {
+            var component = _session.Resolve<System.Collections.Generic.IEnumerable<ISlimArenaComponent>>().OfType<AdventuresArenaComponent>().Single();
+            watch(component);
             component.ArenaDestination = ArenaDestination.None;
             _app.Host.Run(() =>
             {
@@ -106,9 +207,6 @@ namespace Game.Tests
                 orchestrator.AddController(component.Controller);
                 _app.Resolve<IEventBusService>().PublishSimple("BRITEVEX.Adventures", "OpenAdventureMap");
             });
-
-            FeatureLogin.WaitUntil(() => _server.RequestsTo("adventures/missions/5").Count > 0);
-            Assert.True(hidden);
         }
 
         /// <summary>The arena's canvases, as the arena gives them to its components: here one node for all.</summary>

@@ -36,6 +36,9 @@ namespace BRITEVEX.LeftSideBar
 
         protected IModulesOrchestrator Orchestrator { get; }
 
+        /// <summary>The player's features, as the constructor was given them.</summary>
+        protected IFeatureProvider FeatureProvider => _featureProvider;
+
         /// <summary>The machine's request being answered.</summary>
         protected GetLeftSidePanelRequest Request { get; private set; }
 

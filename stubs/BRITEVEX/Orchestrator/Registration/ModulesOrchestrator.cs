@@ -23,6 +23,7 @@ namespace BRITEVEX.Orchestrator.Registration
     public class ModulesOrchestrator : IModulesOrchestrator
     {
         private const string SessionScopeTag = "Authenticated";
+        private const string MachinesScopeTag = "Game";
 
         private static readonly Logger Log = LogManager.Default.GetLogger(nameof(ModulesOrchestrator));
 
@@ -31,6 +32,7 @@ namespace BRITEVEX.Orchestrator.Registration
         private readonly HashSet<Type> _started = new HashSet<Type>();
         private readonly ControllerBase _rootController = new ControllerBase();
         private ILifetimeScope _session;
+        private ILifetimeScope _machines;
         private readonly Dictionary<string, ControllerBase> _bound = new Dictionary<string, ControllerBase>();
 
         public ModulesOrchestrator(ILifetimeScope scope, IThreadEnvironment threadEnvironment)
@@ -48,8 +50,18 @@ namespace BRITEVEX.Orchestrator.Registration
 
         public IComponentContext ComponentContext => _session ?? _scope;
 
-        /// <summary>The machines part, which begins a machine's scope, is not in the build: machine features use the session's.</summary>
-        public IComponentContext MachinesComponentContext => ComponentContext;
+        /// <summary>
+        /// The machines' scope ("Game"), where machine features make their controllers: begun in the session's scope when
+        /// first asked for, and ended with the session (before a session, the program's).
+        /// </summary>
+        public IComponentContext MachinesComponentContext
+        {
+            get
+            {
+                lock (_started)
+                    return _session == null ? _scope : _machines ?? (_machines = _session.BeginLifetimeScope(MachinesScopeTag));
+            }
+        }
 
         public IViewContext RootViewContext { get; }
 
@@ -153,16 +165,20 @@ namespace BRITEVEX.Orchestrator.Registration
 
         private void EndSession(ILifetimeScope session)
         {
+            ILifetimeScope machines;
             lock (_started)
             {
                 if (_session != session)
                     return;
                 _session = null;
                 _started.Clear();
+                machines = _machines;
+                _machines = null;
             }
             if (_threadEnvironment.IsCurrentThread)
             {
                 RemoveFeatureControllers();
+                machines?.Dispose();
                 return;
             }
             // The session ended on another thread: the feature controllers end on the game thread, as they run there
@@ -171,6 +187,7 @@ namespace BRITEVEX.Orchestrator.Registration
             _threadEnvironment.Post(() =>
             {
                 RemoveFeatureControllers();
+                machines?.Dispose();
                 removed.Set();
             });
             removed.Wait(TimeSpan.FromSeconds(5));
