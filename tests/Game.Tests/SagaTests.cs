@@ -130,6 +130,22 @@ namespace Game.Tests
             }
         }
 
+        [Fact]
+        public void AnIslandExpiringWhileItsMachineIsPlayedClosesTheMachineForTheCollect()
+        {
+            // The island's info is read when it opens: it expires 3.6 s later (its ttl is in ms).
+            OpenIsland("Locked");
+            var closed = false;
+            using (_app.Host.Run(() => _app.Resolve<IEventBusService>().SubscribeSimple("BRITEVEX.Machines", "CloseMachine", () => closed = true)))
+            {
+                // The player goes into the island's machine: its countdown runs there.
+                _app.Host.Run(() => _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Machine);
+
+                FeatureLogin.WaitUntil(() => closed);
+                Assert.Equal((int)SagaNavigationType.Collect, Request<SagaNavigationParameters>("GetNavigationType", UnitSerializable.Nothing).NavigationType);
+            }
+        }
+
         private sealed class Registrator : BRITEVEX.Widgets.API.IWidgetRegistrator
         {
             public readonly System.Threading.Tasks.TaskCompletionSource<BRITEVEX.Saga.View.Widget.SagaWidgetView> Widget =
