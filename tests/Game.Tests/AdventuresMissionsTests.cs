@@ -8,6 +8,7 @@ using BRITEVEX.Adventures.Service;
 using BRITEVEX.Adventures.View.Machine;
 using BRITEVEX.Adventures.View.Popups;
 using BRITEVEX.LeftSideBar;
+using BRITEVEX.Widgets.API;
 using BRITEVEX.AdventuresJackpot.Contracts;
 using BRITEVEX.AdventuresJackpot.View.Popup;
 using BRITEVEX.Contracts.Arena;
@@ -142,6 +143,40 @@ namespace Game.Tests
             AdventureInfoScreen screen = null;
             FeatureLogin.WaitUntil(() => (screen = _app.Host.Run(() => FeatureLogin.Find<AdventureInfoScreen>(Root))) != null);
             Assert.Equal("10:00", _app.Host.Run(() => screen._powerUpTxt.TextRenderer.Text));
+        }
+
+        [Fact]
+        public void TheWidgetInAMachineTakesThePlayerBackToTheMap()
+        {
+            StoreChapterArt();
+            var bus = _app.Resolve<IEventBusService>();
+            var registrator = new Registrator();
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => bus.Publish("Widgets", "GetWidgetContent", new GetWidgetRequest(
+                    _session.Resolve<IModulesOrchestrator>().RootViewContext, registrator, new[] { WidgetType.Adventures }, WidgetFlow.MAIN, 42)));
+                return registrator.Widget.Task.Wait(1000);
+            });
+
+            var backToMap = false;
+            using (_app.Host.Run(() => bus.SubscribeSimple("BRITEVEX.Adventures", "AdventureBackToMap", () => backToMap = true)))
+            {
+                _app.Host.Run(() => registrator.Widget.Task.Result._adventuresWidgetBtn.Touch(new Monosyne.Events.UpEvent()));
+                FeatureLogin.WaitUntil(() => backToMap);
+            }
+        }
+
+        private sealed class Registrator : IWidgetRegistrator
+        {
+            public readonly System.Threading.Tasks.TaskCompletionSource<BRITEVEX.Adventures.Widget.AdventuresWidgetView> Widget =
+                new System.Threading.Tasks.TaskCompletionSource<BRITEVEX.Adventures.Widget.AdventuresWidgetView>();
+
+            public void RegisterWidget<TModel, TView>(TView view, TModel model) where TModel : WidgetModelBase where TView : WidgetViewBase<TModel> =>
+                Widget.TrySetResult(view as BRITEVEX.Adventures.Widget.AdventuresWidgetView);
+
+            public void UnregisterWidget(WidgetModelBase model)
+            {
+            }
         }
 
         [Fact]
