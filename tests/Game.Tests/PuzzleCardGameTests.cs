@@ -11,12 +11,18 @@ using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.HeroGameCore.Api.Model;
 using BRITEVEX.HeroGameCore.Api.Parameters;
 using BRITEVEX.Orchestrator.Registration;
+using BRITEVEX.PuzzleCardGame.API;
+using BRITEVEX.PuzzleCardGame.Game.Minigame.View;
 using BRITEVEX.PuzzleCardGame.HeroWidget.View;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.Widgets.API;
 using EventBus;
 using EventBus.Extensions.RemoteApi;
 using Monosyne.Scene.V3.Widgets;
+using SF.Common.GameState;
+using SF.Common.UI;
+using SF.Common.View;
+using SF.Common.View.Communication;
 using Server;
 using Xunit;
 
@@ -26,7 +32,7 @@ namespace Game.Tests
     /// 094's hero puzzle card game in the started program: the ids of a game type's unfinished games, asked on
     /// "BRITEVEX.PuzzleCardGame"/"GetPuzzleCardGameIdsToRestore", come from the bonus game server; its hero games
     /// registered with the hero games hub at the start of the session, and its hero widget given to a machine's widgets
-    /// panel.
+    /// panel; a game started on the bus (with its hero activated first or not) shows its minigame screen.
     /// </summary>
     [Collection("App")]
     public sealed class PuzzleCardGameTests : IDisposable
@@ -40,7 +46,7 @@ namespace Game.Tests
 
         public PuzzleCardGameTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.PuzzleCardGame.HeroWidget");
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.PuzzleCardGame");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
@@ -117,6 +123,68 @@ namespace Game.Tests
                 Assert.Equal((10, "ShinyWidget", ElevatorMiniGamePlayMode.Restore), (game.HeroId, game.ActivationSource, game.PlayMode));
                 Assert.Equal(context.Id, launched.Single().ViewContextId);
             }
+        }
+
+        /// <summary>
+        /// "StartPuzzleCardGame" given the lobby and a shiny TV game (g-7): the game's assets are loaded, its round is read
+        /// from the bonus game server and its minigame screen is shown in the lobby, skinned, with its intro.
+        /// </summary>
+        [Fact]
+        public async Task A_started_game_shows_its_minigame_screen_with_the_round_the_bonus_game_server_holds()
+        {
+            using (var session = await FeatureLogin.LogIn(_app, _server))
+            {
+                var screen = PlayedScreen(session, "StartPuzzleCardGame", lobby => new PuzzleGameContext(lobby, "ShinyTvHero", "g-7"));
+
+                Assert.Single(_server.RequestsTo("bonusgame/game/g-7"));
+                Assert.NotNull(_app.Host.Run(() => FeatureLogin.Find<PuzzleMinigameIntroView>(screen)));
+            }
+        }
+
+        /// <summary>
+        /// "ActivateAndStartPuzzleCardGame" for the shiny TV hero (8): its hero is activated at the server, the game the
+        /// server then tells of (g-7) is played: its minigame screen is shown.
+        /// </summary>
+        [Fact]
+        public async Task A_hero_activated_and_started_plays_the_game_the_server_tells_of()
+        {
+            _server.Store("user", "{\"heroes\":[" + ShinyTvHero + "]}");
+            _server.Store("activateHero", "{\"heroes\":[" + ShinyTvHero + "]}");
+            using (var session = await FeatureLogin.LogIn(_app, _server, GameFeatureString.ShinyTVMiniGame))
+            {
+                PlayedScreen(session, "ActivateAndStartPuzzleCardGame", lobby =>
+                    new PuzzleGameContext(lobby, 8, "Test", System.Threading.CancellationToken.None), () =>
+                {
+                    FeatureLogin.WaitUntil(() => _server.RequestsTo("activateHero").Count == 1);
+                    _server.Push("messaging", "{\"id\":\"m-1\",\"type\":\"external-games.shinyHero.created\"," +
+                        "\"payload\":{\"gameUid\":\"g-7\",\"gameType\":\"ShinyTvHero\"}}");
+                });
+
+                Assert.Single(_server.RequestsTo("bonusgame/game/g-7"));
+            }
+        }
+
+        /// <summary>The game g-7's round (a free card whose prize is 500 coins) and its reward icons; the command sent
+        /// with the lobby's context; the minigame screen, once shown in the lobby.</summary>
+        private PuzzleMinigameView PlayedScreen(ILifetimeScope session, string command, Func<IViewContext, IPuzzleGameContext> context,
+            Action afterSent = null)
+        {
+            _server.Store("bonusgame/game/g-7", "{\"info\":{\"roundId\":1,\"picksLeft\":3,\"purchasesLeft\":1},\"items\":[{\"itemId\":0," +
+                "\"info\":{\"characteristic\":\"freePickItem\",\"feature\":1}}],\"combinations\":[{\"combinationId\":1,\"info\":{\"featureId\":1}," +
+                "\"rewards\":[{\"type\":\"COINS\",\"value\":500}]}]}");
+            _server.Store("assets", "[{\"id\":\"7\",\"data\":[{\"name\":\"extraPicks\",\"type\":2,\"data\":\"http://localhost/picks.png\"}]}," +
+                "{\"id\":\"ExtraInfoBubble\",\"data\":[{\"name\":\"ExtraInfoBubble\",\"type\":2,\"data\":\"http://localhost/bubble.png\"}]}]");
+            var lobby = _app.Host.Run(() =>
+            {
+                _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Lobby;
+                return _app.Resolve<IObservableViewContext>().ViewContext;
+            });
+            _app.Host.Run(() => session.Resolve<GenericCommandProxy>().Execute("BRITEVEX.PuzzleCardGame", command, context(lobby)));
+            afterSent?.Invoke();
+
+            PuzzleMinigameView screen = null;
+            FeatureLogin.WaitUntil(() => (screen = _app.Host.Run(() => FeatureLogin.Find<PuzzleMinigameView>(((ViewContext)lobby).View))) != null);
+            return screen;
         }
 
         private sealed class Registrator : IWidgetRegistrator

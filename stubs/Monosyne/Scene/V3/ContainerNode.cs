@@ -31,6 +31,17 @@ namespace Monosyne.Scene.V3
 
         protected override IEnumerable<AbstractNode> ChildNodes => _children.ToList();
 
+        /// <summary>The node's direct children; adding to them (ContainerNodeChildren.Add: a collection initializer) adds a
+        /// child as AddChild does.</summary>
+        public new IReadOnlyList<AbstractNode> Children => new ChildList(this);
+
+        internal sealed class ChildList : List<AbstractNode>
+        {
+            public readonly ContainerNode Owner;
+
+            public ChildList(ContainerNode owner) : base(owner._children) => Owner = owner;
+        }
+
         /// <summary>Adds the node as the last child, taking it from its previous parent.</summary>
         /// <summary>Sends the event to the node's state machine (its visual states).</summary>
         public void PostStateMachineEvent(string eventName)
@@ -106,5 +117,12 @@ namespace Monosyne.Scene.V3
                 child.Dispose();
             base.OnDispose();
         }
+    }
+
+    public static class ContainerNodeChildren
+    {
+        /// <summary>Adds the node to the container whose children these are.</summary>
+        public static void Add(this IReadOnlyList<AbstractNode> children, AbstractNode node) =>
+            ((ContainerNode.ChildList)children).Owner.AddChild(node);
     }
 }

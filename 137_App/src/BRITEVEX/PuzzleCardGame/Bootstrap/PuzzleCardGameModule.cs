@@ -1,6 +1,9 @@
 using Autofac;
 using EventBus.Extensions.Commands;
 using BRITEVEX.PuzzleCardGame.Bootstrap.Command;
+using BRITEVEX.PuzzleCardGame.Bootstrap.SkinBuilder;
+using BRITEVEX.PuzzleCardGame.Game.Root;
+using BRITEVEX.PuzzleCardGame.HeroGame.Activation.Command;
 using BRITEVEX.PuzzleCardGame.Game.Recovery.Command;
 using BRITEVEX.PuzzleCardGame.Game.Root.Storage;
 using BRITEVEX.PuzzleCardGame.HeroGame.Bootstrap;
@@ -15,7 +18,8 @@ namespace BRITEVEX.PuzzleCardGame.Bootstrap
     /// and the restore lookup (the ids of a game type's unfinished games), with the feature's storage and the view
     /// context register its lobby widget keeps its locked contexts in; the hero games' and the hero widget's own
     /// registrations (HeroGameConfiguration, HeroWidgetConfiguration, which nothing called) and the feature root that
-    /// registers the hero games and runs the widget.
+    /// registers the hero games and runs the widget; the game's start (StartPuzzleCardGame, with its hero activated first:
+    /// ActivateAndStartPuzzleCardGame, ActivateWithRestorePuzzleGame; TryRestorePuzzleCardGame) and its builder.
     /// </summary>
     public class PuzzleCardGameModule : Module
     {
@@ -25,6 +29,16 @@ namespace BRITEVEX.PuzzleCardGame.Bootstrap
             builder.RegisterType<GetPuzzleCardGameIdsToRestoreEventBusCommand>().As<IEventBusCommand>().AsSelf();
             builder.RegisterType<GetPuzzleCardGameIdsToRestoreCommand>().As<IGetPuzzleCardGameIdsToRestoreCommand>();
             builder.RegisterType<PuzzleCardGameFeatureStorage>().As<IPuzzleCardGameFeatureStorage>().SingleInstance();
+            builder.RegisterType<StartPuzzleCardGameEventBusCommand>().As<IEventBusCommand>().AsSelf();
+            builder.RegisterType<ActivateAndStartPuzzleCardGameEventBusCommand>().As<IEventBusCommand>().AsSelf();
+            builder.RegisterType<ActivateWithRestorePuzzleGameEventBusCommand>().As<IEventBusCommand>().AsSelf();
+            builder.RegisterType<TryRestorePuzzleCardGameEventBusCommand>().As<IEventBusCommand>().AsSelf();
+            builder.RegisterType<StartPuzzleCardGameCommand>().As<IStartPuzzleCardGameCommand>();
+            builder.RegisterType<ActivateAndStartPuzzleCardGameCommand>().As<IActivateAndStartPuzzleCardGameCommand>();
+            builder.RegisterType<ActivatePuzzleGameCommand>().As<IActivatePuzzleGameCommand>();
+            builder.RegisterType<RestorePuzzleCardGameCommand>().As<IRestorePuzzleCardGameCommand>();
+            builder.RegisterType<PuzzleCardGameBuilder>().As<IPuzzleCardGameBuilder>();
+            builder.RegisterType<SkinBuilderFactory>().As<ISkinBuilderFactory>().SingleInstance();
             builder.RegisterType<ViewContextRegister>().As<IViewContextRegister>().SingleInstance();
             HeroGameConfiguration.ConfigureModule(builder);
             HeroWidgetConfiguration.ConfigureModule(builder);

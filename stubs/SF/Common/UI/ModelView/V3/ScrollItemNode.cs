@@ -1,5 +1,5 @@
 // Stand-in for the framework's scroll item (SF.Common.UI.ModelView.V3.ScrollItemNode): a UI control over its scene that
-// a table shows as a cell; ItemSize is the size of its scene, Views its scene's views.
+// a table shows as a cell; ItemSize is the size of its scene, Views its scene's views (or those the item sets).
 using Monosyne;
 using Monosyne.Content;
 using Monosyne.Components;
@@ -19,9 +19,14 @@ namespace SF.Common.UI.ModelView.V3
         {
         }
 
-        /// <summary>The scene's views (its root's children).</summary>
-        public System.Collections.Generic.IReadOnlyList<GameComponent> Views =>
-            _sceneObject?.Children ?? (System.Collections.Generic.IReadOnlyList<GameComponent>)new GameComponent[0];
+        private System.Collections.Generic.IReadOnlyList<GameComponent> _views;
+
+        /// <summary>The scene's views (its root's children), unless the item has set its own (views added to its scene's).</summary>
+        public System.Collections.Generic.IReadOnlyList<GameComponent> Views
+        {
+            get => _views ?? (System.Collections.Generic.IReadOnlyList<GameComponent>)_sceneObject?.Children ?? new GameComponent[0];
+            protected set => _views = value;
+        }
 
         private static ContainerNode AsContainer(AbstractNode node)
         {

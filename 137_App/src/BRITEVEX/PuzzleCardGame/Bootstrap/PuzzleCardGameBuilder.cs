@@ -1,0 +1,81 @@
+using System.Threading.Tasks;
+using Autofac;
+using Monosyne.Threading;
+using SF.Common.UI;
+using BRITEVEX.CommonViews.Popups;
+using BRITEVEX.PuzzleCardGame.API;
+using BRITEVEX.PuzzleCardGame.Bootstrap.SkinBuilder;
+using BRITEVEX.PuzzleCardGame.Game.ErrorHandling.Presenter;
+using BRITEVEX.PuzzleCardGame.Game.Loading.Interactor;
+using BRITEVEX.PuzzleCardGame.Game.Loading.Presenter;
+using BRITEVEX.PuzzleCardGame.Game.Minigame.Interactor;
+using BRITEVEX.PuzzleCardGame.Game.Minigame.Presenter;
+using BRITEVEX.PuzzleCardGame.Game.Minigame.Storage;
+using BRITEVEX.PuzzleCardGame.Game.Minigame.View;
+using BRITEVEX.PuzzleCardGame.Game.OutOfPicks.Storage;
+using BRITEVEX.PuzzleCardGame.Game.Root.Presenter;
+using BRITEVEX.Viper;
+using BRITEVEX.Viper.Extensions;
+
+namespace BRITEVEX.PuzzleCardGame.Bootstrap
+{
+    /// <summary>
+    /// Builds one game's presentation (PuzzleGameRootPresenter) in its own container below the feature's scope, as
+    /// HeroWidgetBuilder builds a widget's: the game's context and view context, the loading of its assets, the round's
+    /// storage and interactors, the minigame screen and the error popup, and the skin of the context's game type.
+    /// </summary>
+    internal class PuzzleCardGameBuilder : IPuzzleCardGameBuilder
+    {
+        private readonly ILifetimeScope _parentScope;
+        private readonly TaskScheduler _scheduler;
+        private readonly ISkinBuilderFactory _skinBuilderFactory;
+
+        public PuzzleCardGameBuilder(ILifetimeScope parentScope, IThreadEnvironment threadEnvironment,
+            ISkinBuilderFactory skinBuilderFactory)
+        {
+            _parentScope = parentScope;
+            _scheduler = threadEnvironment.TaskScheduler;
+            _skinBuilderFactory = skinBuilderFactory;
+        }
+
+        public PresentationRoot Build(IPuzzleGameContext context)
+        {
+            return new PresentationBuilder(_parentScope, _scheduler)
+                .SetConfiguration(b => Configuration(b, context))
+                .Build<PuzzleGameRootPresenter>();
+        }
+
+        private void Configuration(ContainerBuilder builder, IPuzzleGameContext context)
+        {
+            builder.RegisterInstance(context).As<IPuzzleGameContext>().ExternallyOwned();
+            builder.RegisterInstance(context.ViewContext).As<IViewContext>().ExternallyOwned();
+            builder.RegisterType<SF.Common.View.Overlay>().As<SF.Common.View.IOverlay>();
+
+            builder.RegisterType<PuzzleGameRootPresenter>();
+            builder.RegisterType<PuzzleGameLoadingPresenter>();
+            builder.RegisterType<PuzzleGameLoadingInteractor>().As<IPuzzleGameLoadingInteractor>();
+            builder.RegisterType<PuzzleMinigameAssetsLoader>().As<IPuzzleGameAssetsLoader>();
+            builder.RegisterType<PuzzleGameExtraAssetsLoader>().As<IPuzzleGameAssetsLoader>();
+            builder.RegisterType<PuzzleMinigameAssetsStorage>().As<IPuzzleMinigameAssetsStorage>()
+                .As<IPuzzleMinigameAssetsStorageMutable>().SingleInstance();
+            builder.RegisterType<PuzzleExtraAssetsStorage>().As<IPuzzleExtraAssetsStorage>()
+                .As<IPuzzleExtraAssetsStorageMutable>().SingleInstance();
+
+            builder.RegisterType<PuzzleMinigameStorage>().As<IPuzzleMinigameStorage>().As<IPuzzleMinigameStorageMutable>()
+                .SingleInstance();
+            builder.RegisterType<PuzzleMinigameInteractor>().As<IPuzzleMinigameInteractor>();
+            builder.RegisterType<PuzzleMinigameDataBuilder>().As<IPuzzleMinigameDataBuilder>();
+            builder.RegisterType<PuzzleGameItemBuilder>().As<IPuzzleGameItemBuilder>();
+            builder.RegisterType<PuzzleMinigameAssetsProvider>().As<IPuzzleMinigameAssetsProvider>();
+
+            builder.RegisterType<PuzzleMinigamePresenter>();
+            builder.RegisterType<PuzzleMinigameViewProvider>().As<IPuzzleMinigameViewProvider>();
+            builder.RegisterType<PuzzleCoinsBindingFactory>().As<IPuzzleCoinsBindingFactory>();
+
+            builder.RegisterType<PuzzleGameErrorPresenter>();
+            builder.Register(c => c.CreateView<GenericErrorPopup>()).As<IGenericErrorPopup>();
+
+            _skinBuilderFactory.GetSkinBuilder(context).Register(builder, context);
+        }
+    }
+}
