@@ -8,6 +8,7 @@ using BRITEVEX.Segmentation.API;
 using BRITEVEX.ShinyChallenge.Api.Context;
 using BRITEVEX.ShinyChallenge.Common.View;
 using BRITEVEX.ShinyChallenge.Header.Default.View;
+using BRITEVEX.ShinyChallenge.Winning.View;
 using BRITEVEX.SlotoCardsV2.API.Card;
 using DynamicConfig;
 using BRITEVEX.EventBusExtensions.Commands;
@@ -62,6 +63,25 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => CardsShown.Count == 3);
             Assert.Equal(new[] { 11, 12, 13 }, CardsShown.ToArray());
             Assert.Single(_server.RequestsTo("shiny/challenge/5"));
+            _app.Host.Run(() => session.Dispose());
+        }
+
+        [Fact]
+        public async Task A_new_card_that_completes_the_challenge_shows_the_win_popup_whose_collect_closes_it()
+        {
+            _server.Store("shiny/challenge/5", "{\"requiredAmount\":3,\"collectedCardIds\":[11,12,13]," +
+                "\"challengeRewardInfos\":[{\"name\":\"Coins\",\"value\":5000000}],\"overflowRewardInfos\":[{\"name\":\"coins\",\"value\":1000}]}");
+            var session = await FeatureLogin.LogIn(_app, _server, GameFeatureString.ShinyChallenge);
+            var viewContext = _app.Resolve<IObservableViewContext>().ViewContext;
+
+            _app.Host.Run(() => session.Resolve<GenericCommandProxy>().Execute("BRITEVEX.ShinyChallenge", "ShinyChallenge",
+                new ShinyChallengeContext(viewContext, 4, 5, 1, ShinyChallengeNavigationState.ShinyAlbum, false)));
+
+            ShinyChallengeWinView win = null;
+            FeatureLogin.WaitUntil(() => (win = _app.Host.Run(() => FeatureLogin.Find<ShinyChallengeWinView>(viewContext.View))) != null, 30000);
+            Assert.Equal("5,000,000", _app.Host.Run(() => win._numWin.TextRenderer.Text));
+            _app.Host.Run(() => win._btnGetCards.Tap());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ShinyChallengeWinView>(viewContext.View)) == null, 30000);
             _app.Host.Run(() => session.Dispose());
         }
 

@@ -4,7 +4,7 @@
 // Complete is given none) and disposes it: DisposeToken
 // is cancelled, its children are disposed, OnDispose runs and the lifetime scope it was made in ends. A child
 // (AddChild) is made in its own lifetime scope below the parent's, tagged with the child's type (so a registration
-// InScopeOf that type is one per child); the values given to it go to its constructor as their declared types (a
+// InScopeOf that type is one per child, and is the one its services resolve to there); the values given to it go to its constructor as their declared types (a
 // configuration given registers its values in the child's scope, for the children below it too); it is
 // initialized at once and disposed with the parent. Observe / ObserveWithResult give the task that ends with the
 // presenter (cancelled when it is disposed before it completes). Scheduler is the one the presentation was started on
@@ -161,6 +161,9 @@ namespace BRITEVEX.Viper
         {
             if (IsDisposed)
                 throw new ObjectDisposedException(GetType().Name);
+            var own = Extensions.ViperRegistrationExtensions.OwnRegistrations(_scope, typeof(TChild));
+            if (own != null)
+                provide = provide == null ? own : own + provide;
             var scope = provide == null
                 ? _scope.BeginLifetimeScope(typeof(TChild))
                 : _scope.BeginLifetimeScope(typeof(TChild), provide);
@@ -186,7 +189,8 @@ namespace BRITEVEX.Viper
         {
             if (IsDisposed)
                 throw new ObjectDisposedException(GetType().Name);
-            var scope = _scope.BeginLifetimeScope(typeof(TChild));
+            var own = Extensions.ViperRegistrationExtensions.OwnRegistrations(_scope, typeof(TChild));
+            var scope = own == null ? _scope.BeginLifetimeScope(typeof(TChild)) : _scope.BeginLifetimeScope(typeof(TChild), own);
             TChild child;
             try
             {
