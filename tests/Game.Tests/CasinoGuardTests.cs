@@ -7,6 +7,8 @@ using BRITEVEX.CasinoGuard.Model;
 using BRITEVEX.CasinoGuard.Raid.View;
 using BRITEVEX.Contracts.GameState;
 using BRITEVEX.Segmentation.API;
+using BRITEVEX.Widgets.API;
+using BRITEVEX.CasinoGuard.Widget.View;
 using DynamicConfig;
 using EventBus;
 using EventBus.Extensions;
@@ -172,6 +174,36 @@ namespace Game.Tests
             }, 30000);
             Assert.Single(_server.RequestsTo("user_bonuses/b-9/collect"));
             Assert.Equal(7000d, flown.Single());
+        }
+
+        [Fact]
+        public void The_machines_widget_asked_for_is_the_running_challenge_s()
+        {
+            EnterTheLobby(Status);
+            EnterAMachine();
+            _server.Push("messaging", Message("casinoGuard.challenge.inProgress", "{\"id\":\"c-1\"}"));
+            var registered = new System.Collections.Concurrent.ConcurrentQueue<object>();
+            var registrator = new Registrator(registered);
+            var bus = _session.Resolve<IEventBusService>();
+
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => bus.Publish("Widgets", "GetWidgetContent", new GetWidgetRequest(
+                    _app.Resolve<IObservableViewContext>().ViewContext, registrator, new[] { WidgetType.CasinoGuard }, WidgetFlow.MAIN, 503)));
+                System.Threading.Thread.Sleep(300);
+                return !registered.IsEmpty;
+            }, 30000);
+            Assert.IsType<CasinoGuardWidgetView>(registered.Single());
+        }
+
+        private sealed class Registrator(System.Collections.Concurrent.ConcurrentQueue<object> registered) : IWidgetRegistrator
+        {
+            public void RegisterWidget<TModel, TView>(TView view, TModel model) where TModel : WidgetModelBase where TView : WidgetViewBase<TModel> =>
+                registered.Enqueue(view);
+
+            public void UnregisterWidget(WidgetModelBase model)
+            {
+            }
         }
 
         private static string Progress(double barProgress, int jarIndex, double timestamp) =>

@@ -33,7 +33,8 @@ namespace BRITEVEX.CasinoGuard.Widget.View
     /// must exist in that scene, under the same parent as in the lookup.
     /// </summary>
     [SceneResource("CasinoGuard/Widget/sceneGuardWidget@.object", ScreenConstructor.NodeAndContentManager, SceneVersion.V3)]
-    public class CasinoGuardWidgetView : WidgetViewBase<CasinoGuardWidgetModel>, ICasinoGuardWidgetView
+    public class CasinoGuardWidgetView : WidgetViewBase<CasinoGuardWidgetModel>, ICasinoGuardWidgetView, ICasinoGuardProgressView,
+        ICasinoGuardWidgetNotificationView, ICasinoGuardRaidAlertTimerView, ICasinoGuardBoosterView
     {
         /// <summary>
         /// This is the name pattern for the plural-form text nodes under _typeSmallPottexts. The
