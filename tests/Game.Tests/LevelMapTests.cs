@@ -1,9 +1,14 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
 using Autofac;
 using BRITEVEX.CommonViews.Popups;
 using BRITEVEX.LevelMap.API;
+using BRITEVEX.LevelMap.Widget;
+using BRITEVEX.Widgets.API;
+using SF.Common.GameState;
+using SF.Common.View.Communication;
 using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Segmentation.API;
 using EventBus;
@@ -91,6 +96,42 @@ namespace Game.Tests
 
             FeatureLogin.WaitUntil(() => Find<BRITEVEX.LevelMap.MapPopup.View.LevelMapPopup>() != null);
             Assert.Single(_server.RequestsTo("level_map/map"));
+        }
+
+        [Fact]
+        public async Task TheLobbysWidgetAskedForShowsTheNextMilestonesLevel()
+        {
+            _server.Store("level_map/widget/progress", "{\"nextRewardType\":\"double_xp\",\"nextMilestoneLevel\":5,\"barProgress\":40}");
+            await EnterTheLobby(claimed: true);
+            FeatureLogin.WaitUntil(() => PingAvailability() == true);
+            var registered = new System.Collections.Concurrent.ConcurrentQueue<object>();
+            var registrator = new Registrator(registered);
+
+            // The lobby is shown (again, until the map's lobby flows ask for the progress) and its widget host asks for the widgets.
+            FeatureLogin.WaitUntil(() =>
+            {
+                if (!_server.RequestsTo("level_map/widget/progress").Any())
+                    _app.Host.Run(() =>
+                    {
+                        _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Resume;
+                        _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Lobby;
+                    });
+                if (registered.IsEmpty)
+                    _app.Host.Run(() => _session.Resolve<IEventBusService>().Publish("Widgets", "GetWidgetContent", new GetWidgetRequest(
+                        _app.Resolve<IObservableViewContext>().ViewContext, registrator, new[] { WidgetType.LevelMap }, WidgetFlow.MAIN, 0)));
+                System.Threading.Thread.Sleep(1000);
+                return registered.TryPeek(out var view) && _app.Host.Run(() => ((LevelMapWidgetView)view)._txtLevel.TextRenderer.Text) == "5";
+            }, 30000);
+        }
+
+        private sealed class Registrator(System.Collections.Concurrent.ConcurrentQueue<object> registered) : IWidgetRegistrator
+        {
+            public void RegisterWidget<TModel, TView>(TView view, TModel model) where TModel : WidgetModelBase where TView : WidgetViewBase<TModel> =>
+                registered.Enqueue(view);
+
+            public void UnregisterWidget(WidgetModelBase model)
+            {
+            }
         }
 
         /// <summary>
