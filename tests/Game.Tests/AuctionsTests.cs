@@ -3,7 +3,9 @@ using System.IO;
 using System.Linq;
 using Autofac;
 using BRITEVEX.Auctions.View.Popup;
+using BRITEVEX.Auctions.View.Widget;
 using BRITEVEX.Segmentation.API;
+using BRITEVEX.Widgets.API;
 using DynamicConfig;
 using EventBus;
 using EventBus.Events.Data;
@@ -53,8 +55,8 @@ namespace Game.Tests
         private const string Info = "{\"configId\":\"7\",\"status\":\"Collecting\",\"current\":{\"id\":\"vase\",\"assetId\":\"12\",\"rarity\":2," +
             "\"extraMultiplier\":0},\"ttl\":3600000,\"assetId\":\"40\",\"required\":3,\"collected\":1,\"traderLevel\":0}";
 
-        /// <summary>Signs in with the auctions on, the screen in the lobby, and waits for the auction's info.</summary>
-        private void StartInTheLobby()
+        /// <summary>Signs in with the auctions on, the screen in the lobby (or a machine), and waits for the auction's info.</summary>
+        private void StartInTheLobby(ApplicationState state = ApplicationState.Lobby)
         {
             _server.Store("auctions/info", Info);
             // The item's pack (its asset id): its texts and images.
@@ -62,10 +64,11 @@ namespace Game.Tests
             var image = "{\"type\":2,\"data\":\"" + _server.BaseUrl.TrimEnd('/') + "/cdn/vase.png\",\"name\":";
             _server.Store("assets", "[{\"id\":\"12\",\"data\":[{\"name\":\"challenge_item_name\",\"type\":1,\"data\":\"Vase\"}," +
                 "{\"name\":\"challenge_item_rarity_name\",\"type\":1,\"data\":\"Rare\"},{\"name\":\"challenge_item_rarity_color\",\"type\":1,\"data\":\"#00f\"}," +
-                image + "\"challenge_item_image\"}," + image + "\"challenge_item_background\"}]}]");
+                image + "\"challenge_item_image\"}," + image + "\"challenge_item_background\"}]}," +
+                "{\"id\":\"40\",\"data\":[" + image + "\"main_screen_background_0\"}," + image + "\"main_screen_podium_0\"}]}]");
             _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.Auctions).GetAwaiter().GetResult();
             FeatureLogin.WaitUntil(() => _server.RequestsTo("auctions/info").Any(), 30000);
-            _app.Host.Run(() => _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Lobby);
+            _app.Host.Run(() => _app.Resolve<ObservableViewContext>().ViewContextApplicationState = state);
         }
 
         /// <summary>Asks the feature as a lobby button does; until the feature's lobby controllers run, nobody answers.</summary>
@@ -107,6 +110,45 @@ namespace Game.Tests
                 }
                 return popup == null;
             }), 60000);
+        }
+
+        [Fact]
+        public void The_machines_widget_asked_for_shows_the_auctions_challenge_with_its_spins_left()
+        {
+            _server.Store("time_challenges/auctions/single", "{\"id\":\"c-1\",\"laneId\":\"l-1\",\"runId\":\"r-1\",\"assetKeys\":[\"rules\"],\"status\":\"InProgress\"," +
+                "\"ttl\":60000,\"state\":{\"progress\":4,\"eventsCount\":5},\"goal\":{\"target\":10,\"conditions\":{\"spins\":20}}}");
+            StartInTheLobby(ApplicationState.Machine);
+            var registrator = new Registrator();
+            var machine = _app.Host.Run(() => _app.Resolve<IObservableViewContext>().ViewContext);
+
+            // The machine is entered (again, until the feature's machine flows ask for the challenge: the lobby's own start
+            // may set its state after the test's) and its widget host asks for the widgets.
+            FeatureLogin.WaitUntil(() =>
+            {
+                if (!_server.RequestsTo("time_challenges/auctions/single").Any())
+                    _app.Host.Run(() =>
+                    {
+                        _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Resume;
+                        _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Machine;
+                    });
+                if (registrator.Registered.IsEmpty)
+                    _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("Widgets", "GetWidgetContent",
+                        new GetWidgetRequest(machine, registrator, new[] { WidgetType.Auctions }, WidgetFlow.MAIN, 42)));
+                System.Threading.Thread.Sleep(1000);
+                return registrator.Registered.TryPeek(out var view) && _app.Host.Run(() => ((AuctionsWidgetView)view)._counterBalance.TextRenderer.Text) == "15";
+            }, 60000);
+        }
+
+        private sealed class Registrator : IWidgetRegistrator
+        {
+            public System.Collections.Concurrent.ConcurrentQueue<object> Registered { get; } = new System.Collections.Concurrent.ConcurrentQueue<object>();
+
+            public void RegisterWidget<TModel, TView>(TView view, TModel model) where TModel : WidgetModelBase where TView : WidgetViewBase<TModel> =>
+                Registered.Enqueue(view);
+
+            public void UnregisterWidget(WidgetModelBase model)
+            {
+            }
         }
 
         private static int Count<T>(Monosyne.Scene.V3.AbstractNode node) =>
