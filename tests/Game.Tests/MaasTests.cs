@@ -43,9 +43,14 @@ namespace Game.Tests
                 "{\"ServiceInfo\":{\"ServiceName\":\"maas-526\"},\"Pipes\":{" +
                 "\"freeSpin\":{\"RequestPlacement\":0,\"HttpMethod\":1,\"IsAuto\":false}," +
                 "\"reSpin\":{\"RequestPlacement\":0,\"HttpMethod\":1,\"IsAuto\":true}}}");
+            // The machine config the MAAS response converter reads its reel positions from.
+            config.RawConfigs["machineConfig.json"] = JObject.Parse("{\"GameField\":{\"ReelsPositionsMapping\":{\"WILD\":7}}}");
             _machine = _session.BeginLifetimeScope(b =>
             {
                 b.RegisterInstance(config);
+                // The response providers the slot bootstrapper registers (the game state machine taken lazily).
+                b.RegisterType<BRITEVEX.Machines.Networking.MachinesProviderFactory>();
+                b.RegisterType<BRITEVEX.Machines.Slots.Components.GameStateMachineComponent>();
                 b.RegisterInstance(new ProtocolGameApiProvider()).As<IProtocolGameApiSource>();
                 b.RegisterType<NreUpdatebleBetManager>().As<BetManager>().As<IBetManager>().InstancePerLifetimeScope();
                 b.RegisterType<ResponseTracker>().As<IResponseTracker>().As<IResponseTrackerEvent>().AsSelf().InstancePerLifetimeScope();
@@ -78,6 +83,22 @@ namespace Game.Tests
             Assert.Equal(new[] { 5d, 7d }, answers.Select(a => a.SelectToken("winInfo.winAmount").ToObject<double>()));
             Assert.Single(_server.RequestsTo("maas/526/freeSpin"));
             Assert.Contains("requestGUID", _server.RequestsTo("maas/526/reSpin").Single().Body);
+        }
+
+        [Fact]
+        public async Task TheRoutersStartAnswerConvertsToTheGamesStart()
+        {
+            // What the start converter reads: the game field's reels ("p_<reel>_<row>") and lines, the first pipe, the
+            // smart bets service's bets (the total bets the machine offers).
+            _server.Store("maas-router/526", "[{\"service\":\"smart-bets-service\",\"data\":{\"bets\":{\"100\":\"t-100\",\"200\":\"t-200\"},\"lastBet\":100,\"higherMaxBet\":false}}," +
+                "{\"service\":\"maas-526\",\"data\":{\"route\":{\"next\":\"freeSpin\"},\"gameField\":{\"reels\":{\"p_0_0\":5,\"p_1_0\":6,\"p_0_1\":7,\"p_1_1\":8}," +
+                "\"linesCount\":20},\"userStatus\":{\"balanceInCoins\":1000}}}]");
+
+            var start = await _machine.Resolve<BRITEVEX.MAAS.Machines.MaasProxy>().GetStartGameResponseEx(526);
+
+            var bets = Assert.Single(start.Configs, c => c.FeatureType == "AVAILABLE_TOTAL_BETS");
+            Assert.Contains("totalBets", bets.Values.Keys);
+            Assert.Equal(100d, _machine.Resolve<IBetTokenProvider>().GetBetValues().First());
         }
 
         [Fact]

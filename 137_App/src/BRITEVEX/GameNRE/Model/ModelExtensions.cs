@@ -13,7 +13,8 @@ namespace BRITEVEX.GameNRE.Model
         public static bool IsReelExpanding(this global::BRITEVEX.Machines.Slots.Games.Common.ReelSegmentation.SegmentDescription self, int count) => default;
         public static void PostStateMachineEvent(this global::Monosyne.Scene.V3.ContainerNode self, string arg0) { }
         public static void SetStates(this global::BRITEVEX.Machines.Games.Game502.Slot.Layout.SweetToothBackgroundComponent self, global::System.Collections.Generic.Dictionary<string, int> freeSpinsElementsStateNames) { }
-        public static dynamic ToJson<TTKey, TTValue>(this global::System.Collections.Generic.Dictionary<TTKey, TTValue> self) => default;
+        /// <summary>The dictionary as a JSON object (a start config's values, read back from their text).</summary>
+        public static dynamic ToJson<TTKey, TTValue>(this global::System.Collections.Generic.Dictionary<TTKey, TTValue> self) => global::Newtonsoft.Json.Linq.JObject.FromObject(self);
         public static void ToState<TT>(this global::System.Collections.Generic.IEnumerable<TT> self, string arg0) { }
     }
 }

@@ -15,6 +15,8 @@ namespace BRITEVEX.GameNRE.Model
         public virtual global::BRITEVEX.GameNRE.Model.NreScatterBucksFeatureData scatterBucksFeatureData { get; set; }
         public virtual dynamic serviceInfo { get; set; }
         public virtual global::BRITEVEX.GameNRE.Model.NreUserStatus userStatus { get; set; }
-        public virtual global::BRITEVEX.GameNRE.Model.GameResponseDto GameResponseDto { get; set; }
+        /// <summary>Every game response carries one (the response tracker reads its bet info); one the server's answer
+        /// does not fill, as a MAAS answer converted here, has no bet info.</summary>
+        public virtual global::BRITEVEX.GameNRE.Model.GameResponseDto GameResponseDto { get; set; } = new global::BRITEVEX.GameNRE.Model.GameResponseDto();
     }
 }

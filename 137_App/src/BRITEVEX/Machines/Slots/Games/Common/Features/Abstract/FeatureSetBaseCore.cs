@@ -1,15 +1,38 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBaseCore is used here but not held by this program.
+// Written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBaseCore is used here but not held by this program.
+// One feature of a machine's feature builder: its id, and the parts it makes for itself when the builder initializes it
+// (FeatureBuilderComponentBase.InitFeatureSets): the detector, data builder, action source and resource monitor the
+// builder then reads for every response (a part a set does not make stays null). The detector and data builder are
+// initialized with the data context the builder's context gives, the action source and monitor with the context itself.
+using BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent;
+using BRITEVEX.Machines.Slots.Games.Common.ResourceManagement_new;
 
 namespace BRITEVEX.Machines.Slots.Games.Common.Features.Abstract
 {
     public partial class FeatureSetBaseCore
     {
-        public virtual dynamic ActionSource { get; set; }
-        public virtual dynamic DataBuilder { get; set; }
-        public virtual dynamic Detector { get; set; }
-        public virtual string Id { get; set; }
-        public virtual void Initialize(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureInitializeContext context) { }
-        public virtual dynamic ResourceMonitor { get; set; }
-        public virtual bool ShouldWriteLog { get; set; }
+        public FeatureActionSourceBaseCore ActionSource { get; private set; }
+        public FeatureDataBuilderBase DataBuilder { get; private set; }
+        public FeatureDetectorBase Detector { get; private set; }
+        public FeatureResourceMonitorBaseCore ResourceMonitor { get; private set; }
+        public virtual string Id { get; }
+        public virtual bool ShouldWriteLog => true;
+
+        protected virtual FeatureDetectorBase CreateFeatureDetector() => null;
+        protected virtual FeatureDataBuilderBase CreateFeatureDataBuilder() => null;
+        protected virtual FeatureActionSourceBaseCore CreateFeatureActionSourceBase() => null;
+        protected virtual FeatureResourceMonitorBaseCore CreateFeatureResourceMonitorBase() => null;
+
+        public virtual void Initialize(IFeatureInitializeContext context)
+        {
+            Detector = CreateFeatureDetector();
+            DataBuilder = CreateFeatureDataBuilder();
+            ActionSource = CreateFeatureActionSourceBase();
+            ResourceMonitor = CreateFeatureResourceMonitorBase();
+            var dataContext = context as IFeatureInitializeDataContext;
+            Detector?.Initialize(dataContext);
+            DataBuilder?.Initialize(dataContext);
+            ActionSource?.Initialize(context);
+            ResourceMonitor?.Initialize(context);
+        }
     }
 }

@@ -2,14 +2,15 @@
 // is used here but not held by this program. A single-engine machine's feature initialize context: what its feature
 // builder component hands on (its argument order), its one engine and icon model as the lists of one; the short form
 // (a start response, bet manager and start config) is for a builder initialized by hand. The game's random, the
-// builder as the log writer. The models, render objects and services the callers do not read back are stored only.
+// builder as the log writer; as the data context its feature sets' detectors and data builders read (models, render
+// objects and services, one a list). The factories and tickers no feature reads back are stored only.
 using System.Collections.Generic;
 using BRITEVEX.Machines.Networking.Model;
 using Monosyne.Scene.V3;
 
 namespace BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent
 {
-    public class FeatureInitializeContext : IFeatureInitializeContext, IFeatureInitializeResourceContext
+    public class FeatureInitializeContext : IFeatureInitializeContext, IFeatureInitializeResourceContext, IFeatureInitializeDataContext
     {
         private readonly object[] _storedOnly;
 
@@ -44,11 +45,18 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent
             EventBusPublisher = eventBusPublisher;
             FramePulseProvider = framePulseProvider;
             Random = game?.Random;
-            _storedOnly = new object[]
-            {
-                machinesUIFactory, slotState, gameConfig, lineModel, iconRenderObject, freeSpinSoundModel, regularSpinSoundModel,
-                tickableObject, promotionsRepositoryComponent, totalBetComponent, jackpotComponent, offlineModeOptions
-            };
+            SlotStateProvider = slotState;
+            GameConfigs = new[] { gameConfig };
+            LineModels = new[] { lineModel };
+            SlotParameters = new[] { @params };
+            LineRenders = new[] { lineRenderObject };
+            ReelsIconsObjects = new[] { iconRenderObject };
+            FreeSpinSoundModel = freeSpinSoundModel;
+            RegularSpinSoundModel = regularSpinSoundModel;
+            TotalBetComponent = totalBetComponent;
+            JackpotComponent = jackpotComponent;
+            OfflineModeOptions = offlineModeOptions;
+            _storedOnly = new object[] { machinesUIFactory, tickableObject, promotionsRepositoryComponent };
         }
 
         public FeatureInitializeContext(StartGameResponseEx startGameResponse, BetManager betManager,
@@ -77,5 +85,17 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent
         public IReadOnlyList<global::ReelsEngine.ReelEngine> ReelEngines { get; set; }
         public ContainerNode SoundScene { get; set; }
         public StartGameResponseEx StartGameResponse { get; set; }
+        public global::BRITEVEX.Machines.Slots.Components.Infra.SlotStateProvider SlotStateProvider { get; set; }
+        public IReadOnlyList<global::ReelsEngine.BaseGame.Config.IGameConfig> GameConfigs { get; set; }
+        public IReadOnlyList<global::ReelsEngine.Lines.ILineModel> LineModels { get; set; }
+        public IReadOnlyList<global::BRITEVEX.Machines.Slots.Info.SlotParams> SlotParameters { get; set; }
+        public IReadOnlyList<global::BRITEVEX.ReelsEngine.IReelsLinesObject> LineRenders { get; set; }
+        public IReadOnlyList<global::BRITEVEX.ReelsEngine.IReelsIconsObject> ReelsIconsObjects { get; set; }
+        public global::ReelsEngine.IReelSoundModel FreeSpinSoundModel { get; set; }
+        public global::ReelsEngine.IReelSoundModel RegularSpinSoundModel { get; set; }
+        public global::BRITEVEX.Machines.Slots.Games.Common.CompositeTotalBet.Contracts.ICompositeTotalBet TotalBetComponent { get; set; }
+        public global::BRITEVEX.Machines.Networking.Interfaces.IJackpot JackpotComponent { get; set; }
+        public global::BRITEVEX.Shared.GameMode.OfflineModeOptions OfflineModeOptions { get; set; }
+        global::ContentSystem.Scenes.SceneFactory IFeatureInitializeDataContext.SceneFactory => SceneFactory;
     }
 }

@@ -5,8 +5,6 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.RepeatWin
     public partial class RepeatWinFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBaseCore
     {
         public RepeatWinFeatureSet() { }
-        protected virtual global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureActionSourceBaseCore CreateFeatureActionSourceBase() => default;
-        protected virtual global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureDataBuilderBase CreateFeatureDataBuilder() => default;
         public RepeatWinFeatureSet(int arg0, string arg1, string arg2, string arg3, int arg4, string arg5) { }
     }
 }

@@ -23,9 +23,8 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.ResourceMonitors
 
         protected override List<ResourceReference> CollectResourceReferences(IFeatureInitializeContext featureInitializeContext)
         {
-            var context = (FeatureInitializeContext)featureInitializeContext;
             return _resourcePaths
-                .Select(path => new ResourceReference(new SceneObjectResourceSource(context.SceneFactory, path)))
+                .Select(path => new ResourceReference(new SceneObjectResourceSource(featureInitializeContext.SceneFactory, path)))
                 .ToList();
         }
     }

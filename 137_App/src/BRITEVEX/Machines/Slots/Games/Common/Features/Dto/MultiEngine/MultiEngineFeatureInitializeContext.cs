@@ -1,7 +1,8 @@
 // Written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.Features.Dto.MultiEngine.MultiEngineFeatureInitializeContext
 // is used here but not held by this program. A multi-engine machine's feature initialize context: what its feature
 // builder component hands on (its argument order), the engines, icon models and slot parameters one a game field; the
-// game's random, the builder as the log writer. What the callers do not read back is stored only.
+// game's random, the builder as the log writer; as the data context its feature sets' detectors and data builders read.
+// What no feature reads back is stored only.
 using System.Collections.Generic;
 using BRITEVEX.Machines.Networking.Model;
 using BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent;
@@ -9,7 +10,7 @@ using Monosyne.Scene.V3;
 
 namespace BRITEVEX.Machines.Slots.Games.Common.Features.Dto.MultiEngine
 {
-    public class MultiEngineFeatureInitializeContext : IFeatureInitializeContext, IFeatureInitializeResourceContext
+    public class MultiEngineFeatureInitializeContext : IFeatureInitializeContext, IFeatureInitializeResourceContext, IFeatureInitializeDataContext
     {
         private readonly object[] _storedOnly;
 
@@ -49,12 +50,17 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.Dto.MultiEngine
             EventBusPublisher = eventBusPublisher;
             FramePulseProvider = framePulseProvider;
             Random = game?.Random;
-            _storedOnly = new object[]
-            {
-                multiEngineResponseHolderComponent, gameConfigs, lineModels, lineRenderObjects, iconRenderObjects, machinesUIFactory, slotState,
-                freeSpinSoundModel, regularSpinSoundModel, tickableObject, promotionsRepositoryComponent, totalBetComponent, jackpotComponent,
-                offlineModeOptions
-            };
+            GameConfigs = gameConfigs;
+            LineModels = lineModels;
+            LineRenders = lineRenderObjects;
+            ReelsIconsObjects = iconRenderObjects;
+            SlotStateProvider = slotState;
+            FreeSpinSoundModel = freeSpinSoundModel;
+            RegularSpinSoundModel = regularSpinSoundModel;
+            TotalBetComponent = totalBetComponent;
+            JackpotComponent = jackpotComponent;
+            OfflineModeOptions = offlineModeOptions;
+            _storedOnly = new object[] { multiEngineResponseHolderComponent, machinesUIFactory, tickableObject, promotionsRepositoryComponent };
         }
 
         public global::BRITEVEX.AnimationPlayer.Contracts.IChannelControllable AnimationPlayer { get; set; }
@@ -74,5 +80,16 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.Dto.MultiEngine
         public global::BRITEVEX.Machines.Resources.MachinesSceneFactory SceneFactory { get; set; }
         public ContainerNode SoundScene { get; set; }
         public StartGameResponseEx StartGameResponse { get; set; }
+        public global::BRITEVEX.Machines.Slots.Components.Infra.SlotStateProvider SlotStateProvider { get; set; }
+        public IReadOnlyList<global::ReelsEngine.BaseGame.Config.IGameConfig> GameConfigs { get; set; }
+        public IReadOnlyList<global::ReelsEngine.Lines.ILineModel> LineModels { get; set; }
+        public IReadOnlyList<global::BRITEVEX.ReelsEngine.IReelsLinesObject> LineRenders { get; set; }
+        public IReadOnlyList<global::BRITEVEX.ReelsEngine.IReelsIconsObject> ReelsIconsObjects { get; set; }
+        public global::ReelsEngine.IReelSoundModel FreeSpinSoundModel { get; set; }
+        public global::ReelsEngine.IReelSoundModel RegularSpinSoundModel { get; set; }
+        public global::BRITEVEX.Machines.Slots.Games.Common.CompositeTotalBet.Contracts.ICompositeTotalBet TotalBetComponent { get; set; }
+        public global::BRITEVEX.Machines.Networking.Interfaces.IJackpot JackpotComponent { get; set; }
+        public global::BRITEVEX.Shared.GameMode.OfflineModeOptions OfflineModeOptions { get; set; }
+        global::ContentSystem.Scenes.SceneFactory IFeatureInitializeDataContext.SceneFactory => SceneFactory;
     }
 }
