@@ -39,17 +39,19 @@ namespace Game.Tests
 
         public ClansMascotTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.ClansMascot", "BRITEVEX.SkuHandler", "BRITEVEX.CommonViews");
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.ClansMascot", "BRITEVEX.SkuHandler", "BRITEVEX.CommonViews", "BRITEVEX.Clans");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
             _app.Resolve<DynamicConfigStore>().Set("stage_data:clans_mascot_server_path", _server.BaseUrl + "mascot/");
             _app.Resolve<DynamicConfigStore>().Set("stage_data:clan_challenges_server_path", _server.BaseUrl + "clans/");
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:clans_service_path_v2", _server.BaseUrl + "clans/");
+            _app.Resolve<DynamicConfigStore>().Set("clans:logo_assets_id", "clans-art");
             _server.Store("tutorials", "{\"available\":[]}");
             _server.Store("assets", "[{\"id\":\"m-assets\",\"data\":[{\"name\":\"HeaderProgressHeadline\",\"type\":1,\"data\":\"Dress up the mascot\"}]}]");
             _server.Store("bundles", "[{\"id\":\"b-1\",\"name\":\"Hat\",\"skuUnits\":[{\"id\":\"u-1\",\"skuId\":\"0\",\"multiplier\":1,\"data\":{\"amount\":5000}}]}]");
             _session = FeatureLogin.LogIn(_app, _server, BRITEVEX.Contracts.Session.LoginMode.Standalone,
-                new[] { GameFeature.ClanMascot, GameFeature.ClanMascotAbTest_AB_Client, GameFeature.FtrTutorial }, GameFeatureString.ClanMascot).GetAwaiter().GetResult();
+                new[] { GameFeature.ClanMascot, GameFeature.ClanMascotAbTest_AB_Client, GameFeature.FtrTutorial, GameFeature.Clans }, GameFeatureString.ClanMascot).GetAwaiter().GetResult();
         }
 
         [Fact]
@@ -283,6 +285,27 @@ namespace Game.Tests
             _server.Store("tutorial/step", step);
 
             RunMascot<ClansMascotByeTutorialView>("ByeBye", "p-7");
+        }
+
+        [Fact]
+        public void TheMascotsItemsPageAskedForOpensTheClanArenaOnItWhereTheMascotRunsItsItemsPage()
+        {
+            StoreWonHat();
+            _server.Store("clans/public/v2/users/me/clans", "{\"myClan\":{\"clanId\":\"clan-7\",\"role\":\"Member\"},\"requestedClanIds\":[]}");
+            _server.Store("clans/public/v2/clans/clan-7", "{\"clanId\":\"clan-7\",\"name\":\"Lions\",\"type\":\"PUBLIC\",\"memberCapacity\":50,\"memberCount\":1}");
+            _server.Store("clans/public/v2/clans/clan-7/members", "{\"clanId\":\"clan-7\",\"members\":[{\"userId\":\"7\",\"userRole\":\"Member\",\"userInfo\":{\"userName\":\"Me\"}}]}");
+            _server.Store("cycle/clan-7", "{\"cycleEndTimestamp\":0,\"totalPoints\":0,\"rewards\":[],\"users\":[]}");
+            _server.Store("assets", "[{\"id\":\"m-assets\",\"data\":[{\"name\":\"HeaderProgressHeadline\",\"type\":1,\"data\":\"Dress up the mascot\"}]},{\"id\":\"clans-art\",\"data\":[{\"name\":\"clanNavigationBar\",\"type\":3,\"data\":" +
+                "\"{\\\"items\\\":[{\\\"position\\\":0,\\\"type\\\":\\\"MyClan\\\"},{\\\"position\\\":1,\\\"type\\\":\\\"MascotItems\\\"}]}\"}]}]");
+            var root = ((SF.Common.View.ViewContext)_session.Resolve<IModulesOrchestrator>().RootViewContext).View;
+            AskStatus("token-10");
+
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().PublishSimple("BRITEVEX.Clans", "OpenMascotItemsPage"));
+
+            // The arena opens on the MascotItems page (offered: the mascot runs for the clan), whose mascot runs its items page
+            // (the only flow that reads the props payment page).
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Clans.Arena.Navigation.View.ClanNavigationPopup>(root)) != null);
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("payment_pages/v3/ClansMascotPropsBuyPageV2").Count == 1);
         }
 
         /// <summary>The clan's hat is won (its milestone reached); its extended look sells on the mascot's props page for 50 gems.</summary>
