@@ -8,6 +8,9 @@ using Android.BillingClient.Api;
 using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Segmentation.API;
+using BRITEVEX.Widgets.API;
+using SF.Common.GameState;
+using SF.Common.View.Communication;
 using BRITEVEX.XHunt.API.Context;
 using BRITEVEX.XHunt.Api.Context;
 using BRITEVEX.XHunt.Api.Model;
@@ -46,8 +49,8 @@ namespace Game.Tests
             _app = TestApp.Start();
             _app.Resolve<DynamicConfigStore>().Set("stage_data:xhunt_service_path", _server.BaseUrl + "xhunt/");
             _server.Store("cdn/icon.png", "PNG-BYTES");
-            _server.Store("assets", "[" + Pack("xhunt_c1", ("layout_config", 3, "{\"Layers\":[{\"LayerName\":\"templates\"}]}"), ("hunt_icon", 2, IconUrl)) + "," +
-                Pack("xhunt_c2", ("hunt_icon", 2, IconUrl)) + "," + Pack("xhunt_misc_c1", ("dynamic_btn_bg1", 2, IconUrl)) + "," + Pack("xhunt_skuicons_c1", ("sku_reward_0", 2, IconUrl)) + "," + Pack("sku_handler_icons", ("sku_text_0", 1, "Coins")) + "," +
+            _server.Store("assets", "[" + Pack("xhunt_c1", ("layout_config", 3, "{\"Layers\":[{\"LayerName\":\"templates\"}]}"), ("hunt_icon", 2, IconUrl), ("hunt_icon_big", 2, IconUrl)) + "," +
+                Pack("xhunt_c2", ("hunt_icon", 2, IconUrl)) + "," + Pack("xhunt_misc_c1", ("dynamic_btn_bg1", 2, IconUrl), ("xhunt_widget_bg1", 2, IconUrl), ("xhunt_widget_bg2", 2, IconUrl)) + "," + Pack("xhunt_skuicons_c1", ("sku_reward_0", 2, IconUrl)) + "," + Pack("sku_handler_icons", ("sku_text_0", 1, "Coins")) + "," +
                 Pack("xhunt_clientinfo_c1", ("xhunt_clientinfo", 3, "{\"showTriggerScreen\":false,\"hidePaymentScreen\":false,\"scrollDir\":\"LEFT_RIGHT\"}")) + "]");
             _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.XHunt).GetAwaiter().GetResult();
         }
@@ -141,6 +144,51 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => purchased);
             Assert.Single(_server.RequestsTo("purchase/verify"));
             Assert.Single(_server.RequestsTo("xhunt/pass/createPaymentPage"));
+        }
+
+        /// <summary>The hunt's widget is built when the screen's state changes to the parallax one; asked for CE_XHunt, it loads
+        /// the active chase (its state reads the player's bonuses too) and its sprites, then registers with the widget host.</summary>
+        [Fact]
+        public void The_widget_asked_for_loads_the_active_chase_and_registers()
+        {
+            _server.Store("xhunt/chase/active/brief", "{\"id\":\"c1\",\"steps\":3,\"totalSteps\":5,\"remainingTimeMs\":3600000}");
+            _server.Store("xhunt/chase/c1", Chase("c1", 3, 3600000));
+            _server.Store("bundles", "[]");
+            _server.Store("user_bonuses", "{\"bonuses\":[]}");
+            var registrator = new Registrator();
+            var shown = false;
+
+            // Once the feature has started (its preload asks for the active chase), the state is changed to Parallax (the
+            // stand-in's Parallax is its starting Attached state, so it goes by Lobby); the widget host then asks.
+            FeatureLogin.WaitUntil(() =>
+            {
+                if (registrator.Registered.IsEmpty && _server.RequestsTo("xhunt/chase/active/brief").Any())
+                    _app.Host.Run(() =>
+                    {
+                        if (!shown)
+                        {
+                            _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Lobby;
+                            _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Parallax;
+                            shown = true;
+                        }
+                        _session.Resolve<EventBus.IEventBusService>().Publish("Widgets", "GetWidgetContent", new GetWidgetRequest(
+                            _app.Resolve<IObservableViewContext>().ViewContext, registrator, new[] { WidgetType.CE_XHunt }, WidgetFlow.MAIN, 0));
+                    });
+                Thread.Sleep(1000);
+                return registrator.Registered.TryPeek(out var view) && view is BRITEVEX.XHunt.Widget.View.XHuntWidgetView;
+            }, 30000);
+        }
+
+        private sealed class Registrator : IWidgetRegistrator
+        {
+            public readonly System.Collections.Concurrent.ConcurrentQueue<object> Registered = new System.Collections.Concurrent.ConcurrentQueue<object>();
+
+            public void RegisterWidget<TModel, TView>(TView view, TModel model) where TModel : WidgetModelBase where TView : WidgetViewBase<TModel> =>
+                Registered.Enqueue(view);
+
+            public void UnregisterWidget(WidgetModelBase model)
+            {
+            }
         }
 
         private static XHuntMilestoneItemContainer[] Containers(ViewContext root) =>
