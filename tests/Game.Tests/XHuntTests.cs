@@ -146,6 +146,27 @@ namespace Game.Tests
             Assert.Single(_server.RequestsTo("xhunt/pass/createPaymentPage"));
         }
 
+        /// <summary>The arena's bottom panel, for a player without the pass, offers the pass: its button opens the pass's payment.</summary>
+        [Fact]
+        public void The_arenas_bottom_panel_pass_button_opens_the_pass_payment()
+        {
+            _server.Store("xhunt/chase/c1", Chase("c1", 3, 3600000));
+            _server.Store("bundles", "[{\"id\":\"b-1\",\"name\":\"P1\",\"skuUnits\":[{\"id\":\"u-1\",\"skuId\":\"0\",\"multiplier\":1,\"data\":{\"amount\":5000}}]}," +
+                "{\"id\":\"b-2\",\"name\":\"P2\",\"skuUnits\":[{\"id\":\"u-2\",\"skuId\":\"0\",\"multiplier\":1,\"data\":{\"amount\":9000}}]}]");
+            _server.Store("user_bonuses", "{\"bonuses\":[]}");
+            _server.Store("xhunt/pass/createPaymentPage", "{}");
+            _server.Store("payment_pages/NewXHuntPass", "{\"pageId\":6,\"cardHolders\":[{\"positionId\":1,\"cards\":[{\"options\":[" +
+                "{\"optionId\":1,\"pageAttributeId\":88,\"mobileProductName\":\"pass_1\",\"cost\":9.99,\"currencyId\":0}]}]}]}");
+            var root = (ViewContext)_session.Resolve<IModulesOrchestrator>().RootViewContext;
+            _app.Host.Run(() => { _session.Resolve<GenericCommandProxy>().Execute<bool, IXHuntContext>(Topic, "OpenXHunt", new XHuntContext(root, "test", "c1")); });
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<XHuntArenaBottomPanelView>(root.View)) != null);
+            _app.Host.Run(() => FeatureLogin.Find<XHuntArenaBottomPanelView>(root.View)._slotopassBtn.Tap());
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.XHunt.Payments.View.XHuntPaymentView>(root.View)) != null);
+            Assert.Single(_server.RequestsTo("xhunt/pass/createPaymentPage"));
+        }
+
         /// <summary>The hunt's widget is built when the screen's state changes to the parallax one; asked for CE_XHunt, it loads
         /// the active chase (its state reads the player's bonuses too) and its sprites, then registers with the widget host.</summary>
         [Fact]
