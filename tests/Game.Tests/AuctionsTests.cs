@@ -56,9 +56,9 @@ namespace Game.Tests
             "\"extraMultiplier\":0},\"ttl\":3600000,\"assetId\":\"40\",\"required\":3,\"collected\":1,\"traderLevel\":0}";
 
         /// <summary>Signs in with the auctions on, the screen in the lobby (or a machine), and waits for the auction's info.</summary>
-        private void StartInTheLobby(ApplicationState state = ApplicationState.Lobby)
+        private void StartInTheLobby(ApplicationState state = ApplicationState.Lobby, string info = Info)
         {
-            _server.Store("auctions/info", Info);
+            _server.Store("auctions/info", info);
             // The item's pack (its asset id): its texts and images.
             _server.Store("cdn/vase.png", "V");
             var image = "{\"type\":2,\"data\":\"" + _server.BaseUrl.TrimEnd('/') + "/cdn/vase.png\",\"name\":";
@@ -137,6 +137,39 @@ namespace Game.Tests
                 System.Threading.Thread.Sleep(1000);
                 return registrator.Registered.TryPeek(out var view) && _app.Host.Run(() => ((AuctionsWidgetView)view)._counterBalance.TextRenderer.Text) == "15";
             }, 60000);
+        }
+
+        [Fact]
+        public void A_first_auction_entered_in_a_machine_shows_its_intro_welcome_and_next_challenge()
+        {
+            _server.Store("time_challenges/auctions/single", "{\"id\":\"c-1\",\"laneId\":\"l-1\",\"runId\":\"r-1\",\"assetKeys\":[\"rules\"],\"status\":\"InProgress\"," +
+                "\"ttl\":60000,\"state\":{\"progress\":0,\"eventsCount\":0},\"goal\":{\"target\":10,\"conditions\":{\"spins\":20}}}");
+            StartInTheLobby(ApplicationState.Machine, Info.Replace("\"collected\":1", "\"collected\":0"));
+            var view = ((SF.Common.View.ViewContext)_app.Host.Run(() => _app.Resolve<IObservableViewContext>().ViewContext)).View;
+            while (view.Parent != null)
+                view = view.Parent;
+
+            // The machine is entered (again, as the widget's test does) and is ready: the intro popup closes by itself, the
+            // welcome popup by its button (tapped each second), then the next challenge is shown.
+            AuctionsChallengePopup popup = null;
+            var tapped = System.Diagnostics.Stopwatch.StartNew();
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() =>
+            {
+                popup = FeatureLogin.Find<AuctionsChallengePopup>(view);
+                if (popup == null && !_server.RequestsTo("time_challenges/auctions/single").Any())
+                {
+                    _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Resume;
+                    _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Machine;
+                }
+                _app.Resolve<IEventBusService>().Publish("BRITEVEX.Machines:SlotActivities", "SlotReady", 15);
+                var welcome = FeatureLogin.Find<BRITEVEX.Auctions.View.Popup.Intro.AuctionsWelcomeScreenPopup>(view);
+                if (welcome != null && tapped.ElapsedMilliseconds > 1000)
+                {
+                    welcome._collectBtn.Tap();
+                    tapped.Restart();
+                }
+                return popup != null;
+            }), 20000);
         }
 
         private sealed class Registrator : IWidgetRegistrator

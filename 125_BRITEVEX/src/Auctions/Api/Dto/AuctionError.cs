@@ -9,7 +9,8 @@ namespace BRITEVEX.Auctions.Api.Dto
         Ready,
         CollectingError,
         Expired,
-        Active
+        // The builder's name for the collecting state (the validator asks a current item of Collecting and CollectingError).
+        Active = Collecting
     }
     
     /// <summary>
