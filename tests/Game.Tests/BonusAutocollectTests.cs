@@ -37,7 +37,8 @@ namespace Game.Tests
                 var bonuses = scope.Resolve<IUserBonusService>();
                 await bonuses.Refresh();
 
-                FeatureLogin.WaitUntil(() => _server.RequestsTo("user_bonuses/b-1/collect").Count == 1 && _server.RequestsTo("user_bonuses/b-2/collect").Count == 1);
+                // A refresh answered after a collect brings the bonus back (the stand-in's list stays), so it may be collected again.
+                FeatureLogin.WaitUntil(() => _server.RequestsTo("user_bonuses/b-1/collect").Count >= 1 && _server.RequestsTo("user_bonuses/b-2/collect").Count >= 1);
                 // Both collected and gone from the list; the one to be played for first is left, untouched.
                 FeatureLogin.WaitUntil(() => bonuses.GetBonusesInfo(BonusTypeId.Undefined).Select(b => b.BonusId).SequenceEqual(new[] { "b-3" }));
                 Assert.Empty(_server.RequestsTo("user_bonuses/b-3/collect"));
@@ -58,7 +59,7 @@ namespace Game.Tests
 
                 // The list may drop b-2 before the stand-in has logged its request: wait for both.
                 FeatureLogin.WaitUntil(() => bonuses.GetBonusesInfo(BonusTypeId.Undefined).Select(b => b.BonusId).SequenceEqual(new[] { "b-1" })
-                    && _server.RequestsTo("user_bonuses/b-2/collect").Count == 1);
+                    && _server.RequestsTo("user_bonuses/b-2/collect").Count >= 1);
             }
         }
 
