@@ -2,12 +2,19 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using BRITEVEX.Contracts.Session;
+using BRITEVEX.LeftSideBar;
+using BRITEVEX.Machines.Tournamania.View;
+using BRITEVEX.Orchestrator.Registration;
+using BRITEVEX.Segmentation.API;
 using BRITEVEX.Tournamania.View;
+using EventBus;
 using Monosyne;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using SF.Common.UI;
 using SF.Common.View;
+using Server;
 using Xunit;
 
 namespace Game.Tests
@@ -15,20 +22,41 @@ namespace Game.Tests
     /// <summary>
     /// 125's contest popups in the started program: the generic popup built by the UI factory (its device behaviour
     /// from TournamaniaModule) shows the level a contest needs and closes on OK; the progress countdown shows the time
-    /// left and colours the progress by the time gone.
+    /// left and colours the progress by the time gone; a machine opened for a running contest shows the tournament panel
+    /// (the feature's starter, its panel activation controller and the contests service).
     /// </summary>
     [Collection("App")]
     public sealed class TournamaniaTests : IDisposable
     {
         private readonly string _root = Path.Combine(Path.GetTempPath(), "tournamania-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly GameServerStandIn _server = GameServerStandIn.Start();
         private readonly TestApp _app;
 
         public TournamaniaTests()
         {
             Directory.CreateDirectory(Path.Combine(_root, "Tournamania"));
             File.WriteAllText(Path.Combine(_root, "Tournamania/sceneTournamaniaGenericPopup@.object"), "");
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.Machines.Tournamania");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
+        }
+
+        [Fact]
+        public void AMachineOpenedForARunningContestShowsItsTournamentPanel()
+        {
+            _server.Store("contests/9/info", "{\"totalPlayers\":1200,\"prize\":5000000,\"prizesCount\":100,\"secondsLeft\":3600," +
+                "\"durationSeconds\":7200,\"me\":{\"snId\":\"7\",\"rank\":40,\"score\":900},\"nextUsers\":[{\"snId\":\"3\",\"name\":\"Ann\"," +
+                "\"rank\":39,\"score\":950},{\"snId\":\"7\",\"rank\":40,\"score\":900}],\"highScores\":[]}");
+            FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.Tournamania }).GetAwaiter().GetResult();
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => _app.Resolve<ModulesOrchestrator>().GetByTag("TournamaniaPanelActivationController")) != null);
+
+            var request = new GetLeftSidePanelRequest(_app.Resolve<IModulesOrchestrator>().RootViewContext, 42) { ContestId = 9 };
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("BRITEVEX.Machines:LeftSidePanel", "GetLeftSidePanelPlaceHolderContent", request));
+            FeatureLogin.WaitUntil(() => request.Panels.Count == 1);
+
+            var panel = Assert.IsType<TournamaniaGamePanel>(request.Panels[0]);
+            Assert.Equal("1,200", _app.Host.Run(() => panel._playersTxt.TextLineRenderer.Text));
         }
 
         [Fact]
@@ -77,7 +105,9 @@ namespace Game.Tests
         public void Dispose()
         {
             _app.Dispose();
+            _server.Dispose();
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
             try { Directory.Delete(_root, true); } catch (IOException) { }
         }
     }

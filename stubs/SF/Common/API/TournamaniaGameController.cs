@@ -1,6 +1,7 @@
 // Stand-in for the framework's tournament panel controller (SF.Common.API.TournamaniaGameController), written from its
 // caller (125's TournamaniaPanelActivationController): the tournament panel at a machine's left side; once the contest's
-// state (InfoRequestTask) has come, the panel is made and ready; no state (no contest running), no panel.
+// state (InfoRequestTask) has come, the panel is made, shows the running contest and is ready; no state (no contest
+// running), no panel.
 using System.Threading.Tasks;
 using BRITEVEX.Games.API.Model;
 using BRITEVEX.LeftSideBar;
@@ -37,6 +38,7 @@ namespace SF.Common.API
             }
 
             _panel = UIFactory.CreateAndInitialize<TournamaniaGamePanel>();
+            _panel.ShowRunningContest(info.Contest);
             Ready(_panel);
         }
 
