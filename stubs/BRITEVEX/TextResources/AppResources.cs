@@ -118,6 +118,9 @@ namespace BRITEVEX.TextResources
 
         public static string Puzzlegame_Shiny_OutOfPicks_RoundsLeft_Plural => "{0} rounds left";
 
+        /// <summary>The out-of-picks screen's button when nothing was won (094).</summary>
+        public static string Puzzlegame_Exit => "Exit";
+
         public static string Popups_btnName_Go => "Go";
 
         public static string Popups_btnName_BackToLobby => "Back to lobby";

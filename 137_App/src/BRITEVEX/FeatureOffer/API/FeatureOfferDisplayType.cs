@@ -13,6 +13,8 @@ namespace BRITEVEX.FeatureOffer.API
         AboveUI,
         AboveUIAndImmediately,
         Popup,
-        PopupGeneral = Popup
+        PopupGeneral = Popup,
+        /// <summary>094's extra picks gems offer, shown over the game.</summary>
+        Modal,
     }
 }

@@ -20,5 +20,7 @@ namespace BRITEVEX.FeatureOffer.API
         BonusGameFlow,
         /// <summary>048's gems offer trigger.</summary>
         ElevatorMiniGameGems,
+        /// <summary>094's puzzle game out of picks.</summary>
+        PuzzleGameOut,
     }
 }

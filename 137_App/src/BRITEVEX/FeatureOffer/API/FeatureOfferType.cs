@@ -58,5 +58,7 @@ namespace BRITEVEX.FeatureOffer.API
         /// <summary>048's shiny gems offers.</summary>
         ComfortZoneBasedPuzzleGemsOffer,
         PuzzleGemsOffer,
+        /// <summary>094's gems offer for the extra picks the player lacks gems for.</summary>
+        ExtraPicksUsingGems,
     }
 }

@@ -8,8 +8,5 @@ namespace BRITEVEX.PuzzleCardGame.API
         FortuneGlam,
         FortunePuppy,
         OzarkGold,
-        ShinySlotoCity,
-        ShinyTV,
-        ShinyCelebrations,
     }
 }

@@ -5,6 +5,8 @@ namespace BRITEVEX.Payments.API.Model
     public class OptionV3
     {
         public double cost;
+        /// <summary>The price before a discount (094's extra picks show it crossed out when above 0).</summary>
+        public double oldCost;
         public long pageAttributeId;
         public CurrencyId currencyId;
         public OptionBundleV3 bundle;

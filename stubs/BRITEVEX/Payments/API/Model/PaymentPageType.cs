@@ -133,5 +133,11 @@ namespace BRITEVEX.Payments.API.Model
         /// <summary>125/Dashes' premium track page and its extended challenge spins page.</summary>
         SpecialCampaign,
         DASHING_SPIN,
+        /// <summary>094's extra picks pages (the puzzle game's own, the fortune puppy's, the ozark gold's); the gems
+        /// page a feature offer buys gems on.</summary>
+        PuzzlegamePicks,
+        PuzzlegameFortunePuppyPicks,
+        PuzzlegameOagPicks,
+        DiamondUsePayPage,
     }
 }

@@ -130,5 +130,9 @@ namespace BRITEVEX.Payments.API.Model
         /// <summary>125/Dashes' premium track bought; a game feature's own purchase (125/Dashes' extended challenge spins).</summary>
         DashesMaxPurchase,
         GameFeature,
+        /// <summary>094's extra picks bought (the puzzle game's own, the fortune puppy's, the ozark gold's).</summary>
+        PuzzlegamePicks,
+        PuzzlegameFortunePuppy,
+        PuzzlegameOzarkGold,
     }
 }

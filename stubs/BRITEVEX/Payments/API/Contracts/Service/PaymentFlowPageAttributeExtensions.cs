@@ -12,6 +12,13 @@ namespace BRITEVEX.Payments.API.Contracts.Service
             IViewContext viewContext, long pageAttributeId, double cost, TransactionSourceType sourceType, CurrencyId currencyId) =>
             paymentFlow.BuyWithSecondCurrencyInViewContext(viewContext, (int)pageAttributeId, cost, sourceType, currencyId);
 
+        /// <summary>The same purchase, as 094's extra picks ask it (withConfirmation, withResultPopup and waitForClosingWindow
+        /// name the flow's popups, which the stand-in flow does not show).</summary>
+        public static Task<SecondCurrencySpendingResultType> BuyWithSecondCurrencyInViewContext(this IPaymentFlow paymentFlow,
+            IViewContext viewContext, long pageAttributeId, double cost, TransactionSourceType sourceType, CurrencyId currencyId,
+            bool withConfirmation, bool withResultPopup, bool waitForClosingWindow) =>
+            paymentFlow.BuyWithSecondCurrencyInViewContext(viewContext, (int)pageAttributeId, cost, sourceType, currencyId);
+
         /// <summary>The same purchase, as 125/CasinoGuard's booster asks it (allowFailure, ignoreAutoPurchase and
         /// showBalanceOnSuccess name the flow's popups, which the stand-in flow does not show); a cancelled token ends
         /// the wait.</summary>

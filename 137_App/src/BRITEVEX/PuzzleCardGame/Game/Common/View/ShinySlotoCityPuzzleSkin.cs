@@ -5,11 +5,13 @@ namespace BRITEVEX.PuzzleCardGame.Game.Common.View
 
     /// <summary>
     /// The look of the ShinySlotoCity hero's puzzle game. Its scene indices, delays and flags are not in the tree: the plainest
-    /// ones are used (the first scene of each view, no delays, the plain layout) and its texts are plain ones.
+    /// ones are used (the first scene of each view, no delays, the plain layout) and its texts are plain ones. Its type
+    /// is the plain puzzle game's (FortuneGlam), the one whose extra picks are sold on the puzzle game's own payment page
+    /// (PuzzlegamePicks): the payment pages know no other for it.
     /// </summary>
     public class ShinySlotoCityPuzzleSkin : IPuzzleGameSkin
     {
-        public PuzzleGameSkinType SkinType => PuzzleGameSkinType.ShinySlotoCity;
+        public PuzzleGameSkinType SkinType => PuzzleGameSkinType.FortuneGlam;
         public int IntroSceneIndex => 0;
         public int GameSceneIndex => 0;
         public int CellSceneIndex => 0;

@@ -12,9 +12,9 @@ namespace BRITEVEX.PuzzleCardGame.Game.Minigame.Presenter
 {
     /// <summary>
     /// The minigame screen, started by PuzzleGameRootPresenter once the assets are loaded (the screen is registered in
-    /// its scope): reads the game's round from the server, skins the screen and shows it; it completes when the screen
-    /// closes. A round that cannot be read shows the error popup and completes after it. (The rounds' flow,
-    /// PuzzleMinigameFSM, stays out of the build: its state presenters are in no file.)
+    /// its scope): reads the game's round from the server, skins the screen, shows it and plays the round on it
+    /// (PuzzleMinigameFSM: intro, picks, shuffle, out of picks, complete, reward); it completes when the round ends or
+    /// the screen closes. A round that cannot be read shows the error popup and completes after it.
     /// </summary>
     public class PuzzleMinigamePresenter : PresenterBase
     {
@@ -56,6 +56,9 @@ namespace BRITEVEX.PuzzleCardGame.Game.Minigame.Presenter
             _view.InitializeSkin(_gameSkin);
             _viewContext.ShowModal(_view, DisposeToken)
                 .Then(_ => Complete(), DisposeToken);
+            AddChild<PuzzleMinigameFSM>()
+                .Observe()
+                .Then(Complete, DisposeToken);
         }
     }
 }
