@@ -13,6 +13,7 @@ using BRITEVEX.HeroGameCore.Api.Parameters;
 using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.PuzzleCardGame.API;
 using BRITEVEX.PuzzleCardGame.Game.Minigame.View;
+using BRITEVEX.PuzzleCardGame.Game.OutOfPicks.View;
 using BRITEVEX.PuzzleCardGame.HeroWidget.View;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.Widgets.API;
@@ -165,12 +166,82 @@ namespace Game.Tests
             }
         }
 
-        /// <summary>The game g-7's round (a free card whose prize is 500 coins) and its reward icons; the command sent
-        /// with the lobby's context; the minigame screen, once shown in the lobby.</summary>
-        private PuzzleMinigameView PlayedScreen(ILifetimeScope session, string command, Func<IViewContext, IPuzzleGameContext> context,
-            Action afterSent = null)
+        /// <summary>
+        /// A shiny TV game's round of one pick and one purchase: the card picked shows its 500 coins; out of picks, the
+        /// other card's prize is shown and shuffled and one more pick is offered at its page's price; bought with gems,
+        /// the round is played on and the pick bought reveals the other card's 300 coins.
+        /// </summary>
+        [Fact]
+        public async Task A_round_is_played_pick_by_pick_and_goes_on_with_the_extra_picks_bought()
         {
-            _server.Store("bonusgame/game/g-7", "{\"info\":{\"roundId\":1,\"picksLeft\":3,\"purchasesLeft\":1},\"items\":[{\"itemId\":0," +
+            _server.Store("payment_pages/v3/PuzzlegamePicks", "{\"options\":[{\"cost\":20,\"pageAttributeId\":77," +
+                "\"bundle\":{\"bundleItems\":[{\"skuData\":{\"picks\":1}}]}}]}");
+            _server.Store("second_currency/buy", "{\"result\":\"Success\"}");
+            _server.Store("bonusgame/game/g-7/0", Play(0, 1, 0, 1));
+            _server.Store("bonusgame/game/g-7/1", Play(1, 2, 0, 0));
+            using (var session = await FeatureLogin.LogIn(_app, _server))
+            {
+                var screen = PlayedScreen(session, "StartPuzzleCardGame", lobby => new PuzzleGameContext(lobby, "ShinyTvHero", "g-7"),
+                    round: Round(false));
+                _app.Host.Run(() => ((PuzzleMinigameIntroView)screen.Intro)._btn_start.Tap());
+                _server.Store("bonusgame/game/g-7", Round(true));
+
+                Pick(screen, 0, "1");
+                PuzzleGameOutOfPicksView offer = null;
+                FeatureLogin.WaitUntil(() => (offer = _app.Host.Run(() => FeatureLogin.Find<PuzzleGameOutOfPicksView>(Top(screen)))) != null);
+                Assert.Equal(("PICK 1 MORE", "+20", "500", "300"), _app.Host.Run(() => (offer._btn_PickOneMorenameBtn.TextLineRenderer.Text,
+                    offer._activateBtnPrice.TextLineRenderer.Text, Prize(screen, 0), Prize(screen, 1))));
+
+                _app.Host.Run(() => offer._btn_PickOneMore.Tap());
+                Pick(screen, 1, "1");
+                Assert.Equal(2, _server.RequestsTo("bonusgame/game/g-7/0").Count);
+                Assert.Contains("page_attribute_id=77", Assert.Single(_server.RequestsTo("second_currency/buy")).Body);
+                FeatureLogin.WaitUntil(() => _app.Host.Run(() => screen._txt_countPicks.TextLineRenderer.Text) == "0");
+            }
+        }
+
+        /// <summary>Taps the item's card once the table shows the picks left given, and waits for the pick at the server.</summary>
+        private void Pick(PuzzleMinigameView screen, int item, string picksLeft)
+        {
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => screen._txt_countPicks.TextLineRenderer.Text == picksLeft &&
+                screen.GetItemView(item) != null));
+            _app.Host.Run(() => ((PuzzleMinigameCellView)screen.GetItemView(item).Node).TouchZone.Tap());
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("bonusgame/game/g-7/" + item).Count > 0);
+        }
+
+        private static string Prize(PuzzleMinigameView screen, int item) =>
+            ((PuzzleMinigameCellView)screen.GetItemView(item).Node)._winAmount2.TextLineRenderer.Text;
+
+        private static Monosyne.Scene.V3.AbstractNode Top(Monosyne.Scene.V3.AbstractNode node)
+        {
+            while (node.Parent != null)
+                node = node.Parent;
+            return node;
+        }
+
+        /// <summary>The round of two free cards (500 and 300 coins), the first one picked or not.</summary>
+        private static string Round(bool firstPicked) =>
+            "{\"info\":{\"roundId\":1,\"picksLeft\":" + (firstPicked ? 0 : 1) + ",\"purchasesLeft\":1},\"items\":[" + Item(0, 1, firstPicked) + "," +
+            Item(1, 2, false) + "],\"combinations\":[" + Combination(1, 500) + "," + Combination(2, 300) + "]}";
+
+        /// <summary>The server's answer to a pick of the item (the card it turned and the picks and purchases left).</summary>
+        private static string Play(int item, int feature, int picksLeft, int purchasesLeft) =>
+            "{\"roundId\":1,\"selectedItems\":[" + Item(item, feature, true) + "],\"info\":{\"picksLeft\":" + picksLeft +
+            ",\"purchasesLeft\":" + purchasesLeft + "}}";
+
+        private static string Item(int id, int feature, bool selected) =>
+            "{\"itemId\":" + id + ",\"info\":{\"characteristic\":\"freePickItem\",\"feature\":" + feature + ",\"selected\":" +
+            (selected ? "true" : "false") + "}}";
+
+        private static string Combination(int feature, int coins) =>
+            "{\"combinationId\":" + feature + ",\"info\":{\"featureId\":" + feature + "},\"rewards\":[{\"type\":\"COINS\",\"value\":" + coins + "}]}";
+
+        /// <summary>The game g-7's round (by default a free card whose prize is 500 coins) and its reward icons; the command
+        /// sent with the lobby's context; the minigame screen, once shown in the lobby.</summary>
+        private PuzzleMinigameView PlayedScreen(ILifetimeScope session, string command, Func<IViewContext, IPuzzleGameContext> context,
+            Action afterSent = null, string round = null)
+        {
+            _server.Store("bonusgame/game/g-7", round ?? "{\"info\":{\"roundId\":1,\"picksLeft\":3,\"purchasesLeft\":1},\"items\":[{\"itemId\":0," +
                 "\"info\":{\"characteristic\":\"freePickItem\",\"feature\":1}}],\"combinations\":[{\"combinationId\":1,\"info\":{\"featureId\":1}," +
                 "\"rewards\":[{\"type\":\"COINS\",\"value\":500}]}]}");
             _server.Store("assets", "[{\"id\":\"7\",\"data\":[{\"name\":\"extraPicks\",\"type\":2,\"data\":\"http://localhost/picks.png\"}]}," +
