@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Autofac;
+using BRITEVEX.Contracts.Session;
 using BRITEVEX.ElevatorMiniGame.Api.Model;
 using BRITEVEX.ElevatorMiniGame.Api.Parameters;
 using BRITEVEX.EventBusExtensions.Commands;
@@ -16,6 +17,7 @@ using BRITEVEX.PuzzleCardGame.Game.Minigame.View;
 using BRITEVEX.PuzzleCardGame.Game.OutOfPicks.View;
 using BRITEVEX.PuzzleCardGame.HeroWidget.View;
 using BRITEVEX.Segmentation.API;
+using BRITEVEX.Viper.Extensions.GemsBalance.View;
 using BRITEVEX.Widgets.API;
 using EventBus;
 using EventBus.Extensions.RemoteApi;
@@ -47,7 +49,7 @@ namespace Game.Tests
 
         public PuzzleCardGameTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.PuzzleCardGame");
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.PuzzleCardGame", "BRITEVEX.Viper.Extensions.GemsBalance");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
@@ -179,7 +181,7 @@ namespace Game.Tests
             _server.Store("second_currency/buy", "{\"result\":\"Success\"}");
             _server.Store("bonusgame/game/g-7/0", Play(0, 1, 0, 1));
             _server.Store("bonusgame/game/g-7/1", Play(1, 2, 0, 0));
-            using (var session = await FeatureLogin.LogIn(_app, _server))
+            using (var session = await FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.PagingWallet_GemsOnSaleV3 }))
             {
                 var screen = PlayedScreen(session, "StartPuzzleCardGame", lobby => new PuzzleGameContext(lobby, "ShinyTvHero", "g-7"),
                     round: Round(false));
@@ -191,6 +193,7 @@ namespace Game.Tests
                 FeatureLogin.WaitUntil(() => (offer = _app.Host.Run(() => FeatureLogin.Find<PuzzleGameOutOfPicksView>(Top(screen)))) != null);
                 Assert.Equal(("PICK 1 MORE", "+20", "500", "300"), _app.Host.Run(() => (offer._btn_PickOneMorenameBtn.TextLineRenderer.Text,
                     offer._activateBtnPrice.TextLineRenderer.Text, Prize(screen, 0), Prize(screen, 1))));
+                Assert.NotNull(_app.Host.Run(() => FeatureLogin.Find<GemsBalanceView>(offer.GemsIndicatorHolder)));
 
                 _app.Host.Run(() => offer._btn_PickOneMore.Tap());
                 Pick(screen, 1, "1");

@@ -26,6 +26,8 @@ using SF.Common.Time;
 using SF.Common.View;
 using BRITEVEX.Viper;
 using BRITEVEX.Viper.Extensions;
+using BRITEVEX.Viper.Extensions.GemsBalance.Presenter;
+using BRITEVEX.Viper.Extensions.GemsBalance.View;
 
 namespace BRITEVEX.PuzzleCardGame.Bootstrap
 {
@@ -106,6 +108,14 @@ namespace BRITEVEX.PuzzleCardGame.Bootstrap
             builder.RegisterType<ExtraInfoBubblePresenter>();
             builder.RegisterType<PuzzleGameExtraAssetsInteractor>().As<IPuzzleGameExtraAssetsInteractor>();
             builder.RegisterType<PuzzleCardGameRootController>();
+            builder.RegisterType<GemsBalancePresenter>();
+            builder.Register(c =>
+            {
+                // The gems balance the offer shows (where gems are on sale) in its view's gems indicator holder.
+                var gemsBalanceView = c.Resolve<UIFactory>().CreateAndInitialize<GemsBalanceView>();
+                ((PuzzleGameOutOfPicksView)c.Resolve<IPuzzleGameOutOfPicksView>()).GemsIndicatorHolder.AddChild(gemsBalanceView);
+                return gemsBalanceView;
+            }).As<IGemsBalanceView>().ExternallyOwned();
             builder.RegisterType<ScheduledOverlay>().As<IScheduledOverlay>();
             builder.RegisterType<DelayWrapper>().As<IDelayWrapper>();
 
