@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Autofac;
 using BRITEVEX.EventBusExtensions.Commands;
+using BRITEVEX.Games.API.Command.LaunchGame;
 using BRITEVEX.Games.API.Games;
 using BRITEVEX.Games.API.Model;
 using BRITEVEX.Segmentation.API;
@@ -20,6 +21,8 @@ using BRITEVEX.WheelOfStarsV2.Api.Model;
 using BRITEVEX.Recovery.Api.EventBusParams;
 using DynamicConfig;
 using EventBus;
+using EventBus.Extensions;
+using EventBus.Extensions.Commands;
 using Server;
 using SF.Common.GameState;
 using SF.Common.UI;
@@ -50,7 +53,12 @@ namespace Game.Tests
             FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.WheelOfStarsV2", "BRITEVEX.SlotoCardsV2", "BRITEVEX.CommonViews", "SF.Common", "Core.Utils");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
-            _app = TestApp.Start();
+            // A machine launch is kept here, as the machines activity (no file of the tree binds "LaunchGame") would answer it.
+            _app = TestApp.Start(beforeStart: b =>
+            {
+                b.RegisterType<MachinesStandInBinder>().As<IEventBusCommandsBinder>().SingleInstance();
+                b.RegisterType<LaunchGameCommand>().As<IEventBusCommand>().AsSelf();
+            });
             _app.Resolve<DynamicConfigStore>().Set("stage_data:wheel_of_stars_service_path", _server.BaseUrl + "wos/");
             _app.Resolve<DynamicConfigStore>().Set("stage_data:collectibles_server_path", _server.BaseUrl + "collectibles/");
             _app.Resolve<DynamicConfigStore>().Set("wos2:asset_id_prefix", "wos2_");
@@ -239,6 +247,43 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _opened.IsCompleted);
             Assert.Null(_app.Host.Run(() => FeatureLogin.Find<ErrorPopup>(ViewContext().View)));
         }
+
+        [Fact]
+        public async Task A_wild_card_prize_of_a_known_machine_opens_that_machine_once_the_wheel_is_closed()
+        {
+            _app.Resolve<IGamesProvider>().GamesRepository.UpdateMachinesByType(new[] { new MachineModel(new MachineDto { id = 42, name = "Sevens" }) }, "lobby");
+            _server.Store("wos/collect", "{\"rewardId\":\"r-1\",\"bonusIds\":[]}");
+            var win = await PlayRound(",{\"skuId\":\"WildCard\",\"skuData\":{\"machine\":42}}");
+
+            _app.Host.Run(() => win._collectBtn.Tap());
+
+            FeatureLogin.WaitUntil(() => Launched.Contains((42, GameLaunchSource.FromWheelOfStars)));
+            Assert.True(_opened.IsCompleted);
+        }
+
+        private class MachinesStandInBinder : GenericCommandBinder
+        {
+            public MachinesStandInBinder(IEventBusSubscriber subscriber) : base(subscriber, "BRITEVEX.Machines:MachinesActivity")
+            {
+                Bind("LaunchGame").To<LaunchGameCommand>().Build();
+            }
+        }
+
+        private class LaunchGameCommand : EventBusCommand<LaunchGameParams>
+        {
+            public LaunchGameCommand(ResponseWithTopic responseWithTopic, IEventBusService busService) : base(responseWithTopic, busService)
+            {
+            }
+
+            protected override Task ProcessCommand(LaunchGameParams launch)
+            {
+                Launched.Add((launch.GameIconViewModel.GameModel.GameId, launch.LaunchSource));
+                return Task.CompletedTask;
+            }
+        }
+
+        private static readonly System.Collections.Concurrent.ConcurrentBag<(int, GameLaunchSource)> Launched =
+            new System.Collections.Concurrent.ConcurrentBag<(int, GameLaunchSource)>();
 
         [Fact]
         public async Task A_wheel_whose_state_comes_empty_from_the_server_shows_the_error_popup_whose_ok_ends_it()

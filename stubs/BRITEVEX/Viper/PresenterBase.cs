@@ -2,7 +2,8 @@
 // presentation (a feature's flow of popups and work). Initializing runs OnInitialize; a failure there ends the
 // presenter with that failure. Complete ends it (with a result for PresenterBase<TResult>; the result's default when
 // Complete is given none) and disposes it: DisposeToken
-// is cancelled, its children are disposed, OnDispose runs and the lifetime scope it was made in ends. A child
+// is cancelled, its children are disposed, OnDispose runs and the lifetime scope it was made in ends (once the work
+// running on the presentation's scheduler is done, when it completed itself). A child
 // (AddChild) is made in its own lifetime scope below the parent's, tagged with the child's type (so a registration
 // InScopeOf that type is one per child, and is the one its services resolve to there); the values given to it go to its constructor as their declared types (a
 // configuration given registers its values in the child's scope, for the children below it too); it is
@@ -108,8 +109,14 @@ namespace BRITEVEX.Viper
         {
             if (IsDisposed || !complete())
                 return;
+            _scopeEndsAfterCompleting = true;
             Dispose();
         }
+
+        // A presenter that completes itself may still send a command through its scope's proxy right after Complete
+        // (114's root opens the won machine, 125's XHunt milestone popup opens the arena): its scope ends on the
+        // presentation's scheduler, once the work running now is done.
+        private bool _scopeEndsAfterCompleting;
 
         protected TaskCompletionSource<object> Completion => _completion;
 
@@ -232,7 +239,10 @@ namespace BRITEVEX.Viper
             {
                 // Disposed before it completed: whoever waits for it learns it ended without a result.
                 _completion.TrySetCanceled();
-                _scope?.Dispose();
+                if (_scopeEndsAfterCompleting && _scope != null)
+                    Task.Factory.StartNew(_scope.Dispose, CancellationToken.None, TaskCreationOptions.None, Scheduler);
+                else
+                    _scope?.Dispose();
             }
         }
     }
