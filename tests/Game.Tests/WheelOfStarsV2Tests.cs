@@ -8,6 +8,7 @@ using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.Games.API.Command.LaunchGame;
 using BRITEVEX.Games.API.Games;
 using BRITEVEX.Games.API.Model;
+using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.TextResources;
 using BRITEVEX.Viper.Extensions.ErrorHandlingV2.View;
@@ -24,6 +25,9 @@ using EventBus;
 using EventBus.Extensions;
 using EventBus.Extensions.Commands;
 using Server;
+using BRITEVEX.Contracts.Session;
+using Monosyne.Scene.V3;
+using SF.Common.Controllers.Infra;
 using SF.Common.GameState;
 using SF.Common.UI;
 using SF.Common.View.Communication;
@@ -35,7 +39,9 @@ namespace Game.Tests
     /// 114 in the started program: the wheel of stars answers the "BRITEVEX.WheelOfStarsV2" commands that the card
     /// album sends (through the command proxy, in the signed-in session): whether a collection's wheel may be spun,
     /// and opening the wheel for a collection, both only while the feature is on; and, once signed in, it asks for the
-    /// unfinished wheels when the recovery lists them and the arena has loaded.
+    /// unfinished wheels when the recovery lists them and the arena has loaded. A round is played and its prizes collected:
+    /// a won machine opened (the machines activity's launch is kept by a test binder), a won pachinko board (Balinko) played
+    /// by 125's Pachinko once a machine is open.
     /// </summary>
     [Collection("App")]
     public sealed class WheelOfStarsV2Tests : IDisposable
@@ -50,7 +56,7 @@ namespace Game.Tests
 
         public WheelOfStarsV2Tests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.WheelOfStarsV2", "BRITEVEX.SlotoCardsV2", "BRITEVEX.CommonViews", "SF.Common", "Core.Utils");
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.WheelOfStarsV2", "BRITEVEX.SlotoCardsV2", "BRITEVEX.CommonViews", "SF.Common", "Core.Utils", "BRITEVEX.Pachinko");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             // A machine launch is kept here, as the machines activity (no file of the tree binds "LaunchGame") would answer it.
@@ -62,11 +68,12 @@ namespace Game.Tests
             _app.Resolve<DynamicConfigStore>().Set("stage_data:wheel_of_stars_service_path", _server.BaseUrl + "wos/");
             _app.Resolve<DynamicConfigStore>().Set("stage_data:collectibles_server_path", _server.BaseUrl + "collectibles/");
             _app.Resolve<DynamicConfigStore>().Set("wos2:asset_id_prefix", "wos2_");
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:pachinko_service_path", _server.BaseUrl + "pachinko/");
         }
 
-        private async Task SignIn(bool featureOn = true) =>
+        private async Task SignIn(bool featureOn = true, params GameFeature[] segments) =>
             _session = featureOn
-                ? await FeatureLogin.LogIn(_app, _server, GameFeatureString.WheelOfStarsV2)
+                ? await FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, segments, GameFeatureString.WheelOfStarsV2)
                 : await FeatureLogin.LogIn(_app, _server);
 
         private Task<object> Send(string name, object context) =>
@@ -167,13 +174,13 @@ namespace Game.Tests
         /// reach is spun (its start, loop and stop: the scene's events, raised here) and stops on the server's wedge
         /// (the spin's answer, with these final rewards); the winning screen, once shown.
         /// </summary>
-        private async Task<WOSWinningSceenView> PlayRound(string extraRewards)
+        private async Task<WOSWinningSceenView> PlayRound(string extraRewards, params GameFeature[] segments)
         {
             StoreWheel();
             _server.Store("wos/spin", "{\"gameFinished\":true,\"previousWheels\":[{\"index\":1,\"id\":1,\"wheelType\":\"REGULAR\",\"winningWedge\":1," +
                 "\"wedges\":[{\"index\":0,\"multiplier\":1,\"rewards\":[]},{\"index\":1,\"multiplier\":2,\"rewards\":[]}]}],\"nextWheels\":[]," +
                 "\"finalRewards\":{\"extraRewards\":[{\"skuId\":\"RegularReward\",\"skuData\":{\"amount\":25000}}" + extraRewards + "]}}");
-            await SignIn();
+            await SignIn(true, segments);
             var view = ((SF.Common.View.ViewContext)Lobby()).View;
             _opened = _app.Host.Run(() => Send("OpenWOS", new WOSContext(ViewContext(), 3)));
             WOSTitleScreenView title = null;
@@ -259,6 +266,38 @@ namespace Game.Tests
 
             FeatureLogin.WaitUntil(() => Launched.Contains((42, GameLaunchSource.FromWheelOfStars)));
             Assert.True(_opened.IsCompleted);
+        }
+
+        [Fact]
+        public async Task A_balinko_prize_is_played_on_its_pachinko_board_once_a_machine_is_open()
+        {
+            _server.Store("wos/collect", "{\"rewardId\":\"r-1\",\"bonusIds\":[]}");
+            var win = await PlayRound(",{\"skuId\":\"Balinko\",\"skuData\":{\"boardId\":\"b-7\"}}", GameFeature.Pachinko, GameFeature.PachinkoEnabled);
+            var orchestrator = _session.Resolve<ModulesOrchestrator>();
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => orchestrator.GetByTag("PachinkoRootController")) != null);
+
+            _app.Host.Run(() => win._collectBtn.Tap());
+            FeatureLogin.WaitUntil(() => _opened.IsCompleted);
+            Assert.Empty(_server.RequestsTo("pachinko/start"));
+
+            // A machine opened: its slot controller bound to its tag as 064's SlotCompositeController does, and the slot ready.
+            _app.Host.Run(() =>
+            {
+                var screen = new ContainerNode(_app.Game) { Id = "slot" };
+                screen.Initialize();
+                var slot = new SlotController();
+                slot.SetViewContext(new SF.Common.View.ViewContext(screen, "slot"));
+                slot.Start();
+                orchestrator.BindControllerToTag(slot, "SlotController");
+                _session.Resolve<IEventBusService>().Publish("BRITEVEX.Machines:SlotActivities", "SlotReady", 15);
+            });
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("pachinko/start").Any());
+            var start = _server.RequestsTo("pachinko/start").Single();
+            Assert.Contains("boardId=b-7", start.Body + start.Query);
+        }
+
+        private sealed class SlotController : ControllerBase
+        {
         }
 
         private class MachinesStandInBinder : GenericCommandBinder
