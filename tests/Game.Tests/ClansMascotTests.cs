@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Autofac;
+using BRITEVEX.Clans.Arena.Navigation.View;
 using BRITEVEX.ClansMascot.Character.ItemList.View;
 using BRITEVEX.ClansMascot.Character.Tutorial.View;
 using BRITEVEX.ClansMascot.Character.Tutorial.ByeTutorial.View;
@@ -302,10 +303,13 @@ namespace Game.Tests
 
             _app.Host.Run(() => _app.Resolve<IEventBusService>().PublishSimple("BRITEVEX.Clans", "OpenMascotItemsPage"));
 
-            // The arena opens on the MascotItems page (offered: the mascot runs for the clan), whose mascot runs its items page
-            // (the only flow that reads the props payment page).
-            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Clans.Arena.Navigation.View.ClanNavigationPopup>(root)) != null);
-            FeatureLogin.WaitUntil(() => _server.RequestsTo("payment_pages/v3/ClansMascotPropsBuyPageV2").Count == 1);
+            // The arena opens on the MascotItems page (offered: the mascot runs for the clan), where the mascot shows its items
+            // with the props payment page's prices.
+            ClanNavigationPopup arena = null;
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => arena = FeatureLogin.Find<ClanNavigationPopup>(root)) != null);
+            ClansMascotListItem item = null;
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => item = FeatureLogin.Find<ClansMascotListItem>(arena)) != null);
+            Assert.Equal("50", _app.Host.Run(() => item._extendBuyTxt.TextRenderer.Text));
         }
 
         /// <summary>The clan's hat is won (its milestone reached); its extended look sells on the mascot's props page for 50 gems.</summary>

@@ -3,7 +3,8 @@
 // ("Authenticated") scope, starts there the registered feature modules that the player's flags allow and the modules
 // that start whatever the flags, each once per session, and holds their root controllers under its own started root controller (GetByTag finds one by its name). When the session's scope ends,
 // the feature controllers are stopped and disposed, on the game thread, and the modules may start again in the next
-// session. Its root view context is found by its id (IViewContextProvider) as the others are.
+// session. Its root view context is found by its id (IViewContextProvider) as the others are; its node is on the screen's
+// (the machine view context's) node.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -40,6 +41,8 @@ namespace BRITEVEX.Orchestrator.Registration
             _scope = scope;
             _threadEnvironment = threadEnvironment;
             RootViewContext = new ModulesRootViewContext(scope.ResolveOptional<Monosyne.Game>());
+            // The arena's root is on the screen, as the screen's views are: a view looked up in the screen's view finds it.
+            scope.ResolveOptional<SF.Common.View.IObservableMachineViewContext>()?.ViewContext.View.AddChild(((SF.Common.View.ViewContext)RootViewContext).View);
             _rootController.Start();
             // Found by its id as the other view contexts are, so that a feature asked on the bus by a feature root
             // controller opens its views there.

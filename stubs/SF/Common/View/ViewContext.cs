@@ -10,6 +10,7 @@
 // back to it (ViewContext.Machines.cs).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Core;
@@ -79,8 +80,9 @@ namespace SF.Common.View
 
         public bool IsLocked => _given != null ? _given.IsLocked : _lock.CurrentCount == 0 || _heldGate?.CurrentCount == 0;
 
-        /// <summary>The views shown on this node now, the last shown last.</summary>
-        public IReadOnlyList<AbstractNode> ShownViews => View.Children;
+        /// <summary>The views shown on this node now, the last shown last (the modules orchestrator's root, placed on the
+        /// screen's node, is not one).</summary>
+        public IReadOnlyList<AbstractNode> ShownViews => View.Children.Where(c => c.Id != "ModulesRoot").ToList();
 
         public async Task<OperationResult<T>> Show<T, TContentScene>(IContentViewWithResult<T, TContentScene> contentViewWithResult,
             CancellationToken cancellationToken, IShowingBehavior<AbstractNode> showingBehavior = null)
