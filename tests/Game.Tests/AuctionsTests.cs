@@ -140,11 +140,12 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void A_first_auction_entered_in_a_machine_shows_its_intro_welcome_and_next_challenge()
+        public void A_first_auction_entered_in_a_machine_shows_its_intro_welcome_and_next_challenge_whose_decline_offers_an_alternative_item()
         {
             _server.Store("time_challenges/auctions/single", "{\"id\":\"c-1\",\"laneId\":\"l-1\",\"runId\":\"r-1\",\"assetKeys\":[\"rules\"],\"status\":\"InProgress\"," +
                 "\"ttl\":60000,\"state\":{\"progress\":0,\"eventsCount\":0},\"goal\":{\"target\":10,\"conditions\":{\"spins\":20}}}");
-            StartInTheLobby(ApplicationState.Machine, Info.Replace("\"collected\":1", "\"collected\":0"));
+            _server.Store("auctions/items/alternative", Info.Replace("vase", "lamp"));
+            StartInTheLobby(ApplicationState.Machine, Info.Replace("\"collected\":1", "\"collected\":0,\"offerAlternative\":true"));
             var view = ((SF.Common.View.ViewContext)_app.Host.Run(() => _app.Resolve<IObservableViewContext>().ViewContext)).View;
             while (view.Parent != null)
                 view = view.Parent;
@@ -170,6 +171,82 @@ namespace Game.Tests
                 }
                 return popup != null;
             }), 20000);
+
+            // The exclusive item is declined: an alternative item is asked for, and its challenge shown.
+            _app.Host.Run(() => popup._disagreeBtn.Tap());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<AuctionsChallengePopup>(view) is { } next && next != popup), 20000);
+            Assert.Single(_server.RequestsTo("auctions/items/alternative"));
+        }
+
+        [Fact]
+        public void A_ready_auction_resumed_in_the_lobby_is_played_past_its_cash_or_smash_offer_and_its_win_collected_with_the_trader_status()
+        {
+            const string coins = "{\"skuId\":0,\"data\":{\"amount\":600000},\"multipliers\":[]}";
+            _server.Store("auctions/game/info", "{\"flowId\":3,\"price\":500000,\"offer\":{\"baseCoins\":300000,\"extraCoins\":0,\"rewards\":[" + coins + "]}}");
+            _server.Store("auctions/game/play", "{\"bidders\":5,\"initialBid\":1000,\"auctionCoins\":600000,\"extraCoins\":0,\"winType\":0,\"rewards\":[" + coins +
+                ",{\"skuId\":200015,\"data\":{\"traderLevel\":1,\"coinsMultiplier\":1.1},\"multipliers\":[]}]}");
+            _server.Store("media/auctions/flows/animation_3.json", "{\"biddingAnimation\":[{\"duration\":10,\"bidderNumber\":1,\"bidPercent\":100}]," +
+                "\"auctioneerAnimation\":[],\"auctioneerSounds\":[]}");
+            _server.Store("auctions/game/finish", Info);
+            StartInTheLobby(ApplicationState.Lobby, Info.Replace("Collecting", "Ready"));
+            var view = ((SF.Common.View.ViewContext)_app.Host.Run(() => _app.Resolve<IObservableViewContext>().ViewContext)).View;
+            while (view.Parent != null)
+                view = view.Parent;
+
+            // The lobby's recovery shows the main screen: the offer is turned down ("auction it"), the bidding is played, the
+            // win collected (the auction finished on the server), then the trader status the win brought is shown.
+            var offered = false;
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() =>
+            {
+                var offer = FeatureLogin.Find<AuctionsCashOrSmashOfferPopup>(view);
+                offered |= offer != null;
+                offer?._btnAuctionIt.Tap();
+                FeatureLogin.Find<AuctionsWinningScreen>(view)?._collectBtn.Tap();
+                return FeatureLogin.Find<AuctionsTraderStatusPopup>(view) != null;
+            }), 30000);
+            Assert.True(offered);
+            Assert.Single(_server.RequestsTo("auctions/game/play"));
+            Assert.Single(_server.RequestsTo("auctions/game/finish"));
+        }
+
+        [Fact]
+        public void An_item_collected_in_a_machine_is_shown_put_in_the_inventory_and_followed_by_the_next_challenge()
+        {
+            _server.Store("time_challenges/auctions/single", "{\"id\":\"c-1\",\"laneId\":\"l-1\",\"runId\":\"r-1\",\"assetKeys\":[\"rules\"],\"status\":\"InProgress\"," +
+                "\"ttl\":60000,\"state\":{\"progress\":0,\"eventsCount\":0},\"goal\":{\"target\":10,\"conditions\":{\"spins\":20}}}");
+            _server.Store("auctions/items/collected", "{\"items\":[{\"id\":\"vase\",\"assetId\":\"12\",\"rarity\":2,\"extraMultiplier\":0}]}");
+            StartInTheLobby(ApplicationState.Machine);
+            var view = ((SF.Common.View.ViewContext)_app.Host.Run(() => _app.Resolve<IObservableViewContext>().ViewContext)).View;
+            while (view.Parent != null)
+                view = view.Parent;
+            // The machine is entered (again, as the widget's test does) until its flows ask for the challenge.
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() =>
+                {
+                    _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Resume;
+                    _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Machine;
+                });
+                System.Threading.Thread.Sleep(1000);
+                return _server.RequestsTo("time_challenges/auctions/single").Any();
+            }, 30000);
+
+            // A spin collects the vase: the server tells of it. Its popup and the inventory's are closed by their buttons.
+            _server.Push("messaging", "{\"id\":\"i-1\",\"type\":\"auctions.items\",\"payload\":{\"item\":{\"id\":\"vase\",\"assetId\":\"12\",\"rarity\":2," +
+                "\"extraMultiplier\":0},\"offerBoostExtraMultiplier\":0}}");
+            bool received = false, inventory = false;
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() =>
+            {
+                var item = FeatureLogin.Find<AuctionsItemReceivedPopup>(view);
+                received |= item != null;
+                item?._closeBtn.Tap();
+                var items = FeatureLogin.Find<AuctionsInventoryPopup>(view);
+                inventory |= items != null;
+                items?._closeBtn.Tap();
+                return FeatureLogin.Find<AuctionsChallengePopup>(view) != null;
+            }), 30000);
+            Assert.True(received && inventory);
+            Assert.Single(_server.RequestsTo("auctions/items/collected"));
         }
 
         private sealed class Registrator : IWidgetRegistrator
