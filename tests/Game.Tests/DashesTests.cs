@@ -193,6 +193,35 @@ namespace Game.Tests
             Assert.Contains("rewardId=bank-1", Assert.Single(_server.RequestsTo("collect")).Query);
         }
 
+        [Fact]
+        public void DashMaxIsBoughtFromTheArenasPurchasePanelInTheStore()
+        {
+            Android.BillingClient.Api.PlayBillingStandIn.Reset();
+            Android.BillingClient.Api.PlayBillingStandIn.AddProduct("dash_max", "inapp", "$4.99", "USD");
+            Android.BillingClient.Api.PlayBillingStandIn.PayNextPurchase();
+            _server.Store("payment_pages/SpecialCampaign", "{\"cardHolders\":[{\"positionId\":0,\"cards\":[{\"type\":\"Coins\",\"options\":[{\"optionId\":5," +
+                "\"pageAttributeId\":45,\"paymentPageId\":9,\"cost\":4.99,\"currencyId\":1,\"mobileProductName\":\"dash_max\"}]}]}]}");
+            _server.Store("transaction/create", "{\"result\":\"OK\",\"transactionId\":\"tx-1\"}");
+            _server.Store("purchase/verify", "{\"result\":\"OK\"}");
+            // The bar's state as its service reads it before the purchase: not bought yet.
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:challenges_points_server_path", _server.BaseUrl + "points/");
+            _server.Store("points/dashes/state", "{\"points\":150,\"ttl\":3600000,\"purchased\":false,\"assetId\":\"bar-1\",\"rewards\":[" +
+                "{\"points\":100,\"bundle\":\"b1\",\"type\":\"Free\",\"collected\":false,\"reward\":\"r-1\"}]}");
+            SignInWithARunningChallenge();
+            OpenArena();
+
+            // The bar's purchase panel opens the DashMax popup, whose buy button buys it in the store.
+            BRITEVEX.Dashes.Bar.View.PurchasePanel.DashesBarPurchasePanelView panel = null;
+            FeatureLogin.WaitUntil(() => (panel = Find<BRITEVEX.Dashes.Bar.View.PurchasePanel.DashesBarPurchasePanelView>()) != null);
+            _app.Host.Run(() => panel._purchaseRewardBtn.Tap());
+            BRITEVEX.Dashes.Bar.View.PurchasePopup.DashesBarPurchasePopupView popup = null;
+            FeatureLogin.WaitUntil(() => (popup = Find<BRITEVEX.Dashes.Bar.View.PurchasePopup.DashesBarPurchasePopupView>()) != null);
+            _app.Host.Run(() => popup._buyBtn.Tap());
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("purchase/verify").Any() && Find<BRITEVEX.Dashes.Bar.View.PurchasePopup.DashesBarPurchasePopupView>() == null);
+            Assert.Contains("DashesMaxPurchase", _server.RequestsTo("purchase/verify").Single().Body);
+        }
+
         public void Dispose()
         {
             if (_session != null)
