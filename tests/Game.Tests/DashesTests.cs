@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using Autofac;
+using BRITEVEX.Dashes.Bar.View.RewardsScroll.ScrollItem;
 using BRITEVEX.Dashes.Contracts;
 using BRITEVEX.Dashes.MachineIcon.View;
 using BRITEVEX.Dashes.RegularChallenges.View.Arena;
@@ -192,6 +193,31 @@ namespace Game.Tests
             });
             Assert.Contains("rewardId=bank-1", Assert.Single(_server.RequestsTo("collect")).Query);
         }
+
+        [Fact]
+        public void AReachedMilestonesRewardTappedInTheBarsScrollIsCollectedAndShown()
+        {
+            _server.Store("collect", "{\"rewardResults\":[{\"skuId\":\"0\",\"statusCode\":0,\"data\":{\"amount\":5000}}]}");
+            SignInWithARunningChallenge();
+            OpenArena();
+
+            // The bar's scroll item of the 100-point milestone (passed at 150 points): its free reward is tapped.
+            DashesBarScrollItemView item = null;
+            FeatureLogin.WaitUntil(() => (item = _app.Host.Run(() => Items(((ViewContext)_app.Resolve<IObservableViewContext>().ViewContext).View)
+                .FirstOrDefault(i => i.CurrentModel?.FreeReward.RewardId == "r-1"))) != null);
+            _app.Host.Run(() =>
+            {
+                item._freemiumRewardItem.Touch(new Monosyne.Events.TouchEvent());
+                item._freemiumRewardItem.Touch(new Monosyne.Events.UpEvent());
+            });
+
+            FeatureLogin.WaitUntil(() => Find<DashesCollectPopup>() != null);
+            Assert.Contains("rewardId=r-1", Assert.Single(_server.RequestsTo("collect")).Query);
+        }
+
+        private static System.Collections.Generic.IEnumerable<DashesBarScrollItemView> Items(Monosyne.Scene.V3.AbstractNode node) =>
+            (node is DashesBarScrollItemView item ? new[] { item } : Enumerable.Empty<DashesBarScrollItemView>())
+            .Concat((node as Monosyne.Scene.V3.ContainerNode)?.Children.SelectMany(Items) ?? Enumerable.Empty<DashesBarScrollItemView>());
 
         [Fact]
         public void DashMaxIsBoughtFromTheArenasPurchasePanelInTheStore()
