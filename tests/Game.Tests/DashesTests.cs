@@ -164,6 +164,33 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AFailedChallengesSpinsAreExtendedWithGemsFromItsTooltipInAMachine()
+        {
+            _server.Store("payment_pages/DASHING_SPIN", "{\"cardHolders\":[{\"positionId\":0,\"cards\":[{\"type\":\"Coins\",\"options\":[{\"optionId\":6," +
+                "\"pageAttributeId\":77,\"paymentPageId\":9,\"cost\":20,\"currencyId\":2}]}]}]}");
+            _server.Store("second_currency/buy", "{\"result\":\"Purchased\"}");
+            // The running challenge has failed (out of spins), and may be extended.
+            StoreARunningChallenge(_server);
+            _server.Push("messaging", "{\"id\":\"c2\",\"type\":\"challenges\",\"payload\":{\"ttl\":3600000,\"expiry\":\"e1\",\"challenges\":[" +
+                "{\"id\":1,\"order\":1,\"status\":4,\"extendable\":true,\"assetKeys\":[\"dash-1\"],\"achievementId\":\"a1\",\"rewardId\":\"\",\"bundleId\":\"b1\"}]}}");
+            SignIn(GameFeatureString.Dashes);
+            _app.Host.Run(() => _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Machine);
+
+            // The machine's icon, showing the failed challenge at 80%, has its offer prepared, then is tapped for the tooltip.
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => _app.Resolve<IEventBusService>().PublishRequestWithoutResponseSafe("BRITEVEX.Dashes.RegularChallenges",
+                "PrepareExtendedSpinsPaymentPageData", new BRITEVEX.Dashes.RegularChallenges.Contracts.ExtendedSpinsPageRequestDto { Progress = 80 })) != null &&
+                _server.RequestsTo("payment_pages/DASHING_SPIN").Any());
+            BRITEVEX.Dashes.RegularChallenges.View.ExtraSpinsTooltip.DashesRegularChallengesExtendedSpinsTooltip tooltip = null;
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => _app.Resolve<IEventBusService>().PublishRequestWithoutResponseSafe("BRITEVEX.Dashes.RegularChallenges",
+                "HandleExtendedSpins", new BRITEVEX.Dashes.RegularChallenges.Contracts.ExtendedSpinsRequestDto { X = 10, Y = 20 })) != null &&
+                (tooltip = Find<BRITEVEX.Dashes.RegularChallenges.View.ExtraSpinsTooltip.DashesRegularChallengesExtendedSpinsTooltip>()) != null);
+            _app.Host.Run(() => tooltip._playForGemsBtn.Tap());
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("second_currency/buy").Any());
+            Assert.Contains("page_attribute_id=77", _server.RequestsTo("second_currency/buy").Single().Body);
+        }
+
+        [Fact]
         public void AFinishedSuperChallengeIsCollectedWhenItsTimeIsUp()
         {
             _server.Store("time_challenges/super-dash/single", "{\"id\":\"sc-1\",\"laneId\":\"l-1\",\"runId\":\"r-1\",\"assetKeys\":[\"sd-1\"],\"status\":\"Finished\"," +
