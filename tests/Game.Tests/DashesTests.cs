@@ -191,6 +191,25 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AChallengeFinishedInAMachineHasItsRewardCollectedAndShown()
+        {
+            _server.Store("collect", "{\"rewardResults\":[{\"skuId\":\"0\",\"statusCode\":0,\"data\":{\"amount\":5000}}]}");
+            _server.Store("active", "[{\"rewardId\":\"rc-1\",\"bundleId\":\"b1\"}]");
+            SignInWithARunningChallenge();
+            _app.Host.Run(() => _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Machine);
+
+            // A spin finishes the challenge: the server tells of it with its reward (again, until the machine's flows have it).
+            FeatureLogin.WaitUntil(() =>
+            {
+                _server.Push("messaging", "{\"id\":\"" + Guid.NewGuid() + "\",\"type\":\"challenges\",\"payload\":{\"ttl\":3600000,\"expiry\":\"e1\",\"challenges\":[" +
+                    "{\"id\":1,\"order\":1,\"status\":3,\"assetKeys\":[\"dash-1\"],\"achievementId\":\"a1\",\"rewardId\":\"rc-1\",\"bundleId\":\"b1\"}]}}");
+                System.Threading.Thread.Sleep(300);
+                return Find<DashesCollectPopup>() != null;
+            });
+            Assert.Contains("rewardId=rc-1", Assert.Single(_server.RequestsTo("collect")).Query);
+        }
+
+        [Fact]
         public void AFinishedSuperChallengeIsCollectedWhenItsTimeIsUp()
         {
             _server.Store("time_challenges/super-dash/single", "{\"id\":\"sc-1\",\"laneId\":\"l-1\",\"runId\":\"r-1\",\"assetKeys\":[\"sd-1\"],\"status\":\"Finished\"," +
