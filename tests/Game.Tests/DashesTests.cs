@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using Autofac;
+using BRITEVEX.Dashes.Bar.View.RewardsScroll.ScrollItem;
 using BRITEVEX.Dashes.Contracts;
 using BRITEVEX.Dashes.MachineIcon.View;
 using BRITEVEX.Dashes.RegularChallenges.View.Arena;
@@ -163,6 +164,52 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AFailedChallengesSpinsAreExtendedWithGemsFromItsTooltipInAMachine()
+        {
+            _server.Store("payment_pages/DASHING_SPIN", "{\"cardHolders\":[{\"positionId\":0,\"cards\":[{\"type\":\"Coins\",\"options\":[{\"optionId\":6," +
+                "\"pageAttributeId\":77,\"paymentPageId\":9,\"cost\":20,\"currencyId\":2}]}]}]}");
+            _server.Store("second_currency/buy", "{\"result\":\"Purchased\"}");
+            // The running challenge has failed (out of spins), and may be extended.
+            StoreARunningChallenge(_server);
+            _server.Push("messaging", "{\"id\":\"c2\",\"type\":\"challenges\",\"payload\":{\"ttl\":3600000,\"expiry\":\"e1\",\"challenges\":[" +
+                "{\"id\":1,\"order\":1,\"status\":4,\"extendable\":true,\"assetKeys\":[\"dash-1\"],\"achievementId\":\"a1\",\"rewardId\":\"\",\"bundleId\":\"b1\"}]}}");
+            SignIn(GameFeatureString.Dashes);
+            _app.Host.Run(() => _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Machine);
+
+            // The machine's icon, showing the failed challenge at 80%, has its offer prepared, then is tapped for the tooltip.
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => _app.Resolve<IEventBusService>().PublishRequestWithoutResponseSafe("BRITEVEX.Dashes.RegularChallenges",
+                "PrepareExtendedSpinsPaymentPageData", new BRITEVEX.Dashes.RegularChallenges.Contracts.ExtendedSpinsPageRequestDto { Progress = 80 })) != null &&
+                _server.RequestsTo("payment_pages/DASHING_SPIN").Any());
+            BRITEVEX.Dashes.RegularChallenges.View.ExtraSpinsTooltip.DashesRegularChallengesExtendedSpinsTooltip tooltip = null;
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => _app.Resolve<IEventBusService>().PublishRequestWithoutResponseSafe("BRITEVEX.Dashes.RegularChallenges",
+                "HandleExtendedSpins", new BRITEVEX.Dashes.RegularChallenges.Contracts.ExtendedSpinsRequestDto { X = 10, Y = 20 })) != null &&
+                (tooltip = Find<BRITEVEX.Dashes.RegularChallenges.View.ExtraSpinsTooltip.DashesRegularChallengesExtendedSpinsTooltip>()) != null);
+            _app.Host.Run(() => tooltip._playForGemsBtn.Tap());
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("second_currency/buy").Any());
+            Assert.Contains("page_attribute_id=77", _server.RequestsTo("second_currency/buy").Single().Body);
+        }
+
+        [Fact]
+        public void AChallengeFinishedInAMachineHasItsRewardCollectedAndShown()
+        {
+            _server.Store("collect", "{\"rewardResults\":[{\"skuId\":\"0\",\"statusCode\":0,\"data\":{\"amount\":5000}}]}");
+            _server.Store("active", "[{\"rewardId\":\"rc-1\",\"bundleId\":\"b1\"}]");
+            SignInWithARunningChallenge();
+            _app.Host.Run(() => _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Machine);
+
+            // A spin finishes the challenge: the server tells of it with its reward (again, until the machine's flows have it).
+            FeatureLogin.WaitUntil(() =>
+            {
+                _server.Push("messaging", "{\"id\":\"" + Guid.NewGuid() + "\",\"type\":\"challenges\",\"payload\":{\"ttl\":3600000,\"expiry\":\"e1\",\"challenges\":[" +
+                    "{\"id\":1,\"order\":1,\"status\":3,\"assetKeys\":[\"dash-1\"],\"achievementId\":\"a1\",\"rewardId\":\"rc-1\",\"bundleId\":\"b1\"}]}}");
+                System.Threading.Thread.Sleep(300);
+                return Find<DashesCollectPopup>() != null;
+            });
+            Assert.Contains("rewardId=rc-1", Assert.Single(_server.RequestsTo("collect")).Query);
+        }
+
+        [Fact]
         public void AFinishedSuperChallengeIsCollectedWhenItsTimeIsUp()
         {
             _server.Store("time_challenges/super-dash/single", "{\"id\":\"sc-1\",\"laneId\":\"l-1\",\"runId\":\"r-1\",\"assetKeys\":[\"sd-1\"],\"status\":\"Finished\"," +
@@ -191,6 +238,60 @@ namespace Game.Tests
                 return Find<BRITEVEX.Dashes.Bank.View.Collect.DashesBankCollectPopup>() != null;
             });
             Assert.Contains("rewardId=bank-1", Assert.Single(_server.RequestsTo("collect")).Query);
+        }
+
+        [Fact]
+        public void AReachedMilestonesRewardTappedInTheBarsScrollIsCollectedAndShown()
+        {
+            _server.Store("collect", "{\"rewardResults\":[{\"skuId\":\"0\",\"statusCode\":0,\"data\":{\"amount\":5000}}]}");
+            SignInWithARunningChallenge();
+            OpenArena();
+
+            // The bar's scroll item of the 100-point milestone (passed at 150 points): its free reward is tapped.
+            DashesBarScrollItemView item = null;
+            FeatureLogin.WaitUntil(() => (item = _app.Host.Run(() => Items(((ViewContext)_app.Resolve<IObservableViewContext>().ViewContext).View)
+                .FirstOrDefault(i => i.CurrentModel?.FreeReward.RewardId == "r-1"))) != null);
+            _app.Host.Run(() =>
+            {
+                item._freemiumRewardItem.Touch(new Monosyne.Events.TouchEvent());
+                item._freemiumRewardItem.Touch(new Monosyne.Events.UpEvent());
+            });
+
+            FeatureLogin.WaitUntil(() => Find<DashesCollectPopup>() != null);
+            Assert.Contains("rewardId=r-1", Assert.Single(_server.RequestsTo("collect")).Query);
+        }
+
+        private static System.Collections.Generic.IEnumerable<DashesBarScrollItemView> Items(Monosyne.Scene.V3.AbstractNode node) =>
+            (node is DashesBarScrollItemView item ? new[] { item } : Enumerable.Empty<DashesBarScrollItemView>())
+            .Concat((node as Monosyne.Scene.V3.ContainerNode)?.Children.SelectMany(Items) ?? Enumerable.Empty<DashesBarScrollItemView>());
+
+        [Fact]
+        public void DashMaxIsBoughtFromTheArenasPurchasePanelInTheStore()
+        {
+            Android.BillingClient.Api.PlayBillingStandIn.Reset();
+            Android.BillingClient.Api.PlayBillingStandIn.AddProduct("dash_max", "inapp", "$4.99", "USD");
+            Android.BillingClient.Api.PlayBillingStandIn.PayNextPurchase();
+            _server.Store("payment_pages/SpecialCampaign", "{\"cardHolders\":[{\"positionId\":0,\"cards\":[{\"type\":\"Coins\",\"options\":[{\"optionId\":5," +
+                "\"pageAttributeId\":45,\"paymentPageId\":9,\"cost\":4.99,\"currencyId\":1,\"mobileProductName\":\"dash_max\"}]}]}]}");
+            _server.Store("transaction/create", "{\"result\":\"OK\",\"transactionId\":\"tx-1\"}");
+            _server.Store("purchase/verify", "{\"result\":\"OK\"}");
+            // The bar's state as its service reads it before the purchase: not bought yet.
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:challenges_points_server_path", _server.BaseUrl + "points/");
+            _server.Store("points/dashes/state", "{\"points\":150,\"ttl\":3600000,\"purchased\":false,\"assetId\":\"bar-1\",\"rewards\":[" +
+                "{\"points\":100,\"bundle\":\"b1\",\"type\":\"Free\",\"collected\":false,\"reward\":\"r-1\"}]}");
+            SignInWithARunningChallenge();
+            OpenArena();
+
+            // The bar's purchase panel opens the DashMax popup, whose buy button buys it in the store.
+            BRITEVEX.Dashes.Bar.View.PurchasePanel.DashesBarPurchasePanelView panel = null;
+            FeatureLogin.WaitUntil(() => (panel = Find<BRITEVEX.Dashes.Bar.View.PurchasePanel.DashesBarPurchasePanelView>()) != null);
+            _app.Host.Run(() => panel._purchaseRewardBtn.Tap());
+            BRITEVEX.Dashes.Bar.View.PurchasePopup.DashesBarPurchasePopupView popup = null;
+            FeatureLogin.WaitUntil(() => (popup = Find<BRITEVEX.Dashes.Bar.View.PurchasePopup.DashesBarPurchasePopupView>()) != null);
+            _app.Host.Run(() => popup._buyBtn.Tap());
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("purchase/verify").Any() && Find<BRITEVEX.Dashes.Bar.View.PurchasePopup.DashesBarPurchasePopupView>() == null);
+            Assert.Contains("DashesMaxPurchase", _server.RequestsTo("purchase/verify").Single().Body);
         }
 
         public void Dispose()
