@@ -17,9 +17,13 @@ namespace Monosyne
 
         public float TimeScale { get; set; } = 1f;
 
-        /// <summary>The node is disposed: what listened on its pulse hears no more (as a node taken out of the scene).</summary>
+        private bool _stopped;
+
+        /// <summary>The node is disposed: what listened on its pulse hears no more (as a node taken out of the scene), nor what
+        /// starts listening afterwards (an animation whose start the game's pulse brings after the node is gone).</summary>
         public void Stop()
         {
+            _stopped = true;
             foreach (var scaled in _scaled.Values)
                 _source.FramePulsate -= scaled;
             _scaled.Clear();
@@ -29,7 +33,7 @@ namespace Monosyne
         {
             add
             {
-                if (value == null || _scaled.ContainsKey(value))
+                if (value == null || _stopped || _scaled.ContainsKey(value))
                     return;
                 Action<float> scaled = frameTimeMs => value(frameTimeMs * TimeScale);
                 _scaled[value] = scaled;

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using Android.BillingClient.Api;
 using Autofac;
 using BRITEVEX.LottoBonus.View;
 using BRITEVEX.Orchestrator.Registration;
@@ -108,6 +109,39 @@ namespace Game.Tests
             Assert.Single(_server.RequestsTo("payment_pages/LottoBonus"));
             Assert.Single(_server.RequestsTo("user_messages/trigger"));
             Assert.False(answer.IsCompleted);
+        }
+
+        [Fact]
+        public void ThePremiumDrawPaidInTheStoreIsShuffledAtTheServerAndItsBonusCollected()
+        {
+            var balls = string.Join(",", Enumerable.Range(1, 11).Select(i => $"{{\"id\":{i},\"colorId\":{i % 4},\"multiplier\":{i}}}"));
+            _server.Store("time_bonuses/LottoBonusPremium/settings", "{\"balls\":[" + balls + "],\"winBallsCount\":1,\"trsMultiplier\":0}");
+            PlayBillingStandIn.Reset();
+            PlayBillingStandIn.AddProduct("lotto_premium", "inapp", "$4.99", "USD");
+            _server.Store("payment_pages/LottoBonus", "{\"pageId\":3,\"options\":[{\"optionId\":1,\"pageAttributeId\":31," +
+                "\"mobileProductName\":\"lotto_premium\",\"cost\":4.99,\"currencyId\":0}]}");
+            _server.Store("transaction/create", "{\"result\":\"OK\",\"transactionId\":\"tx-3\"}");
+            _server.Store("purchase/verify", "{\"result\":\"OK\"}");
+            _server.Store("time_bonuses/LottoBonusPremium/process", "{\"bonusId\":\"lotto-2\",\"specialBonusValue\":3000,\"totalBonusWinValue\":33000,\"winIds\":[11]}");
+            _server.Store("user_bonuses/lotto-2/collect", "{\"skuUnitResults\":[{\"skuUnit\":{\"skuId\":\"Coins\",\"skuData\":{\"amount\":33000}}}]}");
+            var answer = DrawAndCollectTheFreeDraw(GameFeature.LottoBonusPremium);
+            LottoBonusPremiumScreen premium = null;
+            FeatureLogin.WaitUntil(() => (premium = _app.Host.Run(() => FeatureLogin.Find<LottoBonusPremiumScreen>(Screen))) != null);
+
+            PlayBillingStandIn.PayNextPurchase();
+            _app.Host.Run(() => premium._buyBtn.Tap());
+            // Once paid, the same button shuffles (the close button goes).
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => premium._closeBtn.Hidden));
+            _app.Host.Run(() => premium._buyBtn.Tap());
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("time_bonuses/LottoBonusPremium/process").Any());
+            // The drawn ball is in (its win's scene events awaited), then the win collected.
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => premium._ball_states.EventFilters.Count) > 0);
+            _app.Host.Run(() => premium._btn_collect.Tap());
+
+            FeatureLogin.WaitUntil(() => answer.IsCompleted);
+            var create = System.Web.HttpUtility.ParseQueryString(_server.RequestsTo("transaction/create").Single().Body);
+            Assert.Equal(("LottoBonusBalance", "31"), (create["payment_type"], create["page_attribute_id"]));
+            Assert.Single(_server.RequestsTo("user_bonuses/lotto-2/collect"));
         }
 
         /// <summary>A free draw asked for as a caller sends it (not a restored one).</summary>

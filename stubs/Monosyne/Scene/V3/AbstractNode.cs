@@ -274,7 +274,7 @@ namespace Monosyne.Scene.V3
 
         protected override void OnDispose()
         {
-            _framePulse?.Stop();
+            (FramePulse as NodeFramePulse)?.Stop(); // made if none was asked for yet: a disposed node's pulse stays silent
             Parent?.RemoveChild(this);
         }
 
