@@ -18,7 +18,8 @@ namespace Game.Tests
     /// <summary>
     /// 125's Episodes2 booster bonus in the signed-in program: its starter's root controller takes the feature's
     /// start request and opens the booster game, which asks the bonus game service for the game's preview; the offer's
-    /// upgrade is bought with gems at the server, its round played there, and the booster won handed on.
+    /// upgrade is bought with gems at the server, its round played there, and the booster won handed on; a new game's parcel
+    /// round is played first and the offer it leads to taken for coins.
     /// </summary>
     [Collection("App")]
     public sealed class BoosterBonusEpisodes2Tests : IDisposable
@@ -83,6 +84,38 @@ namespace Game.Tests
             Assert.Contains("page_attribute_id=61", Uri.UnescapeDataString(Assert.Single(_server.RequestsTo("ips/v2/purchase")).Body));
             Assert.Single(_server.RequestsTo("bonusgame/game/e2-1/18"));
             Assert.Equal((100.0, 15.0, 2, 3), (given[0].TotalBet, given[0].SpinLimit, given[0].BoosterId, given[0].BoosterValue));
+        }
+
+        [Fact]
+        public void TheParcelsRoundOpensTheOfferWhoseBoosterTakenForCoinsIsGiven()
+        {
+            // A new game (round 0) shows the parcel; once it is opened at the server, the next preview offers round 1.
+            const string offer = "{\"info\":{\"roundId\":1},\"items\":[";
+            _server.Enqueue("bonusgame/game/e2-2", 200, "{\"info\":{\"roundId\":0},\"items\":[],\"combinations\":[]}");
+            _server.Store("bonusgame/game/e2-2", offer + Item(17, 1) + "," + Item(18, 2) + "],\"combinations\":[" + Goods(1, 10, 1, 2) + "," + Goods(2, 15, 2, 3) + "]}");
+            _server.Store("payment_pages/v3/Bonus_booster", "{\"options\":[{\"cost\":20,\"pageAttributeId\":61,\"currencyId\":2}]}");
+            _server.Store("bonusgame/game/e2-2/2", "{\"roundId\":1,\"gameOver\":false,\"info\":{},\"selectedItems\":[],\"combinations\":[]}");
+            _server.Store("user_score/coins", "100000");
+            _server.Store("bonusgame/game/e2-2/17", "{\"roundId\":2,\"gameOver\":true,\"info\":{\"simpleValues\":{\"boosterId\":1}}," +
+                "\"selectedItems\":[" + Item(17, 1) + "],\"combinations\":[" + Goods(1, 10, 1, 2) + "]}");
+            var bus = _session.Resolve<IEventBusService>();
+            var given = new List<BoosterRewardDto>();
+            using var subscription = bus.Subscribe<object>("BRITEVEX.BonusGame", "BoosterBonusRewardGiven", r => { lock (given) given.Add((BoosterRewardDto)r); });
+
+            _app.Host.Run(() => bus.Publish("Episodes2FeatureBonusGame", "StartBonusGameRequest",
+                new BonusGameData("e2-2", 0, "HighLifeMysteryBooster1", BonusLaunchModes.Mfe)));
+            Episodes2BoosterBonusView view = null;
+            FeatureLogin.WaitUntil(() => (view = _app.Host.Run(() =>
+                FeatureLogin.Find<Episodes2BoosterBonusView>(_app.Resolve<IObservableViewContext>().ViewContext.View))) != null);
+            _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(view, "btn_intro").Tap());
+            // The offer of round 1 is shown: the coins' booster's 10 spins.
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => view._amount_spins.TextRenderer.Text) == "10");
+            _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(view, "btn_play").Tap());
+
+            FeatureLogin.WaitUntil(() => { lock (given) return given.Count == 1; });
+            Assert.Single(_server.RequestsTo("bonusgame/game/e2-2/2"));
+            Assert.Empty(_server.RequestsTo("ips/v2/purchase"));
+            Assert.Equal((10.0, 1, 2), (given[0].SpinLimit, given[0].BoosterId, given[0].BoosterValue));
         }
 
         private static string Item(int id, int feature) => $"{{\"itemId\":{id},\"info\":{{\"feature\":{feature}}}}}";
