@@ -20,7 +20,7 @@ namespace Game.Tests
     /// <summary>
     /// 125/LottoBonus in the signed-in program: "BRITEVEX.LottoBonus"/PlayLottoBonusFree opens the free lotto draw with
     /// the time bonuses' balls and special bonus, the shuffle button draws at the server, and the collect button collects
-    /// the draw's bonus at the server; the request is answered once the draw ends.
+    /// the draw's bonus at the server; the request is answered once the draw ends (after the premium draw, when it is on).
     /// </summary>
     [Collection("App")]
     public sealed class LottoBonusTests : IDisposable
