@@ -12,6 +12,9 @@ using EventBus.Extensions;
 using Monosyne.Scene.V3;
 using Newtonsoft.Json.Linq;
 using BRITEVEX.Widgets.API;
+using BRITEVEX.LeftSideBar;
+using ArtEngine.Base.ArtEngine.Exec;
+using System.Threading;
 using Server;
 using SF.Common.GameState;
 using SF.Common.UI.ContentScroll;
@@ -146,6 +149,54 @@ namespace Game.Tests
             }
         }
 
+        [Fact]
+        public void AnIslandsMachineStepShowsItsTasksProgressInTheMachinesPanelAndItsMissionCompleted()
+        {
+            _server.Store("adventures", "[{\"id\":15,\"name\":\"Isle\",\"isAdventureRoom\":true}]");
+            _server.Store("saga/missions/m-1/milestones/ms-1/progress", "{\"tasks\":[{\"ruleId\":\"r-1\",\"taskId\":\"t-1\",\"laneId\":\"l-1\"," +
+                "\"status\":\"ACTIVE\",\"goal\":{\"values\":[{\"propertyName\":\"value\",\"value\":50}]},\"state\":{\"entries\":[{\"propertyName\":\"value\",\"value\":20}]}}]}");
+            var island = OpenIsland("Locked");
+            var bus = _app.Resolve<IEventBusService>();
+            object launched = null;
+            using (_app.Host.Run(() => bus.SubscribeRequest<UniversalEventBusDto, UnitSerializable>("BRITEVEX.Machines", "LaunchMachine", (args, _) =>
+                   {
+                       launched = args.Serialize()["MachineId"];
+                       return System.Threading.Tasks.Task.FromResult(UnitSerializable.Nothing);
+                   })))
+            {
+                // The player plays the island's machine step: its machine is launched.
+                _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Saga.View.Island.SagaIslandMachineView>(island)._btnMachine.Tap());
+                FeatureLogin.WaitUntil(() => launched != null);
+            }
+            Assert.Equal(15, Convert.ToInt32(launched));
+
+            // In the machine, an adventure room, the step's panel shows its task's progress.
+            _app.Host.Run(() => _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Machine);
+            GetLeftSidePanelRequest request = null;
+            FeatureLogin.WaitUntil(() =>
+            {
+                request = new GetLeftSidePanelRequest(_app.Resolve<IObservableViewContext>().ViewContext, 15);
+                _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:LeftSidePanel", "GetLeftSidePanelPlaceHolderContent", request));
+                return SpinWait.SpinUntil(() => request.RegisteredPanels.Contains(LeftPanelType.SagaMachine), 1000);
+            });
+            BRITEVEX.Saga.View.Panel.SagaPanelView panel = null;
+            FeatureLogin.WaitUntil(() => (panel = request.Panels.OfType<BRITEVEX.Saga.View.Panel.SagaPanelView>().FirstOrDefault()) != null);
+            Func<string> progress = () => _app.Host.Run(() =>
+                FeatureLogin.Find<BRITEVEX.Saga.View.Panel.SagaPanelProgressItemView>(panel.Content)._amountBalanceamountProgressTxt.First().TextRenderer.Text);
+            Assert.Equal("20/50", progress());
+
+            // A spin's progress on the task's rule is pushed: the panel shows it.
+            _server.Push("messaging", "{\"id\":\"g1\",\"type\":\"RuleEngine.GoalProgressed\",\"payload\":{\"ruleId\":\"r-1\",\"laneId\":\"l-1\"," +
+                "\"goalAchieved\":false,\"userState\":\"{\\\"entries\\\":[{\\\"propertyName\\\":\\\"value\\\",\\\"value\\\":30}]}\"}}");
+            FeatureLogin.WaitUntil(() => progress() == "30/50");
+
+            // The server tells the task achieved: the mission completed popup is shown.
+            _server.Push("messaging", "{\"id\":\"t1\",\"type\":\"" + BRITEVEX.Saga.Service.SagaService.SagaTaskCompletedMessage +
+                "\",\"payload\":{\"taskId\":\"t-1\"}}");
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Saga.View.Popup.SagaMissionCompletedPopup>(
+                _app.Resolve<IObservableViewContext>().ViewContext.View)) != null);
+        }
+
         private sealed class Registrator : BRITEVEX.Widgets.API.IWidgetRegistrator
         {
             public readonly System.Threading.Tasks.TaskCompletionSource<BRITEVEX.Saga.View.Widget.SagaWidgetView> Widget =
@@ -164,7 +215,8 @@ namespace Game.Tests
         {
             StoreWorld();
             _server.Store("saga/world/w1/island/i1/info", "{\"assetId\":\"saga-i1\",\"ttl\":3600,\"totalSagaPoints\":3,\"featureKey\":\"saga\",\"steps\":[" +
-                "{\"stepId\":\"s1\",\"type\":\"Machine\",\"status\":\"Open\",\"stepLinks\":[\"s2\"],\"stepData\":{\"machineId\":15,\"sagaPointsInfo\":{\"currentSagaPoints\":3,\"sagaPointsGoal\":10},\"taskRewards\":[]}}," +
+                "{\"stepId\":\"s1\",\"type\":\"Machine\",\"status\":\"Open\",\"stepLinks\":[\"s2\"],\"stepData\":{\"machineId\":15,\"missionId\":\"m-1\",\"milestoneId\":\"ms-1\",\"sagaPointsInfo\":{\"currentSagaPoints\":3,\"sagaPointsGoal\":10}," +
+                "\"taskRewards\":[{\"amount\":2,\"status\":\"IN_PROGRESS\",\"taskId\":\"t-1\",\"taskIndex\":0}]}}," +
                 "{\"stepId\":\"s2\",\"type\":\"Prize\",\"status\":\"" + prizeStatus + "\",\"stepLinks\":[],\"stepData\":{\"rewardId\":\"p1\",\"sagaPointsInfo\":{\"currentSagaPoints\":0,\"sagaPointsGoal\":0},\"taskRewards\":[]}}]}");
             _server.Store("cdn/island.png", "PNG");
             StoreAssets(("saga-w1", "worldMapConfig", 3, WorldMap), ("saga-i1", "stepsConfigs", 3,
