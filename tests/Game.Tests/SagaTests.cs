@@ -44,7 +44,10 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
             _app.Resolve<DynamicConfigStore>().Set("stage_data:saga_service_path", _server.BaseUrl + "saga/");
-            _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.Saga).GetAwaiter().GetResult();
+            // The player's segments have the tutorials; the tutorial service offers none unless a test gives them.
+            _server.Store("tutorials", "{\"available\":[]}");
+            _session = FeatureLogin.LogIn(_app, _server, BRITEVEX.Contracts.Session.LoginMode.Standalone, new[] { GameFeature.FtrTutorial },
+                GameFeatureString.Saga).GetAwaiter().GetResult();
             // The player is in the lobby.
             _app.Host.Run(() => _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Lobby);
         }
@@ -152,6 +155,67 @@ namespace Game.Tests
         [Fact]
         public void AnIslandsMachineStepShowsItsTasksProgressInTheMachinesPanelAndItsMissionCompleted()
         {
+            var panel = OpenMachinePanel();
+            Func<string> progress = () => _app.Host.Run(() =>
+                FeatureLogin.Find<BRITEVEX.Saga.View.Panel.SagaPanelProgressItemView>(panel.Content)._amountBalanceamountProgressTxt.First().TextRenderer.Text);
+            Assert.Equal("20/50", progress());
+
+            // A spin's progress on the task's rule is pushed: the panel shows it.
+            _server.Push("messaging", "{\"id\":\"g1\",\"type\":\"RuleEngine.GoalProgressed\",\"payload\":{\"ruleId\":\"r-1\",\"laneId\":\"l-1\"," +
+                "\"goalAchieved\":false,\"userState\":\"{\\\"entries\\\":[{\\\"propertyName\\\":\\\"value\\\",\\\"value\\\":30}]}\"}}");
+            FeatureLogin.WaitUntil(() => progress() == "30/50");
+
+            // The server tells the task achieved: the mission completed popup is shown.
+            _server.Push("messaging", "{\"id\":\"t1\",\"type\":\"" + BRITEVEX.Saga.Service.SagaService.SagaTaskCompletedMessage +
+                "\",\"payload\":{\"taskId\":\"t-1\"}}");
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Saga.View.Popup.SagaMissionCompletedPopup>(
+                _app.Resolve<IObservableViewContext>().ViewContext.View)) != null);
+        }
+
+        [Fact]
+        public void TheWorldMapShowsTheWelcomeTutorialTheServiceOffersAndProceedsIt()
+        {
+            StoreWorld();
+            StoreAssets(("saga-w1", "worldMapConfig", 3, WorldMap));
+            _server.Store("tutorials", "{\"available\":[\"saga_tutorial.welcome\"]}");
+            _server.Store("public/v2/proceed", "{\"tutorial\":null,\"stepRewardResults\":[]}");
+            FeatureLogin.WaitUntil(() => Request<SagaNavigationParameters>("GetNavigationType", UnitSerializable.Nothing) != null);
+
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().PublishRequestSafe<UnitSerializable>("BRITEVEX.Saga", "OpenSagaScreen",
+                new SagaNavigationParameters { NavigationType = (int)SagaNavigationType.Map }));
+
+            // A player with no saga points yet is welcomed on the map; the step is proceeded at the tutorial service.
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Saga.Tutorial.View.World.SagaTutorialWelcomeView>(
+                _app.Resolve<IObservableMachineViewContext>().ViewContext.View)) != null);
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("public/v2/proceed").Count == 1);
+            Assert.Contains("saga_tutorial.welcome", Uri.UnescapeDataString(_server.RequestsTo("public/v2/proceed").Single().Body));
+        }
+
+        [Fact]
+        public void AProgressBoosterOfferedInTheMachinesPanelIsBoughtWithTheSecondCurrency()
+        {
+            _server.Store("mission_boosters/saga/info", "[{\"type\":\"progressMultiplier\",\"status\":\"AvailableForPurchase\"}]");
+            _server.Store("payment_pages/IslandMissionProgressBoosterPack", "{\"cardHolders\":[{\"positionId\":1,\"cards\":[{\"options\":" +
+                "[{\"pageAttributeId\":640,\"paymentPageId\":9,\"cost\":25,\"currencyId\":2}]}]}]}");
+            _server.Store("second_currency/buy", "{\"result\":\"Success\"}");
+            var panel = OpenMachinePanel();
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => panel._priceTxt.TextRenderer.Text) == "25");
+
+            // The player buys it: paid with the second currency, the booster runs for its spins.
+            _server.Store("mission_boosters/saga/info", "[{\"type\":\"progressMultiplier\",\"status\":\"Active\",\"data\":{\"rule\":" +
+                "{\"laneId\":\"l-1\",\"goal\":{\"target\":10},\"state\":{\"progress\":0,\"eventsCount\":0}}}}]");
+            _app.Host.Run(() => panel._buyButton.Tap());
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => panel._spinsLeftValue.TextRenderer.Text) == "10");
+            var buy = Uri.UnescapeDataString(Assert.Single(_server.RequestsTo("second_currency/buy")).Body);
+            Assert.Contains("page_attribute_id=640", buy);
+            Assert.Contains("source=SagaTaskProgressBooster", buy);
+        }
+
+        /// <summary>Plays the island's machine step: its machine is launched (the test answers the launch) and, once the
+        /// player is in it, the machine's left panel is asked for; the saga's panel.</summary>
+        private BRITEVEX.Saga.View.Panel.SagaPanelView OpenMachinePanel()
+        {
             _server.Store("adventures", "[{\"id\":15,\"name\":\"Isle\",\"isAdventureRoom\":true}]");
             _server.Store("saga/missions/m-1/milestones/ms-1/progress", "{\"tasks\":[{\"ruleId\":\"r-1\",\"taskId\":\"t-1\",\"laneId\":\"l-1\"," +
                 "\"status\":\"ACTIVE\",\"goal\":{\"values\":[{\"propertyName\":\"value\",\"value\":50}]},\"state\":{\"entries\":[{\"propertyName\":\"value\",\"value\":20}]}}]}");
@@ -170,7 +234,7 @@ namespace Game.Tests
             }
             Assert.Equal(15, Convert.ToInt32(launched));
 
-            // In the machine, an adventure room, the step's panel shows its task's progress.
+            // In the machine, an adventure room, the machine asks for its left panels: the saga gives its panel.
             _app.Host.Run(() => _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Machine);
             GetLeftSidePanelRequest request = null;
             FeatureLogin.WaitUntil(() =>
@@ -181,20 +245,7 @@ namespace Game.Tests
             });
             BRITEVEX.Saga.View.Panel.SagaPanelView panel = null;
             FeatureLogin.WaitUntil(() => (panel = request.Panels.OfType<BRITEVEX.Saga.View.Panel.SagaPanelView>().FirstOrDefault()) != null);
-            Func<string> progress = () => _app.Host.Run(() =>
-                FeatureLogin.Find<BRITEVEX.Saga.View.Panel.SagaPanelProgressItemView>(panel.Content)._amountBalanceamountProgressTxt.First().TextRenderer.Text);
-            Assert.Equal("20/50", progress());
-
-            // A spin's progress on the task's rule is pushed: the panel shows it.
-            _server.Push("messaging", "{\"id\":\"g1\",\"type\":\"RuleEngine.GoalProgressed\",\"payload\":{\"ruleId\":\"r-1\",\"laneId\":\"l-1\"," +
-                "\"goalAchieved\":false,\"userState\":\"{\\\"entries\\\":[{\\\"propertyName\\\":\\\"value\\\",\\\"value\\\":30}]}\"}}");
-            FeatureLogin.WaitUntil(() => progress() == "30/50");
-
-            // The server tells the task achieved: the mission completed popup is shown.
-            _server.Push("messaging", "{\"id\":\"t1\",\"type\":\"" + BRITEVEX.Saga.Service.SagaService.SagaTaskCompletedMessage +
-                "\",\"payload\":{\"taskId\":\"t-1\"}}");
-            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Saga.View.Popup.SagaMissionCompletedPopup>(
-                _app.Resolve<IObservableViewContext>().ViewContext.View)) != null);
+            return panel;
         }
 
         private sealed class Registrator : BRITEVEX.Widgets.API.IWidgetRegistrator

@@ -5,7 +5,9 @@ namespace BRITEVEX.MissionsBoosters.API.Model
     {
         NotAvailable,
         Available,
-        AvailableForPurchase,
+        /// <summary>As Available: a booster offered for purchase (125/Saga's boosters controller asks for Available, its
+        /// booster button shows AvailableForPurchase's price).</summary>
+        AvailableForPurchase = Available,
         Active
     }
 }
