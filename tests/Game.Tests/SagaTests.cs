@@ -261,42 +261,48 @@ namespace Game.Tests
             }
         }
 
+        private BRITEVEX.Saga.View.Island.SagaIslandView OpenIsland(string prizeStatus) => OpenIsland(_app, _server, prizeStatus);
+
         /// <summary>Opens the world's first island from the map, its prize step (after its machine) in the given status.</summary>
-        private BRITEVEX.Saga.View.Island.SagaIslandView OpenIsland(string prizeStatus)
+        internal static BRITEVEX.Saga.View.Island.SagaIslandView OpenIsland(TestApp app, GameServerStandIn server, string prizeStatus)
         {
-            StoreWorld();
-            _server.Store("saga/world/w1/island/i1/info", "{\"assetId\":\"saga-i1\",\"ttl\":3600,\"totalSagaPoints\":3,\"featureKey\":\"saga\",\"steps\":[" +
+            StoreWorld(server);
+            server.Store("saga/world/w1/island/i1/info", "{\"assetId\":\"saga-i1\",\"ttl\":3600,\"totalSagaPoints\":3,\"featureKey\":\"saga\",\"steps\":[" +
                 "{\"stepId\":\"s1\",\"type\":\"Machine\",\"status\":\"Open\",\"stepLinks\":[\"s2\"],\"stepData\":{\"machineId\":15,\"missionId\":\"m-1\",\"milestoneId\":\"ms-1\",\"sagaPointsInfo\":{\"currentSagaPoints\":3,\"sagaPointsGoal\":10}," +
                 "\"taskRewards\":[{\"amount\":2,\"status\":\"IN_PROGRESS\",\"taskId\":\"t-1\",\"taskIndex\":0}]}}," +
                 "{\"stepId\":\"s2\",\"type\":\"Prize\",\"status\":\"" + prizeStatus + "\",\"stepLinks\":[],\"stepData\":{\"rewardId\":\"p1\",\"sagaPointsInfo\":{\"currentSagaPoints\":0,\"sagaPointsGoal\":0},\"taskRewards\":[]}}]}");
-            _server.Store("cdn/island.png", "PNG");
-            StoreAssets(("saga-w1", "worldMapConfig", 3, WorldMap), ("saga-i1", "stepsConfigs", 3,
+            server.Store("cdn/island.png", "PNG");
+            StoreAssets(server, ("saga-w1", "worldMapConfig", 3, WorldMap), ("saga-i1", "stepsConfigs", 3,
                 "{\"configs\":[{\"stepId\":\"s1\",\"positionX\":100,\"positionY\":100},{\"stepId\":\"s2\",\"positionX\":400,\"positionY\":100}]}"),
-                ("saga-i1", "background", 2, _server.BaseUrl.TrimEnd('/') + "/cdn/island.png"),
-                ("saga-i1", "step_s1", 2, _server.BaseUrl.TrimEnd('/') + "/cdn/island.png"),
-                ("saga-i1", "step_s2", 2, _server.BaseUrl.TrimEnd('/') + "/cdn/island.png"));
-            FeatureLogin.WaitUntil(() => Request<SagaNavigationParameters>("GetNavigationType", UnitSerializable.Nothing) != null);
+                ("saga-i1", "background", 2, server.BaseUrl.TrimEnd('/') + "/cdn/island.png"),
+                ("saga-i1", "step_s1", 2, server.BaseUrl.TrimEnd('/') + "/cdn/island.png"),
+                ("saga-i1", "step_s2", 2, server.BaseUrl.TrimEnd('/') + "/cdn/island.png"));
+            FeatureLogin.WaitUntil(() => Request<SagaNavigationParameters>(app, "GetNavigationType", UnitSerializable.Nothing) != null);
 
-            _app.Host.Run(() => _app.Resolve<IEventBusService>().PublishRequestSafe<UnitSerializable>("BRITEVEX.Saga", "OpenSagaScreen",
+            app.Host.Run(() => app.Resolve<IEventBusService>().PublishRequestSafe<UnitSerializable>("BRITEVEX.Saga", "OpenSagaScreen",
                 new SagaNavigationParameters { NavigationType = (int)SagaNavigationType.LastAvailableIsland }));
 
             BRITEVEX.Saga.View.Island.SagaIslandView island = null;
-            FeatureLogin.WaitUntil(() => (island = _app.Host.Run(() =>
-                FeatureLogin.Find<BRITEVEX.Saga.View.Island.SagaIslandView>(_app.Resolve<IObservableMachineViewContext>().ViewContext.View))) != null);
+            FeatureLogin.WaitUntil(() => (island = app.Host.Run(() =>
+                FeatureLogin.Find<BRITEVEX.Saga.View.Island.SagaIslandView>(app.Resolve<IObservableMachineViewContext>().ViewContext.View))) != null);
             return island;
         }
 
-        private const string WorldMap = "{\"height\":768,\"islands\":[{\"islandId\":\"i1\",\"x\":100,\"y\":200},{\"islandId\":\"i2\",\"x\":600,\"y\":200}]}";
+        internal const string WorldMap = "{\"height\":768,\"islands\":[{\"islandId\":\"i1\",\"x\":100,\"y\":200},{\"islandId\":\"i2\",\"x\":600,\"y\":200}]}";
 
-        private void StoreWorld()
+        private void StoreWorld() => StoreWorld(_server);
+
+        internal static void StoreWorld(GameServerStandIn server)
         {
-            _server.Store("saga/saga/info", "{\"ttl\":3600,\"worldConfigId\":\"w1\",\"assetId\":\"saga-w1\"}");
-            _server.Store("saga/world/w1/info", "{\"worldConfigId\":\"w1\",\"assetId\":\"saga-w1\",\"islands\":[" +
+            server.Store("saga/saga/info", "{\"ttl\":3600,\"worldConfigId\":\"w1\",\"assetId\":\"saga-w1\"}");
+            server.Store("saga/world/w1/info", "{\"worldConfigId\":\"w1\",\"assetId\":\"saga-w1\",\"islands\":[" +
                 Island("i1", 0, "Unlocked") + "," + Island("i2", 1, "Locked") + "]}");
         }
 
-        private void StoreAssets(params (string pack, string name, int type, string data)[] assets) =>
-            _server.Store("assets", new JArray(assets.GroupBy(a => a.pack).Select(pack => new JObject
+        private void StoreAssets(params (string pack, string name, int type, string data)[] assets) => StoreAssets(_server, assets);
+
+        internal static void StoreAssets(GameServerStandIn server, params (string pack, string name, int type, string data)[] assets) =>
+            server.Store("assets", new JArray(assets.GroupBy(a => a.pack).Select(pack => new JObject
             {
                 ["id"] = pack.Key,
                 ["data"] = new JArray(pack.Select(a => new JObject { ["name"] = a.name, ["type"] = a.type, ["data"] = a.data }))
@@ -306,8 +312,10 @@ namespace Game.Tests
             "{\"islandId\":\"" + id + "\",\"index\":" + index + ",\"status\":\"" + status + "\",\"entryType\":\"Map\",\"ttl\":3600," +
             "\"links\":[],\"availableBundles\":[],\"sagaPointsInfo\":{\"currentSagaPoints\":0,\"sagaPointsGoal\":10}}";
 
-        private T Request<T>(string name, IFastSerializable data) where T : class, IFastDeserializable, new() => _app.Host.Run(() =>
-            _app.Resolve<IEventBusService>().PublishRequestSafe<T>("BRITEVEX.Saga", name, data)).GetAwaiter().GetResult();
+        private T Request<T>(string name, IFastSerializable data) where T : class, IFastDeserializable, new() => Request<T>(_app, name, data);
+
+        internal static T Request<T>(TestApp app, string name, IFastSerializable data) where T : class, IFastDeserializable, new() => app.Host.Run(() =>
+            app.Resolve<IEventBusService>().PublishRequestSafe<T>("BRITEVEX.Saga", name, data)).GetAwaiter().GetResult();
 
         public void Dispose()
         {
