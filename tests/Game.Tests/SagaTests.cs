@@ -173,6 +173,18 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheLobbyIconIsActivatedAndAnswersTheSagasTimeAndArt()
+        {
+            StoreWorld();
+
+            // The lobby's icon asks the saga for its data: the saga's time left and art, leading to the world map.
+            SagaLobbyIconParameters icon = null;
+            FeatureLogin.WaitUntil(() => (icon = _app.Host.Run(() => _app.Resolve<IEventBusService>().PublishRequestSafe<SagaLobbyIconParameters>(
+                "BRITEVEX.Saga", "GetSagaIconData", UnitSerializable.Nothing)).GetAwaiter().GetResult()) != null);
+            Assert.Equal((3600L, "saga-w1", "lobbyIconImage", BRITEVEX.Saga.SagaContext.Global), (icon.TTL, icon.AssetId, icon.ImageAssetKey, icon.NavigationTarget));
+        }
+
+        [Fact]
         public void TheWorldMapShowsTheWelcomeTutorialTheServiceOffersAndProceedsIt()
         {
             StoreWorld();
@@ -263,14 +275,14 @@ namespace Game.Tests
 
         private BRITEVEX.Saga.View.Island.SagaIslandView OpenIsland(string prizeStatus) => OpenIsland(_app, _server, prizeStatus);
 
-        /// <summary>Opens the world's first island from the map, its prize step (after its machine) in the given status.</summary>
-        internal static BRITEVEX.Saga.View.Island.SagaIslandView OpenIsland(TestApp app, GameServerStandIn server, string prizeStatus)
+        /// <summary>Opens the world's first island from the map, its prize step (after its machine) in the given status and type.</summary>
+        internal static BRITEVEX.Saga.View.Island.SagaIslandView OpenIsland(TestApp app, GameServerStandIn server, string prizeStatus, string prizeType = "Prize")
         {
             StoreWorld(server);
             server.Store("saga/world/w1/island/i1/info", "{\"assetId\":\"saga-i1\",\"ttl\":3600,\"totalSagaPoints\":3,\"featureKey\":\"saga\",\"steps\":[" +
                 "{\"stepId\":\"s1\",\"type\":\"Machine\",\"status\":\"Open\",\"stepLinks\":[\"s2\"],\"stepData\":{\"machineId\":15,\"missionId\":\"m-1\",\"milestoneId\":\"ms-1\",\"sagaPointsInfo\":{\"currentSagaPoints\":3,\"sagaPointsGoal\":10}," +
                 "\"taskRewards\":[{\"amount\":2,\"status\":\"IN_PROGRESS\",\"taskId\":\"t-1\",\"taskIndex\":0}]}}," +
-                "{\"stepId\":\"s2\",\"type\":\"Prize\",\"status\":\"" + prizeStatus + "\",\"stepLinks\":[],\"stepData\":{\"rewardId\":\"p1\",\"sagaPointsInfo\":{\"currentSagaPoints\":0,\"sagaPointsGoal\":0},\"taskRewards\":[]}}]}");
+                "{\"stepId\":\"s2\",\"type\":\"" + prizeType + "\",\"status\":\"" + prizeStatus + "\",\"stepLinks\":[],\"stepData\":{\"rewardId\":\"p1\",\"sagaPointsInfo\":{\"currentSagaPoints\":0,\"sagaPointsGoal\":0},\"taskRewards\":[]}}]}");
             server.Store("cdn/island.png", "PNG");
             StoreAssets(server, ("saga-w1", "worldMapConfig", 3, WorldMap), ("saga-i1", "stepsConfigs", 3,
                 "{\"configs\":[{\"stepId\":\"s1\",\"positionX\":100,\"positionY\":100},{\"stepId\":\"s2\",\"positionX\":400,\"positionY\":100}]}"),
