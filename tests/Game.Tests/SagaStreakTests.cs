@@ -13,7 +13,8 @@ namespace Game.Tests
 {
     /// <summary>
     /// 125's saga for a player whose features have the islands-only saga: an island's star streak comes from the dash
-    /// points service, and its reached rewards are collected once the island has scrolled into place.
+    /// points service: its reached rewards are collected once the island has scrolled into place, and its top progressive
+    /// milestone reached lets the island's jackpot step be collected.
     /// </summary>
     [Collection("App")]
     public sealed class SagaStreakTests : IDisposable
@@ -49,6 +50,21 @@ namespace Game.Tests
                 _app.Resolve<IObservableMachineViewContext>().ViewContext.View)) != null);
             Assert.Contains("rewardId=r-1", Assert.Single(_server.RequestsTo("collect")).Query);
             Assert.Contains("subFeature=i1", _server.RequestsTo("challenges_points/saga/state")[0].Query);
+        }
+
+        [Fact]
+        public void AnOpenJackpotStepWhoseTopMilestoneTheStreakReachedIsCollected()
+        {
+            _server.Store("challenges_points/saga/state", "{\"points\":5,\"ttl\":3600000,\"purchased\":false,\"assetId\":\"a-1\",\"rewards\":[" +
+                "{\"points\":3,\"bundle\":\"b-1\",\"type\":\"Progressive\",\"collected\":false,\"reward\":\"j-1\"}]}");
+            _server.Store("bundles", "[{\"id\":\"b-1\",\"name\":\"Jackpot\",\"skuUnits\":[{\"id\":\"u-1\",\"skuId\":\"200060\",\"multiplier\":1," +
+                "\"data\":{\"subSkuId\":\"200060-grand-1\"}}]}]");
+            _server.Store("saga/world/w1/island/i1/prize/s2/collect", "{\"rewardResults\":[]}");
+            var island = SagaTests.OpenIsland(_app, _server, "Open", "DASH_PRIZE");
+
+            _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Saga.View.Island.SagaIslandJackpotView>(island)._btnJackpot.Tap());
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("saga/world/w1/island/i1/prize/s2/collect").Count == 1);
         }
 
         public void Dispose()

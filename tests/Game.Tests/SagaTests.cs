@@ -173,7 +173,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheLobbyIconIsActivatedAndAnswersTheSagasTimeAndArt()
+        public void TheLobbyIconsDataIsAnsweredWithTheSagasTimeAndArt()
         {
             StoreWorld();
 
