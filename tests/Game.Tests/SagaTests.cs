@@ -12,6 +12,9 @@ using EventBus.Extensions;
 using Monosyne.Scene.V3;
 using Newtonsoft.Json.Linq;
 using BRITEVEX.Widgets.API;
+using BRITEVEX.LeftSideBar;
+using ArtEngine.Base.ArtEngine.Exec;
+using System.Threading;
 using Server;
 using SF.Common.GameState;
 using SF.Common.UI.ContentScroll;
@@ -41,7 +44,10 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
             _app.Resolve<DynamicConfigStore>().Set("stage_data:saga_service_path", _server.BaseUrl + "saga/");
-            _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.Saga).GetAwaiter().GetResult();
+            // The player's segments have the tutorials; the tutorial service offers none unless a test gives them.
+            _server.Store("tutorials", "{\"available\":[]}");
+            _session = FeatureLogin.LogIn(_app, _server, BRITEVEX.Contracts.Session.LoginMode.Standalone, new[] { GameFeature.FtrTutorial },
+                GameFeatureString.Saga).GetAwaiter().GetResult();
             // The player is in the lobby.
             _app.Host.Run(() => _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Lobby);
         }
@@ -146,6 +152,114 @@ namespace Game.Tests
             }
         }
 
+        [Fact]
+        public void AnIslandsMachineStepShowsItsTasksProgressInTheMachinesPanelAndItsMissionCompleted()
+        {
+            var panel = OpenMachinePanel();
+            Func<string> progress = () => _app.Host.Run(() =>
+                FeatureLogin.Find<BRITEVEX.Saga.View.Panel.SagaPanelProgressItemView>(panel.Content)._amountBalanceamountProgressTxt.First().TextRenderer.Text);
+            Assert.Equal("20/50", progress());
+
+            // A spin's progress on the task's rule is pushed: the panel shows it.
+            _server.Push("messaging", "{\"id\":\"g1\",\"type\":\"RuleEngine.GoalProgressed\",\"payload\":{\"ruleId\":\"r-1\",\"laneId\":\"l-1\"," +
+                "\"goalAchieved\":false,\"userState\":\"{\\\"entries\\\":[{\\\"propertyName\\\":\\\"value\\\",\\\"value\\\":30}]}\"}}");
+            FeatureLogin.WaitUntil(() => progress() == "30/50");
+
+            // The server tells the task achieved: the mission completed popup is shown.
+            _server.Push("messaging", "{\"id\":\"t1\",\"type\":\"" + BRITEVEX.Saga.Service.SagaService.SagaTaskCompletedMessage +
+                "\",\"payload\":{\"taskId\":\"t-1\"}}");
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Saga.View.Popup.SagaMissionCompletedPopup>(
+                _app.Resolve<IObservableViewContext>().ViewContext.View)) != null);
+        }
+
+        [Fact]
+        public void TheLobbyIconsDataIsAnsweredWithTheSagasTimeAndArt()
+        {
+            StoreWorld();
+
+            // The lobby's icon asks the saga for its data: the saga's time left and art, leading to the world map.
+            SagaLobbyIconParameters icon = null;
+            FeatureLogin.WaitUntil(() => (icon = _app.Host.Run(() => _app.Resolve<IEventBusService>().PublishRequestSafe<SagaLobbyIconParameters>(
+                "BRITEVEX.Saga", "GetSagaIconData", UnitSerializable.Nothing)).GetAwaiter().GetResult()) != null);
+            Assert.Equal((3600L, "saga-w1", "lobbyIconImage", BRITEVEX.Saga.SagaContext.Global), (icon.TTL, icon.AssetId, icon.ImageAssetKey, icon.NavigationTarget));
+        }
+
+        [Fact]
+        public void TheWorldMapShowsTheWelcomeTutorialTheServiceOffersAndProceedsIt()
+        {
+            StoreWorld();
+            StoreAssets(("saga-w1", "worldMapConfig", 3, WorldMap));
+            _server.Store("tutorials", "{\"available\":[\"saga_tutorial.welcome\"]}");
+            _server.Store("public/v2/proceed", "{\"tutorial\":null,\"stepRewardResults\":[]}");
+            FeatureLogin.WaitUntil(() => Request<SagaNavigationParameters>("GetNavigationType", UnitSerializable.Nothing) != null);
+
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().PublishRequestSafe<UnitSerializable>("BRITEVEX.Saga", "OpenSagaScreen",
+                new SagaNavigationParameters { NavigationType = (int)SagaNavigationType.Map }));
+
+            // A player with no saga points yet is welcomed on the map; the step is proceeded at the tutorial service.
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Saga.Tutorial.View.World.SagaTutorialWelcomeView>(
+                _app.Resolve<IObservableMachineViewContext>().ViewContext.View)) != null);
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("public/v2/proceed").Count == 1);
+            Assert.Contains("saga_tutorial.welcome", Uri.UnescapeDataString(_server.RequestsTo("public/v2/proceed").Single().Body));
+        }
+
+        [Fact]
+        public void AProgressBoosterOfferedInTheMachinesPanelIsBoughtWithTheSecondCurrency()
+        {
+            _server.Store("mission_boosters/saga/info", "[{\"type\":\"progressMultiplier\",\"status\":\"AvailableForPurchase\"}]");
+            _server.Store("payment_pages/IslandMissionProgressBoosterPack", "{\"cardHolders\":[{\"positionId\":1,\"cards\":[{\"options\":" +
+                "[{\"pageAttributeId\":640,\"paymentPageId\":9,\"cost\":25,\"currencyId\":2}]}]}]}");
+            _server.Store("second_currency/buy", "{\"result\":\"Success\"}");
+            var panel = OpenMachinePanel();
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => panel._priceTxt.TextRenderer.Text) == "25");
+
+            // The player buys it: paid with the second currency, the booster runs for its spins.
+            _server.Store("mission_boosters/saga/info", "[{\"type\":\"progressMultiplier\",\"status\":\"Active\",\"data\":{\"rule\":" +
+                "{\"laneId\":\"l-1\",\"goal\":{\"target\":10},\"state\":{\"progress\":0,\"eventsCount\":0}}}}]");
+            _app.Host.Run(() => panel._buyButton.Tap());
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => panel._spinsLeftValue.TextRenderer.Text) == "10");
+            var buy = Uri.UnescapeDataString(Assert.Single(_server.RequestsTo("second_currency/buy")).Body);
+            Assert.Contains("page_attribute_id=640", buy);
+            Assert.Contains("source=SagaTaskProgressBooster", buy);
+        }
+
+        /// <summary>Plays the island's machine step: its machine is launched (the test answers the launch) and, once the
+        /// player is in it, the machine's left panel is asked for; the saga's panel.</summary>
+        private BRITEVEX.Saga.View.Panel.SagaPanelView OpenMachinePanel()
+        {
+            _server.Store("adventures", "[{\"id\":15,\"name\":\"Isle\",\"isAdventureRoom\":true}]");
+            _server.Store("saga/missions/m-1/milestones/ms-1/progress", "{\"tasks\":[{\"ruleId\":\"r-1\",\"taskId\":\"t-1\",\"laneId\":\"l-1\"," +
+                "\"status\":\"ACTIVE\",\"goal\":{\"values\":[{\"propertyName\":\"value\",\"value\":50}]},\"state\":{\"entries\":[{\"propertyName\":\"value\",\"value\":20}]}}]}");
+            var island = OpenIsland("Locked");
+            var bus = _app.Resolve<IEventBusService>();
+            object launched = null;
+            using (_app.Host.Run(() => bus.SubscribeRequest<UniversalEventBusDto, UnitSerializable>("BRITEVEX.Machines", "LaunchMachine", (args, _) =>
+                   {
+                       launched = args.Serialize()["MachineId"];
+                       return System.Threading.Tasks.Task.FromResult(UnitSerializable.Nothing);
+                   })))
+            {
+                // The player plays the island's machine step: its machine is launched.
+                _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Saga.View.Island.SagaIslandMachineView>(island)._btnMachine.Tap());
+                FeatureLogin.WaitUntil(() => launched != null);
+            }
+            Assert.Equal(15, Convert.ToInt32(launched));
+
+            // In the machine, an adventure room, the machine asks for its left panels: the saga gives its panel.
+            _app.Host.Run(() => _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Machine);
+            GetLeftSidePanelRequest request = null;
+            FeatureLogin.WaitUntil(() =>
+            {
+                request = new GetLeftSidePanelRequest(_app.Resolve<IObservableViewContext>().ViewContext, 15);
+                _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:LeftSidePanel", "GetLeftSidePanelPlaceHolderContent", request));
+                return SpinWait.SpinUntil(() => request.RegisteredPanels.Contains(LeftPanelType.SagaMachine), 1000);
+            });
+            BRITEVEX.Saga.View.Panel.SagaPanelView panel = null;
+            FeatureLogin.WaitUntil(() => (panel = request.Panels.OfType<BRITEVEX.Saga.View.Panel.SagaPanelView>().FirstOrDefault()) != null);
+            return panel;
+        }
+
         private sealed class Registrator : BRITEVEX.Widgets.API.IWidgetRegistrator
         {
             public readonly System.Threading.Tasks.TaskCompletionSource<BRITEVEX.Saga.View.Widget.SagaWidgetView> Widget =
@@ -159,41 +273,48 @@ namespace Game.Tests
             }
         }
 
-        /// <summary>Opens the world's first island from the map, its prize step (after its machine) in the given status.</summary>
-        private BRITEVEX.Saga.View.Island.SagaIslandView OpenIsland(string prizeStatus)
-        {
-            StoreWorld();
-            _server.Store("saga/world/w1/island/i1/info", "{\"assetId\":\"saga-i1\",\"ttl\":3600,\"totalSagaPoints\":3,\"featureKey\":\"saga\",\"steps\":[" +
-                "{\"stepId\":\"s1\",\"type\":\"Machine\",\"status\":\"Open\",\"stepLinks\":[\"s2\"],\"stepData\":{\"machineId\":15,\"sagaPointsInfo\":{\"currentSagaPoints\":3,\"sagaPointsGoal\":10},\"taskRewards\":[]}}," +
-                "{\"stepId\":\"s2\",\"type\":\"Prize\",\"status\":\"" + prizeStatus + "\",\"stepLinks\":[],\"stepData\":{\"rewardId\":\"p1\",\"sagaPointsInfo\":{\"currentSagaPoints\":0,\"sagaPointsGoal\":0},\"taskRewards\":[]}}]}");
-            _server.Store("cdn/island.png", "PNG");
-            StoreAssets(("saga-w1", "worldMapConfig", 3, WorldMap), ("saga-i1", "stepsConfigs", 3,
-                "{\"configs\":[{\"stepId\":\"s1\",\"positionX\":100,\"positionY\":100},{\"stepId\":\"s2\",\"positionX\":400,\"positionY\":100}]}"),
-                ("saga-i1", "background", 2, _server.BaseUrl.TrimEnd('/') + "/cdn/island.png"),
-                ("saga-i1", "step_s1", 2, _server.BaseUrl.TrimEnd('/') + "/cdn/island.png"),
-                ("saga-i1", "step_s2", 2, _server.BaseUrl.TrimEnd('/') + "/cdn/island.png"));
-            FeatureLogin.WaitUntil(() => Request<SagaNavigationParameters>("GetNavigationType", UnitSerializable.Nothing) != null);
+        private BRITEVEX.Saga.View.Island.SagaIslandView OpenIsland(string prizeStatus) => OpenIsland(_app, _server, prizeStatus);
 
-            _app.Host.Run(() => _app.Resolve<IEventBusService>().PublishRequestSafe<UnitSerializable>("BRITEVEX.Saga", "OpenSagaScreen",
+        /// <summary>Opens the world's first island from the map, its prize step (after its machine) in the given status and type.</summary>
+        internal static BRITEVEX.Saga.View.Island.SagaIslandView OpenIsland(TestApp app, GameServerStandIn server, string prizeStatus, string prizeType = "Prize")
+        {
+            StoreWorld(server);
+            server.Store("saga/world/w1/island/i1/info", "{\"assetId\":\"saga-i1\",\"ttl\":3600,\"totalSagaPoints\":3,\"featureKey\":\"saga\",\"steps\":[" +
+                "{\"stepId\":\"s1\",\"type\":\"Machine\",\"status\":\"Open\",\"stepLinks\":[\"s2\"],\"stepData\":{\"machineId\":15,\"missionId\":\"m-1\",\"milestoneId\":\"ms-1\",\"sagaPointsInfo\":{\"currentSagaPoints\":3,\"sagaPointsGoal\":10}," +
+                "\"taskRewards\":[{\"amount\":2,\"status\":\"IN_PROGRESS\",\"taskId\":\"t-1\",\"taskIndex\":0}]}}," +
+                "{\"stepId\":\"s2\",\"type\":\"" + prizeType + "\",\"status\":\"" + prizeStatus + "\",\"stepLinks\":[],\"stepData\":{\"rewardId\":\"p1\",\"sagaPointsInfo\":{\"currentSagaPoints\":0,\"sagaPointsGoal\":0},\"taskRewards\":[]}}]}");
+            server.Store("cdn/island.png", "PNG");
+            StoreAssets(server, ("saga-w1", "worldMapConfig", 3, WorldMap), ("saga-i1", "stepsConfigs", 3,
+                "{\"configs\":[{\"stepId\":\"s1\",\"positionX\":100,\"positionY\":100},{\"stepId\":\"s2\",\"positionX\":400,\"positionY\":100}]}"),
+                ("saga-i1", "background", 2, server.BaseUrl.TrimEnd('/') + "/cdn/island.png"),
+                ("saga-i1", "step_s1", 2, server.BaseUrl.TrimEnd('/') + "/cdn/island.png"),
+                ("saga-i1", "step_s2", 2, server.BaseUrl.TrimEnd('/') + "/cdn/island.png"));
+            FeatureLogin.WaitUntil(() => Request<SagaNavigationParameters>(app, "GetNavigationType", UnitSerializable.Nothing) != null);
+
+            app.Host.Run(() => app.Resolve<IEventBusService>().PublishRequestSafe<UnitSerializable>("BRITEVEX.Saga", "OpenSagaScreen",
                 new SagaNavigationParameters { NavigationType = (int)SagaNavigationType.LastAvailableIsland }));
 
             BRITEVEX.Saga.View.Island.SagaIslandView island = null;
-            FeatureLogin.WaitUntil(() => (island = _app.Host.Run(() =>
-                FeatureLogin.Find<BRITEVEX.Saga.View.Island.SagaIslandView>(_app.Resolve<IObservableMachineViewContext>().ViewContext.View))) != null);
+            FeatureLogin.WaitUntil(() => (island = app.Host.Run(() =>
+                FeatureLogin.Find<BRITEVEX.Saga.View.Island.SagaIslandView>(app.Resolve<IObservableMachineViewContext>().ViewContext.View))) != null);
             return island;
         }
 
-        private const string WorldMap = "{\"height\":768,\"islands\":[{\"islandId\":\"i1\",\"x\":100,\"y\":200},{\"islandId\":\"i2\",\"x\":600,\"y\":200}]}";
+        internal const string WorldMap = "{\"height\":768,\"islands\":[{\"islandId\":\"i1\",\"x\":100,\"y\":200},{\"islandId\":\"i2\",\"x\":600,\"y\":200}]}";
 
-        private void StoreWorld()
+        private void StoreWorld() => StoreWorld(_server);
+
+        internal static void StoreWorld(GameServerStandIn server)
         {
-            _server.Store("saga/saga/info", "{\"ttl\":3600,\"worldConfigId\":\"w1\",\"assetId\":\"saga-w1\"}");
-            _server.Store("saga/world/w1/info", "{\"worldConfigId\":\"w1\",\"assetId\":\"saga-w1\",\"islands\":[" +
+            server.Store("saga/saga/info", "{\"ttl\":3600,\"worldConfigId\":\"w1\",\"assetId\":\"saga-w1\"}");
+            server.Store("saga/world/w1/info", "{\"worldConfigId\":\"w1\",\"assetId\":\"saga-w1\",\"islands\":[" +
                 Island("i1", 0, "Unlocked") + "," + Island("i2", 1, "Locked") + "]}");
         }
 
-        private void StoreAssets(params (string pack, string name, int type, string data)[] assets) =>
-            _server.Store("assets", new JArray(assets.GroupBy(a => a.pack).Select(pack => new JObject
+        private void StoreAssets(params (string pack, string name, int type, string data)[] assets) => StoreAssets(_server, assets);
+
+        internal static void StoreAssets(GameServerStandIn server, params (string pack, string name, int type, string data)[] assets) =>
+            server.Store("assets", new JArray(assets.GroupBy(a => a.pack).Select(pack => new JObject
             {
                 ["id"] = pack.Key,
                 ["data"] = new JArray(pack.Select(a => new JObject { ["name"] = a.name, ["type"] = a.type, ["data"] = a.data }))
@@ -203,8 +324,10 @@ namespace Game.Tests
             "{\"islandId\":\"" + id + "\",\"index\":" + index + ",\"status\":\"" + status + "\",\"entryType\":\"Map\",\"ttl\":3600," +
             "\"links\":[],\"availableBundles\":[],\"sagaPointsInfo\":{\"currentSagaPoints\":0,\"sagaPointsGoal\":10}}";
 
-        private T Request<T>(string name, IFastSerializable data) where T : class, IFastDeserializable, new() => _app.Host.Run(() =>
-            _app.Resolve<IEventBusService>().PublishRequestSafe<T>("BRITEVEX.Saga", name, data)).GetAwaiter().GetResult();
+        private T Request<T>(string name, IFastSerializable data) where T : class, IFastDeserializable, new() => Request<T>(_app, name, data);
+
+        internal static T Request<T>(TestApp app, string name, IFastSerializable data) where T : class, IFastDeserializable, new() => app.Host.Run(() =>
+            app.Resolve<IEventBusService>().PublishRequestSafe<T>("BRITEVEX.Saga", name, data)).GetAwaiter().GetResult();
 
         public void Dispose()
         {
