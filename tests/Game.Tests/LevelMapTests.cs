@@ -135,17 +135,17 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// The map opened on an active milestone: once its levels show, the engine's frames run the avatar's jump to it,
-        /// which activates the milestone; its popup's collect button collects the reward on the server.
+        /// Opens the map of a player on an active milestone of the reward type given (the milestone's and the collect's
+        /// rewards as the server gives them) and gives the popup the engine's frames (100 ms each), after the scene's mark
+        /// that starts the milestone's animation, until <paramref name="shown"/> holds.
         /// </summary>
-        [Fact]
-        public async Task TheAvatarsJumpToAnActiveMilestoneOpensItsPopupWhoseCollectCollectsItsReward()
+        private async Task<BRITEVEX.LevelMap.MapPopup.View.LevelMapPopup> OpenTheMapOnItsMilestone(int level, string rewardType, string rewards,
+            string collected, Func<bool> shown)
         {
-            _server.Store("level_map/map", "{\"progress\":5,\"prevShownLevel\":5,\"stepsCount\":10,\"restored\":false,\"milestones\":[" +
-                "{\"level\":5,\"status\":\"active\",\"rewardId\":\"r-5\",\"rewardType\":\"double_xp\"}]}");
-            _server.Store("level_map/map/milestone/5", "{\"level\":5,\"status\":\"active\",\"rewardId\":\"r-5\",\"rewardType\":\"double_xp\"," +
-                "\"rewards\":[]}");
-            _server.Store("level_map/map/milestone/collect", "{\"rewardId\":\"r-5\",\"rewards\":[]}");
+            var milestone = "{\"level\":" + level + ",\"status\":\"active\",\"rewardId\":\"r-5\",\"rewardType\":\"" + rewardType + "\"";
+            _server.Store("level_map/map", "{\"progress\":" + level + ",\"prevShownLevel\":" + level + ",\"stepsCount\":10,\"restored\":false,\"milestones\":[" + milestone + "}]}");
+            _server.Store("level_map/map/milestone/" + level, milestone + ",\"rewards\":" + rewards + "}");
+            _server.Store("level_map/map/milestone/collect", "{\"rewardId\":\"r-5\",\"rewards\":" + collected + "}");
             File.WriteAllText(Path.Combine(_root, "LevelMap/Popups/sceneLevelMapPopup@.object"), "levelMapPopup/P0@-100,0\nlevelMapPopup/P1@300,0\nlevelMapPopup/P2@600,0\nlevelMapPopup/P3@1000,0");
             await EnterTheLobby(claimed: true);
             FeatureLogin.WaitUntil(() => PingAvailability() == true);
@@ -155,18 +155,81 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => Find<BRITEVEX.LevelMap.MapPopup.View.LevelMapPopup>() != null);
             var popup = Find<BRITEVEX.LevelMap.MapPopup.View.LevelMapPopup>();
             _app.Host.Run(() => SF.Common.UI.EventFilter.SceneEvents.Raise(popup._levelMapPopup, "startMilestoneAnimation"));
-
-            // The engine's frames over the popup (100 ms each) until the milestone's popup shows.
             var time = new Monosyne.GameTime();
             FeatureLogin.WaitUntil(() =>
             {
                 _app.Host.Run(() => { time.Advance(100); popup.Update(time, null, (Monosyne.Models.AbstractModel[])null); });
-                return Find<BRITEVEX.LevelMap.NewFeature.View.LevelMapNewFeaturePopupView>() != null;
+                return shown();
             });
+            return popup;
+        }
+
+        private const string Coins = "[{\"skuId\":0,\"skuData\":{\"amount\":5000}}]";
+
+        /// <summary>
+        /// The map opened on an active milestone: once its levels show, the engine's frames run the avatar's jump to it,
+        /// which activates the milestone; its popup's collect button collects the reward on the server.
+        /// </summary>
+        [Fact]
+        public async Task TheAvatarsJumpToAnActiveMilestoneOpensItsPopupWhoseCollectCollectsItsReward()
+        {
+            await OpenTheMapOnItsMilestone(5, "double_xp", "[]", "[]",
+                () => Find<BRITEVEX.LevelMap.NewFeature.View.LevelMapNewFeaturePopupView>() != null);
             _app.Host.Run(() => Find<BRITEVEX.LevelMap.NewFeature.View.LevelMapNewFeaturePopupView>()._btnCollect.Tap());
 
             FeatureLogin.WaitUntil(() => _server.RequestsTo("level_map/map/milestone/collect").Count > 0);
             Assert.Contains("r-5", Uri.UnescapeDataString(_server.RequestsTo("level_map/map/milestone/collect")[0].Body));
+        }
+
+        /// <summary>A surprise gift milestone: its popup's unbox button collects the gift and shows the coins it held.</summary>
+        [Fact]
+        public async Task ASurpriseGiftMilestonesGiftIsUnboxedAndShowsItsCoins()
+        {
+            await OpenTheMapOnItsMilestone(5, "surprise_gift", "[]", Coins,
+                () => Find<BRITEVEX.LevelMap.SurpriseGift.View.LevelMapSurpriseGiftPopup>() != null);
+            _app.Host.Run(() => Find<BRITEVEX.LevelMap.SurpriseGift.View.LevelMapSurpriseGiftPopup>()._btnCollectSurprise.Tap());
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() =>
+                Find<BRITEVEX.LevelMap.SurpriseGift.View.LevelMapSurpriseGiftPopup>()?._leftRewardtxtCoins.TextRenderer.Text) == "5K");
+            Assert.Single(_server.RequestsTo("level_map/map/milestone/collect"));
+        }
+
+        /// <summary>An open-machines milestone: its popup's collect collects the reward and takes the player to the lobby, on its first machine.</summary>
+        [Fact]
+        public async Task AnOpenMachinesMilestonesCollectTakesThePlayerToTheLobbyOnItsFirstMachine()
+        {
+            const string machines = "[{\"skuId\":200028,\"skuData\":{\"machines\":[7,9]}}]";
+            await OpenTheMapOnItsMilestone(5, "open_machines", machines, machines,
+                () => Find<BRITEVEX.LevelMap.OpenMachines.View.LevelMapOpenMachinesPopup>() != null);
+            int target = 0;
+            using var subscription = _session.Resolve<IEventBusService>().SubscribeSimple("BRITEVEX.Machines:MachinesActivity", "BackToLobby",
+                () => target = _session.Resolve<BRITEVEX.LevelMap.Repository.ILevelMapRepository>().TargetMachineId);
+
+            _app.Host.Run(() => Find<BRITEVEX.LevelMap.OpenMachines.View.LevelMapOpenMachinesPopup>()._btnCollect.Tap());
+
+            FeatureLogin.WaitUntil(() => target == 7);
+        }
+
+        /// <summary>
+        /// The last level reached: the map shows its finish with the final coins, whose collect collects them, flies them
+        /// (the lobby's coins fly, ended at once) and hides the finish.
+        /// </summary>
+        [Fact]
+        public async Task TheFinishedMapsCollectCollectsTheFinalCoinsAndHidesTheFinish()
+        {
+            // The avatar's jump to the last level plays the finish's animation.
+            await OpenTheMapOnItsMilestone(10, "finish_map", Coins, Coins, () => _app.Host.Run(() =>
+                FeatureLogin.Find<BRITEVEX.LevelMap.MapPopup.View.LevelMapFinishView>(Screen)?._finishMap.IsInState("showAnim") == true));
+            var finish = Find<BRITEVEX.LevelMap.MapPopup.View.LevelMapFinishView>();
+            Assert.Equal("5,000", _app.Host.Run(() => finish._txtHereAre.TextRenderer.Text));
+            var bus = _session.Resolve<IEventBusService>();
+            using var coins = bus.Subscribe<BRITEVEX.CoinsFlyAnimation.Api.Settings.CoinsFlyAnimationSettings>("BRITEVEX.Arena:Coins", "StartCoinsAnimation",
+                _ => bus.PublishSimple("BRITEVEX.Arena:Coins", "CoinsAnimationFinished"));
+
+            _app.Host.Run(() => finish._btnCollect.Tap());
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => finish._finishMap.IsInState("hide")));
+            Assert.Single(_server.RequestsTo("level_map/map/milestone/collect"));
         }
 
         public void Dispose()

@@ -23,8 +23,7 @@ namespace BRITEVEX.AutofacExtensions.Controllers
             CancellationToken cancellationToken = default(CancellationToken), IViewContext lockedContext = null)
             where TController : ControllerWithResultBase<TResult>
         {
-            var result = await _controllerFactory.CreateAndAddController<TController, TResult>(parent, null, null, parameter,
-                viewContext ?? lockedContext, cancellationToken);
+            var result = await Create<TController, TParam, TResult>(parent, parameter, null, viewContext ?? lockedContext, cancellationToken);
             return result.IsCompleted ? result.Value : default(TResult);
         }
 
@@ -32,8 +31,7 @@ namespace BRITEVEX.AutofacExtensions.Controllers
             IViewContext lockedContext, IViewContext viewContext = null, CancellationToken cancellationToken = default(CancellationToken))
             where TController : ControllerWithResultBase<TResult>
         {
-            var result = await _controllerFactory.CreateAndAddController<TController, TResult>(parent, null, setup, parameter,
-                viewContext ?? lockedContext, cancellationToken);
+            var result = await Create<TController, TParam, TResult>(parent, parameter, setup, viewContext ?? lockedContext, cancellationToken);
             return result.IsCompleted ? result.Value : default(TResult);
         }
 
@@ -73,9 +71,18 @@ namespace BRITEVEX.AutofacExtensions.Controllers
             IViewContext viewContext = null, CancellationToken cancellationToken = default(CancellationToken))
             where TController : ControllerWithResultBase<TResult>
         {
-            return Unsafe(_controllerFactory.CreateAndAddController<TController, TResult>((ControllerBase)parent, null, setup, parameter,
-                viewContext, cancellationToken));
+            return Unsafe(Create<TController, TParam, TResult>((ControllerBase)parent, parameter, setup, viewContext, cancellationToken));
         }
+
+        /// <summary>
+        /// A typed parameter goes to the controller's constructor as a TParam (125's level map hands a milestone with its
+        /// rewards to a controller that asks for the milestone's base type), as well as under its own type.
+        /// </summary>
+        private Task<Core.OperationResult<TResult>> Create<TController, TParam, TResult>(ControllerBase parent, TParam parameter,
+            System.Action<TController> setup, IViewContext viewContext, CancellationToken cancellationToken)
+            where TController : ControllerWithResultBase<TResult> =>
+            parent.CreateAndAddController<TController, TParam, TResult>(_controllerFactory, null, parameter, setup,
+                factory => factory.CreateEx<TController, TParam>(parameter), viewContext, cancellationToken);
 
         public Task<TResult> RunUnsafe<TController, TResult>(IControllerBase parent, System.Action<TController> setup, object parameter,
             CancellationToken cancellationToken)

@@ -29,7 +29,7 @@ namespace BRITEVEX.AutofacExtensions.Factories
         public ControllerBuilder<T> CreateEx<T>(object parameter, ILifetimeScope scope) where T : ControllerBase =>
             new ControllerBuilder<T>(scope, parameter);
 
-        /// <summary>The parameter is handed to the controller as a TParameter (its constructor asks for that type).</summary>
+        /// <summary>The parameter is handed to the controller as a TParameter (its constructor asks for that type), and as its own type.</summary>
         public ControllerBuilder<T> CreateEx<T, TParameter>(TParameter parameter) where T : ControllerBase =>
             parameter is ILifetimeScope ? CreateEx<T>((object)parameter) : new ControllerBuilder<T>(_scope, parameter, typeof(TParameter));
     }
@@ -81,7 +81,11 @@ namespace BRITEVEX.AutofacExtensions.Factories
             if (_viewContext != null)
                 parameters.Add(new TypedParameter(typeof(IViewContext), _viewContext));
             if (_parameter != null)
+            {
                 parameters.Add(new TypedParameter(_parameterType ?? _parameter.GetType(), _parameter));
+                if (_parameterType != null && _parameterType != _parameter.GetType())
+                    parameters.Add(new TypedParameter(_parameter.GetType(), _parameter));
+            }
             var controller = _scope.Resolve<T>(parameters);
             if (controller.Scope == null)
                 controller.Scope = _scope;
