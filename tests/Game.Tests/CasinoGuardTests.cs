@@ -36,7 +36,7 @@ namespace Game.Tests
 
         public CasinoGuardTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.CasinoGuard", "BRITEVEX.CommonViews.Popups");
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.CasinoGuard", "BRITEVEX.CommonViews.Popups", "BRITEVEX.ExtraBenefitsBox");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
@@ -174,6 +174,53 @@ namespace Game.Tests
             }, 30000);
             Assert.Single(_server.RequestsTo("user_bonuses/b-9/collect"));
             Assert.Equal(7000d, flown.Single());
+        }
+
+        /// <summary>
+        /// A lost challenge with a deluxe offer: once the losing popup is touched closed, the offer shows the store's page;
+        /// after the guard's lines and the jars, its accept buys it in the store and flies the page's coins.
+        /// </summary>
+        [Fact]
+        public void A_lost_challenge_s_deluxe_offer_is_bought_in_the_store_and_flies_its_coins()
+        {
+            const string option = "{\"optionId\":1,\"pageAttributeId\":77,\"mobileProductName\":\"guard_1\",\"cost\":4.99,\"currencyId\":0," +
+                "\"mainBenefits\":[{\"skuId\":0,\"data\":{\"amount\":50000}}]}";
+            _server.Store("payment_pages/CasinoGuard", "{\"pageId\":7,\"options\":[" + option + "],\"cardHolders\":[{\"positionId\":1,\"cards\":[{\"options\":[" + option + "]}]}]}");
+            _server.Store("transaction/create", "{\"result\":\"OK\",\"transactionId\":\"tx-1\"}");
+            _server.Store("purchase/verify", "{\"result\":\"OK\",\"balance\":1000}");
+            Android.BillingClient.Api.PlayBillingStandIn.Reset();
+            Android.BillingClient.Api.PlayBillingStandIn.AddProduct("guard_1", "inapp", "$4.99", "USD");
+            EnterTheLobby(Status);
+            var flown = new System.Collections.Concurrent.ConcurrentQueue<double>();
+            using var coins = _session.Resolve<IEventBusService>().Subscribe<BRITEVEX.CoinsFlyAnimation.Api.Settings.CoinsFlyFixedAnimationParameters>(
+                "BRITEVEX.Arena:Coins", "StartCoinsAnimation", p => flown.Enqueue(p.CoinsDecreaseDelta));
+
+            _server.Push("messaging", Message("casinoGuard.challenge.completed", "{\"id\":\"c-1\",\"assetId\":\"cg-end\",\"rewards\":[]," +
+                "\"deluxeOffer\":{\"jars\":2,\"multiplier\":2}}"));
+
+            FeatureLogin.WaitUntil(() => Find<CasinoGuardChallengePopup>() != null, 30000);
+            _app.Host.Run(() => SF.Common.UI.EventFilter.SceneEvents.Raise(Find<CasinoGuardChallengePopup>()._dialogPopup, "TimerStarted"));
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Find<CasinoGuardChallengePopup>()?._touchScreen.Touch(new Monosyne.Events.UpEvent()));
+                System.Threading.Thread.Sleep(300);
+                return Find<BRITEVEX.CasinoGuard.DeluxeOffer.View.CasinoGuardDeluxeOfferPopup>() != null;
+            }, 60000);
+            Android.BillingClient.Api.PlayBillingStandIn.PayNextPurchase();
+            _app.Host.Run(() => SF.Common.UI.EventFilter.SceneEvents.Raise(Find<BRITEVEX.CasinoGuard.DeluxeOffer.View.CasinoGuardDeluxeOfferPopup>()._deluxeOffer, "StartTouch"));
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() =>
+                {
+                    var offer = Find<BRITEVEX.CasinoGuard.DeluxeOffer.View.CasinoGuardDeluxeOfferPopup>();
+                    offer?._touchScreen.Touch(new Monosyne.Events.UpEvent());
+                    offer?._offerScreenbtnAccept.Tap();
+                });
+                System.Threading.Thread.Sleep(300);
+                return !flown.IsEmpty;
+            }, 60000);
+            Assert.Single(_server.RequestsTo("purchase/verify"));
+            Assert.Equal(50000d, flown.Single());
         }
 
         [Fact]
