@@ -110,19 +110,25 @@ namespace Game.Tests
             Assert.True(hidden);
         }
 
-        [Fact]
-        public void TheMachineStepsPanelShowsItsGoalsProgressAndTheStepsCompletion()
+        /// <summary>The step's machine, an adventure room, asks for its left panels: the step's progress panel is given.</summary>
+        private AdventuresProgressPanel OpenTheStepsMachinePanel()
         {
             StoreChapterArt();
             var service = _session.Resolve<IAdventuresService>();
             service.UpdateAdventureLobbyInfo().GetAwaiter().GetResult();
             service.UpdateAdventureMapInfo(5, CancellationToken.None).GetAwaiter().GetResult();
 
-            // The step's machine, an adventure room, asks for its left panels: the step's progress panel is given.
             var request = new GetLeftSidePanelRequest(_session.Resolve<IModulesOrchestrator>().RootViewContext, 42);
             _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("BRITEVEX.Machines:LeftSidePanel", "GetLeftSidePanelPlaceHolderContent", request));
             AdventuresProgressPanel panel = null;
             FeatureLogin.WaitUntil(() => (panel = _app.Host.Run(() => request.Panels.OfType<AdventuresProgressPanel>().FirstOrDefault())) != null);
+            return panel;
+        }
+
+        [Fact]
+        public void TheMachineStepsPanelShowsItsGoalsProgressAndTheStepsCompletion()
+        {
+            var panel = OpenTheStepsMachinePanel();
 
             // A spin's progress on the step's goal is pushed: its plate shows it.
             _server.Push("messaging", "{\"id\":\"p1\",\"type\":\"RuleEngine.GoalProgressed\",\"payload\":{\"ruleId\":7," +
@@ -132,6 +138,30 @@ namespace Game.Tests
             // The step completed: once the slot is idle, the machine's complete popup is shown.
             _server.Push("messaging", "{\"id\":\"p2\",\"type\":\"missions.StepCompleted\",\"payload\":{\"stepId\":11}}");
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<AdventuresMachineCompletePopup>(Root)) != null);
+        }
+
+        /// <summary>
+        /// An available power-up: the machine's panel offers it at its page's price in coins; its buy spends them and, the
+        /// mission read again, runs the power-up's timer.
+        /// </summary>
+        [Fact]
+        public void ThePowerUpBoughtOnTheMachinesPanelSpendsItsCoinsAndRunsItsTimer()
+        {
+            const string powerUp = "\"powerUp\":{\"durationSec\":600,\"multiplier\":2}";
+            _server.Store("adventures/missions/5", Map.Replace(powerUp, "\"powerUp\":{\"available\":true,\"durationSec\":600,\"multiplier\":2}"));
+            _server.Store("payment_pages/PurePower", "{\"pageId\":8,\"options\":[{\"optionId\":1,\"pageAttributeId\":31,\"cost\":250000,\"currencyId\":1}]}");
+            _server.Store("second_currency/buy", "{\"result\":\"CurrencyGotSpent\"}");
+            var panel = OpenTheStepsMachinePanel();
+            // The machine's enter popup, closed by the player, comes first.
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<AdventuresMachineEnterPopup>(Root)) != null);
+            _app.Host.Run(() => FeatureLogin.Find<AdventuresMachineEnterPopup>(Root)._btn_close.Tap());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => panel._priceTxt.TextLineRenderer.Text) == "250,000");
+
+            _server.Store("adventures/missions/5", Map.Replace(powerUp, "\"powerUp\":{\"available\":true,\"timeLeftSec\":300,\"durationSec\":600,\"multiplier\":2}"));
+            _app.Host.Run(() => panel._buyButton.Tap());
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => panel._powerUpTxt.TextLineRenderer.Text) is "05:00" or "04:59" or "04:58");
+            Assert.Contains("page_attribute_id=31", Uri.UnescapeDataString(_server.RequestsTo("second_currency/buy").Single().Body));
         }
 
         [Fact]

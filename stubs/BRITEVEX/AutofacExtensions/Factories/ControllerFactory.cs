@@ -25,9 +25,9 @@ namespace BRITEVEX.AutofacExtensions.Factories
         public ControllerBuilder<T> CreateEx<T>(object parameter) where T : ControllerBase =>
             parameter is ILifetimeScope scope ? new ControllerBuilder<T>(scope) : new ControllerBuilder<T>(_scope, parameter);
 
-        /// <summary>The argument goes to the controller's constructor, which is resolved in the scope given.</summary>
+        /// <summary>The argument goes to the controller's constructor, which is resolved in the scope given (none: the factory's).</summary>
         public ControllerBuilder<T> CreateEx<T>(object parameter, ILifetimeScope scope) where T : ControllerBase =>
-            new ControllerBuilder<T>(scope, parameter);
+            new ControllerBuilder<T>(scope ?? _scope, parameter);
 
         /// <summary>The parameter is handed to the controller as a TParameter (its constructor asks for that type), and as its own type.</summary>
         public ControllerBuilder<T> CreateEx<T, TParameter>(TParameter parameter) where T : ControllerBase =>
