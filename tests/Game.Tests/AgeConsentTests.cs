@@ -68,7 +68,7 @@ namespace Game.Tests
             var body = JObject.Parse(_server.RequestsTo(AgeConsentPath).Single().Body);
             Assert.Equal("login-token-7", (string)body["loginToken"]);
             Assert.Equal("99", (string)body["parameters"]["age"]);
-            Assert.Empty(Screen.Children);
+            Assert.Empty(((ViewContext)_app.Resolve<IObservableViewContext>().ViewContext).ShownViews);
         }
 
         [Fact]
@@ -97,7 +97,7 @@ namespace Game.Tests
             _app.Host.Run(parent.Dispose);
 
             Assert.True(Wait(run).IsCancelled);
-            Assert.Empty(Screen.Children);
+            Assert.Empty(((ViewContext)_app.Resolve<IObservableViewContext>().ViewContext).ShownViews);
             // Whatever the flow still did once it was closed has reached the server by now.
             _app.Host.Idle(300);
             Assert.Empty(_server.RequestsTo(AgeConsentPath));
