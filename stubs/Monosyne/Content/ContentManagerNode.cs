@@ -110,6 +110,11 @@ namespace Monosyne.Content
             var game = Game;
             // Any control will do for an abstract or general request; the scene root is a control node.
             var nodeType = type.IsAbstract || type.IsAssignableFrom(typeof(ControlNode)) ? typeof(ControlNode) : type;
+            // A line ":WidgetNode" gives the root the art's type (code that asks for any node and casts the scene to it).
+            var rootLine = ReadText(name).Split('\n').Select(l => l.Trim()).FirstOrDefault(l => l.StartsWith(":"));
+            var rootType = rootLine == null ? null : typeof(Monosyne.Scene.V3.Widgets.WidgetNode).Assembly.GetType(rootLine.Contains('.') ? rootLine.Substring(1) : "Monosyne.Scene.V3.Widgets." + rootLine.Substring(1));
+            if (rootType != null && type.IsAssignableFrom(rootType))
+                nodeType = rootType;
             if (nodeType.GetConstructor(new[] { typeof(Game) }) == null)
                 return null;
             var scene = (AbstractNode)Activator.CreateInstance(nodeType, game);
@@ -125,7 +130,7 @@ namespace Monosyne.Content
             // and the node's position after '@' ("parent/P0@-100,50": views that lay out by where the art places a node).
             if (scene is ContainerNode root)
             {
-                foreach (var placed in ReadText(name).Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0))
+                foreach (var placed in ReadText(name).Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0 && !l.StartsWith(":")))
                 {
                     var position = System.Text.RegularExpressions.Regex.Match(placed, "@(-?[0-9.]+),(-?[0-9.]+)$");
                     var entry = position.Success ? placed.Substring(0, position.Index) : placed;

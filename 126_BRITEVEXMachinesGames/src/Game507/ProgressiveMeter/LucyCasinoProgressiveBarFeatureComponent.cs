@@ -7,6 +7,7 @@ namespace BRITEVEX.Machines.Games.Game507.ProgressiveMeter
 	using SF.Common.View;
 	using BRITEVEX.AnimationBuilder.Contracts;
 	using BRITEVEX.AnimationBuilder.Implementation.ResourceProviders;
+	using BetCalculator = BRITEVEX.Machines.UI.Popups.OutOfCoins.BetCalculator; // the machine's bet calculator (the machine scope gives it)
 	using BRITEVEX.Machines.Slots.Components.Segmentation;
 	using BRITEVEX.Machines.Slots.Games.Common.AnimationPlayer;
 	using BRITEVEX.Machines.Slots.Games.Common.BetRanges.Contracts;

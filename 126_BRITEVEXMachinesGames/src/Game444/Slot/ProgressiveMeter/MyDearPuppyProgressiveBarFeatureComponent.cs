@@ -45,6 +45,7 @@ namespace BRITEVEX.Machines.Games.Game444.Slot.ProgressiveMeter
     using BRITEVEX.AnimationBuilder.Contracts.ActionFactories;
     using BRITEVEX.AnimationBuilder.Implementation.ActionFactories;
     using BRITEVEX.AnimationBuilder.Implementation.ResourceProviders;
+    using BetCalculator = BRITEVEX.Machines.UI.Popups.OutOfCoins.BetCalculator; // the machine's bet calculator (the machine scope gives it)
     using BRITEVEX.AutofacExtensions.Controllers;
     using BRITEVEX.Machines.Games.Game444;
     using BRITEVEX.Machines.Slots.Games.Common.BetRanges.Contracts;

@@ -3,7 +3,7 @@
 // with null members in namespaces its callers import), with the types the callers hand them to. What the code shows: the
 // three game fields' sizes and the fields of the re-spins (444's reel config: a 5x3 main field, split during re-spins into a
 // 1x3 column and a 4x3 block), the default background sound config (458's). No caller shows the machine's icon ids, win lines,
-// stop order, fake reels or progress bar resources: the lists are empty, each field has no win lines, and the two oversize
+// stop order or fake reels: the lists are empty, each field has no win lines, and the two oversize
 // icons the fake-reels rules key by are the first two ids.
 using System.Collections.Generic;
 using BRITEVEX.AnimationBuilder.Implementation.ResourceProviders;
@@ -31,6 +31,22 @@ namespace BRITEVEX.Machines.Games.Game444.Slot
 
         public static Dictionary<string, SoundActionConfig> GetCustomSoundConfig() => SoundActionConfig.CreateDefaultConfig();
 
-        public static Dictionary<string, ObjectPath> GetProgressBarResourceIdMapping() => new Dictionary<string, ObjectPath>();
+        /// <summary>The progress bar's resources by the ids its action builder asks for, each in the scene of the provider the
+        /// progress bar component names (the bar, its lock, the curtain, the unlock tooltip, the sounds) under its own id.</summary>
+        public static Dictionary<string, ObjectPath> GetProgressBarResourceIdMapping()
+        {
+            var mapping = new Dictionary<string, ObjectPath>();
+            foreach (var (provider, ids) in new[]
+                     {
+                         ("progressiveBar", new[] { "progress_bar", "items", "txt_collect" }),
+                         ("lockProgressiveBar", new[] { "lockProgressive", "txt_collectDim" }),
+                         ("curtainProgressBar", new[] { "curtainProgressBar" }),
+                         ("betUnlockTooltip", new[] { "tooltipUnlock" }),
+                         ("progressiveBarSounds", new[] { "emotion_progress_0", "emotion_progress_1", "emotion_progress_2", "emotion_progress_3" }),
+                     })
+                foreach (var id in ids)
+                    mapping[id] = new ObjectPath(provider, id);
+            return mapping;
+        }
     }
 }

@@ -4,5 +4,7 @@ namespace BRITEVEX.Machines.Games.Game444.Slot.StickyWilds
 {
     public partial class MyDearPuppyStickyWildMultiplierFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBase
     {
+        /// <summary>The builder finds its sets by id: the id 444's free-spins animations ask its animations by.</summary>
+        public override string Id => "StickyWildMultiplier";
     }
 }

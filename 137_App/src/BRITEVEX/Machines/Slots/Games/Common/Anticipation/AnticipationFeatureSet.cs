@@ -4,6 +4,8 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Anticipation
 {
     public partial class AnticipationFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBase
     {
+        /// <summary>The id the spin animations ask the anticipation by.</summary>
+        public override string Id => "AnticipationFeature";
         public AnticipationFeatureSet() { }
         public AnticipationFeatureSet(dynamic anticipationBaseTypeConfigList, global::System.Collections.Generic.List<global::BRITEVEX.Machines.Slots.Games.Common.Anticipation.Logic.GameFieldGeometryModel> gameFieldGeometryModelList) { }
         protected virtual global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureDetectorBase CreateFeatureDetector() => default;
