@@ -242,6 +242,24 @@ namespace Game.Tests
             SpinOnce();
         }
 
+        [Theory]
+        [InlineData(444)]
+        [InlineData(507)]
+        public void MultiFieldFeatureManagerMachinesAreLoadedFromTheLobby(int id)
+        {
+            // Their three game fields' cells, welcome sound, progress bar curtain and info button; the progress bar's scenes
+            // (its lock is a widget), the icons' and sounds' scenes. (A spin stops on an animation no file holds: README.)
+            Machine15.WriteContent(_root, id, string.Concat(Enumerable.Range(0, 3).Select(i => $"\nicons_holder_{i}/slot_start_{i}\nicons_holder_{i}/slot_end_{i}")) +
+                "\nwelcome_sound\ncurtainProgressBar\ninfo/i_button:ButtonNode");
+            foreach (var scene in new[] { "icons/icons", "sounds/sounds", "sounds/background/scene", "popups/progressBar/scene", "popups/LockProgressBar/scene:WidgetNode", "popups/tooltip/scene" })
+            {
+                var file = Path.Combine(_root, $"game{id}/slot", scene.Split(':')[0] + ".object");
+                Directory.CreateDirectory(Path.GetDirectoryName(file));
+                File.WriteAllText(file, scene.Contains(':') ? scene.Substring(scene.IndexOf(':')) : "");
+            }
+            Machine15.Load(_app, _server, _session, id: id);
+        }
+
         [Fact]
         public void ADataDrivenMachineIsBuiltFromItsPackagesComponentsAndSpun()
         {
