@@ -111,8 +111,9 @@ namespace Monosyne.Content
             // Any control will do for an abstract or general request; the scene root is a control node.
             var nodeType = type.IsAbstract || type.IsAssignableFrom(typeof(ControlNode)) ? typeof(ControlNode) : type;
             // A line ":WidgetNode" gives the root the art's type (code that asks for any node and casts the scene to it).
-            var rootLine = ReadText(name).Split('\n').Select(l => l.Trim()).FirstOrDefault(l => l.StartsWith(":"));
-            var rootType = rootLine == null ? null : typeof(Monosyne.Scene.V3.Widgets.WidgetNode).Assembly.GetType(rootLine.Contains('.') ? rootLine.Substring(1) : "Monosyne.Scene.V3.Widgets." + rootLine.Substring(1));
+            var lines = ReadText(name).Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0).ToList();
+            var rootLine = lines.FirstOrDefault(l => l.StartsWith(":"));
+            var rootType = rootLine == null ? null : WidgetType(rootLine.Substring(1));
             if (rootType != null && type.IsAssignableFrom(rootType))
                 nodeType = rootType;
             if (nodeType.GetConstructor(new[] { typeof(Game) }) == null)
@@ -130,7 +131,7 @@ namespace Monosyne.Content
             // and the node's position after '@' ("parent/P0@-100,50": views that lay out by where the art places a node).
             if (scene is ContainerNode root)
             {
-                foreach (var placed in ReadText(name).Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0 && !l.StartsWith(":")))
+                foreach (var placed in lines.Where(l => !l.StartsWith(":")))
                 {
                     var position = System.Text.RegularExpressions.Regex.Match(placed, "@(-?[0-9.]+),(-?[0-9.]+)$");
                     var entry = position.Success ? placed.Substring(0, position.Index) : placed;
@@ -146,7 +147,7 @@ namespace Monosyne.Content
                     var textAt = line.IndexOf('=');
                     var text = textAt < 0 ? null : line.Substring(textAt + 1);
                     var typed = (textAt < 0 ? line : line.Substring(0, textAt)).Split(':');
-                    var widgetType = typed.Length > 1 ? typeof(Monosyne.Scene.V3.Widgets.WidgetNode).Assembly.GetType(typed[1].Contains('.') ? typed[1] : "Monosyne.Scene.V3.Widgets." + typed[1]) : null;
+                    var widgetType = typed.Length > 1 ? WidgetType(typed[1]) : null;
                     var ids = typed[0].Split('/');
                     ContainerNode parent = root;
                     for (var i = 0; i < ids.Length; i++)
@@ -181,6 +182,10 @@ namespace Monosyne.Content
             }
             return scene;
         }
+
+        // A node type named in a scene file: a widget's short name (Monosyne.Scene.V3.Widgets) or a full type name.
+        private static Type WidgetType(string typeName) =>
+            typeof(Monosyne.Scene.V3.Widgets.WidgetNode).Assembly.GetType(typeName.Contains('.') ? typeName : "Monosyne.Scene.V3.Widgets." + typeName);
 
         private string ReadText(string name)
         {

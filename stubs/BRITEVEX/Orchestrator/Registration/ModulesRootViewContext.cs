@@ -7,13 +7,16 @@ namespace BRITEVEX.Orchestrator.Registration
 {
     public class ModulesRootViewContext : SF.Common.View.ViewContext
     {
-        public ModulesRootViewContext(Monosyne.Game game = null) : base(NewCanvas(game), "ModulesRoot")
+        /// <summary>The id of the context and of its node (which stands on the screen's node).</summary>
+        public const string RootId = "ModulesRoot";
+
+        public ModulesRootViewContext(Monosyne.Game game = null) : base(NewCanvas(game), RootId)
         {
         }
 
         private static ContainerNode NewCanvas(Monosyne.Game game)
         {
-            var canvas = new ContainerNode(game) { Id = "ModulesRoot" };
+            var canvas = new ContainerNode(game) { Id = RootId };
             canvas.Initialize();
             return canvas;
         }

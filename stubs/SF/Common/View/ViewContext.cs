@@ -82,7 +82,7 @@ namespace SF.Common.View
 
         /// <summary>The views shown on this node now, the last shown last (the modules orchestrator's root, placed on the
         /// screen's node, is not one).</summary>
-        public IReadOnlyList<AbstractNode> ShownViews => View.Children.Where(c => c.Id != "ModulesRoot").ToList();
+        public IReadOnlyList<AbstractNode> ShownViews => View.Children.Where(c => c.Id != BRITEVEX.Orchestrator.Registration.ModulesRootViewContext.RootId).ToList();
 
         public async Task<OperationResult<T>> Show<T, TContentScene>(IContentViewWithResult<T, TContentScene> contentViewWithResult,
             CancellationToken cancellationToken, IShowingBehavior<AbstractNode> showingBehavior = null)
