@@ -75,8 +75,17 @@ namespace Monosyne.Scene.V3
 
         private NodeFramePulse _framePulse;
 
-        /// <summary>The node's frame pulse (the game's, under the node's own time scale), which its timers and animations run on.</summary>
-        public IFramePulse FramePulse => Game == null ? null : _framePulse ?? (_framePulse = new NodeFramePulse(Game.FramePulse));
+        /// <summary>The node's frame pulse (the game's, under the node's own time scale), which its timers and animations run on;
+        /// a disposed node's pulse is stopped (made so if it was first asked for after the node was disposed).</summary>
+        public IFramePulse FramePulse => Game == null ? null : _framePulse ?? (_framePulse = NewFramePulse());
+
+        private NodeFramePulse NewFramePulse()
+        {
+            var pulse = new NodeFramePulse(Game.FramePulse);
+            if (IsDisposed)
+                pulse.Stop();
+            return pulse;
+        }
 
         /// <summary>The game's render support.</summary>
         public Graphics.RenderSupport RenderSupport => Game?.RenderSupport;
@@ -274,7 +283,7 @@ namespace Monosyne.Scene.V3
 
         protected override void OnDispose()
         {
-            (FramePulse as NodeFramePulse)?.Stop(); // made if none was asked for yet: a disposed node's pulse stays silent
+            _framePulse?.Stop();
             Parent?.RemoveChild(this);
         }
 
