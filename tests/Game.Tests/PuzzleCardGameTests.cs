@@ -13,6 +13,7 @@ using BRITEVEX.HeroGameCore.Api.Model;
 using BRITEVEX.HeroGameCore.Api.Parameters;
 using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.PuzzleCardGame.API;
+using BRITEVEX.PuzzleCardGame.Game.Completion.View;
 using BRITEVEX.PuzzleCardGame.Game.Minigame.View;
 using BRITEVEX.PuzzleCardGame.Game.OutOfPicks.View;
 using BRITEVEX.PuzzleCardGame.HeroWidget.View;
@@ -203,6 +204,32 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>
+        /// The last pick of a round with no purchase left ends it: the prizes are collected by confirming the game's end at
+        /// the server (pick 3000), then the reward screen shows the coins won; collected, the game's screen closes.
+        /// </summary>
+        [Fact]
+        public async Task A_round_out_of_picks_and_purchases_is_collected_at_the_server_and_shows_its_reward()
+        {
+            _server.Store("bonusgame/game/g-7/0", Play(0, 1, 0, 0));
+            _server.Store("bonusgame/game/g-7/3000", "{\"roundId\":1,\"gameOver\":true}");
+            using (var session = await FeatureLogin.LogIn(_app, _server))
+            {
+                var screen = PlayedScreen(session, "StartPuzzleCardGame", lobby => new PuzzleGameContext(lobby, "ShinyTvHero", "g-7"),
+                    round: Round(false, 0));
+                _app.Host.Run(() => ((PuzzleMinigameIntroView)screen.Intro)._btn_start.Tap());
+
+                Pick(screen, 0, "1");
+                PuzzleGameRewardView reward = null;
+                FeatureLogin.WaitUntil(() => (reward = _app.Host.Run(() => FeatureLogin.Find<PuzzleGameRewardView>(Top(screen)))) != null);
+                Assert.Single(_server.RequestsTo("bonusgame/game/g-7/3000"));
+                Assert.Equal("500", _app.Host.Run(() => reward._txt_winPrize.TextLineRenderer.Text));
+
+                _app.Host.Run(() => reward._btn_CollectWin.Tap());
+                FeatureLogin.WaitUntil(() => _app.Host.Run(() => screen.Parent == null));
+            }
+        }
+
         /// <summary>Taps the item's card once the table shows the picks left given, and waits for the pick at the server.</summary>
         private void Pick(PuzzleMinigameView screen, int item, string picksLeft)
         {
@@ -222,9 +249,9 @@ namespace Game.Tests
             return node;
         }
 
-        /// <summary>The round of two free cards (500 and 300 coins), the first one picked or not.</summary>
-        private static string Round(bool firstPicked) =>
-            "{\"info\":{\"roundId\":1,\"picksLeft\":" + (firstPicked ? 0 : 1) + ",\"purchasesLeft\":1},\"items\":[" + Item(0, 1, firstPicked) + "," +
+        /// <summary>The round of two free cards (500 and 300 coins), the first one picked or not, with the purchases left given.</summary>
+        private static string Round(bool firstPicked, int purchasesLeft = 1) =>
+            "{\"info\":{\"roundId\":1,\"picksLeft\":" + (firstPicked ? 0 : 1) + ",\"purchasesLeft\":" + purchasesLeft + "},\"items\":[" + Item(0, 1, firstPicked) + "," +
             Item(1, 2, false) + "],\"combinations\":[" + Combination(1, 500) + "," + Combination(2, 300) + "]}";
 
         /// <summary>The server's answer to a pick of the item (the card it turned and the picks and purchases left).</summary>

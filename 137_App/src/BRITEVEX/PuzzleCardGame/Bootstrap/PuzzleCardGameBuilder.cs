@@ -120,6 +120,7 @@ namespace BRITEVEX.PuzzleCardGame.Bootstrap
             builder.RegisterType<DelayWrapper>().As<IDelayWrapper>();
 
             builder.RegisterType<PuzzleMinigameCompletePresenter>();
+            builder.RegisterType<PuzzleMinigameCompleteInteractor>().As<IPuzzleMinigameCompleteInteractor>();
             builder.RegisterType<PuzzleGameRewardPresenter>();
             builder.RegisterType<PuzzleGameRewardInteractor>().As<IPuzzleGameRewardInteractor>();
             builder.RegisterType<PuzzleGameRewardViewProvider>().As<IPuzzleGameRewardViewProvider>();

@@ -37,11 +37,15 @@ namespace BRITEVEX.PuzzleCardGame.Game.Completion.Presenter
             _view = _viewProvider.GetCurrentView();
             _view.InitializeSkin(_gameSkin);
             _view.SetRewardCoins(new StaticFormatterShort("#,0").Format(_interactor.RewardCoins));
-            var benefits = _interactor.RewardBenefits
-                .GroupBy(r => r.Type)
-                .Select(g => new PuzzleGameBenefitViewData(g.Key, g.First().RewardUrl, _interactor.GetBenefitCount(g.Key)))
-                .ToArray();
-            _view.SetRewardBenefits(benefits, _gameSkin.IsRewardWithSeparator);
+            // The view holds its benefits only for a skin with dynamic benefits (InitializeSkin makes them for it alone).
+            if (_gameSkin.SupportDynamicBenefits)
+            {
+                var benefits = _interactor.RewardBenefits
+                    .GroupBy(r => r.Type)
+                    .Select(g => new PuzzleGameBenefitViewData(g.Key, g.First().RewardUrl, _interactor.GetBenefitCount(g.Key)))
+                    .ToArray();
+                _view.SetRewardBenefits(benefits, _gameSkin.IsRewardWithSeparator);
+            }
             _view.SetState(_interactor.HasCoins && _interactor.HasBenefits ? PuzzleGameRewardViewState.CoinsAndBenefits
                 : _interactor.HasBenefits ? PuzzleGameRewardViewState.Benefits : PuzzleGameRewardViewState.Coins);
             _view.SetCollectButtonText(_gameSkin.CollectButtonText);
