@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using Autofac;
+using BRITEVEX.CasinoBonusBL.API.Model;
 using BRITEVEX.Contracts.Balance;
 using BRITEVEX.Contracts.Session;
 using BRITEVEX.EventBusExtensions.Params;
@@ -35,7 +36,7 @@ namespace Game.Tests
             FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.CommonViews.Popups");
             var scene = Path.Combine(_root, "SicBoModule/SicBoService_461/scene@.object");
             Directory.CreateDirectory(Path.GetDirectoryName(scene));
-            File.WriteAllText(scene, "table/red:ButtonNode\ntable/17:ButtonNode");
+            File.WriteAllText(scene, "table/red:ButtonNode\ntable/17:ButtonNode\nroot/dialog:ControlNode\nroot/character:ControlNode\nroot/minigame_button_0:ButtonNode");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
@@ -102,6 +103,45 @@ namespace Game.Tests
             _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(view, "btn_close").Tap());
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(Screen, "btn_play")) == null);
             Assert.Equal(balance + 3600, _app.Host.Run(() => _session.Resolve<IBalanceProvider>().Balance.RealBalance));
+        }
+
+        [Fact]
+        public void TheCasinoDialogAfterTheAdditionalChipsIsPlayedAtTheMiniGameServiceAndItsBonusOpenedOnTheTable()
+        {
+            _server.Store("client/config", "{\"multiplier\":5}");
+            _server.Store("client/game/choose-minigame", "{\"games\":[{\"gameId\":\"m-1\",\"info\":{\"featureId\":\"461\"}}]}");
+            _server.Store("client/game/choose-minigame/m-1", "{\"gameId\":\"m-1\",\"info\":{},\"wedges\":[{\"wedgeId\":0,\"info\":" +
+                "{\"clientInfo\":{\"averageBet\":[\"200\"],\"textId\":[\"2\"],\"chipsAmount\":[\"3\"]}}}]}");
+            _server.Store("client/game/choose-minigame/m-1/0", "{\"wedgeId\":0,\"rewards\":[{\"info\":{\"skuId\":190}}]}");
+            _server.Store("client/game/user", "[\"cb-1\"]");
+            _server.Store("client/game/instance", "{\"gameGuid\":\"cb-1\",\"gameType\":\"roulette\"}");
+            var loaded = false;
+            CasinoBonusBLOpenByGuidDtoModel opened = null;
+            using var loadedSubscription = Bus.Subscribe<int>(ViewTopic, "InitBonusViewResourceComplete", _ => loaded = true);
+            using var openSubscription = Bus.Subscribe<CasinoBonusBLOpenByGuidDtoModel>("BRITEVEX.CasinoBonusBL", "OpenCasinoBonusByGuid", o => opened = o);
+            _app.Host.Run(() =>
+            {
+                Bus.PublishSimple(Component, "InitializeCasinoBonusBLController");
+                Bus.PublishSimple(Component, "CreateRouletteViewController");
+                Bus.Publish(Component, "InitCasinoBonusResource", Tuple.Create(CasinoBonusGameParams.Create("461", 461), "roulette"));
+            });
+            FeatureLogin.WaitUntil(() => loaded);
+            // The machine's holder of the dialog; its start animation asks for a bonus to restore: its pending dialog.
+            _app.Host.Run(() => Screen.AddChild(new ContainerNode(Screen.Game) { Id = "sicBo_module_sicBo_holder" }));
+            _app.Host.Run(() => Bus.PublishSimple("StartSlotAnimationComponent", "TryToRestoreCasinoBonusEvent"));
+
+            var dialog = default(ControlNode);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => (dialog = FeatureLogin.Find<ControlNode>(Screen, "dialog"))?.StateMachine.ActiveState.Id) == "show_2");
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(Screen, "minigame_button_0")?.Tap());
+                return _server.RequestsTo("client/game/choose-minigame/m-1/0").Count == 1;
+            });
+
+            FeatureLogin.WaitUntil(() => opened != null);
+            Assert.Equal(("cb-1", false), (opened.gameGuid, opened.showAppearing));
+            Assert.Contains("gameOwner=461", Uri.UnescapeDataString(Assert.Single(_server.RequestsTo("client/game/user")).Query));
+            Assert.Equal("hide_2", _app.Host.Run(() => dialog.StateMachine.ActiveState.Id));
         }
 
         private static string Text(AbstractNode node, string id) => FeatureLogin.Find<BitmapTextNode>(node, id).Text;

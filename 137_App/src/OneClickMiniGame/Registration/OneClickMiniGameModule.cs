@@ -4,6 +4,8 @@ using Monosyne.Threading;
 using OneClickMiniGame.Contracts;
 using OneClickMiniGame.Controller;
 using OneClickMiniGame.MiniGameContainers.AstrologyIncMiniGame;
+using OneClickMiniGame.MiniGameContainers.Common.CasinoBonusDialogMinigameContainer.Builders;
+using OneClickMiniGame.MiniGameContainers.Common.CasinoBonusDialogMinigameContainer.Configuration;
 using OneClickMiniGame.MiniGameContainers.EvroTecWheelMiniGame;
 using OneClickMiniGame.MiniGameContainers.FarmFortuneFeedingAnimalsMiniGameContainer;
 using OneClickMiniGame.MiniGameContainers.TimeCashFreeSpinsPicker;
@@ -11,6 +13,7 @@ using OneClickMiniGame.MiniGameContainers.WildQueenFreeSpinsPicker;
 using OneClickMiniGame.ResourceHandlers.Contracts;
 using OneClickMiniGame.ResourceHandlers.Implementations;
 using BRITEVEX.AutofacExtensions;
+using EventBus;
 using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Orchestrator.Registration;
 using SF.Common.Controllers.Infra;
@@ -46,6 +49,17 @@ namespace OneClickMiniGame.Registration
                 .WithMetadata("type", "wild_queen_freespins_picker_minigame");
             builder.RegisterType<TimeCashFreeSpinsPickerConfiguration>().As<IOneClickMiniGameConfiguration>()
                 .WithMetadata("type", "time_cash_freespins_picker_minigame");
+            // The roulette's casino dialog: the machine's "choose-minigame" game (CasinoBonusBLController starts it), played
+            // in the roulette's scene that its view hands over; its path and mapping are set by whoever builds it.
+            builder.Register(c =>
+            {
+                CasinoBonusMinigameConfiguration.ResourceIdMapping = RouletteDialogConfigurationDto.ResourceIdMapping;
+                return new CasinoBonusMinigameConfiguration(c.Resolve<IEventBusPublisher>(), c.Resolve<IOneClickMiniGameResourceContainer>(),
+                    new CasinoBonusPickerActionBuilder(new RouletteDialogConfigurationDto()), RouletteDialogConfigurationDto.ResourceHandlerId)
+                {
+                    MiniGameResourcePath = RouletteDialogConfigurationDto.MiniGameResourcePath
+                };
+            }).As<IOneClickMiniGameConfiguration>().WithMetadata("type", "choose-minigame");
 
             builder.Register(c =>
             {
