@@ -21,7 +21,7 @@ namespace Game.Tests
     /// 125/SilverLion in the signed-in program (feature "tapping-game.silver-lion"): a lion tap game bonus the player's
     /// bonuses bring is offered in its popup; the player takes it, so the bonus is collected and the round is asked of
     /// the taps game service for the bonus's game; a player who closes the offer collects nothing; the lion tapped within the
-    /// round's time ends the round with its taps at the service; a premium round the recovery names is played again on its
+    /// round's time ends the round with its taps at the service, and its win shown is collected; a premium round the recovery names is played again on its
     /// premium board; a premium round offered between the rounds is played once bought in the store, and not when the store's
     /// purchase is cancelled and the service has it unbought.
     /// </summary>
@@ -86,9 +86,15 @@ namespace Game.Tests
             "\"SkuRewards\":{\"Left\":[{\"skuId\":0,\"skuData\":{\"amount\":500}}],\"Right\":[{\"skuId\":0,\"skuData\":{\"amount\":700}}]}}";
 
         [Fact]
-        public void TheLionTappedWithinTheRoundsTimeIsCountedAndTheTapsSentWithTheRoundsEnd()
+        public void TheLionTappedWithinTheRoundsTimeIsCountedAndTheTapsSentWithTheRoundsEndWhoseWinIsShownAndCollected()
         {
             _server.Store("taps/play", Round);
+            const string skus = "{\"Left\":[{\"skuId\":0,\"skuData\":{\"amount\":500}}],\"Center\":[],\"Right\":[{\"skuId\":0,\"skuData\":{\"amount\":700}}]}";
+            _server.Store("taps/finish", "{\"Coins\":1200,\"SkuRewards\":" + skus + ",\"PremiumRoundInfo\":{\"Jackpot\":2000,\"SkuRewards\":" + skus +
+                ",\"Tiles\":{\"Left\":[1],\"Center\":[],\"Right\":[2]},\"CoinsUpTo\":9000}}");
+            var flown = new System.Collections.Concurrent.ConcurrentQueue<double>();
+            using var coins = _session.Resolve<EventBus.IEventBusService>().Subscribe<BRITEVEX.CoinsFlyAnimation.Api.Settings.CoinsFlyFixedAnimationParameters>(
+                "BRITEVEX.Arena:Coins", "StartCoinsAnimation", p => flown.Enqueue(p.CoinsDecreaseDelta));
             var popup = Offered();
             _app.Host.Run(() => popup._btn_start.Tap());
             var root = ((ViewContext)_app.Host.Run(() => _app.Resolve<IObservableViewContext>().ViewContext)).View;
@@ -106,6 +112,16 @@ namespace Game.Tests
             var finish = HttpUtility.ParseQueryString(_server.RequestsTo("taps/finish").Single().Body);
             Assert.Equal(("game-7", "FREEMIUM"), (finish["gameId"], finish["type"]));
             Assert.True(int.Parse(finish["taps"]) > 0);
+
+            // The lion's finish animation reaches its congratulations mark; the round's win is collected and flown.
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() =>
+            {
+                SF.Common.UI.EventFilter.SceneEvents.Raise(game._silverlion, "showCongratulationPopups");
+                return game._txt_popups.StateMachine.ActiveState.Id == "congratulations";
+            }));
+            _app.Host.Run(() => game._collectBtn.Tap());
+            FeatureLogin.WaitUntil(() => !flown.IsEmpty);
+            Assert.Equal(1200d, Assert.Single(flown));
         }
 
         [Fact]
