@@ -117,6 +117,33 @@ namespace Game.Tests
             Assert.Contains("\"raidIndex\":1", confirm.Body);
         }
 
+        /// <summary>The full raid popup offers the booster of the store's generic page (its sku 200050, 10 spins); its button buys
+        /// it with the second currency and closes the popup.</summary>
+        [Fact]
+        public void A_full_raid_s_booster_is_bought_with_the_second_currency()
+        {
+            _server.Store("casinoguard/challenge/processRaids", "{\"challengeId\":\"c-1\",\"nextRaidInSec\":600,\"usedJars\":0,\"lastRaidIndex\":1," +
+                "\"currentRewards\":[{\"skuId\":0,\"data\":{\"amount\":3000}}],\"lastSeenRewards\":[{\"skuId\":0,\"data\":{\"amount\":5000}}]," +
+                "\"stolenRewards\":[{\"skuId\":0,\"data\":{\"amount\":2000}}]}");
+            _server.Store("casinoguard/challenge/raid/confirm", "{}");
+            _server.Store("payment_pages/GenericStore", "{\"pageId\":8,\"cardHolders\":[{\"positionId\":1,\"cards\":[{\"options\":[{\"optionId\":1," +
+                "\"pageAttributeId\":55,\"cost\":25,\"currencyId\":2,\"mainBenefits\":[{\"skuId\":200050,\"data\":{\"spinCount\":10}}]}]}]}]}");
+            _server.Store("second_currency/buy", "{\"result\":\"Success\"}");
+            EnterTheLobby(Status.Replace("\"nextRaidInSec\":600", "\"nextRaidInSec\":2"));
+            EnterAMachine();
+            _server.Push("messaging", Message("casinoGuard.challenge.inProgress", "{\"id\":\"c-1\"}"));
+
+            FeatureLogin.WaitUntil(() => Find<CasinoGuardFullRaidPopup>() != null, 30000);
+            var popup = Find<CasinoGuardFullRaidPopup>();
+            Assert.Equal("25", _app.Host.Run(() => popup._txtFasterHoney.TextRenderer.Text));
+            _app.Host.Run(() => popup._btnEarnHoney.Tap());
+
+            FeatureLogin.WaitUntil(() => Find<CasinoGuardFullRaidPopup>() == null, 30000);
+            var buy = Uri.UnescapeDataString(Assert.Single(_server.RequestsTo("second_currency/buy")).Body);
+            Assert.Contains("page_attribute_id=55", buy);
+            Assert.Contains("source=CasinoGuardRaid", buy);
+        }
+
         [Fact]
         public void Spins_in_a_machine_move_the_challenge_progress_and_an_older_message_is_ignored()
         {

@@ -49,11 +49,16 @@ namespace Game.Tests
             _app = TestApp.Start();
             _app.Resolve<DynamicConfigStore>().Set("stage_data:xhunt_service_path", _server.BaseUrl + "xhunt/");
             _server.Store("cdn/icon.png", "PNG-BYTES");
-            _server.Store("assets", "[" + Pack("xhunt_c1", ("layout_config", 3, "{\"Layers\":[{\"LayerName\":\"templates\"}]}"), ("hunt_icon", 2, IconUrl), ("hunt_icon_big", 2, IconUrl)) + "," +
-                Pack("xhunt_c2", ("hunt_icon", 2, IconUrl)) + "," + Pack("xhunt_misc_c1", ("dynamic_btn_bg1", 2, IconUrl), ("xhunt_widget_bg1", 2, IconUrl), ("xhunt_widget_bg2", 2, IconUrl)) + "," + Pack("xhunt_skuicons_c1", ("sku_reward_0", 2, IconUrl)) + "," + Pack("sku_handler_icons", ("sku_text_0", 1, "Coins")) + "," +
-                Pack("xhunt_clientinfo_c1", ("xhunt_clientinfo", 3, "{\"showTriggerScreen\":false,\"hidePaymentScreen\":false,\"scrollDir\":\"LEFT_RIGHT\"}")) + "]");
+            _server.Store("assets", Assets(false));
             _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.XHunt).GetAwaiter().GetResult();
         }
+
+        /// <summary>The hunt's packs (chase c1's looks, misc sprites, sku icons, client info and trigger t1's texts).</summary>
+        private string Assets(bool showTriggerScreen) =>
+            "[" + Pack("xhunt_c1", ("layout_config", 3, "{\"Layers\":[{\"LayerName\":\"templates\"}]}"), ("hunt_icon", 2, IconUrl), ("hunt_icon_big", 2, IconUrl)) + "," +
+                Pack("xhunt_c2", ("hunt_icon", 2, IconUrl)) + "," + Pack("xhunt_misc_c1", ("dynamic_btn_bg1", 2, IconUrl), ("xhunt_widget_bg1", 2, IconUrl), ("xhunt_widget_bg2", 2, IconUrl)) + "," + Pack("xhunt_skuicons_c1", ("sku_reward_0", 2, IconUrl)) + "," + Pack("sku_handler_icons", ("sku_text_0", 1, "Coins")) + "," +
+                Pack("xhunt_clientinfo_c1", ("xhunt_clientinfo", 3, "{\"showTriggerScreen\":" + (showTriggerScreen ? "true" : "false") + ",\"hidePaymentScreen\":false,\"scrollDir\":\"LEFT_RIGHT\"}")) +
+                (showTriggerScreen ? "," + Pack("xhunt_triggers_t1", ("trigger_name", 1, "Spin"), ("trigger_desc", 1, "Spin in any machine"), ("trigger_desc_image", 2, IconUrl)) : "") + "]";
 
         private static readonly TimeSpan Timeout = TimeSpan.FromSeconds(45);
 
@@ -165,6 +170,27 @@ namespace Game.Tests
 
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.XHunt.Payments.View.XHuntPaymentView>(root.View)) != null);
             Assert.Single(_server.RequestsTo("xhunt/pass/createPaymentPage"));
+        }
+
+        /// <summary>A chase whose client info shows the trigger screen: the arena's bottom panel triggers button opens the
+        /// triggers popup with the chase's trigger (its texts from the trigger's pack).</summary>
+        [Fact]
+        public void The_arenas_bottom_panel_triggers_button_opens_the_chases_triggers()
+        {
+            _server.Store("assets", Assets(true));
+            _server.Store("xhunt/chase/c1", Chase("c1", 3, 3600000).Replace("\"triggers\":[]", "\"triggers\":[{\"triggerId\":\"t1\",\"steps\":1}]"));
+            _server.Store("bundles", "[{\"id\":\"b-1\",\"name\":\"P1\",\"skuUnits\":[{\"id\":\"u-1\",\"skuId\":\"0\",\"multiplier\":1,\"data\":{\"amount\":5000}}]}," +
+                "{\"id\":\"b-2\",\"name\":\"P2\",\"skuUnits\":[{\"id\":\"u-2\",\"skuId\":\"0\",\"multiplier\":1,\"data\":{\"amount\":9000}}]}]");
+            _server.Store("user_bonuses", "{\"bonuses\":[]}");
+            var root = (ViewContext)_session.Resolve<IModulesOrchestrator>().RootViewContext;
+            _app.Host.Run(() => { _session.Resolve<GenericCommandProxy>().Execute<bool, IXHuntContext>(Topic, "OpenXHunt", new XHuntContext(root, "test", "c1")); });
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<XHuntArenaBottomPanelView>(root.View)) != null);
+            _app.Host.Run(() => FeatureLogin.Find<XHuntArenaBottomPanelView>(root.View)._missionsBtn.Tap());
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FindAll<BRITEVEX.XHunt.Triggers.View.XHuntTriggersScrollItemView>(root.View).Any()));
+            Assert.NotNull(_app.Host.Run(() => FeatureLogin.Find<BRITEVEX.XHunt.Triggers.View.XHuntTriggersView>(root.View)));
+            Assert.Contains(_server.RequestsTo("assets"), r => r.Query.Contains("xhunt_triggers_t1"));
         }
 
         /// <summary>The hunt's widget is built when the screen's state changes to the parallax one; asked for CE_XHunt, it loads
