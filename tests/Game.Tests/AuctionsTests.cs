@@ -65,7 +65,8 @@ namespace Game.Tests
             _server.Store("assets", "[{\"id\":\"12\",\"data\":[{\"name\":\"challenge_item_name\",\"type\":1,\"data\":\"Vase\"}," +
                 "{\"name\":\"challenge_item_rarity_name\",\"type\":1,\"data\":\"Rare\"},{\"name\":\"challenge_item_rarity_color\",\"type\":1,\"data\":\"#00f\"}," +
                 image + "\"challenge_item_image\"}," + image + "\"challenge_item_background\"}]}," +
-                "{\"id\":\"40\",\"data\":[" + image + "\"main_screen_background_0\"}," + image + "\"main_screen_podium_0\"}]}]");
+                "{\"id\":\"40\",\"data\":[" + image + "\"main_screen_background_0\"}," + image + "\"main_screen_podium_0\"}," +
+                image + "\"info_page_1\"}," + image + "\"info_page_2\"}]}]");
             _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.Auctions).GetAwaiter().GetResult();
             FeatureLogin.WaitUntil(() => _server.RequestsTo("auctions/info").Any(), 30000);
             _app.Host.Run(() => _app.Resolve<ObservableViewContext>().ViewContextApplicationState = state);
@@ -110,6 +111,19 @@ namespace Game.Tests
                 }
                 return popup == null;
             }), 60000);
+        }
+
+        /// <summary>The info screen asked from the lobby shows the auction's info pages (its pack's two), a dot for each.</summary>
+        [Fact]
+        public void The_info_screen_asked_from_the_lobby_shows_the_auctions_info_pages()
+        {
+            StartInTheLobby();
+            var view = ((SF.Common.View.ViewContext)_app.Host.Run(() => _app.Resolve<IObservableViewContext>().ViewContext)).View;
+
+            Request("ShowInfoScreen");
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Auctions.View.Popup.Info.AuctionsInfoPopup>(view)) != null, 60000);
+            Assert.Equal(2, _app.Host.Run(() => Count<BRITEVEX.Auctions.View.Popup.Info.AuctionsInfoPageDot>(view)));
         }
 
         [Fact]

@@ -50,9 +50,9 @@ namespace Game.Tests
             "{\"level\":6,\"rewards\":[{\"skuId\":0,\"data\":{\"mode\":\"fixed\",\"coinsBucketMultiplier\":2}}]}]}";
 
         /// <summary>Signs in a player in the level rush segment, whose lobby is ready and shows the challenge's top panel indication.</summary>
-        private async Task EnterTheLobby()
+        private async Task EnterTheLobby(params GameFeature[] features)
         {
-            _session = await FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.LevelRush });
+            _session = await FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, features.Prepend(GameFeature.LevelRush).ToArray());
             var bus = _session.Resolve<IEventBusService>();
             _app.Host.Run(() =>
             {
@@ -112,6 +112,24 @@ namespace Game.Tests
 
             FeatureLogin.WaitUntil(() => Find<ContainerNode>("InAppVideoPopup") != null);
             Assert.Contains("31", Assert.Single(_server.RequestsTo("assets")).Query);
+        }
+
+        /// <summary>A finish level that gives a pachinko board (hero game sku): with the pachinko hero game segment on, the
+        /// board's possible coins are asked of the pachinko feature and shown in the reward star's tooltip.</summary>
+        [Fact]
+        public async Task TheRewardStarShowsTheCoinsItsPachinkoBoardMayWin()
+        {
+            _server.Store("pachinko/preview", "{\"boardId\":\"b-2\",\"balls\":[],\"buckets\":[],\"pins\":[]," +
+                "\"possibleRewards\":[{\"skuId\":0,\"data\":{\"amount\":25000}},{\"skuId\":0,\"data\":{\"amount\":5000}}]}");
+            _app.Resolve<DynamicConfig.DynamicConfigStore>().Set("stage_data:pachinko_service_path", _server.BaseUrl + "pachinko/");
+            await EnterTheLobby(GameFeature.PachinkoHeroGame, GameFeature.Pachinko, GameFeature.PachinkoEnabled);
+
+            _server.Push("messaging", "{\"id\":\"m1\",\"type\":\"levelRush.started\",\"payload\":" +
+                Challenge(3600).Replace("\"coinsBucketMultiplier\":2}}", "\"coinsBucketMultiplier\":2}},{\"skuId\":200002,\"data\":{\"boardId\":\"b-2\"}}") + "}");
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<LevelRushPopup>(Screen)?.StarWithTooltip) != null);
+            Assert.Equal("30,000", _app.Host.Run(() => Find<LevelRushPopup>().StarWithTooltip._txtPrize.TextLineRenderer.Text));
+            Assert.Contains("\"boardId\":\"b-2\"", Assert.Single(_server.RequestsTo("pachinko/preview")).Body);
         }
 
         public void Dispose()
