@@ -134,6 +134,38 @@ namespace Game.Tests
             Assert.Equal(250000, game.CurrentGame.Items[0].GetCoinsRewardAmount());
         }
 
+        /// <summary>In a machine, a ready game pushed by the server shows its popup; once its bottom panel has moved in (the scene's cue), the
+        /// stamp button plays it at the bonus game service (pick 0).</summary>
+        [Fact]
+        public void A_ready_mini_game_s_popup_is_shown_and_its_stamp_button_plays_it()
+        {
+            _server.Store("bonusgame/game/stamp-game-1", "{\"items\":[" +
+                "{\"itemId\":1,\"itemType\":\"GOLD\",\"rewards\":[{\"skuId\":\"0\",\"skuData\":{\"amount\":250000}}]}," +
+                "{\"itemId\":2,\"itemType\":\"REGULAR\",\"rewards\":[{\"skuId\":\"0\",\"skuData\":{\"amount\":40000}}]}]}");
+            _server.Store("bonusgame/game/stamp-game-1/0", "{\"winItemId\":2}");
+            // A machine's slot is open: its composite controller (064) adds the stamp cards' reward controller.
+            var context = _app.Host.Run(() => _app.Resolve<SF.Common.View.Communication.IObservableViewContext>().ViewContext);
+            var slotStamps = _app.Host.Run(() => _session.Resolve<IStampCardsStarter>().GetStampCardsRewardController(context));
+            _app.Host.Run(() => slotStamps.Start());
+
+            _server.Push("messaging", "{\"id\":\"m1\",\"type\":\"stamps.minigame\",\"payload\":{\"previousStampsAmount\":5," +
+                                      "\"grantedStampsAmount\":1,\"targetStampsAmount\":6,\"bonusMultiplier\":2,\"stampTypes\":[\"GOLDEN\"]," +
+                                      "\"expireIn\":60000,\"minigamePreview\":{\"gameId\":\"stamp-game-1\"}}}");
+
+            BRITEVEX.StampCards.View.Reward.PaymentPageFaceliftStampMiniGamePopupView Popup() => _app.Host.Run(() =>
+                FeatureLogin.Find<BRITEVEX.StampCards.View.Reward.PaymentPageFaceliftStampMiniGamePopupView>(((SF.Common.View.ViewContext)context).View));
+            FeatureLogin.WaitUntil(() => Popup() != null, 30000);
+            _app.Host.Run(() => SF.Common.UI.EventFilter.SceneEvents.Raise(Popup()._botPanelStates, "showBotPanelTransition"));
+            // The button answers once its text has moved to "press play" (it is disabled meanwhile).
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Popup()?._stampBtn.Tap());
+                Thread.Sleep(300);
+                return _server.RequestsTo("bonusgame/game/stamp-game-1/0").Any();
+            }, 30000);
+            _app.Host.Run(() => slotStamps.Dispose());
+        }
+
         /// <summary>What the stamp cards tell of a payment page's stamps, as they serialize it.</summary>
         private sealed class StampsShown : IFastDeserializable
         {
