@@ -8,6 +8,7 @@ using BRITEVEX.EventBusExtensions.Params;
 using BRITEVEX.Wolf3Map.UI;
 using EventBus;
 using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Widgets;
 using Server;
 using SF.Common.View;
 using SF.Common.View.Communication;
@@ -33,7 +34,7 @@ namespace Game.Tests
             FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.Wolf3Map", "BRITEVEX.CommonViews.Popups");
             // The map's scene: its stops along the path and their clan markers, which the popup finds by walking its slider.
             File.WriteAllText(Path.Combine(_root, "ProgressMapsModule/progressMap_3/scene@.object"), string.Join("\n",
-                Enumerable.Range(0, 21).SelectMany(i => new[] { $"map/item_slider/item{i}", $"map/item_slider/user_{i}" }).Select(id => id + ":Monosyne.Scene.V3.ControlNode")));
+                Enumerable.Range(0, 21).SelectMany(i => new[] { $"map/item_slider/item{i}:Monosyne.Scene.V3.ControlNode", $"map/item_slider/user_{i}:Monosyne.Scene.V3.Widgets.WidgetNode" })));
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
@@ -73,6 +74,38 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => started != null, 8000);
             Assert.Equal(("mg-3", 462, "Wolf3Wheel"), (started.Guid, started.SkinId, started.Type));
             Assert.Contains("itemId=61", Assert.Single(_server.RequestsTo("machines/462/select")).Query);
+        }
+
+        /// <summary>For a player in a clan (clan phase 2), the map shows the clan and its members at their path steps, read from
+        /// the clan service and the map's progresses of the members.</summary>
+        [Fact]
+        public async Task TheMapShowsTheClanMembersAtTheirPathSteps()
+        {
+            _server.Store("machines/462", Map(3));
+            _server.Store("machines/462/select", Map(4));
+            _server.Store("state/values", "{}");
+            _server.Store("clan", "{\"clanId\":\"clan-1\",\"name\":\"Lions\",\"avatarId\":\"1\",\"members\":[{\"userId\":7},{\"userId\":5}]}");
+            _server.Store("clans/public/v2/clans/clan-1/members", "{\"clanId\":\"clan-1\",\"members\":[" +
+                "{\"userId\":\"7\",\"userRole\":\"Officer\",\"userInfo\":{\"userName\":\"Me\"}},{\"userId\":\"5\",\"userRole\":\"Owner\",\"userInfo\":{\"userName\":\"Anna\"}}]}");
+            _server.Store("machines/462/progresses", "[{\"userId\":7,\"progress\":3},{\"userId\":5,\"progress\":5}]");
+            _app.Resolve<DynamicConfig.DynamicConfigStore>().Set("stage_data:clans_service_path_v2", _server.BaseUrl + "clans/");
+            _session = await FeatureLogin.LogIn(_app, _server, BRITEVEX.Contracts.Session.LoginMode.Standalone,
+                new[] { BRITEVEX.Segmentation.API.GameFeature.Clans, BRITEVEX.Segmentation.API.GameFeature.Ways, BRITEVEX.Segmentation.API.GameFeature.CLANS_PHASE_2 });
+            var bus = _session.Resolve<IEventBusService>();
+
+            _app.Host.Run(() =>
+            {
+                bus.Publish("BRITEVEX.Arena:TopPanel", "TopPanelViewContextUpdated", _app.Resolve<IObservableViewContext>().ViewContext);
+                bus.Publish("BRITEVEX.ProgressMap", "OpenProgressMap", new OpenProgressMapParams(462, false));
+            });
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Popup()?._name_txt?.TextLineRenderer.Text) == "Lions", 30000);
+            Assert.Equal("Anna", _app.Host.Run(() => Popup().BfSearch<WidgetNode>("user_5").BfSearch<BitmapTextNode>("name_txt").TextLineRenderer.Text));
+            Assert.Contains("userIds=7,5", Uri.UnescapeDataString(Assert.Single(_server.RequestsTo("machines/462/progresses")).Query));
+
+            // The player leaves the map (its path step taken) before the session ends.
+            _app.Host.Run(() => Popup()._btn_backToGame.Tap());
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("machines/462/select").Any() && Popup() == null);
         }
 
         public void Dispose()
