@@ -50,6 +50,7 @@ namespace Game.Tests
             _app.Resolve<DynamicConfigStore>().Set("stage_data:xhunt_service_path", _server.BaseUrl + "xhunt/");
             _server.Store("cdn/icon.png", "PNG-BYTES");
             _server.Store("assets", Assets(false));
+            _server.Store("xhunt/chase/active/brief", "{\"id\":\"c1\",\"steps\":3,\"totalSteps\":5,\"remainingTimeMs\":3600000}");
             _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.XHunt).GetAwaiter().GetResult();
         }
 
@@ -198,7 +199,6 @@ namespace Game.Tests
         [Fact]
         public void The_widget_asked_for_loads_the_active_chase_and_registers()
         {
-            _server.Store("xhunt/chase/active/brief", "{\"id\":\"c1\",\"steps\":3,\"totalSteps\":5,\"remainingTimeMs\":3600000}");
             _server.Store("xhunt/chase/c1", Chase("c1", 3, 3600000));
             _server.Store("bundles", "[]");
             _server.Store("user_bonuses", "{\"bonuses\":[]}");
@@ -244,6 +244,15 @@ namespace Game.Tests
         private static System.Collections.Generic.IEnumerable<T> FindAll<T>(AbstractNode node) where T : AbstractNode =>
             (node is T found ? new[] { found } : Enumerable.Empty<T>())
                 .Concat((node as ContainerNode)?.Children.SelectMany(FindAll<T>) ?? Enumerable.Empty<T>());
+
+        /// <summary>A second after the feature's start, the active chase's arena is preloaded: its remote scenes asked and its
+        /// pack's assets (the chase's looks) fetched.</summary>
+        [Fact]
+        public void The_active_chases_arena_assets_are_preloaded_after_the_start()
+        {
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("assets").Any(r => r.Query.Contains("xhunt_c1")) && _server.RequestsTo("cdn/icon.png").Any());
+            Assert.True(_app.Host.Run(() => _session.Resolve<BRITEVEX.RemoteResourcesExtensions.Assets.IRemoteAssetsHandler>().IsAssetsAvailable("xhunt_arena")));
+        }
 
         [Fact]
         public async Task Answers_a_chases_info_and_the_bonuses_of_ended_chases()
