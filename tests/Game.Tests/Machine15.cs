@@ -54,8 +54,9 @@ namespace Game.Tests
             FeatureLogin.WritePlaceholderScenes(root, "BRITEVEX.Machines");
         }
 
-        /// <summary>Loads machine 15 (or the one of the id or the lobby's game given) from the lobby until it is ready for a spin (the answer's balance given); gives the machine's own scope.</summary>
-        public static ILifetimeScope Load(TestApp app, GameServerStandIn server, ILifetimeScope session, int balance = 1000, GameModel game = null, int id = 15)
+        /// <summary>Loads machine 15 (or the one of the id or the lobby's game given) from the lobby (or as the launch given sends it) until it is ready for a spin (the answer's balance given); gives the machine's own scope.</summary>
+        public static ILifetimeScope Load(TestApp app, GameServerStandIn server, ILifetimeScope session, int balance = 1000, GameModel game = null, int id = 15,
+            Action<GameModel> launch = null)
         {
             server.Enqueue("slots/startGame", 200, "{\"linesCount\":20,\"serviceInfo\":{\"guid\":\"g-1\"},\"bonusGameCompleted\":true," +
                 "\"lastSpinResult\":{\"viewReels\":[[1,2,3],[4,5,6],[7,8,9],[1,2,3],[4,5,6]],\"features\":[],\"winLines\":[]}," +
@@ -72,7 +73,7 @@ namespace Game.Tests
             using (bus.SubscribeDeserializableData<EventStreamBridge.Contracts.SlotGameInfoDto>("BRITEVEX.Machine.SSFF", "MachineReadyForSpin", d => Interlocked.Exchange(ref ready, d.gameId)))
             {
                 game = game ?? new GameModel(new MachineModel(new MachineDto { id = id, name = "m" + id, resourceId = id, isV3 = true }), "regular");
-                app.Host.Run(() => bus.Publish("BRITEVEX.Shared:Games", "SwitchGame", new SwitchGameEvent(game, 0)));
+                app.Host.Run(() => (launch ?? (g => bus.Publish("BRITEVEX.Shared:Games", "SwitchGame", new SwitchGameEvent(g, 0))))(game));
                 FeatureLogin.WaitUntil(() => Volatile.Read(ref ready) == id, 30000);
             }
             session.ChildLifetimeScopeBeginning -= begun;

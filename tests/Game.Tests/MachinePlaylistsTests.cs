@@ -6,7 +6,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Autofac;
 using BRITEVEX.EventBusExtensions.Commands;
-using BRITEVEX.Games.API.Command.LaunchGame;
+using BRITEVEX.Games.API.Events;
 using BRITEVEX.Games.API.Games;
 using BRITEVEX.Games.API.Model;
 using BRITEVEX.MachinePlaylists.API.Model;
@@ -32,50 +32,22 @@ namespace Game.Tests
     [Collection("App")]
     public sealed class MachinePlaylistsTests : IDisposable
     {
-        private const string Machines = "BRITEVEX.Machines:MachinesActivity";
-
-        private static readonly ConcurrentQueue<LaunchGameParams> Launches = new ConcurrentQueue<LaunchGameParams>();
+        private readonly ConcurrentQueue<GameModel> _launches = new ConcurrentQueue<GameModel>();
 
         private readonly string _root = Path.Combine(Path.GetTempPath(), "playlists-tests-" + Guid.NewGuid().ToString("N"));
         private readonly GameServerStandIn _server = GameServerStandIn.Start();
         private readonly TestApp _app;
         private readonly ILifetimeScope _session;
 
-        private class LaunchGameCommand : EventBusCommand<LaunchGameParams>
-        {
-            public LaunchGameCommand(ResponseWithTopic responseWithTopic, IEventBusService busService) : base(responseWithTopic, busService)
-            {
-            }
-
-            protected override Task ProcessCommand(LaunchGameParams param)
-            {
-                Launches.Enqueue(param);
-                return Task.CompletedTask;
-            }
-        }
-
-        private class MachinesBinder : BaseCommandBinder
-        {
-            public MachinesBinder(IEventBusSubscriber subscriber) : base(subscriber)
-            {
-            }
-
-            public override IEnumerable<CommandBinding> Bindings { get; } =
-                new[] { new CommandBinding(Machines, "LaunchGame", typeof(LaunchGameCommand), "LaunchGameDone") };
-        }
-
         public MachinePlaylistsTests()
         {
-            Launches.Clear();
             Directory.CreateDirectory(Path.Combine(_root, "Lobby"));
             File.WriteAllText(Path.Combine(_root, "Lobby/sceneArenaPlaylist@.object"), "");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
-            _app = TestApp.Start(beforeStart: b =>
-            {
-                b.RegisterType<LaunchGameCommand>();
-                b.RegisterType<MachinesBinder>().As<IEventBusCommandsBinder>().SingleInstance();
-            });
+            _app = TestApp.Start();
+            // The machines activity's launch asks for the game (the lobby's machines host loads it).
+            _app.Resolve<IEventBusService>().Subscribe<SwitchGameEvent>("BRITEVEX.Shared:Games", "SwitchGame", e => _launches.Enqueue(e.Game));
             _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.MachinePlaylists).GetAwaiter().GetResult();
         }
 
@@ -117,12 +89,12 @@ namespace Game.Tests
 
                 _app.Host.Run(() => banner.OnPlaylistCollapse());
                 _app.Host.Run(() => banner.PlaylistIcons[1].ViewContainer.FindById<ButtonNode>("btn_icon").Tap());
-                FeatureLogin.WaitUntil(() => Launches.Count == 1);
+                FeatureLogin.WaitUntil(() => _launches.Count == 1);
             }
 
             Assert.Equal(new[] { 0 }, sticks);
-            Launches.TryPeek(out var launch);
-            Assert.Equal((41, GameLaunchSource.MachinePlaylist, true), (launch.GameIconViewModel.GameModel.GameId, launch.LaunchSource, launch.GameIconViewModel.GameModel.IsPartOfMachinePlaylist));
+            _launches.TryPeek(out var launch);
+            Assert.Equal((41, GameLaunchSource.MachinePlaylist, true), (launch.GameId, launch.LaunchSource.Source, launch.IsPartOfMachinePlaylist));
             Assert.Single(_server.RequestsTo("machine-playlists/users"));
         }
 

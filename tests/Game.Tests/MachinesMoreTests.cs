@@ -5,6 +5,9 @@ using System.Linq;
 using ArtEngine.Base.ArtEngine.Loader;
 using System.Threading;
 using Autofac;
+using BRITEVEX.Games.API.Command.LaunchGame;
+using BRITEVEX.Games.API.GameIcon;
+using BRITEVEX.Games.API.Model;
 using BRITEVEX.Machines.Bind;
 using BRITEVEX.Machines.Composition;
 using BRITEVEX.Machines.Slots;
@@ -124,6 +127,18 @@ namespace Game.Tests
 
         private static string Level(int level, int percent) =>
             $"{{\"level\":{level},\"experience\":\"{level * 100}\",\"progress\":{{\"percent\":{percent},\"xpLeft\":\"50\"}},\"nextRewards\":[]}}";
+
+        [Fact]
+        public void AGameLaunchedThroughTheMachinesActivityIsLoaded()
+        {
+            // As a playlist's, a profile's or a wheel's machine is launched (the launch proxy): the lobby's machines host loads it.
+            System.Threading.Tasks.Task<object> sent = null;
+            GameModel launched = null;
+            Machine15.Load(_app, _server, _session, id: 40, launch: game => sent = _session.Resolve<LaunchGameProxy>().Execute("BRITEVEX.Machines:MachinesActivity",
+                "LaunchGame", new LaunchGameParams { GameIconViewModel = new GameIconViewModel { GameModel = launched = game }, LaunchSource = GameLaunchSource.Push }));
+            Assert.True(sent.Wait(30000));
+            Assert.Equal(GameLaunchSource.Push, launched.LaunchSource.Source);
+        }
 
         [Fact]
         public void APlainDefaultMachineOtherThan15IsLoadedFromTheLobby()

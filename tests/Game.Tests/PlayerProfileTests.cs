@@ -5,7 +5,6 @@ using System.Reflection;
 using System.Threading.Tasks;
 using Autofac;
 using BRITEVEX.CommonViews.Popups;
-using BRITEVEX.Games.API.Command.LaunchGame;
 using BRITEVEX.Games.API.Games;
 using BRITEVEX.Games.API.Model;
 using BRITEVEX.PlayerProfile.API;
@@ -49,13 +48,10 @@ namespace Game.Tests
             FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.PlayerProfile", "BRITEVEX.Common.Profile", "BRITEVEX.CommonViews.Popups", "BRITEVEX.FeatureInfo", "BRITEVEX.Trophies.FeatureInfo");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
-            // A machine launch is kept here, as the machines (125/Machines, whose launch is not joined yet) would answer it;
-            // the trophy machine's balance comes from the machine service (125/TrophyMachine).
-            _app = TestApp.Start(beforeStart: b =>
-            {
-                b.RegisterType<MachinesStandInBinder>().As<IEventBusCommandsBinder>().SingleInstance();
-                b.RegisterType<LaunchGameCommand>().As<IEventBusCommand>().AsSelf();
-            });
+            // A machine launch is heard as the machines activity asks for the game; the trophy machine's balance comes from
+            // the machine service (125/TrophyMachine).
+            _app = TestApp.Start();
+            _app.Resolve<IEventBusService>().Subscribe<BRITEVEX.Games.API.Events.SwitchGameEvent>("BRITEVEX.Shared:Games", "SwitchGame", e => Launched.Add(e.Game.GameId));
             _app.Resolve<DynamicConfigStore>().Set("stage_data:player_profile_service_path", _server.BaseUrl + "player_profile/");
             _app.Resolve<DynamicConfigStore>().Set("stage_data:ace_machine_service_path", _server.BaseUrl + "ace/");
             _server.Store("ace/trophy/state", "{\"configuration\":{\"multiSpinLimit\":5,\"reels\":[]},\"user\":{\"spins\":5}}");
@@ -295,27 +291,6 @@ namespace Game.Tests
             "{\"service\":{\"code\":0},\"source\":\"trophies-short\",\"data\":{\"medals\":[{\"type\":\"" + type + "\",\"amount\":" + amount + "}]}}]}}}";
 
 
-        private class MachinesStandInBinder : GenericCommandBinder
-        {
-            public MachinesStandInBinder(IEventBusSubscriber subscriber) : base(subscriber, "BRITEVEX.Machines:MachinesActivity")
-            {
-                Bind("LaunchGame").To<LaunchGameCommand>().Build();
-            }
-        }
-
-        private class LaunchGameCommand : EventBusCommand<LaunchGameParams>
-        {
-            public LaunchGameCommand(ResponseWithTopic responseWithTopic, IEventBusService busService)
-                : base(responseWithTopic, busService)
-            {
-            }
-
-            protected override Task ProcessCommand(LaunchGameParams launch)
-            {
-                Launched.Add(launch.GameIconViewModel.GameModel.GameId);
-                return Task.CompletedTask;
-            }
-        }
 
         private static readonly System.Collections.Concurrent.ConcurrentBag<int> Launched = new System.Collections.Concurrent.ConcurrentBag<int>();
 

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Autofac;
-using BRITEVEX.Games.API.Command.LaunchGame;
+using BRITEVEX.Games.API.Events;
 using BRITEVEX.Games.API.Games;
 using BRITEVEX.Games.API.Model;
 using BRITEVEX.Orchestrator.Registration;
@@ -19,51 +19,25 @@ namespace Game.Tests
     /// <summary>
     /// 125/SelfTest in the running program: the module the signed-in session starts runs the machine memory test on
     /// "SelfTest"/StartMachineMemoryTest: each time the arena is ready it launches the machine, and each time a machine
-    /// is ready it goes back to the lobby. The machines part, not in the build, is played by a launch command bound here.
+    /// is ready it goes back to the lobby. Its launch goes to the machines activity, which asks for the game.
     /// </summary>
     [Collection("App")]
     public sealed class SelfTestTests : IDisposable
     {
         private const string Machines = "BRITEVEX.Machines:MachinesActivity";
 
-        private static readonly ConcurrentQueue<LaunchGameParams> Launches = new ConcurrentQueue<LaunchGameParams>();
+        private readonly ConcurrentQueue<GameModel> _launches = new ConcurrentQueue<GameModel>();
 
         private readonly GameServerStandIn _server = GameServerStandIn.Start();
         private readonly TestApp _app;
         private readonly ILifetimeScope _session;
 
-        private class LaunchGameCommand : EventBusCommand<LaunchGameParams>
-        {
-            public LaunchGameCommand(ResponseWithTopic responseWithTopic, IEventBusService busService) : base(responseWithTopic, busService)
-            {
-            }
-
-            protected override Task ProcessCommand(LaunchGameParams param)
-            {
-                Launches.Enqueue(param);
-                return Task.CompletedTask;
-            }
-        }
-
-        private class MachinesBinder : BaseCommandBinder
-        {
-            public MachinesBinder(IEventBusSubscriber subscriber) : base(subscriber)
-            {
-            }
-
-            public override IEnumerable<CommandBinding> Bindings { get; } =
-                new[] { new CommandBinding(Machines, "LaunchGame", typeof(LaunchGameCommand), "LaunchGameDone") };
-        }
-
         public SelfTestTests()
         {
-            Launches.Clear();
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
-            _app = TestApp.Start(beforeStart: b =>
-            {
-                b.RegisterType<LaunchGameCommand>();
-                b.RegisterType<MachinesBinder>().As<IEventBusCommandsBinder>().SingleInstance();
-            });
+            _app = TestApp.Start();
+            // The machines activity's launch asks for the game (the lobby's machines host loads it).
+            _app.Resolve<IEventBusService>().Subscribe<SwitchGameEvent>("BRITEVEX.Shared:Games", "SwitchGame", e => _launches.Enqueue(e.Game));
             _session = FeatureLogin.LogIn(_app, _server).GetAwaiter().GetResult();
             var orchestrator = _app.Resolve<ModulesOrchestrator>();
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => orchestrator.GetByTag("SelfTestMachineController")) != null);
@@ -84,14 +58,14 @@ namespace Game.Tests
             bus.PublishSimple("BRITEVEX.Arena", "ArenaReady");
             bus.PublishSimple("SelfTest", "StartMachineMemoryTest");
             bus.PublishSimple("BRITEVEX.Arena", "ArenaReady");
-            FeatureLogin.WaitUntil(() => Launches.Count == 1);
+            FeatureLogin.WaitUntil(() => _launches.Count == 1);
             bus.Publish("BRITEVEX.Machines:SlotActivities", "SlotReady", 17);
             FeatureLogin.WaitUntil(() => backToLobby == 1);
             bus.PublishSimple("BRITEVEX.Arena", "ArenaReady");
 
-            FeatureLogin.WaitUntil(() => Launches.Count == 2);
-            Assert.Equal(new[] { 382, 17 }, Launches.Select(l => l.GameIconViewModel.GameModel.GameId));
-            Assert.All(Launches, l => Assert.Equal(GameLaunchSource.ElevatorMachineGame, l.LaunchSource));
+            FeatureLogin.WaitUntil(() => _launches.Count == 2);
+            Assert.Equal(new[] { 382, 17 }, _launches.Select(l => l.GameId));
+            Assert.All(_launches, l => Assert.Equal(GameLaunchSource.ElevatorMachineGame, l.LaunchSource.Source));
         }
 
         public void Dispose()

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Autofac;
 using BRITEVEX.EventBusExtensions.Commands;
-using BRITEVEX.Games.API.Command.LaunchGame;
 using BRITEVEX.Games.API.Games;
 using BRITEVEX.Games.API.Model;
 using BRITEVEX.Orchestrator.Registration;
@@ -40,7 +39,7 @@ namespace Game.Tests
     /// album sends (through the command proxy, in the signed-in session): whether a collection's wheel may be spun,
     /// and opening the wheel for a collection, both only while the feature is on; and, once signed in, it asks for the
     /// unfinished wheels when the recovery lists them and the arena has loaded. A round is played and its prizes collected:
-    /// a won machine opened (the machines activity's launch is kept by a test binder), a won pachinko board (Balinko) played
+    /// a won machine opened (the machines activity asks for it), a won pachinko board (Balinko) played
     /// by 125's Pachinko once a machine is open.
     /// </summary>
     [Collection("App")]
@@ -59,12 +58,9 @@ namespace Game.Tests
             FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.WheelOfStarsV2", "BRITEVEX.SlotoCardsV2", "BRITEVEX.CommonViews", "SF.Common", "Core.Utils", "BRITEVEX.Pachinko");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
-            // A machine launch is kept here, as the machines activity (no file of the tree binds "LaunchGame") would answer it.
-            _app = TestApp.Start(beforeStart: b =>
-            {
-                b.RegisterType<MachinesStandInBinder>().As<IEventBusCommandsBinder>().SingleInstance();
-                b.RegisterType<LaunchGameCommand>().As<IEventBusCommand>().AsSelf();
-            });
+            // A machine launch is heard as the machines activity asks for the game.
+            _app = TestApp.Start();
+            _app.Resolve<IEventBusService>().Subscribe<BRITEVEX.Games.API.Events.SwitchGameEvent>("BRITEVEX.Shared:Games", "SwitchGame", e => Launched.Add((e.Game.GameId, e.Game.LaunchSource.Source)));
             _app.Resolve<DynamicConfigStore>().Set("stage_data:wheel_of_stars_service_path", _server.BaseUrl + "wos/");
             _app.Resolve<DynamicConfigStore>().Set("stage_data:collectibles_server_path", _server.BaseUrl + "collectibles/");
             _app.Resolve<DynamicConfigStore>().Set("wos2:asset_id_prefix", "wos2_");
@@ -265,7 +261,7 @@ namespace Game.Tests
             _app.Host.Run(() => win._collectBtn.Tap());
 
             FeatureLogin.WaitUntil(() => Launched.Contains((42, GameLaunchSource.FromWheelOfStars)));
-            Assert.True(_opened.IsCompleted);
+            FeatureLogin.WaitUntil(() => _opened.IsCompleted);
         }
 
         [Fact]
@@ -300,26 +296,6 @@ namespace Game.Tests
         {
         }
 
-        private class MachinesStandInBinder : GenericCommandBinder
-        {
-            public MachinesStandInBinder(IEventBusSubscriber subscriber) : base(subscriber, "BRITEVEX.Machines:MachinesActivity")
-            {
-                Bind("LaunchGame").To<LaunchGameCommand>().Build();
-            }
-        }
-
-        private class LaunchGameCommand : EventBusCommand<LaunchGameParams>
-        {
-            public LaunchGameCommand(ResponseWithTopic responseWithTopic, IEventBusService busService) : base(responseWithTopic, busService)
-            {
-            }
-
-            protected override Task ProcessCommand(LaunchGameParams launch)
-            {
-                Launched.Add((launch.GameIconViewModel.GameModel.GameId, launch.LaunchSource));
-                return Task.CompletedTask;
-            }
-        }
 
         private static readonly System.Collections.Concurrent.ConcurrentBag<(int, GameLaunchSource)> Launched =
             new System.Collections.Concurrent.ConcurrentBag<(int, GameLaunchSource)>();

@@ -76,6 +76,9 @@ namespace BRITEVEX.Machines.Registration
                 .InstancePerMatchingLifetimeScope("Authenticated");
             builder.RegisterType<InGameNotificationsCommandBinder>().As<global::EventBus.Extensions.Commands.IEventBusCommandsBinder>().SingleInstance();
             builder.RegisterType<AddInGameNotificationsCommand>().AsSelf();
+            // The machines activity's launch ("LaunchGame"), which no file bound.
+            builder.RegisterType<BRITEVEX.Machines.EventBus.MachinesLaunchBinder>().As<global::EventBus.Extensions.Commands.IEventBusCommandsBinder>().SingleInstance();
+            builder.RegisterType<BRITEVEX.Machines.EventBus.LaunchGameCommand>().AsSelf();
             builder.RegisterType<BRITEVEX.Machines.LevelUp.LevelUpPopupAllower>().AsSelf().As<BRITEVEX.Machines.LevelUp.ILevelUpPopupAllower>()
                 .InstancePerMatchingLifetimeScope("Authenticated");
             builder.RegisterType<BRITEVEX.Jackpot.API.Dto.CreateJackpotMinigameProxy>();
