@@ -289,6 +289,36 @@ namespace Game.Tests
             SpinOnce();
         }
 
+        [Fact]
+        public void MaasMachine526IsLoadedFromTheLobby()
+        {
+            // A MAAS game: its start goes through the router, its pipes named by its routing config. (A spin stops on the
+            // data-driven reels animation builder, a first cut: README.) Its scene: the parent of its reels (dimmed), its welcome
+            // sound, its engine's icons holder, its top panel (free-spins counters, buttons, store balance), background lights,
+            // tooltips and holders.
+            const string text = ":Monosyne.Scene.V3.BitmapTextNode", lines = ":Monosyne.Scene.V3.MultilineBitmapTextNode";
+            Machine15.WriteContent(_root, 526, "\nwelcome_sound\nreels_holder/reels\nicons_holder_0/slot_start_0\nicons_holder_0/slot_end_0\nbackground/lights" +
+                $"\nTop_panel_container/fs_title{text}\nTop_panel_container/fs_counter_current{text}\nTop_panel_container/fs_counter_total{text}" +
+                $"\nTop_panel_container/top_panel_powerups:ButtonNode\nTop_panel_container/top_panel_shop:ButtonNode\ntop_panel_win/top_panel_coins{text}" +
+                $"\nwatermarks_holder\nmoney_pit\nlevelTooltips\nnewPlayerTooltip/spinTimes{lines}\nnewPlayerTooltip/newPlayertxt/spinTime{lines}" +
+                "\nanticipators_holder\nholder_wild\nholder_precog");
+            foreach (var scene in new[] { "icons/icons", "sounds/sounds", "sounds/background/scene", "anticipators/scene", "popups/waterMark/scene", "popups/waterMarkAnimations/sceneAnim", "popups/waterMarkAnimations/sceneUtils" })
+            {
+                var file = Path.Combine(_root, "game526/slot", scene + ".object");
+                Directory.CreateDirectory(Path.GetDirectoryName(file));
+                File.WriteAllText(file, scene == "sounds/sounds" ? "wm_stop\nwm_fly\nwm_collect\nwelcome_sound" : "");
+            }
+            var config = Path.Combine(_root, "game526/config");
+            File.WriteAllText(Path.Combine(config, "conf.json"), "{\"Components\":[{\"RawConfig\":\"routing_config.json\"},{\"RawConfig\":\"machineConfig.json\"}]}");
+            File.WriteAllText(Path.Combine(config, "routing_config.json"), "{\"ServiceInfo\":{\"ServiceName\":\"maas-526\"},\"Pipes\":{\"spin\":{\"RequestPlacement\":0,\"HttpMethod\":1,\"IsAuto\":false}}}");
+            File.WriteAllText(Path.Combine(config, "machineConfig.json"), "{\"GameField\":{\"ReelsPositionsMapping\":{}}}");
+            var reels = string.Join(",", Enumerable.Range(0, 15).Select(i => $"\"p_{i / 3}_{i % 3}\":{3 + i % 5}"));
+            _server.Store("maas-router/526", "[{\"service\":\"smart-bets-service\",\"data\":{\"bets\":{\"100\":\"t-100\",\"200\":\"t-200\"},\"lastBet\":100,\"higherMaxBet\":false}}," +
+                "{\"service\":\"maas-526\",\"data\":{\"route\":{\"next\":\"spin\"},\"gameField\":{\"reels\":{" + reels + "},\"linesCount\":50},\"userStatus\":{\"balanceInCoins\":1000}}}]");
+            Machine15.Load(_app, _server, _session, id: 526,
+                game: new GameModel(new MachineModel(new MachineDto { id = 526, name = "m526", resourceId = 526, isV3 = true, isMaasMachine = true }), "regular"));
+        }
+
         /// <summary>The machine of the id as the machine tables compose it in a machine's scope (as MachineTablesTests builds one).</summary>
         private IReadOnlyList<IComponentType> ComposedByTheMachineTables(int id)
         {
