@@ -254,6 +254,42 @@ namespace Game.Tests
             Assert.True(_app.Host.Run(() => _session.Resolve<BRITEVEX.RemoteResourcesExtensions.Assets.IRemoteAssetsHandler>().IsAssetsAvailable("xhunt_arena")));
         }
 
+        /// <summary>In a machine, a step pushed during a spin that reaches a milestone waits for the slot to be idle: the
+        /// milestone's reward popup is shown once the spin's activities end.</summary>
+        [Fact]
+        public void A_milestone_reached_during_a_spin_shows_its_reward_popup_once_the_slot_is_idle()
+        {
+            _server.Store("xhunt/chase/active/brief", "{\"id\":\"c1\",\"steps\":2,\"totalSteps\":5,\"remainingTimeMs\":3600000}");
+            _server.Store("xhunt/chase/c1", Chase("c1", 2, 3600000));
+            _server.Store("bundles", "[{\"id\":\"b-1\",\"name\":\"P1\",\"skuUnits\":[{\"id\":\"u-1\",\"skuId\":\"0\",\"multiplier\":1,\"data\":{\"amount\":5000}}]}]");
+            _server.Store("user_bonuses", "{\"bonuses\":[" + Bonus("xb-1", "c1", 2) + "]}");
+            var bus = _session.Resolve<EventBus.IEventBusService>();
+            var root = (ViewContext)_app.Resolve<IObservableViewContext>().ViewContext;
+            _app.Host.Run(() =>
+            {
+                _app.Resolve<ObservableViewContext>().ViewContextApplicationState = SF.Common.GameState.ApplicationState.Open;
+                bus.Publish("BRITEVEX.Machines:SlotActivities", "SlotReady", 503);
+                bus.Publish("BRITEVEX.Machines:MachinesActivity", "StartSpin", new BRITEVEX.Shared.Machines.Dto.SlotSpinDto { TotalBet = 100 });
+            });
+            var loads = _server.RequestsTo("xhunt/chase/c1").Count;
+
+            _server.Push("messaging", "{\"id\":\"m-1\",\"type\":\"xhunt.stepsReceived\",\"payload\":{\"chaseId\":\"c1\",\"steps\":1,\"triggerId\":\"t1\"}}");
+
+            // The step is read (the chase loaded again), but while the reels turn no popup is shown.
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("xhunt/chase/c1").Count > loads);
+            System.Threading.Thread.Sleep(4000);
+            Assert.Null(_app.Host.Run(() => FeatureLogin.Find<BRITEVEX.XHunt.RewardNotification.MilestoneReward.View.XHuntMilestoneRewardPopup>(root.View)));
+
+            _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:SlotActivities", "SlotActivitiesUpdated",
+                new BRITEVEX.EventBusExtensions.Slots.SlotActivityContext(false, false, false, false, false, false, true)));
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.XHunt.RewardNotification.MilestoneReward.View.XHuntMilestoneRewardPopup>(root.View)) != null, 30000);
+
+            // Closed before the session ends (the listener awaits the popup).
+            _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.XHunt.RewardNotification.MilestoneReward.View.XHuntMilestoneRewardPopup>(root.View)._closeBtn.Tap());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.XHunt.RewardNotification.MilestoneReward.View.XHuntMilestoneRewardPopup>(root.View)) == null);
+        }
+
         [Fact]
         public async Task Answers_a_chases_info_and_the_bonuses_of_ended_chases()
         {
