@@ -245,10 +245,11 @@ namespace Game.Tests
         [Theory]
         [InlineData(444)]
         [InlineData(507)]
-        public void MultiFieldFeatureManagerMachinesAreLoadedFromTheLobby(int id)
+        public void MultiFieldFeatureManagerMachinesAreLoadedFromTheLobbyAndSpun(int id)
         {
             // Their three game fields' cells, welcome sound, progress bar curtain and info button; the progress bar's scenes
-            // (its lock is a widget), the icons' and sounds' scenes. (A spin stops on an animation no file holds: README.)
+            // (its lock is a widget), the icons' and sounds' scenes. Their data-driven spin animations start and stop each
+            // field's reels from the reels' data the spin sends.
             Machine15.WriteContent(_root, id, string.Concat(Enumerable.Range(0, 3).Select(i => $"\nicons_holder_{i}/slot_start_{i}\nicons_holder_{i}/slot_end_{i}")) +
                 "\nwelcome_sound\ncurtainProgressBar\ninfo/i_button:ButtonNode");
             foreach (var scene in new[] { "icons/icons", "sounds/sounds", "sounds/background/scene", "popups/progressBar/scene", "popups/LockProgressBar/scene:WidgetNode", "popups/tooltip/scene" })
@@ -258,6 +259,7 @@ namespace Game.Tests
                 File.WriteAllText(file, scene.Contains(':') ? scene.Substring(scene.IndexOf(':')) : "");
             }
             Machine15.Load(_app, _server, _session, id: id);
+            SpinOnce();
         }
 
         [Fact]
