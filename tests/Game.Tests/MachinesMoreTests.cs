@@ -245,11 +245,13 @@ namespace Game.Tests
         [Theory]
         [InlineData(444)]
         [InlineData(507)]
+        [InlineData(458)]
         public void MultiFieldFeatureManagerMachinesAreLoadedFromTheLobbyAndSpun(int id)
         {
             // Their three game fields' cells, welcome sound, progress bar curtain and info button; the progress bar's scenes
             // (its lock is a widget), the icons' and sounds' scenes. Their data-driven spin animations start and stop each
-            // field's reels from the reels' data the spin sends.
+            // field's reels from the reels' data the spin sends. (458, on the same path, appends the progressive bar and
+            // the map-close wait as features.)
             Machine15.WriteContent(_root, id, string.Concat(Enumerable.Range(0, 3).Select(i => $"\nicons_holder_{i}/slot_start_{i}\nicons_holder_{i}/slot_end_{i}")) +
                 "\nwelcome_sound\ncurtainProgressBar\ninfo/i_button:ButtonNode");
             foreach (var scene in new[] { "icons/icons", "sounds/sounds", "sounds/background/scene", "popups/progressBar/scene", "popups/LockProgressBar/scene:WidgetNode", "popups/tooltip/scene" })

@@ -4,5 +4,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.IconComparers.IconComparerFactory
 {
     public partial class StickyIconStickOnFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBase
     {
+        /// <summary>The builder finds its sets by id: the sticky icons' feature id (CommonConstants).</summary>
+        public override string Id => global::BRITEVEX.Machines.Slots.Games.Common.CommonConstants.StickyIconStickOnFeatureId;
     }
 }
