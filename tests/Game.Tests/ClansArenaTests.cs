@@ -181,6 +181,32 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AJoinClanInviteToAClientTooOldForClansAsksForTheUpdateAndItsOkOpensTheStoresPage()
+        {
+            // The player's flags, read again, now tell that this client is too old for clans.
+            _server.Store("game_features/v2", new JObject { ["segmentIds"] = new JArray((int)GameFeature.Clans, (int)GameFeature.Wall,
+                (int)GameFeature.ClanTournaments, (int)GameFeature.ClanClientUpdateRequired), ["featureIds"] = new JArray(GameFeatureString.ClanTournaments.Id) }.ToString());
+            new SF.Common.Utils.TaskResultNode.TaskResultNodeChain(_session.Resolve<BRITEVEX.Segmentation.Extenders.GetGameFeaturesExtender>(),
+                _session.Resolve<BRITEVEX.Segmentation.Extenders.SaveGameFeaturesExtender>()).Execute().GetAwaiter().GetResult();
+            var lobby = _session.Resolve<IModulesOrchestrator>();
+            _root = ((ViewContext)lobby.RootViewContext).View;
+
+            _app.Host.Run(() =>
+            {
+                var parent = new ControllerBase { ViewContext = (ViewContext)lobby.RootViewContext };
+                parent.Start();
+                return _session.Resolve<GenericCommandProxy>().Execute("BRITEVEX.Clan", "JoinClanDeeplinkProccesing",
+                    new JoinClanDeeplinkParams { Controller = parent, ClanId = "clan-1" });
+            });
+
+            MandatoryDownloadRequiredPopup popup = null;
+            FeatureLogin.WaitUntil(() => (popup = _app.Host.Run(() => FeatureLogin.Find<MandatoryDownloadRequiredPopup>(_root))) != null);
+            Tap(popup, "btn_ok");
+            FeatureLogin.WaitUntil(() => _app.Resolve<SF.Common.Env.ApplicationMarketplace>().UpdatePageOpenings == 1);
+            Assert.Empty(_server.RequestsTo("clans/public/v2/clans/clan-1"));
+        }
+
+        [Fact]
         public void TheWelcomesInfoButtonShowsTheClanTutorialWithItsPages()
         {
             foreach (var image in new[] { "tutorial-bg", "page-1", "page-2" })
