@@ -474,6 +474,25 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AChestCycleRewardPushedWhileTheMachineSpinsWaitsUntilTheSlotIsIdle()
+        {
+            _server.Store("clans/public/v2/users/me/clans", "{\"myClan\":{\"clanId\":\"clan-7\",\"role\":\"MEMBER\"}}");
+            _app.Host.Run(() => _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Machine);
+            _root = ((ViewContext)_app.Resolve<ObservableViewContext>().ViewContext).View;
+            void SlotActivities(bool reelsStopped) => _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("BRITEVEX.Machines:SlotActivities",
+                "SlotActivitiesUpdated", new BRITEVEX.EventBusExtensions.Slots.SlotActivityContext(false, false, false, false, false, false, reelsStopped)));
+
+            _server.Push("messaging", "{\"id\":\"c-4\",\"type\":\"clan.chests.reward\",\"payload\":{\"rewardId\":\"r-4\"," +
+                "\"rewardType\":\"NOT_ELIGIBLE\",\"coinsAmount\":500,\"currentClanPoints\":300,\"eligibleClanPoints\":1200,\"userPoints\":40,\"achievedChests\":[]}}");
+            SlotActivities(reelsStopped: false);
+            System.Threading.Thread.Sleep(2000);
+            Assert.Null(_app.Host.Run(() => FeatureLogin.Find<ChestCycleFinishLosePopup>(_root)));
+
+            SlotActivities(reelsStopped: true);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ChestCycleFinishLosePopup>(_root)) != null);
+        }
+
+        [Fact]
         public void AChestCycleRewardWhoseCollectFailsTellsTheConnectionIsLostAndCreditsNothing()
         {
             // The chests server has nothing for the reward's collect (it answers 404).

@@ -302,14 +302,13 @@ namespace BRITEVEX.Clans.Arena.Chests.ClanChestsCycleFinish.Controller {
     }
     
     private bool CanShowPopupOutsideMachine() {
-      // An Unknown application state is treated as being inside a machine, where the slot activity
-      // event decides instead.
-      return _observableViewContext.ViewContextApplicationState != ApplicationState.Unknown && 
+      // Inside a machine the slot activity event decides instead.
+      return _observableViewContext.ViewContextApplicationState != ApplicationState.Machine && 
              _observableViewContext.CanViewContextShow;
     }
 
     private bool CanShowPopupInsideMachine(SlotActivityContext context) {
-      return _observableViewContext.ViewContextApplicationState == ApplicationState.Unknown && 
+      return _observableViewContext.ViewContextApplicationState == ApplicationState.Machine && 
              context.NoSlotActivity && _observableViewContext.CanViewContextShow;
     }
 
