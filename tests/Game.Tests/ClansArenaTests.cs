@@ -11,6 +11,7 @@ using BRITEVEX.Clans.Arena.ClanCreating.View;
 using BRITEVEX.Clans.Arena.Chests.ClanEligibility.UI;
 using BRITEVEX.Clans.Arena.Chests.ClanChestsCycleFinish.UI;
 using BRITEVEX.Clans.Arena.Chests.RewardPage.UI;
+using BRITEVEX.Clans.Arena.Chests.ClanLobby.View;
 using BRITEVEX.Clans.Arena.Challenges.Arena.View;
 using BRITEVEX.Clans.Arena.Navigation.View.Buttons;
 using BRITEVEX.Clans.Arena.Questions.View;
@@ -667,6 +668,22 @@ namespace Game.Tests
             Assert.Equal(("Clan Chests", "Gold for all", "3,000"), _app.Host.Run(() =>
                 (page._headerTitleTxt.TextLineRenderer.Text, page._headerTxt.TextLineRenderer.Text, page._coinsRewardTxt.TextLineRenderer.Text)));
             Assert.Equal(2, _app.Host.Run(() => FindAll<ClanRewardChestItemView>(page).Count));
+        }
+
+        [Fact]
+        public void TheLobbysChestPanelShowsTheClansPointsToTheChestAndItsRewardButtonOpensTheRewardPage()
+        {
+            _barItems.Add(new JObject { ["position"] = 2, ["type"] = "Chests", ["name"] = "Chests" });
+            _cycle = "{\"cycleEndTimestamp\":0,\"totalPoints\":1250,\"users\":[],\"rewards\":[{\"fromClanPoints\":2000,\"chests\":[" +
+                "{\"fromUserPoints\":0,\"assetId\":\"chest-1\",\"coinsAmount\":3000}]}]}";
+            OpenClanLobby();
+
+            ClanChestsLobbyView panel = null;
+            FeatureLogin.WaitUntil(() => (panel = _app.Host.Run(() => FeatureLogin.Find<ClanChestsLobbyView>(_root))) != null &&
+                _app.Host.Run(() => panel._clanPointsTxt.TextLineRenderer.Text) == "1,250/2,000");
+            Tap(panel, "rewardBtn");
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ClanRewardPagePopup>(_root)) != null);
         }
 
         private static List<T> FindAll<T>(AbstractNode node) where T : AbstractNode
