@@ -451,6 +451,26 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AChestEligibilityPopupsRewardButtonOpensTheArenaOnTheClansRewardPage()
+        {
+            _barItems.Add(new JObject { ["position"] = 2, ["type"] = "Chests", ["name"] = "Chests" });
+            StoreClan();
+            _app.Host.Run(() => _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Lobby);
+            _root = ((ViewContext)_app.Resolve<ObservableViewContext>().ViewContext).View;
+            _server.Push("messaging", "{\"id\":\"e-2\",\"type\":\"clan.chests.eligible\",\"payload\":{\"clanId\":\"clan-1\"," +
+                "\"clanEligiblePoints\":12000,\"cycleEndTimestampMillis\":" + DateTimeOffset.UtcNow.AddDays(2).ToUnixTimeMilliseconds() + ",\"eventId\":\"ev-2\"}}");
+            ClanChestsEligibilityPopup popup = null;
+            FeatureLogin.WaitUntil(() => (popup = _app.Host.Run(() => FeatureLogin.Find<ClanChestsEligibilityPopup>(_root))) != null);
+
+            Tap(popup, "rewardBtn");
+
+            // The arena opens on the Chests page; the popup closes once the arena is closed.
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ClanRewardPagePopup>(_root)) != null);
+            _app.Host.Run(() => FeatureLogin.Find<ClanNavigationPopup>(_root)._closeBtn.Tap());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ClanChestsEligibilityPopup>(_root)) == null);
+        }
+
+        [Fact]
         public void AChestCycleLostPushedByTheServerShowsItsPopupWhoseButtonCollectsTheCoins()
         {
             _server.Store("clans/public/v2/users/me/clans", "{\"myClan\":{\"clanId\":\"clan-7\",\"role\":\"MEMBER\"}}");
@@ -478,6 +498,7 @@ namespace Game.Tests
         public void AChestCycleRewardPushedWhileTheMachineSpinsWaitsUntilTheSlotIsIdle()
         {
             _server.Store("clans/public/v2/users/me/clans", "{\"myClan\":{\"clanId\":\"clan-7\",\"role\":\"MEMBER\"}}");
+            _server.Store("reward/r-4", "null");
             _app.Host.Run(() => _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Machine);
             _root = ((ViewContext)_app.Resolve<ObservableViewContext>().ViewContext).View;
             void SlotActivities(bool reelsStopped) => _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("BRITEVEX.Machines:SlotActivities",
@@ -490,7 +511,10 @@ namespace Game.Tests
             Assert.Null(_app.Host.Run(() => FeatureLogin.Find<ChestCycleFinishLosePopup>(_root)));
 
             SlotActivities(reelsStopped: true);
-            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ChestCycleFinishLosePopup>(_root)) != null);
+            ChestCycleFinishLosePopup popup = null;
+            FeatureLogin.WaitUntil(() => (popup = _app.Host.Run(() => FeatureLogin.Find<ChestCycleFinishLosePopup>(_root))) != null);
+            Tap(popup, "closeBtn");
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("reward/r-4").Count == 1);
         }
 
         [Fact]
