@@ -11,6 +11,7 @@ using BRITEVEX.Clans.Arena.ClanCreating.View;
 using BRITEVEX.Clans.Arena.Chests.ClanEligibility.UI;
 using BRITEVEX.Clans.Arena.Chests.ClanChestsCycleFinish.UI;
 using BRITEVEX.Clans.Arena.Chests.RewardPage.UI;
+using BRITEVEX.Clans.Arena.Chests.ClanLobby.View;
 using BRITEVEX.Clans.Arena.Challenges.Arena.View;
 using BRITEVEX.Clans.Arena.Navigation.View.Buttons;
 using BRITEVEX.Clans.Arena.Questions.View;
@@ -178,6 +179,32 @@ namespace Game.Tests
 
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ClanLobbyContent>(_root)) != null);
             FeatureLogin.WaitUntil(() => _server.RequestsTo("clans/public/v2/clans/clan-1").Count > 0);
+        }
+
+        [Fact]
+        public void AJoinClanInviteToAClientTooOldForClansAsksForTheUpdateAndItsOkOpensTheStoresPage()
+        {
+            // The player's flags, read again, now tell that this client is too old for clans.
+            _server.Store("game_features/v2", new JObject { ["segmentIds"] = new JArray((int)GameFeature.Clans, (int)GameFeature.Wall,
+                (int)GameFeature.ClanTournaments, (int)GameFeature.ClanClientUpdateRequired), ["featureIds"] = new JArray(GameFeatureString.ClanTournaments.Id) }.ToString());
+            new SF.Common.Utils.TaskResultNode.TaskResultNodeChain(_session.Resolve<BRITEVEX.Segmentation.Extenders.GetGameFeaturesExtender>(),
+                _session.Resolve<BRITEVEX.Segmentation.Extenders.SaveGameFeaturesExtender>()).Execute().GetAwaiter().GetResult();
+            var lobby = _session.Resolve<IModulesOrchestrator>();
+            _root = ((ViewContext)lobby.RootViewContext).View;
+
+            _app.Host.Run(() =>
+            {
+                var parent = new ControllerBase { ViewContext = (ViewContext)lobby.RootViewContext };
+                parent.Start();
+                return _session.Resolve<GenericCommandProxy>().Execute("BRITEVEX.Clan", "JoinClanDeeplinkProccesing",
+                    new JoinClanDeeplinkParams { Controller = parent, ClanId = "clan-1" });
+            });
+
+            MandatoryDownloadRequiredPopup popup = null;
+            FeatureLogin.WaitUntil(() => (popup = _app.Host.Run(() => FeatureLogin.Find<MandatoryDownloadRequiredPopup>(_root))) != null);
+            Tap(popup, "btn_ok");
+            FeatureLogin.WaitUntil(() => _app.Resolve<SF.Common.Env.ApplicationMarketplace>().UpdatePageOpenings == 1);
+            Assert.Empty(_server.RequestsTo("clans/public/v2/clans/clan-1"));
         }
 
         [Fact]
@@ -424,6 +451,26 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AChestEligibilityPopupsRewardButtonOpensTheArenaOnTheClansRewardPage()
+        {
+            _barItems.Add(new JObject { ["position"] = 2, ["type"] = "Chests", ["name"] = "Chests" });
+            StoreClan();
+            _app.Host.Run(() => _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Lobby);
+            _root = ((ViewContext)_app.Resolve<ObservableViewContext>().ViewContext).View;
+            _server.Push("messaging", "{\"id\":\"e-2\",\"type\":\"clan.chests.eligible\",\"payload\":{\"clanId\":\"clan-1\"," +
+                "\"clanEligiblePoints\":12000,\"cycleEndTimestampMillis\":" + DateTimeOffset.UtcNow.AddDays(2).ToUnixTimeMilliseconds() + ",\"eventId\":\"ev-2\"}}");
+            ClanChestsEligibilityPopup popup = null;
+            FeatureLogin.WaitUntil(() => (popup = _app.Host.Run(() => FeatureLogin.Find<ClanChestsEligibilityPopup>(_root))) != null);
+
+            Tap(popup, "rewardBtn");
+
+            // The arena opens on the Chests page; the popup closes once the arena is closed.
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ClanRewardPagePopup>(_root)) != null);
+            _app.Host.Run(() => FeatureLogin.Find<ClanNavigationPopup>(_root)._closeBtn.Tap());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ClanChestsEligibilityPopup>(_root)) == null);
+        }
+
+        [Fact]
         public void AChestCycleLostPushedByTheServerShowsItsPopupWhoseButtonCollectsTheCoins()
         {
             _server.Store("clans/public/v2/users/me/clans", "{\"myClan\":{\"clanId\":\"clan-7\",\"role\":\"MEMBER\"}}");
@@ -445,6 +492,29 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ChestCycleFinishLosePopup>(_root)) == null);
             Assert.Equal("POST", Assert.Single(_server.RequestsTo("reward/r-1")).Method);
             Assert.Equal(before + 500, _app.Host.Run(() => balance.RealBalance));
+        }
+
+        [Fact]
+        public void AChestCycleRewardPushedWhileTheMachineSpinsWaitsUntilTheSlotIsIdle()
+        {
+            _server.Store("clans/public/v2/users/me/clans", "{\"myClan\":{\"clanId\":\"clan-7\",\"role\":\"MEMBER\"}}");
+            _server.Store("reward/r-4", "null");
+            _app.Host.Run(() => _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Machine);
+            _root = ((ViewContext)_app.Resolve<ObservableViewContext>().ViewContext).View;
+            void SlotActivities(bool reelsStopped) => _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("BRITEVEX.Machines:SlotActivities",
+                "SlotActivitiesUpdated", new BRITEVEX.EventBusExtensions.Slots.SlotActivityContext(false, false, false, false, false, false, reelsStopped)));
+
+            _server.Push("messaging", "{\"id\":\"c-4\",\"type\":\"clan.chests.reward\",\"payload\":{\"rewardId\":\"r-4\"," +
+                "\"rewardType\":\"NOT_ELIGIBLE\",\"coinsAmount\":500,\"currentClanPoints\":300,\"eligibleClanPoints\":1200,\"userPoints\":40,\"achievedChests\":[]}}");
+            SlotActivities(reelsStopped: false);
+            System.Threading.Thread.Sleep(2000);
+            Assert.Null(_app.Host.Run(() => FeatureLogin.Find<ChestCycleFinishLosePopup>(_root)));
+
+            SlotActivities(reelsStopped: true);
+            ChestCycleFinishLosePopup popup = null;
+            FeatureLogin.WaitUntil(() => (popup = _app.Host.Run(() => FeatureLogin.Find<ChestCycleFinishLosePopup>(_root))) != null);
+            Tap(popup, "closeBtn");
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("reward/r-4").Count == 1);
         }
 
         [Fact]
@@ -622,6 +692,22 @@ namespace Game.Tests
             Assert.Equal(("Clan Chests", "Gold for all", "3,000"), _app.Host.Run(() =>
                 (page._headerTitleTxt.TextLineRenderer.Text, page._headerTxt.TextLineRenderer.Text, page._coinsRewardTxt.TextLineRenderer.Text)));
             Assert.Equal(2, _app.Host.Run(() => FindAll<ClanRewardChestItemView>(page).Count));
+        }
+
+        [Fact]
+        public void TheLobbysChestPanelShowsTheClansPointsToTheChestAndItsRewardButtonOpensTheRewardPage()
+        {
+            _barItems.Add(new JObject { ["position"] = 2, ["type"] = "Chests", ["name"] = "Chests" });
+            _cycle = "{\"cycleEndTimestamp\":0,\"totalPoints\":1250,\"users\":[],\"rewards\":[{\"fromClanPoints\":2000,\"chests\":[" +
+                "{\"fromUserPoints\":0,\"assetId\":\"chest-1\",\"coinsAmount\":3000}]}]}";
+            OpenClanLobby();
+
+            ClanChestsLobbyView panel = null;
+            FeatureLogin.WaitUntil(() => (panel = _app.Host.Run(() => FeatureLogin.Find<ClanChestsLobbyView>(_root))) != null &&
+                _app.Host.Run(() => panel._clanPointsTxt.TextLineRenderer.Text) == "1,250/2,000");
+            Tap(panel, "rewardBtn");
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ClanRewardPagePopup>(_root)) != null);
         }
 
         private static List<T> FindAll<T>(AbstractNode node) where T : AbstractNode
