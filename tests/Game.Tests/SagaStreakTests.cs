@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Autofac;
 using BRITEVEX.Segmentation.API;
 using DynamicConfig;
@@ -14,7 +15,8 @@ namespace Game.Tests
     /// <summary>
     /// 125's saga for a player whose features have the islands-only saga: an island's star streak comes from the dash
     /// points service: its reached rewards are collected once the island has scrolled into place, and its top progressive
-    /// milestone reached lets the island's jackpot step be collected.
+    /// milestone reached lets the island's jackpot step be collected; its icon shows the streak's milestones. The island's
+    /// own tutorial (islands-only) runs once the island is in place.
     /// </summary>
     [Collection("App")]
     public sealed class SagaStreakTests : IDisposable
@@ -31,7 +33,12 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
             _app.Resolve<DynamicConfigStore>().Set("stage_data:saga_service_path", _server.BaseUrl + "saga/");
-            _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.Saga, GameFeatureString.SagaOnlyIslands).GetAwaiter().GetResult();
+            // The player's segments have the tutorials; the tutorial service offers none unless a test gives them.
+            _server.Store("tutorials", "{\"available\":[]}");
+            _server.Store("public/tutorials/step", "{\"tutorials\":[]}");
+            _server.Store("public/v2/proceed", "{\"tutorial\":null,\"stepRewardResults\":[]}");
+            _session = FeatureLogin.LogIn(_app, _server, BRITEVEX.Contracts.Session.LoginMode.Standalone, new[] { GameFeature.FtrTutorial },
+                GameFeatureString.Saga, GameFeatureString.SagaOnlyIslands).GetAwaiter().GetResult();
             _app.Host.Run(() => _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Lobby);
         }
 
@@ -65,6 +72,47 @@ namespace Game.Tests
             _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Saga.View.Island.SagaIslandJackpotView>(island)._btnJackpot.Tap());
 
             FeatureLogin.WaitUntil(() => _server.RequestsTo("saga/world/w1/island/i1/prize/s2/collect").Count == 1);
+        }
+
+        [Fact]
+        public void AnIslandWithStarsShowsTheIslandsOnlyTutorialsCollectedStarsTooltip()
+        {
+            // The islands-only onboarding is on its collected stars step; the island has 3 stars.
+            _server.Store("public/tutorials/step", "{\"tutorials\":[{\"type\":\"saga-islands-only-flow-onboarding\",\"currentStep\":" +
+                "{\"position\":6,\"stepData\":{\"dataType\":\"unknown\"},\"rewards\":[]}}]}");
+            StoreStreak();
+
+            SagaTests.OpenIsland(_app, _server, "Locked");
+
+            // Once the island has scrolled into place, the tooltip is shown over the screen with its highlight mask.
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Saga.Tutorial.View.OnlyIslandsFlow.SagaTutorialCollectedStarsTooltipView>(
+                _app.Resolve<BRITEVEX.Arena.Navigator>().Root)) != null);
+        }
+
+        [Fact]
+        public void TheStreakIconOpensTheStreakInfoPopupWithItsMilestones()
+        {
+            StoreStreak();
+            var island = SagaTests.OpenIsland(_app, _server, "Locked");
+            // The icon answers once the island's tutorial is set up, after the island's scroll.
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("public/tutorials/step").Count > 0);
+
+            _app.Host.Run(() => island._rewardIconContainer.Tap());
+
+            BRITEVEX.Saga.View.Popup.SagaStreakInfoPopup popup = null;
+            FeatureLogin.WaitUntil(() => (popup = _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Saga.View.Popup.SagaStreakInfoPopup>(
+                _app.Resolve<IObservableMachineViewContext>().ViewContext.View))) != null);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => popup._txtStar_5.TextRenderer.Text) == "60");
+            Assert.Equal("5", _app.Host.Run(() => popup._txtStarBalance.TextRenderer.Text));
+        }
+
+        /// <summary>The island's streak: 5 stars, its six free rewards at 10 to 60 stars, none reached.</summary>
+        private void StoreStreak()
+        {
+            _server.Store("challenges_points/saga/state", "{\"points\":5,\"ttl\":3600000,\"purchased\":false,\"assetId\":\"a-1\",\"rewards\":[" +
+                string.Join(",", Enumerable.Range(1, 6).Select(i =>
+                    "{\"points\":" + i * 10 + ",\"bundle\":\"b-1\",\"type\":\"Free\",\"collected\":false,\"reward\":\"r-" + i + "\"}")) + "]}");
+            _server.Store("bundles", "[{\"id\":\"b-1\",\"name\":\"Coins\",\"skuUnits\":[{\"id\":\"u-1\",\"skuId\":\"0\",\"multiplier\":1,\"data\":{\"amount\":5000}}]}]");
         }
 
         public void Dispose()

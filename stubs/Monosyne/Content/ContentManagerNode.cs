@@ -1,7 +1,7 @@
 // Stand-in for the Monosyne engine's content manager over one storage folder. Text, bytes and streams come from the
 // folder's files; a scene (any scene node type) is not written here, so a scene file loads as a blank placeholder
 // scene (see AbstractNode), a new one each time, for the game the manager was made for; the lines of the scene file
-// name its root's children (or give its size). Loaded text and bytes are
+// name its root's children (or give its size); a texture loads blank. Loaded text and bytes are
 // kept until unloaded.
 using System;
 using System.Collections.Generic;
@@ -56,6 +56,9 @@ namespace Monosyne.Content
         {
             if (IsDisposed)
                 throw new ObjectDisposedException(Tag, "The content manager is disposed.");
+            // The art is not in the tree: a texture (a tutorial's highlight mask) loads as a blank one.
+            if (type == typeof(Monosyne.Graphics.Texture2D))
+                return new Monosyne.Graphics.Texture2D(1, 1);
             if (_storage == null || string.IsNullOrEmpty(name) || !_storage.Exists(name))
                 return null;
             if (typeof(AbstractNode).IsAssignableFrom(type))
