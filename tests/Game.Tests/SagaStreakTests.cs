@@ -85,8 +85,23 @@ namespace Game.Tests
             SagaTests.OpenIsland(_app, _server, "Locked");
 
             // Once the island has scrolled into place, the tooltip is shown over the screen with its highlight mask.
-            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Saga.Tutorial.View.OnlyIslandsFlow.SagaTutorialCollectedStarsTooltipView>(
-                _app.Resolve<BRITEVEX.Arena.Navigator>().Root)) != null);
+            var root = _app.Resolve<BRITEVEX.Arena.Navigator>().Root;
+            BRITEVEX.Saga.Tutorial.View.OnlyIslandsFlow.SagaTutorialCollectedStarsTooltipView tooltip = null;
+            FeatureLogin.WaitUntil(() => (tooltip = _app.Host.Run(() =>
+                FeatureLogin.Find<BRITEVEX.Saga.Tutorial.View.OnlyIslandsFlow.SagaTutorialCollectedStarsTooltipView>(root))) != null);
+
+            // The player touches its hand pointer (10x10 in the art) through the tutorial's layer: the step is reported done.
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() =>
+                {
+                    tooltip._handPointer.TouchableArea = new Monosyne.Rectangle(0, 0, 10, 10);
+                    FeatureLogin.Find<BRITEVEX.Tutorial.Handler.TutorialFadeNode>(root)?.Touch(
+                        new Monosyne.Events.TouchEvent { Position = tooltip._handPointer.CalculateLocalToWorld(Monosyne.Vector2D.Zero) });
+                });
+                return System.Threading.SpinWait.SpinUntil(() => _server.RequestsTo("public/v2/proceed").Count > 0, 500);
+            });
+            Assert.Contains("saga-islands-only-flow-onboarding", Uri.UnescapeDataString(Assert.Single(_server.RequestsTo("public/v2/proceed")).Body));
         }
 
         [Fact]
