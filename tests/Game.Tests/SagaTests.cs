@@ -204,6 +204,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AnIslandWithStarsShowsTheStarsCollectedTutorialTheServiceOffers()
+        {
+            _server.Store("tutorials", "{\"available\":[\"saga_tutorial.stars_collected\"]}");
+            _server.Store("public/v2/proceed", "{\"tutorial\":null,\"stepRewardResults\":[]}");
+
+            // The island has 3 stars: its tutorial shows where they are collected, and the step is proceeded.
+            OpenIsland("Locked");
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Saga.Tutorial.View.Island.SagaTutorialStarsCollectedView>(
+                _app.Resolve<IObservableMachineViewContext>().ViewContext.View)) != null);
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("public/v2/proceed").Count == 1);
+            Assert.Contains("saga_tutorial.stars_collected", Uri.UnescapeDataString(_server.RequestsTo("public/v2/proceed").Single().Body));
+        }
+
+        [Fact]
         public void AProgressBoosterOfferedInTheMachinesPanelIsBoughtWithTheSecondCurrency()
         {
             _server.Store("mission_boosters/saga/info", "[{\"type\":\"progressMultiplier\",\"status\":\"AvailableForPurchase\"}]");
