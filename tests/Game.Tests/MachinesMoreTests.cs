@@ -245,13 +245,17 @@ namespace Game.Tests
         [Theory]
         [InlineData(444)]
         [InlineData(507)]
-        public void MultiFieldFeatureManagerMachinesAreLoadedFromTheLobby(int id)
+        [InlineData(429)]
+        [InlineData(464)]
+        public void FeatureManagerMachinesAreLoadedFromTheLobby(int id)
         {
-            // Their three game fields' cells, welcome sound, progress bar curtain and info button; the progress bar's scenes
-            // (its lock is a widget), the icons' and sounds' scenes. (A spin stops on an animation no file holds: README.)
+            // Their game fields' cells (444's three), welcome sound, progress bar curtain, info button and background sounds; the
+            // progress bar's scenes (its lock is a widget), the jackpot panel's, the icons' and sounds' scenes. (A spin of 444
+            // stops on an animation no file holds: README.)
             Machine15.WriteContent(_root, id, string.Concat(Enumerable.Range(0, 3).Select(i => $"\nicons_holder_{i}/slot_start_{i}\nicons_holder_{i}/slot_end_{i}")) +
-                "\nwelcome_sound\ncurtainProgressBar\ninfo/i_button:ButtonNode");
-            foreach (var scene in new[] { "icons/icons", "sounds/sounds", "sounds/background/scene", "popups/progressBar/scene", "popups/LockProgressBar/scene:WidgetNode", "popups/tooltip/scene" })
+                "\nwelcome_sound\ncurtainProgressBar\ninfo/i_button:ButtonNode\nreels_free_spin\nreels_spin");
+            foreach (var scene in new[] { "icons/icons", "sounds/sounds", "sounds/background/scene", "popups/progressBar/scene", "popups/LockProgressBar/scene:WidgetNode", "popups/tooltip/scene",
+                         "panels/jackpotpanel/scene" })
             {
                 var file = Path.Combine(_root, $"game{id}/slot", scene.Split(':')[0] + ".object");
                 Directory.CreateDirectory(Path.GetDirectoryName(file));

@@ -4,6 +4,8 @@ namespace BRITEVEX.GameNRE.Model
 {
     public partial class KingsValorJackpotIndicationFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBase
     {
+        /// <summary>The builder finds its sets by id: the jackpot indication's, as the slot's components ask by it.</summary>
+        public override string Id => global::BRITEVEX.Machines.Slots.Games.Common.CommonConstants.JackpotIndicationFeatureId;
         public KingsValorJackpotIndicationFeatureSet() { }
         public KingsValorJackpotIndicationFeatureSet(int arg0, dynamic jackpotIds, string arg2) { }
     }

@@ -4,5 +4,7 @@ namespace BRITEVEX.GameNRE.Model
 {
     public partial class KingsValorStickyIconsFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBase
     {
+        /// <summary>The builder finds its sets by id; no caller asks this one by id: its name.</summary>
+        public override string Id => nameof(KingsValorStickyIconsFeatureSet);
     }
 }
