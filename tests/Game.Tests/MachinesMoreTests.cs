@@ -261,15 +261,18 @@ namespace Game.Tests
         [InlineData(444)]
         [InlineData(507)]
         [InlineData(458)]
-        public void MultiFieldFeatureManagerMachinesAreLoadedFromTheLobbyAndSpun(int id)
+        [InlineData(429)]
+        [InlineData(464)]
+        public void FeatureManagerMachinesAreLoadedFromTheLobbyAndSpun(int id)
         {
-            // Their three game fields' cells, welcome sound, progress bar curtain and info button; the progress bar's scenes
-            // (its lock is a widget), the icons' and sounds' scenes. Their data-driven spin animations start and stop each
-            // field's reels from the reels' data the spin sends. (458, on the same path, appends the progressive bar and
-            // the map-close wait as features.)
+            // Their game fields' cells (444's three), welcome sound, progress bar curtain, info button and background sounds; the
+            // progress bar's scenes (its lock is a widget), the jackpot panel's, the icons' and sounds' scenes. Their data-driven
+            // spin animations start and stop each field's reels from the reels' data the spin sends. (458, on the same path,
+            // appends the progressive bar and the map-close wait as features.)
             Machine15.WriteContent(_root, id, string.Concat(Enumerable.Range(0, 3).Select(i => $"\nicons_holder_{i}/slot_start_{i}\nicons_holder_{i}/slot_end_{i}")) +
-                "\nwelcome_sound\ncurtainProgressBar\ninfo/i_button:ButtonNode");
-            foreach (var scene in new[] { "icons/icons", "sounds/sounds", "sounds/background/scene", "popups/progressBar/scene", "popups/LockProgressBar/scene:WidgetNode", "popups/tooltip/scene" })
+                "\nwelcome_sound\ncurtainProgressBar\ninfo/i_button:ButtonNode\nreels_free_spin\nreels_spin");
+            foreach (var scene in new[] { "icons/icons", "sounds/sounds", "sounds/background/scene", "popups/progressBar/scene", "popups/LockProgressBar/scene:WidgetNode", "popups/tooltip/scene",
+                         "panels/jackpotpanel/scene" })
             {
                 var file = Path.Combine(_root, $"game{id}/slot", scene.Split(':')[0] + ".object");
                 Directory.CreateDirectory(Path.GetDirectoryName(file));
