@@ -9,14 +9,17 @@ using BRITEVEX.Contracts.Session;
 using BRITEVEX.ElevatorMiniGame.Api.Model;
 using BRITEVEX.ElevatorMiniGame.Api.Parameters;
 using BRITEVEX.EventBusExtensions.Commands;
+using BRITEVEX.FeatureOffer.API;
 using BRITEVEX.HeroGameCore.Api.Model;
 using BRITEVEX.HeroGameCore.Api.Parameters;
 using BRITEVEX.Orchestrator.Registration;
+using BRITEVEX.Payments.API.Model;
 using BRITEVEX.PuzzleCardGame.API;
 using BRITEVEX.PuzzleCardGame.Game.Completion.View;
 using BRITEVEX.PuzzleCardGame.Game.Minigame.View;
 using BRITEVEX.PuzzleCardGame.Game.OutOfPicks.View;
 using BRITEVEX.PuzzleCardGame.HeroWidget.View;
+using BRITEVEX.SecondCurrency.API;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.Viper.Extensions.GemsBalance.View;
 using BRITEVEX.Widgets.API;
@@ -227,6 +230,52 @@ namespace Game.Tests
 
                 _app.Host.Run(() => reward._btn_CollectWin.Tap());
                 FeatureLogin.WaitUntil(() => _app.Host.Run(() => screen.Parent == null));
+            }
+        }
+
+        /// <summary>
+        /// Out of picks with 5 gems of the extra pick's 20, under the comfort zone gems offer: the store's gems pack (30) covers
+        /// the 15 missing, so the gems offer is triggered for them; once it has topped the balance up (the test's handler of
+        /// the offer, by a balance push), the pick is bought and the round goes on.
+        /// </summary>
+        [Fact]
+        public async Task The_gems_a_player_lacks_for_an_extra_pick_are_offered_and_the_pick_is_bought_once_they_are_topped_up()
+        {
+            _server.Store("ips/v2/balances", "{\"balances\":[{\"currencyId\":2,\"balance\":5}]}");
+            _server.Store("payment_pages/SHOW_STORE_PURCHASE_SLOTOCITY_PARTNER_OFFER_ON_SHOW_STORE", "{\"cardHolders\":[{\"cards\":[{\"options\":" +
+                "[{\"mainBenefits\":[{\"skuId\":" + (long)SF.Common.Model.SkuId.SECOND_CURRENCY + ",\"data\":{\"amount\":30}}]}]}]}]}");
+            _server.Store("payment_pages/v3/PuzzlegamePicks", "{\"options\":[{\"cost\":20,\"pageAttributeId\":77," +
+                "\"bundle\":{\"bundleItems\":[{\"skuData\":{\"picks\":1}}]}}]}");
+            _server.Store("second_currency/buy", "{\"result\":\"Success\"}");
+            _server.Store("bonusgame/game/g-7/0", Play(0, 1, 0, 1));
+            using (var session = await FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.PagingWallet_GemsOnSaleV3, GameFeature.SlotoBucks },
+                       GameFeatureString.ComfortZoneBasedPuzzleGemsOffer))
+            {
+                var balance = session.Resolve<ISecondCurrencyBalanceService>();
+                var offers = new FeatureOfferTriggers(session.Resolve<IFeatureOfferService>());
+                offers.TriggerFired += async data =>
+                {
+                    _server.Push("messaging", "{\"id\":\"m-2\",\"type\":\"ips.balance.update\",\"payload\":" +
+                        "{\"delta\":30,\"newBalance\":35,\"timestamp\":2000,\"currencyId\":2,\"eventType\":\"PURCHASE\"}}");
+                    while (balance.GetCurrencyBalance(CurrencyId.Gems) != 35)
+                        await Task.Delay(10);
+                };
+                FeatureLogin.WaitUntil(() => balance.GetCurrencyBalance(CurrencyId.Gems) == 5);
+                var screen = PlayedScreen(session, "StartPuzzleCardGame", lobby => new PuzzleGameContext(lobby, "ShinyTvHero", "g-7"),
+                    round: Round(false));
+                _app.Host.Run(() => ((PuzzleMinigameIntroView)screen.Intro)._btn_start.Tap());
+                _server.Store("bonusgame/game/g-7", Round(true));
+
+                Pick(screen, 0, "1");
+                PuzzleGameOutOfPicksView offer = null;
+                FeatureLogin.WaitUntil(() => (offer = _app.Host.Run(() => FeatureLogin.Find<PuzzleGameOutOfPicksView>(Top(screen)))) != null);
+                _app.Host.Run(() => offer._btn_PickOneMore.Tap());
+
+                FeatureLogin.WaitUntil(() => _app.Host.Run(() => screen._txt_countPicks.TextLineRenderer.Text) == "1");
+                var offered = Assert.IsType<FeatureOfferSecondCurrencyData>(Assert.Single(offers.Triggered));
+                Assert.Equal((FeatureOfferTrigger.PuzzleGameOut, FeatureOfferType.ExtraPicksUsingGems, 15L, FeatureOfferDisplayType.Modal),
+                    (offered.Trigger, offered.Type, offered.NeededAmount, offered.DisplayType));
+                Assert.Single(_server.RequestsTo("second_currency/buy"));
             }
         }
 

@@ -41,7 +41,9 @@ namespace BRITEVEX.Payments.API.Model
         SlotoHeroesCoins = 26,
         LilSuperWood = 27,
         GoldCoins = 28,
-        Gods = 29,
+        // The gems as 094's puzzle game names them (its extra picks are priced, bought and offered in gems; the
+        // second-currency balance keeps only the gems).
+        Gods = Gems,
         BoostMeter = 30,
         ChipsMaas = 31,
         SlotoBucks = 10005,
