@@ -105,23 +105,8 @@ namespace Game.Tests
                        "ShowElevatorMiniGame", r => launched.Enqueue((ElevatorMiniGamePlayParameters)r.Payload.PayLoad)))
             using (var session = await FeatureLogin.LogIn(_app, _server, GameFeatureString.SlotoShowMiniGame))
             {
-                var registrator = new Registrator();
                 var context = _app.Resolve<IModulesOrchestrator>().RootViewContext;
-                var asked = DateTime.MinValue;
-                FeatureLogin.WaitUntil(() =>
-                {
-                    if (!registrator.Registered.IsEmpty)
-                        return true;
-                    if (DateTime.UtcNow - asked > TimeSpan.FromSeconds(1))
-                    {
-                        asked = DateTime.UtcNow;
-                        _app.Host.Run(() => session.Resolve<IEventBusService>().Publish("Widgets", "GetWidgetContent",
-                            new GetWidgetRequest(context, registrator, new[] { WidgetType.ShinySlotoShow }, WidgetFlow.MAIN, 42)));
-                    }
-                    return false;
-                });
-
-                var (view, model) = registrator.Registered.First();
+                var (view, model) = WidgetGiven(session, context, WidgetType.ShinySlotoShow);
                 Assert.Equal(WidgetType.SlotoShowShiny, model.Type);
                 _app.Host.Run(() => ((HeroWidgetView)view)._sCBingoWidgetBtn.Tap());
 
@@ -130,6 +115,33 @@ namespace Game.Tests
                 Assert.Equal((10, "ShinyWidget", ElevatorMiniGamePlayMode.Restore), (game.HeroId, game.ActivationSource, game.PlayMode));
                 // On the panel's context, locked by the widget: the locked context, under its own id.
                 Assert.StartsWith(context.Id + "/", launched.Single().ViewContextId);
+            }
+        }
+
+        /// <summary>
+        /// The shiny TV hero's widget (hero 8, ready) tapped: its game is played with its unfinished games restored first
+        /// ("ActivateWithRestorePuzzleGame"; none at the bonus game server), the hero activated and the game the server then
+        /// tells of (g-7) shown on the panel's context.
+        /// </summary>
+        [Fact]
+        public async Task A_shiny_heros_widget_tapped_restores_activates_and_plays_the_game_the_server_tells_of()
+        {
+            _server.Store("user", "{\"heroes\":[" + ShinyTvHero + "]}");
+            _server.Store("activateHero", "{\"heroes\":[" + ShinyTvHero + "]}");
+            _server.Store("bonusgame/games/ShinyTvHero", "{\"games\":[]}");
+            using (var session = await FeatureLogin.LogIn(_app, _server, GameFeatureString.ShinyTVMiniGame))
+            {
+                var context = _app.Resolve<IModulesOrchestrator>().RootViewContext;
+                var view = (HeroWidgetView)WidgetGiven(session, context, WidgetType.TvShiny).View;
+                StoreRound(null);
+                _app.Host.Run(() => view._sCBingoWidgetBtn.Tap());
+
+                FeatureLogin.WaitUntil(() => _server.RequestsTo("activateHero").Count == 1);
+                Assert.Single(_server.RequestsTo("bonusgame/games/ShinyTvHero"));
+                _server.Push("messaging", "{\"id\":\"m-1\",\"type\":\"external-games.shinyHero.created\"," +
+                    "\"payload\":{\"gameUid\":\"g-7\",\"gameType\":\"ShinyTvHero\"}}");
+                FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<PuzzleMinigameView>(((ViewContext)context).View)) != null);
+                Assert.Single(_server.RequestsTo("bonusgame/game/g-7"));
             }
         }
 
@@ -315,16 +327,12 @@ namespace Game.Tests
         private static string Combination(int feature, int coins) =>
             "{\"combinationId\":" + feature + ",\"info\":{\"featureId\":" + feature + "},\"rewards\":[{\"type\":\"COINS\",\"value\":" + coins + "}]}";
 
-        /// <summary>The game g-7's round (by default a free card whose prize is 500 coins) and its reward icons; the command
-        /// sent with the lobby's context; the minigame screen, once shown in the lobby.</summary>
+        /// <summary>The game g-7's round (StoreRound); the command sent with the lobby's context; the minigame screen, once
+        /// shown in the lobby.</summary>
         private PuzzleMinigameView PlayedScreen(ILifetimeScope session, string command, Func<IViewContext, IPuzzleGameContext> context,
             Action afterSent = null, string round = null)
         {
-            _server.Store("bonusgame/game/g-7", round ?? "{\"info\":{\"roundId\":1,\"picksLeft\":3,\"purchasesLeft\":1},\"items\":[{\"itemId\":0," +
-                "\"info\":{\"characteristic\":\"freePickItem\",\"feature\":1}}],\"combinations\":[{\"combinationId\":1,\"info\":{\"featureId\":1}," +
-                "\"rewards\":[{\"type\":\"COINS\",\"value\":500}]}]}");
-            _server.Store("assets", "[{\"id\":\"7\",\"data\":[{\"name\":\"extraPicks\",\"type\":2,\"data\":\"http://localhost/picks.png\"}]}," +
-                "{\"id\":\"ExtraInfoBubble\",\"data\":[{\"name\":\"ExtraInfoBubble\",\"type\":2,\"data\":\"http://localhost/bubble.png\"}]}]");
+            StoreRound(round);
             var lobby = _app.Host.Run(() =>
             {
                 _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Lobby;
@@ -336,6 +344,36 @@ namespace Game.Tests
             PuzzleMinigameView screen = null;
             FeatureLogin.WaitUntil(() => (screen = _app.Host.Run(() => FeatureLogin.Find<PuzzleMinigameView>(((ViewContext)lobby).View))) != null);
             return screen;
+        }
+
+        /// <summary>The game g-7's round (by default a free card whose prize is 500 coins) and its reward icons.</summary>
+        private void StoreRound(string round)
+        {
+            _server.Store("bonusgame/game/g-7", round ?? "{\"info\":{\"roundId\":1,\"picksLeft\":3,\"purchasesLeft\":1},\"items\":[{\"itemId\":0," +
+                "\"info\":{\"characteristic\":\"freePickItem\",\"feature\":1}}],\"combinations\":[{\"combinationId\":1,\"info\":{\"featureId\":1}," +
+                "\"rewards\":[{\"type\":\"COINS\",\"value\":500}]}]}");
+            _server.Store("assets", "[{\"id\":\"7\",\"data\":[{\"name\":\"extraPicks\",\"type\":2,\"data\":\"http://localhost/picks.png\"}]}," +
+                "{\"id\":\"ExtraInfoBubble\",\"data\":[{\"name\":\"ExtraInfoBubble\",\"type\":2,\"data\":\"http://localhost/bubble.png\"}]}]");
+        }
+
+        /// <summary>The widget of the type given, asked of the widgets panel on the context given until one is registered.</summary>
+        private (object View, WidgetModelBase Model) WidgetGiven(ILifetimeScope session, IViewContext context, WidgetType type)
+        {
+            var registrator = new Registrator();
+            var asked = DateTime.MinValue;
+            FeatureLogin.WaitUntil(() =>
+            {
+                if (!registrator.Registered.IsEmpty)
+                    return true;
+                if (DateTime.UtcNow - asked > TimeSpan.FromSeconds(1))
+                {
+                    asked = DateTime.UtcNow;
+                    _app.Host.Run(() => session.Resolve<IEventBusService>().Publish("Widgets", "GetWidgetContent",
+                        new GetWidgetRequest(context, registrator, new[] { type }, WidgetFlow.MAIN, 42)));
+                }
+                return false;
+            });
+            return registrator.Registered.First();
         }
 
         private sealed class Registrator : IWidgetRegistrator
