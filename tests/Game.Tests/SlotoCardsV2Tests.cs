@@ -19,6 +19,7 @@ using BRITEVEX.SlotoCardsV2.API.Gallery;
 using BRITEVEX.SlotoCardsV2.API.Model;
 using BRITEVEX.SlotoCardsV2.API.Tradable;
 using BRITEVEX.SlotoCardsV2.CardsReceived.View;
+using BRITEVEX.SlotoCardsV2.StarterKit.View;
 using BRITEVEX.SlotoCardsV2.Tutorial.Onboarding.Steps.Welcome.View;
 using DynamicConfig;
 using EventBus;
@@ -95,6 +96,27 @@ namespace Game.Tests
         [Fact]
         public void An_album_of_a_milestone_skin_shows_the_starter_kits_progress_from_the_milestone_service()
         {
+            OpenMilestoneAlbum();
+            Assert.Single(_server.RequestsTo("milestones/COLLECTIBLES_SET_COMPLETION"));
+        }
+
+        /// <summary>The starter kit's strip tapped on Show More expands: its milestones (300 of the 500 points) tell their points.</summary>
+        [Fact]
+        public void The_starter_kits_strip_shown_more_tells_the_points_of_its_milestones()
+        {
+            var strip = OpenMilestoneAlbum();
+            var pin = _app.Host.Run(() => FeatureLogin.Find<BitmapTextNode>(strip, "txtNum"));
+            Assert.Equal("", _app.Host.Run(() => pin.TextRenderer.Text));
+
+            _app.Host.Run(() => strip._btnSeeMore.Tap());
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => pin.TextRenderer.Text) == "300");
+        }
+
+        /// <summary>Album 26 (the jungle skin, whose album shows the starter kit's milestone strip) opened from the lobby; the
+        /// strip once it shows the player's 350 of 500 points.</summary>
+        private AlbumStarterKitIndicationView OpenMilestoneAlbum()
+        {
             // The current album, 26, has the jungle skin, whose album shows the starter kit's milestone strip.
             _app.Resolve<DynamicConfigStore>().Set("stage_data:milestone_service_path", _server.BaseUrl + "milestones/");
             _server.Store("collectibles/collection", "{\"id\":1,\"albums\":[{\"id\":26,\"state\":\"OPENED\",\"millisecondsToClose\":86400000}]}");
@@ -119,7 +141,7 @@ namespace Game.Tests
             BitmapTextNode progress = null;
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => (progress = FeatureLogin.Find<BitmapTextNode>(viewContext.View, "statterKitProgressTxt")) != null
                 && progress.TextRenderer.Text == "350/500"), 30000);
-            Assert.Single(_server.RequestsTo("milestones/COLLECTIBLES_SET_COMPLETION"));
+            return _app.Host.Run(() => FeatureLogin.Find<AlbumStarterKitIndicationView>(viewContext.View));
         }
 
         [Fact]
