@@ -20,6 +20,7 @@ using BRITEVEX.WheelOfStarsV2.API.Context;
 using BRITEVEX.WheelOfStarsV2.Api.Context;
 using BRITEVEX.WheelOfStarsV2.Api.Model;
 using BRITEVEX.Recovery.Api.EventBusParams;
+using BRITEVEX.SlotoCardsV2.Album.WildCard.Popup.View;
 using DynamicConfig;
 using EventBus;
 using EventBus.Extensions;
@@ -56,7 +57,7 @@ namespace Game.Tests
 
         public WheelOfStarsV2Tests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.WheelOfStarsV2", "BRITEVEX.SlotoCardsV2", "BRITEVEX.CommonViews", "SF.Common", "Core.Utils", "BRITEVEX.Pachinko");
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.WheelOfStarsV2", "BRITEVEX.SlotoCardsV2", "BRITEVEX.CommonViews", "SF.Common", "Core.Utils", "BRITEVEX.Pachinko", "BRITEVEX.DynamicFont");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             // A machine launch is kept here, as the machines activity (no file of the tree binds "LaunchGame") would answer it.
@@ -294,6 +295,36 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _server.RequestsTo("pachinko/start").Any());
             var start = _server.RequestsTo("pachinko/start").Single();
             Assert.Contains("boardId=b-7", start.Body + start.Query);
+        }
+
+        [Fact]
+        public async Task A_wild_card_collection_prize_opens_the_wild_card_popup_whose_card_is_played_before_the_wheel_ends()
+        {
+            _server.Store("wos/collect", "{\"rewardId\":\"r-1\",\"bonusIds\":[]}");
+            _server.Store("client/game/wild-card", "{\"games\":[{\"gameId\":\"g-1\"}]}");
+            _server.Store("client/game/wild-card/g-1", "{\"gameId\":\"g-1\",\"wedges\":[{\"wedgeId\":3,\"rewards\":[{\"type\":\"goods\"," +
+                "\"info\":{\"skuId\":" + (long)SF.Common.Model.SkuId.Card + ",\"skuValue\":120}}]}],\"info\":{\"affectedAlbums\":[12]}}");
+            _server.Store("client/game/wild-card/g-1/3", "{\"wedgeId\":3}");
+            var win = await PlayRound(",{\"skuId\":\"Collection\",\"skuData\":{\"game\":{\"templateId\":5,\"gameType\":\"wild-card\"}}}");
+            var view = ViewContext().View;
+
+            _app.Host.Run(() => win._collectBtn.Tap());
+            WildCardItemView card = null;
+            // The album's card, on one of the table's items (the others are spare rows, without a card).
+            IEnumerable<WildCardItemView> Items(AbstractNode node) => node is WildCardItemView item ? new[] { item }
+                : (node as ContainerNode)?.Children.SelectMany(Items).ToList() ?? Enumerable.Empty<WildCardItemView>();
+            FeatureLogin.WaitUntil(() => (card = _app.Host.Run(() => Items(view).FirstOrDefault(item => item.Data?.CardViewData.Id == 120))) != null, 30000);
+            // The player holds that card already: the owned cards are shown (not only the missing ones) to pick it.
+            var popup = _app.Host.Run(() => FeatureLogin.Find<WildCardPopupView>(view));
+            _app.Host.Run(() => popup._showOnlyMissingCardsCkx.Tap());
+            _app.Host.Run(() => card._cardIconBtn.Tap());
+            _app.Host.Run(() => popup._addToMyAlbumBtn.Tap());
+            WildCardConfirmationPopup confirmation = null;
+            FeatureLogin.WaitUntil(() => (confirmation = _app.Host.Run(() => FeatureLogin.Find<WildCardConfirmationPopup>(view))) != null, 30000);
+            _app.Host.Run(() => confirmation._okBtn.Tap());
+
+            FeatureLogin.WaitUntil(() => _opened.IsCompleted, 30000);
+            Assert.Single(_server.RequestsTo("client/game/wild-card/g-1/3"));
         }
 
         private sealed class SlotController : ControllerBase

@@ -1,5 +1,6 @@
 using System.Linq;
 using Autofac;
+using Autofac.Builder;
 using Autofac.Core;
 using Monosyne.Components;
 using Monosyne.Content;
@@ -9,7 +10,7 @@ namespace ContentSystem.Scenes
     /// <summary>
     /// Builds a control with its constructor dependencies from the scope (the given one, else its own), handing it the
     /// scene object and the scene's content manager; a control type the scope does not register (or registers as made
-    /// by a factory) is built in a child scope that the control then owns. The control itself is initialized when it is
+    /// by a factory) is built in that scope from its type. The control itself is initialized when it is
     /// put on an initialized node (shown), as its views expect (a game screen tells it is initialized once shown).
     /// </summary>
     public class AutofacUiControlResolver : IUiControlResolver
@@ -40,10 +41,10 @@ namespace ContentSystem.Scenes
             }
             else
             {
-                var controlScope = scope.BeginLifetimeScope(b => b.RegisterType<T>().ExternallyOwned());
-                control = controlScope.Resolve<T>(parameters);
-                if (control is IDisposableOwner owner)
-                    owner.AddOwnership(controlScope);
+                // Built in the given scope from a registration of its own type that no registry holds: a child scope per
+                // control (whose views it makes were then built in a child scope of that one, and so on) added a layer of
+                // adapters to every registration each time, and a popup of nested views passed Autofac's resolve depth.
+                control = (T)scope.ResolveComponent(RegistrationBuilder.ForType<T>().ExternallyOwned().CreateRegistration(), parameters);
             }
 
             return control;
