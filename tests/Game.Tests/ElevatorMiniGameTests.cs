@@ -6,6 +6,7 @@ using Autofac;
 using BRITEVEX.ElevatorMiniGame.Api.Model;
 using BRITEVEX.ElevatorMiniGame.Api.Parameters;
 using BRITEVEX.ElevatorMiniGame.Game.BombScreen.OhNoScreen.View;
+using BRITEVEX.ElevatorMiniGame.Game.BombScreen.ShowMustGoOnScreen.View;
 using BRITEVEX.ElevatorMiniGame.Game.FeatureInfo.View;
 using BRITEVEX.ElevatorMiniGame.Game.Intro.View;
 using BRITEVEX.ElevatorMiniGame.Game.PickingScreen.Presenter.Component.PickZone.View;
@@ -177,6 +178,29 @@ namespace Game.Tests
             Assert.Contains("source=ElevatorMiniGameExtraGuess", buy);
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ElevatorMiniGameOhNoPopup>(screen.Parent)) == null);
             Assert.Equal("1/6", _app.Host.Run(() => screen._actLevelRegular.TextLineRenderer.Text));
+        }
+
+        [Fact]
+        public void Giving_up_after_a_bomb_and_again_on_the_show_must_go_on_screen_confirms_the_bomb_without_a_purchase()
+        {
+            StoreBombPick();
+            _server.Store("bonusgame/game/g-1/2000", "{\"roundId\":2,\"selectedItems\":[],\"combinations\":[],\"gameOver\":true," +
+                "\"info\":{\"simpleValues\":{\"level\":0,\"maxLevelId\":5},\"picksLeft\":0}}");
+            var screen = PickingScreen();
+            PickFirstItem(screen);
+            ElevatorMiniGameOhNoPopup ohNo = null;
+            FeatureLogin.WaitUntil(() => (ohNo = _app.Host.Run(() => FeatureLogin.Find<ElevatorMiniGameOhNoPopup>(screen.Parent))) != null);
+
+            // Below the last floor, giving up is asked once more (the show must go on), and only then confirmed.
+            _app.Host.Run(() => ohNo.GiveUpButton.Tap());
+            ElevatorMiniGameShowMustGoOnPopup showMustGoOn = null;
+            FeatureLogin.WaitUntil(() => (showMustGoOn = _app.Host.Run(() => FeatureLogin.Find<ElevatorMiniGameShowMustGoOnPopup>(screen.Parent))) != null);
+            Assert.Empty(_server.RequestsTo("bonusgame/game/g-1/2000"));
+            _app.Host.Run(() => showMustGoOn.GiveUpButton.Tap());
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("bonusgame/game/g-1/2000").Count == 1);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ElevatorMiniGameShowMustGoOnPopup>(screen.Parent)) == null);
+            Assert.Empty(_server.RequestsTo("second_currency/buy"));
         }
 
         [Fact]
