@@ -13,6 +13,7 @@ using BRITEVEX.ElevatorMiniGame.Game.PickingScreen.Presenter.Component.PickZone.
 using BRITEVEX.ElevatorMiniGame.Game.PickingScreen.View.SlotoShow;
 using BRITEVEX.ElevatorMiniGame.Game.ShowsOverScreen.View;
 using BRITEVEX.EventBusExtensions.Commands;
+using BRITEVEX.FeatureOffer.API;
 using BRITEVEX.HeroGameCore.Api.Model;
 using BRITEVEX.HeroGameCore.Api.Parameters;
 using BRITEVEX.Segmentation.API;
@@ -178,6 +179,29 @@ namespace Game.Tests
             Assert.Contains("source=ElevatorMiniGameExtraGuess", buy);
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ElevatorMiniGameOhNoPopup>(screen.Parent)) == null);
             Assert.Equal("1/6", _app.Host.Run(() => screen._actLevelRegular.TextLineRenderer.Text));
+        }
+
+        [Fact]
+        public void An_extra_pick_short_of_gems_opens_the_gems_offer_for_the_shortfall_and_is_bought_again_once()
+        {
+            StoreBombPick();
+            // The player lacks the gems: the store answers that gems may be bought first, each time.
+            _server.Store("second_currency/buy", "{\"result\":\"PurchaseRequestSuccessful\"}");
+            var screen = PickingScreen();
+            var offers = new System.Collections.Concurrent.ConcurrentQueue<FeatureOfferData>();
+            _session.Resolve<IFeatureOfferService>().TriggerFired += offer => { offers.Enqueue(offer); return Task.CompletedTask; };
+            PickFirstItem(screen);
+            ElevatorMiniGameOhNoPopup ohNo = null;
+            FeatureLogin.WaitUntil(() => (ohNo = _app.Host.Run(() => FeatureLogin.Find<ElevatorMiniGameOhNoPopup>(screen.Parent))) != null);
+
+            _app.Host.Run(() => ohNo.KeepPlaying.Tap());
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("second_currency/buy").Count == 2);
+            var gems = Assert.IsType<FeatureOfferSecondCurrencyData>(Assert.Single(offers));
+            Assert.Equal((FeatureOfferTrigger.ElevatorMiniGameGems, FeatureOfferType.PuzzleGemsOffer, 20L), (gems.Trigger, gems.Type, gems.NeededAmount));
+            _app.Host.Idle(500);
+            Assert.Equal(2, _server.RequestsTo("second_currency/buy").Count);
+            Assert.Empty(_server.RequestsTo("bonusgame/game/g-1/2000"));
         }
 
         [Fact]

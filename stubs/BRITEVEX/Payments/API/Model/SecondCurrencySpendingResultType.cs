@@ -25,8 +25,8 @@ namespace BRITEVEX.Payments.API.Model
         CurrencyGotSpent = Success,
         SUCCESS = Success,
         FAILED = Failed,
-        /// <summary>The name 048's elevator payments read success by.</summary>
-        PurchaseRequestSuccessful = Success,
+        /// <summary>The currency may be bought first (048's elevator payments then open the gems offer and buy again).</summary>
+        PurchaseRequestSuccessful = Canceled + 1,
         /// <summary>The name 125/Dashes' extended spins purchase reads success by.</summary>
         Purchased = Success,
     }
