@@ -6,12 +6,14 @@ using Autofac;
 using BRITEVEX.ElevatorMiniGame.Api.Model;
 using BRITEVEX.ElevatorMiniGame.Api.Parameters;
 using BRITEVEX.ElevatorMiniGame.Game.BombScreen.OhNoScreen.View;
+using BRITEVEX.ElevatorMiniGame.Game.BombScreen.ShowMustGoOnScreen.View;
 using BRITEVEX.ElevatorMiniGame.Game.FeatureInfo.View;
 using BRITEVEX.ElevatorMiniGame.Game.Intro.View;
 using BRITEVEX.ElevatorMiniGame.Game.PickingScreen.Presenter.Component.PickZone.View;
 using BRITEVEX.ElevatorMiniGame.Game.PickingScreen.View.SlotoShow;
 using BRITEVEX.ElevatorMiniGame.Game.ShowsOverScreen.View;
 using BRITEVEX.EventBusExtensions.Commands;
+using BRITEVEX.FeatureOffer.API;
 using BRITEVEX.HeroGameCore.Api.Model;
 using BRITEVEX.HeroGameCore.Api.Parameters;
 using BRITEVEX.Segmentation.API;
@@ -177,6 +179,52 @@ namespace Game.Tests
             Assert.Contains("source=ElevatorMiniGameExtraGuess", buy);
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ElevatorMiniGameOhNoPopup>(screen.Parent)) == null);
             Assert.Equal("1/6", _app.Host.Run(() => screen._actLevelRegular.TextLineRenderer.Text));
+        }
+
+        [Fact]
+        public void An_extra_pick_short_of_gems_opens_the_gems_offer_for_the_shortfall_and_is_bought_again_once()
+        {
+            StoreBombPick();
+            // The player lacks the gems: the store answers that gems may be bought first, each time.
+            _server.Store("second_currency/buy", "{\"result\":\"PurchaseRequestSuccessful\"}");
+            var screen = PickingScreen();
+            var offers = new System.Collections.Concurrent.ConcurrentQueue<FeatureOfferData>();
+            _session.Resolve<IFeatureOfferService>().TriggerFired += offer => { offers.Enqueue(offer); return Task.CompletedTask; };
+            PickFirstItem(screen);
+            ElevatorMiniGameOhNoPopup ohNo = null;
+            FeatureLogin.WaitUntil(() => (ohNo = _app.Host.Run(() => FeatureLogin.Find<ElevatorMiniGameOhNoPopup>(screen.Parent))) != null);
+
+            _app.Host.Run(() => ohNo.KeepPlaying.Tap());
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("second_currency/buy").Count == 2);
+            var gems = Assert.IsType<FeatureOfferSecondCurrencyData>(Assert.Single(offers));
+            Assert.Equal((FeatureOfferTrigger.ElevatorMiniGameGems, FeatureOfferType.PuzzleGemsOffer, 20L), (gems.Trigger, gems.Type, gems.NeededAmount));
+            _app.Host.Idle(500);
+            Assert.Equal(2, _server.RequestsTo("second_currency/buy").Count);
+            Assert.Empty(_server.RequestsTo("bonusgame/game/g-1/2000"));
+        }
+
+        [Fact]
+        public void Giving_up_after_a_bomb_and_again_on_the_show_must_go_on_screen_confirms_the_bomb_without_a_purchase()
+        {
+            StoreBombPick();
+            _server.Store("bonusgame/game/g-1/2000", "{\"roundId\":2,\"selectedItems\":[],\"combinations\":[],\"gameOver\":true," +
+                "\"info\":{\"simpleValues\":{\"level\":0,\"maxLevelId\":5},\"picksLeft\":0}}");
+            var screen = PickingScreen();
+            PickFirstItem(screen);
+            ElevatorMiniGameOhNoPopup ohNo = null;
+            FeatureLogin.WaitUntil(() => (ohNo = _app.Host.Run(() => FeatureLogin.Find<ElevatorMiniGameOhNoPopup>(screen.Parent))) != null);
+
+            // Below the last floor, giving up is asked once more (the show must go on), and only then confirmed.
+            _app.Host.Run(() => ohNo.GiveUpButton.Tap());
+            ElevatorMiniGameShowMustGoOnPopup showMustGoOn = null;
+            FeatureLogin.WaitUntil(() => (showMustGoOn = _app.Host.Run(() => FeatureLogin.Find<ElevatorMiniGameShowMustGoOnPopup>(screen.Parent))) != null);
+            Assert.Empty(_server.RequestsTo("bonusgame/game/g-1/2000"));
+            _app.Host.Run(() => showMustGoOn.GiveUpButton.Tap());
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("bonusgame/game/g-1/2000").Count == 1);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ElevatorMiniGameShowMustGoOnPopup>(screen.Parent)) == null);
+            Assert.Empty(_server.RequestsTo("second_currency/buy"));
         }
 
         [Fact]
