@@ -44,7 +44,9 @@ namespace BRITEVEX.Payments.API.Model
         // The gems as 094's puzzle game names them (its extra picks are priced, bought and offered in gems; the
         // second-currency balance keeps only the gems).
         Gods = Gems,
-        BoostMeter = 30,
+        // The gems as 048's elevator game names them (its extra picks are bought and offered in gems, its offer's
+        // shortfall read from the second-currency balance, which keeps only the gems).
+        BoostMeter = Gems,
         ChipsMaas = 31,
         SlotoBucks = 10005,
         SLOTO_BUCKS = SlotoBucks
