@@ -17,6 +17,8 @@ using BRITEVEX.FeatureOffer.API;
 using BRITEVEX.HeroGameCore.Api.Model;
 using BRITEVEX.HeroGameCore.Api.Parameters;
 using BRITEVEX.Segmentation.API;
+using BRITEVEX.TextResources;
+using BRITEVEX.Viper.Extensions.ErrorHandlingV2.View;
 using Monosyne.Scene.V3.Widgets;
 using Server;
 using SF.Common.GameState;
@@ -134,6 +136,22 @@ namespace Game.Tests
                 _app.Host.Idle(200);
                 return _server.RequestsTo("bonusgame/game/g-1/0").Count > 0;
             });
+        }
+
+        [Fact]
+        public void A_floor_pick_the_server_fails_shows_the_error_popup_whose_ok_ends_the_game()
+        {
+            _server.Enqueue("bonusgame/game/g-1/0", 500);
+            var screen = PickingScreen();
+            var lobby = _app.Host.Run(() => screen.Parent);
+
+            PickFirstItem(screen);
+
+            ErrorPopup error = null;
+            FeatureLogin.WaitUntil(() => (error = _app.Host.Run(() => FeatureLogin.Find<ErrorPopup>(lobby))) != null);
+            Assert.Equal(AppResources.SomethingWentWrong, _app.Host.Run(() => error._messageText.Text));
+            _app.Host.Run(() => error._okBtn.Tap());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<SlotoShowGamePopup>(lobby)) == null);
         }
 
         /// <summary>The floor's pick (item 0) hits a bomb; the gems page offers the paid extra pick.</summary>
