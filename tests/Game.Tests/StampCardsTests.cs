@@ -14,6 +14,7 @@ using BRITEVEX.StampCards.Storage;
 using BRITEVEX.StampCards.View.PaymentPageFacelift;
 using EventBus;
 using EventBus.Events.Data;
+using EventBus.Extensions;
 using Monosyne.Scene.V3;
 using Server;
 using SF.Common.UI;
@@ -164,6 +165,26 @@ namespace Game.Tests
                 return _server.RequestsTo("bonusgame/game/stamp-game-1/0").Any();
             }, 30000);
             _app.Host.Run(() => slotStamps.Dispose());
+        }
+
+        /// <summary>Once the lobby is up (the arena's "ArenaReady"), the recovery names the stamp mini-game among its types; its unfinished
+        /// game at the bonus game service is read and kept for its popup.</summary>
+        [Fact]
+        public void An_unfinished_mini_game_the_recovery_names_is_restored_once_the_lobby_is_ready()
+        {
+            _app.Resolve<DynamicConfig.DynamicConfigStore>().Set("stage_data:recovery_service_path", _server.BaseUrl + "recovery/");
+            _server.Store("recovery/recoverableTypes", "{\"types\":[\"StampCardsMiniGame\"]}");
+            _server.Store("bonusgame/games/StampCardsMiniGame", "{\"games\":[{\"gameId\":\"stamp-game-2\"}]}");
+            _server.Store("bonusgame/game/stamp-game-2", "{\"items\":[" +
+                "{\"itemId\":4,\"itemType\":\"REGULAR\",\"rewards\":[{\"skuId\":\"0\",\"skuData\":{\"amount\":40000}}]}]}");
+            var storage = _session.Resolve<IStampMiniGamesStorage>();
+
+            _app.Host.Run(() => Bus.PublishSimple("BRITEVEX.Arena", "ArenaReady"));
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => storage.HasGame));
+            var game = _app.Host.Run(() => storage.GetGame());
+            Assert.Equal("stamp-game-2", game.MinigameId);
+            Assert.Equal(new[] { 4 }, game.CurrentGame.Items.Select(i => i.ItemId));
         }
 
         /// <summary>What the stamp cards tell of a payment page's stamps, as they serialize it.</summary>
