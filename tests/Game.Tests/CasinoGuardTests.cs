@@ -144,6 +144,28 @@ namespace Game.Tests
             Assert.Contains("source=CasinoGuardRaid", buy);
         }
 
+        /// <summary>A challenge running on with its next raid more than the login's alert time away shows the raid alert; its
+        /// booster (the store's generic page) is bought with the second currency and the alert closes.</summary>
+        [Fact]
+        public void The_raid_alert_s_booster_is_bought_with_the_second_currency()
+        {
+            _server.Store("payment_pages/GenericStore", "{\"pageId\":8,\"cardHolders\":[{\"positionId\":1,\"cards\":[{\"options\":[{\"optionId\":1," +
+                "\"pageAttributeId\":56,\"cost\":30,\"currencyId\":2,\"mainBenefits\":[{\"skuId\":200050,\"data\":{\"spinCount\":10}}]}]}]}]}");
+            _server.Store("second_currency/buy", "{\"result\":\"Success\"}");
+            EnterTheLobby(Status);
+            _server.Push("messaging", Message("casinoGuard.challenge.inProgress", "{\"id\":\"c-1\"}"));
+
+            FeatureLogin.WaitUntil(() => Find<CasinoGuardRaidAlertPopup>() != null, 30000);
+            var popup = Find<CasinoGuardRaidAlertPopup>();
+            Assert.Equal("30", _app.Host.Run(() => popup._txtFasterHoney.TextRenderer.Text));
+            _app.Host.Run(() => popup._btnEarnHoney.Tap());
+
+            FeatureLogin.WaitUntil(() => Find<CasinoGuardRaidAlertPopup>() == null, 30000);
+            var buy = Uri.UnescapeDataString(Assert.Single(_server.RequestsTo("second_currency/buy")).Body);
+            Assert.Contains("page_attribute_id=56", buy);
+            Assert.Contains("source=CasinoGuardRaidAlert", buy);
+        }
+
         [Fact]
         public void Spins_in_a_machine_move_the_challenge_progress_and_an_older_message_is_ignored()
         {
