@@ -121,6 +121,40 @@ namespace Game.Tests
             Assert.Equal("5", _app.Host.Run(() => popup._txtStarBalance.TextRenderer.Text));
         }
 
+        /// <summary>The islands-only onboarding on its new machine step: once the streak info popup is closed, the tooltip points at
+        /// the island's open machine with no stars yet, and a touch on it proceeds the step.</summary>
+        [Fact]
+        public void ClosingTheStreakInfoPopupShowsTheNewMachineTooltipOfTheIslandsOnlyTutorial()
+        {
+            _server.Store("public/tutorials/step", "{\"tutorials\":[{\"type\":\"saga-islands-only-flow-onboarding\",\"currentStep\":" +
+                "{\"position\":7,\"stepData\":{\"dataType\":\"unknown\"},\"rewards\":[]}}]}");
+            StoreStreak();
+            var island = SagaTests.OpenIsland(_app, _server, "Locked", machineStars: 0);
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("public/tutorials/step").Count > 0);
+            _app.Host.Run(() => island._rewardIconContainer.Tap());
+            BRITEVEX.Saga.View.Popup.SagaStreakInfoPopup popup = null;
+            FeatureLogin.WaitUntil(() => (popup = _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Saga.View.Popup.SagaStreakInfoPopup>(
+                _app.Resolve<IObservableMachineViewContext>().ViewContext.View))) != null);
+
+            _app.Host.Run(() => popup._btnLeft.Tap());
+
+            var root = _app.Resolve<BRITEVEX.Arena.Navigator>().Root;
+            BRITEVEX.Saga.Tutorial.View.OnlyIslandsFlow.SagaTutorialNewMachineUnlockedTooltipView tooltip = null;
+            FeatureLogin.WaitUntil(() => (tooltip = _app.Host.Run(() =>
+                FeatureLogin.Find<BRITEVEX.Saga.Tutorial.View.OnlyIslandsFlow.SagaTutorialNewMachineUnlockedTooltipView>(root))) != null);
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() =>
+                {
+                    tooltip._tutorial.TouchableArea = new Monosyne.Rectangle(0, 0, 10, 10);
+                    FeatureLogin.Find<BRITEVEX.Tutorial.Handler.TutorialFadeNode>(root)?.Touch(
+                        new Monosyne.Events.TouchEvent { Position = tooltip._tutorial.CalculateLocalToWorld(Monosyne.Vector2D.Zero) });
+                });
+                return System.Threading.SpinWait.SpinUntil(() => _server.RequestsTo("public/v2/proceed").Count > 0, 500);
+            });
+            Assert.Contains("saga-islands-only-flow-onboarding", Uri.UnescapeDataString(Assert.Single(_server.RequestsTo("public/v2/proceed")).Body));
+        }
+
         /// <summary>The island's streak: 5 stars, its six free rewards at 10 to 60 stars, none reached.</summary>
         private void StoreStreak()
         {

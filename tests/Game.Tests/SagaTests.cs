@@ -290,12 +290,12 @@ namespace Game.Tests
 
         private BRITEVEX.Saga.View.Island.SagaIslandView OpenIsland(string prizeStatus) => OpenIsland(_app, _server, prizeStatus);
 
-        /// <summary>Opens the world's first island from the map, its prize step (after its machine) in the given status and type.</summary>
-        internal static BRITEVEX.Saga.View.Island.SagaIslandView OpenIsland(TestApp app, GameServerStandIn server, string prizeStatus, string prizeType = "Prize")
+        /// <summary>Opens the world's first island from the map, its prize step (after its machine, with the given stars) in the given status and type.</summary>
+        internal static BRITEVEX.Saga.View.Island.SagaIslandView OpenIsland(TestApp app, GameServerStandIn server, string prizeStatus, string prizeType = "Prize", int machineStars = 3)
         {
             StoreWorld(server);
             server.Store("saga/world/w1/island/i1/info", "{\"assetId\":\"saga-i1\",\"ttl\":3600,\"totalSagaPoints\":3,\"featureKey\":\"saga\",\"steps\":[" +
-                "{\"stepId\":\"s1\",\"type\":\"Machine\",\"status\":\"Open\",\"stepLinks\":[\"s2\"],\"stepData\":{\"machineId\":15,\"missionId\":\"m-1\",\"milestoneId\":\"ms-1\",\"sagaPointsInfo\":{\"currentSagaPoints\":3,\"sagaPointsGoal\":10}," +
+                "{\"stepId\":\"s1\",\"type\":\"Machine\",\"status\":\"Open\",\"stepLinks\":[\"s2\"],\"stepData\":{\"machineId\":15,\"missionId\":\"m-1\",\"milestoneId\":\"ms-1\",\"sagaPointsInfo\":{\"currentSagaPoints\":" + machineStars + ",\"sagaPointsGoal\":10}," +
                 "\"taskRewards\":[{\"amount\":2,\"status\":\"IN_PROGRESS\",\"taskId\":\"t-1\",\"taskIndex\":0}]}}," +
                 "{\"stepId\":\"s2\",\"type\":\"" + prizeType + "\",\"status\":\"" + prizeStatus + "\",\"stepLinks\":[],\"stepData\":{\"rewardId\":\"p1\",\"sagaPointsInfo\":{\"currentSagaPoints\":0,\"sagaPointsGoal\":0},\"taskRewards\":[]}}]}");
             server.Store("cdn/island.png", "PNG");
