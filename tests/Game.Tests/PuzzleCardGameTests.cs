@@ -162,14 +162,17 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// "ActivateAndStartPuzzleCardGame" for the shiny TV hero (8): its hero is activated at the server, the game the
-        /// server then tells of (g-7) is played: its minigame screen is shown.
+        /// "ActivateAndStartPuzzleCardGame" for the shiny TV hero (8): its hero is activated at the server, and the hero
+        /// state the server answers (now cooling down) is pushed to the hero games' listeners; the game the server then
+        /// tells of (g-7) is played: its minigame screen is shown.
         /// </summary>
         [Fact]
         public async Task A_hero_activated_and_started_plays_the_game_the_server_tells_of()
         {
             _server.Store("user", "{\"heroes\":[" + ShinyTvHero + "]}");
-            _server.Store("activateHero", "{\"heroes\":[" + ShinyTvHero + "]}");
+            _server.Store("activateHero", "{\"heroes\":[" + ShinyTvHero.Replace("\"cooldown\":0", "\"cooldown\":60000") + "]}");
+            var updates = new ConcurrentQueue<HeroGameInfo[]>();
+            using (_app.Resolve<IEventBusSubscriber>().Subscribe<HeroGameInfo[]>("BRITEVEX.HeroGameCore", "HeroGamesStateUpdate", updates.Enqueue))
             using (var session = await FeatureLogin.LogIn(_app, _server, GameFeatureString.ShinyTVMiniGame))
             {
                 PlayedScreen(session, "ActivateAndStartPuzzleCardGame", lobby =>
@@ -181,6 +184,7 @@ namespace Game.Tests
                 });
 
                 Assert.Single(_server.RequestsTo("bonusgame/game/g-7"));
+                Assert.Contains(updates, u => u.Any(h => h.Id == 8 && h.InCooldown));
             }
         }
 

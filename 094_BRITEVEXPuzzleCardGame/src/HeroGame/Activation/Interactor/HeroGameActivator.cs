@@ -5,6 +5,7 @@ using Core.Utils;
 using EventBus;
 using JetBrains.Annotations;
 using SF.Common;
+using BRITEVEX.HeroGameCore.Api.Model;
 using BRITEVEX.PuzzleCardGame.HeroGame.Common.Interactor;
 using BRITEVEX.PuzzleCardGame.HeroGame.Common.Model;
 using BRITEVEX.PuzzleCardGame.HeroGame.Common.Service;
@@ -157,7 +158,7 @@ namespace BRITEVEX.PuzzleCardGame.HeroGame.Activation.Interactor
             // Only heroes whose feature is enabled are published.
             var heroes = _heroGameModelBuilder.BuildHeroesInfo(heroesDto.Heroes);
 
-            _eventBusService.Publish("BRITEVEX.HeroGameCore", "HeroGamesStateUpdate", heroes);
+            _eventBusService.Publish<HeroGameInfo[]>("BRITEVEX.HeroGameCore", "HeroGamesStateUpdate", heroes);
         }
     }
 }
