@@ -62,7 +62,8 @@ namespace Game.Tests
             _app.Resolve<DynamicConfigStore>().Set("collectibles:triggers_assets_id", "crs");
             _server.Store("assets", Assets);
             _session = FeatureLogin.LogIn(_app, _server, BRITEVEX.Contracts.Session.LoginMode.Standalone, new[] { GameFeature.FtrTutorial },
-                GameFeatureString.SlotoCardsV2, GameFeatureString.ClansAlbumMilestoneSetCompletion, GameFeatureString.SlotoShowMiniGame).GetAwaiter().GetResult();
+                GameFeatureString.SlotoCardsV2, GameFeatureString.ClansAlbumMilestoneSetCompletion, GameFeatureString.SlotoShowMiniGame,
+                GameFeatureString.AlbumRecompletion).GetAwaiter().GetResult();
         }
 
         [Fact]
@@ -113,16 +114,30 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => pin.TextRenderer.Text) == "300");
         }
 
-        /// <summary>Album 26 (the jungle skin, whose album shows the starter kit's milestone strip) opened from the lobby; the
-        /// strip once it shows the player's 350 of 500 points.</summary>
-        private AlbumStarterKitIndicationView OpenMilestoneAlbum()
+        /// <summary>The album restarted once (its second round): the starter kit's strip tells the round's sets completed
+        /// (one of two) and shows the round's final prize, not the milestones' points.</summary>
+        [Fact]
+        public void The_starter_kits_strip_of_a_restarted_album_tells_its_sets_completed_and_shows_the_final_prize()
+        {
+            _server.Store("tutorials", "{\"available\":[]}");
+            var strip = OpenMilestoneAlbum(restartCount: 1, shown: "1/2");
+            var prize = _app.Host.Run(() => FeatureLogin.Find<SF.Common.UI.Controls.V3.WebImageNode>(strip._coinsBoxHolder));
+            Assert.Equal("http://cdn/90/coins_big.png", _app.Host.Run(() => prize.Url));
+        }
+
+        /// <summary>Album 26 (the jungle skin, whose album shows the starter kit's milestone strip; restarted as many times as
+        /// given, its first set completed) opened from the lobby; the strip once it shows the progress given (by default
+        /// the player's 350 of 500 points).</summary>
+        private AlbumStarterKitIndicationView OpenMilestoneAlbum(int restartCount = 0, string shown = "350/500")
         {
             // The current album, 26, has the jungle skin, whose album shows the starter kit's milestone strip.
             _app.Resolve<DynamicConfigStore>().Set("stage_data:milestone_service_path", _server.BaseUrl + "milestones/");
-            _server.Store("collectibles/collection", "{\"id\":1,\"albums\":[{\"id\":26,\"state\":\"OPENED\",\"millisecondsToClose\":86400000}]}");
-            _server.Store("collectibles/album/26/config", "{\"id\":26,\"name\":\"Jungle\",\"sets\":[{\"id\":260,\"name\":\"First\",\"cards\":[{\"id\":2600,\"setId\":260,\"name\":\"a\",\"rareness\":1,\"type\":\"SIMPLE\"}]}]}");
-            _server.Store("collectibles/album/26/state", "{\"Id\":26,\"Sets\":[{\"Id\":260,\"Cards\":[]}]}");
-            _server.Store("collectibles/album/26/benefits", "{\"id\":26,\"reward\":5000000,\"bundleRewards\":[],\"sets\":[{\"id\":260,\"reward\":100000,\"bundleRewards\":[]}]}");
+            _server.Store("collectibles/collection", "{\"id\":1,\"albums\":[{\"id\":26,\"state\":\"OPENED\",\"millisecondsToClose\":86400000,\"restartCount\":" + restartCount + "}]}");
+            _server.Store("collectibles/album/26/config", "{\"id\":26,\"name\":\"Jungle\",\"sets\":[{\"id\":260,\"name\":\"First\",\"cards\":[{\"id\":2600,\"setId\":260,\"name\":\"a\",\"rareness\":1,\"type\":\"SIMPLE\"}]}," +
+                "{\"id\":261,\"name\":\"Second\",\"cards\":[{\"id\":2610,\"setId\":261,\"name\":\"b\",\"rareness\":1,\"type\":\"SIMPLE\"}]}]}");
+            _server.Store("collectibles/album/26/state", "{\"Id\":26,\"Sets\":[{\"Id\":260,\"Cards\":[{\"Id\":2600,\"Count\":1}]},{\"Id\":261,\"Cards\":[]}]}");
+            _server.Store("collectibles/album/26/benefits", "{\"id\":26,\"reward\":5000000,\"bundleRewards\":[],\"sets\":[{\"id\":260,\"reward\":100000,\"bundleRewards\":[]}," +
+                "{\"id\":261,\"reward\":100000,\"bundleRewards\":[]}]}");
             // The player's starter kit: 350 of 500 points, two milestones with their case pictures, and the kit's card pictures.
             _server.Store("milestones/COLLECTIBLES_SET_COMPLETION", "{\"milestoneId\":\"sk-1\",\"currentPoints\":350,\"maxPoints\":500,\"assetId\":90," +
                 "\"milestones\":[{\"points\":500,\"assetId\":92,\"rewards\":[]},{\"points\":300,\"assetId\":91,\"rewards\":[]}]}");
@@ -132,7 +147,7 @@ namespace Game.Tests
             };
             var cases = new[] { "case_small", "case_big" };
             _server.Store("assets", new JArray(JArray.Parse(Assets).Concat(new[] { Pack("91", cases), Pack("92", cases),
-                Pack("90", Enum.GetNames(typeof(SlotoCardType)).Select(type => "card_" + type.ToLower()).Append("card_wild").Distinct()) })).ToString());
+                Pack("90", Enum.GetNames(typeof(SlotoCardType)).Select(type => "card_" + type.ToLower()).Append("card_wild").Append("coins_big").Distinct()) })).ToString());
             var viewContext = _app.Resolve<IObservableViewContext>().ViewContext;
 
             _app.Host.Run(() => _session.Resolve<GenericCommandProxy>().Execute(Topic, "OpenGallery",
@@ -140,7 +155,7 @@ namespace Game.Tests
 
             BitmapTextNode progress = null;
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => (progress = FeatureLogin.Find<BitmapTextNode>(viewContext.View, "statterKitProgressTxt")) != null
-                && progress.TextRenderer.Text == "350/500"), 30000);
+                && progress.TextRenderer.Text == shown), 30000);
             return _app.Host.Run(() => FeatureLogin.Find<AlbumStarterKitIndicationView>(viewContext.View));
         }
 
