@@ -76,10 +76,9 @@ namespace Game.Tests
             Assert.Contains("itemId=61", Assert.Single(_server.RequestsTo("machines/462/select")).Query);
         }
 
-        /// <summary>For a player in a clan (clan phase 2), the map shows the clan and its members at their path steps, read from
-        /// the clan service and the map's progresses of the members.</summary>
-        [Fact]
-        public async Task TheMapShowsTheClanMembersAtTheirPathSteps()
+        /// <summary>Signs in a player of the clan Lions (Me, the player, and Anna), with the clans segments on, and opens the map
+        /// from a slot, the members at the path steps given; the map shows the clan.</summary>
+        private async Task OpenTheClansMap(string progresses)
         {
             _server.Store("machines/462", Map(3));
             _server.Store("machines/462/select", Map(4));
@@ -87,23 +86,49 @@ namespace Game.Tests
             _server.Store("clan", "{\"clanId\":\"clan-1\",\"name\":\"Lions\",\"avatarId\":\"1\",\"members\":[{\"userId\":7},{\"userId\":5}]}");
             _server.Store("clans/public/v2/clans/clan-1/members", "{\"clanId\":\"clan-1\",\"members\":[" +
                 "{\"userId\":\"7\",\"userRole\":\"Officer\",\"userInfo\":{\"userName\":\"Me\"}},{\"userId\":\"5\",\"userRole\":\"Owner\",\"userInfo\":{\"userName\":\"Anna\"}}]}");
-            _server.Store("machines/462/progresses", "[{\"userId\":7,\"progress\":3},{\"userId\":5,\"progress\":5}]");
+            _server.Store("machines/462/progresses", progresses);
             _app.Resolve<DynamicConfig.DynamicConfigStore>().Set("stage_data:clans_service_path_v2", _server.BaseUrl + "clans/");
             _session = await FeatureLogin.LogIn(_app, _server, BRITEVEX.Contracts.Session.LoginMode.Standalone,
                 new[] { BRITEVEX.Segmentation.API.GameFeature.Clans, BRITEVEX.Segmentation.API.GameFeature.Ways, BRITEVEX.Segmentation.API.GameFeature.CLANS_PHASE_2 });
             var bus = _session.Resolve<IEventBusService>();
-
             _app.Host.Run(() =>
             {
                 bus.Publish("BRITEVEX.Arena:TopPanel", "TopPanelViewContextUpdated", _app.Resolve<IObservableViewContext>().ViewContext);
                 bus.Publish("BRITEVEX.ProgressMap", "OpenProgressMap", new OpenProgressMapParams(462, false));
             });
-
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => Popup()?._name_txt?.TextLineRenderer.Text) == "Lions", 30000);
+        }
+
+        /// <summary>For a player in a clan (clan phase 2), the map shows the clan and its members at their path steps, read from
+        /// the clan service and the map's progresses of the members.</summary>
+        [Fact]
+        public async Task TheMapShowsTheClanMembersAtTheirPathSteps()
+        {
+            await OpenTheClansMap("[{\"userId\":7,\"progress\":3},{\"userId\":5,\"progress\":5}]");
+
             Assert.Equal("Anna", _app.Host.Run(() => Popup().BfSearch<WidgetNode>("user_5").BfSearch<BitmapTextNode>("name_txt").TextLineRenderer.Text));
             Assert.Contains("userIds=7,5", Uri.UnescapeDataString(Assert.Single(_server.RequestsTo("machines/462/progresses")).Query));
 
             // The player leaves the map (its path step taken) before the session ends.
+            _app.Host.Run(() => Popup()._btn_backToGame.Tap());
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("machines/462/select").Any() && Popup() == null);
+        }
+
+        /// <summary>Members at the same path step share its marker, which tells their count; a tap on it lists them, one clan
+        /// member item each.</summary>
+        [Fact]
+        public async Task AStepWithSeveralClanMembersListsThemWhenTapped()
+        {
+            await OpenTheClansMap("[{\"userId\":7,\"progress\":3},{\"userId\":5,\"progress\":3}]");
+            var step = _app.Host.Run(() => Popup().BfSearch<WidgetNode>("user_3"));
+            Assert.Equal("2", _app.Host.Run(() => step.BfSearch<BitmapTextNode>("num_txt").TextLineRenderer.Text));
+
+            _app.Host.Run(() => step.Touch(new Monosyne.Events.UpEvent()));
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Popup()._clan_list.IsInState("show")));
+            Assert.Equal(new[] { "Me", "Anna" }, _app.Host.Run(() => Popup()._user_list_holder.Children
+                .Select(c => c.BfSearch<BitmapTextNode>("txt_name").TextLineRenderer.Text).ToArray()));
+
             _app.Host.Run(() => Popup()._btn_backToGame.Tap());
             FeatureLogin.WaitUntil(() => _server.RequestsTo("machines/462/select").Any() && Popup() == null);
         }

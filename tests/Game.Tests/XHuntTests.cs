@@ -290,6 +290,44 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.XHunt.RewardNotification.MilestoneReward.View.XHuntMilestoneRewardPopup>(root.View)) == null);
         }
 
+        /// <summary>In an adventure room, a step pushed during a spin that reaches no milestone shows, once the slot is idle,
+        /// the step passed notification: the trigger's text and the steps it gave.</summary>
+        [Fact]
+        public void A_step_passed_during_a_spin_in_an_adventure_room_shows_its_notification_once_the_slot_is_idle()
+        {
+            _server.Store("assets", Assets(true));
+            _server.Store("xhunt/chase/c1", Chase("c1", 3, 3600000));
+            _server.Store("bundles", "[]");
+            _server.Store("user_bonuses", "{\"bonuses\":[]}");
+            _server.Store("adventures", "[{\"id\":503,\"name\":\"Island\",\"isAdventureRoom\":true}]");
+            _session.Resolve<GenericCommandProxy>().Execute("BRITEVEX.Games:MachinesService", "UpdateMachines", new BRITEVEX.Games.API.Command.UpdateMachines.UpdateMachinesCommandParams
+                { MachineType = "adventures", GamesRepository = _app.Resolve<BRITEVEX.Games.API.Games.IGamesProvider>().GamesRepository }).GetAwaiter().GetResult();
+            var bus = _session.Resolve<EventBus.IEventBusService>();
+            var root = (ViewContext)_app.Resolve<IObservableViewContext>().ViewContext;
+            var frames = _app.Game.FramePulse;
+            string shown = null;
+            // The notification plays in and out on the frames: each frame looks for it.
+            Action<float> look = _ => shown ??= FeatureLogin.Find<BRITEVEX.XHunt.RewardNotification.StepNotification.View.XHuntStepPassedNotificationView>(root.View) is { } view
+                ? view._txtContent1.TextLineRenderer.Text + "/" + view._xHuntStepCount.TextLineRenderer.Text : null;
+            _app.Host.Run(() =>
+            {
+                _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Open;
+                bus.Publish("BRITEVEX.Machines:SlotActivities", "SlotReady", 503);
+                bus.Publish("BRITEVEX.Machines:MachinesActivity", "StartSpin", new BRITEVEX.Shared.Machines.Dto.SlotSpinDto { TotalBet = 100 });
+                frames.FramePulsate += look;
+            });
+            var loads = _server.RequestsTo("xhunt/chase/c1").Count;
+
+            _server.Push("messaging", "{\"id\":\"m-1\",\"type\":\"xhunt.stepsReceived\",\"payload\":{\"chaseId\":\"c1\",\"steps\":1,\"triggerId\":\"t1\"}}");
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("xhunt/chase/c1").Count > loads);
+            _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:SlotActivities", "SlotActivitiesUpdated",
+                new BRITEVEX.EventBusExtensions.Slots.SlotActivityContext(false, false, false, false, false, false, true)));
+
+            FeatureLogin.WaitUntil(() => shown != null, 30000);
+            _app.Host.Run(() => frames.FramePulsate -= look);
+            Assert.Equal("SPIN IN ANY MACHINE/1", shown);
+        }
+
         [Fact]
         public async Task Answers_a_chases_info_and_the_bonuses_of_ended_chases()
         {
