@@ -297,10 +297,10 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void MaasMachine526IsLoadedFromTheLobby()
+        public void MaasMachine526IsLoadedFromTheLobbyAndSpun()
         {
-            // A MAAS game: its start goes through the router, its pipes named by its routing config. (A spin stops on the
-            // data-driven reels animation builder, a first cut: README.) Its scene: the parent of its reels (dimmed), its welcome
+            // A MAAS game: its start goes through the router, its pipes named by its routing config; a spin runs its "spin"
+            // pipe on the game's service, whose answer is converted for the reels. Its scene: the parent of its reels (dimmed), its welcome
             // sound, its engine's icons holder, its top panel (free-spins counters, buttons, store balance), background lights,
             // tooltips and holders.
             const string text = ":Monosyne.Scene.V3.BitmapTextNode", lines = ":Monosyne.Scene.V3.MultilineBitmapTextNode";
@@ -324,6 +324,24 @@ namespace Game.Tests
                 "{\"service\":\"maas-526\",\"data\":{\"route\":{\"next\":\"spin\"},\"gameField\":{\"reels\":{" + reels + "},\"linesCount\":50},\"userStatus\":{\"balanceInCoins\":1000}}}]");
             Machine15.Load(_app, _server, _session, id: 526,
                 game: new GameModel(new MachineModel(new MachineDto { id = 526, name = "m526", resourceId = 526, isV3 = true, isMaasMachine = true }), "regular"));
+
+            var balance = _app.Host.Run(() => _session.Resolve<BRITEVEX.Contracts.Balance.IBalanceProvider>().Balance.RealBalance);
+            _server.Enqueue("maas/526/spin", 200, "{\"route\":{\"next\":\"spin\"},\"gameField\":{\"reels\":{" + reels + "},\"linesCount\":50}," +
+                "\"winInfo\":{\"winAmount\":250},\"userBalance\":{\"balanceInCoins\":" + (balance + 150) + "}}");
+            var bus = _app.Resolve<IEventBusService>();
+            var stopped = 0;
+            BRITEVEX.EventBusExtensions.Params.MachineActivity.SpinResponseCoinsData coins = null;
+            using (bus.SubscribeSimple("BRITEVEX.Machines:MachinesActivity", "SpinStopped", () => Interlocked.Exchange(ref stopped, 1)))
+            using (bus.Subscribe<BRITEVEX.EventBusExtensions.Params.MachineActivity.SpinResponseCoinsData>("BRITEVEX.Machines:MachinesActivity",
+                "SpinResponseCoinsReceived", d => Volatile.Write(ref coins, d)))
+            {
+                _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:SlotActivities", "DoSpin", false));
+                FeatureLogin.WaitUntil(() => Volatile.Read(ref coins) != null && Volatile.Read(ref stopped) == 1, 30000);
+            }
+            // The spin went out with the bet's token from the router's smart bets; the answer's win is shown, its balance set.
+            Assert.Contains("t-100", _server.RequestsTo("maas/526/spin").Single().Body);
+            Assert.Equal(250, coins.WinAmount);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => _session.Resolve<BRITEVEX.Contracts.Balance.IBalanceProvider>().Balance.RealBalance) == balance + 150, 30000);
         }
 
         /// <summary>The machine of the id as the machine tables compose it in a machine's scope (as MachineTablesTests builds one).</summary>
