@@ -296,8 +296,9 @@ namespace Game.Tests
             SpinOnce();
         }
 
-        [Fact]
-        public void MaasMachine526IsLoadedFromTheLobbyAndSpun()
+        /// <summary>Loads the MAAS machine 526 from the lobby until it is ready for a spin; gives its reels as the game's service
+        /// writes them.</summary>
+        private string LoadMaas526()
         {
             // A MAAS game: its start goes through the router, its pipes named by its routing config; a spin runs its "spin"
             // pipe on the game's service, whose answer is converted for the reels. Its scene: the parent of its reels (dimmed), its welcome
@@ -324,7 +325,13 @@ namespace Game.Tests
                 "{\"service\":\"maas-526\",\"data\":{\"route\":{\"next\":\"spin\"},\"gameField\":{\"reels\":{" + reels + "},\"linesCount\":50},\"userStatus\":{\"balanceInCoins\":1000}}}]");
             Machine15.Load(_app, _server, _session, id: 526,
                 game: new GameModel(new MachineModel(new MachineDto { id = 526, name = "m526", resourceId = 526, isV3 = true, isMaasMachine = true }), "regular"));
+            return reels;
+        }
 
+        [Fact]
+        public void MaasMachine526IsLoadedFromTheLobbyAndSpun()
+        {
+            var reels = LoadMaas526();
             var balance = _app.Host.Run(() => _session.Resolve<BRITEVEX.Contracts.Balance.IBalanceProvider>().Balance.RealBalance);
             _server.Enqueue("maas/526/spin", 200, "{\"route\":{\"next\":\"spin\"},\"gameField\":{\"reels\":{" + reels + "},\"linesCount\":50}," +
                 "\"winInfo\":{\"winAmount\":250},\"userBalance\":{\"balanceInCoins\":" + (balance + 150) + "}}");
@@ -342,6 +349,25 @@ namespace Game.Tests
             Assert.Contains("t-100", _server.RequestsTo("maas/526/spin").Single().Body);
             Assert.Equal(250, coins.WinAmount);
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => _session.Resolve<BRITEVEX.Contracts.Balance.IBalanceProvider>().Balance.RealBalance) == balance + 150, 30000);
+        }
+
+        [Fact]
+        public async System.Threading.Tasks.Task MaasMachine526ReloadsItsBetLevelsAndTokensFromTheSmartBetsService()
+        {
+            LoadMaas526();
+            // The bets reload a level-up or a bet mode change asks of the response tracker: the smart bets service's levels and tokens.
+            _server.Store("smart-bets/external/bets/v3", "{\"data\":{\"bets\":{\"100\":\"t-100\",\"500\":\"t-500\"},\"lastBet\":100}}");
+            var bus = _app.Resolve<IEventBusService>();
+            var updated = 0;
+            using (bus.SubscribeSimple("BRITEVEX.Machines:ResponseTracker", "TotalBetsUpdated", () => Interlocked.Exchange(ref updated, 1)))
+            {
+                _app.Host.Run(() => bus.PublishSimple("BRITEVEX.Machines:ResponseTracker", "ReloadBetsRequest"));
+                FeatureLogin.WaitUntil(() => Volatile.Read(ref updated) == 1, 30000);
+            }
+            var bets = await _app.Host.Run(() => bus.PublishRequest<BRITEVEX.Machines.Contracts.AvailableTotalBetsDto>("BRITEVEX.Machines", "GetAvailableTotalBets",
+                new EventBus.Events.Data.UnitSerializable()).Task);
+            Assert.Equal(new[] { 100d, 500d }, bets.TotalBets);
+            Assert.Contains("\"machineId\":526", Uri.UnescapeDataString(_server.RequestsTo("smart-bets/external/bets/v3").Single().Query));
         }
 
         /// <summary>The machine of the id as the machine tables compose it in a machine's scope (as MachineTablesTests builds one).</summary>
