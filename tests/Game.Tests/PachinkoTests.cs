@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Web;
+using Android.BillingClient.Api;
 using Autofac;
 using BRITEVEX.Contracts.Session;
 using BRITEVEX.EventBusExtensions.Commands;
@@ -44,7 +46,7 @@ namespace Game.Tests
 
         public PachinkoTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.Pachinko");
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.Pachinko", "BRITEVEX.ExtraBenefitsBox");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
@@ -64,23 +66,7 @@ namespace Game.Tests
         [Fact]
         public void ABallDroppedFromATappedSocketRunsDownTheClassicBoardIntoTheServersBucketAndTheRoundsWinIsShown()
         {
-            // The classic board's round: one green ball; bucket i holds 100(i+1) coins.
-            var buckets = string.Join(",", Enumerable.Range(0, 11).Select(i => $"{{\"index\":{i},\"rewards\":[{{\"skuId\":0,\"data\":{{\"amount\":{100 * (i + 1)}}}}}]}}"));
-            _server.Store("pachinko/start", "{\"boardId\":\"pachinko-classic\",\"gameId\":\"pg-1\",\"balls\":[{\"type\":\"green\"}],\"buckets\":[" + buckets + "],\"pins\":[],\"totalRewards\":[]}");
-            // The board's five sockets; the board layout and the recorded paths are the program's own content.
-            File.WriteAllText(Path.Combine(_root, "Pachinko/scenePachinkoGame@.object"),
-                string.Join("\n", Enumerable.Range(0, 5).Select(i => "Pachinko/gameObject/basketsContainer/basket_" + i)));
-            _server.Store("pachinko/dropBall", "{\"dropResult\":{\"dropped\":true,\"type\":\"green\",\"bucketIndex\":3},\"remainingBalls\":[],\"totalRewards\":[{\"skuId\":0,\"data\":{\"amount\":400}}],\"bucketRewards\":[],\"pinRewards\":[]}");
-            _server.Store("user_bonuses", "{\"bonuses\":[]}");
-            var root = OpenBoardInASlot();
-            PachinkoGamePopup board = null;
-            FeatureLogin.WaitUntil(() => (board = _app.Host.Run(() => FeatureLogin.Find<PachinkoGamePopup>(root))) != null);
-
-            FeatureLogin.WaitUntil(() =>
-            {
-                _app.Host.Run(() => board._basketsContainer.FindById<WidgetNode>("basket_2").Touch(new TouchEvent()));
-                return _server.RequestsTo("pachinko/dropBall").Any();
-            });
+            var root = DropABallOnTheClassicBoard();
 
             // The round's result popup, with the green ball's bucket and the round's total.
             (string Green, string Total)? shown = null;
@@ -89,6 +75,36 @@ namespace Game.Tests
             var drop = Assert.Single(_server.RequestsTo("pachinko/dropBall"));
             Assert.Contains("socketIndex=2", drop.Path + drop.Query);
             Assert.Equal(("400", "400"), shown);
+        }
+
+        [Fact]
+        public void TheDeluxeRoundOfferedAfterTheRoundsResultIsPaidInTheStoreAndThenAskedForAtTheServer()
+        {
+            PlayBillingStandIn.Reset();
+            PlayBillingStandIn.AddProduct("pachinko_deluxe", "inapp", "$4.99", "USD");
+            _server.Store("payment_pages/PachinkoClassicDeluxePreview", "{\"options\":[{\"pageAttributeId\":71,\"optionId\":1,\"paymentPageId\":5," +
+                "\"mobileProductName\":\"pachinko_deluxe\",\"cost\":4.99,\"mainBenefits\":[{\"skuId\":\"PachinkoClassicDeluxePack\",\"data\":{\"skuData\":{\"boardId\":\"b-1\"}}}]}]," +
+                "\"cardHolders\":[{\"cards\":[{\"benefits\":[]}]}]}");
+            _server.Store("pachinko/preview", "{\"boardId\":\"pachinko-classic\",\"balls\":[{\"type\":\"green\"}],\"buckets\":[],\"pins\":[],\"possibleRewards\":[{\"skuId\":0,\"data\":{\"amount\":9000}}]}");
+            _server.Store("transaction/create", "{\"result\":\"OK\",\"transactionId\":\"tx-7\"}");
+            _server.Store("purchase/verify", "{\"result\":\"OK\"}");
+            var root = DropABallOnTheClassicBoard();
+            PachinkoGameResultPopup result = null;
+            FeatureLogin.WaitUntil(() => (result = _app.Host.Run(() => FeatureLogin.Find<PachinkoGameResultPopup>(root))) != null, 20000);
+
+            // Collected, the round's result gives way to the deluxe offer at its payment page's price.
+            _app.Host.Run(() => result._btnCollect.Tap());
+            PachinkoBuyDeluxePopup offer = null;
+            FeatureLogin.WaitUntil(() => (offer = _app.Host.Run(() => FeatureLogin.Find<PachinkoBuyDeluxePopup>(root))) != null);
+            Assert.Equal("$4.99", _app.Host.Run(() => offer._btnPricetxtPrice.TextLineRenderer.Text));
+            Assert.Contains("\"boardId\":\"b-1\"", Assert.Single(_server.RequestsTo("pachinko/preview")).Body);
+
+            PlayBillingStandIn.PayNextPurchase();
+            _app.Host.Run(() => offer._btnPricebtnPrice.Tap());
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("pachinko/start").Count == 2);
+            var create = HttpUtility.ParseQueryString(Assert.Single(_server.RequestsTo("transaction/create")).Body);
+            Assert.Equal(("71", "PachinkoDeluxePurchase"), (create["page_attribute_id"], create["source"]));
+            Assert.Single(_server.RequestsTo("purchase/verify"));
         }
 
         [Fact]
@@ -121,10 +137,33 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<PachinkoHeatTutorialPopup>(((ViewContext)context).View)) != null);
         }
 
+        /// <summary>A classic board opened in a slot, a ball dropped from its third socket into bucket 3; the slot's screen.</summary>
+        private ContainerNode DropABallOnTheClassicBoard()
+        {
+            // The classic board's round: one green ball; bucket i holds 100(i+1) coins.
+            var buckets = string.Join(",", Enumerable.Range(0, 11).Select(i => $"{{\"index\":{i},\"rewards\":[{{\"skuId\":0,\"data\":{{\"amount\":{100 * (i + 1)}}}}}]}}"));
+            _server.Store("pachinko/start", "{\"boardId\":\"pachinko-classic\",\"gameId\":\"pg-1\",\"balls\":[{\"type\":\"green\"}],\"buckets\":[" + buckets + "],\"pins\":[],\"totalRewards\":[]}");
+            // The board's five sockets; the board layout and the recorded paths are the program's own content.
+            File.WriteAllText(Path.Combine(_root, "Pachinko/scenePachinkoGame@.object"),
+                string.Join("\n", Enumerable.Range(0, 5).Select(i => "Pachinko/gameObject/basketsContainer/basket_" + i)));
+            _server.Store("pachinko/dropBall", "{\"dropResult\":{\"dropped\":true,\"type\":\"green\",\"bucketIndex\":3},\"remainingBalls\":[],\"totalRewards\":[{\"skuId\":0,\"data\":{\"amount\":400}}],\"bucketRewards\":[],\"pinRewards\":[]}");
+            _server.Store("user_bonuses", "{\"bonuses\":[]}");
+            var root = OpenBoardInASlot();
+            PachinkoGamePopup board = null;
+            FeatureLogin.WaitUntil(() => (board = _app.Host.Run(() => FeatureLogin.Find<PachinkoGamePopup>(root))) != null);
+
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => board._basketsContainer.FindById<WidgetNode>("basket_2").Touch(new TouchEvent()));
+                return _server.RequestsTo("pachinko/dropBall").Any();
+            });
+            return root;
+        }
+
         /// <summary>A board granted as a SKU (146) while the machine's slot is open and ready; the slot's screen.</summary>
         private ContainerNode OpenBoardInASlot()
         {
-            _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.Pachinko, GameFeature.PachinkoEnabled })
+            _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.Pachinko, GameFeature.PachinkoEnabled, GameFeature.PachinkoBasic })
                 .GetAwaiter().GetResult();
             var orchestrator = _session.Resolve<ModulesOrchestrator>();
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => orchestrator.GetByTag("PachinkoRootController")) != null);
