@@ -12,9 +12,6 @@ using EventBus.Extensions;
 using Monosyne.Scene.V3;
 using Newtonsoft.Json.Linq;
 using BRITEVEX.Widgets.API;
-using BRITEVEX.LeftSideBar;
-using ArtEngine.Base.ArtEngine.Exec;
-using System.Threading;
 using Server;
 using SF.Common.GameState;
 using SF.Common.UI.ContentScroll;
@@ -40,6 +37,7 @@ namespace Game.Tests
         public SagaTests()
         {
             FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.Saga", "BRITEVEX.SkuHandler");
+            Machine15.WriteContent(_root);
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
@@ -239,39 +237,23 @@ namespace Game.Tests
             Assert.Contains("source=SagaTaskProgressBooster", buy);
         }
 
-        /// <summary>Plays the island's machine step: its machine is launched (the test answers the launch) and, once the
-        /// player is in it, the machine's left panel is asked for; the saga's panel.</summary>
+        /// <summary>Plays the island's machine step: the saga launches its machine (15, an adventure room), which the program
+        /// loads; once it is shown, the machine's left side bar asks for its panels: the saga's panel.</summary>
         private BRITEVEX.Saga.View.Panel.SagaPanelView OpenMachinePanel()
         {
-            _server.Store("adventures", "[{\"id\":15,\"name\":\"Isle\",\"isAdventureRoom\":true}]");
+            _server.Store("adventures", "[{\"id\":15,\"name\":\"Isle\",\"isAdventureRoom\":true,\"resourceId\":15,\"isV3\":true}]");
             _server.Store("saga/missions/m-1/milestones/ms-1/progress", "{\"tasks\":[{\"ruleId\":\"r-1\",\"taskId\":\"t-1\",\"laneId\":\"l-1\"," +
                 "\"status\":\"ACTIVE\",\"goal\":{\"values\":[{\"propertyName\":\"value\",\"value\":50}]},\"state\":{\"entries\":[{\"propertyName\":\"value\",\"value\":20}]}}]}");
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:video_slots_service_path", _server.BaseUrl + "slots/");
+            _server.Store("user_messages/trigger", "{\"messages\":[]}");
             var island = OpenIsland("Locked");
-            var bus = _app.Resolve<IEventBusService>();
-            object launched = null;
-            using (_app.Host.Run(() => bus.SubscribeRequest<UniversalEventBusDto, UnitSerializable>("BRITEVEX.Machines", "LaunchMachine", (args, _) =>
-                   {
-                       launched = args.Serialize()["MachineId"];
-                       return System.Threading.Tasks.Task.FromResult(UnitSerializable.Nothing);
-                   })))
-            {
-                // The player plays the island's machine step: its machine is launched.
-                _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Saga.View.Island.SagaIslandMachineView>(island)._btnMachine.Tap());
-                FeatureLogin.WaitUntil(() => launched != null);
-            }
-            Assert.Equal(15, Convert.ToInt32(launched));
 
-            // In the machine, an adventure room, the machine asks for its left panels: the saga gives its panel.
-            _app.Host.Run(() => _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Machine);
-            GetLeftSidePanelRequest request = null;
-            FeatureLogin.WaitUntil(() =>
-            {
-                request = new GetLeftSidePanelRequest(_app.Resolve<IObservableViewContext>().ViewContext, 15);
-                _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:LeftSidePanel", "GetLeftSidePanelPlaceHolderContent", request));
-                return SpinWait.SpinUntil(() => request.RegisteredPanels.Contains(LeftPanelType.SagaMachine), 1000);
-            });
+            // The player plays the island's machine step: its machine is launched and loads.
+            Machine15.Load(_app, _server, _session, launch: _ => FeatureLogin.Find<BRITEVEX.Saga.View.Island.SagaIslandMachineView>(island)._btnMachine.Tap());
+
             BRITEVEX.Saga.View.Panel.SagaPanelView panel = null;
-            FeatureLogin.WaitUntil(() => (panel = request.Panels.OfType<BRITEVEX.Saga.View.Panel.SagaPanelView>().FirstOrDefault()) != null);
+            FeatureLogin.WaitUntil(() => (panel = _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Saga.View.Panel.SagaPanelView>(
+                _app.Resolve<IObservableMachineViewContext>().ViewContext.View))) != null);
             return panel;
         }
 

@@ -18,10 +18,10 @@ namespace BRITEVEX.Saga
         public const int Islands = 1;
     }
 
-    /// <summary>Where a machine is launched from (LaunchMachineParams.MachineLaunchSource). The number is ours (no file
-    /// of the tree numbers launch sources).</summary>
+    /// <summary>Where a machine is launched from (LaunchMachineParams.MachineLaunchSource): the game launch source, as an
+    /// int, that the machines' launch gives the game.</summary>
     public static class MachineLaunchSource
     {
-        public const int MachinesSaga = 1;
+        public const int MachinesSaga = (int)BRITEVEX.Games.API.Model.GameLaunchSource.MachinesSaga;
     }
 }

@@ -21,9 +21,10 @@ namespace BRITEVEX.Machines.Registration
     /// (back to the lobby, or switched) is removed. The machine's top panel (its art and indicators are in no file) is
     /// answered here: on "StartStopSlot"/"InitTopPanel" the machine gets its top panel (MachinesTopPanelController), and
     /// "EndInitTopPanel" is published once the panel is set up, and its
-    /// level-up animation start with its end. The host sets the screen's state as the screens would: a machine ready
-    /// for its spin is MachineReady, then Machine while it is shown; a machine that completes is MachineClosed, then
-    /// Lobby unless the next game loads.
+    /// level-up animation start with its end. A machine whose slot controller is built ("BRITEVEX.Machines:MachinesActivity"/
+    /// "CompositeSlotControllerInitialized") gets its left side bar (LeftSideBarController). The host sets the screen's
+    /// state as the screens would: a machine ready for its spin is MachineReady, then Machine while it is shown; a machine
+    /// that completes is MachineClosed, then Lobby unless the next game loads.
     /// </summary>
     public class MachinesHostController : ControllerBase
     {
@@ -36,6 +37,7 @@ namespace BRITEVEX.Machines.Registration
         private IDisposable _readySubscription;
         private IDisposable _topPanelSubscription;
         private IDisposable _levelUpSubscription;
+        private IDisposable _leftSideBarSubscription;
         private SlotRootController _slot;
 
         public MachinesHostController(IEventBusService eventBusService, IControllerFactory controllerFactory, ObservableViewContext screen)
@@ -54,6 +56,9 @@ namespace BRITEVEX.Machines.Registration
             _topPanelSubscription = _eventBusService.SubscribeSimple("StartStopSlot", "InitTopPanel", InitTopPanel);
             _levelUpSubscription = _eventBusService.SubscribeSimple("StartStopSlot", "TopPanelShowLevelUpAnimationStart",
                 () => _eventBusService.PublishSimple("StartStopSlot", "TopPanelShowLevelUpAnimationEnd"));
+            _leftSideBarSubscription = _eventBusService.Subscribe<BRITEVEX.Contracts.Slots.LeftPanelControllerParameters>(
+                "BRITEVEX.Machines:MachinesActivity", "CompositeSlotControllerInitialized", p => _slot?.AddController(
+                    _controllerFactory.CreateEx<BRITEVEX.LeftSideBar.LeftSideBarController>().Set(c => c.Parameters = p).Build()));
             _readySubscription = _eventBusService.SubscribeDeserializableData<EventStreamBridge.Contracts.SlotGameInfoDto>("BRITEVEX.Machine.SSFF",
                 "MachineReadyForSpin", _ =>
                 {
@@ -111,6 +116,7 @@ namespace BRITEVEX.Machines.Registration
             _subscription?.Dispose();
             _topPanelSubscription?.Dispose();
             _levelUpSubscription?.Dispose();
+            _leftSideBarSubscription?.Dispose();
             _readySubscription?.Dispose();
         }
     }

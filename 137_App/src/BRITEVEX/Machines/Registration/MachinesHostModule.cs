@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using Autofac;
 using BRITEVEX.AutofacExtensions;
+using BRITEVEX.EventBusExtensions.RequestCommands;
 using BRITEVEX.Contracts.Slots;
 using BRITEVEX.Machine.SSFF;
 using BRITEVEX.Machines.Bind;
@@ -79,6 +80,9 @@ namespace BRITEVEX.Machines.Registration
             // The machines activity's launch ("LaunchGame"), which no file bound.
             builder.RegisterType<BRITEVEX.Machines.EventBus.MachinesLaunchBinder>().As<global::EventBus.Extensions.Commands.IEventBusCommandsBinder>().SingleInstance();
             builder.RegisterType<BRITEVEX.Machines.EventBus.LaunchGameCommand>().AsSelf();
+            // ... and the saga's island step's launch ("LaunchMachine"), which no file answered.
+            builder.RegisterCommand<BRITEVEX.Machines.EventBus.LaunchMachineParams, global::EventBus.Events.Data.UnitSerializable,
+                BRITEVEX.Machines.EventBus.LaunchMachineCommand>("BRITEVEX.Machines", "LaunchMachine");
             builder.RegisterType<BRITEVEX.Machines.LevelUp.LevelUpPopupAllower>().AsSelf().As<BRITEVEX.Machines.LevelUp.ILevelUpPopupAllower>()
                 .InstancePerMatchingLifetimeScope("Authenticated");
             builder.RegisterType<BRITEVEX.Jackpot.API.Dto.CreateJackpotMinigameProxy>();

@@ -17,6 +17,8 @@ namespace BRITEVEX.Games.API.Model
         MfeSlotPush,
         Push,
         UnlockPopup,
-        MapQuest
+        MapQuest,
+        /// <summary>An island step of 125's saga (its launch request's MachineLaunchSource).</summary>
+        MachinesSaga
     }
 }
