@@ -3,11 +3,12 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using BRITEVEX.Contracts.Session;
-using BRITEVEX.LeftSideBar;
+using BRITEVEX.Games.API.Events;
 using BRITEVEX.Machines.Tournamania.View;
 using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.Tournamania.View;
+using DynamicConfig;
 using EventBus;
 using Monosyne;
 using Monosyne.Scene.V3;
@@ -37,6 +38,7 @@ namespace Game.Tests
             Directory.CreateDirectory(Path.Combine(_root, "Tournamania"));
             File.WriteAllText(Path.Combine(_root, "Tournamania/sceneTournamaniaGenericPopup@.object"), "");
             FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.Machines.Tournamania");
+            Machine15.WriteContent(_root);
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
@@ -48,14 +50,15 @@ namespace Game.Tests
             _server.Store("contests/9/info", "{\"totalPlayers\":1200,\"prize\":5000000,\"prizesCount\":100,\"secondsLeft\":3600," +
                 "\"durationSeconds\":7200,\"me\":{\"snId\":\"7\",\"rank\":40,\"score\":900},\"nextUsers\":[{\"snId\":\"3\",\"name\":\"Ann\"," +
                 "\"rank\":39,\"score\":950},{\"snId\":\"7\",\"rank\":40,\"score\":900}],\"highScores\":[]}");
-            FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.Tournamania }).GetAwaiter().GetResult();
+            var session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.Tournamania }).GetAwaiter().GetResult();
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => _app.Resolve<ModulesOrchestrator>().GetByTag("TournamaniaPanelActivationController")) != null);
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:video_slots_service_path", _server.BaseUrl + "slots/");
+            _server.Store("user_messages/trigger", "{\"messages\":[]}");
 
-            var request = new GetLeftSidePanelRequest(_app.Resolve<IModulesOrchestrator>().RootViewContext, 42) { ContestId = 9 };
-            _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("BRITEVEX.Machines:LeftSidePanel", "GetLeftSidePanelPlaceHolderContent", request));
-            FeatureLogin.WaitUntil(() => request.Panels.Count == 1);
-
-            var panel = Assert.IsType<TournamaniaGamePanel>(request.Panels[0]);
+            // Machine 15 is opened for the contest: once it is shown, its left side bar asks the features for their panels.
+            Machine15.Load(_app, _server, session, launch: g => _app.Resolve<IEventBusService>().Publish("BRITEVEX.Shared:Games", "SwitchGame", new SwitchGameEvent(g, 9)));
+            TournamaniaGamePanel panel = null;
+            FeatureLogin.WaitUntil(() => (panel = _app.Host.Run(() => FeatureLogin.Find<TournamaniaGamePanel>(_app.Resolve<IObservableMachineViewContext>().ViewContext.View))) != null);
             Assert.Equal("1,200", _app.Host.Run(() => panel._playersTxt.TextLineRenderer.Text));
         }
 
