@@ -7,7 +7,6 @@ using BRITEVEX.Adventures.Controller;
 using BRITEVEX.Adventures.Service;
 using BRITEVEX.Adventures.View.Machine;
 using BRITEVEX.Adventures.View.Popups;
-using BRITEVEX.LeftSideBar;
 using BRITEVEX.Widgets.API;
 using BRITEVEX.AdventuresJackpot.Contracts;
 using BRITEVEX.AdventuresJackpot.View.Popup;
@@ -41,7 +40,7 @@ namespace Game.Tests
         private const string Map = "{\"id\":5,\"name\":\"Island\",\"timeToFinish\":3600,\"timeTotal\":7200,\"missionUid\":\"m-1\"," +
             "\"chapterId\":2,\"priority\":3,\"status\":\"Active\",\"powerUp\":{\"durationSec\":600,\"multiplier\":2}," +
             "\"currentStep\":{\"id\":11,\"status\":\"Current\",\"achievements\":[{\"ruleId\":7,\"targetValue\":10}]},\"steps\":[" +
-            "{\"id\":11,\"position\":1,\"type\":\"machine\",\"data\":{\"machineId\":42}}," +
+            "{\"id\":11,\"position\":1,\"type\":\"machine\",\"data\":{\"machineId\":15}}," +
             "{\"id\":12,\"position\":2,\"type\":\"premiumSale\",\"data\":{\"rewards\":[{\"skuId\":\"SicBo\",\"data\":{\"gameOwner\":\"q\",\"chipsAmount\":3}}]}}," +
             "{\"id\":13,\"position\":3,\"type\":\"GatsbyPackage\",\"data\":{\"rewards\":[{\"skuId\":\"Coins\",\"data\":{\"coinsAmount\":2000,\"coinsLabel\":\"2K\"}}]}}]}";
 
@@ -53,9 +52,10 @@ namespace Game.Tests
         public AdventuresMissionsTests()
         {
             FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.Adventures", "BRITEVEX.CommonViews");
+            Machine15.WriteContent(_root);
             _server.Store("adventures/missions", Missions);
             _server.Store("adventures/missions/5", Map);
-            _server.Store("adventures", "[{\"id\":42,\"name\":\"Island\",\"isAdventureRoom\":true}]");
+            _server.Store("adventures", "[{\"id\":15,\"name\":\"Island\",\"isAdventureRoom\":true}]");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
@@ -78,7 +78,7 @@ namespace Game.Tests
             var result = service.ProceedAdventure(mission.Id).GetAwaiter().GetResult();
 
             Assert.Equal(5, mission.Id);
-            Assert.True(map.IsCurrentStepAccordingMachineId(42));
+            Assert.True(map.IsCurrentStepAccordingMachineId(15));
             Assert.Equal(2000d, map.CoinsReward);
             Assert.Single(_server.RequestsTo("adventures"));
             Assert.Equal("g-7", result.GetSicBoRewardResult().Result);
@@ -110,7 +110,8 @@ namespace Game.Tests
             Assert.True(hidden);
         }
 
-        /// <summary>The step's machine, an adventure room, asks for its left panels: the step's progress panel is given.</summary>
+        /// <summary>The step's machine, an adventure room, is opened: once it is shown, its left side bar asks for its panels;
+        /// the step's progress panel is given.</summary>
         private AdventuresProgressPanel OpenTheStepsMachinePanel()
         {
             StoreChapterArt();
@@ -118,10 +119,12 @@ namespace Game.Tests
             service.UpdateAdventureLobbyInfo().GetAwaiter().GetResult();
             service.UpdateAdventureMapInfo(5, CancellationToken.None).GetAwaiter().GetResult();
 
-            var request = new GetLeftSidePanelRequest(_session.Resolve<IModulesOrchestrator>().RootViewContext, 42);
-            _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("BRITEVEX.Machines:LeftSidePanel", "GetLeftSidePanelPlaceHolderContent", request));
+            _app.Resolve<DynamicConfig.DynamicConfigStore>().Set("stage_data:video_slots_service_path", _server.BaseUrl + "slots/");
+            _server.Store("user_messages/trigger", "{\"messages\":[]}");
+
+            Machine15.Load(_app, _server, _session);
             AdventuresProgressPanel panel = null;
-            FeatureLogin.WaitUntil(() => (panel = _app.Host.Run(() => request.Panels.OfType<AdventuresProgressPanel>().FirstOrDefault())) != null);
+            FeatureLogin.WaitUntil(() => (panel = _app.Host.Run(() => FeatureLogin.Find<AdventuresProgressPanel>(Root))) != null);
             return panel;
         }
 
@@ -132,7 +135,7 @@ namespace Game.Tests
 
             // A spin's progress on the step's goal is pushed: its plate shows it.
             _server.Push("messaging", "{\"id\":\"p1\",\"type\":\"RuleEngine.GoalProgressed\",\"payload\":{\"ruleId\":7," +
-                "\"userState\":{\"progress\":4},\"goal\":{\"target\":10,\"machineId\":42}}}");
+                "\"userState\":{\"progress\":4},\"goal\":{\"target\":10,\"machineId\":15}}}");
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => panel._progress_0ProgressBarTxtProgress.TextLineRenderer.Text) == "4/10");
 
             // The step completed: once the slot is idle, the machine's complete popup is shown.
@@ -184,7 +187,7 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() =>
             {
                 _app.Host.Run(() => bus.Publish("Widgets", "GetWidgetContent", new GetWidgetRequest(
-                    _session.Resolve<IModulesOrchestrator>().RootViewContext, registrator, new[] { WidgetType.Adventures }, WidgetFlow.MAIN, 42)));
+                    _session.Resolve<IModulesOrchestrator>().RootViewContext, registrator, new[] { WidgetType.Adventures }, WidgetFlow.MAIN, 15)));
                 return registrator.Widget.Task.Wait(1000);
             });
 
@@ -243,7 +246,8 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => lobbyShown);
         }
 
-        private ContainerNode Root => ((SF.Common.View.ViewContext)_session.Resolve<IModulesOrchestrator>().RootViewContext).View;
+        /// <summary>The screen (the modules' root view is on it, and a machine's popups).</summary>
+        private ContainerNode Root => _app.Resolve<SF.Common.View.IObservableMachineViewContext>().ViewContext.View;
 
         /// <summary>The chapter's art (pack ADVENTURES_m-1_2) and the machine icons, which its map and panel are built with.</summary>
         private void StoreChapterArt()
@@ -253,7 +257,7 @@ namespace Game.Tests
             _server.Store("assets", "[{\"id\":\"ADVENTURES_m-1_2\",\"data\":[" + string.Join(",", new[] { "header_background", "timer_background",
                 "header_logo", "background" }.Select(name => "{\"name\":\"" + name + "\",\"type\":2,\"data\":\"" + image + "\"}")) +
                 ",{\"name\":\"header_text\",\"type\":1,\"data\":\"Island\"}]},{\"id\":\"ADVENTURES_MACHINE_ICONS\",\"data\":[" +
-                "{\"name\":\"42\",\"type\":2,\"data\":\"" + image + "\"}]}]");
+                "{\"name\":\"15\",\"type\":2,\"data\":\"" + image + "\"}]}]");
         }
 
         /// <summary>The map opened from the bus by the arena's adventures component, over a canvas of the lobby's view.</summary>
