@@ -20,6 +20,7 @@ namespace BRITEVEX.LeftSideBar
 
         private readonly IEventBusService _eventBusService;
         private readonly ObservableViewContext _screen;
+        private GetLeftSidePanelRequest _request;
 
         public LeftSideBarController(IEventBusService eventBusService, ObservableViewContext screen)
         {
@@ -29,9 +30,6 @@ namespace BRITEVEX.LeftSideBar
 
         public LeftPanelControllerParameters Parameters { get; set; }
 
-        /// <summary>The request the panels were asked with (null until the machine is shown).</summary>
-        public GetLeftSidePanelRequest Request { get; private set; }
-
         protected override void OnInitialize()
         {
             _screen.ViewContextChanged += OnScreenChanged;
@@ -39,16 +37,16 @@ namespace BRITEVEX.LeftSideBar
 
         private void OnScreenChanged()
         {
-            if (Request != null || _screen.ViewContextApplicationState != ApplicationState.Machine)
+            if (_request != null || _screen.ViewContextApplicationState != ApplicationState.Machine)
                 return;
-            Request = new GetLeftSidePanelRequest(_screen.ViewContext, Parameters.GameId) { ContestId = Parameters.ContestId };
-            _eventBusService.Publish(Topic, "GetLeftSidePanelPlaceHolderContent", Request);
+            _request = new GetLeftSidePanelRequest(_screen.ViewContext, Parameters.GameId) { ContestId = Parameters.ContestId };
+            _eventBusService.Publish(Topic, "GetLeftSidePanelPlaceHolderContent", _request);
         }
 
         protected override void OnDispose()
         {
             _screen.ViewContextChanged -= OnScreenChanged;
-            if (Request != null)
+            if (_request != null)
                 _eventBusService.PublishSimple(Topic, "LeftSidePanelPlaceHolderContentReleased");
         }
     }
