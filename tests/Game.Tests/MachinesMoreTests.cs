@@ -265,6 +265,33 @@ namespace Game.Tests
         [InlineData(464)]
         public void FeatureManagerMachinesAreLoadedFromTheLobbyAndSpun(int id)
         {
+            WriteFeatureManagerMachineContent(id);
+            Machine15.Load(_app, _server, _session, id: id);
+            SpinOnce();
+        }
+
+        [Fact]
+        public void Machine458sSpinRunsTheBonusGameFeatureQueuedForIt()
+        {
+            WriteFeatureManagerMachineContent(458);
+            Machine15.Load(_app, _server, _session, id: 458);
+            var bus = _app.Resolve<IEventBusService>();
+            BonusGame.Api.Model.Dto.BonusGameData started = null;
+            using (bus.Subscribe<BonusGame.Api.Model.Dto.BonusGameData>("BRITEVEX.BonusGame", "StartBonusGame", d => started = d))
+            {
+                // A bonus game the progress map awards waits in the machine's bonus storage; the next spin's feature step
+                // (StartFeatureAction "BonusGameFeature") runs the bonus game manager, which starts it.
+                _app.Host.Run(() => bus.Publish("BRITEVEX.BonusGame", "PostponedStartBonusGame", new BonusGame.Api.Model.Dto.BonusGameData("", 0, "wheel")));
+                Assert.Null(started);
+                SpinOnce();
+                FeatureLogin.WaitUntil(() => Volatile.Read(ref started) != null, 30000);
+            }
+            Assert.Equal("wheel", started.Type);
+        }
+
+        /// <summary>A feature-manager machine's content (as FeatureManagerMachinesAreLoadedFromTheLobbyAndSpun loads them).</summary>
+        private void WriteFeatureManagerMachineContent(int id)
+        {
             // Their game fields' cells (444's three), welcome sound, progress bar curtain, info button and background sounds; the
             // progress bar's scenes (its lock is a widget), the jackpot panel's, the icons' and sounds' scenes. Their data-driven
             // spin animations start and stop each field's reels from the reels' data the spin sends. (458, on the same path,
@@ -278,8 +305,12 @@ namespace Game.Tests
                 Directory.CreateDirectory(Path.GetDirectoryName(file));
                 File.WriteAllText(file, scene.Contains(':') ? scene.Substring(scene.IndexOf(':')) : "");
             }
-            Machine15.Load(_app, _server, _session, id: id);
-            SpinOnce();
+            // 480's twelve game fields' configs (the machine's default config each).
+            if (id == 480)
+            {
+                File.WriteAllText(Path.Combine(_root, "game480/config/game_config_480.json"), "{\"references\":[" + string.Join(",", Enumerable.Repeat("\"field.json\"", 12)) + "]}");
+                File.WriteAllText(Path.Combine(_root, "game480/config/field.json"), "{}");
+            }
         }
 
         [Fact]

@@ -1,7 +1,7 @@
 // Written from the program's callers: BRITEVEX.Machines.Slots.Components.SeparatedFreespinsPopup.OpenProgressMapFeature, the
 // feature that machines 444, 458 and 507 append as an IFeature beside the progress map component they tell not to open the map
 // on init: their spin animations start it ("OpenProgressMapFeature"), and it opens the machine's progress map as that component
-// would; it has run once the map is active (or its service unavailable).
+// would; it is running until the map is active (or its service unavailable), then idle again.
 using System;
 using Core.Utils;
 using EventBus;
@@ -58,7 +58,7 @@ namespace BRITEVEX.Machines.Slots.Components.SeparatedFreespinsPopup
         private void MapDone(int skinId)
         {
             if (skinId == GameId && Status.State == FeatureState.Run)
-                Status.State = FeatureState.Ran;
+                Status.State = FeatureState.Idle;
         }
     }
 }

@@ -8,7 +8,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.FeatureManager.Type
         Idle,
         Ran,
         NotStarted = Idle,
-        Completed = Ran,
+        Completed = Idle,
         Run,
         Running,
         Started,

@@ -7,7 +7,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.IconHandling
         public virtual global::BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.MultiReelTypes.ReelsModeSelector.ICashReelsModeIdSelector CashReelsModeIdSelector { get; set; }
         public CashSlotMultiEngineIconRenderObjectComponent() : base(null) { }
         public virtual void AddReelEngine(int index, dynamic engine) { }
-        public CashSlotMultiEngineIconRenderObjectComponent(global::Monosyne.Game game, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent configComponent) : base(game) { }
+        public CashSlotMultiEngineIconRenderObjectComponent(global::Monosyne.Game game, global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent configComponent) : base(game, configComponent) { }
         public virtual dynamic IconRenderObject(int index) => default;
     }
 }
