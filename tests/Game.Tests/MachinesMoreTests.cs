@@ -271,6 +271,15 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Machine480IsLoadedFromTheLobby()
+        {
+            // Each of its twelve engines draws its icons in its own render object. (A spin stops on the feature builder's
+            // infos, which lack its win lines: README.)
+            WriteFeatureManagerMachineContent(480);
+            Machine15.Load(_app, _server, _session, id: 480);
+        }
+
+        [Fact]
         public void Machine458sSpinRunsTheBonusGameFeatureQueuedForIt()
         {
             WriteFeatureManagerMachineContent(458);
@@ -292,12 +301,12 @@ namespace Game.Tests
         /// <summary>A feature-manager machine's content (as FeatureManagerMachinesAreLoadedFromTheLobbyAndSpun loads them).</summary>
         private void WriteFeatureManagerMachineContent(int id)
         {
-            // Their game fields' cells (444's three), welcome sound, progress bar curtain, info button and background sounds; the
+            // Their game fields' cells (444's three, 480's twelve), welcome sound, progress bar curtain, info button and background sounds; the
             // progress bar's scenes (its lock is a widget), the jackpot panel's, the icons' and sounds' scenes. Their data-driven
             // spin animations start and stop each field's reels from the reels' data the spin sends. (458, on the same path,
             // appends the progressive bar and the map-close wait as features.)
-            Machine15.WriteContent(_root, id, string.Concat(Enumerable.Range(0, 3).Select(i => $"\nicons_holder_{i}/slot_start_{i}\nicons_holder_{i}/slot_end_{i}")) +
-                "\nwelcome_sound\ncurtainProgressBar\ninfo/i_button:ButtonNode\nreels_free_spin\nreels_spin");
+            Machine15.WriteContent(_root, id, string.Concat(Enumerable.Range(0, 12).Select(i => $"\nicons_holder_{i}/slot_start_{i}\nicons_holder_{i}/slot_end_{i}")) +
+                "\nwelcome_sound\ncurtainProgressBar\ninfo/i_button:ButtonNode\nreels_free_spin\nreels_spin" + (id == 480 ? "\nrespin\nexplosion/numm_fs" : ""));
             foreach (var scene in new[] { "icons/icons", "sounds/sounds", "sounds/background/scene", "popups/progressBar/scene", "popups/LockProgressBar/scene:WidgetNode", "popups/tooltip/scene",
                          "panels/jackpotpanel/scene" })
             {
