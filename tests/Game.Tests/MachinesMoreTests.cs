@@ -265,12 +265,48 @@ namespace Game.Tests
         [InlineData(464)]
         public void FeatureManagerMachinesAreLoadedFromTheLobbyAndSpun(int id)
         {
-            // Their game fields' cells (444's three), welcome sound, progress bar curtain, info button and background sounds; the
+            WriteFeatureManagerMachineContent(id);
+            Machine15.Load(_app, _server, _session, id: id);
+            SpinOnce();
+        }
+
+        [Fact]
+        public void Machine480IsLoadedFromTheLobby()
+        {
+            // Each of its twelve engines draws its icons in its own render object. (A spin stops on the feature builder's
+            // infos, which lack its win lines: README.)
+            WriteFeatureManagerMachineContent(480);
+            Machine15.Load(_app, _server, _session, id: 480);
+        }
+
+        [Fact]
+        public void Machine458sSpinRunsTheBonusGameFeatureQueuedForIt()
+        {
+            WriteFeatureManagerMachineContent(458);
+            Machine15.Load(_app, _server, _session, id: 458);
+            var bus = _app.Resolve<IEventBusService>();
+            BonusGame.Api.Model.Dto.BonusGameData started = null;
+            using (bus.Subscribe<BonusGame.Api.Model.Dto.BonusGameData>("BRITEVEX.BonusGame", "StartBonusGame", d => started = d))
+            {
+                // A bonus game the progress map awards waits in the machine's bonus storage; the next spin's feature step
+                // (StartFeatureAction "BonusGameFeature") runs the bonus game manager, which starts it.
+                _app.Host.Run(() => bus.Publish("BRITEVEX.BonusGame", "PostponedStartBonusGame", new BonusGame.Api.Model.Dto.BonusGameData("", 0, "wheel")));
+                Assert.Null(started);
+                SpinOnce();
+                FeatureLogin.WaitUntil(() => Volatile.Read(ref started) != null, 30000);
+            }
+            Assert.Equal("wheel", started.Type);
+        }
+
+        /// <summary>A feature-manager machine's content (as FeatureManagerMachinesAreLoadedFromTheLobbyAndSpun loads them).</summary>
+        private void WriteFeatureManagerMachineContent(int id)
+        {
+            // Their game fields' cells (444's three, 480's twelve), welcome sound, progress bar curtain, info button and background sounds; the
             // progress bar's scenes (its lock is a widget), the jackpot panel's, the icons' and sounds' scenes. Their data-driven
             // spin animations start and stop each field's reels from the reels' data the spin sends. (458, on the same path,
             // appends the progressive bar and the map-close wait as features.)
-            Machine15.WriteContent(_root, id, string.Concat(Enumerable.Range(0, 3).Select(i => $"\nicons_holder_{i}/slot_start_{i}\nicons_holder_{i}/slot_end_{i}")) +
-                "\nwelcome_sound\ncurtainProgressBar\ninfo/i_button:ButtonNode\nreels_free_spin\nreels_spin");
+            Machine15.WriteContent(_root, id, string.Concat(Enumerable.Range(0, 12).Select(i => $"\nicons_holder_{i}/slot_start_{i}\nicons_holder_{i}/slot_end_{i}")) +
+                "\nwelcome_sound\ncurtainProgressBar\ninfo/i_button:ButtonNode\nreels_free_spin\nreels_spin" + (id == 480 ? "\nrespin\nexplosion/numm_fs" : ""));
             foreach (var scene in new[] { "icons/icons", "sounds/sounds", "sounds/background/scene", "popups/progressBar/scene", "popups/LockProgressBar/scene:WidgetNode", "popups/tooltip/scene",
                          "panels/jackpotpanel/scene" })
             {
@@ -278,8 +314,12 @@ namespace Game.Tests
                 Directory.CreateDirectory(Path.GetDirectoryName(file));
                 File.WriteAllText(file, scene.Contains(':') ? scene.Substring(scene.IndexOf(':')) : "");
             }
-            Machine15.Load(_app, _server, _session, id: id);
-            SpinOnce();
+            // 480's twelve game fields' configs (the machine's default config each).
+            if (id == 480)
+            {
+                File.WriteAllText(Path.Combine(_root, "game480/config/game_config_480.json"), "{\"references\":[" + string.Join(",", Enumerable.Repeat("\"field.json\"", 12)) + "]}");
+                File.WriteAllText(Path.Combine(_root, "game480/config/field.json"), "{}");
+            }
         }
 
         [Fact]
