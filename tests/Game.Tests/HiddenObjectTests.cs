@@ -157,7 +157,7 @@ namespace Game.Tests
             Assert.Single(_server.RequestsTo("payment_pages/HiddenObjectExtraTime"));
 
             _app.Host.Run(() => Find<HiddenObjectRoundTimeIsUpPopup>()._paymentBtn.Tap());
-            FeatureLogin.WaitUntil(() => _server.RequestsTo("ho/round/start").Count == 2);
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("ho/round/start").Count == 2 && Find<ContainerNode>("overlay") == null);
             var buy = Uri.UnescapeDataString(_server.RequestsTo("second_currency/buy").Single().Body);
             Assert.Contains("page_attribute_id=601", buy);
             Assert.Null(Find<HiddenObjectRoundTimeIsUpPopup>());
