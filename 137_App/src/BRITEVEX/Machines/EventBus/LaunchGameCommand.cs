@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using BRITEVEX.Games.API.Command.LaunchGame;
-using BRITEVEX.Games.API.Events;
-using BRITEVEX.Games.API.Model;
 using EventBus;
 using EventBus.Extensions.Commands;
 
@@ -28,8 +26,7 @@ namespace BRITEVEX.Machines.EventBus
         protected override Task ProcessCommand(LaunchGameParams launch)
         {
             var model = launch.GameIconViewModel.GameModel;
-            model.LaunchSource = ExtensionLaunchGameSource.Create(model.LaunchSource, 0, launch.LaunchSource, null, model.LaunchSource?.OriginId);
-            _busService.Publish("BRITEVEX.Shared:Games", "SwitchGame", new SwitchGameEvent(model, 0));
+            MachineLaunch.Switch(_busService, model, launch.LaunchSource, model.LaunchSource?.OriginId);
             return Task.CompletedTask;
         }
     }

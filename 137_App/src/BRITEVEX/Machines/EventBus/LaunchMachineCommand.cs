@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
 using BRITEVEX.EventBusExtensions.RequestCommands;
-using BRITEVEX.Games.API.Events;
 using BRITEVEX.Games.API.Games;
 using BRITEVEX.Games.API.Model;
 using EventBus;
@@ -45,9 +44,7 @@ namespace BRITEVEX.Machines.EventBus
         public Task<UnitSerializable> Execute(LaunchMachineParams launch, CancellationTokenSource cancellationTokenSource)
         {
             var model = _gamesProvider.GamesRepository.GetById(launch.MachineId);
-            model.LaunchSource = ExtensionLaunchGameSource.Create(model.LaunchSource, 0, (GameLaunchSource)launch.MachineLaunchSource, null,
-                launch.OriginId);
-            _busService.Publish("BRITEVEX.Shared:Games", "SwitchGame", new SwitchGameEvent(model, 0));
+            MachineLaunch.Switch(_busService, model, (GameLaunchSource)launch.MachineLaunchSource, launch.OriginId);
             return Task.FromResult(UnitSerializable.Nothing);
         }
     }

@@ -1,0 +1,19 @@
+using BRITEVEX.Games.API.Events;
+using BRITEVEX.Games.API.Model;
+using EventBus;
+
+namespace BRITEVEX.Machines.EventBus
+{
+    /// <summary>
+    /// The launch that the machines' launch commands share: the game's launch source becomes this launch, over the one it
+    /// had, and "BRITEVEX.Shared:Games"/"SwitchGame" asks for the game (played in no contest); the lobby's machines host loads it.
+    /// </summary>
+    public static class MachineLaunch
+    {
+        public static void Switch(IEventBusService busService, GameModel model, GameLaunchSource source, string originId)
+        {
+            model.LaunchSource = ExtensionLaunchGameSource.Create(model.LaunchSource, 0, source, null, originId);
+            busService.Publish("BRITEVEX.Shared:Games", "SwitchGame", new SwitchGameEvent(model, 0));
+        }
+    }
+}
