@@ -17,11 +17,11 @@ namespace BRITEVEX.GameNRE.Model
         public virtual global::BRITEVEX.GameNRE.Model.NreUserStatus userStatus { get; set; }
         /// <summary>Every game response carries one (the response tracker reads its bet info); one the server's answer
         /// does not fill, as a MAAS answer converted here, tells the last spin's total bet (the MAAS start adapter puts
-        /// the smart bets' last bet there), the bet the machine starts on.</summary>
+        /// the smart bets' last bet there), the bet the machine starts on; made at the first read and kept.</summary>
         [Newtonsoft.Json.JsonProperty(ObjectCreationHandling = Newtonsoft.Json.ObjectCreationHandling.Replace)]
         public virtual global::BRITEVEX.GameNRE.Model.GameResponseDto GameResponseDto
         {
-            get => _gameResponseDto ?? new global::BRITEVEX.GameNRE.Model.GameResponseDto { BetInfoDto = new BetInfoDto { TotalBet = lastSpinResult?.totalBet ?? 0 } };
+            get => _gameResponseDto ??= new global::BRITEVEX.GameNRE.Model.GameResponseDto { BetInfoDto = new BetInfoDto { TotalBet = lastSpinResult?.totalBet ?? 0 } };
             set => _gameResponseDto = value;
         }
         private global::BRITEVEX.GameNRE.Model.GameResponseDto _gameResponseDto;
