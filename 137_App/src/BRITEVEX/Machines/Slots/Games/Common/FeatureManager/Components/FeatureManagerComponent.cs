@@ -27,8 +27,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.FeatureManager.Components
         {
             if (SimpleEventWithId.TryGetSimpleEventData<StartFeatureAction>(e, StartFeatureAction.StartFeatureEventId, out var start))
             {
-                start.Feature = _features.Value.FirstOrDefault(f => f.Identifier?.FeatureId == start.Identifier.FeatureId &&
-                                                                    f.Identifier.GameFieldIndex == start.Identifier.GameFieldIndex);
+                start.Feature = _features.Value.FirstOrDefault(f => start.Identifier.Equals(f.Identifier));
                 start.Feature?.Run(start.ActionName);
             }
 
