@@ -48,7 +48,7 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
-            _session = FeatureLogin.LogIn(_app, _server).GetAwaiter().GetResult();
+            _session = FeatureLogin.SignIn(_app, _server, BRITEVEX.Contracts.Session.LoginMode.Standalone, new BRITEVEX.Segmentation.API.GameFeature[0]).GetAwaiter().GetResult();
             var bus = _app.Resolve<IEventBusService>();
             foreach (var name in new[] { "BaccaratInitialized", "BaccaratRestoreAvailable", "BaccaratPopupClosed" })
                 bus.SubscribeSimple(Topic, name, () => _announced.Add(name));
@@ -172,7 +172,7 @@ namespace Game.Tests
             Assert.Empty(_server.RequestsTo("baccarat/games"));
 
             screen.CanViewContextShow = true;
-            _app.Host.Run(() => _app.Resolve<IEventBusService>().PublishSimple("BRITEVEX.Arena", "ArenaReady"));
+            _app.Host.Run(() => FeatureLogin.ShowLobby(_session));
 
             WaitFor<BaccaratGameView>(Machine);
             Assert.Equal("featureId=lobby-mfe-baccarat", _server.RequestsTo("baccarat/games").Single().Query);

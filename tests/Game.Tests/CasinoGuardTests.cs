@@ -60,11 +60,7 @@ namespace Game.Tests
             _server.Store("casinoguard/challenge", status);
             _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.CasinoGuard).GetAwaiter().GetResult();
             var bus = _session.Resolve<IEventBusService>();
-            _app.Host.Run(() =>
-            {
-                _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Resume;
-                bus.PublishSimple("BRITEVEX.Arena", "ArenaReady");
-            });
+            _app.Host.Run(() => _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Resume);
         }
 
         /// <summary>A machine's slot comes up, as 064's slot root controller and the machine's ready slot tell it.</summary>

@@ -24,7 +24,7 @@ namespace Game.Tests
     /// Signs a player in as the login does, without going through the login screen: opens the "Authenticated" scope
     /// with the game session (as GameSession and IGameSession), loads the player's flags from the server stand-in with
     /// 099's loading steps, then has the modules orchestrator start the feature modules those flags allow, on the game
-    /// thread, and tells the bus the session is ready, as the program does once the flags are in. Also: waiting for the program, finding a node in a
+    /// thread, tells the bus the session is ready and shows the lobby (the program's ArenaLobby), as the program does once the flags are in. Also: waiting for the program, finding a node in a
     /// scene graph, and writing blank placeholder scenes.
     /// </summary>
     internal static class FeatureLogin
@@ -38,6 +38,19 @@ namespace Game.Tests
 
         /// <summary>Signs in a player whose segments have the given features.</summary>
         public static async Task<ILifetimeScope> LogIn(TestApp app, GameServerStandIn server, LoginMode loginMode, GameFeature[] segments, params GameFeatureString[] features)
+        {
+            var scope = await SignIn(app, server, loginMode, segments, features);
+            app.Host.Run(() => ShowLobby(scope));
+            return scope;
+        }
+
+        /// <summary>The lobby shown, as the program shows it right after the sign-in (StartupLogin) and once a machine closes.</summary>
+        public static void ShowLobby(ILifetimeScope scope) =>
+            BRITEVEX.Arena.ArenaLobby.Show(scope.Resolve<IEventBusService>(), scope.Resolve<SF.Common.View.Communication.ObservableViewContext>(),
+                scope.Resolve<IModulesOrchestrator>().RootViewContext, scope.Resolve<BRITEVEX.Games.API.GameIcon.IGameIconViewModelBuilder>());
+
+        /// <summary>Signs in, the lobby not shown yet: for a test of what comes before the lobby is ready (then ShowLobby).</summary>
+        public static async Task<ILifetimeScope> SignIn(TestApp app, GameServerStandIn server, LoginMode loginMode, GameFeature[] segments, params GameFeatureString[] features)
         {
             var featureIds = new JArray();
             foreach (var feature in features)

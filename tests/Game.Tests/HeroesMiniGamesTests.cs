@@ -75,7 +75,6 @@ namespace Game.Tests
             _server.Enqueue("client/game/wolf_mini_game/w1", 200, "{\"gameId\":\"w1\",\"info\":{\"level\":1},\"wedges\":[" +
                 string.Join(",", new[] { 1, 2, 3 }.Select(w => $"{{\"wedgeId\":{w},\"rewards\":[{{\"info\":{{\"skuValue\":{100 + w}}}}}]}}")) + "]}");
             _server.Store("client/game/wolf_mini_game/w1", "{\"wedgeId\":2,\"rewards\":[{\"info\":{\"skuValue\":102}}]}");
-            _app.Host.Run(() => _session.Resolve<IEventBusService>().PublishSimple("BRITEVEX.Arena", "ArenaReady"));
 
             _server.Push("messaging", "{\"id\":\"m1\",\"type\":\"minigame.gameCreatedForUser\",\"payload\":{\"gameId\":\"w1\",\"type\":\"wolf_mini_game\",\"info\":{}}}");
             HeroesOneOfThreeMiniGameView view = null;

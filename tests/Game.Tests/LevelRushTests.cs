@@ -54,11 +54,7 @@ namespace Game.Tests
         {
             _session = await FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, features.Prepend(GameFeature.LevelRush).ToArray());
             var bus = _session.Resolve<IEventBusService>();
-            _app.Host.Run(() =>
-            {
-                bus.Publish("LevelRushTopic", "LevelRushPanelIndicationReady", true);
-                bus.PublishSimple("BRITEVEX.Arena", "ArenaReady");
-            });
+            _app.Host.Run(() => bus.Publish("LevelRushTopic", "LevelRushPanelIndicationReady", true));
         }
 
         [Fact]

@@ -179,8 +179,6 @@ namespace Game.Tests
             var bus = _app.Resolve<IEventBusService>();
             using (await FeatureLogin.LogIn(_app, _server, GameFeatureString.MultilanguageOnboarding))
             {
-                // The lobby announces it is up, as the arena does once it is shown.
-                _app.Host.Run(() => bus.PublishSimple("BRITEVEX.Arena", "FaceliftArenaInitialized"));
                 var onboarding = WaitForPopup<BRITEVEX.MultiLanguage.View.Onboarding.MultilanguageOnboardingPopup>();
 
                 Tap(onboarding, "touchElement");
@@ -198,7 +196,6 @@ namespace Game.Tests
             // The next session knows the player has seen it.
             using (await FeatureLogin.LogIn(_app, _server, GameFeatureString.MultilanguageOnboarding))
             {
-                _app.Host.Run(() => bus.PublishSimple("BRITEVEX.Arena", "FaceliftArenaInitialized"));
                 _app.Host.Idle(100);
                 Assert.Empty(_app.Host.Run(() => Screen.ShownViews));
             }

@@ -54,12 +54,11 @@ namespace Game.Tests
 
         private async Task SignInAndEnterTheLobby()
         {
-            _session = await FeatureLogin.LogIn(_app, _server, GameFeatureString.MyDailyTreat);
-            var bus = _session.Resolve<IEventBusService>();
+            var bus = _app.Resolve<IEventBusService>();
             // The lobby plays the coins fly and tells when it is done.
             _coinsAnimation = bus.Subscribe<CoinsFlyAnimationSettings>("BRITEVEX.Arena:Coins", "StartCoinsAnimation",
                 _ => bus.PublishSimple("BRITEVEX.Arena:Coins", "CoinsAnimationFinished"));
-            _app.Host.Run(() => bus.PublishSimple("BRITEVEX.Arena", "ArenaReady"));
+            _session = await FeatureLogin.LogIn(_app, _server, GameFeatureString.MyDailyTreat);
         }
 
         [Fact]

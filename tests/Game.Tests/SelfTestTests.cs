@@ -55,7 +55,6 @@ namespace Game.Tests
             var backToLobby = 0;
             using var subscription = bus.SubscribeSimple(Machines, "BackToLobby", () => backToLobby++);
 
-            bus.PublishSimple("BRITEVEX.Arena", "ArenaReady");
             bus.PublishSimple("SelfTest", "StartMachineMemoryTest");
             bus.PublishSimple("BRITEVEX.Arena", "ArenaReady");
             FeatureLogin.WaitUntil(() => _launches.Count == 1);

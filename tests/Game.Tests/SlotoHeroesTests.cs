@@ -60,7 +60,6 @@ namespace Game.Tests
         private void PushTheActiveMachines()
         {
             Games.UpdateMachinesByType(new[] { new MachineModel(new MachineDto { id = 15, name = "A" }), new MachineModel(new MachineDto { id = 17, name = "B" }) }, "lobby");
-            _app.Host.Run(() => Bus.PublishSimple("BRITEVEX.Arena", "FaceliftArenaInitialized"));
             var pushed = DateTime.MinValue;
             FeatureLogin.WaitUntil(() =>
             {

@@ -135,9 +135,7 @@ namespace Game.Tests
             Assert.InRange(icon.ExpirationTime, 3590000, 3600000);
             Assert.Contains("user_id=7", _server.RequestsTo("board_games/snl/info").Last().Query);
 
-            // The lobby's arena tells the feature it is up: the feature's arena controller is made.
-            _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("BRITEVEX.Arena", "FaceliftArenaInitialized",
-                Tuple.Create(Orchestrator.RootViewContext, (IGameIconViewModelBuilder)null)));
+            // The lobby's arena, up since the sign-in, has had the feature make its arena controller.
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => _app.Resolve<ModulesOrchestrator>().GetByTag("SnakeArenaController")) != null);
         }
 

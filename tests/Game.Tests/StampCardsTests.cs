@@ -51,7 +51,7 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
-            _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.StampCards_PaymentFacelift }, GameFeatureString.StampCardMiniGame).GetAwaiter().GetResult();
+            _session = FeatureLogin.SignIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.StampCards_PaymentFacelift }, GameFeatureString.StampCardMiniGame).GetAwaiter().GetResult();
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => _app.Resolve<ModulesOrchestrator>().GetByTag("StampCardsRootController")) != null);
         }
 
@@ -179,7 +179,7 @@ namespace Game.Tests
                 "{\"itemId\":4,\"itemType\":\"REGULAR\",\"rewards\":[{\"skuId\":\"0\",\"skuData\":{\"amount\":40000}}]}]}");
             var storage = _session.Resolve<IStampMiniGamesStorage>();
 
-            _app.Host.Run(() => Bus.PublishSimple("BRITEVEX.Arena", "ArenaReady"));
+            _app.Host.Run(() => FeatureLogin.ShowLobby(_session));
 
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => storage.HasGame));
             var game = _app.Host.Run(() => storage.GetGame());

@@ -111,11 +111,7 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() =>
             {
                 if (tries++ % 20 == 0)
-                    _app.Host.Run(() =>
-                    {
-                        bus.PublishSimple("BRITEVEX.Arena", "ArenaReady");
-                        bus.Publish("BRITEVEX.Recovery", "PublishRecoverableTypes", new RecoverableTypesParams { RecoverableTypes = { "Whammy" } });
-                    });
+                    _app.Host.Run(() => bus.Publish("BRITEVEX.Recovery", "PublishRecoverableTypes", new RecoverableTypesParams { RecoverableTypes = { "Whammy" } }));
                 return _server.RequestsTo("bonusgame/game/wg-2").Count > 0;
             }, 20000);
             Assert.NotEmpty(_server.RequestsTo("bonusgame/games/Whammy"));

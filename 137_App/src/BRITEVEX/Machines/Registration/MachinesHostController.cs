@@ -1,7 +1,9 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
+using BRITEVEX.Arena;
 using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Games.API.GameIcon;
 using BRITEVEX.Games.API.Events;
 using BRITEVEX.Machine.SSFF;
 using BRITEVEX.Machines.Controllers;
@@ -24,7 +26,8 @@ namespace BRITEVEX.Machines.Registration
     /// level-up animation start with its end. A machine whose slot controller is built ("BRITEVEX.Machines:MachinesActivity"/
     /// "CompositeSlotControllerInitialized") gets its left side bar (LeftSideBarController). The host sets the screen's
     /// state as the screens would: a machine ready for its spin is MachineReady, then Machine while it is shown; a machine
-    /// that completes is MachineClosed, then Lobby unless the next game loads.
+    /// that completes is MachineClosed, then the lobby (ArenaLobby) unless the next game loads; a machine opened from the
+    /// lobby stops the lobby's arena.
     /// </summary>
     public class MachinesHostController : ControllerBase
     {
@@ -33,6 +36,7 @@ namespace BRITEVEX.Machines.Registration
         private readonly IEventBusService _eventBusService;
         private readonly IControllerFactory _controllerFactory;
         private readonly ObservableViewContext _screen;
+        private readonly IGameIconViewModelBuilder _icons;
         private IDisposable _subscription;
         private IDisposable _readySubscription;
         private IDisposable _topPanelSubscription;
@@ -40,11 +44,13 @@ namespace BRITEVEX.Machines.Registration
         private IDisposable _leftSideBarSubscription;
         private SlotRootController _slot;
 
-        public MachinesHostController(IEventBusService eventBusService, IControllerFactory controllerFactory, ObservableViewContext screen)
+        public MachinesHostController(IEventBusService eventBusService, IControllerFactory controllerFactory, ObservableViewContext screen,
+            IGameIconViewModelBuilder icons)
         {
             _eventBusService = eventBusService;
             _controllerFactory = controllerFactory;
             _screen = screen;
+            _icons = icons;
         }
 
         /// <summary>The machine that runs now; null in the lobby.</summary>
@@ -77,8 +83,10 @@ namespace BRITEVEX.Machines.Registration
 
         private void OnSwitchGame(SwitchGameEvent e)
         {
-            if (_slot == null)
-                Launch(e);
+            if (_slot != null)
+                return;
+            ArenaLobby.Stop(_eventBusService);
+            Launch(e);
         }
 
         private void Launch(SwitchGameEvent e)
@@ -107,7 +115,7 @@ namespace BRITEVEX.Machines.Registration
             if (result is SwitchToGameResult switchResult && _slot == null && !IsDisposed)
                 Launch(switchResult.Event);
             else if (_slot == null && !IsDisposed)
-                _screen.ViewContextApplicationState = ApplicationState.Lobby;
+                ArenaLobby.Show(_eventBusService, _screen, ViewContext, _icons);
             return Task.CompletedTask;
         }
 
