@@ -106,6 +106,19 @@ namespace Game.Tests
             Assert.NotSame(machine, LoadMachine15());
         }
 
+        /// <summary>A machine opened from inside another (the profile's OpenMachineCommand) goes back to the lobby first, and
+        /// is launched once the lobby shown again has its arena ready.</summary>
+        [Fact]
+        public void AMachineOpenedFromInsideAMachineLaunchesOnceTheLobbyIsReadyAgain()
+        {
+            Start();
+            var first = LoadMachine15();
+            var command = _session.Resolve<BRITEVEX.PlayerProfile.Command.OpenMachineCommand>();
+            var second = Machine15.Load(_app, _server, _session,
+                launch: g => command.Execute(new BRITEVEX.Games.API.GameIcon.GameIconViewModel { GameModel = g }));
+            Assert.NotSame(first, second);
+        }
+
         [Fact]
         public void AMegaWinShowsItsPopupAndThePostWinPopupsAndIsCredited()
         {

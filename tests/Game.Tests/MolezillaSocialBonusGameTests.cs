@@ -47,7 +47,12 @@ namespace Game.Tests
             var finished = new List<object>();
             using var subscription = bus.Subscribe<IDictionary<string, object>>("BRITEVEX.SocialBonus", "SocialBonusFinish",
                 d => finished.Add(d["SocialBonusId"]));
-            _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:SlotActivities", "SlotReady", 492));
+            // The machine's slot is up and shown, as the machines host sets the screen once it is ready.
+            _app.Host.Run(() =>
+            {
+                _app.Resolve<SF.Common.View.Communication.ObservableViewContext>().ViewContextApplicationState = SF.Common.GameState.ApplicationState.Slot;
+                bus.Publish("BRITEVEX.Machines:SlotActivities", "SlotReady", 492);
+            });
 
             // Round 0: the player's watermelon hits the mole (x1 -> x2), the bots' tomatoes cost them a heart.
             Step(me, 0, "{\"roundId\":0,\"level\":0,\"startLevel\":true,\"moleHealth\":9,\"moleHealthDiff\":1,\"moleHealthMax\":10," +

@@ -27,7 +27,8 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
             _app.Resolve<DynamicConfigStore>().Set("stage_data:recovery_service_path", _server.BaseUrl + "recovery/");
-            _session = FeatureLogin.LogIn(_app, _server).GetAwaiter().GetResult();
+            // Before the lobby, whose features ask for the recovery themselves.
+            _session = FeatureLogin.SignIn(_app, _server, BRITEVEX.Contracts.Session.LoginMode.Standalone, new BRITEVEX.Segmentation.API.GameFeature[0]).GetAwaiter().GetResult();
         }
 
         [Fact]

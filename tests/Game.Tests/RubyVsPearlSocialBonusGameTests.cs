@@ -49,7 +49,12 @@ namespace Game.Tests
             var finished = new List<object>();
             using var subscription = bus.Subscribe<IDictionary<string, object>>("BRITEVEX.SocialBonus", "SocialBonusFinish",
                 d => finished.Add(d["SocialBonusId"]));
-            _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:SlotActivities", "SlotReady", 488));
+            // The machine's slot is up and shown, as the machines host sets the screen once it is ready.
+            _app.Host.Run(() =>
+            {
+                _app.Resolve<SF.Common.View.Communication.ObservableViewContext>().ViewContextApplicationState = SF.Common.GameState.ApplicationState.Slot;
+                bus.Publish("BRITEVEX.Machines:SlotActivities", "SlotReady", 488);
+            });
 
             Step(me, 0, Spin(me, 0), false);
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => TextOf("txt_spins")) == "1", 30000);

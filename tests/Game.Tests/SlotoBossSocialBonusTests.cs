@@ -50,7 +50,12 @@ namespace Game.Tests
             using var finish = bus.Subscribe<IDictionary<string, object>>("BRITEVEX.SocialBonus", "SocialBonusFinish",
                 d => finished.Add((d["SocialBonusId"], TextOf("summary_pop_up"))));
             _server.Store("state/valuesByName", "{\"amount\":25000}");
-            _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:SlotActivities", "SlotReady", 515));
+            // The machine's slot is up and shown, as the machines host sets the screen once it is ready.
+            _app.Host.Run(() =>
+            {
+                _app.Resolve<SF.Common.View.Communication.ObservableViewContext>().ViewContextApplicationState = SF.Common.GameState.ApplicationState.Slot;
+                bus.Publish("BRITEVEX.Machines:SlotActivities", "SlotReady", 515);
+            });
 
             // Level 1 starts with the player to pick first: the machine's prize pool and the multipliers are laid out, the
             // picker's timer counts the step's ten seconds down and the closed vaults can be tapped.

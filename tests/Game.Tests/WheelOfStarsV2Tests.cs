@@ -68,9 +68,13 @@ namespace Game.Tests
             _app.Resolve<DynamicConfigStore>().Set("stage_data:pachinko_service_path", _server.BaseUrl + "pachinko/");
         }
 
+        /// <summary>Whether the test signs in before the lobby is shown (FeatureLogin.SignIn).</summary>
+        private bool _beforeTheLobby;
+
         private async Task SignIn(bool featureOn = true, params GameFeature[] segments) =>
             _session = featureOn
-                ? await FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, segments, GameFeatureString.WheelOfStarsV2)
+                ? await (_beforeTheLobby ? FeatureLogin.SignIn(_app, _server, LoginMode.Standalone, segments, GameFeatureString.WheelOfStarsV2)
+                    : FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, segments, GameFeatureString.WheelOfStarsV2))
                 : await FeatureLogin.LogIn(_app, _server);
 
         private Task<object> Send(string name, object context) =>
@@ -132,15 +136,15 @@ namespace Game.Tests
         public async Task Unfinished_wheels_are_asked_for_once_recovery_lists_them_and_the_arena_has_loaded()
         {
             _server.Store("wos/collectionGames", "[]");
+            _beforeTheLobby = true;
             await SignIn();
-            var screen = _app.Resolve<ObservableViewContext>();
 
             _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("BRITEVEX.Recovery", "PublishRecoverableTypes",
                 new RecoverableTypesParams { RecoverableTypes = new List<string> { "WoS" } }));
             _app.Host.Idle(200);
             Assert.Empty(_server.RequestsTo("wos/collectionGames"));
 
-            _app.Host.Run(() => screen.ViewContextApplicationState = ApplicationState.ArenaLoaded);
+            _app.Host.Run(() => FeatureLogin.ShowLobby(_session));
             FeatureLogin.WaitUntil(() => _server.RequestsTo("wos/collectionGames").Any());
             Assert.Contains("session_id=s-1", _server.RequestsTo("wos/collectionGames").Single().Query);
         }
@@ -268,6 +272,8 @@ namespace Game.Tests
         [Fact]
         public async Task A_balinko_prize_is_played_on_its_pachinko_board_once_a_machine_is_open()
         {
+            // Won before the lobby's arena is ready (its arena controller, on which it would play in the lobby, is not in the tree).
+            _beforeTheLobby = true;
             _server.Store("wos/collect", "{\"rewardId\":\"r-1\",\"bonusIds\":[]}");
             var win = await PlayRound(",{\"skuId\":\"Balinko\",\"skuData\":{\"boardId\":\"b-7\"}}", GameFeature.Pachinko, GameFeature.PachinkoEnabled);
             var orchestrator = _session.Resolve<ModulesOrchestrator>();
