@@ -61,7 +61,7 @@ namespace Game.Tests
             _app.Resolve<DynamicConfigStore>().Set("stage_data:collectibles_server_path", _server.BaseUrl + "collectibles/");
             _app.Resolve<DynamicConfigStore>().Set("collectibles:triggers_assets_id", "crs");
             _server.Store("assets", Assets);
-            _session = FeatureLogin.LogIn(_app, _server, BRITEVEX.Contracts.Session.LoginMode.Standalone, new[] { GameFeature.FtrTutorial },
+            _session = FeatureLogin.SignIn(_app, _server, BRITEVEX.Contracts.Session.LoginMode.Standalone, new[] { GameFeature.FtrTutorial },
                 GameFeatureString.SlotoCardsV2, GameFeatureString.ClansAlbumMilestoneSetCompletion, GameFeatureString.SlotoShowMiniGame,
                 GameFeatureString.AlbumRecompletion).GetAwaiter().GetResult();
         }

@@ -66,7 +66,7 @@ namespace Game.Tests
         /// <summary>Signs in with the trophies and the machines' widgets panel.</summary>
         private ILifetimeScope LogIn(params GameFeature[] more)
         {
-            var session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone,
+            var session = FeatureLogin.SignIn(_app, _server, LoginMode.Standalone,
                 new[] { GameFeature.InAppWidgets, GameFeature.Widgets }.Concat(more).ToArray(), GameFeatureString.Trophies).GetAwaiter().GetResult();
             _app.Resolve<IGamesProvider>().GamesRepository.UpdateMachinesByType(new[] { new MachineModel(new MachineDto { id = 42, name = "Machine 42" }) }, "slots");
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => _app.Resolve<ModulesOrchestrator>().GetByTag("WidgetActivationController")) != null);
