@@ -107,7 +107,7 @@ namespace Game.Tests
         }
 
         /// <summary>A machine opened from inside another (the profile's OpenMachineCommand) goes back to the lobby first, and
-        /// is launched once the lobby shown again has its arena ready.</summary>
+        /// is launched once the lobby shown again has its arena ready; from the lobby, it launches there.</summary>
         [Fact]
         public void AMachineOpenedFromInsideAMachineLaunchesOnceTheLobbyIsReadyAgain()
         {
@@ -117,6 +117,11 @@ namespace Game.Tests
             var second = Machine15.Load(_app, _server, _session,
                 launch: g => command.Execute(new BRITEVEX.Games.API.GameIcon.GameIconViewModel { GameModel = g }));
             Assert.NotSame(first, second);
+            // Back in the lobby, the next machine it opens launches from there.
+            _app.Host.Run(() => _bus.PublishSimple("BRITEVEX.Machines:MachinesActivity", "BackToLobby"));
+            FeatureLogin.WaitUntil(() => _session.Resolve<BRITEVEX.Contracts.GameState.IApplicationStateHolder>().ApplicationState == SF.Common.GameState.ApplicationState.Lobby);
+            Assert.NotSame(second, Machine15.Load(_app, _server, _session,
+                launch: g => command.Execute(new BRITEVEX.Games.API.GameIcon.GameIconViewModel { GameModel = g })));
         }
 
         [Fact]

@@ -113,6 +113,8 @@ namespace Game.Tests
             });
             Assert.Single(_server.RequestsTo("mega_bonus/spin"));
 
+            var resultPanel = new System.Collections.Concurrent.ConcurrentQueue<string>();
+            _app.Host.Run(() => FeatureLogin.Find<MegaBonusScreen>(Root)._txtBtn.StateMachine.EventPosted += e => resultPanel.Enqueue(e.Name));
             _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(Root, "MoreCoinsBtn").Tap());
             MegaBonusFriendsPermissionsPopup popup = null;
             FeatureLogin.WaitUntil(() => (popup = _app.Host.Run(() => FeatureLogin.Find<MegaBonusFriendsPermissionsPopup>(Root))) != null);
@@ -121,6 +123,8 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _session.Resolve<SocialNetwork.Permissions.IPermissionsManager>()
                 .HasPermissionAsync(SocialNetwork.Permissions.Permission.Friends).GetAwaiter().GetResult());
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<MegaBonusFriendsPermissionsPopup>(Root)) == null);
+            // The result panel is shown again with the friends' bonus once the permission is read back.
+            FeatureLogin.WaitUntil(() => resultPanel.Contains("FriendsBonusText"));
         }
 
         [Fact]

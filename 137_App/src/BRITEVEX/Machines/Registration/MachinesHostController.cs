@@ -3,6 +3,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using BRITEVEX.Arena;
 using BRITEVEX.AutofacExtensions.Factories;
+using BRITEVEX.Contracts.GameState;
 using BRITEVEX.Games.API.GameIcon;
 using BRITEVEX.Games.API.Events;
 using BRITEVEX.Machine.SSFF;
@@ -26,7 +27,7 @@ namespace BRITEVEX.Machines.Registration
     /// level-up animation start with its end. A machine whose slot controller is built ("BRITEVEX.Machines:MachinesActivity"/
     /// "CompositeSlotControllerInitialized") gets its left side bar (LeftSideBarController). The host sets the screen's
     /// state as the screens would: a machine ready for its spin is MachineReady, then Machine while it is shown; a machine
-    /// that completes is MachineClosed, then the lobby (ArenaLobby) unless the next game loads; a machine opened from the
+    /// that completes is MachineClosed, then the lobby (ArenaLobby, and the app's state the slot set) unless the next game loads; a machine opened from the
     /// lobby stops the lobby's arena.
     /// </summary>
     public class MachinesHostController : ControllerBase
@@ -37,6 +38,7 @@ namespace BRITEVEX.Machines.Registration
         private readonly IControllerFactory _controllerFactory;
         private readonly ObservableViewContext _screen;
         private readonly IGameIconViewModelBuilder _icons;
+        private readonly IApplicationStateHolder _applicationState;
         private IDisposable _subscription;
         private IDisposable _readySubscription;
         private IDisposable _topPanelSubscription;
@@ -45,12 +47,13 @@ namespace BRITEVEX.Machines.Registration
         private SlotRootController _slot;
 
         public MachinesHostController(IEventBusService eventBusService, IControllerFactory controllerFactory, ObservableViewContext screen,
-            IGameIconViewModelBuilder icons)
+            IGameIconViewModelBuilder icons, IApplicationStateHolder applicationState)
         {
             _eventBusService = eventBusService;
             _controllerFactory = controllerFactory;
             _screen = screen;
             _icons = icons;
+            _applicationState = applicationState;
         }
 
         /// <summary>The machine that runs now; null in the lobby.</summary>
@@ -115,7 +118,11 @@ namespace BRITEVEX.Machines.Registration
             if (result is SwitchToGameResult switchResult && _slot == null && !IsDisposed)
                 Launch(switchResult.Event);
             else if (_slot == null && !IsDisposed)
+            {
+                // The slot set the app's state in its start; back in the lobby it is the lobby's again.
+                _applicationState.ApplicationState = ApplicationState.Lobby;
                 ArenaLobby.Show(_eventBusService, _screen, ViewContext, _icons);
+            }
             return Task.CompletedTask;
         }
 
