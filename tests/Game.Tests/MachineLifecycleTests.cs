@@ -106,6 +106,24 @@ namespace Game.Tests
             Assert.NotSame(machine, LoadMachine15());
         }
 
+        /// <summary>A machine opened from inside another (the profile's OpenMachineCommand) goes back to the lobby first, and
+        /// is launched once the lobby shown again has its arena ready; from the lobby, it launches there.</summary>
+        [Fact]
+        public void AMachineOpenedFromInsideAMachineLaunchesOnceTheLobbyIsReadyAgain()
+        {
+            Start();
+            var first = LoadMachine15();
+            var command = _session.Resolve<BRITEVEX.PlayerProfile.Command.OpenMachineCommand>();
+            var second = Machine15.Load(_app, _server, _session,
+                launch: g => command.Execute(new BRITEVEX.Games.API.GameIcon.GameIconViewModel { GameModel = g }));
+            Assert.NotSame(first, second);
+            // Back in the lobby, the next machine it opens launches from there.
+            _app.Host.Run(() => _bus.PublishSimple("BRITEVEX.Machines:MachinesActivity", "BackToLobby"));
+            FeatureLogin.WaitUntil(() => _session.Resolve<BRITEVEX.Contracts.GameState.IApplicationStateHolder>().ApplicationState == SF.Common.GameState.ApplicationState.Lobby);
+            Assert.NotSame(second, Machine15.Load(_app, _server, _session,
+                launch: g => command.Execute(new BRITEVEX.Games.API.GameIcon.GameIconViewModel { GameModel = g })));
+        }
+
         [Fact]
         public void AMegaWinShowsItsPopupAndThePostWinPopupsAndIsCredited()
         {
