@@ -270,9 +270,22 @@ namespace Game.Tests
         }
 
         [Fact]
+        public async Task A_balinko_prize_won_in_the_lobby_is_played_on_the_arena()
+        {
+            _server.Store("wos/collect", "{\"rewardId\":\"r-1\",\"bonusIds\":[]}");
+            var win = await PlayRound(",{\"skuId\":\"Balinko\",\"skuData\":{\"boardId\":\"b-7\"}}", GameFeature.Pachinko, GameFeature.PachinkoEnabled);
+            var orchestrator = _session.Resolve<ModulesOrchestrator>();
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => orchestrator.GetByTag("PachinkoRootController")) != null);
+
+            _app.Host.Run(() => win._collectBtn.Tap());
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("pachinko/start").Any());
+            Assert.Contains("boardId=b-7", _server.RequestsTo("pachinko/start").Single().Body + _server.RequestsTo("pachinko/start").Single().Query);
+        }
+
+        [Fact]
         public async Task A_balinko_prize_is_played_on_its_pachinko_board_once_a_machine_is_open()
         {
-            // Won before the lobby's arena is ready (its arena controller, on which it would play in the lobby, is not in the tree).
+            // Won before the lobby's arena is ready (in the lobby it is played on the arena's controller).
             _beforeTheLobby = true;
             _server.Store("wos/collect", "{\"rewardId\":\"r-1\",\"bonusIds\":[]}");
             var win = await PlayRound(",{\"skuId\":\"Balinko\",\"skuData\":{\"boardId\":\"b-7\"}}", GameFeature.Pachinko, GameFeature.PachinkoEnabled);

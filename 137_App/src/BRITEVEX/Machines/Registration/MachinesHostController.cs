@@ -8,6 +8,7 @@ using BRITEVEX.Games.API.GameIcon;
 using BRITEVEX.Games.API.Events;
 using BRITEVEX.Machine.SSFF;
 using BRITEVEX.Machines.Controllers;
+using BRITEVEX.Orchestrator.Registration;
 using EventBus;
 using EventBus.Extensions;
 using SF.Common.Controllers.Infra;
@@ -34,11 +35,13 @@ namespace BRITEVEX.Machines.Registration
     {
         private static readonly Logger Log = LogManager.Default.GetLogger(nameof(MachinesHostController));
 
+        private const string ArenaControllerTag = "ArenaController";
         private readonly IEventBusService _eventBusService;
         private readonly IControllerFactory _controllerFactory;
         private readonly ObservableViewContext _screen;
         private readonly IGameIconViewModelBuilder _icons;
         private readonly IApplicationStateHolder _applicationState;
+        private readonly ModulesOrchestrator _modulesOrchestrator;
         private IDisposable _subscription;
         private IDisposable _readySubscription;
         private IDisposable _topPanelSubscription;
@@ -47,13 +50,14 @@ namespace BRITEVEX.Machines.Registration
         private SlotRootController _slot;
 
         public MachinesHostController(IEventBusService eventBusService, IControllerFactory controllerFactory, ObservableViewContext screen,
-            IGameIconViewModelBuilder icons, IApplicationStateHolder applicationState)
+            IGameIconViewModelBuilder icons, IApplicationStateHolder applicationState, ModulesOrchestrator modulesOrchestrator)
         {
             _eventBusService = eventBusService;
             _controllerFactory = controllerFactory;
             _screen = screen;
             _icons = icons;
             _applicationState = applicationState;
+            _modulesOrchestrator = modulesOrchestrator;
         }
 
         /// <summary>The machine that runs now; null in the lobby.</summary>
@@ -61,6 +65,9 @@ namespace BRITEVEX.Machines.Registration
 
         protected override void OnInitialize()
         {
+            // The host stands on the arena's root: what the features play in the lobby (125/Pachinko's board, the jackpot's
+            // restore) is added under the arena's controller.
+            _modulesOrchestrator.BindControllerToTag(this, ArenaControllerTag);
             _subscription = _eventBusService.Subscribe<SwitchGameEvent>("BRITEVEX.Shared:Games", "SwitchGame", OnSwitchGame);
             _topPanelSubscription = _eventBusService.SubscribeSimple("StartStopSlot", "InitTopPanel", InitTopPanel);
             _levelUpSubscription = _eventBusService.SubscribeSimple("StartStopSlot", "TopPanelShowLevelUpAnimationStart",
@@ -133,6 +140,7 @@ namespace BRITEVEX.Machines.Registration
             _levelUpSubscription?.Dispose();
             _leftSideBarSubscription?.Dispose();
             _readySubscription?.Dispose();
+            _modulesOrchestrator.UnbindFromTag(ArenaControllerTag);
         }
     }
 }
