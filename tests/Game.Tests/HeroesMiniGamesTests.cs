@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Autofac;
+using BRITEVEX.Contracts.Balance;
 using BRITEVEX.HeroesMiniGames.Model;
 using BRITEVEX.HeroesMiniGames.Service;
 using BRITEVEX.HeroesMiniGames.UI;
@@ -24,7 +25,8 @@ namespace Game.Tests
     /// 125's HeroesMiniGames in the signed-in program of a player with the standalone hero mini-games: a lion game the
     /// server holds is restored with its hero, then played through the mini-game server by type and guid: its wedges and
     /// timer previewed, the wedge reached sent, its coins and gems given back; a wolf game the server pushes is shown
-    /// by the feature's root controller with its three baskets, and the basket the player picks is played there.
+    /// by the feature's root controller with its three baskets, and the basket the player picks is played there; a lion
+    /// game the server pushes is played by taps to the wedge they reach, its coins collected.
     /// </summary>
     [Collection("App")]
     public sealed class HeroesMiniGamesTests : IDisposable
@@ -94,6 +96,38 @@ namespace Game.Tests
             _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(view, "CloseBtn").Tap());
             FeatureLogin.WaitUntil(() => _app.Host.Run(() =>
                 FeatureLogin.Find<HeroesOneOfThreeMiniGameView>(_app.Resolve<IObservableViewContext>().ViewContext.View)) == null);
+        }
+
+        [Fact]
+        public void APushedLionGameIsPlayedByTapsToTheWedgeReachedAndItsCoinsCollected()
+        {
+            // The preview: a two-second round whose wedges are reached at 0, 3 and 50 hits; the play of wedge 3 wins 700 coins.
+            _server.Store("client/game/lion_mini_game/l1", "{\"gameId\":\"l1\",\"info\":{\"level\":1,\"duration\":2000},\"wedges\":[{\"wedgeId\":0},{\"wedgeId\":3},{\"wedgeId\":50}]}");
+            _server.Store("client/game/lion_mini_game/l1/3", "{\"wedgeId\":3,\"info\":{\"coinsAmount\":700},\"rewards\":[{\"info\":{\"skuId\":0,\"skuValue\":700}}]}");
+            var balance = _session.Resolve<IBalance>();
+            var before = _app.Host.Run(() => balance.RealBalance);
+            _app.Host.Run(() => _session.Resolve<IEventBusService>().PublishSimple("BRITEVEX.Arena", "ArenaReady"));
+
+            _server.Push("messaging", "{\"id\":\"m2\",\"type\":\"minigame.gameCreatedForUser\",\"payload\":{\"gameId\":\"l1\",\"type\":\"lion_mini_game\",\"info\":{\"HeroId\":1,\"HeroLevel\":1}}}");
+            HeroesClickForRewardMiniGameView view = null;
+            FeatureLogin.WaitUntil(() => (view = _app.Host.Run(() =>
+                FeatureLogin.Find<HeroesClickForRewardMiniGameView>(_app.Resolve<IObservableViewContext>().ViewContext.View))) != null);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => view._timerTxt?.TextRenderer.Text == "00:02"));
+            // Play, then the intro's end (its scene's "TransitionEnd") starts the round's timer; three hits reach wedge 3.
+            _app.Host.Run(() =>
+            {
+                view._playBtn.Tap();
+                SceneEvents.Raise(view._transitionEnd, "TransitionEnd");
+                for (var i = 0; i < 3; i++)
+                    view._hitBtn.Tap();
+            });
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => view._winCoins.Text == "700"));
+            Assert.Equal("POST", _server.RequestsTo("client/game/lion_mini_game/l1/3").Single().Method);
+            _app.Host.Run(() => view._collectBtn.Tap());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() =>
+                FeatureLogin.Find<HeroesClickForRewardMiniGameView>(_app.Resolve<IObservableViewContext>().ViewContext.View)) == null);
+            Assert.Equal(before + 700, _app.Host.Run(() => balance.RealBalance));
         }
 
         public void Dispose()

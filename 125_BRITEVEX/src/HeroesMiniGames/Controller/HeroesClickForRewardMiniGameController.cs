@@ -248,7 +248,8 @@ namespace BRITEVEX.HeroesMiniGames.Controller
             return _commandFactory.Get<IShowCoinsFlyFixedAnimationCommand>()
                 .Execute(new CoinsFlyFixedAnimationParameters(
                     coinsAnimationContainer: node,
-                    coinsDecreaseDelta: delta));
+                    coinsDecreaseDelta: delta,
+                    coinsRealBalance: _balance.RealBalance));
         }
 
         /// <summary>
