@@ -11,6 +11,7 @@ using BRITEVEX.HeroesMiniGames.Service;
 using BRITEVEX.HeroesMiniGames.UI;
 using BRITEVEX.Segmentation.API;
 using EventBus;
+using EventBus.Events.Data;
 using EventBus.Extensions;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
@@ -25,8 +26,8 @@ namespace Game.Tests
     /// 125's HeroesMiniGames in the signed-in program of a player with the standalone hero mini-games: a lion game the
     /// server holds is restored with its hero, then played through the mini-game server by type and guid: its wedges and
     /// timer previewed, the wedge reached sent, its coins and gems given back; a wolf game the server pushes is shown
-    /// by the feature's root controller with its three baskets, and the basket the player picks is played there; a lion
-    /// game the server pushes is played by taps to the wedge they reach, its coins collected.
+    /// by the feature's root controller with its three baskets, and the basket the player picks opens with the pack the
+    /// server's play gave; a lion game the server pushes is played by taps to the wedge they reach, its coins collected.
     /// </summary>
     [Collection("App")]
     public sealed class HeroesMiniGamesTests : IDisposable
@@ -71,13 +72,17 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void APushedWolfGameShowsItsBasketsAndThePickedOneIsPlayedAtTheServer()
+        public void APushedWolfGameShowsItsBasketsAndThePickedOneOpensWithThePackTheServerGave()
         {
             // The preview (GET) of the game's three baskets, each a card pack; the pick (POST, same path) wins wedge 2.
             _server.Enqueue("client/game/wolf_mini_game/w1", 200, "{\"gameId\":\"w1\",\"info\":{\"level\":1},\"wedges\":[" +
                 string.Join(",", new[] { 1, 2, 3 }.Select(w => $"{{\"wedgeId\":{w},\"rewards\":[{{\"info\":{{\"skuValue\":{100 + w}}}}}]}}")) + "]}");
             _server.Store("client/game/wolf_mini_game/w1", "{\"wedgeId\":2,\"rewards\":[{\"info\":{\"skuValue\":102}}]}");
-            _app.Host.Run(() => _session.Resolve<IEventBusService>().PublishSimple("BRITEVEX.Arena", "ArenaReady"));
+            var bus = _session.Resolve<IEventBusService>();
+            // The cards feature (not in the tree) answers for the packs: pack 10N holds one gold card of N stars.
+            using var cards = bus.SubscribeRequest<PacksAsked, PacksInfo>("BRITEVEX.Shared.Collectibles", "GetPackagesInfo",
+                (asked, cts) => Task.FromResult(new PacksInfo { Ids = asked.Ids }));
+            _app.Host.Run(() => bus.PublishSimple("BRITEVEX.Arena", "ArenaReady"));
 
             _server.Push("messaging", "{\"id\":\"m1\",\"type\":\"minigame.gameCreatedForUser\",\"payload\":{\"gameId\":\"w1\",\"type\":\"wolf_mini_game\",\"info\":{}}}");
             HeroesOneOfThreeMiniGameView view = null;
@@ -87,12 +92,17 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() =>
             {
                 _app.Host.Run(() => SceneEvents.Raise(FeatureLogin.Find<ControlNode>(view, "wolfMiniGame"), "CloseIntro"));
-                _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(view, "item_1").Tap());
+                _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(view, "item_0").Tap());
                 _app.Host.Idle(200);
                 return _server.RequestsTo("client/game/wolf_mini_game/w1").Any(r => r.Method == "POST");
             });
 
             Assert.Equal(new[] { "GET", "POST" }, _server.RequestsTo("client/game/wolf_mini_game/w1").Select(r => r.Method));
+            // The picked basket opens with the answer's pack (2 stars), the two others with the preview's other packs.
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<SlotoCardView>(view._cardPlaceholder_2)) != null);
+            Assert.Equal(new[] { "showGold showStarsTwo", "showGold showStarsOne", "showGold showStarsThree" }, _app.Host.Run(() =>
+                new[] { view._cardPlaceholder_0, view._cardPlaceholder_1, view._cardPlaceholder_2 }.Select(p => FeatureLogin.Find<SlotoCardView>(p))
+                    .Select(c => c._cardType.StateMachine.ActiveState.Id + " " + c._stars.StateMachine.ActiveState.Id).ToArray()));
             _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(view, "CloseBtn").Tap());
             FeatureLogin.WaitUntil(() => _app.Host.Run(() =>
                 FeatureLogin.Find<HeroesOneOfThreeMiniGameView>(_app.Resolve<IObservableViewContext>().ViewContext.View)) == null);
@@ -128,6 +138,28 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _app.Host.Run(() =>
                 FeatureLogin.Find<HeroesClickForRewardMiniGameView>(_app.Resolve<IObservableViewContext>().ViewContext.View)) == null);
             Assert.Equal(before + 700, _app.Host.Run(() => balance.RealBalance));
+        }
+
+        private sealed class PacksAsked : IFastDeserializable
+        {
+            public string[] Ids;
+
+            public void Deserialize(IDictionary<string, object> data) =>
+                Ids = ((IEnumerable<IDictionary<string, object>>)data["Packages"]).Select(p => (string)p["PackageId"]).ToArray();
+        }
+
+        private sealed class PacksInfo : IFastSerializable
+        {
+            public string[] Ids;
+
+            public IDictionary<string, object> Serialize() => new Dictionary<string, object>
+            {
+                ["SlotoCardsInfo"] = Ids.Select(id => (IDictionary<string, object>)new Dictionary<string, object>
+                {
+                    ["PackageId"] = id, ["Rareness"] = int.Parse(id) - 100, ["Count"] = 1, ["CardTypes"] = new IDictionary<string, object>[]
+                        { new Dictionary<string, object> { ["Type"] = "Gold", ["Rareness"] = int.Parse(id) - 100 } }
+                }).ToArray()
+            };
         }
 
         public void Dispose()
