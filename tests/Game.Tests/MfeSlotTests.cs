@@ -6,7 +6,7 @@ using Autofac;
 using BRITEVEX.CommonViews.Popups;
 using BRITEVEX.Games.API.Games;
 using BRITEVEX.MfeSlot.Contracts;
-using BRITEVEX.MfeSlot.UI;
+using BRITEVEX.Machines.Slots.Games.Common.FreeSpinsPopups;
 using Core.Storage;
 using EventBus;
 using EventBus.Events.Data;
@@ -22,8 +22,8 @@ namespace Game.Tests
     /// <summary>
     /// 065's MFE slot in the signed-in program: an offer pushed on "MFE" runs one flow (the machine fetched into the "mfe"
     /// games, its resources downloaded, the orchestrator asked whether it may be played, and launched when it may); a launched offer waits for a
-    /// "MfeSlotTryStart"; a bonus's collect request is answered by how its flow ends (interrupted: not collected); the end of a spin session is
-    /// reported and a close request ends the flow.
+    /// "MfeSlotTryStart"; a bonus's collect request is answered by how its flow ends (interrupted: not collected); the launched machine's end of
+    /// a spin session (13488's last free-spins round) is reported and a close request ends the flow.
     /// </summary>
     [Collection("App")]
     public sealed class MfeSlotTests : IDisposable
@@ -42,6 +42,15 @@ namespace Game.Tests
         public MfeSlotTests()
         {
             FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.MfeSlot", "BRITEVEX.CommonViews.Popups");
+            // Machine 13488's content: its scene's nodes its components look up, its icons', sounds', free-spins popups' and fly icon's scenes.
+            Machine15.WriteContent(_root, 13488, "\nwelcome_sound\nanimStates\ninfo/btn_info:ButtonNode\nreels_free_spin\nreels_spin\nicons_holder_0/slot_start_0\nicons_holder_0/slot_end_0" +
+                "\nfs_indicator/fs_ramaining\nfs_indicator/fs_counter:Monosyne.Scene.V3.BitmapTextNode");
+            foreach (var scene in new[] { "icons/icons", "sounds/sounds", "sounds/background/scene", "popups/freespins/start/scene", "popups/freespins/lose/scene", "flyicon/scene" })
+            {
+                var file = Path.Combine(_root, "game13488/slot", scene + ".object");
+                Directory.CreateDirectory(Path.GetDirectoryName(file));
+                File.WriteAllText(file, "");
+            }
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
@@ -118,27 +127,34 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheEndOfASpinSessionIsReportedAndACloseRequestEndsTheFlow()
+        public void TheLastFreeSpinOfALaunchedMachineEndsItsSessionAndACloseRequestEndsTheFlow()
         {
-            StoreMachine(44);
-            _server.Store(StatusPath, "{\"BetValue\":0,\"SlotStatus\":\"OK\"}");
-            _server.Push("messaging", Offer(44, "g-4", "READY"));
-            WaitForDownloadPopup();
+            // Machine 13488 (whose session ends with its last free-spins round) offered, downloaded, allowed and launched.
+            _app.Resolve<DynamicConfig.DynamicConfigStore>().Set("stage_data:video_slots_service_path", _server.BaseUrl + "slots/");
+            _server.Store("user_messages/trigger", "{\"messages\":[]}");
+            _server.Store("mfe/13488", "{\"id\":13488,\"name\":\"Fireflies\",\"resourceId\":13488,\"resourceVersion\":\"1\",\"isV3\":true}");
+            Downloaded(13488);
+            _server.Store(StatusPath, "{\"BetValue\":0,\"SlotStatus\":\"CanPlay\"}");
+            Machine15.Load(_app, _server, _session, id: 13488, launch: _ => _server.Push("messaging", Offer(13488, "g-4", "READY")));
 
-            _app.Host.Run(() => _bus.PublishSimple("BRITEVEX.MfeSlot", "MfeSpinSessionComplete"));
-            FeatureLogin.WaitUntil(() => _server.RequestsTo(StatusPath).Count == 1);
-            Assert.Contains("\"slotStatus\":\"SpinningFinished\"", _server.RequestsTo(StatusPath)[0].Body);
-            Assert.Contains("\"guid\":\"g-4\"", _server.RequestsTo(StatusPath)[0].Body);
+            // A spin that grants one free spin (its start popup closed), then that free spin, the last.
+            foreach (var result in new[] { "\"scatter\":true,\"scatterType\":\"FREE_SPINS\",\"freeSpins\":1", "\"freeSpins\":0" })
+                _server.Enqueue("slots/spin", 200, "{\"spinResult\":{\"viewReels\":[[5,1,5],[6,2,6],[7,3,7],[8,4,8],[9,5,9]],\"totalBet\":100,\"winAmount\":0,\"linesCount\":20," +
+                    "\"winLines\":[],\"features\":[],\"featureStates\":[],\"totalFreeSpins\":1," + result + "},\"features\":{\"jackpot\":{}}," +
+                    "\"GameResponseDto\":{\"BetInfoDto\":{\"TotalBet\":100}},\"userStatus\":{\"balanceInCoins\":900}}");
+            var screen = ((SF.Common.View.ViewContext)_session.Resolve<BRITEVEX.Orchestrator.Registration.IModulesOrchestrator>().RootViewContext).View;
+            _app.Host.Run(() => _bus.Publish("BRITEVEX.Machines:SlotActivities", "DoSpin", false));
+            StartFreeSpinsPopup start = null;
+            FeatureLogin.WaitUntil(() => (start = _app.Host.Run(() => FeatureLogin.Find<StartFreeSpinsPopup>(screen))) != null, 30000);
+            _app.Host.Run(() => start.BackButton());
+
+            // The machine's end-session component reports it; the flow tells the orchestrator.
+            FeatureLogin.WaitUntil(() => _server.RequestsTo(StatusPath).Count == 2, 30000);
+            Assert.Contains("\"slotStatus\":\"SpinningFinished\"", _server.RequestsTo(StatusPath)[1].Body);
+            Assert.Contains("\"guid\":\"g-4\"", _server.RequestsTo(StatusPath)[1].Body);
 
             _app.Host.Run(() => _bus.PublishSimple("BRITEVEX.MfeSlot", "MfeSlotCloseRequest"));
             FeatureLogin.WaitUntil(() => _flowsCompleted == 1);
-        }
-
-        private MfeSlotDownloadPopup WaitForDownloadPopup()
-        {
-            MfeSlotDownloadPopup popup = null;
-            FeatureLogin.WaitUntil(() => (popup = _app.Host.Run(() => Lobby().FindByType<MfeSlotDownloadPopup>().FirstOrDefault())) != null);
-            return popup;
         }
 
         private void StoreMachine(int id) =>
