@@ -168,6 +168,33 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheLastStepsChestTappedOnTheMapIsCollectedAndShowsTheMissionComplete()
+        {
+            StoreChapterArt();
+            // The mission's last step, its chest, is the current one.
+            _server.Store("adventures/missions/5", Map.Replace("\"currentStep\":{\"id\":11,", "\"currentStep\":{\"id\":13,"));
+            _server.Store("adventures/missions/5/proceed", "{\"rewardResults\":[{\"skuId\":\"Coins\",\"result\":\"2000\"}]}");
+            CancellationTokenSource close = null;
+            var lobbyShown = false;
+            OpenMap(component =>
+            {
+                component.OnClose += source => close = source;
+                component.OnShowUi += () => lobbyShown = true;
+            });
+
+            BRITEVEX.Adventures.View.Map.AdventuresMapPrizeStation chest = null;
+            FeatureLogin.WaitUntil(() => (chest = _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Adventures.View.Map.AdventuresMapPrizeStation>(Root))) != null);
+            _app.Host.Run(() => chest._chestBtn.Tap());
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<AdventuresMissionCompletePopup>(Root)) != null, 30000);
+            Assert.Single(_server.RequestsTo("adventures/missions/5/proceed"));
+
+            // The player leaves the map (a map left while it sets up would make its error popup in the ended session).
+            _app.Host.Run(() => close.Cancel());
+            FeatureLogin.WaitUntil(() => lobbyShown);
+        }
+
+        [Fact]
         public void TheInfoScreenAskedOnTheBusShowsThePowerUpsDuration()
         {
             _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("BRITEVEX.Adventures", "ShowAdventureInfoScreen", new BRITEVEX.Adventures.API.Model.AdventureInfoScreenModel

@@ -126,6 +126,32 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AMilestoneSuccessStillPendingAtTheStartIsCelebratedAgainWithItsChoice()
+        {
+            _server.Store("level_rush/v2/challenge", Challenge(0, 3600, "PENDING_GRAB_AND_GO"));
+            SignInAtAMachine();
+
+            // No push: the milestone's success is restored from the challenge the server gives.
+            FeatureLogin.WaitUntil(() => Find<LevelRushMilestoneSucceedCelebrationView>(Screen) != null);
+            _app.Host.Run(() => Find<LevelRushMilestoneSucceedCelebrationView>(Screen)._nextStateBtn.Tap());
+            FeatureLogin.WaitUntil(() => Find<LevelRushMilestoneSucceedDecisionView>(Screen) != null);
+        }
+
+        [Fact]
+        public void AChallengeStartedPushAtAMachineOpensTheArenasIntro()
+        {
+            // No challenge runs yet: the server has none to give to the top panel, the restoring and the lost milestone's watch.
+            SignInAtAMachine();
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("level_rush/v2/challenge").Count >= 3);
+
+            _server.Store("level_rush/v2/challenge", Challenge(0, 3600));
+            _server.Push("messaging", "{\"id\":\"m1\",\"type\":\"levelRush.v2.started\",\"payload\":" + Challenge(0, 3600) + "}");
+
+            FeatureLogin.WaitUntil(() => Find<LevelRushRallyArenaIntroView>(Screen) != null);
+            Assert.Equal(3, _app.Host.Run(() => Find<LevelRushRallyArenaIntroView>(Screen).MilestoneViews.Count()));
+        }
+
+        [Fact]
         public void AMilestoneWhoseTimeRunsOutIsShownAsLost()
         {
             _server.Store("level_rush/v2/challenge", Challenge(0, 2));

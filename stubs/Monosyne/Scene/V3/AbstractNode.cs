@@ -26,8 +26,24 @@ namespace Monosyne.Scene.V3
         /// frames update and draw no node, so never.</summary>
         public bool InUpdateRenderLoop { get; internal set; }
 
-        /// <summary>The scene's named actions of the node (a placeholder scene has none); controls and icons keep theirs here.</summary>
-        public Dictionary<string, Monosyne.Actions.AbstractAction> Actions { get; } = new Dictionary<string, Monosyne.Actions.AbstractAction>();
+        /// <summary>The scene's named actions of the node; controls and icons keep theirs here. A placeholder scene's node has
+        /// each one it is asked for, a timeline that plays nothing.</summary>
+        public NodeActions Actions => _actions ?? (_actions = new NodeActions(this));
+
+        private NodeActions _actions;
+
+        public sealed class NodeActions : Dictionary<string, Monosyne.Actions.AbstractAction>
+        {
+            private readonly AbstractNode _node;
+
+            public NodeActions(AbstractNode node) => _node = node;
+
+            public new Monosyne.Actions.AbstractAction this[string name]
+            {
+                get => TryGetValue(name, out var action) || !_node.IsPlaceholder ? base[name] : base[name] = new Monosyne.Actions.Interval.ParallelInterval();
+                set => base[name] = value;
+            }
+        }
 
         /// <summary>Kept hidden by the code (beside Visible, which a scene's states also set).</summary>
         public bool Hidden { get; set; }
