@@ -10,6 +10,7 @@ using BRITEVEX.Segmentation.API;
 using BRITEVEX.Shared.Common.Model;
 using EventBus;
 using EventBus.Extensions;
+using BRITEVEX.Contracts.Balance;
 using BRITEVEX.Contracts.Session;
 using Com.Facebook;
 using Facebook.Common;
@@ -26,7 +27,9 @@ namespace Game.Tests
     /// 125/MegaBonus in the signed-in program: a golden spin ("Shared:UserBonuses"/StartGoldenMegaBonus) opens the
     /// mega bonus wheel with the wedge values the server gives, at once in the lobby and only once the slot is idle in a
     /// machine; the wheel spun at the server shows the win, and its more-coins button asks for the friends permission in
-    /// its popup; the mega bonus settings service gives the level-up popup the most the wheel pays.
+    /// its popup; the win collected at the server is credited to the balance, then the golden spin is offered at its
+    /// payment page's price (none: the wheel closes); the mega bonus settings service gives the level-up popup the most
+    /// the wheel pays.
     /// </summary>
     [Collection("App")]
     public sealed class MegaBonusTests : IDisposable
@@ -41,7 +44,7 @@ namespace Game.Tests
 
         public MegaBonusTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.MegaBonus", "BRITEVEX.CommonViews");
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.MegaBonus", "BRITEVEX.CommonViews", "BRITEVEX.ExtraBenefitsBox");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _server.Store("mega_bonus", Values);
@@ -92,6 +95,21 @@ namespace Game.Tests
             FacebookSdkStandIn.Reset();
             FacebookSdkStandIn.RegisterUser(new FacebookAccount { Id = "100", Name = "Ann Lee", FirstName = "Ann", LastName = "Lee", AcceptedPermissions = { "public_profile", "user_friends" } });
             _app.Resolve<IFacebook>().Authenticate(new[] { "public_profile" }, ignoreCachedToken: true).GetAwaiter().GetResult();
+            SpinTheWheelInTheLobby();
+
+            _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(Root, "MoreCoinsBtn").Tap());
+            MegaBonusFriendsPermissionsPopup popup = null;
+            FeatureLogin.WaitUntil(() => (popup = _app.Host.Run(() => FeatureLogin.Find<MegaBonusFriendsPermissionsPopup>(Root))) != null);
+            _app.Host.Run(() => popup._nextBtn.Tap());
+
+            FeatureLogin.WaitUntil(() => _session.Resolve<SocialNetwork.Permissions.IPermissionsManager>()
+                .HasPermissionAsync(SocialNetwork.Permissions.Permission.Friends).GetAwaiter().GetResult());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<MegaBonusFriendsPermissionsPopup>(Root)) == null);
+        }
+
+        /// <summary>The golden wheel opened in the lobby and spun at the server until it shows the win of wedge 3.</summary>
+        private void SpinTheWheelInTheLobby()
+        {
             _server.Store("mega_bonus/spin", "{\"bonusId\":9,\"winId\":3,\"megaBonusAmount\":5000,\"totalAmount\":5000}");
             Publish("BRITEVEX.Arena:TopPanel", "TopPanelLocationUpdated", ApplicationState.Lobby);
             GoldenSpinArrives();
@@ -112,15 +130,40 @@ namespace Game.Tests
                 return _app.Host.Run(() => FeatureLogin.Find<BitmapTextNode>(Root, "ResultText").TextLineRenderer.Text) == "5,000";
             });
             Assert.Single(_server.RequestsTo("mega_bonus/spin"));
+        }
 
-            _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(Root, "MoreCoinsBtn").Tap());
-            MegaBonusFriendsPermissionsPopup popup = null;
-            FeatureLogin.WaitUntil(() => (popup = _app.Host.Run(() => FeatureLogin.Find<MegaBonusFriendsPermissionsPopup>(Root))) != null);
-            _app.Host.Run(() => popup._nextBtn.Tap());
+        [Fact]
+        public void TheWonWedgeIsCollectedAtTheServerAndCreditedToTheBalance()
+        {
+            _server.Store("mega_bonus/collect", "{\"balance\":55000,\"bonusValue\":5000,\"evidenceToken\":\"ev-9\"}");
+            _server.Store("user_bonuses", "{\"bonuses\":[]}");
+            SpinTheWheelInTheLobby();
 
-            FeatureLogin.WaitUntil(() => _session.Resolve<SocialNetwork.Permissions.IPermissionsManager>()
-                .HasPermissionAsync(SocialNetwork.Permissions.Permission.Friends).GetAwaiter().GetResult());
-            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<MegaBonusFriendsPermissionsPopup>(Root)) == null);
+            _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(Root, "CollectBtn").Tap());
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => _session.Resolve<IBalanceProvider>().Balance.RealBalance) == 55000);
+            var collect = System.Web.HttpUtility.ParseQueryString(_server.RequestsTo("mega_bonus/collect").Single().Body);
+            Assert.Equal(("9", "false"), (collect["bonusId"], collect["isPageLiked"]));
+            // No golden spin offer on the server's payment pages: the wheel closes.
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<MegaBonusScreen>(Root)) == null, 20000);
+        }
+
+        [Fact]
+        public void AfterTheCollectTheWheelOffersAGoldenSpinAtItsPaymentPagesPrice()
+        {
+            _server.Store("mega_bonus/collect", "{\"balance\":55000,\"bonusValue\":5000,\"evidenceToken\":\"ev-9\"}");
+            _server.Store("user_bonuses", "{\"bonuses\":[]}");
+            _server.Store("payment_pages/MegaGoldenSpin", "{\"pageId\":5,\"options\":[{\"optionId\":1,\"pageAttributeId\":51," +
+                "\"mobileProductName\":\"golden_spin\",\"cost\":1.99,\"currencyId\":0}]}");
+            SpinTheWheelInTheLobby();
+
+            _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(Root, "CollectBtn").Tap());
+
+            // The golden wheel's values are asked for and its price put on the wheel; the wheel stays open for the offer.
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<BitmapTextNode>(Root, "PriceText").TextLineRenderer.Text) == "$1.99");
+            Assert.Contains("bonusType=goldenBonus", _server.RequestsTo("mega_bonus").Last().Query);
+            Assert.Single(_server.RequestsTo("payment_pages/MegaGoldenSpin"));
+            Assert.NotNull(_app.Host.Run(() => FeatureLogin.Find<MegaBonusScreen>(Root)));
         }
 
         [Fact]
@@ -143,9 +186,9 @@ namespace Game.Tests
 
         public void Dispose()
         {
-            FacebookSdkStandIn.Reset();
             _app.Host.Run(() => _session.Dispose());
             _app.Dispose();
+            FacebookSdkStandIn.Reset();
             _server.Dispose();
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
