@@ -26,6 +26,7 @@ using BRITEVEX.Shared.Common.Model;
 using BRITEVEX.SlotoCardsV2.Album.Card.Info.View;
 using BRITEVEX.SlotoCardsV2.Album.Album.View;
 using BRITEVEX.SlotoCardsV2.API.Gallery;
+using BRITEVEX.SlotoCardsV2.API.Card.Info;
 using BRITEVEX.Social.Friends;
 using Com.Facebook;
 using Facebook.Common;
@@ -205,6 +206,34 @@ namespace Game.Tests
         [Fact]
         public void A_duplicate_card_is_given_to_a_friend_from_its_card_info_in_the_albums_set()
         {
+            var viewContext = OpenTheAlbumToGift();
+            AlbumSetItemContainerView set = null;
+            FeatureLogin.WaitUntil(() => (set = _app.Host.Run(() => viewContext.View.FindByType<AlbumSetItemContainerView>().FirstOrDefault(s => s.ViewData != null))) != null, 30000);
+            _app.Host.Run(() => ((BRITEVEX.SlotoCardsV2.Album.Album.View.AlbumSetItemView)set.Content)._setIcon.Tap());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.SlotoCardsV2.Album.AlbumSet.View.ItemView.AlbumSetItemView>(viewContext.View)) != null, 30000);
+            // The set's one card (the table's other rows are blank).
+            _app.Host.Run(() => viewContext.View.FindByType<BRITEVEX.SlotoCardsV2.Album.AlbumSet.View.ItemView.AlbumSetItemView>().ToList().ForEach(item => item._cardIconBtn.Tap()));
+
+            GiveTheCardToTheFriend(viewContext);
+        }
+
+        /// <summary>The card info the album's shiny challenge opens on a card tapped ("ShowCardInfo", outside the gallery's own
+        /// screens): its duplicate given to a friend, then the album's state loaded again for the collection's round.</summary>
+        [Fact]
+        public void A_duplicate_card_is_given_to_a_friend_from_the_card_info_opened_on_ShowCardInfo()
+        {
+            var viewContext = OpenTheAlbumToGift();
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<AlbumView>(viewContext.View)) != null, 30000);
+            _app.Host.Run(() => _session.Resolve<GenericCommandProxy>().Execute(Topic, "ShowCardInfo", new ShowCardInfoContext(7, 700, viewContext)));
+
+            var loads = _server.RequestsTo("collectibles/album/7/state").Count;
+            GiveTheCardToTheFriend(viewContext);
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("collectibles/album/7/state").Count > loads, 30000);
+        }
+
+        /// <summary>Album 7 (one tradable card, 700, held twice), today's card gifts unused, opened from the lobby.</summary>
+        private SF.Common.UI.IViewContext OpenTheAlbumToGift()
+        {
             _server.Store("collectibles/album/7/config", "{\"id\":7,\"name\":\"Seven\",\"sets\":[{\"id\":70,\"name\":\"First\",\"cards\":[" +
                 "{\"id\":700,\"setId\":70,\"name\":\"a\",\"rareness\":1,\"type\":\"SIMPLE\",\"isTradable\":true}]}]}");
             _server.Store("collectibles/tradables", "{\"albumsWithTradables\":[7]}");
@@ -214,12 +243,12 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _session.Resolve<ISocialFriendsCache>().GetAllFriends().Length == 1, 30000);
             var viewContext = _app.Resolve<IObservableViewContext>().ViewContext;
             _app.Host.Run(() => _session.Resolve<GenericCommandProxy>().Execute(Topic, "OpenGallery", new GalleryContext(viewContext, 7, -1, GalleryOpenSource.Lobby)));
-            AlbumSetItemContainerView set = null;
-            FeatureLogin.WaitUntil(() => (set = _app.Host.Run(() => viewContext.View.FindByType<AlbumSetItemContainerView>().FirstOrDefault(s => s.ViewData != null))) != null, 30000);
-            _app.Host.Run(() => ((BRITEVEX.SlotoCardsV2.Album.Album.View.AlbumSetItemView)set.Content)._setIcon.Tap());
-            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.SlotoCardsV2.Album.AlbumSet.View.ItemView.AlbumSetItemView>(viewContext.View)) != null, 30000);
-            // The set's one card (the table's other rows are blank).
-            _app.Host.Run(() => viewContext.View.FindByType<BRITEVEX.SlotoCardsV2.Album.AlbumSet.View.ItemView.AlbumSetItemView>().ToList().ForEach(item => item._cardIconBtn.Tap()));
+            return viewContext;
+        }
+
+        /// <summary>The card info shown: its send button, the friend picked, the card picked and sent: the "giftCard" call.</summary>
+        private void GiveTheCardToTheFriend(SF.Common.UI.IViewContext viewContext)
+        {
             CardInfoView info = null;
             FeatureLogin.WaitUntil(() => (info = _app.Host.Run(() => FeatureLogin.Find<CardInfoView>(viewContext.View))) != null, 30000);
 

@@ -15,6 +15,8 @@ using BRITEVEX.SlotoCardsV2.Album.Card.Trading.Presenter;
 using BRITEVEX.SlotoCardsV2.Album.Card.Trading.Service;
 using BRITEVEX.SlotoCardsV2.Album.Card.Trading.Storage;
 using BRITEVEX.SlotoCardsV2.Album.Common.Interactor;
+using BRITEVEX.SlotoCardsV2.Album.Common.Storage;
+using BRITEVEX.SlotoCardsV2.API.Gallery;
 using BRITEVEX.SlotoCardsV2.Album.Common.View.AlbumSkin.SkinProvider;
 using BRITEVEX.SlotoCardsV2.API.Card.Info;
 using BRITEVEX.Viper;
@@ -101,6 +103,11 @@ namespace BRITEVEX.SlotoCardsV2.Album.Card.Info.External.Bootstrap {
             builder.RegisterType<CardInfoSendGiftPresenter>();
             builder.RegisterType<CardInfoSendGiftInteractor>()
                 .As<ICardInfoSendGiftInteractor>();
+            // The gift's reload reads the collection's round and the gallery's context, which the gallery's scope holds
+            // and this one (opened over the album, by the shiny challenge) lacks: the collection the gallery stored and
+            // the card's album in its current round.
+            builder.Register(c => c.Resolve<IAlbumsStorage>().CollectionInfo).As<ICollectionInfo>();
+            builder.RegisterInstance(new GalleryContext(context.ViewContext, context.AlbumId, -1, GalleryOpenSource.Unknown)).As<IGalleryContext>();
             
             //Card Trade
             builder.RegisterType<TradingStateInteractor>()
