@@ -6,6 +6,11 @@ using BRITEVEX.CommonViews.Popups;
 using BRITEVEX.Contracts.Session;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.SlotoCardsV2.WallTrade.View;
+using BRITEVEX.SlotoCardsV2.API.Gallery;
+using BRITEVEX.SlotoCardsV2.Album.Album.View;
+using SetItemView = BRITEVEX.SlotoCardsV2.Album.AlbumSet.View.ItemView.AlbumSetItemView;
+using BRITEVEX.SlotoCardsV2.Album.Card.Info.View;
+using BRITEVEX.EventBusExtensions.Commands;
 using DynamicConfig;
 using BRITEVEX.Wall.API.WallTrade;
 using BRITEVEX.Wall.API.WallTrade.Models;
@@ -83,7 +88,8 @@ namespace Game.Tests
             config.Set("stage_data:clans_service_path_v2", _server.BaseUrl + "clans/");
             _server.Store("clans/public/v2/users/me/clans", "{\"myClan\":{\"clanId\":\"clan-7\",\"role\":\"MEMBER\"}}");
             CardsJobsTests.StoreAlbum(_server);
-            _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.Clans }, GameFeatureString.SlotoCardsV2)
+            _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.Clans, GameFeature.SlotoCards }, GameFeatureString.SlotoCardsV2,
+                    GameFeatureString.WallTrade)
                 .GetAwaiter().GetResult();
         }
 
@@ -111,6 +117,31 @@ namespace Game.Tests
             Assert.Contains("itemId=701", ask);
             FeatureLogin.WaitUntil(() => run.IsCompleted, 30000);
             Assert.Null(_app.Host.Run(() => FeatureLogin.Find<GenericErrorPopup>(viewContext.View)));
+        }
+
+        /// <summary>The album's set (its one card, 701, lacking) opened in the gallery, the wall's trade on: the card's info's ask
+        /// button asks the clan's wall for the card.</summary>
+        [Fact]
+        public void TheCardInfosAskButtonInTheAlbumsSetAsksTheClansWallForTheCard()
+        {
+            _server.Store("collectibles/album/7/config", "{\"id\":7,\"name\":\"Seven\",\"sets\":[{\"id\":70,\"name\":\"First\",\"cards\":[" +
+                "{\"id\":701,\"setId\":70,\"name\":\"b\",\"rareness\":2,\"type\":\"GOLD\",\"isTradable\":true}]}]}");
+            _server.Store("trade/ask/info", "[{\"feature\":\"slotocards\",\"timeToNextAskMs\":0,\"assetId\":\"a1\",\"maxActiveRequests\":3,\"coolDownMillis\":0}]");
+            _server.Store("trade/ask", "{\"timeToNextAskMs\":60000}");
+            var viewContext = _app.Resolve<IObservableViewContext>().ViewContext;
+            _app.Host.Run(() => _session.Resolve<GenericCommandProxy>().Execute("BRITEVEX.SlotoCardsV2", "OpenGallery", new GalleryContext(viewContext, 7, -1, GalleryOpenSource.Lobby)));
+            AlbumSetItemContainerView set = null;
+            FeatureLogin.WaitUntil(() => (set = _app.Host.Run(() => viewContext.View.FindByType<AlbumSetItemContainerView>().FirstOrDefault(s => s.ViewData != null))) != null, 30000);
+            _app.Host.Run(() => ((AlbumSetItemView)set.Content)._setIcon.Tap());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<SetItemView>(viewContext.View)) != null && _server.RequestsTo("trade/ask/info").Any(), 30000);
+            _app.Host.Run(() => viewContext.View.FindByType<SetItemView>().ToList().ForEach(item => item._cardIconBtn.Tap()));
+            CardInfoView info = null;
+            FeatureLogin.WaitUntil(() => (info = _app.Host.Run(() => FeatureLogin.Find<CardInfoView>(viewContext.View))) != null, 30000);
+
+            _app.Host.Run(() => info._btn_ask.Tap());
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("trade/ask").Any(), 30000);
+            Assert.Contains("itemId=701", Assert.Single(_server.RequestsTo("trade/ask")).Query);
         }
 
         public void Dispose()

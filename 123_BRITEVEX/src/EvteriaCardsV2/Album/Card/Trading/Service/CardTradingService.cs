@@ -22,9 +22,9 @@ namespace BRITEVEX.SlotoCardsV2.Album.Card.Trading.Service
         {
             this._wallTradeService = wallTradeService;
             this._executionStrategies = executionStrategies;
-            // Binds the wall trade service to the album-cards feature, before any refresh or ask
-            // call.
-            this._wallTradeService.Init(GameFeature.AlbumCards);
+            // Binds the wall trade service to the cards' trade feature, before any refresh or ask
+            // call (the wall trades cards as SlotoCards; no wall-trade provider supports AlbumCards).
+            this._wallTradeService.Init(GameFeature.SlotoCards);
             this._dateTimeService = dateTimeService;
         }
 
