@@ -53,12 +53,12 @@ namespace Game.Tests
             _server.Store("user_messages/trigger", "{\"messages\":[]}");
         }
 
-        /// <summary>Spins the loaded machine once: the reels stop and the answer's win of 250 on a bet of 100 is credited.</summary>
-        private void SpinOnce()
+        /// <summary>Spins the loaded machine once: the reels stop and the answer's win of 250 on a bet of 100 is credited (the answer's other result fields given).</summary>
+        private void SpinOnce(string result = "")
         {
             var balance = _app.Host.Run(() => _session.Resolve<BRITEVEX.Contracts.Balance.IBalanceProvider>().Balance.RealBalance);
             _server.Enqueue("slots/spin", 200, "{\"spinResult\":{\"viewReels\":[[5,1,5],[6,1,6],[7,1,7],[8,1,8],[9,1,9]],\"totalBet\":100,\"winAmount\":250," +
-                "\"linesCount\":20,\"winLines\":[{\"lineId\":0,\"winAmount\":250,\"icons\":[1,1,1,1,1]}],\"features\":[],\"featureStates\":[]},\"features\":{\"jackpot\":{}}," +
+                "\"linesCount\":20,\"winLines\":[{\"lineId\":0,\"winAmount\":250,\"icons\":[1,1,1,1,1]}],\"features\":[],\"featureStates\":[]" + result + "},\"features\":{\"jackpot\":{}}," +
                 "\"GameResponseDto\":{\"BetInfoDto\":{\"TotalBet\":100}},\"userStatus\":{\"balanceInCoins\":" + (balance + 150) + "}}");
             var bus = _app.Resolve<IEventBusService>();
             var stopped = 0;
@@ -266,8 +266,31 @@ namespace Game.Tests
         public void FeatureManagerMachinesAreLoadedFromTheLobbyAndSpun(int id)
         {
             WriteFeatureManagerMachineContent(id);
-            Machine15.Load(_app, _server, _session, id: id);
+            Machine15.Load(_app, _server, _session, id: id, configs: id == 444 || id == 507 || id == 458 ? CollectingItem : "");
             SpinOnce();
+        }
+
+        /// <summary>The progressive feature of 444, 507 and 458 as their start answer configures it: it collects item 29 (an INT_PROGRESS sub-config; 507's item).</summary>
+        private const string CollectingItem = ",{\"id\":2,\"featureId\":1,\"featureType\":\"PROGRESSIVE_FEATURE\",\"subConfigs\":[3]},{\"id\":3,\"featureId\":29,\"featureType\":\"INT_PROGRESS\"}";
+
+        [Fact]
+        public void Machine444sSpinThatFillsItsProgressiveBarOpensTheProgressMap()
+        {
+            // Its bar (INT_PROGRESS 0) at 3 of 10 when the machine is entered: 7 to collect. The spin's answer fills it (10 of
+            // 10): the feature step empties the bar and opens the progress map.
+            const string bar = ",\"progressiveStates\":[{\"id\":0,\"currentProgress\":{0},\"progressiveSize\":10,\"isActive\":true}]";
+            WriteFeatureManagerMachineContent(444);
+            Machine15.Load(_app, _server, _session, id: 444, configs: CollectingItem, lastSpin: bar.Replace("{0}", "3"));
+            var screen = ((SF.Common.View.ViewContext)_session.Resolve<BRITEVEX.Orchestrator.Registration.IModulesOrchestrator>().RootViewContext).View;
+            string ToCollect() => _app.Host.Run(() => FeatureLogin.Find<Monosyne.Scene.V3.BitmapTextNode>(screen, "txt_collect")?.TextRenderer.Text);
+            FeatureLogin.WaitUntil(() => ToCollect() == "7", 30000);
+            var bus = _app.Resolve<IEventBusService>();
+            var opened = new System.Collections.Concurrent.ConcurrentQueue<int>();
+            using (bus.Subscribe<BRITEVEX.EventBusExtensions.Params.OpenProgressMapParams>("BRITEVEX.ProgressMap", "OpenProgressMap", p => opened.Enqueue(p.SkinId)))
+            {
+                SpinOnce(bar.Replace("{0}", "10"));
+                FeatureLogin.WaitUntil(() => ToCollect() == "" && opened.Contains(444), 30000);
+            }
         }
 
         [Fact]
@@ -283,7 +306,7 @@ namespace Game.Tests
         public void Machine458sSpinRunsTheBonusGameFeatureQueuedForIt()
         {
             WriteFeatureManagerMachineContent(458);
-            Machine15.Load(_app, _server, _session, id: 458);
+            Machine15.Load(_app, _server, _session, id: 458, configs: CollectingItem);
             var bus = _app.Resolve<IEventBusService>();
             BonusGame.Api.Model.Dto.BonusGameData started = null;
             using (bus.Subscribe<BonusGame.Api.Model.Dto.BonusGameData>("BRITEVEX.BonusGame", "StartBonusGame", d => started = d))
@@ -306,9 +329,11 @@ namespace Game.Tests
             // spin animations start and stop each field's reels from the reels' data the spin sends. (458, on the same path,
             // appends the progressive bar and the map-close wait as features.)
             Machine15.WriteContent(_root, id, string.Concat(Enumerable.Range(0, 12).Select(i => $"\nicons_holder_{i}/slot_start_{i}\nicons_holder_{i}/slot_end_{i}")) +
-                "\nwelcome_sound\ncurtainProgressBar\ninfo/i_button:ButtonNode\nreels_free_spin\nreels_spin" + (id == 480 ? "\nrespin\nexplosion/numm_fs" : ""));
-            foreach (var scene in new[] { "icons/icons", "sounds/sounds", "sounds/background/scene", "popups/progressBar/scene", "popups/LockProgressBar/scene:WidgetNode", "popups/tooltip/scene",
-                         "panels/jackpotpanel/scene" })
+                "\nwelcome_sound\ncurtainProgressBar\nprogress_holder\ninfo/i_button:ButtonNode\nreels_free_spin\nreels_spin" + (id == 480 ? "\nrespin\nexplosion/numm_fs" : ""));
+            // The bar's nodes its actions play on, and 458's fly icon's scene (its collecting item's icon 5 lands in SpinOnce's reels).
+            foreach (var scene in new[] { "icons/icons", "sounds/sounds", "sounds/background/scene", "popups/LockProgressBar/scene:WidgetNode", "popups/tooltip/scene",
+                         "panels/jackpotpanel/scene", "popups/FlyIcon/scene_5",
+                         "popups/progressBar/scene:Monosyne.Scene.V3.ControlNode\nbar/progress_bar:ProgressBarNode\nbar/txt_collect:Monosyne.Scene.V3.BitmapTextNode\nitems\nsplash_after_fly\nstartAnim\ncollect" })
             {
                 var file = Path.Combine(_root, $"game{id}/slot", scene.Split(':')[0] + ".object");
                 Directory.CreateDirectory(Path.GetDirectoryName(file));

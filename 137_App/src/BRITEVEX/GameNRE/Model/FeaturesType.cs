@@ -33,7 +33,6 @@ namespace BRITEVEX.GameNRE.Model
         Coins,
         CollectingItem,
         Collection,
-        CollectionItem,
         Combination,
         Concurrent,
         CurrentTotalBet,
@@ -140,5 +139,8 @@ namespace BRITEVEX.GameNRE.Model
         Spins,
         // The start-game config's "totalBets" values (FeatureWinTypeName.SmartTotalBets): one win type under two names.
         SmartTotalBet = TotalBets,
+        // The collecting item the start-game config gives ("collectingItem", an INT_PROGRESS sub-config), read by
+        // GetCollectingItemValue: one win type under two names.
+        CollectionItem = CollectingItem,
     }
 }

@@ -1,6 +1,7 @@
 // Written from the program's callers: BRITEVEX.GameNRE.Model.ProgressiveBarInfo is used here but not held by this program: one state of a
 // progressive bar, by the names machine 444 calls with (the value it moves from, the value it reaches, the bar's configured size, whether
-// the splash plays); the map-progressive builder passes the same four in that order.
+// the splash plays); the map-progressive builder passes the same four in that order. Its action builders read them as the
+// dto's collecting info: the progress it moves from, the progress reached, the bar's size, and whether the bar moves.
 
 namespace BRITEVEX.GameNRE.Model
 {
@@ -8,18 +9,18 @@ namespace BRITEVEX.GameNRE.Model
     {
         public ProgressiveBarInfo(int currentValue, int maxValue, int confMaxValue, bool runSplash)
         {
-            CurrentValue = currentValue;
-            MaxValue = maxValue;
-            ConfMaxValue = confMaxValue;
-            RunSplash = runSplash;
+            PreviousProgress = currentValue;
+            CurrentProgress = maxValue;
+            ProgressSize = confMaxValue;
+            IsAvailable = runSplash;
         }
 
-        public int CurrentValue { get; }
+        public int PreviousProgress { get; }
 
-        public int MaxValue { get; }
+        public int CurrentProgress { get; }
 
-        public int ConfMaxValue { get; }
+        public int ProgressSize { get; }
 
-        public bool RunSplash { get; }
+        public bool IsAvailable { get; }
     }
 }

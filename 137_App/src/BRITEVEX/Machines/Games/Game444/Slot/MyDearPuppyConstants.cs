@@ -38,7 +38,7 @@ namespace BRITEVEX.Machines.Games.Game444.Slot
             var mapping = new Dictionary<string, ObjectPath>();
             foreach (var (provider, ids) in new[]
                      {
-                         ("progressiveBar", new[] { "progress_bar", "items", "txt_collect" }),
+                         ("progressiveBar", new[] { "progress_bar", "items", "txt_collect", "splash_after_fly", "startAnim", "collect" }),
                          ("lockProgressiveBar", new[] { "lockProgressive", "txt_collectDim" }),
                          ("curtainProgressBar", new[] { "curtainProgressBar" }),
                          ("betUnlockTooltip", new[] { "tooltipUnlock" }),

@@ -1,7 +1,7 @@
 // The machines' action that plays another in a named channel of the animation player
 // (BRITEVEX.Machines.Slots.Games.Common.Actions.AnimationPlayer.PlayInChannelAction), written from its callers: begun, it
-// appends its action to the player's channel of that name (so others can wait for the channel to stop), and it lasts
-// until that action is done.
+// appends its action to the player's channel of that name (so others can wait for the channel to stop) and plays the
+// channel, and it lasts until that action is done.
 using BRITEVEX.AnimationPlayer.Contracts;
 using Monosyne.Actions.Interval;
 
@@ -25,6 +25,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Actions.AnimationPlayer
         {
             base.Begin();
             _channelController.AddInChannel(_channelId, _channelAction);
+            _channelController.PlayChannel(_channelId);
         }
 
         protected override bool Update(float elapsedTime, float lastUpdateTime) => _channelAction == null || _channelAction.IsDone;

@@ -1,7 +1,6 @@
 // Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.FeatureManager.Components.FeatureManagerComponent is used here but not held by this program.
 // The slot's feature manager over the features the machine appends as IFeature: a spin step's StartFeatureAction runs the
-// feature of its id and game field. (The spin responses it analyses do not go to the features yet: their OnSpinResponse
-// reads the machine's config triggers, which no start answer here gives.)
+// feature of its id and game field; each spin response the game state machine analyses is handed to every feature.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -21,7 +20,11 @@ namespace BRITEVEX.Machines.Slots.Games.Common.FeatureManager.Components
             _features = features;
         }
 
-        public virtual void AnalyzeResponse(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx currentResponse) { }
+        public virtual void AnalyzeResponse(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx currentResponse)
+        {
+            foreach (var feature in _features.Value)
+                feature.OnSpinResponse(currentResponse);
+        }
 
         protected override bool HandleEvent(IEvent e)
         {
