@@ -65,7 +65,7 @@ namespace Game.Tests
                 ["clans"] = new JArray(new[] { ("clan-1", "Lions"), ("clan-2", "Tigers"), ("clan-3", "Bears"), ("clan-7", "Wolves") }
                     .Select(c => new JObject { ["clanId"] = c.Item1, ["name"] = c.Item2, ["avatarId"] = "logo-" + c.Item1, ["type"] = "PUBLIC" }))
             }.ToString());
-            _session = FeatureLogin.LogIn(_app, _server, BRITEVEX.Contracts.Session.LoginMode.Standalone,
+            _session = FeatureLogin.SignIn(_app, _server, BRITEVEX.Contracts.Session.LoginMode.Standalone,
                 new[] { GameFeature.ClanTournaments, GameFeature.Clans }, GameFeatureString.ClanTournaments).GetAwaiter().GetResult();
 
             _server.Store("tournaments/clan/clan-7/tournaments", "[{\"tournamentId\":\"t-1\",\"tournamentEndsInMillis\":3600000," +
