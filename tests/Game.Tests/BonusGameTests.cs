@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using Autofac;
 using BonusGame.Api.Model.Dto;
 using BRITEVEX.BonusGame.Common;
@@ -10,6 +11,7 @@ using BRITEVEX.BonusGame.Controller.Popups;
 using BRITEVEX.SlotEventDispatcher.EventData;
 using BRITEVEX.Contracts.Balance;
 using BRITEVEX.EventBusExtensions.Dto;
+using BRITEVEX.Recovery.Api.EventBusParams;
 using EventBus;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
@@ -34,6 +36,7 @@ namespace Game.Tests
         private readonly TestApp _app;
         private readonly ILifetimeScope _session;
         private readonly List<string> _events = new List<string>();
+        private int _recovered;
         private readonly List<IDisposable> _subscriptions = new List<IDisposable>();
 
         public BonusGameTests()
@@ -47,6 +50,8 @@ namespace Game.Tests
             var bus = _app.Resolve<IEventBusService>();
             _subscriptions.Add(bus.Subscribe<BonusGameData>("BRITEVEX.BonusGame", "StartBonusGame", d => _events.Add($"start {d.Guid} {d.Type} {d.LaunchMode}")));
             _subscriptions.Add(bus.Subscribe<BonusGameData>("BRITEVEX.BonusGame", "NoBonusGameStarted", d => _events.Add("none " + d.Type)));
+            // The lobby's arena, once ready, has the recovery's unfinished games asked for; their answer starts a queued game.
+            _subscriptions.Add(bus.Subscribe<RecoverableTypesParams>("BRITEVEX.Recovery", "PublishRecoverableTypes", d => Interlocked.Exchange(ref _recovered, 1)));
             _session = FeatureLogin.LogIn(_app, _server).GetAwaiter().GetResult();
         }
 
@@ -56,6 +61,7 @@ namespace Game.Tests
             _server.Store("bonusgame/games/Macau_mfe", "{\"games\":[]}");
             _server.Store("bonusgame/games/LondonBonus", "{\"games\":[]}");
             var bus = _session.Resolve<IEventBusService>();
+            FeatureLogin.WaitUntil(() => Volatile.Read(ref _recovered) == 1);
             _app.Host.Run(() =>
             {
                 bus.Publish("BRITEVEX.Arena:TopPanel", "TopPanelViewContextUpdated", _app.Resolve<IObservableViewContext>().ViewContext);
