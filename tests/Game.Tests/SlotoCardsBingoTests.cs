@@ -140,7 +140,7 @@ namespace Game.Tests
 
                 BingoLobbyIndicationView icon = null;
                 FeatureLogin.WaitUntil(() => (icon = _app.Host.Run(() => FeatureLogin.Find<BingoLobbyIndicationView>(container))) != null
-                                             && _app.Host.Run(() => icon.Visible && icon._txtTimer.TextLineRenderer.Text != null));
+                                             && _app.Host.Run(() => icon.Visible && !string.IsNullOrEmpty(icon._txtTimer.TextLineRenderer.Text)));
                 Assert.Contains("23:", _app.Host.Run(() => icon._txtTimer.TextLineRenderer.Text));
             }
         }
