@@ -5,7 +5,10 @@ using System.Threading.Tasks;
 using Autofac;
 using BRITEVEX.Calendar.API.Dto;
 using BRITEVEX.Calendar.View;
+using BRITEVEX.Contracts.Session;
 using BRITEVEX.EventBusExtensions.Events.Minigame;
+using BRITEVEX.Payments.API.Model;
+using BRITEVEX.Segmentation.API;
 using EventBus;
 using EventBus.Extensions;
 using Monosyne.Scene.V3;
@@ -124,6 +127,33 @@ namespace Game.Tests
 
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => Find<ControlNode>("day_calendar_20")?.IsInState("special_day") == true));
             Assert.NotEqual(true, _app.Host.Run(() => Find<ControlNode>("day_calendar_21")?.IsInState("special_day")));
+        }
+
+        [Fact]
+        public async Task FunPointsThePlayerGetsWhileTheCalendarIsOpenAreShownOnIt()
+        {
+            _server.Store("client/calendar/year-1", State(3));
+            _server.Store("client/game/calendar-game", "{\"games\":[]}");
+            _server.Store("state/values", "{\"avg_bet\":25000}");
+            _session = await FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.SlotoBucks });
+            var bus = _session.Resolve<IEventBusService>();
+            _app.Host.Run(() =>
+            {
+                bus.Publish("BRITEVEX.Arena:TopPanel", "TopPanelViewContextUpdated", _app.Resolve<IObservableViewContext>().ViewContext);
+                // This calendar's store sells for fun points.
+                bus.Publish("BRITEVEX.Calendar", "BRITEVEX.CalendarComponentInitialized",
+                    new CalendarInitDataDto("year-1", "calendar", "calendar_month", 77, "avg_bet", "calendar-game", 5, 0, (int)CurrencyId.FunPoints, false));
+            });
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("state/values").Any());
+            _app.Host.Run(() => bus.Publish("BRITEVEX.Calendar", "BRITEVEX.CalendarButtonPressed", true));
+            FeatureLogin.WaitUntil(() => Find<CalendarPopup>() != null);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Find<BitmapTextNode>("balance_funPoints").TextRenderer.Text) == "0");
+
+            // The server pushes the player's new fun points balance (a purchase, a win).
+            _server.Push("messaging", "{\"id\":\"f1\",\"type\":\"ips.balance.update\",\"payload\":{\"delta\":1500,\"newBalance\":1500," +
+                "\"timestamp\":1000,\"currencyId\":" + (int)CurrencyId.FunPoints + ",\"eventType\":\"PURCHASE\"}}");
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Find<BitmapTextNode>("balance_funPoints").TextRenderer.Text) == "1,500");
         }
 
         public void Dispose()
