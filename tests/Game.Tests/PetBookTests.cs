@@ -4,7 +4,11 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Autofac;
+using BRITEVEX.Contracts.Session;
+using BRITEVEX.Payments.API.Model;
 using BRITEVEX.PetBook.View;
+using BRITEVEX.SecondCurrency.API;
+using BRITEVEX.Segmentation.API;
 using EventBus;
 using EventBus.Events.Data;
 using EventBus.Extensions;
@@ -22,7 +26,9 @@ namespace Game.Tests
     /// it its setup ("PetBook"/InitializePetBook), which builds the album; opening it reads the pages' collection sets
     /// and chips counters from the server and shows them; the store button asks for the pet store; a completed page
     /// (found when the slot asks the book to restore its page-complete bonus) opens the album on that page and starts
-    /// the page's bonus free spins.
+    /// the page's bonus free spins. A loot box opened in the book's store is read into the pages; once the store closes,
+    /// the page it completed starts its bonus, or its wild is applied to the missing pet the player picks. The book shows
+    /// the player's gems (its second currency) as the server pushes them.
     /// </summary>
     [Collection("App")]
     public sealed class PetBookTests : IDisposable
@@ -64,15 +70,16 @@ namespace Game.Tests
             string.Join(",", items.Select(i => "{\"id\":" + i.id + ",\"name\":\"pet" + i.id + "\",\"count\":" + i.count + "}")) +
             "],\"rewards\":[],\"storedRewards\":[]}";
 
-        /// <summary>Signs in and has the slot hand the book its setup; gives the bus once the book is built.</summary>
-        private async Task<IEventBusService> SignInAndInitializeTheBook()
+        /// <summary>Signs in (a player of the given segments) and has the slot hand the book its setup (Setup() unless
+        /// given); gives the bus once the book is built.</summary>
+        private async Task<IEventBusService> SignInAndInitializeTheBook(IDictionary<string, object> setup = null, params GameFeature[] segments)
         {
-            _session = await FeatureLogin.LogIn(_app, _server);
+            _session = await FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, segments);
             var bus = _session.Resolve<IEventBusService>();
             var initialized = false;
             using (bus.SubscribeSimple("BRITEVEX.PetBook", "BRITEVEX.PetBookInitialized", () => initialized = true))
             {
-                _app.Host.Run(() => bus.Publish("BRITEVEX.PetBook", "BRITEVEX.InitializePetBook", Setup()));
+                _app.Host.Run(() => bus.Publish("BRITEVEX.PetBook", "BRITEVEX.InitializePetBook", setup ?? Setup()));
                 FeatureLogin.WaitUntil(() => initialized);
             }
             return bus;
@@ -122,6 +129,94 @@ namespace Game.Tests
             Assert.Equal(("page-2", "PetBookFreeSpins"), (bonus.Guid, bonus.Type));
             // The book opened on the page is shown once its pages are read again.
             FeatureLogin.WaitUntil(() => Find<PetBookPopup>() != null);
+        }
+
+        /// <summary>
+        /// Opens the book, then its store, where a loot box is opened: the pages are read again (the second page's
+        /// second pet newly shown, as the loot box brought it) from the sets given; the store then closes after the
+        /// purchase.
+        /// </summary>
+        private void OpenTheBookAndBuyALootBoxInItsStore(IEventBusService bus, string setsAfterTheLootBox)
+        {
+            _app.Host.Run(() => bus.PublishSimple("BRITEVEX.PetBook", "OpenPetBook"));
+            FeatureLogin.WaitUntil(() => Find<PetBookPopup>() != null);
+            _app.Host.Run(() => Find<ButtonNode>("store_btn").Tap());
+            _server.Store("client/state", setsAfterTheLootBox);
+            _app.Host.Run(() => bus.PublishSimple("BRITEVEX.InGameStoreTopic", "LootBoxOpened"));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Find<ControlNode>("page_1_item_1").IsInState("new")));
+            _app.Host.Run(() => bus.Publish("BRITEVEX.InGameStoreTopic", "BRITEVEX.InGameStoreClosed", true));
+        }
+
+        [Fact]
+        public async Task APageTheStoresLootBoxCompletesStartsItsBonusFreeSpinsInTheOpenBookOnceTheStoreCloses()
+        {
+            _server.Store("client/state", "[" + Set(1, "IN_PROGRESS", (0, 1)) + "," + Set(2, "IN_PROGRESS", (0, 1)) + "]");
+            _server.Store("state/valuesByName", "{}");
+            var bus = await SignInAndInitializeTheBook();
+            BonusAsked bonus = null;
+            var finished = false;
+            using var bonusSubscription = bus.SubscribeRequest<BonusAsked, FreeSpinsDone>("Sm.BonusFreeSpin", "StartBonusFreeSpin",
+                (asked, _) => { bonus = asked; return Task.FromResult(new FreeSpinsDone()); });
+            using var finishedSubscription = bus.SubscribeSimple("BRITEVEX.PetBook", "BRITEVEX.PetBookBonusesFinished", () => finished = true);
+
+            OpenTheBookAndBuyALootBoxInItsStore(bus, "[" + Set(1, "IN_PROGRESS", (0, 1)) + "," + Set(2, "COMPLETED", (0, 1), (1, 1)) + "]");
+
+            FeatureLogin.WaitUntil(() => finished);
+            Assert.Equal(("page-2", "PetBookFreeSpins"), (bonus.Guid, bonus.Type));
+        }
+
+        [Fact]
+        public async Task AWildFromTheStoresLootBoxIsAppliedToTheMissingPetThePlayerPicks()
+        {
+            // The book's art: its pets are widgets the player taps.
+            File.WriteAllText(Path.Combine(_root, BookScene), "game/pages/page_0_item_0\ngame/pages/page_0_item_1\ngame/pages/page_1_item_0\ngame/pages/page_1_item_1\n");
+            _server.Store("client/state", "[" + Set(1, "IN_PROGRESS", (0, 1), (1, 0)) + "," + Set(2, "IN_PROGRESS", (0, 1), (1, 0)) + "]");
+            _server.Store("state/valuesByName", "{}");
+            var setup = Setup();
+            setup["BookComponents"] = new[] { "WildItemReward" };
+            var bus = await SignInAndInitializeTheBook(setup);
+            var wild = ",\"storedRewards\":[{\"rewardType\":\"WILD_COLLECTION\",\"info\":{\"guid\":\"w-1\"}}]}";
+
+            OpenTheBookAndBuyALootBoxInItsStore(bus, "[" + Set(1, "IN_PROGRESS", (0, 1), (1, 0)).Replace(",\"storedRewards\":[]}", wild) + "," +
+                Set(2, "IN_PROGRESS", (0, 1), (1, 1)) + "]");
+
+            // The first page's missing pet shines for the wild; the player taps it.
+            var missing = Find<WidgetNode>("page_0_item_1");
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => missing.IsInState("shine")));
+            _server.Enqueue("client/pets_1", 200, "[" + Set(1, "IN_PROGRESS", (0, 1), (1, 1)) + "]");
+            _server.Store("client/state", "[" + Set(1, "IN_PROGRESS", (0, 1), (1, 1)) + "," + Set(2, "IN_PROGRESS", (0, 1), (1, 1)) + "]");
+            _app.Host.Run(() => missing.Tap());
+
+            // The wild is applied to that pet on the server, and the pet is shown collected once the pages are read again.
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => missing.IsInState("default")));
+            var applied = Newtonsoft.Json.Linq.JObject.Parse(_server.RequestsTo("client/pets_1").Single().Body);
+            Assert.Equal(("applyWild", 1, "w-1"), ((string)applied["actionType"], (int)applied["collectionId"], (string)applied["guid"]));
+        }
+
+        [Fact]
+        public async Task TheBookShowsThePlayersGemsAndFollowsTheirChanges()
+        {
+            _server.Store("client/state", "[" + Set(1, "IN_PROGRESS", (0, 1)) + "," + Set(2, "IN_PROGRESS", (0, 1)) + "]");
+            _server.Store("state/valuesByName", "{}");
+            var setup = Setup();
+            setup["SecondCurrencyKey"] = (int)CurrencyId.Gems;
+            var bus = await SignInAndInitializeTheBook(setup, GameFeature.SlotoBucks);
+            PushGems(1, 40);
+
+            _app.Host.Run(() => bus.PublishSimple("BRITEVEX.PetBook", "OpenPetBook"));
+
+            FeatureLogin.WaitUntil(() => Find<PetBookPopup>() != null);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Find<BitmapTextNode>("coins_txt").TextRenderer.Text) == "40");
+            PushGems(2, 1250);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Find<BitmapTextNode>("coins_txt").TextRenderer.Text) == "1,250");
+        }
+
+        /// <summary>The server pushes the player's gems balance, as it does after a purchase.</summary>
+        private void PushGems(int n, double balance)
+        {
+            _server.Push("messaging", "{\"id\":\"g" + n + "\",\"type\":\"ips.balance.update\",\"payload\":{\"delta\":0,\"newBalance\":" + balance +
+                ",\"timestamp\":" + (1000 + n) + ",\"currencyId\":" + (int)CurrencyId.Gems + ",\"eventType\":\"PURCHASE\"}}");
+            FeatureLogin.WaitUntil(() => _session.Resolve<ISecondCurrencyBalanceService>().GetCurrencyBalance(CurrencyId.Gems) == balance);
         }
 
         private sealed class Duplicates : IFastDeserializable
