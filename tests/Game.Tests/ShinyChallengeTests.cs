@@ -86,6 +86,33 @@ namespace Game.Tests
         }
 
         [Fact]
+        public async Task New_cards_that_reach_a_milestone_of_a_milestones_album_show_its_win_popup_whose_collect_closes_it()
+        {
+            // Albums from 24 on have the milestones skin: the milestones are the player's points from the milestone service.
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:milestone_service_path", _server.BaseUrl + "milestones/");
+            _server.Store("shiny/challenge/30", "{\"requiredAmount\":10,\"collectedCardIds\":[11,12,13]," +
+                "\"challengeRewardInfos\":[{\"name\":\"Coins\",\"value\":5000000}],\"overflowRewardInfos\":[{\"name\":\"coins\",\"value\":1000}]}");
+            _server.Store("milestones/SHINY_CHALLENGE", "{\"currentPoints\":5,\"maxPoints\":20,\"assetId\":1,\"milestones\":[" +
+                "{\"points\":20,\"assetId\":3,\"rewards\":[{\"skuId\":0,\"skuData\":{\"amount\":1000000}}]}," +
+                "{\"points\":4,\"assetId\":2,\"rewards\":[{\"skuId\":0,\"skuData\":{\"amount\":250000}}]}],\"overflowRewards\":[]}");
+            var session = await FeatureLogin.LogIn(_app, _server, GameFeatureString.ShinyChallenge);
+            var viewContext = _app.Resolve<IObservableViewContext>().ViewContext;
+
+            // Two new cards: the player's points went from 3 to 5, past the milestone at 4.
+            _app.Host.Run(() => session.Resolve<GenericCommandProxy>().Execute("BRITEVEX.ShinyChallenge", "ShinyChallenge",
+                new ShinyChallengeContext(viewContext, 29, 30, 2, ShinyChallengeNavigationState.ShinyAlbum, false)));
+
+            ShinyChallengeMilestoneWinView win = null;
+            FeatureLogin.WaitUntil(() => (win = _app.Host.Run(() => FeatureLogin.Find<ShinyChallengeMilestoneWinView>(viewContext.View))) != null, 30000);
+            Assert.Equal(("250,000", "4"), _app.Host.Run(() => (win._numWin.TextRenderer.Text, win._cardAmount.TextRenderer.Text)));
+            var milestonesAsked = _server.RequestsTo("milestones/SHINY_CHALLENGE").Single();
+            Assert.Contains("groupId=30", milestonesAsked.Query + milestonesAsked.Body);
+            _app.Host.Run(() => win._btnGetCards.Tap());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ShinyChallengeMilestoneWinView>(viewContext.View)) == null, 30000);
+            _app.Host.Run(() => session.Dispose());
+        }
+
+        [Fact]
         public async Task The_challenge_of_a_player_without_the_feature_stays_closed()
         {
             var session = await FeatureLogin.LogIn(_app, _server);
