@@ -4,11 +4,13 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Autofac;
+using BRITEVEX.CommonViews.Popups;
 using BRITEVEX.Contracts.Balance;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.Stories.Contracts;
 using BRITEVEX.Stories.Views.Common;
 using BRITEVEX.Stories.Views.SlotoStories;
+using BRITEVEX.TextResources;
 using DynamicConfig;
 using EventBus;
 using EventBus.Events.Data;
@@ -258,6 +260,61 @@ namespace Game.Tests
             lock (slot)
                 Assert.Equal(new[] { "start", "finished" }, slot);
         }
+
+        [Fact]
+        public async Task AFlamesChoiceTheStoryServerRefusesForWantOfFlamesIsNotChosenAndTheQuestionStaysOpen()
+        {
+            var status = Status("step-1", "scene-1", "left", "right");
+            status["step"]["choices"][1]["condition"] = new JObject { ["type"] = 4, ["price"] = 3 };
+            await EnterAStoryMachine(status);
+            FeatureLogin.WaitUntil(() => Find<StoryCutScenePopup>() != null);
+            _server.Store("stories/story/unlock", "{\"status\":\"205\"}");
+            _server.Store("stories/story/choice", Status("step-2", "panel-2", "go").ToString());
+
+            var answers = TapThroughTheCutScene();
+            _app.Host.Run(() => answers.Single(a => a.ChoiceId == "right")._btnAnswer.Tap());
+
+            // The player is told the flames are short; nothing is chosen.
+            FeatureLogin.WaitUntil(() => Find<GenericPopup>() != null);
+            var popup = Find<GenericPopup>();
+            Assert.Equal(AppResources.SlotoStories_Out_Of_Great_Choice, _app.Host.Run(() => popup.Message.Text));
+            Assert.Empty(_server.RequestsTo("stories/story/choice"));
+            _app.Host.Run(() => popup.ButtonOk.Tap());
+
+            // The question takes answers again: the other one is chosen.
+            var left = answers.Single(a => a.ChoiceId == "left");
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Find<GenericPopup>() == null && !left.BlockEvents));
+            _app.Host.Run(() => left._btnAnswer.Tap());
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("stories/story/choice").Count == 1);
+            var choice = _server.RequestsTo("stories/story/choice").Single().Body;
+            Assert.Contains("left", choice);
+            Assert.DoesNotContain("right", choice);
+        }
+
+        [Fact]
+        public async Task AChoiceTheServerPushesAsUnlockedOnThisMachineIsSentAsItsStepsChoice()
+        {
+            // The story waits on a mission step, whose choice the server unlocks once the mission is done.
+            await EnterAStoryMachine(Status("step-2", "panel-2", "go"));
+            FeatureLogin.WaitUntil(() => { lock (_slotEvents) return _slotEvents.Contains("unlock"); });
+            _server.Store("stories/story/choice", Status("step-3", "panel-2", "go").ToString());
+
+            _server.Push("messaging", Unlocked("u1", "504"));
+            _server.Push("messaging", Unlocked("u2", Machine.ToString()));
+
+            // The push for another machine is dropped; this machine's choice is sent.
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("stories/story/choice").Count == 1);
+            var choice = _server.RequestsTo("stories/story/choice").Single().Body;
+            Assert.Contains("step-2", choice);
+            Assert.Contains("go", choice);
+        }
+
+        private static string Unlocked(string id, string machine) =>
+            new JObject
+            {
+                ["id"] = id, ["type"] = "storiesService.choiceUnlocked",
+                ["payload"] = new JObject { ["groupType"] = "machine", ["groupId"] = machine, ["stepId"] = "step-2", ["choiceId"] = "go" }
+            }.ToString(Newtonsoft.Json.Formatting.None);
 
         private sealed class PanelHolder : IFastSerializable
         {
