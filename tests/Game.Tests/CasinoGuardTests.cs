@@ -268,10 +268,9 @@ namespace Game.Tests
             Assert.Equal(50000d, flown.Single());
         }
 
-        [Fact]
-        public void The_machines_widget_asked_for_is_the_running_challenge_s()
+        /// <summary>In a machine where the challenge runs on, the widget host asks for the widget until it is registered.</summary>
+        private object RegisterTheMachinesWidget()
         {
-            EnterTheLobby(Status);
             EnterAMachine();
             _server.Push("messaging", Message("casinoGuard.challenge.inProgress", "{\"id\":\"c-1\"}"));
             var registered = new System.Collections.Concurrent.ConcurrentQueue<object>();
@@ -285,7 +284,36 @@ namespace Game.Tests
                 System.Threading.Thread.Sleep(300);
                 return !registered.IsEmpty;
             }, 30000);
-            Assert.IsType<CasinoGuardWidgetView>(registered.Single());
+            return registered.Single();
+        }
+
+        [Fact]
+        public void The_machines_widget_asked_for_is_the_running_challenge_s()
+        {
+            EnterTheLobby(Status);
+
+            Assert.IsType<CasinoGuardWidgetView>(RegisterTheMachinesWidget());
+        }
+
+        /// <summary>The widget follows the machine's bets, as the widget monitor hears them: a bet under the challenge's minimum (the
+        /// lower of its minimum bet and its share of the machine's top bet) locks the widget's progress, a bet at it unlocks it.</summary>
+        [Fact]
+        public void The_machines_widget_locks_its_progress_while_the_bet_is_under_the_challenge_s_minimum()
+        {
+            EnterTheLobby(Status.Replace("\"minBet\":1,\"betMultiplier\":1", "\"minBet\":500,\"betMultiplier\":1"));
+            var widget = Assert.IsType<CasinoGuardWidgetView>(RegisterTheMachinesWidget());
+            var bus = _session.Resolve<IEventBusService>();
+            string Chains() => _app.Host.Run(() => widget._chains.StateMachine.ActiveState.Id);
+
+            _app.Host.Run(() =>
+            {
+                bus.Publish("BRITEVEX.Machines:MachinesActivity", "AvailableMaxTotalBetChanged", 1000d);
+                bus.Publish("BRITEVEX.Machines:MachinesActivity", "TotalBetChanged", 100d);
+            });
+            FeatureLogin.WaitUntil(() => Chains() == "lock");
+
+            _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:MachinesActivity", "TotalBetChanged", 500d));
+            FeatureLogin.WaitUntil(() => Chains() != "lock");
         }
 
         private sealed class Registrator(System.Collections.Concurrent.ConcurrentQueue<object> registered) : IWidgetRegistrator
