@@ -5,6 +5,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Autofac;
 using Android.BillingClient.Api;
+using BRITEVEX.Contracts.Session;
 using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Segmentation.API;
@@ -51,7 +52,9 @@ namespace Game.Tests
             _server.Store("cdn/icon.png", "PNG-BYTES");
             _server.Store("assets", Assets(false));
             _server.Store("xhunt/chase/active/brief", "{\"id\":\"c1\",\"steps\":3,\"totalSteps\":5,\"remainingTimeMs\":3600000}");
-            _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.XHunt).GetAwaiter().GetResult();
+            // The player has the tutorials; the tutorials service has none for the player unless a test says so.
+            _server.Store("tutorials", "{\"available\":[]}");
+            _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.FtrTutorial }, GameFeatureString.XHunt).GetAwaiter().GetResult();
         }
 
         /// <summary>The hunt's packs (chase c1's looks, misc sprites, sku icons, client info and trigger t1's texts).</summary>
@@ -98,6 +101,32 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => string.Join(",", Containers(root).Select(c => c._scrolDotBigTxt.TextLineRenderer.Text))) == "2,5");
             Assert.NotNull(_app.Host.Run(() => FeatureLogin.Find<XHuntArenaView>(root.View)));
             Assert.Equal(3, _app.Host.Run(() => FindAll<XHuntMilestoneStepItemView>(root.View).Count()));
+        }
+
+        /// <summary>While the tutorials service has the chase's tutorial ("xhunt-" and the chase's id), the opened arena's trail
+        /// starts at its end and scrolls back to its start; once scrolled, the tutorial's step is proceeded.</summary>
+        [Fact]
+        public void The_arena_plays_the_chases_one_time_tutorial_and_proceeds_it()
+        {
+            _server.Store("xhunt/chase/c1", Chase("c1", 3, 3600000));
+            _server.Store("bundles", "[{\"id\":\"b-1\",\"name\":\"P1\",\"skuUnits\":[{\"id\":\"u-1\",\"skuId\":\"0\",\"multiplier\":1,\"data\":{\"amount\":5000}}]}," +
+                "{\"id\":\"b-2\",\"name\":\"P2\",\"skuUnits\":[{\"id\":\"u-2\",\"skuId\":\"0\",\"multiplier\":1,\"data\":{\"amount\":9000}}]}]");
+            _server.Store("user_bonuses", "{\"bonuses\":[]}");
+            _server.Store("tutorials", "{\"available\":[\"xhunt-c1\"]}");
+            var step = "{\"position\":1,\"stepData\":{\"dataType\":\"unknown\"},\"rewards\":[]}";
+            _server.Store("tutorial/steps", "[" + step + "]");
+            _server.Store("tutorial/step", step);
+            _server.Store("public/v2/proceed", "{\"tutorial\":null,\"stepRewardResults\":[]}");
+            var root = (ViewContext)_session.Resolve<IModulesOrchestrator>().RootViewContext;
+            float? start = null;
+
+            _app.Host.Run(() => { _session.Resolve<GenericCommandProxy>().Execute<bool, IXHuntContext>(Topic, "OpenXHunt", new XHuntContext(root, "test", "c1")); });
+
+            FeatureLogin.WaitUntil(() => (start = _app.Host.Run(() => FeatureLogin.Find<XHuntArenaView>(root.View)?.Milestones.ScrollProgress)) != null);
+            Assert.Equal(1f, start);
+            Assert.Empty(_server.RequestsTo("public/v2/proceed"));
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("public/v2/proceed").Any(r => (r.Body + r.Query).Contains("type=xhunt-c1")), 30000);
+            Assert.Equal(0f, _app.Host.Run(() => FeatureLogin.Find<XHuntArenaView>(root.View).Milestones.ScrollProgress));
         }
 
         [Fact]
