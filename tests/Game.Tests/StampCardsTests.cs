@@ -297,6 +297,21 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.StampCards.FeatureInfo.View.StampCardsFeatureInfoView>(Root)) != null, 30000);
         }
 
+        /// <summary>With the stamp mini-game, the card's info button opens the preview of the card's mini-game (its popup).</summary>
+        [Fact]
+        public void With_the_mini_game_the_cards_info_button_opens_the_preview_of_its_mini_game()
+        {
+            SignInWithTheMiniGame();
+            _server.Store("stamp", Card(6, 2, "REGULAR", "REGULAR").Replace("\"stampTypes\"", "\"currentGame\":{\"items\":[" +
+                "{\"itemId\":1,\"itemType\":\"GOLD\",\"rewards\":[{\"skuId\":\"0\",\"skuData\":{\"amount\":250000}}]}]},\"stampTypes\""));
+            var (_, card) = OpenPaymentPage();
+            FeatureLogin.WaitUntil(() => StampsIn(card, "fullStamp") == 2);
+
+            _app.Host.Run(() => card._btn_info.Tap());
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.StampCards.View.Reward.PaymentPageFaceliftStampMiniGamePopupView>(Root)) != null, 30000);
+        }
+
         /// <summary>The machine's stamp reward controller, made as 064's slot composite controller makes it (the mini-game off).</summary>
         private (SF.Common.UI.IViewContext context, SF.Common.Controllers.Infra.ControllerBase controller) StartTheRewardController()
         {
