@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using Autofac;
@@ -11,9 +12,12 @@ using BRITEVEX.Games.API.Command.UpdateMachines;
 using BRITEVEX.Shared.GameMode;
 using BRITEVEX.Games.API.Games;
 using BRITEVEX.SagaJackpot.Contracts;
+using BRITEVEX.SagaJackpot.View.Machine;
 using BRITEVEX.SagaJackpot.View.Popup;
 using BRITEVEX.Segmentation.API;
+using DynamicConfig;
 using EventBus;
+using EventBus.Events.Data;
 using EventBus.Extensions;
 using Monosyne.Scene.V3;
 using Server;
@@ -28,7 +32,9 @@ namespace Game.Tests
     /// <summary>
     /// 125's saga jackpot in the started program, for a player whose features have the saga jackpot: a machine asks
     /// "BRITEVEX.Saga"/CreateSagaJackpotPanel for the jackpot panel in one of its containers: the panel controller is made
-    /// for the first request, and a second is refused while it stands.
+    /// for the first request, and a second is refused while it stands. An adventure room's panel locks the tiers below
+    /// their bets; a wheel pushed as ready is played to its prize or jackpot win, and a wheel left unplayed is restored
+    /// when 125's Saga island asks (Saga is not started: the tests answer and ask as it does).
     /// </summary>
     [Collection("App")]
     public sealed class SagaJackpotTests : IDisposable
@@ -41,6 +47,9 @@ namespace Game.Tests
         public SagaJackpotTests()
         {
             FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.SagaJackpot");
+            // The saga jackpot's pools, read when the lobby is shown: the world's instance with its unplayed wheel.
+            _server.Store("communal_jackpot/SAGA_JP/info", "{\"jackpots\":[{\"jackpotInstanceId\":\"w-1\",\"maxAvailableJackpotIndex\":2,\"activeGames\":[\"g-1\"]," +
+                "\"prizePools\":[{\"jackpotIndex\":0,\"amount\":100},{\"jackpotIndex\":1,\"amount\":500},{\"jackpotIndex\":2,\"amount\":9000}]}]}");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
@@ -112,6 +121,151 @@ namespace Game.Tests
             // The wheel turns to the won wedge and its prize is shown.
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => slot.FindByType<SagaJackpotPrizeWinPopup>().FirstOrDefault()) != null);
             Assert.Single(_server.RequestsTo("communal_jackpot/game/g-1/play"));
+        }
+
+        [Fact]
+        public void AWheelWonOnItsJackpotShowsTheJackpotWinWhichClosesOnCollect()
+        {
+            var (slot, wheel) = ShowReadyWheel(CoinsWedge, "{\"id\":0,\"type\":\"JACKPOT\",\"jackpotIndex\":2}");
+
+            Play(wheel, 3, "\"prizePools\":[{\"jackpotIndex\":2,\"amount\":50}],\"rewardResponses\":[{\"skuId\":0,\"skuData\":{\"amount\":9000}}]");
+
+            SagaJackpotWinJackpotPopup win = null;
+            FeatureLogin.WaitUntil(() => (win = _app.Host.Run(() => slot.FindByType<SagaJackpotWinJackpotPopup>().FirstOrDefault())) != null);
+            Assert.False(_app.Host.Run(() => win._unbelievableYouWin.Hidden));
+            _app.Host.Run(() => win._btnCollect.Tap());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => slot.FindByType<SagaJackpotWinJackpotPopup>().FirstOrDefault()) == null);
+        }
+
+        [Fact]
+        public void AWolfGameWonOnTheWheelIsShownAsItsPrize()
+        {
+            // 045 types a bundle wedge of the hero game's SKU (200002) by its hero: 2 is the wolf's.
+            _server.Store("bundles", "[{\"id\":\"wolf\",\"skuUnits\":[{\"id\":\"u-1\",\"skuId\":\"200002\",\"multiplier\":1,\"data\":{\"heroId\":2}}]}]");
+            var (slot, wheel) = ShowReadyWheel("{\"id\":0,\"type\":\"BUNDLE\",\"bundleId\":\"wolf\"}", CoinsWedge);
+
+            Play(wheel, 0, "\"prizePools\":[],\"rewardResponses\":[{\"skuId\":200002,\"skuData\":{}}]");
+
+            SagaJackpotPrizeWinPopup prize = null;
+            FeatureLogin.WaitUntil(() => (prize = _app.Host.Run(() => slot.FindByType<SagaJackpotPrizeWinPopup>().FirstOrDefault())) != null);
+            Assert.Equal("wolfMiniGame", _app.Host.Run(() => prize._reward.StateMachine.ActiveState.Id));
+        }
+
+        [Fact]
+        public void TheIslandsRestoringShowsTheWheelLeftUnplayed()
+        {
+            StoreWheel(CoinsWedge, CoinsWedge);
+            var lobby = _app.Host.Run(() => (ContainerNode)_app.Resolve<IObservableMachineViewContext>().ViewContext.View);
+
+            // As 125's Saga island does on opening: the pools read again for the world's jackpot (its data answered as
+            // Saga answers it), then the restoring started.
+            AnswerSagaData();
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => _app.Resolve<IEventBusService>().PublishRequestSafe<UnitSerializable>("BRITEVEX.SagaJackpot",
+                "RefreshDataInPrizePoolRepository", UnitSerializable.Nothing, default)).GetAwaiter().GetResult() != null);
+            // Until the pools are read, the restoring finds nothing to restore; it is started again until the wheel is asked for.
+            var sinceStarted = Stopwatch.StartNew();
+            var started = false;
+            FeatureLogin.WaitUntil(() =>
+            {
+                if ((!started || sinceStarted.ElapsedMilliseconds > 1000) && !_server.RequestsTo("communal_jackpot/game/g-1").Any())
+                {
+                    _app.Host.Run(() => _app.Resolve<IEventBusService>().PublishSimple("BRITEVEX.Saga", "StartSagaJackpotRestoring"));
+                    started = true;
+                    sinceStarted.Restart();
+                }
+                return _app.Host.Run(() => lobby.FindByType<SagaJackpotWheelMiniGamePopup>().Any());
+            });
+        }
+
+        [Fact]
+        public void AnAdventureRoomsPanelShowsThePoolsAndLocksTheTiersBelowTheirEligibleBet()
+        {
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:saga_jackpot_reward_rules_service_path", _server.BaseUrl + "rules/");
+            _server.Store("rules/rule/JACKPOT/spinInfo", "{\"packagesForBet\":[{\"minBet\":10,\"subSkuId\":\"jp-grand\"}," +
+                "{\"minBet\":1,\"subSkuId\":\"jp-minor\"},{\"minBet\":4,\"subSkuId\":\"jp-major\"}]}");
+            // The world's jackpot as Saga answers it, and the machine's bets as its bet manager answers them.
+            AnswerSagaData();
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().SubscribeRequest<UnitSerializable, AvailableTotalBetsDto>("BRITEVEX.Machines",
+                "GetAvailableTotalBets", (_, __) => System.Threading.Tasks.Task.FromResult(new AvailableTotalBetsDto { TotalBets = new[] { 1d, 2d, 5d, 10d } })));
+
+            OpenAdventureRoomSlot();
+
+            // The machine asks for the panel in its slot's third row.
+            var row = _app.Resolve<ICanvasFactoryProvider>().ResolveFactory("SlotController").ResolveContainer(SlotRowTypes.Row3);
+            SagaJackpotPanel panel = null;
+            FeatureLogin.WaitUntil(() => (panel = _app.Host.Run(() => row.FindByType<SagaJackpotPanel>().FirstOrDefault())) != null);
+            Assert.False(string.IsNullOrEmpty(_app.Host.Run(() => panel._amountTxtGrand.TextLineRenderer.Text)));
+            Assert.Contains("42", Assert.Single(_server.RequestsTo("rules/rule/JACKPOT/spinInfo")).Body);
+
+            // The machine's bet raised to 5: the minor (1) and major (4, whose first bet is 5) are played for, the grand (10) not.
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("BRITEVEX.Machines:MachinesActivity", "TotalBetChanged", 5d));
+            Assert.Equal(new[] { "lockOff", "lockOff", "lockOn" },
+                _app.Host.Run(() => new[] { panel._lockMinor, panel._lockMajor, panel._lockGrand }.Select(l => l.StateMachine.ActiveState.Id).ToArray()));
+        }
+
+        private const string CoinsWedge = "{\"id\":0,\"type\":\"COINS\",\"winAmount\":700}";
+
+        /// <summary>The world's jackpot instance ("w-1"), answered as 125's Saga answers it.</summary>
+        private void AnswerSagaData() => _app.Host.Run(() => _app.Resolve<IEventBusService>().SubscribeRequest<UnitSerializable, SagaJackpotData>("BRITEVEX.Saga",
+            "GetSagaDataForJackpot", (_, __) => System.Threading.Tasks.Task.FromResult(new SagaJackpotData { JackpotInstanceId = "w-1" })));
+
+        /// <summary>The wheel "g-1" the server holds: rings of 16, 12 and 8 coin wedges, the first ring's wedge 0 and the jackpot ring's one given.</summary>
+        private void StoreWheel(string firstWedge, string jackpotWedge)
+        {
+            var circles = new[] { 16, 12, 8, 1 }.Select((count, circle) => "{\"circleId\":" + circle + ",\"wedges\":[" +
+                string.Join(",", Enumerable.Range(0, count).Select(w => circle == 3 ? jackpotWedge : circle == 0 && w == 0 ? firstWedge :
+                    "{\"id\":" + w + ",\"type\":\"COINS\",\"winAmount\":700}")) + "]}");
+            _server.Store("communal_jackpot/game/g-1", "{\"assetId\":\"\",\"circles\":[" + string.Join(",", circles) + "]}");
+        }
+
+        /// <summary>
+        /// From the lobby into a machine, an adventure room (42) whose slot is initialized, with its canvas registered as
+        /// 064's slot registers it: the slot's view.
+        /// </summary>
+        private ContainerNode OpenAdventureRoomSlot()
+        {
+            _server.Store("adventures", "[{\"id\":42,\"name\":\"Island\",\"isAdventureRoom\":true}]");
+            _session.Resolve<GenericCommandProxy>().Execute("BRITEVEX.Games:MachinesService", "UpdateMachines",
+                new UpdateMachinesCommandParams { MachineType = "adventures", GamesRepository = _app.Resolve<IGamesProvider>().GamesRepository })
+                .GetAwaiter().GetResult();
+            return _app.Host.Run(() =>
+            {
+                _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Machine;
+                var context = _app.Resolve<IObservableMachineViewContext>().ViewContext;
+                var layer = new ContainerNode(context.View.Game);
+                context.View.AddChild(layer);
+                var canvas = new CanvasFactory();
+                canvas.SetContainer((int)CanvasFactoryLayer.StaticInfoHigh, layer);
+                canvas.SetContainer(SlotRowTypes.Row3, new ContainerNode(context.View.Game) { Id = "row3" });
+                _app.Resolve<ICanvasFactoryRegister>().RegisterFactoryWithId("SlotController", canvas);
+                _app.Resolve<IEventBusService>().Publish("BRITEVEX.Machines:MachinesActivity", "Initialized",
+                    new SlotInitializedParams { GameId = 42, ViewContext = context });
+                return (ContainerNode)context.View;
+            });
+        }
+
+        /// <summary>The wheel stored, pushed as ready and shown once an adventure room's slot is idle.</summary>
+        private (ContainerNode Slot, SagaJackpotWheelMiniGamePopup Wheel) ShowReadyWheel(string firstWedge, string jackpotWedge)
+        {
+            StoreWheel(firstWedge, jackpotWedge);
+            var slot = OpenAdventureRoomSlot();
+            _server.Push("messaging", "{\"id\":\"m2\",\"type\":\"communal.gameReady\",\"payload\":{\"gameId\":\"g-1\"}}");
+            SagaJackpotWheelMiniGamePopup wheel = null;
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("BRITEVEX.Machines:SlotActivities", "SlotActivitiesUpdated",
+                    new SlotActivityContext(false, false, false, false, false, false, true)));
+                return (wheel = _app.Host.Run(() => slot.FindByType<SagaJackpotWheelMiniGamePopup>().FirstOrDefault())) != null;
+            });
+            return (slot, wheel);
+        }
+
+        /// <summary>The wheel played on its button, the server's play stopping each ring on its wedge 0 and the given ring winning.</summary>
+        private void Play(SagaJackpotWheelMiniGamePopup wheel, int winningCircle, string poolsAndRewards)
+        {
+            _server.Store("communal_jackpot/game/g-1/play", "{" + poolsAndRewards + ",\"circles\":[" + string.Join(",", Enumerable.Range(0, 4).Select(c =>
+                "{\"circleId\":" + c + ",\"wedgeId\":0,\"win\":" + (c == winningCircle ? "true" : "false") + "}")) + "]}");
+            _app.Host.Run(() => wheel._btn.Tap());
         }
 
         private SagaJackpotPanelCreationResult RequestPanel() => _app.Host.Run(() =>
