@@ -5,8 +5,9 @@ using System.Linq;
 namespace BRITEVEX.FeatureMachineCommon.Reel.View
 {
     /// <summary>
-    /// Deals the strip's items in order, looping. Once a result is set it deals the loop items asked for, then the
-    /// result's items from the one above the stop position (off screen) down, one a slot, and then holds them.
+    /// Deals the strip's items in order, looping. Once a result is set it deals the loop items asked for (to the end of
+    /// their round), then the result's items from the one above the stop position (off screen) down, one a slot, and
+    /// then holds them.
     /// </summary>
     public class MachineReelEngine : IMachineReelEngine, BRITEVEX.AceMachine.Reel.View.IAceMachineReelEngine
     {
@@ -44,7 +45,8 @@ namespace BRITEVEX.FeatureMachineCommon.Reel.View
             var items = finalReelItems?.ToList() ?? new List<string>();
             if (items.Count == 0) return;
             _items = items;
-            _loopItemsLeft = loopItemsCountBeforeStop;
+            // The stop items start a round (slot 0 takes the first), so the loop runs on to the round's end.
+            _loopItemsLeft = loopItemsCountBeforeStop + (_holdersCount - loopItemsCountBeforeStop % _holdersCount) % _holdersCount;
             _stopItems.Clear();
             _shownStopItems.Clear();
             for (var i = 0; i < _holdersCount; i++)
