@@ -4,12 +4,16 @@ using System.Linq;
 using System.Threading.Tasks;
 using Autofac;
 using BRITEVEX.AceMachine.API.Context;
+using BRITEVEX.AceMachine.AlbumIndication.View;
 using BRITEVEX.AceMachine.Game.View;
+using BRITEVEX.AceMachine.InfoScreen.View;
 using BRITEVEX.AceMachine.Reel.View;
 using BRITEVEX.AceMachine.WinningScreen.View;
 using BRITEVEX.EventBusExtensions.Commands;
+using BRITEVEX.CommonViews.Popups;
 using BRITEVEX.Orchestrator.Registration;
 using DynamicConfig;
+using Monosyne.Events;
 using Monosyne.Scene.V3.Widgets;
 using Server;
 using SF.Common.View;
@@ -92,18 +96,103 @@ namespace Game.Tests
             Assert.Equal("500", _app.Host.Run(() => FeatureLogin.Find<AceMachineWinningScreenBigItemView>(screen)._winningAmount.TextRenderer.Text));
         }
 
-        /// <summary>What the reel scene's spin animation raises (the art is not here): each loop round shows its five items
-        /// and ends; the end animation, once posted, ends. Always true.</summary>
+        [Fact]
+        public async Task Answers_the_albums_spin_balance_and_no_spins_when_the_machine_service_fails()
+        {
+            _server.Store("ace/7/state", State(3));
+            Assert.Equal(3, await _app.Host.Run(() => _session.Resolve<GenericCommandProxy>().Execute<int, int>(Topic, "GetAceMachineBalance", 7)));
+
+            _server.Enqueue("ace/7/state", 400);
+            Assert.Equal(0, await _app.Host.Run(() => _session.Resolve<GenericCommandProxy>().Execute<int, int>(Topic, "GetAceMachineBalance", 7)));
+        }
+
+        [Fact]
+        public void An_archived_albums_machine_tells_the_album_it_belongs_to()
+        {
+            _server.Store("ace/7/state", State(3));
+            var root = (ViewContext)_session.Resolve<IModulesOrchestrator>().RootViewContext;
+
+            Open(root, isCurrentAlbum: false);
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<AceMachineAlbumIndicationView>(root.View)) != null);
+            Assert.Equal("Wild West", _app.Host.Run(() => FeatureLogin.Find<AceMachineAlbumIndicationView>(root.View)._albumName.TextRenderer.Text));
+        }
+
+        [Fact]
+        public void The_info_button_shows_the_info_pages_turned_with_the_arrows()
+        {
+            _server.Store("ace/7/state", State(3));
+            var root = (ViewContext)_session.Resolve<IModulesOrchestrator>().RootViewContext;
+            var view = Open(root);
+
+            _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(view, "infoBtn").Tap());
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<AceMachineInfoScreenView>(root.View)) != null);
+            var info = _app.Host.Run(() => FeatureLogin.Find<AceMachineInfoScreenView>(root.View));
+            Assert.Equal(new[] { "on", "off", "off", "disable", "up" }, _app.Host.Run(() => DotsAndArrows(info)));
+
+            _app.Host.Run(() => info._arrowR.Tap());
+            _app.Host.Run(() => info._arrowR.Tap());
+            Assert.Equal(new[] { "off", "off", "on", "up", "disable" }, _app.Host.Run(() => DotsAndArrows(info)));
+
+            _app.Host.Run(() => info._closeBtn.Tap());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<AceMachineInfoScreenView>(root.View)) == null);
+        }
+
+        private static string[] DotsAndArrows(AceMachineInfoScreenView info) =>
+            new[] { info._dot1dotItem, info._dot2dotItem, info._dot3dotItem, info._arrowL, info._arrowR }.Select(node => node.StateMachine.ActiveState.Id).ToArray();
+
+        [Fact]
+        public void A_long_tap_on_spin_auto_spins_until_the_spins_run_out_and_shows_all_that_was_won()
+        {
+            _server.Store("ace/7/state", State(2));
+            _server.Enqueue("ace/7/spin", 200, "{\"user\":{\"spins\":1}," +
+                "\"reels\":[{\"stopPosition\":0,\"iconId\":\"CoinSmall\"},{\"stopPosition\":0,\"iconId\":\"CoinSmall\"},{\"stopPosition\":1,\"iconId\":\"CoinSmall\"}]," +
+                "\"prizes\":[{\"image\":\"win_CoinSmall\",\"winLineId\":1,\"amount\":200,\"skuId\":0}]}");
+            _server.Enqueue("ace/7/spin", 200, "{\"user\":{\"spins\":0}," +
+                "\"reels\":[{\"stopPosition\":0,\"iconId\":\"CoinSmall\"},{\"stopPosition\":0,\"iconId\":\"CoinSmall\"},{\"stopPosition\":1,\"iconId\":\"CoinSmall\"}]," +
+                "\"prizes\":[{\"image\":\"win_CoinSmall\",\"winLineId\":1,\"amount\":300,\"skuId\":0}]}");
+            var root = (ViewContext)_session.Resolve<IModulesOrchestrator>().RootViewContext;
+            var view = Open(root);
+
+            _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(view, "spinBtn").Touch(new LongTouchEvent()));
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => PlayTheReelsAnimation(view) && FeatureLogin.Find<AceMachineWinningScreenView>(root.View) != null), 30000);
+            Assert.Equal(2, _server.RequestsTo("ace/7/spin").Count);
+            var screen = _app.Host.Run(() => FeatureLogin.Find<AceMachineWinningScreenView>(root.View));
+            Assert.Equal("500", _app.Host.Run(() => FeatureLogin.Find<AceMachineWinningScreenBigItemView>(screen)._winningAmount.TextRenderer.Text));
+        }
+
+        [Fact]
+        public void A_failed_spin_shows_the_error_popup_and_fetches_the_albums_state_again()
+        {
+            _server.Store("ace/7/state", State(2));
+            _server.Enqueue("ace/7/spin", 400);
+            var root = (ViewContext)_session.Resolve<IModulesOrchestrator>().RootViewContext;
+            var view = Open(root);
+
+            _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(view, "spinBtn").Tap());
+
+            // The server's refusal reads as no answer: the connection lost popup.
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ConnectionLostPopup>(root.View)) != null);
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("ace/7/state").Count == 2);
+        }
+
+        /// <summary>What the reel scene's spin animation raises (the art is not here): each loop round of a started reel
+        /// shows its five items and ends; the end animation, once posted, ends. Always true.</summary>
         private static bool PlayTheReelsAnimation(AceMachineGameView view)
         {
             foreach (var reel in view.ReelViews.Cast<AceMachineReelView>())
             {
                 var spin = reel._spinContainer;
-                if (spin.StateMachine.ActiveState.Id == "EndSpinAnimation")
+                var state = spin.StateMachine.ActiveState?.Id;
+                if (state == "EndSpinAnimation")
                 {
                     Raise(spin, "finishedEndAnim");
                     continue;
                 }
+                if (state != "LoopSpinAnimation" && state != "LoopSpinAnimationFast")
+                    continue;
                 for (var i = 0; i < 5; i++)
                     Raise(spin, "showItem_" + i);
                 Raise(spin, "finishedLoopAnim");
