@@ -117,6 +117,8 @@ namespace Game.Tests
             Assert.Equal(new[] { "wild", "win", "wildNoSound" },
                 _app.Host.Run(() => view.ReelViews.Cast<TrophyMachineReelView>().Select(reel => reel._item_2.StateMachine.ActiveState.Id).ToArray()));
             Assert.Equal("win", _app.Host.Run(() => view._win_line_1.StateMachine.ActiveState.Id));
+            var screen = _app.Host.Run(() => FeatureLogin.Find<TrophyMachineWinningScreenView>(root.View));
+            Assert.Equal("500", _app.Host.Run(() => FeatureLogin.Find<TrophyMachineWinningScreenItemView>(screen)._winningAmount.TextRenderer.Text));
         }
 
         [Fact]
