@@ -89,6 +89,9 @@ namespace Game.Tests
 
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => PlayTheReelsAnimation(view) && FeatureLogin.Find<AceMachineWinningScreenView>(root.View) != null), 30000);
             Assert.Single(_server.RequestsTo("ace/7/spin"));
+            // Each reel stopped with its strip's items from the stop position on its three rows.
+            Assert.Equal(new[] { "CoinSmall,Wild,Gold", "CoinSmall,Gold,Wild", "CoinSmall,Wild,Gold" },
+                _app.Host.Run(() => view.ReelViews.Cast<AceMachineReelView>().Select(reel => string.Join(",", reel.ShownItems.Skip(1).Take(3))).ToArray()));
             Assert.Equal("0", _app.Host.Run(() => view._numSpinsLeft.TextRenderer.Text));
             Assert.True(_app.Host.Run(() => view._spinBtn.Disabled));
             Assert.Equal(coins + 500, _app.Host.Run(() => _session.Resolve<BRITEVEX.Contracts.Balance.IBalanceProvider>().Balance.RealBalance));
