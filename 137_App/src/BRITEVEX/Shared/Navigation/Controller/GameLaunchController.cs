@@ -1,8 +1,8 @@
 using Autofac;
 using BRITEVEX.AutofacExtensions;
-using BRITEVEX.Games.API.Events;
 using BRITEVEX.Games.API.GameIcon;
 using BRITEVEX.Games.API.Model;
+using BRITEVEX.Machines.EventBus;
 using EventBus;
 using Monosyne;
 using SF.Common.Controllers.Infra;
@@ -10,8 +10,8 @@ using SF.Common.Controllers.Infra;
 namespace BRITEVEX.Shared.Navigation.Controller
 {
     /// <summary>
-    /// Launches a game: the game's launch source becomes this launch (source and its additional id, over the one it had),
-    /// then "BRITEVEX.Shared:Games"/"SwitchGame" asks for the game (played in no contest), and the controller completes.
+    /// Launches a game through the machines' shared launch (MachineLaunch.Switch: the launch source and its additional id set
+    /// over the one the game had, then "BRITEVEX.Shared:Games"/"SwitchGame"), and the controller completes.
     /// </summary>
     public class GameLaunchController : ControllerWithResultBase<Unit>
     {
@@ -31,9 +31,7 @@ namespace BRITEVEX.Shared.Navigation.Controller
         protected override void OnStart()
         {
             var model = Game.GameModel;
-            model.LaunchSource = ExtensionLaunchGameSource.Create(model.LaunchSource, 0, LaunchSource, LaunchSourceAdditionalId,
-                model.LaunchSource?.OriginId);
-            _eventBusService.Publish("BRITEVEX.Shared:Games", "SwitchGame", new SwitchGameEvent(model, 0));
+            MachineLaunch.Switch(_eventBusService, model, LaunchSource, model.LaunchSource?.OriginId, LaunchSourceAdditionalId);
             Complete(Unit.Nothing);
         }
     }
