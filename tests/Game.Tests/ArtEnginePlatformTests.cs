@@ -10,6 +10,7 @@ using ArtEngine.Platform.Dto;
 using Autofac;
 using BRITEVEX.Orchestrator.Registration;
 using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Widgets;
 using SF.Common.View;
 using BonusGame.Api.Model.Dto;
 using BRITEVEX.Contracts.Balance;
@@ -76,6 +77,22 @@ namespace Game.Tests
                     "{\"type\":\"request\",\"configUrlKey\":\"stage_data:joburg_bonus_service_path\",\"relativePath\":\"bonus/{GameUid}/play\",\"saveAs\":\"playBonusResponse\"}",
                     "{\"type\":\"builder\",\"name\":\"JoburgClickBonus\"}",
                     "{\"type\":\"sendStringEvent\",\"topic\":\"Test.Art\",\"event\":\"Said\",\"message\":\"{startViewDto.ChanceToFail} {playViewDto.WinItemId} {isFinish} {rewardData.g9}\"}")));
+            // A trigger whose parallel steps hold on an event no one sends, until it is skipped.
+            Write("Art/Hold/conf.json", Conf(Trigger("Hold", "hold"),
+                "{\"animId\":\"hold\",\"actionList\":[{\"type\":\"parallel\",\"anim\":[" +
+                "{\"type\":\"sendStringEvent\",\"topic\":\"Test.Art\",\"event\":\"Said\",\"message\":\"holding\"}," +
+                "{\"type\":\"waitEvent\",\"topicName\":\"Test.Art\",\"waitEvent\":\"Released\",\"resultType\":\"string\"}]}]}"));
+            // A popup shown by its script, its text set from the trigger's message, closed by its script on its button's tap.
+            Write("Art/Ask/popup.object", "box/title:Monosyne.Scene.V3.BitmapTextNode\nbox/ok");
+            Write("Art/Ask/conf.json", "{\"Components\":[{\"name\":\"art\",\"res\":[{\"resId\":\"popup\",\"path\":\"Art/Ask/popup.object\"}]," +
+                "\"triggers\":[" + Trigger("Ask", "ask") + "],\"anims\":[" +
+                Anim("ask",
+                    "{\"type\":\"showMode\",\"resId\":\"popup\",\"eventName\":\"none\"}",
+                    "{\"type\":\"setText\",\"resId\":\"popup.title\",\"text\":\"{prize} coins\",\"formatter\":\"not\"}",
+                    "{\"type\":\"onClick\",\"resId\":\"popup.ok\",\"animId\":\"close\"}") + "," +
+                Anim("close",
+                    "{\"type\":\"closeMode\",\"resId\":\"popup\"}",
+                    "{\"type\":\"sendStringEvent\",\"topic\":\"Test.Art\",\"event\":\"Said\",\"message\":\"closed by {clickedNodeId}\"}") + "]}]}");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
@@ -133,6 +150,46 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void A_scripted_popup_shows_the_triggers_text_and_its_script_closes_it_on_its_buttons_tap()
+        {
+            var id = new ArtEngineIdDto { ResourceTag = "ask", ResourcePath = "Art/Ask/conf.json" };
+            Await(_app.Host.Run(() => _bus.PublishRequest<UnitSerializable>(Platform, "AwaitInitializeEngine",
+                new InitArtEngineDto { Id = id, Message = new Dictionary<string, object>() }).Task));
+
+            // Sent as a slot's art components send a trigger with its message.
+            var trigger = new BRITEVEX.Machines.Slots.Components.ChipsProgressBar.TriggerWithMessageDto
+            {
+                Identifier = new BRITEVEX.Machines.Contracts.ArtEngineIdDto { ResourceTag = id.ResourceTag, ResourcePath = id.ResourcePath },
+                Trigger = "Ask",
+                Message = new Dictionary<string, object> { { "prize", 500 } }
+            };
+            var played = _app.Host.Run(() => _bus.PublishRequest<UnitSerializable>(Platform, "StartByTrigger", trigger).Task);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Shown<BitmapTextNode>("title")?.TextRenderer.Text) == "500 coins");
+
+            _app.Host.Run(() => Shown<WidgetNode>("ok").Touch(new Monosyne.Events.UpEvent()));
+
+            Await(played);
+            Assert.Equal("closed by ok", Heard());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Shown<BitmapTextNode>("title")) == null);
+        }
+
+        [Fact]
+        public void A_playing_trigger_skipped_over_the_bus_ends()
+        {
+            var id = new ArtEngineIdDto { ResourceTag = "hold", ResourcePath = "Art/Hold/conf.json" };
+            Await(_app.Host.Run(() => _bus.PublishRequest<UnitSerializable>(Platform, "AwaitInitializeEngine",
+                new InitArtEngineDto { Id = id, Message = new Dictionary<string, object>() }).Task));
+
+            var played = _app.Host.Run(() => _bus.PublishRequest<UnitSerializable>(Platform, "StartByTrigger", Trigger(id, "Hold")).Task);
+            Assert.Equal("holding", Heard());
+
+            // As a slot's chips progress bar skips its bar's trigger.
+            _app.Host.Run(() => _bus.SerializeAndPublish(Platform, "SkipTrigger", new TriggerDto { Identifier = id, Trigger = "Hold" }));
+
+            Await(played);
+        }
+
+        [Fact]
         public void A_scripted_prize_wheel_spins_and_stops_on_the_sector_the_script_was_given()
         {
             var id = new ArtEngineIdDto { ResourceTag = "wheel", ResourcePath = "Art/Wheel/conf.json" };
@@ -178,6 +235,10 @@ namespace Game.Tests
             dto.Deserialize(new Dictionary<string, object> { { "Identifier", id.Serialize() }, { "Trigger", trigger } });
             return dto;
         }
+
+        /// <summary>A node of the screen the engines show their popups on (the screen's view context), by its id.</summary>
+        private T Shown<T>(string nodeId) where T : AbstractNode =>
+            FeatureLogin.Find<T>(((ViewContext)_app.Resolve<SF.Common.View.Communication.IObservableViewContext>().ViewContext).View, nodeId);
 
         private string[] Engines()
         {

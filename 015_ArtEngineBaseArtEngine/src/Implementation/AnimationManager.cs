@@ -165,7 +165,7 @@ namespace ArtEngine.Base.ArtEngine.Implementation {
                 restore.Add(animationContext);
             }
 
-            for (var i = restore.Count - 1 - 1; i >= 0; i--) {
+            for (var i = restore.Count - 1; i >= 0; i--) {
                 var animationContextExtList = restore[i].DeepestAnimationContext();
                 foreach (var extAnimationContext in animationContextExtList) {
                     SkipFeatureExecute(extAnimationContext);
