@@ -24,7 +24,9 @@ using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.Clans.Arena.ClanSearching.View;
 using BRITEVEX.Clans.Arena.Contracts;
 using BRITEVEX.Clans.Arena.Lobby.View;
+using BRITEVEX.Clans.Arena.Lobby.View.KickOutPopup;
 using BRITEVEX.Clans.Arena.Lobby.View.LeaveClanPopup;
+using BRITEVEX.Clans.Arena.Lobby.View.UserList;
 using BRITEVEX.Clans.Arena.Messages.View;
 using BRITEVEX.Clans.Arena.Navigation.View;
 using BRITEVEX.Contracts.Session;
@@ -307,7 +309,7 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// Opens the clan arena from the lobby for a player who is an officer of the clan "Lions" (its page, members and
+        /// Opens the clan arena from the lobby for a player who is an officer (or the role the test gives) of the clan "Lions" (its page, members and
         /// chests from the clans servers, its navigation bar from the clans' assets), and gives the clan lobby shown.
         /// </summary>
         private ClanLobbyContent OpenClanLobby(params JObject[] assetPacks)
@@ -329,11 +331,11 @@ namespace Game.Tests
 
         private void StoreClan(params JObject[] assetPacks)
         {
-            _server.Store("clans/public/v2/users/me/clans", "{\"myClan\":{\"clanId\":\"clan-1\",\"role\":\"Officer\"},\"requestedClanIds\":[]}");
+            _server.Store("clans/public/v2/users/me/clans", "{\"myClan\":{\"clanId\":\"clan-1\",\"role\":\"" + _myRole + "\"},\"requestedClanIds\":[]}");
             _server.Store("clans/public/v2/clans/clan-1", "{\"clanId\":\"clan-1\",\"name\":\"Lions\",\"description\":\"Roar\",\"type\":\"PUBLIC\",\"memberCapacity\":50,\"memberCount\":2}");
             _server.Store("clans/public/v2/clans/clan-1/members", "{\"clanId\":\"clan-1\",\"members\":[" +
-                "{\"userId\":\"7\",\"userRole\":\"Officer\",\"userInfo\":{\"userName\":\"Me\"}}," +
-                "{\"userId\":\"5\",\"userRole\":\"Owner\",\"userInfo\":{\"userName\":\"Anna\"}}]}");
+                "{\"userId\":\"7\",\"userRole\":\"" + _myRole + "\",\"userInfo\":{\"userName\":\"Me\"}}," +
+                "{\"userId\":\"5\",\"userRole\":\"" + _annasRole + "\",\"userInfo\":{\"userName\":\"Anna\"}}]}");
             _server.Store("user_messages/trigger", "{\"messages\":[]}");
             _server.Store("cycle/clan-1", _cycle);
             var bar = new JObject { ["items"] = new JArray(new[] {
@@ -342,6 +344,9 @@ namespace Game.Tests
             _server.Store("assets", new JArray(new[] { new JObject { ["id"] = "clans-art", ["data"] = new JArray(new[] {
                 new JObject { ["name"] = "clanNavigationBar", ["type"] = 3, ["data"] = bar.ToString() } }.Concat(_clansArt)) } }.Concat(assetPacks)).ToString());
         }
+
+        /// <summary>The player's role in the clan and that of its other member, Anna, for StoreClan.</summary>
+        private string _myRole = "Officer", _annasRole = "Owner";
 
         /// <summary>The clan's chests cycle, for StoreClan.</summary>
         private string _cycle = "{\"cycleEndTimestamp\":0,\"totalPoints\":1250,\"rewards\":[],\"users\":[]}";
@@ -429,6 +434,27 @@ namespace Game.Tests
 
             FeatureLogin.WaitUntil(() => left == "clan-1");
             Assert.Equal("POST", Assert.Single(_server.RequestsTo("clans/public/v2/clans/my/leave")).Method);
+        }
+
+        [Fact]
+        public void TheClanLobbysOwnerKicksAMemberOutFromTheMembersList()
+        {
+            (_myRole, _annasRole) = ("Owner", "Member");
+            _server.Enqueue("clans/public/v2/clans/my/members/5/kick", 204);
+            OpenClanLobby();
+            ClanUserInfoView anna = null;
+            FeatureLogin.WaitUntil(() => (anna = _app.Host.Run(() => FindAll<ClanUserInfoView>(_root).FirstOrDefault(v => v._name.TextLineRenderer.Text == "Anna"))) != null);
+            var membersReads = _server.RequestsTo("clans/public/v2/clans/clan-1/members").Count;
+
+            Tap(anna, "kickOutBtn");
+            KickOutPopup sure = null;
+            FeatureLogin.WaitUntil(() => (sure = _app.Host.Run(() => FeatureLogin.Find<KickOutPopup>(_root))) != null);
+            Tap(sure, "yesBtn");
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("clans/public/v2/clans/my/members/5/kick").Count == 1);
+            Assert.Equal("POST", _server.RequestsTo("clans/public/v2/clans/my/members/5/kick")[0].Method);
+            // The lobby reads its members again once the member is out.
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("clans/public/v2/clans/clan-1/members").Count > membersReads);
         }
 
         [Fact]
