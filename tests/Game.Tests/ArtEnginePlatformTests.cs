@@ -93,6 +93,13 @@ namespace Game.Tests
                 Anim("close",
                     "{\"type\":\"closeMode\",\"resId\":\"popup\"}",
                     "{\"type\":\"sendStringEvent\",\"topic\":\"Test.Art\",\"event\":\"Said\",\"message\":\"closed by {clickedNodeId}\"}") + "]}]}");
+            // A Calavera milestone round's script: its bonus info and pick answers turned into the picked item by the platform's builder.
+            Write("Art/Calavera/conf.json", "{\"ArtEngineVersion\":{\"math\":2},\"Components\":[{\"name\":\"art\",\"triggers\":[" + Trigger("InitArtEngine", "pick") +
+                "],\"anims\":[" + Anim("pick",
+                    "{\"type\":\"request\",\"configUrlKey\":\"stage_data:joburg_bonus_service_path\",\"relativePath\":\"bonus/{GameUid}/info\",\"saveAs\":\"bonusInfo\"}",
+                    "{\"type\":\"request\",\"configUrlKey\":\"stage_data:joburg_bonus_service_path\",\"relativePath\":\"bonus/{GameUid}/play\",\"saveAs\":\"clickBonusResponse\"}",
+                    "{\"type\":\"builder\",\"name\":\"CalaveraMilestone\"}",
+                    "{\"type\":\"sendStringEvent\",\"topic\":\"Test.Art\",\"event\":\"Said\",\"message\":\"{pickedItem.ItemId} {pickedItem.RoundIndex} {pickedItem.IconIndex} {picksLeft}\"}") + "]}]}");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
@@ -227,6 +234,23 @@ namespace Game.Tests
 
             // 20% to fail at the start; the pick won multiplier slot 1 (combination 4), ending the game with 5 x the seed's average bet.
             Assert.Equal("20 1 True 200", Heard());
+        }
+
+        [Fact]
+        public void A_Calavera_milestone_pick_answer_becomes_the_picked_item_and_the_picks_left()
+        {
+            _server.Store("joburg/bonus/c1/info", "{\"games\":[{\"info\":{\"milestone\":2}}]}");
+            // Item 5 is picked and reveals feature 7, which the complete combination 2 starts with; 2 picks are left.
+            _server.Store("joburg/bonus/c1/play", "{\"gameOver\":false,\"selectedItems\":[{\"itemType\":\"PICK\",\"itemId\":5,\"info\":{\"selected\":true,\"feature\":7}}]," +
+                "\"combinations\":[{\"combinationId\":1,\"features\":[{\"id\":7}],\"complete\":false},{\"combinationId\":2,\"features\":[{\"id\":7}],\"complete\":true}]," +
+                "\"info\":{\"picksLeft\":2}}");
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:joburg_bonus_service_path", _server.BaseUrl + "joburg/");
+            var id = new ArtEngineIdDto { ResourceTag = "calavera", ResourcePath = "Art/Calavera/conf.json" };
+
+            Await(_app.Host.Run(() => _bus.PublishRequest<UnitSerializable>(Platform, "AwaitInitializeEngine",
+                new InitArtEngineDto { Id = id, Message = new Dictionary<string, object> { { "GameUid", "c1" } } }).Task));
+
+            Assert.Equal("5 2 7 2", Heard());
         }
 
         private static TriggerWithMessageDto Trigger(ArtEngineIdDto id, string trigger)
