@@ -100,6 +100,11 @@ namespace Game.Tests
                     "{\"type\":\"request\",\"configUrlKey\":\"stage_data:joburg_bonus_service_path\",\"relativePath\":\"bonus/{GameUid}/play\",\"saveAs\":\"clickBonusResponse\"}",
                     "{\"type\":\"builder\",\"name\":\"CalaveraMilestone\"}",
                     "{\"type\":\"sendStringEvent\",\"topic\":\"Test.Art\",\"event\":\"Said\",\"message\":\"{pickedItem.ItemId} {pickedItem.RoundIndex} {pickedItem.IconIndex} {picksLeft}\"}") + "]}]}");
+            // A script that starts another feature and goes on once that feature tells it finished.
+            Write("Art/Control/conf.json", Conf(Trigger("InitArtEngine", "control"),
+                Anim("control",
+                    "{\"type\":\"controlFeature\",\"topicName\":\"Test.Art\",\"startEvent\":\"Start\",\"waitEvent\":\"Finished\"}",
+                    "{\"type\":\"sendStringEvent\",\"topic\":\"Test.Art\",\"event\":\"Said\",\"message\":\"the feature finished\"}")));
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
@@ -194,6 +199,24 @@ namespace Game.Tests
             _app.Host.Run(() => _bus.SerializeAndPublish(Platform, "SkipTrigger", new TriggerDto { Identifier = id, Trigger = "Hold" }));
 
             Await(played);
+        }
+
+        [Fact]
+        public void A_script_controlling_another_feature_waits_until_that_feature_has_finished()
+        {
+            var started = false;
+            _subscriptions.Add(_app.Host.Run(() => _bus.Subscribe<bool>("Test.Art", "Start", _ => started = true)));
+            var id = new ArtEngineIdDto { ResourceTag = "control", ResourcePath = "Art/Control/conf.json" };
+
+            var initialized = _app.Host.Run(() => _bus.PublishRequest<UnitSerializable>(Platform, "AwaitInitializeEngine",
+                new InitArtEngineDto { Id = id, Message = new Dictionary<string, object>() }).Task);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => started));
+            Assert.Empty(_heard);
+
+            _app.Host.Run(() => _bus.Publish("Test.Art", "Finished", true));
+
+            Await(initialized);
+            Assert.Equal("the feature finished", Heard());
         }
 
         [Fact]
