@@ -86,6 +86,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ASlotsBonusGameAskedForWithNoSlotReadyCannotStart()
+        {
+            var bus = _session.Resolve<IEventBusService>();
+            BonusGameData cannot = null;
+            _subscriptions.Add(_app.Host.Run(() => bus.Subscribe<BonusGameData>("BRITEVEX.BonusGame", "BonusGameCannotStart", d => cannot = d)));
+
+            // The player is in the lobby: no slot has told it is ready, so the slot's holder is not there.
+            _app.Host.Run(() => bus.Publish("BRITEVEX.BonusGame", "StartBonusGameByGuid", new BonusGameData("s-2", 0, "Macau", BonusLaunchModes.Slot)));
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => cannot) != null);
+            Assert.Equal("s-2", cannot.Guid);
+        }
+
+        [Fact]
         public void AGamesHelpPageAskedForByTheGameIsShownAndReleasesTheGameWhenClosed()
         {
             var bus = _session.Resolve<IEventBusService>();
