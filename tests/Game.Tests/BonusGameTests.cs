@@ -100,6 +100,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AGameWhoseServiceFailsAsksThePlayerToContactSupportAndIsToldUnavailable()
+        {
+            _server.Enqueue("bonusgame/games/LondonBonus", 500);
+            var bus = _session.Resolve<IEventBusService>();
+            BonusGameData unavailable = null;
+            _subscriptions.Add(_app.Host.Run(() => bus.Subscribe<BonusGameData>("BRITEVEX.BonusGame", "BonusGameServiceUnavailable", d => unavailable = d)));
+
+            _app.Host.Run(() => bus.Publish("BRITEVEX.BonusGame", "StartBonusGame", new BonusGameData(null, 0, "LondonBonus", BonusLaunchModes.SkuBonus)));
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => unavailable) != null);
+            Assert.Equal("LondonBonus", unavailable.Type);
+            Assert.Single(_app.Resolve<BRITEVEX.ServicePopups.ServicePopupsStandIn>().Requests);
+        }
+
+        [Fact]
         public void AGamesHelpPageAskedForByTheGameIsShownAndReleasesTheGameWhenClosed()
         {
             var bus = _session.Resolve<IEventBusService>();
