@@ -28,7 +28,8 @@ namespace Game.Tests
     /// Civil3 map (skin 458): a boat of a group set sail once the player confirms it; the guard bought with the
     /// second currency on the map's payment page, the map read again after the purchase. A map whose cache was cleaned
     /// reads as a first map again: its wheel starts without the map shown first. The farm map (skin 433): the
-    /// farm sold, once confirmed, as the map's action, and the game the server gives for it started.
+    /// farm sold, once confirmed, as the map's action, and the game the server gives for it started; a barn not yet built,
+    /// chosen and confirmed, built as the player's step.
     /// </summary>
     [Collection("App")]
     public sealed class ProgressMapTests : IDisposable
@@ -201,27 +202,38 @@ namespace Game.Tests
             Assert.Empty(_server.RequestsTo("machines/458/select"));
         }
 
-        [Fact]
-        public async Task TheFarmIsSoldOnceConfirmedAndItsGameStarts()
+        /// <summary>Signs in, with the farm machine in the lobby, and opens its map from the slot: its dog house, its first
+        /// barn built and its second not yet, and its sale.</summary>
+        private async Task<IEventBusService> OpenTheFarmMap()
         {
             _server.Store("machines/433", "{\"actions\":[{\"active\":true,\"type\":\"SELL_FARM\"}],\"items\":[" +
                 "{\"id\":90,\"groupId\":0,\"type\":\"DOG\",\"status\":\"READY\",\"level\":0,\"maxLevel\":1}," +
                 "{\"id\":91,\"groupId\":1,\"type\":\"BARN\",\"status\":\"READY\",\"level\":1,\"maxLevel\":3}," +
                 "{\"id\":92,\"groupId\":1,\"type\":\"ANIMALS\",\"status\":\"READY\",\"level\":2,\"maxLevel\":5}," +
-                "{\"id\":93,\"groupId\":1,\"type\":\"UNFED_ANIMALS\",\"status\":\"READY\",\"level\":2,\"maxLevel\":5}]}");
+                "{\"id\":93,\"groupId\":1,\"type\":\"UNFED_ANIMALS\",\"status\":\"READY\",\"level\":2,\"maxLevel\":5}," +
+                "{\"id\":94,\"groupId\":2,\"type\":\"BARN\",\"status\":\"READY\",\"level\":0,\"maxLevel\":1}," +
+                "{\"id\":95,\"groupId\":2,\"type\":\"ANIMALS\",\"status\":\"READY\",\"level\":0,\"maxLevel\":5}," +
+                "{\"id\":96,\"groupId\":2,\"type\":\"UNFED_ANIMALS\",\"status\":\"READY\",\"level\":0,\"maxLevel\":5}]}");
             _server.Store("state/values", "{}");
-            _server.Store("machines/433/action", "{\"actions\":[],\"items\":[],\"miniGame\":{\"id\":\"mg-9\",\"type\":\"farm-sale\",\"external\":false}}");
             _session = await FeatureLogin.LogIn(_app, _server);
             _app.Resolve<IGamesProvider>().GamesRepository.UpdateMachinesByType(new[] { new MachineModel(new MachineDto { id = 433, name = "Farm" }) }, "lobby");
             var bus = _session.Resolve<IEventBusService>();
-            MiniGameEventData started = null;
-            using var subscription = bus.Subscribe<MiniGameEventData>("BRITEVEX.MiniGameService", "StartMinigameByGuid", d => started = d);
             _app.Host.Run(() =>
             {
                 bus.Publish("BRITEVEX.Arena:TopPanel", "TopPanelViewContextUpdated", _app.Resolve<IObservableViewContext>().ViewContext);
                 bus.Publish("BRITEVEX.ProgressMap", "OpenProgressMap", new OpenProgressMapParams(433, false));
             });
             FeatureLogin.WaitUntil(() => Find<FarmMapSelectionPopup>() != null);
+            return bus;
+        }
+
+        [Fact]
+        public async Task TheFarmIsSoldOnceConfirmedAndItsGameStarts()
+        {
+            _server.Store("machines/433/action", "{\"actions\":[],\"items\":[],\"miniGame\":{\"id\":\"mg-9\",\"type\":\"farm-sale\",\"external\":false}}");
+            var bus = await OpenTheFarmMap();
+            MiniGameEventData started = null;
+            using var subscription = bus.Subscribe<MiniGameEventData>("BRITEVEX.MiniGameService", "StartMinigameByGuid", d => started = d);
             var popup = Find<FarmMapSelectionPopup>();
 
             _app.Host.Run(() => popup._btn_1.Tap());
@@ -231,6 +243,30 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => started != null, 8000);
             Assert.Equal(("mg-9", 433), (started.Guid, started.SkinId));
             Assert.Contains("actionType=SELL_FARM", Assert.Single(_server.RequestsTo("machines/433/action")).Query);
+        }
+
+        /// <summary>A barn not yet built, tapped on the farm map, asks for confirmation; confirmed, it plays its build and the
+        /// map sends it as the player's step (the barn's item), then tells the machine its map was chosen on. A built barn
+        /// is not offered.</summary>
+        [Fact]
+        public async Task ABarnTappedOnTheFarmMapIsBuiltOnceConfirmed()
+        {
+            _server.Store("machines/433/select", "{\"actions\":[],\"items\":[" +
+                "{\"id\":94,\"groupId\":2,\"type\":\"BARN\",\"status\":\"PROGRESS\",\"level\":0,\"maxLevel\":1}]}");
+            var bus = await OpenTheFarmMap();
+            int? selected = null;
+            using var subscription = bus.Subscribe<int>("BRITEVEX.ProgressMap", "SelectProgressMap", skin => selected = skin);
+            var popup = Find<FarmMapSelectionPopup>();
+            Assert.True(_app.Host.Run(() => popup._item_1.Disabled));
+
+            _app.Host.Run(() => popup._item_2.Tap());
+            Assert.Empty(_server.RequestsTo("machines/433/select"));
+            _app.Host.Run(() => popup._yes.Tap());
+
+            FeatureLogin.WaitUntil(() => selected != null, 15000);
+            Assert.Equal(433, selected);
+            Assert.Contains("itemId=94", Assert.Single(_server.RequestsTo("machines/433/select")).Query);
+            Assert.True(_app.Host.Run(() => popup._item_2.IsInState("build_anim")));
         }
 
         public void Dispose()
