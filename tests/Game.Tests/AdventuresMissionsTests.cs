@@ -28,7 +28,7 @@ namespace Game.Tests
     /// 125's Adventures in the started program, for a player whose segments have the adventures: the lobby's missions and
     /// the active mission's map read from the server (its machine step's machine fetched with the adventure rooms), its
     /// step proceeded, the chapter data 025's jackpot asks for answered from them, and the map opened from the bus by the
-    /// arena's adventures component; an adventure room's left panel showing the machine step's progress and completion, the
+    /// arena's adventures component (for a mission not started, after its difficulty is chosen); an adventure room's left panel showing the machine step's progress and completion, the
     /// info screen, and 025's unplayed wheel resumed once the map has settled.
     /// </summary>
     [Collection("App")]
@@ -194,6 +194,41 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => lobbyShown);
         }
 
+        /// <summary>
+        /// Three missions of one quest, one for each difficulty (easy, medium, hard), none started: the map opened asks for the
+        /// difficulty first. A difficulty's first tap shows it chosen, a second tap takes it: the map of its mission is read.
+        /// </summary>
+        [Fact]
+        public void TheDifficultyTappedTwiceOnTheSelectorOpensItsMissionsMap()
+        {
+            StoreChapterArt();
+            _server.Store("adventures/missions", "[" + string.Join(",", new[] { "Easy", "Medium", "Hard" }.Select((name, i) =>
+                "{\"id\":" + (5 + i) + ",\"typeId\":3,\"name\":\"" + name + "\",\"timeToFinish\":3600,\"started\":false,\"prevChapterMissionId\":-1," +
+                "\"priority\":" + (1 + i) + ",\"data\":{\"description\":\"" + name + "\"},\"missionUid\":\"m-1\",\"chapterId\":2}")) + "]");
+            _server.Store("adventures/missions/6", Map.Replace("{\"id\":5,", "{\"id\":6,"));
+            _session.Resolve<IAdventuresService>().UpdateAdventureLobbyInfo().GetAwaiter().GetResult();
+            CancellationTokenSource close = null;
+            var lobbyShown = false;
+            OpenMap(component =>
+            {
+                component.OnClose += source => close = source;
+                component.OnShowUi += () => lobbyShown = true;
+            });
+
+            AdventuresSelectionPopup selector = null;
+            FeatureLogin.WaitUntil(() => (selector = _app.Host.Run(() => FeatureLogin.Find<AdventuresSelectionPopup>(Root))) != null);
+            _app.Host.Run(() => selector._btn_medium.Tap());
+            Assert.True(_app.Host.Run(() => selector._mediumContainer.IsInState("glow")));
+            Assert.Empty(_server.RequestsTo("adventures/missions/6"));
+            _app.Host.Run(() => selector._btn_medium.Tap());
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("adventures/missions/6").Count > 0, 30000);
+
+            // The player leaves the map (a map left while it sets up would make its error popup in the ended session).
+            _app.Host.Run(() => close.Cancel());
+            FeatureLogin.WaitUntil(() => lobbyShown);
+        }
+
         [Fact]
         public void TheInfoScreenAskedOnTheBusShowsThePowerUpsDuration()
         {
@@ -276,13 +311,13 @@ namespace Game.Tests
         /// <summary>The screen (the modules' root view is on it, and a machine's popups).</summary>
         private ContainerNode Root => _app.Resolve<SF.Common.View.IObservableMachineViewContext>().ViewContext.View;
 
-        /// <summary>The chapter's art (pack ADVENTURES_m-1_2) and the machine icons, which its map and panel are built with.</summary>
+        /// <summary>The chapter's art (pack ADVENTURES_m-1_2) and the machine icons, which its map, difficulty selector and panel are built with.</summary>
         private void StoreChapterArt()
         {
             _server.Store("cdn/a.png", "PNG");
             var image = _server.BaseUrl.TrimEnd('/') + "/cdn/a.png";
             _server.Store("assets", "[{\"id\":\"ADVENTURES_m-1_2\",\"data\":[" + string.Join(",", new[] { "header_background", "timer_background",
-                "header_logo", "background" }.Select(name => "{\"name\":\"" + name + "\",\"type\":2,\"data\":\"" + image + "\"}")) +
+                "header_logo", "background", "difficultySelect_easy", "difficultySelect_medium", "difficultySelect_hard" }.Select(name => "{\"name\":\"" + name + "\",\"type\":2,\"data\":\"" + image + "\"}")) +
                 ",{\"name\":\"header_text\",\"type\":1,\"data\":\"Island\"}]},{\"id\":\"ADVENTURES_MACHINE_ICONS\",\"data\":[" +
                 "{\"name\":\"15\",\"type\":2,\"data\":\"" + image + "\"}]}]");
         }
