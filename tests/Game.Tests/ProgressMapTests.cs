@@ -26,7 +26,8 @@ namespace Game.Tests
     /// the map without a choice, so the map takes its path step by itself, sends it, and starts the mini-game the
     /// server attached to it; when that game ends the map opens again, and its next step closes that game out. The
     /// Civil3 map (skin 458): a boat of a group set sail once the player confirms it; the guard bought with the
-    /// second currency on the map's payment page, the map read again after the purchase. A map whose cache was cleaned
+    /// second currency on the map's payment page, the map read again after the purchase; in an adventure room the guard is
+    /// not for sale. A map whose cache was cleaned
     /// reads as a first map again: its wheel starts without the map shown first. The farm map (skin 433): the
     /// farm sold, once confirmed, as the map's action, and the game the server gives for it started; a barn not yet built,
     /// chosen and confirmed, built as the player's step.
@@ -145,12 +146,13 @@ namespace Game.Tests
             "{\"id\":82,\"groupId\":2,\"type\":\"SET_SAIL\",\"status\":\"READY\",\"level\":0,\"maxLevel\":1}," +
             "{\"id\":83,\"groupId\":2,\"type\":\"CONTRACTS\",\"status\":\"READY\",\"level\":0,\"maxLevel\":4}]}";
 
-        /// <summary>Signs in, with the Civil3 machine in the lobby, and opens its map from the slot.</summary>
-        private async Task<IEventBusService> OpenTheBoatsMap()
+        /// <summary>Signs in, with the Civil3 machine in the lobby (an adventure room, if said), and opens its map from the slot.</summary>
+        private async Task<IEventBusService> OpenTheBoatsMap(bool adventureRoom = false)
         {
             _server.Store("state/values", "{}");
             _session = await FeatureLogin.LogIn(_app, _server);
-            _app.Resolve<IGamesProvider>().GamesRepository.UpdateMachinesByType(new[] { new MachineModel(new MachineDto { id = 458, name = "Civil3" }) }, "lobby");
+            _app.Resolve<IGamesProvider>().GamesRepository.UpdateMachinesByType(
+                new[] { new MachineModel(new MachineDto { id = 458, name = "Civil3", isAdventureRoom = adventureRoom }) }, "lobby");
             var bus = _session.Resolve<IEventBusService>();
             _app.Host.Run(() =>
             {
@@ -200,6 +202,21 @@ namespace Game.Tests
             Assert.Contains("page_attribute_id=640", buy);
             Assert.Contains("source=civil3_guard_purchase", buy);
             Assert.Empty(_server.RequestsTo("machines/458/select"));
+        }
+
+        /// <summary>In an adventure room nothing is bought on the map: the guard's payment page is not asked, and its
+        /// confirmation shows the guard as not for sale.</summary>
+        [Fact]
+        public async Task TheGuardIsNotForSaleOnTheMapOfAnAdventureRoom()
+        {
+            _server.Store("machines/458", BoatsMap("READY"));
+            await OpenTheBoatsMap(adventureRoom: true);
+
+            var popup = Find<Civil3MapSelectionPopup>();
+            _app.Host.Run(() => popup._item_0.Tap());
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => popup._confirm_guard.IsInState("show_0")));
+            Assert.Empty(_server.RequestsTo("payment_pages/item_0"));
         }
 
         /// <summary>Signs in, with the farm machine in the lobby, and opens its map from the slot: its dog house, its first
