@@ -13,6 +13,7 @@ using BRITEVEX.GrizzlyKingMap.UI;
 using EventBus;
 using EventBus.Extensions;
 using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Widgets;
 using Server;
 using SF.Common.View;
 using SF.Common.View.Communication;
@@ -24,8 +25,9 @@ namespace Game.Tests
     /// 125's progress map in the started program, started by its starter in the signed-in session, with the Grizzly
     /// King map (skin 493): a slot asks for its map, the map's state is read and its popup shown; the player leaves
     /// the map without a choice, so the map takes its path step by itself, sends it, and starts the mini-game the
-    /// server attached to it; when that game ends the map opens again, and its next step closes that game out. The
-    /// Civil3 map (skin 458): a boat of a group set sail once the player confirms it; the guard bought with the
+    /// server attached to it; when that game ends the map opens again, and its next step closes that game out; the map opened for its information
+    /// is left with no step. The
+    /// Civil3 map (skin 458): a boat of a group set sail once the player confirms it; its rules shown from its info button and closed; the guard bought with the
     /// second currency on the map's payment page, the map read again after the purchase; in an adventure room the guard is
     /// not for sale. A map whose cache was cleaned
     /// reads as a first map again: its wheel starts without the map shown first. The farm map (skin 433): the
@@ -97,6 +99,29 @@ namespace Game.Tests
             _app.Host.Run(() => Find<GrizzlyKingMapSelectionPopup>()._btn_backToGame.Tap());
             FeatureLogin.WaitUntil(() => finished != null);
             Assert.Equal("mg-7", finished);
+        }
+
+        /// <summary>The map opened for its information (as a machine's map button opens it): shown, and left by its back
+        /// button with no step taken.</summary>
+        [Fact]
+        public async Task TheMapOpenedForItsInformationIsLeftWithNoStepTaken()
+        {
+            _server.Store("machines/493", Map(3));
+            _server.Store("state/values", "{\"grizzlyKingAverageBet\":2.5}");
+            _session = await FeatureLogin.LogIn(_app, _server);
+            var bus = _session.Resolve<IEventBusService>();
+            _app.Host.Run(() =>
+            {
+                bus.Publish("BRITEVEX.Arena:TopPanel", "TopPanelViewContextUpdated", _app.Resolve<IObservableViewContext>().ViewContext);
+                bus.Publish("BRITEVEX.ProgressMap", "OpenProgressMapInfo", 493);
+            });
+            FeatureLogin.WaitUntil(() => Find<GrizzlyKingMapSelectionPopup>() != null);
+
+            _app.Host.Run(() => Find<GrizzlyKingMapSelectionPopup>()._btn_backToGame.Tap());
+
+            FeatureLogin.WaitUntil(() => Find<GrizzlyKingMapSelectionPopup>() == null);
+            Assert.Single(_server.RequestsTo("machines/493"));
+            Assert.Empty(_server.RequestsTo("machines/493/select"));
         }
 
         [Fact]
@@ -201,6 +226,22 @@ namespace Game.Tests
             var buy = Uri.UnescapeDataString(Assert.Single(_server.RequestsTo("second_currency/buy")).Body);
             Assert.Contains("page_attribute_id=640", buy);
             Assert.Contains("source=civil3_guard_purchase", buy);
+            Assert.Empty(_server.RequestsTo("machines/458/select"));
+        }
+
+        /// <summary>The map's info button shows its rules in the map's holder; their close button takes them away.</summary>
+        [Fact]
+        public async Task TheMapsRulesAreShownFromItsInfoButtonAndClosed()
+        {
+            _server.Store("machines/458", BoatsMap("BLOCKED"));
+            await OpenTheBoatsMap();
+            var popup = Find<Civil3MapSelectionPopup>();
+
+            _app.Host.Run(() => popup._btn_0.Tap());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => popup._info_holder.Children.OfType<Civil3MapRules>().Any()));
+            _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(popup._info_holder, "btn_close").Tap());
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => !popup._info_holder.Children.OfType<Civil3MapRules>().Any()));
             Assert.Empty(_server.RequestsTo("machines/458/select"));
         }
 
