@@ -22,16 +22,15 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// 125's progress map in the started program, started by its starter in the signed-in session, with the Grizzly
-    /// King map (skin 493): a slot asks for its map, the map's state is read and its popup shown; the player leaves
-    /// the map without a choice, so the map takes its path step by itself, sends it, and starts the mini-game the
-    /// server attached to it; when that game ends the map opens again, and its next step closes that game out; the map opened for its information
-    /// is left with no step. The
-    /// Civil3 map (skin 458): a boat of a group set sail once the player confirms it; its rules shown from its info button and closed; the guard bought with the
-    /// second currency on the map's payment page, the map read again after the purchase; in an adventure room the guard is
-    /// not for sale. A map whose cache was cleaned
-    /// reads as a first map again: its wheel starts without the map shown first. The farm map (skin 433): the
-    /// farm sold, once confirmed, as the map's action, and the game the server gives for it started; a barn not yet built,
+    /// 125's progress map in the started program, started by its starter in the signed-in session, with the Grizzly King
+    /// map (skin 493): a slot asks for its map, the map's state is read and its popup shown; the player leaves the map
+    /// without a choice, so the map takes its path step by itself, sends it, and starts the mini-game the server attached
+    /// to it; when that game ends the map opens again, and its next step closes that game out; the map opened for its
+    /// information is left with no step. The Civil3 map (skin 458): a boat of a group set sail once the player confirms it;
+    /// its rules shown from its info button and closed; the guard bought with the second currency on the map's payment
+    /// page, the map read again after the purchase; in an adventure room the guard is not for sale. A map whose cache was
+    /// cleaned reads as a first map again: its wheel starts without the map shown first. The farm map (skin 433): the farm
+    /// sold, once confirmed, as the map's action, and the game the server gives for it started; a barn not yet built,
     /// chosen and confirmed, built as the player's step.
     /// </summary>
     [Collection("App")]
