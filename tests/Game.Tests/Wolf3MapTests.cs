@@ -19,7 +19,8 @@ namespace Game.Tests
     /// <summary>
     /// 125's Wolf3 map (skin 462) in the started program, through the progress map's starter in the signed-in session:
     /// a slot asks for its map, the map's state is read and the Wolf3 popup shown; the player leaves it without a choice,
-    /// so the map takes its path step by itself and starts the mini-game the server attached to it.
+    /// so the map takes its path step by itself and starts the mini-game the server attached to it. With the clans on, the
+    /// player's clan members at their steps; a player in no clan invited to join one.
     /// </summary>
     [Collection("App")]
     public sealed class Wolf3MapTests : IDisposable
@@ -31,7 +32,7 @@ namespace Game.Tests
 
         public Wolf3MapTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.Wolf3Map", "BRITEVEX.CommonViews.Popups");
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.Wolf3Map", "BRITEVEX.CommonViews.Popups", "BRITEVEX.Clans.Arena.JoinInvite");
             // The map's scene: its stops along the path and their clan markers, which the popup finds by walking its slider.
             File.WriteAllText(Path.Combine(_root, "ProgressMapsModule/progressMap_3/scene@.object"), string.Join("\n",
                 Enumerable.Range(0, 21).SelectMany(i => new[] { $"map/item_slider/item{i}:Monosyne.Scene.V3.ControlNode", $"map/item_slider/user_{i}:Monosyne.Scene.V3.Widgets.WidgetNode" })));
@@ -131,6 +132,37 @@ namespace Game.Tests
 
             _app.Host.Run(() => Popup()._btn_backToGame.Tap());
             FeatureLogin.WaitUntil(() => _server.RequestsTo("machines/462/select").Any() && Popup() == null);
+        }
+
+        /// <summary>A player in no clan (clan phase 2) is asked on the map to join one: the map's clan button closes the map
+        /// and shows the clans' join invitation, whose close opens the map again for its information.</summary>
+        [Fact]
+        public async Task APlayerInNoClanIsInvitedFromTheMapToJoinOne()
+        {
+            _server.Store("machines/462", Map(3));
+            _server.Store("machines/462/select", Map(4));
+            _server.Store("state/values", "{}");
+            _server.Store("clan", "{\"clanId\":\"\"}");
+            _session = await FeatureLogin.LogIn(_app, _server, BRITEVEX.Contracts.Session.LoginMode.Standalone,
+                new[] { BRITEVEX.Segmentation.API.GameFeature.Clans, BRITEVEX.Segmentation.API.GameFeature.Ways, BRITEVEX.Segmentation.API.GameFeature.CLANS_PHASE_2 });
+            var bus = _session.Resolve<IEventBusService>();
+            _app.Host.Run(() =>
+            {
+                bus.Publish("BRITEVEX.Arena:TopPanel", "TopPanelViewContextUpdated", _app.Resolve<IObservableViewContext>().ViewContext);
+                bus.Publish("BRITEVEX.ProgressMap", "OpenProgressMap", new OpenProgressMapParams(462, false));
+            });
+            // The map shows its clan indicator with the invitation once the player's clan is read.
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Popup()?._clan_indicator.IsInState("show") == true));
+
+            _app.Host.Run(() => Popup()._clan_btn.Tap());
+
+            BRITEVEX.Clans.Arena.JoinInvite.View.ClanJoinInvitePopup invite = null;
+            FeatureLogin.WaitUntil(() => (invite = _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Clans.Arena.JoinInvite.View.ClanJoinInvitePopup>(Screen, null))) != null);
+            FeatureLogin.WaitUntil(() => Popup() == null);
+            _app.Host.Run(() => invite._closeBtn.Tap());
+
+            FeatureLogin.WaitUntil(() => Popup() != null);
+            Assert.Equal(2, _server.RequestsTo("machines/462").Count);
         }
 
         public void Dispose()
