@@ -13,6 +13,7 @@ using BRITEVEX.GrizzlyKingMap.UI;
 using EventBus;
 using EventBus.Extensions;
 using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Widgets;
 using Server;
 using SF.Common.View;
 using SF.Common.View.Communication;
@@ -21,14 +22,16 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// 125's progress map in the started program, started by its starter in the signed-in session, with the Grizzly
-    /// King map (skin 493): a slot asks for its map, the map's state is read and its popup shown; the player leaves
-    /// the map without a choice, so the map takes its path step by itself, sends it, and starts the mini-game the
-    /// server attached to it; when that game ends the map opens again, and its next step closes that game out. The
-    /// Civil3 map (skin 458): a boat of a group set sail once the player confirms it; the guard bought with the
-    /// second currency on the map's payment page, the map read again after the purchase. A map whose cache was cleaned
-    /// reads as a first map again: its wheel starts without the map shown first. The farm map (skin 433): the
-    /// farm sold, once confirmed, as the map's action, and the game the server gives for it started.
+    /// 125's progress map in the started program, started by its starter in the signed-in session, with the Grizzly King
+    /// map (skin 493): a slot asks for its map, the map's state is read and its popup shown; the player leaves the map
+    /// without a choice, so the map takes its path step by itself, sends it, and starts the mini-game the server attached
+    /// to it; when that game ends the map opens again, and its next step closes that game out; the map opened for its
+    /// information is left with no step. The Civil3 map (skin 458): a boat of a group set sail once the player confirms it;
+    /// its rules shown from its info button and closed; the guard bought with the second currency on the map's payment
+    /// page, the map read again after the purchase; in an adventure room the guard is not for sale. A map whose cache was
+    /// cleaned reads as a first map again: its wheel starts without the map shown first. The farm map (skin 433): the farm
+    /// sold, once confirmed, as the map's action, and the game the server gives for it started; a barn not yet built,
+    /// chosen and confirmed, built as the player's step.
     /// </summary>
     [Collection("App")]
     public sealed class ProgressMapTests : IDisposable
@@ -97,6 +100,29 @@ namespace Game.Tests
             Assert.Equal("mg-7", finished);
         }
 
+        /// <summary>The map opened for its information (as a machine's map button opens it): shown, and left by its back
+        /// button with no step taken.</summary>
+        [Fact]
+        public async Task TheMapOpenedForItsInformationIsLeftWithNoStepTaken()
+        {
+            _server.Store("machines/493", Map(3));
+            _server.Store("state/values", "{\"grizzlyKingAverageBet\":2.5}");
+            _session = await FeatureLogin.LogIn(_app, _server);
+            var bus = _session.Resolve<IEventBusService>();
+            _app.Host.Run(() =>
+            {
+                bus.Publish("BRITEVEX.Arena:TopPanel", "TopPanelViewContextUpdated", _app.Resolve<IObservableViewContext>().ViewContext);
+                bus.Publish("BRITEVEX.ProgressMap", "OpenProgressMapInfo", 493);
+            });
+            FeatureLogin.WaitUntil(() => Find<GrizzlyKingMapSelectionPopup>() != null);
+
+            _app.Host.Run(() => Find<GrizzlyKingMapSelectionPopup>()._btn_backToGame.Tap());
+
+            FeatureLogin.WaitUntil(() => Find<GrizzlyKingMapSelectionPopup>() == null);
+            Assert.Single(_server.RequestsTo("machines/493"));
+            Assert.Empty(_server.RequestsTo("machines/493/select"));
+        }
+
         [Fact]
         public async Task AMapWhoseCacheIsCleanedStartsItsGameWithoutShowingTheMapFirst()
         {
@@ -144,12 +170,13 @@ namespace Game.Tests
             "{\"id\":82,\"groupId\":2,\"type\":\"SET_SAIL\",\"status\":\"READY\",\"level\":0,\"maxLevel\":1}," +
             "{\"id\":83,\"groupId\":2,\"type\":\"CONTRACTS\",\"status\":\"READY\",\"level\":0,\"maxLevel\":4}]}";
 
-        /// <summary>Signs in, with the Civil3 machine in the lobby, and opens its map from the slot.</summary>
-        private async Task<IEventBusService> OpenTheBoatsMap()
+        /// <summary>Signs in, with the Civil3 machine in the lobby (an adventure room, if said), and opens its map from the slot.</summary>
+        private async Task<IEventBusService> OpenTheBoatsMap(bool adventureRoom = false)
         {
             _server.Store("state/values", "{}");
             _session = await FeatureLogin.LogIn(_app, _server);
-            _app.Resolve<IGamesProvider>().GamesRepository.UpdateMachinesByType(new[] { new MachineModel(new MachineDto { id = 458, name = "Civil3" }) }, "lobby");
+            _app.Resolve<IGamesProvider>().GamesRepository.UpdateMachinesByType(
+                new[] { new MachineModel(new MachineDto { id = 458, name = "Civil3", isAdventureRoom = adventureRoom }) }, "lobby");
             var bus = _session.Resolve<IEventBusService>();
             _app.Host.Run(() =>
             {
@@ -201,27 +228,69 @@ namespace Game.Tests
             Assert.Empty(_server.RequestsTo("machines/458/select"));
         }
 
+        /// <summary>The map's info button shows its rules in the map's holder; their close button takes them away.</summary>
         [Fact]
-        public async Task TheFarmIsSoldOnceConfirmedAndItsGameStarts()
+        public async Task TheMapsRulesAreShownFromItsInfoButtonAndClosed()
+        {
+            _server.Store("machines/458", BoatsMap("BLOCKED"));
+            await OpenTheBoatsMap();
+            var popup = Find<Civil3MapSelectionPopup>();
+
+            _app.Host.Run(() => popup._btn_0.Tap());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => popup._info_holder.Children.OfType<Civil3MapRules>().Any()));
+            _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(popup._info_holder, "btn_close").Tap());
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => !popup._info_holder.Children.OfType<Civil3MapRules>().Any()));
+            Assert.Empty(_server.RequestsTo("machines/458/select"));
+        }
+
+        /// <summary>In an adventure room nothing is bought on the map: the guard's payment page is not asked, and its
+        /// confirmation shows the guard as not for sale.</summary>
+        [Fact]
+        public async Task TheGuardIsNotForSaleOnTheMapOfAnAdventureRoom()
+        {
+            _server.Store("machines/458", BoatsMap("READY"));
+            await OpenTheBoatsMap(adventureRoom: true);
+
+            var popup = Find<Civil3MapSelectionPopup>();
+            _app.Host.Run(() => popup._item_0.Tap());
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => popup._confirm_guard.IsInState("show_0")));
+            Assert.Empty(_server.RequestsTo("payment_pages/item_0"));
+        }
+
+        /// <summary>Signs in, with the farm machine in the lobby, and opens its map from the slot: its dog house, its first
+        /// barn built and its second not yet, and its sale.</summary>
+        private async Task<IEventBusService> OpenTheFarmMap()
         {
             _server.Store("machines/433", "{\"actions\":[{\"active\":true,\"type\":\"SELL_FARM\"}],\"items\":[" +
                 "{\"id\":90,\"groupId\":0,\"type\":\"DOG\",\"status\":\"READY\",\"level\":0,\"maxLevel\":1}," +
                 "{\"id\":91,\"groupId\":1,\"type\":\"BARN\",\"status\":\"READY\",\"level\":1,\"maxLevel\":3}," +
                 "{\"id\":92,\"groupId\":1,\"type\":\"ANIMALS\",\"status\":\"READY\",\"level\":2,\"maxLevel\":5}," +
-                "{\"id\":93,\"groupId\":1,\"type\":\"UNFED_ANIMALS\",\"status\":\"READY\",\"level\":2,\"maxLevel\":5}]}");
+                "{\"id\":93,\"groupId\":1,\"type\":\"UNFED_ANIMALS\",\"status\":\"READY\",\"level\":2,\"maxLevel\":5}," +
+                "{\"id\":94,\"groupId\":2,\"type\":\"BARN\",\"status\":\"READY\",\"level\":0,\"maxLevel\":1}," +
+                "{\"id\":95,\"groupId\":2,\"type\":\"ANIMALS\",\"status\":\"READY\",\"level\":0,\"maxLevel\":5}," +
+                "{\"id\":96,\"groupId\":2,\"type\":\"UNFED_ANIMALS\",\"status\":\"READY\",\"level\":0,\"maxLevel\":5}]}");
             _server.Store("state/values", "{}");
-            _server.Store("machines/433/action", "{\"actions\":[],\"items\":[],\"miniGame\":{\"id\":\"mg-9\",\"type\":\"farm-sale\",\"external\":false}}");
             _session = await FeatureLogin.LogIn(_app, _server);
             _app.Resolve<IGamesProvider>().GamesRepository.UpdateMachinesByType(new[] { new MachineModel(new MachineDto { id = 433, name = "Farm" }) }, "lobby");
             var bus = _session.Resolve<IEventBusService>();
-            MiniGameEventData started = null;
-            using var subscription = bus.Subscribe<MiniGameEventData>("BRITEVEX.MiniGameService", "StartMinigameByGuid", d => started = d);
             _app.Host.Run(() =>
             {
                 bus.Publish("BRITEVEX.Arena:TopPanel", "TopPanelViewContextUpdated", _app.Resolve<IObservableViewContext>().ViewContext);
                 bus.Publish("BRITEVEX.ProgressMap", "OpenProgressMap", new OpenProgressMapParams(433, false));
             });
             FeatureLogin.WaitUntil(() => Find<FarmMapSelectionPopup>() != null);
+            return bus;
+        }
+
+        [Fact]
+        public async Task TheFarmIsSoldOnceConfirmedAndItsGameStarts()
+        {
+            _server.Store("machines/433/action", "{\"actions\":[],\"items\":[],\"miniGame\":{\"id\":\"mg-9\",\"type\":\"farm-sale\",\"external\":false}}");
+            var bus = await OpenTheFarmMap();
+            MiniGameEventData started = null;
+            using var subscription = bus.Subscribe<MiniGameEventData>("BRITEVEX.MiniGameService", "StartMinigameByGuid", d => started = d);
             var popup = Find<FarmMapSelectionPopup>();
 
             _app.Host.Run(() => popup._btn_1.Tap());
@@ -231,6 +300,30 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => started != null, 8000);
             Assert.Equal(("mg-9", 433), (started.Guid, started.SkinId));
             Assert.Contains("actionType=SELL_FARM", Assert.Single(_server.RequestsTo("machines/433/action")).Query);
+        }
+
+        /// <summary>A barn not yet built, tapped on the farm map, asks for confirmation; confirmed, it plays its build and the
+        /// map sends it as the player's step (the barn's item), then tells the machine its map was chosen on. A built barn
+        /// is not offered.</summary>
+        [Fact]
+        public async Task ABarnTappedOnTheFarmMapIsBuiltOnceConfirmed()
+        {
+            _server.Store("machines/433/select", "{\"actions\":[],\"items\":[" +
+                "{\"id\":94,\"groupId\":2,\"type\":\"BARN\",\"status\":\"PROGRESS\",\"level\":0,\"maxLevel\":1}]}");
+            var bus = await OpenTheFarmMap();
+            int? selected = null;
+            using var subscription = bus.Subscribe<int>("BRITEVEX.ProgressMap", "SelectProgressMap", skin => selected = skin);
+            var popup = Find<FarmMapSelectionPopup>();
+            Assert.True(_app.Host.Run(() => popup._item_1.Disabled));
+
+            _app.Host.Run(() => popup._item_2.Tap());
+            Assert.Empty(_server.RequestsTo("machines/433/select"));
+            _app.Host.Run(() => popup._yes.Tap());
+
+            FeatureLogin.WaitUntil(() => selected != null, 15000);
+            Assert.Equal(433, selected);
+            Assert.Contains("itemId=94", Assert.Single(_server.RequestsTo("machines/433/select")).Query);
+            Assert.True(_app.Host.Run(() => popup._item_2.IsInState("build_anim")));
         }
 
         public void Dispose()
