@@ -1,16 +1,19 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Autofac;
 using BRITEVEX.Contracts.Session;
+using BRITEVEX.FeatureOffer.View;
 using BRITEVEX.HiddenObject.UI;
 using BRITEVEX.HiddenObject.Widget;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.Widgets.API;
 using DynamicConfig;
 using EventBus;
+using EventBus.Events.Data;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Server;
@@ -35,7 +38,8 @@ namespace Game.Tests
 
         public HiddenObjectTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.HiddenObject", "BRITEVEX.CommonViews.Popups");
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.HiddenObject", "BRITEVEX.CommonViews", "BRITEVEX.FeatureOffer", "BRITEVEX.ExtraBenefitsBox",
+                "PaymentPageTemplate");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
@@ -49,8 +53,8 @@ namespace Game.Tests
 
         private T Find<T>(string id = null) where T : AbstractNode => _app.Host.Run(() => FeatureLogin.Find<T>(Screen, id));
 
-        /// <summary>A running event whose machine's items are all collected (or not), its story and a round of two items.</summary>
-        private void StoreTheEvent(bool itemsCollected, long roundTimeLeftMs = 60000)
+        /// <summary>A running event whose machine's items are all collected (or not), its story and a round (of two items unless given).</summary>
+        private void StoreTheEvent(bool itemsCollected, long roundTimeLeftMs = 60000, string roundItems = "{\"id\":\"3\",\"newBadge\":true},{\"id\":\"7\"}", int hints = 2)
         {
             _server.Store("ho/state", "{\"enabled\":true,\"timeLeft\":3600000}");
             _server.Store("ho_triggers/progress", "{\"betRanges\":[{\"min\":1,\"max\":100}],\"betIndicatorMax\":10,\"hints\":2,\"toCollectItems\":[" +
@@ -58,7 +62,7 @@ namespace Game.Tests
             _server.Store("ho/story", "{\"storyId\":\"s-1\",\"cycleNumber\":2,\"foundItemsCount\":4,\"totalItemsCount\":10}");
             _server.Store("ho/story/info", "{\"storyAssetId\":\"77\"}");
             _server.Store("assets", "[]");
-            _server.Store("ho/round", "{\"items\":[{\"id\":\"3\",\"newBadge\":true},{\"id\":\"7\"}],\"hints\":2,\"timeLeft\":" + roundTimeLeftMs + "}");
+            _server.Store("ho/round", "{\"items\":[" + roundItems + "],\"hints\":" + hints + ",\"timeLeft\":" + roundTimeLeftMs + "}");
             _server.Store("ho/round/start", "{}");
         }
 
@@ -66,9 +70,9 @@ namespace Game.Tests
         /// Signs in a player in the event's segment and taps the lobby's hidden-object icon (again each second until the
         /// view shows: the icon is heard once the event's time has come from the server).
         /// </summary>
-        private async Task TapTheLobbyIconUntil(Func<bool> shown)
+        private async Task TapTheLobbyIconUntil(Func<bool> shown, params GameFeatureString[] features)
         {
-            _session = await FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.HiddenObject });
+            _session = await FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.HiddenObject }, features);
             _screen = ((ViewContext)_session.Resolve<BRITEVEX.Orchestrator.Registration.IModulesOrchestrator>().RootViewContext).View;
             var bus = _session.Resolve<IEventBusService>();
             var tapped = DateTime.MinValue;
@@ -97,10 +101,10 @@ namespace Game.Tests
         }
 
         /// <summary>Taps the lobby icon with the machine's items collected and the intro's start button, until the round goes on.</summary>
-        private async Task StartTheRound()
+        private async Task StartTheRound(string itemsAmount = "2", params GameFeatureString[] features)
         {
-            await TapTheLobbyIconUntil(() => Find<HiddenObjectRoundIntroView>() != null);
-            Assert.Equal("2", _app.Host.Run(() => Find<HiddenObjectRoundIntroView>()._itemsAmount.Text));
+            await TapTheLobbyIconUntil(() => Find<HiddenObjectRoundIntroView>() != null, features);
+            Assert.Equal(itemsAmount, _app.Host.Run(() => Find<HiddenObjectRoundIntroView>()._itemsAmount.Text));
             _app.Host.Run(() => Find<ButtonNode>("StartBtn").Tap());
             // The round goes on once the server has started it (the waiting overlay is gone).
             FeatureLogin.WaitUntil(() => _server.RequestsTo("ho/round/start").Any() && Find<ContainerNode>("overlay") == null);
@@ -162,6 +166,115 @@ namespace Game.Tests
             Assert.Contains("page_attribute_id=601", buy);
             Assert.Null(Find<HiddenObjectRoundTimeIsUpPopup>());
             FindAnItemTheServerFails();
+        }
+
+        private string StateOf(string itemNode) => _app.Host.Run(() => Find<ButtonNode>(itemNode).StateMachine.GetActiveStates()[0].Id);
+
+        /// <summary>
+        /// A hint points at the round's last item (the hint told to the server), whose find is told as hinted; the
+        /// server's answer ends the round: the all-found popup shows the round's prize and pays it, then the story's
+        /// popup shows the coins and cards of its reward bundle; out of hints, the round ends with the hints offer.
+        /// </summary>
+        [Fact]
+        public async Task AHintedLastItemEndsTheRoundWithItsPrizeTheStorysCoinsAndCardsAndTheHintsOffer()
+        {
+            StoreTheEvent(itemsCollected: true, roundItems: "{\"id\":\"3\",\"found\":true},{\"id\":\"7\",\"newBadge\":true}", hints: 1);
+            _server.Store("ho/story", "{\"storyId\":\"s-1\",\"cycleNumber\":2,\"foundItemsCount\":4,\"totalItemsCount\":10,\"rewardBundles\":[\"b-1\"]}");
+            _server.Store("bundles", "[{\"id\":\"b-1\",\"name\":\"Story\",\"skuUnits\":[{\"id\":\"u-1\",\"skuId\":\"0\",\"multiplier\":1,\"data\":{\"amount\":5000}}," +
+                "{\"id\":\"u-2\",\"skuId\":\"43\",\"multiplier\":1,\"data\":{\"packageId\":\"pack-7\"}}]}]");
+            _server.Store("ho/round/hint", "{}");
+            _server.Store("ho/round/item", "{\"roundResult\":{\"miniGameBasePrize\":1000,\"timeBonus\":250}," +
+                "\"storyResult\":{\"storyId\":\"s-1\",\"cycleNumber\":2,\"foundItemsCount\":5,\"totalItemsCount\":10}}");
+            _server.Store("payment_pages/HINT", HintsPage);
+            // The cards feature answers for the story's card pack.
+            using var cards = _app.Resolve<IEventBusService>().SubscribeRequest<PacksAsked, PacksInfo>("BRITEVEX.Shared.Collectibles", "GetPackagesInfo",
+                (asked, cts) => Task.FromResult(new PacksInfo { Ids = asked.Ids }));
+            await StartTheRound("2", GameFeatureString.HiddenObjectsHintOffer);
+
+            _app.Host.Run(() => Find<ButtonNode>("HintBtn").Tap());
+            Assert.Equal("0", _app.Host.Run(() => Find<HiddenObjectGameScreenView>()._hintsTxt.Text));
+            FeatureLogin.WaitUntil(() => StateOf("item_7") == "Hint");
+            _app.Host.Run(() => Find<ButtonNode>("item_7").Tap());
+
+            FeatureLogin.WaitUntil(() => Find<HiddenObjectAllItemsFoundPopup>() != null);
+            Assert.Single(_server.RequestsTo("ho/round/hint"));
+            Assert.Contains("hintused=true", Uri.UnescapeDataString(_server.RequestsTo("ho/round/item").Single().Body).ToLowerInvariant());
+            var prize = Find<HiddenObjectAllItemsFoundPopup>();
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => prize._coinsValue.Text) == "1,000");
+            _app.Host.Run(() => prize._collectBtn.Tap());
+
+            FeatureLogin.WaitUntil(() => Find<HiddenObjectStoryFinishPopup>() != null);
+            var story = Find<HiddenObjectStoryFinishPopup>();
+            Assert.Equal(("+5,000", "5", "10"), _app.Host.Run(() => (story._coins.Text, story._slotoCardsValue.Text, story._itemsValue.Text)));
+            _app.Host.Run(() => story._closeBtn.Tap());
+
+            FeatureLogin.WaitUntil(() => Find<FeatureOfferHintsBuyPopup>() != null);
+            Assert.Null(Find<HiddenObjectGameScreenView>());
+            Assert.NotEmpty(_server.RequestsTo("payment_pages/HINT"));
+        }
+
+        /// <summary>
+        /// With the last hint used while two more items are to find, finding the hinted item offers more hints: the
+        /// round is paused (on the server too, its items off) while the hints offer shows; once it is closed the round
+        /// goes on with the hints the server gives back.
+        /// </summary>
+        [Fact]
+        public async Task FindingTheItemOfTheLastHintPausesTheRoundWhileTheHintsOfferShowsAndGoesOnWithTheServersHints()
+        {
+            StoreTheEvent(itemsCollected: true, roundItems: "{\"id\":\"3\"},{\"id\":\"7\"},{\"id\":\"9\"}", hints: 1);
+            _server.Store("ho/round/hint", "{}");
+            _server.Store("ho/round/item", "{}");
+            _server.Store("ho/round/pause", "{}");
+            _server.Store("ho/round/unpause", "{\"timeLeft\":30000,\"hints\":2}");
+            _server.Store("payment_pages/HINT", HintsPage);
+            await StartTheRound("3", GameFeatureString.HiddenObjectsPauseFeature, GameFeatureString.HiddenObjectsAutoPoFeature,
+                GameFeatureString.HiddenObjectsHintOffer);
+
+            _app.Host.Run(() => Find<ButtonNode>("HintBtn").Tap());
+            var hinted = "";
+            FeatureLogin.WaitUntil(() => (hinted = new[] { "item_3", "item_7", "item_9" }.FirstOrDefault(item => StateOf(item) == "Hint")) != null);
+            _app.Host.Run(() => Find<ButtonNode>(hinted).Tap());
+
+            var offer = Find<FeatureOfferHintsBuyPopup>();
+            FeatureLogin.WaitUntil(() => (offer = Find<FeatureOfferHintsBuyPopup>()) != null);
+            Assert.Single(_server.RequestsTo("ho/round/pause"));
+            var screen = Find<HiddenObjectGameScreenView>();
+            var other = new[] { "item_3", "item_7", "item_9" }.First(item => item != hinted);
+            Assert.True(_app.Host.Run(() => Find<ButtonNode>(other).Disabled));
+
+            _app.Host.Run(() => offer._closeBtn.Tap());
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("ho/round/unpause").Any() && _app.Host.Run(() => screen._hintsTxt.Text) == "2");
+            Assert.False(_app.Host.Run(() => Find<ButtonNode>(other).Disabled));
+            Assert.Null(Find<FeatureOfferHintsBuyPopup>());
+        }
+
+        /// <summary>The hints offer's payment page: one card of hints.</summary>
+        private const string HintsPage = "{\"cardHolders\":[{\"positionId\":0,\"cards\":[{\"type\":\"Coins\",\"options\":[{\"optionId\":21," +
+            "\"pageAttributeId\":45,\"paymentPageId\":9,\"cost\":1.99,\"currencyId\":1,\"mobileProductName\":\"hints_1\"," +
+            "\"mainBenefits\":[{\"skuId\":0,\"data\":{\"amount\":1000}}]}]}]}]}";
+
+        /// <summary>The cards feature's ask for packs (their ids).</summary>
+        private sealed class PacksAsked : IFastDeserializable
+        {
+            public string[] Ids;
+
+            public void Deserialize(IDictionary<string, object> data) =>
+                Ids = ((IEnumerable<IDictionary<string, object>>)data["Packages"]).Select(p => (string)p["PackageId"]).ToArray();
+        }
+
+        /// <summary>The cards feature's answer: each pack of five golden cards of three stars.</summary>
+        private sealed class PacksInfo : IFastSerializable
+        {
+            public string[] Ids;
+
+            public IDictionary<string, object> Serialize() => new Dictionary<string, object>
+            {
+                ["SlotoCardsInfo"] = Ids.Select(id => (IDictionary<string, object>)new Dictionary<string, object>
+                {
+                    ["PackageId"] = id, ["Rareness"] = 3, ["Count"] = 5,
+                    ["CardTypes"] = new IDictionary<string, object>[] { new Dictionary<string, object> { ["Type"] = "Golden", ["Rareness"] = 3 } }
+                }).ToArray()
+            };
         }
 
         /// <summary>

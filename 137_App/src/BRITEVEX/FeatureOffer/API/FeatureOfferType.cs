@@ -33,7 +33,6 @@ namespace BRITEVEX.FeatureOffer.API
         FeatureOfferSecondCurrency,
         FeatureOfferTimedQuantitativeBonus,
         HintOffer,
-        Hints,
         None,
         RaffleTickets,
         Regular,
@@ -49,7 +48,6 @@ namespace BRITEVEX.FeatureOffer.API
         FeatureOfferDecoy = DecoyOffer,
         StarterPackage,
         HiddenObjectsEventFeatureOffer,
-        COHints,
         ToysHouse,
         Auto,
         // The names the doors game asks its tickets offers by (guessed: the doors offer).
@@ -60,5 +58,11 @@ namespace BRITEVEX.FeatureOffer.API
         PuzzleGemsOffer,
         /// <summary>094's gems offer for the extra picks the player lacks gems for.</summary>
         ExtraPicksUsingGems,
+        /// <summary>
+        /// The hint offer as its popup, presenter and assets customizer name it (Hints) and as the hidden-object game's
+        /// show-offer command triggers it (COHints): the offer service's hint offer.
+        /// </summary>
+        Hints = HintOffer,
+        COHints = HintOffer,
     }
 }
