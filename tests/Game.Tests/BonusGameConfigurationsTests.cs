@@ -59,6 +59,7 @@ namespace Game.Tests
             [BRITEVEX.SuperBucksBonus.BonusGameContainer.SuperBucksBonusConstants.BonusResourcePath] = "game/item_0\ngame/item_1\ngame/item_2",
             ["ChooseFeatureBonusModule/MoneyCase/game/scene@.object"] = "game/item_0\ngame/item_1",
             [BRITEVEX.PickWildIconBonus.BonusGameContainer.CalaveraMilestoneConstants.MiniGameResourcePath] = "game/step_0_item_0\ngame/step_0_item_1\ngame/step_0_item_2",
+            [BRITEVEX.PickWildIconBonus.BonusGameContainer.WildRaceMilestoneConstants.MiniGameResourcePath] = "game/step_0_item_0\ngame/step_0_item_1\ngame/step_0_item_2",
             [BRITEVEX.SydneyBonus.BonusGameContainer.SydneyBonusConstants.BonusGameResourcePath] = "main/item_0\nmain/item_1\nmain/item_2",
             [BRITEVEX.LaMuseumBonus.BonusGameContainer.LaMuseumBonusConstants.BonusResourcePath] = "main/item_0\nmain/item_1\nmain/item_2\nmain/item_3",
             ["FreeSpinsGameModule/FreeSpinsGame_4/scene@.object"] = string.Join("\n", Enumerable.Range(0, 4).Select(i => $"game/item_{i}\ngame/item_{i}/progress_bar:ProgressBarNode")),
@@ -297,6 +298,23 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _ended.Count == 1, 15000);
             var replaced = (Dictionary<int, int>)_rewards.Single(r => r.Name == "BonusGameInfo").Data;
             Assert.Equal(new Dictionary<int, int> { [5] = 0 }, replaced);
+        }
+
+        [Fact]
+        public void WildRaceMilestoneShowsTheCollectedWildsAndItsPickTurnsTheIconIntoAWild()
+        {
+            // The wild race's own builder on the milestone's data: the wilds collected shown, item 2 replacing icon 7.
+            var items = string.Join(",", Enumerable.Range(0, 3).Select(i => $"{{\"itemId\":{i},\"info\":{{\"feature\":{i + 1},\"selected\":{(i == 2).ToString().ToLowerInvariant()}}}}}"));
+            Start("WildRaceMilestone", "{\"milestone\":0,\"collectedItems\":4}",
+                "{\"info\":{\"picksLeft\":1},\"items\":[" + items.Replace("\"selected\":true", "\"selected\":false") + "],\"combinations\":[]}",
+                (2, "{\"gameOver\":true,\"info\":{\"picksLeft\":0},\"selectedItems\":[" + items + "],\"combinations\":[" +
+                    "{\"combinationId\":3,\"complete\":true,\"features\":[{\"id\":3}],\"info\":{\"from\":7,\"to\":0}}]}"));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => TextOf("wild_collected")) == "4", 10000);
+
+            TapItem("game", "step_0_item_2", 2);
+            FeatureLogin.WaitUntil(() => _ended.Count == 1, 15000);
+            var replaced = (Dictionary<int, int>)_rewards.Single(r => r.Name == "BonusGameInfo").Data;
+            Assert.Equal(new Dictionary<int, int> { [7] = 0 }, replaced);
         }
 
         [Fact]

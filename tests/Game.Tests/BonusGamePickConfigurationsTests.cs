@@ -47,6 +47,11 @@ namespace Game.Tests
             BRITEVEX.FancyWheelsBonus.BonusGameContainer.FancyWheelsConstants.StartPopupResourcePath,
             BRITEVEX.FancyWheelsBonus.BonusGameContainer.FancyWheelsConstants.EndPopupResourcePath,
             "PickLines/EiffelTower/game/scene_end@.object",
+            BRITEVEX.MatchThreeRapidChili.BonusGameContainer.SmokinRapidConstants.ZeroEndPopupResourcePath,
+            BRITEVEX.MatchThreeRapidChili.BonusGameContainer.SmokinRapidConstants.OneEndPopupResourcePath,
+            BRITEVEX.MatchThreeRapidChili.BonusGameContainer.SmokinRapidConstants.TwoEndPopupResourcePath,
+            BRITEVEX.MatchThreeRapidChili.BonusGameContainer.SmokinRapidConstants.ThreeEndPopupResourcePath,
+            BRITEVEX.MatchThreeRapidChili.BonusGameContainer.SmokinRapidConstants.FourEndPopupResourcePath,
         };
 
         /// <summary>Scenes whose items the games find by walking them: the ids below the scene's root, one a line.</summary>
@@ -57,7 +62,11 @@ namespace Game.Tests
             [BRITEVEX.LondonBonus.BonusGameContainer.LondonBonusConstants.BonusResourcePath] = "main/dice_0\nmain/dice_1\nmain/dice_2",
             ["PickLines/EiffelTower/game/scene@.object"] = string.Join("\n", Enumerable.Range(0, 28).Select(i => $"main_mc/item_{i}")),
             ["FreeSpinsGameModule/FreeSpinsGame_5/scene@.object"] = "game/item_0\ngame/item_1\ngame/item_2",
+            ["FreeSpinsGameModule/FreeSpinsGame_9/scene@.object"] = "game/item_0\ngame/item_1\ngame/item_2",
+            ["FreeSpinsGameModule/FreeSpinsGame_13/scene@.object"] = "game/item_0\ngame/item_1\ngame/item_2",
             [BRITEVEX.FancyWheelsBonus.BonusGameContainer.FancyWheelsConstants.ResourcePath] = "main_mc/spinBtn_0\nmain_mc/spinBtn_1",
+            [BRITEVEX.MatchThreeRapidChili.BonusGameContainer.SmokinRapidConstants.MiniGameResourcePath] =
+                string.Join("\n", Enumerable.Range(0, 20).Select(i => $"game/item_{i}")),
             ["DiceModule/Lucky8DiceBonus/game/scene@.object"] = string.Join("\n", Enumerable.Range(0, 8).Select(i => $"root/btn_item_{i}")) + "\ngame/progress:ProgressBarNode",
         };
 
@@ -274,6 +283,43 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void HappyRedModeChoiceShowsEachMultipliersWinAndScalesTheRewardsWinsByThePickedOne()
+        {
+            // The multipliers x0.5, x1 and x2 are the configuration's; the player picks the third (x2).
+            Start("HappyRed", "{\"info\":{},\"items\":[],\"combinations\":[{\"combinationId\":0,\"complete\":false,\"features\":[]," +
+                "\"rewards\":[{\"type\":\"FREE_SPINS\",\"info\":{\"combinationsWinAmounts\":[100]}}]}]}",
+                (2, "{\"gameOver\":true,\"selectedItems\":[{\"itemId\":2}],\"combinations\":[{\"combinationId\":0,\"complete\":true,\"features\":[]," +
+                    "\"rewards\":[{\"type\":\"FREE_SPINS\",\"info\":{\"freeSpinAmount\":8,\"freeSpinMode\":3,\"combinationsWinAmounts\":[100,300]}}]}]}"));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => TextOf("fs_count_2")) == "200", 10000);
+            Assert.Equal("50", _app.Host.Run(() => TextOf("fs_count_0")));
+
+            TapItem("game", "item_2", 2);
+            FeatureLogin.WaitUntil(() => _ended.Count == 1, 15000);
+            var reward = (BonusFreeSpinsRewardDataDto)_rewards.Single(r => r.Name == "BonusGameFreeSpinsGiven").Data;
+            Assert.Equal((8, 3), (reward.FreeSpins, reward.FreeSpinMode));
+            Assert.Equal(new[] { 200d, 600d }, reward.ExternalGameCombinationAmounts);
+        }
+
+        [Fact]
+        public void GrandSumoModeChoiceShowsTheModesChipsLastFirstAndGrantsThePickedModesSpinsWithItsChips()
+        {
+            // The service's first combination is no mode; modes 1-3 carry 10, 20 and 30 chips, shown from the last.
+            string Modes(int complete) => "{\"combinationId\":0,\"complete\":false,\"features\":[],\"info\":{},\"rewards\":[]}," + string.Join(",",
+                new[] { 10, 20, 30 }.Select((chips, i) => $"{{\"combinationId\":{i + 1},\"complete\":{(i + 1 == complete).ToString().ToLowerInvariant()},\"features\":[]," +
+                    $"\"info\":{{\"chips\":{chips}}},\"rewards\":[{{\"type\":\"FREE_SPINS\",\"info\":{{\"amount\":{(i + 1) * 6},\"fsMode\":{i + 1},\"totalBetValue\":500}}}}]}}"));
+            Start("GrandSumoFreeSpins", "{\"info\":{},\"items\":[],\"combinations\":[" + Modes(-1) + "]}",
+                (1, "{\"gameOver\":true,\"selectedItems\":[{\"itemId\":1}],\"combinations\":[" + Modes(2) + "]}"));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => TextOf("fs_count_0")) == "30", 10000);
+            Assert.Equal("10", _app.Host.Run(() => TextOf("fs_count_2")));
+
+            TapItem("game", "item_1", 1);
+            FeatureLogin.WaitUntil(() => _ended.Count == 1, 15000);
+            var reward = (BonusFreeSpinsRewardDataDto)_rewards.Single(r => r.Name == "BonusGameFreeSpinsGiven").Data;
+            Assert.Equal((12, 2, 500d), (reward.FreeSpins, reward.FreeSpinMode, reward.TotalBetValue));
+            Assert.Equal(new[] { 20d }, reward.ExternalGameCombinationAmounts);
+        }
+
+        [Fact]
         public void FancyWheelsSpinPastTheChoiceRoundStopsOnTheServersSectorAndPaysItsTotalWin()
         {
             // A game restored past its choice round: eight wheel sectors (features 10-17) multiplying by 1-8; the spin stops on the fourth.
@@ -297,6 +343,37 @@ namespace Game.Tests
             }, 30000);
             var prize = (BonusGameWinDataDto)_rewards.Single(r => r.Name == "BonusGameFinishedWithPrize").Data;
             Assert.Equal(400d, prize.WinAmount);
+        }
+
+        [Fact]
+        public void SmokinRapidPicksShowItsJackpotPanelWhileTheGameRunsAndPayTheJackpotMatched()
+        {
+            // The themed match-three: its extra jackpot panel is added at the start and removed after the last pick,
+            // whose third jackpot 1 completes (300).
+            var panel = new List<(string Name, object Data)>();
+            var bus = _session.Resolve<IEventBusService>();
+            foreach (var name in new[] { "PersonalJackpots.AddAdditionalPanelInfo", "PersonalJackpots.RemoveAdditionalPanelInfo" })
+                _subscriptions.Add(bus.Subscribe<object>("BRITEVEX.BonusGame", name, d => { lock (panel) panel.Add((name, d)); }));
+            string Pick(int item, bool over) => "{\"gameOver\":" + over.ToString().ToLowerInvariant() +
+                ",\"info\":" + (over ? "{\"jp1\":300,\"jp2\":1500}" : "{}") +
+                ",\"selectedItems\":[{\"itemId\":" + item + ",\"info\":{\"feature\":1,\"selected\":true}}],\"combinations\":[" +
+                (over ? "{\"combinationId\":1,\"complete\":true,\"features\":[]},{\"combinationId\":2,\"complete\":false,\"features\":[]}" : "") + "]}";
+            var items = string.Join(",", Enumerable.Range(0, 20).Select(i => $"{{\"itemId\":{i},\"info\":{{\"selected\":false}}}}"));
+            Start("SmokinRapid", "{\"info\":{},\"items\":[" + items + "],\"combinations\":[]}",
+                (2, Pick(2, false)), (5, Pick(5, false)), (9, Pick(9, true)));
+
+            TapItem("game", "item_2", 2);
+            lock (panel) Assert.Same(BRITEVEX.MatchThreeRapidChili.BonusGameContainer.SmokinRapidConstants.JackpotPanelInfo, panel.Single().Data);
+            TapItem("game", "item_5", 5);
+            TapItem("game", "item_9", 9);
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("btn_backToGameRc_1")?.Tap());
+                return _ended.Count == 1;
+            }, 30000);
+            var prize = (BonusGameWinDataDto)_rewards.Single(r => r.Name == "BonusGameFinishedWithPrize").Data;
+            Assert.Equal(300d, prize.WinAmount);
+            lock (panel) Assert.Equal(new[] { "DisposeSmokinRapidJackpotPanel" }, (string[])panel.Single(p => p.Name == "PersonalJackpots.RemoveAdditionalPanelInfo").Data);
         }
 
         /// <summary>A wheel's sectors as the service's combinations: sector i pays prize(i).</summary>

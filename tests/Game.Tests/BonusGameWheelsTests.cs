@@ -34,6 +34,7 @@ namespace Game.Tests
         {
             "MultiWheel/LucysCruise/game/WedgePopups.object",
             "WheelGameModule/SweetToothPrizeWheel/game/sceneEnd.object",
+            "MultiWheel/SmokinRapid/game/scene@.object",
         };
 
         /// <summary>Scenes whose items the games find by walking them: the ids below the scene's root, one a line.</summary>
@@ -71,7 +72,7 @@ namespace Game.Tests
             _session = FeatureLogin.LogIn(_app, _server).GetAwaiter().GetResult();
             var bus = _session.Resolve<IEventBusService>();
             _subscriptions.Add(bus.Subscribe<BonusGameData>("BRITEVEX.BonusGame", "BonusGameEnded", d => _ended.Add(d.Type)));
-            foreach (var name in new[] { "BonusGameFinishedWithPrize", "LucyCruiseInternalCurrencyWon", "SweetToothFactoryUpdateProgressComponentInSlotEvent", "LaunchSweetToothFactoryCoinGrabEvent" })
+            foreach (var name in new[] { "BonusGameFinishedWithPrize", "LucyCruiseInternalCurrencyWon", "SweetToothFactoryUpdateProgressComponentInSlotEvent", "LaunchSweetToothFactoryCoinGrabEvent", "BonusGameFreeSpinsGiven" })
                 _subscriptions.Add(bus.Subscribe<object>("BRITEVEX.BonusGame", name, r => _events.Add((name, r))));
         }
 
@@ -143,6 +144,25 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => Lobby().BfSearch<ControlNode>("wheel")?.StateMachine.ActiveState?.Id) == "end_4", 30000);
             TapUntilEnded("btn_startMissionActiv");
             Assert.Single(_events, r => r.Name == "SweetToothFactoryUpdateProgressComponentInSlotEvent");
+        }
+
+        [Fact]
+        public void SmokinRapidSuperWheelShowsItsPanelOnThePreviewAndGrantsTheWonSpinsOnItsActiveFields()
+        {
+            // The super variant's own builder shows the panel state on the preview; the spin pays inner sector 10's spins.
+            var items = string.Join(",", Enumerable.Range(0, 16).Select(i => $"{{\"itemId\":{i},\"info\":{{\"feature\":{(i < 8 ? 0 : i - 7)}}}}}"));
+            var combinations = string.Join(",", Enumerable.Range(1, 8).Select(f =>
+                $"{{\"combinationId\":{f},\"complete\":{(f == 3).ToString().ToLowerInvariant()},\"features\":[{{\"id\":{f}}}],\"rewards\":[{{\"type\":\"GOODS\",\"info\":{{\"amount\":{f * 5},\"fsMode\":2,\"activeZones\":\"2\"}}}}]}}"));
+            Start("SmokinRapidWheelSuperGM", "{\"info\":{\"roundId\":0},\"items\":[" + items + "],\"combinations\":[" + combinations + "]}",
+                (0, "{\"roundId\":0,\"gameOver\":true,\"selectedItems\":[{\"itemId\":5},{\"itemId\":10}],\"combinations\":[" + combinations + "]}"));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() =>
+                Lobby().BfSearch<ContainerNode>("bonusGameHolder")?.BfSearch<ControlNode>("game")?.StateMachine.ActiveState?.Id) == "show_panel", 10000);
+
+            Tap("btn_start");
+            FeatureLogin.WaitUntil(() => _ended.Count == 1, 30000);
+            var reward = (BonusFreeSpinsRewardDataDto)_events.Single(r => r.Name == "BonusGameFreeSpinsGiven").Data;
+            Assert.Equal((15, 2), (reward.FreeSpins, reward.FreeSpinMode));
+            Assert.Equal(new[] { 2 }, reward.GameFields);
         }
 
         /// <summary>
