@@ -132,6 +132,22 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void A_store_purchase_the_player_cancels_shows_the_purchase_failed_popup_and_the_offer_stays()
+        {
+            _server.Store("transaction/create", "{\"result\":\"OK\",\"transactionId\":\"tx-9\"}");
+            var view = Offer();
+
+            _app.Host.Run(() => view._btnSpinTwicePurchase.Tap());
+
+            var popup = Shown<BRITEVEX.CommonViews.Popups.GenericPopup>();
+            Assert.Equal("Your purchase did not go through. You were not charged.", _app.Host.Run(() => popup.Message.Text));
+            _app.Host.Run(() => popup.ButtonOk.Tap());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.CommonViews.Popups.GenericPopup>(Root)) == null);
+            Assert.Empty(_server.RequestsTo(Verify));
+            Assert.NotNull(_app.Host.Run(() => FeatureLogin.Find<DoubleDoubleDoubleMiniGameAfterPurchaseView>(Root)));
+        }
+
+        [Fact]
         public void Closing_the_offer_cancels_the_purchase_at_the_server()
         {
             _server.Store("purchase/disable", "{}");

@@ -39,15 +39,15 @@ namespace Game.Tests
 
         private ContainerNode Screen => ((ViewContext)_app.Resolve<IModulesOrchestrator>().RootViewContext).View;
 
-        /// <summary>Signs in with the features, asks for the bonus, collects what the scene shows; gives the scene's win.</summary>
-        private string PlayAndCollect(params GameFeatureString[] features)
+        /// <summary>Signs in with the features, asks for the bonus (the request named), collects what the scene shows; gives the scene's win.</summary>
+        private string PlayAndCollect(string request, params GameFeatureString[] features)
         {
             _session = FeatureLogin.LogIn(_app, _server, features).GetAwaiter().GetResult();
             System.Threading.Tasks.Task<UnitSerializable> answer = null;
             FeatureLogin.WaitUntil(() =>
             {
                 if (answer == null || answer.IsFaulted)
-                    answer = _app.Host.Run(() => _session.Resolve<IEventBusService>().PublishRequest<UnitSerializable>("BRITEVEX.StarDiceBonus", "PlayStarDiceBonus", UnitSerializable.Nothing).Task);
+                    answer = _app.Host.Run(() => _session.Resolve<IEventBusService>().PublishRequest<UnitSerializable>("BRITEVEX.StarDiceBonus", request, UnitSerializable.Nothing).Task);
                 return !answer.IsFaulted;
             });
 
@@ -67,7 +67,7 @@ namespace Game.Tests
             _server.Store("star_dice_bonus/spin", "{\"winIndex\":4,\"winMultiplier\":4,\"jokerMultiplier\":2,\"baseAmount\":1000,\"totalAmount\":4000}");
             _server.Store("star_dice_bonus/collect", "{\"bonusValue\":4000,\"balance\":54000}");
 
-            Assert.Equal("4,000", PlayAndCollect());
+            Assert.Equal("4,000", PlayAndCollect("PlayStarDiceBonus"));
 
             Assert.Single(_server.RequestsTo("star_dice_bonus/spin"));
             Assert.Single(_server.RequestsTo("star_dice_bonus/collect"));
@@ -81,11 +81,22 @@ namespace Game.Tests
             _server.Store("time_bonuses/StarDiceBonus/process", "{\"bonusId\":\"b-1\",\"winIndex\":2,\"winMultiplier\":2,\"baseAmount\":500,\"totalAmount\":1000}");
             _server.Store("user_bonuses/b-1/collect", "{\"balance\":31000,\"skuUnitResults\":[{\"skuUnit\":{\"skuId\":\"Coins\",\"skuData\":{\"amount\":1000}}}]}");
 
-            Assert.Equal("1,000", PlayAndCollect(GameFeatureString.TimeBonusesApiMigration));
+            Assert.Equal("1,000", PlayAndCollect("PlayStarDiceBonus", GameFeatureString.TimeBonusesApiMigration));
 
             Assert.Single(_server.RequestsTo("user_bonuses/b-1/collect"));
             Assert.Empty(_server.RequestsTo("star_dice_bonus/spin"));
             Assert.Equal(31000, _session.Resolve<IBalanceProvider>().Balance.RealBalance);
+        }
+
+        [Fact]
+        public void TheFakeBonusRollsAndCollectsItsDiceWithoutTheServer()
+        {
+            var win = PlayAndCollect("PlayFakeStarDiceBonus");
+
+            // A face of one to six times the fake's base of 100.
+            Assert.Contains(win, new[] { "100", "200", "300", "400", "500", "600" });
+            Assert.Empty(_server.RequestsTo("star_dice_bonus/spin"));
+            Assert.Empty(_server.RequestsTo("star_dice_bonus/collect"));
         }
 
         public void Dispose()
