@@ -33,8 +33,8 @@ namespace Game.Tests
 {
     /// <summary>
     /// 125/Pachinko in the signed-in program: a pachinko board granted as a SKU while a slot is open is opened, its round
-    /// asked for at the pachinko service with the board's id; a board's max win is its preview's possible coins; the heat
-    /// board's tutorial is shown over the screen that asks for it.
+    /// asked for at the pachinko service with the board's id, as is a board the recovery lists after login; a board's max
+    /// win is its preview's possible coins; the heat board's tutorial is shown over the screen that asks for it.
     /// </summary>
     [Collection("App")]
     public sealed class PachinkoTests : IDisposable
@@ -61,6 +61,21 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _server.RequestsTo("pachinko/start").Any());
             var request = Assert.Single(_server.RequestsTo("pachinko/start"));
             Assert.Contains("boardId=b-1", request.Body + request.Query);
+        }
+
+        [Fact]
+        public void ABoardTheRecoveryListsAfterLoginIsOpenedOnTheArenaAndItsRoundAskedForAtTheServer()
+        {
+            // The recovery service lists the unfinished board (its id after the type's last ':'), asked once the arena is up.
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:recovery_service_path", _server.BaseUrl + "recovery/");
+            _server.Store("recovery/recoverableTypes", "{\"types\":[\"Pachinko:b-9\"]}");
+
+            _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.Pachinko, GameFeature.PachinkoEnabled })
+                .GetAwaiter().GetResult();
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("pachinko/start").Any());
+            var request = Assert.Single(_server.RequestsTo("pachinko/start"));
+            Assert.Contains("boardId=b-9", request.Body + request.Query);
         }
 
         [Fact]
