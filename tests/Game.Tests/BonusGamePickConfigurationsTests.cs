@@ -64,6 +64,7 @@ namespace Game.Tests
             ["FreeSpinsGameModule/FreeSpinsGame_5/scene@.object"] = "game/item_0\ngame/item_1\ngame/item_2",
             ["FreeSpinsGameModule/FreeSpinsGame_9/scene@.object"] = "game/item_0\ngame/item_1\ngame/item_2",
             ["FreeSpinsGameModule/FreeSpinsGame_13/scene@.object"] = "game/item_0\ngame/item_1\ngame/item_2",
+            ["FreeSpinsGameModule/FreeSpinsGame_11/scene@.object"] = "game/item_0\ngame/item_1\ngame/item_2",
             [BRITEVEX.FancyWheelsBonus.BonusGameContainer.FancyWheelsConstants.ResourcePath] = "main_mc/spinBtn_0\nmain_mc/spinBtn_1",
             [BRITEVEX.MatchThreeRapidChili.BonusGameContainer.SmokinRapidConstants.MiniGameResourcePath] =
                 string.Join("\n", Enumerable.Range(0, 20).Select(i => $"game/item_{i}")),
@@ -317,6 +318,30 @@ namespace Game.Tests
             var reward = (BonusFreeSpinsRewardDataDto)_rewards.Single(r => r.Name == "BonusGameFreeSpinsGiven").Data;
             Assert.Equal((12, 2, 500d), (reward.FreeSpins, reward.FreeSpinMode, reward.TotalBetValue));
             Assert.Equal(new[] { 20d }, reward.ExternalGameCombinationAmounts);
+        }
+
+        [Fact]
+        public void SilverLionCoinGrabRevealsThePickedRoutesSpinsAndGrantsThemOnlyOnStart()
+        {
+            // Three routes of 8, 12 and 16 free spins behind the items; the pick of item 1 reveals route 2 (12 spins).
+            string Routes(int complete) => string.Join(",", new[] { 8, 12, 16 }.Select((amount, i) => $"{{\"combinationId\":{i},\"complete\":{(i == complete).ToString().ToLowerInvariant()}," +
+                $"\"features\":[],\"rewards\":[{{\"type\":\"FREE_SPINS\",\"info\":{{\"amount\":{amount},\"routeId\":{i + 1}}}}}]}}"));
+            var revealed = string.Join(",", new[] { 2, 1, 0 }.Select((feature, i) => $"{{\"itemId\":{i},\"info\":{{\"feature\":{feature},\"selected\":{(i == 1).ToString().ToLowerInvariant()}}}}}"));
+            Start("SilverLionCoinGrab", "{\"info\":{},\"items\":[],\"combinations\":[" + Routes(-1) + "]}",
+                (1, "{\"gameOver\":true,\"selectedItems\":[" + revealed + "],\"combinations\":[" + Routes(1) + "]}"));
+
+            TapItem("game", "item_1", 1);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => TextOf("txt_freeSpins")) == "12", 10000);
+            Assert.DoesNotContain(_rewards, r => r.Name == "BonusGameFreeSpinsGiven");
+
+            // The start button waits for its tap once the reveal has been held.
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("btn_start")?.Tap());
+                return _ended.Count == 1;
+            }, 30000);
+            var reward = (BonusFreeSpinsRewardDataDto)_rewards.Single(r => r.Name == "BonusGameFreeSpinsGiven").Data;
+            Assert.Equal((12, 2), (reward.FreeSpins, reward.FreeSpinMode));
         }
 
         [Fact]
