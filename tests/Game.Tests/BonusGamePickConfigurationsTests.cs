@@ -65,6 +65,7 @@ namespace Game.Tests
             ["FreeSpinsGameModule/FreeSpinsGame_9/scene@.object"] = "game/item_0\ngame/item_1\ngame/item_2",
             ["FreeSpinsGameModule/FreeSpinsGame_13/scene@.object"] = "game/item_0\ngame/item_1\ngame/item_2",
             ["FreeSpinsGameModule/FreeSpinsGame_11/scene@.object"] = "game/item_0\ngame/item_1\ngame/item_2",
+            ["FreeSpinsGameModule/FreeSpinsGame_12/scene@.object"] = string.Join("\n", Enumerable.Range(0, 5).Select(i => $"game/item_{i}")),
             [BRITEVEX.FancyWheelsBonus.BonusGameContainer.FancyWheelsConstants.ResourcePath] = "main_mc/spinBtn_0\nmain_mc/spinBtn_1",
             [BRITEVEX.MatchThreeRapidChili.BonusGameContainer.SmokinRapidConstants.MiniGameResourcePath] =
                 string.Join("\n", Enumerable.Range(0, 20).Select(i => $"game/item_{i}")),
@@ -342,6 +343,35 @@ namespace Game.Tests
             }, 30000);
             var reward = (BonusFreeSpinsRewardDataDto)_rewards.Single(r => r.Name == "BonusGameFreeSpinsGiven").Data;
             Assert.Equal((12, 2), (reward.FreeSpins, reward.FreeSpinMode));
+        }
+
+        [Fact]
+        public void HighLifeMysteryIntroAsksTheMachineForItsPopupAndTheMysteryPickRevealsAndReplacesTheSpinsWithItsMultipliers()
+        {
+            // Four offers (features 0-3: 5, 10, 15 and 20 spins at x1, x2, x3) and the mystery item 4, whose pick wins 25 spins at x2, x4, x8.
+            var intro = new List<object>();
+            var bus = _session.Resolve<IEventBusService>();
+            _subscriptions.Add(_app.Host.Run(() => bus.Subscribe<BRITEVEX.SlotEventDispatcher.EventData.WaitActionAndData>("BRITEVEX.BonusGame", "ShowPopupExternalRequest", w =>
+            {
+                lock (intro) intro.Add(w.Data);
+                w.WaitAction.Skip = true;
+            })));
+            var items = string.Join(",", Enumerable.Range(0, 5).Select(i => $"{{\"itemId\":{i},\"info\":{{\"feature\":{(i < 4 ? i : -1)}}}}}"));
+            var offers = string.Join(",", Enumerable.Range(0, 4).Select(i => $"{{\"combinationId\":{i},\"complete\":false,\"features\":[],\"info\":{{\"multipliers\":[1,2,3]}}," +
+                $"\"rewards\":[{{\"type\":\"GOODS\",\"info\":{{\"amount\":{(i + 1) * 5}}}}}]}}"));
+            Start("HighLifeMysteryFreeSpins", "{\"info\":{},\"items\":[" + items + "],\"combinations\":[" + offers + "]}",
+                (4, "{\"gameOver\":true,\"selectedItems\":[{\"itemId\":4}],\"combinations\":[{\"combinationId\":4,\"complete\":true,\"features\":[]," +
+                    "\"info\":{\"multipliers\":[2,4,8]},\"rewards\":[{\"type\":\"GOODS\",\"info\":{\"amount\":25,\"fsMode\":2}}]}]}"));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => TextOf("fs_count_3")) == "20", 10000);
+            Assert.Equal("x1, x2, x3", _app.Host.Run(() => TextOf("multiplier_count_3")));
+            lock (intro) Assert.Equal(new object[] { 5d }, intro);
+
+            TapItem("game", "item_4", 4);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => TextOf("FS_counter_end")) == "25", 10000);
+            Assert.Equal("x2, x4, x8", _app.Host.Run(() => TextOf("multi_counter_end")));
+            FeatureLogin.WaitUntil(() => _ended.Count == 1, 15000);
+            var reward = (BonusFreeSpinsRewardDataDto)_rewards.Single(r => r.Name == "BonusGameFreeSpinsGiven").Data;
+            Assert.Equal((25, 2, BonusFreeSpinsRewardDataTypes.ReplaceFreeSpins), (reward.FreeSpins, reward.FreeSpinMode, reward.BonusFsRewardType));
         }
 
         [Fact]
