@@ -51,6 +51,7 @@ namespace Game.Tests
             BRITEVEX.LaMuseumBonus.BonusGameContainer.LaMuseumBonusConstants.JackpotPopupResourcePath,
             "PickBonus/PreciousGems/game/scene_start@.object",
             "PickBonus/PreciousGems/game/scene_end@.object",
+            "PickBonus/MysteryMask/game/scene_start@.object",
         };
 
         /// <summary>Scenes whose items the games find by walking them: the ids below the scene's root, one a line.</summary>
@@ -58,6 +59,7 @@ namespace Game.Tests
         {
             [BRITEVEX.SuperBucksBonus.BonusGameContainer.SuperBucksBonusConstants.BonusResourcePath] = "game/item_0\ngame/item_1\ngame/item_2",
             ["ChooseFeatureBonusModule/MoneyCase/game/scene@.object"] = "game/item_0\ngame/item_1",
+            ["PickBonus/MysteryMask/game/scene@.object"] = "game/item_0\ngame/item_1",
             [BRITEVEX.PickWildIconBonus.BonusGameContainer.CalaveraMilestoneConstants.MiniGameResourcePath] = "game/step_0_item_0\ngame/step_0_item_1\ngame/step_0_item_2",
             [BRITEVEX.PickWildIconBonus.BonusGameContainer.WildRaceMilestoneConstants.MiniGameResourcePath] = "game/step_0_item_0\ngame/step_0_item_1\ngame/step_0_item_2",
             [BRITEVEX.SydneyBonus.BonusGameContainer.SydneyBonusConstants.BonusGameResourcePath] = "main/item_0\nmain/item_1\nmain/item_2",
@@ -199,6 +201,29 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _ended.Count == 1, 10000);
             var reward = (BonusFreeSpinsRewardDataDto)_rewards.Single(r => r.Name == "BonusGameFreeSpinsGiven").Data;
             Assert.Equal((10, 2, 300d), (reward.FreeSpins, reward.FreeSpinMode, reward.TotalBetValue));
+        }
+
+        [Fact]
+        public void ChosenRespinsAfterTheStartPopupAreGrantedWithTheirWins()
+        {
+            // The Venice game opens on its start popup; the service completes the respins feature (sku 198) for the pick.
+            var preview = "{\"info\":{},\"items\":[],\"combinations\":[" +
+                "{\"combinationId\":0,\"features\":[],\"rewards\":[{\"type\":\"SKU\",\"value\":198,\"info\":{\"amount\":3}}]}," +
+                "{\"combinationId\":1,\"features\":[],\"rewards\":[{\"type\":\"SKU\",\"value\":102,\"info\":{\"amount\":10}}]}]}";
+            Start("VeniceJackpotRush", preview, (0, "{\"gameOver\":true,\"selectedItems\":[{\"itemId\":0}],\"combinations\":[" +
+                "{\"combinationId\":0,\"complete\":true,\"features\":[],\"rewards\":[{\"type\":\"SKU\",\"value\":198,\"info\":{\"amount\":3,\"respinMode\":1,\"combinationsWinAmounts\":[500,700]}}]}]}"));
+
+            // The start popup's close, then the item.
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("btn_close")?.Tap());
+                _app.Host.Run(() => Lobby().BfSearch<ContainerNode>("game")?.BfSearch<WidgetNode>("item_0")?.Tap());
+                return _server.RequestsTo("bonusgame/game/g-1/0").Count > 0;
+            }, 10000);
+            FeatureLogin.WaitUntil(() => _ended.Count == 1, 10000);
+            var respins = (BonusRespinsRewardDataDto)_rewards.Single(r => r.Name == "BonusGameRespinsGiven").Data;
+            Assert.Equal((3, 1, 500d), (respins.Total, respins.RespinMode, respins.CombinationsWinAmount));
+            Assert.DoesNotContain(_rewards, r => r.Name == "BonusGameFreeSpinsGiven");
         }
 
         [Fact]
