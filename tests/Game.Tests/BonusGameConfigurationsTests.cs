@@ -52,6 +52,7 @@ namespace Game.Tests
             "PickBonus/PreciousGems/game/scene_start@.object",
             "PickBonus/PreciousGems/game/scene_end@.object",
             "PickBonus/MysteryMask/game/scene_start@.object",
+            "MultiWheel/DespicableWolf/game/scene@.object",
         };
 
         /// <summary>Scenes whose items the games find by walking them: the ids below the scene's root, one a line.</summary>
@@ -242,6 +243,25 @@ namespace Game.Tests
             var reward = (BonusFreeSpinsRewardDataDto)_rewards.Single(r => r.Name == "BonusGameFreeSpinsGiven").Data;
             Assert.Equal((15, 1), (reward.FreeSpins, reward.FreeSpinMode));
             Assert.Equal(new[] { 1, 3 }, reward.GameFields);
+        }
+
+        [Fact]
+        public void Wolf3WheelShowsTheWildOfTheOuterSectorWonBeforeGrantingTheSpins()
+        {
+            // As the free-spins wheel above, with the outer wheel's win shown: outer sector 5 won with inner sector 10.
+            var items = string.Join(",", Enumerable.Range(0, 16).Select(i => $"{{\"itemId\":{i},\"info\":{{\"feature\":{(i < 8 ? 0 : i - 7)}}}}}"));
+            var combinations = string.Join(",", Enumerable.Range(1, 8).Select(f =>
+                $"{{\"combinationId\":{f},\"complete\":{(f == 3).ToString().ToLowerInvariant()},\"features\":[{{\"id\":{f}}}],\"rewards\":[{{\"type\":\"GOODS\",\"info\":{{\"amount\":{f * 5},\"fsMode\":1}}}}]}}"));
+            Start("BigBadWolf3Wheel", "{\"info\":{\"roundId\":0},\"items\":[" + items + "],\"combinations\":[" + combinations + "]}",
+                (0, "{\"roundId\":0,\"gameOver\":true,\"selectedItems\":[{\"itemId\":5},{\"itemId\":10}],\"combinations\":[" + combinations + "]}"));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => TextOf("txt_freeSpins")) == "5", 10000);
+
+            Tap("btn_start");
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Lobby().BfSearch<ControlNode>("wheel_wild_5")?.StateMachine.ActiveState?.Id) == "show", 10000);
+            Assert.Empty(_rewards);
+            FeatureLogin.WaitUntil(() => _ended.Count == 1, 30000);
+            var reward = (BonusFreeSpinsRewardDataDto)_rewards.Single(r => r.Name == "BonusGameFreeSpinsGiven").Data;
+            Assert.Equal((15, 1), (reward.FreeSpins, reward.FreeSpinMode));
         }
 
         [Fact]
