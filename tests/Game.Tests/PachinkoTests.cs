@@ -33,8 +33,9 @@ namespace Game.Tests
 {
     /// <summary>
     /// 125/Pachinko in the signed-in program: a pachinko board granted as a SKU while a slot is open is opened, its round
-    /// asked for at the pachinko service with the board's id, as is a board the recovery lists after login; a board's max
-    /// win is its preview's possible coins; the heat board's tutorial is shown over the screen that asks for it.
+    /// asked for at the pachinko service with the board's id, as is a board the recovery lists after login or the level
+    /// rush's collected bonus holds; a board's max win is its preview's possible coins; the heat board's tutorial is
+    /// shown over the screen that asks for it.
     /// </summary>
     [Collection("App")]
     public sealed class PachinkoTests : IDisposable
@@ -76,6 +77,22 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _server.RequestsTo("pachinko/start").Any());
             var request = Assert.Single(_server.RequestsTo("pachinko/start"));
             Assert.Contains("boardId=b-9", request.Body + request.Query);
+        }
+
+        [Fact]
+        public void ABoardInTheBonusTheLevelRushCollectedIsOpenedOnTheArenaAndItsRoundAskedForAtTheServer()
+        {
+            _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.Pachinko, GameFeature.PachinkoEnabled })
+                .GetAwaiter().GetResult();
+            var collected = JsonConvert.DeserializeObject<BRITEVEX.UserBonuses.API.Model.UserBonuses.CollectUserBonusResponse>(
+                "{\"skuUnitResults\":[{\"skuUnit\":{\"skuId\":0,\"skuData\":{\"amount\":500}}},{\"skuUnit\":{\"skuId\":146,\"skuData\":{\"boardId\":\"b-3\"}}}]}");
+
+            // As the level rush's success popup tells the bonus it collected.
+            _app.Host.Run(() => _session.Resolve<IEventBusService>().Publish("LevelRushTopic", "LevelRushBonusCollectedEvent", collected));
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("pachinko/start").Any());
+            var request = Assert.Single(_server.RequestsTo("pachinko/start"));
+            Assert.Contains("boardId=b-3", request.Body + request.Query);
         }
 
         [Fact]
