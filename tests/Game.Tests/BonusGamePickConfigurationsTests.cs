@@ -47,6 +47,8 @@ namespace Game.Tests
             BRITEVEX.FancyWheelsBonus.BonusGameContainer.FancyWheelsConstants.StartPopupResourcePath,
             BRITEVEX.FancyWheelsBonus.BonusGameContainer.FancyWheelsConstants.EndPopupResourcePath,
             "PickLines/EiffelTower/game/scene_end@.object",
+            "PickLines/GoingOutBonus/game/scene_start@.object",
+            "PickLines/GoingOutBonus/game/scene_end@.object",
             BRITEVEX.MatchThreeRapidChili.BonusGameContainer.SmokinRapidConstants.ZeroEndPopupResourcePath,
             BRITEVEX.MatchThreeRapidChili.BonusGameContainer.SmokinRapidConstants.OneEndPopupResourcePath,
             BRITEVEX.MatchThreeRapidChili.BonusGameContainer.SmokinRapidConstants.TwoEndPopupResourcePath,
@@ -61,6 +63,7 @@ namespace Game.Tests
             [BRITEVEX.LasVegasBonus.BonusGameContainer.LasVegasBonusConstants.BonusResourcePath] = "main/item_0\nmain/item_1\nmain/item_2\nmain/item_3",
             [BRITEVEX.LondonBonus.BonusGameContainer.LondonBonusConstants.BonusResourcePath] = "main/dice_0\nmain/dice_1\nmain/dice_2",
             ["PickLines/EiffelTower/game/scene@.object"] = string.Join("\n", Enumerable.Range(0, 28).Select(i => $"main_mc/item_{i}")),
+            ["PickLines/GoingOutBonus/game/scene@.object"] = string.Join("\n", Enumerable.Range(0, 28).Select(i => $"main_mc/item_{i}")),
             ["FreeSpinsGameModule/FreeSpinsGame_5/scene@.object"] = "game/item_0\ngame/item_1\ngame/item_2",
             ["FreeSpinsGameModule/FreeSpinsGame_9/scene@.object"] = "game/item_0\ngame/item_1\ngame/item_2",
             ["FreeSpinsGameModule/FreeSpinsGame_13/scene@.object"] = "game/item_0\ngame/item_1\ngame/item_2",
@@ -266,6 +269,35 @@ namespace Game.Tests
             var prize = (BonusGameWinDataDto)_rewards.Single(r => r.Name == "BonusGameFinishedWithPrize").Data;
             Assert.Equal(500d, prize.WinAmount);
             Assert.NotEmpty(_vibrations);
+        }
+
+        [Fact]
+        public void GoingOutTowerShowsItsMultipliersSignFirstAndPaysTheRowsWonBefore()
+        {
+            // The Eiffel tower's game above in the Going Out configuration: the played first row's item 2 shows its x5 as "X5".
+            var combinations = string.Join(",", Enumerable.Range(0, 7).Select(f => $"{{\"combinationId\":{f},\"complete\":{(f == 5 || f == 1).ToString().ToLowerInvariant()}," +
+                $"\"features\":[{{\"id\":{f}}}],\"rewards\":[{{\"type\":\"{(f == 0 ? "WIN_ALL" : f == 1 ? "END_GAME" : "COINS_MULTIPLIER")}\",\"value\":{(f < 2 ? 0 : f)}}}]}}"));
+            string Row(int row, int selected, bool active) => string.Join(",", Enumerable.Range(row * 7, 7).Select(i =>
+                $"{{\"itemId\":{i},\"info\":{{\"groupId\":{row},\"active\":{active.ToString().ToLowerInvariant()},\"selected\":{(i == selected).ToString().ToLowerInvariant()}," +
+                $"\"feature\":{(i == row * 7 ? 0 : i == selected ? (row == 0 ? 5 : 1) : 2 + i % 4)}}}}}"));
+            Start("GoingOut", "{\"info\":{\"seed\":100},\"items\":[" + Row(0, 2, false) + "," + Row(1, -1, true) + "],\"combinations\":[" + combinations + "]}",
+                (9, "{\"gameOver\":true,\"info\":{},\"selectedItems\":[" + Row(1, 9, true) + "],\"combinations\":[" + combinations + "]}"));
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Lobby().BfSearch<ContainerNode>("main_mc")?.BfSearch<AbstractNode>("item_2") is AbstractNode item
+                && (item as BitmapTextNode ?? item.FindByType<BitmapTextNode>().FirstOrDefault())?.Text == "X5"), 10000);
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("btn_start")?.Tap());
+                _app.Host.Run(() => Lobby().BfSearch<ContainerNode>("main_mc")?.BfSearch<WidgetNode>("item_9")?.Tap());
+                return _server.RequestsTo("bonusgame/game/g-1/9").Count > 0;
+            }, 10000);
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("btn_backToGame")?.Tap());
+                return _ended.Count == 1;
+            }, 30000);
+            var prize = (BonusGameWinDataDto)_rewards.Single(r => r.Name == "BonusGameFinishedWithPrize").Data;
+            Assert.Equal(500d, prize.WinAmount);
         }
 
         [Fact]
