@@ -148,6 +148,26 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void A_coins_purchase_started_on_a_payment_page_shows_its_result_once_it_succeeds_after_the_offer_is_closed()
+        {
+            _server.Store("purchase/disable", "{}");
+            var view = Offer();
+            var bus = _app.Resolve<IEventBusService>();
+
+            // A payment page's purchase starts while the offer is up; the offer closed, its end waits for that purchase.
+            _app.Host.Run(() => bus.Publish("Payments", "PaymentPagePurchaseStarted", new PaymentPageTemplateCardModel()));
+            _app.Host.Run(() => view._closeBtn.Tap());
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("purchase/disable").Any());
+            _app.Host.Run(() => bus.Publish("Payments", "SuccessfulCoinsPurchase", new BRITEVEX.Payments.API.Model.Result.BuyCoinsResult
+            {
+                PurchasedAmount = 5000, AdditionalInfo = new BRITEVEX.Payments.API.Model.Result.TransactionAdditionalInfo { mgapAvailable = true }
+            }));
+
+            var popup = Shown<BRITEVEX.CommonViews.Popups.GenericPopup>();
+            Assert.Equal("5,000 coins were added to your balance.", _app.Host.Run(() => popup.Message.Text));
+        }
+
+        [Fact]
         public void Closing_the_offer_cancels_the_purchase_at_the_server()
         {
             _server.Store("purchase/disable", "{}");
