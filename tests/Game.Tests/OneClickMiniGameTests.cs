@@ -93,6 +93,33 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ASpinTheServiceDoesNotAnswerReportsTheServiceUnavailable()
+        {
+            _server.Store("client/game/" + Type, "{\"games\":[{\"gameId\":\"g-1\",\"info\":{\"featureId\":\"157\"}}]}");
+            var wedges = string.Join(",", Enumerable.Range(0, 7).Select(i =>
+                $"{{\"wedgeId\":{i},\"rewards\":[{{\"info\":{{\"skuId\":157,\"skuValue\":{10 * (i + 1)}}}}},{{\"info\":{{\"skuId\":149,\"skuData\":{{\"dayOfWeek\":{i}}}}}}}]}}"));
+            _server.Enqueue("client/game/" + Type + "/g-1", 200, "{\"gameId\":\"g-1\",\"info\":{},\"wedges\":[" + wedges + "]}");
+            _server.Enqueue("client/game/" + Type + "/g-1", 500);
+            var bus = _session.Resolve<IEventBusService>();
+            var events = new List<string>();
+            var subscriptions = new[] { "OneClickMiniGameEnded", "OneClickMiniGameServiceUnavailable" }
+                .Select(name => bus.Subscribe<MiniGameEventData>("BRITEVEX.MiniGameService", name, d => { lock (events) events.Add(name); })).ToList();
+
+            _app.Host.Run(() => Root().AddChild(new ContainerNode(Root().Game) { Id = "holder_wheelGame" }));
+            _app.Host.Run(() => bus.Publish("BRITEVEX.MiniGameService", "StartMinigameByType", new MiniGameEventData(string.Empty, 157, Type)));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => TextOf("funPoint_6")) == "70", 10000);
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Root().BfSearch<WidgetNode>("item_0")?.Tap());
+                return _server.RequestsTo("client/game/" + Type + "/g-1").Count >= 2;
+            }, 10000);
+
+            FeatureLogin.WaitUntil(() => { lock (events) return events.Count > 0; }, 30000);
+            lock (events) Assert.Equal(new[] { "OneClickMiniGameServiceUnavailable" }, events);
+            subscriptions.ForEach(s => s.Dispose());
+        }
+
+        [Fact]
         public void AFreeSpinsPickerStartedByTypeGrantsThePickedItemsSpinsAndMode()
         {
             const string type = "wild_queen_freespins_picker_minigame";
