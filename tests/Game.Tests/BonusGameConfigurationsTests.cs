@@ -51,6 +51,8 @@ namespace Game.Tests
             BRITEVEX.LaMuseumBonus.BonusGameContainer.LaMuseumBonusConstants.JackpotPopupResourcePath,
             "PickBonus/PreciousGems/game/scene_start@.object",
             "PickBonus/PreciousGems/game/scene_end@.object",
+            "PickBonus/MysteryMask/game/scene_start@.object",
+            "MultiWheel/DespicableWolf/game/scene@.object",
         };
 
         /// <summary>Scenes whose items the games find by walking them: the ids below the scene's root, one a line.</summary>
@@ -58,7 +60,9 @@ namespace Game.Tests
         {
             [BRITEVEX.SuperBucksBonus.BonusGameContainer.SuperBucksBonusConstants.BonusResourcePath] = "game/item_0\ngame/item_1\ngame/item_2",
             ["ChooseFeatureBonusModule/MoneyCase/game/scene@.object"] = "game/item_0\ngame/item_1",
+            ["PickBonus/MysteryMask/game/scene@.object"] = "game/item_0\ngame/item_1",
             [BRITEVEX.PickWildIconBonus.BonusGameContainer.CalaveraMilestoneConstants.MiniGameResourcePath] = "game/step_0_item_0\ngame/step_0_item_1\ngame/step_0_item_2",
+            [BRITEVEX.PickWildIconBonus.BonusGameContainer.WildRaceMilestoneConstants.MiniGameResourcePath] = "game/step_0_item_0\ngame/step_0_item_1\ngame/step_0_item_2",
             [BRITEVEX.SydneyBonus.BonusGameContainer.SydneyBonusConstants.BonusGameResourcePath] = "main/item_0\nmain/item_1\nmain/item_2",
             [BRITEVEX.LaMuseumBonus.BonusGameContainer.LaMuseumBonusConstants.BonusResourcePath] = "main/item_0\nmain/item_1\nmain/item_2\nmain/item_3",
             ["FreeSpinsGameModule/FreeSpinsGame_4/scene@.object"] = string.Join("\n", Enumerable.Range(0, 4).Select(i => $"game/item_{i}\ngame/item_{i}/progress_bar:ProgressBarNode")),
@@ -201,6 +205,29 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ChosenRespinsAfterTheStartPopupAreGrantedWithTheirWins()
+        {
+            // The Venice game opens on its start popup; the service completes the respins feature (sku 198) for the pick.
+            var preview = "{\"info\":{},\"items\":[],\"combinations\":[" +
+                "{\"combinationId\":0,\"features\":[],\"rewards\":[{\"type\":\"SKU\",\"value\":198,\"info\":{\"amount\":3}}]}," +
+                "{\"combinationId\":1,\"features\":[],\"rewards\":[{\"type\":\"SKU\",\"value\":102,\"info\":{\"amount\":10}}]}]}";
+            Start("VeniceJackpotRush", preview, (0, "{\"gameOver\":true,\"selectedItems\":[{\"itemId\":0}],\"combinations\":[" +
+                "{\"combinationId\":0,\"complete\":true,\"features\":[],\"rewards\":[{\"type\":\"SKU\",\"value\":198,\"info\":{\"amount\":3,\"respinMode\":1,\"combinationsWinAmounts\":[500,700]}}]}]}"));
+
+            // The start popup's close, then the item.
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("btn_close")?.Tap());
+                _app.Host.Run(() => Lobby().BfSearch<ContainerNode>("game")?.BfSearch<WidgetNode>("item_0")?.Tap());
+                return _server.RequestsTo("bonusgame/game/g-1/0").Count > 0;
+            }, 10000);
+            FeatureLogin.WaitUntil(() => _ended.Count == 1, 10000);
+            var respins = (BonusRespinsRewardDataDto)_rewards.Single(r => r.Name == "BonusGameRespinsGiven").Data;
+            Assert.Equal((3, 1, 500d), (respins.Total, respins.RespinMode, respins.CombinationsWinAmount));
+            Assert.DoesNotContain(_rewards, r => r.Name == "BonusGameFreeSpinsGiven");
+        }
+
+        [Fact]
         public void FreeSpinsWheelSpinsBothWheelsAndGrantsTheWonSpinsOnItsActiveFields()
         {
             // Outer sectors 0-7 and inner sectors 8-15, each inner sector a feature paying free spins (goods) on fields.
@@ -216,6 +243,25 @@ namespace Game.Tests
             var reward = (BonusFreeSpinsRewardDataDto)_rewards.Single(r => r.Name == "BonusGameFreeSpinsGiven").Data;
             Assert.Equal((15, 1), (reward.FreeSpins, reward.FreeSpinMode));
             Assert.Equal(new[] { 1, 3 }, reward.GameFields);
+        }
+
+        [Fact]
+        public void Wolf3WheelShowsTheWildOfTheOuterSectorWonBeforeGrantingTheSpins()
+        {
+            // As the free-spins wheel above, with the outer wheel's win shown: outer sector 5 won with inner sector 10.
+            var items = string.Join(",", Enumerable.Range(0, 16).Select(i => $"{{\"itemId\":{i},\"info\":{{\"feature\":{(i < 8 ? 0 : i - 7)}}}}}"));
+            var combinations = string.Join(",", Enumerable.Range(1, 8).Select(f =>
+                $"{{\"combinationId\":{f},\"complete\":{(f == 3).ToString().ToLowerInvariant()},\"features\":[{{\"id\":{f}}}],\"rewards\":[{{\"type\":\"GOODS\",\"info\":{{\"amount\":{f * 5},\"fsMode\":1}}}}]}}"));
+            Start("BigBadWolf3Wheel", "{\"info\":{\"roundId\":0},\"items\":[" + items + "],\"combinations\":[" + combinations + "]}",
+                (0, "{\"roundId\":0,\"gameOver\":true,\"selectedItems\":[{\"itemId\":5},{\"itemId\":10}],\"combinations\":[" + combinations + "]}"));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => TextOf("txt_freeSpins")) == "5", 10000);
+
+            Tap("btn_start");
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Lobby().BfSearch<ControlNode>("wheel_wild_5")?.StateMachine.ActiveState?.Id) == "show", 10000);
+            Assert.Empty(_rewards);
+            FeatureLogin.WaitUntil(() => _ended.Count == 1, 30000);
+            var reward = (BonusFreeSpinsRewardDataDto)_rewards.Single(r => r.Name == "BonusGameFreeSpinsGiven").Data;
+            Assert.Equal((15, 1), (reward.FreeSpins, reward.FreeSpinMode));
         }
 
         [Fact]
@@ -297,6 +343,23 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _ended.Count == 1, 15000);
             var replaced = (Dictionary<int, int>)_rewards.Single(r => r.Name == "BonusGameInfo").Data;
             Assert.Equal(new Dictionary<int, int> { [5] = 0 }, replaced);
+        }
+
+        [Fact]
+        public void WildRaceMilestoneShowsTheCollectedWildsAndItsPickTurnsTheIconIntoAWild()
+        {
+            // The wild race's own builder on the milestone's data: the wilds collected shown, item 2 replacing icon 7.
+            var items = string.Join(",", Enumerable.Range(0, 3).Select(i => $"{{\"itemId\":{i},\"info\":{{\"feature\":{i + 1},\"selected\":{(i == 2).ToString().ToLowerInvariant()}}}}}"));
+            Start("WildRaceMilestone", "{\"milestone\":0,\"collectedItems\":4}",
+                "{\"info\":{\"picksLeft\":1},\"items\":[" + items.Replace("\"selected\":true", "\"selected\":false") + "],\"combinations\":[]}",
+                (2, "{\"gameOver\":true,\"info\":{\"picksLeft\":0},\"selectedItems\":[" + items + "],\"combinations\":[" +
+                    "{\"combinationId\":3,\"complete\":true,\"features\":[{\"id\":3}],\"info\":{\"from\":7,\"to\":0}}]}"));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => TextOf("wild_collected")) == "4", 10000);
+
+            TapItem("game", "step_0_item_2", 2);
+            FeatureLogin.WaitUntil(() => _ended.Count == 1, 15000);
+            var replaced = (Dictionary<int, int>)_rewards.Single(r => r.Name == "BonusGameInfo").Data;
+            Assert.Equal(new Dictionary<int, int> { [7] = 0 }, replaced);
         }
 
         [Fact]

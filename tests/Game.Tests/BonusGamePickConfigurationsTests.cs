@@ -47,6 +47,13 @@ namespace Game.Tests
             BRITEVEX.FancyWheelsBonus.BonusGameContainer.FancyWheelsConstants.StartPopupResourcePath,
             BRITEVEX.FancyWheelsBonus.BonusGameContainer.FancyWheelsConstants.EndPopupResourcePath,
             "PickLines/EiffelTower/game/scene_end@.object",
+            "PickLines/GoingOutBonus/game/scene_start@.object",
+            "PickLines/GoingOutBonus/game/scene_end@.object",
+            BRITEVEX.MatchThreeRapidChili.BonusGameContainer.SmokinRapidConstants.ZeroEndPopupResourcePath,
+            BRITEVEX.MatchThreeRapidChili.BonusGameContainer.SmokinRapidConstants.OneEndPopupResourcePath,
+            BRITEVEX.MatchThreeRapidChili.BonusGameContainer.SmokinRapidConstants.TwoEndPopupResourcePath,
+            BRITEVEX.MatchThreeRapidChili.BonusGameContainer.SmokinRapidConstants.ThreeEndPopupResourcePath,
+            BRITEVEX.MatchThreeRapidChili.BonusGameContainer.SmokinRapidConstants.FourEndPopupResourcePath,
         };
 
         /// <summary>Scenes whose items the games find by walking them: the ids below the scene's root, one a line.</summary>
@@ -56,8 +63,15 @@ namespace Game.Tests
             [BRITEVEX.LasVegasBonus.BonusGameContainer.LasVegasBonusConstants.BonusResourcePath] = "main/item_0\nmain/item_1\nmain/item_2\nmain/item_3",
             [BRITEVEX.LondonBonus.BonusGameContainer.LondonBonusConstants.BonusResourcePath] = "main/dice_0\nmain/dice_1\nmain/dice_2",
             ["PickLines/EiffelTower/game/scene@.object"] = string.Join("\n", Enumerable.Range(0, 28).Select(i => $"main_mc/item_{i}")),
+            ["PickLines/GoingOutBonus/game/scene@.object"] = string.Join("\n", Enumerable.Range(0, 28).Select(i => $"main_mc/item_{i}")),
             ["FreeSpinsGameModule/FreeSpinsGame_5/scene@.object"] = "game/item_0\ngame/item_1\ngame/item_2",
+            ["FreeSpinsGameModule/FreeSpinsGame_9/scene@.object"] = "game/item_0\ngame/item_1\ngame/item_2",
+            ["FreeSpinsGameModule/FreeSpinsGame_13/scene@.object"] = "game/item_0\ngame/item_1\ngame/item_2",
+            ["FreeSpinsGameModule/FreeSpinsGame_11/scene@.object"] = "game/item_0\ngame/item_1\ngame/item_2",
+            ["FreeSpinsGameModule/FreeSpinsGame_12/scene@.object"] = string.Join("\n", Enumerable.Range(0, 5).Select(i => $"game/item_{i}")),
             [BRITEVEX.FancyWheelsBonus.BonusGameContainer.FancyWheelsConstants.ResourcePath] = "main_mc/spinBtn_0\nmain_mc/spinBtn_1",
+            [BRITEVEX.MatchThreeRapidChili.BonusGameContainer.SmokinRapidConstants.MiniGameResourcePath] =
+                string.Join("\n", Enumerable.Range(0, 20).Select(i => $"game/item_{i}")),
             ["DiceModule/Lucky8DiceBonus/game/scene@.object"] = string.Join("\n", Enumerable.Range(0, 8).Select(i => $"root/btn_item_{i}")) + "\ngame/progress:ProgressBarNode",
         };
 
@@ -258,6 +272,35 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void GoingOutTowerShowsItsMultipliersSignFirstAndPaysTheRowsWonBefore()
+        {
+            // The Eiffel tower's game above in the Going Out configuration: the played first row's item 2 shows its x5 as "X5".
+            var combinations = string.Join(",", Enumerable.Range(0, 7).Select(f => $"{{\"combinationId\":{f},\"complete\":{(f == 5 || f == 1).ToString().ToLowerInvariant()}," +
+                $"\"features\":[{{\"id\":{f}}}],\"rewards\":[{{\"type\":\"{(f == 0 ? "WIN_ALL" : f == 1 ? "END_GAME" : "COINS_MULTIPLIER")}\",\"value\":{(f < 2 ? 0 : f)}}}]}}"));
+            string Row(int row, int selected, bool active) => string.Join(",", Enumerable.Range(row * 7, 7).Select(i =>
+                $"{{\"itemId\":{i},\"info\":{{\"groupId\":{row},\"active\":{active.ToString().ToLowerInvariant()},\"selected\":{(i == selected).ToString().ToLowerInvariant()}," +
+                $"\"feature\":{(i == row * 7 ? 0 : i == selected ? (row == 0 ? 5 : 1) : 2 + i % 4)}}}}}"));
+            Start("GoingOut", "{\"info\":{\"seed\":100},\"items\":[" + Row(0, 2, false) + "," + Row(1, -1, true) + "],\"combinations\":[" + combinations + "]}",
+                (9, "{\"gameOver\":true,\"info\":{},\"selectedItems\":[" + Row(1, 9, true) + "],\"combinations\":[" + combinations + "]}"));
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Lobby().BfSearch<ContainerNode>("main_mc")?.BfSearch<AbstractNode>("item_2") is AbstractNode item
+                && (item as BitmapTextNode ?? item.FindByType<BitmapTextNode>().FirstOrDefault())?.Text == "X5"), 10000);
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("btn_start")?.Tap());
+                _app.Host.Run(() => Lobby().BfSearch<ContainerNode>("main_mc")?.BfSearch<WidgetNode>("item_9")?.Tap());
+                return _server.RequestsTo("bonusgame/game/g-1/9").Count > 0;
+            }, 10000);
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("btn_backToGame")?.Tap());
+                return _ended.Count == 1;
+            }, 30000);
+            var prize = (BonusGameWinDataDto)_rewards.Single(r => r.Name == "BonusGameFinishedWithPrize").Data;
+            Assert.Equal(500d, prize.WinAmount);
+        }
+
+        [Fact]
         public void FreeSpinsModeChoiceShowsEachModesSpinsAndGrantsThePickedOne()
         {
             // Three modes: 5, 10 and 20 free spins; the player picks the second, which the service completes.
@@ -271,6 +314,96 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _ended.Count == 1, 15000);
             var reward = (BonusFreeSpinsRewardDataDto)_rewards.Single(r => r.Name == "BonusGameFreeSpinsGiven").Data;
             Assert.Equal((10, 2, 300d), (reward.FreeSpins, reward.FreeSpinMode, reward.TotalBetValue));
+        }
+
+        [Fact]
+        public void HappyRedModeChoiceShowsEachMultipliersWinAndScalesTheRewardsWinsByThePickedOne()
+        {
+            // The multipliers x0.5, x1 and x2 are the configuration's; the player picks the third (x2).
+            Start("HappyRed", "{\"info\":{},\"items\":[],\"combinations\":[{\"combinationId\":0,\"complete\":false,\"features\":[]," +
+                "\"rewards\":[{\"type\":\"FREE_SPINS\",\"info\":{\"combinationsWinAmounts\":[100]}}]}]}",
+                (2, "{\"gameOver\":true,\"selectedItems\":[{\"itemId\":2}],\"combinations\":[{\"combinationId\":0,\"complete\":true,\"features\":[]," +
+                    "\"rewards\":[{\"type\":\"FREE_SPINS\",\"info\":{\"freeSpinAmount\":8,\"freeSpinMode\":3,\"combinationsWinAmounts\":[100,300]}}]}]}"));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => TextOf("fs_count_2")) == "200", 10000);
+            Assert.Equal("50", _app.Host.Run(() => TextOf("fs_count_0")));
+
+            TapItem("game", "item_2", 2);
+            FeatureLogin.WaitUntil(() => _ended.Count == 1, 15000);
+            var reward = (BonusFreeSpinsRewardDataDto)_rewards.Single(r => r.Name == "BonusGameFreeSpinsGiven").Data;
+            Assert.Equal((8, 3), (reward.FreeSpins, reward.FreeSpinMode));
+            Assert.Equal(new[] { 200d, 600d }, reward.ExternalGameCombinationAmounts);
+        }
+
+        [Fact]
+        public void GrandSumoModeChoiceShowsTheModesChipsLastFirstAndGrantsThePickedModesSpinsWithItsChips()
+        {
+            // The service's first combination is no mode; modes 1-3 carry 10, 20 and 30 chips, shown from the last.
+            string Modes(int complete) => "{\"combinationId\":0,\"complete\":false,\"features\":[],\"info\":{},\"rewards\":[]}," + string.Join(",",
+                new[] { 10, 20, 30 }.Select((chips, i) => $"{{\"combinationId\":{i + 1},\"complete\":{(i + 1 == complete).ToString().ToLowerInvariant()},\"features\":[]," +
+                    $"\"info\":{{\"chips\":{chips}}},\"rewards\":[{{\"type\":\"FREE_SPINS\",\"info\":{{\"amount\":{(i + 1) * 6},\"fsMode\":{i + 1},\"totalBetValue\":500}}}}]}}"));
+            Start("GrandSumoFreeSpins", "{\"info\":{},\"items\":[],\"combinations\":[" + Modes(-1) + "]}",
+                (1, "{\"gameOver\":true,\"selectedItems\":[{\"itemId\":1}],\"combinations\":[" + Modes(2) + "]}"));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => TextOf("fs_count_0")) == "30", 10000);
+            Assert.Equal("10", _app.Host.Run(() => TextOf("fs_count_2")));
+
+            TapItem("game", "item_1", 1);
+            FeatureLogin.WaitUntil(() => _ended.Count == 1, 15000);
+            var reward = (BonusFreeSpinsRewardDataDto)_rewards.Single(r => r.Name == "BonusGameFreeSpinsGiven").Data;
+            Assert.Equal((12, 2, 500d), (reward.FreeSpins, reward.FreeSpinMode, reward.TotalBetValue));
+            Assert.Equal(new[] { 20d }, reward.ExternalGameCombinationAmounts);
+        }
+
+        [Fact]
+        public void SilverLionCoinGrabRevealsThePickedRoutesSpinsAndGrantsThemOnlyOnStart()
+        {
+            // Three routes of 8, 12 and 16 free spins behind the items; the pick of item 1 reveals route 2 (12 spins).
+            string Routes(int complete) => string.Join(",", new[] { 8, 12, 16 }.Select((amount, i) => $"{{\"combinationId\":{i},\"complete\":{(i == complete).ToString().ToLowerInvariant()}," +
+                $"\"features\":[],\"rewards\":[{{\"type\":\"FREE_SPINS\",\"info\":{{\"amount\":{amount},\"routeId\":{i + 1}}}}}]}}"));
+            var revealed = string.Join(",", new[] { 2, 1, 0 }.Select((feature, i) => $"{{\"itemId\":{i},\"info\":{{\"feature\":{feature},\"selected\":{(i == 1).ToString().ToLowerInvariant()}}}}}"));
+            Start("SilverLionCoinGrab", "{\"info\":{},\"items\":[],\"combinations\":[" + Routes(-1) + "]}",
+                (1, "{\"gameOver\":true,\"selectedItems\":[" + revealed + "],\"combinations\":[" + Routes(1) + "]}"));
+
+            TapItem("game", "item_1", 1);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => TextOf("txt_freeSpins")) == "12", 10000);
+            Assert.DoesNotContain(_rewards, r => r.Name == "BonusGameFreeSpinsGiven");
+
+            // The start button waits for its tap once the reveal has been held.
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("btn_start")?.Tap());
+                return _ended.Count == 1;
+            }, 30000);
+            var reward = (BonusFreeSpinsRewardDataDto)_rewards.Single(r => r.Name == "BonusGameFreeSpinsGiven").Data;
+            Assert.Equal((12, 2), (reward.FreeSpins, reward.FreeSpinMode));
+        }
+
+        [Fact]
+        public void HighLifeMysteryIntroAsksTheMachineForItsPopupAndTheMysteryPickRevealsAndReplacesTheSpinsWithItsMultipliers()
+        {
+            // Four offers (features 0-3: 5, 10, 15 and 20 spins at x1, x2, x3) and the mystery item 4, whose pick wins 25 spins at x2, x4, x8.
+            var intro = new List<object>();
+            var bus = _session.Resolve<IEventBusService>();
+            _subscriptions.Add(_app.Host.Run(() => bus.Subscribe<BRITEVEX.SlotEventDispatcher.EventData.WaitActionAndData>("BRITEVEX.BonusGame", "ShowPopupExternalRequest", w =>
+            {
+                lock (intro) intro.Add(w.Data);
+                w.WaitAction.Skip = true;
+            })));
+            var items = string.Join(",", Enumerable.Range(0, 5).Select(i => $"{{\"itemId\":{i},\"info\":{{\"feature\":{(i < 4 ? i : -1)}}}}}"));
+            var offers = string.Join(",", Enumerable.Range(0, 4).Select(i => $"{{\"combinationId\":{i},\"complete\":false,\"features\":[],\"info\":{{\"multipliers\":[1,2,3]}}," +
+                $"\"rewards\":[{{\"type\":\"GOODS\",\"info\":{{\"amount\":{(i + 1) * 5}}}}}]}}"));
+            Start("HighLifeMysteryFreeSpins", "{\"info\":{},\"items\":[" + items + "],\"combinations\":[" + offers + "]}",
+                (4, "{\"gameOver\":true,\"selectedItems\":[{\"itemId\":4}],\"combinations\":[{\"combinationId\":4,\"complete\":true,\"features\":[]," +
+                    "\"info\":{\"multipliers\":[2,4,8]},\"rewards\":[{\"type\":\"GOODS\",\"info\":{\"amount\":25,\"fsMode\":2}}]}]}"));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => TextOf("fs_count_3")) == "20", 10000);
+            Assert.Equal("x1, x2, x3", _app.Host.Run(() => TextOf("multiplier_count_3")));
+            lock (intro) Assert.Equal(new object[] { 5d }, intro);
+
+            TapItem("game", "item_4", 4);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => TextOf("FS_counter_end")) == "25", 10000);
+            Assert.Equal("x2, x4, x8", _app.Host.Run(() => TextOf("multi_counter_end")));
+            FeatureLogin.WaitUntil(() => _ended.Count == 1, 15000);
+            var reward = (BonusFreeSpinsRewardDataDto)_rewards.Single(r => r.Name == "BonusGameFreeSpinsGiven").Data;
+            Assert.Equal((25, 2, BonusFreeSpinsRewardDataTypes.ReplaceFreeSpins), (reward.FreeSpins, reward.FreeSpinMode, reward.BonusFsRewardType));
         }
 
         [Fact]
@@ -297,6 +430,37 @@ namespace Game.Tests
             }, 30000);
             var prize = (BonusGameWinDataDto)_rewards.Single(r => r.Name == "BonusGameFinishedWithPrize").Data;
             Assert.Equal(400d, prize.WinAmount);
+        }
+
+        [Fact]
+        public void SmokinRapidPicksShowItsJackpotPanelWhileTheGameRunsAndPayTheJackpotMatched()
+        {
+            // The themed match-three: its extra jackpot panel is added at the start and removed after the last pick,
+            // whose third jackpot 1 completes (300).
+            var panel = new List<(string Name, object Data)>();
+            var bus = _session.Resolve<IEventBusService>();
+            foreach (var name in new[] { "PersonalJackpots.AddAdditionalPanelInfo", "PersonalJackpots.RemoveAdditionalPanelInfo" })
+                _subscriptions.Add(bus.Subscribe<object>("BRITEVEX.BonusGame", name, d => { lock (panel) panel.Add((name, d)); }));
+            string Pick(int item, bool over) => "{\"gameOver\":" + over.ToString().ToLowerInvariant() +
+                ",\"info\":" + (over ? "{\"jp1\":300,\"jp2\":1500}" : "{}") +
+                ",\"selectedItems\":[{\"itemId\":" + item + ",\"info\":{\"feature\":1,\"selected\":true}}],\"combinations\":[" +
+                (over ? "{\"combinationId\":1,\"complete\":true,\"features\":[]},{\"combinationId\":2,\"complete\":false,\"features\":[]}" : "") + "]}";
+            var items = string.Join(",", Enumerable.Range(0, 20).Select(i => $"{{\"itemId\":{i},\"info\":{{\"selected\":false}}}}"));
+            Start("SmokinRapid", "{\"info\":{},\"items\":[" + items + "],\"combinations\":[]}",
+                (2, Pick(2, false)), (5, Pick(5, false)), (9, Pick(9, true)));
+
+            TapItem("game", "item_2", 2);
+            lock (panel) Assert.Same(BRITEVEX.MatchThreeRapidChili.BonusGameContainer.SmokinRapidConstants.JackpotPanelInfo, panel.Single().Data);
+            TapItem("game", "item_5", 5);
+            TapItem("game", "item_9", 9);
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("btn_backToGameRc_1")?.Tap());
+                return _ended.Count == 1;
+            }, 30000);
+            var prize = (BonusGameWinDataDto)_rewards.Single(r => r.Name == "BonusGameFinishedWithPrize").Data;
+            Assert.Equal(300d, prize.WinAmount);
+            lock (panel) Assert.Equal(new[] { "DisposeSmokinRapidJackpotPanel" }, (string[])panel.Single(p => p.Name == "PersonalJackpots.RemoveAdditionalPanelInfo").Data);
         }
 
         /// <summary>A wheel's sectors as the service's combinations: sector i pays prize(i).</summary>
