@@ -105,6 +105,20 @@ namespace Game.Tests
                 Anim("control",
                     "{\"type\":\"controlFeature\",\"topicName\":\"Test.Art\",\"startEvent\":\"Start\",\"waitEvent\":\"Finished\"}",
                     "{\"type\":\"sendStringEvent\",\"topic\":\"Test.Art\",\"event\":\"Said\",\"message\":\"the feature finished\"}")));
+            // A panel whose nodes a script fades, switches, sets, fills and counts up;
+            // each "controlFeature" step holds the script (its start event heard as "holding") until the test lets it on.
+            Write("Art/Panel/panel.object", "shade/lid#open\nshade/seal\nshade/meter:ProgressBarNode\nshade/counter:Monosyne.Scene.V3.BitmapTextNode=0");
+            Write("Art/Panel/conf.json", "{\"Components\":[{\"name\":\"art\",\"res\":[{\"resId\":\"panel\",\"path\":\"Art/Panel/panel.object\"}]," +
+                "\"triggers\":[" + Trigger("Show", "show") + "],\"anims\":[" +
+                Anim("show",
+                    "{\"type\":\"showMode\",\"resId\":\"panel\",\"eventName\":\"none\"}",
+                    "{\"type\":\"addFade\",\"resId\":\"panel.shade\",\"fade\":\"0.6\"}",
+                    "{\"type\":\"setState\",\"resId\":\"panel.lid\",\"state\":\"open\"}",
+                    "{\"type\":\"setValue\",\"resId\":\"panel.seal\",\"property\":\"Hidden\",\"value\":\"true\",\"nodeType\":\"WidgetNode\",\"valueType\":\"bool\"}",
+                    "{\"type\":\"progressBarInterpolator\",\"resId\":\"panel.meter\",\"from\":\"0\",\"to\":\"30\",\"duration\":\"100\",\"size\":\"40\"}",
+                    "{\"type\":\"animateTextProgress\",\"resId\":\"panel.counter\",\"fromValue\":\"0\",\"toValue\":\"1500\",\"duration\":\"1500\"}",
+                    "{\"type\":\"controlFeature\",\"topicName\":\"Test.Art\",\"startEvent\":\"Holding\",\"waitEvent\":\"Go\"}",
+                    "{\"type\":\"removeFade\",\"resId\":\"panel.shade\"}") + "]}]}");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
@@ -217,6 +231,41 @@ namespace Game.Tests
 
             Await(initialized);
             Assert.Equal("the feature finished", Heard());
+        }
+
+        [Fact]
+        public void A_scripts_steps_fade_switch_set_fill_and_count_up_its_panels_nodes()
+        {
+            var id = new ArtEngineIdDto { ResourceTag = "panel", ResourcePath = "Art/Panel/conf.json" };
+            Await(_app.Host.Run(() => _bus.PublishRequest<UnitSerializable>(Platform, "AwaitInitializeEngine",
+                new InitArtEngineDto { Id = id, Message = new Dictionary<string, object>() }).Task));
+            _subscriptions.Add(_app.Host.Run(() => _bus.Subscribe<bool>("Test.Art", "Holding", _ => _heard.Enqueue("holding"))));
+
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            var played = _app.Host.Run(() => _bus.PublishRequest<UnitSerializable>(Platform, "StartByTrigger", Trigger(id, "Show")).Task);
+            Assert.Equal("holding", Heard());
+
+            _app.Host.Run(() =>
+            {
+                // addFade: a fade of the given depth over the shade.
+                Assert.Equal(0.6f, Assert.Single(Shown<ControlNode>("shade").Children.OfType<Monosyne.Ext.Scene.FadeNode>()).Fade);
+                // setState: the lid in its open state.
+                Assert.Equal("open", Shown<WidgetNode>("lid").StateMachine.ActiveState.Id);
+                // setValue: the seal's property set, as the type given.
+                Assert.True(Shown<WidgetNode>("seal").Hidden);
+                // progressBarInterpolator: the bar filled to 30 of 40.
+                var bar = Shown<ProgressBarNode>("meter").Numeric;
+                Assert.Equal((30f, 40f), (bar.Value, bar.Max));
+                // animateTextProgress: the count at its end value, the next step held until it counted for its duration.
+                Assert.Equal("1,500", Shown<BitmapTextNode>("counter").TextRenderer.Text);
+            });
+            Assert.True(clock.ElapsedMilliseconds >= 1500, "the script went on before its count had run its duration");
+
+            _app.Host.Run(() => _bus.Publish("Test.Art", "Go", true));
+
+            Await(played);
+            // removeFade: the shade's fade taken away.
+            Assert.Empty(_app.Host.Run(() => Shown<ControlNode>("shade").Children.OfType<Monosyne.Ext.Scene.FadeNode>().ToList()));
         }
 
         [Fact]

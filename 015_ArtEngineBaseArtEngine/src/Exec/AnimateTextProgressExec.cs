@@ -22,11 +22,9 @@ namespace ArtEngine.Base.ArtEngine.Exec
         private readonly string _toValue;
         private readonly string _duration;
         private readonly string _formatter;
+        private readonly bool _waitForProgressFinished;
         private readonly bool _alwaysAnim;
 
-        /// <summary>
-        /// waitForProgressFinished is accepted but not stored.
-        /// </summary>
         public AnimateTextProgressExec(string resId, string fromValue, string toValue, string duration,
             string condition, string formatter, bool waitForProgressFinished, bool alwaysAnim, ExecInitContext initContext) : base(initContext)
         {
@@ -36,6 +34,7 @@ namespace ArtEngine.Base.ArtEngine.Exec
             _duration = duration;
             _condition = condition;
             _formatter = formatter;
+            _waitForProgressFinished = waitForProgressFinished;
             _alwaysAnim = alwaysAnim;
         }
 
@@ -56,7 +55,7 @@ namespace ArtEngine.Base.ArtEngine.Exec
             // Duration is parsed with the invariant culture after substitution. A non-numeric
             // value throws FormatException.
             return new AnimateTextProgressAction(node, fromValue, value, float.Parse(ModifyName(_duration, context.Message), CultureInfo.InvariantCulture.NumberFormat),
-                valueFormatter, _alwaysAnim);
+                valueFormatter, _waitForProgressFinished, _alwaysAnim);
         }
 
         private double GetProgressValue(string text, IDataMessage message)

@@ -57,7 +57,9 @@ namespace Monosyne.Actions.Interval
         {
             var t = DurationInMilliseconds <= 0 ? 1f : Math.Min(1f, elapsedTime / DurationInMilliseconds);
             var part = _timeFunction != null ? _timeFunction(t) : t;
-            ValueChange?.Invoke(_interpolate != null ? _interpolate(StartValue, EndValue, part) : (t >= 1f ? EndValue : StartValue));
+            // The function runs on each update even with no one hearing the value (callers that set their node in it).
+            var value = _interpolate != null ? _interpolate(StartValue, EndValue, part) : (t >= 1f ? EndValue : StartValue);
+            ValueChange?.Invoke(value);
             return t >= 1f;
         }
 
