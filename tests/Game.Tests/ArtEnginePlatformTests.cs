@@ -105,11 +105,12 @@ namespace Game.Tests
                 Anim("control",
                     "{\"type\":\"controlFeature\",\"topicName\":\"Test.Art\",\"startEvent\":\"Start\",\"waitEvent\":\"Finished\"}",
                     "{\"type\":\"sendStringEvent\",\"topic\":\"Test.Art\",\"event\":\"Said\",\"message\":\"the feature finished\"}")));
-            // A panel whose nodes a script fades, switches, sets, fills and counts up;
+            // A panel whose nodes a script fades, switches, sets, fills and counts up, and whose sound it plays and stops;
             // each "controlFeature" step holds the script (its start event heard as "holding") until the test lets it on.
-            Write("Art/Panel/panel.object", "shade/lid#open\nshade/seal\nshade/meter:ProgressBarNode\nshade/counter:Monosyne.Scene.V3.BitmapTextNode=0");
+            Write("Art/Panel/panel.object", "shade/lid#open\nshade/seal\nshade/meter:ProgressBarNode\nshade/counter:Monosyne.Scene.V3.BitmapTextNode=0\n" +
+                "shade/tune:Monosyne.Scene.V3.SoundPlayerNode");
             Write("Art/Panel/conf.json", "{\"Components\":[{\"name\":\"art\",\"res\":[{\"resId\":\"panel\",\"path\":\"Art/Panel/panel.object\"}]," +
-                "\"triggers\":[" + Trigger("Show", "show") + "],\"anims\":[" +
+                "\"triggers\":[" + Trigger("Show", "show") + "," + Trigger("Music", "music") + "],\"anims\":[" +
                 Anim("show",
                     "{\"type\":\"showMode\",\"resId\":\"panel\",\"eventName\":\"none\"}",
                     "{\"type\":\"addFade\",\"resId\":\"panel.shade\",\"fade\":\"0.6\"}",
@@ -118,7 +119,17 @@ namespace Game.Tests
                     "{\"type\":\"progressBarInterpolator\",\"resId\":\"panel.meter\",\"from\":\"0\",\"to\":\"30\",\"duration\":\"100\",\"size\":\"40\"}",
                     "{\"type\":\"animateTextProgress\",\"resId\":\"panel.counter\",\"fromValue\":\"0\",\"toValue\":\"1500\",\"duration\":\"1500\"}",
                     "{\"type\":\"controlFeature\",\"topicName\":\"Test.Art\",\"startEvent\":\"Holding\",\"waitEvent\":\"Go\"}",
-                    "{\"type\":\"removeFade\",\"resId\":\"panel.shade\"}") + "]}]}");
+                    "{\"type\":\"removeFade\",\"resId\":\"panel.shade\"}") + "," +
+                Anim("music",
+                    "{\"type\":\"showMode\",\"resId\":\"panel\",\"eventName\":\"none\"}",
+                    "{\"type\":\"controlFeature\",\"topicName\":\"Test.Art\",\"startEvent\":\"Holding\",\"waitEvent\":\"Play\"}",
+                    "{\"type\":\"playSound\",\"resId\":\"panel.tune\"}",
+                    "{\"type\":\"controlFeature\",\"topicName\":\"Test.Art\",\"startEvent\":\"Holding\",\"waitEvent\":\"Stop\"}",
+                    "{\"type\":\"stopSound\",\"resId\":\"panel.tune\"}",
+                    "{\"type\":\"sendStringEvent\",\"topic\":\"Test.Art\",\"event\":\"Said\",\"message\":\"stopped\"}",
+                    "{\"type\":\"delay\",\"delay\":\"1000\"}",
+                    "{\"type\":\"loop\",\"animType\":\"series\",\"list\":\"[10,20,30]\",\"anim\":[" +
+                    "{\"type\":\"sendStringEvent\",\"topic\":\"Test.Art\",\"event\":\"Said\",\"message\":\"prize {index} {value}\"}]}") + "]}]}");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
@@ -266,6 +277,38 @@ namespace Game.Tests
             Await(played);
             // removeFade: the shade's fade taken away.
             Assert.Empty(_app.Host.Run(() => Shown<ControlNode>("shade").Children.OfType<Monosyne.Ext.Scene.FadeNode>().ToList()));
+        }
+
+        [Fact]
+        public void A_scripts_sound_plays_until_stopped_and_its_delay_holds_a_loop_played_once_for_each_item()
+        {
+            var id = new ArtEngineIdDto { ResourceTag = "panel", ResourcePath = "Art/Panel/conf.json" };
+            Await(_app.Host.Run(() => _bus.PublishRequest<UnitSerializable>(Platform, "AwaitInitializeEngine",
+                new InitArtEngineDto { Id = id, Message = new Dictionary<string, object>() }).Task));
+            _subscriptions.Add(_app.Host.Run(() => _bus.Subscribe<bool>("Test.Art", "Holding", _ => _heard.Enqueue("holding"))));
+
+            var played = _app.Host.Run(() => _bus.PublishRequest<UnitSerializable>(Platform, "StartByTrigger", Trigger(id, "Music")).Task);
+            Assert.Equal("holding", Heard());
+            var music = _app.Host.Run(() => Shown<SoundPlayerNode>("tune"));
+            _app.Host.Run(() => music.DurationInMilliseconds = 600000);
+
+            // playSound: the sound plays on while the script goes on.
+            _app.Host.Run(() => _bus.Publish("Test.Art", "Play", true));
+            Assert.Equal("holding", Heard());
+            Assert.True(_app.Host.Run(() => music.IsPlaying));
+
+            // stopSound: the sound stopped.
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            _app.Host.Run(() => _bus.Publish("Test.Art", "Stop", true));
+            Assert.Equal("stopped", Heard());
+            Assert.False(_app.Host.Run(() => music.IsPlaying));
+
+            // delay: the loop starts once the delay has elapsed; loop: its step played for each item in turn.
+            Assert.Equal("prize 0 10", Heard());
+            Assert.True(clock.ElapsedMilliseconds >= 1000, "the script went on before its delay had elapsed");
+            Assert.Equal("prize 1 20", Heard());
+            Assert.Equal("prize 2 30", Heard());
+            Await(played);
         }
 
         [Fact]
