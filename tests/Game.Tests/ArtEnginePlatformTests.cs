@@ -130,6 +130,12 @@ namespace Game.Tests
                     "{\"type\":\"delay\",\"delay\":\"1000\"}",
                     "{\"type\":\"loop\",\"animType\":\"series\",\"list\":\"[10,20,30]\",\"anim\":[" +
                     "{\"type\":\"sendStringEvent\",\"topic\":\"Test.Art\",\"event\":\"Said\",\"message\":\"prize {index} {value}\"}]}") + "]}]}");
+            // A script that tells another feature to play its animation set and goes on once that feature says that run finished.
+            Write("Art/Chest/conf.json", Conf(Trigger("InitArtEngine", "chest"),
+                Anim("chest",
+                    "{\"type\":\"setEvent\",\"DDFeatureId\":\"chest\",\"animationSet\":\"open\",\"isWait\":true,\"topics\":\"Test.Art\"," +
+                    "\"startEvents\":\"FeatureStarted\",\"finishEvents\":\"FeatureFinished\"}",
+                    "{\"type\":\"sendStringEvent\",\"topic\":\"Test.Art\",\"event\":\"Said\",\"message\":\"the chest is open\"}")));
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
@@ -309,6 +315,30 @@ namespace Game.Tests
             Assert.Equal("prize 1 20", Heard());
             Assert.Equal("prize 2 30", Heard());
             Await(played);
+        }
+
+        [Fact]
+        public void A_script_setting_another_features_event_goes_on_only_when_that_run_has_finished()
+        {
+            var started = new List<FeatureDtoEvent>();
+            _subscriptions.Add(_app.Host.Run(() => _bus.Subscribe<FeatureDtoEvent>("Test.Art", "FeatureStarted", started.Add)));
+            var id = new ArtEngineIdDto { ResourceTag = "chest", ResourcePath = "Art/Chest/conf.json" };
+
+            var initialized = _app.Host.Run(() => _bus.PublishRequest<UnitSerializable>(Platform, "AwaitInitializeEngine",
+                new InitArtEngineDto { Id = id, Message = new Dictionary<string, object>() }).Task);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => started.Count == 1));
+            var run = started.Single();
+            Assert.Equal(("chest", "open", "chest", "InitArtEngine"), (run.DDFeatureId, run.AnimationSet, run.FeatureId, run.TriggerId));
+
+            // Another run's finish does not end this one.
+            _app.Host.Run(() => _bus.Publish("Test.Art", "FeatureFinished", new FeatureDtoEvent { Hash = "another run" }));
+            Assert.Empty(_heard);
+            Assert.False(initialized.IsCompleted);
+
+            _app.Host.Run(() => _bus.Publish("Test.Art", "FeatureFinished", new FeatureDtoEvent { Hash = run.Hash }));
+
+            Await(initialized);
+            Assert.Equal("the chest is open", Heard());
         }
 
         [Fact]
