@@ -303,6 +303,19 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void CashSlot502IsLoadedFromTheLobby()
+        {
+            // Its progressive locker is its IProgressiveLock and its feature sets carry ids (the builder finds them by id). (A
+            // spin stops in the reels' start animation: README.)
+            WriteFeatureManagerMachineContent(502);
+            // A machine of the lobby's (its slot-start bonus games are looked up by its game in the games repository).
+            _server.Store("lobby", "[{\"id\":502,\"name\":\"m502\",\"resourceId\":502,\"isV3\":true}]");
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().PublishRequest<EventBus.Events.Data.UnitSerializable>("BRITEVEX.Machines", "UpdateMachinesByGroupId",
+                new BRITEVEX.Games.Contracts.UpdateMachinesByTypeCommandParams { MachineType = "lobby", WithRetry = false }).Task).Wait(30000);
+            Machine15.Load(_app, _server, _session, game: _app.Resolve<BRITEVEX.Games.API.Games.IGamesProvider>().GamesRepository.GetById(502), id: 502);
+        }
+
+        [Fact]
         public void Machine458sSpinRunsTheBonusGameFeatureQueuedForIt()
         {
             WriteFeatureManagerMachineContent(458);
@@ -321,6 +334,13 @@ namespace Game.Tests
             Assert.Equal("wheel", started.Type);
         }
 
+        /// <summary>Cash slot 502's nodes: its lock's and features' holder, free-spins messenger, mission panel, average bet, coin-grab
+        /// mini board and jackpot frames, repeat-win panel, sounds, coin-grab win panel, free-spins counters and power-up.</summary>
+        private const string SweetToothNodes = "\nholder_feature\nmessenger/free_spin\nmissionPanel/missionTXT\nmissionPanel/missionBG2\nmission_sound\naverageBet" +
+            "\nminiBoard/miniBackground\nminor\nmajor\ngrand\nrepeat_win\nprogress_sound\nmessenger/free_spin_anim\nCGpanel" +
+            "\nexplosion/free_spin/numm_fs_static_left\nexplosion/free_spin/numm_fs_static_right\nexplosion/free_spin_anim/numm_fs_anim_left\nexplosion/free_spin_anim/numm_fs_anim_right" +
+            "\npowerUpContainer\npowerUp_visibility\nInnerCircleLogo";
+
         /// <summary>A feature-manager machine's content (as FeatureManagerMachinesAreLoadedFromTheLobbyAndSpun loads them).</summary>
         private void WriteFeatureManagerMachineContent(int id)
         {
@@ -329,7 +349,7 @@ namespace Game.Tests
             // spin animations start and stop each field's reels from the reels' data the spin sends. (458, on the same path,
             // appends the progressive bar and the map-close wait as features.)
             Machine15.WriteContent(_root, id, string.Concat(Enumerable.Range(0, 12).Select(i => $"\nicons_holder_{i}/slot_start_{i}\nicons_holder_{i}/slot_end_{i}")) +
-                "\nwelcome_sound\ncurtainProgressBar\nprogress_holder\ninfo/i_button:ButtonNode\nreels_free_spin\nreels_spin" + (id == 480 ? "\nrespin\nexplosion/numm_fs" : ""));
+                "\nwelcome_sound\ncurtainProgressBar\nprogress_holder\ninfo/i_button:ButtonNode\nreels_free_spin\nreels_spin" + (id == 480 ? "\nrespin\nexplosion/numm_fs" : "") + (id == 502 ? SweetToothNodes : ""));
             // The bar's nodes its actions play on, and 458's fly icon's scene (its collecting item's icon 5 lands in SpinOnce's reels).
             foreach (var scene in new[] { "icons/icons", "sounds/sounds", "sounds/background/scene", "popups/LockProgressBar/scene:WidgetNode", "popups/tooltip/scene",
                          "panels/jackpotpanel/scene", "popups/FlyIcon/scene_5",
@@ -338,6 +358,13 @@ namespace Game.Tests
                 var file = Path.Combine(_root, $"game{id}/slot", scene.Split(':')[0] + ".object");
                 Directory.CreateDirectory(Path.GetDirectoryName(file));
                 File.WriteAllText(file, scene.Contains(':') ? scene.Substring(scene.IndexOf(':')) : "");
+            }
+            // 502's coin-grab info board.
+            if (id == 502)
+            {
+                Directory.CreateDirectory(Path.Combine(_root, "game502/slot/popups/InfoBoard"));
+                File.WriteAllText(Path.Combine(_root, "game502/slot/popups/InfoBoard/scene.object"), "reelsChips\nminor\nmajor0\nmajor1\ngrand\n" +
+                    "board/txt_avgBet:Monosyne.Scene.V3.BitmapTextNode\nboard/btn_backToGame:ButtonNode");
             }
             // 480's twelve game fields' configs (the machine's default config each).
             if (id == 480)

@@ -4,6 +4,7 @@ namespace BRITEVEX.GameNRE.Model
 {
     public partial class JackpotWinAnticipationFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBase
     {
+        public override string Id => global::BRITEVEX.Machines.Slots.Games.Common.CommonConstants.JackpotWinAnticipationFeatureId;
         public JackpotWinAnticipationFeatureSet() { }
         protected virtual global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureActionSourceBase CreateFeatureActionSource() => default;
         protected virtual global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureDataBuilderBase CreateFeatureDataBuilder() => default;

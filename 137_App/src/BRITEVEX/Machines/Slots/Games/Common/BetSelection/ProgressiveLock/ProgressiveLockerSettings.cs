@@ -4,7 +4,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.BetSelection.ProgressiveLock
 {
     public partial class ProgressiveLockerSettings
     {
-        public virtual string FeatureHolderId { get; set; }
-        public virtual string LockProgressResourcePath { get; set; }
+        public virtual string FeatureHolderId { get; set; } = CommonConstants.FeatureHolderId;
+        public virtual string LockProgressResourcePath { get; set; } = CommonConstants.LockProgressBarPath;
     }
 }

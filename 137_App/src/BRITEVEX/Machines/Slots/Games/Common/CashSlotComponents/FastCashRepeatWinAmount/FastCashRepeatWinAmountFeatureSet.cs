@@ -4,6 +4,8 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.FastCashRepeat
 {
     public partial class FastCashRepeatWinAmountFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBase
     {
+        // The fast cash feature, under the id the cash slots' animations ask its sets by.
+        public override string Id => CommonConstants.FastCashFeatureId;
         public FastCashRepeatWinAmountFeatureSet() { }
         protected override global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureDataBuilderBase CreateFeatureDataBuilder() => default;
         protected override global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureDetectorBase CreateFeatureDetector() => default;

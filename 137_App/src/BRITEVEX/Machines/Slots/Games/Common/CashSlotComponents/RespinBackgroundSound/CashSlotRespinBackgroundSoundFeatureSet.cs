@@ -4,6 +4,8 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.RespinBackgrou
 {
     public partial class CashSlotRespinBackgroundSoundFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBase
     {
+        // The id the cash slots' respin animations ask its sets by.
+        public override string Id => "RespinBackgroundSoundFeature";
         public CashSlotRespinBackgroundSoundFeatureSet() { }
         public CashSlotRespinBackgroundSoundFeatureSet(global::System.Func<global::BRITEVEX.Machines.Networking.Model.SpinResponseEx, bool> soundChangeCondition) { }
         protected override global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureDataBuilderBase CreateFeatureDataBuilder() => default;

@@ -4,6 +4,8 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.RespinRepeatWi
 {
     public partial class RespinRepeatWinAmountFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBase
     {
+        // The builder finds its sets by id; no caller names this one's (ours).
+        public override string Id => "RespinRepeatWinAmountFeature";
         public RespinRepeatWinAmountFeatureSet() { }
         protected override global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureActionSourceBase CreateFeatureActionSource() => default;
         protected override global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureDetectorBase CreateFeatureDetector() => default;
