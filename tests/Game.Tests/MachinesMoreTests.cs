@@ -303,7 +303,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void CashSlot502IsLoadedFromTheLobby()
+        public void CashSlot502IsLoadedFromTheLobbyAndSpun()
         {
             // Its progressive locker is its IProgressiveLock and its feature sets carry ids (the builder finds them by id). (A
             // spin stops in the reels' start animation: README.)
@@ -313,6 +313,7 @@ namespace Game.Tests
             _app.Host.Run(() => _app.Resolve<IEventBusService>().PublishRequest<EventBus.Events.Data.UnitSerializable>("BRITEVEX.Machines", "UpdateMachinesByGroupId",
                 new BRITEVEX.Games.Contracts.UpdateMachinesByTypeCommandParams { MachineType = "lobby", WithRetry = false }).Task).Wait(30000);
             Machine15.Load(_app, _server, _session, game: _app.Resolve<BRITEVEX.Games.API.Games.IGamesProvider>().GamesRepository.GetById(502), id: 502);
+            SpinOnce();
         }
 
         [Fact]
@@ -334,12 +335,12 @@ namespace Game.Tests
             Assert.Equal("wheel", started.Type);
         }
 
-        /// <summary>Cash slot 502's nodes: its lock's and features' holder, free-spins messenger, mission panel, average bet, coin-grab
+        /// <summary>Cash slot 502's nodes: its lock's and features' holder, free-spins messenger, mission panel, average bet and its text, coin-grab
         /// mini board and jackpot frames, repeat-win panel, sounds, coin-grab win panel, free-spins counters and power-up.</summary>
         private const string SweetToothNodes = "\nholder_feature\nmessenger/free_spin\nmissionPanel/missionTXT\nmissionPanel/missionBG2\nmission_sound\naverageBet" +
             "\nminiBoard/miniBackground\nminor\nmajor\ngrand\nrepeat_win\nprogress_sound\nmessenger/free_spin_anim\nCGpanel" +
             "\nexplosion/free_spin/numm_fs_static_left\nexplosion/free_spin/numm_fs_static_right\nexplosion/free_spin_anim/numm_fs_anim_left\nexplosion/free_spin_anim/numm_fs_anim_right" +
-            "\npowerUpContainer\npowerUp_visibility\nInnerCircleLogo";
+            "\npowerUpContainer\npowerUp_visibility\nInnerCircleLogo\naverage/txt_average_bet:Monosyne.Scene.V3.MultilineBitmapTextNode";
 
         /// <summary>A feature-manager machine's content (as FeatureManagerMachinesAreLoadedFromTheLobbyAndSpun loads them).</summary>
         private void WriteFeatureManagerMachineContent(int id)
