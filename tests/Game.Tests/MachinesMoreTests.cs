@@ -305,8 +305,8 @@ namespace Game.Tests
         [Fact]
         public void CashSlot502IsLoadedFromTheLobbyAndSpun()
         {
-            // Its progressive locker is its IProgressiveLock and its feature sets carry ids (the builder finds them by id). (A
-            // spin stops in the reels' start animation: README.)
+            // Its progressive locker is its IProgressiveLock, its feature sets carry ids (the builder finds them by id) and its
+            // reels' data builder selector sends each engine's reels start and stop.
             WriteFeatureManagerMachineContent(502);
             // A machine of the lobby's (its slot-start bonus games are looked up by its game in the games repository).
             _server.Store("lobby", "[{\"id\":502,\"name\":\"m502\",\"resourceId\":502,\"isV3\":true}]");
@@ -335,12 +335,10 @@ namespace Game.Tests
             Assert.Equal("wheel", started.Type);
         }
 
-        /// <summary>Cash slot 502's nodes: its lock's and features' holder, free-spins messenger, mission panel, average bet and its text, coin-grab
-        /// mini board and jackpot frames, repeat-win panel, sounds, coin-grab win panel, free-spins counters and power-up.</summary>
-        private const string SweetToothNodes = "\nholder_feature\nmessenger/free_spin\nmissionPanel/missionTXT\nmissionPanel/missionBG2\nmission_sound\naverageBet" +
-            "\nminiBoard/miniBackground\nminor\nmajor\ngrand\nrepeat_win\nprogress_sound\nmessenger/free_spin_anim\nCGpanel" +
-            "\nexplosion/free_spin/numm_fs_static_left\nexplosion/free_spin/numm_fs_static_right\nexplosion/free_spin_anim/numm_fs_anim_left\nexplosion/free_spin_anim/numm_fs_anim_right" +
-            "\npowerUpContainer\npowerUp_visibility\nInnerCircleLogo\naverage/txt_average_bet:Monosyne.Scene.V3.MultilineBitmapTextNode";
+        /// <summary>Cash slot 502's nodes its components walk to: its lock's and features' holder, free-spins messenger and counters'
+        /// panel, mission panel and text, coin-grab mini board, power-up and average bet text.</summary>
+        private const string SweetToothNodes = "\nholder_feature\nmessenger/free_spin\nexplosion/free_spin\nexplosion/free_spin_anim\nmissionPanel/missionTXT\nminiBoard" +
+            "\npowerUpContainer\npowerUp_visibility\naverage/txt_average_bet:Monosyne.Scene.V3.MultilineBitmapTextNode";
 
         /// <summary>A feature-manager machine's content (as FeatureManagerMachinesAreLoadedFromTheLobbyAndSpun loads them).</summary>
         private void WriteFeatureManagerMachineContent(int id)
@@ -360,12 +358,11 @@ namespace Game.Tests
                 Directory.CreateDirectory(Path.GetDirectoryName(file));
                 File.WriteAllText(file, scene.Contains(':') ? scene.Substring(scene.IndexOf(':')) : "");
             }
-            // 502's coin-grab info board.
+            // 502's coin-grab info board (its back-to-game button).
             if (id == 502)
             {
                 Directory.CreateDirectory(Path.Combine(_root, "game502/slot/popups/InfoBoard"));
-                File.WriteAllText(Path.Combine(_root, "game502/slot/popups/InfoBoard/scene.object"), "reelsChips\nminor\nmajor0\nmajor1\ngrand\n" +
-                    "board/txt_avgBet:Monosyne.Scene.V3.BitmapTextNode\nboard/btn_backToGame:ButtonNode");
+                File.WriteAllText(Path.Combine(_root, "game502/slot/popups/InfoBoard/scene.object"), "board/btn_backToGame:ButtonNode");
             }
             // 480's twelve game fields' configs (the machine's default config each).
             if (id == 480)
