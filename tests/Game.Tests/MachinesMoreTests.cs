@@ -303,6 +303,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void CashSlot502IsLoadedFromTheLobbyAndSpun()
+        {
+            // Its progressive locker is its IProgressiveLock, its feature sets carry ids (the builder finds them by id) and its
+            // reels' data builder selector sends each engine's reels start and stop.
+            WriteFeatureManagerMachineContent(502);
+            // A machine of the lobby's (its slot-start bonus games are looked up by its game in the games repository).
+            _server.Store("lobby", "[{\"id\":502,\"name\":\"m502\",\"resourceId\":502,\"isV3\":true}]");
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().PublishRequest<EventBus.Events.Data.UnitSerializable>("BRITEVEX.Machines", "UpdateMachinesByGroupId",
+                new BRITEVEX.Games.Contracts.UpdateMachinesByTypeCommandParams { MachineType = "lobby", WithRetry = false }).Task).Wait(30000);
+            Machine15.Load(_app, _server, _session, game: _app.Resolve<BRITEVEX.Games.API.Games.IGamesProvider>().GamesRepository.GetById(502), id: 502);
+            SpinOnce();
+        }
+
+        [Fact]
         public void Machine458sSpinRunsTheBonusGameFeatureQueuedForIt()
         {
             WriteFeatureManagerMachineContent(458);
@@ -321,6 +335,11 @@ namespace Game.Tests
             Assert.Equal("wheel", started.Type);
         }
 
+        /// <summary>Cash slot 502's nodes its components walk to: its lock's and features' holder, free-spins messenger and counters'
+        /// panel, mission panel and text, coin-grab mini board, power-up and average bet text.</summary>
+        private const string SweetToothNodes = "\nholder_feature\nmessenger/free_spin\nexplosion/free_spin\nexplosion/free_spin_anim\nmissionPanel/missionTXT\nminiBoard" +
+            "\npowerUpContainer\npowerUp_visibility\naverage/txt_average_bet:Monosyne.Scene.V3.MultilineBitmapTextNode";
+
         /// <summary>A feature-manager machine's content (as FeatureManagerMachinesAreLoadedFromTheLobbyAndSpun loads them).</summary>
         private void WriteFeatureManagerMachineContent(int id)
         {
@@ -329,7 +348,7 @@ namespace Game.Tests
             // spin animations start and stop each field's reels from the reels' data the spin sends. (458, on the same path,
             // appends the progressive bar and the map-close wait as features.)
             Machine15.WriteContent(_root, id, string.Concat(Enumerable.Range(0, 12).Select(i => $"\nicons_holder_{i}/slot_start_{i}\nicons_holder_{i}/slot_end_{i}")) +
-                "\nwelcome_sound\ncurtainProgressBar\nprogress_holder\ninfo/i_button:ButtonNode\nreels_free_spin\nreels_spin" + (id == 480 ? "\nrespin\nexplosion/numm_fs" : ""));
+                "\nwelcome_sound\ncurtainProgressBar\nprogress_holder\ninfo/i_button:ButtonNode\nreels_free_spin\nreels_spin" + (id == 480 ? "\nrespin\nexplosion/numm_fs" : "") + (id == 502 ? SweetToothNodes : ""));
             // The bar's nodes its actions play on, and 458's fly icon's scene (its collecting item's icon 5 lands in SpinOnce's reels).
             foreach (var scene in new[] { "icons/icons", "sounds/sounds", "sounds/background/scene", "popups/LockProgressBar/scene:WidgetNode", "popups/tooltip/scene",
                          "panels/jackpotpanel/scene", "popups/FlyIcon/scene_5",
@@ -338,6 +357,12 @@ namespace Game.Tests
                 var file = Path.Combine(_root, $"game{id}/slot", scene.Split(':')[0] + ".object");
                 Directory.CreateDirectory(Path.GetDirectoryName(file));
                 File.WriteAllText(file, scene.Contains(':') ? scene.Substring(scene.IndexOf(':')) : "");
+            }
+            // 502's coin-grab info board (its back-to-game button).
+            if (id == 502)
+            {
+                Directory.CreateDirectory(Path.Combine(_root, "game502/slot/popups/InfoBoard"));
+                File.WriteAllText(Path.Combine(_root, "game502/slot/popups/InfoBoard/scene.object"), "board/btn_backToGame:ButtonNode");
             }
             // 480's twelve game fields' configs (the machine's default config each).
             if (id == 480)
