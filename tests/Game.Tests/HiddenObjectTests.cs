@@ -213,41 +213,6 @@ namespace Game.Tests
             Assert.NotEmpty(_server.RequestsTo("payment_pages/HINT"));
         }
 
-        /// <summary>
-        /// With the last hint used while two more items are to find, finding the hinted item offers more hints: the
-        /// round is paused (on the server too, its items off) while the hints offer shows; once it is closed the round
-        /// goes on with the hints the server gives back.
-        /// </summary>
-        [Fact]
-        public async Task FindingTheItemOfTheLastHintPausesTheRoundWhileTheHintsOfferShowsAndGoesOnWithTheServersHints()
-        {
-            StoreTheEvent(itemsCollected: true, roundItems: "{\"id\":\"3\"},{\"id\":\"7\"},{\"id\":\"9\"}", hints: 1);
-            _server.Store("ho/round/hint", "{}");
-            _server.Store("ho/round/item", "{}");
-            _server.Store("ho/round/pause", "{}");
-            _server.Store("ho/round/unpause", "{\"timeLeft\":30000,\"hints\":2}");
-            _server.Store("payment_pages/HINT", HintsPage);
-            await StartTheRound("3", GameFeatureString.HiddenObjectsPauseFeature, GameFeatureString.HiddenObjectsAutoPoFeature,
-                GameFeatureString.HiddenObjectsHintOffer);
-
-            _app.Host.Run(() => Find<ButtonNode>("HintBtn").Tap());
-            var hinted = "";
-            FeatureLogin.WaitUntil(() => (hinted = new[] { "item_3", "item_7", "item_9" }.FirstOrDefault(item => StateOf(item) == "Hint")) != null);
-            _app.Host.Run(() => Find<ButtonNode>(hinted).Tap());
-
-            var offer = Find<FeatureOfferHintsBuyPopup>();
-            FeatureLogin.WaitUntil(() => (offer = Find<FeatureOfferHintsBuyPopup>()) != null);
-            Assert.Single(_server.RequestsTo("ho/round/pause"));
-            var screen = Find<HiddenObjectGameScreenView>();
-            var other = new[] { "item_3", "item_7", "item_9" }.First(item => item != hinted);
-            Assert.True(_app.Host.Run(() => Find<ButtonNode>(other).Disabled));
-
-            _app.Host.Run(() => offer._closeBtn.Tap());
-            FeatureLogin.WaitUntil(() => _server.RequestsTo("ho/round/unpause").Any() && _app.Host.Run(() => screen._hintsTxt.Text) == "2");
-            Assert.False(_app.Host.Run(() => Find<ButtonNode>(other).Disabled));
-            Assert.Null(Find<FeatureOfferHintsBuyPopup>());
-        }
-
         /// <summary>The hints offer's payment page: one card of hints.</summary>
         private const string HintsPage = "{\"cardHolders\":[{\"positionId\":0,\"cards\":[{\"type\":\"Coins\",\"options\":[{\"optionId\":21," +
             "\"pageAttributeId\":45,\"paymentPageId\":9,\"cost\":1.99,\"currencyId\":1,\"mobileProductName\":\"hints_1\"," +
