@@ -141,7 +141,8 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => opened != null);
             Assert.Equal(("cb-1", false), (opened.gameGuid, opened.showAppearing));
             Assert.Contains("gameOwner=461", Uri.UnescapeDataString(Assert.Single(_server.RequestsTo("client/game/user")).Query));
-            Assert.Equal("hide_2", _app.Host.Run(() => dialog.StateMachine.ActiveState.Id));
+            // The dialog's hide runs beside the bonus given (one parallel group), so it may come after the bonus opens.
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => dialog.StateMachine.ActiveState.Id) == "hide_2");
         }
 
         private static string Text(AbstractNode node, string id) => FeatureLogin.Find<BitmapTextNode>(node, id).Text;
