@@ -179,8 +179,11 @@ namespace Game.Tests
                     new JoinClanDeeplinkParams { Controller = parent, ClanId = "clan-1" });
             });
 
-            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ClanLobbyContent>(_root)) != null);
+            ClanLobbyContent content = null;
+            FeatureLogin.WaitUntil(() => (content = _app.Host.Run(() => FeatureLogin.Find<ClanLobbyContent>(_root))) != null);
             FeatureLogin.WaitUntil(() => _server.RequestsTo("clans/public/v2/clans/clan-1").Count > 0);
+            // The invited clan's lobby is shown once it has read the clan (the app is not left while the lobby loads).
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => content._nameTxt.TextLineRenderer.Text) == "Lions");
         }
 
         [Fact]
