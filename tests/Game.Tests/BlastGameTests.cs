@@ -71,6 +71,7 @@ namespace Game.Tests
                 _server.Store("img/" + image + ".png", "png");
             _server.Store("assets", "[{\"id\":\"blast_1\",\"data\":[" + string.Join(",", images.Select(Image)) + "," +
                 string.Join(",", new[] { "tutorialPage0CollectItemsName", "tutorialPage3PrizeName", "tutorialPage3BoardsProgress" }.Select(t => Text(t, t))) +
+                "," + Text("blastGameName", "Mega Blast") + "," + Text("superWinDescriptionText", "Last board cleared") +
                 ",{\"name\":\"coversConfig\",\"type\":3,\"data\":\"{\\\"covers\\\":[{\\\"coverName\\\":\\\"cover1\\\",\\\"positions\\\":[0,1]}]}\"}]}" +
                 string.Concat(packs.Select(p => "," + p)) + "]");
             _server.Store("pick-game/progress", "{\"progressInfoList\":[{\"blastGameId\":5,\"assetId\":\"blast_1\",\"extraPicksAmount\":2," +
@@ -116,6 +117,48 @@ namespace Game.Tests
             _app.Host.Run(() => tile.Tap());
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => _session.Resolve<IBalanceProvider>().Balance.RealBalance) == coins + 2500, 20000);
             Assert.Contains("position=1", Assert.Single(_server.RequestsTo("pick-game/pick")).Body);
+        }
+
+        [Fact]
+        public void AStarThatRestartsTheBoardShowsTheLosePopupWhoseOkClosesTheBoard()
+        {
+            _server.Store("pick-game/pick", "{\"item\":{\"position\":1,\"type\":\"STAR\"},\"extraPicksAmount\":0,\"extraPickUsed\":false," +
+                "\"outcome\":\"RESTART\",\"rewardInfoList\":[]}");
+            var board = OpenBoard("[{\"id\":11},{\"id\":12}]", 1);
+
+            _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(board, "item1").Tap());
+
+            BlastGameLosePopup lose = null;
+            FeatureLogin.WaitUntil(() => (lose = _app.Host.Run(() => FeatureLogin.Find<BlastGameLosePopup>(Root()))) != null, 20000);
+            Assert.NotNull(_app.Host.Run(() => FeatureLogin.Find<BlastGamePopup>(Root())));
+            _app.Host.Run(() => lose._btnOk.Tap());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<BlastGamePopup>(Root())) == null, 20000);
+        }
+
+        /// <summary>The grand prize's win popup shows the board's text and counts up the coins it pays; on the last board
+        /// (position 2 of boards 1 and 2) it is the super win popup, with the super win's text.</summary>
+        [Theory]
+        [InlineData(1, false)]
+        [InlineData(2, true)]
+        public void AGrandPrizeShowsTheGrandWinPopupOrOnTheLastBoardTheSuperWinPopupWithItsCoins(int boardPosition, bool lastBoard)
+        {
+            _server.Store("pick-game/pick", "{\"item\":{\"position\":1,\"type\":\"GRAND_PRIZE\"},\"extraPicksAmount\":1,\"extraPickUsed\":false," +
+                "\"outcome\":\"EXTRA_PICK_REWARD\",\"rewardInfoList\":[{\"skuId\":\"0\",\"skuData\":{\"amount\":50000}}]}");
+            var board = OpenBoard("[{\"id\":1},{\"id\":2}]", boardPosition);
+
+            _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(board, "item1").Tap());
+
+            BlastGameBigWinPopup win = null;
+            FeatureLogin.WaitUntil(() => (win = _app.Host.Run(() => FeatureLogin.Find<BlastGameBigWinPopup>(Root()))) != null, 20000);
+            var super = win as BlastGameSuperWinPopup;
+            var grand = win as BlastGameGrandWinPopup;
+            Assert.Equal(lastBoard, super != null);
+            var coins = super?._txtCoinsAmount ?? grand._txtCoinsAmount;
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => coins.TextLineRenderer.Text) == "50,000", 20000);
+            Assert.Equal(lastBoard ? "Last board cleared" : "Mega Blast",
+                _app.Host.Run(() => super?._txtDescription.TextLineRenderer.Text ?? grand._txtDescription.TextBlockRenderer.Text));
+            _app.Host.Run(() => (super?._btnCollect ?? grand._btnCollect).Tap());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<BlastGameBigWinPopup>(Root())) == null, 20000);
         }
 
         [Fact]
