@@ -12,6 +12,7 @@ using BRITEVEX.ElevatorMiniGame.Game.Intro.View;
 using BRITEVEX.ElevatorMiniGame.Game.PickingScreen.Presenter.Component.PickZone.View;
 using BRITEVEX.ElevatorMiniGame.Game.PickingScreen.View.SlotoShow;
 using BRITEVEX.ElevatorMiniGame.Game.ShowsOverScreen.View;
+using BRITEVEX.ElevatorMiniGame.Game.TutorialEndPopup.View;
 using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.FeatureOffer.API;
 using BRITEVEX.HeroGameCore.Api.Model;
@@ -39,9 +40,11 @@ namespace Game.Tests
     [Collection("App")]
     public sealed class ElevatorMiniGameTests : IDisposable
     {
-        private const string Hero = "{\"id\":10,\"albumId\":3,\"level\":1,\"cooldown\":0,\"actualityState\":\"ACTIVE\",\"power\":{\"configuration\":" +
-            "{\"gameType\":\"Hero10\",\"assetKey\":\"k\"},\"powerUpActivationData\":{\"gameUid\":\"g-1\",\"clientInfo\":{\"configLabel\":\"c\"," +
-            "\"maxCoinsReward\":1000,\"premiumLevelMaxId\":5,\"freemiumLevelMaxId\":3,\"specialLevels\":[]}}}}";
+        /// <summary>Hero 10 with its game g-1 (art key k) under the client config label given, up to the top floor given.</summary>
+        private static string Hero(string label = "c", int topFloor = 5) =>
+            "{\"id\":10,\"albumId\":3,\"level\":1,\"cooldown\":0,\"actualityState\":\"ACTIVE\",\"power\":{\"configuration\":" +
+            "{\"gameType\":\"Hero10\",\"assetKey\":\"k\"},\"powerUpActivationData\":{\"gameUid\":\"g-1\",\"clientInfo\":{\"configLabel\":\"" + label + "\"," +
+            "\"maxCoinsReward\":1000,\"premiumLevelMaxId\":" + topFloor + ",\"freemiumLevelMaxId\":3,\"specialLevels\":[]}}}}";
         private readonly string _root = Path.Combine(Path.GetTempPath(), "elevator-tests-" + Guid.NewGuid().ToString("N"));
         private readonly GameServerStandIn _server = GameServerStandIn.Start();
         private readonly TestApp _app;
@@ -67,28 +70,28 @@ namespace Game.Tests
             Assert.Equal(10, Assert.Single(heroes).Id);
         }
 
-        /// <summary>The game's art (asset key k, label c) as the assets service lists it (its theme, scene, covers,
+        /// <summary>The game's art (asset key k, the label given) as the assets service lists it (its theme, scene, covers,
         /// tooltips and intro), each an image here.</summary>
-        private void StoreArt()
+        private void StoreArt(string label = "c")
         {
             _server.Store("art", "{}");
             string Art(string name) => "{\"name\":\"" + name + "\",\"type\":1,\"data\":\"" + _server.BaseUrl + "art\"}";
             _server.Store("assets", "[{\"id\":\"slotoshow_k\",\"data\":[" + string.Join(",", new[] { "theme_bg_regular", "scene_bg_regular",
-                "pickzone_item_cover_regular", "pickzone_reward_end_game" }.Select(Art)) + "]},{\"id\":\"slotoshow_k_c\",\"data\":[" +
-                string.Join(",", Enumerable.Range(0, 6).Select(i => Art("tooltip_" + i)).Append(Art("intro"))) + "]}]");
+                "pickzone_item_cover_regular", "pickzone_reward_end_game" }.Select(Art)) + "]},{\"id\":\"slotoshow_k_" + label + "\",\"data\":[" +
+                string.Join(",", Enumerable.Range(0, 10).Select(i => Art("tooltip_" + i)).Append(Art("intro"))) + "]}]");
         }
 
         /// <summary>
         /// The hero's game (g-1) played from the bus in the lobby, as a feature asks it: its hero activated, its state and
         /// art lists read from the server, its intro's play button pressed; the picking screen, once shown.
         /// </summary>
-        private SlotoShowGamePopup PickingScreen(int level = 0)
+        private SlotoShowGamePopup PickingScreen(int level = 0, string label = "c", int topFloor = 5)
         {
-            _server.Store("user", "{\"heroes\":[" + Hero + "]}");
-            _server.Store("activateHero", "{\"heroes\":[" + Hero + "]}");
-            _server.Store("bonusgame/game/g-1", "{\"info\":{\"simpleValues\":{\"level\":" + level + ",\"maxLevelId\":5},\"picksLeft\":1},\"items\":[" +
+            _server.Store("user", "{\"heroes\":[" + Hero(label, topFloor) + "]}");
+            _server.Store("activateHero", "{\"heroes\":[" + Hero(label, topFloor) + "]}");
+            _server.Store("bonusgame/game/g-1", "{\"info\":{\"simpleValues\":{\"level\":" + level + ",\"maxLevelId\":" + topFloor + "},\"picksLeft\":1},\"items\":[" +
                 string.Join(",", Enumerable.Range(0, 4).Select(i => "{\"itemId\":" + i + ",\"info\":{\"characteristic\":\"freePickItem\"}}")) + "],\"combinations\":[]}");
-            StoreArt();
+            StoreArt(label);
             _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.SlotoShowMiniGame).GetAwaiter().GetResult();
             var lobby = _app.Host.Run(() =>
             {
@@ -124,6 +127,24 @@ namespace Game.Tests
 
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => screen._actLevelRegular.TextLineRenderer.Text) == "2/6");
             Assert.Equal("POST", Assert.Single(_server.RequestsTo("bonusgame/game/g-1/0")).Method);
+        }
+
+        [Fact]
+        public void A_tutorial_game_picked_up_to_its_eighth_floor_shows_the_tutorial_end_popup_before_the_floor_opens()
+        {
+            // A tutorial game (client config label "tutorial", ten floors) on its seventh floor (level 6); the pick takes it to level 7.
+            _server.Store("bonusgame/game/g-1/0", "{\"roundId\":1,\"selectedItems\":[{\"itemId\":0,\"info\":{\"selected\":true," +
+                "\"characteristic\":\"freePickItem\"}}],\"combinations\":[],\"gameOver\":false,\"info\":{\"simpleValues\":{\"level\":7,\"maxLevelId\":9},\"picksLeft\":1}}");
+            var screen = PickingScreen(level: 6, label: "tutorial", topFloor: 9);
+            Assert.Equal("7/10", _app.Host.Run(() => screen._actLevelRegular.TextLineRenderer.Text));
+
+            PickFirstItem(screen);
+
+            ElevatorMiniGameTutorialEndPopupView tutorialEnd = null;
+            FeatureLogin.WaitUntil(() => (tutorialEnd = _app.Host.Run(() => FeatureLogin.Find<ElevatorMiniGameTutorialEndPopupView>(screen.Parent))) != null);
+            _app.Host.Run(() => tutorialEnd._btnGotIt.Tap());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ElevatorMiniGameTutorialEndPopupView>(screen.Parent)) == null);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => screen._actLevelRegular.TextLineRenderer.Text) == "8/10");
         }
 
         /// <summary>Taps the floor's first item (id 0) as the player does, once the floor takes picks (after its opening animation).</summary>
