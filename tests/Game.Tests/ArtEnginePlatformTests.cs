@@ -136,6 +136,38 @@ namespace Game.Tests
                     "{\"type\":\"setEvent\",\"DDFeatureId\":\"chest\",\"animationSet\":\"open\",\"isWait\":true,\"topics\":\"Test.Art\"," +
                     "\"startEvents\":\"FeatureStarted\",\"finishEvents\":\"FeatureFinished\"}",
                     "{\"type\":\"sendStringEvent\",\"topic\":\"Test.Art\",\"event\":\"Said\",\"message\":\"the chest is open\"}")));
+            // A board whose nodes a script moves, removes, disables and reads, before it removes the whole board; the
+            // "controlFeature" step holds the script (its start event heard as "holding") until the test lets it on.
+            Write("Art/Board/board.object", "120x80\ntop/coin@10,20\ntop/goal@110,70\ntop/badge\ntop/lock");
+            Write("Art/Board/conf.json", "{\"Components\":[{\"name\":\"art\",\"res\":[{\"resId\":\"board\",\"path\":\"Art/Board/board.object\"}]," +
+                "\"triggers\":[" + Trigger("InitArtEngine", "tidy") + "],\"anims\":[" +
+                Anim("tidy",
+                    "{\"type\":\"showMode\",\"resId\":\"board\",\"eventName\":\"none\"}",
+                    "{\"type\":\"controlFeature\",\"topicName\":\"Test.Art\",\"startEvent\":\"Holding\",\"waitEvent\":\"Go\"}",
+                    "{\"type\":\"move\",\"resId\":\"board.coin\",\"to\":\"board.goal\",\"duration\":\"300\"}",
+                    "{\"type\":\"remove\",\"resId\":\"board.badge\"}",
+                    "{\"type\":\"disable\",\"resId\":\"board.lock\",\"disabled\":\"{level}<5\"}",
+                    "{\"type\":\"getValue\",\"saveAs\":\"width\",\"resId\":\"board\",\"property\":\"BoundingRect.Width\",\"nodeType\":\"AbstractNode\"}",
+                    "{\"type\":\"sendStringEvent\",\"topic\":\"Test.Art\",\"event\":\"Said\",\"message\":\"width {width}\"}",
+                    "{\"type\":\"removeResource\",\"resKey\":\"board\"}") + "]}]}");
+            // A loop in its default, parallel mode over a list the message holds: each item's step holds on an event.
+            Write("Art/Deal/conf.json", Conf(Trigger("InitArtEngine", "deal"),
+                Anim("deal",
+                    "{\"type\":\"loop\",\"list\":\"cards\",\"anim\":{\"type\":\"series\",\"anim\":[" +
+                    "{\"type\":\"sendStringEvent\",\"topic\":\"Test.Art\",\"event\":\"Said\",\"message\":\"card {index} {value}\"}," +
+                    "{\"type\":\"waitEvent\",\"topicName\":\"Test.Art\",\"waitEvent\":\"Dealt\",\"resultType\":\"string\"}]}}",
+                    "{\"type\":\"sendStringEvent\",\"topic\":\"Test.Art\",\"event\":\"Said\",\"message\":\"all dealt\"}")));
+            // A script that runs another of its animations, first waiting for its end, then not.
+            Write("Art/Run/conf.json", "{\"Components\":[{\"name\":\"art\",\"triggers\":[" + Trigger("InitArtEngine", "main") + "],\"anims\":[" +
+                Anim("main",
+                    "{\"type\":\"run\",\"name\":\"inner\"}",
+                    "{\"type\":\"sendStringEvent\",\"topic\":\"Test.Art\",\"event\":\"Said\",\"message\":\"after the wait\"}",
+                    "{\"type\":\"run\",\"name\":\"inner\",\"isWait\":false}",
+                    "{\"type\":\"sendStringEvent\",\"topic\":\"Test.Art\",\"event\":\"Said\",\"message\":\"without waiting\"}") + "," +
+                Anim("inner",
+                    "{\"type\":\"sendStringEvent\",\"topic\":\"Test.Art\",\"event\":\"Said\",\"message\":\"inner started\"}",
+                    "{\"type\":\"waitEvent\",\"topicName\":\"Test.Art\",\"waitEvent\":\"Released\",\"resultType\":\"string\"}",
+                    "{\"type\":\"sendStringEvent\",\"topic\":\"Test.Art\",\"event\":\"Said\",\"message\":\"inner ended\"}") + "]}]}");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
@@ -339,6 +371,78 @@ namespace Game.Tests
 
             Await(initialized);
             Assert.Equal("the chest is open", Heard());
+        }
+
+        [Fact]
+        public void A_scripts_steps_move_remove_disable_and_read_its_boards_nodes_and_remove_the_board()
+        {
+            _subscriptions.Add(_app.Host.Run(() => _bus.Subscribe<bool>("Test.Art", "Holding", _ => _heard.Enqueue("holding"))));
+            var id = new ArtEngineIdDto { ResourceTag = "board", ResourcePath = "Art/Board/conf.json" };
+            var played = _app.Host.Run(() => _bus.PublishRequest<UnitSerializable>(Platform, "AwaitInitializeEngine",
+                new InitArtEngineDto { Id = id, Message = new Dictionary<string, object> { { "level", 3 } } }).Task);
+            Assert.Equal("holding", Heard());
+            var (board, coin, badge, padlock) = _app.Host.Run(() =>
+                (Shown<ControlNode>("board"), Shown<WidgetNode>("coin"), Shown<WidgetNode>("badge"), Shown<WidgetNode>("lock")));
+
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            _app.Host.Run(() => _bus.Publish("Test.Art", "Go", true));
+
+            // getValue: the board's width (a field of its bounds) saved as script data, once the move has run its duration.
+            Assert.Equal("width 120", Heard());
+            Assert.True(clock.ElapsedMilliseconds >= 300, "the script went on before its move had run its duration");
+            Await(played);
+            _app.Host.Run(() =>
+            {
+                // move: the coin where the goal is.
+                Assert.Equal((110f, 70f), (coin.TransformModel.Position.X, coin.TransformModel.Position.Y));
+                // remove: the badge taken from its holder.
+                Assert.Null(badge.Parent);
+                // disable: the lock disabled, as its expression over the message gives.
+                Assert.True(padlock.Disabled);
+                // removeResource: the whole board taken off the screen and disposed.
+                Assert.Null(board.Parent);
+                Assert.True(board.IsDisposed);
+            });
+        }
+
+        [Fact]
+        public void A_parallel_loop_over_a_list_from_the_message_plays_every_item_at_once_and_ends_when_all_have_ended()
+        {
+            var id = new ArtEngineIdDto { ResourceTag = "deal", ResourcePath = "Art/Deal/conf.json" };
+            var played = _app.Host.Run(() => _bus.PublishRequest<UnitSerializable>(Platform, "AwaitInitializeEngine",
+                new InitArtEngineDto { Id = id, Message = new Dictionary<string, object> { { "cards", new[] { "ace", "king", "queen" } } } }).Task);
+
+            // Every item started while the first still holds.
+            Assert.Equal("card 0 ace", Heard());
+            Assert.Equal("card 1 king", Heard());
+            Assert.Equal("card 2 queen", Heard());
+            Assert.False(played.IsCompleted);
+
+            _app.Host.Run(() => _bus.Publish("Test.Art", "Dealt", "now"));
+
+            Assert.Equal("all dealt", Heard());
+            Await(played);
+        }
+
+        [Fact]
+        public void A_scripts_run_step_plays_another_animation_and_waits_for_its_end_unless_told_not_to()
+        {
+            var id = new ArtEngineIdDto { ResourceTag = "run", ResourcePath = "Art/Run/conf.json" };
+            var played = _app.Host.Run(() => _bus.PublishRequest<UnitSerializable>(Platform, "AwaitInitializeEngine",
+                new InitArtEngineDto { Id = id, Message = new Dictionary<string, object>() }).Task);
+            Assert.Equal("inner started", Heard());
+            Assert.Empty(_heard);
+
+            _app.Host.Run(() => _bus.Publish("Test.Art", "Released", "now"));
+            Assert.Equal("inner ended", Heard());
+            Assert.Equal("after the wait", Heard());
+
+            // Not waited for: the script goes on while the animation it ran still holds.
+            Assert.Equal("inner started", Heard());
+            Assert.Equal("without waiting", Heard());
+            _app.Host.Run(() => _bus.Publish("Test.Art", "Released", "now"));
+            Assert.Equal("inner ended", Heard());
+            Await(played);
         }
 
         [Fact]

@@ -100,7 +100,7 @@ namespace ArtEngine.Base.ArtEngine.Exec
 
         public override string ToString()
         {
-            return "LoopExec " +
+            return "GetValueExec " +
                 "resId:" + _resId + ", " +
                 "condition:" + _condition + ", " +
                 "_saveAs:" + _saveAs + ", " +
