@@ -7,6 +7,8 @@ using Autofac;
 using BRITEVEX.Clans.Arena.Navigation.View;
 using BRITEVEX.ClansMascot.Character.ItemList.View;
 using BRITEVEX.ClansMascot.Character.Tutorial.View;
+using BRITEVEX.ClansMascot.Character.View;
+using BRITEVEX.ClansMascot.Common.View;
 using BRITEVEX.ClansMascot.Character.Tutorial.ByeTutorial.View;
 using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Segmentation.API;
@@ -286,6 +288,20 @@ namespace Game.Tests
             _server.Store("tutorial/step", step);
 
             RunMascot<ClansMascotByeTutorialView>("ByeBye", "p-7");
+        }
+
+        /// <summary>
+        /// A guest's preview of a clan's lobby (the view type the clan lobby asks for a guest, "Preview") shows the clan's mascot:
+        /// its main scene in the lobby's holder, the mascot's character placed in it.
+        /// </summary>
+        [Fact]
+        public void TheMascotOfAClanPreviewedByAGuestIsShownInTheLobbysHolder()
+        {
+            StoreChallenge("\"challengeEndsInMillis\":3600000,\"goal\":50,\"progress\":4");
+
+            var main = RunMascot<ClansMascotMainView>("Preview", "p-11");
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ClansMascotCharacterView>(main.MascotCharacterHolder)) != null);
         }
 
         [Fact]
