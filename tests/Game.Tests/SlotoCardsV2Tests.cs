@@ -19,6 +19,8 @@ using BRITEVEX.SlotoCardsV2.API.Gallery;
 using BRITEVEX.SlotoCardsV2.API.Model;
 using BRITEVEX.SlotoCardsV2.API.Tradable;
 using BRITEVEX.SlotoCardsV2.CardsReceived.View;
+using BRITEVEX.SlotoCardsV2.CardsReceived.View.Animation;
+using BRITEVEX.SlotoCardsV2.Clans.CardsReceived.CRS.View;
 using BRITEVEX.SlotoCardsV2.StarterKit.View;
 using BRITEVEX.SlotoCardsV2.Tutorial.Onboarding.Steps.Welcome.View;
 using DynamicConfig;
@@ -207,6 +209,24 @@ namespace Game.Tests
             _server.Push("messaging", CardsMessage("c1", "SPIN", 701));
 
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<CardsReceivedPopupView>(viewContext.View)) != null, 30000);
+        }
+
+        /// <summary>
+        /// A card of the clan album (trigger "CLANS_ALBUM") is queued for the clan's screen, and once the lobby's delay of the
+        /// clan album's trigger has passed (15 s by default) the cards received flow shows it in the clan's cards-received
+        /// popup, here to a player in no clan (the popup's header without the clan's logo).
+        /// </summary>
+        [Fact]
+        public void A_card_of_the_clan_album_the_server_pushes_is_shown_in_the_clans_cards_received_popup()
+        {
+            StoreAlbum();
+            var viewContext = _app.Resolve<IObservableViewContext>().ViewContext;
+
+            _server.Push("messaging", CardsMessage("k1", "CLANS_ALBUM", 701));
+
+            ClansCRSView popup = null;
+            FeatureLogin.WaitUntil(() => (popup = _app.Host.Run(() => FeatureLogin.Find<ClansCRSView>(viewContext.View))) != null, 30000);
+            Assert.NotNull(_app.Host.Run(() => FeatureLogin.Find<AnimatedCard>(popup)));
         }
 
         [Fact]

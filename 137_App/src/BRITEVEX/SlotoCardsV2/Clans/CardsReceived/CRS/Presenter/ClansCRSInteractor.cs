@@ -19,7 +19,7 @@ namespace BRITEVEX.SlotoCardsV2.Clans.CardsReceived.CRS.Presenter
             _eventBusService = eventBusService;
         }
 
-        public string GetClanLogoUrl(string clanId) => _storage.CurrentClanLogo;
+        public string GetClanLogoUrl(string clanId) => _storage.IsClanInfoCached ? _storage.CurrentClanLogo : null;
 
         public bool IsCurrentUserInClan() => _storage.IsClanInfoCached;
 
