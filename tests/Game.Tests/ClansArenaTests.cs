@@ -163,6 +163,31 @@ namespace Game.Tests
             Assert.True(_session.Resolve<IClansUpdateService>().GetUserClanStatuses().Wait(TimeSpan.FromSeconds(10)));
         }
 
+        /// <summary>
+        /// A removal from the clan pushed by the server ("KICKED") tells at once that the player left the clan
+        /// ("BRITEVEX.Clans"/"UserLeftClan"), then shows its own notice, the kicked-out popup, which is confirmed once closed.
+        /// </summary>
+        [Fact]
+        public void ARemovalFromTheClanPushedByTheServerTellsThePlayerLeftItAndShowsTheKickedOutNotice()
+        {
+            string left = null;
+            using var subscription = _app.Resolve<IEventBusService>().SubscribeDeserializableData<UserLeftClanDto>(
+                "BRITEVEX.Clans", "UserLeftClan", dto => left = dto.ClanId);
+            _server.Store("user/confirmMessage/m-3", "null");
+            _server.Store("clans/public/v2/users/me/clans", "{\"requestedClanIds\":[]}");
+            OpenArenaWelcome();
+
+            _server.Push("messaging", "{\"id\":\"s-3\",\"type\":\"clans-service.joinPrivateClan\",\"payload\":{\"uniqueId\":\"m-3\"," +
+                "\"clanId\":\"clan-2\",\"userClanStatus\":\"KICKED\",\"clanName\":\"Tigers\",\"avatarId\":\"logo-2\"}}");
+
+            ClanKickedOutPopup notice = null;
+            FeatureLogin.WaitUntil(() => (notice = _app.Host.Run(() => FeatureLogin.Find<ClanKickedOutPopup>(_root))) != null);
+            Assert.Equal("clan-2", left);
+            Assert.Null(_app.Host.Run(() => FeatureLogin.Find<ClanStatusMessagePopup>(_root)));
+            _app.Host.Run(() => notice._closeBtn.Tap());
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("user/confirmMessage/m-3").Count == 1);
+        }
+
         [Fact]
         public void AJoinClanInviteOpensTheInvitedClansLobby()
         {
