@@ -42,11 +42,13 @@ namespace Game.Tests
                 "{\"name\":\"PetBookComponent\",\"FormatType\":\"bookComponentsLikeObjs\",\"bookComponents\":[{\"name\":\"Pages\",\"MinPageCount\":1,\"MaxPageCount\":3}]}," +
                 "{\"name\":\"PetStoreComponent\",\"PetStoreResourceTag\":\"heroes_store\",\"PetStoreId\":\"store-3\"}]}");
             _server.Store("ips/v2/balances", "{\"balances\":[{\"currencyId\":2,\"balance\":120}]}");
+            // The tutorials are on; the feature's first-time tutorial is given by the test that needs it.
+            _server.Store("public/tutorials/step", "{\"tutorials\":[]}");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start(dynamicConfig: new Dictionary<string, object> { ["stage_data:slotoheroes_service_path"] = _server.BaseUrl + "heroes/" });
             // The player's segment has the gems (the second currency the widget shows).
-            _session = FeatureLogin.LogIn(_app, _server, BRITEVEX.Contracts.Session.LoginMode.Standalone, new[] { GameFeature.SlotoBucks }, GameFeatureString.SlotoHeroes).GetAwaiter().GetResult();
+            _session = FeatureLogin.LogIn(_app, _server, BRITEVEX.Contracts.Session.LoginMode.Standalone, new[] { GameFeature.SlotoBucks, GameFeature.FtrTutorial }, GameFeatureString.SlotoHeroes).GetAwaiter().GetResult();
         }
 
         private IEventBusService Bus => _session.Resolve<IEventBusService>();
@@ -157,6 +159,72 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => widget._balance.Text) == "120 gems" && _app.Host.Run(() => widget._averageBet.Text) == "2500");
             _app.Host.Run(() => widget._widgetBtn.Tap());
             Assert.True(bookOpened.TryTake(out _, TimeSpan.FromSeconds(10)));
+        }
+
+        /// <summary>Machine 15 of the feature asks for its widgets: the feature's widget is given, its balance shown.</summary>
+        private BRITEVEX.SlotoHeroes.View.SlotoHeroesWidgetView GiveTheWidget()
+        {
+            PushTheActiveMachines();
+            var registrator = new Registrator();
+            var context = _app.Resolve<BRITEVEX.Orchestrator.Registration.IModulesOrchestrator>().RootViewContext;
+            _app.Host.Run(() => Bus.Publish("Widgets", "GetWidgetContent",
+                new BRITEVEX.Widgets.API.GetWidgetRequest(context, registrator, new[] { BRITEVEX.Widgets.API.WidgetType.SlotoHeroes }, BRITEVEX.Widgets.API.WidgetFlow.MAIN, 15)));
+            FeatureLogin.WaitUntil(() => !registrator.Registered.IsEmpty);
+            var widget = registrator.Registered.Single();
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => widget._balance.Text) == "120 gems");
+            return widget;
+        }
+
+        [Fact]
+        public void WhenTheWatermarksFlyLandsWithABoxAffordableTheBuyTooltipOpensAndItsStoreButtonOpensTheBooksStore()
+        {
+            var widths = new BlockingCollection<int>();
+            var storeOpened = new BlockingCollection<bool>();
+            _subscriptions.Add(Bus.Subscribe<int>("Widgets", "ChangeWidgetTouchableAreaWidth", widths.Add));
+            _subscriptions.Add(Bus.SubscribeSimple("BRITEVEX.PetBook", "BRITEVEX.OpenPetBookAndPetStore", () => storeOpened.Add(true)));
+            var widget = GiveTheWidget();
+
+            // The store tells a box is affordable (as its price calculator does), then the spin's watermarks land (as the
+            // machine's fly component tells): the buy tooltip opens, the widget's touch area widened to take it.
+            _app.Host.Run(() => Bus.SerializeAndPublish("BRITEVEX.InGameStoreTopic", "BRITEVEX.CalculatedAvailablePrice",
+                new Fields(("ContainsAvailablePrice", true))));
+            _app.Host.Run(() => Bus.PublishSimple("BRITEVEX.IconWatermarks", "LastFlyIconWatermarkLanded"));
+            FeatureLogin.WaitUntil(() => !_app.Host.Run(() => widget._buyTooltip.Hidden));
+            Assert.True(widths.TryTake(out _, TimeSpan.FromSeconds(10)));
+
+            _app.Host.Run(() => widget._storeBtn.Tap());
+            Assert.True(storeOpened.TryTake(out _, TimeSpan.FromSeconds(10)));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => widget._buyTooltip.Hidden));
+        }
+
+        [Fact]
+        public void APlayerOnTheFirstTimeTutorialSeesItsTooltipOnTheWidgetUntilASpinStarts()
+        {
+            _server.Store("public/tutorials/step", "{\"tutorials\":[{\"type\":\"slotoheroes_ftue\",\"currentStep\":" +
+                "{\"position\":1,\"stepData\":{\"dataType\":\"unknown\"},\"rewards\":[]}}]}");
+            var widget = GiveTheWidget();
+            FeatureLogin.WaitUntil(() => !_app.Host.Run(() => widget._ftueTooltip.Hidden));
+
+            _app.Host.Run(() => Bus.PublishSimple("BRITEVEX.Machines:MachinesActivity", "SpinStarted"));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => widget._ftueTooltip.Hidden));
+        }
+
+        [Fact]
+        public void ABoxTheServerMadeInAMachineOfTheFeatureIsToldWithItsCollection()
+        {
+            var boxes = new BlockingCollection<string>();
+            _subscriptions.Add(Bus.SubscribeDeserializableData<Args>("BRITEVEX.SlotoHeroes", "LootBoxCreated", a => boxes.Add((string)a.Data["Collection"])));
+            PushTheActiveMachines();
+            _app.Host.Run(() => Bus.Publish("BRITEVEX.Machines:SlotActivities", "SlotReady", 15));
+
+            string collection = null;
+            FeatureLogin.WaitUntil(() =>
+            {
+                _server.Push("messaging", Frame("lootbox.slotoheroes.box-created",
+                    "{\"guid\":\"box-1\",\"type\":\"slotoheroes\",\"clientInfo\":{\"collection\":\"set_red\"}}"));
+                return boxes.TryTake(out collection, 1000);
+            });
+            Assert.Equal("set_red", collection);
         }
 
         private sealed class Registrator : BRITEVEX.Widgets.API.IWidgetRegistrator
