@@ -92,6 +92,27 @@ namespace Game.Tests
             Assert.Empty(_server.RequestsTo("bonusgame/game/g-1/0"));
         }
 
+        [Fact]
+        public void AGameResumedWithItsCaseKeptShowsItsPicksLeftAndPlaysTheNextPick()
+        {
+            // The player kept case 4 in round 1 and has two picks left; no intro is shown again.
+            _server.Store("bonusgame/games/Smashomania", "{\"games\":[{\"gameId\":\"g-1\",\"type\":\"Smashomania\",\"info\":{}}]}");
+            _server.Store("bonusgame/game/g-1", "{\"info\":{\"seed\":200,\"picksLeft\":2,\"gameRound\":1,\"multipliers\":[]},\"items\":[" +
+                "{\"itemId\":4,\"info\":{\"selected\":true,\"active\":true,\"order\":0,\"groupId\":1}}],\"combinations\":[]}");
+            _server.Store("bonusgame/game/g-1/9", "{\"roundId\":1,\"gameOver\":false,\"info\":{\"picksLeft\":1,\"gameRound\":1,\"multipliers\":[],\"totalWin\":0}," +
+                "\"selectedItems\":[{\"itemId\":9,\"info\":{\"selected\":true,\"active\":true,\"order\":1,\"groupId\":1}}],\"combinations\":[]}");
+            _app.Host.Run(() => _session.Resolve<IEventBusService>().Publish("BRITEVEX.BonusGame", "StartBonusGame",
+                new BonusGameData(string.Empty, 0, "Smashomania", BonusLaunchModes.Mfe)));
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Screen().BfSearch<AbstractNode>("txt_picks") != null && TextOf("txt_picks") == "2"), 30000);
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Screen().BfSearch<WidgetNode>("item_9")?.Tap());
+                return _server.RequestsTo("bonusgame/game/g-1/9").Count > 0;
+            }, 30000);
+            Assert.Empty(_ended);
+        }
+
         private string TextOf(string id)
         {
             var node = Screen().BfSearch<AbstractNode>(id);

@@ -184,7 +184,7 @@ namespace BRITEVEX.CashOrSmashBonus.BonusGameContainer
             // start from last round was cheated by server, but we need to support this state
             if (selectedItems.Count > 0)
             {
-                startState = MiniGameStartState.None;
+                startState = MiniGameStartState.Restore;
             }
 
             if (selectedItems.Count > 1)
