@@ -9,6 +9,7 @@ using BRITEVEX.Contracts.Session;
 using BRITEVEX.DoorsGame.View;
 using BRITEVEX.DoorsGame.View.Popups;
 using BRITEVEX.DoorsGame.Widget;
+using BRITEVEX.FeatureOffer.View;
 using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.Wall.API.WallTrade;
@@ -39,28 +40,33 @@ namespace Game.Tests
 
         public DoorsGameTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.DoorsGame", "BRITEVEX.CommonViews.Popups");
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.DoorsGame", "BRITEVEX.CommonViews.Popups", "BRITEVEX.FeatureOffer", "BRITEVEX.ExtraBenefitsBox",
+                "PaymentPageTemplate");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
             // The player is in a clan (the clans feature reads it from the clans server).
             _app.Resolve<DynamicConfigStore>().Set("stage_data:clans_service_path_v2", _server.BaseUrl + "clans/");
+            // The tickets offer is due when a pick leaves the player fewer extra tickets than one.
+            _app.Resolve<DynamicConfigStore>().Set("doors_game:doors_offer_extra_picks_trigger_amount", 1);
             _server.Store("clans/public/v2/users/me/clans", "{\"myClan\":{\"clanId\":\"clan-7\",\"role\":\"MEMBER\"}}");
             _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.DoorsGame, GameFeature.Clans }).GetAwaiter().GetResult();
         }
 
         private ContainerNode Root() => ((ViewContext)_app.Resolve<IModulesOrchestrator>().RootViewContext).View;
 
-        [Fact]
-        public void ADoorPickedInTheGameOpenedFromTheWidgetWinsItsCoinsAndEndsTheGame()
+        /// <summary>
+        /// The player's game (its board of three doors) is opened from the doors game's widget given to a machine, its
+        /// intro played and its first-visit tutorial closed; the first door is picked on the server (its answer given by
+        /// the test).
+        /// </summary>
+        private void PickTheFirstDoorOfTheGameOpenedFromTheWidget()
         {
             _server.Store("pick-game/progress", "{\"progressInfoList\":[{\"blastGameId\":9,\"assetId\":\"doors_1\",\"extraPicksAmount\":0," +
                 "\"priority\":1,\"status\":\"PROGRESSING\",\"timeToFinishSec\":3600}]}");
             _server.Store("pick-game/board", "{\"boards\":[{\"id\":1},{\"id\":2}],\"currentBoardId\":21,\"currentBoardPosition\":1," +
                 "\"items\":[{\"position\":1,\"type\":\"HIDDEN\"},{\"position\":2,\"type\":\"HIDDEN\"},{\"position\":3,\"type\":\"HIDDEN\"}]," +
                 "\"blastGameId\":9,\"assetId\":\"doors_1\",\"totalBoardsAmount\":2,\"extraPicksAmount\":0,\"status\":\"NOT_COMPLETED\"}");
-            _server.Store("pick-game/pick", "{\"item\":{\"position\":1,\"type\":\"COINS\"},\"extraPicksAmount\":0,\"extraPickUsed\":false," +
-                "\"outcome\":\"SESSION_COMPLETE\",\"rewardInfoList\":[{\"skuId\":\"0\",\"skuData\":{\"amount\":5000}}]}");
 
             // A machine asks for its widgets: the doors game's widget is given.
             var registrator = new Registrator();
@@ -101,6 +107,16 @@ namespace Game.Tests
                 _app.Host.Run(() => board._doors_1doorsdoor_0.Tap());
                 return _server.RequestsTo("pick-game/pick").Any();
             }, 20000);
+        }
+
+        [Fact]
+        public void ADoorPickedInTheGameOpenedFromTheWidgetWinsItsCoinsAndEndsTheGame()
+        {
+            _server.Store("pick-game/pick", "{\"item\":{\"position\":1,\"type\":\"COINS\"},\"extraPicksAmount\":0,\"extraPickUsed\":false," +
+                "\"outcome\":\"SESSION_COMPLETE\",\"rewardInfoList\":[{\"skuId\":\"0\",\"skuData\":{\"amount\":5000}}]}");
+
+            var bus = _session.Resolve<IEventBusService>();
+            PickTheFirstDoorOfTheGameOpenedFromTheWidget();
             Assert.Contains("position=1", Assert.Single(_server.RequestsTo("pick-game/pick")).Body);
 
             // The door held coins: the win popup counts them up; collected, they fly to the balance (the arena's coins
@@ -119,6 +135,26 @@ namespace Game.Tests
                 FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<DoorsGamePopupView>(Root())) == null, 20000);
             }
             Assert.Equal(5000, fly.CoinsDecreaseDelta);
+        }
+
+        [Fact]
+        public void ADoorPickedWithTheLastExtraTicketOffersTicketsOnceItsLosePopupCloses()
+        {
+            _server.Store("payment_pages/Local_Doors", "{\"cardHolders\":[{\"positionId\":0,\"cards\":[{\"type\":\"Coins\",\"options\":[{\"optionId\":11," +
+                "\"pageAttributeId\":44,\"paymentPageId\":9,\"cost\":4.99,\"currencyId\":1,\"mobileProductName\":\"doors_1\"," +
+                "\"mainBenefits\":[{\"skuId\":0,\"data\":{\"amount\":1000}}]}]}]}]}");
+            // The door is empty, and the pick used the player's last extra ticket (fewer left than the offer's trigger amount).
+            _server.Store("pick-game/pick", "{\"item\":{\"position\":1,\"type\":\"EMPTY\"},\"extraPicksAmount\":0,\"extraPickUsed\":true," +
+                "\"outcome\":\"SESSION_COMPLETE\",\"rewardInfoList\":[]}");
+            PickTheFirstDoorOfTheGameOpenedFromTheWidget();
+
+            DoorsGameLoseView lose = null;
+            FeatureLogin.WaitUntil(() => (lose = _app.Host.Run(() => FeatureLogin.Find<DoorsGameLoseView>(Root()))) != null, 20000);
+            _app.Host.Run(() => lose._btnBack.Tap());
+
+            // The feature offer shows the tickets offer from the doors offer's payment page.
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<FeatureOfferBuyPopup>(Root())) != null, 20000);
+            Assert.NotEmpty(_server.RequestsTo("payment_pages/Local_Doors"));
         }
 
         [Fact]

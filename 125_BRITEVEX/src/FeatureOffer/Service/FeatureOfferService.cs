@@ -37,7 +37,8 @@ namespace BRITEVEX.FeatureOffer.Service {
       { FeatureOfferType.ZeroDollarOffer, GameFeature.SegmentUpsell2toManyPop },
       { FeatureOfferType.Upsell1toManyPop, GameFeature.SegmentUpsell1toManyPop },
       { FeatureOfferType.ShinyDecoyOffer, GameFeature.SegmentUpsell1toManyPop },
-      { FeatureOfferType.ResourcesOffer, GameFeature.DenSale }
+      { FeatureOfferType.ResourcesOffer, GameFeature.DenSale },
+      { FeatureOfferType.FeatureOfferDoors, GameFeature.DoorsGame }
     };
 
     /// <summary>
@@ -199,6 +200,11 @@ namespace BRITEVEX.FeatureOffer.Service {
 
         case FeatureOfferType.ShinyDecoyOffer:
           paymentPageType = PaymentPageType.SHINY_DECOY_OFFER;
+
+          break;
+
+        case FeatureOfferType.FeatureOfferDoors:
+          paymentPageType = PaymentPageType.Local_Doors;
 
           break;
 

@@ -25,6 +25,7 @@ namespace BRITEVEX.FeatureOffer.View.FeatureOfferPopup
             {
                 case FeatureOfferType.Cards:
                 case FeatureOfferType.Avatars:
+                case FeatureOfferType.DoorTickets:
                     // Cards and avatars share one popup class, and the scene variant is chosen by
                     // the offer's SceneResourceIndex.
                     return await _uiFactory.CreateAsync<FeatureOfferBuyPopup, SF.Common.UI.MultiSceneResourceAttribute>(true, offer.ResourcesData.SceneResourceIndex, token);

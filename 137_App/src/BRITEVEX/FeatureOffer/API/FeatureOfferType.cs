@@ -23,7 +23,6 @@ namespace BRITEVEX.FeatureOffer.API
         DecoyOfferMightAndMagic,
         DenOffer,
         DenSale,
-        DoorTickets,
         DoubleOffer,
         FeatureOfferBlast,
         FeatureOfferDoors,
@@ -50,9 +49,11 @@ namespace BRITEVEX.FeatureOffer.API
         HiddenObjectsEventFeatureOffer,
         ToysHouse,
         Auto,
-        // The names the doors game asks its tickets offers by (guessed: the doors offer).
+        // The names the doors game asks its tickets offers by (guessed: the doors offer), and its popup's presenter
+        // reads it by (DoorTickets): the offer model builder's doors offer.
         DoorsTicketsActivation = FeatureOfferDoors,
         ExtraTickets = FeatureOfferDoors,
+        DoorTickets = FeatureOfferDoors,
         /// <summary>048's shiny gems offers.</summary>
         ComfortZoneBasedPuzzleGemsOffer,
         PuzzleGemsOffer,
