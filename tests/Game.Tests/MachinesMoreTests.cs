@@ -317,6 +317,16 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void BingoMachine452IsLoadedFromTheLobbyAndSpun()
+        {
+            // Its feature sets carry ids (the builder finds them by id; its end of spin waits on "WinBingoTicket"), its win-line
+            // set has its engine's lines and its engine its slot params (a multi-engine machine has none of its own).
+            WriteFeatureManagerMachineContent(452);
+            Machine15.Load(_app, _server, _session, id: 452);
+            SpinOnce();
+        }
+
+        [Fact]
         public void Machine458sSpinRunsTheBonusGameFeatureQueuedForIt()
         {
             WriteFeatureManagerMachineContent(458);

@@ -4,5 +4,7 @@ namespace BRITEVEX.GameNRE.Model
 {
     public partial class BingorillaWildReelFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBase
     {
+        // The builder finds its sets by id; no caller names this one's (ours).
+        public override string Id => "BingorillaWildReel";
     }
 }

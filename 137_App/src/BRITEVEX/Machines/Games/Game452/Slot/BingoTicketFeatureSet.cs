@@ -4,5 +4,7 @@ namespace BRITEVEX.Machines.Games.Game452.Slot
 {
     public partial class BingoTicketFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBase
     {
+        // The builder finds its sets by id; no caller names this one's (ours).
+        public override string Id => "BingoTicket";
     }
 }

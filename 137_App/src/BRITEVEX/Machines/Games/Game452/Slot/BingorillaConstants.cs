@@ -1,5 +1,7 @@
 // Written from the program's callers: BRITEVEX.Machines.Games.Game452.Slot.BingorillaConstants (machine 452's constants, also read by 490) is used
-// here but not held by this program; values only where the callers show them.
+// here but not held by this program; values only where the callers show them: the one engine's win lines are the 50 lines the
+// reel config gives engine 0 (its win-line set reads one mapping per engine). The engine's own slot params (a multi-engine
+// machine has none of its own) are not shown: the plain 5 reels of 3 rows (ours).
 
 namespace BRITEVEX.Machines.Games.Game452.Slot
 {
@@ -12,7 +14,10 @@ namespace BRITEVEX.Machines.Games.Game452.Slot
         public static string JackpotPath { get; set; }
         public static dynamic JackpotsByDiamonds { get; set; }
         public static global::SF.Common.UI.IShowingBehavior<global::Monosyne.Scene.V3.AbstractNode> ShowingBehavior { get; set; }
-        public static dynamic SlotParams { get; set; }
-        public static global::BRITEVEX.Machines.Slots.Components.MultiEngine.WinLinesMapping[] WinLinesMapping { get; set; }
+        public static global::BRITEVEX.Machines.Slots.Info.SlotParams SlotParams { get; set; } = new global::BRITEVEX.Machines.Slots.Info.SlotParams(3, 5);
+        public static global::BRITEVEX.Machines.Slots.Components.MultiEngine.WinLinesMapping[] WinLinesMapping { get; set; } =
+        {
+            new global::BRITEVEX.Machines.Slots.Components.MultiEngine.WinLinesMapping(1, 50)
+        };
     }
 }

@@ -4,6 +4,8 @@ namespace BRITEVEX.Machines.Games.Game452.Slot
 {
     public partial class BingorillaFlyIconFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBase
     {
+        // The builder finds its sets by id; no caller names this one's (ours).
+        public override string Id => "BingorillaFlyIcon";
         public BingorillaFlyIconFeatureSet() { }
         public BingorillaFlyIconFeatureSet(string arg0, int arg1) { }
     }
