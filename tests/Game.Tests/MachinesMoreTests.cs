@@ -327,6 +327,33 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void BingoMachine452sFreeSpinsOpenWithItsStartPopupAndEndWithItsWinPopup()
+        {
+            WriteFeatureManagerMachineContent(452);
+            foreach (var popup in new[] { "start", "win" })
+            {
+                Directory.CreateDirectory(Path.Combine(_root, "game452/slot/popups/freespins", popup));
+                File.WriteAllText(Path.Combine(_root, "game452/slot/popups/freespins", popup, "scene.object"), "");
+            }
+            Machine15.Load(_app, _server, _session, id: 452);
+            // The spin that grants one free spin, then that free spin, the last, which wins.
+            foreach (var result in new[] { "\"winAmount\":0,\"scatter\":true,\"scatterType\":\"FREE_SPINS\",\"freeSpins\":1", "\"winAmount\":250,\"freeSpins\":0" })
+                _server.Enqueue("slots/spin", 200, "{\"spinResult\":{\"viewReels\":[[5,1,5],[6,2,6],[7,3,7],[8,4,8],[9,5,9]],\"totalBet\":100,\"linesCount\":20," +
+                    "\"winLines\":[],\"features\":[],\"featureStates\":[],\"totalFreeSpins\":1,\"freeSpinsAmount\":250," + result + "},\"features\":{\"jackpot\":{}}," +
+                    "\"GameResponseDto\":{\"BetInfoDto\":{\"TotalBet\":100}},\"userStatus\":{\"balanceInCoins\":900}}");
+            var screen = ((SF.Common.View.ViewContext)_session.Resolve<BRITEVEX.Orchestrator.Registration.IModulesOrchestrator>().RootViewContext).View;
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("BRITEVEX.Machines:SlotActivities", "DoSpin", false));
+
+            // Its start popup, from its own scene (its closing by itself is in no file: the player closes it); then the free
+            // spin, and its win popup from its own scene.
+            BRITEVEX.Machines.Slots.Games.Common.FreeSpinsPopups.StartFreeSpinsPopup start = null;
+            FeatureLogin.WaitUntil(() => (start = _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Machines.Slots.Games.Common.FreeSpinsPopups.StartFreeSpinsPopup>(screen))) != null, 30000);
+            _app.Host.Run(() => start.BackButton());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Machines.Slots.Games.Common.FreeSpinsPopups.EndFreespinsPopup>(screen)) != null, 30000);
+            Assert.Equal(2, _server.RequestsTo("slots/spin").Count);
+        }
+
+        [Fact]
         public void Machine458sSpinRunsTheBonusGameFeatureQueuedForIt()
         {
             WriteFeatureManagerMachineContent(458);
