@@ -263,6 +263,7 @@ namespace Game.Tests
         [InlineData(458)]
         [InlineData(429)]
         [InlineData(464)]
+        [InlineData(452)] // its feature sets carry ids (its end of spin waits on "WinBingoTicket"), its win-line set its engine's lines
         public void FeatureManagerMachinesAreLoadedFromTheLobbyAndSpun(int id)
         {
             WriteFeatureManagerMachineContent(id);
@@ -313,16 +314,6 @@ namespace Game.Tests
             _app.Host.Run(() => _app.Resolve<IEventBusService>().PublishRequest<EventBus.Events.Data.UnitSerializable>("BRITEVEX.Machines", "UpdateMachinesByGroupId",
                 new BRITEVEX.Games.Contracts.UpdateMachinesByTypeCommandParams { MachineType = "lobby", WithRetry = false }).Task).Wait(30000);
             Machine15.Load(_app, _server, _session, game: _app.Resolve<BRITEVEX.Games.API.Games.IGamesProvider>().GamesRepository.GetById(502), id: 502);
-            SpinOnce();
-        }
-
-        [Fact]
-        public void BingoMachine452IsLoadedFromTheLobbyAndSpun()
-        {
-            // Its feature sets carry ids (the builder finds them by id; its end of spin waits on "WinBingoTicket"), its win-line
-            // set has its engine's lines and its engine its slot params (a multi-engine machine has none of its own).
-            WriteFeatureManagerMachineContent(452);
-            Machine15.Load(_app, _server, _session, id: 452);
             SpinOnce();
         }
 
