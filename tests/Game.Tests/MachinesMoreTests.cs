@@ -310,6 +310,10 @@ namespace Game.Tests
             WriteFeatureManagerMachineContent(502);
             // A machine of the lobby's (its slot-start bonus games are looked up by its game in the games repository).
             _server.Store("lobby", "[{\"id\":502,\"name\":\"m502\",\"resourceId\":502,\"isV3\":true}]");
+            // The bonus game service has no game of the four types its slot-start detector asks at the start (a failing service
+            // would send the player back to the lobby).
+            foreach (var type in new[] { "SweetToothFactoryMissionSelectorWheel", "SweetToothFactoryFinalWheel", "SweetToothFactoryCoinGrab", "SweetToothFactoryLastCoinGrab" })
+                _server.Store("bonusgame/games/" + type, "{\"games\":[]}");
             _app.Host.Run(() => _app.Resolve<IEventBusService>().PublishRequest<EventBus.Events.Data.UnitSerializable>("BRITEVEX.Machines", "UpdateMachinesByGroupId",
                 new BRITEVEX.Games.Contracts.UpdateMachinesByTypeCommandParams { MachineType = "lobby", WithRetry = false }).Task).Wait(30000);
             Machine15.Load(_app, _server, _session, game: _app.Resolve<BRITEVEX.Games.API.Games.IGamesProvider>().GamesRepository.GetById(502), id: 502);

@@ -5,7 +5,8 @@ namespace BonusGame.Api.Model.Dto
 {
     /// <summary>
     /// One bonus game to start or started: its server guid (empty to take the first game of its type), skin, type and
-    /// launch mode. It travels on the bus as it is, and as a dictionary in bus requests.
+    /// launch mode. It travels on the bus as it is, and as a dictionary in bus requests. Two data are equal when their four
+    /// values are (the bonus game's events and rewards carry a copy of the data the machine started the game with).
     /// </summary>
     public class BonusGameData : IFastSerializable, IFastDeserializable
     {
@@ -30,6 +31,11 @@ namespace BonusGame.Api.Model.Dto
         {
             return new BonusGameData(Guid, SkinId, Type, LaunchMode);
         }
+
+        public override bool Equals(object obj) =>
+            obj is BonusGameData other && Guid == other.Guid && SkinId == other.SkinId && Type == other.Type && LaunchMode == other.LaunchMode;
+
+        public override int GetHashCode() => System.HashCode.Combine(Guid, SkinId, Type, LaunchMode);
 
         public IDictionary<string, object> Serialize()
         {

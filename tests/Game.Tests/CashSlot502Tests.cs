@@ -1,0 +1,188 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using Autofac;
+using BonusGame.Api.Model.Dto;
+using BRITEVEX.PowerUp.API.Contract;
+using BRITEVEX.Segmentation.API;
+using DynamicConfig;
+using EventBus;
+using Monosyne.Scene.V3;
+using Server;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Cash slot 502 (126/Game502) loaded from the lobby as MachinesMoreTests.CashSlot502IsLoadedFromTheLobbyAndSpun loads it:
+    /// the progress around its spins (the map, the mission panel, the power-up) and the start of its bonus games (a game the
+    /// server creates, launched postponed; the coin grab the prize wheel launches, queued on the map's channel).
+    /// </summary>
+    [Collection("App")]
+    public sealed class CashSlot502Tests : IDisposable
+    {
+        private const string MessagingPath = "messaging";
+        private const string ChipsUpdate = "chips.collecting.update.SweetToothFactory";
+
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "cash-slot-502-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly GameServerStandIn _server = GameServerStandIn.Start();
+        private readonly TestApp _app;
+        private ILifetimeScope _session;
+
+        public CashSlot502Tests()
+        {
+            WriteContent();
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
+            _app = TestApp.Start();
+        }
+
+        [Fact]
+        public void ABonusGameTheServerCreatesIsLaunchedPostponedAndStartedOnTheNextSpin()
+        {
+            Load502();
+            var bus = _app.Resolve<IEventBusService>();
+            BonusGameData postponed = null, started = null;
+            using (bus.Subscribe<BonusGameData>("BRITEVEX.BonusGame", "PostponedStartBonusGame", d => Volatile.Write(ref postponed, d)))
+            // (The machine's start launches the bonus games its slot-start detector gives, by event.)
+            using (bus.Subscribe<BonusGameData>("BRITEVEX.BonusGame", "StartBonusGame", d => { if (d.LaunchMode == BonusLaunchModes.Postponed) Volatile.Write(ref started, d); }))
+            {
+                // The manual bonus game component hears the game's creation pushed for one of its bonus types and launches it
+                // postponed; the postponed detector keeps it for the machine's next spin.
+                _server.Push(MessagingPath, Frame("b1", "external-games.sweetToothFactoryFinalWheel.created", "{\"gameType\":\"SweetToothFactoryFinalWheel\",\"gameUid\":\"u-1\"}"));
+                FeatureLogin.WaitUntil(() => Volatile.Read(ref postponed) != null, 30000);
+                Assert.Equal(BonusLaunchModes.Postponed, postponed.LaunchMode);
+                Assert.Null(Volatile.Read(ref started));
+                SpinOnce();
+                FeatureLogin.WaitUntil(() => Volatile.Read(ref started) != null, 30000);
+            }
+            Assert.Equal("SweetToothFactoryFinalWheel", started.Type);
+        }
+
+        [Fact]
+        public void TheCoinGrabThePrizeWheelLaunchesIsStartedFromTheMapsChannel()
+        {
+            Load502();
+            var bus = _app.Resolve<IEventBusService>();
+            BonusGameData postponed = null, started = null;
+            using (bus.Subscribe<BonusGameData>("BRITEVEX.BonusGame", "PostponedStartBonusGame", d => Volatile.Write(ref postponed, d)))
+            // (The machine's start launches the bonus games its slot-start detector gives, by event.)
+            using (bus.Subscribe<BonusGameData>("BRITEVEX.BonusGame", "StartBonusGame", d => { if (d.LaunchMode == BonusLaunchModes.Postponed) Volatile.Write(ref started, d); }))
+            {
+                _server.Push(MessagingPath, Frame("b1", "external-games.SweetToothFactoryCoinGrab.created", "{\"gameType\":\"SweetToothFactoryCoinGrab\",\"gameUid\":\"u-2\"}"));
+                FeatureLogin.WaitUntil(() => Volatile.Read(ref postponed) != null, 30000);
+                // The prize wheel's last step launches the coin grab; the map queues the bonus game feature for that game.
+                _app.Host.Run(() => bus.Publish<object>("BRITEVEX.BonusGame", "LaunchSweetToothFactoryCoinGrabEvent", null));
+                FeatureLogin.WaitUntil(() => Volatile.Read(ref started) != null, 30000);
+            }
+            Assert.Equal("SweetToothFactoryCoinGrab", started.Type);
+        }
+
+        [Fact]
+        public void TheMapTakesTheCoinGrabLookWhenItsProgressReachesTheCoinGrab()
+        {
+            Load502();
+            var bus = _app.Resolve<IEventBusService>();
+            var coinValue = 0d;
+            using (bus.Subscribe<double>("SweetToothCoinValueTopic", "SweetToothCoinValueEvent", v => Volatile.Write(ref coinValue, v)))
+            {
+                // The chips' update of the main progression: the average bet (the coin grab's coin value) and the last cell passed.
+                _server.Push(MessagingPath, Frame("p1", ChipsUpdate, "{\"sweetToothMainProgression\":[{\"id\":\"sweetToothFactoryAverageBet\",\"amount\":250}," +
+                    "{\"id\":\"sweetToothFactoryMainProgress\",\"amount\":29}]}"));
+                FeatureLogin.WaitUntil(() => Volatile.Read(ref coinValue) == 250 &&
+                    _app.Host.Run(() => Enumerable.Range(0, 29).All(i => Node<ControlNode>($"progress_cell_{i}").StateMachine.ActiveState?.Id == "static_CG")), 30000);
+            }
+        }
+
+        [Fact]
+        public void TheMissionPanelShowsWhatIsLeftOfTheMissionAndFollowsItsProgress()
+        {
+            // Mission 3: a goal of 5, 2 done.
+            _server.Store("state/values", "{\"sweetToothFactoryCurrentMission\":{\"missionId\":3,\"spinLimit\":10,\"goalLimit\":5},\"sweetToothFactoryMissionProgress\":2}");
+            Load502();
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Mission() == "mission3s" && Node<MultilineBitmapTextNode>("mission3s").TextRenderer.Text == "3"), 30000);
+
+            // The chips' update of the mission's progress: one left, told in the singular.
+            _server.Push(MessagingPath, Frame("p1", ChipsUpdate, "{\"sweetToothMissionProgress\":[{\"id\":\"sweetToothFactoryMissionProgress\",\"amount\":4}]}"));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Mission() == "mission3" && Node<MultilineBitmapTextNode>("mission3").TextRenderer.Text == "1"), 30000);
+        }
+
+        /// <summary>Signs in (unless signed in) and loads 502 from the lobby until it is ready for a spin.</summary>
+        private void Load502(bool signedIn = false)
+        {
+            if (!signedIn)
+                _session = FeatureLogin.LogIn(_app, _server).GetAwaiter().GetResult();
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:video_slots_service_path", _server.BaseUrl + "slots/");
+            _server.Store("user_messages/trigger", "{\"messages\":[]}");
+            // A machine of the lobby's (its slot-start bonus games are looked up by its game in the games repository).
+            _server.Store("lobby", "[{\"id\":502,\"name\":\"m502\",\"resourceId\":502,\"isV3\":true}]");
+            // The bonus game service has no game of the four types its slot-start detector asks at the start (a failing service
+            // would send the player back to the lobby).
+            foreach (var type in new[] { "SweetToothFactoryMissionSelectorWheel", "SweetToothFactoryFinalWheel", "SweetToothFactoryCoinGrab", "SweetToothFactoryLastCoinGrab" })
+                _server.Store("bonusgame/games/" + type, "{\"games\":[]}");
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().PublishRequest<EventBus.Events.Data.UnitSerializable>("BRITEVEX.Machines", "UpdateMachinesByGroupId",
+                new BRITEVEX.Games.Contracts.UpdateMachinesByTypeCommandParams { MachineType = "lobby", WithRetry = false }).Task).Wait(30000);
+            Machine15.Load(_app, _server, _session, game: _app.Resolve<BRITEVEX.Games.API.Games.IGamesProvider>().GamesRepository.GetById(502), id: 502);
+        }
+
+        /// <summary>Spins the loaded machine once: the reels stop and the answer's win of 250 on a bet of 100 is credited.</summary>
+        private void SpinOnce()
+        {
+            var balance = _app.Host.Run(() => _session.Resolve<BRITEVEX.Contracts.Balance.IBalanceProvider>().Balance.RealBalance);
+            _server.Enqueue("slots/spin", 200, "{\"spinResult\":{\"viewReels\":[[5,1,5],[6,1,6],[7,1,7],[8,1,8],[9,1,9]],\"totalBet\":100,\"winAmount\":250," +
+                "\"linesCount\":20,\"winLines\":[{\"lineId\":0,\"winAmount\":250,\"icons\":[1,1,1,1,1]}],\"features\":[],\"featureStates\":[]},\"features\":{\"jackpot\":{}}," +
+                "\"GameResponseDto\":{\"BetInfoDto\":{\"TotalBet\":100}},\"userStatus\":{\"balanceInCoins\":" + (balance + 150) + "}}");
+            var bus = _app.Resolve<IEventBusService>();
+            var stopped = 0;
+            using (EventBus.Extensions.EventBusServiceExtensions.SubscribeSimple(bus, "BRITEVEX.Machines:MachinesActivity", "SpinStopped", () => Interlocked.Exchange(ref stopped, 1)))
+            {
+                _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:SlotActivities", "DoSpin", false));
+                FeatureLogin.WaitUntil(() => Volatile.Read(ref stopped) == 1, 30000);
+            }
+        }
+
+        /// <summary>The mission text's state: the form of the text shown.</summary>
+        private string Mission() => Node<ControlNode>("missionTXT").StateMachine.ActiveState?.Id;
+
+        private T Node<T>(string id) where T : Monosyne.Scene.V3.AbstractNode =>
+            FeatureLogin.Find<T>(((SF.Common.View.ViewContext)_session.Resolve<BRITEVEX.Orchestrator.Registration.IModulesOrchestrator>().RootViewContext).View, id);
+
+        private static string Frame(string id, string type, string payload) =>
+            $"{{\"id\":\"{id}\",\"type\":\"{type}\",\"payload\":{payload}}}";
+
+        /// <summary>
+        /// 502's content as MachinesMoreTests writes it (the nodes its components walk to on their start), with the map's
+        /// cells, the mission texts of mission 3 and the mission panel's background.
+        /// </summary>
+        private void WriteContent()
+        {
+            Machine15.WriteContent(_root, 502, string.Concat(Enumerable.Range(0, 12).Select(i => $"\nicons_holder_{i}/slot_start_{i}\nicons_holder_{i}/slot_end_{i}")) +
+                "\nwelcome_sound\ncurtainProgressBar\nprogress_holder\ninfo/i_button:ButtonNode\nreels_free_spin\nreels_spin" +
+                "\nholder_feature\nmessenger/free_spin\nexplosion/free_spin\nexplosion/free_spin_anim\nmissionPanel/missionTXT\nminiBoard" +
+                "\npowerUpContainer\npowerUp_visibility\naverage/txt_average_bet:Monosyne.Scene.V3.MultilineBitmapTextNode" +
+                "\nmissionPanel/missionBG2\nmissionPanel/missionTXT/mission3:Monosyne.Scene.V3.MultilineBitmapTextNode" +
+                "\nmissionPanel/missionTXT/mission3s:Monosyne.Scene.V3.MultilineBitmapTextNode" +
+                string.Concat(Enumerable.Range(0, 29).Select(i => $"\nmap/progress_cell_{i}")));
+            foreach (var scene in new[] { "icons/icons", "sounds/sounds", "sounds/background/scene", "popups/LockProgressBar/scene:WidgetNode", "popups/tooltip/scene",
+                         "panels/jackpotpanel/scene",
+                         "popups/progressBar/scene:Monosyne.Scene.V3.ControlNode\nbar/progress_bar:ProgressBarNode\nbar/txt_collect:Monosyne.Scene.V3.BitmapTextNode\nitems\nsplash_after_fly\nstartAnim\ncollect" })
+            {
+                var file = Path.Combine(_root, "game502/slot", scene.Split(':')[0] + ".object");
+                Directory.CreateDirectory(Path.GetDirectoryName(file));
+                File.WriteAllText(file, scene.Contains(':') ? scene.Substring(scene.IndexOf(':')) : "");
+            }
+            // Its coin-grab info board (its back-to-game button).
+            Directory.CreateDirectory(Path.Combine(_root, "game502/slot/popups/InfoBoard"));
+            File.WriteAllText(Path.Combine(_root, "game502/slot/popups/InfoBoard/scene.object"), "board/btn_backToGame:ButtonNode");
+        }
+
+        public void Dispose()
+        {
+            _app.Dispose();
+            _server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+        }
+    }
+}
