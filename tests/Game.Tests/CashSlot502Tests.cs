@@ -108,6 +108,23 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => Mission() == "mission3" && Node<MultilineBitmapTextNode>("mission3").TextRenderer.Text == "1"), 30000);
         }
 
+        [Fact]
+        public void ThePowerUpIsInitializedForTheMachinesOwnSpins()
+        {
+            _server.Store("state/values", "{\"sweetToothFactoryPowerUpSpinsCount\":4}");
+            IPowerUpData initialized = null;
+            _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.SweetToothFactoryPowerUp).GetAwaiter().GetResult();
+            using (_app.Resolve<IEventBusService>().Subscribe<IPowerUpData>("PowerUpTopic", "Initialized", d => Volatile.Write(ref initialized, d)))
+            {
+                Load502(signedIn: true);
+                FeatureLogin.WaitUntil(() => Volatile.Read(ref initialized) != null, 30000);
+            }
+            // The power-up feature read the spins left of machine 502's power-up.
+            Assert.Equal(4, initialized.ProgressModel.SpinsLeft);
+            Assert.Contains(_server.RequestsTo("state/values").Select(r => Uri.UnescapeDataString(r.Body)),
+                body => body.Contains("sweetToothFactoryPowerUpSpinsCount") && body.Contains("\"gameId\": 502"));
+        }
+
         /// <summary>Signs in (unless signed in) and loads 502 from the lobby until it is ready for a spin.</summary>
         private void Load502(bool signedIn = false)
         {

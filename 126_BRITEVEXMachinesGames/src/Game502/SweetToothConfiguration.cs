@@ -37,8 +37,9 @@ using BRITEVEX.ReelsEngine;
 namespace BRITEVEX.Machines.Games.Game502
 {
     /// <summary>
-    /// Every member is an expression-bodied property, so each read builds a new array, list or
-    /// dictionary. A caller that changes a returned collection does not change this configuration.
+    /// Every member but the power-up configuration is an expression-bodied property, so each read builds a new array, list or
+    /// dictionary. A caller that changes a returned collection does not change this configuration. The power-up configuration
+    /// is one object, since the power-up component sets its game id before publishing it.
     /// </summary>
     public class SweetToothConfiguration : ISlotComponents502Configuration
     {
@@ -485,7 +486,7 @@ namespace BRITEVEX.Machines.Games.Game502
         public string MissionSoundNodeId => "mission_sound";
         public int CollectWildsMissionId => 7;
         
-        public IPowerUpConfiguration PowerUpConfiguration => new SweetToothPowerUpConfiguration();
+        public IPowerUpConfiguration PowerUpConfiguration { get; } = new SweetToothPowerUpConfiguration();
 
         public string PowerUpButtonContainerId => "powerUpContainer";
         public string PowerUpVisibilityContainerId => "powerUp_visibility";
