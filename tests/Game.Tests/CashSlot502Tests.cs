@@ -61,22 +61,35 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheCoinGrabThePrizeWheelLaunchesIsStartedFromTheMapsChannel()
+        public void TheCoinGrabThePrizeWheelLaunchesIsStartedFromTheMapsChannelAndTheRespinsItGivesAreRewardedAtItsEnd()
         {
             Load502();
             var bus = _app.Resolve<IEventBusService>();
             BonusGameData postponed = null, started = null;
+            var engineChanged = 0;
             using (bus.Subscribe<BonusGameData>("BRITEVEX.BonusGame", "PostponedStartBonusGame", d => Volatile.Write(ref postponed, d)))
             // (The machine's start launches the bonus games its slot-start detector gives, by event.)
             using (bus.Subscribe<BonusGameData>("BRITEVEX.BonusGame", "StartBonusGame", d => { if (d.LaunchMode == BonusLaunchModes.Postponed) Volatile.Write(ref started, d); }))
+            using (EventBus.Extensions.EventBusServiceExtensions.SubscribeSimple(bus, "SweetToothFactoryChangeEngineTopic", "SweetToothFactoryChangeEngineEvent",
+                       () => Interlocked.Exchange(ref engineChanged, 1)))
             {
                 _server.Push(MessagingPath, Frame("b1", "external-games.SweetToothFactoryCoinGrab.created", "{\"gameType\":\"SweetToothFactoryCoinGrab\",\"gameUid\":\"u-2\"}"));
                 FeatureLogin.WaitUntil(() => Volatile.Read(ref postponed) != null, 30000);
                 // The prize wheel's last step launches the coin grab; the map queues the bonus game feature for that game.
                 _app.Host.Run(() => bus.Publish<object>("BRITEVEX.BonusGame", "LaunchSweetToothFactoryCoinGrabEvent", null));
                 FeatureLogin.WaitUntil(() => Volatile.Read(ref started) != null, 30000);
+                Assert.Equal("SweetToothFactoryCoinGrab", started.Type);
+
+                // The coin grab's last steps, as its action builder plays them: the respins it gives (their combinations' win of
+                // 500 the respins' bet), then its end (each event carries its own copy of the game's data). The machine's respins
+                // reward takes them: the coin grab's engine is switched in.
+                _app.Host.Run(() =>
+                {
+                    bus.Publish<object>("BRITEVEX.BonusGame", "BonusGameRespinsGiven", new BRITEVEX.BonusGame.Common.BonusRespinsRewardDataDto(started.Clone(), 3, 0, 500, 1));
+                    bus.Publish("BRITEVEX.BonusGame", "BonusGameEnded", started.Clone());
+                });
+                FeatureLogin.WaitUntil(() => Volatile.Read(ref engineChanged) == 1, 30000);
             }
-            Assert.Equal("SweetToothFactoryCoinGrab", started.Type);
         }
 
         [Fact]
@@ -106,6 +119,23 @@ namespace Game.Tests
             // The chips' update of the mission's progress: one left, told in the singular.
             _server.Push(MessagingPath, Frame("p1", ChipsUpdate, "{\"sweetToothMissionProgress\":[{\"id\":\"sweetToothFactoryMissionProgress\",\"amount\":4}]}"));
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => Mission() == "mission3" && Node<MultilineBitmapTextNode>("mission3").TextRenderer.Text == "1"), 30000);
+        }
+
+        [Fact]
+        public void AMissionOutOfSpinsTellsSoAndLaunchesTheMissionWheel()
+        {
+            // Mission 7 (collect the wilds: a goal and a spin limit), its 5 spins used.
+            _server.Store("state/values", "{\"sweetToothFactoryCurrentMission\":{\"missionId\":7,\"spinLimit\":5,\"goalLimit\":3},\"sweetToothFactoryMissionSpinsCount\":5}");
+            _session = FeatureLogin.LogIn(_app, _server).GetAwaiter().GetResult();
+            BonusGameData started = null;
+            using (_app.Resolve<IEventBusService>().Subscribe<BonusGameData>("BRITEVEX.BonusGame", "StartBonusGame",
+                       d => { if (d.Type == "SweetToothFactoryMissionSelectorWheel") Volatile.Write(ref started, d); }))
+            {
+                Load502(signedIn: true);
+                // The mission's text is out, and the mission wheel its slot-start detector keeps is started from the mission's channel.
+                FeatureLogin.WaitUntil(() => Volatile.Read(ref started) != null, 30000);
+            }
+            Assert.Equal("out", _app.Host.Run(() => Mission()));
         }
 
         [Fact]
