@@ -61,6 +61,23 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ABonusGamePendingAtTheStartIsStartedByItsGuidAfterTheNextSpin()
+        {
+            _session = FeatureLogin.LogIn(_app, _server).GetAwaiter().GetResult();
+            var bus = _app.Resolve<IEventBusService>();
+            BonusGameData started = null;
+            using (bus.Subscribe<BonusGameData>("BRITEVEX.BonusGame", "StartBonusGameByGuid", d => Volatile.Write(ref started, d)))
+            {
+                // The start's last spin holds a remote bonus game (its uid and type), which the remote detector keeps.
+                Load502(signedIn: true, lastSpin: ",\"featureStates\":[{\"featureType\":\"REMOTE_BONUS_GAME\",\"values\":[" +
+                    "{\"name\":\"EXTERNAL_GAME_UID\",\"value\":\"u-9\"},{\"name\":\"EXTERNAL_GAME_TYPE\",\"value\":\"SweetToothFactoryFinalWheel\"}]}]");
+                SpinOnce();
+                FeatureLogin.WaitUntil(() => Volatile.Read(ref started) != null, 30000);
+            }
+            Assert.Equal(("u-9", "SweetToothFactoryFinalWheel"), (started.Guid, started.Type));
+        }
+
+        [Fact]
         public void TheCoinGrabThePrizeWheelLaunchesIsStartedFromTheMapsChannelAndTheRespinsItGivesAreRewardedAtItsEnd()
         {
             Load502();
@@ -155,8 +172,8 @@ namespace Game.Tests
                 body => body.Contains("sweetToothFactoryPowerUpSpinsCount") && body.Contains("\"gameId\": 502"));
         }
 
-        /// <summary>Signs in (unless signed in) and loads 502 from the lobby until it is ready for a spin.</summary>
-        private void Load502(bool signedIn = false)
+        /// <summary>Signs in (unless signed in) and loads 502 from the lobby until it is ready for a spin (its last spin's other fields given).</summary>
+        private void Load502(bool signedIn = false, string lastSpin = "")
         {
             if (!signedIn)
                 _session = FeatureLogin.LogIn(_app, _server).GetAwaiter().GetResult();
@@ -170,7 +187,7 @@ namespace Game.Tests
                 _server.Store("bonusgame/games/" + type, "{\"games\":[]}");
             _app.Host.Run(() => _app.Resolve<IEventBusService>().PublishRequest<EventBus.Events.Data.UnitSerializable>("BRITEVEX.Machines", "UpdateMachinesByGroupId",
                 new BRITEVEX.Games.Contracts.UpdateMachinesByTypeCommandParams { MachineType = "lobby", WithRetry = false }).Task).Wait(30000);
-            Machine15.Load(_app, _server, _session, game: _app.Resolve<BRITEVEX.Games.API.Games.IGamesProvider>().GamesRepository.GetById(502), id: 502);
+            Machine15.Load(_app, _server, _session, game: _app.Resolve<BRITEVEX.Games.API.Games.IGamesProvider>().GamesRepository.GetById(502), id: 502, lastSpin: lastSpin);
         }
 
         /// <summary>Spins the loaded machine once: the reels stop and the answer's win of 250 on a bet of 100 is credited.</summary>
