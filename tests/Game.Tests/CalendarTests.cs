@@ -156,6 +156,38 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => Find<BitmapTextNode>("balance_funPoints").TextRenderer.Text) == "1,500");
         }
 
+        /// <summary>
+        /// The store tells the cheapest fun points price of its offers; with no mini-game waiting and a balance that
+        /// covers that price, the calendar opened shows its store tooltip.
+        /// </summary>
+        [Fact]
+        public async Task TheCalendarOpenedWithFunPointsForTheStoresCheapestOfferShowsTheStoreTooltip()
+        {
+            _server.Store("client/calendar/year-1", State(3));
+            _server.Store("client/game/calendar-game", "{\"games\":[]}");
+            _server.Store("state/values", "{\"avg_bet\":25000}");
+            _session = await FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.SlotoBucks });
+            var bus = _session.Resolve<IEventBusService>();
+            _app.Host.Run(() =>
+            {
+                bus.Publish("BRITEVEX.Arena:TopPanel", "TopPanelViewContextUpdated", _app.Resolve<IObservableViewContext>().ViewContext);
+                bus.Publish("BRITEVEX.Calendar", "BRITEVEX.CalendarComponentInitialized",
+                    new CalendarInitDataDto("year-1", "calendar", "calendar_month", 77, "avg_bet", "calendar-game", 5, 0, (int)CurrencyId.FunPoints, false));
+            });
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("state/values").Any());
+            _server.Push("messaging", "{\"id\":\"f2\",\"type\":\"ips.balance.update\",\"payload\":{\"delta\":1500,\"newBalance\":1500," +
+                "\"timestamp\":1000,\"currencyId\":" + (int)CurrencyId.FunPoints + ",\"eventType\":\"PURCHASE\"}}");
+            FeatureLogin.WaitUntil(() => _session.Resolve<BRITEVEX.SecondCurrency.API.ISecondCurrencyBalanceService>().GetCurrencyBalance(CurrencyId.FunPoints) == 1500);
+            // The store's cheapest offer, as the store tells it once its offers are loaded.
+            _app.Host.Run(() => bus.Publish("BRITEVEX.InGameStoreTopic", "BRITEVEX.MinFunPointsPrice", 1000d));
+
+            _app.Host.Run(() => bus.Publish("BRITEVEX.Calendar", "BRITEVEX.CalendarButtonPressed", true));
+
+            FeatureLogin.WaitUntil(() => Find<CalendarPopup>() != null);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Find<ControlNode>("toolTip").Hidden) == false);
+            Assert.True(_app.Host.Run(() => Find<ControlNode>("toolTip").IsInState("show")));
+        }
+
         public void Dispose()
         {
             if (_session != null)
