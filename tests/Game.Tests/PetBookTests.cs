@@ -193,6 +193,27 @@ namespace Game.Tests
             Assert.Equal(("applyWild", 1, "w-1"), ((string)applied["actionType"], (int)applied["collectionId"], (string)applied["guid"]));
         }
 
+        /// <summary>
+        /// The in-game store asks the book for its wild rewards (after a gems offer, for the box's extra piece): the book
+        /// reads the pages' sets again and answers each wild stored on a page with its guid and the page's set.
+        /// </summary>
+        [Fact]
+        public async Task TheStoreIsAnsweredTheWildsStoredOnThePagesAsTheServerHasThemNow()
+        {
+            _server.Store("client/state", "[" + Set(1, "IN_PROGRESS", (0, 1)) + "," + Set(2, "IN_PROGRESS", (0, 1)) + "]");
+            _server.Store("state/valuesByName", "{}");
+            var setup = Setup();
+            setup["BookComponents"] = new[] { "WildItemReward" };
+            var bus = await SignInAndInitializeTheBook(setup);
+            // Since the book was built, a wild has come to the second page.
+            _server.Store("client/state", "[" + Set(1, "IN_PROGRESS", (0, 1)) + "," + Set(2, "IN_PROGRESS", (0, 1))
+                .Replace(",\"storedRewards\":[]}", ",\"storedRewards\":[{\"rewardType\":\"WILD_COLLECTION\",\"info\":{\"guid\":\"w-2\"}}]}") + "]");
+
+            var wilds = await _app.Host.Run(() => bus.PublishRequest<BRITEVEX.InGameStore.Contracts.WildItemRewardsDto>("BRITEVEX.PetBook", "GetWildItemRewards")).Task;
+
+            Assert.Equal(("pets_2", "w-2"), wilds.Rewards.Select(r => (r.CollectionSetName, r.Guid)).Single());
+        }
+
         [Fact]
         public async Task TheBookShowsThePlayersGemsAndFollowsTheirChanges()
         {
