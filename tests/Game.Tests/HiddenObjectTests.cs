@@ -38,7 +38,7 @@ namespace Game.Tests
 
         public HiddenObjectTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.HiddenObject", "BRITEVEX.CommonViews", "BRITEVEX.FeatureOffer", "BRITEVEX.ExtraBenefitsBox",
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.HiddenObject", "BRITEVEX.Tutorial.View.HiddenObjects", "BRITEVEX.CommonViews", "BRITEVEX.FeatureOffer", "BRITEVEX.ExtraBenefitsBox",
                 "PaymentPageTemplate");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
@@ -66,13 +66,16 @@ namespace Game.Tests
             _server.Store("ho/round/start", "{}");
         }
 
+        /// <summary>The player's segments: the event's (a test adds the tutorials').</summary>
+        private GameFeature[] _segments = { GameFeature.HiddenObject };
+
         /// <summary>
-        /// Signs in a player in the event's segment and taps the lobby's hidden-object icon (again each second until the
+        /// Signs in a player of those segments and taps the lobby's hidden-object icon (again each second until the
         /// view shows: the icon is heard once the event's time has come from the server).
         /// </summary>
         private async Task TapTheLobbyIconUntil(Func<bool> shown, params GameFeatureString[] features)
         {
-            _session = await FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.HiddenObject }, features);
+            _session = await FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, _segments, features);
             _screen = ((ViewContext)_session.Resolve<BRITEVEX.Orchestrator.Registration.IModulesOrchestrator>().RootViewContext).View;
             var bus = _session.Resolve<IEventBusService>();
             var tapped = DateTime.MinValue;
@@ -137,6 +140,44 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => Find<HiddenObjectMinigameErrorPopup>() != null);
             Assert.NotEmpty(_server.RequestsTo("ho/round/item"));
             Assert.Null(Find<HiddenObjectGameScreenView>());
+        }
+
+        /// <summary>
+        /// With the hidden-object tutorial due at its second step, the round's screen plays it before the round goes on:
+        /// the step lifts the first item to find above the tutorial (into the screen's tutorial placeholder); its find
+        /// proceeds the tutorial, whose end puts the item back, and the round then goes on with that find and the
+        /// tutorial's hint told to the server.
+        /// </summary>
+        [Fact]
+        public async Task TheDueTutorialLiftsTheFirstItemToFindWhoseFindProceedsItAndIsToldOnceTheRoundGoesOn()
+        {
+            _segments = new[] { GameFeature.HiddenObject, GameFeature.Tutorial, GameFeature.FtrTutorial };
+            _server.Store("tutorials", "{\"available\":[\"HiddenObject\"]}");
+            var step = "{\"position\":2,\"stepData\":{\"dataType\":\"unknown\"},\"rewards\":[]}";
+            _server.Store("tutorial/steps", "[" + step + "]");
+            _server.Store("tutorial/step", step);
+            _server.Store("public/v2/proceed", "{\"tutorial\":null,\"stepRewardResults\":[]}");
+            _server.Store("ho/round/hint", "{}");
+            _server.Store("ho/round/item", "{}");
+            StoreTheEvent(itemsCollected: true);
+            await TapTheLobbyIconUntil(() => Find<HiddenObjectRoundIntroView>() != null);
+            // The tutorials the player has, read as the tutorial feature's update command reads them.
+            await _session.Resolve<BRITEVEX.Tutorial.Api.Command.IUpdateTutorialsDataCommand>().Execute();
+
+            _app.Host.Run(() => Find<ButtonNode>("StartBtn").Tap());
+
+            ButtonNode item = null;
+            FeatureLogin.WaitUntil(() => (item = Find<ButtonNode>("item_3")) != null &&
+                _app.Host.Run(() => item.Parent == Find<HiddenObjectGameScreenView>()._tutorialPlaceholder));
+            Assert.Empty(_server.RequestsTo("ho/round/start"));
+            var placeholder = _app.Host.Run(() => item.Parent);
+            _app.Host.Run(() => item.Tap());
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("ho/round/hint").Any() && _server.RequestsTo("ho/round/item").Any());
+            Assert.Single(_server.RequestsTo("public/v2/proceed"));
+            Assert.Single(_server.RequestsTo("ho/round/start"));
+            Assert.NotSame(placeholder, _app.Host.Run(() => item.Parent));
+            Assert.Contains("3", Uri.UnescapeDataString(_server.RequestsTo("ho/round/item").Single().Body));
         }
 
         /// <summary>
@@ -211,6 +252,41 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => Find<FeatureOfferHintsBuyPopup>() != null);
             Assert.Null(Find<HiddenObjectGameScreenView>());
             Assert.NotEmpty(_server.RequestsTo("payment_pages/HINT"));
+        }
+
+        /// <summary>
+        /// With the last hint used while two more items are to find, finding the hinted item offers more hints: the
+        /// round is paused (on the server too, its items off) while the hints offer shows; once it is closed the round
+        /// goes on with the hints the server gives back.
+        /// </summary>
+        [Fact]
+        public async Task FindingTheItemOfTheLastHintPausesTheRoundWhileTheHintsOfferShowsAndGoesOnWithTheServersHints()
+        {
+            StoreTheEvent(itemsCollected: true, roundItems: "{\"id\":\"3\"},{\"id\":\"7\"},{\"id\":\"9\"}", hints: 1);
+            _server.Store("ho/round/hint", "{}");
+            _server.Store("ho/round/item", "{}");
+            _server.Store("ho/round/pause", "{}");
+            _server.Store("ho/round/unpause", "{\"timeLeft\":30000,\"hints\":2}");
+            _server.Store("payment_pages/HINT", HintsPage);
+            await StartTheRound("3", GameFeatureString.HiddenObjectsPauseFeature, GameFeatureString.HiddenObjectsAutoPoFeature,
+                GameFeatureString.HiddenObjectsHintOffer);
+
+            _app.Host.Run(() => Find<ButtonNode>("HintBtn").Tap());
+            var hinted = "";
+            FeatureLogin.WaitUntil(() => (hinted = new[] { "item_3", "item_7", "item_9" }.FirstOrDefault(item => StateOf(item) == "Hint")) != null);
+            _app.Host.Run(() => Find<ButtonNode>(hinted).Tap());
+
+            var offer = Find<FeatureOfferHintsBuyPopup>();
+            FeatureLogin.WaitUntil(() => (offer = Find<FeatureOfferHintsBuyPopup>()) != null);
+            Assert.Single(_server.RequestsTo("ho/round/pause"));
+            var screen = Find<HiddenObjectGameScreenView>();
+            var other = new[] { "item_3", "item_7", "item_9" }.First(item => item != hinted);
+            Assert.True(_app.Host.Run(() => Find<ButtonNode>(other).Disabled));
+
+            _app.Host.Run(() => offer._closeBtn.Tap());
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("ho/round/unpause").Any() && _app.Host.Run(() => screen._hintsTxt.Text) == "2");
+            Assert.False(_app.Host.Run(() => Find<ButtonNode>(other).Disabled));
+            Assert.Null(Find<FeatureOfferHintsBuyPopup>());
         }
 
         /// <summary>The hints offer's payment page: one card of hints.</summary>

@@ -162,11 +162,11 @@ namespace BRITEVEX.HiddenObject.Controller {
 
       await ShowGameScreen();
 
-      // Returns Finished only if nothing completed the result while the screen was shown.
-      // Otherwise it passes on the result already set, for example Error from the request queue.
-      return IsControllerAlive && !Result.IsCompleted
-               ? HiddenObjectMinigameResult.Finished
-               : Result.Result;
+      // Passes on a result already set while the screen was shown, for example Error from the
+      // request queue; otherwise Finished, or Interrupted once the controller is stopped (an
+      // unset result is not waited for: the wait would block the main thread that sets it).
+      if (Result.IsCompleted) return Result.Result;
+      return IsControllerAlive ? HiddenObjectMinigameResult.Finished : HiddenObjectMinigameResult.Interrupted;
     }
 
     private async Task PrepareModel() {
