@@ -144,12 +144,12 @@ namespace Game.Tests
 
         /// <summary>
         /// With the hidden-object tutorial due at its second step, the round's screen plays it before the round goes on:
-        /// the step lifts the first item to find above the tutorial (into the screen's tutorial placeholder); its find
-        /// proceeds the tutorial, whose end puts the item back, and the round then goes on with that find and the
-        /// tutorial's hint told to the server.
+        /// the step lifts the first item to find above the tutorial (into the screen's tutorial placeholder) and shakes
+        /// it; its find proceeds the tutorial, whose end puts the item back, and the round then goes on with that find
+        /// and the tutorial's hint told to the server.
         /// </summary>
         [Fact]
-        public async Task TheDueTutorialLiftsTheFirstItemToFindWhoseFindProceedsItAndIsToldOnceTheRoundGoesOn()
+        public async Task TheDueTutorialLiftsAndShakesTheFirstItemToFindWhoseFindProceedsItAndIsToldOnceTheRoundGoesOn()
         {
             _segments = new[] { GameFeature.HiddenObject, GameFeature.Tutorial, GameFeature.FtrTutorial };
             _server.Store("tutorials", "{\"available\":[\"HiddenObject\"]}");
@@ -170,6 +170,8 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => (item = Find<ButtonNode>("item_3")) != null &&
                 _app.Host.Run(() => item.Parent == Find<HiddenObjectGameScreenView>()._tutorialPlaceholder));
             Assert.Empty(_server.RequestsTo("ho/round/start"));
+            // The step shakes the item until it is found.
+            FeatureLogin.WaitUntil(() => StateOf("item_3") == "MissClick");
             var placeholder = _app.Host.Run(() => item.Parent);
             _app.Host.Run(() => item.Tap());
 
@@ -177,7 +179,7 @@ namespace Game.Tests
             Assert.Single(_server.RequestsTo("public/v2/proceed"));
             Assert.Single(_server.RequestsTo("ho/round/start"));
             Assert.NotSame(placeholder, _app.Host.Run(() => item.Parent));
-            Assert.Contains("3", Uri.UnescapeDataString(_server.RequestsTo("ho/round/item").Single().Body));
+            Assert.Contains("itemid=3", Uri.UnescapeDataString(_server.RequestsTo("ho/round/item").Single().Body).ToLowerInvariant());
         }
 
         /// <summary>

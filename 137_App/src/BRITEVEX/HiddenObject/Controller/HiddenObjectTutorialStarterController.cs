@@ -71,6 +71,7 @@ namespace BRITEVEX.HiddenObject.Controller
             _tokens.Add(_busService.Subscribe<bool>(Topic, "TouchAreaLocked", _view.ChangeTouchAreaVisibility));
             _tokens.Add(_busService.Subscribe<int>(Topic, "HighlightHintItem", index => _view.HighlightHintItem(ItemAt(index))));
             _tokens.Add(_busService.Subscribe<int>(Topic, "ShowHintToItem", index => _view.ShowHint(ItemAt(index))));
+            _tokens.Add(_busService.Subscribe<int>(Topic, "ShakeItem", index => _view.GetItem(ItemAt(index)).Shake()));
             _tokens.Add(_busService.Subscribe<int>(Topic, "SubmitFoundItemInTutorial", SubmitFoundItem));
 
             await _commandProxy.Execute("BRITEVEX.Tutorial", "ShowTutorial", new ShowTutorialParams(TutorialType, ViewContext, _view.TutorialPlaceHolder));
