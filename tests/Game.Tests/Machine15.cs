@@ -55,11 +55,11 @@ namespace Game.Tests
         }
 
         /// <summary>Loads machine 15 (or the one of the id or the lobby's game given) from the lobby (or as the launch given sends it) until it is ready for a spin (the answer's balance,
-        /// more configs and last spin result fields given); gives the machine's own scope.</summary>
+        /// more configs, last spin result fields and more fields of its own given); gives the machine's own scope.</summary>
         public static ILifetimeScope Load(TestApp app, GameServerStandIn server, ILifetimeScope session, int balance = 1000, GameModel game = null, int id = 15,
-            Action<GameModel> launch = null, string configs = "", string lastSpin = "")
+            Action<GameModel> launch = null, string configs = "", string lastSpin = "", string startGame = "")
         {
-            server.Enqueue("slots/startGame", 200, "{\"linesCount\":20,\"serviceInfo\":{\"guid\":\"g-1\"},\"bonusGameCompleted\":true," +
+            server.Enqueue("slots/startGame", 200, "{\"linesCount\":20,\"serviceInfo\":{\"guid\":\"g-1\"},\"bonusGameCompleted\":true," + startGame +
                 "\"lastSpinResult\":{\"viewReels\":[[1,2,3],[4,5,6],[7,8,9],[1,2,3],[4,5,6]],\"features\":[],\"featureStates\":[],\"winLines\":[]" + lastSpin + "}," +
                 "\"reelsToSpin\":[[1,2,3,4],[1,2,3,4],[1,2,3,4],[1,2,3,4],[1,2,3,4]],\"freeSpinsReelsToSpin\":[]," +
                 "\"configs\":[{\"id\":1,\"featureId\":1,\"featureType\":\"AVAILABLE_TOTAL_BETS\"," +

@@ -307,13 +307,60 @@ namespace Game.Tests
         {
             // Its progressive locker is its IProgressiveLock, its feature sets carry ids (the builder finds them by id) and its
             // reels' data builder selector sends each engine's reels start and stop.
+            LoadCashSlot502();
+            SpinOnce();
+        }
+
+        /// <summary>Loads cash slot 502 from the lobby until it is ready for a spin.</summary>
+        private void LoadCashSlot502()
+        {
             WriteFeatureManagerMachineContent(502);
             // A machine of the lobby's (its slot-start bonus games are looked up by its game in the games repository).
             _server.Store("lobby", "[{\"id\":502,\"name\":\"m502\",\"resourceId\":502,\"isV3\":true}]");
             _app.Host.Run(() => _app.Resolve<IEventBusService>().PublishRequest<EventBus.Events.Data.UnitSerializable>("BRITEVEX.Machines", "UpdateMachinesByGroupId",
                 new BRITEVEX.Games.Contracts.UpdateMachinesByTypeCommandParams { MachineType = "lobby", WithRetry = false }).Task).Wait(30000);
-            Machine15.Load(_app, _server, _session, game: _app.Resolve<BRITEVEX.Games.API.Games.IGamesProvider>().GamesRepository.GetById(502), id: 502);
-            SpinOnce();
+            // Its coins' multipliers (each coin icon's on the first reel: icon 20 is worth twice the bet, the others once).
+            _machine502 = Machine15.Load(_app, _server, _session, game: _app.Resolve<BRITEVEX.Games.API.Games.IGamesProvider>().GamesRepository.GetById(502), id: 502,
+                startGame: "\"scatterBucksFeatureData\":{\"scatterBucksReelInfos\":[" + string.Join(",", SweetToothCoins.Select(i => $"{{\"iconId\":{i},\"reelId\":0,\"multipliers\":[{(i == 20 ? 2 : 1)}]}}")) + "]},");
+        }
+
+        private ILifetimeScope _machine502;
+
+        /// <summary>502's coin icons (its fast-cash icons).</summary>
+        private static readonly int[] SweetToothCoins = Enumerable.Range(20, 22).Concat(new[] { 68, 69 }).ToArray();
+
+        [Fact]
+        public void CashSlot502sSpinThatStartsTheCoinGrabShowsItsBoardAndCoinValues()
+        {
+            LoadCashSlot502();
+            // The answer starts three respins: the coin grab.
+            _server.Enqueue("slots/spin", 200, "{\"spinResult\":{\"viewReels\":[[5,1,5],[6,1,6],[7,1,7],[8,1,8],[9,1,9]],\"totalBet\":100,\"winAmount\":0,\"linesCount\":20," +
+                "\"winLines\":[],\"reSpinCount\":3,\"features\":[],\"featureStates\":[{\"featureId\":0,\"featureType\":\"RESPIN\",\"values\":[{\"name\":\"CURRENT\",\"value\":3}]}]}," +
+                "\"features\":{\"jackpot\":{}},\"GameResponseDto\":{\"BetInfoDto\":{\"TotalBet\":100}},\"userStatus\":{\"balanceInCoins\":900}}");
+            var bus = _app.Resolve<IEventBusService>();
+            var stopped = 0;
+            using (bus.SubscribeSimple("BRITEVEX.Machines:MachinesActivity", "SpinStopped", () => Interlocked.Exchange(ref stopped, 1)))
+            {
+                _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:SlotActivities", "DoSpin", false));
+                FeatureLogin.WaitUntil(() => Volatile.Read(ref stopped) == 1, 30000);
+            }
+            // The coin-grab board turns to its coin-grab look, and each coin shows the bet times its multiplier (coin 20's is 2).
+            var screen = ((SF.Common.View.ViewContext)_session.Resolve<BRITEVEX.Orchestrator.Registration.IModulesOrchestrator>().RootViewContext).View;
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<Monosyne.Scene.V3.ControlNode>(screen, "miniBackground").StateMachine.ActiveState?.Id) == "CG", 30000);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => ((Monosyne.Scene.V3.BitmapTextNode)_machine502.Resolve<BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineIconModelComponent>()
+                .IconModels[0].Icon(0, 20).Children[0]).TextLineRenderer.Text) == "200", 30000);
+        }
+
+        [Fact]
+        public void CashSlot502CreditsTheBonusGamesPrizeToTheBalance()
+        {
+            LoadCashSlot502();
+            // 502's final wheel ends with its prize (as BonusGameWheelsTests plays it); the slot's balance updater adds it.
+            var balance = _app.Host.Run(() => _session.Resolve<BRITEVEX.Contracts.Balance.IBalanceProvider>().Balance.RealBalance);
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish<object>("BRITEVEX.BonusGame", "BonusGameFinishedWithPrize",
+                new BRITEVEX.BonusGame.Common.BonusGameWinDataDto(new BonusGame.Api.Model.Dto.BonusGameData("w-1", 0, "SweetToothFactoryFinalWheel",
+                    BonusGame.Api.Model.Dto.BonusLaunchModes.Slot), 700)));
+            Assert.Equal(balance + 700, _app.Host.Run(() => _session.Resolve<BRITEVEX.Contracts.Balance.IBalanceProvider>().Balance.RealBalance));
         }
 
         [Fact]
@@ -336,9 +383,10 @@ namespace Game.Tests
         }
 
         /// <summary>Cash slot 502's nodes its components walk to: its lock's and features' holder, free-spins messenger and counters'
-        /// panel, mission panel and text, coin-grab mini board, power-up and average bet text.</summary>
-        private const string SweetToothNodes = "\nholder_feature\nmessenger/free_spin\nexplosion/free_spin\nexplosion/free_spin_anim\nmissionPanel/missionTXT\nminiBoard" +
-            "\npowerUpContainer\npowerUp_visibility\naverage/txt_average_bet:Monosyne.Scene.V3.MultilineBitmapTextNode";
+        /// panel, mission panel and text, coin-grab mini board (its background, chips and jackpot frames), power-up and average bet text and panel.</summary>
+        private static readonly string SweetToothNodes = "\nholder_feature\nmessenger/free_spin\nexplosion/free_spin\nexplosion/free_spin_anim\nmissionPanel/missionTXT\nminiBoard" +
+            "\npowerUpContainer\npowerUp_visibility\naverage/txt_average_bet:Monosyne.Scene.V3.MultilineBitmapTextNode\naverageBet" +
+            "\nminor\nmajor\ngrand\nminiBoard/miniBackground" + string.Concat(Enumerable.Range(1, 15).Select(i => $"\nminiBoard/chip_{i}"));
 
         /// <summary>A feature-manager machine's content (as FeatureManagerMachinesAreLoadedFromTheLobbyAndSpun loads them).</summary>
         private void WriteFeatureManagerMachineContent(int id)
@@ -357,12 +405,18 @@ namespace Game.Tests
                 var file = Path.Combine(_root, $"game{id}/slot", scene.Split(':')[0] + ".object");
                 Directory.CreateDirectory(Path.GetDirectoryName(file));
                 File.WriteAllText(file, scene.Contains(':') ? scene.Substring(scene.IndexOf(':')) : "");
+                // 502's coins show their value on a text of theirs.
+                if (id == 502 && scene == "icons/icons")
+                    File.WriteAllText(file, string.Join("\n", SweetToothCoins.Select(i => $"icon_{i}/value:Monosyne.Scene.V3.BitmapTextNode")));
             }
             // 502's coin-grab info board (its back-to-game button).
             if (id == 502)
             {
                 Directory.CreateDirectory(Path.Combine(_root, "game502/slot/popups/InfoBoard"));
                 File.WriteAllText(Path.Combine(_root, "game502/slot/popups/InfoBoard/scene.object"), "board/btn_backToGame:ButtonNode");
+                // The last-icon-in-row anticipation a spin that starts the respins loads.
+                Directory.CreateDirectory(Path.Combine(_root, "game502/slot/popups/lastIconInRowAnticipation"));
+                File.WriteAllText(Path.Combine(_root, "game502/slot/popups/lastIconInRowAnticipation/scene.object"), "");
             }
             // 480's twelve game fields' configs (the machine's default config each).
             if (id == 480)

@@ -9,6 +9,10 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.RespinRepeatWi
         public RespinRepeatWinAmountFeatureSet() { }
         protected override global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureActionSourceBase CreateFeatureActionSource() => default;
         protected override global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureDetectorBase CreateFeatureDetector() => default;
-        public RespinRepeatWinAmountFeatureSet(bool isWays) { }
+        private readonly bool _isWays;
+        public RespinRepeatWinAmountFeatureSet(bool isWays) { _isWays = isWays; }
+        /// <summary>The respins' model (502's action source reads its respins left).</summary>
+        protected override global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureDataBuilderBase CreateFeatureDataBuilder() =>
+            new global::BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.Respins.CashSlotRespinFeatureDataBuilder(_isWays);
     }
 }
