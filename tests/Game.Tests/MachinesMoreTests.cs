@@ -330,25 +330,29 @@ namespace Game.Tests
         private static readonly int[] SweetToothCoins = Enumerable.Range(20, 22).Concat(new[] { 68, 69 }).ToArray();
 
         [Fact]
-        public void CashSlot502sSpinThatStartsTheCoinGrabShowsItsBoardAndCoinValues()
+        public void CashSlot502sCoinGrabIsPlayedFromASpin()
         {
             LoadCashSlot502();
-            // The answer starts three respins: the coin grab.
-            _server.Enqueue("slots/spin", 200, "{\"spinResult\":{\"viewReels\":[[5,1,5],[6,1,6],[7,1,7],[8,1,8],[9,1,9]],\"totalBet\":100,\"winAmount\":0,\"linesCount\":20," +
-                "\"winLines\":[],\"reSpinCount\":3,\"features\":[],\"featureStates\":[{\"featureId\":0,\"featureType\":\"RESPIN\",\"values\":[{\"name\":\"CURRENT\",\"value\":3}]}]}," +
-                "\"features\":{\"jackpot\":{}},\"GameResponseDto\":{\"BetInfoDto\":{\"TotalBet\":100}},\"userStatus\":{\"balanceInCoins\":900}}");
+            // The spin that starts three respins, the respins (their respin feature's count going down) and the last, whose
+            // answer tells the three coins grabbed.
+            foreach (var count in new[] { 3, 2, 1, 0 })
+                _server.Enqueue("slots/spin", 200, "{\"spinResult\":{\"viewReels\":[[5,1,5],[6,1,6],[7,1,7],[8,1,8],[9,1,9]],\"totalBet\":100,\"winAmount\":0," +
+                    "\"linesCount\":20,\"winLines\":[],\"reSpinCount\":" + count + ",\"features\":[],\"featureStates\":[" + (count > 0
+                        ? "{\"featureId\":0,\"featureType\":\"RESPIN\",\"values\":[{\"name\":\"CURRENT\",\"value\":" + count + "}]}"
+                        : "{\"featureType\":\"INITIAL_ICONS_GROUPS\",\"values\":[{\"name\":\"INITIAL_ICONS_GROUPS_IDS\",\"value\":[{\"position\":0,\"icon\":20},{\"position\":5,\"icon\":21},{\"position\":10,\"icon\":22}]}]}") +
+                    "]},\"features\":{\"jackpot\":{}},\"GameResponseDto\":{\"BetInfoDto\":{\"TotalBet\":100}},\"userStatus\":{\"balanceInCoins\":900}}");
             var bus = _app.Resolve<IEventBusService>();
-            var stopped = 0;
-            using (bus.SubscribeSimple("BRITEVEX.Machines:MachinesActivity", "SpinStopped", () => Interlocked.Exchange(ref stopped, 1)))
-            {
-                _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:SlotActivities", "DoSpin", false));
-                FeatureLogin.WaitUntil(() => Volatile.Read(ref stopped) == 1, 30000);
-            }
-            // The coin-grab board turns to its coin-grab look, and each coin shows the bet times its multiplier (coin 20's is 2).
+            _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:SlotActivities", "DoSpin", false));
+
+            // The respins are spun by themselves; once they end, the coin-grab board shows the three coins grabbed, and no more.
             var screen = ((SF.Common.View.ViewContext)_session.Resolve<BRITEVEX.Orchestrator.Registration.IModulesOrchestrator>().RootViewContext).View;
-            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<Monosyne.Scene.V3.ControlNode>(screen, "miniBackground").StateMachine.ActiveState?.Id) == "CG", 30000);
-            FeatureLogin.WaitUntil(() => _app.Host.Run(() => ((Monosyne.Scene.V3.BitmapTextNode)_machine502.Resolve<BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineIconModelComponent>()
-                .IconModels[0].Icon(0, 20).Children[0]).TextLineRenderer.Text) == "200", 30000);
+            string Chip(int i) => FeatureLogin.Find<Monosyne.Scene.V3.ControlNode>(screen, "chip_" + i).StateMachine.ActiveState?.Id;
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Chip(3)) == "staticChip", 30000);
+            Assert.Equal(4, _server.RequestsTo("slots/spin").Count);
+            Assert.Equal(new[] { "staticChip", "staticChip", "staticChip", "default" }, _app.Host.Run(() => Enumerable.Range(1, 4).Select(Chip).ToArray()));
+            // Each coin showed the bet times its multiplier (coin 20's is 2).
+            Assert.Equal("200", _app.Host.Run(() => ((Monosyne.Scene.V3.BitmapTextNode)_machine502.Resolve<BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineIconModelComponent>()
+                .IconModels[0].Icon(0, 20).Children[0]).TextLineRenderer.Text));
         }
 
         [Fact]

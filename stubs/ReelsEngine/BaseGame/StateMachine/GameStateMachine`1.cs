@@ -6,7 +6,9 @@
 // there is nothing to render, then raises Finished; a state's subscribers hear it exited and entered with the responses.
 // The request is made on the way from BeginMakeRequest to MakeRequest, which is entered with its response.
 // A response that starts a bonus game, a scatter game or free (gift) spins leads from Stop to their states (Bonus, Scatter,
-// BeginFreeSpins), free spins are spun one after another from FreeSpin, and the last leads to EndOfFreeSpins. The states
+// BeginFreeSpins), free spins are spun one after another from FreeSpin, and the last leads to EndOfFreeSpins. A respin machine's
+// response that starts respins leads from Stopping to its respin states, whose respins are requested one after another until
+// the last leads to the end of the respins. The states
 // whose components show something first (a popup, the bonus game) wait there until a component resumes the machine. The
 // recovery transitions are made (the components set their animations), but their tests are not written: not in play.
 using System;
@@ -312,9 +314,18 @@ namespace ReelsEngine.BaseGame.StateMachine
                 if (_waitingStates.Contains(_current) && !_resumed)
                     return;
                 _resumed = false;
+                // A respin goes on to its request by an engine transition of the respin state (not a response's), as a spin does.
+                if (_current.Transitions().OfType<Events.RepostTransition>().Any(t => t.SourceState == _current && t.TargetState == (object)MakeRequest))
+                {
+                    _current.Exit();
+                    Enter(BeginMakeRequest, ResponseHolder.CurrentResponse, ResponseHolder.PreviousResponse);
+                    continue;
+                }
                 var spin = _current == FreeSpin || _current == GiftSpin;
+                // The respins' ways out of Stopping (to their begin, next respin or end) come before the plain one to Stop.
                 var next = _current.Transitions().OfType<ResponseTransition<T>>()
                     .Where(t => t.SourceState == _current && _spinTransitions.Contains(t) == spin)
+                    .OrderBy(t => t == _stoppingToStop)
                     .FirstOrDefault(t => Fire(t, e));
                 if (next == null)
                     return;
