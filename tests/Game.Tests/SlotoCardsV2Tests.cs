@@ -8,6 +8,7 @@ using BRITEVEX.ElevatorMiniGame.Api.Model;
 using BRITEVEX.ElevatorMiniGame.Api.Parameters;
 using BRITEVEX.EventBusExtensions.Commands;
 using BRITEVEX.Segmentation.API;
+using BRITEVEX.Segmentation.Extenders;
 using BRITEVEX.SlotoCards.API.Model;
 using BRITEVEX.SlotoCardsV2.AceChallengeProgress.Api.Context;
 using BRITEVEX.SlotoCardsV2.Album.Album.View;
@@ -30,6 +31,7 @@ using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Newtonsoft.Json.Linq;
 using Server;
+using SF.Common.Utils.TaskResultNode;
 using SF.Common.View.Communication;
 using Xunit;
 
@@ -49,6 +51,12 @@ namespace Game.Tests
         private const string Assets = "[{\"id\":\"crs\",\"data\":[{\"name\":\"receivePopupTriggersAssets\",\"type\":3," +
             "\"data\":\"{\\\"aceTriggerTexts\\\":[],\\\"regularTriggerTexts\\\":[]}\"}]}]";
 
+        private static readonly GameFeatureString[] Features =
+        {
+            GameFeatureString.SlotoCardsV2, GameFeatureString.ClansAlbumMilestoneSetCompletion, GameFeatureString.SlotoShowMiniGame,
+            GameFeatureString.AlbumRecompletion
+        };
+
         private readonly string _root = Path.Combine(Path.GetTempPath(), "slotocardsv2-tests-" + Guid.NewGuid().ToString("N"));
         private readonly GameServerStandIn _server = GameServerStandIn.Start();
         private readonly TestApp _app;
@@ -64,8 +72,7 @@ namespace Game.Tests
             _app.Resolve<DynamicConfigStore>().Set("collectibles:triggers_assets_id", "crs");
             _server.Store("assets", Assets);
             _session = FeatureLogin.SignIn(_app, _server, BRITEVEX.Contracts.Session.LoginMode.Standalone, new[] { GameFeature.FtrTutorial },
-                GameFeatureString.SlotoCardsV2, GameFeatureString.ClansAlbumMilestoneSetCompletion, GameFeatureString.SlotoShowMiniGame,
-                GameFeatureString.AlbumRecompletion).GetAwaiter().GetResult();
+                Features).GetAwaiter().GetResult();
         }
 
         [Fact]
@@ -229,6 +236,44 @@ namespace Game.Tests
             Assert.NotNull(_app.Host.Run(() => FeatureLogin.Find<AnimatedCard>(popup)));
         }
 
+        /// <summary>
+        /// The same popup for a player in the clan Lions (the clans segment with its compact clan summary, Ways): it shows
+        /// the clan's logo from the clans' logo pack and the sender's avatar and name, read from the clan's members.
+        /// </summary>
+        [Fact]
+        public void A_card_of_the_clan_album_sent_by_a_clan_member_shows_the_clans_logo_and_the_senders_avatar()
+        {
+            StoreAlbum();
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:clans_service_path_v2", _server.BaseUrl + "clans/");
+            _app.Resolve<DynamicConfigStore>().Set("clans:logo_assets_id", "clans-art");
+            _server.Store("clan", "{\"clanId\":\"clan-1\",\"name\":\"Lions\",\"avatarId\":\"logo-1\",\"members\":[{\"userId\":7},{\"userId\":5}]}");
+            _server.Store("clans/public/v2/clans/clan-1/members", "{\"clanId\":\"clan-1\",\"members\":[" +
+                "{\"userId\":\"7\",\"userRole\":\"Officer\",\"userInfo\":{\"userName\":\"Me\"}}," +
+                "{\"userId\":\"5\",\"userRole\":\"Owner\",\"userInfo\":{\"userName\":\"Anna\",\"photoUrl\":\"http://social/5.png\"}}]}");
+            var logos = "{\"items\":[{\"id\":\"logo-1\",\"smallLogoUrl\":\"http://cdn/1-small.png\",\"mediumLogoUrl\":\"http://cdn/1.png\",\"bigLogoUrl\":\"http://cdn/1-big.png\"}]}";
+            _server.Store("assets", new JArray(JArray.Parse(Assets).Append(new JObject
+            {
+                ["id"] = "clans-art", ["data"] = new JArray(new JObject { ["name"] = "clansLogo", ["type"] = 3, ["data"] = logos })
+            })).ToString());
+            // The player's segments read again, now with the clans and their compact summary.
+            _server.Store("game_features/v2", new JObject
+            {
+                ["segmentIds"] = new JArray((int)GameFeature.FtrTutorial, (int)GameFeature.Clans, (int)GameFeature.Ways),
+                ["featureIds"] = new JArray(Features.Select(feature => feature.Id))
+            }.ToString());
+            new TaskResultNodeChain(_session.Resolve<GetGameFeaturesExtender>(), _session.Resolve<SaveGameFeaturesExtender>()).Execute().GetAwaiter().GetResult();
+            var viewContext = _app.Resolve<IObservableViewContext>().ViewContext;
+
+            _server.Push("messaging", CardsMessage("k2", "CLANS_ALBUM", 701, ",\"triggerInfo\":{\"senderUserId\":\"5\"}"));
+
+            ClansCRSView popup = null;
+            FeatureLogin.WaitUntil(() => (popup = _app.Host.Run(() => FeatureLogin.Find<ClansCRSView>(viewContext.View))) != null, 30000);
+            Assert.Equal("http://cdn/1.png", _app.Host.Run(() => FeatureLogin.Find<SF.Common.UI.Controls.V3.WebImageNode>(popup._pH).Url));
+            var sender = _app.Host.Run(() => FeatureLogin.Find<AvatarsView>(popup));
+            Assert.Equal(("Anna", "http://social/5.png"), _app.Host.Run(() =>
+                (sender._userNameTxt.LayeredTextLineRenderer.Text, FeatureLogin.Find<SF.Common.UI.Controls.V3.WebImageNode>(sender).Url)));
+        }
+
         [Fact]
         public void Gifted_cards_are_queued_when_they_arrive_and_shown_when_the_album_opens()
         {
@@ -321,9 +366,9 @@ namespace Game.Tests
             Assert.Equal((700, 2), (card.Id, card.Count));
         }
 
-        private static string CardsMessage(string id, string triggerType, int cardId) =>
+        private static string CardsMessage(string id, string triggerType, int cardId, string more = "") =>
             "{\"id\":\"" + id + "\",\"type\":\"collectiblesCardsReceived\",\"payload\":{\"triggerType\":\"" + triggerType + "\"," +
-            "\"affectedAlbums\":[7],\"setPayloads\":[],\"albumPayloads\":[],\"cardPayload\":{\"cards\":[" + cardId + "],\"newCards\":[" + cardId + "],\"cardPackageTypes\":[\"REGULAR\"]}}}";
+            "\"affectedAlbums\":[7],\"setPayloads\":[],\"albumPayloads\":[],\"cardPayload\":{\"cards\":[" + cardId + "],\"newCards\":[" + cardId + "],\"cardPackageTypes\":[\"REGULAR\"]}" + more + "}}";
 
         private void StoreAlbum(int restartCount = 2)
         {
