@@ -113,6 +113,47 @@ namespace Game.Tests
             Assert.Empty(_ended);
         }
 
+        [Fact]
+        public void DecliningTheLastOffersOpensTheLastRoundWhereKeepingTheCaseEndsTheGamePayingItsWin()
+        {
+            // The game resumed on round 5's offer (x8, x3 and x5 before it) with case 4 kept; case 12 is the other one left.
+            _server.Store("bonusgame/games/Smashomania", "{\"games\":[{\"gameId\":\"g-1\",\"type\":\"Smashomania\",\"info\":{}}]}");
+            _server.Store("bonusgame/game/g-1", "{\"info\":{\"seed\":200,\"picksLeft\":0,\"gameRound\":5,\"multipliers\":[3,5,8]},\"items\":[" +
+                "{\"itemId\":4,\"info\":{\"selected\":true,\"active\":true,\"order\":0,\"groupId\":1}}],\"combinations\":[]}");
+            // No deal: the last round (6) begins with the kept case and the last one, x100 the best left.
+            _server.Store("bonusgame/game/g-1/31", "{\"roundId\":6,\"gameOver\":false,\"info\":{\"picksLeft\":1,\"gameRound\":6,\"multipliers\":[3,5,8,100],\"totalWin\":0}," +
+                "\"selectedItems\":[{\"itemId\":4,\"info\":{\"selected\":false,\"active\":true,\"order\":0,\"groupId\":0,\"feature\":-1}}," +
+                "{\"itemId\":12,\"info\":{\"selected\":false,\"active\":true,\"order\":1,\"groupId\":0,\"feature\":-1}}],\"combinations\":[]}");
+            // The case kept holds x100 (the traded one x12): 100 x 200 is paid.
+            _server.Store("bonusgame/game/g-1/4", "{\"roundId\":6,\"gameOver\":true,\"info\":{\"picksLeft\":0,\"gameRound\":6,\"multipliers\":[3,5,8,100],\"totalWin\":20000}," +
+                "\"selectedItems\":[{\"itemId\":4,\"info\":{\"selected\":true,\"active\":true,\"order\":0,\"groupId\":0,\"feature\":18}}," +
+                "{\"itemId\":12,\"info\":{\"selected\":false,\"active\":true,\"order\":1,\"groupId\":0,\"feature\":9}}],\"combinations\":[" +
+                "{\"complete\":true,\"info\":{\"featureId\":18},\"rewards\":[{\"type\":\"COINS_MULTIPLIER\",\"value\":100}]}," +
+                "{\"complete\":false,\"info\":{\"featureId\":9},\"rewards\":[{\"type\":\"COINS_MULTIPLIER\",\"value\":12}]}]}");
+            _app.Host.Run(() => _session.Resolve<IEventBusService>().Publish("BRITEVEX.BonusGame", "StartBonusGame",
+                new BonusGameData(string.Empty, 0, "Smashomania", BonusLaunchModes.Mfe)));
+
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Screen().BfSearch<WidgetNode>("btn_noDeal")?.Tap());
+                return _server.RequestsTo("bonusgame/game/g-1/31").Count > 0;
+            }, 30000);
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Screen().BfSearch<WidgetNode>("btn_keep")?.Tap());
+                return _server.RequestsTo("bonusgame/game/g-1/4").Count > 0;
+            }, 30000);
+            Assert.Equal("100x", _app.Host.Run(() => TextOf("txt_multiplier")));
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Screen().BfSearch<WidgetNode>("btn_backToGame")?.Tap());
+                return _ended.Count == 1;
+            }, 30000);
+
+            Assert.Equal(20000d, _prizes.Single().WinAmount);
+            Assert.Empty(_server.RequestsTo("bonusgame/game/g-1/30"));
+        }
+
         private string TextOf(string id)
         {
             var node = Screen().BfSearch<AbstractNode>(id);
