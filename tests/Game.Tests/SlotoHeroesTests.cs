@@ -30,6 +30,7 @@ namespace Game.Tests
         private readonly List<IDisposable> _subscriptions = new List<IDisposable>();
 
         private readonly string _root = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "sloto-heroes-tests-" + Guid.NewGuid().ToString("N"));
+        private string _package;
 
         public SlotoHeroesTests()
         {
@@ -134,6 +135,38 @@ namespace Game.Tests
 
             _app.Host.Run(() => Bus.SerializeAndPublish("BRITEVEX.SilverLion", "SilverLionTapGameClosed", new Fields()));
             Assert.True(restored.TryTake(out _, TimeSpan.FromSeconds(10)));
+        }
+
+        [Fact]
+        public void ASetsRewardOfTheBonusSlotIsCollectedAndStartsTheSlotTheServerOffered()
+        {
+            _server.Store("user_bonuses", "{\"bonuses\":[{\"bonusId\":\"b-3\",\"bonusType\":\"SlotoHeroes\",\"skuUnits\":[{\"skuId\":200007}]," +
+                "\"bonusInfo\":{\"completedCollectionSetName\":\"set_blue\"}}]}");
+            _server.Store("user_bonuses/b-3/collect", "{\"bonusId\":\"b-3\",\"bonusType\":\"SlotoHeroes\",\"skuUnitResults\":[]}");
+            // The reward's slot, downloaded; the server's offer of it, launched (it waits for a start); asked for, the slot is
+            // not free to play, so the flow ends there.
+            _server.Store("mfe/13522", "{\"id\":13522,\"name\":\"Lion\",\"resourceId\":13522,\"resourceVersion\":\"1\"}");
+            _server.Store("mfe-slot/mfe-status", "{\"BetValue\":0,\"SlotStatus\":\"CannotPlay\"}");
+            var directory = _app.Container.ResolveNamed<Core.Storage.IDirectory>("RemoteResourcesDirectory");
+            System.IO.Directory.CreateDirectory(directory.Path);
+            _package = System.IO.Path.Combine(directory.Path, "game13522.zip");
+            System.IO.File.WriteAllText(_package, "");
+            var flowsCompleted = 0;
+            _subscriptions.Add(Bus.SubscribeSimple("MfeSlotFlow", "MfeSlotFlowCompleted", () => flowsCompleted++));
+            _server.Push("messaging", "{\"id\":\"g-7\",\"type\":\"MFE\",\"payload\":{\"FeatureId\":1,\"MachineId\":13522,\"SlotStatus\":\"LAUNCHED\"," +
+                "\"Guid\":\"g-7\",\"FeatureType\":\"MFE\"}}");
+
+            FeatureLogin.WaitUntil(() =>
+            {
+                var reply = Bus.PublishRequest<UnitSerializable>("BRITEVEX.SlotoHeroes", "ApplySlotoHeroesReward", new Fields(("RewardKey", "set_blue")));
+                try { return reply.Task.Wait(TimeSpan.FromSeconds(5)) && _server.RequestsTo("user_bonuses/b-3/collect").Any(); }
+                catch (AggregateException) { return false; }
+            });
+
+            // Once collected, the offered slot's flow runs: its machine fetched, the slot asked for by the offer's guid.
+            FeatureLogin.WaitUntil(() => flowsCompleted == 1, 30000);
+            Assert.Single(_server.RequestsTo("mfe/13522"));
+            Assert.Contains("\"guid\":\"g-7\"", _server.RequestsTo("mfe-slot/mfe-status").Single().Body);
         }
 
         [Fact]
@@ -268,6 +301,8 @@ namespace Game.Tests
             _app.Host.Run(() => _session.Dispose());
             _app.Dispose();
             _server.Dispose();
+            if (_package != null)
+                System.IO.File.Delete(_package);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
             try { System.IO.Directory.Delete(_root, true); } catch (System.IO.IOException) { }
