@@ -61,23 +61,55 @@ namespace Game.Tests
 
             // The last of two spins: pearl's attack on reel 20 captures ruby's x3 coin, so ruby's x2 counts to 2 and pearl's
             // x4 and the captured x3 to 7.
-            Step(me, 1, Spin(me, 1), true);
+            Step(me, 1, Spin(me, 1, trigger: "{\"position\":20,\"team\":\"BLUE\",\"type\":\"ATTACK\",\"value\":0}",
+                attacks: "[{\"trigger\":20,\"targets\":[1]}]"), true);
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => (TextOf("txt_multiplier_red") ?? "").Contains("2") &&
                 (TextOf("txt_multiplier_blue") ?? "").Contains("7") && TextOf("txt_spins") == "0"), 60000);
             FeatureLogin.WaitUntil(() => finished.Count > 0, 30000);
             Assert.Equal("rp-1", finished.Single());
         }
 
+        [Fact]
+        public void ARetriggerShowsTheSpinsWonAndAnUpgradeRaisesItsTeamsCoinsForTheLastCount()
+        {
+            var bus = _session.Resolve<IEventBusService>();
+            var me = _session.Resolve<IGameSession>().UserId;
+            var finished = new List<object>();
+            using var subscription = bus.Subscribe<IDictionary<string, object>>("BRITEVEX.SocialBonus", "SocialBonusFinish",
+                d => finished.Add(d["SocialBonusId"]));
+            _app.Host.Run(() =>
+            {
+                _app.Resolve<SF.Common.View.Communication.ObservableViewContext>().ViewContextApplicationState = SF.Common.GameState.ApplicationState.Slot;
+                bus.Publish("BRITEVEX.Machines:SlotActivities", "SlotReady", 488);
+            });
+
+            Step(me, 0, Spin(me, 0), false);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => TextOf("txt_spins")) == "1", 30000);
+
+            // The second spin wins one more: the retrigger popup tells it, and one spin is left of three.
+            Step(me, 1, Spin(me, 1, spinsAmount: 3, extraSpins: 1), false);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => TextOf("txt_freeSpins") == "1" && TextOf("txt_spins") == "1"), 30000);
+
+            // The last spin: ruby's upgrade on reel 20 raises its x2 coin to x5, so ruby counts 5 and 3 to 8, pearl its x4.
+            Step(me, 2, Spin(me, 2, spinsAmount: 3, trigger: "{\"position\":20,\"team\":\"RED\",\"type\":\"UPGRADE\",\"value\":0}",
+                upgrades: "[{\"trigger\":20,\"targets\":[{\"position\":0,\"multiplier\":5}]}]"), true);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => (TextOf("txt_multiplier_red") ?? "").Contains("8") &&
+                (TextOf("txt_multiplier_blue") ?? "").Contains("4") && TextOf("txt_spins") == "0"), 60000);
+            FeatureLogin.WaitUntil(() => finished.Count > 0, 30000);
+            Assert.Equal("rp-1", finished.Single());
+        }
+
         /// <summary>
-        /// A spin of two: 40 reels, ruby's multiplier coins on 0 and 1, pearl's on 10, the rest empty; the player on pearl.
-        /// The second spin lands pearl's attack on 20, aimed at ruby's coin on 1.
+        /// A spin: 40 reels, ruby's multiplier coins on 0 and 1, pearl's on 10, the given trigger on 20, the rest empty; the
+        /// player on pearl.
         /// </summary>
-        private static string Spin(string me, int round) =>
-            $"{{\"roundId\":{round},\"level\":0,\"spinsAmount\":2,\"extraSpins\":0,\"ceaseFire\":false,\"uid\":\"rp-1\"," +
-            $"\"team\":{{\"{me}\":\"BLUE\"}},\"attacks\":" + (round == 1 ? "[{\"trigger\":20,\"targets\":[1]}]" : "[]") + ",\"upgrades\":[],\"reels\":[" + string.Join(",", Enumerable.Range(0, 40).Select(p =>
+        private static string Spin(string me, int round, int spinsAmount = 2, int extraSpins = 0, string trigger = null,
+            string attacks = "[]", string upgrades = "[]") =>
+            $"{{\"roundId\":{round},\"level\":0,\"spinsAmount\":{spinsAmount},\"extraSpins\":{extraSpins},\"ceaseFire\":false,\"uid\":\"rp-1\"," +
+            $"\"team\":{{\"{me}\":\"BLUE\"}},\"attacks\":{attacks},\"upgrades\":{upgrades},\"reels\":[" + string.Join(",", Enumerable.Range(0, 40).Select(p =>
                 p == 0 || p == 1 ? $"{{\"position\":{p},\"team\":\"RED\",\"type\":\"MULTIPLIER\",\"value\":{p + 2}}}"
                 : p == 10 ? $"{{\"position\":{p},\"team\":\"BLUE\",\"type\":\"MULTIPLIER\",\"value\":4}}"
-                : p == 20 && round == 1 ? $"{{\"position\":{p},\"team\":\"BLUE\",\"type\":\"ATTACK\",\"value\":0}}"
+                : p == 20 && trigger != null ? trigger
                 : $"{{\"position\":{p},\"team\":\"RED\",\"type\":\"EMPTY\",\"value\":0}}")) + "]}";
 
         private void Step(string me, int round, string data, bool gameOver)
