@@ -85,6 +85,60 @@ namespace Game.Tests
             Assert.Equal(("sb-1", "x7"), finished.Single());
         }
 
+        [Fact]
+        public void OnTheLastLevelThePlayerKeepsTheirVaultWhichIsRevealedWithBothVaultsMultipliersAsTheGameEnds()
+        {
+            var bus = _session.Resolve<IEventBusService>();
+            var me = _session.Resolve<IGameSession>().UserId;
+            var picked = new List<object>();
+            var finished = new List<(string, string, string, string)>();
+            using var pick = bus.Subscribe<IDictionary<string, object>>("BRITEVEX.SocialLift", "UserSelectedItem", d => picked.Add(d["ItemId"]));
+            // The reveal is read as the bonus finishes (the game's scene goes with it).
+            using var finish = bus.Subscribe<IDictionary<string, object>>("BRITEVEX.SocialBonus", "SocialBonusFinish",
+                d => finished.Add((TextOf("safe_left_multiplier_win_txt"), TextOf("safe_right_multiplier_win_txt"),
+                    Lobby().BfSearch<AbstractNode>("safe_right")?.StateMachine.ActiveState?.Id, TextOf("summary_pop_up"))));
+            _server.Store("state/valuesByName", "{\"amount\":25000}");
+            _app.Host.Run(() =>
+            {
+                _app.Resolve<SF.Common.View.Communication.ObservableViewContext>().ViewContextApplicationState = SF.Common.GameState.ApplicationState.Slot;
+                bus.Publish("BRITEVEX.Machines:SlotActivities", "SlotReady", 515);
+            });
+
+            // The last level starts: the trade popup sets the player's first picked vault (4) against the first closed
+            // one (1), and the keep and trade buttons can be tapped.
+            Step(me, 0, LastLevel(me, 0, false, null, 1), false);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => TextOf("safe_left_multiplier_txt") == "4" &&
+                TextOf("safe_right_multiplier_txt") == "1" && Lobby().BfSearch<WidgetNode>("item_26")?.Disabled == false), 30000);
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("item_26")?.Tap());
+                return picked.Count > 0;
+            }, 10000);
+            Assert.Equal(26, Convert.ToInt32(picked.Single()));
+
+            // The game ends with the vault kept: both vaults' multipliers are shown, the traded one hides as the kept one
+            // (the player's x9) wins, and the summary shows it.
+            Step(me, 1, LastLevel(me, 1, true, 26, 9), true);
+            FeatureLogin.WaitUntil(() => finished.Count > 0, 30000);
+            Assert.Equal(("x9", "x2", "safe_hide_anim", "x9"), finished.Single());
+        }
+
+        /// <summary>
+        /// A step of the last level (6): vault 3 picked first, the others closed, the keep (x9) and trade (x2) vaults' values,
+        /// the player (with the item chosen and multiplier given, no offer taken) and one other player.
+        /// </summary>
+        private static string LastLevel(string me, int round, bool gameOver, int? item, int multiplier)
+        {
+            var ts = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+            return $"{{\"roundId\":{round},\"levelStarted\":{(round == 0).ToString().ToLowerInvariant()},\"offerRound\":false,\"level\":6,\"picksLeft\":0," +
+                "\"multiplierInfos\":[{\"id\":0,\"value\":2,\"active\":true},{\"id\":1,\"value\":9,\"active\":true}]," +
+                "\"firstPickedId\":3,\"selectedItems\":[{\"id\":3,\"multiplier\":9,\"multiplierId\":1,\"levelId\":1}]," +
+                $"\"offer\":0,\"keepMultiplier\":9,\"tradeMultiplier\":2,\"gameOver\":{gameOver.ToString().ToLowerInvariant()},\"uid\":\"sb-1\",\"wait\":10," +
+                $"\"autoClick\":false,\"offerHistory\":[3],\"timerStartedTs\":{ts},\"eventTs\":{ts},\"boosters\":[],\"boosterApplied\":\"EMPTY\",\"players\":[" +
+                $"{{\"slotId\":0,\"userId\":\"{me}\",\"userName\":\"Me\",\"multiplier\":{multiplier}" + (item == null ? "" : $",\"itemInfo\":{{\"id\":{item}}}") + "}," +
+                "{\"slotId\":1,\"userId\":\"u-2\",\"userName\":\"Ann\",\"multiplier\":1,\"offeredLevelId\":2}]}";
+        }
+
         /// <summary>
         /// A step of level 1: three multipliers, no vault opened yet, the player next to pick (with the given multiplier) and
         /// one other player; with an offer, the level's offer round (no picks left).
