@@ -44,10 +44,11 @@ namespace Game.Tests
         }
 
         /// <summary>Signs in with the player's heroes; the lobby is on top; the bonuses refreshed bring the hero bonus.</summary>
-        private IViewContext BonusReady(string heroes)
+        private IViewContext BonusReady(string heroes, params GameFeature[] segments)
         {
             _server.Store("user", "{\"heroes\":[" + heroes + "]}");
-            _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.ElevatorMiniGameAsSku, GameFeatureString.SlotoShowMiniGame).GetAwaiter().GetResult();
+            _session = FeatureLogin.LogIn(_app, _server, BRITEVEX.Contracts.Session.LoginMode.Standalone, segments,
+                GameFeatureString.ElevatorMiniGameAsSku, GameFeatureString.SlotoShowMiniGame).GetAwaiter().GetResult();
             var lobby = _app.Host.Run(() =>
             {
                 _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Lobby;
@@ -79,6 +80,25 @@ namespace Game.Tests
             var game = launched.Single().MiniGameContext;
             Assert.Equal((10, "Hero10", "SkuBonusActivation", ElevatorMiniGamePlayMode.FreeSkip),
                 (game.HeroId, game.GameType, game.ActivationSource, game.PlayMode));
+        }
+
+        [Fact]
+        public void APlayerOnThePlayNowTutorialSeesItsTooltipOnThePopupAndItsCloseProceedsTheTutorial()
+        {
+            _server.Store("tutorials", "{\"available\":[\"elevator_play_ask_popup\"]}");
+            _server.Store("public/v2/proceed", "{\"tutorial\":null,\"stepRewardResults\":[]}");
+            var lobby = BonusReady("{\"id\":10,\"albumId\":3,\"level\":1,\"cooldown\":0,\"actualityState\":\"ACTIVE\",\"power\":{\"configuration\":{\"gameType\":\"Hero10\"}}}",
+                GameFeature.FtrTutorial);
+
+            PlayElevatorMiniGameNowPopup popup = null;
+            FeatureLogin.WaitUntil(() => (popup = _app.Host.Run(() => FeatureLogin.Find<PlayElevatorMiniGameNowPopup>(((ViewContext)lobby).View))) != null);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => popup._xBtnTooltip.StateMachine.ActiveState?.Id) == "showTooltip");
+            Assert.Empty(_server.RequestsTo("public/v2/proceed"));
+
+            _app.Host.Run(() => popup._closeBtn.Tap());
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("public/v2/proceed").Any());
+            Assert.Contains("elevator_play_ask_popup", _server.RequestsTo("public/v2/proceed").Single().Body);
+            Assert.Empty(_server.RequestsTo("user_bonuses/e-1/collect"));
         }
 
         [Fact]
