@@ -123,6 +123,39 @@ namespace Game.Tests
             Assert.Equal(("x9", "x2", "safe_hide_anim", "x9"), finished.Single());
         }
 
+        [Fact]
+        public void TheBossOfferImprovedByABoosterShowsTheBoostedMultipliersAndOfferBeforeItIsTaken()
+        {
+            var bus = _session.Resolve<IEventBusService>();
+            var me = _session.Resolve<IGameSession>().UserId;
+            var picked = new List<object>();
+            using var pick = bus.Subscribe<IDictionary<string, object>>("BRITEVEX.SocialLift", "UserSelectedItem", d => picked.Add(d["ItemId"]));
+            _server.Store("state/valuesByName", "{\"amount\":25000}");
+            _app.Host.Run(() =>
+            {
+                _app.Resolve<SF.Common.View.Communication.ObservableViewContext>().ViewContextApplicationState = SF.Common.GameState.ApplicationState.Slot;
+                bus.Publish("BRITEVEX.Machines:SlotActivities", "SlotReady", 515);
+            });
+
+            // The level's offer round, a double booster not yet applied: the improve popup shows the boss's x3 and the
+            // booster's red diamond.
+            Step(me, 0, Boss(me, 0, false, 1, offer: 3, boosters: "[{\"itemId\":5,\"type\":\"DOUBLE\",\"applied\":false}]"), false);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => TextAt("offer_pop_up/booster_offer_txt") == "x3" &&
+                Lobby().FindById<AbstractNode>("offer_pop_up/red_diamond", '/')?.StateMachine.ActiveState?.Id == "red_show"), 30000);
+
+            // The booster applied: the multiplier it doubled shows x10 and the offer the boss then makes, x6; the player
+            // takes it.
+            Step(me, 1, Boss(me, 1, false, 1, offer: 6, boosters: "[{\"itemId\":5,\"type\":\"DOUBLE\",\"applied\":true}]",
+                boosterApplied: "DOUBLE", modifiedMultipliers: "[{\"id\":2,\"value\":10,\"active\":true}]"), false);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => TextOf("multiplier_2") == "x10" && TextAt("boosters_anim/booster_offer_txt") == "x6"), 30000);
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("item_24")?.Tap());
+                return picked.Count > 0;
+            }, 30000);
+            Assert.Equal(24, Convert.ToInt32(picked.Single()));
+        }
+
         /// <summary>
         /// A step of the last level (6): vault 3 picked first, the others closed, the keep (x9) and trade (x2) vaults' values,
         /// the player (with the item chosen and multiplier given, no offer taken) and one other player.
@@ -143,14 +176,16 @@ namespace Game.Tests
         /// A step of level 1: three multipliers, no vault opened yet, the player next to pick (with the given multiplier) and
         /// one other player; with an offer, the level's offer round (no picks left).
         /// </summary>
-        private static string Boss(string me, int round, bool gameOver, int multiplier, int offer = 0)
+        private static string Boss(string me, int round, bool gameOver, int multiplier, int offer = 0, string boosters = "[]",
+            string boosterApplied = "EMPTY", string modifiedMultipliers = "[]")
         {
             var ts = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
             return $"{{\"roundId\":{round},\"levelStarted\":{(round == 0).ToString().ToLowerInvariant()},\"offerRound\":{(offer > 0).ToString().ToLowerInvariant()}," +
                 $"\"level\":1,\"picksLeft\":{(offer > 0 ? 0 : 3)}," +
                 "\"multiplierInfos\":[{\"id\":0,\"value\":1,\"active\":true},{\"id\":1,\"value\":2,\"active\":true},{\"id\":2,\"value\":5,\"active\":true}]," +
                 $"\"firstPickedId\":-1,\"offer\":{offer},\"gameOver\":{gameOver.ToString().ToLowerInvariant()},\"uid\":\"sb-1\",\"selectedItems\":[],\"wait\":10," +
-                $"\"autoClick\":false,\"offerHistory\":[],\"timerStartedTs\":{ts},\"eventTs\":{ts},\"boosters\":[],\"boosterApplied\":\"EMPTY\",\"players\":[" +
+                $"\"autoClick\":false,\"offerHistory\":[],\"timerStartedTs\":{ts},\"eventTs\":{ts},\"boosters\":{boosters},\"boosterApplied\":\"{boosterApplied}\"," +
+                $"\"modifiedMultiplierInfos\":{modifiedMultipliers},\"players\":[" +
                 $"{{\"slotId\":0,\"userId\":\"{me}\",\"userName\":\"Me\",\"next\":true,\"multiplier\":{multiplier}}}," +
                 "{\"slotId\":1,\"userId\":\"u-2\",\"userName\":\"Ann\",\"multiplier\":1}]}";
         }
@@ -167,6 +202,13 @@ namespace Game.Tests
         private string TextOf(string id)
         {
             var node = Lobby().BfSearch<AbstractNode>(id);
+            return node == null ? null : (node as BitmapTextNode ?? node.FindByType<BitmapTextNode>().FirstOrDefault())?.Text;
+        }
+
+        /// <summary>The text of the node at that path of ids (where the id alone is used by more than one node).</summary>
+        private string TextAt(string path)
+        {
+            var node = Lobby().FindById<AbstractNode>(path, '/');
             return node == null ? null : (node as BitmapTextNode ?? node.FindByType<BitmapTextNode>().FirstOrDefault())?.Text;
         }
 
