@@ -70,7 +70,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ARetriggerShowsTheSpinsWonAndAnUpgradeRaisesItsTeamsCoinsForTheLastCount()
+        public void ARetriggerAndACeaseFireAreShownAndAnUpgradeRaisesItsTeamsCoinsForTheLastCount()
         {
             var bus = _session.Resolve<IEventBusService>();
             var me = _session.Resolve<IGameSession>().UserId;
@@ -86,9 +86,11 @@ namespace Game.Tests
             Step(me, 0, Spin(me, 0), false);
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => TextOf("txt_spins")) == "1", 30000);
 
-            // The second spin wins one more: the retrigger popup tells it, and one spin is left of three.
-            Step(me, 1, Spin(me, 1, spinsAmount: 3, extraSpins: 1), false);
-            FeatureLogin.WaitUntil(() => _app.Host.Run(() => TextOf("txt_freeSpins") == "1" && TextOf("txt_spins") == "1"), 30000);
+            // The second spin wins one more and brings a cease-fire: the retrigger popup tells the spin won, one spin is left
+            // of three, and the cease-fire popup is shown.
+            Step(me, 1, Spin(me, 1, spinsAmount: 3, extraSpins: 1, ceaseFire: true), false);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => TextOf("txt_freeSpins") == "1" && TextOf("txt_spins") == "1" &&
+                View().BfSearch<AbstractNode>("ceasefire_popup")?.StateMachine.ActiveState?.Id == "show"), 30000);
 
             // The last spin: ruby's upgrade on reel 20 raises its x2 coin to x5, so ruby counts 5 and 3 to 8, pearl its x4.
             Step(me, 2, Spin(me, 2, spinsAmount: 3, trigger: "{\"position\":20,\"team\":\"RED\",\"type\":\"UPGRADE\",\"value\":0}",
@@ -104,8 +106,8 @@ namespace Game.Tests
         /// player on pearl.
         /// </summary>
         private static string Spin(string me, int round, int spinsAmount = 2, int extraSpins = 0, string trigger = null,
-            string attacks = "[]", string upgrades = "[]") =>
-            $"{{\"roundId\":{round},\"level\":0,\"spinsAmount\":{spinsAmount},\"extraSpins\":{extraSpins},\"ceaseFire\":false,\"uid\":\"rp-1\"," +
+            string attacks = "[]", string upgrades = "[]", bool ceaseFire = false) =>
+            $"{{\"roundId\":{round},\"level\":0,\"spinsAmount\":{spinsAmount},\"extraSpins\":{extraSpins},\"ceaseFire\":{ceaseFire.ToString().ToLowerInvariant()},\"uid\":\"rp-1\"," +
             $"\"team\":{{\"{me}\":\"BLUE\"}},\"attacks\":{attacks},\"upgrades\":{upgrades},\"reels\":[" + string.Join(",", Enumerable.Range(0, 40).Select(p =>
                 p == 0 || p == 1 ? $"{{\"position\":{p},\"team\":\"RED\",\"type\":\"MULTIPLIER\",\"value\":{p + 2}}}"
                 : p == 10 ? $"{{\"position\":{p},\"team\":\"BLUE\",\"type\":\"MULTIPLIER\",\"value\":4}}"
@@ -121,9 +123,11 @@ namespace Game.Tests
             })));
         }
 
+        private ContainerNode View() => _app.Resolve<SF.Common.View.Communication.IObservableViewContext>().ViewContext.View;
+
         private string TextOf(string id)
         {
-            var node = _app.Resolve<SF.Common.View.Communication.IObservableViewContext>().ViewContext.View.BfSearch<AbstractNode>(id);
+            var node = View().BfSearch<AbstractNode>(id);
             return node == null ? null : (node as BitmapTextNode ?? node.FindByType<BitmapTextNode>().FirstOrDefault())?.Text;
         }
 
