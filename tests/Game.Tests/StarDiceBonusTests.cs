@@ -40,7 +40,10 @@ namespace Game.Tests
         private ContainerNode Screen => ((ViewContext)_app.Resolve<IModulesOrchestrator>().RootViewContext).View;
 
         /// <summary>Signs in with the features, asks for the bonus (the request named), collects what the scene shows; gives the scene's win.</summary>
-        private string PlayAndCollect(string request, params GameFeatureString[] features)
+        private string PlayAndCollect(string request, params GameFeatureString[] features) => PlayAndCollect(request, false, features);
+
+        /// <summary>As above; with share, the player ticks the share check box before collecting (the bonus then ends with the share).</summary>
+        private string PlayAndCollect(string request, bool share, params GameFeatureString[] features)
         {
             _session = FeatureLogin.LogIn(_app, _server, features).GetAwaiter().GetResult();
             System.Threading.Tasks.Task<UnitSerializable> answer = null;
@@ -56,8 +59,12 @@ namespace Game.Tests
             var win = _app.Host.Run(() => scene._winTxt.TextLineRenderer.Text);
             Assert.False(answer.IsCompleted);
 
+            if (share)
+                _app.Host.Run(() => scene._shareChbx.Tap());
             _app.Host.Run(() => scene._collectBtn.Tap());
-            FeatureLogin.WaitUntil(() => answer.IsCompleted);
+            // A share ends once the player's network's post dialog is closed, which no test does here.
+            if (!share)
+                FeatureLogin.WaitUntil(() => answer.IsCompleted);
             return win;
         }
 
@@ -72,6 +79,23 @@ namespace Game.Tests
             Assert.Single(_server.RequestsTo("star_dice_bonus/spin"));
             Assert.Single(_server.RequestsTo("star_dice_bonus/collect"));
             Assert.Equal(54000, _session.Resolve<IBalanceProvider>().Balance.RealBalance);
+        }
+
+        [Fact]
+        public void AWinCollectedWithTheShareBoxTickedIsSharedWithItsAmount()
+        {
+            _server.Store("star_dice_bonus/spin", "{\"winIndex\":4,\"winMultiplier\":4,\"jokerMultiplier\":2,\"baseAmount\":1000,\"totalAmount\":4000}");
+            _server.Store("star_dice_bonus/collect", "{\"bonusValue\":4000,\"balance\":54000}");
+            var shared = new System.Collections.Concurrent.ConcurrentQueue<BRITEVEX.Sharing.API.Command.ShareParams>();
+            using var subscription = _app.Resolve<IEventBusService>().Subscribe<EventBus.Extensions.RemoteApi.GuidableObject<EventBus.Extensions.RemoteApi.PayloadWithFactory>>(
+                "BRITEVEX.Sharing", "Share", r => shared.Enqueue((BRITEVEX.Sharing.API.Command.ShareParams)r.Payload.PayLoad));
+
+            PlayAndCollect("PlayStarDiceBonus", true);
+
+            FeatureLogin.WaitUntil(() => !shared.IsEmpty);
+            Assert.Single(_server.RequestsTo("star_dice_bonus/collect"));
+            var sharing = Assert.IsAssignableFrom<BRITEVEX.Sharing.API.Model.Social.ISocialSharingContentProvider>(Assert.Single(shared).Sharing);
+            Assert.Equal("4,000", sharing.AsSocialSharing().UrlParameters["amount"]);
         }
 
         [Fact]
