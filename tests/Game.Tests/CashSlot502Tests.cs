@@ -78,6 +78,62 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ABonusGameASpinsExternalGameFeatureGivesIsStartedByItsGuidAfterThatSpin()
+        {
+            Load502();
+            var bus = _app.Resolve<IEventBusService>();
+            BonusGameData started = null;
+            using (bus.Subscribe<BonusGameData>("BRITEVEX.BonusGame", "StartBonusGameByGuid", d => Volatile.Write(ref started, d)))
+            {
+                // The spin's answer gives a bonus game (its type and uid) by its ExternalGame feature, which the remote
+                // detector reads as the request ends.
+                SpinOnce("{\"winType\":\"ExternalGame\",\"triggerType\":\"CHECKPOINT\",\"values\":[{\"gameType\":\"SweetToothFactoryFinalWheel\",\"gameUid\":\"u-5\"}]}");
+                FeatureLogin.WaitUntil(() => Volatile.Read(ref started) != null, 30000);
+            }
+            Assert.Equal(("u-5", "SweetToothFactoryFinalWheel"), (started.Guid, started.Type));
+        }
+
+        [Fact]
+        public void TheMapTakesTheCoinGrabsEndProgressOnceTheInfoBoardHasShownItsEnd()
+        {
+            // Mission 3 under way (the mission panel reads the chips' updates too).
+            _server.Store("state/values", "{\"sweetToothFactoryCurrentMission\":{\"missionId\":3,\"spinLimit\":10,\"goalLimit\":5},\"sweetToothFactoryMissionProgress\":2}");
+            // Its coins' multipliers (each coin icon's on the first reel), which the respins' coins show.
+            Load502(startGame: "\"scatterBucksFeatureData\":{\"scatterBucksReelInfos\":[" +
+                string.Join(",", SweetToothCoins.Select(i => $"{{\"iconId\":{i},\"reelId\":0,\"multipliers\":[1]}}")) + "]},");
+            var bus = _app.Resolve<IEventBusService>();
+            var progressUpdates = 0;
+            var finished = 0;
+            using (bus.Subscribe<int>("SweetToothFactoryTopic", "CoinGrabProgressUpdate", p => { if (p == 3) Interlocked.Increment(ref progressUpdates); }))
+            using (EventBus.Extensions.EventBusServiceExtensions.SubscribeSimple(bus, "SweetToothCoinGrabFinishTopic", "SweetToothFinishCoinGrabEvent",
+                       () => Interlocked.Exchange(ref finished, 1)))
+            {
+                // The coin grab's respins: a spin that starts one respin, and that respin (the map follows the respins' start).
+                foreach (var count in new[] { 1, 0 })
+                    _server.Enqueue("slots/spin", 200, "{\"spinResult\":{\"viewReels\":[[5,1,5],[6,1,6],[7,1,7],[8,1,8],[9,1,9]],\"totalBet\":100,\"winAmount\":0," +
+                        "\"linesCount\":20,\"winLines\":[],\"reSpinCount\":" + count + ",\"features\":[],\"featureStates\":[" + (count > 0
+                            ? "{\"featureId\":0,\"featureType\":\"RESPIN\",\"values\":[{\"name\":\"CURRENT\",\"value\":" + count + "}]}" : "") +
+                        "]},\"features\":{\"jackpot\":{}},\"GameResponseDto\":{\"BetInfoDto\":{\"TotalBet\":100}},\"userStatus\":{\"balanceInCoins\":900}}");
+                _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:SlotActivities", "DoSpin", false));
+                FeatureLogin.WaitUntil(() => _server.RequestsTo("slots/spin").Count == 2 &&
+                    _app.Host.Run(() => Node<ControlNode>("progress_cell_0").StateMachine.ActiveState?.Id == "static_CG"), 30000);
+                // The chips' update at the coin grab's end: the main progression after it, told by each of the map's listeners
+                // (one more since the respins started).
+                _server.Push(MessagingPath, Frame("e1", ChipsUpdate, "{\"sweetToothCoinGrabEnded\":[{\"id\":\"sweetToothFactoryMainProgress\",\"amount\":3}]}"));
+                FeatureLogin.WaitUntil(() => Volatile.Read(ref progressUpdates) >= 2, 30000);
+
+                // The coin grab's end shows the info board (as 502's coin-grab action source asks); once shown, the board sends
+                // the coin grab's finish, and the map lights its cells up to the progress after the coin grab.
+                _app.Host.Run(() => bus.Publish("SweetToothFactoryTopic", "SweetToothShowInfoBoardEvent",
+                    new BRITEVEX.SlotEventDispatcher.EventData.WaitActionAndData(null, new ReelsEngine.BaseGame.WaitAction { Skip = true })));
+                FeatureLogin.WaitUntil(() => Volatile.Read(ref finished) == 1, 30000);
+                FeatureLogin.WaitUntil(() => _app.Host.Run(() => Node<ControlNode>("progress_cell_3").StateMachine.ActiveState?.Id == "static_current"), 30000);
+            }
+            Assert.Equal(new[] { "static_completed", "static_completed", "default" },
+                _app.Host.Run(() => new[] { 1, 2, 4 }.Select(i => Node<ControlNode>($"progress_cell_{i}").StateMachine.ActiveState?.Id).ToArray()));
+        }
+
+        [Fact]
         public void TheCoinGrabThePrizeWheelLaunchesIsStartedFromTheMapsChannelAndTheRespinsItGivesAreRewardedAtItsEnd()
         {
             Load502();
@@ -172,8 +228,11 @@ namespace Game.Tests
                 body => body.Contains("sweetToothFactoryPowerUpSpinsCount") && body.Contains("\"gameId\": 502"));
         }
 
-        /// <summary>Signs in (unless signed in) and loads 502 from the lobby until it is ready for a spin (its last spin's other fields given).</summary>
-        private void Load502(bool signedIn = false, string lastSpin = "")
+        /// <summary>502's coin icons (its fast-cash icons).</summary>
+        private static readonly int[] SweetToothCoins = Enumerable.Range(20, 22).Concat(new[] { 68, 69 }).ToArray();
+
+        /// <summary>Signs in (unless signed in) and loads 502 from the lobby until it is ready for a spin (its last spin's and start's other fields given).</summary>
+        private void Load502(bool signedIn = false, string lastSpin = "", string startGame = "")
         {
             if (!signedIn)
                 _session = FeatureLogin.LogIn(_app, _server).GetAwaiter().GetResult();
@@ -187,15 +246,15 @@ namespace Game.Tests
                 _server.Store("bonusgame/games/" + type, "{\"games\":[]}");
             _app.Host.Run(() => _app.Resolve<IEventBusService>().PublishRequest<EventBus.Events.Data.UnitSerializable>("BRITEVEX.Machines", "UpdateMachinesByGroupId",
                 new BRITEVEX.Games.Contracts.UpdateMachinesByTypeCommandParams { MachineType = "lobby", WithRetry = false }).Task).Wait(30000);
-            Machine15.Load(_app, _server, _session, game: _app.Resolve<BRITEVEX.Games.API.Games.IGamesProvider>().GamesRepository.GetById(502), id: 502, lastSpin: lastSpin);
+            Machine15.Load(_app, _server, _session, game: _app.Resolve<BRITEVEX.Games.API.Games.IGamesProvider>().GamesRepository.GetById(502), id: 502, lastSpin: lastSpin, startGame: startGame);
         }
 
-        /// <summary>Spins the loaded machine once: the reels stop and the answer's win of 250 on a bet of 100 is credited.</summary>
-        private void SpinOnce()
+        /// <summary>Spins the loaded machine once (its answer's feature triggers given): the reels stop and the answer's win of 250 on a bet of 100 is credited.</summary>
+        private void SpinOnce(string features = "")
         {
             var balance = _app.Host.Run(() => _session.Resolve<BRITEVEX.Contracts.Balance.IBalanceProvider>().Balance.RealBalance);
             _server.Enqueue("slots/spin", 200, "{\"spinResult\":{\"viewReels\":[[5,1,5],[6,1,6],[7,1,7],[8,1,8],[9,1,9]],\"totalBet\":100,\"winAmount\":250," +
-                "\"linesCount\":20,\"winLines\":[{\"lineId\":0,\"winAmount\":250,\"icons\":[1,1,1,1,1]}],\"features\":[],\"featureStates\":[]},\"features\":{\"jackpot\":{}}," +
+                "\"linesCount\":20,\"winLines\":[{\"lineId\":0,\"winAmount\":250,\"icons\":[1,1,1,1,1]}],\"features\":[" + features + "],\"featureStates\":[]},\"features\":{\"jackpot\":{}}," +
                 "\"GameResponseDto\":{\"BetInfoDto\":{\"TotalBet\":100}},\"userStatus\":{\"balanceInCoins\":" + (balance + 150) + "}}");
             var bus = _app.Resolve<IEventBusService>();
             var stopped = 0;
@@ -227,18 +286,23 @@ namespace Game.Tests
                 "\npowerUpContainer\npowerUp_visibility\naverage/txt_average_bet:Monosyne.Scene.V3.MultilineBitmapTextNode" +
                 "\nmissionPanel/missionBG2\nmissionPanel/missionTXT/mission3:Monosyne.Scene.V3.MultilineBitmapTextNode" +
                 "\nmissionPanel/missionTXT/mission3s:Monosyne.Scene.V3.MultilineBitmapTextNode" +
-                string.Concat(Enumerable.Range(0, 29).Select(i => $"\nmap/progress_cell_{i}")));
+                string.Concat(Enumerable.Range(0, 29).Select(i => $"\nmap/progress_cell_{i}")) + "\nmap/progress_sound/sound:Monosyne.Scene.V3.SoundPlayerNode" +
+                // The coin-grab mini board the respins' end shows.
+                "\naverageBet\nminor\nmajor\ngrand\nminiBoard/miniBackground" + string.Concat(Enumerable.Range(1, 15).Select(i => $"\nminiBoard/chip_{i}")));
             foreach (var scene in new[] { "icons/icons", "sounds/sounds", "sounds/background/scene", "popups/LockProgressBar/scene:WidgetNode", "popups/tooltip/scene",
-                         "panels/jackpotpanel/scene",
+                         "panels/jackpotpanel/scene", "popups/lastIconInRowAnticipation/scene",
                          "popups/progressBar/scene:Monosyne.Scene.V3.ControlNode\nbar/progress_bar:ProgressBarNode\nbar/txt_collect:Monosyne.Scene.V3.BitmapTextNode\nitems\nsplash_after_fly\nstartAnim\ncollect" })
             {
                 var file = Path.Combine(_root, "game502/slot", scene.Split(':')[0] + ".object");
                 Directory.CreateDirectory(Path.GetDirectoryName(file));
                 File.WriteAllText(file, scene.Contains(':') ? scene.Substring(scene.IndexOf(':')) : "");
             }
-            // Its coin-grab info board (its back-to-game button).
+            // Its coins show their value on a text of theirs (the respins write them).
+            File.WriteAllText(Path.Combine(_root, "game502/slot/icons/icons.object"), string.Join("\n", SweetToothCoins.Select(i => $"icon_{i}/value:Monosyne.Scene.V3.BitmapTextNode")));
+            // Its coin-grab info board (its back-to-game button, jackpot frames, average bet's text and chips).
             Directory.CreateDirectory(Path.Combine(_root, "game502/slot/popups/InfoBoard"));
-            File.WriteAllText(Path.Combine(_root, "game502/slot/popups/InfoBoard/scene.object"), "board/btn_backToGame:ButtonNode");
+            File.WriteAllText(Path.Combine(_root, "game502/slot/popups/InfoBoard/scene.object"), "board/btn_backToGame:ButtonNode\nboard/minor\nboard/major0" +
+                "\nboard/major1\nboard/grand\nboard/txt_avgBet:Monosyne.Scene.V3.BitmapTextNode" + string.Concat(Enumerable.Range(1, 15).Select(i => $"\nboard/reelsChips/Chip_{i}")));
         }
 
         public void Dispose()
