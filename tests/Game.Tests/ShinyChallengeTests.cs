@@ -15,6 +15,7 @@ using BRITEVEX.EventBusExtensions.Commands;
 using Monosyne.Scene.V3;
 using Server;
 using SF.Common.UI;
+using SF.Common.UI.Controls.V3;
 using SF.Common.View.Communication;
 using Xunit;
 
@@ -107,6 +108,37 @@ namespace Game.Tests
             Assert.Equal(("250,000", "4"), _app.Host.Run(() => (win._numWin.TextRenderer.Text, win._cardAmount.TextRenderer.Text)));
             var milestonesAsked = _server.RequestsTo("milestones/SHINY_CHALLENGE").Single();
             Assert.Contains("groupId=30", milestonesAsked.Query + milestonesAsked.Body);
+            _app.Host.Run(() => win._btnGetCards.Tap());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ShinyChallengeMilestoneWinView>(viewContext.View)) == null, 30000);
+            _app.Host.Run(() => session.Dispose());
+        }
+
+        [Fact]
+        public async Task A_milestones_prize_that_is_not_coins_is_shown_with_its_picture_from_the_milestones_assets()
+        {
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:milestone_service_path", _server.BaseUrl + "milestones/");
+            _server.Store("shiny/challenge/30", "{\"requiredAmount\":10,\"collectedCardIds\":[11,12,13]," +
+                "\"challengeRewardInfos\":[{\"name\":\"Coins\",\"value\":5000000}],\"overflowRewardInfos\":[{\"name\":\"coins\",\"value\":1000}]}");
+            // The milestone at 4 gives coins and a card pack (SKU 43): the pack's picture is its asset pack's "win_reward".
+            _server.Store("milestones/SHINY_CHALLENGE", "{\"currentPoints\":5,\"maxPoints\":20,\"assetId\":1,\"milestones\":[" +
+                "{\"points\":20,\"assetId\":3,\"rewards\":[{\"skuId\":0,\"skuData\":{\"amount\":1000000}}]}," +
+                "{\"points\":4,\"assetId\":2,\"rewards\":[{\"skuId\":0,\"skuData\":{\"amount\":250000}}," +
+                "{\"skuId\":43,\"skuData\":{\"packageId\":7,\"amount\":1}}]}],\"overflowRewards\":[]}");
+            var prizeUrl = _server.BaseUrl.TrimEnd('/') + "/cdn/pack-prize.png";
+            _server.Store("assets", "[{\"id\":\"2\",\"data\":[{\"name\":\"header_reward\",\"type\":2,\"data\":\"" +
+                _server.BaseUrl.TrimEnd('/') + "/cdn/pack-header.png\"},{\"name\":\"win_reward\",\"type\":2,\"data\":\"" + prizeUrl + "\"}]}]");
+            var session = await FeatureLogin.LogIn(_app, _server, GameFeatureString.ShinyChallenge);
+            var viewContext = _app.Resolve<IObservableViewContext>().ViewContext;
+
+            _app.Host.Run(() => session.Resolve<GenericCommandProxy>().Execute("BRITEVEX.ShinyChallenge", "ShinyChallenge",
+                new ShinyChallengeContext(viewContext, 29, 30, 2, ShinyChallengeNavigationState.ShinyAlbum, false)));
+
+            ShinyChallengeMilestoneWinView win = null;
+            FeatureLogin.WaitUntil(() => (win = _app.Host.Run(() => FeatureLogin.Find<ShinyChallengeMilestoneWinView>(viewContext.View))) != null, 30000);
+            Assert.Equal("250,000", _app.Host.Run(() => win._numWin.TextRenderer.Text));
+            Assert.Equal("show", _app.Host.Run(() => win._extraRewardStatusCon.StateMachine.ActiveState.Id));
+            Assert.Equal(prizeUrl, _app.Host.Run(() => win._wilds.Children.OfType<WebImageNode>().Single().Url));
+            Assert.Contains(_server.RequestsTo("assets"), request => request.Query.Contains("assetIds=2"));
             _app.Host.Run(() => win._btnGetCards.Tap());
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ShinyChallengeMilestoneWinView>(viewContext.View)) == null, 30000);
             _app.Host.Run(() => session.Dispose());
