@@ -102,6 +102,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void The_close_button_leaves_the_machine_with_no_spin_and_no_winning_screen_when_nothing_was_won()
+        {
+            _server.Store("ace/trophy/state", State(2));
+            var root = (ViewContext)_session.Resolve<IModulesOrchestrator>().RootViewContext;
+            var view = Open(root);
+
+            _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(view, "closeBtn").Tap());
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<TrophyMachineGameView>(root.View)) == null);
+            Assert.Null(_app.Host.Run(() => FeatureLogin.Find<TrophyMachineWinningScreenView>(root.View)));
+            Assert.Empty(_server.RequestsTo("ace/trophy/spin"));
+        }
+
+        [Fact]
         public void The_last_spin_stops_the_reels_on_the_servers_result_shows_its_win_line_and_the_winning_screen()
         {
             _server.Store("ace/trophy/state", State(1));
