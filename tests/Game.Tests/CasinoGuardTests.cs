@@ -316,6 +316,26 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => Chains() != "lock");
         }
 
+        /// <summary>The machine's widget tapped shows the running challenge's info popup: the coins to guard and the booster at the
+        /// price of the store's generic page; its close button closes it.</summary>
+        [Fact]
+        public void The_machines_widget_tapped_shows_the_challenge_s_info_popup_with_its_stash_and_booster()
+        {
+            _server.Store("payment_pages/GenericStore", "{\"pageId\":8,\"cardHolders\":[{\"positionId\":1,\"cards\":[{\"options\":[{\"optionId\":1," +
+                "\"pageAttributeId\":56,\"cost\":30,\"currencyId\":2,\"mainBenefits\":[{\"skuId\":200050,\"data\":{\"spinCount\":10}}]}]}]}]}");
+            EnterTheLobby(Status);
+            var widget = Assert.IsType<CasinoGuardWidgetView>(RegisterTheMachinesWidget());
+
+            _app.Host.Run(() => widget._btnGuardWidget.Tap());
+
+            FeatureLogin.WaitUntil(() => Find<CasinoGuardChallengeInfoPopup>() != null, 30000);
+            var popup = Find<CasinoGuardChallengeInfoPopup>();
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => popup._txtPowerUp.TextRenderer.Text) == "30", 30000);
+            Assert.Equal("*5,000", _app.Host.Run(() => popup._txtCoinsPrize.TextRenderer.Text));
+            _app.Host.Run(() => popup._btnClose.Tap());
+            FeatureLogin.WaitUntil(() => Find<CasinoGuardChallengeInfoPopup>() == null, 30000);
+        }
+
         private sealed class Registrator(System.Collections.Concurrent.ConcurrentQueue<object> registered) : IWidgetRegistrator
         {
             public void RegisterWidget<TModel, TView>(TView view, TModel model) where TModel : WidgetModelBase where TView : WidgetViewBase<TModel> =>
