@@ -96,7 +96,8 @@ namespace Game.Tests
                     "\"namePlateImage\":\"" + cdn + "hero.png\"}]}") + "," +
                 Pack("choice-left", "choice", "Go left", 1) + "," + Pack("choice-right", "choice", "Go right", 1) + "," +
                 Pack("panel-2", "panel", "{\"lines\":[]}") + "," +
-                Pack("title-scene", "cutScene", "{\"lines\":[],\"question\":{\"type\":\"title\",\"text\":\"The Heist\"}}") + "]");
+                Pack("title-scene", "cutScene", "{\"lines\":[],\"question\":{\"type\":\"title\",\"text\":\"The Heist\"}}") + "," +
+                Pack("continued-scene", "cutScene", "{\"lines\":[],\"question\":{\"type\":\"toBeContinued\"}}") + "]");
             _server.Store("stories/story", (status ?? Status("step-1", "scene-1", "left", "right")).ToString());
             var config = _app.Resolve<DynamicConfigStore>();
             config.Set("stage_data:stories_service_path", _server.BaseUrl + "stories/");
@@ -189,6 +190,21 @@ namespace Game.Tests
             var choice = _server.RequestsTo("stories/story/choice").Single().Body;
             Assert.Contains("title-1", choice);
             Assert.Contains("go", choice);
+        }
+
+        [Fact]
+        public async Task AToBeContinuedStepsBackToGameButtonSendsItsOnlyChoice()
+        {
+            await EnterAStoryMachine(Status("continued-1", "continued-scene", "wait"));
+            _server.Store("stories/story/choice", Status("step-2", "panel-2", "go").ToString());
+
+            FeatureLogin.WaitUntil(() => Find<StoryToBeContinued>() != null);
+            _app.Host.Run(() => Find<StoryToBeContinued>()._btn_backToGame.Tap());
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("stories/story/choice").Count == 1);
+            var choice = _server.RequestsTo("stories/story/choice").Single().Body;
+            Assert.Contains("continued-1", choice);
+            Assert.Contains("wait", choice);
         }
 
         [Fact]
