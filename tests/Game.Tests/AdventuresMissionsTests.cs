@@ -194,6 +194,33 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => lobbyShown);
         }
 
+        [Fact]
+        public void ThePayStationTappedOnTheMapIsProceededAndShowsItsPrizePopup()
+        {
+            StoreChapterArt();
+            // The current step is the pay station before the chest, its prize coins.
+            _server.Store("adventures/missions/5", Map.Replace("\"currentStep\":{\"id\":11,", "\"currentStep\":{\"id\":12,")
+                .Replace("[{\"skuId\":\"SicBo\",\"data\":{\"gameOwner\":\"q\",\"chipsAmount\":3}}]", "[{\"skuId\":\"Coins\",\"data\":{\"coinsAmount\":3000,\"coinsLabel\":\"3K\"}}]"));
+            _server.Store("adventures/missions/5/proceed", "{\"rewardResults\":[{\"skuId\":\"Coins\",\"result\":\"3000\"}]}");
+            CancellationTokenSource close = null;
+            var lobbyShown = false;
+            OpenMap(component =>
+            {
+                component.OnClose += source => close = source;
+                component.OnShowUi += () => lobbyShown = true;
+            });
+
+            BRITEVEX.Adventures.View.Map.AdventuresMapPayStation station = null;
+            FeatureLogin.WaitUntil(() => (station = _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Adventures.View.Map.AdventuresMapPayStation>(Root))) != null);
+            _app.Host.Run(() => station._paystationBtn.Tap());
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<AdventuresPaystationPopup>(Root)) != null, 30000);
+            Assert.Single(_server.RequestsTo("adventures/missions/5/proceed"));
+
+            _app.Host.Run(() => close.Cancel());
+            FeatureLogin.WaitUntil(() => lobbyShown);
+        }
+
         /// <summary>
         /// Three missions of one quest, one for each difficulty (easy, medium, hard), none started: the map opened asks for the
         /// difficulty first. A difficulty's first tap shows it chosen, a second tap takes it: the map of its mission is read.
