@@ -255,6 +255,23 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => StampsIn(card, "lastStamp") == 1);
         }
 
+        /// <summary>A card whose time runs out while the payment page shows it is read again from the server, and the page then
+        /// shows the card the server gives.</summary>
+        [Fact]
+        public void A_card_whose_time_runs_out_on_the_payment_page_is_read_again_and_the_new_card_shown()
+        {
+            SignIn(new GameFeature[0]);
+            _server.Store("stamp", Card(6, 5, "REGULAR", "REGULAR", "REGULAR", "REGULAR", "REGULAR").Replace("\"expireIn\":3600000", "\"expireIn\":3000"));
+
+            var (page, _) = OpenPaymentPage();
+            var read = _server.RequestsTo("stamp").Count;
+            _server.Store("stamp", Card(4, 1, "REGULAR").Replace("\"rewardAmount\":50000", "\"rewardAmount\":70000"));
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("stamp").Count > read, 30000);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => page.StampItContainer.Children.OfType<PaymentPageFaceliftStampCardView>()
+                .Any(card => card._txt_amount.TextRenderer.Text == "70,000")), 30000);
+        }
+
         /// <summary>A card with no stamp yet, while the tutorials service still has the free stamps tutorial: once the page has come
         /// in, the tutorial's step is proceeded (the server grants three stamps) and, once its popup has been shown, the card shows the three.</summary>
         [Fact]

@@ -156,9 +156,9 @@ namespace BRITEVEX.StampCards.View.Presenter
             _uiTimer = _uiTimerFactory(1000
                         , View.Content.FramePulse).WithView(this).WithModel(cardModel);
 
-            // Subscribing adds whichever handlers OnTimerExpired holds at this moment. Handlers
-            // added to this event after setup are not attached to the timer.
-            _uiTimer.OnZeroReached += OnTimerExpired;
+            // The timer raises OnTimerExpired as it is when the time is up, so handlers added after
+            // setup (the controller's, once the presenter is made) are called too.
+            _uiTimer.OnZeroReached += RaiseTimerExpired;
             _uiTimer.Start();
         }
         
@@ -221,9 +221,11 @@ namespace BRITEVEX.StampCards.View.Presenter
         {
             if (_uiTimer != null)
             {
-                _uiTimer.OnZeroReached -= OnTimerExpired;
+                _uiTimer.OnZeroReached -= RaiseTimerExpired;
             }
         }
+
+        private void RaiseTimerExpired() => OnTimerExpired?.Invoke();
 
         public void HighlightLastStamp() => _stampCardsFiller.HighlightLastStamp();
 
