@@ -165,6 +165,32 @@ namespace Game.Tests
             Assert.Equal(2, _server.RequestsTo("machines/462").Count);
         }
 
+        /// <summary>When the player's clan cannot be read (clan phase 2; the clans service gives no answer), the map's clan
+        /// indicator tells that the clans are not responding.</summary>
+        [Fact]
+        public async Task TheMapTellsTheClansAreNotRespondingWhenThePlayersClanCannotBeRead()
+        {
+            _server.Store("machines/462", Map(3));
+            _server.Store("machines/462/select", Map(4));
+            _server.Store("state/values", "{}");
+            _session = await FeatureLogin.LogIn(_app, _server, BRITEVEX.Contracts.Session.LoginMode.Standalone,
+                new[] { BRITEVEX.Segmentation.API.GameFeature.Clans, BRITEVEX.Segmentation.API.GameFeature.Ways, BRITEVEX.Segmentation.API.GameFeature.CLANS_PHASE_2 });
+            var bus = _session.Resolve<IEventBusService>();
+            _app.Host.Run(() =>
+            {
+                bus.Publish("BRITEVEX.Arena:TopPanel", "TopPanelViewContextUpdated", _app.Resolve<IObservableViewContext>().ViewContext);
+                bus.Publish("BRITEVEX.ProgressMap", "OpenProgressMap", new OpenProgressMapParams(462, false));
+            });
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Popup()?._txt.IsInState("txt_0") == true));
+            Assert.True(_app.Host.Run(() => Popup()._clan_indicator.IsInState("show")));
+            Assert.NotEmpty(_server.RequestsTo("clan"));
+
+            // The player leaves the map (its path step taken) before the session ends.
+            _app.Host.Run(() => Popup()._btn_backToGame.Tap());
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("machines/462/select").Any() && Popup() == null);
+        }
+
         public void Dispose()
         {
             if (_session != null)
