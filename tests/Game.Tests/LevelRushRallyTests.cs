@@ -236,6 +236,29 @@ namespace Game.Tests
             public void Register(ITopPanelIndicationSelector selector) => _register(selector);
         }
 
+        /// <summary>With Pachinko's new probabilities, each milestone card of the arena's intro shows the coins its Ballinko
+        /// reward may win, as Pachinko's preview of the reward's board tells them.</summary>
+        [Fact]
+        public void TheIntrosMilestoneCardsShowTheCoinsTheirBallinkoRewardMayWin()
+        {
+            _server.Store("level_rush/v2/challenge", Challenge(0, 3600));
+            _server.Store("pachinko/preview", "{\"boardId\":\"b-2\",\"balls\":[],\"buckets\":[],\"pins\":[]," +
+                "\"possibleRewards\":[{\"skuId\":0,\"data\":{\"amount\":25000}},{\"skuId\":0,\"data\":{\"amount\":5000}}]}");
+            _app.Resolve<DynamicConfig.DynamicConfigStore>().Set("stage_data:pachinko_service_path", _server.BaseUrl + "pachinko/");
+            _session = FeatureLogin.LogIn(_app, _server, BRITEVEX.Contracts.Session.LoginMode.Standalone,
+                new[] { GameFeature.PachinkoHeroGame, GameFeature.Pachinko, GameFeature.PachinkoEnabled, GameFeature.PachinkoNewProbabilitiesMultliplier },
+                GameFeatureString.LevelRushRally).GetAwaiter().GetResult();
+            var root = (ViewContext)_session.Resolve<IModulesOrchestrator>().RootViewContext;
+
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().PublishRequest<OpenLevelRushRallyArenaResponse>(
+                "BRITEVEX.LevelRushRally", "OpenLevelRushRallyArena", new OpenLevelRushRallyArenaRequest { ViewContextId = root.Id }));
+
+            FeatureLogin.WaitUntil(() => Find<LevelRushRallyArenaIntroView>(root.View) != null, 30000);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() =>
+                FeatureLogin.Find<LevelRushRallyArenaMilestoneViewContent>(root.View)?._rewardsPrizeTxt.TextLineRenderer.Text) == "30,000");
+            Assert.Contains("\"balls\":5", _server.RequestsTo("pachinko/preview").First().Body);
+        }
+
         public void Dispose()
         {
             if (_session != null)
