@@ -97,7 +97,8 @@ namespace Game.Tests
                 Pack("choice-left", "choice", "Go left", 1) + "," + Pack("choice-right", "choice", "Go right", 1) + "," +
                 Pack("panel-2", "panel", "{\"lines\":[]}") + "," +
                 Pack("title-scene", "cutScene", "{\"lines\":[],\"question\":{\"type\":\"title\",\"text\":\"The Heist\"}}") + "," +
-                Pack("continued-scene", "cutScene", "{\"lines\":[],\"question\":{\"type\":\"toBeContinued\"}}") + "]");
+                Pack("continued-scene", "cutScene", "{\"lines\":[],\"question\":{\"type\":\"toBeContinued\"}}") + "," +
+                Pack("content-scene", "cutScene", "{\"lines\":[],\"question\":{\"type\":\"newContentAvailable\"}}") + "]");
             _server.Store("stories/story", (status ?? Status("step-1", "scene-1", "left", "right")).ToString());
             var config = _app.Resolve<DynamicConfigStore>();
             config.Set("stage_data:stories_service_path", _server.BaseUrl + "stories/");
@@ -205,6 +206,30 @@ namespace Game.Tests
             var choice = _server.RequestsTo("stories/story/choice").Single().Body;
             Assert.Contains("continued-1", choice);
             Assert.Contains("wait", choice);
+        }
+
+        [Fact]
+        public async Task ANewContentQuestionsUnlockNowIsSentOnlyOnceConfirmed()
+        {
+            var status = Status("content-1", "content-scene", "keep", "unlock");
+            status["step"]["choices"][0]["uiData"]["type"] = "keep_playing";
+            status["step"]["choices"][0]["uiData"]["averageBet"] = 1000;
+            status["step"]["choices"][1]["uiData"]["type"] = "unlock_now";
+            status["step"]["choices"][1]["uiData"]["averageBet"] = 5000;
+            await EnterAStoryMachine(status);
+            _server.Store("stories/story/choice", Status("step-2", "panel-2", "go").ToString());
+
+            FeatureLogin.WaitUntil(() => Find<StoryNewContentAvailable>() != null);
+            var question = Find<StoryNewContentAvailable>();
+            _app.Host.Run(() => question._btn_unlockNow.Tap());
+            Assert.Empty(_server.RequestsTo("stories/story/choice"));
+            _app.Host.Run(() => question._btn_yes.Tap());
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("stories/story/choice").Count == 1);
+            var choice = _server.RequestsTo("stories/story/choice").Single().Body;
+            Assert.Contains("content-1", choice);
+            Assert.Contains("unlock", choice);
+            Assert.DoesNotContain("keep", choice);
         }
 
         [Fact]

@@ -116,6 +116,9 @@ namespace BRITEVEX.Presenters.Presenter
             where TPresenter : class
             where TView : class, IPresenterView
         {
+            // A typed array given alone (a model's choices) is one argument: C# hands it over as the params array itself.
+            if (parameters != null && parameters.GetType() != typeof(object[]))
+                parameters = new object[] { parameters };
             // Each argument goes to the constructor's parameter of its type (the first given of a type wins).
             var byType = parameters.Where(value => value != null).Select(value => (Parameter)new ResolvedParameter(
                 (p, c) => p.ParameterType.IsInstanceOfType(value),
