@@ -336,6 +336,30 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => Find<CasinoGuardChallengeInfoPopup>() == null, 30000);
         }
 
+        /// <summary>The widget the machine's widgets panel releases (as the panel tells when it goes) is let go: the panel's next
+        /// ask gets a new widget.</summary>
+        [Fact]
+        public void A_released_widget_is_let_go_and_the_panel_s_next_ask_gets_a_new_one()
+        {
+            EnterTheLobby(Status);
+            var first = RegisterTheMachinesWidget();
+            var bus = _session.Resolve<IEventBusService>();
+
+            _app.Host.Run(() => bus.PublishSimple("Widgets", "WidgetContentReleased"));
+
+            var registered = new System.Collections.Concurrent.ConcurrentQueue<object>();
+            var registrator = new Registrator(registered);
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => bus.Publish("Widgets", "GetWidgetContent", new GetWidgetRequest(
+                    _app.Resolve<IObservableViewContext>().ViewContext, registrator, new[] { WidgetType.CasinoGuard }, WidgetFlow.MAIN, 503)));
+                System.Threading.Thread.Sleep(300);
+                return !registered.IsEmpty;
+            }, 30000);
+            Assert.IsType<CasinoGuardWidgetView>(registered.Single());
+            Assert.NotSame(first, registered.Single());
+        }
+
         private sealed class Registrator(System.Collections.Concurrent.ConcurrentQueue<object> registered) : IWidgetRegistrator
         {
             public void RegisterWidget<TModel, TView>(TView view, TModel model) where TModel : WidgetModelBase where TView : WidgetViewBase<TModel> =>
