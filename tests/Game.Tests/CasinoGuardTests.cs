@@ -316,6 +316,50 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => Chains() != "lock");
         }
 
+        /// <summary>The machine's widget tapped shows the running challenge's info popup: the coins to guard and the booster at the
+        /// price of the store's generic page; its close button closes it.</summary>
+        [Fact]
+        public void The_machines_widget_tapped_shows_the_challenge_s_info_popup_with_its_stash_and_booster()
+        {
+            _server.Store("payment_pages/GenericStore", "{\"pageId\":8,\"cardHolders\":[{\"positionId\":1,\"cards\":[{\"options\":[{\"optionId\":1," +
+                "\"pageAttributeId\":56,\"cost\":30,\"currencyId\":2,\"mainBenefits\":[{\"skuId\":200050,\"data\":{\"spinCount\":10}}]}]}]}]}");
+            EnterTheLobby(Status);
+            var widget = Assert.IsType<CasinoGuardWidgetView>(RegisterTheMachinesWidget());
+
+            _app.Host.Run(() => widget._btnGuardWidget.Tap());
+
+            FeatureLogin.WaitUntil(() => Find<CasinoGuardChallengeInfoPopup>() != null, 30000);
+            var popup = Find<CasinoGuardChallengeInfoPopup>();
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => popup._txtPowerUp.TextRenderer.Text) == "30", 30000);
+            Assert.Equal("*5,000", _app.Host.Run(() => popup._txtCoinsPrize.TextRenderer.Text));
+            _app.Host.Run(() => popup._btnClose.Tap());
+            FeatureLogin.WaitUntil(() => Find<CasinoGuardChallengeInfoPopup>() == null, 30000);
+        }
+
+        /// <summary>The widget the machine's widgets panel releases (as the panel tells when it goes) is let go: the panel's next
+        /// ask gets a new widget.</summary>
+        [Fact]
+        public void A_released_widget_is_let_go_and_the_panel_s_next_ask_gets_a_new_one()
+        {
+            EnterTheLobby(Status);
+            var first = RegisterTheMachinesWidget();
+            var bus = _session.Resolve<IEventBusService>();
+
+            _app.Host.Run(() => bus.PublishSimple("Widgets", "WidgetContentReleased"));
+
+            var registered = new System.Collections.Concurrent.ConcurrentQueue<object>();
+            var registrator = new Registrator(registered);
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => bus.Publish("Widgets", "GetWidgetContent", new GetWidgetRequest(
+                    _app.Resolve<IObservableViewContext>().ViewContext, registrator, new[] { WidgetType.CasinoGuard }, WidgetFlow.MAIN, 503)));
+                System.Threading.Thread.Sleep(300);
+                return !registered.IsEmpty;
+            }, 30000);
+            Assert.IsType<CasinoGuardWidgetView>(registered.Single());
+            Assert.NotSame(first, registered.Single());
+        }
+
         private sealed class Registrator(System.Collections.Concurrent.ConcurrentQueue<object> registered) : IWidgetRegistrator
         {
             public void RegisterWidget<TModel, TView>(TView view, TModel model) where TModel : WidgetModelBase where TView : WidgetViewBase<TModel> =>
