@@ -419,10 +419,11 @@ namespace Game.Tests
         }
 
         /// <summary>Cash slot 502's nodes its components walk to: its lock's and features' holder, free-spins messenger and counters'
-        /// panel, mission panel and text, coin-grab mini board (its background, chips and jackpot frames), power-up and average bet text and panel.</summary>
+        /// panel, mission panel and text, coin-grab mini board (its background, chips and jackpot frames), power-up, average bet text and panel, and the map's cells.</summary>
         private static readonly string SweetToothNodes = "\nholder_feature\nmessenger/free_spin\nexplosion/free_spin\nexplosion/free_spin_anim\nmissionPanel/missionTXT\nminiBoard" +
             "\npowerUpContainer\npowerUp_visibility\naverage/txt_average_bet:Monosyne.Scene.V3.MultilineBitmapTextNode\naverageBet" +
-            "\nminor\nmajor\ngrand\nminiBoard/miniBackground" + string.Concat(Enumerable.Range(1, 15).Select(i => $"\nminiBoard/chip_{i}"));
+            "\nminor\nmajor\ngrand\nminiBoard/miniBackground" + string.Concat(Enumerable.Range(1, 15).Select(i => $"\nminiBoard/chip_{i}")) +
+            string.Concat(Enumerable.Range(0, 29).Select(i => $"\nmap/progress_cell_{i}")) + "\nmap/progress_sound/sound:Monosyne.Scene.V3.SoundPlayerNode";
 
         /// <summary>A feature-manager machine's content (as FeatureManagerMachinesAreLoadedFromTheLobbyAndSpun loads them).</summary>
         private void WriteFeatureManagerMachineContent(int id)
