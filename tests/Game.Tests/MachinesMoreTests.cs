@@ -297,8 +297,10 @@ namespace Game.Tests
         [Fact]
         public void Machine480IsLoadedFromTheLobby()
         {
-            // Each of its twelve engines draws its icons in its own render object. (A spin stops on the feature builder's
-            // infos, which lack its win lines: README.)
+            // Each of its twelve engines draws its icons in its own render object; its feature builder keeps both set-ups (its
+            // feature sets and the events that rebuild them), initializes its sets with the cash slots' context (the game's id)
+            // and analyses the start answer with them. (A spin stops where the multi-engine state machine, a first cut, gives
+            // no engine its part of the answer: README.)
             WriteFeatureManagerMachineContent(480);
             Machine15.Load(_app, _server, _session, id: 480);
         }

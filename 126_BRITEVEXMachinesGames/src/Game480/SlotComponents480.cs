@@ -294,8 +294,9 @@ namespace BRITEVEX.Machines.Games.Game480
 				new JackpotIndicationFeatureSet( 1800 , CashSquadConstants.JackpotIds ) ) );
 
 			// The features are analyzed again when either of these named events fires. The strings
-			// must match the ids the events are raised with exactly.
-			Configure<CashSlotFeatureBuilderComponent>( c => c.WithAnalyzeOnEvents( "RebuildAllFeatures" , "BonusGameAwardedWithRepinsEventId" ) );
+			// must match the ids the events are raised with exactly. (Merged: a second Configure would
+			// drop the feature sets above.)
+			ConfigureMerge<CashSlotFeatureBuilderComponent>( c => c.WithAnalyzeOnEvents( "RebuildAllFeatures" , "BonusGameAwardedWithRepinsEventId" ) );
 
 			Configure<CashSquadLineModelComponent>( c => c.NoLinesEnginesIndexes = CashSquadConstants.NoLinesEnginesIndexes );
 

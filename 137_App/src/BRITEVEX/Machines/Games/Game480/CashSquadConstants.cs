@@ -4,8 +4,9 @@
 // 3 Apollo; zone z's regular field is engine z, its free-spins field engine 4 + z, its coin-grab field engine 8 + z; a respin
 // mode is its coin-grab engine, and a free-spins mode here its free-spins engine); a field's icon ids lie in its own block of
 // 100; engine 6 (Pharaon's free spins) has its own slot params. No caller shows the machine's icon ids, jackpots, lines,
-// sounds, comparers or scenes: each icon id is -1 (no icon), each list, map and name list is empty, each field has no lines
-// (as the multi-engine reel config gives a field none).
+// sounds, comparers or scenes: each icon id is -1 (no icon), each list, map and name list is empty (but the personal jackpot
+// keys, which hold the machine's own entry its coin-grab builder looks up), each field has no lines (as the multi-engine reel
+// config gives a field none).
 using System.Collections.Generic;
 using System.Linq;
 using BRITEVEX.Machines.Games.Game480.Slot.Icons;
@@ -116,7 +117,9 @@ namespace BRITEVEX.Machines.Games.Game480
         public static readonly string[] GrandJackpotNamesByGameZone = new string[0];
         public static readonly int[] MajorJackpotIconIndexes = new int[0];
         public static readonly Dictionary<int, int> IconIndexFastCashJackpots = new Dictionary<int, int>();
-        public static readonly Dictionary<int, PersonalJackpotKeysDto> PersonalJackpotKeysByMachineId = new Dictionary<int, PersonalJackpotKeysDto>();
+        /// <summary>The coin-grab data builder reads the machine's keys when initialized (the prefix is ours).</summary>
+        public static readonly Dictionary<int, PersonalJackpotKeysDto> PersonalJackpotKeysByMachineId =
+            new Dictionary<int, PersonalJackpotKeysDto> { { 480, new PersonalJackpotKeysDto { JackpotIdPrefix = "CashSquad_" } } };
 
         public const int DelayForUpdateWinAmountOnAutoSpin = 0;
 

@@ -1,12 +1,14 @@
 // Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.Features.CashSlotFeatureBuilderComponent
 // is used here but not held by this program: the cash slots' feature builder (the multi-engine feature builder, which the cash
-// slots register in its place and configure with their feature sets and the events that rebuild them).
+// slots register in its place and configure with their feature sets and the events that rebuild them), whose features are
+// initialized with the cash slots' context: the multi-engine one with the game's id.
 using BRITEVEX.Machines.Networking.Interfaces;
 using BRITEVEX.Machines.Slots.Components.MultiEngine;
 using BRITEVEX.Machines.Slots.Components.Promotions;
 using BRITEVEX.Machines.SlotEngine.Builders;
 using BRITEVEX.Machines.Slots.Games.Common.AnimationPlayer;
 using BRITEVEX.Machines.Slots.Games.Common.Features;
+using BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent;
 using BRITEVEX.Machines.Slots.Games.Common.ViewContextDrivenFramePulse;
 using EventBus;
 
@@ -38,6 +40,17 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.Features
                 multiEngineIconRenderObjectComponent, promotionsRepositoryComponent, totalBetComponent, jackpotComponent, eventBusSubscriber,
                 eventBusPublisher, framePulseProvider, mainBuilder)
         {
+        }
+
+        protected override IFeatureInitializeContext CreateFeatureInitializeContext()
+        {
+            return new CashSlotFeatureInitializeContext(GameId, MultiEngineResponseHolderComponent, MultiEngineReelEngineComponent.ReelEngines, MultiEngineReelConfigComponent.GameConfigs,
+                MultiEngineIconModelComponent.IconModels, MultiEngineLineModelComponent.LineModels, MultiEngineReelConfigComponent.SlotsParams,
+                MultiEngineLineRendererComponent.LineRenderObjects, MultiEngineIconRenderObjectComponent.IconRenderObjects, Game, MachinesUIFactory, SceneFactory,
+                GameEnvironment.SlotState, GameEnvironment.RootScene, GameEnvironment.Sounds, Scenes.FeatureTopMost, Scenes.BottomPanelScene,
+                GameEnvironment.SlotEventDispatcher, StartGameResponse, GameEnvironment.FreeSpinSoundModel, GameEnvironment.RegularSpinSoundModel, BetManager,
+                StartGameConfig, AnimationPlayerComponent.AnimationPlayer, this, GameEnvironment.TickableObject, PromotionsRepositoryComponent, TotalBetComponent,
+                JackpotComponent, OfflineModeOptions, EventBusPublisher, FramePulseProvider);
         }
     }
 }

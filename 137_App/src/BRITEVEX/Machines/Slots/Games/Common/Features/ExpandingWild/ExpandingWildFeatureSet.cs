@@ -1,9 +1,10 @@
-// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.Features.ExpandingWild.ExpandingWildFeatureSet is used here but not held by this program.
+// Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.Features.ExpandingWild.ExpandingWildFeatureSet is used here but not held by this program. Its id is the one its callers find it by (the builder finds its sets by id).
 
 namespace BRITEVEX.Machines.Slots.Games.Common.Features.ExpandingWild
 {
     public partial class ExpandingWildFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBase
     {
+        public override string Id => global::BRITEVEX.Machines.Slots.Games.Common.CommonConstants.ExpandingWildFeatureId;
         public ExpandingWildFeatureSet() { }
         public virtual bool Combinations { get; set; }
         protected override global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureActionSourceBase CreateFeatureActionSource() => default;
