@@ -5,6 +5,8 @@ using System.Threading.Tasks;
 using Autofac;
 using BRITEVEX.CommonViews.Popups;
 using BRITEVEX.Orchestrator.Registration;
+using BRITEVEX.Segmentation.API;
+using BRITEVEX.TextResources;
 using BRITEVEX.TrophyMachine.API.Context;
 using BRITEVEX.TrophyMachine.Game.View;
 using BRITEVEX.TrophyMachine.InfoScreen.View;
@@ -34,7 +36,7 @@ namespace Game.Tests
         private readonly string _root = Path.Combine(Path.GetTempPath(), "trophy-machine-tests-" + Guid.NewGuid().ToString("N"));
         private readonly GameServerStandIn _server = GameServerStandIn.Start();
         private readonly TestApp _app;
-        private readonly ILifetimeScope _session;
+        private ILifetimeScope _session;
 
         public TrophyMachineTests()
         {
@@ -112,6 +114,27 @@ namespace Game.Tests
 
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<TrophyMachineGameView>(root.View)) == null);
             Assert.Null(_app.Host.Run(() => FeatureLogin.Find<TrophyMachineWinningScreenView>(root.View)));
+            Assert.Empty(_server.RequestsTo("ace/trophy/spin"));
+        }
+
+        [Fact]
+        public void Under_maintenance_the_machine_is_covered_by_the_maintenance_popup_whose_ok_leaves_it_with_no_spin()
+        {
+            // The class's session has no maintenance: the player signs in again, with it.
+            _app.Host.Run(() => _session.Dispose());
+            _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.TrophyMachineMaintenance).GetAwaiter().GetResult();
+            _server.Store("ace/trophy/state", State(2));
+            var root = (ViewContext)_session.Resolve<IModulesOrchestrator>().RootViewContext;
+            var view = Open(root);
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<GenericPopup>(root.View)) != null);
+            var popup = _app.Host.Run(() => FeatureLogin.Find<GenericPopup>(root.View));
+            Assert.Equal(AppResources.Maintenance_Under_Construction_Title, _app.Host.Run(() => popup.Title.Text));
+            Assert.True(_app.Host.Run(() => view._spinBtn.BlockEvents));
+
+            _app.Host.Run(() => popup.ButtonOk.Tap());
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<TrophyMachineGameView>(root.View)) == null);
             Assert.Empty(_server.RequestsTo("ace/trophy/spin"));
         }
 
