@@ -15,6 +15,7 @@ using DynamicConfig;
 using EventBus;
 using EventBus.Events.Data;
 using EventBus.Extensions;
+using Monosyne.Events;
 using Monosyne.Scene.V3;
 using Newtonsoft.Json.Linq;
 using Server;
@@ -98,7 +99,10 @@ namespace Game.Tests
                 Pack("panel-2", "panel", "{\"lines\":[]}") + "," +
                 Pack("title-scene", "cutScene", "{\"lines\":[],\"question\":{\"type\":\"title\",\"text\":\"The Heist\"}}") + "," +
                 Pack("continued-scene", "cutScene", "{\"lines\":[],\"question\":{\"type\":\"toBeContinued\"}}") + "," +
-                Pack("content-scene", "cutScene", "{\"lines\":[],\"question\":{\"type\":\"newContentAvailable\"}}") + "]");
+                Pack("content-scene", "cutScene", "{\"lines\":[],\"question\":{\"type\":\"newContentAvailable\"}}") + "," +
+                Pack("upgrade-scene", "cutScene", "{\"lines\":[],\"question\":{\"type\":\"updateBonus\"}}") + "," +
+                Pack("style-scene", "cutScene", "{\"lines\":[],\"question\":{\"type\":\"styleSelection\",\"text\":\"Pick a look\"}}") + "," +
+                Pack("choice-red", "image", cdn + "hero.png", 2) + "," + Pack("choice-blue", "image", cdn + "bg.png", 2) + "]");
             _server.Store("stories/story", (status ?? Status("step-1", "scene-1", "left", "right")).ToString());
             var config = _app.Resolve<DynamicConfigStore>();
             config.Set("stage_data:stories_service_path", _server.BaseUrl + "stories/");
@@ -230,6 +234,62 @@ namespace Game.Tests
             Assert.Contains("content-1", choice);
             Assert.Contains("unlock", choice);
             Assert.DoesNotContain("keep", choice);
+        }
+
+        [Fact]
+        public async Task AStyleQuestionSendsTheLookThePlayerPicksOnlyOnceYesIsTapped()
+        {
+            var status = Status("style-1", "style-scene", "same", "red", "blue");
+            status["step"]["choices"][0]["uiData"]["isDefault"] = true;
+            await EnterAStoryMachine(status);
+            _server.Store("stories/story/choice", Status("step-2", "panel-2", "go").ToString());
+
+            // The default choice (keep the look) gets no button; the others show their looks' pictures.
+            FeatureLogin.WaitUntil(() => Find<StoryStyleChoicePopup>() != null && Find<StoryCutScenePopup>() == null);
+            var question = Find<StoryStyleChoicePopup>();
+            Assert.Equal("Pick a look", _app.Host.Run(() => question._txtChooseYourLook.TextRenderer.Text));
+            var looks = FindAll<StoryStyleChoiceButton>();
+            Assert.Equal(2, looks.Count);
+
+            _app.Host.Run(() => question._btnYes.Tap());
+            _app.Host.Run(() => looks[1]._characterLook.Touch(new UpEvent()));
+            Assert.Empty(_server.RequestsTo("stories/story/choice"));
+            _app.Host.Run(() => question._btnYes.Tap());
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("stories/story/choice").Count == 1);
+            var choice = _server.RequestsTo("stories/story/choice").Single().Body;
+            Assert.Contains("style-1", choice);
+            Assert.Contains("blue", choice);
+        }
+
+        [Fact]
+        public async Task AnUpgradeBonusQuestionShowsItsFlamesPricesLocksWhatTheFlamesDoNotCoverAndSendsTheOptionTapped()
+        {
+            var status = Status("upgrade-1", "upgrade-scene", "free", "boost", "mega");
+            status["step"]["choices"][1]["condition"] = new JObject { ["type"] = 4, ["price"] = 3 };
+            status["step"]["choices"][2]["condition"] = new JObject { ["type"] = 4, ["price"] = 8 };
+            // The popup's scene for this machine's story (resource 0; its attribute names story 1's), blank as the art is not here.
+            File.WriteAllText(Path.Combine(_root, "SlotoStories/Stories_0/Popups/Continued/upgradeBonus@.object"), "");
+            await EnterAStoryMachine(status);
+            _server.Store("stories/story/unlock", "{\"status\":\"SUCCESS\"}");
+            _server.Store("stories/story/choice", Status("step-2", "panel-2", "go").ToString());
+
+            // The player has 5 flames: the option at 8 cannot be bought.
+            FeatureLogin.WaitUntil(() => Find<StoryUpgradeBonusPopup>() != null);
+            var question = Find<StoryUpgradeBonusPopup>();
+            Assert.Equal(("5", "3", "8"), _app.Host.Run(() => (question._txtChoice.TextRenderer.Text,
+                question._btn_1.FindById<BitmapTextNode>("gemsBalance").TextRenderer.Text, question._btn_2.FindById<BitmapTextNode>("gemsBalance").TextRenderer.Text)));
+            Assert.Equal((false, true), _app.Host.Run(() => (question._btn_1.Disabled, question._btn_2.Disabled)));
+
+            // Once shown, the question takes the cut scene's place.
+            FeatureLogin.WaitUntil(() => Find<StoryCutScenePopup>() == null);
+            _app.Host.Run(() => question._btn_1.Tap());
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("stories/story/choice").Count == 1);
+            Assert.Contains("boost", _server.RequestsTo("stories/story/unlock").Single().Body);
+            var choice = _server.RequestsTo("stories/story/choice").Single().Body;
+            Assert.Contains("upgrade-1", choice);
+            Assert.Contains("boost", choice);
         }
 
         [Fact]
