@@ -9,6 +9,7 @@ using BRITEVEX.Contracts.Balance;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.Stories.Contracts;
 using BRITEVEX.Stories.Views.Common;
+using BRITEVEX.Stories.Views.MysteryStory;
 using BRITEVEX.Stories.Views.SlotoStories;
 using BRITEVEX.TextResources;
 using DynamicConfig;
@@ -46,6 +47,11 @@ namespace Game.Tests
         public StoriesTests()
         {
             FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.Stories", "BRITEVEX.CommonViews.Popups");
+            // Scenes the attributes name for the other story only, blank as the art is not here (the content is read at the
+            // start): the upgrade bonus popup of story 0 (machine 503), the mission panel of story 1 (the mystery story's).
+            File.WriteAllText(Path.Combine(_root, "SlotoStories/Stories_0/Popups/Continued/upgradeBonus@.object"), "");
+            Directory.CreateDirectory(Path.Combine(_root, "StoriesMissions/ProgressPanel_1"));
+            File.WriteAllText(Path.Combine(_root, "StoriesMissions/ProgressPanel_1/sceneMissionPanel.object"), "");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
@@ -85,7 +91,7 @@ namespace Game.Tests
         };
 
         /// <summary>Signs in with the stories feature, with a story step whose asset is a cut scene of one line and a question.</summary>
-        private async Task EnterAStoryMachine(JObject status = null)
+        private async Task EnterAStoryMachine(JObject status = null, int machine = Machine)
         {
             var cdn = _server.BaseUrl.TrimEnd('/') + "/cdn/";
             _server.Store("cdn/hero.png", "PNG");
@@ -102,11 +108,13 @@ namespace Game.Tests
                 Pack("content-scene", "cutScene", "{\"lines\":[],\"question\":{\"type\":\"newContentAvailable\"}}") + "," +
                 Pack("upgrade-scene", "cutScene", "{\"lines\":[],\"question\":{\"type\":\"updateBonus\"}}") + "," +
                 Pack("style-scene", "cutScene", "{\"lines\":[],\"question\":{\"type\":\"styleSelection\",\"text\":\"Pick a look\"}}") + "," +
-                Pack("choice-red", "image", cdn + "hero.png", 2) + "," + Pack("choice-blue", "image", cdn + "bg.png", 2) + "]");
+                Pack("choice-red", "image", cdn + "hero.png", 2) + "," + Pack("choice-blue", "image", cdn + "bg.png", 2) + "," +
+                Pack("mystery-scene", "cutScene", "{\"lines\":[{\"characterId\":\"hero\",\"speakerId\":\"2\",\"text\":\"Who took the jewels?\"," +
+                    "\"backgroundImage\":\"" + cdn + "bg.png\"}]}") + "]");
             _server.Store("stories/story", (status ?? Status("step-1", "scene-1", "left", "right")).ToString());
             var config = _app.Resolve<DynamicConfigStore>();
             config.Set("stage_data:stories_service_path", _server.BaseUrl + "stories/");
-            config.Set("story:included_machines", new[] { Machine });
+            config.Set("story:included_machines", new[] { machine });
             _session = await FeatureLogin.LogIn(_app, _server, GameFeatureString.Stories);
             _bus = _session.Resolve<IEventBusService>();
             var holder = _app.Host.Run(() =>
@@ -126,8 +134,8 @@ namespace Game.Tests
             };
             // The machine's slot starts (the story's status is loaded then), gives the story panel's holder, and is ready.
             _app.Host.Run(() => _bus.SerializeAndPublish("BRITEVEX.StoriesSlot", "MissionPanelHolder", new PanelHolder()));
-            _app.Host.Run(() => _bus.Publish("StartStopSlot", "SlotRootControllerStarted", Machine));
-            _app.Host.Run(() => _bus.Publish("BRITEVEX.Machines:SlotActivities", "SlotReady", Machine));
+            _app.Host.Run(() => _bus.Publish("StartStopSlot", "SlotRootControllerStarted", machine));
+            _app.Host.Run(() => _bus.Publish("BRITEVEX.Machines:SlotActivities", "SlotReady", machine));
         }
 
         /// <summary>Taps through the cut scene's line and waits for the question's answers.</summary>
@@ -154,6 +162,19 @@ namespace Game.Tests
             var answers = TapThroughTheCutScene();
             Assert.Equal(new[] { ("left", "Go left"), ("right", "Go right") },
                 _app.Host.Run(() => answers.Select(a => (a.ChoiceId, a._txtAnswer.TextRenderer.Text)).ToArray()));
+        }
+
+        [Fact]
+        public async Task AMysteryStoryMachinePlaysItsCutSceneInTheMysteryScenesSpeakerPlaces()
+        {
+            // Machine 516 is the mystery story's (its scene provider, story resource 1).
+            await EnterAStoryMachine(Status("mystery-1", "mystery-scene", "go"), 516);
+
+            FeatureLogin.WaitUntil(() => Find<MysteryStoryCutScenePopup>() != null);
+            var popup = Find<MysteryStoryCutScenePopup>();
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => popup._character_2bubbleSpeechtxtSpeech.TextRenderer.Text) == "Who took the jewels?");
+            Assert.Contains("516", _server.RequestsTo("stories/story").Last().Body);
+            Assert.Null(Find<StoryCutScenePopup>());
         }
 
         [Fact]
@@ -268,8 +289,6 @@ namespace Game.Tests
             var status = Status("upgrade-1", "upgrade-scene", "free", "boost", "mega");
             status["step"]["choices"][1]["condition"] = new JObject { ["type"] = 4, ["price"] = 3 };
             status["step"]["choices"][2]["condition"] = new JObject { ["type"] = 4, ["price"] = 8 };
-            // The popup's scene for this machine's story (resource 0; its attribute names story 1's), blank as the art is not here.
-            File.WriteAllText(Path.Combine(_root, "SlotoStories/Stories_0/Popups/Continued/upgradeBonus@.object"), "");
             await EnterAStoryMachine(status);
             _server.Store("stories/story/unlock", "{\"status\":\"SUCCESS\"}");
             _server.Store("stories/story/choice", Status("step-2", "panel-2", "go").ToString());
