@@ -284,6 +284,23 @@ namespace Game.Tests
         }
 
         [Fact]
+        public async Task AStyleQuestionsStaySameSendsTheDefaultChoice()
+        {
+            var status = Status("style-1", "style-scene", "red", "same", "blue");
+            status["step"]["choices"][1]["uiData"]["isDefault"] = true;
+            await EnterAStoryMachine(status);
+            _server.Store("stories/story/choice", Status("step-2", "panel-2", "go").ToString());
+
+            FeatureLogin.WaitUntil(() => Find<StoryStyleChoicePopup>() != null && Find<StoryCutScenePopup>() == null);
+            _app.Host.Run(() => Find<StoryStyleChoicePopup>()._btnStaySame.Tap());
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("stories/story/choice").Count == 1);
+            var choice = _server.RequestsTo("stories/story/choice").Single().Body;
+            Assert.Contains("same", choice);
+            Assert.DoesNotContain("red", choice);
+        }
+
+        [Fact]
         public async Task AnUpgradeBonusQuestionShowsItsFlamesPricesLocksWhatTheFlamesDoNotCoverAndSendsTheOptionTapped()
         {
             var status = Status("upgrade-1", "upgrade-scene", "free", "boost", "mega");
