@@ -76,6 +76,65 @@ namespace Game.Tests
             Assert.Empty(_server.RequestsTo("bonusgame/game/g-1/1"));
         }
 
+        [Fact]
+        public void TheInfoButtonOpensTheHelpPagesAndTheirCloseHidesThemWithoutTellingTheService()
+        {
+            _server.Store("bonusgame/games/HeadsOrTails", "{\"games\":[{\"gameId\":\"g-1\",\"type\":\"HeadsOrTails\",\"info\":{}}]}");
+            _server.Store("bonusgame/game/g-1", "{\"info\":{\"seed\":100,\"roundId\":0,\"multipliers\":[2,3,4,5,6,7,8,9,10]},\"items\":[" +
+                "{\"itemId\":0,\"info\":{\"feature\":-1,\"selected\":false}}],\"combinations\":[]}");
+            _app.Host.Run(() => _session.Resolve<IEventBusService>().Publish("BRITEVEX.BonusGame", "StartBonusGame",
+                new BonusGameData(string.Empty, 0, "HeadsOrTails", BonusLaunchModes.Mfe)));
+
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Screen().BfSearch<WidgetNode>("btn_start")?.Tap());
+                _app.Host.Run(() => Screen().BfSearch<WidgetNode>("btn_info")?.Tap());
+                return StateOf("help_pages") == "show";
+            }, 10000);
+            Assert.Equal("hide", StateOf("btn_info"));
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Screen().BfSearch<WidgetNode>("btn_close")?.Tap());
+                return StateOf("help_pages") == "hide";
+            }, 10000);
+
+            Assert.Equal("up", StateOf("btn_info"));
+            Assert.Empty(_server.RequestsTo("bonusgame/game/g-1/0"));
+            Assert.Empty(_server.RequestsTo("bonusgame/game/g-1/1"));
+        }
+
+        [Fact]
+        public void ARestoredGameSkipsTheStartPopupAndCountsTheRoundsAlreadyWonIntoTheFinalTally()
+        {
+            // Resumed on round 1 (x3): coin 0 won round 0 (x2); coins 1 and 2 are still in play. The player calls heads,
+            // coin 1 lands on it and the service ends the game: the tally is 3X for round 1, then 5X with round 0's 2X.
+            _server.Store("bonusgame/games/HeadsOrTails", "{\"games\":[{\"gameId\":\"g-1\",\"type\":\"HeadsOrTails\",\"info\":{}}]}");
+            _server.Store("bonusgame/game/g-1", "{\"info\":{\"seed\":100,\"roundId\":1,\"multipliers\":[2,3,4,5,6,7,8,9,10]},\"items\":[" +
+                "{\"itemId\":0,\"info\":{\"feature\":0,\"selected\":true}},{\"itemId\":1,\"info\":{\"feature\":-1,\"selected\":false}}," +
+                "{\"itemId\":2,\"info\":{\"feature\":-1,\"selected\":false}}],\"combinations\":[]}");
+            _server.Store("bonusgame/game/g-1/0", "{\"roundId\":1,\"gameOver\":true,\"info\":{\"totalWin\":500},\"selectedItems\":[" +
+                "{\"itemId\":1,\"info\":{\"feature\":2,\"selected\":true}},{\"itemId\":2,\"info\":{\"feature\":3,\"selected\":false}}],\"combinations\":[]}");
+            _app.Host.Run(() => _session.Resolve<IEventBusService>().Publish("BRITEVEX.BonusGame", "StartBonusGame",
+                new BonusGameData(string.Empty, 0, "HeadsOrTails", BonusLaunchModes.Mfe)));
+
+            // No start popup: the call is taken without btn_start.
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Screen().BfSearch<WidgetNode>("btn_heads")?.Tap());
+                return _server.RequestsTo("bonusgame/game/g-1/0").Count > 0;
+            }, 10000);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => TextOf("multiplayer")) == "5X", 30000);
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Screen().BfSearch<WidgetNode>("btn_backToGame")?.Tap());
+                return _ended.Count == 1;
+            }, 30000);
+
+            Assert.Equal(500d, _prizes.Single().WinAmount);
+        }
+
+        private string StateOf(string id) => _app.Host.Run(() => Screen().BfSearch<AbstractNode>(id)?.StateMachine.ActiveState?.Id);
+
         private string TextOf(string id)
         {
             var node = Screen().BfSearch<AbstractNode>(id);
