@@ -229,9 +229,7 @@ namespace Game.Tests
         public void TheDifficultyTappedTwiceOnTheSelectorOpensItsMissionsMap()
         {
             StoreChapterArt();
-            _server.Store("adventures/missions", "[" + string.Join(",", new[] { "Easy", "Medium", "Hard" }.Select((name, i) =>
-                "{\"id\":" + (5 + i) + ",\"typeId\":3,\"name\":\"" + name + "\",\"timeToFinish\":3600,\"started\":false,\"prevChapterMissionId\":-1," +
-                "\"priority\":" + (1 + i) + ",\"data\":{\"description\":\"" + name + "\"},\"missionUid\":\"m-1\",\"chapterId\":2}")) + "]");
+            StoreThreeDifficultyMissions();
             _server.Store("adventures/missions/6", Map.Replace("{\"id\":5,", "{\"id\":6,"));
             _session.Resolve<IAdventuresService>().UpdateAdventureLobbyInfo().GetAwaiter().GetResult();
             CancellationTokenSource close = null;
@@ -254,6 +252,57 @@ namespace Game.Tests
             // The player leaves the map (a map left while it sets up would make its error popup in the ended session).
             _app.Host.Run(() => close.Cancel());
             FeatureLogin.WaitUntil(() => lobbyShown);
+        }
+
+        /// <summary>
+        /// The selector of a player with the adventures' jackpot shows its info button; tapped, it shows the info screen with
+        /// the mission's power-up duration.
+        /// </summary>
+        [Fact]
+        public void TheSelectorsInfoButtonShowsTheInfoScreenWithTheMissionsPowerUp()
+        {
+            StoreChapterArt();
+            StoreThreeDifficultyMissions();
+            _session.Resolve<IAdventuresService>().UpdateAdventureLobbyInfo().GetAwaiter().GetResult();
+            CancellationTokenSource close = null;
+            var lobbyShown = false;
+            OpenMap(component =>
+            {
+                component.OnClose += source => close = source;
+                component.OnShowUi += () => lobbyShown = true;
+            });
+
+            AdventuresSelectionPopup selector = null;
+            FeatureLogin.WaitUntil(() => (selector = _app.Host.Run(() => FeatureLogin.Find<AdventuresSelectionPopup>(Root))) != null);
+            Assert.False(_app.Host.Run(() => selector._btn_info.Hidden));
+            _app.Host.Run(() => selector._btn_info.Tap());
+
+            AdventureInfoScreen screen = null;
+            FeatureLogin.WaitUntil(() => (screen = _app.Host.Run(() => FeatureLogin.Find<AdventureInfoScreen>(Root))) != null);
+            Assert.Equal("15:00", _app.Host.Run(() => screen._powerUpTxt.TextRenderer.Text));
+
+            _app.Host.Run(() => close.Cancel());
+            FeatureLogin.WaitUntil(() => lobbyShown);
+        }
+
+        /// <summary>
+        /// The chapter's art lacks the selector's difficulty images: its customization fails, so the selector is not shown, no
+        /// mission is taken and the map closes back to the lobby.
+        /// </summary>
+        [Fact]
+        public void ASelectorWhoseCustomizationFailsIsNotShownAndTheMapCloses()
+        {
+            _server.Store("cdn/a.png", "PNG");
+            _server.Store("assets", "[{\"id\":\"ADVENTURES_m-1_2\",\"data\":[{\"name\":\"background\",\"type\":2,\"data\":\"" +
+                _server.BaseUrl.TrimEnd('/') + "/cdn/a.png\"}]}]");
+            StoreThreeDifficultyMissions();
+            _session.Resolve<IAdventuresService>().UpdateAdventureLobbyInfo().GetAwaiter().GetResult();
+            var lobbyShown = false;
+            OpenMap(component => component.OnShowUi += () => lobbyShown = true);
+
+            FeatureLogin.WaitUntil(() => lobbyShown, 30000);
+            Assert.Null(_app.Host.Run(() => FeatureLogin.Find<AdventuresSelectionPopup>(Root)));
+            Assert.Empty(_server.RequestsTo("adventures/missions/6"));
         }
 
         [Fact]
@@ -347,6 +396,15 @@ namespace Game.Tests
                 "header_logo", "background", "difficultySelect_easy", "difficultySelect_medium", "difficultySelect_hard" }.Select(name => "{\"name\":\"" + name + "\",\"type\":2,\"data\":\"" + image + "\"}")) +
                 ",{\"name\":\"header_text\",\"type\":1,\"data\":\"Island\"}]},{\"id\":\"ADVENTURES_MACHINE_ICONS\",\"data\":[" +
                 "{\"name\":\"15\",\"type\":2,\"data\":\"" + image + "\"}]}]");
+        }
+
+        /// <summary>Three missions of one quest, one for each difficulty (easy, medium, hard), none started, with a 15 minutes power-up.</summary>
+        private void StoreThreeDifficultyMissions()
+        {
+            _server.Store("adventures/missions", "[" + string.Join(",", new[] { "Easy", "Medium", "Hard" }.Select((name, i) =>
+                "{\"id\":" + (5 + i) + ",\"typeId\":3,\"name\":\"" + name + "\",\"timeToFinish\":3600,\"started\":false,\"prevChapterMissionId\":-1," +
+                "\"priority\":" + (1 + i) + ",\"data\":{\"description\":\"" + name + "\"},\"missionUid\":\"m-1\",\"chapterId\":2," +
+                "\"powerUp\":{\"durationSec\":900,\"multiplier\":2}}")) + "]");
         }
 
         /// <summary>The map opened from the bus by the arena's adventures component, over a canvas of the lobby's view.</summary>
