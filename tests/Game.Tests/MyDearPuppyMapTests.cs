@@ -128,6 +128,50 @@ namespace Game.Tests
             }) == "show");
         }
 
+        /// <summary>The only ready item of the map is a path: once the map has opened, it is chosen by itself, sent, and the
+        /// mini-game the server attached started.</summary>
+        [Fact]
+        public async Task TheMapsOnlyReadyPathIsChosenByItselfAndItsGameStarted()
+        {
+            string[] cities = { "MOULIN_ROUGE", "BASTILLE", "NOTRE_DAME" };
+            _server.Store("machines/444", Map(cities).Replace("\"id\":10,\"groupId\":10,\"type\":\"PATH\",\"status\":\"READY\"",
+                "\"id\":10,\"groupId\":10,\"type\":\"PATH\",\"status\":\"BLOCKED\""));
+            _server.Store("machines/444/select", Map(cities, 1, "{\"id\":\"mg-2\",\"type\":\"MyDearPuppyTaxiWheel\",\"external\":false}"));
+            MiniGameEventData started = null;
+            var bus = await OpenTheMap(444);
+            using var subscription = bus.Subscribe<MiniGameEventData>("BRITEVEX.MiniGameService", "StartMinigameByGuid", d => started = d);
+
+            FeatureLogin.WaitUntil(() => started != null, 10000);
+            Assert.Equal("mg-2", started.Guid);
+            Assert.Contains("itemId=11", Assert.Single(_server.RequestsTo("machines/444/select")).Query);
+        }
+
+        /// <summary>The map opened for its information (as a machine's map button opens it) while a path is in progress: shown,
+        /// and left by its back button with nothing chosen.</summary>
+        [Fact]
+        public async Task TheMapOpenedForItsInformationIsShownAndLeftWithNothingChosen()
+        {
+            _server.Store("machines/444", Map(new[] { "MOULIN_ROUGE", "BASTILLE", "NOTRE_DAME" }, 2));
+            _server.Store("state/values", "{}");
+            _session = await FeatureLogin.LogIn(_app, _server);
+            var bus = _session.Resolve<IEventBusService>();
+            _app.Host.Run(() =>
+            {
+                bus.Publish("BRITEVEX.Arena:TopPanel", "TopPanelViewContextUpdated", _app.Resolve<IObservableViewContext>().ViewContext);
+                bus.Publish("BRITEVEX.ProgressMap", "OpenProgressMapInfo", 444);
+            });
+            FeatureLogin.WaitUntil(() => Popup<MyDearPuppyMapSelectionPopup>() != null);
+
+            // The back button is tapped again until the opening animation has enabled it.
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() =>
+            {
+                Popup<MyDearPuppyMapSelectionPopup>()?._btn_backToGame.Tap();
+                return Popup<MyDearPuppyMapSelectionPopup>() == null;
+            }));
+            Assert.Single(_server.RequestsTo("machines/444"));
+            Assert.Empty(_server.RequestsTo("machines/444/select"));
+        }
+
         [Fact]
         public async Task TheLucyMapStartsItsCitysBonusGameAndReadsTheMapAgainWhenItEndsWithATicket()
         {
