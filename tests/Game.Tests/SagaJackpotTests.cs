@@ -180,6 +180,54 @@ namespace Game.Tests
         [Fact]
         public void AnAdventureRoomsPanelShowsThePoolsAndLocksTheTiersBelowTheirEligibleBet()
         {
+            var panel = OpenAdventureRoomsPanel();
+            Assert.False(string.IsNullOrEmpty(_app.Host.Run(() => panel._amountTxtGrand.TextLineRenderer.Text)));
+            Assert.Contains("42", Assert.Single(_server.RequestsTo("rules/rule/JACKPOT/spinInfo")).Body);
+
+            // The machine's bet raised to 5: the minor (1) and major (4, whose first bet is 5) are played for, the grand (10) not.
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("BRITEVEX.Machines:MachinesActivity", "TotalBetChanged", 5d));
+            Assert.Equal(new[] { "lockOff", "lockOff", "lockOn" },
+                _app.Host.Run(() => new[] { panel._lockMinor, panel._lockMajor, panel._lockGrand }.Select(l => l.StateMachine.ActiveState.Id).ToArray()));
+        }
+
+        /// <summary>At bet 5 the grand is locked: its lock tapped shows its tooltip with the bet that plays it (10); the open
+        /// minor's lock tapped shows none.</summary>
+        [Fact]
+        public void ALockedTiersLockTappedShowsItsTooltipWithTheBetThatPlaysIt()
+        {
+            var panel = OpenAdventureRoomsPanel();
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("BRITEVEX.Machines:MachinesActivity", "TotalBetChanged", 5d));
+
+            _app.Host.Run(() => panel._fakeBtnLockMinor.Touch(new Monosyne.Events.UpEvent()));
+            Assert.NotEqual("MinorTooltip", _app.Host.Run(() => panel._tooltipMinor.StateMachine.ActiveState?.Id));
+            _app.Host.Run(() => panel._fakeBtnLockGrand.Touch(new Monosyne.Events.UpEvent()));
+
+            Assert.Equal("GrandTooltip", _app.Host.Run(() => panel._tooltipGrand.StateMachine.ActiveState?.Id));
+            Assert.Equal("10", _app.Host.Run(() => panel._txtTooltipGrand.TextRenderer.Text));
+        }
+
+        /// <summary>Another player wins the grand pool (its version moved on, pushed): the panel's ticker shows the winner's
+        /// name on the grand, in its locked form at bet 5.</summary>
+        [Fact]
+        public void AnotherPlayersWinPushedIsShownOnThePanelsTier()
+        {
+            var panel = OpenAdventureRoomsPanel();
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("BRITEVEX.Machines:MachinesActivity", "TotalBetChanged", 5d));
+            var repository = _session.Resolve<BRITEVEX.SagaJackpot.PrizePools.IPrizePoolRepository>();
+            FeatureLogin.WaitUntil(() => repository.JackpotModel.JackpotInstanceId == "w-1");
+
+            _server.Push("messaging", "{\"id\":\"m3\",\"type\":\"communal.prizePool\",\"payload\":{\"jackpots\":[{\"jackpotInstanceId\":\"w-1\"," +
+                "\"prizePools\":[{\"jackpotIndex\":0,\"amount\":100},{\"jackpotIndex\":1,\"amount\":500}," +
+                "{\"jackpotIndex\":2,\"amount\":300,\"lastWinnerUserId\":\"u-9\",\"lastWinnerName\":\"Ann\",\"version\":\"2\"}]}]}}");
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => panel._txtNameGrand.TextRenderer.Text) == "Ann", 10000);
+            Assert.Equal("winnerLock", _app.Host.Run(() => panel._winnerAnimationGrand.StateMachine.ActiveState?.Id));
+        }
+
+        /// <summary>An adventure room's slot opened at the machine's bets 1, 2, 5 and 10 with the tiers' bets of the spin info
+        /// (minor 1, major 4, grand 10): the jackpot panel the machine asks for in its slot's third row.</summary>
+        private SagaJackpotPanel OpenAdventureRoomsPanel()
+        {
             _app.Resolve<DynamicConfigStore>().Set("stage_data:saga_jackpot_reward_rules_service_path", _server.BaseUrl + "rules/");
             _server.Store("rules/rule/JACKPOT/spinInfo", "{\"packagesForBet\":[{\"minBet\":10,\"subSkuId\":\"jp-grand\"}," +
                 "{\"minBet\":1,\"subSkuId\":\"jp-minor\"},{\"minBet\":4,\"subSkuId\":\"jp-major\"}]}");
@@ -194,13 +242,7 @@ namespace Game.Tests
             var row = _app.Resolve<ICanvasFactoryProvider>().ResolveFactory("SlotController").ResolveContainer(SlotRowTypes.Row3);
             SagaJackpotPanel panel = null;
             FeatureLogin.WaitUntil(() => (panel = _app.Host.Run(() => row.FindByType<SagaJackpotPanel>().FirstOrDefault())) != null);
-            Assert.False(string.IsNullOrEmpty(_app.Host.Run(() => panel._amountTxtGrand.TextLineRenderer.Text)));
-            Assert.Contains("42", Assert.Single(_server.RequestsTo("rules/rule/JACKPOT/spinInfo")).Body);
-
-            // The machine's bet raised to 5: the minor (1) and major (4, whose first bet is 5) are played for, the grand (10) not.
-            _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("BRITEVEX.Machines:MachinesActivity", "TotalBetChanged", 5d));
-            Assert.Equal(new[] { "lockOff", "lockOff", "lockOn" },
-                _app.Host.Run(() => new[] { panel._lockMinor, panel._lockMajor, panel._lockGrand }.Select(l => l.StateMachine.ActiveState.Id).ToArray()));
+            return panel;
         }
 
         private const string CoinsWedge = "{\"id\":0,\"type\":\"COINS\",\"winAmount\":700}";
