@@ -290,7 +290,9 @@ namespace Game.Tests
                 new InitArtEngineDto { Id = id, Message = new Dictionary<string, object>() }).Task));
             _subscriptions.Add(_app.Host.Run(() => _bus.Subscribe<bool>("Test.Art", "Holding", _ => _heard.Enqueue("holding"))));
 
-            var clock = System.Diagnostics.Stopwatch.StartNew();
+            // Game time (the frames' time the steps run on), read before the script starts.
+            var game = _app.Game;
+            var started = _app.Host.Run(() => game.GameTime.TotalMilliseconds);
             var played = _app.Host.Run(() => _bus.PublishRequest<UnitSerializable>(Platform, "StartByTrigger", Trigger(id, "Show")).Task);
             Assert.Equal("holding", Heard());
 
@@ -308,7 +310,7 @@ namespace Game.Tests
                 // animateTextProgress: the count at its end value, the next step held until it counted for its duration.
                 Assert.Equal("1,500", Shown<BitmapTextNode>("counter").TextRenderer.Text);
             });
-            Assert.True(clock.ElapsedMilliseconds >= 1500, "the script went on before its count had run its duration");
+            Assert.True(_app.Host.Run(() => game.GameTime.TotalMilliseconds) - started >= 1500, "the script went on before its count had run its duration");
 
             _app.Host.Run(() => _bus.Publish("Test.Art", "Go", true));
 
@@ -336,14 +338,15 @@ namespace Game.Tests
             Assert.True(_app.Host.Run(() => music.IsPlaying));
 
             // stopSound: the sound stopped.
-            var clock = System.Diagnostics.Stopwatch.StartNew();
+            var game = _app.Game;
+            var stopped = _app.Host.Run(() => game.GameTime.TotalMilliseconds);
             _app.Host.Run(() => _bus.Publish("Test.Art", "Stop", true));
             Assert.Equal("stopped", Heard());
             Assert.False(_app.Host.Run(() => music.IsPlaying));
 
             // delay: the loop starts once the delay has elapsed; loop: its step played for each item in turn.
             Assert.Equal("prize 0 10", Heard());
-            Assert.True(clock.ElapsedMilliseconds >= 1000, "the script went on before its delay had elapsed");
+            Assert.True(_app.Host.Run(() => game.GameTime.TotalMilliseconds) - stopped >= 1000, "the script went on before its delay had elapsed");
             Assert.Equal("prize 1 20", Heard());
             Assert.Equal("prize 2 30", Heard());
             Await(played);
