@@ -8,6 +8,7 @@ using BRITEVEX.Machines.Slots.Components.Promotions;
 using BRITEVEX.Machines.SlotEngine.Builders;
 using BRITEVEX.Machines.Slots.Games.Common.AnimationPlayer;
 using BRITEVEX.Machines.Slots.Games.Common.Features;
+using BRITEVEX.Machines.Slots.Games.Common.Features.Dto.MultiEngine;
 using BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent;
 using BRITEVEX.Machines.Slots.Games.Common.ViewContextDrivenFramePulse;
 using EventBus;
@@ -44,13 +45,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.Features
 
         protected override IFeatureInitializeContext CreateFeatureInitializeContext()
         {
-            return new CashSlotFeatureInitializeContext(GameId, MultiEngineResponseHolderComponent, MultiEngineReelEngineComponent.ReelEngines, MultiEngineReelConfigComponent.GameConfigs,
-                MultiEngineIconModelComponent.IconModels, MultiEngineLineModelComponent.LineModels, MultiEngineReelConfigComponent.SlotsParams,
-                MultiEngineLineRendererComponent.LineRenderObjects, MultiEngineIconRenderObjectComponent.IconRenderObjects, Game, MachinesUIFactory, SceneFactory,
-                GameEnvironment.SlotState, GameEnvironment.RootScene, GameEnvironment.Sounds, Scenes.FeatureTopMost, Scenes.BottomPanelScene,
-                GameEnvironment.SlotEventDispatcher, StartGameResponse, GameEnvironment.FreeSpinSoundModel, GameEnvironment.RegularSpinSoundModel, BetManager,
-                StartGameConfig, AnimationPlayerComponent.AnimationPlayer, this, GameEnvironment.TickableObject, PromotionsRepositoryComponent, TotalBetComponent,
-                JackpotComponent, OfflineModeOptions, EventBusPublisher, FramePulseProvider);
+            return new CashSlotFeatureInitializeContext((MultiEngineFeatureInitializeContext)base.CreateFeatureInitializeContext(), GameId);
         }
     }
 }

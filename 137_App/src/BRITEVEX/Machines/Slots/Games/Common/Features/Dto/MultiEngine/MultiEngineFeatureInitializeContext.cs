@@ -63,6 +63,39 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.Dto.MultiEngine
             _storedOnly = new object[] { multiEngineResponseHolderComponent, machinesUIFactory, tickableObject, promotionsRepositoryComponent };
         }
 
+        /// <summary>A context holding what the given one holds (a derived context adds its own to it).</summary>
+        protected MultiEngineFeatureInitializeContext(MultiEngineFeatureInitializeContext context)
+        {
+            AnimationPlayer = context.AnimationPlayer;
+            StartGameConfig = context.StartGameConfig;
+            IconModels = context.IconModels;
+            ReelEngines = context.ReelEngines;
+            RootScene = context.RootScene;
+            BottomPanelLayer = context.BottomPanelLayer;
+            SlotParameters = context.SlotParameters;
+            BetManager = context.BetManager;
+            EventBusPublisher = context.EventBusPublisher;
+            EventDispatcher = context.EventDispatcher;
+            FeatureLogWriter = context.FeatureLogWriter;
+            FeatureTopMostLayer = context.FeatureTopMostLayer;
+            FramePulseProvider = context.FramePulseProvider;
+            Random = context.Random;
+            SceneFactory = context.SceneFactory;
+            SoundScene = context.SoundScene;
+            StartGameResponse = context.StartGameResponse;
+            SlotStateProvider = context.SlotStateProvider;
+            GameConfigs = context.GameConfigs;
+            LineModels = context.LineModels;
+            LineRenders = context.LineRenders;
+            ReelsIconsObjects = context.ReelsIconsObjects;
+            FreeSpinSoundModel = context.FreeSpinSoundModel;
+            RegularSpinSoundModel = context.RegularSpinSoundModel;
+            TotalBetComponent = context.TotalBetComponent;
+            JackpotComponent = context.JackpotComponent;
+            OfflineModeOptions = context.OfflineModeOptions;
+            _storedOnly = context._storedOnly;
+        }
+
         public global::BRITEVEX.AnimationPlayer.Contracts.IChannelControllable AnimationPlayer { get; set; }
         public global::BRITEVEX.Machines.Slots.Games.Common.IStartGameConfig StartGameConfig { get; set; }
         public IReadOnlyList<global::ReelsEngine.IIconModel> IconModels { get; set; }
