@@ -100,7 +100,7 @@ namespace Game.Tests
             _server.Store("state/values", "{\"sweetToothFactoryCurrentMission\":{\"missionId\":3,\"spinLimit\":10,\"goalLimit\":5},\"sweetToothFactoryMissionProgress\":2}");
             // Its coins' multipliers (each coin icon's on the first reel), which the respins' coins show.
             Load502(startGame: "\"scatterBucksFeatureData\":{\"scatterBucksReelInfos\":[" +
-                string.Join(",", SweetToothCoins.Select(i => $"{{\"iconId\":{i},\"reelId\":0,\"multipliers\":[1]}}")) + "]},");
+                string.Join(",", MachinesMoreTests.SweetToothCoins.Select(i => $"{{\"iconId\":{i},\"reelId\":0,\"multipliers\":[1]}}")) + "]},");
             var bus = _app.Resolve<IEventBusService>();
             var progressUpdates = 0;
             var finished = 0;
@@ -228,9 +228,6 @@ namespace Game.Tests
                 body => body.Contains("sweetToothFactoryPowerUpSpinsCount") && body.Contains("\"gameId\": 502"));
         }
 
-        /// <summary>502's coin icons (its fast-cash icons).</summary>
-        private static readonly int[] SweetToothCoins = Enumerable.Range(20, 22).Concat(new[] { 68, 69 }).ToArray();
-
         /// <summary>Signs in (unless signed in) and loads 502 from the lobby until it is ready for a spin (its last spin's and start's other fields given).</summary>
         private void Load502(bool signedIn = false, string lastSpin = "", string startGame = "")
         {
@@ -280,15 +277,8 @@ namespace Game.Tests
         /// </summary>
         private void WriteContent()
         {
-            Machine15.WriteContent(_root, 502, string.Concat(Enumerable.Range(0, 12).Select(i => $"\nicons_holder_{i}/slot_start_{i}\nicons_holder_{i}/slot_end_{i}")) +
-                "\nwelcome_sound\ncurtainProgressBar\nprogress_holder\ninfo/i_button:ButtonNode\nreels_free_spin\nreels_spin" +
-                "\nholder_feature\nmessenger/free_spin\nexplosion/free_spin\nexplosion/free_spin_anim\nmissionPanel/missionTXT\nminiBoard" +
-                "\npowerUpContainer\npowerUp_visibility\naverage/txt_average_bet:Monosyne.Scene.V3.MultilineBitmapTextNode" +
-                "\nmissionPanel/missionBG2\nmissionPanel/missionTXT/mission3:Monosyne.Scene.V3.MultilineBitmapTextNode" +
-                "\nmissionPanel/missionTXT/mission3s:Monosyne.Scene.V3.MultilineBitmapTextNode" +
-                string.Concat(Enumerable.Range(0, 29).Select(i => $"\nmap/progress_cell_{i}")) + "\nmap/progress_sound/sound:Monosyne.Scene.V3.SoundPlayerNode" +
-                // The coin-grab mini board the respins' end shows.
-                "\naverageBet\nminor\nmajor\ngrand\nminiBoard/miniBackground" + string.Concat(Enumerable.Range(1, 15).Select(i => $"\nminiBoard/chip_{i}")));
+            Machine15.WriteContent(_root, 502, MachinesMoreTests.FieldNodes + MachinesMoreTests.SweetToothNodes + "\nmissionPanel/missionBG2" +
+                "\nmissionPanel/missionTXT/mission3:Monosyne.Scene.V3.MultilineBitmapTextNode\nmissionPanel/missionTXT/mission3s:Monosyne.Scene.V3.MultilineBitmapTextNode");
             foreach (var scene in new[] { "icons/icons", "sounds/sounds", "sounds/background/scene", "popups/LockProgressBar/scene:WidgetNode", "popups/tooltip/scene",
                          "panels/jackpotpanel/scene", "popups/lastIconInRowAnticipation/scene",
                          "popups/progressBar/scene:Monosyne.Scene.V3.ControlNode\nbar/progress_bar:ProgressBarNode\nbar/txt_collect:Monosyne.Scene.V3.BitmapTextNode\nitems\nsplash_after_fly\nstartAnim\ncollect" })
@@ -298,7 +288,7 @@ namespace Game.Tests
                 File.WriteAllText(file, scene.Contains(':') ? scene.Substring(scene.IndexOf(':')) : "");
             }
             // Its coins show their value on a text of theirs (the respins write them).
-            File.WriteAllText(Path.Combine(_root, "game502/slot/icons/icons.object"), string.Join("\n", SweetToothCoins.Select(i => $"icon_{i}/value:Monosyne.Scene.V3.BitmapTextNode")));
+            File.WriteAllText(Path.Combine(_root, "game502/slot/icons/icons.object"), string.Join("\n", MachinesMoreTests.SweetToothCoins.Select(i => $"icon_{i}/value:Monosyne.Scene.V3.BitmapTextNode")));
             // Its coin-grab info board (its back-to-game button, jackpot frames, average bet's text and chips).
             Directory.CreateDirectory(Path.Combine(_root, "game502/slot/popups/InfoBoard"));
             File.WriteAllText(Path.Combine(_root, "game502/slot/popups/InfoBoard/scene.object"), "board/btn_backToGame:ButtonNode\nboard/minor\nboard/major0" +

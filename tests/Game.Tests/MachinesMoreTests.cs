@@ -334,7 +334,7 @@ namespace Game.Tests
         private ILifetimeScope _machine502;
 
         /// <summary>502's coin icons (its fast-cash icons).</summary>
-        private static readonly int[] SweetToothCoins = Enumerable.Range(20, 22).Concat(new[] { 68, 69 }).ToArray();
+        internal static readonly int[] SweetToothCoins = Enumerable.Range(20, 22).Concat(new[] { 68, 69 }).ToArray();
 
         [Fact]
         public void CashSlot502sCoinGrabIsPlayedFromASpin()
@@ -422,20 +422,23 @@ namespace Game.Tests
 
         /// <summary>Cash slot 502's nodes its components walk to: its lock's and features' holder, free-spins messenger and counters'
         /// panel, mission panel and text, coin-grab mini board (its background, chips and jackpot frames), power-up, average bet text and panel, and the map's cells.</summary>
-        private static readonly string SweetToothNodes = "\nholder_feature\nmessenger/free_spin\nexplosion/free_spin\nexplosion/free_spin_anim\nmissionPanel/missionTXT\nminiBoard" +
+        internal static readonly string SweetToothNodes = "\nholder_feature\nmessenger/free_spin\nexplosion/free_spin\nexplosion/free_spin_anim\nmissionPanel/missionTXT\nminiBoard" +
             "\npowerUpContainer\npowerUp_visibility\naverage/txt_average_bet:Monosyne.Scene.V3.MultilineBitmapTextNode\naverageBet" +
             "\nminor\nmajor\ngrand\nminiBoard/miniBackground" + string.Concat(Enumerable.Range(1, 15).Select(i => $"\nminiBoard/chip_{i}")) +
             string.Concat(Enumerable.Range(0, 29).Select(i => $"\nmap/progress_cell_{i}")) + "\nmap/progress_sound/sound:Monosyne.Scene.V3.SoundPlayerNode";
 
+        /// <summary>A feature-manager machine's game fields' cells (444's three, 480's twelve), welcome sound, progress bar curtain, info button and
+        /// background sounds.</summary>
+        internal static readonly string FieldNodes = string.Concat(Enumerable.Range(0, 12).Select(i => $"\nicons_holder_{i}/slot_start_{i}\nicons_holder_{i}/slot_end_{i}")) +
+            "\nwelcome_sound\ncurtainProgressBar\nprogress_holder\ninfo/i_button:ButtonNode\nreels_free_spin\nreels_spin";
+
         /// <summary>A feature-manager machine's content (as FeatureManagerMachinesAreLoadedFromTheLobbyAndSpun loads them).</summary>
         private void WriteFeatureManagerMachineContent(int id)
         {
-            // Their game fields' cells (444's three, 480's twelve), welcome sound, progress bar curtain, info button and background sounds; the
-            // progress bar's scenes (its lock is a widget), the jackpot panel's, the icons' and sounds' scenes. Their data-driven
+            // Their nodes; the progress bar's scenes (its lock is a widget), the jackpot panel's, the icons' and sounds' scenes. Their data-driven
             // spin animations start and stop each field's reels from the reels' data the spin sends. (458, on the same path,
             // appends the progressive bar and the map-close wait as features.)
-            Machine15.WriteContent(_root, id, string.Concat(Enumerable.Range(0, 12).Select(i => $"\nicons_holder_{i}/slot_start_{i}\nicons_holder_{i}/slot_end_{i}")) +
-                "\nwelcome_sound\ncurtainProgressBar\nprogress_holder\ninfo/i_button:ButtonNode\nreels_free_spin\nreels_spin" + (id == 480 ? "\nrespin\nexplosion/numm_fs" : "") + (id == 502 ? SweetToothNodes : ""));
+            Machine15.WriteContent(_root, id, FieldNodes + (id == 480 ? "\nrespin\nexplosion/numm_fs" : "") + (id == 502 ? SweetToothNodes : ""));
             // The bar's nodes its actions play on, and 458's fly icon's scene (its collecting item's icon 5 lands in SpinOnce's reels).
             foreach (var scene in new[] { "icons/icons", "sounds/sounds", "sounds/background/scene", "popups/LockProgressBar/scene:WidgetNode", "popups/tooltip/scene",
                          "panels/jackpotpanel/scene", "popups/FlyIcon/scene_5",
