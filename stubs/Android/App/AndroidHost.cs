@@ -202,8 +202,10 @@ namespace Android.App
                     Activity.PerformStop();
                 }
                 Activity.PerformDestroy();
+                // The process ends with the activity: no message queued on the main thread (a continuation of work the
+                // app started) runs after OnDestroy on the app's disposed objects.
+                MainLooper.Quit();
             });
-            MainLooper.Quit();
             _mainThread.Join();
             if (Current == this)
                 Current = null;
