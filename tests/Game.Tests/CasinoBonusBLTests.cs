@@ -6,7 +6,9 @@ using BRITEVEX.CasinoBonusBL.API.Model;
 using BRITEVEX.CasinoBonusBL.Model.API;
 using BRITEVEX.CommonViews.Popups;
 using BRITEVEX.Contracts.Session;
+using BRITEVEX.EventBusExtensions.Dto;
 using BRITEVEX.EventBusExtensions.Params;
+using BRITEVEX.Recovery.Api.EventBusParams;
 using BRITEVEX.Segmentation.API;
 using EventBus;
 using EventBus.Extensions;
@@ -20,7 +22,8 @@ namespace Game.Tests
     /// <summary>
     /// 125's roulette casino bonus logic in the signed-in program (a player with the casino bonus feature): the bonus
     /// of a machine loaded when its bonus component asks (chips, state, configuration), and a bonus game opened by
-    /// its guid and played, each with the casino bonus service's answers, its results published for the view.
+    /// its guid and played, each with the casino bonus service's answers, its results published for the view; a bonus
+    /// reopened when its machine is restored, when the recovery names the roulette, or when it is gifted.
     /// </summary>
     [Collection("App")]
     public sealed class CasinoBonusBLTests : IDisposable
@@ -94,6 +97,38 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AMachineRestoredWithNoMiniGameOfItsOwnPendingOpensTheFirstBonusTheServerListsForIt()
+        {
+            _server.Store("client/config", "{\"multiplier\":5}");
+            // The choose-minigame game pending is another machine's.
+            _server.Store("client/game/choose-minigame", "{\"games\":[{\"gameId\":\"m-2\",\"type\":\"choose-minigame\",\"info\":{\"featureId\":\"437\"}}]}");
+            _server.Store("client/game/user", "[\"cb-2\",\"cb-3\"]");
+            _server.Store("client/game/instance", "{\"gameGuid\":\"cb-2\",\"gameType\":\"roulette\"}");
+            CasinoBonusBLViewDtoModel view = null;
+            CasinoBonusBLOpenByGuidDtoModel opened = null;
+            var withAdditionalChips = false;
+            using var viewSubscription = Bus.Subscribe<CasinoBonusBLViewDtoModel>(Topic, "InitCasinoBonusViewResource", v => view = v);
+            using var openSubscription = Bus.Subscribe<CasinoBonusBLOpenByGuidDtoModel>(Topic, "OpenCasinoBonusByGuid", o => opened = o);
+            using var chipsSubscription = Bus.Subscribe<Tuple<BRITEVEX.Chips.Api.Model.ChipsDtoModel, CasinoBonusBLInfoModel>>(Topic,
+                "OpenCasinoBonusWithAdditionalChips", _ => withAdditionalChips = true);
+            _app.Host.Run(() =>
+            {
+                Bus.PublishSimple(Component, "InitializeCasinoBonusBLController");
+                Bus.Publish(Component, "InitCasinoBonusResource", Tuple.Create(CasinoBonusGameParams.Create("461", 461), "roulette"));
+            });
+            FeatureLogin.WaitUntil(() => view != null);
+
+            // The slot's start animation asks for a bonus to restore (as 126's RouletteNightsStartSlotAnimationComponent).
+            _app.Host.Run(() => Bus.PublishSimple("StartSlotAnimationComponent", "TryToRestoreCasinoBonusEvent"));
+
+            FeatureLogin.WaitUntil(() => opened != null);
+            Assert.Equal(("cb-2", 461, true), (opened.gameGuid, opened.resourceId, opened.showAppearing));
+            Assert.Contains("gameOwner=461", Uri.UnescapeDataString(_server.RequestsTo("client/game/user")[0].Query));
+            Assert.Contains("cb-2", Assert.Single(_server.RequestsTo("client/game/instance")).Query);
+            Assert.False(withAdditionalChips);
+        }
+
+        [Fact]
         public void ABonusOpenedByItsGuidIsPlayedAtTheServiceAndItsResultPublished()
         {
             _server.Store("client/game/instance", "{\"gameGuid\":\"rg-1\",\"gameType\":\"roulette\"}");
@@ -114,6 +149,38 @@ namespace Game.Tests
             var play = Uri.UnescapeDataString(Assert.Single(_server.RequestsTo("client/game/play")).Body);
             Assert.Contains("rg-1", play);
             Assert.Contains("red:100", play);
+        }
+
+        [Fact]
+        public void ARouletteTheRecoveryNamesReopensTheBonusTheServerListsForTheDefaultGame()
+        {
+            _server.Store("client/game/user", "[\"cb-4\"]");
+            _server.Store("client/game/instance", "{\"gameGuid\":\"cb-4\",\"gameType\":\"roulette\"}");
+            CasinoBonusBLOpenByGuidDtoModel opened = null;
+            using var subscription = Bus.Subscribe<CasinoBonusBLOpenByGuidDtoModel>(Topic, "OpenCasinoBonusByGuid", o => opened = o);
+
+            // The recoverable types, as the recovery's root controller publishes them.
+            _app.Host.Run(() => Bus.Publish("BRITEVEX.Recovery", "PublishRecoverableTypes", new RecoverableTypesParams { RecoverableTypes = { "Roulette" } }));
+
+            FeatureLogin.WaitUntil(() => opened != null);
+            Assert.Equal(("cb-4", 461), (opened.gameGuid, opened.resourceId));
+            Assert.Contains("gameOwner=roulette-gcp", Uri.UnescapeDataString(_server.RequestsTo("client/game/user")[0].Query));
+        }
+
+        [Fact]
+        public void AGiftedCasinoBonusOpensItsGameAndOtherSkusAreNotPlayed()
+        {
+            _server.Store("client/game/instance", "{\"gameGuid\":\"cb-5\",\"gameType\":\"roulette\"}");
+            CasinoBonusBLOpenByGuidDtoModel opened = null;
+            using var subscription = Bus.Subscribe<CasinoBonusBLOpenByGuidDtoModel>(Topic, "OpenCasinoBonusByGuid", o => opened = o);
+
+            // The collected gifts, as the inbox's collect publishes them.
+            _app.Host.Run(() => Bus.Publish("BRITEVEX.Arena:GiftUserBonuses", "UserBonusCollected",
+                new[] { new BonusCollectedItemParams { SkuId = 115, Result = "other" }, new BonusCollectedItemParams { SkuId = 190, Result = "cb-5" } }));
+
+            FeatureLogin.WaitUntil(() => opened != null);
+            Assert.Equal("cb-5", opened.gameGuid);
+            Assert.Contains("cb-5", Assert.Single(_server.RequestsTo("client/game/instance")).Query);
         }
 
         [Fact]
