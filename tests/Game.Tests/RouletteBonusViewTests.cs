@@ -2,8 +2,10 @@ using System;
 using System.IO;
 using Autofac;
 using BRITEVEX.CasinoBonusBL.API.Model;
+using BRITEVEX.Chips.Api.Service;
 using BRITEVEX.Contracts.Balance;
 using BRITEVEX.Contracts.Session;
+using BRITEVEX.EventBusExtensions.Events.Minigame;
 using BRITEVEX.EventBusExtensions.Params;
 using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Segmentation.API;
@@ -143,6 +145,45 @@ namespace Game.Tests
             Assert.Contains("gameOwner=461", Uri.UnescapeDataString(Assert.Single(_server.RequestsTo("client/game/user")).Query));
             // The dialog's hide runs beside the bonus given (one parallel group), so it may come after the bonus opens.
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => dialog.StateMachine.ActiveState.Id) == "hide_2");
+        }
+
+        [Fact]
+        public void AdditionalChipsThatMakeUpTheBonusAreShownAndItsBonusOpensOnTheTableWithoutTheCasinoDialog()
+        {
+            _server.Store("client/config", "{\"multiplier\":5}");
+            _server.Store("state/valuesByName", "{\"chipsAmount\":70,\"averageBet\":200}");
+            _server.Store("client/game/choose-minigame", "{\"games\":[{\"gameId\":\"m-1\",\"info\":{\"featureId\":\"461\"}}]}");
+            _server.Store("client/game/user", "[\"cb-2\"]");
+            _server.Store("client/game/instance", "{\"gameGuid\":\"cb-2\",\"gameType\":\"roulette\"}");
+            var loaded = false;
+            ControlNode view = null;
+            (string Additional, string Chips) shown = default;
+            CasinoBonusBLOpenByGuidDtoModel opened = null;
+            var dialogStarted = false;
+            using var loadedSubscription = Bus.Subscribe<int>(ViewTopic, "InitBonusViewResourceComplete", _ => loaded = true);
+            using var shownSubscription = Bus.SubscribeSimple(ViewTopic, "CasinoBonusAdditionalChipsShowed",
+                () => shown = (Text(view, "txt_additional_chips"), Text(view, "txt_chips")));
+            using var openSubscription = Bus.Subscribe<CasinoBonusBLOpenByGuidDtoModel>("BRITEVEX.CasinoBonusBL", "OpenCasinoBonusByGuid", o => opened = o);
+            using var dialogSubscription = Bus.Subscribe<MiniGameEventData>("BRITEVEX.MiniGameService", "StartMinigameByType", _ => dialogStarted = true);
+            _app.Host.Run(() =>
+            {
+                Bus.PublishSimple(Component, "InitializeCasinoBonusBLController");
+                Bus.PublishSimple(Component, "CreateRouletteViewController");
+                Bus.Publish(Component, "InitCasinoBonusResource", Tuple.Create(CasinoBonusGameParams.Create("461", 461), "roulette"));
+            });
+            FeatureLogin.WaitUntil(() => loaded);
+            view = _app.Host.Run(() => FeatureLogin.Find<ControlNode>(Screen, "SicBo Module"));
+
+            // Seven chips more, pushed by the chips service: with the machine's 70 they make the 77 that win the bonus.
+            var chips = _session.Resolve<IChipsService>();
+            _server.Push("messaging", "{\"id\":\"c1\",\"type\":\"chips.collecting.update.additionalChips\",\"payload\":{\"additionalChips\":7}}");
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => chips.HasNewData()));
+            _app.Host.Run(() => Bus.PublishSimple("StartSlotAnimationComponent", "TryToRestoreCasinoBonusEvent"));
+
+            FeatureLogin.WaitUntil(() => opened != null);
+            Assert.Equal(("+7", "77"), shown);
+            Assert.Equal(("cb-2", false), (opened.gameGuid, opened.showAppearing));
+            Assert.False(dialogStarted);
         }
 
         private static string Text(AbstractNode node, string id) => FeatureLogin.Find<BitmapTextNode>(node, id).Text;
