@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Autofac;
+using BRITEVEX.CommonViews.Popups;
 using BRITEVEX.Contracts.Balance;
 using BRITEVEX.HeroesMiniGames.Model;
 using BRITEVEX.HeroesMiniGames.Service;
@@ -39,7 +40,7 @@ namespace Game.Tests
 
         public HeroesMiniGamesTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.HeroesMiniGames");
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.HeroesMiniGames", "BRITEVEX.CommonViews.Popups");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
@@ -137,6 +138,23 @@ namespace Game.Tests
                 FeatureLogin.Find<HeroesClickForRewardMiniGameView>(_app.Resolve<IObservableViewContext>().ViewContext.View)) == null);
             Assert.Equal(before + 700, _app.Host.Run(() => balance.RealBalance));
         }
+
+        [Fact]
+        public void APushedLionGameWhosePreviewTheServerFailsShowsTheMaintenancePopupInsteadOfTheGame()
+        {
+            _server.Enqueue("client/game/lion_mini_game/l2", 500);
+
+            _server.Push("messaging", "{\"id\":\"m3\",\"type\":\"minigame.gameCreatedForUser\",\"payload\":{\"gameId\":\"l2\",\"type\":\"lion_mini_game\",\"info\":{\"HeroId\":1,\"HeroLevel\":1}}}");
+
+            UnderMaintenancePopup popup = null;
+            FeatureLogin.WaitUntil(() => (popup = _app.Host.Run(() => FeatureLogin.Find<UnderMaintenancePopup>(Screen))) != null);
+            Assert.Equal("Please try again later.", _app.Host.Run(() => popup.Line2.Text));
+            Assert.Null(_app.Host.Run(() => FeatureLogin.Find<HeroesClickForRewardMiniGameView>(Screen)));
+            _app.Host.Run(() => popup.ButtonOk.Tap());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<UnderMaintenancePopup>(Screen)) == null);
+        }
+
+        private ContainerNode Screen => _app.Resolve<IObservableViewContext>().ViewContext.View;
 
         private sealed class PacksAsked : IFastDeserializable
         {
