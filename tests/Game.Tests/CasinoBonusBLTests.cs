@@ -152,6 +152,30 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AMachineRestoredWithNoBonusPendingTellsTheSlotItsBonusIsClosed()
+        {
+            _server.Store("client/config", "{\"multiplier\":5}");
+            _server.Store("client/game/choose-minigame", "{\"games\":[]}");
+            _server.Store("client/game/user", "[]");
+            CasinoBonusBLViewDtoModel view = null;
+            var closed = false;
+            using var viewSubscription = Bus.Subscribe<CasinoBonusBLViewDtoModel>(Topic, "InitCasinoBonusViewResource", v => view = v);
+            using var closeSubscription = Bus.SubscribeSimple("BRITEVEX.Machines:SlotActivities", "CloseSicBo", () => closed = true);
+            _app.Host.Run(() =>
+            {
+                Bus.PublishSimple(Component, "InitializeCasinoBonusBLController");
+                Bus.Publish(Component, "InitCasinoBonusResource", Tuple.Create(CasinoBonusGameParams.Create("461", 461), "roulette"));
+            });
+            FeatureLogin.WaitUntil(() => view != null);
+
+            _app.Host.Run(() => Bus.PublishSimple("StartSlotAnimationComponent", "TryToRestoreCasinoBonusEvent"));
+
+            FeatureLogin.WaitUntil(() => closed);
+            Assert.Single(_server.RequestsTo("client/game/user"));
+            Assert.Empty(_server.RequestsTo("client/game/instance"));
+        }
+
+        [Fact]
         public void ARouletteTheRecoveryNamesReopensTheBonusTheServerListsForTheDefaultGame()
         {
             _server.Store("client/game/user", "[\"cb-4\"]");
