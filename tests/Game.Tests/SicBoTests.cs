@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Threading.Tasks;
 using Autofac;
+using BRITEVEX.CommonViews.Popups;
 using BRITEVEX.Contracts.Balance;
 using BRITEVEX.Chips.Api.Service;
 using BRITEVEX.Contracts.Session;
@@ -81,6 +82,34 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => over.Task.IsCompleted);
             Assert.Equal(coins + 300, _app.Host.Run(() => balance.RealBalance));
             Assert.Null(Find<ButtonNode>("btn_play"));
+        }
+
+        [Fact]
+        public void ARoundTheServiceFailsShowsTheErrorPopupWhoseOkEndsTheGameWithNothingCredited()
+        {
+            LogIn(GameFeature.SicBo);
+            _server.Store("client/game/instance", "{\"gameGuid\":\"sb-5\",\"gameType\":\"dice\"}");
+            _server.Store("client/fullConfig", "{\"rules\":[{\"id\":\"big\"}]}");
+            _server.Enqueue("client/game/play", 500);
+            var balance = _session.Resolve<IBalanceProvider>().Balance;
+            var coins = _app.Host.Run(() => balance.RealBalance);
+            var over = new TaskCompletionSource();
+            _app.Host.Run(() => Bus.Publish("BRITEVEX.SicBoBonus", "OpenSicBoByGuid", new OpenSicBoParams("sb-5", "adventures", over)));
+            FeatureLogin.WaitUntil(() => Find<ButtonNode>("bet_big") != null);
+
+            _app.Host.Run(() =>
+            {
+                Find<ButtonNode>("bet_big").Tap();
+                Find<ButtonNode>("btn_play").Tap();
+            });
+
+            GenericErrorPopup error = null;
+            FeatureLogin.WaitUntil(() => (error = Find<GenericErrorPopup>(null)) != null);
+            Assert.False(over.Task.IsCompleted);
+            _app.Host.Run(() => error.ButtonOk.Tap());
+            FeatureLogin.WaitUntil(() => over.Task.IsCompleted);
+            Assert.Null(Find<ButtonNode>("btn_play"));
+            Assert.Equal(coins, _app.Host.Run(() => balance.RealBalance));
         }
 
         [Fact]
