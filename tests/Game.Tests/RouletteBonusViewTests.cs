@@ -3,6 +3,7 @@ using System.IO;
 using Autofac;
 using BRITEVEX.CasinoBonusBL.API.Model;
 using BRITEVEX.Chips.Api.Service;
+using BRITEVEX.CommonViews.Popups;
 using BRITEVEX.Contracts.Balance;
 using BRITEVEX.Contracts.Session;
 using BRITEVEX.EventBusExtensions.Events.Minigame;
@@ -105,6 +106,30 @@ namespace Game.Tests
             _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(view, "btn_close").Tap());
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(Screen, "btn_play")) == null);
             Assert.Equal(balance + 3600, _app.Host.Run(() => _session.Resolve<IBalanceProvider>().Balance.RealBalance));
+        }
+
+        [Fact]
+        public void ARoundTheServiceFailsShowsTheConnectionLostPopupWhoseOkGoesBackToTheLobby()
+        {
+            _server.Store("client/game/instance", "{\"gameGuid\":\"rg-2\",\"gameType\":\"roulette\"}");
+            _server.Enqueue("client/game/play", 500);
+            var backToLobby = false;
+            using var subscription = Bus.SubscribeSimple("BRITEVEX.CasinoBonusBL", "BackToLobby", () => backToLobby = true);
+            _app.Host.Run(() => Bus.Publish("BRITEVEX.SicBoBonus", "OpenSicBoByGuid", new OpenSicBoParams("rg-2", "461", new System.Threading.Tasks.TaskCompletionSource())));
+
+            ButtonNode play = null;
+            FeatureLogin.WaitUntil(() => (play = _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(Screen, "btn_play"))) != null);
+            _app.Host.Run(() =>
+            {
+                FeatureLogin.Find<ButtonNode>(play.Parent, "red").Tap();
+                play.Tap();
+            });
+
+            ConnectionLostPopup popup = null;
+            FeatureLogin.WaitUntil(() => (popup = _app.Host.Run(() => FeatureLogin.Find<ConnectionLostPopup>(Screen))) != null);
+            Assert.False(backToLobby);
+            _app.Host.Run(() => popup.ButtonOk.Tap());
+            FeatureLogin.WaitUntil(() => backToLobby);
         }
 
         [Fact]
