@@ -113,6 +113,32 @@ namespace Game.Tests
             Assert.Contains("\"raidIndex\":1", confirm.Body);
         }
 
+        /// <summary>A raid the jars stopped (a jar used, nothing stolen) shows the failed raid popup; closed, the raid is told as
+        /// prevented, not as occurred, and is acknowledged.</summary>
+        [Fact]
+        public void A_raid_the_jars_stopped_shows_the_failed_raid_popup_and_is_acknowledged_as_prevented_when_closed()
+        {
+            _server.Store("casinoguard/challenge/processRaids", "{\"challengeId\":\"c-1\",\"nextRaidInSec\":600,\"usedJars\":1,\"lastRaidIndex\":1," +
+                "\"currentRewards\":[{\"skuId\":0,\"data\":{\"amount\":5000}}]}");
+            _server.Store("casinoguard/challenge/raid/confirm", "{}");
+            EnterTheLobby(Status.Replace("\"nextRaidInSec\":600", "\"nextRaidInSec\":2"));
+            var told = new System.Collections.Generic.List<string>();
+            var bus = _session.Resolve<IEventBusService>();
+            using var prevented = bus.SubscribeSimple("CasinoGuard.Topic", "CasinoGuard.RaidPreventedEvent", () => { lock (told) told.Add("prevented"); });
+            using var occurred = bus.SubscribeSimple("CasinoGuard.Topic", "CasinoGuard.RaidOccurredEvent", () => { lock (told) told.Add("occurred"); });
+            EnterAMachine();
+            _server.Push("messaging", Message("casinoGuard.challenge.inProgress", "{\"id\":\"c-1\"}"));
+
+            FeatureLogin.WaitUntil(() => Find<CasinoGuardFailedRaidPopup>() != null, 30000);
+            Assert.Null(Find<CasinoGuardFullRaidPopup>());
+            _app.Host.Run(() => Find<CasinoGuardFailedRaidPopup>()._btnClose.Tap());
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("casinoguard/challenge/raid/confirm").Any(), 30000);
+            Assert.Contains("\"raidIndex\":1", _server.RequestsTo("casinoguard/challenge/raid/confirm").Single().Body);
+            lock (told)
+                Assert.Equal(new[] { "prevented" }, told);
+        }
+
         /// <summary>The full raid popup offers the booster of the store's generic page (its sku 200050, 10 spins); its button buys
         /// it with the second currency and closes the popup.</summary>
         [Fact]
