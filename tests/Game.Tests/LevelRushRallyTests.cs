@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text;
 using Autofac;
 using BRITEVEX.Contracts.UserInfo;
 using BRITEVEX.LevelRushRally.Contracts;
@@ -19,6 +20,7 @@ using SF.Common.GameState;
 using SF.Common.UI.EventFilter;
 using SF.Common.View;
 using SF.Common.View.Communication;
+using SF.Common.View.Sprite;
 using Xunit;
 
 namespace Game.Tests
@@ -257,6 +259,32 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _app.Host.Run(() =>
                 FeatureLogin.Find<LevelRushRallyArenaMilestoneViewContent>(root.View)?._rewardsPrizeTxt.TextLineRenderer.Text) == "30,000");
             Assert.Contains("\"balls\":5", _server.RequestsTo("pachinko/preview").First().Body);
+        }
+
+        /// <summary>The arena's loading downloads the milestone icons of the challenge's asset pack
+        /// ("level_rush_rally_" and the challenge's configuration) into the rally's icon storage, and each card of the intro
+        /// shows the icon of its own milestone ("milestone_icon_" and its index).</summary>
+        [Fact]
+        public void TheArenaDownloadsTheMilestoneIconsAndEachIntroCardShowsItsOwn()
+        {
+            var cdn = _server.BaseUrl.TrimEnd('/') + "/cdn/";
+            _server.Store("assets", "[{\"id\":\"level_rush_rally_cfg-1\",\"data\":[" + string.Join(",", Enumerable.Range(0, 3).Select(i =>
+                "{\"name\":\"milestone_icon_" + i + "\",\"type\":2,\"data\":\"" + cdn + "icon" + i + ".png\"}")) + "]}]");
+            foreach (var i in Enumerable.Range(0, 3))
+                _server.Store("cdn/icon" + i + ".png", "ICON" + i);
+            _server.Store("level_rush/v2/challenge", Challenge(0, 3600));
+            _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.LevelRushRally).GetAwaiter().GetResult();
+            var root = (ViewContext)_session.Resolve<IModulesOrchestrator>().RootViewContext;
+
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().PublishRequest<OpenLevelRushRallyArenaResponse>(
+                "BRITEVEX.LevelRushRally", "OpenLevelRushRallyArena", new OpenLevelRushRallyArenaRequest { ViewContextId = root.Id }));
+
+            FeatureLogin.WaitUntil(() => Find<LevelRushRallyArenaIntroView>(root.View) != null, 30000);
+            var cards = _app.Host.Run(() => Find<LevelRushRallyArenaIntroView>(root.View).MilestoneViews.Cast<AbstractNode>().ToList());
+            string[] Icons() => _app.Host.Run(() => cards.Select(card => FeatureLogin.Find<SpriteFrameSheetReferenceNode>(card)?.SpriteFrameSheet?.Data)
+                .Select(data => data == null ? null : Encoding.UTF8.GetString(data)).ToArray());
+            FeatureLogin.WaitUntil(() => Icons().All(icon => icon != null));
+            Assert.Equal(new[] { "ICON0", "ICON1", "ICON2" }, Icons());
         }
 
         public void Dispose()
