@@ -50,6 +50,9 @@ namespace Game.Tests
             // Scenes the attributes name for the other story only, blank as the art is not here (the content is read at the
             // start): the upgrade bonus popup of story 0 (machine 503), the mission panel of story 1 (the mystery story's).
             File.WriteAllText(Path.Combine(_root, "SlotoStories/Stories_0/Popups/Continued/upgradeBonus@.object"), "");
+            // The mystery story's question and its answers (story 1; the attributes name story 0's).
+            File.WriteAllText(Path.Combine(_root, "SlotoStories/Stories_1/CutScene/sceneStoriesQuestion@.object"), "");
+            File.WriteAllText(Path.Combine(_root, "SlotoStories/Stories_1/CutScene/sceneAnswerButton.object"), "");
             Directory.CreateDirectory(Path.Combine(_root, "StoriesMissions/ProgressPanel_1"));
             File.WriteAllText(Path.Combine(_root, "StoriesMissions/ProgressPanel_1/sceneMissionPanel.object"), "");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
@@ -110,7 +113,9 @@ namespace Game.Tests
                 Pack("style-scene", "cutScene", "{\"lines\":[],\"question\":{\"type\":\"styleSelection\",\"text\":\"Pick a look\"}}") + "," +
                 Pack("choice-red", "image", cdn + "hero.png", 2) + "," + Pack("choice-blue", "image", cdn + "bg.png", 2) + "," +
                 Pack("mystery-scene", "cutScene", "{\"lines\":[{\"characterId\":\"hero\",\"speakerId\":\"2\",\"text\":\"Who took the jewels?\"," +
-                    "\"backgroundImage\":\"" + cdn + "bg.png\"}]}") + "]");
+                    "\"backgroundImage\":\"" + cdn + "bg.png\"}]}") + "," +
+                Pack("mystery-question-scene", "cutScene", "{\"autoSwitchTimeSec\":1,\"lines\":[{\"characterId\":\"hero\",\"speakerId\":\"2\"," +
+                    "\"text\":\"Who took the jewels?\",\"backgroundImage\":\"" + cdn + "bg.png\"}],\"question\":{\"type\":\"regular\",\"text\":\"Who?\"}}") + "]");
             _server.Store("stories/story", (status ?? Status("step-1", "scene-1", "left", "right")).ToString());
             var config = _app.Resolve<DynamicConfigStore>();
             config.Set("stage_data:stories_service_path", _server.BaseUrl + "stories/");
@@ -175,6 +180,34 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => popup._character_2bubbleSpeechtxtSpeech.TextRenderer.Text) == "Who took the jewels?");
             Assert.Contains("516", _server.RequestsTo("stories/story").Last().Body);
             Assert.Null(Find<StoryCutScenePopup>());
+        }
+
+        /// <summary>The mystery story's cut scene goes on by itself to its question (its line's time, 1 s, is up); the answer is
+        /// sent as the step's choice, and its coins are shown on the mystery story's coins popup, which counts them up and closes
+        /// by itself, and credited.</summary>
+        [Fact]
+        public async Task AMysteryStorysAnswerIsSentAndItsCoinsAreShownOnItsCoinsPopupAndCredited()
+        {
+            await EnterAStoryMachine(Status("mystery-1", "mystery-question-scene", "left", "right"), 516);
+            var next = Status("step-2", "panel-2", "go");
+            next["rewards"] = new JArray(new JObject { ["skuId"] = 0, ["data"] = "{\"amount\":500}" });
+            _server.Store("stories/story/choice", next.ToString());
+            _app.Host.Run(() => _session.Resolve<IBalance>().SetRealBalance(1000));
+            // The coins popup closes by itself within a few frames: each frame notes it while it is shown.
+            StoryCoinsRewardPopup coins = null;
+            Action<float> frame = _ => coins ??= FeatureLogin.Find<StoryCoinsRewardPopup>(Screen);
+            _app.Host.Run(() => _app.Game.FramePulse.FramePulsate += frame);
+
+            FeatureLogin.WaitUntil(() => FindAll<StoryAnswerButton>().Count == 2);
+            _app.Host.Run(() => FindAll<StoryAnswerButton>().Single(a => a.ChoiceId == "right")._btnAnswer.Tap());
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => _session.Resolve<IBalance>().RealBalance) == 1500);
+            _app.Host.Run(() => _app.Game.FramePulse.FramePulsate -= frame);
+            var choice = _server.RequestsTo("stories/story/choice").Single().Body;
+            Assert.Contains("mystery-1", choice);
+            Assert.Contains("right", choice);
+            Assert.NotNull(coins);
+            Assert.Equal("500", _app.Host.Run(() => coins._amount_txt.TextRenderer.Text));
         }
 
         [Fact]
