@@ -55,10 +55,10 @@ namespace Game.Tests
             "\"currentRewards\":[{\"skuId\":0,\"data\":{\"amount\":5000},\"bonusId\":\"b-1\"}]}";
 
         /// <summary>Signs in with guard-the-casino, popups allowed, in the lobby; the server holds the challenge's status.</summary>
-        private void EnterTheLobby(string status)
+        private void EnterTheLobby(string status, params GameFeatureString[] features)
         {
             _server.Store("casinoguard/challenge", status);
-            _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.CasinoGuard).GetAwaiter().GetResult();
+            _session = FeatureLogin.LogIn(_app, _server, features.Prepend(GameFeatureString.CasinoGuard).ToArray()).GetAwaiter().GetResult();
             var bus = _session.Resolve<IEventBusService>();
             _app.Host.Run(() => _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Resume);
         }
@@ -360,6 +360,32 @@ namespace Game.Tests
             Assert.Equal("*5,000", _app.Host.Run(() => popup._txtCoinsPrize.TextRenderer.Text));
             _app.Host.Run(() => popup._btnClose.Tap());
             FeatureLogin.WaitUntil(() => Find<CasinoGuardChallengeInfoPopup>() == null, 30000);
+        }
+
+        /// <summary>With the push notifications' switch, the info button of the challenge's info popup opens the info pages, whose
+        /// toggle shows the player's setting read from the casino guard service; the toggle switched, closing the pages saves the
+        /// setting on the service.</summary>
+        [Fact]
+        public void The_info_pages_toggle_shows_the_push_notifications_setting_and_saves_its_change_when_closed()
+        {
+            _server.Store("casinoguard/settings", "{\"pushNotificationsDisabled\":false}");
+            EnterTheLobby(Status, GameFeatureString.CasinoGuardPushSwitch);
+            var widget = Assert.IsType<CasinoGuardWidgetView>(RegisterTheMachinesWidget());
+            _app.Host.Run(() => widget._btnGuardWidget.Tap());
+            FeatureLogin.WaitUntil(() => Find<CasinoGuardChallengeInfoPopup>() != null, 30000);
+
+            _app.Host.Run(() => Find<CasinoGuardChallengeInfoPopup>()._btnInfo.Tap());
+
+            FeatureLogin.WaitUntil(() => Find<CasinoGuardInfoPagePopup>() != null, 30000);
+            var pages = Find<CasinoGuardInfoPagePopup>();
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => !pages._notifications.Disabled), 30000);
+            Assert.Equal("on", _app.Host.Run(() => pages._notifications.StateMachine.ActiveState.Id));
+            _app.Host.Run(() => pages._notifications.Touch(new Monosyne.Events.UpEvent()));
+            Assert.Empty(_server.RequestsTo("casinoguard/settings").Where(r => r.Method == "PUT"));
+            _app.Host.Run(() => pages._btnClose.Tap());
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("casinoguard/settings").Any(r => r.Method == "PUT"), 30000);
+            Assert.Contains("\"pushNotificationsDisabled\":true", _server.RequestsTo("casinoguard/settings").Single(r => r.Method == "PUT").Body);
         }
 
         /// <summary>The widget the machine's widgets panel releases (as the panel tells when it goes) is let go: the panel's next

@@ -14,7 +14,7 @@ using XLog;
 
 namespace BRITEVEX.CasinoGuard.Widget.View {
 	[SceneResource("CasinoGuard/Popups/InfoPage/sceneInfoPage@.object")]
-	public class CasinoGuardInfoPagePopup : PopupV3<Unit>, ICasinoGuardInfoPagePopup {
+	public class CasinoGuardInfoPagePopup : PopupV3<Unit>, ICasinoGuardInfoPagePopup, ICasinoGuardToggleView {
 
 		public CasinoGuardInfoPagePopup(ContainerNode node, IHierarchicContentManager contentManager) : base(node, contentManager) {
 			this.HandleCloseButton(_btnClose);
