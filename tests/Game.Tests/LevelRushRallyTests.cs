@@ -192,6 +192,29 @@ namespace Game.Tests
             Assert.Equal("lrr-1", collected.BonusId);
         }
 
+        /// <summary>The rally's last milestone succeeded at a machine shows the rally's succeeded popup at once (no celebration,
+        /// no keep spinning / grab and go choice); save for later closes it with the rally's bonus left uncollected.</summary>
+        [Fact]
+        public void TheLastMilestoneSucceededShowsTheRallysSucceededPopupAtOnceAndSaveForLaterLeavesTheBonus()
+        {
+            _server.Store("level_rush/v2/challenge", Challenge(2, 3600));
+            _server.Store("user_bonuses", "{\"bonuses\":[{\"bonusId\":\"lrr-1\",\"bonusType\":\"LevelRushRallyChallenge\",\"bonusInfo\":{\"levelRushRallyChallengeId\":\"cfg-1\"}}]}");
+            SignInAtAMachine();
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("level_rush/v2/challenge").Count >= 3);
+
+            _server.Push("messaging", "{\"id\":\"m1\",\"type\":\"levelRush.v2.succeed\",\"payload\":{\"levelUpChallengeId\":\"ch-1\"," +
+                "\"configurationId\":\"cfg-1\",\"lastMilestoneIndex\":2,\"milestoneIndex\":2,\"rewards\":[]}}");
+
+            FeatureLogin.WaitUntil(() => Find<LevelRushRallyChallengeSucceedView>(Screen) != null);
+            Assert.Null(Find<LevelRushMilestoneSucceedCelebrationView>(Screen));
+            var succeeded = Find<LevelRushRallyChallengeSucceedView>(Screen);
+            _app.Host.Run(() => succeeded._saveForLaterBtn.Tap());
+            _app.Host.Run(() => SceneEvents.Raise(succeeded._popupScene, "finishedPopupDisappear"));
+            FeatureLogin.WaitUntil(() => Find<LevelRushRallyChallengeSucceedView>(Screen) == null);
+            Assert.Empty(_server.RequestsTo("user_bonuses/lrr-1/collect"));
+            Assert.Empty(_server.RequestsTo("level_rush/v2/grabAndGo"));
+        }
+
         [Fact]
         public void TheTopPanelShowsTheRallysIndicationWhichOpensTheArena()
         {
