@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text;
 using Autofac;
 using BRITEVEX.Contracts.UserInfo;
 using BRITEVEX.LevelRushRally.Contracts;
@@ -19,6 +20,7 @@ using SF.Common.GameState;
 using SF.Common.UI.EventFilter;
 using SF.Common.View;
 using SF.Common.View.Communication;
+using SF.Common.View.Sprite;
 using Xunit;
 
 namespace Game.Tests
@@ -190,6 +192,29 @@ namespace Game.Tests
             Assert.Equal("lrr-1", collected.BonusId);
         }
 
+        /// <summary>The rally's last milestone succeeded at a machine shows the rally's succeeded popup at once (no celebration,
+        /// no keep spinning / grab and go choice); save for later closes it with the rally's bonus left uncollected.</summary>
+        [Fact]
+        public void TheLastMilestoneSucceededShowsTheRallysSucceededPopupAtOnceAndSaveForLaterLeavesTheBonus()
+        {
+            _server.Store("level_rush/v2/challenge", Challenge(2, 3600));
+            _server.Store("user_bonuses", "{\"bonuses\":[{\"bonusId\":\"lrr-1\",\"bonusType\":\"LevelRushRallyChallenge\",\"bonusInfo\":{\"levelRushRallyChallengeId\":\"cfg-1\"}}]}");
+            SignInAtAMachine();
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("level_rush/v2/challenge").Count >= 3);
+
+            _server.Push("messaging", "{\"id\":\"m1\",\"type\":\"levelRush.v2.succeed\",\"payload\":{\"levelUpChallengeId\":\"ch-1\"," +
+                "\"configurationId\":\"cfg-1\",\"lastMilestoneIndex\":2,\"milestoneIndex\":2,\"rewards\":[]}}");
+
+            FeatureLogin.WaitUntil(() => Find<LevelRushRallyChallengeSucceedView>(Screen) != null);
+            Assert.Null(Find<LevelRushMilestoneSucceedCelebrationView>(Screen));
+            var succeeded = Find<LevelRushRallyChallengeSucceedView>(Screen);
+            _app.Host.Run(() => succeeded._saveForLaterBtn.Tap());
+            _app.Host.Run(() => SceneEvents.Raise(succeeded._popupScene, "finishedPopupDisappear"));
+            FeatureLogin.WaitUntil(() => Find<LevelRushRallyChallengeSucceedView>(Screen) == null);
+            Assert.Empty(_server.RequestsTo("user_bonuses/lrr-1/collect"));
+            Assert.Empty(_server.RequestsTo("level_rush/v2/grabAndGo"));
+        }
+
         [Fact]
         public void TheTopPanelShowsTheRallysIndicationWhichOpensTheArena()
         {
@@ -257,6 +282,32 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _app.Host.Run(() =>
                 FeatureLogin.Find<LevelRushRallyArenaMilestoneViewContent>(root.View)?._rewardsPrizeTxt.TextLineRenderer.Text) == "30,000");
             Assert.Contains("\"balls\":5", _server.RequestsTo("pachinko/preview").First().Body);
+        }
+
+        /// <summary>The arena's loading downloads the milestone icons of the challenge's asset pack
+        /// ("level_rush_rally_" and the challenge's configuration) into the rally's icon storage, and each card of the intro
+        /// shows the icon of its own milestone ("milestone_icon_" and its index).</summary>
+        [Fact]
+        public void TheArenaDownloadsTheMilestoneIconsAndEachIntroCardShowsItsOwn()
+        {
+            var cdn = _server.BaseUrl.TrimEnd('/') + "/cdn/";
+            _server.Store("assets", "[{\"id\":\"level_rush_rally_cfg-1\",\"data\":[" + string.Join(",", Enumerable.Range(0, 3).Select(i =>
+                "{\"name\":\"milestone_icon_" + i + "\",\"type\":2,\"data\":\"" + cdn + "icon" + i + ".png\"}")) + "]}]");
+            foreach (var i in Enumerable.Range(0, 3))
+                _server.Store("cdn/icon" + i + ".png", "ICON" + i);
+            _server.Store("level_rush/v2/challenge", Challenge(0, 3600));
+            _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.LevelRushRally).GetAwaiter().GetResult();
+            var root = (ViewContext)_session.Resolve<IModulesOrchestrator>().RootViewContext;
+
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().PublishRequest<OpenLevelRushRallyArenaResponse>(
+                "BRITEVEX.LevelRushRally", "OpenLevelRushRallyArena", new OpenLevelRushRallyArenaRequest { ViewContextId = root.Id }));
+
+            FeatureLogin.WaitUntil(() => Find<LevelRushRallyArenaIntroView>(root.View) != null, 30000);
+            var cards = _app.Host.Run(() => Find<LevelRushRallyArenaIntroView>(root.View).MilestoneViews.Cast<AbstractNode>().ToList());
+            string[] Icons() => _app.Host.Run(() => cards.Select(card => FeatureLogin.Find<SpriteFrameSheetReferenceNode>(card)?.SpriteFrameSheet?.Data)
+                .Select(data => data == null ? null : Encoding.UTF8.GetString(data)).ToArray());
+            FeatureLogin.WaitUntil(() => Icons().All(icon => icon != null));
+            Assert.Equal(new[] { "ICON0", "ICON1", "ICON2" }, Icons());
         }
 
         public void Dispose()
