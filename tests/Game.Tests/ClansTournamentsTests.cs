@@ -12,21 +12,26 @@ using BRITEVEX.Clans.Arena.Lobby.View;
 using BRITEVEX.ClansTournaments.ClanBanner.Model;
 using BRITEVEX.ClansTournaments.ClanBanner.Provider;
 using BRITEVEX.ClansTournaments.ClanBanner.View;
+using BRITEVEX.ClansTournaments.ClansTournamentsArena.View;
 using BRITEVEX.ClansTournaments.ClansTournamentsMachineWidget.View;
 using BRITEVEX.ClansTournaments.Common.Service;
 using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Segmentation.API;
+using BRITEVEX.Segmentation.Extenders;
 using BRITEVEX.Widgets.API;
 using DynamicConfig;
 using EventBus;
 using EventBus.Events.Data;
 using EventBus.Extensions;
 using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Layout;
 using Monosyne.Scene.V3.Widgets;
 using Newtonsoft.Json.Linq;
 using Server;
 using SF.Common.View;
 using SF.Common.GameState;
+using SF.Common.UI.Controls.V3;
+using SF.Common.Utils.TaskResultNode;
 using SF.Common.View.Communication;
 using Xunit;
 
@@ -91,6 +96,8 @@ namespace Game.Tests
             {
                 ["id"] = "clan-assets",
                 ["data"] = new JArray(new JObject { ["name"] = "clansLogo", ["type"] = 3, ["data"] = logos.ToString() },
+                    // The clans' pictures of the rewards' SKUs (coins).
+                    new JObject { ["name"] = "skuImage", ["type"] = 3, ["data"] = "{\"skuItems\":[{\"skuId\":0,\"logoUrl\":\"http://cdn/coins-reward.png\"}]}" },
                     // The clan lobby's navigation bar (a clan's lobby opens from the arena).
                     new JObject { ["name"] = "clanNavigationBar", ["type"] = 3, ["data"] = "{\"items\":[{\"position\":0,\"type\":\"MyClan\",\"name\":\"My Clan\"}]}" })
             } + "]");
@@ -281,6 +288,78 @@ namespace Game.Tests
 
             FeatureLogin.WaitUntil(() => _server.RequestsTo("tournaments/group/g-1/collect").Count == 1);
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(lobby.View, "collectBtn")) == null);
+        }
+
+        [Fact]
+        public void AnArenaOpenedOnAnUncollectedRewardWithoutACustomPrizeImageShowsTheWinPopupWithTheBundlesSkuImage()
+        {
+            // The clan's tournament comes with its reward still to collect, whose assets give no custom prize picture:
+            // the popup shows the clans' picture of the reward bundle's SKU instead.
+            _server.Store("tournaments/clan/clan-7/tournaments", "[{\"tournamentId\":\"t-1\",\"tournamentEndsInMillis\":0," +
+                "\"assetId\":\"t-assets\",\"clansGroupId\":\"g-1\",\"participants\":[{\"clanId\":\"clan-7\",\"rank\":1,\"progress\":1500}]," +
+                "\"rewards\":[{\"rank\":1,\"coinsAmount\":50000}],\"availableReward\":{\"rank\":1,\"bundleId\":\"b-1\"," +
+                "\"coinsAmount\":50000,\"assetId\":\"win-assets\",\"rewardId\":\"r-1\"}}]");
+            _server.Store("bundles", "[{\"id\":\"b-1\",\"name\":\"Win\",\"skuUnits\":[{\"id\":\"u-1\",\"skuId\":\"0\",\"multiplier\":1,\"data\":{\"amount\":50000}}]}]");
+            var context = _app.Host.Run(() => _app.Resolve<IObservableMachineViewContext>().ViewContext);
+
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().PublishRequest<UnitSerializable>("BRITEVEX.ClansTournaments",
+                "ShowClansTournamentsArena", new Answer(new Dictionary<string, object>
+                {
+                    ["ClanId"] = "clan-7", ["TournamentId"] = "t-1", ["ViewContextId"] = context.Id
+                })));
+
+            BoundsLayoutElementNode reward = null;
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => (reward = FeatureLogin.Find<BoundsLayoutElementNode>(context.View, "additionalRewardItem")) != null &&
+                FeatureLogin.Find<WebImageNode>(reward)?.Url == "http://cdn/coins-reward.png"));
+            _app.Host.Run(() =>
+            {
+                Assert.True(string.IsNullOrEmpty(FeatureLogin.Find<WebImageNode>(FeatureLogin.Find<BoundsLayoutElementNode>(context.View, "DynamicReward")).Url));
+                Assert.Equal("Wolves", FeatureLogin.Find<BitmapTextNode>(context.View, "clanNameTxt").TextLineRenderer.Text);
+            });
+        }
+
+        [Fact]
+        public void AnEndedTournamentsArenaShowsTheClansPlaceWithItsMembersAvatarsUntilItIsClosed()
+        {
+            // The tournament is over and the clan has no reward left to collect.
+            _server.Store("tournaments/clan/clan-7/tournaments", "[{\"tournamentId\":\"t-1\",\"tournamentEndsInMillis\":0," +
+                "\"assetId\":\"t-assets\",\"clansGroupId\":\"g-1\",\"participants\":[{\"clanId\":\"clan-1\",\"rank\":1,\"progress\":1500}," +
+                "{\"clanId\":\"clan-7\",\"rank\":4,\"progress\":420}],\"rewards\":[]}]");
+            // The clan's members, which the clans feature reads from the clan's compact summary (the Ways segment, read
+            // again from the server as the sign-in reads it) for "BRITEVEX.Clans"/"GetCurrentClanInfo".
+            _server.Store("clan", "{\"clanId\":\"clan-7\",\"name\":\"Wolves\",\"avatarId\":\"logo-clan-7\",\"members\":[{\"userId\":7},{\"userId\":5}]}");
+            _server.Store("clans/public/v2/clans/clan-7/members", "{\"clanId\":\"clan-7\",\"members\":[" +
+                "{\"userId\":\"7\",\"userRole\":\"Member\",\"userInfo\":{\"userName\":\"Me\",\"photoUrl\":\"http://social/7.png\"}}," +
+                "{\"userId\":\"5\",\"userRole\":\"Owner\",\"userInfo\":{\"userName\":\"Anna\",\"photoUrl\":\"http://social/5.png\"}}]}");
+            _server.Store("game_features/v2", new JObject
+            {
+                ["segmentIds"] = new JArray((int)GameFeature.ClanTournaments, (int)GameFeature.Clans, (int)GameFeature.Ways),
+                ["featureIds"] = new JArray(GameFeatureString.ClanTournaments.Id)
+            }.ToString());
+            new TaskResultNodeChain(_session.Resolve<GetGameFeaturesExtender>(), _session.Resolve<SaveGameFeaturesExtender>()).Execute().GetAwaiter().GetResult();
+            var context = _app.Host.Run(() => _app.Resolve<IObservableMachineViewContext>().ViewContext);
+            Task shown = null;
+
+            _app.Host.Run(() => shown = _app.Resolve<IEventBusService>().PublishRequest<UnitSerializable>("BRITEVEX.ClansTournaments",
+                "ShowClansTournamentsArena", new Answer(new Dictionary<string, object>
+                {
+                    ["ClanId"] = "clan-7", ["TournamentId"] = "t-1", ["ViewContextId"] = context.Id
+                })).Task);
+
+            ClansTournamentsEndedArenaView ended = null;
+            FeatureLogin.WaitUntil(() => (ended = _app.Host.Run(() => FeatureLogin.Find<ClansTournamentsEndedArenaView>(context.View))) != null);
+            _app.Host.Run(() =>
+            {
+                Assert.Equal("Wolves", FeatureLogin.Find<BitmapTextNode>(ended, "clanNameTxt").TextLineRenderer.Text);
+                Assert.Equal("4", FeatureLogin.Find<BitmapTextNode>(ended, "placeNumTxt").TextLineRenderer.Text);
+                // The members' avatars, one on each side of the podium.
+                Assert.Equal("http://social/7.png", FeatureLogin.Find<WebImageNode>(FeatureLogin.Find<ContainerNode>(ended, "portraitLeftHolder")).Url);
+                Assert.Equal("http://social/5.png", FeatureLogin.Find<WebImageNode>(FeatureLogin.Find<ContainerNode>(ended, "portraitRightHolder")).Url);
+            });
+            Assert.False(shown.IsCompleted);
+
+            _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(ended, "closeBtn").Tap());
+            FeatureLogin.WaitUntil(() => shown.IsCompleted);
         }
 
         private sealed class Registrator : IWidgetRegistrator
