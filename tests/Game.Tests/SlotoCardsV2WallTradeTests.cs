@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Autofac;
+using BRITEVEX.Clans.Arena.Welcome.View;
 using BRITEVEX.CommonViews.Popups;
 using BRITEVEX.Contracts.Session;
 using BRITEVEX.Segmentation.API;
@@ -78,7 +79,8 @@ namespace Game.Tests
 
         public SlotoCardsV2WallTradeAskTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.SlotoCardsV2", "BRITEVEX.CommonViews", "SF.Common", "Core.Utils", "BRITEVEX.DynamicFont");
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.SlotoCardsV2", "BRITEVEX.CommonViews", "SF.Common", "Core.Utils", "BRITEVEX.DynamicFont",
+                "BRITEVEX.Clans");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
@@ -142,6 +144,34 @@ namespace Game.Tests
 
             FeatureLogin.WaitUntil(() => _server.RequestsTo("trade/ask").Any(), 30000);
             Assert.Contains("itemId=701", Assert.Single(_server.RequestsTo("trade/ask")).Query);
+        }
+
+        /// <summary>The same ask of a player in no clan (the clans server gives him none): the card info's ask button asks
+        /// nothing of the wall and invites him to join a clan, opening the clan arena on its welcome.</summary>
+        [Fact]
+        public void TheCardInfosAskButtonOfAPlayerInNoClanOpensTheClanArenasWelcome()
+        {
+            _server.Store("clans/public/v2/users/me/clans", "{\"requestedClanIds\":[]}");
+            _server.Store("collectibles/album/7/config", "{\"id\":7,\"name\":\"Seven\",\"sets\":[{\"id\":70,\"name\":\"First\",\"cards\":[" +
+                "{\"id\":701,\"setId\":70,\"name\":\"b\",\"rareness\":2,\"type\":\"GOLD\",\"isTradable\":true}]}]}");
+            _server.Store("trade/ask/info", "[{\"feature\":\"slotocards\",\"timeToNextAskMs\":0,\"assetId\":\"a1\",\"maxActiveRequests\":3,\"coolDownMillis\":0}]");
+            var viewContext = _app.Resolve<IObservableViewContext>().ViewContext;
+            _app.Host.Run(() => _session.Resolve<GenericCommandProxy>().Execute("BRITEVEX.SlotoCardsV2", "OpenGallery", new GalleryContext(viewContext, 7, -1, GalleryOpenSource.Lobby)));
+            AlbumSetItemContainerView set = null;
+            FeatureLogin.WaitUntil(() => (set = _app.Host.Run(() => viewContext.View.FindByType<AlbumSetItemContainerView>().FirstOrDefault(s => s.ViewData != null))) != null, 30000);
+            _app.Host.Run(() => ((AlbumSetItemView)set.Content)._setIcon.Tap());
+            // The set's trade state asks the clans for the player's clan.
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<SetItemView>(viewContext.View)) != null &&
+                _server.RequestsTo("clans/public/v2/users/me/clans").Any(), 30000);
+            _app.Host.Run(() => viewContext.View.FindByType<SetItemView>().ToList().ForEach(item => item._cardIconBtn.Tap()));
+            CardInfoView info = null;
+            FeatureLogin.WaitUntil(() => (info = _app.Host.Run(() => FeatureLogin.Find<CardInfoView>(viewContext.View))) != null, 30000);
+
+            _app.Host.Run(() => info._btn_ask.Tap());
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ClanWelcomePopup>(viewContext.View)) != null, 30000);
+            Assert.Empty(_server.RequestsTo("trade/ask"));
+            Assert.Empty(_server.RequestsTo("trade/ask/info"));
         }
 
         public void Dispose()
