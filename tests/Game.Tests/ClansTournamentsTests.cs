@@ -15,6 +15,7 @@ using BRITEVEX.ClansTournaments.ClanBanner.View;
 using BRITEVEX.ClansTournaments.ClansTournamentsArena.View;
 using BRITEVEX.ClansTournaments.ClansTournamentsMachineWidget.View;
 using BRITEVEX.ClansTournaments.Common.Service;
+using BRITEVEX.CommonViews.Popups;
 using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.Segmentation.Extenders;
@@ -287,6 +288,32 @@ namespace Game.Tests
             _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(lobby.View, "collectBtn").Tap());
 
             FeatureLogin.WaitUntil(() => _server.RequestsTo("tournaments/group/g-1/collect").Count == 1);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(lobby.View, "collectBtn")) == null);
+        }
+
+        [Fact]
+        public void AWonTournamentsRewardWhoseCollectFailsShowsTheErrorPopupThenClosesTheWinPopup()
+        {
+            var lobby = _app.Host.Run(() =>
+            {
+                _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Lobby;
+                return _app.Resolve<IObservableViewContext>().ViewContext;
+            });
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => _app.Resolve<ModulesOrchestrator>().GetByTag("ClansTournamentsRootController")) != null);
+            // The tournaments server has nothing for the collect (it answers 404).
+            _server.Enqueue("clans/public/v2/clans", 200, "{\"clans\":[{\"clanId\":\"clan-7\",\"name\":\"Wolves\",\"avatarId\":\"logo-clan-7\",\"type\":\"PUBLIC\"}]}");
+            _server.Push("messaging", "{\"id\":\"w-2\",\"type\":\"clans.tournaments.win\",\"payload\":{\"rank\":1,\"bundleId\":\"b-1\"," +
+                "\"coinsAmount\":50000,\"assetId\":\"t-assets\",\"rewardId\":\"r-1\",\"tournamentId\":\"t-1\",\"clansGroupId\":\"g-1\",\"clanId\":\"clan-7\"}}");
+            ButtonNode collect = null;
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => (collect = FeatureLogin.Find<ButtonNode>(lobby.View, "collectBtn")) != null));
+
+            _app.Host.Run(() => collect.Tap());
+
+            GenericErrorPopup error = null;
+            FeatureLogin.WaitUntil(() => (error = _app.Host.Run(() => FeatureLogin.Find<GenericErrorPopup>(lobby.View))) != null);
+            Assert.NotEmpty(_server.RequestsTo("tournaments/group/g-1/collect"));
+            Assert.NotNull(_app.Host.Run(() => FeatureLogin.Find<ButtonNode>(lobby.View, "collectBtn")));
+            _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(error, "btn_ok").Tap());
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(lobby.View, "collectBtn")) == null);
         }
 
