@@ -651,6 +651,32 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AChallengeBonusPostOnTheWallIsCollectedAndCreditsItsCoins()
+        {
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:clan_challenges_server_path", _server.BaseUrl + "challenges/");
+            const string bundle = "{\"id\":\"9\",\"name\":\"Reward\",\"skuUnits\":[{\"id\":\"u-1\",\"skuId\":\"0\",\"multiplier\":1,\"data\":{\"amount\":700}}]}";
+            _server.Store("bundles", "[" + bundle + "]");
+            _server.Store("challenges/v2/collect", bundle);
+            var balance = _session.Resolve<IBalanceProvider>().Balance;
+            var before = balance.RealBalance;
+            var post = OpenWallWith<WallChallengeBonusMessageItem>("{\"messageId\":\"m-cb\",\"channel\":\"COMMON\",\"messageType\":\"ChallengesBonusEvent\"," +
+                    "\"timestampMs\":600,\"assetId\":\"post-art\",\"payload\":{\"challengeId\":\"ch-1\",\"assetId\":55,\"endTs\":3601000,\"expirationTs\":7201000," +
+                    "\"rewardId\":\"r-1\",\"bundleId\":9,\"rewardAssetId\":66}}",
+                TextPack("post-art", ("ChallengeMessageHeadLine", "Spin together"), ("ChallengeMessageSubtitle", "All of us"), ("ChallengeMessageButtonName", "Collect"),
+                    ("ChallengeMessageNotificationTitleTemplate", "t"), ("ChallengeMessageNotificationSubtitle", "s")),
+                TextPack("55", ("ChallengeArenaHeader", "Spin Marathon")),
+                TextPack("66", ("ChallengeRewardCustomImage", "http://cdn/chest.png")));
+
+            Tap(post, "collectBtn");
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("challenges/v2/collect").Count == 1);
+            var collect = _server.RequestsTo("challenges/v2/collect")[0];
+            Assert.Contains("r-1", collect.Body + collect.Query);
+            Assert.Contains("clan-1", collect.Body + collect.Query);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => balance.RealBalance) == before + 700);
+        }
+
+        [Fact]
         public void TheArenaOfARunningChallengeHandsItsCallToActionToTheInApps()
         {
             var actions = new System.Collections.Concurrent.ConcurrentQueue<object>();
