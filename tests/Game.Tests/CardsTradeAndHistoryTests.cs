@@ -93,26 +93,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public async Task A_clan_challenge_bonus_post_on_the_wall_carries_its_rewards_custom_picture_and_its_bundles_sku()
-        {
-            StoreAssets(
-                new JObject { ["id"] = "55", ["data"] = Texts(new[] { "ChallengeArenaProgressIconLineOne", "ChallengeArenaCtaActionType", "ChallengeArenaButtonText" }, "DEEP_LINK") },
-                new JObject { ["id"] = "post-art", ["data"] = Texts(WallAssetsConst.WallChallengeAssets) },
-                // The reward's own picture (ClansChallenges' reward image provider).
-                new JObject { ["id"] = "66", ["data"] = new JArray(new JObject { ["name"] = "ChallengeRewardCustomImage", ["type"] = 1, ["data"] = "http://cdn/chest.png" }) });
-            _server.Store("bundles", "[{\"id\":\"9\",\"name\":\"Reward\",\"skuUnits\":[{\"id\":\"u-1\",\"skuId\":\"0\",\"multiplier\":1,\"data\":{\"amount\":700}}]}]");
-            _server.Store("wall/messages", "{\"wallId\":\"clan-1\",\"serverTimestampMs\":1000,\"messages\":[{\"messageId\":\"m-cb\",\"channel\":\"COMMON\"," +
-                "\"messageType\":\"ChallengesBonusEvent\",\"timestampMs\":500,\"assetId\":\"post-art\"," +
-                "\"payload\":{\"challengeId\":\"ch-1\",\"assetId\":55,\"endTs\":3601000,\"expirationTs\":7201000,\"rewardId\":\"r-1\",\"bundleId\":9,\"rewardAssetId\":66}}]}");
-
-            var page = await _session.Resolve<IGettingWallMessageService>().GetWallMessage("clan-1", new[] { "COMMON" });
-
-            var post = Assert.IsType<WallChallengeBonusMessageModel>(Assert.Single(page.Messages));
-            Assert.Equal(("ch-1", "r-1", "http://cdn/chest.png"), (post.ChallengeId, post.RewardId, post.SkuIconUrl));
-            Assert.Equal(("0", 700d), (post.SkuUnit.SkuId, post.SkuUnit.Amount));
-        }
-
-        [Fact]
         public void The_cards_history_shows_the_cards_received_with_their_trigger_texts_and_marks_the_newest_one_seen()
         {
             StoreAlbum();

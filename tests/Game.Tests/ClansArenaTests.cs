@@ -667,6 +667,9 @@ namespace Game.Tests
                 TextPack("55", ("ChallengeArenaHeader", "Spin Marathon")),
                 TextPack("66", ("ChallengeRewardCustomImage", "http://cdn/chest.png")));
 
+            // The post shows the reward's own picture (ClansChallenges' reward image provider).
+            Assert.Equal("http://cdn/chest.png", _app.Host.Run(() => post._skuItemIcon.Children.OfType<SF.Common.UI.Controls.V3.WebImageNode>().Single().Url));
+
             Tap(post, "collectBtn");
 
             FeatureLogin.WaitUntil(() => _server.RequestsTo("challenges/v2/collect").Count == 1);
