@@ -143,6 +143,37 @@ namespace Game.Tests
             Assert.False(shown.IsCompleted);
         }
 
+        /// <summary>A timed wild card game (its expiry an hour away): the picker's close asks first, telling the time left; the
+        /// player may stay in the picker, or close it, giving up the game's card (no wedge is played).</summary>
+        [Fact]
+        public void Closing_the_picker_of_a_timed_wild_card_warns_with_the_time_left_before_giving_the_card_up()
+        {
+            StoreAlbum();
+            _server.Store("client/game/wild-card", "{\"games\":[{\"gameId\":\"g-1\"}]}");
+            _server.Store("client/game/wild-card/g-1", "{\"gameId\":\"g-1\",\"expiredAfterMs\":3600000,\"wedges\":[{\"wedgeId\":3,\"rewards\":[{\"type\":\"goods\"," +
+                "\"info\":{\"skuId\":" + (long)SF.Common.Model.SkuId.Card + ",\"skuValue\":701}}]}],\"info\":{\"affectedAlbums\":[7]}}");
+            var viewContext = _app.Resolve<IObservableViewContext>().ViewContext;
+            var shown = _app.Host.Run(() => _session.Resolve<GenericCommandProxy>().Execute(Topic, "ShowWildCard",
+                new ShowWildCardContext(viewContext, WildCardPlayMode.Default, Array.Empty<string>())));
+            WildCardPopupView picker = null;
+            FeatureLogin.WaitUntil(() => (picker = _app.Host.Run(() => FeatureLogin.Find<WildCardPopupView>(viewContext.View))) != null, 30000);
+
+            WildCardWarningOnCloseView warning = null;
+            _app.Host.Run(() => picker._closeBtn.Tap());
+            FeatureLogin.WaitUntil(() => (warning = _app.Host.Run(() => FeatureLogin.Find<WildCardWarningOnCloseView>(viewContext.View))) != null);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => warning._timerTxt.TextLineRenderer.Text).Length > 0);
+            _app.Host.Run(() => warning._stayBtn.Tap());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<WildCardWarningOnCloseView>(viewContext.View)) == null);
+            Assert.False(shown.IsCompleted);
+
+            _app.Host.Run(() => picker._closeBtn.Tap());
+            FeatureLogin.WaitUntil(() => (warning = _app.Host.Run(() => FeatureLogin.Find<WildCardWarningOnCloseView>(viewContext.View))) != null);
+            _app.Host.Run(() => warning._closeBtn.Tap());
+
+            FeatureLogin.WaitUntil(() => shown.IsCompleted);
+            Assert.Empty(_server.RequestsTo("client/game/wild-card/g-1/3"));
+        }
+
         private static JArray Texts(string[] names, string value = null) =>
             new JArray(names.Select(name => new JObject { ["name"] = name, ["type"] = 1, ["data"] = name.EndsWith("ActionType") && value != null ? value : name }));
 
