@@ -22,6 +22,7 @@ using BRITEVEX.SlotoCardsV2.API.Tradable;
 using BRITEVEX.SlotoCardsV2.CardsReceived.View;
 using BRITEVEX.SlotoCardsV2.CardsReceived.View.Animation;
 using BRITEVEX.SlotoCardsV2.Clans.CardsReceived.CRS.View;
+using BRITEVEX.SlotoCardsV2.SetCompletion.RegularSetCompleted.Single.View;
 using BRITEVEX.SlotoCardsV2.StarterKit.View;
 using BRITEVEX.SlotoCardsV2.Tutorial.Onboarding.Steps.Welcome.View;
 using DynamicConfig;
@@ -216,6 +217,26 @@ namespace Game.Tests
             _server.Push("messaging", CardsMessage("c1", "SPIN", 701));
 
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<CardsReceivedPopupView>(viewContext.View)) != null, 30000);
+        }
+
+        /// <summary>The pushed card completes the album's set (the message's set payload): once the player closes the cards
+        /// received popup (which opens no gallery), the set's completion popup shows, counting up to the set's coins reward
+        /// from the album's benefits.</summary>
+        [Fact]
+        public void A_set_completed_by_pushed_cards_shows_its_completion_popup_with_the_sets_coins()
+        {
+            StoreAlbum();
+            var viewContext = _app.Resolve<IObservableViewContext>().ViewContext;
+
+            _server.Push("messaging", CardsMessage("s1", "SPIN", 701).Replace("\"setPayloads\":[]", "\"setPayloads\":[{\"setId\":70}]"));
+
+            CardsReceivedPopupView cards = null;
+            FeatureLogin.WaitUntil(() => (cards = _app.Host.Run(() => FeatureLogin.Find<CardsReceivedPopupView>(viewContext.View))) != null, 30000);
+            _app.Host.Run(() => cards._closeBtn.Tap());
+            SetCompletionView completion = null;
+            FeatureLogin.WaitUntil(() => (completion = _app.Host.Run(() => FeatureLogin.Find<SetCompletionView>(viewContext.View))) != null, 30000);
+            Assert.Null(_app.Host.Run(() => FeatureLogin.Find<AlbumView>(viewContext.View)));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => completion._amountTxt.TextRenderer.Text) == "+100,000");
         }
 
         /// <summary>

@@ -29,10 +29,13 @@ namespace BRITEVEX.SlotoCardsV2.CardsReceived.View
 		/// Set when the popup closed by itself instead of by the player.
 		/// </summary>
 		AutoClose = 1 << 3,
-		Close,
-		CloseWithShare,
-		CloseWithoutShare,
-		Default
+		/// <summary>
+		/// Closed by the player: a bit of its own, so a close is none of the actions above (CloseWithShare adds Share).
+		/// </summary>
+		Close = 1 << 4,
+		CloseWithShare = Close | Share,
+		CloseWithoutShare = Close,
+		Default = Close
 	}
 
 	/// <summary>
