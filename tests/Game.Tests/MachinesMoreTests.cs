@@ -53,12 +53,13 @@ namespace Game.Tests
             _server.Store("user_messages/trigger", "{\"messages\":[]}");
         }
 
-        /// <summary>Spins the loaded machine once: the reels stop and the answer's win of 250 on a bet of 100 is credited (the answer's other result fields given).</summary>
-        private void SpinOnce(string result = "")
+        /// <summary>Spins the loaded machine once: the reels stop and the answer's win of 250 on a bet of 100 is credited (the answer's other result fields
+        /// and its feature triggers given).</summary>
+        private void SpinOnce(string result = "", string features = "")
         {
             var balance = _app.Host.Run(() => _session.Resolve<BRITEVEX.Contracts.Balance.IBalanceProvider>().Balance.RealBalance);
             _server.Enqueue("slots/spin", 200, "{\"spinResult\":{\"viewReels\":[[5,1,5],[6,1,6],[7,1,7],[8,1,8],[9,1,9]],\"totalBet\":100,\"winAmount\":250," +
-                "\"linesCount\":20,\"winLines\":[{\"lineId\":0,\"winAmount\":250,\"icons\":[1,1,1,1,1]}],\"features\":[],\"featureStates\":[]" + result + "},\"features\":{\"jackpot\":{}}," +
+                "\"linesCount\":20,\"winLines\":[{\"lineId\":0,\"winAmount\":250,\"icons\":[1,1,1,1,1]}],\"features\":[" + features + "],\"featureStates\":[]" + result + "},\"features\":{\"jackpot\":{}}," +
                 "\"GameResponseDto\":{\"BetInfoDto\":{\"TotalBet\":100}},\"userStatus\":{\"balanceInCoins\":" + (balance + 150) + "}}");
             var bus = _app.Resolve<IEventBusService>();
             var stopped = 0;
@@ -292,6 +293,23 @@ namespace Game.Tests
                 SpinOnce(bar.Replace("{0}", "10"));
                 FeatureLogin.WaitUntil(() => ToCollect() == "" && opened.Contains(444), 30000);
             }
+        }
+
+        [Fact]
+        public void Machine444sSpinThatAddsToItsProgressiveBarMovesTheBar()
+        {
+            // Its bar at 3 of 10 when the machine is entered; the spin's answer adds 2 (its INT_PROGRESS trigger on the bar) and
+            // leaves it at 5 of 10: the feature step moves the bar from 3 to 5, and the counter shows 5 to collect.
+            const string bar = ",\"progressiveStates\":[{\"id\":0,\"currentProgress\":{0},\"progressiveSize\":10,\"isActive\":true}]";
+            WriteFeatureManagerMachineContent(444);
+            Machine15.Load(_app, _server, _session, id: 444, configs: CollectingItem, lastSpin: bar.Replace("{0}", "3"));
+            var screen = ((SF.Common.View.ViewContext)_session.Resolve<BRITEVEX.Orchestrator.Registration.IModulesOrchestrator>().RootViewContext).View;
+            string ToCollect() => _app.Host.Run(() => FeatureLogin.Find<Monosyne.Scene.V3.BitmapTextNode>(screen, "txt_collect")?.TextRenderer.Text);
+            FeatureLogin.WaitUntil(() => ToCollect() == "7", 30000);
+
+            SpinOnce(bar.Replace("{0}", "5"), "{\"targetType\":\"INT_PROGRESS\",\"targetId\":0,\"triggerType\":\"COMBINATION\",\"values\":[2]}");
+            FeatureLogin.WaitUntil(() => ToCollect() == "5", 30000);
+            Assert.Equal(5f, _app.Host.Run(() => FeatureLogin.Find<Monosyne.Scene.V3.Widgets.ProgressBarNode>(screen, "progress_bar").Numeric.Value));
         }
 
         [Fact]

@@ -30,9 +30,9 @@ namespace BRITEVEX.GameNRE.Model
         /// <summary>Active and not filled: the next spin still adds to it.</summary>
         public bool IsNextActive(int progressiveId) => IsActive(progressiveId) && !IsProgressiveFilled(progressiveId);
 
-        /// <summary>The progress the response's triggers add to it.</summary>
+        /// <summary>The progress the response's triggers add to it (whole numbers, which an answer's JSON gives as longs).</summary>
         public int GetProgressDelta(int progressiveId) =>
-            Triggers(progressiveId).SelectMany(trigger => trigger.Values ?? new object[0]).OfType<int>().Sum();
+            Triggers(progressiveId).SelectMany(trigger => trigger.Values ?? new object[0]).Where(value => value is int || value is long).Sum(System.Convert.ToInt32);
 
         public double GetProgressAccumulatedPrizePool(int progressiveId) => State(progressiveId)?.coinsPrizePool ?? 0;
 
