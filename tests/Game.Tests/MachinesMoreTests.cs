@@ -313,6 +313,32 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void MfeMachine13487sLastRespinEndsItsSpinSession()
+        {
+            // The MFE cash slot 13487 entered; a spin that starts one respin, then that respin, the last (it leaves none). Each
+            // answer, and the start answer's last spin (its feature states given anew), tells the chip held through the respins
+            // and its multiplier (its crack-it and chain reaction features read them).
+            const string chips = "{\"featureId\":0,\"featureType\":\"ICONS_GROUPS\",\"values\":[{\"name\":\"ICONS_GROUPS\",\"value\":[{\"Position\":0,\"Multiplier\":1}]}]}";
+            WriteFeatureManagerMachineContent(13487);
+            Machine15.Load(_app, _server, _session, id: 13487, lastSpin: ",\"featureStates\":[" + chips + "]");
+            foreach (var count in new[] { 1, 0 })
+                _server.Enqueue("slots/spin", 200, "{\"spinResult\":{\"viewReels\":[[5,1,5],[6,1,6],[7,1,7],[8,1,8],[9,1,9]],\"totalBet\":100,\"winAmount\":0," +
+                    "\"linesCount\":20,\"winLines\":[],\"reSpinCount\":" + count + ",\"restoredIconsIndexes\":[0],\"features\":[],\"featureStates\":[" + chips + (count > 0
+                        ? ",{\"featureId\":0,\"featureType\":\"RESPIN\",\"values\":[{\"name\":\"CURRENT\",\"value\":" + count + "}]}" : "") +
+                    "]},\"features\":{\"jackpot\":{}},\"GameResponseDto\":{\"BetInfoDto\":{\"TotalBet\":100}},\"userStatus\":{\"balanceInCoins\":900}}");
+            var bus = _app.Resolve<IEventBusService>();
+            var completed = 0;
+            using (bus.SubscribeSimple("BRITEVEX.MfeSlot", "MfeSpinSessionComplete", () => Interlocked.Increment(ref completed)))
+            {
+                _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:SlotActivities", "DoSpin", false));
+
+                // The respin is spun by itself; the request state entered with its answer, the last respin's, reports the session's end, once.
+                FeatureLogin.WaitUntil(() => Volatile.Read(ref completed) == 1, 30000);
+            }
+            Assert.Equal(2, _server.RequestsTo("slots/spin").Count);
+        }
+
+        [Fact]
         public void Machine480IsLoadedFromTheLobby()
         {
             // Each of its twelve engines draws its icons in its own render object; its feature builder keeps both set-ups (its
@@ -362,7 +388,7 @@ namespace Game.Tests
             // answer tells the three coins grabbed.
             foreach (var count in new[] { 3, 2, 1, 0 })
                 _server.Enqueue("slots/spin", 200, "{\"spinResult\":{\"viewReels\":[[5,1,5],[6,1,6],[7,1,7],[8,1,8],[9,1,9]],\"totalBet\":100,\"winAmount\":0," +
-                    "\"linesCount\":20,\"winLines\":[],\"reSpinCount\":" + count + ",\"features\":[],\"featureStates\":[" + (count > 0
+                    "\"linesCount\":20,\"winLines\":[],\"reSpinCount\":" + count + ",\"restoredIconsIndexes\":[0],\"features\":[],\"featureStates\":[" + (count > 0
                         ? "{\"featureId\":0,\"featureType\":\"RESPIN\",\"values\":[{\"name\":\"CURRENT\",\"value\":" + count + "}]}"
                         : "{\"featureType\":\"INITIAL_ICONS_GROUPS\",\"values\":[{\"name\":\"INITIAL_ICONS_GROUPS_IDS\",\"value\":[{\"position\":0,\"icon\":20},{\"position\":5,\"icon\":21},{\"position\":10,\"icon\":22}]}]}") +
                     "]},\"features\":{\"jackpot\":{}},\"GameResponseDto\":{\"BetInfoDto\":{\"TotalBet\":100}},\"userStatus\":{\"balanceInCoins\":900}}");
@@ -456,7 +482,8 @@ namespace Game.Tests
             // Their nodes; the progress bar's scenes (its lock is a widget), the jackpot panel's, the icons' and sounds' scenes. Their data-driven
             // spin animations start and stop each field's reels from the reels' data the spin sends. (458, on the same path,
             // appends the progressive bar and the map-close wait as features.)
-            Machine15.WriteContent(_root, id, FieldNodes + (id == 480 ? "\nrespin\nexplosion/numm_fs" : "") + (id == 502 ? SweetToothNodes : ""));
+            Machine15.WriteContent(_root, id, FieldNodes + (id == 480 ? "\nrespin\nexplosion/numm_fs" : "") + (id == 502 ? SweetToothNodes : "") +
+                (id == 13487 ? "\nexplosion/numm_total_fs\ninfo/btn_info:ButtonNode" : ""));
             // The bar's nodes its actions play on, and 458's fly icon's scene (its collecting item's icon 5 lands in SpinOnce's reels).
             foreach (var scene in new[] { "icons/icons", "sounds/sounds", "sounds/background/scene", "popups/LockProgressBar/scene:WidgetNode", "popups/tooltip/scene",
                          "panels/jackpotpanel/scene", "popups/FlyIcon/scene_5",
@@ -478,6 +505,13 @@ namespace Game.Tests
                 Directory.CreateDirectory(Path.Combine(_root, "game502/slot/popups/lastIconInRowAnticipation"));
                 File.WriteAllText(Path.Combine(_root, "game502/slot/popups/lastIconInRowAnticipation/scene.object"), "");
             }
+            // 13487's crack-it and chain reaction scene and its coin grab's end scene (their feature sets' resources).
+            if (id == 13487)
+                foreach (var popup in new[] { "ChainReaction", "coinGrabFinish" })
+                {
+                    Directory.CreateDirectory(Path.Combine(_root, "game13487/slot/popups", popup));
+                    File.WriteAllText(Path.Combine(_root, "game13487/slot/popups", popup, "scene.object"), "");
+                }
             // 480's twelve game fields' configs (the machine's default config each).
             if (id == 480)
             {

@@ -1,5 +1,6 @@
 // Written from the program's callers (CoinsGrabFeatureSet, the cash slots' coin-grab action sources of 487, 493, 502, 520): the
 // coin-grab feature's action source, which no file holds; a machine overrides its hooks. First cut: the hooks play nothing.
+// Its initialization keeps the context's scene, publisher and dispatcher (487's source reads them after it).
 
 namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.CoinsGrabFeature
 {
@@ -26,7 +27,13 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.CoinsGrabFeatu
         protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction IntroSetFunc(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureBuilderViewInfo featureBuilderViewInfo, global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IActionFeatureContext actionFeatureContext) => new global::Monosyne.Actions.Interval.EmptyIntervalAction();
         public virtual bool IsJackpotDelayed { get; set; }
         public virtual dynamic MultipliersIds { get; set; }
-        protected override void OnInitialize(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureInitializeContext featureInitializeContext) { }
+        /// <summary>The machine's scene, bus publisher and slot event dispatcher, which the machines' sources read after this.</summary>
+        protected override void OnInitialize(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureInitializeContext featureInitializeContext)
+        {
+            RootScene = featureInitializeContext.RootScene;
+            EventBusPublisher = featureInitializeContext.EventBusPublisher;
+            SlotEventDispatcher = featureInitializeContext.EventDispatcher;
+        }
         protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction RespinIndicatorComplete(bool wasCompleted = false) => default;
         public virtual global::Monosyne.Scene.V3.ContainerNode RootScene { get; set; }
         protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction SetLogoBaseGameState(string state) => default;

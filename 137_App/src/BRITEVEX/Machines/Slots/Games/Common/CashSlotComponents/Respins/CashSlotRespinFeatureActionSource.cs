@@ -11,7 +11,12 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.Respins
         protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction GetWelcomeCoinGrabPopup(global::BRITEVEX.Machines.Slots.Games.Common.Features.Dto.IFeatureViewDto currentFeatureViewDto) => default;
         protected virtual void InitEmotionSounds(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureInitializeContext featureInitializeContext) { }
         protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction IntroSetAfterScatterMiniGameFunc(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureBuilderViewInfo featureBuilderViewInfo, global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IActionFeatureContext actionFeatureContext) => default;
-        protected override void OnInitialize(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureInitializeContext featureInitializeContext) => SlotEventDispatcher = featureInitializeContext.EventDispatcher;
+        /// <summary>The slot event dispatcher and the respins' messenger node (`explosion`), which 487's source searches from after this.</summary>
+        protected override void OnInitialize(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureInitializeContext featureInitializeContext)
+        {
+            SlotEventDispatcher = featureInitializeContext.EventDispatcher;
+            Explosion = featureInitializeContext.RootScene.BfSearch<global::Monosyne.Scene.V3.ControlNode>(CashSlotConstants.ExplosionId);
+        }
         protected global::BRITEVEX.SlotEventDispatcher.ISlotEventDispatcher SlotEventDispatcher { get; set; }
         protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction RecoverySetFunc(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IFeatureBuilderViewInfo featureBuilderViewInfo, global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureEvent.IActionFeatureContext actionFeatureContext) => default;
         protected virtual global::Monosyne.Actions.Interval.AbstractIntervalAction RespinIndicatorChangeText(bool isStart, int respinCount, bool allReelStoped) => default;
