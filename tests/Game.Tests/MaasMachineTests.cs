@@ -17,8 +17,8 @@ namespace Game.Tests
     /// <summary>
     /// The multi-engine machines of the machine tables in the signed-in program (as MachineTablesTests builds a machine):
     /// the MFE machines 13487 and 13488 with the components that report the end of their spin sessions, and the MAAS
-    /// machine 526 with the state machine that spins through its server pipes (526 is loaded from the lobby and spun in
-    /// MachinesMoreTests; the MFE machines are not spun: README).
+    /// machine 526 with the state machine that spins through its server pipes (526 and 13487 are loaded from the lobby and spun in
+    /// MachinesMoreTests, 13488 in MfeSlotTests).
     /// </summary>
     [Collection("App")]
     public sealed class MaasMachineTests : IDisposable
