@@ -146,6 +146,111 @@ namespace Game.Tests
             Assert.Contains("itemId=11", Assert.Single(_server.RequestsTo("machines/444/select")).Query);
         }
 
+        /// <summary>The only ready item of the map is a location, its path travelled to the end: once the map has opened, the
+        /// location is chosen by itself and sent, and once the player's arrival has played, the game the server attached is
+        /// started.</summary>
+        [Fact]
+        public async Task TheMapsOnlyReadyLocationIsChosenByItselfAndItsGameStarted()
+        {
+            string[] cities = { "MOULIN_ROUGE", "BASTILLE", "NOTRE_DAME" };
+            // The path to Bastille is at its last step and Bastille is ready; chosen, the player is in Bastille and the path
+            // starts again.
+            _server.Store("machines/444", Map(cities, 5).Replace("\"status\":\"PROGRESS\"", "\"status\":\"BLOCKED\"")
+                .Replace("\"type\":\"BASTILLE\",\"status\":\"BLOCKED\"", "\"type\":\"BASTILLE\",\"status\":\"READY\""));
+            _server.Store("machines/444/select", Map(cities, 0, "{\"id\":\"bg-2\",\"type\":\"LaMuseum\",\"external\":true}")
+                .Replace("\"status\":\"PROGRESS\"", "\"status\":\"BLOCKED\"")
+                .Replace("\"type\":\"BASTILLE\",\"status\":\"BLOCKED\",\"level\":0", "\"type\":\"BASTILLE\",\"status\":\"BLOCKED\",\"level\":1"));
+            BonusGameData started = null;
+            var bus = await OpenTheMap(444);
+            using var subscription = bus.Subscribe<BonusGameData>("BRITEVEX.BonusGame", "StartBonusGame", d => started = d);
+
+            FeatureLogin.WaitUntil(() => started != null, 10000);
+            Assert.Equal(("bg-2", "LaMuseum"), (started.Guid, started.Type));
+            Assert.Contains("itemId=2", Assert.Single(_server.RequestsTo("machines/444/select")).Query);
+        }
+
+        /// <summary>The map cannot be read: the map service is told unavailable, no map is shown, and the map is left
+        /// active.</summary>
+        [Fact]
+        public async Task AMapThatCannotBeReadIsNotShownAndTheServiceIsToldUnavailable()
+        {
+            int? unavailable = null, active = null;
+            _server.Store("state/values", "{}");
+            _session = await FeatureLogin.LogIn(_app, _server);
+            var bus = _session.Resolve<IEventBusService>();
+            using var subscription = bus.Subscribe<int>("BRITEVEX.ProgressMap", "MapServiceUnavailable", id => unavailable = id);
+            using var activeSubscription = bus.Subscribe<int>("BRITEVEX.ProgressMap", "ActiveProgressMap", id => active = id);
+            _app.Host.Run(() =>
+            {
+                bus.Publish("BRITEVEX.Arena:TopPanel", "TopPanelViewContextUpdated", _app.Resolve<IObservableViewContext>().ViewContext);
+                bus.Publish("BRITEVEX.ProgressMap", "OpenProgressMap", new OpenProgressMapParams(444, false));
+            });
+
+            FeatureLogin.WaitUntil(() => active != null);
+            Assert.Equal((444, 444), (unavailable, active));
+            Assert.Single(_server.RequestsTo("machines/444"));
+            Assert.Null(Popup<MyDearPuppyMapSelectionPopup>());
+        }
+
+        /// <summary>The location chosen and confirmed cannot be sent: no game is started, the map service is told unavailable
+        /// and the map closes, left active.</summary>
+        [Fact]
+        public async Task AChoiceThatCannotBeSentClosesTheMapAndTellsTheServiceUnavailable()
+        {
+            _server.Store("machines/444", Map(new[] { "MOULIN_ROUGE", "BASTILLE", "NOTRE_DAME" }));
+            int? unavailable = null, active = null;
+            var started = false;
+            var bus = await OpenTheMap(444);
+            using var subscription = bus.Subscribe<int>("BRITEVEX.ProgressMap", "MapServiceUnavailable", id => unavailable = id);
+            using var activeSubscription = bus.Subscribe<int>("BRITEVEX.ProgressMap", "ActiveProgressMap", id => active = id);
+            using var startedSubscription = bus.Subscribe<MiniGameEventData>("BRITEVEX.MiniGameService", "StartMinigameByGuid", _ => started = true);
+            FeatureLogin.WaitUntil(() => Popup<MyDearPuppyMapSelectionPopup>() != null);
+
+            _app.Host.Run(() => Popup<MyDearPuppyMapSelectionPopup>()._map.FindById<ButtonNode>("item_1").Tap());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Popup<MyDearPuppyMapSelectionPopup>()._confirmation.StateMachine.ActiveState?.Id) == "static");
+            _app.Host.Run(() => Popup<MyDearPuppyMapSelectionPopup>()._btn_yes.Tap());
+
+            FeatureLogin.WaitUntil(() => active != null);
+            Assert.Equal((444, 444), (unavailable, active));
+            Assert.False(started);
+            FeatureLogin.WaitUntil(() => Popup<MyDearPuppyMapSelectionPopup>() == null);
+        }
+
+        /// <summary>The map is read against the one read before it, so a path's step gained since shows the player's jump to
+        /// it; once the map's cache is cleaned (as a slot with the map does when it closes), the next map is read as new: no
+        /// jump.</summary>
+        [Fact]
+        public async Task AfterTheCacheIsCleanedTheMapShowsNoStepGainedSinceTheLastReading()
+        {
+            string[] cities = { "MOULIN_ROUGE", "BASTILLE", "NOTRE_DAME" };
+            _server.Store("machines/444", Map(cities, 1));
+            _server.Store("state/values", "{}");
+            _session = await FeatureLogin.LogIn(_app, _server);
+            var bus = _session.Resolve<IEventBusService>();
+            _app.Host.Run(() => bus.Publish("BRITEVEX.Arena:TopPanel", "TopPanelViewContextUpdated", _app.Resolve<IObservableViewContext>().ViewContext));
+
+            // The marker's state once the map has opened (its info button enabled at the end of the opening); the map is left.
+            string MarkerOnceOpened()
+            {
+                _app.Host.Run(() => bus.Publish("BRITEVEX.ProgressMap", "OpenProgressMapInfo", 444));
+                FeatureLogin.WaitUntil(() => _app.Host.Run(() => Popup<MyDearPuppyMapSelectionPopup>()?._btn_info.StateMachine.ActiveState?.Id) == "up", 10000);
+                var state = _app.Host.Run(() => Popup<MyDearPuppyMapSelectionPopup>()._userItem.StateMachine.ActiveState?.Id);
+                FeatureLogin.WaitUntil(() => _app.Host.Run(() =>
+                {
+                    Popup<MyDearPuppyMapSelectionPopup>()?._btn_backToGame.Tap();
+                    return Popup<MyDearPuppyMapSelectionPopup>() == null;
+                }));
+                return state;
+            }
+
+            Assert.Equal("show", MarkerOnceOpened());
+            _server.Store("machines/444", Map(cities, 2));
+            Assert.Equal("static", MarkerOnceOpened());
+            _app.Host.Run(() => bus.Publish("BRITEVEX.ProgressMap", "CleanProgressMapCache", 444));
+            _server.Store("machines/444", Map(cities, 3));
+            Assert.Equal("show", MarkerOnceOpened());
+        }
+
         /// <summary>The map opened for its information (as a machine's map button opens it) while a path is in progress: shown,
         /// and left by its back button with nothing chosen.</summary>
         [Fact]
