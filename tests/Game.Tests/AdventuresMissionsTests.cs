@@ -18,6 +18,10 @@ using EventBus;
 using EventBus.Events.Data;
 using EventBus.Extensions;
 using BRITEVEX.Components.Html;
+using BRITEVEX.CommonViews.Popups;
+using BRITEVEX.Games.API.Command.LaunchGame;
+using BRITEVEX.Games.API.Model;
+using EventBus.Extensions.RemoteApi;
 using Monosyne.Scene.V3;
 using Server;
 using Xunit;
@@ -305,6 +309,99 @@ namespace Game.Tests
             Assert.Empty(_server.RequestsTo("adventures/missions/6"));
         }
 
+        /// <summary>
+        /// A chaptered quest, none of its missions started: the map opened from the lobby shows the chapter's intro. Its "let's
+        /// go" asks for the difficulty, but the chapter's art lacks the selector's images: the selector is not shown, the
+        /// error popup is, and once it is closed the map closes back to the lobby with no mission taken.
+        /// </summary>
+        [Fact]
+        public void TheIntrosLetsGoWithASelectorWhoseCustomizationFailsShowsTheErrorAndClosesTheMap()
+        {
+            StoreChapterArt("chapterSelect", "chapterSelect_logo", "timer_background");
+            StoreThreeDifficultyMissions(chaptered: true);
+            _session.Resolve<IAdventuresService>().UpdateAdventureLobbyInfo().GetAwaiter().GetResult();
+            var lobbyShown = false;
+            OpenMap(component => component.OnShowUi += () => lobbyShown = true);
+
+            BRITEVEX.Adventures.View.Map.AdventuresIntroView intro = null;
+            FeatureLogin.WaitUntil(() => (intro = _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Adventures.View.Map.AdventuresIntroView>(Root))) != null
+                && !_app.Host.Run(() => intro._btnLetsGo.Disabled), 30000);
+            _app.Host.Run(() => intro._btnLetsGo.Tap());
+
+            GenericErrorPopup error = null;
+            FeatureLogin.WaitUntil(() => (error = _app.Host.Run(() => FeatureLogin.Find<GenericErrorPopup>(Root))) != null, 30000);
+            Assert.Null(_app.Host.Run(() => FeatureLogin.Find<AdventuresSelectionPopup>(Root)));
+            _app.Host.Run(() => error.ButtonOk.Tap());
+            FeatureLogin.WaitUntil(() => lobbyShown);
+            Assert.Empty(_server.RequestsTo("adventures/missions/5"));
+        }
+
+        /// <summary>
+        /// The last step's chest of a mission with a next chapter, collected: the next chapter's missions are read, its
+        /// difficulty asked for, but the next chapter's art lacks the selector's images: the error popup is shown, and once it
+        /// is closed the map closes back to the lobby.
+        /// </summary>
+        [Fact]
+        public void TheNextChaptersSelectorWhoseCustomizationFailsShowsTheErrorAndClosesTheMap()
+        {
+            StoreChapterArt();
+            _server.Store("adventures/missions/5", Map.Replace("\"currentStep\":{\"id\":11,", "\"currentStep\":{\"id\":13,")
+                .Replace("\"status\":\"Active\",", "\"status\":\"Active\",\"hasNextChapter\":true,"));
+            _server.Store("adventures/missions/5/proceed", "{\"rewardResults\":[{\"skuId\":\"Coins\",\"result\":\"2000\"}]}");
+            var lobbyShown = false;
+            OpenMap(component => component.OnShowUi += () => lobbyShown = true);
+
+            BRITEVEX.Adventures.View.Map.AdventuresMapPrizeStation chest = null;
+            FeatureLogin.WaitUntil(() => (chest = _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Adventures.View.Map.AdventuresMapPrizeStation>(Root))) != null);
+            CloseTheUnplayedWheelsError();
+            // The next chapter (3, whose art is not in the asset packs): three missions, one for each difficulty.
+            StoreThreeDifficultyMissions(chapterId: 3);
+            _app.Host.Run(() => chest._chestBtn.Tap());
+            AdventuresMissionCompletePopup complete = null;
+            FeatureLogin.WaitUntil(() => (complete = _app.Host.Run(() => FeatureLogin.Find<AdventuresMissionCompletePopup>(Root))) != null, 30000);
+            _app.Host.Run(() => complete._btn_collect.Tap());
+
+            GenericErrorPopup error = null;
+            FeatureLogin.WaitUntil(() => (error = _app.Host.Run(() => FeatureLogin.Find<GenericErrorPopup>(Root))) != null, 30000);
+            Assert.Equal(2, _server.RequestsTo("adventures/missions").Count);
+            Assert.Null(_app.Host.Run(() => FeatureLogin.Find<AdventuresSelectionPopup>(Root)));
+            _app.Host.Run(() => error.ButtonOk.Tap());
+            FeatureLogin.WaitUntil(() => lobbyShown);
+        }
+
+        /// <summary>The current machine station tapped on the map: the step is proceeded, the mission read again, and the step's
+        /// machine launched from the map's quest.</summary>
+        [Fact]
+        public void TheMachineStationTappedOnTheMapIsProceededAndLaunchesItsMachine()
+        {
+            StoreChapterArt();
+            _server.Store("adventures/missions/5/proceed", "{\"rewardResults\":[]}");
+            LaunchGameParams launched = null;
+            var bus = _app.Resolve<IEventBusService>();
+            using var subscription = _app.Host.Run(() => bus.Subscribe<GuidableObject<PayloadWithFactory>>("BRITEVEX.Machines:MachinesActivity", "LaunchGame",
+                request => launched = (LaunchGameParams)request.Payload.PayLoad));
+            CancellationTokenSource close = null;
+            var lobbyShown = false;
+            OpenMap(component =>
+            {
+                component.OnClose += source => close = source;
+                component.OnShowUi += () => lobbyShown = true;
+            });
+
+            BRITEVEX.Adventures.View.Map.AdventuresMapGameStation station = null;
+            FeatureLogin.WaitUntil(() => (station = _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Adventures.View.Map.AdventuresMapGameStation>(Root))) != null);
+            CloseTheUnplayedWheelsError();
+            _app.Host.Run(() => station._btnSpin.Tap());
+
+            FeatureLogin.WaitUntil(() => launched != null, 30000);
+            Assert.Equal((15, GameLaunchSource.MapQuest), (launched.GameIconViewModel.GameModel.GameId, launched.LaunchSource));
+            Assert.Single(_server.RequestsTo("adventures/missions/5/proceed"));
+            Assert.Equal(2, _server.RequestsTo("adventures/missions/5").Count);
+
+            _app.Host.Run(() => close.Cancel());
+            FeatureLogin.WaitUntil(() => lobbyShown);
+        }
+
         [Fact]
         public void TheInfoScreenAskedOnTheBusShowsThePowerUpsDuration()
         {
@@ -384,26 +481,41 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => lobbyShown);
         }
 
+        /// <summary>As the map settles, the jackpot's unplayed wheel is asked for; not on the server, it cannot be resumed: its
+        /// error popup is closed.</summary>
+        private void CloseTheUnplayedWheelsError()
+        {
+            GenericErrorPopup error = null;
+            FeatureLogin.WaitUntil(() => (error = _app.Host.Run(() => FeatureLogin.Find<GenericErrorPopup>(Root))) != null, 30000);
+            _app.Host.Run(() => error.ButtonOk.Tap());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<GenericErrorPopup>(Root)) == null);
+        }
+
         /// <summary>The screen (the modules' root view is on it, and a machine's popups).</summary>
         private ContainerNode Root => _app.Resolve<SF.Common.View.IObservableMachineViewContext>().ViewContext.View;
 
         /// <summary>The chapter's art (pack ADVENTURES_m-1_2) and the machine icons, which its map, difficulty selector and panel are built with.</summary>
-        private void StoreChapterArt()
+        private void StoreChapterArt() => StoreChapterArt("header_background", "timer_background", "header_logo", "background",
+            "difficultySelect_easy", "difficultySelect_medium", "difficultySelect_hard");
+
+        /// <summary>The chapter's art with the images given.</summary>
+        private void StoreChapterArt(params string[] images)
         {
             _server.Store("cdn/a.png", "PNG");
             var image = _server.BaseUrl.TrimEnd('/') + "/cdn/a.png";
-            _server.Store("assets", "[{\"id\":\"ADVENTURES_m-1_2\",\"data\":[" + string.Join(",", new[] { "header_background", "timer_background",
-                "header_logo", "background", "difficultySelect_easy", "difficultySelect_medium", "difficultySelect_hard" }.Select(name => "{\"name\":\"" + name + "\",\"type\":2,\"data\":\"" + image + "\"}")) +
+            _server.Store("assets", "[{\"id\":\"ADVENTURES_m-1_2\",\"data\":[" + string.Join(",", images.Select(name => "{\"name\":\"" + name + "\",\"type\":2,\"data\":\"" + image + "\"}")) +
                 ",{\"name\":\"header_text\",\"type\":1,\"data\":\"Island\"}]},{\"id\":\"ADVENTURES_MACHINE_ICONS\",\"data\":[" +
                 "{\"name\":\"15\",\"type\":2,\"data\":\"" + image + "\"}]}]");
         }
 
-        /// <summary>Three missions of one quest, one for each difficulty (easy, medium, hard), none started, with a 15 minutes power-up.</summary>
-        private void StoreThreeDifficultyMissions()
+        /// <summary>Three missions of one quest, one for each difficulty (easy, medium, hard), none started, with a 15 minutes power-up, of
+        /// the chapter given (the quest chaptered or not).</summary>
+        private void StoreThreeDifficultyMissions(bool chaptered = false, int chapterId = 2)
         {
             _server.Store("adventures/missions", "[" + string.Join(",", new[] { "Easy", "Medium", "Hard" }.Select((name, i) =>
                 "{\"id\":" + (5 + i) + ",\"typeId\":3,\"name\":\"" + name + "\",\"timeToFinish\":3600,\"started\":false,\"prevChapterMissionId\":-1," +
-                "\"priority\":" + (1 + i) + ",\"data\":{\"description\":\"" + name + "\"},\"missionUid\":\"m-1\",\"chapterId\":2," +
+                "\"priority\":" + (1 + i) + ",\"data\":{\"description\":\"" + name + "\"},\"missionUid\":\"m-1\",\"chapterId\":" + chapterId + "," +
+                (chaptered ? "\"hasChapters\":true," : "") +
                 "\"powerUp\":{\"durationSec\":900,\"multiplier\":2}}")) + "]");
         }
 
