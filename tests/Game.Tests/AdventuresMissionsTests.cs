@@ -18,6 +18,7 @@ using EventBus;
 using EventBus.Events.Data;
 using EventBus.Extensions;
 using BRITEVEX.Components.Html;
+using BRITEVEX.EventBusExtensions.Params;
 using BRITEVEX.CommonViews.Popups;
 using BRITEVEX.Games.API.Command.LaunchGame;
 using BRITEVEX.Games.API.Model;
@@ -220,6 +221,71 @@ namespace Game.Tests
 
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<AdventuresPaystationPopup>(Root)) != null, 30000);
             Assert.Single(_server.RequestsTo("adventures/missions/5/proceed"));
+
+            _app.Host.Run(() => close.Cancel());
+            FeatureLogin.WaitUntil(() => lobbyShown);
+        }
+
+        /// <summary>The current pay station whose prize is a sic bo game (the map's mini-game station) tapped: the step is
+        /// proceeded and the game the server gave opened by its guid for the prize's owner, with no prize popup; once the game is over, the map goes on
+        /// to the next step (the mission read again).</summary>
+        [Fact]
+        public void TheMiniGameStationTappedOpensItsSicBoGameAndTheMapGoesOnOnceItIsOver()
+        {
+            StoreChapterArt();
+            _server.Store("adventures/missions/5", Map.Replace("\"currentStep\":{\"id\":11,", "\"currentStep\":{\"id\":12,"));
+            _server.Store("adventures/missions/5/proceed", "{\"rewardResults\":[{\"skuId\":\"SicBo\",\"result\":\"g-7\"}]}");
+            OpenSicBoParams opened = null;
+            var bus = _app.Resolve<IEventBusService>();
+            using var subscription = _app.Host.Run(() => bus.Subscribe<OpenSicBoParams>("BRITEVEX.SicBoBonus", "OpenSicBoByGuid", p => opened = p));
+            CancellationTokenSource close = null;
+            var lobbyShown = false;
+            OpenMap(component =>
+            {
+                component.OnClose += source => close = source;
+                component.OnShowUi += () => lobbyShown = true;
+            });
+
+            BRITEVEX.Adventures.View.Map.AdventuresMapMiniGameStationView station = null;
+            FeatureLogin.WaitUntil(() => (station = _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Adventures.View.Map.AdventuresMapMiniGameStationView>(Root))) != null);
+            CloseTheUnplayedWheelsError();
+            _app.Host.Run(() => station._paystationBtn.Tap());
+
+            FeatureLogin.WaitUntil(() => opened != null, 30000);
+            Assert.Equal(("g-7", "q"), (opened.GameGuid, opened.GameOwner));
+            Assert.Single(_server.RequestsTo("adventures/missions/5/proceed"));
+            _app.Host.Run(() => opened.CompletionSource.TrySetResult());
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("adventures/missions/5").Count == 2, 30000);
+            Assert.Null(_app.Host.Run(() => FeatureLogin.Find<AdventuresPaystationPopup>(Root)));
+
+            _app.Host.Run(() => close.Cancel());
+            FeatureLogin.WaitUntil(() => lobbyShown);
+        }
+
+        /// <summary>A locked station, the chest of the mission's last step, tapped once the map has settled (its stations shown
+        /// again after the jackpot's wheel): its tooltip shows the chest's coins, and the step is not proceeded.</summary>
+        [Fact]
+        public void ALockedChestTappedOnTheSettledMapShowsItsCoinsInItsTooltip()
+        {
+            StoreChapterArt();
+            CancellationTokenSource close = null;
+            var lobbyShown = false;
+            OpenMap(component =>
+            {
+                component.OnClose += source => close = source;
+                component.OnShowUi += () => lobbyShown = true;
+            });
+
+            BRITEVEX.Adventures.View.Map.AdventuresMapPrizeStation chest = null;
+            FeatureLogin.WaitUntil(() => (chest = _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Adventures.View.Map.AdventuresMapPrizeStation>(Root))) != null);
+            CloseTheUnplayedWheelsError();
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => !FeatureLogin.Find<BRITEVEX.Adventures.View.Map.AdventuresMapView>(Root)._icons.Hidden));
+            _app.Host.Run(() => chest._chestBtn.Tap());
+
+            BRITEVEX.Adventures.View.Map.AdventuresPayStationTooltip tooltip = null;
+            FeatureLogin.WaitUntil(() => (tooltip = _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Adventures.View.Map.AdventuresPayStationTooltip>(Root))) != null);
+            Assert.Equal("2K COINS", _app.Host.Run(() => tooltip._coinsItem.FindByType<BitmapTextNode>().First().TextLineRenderer.Text));
+            Assert.Empty(_server.RequestsTo("adventures/missions/5/proceed"));
 
             _app.Host.Run(() => close.Cancel());
             FeatureLogin.WaitUntil(() => lobbyShown);

@@ -31,8 +31,23 @@ namespace BRITEVEX.Adventures.View.Map {
 		/// </summary>
 		private readonly Dictionary<AdventuresRewardSkuIdType, ContainerNode> _prizeNodes;
 		private Action[] _tooltipAmountStates;
-		private static readonly string[] StarStates;
-		private static readonly AdventuresRewardSkuIdType[] SupportedRewardSkuIdTypes;
+		/// <summary>
+		/// A card's stars by its rareness (the star states of the cards' art, as the bingo card's).
+		/// </summary>
+		private static readonly string[] StarStates = { "oneStar", "twoStars", "threeStars", "fourStars", "fiveStars" };
+		/// <summary>
+		/// The rewards the tooltip has a prize node for (PreparePrizeNodes).
+		/// </summary>
+		private static readonly AdventuresRewardSkuIdType[] SupportedRewardSkuIdTypes = {
+			AdventuresRewardSkuIdType.Coins,
+			AdventuresRewardSkuIdType.StarDice,
+			AdventuresRewardSkuIdType.LevelBoom,
+			AdventuresRewardSkuIdType.MegaBonanza,
+			AdventuresRewardSkuIdType.MiniSlotMachineCard,
+			AdventuresRewardSkuIdType.ActivityPointsSlotoCardsMiniGame,
+			AdventuresRewardSkuIdType.SicBo,
+			AdventuresRewardSkuIdType.JackpotWheelChips,
+		};
 		private ContainerNode[] _prizeContainers;
 		/// <summary>
 		/// The show sound is posted only after the tooltip has been made a jackpot tooltip.
