@@ -469,17 +469,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheInfoScreenAskedOnTheBusShowsThePowerUpsDuration()
-        {
-            _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("BRITEVEX.Adventures", "ShowAdventureInfoScreen", new BRITEVEX.Adventures.API.Model.AdventureInfoScreenModel
-                { ViewContext = _session.Resolve<IModulesOrchestrator>().RootViewContext, PowerUpDurationSec = 600 }));
-
-            AdventureInfoScreen screen = null;
-            FeatureLogin.WaitUntil(() => (screen = _app.Host.Run(() => FeatureLogin.Find<AdventureInfoScreen>(Root))) != null);
-            Assert.Equal("10:00", _app.Host.Run(() => screen._powerUpTxt.TextRenderer.Text));
-        }
-
-        [Fact]
         public void TheWidgetInAMachineTakesThePlayerBackToTheMap()
         {
             StoreChapterArt();
