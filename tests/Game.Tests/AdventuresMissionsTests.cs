@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
 using Autofac;
 using BRITEVEX.Adventures.Controller;
 using BRITEVEX.Adventures.Service;
@@ -19,10 +20,14 @@ using EventBus.Events.Data;
 using EventBus.Extensions;
 using BRITEVEX.Components.Html;
 using BRITEVEX.EventBusExtensions.Params;
+using BRITEVEX.EventBusExtensions.Commands;
+using BRITEVEX.SlotoCards.API.Commands.Params;
+using BRITEVEX.SlotoCards.API.Model;
 using BRITEVEX.CommonViews.Popups;
 using BRITEVEX.Games.API.Command.LaunchGame;
 using BRITEVEX.Games.API.Model;
 using EventBus.Extensions.RemoteApi;
+using EventBus.Extensions.Commands;
 using Monosyne.Scene.V3;
 using Server;
 using Xunit;
@@ -63,7 +68,12 @@ namespace Game.Tests
             _server.Store("adventures", "[{\"id\":15,\"name\":\"Island\",\"isAdventureRoom\":true}]");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
-            _app = TestApp.Start();
+            // The cards feature (123's SlotoCards) is not in the build: the card packs of the map's rewards are described here, as it would.
+            _app = TestApp.Start(beforeStart: b =>
+            {
+                b.RegisterType<SlotoCardsStandInBinder>().As<IEventBusCommandsBinder>().SingleInstance();
+                b.RegisterType<PackagesInfoCommand>().As<IEventBusCommand>().AsSelf();
+            });
             // 025's jackpot is on too; its "QUEST_JP" jackpot has the mission's instance, with a wheel left unplayed.
             _server.Store("communal_jackpot/QUEST_JP/info", "{\"jackpots\":[{\"jackpotInstanceId\":\"m-1\",\"maxAvailableJackpotIndex\":2," +
                 "\"activeGames\":[\"g-1\"],\"prizePools\":[{\"jackpotIndex\":0,\"amount\":100},{\"jackpotIndex\":1,\"amount\":500}," +
@@ -285,6 +295,37 @@ namespace Game.Tests
             BRITEVEX.Adventures.View.Map.AdventuresPayStationTooltip tooltip = null;
             FeatureLogin.WaitUntil(() => (tooltip = _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Adventures.View.Map.AdventuresPayStationTooltip>(Root))) != null);
             Assert.Equal("2K COINS", _app.Host.Run(() => tooltip._coinsItem.FindByType<BitmapTextNode>().First().TextLineRenderer.Text));
+            Assert.Empty(_server.RequestsTo("adventures/missions/5/proceed"));
+
+            _app.Host.Run(() => close.Cancel());
+            FeatureLogin.WaitUntil(() => lobbyShown);
+        }
+
+        /// <summary>A locked pay station whose prize is a card pack (its cards described by the cards feature: gold, rareness 3), tapped
+        /// once the map has settled: its tooltip shows the golden card with its three stars.</summary>
+        [Fact]
+        public void ALockedPayStationsCardPrizeShowsItsStarsInItsTooltip()
+        {
+            StoreChapterArt();
+            _server.Store("adventures/missions/5", Map.Replace("[{\"skuId\":\"SicBo\",\"data\":{\"gameOwner\":\"q\",\"chipsAmount\":3}}]",
+                "[{\"skuId\":\"SlotoCards\",\"data\":{\"packageId\":77}}]"));
+            CancellationTokenSource close = null;
+            var lobbyShown = false;
+            OpenMap(component =>
+            {
+                component.OnClose += source => close = source;
+                component.OnShowUi += () => lobbyShown = true;
+            });
+
+            BRITEVEX.Adventures.View.Map.AdventuresMapPayStation station = null;
+            FeatureLogin.WaitUntil(() => (station = _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Adventures.View.Map.AdventuresMapPayStation>(Root))) != null);
+            CloseTheUnplayedWheelsError();
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => !FeatureLogin.Find<BRITEVEX.Adventures.View.Map.AdventuresMapView>(Root)._icons.Hidden));
+            _app.Host.Run(() => station._paystationBtn.Tap());
+
+            BRITEVEX.Adventures.View.Map.AdventuresPayStationTooltip tooltip = null;
+            FeatureLogin.WaitUntil(() => (tooltip = _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Adventures.View.Map.AdventuresPayStationTooltip>(Root))) != null);
+            Assert.Equal((false, "three_stars"), _app.Host.Run(() => (tooltip._goldenCardsItem.Hidden, tooltip._goldenCardsItemstars.StateMachine.ActiveState?.Id)));
             Assert.Empty(_server.RequestsTo("adventures/missions/5/proceed"));
 
             _app.Host.Run(() => close.Cancel());
@@ -611,6 +652,36 @@ namespace Game.Tests
             public Canvases(ContainerNode canvas) => _canvas = canvas;
 
             public ContainerNode GetCanvas(CanvasType canvasType) => _canvas;
+        }
+
+        private class SlotoCardsStandInBinder : GenericCommandBinder
+        {
+            public SlotoCardsStandInBinder(IEventBusSubscriber subscriber) : base(subscriber, "BRITEVEX.SlotoCards")
+            {
+                Bind("GetCollectiblesPackagesInfo").To<PackagesInfoCommand>().Build();
+            }
+        }
+
+        /// <summary>Each pack asked for holds one gold card of rareness 3.</summary>
+        private class PackagesInfoCommand : EventBusCommand<GetCollectiblesPackagesInfoCommandParams>
+        {
+            public PackagesInfoCommand(ResponseWithTopic responseWithTopic, IEventBusService busService)
+                : base(responseWithTopic, busService)
+            {
+            }
+
+            protected override Task ProcessCommand(GetCollectiblesPackagesInfoCommandParams asked)
+            {
+                Result = new AllPackagesInfoDto
+                {
+                    info = asked.PackageIds.Select(id => new PackageInfoDto
+                    {
+                        packageId = long.Parse(id), rareness = 3, count = 1, totalCount = 1,
+                        cardTypes = new[] { new CardTypeDto { typeName = "GOLD", totalCount = 1 } }
+                    }).ToArray()
+                };
+                return Task.CompletedTask;
+            }
         }
 
         public void Dispose()

@@ -32,9 +32,9 @@ namespace BRITEVEX.Adventures.View.Map {
 		private readonly Dictionary<AdventuresRewardSkuIdType, ContainerNode> _prizeNodes;
 		private Action[] _tooltipAmountStates;
 		/// <summary>
-		/// A card's stars by its rareness (the star states of the cards' art, as the bingo card's).
+		/// A card's stars by its rareness (the stars nodes' states, as the *Itemstars_* methods below post them).
 		/// </summary>
-		private static readonly string[] StarStates = { "oneStar", "twoStars", "threeStars", "fourStars", "fiveStars" };
+		private static readonly string[] StarStates = { "one_star", "two_stars", "three_stars", "four_stars", "five_stars" };
 		/// <summary>
 		/// The rewards the tooltip has a prize node for (PreparePrizeNodes).
 		/// </summary>
