@@ -301,6 +301,50 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => lobbyShown);
         }
 
+        /// <summary>The current pay station whose prize is the communal jackpot's wheel (the map's jackpot station), tapped: the step is
+        /// proceeded and the wheel the server gave is shown and played from the map, with no prize popup; once its prize is collected,
+        /// the map goes on to the next step (the mission read again).</summary>
+        [Fact]
+        public void TheJackpotStationTappedPlaysItsWheelAndTheMapGoesOnOnceItsPrizeIsCollected()
+        {
+            StoreChapterArt();
+            _server.Store("adventures/missions/5", Map.Replace("\"currentStep\":{\"id\":11,", "\"currentStep\":{\"id\":12,")
+                .Replace("[{\"skuId\":\"SicBo\",\"data\":{\"gameOwner\":\"q\",\"chipsAmount\":3}}]", "[{\"skuId\":\"JackpotWheel\"}]"));
+            _server.Store("adventures/missions/5/proceed", "{\"rewardResults\":[{\"skuId\":\"JackpotWheel\",\"result\":\"g-2\"}]}");
+            _server.Store("communal_jackpot/game/g-2", "{\"assetId\":\"\",\"circles\":[" + string.Join(",", new[] { 16, 12, 8, 1 }.Select((count, circle) =>
+                "{\"circleId\":" + circle + ",\"wedges\":[" + string.Join(",", Enumerable.Range(0, count).Select(w => "{\"id\":" + w +
+                ",\"type\":\"COINS\",\"winAmount\":700}")) + "]}")) + "]}");
+            _server.Store("communal_jackpot/game/g-2/play", "{\"prizePools\":[],\"circles\":[" + string.Join(",", Enumerable.Range(0, 4).Select(c =>
+                "{\"circleId\":" + c + ",\"wedgeId\":0,\"win\":" + (c == 0 ? "true" : "false") + "}")) + "],\"rewardResponses\":[{\"skuId\":0,\"skuData\":{\"amount\":700}}]}");
+            CancellationTokenSource close = null;
+            var lobbyShown = false;
+            OpenMap(component =>
+            {
+                component.OnClose += source => close = source;
+                component.OnShowUi += () => lobbyShown = true;
+            });
+
+            BRITEVEX.Adventures.View.Map.AdventuresJackpotWheelView station = null;
+            FeatureLogin.WaitUntil(() => (station = _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Adventures.View.Map.AdventuresJackpotWheelView>(Root))) != null);
+            CloseTheUnplayedWheelsError();
+            _app.Host.Run(() => station._wheelBtn.Tap());
+
+            AdventuresJackpotWheelMiniGamePopup wheel = null;
+            FeatureLogin.WaitUntil(() => (wheel = _app.Host.Run(() => FeatureLogin.Find<AdventuresJackpotWheelMiniGamePopup>(Root))) != null, 30000);
+            Assert.Single(_server.RequestsTo("adventures/missions/5/proceed"));
+            Assert.Single(_server.RequestsTo("communal_jackpot/game/g-2"));
+            _app.Host.Run(() => wheel._btn.Tap());
+            AdventuresJackpotPrizeWinPopup prize = null;
+            FeatureLogin.WaitUntil(() => (prize = _app.Host.Run(() => FeatureLogin.Find<AdventuresJackpotPrizeWinPopup>(Root))) != null);
+            _app.Host.Run(() => prize._btnCollect.Tap());
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("adventures/missions/5").Count == 2, 30000);
+            Assert.Null(_app.Host.Run(() => FeatureLogin.Find<AdventuresPaystationPopup>(Root)));
+
+            _app.Host.Run(() => close.Cancel());
+            FeatureLogin.WaitUntil(() => lobbyShown);
+        }
+
         /// <summary>A locked pay station whose prize is a card pack (its cards described by the cards feature: gold, rareness 3), tapped
         /// once the map has settled: its tooltip shows the golden card with its three stars.</summary>
         [Fact]
