@@ -154,6 +154,30 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => slot.FindByType<AdventuresJackpotWheelMiniGamePopup>().FirstOrDefault()) == null);
         }
 
+        /// <summary>The jackpot win collected with its share box ticked is shared ("BRITEVEX.Sharing"/Share) with the amount won.</summary>
+        [Fact]
+        public void AJackpotWinCollectedWithTheShareBoxTickedIsSharedWithItsAmount()
+        {
+            var (slot, wheel) = ShowReadyWheel(CoinsWedge, "{\"id\":0,\"type\":\"JACKPOT\",\"jackpotIndex\":1}");
+            var shared = new System.Collections.Concurrent.ConcurrentQueue<BRITEVEX.Sharing.API.Command.ShareParams>();
+            using var subscription = _app.Resolve<IEventBusService>().Subscribe<EventBus.Extensions.RemoteApi.GuidableObject<EventBus.Extensions.RemoteApi.PayloadWithFactory>>(
+                "BRITEVEX.Sharing", "Share", r => shared.Enqueue((BRITEVEX.Sharing.API.Command.ShareParams)r.Payload.PayLoad));
+
+            Play(wheel, 3, "\"prizePools\":[{\"jackpotIndex\":1,\"amount\":50}],\"rewardResponses\":[{\"skuId\":0,\"skuData\":{\"amount\":500}}]");
+            AdventuresJackpotWinJackpotPopup win = null;
+            FeatureLogin.WaitUntil(() => (win = _app.Host.Run(() => slot.FindByType<AdventuresJackpotWinJackpotPopup>().FirstOrDefault())) != null);
+            _app.Host.Run(() =>
+            {
+                win._checkBox.Tap();
+                win._btnCollect.Tap();
+            });
+
+            // A share ends once the player's network's post dialog is closed, which no test does here.
+            FeatureLogin.WaitUntil(() => !shared.IsEmpty);
+            var sharing = Assert.IsAssignableFrom<BRITEVEX.Sharing.API.Model.Social.ISocialSharingContentProvider>(Assert.Single(shared).Sharing);
+            Assert.Equal("500", sharing.AsSocialSharing().UrlParameters["amount"]);
+        }
+
         [Fact]
         public void ABallinkoPrizeIsPlayedOnItsPachinkoBoardOnceCollected()
         {
