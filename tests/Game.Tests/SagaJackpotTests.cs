@@ -137,6 +137,30 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => slot.FindByType<SagaJackpotWinJackpotPopup>().FirstOrDefault()) == null);
         }
 
+        /// <summary>The jackpot win collected with its share box ticked is shared ("BRITEVEX.Sharing"/Share) with the amount won.</summary>
+        [Fact]
+        public void AJackpotWinCollectedWithTheShareBoxTickedIsSharedWithItsAmount()
+        {
+            var (slot, wheel) = ShowReadyWheel(CoinsWedge, "{\"id\":0,\"type\":\"JACKPOT\",\"jackpotIndex\":2}");
+            var shared = new System.Collections.Concurrent.ConcurrentQueue<BRITEVEX.Sharing.API.Command.ShareParams>();
+            using var subscription = _app.Resolve<IEventBusService>().Subscribe<EventBus.Extensions.RemoteApi.GuidableObject<EventBus.Extensions.RemoteApi.PayloadWithFactory>>(
+                "BRITEVEX.Sharing", "Share", r => shared.Enqueue((BRITEVEX.Sharing.API.Command.ShareParams)r.Payload.PayLoad));
+
+            Play(wheel, 3, "\"prizePools\":[{\"jackpotIndex\":2,\"amount\":50}],\"rewardResponses\":[{\"skuId\":0,\"skuData\":{\"amount\":9000}}]");
+            SagaJackpotWinJackpotPopup win = null;
+            FeatureLogin.WaitUntil(() => (win = _app.Host.Run(() => slot.FindByType<SagaJackpotWinJackpotPopup>().FirstOrDefault())) != null);
+            _app.Host.Run(() =>
+            {
+                win._checkBox.Tap();
+                win._btnCollect.Tap();
+            });
+
+            // A share ends once the player's network's post dialog is closed, which no test does here.
+            FeatureLogin.WaitUntil(() => !shared.IsEmpty);
+            var sharing = Assert.IsAssignableFrom<BRITEVEX.Sharing.API.Model.Social.ISocialSharingContentProvider>(Assert.Single(shared).Sharing);
+            Assert.Equal("9,000", sharing.AsSocialSharing().UrlParameters["amount"]);
+        }
+
         [Fact]
         public void AWolfGameWonOnTheWheelIsShownAsItsPrize()
         {
