@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
 using Autofac;
 using BRITEVEX.Adventures.Controller;
 using BRITEVEX.Adventures.Service;
@@ -19,10 +20,14 @@ using EventBus.Events.Data;
 using EventBus.Extensions;
 using BRITEVEX.Components.Html;
 using BRITEVEX.EventBusExtensions.Params;
+using BRITEVEX.EventBusExtensions.Commands;
+using BRITEVEX.SlotoCards.API.Commands.Params;
+using BRITEVEX.SlotoCards.API.Model;
 using BRITEVEX.CommonViews.Popups;
 using BRITEVEX.Games.API.Command.LaunchGame;
 using BRITEVEX.Games.API.Model;
 using EventBus.Extensions.RemoteApi;
+using EventBus.Extensions.Commands;
 using Monosyne.Scene.V3;
 using Server;
 using Xunit;
@@ -63,7 +68,12 @@ namespace Game.Tests
             _server.Store("adventures", "[{\"id\":15,\"name\":\"Island\",\"isAdventureRoom\":true}]");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
-            _app = TestApp.Start();
+            // The cards feature (123's SlotoCards) is not in the build: the card packs of the map's rewards are described here, as it would.
+            _app = TestApp.Start(beforeStart: b =>
+            {
+                b.RegisterType<SlotoCardsStandInBinder>().As<IEventBusCommandsBinder>().SingleInstance();
+                b.RegisterType<PackagesInfoCommand>().As<IEventBusCommand>().AsSelf();
+            });
             // 025's jackpot is on too; its "QUEST_JP" jackpot has the mission's instance, with a wheel left unplayed.
             _server.Store("communal_jackpot/QUEST_JP/info", "{\"jackpots\":[{\"jackpotInstanceId\":\"m-1\",\"maxAvailableJackpotIndex\":2," +
                 "\"activeGames\":[\"g-1\"],\"prizePools\":[{\"jackpotIndex\":0,\"amount\":100},{\"jackpotIndex\":1,\"amount\":500}," +
@@ -285,6 +295,81 @@ namespace Game.Tests
             BRITEVEX.Adventures.View.Map.AdventuresPayStationTooltip tooltip = null;
             FeatureLogin.WaitUntil(() => (tooltip = _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Adventures.View.Map.AdventuresPayStationTooltip>(Root))) != null);
             Assert.Equal("2K COINS", _app.Host.Run(() => tooltip._coinsItem.FindByType<BitmapTextNode>().First().TextLineRenderer.Text));
+            Assert.Empty(_server.RequestsTo("adventures/missions/5/proceed"));
+
+            _app.Host.Run(() => close.Cancel());
+            FeatureLogin.WaitUntil(() => lobbyShown);
+        }
+
+        /// <summary>The current pay station whose prize is the communal jackpot's wheel (the map's jackpot station), tapped: the step is
+        /// proceeded and the wheel the server gave is shown and played from the map, with no prize popup; once its prize is collected,
+        /// the map goes on to the next step (the mission read again).</summary>
+        [Fact]
+        public void TheJackpotStationTappedPlaysItsWheelAndTheMapGoesOnOnceItsPrizeIsCollected()
+        {
+            StoreChapterArt();
+            _server.Store("adventures/missions/5", Map.Replace("\"currentStep\":{\"id\":11,", "\"currentStep\":{\"id\":12,")
+                .Replace("[{\"skuId\":\"SicBo\",\"data\":{\"gameOwner\":\"q\",\"chipsAmount\":3}}]", "[{\"skuId\":\"JackpotWheel\"}]"));
+            _server.Store("adventures/missions/5/proceed", "{\"rewardResults\":[{\"skuId\":\"JackpotWheel\",\"result\":\"g-2\"}]}");
+            _server.Store("communal_jackpot/game/g-2", "{\"assetId\":\"\",\"circles\":[" + string.Join(",", new[] { 16, 12, 8, 1 }.Select((count, circle) =>
+                "{\"circleId\":" + circle + ",\"wedges\":[" + string.Join(",", Enumerable.Range(0, count).Select(w => "{\"id\":" + w +
+                ",\"type\":\"COINS\",\"winAmount\":700}")) + "]}")) + "]}");
+            _server.Store("communal_jackpot/game/g-2/play", "{\"prizePools\":[],\"circles\":[" + string.Join(",", Enumerable.Range(0, 4).Select(c =>
+                "{\"circleId\":" + c + ",\"wedgeId\":0,\"win\":" + (c == 0 ? "true" : "false") + "}")) + "],\"rewardResponses\":[{\"skuId\":0,\"skuData\":{\"amount\":700}}]}");
+            CancellationTokenSource close = null;
+            var lobbyShown = false;
+            OpenMap(component =>
+            {
+                component.OnClose += source => close = source;
+                component.OnShowUi += () => lobbyShown = true;
+            });
+
+            BRITEVEX.Adventures.View.Map.AdventuresJackpotWheelView station = null;
+            FeatureLogin.WaitUntil(() => (station = _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Adventures.View.Map.AdventuresJackpotWheelView>(Root))) != null);
+            CloseTheUnplayedWheelsError();
+            _app.Host.Run(() => station._wheelBtn.Tap());
+
+            AdventuresJackpotWheelMiniGamePopup wheel = null;
+            FeatureLogin.WaitUntil(() => (wheel = _app.Host.Run(() => FeatureLogin.Find<AdventuresJackpotWheelMiniGamePopup>(Root))) != null, 30000);
+            Assert.Single(_server.RequestsTo("adventures/missions/5/proceed"));
+            Assert.Single(_server.RequestsTo("communal_jackpot/game/g-2"));
+            _app.Host.Run(() => wheel._btn.Tap());
+            AdventuresJackpotPrizeWinPopup prize = null;
+            FeatureLogin.WaitUntil(() => (prize = _app.Host.Run(() => FeatureLogin.Find<AdventuresJackpotPrizeWinPopup>(Root))) != null);
+            _app.Host.Run(() => prize._btnCollect.Tap());
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("adventures/missions/5").Count == 2, 30000);
+            Assert.Null(_app.Host.Run(() => FeatureLogin.Find<AdventuresPaystationPopup>(Root)));
+
+            _app.Host.Run(() => close.Cancel());
+            FeatureLogin.WaitUntil(() => lobbyShown);
+        }
+
+        /// <summary>A locked pay station whose prize is a card pack (its cards described by the cards feature: gold, rareness 3), tapped
+        /// once the map has settled: its tooltip shows the golden card with its three stars.</summary>
+        [Fact]
+        public void ALockedPayStationsCardPrizeShowsItsStarsInItsTooltip()
+        {
+            StoreChapterArt();
+            _server.Store("adventures/missions/5", Map.Replace("[{\"skuId\":\"SicBo\",\"data\":{\"gameOwner\":\"q\",\"chipsAmount\":3}}]",
+                "[{\"skuId\":\"SlotoCards\",\"data\":{\"packageId\":77}}]"));
+            CancellationTokenSource close = null;
+            var lobbyShown = false;
+            OpenMap(component =>
+            {
+                component.OnClose += source => close = source;
+                component.OnShowUi += () => lobbyShown = true;
+            });
+
+            BRITEVEX.Adventures.View.Map.AdventuresMapPayStation station = null;
+            FeatureLogin.WaitUntil(() => (station = _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Adventures.View.Map.AdventuresMapPayStation>(Root))) != null);
+            CloseTheUnplayedWheelsError();
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => !FeatureLogin.Find<BRITEVEX.Adventures.View.Map.AdventuresMapView>(Root)._icons.Hidden));
+            _app.Host.Run(() => station._paystationBtn.Tap());
+
+            BRITEVEX.Adventures.View.Map.AdventuresPayStationTooltip tooltip = null;
+            FeatureLogin.WaitUntil(() => (tooltip = _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Adventures.View.Map.AdventuresPayStationTooltip>(Root))) != null);
+            Assert.Equal((false, "three_stars"), _app.Host.Run(() => (tooltip._goldenCardsItem.Hidden, tooltip._goldenCardsItemstars.StateMachine.ActiveState?.Id)));
             Assert.Empty(_server.RequestsTo("adventures/missions/5/proceed"));
 
             _app.Host.Run(() => close.Cancel());
@@ -600,6 +685,36 @@ namespace Game.Tests
             public Canvases(ContainerNode canvas) => _canvas = canvas;
 
             public ContainerNode GetCanvas(CanvasType canvasType) => _canvas;
+        }
+
+        private class SlotoCardsStandInBinder : GenericCommandBinder
+        {
+            public SlotoCardsStandInBinder(IEventBusSubscriber subscriber) : base(subscriber, "BRITEVEX.SlotoCards")
+            {
+                Bind("GetCollectiblesPackagesInfo").To<PackagesInfoCommand>().Build();
+            }
+        }
+
+        /// <summary>Each pack asked for holds one gold card of rareness 3.</summary>
+        private class PackagesInfoCommand : EventBusCommand<GetCollectiblesPackagesInfoCommandParams>
+        {
+            public PackagesInfoCommand(ResponseWithTopic responseWithTopic, IEventBusService busService)
+                : base(responseWithTopic, busService)
+            {
+            }
+
+            protected override Task ProcessCommand(GetCollectiblesPackagesInfoCommandParams asked)
+            {
+                Result = new AllPackagesInfoDto
+                {
+                    info = asked.PackageIds.Select(id => new PackageInfoDto
+                    {
+                        packageId = long.Parse(id), rareness = 3, count = 1, totalCount = 1,
+                        cardTypes = new[] { new CardTypeDto { typeName = "GOLD", totalCount = 1 } }
+                    }).ToArray()
+                };
+                return Task.CompletedTask;
+            }
         }
 
         public void Dispose()
