@@ -58,15 +58,13 @@ namespace Game.Tests
         /// <summary>
         /// The player's game (its board of three doors) is opened from the doors game's widget given to a machine, its
         /// intro played and its first-visit tutorial closed; the first door is picked on the server (its answer given by
-        /// the test).
+        /// the test). The board is the first of two unless the test has queued another.
         /// </summary>
-        private void PickTheFirstDoorOfTheGameOpenedFromTheWidget()
+        private DoorsGamePopupView PickTheFirstDoorOfTheGameOpenedFromTheWidget()
         {
             _server.Store("pick-game/progress", "{\"progressInfoList\":[{\"blastGameId\":9,\"assetId\":\"doors_1\",\"extraPicksAmount\":0," +
                 "\"priority\":1,\"status\":\"PROGRESSING\",\"timeToFinishSec\":3600}]}");
-            _server.Store("pick-game/board", "{\"boards\":[{\"id\":1},{\"id\":2}],\"currentBoardId\":21,\"currentBoardPosition\":1," +
-                "\"items\":[{\"position\":1,\"type\":\"HIDDEN\"},{\"position\":2,\"type\":\"HIDDEN\"},{\"position\":3,\"type\":\"HIDDEN\"}]," +
-                "\"blastGameId\":9,\"assetId\":\"doors_1\",\"totalBoardsAmount\":2,\"extraPicksAmount\":0,\"status\":\"NOT_COMPLETED\"}");
+            _server.Store("pick-game/board", Board(1, ""));
 
             // A machine asks for its widgets: the doors game's widget is given.
             var registrator = new Registrator();
@@ -107,7 +105,14 @@ namespace Game.Tests
                 _app.Host.Run(() => board._doors_1doorsdoor_0.Tap());
                 return _server.RequestsTo("pick-game/pick").Any();
             }, 20000);
+            return board;
         }
+
+        /// <summary>The player's board of three hidden doors at the given position of a set of two boards.</summary>
+        private static string Board(int position, string firstBoardsBundle) =>
+            "{\"boards\":[{\"id\":1" + firstBoardsBundle + "},{\"id\":2}],\"currentBoardId\":2" + position + ",\"currentBoardPosition\":" + position + "," +
+            "\"items\":[{\"position\":1,\"type\":\"HIDDEN\"},{\"position\":2,\"type\":\"HIDDEN\"},{\"position\":3,\"type\":\"HIDDEN\"}]," +
+            "\"blastGameId\":9,\"assetId\":\"doors_1\",\"totalBoardsAmount\":2,\"extraPicksAmount\":0,\"status\":\"NOT_COMPLETED\"}";
 
         [Fact]
         public void ADoorPickedInTheGameOpenedFromTheWidgetWinsItsCoinsAndEndsTheGame()
@@ -155,6 +160,35 @@ namespace Game.Tests
             // The feature offer shows the tickets offer from the doors offer's payment page.
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<FeatureOfferBuyPopup>(Root())) != null, 20000);
             Assert.NotEmpty(_server.RequestsTo("payment_pages/Local_Doors"));
+        }
+
+        [Fact]
+        public void AMoleFoundGoesOnToTheNextCabinWhoseArrivalPaysTheMilestoneOfTheBoardLeft()
+        {
+            // The first board pays a milestone (2,000 coins) when left, so the second starts a sub-cycle; the game is on the
+            // first, then on the second once the pick has taken the player on.
+            const string milestone = ",\"finalBundleId\":\"m-1\"";
+            _server.Store("bundles", "[{\"id\":\"m-1\",\"skuUnits\":[{\"id\":\"u-1\",\"skuId\":\"112\",\"multiplier\":1,\"data\":{\"coinsAmount\":2000}}]}]");
+            _server.Enqueue("pick-game/board", 200, Board(1, milestone));
+            _server.Store("pick-game/pick", "{\"item\":{\"position\":1,\"type\":\"PRIZE_MOLE\"},\"extraPicksAmount\":0,\"extraPickUsed\":false," +
+                "\"outcome\":\"NEXT_BOARD\",\"rewardInfoList\":[]}");
+            var board = PickTheFirstDoorOfTheGameOpenedFromTheWidget();
+            _server.Store("pick-game/board", Board(2, milestone));
+
+            // The mole sends the player on: the next cabin's popup, the board read again, and the train moves to cabin 2.
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<DoorsGameGoNextCabinView>(Root())) != null, 20000);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => board._cabins.StateMachine.ActiveState?.Id) == "cabinChange0", 20000);
+            Assert.Equal(2, _server.RequestsTo("pick-game/board").Count);
+
+            // The train's move ends (the scene's event, raised here): the cabin arrived at shows the milestone's coins.
+            _app.Host.Run(() =>
+            {
+                foreach (var filter in board._cabins.EventFilters.ToList())
+                    filter.Handle(new Monosyne.Events.Event("transition_finish_cabinChange"));
+            });
+            DoorsGameMilestoneWinView win = null;
+            FeatureLogin.WaitUntil(() => (win = _app.Host.Run(() => FeatureLogin.Find<DoorsGameMilestoneWinView>(Root()))) != null, 20000);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => win._winTxt.TextRenderer.Text) == "2,000", 20000);
         }
 
         [Fact]
