@@ -177,10 +177,26 @@ namespace Game.Tests
         /// </summary>
         private async Task<WOSWinningSceenView> PlayRound(string extraRewards, params GameFeature[] segments)
         {
-            StoreWheel();
             _server.Store("wos/spin", "{\"gameFinished\":true,\"previousWheels\":[{\"index\":1,\"id\":1,\"wheelType\":\"REGULAR\",\"winningWedge\":1," +
                 "\"wedges\":[{\"index\":0,\"multiplier\":1,\"rewards\":[]},{\"index\":1,\"multiplier\":2,\"rewards\":[]}]}],\"nextWheels\":[]," +
                 "\"finalRewards\":{\"extraRewards\":[{\"skuId\":\"RegularReward\",\"skuData\":{\"amount\":25000}}" + extraRewards + "]}}");
+            var (view, wheel) = await ReachTheWheel(segments);
+            _app.Host.Run(() => wheel._spinBtn.Tap());
+            WOSWinningSceenView win = null;
+            FeatureLogin.WaitUntil(() => (win = _app.Host.Run(() =>
+            {
+                foreach (var name in new[] { "EndStartAnimation", "finishLoop", "EndStopAnimation" })
+                    foreach (var filter in wheel._wheelMoveAnimation.EventFilters.ToList())
+                        filter.Handle(new Monosyne.Events.Event(name));
+                return FeatureLogin.Find<WOSWinningSceenView>(view);
+            })) != null);
+            return win;
+        }
+
+        /// <summary>The wheel opened from the lobby for the cards chosen for the player, not yet spun.</summary>
+        private async Task<(ContainerNode view, WOSWheelView wheel)> ReachTheWheel(params GameFeature[] segments)
+        {
+            StoreWheel();
             await SignIn(true, segments);
             var view = ((SF.Common.View.ViewContext)Lobby()).View;
             _opened = _app.Host.Run(() => Send("OpenWOS", new WOSContext(ViewContext(), 3)));
@@ -198,16 +214,24 @@ namespace Game.Tests
                 _app.Host.Idle(200);
                 return (wheel = _app.Host.Run(() => FeatureLogin.Find<WOSWheelView>(view))) != null;
             });
-            _app.Host.Run(() => wheel._spinBtn.Tap());
-            WOSWinningSceenView win = null;
-            FeatureLogin.WaitUntil(() => (win = _app.Host.Run(() =>
+            return (view, wheel);
+        }
+
+        [Fact]
+        public async Task The_wheel_screen_closed_before_its_spin_is_told_to_analytics_and_spins_nothing()
+        {
+            var (view, wheel) = await ReachTheWheel();
+
+            // The close button is taken once the wheels are set up (until then it is disabled).
+            FeatureLogin.WaitUntil(() =>
             {
-                foreach (var name in new[] { "EndStartAnimation", "finishLoop", "EndStopAnimation" })
-                    foreach (var filter in wheel._wheelMoveAnimation.EventFilters.ToList())
-                        filter.Handle(new Monosyne.Events.Event(name));
-                return FeatureLogin.Find<WOSWinningSceenView>(view);
-            })) != null);
-            return win;
+                _app.Host.Run(() => wheel._closeBtn.Tap());
+                _app.Host.Idle(200);
+                return _app.Host.Run(() => FeatureLogin.Find<WOSWheelView>(view)) == null;
+            });
+
+            FeatureLogin.WaitUntil(() => _app.Resolve<EventStreaming.EventStreamingService>().SentEvents.Any(e => e.Name == "WOS2_WHEELS_SCREEN_CLOSE"));
+            Assert.Empty(_server.RequestsTo("wos/spin"));
         }
 
         [Fact]
