@@ -64,7 +64,7 @@ namespace Game.Tests
         {
             _server.Store("pick-game/progress", "{\"progressInfoList\":[{\"blastGameId\":9,\"assetId\":\"doors_1\",\"extraPicksAmount\":0," +
                 "\"priority\":1,\"status\":\"PROGRESSING\",\"timeToFinishSec\":3600}]}");
-            _server.Store("pick-game/board", Board(1, ""));
+            _server.Store("pick-game/board", Board(1));
 
             // A machine asks for its widgets: the doors game's widget is given.
             var registrator = new Registrator();
@@ -108,9 +108,9 @@ namespace Game.Tests
             return board;
         }
 
-        /// <summary>The player's board of three hidden doors at the given position of a set of two boards.</summary>
-        private static string Board(int position, string firstBoardsBundle) =>
-            "{\"boards\":[{\"id\":1" + firstBoardsBundle + "},{\"id\":2}],\"currentBoardId\":2" + position + ",\"currentBoardPosition\":" + position + "," +
+        /// <summary>The player's board of three hidden doors at the given position of a set of boards (two, paying nothing).</summary>
+        private static string Board(int position, string boards = "{\"id\":1},{\"id\":2}") =>
+            "{\"boards\":[" + boards + "],\"currentBoardId\":2" + position + ",\"currentBoardPosition\":" + position + "," +
             "\"items\":[{\"position\":1,\"type\":\"HIDDEN\"},{\"position\":2,\"type\":\"HIDDEN\"},{\"position\":3,\"type\":\"HIDDEN\"}]," +
             "\"blastGameId\":9,\"assetId\":\"doors_1\",\"totalBoardsAmount\":2,\"extraPicksAmount\":0,\"status\":\"NOT_COMPLETED\"}";
 
@@ -167,13 +167,13 @@ namespace Game.Tests
         {
             // The first board pays a milestone (2,000 coins) when left, so the second starts a sub-cycle; the game is on the
             // first, then on the second once the pick has taken the player on.
-            const string milestone = ",\"finalBundleId\":\"m-1\"";
+            const string boards = "{\"id\":1,\"finalBundleId\":\"m-1\"},{\"id\":2}";
             _server.Store("bundles", "[{\"id\":\"m-1\",\"skuUnits\":[{\"id\":\"u-1\",\"skuId\":\"112\",\"multiplier\":1,\"data\":{\"coinsAmount\":2000}}]}]");
-            _server.Enqueue("pick-game/board", 200, Board(1, milestone));
+            _server.Enqueue("pick-game/board", 200, Board(1, boards));
             _server.Store("pick-game/pick", "{\"item\":{\"position\":1,\"type\":\"PRIZE_MOLE\"},\"extraPicksAmount\":0,\"extraPickUsed\":false," +
                 "\"outcome\":\"NEXT_BOARD\",\"rewardInfoList\":[]}");
             var board = PickTheFirstDoorOfTheGameOpenedFromTheWidget();
-            _server.Store("pick-game/board", Board(2, milestone));
+            _server.Store("pick-game/board", Board(2, boards));
 
             // The mole sends the player on: the next cabin's popup, the board read again, and the train moves to cabin 2.
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<DoorsGameGoNextCabinView>(Root())) != null, 20000);
@@ -189,6 +189,23 @@ namespace Game.Tests
             DoorsGameMilestoneWinView win = null;
             FeatureLogin.WaitUntil(() => (win = _app.Host.Run(() => FeatureLogin.Find<DoorsGameMilestoneWinView>(Root()))) != null, 20000);
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => win._winTxt.TextRenderer.Text) == "2,000", 20000);
+        }
+
+        [Fact]
+        public void AMilestoneUpgradeFoundShowsTheRewardOfTheNextMilestone()
+        {
+            // The first board's milestone makes the second, the last, the next milestone: the upgrade shows its own reward
+            // (3,000), not the one of the board left (2,000).
+            _server.Store("bundles", "[{\"id\":\"m-1\",\"skuUnits\":[{\"id\":\"u-1\",\"skuId\":\"112\",\"multiplier\":1,\"data\":{\"coinsAmount\":2000}}]}," +
+                "{\"id\":\"m-2\",\"skuUnits\":[{\"id\":\"u-2\",\"skuId\":\"112\",\"multiplier\":1,\"data\":{\"coinsAmount\":3000}}]}]");
+            _server.Enqueue("pick-game/board", 200, Board(1, "{\"id\":1,\"finalBundleId\":\"m-1\"},{\"id\":2,\"finalBundleId\":\"m-2\"}"));
+            _server.Store("pick-game/pick", "{\"item\":{\"position\":1,\"type\":\"MILESTONE_UPGRADE\"},\"extraPicksAmount\":0,\"extraPickUsed\":false," +
+                "\"outcome\":\"SESSION_COMPLETE\",\"rewardInfoList\":[]}");
+            PickTheFirstDoorOfTheGameOpenedFromTheWidget();
+
+            DoorsGameMilestoneUpgradeWinView win = null;
+            FeatureLogin.WaitUntil(() => (win = _app.Host.Run(() => FeatureLogin.Find<DoorsGameMilestoneUpgradeWinView>(Root()))) != null, 20000);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => win._winTxt.TextRenderer.Text) == "3,000", 20000);
         }
 
         [Fact]
