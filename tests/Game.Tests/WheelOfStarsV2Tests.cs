@@ -218,7 +218,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public async Task The_wheel_screen_closed_before_its_spin_is_told_to_analytics_and_spins_nothing()
+        public async Task The_wheel_screen_closed_before_its_spin_is_told_to_analytics_and_ends_the_feature_with_nothing_spun()
         {
             var (view, wheel) = await ReachTheWheel();
 
@@ -231,7 +231,10 @@ namespace Game.Tests
             });
 
             FeatureLogin.WaitUntil(() => _app.Resolve<EventStreaming.EventStreamingService>().SentEvents.Any(e => e.Name == "WOS2_WHEELS_SCREEN_CLOSE"));
+            // The feature ends there, with no spin and no winning screen.
+            FeatureLogin.WaitUntil(() => _opened.IsCompleted);
             Assert.Empty(_server.RequestsTo("wos/spin"));
+            Assert.Null(_app.Host.Run(() => FeatureLogin.Find<WOSWinningSceenView>(view)));
         }
 
         [Fact]
