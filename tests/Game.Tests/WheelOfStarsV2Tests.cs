@@ -180,7 +180,7 @@ namespace Game.Tests
             _server.Store("wos/spin", "{\"gameFinished\":true,\"previousWheels\":[{\"index\":1,\"id\":1,\"wheelType\":\"REGULAR\",\"winningWedge\":1," +
                 "\"wedges\":[{\"index\":0,\"multiplier\":1,\"rewards\":[]},{\"index\":1,\"multiplier\":2,\"rewards\":[]}]}],\"nextWheels\":[]," +
                 "\"finalRewards\":{\"extraRewards\":[{\"skuId\":\"RegularReward\",\"skuData\":{\"amount\":25000}}" + extraRewards + "]}}");
-            var (view, wheel) = await ReachTheWheel(segments);
+            var (view, wheel) = await ReachTheWheel(false, segments);
             _app.Host.Run(() => wheel._spinBtn.Tap());
             WOSWinningSceenView win = null;
             FeatureLogin.WaitUntil(() => (win = _app.Host.Run(() =>
@@ -193,8 +193,11 @@ namespace Game.Tests
             return win;
         }
 
-        /// <summary>The wheel opened from the lobby for the cards chosen for the player, not yet spun.</summary>
-        private async Task<(ContainerNode view, WOSWheelView wheel)> ReachTheWheel(params GameFeature[] segments)
+        /// <summary>
+        /// The wheel opened from the lobby for the cards chosen for the player, not yet spun; if asked, the player first
+        /// deselects the chosen cards (the same button, once they are chosen) and has them chosen again.
+        /// </summary>
+        private async Task<(ContainerNode view, WOSWheelView wheel)> ReachTheWheel(bool deselectedOnce, params GameFeature[] segments)
         {
             StoreWheel();
             await SignIn(true, segments);
@@ -207,6 +210,11 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => (screen = _app.Host.Run(() => FeatureLogin.Find<CardsSelectionScreenView>(view))) != null);
 
             _app.Host.Run(() => screen._btnChooseForMebtnChooseForMe.Tap());
+            if (deselectedOnce)
+            {
+                _app.Host.Run(() => screen._btnChooseForMebtnChooseForMe.Tap());
+                _app.Host.Run(() => screen._btnChooseForMebtnChooseForMe.Tap());
+            }
             WOSWheelView wheel = null;
             FeatureLogin.WaitUntil(() =>
             {
@@ -218,9 +226,9 @@ namespace Game.Tests
         }
 
         [Fact]
-        public async Task The_wheel_screen_closed_before_its_spin_is_told_to_analytics_and_ends_the_feature_with_nothing_spun()
+        public async Task The_wheel_screen_closed_before_its_spin_ends_the_feature_with_nothing_spun_and_tells_analytics_the_close_and_the_buttons_used()
         {
-            var (view, wheel) = await ReachTheWheel();
+            var (view, wheel) = await ReachTheWheel(true);
 
             // The close button is taken once the wheels are set up (until then it is disabled).
             FeatureLogin.WaitUntil(() =>
@@ -235,6 +243,9 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _opened.IsCompleted);
             Assert.Empty(_server.RequestsTo("wos/spin"));
             Assert.Null(_app.Host.Run(() => FeatureLogin.Find<WOSWinningSceenView>(view)));
+            // At the end, the buttons the player used are counted: the chosen cards deselected once.
+            var counter = _app.Resolve<EventStreaming.EventStreamingService>().SentEvents.Single(e => e.Name == "Wos2ButtonsClickedCounterEvent");
+            Assert.Contains(new KeyValuePair<string, string>("deselectedChoose", "1"), counter.Fields);
         }
 
         [Fact]
