@@ -199,16 +199,7 @@ namespace Game.Tests
         /// </summary>
         private async Task<(ContainerNode view, WOSWheelView wheel)> ReachTheWheel(bool deselectedOnce, params GameFeature[] segments)
         {
-            StoreWheel();
-            await SignIn(true, segments);
-            var view = ((SF.Common.View.ViewContext)Lobby()).View;
-            _opened = _app.Host.Run(() => Send("OpenWOS", new WOSContext(ViewContext(), 3)));
-            WOSTitleScreenView title = null;
-            FeatureLogin.WaitUntil(() => (title = _app.Host.Run(() => FeatureLogin.Find<WOSTitleScreenView>(view))) != null);
-            _app.Host.Run(() => title._titleCloseBigBtn.Tap());
-            CardsSelectionScreenView screen = null;
-            FeatureLogin.WaitUntil(() => (screen = _app.Host.Run(() => FeatureLogin.Find<CardsSelectionScreenView>(view))) != null);
-
+            var (view, screen) = await ReachTheCardSelection(segments);
             _app.Host.Run(() => screen._btnChooseForMebtnChooseForMe.Tap());
             if (deselectedOnce)
             {
@@ -223,6 +214,33 @@ namespace Game.Tests
                 return (wheel = _app.Host.Run(() => FeatureLogin.Find<WOSWheelView>(view))) != null;
             });
             return (view, wheel);
+        }
+
+        /// <summary>The wheel opened from the lobby for the collection: its title screen passed, the card selection shown.</summary>
+        private async Task<(ContainerNode view, CardsSelectionScreenView screen)> ReachTheCardSelection(params GameFeature[] segments)
+        {
+            StoreWheel();
+            await SignIn(true, segments);
+            var view = ((SF.Common.View.ViewContext)Lobby()).View;
+            _opened = _app.Host.Run(() => Send("OpenWOS", new WOSContext(ViewContext(), 3)));
+            WOSTitleScreenView title = null;
+            FeatureLogin.WaitUntil(() => (title = _app.Host.Run(() => FeatureLogin.Find<WOSTitleScreenView>(view))) != null);
+            _app.Host.Run(() => title._titleCloseBigBtn.Tap());
+            CardsSelectionScreenView screen = null;
+            FeatureLogin.WaitUntil(() => (screen = _app.Host.Run(() => FeatureLogin.Find<CardsSelectionScreenView>(view))) != null);
+            return (view, screen);
+        }
+
+        [Fact]
+        public async Task The_card_selection_closed_is_told_to_analytics_and_ends_the_feature_with_no_wheel()
+        {
+            var (view, screen) = await ReachTheCardSelection();
+
+            _app.Host.Run(() => screen._closeBtn.Tap());
+
+            FeatureLogin.WaitUntil(() => _opened.IsCompleted);
+            Assert.Contains("WOS2_CARDS_SELECTION_SCREEN_CLOSE", _app.Resolve<EventStreaming.EventStreamingService>().SentEvents.Select(e => e.Name));
+            Assert.Null(_app.Host.Run(() => FeatureLogin.Find<WOSWheelView>(view)));
         }
 
         [Fact]
