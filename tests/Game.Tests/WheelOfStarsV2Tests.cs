@@ -177,27 +177,10 @@ namespace Game.Tests
         /// </summary>
         private async Task<WOSWinningSceenView> PlayRound(string extraRewards, params GameFeature[] segments)
         {
-            StoreWheel();
             _server.Store("wos/spin", "{\"gameFinished\":true,\"previousWheels\":[{\"index\":1,\"id\":1,\"wheelType\":\"REGULAR\",\"winningWedge\":1," +
                 "\"wedges\":[{\"index\":0,\"multiplier\":1,\"rewards\":[]},{\"index\":1,\"multiplier\":2,\"rewards\":[]}]}],\"nextWheels\":[]," +
                 "\"finalRewards\":{\"extraRewards\":[{\"skuId\":\"RegularReward\",\"skuData\":{\"amount\":25000}}" + extraRewards + "]}}");
-            await SignIn(true, segments);
-            var view = ((SF.Common.View.ViewContext)Lobby()).View;
-            _opened = _app.Host.Run(() => Send("OpenWOS", new WOSContext(ViewContext(), 3)));
-            WOSTitleScreenView title = null;
-            FeatureLogin.WaitUntil(() => (title = _app.Host.Run(() => FeatureLogin.Find<WOSTitleScreenView>(view))) != null);
-            _app.Host.Run(() => title._titleCloseBigBtn.Tap());
-            CardsSelectionScreenView screen = null;
-            FeatureLogin.WaitUntil(() => (screen = _app.Host.Run(() => FeatureLogin.Find<CardsSelectionScreenView>(view))) != null);
-
-            _app.Host.Run(() => screen._btnChooseForMebtnChooseForMe.Tap());
-            WOSWheelView wheel = null;
-            FeatureLogin.WaitUntil(() =>
-            {
-                _app.Host.Run(() => screen._continueBtn.Tap());
-                _app.Host.Idle(200);
-                return (wheel = _app.Host.Run(() => FeatureLogin.Find<WOSWheelView>(view))) != null;
-            });
+            var (view, wheel) = await ReachTheWheel(false, segments);
             _app.Host.Run(() => wheel._spinBtn.Tap());
             WOSWinningSceenView win = null;
             FeatureLogin.WaitUntil(() => (win = _app.Host.Run(() =>
@@ -208,6 +191,79 @@ namespace Game.Tests
                 return FeatureLogin.Find<WOSWinningSceenView>(view);
             })) != null);
             return win;
+        }
+
+        /// <summary>
+        /// The wheel opened from the lobby for the cards chosen for the player, not yet spun; if asked, the player first
+        /// deselects the chosen cards (the same button, once they are chosen) and has them chosen again.
+        /// </summary>
+        private async Task<(ContainerNode view, WOSWheelView wheel)> ReachTheWheel(bool deselectedOnce, params GameFeature[] segments)
+        {
+            var (view, screen) = await ReachTheCardSelection(segments);
+            _app.Host.Run(() => screen._btnChooseForMebtnChooseForMe.Tap());
+            if (deselectedOnce)
+            {
+                _app.Host.Run(() => screen._btnChooseForMebtnChooseForMe.Tap());
+                _app.Host.Run(() => screen._btnChooseForMebtnChooseForMe.Tap());
+            }
+            WOSWheelView wheel = null;
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => screen._continueBtn.Tap());
+                _app.Host.Idle(200);
+                return (wheel = _app.Host.Run(() => FeatureLogin.Find<WOSWheelView>(view))) != null;
+            });
+            return (view, wheel);
+        }
+
+        /// <summary>The wheel opened from the lobby for the collection: its title screen passed, the card selection shown.</summary>
+        private async Task<(ContainerNode view, CardsSelectionScreenView screen)> ReachTheCardSelection(params GameFeature[] segments)
+        {
+            StoreWheel();
+            await SignIn(true, segments);
+            var view = ((SF.Common.View.ViewContext)Lobby()).View;
+            _opened = _app.Host.Run(() => Send("OpenWOS", new WOSContext(ViewContext(), 3)));
+            WOSTitleScreenView title = null;
+            FeatureLogin.WaitUntil(() => (title = _app.Host.Run(() => FeatureLogin.Find<WOSTitleScreenView>(view))) != null);
+            _app.Host.Run(() => title._titleCloseBigBtn.Tap());
+            CardsSelectionScreenView screen = null;
+            FeatureLogin.WaitUntil(() => (screen = _app.Host.Run(() => FeatureLogin.Find<CardsSelectionScreenView>(view))) != null);
+            return (view, screen);
+        }
+
+        [Fact]
+        public async Task The_card_selection_closed_is_told_to_analytics_and_ends_the_feature_with_no_wheel()
+        {
+            var (view, screen) = await ReachTheCardSelection();
+
+            _app.Host.Run(() => screen._closeBtn.Tap());
+
+            FeatureLogin.WaitUntil(() => _opened.IsCompleted);
+            Assert.Contains("WOS2_CARDS_SELECTION_SCREEN_CLOSE", _app.Resolve<EventStreaming.EventStreamingService>().SentEvents.Select(e => e.Name));
+            Assert.Null(_app.Host.Run(() => FeatureLogin.Find<WOSWheelView>(view)));
+        }
+
+        [Fact]
+        public async Task The_wheel_screen_closed_before_its_spin_ends_the_feature_with_nothing_spun_and_tells_analytics_the_close_and_the_buttons_used()
+        {
+            var (view, wheel) = await ReachTheWheel(true);
+
+            // The close button is taken once the wheels are set up (until then it is disabled).
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => wheel._closeBtn.Tap());
+                _app.Host.Idle(200);
+                return _app.Host.Run(() => FeatureLogin.Find<WOSWheelView>(view)) == null;
+            });
+
+            FeatureLogin.WaitUntil(() => _app.Resolve<EventStreaming.EventStreamingService>().SentEvents.Any(e => e.Name == "WOS2_WHEELS_SCREEN_CLOSE"));
+            // The feature ends there, with no spin and no winning screen.
+            FeatureLogin.WaitUntil(() => _opened.IsCompleted);
+            Assert.Empty(_server.RequestsTo("wos/spin"));
+            Assert.Null(_app.Host.Run(() => FeatureLogin.Find<WOSWinningSceenView>(view)));
+            // At the end, the buttons the player used are counted: the chosen cards deselected once.
+            var counter = _app.Resolve<EventStreaming.EventStreamingService>().SentEvents.Single(e => e.Name == "Wos2ButtonsClickedCounterEvent");
+            Assert.Contains(new KeyValuePair<string, string>("deselectedChoose", "1"), counter.Fields);
         }
 
         [Fact]
