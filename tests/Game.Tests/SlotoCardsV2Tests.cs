@@ -239,6 +239,77 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => completion._amountTxt.TextRenderer.Text) == "+100,000");
         }
 
+        /// <summary>The album paid by bonuses (the reward-by-bonus segment on, album 7 the first the config pays so): the
+        /// completed set's popup counts up to the coins of the set's completion bonus among the player's bonuses, and its
+        /// collect collects that bonus from the server and flies its coins.</summary>
+        [Fact]
+        public void A_completed_sets_reward_paid_by_its_bonus_is_collected_and_its_coins_fly()
+        {
+            StoreAlbum();
+            _app.Resolve<DynamicConfigStore>().Set("collectibles:minimum_supported_album_with_completion_bonus", 7);
+            _server.Store("user_bonuses", "{\"bonuses\":[{\"bonusId\":\"sb-1\",\"bonusType\":\"SlotoCardsSetCompletionBonus\"," +
+                "\"bonusInfo\":{\"collectiblesAlbumId\":7,\"collectiblesSetId\":70,\"collectiblesAlbumRunNumber\":2}," +
+                "\"skuUnits\":[{\"skuId\":\"Coins\",\"skuData\":{\"amount\":250000}}]}]}");
+            _server.Store("user_bonuses/sb-1/collect", "{\"skuUnitResults\":[{\"skuUnit\":{\"skuId\":\"Coins\",\"skuData\":{\"amount\":250000}}}]}");
+            // The player's segments read again, now with the set and album completions paid by bonuses.
+            _server.Store("game_features/v2", new JObject
+            {
+                ["segmentIds"] = new JArray((int)GameFeature.FtrTutorial),
+                ["featureIds"] = new JArray(Features.Append(GameFeatureString.SlotoCardsSetAlbumCompletionViaBonus).Select(feature => feature.Id))
+            }.ToString());
+            new TaskResultNodeChain(_session.Resolve<GetGameFeaturesExtender>(), _session.Resolve<SaveGameFeaturesExtender>()).Execute().GetAwaiter().GetResult();
+            var viewContext = _app.Resolve<IObservableViewContext>().ViewContext;
+            var flown = new ConcurrentQueue<BRITEVEX.CoinsFlyAnimation.Api.Settings.CoinsFlyFixedAnimationParameters>();
+
+            _server.Push("messaging", CardsMessage("b1", "SPIN", 701, ",\"affectedIterations\":[{\"albumId\":7,\"iteration\":2}]")
+                .Replace("\"setPayloads\":[]", "\"setPayloads\":[{\"setId\":70}]"));
+
+            CardsReceivedPopupView cards = null;
+            FeatureLogin.WaitUntil(() => (cards = _app.Host.Run(() => FeatureLogin.Find<CardsReceivedPopupView>(viewContext.View))) != null, 30000);
+            _app.Host.Run(() => cards._closeBtn.Tap());
+            SetCompletionView completion = null;
+            FeatureLogin.WaitUntil(() => (completion = _app.Host.Run(() => FeatureLogin.Find<SetCompletionView>(viewContext.View))) != null, 30000);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => completion._amountTxt.TextRenderer.Text) == "+250,000");
+            using (_app.Resolve<IEventBusService>().Subscribe<BRITEVEX.CoinsFlyAnimation.Api.Settings.CoinsFlyFixedAnimationParameters>(
+                       "BRITEVEX.Arena:Coins", "StartCoinsAnimation", flown.Enqueue))
+            {
+                _app.Host.Run(() => completion._collectBtn.Tap());
+                FeatureLogin.WaitUntil(() => !flown.IsEmpty, 30000);
+            }
+
+            Assert.Single(_server.RequestsTo("user_bonuses/sb-1/collect"));
+            Assert.Equal(250000, flown.Single().CoinsDecreaseDelta);
+        }
+
+        /// <summary>The pushed card completes the album (the message's album payload), the lobby having asked the album's
+        /// statuses (as 125's album round and conversion banner do), which reads the player's albums: once the cards
+        /// received popup is closed, the album's completion popup shows the album's cover from its assets and counts up
+        /// to the album's coins from its benefits.</summary>
+        [Fact]
+        public void An_album_completed_by_pushed_cards_shows_its_completion_popup_with_its_cover_and_coins()
+        {
+            StoreAlbum();
+            _server.Store("assets", new JArray(JArray.Parse(Assets).Append(new JObject
+            {
+                ["id"] = "SlotoCardsAlbumCover_7",
+                ["data"] = new JArray(new JObject { ["name"] = "AlbumCover_0", ["type"] = 1, ["data"] = "http://cdn/7/cover.png" })
+            })).ToString());
+            var proxy = _session.Resolve<GenericCommandProxy>();
+            _app.Host.Run(() => proxy.Execute(Topic, "GetAlbumsStatuses", new GetAlbumInfoContext(false))).GetAwaiter().GetResult();
+            var viewContext = _app.Resolve<IObservableViewContext>().ViewContext;
+
+            _server.Push("messaging", CardsMessage("a1", "SPIN", 701).Replace("\"albumPayloads\":[]", "\"albumPayloads\":[{\"albumId\":7}]"));
+
+            CardsReceivedPopupView cards = null;
+            FeatureLogin.WaitUntil(() => (cards = _app.Host.Run(() => FeatureLogin.Find<CardsReceivedPopupView>(viewContext.View))) != null, 30000);
+            _app.Host.Run(() => cards._closeBtn.Tap());
+            BRITEVEX.SlotoCardsV2.AlbumCompleted.Regular.Single.View.AlbumCompletedPopupView completion = null;
+            FeatureLogin.WaitUntil(() => (completion = _app.Host.Run(() =>
+                FeatureLogin.Find<BRITEVEX.SlotoCardsV2.AlbumCompleted.Regular.Single.View.AlbumCompletedPopupView>(viewContext.View))) != null, 30000);
+            Assert.Equal("http://cdn/7/cover.png", _app.Host.Run(() => FeatureLogin.Find<SF.Common.UI.Controls.V3.WebImageNode>(completion).Url));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => completion._win.TextRenderer.Text).Contains("5,000,000"));
+        }
+
         /// <summary>
         /// A card of the clan album (trigger "CLANS_ALBUM") is queued for the clan's screen, and once the lobby's delay of the
         /// clan album's trigger has passed (15 s by default) the cards received flow shows it in the clan's cards-received
