@@ -1,7 +1,9 @@
 // Written from the program's callers (125/Adventures): a card pack's card type name, as the cards server gives it, to its
-// SlotoCardType. The names are the ones 123's SlotoCardsV2 CardTypeConverter reads; SIMPLE as SlotoCard is guessed.
+// SlotoCardType. The names are 123's SlotoCardTypeNames, as its SlotoCardsV2 CardTypeConverter reads them; SIMPLE as
+// SlotoCard is guessed.
 using System.Collections.Generic;
 using BRITEVEX.SlotoCards.API.Model;
+using BRITEVEX.SlotoCardsV2.Album.Common.Model;
 
 namespace BRITEVEX.SlotoCards.API.Util
 {
@@ -9,11 +11,11 @@ namespace BRITEVEX.SlotoCards.API.Util
     {
         private static readonly Dictionary<string, SlotoCardType> Types = new Dictionary<string, SlotoCardType>
         {
-            { "SIMPLE", SlotoCardType.SlotoCard },
-            { "GOLD", SlotoCardType.Gold },
-            { "ACE", SlotoCardType.Ace },
-            { "PUZZLE", SlotoCardType.Puzzle },
-            { "SHINY", SlotoCardType.Shiny },
+            { SlotoCardTypeNames.Simple, SlotoCardType.SlotoCard },
+            { SlotoCardTypeNames.Gold, SlotoCardType.Gold },
+            { SlotoCardTypeNames.Ace, SlotoCardType.Ace },
+            { SlotoCardTypeNames.Puzzle, SlotoCardType.Puzzle },
+            { SlotoCardTypeNames.Shiny, SlotoCardType.Shiny },
         };
 
         /// <summary>An unknown name is Empty.</summary>
