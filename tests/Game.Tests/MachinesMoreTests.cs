@@ -55,10 +55,10 @@ namespace Game.Tests
 
         /// <summary>Spins the loaded machine once: the reels stop and the answer's win of 250 on a bet of 100 is credited (the answer's other result fields
         /// and its feature triggers given).</summary>
-        private void SpinOnce(string result = "", string features = "")
+        private void SpinOnce(string result = "", string features = "", string viewReels = "[[5,1,5],[6,1,6],[7,1,7],[8,1,8],[9,1,9]]")
         {
             var balance = _app.Host.Run(() => _session.Resolve<BRITEVEX.Contracts.Balance.IBalanceProvider>().Balance.RealBalance);
-            _server.Enqueue("slots/spin", 200, "{\"spinResult\":{\"viewReels\":[[5,1,5],[6,1,6],[7,1,7],[8,1,8],[9,1,9]],\"totalBet\":100,\"winAmount\":250," +
+            _server.Enqueue("slots/spin", 200, "{\"spinResult\":{\"viewReels\":" + viewReels + ",\"totalBet\":100,\"winAmount\":250," +
                 "\"linesCount\":20,\"winLines\":[{\"lineId\":0,\"winAmount\":250,\"icons\":[1,1,1,1,1]}],\"features\":[" + features + "],\"featureStates\":[]" + result + "},\"features\":{\"jackpot\":{}}," +
                 "\"GameResponseDto\":{\"BetInfoDto\":{\"TotalBet\":100}},\"userStatus\":{\"balanceInCoins\":" + (balance + 150) + "}}");
             var bus = _app.Resolve<IEventBusService>();
@@ -343,10 +343,36 @@ namespace Game.Tests
         {
             // Each of its twelve engines draws its icons in its own render object; its feature builder keeps both set-ups (its
             // feature sets and the events that rebuild them), initializes its sets with the cash slots' context (the game's id)
-            // and analyses the start answer with them. (A spin stops where the multi-engine state machine, a first cut, gives
-            // no engine its part of the answer: README.)
+            // and analyses the start answer with them.
             WriteFeatureManagerMachineContent(480);
             Machine15.Load(_app, _server, _session, id: 480);
+        }
+
+        [Fact]
+        public void Machine480sSpinStopsEachRegularFieldOnItsPartOfTheAnswer()
+        {
+            // A regular spin is played on its four regular fields (engines 0 to 3, its activity detector's), each of 5 reels by 3
+            // rows at its place on the answer's board of 10 reels by 6 rows (its reel config: rows from 0 or 3, reels from 0 or 5).
+            // Each takes its part into the response holder (which 480's fake reels read as the answer enters the request state)
+            // and its reels stop on it; the free-spins and coin-grab fields, not in play, take none.
+            WriteFeatureManagerMachineContent(480);
+            var machine = Machine15.Load(_app, _server, _session, id: 480);
+            var board = Enumerable.Range(0, 10).Select(reel => Enumerable.Range(0, 6).Select(line => 10 * reel + line + 1).ToList()).ToList();
+            // The answer gives the board line by line.
+            SpinOnce(viewReels: "[" + string.Join(",", Enumerable.Range(0, 6).Select(line => "[" + string.Join(",", board.Select(reel => reel[line])) + "]")) + "]");
+
+            var engines = machine.Resolve<BRITEVEX.Machines.Slots.Components.MultiEngineServiceComponentsHolder>();
+            _app.Host.Run(() =>
+            {
+                foreach (var engine in Enumerable.Range(0, 4))
+                {
+                    var part = board.Skip(engine % 2 * 5).Take(5).Select(reel => reel.Skip(engine / 2 * 3).Take(3).ToList()).ToList();
+                    Assert.Equal(part, engines.ResponseHolder.SubViewReels[engine]);
+                    Assert.Equal(part, Enumerable.Range(0, 5).Select(reel => Enumerable.Range(0, 3)
+                        .Select(line => engines.ReelEngineComponent.ReelEngines[engine].GetStopedIconIndex(reel, line)).ToList()).ToList());
+                }
+                Assert.All(Enumerable.Range(4, 8), engine => Assert.Null(engines.ResponseHolder.SubViewReels[engine]));
+            });
         }
 
         [Fact]

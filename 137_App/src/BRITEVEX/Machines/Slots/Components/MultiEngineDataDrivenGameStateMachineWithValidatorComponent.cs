@@ -21,7 +21,29 @@ namespace BRITEVEX.Machines.Slots.Components
         public global::Monosyne.Game Game { get; }
         protected virtual void PrepareViewReelForNextReel(int engineIndex, global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> drawViewReels, global::System.Collections.Generic.List<global::ReelsEngine.BaseGame.ReelNetAPI.Line> winLines, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx spinResponseEx) { }
         protected virtual void PrepareViewReelsForStartSlot(int engineIndex, global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> drawViewReels, global::System.Collections.Generic.List<global::ReelsEngine.BaseGame.ReelNetAPI.Line> winLines, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx spinResponseEx) { }
-        public virtual void ProccessMultiEngine(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx currentResponse, global::BRITEVEX.Machines.Slots.Components.MultiEngine.Detectors.Contracts.GameFieldMode nextGameField) { }
+        /// <summary>
+        /// Each engine in play (the next game field's with NextGameField, else the one the answer was played on, as the reel
+        /// engine component's activity detector tells) takes its part of the answer's view reels (its place on the field, as
+        /// the reel config gives it) and the answer's win lines.
+        /// </summary>
+        public virtual void ProccessMultiEngine(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx currentResponse, global::BRITEVEX.Machines.Slots.Components.MultiEngine.Detectors.Contracts.GameFieldMode nextGameField)
+        {
+            for (var engineIndex = 0; engineIndex < (ConfigComponent?.EnginesCount ?? 0); engineIndex++)
+            {
+                var active = nextGameField == global::BRITEVEX.Machines.Slots.Components.MultiEngine.Detectors.Contracts.GameFieldMode.NextGameField
+                    ? ReelEngineComponent.WillBeActiveGameField(engineIndex, currentResponse)
+                    : ReelEngineComponent.WasActiveGameField(engineIndex, currentResponse);
+                if (active)
+                    PrepareViewReelForNextReel(engineIndex, ReelEngineComponent.ExtractSubViewReels(engineIndex, currentResponse.ViewReels), currentResponse.WinLines, currentResponse);
+            }
+        }
+
+        /// <summary>A spin's answer, once it is the current one, goes to the engines it was played on before it is analysed.</summary>
+        protected override global::System.Threading.Tasks.Task AnalyzeResponseTrackMultisession(global::BRITEVEX.Machines.Networking.Model.SpinResponseEx currentResponse)
+        {
+            ProccessMultiEngine(currentResponse, global::BRITEVEX.Machines.Slots.Components.MultiEngine.Detectors.Contracts.GameFieldMode.CurrentGameField);
+            return base.AnalyzeResponseTrackMultisession(currentResponse);
+        }
         protected virtual void ReplaceDrawIconByReelEngine(int engineIndex, global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> viewReels) { }
         public virtual dynamic _betManager { get; set; }
     }

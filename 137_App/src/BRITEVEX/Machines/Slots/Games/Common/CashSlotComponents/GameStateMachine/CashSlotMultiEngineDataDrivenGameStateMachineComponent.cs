@@ -17,6 +17,9 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.GameStateMachi
         /// <summary>The engine's view reels as they are drawn (a copy the machine may change without touching the answer).</summary>
         public virtual global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> PrepareDrawViewReels(int engineIndex, global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> viewReels) =>
             viewReels == null ? null : global::System.Linq.Enumerable.ToList(global::System.Linq.Enumerable.Select(viewReels, reel => global::System.Linq.Enumerable.ToList(reel)));
+        /// <summary>An engine in play takes its part of the answer into the response holder.</summary>
+        protected override void PrepareViewReelForNextReel(int engineIndex, global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> drawViewReels, global::System.Collections.Generic.List<global::ReelsEngine.BaseGame.ReelNetAPI.Line> winLines, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx spinResponseEx) =>
+            ResponseHolderTakeViewReelActive(engineIndex, drawViewReels, winLines);
         protected virtual void PrepareViewReelByEngineIndex(int engineIndex, global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> viewReels) { }
         /// <summary>Each engine's part of the answer.</summary>
         public virtual global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineResponseHolderComponent ResponseHolder { get; set; }
