@@ -7,9 +7,13 @@ using Autofac;
 using Android.BillingClient.Api;
 using BRITEVEX.Contracts.Session;
 using BRITEVEX.EventBusExtensions.Commands;
+using BRITEVEX.Games.API.Games;
+using BRITEVEX.Games.API.Model;
+using BRITEVEX.LeftSideBar;
 using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.Widgets.API;
+using BRITEVEX.Widgets.View.Machines;
 using SF.Common.GameState;
 using SF.Common.View.Communication;
 using BRITEVEX.XHunt.API.Context;
@@ -19,6 +23,7 @@ using BRITEVEX.XHunt.Arena.View;
 using DynamicConfig;
 using EventBus.Extensions;
 using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Widgets;
 using Newtonsoft.Json.Linq;
 using Server;
 using SF.Common.View;
@@ -44,7 +49,7 @@ namespace Game.Tests
 
         public XHuntTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.XHunt", "BRITEVEX.SkuHandler", "BRITEVEX.CommonViews.Popups");
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.XHunt", "BRITEVEX.SkuHandler", "BRITEVEX.CommonViews.Popups", "BRITEVEX.Widgets");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
@@ -52,9 +57,11 @@ namespace Game.Tests
             _server.Store("cdn/icon.png", "PNG-BYTES");
             _server.Store("assets", Assets(false));
             _server.Store("xhunt/chase/active/brief", "{\"id\":\"c1\",\"steps\":3,\"totalSteps\":5,\"remainingTimeMs\":3600000}");
-            // The player has the tutorials; the tutorials service has none for the player unless a test says so.
+            // The player has the tutorials; the tutorials service has none for the player unless a test says so. The player
+            // has the machines' widgets panel too.
             _server.Store("tutorials", "{\"available\":[]}");
-            _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.FtrTutorial }, GameFeatureString.XHunt).GetAwaiter().GetResult();
+            _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.FtrTutorial, GameFeature.InAppWidgets, GameFeature.Widgets },
+                GameFeatureString.XHunt).GetAwaiter().GetResult();
         }
 
         /// <summary>The hunt's packs (chase c1's looks, misc sprites, sku icons, client info and trigger t1's texts).</summary>
@@ -253,6 +260,48 @@ namespace Game.Tests
                 Thread.Sleep(1000);
                 return registrator.Registered.TryPeek(out var view) && view is BRITEVEX.XHunt.Widget.View.XHuntWidgetView;
             }, 30000);
+        }
+
+        /// <summary>A machine opened with an active chase: shown, its left side bar asks for its panels, the widgets panel asks
+        /// the features for their widgets, and the hunt's widget (built as the machine's screen is shown) shows the chase's
+        /// progress. A step pushed in the machine plays the widget's step notification (the steps left to the next prize)
+        /// and moves the progress.</summary>
+        [Fact]
+        public void A_machine_opened_with_an_active_chase_shows_its_progress_in_the_widgets_panel_and_a_pushed_step_moves_it()
+        {
+            _server.Store("xhunt/chase/c1", Chase("c1", 3, 3600000));
+            _server.Store("bundles", "[]");
+            _server.Store("user_bonuses", "{\"bonuses\":[]}");
+            _server.Store("widgets", "{\"widgetsList\":[{\"id\":" + (int)WidgetType.CE_XHunt + ",\"priority\":1}],\"forcedFeatureId\":0}");
+            _app.Resolve<IGamesProvider>().GamesRepository.UpdateMachinesByType(new[] { new MachineModel(new MachineDto { id = 42, name = "Machine 42" }) }, "slots");
+            // Once the hunt (its preload asks for the active chase) and the widgets panel's activation have started, the
+            // machine 42 is ready and shown (the screen's states the machines host sets), and its left side bar asks.
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("xhunt/chase/active/brief").Any() &&
+                _app.Host.Run(() => _app.Resolve<ModulesOrchestrator>().GetByTag("WidgetActivationController")) != null);
+            var screen = _app.Resolve<ObservableViewContext>();
+            var request = _app.Host.Run(() =>
+            {
+                screen.ViewContextApplicationState = ApplicationState.MachineReady;
+                screen.ViewContextApplicationState = ApplicationState.Machine;
+                var asked = new GetLeftSidePanelRequest(screen.ViewContext, 42);
+                _session.Resolve<EventBus.IEventBusService>().Publish("BRITEVEX.Machines:LeftSidePanel", "GetLeftSidePanelPlaceHolderContent", asked);
+                return asked;
+            });
+
+            FeatureLogin.WaitUntil(() => request.Panels.Count == 1);
+            var panel = Assert.IsType<WidgetsPanelView>(request.Panels[0]);
+            BRITEVEX.XHunt.Widget.View.XHuntWidgetView widget = null;
+            FeatureLogin.WaitUntil(() => (widget = _app.Host.Run(() => FeatureLogin.Find<TableNode>(panel.ScrollArea).Children
+                .OfType<BRITEVEX.XHunt.Widget.View.XHuntWidgetView>().FirstOrDefault())) != null);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => widget._xHuntProgressTxt.TextRenderer.Text) == "3/5");
+
+            // The server counts the step (the brief's steps include it) and pushes it.
+            _server.Store("xhunt/chase/active/brief", "{\"id\":\"c1\",\"steps\":4,\"totalSteps\":5,\"remainingTimeMs\":3600000}");
+            _server.Store("xhunt/chase/c1", Chase("c1", 4, 3600000));
+            _server.Push("messaging", "{\"id\":\"m-1\",\"type\":\"xhunt.stepsReceived\",\"payload\":{\"chaseId\":\"c1\",\"steps\":1,\"triggerId\":\"t1\"}}");
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => widget._xHuntProgressTxt.TextRenderer.Text) == "4/5");
+            Assert.Equal("1", _app.Host.Run(() => widget._tooltip1_txt2.TextLineRenderer.Text));
         }
 
         private sealed class Registrator : IWidgetRegistrator
