@@ -25,11 +25,10 @@ namespace Game.Tests
 {
     /// <summary>
     /// 125/MegaBonus in the signed-in program: a golden spin ("Shared:UserBonuses"/StartGoldenMegaBonus) opens the
-    /// mega bonus wheel with the wedge values the server gives, at once in the lobby and only once the slot is idle in a
+    /// golden wheel with the wedge values the server gives, at once in the lobby and only once the slot is idle in a
     /// machine; the wheel spun at the server shows the win, and its more-coins button asks for the friends permission in
-    /// its popup; the win collected at the server is credited to the balance, then the golden spin is offered at its
-    /// payment page's price (none: the wheel closes); the mega bonus settings service gives the level-up popup the most
-    /// the wheel pays.
+    /// its popup; the win collected at the server is credited to the balance and the wheel closes (a golden spin's
+    /// collect offers no golden spin); the mega bonus settings service gives the level-up popup the most the wheel pays.
     /// </summary>
     [Collection("App")]
     public sealed class MegaBonusTests : IDisposable
@@ -62,14 +61,16 @@ namespace Game.Tests
             Root.FindAllById<BitmapTextNode>("ValueText").Select(t => t.TextLineRenderer.Text).ToArray());
 
         [Fact]
-        public void AGoldenSpinInTheLobbyOpensTheWheelWithTheServersValues()
+        public void AGoldenSpinInTheLobbyOpensTheGoldenWheelWithTheServersValues()
         {
             Publish("BRITEVEX.Arena:TopPanel", "TopPanelLocationUpdated", ApplicationState.Lobby);
             GoldenSpinArrives();
 
             FeatureLogin.WaitUntil(() => WedgeTexts().Length == 15 && WedgeTexts()[3] == "5,000");
             Assert.Equal(new[] { "250", "400", "600", "5,000", "800" }, WedgeTexts().Take(5));
-            Assert.Contains("bonusType=Gold", _server.RequestsTo("mega_bonus").Single().Query + _server.RequestsTo("mega_bonus").Single().Body);
+            Assert.Contains("bonusType=goldenBonus", _server.RequestsTo("mega_bonus").Single().Query + _server.RequestsTo("mega_bonus").Single().Body);
+            // The screen takes its golden spin look (the golden round).
+            Assert.Equal("golden_raund_static", _app.Host.Run(() => FeatureLogin.Find<MegaBonusScreen>(Root)._megaBonus.StateMachine.ActiveState.Id));
         }
 
         [Fact]
@@ -141,6 +142,8 @@ namespace Game.Tests
         {
             _server.Store("mega_bonus/collect", "{\"balance\":55000,\"bonusValue\":5000,\"evidenceToken\":\"ev-9\"}");
             _server.Store("user_bonuses", "{\"bonuses\":[]}");
+            _server.Store("payment_pages/MegaGoldenSpin", "{\"pageId\":5,\"options\":[{\"optionId\":1,\"pageAttributeId\":51," +
+                "\"mobileProductName\":\"golden_spin\",\"cost\":1.99,\"currencyId\":0}]}");
             SpinTheWheelInTheLobby();
 
             _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(Root, "CollectBtn").Tap());
@@ -148,32 +151,16 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => _session.Resolve<IBalanceProvider>().Balance.RealBalance) == 55000);
             var collect = System.Web.HttpUtility.ParseQueryString(_server.RequestsTo("mega_bonus/collect").Single().Body);
             Assert.Equal(("9", "false"), (collect["bonusId"], collect["isPageLiked"]));
-            // No golden spin offer on the server's payment pages: the wheel closes.
+            // A golden spin's collect offers no golden spin, though the server has its payment page: the wheel closes.
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<MegaBonusScreen>(Root)) == null, 20000);
-        }
-
-        [Fact]
-        public void AfterTheCollectTheWheelOffersAGoldenSpinAtItsPaymentPagesPrice()
-        {
-            _server.Store("mega_bonus/collect", "{\"balance\":55000,\"bonusValue\":5000,\"evidenceToken\":\"ev-9\"}");
-            _server.Store("user_bonuses", "{\"bonuses\":[]}");
-            _server.Store("payment_pages/MegaGoldenSpin", "{\"pageId\":5,\"options\":[{\"optionId\":1,\"pageAttributeId\":51," +
-                "\"mobileProductName\":\"golden_spin\",\"cost\":1.99,\"currencyId\":0}]}");
-            SpinTheWheelInTheLobby();
-
-            _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(Root, "CollectBtn").Tap());
-
-            // The golden wheel's values are asked for and its price put on the wheel; the wheel stays open for the offer.
-            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<BitmapTextNode>(Root, "PriceText").TextLineRenderer.Text) == "$1.99");
-            Assert.Contains("bonusType=goldenBonus", _server.RequestsTo("mega_bonus").Last().Query);
-            Assert.Single(_server.RequestsTo("payment_pages/MegaGoldenSpin"));
-            Assert.NotNull(_app.Host.Run(() => FeatureLogin.Find<MegaBonusScreen>(Root)));
+            Assert.Empty(_server.RequestsTo("payment_pages/MegaGoldenSpin"));
+            Assert.Single(_server.RequestsTo("mega_bonus"));
         }
 
         [Fact]
         public void TheLevelUpReadsTheMostTheMegaBonusWheelPays()
         {
-            _server.Store("time_bonuses/MegaBonus/settings", "{\"wheel\":{\"wedges\":[" +
+            _server.Store("time_bonuses/megaBonus/settings", "{\"wheel\":{\"wedges\":[" +
                 Wedge(1, 300, 450) + "," + Wedge(2, 5000, 7500) + "," + Wedge(3, 800, 1200) + "]}}");
 
             var settings = _session.Resolve<IMegaBonusService>().GetMegaBonusSettings().GetAwaiter().GetResult();

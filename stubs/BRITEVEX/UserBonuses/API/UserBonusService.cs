@@ -110,7 +110,7 @@ namespace BRITEVEX.UserBonuses.API
                 var response = await _requestConveyor.MakeRequest<CollectUserBonusResponse>(
                     new RpcAddress(ServerCommunicator.Infrastructure, $"user_bonuses/{Uri.EscapeDataString(bonusId)}/collect", RequestPlacement.Body, HttpMethod.Post),
                     () => SessionFields()
-                        .WithField("bonusType", bonusType.ToString())
+                        .WithField("bonusType", bonusType.ServerName())
                         .WithField("receivedFromNewBonusFrontend", receivedFromNewBonusFrontend),
                     new RequestExecutionParams(false));
                 Log.Info($"Bonus {bonusId} collected");

@@ -26,13 +26,13 @@ namespace BRITEVEX.TimeBonuses.RemoteApi
 
         public Task<T> GetSettings<T>(BonusTypeId bonusType, long configurationId = -1) where T : class =>
             _requestConveyor.MakeRequest<T>(
-                new RpcAddress(ServerCommunicator.Infrastructure, $"time_bonuses/{bonusType}/settings", RequestPlacement.Query, HttpMethod.Get),
+                new RpcAddress(ServerCommunicator.Infrastructure, $"time_bonuses/{bonusType.ServerName()}/settings", RequestPlacement.Query, HttpMethod.Get),
                 () => configurationId >= 0 ? SessionFields().WithField("configurationId", configurationId) : SessionFields(),
                 new RequestExecutionParams(true));
 
         public Task<T> ProcessBonus<T>(BonusTypeId bonusType) where T : class =>
             _requestConveyor.MakeRequest<T>(
-                new RpcAddress(ServerCommunicator.Infrastructure, $"time_bonuses/{bonusType}/process", RequestPlacement.Body, HttpMethod.Post),
+                new RpcAddress(ServerCommunicator.Infrastructure, $"time_bonuses/{bonusType.ServerName()}/process", RequestPlacement.Body, HttpMethod.Post),
                 SessionFields, new RequestExecutionParams(false));
 
         public Task<T> GetInfo<T>() where T : class =>

@@ -139,13 +139,14 @@ namespace BRITEVEX.Bonuses.API.Models
         /// user bonuses bring and a collect answers with (V2).</summary>
         SilverLionTapGame,
         SilverLionTapGameV2,
-        /// <summary>The mega bonus wheel's kinds (125/MegaBonus): the daily mega bonus, the golden spin (bought or
-        /// given), as its callers name them.</summary>
+        /// <summary>The mega bonus wheel's kinds (125/MegaBonus): the daily mega bonus and the golden spin (bought or
+        /// given), each one kind under the names its callers use: the controller's megaBonus/goldenBonus, the screen's
+        /// and the settings service's MegaBonus/GoldenSpin, the root's free golden spin Gold.</summary>
         megaBonus,
         goldenBonus,
-        Gold,
-        MegaBonus,
-        GoldenSpin,
+        Gold = goldenBonus,
+        MegaBonus = megaBonus,
+        GoldenSpin = goldenBonus,
         /// <summary>A hunt's milestone reward (125/XHunt), its chase, step and track in the bonus info.</summary>
         XHuntChase,
         /// <summary>The free lotto draw and the special bonus its balls multiply (125/LottoBonus).</summary>
@@ -169,5 +170,16 @@ namespace BRITEVEX.Bonuses.API.Models
         HeroPower = ElevatorMiniGameAsSku,
         SkuBonusActivation,
         None = Undefined,
+    }
+
+    public static class BonusTypeIdNames
+    {
+        /// <summary>The name a kind goes to the server by (its paths and bonusType fields). ToString gives any one of
+        /// the names of a value that has several, and which one changes as members are added: the mega bonus kinds
+        /// go by their first name.</summary>
+        public static string ServerName(this BonusTypeId bonusType) =>
+            bonusType == BonusTypeId.megaBonus ? nameof(BonusTypeId.megaBonus)
+            : bonusType == BonusTypeId.goldenBonus ? nameof(BonusTypeId.goldenBonus)
+            : bonusType.ToString();
     }
 }

@@ -41,6 +41,6 @@ namespace BRITEVEX.Bonuses.API.Contracts
 
         private UniformRequest Fields(BonusTypeId bonusType) =>
             new UniformRequest().WithUserIdUnderscore(_gameSession.UserId).WithSessionIdUnderscore(_gameSession.SessionId)
-                .WithField("bonusType", bonusType.ToString());
+                .WithField("bonusType", bonusType.ServerName());
     }
 }
