@@ -14,15 +14,19 @@ using BRITEVEX.HeroGameCore.Api.Model;
 using BRITEVEX.HeroGameCore.Api.Parameters;
 using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Payments.API.Model;
+using BRITEVEX.Recovery.Api.EventBusParams;
 using BRITEVEX.PuzzleCardGame.API;
 using BRITEVEX.PuzzleCardGame.Game.Completion.View;
 using BRITEVEX.PuzzleCardGame.Game.Minigame.View;
 using BRITEVEX.PuzzleCardGame.Game.OutOfPicks.View;
+using BRITEVEX.PuzzleCardGame.Game.Recovery.View;
 using BRITEVEX.PuzzleCardGame.HeroWidget.View;
 using BRITEVEX.SecondCurrency.API;
+using BRITEVEX.SlotoCardsV2.API.Gallery;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.Viper.Extensions.GemsBalance.View;
 using BRITEVEX.Widgets.API;
+using DynamicConfig;
 using EventBus;
 using EventBus.Extensions.RemoteApi;
 using Monosyne.Scene.V3.Widgets;
@@ -39,7 +43,8 @@ namespace Game.Tests
     /// 094's hero puzzle card game in the started program: the ids of a game type's unfinished games, asked on
     /// "BRITEVEX.PuzzleCardGame"/"GetPuzzleCardGameIdsToRestore", come from the bonus game server; its hero games
     /// registered with the hero games hub at the start of the session, and its hero widget given to a machine's widgets
-    /// panel; a game started on the bus (with its hero activated first or not) shows its minigame screen.
+    /// panel; a game started on the bus (with its hero activated first or not) shows its minigame screen; an unfinished
+    /// game that the recovery lists, or that an album's shiny hero left, is restored.
     /// </summary>
     [Collection("App")]
     public sealed class PuzzleCardGameTests : IDisposable
@@ -53,7 +58,9 @@ namespace Game.Tests
 
         public PuzzleCardGameTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.PuzzleCardGame", "BRITEVEX.Viper.Extensions.GemsBalance");
+            // The album's scenes too, for the album whose hero's game is restored.
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.PuzzleCardGame", "BRITEVEX.Viper.Extensions.GemsBalance", "BRITEVEX.SlotoCardsV2",
+                "BRITEVEX.CommonViews", "SF.Common", "Core.Utils", "BRITEVEX.DynamicFont");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
@@ -293,6 +300,72 @@ namespace Game.Tests
                     (offered.Trigger, offered.Type, offered.NeededAmount, offered.DisplayType));
                 Assert.Single(_server.RequestsTo("second_currency/buy"));
             }
+        }
+
+        /// <summary>
+        /// The recovery tells of an unfinished shiny TV game once the lobby is up: the recovery's controller (started with the
+        /// session) restores it: the game the bonus game server lists (g-7) is offered by the restore popup, then played.
+        /// </summary>
+        [Fact]
+        public async Task A_shiny_game_the_recovery_lists_is_restored_in_the_lobby()
+        {
+            _server.Store("bonusgame/games/ShinyTvHero", "{\"games\":[{\"gameId\":\"g-7\"}]}");
+            StoreRound(null);
+            using (var session = await FeatureLogin.LogIn(_app, _server, GameFeatureString.ShinyTVMiniGame))
+            {
+                var lobby = _app.Host.Run(() =>
+                {
+                    _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Lobby;
+                    session.Resolve<IEventBusService>().Publish("BRITEVEX.Recovery", "PublishRecoverableTypes",
+                        new RecoverableTypesParams { RecoverableTypes = { "ShinyTvHero" } });
+                    return _app.Resolve<IObservableViewContext>().ViewContext;
+                });
+
+                RestoredScreen(lobby);
+                Assert.Single(_server.RequestsTo("bonusgame/games/ShinyTvHero"));
+            }
+        }
+
+        /// <summary>
+        /// An album whose hero is the shiny TV's (8, not an elevator hero) opened from the lobby resumes the hero's unfinished
+        /// game ("HeroGameRestore"): the game the bonus game server lists (g-7) is offered by the restore popup, then played.
+        /// </summary>
+        [Fact]
+        public async Task An_album_whose_shiny_hero_has_a_game_to_restore_resumes_it_when_it_opens()
+        {
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:collectibles_server_path", _server.BaseUrl + "collectibles/");
+            _server.Store("collectibles/collection", "{\"id\":1,\"albums\":[{\"id\":7,\"state\":\"OPENED\",\"millisecondsToClose\":86400000,\"restartCount\":2}," +
+                "{\"id\":8,\"state\":\"UPCOMING\",\"millisecondsToClose\":172800000}]}");
+            _server.Store("collectibles/album/7/config", "{\"id\":7,\"name\":\"Seven\",\"sets\":[{\"id\":70,\"name\":\"First\",\"cards\":[" +
+                "{\"id\":700,\"setId\":70,\"name\":\"a\",\"rareness\":1,\"type\":\"SIMPLE\",\"isTradable\":true}]}]}");
+            _server.Store("collectibles/album/7/state", "{\"Id\":7,\"Sets\":[{\"Id\":70,\"Cards\":[{\"Id\":700,\"Count\":2}]}]}");
+            _server.Store("collectibles/album/7/benefits", "{\"id\":7,\"reward\":5000000,\"bundleRewards\":[],\"sets\":[{\"id\":70,\"reward\":100000,\"bundleRewards\":[]}]}");
+            _server.Store("mapping", "{\"Albums\":[]}");
+            _server.Store("tutorials", "{\"available\":[]}");
+            // The album's hero is the shiny TV's (8).
+            _server.Store("user", "{\"heroes\":[" + ShinyTvHero.Replace("\"albumId\":5", "\"albumId\":7") + "]}");
+            _server.Store("bonusgame/games/ShinyTvHero", "{\"games\":[{\"gameId\":\"g-7\"}]}");
+            StoreRound(null);
+            var session = await FeatureLogin.SignIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.FtrTutorial },
+                GameFeatureString.SlotoCardsV2, GameFeatureString.ShinyTVMiniGame);
+            var viewContext = _app.Resolve<IObservableViewContext>().ViewContext;
+
+            _app.Host.Run(() => session.Resolve<GenericCommandProxy>().Execute("BRITEVEX.SlotoCardsV2", "OpenGallery",
+                new GalleryContext(viewContext, 7, -1, GalleryOpenSource.Lobby)));
+
+            RestoredScreen(viewContext);
+            Assert.Single(_server.RequestsTo("bonusgame/games/ShinyTvHero"));
+            _app.Host.Run(() => session.Dispose());
+        }
+
+        /// <summary>Taps the restore popup once shown, then waits for the restored game's minigame screen (g-7's).</summary>
+        private void RestoredScreen(IViewContext context)
+        {
+            ShinyMinigameRecoveryPopup popup = null;
+            FeatureLogin.WaitUntil(() => (popup = _app.Host.Run(() => FeatureLogin.Find<ShinyMinigameRecoveryPopup>(Top(((ViewContext)context).View)))) != null, 30000);
+            _app.Host.Run(() => popup._btn.Tap());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<PuzzleMinigameView>(Top(((ViewContext)context).View))) != null);
+            Assert.Single(_server.RequestsTo("bonusgame/game/g-7"));
         }
 
         /// <summary>Taps the item's card once the table shows the picks left given, and waits for the pick at the server.</summary>

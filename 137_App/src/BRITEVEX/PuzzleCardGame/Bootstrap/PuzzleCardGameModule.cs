@@ -5,6 +5,7 @@ using BRITEVEX.PuzzleCardGame.Bootstrap.SkinBuilder;
 using BRITEVEX.PuzzleCardGame.Game.Root;
 using BRITEVEX.PuzzleCardGame.HeroGame.Activation.Command;
 using BRITEVEX.PuzzleCardGame.Game.Recovery.Command;
+using BRITEVEX.PuzzleCardGame.Game.Recovery.Controller;
 using BRITEVEX.PuzzleCardGame.Game.Root.Storage;
 using BRITEVEX.PuzzleCardGame.HeroGame.Bootstrap;
 using BRITEVEX.PuzzleCardGame.HeroWidget.Bootstrap;
@@ -18,7 +19,8 @@ namespace BRITEVEX.PuzzleCardGame.Bootstrap
     /// and the restore lookup (the ids of a game type's unfinished games), with the feature's storage and the view
     /// context register its lobby widget keeps its locked contexts in; the hero games' and the hero widget's own
     /// registrations (HeroGameConfiguration, HeroWidgetConfiguration, which nothing called) and the feature root that
-    /// registers the hero games and runs the widget; the game's start (StartPuzzleCardGame, with its hero activated first:
+    /// registers the hero games and runs the widget; the shiny games' recovery starter and its controller, which nothing
+    /// registered; the game's start (StartPuzzleCardGame, with its hero activated first:
     /// ActivateAndStartPuzzleCardGame, ActivateWithRestorePuzzleGame; TryRestorePuzzleCardGame) and its builder.
     /// </summary>
     public class PuzzleCardGameModule : Module
@@ -44,6 +46,8 @@ namespace BRITEVEX.PuzzleCardGame.Bootstrap
             HeroWidgetConfiguration.ConfigureModule(builder);
             builder.RegisterType<PuzzleCardGameFeatureModuleStarter>().As<IFeatureModuleStartable>().SingleInstance();
             builder.RegisterType<PuzzleCardGameFeatureController>().ExternallyOwned();
+            builder.RegisterType<ShinyPuzzleCardGameRecoveryFeatureStarter>().As<IFeatureModuleStartable>().SingleInstance();
+            builder.RegisterType<PuzzleCardGameRecoveryController>().ExternallyOwned();
         }
     }
 }
