@@ -4,6 +4,8 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Autofac;
+using BRITEVEX.ElevatorMiniGame.Api.Model;
+using BRITEVEX.ElevatorMiniGame.Api.Parameters;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.ShinyChallenge.Api.Context;
 using BRITEVEX.ShinyChallenge.Common.View;
@@ -11,6 +13,8 @@ using BRITEVEX.ShinyChallenge.Header.Default.View;
 using BRITEVEX.ShinyChallenge.Winning.View;
 using BRITEVEX.SlotoCardsV2.API.Card;
 using DynamicConfig;
+using EventBus;
+using EventBus.Extensions.RemoteApi;
 using BRITEVEX.EventBusExtensions.Commands;
 using Monosyne.Scene.V3;
 using Server;
@@ -144,6 +148,52 @@ namespace Game.Tests
             _app.Host.Run(() => session.Dispose());
         }
 
+        /// <summary>
+        /// The album's hero (10, the hotel's, whose game is available) plays the elevator game: the get-cards button tapped
+        /// launches "ShowElevatorMiniGame" for the hero, from the shiny collection, as an activation.
+        /// </summary>
+        [Fact]
+        public async Task The_get_cards_button_of_an_elevator_hero_launches_its_elevator_game()
+        {
+            StoreChallengeWithHero("{\"id\":10,\"albumId\":4,\"level\":1,\"cooldown\":0,\"actualityState\":\"ACTIVE\"," +
+                "\"power\":{\"configuration\":{\"gameType\":\"Hero10\"}}}");
+            var launched = new ConcurrentQueue<ElevatorMiniGamePlayParameters>();
+            using (_app.Resolve<IEventBusService>().Subscribe<GuidableObject<PayloadWithFactory>>("BRITEVEX.ElevatorMiniGame",
+                       "ShowElevatorMiniGame", r => launched.Enqueue((ElevatorMiniGamePlayParameters)r.Payload.PayLoad)))
+            {
+                var session = await FeatureLogin.LogIn(_app, _server, GameFeatureString.ShinyChallenge, GameFeatureString.SlotoShowMiniGame);
+
+                TapGetCards(session);
+
+                FeatureLogin.WaitUntil(() => !launched.IsEmpty);
+                var game = launched.Single().MiniGameContext;
+                Assert.Equal((10, "Hero10", "ShinyCollection", ElevatorMiniGamePlayMode.HeroActivation),
+                    (game.HeroId, game.GameType, game.ActivationSource, game.PlayMode));
+                _app.Host.Run(() => session.Dispose());
+            }
+        }
+
+        /// <summary>
+        /// The album's hero (8, the shiny TV's) plays the puzzle card game: the get-cards button tapped has the hero's
+        /// unfinished games restored first ("HeroGameRestore": none at the bonus game server), then the hero activated and
+        /// its game started ("ActivateAndStartPuzzleCardGame").
+        /// </summary>
+        [Fact]
+        public async Task The_get_cards_button_of_a_puzzle_hero_restores_its_games_then_activates_and_starts_it()
+        {
+            StoreChallengeWithHero("{\"id\":8,\"albumId\":4,\"level\":1,\"cooldown\":0,\"actualityState\":\"ACTIVE\"," +
+                "\"power\":{\"configuration\":{\"gameType\":\"ShinyTvHero\"}}}");
+            _server.Store("bonusgame/games/ShinyTvHero", "{\"games\":[]}");
+            var session = await FeatureLogin.LogIn(_app, _server, GameFeatureString.ShinyChallenge, GameFeatureString.ShinyTVMiniGame);
+
+            TapGetCards(session);
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("activateHero").Count == 1);
+            Assert.Single(_server.RequestsTo("bonusgame/games/ShinyTvHero"));
+            Assert.Contains("heroId=8", _server.RequestsTo("activateHero").Single().Body);
+            _app.Host.Run(() => session.Dispose());
+        }
+
         [Fact]
         public async Task The_challenge_of_a_player_without_the_feature_stays_closed()
         {
@@ -157,6 +207,27 @@ namespace Game.Tests
             Assert.Null(_app.Host.Run(() => FeatureLogin.Find<ShinyChallengeView>(viewContext.View)));
             Assert.Empty(_server.RequestsTo("shiny/challenge/5"));
             _app.Host.Run(() => session.Dispose());
+        }
+
+        /// <summary>Album 4's challenge (shiny album 5), with the player's hero given (of album 4, its game ready).</summary>
+        private void StoreChallengeWithHero(string hero)
+        {
+            _server.Store("shiny/challenge/5", "{\"requiredAmount\":10,\"collectedCardIds\":[11,12,13]," +
+                "\"challengeRewardInfos\":[{\"name\":\"Coins\",\"value\":5000000}],\"overflowRewardInfos\":[{\"name\":\"coins\",\"value\":1000}]}");
+            _server.Store("user", "{\"heroes\":[" + hero + "]}");
+            _server.Store("activateHero", "{\"heroes\":[" + hero + "]}");
+        }
+
+        /// <summary>Opens the challenge from the album and taps its get-cards button once it shows.</summary>
+        private void TapGetCards(ILifetimeScope session)
+        {
+            var viewContext = _app.Resolve<IObservableViewContext>().ViewContext;
+            _app.Host.Run(() => session.Resolve<GenericCommandProxy>().Execute("BRITEVEX.ShinyChallenge", "ShinyChallenge",
+                new ShinyChallengeContext(viewContext, 4, 5, 0, ShinyChallengeNavigationState.ShinyAlbum, false)));
+            ShinyChallengeView view = null;
+            FeatureLogin.WaitUntil(() => (view = _app.Host.Run(() => FeatureLogin.Find<ShinyChallengeView>(viewContext.View))) != null
+                && _app.Host.Run(() => view._btnGetCards.Visible), 30000);
+            _app.Host.Run(() => view._btnGetCards.Tap());
         }
 
         public void Dispose()
