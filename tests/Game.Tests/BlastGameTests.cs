@@ -11,6 +11,7 @@ using BRITEVEX.BlastGame.Widget;
 using BRITEVEX.CommonViews.Popups;
 using BRITEVEX.Contracts.Balance;
 using BRITEVEX.Contracts.Session;
+using BRITEVEX.EventBusExtensions.Slots;
 using BRITEVEX.LeftSideBar;
 using BRITEVEX.Orchestrator.Registration;
 using BRITEVEX.Segmentation.API;
@@ -117,6 +118,32 @@ namespace Game.Tests
             _app.Host.Run(() => tile.Tap());
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => _session.Resolve<IBalanceProvider>().Balance.RealBalance) == coins + 2500, 20000);
             Assert.Contains("position=1", Assert.Single(_server.RequestsTo("pick-game/pick")).Body);
+        }
+
+        /// <summary>The player's run (goal g-1, half done) on the panel; the slot idle: the goal achieved pushed by the server
+        /// fills the bar and, with the game available, the board is read and opened by itself.</summary>
+        [Fact]
+        public void APushedProgressThatFillsTheBarOpensTheBoardWhenTheSlotIsIdle()
+        {
+            _server.Store("achievementInfoList", "[{\"achievementId\":\"a1\",\"goalInfoList\":[{\"guid\":\"g-1\",\"status\":\"ACTIVE\"," +
+                "\"goal\":\"{\\\"target\\\":100}\",\"userState\":\"{\\\"progress\\\":50}\"}]}]");
+            _server.Enqueue("pick-game/progress", 200, "{\"progressInfoList\":[{\"blastGameId\":5,\"assetId\":\"blast_1\",\"extraPicksAmount\":2," +
+                "\"priority\":1,\"status\":\"NEW\",\"achievementId\":\"a1\",\"timeToFinishSec\":3600}]}");
+            var panel = OpenPanel("[{\"id\":11},{\"id\":12}]", 1);
+            Assert.False(_app.Host.Run(() => panel.IsProgressBarFull));
+            // The slot tells it has nothing going on, as its activities component does.
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("BRITEVEX.Machines:SlotActivities", "SlotActivitiesUpdated",
+                new SlotActivityContext(false, false, false, false, false, false, true)));
+            Assert.Empty(_server.RequestsTo("pick-game/board"));
+
+            // The server tells the game is available, then pushes the run's goal achieved.
+            _server.Push("messaging", "{\"id\":\"a1\",\"type\":\"blastgames.blastGameAvailable\",\"payload\":{}}");
+            _server.Push("messaging", "{\"id\":\"g1\",\"type\":\"RuleEngine.GoalAchieved\",\"payload\":{\"packageId\":\"achievements_blasts\"," +
+                "\"laneId\":\"g-1\",\"userState\":\"{\\\"progress\\\":100}\",\"goal\":\"{\\\"target\\\":100}\"}}");
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<BlastGamePopup>(Root())) != null, 30000);
+            Assert.True(_app.Host.Run(() => panel.IsProgressBarFull));
+            Assert.Contains("blastGameId=5", _server.RequestsTo("pick-game/board").First().Body);
         }
 
         [Fact]

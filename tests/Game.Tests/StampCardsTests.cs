@@ -51,6 +51,7 @@ namespace Game.Tests
                 Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(_root, path)));
                 File.WriteAllText(Path.Combine(_root, path), "");
             }
+            Machine15.WriteContent(_root);
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
@@ -357,6 +358,22 @@ namespace Game.Tests
             _app.Host.Run(() => RewardPopup(context)._btnClose.Tap());
             FeatureLogin.WaitUntil(() => RewardPopup(context) == null);
             _app.Host.Run(() => controller.Dispose());
+        }
+
+        /// <summary>A player of the stamp cards' segment opens machine 15: its slot adds the stamp cards' reward controller, and stamps
+        /// the server then grants show their reward popup in the machine.</summary>
+        [Fact]
+        public void In_a_machine_opened_by_a_player_of_the_stamp_cards_segment_granted_stamps_show_their_reward_popup()
+        {
+            SignIn(new[] { GameFeature.StampCardsSegment });
+            _app.Resolve<DynamicConfig.DynamicConfigStore>().Set("stage_data:video_slots_service_path", _server.BaseUrl + "slots/");
+            _server.Store("user_messages/trigger", "{\"messages\":[]}");
+            Machine15.Load(_app, _server, _session);
+
+            _server.Push("messaging", "{\"id\":\"m1\",\"type\":\"stamps.granted\",\"payload\":{\"previousStampsAmount\":2,\"grantedStampsAmount\":1," +
+                                      "\"targetStampsAmount\":6,\"bonusMultiplier\":1,\"stampTypes\":[\"REGULAR\"],\"source\":\"PURCHASE\",\"expireIn\":60000}}");
+
+            FeatureLogin.WaitUntil(() => RewardPopup(_app.Resolve<SF.Common.View.IObservableMachineViewContext>().ViewContext) != null, 30000);
         }
 
         /// <summary>A completed card's bonus created on the server ("bonus.created", the lucky stamp card) shows the card completed
