@@ -12,6 +12,7 @@ using BRITEVEX.Segmentation.Extenders;
 using BRITEVEX.SlotoCards.API.Model;
 using BRITEVEX.SlotoCardsV2.AceChallengeProgress.Api.Context;
 using BRITEVEX.SlotoCardsV2.Album.Album.View;
+using BRITEVEX.SlotoCardsV2.Album.Archive.View;
 using BRITEVEX.SlotoCardsV2.Album.Card.Info.View;
 using BRITEVEX.SlotoCardsV2.API.AlbumInfo;
 using BRITEVEX.SlotoCardsV2.API.Card.Info;
@@ -206,6 +207,36 @@ namespace Game.Tests
             }
             var game = launched.First().MiniGameContext;
             Assert.Equal((10, "Hero10", "RecoveryOnAlbumOpen", ElevatorMiniGamePlayMode.Activation), (game.HeroId, game.GameType, game.ActivationSource, game.PlayMode));
+        }
+
+        /// <summary>The album menu's archive button, enabled once the player's archive is read, opens the archive: it lists
+        /// the player's past album (5, closed, in the archive the server gives) with its archive cover from its assets.</summary>
+        [Fact]
+        public void The_album_archive_opened_from_the_album_menu_lists_the_players_past_albums_with_their_covers()
+        {
+            StoreAlbum();
+            _server.Store("tutorials", "{\"available\":[]}");
+            _server.Store("collectibles/collection", "{\"id\":1,\"albums\":[{\"id\":5,\"state\":\"CLOSED\",\"millisecondsToClose\":0}," +
+                "{\"id\":7,\"state\":\"OPENED\",\"millisecondsToClose\":86400000,\"restartCount\":2}]}");
+            _server.Store("collectibles/archive", "{\"albums\":[5]}");
+            _server.Store("assets", new JArray(JArray.Parse(Assets).Append(new JObject
+            {
+                ["id"] = "SlotoCardsAlbumCover_5",
+                ["data"] = new JArray(new JObject { ["name"] = "AlbumCover_archive_0", ["type"] = 1, ["data"] = "http://cdn/5/archive.png" })
+            })).ToString());
+            var viewContext = _app.Resolve<IObservableViewContext>().ViewContext;
+            _app.Host.Run(() => _session.Resolve<GenericCommandProxy>().Execute(Topic, "OpenGallery",
+                new GalleryContext(viewContext, 7, -1, GalleryOpenSource.Lobby)));
+            AlbumMenuView menu = null;
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => (menu = FeatureLogin.Find<AlbumMenuView>(viewContext.View)) != null
+                && !menu._archiveBtn.Disabled), 30000);
+
+            _app.Host.Run(() => menu._archiveBtn.Tap());
+
+            ArchivedAlbumItemContainerView archived = null;
+            FeatureLogin.WaitUntil(() => (archived = _app.Host.Run(() => FeatureLogin.Find<ArchivedAlbumItemContainerView>(viewContext.View))) != null, 30000);
+            Assert.Equal((5, "http://cdn/5/archive.png"), _app.Host.Run(() =>
+                (archived.ViewData.AlbumId, FeatureLogin.Find<SF.Common.UI.Controls.V3.WebImageNode>(archived).Url)));
         }
 
         [Fact]

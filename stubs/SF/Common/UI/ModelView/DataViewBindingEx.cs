@@ -1,6 +1,6 @@
 // Stand-in for the framework's item-to-view binding (SF.Common.UI.ModelView.DataViewBindingEx): each item type is bound
 // to a view type (an IDataView of it) made by that view type's factory; views given back are kept and given again
-// (PreCacheItem makes some up front). A view given for an item is set to show it (SetData). A data view that is a
+// (PreCacheItem makes some up front, or once the view type's factory is registered). A view given for an item is set to show it (SetData). A data view that is a
 // presenter stands in the table as its view's node.
 using System;
 using System.Collections.Generic;
@@ -16,6 +16,7 @@ namespace SF.Common.UI.ModelView
         private readonly Dictionary<Type, Func<object>> _factories = new Dictionary<Type, Func<object>>();
         private readonly Dictionary<AbstractNode, object> _dataViews = new Dictionary<AbstractNode, object>();
         private readonly Dictionary<Type, Stack<AbstractNode>> _cache = new Dictionary<Type, Stack<AbstractNode>>();
+        private readonly Dictionary<Type, int> _precache = new Dictionary<Type, int>();
 
         public void Bind<TModel, TView>() where TView : IDataView<TModel>
         {
@@ -50,13 +51,23 @@ namespace SF.Common.UI.ModelView
         public void RegisterViewFactory<TView>(Func<TView> factory)
         {
             _factories[typeof(TView)] = () => factory();
+            if (_precache.Remove(typeof(TView), out var count))
+                PreCache(typeof(TView), count);
         }
 
-        /// <summary>Makes the views now, to be given later.</summary>
+        /// <summary>Makes the views now (or once their factory is registered), to be given later.</summary>
         public void PreCacheItem<TView>(int count) where TView : AbstractNode
         {
+            if (_factories.ContainsKey(typeof(TView)))
+                PreCache(typeof(TView), count);
+            else
+                _precache[typeof(TView)] = count;
+        }
+
+        private void PreCache(Type viewType, int count)
+        {
             for (var i = 0; i < count; i++)
-                Cache(typeof(TView)).Push(Make(typeof(TView)));
+                Cache(viewType).Push(Make(viewType));
         }
 
         public override AbstractNode GetView(object item, int tag) => GetView(item, 0, tag, tag);
