@@ -76,6 +76,16 @@ namespace Game.Tests
 
         private T Find<T>(ContainerNode node) where T : AbstractNode => _app.Host.Run(() => FeatureLogin.Find<T>(node));
 
+        /// <summary>Whether the session's messenger has a handler for the message type.</summary>
+        private bool Listens(string messageType)
+        {
+            var messenger = _session.Resolve<BRITEVEX.Messaging.ISlotomaniaMessagingService>().Messenger;
+            var sets = (System.Collections.IDictionary)messenger.GetType()
+                .GetField("_subscriptionSets", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(messenger);
+            try { return sets[messageType] is System.Collections.IEnumerable handlers && handlers.Cast<object>().Any(); }
+            catch (InvalidOperationException) { return false; }
+        }
+
         /// <summary>Signs in a player with the rally; a machine's screen gets ready, which starts the rally's monitoring.</summary>
         private void SignInAtAMachine()
         {
@@ -200,7 +210,8 @@ namespace Game.Tests
             _server.Store("level_rush/v2/challenge", Challenge(2, 3600));
             _server.Store("user_bonuses", "{\"bonuses\":[{\"bonusId\":\"lrr-1\",\"bonusType\":\"LevelRushRallyChallenge\",\"bonusInfo\":{\"levelRushRallyChallengeId\":\"cfg-1\"}}]}");
             SignInAtAMachine();
-            FeatureLogin.WaitUntil(() => _server.RequestsTo("level_rush/v2/challenge").Count >= 3);
+            // The rally hears its pushes once its monitoring has subscribed (a message pushed before is not replayed to it).
+            FeatureLogin.WaitUntil(() => Listens("levelRush.v2.succeed"));
 
             _server.Push("messaging", "{\"id\":\"m1\",\"type\":\"levelRush.v2.succeed\",\"payload\":{\"levelUpChallengeId\":\"ch-1\"," +
                 "\"configurationId\":\"cfg-1\",\"lastMilestoneIndex\":2,\"milestoneIndex\":2,\"rewards\":[]}}");
@@ -209,6 +220,8 @@ namespace Game.Tests
             Assert.Null(Find<LevelRushMilestoneSucceedCelebrationView>(Screen));
             var succeeded = Find<LevelRushRallyChallengeSucceedView>(Screen);
             _app.Host.Run(() => succeeded._saveForLaterBtn.Tap());
+            // The scene ends its disappearing once the popup has begun it.
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => succeeded._popupScene.StateMachine.ActiveState?.Id) == "popupDisappear");
             _app.Host.Run(() => SceneEvents.Raise(succeeded._popupScene, "finishedPopupDisappear"));
             FeatureLogin.WaitUntil(() => Find<LevelRushRallyChallengeSucceedView>(Screen) == null);
             Assert.Empty(_server.RequestsTo("user_bonuses/lrr-1/collect"));
