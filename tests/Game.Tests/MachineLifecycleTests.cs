@@ -30,6 +30,7 @@ namespace Game.Tests
         private ILifetimeScope _session;
         private IEventBusService _bus;
         private Monosyne.Scene.V3.ContainerNode _machineView;
+        private string _package;
 
         public MachineLifecycleTests()
         {
@@ -124,6 +125,52 @@ namespace Game.Tests
                 launch: g => command.Execute(new BRITEVEX.Games.API.GameIcon.GameIconViewModel { GameModel = g })));
         }
 
+        /// <summary>A level-up in a machine shows the machine it unlocks (downloaded, so it can be played now); its play
+        /// button launches it from the unlock popup, and it is loaded in place of the machine played.</summary>
+        [Fact]
+        public async System.Threading.Tasks.Task TheUnlockPopupsPlayButtonLaunchesTheMachineItUnlocks()
+        {
+            // Machine 40 (the default set's level-up popup) is played at level 12; machine 17, downloaded, unlocks at level 13.
+            Machine15.WriteContent(_root, 40, "\nscatter/scatter_0/btn:ButtonNode\nscatter/scatter_1/btn:ButtonNode\nscatter/scatter_2/btn:ButtonNode\nreels_free_spin");
+            Machine15.WriteContent(_root, 17);
+            Start();
+            var remoteResources = _app.Container.ResolveNamed<Core.Storage.IDirectory>("RemoteResourcesDirectory");
+            Directory.CreateDirectory(remoteResources.Path);
+            _package = Path.Combine(remoteResources.Path, "game17.zip");
+            File.WriteAllText(_package, "");
+            _server.Store("level_up/info", Level(12, 40));
+            await _session.Resolve<BRITEVEX.Contracts.UserInfo.IUserInfoService>().Refresh();
+            _server.Store("lobby", "[{\"id\":17,\"name\":\"New\",\"unlockLevel\":13,\"resourceId\":17,\"isV3\":true}]");
+            await _bus.PublishRequest<EventBus.Events.Data.UnitSerializable>("BRITEVEX.Machines", "UpdateMachinesByGroupId",
+                new BRITEVEX.Games.Contracts.UpdateMachinesByTypeCommandParams { MachineType = "lobby", WithRetry = false }).Task;
+            Machine15.Load(_app, _server, _session, id: 40);
+            _server.Store("slots/totalBets", "{\"availableTotalBets\":[100,200,500],\"higherMaxBet\":false}");
+            _server.Store("time_bonuses/RoyalSpecialBonus/settings", "{\"bonusWinValue\":3000,\"clubMultiplier\":1,\"prasMultiplier\":1}");
+            _server.Store("level_up/level-up", $"{{\"user\":{Level(13, 0)},\"levelUpRewards\":[{{\"skuId\":0,\"skuData\":{{\"amount\":9000}}}}]}}");
+            _server.Enqueue("slots/spin", 200, "{\"spinResult\":{\"viewReels\":[[5,1,5],[6,1,6],[7,1,7],[8,1,8],[9,1,9]],\"totalBet\":100,\"winAmount\":250," +
+                "\"linesCount\":20,\"winLines\":[{\"lineId\":0,\"winAmount\":250,\"icons\":[1,1,1,1,1]}],\"features\":[],\"featureStates\":[]},\"features\":{\"jackpot\":{}}," +
+                "\"GameResponseDto\":{\"BetInfoDto\":{\"TotalBet\":100}},\"userStatus\":{\"balanceInCoins\":1150}}");
+            var stopped = 0;
+            using (_bus.SubscribeSimple("BRITEVEX.Machines:MachinesActivity", "SpinStopped", () => Interlocked.Exchange(ref stopped, 1)))
+            {
+                _app.Host.Run(() => _bus.Publish("BRITEVEX.Machines:SlotActivities", "DoSpin", false));
+                FeatureLogin.WaitUntil(() => Volatile.Read(ref stopped) == 1, 30000);
+            }
+            _server.Push("messaging", $"{{\"id\":\"x1\",\"type\":\"xp-update\",\"payload\":{Level(12, 100)}}}");
+            var screen = ((SF.Common.View.ViewContext)_session.Resolve<BRITEVEX.Orchestrator.Registration.IModulesOrchestrator>().RootViewContext).View;
+            BRITEVEX.Machines.UI.Popups.MachineUnlocked.MachineUnlockedPopup popup = null;
+            FeatureLogin.WaitUntil(() => (popup = _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Machines.UI.Popups.MachineUnlocked.MachineUnlockedPopup>(screen))) != null, 30000);
+
+            // Played now: machine 17 is launched from the unlock popup and loaded.
+            object source = null;
+            using (_bus.Subscribe<SwitchGameEvent>("BRITEVEX.Shared:Games", "SwitchGame", e => Volatile.Write(ref source, e.Game.LaunchSource?.Source)))
+                Machine15.Load(_app, _server, _session, id: 17, launch: _ => FeatureLogin.Find<Monosyne.Scene.V3.Widgets.ButtonNode>(popup, "PlayBtn").Tap());
+            Assert.Equal((object)GameLaunchSource.UnlockPopup, Volatile.Read(ref source));
+        }
+
+        private static string Level(int level, int percent) =>
+            $"{{\"level\":{level},\"experience\":\"{level * 100}\",\"progress\":{{\"percent\":{percent},\"xpLeft\":\"50\"}},\"nextRewards\":[]}}";
+
         [Fact]
         public void AMegaWinShowsItsPopupAndThePostWinPopupsAndIsCredited()
         {
@@ -175,6 +222,8 @@ namespace Game.Tests
         {
             _app?.Dispose();
             _server.Dispose();
+            if (_package != null)
+                File.Delete(_package);
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
         }
