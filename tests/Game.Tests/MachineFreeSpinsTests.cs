@@ -42,6 +42,9 @@ namespace Game.Tests
                 ["bonus/intro/scene.object"] = "",
                 ["bonus/round1/scene.object"] = "",
                 ["bonus/win/scene.object"] = "pages/total_win_text:Monosyne.Scene.V3.BitmapTextNode",
+                // Its reactions to big wins: one sound (a free spin recovered at the load may be spun before the machine's
+                // bet is set, so any win is big).
+                ["slot/emotions.object"] = "emotion_1",
             };
             foreach (var file in files)
             {
@@ -147,6 +150,36 @@ namespace Game.Tests
                 FeatureLogin.WaitUntil(() => Volatile.Read(ref idle) > idleBefore, 30000);
                 Assert.Equal(balance + 150, _app.Host.Run(() => _session.Resolve<IBalanceProvider>().Balance.RealBalance));
             }
+        }
+
+        [Fact]
+        public void FreeSpinsTheStartGameAnswerLeftUnfinishedGoOnWhenTheMachineLoads()
+        {
+            // The last spin before the machine was left: one of two free spins still to play (40 won so far); the free spin
+            // left wins 60.
+            EnqueueSpin("\"winAmount\":60,\"winLines\":[{\"lineId\":0,\"winAmount\":60,\"icons\":[1,1,1,1,1]}],\"freeSpins\":0,\"totalFreeSpins\":2,\"freeSpinsAmount\":100", 1060);
+            var root = ((ViewContext)_session.Resolve<IModulesOrchestrator>().RootViewContext).View;
+            Machine15.Load(_app, _server, _session, lastSpin: ",\"freeSpins\":1,\"totalFreeSpins\":2,\"freeSpinsAmount\":40");
+
+            // The free spin left is spun by itself from the server's answer; the end popup tells the free spins' total win.
+            var end = WaitForPopup<EndFreeSpinPopup>(root);
+            Assert.Equal("100", _app.Host.Run(() => FeatureLogin.Find<BitmapTextNode>(end, "total_win_text").TextLineRenderer.Text));
+            Assert.Single(_server.RequestsTo("slots/spin"));
+        }
+
+        [Fact]
+        public void ABonusGameTheStartGameAnswerLeftUnfinishedIsIgnoredWithNoRestorePopupAndTheMachineGoesToIdle()
+        {
+            // The program's loading shows no bonus-restore popup (in no file), so the bonus start component ignores the bonus.
+            _server.Enqueue("slots/ignoreBonus", 200, "{\"bonusState\":\"CLOSED\"," + Bet + "}");
+            var bus = _app.Resolve<IEventBusService>();
+            var idle = 0;
+            using (bus.SubscribeSimple("BRITEVEX.Machines:MachinesActivity", "OnEnteringIdle", () => Interlocked.Increment(ref idle)))
+            {
+                Machine15.Load(_app, _server, _session, startGame: "\"bonusGameCompleted\":false,");
+                FeatureLogin.WaitUntil(() => Volatile.Read(ref idle) > 0 && _server.RequestsTo("slots/ignoreBonus").Count == 1, 30000);
+            }
+            Assert.Empty(_server.RequestsTo("slots/startBonusGame"));
         }
 
         public void Dispose()

@@ -11,5 +11,8 @@ namespace BRITEVEX.Utils.Extensions
         public InitToBonusRecovery(BaseState targetState, ResponseHolder<T> responseHolder) : base(targetState, responseHolder)
         {
         }
+
+        /// <summary>The start-game response left a bonus game unfinished.</summary>
+        protected override bool ResponseEventTest(ResponseEvent<T> re) => SpinResponseTests.IsBonus(re.Response);
     }
 }

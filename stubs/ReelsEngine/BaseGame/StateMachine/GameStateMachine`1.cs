@@ -9,8 +9,11 @@
 // BeginFreeSpins), free spins are spun one after another from FreeSpin, and the last leads to EndOfFreeSpins. A respin machine's
 // response that starts respins leads from Stopping to its respin states, whose respins are requested one after another until
 // the last leads to the end of the respins. The states
-// whose components show something first (a popup, the bonus game) wait there until a component resumes the machine. The
-// recovery transitions are made (the components set their animations), but their tests are not written: not in play.
+// whose components show something first (a popup, the bonus game) wait there until a component resumes the machine. A
+// start-game response that left a bonus game or free spins unfinished leads from InitGame to their recovery (the bonus game
+// first), which waits to be resumed: recovered free spins go on as free spins; a recovered bonus game goes on to the bonus
+// game, or to Idle once it is ignored (its response no longer a bonus). The gift spins' and the scatter's recoveries and the
+// request straight to the bonus game are made (the components set their animations), but not in play.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -146,7 +149,10 @@ namespace ReelsEngine.BaseGame.StateMachine
 
         protected virtual void CreateTransitions()
         {
-            // In play: the start, and a regular spin from Idle back to Idle.
+            // In play: the start (to the recovery of what its response left unfinished, else to Idle), and a regular spin from
+            // Idle back to Idle.
+            InitToBonusRecovery = Add(InitGame, new global::BRITEVEX.Utils.Extensions.InitToBonusRecovery<T>(BonusRecovery, ResponseHolder));
+            InitToFreeSpinRecovery = Add(InitGame, new InitToFreeSpinRecovery<T>(FreeSpinRecovery, ResponseHolder));
             InitToIdle = Add(InitGame, new ResponseTransition<T>(Idle, ResponseHolder));
             IdleToMakeRequest = Add(Idle, new ResponseTransition<T>(BeginMakeRequest, ResponseHolder));
             _spinTransitions.Add(IdleToMakeRequest);
@@ -203,15 +209,16 @@ namespace ReelsEngine.BaseGame.StateMachine
                 (r, p) => (r as ReelNetAPI.SpinResponse)?.FreeSpins?.IsBegin == true));
             Add(Scatter, CreateScatterToRegularSpinTransition());
 
-            // Made for the components to set their animations on; the recovery of a game left in free spins, a bonus game
-            // or a scatter is not in play (their start-game responses' tests are not written), nor the request straight to
-            // the bonus game.
-            InitToFreeSpinRecovery = new InitToFreeSpinRecovery<T>(FreeSpinRecovery, ResponseHolder);
-            InitToBonusRecovery = new global::BRITEVEX.Utils.Extensions.InitToBonusRecovery<T>(BonusRecovery, ResponseHolder);
+            // The recoveries: left when resumed (free spins once their recovery is shown, a bonus game once the player chose).
+            FreeSpinRecoveryToFreeSpin = Add(FreeSpinRecovery, new ResponseTransition<T>(FreeSpin, ResponseHolder));
+            Add(BonusRecovery, new When(Bonus, ResponseHolder, (r, p) => SpinResponseTests.IsBonus(r)));
+            Add(BonusRecovery, new When(Idle, ResponseHolder, (r, p) => !SpinResponseTests.IsBonus(r)));
+
+            // Made for the components to set their animations on; the recovery of a game left in gift spins or a scatter is
+            // not in play (their start-game responses' tests are not written), nor the request straight to the bonus game.
             InitToGiftSpinRecovery = new ResponseTransition<T>(GiftSpinRecovery, ResponseHolder);
             InitToScatter = new ResponseTransition<T>(Scatter, ResponseHolder);
             MakeRequestToBonus = new ResponseTransition<T>(Bonus, ResponseHolder);
-            FreeSpinRecoveryToFreeSpin = new ResponseTransition<T>(FreeSpin, ResponseHolder);
         }
 
         protected virtual StopToBeginFreeSpin<T> CreateStopToBeginFreeSpinTransition() => new StopToBeginFreeSpin<T>(BeginFreeSpins, ResponseHolder);

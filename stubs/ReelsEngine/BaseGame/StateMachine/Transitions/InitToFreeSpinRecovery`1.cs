@@ -11,5 +11,8 @@ namespace ReelsEngine.BaseGame.StateMachine.Transitions
         public InitToFreeSpinRecovery(BaseState targetState, ResponseHolder<T> responseHolder) : base(targetState, responseHolder)
         {
         }
+
+        /// <summary>The start-game response left free spins (not gift spins) unfinished.</summary>
+        protected override bool ResponseEventTest(ResponseEvent<T> re) => SpinResponseTests.FreeSpins(re.Response) > 0 && !SpinResponseTests.IsGift(re.Response);
     }
 }
