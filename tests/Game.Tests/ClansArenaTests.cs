@@ -40,6 +40,7 @@ using BRITEVEX.Clans.Arena.Welcome.View;
 using BRITEVEX.Clans.Arena.JoinInvite.View;
 using BRITEVEX.Clans.API.InviteJoin;
 using BRITEVEX.Clans.Arena.Tutorial.View;
+using BRITEVEX.Clans.Arena.View.JoinClanErrorPopup;
 using BRITEVEX.Orchestrator.Registration;
 using DynamicConfig;
 using EventBus;
@@ -71,7 +72,7 @@ namespace Game.Tests
 
         public ClansArenaTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_content, "BRITEVEX.Clans", "BRITEVEX.CommonViews", "BRITEVEX.Wall", "BRITEVEX.SkuHandler");
+            FeatureLogin.WritePlaceholderScenes(_content, "BRITEVEX.Clans", "BRITEVEX.CommonViews", "BRITEVEX.Wall", "BRITEVEX.SkuHandler", "BRITEVEX.Profile");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _content);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
@@ -107,10 +108,13 @@ namespace Game.Tests
             }
         }
 
-        /// <summary>Opens the clan arena from the lobby for a player in no clan, and gives the welcome popup shown.</summary>
-        private ClanWelcomePopup OpenArenaWelcome()
+        /// <summary>
+        /// Opens the clan arena from the lobby for a player in no clan (who asked to join the clans given), and gives the
+        /// welcome popup shown.
+        /// </summary>
+        private ClanWelcomePopup OpenArenaWelcome(string requestedClanIds = "")
         {
-            _server.Store("clans/public/v2/users/me/clans", "{\"requestedClanIds\":[]}");
+            _server.Store("clans/public/v2/users/me/clans", "{\"requestedClanIds\":[" + requestedClanIds + "]}");
             var lobby = _session.Resolve<IModulesOrchestrator>();
             _root = ((ViewContext)lobby.RootViewContext).View;
             _app.Host.Run(() =>
@@ -299,6 +303,157 @@ namespace Game.Tests
             Assert.Contains("clan-1,clan-2", Uri.UnescapeDataString(read.Body + read.Query));
         }
 
+        private const string FoundClans = "{\"clans\":[" +
+            "{\"clanId\":\"clan-1\",\"name\":\"Lions\",\"type\":\"PUBLIC\",\"memberCapacity\":50,\"memberCount\":12}," +
+            "{\"clanId\":\"clan-2\",\"name\":\"Tigers\",\"type\":\"PRIVATE\",\"memberCapacity\":50,\"memberCount\":40}]}";
+
+        /// <summary>
+        /// "BRITEVEX.Clan"/"ClanSearch", as 125's profile sends it for a player in no clan, opens the arena on the clan search
+        /// with the clans the server finds; the command ends once the search is closed.
+        /// </summary>
+        [Fact]
+        public void TheClanSearchCommandShowsTheFoundClansUntilTheSearchIsClosed()
+        {
+            _server.Store("clans/public/v2/users/me/clans", "{\"requestedClanIds\":[]}");
+            _server.Store("clans", "{\"clansIds\":[\"clan-1\",\"clan-2\"],\"nextOffset\":0}");
+            _server.Store("clans/public/v2/clans", FoundClans);
+            var lobby = _session.Resolve<IModulesOrchestrator>();
+            _root = ((ViewContext)lobby.RootViewContext).View;
+
+            var search = _app.Host.Run(() =>
+            {
+                var parent = new ControllerBase { ViewContext = (ViewContext)lobby.RootViewContext };
+                parent.Start();
+                return _session.Resolve<GenericCommandProxy>().Execute("BRITEVEX.Clan", "ClanSearch", parent);
+            });
+
+            SearchingClanPopup popup = null;
+            FeatureLogin.WaitUntil(() => (popup = _app.Host.Run(() => FeatureLogin.Find<SearchingClanPopup>(_root))) != null &&
+                _app.Host.Run(() => FindAll<ClanItemView>(popup).Count) == 2);
+            Assert.False(search.IsCompleted);
+            Tap(popup, "closeBtn");
+            Assert.True(search.Wait(TimeSpan.FromSeconds(15)));
+            Assert.Null(_app.Host.Run(() => FeatureLogin.Find<SearchingClanPopup>(_root)));
+        }
+
+        /// <summary>
+        /// Opens the welcome's clan search (its clans Lions, public, and Tigers, private, found by the server) and taps the clan
+        /// named, and gives that clan's lobby once its action button (join, request or cancel) shows.
+        /// </summary>
+        private ClanLobbyContent OpenFoundClansLobby(string name, string requestedClanIds = "")
+        {
+            StoreClan();
+            _server.Store("clans", "{\"clansIds\":[\"clan-1\",\"clan-2\"],\"nextOffset\":0}");
+            _server.Store("clans/public/v2/clans", FoundClans);
+            foreach (var (id, type) in new[] { ("clan-1", "PUBLIC"), ("clan-2", "PRIVATE") })
+            {
+                _server.Store("clans/public/v2/clans/" + id, "{\"clanId\":\"" + id + "\",\"name\":\"" + (id == "clan-1" ? "Lions" : "Tigers") +
+                    "\",\"type\":\"" + type + "\",\"memberCapacity\":50,\"memberCount\":1}");
+                _server.Store("clans/public/v2/clans/" + id + "/members", "{\"clanId\":\"" + id + "\",\"members\":[{\"userId\":\"5\",\"userRole\":\"Owner\",\"userInfo\":{\"userName\":\"Anna\"}}]}");
+                _server.Store("cycle/" + id, _cycle);
+            }
+            var welcome = OpenArenaWelcome(requestedClanIds);
+            Tap(welcome, "findBtn");
+            ClanItemView item = null;
+            FeatureLogin.WaitUntil(() => (item = _app.Host.Run(() => FindAll<ClanItemView>(_root).FirstOrDefault(v => v._name.TextLineRenderer.Text == name))) != null);
+
+            Tap(item, "openClanBtn");
+
+            ClanLobbyContent content = null;
+            FeatureLogin.WaitUntil(() => (content = _app.Host.Run(() => FeatureLogin.Find<ClanLobbyContent>(_root))) != null &&
+                _app.Host.Run(() => content._nameTxt.TextLineRenderer.Text) == name &&
+                !_app.Host.Run(() => FeatureLogin.Find<ButtonNode>(_root, "listUserBtn").Hidden));
+            return content;
+        }
+
+        /// <summary>Has the player's profile editor (opened before a join, as the guest lobby asks it) shown, and closes it.</summary>
+        private void CloseProfileEditorShownForTheJoin()
+        {
+            BRITEVEX.Profile.Common.View.ProfileView editor = null;
+            FeatureLogin.WaitUntil(() => (editor = _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Profile.Common.View.ProfileView>(_root))) != null);
+            Tap(editor, "closeBtn");
+        }
+
+        /// <summary>
+        /// A public clan found by the search is joined from its lobby: the join button has the player's profile shown
+        /// first, then joins (POST {id}/join, which the server answers with no content), and the search ends with the clan
+        /// joined.
+        /// </summary>
+        [Fact]
+        public void AClanFoundBySearchIsJoinedFromItsLobby()
+        {
+            StoreProfileForTheJoin();
+            _server.Enqueue("clans/public/v2/clans/clan-1/join", 204);
+            OpenFoundClansLobby("Lions");
+
+            Tap(_root, "listUserBtn");
+            CloseProfileEditorShownForTheJoin();
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("clans/public/v2/clans/clan-1/join").Count == 1);
+            Assert.Equal("POST", _server.RequestsTo("clans/public/v2/clans/clan-1/join")[0].Method);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<SearchingClanPopup>(_root)) == null);
+            Assert.Null(_app.Host.Run(() => FeatureLogin.Find<JoinClanErrorPopup>(_root)));
+        }
+
+        /// <summary>
+        /// A join the server refuses (its error code and incident id, here a full clan) shows the join error popup over the
+        /// lobby, which stays open once the popup is closed.
+        /// </summary>
+        [Fact]
+        public void AJoinTheServerRefusesShowsTheJoinErrorAndKeepsTheLobby()
+        {
+            StoreProfileForTheJoin();
+            _server.Enqueue("clans/public/v2/clans/clan-1/join", 400, "{\"code\":\"270002\",\"message\":\"Clan is full\",\"incidentId\":\"inc-9\"}");
+            var content = OpenFoundClansLobby("Lions");
+
+            Tap(_root, "listUserBtn");
+            CloseProfileEditorShownForTheJoin();
+
+            JoinClanErrorPopup error = null;
+            FeatureLogin.WaitUntil(() => (error = _app.Host.Run(() => FeatureLogin.Find<JoinClanErrorPopup>(_root))) != null);
+            Assert.Single(_server.RequestsTo("clans/public/v2/clans/clan-1/join"));
+            Tap(error, "closeBtn");
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<JoinClanErrorPopup>(_root)) == null);
+            Assert.Same(content, _app.Host.Run(() => FeatureLogin.Find<ClanLobbyContent>(_root)));
+        }
+
+        /// <summary>
+        /// The lobby of a private clan the player asked to join, opened from the search, cancels the request (POST
+        /// {id}/request/cancel) and reads the player's clans again; its button then asks to join again (a tap starts the join,
+        /// with the player's profile shown first).
+        /// </summary>
+        [Fact]
+        public void APrivateClansJoinRequestIsCancelledFromItsLobbyFoundBySearch()
+        {
+            StoreProfileForTheJoin();
+            _server.Enqueue("clans/public/v2/clans/clan-2/request/cancel", 204);
+            _server.Enqueue("clans/public/v2/clans/clan-2/join", 204);
+            OpenFoundClansLobby("Tigers", "\"clan-2\"");
+            var statusReads = _server.RequestsTo("clans/public/v2/users/me/clans").Count;
+            _server.Store("clans/public/v2/users/me/clans", "{\"requestedClanIds\":[]}");
+
+            Tap(_root, "listUserBtn");
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("clans/public/v2/clans/clan-2/request/cancel").Count == 1);
+            Assert.Equal("POST", _server.RequestsTo("clans/public/v2/clans/clan-2/request/cancel")[0].Method);
+            // The lobby has read the player's clans again once its waiting overlay is gone.
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("clans/public/v2/users/me/clans").Count > statusReads &&
+                _app.Host.Run(() => FeatureLogin.Find<ContainerNode>(_root, OverlayFactory.OverlayId)) == null);
+
+            // The button now asks to join again (no longer to cancel the request).
+            Tap(_root, "listUserBtn");
+            CloseProfileEditorShownForTheJoin();
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("clans/public/v2/clans/clan-2/join").Count == 1);
+            Assert.Single(_server.RequestsTo("clans/public/v2/clans/clan-2/request/cancel"));
+        }
+
+        /// <summary>The player's profile for the profile editor a join opens first.</summary>
+        private void StoreProfileForTheJoin()
+        {
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:user_profile_service_path", _server.BaseUrl + "profile/");
+            _server.Store("profile/v2/public/profile", "{\"userId\":7,\"userName\":\"Me\",\"avatarImageCustom\":\"avatar1\"}");
+        }
+
         [Fact]
         public void QuickJoinJoinsTheClanTheServerChooses()
         {
@@ -418,6 +573,27 @@ namespace Game.Tests
             Assert.Contains("wallId=clan-1", Assert.Single(_server.RequestsTo("wall/messages")).Query);
         }
 
+        /// <summary>
+        /// The clan wall's close button closes the wall (its popup leaves the arena) and tells "BRITEVEX.Wall"/"WallClosed"
+        /// which wall was closed, and from where.
+        /// </summary>
+        [Fact]
+        public void TheWallsCloseButtonClosesItAndTellsTheWallClosed()
+        {
+            var closed = new System.Collections.Concurrent.ConcurrentQueue<BRITEVEX.Clans.Arena.Navigation.Content.Model.WallClosedParams>();
+            using var subscription = _app.Resolve<IEventBusService>().Subscribe<BRITEVEX.Clans.Arena.Navigation.Content.Model.WallClosedParams>(
+                "BRITEVEX.Wall", "WallClosed", closed.Enqueue);
+            OpenWallWith<WallReceivedTextItem>(TextPost);
+            var wall = _app.Host.Run(() => FeatureLogin.Find<WallMainPopup>(_root));
+
+            Tap(wall, "closeBtn");
+
+            FeatureLogin.WaitUntil(() => !closed.IsEmpty);
+            var told = Assert.Single(closed);
+            Assert.Equal(("clan-1", BRITEVEX.Clans.Arena.Navigation.Content.Model.WallCloseSource.Close), (told.WallId, told.CloseSource));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<WallMainPopup>(_root)) == null);
+        }
+
         [Fact]
         public void APostsTextIsCopiedFromItsMenu()
         {
@@ -483,6 +659,35 @@ namespace Game.Tests
             Assert.Equal("POST", _server.RequestsTo("clans/public/v2/clans/my/members/5/kick")[0].Method);
             // The lobby reads its members again once the member is out.
             FeatureLogin.WaitUntil(() => _server.RequestsTo("clans/public/v2/clans/clan-1/members").Count > membersReads);
+        }
+
+        /// <summary>
+        /// The clan lobby's owner edits the clan: the edit popup shows the clan's name and description, and its save sends
+        /// the moderated description to the clans server (PUT public/v2/clans/{id}); the lobby then shows the clan's new
+        /// description.
+        /// </summary>
+        [Fact]
+        public void TheClanLobbysOwnerEditsTheClansDescription()
+        {
+            (_myRole, _annasRole) = ("Owner", "Member");
+            _server.Store("content/moderate", "{\"content\":{\"parts\":[]}}");
+            var content = OpenClanLobby();
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => content._nameTxt.TextLineRenderer.Text) == "Lions");
+
+            Tap(content, "editClansBtn");
+            ClanCreatingPopup popup = null;
+            FeatureLogin.WaitUntil(() => (popup = _app.Host.Run(() => FeatureLogin.Find<ClanCreatingPopup>(_root))) != null);
+            Assert.Equal(("Lions", "Roar"), _app.Host.Run(() => (popup.NameText, popup.DescriptionText)));
+            _app.Host.Run(() => FeatureLogin.Find<TextBlockEditorNode>(popup, "descriptionTxt").EditableText.Text = "Roar louder");
+            _server.Store("clans/public/v2/clans/clan-1", "{\"clanId\":\"clan-1\",\"name\":\"Lions\",\"description\":\"Roar louder\",\"type\":\"PUBLIC\",\"memberCapacity\":50,\"memberCount\":2}");
+            Tap(popup, "createCrewBtn");
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("clans/public/v2/clans/clan-1").Any(r => r.Method == "PUT"));
+            var put = _server.RequestsTo("clans/public/v2/clans/clan-1").First(r => r.Method == "PUT");
+            Assert.Equal("Roar louder", (string)JObject.Parse(put.Body)["description"]);
+            Assert.Empty(_server.RequestsTo("clans/public/v2/clans").Where(r => r.Method == "POST"));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => content._descriptionTxt.TextBlockRenderer.Text) == "Roar louder");
+            Assert.Null(_app.Host.Run(() => FeatureLogin.Find<ClanCreatingPopup>(_root)));
         }
 
         [Fact]
