@@ -138,7 +138,7 @@ namespace Game.Tests
             Directory.CreateDirectory(remoteResources.Path);
             _package = Path.Combine(remoteResources.Path, "game17.zip");
             File.WriteAllText(_package, "");
-            _server.Store("level_up/info", Level(12, 40));
+            _server.Store("level_up/info", MachinesMoreTests.Level(12, 40));
             await _session.Resolve<BRITEVEX.Contracts.UserInfo.IUserInfoService>().Refresh();
             _server.Store("lobby", "[{\"id\":17,\"name\":\"New\",\"unlockLevel\":13,\"resourceId\":17,\"isV3\":true}]");
             await _bus.PublishRequest<EventBus.Events.Data.UnitSerializable>("BRITEVEX.Machines", "UpdateMachinesByGroupId",
@@ -146,7 +146,7 @@ namespace Game.Tests
             Machine15.Load(_app, _server, _session, id: 40);
             _server.Store("slots/totalBets", "{\"availableTotalBets\":[100,200,500],\"higherMaxBet\":false}");
             _server.Store("time_bonuses/RoyalSpecialBonus/settings", "{\"bonusWinValue\":3000,\"clubMultiplier\":1,\"prasMultiplier\":1}");
-            _server.Store("level_up/level-up", $"{{\"user\":{Level(13, 0)},\"levelUpRewards\":[{{\"skuId\":0,\"skuData\":{{\"amount\":9000}}}}]}}");
+            _server.Store("level_up/level-up", $"{{\"user\":{MachinesMoreTests.Level(13, 0)},\"levelUpRewards\":[{{\"skuId\":0,\"skuData\":{{\"amount\":9000}}}}]}}");
             _server.Enqueue("slots/spin", 200, "{\"spinResult\":{\"viewReels\":[[5,1,5],[6,1,6],[7,1,7],[8,1,8],[9,1,9]],\"totalBet\":100,\"winAmount\":250," +
                 "\"linesCount\":20,\"winLines\":[{\"lineId\":0,\"winAmount\":250,\"icons\":[1,1,1,1,1]}],\"features\":[],\"featureStates\":[]},\"features\":{\"jackpot\":{}}," +
                 "\"GameResponseDto\":{\"BetInfoDto\":{\"TotalBet\":100}},\"userStatus\":{\"balanceInCoins\":1150}}");
@@ -156,7 +156,7 @@ namespace Game.Tests
                 _app.Host.Run(() => _bus.Publish("BRITEVEX.Machines:SlotActivities", "DoSpin", false));
                 FeatureLogin.WaitUntil(() => Volatile.Read(ref stopped) == 1, 30000);
             }
-            _server.Push("messaging", $"{{\"id\":\"x1\",\"type\":\"xp-update\",\"payload\":{Level(12, 100)}}}");
+            _server.Push("messaging", $"{{\"id\":\"x1\",\"type\":\"xp-update\",\"payload\":{MachinesMoreTests.Level(12, 100)}}}");
             var screen = ((SF.Common.View.ViewContext)_session.Resolve<BRITEVEX.Orchestrator.Registration.IModulesOrchestrator>().RootViewContext).View;
             BRITEVEX.Machines.UI.Popups.MachineUnlocked.MachineUnlockedPopup popup = null;
             FeatureLogin.WaitUntil(() => (popup = _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Machines.UI.Popups.MachineUnlocked.MachineUnlockedPopup>(screen))) != null, 30000);
@@ -167,9 +167,6 @@ namespace Game.Tests
                 Machine15.Load(_app, _server, _session, id: 17, launch: _ => FeatureLogin.Find<Monosyne.Scene.V3.Widgets.ButtonNode>(popup, "PlayBtn").Tap());
             Assert.Equal((object)GameLaunchSource.UnlockPopup, Volatile.Read(ref source));
         }
-
-        private static string Level(int level, int percent) =>
-            $"{{\"level\":{level},\"experience\":\"{level * 100}\",\"progress\":{{\"percent\":{percent},\"xpLeft\":\"50\"}},\"nextRewards\":[]}}";
 
         [Fact]
         public void AMegaWinShowsItsPopupAndThePostWinPopupsAndIsCredited()

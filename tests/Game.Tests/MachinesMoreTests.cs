@@ -126,7 +126,8 @@ namespace Game.Tests
             Assert.Single(_server.RequestsTo("level_up/level-up"));
         }
 
-        private static string Level(int level, int percent) =>
+        /// <summary>The level service's answer for a player at the level, with the progress to the next one.</summary>
+        internal static string Level(int level, int percent) =>
             $"{{\"level\":{level},\"experience\":\"{level * 100}\",\"progress\":{{\"percent\":{percent},\"xpLeft\":\"50\"}},\"nextRewards\":[]}}";
 
         [Fact]
