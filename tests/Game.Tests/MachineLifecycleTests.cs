@@ -125,8 +125,9 @@ namespace Game.Tests
                 launch: g => command.Execute(new BRITEVEX.Games.API.GameIcon.GameIconViewModel { GameModel = g })));
         }
 
-        /// <summary>A level-up in a machine shows the machine it unlocks (downloaded, so it can be played now); its play
-        /// button launches it from the unlock popup, and it is loaded in place of the machine played.</summary>
+        /// <summary>A level-up pushed after a spin in a machine shows the machine it unlocks (downloaded, so it can be
+        /// played now); its play button launches it from the unlock popup, and it is loaded in place of the machine
+        /// played.</summary>
         [Fact]
         public async System.Threading.Tasks.Task TheUnlockPopupsPlayButtonLaunchesTheMachineItUnlocks()
         {
@@ -160,6 +161,8 @@ namespace Game.Tests
             var screen = ((SF.Common.View.ViewContext)_session.Resolve<BRITEVEX.Orchestrator.Registration.IModulesOrchestrator>().RootViewContext).View;
             BRITEVEX.Machines.UI.Popups.MachineUnlocked.MachineUnlockedPopup popup = null;
             FeatureLogin.WaitUntil(() => (popup = _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Machines.UI.Popups.MachineUnlocked.MachineUnlockedPopup>(screen))) != null, 30000);
+            // The level service's full progress sent the level-up once.
+            Assert.Single(_server.RequestsTo("level_up/level-up"));
 
             // Played now: machine 17 is launched from the unlock popup and loaded.
             object source = null;

@@ -104,28 +104,6 @@ namespace Game.Tests
             Assert.Contains("1", shown);
         }
 
-        [Fact]
-        public async System.Threading.Tasks.Task ALevelUpPushedAfterASpinShowsTheMachineItUnlocks()
-        {
-            // The player is at level 12; machine 41 unlocks at level 13.
-            _server.Store("level_up/info", Level(12, 40));
-            await _session.Resolve<BRITEVEX.Contracts.UserInfo.IUserInfoService>().Refresh();
-            _server.Store("lobby", "[{\"id\":41,\"name\":\"New\",\"unlockLevel\":13}]");
-            await _app.Resolve<IEventBusService>().PublishRequest<EventBus.Events.Data.UnitSerializable>("BRITEVEX.Machines", "UpdateMachinesByGroupId",
-                new BRITEVEX.Games.Contracts.UpdateMachinesByTypeCommandParams { MachineType = "lobby", WithRetry = false }).Task;
-            Machine15.Load(_app, _server, _session, id: 40);
-            _server.Store("slots/totalBets", "{\"availableTotalBets\":[100,200,500],\"higherMaxBet\":false}");
-            _server.Store("time_bonuses/RoyalSpecialBonus/settings", "{\"bonusWinValue\":3000,\"clubMultiplier\":1,\"prasMultiplier\":1}");
-            _server.Store("level_up/level-up", $"{{\"user\":{Level(13, 0)},\"levelUpRewards\":[{{\"skuId\":0,\"skuData\":{{\"amount\":9000}}}}]}}");
-            SpinOnce();
-
-            // The level service pushes full progress: the level-up is sent and the machine it unlocks is shown.
-            _server.Push("messaging", $"{{\"id\":\"x1\",\"type\":\"xp-update\",\"payload\":{Level(12, 100)}}}");
-            var screen = ((SF.Common.View.ViewContext)_session.Resolve<BRITEVEX.Orchestrator.Registration.IModulesOrchestrator>().RootViewContext).View;
-            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Machines.UI.Popups.MachineUnlocked.MachineUnlockedPopup>(screen) != null), 30000);
-            Assert.Single(_server.RequestsTo("level_up/level-up"));
-        }
-
         /// <summary>The level service's answer for a player at the level, with the progress to the next one.</summary>
         internal static string Level(int level, int percent) =>
             $"{{\"level\":{level},\"experience\":\"{level * 100}\",\"progress\":{{\"percent\":{percent},\"xpLeft\":\"50\"}},\"nextRewards\":[]}}";
