@@ -214,6 +214,35 @@ namespace Game.Tests
         [Fact]
         public void The_album_archive_opened_from_the_album_menu_lists_the_players_past_albums_with_their_covers()
         {
+            var archived = OpenArchive();
+            Assert.Equal((5, "http://cdn/5/archive.png"), _app.Host.Run(() =>
+                (archived.ViewData.AlbumId, FeatureLogin.Find<SF.Common.UI.Controls.V3.WebImageNode>(archived).Url)));
+        }
+
+        /// <summary>A past album tapped in the archive opens its gallery in place of the current album's: album 5's set
+        /// with its cards.</summary>
+        [Fact]
+        public void A_past_album_tapped_in_the_archive_opens_its_gallery_with_its_sets_and_cards()
+        {
+            _server.Store("collectibles/album/5/config", "{\"id\":5,\"name\":\"Five\",\"sets\":[{\"id\":50,\"name\":\"Old\",\"cards\":[" +
+                "{\"id\":500,\"setId\":50,\"name\":\"a\",\"rareness\":1,\"type\":\"SIMPLE\"},{\"id\":501,\"setId\":50,\"name\":\"b\",\"rareness\":1,\"type\":\"SIMPLE\"}]}]}");
+            _server.Store("collectibles/album/5/state", "{\"Id\":5,\"Sets\":[{\"Id\":50,\"Cards\":[{\"Id\":500,\"Count\":1}]}]}");
+            _server.Store("collectibles/album/5/benefits", "{\"id\":5,\"reward\":1000000,\"bundleRewards\":[],\"sets\":[{\"id\":50,\"reward\":100000,\"bundleRewards\":[]}]}");
+            var archived = OpenArchive();
+
+            _app.Host.Run(() => FeatureLogin.Find<ArchivedAlbumItemView>(archived)._albumBtn.Tap());
+
+            var view = _app.Resolve<IObservableViewContext>().ViewContext.View;
+            AlbumSetItemContainerView set = null;
+            FeatureLogin.WaitUntil(() => (set = _app.Host.Run(() => view.FindByType<AlbumSetItemContainerView>()
+                .FirstOrDefault(item => item.ViewData?.State.Id == 50))) != null, 30000);
+            Assert.Equal(new[] { 500, 501 }, _app.Host.Run(() => set.ViewData.State.Cards.Select(card => card.Id).ToArray()));
+        }
+
+        /// <summary>The current album 7 opened from the lobby, and its menu's archive opened on the player's past album 5
+        /// (closed, with its archive cover); the archive's item once it shows.</summary>
+        private ArchivedAlbumItemContainerView OpenArchive()
+        {
             StoreAlbum();
             _server.Store("tutorials", "{\"available\":[]}");
             _server.Store("collectibles/collection", "{\"id\":1,\"albums\":[{\"id\":5,\"state\":\"CLOSED\",\"millisecondsToClose\":0}," +
@@ -235,8 +264,7 @@ namespace Game.Tests
 
             ArchivedAlbumItemContainerView archived = null;
             FeatureLogin.WaitUntil(() => (archived = _app.Host.Run(() => FeatureLogin.Find<ArchivedAlbumItemContainerView>(viewContext.View))) != null, 30000);
-            Assert.Equal((5, "http://cdn/5/archive.png"), _app.Host.Run(() =>
-                (archived.ViewData.AlbumId, FeatureLogin.Find<SF.Common.UI.Controls.V3.WebImageNode>(archived).Url)));
+            return archived;
         }
 
         [Fact]

@@ -1,7 +1,9 @@
 // Stand-in for the framework's presentation builder (BRITEVEX.Viper.PresentationBuilder): builds a presentation in its
 // own lifetime scope below the parent one (with the configuration's registrations, tagged with the root presenter's
 // type), makes the root presenter there (with the given value registered as its declared type) and starts it on the
-// given scheduler (the game thread's). The scope ends with the root presenter.
+// given scheduler (the game thread's). The scope ends with the root presenter. A presentation built from inside one of
+// the same root type (a past album's gallery opened from the gallery's archive, which replaces the open gallery) is built
+// beside it, below that one's parent scope, so it outlives the one it replaces.
 using System;
 using System.Threading;
 using System.Threading.Tasks;
@@ -53,12 +55,22 @@ namespace BRITEVEX.Viper
         private static async Task<TResult> ObserveResult<TRoot, TResult>(Task<TRoot> root) where TRoot : PresenterBase<TResult> =>
             await (await root.ConfigureAwait(false)).ObserveWithResult().ConfigureAwait(false);
 
+        /// <summary>The parent scope, or the parent of the outermost presentation of the root type it lies in.</summary>
+        private ILifetimeScope ParentScope(Type root)
+        {
+            var parent = _parentScope;
+            for (var scope = _parentScope as Autofac.Core.ISharingLifetimeScope; scope != null; scope = scope.ParentLifetimeScope)
+                if (Equals(scope.Tag, root))
+                    parent = scope.ParentLifetimeScope;
+            return parent;
+        }
+
         /// <summary>Makes and starts the root presenter on the scheduler; the task gives the started presenter.</summary>
         private Task<TRoot> Run<TRoot>(Action<ContainerBuilder> provide) where TRoot : PresenterBase
         {
             return Task.Factory.StartNew(() =>
             {
-                var scope = _parentScope.BeginLifetimeScope(typeof(TRoot), b =>
+                var scope = ParentScope(typeof(TRoot)).BeginLifetimeScope(typeof(TRoot), b =>
                 {
                     _configuration(b);
                     provide(b);
