@@ -2,9 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using Autofac;
 using BonusGame.Api.Model.Dto;
 using BRITEVEX.BonusGame.Common;
+using BRITEVEX.Contracts.Balance;
 using EventBus;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
@@ -33,6 +35,8 @@ namespace Game.Tests
                 Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(_root, scene)));
                 File.WriteAllText(Path.Combine(_root, scene), "");
             }
+            // The deck's first two cards, under the game's main node as the art holds them.
+            File.WriteAllText(Path.Combine(_root, "WheelGameModule/LucyCasinoMacau/game/scene@.object"), "main/item_0:ButtonNode\nmain/item_1:ButtonNode");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start(dynamicConfig: new Dictionary<string, object> { ["external_game:default_download_timeout_sec"] = 10 });
@@ -69,10 +73,58 @@ namespace Game.Tests
             Assert.Contains("isFree=true", _server.RequestsTo("bonusgame/game/m-1/20").Single().Body);
         }
 
+        [Fact]
+        public void ANewGamesCardPickedArmsTheWheelWhoseSpinPaysTheMultipliedBetIntoTheBalance()
+        {
+            _server.Store("bonusgame/games/Macau", "{\"games\":[{\"gameId\":\"m-1\",\"type\":\"Macau\"}]}");
+            // A new game: the deck of two spin cards face down, one pick; the card picked ends the picks and arms the wheel.
+            _server.Store("bonusgame/game/m-1", "{\"info\":{\"roundId\":0,\"picksLeft\":1,\"gameRound\":0,\"seed\":200,\"simpleValues\":{\"winMultiplier\":0}}," +
+                "\"items\":[" + Cards(-1) + "," + Sectors(-1) + "],\"combinations\":[" + SpinCard + "," + Combinations + "]}");
+            _server.Store("bonusgame/game/m-1/1", "{\"gameOver\":false,\"info\":{\"picksLeft\":1,\"gameRound\":1,\"simpleValues\":{\"winMultiplier\":0}}," +
+                "\"selectedItems\":[" + Cards(1) + "," + Sectors(-1) + "],\"combinations\":[" + SpinCard + "," + Combinations + "]}");
+            _server.Store("bonusgame/game/m-1/20", "{\"gameOver\":true,\"info\":{\"picksLeft\":0,\"gameRound\":1,\"simpleValues\":{\"winMultiplier\":5}}," +
+                "\"selectedItems\":[" + Cards(1) + "," + Sectors(22) + "],\"combinations\":[" + SpinCard + "," + Combinations + "]}");
+            var bus = _session.Resolve<IEventBusService>();
+            var balance = _session.Resolve<IBalanceProvider>().Balance;
+            var before = _app.Host.Run(() => balance.RealBalance);
+            var ended = 0;
+            using (bus.Subscribe<BonusGameData>("BRITEVEX.BonusGame", "BonusGameEnded", d => Interlocked.Exchange(ref ended, 1)))
+            {
+                // A gifted game (a daily treat's): its prize goes to the balance.
+                _app.Host.Run(() => bus.Publish("BRITEVEX.BonusGame", "StartBonusGame", new BonusGameData(string.Empty, 0, "Macau", BonusLaunchModes.SkuBonus)));
+                FeatureLogin.WaitUntil(() => _app.Host.Run(() => Lobby().BfSearch<ControlNode>("start_popup")?.StateMachine.ActiveState?.Id == "show"), 20000);
+                // The player starts the game and, once the cards are dealt, picks the second card.
+                FeatureLogin.WaitUntil(() =>
+                {
+                    _app.Host.Run(() => Lobby().BfSearch<ButtonNode>("btn_start")?.Tap());
+                    _app.Host.Run(() => Lobby().BfSearch<ButtonNode>("item_1")?.Tap());
+                    return _server.RequestsTo("bonusgame/game/m-1/1").Count == 1;
+                }, 20000);
+                // The spin card armed the wheel, which spins by itself and stops on the server's sector.
+                FeatureLogin.WaitUntil(() => _server.RequestsTo("bonusgame/game/m-1/20").Count == 1, 20000);
+                FeatureLogin.WaitUntil(() => _app.Host.Run(() => Lobby().BfSearch<ControlNode>("end_popup")?.StateMachine.ActiveState?.Id == "show"), 20000);
+                Assert.Equal("1,000", _app.Host.Run(() => TextOf("txt_totalWin")));
+                FeatureLogin.WaitUntil(() =>
+                {
+                    _app.Host.Run(() => Lobby().BfSearch<ButtonNode>("btn_backToGame")?.Tap());
+                    return Volatile.Read(ref ended) == 1;
+                }, 10000);
+            }
+
+            Assert.Empty(_server.RequestsTo("bonusgame/game/m-1/0"));
+            Assert.Equal(before + 1000, _app.Host.Run(() => balance.RealBalance));
+        }
+
+        /// <summary>The deck's two cards (item ids 0 and 1), each a spin card; selected is the card picked.</summary>
+        private static string Cards(int selectedCard) => string.Join(",", new[] { Item(0, 0, 2, selectedCard == 0), Item(1, 0, 2, selectedCard == 1) });
+
+        private const string SpinCard = "{\"combinationId\":2,\"features\":[{\"id\":2}],\"rewards\":[{\"type\":\"END_GAME\"}],\"info\":{\"subType\":\"END_GAME\",\"value\":1}}";
+
         /// <summary>Two picked cards and four active wheel sectors (item ids 20 to 23); selected is the sector the spin stopped on.</summary>
         private static string Items(int selectedSector) =>
-            string.Join(",", new[] { Item(0, 0, 1, true), Item(1, 0, 1, false) }
-                .Concat(Enumerable.Range(20, 4).Select(id => Item(id, 1, 20, id == selectedSector))));
+            string.Join(",", new[] { Item(0, 0, 1, true), Item(1, 0, 1, false), Sectors(selectedSector) });
+
+        private static string Sectors(int selectedSector) => string.Join(",", Enumerable.Range(20, 4).Select(id => Item(id, 1, 20, id == selectedSector)));
 
         private static string Item(int id, int group, int feature, bool selected) =>
             $"{{\"itemId\":{id},\"info\":{{\"groupId\":{group},\"feature\":{feature},\"active\":true,\"selected\":{selected.ToString().ToLowerInvariant()}}}}}";
