@@ -83,7 +83,7 @@ namespace Game.Tests
             _server.Store("bonusgame/game/m-1/1", "{\"gameOver\":false,\"info\":{\"picksLeft\":1,\"gameRound\":1,\"simpleValues\":{\"winMultiplier\":0}}," +
                 "\"selectedItems\":[" + Cards(1) + "," + Sectors(-1) + "],\"combinations\":[" + SpinCard + "," + Combinations + "]}");
             _server.Store("bonusgame/game/m-1/20", "{\"gameOver\":true,\"info\":{\"picksLeft\":0,\"gameRound\":1,\"simpleValues\":{\"winMultiplier\":5}}," +
-                "\"selectedItems\":[" + Cards(1) + "," + Sectors(22) + "],\"combinations\":[" + SpinCard + "," + Combinations + "]}");
+                "\"selectedItems\":[" + Sectors(22) + "],\"combinations\":[" + Combinations + "]}");
             var bus = _session.Resolve<IEventBusService>();
             var balance = _session.Resolve<IBalanceProvider>().Balance;
             var before = _app.Host.Run(() => balance.RealBalance);
@@ -100,10 +100,11 @@ namespace Game.Tests
                     _app.Host.Run(() => Lobby().BfSearch<ButtonNode>("item_1")?.Tap());
                     return _server.RequestsTo("bonusgame/game/m-1/1").Count == 1;
                 }, 20000);
-                // The spin card armed the wheel, which spins by itself and stops on the server's sector.
+                // The spin card armed the wheel (its pointer played), which spins by itself and stops on the server's sector.
                 FeatureLogin.WaitUntil(() => _server.RequestsTo("bonusgame/game/m-1/20").Count == 1, 20000);
                 FeatureLogin.WaitUntil(() => _app.Host.Run(() => Lobby().BfSearch<ControlNode>("end_popup")?.StateMachine.ActiveState?.Id == "show"), 20000);
                 Assert.Equal("1,000", _app.Host.Run(() => TextOf("txt_totalWin")));
+                Assert.Equal("anim", _app.Host.Run(() => Lobby().BfSearch<AbstractNode>("pointer").StateMachine.ActiveState?.Id));
                 FeatureLogin.WaitUntil(() =>
                 {
                     _app.Host.Run(() => Lobby().BfSearch<ButtonNode>("btn_backToGame")?.Tap());
