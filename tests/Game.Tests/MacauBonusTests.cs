@@ -18,7 +18,8 @@ namespace Game.Tests
     /// <summary>
     /// 125's Macau bonus in the signed-in program, resumed in its wheel round: the picked cards shown and the wheel
     /// spun by itself, the spin sent to the bonus game service, the wheel stopped on the server's sector and the prize
-    /// (the server's multiplier times the game's bet) shown in the end popup and handed on once the player closes it.
+    /// (the server's multiplier times the game's bet) shown in the end popup and handed on once the player closes it; a new
+    /// game started, its cards dealt and one picked, the spin card arming the wheel, and a gifted game's prize credited.
     /// </summary>
     [Collection("App")]
     public sealed class MacauBonusTests : IDisposable
@@ -74,7 +75,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ANewGamesCardPickedArmsTheWheelWhoseSpinPaysTheMultipliedBetIntoTheBalance()
+        public void ANewGamesPickedSpinCardArmsTheWheelAndItsPrizeIsCredited()
         {
             _server.Store("bonusgame/games/Macau", "{\"games\":[{\"gameId\":\"m-1\",\"type\":\"Macau\"}]}");
             // A new game: the deck of two spin cards face down, one pick; the card picked ends the picks and arms the wheel.
