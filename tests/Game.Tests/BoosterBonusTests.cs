@@ -29,8 +29,11 @@ namespace Game.Tests
 
         public BoosterBonusTests()
         {
-            Directory.CreateDirectory(Path.Combine(_root, "BoosterBonus/GetMeAStoryBooster_0"));
-            File.WriteAllText(Path.Combine(_root, "BoosterBonus/GetMeAStoryBooster_0/scene@.object"), "");
+            foreach (var scene in new[] { "GetMeAStoryBooster_0", "GetMeAStoryBooster_3" })
+            {
+                Directory.CreateDirectory(Path.Combine(_root, "BoosterBonus", scene));
+                File.WriteAllText(Path.Combine(_root, "BoosterBonus", scene, "scene@.object"), "");
+            }
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start(dynamicConfig: new Dictionary<string, object> { ["external_game:default_download_timeout_sec"] = 10 });
@@ -40,20 +43,45 @@ namespace Game.Tests
         [Fact]
         public void TheWheelThenABoxGiveTheServersBooster()
         {
-            _server.Store("bonusgame/games/GetMeAStoryBooster1", "{\"games\":[{\"gameId\":\"b-1\",\"type\":\"GetMeAStoryBooster1\"}]}");
-            _server.Store("bonusgame/game/b-1", "{\"info\":{\"roundId\":0,\"picksLeft\":1},\"items\":[" + Items(true) + "],\"combinations\":[" + Combinations + "]}");
-            _server.Store("bonusgame/game/b-1/0", "{\"roundId\":0,\"gameOver\":false,\"selectedItems\":[" +
+            var (events, reward, _) = Play("GetMeAStoryBooster1", "b-1");
+
+            Assert.Equal(new[] { "started GetMeAStoryBooster1", "ended GetMeAStoryBooster1" }, events);
+            Assert.Equal((250.0, 7, 20.0, 4), (reward.TotalBet, reward.MachineId, reward.SpinLimit, reward.BoosterId));
+            Assert.Contains("isFree=true", _server.RequestsTo("bonusgame/game/b-1/17").Single().Body);
+        }
+
+        /// <summary>The fourth booster (its own configuration and action builder): the same wheel and box, its outer
+        /// wheel's multipliers and the boxes' booster values shown with an "x", and the server's booster handed on.</summary>
+        [Fact]
+        public void TheFourthBoostersWheelAndBoxShowTheirMultipliersAndGiveTheServersBooster()
+        {
+            var (events, reward, shown) = Play("GetMeAStoryBooster4", "b-4");
+
+            Assert.Equal(new[] { "started GetMeAStoryBooster4", "ended GetMeAStoryBooster4" }, events);
+            Assert.Equal((250.0, 7, 20.0, 4), (reward.TotalBet, reward.MachineId, reward.SpinLimit, reward.BoosterId));
+            Assert.Equal(new[] { "x2", "x2", "x3" }, shown);
+        }
+
+        /// <summary>Starts the booster game of the type by the bus, spins its wheel, picks the second box and waits for the
+        /// game's end; gives the games started and ended, the booster handed on, and the texts of the outer wheel's first
+        /// sector and of the first two boxes' booster values, read on the selection screen.</summary>
+        private (List<string>, BoosterRewardDto, string[]) Play(string type, string gameId)
+        {
+            _server.Store("bonusgame/games/" + type, "{\"games\":[{\"gameId\":\"" + gameId + "\",\"type\":\"" + type + "\"}]}");
+            _server.Store("bonusgame/game/" + gameId, "{\"info\":{\"roundId\":0,\"picksLeft\":1},\"items\":[" + Items(true) + "],\"combinations\":[" + Combinations + "]}");
+            _server.Store("bonusgame/game/" + gameId + "/0", "{\"roundId\":0,\"gameOver\":false,\"selectedItems\":[" +
                 Item(3, 0, 1, true) + "," + Item(13, 1, 2, true) + "," + Item(16, 2, 3, false) + "," + Item(17, 2, 4, false) + "],\"combinations\":[" + Combinations + "]}");
-            _server.Store("bonusgame/game/b-1/17", "{\"roundId\":1,\"gameOver\":true,\"selectedItems\":[" + Item(17, 2, 4, true) + "],\"combinations\":[" + Combinations + "]}");
+            _server.Store("bonusgame/game/" + gameId + "/17", "{\"roundId\":1,\"gameOver\":true,\"selectedItems\":[" + Item(17, 2, 4, true) + "],\"combinations\":[" + Combinations + "]}");
             var bus = _session.Resolve<IEventBusService>();
             var events = new List<string>();
             BoosterRewardDto reward = null;
+            string[] shown;
             using (bus.Subscribe<BonusGameData>("BRITEVEX.BonusGame", "BonusGameStarted", d => events.Add("started " + d.Type)))
             using (bus.Subscribe<BonusGameData>("BRITEVEX.BonusGame", "BonusGameEnded", d => events.Add("ended " + d.Type)))
             using (bus.Subscribe<object>("BRITEVEX.BonusGame", "BoosterBonusRewardGiven", r => reward = (BoosterRewardDto)r))
             {
                 _app.Host.Run(() => bus.Publish("BRITEVEX.BonusGame", "StartBonusGame",
-                    new BonusGameData(string.Empty, 0, "GetMeAStoryBooster1", BonusLaunchModes.Mfe)));
+                    new BonusGameData(string.Empty, 0, type, BonusLaunchModes.Mfe)));
                 FeatureLogin.WaitUntil(() => events.Count == 1);
 
                 // The game's (placeholder) scene is up once it waits for the player's spin; its boxes are on the
@@ -69,17 +97,16 @@ namespace Game.Tests
                 // The wheels stop on the server's sectors, then the selection screen shows the boxes; the player taps
                 // the second box once the boxes take taps.
                 FeatureLogin.WaitUntil(() => _app.Host.Run(() => Lobby().BfSearch<ControlNode>("selection").StateMachine.ActiveState?.Id == "show"), 15000);
+                shown = _app.Host.Run(() => new[] { Text("wheel_anim_0"), Text("txt_extra_0"), Text("txt_extra_1") });
                 FeatureLogin.WaitUntil(() =>
                 {
                     Tap("btn_box_1");
-                    return _server.RequestsTo("bonusgame/game/b-1/17").Count == 1;
+                    return _server.RequestsTo("bonusgame/game/" + gameId + "/17").Count == 1;
                 });
                 FeatureLogin.WaitUntil(() => events.Count == 2, 15000);
             }
 
-            Assert.Equal(new[] { "started GetMeAStoryBooster1", "ended GetMeAStoryBooster1" }, events);
-            Assert.Equal((250.0, 7, 20.0, 4), (reward.TotalBet, reward.MachineId, reward.SpinLimit, reward.BoosterId));
-            Assert.Contains("isFree=true", _server.RequestsTo("bonusgame/game/b-1/17").Single().Body);
+            return (events, reward, shown);
         }
 
         private static string Items(bool withSelection) =>
@@ -97,6 +124,9 @@ namespace Game.Tests
             "{\"combinationId\":4,\"features\":[{\"id\":4}],\"rewards\":[{\"type\":\"GOODS\",\"info\":{\"totalBet\":250,\"machineId\":7,\"spinLimit\":20,\"featureModeInfo\":{\"boosterId\":4,\"boosterValue\":3}}}]}";
 
         private ContainerNode Lobby() => _app.Resolve<SF.Common.View.Communication.IObservableViewContext>().ViewContext.View;
+
+        /// <summary>The text a node of the game shows: its first text node's (as the engine's text helper sets it).</summary>
+        private string Text(string id) => Lobby().BfSearch<AbstractNode>(id).FindByType<BitmapTextNode>().FirstOrDefault()?.TextRenderer.Text;
 
         private void Tap(string id) => _app.Host.Run(() => Lobby().BfSearch<WidgetNode>(id).Tap());
 
