@@ -90,7 +90,8 @@ namespace Game.Tests
             config.Set("stage_data:clans_service_path_v2", _server.BaseUrl + "clans/");
             _server.Store("clans/public/v2/users/me/clans", "{\"myClan\":{\"clanId\":\"clan-7\",\"role\":\"MEMBER\"}}");
             CardsJobsTests.StoreAlbum(_server);
-            _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.Clans, GameFeature.SlotoCards }, GameFeatureString.SlotoCardsV2,
+            _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.Clans, GameFeature.SlotoCards, GameFeature.ClanRewardPoints },
+                    GameFeatureString.SlotoCardsV2,
                     GameFeatureString.WallTrade)
                 .GetAwaiter().GetResult();
         }
@@ -172,6 +173,47 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ClanWelcomePopup>(viewContext.View)) != null, 30000);
             Assert.Empty(_server.RequestsTo("trade/ask"));
             Assert.Empty(_server.RequestsTo("trade/ask/info"));
+        }
+
+        /// <summary>A card of the album's set asked of the clan's wall: while the ask's cooldown runs, the set's other
+        /// lacking card shows its ask disabled with the time left, and its ask button, tapped, shows the timer and asks
+        /// nothing; once the cooldown ends, its ask button is back and asks the wall for it.</summary>
+        [Fact]
+        public void WhileTheAsksCooldownRunsTheSetsAskButtonShowsTheTimeLeftAndAsksNothingUntilItEnds()
+        {
+            _server.Store("collectibles/album/7/config", "{\"id\":7,\"name\":\"Seven\",\"sets\":[{\"id\":70,\"name\":\"First\",\"cards\":[" +
+                "{\"id\":701,\"setId\":70,\"name\":\"b\",\"rareness\":2,\"type\":\"GOLD\",\"isTradable\":true}," +
+                "{\"id\":702,\"setId\":70,\"name\":\"c\",\"rareness\":2,\"type\":\"GOLD\",\"isTradable\":true}]}]}");
+            _server.Store("trade/ask/info", "[{\"feature\":\"slotocards\",\"timeToNextAskMs\":0,\"assetId\":\"a1\",\"maxActiveRequests\":3,\"coolDownMillis\":0}]");
+            _server.Store("trade/ask", "{\"timeToNextAskMs\":5000}");
+            var viewContext = _app.Resolve<IObservableViewContext>().ViewContext;
+            _app.Host.Run(() => _session.Resolve<GenericCommandProxy>().Execute("BRITEVEX.SlotoCardsV2", "OpenGallery", new GalleryContext(viewContext, 7, -1, GalleryOpenSource.Lobby)));
+            AlbumSetItemContainerView set = null;
+            FeatureLogin.WaitUntil(() => (set = _app.Host.Run(() => viewContext.View.FindByType<AlbumSetItemContainerView>().FirstOrDefault(s => s.ViewData != null))) != null, 30000);
+            _app.Host.Run(() => ((AlbumSetItemView)set.Content)._setIcon.Tap());
+            SetItemView[] cards = null;
+            string Panel(SetItemView card) => _app.Host.Run(() => card._cardPanel.StateMachine.ActiveState?.Id);
+            FeatureLogin.WaitUntil(() => (cards = _app.Host.Run(() => viewContext.View.FindByType<SetItemView>().ToArray())).Length == 2 &&
+                cards.All(card => Panel(card) == "showCardPanelAsk"), 30000);
+
+            _app.Host.Run(() => cards[0]._btnAsk.Tap());
+
+            FeatureLogin.WaitUntil(() => Panel(cards[1]) == "showCardPanelAskDisable", 30000);
+            Assert.Equal("showCardPanelSent", Panel(cards[0]));
+            Assert.False(string.IsNullOrEmpty(_app.Host.Run(() => cards[1]._askBtnTimer.TextLineRenderer.Text)));
+            // The other card's ask, tapped while the cooldown runs, shows the timer in the ask button's place.
+            Assert.Equal((true, false), _app.Host.Run(() =>
+            {
+                cards[1]._btnAsk.Tap();
+                return (cards[1]._btnAsk.Hidden, cards[1]._btnAskTimer.Hidden);
+            }));
+            Assert.Single(_server.RequestsTo("trade/ask"));
+
+            FeatureLogin.WaitUntil(() => Panel(cards[1]) == "showCardPanelAsk", 30000);
+            _app.Host.Run(() => cards[1]._btnAsk.Tap());
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("trade/ask").Count == 2, 30000);
+            Assert.Equal(new[] { "itemId=701", "itemId=702" }, _server.RequestsTo("trade/ask")
+                .Select(ask => ask.Query.Split('&', '?').Single(p => p.StartsWith("itemId="))).OrderBy(id => id));
         }
 
         public void Dispose()

@@ -9,6 +9,7 @@ namespace BRITEVEX.SlotoCardsV2.Album.Card.Trading.View
         AskNotAvailable,
         RequestSent,
         NotTradable,
-        AskInProgress
+        // The set's name for an ask whose cooldown runs: its view shows that state, with the time left, as AskNotAvailable.
+        AskInProgress = AskNotAvailable
     }
 }
