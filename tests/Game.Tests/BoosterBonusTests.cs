@@ -53,7 +53,7 @@ namespace Game.Tests
         /// <summary>The fourth booster (its own configuration and action builder): the same wheel and box, its outer
         /// wheel's multipliers and the boxes' booster values shown with an "x", and the server's booster handed on.</summary>
         [Fact]
-        public void TheFourthBoostersWheelAndBoxShowTheirMultipliersAndGiveTheServersBooster()
+        public void TheFourthBoosterShowsItsValuesWithAnXAndGivesTheServersBooster()
         {
             var (events, reward, shown) = Play("GetMeAStoryBooster4", "b-4");
 

@@ -179,7 +179,7 @@ namespace Game.Tests
         /// lacking card shows its ask disabled with the time left, and its ask button, tapped, shows the timer and asks
         /// nothing; once the cooldown ends, its ask button is back and asks the wall for it.</summary>
         [Fact]
-        public void WhileTheAsksCooldownRunsTheSetsAskButtonShowsTheTimeLeftAndAsksNothingUntilItEnds()
+        public void TheSetsAskShowsItsCooldownAndAsksAgainOnlyOnceItEnds()
         {
             _server.Store("collectibles/album/7/config", "{\"id\":7,\"name\":\"Seven\",\"sets\":[{\"id\":70,\"name\":\"First\",\"cards\":[" +
                 "{\"id\":701,\"setId\":70,\"name\":\"b\",\"rareness\":2,\"type\":\"GOLD\",\"isTradable\":true}," +
