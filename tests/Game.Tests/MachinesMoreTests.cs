@@ -636,9 +636,11 @@ namespace Game.Tests
         }
 
         /// <summary>The machine of the id as the machine tables compose it in a machine's scope (as MachineTablesTests builds one).</summary>
-        private IReadOnlyList<IComponentType> ComposedByTheMachineTables(int id)
+        private IReadOnlyList<IComponentType> ComposedByTheMachineTables(int id) => ComposedByTheMachineTables(_session, id);
+
+        internal static IReadOnlyList<IComponentType> ComposedByTheMachineTables(ILifetimeScope session, int id)
         {
-            using (var machine = _session.BeginLifetimeScope(b =>
+            using (var machine = session.BeginLifetimeScope(b =>
                    {
                        b.RegisterType<ComponentFactory>();
                        b.RegisterType<SlotContextInitializer>().As<ISlotContextInitializer>();
