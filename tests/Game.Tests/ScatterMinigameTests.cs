@@ -65,13 +65,12 @@ namespace Game.Tests
         private string Score(int index) =>
             _app.Host.Run(() => FeatureLogin.Find<BitmapTextNode>(FeatureLogin.Find<ControlNode>(Screen, "scatter_" + index), "score").TextLineRenderer.Text);
 
-        [Fact]
-        public void AScatterMiniGameOfCoinsAsksThePickOfTheServerAndCreditsItsWin()
+        /// <summary>Loads a data-driven machine (as MachinesMoreTests builds machine 3) of machine 15's components, with the feature
+        /// matrix's scatter mini-game paying coins and the bottom panel whose total win it sets; without the slot state component,
+        /// whose scatter start reads the machine's mini-game manager, which no file holds (the panel's picks then keep their
+        /// places instead of being put on the scatter icons, whose places the slot state gives).</summary>
+        private void LoadMachineWithAScatterMiniGameOfCoins()
         {
-            // A data-driven machine (as MachinesMoreTests builds machine 3) of machine 15's components, with the feature
-            // matrix's scatter mini-game paying coins and the bottom panel whose total win it sets; without the slot state
-            // component, whose scatter start reads the machine's mini-game manager, which no file holds (the panel's picks then
-            // keep their places instead of being put on the scatter icons, whose places the slot state gives).
             var matrix = BRITEVEX.Machines.SlotEngine.SlotComponentsFeatureMatrix.CreateFeatureMatrix();
             var names = MachinesMoreTests.ComposedByTheMachineTables(_session, 15).Select(c => c.Type.Name)
                 .Where(n => matrix.ContainsKey(n) && n != "BetModeSwitcherComponent" && n != "SlotStateComponent")
@@ -82,6 +81,12 @@ namespace Game.Tests
                 Components = names.Select(n => (object)new { name = n }).Append(new { name = "ScatterMinigameComponent", IsWinCoins = true })
             }));
             Machine15.Load(_app, _server, _session, id: 3);
+        }
+
+        [Fact]
+        public void AScatterMiniGameOfCoinsAsksThePickOfTheServerAndCreditsItsWin()
+        {
+            LoadMachineWithAScatterMiniGameOfCoins();
             var balance = Balance;
             SpinIntoTheScatterMiniGame(balance);
 
