@@ -32,8 +32,8 @@ namespace Game.Tests
 
         public ScatterMinigameTests()
         {
-            // Machine 40's content (a line slot with a scatter mini-game of free spins).
-            Machine15.WriteContent(_root, 40, ScatterNodes);
+            // The data-driven machine's content (its package is written once the machine tables are at hand).
+            Machine15.WriteContent(_root, 3, ScatterNodes);
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
@@ -75,7 +75,6 @@ namespace Game.Tests
             var names = MachinesMoreTests.ComposedByTheMachineTables(_session, 15).Select(c => c.Type.Name)
                 .Where(n => matrix.ContainsKey(n) && n != "BetModeSwitcherComponent" && n != "SlotStateComponent")
                 .Select(n => n == "FaceliftBottomPanelComponentOld" ? "FaceliftScatterBottomPanelComponent" : n);
-            Machine15.WriteContent(_root, 3, ScatterNodes);
             File.WriteAllText(Path.Combine(_root, "game3/config/conf.json"), Newtonsoft.Json.JsonConvert.SerializeObject(new
             {
                 Components = names.Select(n => (object)new { name = n }).Append(new { name = "ScatterMinigameComponent", IsWinCoins = true })
