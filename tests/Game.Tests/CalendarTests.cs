@@ -45,6 +45,10 @@ namespace Game.Tests
                 Directory.CreateDirectory(Path.GetDirectoryName(scene));
                 File.WriteAllText(scene, "");
             }
+            // The calendar's wheel's scene (the one-click host's EvroTec wheel): its spin button.
+            var wheel = Path.Combine(_root, "WheelGameModule/FunPointsWheel/game/scene@.object");
+            Directory.CreateDirectory(Path.GetDirectoryName(wheel));
+            File.WriteAllText(wheel, "main/item_0:ButtonNode");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
@@ -58,40 +62,53 @@ namespace Game.Tests
             "{\"pinDay\":" + (31 + pinDayOfMonth) + ",\"pinMonth\":2,\"pinDayOfMonth\":" + pinDayOfMonth + ",\"dayFeatures\":[" +
             "{\"day\":45,\"month\":2,\"dayOfMonth\":14,\"features\":[\"YELLOW\"]}]}";
 
+        /// <summary>The day's game is the slot's calendar component's (its MiniGameId and MiniGameSkinId as it gives them,
+        /// "69_Fun" and 453): the EvroTec store's fun points wheel, played by the one-click mini-game host; its end moves the
+        /// pin.</summary>
         [Fact]
         public async Task TheDaysMiniGameIsPlayedInTheCalendarAndThePinMovesToTheDayReached()
         {
+            const string game = "client/game/69_Fun";
             _server.Store("client/calendar/year-1", State(3));
-            _server.Store("client/game/calendar-game", "{\"games\":[{\"gameId\":\"mg-1\",\"type\":\"calendar-game\"}]}");
+            // The wheel waiting: the type's game of the calendar's skin (started by type once the average bet is known).
+            _server.Store(game, "{\"games\":[{\"gameId\":\"mg-1\",\"type\":\"69_Fun\",\"info\":{\"featureId\":\"453\"}}]}");
+            // The wheel: wedge i pays 10(i+1) fun points and moves the pin to day i of the week; the spin stops on wedge 2.
+            var wedges = string.Join(",", Enumerable.Range(0, 7).Select(i =>
+                $"{{\"wedgeId\":{i},\"rewards\":[{{\"info\":{{\"skuId\":157,\"skuValue\":{10 * (i + 1)}}}}},{{\"info\":{{\"skuId\":149,\"skuData\":{{\"dayOfWeek\":{i}}}}}}}]}}"));
+            _server.Enqueue(game + "/mg-1", 200, "{\"gameId\":\"mg-1\",\"info\":{},\"wedges\":[" + wedges + "]}");
+            _server.Enqueue(game + "/mg-1", 200, "{\"wedgeId\":2,\"rewards\":[{\"info\":{\"skuId\":149,\"skuData\":{\"dayOfWeek\":2}}}]}");
             _server.Store("state/values", "{\"avg_bet\":25000}");
             _session = await FeatureLogin.LogIn(_app, _server);
             var bus = _session.Resolve<IEventBusService>();
-            MiniGameEventData started = null;
             var finishedAnimation = false;
-            // The mini-game is started by its id, or by its type once the calendar has the average bet it plays for.
-            using var startSubscription = bus.Subscribe<MiniGameEventData>("BRITEVEX.MiniGameService", "StartMinigameByGuid", d => started = d);
-            using var startByTypeSubscription = bus.Subscribe<MiniGameEventData>("BRITEVEX.MiniGameService", "StartMinigameByType", d => started = d);
             using var finishSubscription = bus.Subscribe<bool>("BRITEVEX.Calendar", "BRITEVEX.FinishedMiniGameAnim", _ => finishedAnimation = true);
+            // The wheel's holder, in the features' root view.
+            var root = ((ViewContext)_session.Resolve<BRITEVEX.Orchestrator.Registration.IModulesOrchestrator>().RootViewContext).View;
+            _app.Host.Run(() => root.AddChild(new ContainerNode(root.Game) { Id = "holder_wheelGame" }));
 
             _app.Host.Run(() =>
             {
                 // The slot's top panel is up, then the slot's calendar component starts.
                 bus.Publish("BRITEVEX.Arena:TopPanel", "TopPanelViewContextUpdated", _app.Resolve<IObservableViewContext>().ViewContext);
                 bus.Publish("BRITEVEX.Calendar", "BRITEVEX.CalendarComponentInitialized",
-                    new CalendarInitDataDto("year-1", "calendar", "calendar_month", 77, "avg_bet", "calendar-game", 5, 0, 0, false));
+                    new CalendarInitDataDto("year-1", "calendar", "calendar_month", 77, "avg_bet", "69_Fun", 453, 0, 0, false));
             });
 
-            FeatureLogin.WaitUntil(() => started != null);
-            Assert.Equal(("mg-1", 5, "calendar-game"), (started.Guid, started.SkinId, started.Type));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<AbstractNode>(root, "funPoint_6") is var n && n != null
+                ? (n as BitmapTextNode ?? n.FindByType<BitmapTextNode>().FirstOrDefault())?.Text : null) == "70", 15000);
             var calendar = Find<CalendarPopup>();
             Assert.Equal((1, 3), (calendar.MonthId, calendar.PinDayOfMonth));
             Assert.Equal("25,000", Find<BitmapTextNode>("average_bet").TextRenderer.Text);
 
             _server.Store("client/calendar/year-1", State(9));
             var stateReads = _server.RequestsTo("client/calendar/year-1").Count;
-            _app.Host.Run(() => bus.Publish("BRITEVEX.MiniGameService", "OneClickMiniGameEnded", started));
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => root.BfSearch<WidgetNode>("item_0")?.Tap());
+                return _server.RequestsTo(game + "/mg-1").Count == 2;
+            }, 10000);
 
-            FeatureLogin.WaitUntil(() => finishedAnimation);
+            FeatureLogin.WaitUntil(() => finishedAnimation, 30000);
             Assert.Equal(9, calendar.PinDayOfMonth);
             Assert.Equal(stateReads + 1, _server.RequestsTo("client/calendar/year-1").Count);
         }

@@ -5,6 +5,7 @@ using System.Threading.Tasks;
 using Autofac;
 using BRITEVEX.EventBusExtensions.Events.Minigame;
 using BRITEVEX.EventBusExtensions.Params;
+using BonusGame.Api.Model.Dto;
 using BRITEVEX.Civil3Map.UI;
 using BRITEVEX.FarmMarketMap.UI;
 using BRITEVEX.Games.API.Games;
@@ -24,8 +25,8 @@ namespace Game.Tests
     /// <summary>
     /// 125's progress map in the started program, started by its starter in the signed-in session, with the Grizzly King
     /// map (skin 493): a slot asks for its map, the map's state is read and its popup shown; the player leaves the map
-    /// without a choice, so the map takes its path step by itself, sends it, and starts the mini-game the server attached
-    /// to it; when that game ends the map opens again, and its next step closes that game out; the map opened for its
+    /// without a choice, so the map takes its path step by itself, sends it, and hands the machine the wheel (a bonus game)
+    /// the server attached to it; the map asked for again, its next step closes that game out; the map opened for its
     /// information is left with no step. The Civil3 map (skin 458): a boat of a group set sail once the player confirms it;
     /// its rules shown from its info button and closed; the guard bought with the second currency on the map's payment
     /// page, the map read again after the purchase; in an adventure room the guard is not for sale. A map whose cache was
@@ -57,18 +58,22 @@ namespace Game.Tests
             "{\"actions\":[],\"items\":[" +
             "{\"id\":71,\"groupId\":0,\"type\":\"PATH\",\"status\":\"READY\",\"level\":" + path + ",\"maxLevel\":20}," +
             "{\"id\":72,\"groupId\":0,\"type\":\"REPEAT_WIN\",\"status\":\"BLOCKED\",\"level\":1,\"maxLevel\":5}]" +
-            (miniGame == null ? "" : ",\"miniGame\":{\"id\":\"" + miniGame + "\",\"type\":\"GrizzlyKingWheel_1\",\"external\":false}") + "}";
+            (miniGame == null ? "" : ",\"miniGame\":{\"id\":\"" + miniGame + "\",\"type\":\"GrizzlyKingWheel_1\",\"external\":true}") + "}";
 
+        /// <summary>The Grizzly King map's game is the machine's Grizzly King wheel, a bonus game (WheelGrizzlyKing's
+        /// "GrizzlyKingWheel_i"): the map hands it to the machine as a postponed bonus game, which machine 493's
+        /// BonusGamePostponedDetectorComponent takes up (493 does not load in the build: the wheel's play and the map's
+        /// reopening on its end are not reached here).</summary>
         [Fact]
-        public async Task TheMapTakesItsPathStepStartsTheAttachedMiniGameAndOpensAgainWhenItEnds()
+        public async Task TheMapTakesItsPathStepGivesTheMachineItsWheelAndItsNextStepClosesThatGameOut()
         {
             _server.Store("machines/493", Map(3));
             _server.Store("machines/493/select", Map(4, "mg-7"));
             _server.Store("state/values", "{\"grizzlyKingAverageBet\":2.5}");
             _session = await FeatureLogin.LogIn(_app, _server);
             var bus = _session.Resolve<IEventBusService>();
-            MiniGameEventData started = null;
-            using var subscription = bus.Subscribe<MiniGameEventData>("BRITEVEX.MiniGameService", "StartMinigameByGuid", d => started = d);
+            BonusGameData started = null;
+            using var subscription = bus.Subscribe<BonusGameData>("BRITEVEX.BonusGame", "PostponedStartBonusGame", d => started = d);
 
             _app.Host.Run(() =>
             {
@@ -85,16 +90,13 @@ namespace Game.Tests
             Assert.Contains("itemId=71", Assert.Single(_server.RequestsTo("machines/493/select")).Query);
             FeatureLogin.WaitUntil(() => Find<GrizzlyKingMapSelectionPopup>() == null);
 
-            _server.Store("machines/493", Map(4));
-            _app.Host.Run(() => bus.Publish("BRITEVEX.MiniGameService", "OneClickMiniGameEnded", started));
-
-            FeatureLogin.WaitUntil(() => Find<GrizzlyKingMapSelectionPopup>() != null);
-            Assert.Equal(2, _server.RequestsTo("machines/493").Count);
-
-            // The next step, with no game attached, closes out the game the map started.
+            // The slot asks for its map again; the next step, with no game attached, closes out the game the map started.
             string finished = null;
             using var finishedSubscription = bus.Subscribe<string>("BRITEVEX.MiniGameService", "ModuleMiniGameFinished", id => finished = id);
+            _server.Store("machines/493", Map(4));
             _server.Store("machines/493/select", Map(5));
+            _app.Host.Run(() => bus.Publish("BRITEVEX.ProgressMap", "OpenProgressMap", new OpenProgressMapParams(493, false)));
+            FeatureLogin.WaitUntil(() => Find<GrizzlyKingMapSelectionPopup>() != null);
             _app.Host.Run(() => Find<GrizzlyKingMapSelectionPopup>()._btn_backToGame.Tap());
             FeatureLogin.WaitUntil(() => finished != null);
             Assert.Equal("mg-7", finished);
@@ -129,8 +131,8 @@ namespace Game.Tests
             _server.Store("state/values", "{\"grizzlyKingAverageBet\":2.5}");
             _session = await FeatureLogin.LogIn(_app, _server);
             var bus = _session.Resolve<IEventBusService>();
-            MiniGameEventData started = null;
-            using var subscription = bus.Subscribe<MiniGameEventData>("BRITEVEX.MiniGameService", "StartMinigameByGuid", d => started = d);
+            BonusGameData started = null;
+            using var subscription = bus.Subscribe<BonusGameData>("BRITEVEX.BonusGame", "PostponedStartBonusGame", d => started = d);
             _app.Host.Run(() => bus.Publish("BRITEVEX.Arena:TopPanel", "TopPanelViewContextUpdated", _app.Resolve<IObservableViewContext>().ViewContext));
             void Open(string miniGame)
             {

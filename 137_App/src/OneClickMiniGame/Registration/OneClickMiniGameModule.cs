@@ -41,6 +41,10 @@ namespace OneClickMiniGame.Registration
             // removes it when the game is over.
             builder.RegisterType<EvroTecWheelConfiguration>().As<IOneClickMiniGameConfiguration>()
                 .WithMetadata("type", "evrotec_wheel_minigame");
+            // The same wheel (the 69 Fun wheel of the EvroTec store) under the name the slot's CalendarComponent gives its
+            // calendar's day game (MiniGameId), which the calendar starts.
+            builder.RegisterType<EvroTecWheelConfiguration>().As<IOneClickMiniGameConfiguration>()
+                .WithMetadata("type", "69_Fun");
             builder.RegisterType<AstrologyIncMiniGameConfiguration>().As<IOneClickMiniGameConfiguration>()
                 .WithMetadata("type", "astrology_wheel_minigame");
             builder.RegisterType<FeedingAnimalsMiniGameConfiguration>().As<IOneClickMiniGameConfiguration>()
