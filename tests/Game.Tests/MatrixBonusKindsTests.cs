@@ -1,9 +1,7 @@
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using ArtEngine.Base.ArtEngine.Loader;
 using Autofac;
 using BRITEVEX.Games.API.Model;
@@ -13,7 +11,6 @@ using BRITEVEX.Machines.Slots;
 using BRITEVEX.Machines.Slots.Components.Infra;
 using DynamicConfig;
 using EventBus;
-using EventBus.Extensions;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Server;
@@ -22,9 +19,10 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The bonus kinds of the slot engine's feature matrix, each in a data-driven machine (machine 3) whose package names
-    /// machine 15's components and the bonus kind's: a spin whose answer starts the bonus game plays it to its end, its win
-    /// credited. The art engine's bonus (the package's "art" component, its script's bonus start and click steps).
+    /// The bonus kinds of the slot engine's feature matrix in a data-driven machine (machine 3) whose package names machine 15's
+    /// components and the bonus kind's: a spin whose answer starts the bonus game plays it to its end, its win credited. The art
+    /// engine's bonus (the package's "art" component, its script's bonus start and click steps); the dice, wheel and tally-box
+    /// bonuses are not played (see the README).
     /// </summary>
     [Collection("App")]
     public sealed class MatrixBonusKindsTests : IDisposable
