@@ -54,15 +54,8 @@ namespace Game.Tests
         private void LoadMachine3(bool isJsonConfBonus, params string[] components)
         {
             var matrix = BRITEVEX.Machines.SlotEngine.SlotComponentsFeatureMatrix.CreateFeatureMatrix();
-            List<string> names;
-            using (var machine = _session.BeginLifetimeScope(b =>
-                   {
-                       b.RegisterType<ComponentFactory>();
-                       b.RegisterType<SlotContextInitializer>().As<ISlotContextInitializer>();
-                       b.RegisterType<ConfigLoader>();
-                   }))
-                names = new CompositePririTix(machine.ResolveNamed<IEnumerable<IPririTix>>("PririTix")).GetSlotData(15).ComponentsTypes
-                    .Select(c => c.Type.Name).Where(n => matrix.ContainsKey(n) && n != "BetModeSwitcherComponent").ToList();
+            var names = MachinesMoreTests.ComposedByTheMachineTables(_session, 15)
+                .Select(c => c.Type.Name).Where(n => matrix.ContainsKey(n) && n != "BetModeSwitcherComponent").ToList();
             File.WriteAllText(Path.Combine(_root, "game3/config/conf.json"),
                 "{\"Components\":[" + string.Join(",", names.Select(n => $"{{\"name\":\"{n}\"}}").Concat(components)) + "]}");
             Machine15.Load(_app, _server, _session, id: 3,
