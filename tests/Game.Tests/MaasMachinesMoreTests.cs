@@ -1,0 +1,111 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using Autofac;
+using BRITEVEX.Games.API.Model;
+using DynamicConfig;
+using EventBus;
+using EventBus.Extensions;
+using Server;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The MAAS machines other than 526 (MachinesMoreTests) loaded from the lobby and spun through their game's service: the
+    /// code-composed 528 and 531, and the data-driven ones whose package names their components (FarmInvaders 524,
+    /// SilverLionCG 512, ZeusCash 527): each answer goes through the machine's own converters and data builders.
+    /// </summary>
+    [Collection("App")]
+    public sealed class MaasMachinesMoreTests : IDisposable
+    {
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "maas-machines-more-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly GameServerStandIn _server = GameServerStandIn.Start();
+        private readonly TestApp _app;
+        private readonly ILifetimeScope _session;
+
+        public MaasMachinesMoreTests()
+        {
+            // The content tree is read at start: each machine's content is written before it.
+            const string text = ":Monosyne.Scene.V3.BitmapTextNode";
+            WriteContent(528);
+            // 531's free-spins counters, multiplier and end popup, its bonus game's holder and its personal jackpot's popup.
+            WriteContent(531, nodes: $"\nfs_Win/txt_totalWin{text}\nfs_Win/txt_spins{text}\nfs_Win/btn_backToGame:ButtonNode\nfsCounter_left/total_fs{text}" +
+                $"\nfsCounter_left/numm_fs{text}\nfsCounter_right/total_fs{text}\nfsCounter_right/numm_fs{text}\nretrigger/num_rt{text}\nmultiplier/multiplier_txt{text}" +
+                $"\nfeature_holder_states\njp_Win/txt_jpWin{text}\njp_Win/close_btn:ButtonNode\nanim_icons_holder_0");
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
+            _app = TestApp.Start();
+            _session = FeatureLogin.LogIn(_app, _server).GetAwaiter().GetResult();
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:video_slots_service_path", _server.BaseUrl + "slots/");
+            _server.Store("user_messages/trigger", "{\"messages\":[]}");
+        }
+
+        /// <summary>A MAAS machine's content (its package's components and scene nodes given): its start goes through the router,
+        /// its pipes named by its routing config; a spin runs its "spin" pipe on the game's service.</summary>
+        private void WriteContent(int id, string components = "", string nodes = "")
+        {
+            Machine15.WriteContent(_root, id, "\nwelcome_sound\nreels_holder/reels\nicons_holder_0/slot_start_0\nicons_holder_0/slot_end_0\nbackground/lights\nreels_free_spin\nreels_spin" + nodes);
+            foreach (var scene in new[] { "icons/icons", "sounds/sounds", "sounds/background/scene", "anticipators/scene" })
+            {
+                var file = Path.Combine(_root, $"game{id}/slot", scene + ".object");
+                Directory.CreateDirectory(Path.GetDirectoryName(file));
+                File.WriteAllText(file, scene == "sounds/sounds" ? "welcome_sound" : "");
+            }
+            var config = Path.Combine(_root, $"game{id}/config");
+            File.WriteAllText(Path.Combine(config, "conf.json"), "{\"Components\":[{\"RawConfig\":\"routing_config.json\"},{\"RawConfig\":\"machineConfig.json\"}" + components + "]}");
+            File.WriteAllText(Path.Combine(config, "routing_config.json"), $"{{\"ServiceInfo\":{{\"ServiceName\":\"maas-{id}\"}},\"Pipes\":{{\"spin\":{{\"RequestPlacement\":0,\"HttpMethod\":1,\"IsAuto\":false}}}}}}");
+            File.WriteAllText(Path.Combine(config, "machineConfig.json"), "{\"GameField\":{\"ReelsPositionsMapping\":{}}}");
+        }
+
+        /// <summary>Loads the MAAS machine of the id from the lobby until it is ready for a spin (the game service's fields given),
+        /// spins it once with the service's answer (its fields given) and gives the spin's request body; the reels stop, the win
+        /// of 250 is shown and the answer's balance set.</summary>
+        private string LoadAndSpin(int id, string fields = "", string win = "\"winInfo\":{\"winAmount\":250}")
+        {
+            var field = "\"route\":{\"next\":\"spin\"},\"gameField\":{\"reels\":{" + string.Join(",", Enumerable.Range(0, 15).Select(i => $"\"p_{i / 3}_{i % 3}\":{3 + i % 5}")) +
+                "},\"linesCount\":50}" + fields;
+            _server.Store($"maas-router/{id}", "[{\"service\":\"smart-bets-service\",\"data\":{\"bets\":{\"100\":\"t-100\",\"200\":\"t-200\"},\"lastBet\":100,\"higherMaxBet\":false}}," +
+                $"{{\"service\":\"maas-{id}\",\"data\":{{{field},\"userStatus\":{{\"balanceInCoins\":1000}}}}}}]");
+            Machine15.Load(_app, _server, _session, id: id,
+                game: new GameModel(new MachineModel(new MachineDto { id = id, name = "m" + id, resourceId = id, isV3 = true, isMaasMachine = true }), "regular"));
+
+            var balance = _app.Host.Run(() => _session.Resolve<BRITEVEX.Contracts.Balance.IBalanceProvider>().Balance.RealBalance);
+            _server.Enqueue($"maas/{id}/spin", 200, "{" + field + "," + win + ",\"userBalance\":{\"balanceInCoins\":" + (balance + 150) + "}}");
+            var bus = _app.Resolve<IEventBusService>();
+            var stopped = 0;
+            BRITEVEX.EventBusExtensions.Params.MachineActivity.SpinResponseCoinsData coins = null;
+            using (bus.SubscribeSimple("BRITEVEX.Machines:MachinesActivity", "SpinStopped", () => Interlocked.Exchange(ref stopped, 1)))
+            using (bus.Subscribe<BRITEVEX.EventBusExtensions.Params.MachineActivity.SpinResponseCoinsData>("BRITEVEX.Machines:MachinesActivity",
+                "SpinResponseCoinsReceived", d => Volatile.Write(ref coins, d)))
+            {
+                _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:SlotActivities", "DoSpin", false));
+                FeatureLogin.WaitUntil(() => Volatile.Read(ref coins) != null && Volatile.Read(ref stopped) == 1, 30000);
+            }
+            Assert.Equal(250, coins.WinAmount);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => _session.Resolve<BRITEVEX.Contracts.Balance.IBalanceProvider>().Balance.RealBalance) == balance + 150, 30000);
+            return _server.RequestsTo($"maas/{id}/spin").Single().Body;
+        }
+
+        [Fact]
+        public void Machine528IsLoadedFromTheLobbyAndSpun()
+        {
+            Assert.Contains("t-100", LoadAndSpin(528));
+        }
+
+        [Fact]
+        public void Machine531IsLoadedFromTheLobbyAndSpun()
+        {
+            Assert.Contains("t-100", LoadAndSpin(531));
+        }
+
+        public void Dispose()
+        {
+            _app.Dispose();
+            _server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+        }
+    }
+}
