@@ -1,8 +1,18 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using ArtEngine.Base.ArtEngine.Loader;
 using Autofac;
+using BRITEVEX.MAAS.Machines.DataBuilder;
+using BRITEVEX.MAAS.Machines.MatrixProviders;
+using BRITEVEX.Machines.Bind;
+using BRITEVEX.Machines.Composition;
+using BRITEVEX.Machines.SlotEngine;
+using BRITEVEX.Machines.Slots;
+using BRITEVEX.Machines.Slots.Components;
+using BRITEVEX.Machines.Slots.Components.Infra;
 using BRITEVEX.Games.API.Model;
 using DynamicConfig;
 using EventBus;
@@ -34,6 +44,10 @@ namespace Game.Tests
             WriteContent(531, nodes: $"\nfs_Win/txt_totalWin{text}\nfs_Win/txt_spins{text}\nfs_Win/btn_backToGame:ButtonNode\nfsCounter_left/total_fs{text}" +
                 $"\nfsCounter_left/numm_fs{text}\nfsCounter_right/total_fs{text}\nfsCounter_right/numm_fs{text}\nretrigger/num_rt{text}\nmultiplier/multiplier_txt{text}" +
                 $"\nfeature_holder_states\njp_Win/txt_jpWin{text}\njp_Win/close_btn:ButtonNode\nanim_icons_holder_0");
+            // The data-driven ones: their packages are written once the program runs (see Package).
+            // (524's UFO anticipation's holder and the reels' cover, 527's Zeus)
+            WriteContent(524, nodes: "\nufo_holder\ncover_reels");
+            WriteContent(527, nodes: "\nzeus_holder/zeus");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
@@ -47,11 +61,11 @@ namespace Game.Tests
         private void WriteContent(int id, string components = "", string nodes = "")
         {
             Machine15.WriteContent(_root, id, "\nwelcome_sound\nreels_holder/reels\nicons_holder_0/slot_start_0\nicons_holder_0/slot_end_0\nbackground/lights\nreels_free_spin\nreels_spin" + nodes);
-            foreach (var scene in new[] { "icons/icons", "sounds/sounds", "sounds/background/scene", "anticipators/scene" })
+            foreach (var scene in new[] { "icons/icons", "sounds/sounds", "sounds/background/scene", "anticipators/scene", "anticipators/ufo/scene" })
             {
                 var file = Path.Combine(_root, $"game{id}/slot", scene + ".object");
                 Directory.CreateDirectory(Path.GetDirectoryName(file));
-                File.WriteAllText(file, scene == "sounds/sounds" ? "welcome_sound" : "");
+                File.WriteAllText(file, scene == "sounds/sounds" ? "welcome_sound\nanticipation_speed_up" : scene == "anticipators/ufo/scene" ? ":Monosyne.Scene.V3.RenderStatesNode" : "");
             }
             var config = Path.Combine(_root, $"game{id}/config");
             File.WriteAllText(Path.Combine(config, "conf.json"), "{\"Components\":[{\"RawConfig\":\"routing_config.json\"},{\"RawConfig\":\"machineConfig.json\"}" + components + "]}");
@@ -86,6 +100,55 @@ namespace Game.Tests
             Assert.Equal(250, coins.WinAmount);
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => _session.Resolve<BRITEVEX.Contracts.Balance.IBalanceProvider>().Balance.RealBalance) == balance + 150, 30000);
             return _server.RequestsTo($"maas/{id}/spin").Single().Body;
+        }
+
+        /// <summary>Writes the package of the data-driven MAAS machine of the id (in no file): 526's components as the machine
+        /// tables compose them, named by the feature matrix, the machine's own matrix's in place of those they stand for, and its
+        /// art engine's triggers naming the machine's data builders.</summary>
+        private void Package(int id, Dictionary<string, Tuple<int, Type, Type, Type[]>> custom, IEnumerable<string> builders, string nodes = "", string cashSlot = null, params string[] more)
+        {
+            // (and the feature matrix's components of the names given, in place of those they stand for)
+            custom = custom.Concat(SlotComponentsFeatureMatrix.CreateFeatureMatrix().Where(e => more.Contains(e.Key))).ToDictionary(e => e.Key, e => e.Value);
+            List<IComponentType> composed;
+            using (var machine = _session.BeginLifetimeScope(b =>
+                   {
+                       b.RegisterType<ComponentFactory>();
+                       b.RegisterType<SlotContextInitializer>().As<ISlotContextInitializer>();
+                       b.RegisterType<ConfigLoader>();
+                   }))
+                composed = new CompositePririTix(machine.ResolveNamed<IEnumerable<IPririTix>>("PririTix")).GetSlotData(526).ComponentsTypes.ToList();
+            var matrix = SlotComponentsFeatureMatrix.CreateFeatureMatrix().Where(e => !custom.ContainsKey(e.Key)).Concat(custom).ToList();
+            // What the slot engine appends itself is left out.
+            var own = new[] { typeof(BetModeSwitcherComponent), typeof(BRITEVEX.Machines.Slots.Games.Common.SharingComponent), typeof(MachineSidePanelsComponent) };
+            var names = composed.Where(c => !own.Contains(c.Type)).Select(c =>
+                custom.FirstOrDefault(e => e.Value.Item3 != null && (e.Value.Item3 == c.BaseType || e.Value.Item3 == c.Type)).Key ??
+                matrix.FirstOrDefault(e => e.Value.Item2 == c.Type).Key).Where(n => n != null).Distinct().ToList();
+            names.AddRange(custom.Keys.Except(names));
+            var art = "{\"name\":\"art\",\"triggers\":[" + string.Join(",", builders.Select(b =>
+                $"{{\"trigger\":\"GetFeatureAnimationAfterReelsStop\",\"featureId\":\"{b}\",\"animId\":\"none\",\"level\":0,\"isWait\":false,\"builder\":\"{b}\"}}")) +
+                "],\"anims\":[{\"animId\":\"none\",\"actionList\":[{\"type\":\"series\",\"anim\":[]}]}]}";
+            // A feature builder's entry names its data-driven feature sets (none) and the event that analyses again after a mini-game.
+            var builder = typeof(BRITEVEX.Machines.Slots.Games.Common.Features.FeatureBuilderComponentBase);
+            WriteContent(id, nodes: nodes, components: string.Concat(names.Select(n => ",{\"name\":\"" + n + "\"" +
+                (builder.IsAssignableFrom(matrix.First(e => e.Key == n).Value.Item2) ? ",\"DDFeature\":[],\"minigameEndedEventId\":\"MinigameEndedEvent\"" : "") +
+                (cashSlot != null && n.StartsWith(cashSlot) ? ",\"CashSlotContext\":{\"DefaultReelsModeIds\":[],\"IndependentReelsModeIds\":[]}}" : "}"))) + "," + art);
+        }
+
+        [Fact]
+        public void FarmInvaders524IsLoadedFromTheLobbyAndSpun()
+        {
+            Package(524, MaasFarmInvadersMatrixProvider.Matrix, MaasDataBuilderRegistry.MaasFarmInvadersDataBuilder.Keys, "\nufo_holder\ncover_reels");
+            // The win the icons' replacement delays comes on top of the answer's (its converter), the active pay lines and the
+            // free spins played are converted too.
+            LoadAndSpin(524, win: "\"winInfo\":{\"winAmount\":200},\"iconReplaced\":{\"winAmount\":50},\"paylines\":{\"paylines\":20}," +
+                "\"farminvadersfreespins\":{\"playedFreeSpinAmount\":0,\"totalFreeSpinAmount\":0}");
+        }
+
+        [Fact]
+        public void ZeusCash527IsLoadedFromTheLobbyAndSpun()
+        {
+            Package(527, new MaasZeusCashMatrixProvider().Matrix, MaasDataBuilderRegistry.ZeusCashDataBuilder.Keys, "\nzeus_holder/zeus");
+            LoadAndSpin(527);
         }
 
         [Fact]

@@ -61,9 +61,16 @@ namespace BRITEVEX.Machines.Slots.Components.MultiEngine
                 .Select(index => _engineConfigs.TryGetValue(index, out var config) ? config.WinLinesMapping : new WinLinesMapping(1, 0))
                 .ToArray();
 
-        /// <summary>The slot params added for the engine, else the machine's own.</summary>
-        protected virtual SlotParams DefineSlotParams(int index) =>
-            _engineConfigs.TryGetValue(index, out var config) && config.SlotParams != null ? config.SlotParams : Params;
+        /// <summary>The slot params added for the engine, else the machine's own; a data-driven machine adds none and its
+        /// machine table's params have no rows or columns: there the engine's game config gives its size.</summary>
+        protected virtual SlotParams DefineSlotParams(int index)
+        {
+            if (_engineConfigs.TryGetValue(index, out var config) && config.SlotParams != null)
+                return config.SlotParams;
+            var heights = Params.SlotColumns < 0 ? GameConfigs?.ElementAtOrDefault(index)?.StaticConfig?.ReelsHeight : null;
+            return heights == null || heights.Length == 0 ? Params : new SlotParams(heights.Max(), heights.Length, Params.WildIcons, Params.ScatterIcons,
+                Params.LongIcons, Params.Symbols, Params.IsWide, Params.BonusIcons, Params.DoubleIcons, Params.DubleIdOffset, Params.WildSize, -1, Params.IsMultiEngine);
+        }
 
         protected virtual IReadOnlyList<MultiEngineReelMapping> BuildMapping() =>
             Enumerable.Range(0, EnginesCount).Select(index =>
