@@ -24,8 +24,8 @@ namespace Game.Tests
 {
     /// <summary>
     /// The MAAS machines other than 526 (MachinesMoreTests) loaded from the lobby and spun through their game's service: the
-    /// code-composed 528 and 531, and the data-driven ones whose package names their components (FarmInvaders 524,
-    /// SilverLionCG 512, ZeusCash 527): each answer goes through the machine's own converters and data builders.
+    /// code-composed 528 and 531, and the data-driven ones whose package names their components (FarmInvaders 524, ZeusCash
+    /// 527): each answer goes through the machine's own converters, and its art engine's data builders.
     /// </summary>
     [Collection("App")]
     public sealed class MaasMachinesMoreTests : IDisposable
@@ -73,13 +73,13 @@ namespace Game.Tests
             File.WriteAllText(Path.Combine(config, "machineConfig.json"), "{\"GameField\":{\"ReelsPositionsMapping\":{}}}");
         }
 
-        /// <summary>Loads the MAAS machine of the id from the lobby until it is ready for a spin (the game service's fields given),
-        /// spins it once with the service's answer (its fields given) and gives the spin's request body; the reels stop, the win
-        /// of 250 is shown and the answer's balance set.</summary>
-        private string LoadAndSpin(int id, string fields = "", string win = "\"winInfo\":{\"winAmount\":250}")
+        /// <summary>Loads the MAAS machine of the id from the lobby until it is ready for a spin, spins it once with the game
+        /// service's answer (its win fields given) and gives the spin's request body; the reels stop, the win of 250 is shown and the
+        /// answer's balance set.</summary>
+        private string LoadAndSpin(int id, string win = "\"winInfo\":{\"winAmount\":250}")
         {
             var field = "\"route\":{\"next\":\"spin\"},\"gameField\":{\"reels\":{" + string.Join(",", Enumerable.Range(0, 15).Select(i => $"\"p_{i / 3}_{i % 3}\":{3 + i % 5}")) +
-                "},\"linesCount\":50}" + fields;
+                "},\"linesCount\":50}";
             _server.Store($"maas-router/{id}", "[{\"service\":\"smart-bets-service\",\"data\":{\"bets\":{\"100\":\"t-100\",\"200\":\"t-200\"},\"lastBet\":100,\"higherMaxBet\":false}}," +
                 $"{{\"service\":\"maas-{id}\",\"data\":{{{field},\"userStatus\":{{\"balanceInCoins\":1000}}}}}}]");
             Machine15.Load(_app, _server, _session, id: id,
@@ -105,10 +105,8 @@ namespace Game.Tests
         /// <summary>Writes the package of the data-driven MAAS machine of the id (in no file): 526's components as the machine
         /// tables compose them, named by the feature matrix, the machine's own matrix's in place of those they stand for, and its
         /// art engine's triggers naming the machine's data builders.</summary>
-        private void Package(int id, Dictionary<string, Tuple<int, Type, Type, Type[]>> custom, IEnumerable<string> builders, string nodes = "", string cashSlot = null, params string[] more)
+        private void Package(int id, Dictionary<string, Tuple<int, Type, Type, Type[]>> custom, IEnumerable<string> builders, string nodes = "")
         {
-            // (and the feature matrix's components of the names given, in place of those they stand for)
-            custom = custom.Concat(SlotComponentsFeatureMatrix.CreateFeatureMatrix().Where(e => more.Contains(e.Key))).ToDictionary(e => e.Key, e => e.Value);
             List<IComponentType> composed;
             using (var machine = _session.BeginLifetimeScope(b =>
                    {
@@ -130,8 +128,7 @@ namespace Game.Tests
             // A feature builder's entry names its data-driven feature sets (none) and the event that analyses again after a mini-game.
             var builder = typeof(BRITEVEX.Machines.Slots.Games.Common.Features.FeatureBuilderComponentBase);
             WriteContent(id, nodes: nodes, components: string.Concat(names.Select(n => ",{\"name\":\"" + n + "\"" +
-                (builder.IsAssignableFrom(matrix.First(e => e.Key == n).Value.Item2) ? ",\"DDFeature\":[],\"minigameEndedEventId\":\"MinigameEndedEvent\"" : "") +
-                (cashSlot != null && n.StartsWith(cashSlot) ? ",\"CashSlotContext\":{\"DefaultReelsModeIds\":[],\"IndependentReelsModeIds\":[]}}" : "}"))) + "," + art);
+                (builder.IsAssignableFrom(matrix.First(e => e.Key == n).Value.Item2) ? ",\"DDFeature\":[],\"minigameEndedEventId\":\"MinigameEndedEvent\"}" : "}"))) + "," + art);
         }
 
         [Fact]
