@@ -1,0 +1,171 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using ArtEngine.Base.ArtEngine.Loader;
+using Autofac;
+using BRITEVEX.MAAS.Machines.DataBuilder;
+using BRITEVEX.MAAS.Machines.MatrixProviders;
+using BRITEVEX.Machines.Bind;
+using BRITEVEX.Machines.Composition;
+using BRITEVEX.Machines.SlotEngine;
+using BRITEVEX.Machines.Slots;
+using BRITEVEX.Machines.Slots.Components;
+using BRITEVEX.Machines.Slots.Components.Infra;
+using BRITEVEX.Games.API.Model;
+using DynamicConfig;
+using EventBus;
+using EventBus.Extensions;
+using Server;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The MAAS machines other than 526 (MachinesMoreTests) loaded from the lobby and spun through their game's service: the
+    /// code-composed 528 and 531, and the data-driven ones whose package names their components (FarmInvaders 524, ZeusCash
+    /// 527): each answer goes through the machine's own converters, and its art engine's data builders.
+    /// </summary>
+    [Collection("App")]
+    public sealed class MaasMachinesMoreTests : IDisposable
+    {
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "maas-machines-more-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly GameServerStandIn _server = GameServerStandIn.Start();
+        private readonly TestApp _app;
+        private readonly ILifetimeScope _session;
+
+        public MaasMachinesMoreTests()
+        {
+            // The content tree is read at start: each machine's content is written before it.
+            const string text = ":Monosyne.Scene.V3.BitmapTextNode";
+            WriteContent(528);
+            // 531's free-spins counters, multiplier and end popup, its bonus game's holder and its personal jackpot's popup.
+            WriteContent(531, nodes: $"\nfs_Win/txt_totalWin{text}\nfs_Win/txt_spins{text}\nfs_Win/btn_backToGame:ButtonNode\nfsCounter_left/total_fs{text}" +
+                $"\nfsCounter_left/numm_fs{text}\nfsCounter_right/total_fs{text}\nfsCounter_right/numm_fs{text}\nretrigger/num_rt{text}\nmultiplier/multiplier_txt{text}" +
+                $"\nfeature_holder_states\njp_Win/txt_jpWin{text}\njp_Win/close_btn:ButtonNode\nanim_icons_holder_0");
+            // The data-driven ones: their packages are written once the program runs (see Package).
+            // (524's UFO anticipation's holder and the reels' cover, 527's Zeus)
+            WriteContent(524, nodes: "\nufo_holder\ncover_reels");
+            WriteContent(527, nodes: "\nzeus_holder/zeus");
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
+            _app = TestApp.Start();
+            _session = FeatureLogin.LogIn(_app, _server).GetAwaiter().GetResult();
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:video_slots_service_path", _server.BaseUrl + "slots/");
+            _server.Store("user_messages/trigger", "{\"messages\":[]}");
+        }
+
+        /// <summary>A MAAS machine's content (its package's components and scene nodes given): its start goes through the router,
+        /// its pipes named by its routing config; a spin runs its "spin" pipe on the game's service.</summary>
+        private void WriteContent(int id, string components = "", string nodes = "")
+        {
+            Machine15.WriteContent(_root, id, "\nwelcome_sound\nreels_holder/reels\nicons_holder_0/slot_start_0\nicons_holder_0/slot_end_0\nbackground/lights\nreels_free_spin\nreels_spin" + nodes);
+            foreach (var scene in new[] { "icons/icons", "sounds/sounds", "sounds/background/scene", "anticipators/scene", "anticipators/ufo/scene" })
+            {
+                var file = Path.Combine(_root, $"game{id}/slot", scene + ".object");
+                Directory.CreateDirectory(Path.GetDirectoryName(file));
+                File.WriteAllText(file, scene == "sounds/sounds" ? "welcome_sound\nanticipation_speed_up" : scene == "anticipators/ufo/scene" ? ":Monosyne.Scene.V3.RenderStatesNode" : "");
+            }
+            var config = Path.Combine(_root, $"game{id}/config");
+            File.WriteAllText(Path.Combine(config, "conf.json"), "{\"Components\":[{\"RawConfig\":\"routing_config.json\"},{\"RawConfig\":\"machineConfig.json\"}" + components + "]}");
+            File.WriteAllText(Path.Combine(config, "routing_config.json"), $"{{\"ServiceInfo\":{{\"ServiceName\":\"maas-{id}\"}},\"Pipes\":{{\"spin\":{{\"RequestPlacement\":0,\"HttpMethod\":1,\"IsAuto\":false}}}}}}");
+            File.WriteAllText(Path.Combine(config, "machineConfig.json"), "{\"GameField\":{\"ReelsPositionsMapping\":{}}}");
+        }
+
+        /// <summary>Loads the MAAS machine of the id from the lobby until it is ready for a spin, spins it once with the game
+        /// service's answer (its win fields given) and gives the spin's request body; the reels stop, the win of 250 is shown and the
+        /// answer's balance set.</summary>
+        private string LoadAndSpin(int id, string win = "\"winInfo\":{\"winAmount\":250}")
+        {
+            var field = "\"route\":{\"next\":\"spin\"},\"gameField\":{\"reels\":{" + string.Join(",", Enumerable.Range(0, 15).Select(i => $"\"p_{i / 3}_{i % 3}\":{3 + i % 5}")) +
+                "},\"linesCount\":50}";
+            _server.Store($"maas-router/{id}", "[{\"service\":\"smart-bets-service\",\"data\":{\"bets\":{\"100\":\"t-100\",\"200\":\"t-200\"},\"lastBet\":100,\"higherMaxBet\":false}}," +
+                $"{{\"service\":\"maas-{id}\",\"data\":{{{field},\"userStatus\":{{\"balanceInCoins\":1000}}}}}}]");
+            Machine15.Load(_app, _server, _session, id: id,
+                game: new GameModel(new MachineModel(new MachineDto { id = id, name = "m" + id, resourceId = id, isV3 = true, isMaasMachine = true }), "regular"));
+
+            var balance = _app.Host.Run(() => _session.Resolve<BRITEVEX.Contracts.Balance.IBalanceProvider>().Balance.RealBalance);
+            _server.Enqueue($"maas/{id}/spin", 200, "{" + field + "," + win + ",\"userBalance\":{\"balanceInCoins\":" + (balance + 150) + "}}");
+            var bus = _app.Resolve<IEventBusService>();
+            var stopped = 0;
+            BRITEVEX.EventBusExtensions.Params.MachineActivity.SpinResponseCoinsData coins = null;
+            using (bus.SubscribeSimple("BRITEVEX.Machines:MachinesActivity", "SpinStopped", () => Interlocked.Exchange(ref stopped, 1)))
+            using (bus.Subscribe<BRITEVEX.EventBusExtensions.Params.MachineActivity.SpinResponseCoinsData>("BRITEVEX.Machines:MachinesActivity",
+                "SpinResponseCoinsReceived", d => Volatile.Write(ref coins, d)))
+            {
+                _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:SlotActivities", "DoSpin", false));
+                FeatureLogin.WaitUntil(() => Volatile.Read(ref coins) != null && Volatile.Read(ref stopped) == 1, 30000);
+            }
+            Assert.Equal(250, coins.WinAmount);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => _session.Resolve<BRITEVEX.Contracts.Balance.IBalanceProvider>().Balance.RealBalance) == balance + 150, 30000);
+            return _server.RequestsTo($"maas/{id}/spin").Single().Body;
+        }
+
+        /// <summary>Writes the package of the data-driven MAAS machine of the id (in no file): 526's components as the machine
+        /// tables compose them, named by the feature matrix, the machine's own matrix's in place of those they stand for, and its
+        /// art engine's triggers naming the machine's data builders.</summary>
+        private void Package(int id, Dictionary<string, Tuple<int, Type, Type, Type[]>> custom, IEnumerable<string> builders, string nodes = "")
+        {
+            List<IComponentType> composed;
+            using (var machine = _session.BeginLifetimeScope(b =>
+                   {
+                       b.RegisterType<ComponentFactory>();
+                       b.RegisterType<SlotContextInitializer>().As<ISlotContextInitializer>();
+                       b.RegisterType<ConfigLoader>();
+                   }))
+                composed = new CompositePririTix(machine.ResolveNamed<IEnumerable<IPririTix>>("PririTix")).GetSlotData(526).ComponentsTypes.ToList();
+            var matrix = SlotComponentsFeatureMatrix.CreateFeatureMatrix().Where(e => !custom.ContainsKey(e.Key)).Concat(custom).ToList();
+            // What the slot engine appends itself is left out.
+            var own = new[] { typeof(BetModeSwitcherComponent), typeof(BRITEVEX.Machines.Slots.Games.Common.SharingComponent), typeof(MachineSidePanelsComponent) };
+            var names = composed.Where(c => !own.Contains(c.Type)).Select(c =>
+                custom.FirstOrDefault(e => e.Value.Item3 != null && (e.Value.Item3 == c.BaseType || e.Value.Item3 == c.Type)).Key ??
+                matrix.FirstOrDefault(e => e.Value.Item2 == c.Type).Key).Where(n => n != null).Distinct().ToList();
+            names.AddRange(custom.Keys.Except(names));
+            var art = "{\"name\":\"art\",\"triggers\":[" + string.Join(",", builders.Select(b =>
+                $"{{\"trigger\":\"GetFeatureAnimationAfterReelsStop\",\"featureId\":\"{b}\",\"animId\":\"none\",\"level\":0,\"isWait\":false,\"builder\":\"{b}\"}}")) +
+                "],\"anims\":[{\"animId\":\"none\",\"actionList\":[{\"type\":\"series\",\"anim\":[]}]}]}";
+            // A feature builder's entry names its data-driven feature sets (none) and the event that analyses again after a mini-game.
+            var builder = typeof(BRITEVEX.Machines.Slots.Games.Common.Features.FeatureBuilderComponentBase);
+            WriteContent(id, nodes: nodes, components: string.Concat(names.Select(n => ",{\"name\":\"" + n + "\"" +
+                (builder.IsAssignableFrom(matrix.First(e => e.Key == n).Value.Item2) ? ",\"DDFeature\":[],\"minigameEndedEventId\":\"MinigameEndedEvent\"}" : "}"))) + "," + art);
+        }
+
+        [Fact]
+        public void FarmInvaders524IsLoadedFromTheLobbyAndSpun()
+        {
+            Package(524, MaasFarmInvadersMatrixProvider.Matrix, MaasDataBuilderRegistry.MaasFarmInvadersDataBuilder.Keys, "\nufo_holder\ncover_reels");
+            // The win the icons' replacement delays comes on top of the answer's (its converter), the active pay lines and the
+            // free spins played are converted too.
+            LoadAndSpin(524, win: "\"winInfo\":{\"winAmount\":200},\"iconReplaced\":{\"winAmount\":50},\"paylines\":{\"paylines\":20}," +
+                "\"farminvadersfreespins\":{\"playedFreeSpinAmount\":0,\"totalFreeSpinAmount\":0}");
+        }
+
+        [Fact]
+        public void ZeusCash527IsLoadedFromTheLobbyAndSpun()
+        {
+            Package(527, new MaasZeusCashMatrixProvider().Matrix, MaasDataBuilderRegistry.ZeusCashDataBuilder.Keys, "\nzeus_holder/zeus");
+            LoadAndSpin(527);
+        }
+
+        [Fact]
+        public void Machine528IsLoadedFromTheLobbyAndSpun()
+        {
+            Assert.Contains("t-100", LoadAndSpin(528));
+        }
+
+        [Fact]
+        public void Machine531IsLoadedFromTheLobbyAndSpun()
+        {
+            Assert.Contains("t-100", LoadAndSpin(531));
+        }
+
+        public void Dispose()
+        {
+            _app.Dispose();
+            _server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+        }
+    }
+}
