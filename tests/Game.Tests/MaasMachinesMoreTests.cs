@@ -107,14 +107,7 @@ namespace Game.Tests
         /// art engine's triggers naming the machine's data builders.</summary>
         private void Package(int id, Dictionary<string, Tuple<int, Type, Type, Type[]>> custom, IEnumerable<string> builders, string nodes = "")
         {
-            List<IComponentType> composed;
-            using (var machine = _session.BeginLifetimeScope(b =>
-                   {
-                       b.RegisterType<ComponentFactory>();
-                       b.RegisterType<SlotContextInitializer>().As<ISlotContextInitializer>();
-                       b.RegisterType<ConfigLoader>();
-                   }))
-                composed = new CompositePririTix(machine.ResolveNamed<IEnumerable<IPririTix>>("PririTix")).GetSlotData(526).ComponentsTypes.ToList();
+            var composed = MachinesMoreTests.ComposedByTheMachineTables(_session, 526);
             var matrix = SlotComponentsFeatureMatrix.CreateFeatureMatrix().Where(e => !custom.ContainsKey(e.Key)).Concat(custom).ToList();
             // What the slot engine appends itself is left out.
             var own = new[] { typeof(BetModeSwitcherComponent), typeof(BRITEVEX.Machines.Slots.Games.Common.SharingComponent), typeof(MachineSidePanelsComponent) };
