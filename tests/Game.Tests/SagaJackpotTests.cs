@@ -221,6 +221,7 @@ namespace Game.Tests
         {
             var panel = OpenAdventureRoomsPanel();
             _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("BRITEVEX.Machines:MachinesActivity", "TotalBetChanged", 5d));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => panel._lockMinor.StateMachine.ActiveState?.Id) == "lockOff");
 
             _app.Host.Run(() => panel._fakeBtnLockMinor.Touch(new Monosyne.Events.UpEvent()));
             Assert.NotEqual("MinorTooltip", _app.Host.Run(() => panel._tooltipMinor.StateMachine.ActiveState?.Id));
