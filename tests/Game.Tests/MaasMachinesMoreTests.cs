@@ -25,7 +25,7 @@ namespace Game.Tests
     /// <summary>
     /// The MAAS machines other than 526 (MachinesMoreTests) loaded from the lobby and spun through their game's service: the
     /// code-composed 528 and 531, and the data-driven ones whose package names their components (FarmInvaders 524, ZeusCash
-    /// 527): each answer goes through the machine's own converters, and its art engine's data builders.
+    /// 527, SilverLionCG 512): each answer goes through the machine's own converters, and its art engine's data builders.
     /// </summary>
     [Collection("App")]
     public sealed class MaasMachinesMoreTests : IDisposable
@@ -48,6 +48,7 @@ namespace Game.Tests
             // (524's UFO anticipation's holder and the reels' cover, 527's Zeus)
             WriteContent(524, nodes: "\nufo_holder\ncover_reels");
             WriteContent(527, nodes: "\nzeus_holder/zeus");
+            WriteContent(512);
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
@@ -74,15 +75,15 @@ namespace Game.Tests
         }
 
         /// <summary>Loads the MAAS machine of the id from the lobby until it is ready for a spin, spins it once with the game
-        /// service's answer (its win fields given) and gives the spin's request body; the reels stop, the win of 250 is shown and the
-        /// answer's balance set.</summary>
-        private string LoadAndSpin(int id, string win = "\"winInfo\":{\"winAmount\":250}")
+        /// service's answer (its win fields given; and the start's more fields) and gives the spin's request body; the reels stop, the
+        /// win of 250 is shown and the answer's balance set; then the machine's scope is checked as given.</summary>
+        private string LoadAndSpin(int id, string win = "\"winInfo\":{\"winAmount\":250}", string start = "", Action<ILifetimeScope> check = null)
         {
             var field = "\"route\":{\"next\":\"spin\"},\"gameField\":{\"reels\":{" + string.Join(",", Enumerable.Range(0, 15).Select(i => $"\"p_{i / 3}_{i % 3}\":{3 + i % 5}")) +
                 "},\"linesCount\":50}";
             _server.Store($"maas-router/{id}", "[{\"service\":\"smart-bets-service\",\"data\":{\"bets\":{\"100\":\"t-100\",\"200\":\"t-200\"},\"lastBet\":100,\"higherMaxBet\":false}}," +
-                $"{{\"service\":\"maas-{id}\",\"data\":{{{field},\"userStatus\":{{\"balanceInCoins\":1000}}}}}}]");
-            Machine15.Load(_app, _server, _session, id: id,
+                $"{{\"service\":\"maas-{id}\",\"data\":{{{field},\"userStatus\":{{\"balanceInCoins\":1000}}{start}}}}}]");
+            var machine = Machine15.Load(_app, _server, _session, id: id,
                 game: new GameModel(new MachineModel(new MachineDto { id = id, name = "m" + id, resourceId = id, isV3 = true, isMaasMachine = true }), "regular"));
 
             var balance = _app.Host.Run(() => _session.Resolve<BRITEVEX.Contracts.Balance.IBalanceProvider>().Balance.RealBalance);
@@ -99,14 +100,19 @@ namespace Game.Tests
             }
             Assert.Equal(250, coins.WinAmount);
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => _session.Resolve<BRITEVEX.Contracts.Balance.IBalanceProvider>().Balance.RealBalance) == balance + 150, 30000);
+            if (check != null)
+                _app.Host.Run(() => check(machine));
             return _server.RequestsTo($"maas/{id}/spin").Single().Body;
         }
 
         /// <summary>Writes the package of the data-driven MAAS machine of the id (in no file): 526's components as the machine
         /// tables compose them, named by the feature matrix, the machine's own matrix's in place of those they stand for, and its
         /// art engine's triggers naming the machine's data builders.</summary>
-        private void Package(int id, Dictionary<string, Tuple<int, Type, Type, Type[]>> custom, IEnumerable<string> builders, string nodes = "")
+        private void Package(int id, Dictionary<string, Tuple<int, Type, Type, Type[]>> custom, IEnumerable<string> builders, string nodes = "",
+            Dictionary<string, string> data = null, params string[] more)
         {
+            // (and the feature matrix's components of the names given, in place of those they stand for)
+            custom = custom.Concat(SlotComponentsFeatureMatrix.CreateFeatureMatrix().Where(e => more.Contains(e.Key))).ToDictionary(e => e.Key, e => e.Value);
             var composed = MachinesMoreTests.ComposedByTheMachineTables(_session, 526);
             var matrix = SlotComponentsFeatureMatrix.CreateFeatureMatrix().Where(e => !custom.ContainsKey(e.Key)).Concat(custom).ToList();
             // What the slot engine appends itself is left out.
@@ -121,7 +127,8 @@ namespace Game.Tests
             // A feature builder's entry names its data-driven feature sets (none) and the event that analyses again after a mini-game.
             var builder = typeof(BRITEVEX.Machines.Slots.Games.Common.Features.FeatureBuilderComponentBase);
             WriteContent(id, nodes: nodes, components: string.Concat(names.Select(n => ",{\"name\":\"" + n + "\"" +
-                (builder.IsAssignableFrom(matrix.First(e => e.Key == n).Value.Item2) ? ",\"DDFeature\":[],\"minigameEndedEventId\":\"MinigameEndedEvent\"}" : "}"))) + "," + art);
+                (builder.IsAssignableFrom(matrix.First(e => e.Key == n).Value.Item2) ? ",\"DDFeature\":[],\"minigameEndedEventId\":\"MinigameEndedEvent\"" : "") +
+                data?.FirstOrDefault(d => n.StartsWith(d.Key)).Value + "}")) + "," + art);
         }
 
         [Fact]
@@ -139,6 +146,28 @@ namespace Game.Tests
         {
             Package(527, new MaasZeusCashMatrixProvider().Matrix, MaasDataBuilderRegistry.ZeusCashDataBuilder.Keys, "\nzeus_holder/zeus");
             LoadAndSpin(527);
+        }
+
+        [Fact]
+        public void SilverLionCG512IsLoadedFromTheLobbyAndSpun()
+        {
+            Package(512, MaasSilverLionCGFeatureMatrixProvider.Matrix, MaasDataBuilderRegistry.MaasSilverLionCGSuperStacksDataBuilder.Keys,
+                data: new Dictionary<string, string>
+                {
+                    // Its state machine's (the respin one, as its respin animation takes it) and icon enumerator's cash slot context (one
+                    // engine, its icons), where its watermarks are held
+                    ["SilverLionCG"] = ",\"stateMachineKey\":\"RespinGameStateMachine\",\"CashSlotContext\":{\"DefaultReelsModeIds\":[{\"name\":\"regular\"," +
+                        "\"value\":0}],\"IndependentReelsModeIds\":[],\"iconIdsPerEngine\":[[3,4,5,6,7]]}",
+                    ["SilverLionIconWatermarksReelEngineProxyComponent"] = ",\"watermarksHolderTemplate\":\"icons_holder_{0}\"",
+                }, more: new[] { "CashSlotMultiEngineIconRenderObjectComponent", "MultiIndependentReelEngineEventSystemComponent" });
+            // Its watermarks' multipliers, from the start's table.
+            LoadAndSpin(512, start: ",\"watermarkTable\":{\"data\":[{\"value\":2},{\"value\":5}]}", check: machine =>
+            {
+                // Its one engine takes the answer (reel by reel) into the response holder: its fake reels read it as the next spin's
+                // reels start.
+                var answer = Enumerable.Range(0, 5).Select(reel => Enumerable.Range(0, 3).Select(line => 3 + (3 * reel + line) % 5).ToList()).ToList();
+                Assert.Equal(answer, machine.Resolve<MultiEngineServiceComponentsHolder>().ResponseHolder.SubViewReels[0]);
+            });
         }
 
         [Fact]

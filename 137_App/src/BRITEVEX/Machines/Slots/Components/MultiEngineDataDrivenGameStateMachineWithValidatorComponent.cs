@@ -1,6 +1,7 @@
 // Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Components.MultiEngineDataDrivenGameStateMachineWithValidatorComponent is used here but not held by this program.
 // The multi-engine machines with feature bets put it in the multi-engine game state machine's place (Replace), so it is one: the
-// single-engine game state machine's spin, requests and analysis, with the machine's engines and their configs.
+// single-engine game state machine's spin, requests and analysis, with the machine's engines, their configs and the response holder that
+// takes each engine's part of an answer (every multi-engine machine's, not only the cash slots').
 
 namespace BRITEVEX.Machines.Slots.Components
 {
@@ -13,13 +14,53 @@ namespace BRITEVEX.Machines.Slots.Components
         public global::BRITEVEX.Machines.Slots.Games.Common.GameStateMachine.ResponseIconReplacement.IIconReplacer IconReplacerForNotActiveViewReels { get; set; }
         public virtual global::BRITEVEX.Machines.Slots.Games.Common.GameStateMachine.ResponseIconReplacement.IIconReplacer IconReplacerOnStartSlot { get; set; }
         public MultiEngineDataDrivenGameStateMachineWithValidatorComponent(global::BRITEVEX.Machines.Slots.Components.ServiceComponentsHolder serviceComponentsHolder, global::BRITEVEX.Machines.Slots.Components.MultiEngineServiceComponentsHolder multiEngineServiceComponentsHolder, global::BRITEVEX.Machines.Slots.Games.Common.Features.IAnalyzeResponse featureBuilderComponent, global::BRITEVEX.Machines.Slots.Games.Common.CompositeTotalBet.Contracts.ICompositeTotalBetValidator compositeTotalBetValidator, global::BRITEVEX.Machines.Slots.Games.Common.CompositeTotalBet.Contracts.ICompositeTotalBetShowLowBalancePopup compositeTotalBetShowLowBalancePopup, global::BRITEVEX.AutofacExtensions.Factories.ICommandFactory commandFactory, global::BRITEVEX.Machines.Slots.Games.Common.FeatureManager.Components.FeatureManagerComponent featureManagerComponent)
-            : base(serviceComponentsHolder, featureBuilderComponent, commandFactory, featureManagerComponent) { Game = serviceComponentsHolder.Game; _betManager = serviceComponentsHolder.BetManager; ReelEngineComponent = multiEngineServiceComponentsHolder.ReelEngineComponent; ConfigComponent = multiEngineServiceComponentsHolder.ConfigComponent; }
+            : base(serviceComponentsHolder, featureBuilderComponent, commandFactory, featureManagerComponent) { Game = serviceComponentsHolder.Game; _betManager = serviceComponentsHolder.BetManager; ReelEngineComponent = multiEngineServiceComponentsHolder.ReelEngineComponent; ConfigComponent = multiEngineServiceComponentsHolder.ConfigComponent; ResponseHolder = multiEngineServiceComponentsHolder.ResponseHolder; }
         /// <summary>The machine's engines and their configs.</summary>
         protected global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelEngineComponent ReelEngineComponent { get; }
         protected global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent ConfigComponent { get; }
 
         public global::Monosyne.Game Game { get; }
-        protected virtual void PrepareViewReelForNextReel(int engineIndex, global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> drawViewReels, global::System.Collections.Generic.List<global::ReelsEngine.BaseGame.ReelNetAPI.Line> winLines, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx spinResponseEx) { }
+        /// <summary>Each engine's part of the answer.</summary>
+        public virtual global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineResponseHolderComponent ResponseHolder { get; set; }
+        /// <summary>The response holder has a place for each engine from the start (none has its part before an answer is played:
+        /// the machines' fake reels, as SilverLionCG's, read it when the first spin's reels start).</summary>
+        protected override void OnInitialize()
+        {
+            base.OnInitialize();
+            if (ResponseHolder != null && ResponseHolder.SubViewReels == null)
+            {
+                var count = ConfigComponent?.EnginesCount ?? 0;
+                ResponseHolder.SubViewReels = new global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>>[count];
+                ResponseHolder.SubWinLines = new global::System.Collections.Generic.List<global::ReelsEngine.BaseGame.ReelNetAPI.Line>[count];
+                ResponseHolder.ActiveEnginesFromResponse = new bool[count];
+            }
+        }
+        /// <summary>An engine in play takes its part of the answer (as the machine draws it) into the response holder.</summary>
+        protected virtual void PrepareViewReelForNextReel(int engineIndex, global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> drawViewReels, global::System.Collections.Generic.List<global::ReelsEngine.BaseGame.ReelNetAPI.Line> winLines, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx spinResponseEx) =>
+            ResponseHolderTakeViewReelActive(engineIndex, drawViewReels, winLines);
+        /// <summary>The engine takes part in the answer: its view reels and win lines go to the response holder.</summary>
+        public virtual void ResponseHolderTakeViewReelActive(int engineIndex, global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> viewReels, global::System.Collections.Generic.List<global::ReelsEngine.BaseGame.ReelNetAPI.Line> winLines)
+        {
+            var holder = ResponseHolder;
+            if (holder == null)
+                return;
+            var count = global::System.Math.Max(engineIndex + 1, ConfigComponent?.EnginesCount ?? 0);
+            holder.SubViewReels = Grow(holder.SubViewReels, count);
+            holder.SubWinLines = Grow(holder.SubWinLines, count);
+            holder.ActiveEnginesFromResponse = Grow(holder.ActiveEnginesFromResponse, count);
+            holder.SubViewReels[engineIndex] = viewReels;
+            holder.SubWinLines[engineIndex] = winLines;
+            holder.ActiveEnginesFromResponse[engineIndex] = true;
+        }
+
+        private static T[] Grow<T>(T[] items, int count)
+        {
+            if (items != null && items.Length >= count)
+                return items;
+            var grown = new T[count];
+            items?.CopyTo(grown, 0);
+            return grown;
+        }
         protected virtual void PrepareViewReelsForStartSlot(int engineIndex, global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> drawViewReels, global::System.Collections.Generic.List<global::ReelsEngine.BaseGame.ReelNetAPI.Line> winLines, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx spinResponseEx) { }
         /// <summary>
         /// Each engine in play (the next game field's with NextGameField, else the one the answer was played on, as the reel

@@ -8,7 +8,7 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.GameStateMachi
     public partial class CashSlotMultiEngineDataDrivenGameStateMachineComponent : global::BRITEVEX.Machines.Slots.Games.Common.GameStateMachine.FeatureManager.MultiEngineGameStateMachineWithFeatureManagerComponent
     {
         public CashSlotMultiEngineDataDrivenGameStateMachineComponent(global::BRITEVEX.Machines.Slots.Components.ServiceComponentsHolder serviceComponentsHolder, global::BRITEVEX.Machines.Slots.Components.MultiEngineServiceComponentsHolder multiEngineServiceComponentsHolder, global::BRITEVEX.Machines.Slots.Games.Common.Features.IAnalyzeResponse featureBuilderComponent, global::BRITEVEX.Machines.Slots.Games.Common.ExtendedStateMachine.Contracts.IManageableFeatureProvider manageableFeatureProvider, global::BRITEVEX.Machines.Slots.Games.Common.CompositeTotalBet.Contracts.ICompositeTotalBetValidator compositeTotalBetValidator, global::BRITEVEX.Machines.Slots.Games.Common.CompositeTotalBet.Contracts.ICompositeTotalBetShowLowBalancePopup compositeTotalBetShowLowBalancePopup, global::BRITEVEX.AutofacExtensions.Factories.ICommandFactory commandFactory, global::BRITEVEX.Machines.Slots.Games.Common.FeatureManager.Components.FeatureManagerComponent featureManagerComponent)
-            : base(serviceComponentsHolder, multiEngineServiceComponentsHolder, featureBuilderComponent, compositeTotalBetValidator, compositeTotalBetShowLowBalancePopup, manageableFeatureProvider, commandFactory, featureManagerComponent) { ConfigComponent = multiEngineServiceComponentsHolder.ConfigComponent; ResponseHolder = multiEngineServiceComponentsHolder.ResponseHolder; CreateStateMachine = CreateExtendedRespinGameStateMachine; }
+            : base(serviceComponentsHolder, multiEngineServiceComponentsHolder, featureBuilderComponent, compositeTotalBetValidator, compositeTotalBetShowLowBalancePopup, manageableFeatureProvider, commandFactory, featureManagerComponent) { ConfigComponent = multiEngineServiceComponentsHolder.ConfigComponent; CreateStateMachine = CreateExtendedRespinGameStateMachine; }
         public virtual global::BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.CashSlotContext CashSlotsContext { get; set; }
         public virtual global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineReelConfigComponent ConfigComponent { get; set; }
         protected virtual void CorrectSubViewReelsOnNextReel(ref global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> subViewReels, int engineIndex, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx spinResponseEx) { }
@@ -17,34 +17,6 @@ namespace BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.GameStateMachi
         /// <summary>The engine's view reels as they are drawn (a copy the machine may change without touching the answer).</summary>
         public virtual global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> PrepareDrawViewReels(int engineIndex, global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> viewReels) =>
             viewReels == null ? null : global::System.Linq.Enumerable.ToList(global::System.Linq.Enumerable.Select(viewReels, reel => global::System.Linq.Enumerable.ToList(reel)));
-        /// <summary>An engine in play takes its part of the answer into the response holder.</summary>
-        protected override void PrepareViewReelForNextReel(int engineIndex, global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> drawViewReels, global::System.Collections.Generic.List<global::ReelsEngine.BaseGame.ReelNetAPI.Line> winLines, global::BRITEVEX.Machines.Networking.Model.SpinResponseEx spinResponseEx) =>
-            ResponseHolderTakeViewReelActive(engineIndex, drawViewReels, winLines);
         protected virtual void PrepareViewReelByEngineIndex(int engineIndex, global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> viewReels) { }
-        /// <summary>Each engine's part of the answer.</summary>
-        public virtual global::BRITEVEX.Machines.Slots.Components.MultiEngine.MultiEngineResponseHolderComponent ResponseHolder { get; set; }
-        /// <summary>The engine takes part in the answer: its view reels and win lines go to the response holder.</summary>
-        public virtual void ResponseHolderTakeViewReelActive(int engineIndex, global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> viewReels, global::System.Collections.Generic.List<global::ReelsEngine.BaseGame.ReelNetAPI.Line> winLines)
-        {
-            var holder = ResponseHolder;
-            if (holder == null)
-                return;
-            var count = global::System.Math.Max(engineIndex + 1, ConfigComponent?.EnginesCount ?? 0);
-            holder.SubViewReels = Grow(holder.SubViewReels, count);
-            holder.SubWinLines = Grow(holder.SubWinLines, count);
-            holder.ActiveEnginesFromResponse = Grow(holder.ActiveEnginesFromResponse, count);
-            holder.SubViewReels[engineIndex] = viewReels;
-            holder.SubWinLines[engineIndex] = winLines;
-            holder.ActiveEnginesFromResponse[engineIndex] = true;
-        }
-
-        private static T[] Grow<T>(T[] items, int count)
-        {
-            if (items != null && items.Length >= count)
-                return items;
-            var grown = new T[count];
-            items?.CopyTo(grown, 0);
-            return grown;
-        }
     }
 }
