@@ -151,6 +151,7 @@ namespace Game.Tests
         [Fact]
         public void SilverLionCG512IsLoadedFromTheLobbyAndSpun()
         {
+            // Its package: its cash slot pieces and the regular spin's reels animation (on the feature builder's win lines).
             Package(512, MaasSilverLionCGFeatureMatrixProvider.Matrix, MaasDataBuilderRegistry.MaasSilverLionCGSuperStacksDataBuilder.Keys,
                 data: new Dictionary<string, string>
                 {
@@ -159,14 +160,19 @@ namespace Game.Tests
                     ["SilverLionCG"] = ",\"stateMachineKey\":\"RespinGameStateMachine\",\"CashSlotContext\":{\"DefaultReelsModeIds\":[{\"name\":\"regular\"," +
                         "\"value\":0}],\"IndependentReelsModeIds\":[],\"iconIdsPerEngine\":[[3,4,5,6,7]]}",
                     ["SilverLionIconWatermarksReelEngineProxyComponent"] = ",\"watermarksHolderTemplate\":\"icons_holder_{0}\"",
-                }, more: new[] { "CashSlotMultiEngineIconRenderObjectComponent", "MultiIndependentReelEngineEventSystemComponent" });
+                    ["MultiEngineFeatureBuilderComponent"] = ",\"isMultiWinLines\":true",
+                }, more: new[] { "CashSlotMultiEngineIconRenderObjectComponent", "MultiIndependentReelEngineEventSystemComponent",
+                    "DataDrivenRegularSpinAnimationComponent" });
             // Its watermarks' multipliers, from the start's table.
             LoadAndSpin(512, start: ",\"watermarkTable\":{\"data\":[{\"value\":2},{\"value\":5}]}", check: machine =>
             {
-                // Its one engine takes the answer (reel by reel) into the response holder: its fake reels read it as the next spin's
-                // reels start.
+                // Its one engine takes the answer (reel by reel) into the response holder (its fake reels read it as the next spin's
+                // reels start) and its reels stop on it.
                 var answer = Enumerable.Range(0, 5).Select(reel => Enumerable.Range(0, 3).Select(line => 3 + (3 * reel + line) % 5).ToList()).ToList();
-                Assert.Equal(answer, machine.Resolve<MultiEngineServiceComponentsHolder>().ResponseHolder.SubViewReels[0]);
+                var engines = machine.Resolve<MultiEngineServiceComponentsHolder>();
+                Assert.Equal(answer, engines.ResponseHolder.SubViewReels[0]);
+                Assert.Equal(answer, Enumerable.Range(0, 5).Select(reel => Enumerable.Range(0, 3)
+                    .Select(line => engines.ReelEngineComponent.ReelEngines[0].GetStopedIconIndex(reel, line)).ToList()).ToList());
             });
         }
 
