@@ -482,19 +482,21 @@ namespace Game.Tests
             "\nwelcome_sound\ncurtainProgressBar\nprogress_holder\ninfo/i_button:ButtonNode\nreels_free_spin\nreels_spin";
 
         /// <summary>A feature-manager machine's content (as FeatureManagerMachinesAreLoadedFromTheLobbyAndSpun loads them).</summary>
-        private void WriteFeatureManagerMachineContent(int id)
+        private void WriteFeatureManagerMachineContent(int id) => WriteFeatureManagerMachineContent(_root, id);
+
+        internal static void WriteFeatureManagerMachineContent(string root, int id)
         {
             // Their nodes; the progress bar's scenes (its lock is a widget), the jackpot panel's, the icons' and sounds' scenes. Their data-driven
             // spin animations start and stop each field's reels from the reels' data the spin sends. (458, on the same path,
             // appends the progressive bar and the map-close wait as features.)
-            Machine15.WriteContent(_root, id, FieldNodes + (id == 480 ? "\nrespin\nexplosion/numm_fs" : "") + (id == 502 ? SweetToothNodes : "") +
+            Machine15.WriteContent(root, id, FieldNodes + (id == 480 ? "\nrespin\nexplosion/numm_fs" : "") + (id == 502 ? SweetToothNodes : "") +
                 (id == 13487 ? "\nexplosion/numm_total_fs\ninfo/btn_info:ButtonNode" : ""));
             // The bar's nodes its actions play on, and 458's fly icon's scene (its collecting item's icon 5 lands in SpinOnce's reels).
             foreach (var scene in new[] { "icons/icons", "sounds/sounds", "sounds/background/scene", "popups/LockProgressBar/scene:WidgetNode", "popups/tooltip/scene",
                          "panels/jackpotpanel/scene", "popups/FlyIcon/scene_5",
                          "popups/progressBar/scene:Monosyne.Scene.V3.ControlNode\nbar/progress_bar:ProgressBarNode\nbar/txt_collect:Monosyne.Scene.V3.BitmapTextNode\nitems\nsplash_after_fly\nstartAnim\ncollect" })
             {
-                var file = Path.Combine(_root, $"game{id}/slot", scene.Split(':')[0] + ".object");
+                var file = Path.Combine(root, $"game{id}/slot", scene.Split(':')[0] + ".object");
                 Directory.CreateDirectory(Path.GetDirectoryName(file));
                 File.WriteAllText(file, scene.Contains(':') ? scene.Substring(scene.IndexOf(':')) : "");
                 // 502's coins show their value on a text of theirs.
@@ -504,24 +506,24 @@ namespace Game.Tests
             // 502's coin-grab info board (its back-to-game button).
             if (id == 502)
             {
-                Directory.CreateDirectory(Path.Combine(_root, "game502/slot/popups/InfoBoard"));
-                File.WriteAllText(Path.Combine(_root, "game502/slot/popups/InfoBoard/scene.object"), "board/btn_backToGame:ButtonNode");
+                Directory.CreateDirectory(Path.Combine(root, "game502/slot/popups/InfoBoard"));
+                File.WriteAllText(Path.Combine(root, "game502/slot/popups/InfoBoard/scene.object"), "board/btn_backToGame:ButtonNode");
                 // The last-icon-in-row anticipation a spin that starts the respins loads.
-                Directory.CreateDirectory(Path.Combine(_root, "game502/slot/popups/lastIconInRowAnticipation"));
-                File.WriteAllText(Path.Combine(_root, "game502/slot/popups/lastIconInRowAnticipation/scene.object"), "");
+                Directory.CreateDirectory(Path.Combine(root, "game502/slot/popups/lastIconInRowAnticipation"));
+                File.WriteAllText(Path.Combine(root, "game502/slot/popups/lastIconInRowAnticipation/scene.object"), "");
             }
             // 13487's crack-it and chain reaction scene and its coin grab's end scene (their feature sets' resources).
             if (id == 13487)
                 foreach (var popup in new[] { "ChainReaction", "coinGrabFinish" })
                 {
-                    Directory.CreateDirectory(Path.Combine(_root, "game13487/slot/popups", popup));
-                    File.WriteAllText(Path.Combine(_root, "game13487/slot/popups", popup, "scene.object"), "");
+                    Directory.CreateDirectory(Path.Combine(root, "game13487/slot/popups", popup));
+                    File.WriteAllText(Path.Combine(root, "game13487/slot/popups", popup, "scene.object"), "");
                 }
             // 480's twelve game fields' configs (the machine's default config each).
             if (id == 480)
             {
-                File.WriteAllText(Path.Combine(_root, "game480/config/game_config_480.json"), "{\"references\":[" + string.Join(",", Enumerable.Repeat("\"field.json\"", 12)) + "]}");
-                File.WriteAllText(Path.Combine(_root, "game480/config/field.json"), "{}");
+                File.WriteAllText(Path.Combine(root, "game480/config/game_config_480.json"), "{\"references\":[" + string.Join(",", Enumerable.Repeat("\"field.json\"", 12)) + "]}");
+                File.WriteAllText(Path.Combine(root, "game480/config/field.json"), "{}");
             }
         }
 
