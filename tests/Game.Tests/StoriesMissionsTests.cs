@@ -9,6 +9,7 @@ using BRITEVEX.StoriesMissions.Contracts;
 using BRITEVEX.StoriesMissions.View;
 using DynamicConfig;
 using EventBus;
+using EventBus.Extensions;
 using Monosyne.Scene.V3;
 using Newtonsoft.Json.Linq;
 using Server;
@@ -34,9 +35,19 @@ namespace Game.Tests
         public StoriesMissionsTests()
         {
             FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.StoriesMissions", "BRITEVEX.CommonViews.Popups");
+            WriteStoryMachine503(_root);
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
+        }
+
+        /// <summary>Story machine 503's content (a feature-manager machine's, as MachinesMoreTests writes it), with its logo and its
+        /// story mission panel's holder, and its fly icons' scene.</summary>
+        internal static void WriteStoryMachine503(string root)
+        {
+            MachinesMoreTests.WriteFeatureManagerMachineContent(root, 503);
+            Machine15.WriteContent(root, 503, MachinesMoreTests.FieldNodes + "\nlogo_anim:Monosyne.Scene.V3.ControlNode\nmissions_feature_slot_holder");
+            File.WriteAllText(Path.Combine(root, "game503/slot/popups/FlyIcon/scene.object"), "");
         }
 
         private ContainerNode Screen => _app.Resolve<IObservableViewContext>().ViewContext is ViewContext context ? context.View : null;
@@ -48,7 +59,7 @@ namespace Game.Tests
 
         private static IDictionary<string, object> Mission(int progress) => new Dictionary<string, object>
         {
-            ["IsPostponed"] = false, ["ChapterIndex"] = 2, ["FlamesAmount"] = 7, ["IsActive"] = true, ["HolderId"] = "storyHolder",
+            ["IsPostponed"] = false, ["ChapterIndex"] = 2, ["FlamesAmount"] = 7, ["IsActive"] = true, ["HolderId"] = "missions_feature_slot_holder",
             ["Progress"] = progress, ["Goal"] = 10, ["AssetId"] = "panel-1", ["CharactersAssetId"] = "chars-1",
             ["WatermarkAssetId"] = "mark-1", ["Id"] = "mission-1", ["CustomizationActions"] = new IDictionary<string, object>[0]
         };
@@ -64,33 +75,33 @@ namespace Game.Tests
                 Pack("panel-1", "panel", 3, "{\"lines\":[{\"progress\":0,\"text\":\"Begin\",\"characterImage\":\"" + cdn + "hero.png\"}," +
                     "{\"progress\":0.2,\"text\":\"Spin [goal] times\",\"characterImage\":\"" + cdn + "hero.png\"}]}") + "," +
                 Pack("chars-1", "panelCharacters", 3, "{\"characters\":[]}") + "]");
+            // The story's step is the mission's panel (a story the service fails to give would close the machine).
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:stories_service_path", _server.BaseUrl + "stories/");
+            _server.Store("stories/story", "{\"flamesAmount\":7,\"step\":{\"id\":\"step-1\",\"chapterIndex\":2,\"runId\":1," +
+                "\"uiData\":{\"assetId\":\"panel-1\",\"charactersAssetId\":\"chars-1\"},\"choices\":[{\"id\":\"go\"}]},\"mission\":{\"status\":\"inactive\"}}");
             _app.Resolve<DynamicConfigStore>().Set("story:included_machines", new[] { 503 });
             _session = await FeatureLogin.LogIn(_app, _server, GameFeatureString.Stories);
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:video_slots_service_path", _server.BaseUrl + "slots/");
+            _server.Store("user_messages/trigger", "{\"messages\":[]}");
             var bus = _session.Resolve<IEventBusService>();
-            using var slot = bus.SubscribeRequest<EventBus.Events.Data.UnitSerializable, SlotActivitiesDto>("BRITEVEX.Machines", "GetInitialSlotActivities",
-                (_, __) => Task.FromResult(new SlotActivitiesDto { IsFreeSpins = false }));
-            UpdateSlotoStoriesIconWatermarksDto watermarks = null;
-            using var machineWatermarks = bus.SubscribeRequest<UpdateSlotoStoriesIconWatermarksDto, EventBus.Events.Data.UnitSerializable>("BRITEVEX.IconWatermarks",
-                "UpdateSlotoStoriesIconWatermarks", (dto, __) => { watermarks = dto; return Task.FromResult(new EventBus.Events.Data.UnitSerializable()); });
-            var holder = _app.Host.Run(() =>
-            {
-                var node = new ContainerNode(Screen.Game) { Id = "storyHolder" };
-                Screen.AddChild(node);
-                return node;
-            });
+            // The panel has the machine's watermarks updater take the mission's watermark asset: mark-1, an image here and no
+            // watermarks config, so the machine tells it failed (it says nothing for a request with no watermark name or key).
+            var watermarksFailed = 0;
+            using var machineWatermarks = bus.SubscribeSimple("BRITEVEX.IconWatermarks", "WatermarksConfigurationUpdateFailed",
+                () => System.Threading.Interlocked.Exchange(ref watermarksFailed, 1));
 
-            // The machine's slot starts, then is ready, as a machine does (125/Stories loads the story there; this test
-            // gives no story, so the story's own flow ends with its error popup).
-            _app.Host.Run(() => bus.Publish("StartStopSlot", "SlotRootControllerStarted", 503));
-            _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:SlotActivities", "SlotReady", 503));
+            // The story machine is loaded from the lobby: its slot starts (125/Stories loads the story there), then is ready,
+            // and the mission's monitor has the slot's initial activities (GetInitialSlotActivities) from the machine's own
+            // notification component.
+            Machine15.Load(_app, _server, _session, id: 503);
+            var holder = Find<ContainerNode>("missions_feature_slot_holder");
             _app.Host.Run(() => bus.Publish<IDictionary<string, object>>("BRITEVEX.StoriesMissions", "ShowMissionPanel", Mission(3)));
 
             FeatureLogin.WaitUntil(() => Find<StoriesMissionProgressPanel>() != null);
             var panel = Find<StoriesMissionProgressPanel>();
             Assert.Same(holder, _app.Host.Run(() => panel.Parent));
             Assert.Equal("30%", _app.Host.Run(() => ((Monosyne.Renderers.ITextRenderer)panel._txtProgressMission.TextLineRenderer).Text));
-            FeatureLogin.WaitUntil(() => watermarks != null);
-            Assert.Equal(("mark-1", "Stories"), (watermarks.WatermarkName, watermarks.WatermarkKey));
+            FeatureLogin.WaitUntil(() => System.Threading.Volatile.Read(ref watermarksFailed) == 1);
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => panel._txtCharacterArea.TextBlockRenderer.Text) == "Spin 10 times");
             Assert.Equal(0.3f, _app.Host.Run(() => panel._progress.Numeric.Value), 3);
         }
