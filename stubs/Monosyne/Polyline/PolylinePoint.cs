@@ -3,6 +3,7 @@ namespace Monosyne.Polyline
 {
     public class PolylinePoint
     {
+        [Newtonsoft.Json.JsonConstructor]
         public PolylinePoint(Vector2D point) : this(point, Color.White)
         {
         }

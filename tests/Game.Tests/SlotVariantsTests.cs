@@ -1,0 +1,139 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using ArtEngine.Base.ArtEngine.Loader;
+using Autofac;
+using BRITEVEX.Machines.Bind;
+using BRITEVEX.Machines.Composition;
+using BRITEVEX.Machines.SlotEngine;
+using BRITEVEX.Machines.Slots;
+using BRITEVEX.Machines.Slots.Components.Infra;
+using DynamicConfig;
+using EventBus;
+using EventBus.Extensions;
+using Server;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The data-driven slot variants of the slot engine's feature matrix: a machine whose package names the variant's
+    /// components in place of the plain default set's (machine 15's, as MachinesMoreTests builds machine 3) is loaded from
+    /// the lobby and spun: the FreeFall (cascading) slot and the NoWinLines slot.
+    /// </summary>
+    [Collection("App")]
+    public sealed class SlotVariantsTests : IDisposable
+    {
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "slot-variants-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly GameServerStandIn _server = GameServerStandIn.Start();
+        private readonly TestApp _app;
+        private readonly ILifetimeScope _session;
+
+        public SlotVariantsTests()
+        {
+            // Machine 3's content: machine 15's, with the free spins' sound and the NoWinLines slot's two info buttons and their
+            // tooltips' progress bars.
+            Machine15.WriteContent(_root, 3, "\nreels_free_spin\ntooltips/leftLabel:ButtonNode\ntooltips/leftTooltip:ProgressBarNode\ntooltips/rightLabel:ButtonNode\ntooltips/rightTooltip:ProgressBarNode");
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
+            _app = TestApp.Start();
+            _session = FeatureLogin.LogIn(_app, _server).GetAwaiter().GetResult();
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:video_slots_service_path", _server.BaseUrl + "slots/");
+            _server.Store("user_messages/trigger", "{\"messages\":[]}");
+        }
+
+        /// <summary>Writes machine 3's package: machine 15's components by their feature-matrix names, each of the variant's
+        /// in place of the default one it names, and the variant's own added (the icon model's settings given); then loads it
+        /// from the lobby.</summary>
+        private void LoadVariant(Dictionary<string, string> replaced, string[] added, Dictionary<string, object> iconModel = null)
+        {
+            var matrix = SlotComponentsFeatureMatrix.CreateFeatureMatrix();
+            List<string> names;
+            using (var machine = _session.BeginLifetimeScope(b =>
+                   {
+                       b.RegisterType<ComponentFactory>();
+                       b.RegisterType<SlotContextInitializer>().As<ISlotContextInitializer>();
+                       b.RegisterType<ConfigLoader>();
+                   }))
+                names = new CompositePririTix(machine.ResolveNamed<IEnumerable<IPririTix>>("PririTix")).GetSlotData(15).ComponentsTypes
+                    .Select(c => c.Type.Name).Where(n => matrix.ContainsKey(n) && n != "BetModeSwitcherComponent").ToList();
+            Assert.All(replaced.Keys, n => Assert.Contains(n, names));
+            names = names.Select(n => replaced.TryGetValue(n, out var v) ? v : n).Concat(added).ToList();
+            Assert.All(names, n => Assert.True(matrix.ContainsKey(n), n));
+            File.WriteAllText(Path.Combine(_root, "game3/config/conf.json"),
+                Newtonsoft.Json.JsonConvert.SerializeObject(new { Components = names.Select(n =>
+                    new Dictionary<string, object>((n == "IconModelComponent" ? iconModel : null) ?? new Dictionary<string, object>()) { ["name"] = n }) }));
+            Machine15.Load(_app, _server, _session, id: 3);
+        }
+
+        /// <summary>A spin's answer: its win and win lines, the balance after it; its icons as the server writes them, a row a list (the
+        /// game's providers flip them into reels).</summary>
+        private static string Answer(int win, string winLines, int balance) =>
+            "{\"spinResult\":{\"viewReels\":[[5,6,7,8,9],[1,1,1,1,1],[5,6,7,8,9]],\"totalBet\":100,\"winAmount\":" + win + ",\"linesCount\":20," +
+            "\"winLines\":[" + winLines + "],\"features\":[],\"featureStates\":[]},\"features\":{\"jackpot\":{}}," +
+            "\"GameResponseDto\":{\"BetInfoDto\":{\"TotalBet\":100}},\"userStatus\":{\"balanceInCoins\":" + balance + "}}";
+
+        /// <summary>Sends "DoSpin" and waits for the slot's "SpinStopped" and the balance given.</summary>
+        private void Spin(int balance)
+        {
+            var bus = _app.Resolve<IEventBusService>();
+            var stopped = 0;
+            using (bus.SubscribeSimple("BRITEVEX.Machines:MachinesActivity", "SpinStopped", () => Interlocked.Exchange(ref stopped, 1)))
+            {
+                _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:SlotActivities", "DoSpin", false));
+                FeatureLogin.WaitUntil(() => Volatile.Read(ref stopped) == 1, 30000);
+            }
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => _session.Resolve<BRITEVEX.Contracts.Balance.IBalanceProvider>().Balance.RealBalance) == balance, 30000);
+        }
+
+        private double Balance() => _app.Host.Run(() => _session.Resolve<BRITEVEX.Contracts.Balance.IBalanceProvider>().Balance.RealBalance);
+
+        [Fact]
+        public void AFreeFallSlotIsSpunItsReelsFallOnTheAnswerAndItsWinCredited()
+        {
+            LoadVariant(new Dictionary<string, string>
+            {
+                ["ReelEngineComponent"] = "FreeFallReelEngineComponent",
+                ["EmotionsGameComponent"] = "FreeFallEmotionsComponent",
+                ["BalanceComponent"] = "Slots.FreeFallSlot.Components.BalanceComponent",
+                ["GameStateMachineComponent"] = "Slots.FreeFallSlot.Components.GameStateMachineWithRecoveryComponent",
+                ["ActionPlanBuilderComponent"] = "SimpleFreeFallActionPlanBuilderComponent",
+                ["RegularSpinAnimationComponent"] = "Slots.FreeFallSlot.Components.Animations.RegularSpinAnimationComponent",
+                ["FreespinAnimationComponent"] = "Slots.FreeFallSlot.Components.Animations.FreespinAnimationComponent",
+                ["MegaWinPopupComponent"] = "FreeFallMegaWinPopupComponent",
+            }, new[] { "Slots.FreeFallSlot.Components.RespinRecoveryComponent" }, new Dictionary<string, object> { ["FreeFallIconModel"] = true });
+            var balance = (int)Balance();
+            // A win of 250 on no line (a winning line would make the icons explode and fall again: see the README); the reels'
+            // icons fall in cell by cell and land on the answer.
+            _server.Enqueue("slots/spin", 200, Answer(250, "", balance + 150));
+            Spin(balance + 150);
+            Assert.Single(_server.RequestsTo("slots/spin"));
+        }
+
+        [Fact]
+        public void ANoWinLinesSlotIsSpunAndItsWinCredited()
+        {
+            // The machine's icon colours (its art's colour sheet), which its line model draws instead of win lines.
+            File.WriteAllText(Path.Combine(_root, "game3/config/colorSheet.json"), "{\"Lines\":[{\"Points\":[{\"Point\":{\"X\":0,\"Y\":0}}]}]}");
+            LoadVariant(new Dictionary<string, string>
+            {
+                ["LineModelComponent"] = "NoWinLinesLineModelComponent",
+                ["RegularSpinAnimationComponent"] = "BRITEVEX.Machines.Slots.Components.Actions.NoWinLines.Animations.RegularSpinAnimationWildsComponent",
+                ["FreespinAnimationComponent"] = "BRITEVEX.Machines.Slots.Components.Actions.NoWinLines.Animations.FreespinAnimationWildsComponent",
+            }, new[] { "NoWinLinesTooltipComponent" });
+            var balance = (int)Balance();
+            _server.Enqueue("slots/spin", 200, Answer(250, "{\"lineId\":0,\"winAmount\":250,\"icons\":[1,1,1,1,1]}", balance + 150));
+            Spin(balance + 150);
+        }
+
+        public void Dispose()
+        {
+            _app.Dispose();
+            _server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+        }
+    }
+}
