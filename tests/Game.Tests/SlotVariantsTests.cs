@@ -46,8 +46,8 @@ namespace Game.Tests
 
         /// <summary>Writes machine 3's package: machine 15's components by their feature-matrix names, each of the variant's
         /// in place of the default one it names, and the variant's own added (the icon model's settings given); then loads it
-        /// from the lobby.</summary>
-        private void LoadVariant(Dictionary<string, string> replaced, string[] added, Dictionary<string, object> iconModel = null)
+        /// from the lobby (its scope given).</summary>
+        private ILifetimeScope LoadVariant(Dictionary<string, string> replaced, string[] added, Dictionary<string, object> iconModel = null)
         {
             var matrix = SlotComponentsFeatureMatrix.CreateFeatureMatrix();
             List<string> names;
@@ -65,7 +65,7 @@ namespace Game.Tests
             File.WriteAllText(Path.Combine(_root, "game3/config/conf.json"),
                 Newtonsoft.Json.JsonConvert.SerializeObject(new { Components = names.Select(n =>
                     new Dictionary<string, object>((n == "IconModelComponent" ? iconModel : null) ?? new Dictionary<string, object>()) { ["name"] = n }) }));
-            Machine15.Load(_app, _server, _session, id: 3);
+            return Machine15.Load(_app, _server, _session, id: 3);
         }
 
         /// <summary>A spin's answer: its win and win lines, the balance after it; its icons as the server writes them, a row a list (the
@@ -93,7 +93,7 @@ namespace Game.Tests
         [Fact]
         public void AFreeFallSlotIsSpunItsReelsFallOnTheAnswerAndItsWinCredited()
         {
-            LoadVariant(new Dictionary<string, string>
+            var machine = LoadVariant(new Dictionary<string, string>
             {
                 ["ReelEngineComponent"] = "FreeFallReelEngineComponent",
                 ["EmotionsGameComponent"] = "FreeFallEmotionsComponent",
@@ -110,6 +110,13 @@ namespace Game.Tests
             _server.Enqueue("slots/spin", 200, Answer(250, "", balance + 150));
             Spin(balance + 150);
             Assert.Single(_server.RequestsTo("slots/spin"));
+            _app.Host.Run(() =>
+            {
+                var engine = machine.Resolve<BRITEVEX.Machines.Slots.Components.ReelEngineComponent>().GameEnvironment.ReelEngine;
+                Assert.Equal("FreeFallReelsEngine", engine.GetType().Name);
+                Assert.All(Enumerable.Range(0, 5), reel =>
+                    Assert.Equal(new[] { 5 + reel, 1, 5 + reel }, Enumerable.Range(0, 3).Select(line => engine.GetStopedIconIndex(reel, line))));
+            });
         }
 
         [Fact]
@@ -117,7 +124,7 @@ namespace Game.Tests
         {
             // The machine's icon colours (its art's colour sheet), which its line model draws instead of win lines.
             File.WriteAllText(Path.Combine(_root, "game3/config/colorSheet.json"), "{\"Lines\":[{\"Points\":[{\"Point\":{\"X\":0,\"Y\":0}}]}]}");
-            LoadVariant(new Dictionary<string, string>
+            var machine = LoadVariant(new Dictionary<string, string>
             {
                 ["LineModelComponent"] = "NoWinLinesLineModelComponent",
                 ["RegularSpinAnimationComponent"] = "BRITEVEX.Machines.Slots.Components.Actions.NoWinLines.Animations.RegularSpinAnimationWildsComponent",
@@ -126,6 +133,9 @@ namespace Game.Tests
             var balance = (int)Balance();
             _server.Enqueue("slots/spin", 200, Answer(250, "{\"lineId\":0,\"winAmount\":250,\"icons\":[1,1,1,1,1]}", balance + 150));
             Spin(balance + 150);
+            // Its win is shown by the icons' colours, with no line drawn.
+            _app.Host.Run(() => Assert.Equal(0, Assert.IsType<BRITEVEX.Machines.Slots.NoWinLinesSlot.NoWinLinesLineModel>(
+                machine.Resolve<BRITEVEX.Machines.Slots.NoWinLinesSlot.Components.NoWinLinesLineModelComponent>().GameEnvironment.LineModel).LineCount));
         }
 
         public void Dispose()
