@@ -84,7 +84,20 @@ namespace ReelsEngine
         public virtual global::Monosyne.Entities.Entity GetStickyIconEntity(int i, int j, int stickyWildIndex) => GetStopedEntity(i, j);
         /// <summary>The reel's stopped entity (its top line's).</summary>
         public virtual global::Monosyne.Entities.Entity GetStopedEntity(int i) => GetStopedEntity(i, 0);
-        public virtual global::Monosyne.Entities.Entity GetStopedEntity(int columnId, int rowId) => default;
+        /// <summary>The entity in the cell (reel, line): its reel, line and position (a free-fall reel's cells move one by one).</summary>
+        public virtual global::Monosyne.Entities.Entity GetStopedEntity(int columnId, int rowId)
+        {
+            if (!_cells.TryGetValue((columnId, rowId), out var entity))
+            {
+                _cells[(columnId, rowId)] = entity = new global::Monosyne.Entities.Entity(EntitiesEngine);
+                entity.AddComponent(global::ReelsEngine.Components.ComponentNames.ReelIndex, columnId);
+                entity.AddComponent(global::ReelsEngine.Components.ComponentNames.LineIndex, rowId);
+                entity.AddComponent(global::ReelsEngine.Components.ComponentNames.Position, new global::Monosyne.Vector2D(columnId, rowId) * (ReelConfig?.SymbolSize ?? default));
+            }
+            return entity;
+        }
+
+        private readonly global::System.Collections.Generic.Dictionary<(int, int), global::Monosyne.Entities.Entity> _cells = new global::System.Collections.Generic.Dictionary<(int, int), global::Monosyne.Entities.Entity>();
 
         /// <summary>The icon the stopped cell (reel, line) landed on; -1 while it has not stopped.</summary>
         public virtual int GetStopedIconIndex(int columnId, int rowId) =>

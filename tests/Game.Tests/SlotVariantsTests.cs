@@ -105,11 +105,14 @@ namespace Game.Tests
                 ["MegaWinPopupComponent"] = "FreeFallMegaWinPopupComponent",
             }, new[] { "Slots.FreeFallSlot.Components.RespinRecoveryComponent" }, new Dictionary<string, object> { ["FreeFallIconModel"] = true });
             var balance = (int)Balance();
-            // A win of 250 on no line (a winning line would make the icons explode and fall again: see the README); the reels'
-            // icons fall in cell by cell and land on the answer.
-            _server.Enqueue("slots/spin", 200, Answer(250, "", balance + 150));
-            Spin(balance + 150);
-            Assert.Single(_server.RequestsTo("slots/spin"));
+            // The spin wins 250 on a line: its icons explode and the slot asks for the fall (a respin), whose icons fall in and
+            // win 50 more on a line, then for a last fall that wins nothing. Each fall's win is credited as it starts.
+            _server.Enqueue("slots/spin", 200, Answer(250, "{\"lineId\":1,\"winAmount\":250,\"icons\":[5,6,7,8,9]}", balance + 150));
+            _server.Enqueue("slots/spin", 200, Answer(50, "{\"lineId\":1,\"winAmount\":50,\"icons\":[5,6,7,8,9]}", balance + 200));
+            _server.Enqueue("slots/spin", 200, Answer(0, "", balance + 200));
+            Spin(balance + 200);
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("slots/spin").Count == 3, 30000);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => _session.Resolve<BRITEVEX.Contracts.Balance.IBalanceProvider>().Balance.Delta) == 0, 30000);
             _app.Host.Run(() =>
             {
                 var engine = machine.Resolve<BRITEVEX.Machines.Slots.Components.ReelEngineComponent>().GameEnvironment.ReelEngine;

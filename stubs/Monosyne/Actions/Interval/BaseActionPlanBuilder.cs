@@ -19,6 +19,8 @@ namespace Monosyne.Actions.Interval
             WildIcons = wildIcons;
             ScatterIcons = scatterIcons;
             WildEnumerator = wildEnumerator;
+            // The reels' count, by which a win line's icon indexes run across the reels.
+            reelCount = engine?.ReelConfig?.ReelCount ?? 0;
         }
         public BaseActionPlanBuilder(global::ReelsEngine.ReelEngine engine, global::ReelsEngine.Lines.ILineModel lineModel, global::BRITEVEX.ReelsEngine.IReelsLinesObject lineRenderer, string animationName, global::ReelsEngine.IReelAnimationActivator anticipatorActivator, global::ReelsEngine.IReelAnimationActivator wildActivator, global::ReelsEngine.IReelAnimationActivator featureActivator, global::System.Collections.Generic.List<int> wildIcons, global::System.Collections.Generic.List<int> scatterIcons, global::ReelsEngine.IWildEnumerator wildEnumerator, global::BRITEVEX.Machines.SlotEngine.ArtEngine.Core.ArtEngineComponent artEngineComponent, global::BRITEVEX.Machines.Slots.Components.Actions.SkipAnimationComponents.FinishAnimationComponent skipAnimationComponent)
             : this(engine, lineModel, lineRenderer, animationName, anticipatorActivator, wildActivator, featureActivator, wildIcons, scatterIcons, wildEnumerator)
@@ -58,7 +60,18 @@ namespace Monosyne.Actions.Interval
         public virtual void InitData(global::System.Collections.Generic.Dictionary<string, object> data) { }
         public virtual void InsertSkippableActions(global::BRITEVEX.Machines.Slots.Common.EditableSequenceInterval resultAction, int count) { }
         public virtual global::ReelsEngine.BaseGame.AnimationLinesDataItem MakeExcludedLineDataItem(global::ReelsEngine.BaseGame.ReelNetAPI.Line scat, global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> viewReels) => default;
-        public virtual global::ReelsEngine.BaseGame.AnimationLinesDataItem MakeExcludedLineDataItem(global::ReelsEngine.BaseGame.ReelNetAPI.Line winLine, global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> viewReels, int arg2) => default;
+        /// <summary>The win line's cells (its icon indexes run across the reels, row by row), each with its icon, animated unless
+        /// it is the icon given.</summary>
+        public virtual global::ReelsEngine.BaseGame.AnimationLinesDataItem MakeExcludedLineDataItem(global::ReelsEngine.BaseGame.ReelNetAPI.Line winLine, global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> viewReels, int arg2)
+        {
+            var item = new global::ReelsEngine.BaseGame.AnimationLinesDataItem();
+            foreach (var index in winLine.IconsIndexes)
+            {
+                int reel = index % viewReels.Count, row = index / viewReels.Count;
+                item.IconsBatch.Add(new global::ReelsEngine.BaseGame.IconIndex(reel, row, viewReels[reel][row], viewReels[reel][row] != arg2));
+            }
+            return item;
+        }
         public virtual global::System.Collections.Generic.List<int> ScatterIcons { get; set; }
         public virtual global::Monosyne.Actions.Interval.AbstractIntervalAction StartAnimationOnIcon(global::ReelsEngine.ReelEngine engine, int reelId, int rowId, string arg3) => default;
         public virtual global::Monosyne.Actions.Interval.AbstractIntervalAction StartLineAnimations(global::ReelsEngine.ReelEngine engine, global::BRITEVEX.ReelsEngine.IReelsLinesObject lineRenderer, global::BRITEVEX.ReelsEngine.AnimationLinesData animationLines, string animationName, float arg4, int blinkIterations, global::System.Collections.Generic.List<int> wildIcons, global::ReelsEngine.IWildEnumerator wildEnumerator, global::System.Collections.Generic.List<global::System.Collections.Generic.List<int>> viewReels, global::ReelsEngine.IReelAnimationActivator wildActivator) => default;

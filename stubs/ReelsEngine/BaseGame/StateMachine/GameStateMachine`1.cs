@@ -328,11 +328,19 @@ namespace ReelsEngine.BaseGame.StateMachine
                     Enter(BeginMakeRequest, ResponseHolder.CurrentResponse, ResponseHolder.PreviousResponse);
                     continue;
                 }
+                // A state left by a request transition (a free-fall slot's respin) asks its spin requestor for the response.
+                var request = _current.Transitions().OfType<MakeRequestTransition<T>>().FirstOrDefault(t => t.SourceState == _current);
+                if (request != null)
+                {
+                    Request(request.SpinRequestor, request);
+                    return;
+                }
                 var spin = _current == FreeSpin || _current == GiftSpin;
-                // The respins' ways out of Stopping (to their begin, next respin or end) come before the plain one to Stop.
+                // The respins' ways out of Stopping (to their begin, next respin or end) come before the plain one to Stop, and
+                // a free-fall slot's way to its respin before the plain one from RegularSpin to Idle.
                 var next = _current.Transitions().OfType<ResponseTransition<T>>()
                     .Where(t => t.SourceState == _current && _spinTransitions.Contains(t) == spin)
-                    .OrderBy(t => t == _stoppingToStop)
+                    .OrderBy(t => t == _stoppingToStop || t == RegularSpinToIdle)
                     .FirstOrDefault(t => Fire(t, e));
                 if (next == null)
                     return;
@@ -353,12 +361,12 @@ namespace ReelsEngine.BaseGame.StateMachine
             protected override bool ResponseEventTest(ResponseEvent<T> re) => _test(re.Response, PreviousResponse);
         }
 
-        private async void Request()
+        private async void Request(ISpinRequestor<T> spinRequestor = null, ResponseTransition<T> transition = null)
         {
             T response;
             try
             {
-                response = await SpinRequestor.DoRequest();
+                response = await (spinRequestor ?? SpinRequestor).DoRequest();
             }
             catch (Exception ex)
             {
@@ -376,7 +384,7 @@ namespace ReelsEngine.BaseGame.StateMachine
             }
             ResponseHolder.Push(response);
             var e = new ResponseEvent<T>(response);
-            if (Fire(_beginMakeRequestToMakeRequest, e))
+            if (Fire(transition ?? _beginMakeRequestToMakeRequest, e))
                 Run(e);
         }
 
