@@ -50,15 +50,8 @@ namespace Game.Tests
         private ILifetimeScope LoadVariant(Dictionary<string, string> replaced, string[] added, Dictionary<string, object> iconModel = null)
         {
             var matrix = SlotComponentsFeatureMatrix.CreateFeatureMatrix();
-            List<string> names;
-            using (var machine = _session.BeginLifetimeScope(b =>
-                   {
-                       b.RegisterType<ComponentFactory>();
-                       b.RegisterType<SlotContextInitializer>().As<ISlotContextInitializer>();
-                       b.RegisterType<ConfigLoader>();
-                   }))
-                names = new CompositePririTix(machine.ResolveNamed<IEnumerable<IPririTix>>("PririTix")).GetSlotData(15).ComponentsTypes
-                    .Select(c => c.Type.Name).Where(n => matrix.ContainsKey(n) && n != "BetModeSwitcherComponent").ToList();
+            var names = MachinesMoreTests.ComposedByTheMachineTables(_session, 15)
+                .Select(c => c.Type.Name).Where(n => matrix.ContainsKey(n) && n != "BetModeSwitcherComponent").ToList();
             Assert.All(replaced.Keys, n => Assert.Contains(n, names));
             names = names.Select(n => replaced.TryGetValue(n, out var v) ? v : n).Concat(added).ToList();
             Assert.All(names, n => Assert.True(matrix.ContainsKey(n), n));
