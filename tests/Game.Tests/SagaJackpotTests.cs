@@ -292,6 +292,10 @@ namespace Game.Tests
         private ContainerNode OpenAdventureRoomSlot()
         {
             _server.Store("adventures", "[{\"id\":42,\"name\":\"Island\",\"isAdventureRoom\":true}]");
+            // The lobby's read of the pools has landed before the player leaves it (leaving drops a read still under way, and
+            // the machine's panel reads the world's jackpot from them).
+            var repository = _session.Resolve<BRITEVEX.SagaJackpot.PrizePools.IPrizePoolRepository>();
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => repository.ActiveMiniGames) != null);
             _session.Resolve<GenericCommandProxy>().Execute("BRITEVEX.Games:MachinesService", "UpdateMachines",
                 new UpdateMachinesCommandParams { MachineType = "adventures", GamesRepository = _app.Resolve<IGamesProvider>().GamesRepository })
                 .GetAwaiter().GetResult();
