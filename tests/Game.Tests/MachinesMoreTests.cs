@@ -246,7 +246,7 @@ namespace Game.Tests
         [InlineData(452)] // its feature sets carry ids (its end of spin waits on "WinBingoTicket"), its win-line set its engine's lines
         public void FeatureManagerMachinesAreLoadedFromTheLobbyAndSpun(int id)
         {
-            WriteFeatureManagerMachineContent(id);
+            WriteFeatureManagerMachineContent(_root, id);
             Machine15.Load(_app, _server, _session, id: id, configs: id == 444 || id == 507 || id == 458 ? CollectingItem : "");
             SpinOnce();
         }
@@ -260,7 +260,7 @@ namespace Game.Tests
             // Its bar (INT_PROGRESS 0) at 3 of 10 when the machine is entered: 7 to collect. The spin's answer fills it (10 of
             // 10): the feature step empties the bar and opens the progress map.
             const string bar = ",\"progressiveStates\":[{\"id\":0,\"currentProgress\":{0},\"progressiveSize\":10,\"isActive\":true}]";
-            WriteFeatureManagerMachineContent(444);
+            WriteFeatureManagerMachineContent(_root, 444);
             Machine15.Load(_app, _server, _session, id: 444, configs: CollectingItem, lastSpin: bar.Replace("{0}", "3"));
             var screen = ((SF.Common.View.ViewContext)_session.Resolve<BRITEVEX.Orchestrator.Registration.IModulesOrchestrator>().RootViewContext).View;
             string ToCollect() => _app.Host.Run(() => FeatureLogin.Find<Monosyne.Scene.V3.BitmapTextNode>(screen, "txt_collect")?.TextRenderer.Text);
@@ -280,7 +280,7 @@ namespace Game.Tests
             // Its bar at 3 of 10 when the machine is entered; the spin's answer adds 2 (its INT_PROGRESS trigger on the bar) and
             // leaves it at 5 of 10: the feature step moves the bar from 3 to 5, and the counter shows 5 to collect.
             const string bar = ",\"progressiveStates\":[{\"id\":0,\"currentProgress\":{0},\"progressiveSize\":10,\"isActive\":true}]";
-            WriteFeatureManagerMachineContent(444);
+            WriteFeatureManagerMachineContent(_root, 444);
             Machine15.Load(_app, _server, _session, id: 444, configs: CollectingItem, lastSpin: bar.Replace("{0}", "3"));
             var screen = ((SF.Common.View.ViewContext)_session.Resolve<BRITEVEX.Orchestrator.Registration.IModulesOrchestrator>().RootViewContext).View;
             string ToCollect() => _app.Host.Run(() => FeatureLogin.Find<Monosyne.Scene.V3.BitmapTextNode>(screen, "txt_collect")?.TextRenderer.Text);
@@ -298,7 +298,7 @@ namespace Game.Tests
             // answer, and the start answer's last spin (its feature states given anew), tells the chip held through the respins
             // and its multiplier (its crack-it and chain reaction features read them).
             const string chips = "{\"featureId\":0,\"featureType\":\"ICONS_GROUPS\",\"values\":[{\"name\":\"ICONS_GROUPS\",\"value\":[{\"Position\":0,\"Multiplier\":1}]}]}";
-            WriteFeatureManagerMachineContent(13487);
+            WriteFeatureManagerMachineContent(_root, 13487);
             Machine15.Load(_app, _server, _session, id: 13487, lastSpin: ",\"featureStates\":[" + chips + "]");
             foreach (var count in new[] { 1, 0 })
                 _server.Enqueue("slots/spin", 200, "{\"spinResult\":{\"viewReels\":[[5,1,5],[6,1,6],[7,1,7],[8,1,8],[9,1,9]],\"totalBet\":100,\"winAmount\":0," +
@@ -323,7 +323,7 @@ namespace Game.Tests
             // Each of its twelve engines draws its icons in its own render object; its feature builder keeps both set-ups (its
             // feature sets and the events that rebuild them), initializes its sets with the cash slots' context (the game's id)
             // and analyses the start answer with them.
-            WriteFeatureManagerMachineContent(480);
+            WriteFeatureManagerMachineContent(_root, 480);
             Machine15.Load(_app, _server, _session, id: 480);
         }
 
@@ -334,7 +334,7 @@ namespace Game.Tests
             // rows at its place on the answer's board of 10 reels by 6 rows (its reel config: rows from 0 or 3, reels from 0 or 5).
             // Each takes its part into the response holder (which 480's fake reels read as the answer enters the request state)
             // and its reels stop on it; the free-spins and coin-grab fields, not in play, take none.
-            WriteFeatureManagerMachineContent(480);
+            WriteFeatureManagerMachineContent(_root, 480);
             var machine = Machine15.Load(_app, _server, _session, id: 480);
             var board = Enumerable.Range(0, 10).Select(reel => Enumerable.Range(0, 6).Select(line => 10 * reel + line + 1).ToList()).ToList();
             // The answer gives the board line by line.
@@ -366,7 +366,7 @@ namespace Game.Tests
         /// <summary>Loads cash slot 502 from the lobby until it is ready for a spin.</summary>
         private void LoadCashSlot502()
         {
-            WriteFeatureManagerMachineContent(502);
+            WriteFeatureManagerMachineContent(_root, 502);
             // A machine of the lobby's (its slot-start bonus games are looked up by its game in the games repository).
             _server.Store("lobby", "[{\"id\":502,\"name\":\"m502\",\"resourceId\":502,\"isV3\":true}]");
             // The bonus game service has no game of the four types its slot-start detector asks at the start (a failing service
@@ -426,7 +426,7 @@ namespace Game.Tests
         [Fact]
         public void BingoMachine452sFreeSpinsOpenWithItsStartPopupAndEndWithItsWinPopup()
         {
-            WriteFeatureManagerMachineContent(452);
+            WriteFeatureManagerMachineContent(_root, 452);
             foreach (var popup in new[] { "start", "win" })
             {
                 Directory.CreateDirectory(Path.Combine(_root, "game452/slot/popups/freespins", popup));
@@ -453,7 +453,7 @@ namespace Game.Tests
         [Fact]
         public void Machine458sSpinRunsTheBonusGameFeatureQueuedForIt()
         {
-            WriteFeatureManagerMachineContent(458);
+            WriteFeatureManagerMachineContent(_root, 458);
             Machine15.Load(_app, _server, _session, id: 458, configs: CollectingItem);
             var bus = _app.Resolve<IEventBusService>();
             BonusGame.Api.Model.Dto.BonusGameData started = null;
@@ -482,7 +482,7 @@ namespace Game.Tests
             "\nwelcome_sound\ncurtainProgressBar\nprogress_holder\ninfo/i_button:ButtonNode\nreels_free_spin\nreels_spin";
 
         /// <summary>A feature-manager machine's content (as FeatureManagerMachinesAreLoadedFromTheLobbyAndSpun loads them).</summary>
-        private void WriteFeatureManagerMachineContent(int id)
+        internal static void WriteFeatureManagerMachineContent(string _root, int id)
         {
             // Their nodes; the progress bar's scenes (its lock is a widget), the jackpot panel's, the icons' and sounds' scenes. Their data-driven
             // spin animations start and stop each field's reels from the reels' data the spin sends. (458, on the same path,

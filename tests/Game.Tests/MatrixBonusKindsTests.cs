@@ -21,8 +21,8 @@ namespace Game.Tests
     /// <summary>
     /// The bonus kinds of the slot engine's feature matrix in a data-driven machine (machine 3) whose package names machine 15's
     /// components and the bonus kind's: a spin whose answer starts the bonus game plays it to its end, its win credited. The art
-    /// engine's bonus (the package's "art" component, its script's bonus start and click steps); the dice, wheel and tally-box
-    /// bonuses are not played (see the README).
+    /// engine's bonus (the package's "art" component, its script's bonus start and click steps) and the wheel bonus (its
+    /// mini-game component, in a machine of a cash slot's components); the dice and tally-box bonuses are not played (see the README).
     /// </summary>
     [Collection("App")]
     public sealed class MatrixBonusKindsTests : IDisposable
@@ -49,17 +49,23 @@ namespace Game.Tests
             _bus = _app.Resolve<IEventBusService>();
         }
 
-        /// <summary>Writes machine 3's package: machine 15's components by their feature-matrix names and the given ones; loads the
-        /// machine from the lobby (its bonus played from its package's config when told so).</summary>
-        private void LoadMachine3(bool isJsonConfBonus, params string[] components)
+        /// <summary>Writes a data-driven machine's package (machine 3's, or another's of the machine tables): the given machine's components by their feature-matrix names (a machine's own one by the
+        /// name of the one it replaces) and the given ones; loads the machine from the lobby (its bonus played from its package's config
+        /// when told so).</summary>
+        private void LoadMachine(int id, int from, bool isJsonConfBonus, params string[] components)
         {
             var matrix = BRITEVEX.Machines.SlotEngine.SlotComponentsFeatureMatrix.CreateFeatureMatrix();
-            var names = MachinesMoreTests.ComposedByTheMachineTables(_session, 15)
-                .Select(c => c.Type.Name).Where(n => matrix.ContainsKey(n) && n != "BetModeSwitcherComponent").ToList();
-            File.WriteAllText(Path.Combine(_root, "game3/config/conf.json"),
-                "{\"Components\":[" + string.Join(",", names.Select(n => $"{{\"name\":\"{n}\"}}").Concat(components)) + "]}");
-            Machine15.Load(_app, _server, _session, id: 3,
-                game: new GameModel(new MachineModel(new MachineDto { id = 3, name = "m3", resourceId = 3, isV3 = true, isJsonConfBonus = isJsonConfBonus }), "regular"));
+            var names = MachinesMoreTests.ComposedByTheMachineTables(_session, from)
+                .Select(c => matrix.ContainsKey(c.Type.Name) ? c.Type.Name : c.BaseType?.Name)
+                .Where(n => n != null && matrix.ContainsKey(n) && !matrix[n].Item2.IsAbstract && n != "BetModeSwitcherComponent" && n != "StartExternalBonusGameComponent").Distinct().ToList();
+            // A feature builder's entry names its data-driven feature sets (none) and the event that analyses again after a mini-game.
+            var builder = typeof(BRITEVEX.Machines.Slots.Games.Common.Features.FeatureBuilderComponentBase);
+            const string Builder = ",\"isMultiWinLines\":true,\"DDFeature\":[],\"minigameEndedEventId\":\"MinigameEndedEvent\"";
+            File.WriteAllText(Path.Combine(_root, $"game{id}/config/conf.json"),
+                "{\"Components\":[" + string.Join(",", names.Select(n => $"{{\"name\":\"{n}\"" + (builder.IsAssignableFrom(matrix[n].Item2) ? Builder : "") + "}")
+                    .Concat(components)) + "]}");
+            Machine15.Load(_app, _server, _session, id: id,
+                game: new GameModel(new MachineModel(new MachineDto { id = id, name = "m" + id, resourceId = id, isV3 = true, isJsonConfBonus = isJsonConfBonus }), "regular"));
         }
 
         /// <summary>Spins once: the answer has a bet of 100 and no win, the balance given and more result fields (a bonus game started).</summary>
@@ -81,7 +87,7 @@ namespace Game.Tests
         {
             // The package's art: the bonus game's script asks the server to start the bonus and shows its board; on the pick's
             // tap it sends the pick and closes the board, which ends the bonus game.
-            LoadMachine3(true, "{\"name\":\"art\",\"res\":[{\"resId\":\"bonus\",\"path\":\"slot/popups/bonus/scene.object\"}]," +
+            LoadMachine(3, 15, true, "{\"name\":\"art\",\"res\":[{\"resId\":\"bonus\",\"path\":\"slot/popups/bonus/scene.object\"}]," +
                 "\"triggers\":[{\"trigger\":\"StartBonusGame\",\"featureId\":\"bonus\",\"animId\":\"bonus\",\"level\":0,\"isWait\":true}],\"anims\":[" +
                 Anim("bonus", "{\"type\":\"requestStartBonusGame\"}", "{\"type\":\"showMode\",\"resId\":\"bonus\",\"eventName\":\"BonusGameEnded\"}",
                     "{\"type\":\"onClick\",\"resId\":\"bonus.pick\",\"animId\":\"pick\",\"index\":\"4\"}") + "," +
@@ -104,6 +110,42 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<WidgetNode>(Screen, "pick")) == null, 30000);
             Spin(balance + 100);
             FeatureLogin.WaitUntil(() => _server.RequestsTo("slots/spin").Count == 2, 30000);
+        }
+
+        [Fact]
+        public void AWheelBonusStartedByASpinSpinsItsWheelToTheServersSectorAndItsWinIsCredited()
+        {
+            // A data-driven machine (23, which no mini-game table holds) of a cash slot's (502's) components: the
+            // wheel's actions play on its multi-engine reel engine's bridge; its bonus is started by the slot's bonus starter.
+            MachinesMoreTests.WriteFeatureManagerMachineContent(_root, 23);
+            Machine15.WriteContent(_root, 23, MachinesMoreTests.FieldNodes + MachinesMoreTests.SweetToothNodes);
+            foreach (var type in new[] { "SweetToothFactoryMissionSelectorWheel", "SweetToothFactoryFinalWheel", "SweetToothFactoryCoinGrab", "SweetToothFactoryLastCoinGrab" })
+                _server.Store("bonusgame/games/" + type, "{\"games\":[]}");
+            // The wheel's board (its scene in the machine's bonus folder): the wheel, its sword and glow, the sectors' labels.
+            Directory.CreateDirectory(Path.Combine(_root, "game23/bonus/round0"));
+            File.WriteAllText(Path.Combine(_root, "game23/bonus/round0/scene.object"), string.Join("\n",
+                new[] { "main", "wheel", "wheel_bg", "wheel_shield", "fs_indicator/free_spins_panel_value:Monosyne.Scene.V3.BitmapTextNode", "txt_value",
+                    "winGlow", "sword", "sound_wheel_rotation", "sound_silver_wheel", "sound_golden_wheel", "spin_again", "sound_ticker",
+                    "bottom_panel_txt_value:Monosyne.Scene.V3.BitmapTextNode" }
+                .Concat(Enumerable.Range(0, 12).SelectMany(i => new[] { $"item_txt_{i}/txt_value:Monosyne.Scene.V3.BitmapTextNode",
+                    $"item_txt_{i}/free_spins_value:Monosyne.Scene.V3.BitmapTextNode" }))));
+            LoadMachine(23, 502, false, "{\"name\":\"StartBonusGameComponent\"}", "{\"name\":\"EndBonusCompositeEventHandler\"}", "{\"name\":\"ReelEngineBridgeComponent\"}", "{\"name\":\"WheelBonusMiniGameComponent\"}");
+            var balance = Balance;
+            // The bonus's one pick: its regular wheel's sectors, then the second sector won, 300 coins, no picks left.
+            _server.Enqueue("slots/startBonusGame", 200, "{\"bonusUniqueId\":77,\"bonusState\":\"OPEN\",\"totalWin\":0,\"additionalValues\":{" +
+                "\"regularWheelPrizes\":[{\"id\":0,\"value\":100,\"type\":\"coins\"},{\"id\":1,\"value\":300,\"type\":\"coins\"}]," +
+                "\"goldenWheelPrizes\":[],\"picksCount\":1,\"goldenPicksCount\":0}}");
+            _server.Enqueue("slots/bonusChoose", 200, "{\"bonusUniqueId\":77,\"bonusState\":\"CLOSED\",\"totalWin\":300,\"additionalValues\":{" +
+                "\"wonItemId\":1,\"jackpotWinAmount\":0.0,\"picksCount\":0,\"goldenPicksCount\":0},\"GameResponseDto\":{\"BetInfoDto\":{\"TotalBet\":100}}}");
+            Spin(balance - 100, ",\"bonus\":true,\"bonusChoosenRoom\":2");
+
+            // The bonus starts in the spin's room; the wheel is spun (its one pick sent with the bonus's id), stops on the
+            // server's sector and its win is credited.
+            FeatureLogin.WaitUntil(() => Balance == balance - 100 + 300, 30000);
+            Assert.Contains("userChoice=2", _server.RequestsTo("slots/startBonusGame").Single().Body);
+            var choose = _server.RequestsTo("slots/bonusChoose").Single().Body;
+            Assert.Contains("userChoice=0", choose);
+            Assert.Contains("bonusId=77", choose);
         }
 
         private static string Anim(string animId, params string[] steps) =>

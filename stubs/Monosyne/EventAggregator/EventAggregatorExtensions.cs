@@ -4,7 +4,8 @@ namespace Monosyne.EventAggregator
 {
     public static partial class EventAggregatorExtensions
     {
-        public static dynamic ChangeState(this global::BRITEVEX.AnimationBuilder.Contracts.Builders.IAnimationBuilder self, string arg0, string arg1) => default;
-        public static void ChangeState(this global::BRITEVEX.AnimationBuilder.Contracts.Builders.IAnimationBuilder self, string arg0, string arg1, bool arg2) { }
+        // A further state step of the builder's series (the wheel bonus's chained ChangeState calls).
+        public static dynamic ChangeState(this global::BRITEVEX.AnimationBuilder.Contracts.Builders.IAnimationBuilder self, string arg0, string arg1) => self.State.ChangeState(arg0, arg1);
+        public static void ChangeState(this global::BRITEVEX.AnimationBuilder.Contracts.Builders.IAnimationBuilder self, string arg0, string arg1, bool arg2) => self.State.ChangeState(arg0, arg1, arg2);
     }
 }

@@ -10,6 +10,7 @@ namespace BRITEVEX.GameNRE.Model
                         public virtual bool IsOld { get; set; }
         public virtual object addInfo { get; set; }
         public virtual long[] additionalIcons { get; set; }
+        [global::Newtonsoft.Json.JsonConverter(typeof(PlainValuesConverter))]
         public virtual global::System.Collections.Generic.Dictionary<string, object> additionalValues { get; set; }
         public virtual long amount { get; set; }
         public virtual int bonusFinishType { get; set; }
@@ -43,5 +44,24 @@ namespace BRITEVEX.GameNRE.Model
         public virtual int[] winTypes { get; set; }
         public virtual object winningSet { get; set; }
         public virtual object zIcons { get; set; }
+    }
+    /// <summary>Reads the answer's additional values in the shapes their readers cast them to (the wheel and dice bonuses, the
+    /// mini-game response extensions): a list as object[], an object as a dictionary of names, a number as long or double.</summary>
+    public class PlainValuesConverter : global::Newtonsoft.Json.JsonConverter
+    {
+        public override bool CanConvert(global::System.Type objectType) => true;
+
+        public override object ReadJson(global::Newtonsoft.Json.JsonReader reader, global::System.Type objectType, object existingValue, global::Newtonsoft.Json.JsonSerializer serializer) =>
+            Plain(global::Newtonsoft.Json.Linq.JToken.Load(reader));
+
+        private static object Plain(global::Newtonsoft.Json.Linq.JToken token) =>
+            token is global::Newtonsoft.Json.Linq.JObject o ? global::System.Linq.Enumerable.ToDictionary(o.Properties(), p => p.Name, p => Plain(p.Value))
+            : token is global::Newtonsoft.Json.Linq.JArray a ? global::System.Linq.Enumerable.ToArray(global::System.Linq.Enumerable.Select(a, Plain))
+            : ((global::Newtonsoft.Json.Linq.JValue)token).Value;
+
+        public override bool CanWrite => false;
+
+        public override void WriteJson(global::Newtonsoft.Json.JsonWriter writer, object value, global::Newtonsoft.Json.JsonSerializer serializer) =>
+            throw new global::System.NotSupportedException();
     }
 }
