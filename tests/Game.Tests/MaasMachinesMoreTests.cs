@@ -134,18 +134,23 @@ namespace Game.Tests
         [Fact]
         public void FarmInvaders524IsLoadedFromTheLobbyAndSpun()
         {
-            Package(524, MaasFarmInvadersMatrixProvider.Matrix, MaasDataBuilderRegistry.MaasFarmInvadersDataBuilder.Keys, "\nufo_holder\ncover_reels");
+            // Its package: its own pieces and the regular spin's reels animation (on its feature builder's win lines).
+            Package(524, MaasFarmInvadersMatrixProvider.Matrix, MaasDataBuilderRegistry.MaasFarmInvadersDataBuilder.Keys, "\nufo_holder\ncover_reels",
+                new Dictionary<string, string> { ["FarmInvadersMultiEngineFeatureBuilderComponent"] = ",\"isMultiWinLines\":true" },
+                "DataDrivenRegularSpinAnimationComponent");
             // The win the icons' replacement delays comes on top of the answer's (its converter), the active pay lines and the
-            // free spins played are converted too.
+            // free spins played are converted too; its reels stop on the answer.
             LoadAndSpin(524, win: "\"winInfo\":{\"winAmount\":200},\"iconReplaced\":{\"winAmount\":50},\"paylines\":{\"paylines\":20}," +
-                "\"farminvadersfreespins\":{\"playedFreeSpinAmount\":0,\"totalFreeSpinAmount\":0}");
+                "\"farminvadersfreespins\":{\"playedFreeSpinAmount\":0,\"totalFreeSpinAmount\":0}", check: machine => ReelsStopOnTheAnswer(machine));
         }
 
         [Fact]
         public void ZeusCash527IsLoadedFromTheLobbyAndSpun()
         {
-            Package(527, new MaasZeusCashMatrixProvider().Matrix, MaasDataBuilderRegistry.ZeusCashDataBuilder.Keys, "\nzeus_holder/zeus");
-            LoadAndSpin(527);
+            Package(527, new MaasZeusCashMatrixProvider().Matrix, MaasDataBuilderRegistry.ZeusCashDataBuilder.Keys, "\nzeus_holder/zeus",
+                new Dictionary<string, string> { ["MultiEngineFeatureBuilderComponent"] = ",\"isMultiWinLines\":true" },
+                "DataDrivenRegularSpinAnimationComponent");
+            LoadAndSpin(527, check: machine => ReelsStopOnTheAnswer(machine));
         }
 
         [Fact]
@@ -168,12 +173,17 @@ namespace Game.Tests
             {
                 // Its one engine takes the answer (reel by reel) into the response holder (its fake reels read it as the next spin's
                 // reels start) and its reels stop on it.
-                var answer = Enumerable.Range(0, 5).Select(reel => Enumerable.Range(0, 3).Select(line => 3 + (3 * reel + line) % 5).ToList()).ToList();
-                var engines = machine.Resolve<MultiEngineServiceComponentsHolder>();
-                Assert.Equal(answer, engines.ResponseHolder.SubViewReels[0]);
-                Assert.Equal(answer, Enumerable.Range(0, 5).Select(reel => Enumerable.Range(0, 3)
-                    .Select(line => engines.ReelEngineComponent.ReelEngines[0].GetStopedIconIndex(reel, line)).ToList()).ToList());
+                Assert.Equal(ReelsStopOnTheAnswer(machine), machine.Resolve<MultiEngineServiceComponentsHolder>().ResponseHolder.SubViewReels[0]);
             });
+        }
+
+        /// <summary>Checks that the machine's one engine's reels stopped on the answer's icons (reel by reel); gives them.</summary>
+        private static List<List<int>> ReelsStopOnTheAnswer(ILifetimeScope machine)
+        {
+            var answer = Enumerable.Range(0, 5).Select(reel => Enumerable.Range(0, 3).Select(line => 3 + (3 * reel + line) % 5).ToList()).ToList();
+            var engine = machine.Resolve<MultiEngineServiceComponentsHolder>().ReelEngineComponent.ReelEngines[0];
+            Assert.Equal(answer, Enumerable.Range(0, 5).Select(reel => Enumerable.Range(0, 3).Select(line => engine.GetStopedIconIndex(reel, line)).ToList()).ToList());
+            return answer;
         }
 
         [Fact]
