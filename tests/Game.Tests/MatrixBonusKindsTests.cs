@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using ArtEngine.Base.ArtEngine.Loader;
 using Autofac;
 using BRITEVEX.Games.API.Model;
@@ -11,6 +12,7 @@ using BRITEVEX.Machines.Slots;
 using BRITEVEX.Machines.Slots.Components.Infra;
 using DynamicConfig;
 using EventBus;
+using EventBus.Extensions;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Server;
@@ -137,6 +139,9 @@ namespace Game.Tests
                 "\"goldenWheelPrizes\":[],\"picksCount\":1,\"goldenPicksCount\":0}}");
             _server.Enqueue("slots/bonusChoose", 200, "{\"bonusUniqueId\":77,\"bonusState\":\"CLOSED\",\"totalWin\":300,\"additionalValues\":{" +
                 "\"wonItemId\":1,\"jackpotWinAmount\":0.0,\"picksCount\":0,\"goldenPicksCount\":0},\"GameResponseDto\":{\"BetInfoDto\":{\"TotalBet\":100}}}");
+            var idle = 0;
+            using var idleEntered = _bus.SubscribeSimple("BRITEVEX.Machines:MachinesActivity", "OnEnteringIdle", () => Interlocked.Increment(ref idle));
+            var idleBefore = _app.Host.Run(() => Volatile.Read(ref idle));
             Spin(balance - 100, ",\"bonus\":true,\"bonusChoosenRoom\":2");
 
             // The bonus starts in the spin's room; the wheel is spun (its one pick sent with the bonus's id), stops on the
@@ -146,6 +151,12 @@ namespace Game.Tests
             var choose = _server.RequestsTo("slots/bonusChoose").Single().Body;
             Assert.Contains("userChoice=0", choose);
             Assert.Contains("bonusId=77", choose);
+
+            // Once the wheel has stopped the bonus game ends and the machine is back in Idle: the next spin is played.
+            FeatureLogin.WaitUntil(() => Volatile.Read(ref idle) == idleBefore + 1, 30000);
+            Spin(balance + 100);
+            FeatureLogin.WaitUntil(() => Volatile.Read(ref idle) == idleBefore + 2 && Balance == balance + 100, 30000);
+            Assert.Equal(2, _server.RequestsTo("slots/spin").Count);
         }
 
         private static string Anim(string animId, params string[] steps) =>
