@@ -50,21 +50,26 @@ namespace Game.Tests
         }
 
         /// <summary>Writes a data-driven machine's package (machine 3's, or another's of the machine tables): the given machine's components by their feature-matrix names (a machine's own one by the
-        /// name of the one it replaces) and the given ones; loads the machine from the lobby (its bonus played from its package's config
+        /// name of the one it replaces) and the given ones (one named as one of the machine's in its place); loads the machine from the lobby (its bonus played from its package's config
         /// when told so).</summary>
-        private void LoadMachine(int id, int from, bool isJsonConfBonus, params string[] components)
+        private void LoadMachine(int id, int from, bool isJsonConfBonus, params string[] components) =>
+            LoadMachine(_app, _server, _session, _root, id, from, isJsonConfBonus, components);
+
+        internal static void LoadMachine(TestApp app, GameServerStandIn server, ILifetimeScope session, string root, int id, int from, bool isJsonConfBonus,
+            params string[] components)
         {
             var matrix = BRITEVEX.Machines.SlotEngine.SlotComponentsFeatureMatrix.CreateFeatureMatrix();
-            var names = MachinesMoreTests.ComposedByTheMachineTables(_session, from)
+            var names = MachinesMoreTests.ComposedByTheMachineTables(session, from)
                 .Select(c => matrix.ContainsKey(c.Type.Name) ? c.Type.Name : c.BaseType?.Name)
-                .Where(n => n != null && matrix.ContainsKey(n) && !matrix[n].Item2.IsAbstract && n != "BetModeSwitcherComponent" && n != "StartExternalBonusGameComponent").Distinct().ToList();
+                .Where(n => n != null && matrix.ContainsKey(n) && !matrix[n].Item2.IsAbstract && n != "BetModeSwitcherComponent" && n != "StartExternalBonusGameComponent")
+                .Where(n => !components.Any(c => c.StartsWith($"{{\"name\":\"{n}\""))).Distinct().ToList();
             // A feature builder's entry names its data-driven feature sets (none) and the event that analyses again after a mini-game.
             var builder = typeof(BRITEVEX.Machines.Slots.Games.Common.Features.FeatureBuilderComponentBase);
             const string Builder = ",\"isMultiWinLines\":true,\"DDFeature\":[],\"minigameEndedEventId\":\"MinigameEndedEvent\"";
-            File.WriteAllText(Path.Combine(_root, $"game{id}/config/conf.json"),
+            File.WriteAllText(Path.Combine(root, $"game{id}/config/conf.json"),
                 "{\"Components\":[" + string.Join(",", names.Select(n => $"{{\"name\":\"{n}\"" + (builder.IsAssignableFrom(matrix[n].Item2) ? Builder : "") + "}")
                     .Concat(components)) + "]}");
-            Machine15.Load(_app, _server, _session, id: id,
+            Machine15.Load(app, server, session, id: id,
                 game: new GameModel(new MachineModel(new MachineDto { id = id, name = "m" + id, resourceId = id, isV3 = true, isJsonConfBonus = isJsonConfBonus }), "regular"));
         }
 

@@ -42,7 +42,14 @@ namespace Game.Tests
         public PetBookTests()
         {
             FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.CommonViews.Popups");
-            foreach (var scene in new[] { BookScene, "PetBook/pet_book_info@.object" })
+            // The content tree is read at start: the machine that plays a page's bonus (a cash slot's content, as
+            // MatrixBonusKindsTests' wheel machine has it) and the bonus game's popup (a blank scene).
+            MachinesMoreTests.WriteFeatureManagerMachineContent(_root, 23);
+            Machine15.WriteContent(_root, 23, MachinesMoreTests.FieldNodes + MachinesMoreTests.SweetToothNodes);
+            // Its free spins' end popup, whose button takes the player back to the game.
+            Directory.CreateDirectory(Path.Combine(_root, "game23/slot/popups/freespins"));
+            File.WriteAllText(Path.Combine(_root, "game23/slot/popups/freespins/win.object"), "btn_backToGame:ButtonNode");
+            foreach (var scene in new[] { BookScene, "PetBook/pet_book_info@.object", BRITEVEX.HappyPawsSuperFsBonus.Registration.HappyPawsSuperFsBonusModule.ResourcePath })
             {
                 Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(_root, scene)));
                 File.WriteAllText(Path.Combine(_root, scene), "");
@@ -111,24 +118,57 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => storeAsked);
         }
 
+        /// <summary>
+        /// The page's bonus is started in the machine by its own free-spins starter: a data-driven machine (23) of a cash slot's (502's)
+        /// components and `StartBonusFreeSpinComponent`. It hands the page's bonus game (the pet book's super free spins) to its bonus
+        /// game manager, whose popup grants the spins; the machine plays them, asked of the server, and only once they end is the book
+        /// answered that its bonus finished.
+        /// </summary>
         [Fact]
-        public async Task ACompletedPageOpensTheBookOnItAndStartsItsBonusFreeSpins()
+        public async Task ACompletedPageOpensTheBookOnItAndItsBonusFreeSpinsArePlayedByTheMachine()
         {
             _server.Store("client/state", "[" + Set(1, "IN_PROGRESS", (0, 1)) + "," + Set(2, "COMPLETED", (0, 1), (1, 1)) + "]");
             _server.Store("state/valuesByName", "{}");
-            var bus = await SignInAndInitializeTheBook();
-            BonusAsked bonus = null;
+            var setup = Setup();
+            setup["BonusGameType"] = BRITEVEX.HappyPawsSuperFsBonus.Registration.HappyPawsSuperFsBonusModule.BonusType;
+            var bus = await SignInAndInitializeTheBook(setup);
+            _app.Resolve<DynamicConfig.DynamicConfigStore>().Set("stage_data:video_slots_service_path", _server.BaseUrl + "slots/");
+            _server.Store("user_messages/trigger", "{\"messages\":[]}");
+            MatrixBonusKindsTests.LoadMachine(_app, _server, _session, _root, 23, 502, false, "{\"name\":\"BonusGameFreeSpinsRewardComponent\"}",
+                "{\"name\":\"StartBonusFreeSpinComponent\"}", "{\"name\":\"FaceliftBottomPanelComponent\"}",
+                // Its state machine goes from Idle to the free spins that a bonus game gave (a machine's package names it).
+                "{\"name\":\"MultiEngineGameStateMachineWithFeatureManagerComponent\",\"stateMachineKey\":\"IdleToBeginFsGameStateMachine\"}");
+            // The page's bonus game, started by the page's guid: one free spin at a total bet of 100, the last (its answer ends them).
+            _server.Store("bonusgame/game/page-2", "{\"info\":{},\"items\":[],\"combinations\":[{\"combinationId\":1,\"features\":[]," +
+                "\"rewards\":[{\"type\":\"FREE_SPINS\",\"info\":{\"fsmode\":2,\"amount\":1,\"totalBetValue\":100}}]}]}");
+            _server.Store("bonusgame/game/page-2/0", "{\"gameOver\":true,\"selectedItems\":[],\"combinations\":[]}");
+            _server.Enqueue("slots/spin", 200, "{\"spinResult\":{\"viewReels\":[[5,1,5],[6,2,6],[7,3,7],[8,4,8],[9,5,9]],\"totalBet\":100,\"linesCount\":20," +
+                "\"winLines\":[],\"features\":[],\"featureStates\":[],\"totalFreeSpins\":1,\"freeSpinsAmount\":250,\"winAmount\":250,\"freeSpins\":0}," +
+                "\"features\":{\"jackpot\":{}},\"GameResponseDto\":{\"BetInfoDto\":{\"TotalBet\":100}},\"userStatus\":{\"balanceInCoins\":1250}}");
             var finished = false;
-            using var bonusSubscription = bus.SubscribeRequest<BonusAsked, FreeSpinsDone>("Sm.BonusFreeSpin", "StartBonusFreeSpin",
-                (asked, _) => { bonus = asked; return Task.FromResult(new FreeSpinsDone()); });
             using var finishedSubscription = bus.SubscribeSimple("BRITEVEX.PetBook", "BRITEVEX.PetBookRestorePageCompleteBonusFinished", () => finished = true);
 
             _app.Host.Run(() => bus.Publish("BRITEVEX.PetBook", "BRITEVEX.PetBookRestorePageCompleteBonus", "restore"));
 
-            FeatureLogin.WaitUntil(() => finished);
-            Assert.Equal(("page-2", "PetBookFreeSpins"), (bonus.Guid, bonus.Type));
-            // The book opened on the page is shown once its pages are read again.
+            // The book opens on the page; the bonus game's popup shows the page's free spins, and its start button (tapped until the
+            // game listens) grants them.
             FeatureLogin.WaitUntil(() => Find<PetBookPopup>() != null);
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Find<WidgetNode>("btn_start")?.Tap());
+                return _server.RequestsTo("bonusgame/game/page-2/0").Count > 0;
+            }, 30000);
+            // The machine plays the free spin, asked of the server; its end popup's button ends the free spins, and only then is the
+            // book answered.
+            FeatureLogin.WaitUntil(() => Find<BRITEVEX.Machines.Slots.Games.Common.FreeSpinsPopups.EndFreespinsPopup>() != null, 30000);
+            Assert.Single(_server.RequestsTo("slots/spin"));
+            Assert.False(finished);
+            _app.Host.Run(() => Find<ButtonNode>("btn_backToGame").Tap());
+            FeatureLogin.WaitUntil(() => finished, 30000);
+            // The session is left to the app's end, as the machine tests leave theirs: this composed machine's components that
+            // ask for a plain icon model component get the data-driven machine's own (SlotComponentsConfig), never initialized,
+            // whose disposal finds the sounds already gone.
+            _session = null;
         }
 
         /// <summary>
