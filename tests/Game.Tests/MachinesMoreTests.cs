@@ -252,7 +252,7 @@ namespace Game.Tests
         }
 
         /// <summary>The progressive feature of 444, 507 and 458 as their start answer configures it: it collects item 29 (an INT_PROGRESS sub-config; 507's item).</summary>
-        private const string CollectingItem = ",{\"id\":2,\"featureId\":1,\"featureType\":\"PROGRESSIVE_FEATURE\",\"subConfigs\":[3]},{\"id\":3,\"featureId\":29,\"featureType\":\"INT_PROGRESS\"}";
+        internal const string CollectingItem = ",{\"id\":2,\"featureId\":1,\"featureType\":\"PROGRESSIVE_FEATURE\",\"subConfigs\":[3]},{\"id\":3,\"featureId\":29,\"featureType\":\"INT_PROGRESS\"}";
 
         [Fact]
         public void Machine444sSpinThatFillsItsProgressiveBarOpensTheProgressMap()

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
 using Autofac;
 using BRITEVEX.EventBusExtensions.Events.Minigame;
@@ -7,6 +8,8 @@ using BRITEVEX.EventBusExtensions.Params;
 using BRITEVEX.MyDearPuppyMap.UI.View.LucyCasino;
 using BRITEVEX.MyDearPuppyMap.UI.View.MyDearPuppy;
 using BonusGame.Api.Model.Dto;
+using BRITEVEX.Orchestrator.Registration;
+using DynamicConfig;
 using EventBus;
 using EventBus.Extensions;
 using Monosyne.Scene.V3;
@@ -22,8 +25,9 @@ namespace Game.Tests
     /// 125's puppy progress maps in the started program, through their starter in the signed-in session: a slot of the
     /// puppy machine (skin 444) asks for its map, the map is read and shown, the player chooses a location and confirms
     /// it, the path is sent and the mini-game the server attached started; the game skips the taxi a step, and when it
-    /// ends the map is read again, the taxi moves and the map closes. The Lucy casino map (skin 507): its city's bonus
-    /// game started, a ticket won in it, and the map read again when it ends.
+    /// ends the map is read again, the taxi moves and the map closes. The Lucy casino map (skin 507), in a slot of its
+    /// machine: its city's bonus game started and played by the bonus host, a ticket won in it, and the map read again when
+    /// it ends.
     /// </summary>
     [Collection("App")]
     public sealed class MyDearPuppyMapTests : IDisposable
@@ -36,6 +40,13 @@ namespace Game.Tests
         public MyDearPuppyMapTests()
         {
             FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.MyDearPuppyMap", "BRITEVEX.CommonViews.Popups");
+            // The Lucy casino machine, loaded from the lobby for its map's game, and the London game's scenes (its three dice).
+            MachinesMoreTests.WriteFeatureManagerMachineContent(_root, 507);
+            foreach (var scene in BRITEVEX.LondonBonus.BonusGameContainer.LondonBonusConstants.BonusResourcePaths)
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(_root, scene)));
+                File.WriteAllText(Path.Combine(_root, scene), scene.StartsWith("DiceModule") ? "main/dice_0\nmain/dice_1\nmain/dice_2" : "");
+            }
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
@@ -64,14 +75,23 @@ namespace Game.Tests
             return "{\"actions\":[],\"items\":[" + string.Join(",", items) + "]" + (miniGame == null ? "" : ",\"miniGame\":" + miniGame) + "}";
         }
 
-        private async Task<IEventBusService> OpenTheMap(int skinId)
+        /// <summary>Signs in and opens the map of the skin (in a slot of the machine loaded from the lobby, if asked: the top
+        /// panel is then the arena's, the features' root).</summary>
+        private async Task<IEventBusService> OpenTheMap(int skinId, bool inSlot = false)
         {
             _server.Store("state/values", "{}");
             _session = await FeatureLogin.LogIn(_app, _server);
             var bus = _session.Resolve<IEventBusService>();
+            if (inSlot)
+            {
+                _app.Resolve<DynamicConfigStore>().Set("stage_data:video_slots_service_path", _server.BaseUrl + "slots/");
+                _app.Resolve<DynamicConfigStore>().Set("external_game:default_download_timeout_sec", 10);
+                Machine15.Load(_app, _server, _session, id: skinId, configs: MachinesMoreTests.CollectingItem);
+            }
             _app.Host.Run(() =>
             {
-                bus.Publish("BRITEVEX.Arena:TopPanel", "TopPanelViewContextUpdated", _app.Resolve<IObservableViewContext>().ViewContext);
+                bus.Publish("BRITEVEX.Arena:TopPanel", "TopPanelViewContextUpdated",
+                    inSlot ? _app.Resolve<IModulesOrchestrator>().RootViewContext : _app.Resolve<IObservableViewContext>().ViewContext);
                 bus.Publish("BRITEVEX.ProgressMap", "OpenProgressMap", new OpenProgressMapParams(skinId, false));
             });
             return bus;
@@ -277,14 +297,28 @@ namespace Game.Tests
             Assert.Empty(_server.RequestsTo("machines/444/select"));
         }
 
+        /// <summary>In a slot of the Lucy casino machine (507) loaded from the lobby, the London city chosen on its map: the map
+        /// starts the city's bonus game, the program's bonus host plays it in the map's game holder, and the ticket the game
+        /// itself tells won lands in its holder once the map is read again at the game's end.</summary>
         [Fact]
         public async Task TheLucyMapStartsItsCitysBonusGameAndReadsTheMapAgainWhenItEndsWithATicket()
         {
             string[] cities = { "SYDNEY", "LONDON", "MACAU" };
             _server.Store("machines/507", Map(cities));
             _server.Store("machines/507/select", Map(cities, 1, "{\"id\":\"bg-1\",\"type\":\"London\",\"external\":true}"));
+            // The service's London game for the map (a ticket game): three dice on the line after the last one played, the
+            // second picked ending it with x3.
+            string Dice(int selected) => string.Join(",", Enumerable.Range(0, 3).Select(i =>
+                $"{{\"itemId\":{i},\"info\":{{\"selected\":{(i == selected).ToString().ToLowerInvariant()},\"feature\":{i},\"groupId\":1}}}}"));
+            string Multipliers(int complete) => string.Join(",", Enumerable.Range(0, 3).Select(i =>
+                $"{{\"combinationId\":{i},\"complete\":{(i == complete).ToString().ToLowerInvariant()},\"features\":[],\"rewards\":[{{\"type\":\"COINS_MULTIPLIER\",\"value\":{i + 2}}}]}}"));
+            _server.Store("bonusgame/games/London", "{\"games\":[{\"gameId\":\"bg-1\",\"type\":\"London\",\"info\":{\"ticket\":true}}]}");
+            _server.Store("bonusgame/game/bg-1", "{\"info\":{\"seed\":100,\"simpleValues\":{\"winMultiplier\":0,\"selectedDiceId\":-1,\"lineId\":0,\"attempts\":0}}," +
+                "\"items\":[" + Dice(-1) + "],\"combinations\":[" + Multipliers(-1) + "]}");
+            _server.Store("bonusgame/game/bg-1/1", "{\"gameOver\":true,\"info\":{\"simpleValues\":{\"winMultiplier\":3,\"selectedDiceId\":1,\"lineId\":1,\"attempts\":1}}," +
+                "\"selectedItems\":[" + Dice(1) + "],\"combinations\":[" + Multipliers(1) + "]}");
             BonusGameData started = null;
-            var bus = await OpenTheMap(507);
+            var bus = await OpenTheMap(507, inSlot: true);
             using var subscription = bus.Subscribe<BonusGameData>("BRITEVEX.BonusGame", "StartBonusGame", d => started = d);
             FeatureLogin.WaitUntil(() => Popup<LucyCasinoMapSelectionPopup>() != null);
 
@@ -294,14 +328,22 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => started != null);
             Assert.Equal(("bg-1", 507, "London"), (started.Guid, started.SkinId, started.Type));
 
-            // The London ticket won in the game: the map read again shows it landing in the first free holder.
+            // The game, in the map's holder, started and its second die picked, its end popup left: the London ticket it tells
+            // won lands in the first free holder of the map read again.
             _server.Store("machines/507", Map(cities, 1).Replace("\"type\":\"LONDON_TICKET\",\"status\":\"BLOCKED\",\"level\":0", "\"type\":\"LONDON_TICKET\",\"status\":\"BLOCKED\",\"level\":1"));
-            _app.Host.Run(() =>
+            WidgetNode InTheHolder(string id) =>
+                FeatureLogin.Find<WidgetNode>(FeatureLogin.Find<ContainerNode>(Popup<LucyCasinoMapSelectionPopup>()?._holder_puppyGame, "bonusGameHolder"), id);
+            FeatureLogin.WaitUntil(() =>
             {
-                bus.PublishSimple("BRITEVEX.BonusGame", "ProgressMapLevelUp");
-                bus.Publish("BRITEVEX.BonusGame", "BonusGameEnded", started);
-            });
-            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Popup<LucyCasinoMapSelectionPopup>()?._chips_static_1.StateMachine.ActiveState?.Id) == "london_landing", 10000);
+                _app.Host.Run(() => InTheHolder("btn_start")?.Tap());
+                _app.Host.Run(() => InTheHolder("dice_1")?.Tap());
+                return _server.RequestsTo("bonusgame/game/bg-1/1").Count > 0;
+            }, 10000);
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => InTheHolder("btn_backToGame")?.Tap());
+                return _app.Host.Run(() => Popup<LucyCasinoMapSelectionPopup>()?._chips_static_1.StateMachine.ActiveState?.Id) == "london_landing";
+            }, 30000);
             Assert.Equal(2, _server.RequestsTo("machines/507").Count);
         }
 
