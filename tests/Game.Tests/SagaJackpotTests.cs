@@ -34,7 +34,8 @@ namespace Game.Tests
     /// "BRITEVEX.Saga"/CreateSagaJackpotPanel for the jackpot panel in one of its containers: the panel controller is made
     /// for the first request, and a second is refused while it stands. An adventure room's panel locks the tiers below
     /// their bets; a wheel pushed as ready is played to its prize or jackpot win, and a wheel left unplayed is restored
-    /// when 125's Saga island asks (Saga is not started: the tests answer and ask as it does).
+    /// when 125's Saga island asks (Saga is started: the world's jackpot is Saga's world, read as the lobby's saga icon reads
+    /// it; the island's asks are the tests').
     /// </summary>
     [Collection("App")]
     public sealed class SagaJackpotTests : IDisposable
@@ -46,14 +47,15 @@ namespace Game.Tests
 
         public SagaJackpotTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.SagaJackpot");
-            // The saga jackpot's pools, read when the lobby is shown: the world's instance with its unplayed wheel.
-            _server.Store("communal_jackpot/SAGA_JP/info", "{\"jackpots\":[{\"jackpotInstanceId\":\"w-1\",\"maxAvailableJackpotIndex\":2,\"activeGames\":[\"g-1\"]," +
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.SagaJackpot", "BRITEVEX.Saga");
+            // The saga jackpot's pools, read when the lobby is shown: the saga world's (w1) instance with its unplayed wheel.
+            _server.Store("communal_jackpot/SAGA_JP/info", "{\"jackpots\":[{\"jackpotInstanceId\":\"w1\",\"maxAvailableJackpotIndex\":2,\"activeGames\":[\"g-1\"]," +
                 "\"prizePools\":[{\"jackpotIndex\":0,\"amount\":100},{\"jackpotIndex\":1,\"amount\":500},{\"jackpotIndex\":2,\"amount\":9000}]}]}");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
-            _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.SagaJackpot).GetAwaiter().GetResult();
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:saga_service_path", _server.BaseUrl + "saga/");
+            _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.SagaJackpot, GameFeatureString.Saga).GetAwaiter().GetResult();
         }
 
         [Fact]
@@ -181,9 +183,9 @@ namespace Game.Tests
             StoreWheel(CoinsWedge, CoinsWedge);
             var lobby = _app.Host.Run(() => (ContainerNode)_app.Resolve<IObservableMachineViewContext>().ViewContext.View);
 
-            // As 125's Saga island does on opening: the pools read again for the world's jackpot (its data answered as
-            // Saga answers it), then the restoring started.
-            AnswerSagaData();
+            // As 125's Saga island does on opening: the pools read again for the world's jackpot (Saga's world read, as the
+            // lobby's saga icon reads it), then the restoring started.
+            ReadSagaWorld();
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => _app.Resolve<IEventBusService>().PublishRequestSafe<UnitSerializable>("BRITEVEX.SagaJackpot",
                 "RefreshDataInPrizePoolRepository", UnitSerializable.Nothing, default)).GetAwaiter().GetResult() != null);
             // Until the pools are read, the restoring finds nothing to restore; it is started again until the wheel is asked for.
@@ -239,9 +241,9 @@ namespace Game.Tests
             var panel = OpenAdventureRoomsPanel();
             _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("BRITEVEX.Machines:MachinesActivity", "TotalBetChanged", 5d));
             var repository = _session.Resolve<BRITEVEX.SagaJackpot.PrizePools.IPrizePoolRepository>();
-            FeatureLogin.WaitUntil(() => repository.JackpotModel.JackpotInstanceId == "w-1");
+            FeatureLogin.WaitUntil(() => repository.JackpotModel.JackpotInstanceId == "w1");
 
-            _server.Push("messaging", "{\"id\":\"m3\",\"type\":\"communal.prizePool\",\"payload\":{\"jackpots\":[{\"jackpotInstanceId\":\"w-1\"," +
+            _server.Push("messaging", "{\"id\":\"m3\",\"type\":\"communal.prizePool\",\"payload\":{\"jackpots\":[{\"jackpotInstanceId\":\"w1\"," +
                 "\"prizePools\":[{\"jackpotIndex\":0,\"amount\":100},{\"jackpotIndex\":1,\"amount\":500}," +
                 "{\"jackpotIndex\":2,\"amount\":300,\"lastWinnerUserId\":\"u-9\",\"lastWinnerName\":\"Ann\",\"version\":\"2\"}]}]}}");
 
@@ -256,8 +258,10 @@ namespace Game.Tests
             _app.Resolve<DynamicConfigStore>().Set("stage_data:saga_jackpot_reward_rules_service_path", _server.BaseUrl + "rules/");
             _server.Store("rules/rule/JACKPOT/spinInfo", "{\"packagesForBet\":[{\"minBet\":10,\"subSkuId\":\"jp-grand\"}," +
                 "{\"minBet\":1,\"subSkuId\":\"jp-minor\"},{\"minBet\":4,\"subSkuId\":\"jp-major\"}]}");
-            // The world's jackpot as Saga answers it, and the machine's bets as its bet manager answers them.
-            AnswerSagaData();
+            // The world's jackpot is Saga's world. The machine's bets are answered here as its bet manager answers them: a
+            // loaded machine asks for no panel (the machines host turns the screen to Machine, where 125's machine controller
+            // starts to listen, only after the slot's Initialized).
+            ReadSagaWorld();
             _app.Host.Run(() => _app.Resolve<IEventBusService>().SubscribeRequest<UnitSerializable, AvailableTotalBetsDto>("BRITEVEX.Machines",
                 "GetAvailableTotalBets", (_, __) => System.Threading.Tasks.Task.FromResult(new AvailableTotalBetsDto { TotalBets = new[] { 1d, 2d, 5d, 10d } })));
 
@@ -272,9 +276,13 @@ namespace Game.Tests
 
         private const string CoinsWedge = "{\"id\":0,\"type\":\"COINS\",\"winAmount\":700}";
 
-        /// <summary>The world's jackpot instance ("w-1"), answered as 125's Saga answers it.</summary>
-        private void AnswerSagaData() => _app.Host.Run(() => _app.Resolve<IEventBusService>().SubscribeRequest<UnitSerializable, SagaJackpotData>("BRITEVEX.Saga",
-            "GetSagaDataForJackpot", (_, __) => System.Threading.Tasks.Task.FromResult(new SagaJackpotData { JackpotInstanceId = "w-1" })));
+        /// <summary>Saga's world ("w1", the world's jackpot instance) read, as the lobby's saga icon asks for its data: 125's Saga
+        /// then answers the world's jackpot with it.</summary>
+        private void ReadSagaWorld()
+        {
+            SagaTests.StoreWorld(_server);
+            FeatureLogin.WaitUntil(() => SagaTests.Request<BRITEVEX.Saga.Contracts.SagaLobbyIconParameters>(_app, "GetSagaIconData", UnitSerializable.Nothing) != null);
+        }
 
         /// <summary>The wheel "g-1" the server holds: rings of 16, 12 and 8 coin wedges, the first ring's wedge 0 and the jackpot ring's one given.</summary>
         private void StoreWheel(string firstWedge, string jackpotWedge)
