@@ -55,20 +55,24 @@ namespace Game.Tests
 
         /// <summary>Spins the loaded machine once: the reels stop and the answer's win of 250 on a bet of 100 is credited (the answer's other result fields
         /// and its feature triggers given).</summary>
-        private void SpinOnce(string result = "", string features = "", string viewReels = "[[5,1,5],[6,1,6],[7,1,7],[8,1,8],[9,1,9]]")
+        private void SpinOnce(string result = "", string features = "", string viewReels = "[[5,1,5],[6,1,6],[7,1,7],[8,1,8],[9,1,9]]") =>
+            SpinOnce(_app, _server, _session, result, features, viewReels);
+
+        internal static void SpinOnce(TestApp app, GameServerStandIn server, ILifetimeScope session, string result = "", string features = "",
+            string viewReels = "[[5,1,5],[6,1,6],[7,1,7],[8,1,8],[9,1,9]]")
         {
-            var balance = _app.Host.Run(() => _session.Resolve<BRITEVEX.Contracts.Balance.IBalanceProvider>().Balance.RealBalance);
-            _server.Enqueue("slots/spin", 200, "{\"spinResult\":{\"viewReels\":" + viewReels + ",\"totalBet\":100,\"winAmount\":250," +
+            var balance = app.Host.Run(() => session.Resolve<BRITEVEX.Contracts.Balance.IBalanceProvider>().Balance.RealBalance);
+            server.Enqueue("slots/spin", 200, "{\"spinResult\":{\"viewReels\":" + viewReels + ",\"totalBet\":100,\"winAmount\":250," +
                 "\"linesCount\":20,\"winLines\":[{\"lineId\":0,\"winAmount\":250,\"icons\":[1,1,1,1,1]}],\"features\":[" + features + "],\"featureStates\":[]" + result + "},\"features\":{\"jackpot\":{}}," +
                 "\"GameResponseDto\":{\"BetInfoDto\":{\"TotalBet\":100}},\"userStatus\":{\"balanceInCoins\":" + (balance + 150) + "}}");
-            var bus = _app.Resolve<IEventBusService>();
+            var bus = app.Resolve<IEventBusService>();
             var stopped = 0;
             using (bus.SubscribeSimple("BRITEVEX.Machines:MachinesActivity", "SpinStopped", () => Interlocked.Exchange(ref stopped, 1)))
             {
-                _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:SlotActivities", "DoSpin", false));
+                app.Host.Run(() => bus.Publish("BRITEVEX.Machines:SlotActivities", "DoSpin", false));
                 FeatureLogin.WaitUntil(() => Volatile.Read(ref stopped) == 1, 30000);
             }
-            FeatureLogin.WaitUntil(() => _app.Host.Run(() => _session.Resolve<BRITEVEX.Contracts.Balance.IBalanceProvider>().Balance.RealBalance) == balance + 150, 30000);
+            FeatureLogin.WaitUntil(() => app.Host.Run(() => session.Resolve<BRITEVEX.Contracts.Balance.IBalanceProvider>().Balance.RealBalance) == balance + 150, 30000);
         }
 
         [Fact]
