@@ -55,6 +55,10 @@ namespace Game.Tests
             File.WriteAllText(Path.Combine(_root, "SlotoStories/Stories_1/CutScene/sceneAnswerButton.object"), "");
             Directory.CreateDirectory(Path.Combine(_root, "StoriesMissions/ProgressPanel_1"));
             File.WriteAllText(Path.Combine(_root, "StoriesMissions/ProgressPanel_1/sceneMissionPanel.object"), "");
+            StoriesMissionsTests.WriteStoryMachine503(_root);
+            // Its jackpots' indicators, which its spin's animation counts up.
+            File.AppendAllText(Path.Combine(_root, "game503/slot/scene.object"),
+                string.Concat(Enumerable.Range(0, 4).Select(i => $"\ntxt_jackpot_{i}:Monosyne.Scene.V3.BitmapTextNode")));
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
@@ -122,21 +126,43 @@ namespace Game.Tests
             config.Set("story:included_machines", new[] { machine });
             _session = await FeatureLogin.LogIn(_app, _server, GameFeatureString.Stories);
             _bus = _session.Resolve<IEventBusService>();
+            // The spins' lock and unlock, heard as the machine hears them.
+            var spins = new[]
+            {
+                _bus.SubscribeSimple("BRITEVEX.StoriesSlot", "LockBottomPanel", () => { lock (_slotEvents) _slotEvents.Add("lock"); }),
+                _bus.SubscribeSimple("BRITEVEX.StoriesSlot", "UnlockBottomPanel", () => { lock (_slotEvents) _slotEvents.Add("unlock"); })
+            };
+            if (machine == Machine)
+            {
+                _machine = spins;
+                // The story machine is loaded from the lobby: its slot starts (the story's status is loaded then), gives the story
+                // panel's holder, and is ready; its own components answer the story's slot activities and watermarks requests. Its
+                // start counts as an activity (its reels have not stopped yet), so the story is shown once a spin has ended.
+                config.Set("stage_data:video_slots_service_path", _server.BaseUrl + "slots/");
+                _server.Store("user_messages/trigger", "{\"messages\":[]}");
+                Machine15.Load(_app, _server, _session, id: machine);
+                _server.Enqueue("slots/spin", 200, "{\"spinResult\":{\"viewReels\":[[5,1,5],[6,1,6],[7,1,7],[8,1,8],[9,1,9]],\"totalBet\":100,\"winAmount\":0," +
+                    "\"linesCount\":20,\"winLines\":[],\"features\":[],\"featureStates\":[]},\"features\":{\"jackpot\":{}}," +
+                    "\"GameResponseDto\":{\"BetInfoDto\":{\"TotalBet\":100}},\"userStatus\":{\"balanceInCoins\":900}}");
+                _app.Host.Run(() => _bus.Publish("BRITEVEX.Machines:SlotActivities", "DoSpin", false));
+                FeatureLogin.WaitUntil(() => _app.Host.Run(() => _session.Resolve<IBalance>().RealBalance) == 900);
+                return;
+            }
+            // Machine 516 does not load (its configuration, 137_App's Episodes2Configuration, holds none of its values): its
+            // slot is played here, answering the story's requests as a machine would.
             var holder = _app.Host.Run(() =>
             {
                 var node = new ContainerNode(Screen.Game) { Id = "storyHolder" };
                 Screen.AddChild(node);
                 return node;
             });
-            _machine = new[]
+            _machine = spins.Concat(new[]
             {
                 _bus.SubscribeRequest<UnitSerializable, SlotActivitiesDto>("BRITEVEX.Machines", "GetInitialSlotActivities",
                     (_, __) => Task.FromResult(new SlotActivitiesDto { NoSlotActivities = true })),
                 _bus.SubscribeRequest<BRITEVEX.StoriesMissions.Contracts.UpdateSlotoStoriesIconWatermarksDto, UnitSerializable>("BRITEVEX.IconWatermarks",
-                    "UpdateSlotoStoriesIconWatermarks", (_, __) => Task.FromResult(new UnitSerializable())),
-                _bus.SubscribeSimple("BRITEVEX.StoriesSlot", "LockBottomPanel", () => { lock (_slotEvents) _slotEvents.Add("lock"); }),
-                _bus.SubscribeSimple("BRITEVEX.StoriesSlot", "UnlockBottomPanel", () => { lock (_slotEvents) _slotEvents.Add("unlock"); })
-            };
+                    "UpdateSlotoStoriesIconWatermarks", (_, __) => Task.FromResult(new UnitSerializable()))
+            }).ToArray();
             // The machine's slot starts (the story's status is loaded then), gives the story panel's holder, and is ready.
             _app.Host.Run(() => _bus.SerializeAndPublish("BRITEVEX.StoriesSlot", "MissionPanelHolder", new PanelHolder()));
             _app.Host.Run(() => _bus.Publish("StartStopSlot", "SlotRootControllerStarted", machine));
@@ -419,16 +445,17 @@ namespace Game.Tests
             BonusGame.Api.Model.Dto.BonusGameData queued = null;
             using var postponed = _bus.Subscribe<BonusGame.Api.Model.Dto.BonusGameData>("BRITEVEX.BonusGame", "PostponedStartBonusGame", data => queued = data);
             using var start = _bus.SubscribeSimple("BRITEVEX.StoriesSlot", "StartBonusGameRequest", () => { lock (slot) slot.Add("start"); });
-            using var finished = _bus.SubscribeRequest<UnitSerializable, UnitSerializable>("BRITEVEX.StoriesSlot", "CutSceneFinished",
-                (_, __) => { lock (slot) slot.Add("finished"); return Task.FromResult(new UnitSerializable()); });
+            // The machine starts the queued game once the cut scene is finished.
+            using var started = _bus.Subscribe<BonusGame.Api.Model.Dto.BonusGameData>("BRITEVEX.BonusGame", "StartBonusGameByGuid",
+                data => { lock (slot) slot.Add("started " + data.Guid); });
 
             var left = TapThroughTheCutScene().Single(a => a.ChoiceId == "left");
             _app.Host.Run(() => left._btnAnswer.Tap());
 
-            FeatureLogin.WaitUntil(() => { lock (_slotEvents) return _slotEvents.Count == 4; });
+            FeatureLogin.WaitUntil(() => { lock (slot) return slot.Count == 2; });
             Assert.Equal(("g-1", "wheel", BonusGame.Api.Model.Dto.BonusLaunchModes.Inline), (queued.Guid, queued.Type, queued.LaunchMode));
             lock (slot)
-                Assert.Equal(new[] { "start", "finished" }, slot);
+                Assert.Equal(new[] { "start", "started g-1" }, slot);
         }
 
         [Fact]
@@ -464,9 +491,12 @@ namespace Game.Tests
         [Fact]
         public async Task AChoiceTheServerPushesAsUnlockedOnThisMachineIsSentAsItsStepsChoice()
         {
-            // The story waits on a mission step, whose choice the server unlocks once the mission is done.
+            // The story waits on a mission step (its panel is shown), whose choice the server unlocks once the mission is done.
+            var panel = 0;
+            using var shown = _app.Resolve<IEventBusService>().Subscribe<IDictionary<string, object>>("BRITEVEX.StoriesMissions", "ShowMissionPanel",
+                _ => System.Threading.Interlocked.Exchange(ref panel, 1));
             await EnterAStoryMachine(Status("step-2", "panel-2", "go"));
-            FeatureLogin.WaitUntil(() => { lock (_slotEvents) return _slotEvents.Contains("unlock"); });
+            FeatureLogin.WaitUntil(() => System.Threading.Volatile.Read(ref panel) == 1);
             _server.Store("stories/story/choice", Status("step-3", "panel-2", "go").ToString());
 
             _server.Push("messaging", Unlocked("u1", "504"));
