@@ -148,8 +148,9 @@ namespace Game.Tests
                 FeatureLogin.WaitUntil(() => _app.Host.Run(() => _session.Resolve<IBalance>().RealBalance) == 900);
                 return;
             }
-            // Machine 516 does not load (its configuration, 137_App's Episodes2Configuration, holds none of its values): its
-            // slot is played here, answering the story's requests as a machine would.
+            // Machine 516 does not load (its configuration, 137_App's Episodes2Configuration, holds none of its values: no file
+            // gives its free spins counter popup's event id nor its average bet message type): its slot is played here,
+            // answering the story's requests as a machine would.
             var holder = _app.Host.Run(() =>
             {
                 var node = new ContainerNode(Screen.Game) { Id = "storyHolder" };
