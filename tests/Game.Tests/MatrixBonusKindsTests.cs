@@ -148,6 +148,55 @@ namespace Game.Tests
             Assert.Contains("bonusId=77", choose);
         }
 
+        [Fact]
+        public void ADiceBonusStartedByASpinRollsItsDiceToItsLastLevelAndItsWinIsCredited()
+        {
+            // A data-driven machine (23, which no mini-game table holds) of a cash slot's (502's) components, as the wheel's, with
+            // the dice bonus kind. Its board (its "@" scene in the machine's bonus folder): the start button, eight dice to roll,
+            // the meter and its labels.
+            MachinesMoreTests.WriteFeatureManagerMachineContent(_root, 23);
+            Machine15.WriteContent(_root, 23, MachinesMoreTests.FieldNodes + MachinesMoreTests.SweetToothNodes);
+            foreach (var type in new[] { "SweetToothFactoryMissionSelectorWheel", "SweetToothFactoryFinalWheel", "SweetToothFactoryCoinGrab", "SweetToothFactoryLastCoinGrab" })
+                _server.Store("bonusgame/games/" + type, "{\"games\":[]}");
+            Directory.CreateDirectory(Path.Combine(_root, "game23/bonus/round0"));
+            File.WriteAllText(Path.Combine(_root, "game23/bonus/round0/scene@.object"), string.Join("\n",
+                new[] { "game", "anim_jp", "small_win_anim", "total_win_anim", "item_play_again", "play_again", "progres_anim", "txt_roll",
+                    "total_win_sound", "jackpot_sound", "progress_sound", "dice_rolling_win", "dice_rolling_sound", "play_again_sound", "sound_bg",
+                    "board/btn_back", "board/progress:ProgressBarNode", "board/txt_totalWin:Monosyne.Scene.V3.BitmapTextNode",
+                    "board/txt_8:Monosyne.Scene.V3.BitmapTextNode" }
+                .Concat(Enumerable.Range(0, 8).SelectMany(i => new[] { $"dice_{i}", $"board/btn_item_{i}", $"board/txt_{i}:Monosyne.Scene.V3.BitmapTextNode" }))));
+            LoadMachine(23, 502, false, "{\"name\":\"StartBonusGameComponent\"}", "{\"name\":\"EndBonusCompositeEventHandler\"}", "{\"name\":\"ReelEngineBridgeComponent\"}", "{\"name\":\"DiceBonusMiniGameComponent\"}");
+            var balance = Balance;
+            // A first start (no bonus items yet), the meter's coins; the roll ends the bonus: its last level, 300 coins.
+            _server.Enqueue("slots/startBonusGame", 200, "{\"bonusUniqueId\":77,\"bonusState\":\"OPEN\",\"totalWin\":0,\"bonusItemInfo\":{}," +
+                "\"additionalValues\":{\"COINS\":[100,200,300],\"LEVEL_TYPE\":\"pick\",\"KEYPOSITION\":0,\"PRIZE_POOLS\":5000.0}}");
+            _server.Enqueue("slots/bonusChoose", 200, "{\"bonusUniqueId\":77,\"bonusState\":\"CLOSED\",\"totalWin\":300,\"levelAmount\":300," +
+                "\"bonusItemInfo\":{},\"additionalValues\":{\"LEVEL_TYPE\":\"playAgain\",\"KEYPOSITION\":0},\"GameResponseDto\":{\"BetInfoDto\":{\"TotalBet\":100}}}");
+            Spin(balance - 100, ",\"bonus\":true,\"bonusChoosenRoom\":2");
+
+            // The bonus starts in the spin's room; the player starts it, then rolls (the third die's button); the roll is sent
+            // with the bonus's id, and the bonus's win is credited.
+            WidgetNode Button(string id) => _app.Host.Run(() => FeatureLogin.Find<WidgetNode>(Screen, id));
+            FeatureLogin.WaitUntil(() => Button("btn_back") != null, 30000);
+            Assert.Contains("userChoice=2", _server.RequestsTo("slots/startBonusGame").Single().Body);
+            // (A tap before its button is waited for goes unheard, as a player's would: the player taps until the roll is sent.)
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Button("btn_back").Touch(new Monosyne.Events.UpEvent()));
+                _app.Host.Run(() => Button("btn_item_2").Touch(new Monosyne.Events.UpEvent()));
+                return _server.RequestsTo("slots/bonusChoose").Count == 1;
+            }, 30000);
+            FeatureLogin.WaitUntil(() => Balance == balance - 100 + 300, 30000);
+            var choose = _server.RequestsTo("slots/bonusChoose").Single().Body;
+            Assert.Contains("userChoice=2", choose);
+            Assert.Contains("bonusId=77", choose);
+
+            // The closed answer was the last roll: the bonus game ended and the machine is back to its spins.
+            FeatureLogin.WaitUntil(() => Button("btn_back") == null, 30000);
+            Spin(balance + 100);
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("slots/spin").Count == 2, 30000);
+        }
+
         private static string Anim(string animId, params string[] steps) =>
             $"{{\"animId\":\"{animId}\",\"actionList\":[{{\"type\":\"series\",\"anim\":[{string.Join(",", steps)}]}}]}}";
 
