@@ -107,9 +107,9 @@ namespace Game.Tests
 
         /// <summary>Writes the package of the data-driven MAAS machine of the id (in no file): 526's components as the machine
         /// tables compose them, named by the feature matrix, the machine's own matrix's in place of those they stand for, and its
-        /// art engine's triggers naming the machine's data builders.</summary>
+        /// art engine's triggers naming the machine's data builders (each playing the steps given for it, if any).</summary>
         private void Package(int id, Dictionary<string, Tuple<int, Type, Type, Type[]>> custom, IEnumerable<string> builders, string nodes = "",
-            Dictionary<string, string> data = null, params string[] more)
+            Dictionary<string, string> data = null, Dictionary<string, string> steps = null, params string[] more)
         {
             // (and the feature matrix's components of the names given, in place of those they stand for)
             custom = custom.Concat(SlotComponentsFeatureMatrix.CreateFeatureMatrix().Where(e => more.Contains(e.Key))).ToDictionary(e => e.Key, e => e.Value);
@@ -122,8 +122,9 @@ namespace Game.Tests
                 matrix.FirstOrDefault(e => e.Value.Item2 == c.Type).Key).Where(n => n != null).Distinct().ToList();
             names.AddRange(custom.Keys.Except(names));
             var art = "{\"name\":\"art\",\"triggers\":[" + string.Join(",", builders.Select(b =>
-                $"{{\"trigger\":\"GetFeatureAnimationAfterReelsStop\",\"featureId\":\"{b}\",\"animId\":\"none\",\"level\":0,\"isWait\":false,\"builder\":\"{b}\"}}")) +
-                "],\"anims\":[{\"animId\":\"none\",\"actionList\":[{\"type\":\"series\",\"anim\":[]}]}]}";
+                $"{{\"trigger\":\"GetFeatureAnimationAfterReelsStop\",\"featureId\":\"{b}\",\"animId\":\"{(steps?.ContainsKey(b) == true ? b : "none")}\",\"level\":0,\"isWait\":false,\"builder\":\"{b}\"}}")) +
+                "],\"anims\":[" + string.Concat((steps ?? new Dictionary<string, string>()).Select(e => $"{{\"animId\":\"{e.Key}\",\"actionList\":[{{\"type\":\"series\",\"anim\":[{e.Value}]}}]}},")) +
+                "{\"animId\":\"none\",\"actionList\":[{\"type\":\"series\",\"anim\":[]}]}]}";
             // A feature builder's entry names its data-driven feature sets (none) and the event that analyses again after a mini-game.
             var builder = typeof(BRITEVEX.Machines.Slots.Games.Common.Features.FeatureBuilderComponentBase);
             WriteContent(id, nodes: nodes, components: string.Concat(names.Select(n => ",{\"name\":\"" + n + "\"" +
@@ -137,18 +138,25 @@ namespace Game.Tests
             // Its package: its own pieces and the regular spin's reels animation (on its feature builder's win lines).
             Package(524, MaasFarmInvadersMatrixProvider.Matrix, MaasDataBuilderRegistry.MaasFarmInvadersDataBuilder.Keys, "\nufo_holder\ncover_reels",
                 new Dictionary<string, string> { ["FarmInvadersMultiEngineFeatureBuilderComponent"] = ",\"isMultiWinLines\":true" },
+                // (its pay lines builder's value played as the pay lines chosen, the event its pay lines component keeps them from)
+                new Dictionary<string, string> { ["MaasFarmInvadersPayLinesDataBuilder"] =
+                    "{\"type\":\"sendStringEvent\",\"topic\":\"WinLinesChanges\",\"event\":\"UserSelectedWinLines\",\"message\":\"{winLinesValue}\"}" },
                 "DataDrivenRegularSpinAnimationComponent");
             // The win the icons' replacement delays comes on top of the answer's (its converter), the active pay lines and the
             // free spins played are converted too; its reels stop on the answer.
             LoadAndSpin(524, win: "\"winInfo\":{\"winAmount\":200},\"iconReplaced\":{\"winAmount\":50},\"paylines\":{\"paylines\":20}," +
                 "\"farminvadersfreespins\":{\"playedFreeSpinAmount\":0,\"totalFreeSpinAmount\":0}", check: machine => ReelsStopOnTheAnswer(machine));
+            // The answer's 20 pay lines (not the builder's fallback of 50) are the machine's: its next spin sends them.
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("BRITEVEX.Machines:SlotActivities", "DoSpin", false));
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("maas/524/spin").Count() == 2, 30000);
+            Assert.Contains("\"paylines\":20", _server.RequestsTo("maas/524/spin").Last().Body);
         }
 
         [Fact]
         public void ZeusCash527IsLoadedFromTheLobbyAndSpun()
         {
             Package(527, new MaasZeusCashMatrixProvider().Matrix, MaasDataBuilderRegistry.ZeusCashDataBuilder.Keys, "\nzeus_holder/zeus",
-                new Dictionary<string, string> { ["MultiEngineFeatureBuilderComponent"] = ",\"isMultiWinLines\":true" },
+                new Dictionary<string, string> { ["MultiEngineFeatureBuilderComponent"] = ",\"isMultiWinLines\":true" }, null,
                 "DataDrivenRegularSpinAnimationComponent");
             LoadAndSpin(527, check: machine => ReelsStopOnTheAnswer(machine));
         }

@@ -43,7 +43,7 @@ namespace BRITEVEX.MAAS.Machines.DataBuilder.FarmInvaders
 
             IEnumerable<NreFeaturesTrigger> triggers = responseEx
                 .FeaturesTrigger
-                .ByWinType(FeaturesType.DATA_RECEIVED)
+                .ByWinType(FeaturesType.SET_ENABLED_PAY_LINES)
                 .ByTriggerType(NreTargetType.USER.ToString())
                 .ByTargetType(FeaturesType.DATA_RECEIVED.ToString());
 
