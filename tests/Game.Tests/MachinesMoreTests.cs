@@ -579,7 +579,8 @@ namespace Game.Tests
             var reels = LoadMaas526();
             var balance = _app.Host.Run(() => _session.Resolve<BRITEVEX.Contracts.Balance.IBalanceProvider>().Balance.RealBalance);
             _server.Enqueue("maas/526/spin", 200, "{\"route\":{\"next\":\"spin\"},\"gameField\":{\"reels\":{" + reels + "},\"linesCount\":50}," +
-                "\"winInfo\":{\"winAmount\":250},\"userBalance\":{\"balanceInCoins\":" + (balance + 150) + "}}");
+                "\"winInfo\":{\"winAmount\":250},\"freespins\":{\"currentFreeSpinAmount\":1,\"totalFreeSpinAmount\":1},\"freeSpinWon\":{\"amount\":1}," +
+                "\"freeSpinModeName\":{\"name\":\"Sticky Wilds\"},\"freeSpinMode\":{\"mode\":\"STICKY_WILDS\"},\"userBalance\":{\"balanceInCoins\":" + (balance + 150) + "}}");
             var bus = _app.Resolve<IEventBusService>();
             var stopped = 0;
             BRITEVEX.EventBusExtensions.Params.MachineActivity.SpinResponseCoinsData coins = null;
@@ -591,9 +592,12 @@ namespace Game.Tests
                 FeatureLogin.WaitUntil(() => Volatile.Read(ref coins) != null && Volatile.Read(ref stopped) == 1, 30000);
             }
             // The spin went out with the bet's token from the router's smart bets; the answer's win is shown, its balance set.
-            Assert.Contains("t-100", _server.RequestsTo("maas/526/spin").Single().Body);
+            Assert.Contains("t-100", _server.RequestsTo("maas/526/spin").First().Body);
             Assert.Equal(250, coins.WinAmount);
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => _session.Resolve<BRITEVEX.Contracts.Balance.IBalanceProvider>().Balance.RealBalance) == balance + 150, 30000);
+            // The free spins it grants start under the name of their mode (its converter's), shown on the top panel.
+            var screen = ((SF.Common.View.ViewContext)_session.Resolve<BRITEVEX.Orchestrator.Registration.IModulesOrchestrator>().RootViewContext).View;
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<Monosyne.Scene.V3.BitmapTextNode>(screen, "fs_title")?.TextLineRenderer.Text) == "Sticky Wilds", 30000);
         }
 
         [Fact]

@@ -17,7 +17,7 @@ namespace BRITEVEX.MAAS.Machines.Games.Game526.Slot
         {
             var freeTriggers = responseEx
                 .FeaturesTrigger
-                .ByWinType(FeaturesType.Features)
+                .ByWinType(FeaturesType.WON_LOCKED_SPINS)
                 .ByTriggerType("SPIN")
                 .ByTargetType("DATA_RECEIVED");
 
