@@ -24,7 +24,7 @@ namespace Game.Tests
     /// The bonus kinds of the slot engine's feature matrix in a data-driven machine (machine 3) whose package names machine 15's
     /// components and the bonus kind's: a spin whose answer starts the bonus game plays it to its end, its win credited. The art
     /// engine's bonus (the package's "art" component, its script's bonus start and click steps) and the wheel bonus (its
-    /// mini-game component, in a machine of a cash slot's components); the dice and tally-box bonuses are not played (see the README).
+    /// mini-game component, in a machine of a cash slot's components); the tally-box bonus is not played (see the README).
     /// </summary>
     [Collection("App")]
     public sealed class MatrixBonusKindsTests : IDisposable
