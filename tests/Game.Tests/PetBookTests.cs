@@ -49,6 +49,8 @@ namespace Game.Tests
             // Its free spins' end popup, whose button takes the player back to the game.
             Directory.CreateDirectory(Path.Combine(_root, "game23/slot/popups/freespins"));
             File.WriteAllText(Path.Combine(_root, "game23/slot/popups/freespins/win.object"), "btn_backToGame:ButtonNode");
+            // Its reaction sounds, one of which a win of four total bets plays.
+            File.WriteAllText(Path.Combine(_root, "game23/slot/emotions.object"), "emotion_1");
             foreach (var scene in new[] { BookScene, "PetBook/pet_book_info@.object", BRITEVEX.HappyPawsSuperFsBonus.Registration.HappyPawsSuperFsBonusModule.ResourcePath })
             {
                 Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(_root, scene)));
