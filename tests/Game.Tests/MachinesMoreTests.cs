@@ -549,17 +549,19 @@ namespace Game.Tests
         /// writes them.</summary>
         private string LoadMaas526()
         {
-            // A MAAS game: its start goes through the router, its pipes named by its routing config; a spin runs its "spin"
-            // pipe on the game's service, whose answer is converted for the reels. Its scene: the parent of its reels (dimmed), its welcome
-            // sound, its engine's icons holder, its top panel (free-spins counters, buttons, store balance), background lights,
-            // tooltips and holders.
+            // A MAAS game: its start goes through the router, its pipes named by its routing config; a spin runs the pipe the last
+            // answer routes to ("spin", or "freeSpin" while free spins last) on the game's service, whose answer is converted for
+            // the reels. Its scene: the parent of its reels (dimmed), its welcome sound, its engine's icons holder, its top panel
+            // (free-spins counters, buttons, store balance), background lights, tooltips and holders; the free spins' end popup and
+            // its mode's intro.
             const string text = ":Monosyne.Scene.V3.BitmapTextNode", lines = ":Monosyne.Scene.V3.MultilineBitmapTextNode";
             Machine15.WriteContent(_root, 526, "\nwelcome_sound\nreels_holder/reels\nicons_holder_0/slot_start_0\nicons_holder_0/slot_end_0\nbackground/lights" +
                 $"\nTop_panel_container/fs_title{text}\nTop_panel_container/fs_counter_current{text}\nTop_panel_container/fs_counter_total{text}" +
                 $"\nTop_panel_container/top_panel_powerups:ButtonNode\nTop_panel_container/top_panel_shop:ButtonNode\ntop_panel_win/top_panel_coins{text}" +
                 $"\nwatermarks_holder\nmoney_pit\nlevelTooltips\nnewPlayerTooltip/spinTimes{lines}\nnewPlayerTooltip/newPlayertxt/spinTime{lines}" +
                 "\nanticipators_holder\nholder_wild\nholder_precog");
-            foreach (var scene in new[] { "icons/icons", "sounds/sounds", "sounds/background/scene", "anticipators/scene", "popups/waterMark/scene", "popups/waterMarkAnimations/sceneAnim", "popups/waterMarkAnimations/sceneUtils" })
+            foreach (var scene in new[] { "icons/icons", "sounds/sounds", "sounds/background/scene", "anticipators/scene", "popups/waterMark/scene", "popups/waterMarkAnimations/sceneAnim", "popups/waterMarkAnimations/sceneUtils",
+                "popups/freespins/lose/scene", "popups/intro/mode_6/scene" })
             {
                 var file = Path.Combine(_root, "game526/slot", scene + ".object");
                 Directory.CreateDirectory(Path.GetDirectoryName(file));
@@ -567,7 +569,7 @@ namespace Game.Tests
             }
             var config = Path.Combine(_root, "game526/config");
             File.WriteAllText(Path.Combine(config, "conf.json"), "{\"Components\":[{\"RawConfig\":\"routing_config.json\"},{\"RawConfig\":\"machineConfig.json\"}]}");
-            File.WriteAllText(Path.Combine(config, "routing_config.json"), "{\"ServiceInfo\":{\"ServiceName\":\"maas-526\"},\"Pipes\":{\"spin\":{\"RequestPlacement\":0,\"HttpMethod\":1,\"IsAuto\":false}}}");
+            File.WriteAllText(Path.Combine(config, "routing_config.json"), "{\"ServiceInfo\":{\"ServiceName\":\"maas-526\"},\"Pipes\":{\"spin\":{\"RequestPlacement\":0,\"HttpMethod\":1,\"IsAuto\":false},\"freeSpin\":{\"RequestPlacement\":0,\"HttpMethod\":1,\"IsAuto\":false}}}");
             File.WriteAllText(Path.Combine(config, "machineConfig.json"), "{\"GameField\":{\"ReelsPositionsMapping\":{}}}");
             var reels = string.Join(",", Enumerable.Range(0, 15).Select(i => $"\"p_{i / 3}_{i % 3}\":{3 + i % 5}"));
             _server.Store("maas-router/526", "[{\"service\":\"smart-bets-service\",\"data\":{\"bets\":{\"100\":\"t-100\",\"200\":\"t-200\"},\"lastBet\":100,\"higherMaxBet\":false}}," +
@@ -582,26 +584,33 @@ namespace Game.Tests
         {
             var reels = LoadMaas526();
             var balance = _app.Host.Run(() => _session.Resolve<BRITEVEX.Contracts.Balance.IBalanceProvider>().Balance.RealBalance);
-            _server.Enqueue("maas/526/spin", 200, "{\"route\":{\"next\":\"spin\"},\"gameField\":{\"reels\":{" + reels + "},\"linesCount\":50}," +
+            // The spin grants a free spin: its answer routes the next request to the "freeSpin" pipe, whose answer routes back to "spin".
+            _server.Enqueue("maas/526/spin", 200, "{\"route\":{\"next\":\"freeSpin\"},\"gameField\":{\"reels\":{" + reels + "},\"linesCount\":50}," +
                 "\"winInfo\":{\"winAmount\":250},\"freespins\":{\"currentFreeSpinAmount\":1,\"totalFreeSpinAmount\":1},\"freeSpinWon\":{\"amount\":1}," +
                 "\"freeSpinModeName\":{\"name\":\"Sticky Wilds\"},\"freeSpinMode\":{\"mode\":\"STICKY_WILDS\"},\"userBalance\":{\"balanceInCoins\":" + (balance + 150) + "}}");
+            _server.Enqueue("maas/526/freeSpin", 200, "{\"route\":{\"next\":\"spin\"},\"gameField\":{\"reels\":{" + reels + "},\"linesCount\":50}," +
+                "\"winInfo\":{\"winAmount\":80},\"freespins\":{\"currentFreeSpinAmount\":0,\"totalFreeSpinAmount\":1},\"freeSpinMode\":{\"mode\":\"STICKY_WILDS\"},\"userBalance\":{\"balanceInCoins\":" + (balance + 230) + "}}");
             var bus = _app.Resolve<IEventBusService>();
             var stopped = 0;
-            BRITEVEX.EventBusExtensions.Params.MachineActivity.SpinResponseCoinsData coins = null;
+            var wins = new System.Collections.Concurrent.ConcurrentQueue<double>();
             using (bus.SubscribeSimple("BRITEVEX.Machines:MachinesActivity", "SpinStopped", () => Interlocked.Exchange(ref stopped, 1)))
             using (bus.Subscribe<BRITEVEX.EventBusExtensions.Params.MachineActivity.SpinResponseCoinsData>("BRITEVEX.Machines:MachinesActivity",
-                "SpinResponseCoinsReceived", d => Volatile.Write(ref coins, d)))
+                "SpinResponseCoinsReceived", d => wins.Enqueue(d.WinAmount)))
             {
                 _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:SlotActivities", "DoSpin", false));
-                FeatureLogin.WaitUntil(() => Volatile.Read(ref coins) != null && Volatile.Read(ref stopped) == 1, 30000);
+                FeatureLogin.WaitUntil(() => wins.Count > 0 && Volatile.Read(ref stopped) == 1, 30000);
+                // The spin went out with the bet's token from the router's smart bets; the answer's win is shown, its balance set.
+                Assert.Contains("t-100", _server.RequestsTo("maas/526/spin").First().Body);
+                Assert.Equal(250, wins.First());
+                // The free spins it grants start under the name of their mode (its converter's), shown on the top panel.
+                var screen = ((SF.Common.View.ViewContext)_session.Resolve<BRITEVEX.Orchestrator.Registration.IModulesOrchestrator>().RootViewContext).View;
+                FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<Monosyne.Scene.V3.BitmapTextNode>(screen, "fs_title")?.TextLineRenderer.Text) == "Sticky Wilds", 30000);
+                // The free spin is sent on its own pipe, with no bet token; its answer's win is shown and its balance set.
+                FeatureLogin.WaitUntil(() => wins.Count > 1, 30000);
+                Assert.DoesNotContain("betToken", _server.RequestsTo("maas/526/freeSpin").Single().Body);
+                Assert.Equal(80, wins.Last());
+                FeatureLogin.WaitUntil(() => _app.Host.Run(() => _session.Resolve<BRITEVEX.Contracts.Balance.IBalanceProvider>().Balance.RealBalance) == balance + 230, 30000);
             }
-            // The spin went out with the bet's token from the router's smart bets; the answer's win is shown, its balance set.
-            Assert.Contains("t-100", _server.RequestsTo("maas/526/spin").First().Body);
-            Assert.Equal(250, coins.WinAmount);
-            FeatureLogin.WaitUntil(() => _app.Host.Run(() => _session.Resolve<BRITEVEX.Contracts.Balance.IBalanceProvider>().Balance.RealBalance) == balance + 150, 30000);
-            // The free spins it grants start under the name of their mode (its converter's), shown on the top panel.
-            var screen = ((SF.Common.View.ViewContext)_session.Resolve<BRITEVEX.Orchestrator.Registration.IModulesOrchestrator>().RootViewContext).View;
-            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<Monosyne.Scene.V3.BitmapTextNode>(screen, "fs_title")?.TextLineRenderer.Text) == "Sticky Wilds", 30000);
         }
 
         [Fact]
