@@ -1,9 +1,12 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using Autofac;
 using BRITEVEX.Machines.Slots.Components;
 using DynamicConfig;
+using EventBus;
+using EventBus.Extensions;
 using Server;
 using Xunit;
 
@@ -63,6 +66,17 @@ namespace Game.Tests
                 Assert.Equal(answer, Enumerable.Range(0, 5).Select(reel => Enumerable.Range(0, 3)
                     .Select(line => engines.ReelEngineComponent.ReelEngines[0].GetStopedIconIndex(reel, line)).ToList()).ToList());
             });
+
+            // Left back to the lobby: the slot is disposed and the machine's scope ends.
+            var bus = _app.Resolve<IEventBusService>();
+            var disposed = 0;
+            var ended = 0;
+            machine.CurrentScopeEnding += (s, e) => Interlocked.Exchange(ref ended, 1);
+            using (bus.SubscribeSimple("BRITEVEX.Machines:SlotActivities", "SlotDisposed", () => Interlocked.Exchange(ref disposed, 1)))
+            {
+                _app.Host.Run(() => bus.PublishSimple("BRITEVEX.Machines:MachinesActivity", "BackToLobby"));
+                FeatureLogin.WaitUntil(() => Volatile.Read(ref disposed) == 1 && Volatile.Read(ref ended) == 1, 30000);
+            }
         }
 
         public void Dispose()

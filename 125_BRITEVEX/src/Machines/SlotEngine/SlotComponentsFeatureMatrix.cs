@@ -650,7 +650,7 @@ namespace BRITEVEX.Machines.SlotEngine
 
                     {
                         nameof(MultiEngineIconModelComponent), 
-                        new Tuple<int, Type, Type, Type[]>(0, typeof(MultiEngineIconModelComponent), null, null)
+                        new Tuple<int, Type, Type, Type[]>(1, typeof(MultiEngineIconModelComponent), typeof(IconModelComponent), null)
                     },    
 
                     {
@@ -956,7 +956,7 @@ namespace BRITEVEX.Machines.SlotEngine
 
                     {
                         nameof(DividedIconModelComponent), 
-                        new Tuple<int, Type, Type, Type[]>(0, typeof(DividedIconModelComponent), null, null)
+                        new Tuple<int, Type, Type, Type[]>(1, typeof(DividedIconModelComponent), typeof(IconModelComponent), null)
                     },    
 
                     {
