@@ -15,7 +15,7 @@ namespace Game.Tests
     /// <summary>
     /// The data-driven multi-engine machines of the machine tables (413, 432, 441, 450, 451: each a slot engine on the machine's
     /// package with multi-engine slot params of no rows or columns and no builders of its own, one path) loaded from the lobby
-    /// and spun, as MachinesMoreTests loads the feature-manager machines: machine 413.
+    /// and spun, then left back to the lobby, as MachinesMoreTests loads the feature-manager machines: machine 413.
     /// </summary>
     [Collection("App")]
     public sealed class MultiEngineMachinesTests : IDisposable

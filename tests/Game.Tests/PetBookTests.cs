@@ -165,10 +165,6 @@ namespace Game.Tests
             Assert.False(finished);
             _app.Host.Run(() => Find<ButtonNode>("btn_backToGame").Tap());
             FeatureLogin.WaitUntil(() => finished, 30000);
-            // The session is left to the app's end, as the machine tests leave theirs: this composed machine's components that
-            // ask for a plain icon model component get the data-driven machine's own (SlotComponentsConfig), never initialized,
-            // whose disposal finds the sounds already gone.
-            _session = null;
         }
 
         /// <summary>
