@@ -377,9 +377,13 @@ namespace Game.Tests
                 question._btn_1.FindById<BitmapTextNode>("gemsBalance").TextRenderer.Text, question._btn_2.FindById<BitmapTextNode>("gemsBalance").TextRenderer.Text)));
             Assert.Equal((false, true), _app.Host.Run(() => (question._btn_1.Disabled, question._btn_2.Disabled)));
 
-            // Once shown, the question takes the cut scene's place.
+            // Once shown (its buttons listen only when its show has played), the question takes the cut scene's place.
             FeatureLogin.WaitUntil(() => Find<StoryCutScenePopup>() == null);
-            _app.Host.Run(() => question._btn_1.Tap());
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => question._btn_1.Tap());
+                return System.Threading.SpinWait.SpinUntil(() => _server.RequestsTo("stories/story/unlock").Count > 0, 2000);
+            });
 
             FeatureLogin.WaitUntil(() => _server.RequestsTo("stories/story/choice").Count == 1);
             Assert.Contains("boost", _server.RequestsTo("stories/story/unlock").Single().Body);
