@@ -75,6 +75,15 @@ namespace Game.Tests
                 game: new GameModel(new MachineModel(new MachineDto { id = id, name = "m" + id, resourceId = id, isV3 = true, isJsonConfBonus = isJsonConfBonus }), "regular"));
         }
 
+        /// <summary>Writes machine 23's content (a cash slot's, 502's); given the server, stores its SweetToothFactory bonus games (none).</summary>
+        internal static void WriteMachine23(string root, GameServerStandIn server = null)
+        {
+            MachinesMoreTests.WriteFeatureManagerMachineContent(root, 23);
+            Machine15.WriteContent(root, 23, MachinesMoreTests.FieldNodes + MachinesMoreTests.SweetToothNodes);
+            foreach (var type in new[] { "SweetToothFactoryMissionSelectorWheel", "SweetToothFactoryFinalWheel", "SweetToothFactoryCoinGrab", "SweetToothFactoryLastCoinGrab" })
+                server?.Store("bonusgame/games/" + type, "{\"games\":[]}");
+        }
+
         /// <summary>Spins once: the answer has a bet of 100 and no win, the balance given and more result fields (a bonus game started).</summary>
         private void Spin(double balance, string result = "")
         {
@@ -124,10 +133,7 @@ namespace Game.Tests
         {
             // A data-driven machine (23, which no mini-game table holds) of a cash slot's (502's) components: the
             // wheel's actions play on its multi-engine reel engine's bridge; its bonus is started by the slot's bonus starter.
-            MachinesMoreTests.WriteFeatureManagerMachineContent(_root, 23);
-            Machine15.WriteContent(_root, 23, MachinesMoreTests.FieldNodes + MachinesMoreTests.SweetToothNodes);
-            foreach (var type in new[] { "SweetToothFactoryMissionSelectorWheel", "SweetToothFactoryFinalWheel", "SweetToothFactoryCoinGrab", "SweetToothFactoryLastCoinGrab" })
-                _server.Store("bonusgame/games/" + type, "{\"games\":[]}");
+            WriteMachine23(_root, _server);
             // The wheel's board (its scene in the machine's bonus folder): the wheel, its sword and glow, the sectors' labels.
             Directory.CreateDirectory(Path.Combine(_root, "game23/bonus/round0"));
             File.WriteAllText(Path.Combine(_root, "game23/bonus/round0/scene.object"), string.Join("\n",
@@ -170,10 +176,7 @@ namespace Game.Tests
             // A data-driven machine (23, which no mini-game table holds) of a cash slot's (502's) components, as the wheel's, with
             // the dice bonus kind. Its board (its "@" scene in the machine's bonus folder): the start button, eight dice to roll,
             // the meter and its labels.
-            MachinesMoreTests.WriteFeatureManagerMachineContent(_root, 23);
-            Machine15.WriteContent(_root, 23, MachinesMoreTests.FieldNodes + MachinesMoreTests.SweetToothNodes);
-            foreach (var type in new[] { "SweetToothFactoryMissionSelectorWheel", "SweetToothFactoryFinalWheel", "SweetToothFactoryCoinGrab", "SweetToothFactoryLastCoinGrab" })
-                _server.Store("bonusgame/games/" + type, "{\"games\":[]}");
+            WriteMachine23(_root, _server);
             Directory.CreateDirectory(Path.Combine(_root, "game23/bonus/round0"));
             File.WriteAllText(Path.Combine(_root, "game23/bonus/round0/scene@.object"), string.Join("\n",
                 new[] { "game", "anim_jp", "small_win_anim", "total_win_anim", "item_play_again", "play_again", "progres_anim", "txt_roll",

@@ -44,8 +44,7 @@ namespace Game.Tests
             FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.CommonViews.Popups");
             // The content tree is read at start: the machine that plays a page's bonus (a cash slot's content, as
             // MatrixBonusKindsTests' wheel machine has it) and the bonus game's popup (a blank scene).
-            MachinesMoreTests.WriteFeatureManagerMachineContent(_root, 23);
-            Machine15.WriteContent(_root, 23, MachinesMoreTests.FieldNodes + MachinesMoreTests.SweetToothNodes);
+            MatrixBonusKindsTests.WriteMachine23(_root);
             // Its free spins' end popup, whose button takes the player back to the game.
             Directory.CreateDirectory(Path.Combine(_root, "game23/slot/popups/freespins"));
             File.WriteAllText(Path.Combine(_root, "game23/slot/popups/freespins/win.object"), "btn_backToGame:ButtonNode");
