@@ -592,8 +592,10 @@ namespace Game.Tests
                 "\"winInfo\":{\"winAmount\":80},\"freespins\":{\"currentFreeSpinAmount\":0,\"totalFreeSpinAmount\":1},\"freeSpinMode\":{\"mode\":\"STICKY_WILDS\"},\"userBalance\":{\"balanceInCoins\":" + (balance + 230) + "}}");
             var bus = _app.Resolve<IEventBusService>();
             var stopped = 0;
+            var idle = 0;
             var wins = new System.Collections.Concurrent.ConcurrentQueue<double>();
             using (bus.SubscribeSimple("BRITEVEX.Machines:MachinesActivity", "SpinStopped", () => Interlocked.Exchange(ref stopped, 1)))
+            using (bus.SubscribeSimple("BRITEVEX.Machines:MachinesActivity", "OnEnteringIdle", () => Interlocked.Exchange(ref idle, 1)))
             using (bus.Subscribe<BRITEVEX.EventBusExtensions.Params.MachineActivity.SpinResponseCoinsData>("BRITEVEX.Machines:MachinesActivity",
                 "SpinResponseCoinsReceived", d => wins.Enqueue(d.WinAmount)))
             {
@@ -610,6 +612,17 @@ namespace Game.Tests
                 Assert.DoesNotContain("betToken", _server.RequestsTo("maas/526/freeSpin").Single().Body);
                 Assert.Equal(80, wins.Last());
                 FeatureLogin.WaitUntil(() => _app.Host.Run(() => _session.Resolve<BRITEVEX.Contracts.Balance.IBalanceProvider>().Balance.RealBalance) == balance + 230, 30000);
+                // The last free spin leaves the machine on its end popup (its mode's); its button closes it, the machine goes back
+                // to Idle and its next spin goes out on the "spin" pipe with its bet's token.
+                Func<BRITEVEX.Machines.Slots.Games.Common.FreeSpinsPopups.EndFreespinsPopup> end = () => FeatureLogin.Find<BRITEVEX.Machines.Slots.Games.Common.FreeSpinsPopups.EndFreespinsPopup>(screen);
+                FeatureLogin.WaitUntil(() => _app.Host.Run(end) != null, 30000);
+                Assert.Equal(0, Volatile.Read(ref idle));
+                _app.Host.Run(() => FeatureLogin.Find<Monosyne.Scene.V3.Widgets.ButtonNode>(end(), "btn_backToGame").Tap());
+                FeatureLogin.WaitUntil(() => Volatile.Read(ref idle) == 1, 30000);
+                _server.Enqueue("maas/526/spin", 200, "{\"route\":{\"next\":\"spin\"},\"gameField\":{\"reels\":{" + reels + "},\"linesCount\":50},\"winInfo\":{\"winAmount\":0}}");
+                _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:SlotActivities", "DoSpin", false));
+                FeatureLogin.WaitUntil(() => _server.RequestsTo("maas/526/spin").Count() == 2, 30000);
+                Assert.Contains("t-100", _server.RequestsTo("maas/526/spin").Last().Body);
             }
         }
 
