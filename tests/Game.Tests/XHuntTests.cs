@@ -343,6 +343,9 @@ namespace Game.Tests
             _server.Store("user_bonuses", "{\"bonuses\":[" + Bonus("xb-1", "c1", 2) + "]}");
             var bus = _session.Resolve<EventBus.IEventBusService>();
             var root = (ViewContext)_app.Resolve<IObservableViewContext>().ViewContext;
+            // The hunt's listener subscribes (to the pushed steps and the slot's activities) on the first frame after the
+            // start, a second before the hunt's preload asks for the active chase.
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("xhunt/chase/active/brief").Any());
             _app.Host.Run(() =>
             {
                 _app.Resolve<ObservableViewContext>().ViewContextApplicationState = SF.Common.GameState.ApplicationState.Open;
@@ -387,6 +390,8 @@ namespace Game.Tests
             // The notification plays in and out on the frames: each frame looks for it.
             Action<float> look = _ => shown ??= FeatureLogin.Find<BRITEVEX.XHunt.RewardNotification.StepNotification.View.XHuntStepPassedNotificationView>(root.View) is { } view
                 ? view._txtContent1.TextLineRenderer.Text + "/" + view._xHuntStepCount.TextLineRenderer.Text : null;
+            // Once the hunt's listener has subscribed (before its preload asks for the active chase).
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("xhunt/chase/active/brief").Any());
             _app.Host.Run(() =>
             {
                 _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Open;
