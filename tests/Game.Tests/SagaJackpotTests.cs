@@ -44,10 +44,12 @@ namespace Game.Tests
         private readonly GameServerStandIn _server = GameServerStandIn.Start();
         private readonly TestApp _app;
         private readonly ILifetimeScope _session;
+        private ILifetimeScope _machine;
 
         public SagaJackpotTests()
         {
             FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.SagaJackpot", "BRITEVEX.Saga");
+            Machine15.WriteContent(_root);
             // The saga jackpot's pools, read when the lobby is shown: the saga world's (w1) instance with its unplayed wheel.
             _server.Store("communal_jackpot/SAGA_JP/info", "{\"jackpots\":[{\"jackpotInstanceId\":\"w1\",\"maxAvailableJackpotIndex\":2,\"activeGames\":[\"g-1\"]," +
                 "\"prizePools\":[{\"jackpotIndex\":0,\"amount\":100},{\"jackpotIndex\":1,\"amount\":500},{\"jackpotIndex\":2,\"amount\":9000}]}]}");
@@ -208,21 +210,21 @@ namespace Game.Tests
         {
             var panel = OpenAdventureRoomsPanel();
             Assert.False(string.IsNullOrEmpty(_app.Host.Run(() => panel._amountTxtGrand.TextLineRenderer.Text)));
-            Assert.Contains("42", Assert.Single(_server.RequestsTo("rules/rule/JACKPOT/spinInfo")).Body);
+            Assert.Contains("\"machineId\":15", Assert.Single(_server.RequestsTo("rules/rule/JACKPOT/spinInfo")).Body);
 
-            // The machine's bet raised to 5: the minor (1) and major (4, whose first bet is 5) are played for, the grand (10) not.
-            _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("BRITEVEX.Machines:MachinesActivity", "TotalBetChanged", 5d));
+            // The machine's bet raised to 200: the minor (100) and major (150, whose first bet is 200) are played for, the grand (500) not.
+            RaiseBet();
             Assert.Equal(new[] { "lockOff", "lockOff", "lockOn" },
                 _app.Host.Run(() => new[] { panel._lockMinor, panel._lockMajor, panel._lockGrand }.Select(l => l.StateMachine.ActiveState.Id).ToArray()));
         }
 
-        /// <summary>At bet 5 the grand is locked: its lock tapped shows its tooltip with the bet that plays it (10); the open
+        /// <summary>At bet 200 the grand is locked: its lock tapped shows its tooltip with the bet that plays it (500); the open
         /// minor's lock tapped shows none.</summary>
         [Fact]
         public void ALockedTiersLockTappedShowsItsTooltipWithTheBetThatPlaysIt()
         {
             var panel = OpenAdventureRoomsPanel();
-            _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("BRITEVEX.Machines:MachinesActivity", "TotalBetChanged", 5d));
+            RaiseBet();
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => panel._lockMinor.StateMachine.ActiveState?.Id) == "lockOff");
 
             _app.Host.Run(() => panel._fakeBtnLockMinor.Touch(new Monosyne.Events.UpEvent()));
@@ -230,16 +232,16 @@ namespace Game.Tests
             _app.Host.Run(() => panel._fakeBtnLockGrand.Touch(new Monosyne.Events.UpEvent()));
 
             Assert.Equal("GrandTooltip", _app.Host.Run(() => panel._tooltipGrand.StateMachine.ActiveState?.Id));
-            Assert.Equal("10", _app.Host.Run(() => panel._txtTooltipGrand.TextRenderer.Text));
+            Assert.Equal("500", _app.Host.Run(() => panel._txtTooltipGrand.TextRenderer.Text));
         }
 
         /// <summary>Another player wins the grand pool (its version moved on, pushed): the panel's ticker shows the winner's
-        /// name on the grand, in its locked form at bet 5.</summary>
+        /// name on the grand, in its locked form at bet 200.</summary>
         [Fact]
         public void AnotherPlayersWinPushedIsShownOnThePanelsTier()
         {
             var panel = OpenAdventureRoomsPanel();
-            _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("BRITEVEX.Machines:MachinesActivity", "TotalBetChanged", 5d));
+            RaiseBet();
             var repository = _session.Resolve<BRITEVEX.SagaJackpot.PrizePools.IPrizePoolRepository>();
             FeatureLogin.WaitUntil(() => repository.JackpotModel.JackpotInstanceId == "w1");
 
@@ -251,21 +253,18 @@ namespace Game.Tests
             Assert.Equal("winnerLock", _app.Host.Run(() => panel._winnerAnimationGrand.StateMachine.ActiveState?.Id));
         }
 
-        /// <summary>An adventure room's slot opened at the machine's bets 1, 2, 5 and 10 with the tiers' bets of the spin info
-        /// (minor 1, major 4, grand 10): the jackpot panel the machine asks for in its slot's third row.</summary>
+        /// <summary>An adventure room (machine 15) loaded from the lobby, its bets 100, 200 and 500, with the tiers' bets of the
+        /// spin info (minor 100, major 150, grand 500): the jackpot panel the machine asks for in its slot's third row.</summary>
         private SagaJackpotPanel OpenAdventureRoomsPanel()
         {
             _app.Resolve<DynamicConfigStore>().Set("stage_data:saga_jackpot_reward_rules_service_path", _server.BaseUrl + "rules/");
-            _server.Store("rules/rule/JACKPOT/spinInfo", "{\"packagesForBet\":[{\"minBet\":10,\"subSkuId\":\"jp-grand\"}," +
-                "{\"minBet\":1,\"subSkuId\":\"jp-minor\"},{\"minBet\":4,\"subSkuId\":\"jp-major\"}]}");
-            // The world's jackpot is Saga's world. The machine's bets are answered here as its bet manager answers them: a
-            // loaded machine asks for no panel (the machines host turns the screen to Machine, where 125's machine controller
-            // starts to listen, only after the slot's Initialized).
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:video_slots_service_path", _server.BaseUrl + "slots/");
+            _server.Store("rules/rule/JACKPOT/spinInfo", "{\"packagesForBet\":[{\"minBet\":500,\"subSkuId\":\"jp-grand\"}," +
+                "{\"minBet\":100,\"subSkuId\":\"jp-minor\"},{\"minBet\":150,\"subSkuId\":\"jp-major\"}]}");
+            // The world's jackpot is Saga's world.
             ReadSagaWorld();
-            _app.Host.Run(() => _app.Resolve<IEventBusService>().SubscribeRequest<UnitSerializable, AvailableTotalBetsDto>("BRITEVEX.Machines",
-                "GetAvailableTotalBets", (_, __) => System.Threading.Tasks.Task.FromResult(new AvailableTotalBetsDto { TotalBets = new[] { 1d, 2d, 5d, 10d } })));
-
-            OpenAdventureRoomSlot();
+            ListAdventureRoom();
+            _machine = Machine15.Load(_app, _server, _session);
 
             // The machine asks for the panel in its slot's third row.
             var row = _app.Resolve<ICanvasFactoryProvider>().ResolveFactory("SlotController").ResolveContainer(SlotRowTypes.Row3);
@@ -293,13 +292,13 @@ namespace Game.Tests
             _server.Store("communal_jackpot/game/g-1", "{\"assetId\":\"\",\"circles\":[" + string.Join(",", circles) + "]}");
         }
 
-        /// <summary>
-        /// From the lobby into a machine, an adventure room (42) whose slot is initialized, with its canvas registered as
-        /// 064's slot registers it: the slot's view.
-        /// </summary>
-        private ContainerNode OpenAdventureRoomSlot()
+        /// <summary>The machine's bet raised to 200 on its bet manager.</summary>
+        private void RaiseBet() => _app.Host.Run(() => _machine.Resolve<BRITEVEX.Machines.BetManager>().SetTotalBet(200));
+
+        /// <summary>The lobby's games list the adventure room 15.</summary>
+        private void ListAdventureRoom()
         {
-            _server.Store("adventures", "[{\"id\":42,\"name\":\"Island\",\"isAdventureRoom\":true}]");
+            _server.Store("adventures", "[{\"id\":15,\"name\":\"Island\",\"isAdventureRoom\":true}]");
             // The lobby's read of the pools has landed before the player leaves it (leaving drops a read still under way, and
             // the machine's panel reads the world's jackpot from them).
             var repository = _session.Resolve<BRITEVEX.SagaJackpot.PrizePools.IPrizePoolRepository>();
@@ -307,6 +306,15 @@ namespace Game.Tests
             _session.Resolve<GenericCommandProxy>().Execute("BRITEVEX.Games:MachinesService", "UpdateMachines",
                 new UpdateMachinesCommandParams { MachineType = "adventures", GamesRepository = _app.Resolve<IGamesProvider>().GamesRepository })
                 .GetAwaiter().GetResult();
+        }
+
+        /// <summary>
+        /// From the lobby into a machine, an adventure room (15) whose slot is initialized, with its canvas registered as
+        /// 064's slot registers it: the slot's view.
+        /// </summary>
+        private ContainerNode OpenAdventureRoomSlot()
+        {
+            ListAdventureRoom();
             return _app.Host.Run(() =>
             {
                 _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Machine;
@@ -318,7 +326,7 @@ namespace Game.Tests
                 canvas.SetContainer(SlotRowTypes.Row3, new ContainerNode(context.View.Game) { Id = "row3" });
                 _app.Resolve<ICanvasFactoryRegister>().RegisterFactoryWithId("SlotController", canvas);
                 _app.Resolve<IEventBusService>().Publish("BRITEVEX.Machines:MachinesActivity", "Initialized",
-                    new SlotInitializedParams { GameId = 42, ViewContext = context });
+                    new SlotInitializedParams { GameId = 15, ViewContext = context });
                 return (ContainerNode)context.View;
             });
         }

@@ -27,7 +27,8 @@ namespace BRITEVEX.Machines.Registration
     /// "EndInitTopPanel" is published once the panel is set up, and its
     /// level-up animation start with its end. A machine whose slot controller is built ("BRITEVEX.Machines:MachinesActivity"/
     /// "CompositeSlotControllerInitialized") gets its left side bar (LeftSideBarController). The host sets the screen's
-    /// state as the screens would: a machine ready for its spin is MachineReady, then Machine while it is shown; a machine
+    /// state as the screens would: a machine whose slot controller is built is MachineReady, then Machine while it is shown
+    /// (after its side bar is given, before its slot's "Initialized", on which the features' machine controllers act); a machine
     /// that completes is MachineClosed, then the lobby (ArenaLobby, and the app's state the slot set) unless the next game loads; a machine opened from the
     /// lobby stops the lobby's arena.
     /// </summary>
@@ -75,8 +76,8 @@ namespace BRITEVEX.Machines.Registration
             _leftSideBarSubscription = _eventBusService.Subscribe<BRITEVEX.Contracts.Slots.LeftPanelControllerParameters>(
                 "BRITEVEX.Machines:MachinesActivity", "CompositeSlotControllerInitialized", p => _slot?.AddController(
                     _controllerFactory.CreateEx<BRITEVEX.LeftSideBar.LeftSideBarController>().Set(c => c.Parameters = p).Build()));
-            _readySubscription = _eventBusService.SubscribeDeserializableData<EventStreamBridge.Contracts.SlotGameInfoDto>("BRITEVEX.Machine.SSFF",
-                "MachineReadyForSpin", _ =>
+            _readySubscription = _eventBusService.Subscribe<BRITEVEX.Contracts.Slots.LeftPanelControllerParameters>(
+                "BRITEVEX.Machines:MachinesActivity", "CompositeSlotControllerInitialized", _ =>
                 {
                     _screen.ViewContextApplicationState = ApplicationState.MachineReady;
                     _screen.ViewContextApplicationState = ApplicationState.Machine;
