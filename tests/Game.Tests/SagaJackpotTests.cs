@@ -210,7 +210,7 @@ namespace Game.Tests
         {
             var panel = OpenAdventureRoomsPanel();
             Assert.False(string.IsNullOrEmpty(_app.Host.Run(() => panel._amountTxtGrand.TextLineRenderer.Text)));
-            Assert.Contains("\"machineId\":15", Assert.Single(_server.RequestsTo("rules/rule/JACKPOT/spinInfo")).Body);
+            Assert.Contains("machineId=15", Assert.Single(_server.RequestsTo("rules/rule/JACKPOT/spinInfo")).Body);
 
             // The machine's bet raised to 200: the minor (100) and major (150, whose first bet is 200) are played for, the grand (500) not.
             RaiseBet();
