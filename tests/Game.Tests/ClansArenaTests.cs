@@ -760,8 +760,9 @@ namespace Game.Tests
             _server.Store("reward/r-4", "null");
             _app.Host.Run(() => _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Machine);
             _root = ((ViewContext)_app.Resolve<ObservableViewContext>().ViewContext).View;
+            // As the slot's activity component tells a spin: its popups are left until its reels stop.
             void SlotActivities(bool reelsStopped) => _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("BRITEVEX.Machines:SlotActivities",
-                "SlotActivitiesUpdated", new BRITEVEX.EventBusExtensions.Slots.SlotActivityContext(false, false, false, false, false, false, reelsStopped)));
+                "SlotActivitiesUpdated", new BRITEVEX.EventBusExtensions.Slots.SlotActivityContext(false, false, false, false, !reelsStopped, false, reelsStopped)));
 
             _server.Push("messaging", "{\"id\":\"c-4\",\"type\":\"clan.chests.reward\",\"payload\":{\"rewardId\":\"r-4\"," +
                 "\"rewardType\":\"NOT_ELIGIBLE\",\"coinsAmount\":500,\"currentClanPoints\":300,\"eligibleClanPoints\":1200,\"userPoints\":40,\"achievedChests\":[]}}");

@@ -56,9 +56,6 @@ namespace Game.Tests
             Directory.CreateDirectory(Path.Combine(_root, "StoriesMissions/ProgressPanel_1"));
             File.WriteAllText(Path.Combine(_root, "StoriesMissions/ProgressPanel_1/sceneMissionPanel.object"), "");
             StoriesMissionsTests.WriteStoryMachine503(_root);
-            // Its jackpots' indicators, which its spin's animation counts up.
-            File.AppendAllText(Path.Combine(_root, "game503/slot/scene.object"),
-                string.Concat(Enumerable.Range(0, 4).Select(i => $"\ntxt_jackpot_{i}:Monosyne.Scene.V3.BitmapTextNode")));
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
@@ -136,16 +133,10 @@ namespace Game.Tests
             {
                 _machine = spins;
                 // The story machine is loaded from the lobby: its slot starts (the story's status is loaded then), gives the story
-                // panel's holder, and is ready; its own components answer the story's slot activities and watermarks requests. Its
-                // start counts as an activity (its reels have not stopped yet), so the story is shown once a spin has ended.
+                // panel's holder, and is ready; its own components answer the story's slot activities and watermarks requests.
                 config.Set("stage_data:video_slots_service_path", _server.BaseUrl + "slots/");
                 _server.Store("user_messages/trigger", "{\"messages\":[]}");
                 Machine15.Load(_app, _server, _session, id: machine);
-                _server.Enqueue("slots/spin", 200, "{\"spinResult\":{\"viewReels\":[[5,1,5],[6,1,6],[7,1,7],[8,1,8],[9,1,9]],\"totalBet\":100,\"winAmount\":0," +
-                    "\"linesCount\":20,\"winLines\":[],\"features\":[],\"featureStates\":[]},\"features\":{\"jackpot\":{}}," +
-                    "\"GameResponseDto\":{\"BetInfoDto\":{\"TotalBet\":100}},\"userStatus\":{\"balanceInCoins\":900}}");
-                _app.Host.Run(() => _bus.Publish("BRITEVEX.Machines:SlotActivities", "DoSpin", false));
-                FeatureLogin.WaitUntil(() => _app.Host.Run(() => _session.Resolve<IBalance>().RealBalance) == 900);
                 return;
             }
             // Machine 516 does not load (its configuration, 137_App's Episodes2Configuration, holds none of its values: no file

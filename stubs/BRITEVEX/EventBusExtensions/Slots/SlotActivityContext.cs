@@ -25,13 +25,13 @@ namespace BRITEVEX.EventBusExtensions.Slots
         public bool AreAnyModulesMinigameActive { get; }
         public bool IsReelsStopped { get; }
 
-        /// <summary>The reels still turn, or free spins or respins go on.</summary>
-        public bool HasSpinActivity => !IsReelsStopped || AreFreespinsActive || AreRespinsActive;
+        /// <summary>Free spins or respins go on (the reels' stop is told by IsReelsStopped alone).</summary>
+        public bool HasSpinActivity => AreFreespinsActive || AreRespinsActive;
 
-        /// <summary>Something goes on in the slot: a spin, a bonus, a mini-game or a popup left.</summary>
+        /// <summary>Something goes on in the slot: free spins or respins, a bonus, a mini-game or a popup left.</summary>
         public bool HasSlotActivity => !NoSlotActivity;
 
-        /// <summary>Nothing goes on in the slot: no spin, bonus, mini-game or popup left.</summary>
+        /// <summary>Nothing goes on in the slot: no free spins or respins, bonus, mini-game or popup left.</summary>
         public bool NoSlotActivity => !HasSpinActivity && !AreAnyBonusesActive && !AreAnyMinigamesActive &&
                                       !AreAnyPopupsLeft && !AreAnyModulesMinigameActive;
     }
