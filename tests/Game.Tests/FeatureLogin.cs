@@ -90,6 +90,13 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>
+        /// Waits for the work already posted to the game thread's frame (a feature's presenters start there after its
+        /// controller): the host's Run takes another queue, which can come first.
+        /// </summary>
+        public static void WaitForFrame(TestApp app) =>
+            Monosyne.Threading.ThreadEnvironmentExtensions.MarshalAsync(app.Resolve<Monosyne.Threading.IThreadEnvironment>(), () => { }).Wait();
+
         /// <summary>Waits for the start-up login to sign the player in, and gives the signed-in session.</summary>
         public static GameSession WaitForSession(TestApp app)
         {

@@ -75,6 +75,8 @@ namespace Game.Tests
             _server.Store("assets", Assets);
             _session = FeatureLogin.SignIn(_app, _server, BRITEVEX.Contracts.Session.LoginMode.Standalone, new[] { GameFeature.FtrTutorial },
                 Features).GetAwaiter().GetResult();
+            // The cards received observers subscribe as their presenter starts, on the game thread's frame.
+            FeatureLogin.WaitForFrame(_app);
         }
 
         [Fact]

@@ -70,10 +70,10 @@ namespace Game.Tests
                 new[] { GameFeature.InAppWidgets, GameFeature.Widgets }.Concat(more).ToArray(), GameFeatureString.Trophies).GetAwaiter().GetResult();
             _app.Resolve<IGamesProvider>().GamesRepository.UpdateMachinesByType(new[] { new MachineModel(new MachineDto { id = 42, name = "Machine 42" }) }, "slots");
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => _app.Resolve<ModulesOrchestrator>().GetByTag("WidgetActivationController")) != null);
-            // The trophies' presenters start on the game thread's frame after their root controller's start; a frame's work
-            // posted once it has started runs after them, so a machine opened then finds the widget's presenter listening.
+            // The trophies' presenters start on the frame after their root controller's start, so a machine opened then
+            // finds the widget's presenter listening.
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => _app.Resolve<ModulesOrchestrator>().GetByTag("TrophiesRootController")?.IsStarted == true));
-            Monosyne.Threading.ThreadEnvironmentExtensions.MarshalAsync(_app.Resolve<Monosyne.Threading.IThreadEnvironment>(), () => { }).Wait();
+            FeatureLogin.WaitForFrame(_app);
             return session;
         }
 
