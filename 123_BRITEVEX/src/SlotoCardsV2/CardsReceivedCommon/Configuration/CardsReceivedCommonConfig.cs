@@ -11,8 +11,8 @@ namespace BRITEVEX.SlotoCardsV2.CardsReceivedCommon.Configuration
         {
             // Default of 15000 is kept unless the dynamic config has the key; the unit is not
             // fixed here.
-            _loginTriggerTime = 15000d;
-            dynamicConfig.TryGet("clan_album:login_trigger_time", out _loginTriggerTime);
+            if (!dynamicConfig.TryGet("clan_album:login_trigger_time", out _loginTriggerTime))
+                _loginTriggerTime = 15000d;
         }
     }
 }
