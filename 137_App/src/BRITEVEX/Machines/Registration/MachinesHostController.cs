@@ -44,7 +44,6 @@ namespace BRITEVEX.Machines.Registration
         private readonly IApplicationStateHolder _applicationState;
         private readonly ModulesOrchestrator _modulesOrchestrator;
         private IDisposable _subscription;
-        private IDisposable _readySubscription;
         private IDisposable _topPanelSubscription;
         private IDisposable _levelUpSubscription;
         private IDisposable _leftSideBarSubscription;
@@ -74,11 +73,9 @@ namespace BRITEVEX.Machines.Registration
             _levelUpSubscription = _eventBusService.SubscribeSimple("StartStopSlot", "TopPanelShowLevelUpAnimationStart",
                 () => _eventBusService.PublishSimple("StartStopSlot", "TopPanelShowLevelUpAnimationEnd"));
             _leftSideBarSubscription = _eventBusService.Subscribe<BRITEVEX.Contracts.Slots.LeftPanelControllerParameters>(
-                "BRITEVEX.Machines:MachinesActivity", "CompositeSlotControllerInitialized", p => _slot?.AddController(
-                    _controllerFactory.CreateEx<BRITEVEX.LeftSideBar.LeftSideBarController>().Set(c => c.Parameters = p).Build()));
-            _readySubscription = _eventBusService.Subscribe<BRITEVEX.Contracts.Slots.LeftPanelControllerParameters>(
-                "BRITEVEX.Machines:MachinesActivity", "CompositeSlotControllerInitialized", _ =>
+                "BRITEVEX.Machines:MachinesActivity", "CompositeSlotControllerInitialized", p =>
                 {
+                    _slot?.AddController(_controllerFactory.CreateEx<BRITEVEX.LeftSideBar.LeftSideBarController>().Set(c => c.Parameters = p).Build());
                     _screen.ViewContextApplicationState = ApplicationState.MachineReady;
                     _screen.ViewContextApplicationState = ApplicationState.Machine;
                 });
@@ -140,7 +137,6 @@ namespace BRITEVEX.Machines.Registration
             _topPanelSubscription?.Dispose();
             _levelUpSubscription?.Dispose();
             _leftSideBarSubscription?.Dispose();
-            _readySubscription?.Dispose();
             _modulesOrchestrator.UnbindFromTag(ArenaControllerTag);
         }
     }
