@@ -471,6 +471,8 @@ namespace BRITEVEX.Segmentation.API
         /// <summary>048's paid extra pick and its gems shop text; ids not in the tree: numbered after the others.</summary>
         PickExtraPackageForGems = 1962,
         gems_thru_text_new_modals_from_shop = 1963,
+        /// <summary>The legacy album's cards asked of the clan wall (123's ask controller); its id is not in the tree either.</summary>
+        CardsSendFromAlbums = 1964,
         /// <summary>The sic bo wrapper's segment (125/SicBoWrapper); its id is not in the tree: numbered from 2271, where no
         /// other id is.</summary>
         SicBoWrapper = 2271,

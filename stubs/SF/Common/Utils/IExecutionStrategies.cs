@@ -41,6 +41,9 @@ namespace SF.Common.Utils
         Func<Task<T>> IgnoreException<TException, T>(Func<Task<T>> func, T defaultValue = default(T), Func<TException, bool> filter = null)
             where TException : Exception;
 
+        /// <summary>The same for a failure of any kind (123's legacy ask controller).</summary>
+        Func<Task<T>> IgnoreException<T>(Func<Task<T>> func, T defaultValue) => IgnoreException<Exception, T>(func, defaultValue);
+
         /// <summary>The call; when it fails in a way the app recovers from, the handler runs and the call answers defaultValue.</summary>
         Func<Task<T>> ExecuteOnRecoverableException<T>(Func<Task<T>> func, Func<Task> handler, T defaultValue = default(T));
 

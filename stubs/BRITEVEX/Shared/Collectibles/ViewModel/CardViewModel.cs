@@ -14,5 +14,8 @@ namespace BRITEVEX.Shared.Collectibles.ViewModel
         public CardModel Model { get; }
 
         public CardAskState AskPanelState { get; set; } = CardAskState.Default;
+
+        /// <summary>The time to the next ask of the clan wall, shared by the cards the ask controller holds.</summary>
+        public BRITEVEX.Wall.API.WallTrade.WallTradeNextAskTimer TimeToNextAskTimer { get; set; }
     }
 }

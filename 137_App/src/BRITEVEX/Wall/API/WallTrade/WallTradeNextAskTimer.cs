@@ -4,7 +4,7 @@ using System;
 using Monosyne;
 using SF.Common.Utils;
 
-namespace BRITEVEX.Wall.Main.Presenter
+namespace BRITEVEX.Wall.API.WallTrade
 {
     public class WallTradeNextAskTimer : IDisposable
     {
@@ -29,6 +29,9 @@ namespace BRITEVEX.Wall.Main.Presenter
             FramePulse = framePulse;
             return this;
         }
+
+        /// <summary>Whether the time to the next ask is still running.</summary>
+        public bool IsActive => _left > TimeSpan.Zero;
 
         public string TimerText => _left.ToString(@"h\:mm\:ss");
 
