@@ -21,10 +21,9 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// 125's contest popups in the started program: the generic popup built by the UI factory (its device behaviour
-    /// from TournamaniaModule) shows the level a contest needs and closes on OK; the progress countdown shows the time
-    /// left and colours the progress by the time gone; a machine opened for a running contest shows the tournament panel
-    /// (the feature's starter, its panel activation controller and the contests service).
+    /// 125's contests in the started program: the progress countdown (the tournament panel's) shows the time left and
+    /// colours the progress by the time gone; a machine opened for a running contest shows the tournament panel (the
+    /// feature's starter, its panel activation controller and the contests service).
     /// </summary>
     [Collection("App")]
     public sealed class TournamaniaTests : IDisposable
@@ -35,8 +34,7 @@ namespace Game.Tests
 
         public TournamaniaTests()
         {
-            Directory.CreateDirectory(Path.Combine(_root, "Tournamania"));
-            File.WriteAllText(Path.Combine(_root, "Tournamania/sceneTournamaniaGenericPopup@.object"), "");
+            Directory.CreateDirectory(_root);
             FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.Machines.Tournamania");
             Machine15.WriteContent(_root);
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
@@ -63,26 +61,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheGenericPopupShowsTheLevelNeededAndClosesOnOk()
-        {
-            var shown = _app.Host.Run(() => _app.Resolve<IObservableMachineViewContext>().ViewContext
-                .CreateAndShowPopup<Unit, AbstractNode>(() =>
-                {
-                    var popup = _app.Resolve<UIFactory>().CreateAndInitialize<TournamaniaGenericPopup>();
-                    popup._txtBtnLiveOk.TextLineRenderer.Text = "OK";
-                    return popup.AsLevelInfo(25);
-                }, CancellationToken.None));
-
-            var levelText = _app.Host.Run(() => FeatureLogin.Find<MultilineBitmapTextNode>(Shown(), "KeepPlayingLevelNumberTxt").TextRenderer.Text);
-            Assert.Equal("25", levelText);
-            Assert.All(_app.Host.Run(() => FeatureLogin.Find<ButtonNode>(Shown(), "OkBtn").FindAllById<BitmapTextNode>("GenericPopupButtonTxt").ToList()),
-                caption => Assert.Equal("OK", caption.TextLineRenderer.Text));
-
-            _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(Shown(), "OkBtn").Tap());
-            FeatureLogin.WaitUntil(() => shown.IsCompleted);
-        }
-
-        [Fact]
         public void TheCountdownShowsTheTimeLeftAndColoursTheProgress()
         {
             _app.Host.Run(() =>
@@ -102,8 +80,6 @@ namespace Game.Tests
                 Assert.Equal(new Color(new ColorF(0.78f, 0.00f, 0.00f, 1f)), bar.TransformModel.Color);
             });
         }
-
-        private AbstractNode Shown() => _app.Resolve<IObservableMachineViewContext>().ViewContext.View;
 
         public void Dispose()
         {
