@@ -22,7 +22,7 @@ namespace Game.Tests
     /// <summary>
     /// 065's MFE slot in the signed-in program: an offer pushed on "MFE" runs one flow (the machine fetched into the "mfe"
     /// games, its resources downloaded, the orchestrator asked whether it may be played, and launched when it may); a launched offer waits for a
-    /// "MfeSlotTryStart"; a bonus's collect request is answered by how its flow ends (interrupted: not collected); the launched machine's end of
+    /// "MfeSlotTryStart" or the next change of the screen; a bonus's collect request is answered by how its flow ends (interrupted: not collected); the launched machine's end of
     /// a spin session (13488's last free-spins round) is reported and a close request ends the flow.
     /// </summary>
     [Collection("App")]
@@ -107,6 +107,20 @@ namespace Game.Tests
 
             _app.Host.Run(() => _bus.PublishRequest<UnitSerializable>("BRITEVEX.MfeSlot", "MfeSlotTryStart",
                 new TryStart { MachineId = 42, LaunchSource = 26 }));
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("mfe/42").Count == 1);
+        }
+
+        [Fact]
+        public void AQueuedOfferIsStartedOnTheNextChangeOfTheScreen()
+        {
+            StoreMachine(42);
+            _server.Push("messaging", Offer(42, "g-1", "LAUNCHED"));
+            _app.Host.Idle(500);
+            Assert.Empty(_server.RequestsTo("mfe/42"));
+
+            // The screen changes (a machine is entered): the queued offer's flow is started.
+            _app.Host.Run(() => _app.Resolve<ObservableViewContext>().ViewContextApplicationState = SF.Common.GameState.ApplicationState.Machine);
 
             FeatureLogin.WaitUntil(() => _server.RequestsTo("mfe/42").Count == 1);
         }
