@@ -5,6 +5,7 @@ using System.Threading.Tasks;
 using Autofac;
 using BRITEVEX.ElevatorMiniGame.Api.Model;
 using BRITEVEX.ElevatorMiniGame.Api.Parameters;
+using BRITEVEX.ElevatorMiniGame.Game.BombScreen.LoseScreen.View;
 using BRITEVEX.ElevatorMiniGame.Game.BombScreen.OhNoScreen.View;
 using BRITEVEX.ElevatorMiniGame.Game.BombScreen.ShowMustGoOnScreen.View;
 using BRITEVEX.ElevatorMiniGame.Game.FeatureInfo.View;
@@ -175,12 +176,12 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<SlotoShowGamePopup>(lobby)) == null);
         }
 
-        /// <summary>The floor's pick (item 0) hits a bomb; the gems page offers the paid extra pick.</summary>
-        private void StoreBombPick()
+        /// <summary>The floor's pick (item 0, on the level given) hits a bomb; the gems page offers the paid extra pick.</summary>
+        private void StoreBombPick(int level = 0)
         {
             _server.Store("bonusgame/game/g-1/0", "{\"roundId\":1,\"selectedItems\":[{\"itemId\":0,\"info\":{\"selected\":true,\"feature\":7," +
                 "\"characteristic\":\"freePickItem\"}}],\"combinations\":[{\"combinationId\":1,\"features\":[{\"id\":7,\"matched\":true}]," +
-                "\"rewards\":[{\"type\":\"END_GAME\"}]}],\"gameOver\":false,\"info\":{\"simpleValues\":{\"level\":0,\"maxLevelId\":5},\"picksLeft\":1}}");
+                "\"rewards\":[{\"type\":\"END_GAME\"}]}],\"gameOver\":false,\"info\":{\"simpleValues\":{\"level\":" + level + ",\"maxLevelId\":5},\"picksLeft\":1}}");
             // The paid extra pick the screen offers: the gems page's first option.
             _server.Store("payment_pages/GemsPack", "{\"cardHolders\":[{\"positionId\":0,\"cards\":[{\"type\":\"Coins\",\"options\":[{\"optionId\":5," +
                 "\"pageAttributeId\":44,\"paymentPageId\":9,\"cost\":20,\"currencyId\":1,\"mainBenefits\":[{\"skuId\":0,\"data\":{\"amount\":1}}]}]}]}]}");
@@ -264,6 +265,26 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _server.RequestsTo("bonusgame/game/g-1/2000").Count == 1);
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ElevatorMiniGameShowMustGoOnPopup>(screen.Parent)) == null);
             Assert.Empty(_server.RequestsTo("second_currency/buy"));
+        }
+
+        [Fact]
+        public void Giving_up_after_a_bomb_on_the_last_floor_confirms_the_bomb_and_shows_the_lose_screen_which_closes_by_itself_and_ends_the_game()
+        {
+            StoreBombPick(level: 5);
+            _server.Store("bonusgame/game/g-1/2000", "{\"roundId\":2,\"selectedItems\":[],\"combinations\":[],\"gameOver\":true," +
+                "\"info\":{\"simpleValues\":{\"level\":5,\"maxLevelId\":5},\"picksLeft\":0}}");
+            var screen = PickingScreen(level: 5);
+            var lobby = _app.Host.Run(() => screen.Parent);
+            PickFirstItem(screen);
+            ElevatorMiniGameOhNoPopup ohNo = null;
+            FeatureLogin.WaitUntil(() => (ohNo = _app.Host.Run(() => FeatureLogin.Find<ElevatorMiniGameOhNoPopup>(lobby))) != null);
+
+            _app.Host.Run(() => ohNo.GiveUpButton.Tap());
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ElevatorMiniGameLosePopup>(lobby)) != null);
+            Assert.Single(_server.RequestsTo("bonusgame/game/g-1/2000"));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ElevatorMiniGameLosePopup>(lobby)) == null);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<SlotoShowGamePopup>(lobby)) == null);
         }
 
         [Fact]
