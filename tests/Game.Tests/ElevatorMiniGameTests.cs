@@ -9,6 +9,7 @@ using BRITEVEX.ElevatorMiniGame.Game.BombScreen.LoseScreen.View;
 using BRITEVEX.ElevatorMiniGame.Game.BombScreen.OhNoScreen.View;
 using BRITEVEX.ElevatorMiniGame.Game.BombScreen.ShowMustGoOnScreen.View;
 using BRITEVEX.ElevatorMiniGame.Game.FeatureInfo.View;
+using BRITEVEX.ElevatorMiniGame.Game.HoldOnScreen.View;
 using BRITEVEX.ElevatorMiniGame.Game.Intro.View;
 using BRITEVEX.ElevatorMiniGame.Game.PickingScreen.Presenter.Component.PickZone.View;
 using BRITEVEX.ElevatorMiniGame.Game.PickingScreen.View.SlotoShow;
@@ -86,14 +87,14 @@ namespace Game.Tests
         /// The hero's game (g-1) played from the bus in the lobby, as a feature asks it: its hero activated, its state and
         /// art lists read from the server, its intro's play button pressed; the picking screen, once shown.
         /// </summary>
-        private SlotoShowGamePopup PickingScreen(int level = 0, string label = "c", int topFloor = 5)
+        private SlotoShowGamePopup PickingScreen(int level = 0, string label = "c", int topFloor = 5, params GameFeatureString[] features)
         {
             _server.Store("user", "{\"heroes\":[" + Hero(label, topFloor) + "]}");
             _server.Store("activateHero", "{\"heroes\":[" + Hero(label, topFloor) + "]}");
             _server.Store("bonusgame/game/g-1", "{\"info\":{\"simpleValues\":{\"level\":" + level + ",\"maxLevelId\":" + topFloor + "},\"picksLeft\":1},\"items\":[" +
                 string.Join(",", Enumerable.Range(0, 4).Select(i => "{\"itemId\":" + i + ",\"info\":{\"characteristic\":\"freePickItem\"}}")) + "],\"combinations\":[]}");
             StoreArt(label);
-            _session = FeatureLogin.LogIn(_app, _server, GameFeatureString.SlotoShowMiniGame).GetAwaiter().GetResult();
+            _session = FeatureLogin.LogIn(_app, _server, features.Append(GameFeatureString.SlotoShowMiniGame).ToArray()).GetAwaiter().GetResult();
             var lobby = _app.Host.Run(() =>
             {
                 _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Lobby;
@@ -285,6 +286,34 @@ namespace Game.Tests
             Assert.Single(_server.RequestsTo("bonusgame/game/g-1/2000"));
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ElevatorMiniGameLosePopup>(lobby)) == null);
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<SlotoShowGamePopup>(lobby)) == null);
+        }
+
+        [Fact]
+        public void With_hold_on_on_grab_and_go_asks_to_hold_on_whose_ok_keeps_the_floor_and_whose_done_shows_the_shows_over_screen()
+        {
+            _server.Store("bonusgame/game/g-1/1000", "{\"roundId\":2,\"selectedItems\":[],\"combinations\":[],\"gameOver\":true,\"info\":{\"simpleValues\":{\"level\":1,\"maxLevelId\":5}}}");
+            var screen = PickingScreen(level: 1, features: GameFeatureString.SlotoShowMiniGameHoldOn);
+            ElevatorMiniGameHoldOnPopup HoldOn()
+            {
+                ElevatorMiniGameHoldOnPopup shown = null;
+                FeatureLogin.WaitUntil(() =>
+                {
+                    _app.Host.Run(() => screen._btnGrabNGo.Tap());
+                    _app.Host.Idle(200);
+                    return (shown = _app.Host.Run(() => FeatureLogin.Find<ElevatorMiniGameHoldOnPopup>(screen.Parent))) != null;
+                });
+                return shown;
+            }
+
+            var holdOn = HoldOn();
+            _app.Host.Run(() => holdOn._btnOK.Tap());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ElevatorMiniGameHoldOnPopup>(screen.Parent)) == null);
+            Assert.Null(_app.Host.Run(() => FeatureLogin.Find<ElevatorShowOverPopup>(screen.Parent)));
+            holdOn = HoldOn();
+            _app.Host.Run(() => holdOn._btnImDone.Tap());
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ElevatorShowOverPopup>(screen.Parent)) != null);
+            Assert.Empty(_server.RequestsTo("bonusgame/game/g-1/1000"));
         }
 
         [Fact]
