@@ -19,6 +19,7 @@ using BRITEVEX.WheelOfStarsV2.API.Context;
 using BRITEVEX.WheelOfStarsV2.Api.Context;
 using BRITEVEX.WheelOfStarsV2.Api.Model;
 using BRITEVEX.Recovery.Api.EventBusParams;
+using BRITEVEX.SlotoCardsV2.Album.Album.Indications.WOS.View;
 using BRITEVEX.SlotoCardsV2.Album.WildCard.Popup.View;
 using DynamicConfig;
 using EventBus;
@@ -103,6 +104,24 @@ namespace Game.Tests
         }
 
         [Fact]
+        public async Task The_album_of_a_collection_with_a_wheel_shows_the_wheels_cooldown_from_the_server()
+        {
+            // Album 19 is of collection 8, the first whose album asks the wheel of stars service.
+            StoreWheel(19);
+            _server.Store("wos/cooldown", "{\"timeLeft\":3600000}");
+            await SignIn();
+            var view = ((SF.Common.View.ViewContext)Lobby()).View;
+
+            _app.Host.Run(() => _session.Resolve<GenericCommandProxy>().Execute("BRITEVEX.SlotoCardsV2", "OpenGallery",
+                new BRITEVEX.SlotoCardsV2.API.Gallery.GalleryContext(ViewContext(), 19, -1, BRITEVEX.SlotoCardsV2.API.Gallery.GalleryOpenSource.Lobby)));
+
+            AlbumWosIndicationView wos = null;
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => (wos = FeatureLogin.Find<AlbumWosIndicationView>(view)) != null && !wos.Hidden), 30000);
+            Assert.Matches("^(01:00:00|00:59:5[0-9])$", _app.Host.Run(() => wos._timerTxt.TextLineRenderer.Text));
+            Assert.Contains("collectionId=8", Assert.Single(_server.RequestsTo("wos/cooldown")).Query);
+        }
+
+        [Fact]
         public async Task With_the_feature_off_the_wheel_is_neither_available_nor_opened()
         {
             await SignIn(featureOn: false);
@@ -152,9 +171,9 @@ namespace Game.Tests
         /// <summary>
         /// The collection (3, album 12) that the player's wheel is opened for: three regular wheels and the special
         /// one, one card of the album that the server chooses for the player, the title screen to show first; the
-        /// album's cards from the collectibles stand-in.
+        /// album's cards from the collectibles stand-in (another album's, if given).
         /// </summary>
-        private void StoreWheel()
+        private void StoreWheel(int album = 12)
         {
             _server.Store("wos/collectionGames", "[]");
             _server.Store("wos/cooldown", "{\"timeLeft\":0}");
@@ -164,10 +183,10 @@ namespace Game.Tests
                 "\"wheels\":[" + Wheel(1, "REGULAR", 10) + "," + Wheel(2, "REGULAR", 20) + "," + Wheel(3, "REGULAR", 30) + "," + Wheel(4, "SPECIAL", 5) + "]," +
                 "\"previousBalance\":[],\"showInitialTitle\":true,\"showIntroTooltip\":false,\"chooseForMeCards\":[{\"id\":120,\"amount\":1}]}");
             _server.Store("assets", "[{\"id\":\"wos2_3\",\"data\":[]}]");
-            _server.Store("collectibles/collection", "{\"id\":1,\"albums\":[{\"id\":12,\"state\":\"ACTIVE\",\"millisecondsToClose\":86400000}]}");
-            _server.Store("collectibles/album/12/config", "{\"id\":12,\"name\":\"Twelve\",\"sets\":[{\"id\":121,\"name\":\"First\",\"cards\":[{\"id\":120,\"setId\":121,\"name\":\"a\",\"rareness\":1,\"type\":\"SIMPLE\"}]}]}");
-            _server.Store("collectibles/album/12/state", "{\"Id\":12,\"Sets\":[{\"Id\":121,\"Cards\":[{\"Id\":120,\"Count\":2}]}]}");
-            _server.Store("collectibles/album/12/benefits", "{\"id\":12,\"reward\":5000000,\"bundleRewards\":[],\"sets\":[{\"id\":121,\"reward\":100000,\"bundleRewards\":[]}]}");
+            _server.Store("collectibles/collection", "{\"id\":1,\"albums\":[{\"id\":" + album + ",\"state\":\"ACTIVE\",\"millisecondsToClose\":86400000}]}");
+            _server.Store("collectibles/album/" + album + "/config", "{\"id\":" + album + ",\"name\":\"Twelve\",\"sets\":[{\"id\":121,\"name\":\"First\",\"cards\":[{\"id\":120,\"setId\":121,\"name\":\"a\",\"rareness\":1,\"type\":\"SIMPLE\"}]}]}");
+            _server.Store("collectibles/album/" + album + "/state", "{\"Id\":" + album + ",\"Sets\":[{\"Id\":121,\"Cards\":[{\"Id\":120,\"Count\":2}]}]}");
+            _server.Store("collectibles/album/" + album + "/benefits", "{\"id\":" + album + ",\"reward\":5000000,\"bundleRewards\":[],\"sets\":[{\"id\":121,\"reward\":100000,\"bundleRewards\":[]}]}");
         }
 
         /// <summary>
