@@ -64,14 +64,14 @@ namespace Game.Tests
         /// The player's dashes as the server gives them at sign-in: one running challenge (achievement a1, its goal g-1 at
         /// 10 of 100, rewarding bundle b1's coins, its texts in asset pack dash-1) and the points bar's state pushed.
         /// </summary>
-        internal static void StoreARunningChallenge(GameServerStandIn server)
+        internal static void StoreARunningChallenge(GameServerStandIn server, int status = 2)
         {
             server.Store("achievementInfoList", "[{\"achievementId\":\"a1\",\"goalInfoList\":[{\"guid\":\"g-1\",\"status\":\"ACTIVE\"," +
                 "\"goal\":\"{\\\"target\\\":100}\",\"userState\":\"{\\\"progress\\\":10}\"}]}]");
             server.Store("bundles", "[{\"id\":\"b1\",\"name\":\"Coins\",\"skuUnits\":[{\"id\":\"u-1\",\"skuId\":\"0\",\"multiplier\":1,\"data\":{\"amount\":5000}}]}]");
             server.Store("assets", "[{\"id\":\"dash-1\",\"data\":[{\"name\":\"challenge_description\",\"type\":1,\"data\":\"Win [target] coins\"}]}]");
             server.Push("messaging", "{\"id\":\"c1\",\"type\":\"challenges\",\"payload\":{\"ttl\":3600000,\"expiry\":\"e1\",\"challenges\":[" +
-                "{\"id\":1,\"order\":1,\"status\":2,\"assetKeys\":[\"dash-1\"],\"achievementId\":\"a1\",\"rewardId\":\"\",\"bundleId\":\"b1\"}]}}");
+                "{\"id\":1,\"order\":1,\"status\":" + status + ",\"assetKeys\":[\"dash-1\"],\"achievementId\":\"a1\",\"rewardId\":\"\",\"bundleId\":\"b1\"}]}}");
             server.Push("messaging", "{\"id\":\"p1\",\"type\":\"dash-points-state-v2\",\"payload\":{\"points\":150,\"ttl\":3600000," +
                 "\"purchased\":false,\"assetId\":\"bar-1\",\"rewards\":[{\"points\":100,\"bundle\":\"b1\",\"type\":\"Free\",\"collected\":false,\"reward\":\"r-1\"}," +
                 "{\"points\":300,\"bundle\":\"b1\",\"type\":\"Free\",\"collected\":false,\"reward\":\"r-2\"}]}}");
@@ -97,6 +97,22 @@ namespace Game.Tests
             DashesRegularChallengeArenaView challenge = null;
             FeatureLogin.WaitUntil(() => (challenge = Find<DashesRegularChallengeArenaView>()) != null);
             Assert.Equal(("Win 100 coins", "10/100"), _app.Host.Run(() => (challenge._missionTxt.TextRenderer.Text, challenge._percentageTxt.TextRenderer.Text)));
+        }
+
+        [Fact]
+        public void AChallengeReadyToStartInTheLobbyIsStartedOnTheServerAndShownRunning()
+        {
+            _server.Store("challenges/start", "{\"ttl\":3600000,\"expiry\":\"e1\",\"challenges\":[{\"id\":1,\"order\":1,\"status\":2," +
+                "\"assetKeys\":[\"dash-1\"],\"achievementId\":\"a1\",\"rewardId\":\"\",\"bundleId\":\"b1\"}]}");
+            StoreARunningChallenge(_server, 1);
+            SignIn(GameFeatureString.Dashes);
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("challenges/start").Any());
+            Assert.Contains("challenges=1", Assert.Single(_server.RequestsTo("challenges/start")).Body);
+            OpenArena();
+            DashesRegularChallengeArenaView challenge = null;
+            FeatureLogin.WaitUntil(() => (challenge = Find<DashesRegularChallengeArenaView>()) != null &&
+                _app.Host.Run(() => challenge._percentageTxt.TextRenderer.Text) == "10/100");
         }
 
         [Fact]
