@@ -257,6 +257,41 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// A story's first round (cycle 1, nothing found yet) plays the story's start video before the round's intro; the
+        /// round that finds the story's last item ends with the story's popup, whose button plays the story's end video.
+        /// </summary>
+        [Fact]
+        public async Task TheStorysStartVideoPlaysBeforeItsFirstRoundAndItsEndVideoFromTheStoryFinishPopup()
+        {
+            StoreTheEvent(itemsCollected: true, roundItems: "{\"id\":\"3\",\"found\":true},{\"id\":\"7\"}");
+            _server.Store("ho/story", "{\"storyId\":\"s-1\",\"cycleNumber\":1,\"foundItemsCount\":0,\"totalItemsCount\":10}");
+            _server.Store("assets", "[{\"id\":\"77\",\"data\":[{\"name\":\"HO_Video_StoryStart\",\"type\":4,\"data\":\"" + _server.BaseUrl + "start.mp4\"}," +
+                "{\"name\":\"HO_Video_StoryEnd\",\"type\":4,\"data\":\"" + _server.BaseUrl + "end.mp4\"}]}]");
+            _server.Store("ho/round/item", "{\"roundResult\":{\"miniGameBasePrize\":1000,\"timeBonus\":250}," +
+                "\"storyResult\":{\"storyId\":\"s-1\",\"cycleNumber\":1,\"foundItemsCount\":10,\"totalItemsCount\":10}}");
+            void CloseTheVideo() => _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(Find<ContainerNode>("InAppVideoPopup"), "CloseBtn").Tap());
+            await TapTheLobbyIconUntil(() => Find<ContainerNode>("InAppVideoPopup") != null);
+            Assert.Null(Find<HiddenObjectRoundIntroView>());
+            CloseTheVideo();
+            FeatureLogin.WaitUntil(() => Find<HiddenObjectRoundIntroView>() != null);
+            _app.Host.Run(() => Find<ButtonNode>("StartBtn").Tap());
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("ho/round/start").Any() && Find<ContainerNode>("overlay") == null);
+
+            _app.Host.Run(() => Find<ButtonNode>("item_7").Tap());
+            FeatureLogin.WaitUntil(() => Find<HiddenObjectAllItemsFoundPopup>() != null);
+            _app.Host.Run(() => Find<HiddenObjectAllItemsFoundPopup>()._collectBtn.Tap());
+            FeatureLogin.WaitUntil(() => Find<HiddenObjectStoryFinishPopup>() != null);
+            var story = Find<HiddenObjectStoryFinishPopup>();
+            _app.Host.Run(() => story._closeBtn.Tap());
+
+            FeatureLogin.WaitUntil(() => Find<ContainerNode>("InAppVideoPopup") != null);
+            Assert.True(_app.Host.Run(() => story._closeBtn.Disabled));
+            CloseTheVideo();
+            FeatureLogin.WaitUntil(() => !_app.Host.Run(() => story._closeBtn.Disabled));
+            Assert.NotNull(Find<HiddenObjectStoryFinishPopup>());
+        }
+
+        /// <summary>
         /// With the last hint used while two more items are to find, finding the hinted item offers more hints: the
         /// round is paused (on the server too, its items off) while the hints offer shows; once it is closed the round
         /// goes on with the hints the server gives back.
