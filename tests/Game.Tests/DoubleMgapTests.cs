@@ -181,6 +181,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Closing_the_offer_tells_the_payment_popups_it_is_closed()
+        {
+            _server.Store("purchase/disable", "{}");
+            var closed = new List<PaymentPageType>();
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().Subscribe<PaymentPageType>("Payments.Popup", "PaymentPopupClosed", t => { lock (closed) closed.Add(t); }));
+            var view = Offer();
+            lock (closed) Assert.Empty(closed);
+
+            _app.Host.Run(() => view._closeBtn.Tap());
+
+            FeatureLogin.WaitUntil(() => { lock (closed) return closed.Count > 0; });
+            lock (closed) Assert.Equal(new[] { PaymentPageType.EstimatedCurationStageEnding }, closed);
+        }
+
+        [Fact]
         public void The_spins_opened_by_the_server_are_spun_there_until_the_last_and_the_collected_win_shows_the_doubled_coins()
         {
             var reward = PlayTheSpin();
