@@ -196,6 +196,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void A_spin_purchase_whose_transaction_the_server_refuses_shows_the_purchase_failed_popup()
+        {
+            _server.Store("transaction/create", "{\"result\":\"ERROR\"}");
+            var view = Offer();
+
+            _app.Host.Run(() => view._btnSpinTwicePurchase.Tap());
+
+            var popup = Shown<BRITEVEX.CommonViews.Popups.GenericPopup>();
+            Assert.Equal("Your purchase did not go through. You were not charged.", _app.Host.Run(() => popup.Message.Text));
+            Assert.Single(_server.RequestsTo("transaction/create"));
+            Assert.Empty(_server.RequestsTo(Verify));
+        }
+
+        [Fact]
         public void The_spins_opened_by_the_server_are_spun_there_until_the_last_and_the_collected_win_shows_the_doubled_coins()
         {
             var reward = PlayTheSpin();

@@ -4,7 +4,8 @@
 // and the source; the server's answer {"result":"OK"} (or another result's name) is the result, a failed call Failed.
 // A real-money purchase opens its transaction (the caller's), buys the product in the device's store and sends the bought
 // product with the transaction to the transaction service, POST purchase/verify, which verifies and grants it and answers
-// the player's new balance; only then is it fulfilled in the store. The player cancelling the store's dialog is
+// the player's new balance; only then is it fulfilled in the store. A transaction not opened is Failed, with its payment
+// (nothing bought, not verified), as the flow's callers read it. The player cancelling the store's dialog is
 // Cancelled, and nothing is granted.
 // Nothing is bought here: only what the server answers. The flow's confirmation and result popups are not drawn.
 using System;
@@ -60,7 +61,8 @@ namespace BRITEVEX.Payments.API.Contracts.Service
 
             var transaction = await createTransaction();
             if (transaction == null || !transaction.IsSuccess)
-                return new PaymentFlowResult(PaymentFlowStatus.Failed) { CreateTransactionResult = transaction };
+                return new PaymentFlowResult(PaymentFlowStatus.Failed, new Payment(transaction?.TransactionId, new PaymentExtra(), null,
+                    VerifyStatus.NotVerified)) { CreateTransactionResult = transaction };
 
             var purchase = await _store.Purchase(mobileProductName, null);
             switch (purchase.Status)
