@@ -210,6 +210,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Spins_opened_while_the_offer_is_up_refresh_that_popup_whose_back_button_no_longer_cancels()
+        {
+            _server.Store("purchase/disable", "{}");
+            _server.Store("game/spin", "{\"multipliers\":[1.5,2,3,5,10,20],\"previousWinMultipliers\":[],\"maxAvailableSpins\":1,\"origTransactionAmount\":1000}");
+            var view = Offer();
+
+            _server.Push("messaging", Frame("b1", "mgap.bonus.game.enable", "{\"miniGameEnabled\":true,\"miniGameId\":9}"));
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => view._spinTwiceResultText.TextRenderer.Text) == "1,000");
+            _app.Host.Run(() => view.BackButton());
+            Assert.Same(view, _app.Host.Run(() => FeatureLogin.Find<DoubleDoubleDoubleMiniGameAfterPurchaseView>(Root)));
+            Assert.Empty(_server.RequestsTo("purchase/disable"));
+        }
+
+        [Fact]
         public void The_spins_opened_by_the_server_are_spun_there_until_the_last_and_the_collected_win_shows_the_doubled_coins()
         {
             var reward = PlayTheSpin();
