@@ -11,6 +11,8 @@ using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.Contracts.Session;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.Shared.Common.Model;
+using BRITEVEX.SkuHandler.API.Model;
+using BRITEVEX.SlotoStore.Core.Model.PaymentPage;
 using EventBus;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
@@ -256,6 +258,21 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() =>
             {
                 _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("PaymentPageTopic", "PaymentPageOpened", page));
+                return assets.IsAssetsAvailable("double_mini_game_after_purchase");
+            });
+        }
+
+        [Fact]
+        public void A_store_opened_with_the_spin_in_a_bundle_has_the_mini_game_assets_fetched()
+        {
+            var pages = new SlotoStorePaymentPagesModel(new[] { new SlotoStorePaymentPageModel(1, 0, new[] { new SlotoStoreOptionModel(1, 1.99, 0, 0,
+                "mgap_1", 0, 77, 0, SlotoStoreAlternativePriceModel.Empty, 0, new[] { new SlotoStoreBundleItemModel(new SkuModel(SkuId.mg_spin.ToStringSku(), null)) }) }) });
+            var assets = _session.Resolve<IRemoteAssetsHandler>();
+            Assert.False(assets.IsAssetsAvailable("double_mini_game_after_purchase"));
+
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("SlotoStoreEventBus.Topic", "SlotoStoreEventBus.OpenedEvent", pages));
                 return assets.IsAssetsAvailable("double_mini_game_after_purchase");
             });
         }
