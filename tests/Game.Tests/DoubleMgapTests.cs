@@ -11,6 +11,8 @@ using BRITEVEX.RemoteResourcesExtensions.Assets;
 using BRITEVEX.Contracts.Session;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.Shared.Common.Model;
+using BRITEVEX.SkuHandler.API.Model;
+using BRITEVEX.SlotoStore.Core.Model.PaymentPage;
 using EventBus;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
@@ -181,6 +183,50 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Closing_the_offer_tells_the_payment_popups_it_is_closed()
+        {
+            _server.Store("purchase/disable", "{}");
+            var closed = new List<PaymentPageType>();
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().Subscribe<PaymentPageType>("Payments.Popup", "PaymentPopupClosed", t => { lock (closed) closed.Add(t); }));
+            var view = Offer();
+            lock (closed) Assert.Empty(closed);
+
+            _app.Host.Run(() => view._closeBtn.Tap());
+
+            FeatureLogin.WaitUntil(() => { lock (closed) return closed.Count > 0; });
+            lock (closed) Assert.Equal(new[] { PaymentPageType.EstimatedCurationStageEnding }, closed);
+        }
+
+        [Fact]
+        public void A_spin_purchase_whose_transaction_the_server_refuses_shows_the_purchase_failed_popup()
+        {
+            _server.Store("transaction/create", "{\"result\":\"ERROR\"}");
+            var view = Offer();
+
+            _app.Host.Run(() => view._btnSpinTwicePurchase.Tap());
+
+            var popup = Shown<BRITEVEX.CommonViews.Popups.GenericPopup>();
+            Assert.Equal("Your purchase did not go through. You were not charged.", _app.Host.Run(() => popup.Message.Text));
+            Assert.Single(_server.RequestsTo("transaction/create"));
+            Assert.Empty(_server.RequestsTo(Verify));
+        }
+
+        [Fact]
+        public void Spins_opened_while_the_offer_is_up_refresh_that_popup_whose_back_button_no_longer_cancels()
+        {
+            _server.Store("purchase/disable", "{}");
+            _server.Store("game/spin", "{\"multipliers\":[1.5,2,3,5,10,20],\"previousWinMultipliers\":[],\"maxAvailableSpins\":1,\"origTransactionAmount\":1000}");
+            var view = Offer();
+
+            _server.Push("messaging", Frame("b1", "mgap.bonus.game.enable", "{\"miniGameEnabled\":true,\"miniGameId\":9}"));
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => view._spinTwiceResultText.TextRenderer.Text) == "1,000");
+            _app.Host.Run(() => view.BackButton());
+            Assert.Same(view, _app.Host.Run(() => FeatureLogin.Find<DoubleDoubleDoubleMiniGameAfterPurchaseView>(Root)));
+            Assert.Empty(_server.RequestsTo("purchase/disable"));
+        }
+
+        [Fact]
         public void The_spins_opened_by_the_server_are_spun_there_until_the_last_and_the_collected_win_shows_the_doubled_coins()
         {
             var reward = PlayTheSpin();
@@ -212,6 +258,21 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() =>
             {
                 _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("PaymentPageTopic", "PaymentPageOpened", page));
+                return assets.IsAssetsAvailable("double_mini_game_after_purchase");
+            });
+        }
+
+        [Fact]
+        public void A_store_opened_with_the_spin_in_a_bundle_has_the_mini_game_assets_fetched()
+        {
+            var pages = new SlotoStorePaymentPagesModel(new[] { new SlotoStorePaymentPageModel(1, 0, new[] { new SlotoStoreOptionModel(1, 1.99, 0, 0,
+                "mgap_1", 0, 77, 0, SlotoStoreAlternativePriceModel.Empty, 0, new[] { new SlotoStoreBundleItemModel(new SkuModel(SkuId.mg_spin.ToStringSku(), null)) }) }) });
+            var assets = _session.Resolve<IRemoteAssetsHandler>();
+            Assert.False(assets.IsAssetsAvailable("double_mini_game_after_purchase"));
+
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("SlotoStoreEventBus.Topic", "SlotoStoreEventBus.OpenedEvent", pages));
                 return assets.IsAssetsAvailable("double_mini_game_after_purchase");
             });
         }
