@@ -34,7 +34,7 @@ namespace Game.Tests
     /// <summary>
     /// 125/Pachinko in the signed-in program: a pachinko board granted as a SKU while a slot is open is opened, its round
     /// asked for at the pachinko service with the board's id, as is a board the recovery lists after login or the level
-    /// rush's collected bonus holds; a board's max win is its preview's possible coins; the heat board's tutorial is
+    /// rush's collected bonus holds or the elevator gave; a board's max win is its preview's possible coins; the heat board's tutorial is
     /// shown over the screen that asks for it.
     /// </summary>
     [Collection("App")]
@@ -93,6 +93,20 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _server.RequestsTo("pachinko/start").Any());
             var request = Assert.Single(_server.RequestsTo("pachinko/start"));
             Assert.Contains("boardId=b-3", request.Body + request.Query);
+        }
+
+        [Fact]
+        public void ABoardTheElevatorGaveIsOpenedOnTheArenaAndItsRoundAskedForAtTheServer()
+        {
+            _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.Pachinko, GameFeature.PachinkoEnabled })
+                .GetAwaiter().GetResult();
+
+            // As the elevator's shows-over screen tells the board its last floor gave.
+            _app.Host.Run(() => _session.Resolve<IEventBusService>().Publish("BRITEVEX.ElevatorMiniGame", "PachinkoReceived", "b-4"));
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("pachinko/start").Any());
+            var request = Assert.Single(_server.RequestsTo("pachinko/start"));
+            Assert.Contains("boardId=b-4", request.Body + request.Query);
         }
 
         [Fact]
