@@ -18,9 +18,10 @@ namespace Game.Tests
     /// <summary>
     /// 125's one-tap mini-games in the signed-in program: a game started by its type on "MiniGameService" (as the
     /// calendar starts it), found among the service's games of the type by its skin, downloaded, shown, spun with the
-    /// service's answer, and reported ended with its reward; a free-spins picker's item picked grants its spins and mode; a
-    /// single wheel spun at the server's random wedge ends once its win dialogue is closed; a time-cash picker's spins are
-    /// granted once the player starts them.
+    /// service's answer, and reported ended with its reward (one started by guid, as the maps start theirs, without the
+    /// look-up); a free-spins
+    /// picker's item picked grants its spins and mode; a single wheel spun at the server's random wedge ends once its win
+    /// dialogue is closed; a time-cash picker's spins are granted once the player starts them.
     /// </summary>
     [Collection("App")]
     public sealed class OneClickMiniGameTests : IDisposable
@@ -119,6 +120,31 @@ namespace Game.Tests
             subscriptions.ForEach(s => s.Dispose());
         }
 
+        /// <summary>A game started by its guid, as the progress map starts the game the server attached to its step: played at
+        /// once, with no look-up among the service's games of the type.</summary>
+        [Fact]
+        public void AWheelStartedByGuidIsPlayedAndEndsWithoutALookUp()
+        {
+            _server.Enqueue("client/game/" + Type + "/mg-7", 200, "{\"gameId\":\"mg-7\",\"info\":{},\"wedges\":[" + Wedges(157) + "]}");
+            _server.Enqueue("client/game/" + Type + "/mg-7", 200, "{\"wedgeId\":2,\"rewards\":[{\"info\":{\"skuId\":149,\"skuData\":{\"dayOfWeek\":2}}}]}");
+            var bus = _session.Resolve<IEventBusService>();
+            MiniGameEventData ended = null;
+            using var end = bus.Subscribe<MiniGameEventData>("BRITEVEX.MiniGameService", "OneClickMiniGameEnded", d => ended = d);
+
+            _app.Host.Run(() => Root().AddChild(new ContainerNode(Root().Game) { Id = "holder_wheelGame" }));
+            _app.Host.Run(() => bus.Publish("BRITEVEX.MiniGameService", "StartMinigameByGuid", new MiniGameEventData("mg-7", 493, Type)));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => TextOf("funPoint_6")) == "70", 10000);
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Root().BfSearch<WidgetNode>("item_0")?.Tap());
+                return _server.RequestsTo("client/game/" + Type + "/mg-7").Count == 2;
+            }, 10000);
+
+            FeatureLogin.WaitUntil(() => ended != null, 30000);
+            Assert.Equal(("mg-7", 493), (ended.Guid, ended.SkinId));
+            Assert.Empty(_server.RequestsTo("client/game/" + Type));
+        }
+
         [Fact]
         public void AFreeSpinsPickerStartedByTypeGrantsThePickedItemsSpinsAndMode()
         {
@@ -215,6 +241,10 @@ namespace Game.Tests
             }, 10000);
             Assert.Equal((12, 2), (given.FreeSpinsCount, given.Mode));
         }
+
+        /// <summary>A wheel's seven wedges: wedge i pays 10(i+1) of the SKU (and 1 fun point) and moves day i.</summary>
+        private static string Wedges(int skuId) => string.Join(",", Enumerable.Range(0, 7).Select(i => $"{{\"wedgeId\":{i},\"rewards\":[" +
+            $"{{\"info\":{{\"skuId\":{skuId},\"skuValue\":{10 * (i + 1)}}}}},{{\"info\":{{\"skuId\":157,\"skuValue\":1}}}},{{\"info\":{{\"skuId\":149,\"skuData\":{{\"dayOfWeek\":{i}}}}}}}]}}"));
 
         private string TextOf(string id)
         {
