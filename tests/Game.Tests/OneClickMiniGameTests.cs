@@ -19,7 +19,7 @@ namespace Game.Tests
     /// 125's one-tap mini-games in the signed-in program: a game started by its type on "MiniGameService" (as the
     /// calendar starts it), found among the service's games of the type by its skin, downloaded, shown, spun with the
     /// service's answer, and reported ended with its reward (one started by guid, as the maps start theirs, without the
-    /// look-up); a free-spins
+    /// look-up; one of a type no configuration has is cancelled); a free-spins
     /// picker's item picked grants its spins and mode; a single wheel spun at the server's random wedge ends once its win
     /// dialogue is closed; a time-cash picker's spins are granted once the player starts them.
     /// </summary>
@@ -143,6 +143,22 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => ended != null, 30000);
             Assert.Equal(("mg-7", 493), (ended.Guid, ended.SkinId));
             Assert.Empty(_server.RequestsTo("client/game/" + Type));
+        }
+
+        /// <summary>The puppy map's taxi wheel started by its guid, as the map starts it: no configuration of its type is in the
+        /// client, so the start is cancelled before any call to the service.</summary>
+        [Fact]
+        public void AGameOfATypeWithNoConfigurationIsCancelled()
+        {
+            var bus = _session.Resolve<IEventBusService>();
+            MiniGameEventData canceled = null;
+            using var subscription = bus.Subscribe<MiniGameEventData>("BRITEVEX.MiniGameService", "OneClickMiniGameCanceled", d => canceled = d);
+
+            _app.Host.Run(() => bus.Publish("BRITEVEX.MiniGameService", "StartMinigameByGuid", new MiniGameEventData("mg-1", 444, "MyDearPuppyTaxiWheel")));
+
+            FeatureLogin.WaitUntil(() => canceled != null, 10000);
+            Assert.Equal(("mg-1", 444, "MyDearPuppyTaxiWheel"), (canceled.Guid, canceled.SkinId, canceled.Type));
+            Assert.Empty(_server.RequestsTo("client/game/MyDearPuppyTaxiWheel/mg-1"));
         }
 
         [Fact]
