@@ -19,7 +19,7 @@ namespace Game.Tests
     /// 125's one-tap mini-games in the signed-in program: a game started by its type on "MiniGameService" (as the
     /// calendar starts it), found among the service's games of the type by its skin, downloaded, shown, spun with the
     /// service's answer, and reported ended with its reward (one started by guid, as the maps start theirs, without the
-    /// look-up; one of a type no configuration has is cancelled); a free-spins
+    /// look-up; one of a type no configuration has is cancelled; the astrology wheel shows its star coins); a free-spins
     /// picker's item picked grants its spins and mode; a single wheel spun at the server's random wedge ends once its win
     /// dialogue is closed; a time-cash picker's spins are granted once the player starts them.
     /// </summary>
@@ -34,9 +34,12 @@ namespace Game.Tests
 
         public OneClickMiniGameTests()
         {
-            var scene = Path.Combine(_root, "WheelGameModule/FunPointsWheel/game/scene@.object");
-            Directory.CreateDirectory(Path.GetDirectoryName(scene));
-            File.WriteAllText(scene, "main/item_0:ButtonNode");
+            // The fun points and star coins wheels' scenes (their spin button).
+            foreach (var scene in new[] { "FunPointsWheel", "StarCoinsWheel" }.Select(w => Path.Combine(_root, "WheelGameModule", w, "game/scene@.object")))
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(scene));
+                File.WriteAllText(scene, "main/item_0:ButtonNode");
+            }
             // The free-spins picker's scene: its five items.
             var picker = Path.Combine(_root, "FreeSpinsGameModule/FreeSpinsGame_0/scene@.object");
             Directory.CreateDirectory(Path.GetDirectoryName(picker));
@@ -159,6 +162,32 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => canceled != null, 10000);
             Assert.Equal(("mg-1", 444, "MyDearPuppyTaxiWheel"), (canceled.Guid, canceled.SkinId, canceled.Type));
             Assert.Empty(_server.RequestsTo("client/game/MyDearPuppyTaxiWheel/mg-1"));
+        }
+
+        /// <summary>The astrology wheel: its wedges show their star coins (SKU 200029), not their fun points; spun, it ends.</summary>
+        [Fact]
+        public void TheAstrologyWheelShowsItsStarCoinsAndEndsOnceSpun()
+        {
+            const string type = "astrology_wheel_minigame";
+            _server.Store("client/game/" + type, "{\"games\":[{\"gameId\":\"a-1\",\"info\":{\"featureId\":\"9\"}}]}");
+            _server.Enqueue("client/game/" + type + "/a-1", 200, "{\"gameId\":\"a-1\",\"info\":{},\"wedges\":[" + Wedges(200029) + "]}");
+            _server.Enqueue("client/game/" + type + "/a-1", 200, "{\"wedgeId\":4,\"rewards\":[{\"info\":{\"skuId\":149,\"skuData\":{\"dayOfWeek\":4}}}]}");
+            var bus = _session.Resolve<IEventBusService>();
+            MiniGameEventData ended = null;
+            using var end = bus.Subscribe<MiniGameEventData>("BRITEVEX.MiniGameService", "OneClickMiniGameEnded", d => ended = d);
+
+            _app.Host.Run(() => Root().AddChild(new ContainerNode(Root().Game) { Id = "holder_wheelGame" }));
+            _app.Host.Run(() => bus.Publish("BRITEVEX.MiniGameService", "StartMinigameByType", new MiniGameEventData(string.Empty, 9, type)));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => TextOf("funPoint_6")) == "70", 10000);
+            Assert.Equal("10", _app.Host.Run(() => TextOf("funPoint_0")));
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Root().BfSearch<WidgetNode>("item_0")?.Tap());
+                return _server.RequestsTo("client/game/" + type + "/a-1").Count == 2;
+            }, 10000);
+
+            FeatureLogin.WaitUntil(() => ended != null, 30000);
+            Assert.Equal(("a-1", type), (ended.Guid, ended.Type));
         }
 
         [Fact]
