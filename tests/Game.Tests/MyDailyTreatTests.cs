@@ -47,8 +47,8 @@ namespace Game.Tests
 
         private T Find<T>(string id) where T : AbstractNode => _app.Host.Run(() => FeatureLogin.Find<T>(Screen, id));
 
-        private static string Calendar(string todaysStatus) =>
-            "{\"currentPageIndex\":0,\"totalPages\":1,\"pageSize\":2,\"expireTs\":4102444800000,\"bonuses\":[" +
+        private static string Calendar(string todaysStatus, int totalPages = 1) =>
+            "{\"currentPageIndex\":0,\"totalPages\":" + totalPages + ",\"pageSize\":2,\"expireTs\":4102444800000,\"bonuses\":[" +
             "{\"bonusIndex\":0,\"status\":\"collected\",\"bonusId\":\"t-0\",\"rewards\":[{\"skuId\":0}]}," +
             "{\"bonusIndex\":1,\"status\":\"" + todaysStatus + "\",\"bonusId\":\"t-1\",\"rewards\":[{\"skuId\":0}]}]}";
 
@@ -61,11 +61,10 @@ namespace Game.Tests
             _session = await FeatureLogin.LogIn(_app, _server, GameFeatureString.MyDailyTreat);
         }
 
-        [Fact]
-        public async Task TodaysTreatIsCollectedAndTheCalendarAndMonthEndAreShown()
+        private async Task CollectTodaysTreat(int totalPages)
         {
             _server.Store("daily_treats/users/claim", "{\"active\":true}");
-            _server.Store("daily_treats/users", Calendar("active"));
+            _server.Store("daily_treats/users", Calendar("active", totalPages));
             _server.Store("user_bonuses", "{\"bonuses\":[{\"bonusId\":\"t-1\",\"bonusType\":\"MyDailyTreatGift\"," +
                 "\"skuUnits\":[{\"skuId\":\"Coins\",\"skuData\":{\"amount\":5000}}]}]}");
             _server.Store("user_bonuses/t-1/collect", "{\"skuUnitResults\":[{\"skuUnit\":{\"skuId\":\"Coins\",\"skuData\":{\"amount\":5000}}}]}");
@@ -81,8 +80,13 @@ namespace Game.Tests
             // The popup hides once the treat is in, and its hide animation ends.
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => Find<ControlNode>("CollectTreatPopup").IsInState("hide")));
             _app.Host.Run(() => SceneEvents.Raise(Find<ContainerNode>("gemsIndicatorObject"), "animationFinished"));
-
             FeatureLogin.WaitUntil(() => Find<MyDailyTreatCalendarPopup>(null) != null);
+        }
+
+        [Fact]
+        public async Task TodaysTreatIsCollectedAndTheCalendarAndMonthEndAreShown()
+        {
+            await CollectTodaysTreat(1);
             _app.Host.Run(() => Find<ButtonNode>("btnClose").Tap());
             _app.Host.Run(() => SceneEvents.Raise(Find<ControlNode>("calendar"), "animationFinished"));
 
@@ -91,6 +95,21 @@ namespace Game.Tests
             Assert.False(waited.IsCompleted);
             _app.Host.Run(() => Find<MyDailyTreatFinishMonthPopup>(null)._btnClose.Tap());
             FeatureLogin.WaitUntil(() => waited.IsCompleted);
+            Assert.Null(Find<MyDailyTreatFinishMonthPopup>(null));
+        }
+
+        [Fact]
+        public async Task TheWeeksLastTreatCollectedShowsTheWeekEndClosedWithNoMonthEnd()
+        {
+            await CollectTodaysTreat(2);
+            var calendar = Find<ControlNode>("calendar");
+            Assert.True(_app.Host.Run(() => calendar.IsInState("showFinishWeek")));
+            _app.Host.Run(() => Find<ButtonNode>("btnClose").Tap());
+            Assert.True(_app.Host.Run(() => calendar.IsInState("hideFinishWeek")));
+            _app.Host.Run(() => SceneEvents.Raise(calendar, "animationFinished"));
+
+            await _session.Resolve<IEventBusService>().PublishSimpleRequest("BRITEVEX.MyDailyTreat", "WaitUntilCalendarShown").WaitAsync(TimeSpan.FromSeconds(5));
+            Assert.Null(Find<MyDailyTreatCalendarPopup>(null));
             Assert.Null(Find<MyDailyTreatFinishMonthPopup>(null));
         }
 
