@@ -100,6 +100,25 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void The_spins_prize_is_written_on_the_win_line_in_the_arts_words()
+        {
+            _server.Store("ace/7/state", State(1));
+            _server.Store("ace/7/spin", "{\"user\":{\"spins\":0}," +
+                "\"reels\":[{\"stopPosition\":0,\"iconId\":\"CoinSmall\"},{\"stopPosition\":0,\"iconId\":\"CoinSmall\"},{\"stopPosition\":1,\"iconId\":\"CoinSmall\"}]," +
+                "\"prizes\":[{\"image\":\"win_CoinSmall\",\"winLineId\":1,\"amount\":500,\"skuId\":0}]}");
+            var root = (ViewContext)_session.Resolve<IModulesOrchestrator>().RootViewContext;
+            var view = Open(root);
+            // The art's words for a prize of coins (the short panel's, as the scene holds them).
+            _app.Host.Run(() => view._skuId_Unknown_pluralForm.TextRenderer.Text = "{0} COINS");
+
+            _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(view, "spinBtn").Tap());
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => PlayTheReelsAnimation(view) && view._winPanel.IsInState("play")), 30000);
+            Assert.Equal("500 COINS", _app.Host.Run(() => view._numPrizeValueShort.TextRenderer.Text));
+            Assert.True(_app.Host.Run(() => view._winShortStatus.IsInState("play")));
+        }
+
+        [Fact]
         public async Task Answers_the_albums_spin_balance_and_no_spins_when_the_machine_service_fails()
         {
             _server.Store("ace/7/state", State(3));
