@@ -11,6 +11,8 @@ using BRITEVEX.FarmMarketMap.UI;
 using BRITEVEX.Games.API.Games;
 using BRITEVEX.Games.API.Model;
 using BRITEVEX.GrizzlyKingMap.UI;
+using BRITEVEX.Contracts.Session;
+using BRITEVEX.Segmentation.API;
 using EventBus;
 using EventBus.Extensions;
 using Monosyne.Scene.V3;
@@ -32,7 +34,7 @@ namespace Game.Tests
     /// page, the map read again after the purchase; in an adventure room the guard is not for sale. A map whose cache was
     /// cleaned reads as a first map again: its wheel starts without the map shown first. The farm map (skin 433): the farm
     /// sold, once confirmed, as the map's action, and the game the server gives for it started; a barn not yet built,
-    /// chosen and confirmed, built as the player's step.
+    /// chosen and confirmed, built as the player's step; the dog bought for its house with gems.
     /// </summary>
     [Collection("App")]
     public sealed class ProgressMapTests : IDisposable
@@ -263,7 +265,7 @@ namespace Game.Tests
 
         /// <summary>Signs in, with the farm machine in the lobby, and opens its map from the slot: its dog house, its first
         /// barn built and its second not yet, and its sale.</summary>
-        private async Task<IEventBusService> OpenTheFarmMap()
+        private async Task<IEventBusService> OpenTheFarmMap(params GameFeature[] segments)
         {
             _server.Store("machines/433", "{\"actions\":[{\"active\":true,\"type\":\"SELL_FARM\"}],\"items\":[" +
                 "{\"id\":90,\"groupId\":0,\"type\":\"DOG\",\"status\":\"READY\",\"level\":0,\"maxLevel\":1}," +
@@ -274,7 +276,7 @@ namespace Game.Tests
                 "{\"id\":95,\"groupId\":2,\"type\":\"ANIMALS\",\"status\":\"READY\",\"level\":0,\"maxLevel\":5}," +
                 "{\"id\":96,\"groupId\":2,\"type\":\"UNFED_ANIMALS\",\"status\":\"READY\",\"level\":0,\"maxLevel\":5}]}");
             _server.Store("state/values", "{}");
-            _session = await FeatureLogin.LogIn(_app, _server);
+            _session = await FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, segments);
             _app.Resolve<IGamesProvider>().GamesRepository.UpdateMachinesByType(new[] { new MachineModel(new MachineDto { id = 433, name = "Farm" }) }, "lobby");
             var bus = _session.Resolve<IEventBusService>();
             _app.Host.Run(() =>
@@ -326,6 +328,29 @@ namespace Game.Tests
             Assert.Equal(433, selected);
             Assert.Contains("itemId=94", Assert.Single(_server.RequestsTo("machines/433/select")).Query);
             Assert.True(_app.Host.Run(() => popup._item_2.IsInState("build_anim")));
+        }
+
+        /// <summary>The empty dog house of a player of the dog's segment is offered on the farm map; tapped, it shows the
+        /// gems price of the map's dog payment page, and bought, the map read again shows the dog in it.</summary>
+        [Fact]
+        public async Task TheDogIsBoughtForItsHouseWithGemsOnTheFarmMap()
+        {
+            _server.Store("payment_pages/dog", "{\"cardHolders\":[{\"positionId\":1,\"cards\":[{\"options\":" +
+                "[{\"pageAttributeId\":650,\"paymentPageId\":9,\"cost\":40,\"currencyId\":2}]}]}]}");
+            _server.Store("second_currency/buy", "{\"result\":\"Success\"}");
+            await OpenTheFarmMap(GameFeature.Dog);
+            var popup = Find<FarmMapSelectionPopup>();
+            Assert.True(_app.Host.Run(() => popup._item_0.IsInState("up") && !popup._item_0.Disabled));
+
+            _app.Host.Run(() => popup._item_0.Tap());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => popup._txt_0.TextRenderer.Text) == "40");
+            _server.Store("machines/433", "{\"actions\":[],\"items\":[{\"id\":90,\"groupId\":0,\"type\":\"DOG\",\"status\":\"READY\",\"level\":1,\"maxLevel\":1}]}");
+            _app.Host.Run(() => popup._yes_gem.Tap());
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => popup._animal_0.IsInState("gem_show")));
+            Assert.True(_app.Host.Run(() => popup._item_0.IsInState("dog") && popup._item_0.Disabled));
+            Assert.Contains("page_attribute_id=650", Uri.UnescapeDataString(Assert.Single(_server.RequestsTo("second_currency/buy")).Body));
+            Assert.Empty(_server.RequestsTo("machines/433/select"));
         }
 
         public void Dispose()
