@@ -24,7 +24,7 @@ namespace Game.Tests
     /// 125's daily treats in the started program, started by their feature starter in the signed-in session when the
     /// player's features hold "daily-treats.feature-available": once the arena is ready, the day's claim and calendar
     /// from the daily treats service, today's treat offered and collected as the player's bonus, the calendar, and the
-    /// month-end screen once the last treat is in.
+    /// month-end screen once the last treat is in, or the week-end screen once a week's last treat is in.
     /// </summary>
     [Collection("App")]
     public sealed class MyDailyTreatTests : IDisposable
