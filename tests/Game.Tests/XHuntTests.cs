@@ -136,6 +136,35 @@ namespace Game.Tests
             Assert.Equal(0f, _app.Host.Run(() => FeatureLogin.Find<XHuntArenaView>(root.View).Milestones.ScrollProgress));
         }
 
+        /// <summary>With no tutorial, the opened arena scrolls its trail to the player's current step
+        /// (step 3's dot; the frames lay the trail's dots out and work out their world places, as the engine's would), then unlocks the arena.</summary>
+        [Fact]
+        public void The_opened_arena_scrolls_its_trail_to_the_current_step_then_unlocks()
+        {
+            _server.Store("xhunt/chase/c1", Chase("c1", 3, 3600000));
+            _server.Store("bundles", "[{\"id\":\"b-1\",\"name\":\"P1\",\"skuUnits\":[{\"id\":\"u-1\",\"skuId\":\"0\",\"multiplier\":1,\"data\":{\"amount\":5000}}]}," +
+                "{\"id\":\"b-2\",\"name\":\"P2\",\"skuUnits\":[{\"id\":\"u-2\",\"skuId\":\"0\",\"multiplier\":1,\"data\":{\"amount\":9000}}]}]");
+            _server.Store("user_bonuses", "{\"bonuses\":[]}");
+            var root = (ViewContext)_session.Resolve<IModulesOrchestrator>().RootViewContext;
+            var frames = _app.Game.FramePulse;
+            Action<float> lay = _ =>
+            {
+                foreach (var dot in FindAll<XHuntMilestoneStepItemView>(root.View))
+                {
+                    dot.TransformModel.Position = new Monosyne.Vector2D(100 * dot.ViewData.MilestoneNumber, 0);
+                    dot.Node.CalculateTransformModel();
+                }
+            };
+            _app.Host.Run(() => frames.FramePulsate += lay);
+
+            _app.Host.Run(() => { _session.Resolve<GenericCommandProxy>().Execute<bool, IXHuntContext>(Topic, "OpenXHunt", new XHuntContext(root, "test", "c1")); });
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<XHuntArenaView>(root.View)?.Milestones.ContentOffset.X ?? 0) != 0);
+            _app.Host.Run(() => frames.FramePulsate -= lay);
+            var arena = _app.Host.Run(() => FeatureLogin.Find<XHuntArenaView>(root.View));
+            Assert.Equal((300f, 0f, "hide"), _app.Host.Run(() => (arena.Milestones.ContentOffset.X, arena.Milestones.ContentOffset.Y, arena._touchLock.StateMachine.ActiveState.Id)));
+        }
+
         [Fact]
         public void A_tap_on_a_reached_milestone_collects_its_reward_from_the_players_bonuses()
         {
