@@ -165,6 +165,25 @@ namespace Game.Tests
             Assert.Equal((300f, 0f, "hide"), _app.Host.Run(() => (arena.Milestones.ContentOffset.X, arena.Milestones.ContentOffset.Y, arena._touchLock.StateMachine.ActiveState.Id)));
         }
 
+        /// <summary>The arena's header shows the chase's progress and the time left to the chase's end.</summary>
+        [Fact]
+        public void The_arenas_header_shows_the_chases_progress_and_time_left()
+        {
+            _server.Store("xhunt/chase/c1", Chase("c1", 3, 9000000));
+            _server.Store("bundles", "[{\"id\":\"b-1\",\"name\":\"P1\",\"skuUnits\":[{\"id\":\"u-1\",\"skuId\":\"0\",\"multiplier\":1,\"data\":{\"amount\":5000}}]}," +
+                "{\"id\":\"b-2\",\"name\":\"P2\",\"skuUnits\":[{\"id\":\"u-2\",\"skuId\":\"0\",\"multiplier\":1,\"data\":{\"amount\":9000}}]}]");
+            _server.Store("user_bonuses", "{\"bonuses\":[]}");
+            var root = (ViewContext)_session.Resolve<IModulesOrchestrator>().RootViewContext;
+
+            _app.Host.Run(() => { _session.Resolve<GenericCommandProxy>().Execute<bool, IXHuntContext>(Topic, "OpenXHunt", new XHuntContext(root, "test", "c1")); });
+
+            XHuntArenaHeaderView header = null;
+            FeatureLogin.WaitUntil(() => (header = _app.Host.Run(() => FeatureLogin.Find<XHuntArenaHeaderView>(root.View))) != null
+                && !string.IsNullOrEmpty(_app.Host.Run(() => header._xhuntTimerTxt.TextRenderer.Text)));
+            Assert.Equal("3/5", _app.Host.Run(() => header._xHuntProgressTxt.TextRenderer.Text));
+            Assert.Matches(@"^02:29:[0-5]\d$", _app.Host.Run(() => header._xhuntTimerTxt.TextRenderer.Text));
+        }
+
         [Fact]
         public void A_tap_on_a_reached_milestone_collects_its_reward_from_the_players_bonuses()
         {
