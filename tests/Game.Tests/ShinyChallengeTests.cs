@@ -194,6 +194,28 @@ namespace Game.Tests
             _app.Host.Run(() => session.Dispose());
         }
 
+        /// <summary>The album's hero whose game is in its cooldown: the get-cards button is disabled with the time left
+        /// (hh:mm:ss) until the cooldown ends, then it is back.</summary>
+        [Fact]
+        public async Task The_get_cards_button_of_a_hero_in_its_cooldown_shows_the_time_left_until_it_ends()
+        {
+            StoreChallengeWithHero("{\"id\":10,\"albumId\":4,\"level\":1,\"cooldown\":10000,\"actualityState\":\"ACTIVE\"," +
+                "\"power\":{\"configuration\":{\"gameType\":\"Hero10\"}}}");
+            var session = await FeatureLogin.LogIn(_app, _server, GameFeatureString.ShinyChallenge, GameFeatureString.SlotoShowMiniGame);
+            var viewContext = _app.Resolve<IObservableViewContext>().ViewContext;
+
+            _app.Host.Run(() => session.Resolve<GenericCommandProxy>().Execute("BRITEVEX.ShinyChallenge", "ShinyChallenge",
+                new ShinyChallengeContext(viewContext, 4, 5, 0, ShinyChallengeNavigationState.ShinyAlbum, false)));
+
+            ShinyChallengeView view = null;
+            FeatureLogin.WaitUntil(() => (view = _app.Host.Run(() => FeatureLogin.Find<ShinyChallengeView>(viewContext.View))) != null
+                && _app.Host.Run(() => view._btnGetCards.Disabled), 30000);
+            Assert.Matches(@"^00:00:(0\d|10)$", _app.Host.Run(() => view._timerField.TextRenderer.Text));
+            FeatureLogin.WaitUntil(() => !_app.Host.Run(() => view._btnGetCards.Disabled), 30000);
+            Assert.Equal("00:00:00", _app.Host.Run(() => view._timerField.TextRenderer.Text));
+            _app.Host.Run(() => session.Dispose());
+        }
+
         [Fact]
         public async Task The_challenge_of_a_player_without_the_feature_stays_closed()
         {
