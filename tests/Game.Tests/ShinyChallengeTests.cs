@@ -216,6 +216,32 @@ namespace Game.Tests
             _app.Host.Run(() => session.Dispose());
         }
 
+        /// <summary>A new card past the challenge's required cards is an extra card: revealed with the overflow reward's coins,
+        /// which fly.</summary>
+        [Fact]
+        public async Task A_new_card_past_the_required_ones_is_revealed_with_its_overflow_coins_which_fly()
+        {
+            _server.Store("shiny/challenge/5", "{\"requiredAmount\":3,\"collectedCardIds\":[11,12,13,14]," +
+                "\"challengeRewardInfos\":[{\"name\":\"Coins\",\"value\":5000000}],\"overflowRewardInfos\":[{\"name\":\"coins\",\"value\":1000}]}");
+            var flown = new ConcurrentQueue<double>();
+            using var coins = _app.Resolve<IEventBusService>().Subscribe<BRITEVEX.CoinsFlyAnimation.Api.Settings.CoinsFlyFixedAnimationParameters>(
+                "BRITEVEX.Arena:Coins", "StartCoinsAnimation", p => flown.Enqueue(p.CoinsDecreaseDelta));
+            var session = await FeatureLogin.LogIn(_app, _server, GameFeatureString.ShinyChallenge);
+            var viewContext = _app.Resolve<IObservableViewContext>().ViewContext;
+
+            _app.Host.Run(() => session.Resolve<GenericCommandProxy>().Execute("BRITEVEX.ShinyChallenge", "ShinyChallenge",
+                new ShinyChallengeContext(viewContext, 4, 5, 1, ShinyChallengeNavigationState.ShinyAlbum, false)));
+
+            FeatureLogin.WaitUntil(() => !flown.IsEmpty, 30000);
+            Assert.Equal(new[] { 1000d }, flown.ToArray());
+            var cards = _app.Host.Run(() => FeatureLogin.Find<ShinyChallengeView>(viewContext.View)
+                .FindByType<BRITEVEX.ShinyChallenge.Common.View.CardItemView.ShinyChallengeCardItemView>()
+                .Select(c => c._num.TextLineRenderer.Text + "/" + c._cardPH.StateMachine.ActiveState.Id).ToArray());
+            Assert.Equal(4, cards.Length);
+            Assert.Equal("+1,000/addCard", Assert.Single(cards, c => c.StartsWith("+")));
+            _app.Host.Run(() => session.Dispose());
+        }
+
         [Fact]
         public async Task The_challenge_of_a_player_without_the_feature_stays_closed()
         {
