@@ -1,16 +1,20 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using Autofac;
 using BRITEVEX.Contracts.Session;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.Shared.Common.Model;
 using BRITEVEX.SlotoCardsBingo.Bingo.Board.View;
+using BRITEVEX.SlotoCardsBingo.Bingo.Common.View;
 using BRITEVEX.SlotoCardsBingo.Bingo.Completion.View;
 using DynamicConfig;
 using BRITEVEX.EventBusExtensions.Commands;
 using Monosyne.Scene.V3.Widgets;
 using Server;
+using EventBus;
+using Monosyne.Scene.V3;
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;
 using SF.Common.View;
@@ -79,6 +83,20 @@ namespace Game.Tests
             Assert.Single(_server.RequestsTo("user_bonuses/ub-1/collect"));
         }
 
+        [Fact]
+        public void The_boards_cells_show_the_collected_cards_the_available_ones_and_the_special_lines_cells()
+        {
+            _server.Store("bingo/state", State(pending: false, more: SpecialAndFull));
+
+            var board = Open<BingoBoardView>();
+
+            BingoCellView[] cells = null;
+            FeatureLogin.WaitUntil(() => (cells = _app.Host.Run(() => Enumerable.Range(0, 9).Select(id => board.GetCardCellView(id) as BingoCellView).ToArray())).All(c => c != null));
+            Assert.Equal(new[] { "static", "static", "static", "off", "off", "off", "off", "off", "off" },
+                _app.Host.Run(() => cells.Select(c => c._starAnim.StateMachine.ActiveState?.Id).ToArray()));
+            Assert.Equal(new[] { 0, 4, 8 }, _app.Host.Run(() => Enumerable.Range(0, 9).Where(id => cells[id]._cardBingoStatus.StateMachine.ActiveState?.Id == "highLightOn").ToArray()));
+        }
+
         private T Open<T>() where T : class
         {
             var context = (ViewContext)_app.Resolve<IObservableViewContext>().ViewContext;
@@ -88,17 +106,22 @@ namespace Game.Tests
             return view;
         }
 
-        private static string State(bool pending)
+        // A special diagonal and the full card, both pending.
+        private const string SpecialAndFull =
+            ",{\"combinationId\":\"diag-0\",\"type\":\"DIAGONAL\",\"isSpecial\":true,\"status\":\"PENDING\",\"cells\":[0,4,8],\"coins\":5000}" +
+            ",{\"combinationId\":\"full\",\"type\":\"FULL\",\"isSpecial\":false,\"status\":\"PENDING\",\"cells\":[0,1,2,3,4,5,6,7,8],\"coins\":50000}";
+
+        private static string State(bool pending, int active = 3, bool isNew = false, string more = "")
         {
             var rows = string.Join(",", Enumerable.Range(0, 3).Select(r => "[" + string.Join(",", Enumerable.Range(0, 3).Select(c =>
             {
                 var id = r * 3 + c;
-                return $"{{\"id\":{id},\"cardId\":{100 + id},\"albumId\":5,\"status\":\"{(id < 3 ? "ACTIVE" : "INACTIVE")}\"}}";
+                return $"{{\"id\":{id},\"cardId\":{100 + id},\"albumId\":5,\"status\":\"{(id < active ? "ACTIVE" : "INACTIVE")}\"}}";
             })) + "]"));
             return "{\"boards\":[{\"boardId\":\"b-1\",\"startAt\":\"" + DateTime.UtcNow.AddHours(-1).ToString("o") +
-                   "\",\"endAt\":\"" + DateTime.UtcNow.AddDays(1).ToString("o") + "\",\"isNew\":false,\"specialPrize\":5000,\"rows\":[" + rows +
+                   "\",\"endAt\":\"" + DateTime.UtcNow.AddDays(1).ToString("o") + "\",\"isNew\":" + (isNew ? "true" : "false") + ",\"specialPrize\":5000,\"rows\":[" + rows +
                    "],\"combinations\":[{\"combinationId\":\"row-0\",\"type\":\"ROW\",\"isSpecial\":false,\"status\":\"" +
-                   (pending ? "PENDING" : "COLLECTED") + "\",\"cells\":[0,1,2],\"coins\":1000}]}]}";
+                   (pending ? "PENDING" : "COLLECTED") + "\",\"cells\":[0,1,2],\"coins\":1000}" + more + "]}]}";
         }
 
         public void Dispose()
