@@ -97,6 +97,18 @@ namespace Game.Tests
             Assert.Equal(new[] { 0, 4, 8 }, _app.Host.Run(() => Enumerable.Range(0, 9).Where(id => cells[id]._cardBingoStatus.StateMachine.ActiveState?.Id == "highLightOn").ToArray()));
         }
 
+        [Fact]
+        public void An_open_board_closes_on_CloseSlotoCardsBingo()
+        {
+            _server.Store("bingo/state", State(pending: false));
+            var context = (ViewContext)_app.Resolve<IObservableViewContext>().ViewContext;
+            Open<BingoBoardView>();
+
+            _app.Host.Run(() => _session.Resolve<GenericCommandProxy>().Execute("BRITEVEX.SlotoCardsBingo", "CloseSlotoCardsBingo", (object)null));
+
+            FeatureLogin.WaitUntil(() => !_app.Host.Run(() => context.ShownViews.OfType<BingoBoardView>().Any()));
+        }
+
         private T Open<T>() where T : class
         {
             var context = (ViewContext)_app.Resolve<IObservableViewContext>().ViewContext;
