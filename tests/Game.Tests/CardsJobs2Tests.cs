@@ -109,6 +109,17 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => !_app.Host.Run(() => context.ShownViews.OfType<BingoBoardView>().Any()));
         }
 
+        [Fact]
+        public void On_the_first_visit_the_welcome_is_marked_seen_before_the_board_opens()
+        {
+            _server.Store("bingo/introduction", "{\"seen\":false}");
+            _server.Store("bingo/introduction/seen", "{\"seen\":true}");
+            _server.Store("bingo/state", State(pending: false));
+
+            Assert.NotNull(Open<BingoBoardView>());
+            Assert.Single(_server.RequestsTo("bingo/introduction/seen"));
+        }
+
         private T Open<T>() where T : class
         {
             var context = (ViewContext)_app.Resolve<IObservableViewContext>().ViewContext;
