@@ -120,6 +120,18 @@ namespace Game.Tests
             Assert.Single(_server.RequestsTo("bingo/introduction/seen"));
         }
 
+        [Fact]
+        public void The_info_panel_shows_the_time_left_and_the_prizes_of_a_line_and_of_the_full_card()
+        {
+            _server.Store("bingo/state", State(pending: false, more: SpecialAndFull));
+
+            var board = Open<BingoBoardView>();
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => board._fullPrizeTxt.TextLineRenderer.Text) == "50,000");
+            Assert.Equal("1,000", _app.Host.Run(() => board._linePrizeTxt.TextLineRenderer.Text));
+            Assert.StartsWith("23:", _app.Host.Run(() => board._timeLeftTxt.TextLineRenderer.Text));
+        }
+
         private T Open<T>() where T : class
         {
             var context = (ViewContext)_app.Resolve<IObservableViewContext>().ViewContext;
