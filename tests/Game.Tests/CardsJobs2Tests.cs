@@ -132,6 +132,18 @@ namespace Game.Tests
             Assert.StartsWith("23:", _app.Host.Run(() => board._timeLeftTxt.TextLineRenderer.Text));
         }
 
+        [Fact]
+        public void A_new_board_shown_is_accepted_on_the_server()
+        {
+            _server.Store("bingo/state", State(pending: false, isNew: true));
+            _server.Store("bingo/accept", "{}");
+
+            Open<BingoBoardView>();
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("bingo/accept").Count == 1);
+            Assert.Contains("b-1", _server.RequestsTo("bingo/accept")[0].Body);
+        }
+
         private T Open<T>() where T : class
         {
             var context = (ViewContext)_app.Resolve<IObservableViewContext>().ViewContext;
