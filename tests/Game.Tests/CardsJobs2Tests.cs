@@ -144,6 +144,13 @@ namespace Game.Tests
             Assert.Contains("b-1", _server.RequestsTo("bingo/accept")[0].Body);
         }
 
+        [Fact]
+        public void A_board_that_fails_to_load_shows_the_error_popup()
+        {
+            Assert.NotNull(Open<GenericErrorPopup>());
+            Assert.Empty(_app.Host.Run(() => ((ViewContext)_app.Resolve<IObservableViewContext>().ViewContext).ShownViews.OfType<BingoBoardView>().ToList()));
+        }
+
         private T Open<T>() where T : class
         {
             var context = (ViewContext)_app.Resolve<IObservableViewContext>().ViewContext;
