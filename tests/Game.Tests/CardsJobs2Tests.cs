@@ -151,6 +151,33 @@ namespace Game.Tests
             Assert.Empty(_app.Host.Run(() => ((ViewContext)_app.Resolve<IObservableViewContext>().ViewContext).ShownViews.OfType<BingoBoardView>().ToList()));
         }
 
+        [Fact]
+        public void Special_and_full_card_lines_rewards_show_their_counts_and_total_and_their_collect_flies_the_coins()
+        {
+            _server.Store("bingo/state", State(pending: true, active: 9, more: SpecialAndFull));
+            _server.Store("user_bonuses", "{\"bonuses\":[" + Bonus("ub-1", "ROW", false, "row-0", 1000) + "," +
+                                          Bonus("ub-2", "DIAGONAL", true, "diag-0", 5000) + "," + Bonus("ub-3", "FULL", false, "full", 50000) + "]}");
+            foreach (var (id, amount) in new[] { ("ub-1", 1000), ("ub-2", 5000), ("ub-3", 50000) })
+                _server.Store($"user_bonuses/{id}/collect", "{\"skuUnitResults\":[{\"skuUnit\":{\"skuId\":\"Coins\",\"skuData\":{\"amount\":" + amount + "}}}]}");
+            _server.Enqueue("user_bonuses/ub-1/collect", 500);
+            var balance = _session.Resolve<BRITEVEX.Contracts.Balance.IBalanceProvider>().Balance;
+            var before = _app.Host.Run(() => balance.RealBalance);
+            var flown = 0;
+            using var coins = _session.Resolve<IEventBusService>().Subscribe<BRITEVEX.CoinsFlyAnimation.Api.Settings.CoinsFlyAnimationSettings>(
+                "BRITEVEX.Arena:Coins", "StartCoinsAnimation", _ => Interlocked.Exchange(ref flown, 1));
+
+            var reward = Open<BingoRewardView>();
+            _app.Host.Run(() => reward._touchObject.Touch(new Monosyne.Events.UpEvent()));
+
+            var total = _app.Host.Run(() => FeatureLogin.Find<BitmapTextNode>(reward._prizeValueHolder, "totalRewardTxt"));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => total.TextLineRenderer.Text) == "56,000");
+            Assert.Equal(("X1", "X1"), _app.Host.Run(() => (reward._bingomultiplierTxtmultiplierValueConditionsmultiplierNum.TextLineRenderer.Text,
+                reward._goldenBingomultiplierTxtmultiplierValueConditionsmultiplierNum.TextLineRenderer.Text)));
+            _app.Host.Run(() => reward._okBtn.Tap());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => balance.RealBalance) == before + 56000 && flown == 1);
+            Assert.Equal(2, _server.RequestsTo("user_bonuses/ub-1/collect").Count);
+        }
+
         private T Open<T>() where T : class
         {
             var context = (ViewContext)_app.Resolve<IObservableViewContext>().ViewContext;
@@ -177,6 +204,11 @@ namespace Game.Tests
                    "],\"combinations\":[{\"combinationId\":\"row-0\",\"type\":\"ROW\",\"isSpecial\":false,\"status\":\"" +
                    (pending ? "PENDING" : "COLLECTED") + "\",\"cells\":[0,1,2],\"coins\":1000}" + more + "]}]}";
         }
+
+        private static string Bonus(string id, string type, bool special, string combination, int coins) =>
+            "{\"bonusId\":\"" + id + "\",\"bonusType\":\"BingoCards\",\"bonusInfo\":{\"boardId\":\"b-1\",\"combination\":{\"type\":\"" + type +
+            "\",\"isSpecial\":" + (special ? "true" : "false") + ",\"combinationId\":\"" + combination + "\"}}," +
+            "\"skuUnits\":[{\"skuId\":\"Coins\",\"skuData\":{\"amount\":" + coins + "}}]}";
 
         public void Dispose()
         {
