@@ -178,6 +178,18 @@ namespace Game.Tests
             Assert.Equal(2, _server.RequestsTo("user_bonuses/ub-1/collect").Count);
         }
 
+        [Fact]
+        public void A_reward_whose_bonuses_are_still_missing_after_the_retry_shows_the_error_popup()
+        {
+            _server.Store("bingo/state", State(pending: true));
+            _server.Store("user_bonuses", "{\"bonuses\":[]}");
+            var started = DateTime.UtcNow;
+
+            Assert.NotNull(Open<GenericErrorPopup>());
+            Assert.True(DateTime.UtcNow - started >= TimeSpan.FromSeconds(10));
+            Assert.Empty(_app.Host.Run(() => ((ViewContext)_app.Resolve<IObservableViewContext>().ViewContext).ShownViews.OfType<BingoRewardView>().ToList()));
+        }
+
         private T Open<T>() where T : class
         {
             var context = (ViewContext)_app.Resolve<IObservableViewContext>().ViewContext;
