@@ -102,6 +102,24 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void A_pushed_new_board_closes_the_board_and_opens_it_again_where_the_received_cards_were_shown()
+        {
+            var asked = new ConcurrentQueue<string>();
+            var bus = _session.Resolve<IEventBusService>();
+            using (bus.Subscribe<GuidableObject<PayloadWithFactory>>(Topic, "CloseSlotoCardsBingo", r => asked.Enqueue("Close")))
+            using (bus.Subscribe<GuidableObject<PayloadWithFactory>>(Topic, "OpenSlotoCardsBingo", r => asked.Enqueue("Open")))
+            {
+                _server.Store("bingo/state", State(active: new[] { 0 }));
+                _app.Host.Run(() => _session.Resolve<ICollectiblesNotifyViewContextStorage>().ViewContext.Set(_app.Resolve<IObservableViewContext>().ViewContext));
+
+                _server.Push("messaging", "{\"id\":\"m-2\",\"type\":\"bingo.board.create\",\"payload\":{}}");
+
+                FeatureLogin.WaitUntil(() => asked.Count == 2);
+                Assert.Equal(new[] { "Close", "Open" }, asked);
+            }
+        }
+
+        [Fact]
         public void A_machines_scene_starts_the_bingo_widget_which_joins_the_machines_widgets_while_a_board_runs()
         {
             _server.Store("bingo/indication", Indication("b-1"));
