@@ -1,16 +1,20 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using Autofac;
 using BRITEVEX.Contracts.Session;
 using BRITEVEX.Segmentation.API;
 using BRITEVEX.Shared.Common.Model;
 using BRITEVEX.SlotoCardsBingo.Bingo.Board.View;
+using BRITEVEX.SlotoCardsBingo.Bingo.Common.View;
 using BRITEVEX.SlotoCardsBingo.Bingo.Completion.View;
 using DynamicConfig;
 using BRITEVEX.EventBusExtensions.Commands;
 using Monosyne.Scene.V3.Widgets;
 using Server;
+using EventBus;
+using Monosyne.Scene.V3;
 using SF.Common.Controllers.Infra;
 using SF.Common.UI;
 using SF.Common.View;
@@ -79,6 +83,113 @@ namespace Game.Tests
             Assert.Single(_server.RequestsTo("user_bonuses/ub-1/collect"));
         }
 
+        [Fact]
+        public void The_boards_cells_show_the_collected_cards_the_available_ones_and_the_special_lines_cells()
+        {
+            _server.Store("bingo/state", State(pending: false, more: SpecialAndFull));
+
+            var board = Open<BingoBoardView>();
+
+            BingoCellView[] cells = null;
+            FeatureLogin.WaitUntil(() => (cells = _app.Host.Run(() => Enumerable.Range(0, 9).Select(id => board.GetCardCellView(id) as BingoCellView).ToArray())).All(c => c != null));
+            Assert.Equal(new[] { "static", "static", "static", "off", "off", "off", "off", "off", "off" },
+                _app.Host.Run(() => cells.Select(c => c._starAnim.StateMachine.ActiveState?.Id).ToArray()));
+            Assert.Equal(new[] { 0, 4, 8 }, _app.Host.Run(() => Enumerable.Range(0, 9).Where(id => cells[id]._cardBingoStatus.StateMachine.ActiveState?.Id == "highLightOn").ToArray()));
+        }
+
+        [Fact]
+        public void An_open_board_closes_on_CloseSlotoCardsBingo()
+        {
+            _server.Store("bingo/state", State(pending: false));
+            var context = (ViewContext)_app.Resolve<IObservableViewContext>().ViewContext;
+            Open<BingoBoardView>();
+
+            _app.Host.Run(() => _session.Resolve<GenericCommandProxy>().Execute("BRITEVEX.SlotoCardsBingo", "CloseSlotoCardsBingo", (object)null));
+
+            FeatureLogin.WaitUntil(() => !_app.Host.Run(() => context.ShownViews.OfType<BingoBoardView>().Any()));
+        }
+
+        [Fact]
+        public void On_the_first_visit_the_welcome_is_marked_seen_before_the_board_opens()
+        {
+            _server.Store("bingo/introduction", "{\"seen\":false}");
+            _server.Store("bingo/introduction/seen", "{\"seen\":true}");
+            _server.Store("bingo/state", State(pending: false));
+
+            Assert.NotNull(Open<BingoBoardView>());
+            Assert.Single(_server.RequestsTo("bingo/introduction/seen"));
+        }
+
+        [Fact]
+        public void The_info_panel_shows_the_time_left_and_the_prizes_of_a_line_and_of_the_full_card()
+        {
+            _server.Store("bingo/state", State(pending: false, more: SpecialAndFull));
+
+            var board = Open<BingoBoardView>();
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => board._fullPrizeTxt.TextLineRenderer.Text) == "50,000");
+            Assert.Equal("1,000", _app.Host.Run(() => board._linePrizeTxt.TextLineRenderer.Text));
+            Assert.StartsWith("23:", _app.Host.Run(() => board._timeLeftTxt.TextLineRenderer.Text));
+        }
+
+        [Fact]
+        public void A_new_board_shown_is_accepted_on_the_server()
+        {
+            _server.Store("bingo/state", State(pending: false, isNew: true));
+            _server.Store("bingo/accept", "{}");
+
+            Open<BingoBoardView>();
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("bingo/accept").Count == 1);
+            Assert.Contains("b-1", _server.RequestsTo("bingo/accept")[0].Body);
+        }
+
+        [Fact]
+        public void A_board_that_fails_to_load_shows_the_error_popup()
+        {
+            Assert.NotNull(Open<GenericErrorPopup>());
+            Assert.Empty(_app.Host.Run(() => ((ViewContext)_app.Resolve<IObservableViewContext>().ViewContext).ShownViews.OfType<BingoBoardView>().ToList()));
+        }
+
+        [Fact]
+        public void Special_and_full_card_lines_rewards_show_their_counts_and_total_and_their_collect_flies_the_coins()
+        {
+            _server.Store("bingo/state", State(pending: true, active: 9, more: SpecialAndFull));
+            _server.Store("user_bonuses", "{\"bonuses\":[" + Bonus("ub-1", "ROW", false, "row-0", 1000) + "," +
+                                          Bonus("ub-2", "DIAGONAL", true, "diag-0", 5000) + "," + Bonus("ub-3", "FULL", false, "full", 50000) + "]}");
+            foreach (var (id, amount) in new[] { ("ub-1", 1000), ("ub-2", 5000), ("ub-3", 50000) })
+                _server.Store($"user_bonuses/{id}/collect", "{\"skuUnitResults\":[{\"skuUnit\":{\"skuId\":\"Coins\",\"skuData\":{\"amount\":" + amount + "}}}]}");
+            _server.Enqueue("user_bonuses/ub-1/collect", 500);
+            var balance = _session.Resolve<BRITEVEX.Contracts.Balance.IBalanceProvider>().Balance;
+            var before = _app.Host.Run(() => balance.RealBalance);
+            var flown = 0;
+            using var coins = _session.Resolve<IEventBusService>().Subscribe<BRITEVEX.CoinsFlyAnimation.Api.Settings.CoinsFlyAnimationSettings>(
+                "BRITEVEX.Arena:Coins", "StartCoinsAnimation", _ => Interlocked.Exchange(ref flown, 1));
+
+            var reward = Open<BingoRewardView>();
+            _app.Host.Run(() => reward._touchObject.Touch(new Monosyne.Events.UpEvent()));
+
+            var total = _app.Host.Run(() => FeatureLogin.Find<BitmapTextNode>(reward._prizeValueHolder, "totalRewardTxt"));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => total.TextLineRenderer.Text) == "56,000");
+            Assert.Equal(("X1", "X1"), _app.Host.Run(() => (reward._bingomultiplierTxtmultiplierValueConditionsmultiplierNum.TextLineRenderer.Text,
+                reward._goldenBingomultiplierTxtmultiplierValueConditionsmultiplierNum.TextLineRenderer.Text)));
+            _app.Host.Run(() => reward._okBtn.Tap());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => balance.RealBalance) == before + 56000 && flown == 1);
+            Assert.Equal(2, _server.RequestsTo("user_bonuses/ub-1/collect").Count);
+        }
+
+        [Fact]
+        public void A_reward_whose_bonuses_are_still_missing_after_the_retry_shows_the_error_popup()
+        {
+            _server.Store("bingo/state", State(pending: true));
+            _server.Store("user_bonuses", "{\"bonuses\":[]}");
+            var started = DateTime.UtcNow;
+
+            Assert.NotNull(Open<GenericErrorPopup>());
+            Assert.True(DateTime.UtcNow - started >= TimeSpan.FromSeconds(10));
+            Assert.Empty(_app.Host.Run(() => ((ViewContext)_app.Resolve<IObservableViewContext>().ViewContext).ShownViews.OfType<BingoRewardView>().ToList()));
+        }
+
         private T Open<T>() where T : class
         {
             var context = (ViewContext)_app.Resolve<IObservableViewContext>().ViewContext;
@@ -88,18 +199,28 @@ namespace Game.Tests
             return view;
         }
 
-        private static string State(bool pending)
+        // A special diagonal and the full card, both pending.
+        private const string SpecialAndFull =
+            ",{\"combinationId\":\"diag-0\",\"type\":\"DIAGONAL\",\"isSpecial\":true,\"status\":\"PENDING\",\"cells\":[0,4,8],\"coins\":5000}" +
+            ",{\"combinationId\":\"full\",\"type\":\"FULL\",\"isSpecial\":false,\"status\":\"PENDING\",\"cells\":[0,1,2,3,4,5,6,7,8],\"coins\":50000}";
+
+        private static string State(bool pending, int active = 3, bool isNew = false, string more = "")
         {
             var rows = string.Join(",", Enumerable.Range(0, 3).Select(r => "[" + string.Join(",", Enumerable.Range(0, 3).Select(c =>
             {
                 var id = r * 3 + c;
-                return $"{{\"id\":{id},\"cardId\":{100 + id},\"albumId\":5,\"status\":\"{(id < 3 ? "ACTIVE" : "INACTIVE")}\"}}";
+                return $"{{\"id\":{id},\"cardId\":{100 + id},\"albumId\":5,\"status\":\"{(id < active ? "ACTIVE" : "INACTIVE")}\"}}";
             })) + "]"));
             return "{\"boards\":[{\"boardId\":\"b-1\",\"startAt\":\"" + DateTime.UtcNow.AddHours(-1).ToString("o") +
-                   "\",\"endAt\":\"" + DateTime.UtcNow.AddDays(1).ToString("o") + "\",\"isNew\":false,\"specialPrize\":5000,\"rows\":[" + rows +
+                   "\",\"endAt\":\"" + DateTime.UtcNow.AddDays(1).ToString("o") + "\",\"isNew\":" + (isNew ? "true" : "false") + ",\"specialPrize\":5000,\"rows\":[" + rows +
                    "],\"combinations\":[{\"combinationId\":\"row-0\",\"type\":\"ROW\",\"isSpecial\":false,\"status\":\"" +
-                   (pending ? "PENDING" : "COLLECTED") + "\",\"cells\":[0,1,2],\"coins\":1000}]}]}";
+                   (pending ? "PENDING" : "COLLECTED") + "\",\"cells\":[0,1,2],\"coins\":1000}" + more + "]}]}";
         }
+
+        private static string Bonus(string id, string type, bool special, string combination, int coins) =>
+            "{\"bonusId\":\"" + id + "\",\"bonusType\":\"BingoCards\",\"bonusInfo\":{\"boardId\":\"b-1\",\"combination\":{\"type\":\"" + type +
+            "\",\"isSpecial\":" + (special ? "true" : "false") + ",\"combinationId\":\"" + combination + "\"}}," +
+            "\"skuUnits\":[{\"skuId\":\"Coins\",\"skuData\":{\"amount\":" + coins + "}}]}";
 
         public void Dispose()
         {
