@@ -36,7 +36,8 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
-            _session = FeatureLogin.LogIn(_app, _server).GetAwaiter().GetResult();
+            // The player has the tutorials (none unless a test says so).
+            _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { BRITEVEX.Segmentation.API.GameFeature.FtrTutorial }).GetAwaiter().GetResult();
         }
 
         [Fact]
@@ -67,6 +68,27 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => TextOf("knockout_popup")) == "X3", 60000);
             FeatureLogin.WaitUntil(() => finished.Count > 0, 30000);
             Assert.Equal("mz-1", finished.Single());
+        }
+
+        [Fact]
+        public void WhileItsTutorialIsAvailableTheGameShowsItsInformationTooltip()
+        {
+            var bus = _session.Resolve<IEventBusService>();
+            var me = _session.Resolve<IGameSession>().UserId;
+            // The tutorials the player has, read as the tutorial feature's update command reads them.
+            _server.Store("tutorials", "{\"available\":[\"MolezillaSocialBonus\"]}");
+            _session.Resolve<BRITEVEX.Tutorial.Api.Command.IUpdateTutorialsDataCommand>().Execute().GetAwaiter().GetResult();
+            _app.Host.Run(() =>
+            {
+                _app.Resolve<SF.Common.View.Communication.ObservableViewContext>().ViewContextApplicationState = SF.Common.GameState.ApplicationState.Slot;
+                bus.Publish("BRITEVEX.Machines:SlotActivities", "SlotReady", 492);
+            });
+
+            Step(me, 0, "{\"roundId\":0,\"level\":0,\"startLevel\":true,\"moleHealth\":9,\"moleHealthDiff\":1,\"moleHealthMax\":10," +
+                "\"moleMultipliers\":[2,3,5],\"moleRunawayMultipliers\":[1,2,3],\"moleState\":0,\"uid\":\"mz-1\",\"players\":" +
+                Players(me, 1, 2, 1) + "}", false);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => _app.Resolve<SF.Common.View.Communication.IObservableViewContext>().ViewContext.View
+                .BfSearch<AbstractNode>("information_tooltip")?.StateMachine.ActiveState?.Id) == "show", 30000);
         }
 
         /// <summary>The player in slot 0 with the given item and multiplier; seven bots with tomatoes.</summary>
