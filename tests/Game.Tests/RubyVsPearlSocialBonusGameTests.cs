@@ -101,6 +101,29 @@ namespace Game.Tests
             Assert.Equal("rp-1", finished.Single());
         }
 
+        [Fact]
+        public void TheGameAddsItsPersonalJackpotPanelAtItsStartAndRemovesItAtItsEnd()
+        {
+            var bus = _session.Resolve<IEventBusService>();
+            var me = _session.Resolve<IGameSession>().UserId;
+            var panel = new List<(string Name, object Data)>();
+            using var add = bus.Subscribe<object>("BRITEVEX.SocialBonus", "PersonalJackpots.AddAdditionalPanelInfo", d => { lock (panel) panel.Add(("Add", d)); });
+            using var remove = bus.Subscribe<object>("BRITEVEX.SocialBonus", "PersonalJackpots.RemoveAdditionalPanelInfo", d => { lock (panel) panel.Add(("Remove", d)); });
+            _app.Host.Run(() =>
+            {
+                _app.Resolve<SF.Common.View.Communication.ObservableViewContext>().ViewContextApplicationState = SF.Common.GameState.ApplicationState.Slot;
+                bus.Publish("BRITEVEX.Machines:SlotActivities", "SlotReady", 488);
+            });
+
+            Step(me, 0, Spin(me, 0), false);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => TextOf("txt_spins")) == "1", 30000);
+            lock (panel) Assert.Same(BRITEVEX.RubyVsPearlSocialBonusGame.GameContainer.RubyVsPearlSocialBonusGameConstants.JackpotPanelInfo, panel.Single().Data);
+
+            Step(me, 1, Spin(me, 1), true);
+            FeatureLogin.WaitUntil(() => { lock (panel) return panel.Count == 2; }, 60000);
+            lock (panel) Assert.Equal(new[] { "DisposeRubyVsPearlJackpotPanel" }, (string[])panel.Last().Data);
+        }
+
         /// <summary>
         /// A spin: 40 reels, ruby's multiplier coins on 0 and 1, pearl's on 10, the given trigger on 20, the rest empty; the
         /// player on pearl.
