@@ -41,6 +41,7 @@ namespace Game.Tests
             BRITEVEX.LasVegasBonus.BonusGameContainer.LasVegasBonusConstants.StartPopupResourcePath,
             BRITEVEX.LasVegasBonus.BonusGameContainer.LasVegasBonusConstants.JackpotPopupResourcePath,
             BRITEVEX.LasVegasBonus.BonusGameContainer.LasVegasBonusConstants.BonusEndPopup,
+            "MatchThreePrizes/LasVegasBonus/helpPage/game/scene_infoBtn_mfe@.object",
             BRITEVEX.LondonBonus.BonusGameContainer.LondonBonusConstants.BonusEndPopup,
             BRITEVEX.GrizzlyKingSuperCoinGrabBonus.BonusGameContainer.GrizzlyKingSuperCoinGrabBonusConstants.BonusPopupResourcePath,
             "PickLines/EiffelTower/game/scene_start@.object",
@@ -69,7 +70,8 @@ namespace Game.Tests
             ["FreeSpinsGameModule/FreeSpinsGame_13/scene@.object"] = "game/item_0\ngame/item_1\ngame/item_2",
             ["FreeSpinsGameModule/FreeSpinsGame_11/scene@.object"] = "game/item_0\ngame/item_1\ngame/item_2",
             ["FreeSpinsGameModule/FreeSpinsGame_12/scene@.object"] = string.Join("\n", Enumerable.Range(0, 5).Select(i => $"game/item_{i}")),
-            [BRITEVEX.FancyWheelsBonus.BonusGameContainer.FancyWheelsConstants.ResourcePath] = "main_mc/spinBtn_0\nmain_mc/spinBtn_1",
+            [BRITEVEX.FancyWheelsBonus.BonusGameContainer.FancyWheelsConstants.ResourcePath] = "main_mc/spinBtn_0\nmain_mc/spinBtn_1\n" +
+                string.Join("\n", Enumerable.Range(0, 5).Select(i => $"main_mc/item_{i}")),
             [BRITEVEX.MatchThreeRapidChili.BonusGameContainer.SmokinRapidConstants.MiniGameResourcePath] =
                 string.Join("\n", Enumerable.Range(0, 20).Select(i => $"game/item_{i}")),
             ["DiceModule/Lucky8DiceBonus/game/scene@.object"] = string.Join("\n", Enumerable.Range(0, 8).Select(i => $"root/btn_item_{i}")) + "\ngame/progress:ProgressBarNode",
@@ -172,6 +174,53 @@ namespace Game.Tests
             }, 30000);
             var prize = (BonusGameWinDataDto)_rewards.Single(r => r.Name == "BonusGameFinishedWithPrize").Data;
             Assert.Equal(1000d, prize.WinAmount);
+        }
+
+        [Fact]
+        public void LasVegasPickWinningTheJackpotSetShowsTheJackpotPopupAndPaysItsMultiplierTimesTheBet()
+        {
+            // Set 0 is the jackpot, here worth 50 times the average bet (100); the pick completes it.
+            var sets = string.Join(",", Enumerable.Range(0, 4).Select(i => $"{{\"combinationId\":{i},\"features\":[],\"info\":{{\"featureId\":{i}}}," +
+                $"\"rewards\":[{{\"type\":\"COINS_MULTIPLIER\",\"value\":{(i == 0 ? 50 : i * 5)}}}]}}"));
+            string Items(int selected) => string.Join(",", Enumerable.Range(0, 4).Select(i =>
+                $"{{\"itemId\":{i},\"info\":{{\"selected\":{(i == selected).ToString().ToLowerInvariant()},\"feature\":{(selected < 0 ? -1 : i == selected ? 0 : i)}}}}}"));
+            Start("LasVegas", "{\"info\":{\"seed\":100,\"roundId\":1},\"items\":[" + Items(-1) + "],\"combinations\":[" + sets + "]}",
+                (3, "{\"gameOver\":true,\"selectedItems\":[" + Items(3) + "],\"combinations\":[" + sets + "]}"));
+
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("btn_start")?.Tap());
+                _app.Host.Run(() => Lobby().BfSearch<ContainerNode>("main")?.BfSearch<WidgetNode>("item_3")?.Tap());
+                return _server.RequestsTo("bonusgame/game/g-1/3").Count > 0;
+            }, 10000);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Lobby().BfSearch<ControlNode>("end_popup_las_vegas_JP")?.StateMachine.ActiveState?.Id == "show"), 30000);
+            Assert.Equal("5,000", _app.Host.Run(() => TextOf("txt_totalWin")));
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("btn_backToGame")?.Tap());
+                return _ended.Count == 1;
+            }, 30000);
+            var prize = (BonusGameWinDataDto)_rewards.Single(r => r.Name == "BonusGameFinishedWithPrize").Data;
+            Assert.Equal(5000d, prize.WinAmount);
+        }
+
+        [Fact]
+        public void LasVegasHelpButtonOpensTheHelpPageAndItsCloseGoesBackToTheGameWithoutAPick()
+        {
+            var items = string.Join(",", Enumerable.Range(0, 4).Select(i => $"{{\"itemId\":{i},\"info\":{{\"selected\":false,\"feature\":-1}}}}"));
+            var sets = string.Join(",", Enumerable.Range(0, 4).Select(i => $"{{\"combinationId\":{i},\"features\":[],\"info\":{{\"featureId\":{i}}},\"rewards\":[]}}"));
+            Start("LasVegas", "{\"info\":{\"seed\":100,\"roundId\":1},\"items\":[" + items + "],\"combinations\":[" + sets + "]}");
+
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("btn_start")?.Tap());
+                _app.Host.Run(() => Lobby().BfSearch<ContainerNode>("main")?.BfSearch<WidgetNode>("btn_moreInfo")?.Tap());
+                return _app.Host.Run(() => Lobby().FindByType<BRITEVEX.BonusGame.Controller.Popups.RulesInfoPopup>().Any());
+            }, 15000);
+            _app.Host.Run(() => Lobby().FindByType<BRITEVEX.BonusGame.Controller.Popups.RulesInfoPopup>().Single().BfSearch<ButtonNode>("btn_close").Tap());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("btn_moreInfo")?.StateMachine.ActiveState?.Id == "up" &&
+                !Lobby().FindByType<BRITEVEX.BonusGame.Controller.Popups.RulesInfoPopup>().Any()), 15000);
+            Assert.All(Enumerable.Range(0, 4), i => Assert.Empty(_server.RequestsTo("bonusgame/game/g-1/" + i)));
         }
 
         [Fact]
@@ -430,6 +479,61 @@ namespace Game.Tests
             }, 30000);
             var prize = (BonusGameWinDataDto)_rewards.Single(r => r.Name == "BonusGameFinishedWithPrize").Data;
             Assert.Equal(400d, prize.WinAmount);
+        }
+
+        [Fact]
+        public void FancyWheelsNewGameChoosesItsWheelsAndMultiplierAndSpinsThem()
+        {
+            // A new game: four choices (features 0-3, the fifth a mystery) of one wheel and a base multiplier of 2-6; the player takes the third (x4).
+            var choices = string.Join(",", Enumerable.Range(0, 5).Select(i => $"{{\"combinationId\":{20 + i},\"features\":[{{\"id\":{i}}}],\"rewards\":[" +
+                $"{{\"type\":\"VALUE_MODIFIER\",\"value\":1,\"info\":{{\"rewardType\":\"numberOfWheels\"}}}},{{\"type\":\"VALUE_MODIFIER\",\"value\":{i + 2},\"info\":{{\"rewardType\":\"baseMultiplier\"}}}}]}}"));
+            var sets = choices + "," + string.Join(",", Enumerable.Range(0, 8).Select(i => $"{{\"combinationId\":{i},\"features\":[{{\"id\":{10 + i}}}],\"rewards\":[{{\"type\":\"COINS_MULTIPLIER\",\"value\":{i + 1}}}]}}"));
+            string Items(int choice, int sector) => string.Join(",", Enumerable.Range(0, 5).Select(i =>
+                $"{{\"itemId\":{i},\"info\":{{\"groupId\":{i / 4},\"feature\":{i},\"selected\":{(i == choice).ToString().ToLowerInvariant()}}}}}").Concat(Enumerable.Range(0, 8).Select(i =>
+                $"{{\"itemId\":{10 + i},\"info\":{{\"groupId\":2,\"feature\":{10 + i},\"selected\":{(i == sector).ToString().ToLowerInvariant()}}}}}")));
+            Start("FancyWheels", "{\"info\":{\"seed\":100,\"roundId\":0,\"picksLeft\":0,\"simpleValues\":{}},\"items\":[" + Items(-1, -1) + "],\"combinations\":[" + sets + "]}",
+                (2, "{\"roundId\":0,\"gameOver\":false,\"info\":{\"picksLeft\":1,\"simpleValues\":{\"baseMultiplier\":4}},\"selectedItems\":[" + Items(2, -1) + "],\"combinations\":[" + sets + "]}"),
+                (9, "{\"roundId\":1,\"gameOver\":true,\"info\":{\"totalWin\":1200,\"picksLeft\":0,\"simpleValues\":{\"multiplierSum\":3}},\"selectedItems\":[" + Items(-1, 2) + "],\"combinations\":[" + sets + "]}"));
+
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("btn_start")?.Tap());
+                _app.Host.Run(() => Lobby().BfSearch<ContainerNode>("main_mc")?.BfSearch<WidgetNode>("item_2")?.Tap());
+                return _server.RequestsTo("bonusgame/game/g-1/2").Count > 0;
+            }, 15000);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => TextOf("total_multiplier")) == "x4" && _app.Host.Run(() => TextOf("wheelRemaining")) == "1", 15000);
+            TapItem("main_mc", "spinBtn_0", 9);
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("btn_backToGame")?.Tap());
+                return _ended.Count == 1;
+            }, 30000);
+            var prize = (BonusGameWinDataDto)_rewards.Single(r => r.Name == "BonusGameFinishedWithPrize").Data;
+            Assert.Equal(1200d, prize.WinAmount);
+        }
+
+        [Fact]
+        public void FancyWheelsLeftIdleSpinsByItselfAndThenSpinsEveryWheelLeft()
+        {
+            // A game restored on its first of two wheels; the player never taps the spin button.
+            var sectors = string.Join(",", Enumerable.Range(0, 8).Select(i => $"{{\"combinationId\":{i},\"features\":[{{\"id\":{10 + i}}}],\"rewards\":[{{\"type\":\"COINS_MULTIPLIER\",\"value\":{i + 1}}}]}}"));
+            string Wheel(int selected) => string.Join(",", Enumerable.Range(0, 8).Select(i =>
+                $"{{\"itemId\":{10 + i},\"info\":{{\"groupId\":2,\"feature\":{10 + i},\"selected\":{(i == selected).ToString().ToLowerInvariant()}}}}}"));
+            Start("FancyWheels", "{\"info\":{\"seed\":100,\"roundId\":1,\"picksLeft\":2,\"simpleValues\":{\"multiplierSum\":0,\"numberOfWheels\":2,\"baseMultiplier\":1}}," +
+                "\"items\":[" + Wheel(-1) + "],\"combinations\":[" + sectors + "]}",
+                (99, "{\"roundId\":1,\"gameOver\":false,\"info\":{\"picksLeft\":1,\"simpleValues\":{\"multiplierSum\":2}},\"selectedItems\":[" + Wheel(1) + "],\"combinations\":[" + sectors + "]}"),
+                (999, "{\"roundId\":2,\"gameOver\":true,\"info\":{\"totalWin\":500,\"picksLeft\":0,\"simpleValues\":{\"multiplierSum\":5}},\"selectedItems\":[" + Wheel(2) + "],\"combinations\":[" + sectors + "]}"));
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("bonusgame/game/g-1/999").Count > 0, 45000);
+            Assert.Single(_server.RequestsTo("bonusgame/game/g-1/99"));
+            Assert.Empty(_server.RequestsTo("bonusgame/game/g-1/9"));
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("btn_backToGame")?.Tap());
+                return _ended.Count == 1;
+            }, 30000);
+            var prize = (BonusGameWinDataDto)_rewards.Single(r => r.Name == "BonusGameFinishedWithPrize").Data;
+            Assert.Equal(500d, prize.WinAmount);
         }
 
         [Fact]
