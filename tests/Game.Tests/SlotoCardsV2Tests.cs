@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Autofac;
+using BRITEVEX.AceMachine.API.Context;
 using BRITEVEX.ElevatorMiniGame.Api.Model;
 using BRITEVEX.ElevatorMiniGame.Api.Parameters;
 using BRITEVEX.EventBusExtensions.Commands;
@@ -12,6 +13,7 @@ using BRITEVEX.Segmentation.Extenders;
 using BRITEVEX.SlotoCards.API.Model;
 using BRITEVEX.SlotoCardsV2.AceChallengeProgress.Api.Context;
 using BRITEVEX.SlotoCardsV2.Album.Album.View;
+using BRITEVEX.SlotoCardsV2.Album.Album.Indications.AceMachine.View;
 using BRITEVEX.SlotoCardsV2.Album.Archive.View;
 using BRITEVEX.SlotoCardsV2.Album.Card.Info.View;
 using BRITEVEX.SlotoCardsV2.API.AlbumInfo;
@@ -517,6 +519,30 @@ namespace Game.Tests
             Assert.Equal((7, "Seven"), (album.Id, album.Name));
             var card = Assert.Single(album.Cards);
             Assert.Equal((700, 2), (card.Id, card.Count));
+        }
+
+        /// <summary>Album 7 in its third round, the move to its finished second round not yet made (the tutorial
+        /// "album_to_archive_7_1" available): the gallery opened from the lobby shows that round's album and tells the
+        /// tutorial service the move is made.</summary>
+        [Fact]
+        public void The_gallery_opened_after_a_finished_round_shows_that_round_and_marks_the_move_made()
+        {
+            StoreAlbum();
+            _server.Store("tutorials", "{\"available\":[\"album_to_archive_7_1\"]}");
+
+            var view = OpenGallery();
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("public/v2/proceed").Any(r => (r.Query + r.Body).Contains("album_to_archive_7_1")), 30000);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<AlbumView>(view)) != null, 30000);
+        }
+
+        /// <summary>The gallery of album 7 opened from the lobby; the view it opens on.</summary>
+        private ContainerNode OpenGallery()
+        {
+            var viewContext = _app.Resolve<IObservableViewContext>().ViewContext;
+            _app.Host.Run(() => _session.Resolve<GenericCommandProxy>().Execute(Topic, "OpenGallery",
+                new GalleryContext(viewContext, 7, -1, GalleryOpenSource.Lobby)));
+            return viewContext.View;
         }
 
         private static string CardsMessage(string id, string triggerType, int cardId, string more = "") =>
