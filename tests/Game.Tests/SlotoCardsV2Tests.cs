@@ -536,6 +536,41 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<AlbumView>(view)) != null, 30000);
         }
 
+        /// <summary>The album's ace indication (the ace machine on, 3 spins on the machine's server) tapped opens the ace
+        /// machine of the album, the current one, with its name.</summary>
+        [Fact]
+        public void The_albums_ace_indication_tapped_opens_the_albums_ace_machine()
+        {
+            StoreAlbum();
+            _server.Store("tutorials", "{\"available\":[]}");
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:ace_machine_service_path", _server.BaseUrl + "ace/");
+            _server.Store("ace/7/state", "{\"user\":{\"spins\":3}}");
+            ReadFeatures(GameFeatureString.AceMachince);
+            var opened = new ConcurrentQueue<AceMachineContext>();
+            using (_app.Resolve<IEventBusService>().Subscribe<GuidableObject<PayloadWithFactory>>("BRITEVEX.AceMachine", "OpenAceMachine",
+                       r => opened.Enqueue((AceMachineContext)r.Payload.PayLoad)))
+            {
+                var view = OpenGallery();
+                AlbumAceIndicationView ace = null;
+                FeatureLogin.WaitUntil(() => _app.Host.Run(() => (ace = FeatureLogin.Find<AlbumAceIndicationView>(view)) != null && !ace.Hidden), 30000);
+
+                _app.Host.Run(() => ace._aceGameBtn.Tap());
+
+                FeatureLogin.WaitUntil(() => !opened.IsEmpty, 30000);
+            }
+            Assert.Equal((7, "Seven", true), (opened.Single().AlbumId, opened.Single().Name, opened.Single().IsCurrentAlbum));
+        }
+
+        /// <summary>The player's features read again, with the feature given on.</summary>
+        private void ReadFeatures(GameFeatureString feature)
+        {
+            _server.Store("game_features/v2", new JObject
+            {
+                ["segmentIds"] = new JArray((int)GameFeature.FtrTutorial), ["featureIds"] = new JArray(Features.Append(feature).Select(f => f.Id))
+            }.ToString());
+            new TaskResultNodeChain(_session.Resolve<GetGameFeaturesExtender>(), _session.Resolve<SaveGameFeaturesExtender>()).Execute().GetAwaiter().GetResult();
+        }
+
         /// <summary>The gallery of album 7 opened from the lobby; the view it opens on.</summary>
         private ContainerNode OpenGallery()
         {

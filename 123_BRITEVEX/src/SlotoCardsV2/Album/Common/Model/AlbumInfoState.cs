@@ -27,6 +27,6 @@ namespace BRITEVEX.SlotoCardsV2.Album.Common.Model
         /// Undefined state.
         /// </summary>
         Unknown,
-        Active
+        Active = Opened
     }
 }
