@@ -561,6 +561,29 @@ namespace Game.Tests
             Assert.Equal((7, "Seven", true), (opened.Single().AlbumId, opened.Single().Name, opened.Single().IsCurrentAlbum));
         }
 
+        /// <summary>The album menu's rules load the pages the rules' assets name from the server.</summary>
+        [Fact]
+        public void The_album_menus_rules_load_the_pages_of_the_rules_assets()
+        {
+            StoreAlbum();
+            _server.Store("tutorials", "{\"available\":[]}");
+            _app.Resolve<DynamicConfigStore>().Set("collectibles:collection_one_rules_assets_id", "rules");
+            _server.Store("assets", new JArray(JArray.Parse(Assets).Append(new JObject
+            {
+                ["id"] = "rules", ["data"] = new JArray(new JObject { ["name"] = "rulesPages", ["type"] = 3,
+                    ["data"] = "{\"pages\":[{\"orderId\":2,\"imageUrl\":\"" + _server.BaseUrl + "rules2\"},{\"orderId\":1,\"imageUrl\":\"" + _server.BaseUrl + "rules1\"}]}" })
+            })).ToString());
+            _server.Store("rules1", "{}");
+            _server.Store("rules2", "{}");
+            var view = OpenGallery();
+            AlbumMenuView menu = null;
+            FeatureLogin.WaitUntil(() => (menu = _app.Host.Run(() => FeatureLogin.Find<AlbumMenuView>(view))) != null, 30000);
+
+            _app.Host.Run(() => menu._rulesBtn.Tap());
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("rules1").Count > 0 && _server.RequestsTo("rules2").Count > 0, 30000);
+        }
+
         /// <summary>The player's features read again, with the feature given on.</summary>
         private void ReadFeatures(GameFeatureString feature)
         {
