@@ -74,6 +74,9 @@ namespace Game.Tests
             _app = TestApp.Start();
             _app.Resolve<DynamicConfigStore>().Set("stage_data:collectibles_server_path", _server.BaseUrl + "collectibles/");
             _app.Resolve<DynamicConfigStore>().Set("collectibles:triggers_assets_id", "crs");
+            // Cards of the trigger "HELD" are held back (accumulated) for a second.
+            _app.Resolve<DynamicConfigStore>().Set("collectibles_accumulation_trigger_types", "HELD");
+            _app.Resolve<DynamicConfigStore>().Set("collectibles_accumulation_trigger_time", 1000.0);
             _server.Store("assets", Assets);
             _session = FeatureLogin.SignIn(_app, _server, BRITEVEX.Contracts.Session.LoginMode.Standalone, new[] { GameFeature.FtrTutorial },
                 Features).GetAwaiter().GetResult();
@@ -582,6 +585,21 @@ namespace Game.Tests
             _app.Host.Run(() => menu._rulesBtn.Tap());
 
             FeatureLogin.WaitUntil(() => _server.RequestsTo("rules1").Count > 0 && _server.RequestsTo("rules2").Count > 0, 30000);
+        }
+
+        /// <summary>Two cards of a held-back trigger are shown together, in one cards received popup, once held.</summary>
+        [Fact]
+        public void Cards_of_a_held_back_trigger_are_shown_together_once_held()
+        {
+            StoreAlbum();
+            var viewContext = _app.Resolve<IObservableViewContext>().ViewContext;
+
+            _server.Push("messaging", CardsMessage("h1", "HELD", 700));
+            _server.Push("messaging", CardsMessage("h2", "HELD", 701));
+
+            CardsReceivedPopupView cards = null;
+            FeatureLogin.WaitUntil(() => (cards = _app.Host.Run(() => FeatureLogin.Find<CardsReceivedPopupView>(viewContext.View))) != null, 30000);
+            Assert.Equal(2, _app.Host.Run(() => cards.FindByType<AnimatedCard>().Count()));
         }
 
         /// <summary>The player's features read again, with the feature given on.</summary>
