@@ -587,6 +587,28 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _server.RequestsTo("rules1").Count > 0 && _server.RequestsTo("rules2").Count > 0, 30000);
         }
 
+        /// <summary>The current round (2) of album 7, an unlimited album, completed by a pushed card: once its completion
+        /// popup is collected, the album asks for its new round.</summary>
+        [Fact]
+        public void An_unlimited_album_completed_in_its_current_round_starts_its_new_round()
+        {
+            // The album's round and strategy from the storage service (the legacy collection's albums are all limited).
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:collectibles_storage_service_path", _server.BaseUrl + "collectibles/");
+            _server.Store("collectibles/common/brief", "{\"briefAlbums\":[{\"id\":7,\"iteration\":2,\"albumState\":\"OPENED\"," +
+                "\"remainingTimeMs\":86400000,\"iterationStrategy\":\"UNLIMITED\"}]}");
+            _server.Store("collectibles/album/7", "{\"id\":7,\"albums\":[{\"iteration\":2,\"sets\":[{\"Id\":70,\"Cards\":[{\"Id\":700,\"Count\":2},{\"Id\":701,\"Count\":1}]}]}]}");
+            ReadFeatures(GameFeatureString.CollectiblesStorageService);
+            var started = new ConcurrentQueue<GuidableObject<PayloadWithFactory>>();
+            using (_app.Resolve<IEventBusService>().Subscribe<GuidableObject<PayloadWithFactory>>("BRITEVEX.AlbumRecompletion", "StartNewAlbumRound", started.Enqueue))
+            {
+                var completion = AlbumCompletedPopup();
+
+                _app.Host.Run(() => completion._collectBtn.Tap());
+
+                FeatureLogin.WaitUntil(() => !started.IsEmpty, 30000);
+            }
+        }
+
         /// <summary>Two cards of a held-back trigger are shown together, in one cards received popup, once held.</summary>
         [Fact]
         public void Cards_of_a_held_back_trigger_are_shown_together_once_held()
@@ -600,6 +622,24 @@ namespace Game.Tests
             CardsReceivedPopupView cards = null;
             FeatureLogin.WaitUntil(() => (cards = _app.Host.Run(() => FeatureLogin.Find<CardsReceivedPopupView>(viewContext.View))) != null, 30000);
             Assert.Equal(2, _app.Host.Run(() => cards.FindByType<AnimatedCard>().Count()));
+        }
+
+        /// <summary>A pushed card completes round 2 of album 7 (the current one); the album's completion popup, shown once
+        /// the cards received popup is closed, when its collect shows.</summary>
+        private BRITEVEX.SlotoCardsV2.AlbumCompleted.Regular.Single.View.AlbumCompletedPopupView AlbumCompletedPopup()
+        {
+            StoreAlbum();
+            _app.Host.Run(() => _session.Resolve<GenericCommandProxy>().Execute(Topic, "GetAlbumsStatuses", new GetAlbumInfoContext(false))).GetAwaiter().GetResult();
+            var viewContext = _app.Resolve<IObservableViewContext>().ViewContext;
+            _server.Push("messaging", CardsMessage("a2", "SPIN", 701, ",\"affectedIterations\":[{\"albumId\":7,\"iteration\":2}]")
+                .Replace("\"albumPayloads\":[]", "\"albumPayloads\":[{\"albumId\":7}]"));
+            CardsReceivedPopupView cards = null;
+            FeatureLogin.WaitUntil(() => (cards = _app.Host.Run(() => FeatureLogin.Find<CardsReceivedPopupView>(viewContext.View))) != null, 30000);
+            _app.Host.Run(() => cards._closeBtn.Tap());
+            BRITEVEX.SlotoCardsV2.AlbumCompleted.Regular.Single.View.AlbumCompletedPopupView completion = null;
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => (completion = FeatureLogin.Find<BRITEVEX.SlotoCardsV2.AlbumCompleted.Regular.Single.View.AlbumCompletedPopupView>(
+                viewContext.View)) != null && !completion._collectBtn.Hidden), 30000);
+            return completion;
         }
 
         /// <summary>The player's features read again, with the feature given on.</summary>

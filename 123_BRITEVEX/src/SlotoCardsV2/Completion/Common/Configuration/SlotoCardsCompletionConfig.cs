@@ -10,8 +10,7 @@ namespace BRITEVEX.SlotoCardsV2.Completion.Common.Configuration
         {
             // Default -1 disables the mechanic when the key is missing, matching
             // RewardWithBonusDisabledCriteria.
-            _minimumSupportedAlbumWithCompletionBonus = -1;
-            dynamicConfig.TryGet("collectibles:minimum_supported_album_with_completion_bonus", out _minimumSupportedAlbumWithCompletionBonus);
+            _minimumSupportedAlbumWithCompletionBonus = dynamicConfig.TryGet<int>("collectibles:minimum_supported_album_with_completion_bonus") ?? -1;
 
             // Album ids whose completion is paid through goods rather than a bonus; checked with
             // Contains in verification.
