@@ -587,6 +587,22 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _server.RequestsTo("rules1").Count > 0 && _server.RequestsTo("rules2").Count > 0, 30000);
         }
 
+        /// <summary>The album menu counts the cards of the history the player has not seen (3, from the storage service).</summary>
+        [Fact]
+        public void The_album_menu_counts_the_history_cards_not_yet_seen()
+        {
+            StoreAlbum();
+            _server.Store("tutorials", "{\"available\":[]}");
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:collectibles_storage_service_path", _server.BaseUrl + "collectibles/");
+            _server.Store("collectibles/history/unseenCards", "{\"unseenCardsAmount\":3}");
+
+            var view = OpenGallery();
+
+            AlbumMenuView menu = null;
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => (menu = FeatureLogin.Find<AlbumMenuView>(view)) != null
+                && !menu._smallIndication.Hidden && menu._smallIndicationTxt.TextLineRenderer.Text == "3"), 30000);
+        }
+
         /// <summary>The current round (2) of album 7, an unlimited album, completed by a pushed card: once its completion
         /// popup is collected, the album asks for its new round.</summary>
         [Fact]
