@@ -447,6 +447,20 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<CardsReceivedPopupView>(viewContext.View)) != null, 30000);
         }
 
+        /// <summary>Gifted cards awaited with no GIFT message: the wait ends at the config's gift timeout (1 s), queuing
+        /// nothing.</summary>
+        [Fact]
+        public void Gifted_cards_awaited_with_no_gift_message_end_at_the_gift_timeout()
+        {
+            _app.Resolve<DynamicConfigStore>().Set("collectibles_gift_timeout", "00:01.000");
+            var started = DateTime.UtcNow;
+
+            var stored = _app.Host.Run(() => _session.Resolve<GenericCommandProxy>().Execute(Topic, "ShowReceivedGiftedCards", Monosyne.Unit.Nothing));
+
+            Assert.True(stored.Wait(10000));
+            Assert.InRange(DateTime.UtcNow - started, TimeSpan.FromSeconds(1), TimeSpan.FromSeconds(10));
+        }
+
         [Fact]
         public void A_cards_info_opens_on_the_card_of_the_album_on_the_server()
         {
