@@ -639,6 +639,23 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>The album's completion popup collected with its share box ticked shares the album's completion.</summary>
+        [Fact]
+        public void The_album_completed_popup_collected_with_share_ticked_shares_the_albums_completion()
+        {
+            var shared = new ConcurrentQueue<BRITEVEX.Sharing.API.Command.ShareParams>();
+            using (_app.Resolve<IEventBusService>().Subscribe<GuidableObject<PayloadWithFactory>>("BRITEVEX.Sharing", "Share",
+                       r => shared.Enqueue((BRITEVEX.Sharing.API.Command.ShareParams)r.Payload.PayLoad)))
+            {
+                var completion = AlbumCompletedPopup();
+
+                _app.Host.Run(() => { completion._ckx_share.Tap(); completion._collectBtn.Tap(); });
+
+                FeatureLogin.WaitUntil(() => !shared.IsEmpty, 30000);
+            }
+            Assert.IsType<BRITEVEX.SlotoCardsV2.AlbumCompleted.Common.Model.FinishAlbumSharing>(shared.Single().Sharing);
+        }
+
         /// <summary>Two cards of a held-back trigger are shown together, in one cards received popup, once held.</summary>
         [Fact]
         public void Cards_of_a_held_back_trigger_are_shown_together_once_held()
