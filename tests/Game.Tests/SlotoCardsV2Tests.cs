@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Autofac;
+using BRITEVEX.AceMachine.API.Context;
 using BRITEVEX.ElevatorMiniGame.Api.Model;
 using BRITEVEX.ElevatorMiniGame.Api.Parameters;
 using BRITEVEX.EventBusExtensions.Commands;
@@ -12,6 +13,7 @@ using BRITEVEX.Segmentation.Extenders;
 using BRITEVEX.SlotoCards.API.Model;
 using BRITEVEX.SlotoCardsV2.AceChallengeProgress.Api.Context;
 using BRITEVEX.SlotoCardsV2.Album.Album.View;
+using BRITEVEX.SlotoCardsV2.Album.Album.Indications.AceMachine.View;
 using BRITEVEX.SlotoCardsV2.Album.Archive.View;
 using BRITEVEX.SlotoCardsV2.Album.Card.Info.View;
 using BRITEVEX.SlotoCardsV2.API.AlbumInfo;
@@ -72,6 +74,9 @@ namespace Game.Tests
             _app = TestApp.Start();
             _app.Resolve<DynamicConfigStore>().Set("stage_data:collectibles_server_path", _server.BaseUrl + "collectibles/");
             _app.Resolve<DynamicConfigStore>().Set("collectibles:triggers_assets_id", "crs");
+            // Cards of the trigger "HELD" are held back (accumulated) for a second.
+            _app.Resolve<DynamicConfigStore>().Set("collectibles_accumulation_trigger_types", "HELD");
+            _app.Resolve<DynamicConfigStore>().Set("collectibles_accumulation_trigger_time", 1000.0);
             _server.Store("assets", Assets);
             _session = FeatureLogin.SignIn(_app, _server, BRITEVEX.Contracts.Session.LoginMode.Standalone, new[] { GameFeature.FtrTutorial },
                 Features).GetAwaiter().GetResult();
@@ -442,6 +447,20 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<CardsReceivedPopupView>(viewContext.View)) != null, 30000);
         }
 
+        /// <summary>Gifted cards awaited with no GIFT message: the wait ends at the config's gift timeout (1 s), queuing
+        /// nothing.</summary>
+        [Fact]
+        public void Gifted_cards_awaited_with_no_gift_message_end_at_the_gift_timeout()
+        {
+            _app.Resolve<DynamicConfigStore>().Set("collectibles_gift_timeout", "00:01.000");
+            var started = DateTime.UtcNow;
+
+            var stored = _app.Host.Run(() => _session.Resolve<GenericCommandProxy>().Execute(Topic, "ShowReceivedGiftedCards", Monosyne.Unit.Nothing));
+
+            Assert.True(stored.Wait(10000));
+            Assert.InRange(DateTime.UtcNow - started, TimeSpan.FromSeconds(1), TimeSpan.FromSeconds(10));
+        }
+
         [Fact]
         public void A_cards_info_opens_on_the_card_of_the_album_on_the_server()
         {
@@ -517,6 +536,176 @@ namespace Game.Tests
             Assert.Equal((7, "Seven"), (album.Id, album.Name));
             var card = Assert.Single(album.Cards);
             Assert.Equal((700, 2), (card.Id, card.Count));
+        }
+
+        /// <summary>Album 7 in its third round, the move to its finished second round not yet made (the tutorial
+        /// "album_to_archive_7_1" available): the gallery opened from the lobby shows that round's album and tells the
+        /// tutorial service the move is made.</summary>
+        [Fact]
+        public void The_gallery_opened_after_a_finished_round_shows_that_round_and_marks_the_move_made()
+        {
+            StoreAlbum();
+            _server.Store("tutorials", "{\"available\":[\"album_to_archive_7_1\"]}");
+
+            var view = OpenGallery();
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("public/v2/proceed").Any(r => (r.Query + r.Body).Contains("album_to_archive_7_1")), 30000);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<AlbumView>(view)) != null, 30000);
+        }
+
+        /// <summary>The album's ace indication (the ace machine on, 3 spins on the machine's server) tapped opens the ace
+        /// machine of the album, the current one, with its name.</summary>
+        [Fact]
+        public void The_albums_ace_indication_tapped_opens_the_albums_ace_machine()
+        {
+            StoreAlbum();
+            _server.Store("tutorials", "{\"available\":[]}");
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:ace_machine_service_path", _server.BaseUrl + "ace/");
+            _server.Store("ace/7/state", "{\"user\":{\"spins\":3}}");
+            ReadFeatures(GameFeatureString.AceMachince);
+            var opened = new ConcurrentQueue<AceMachineContext>();
+            using (_app.Resolve<IEventBusService>().Subscribe<GuidableObject<PayloadWithFactory>>("BRITEVEX.AceMachine", "OpenAceMachine",
+                       r => opened.Enqueue((AceMachineContext)r.Payload.PayLoad)))
+            {
+                var view = OpenGallery();
+                AlbumAceIndicationView ace = null;
+                FeatureLogin.WaitUntil(() => _app.Host.Run(() => (ace = FeatureLogin.Find<AlbumAceIndicationView>(view)) != null && !ace.Hidden), 30000);
+
+                _app.Host.Run(() => ace._aceGameBtn.Tap());
+
+                FeatureLogin.WaitUntil(() => !opened.IsEmpty, 30000);
+            }
+            Assert.Equal((7, "Seven", true), (opened.Single().AlbumId, opened.Single().Name, opened.Single().IsCurrentAlbum));
+        }
+
+        /// <summary>The album menu's rules load the pages the rules' assets name from the server.</summary>
+        [Fact]
+        public void The_album_menus_rules_load_the_pages_of_the_rules_assets()
+        {
+            StoreAlbum();
+            _server.Store("tutorials", "{\"available\":[]}");
+            _app.Resolve<DynamicConfigStore>().Set("collectibles:collection_one_rules_assets_id", "rules");
+            _server.Store("assets", new JArray(JArray.Parse(Assets).Append(new JObject
+            {
+                ["id"] = "rules", ["data"] = new JArray(new JObject { ["name"] = "rulesPages", ["type"] = 3,
+                    ["data"] = "{\"pages\":[{\"orderId\":2,\"imageUrl\":\"" + _server.BaseUrl + "rules2\"},{\"orderId\":1,\"imageUrl\":\"" + _server.BaseUrl + "rules1\"}]}" })
+            })).ToString());
+            _server.Store("rules1", "{}");
+            _server.Store("rules2", "{}");
+            var view = OpenGallery();
+            AlbumMenuView menu = null;
+            FeatureLogin.WaitUntil(() => (menu = _app.Host.Run(() => FeatureLogin.Find<AlbumMenuView>(view))) != null, 30000);
+
+            _app.Host.Run(() => menu._rulesBtn.Tap());
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("rules1").Count > 0 && _server.RequestsTo("rules2").Count > 0, 30000);
+        }
+
+        /// <summary>The album menu counts the cards of the history the player has not seen (3, from the storage service).</summary>
+        [Fact]
+        public void The_album_menu_counts_the_history_cards_not_yet_seen()
+        {
+            StoreAlbum();
+            _server.Store("tutorials", "{\"available\":[]}");
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:collectibles_storage_service_path", _server.BaseUrl + "collectibles/");
+            _server.Store("collectibles/history/unseenCards", "{\"unseenCardsAmount\":3}");
+
+            var view = OpenGallery();
+
+            AlbumMenuView menu = null;
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => (menu = FeatureLogin.Find<AlbumMenuView>(view)) != null
+                && !menu._smallIndication.Hidden && menu._smallIndicationTxt.TextLineRenderer.Text == "3"), 30000);
+        }
+
+        /// <summary>The current round (2) of album 7, an unlimited album, completed by a pushed card: once its completion
+        /// popup is collected, the album asks for its new round.</summary>
+        [Fact]
+        public void An_unlimited_album_completed_in_its_current_round_starts_its_new_round()
+        {
+            // The album's round and strategy from the storage service (the legacy collection's albums are all limited).
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:collectibles_storage_service_path", _server.BaseUrl + "collectibles/");
+            _server.Store("collectibles/common/brief", "{\"briefAlbums\":[{\"id\":7,\"iteration\":2,\"albumState\":\"OPENED\"," +
+                "\"remainingTimeMs\":86400000,\"iterationStrategy\":\"UNLIMITED\"}]}");
+            _server.Store("collectibles/album/7", "{\"id\":7,\"albums\":[{\"iteration\":2,\"sets\":[{\"Id\":70,\"Cards\":[{\"Id\":700,\"Count\":2},{\"Id\":701,\"Count\":1}]}]}]}");
+            ReadFeatures(GameFeatureString.CollectiblesStorageService);
+            var started = new ConcurrentQueue<GuidableObject<PayloadWithFactory>>();
+            using (_app.Resolve<IEventBusService>().Subscribe<GuidableObject<PayloadWithFactory>>("BRITEVEX.AlbumRecompletion", "StartNewAlbumRound", started.Enqueue))
+            {
+                var completion = AlbumCompletedPopup();
+
+                _app.Host.Run(() => completion._collectBtn.Tap());
+
+                FeatureLogin.WaitUntil(() => !started.IsEmpty, 30000);
+            }
+        }
+
+        /// <summary>The album's completion popup collected with its share box ticked shares the album's completion.</summary>
+        [Fact]
+        public void The_album_completed_popup_collected_with_share_ticked_shares_the_albums_completion()
+        {
+            var shared = new ConcurrentQueue<BRITEVEX.Sharing.API.Command.ShareParams>();
+            using (_app.Resolve<IEventBusService>().Subscribe<GuidableObject<PayloadWithFactory>>("BRITEVEX.Sharing", "Share",
+                       r => shared.Enqueue((BRITEVEX.Sharing.API.Command.ShareParams)r.Payload.PayLoad)))
+            {
+                var completion = AlbumCompletedPopup();
+
+                _app.Host.Run(() => { completion._ckx_share.Tap(); completion._collectBtn.Tap(); });
+
+                FeatureLogin.WaitUntil(() => !shared.IsEmpty, 30000);
+            }
+            Assert.IsType<BRITEVEX.SlotoCardsV2.AlbumCompleted.Common.Model.FinishAlbumSharing>(shared.Single().Sharing);
+        }
+
+        /// <summary>Two cards of a held-back trigger are shown together, in one cards received popup, once held.</summary>
+        [Fact]
+        public void Cards_of_a_held_back_trigger_are_shown_together_once_held()
+        {
+            StoreAlbum();
+            var viewContext = _app.Resolve<IObservableViewContext>().ViewContext;
+
+            _server.Push("messaging", CardsMessage("h1", "HELD", 700));
+            _server.Push("messaging", CardsMessage("h2", "HELD", 701));
+
+            CardsReceivedPopupView cards = null;
+            FeatureLogin.WaitUntil(() => (cards = _app.Host.Run(() => FeatureLogin.Find<CardsReceivedPopupView>(viewContext.View))) != null, 30000);
+            Assert.Equal(2, _app.Host.Run(() => cards.FindByType<AnimatedCard>().Count()));
+        }
+
+        /// <summary>A pushed card completes round 2 of album 7 (the current one); the album's completion popup, shown once
+        /// the cards received popup is closed, when its collect shows.</summary>
+        private BRITEVEX.SlotoCardsV2.AlbumCompleted.Regular.Single.View.AlbumCompletedPopupView AlbumCompletedPopup()
+        {
+            StoreAlbum();
+            _app.Host.Run(() => _session.Resolve<GenericCommandProxy>().Execute(Topic, "GetAlbumsStatuses", new GetAlbumInfoContext(false))).GetAwaiter().GetResult();
+            var viewContext = _app.Resolve<IObservableViewContext>().ViewContext;
+            _server.Push("messaging", CardsMessage("a2", "SPIN", 701, ",\"affectedIterations\":[{\"albumId\":7,\"iteration\":2}]")
+                .Replace("\"albumPayloads\":[]", "\"albumPayloads\":[{\"albumId\":7}]"));
+            CardsReceivedPopupView cards = null;
+            FeatureLogin.WaitUntil(() => (cards = _app.Host.Run(() => FeatureLogin.Find<CardsReceivedPopupView>(viewContext.View))) != null, 30000);
+            _app.Host.Run(() => cards._closeBtn.Tap());
+            BRITEVEX.SlotoCardsV2.AlbumCompleted.Regular.Single.View.AlbumCompletedPopupView completion = null;
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => (completion = FeatureLogin.Find<BRITEVEX.SlotoCardsV2.AlbumCompleted.Regular.Single.View.AlbumCompletedPopupView>(
+                viewContext.View)) != null && !completion._collectBtn.Hidden), 30000);
+            return completion;
+        }
+
+        /// <summary>The player's features read again, with the feature given on.</summary>
+        private void ReadFeatures(GameFeatureString feature)
+        {
+            _server.Store("game_features/v2", new JObject
+            {
+                ["segmentIds"] = new JArray((int)GameFeature.FtrTutorial), ["featureIds"] = new JArray(Features.Append(feature).Select(f => f.Id))
+            }.ToString());
+            new TaskResultNodeChain(_session.Resolve<GetGameFeaturesExtender>(), _session.Resolve<SaveGameFeaturesExtender>()).Execute().GetAwaiter().GetResult();
+        }
+
+        /// <summary>The gallery of album 7 opened from the lobby; the view it opens on.</summary>
+        private ContainerNode OpenGallery()
+        {
+            var viewContext = _app.Resolve<IObservableViewContext>().ViewContext;
+            _app.Host.Run(() => _session.Resolve<GenericCommandProxy>().Execute(Topic, "OpenGallery",
+                new GalleryContext(viewContext, 7, -1, GalleryOpenSource.Lobby)));
+            return viewContext.View;
         }
 
         private static string CardsMessage(string id, string triggerType, int cardId, string more = "") =>
