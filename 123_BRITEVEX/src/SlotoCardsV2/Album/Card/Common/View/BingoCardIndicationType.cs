@@ -10,6 +10,6 @@ namespace BRITEVEX.SlotoCardsV2.Album.Card.Common.View
         Pending,
 
         Collected,
-        Complete
+        Complete = Collected
     }
 }
