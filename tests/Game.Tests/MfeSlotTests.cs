@@ -6,6 +6,7 @@ using Autofac;
 using BRITEVEX.CommonViews.Popups;
 using BRITEVEX.Games.API.Games;
 using BRITEVEX.MfeSlot.Contracts;
+using BRITEVEX.MfeSlot.UI;
 using BRITEVEX.Machines.Slots.Games.Common.FreeSpinsPopups;
 using Core.Storage;
 using EventBus;
@@ -94,6 +95,21 @@ namespace Game.Tests
             Assert.Equal(45, game.GameId);
             Assert.True(game.IsMfeSlot);
             // The flow stays open while the machine is played.
+            Assert.Equal(0, _flowsCompleted);
+        }
+
+        [Fact]
+        public void AnOfferWhosePackageIsNotThereShowsItsDownloadAndWaitsForIt()
+        {
+            StoreMachine(44);
+
+            _server.Push("messaging", Offer(44, "g-2", "READY"));
+
+            // No package yet: its download is queued and its progress shown; the slot is not asked for while it downloads.
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Lobby().FindByType<MfeSlotDownloadPopup>().Any()));
+            _app.Host.Idle(1500);
+            Assert.True(_app.Host.Run(() => Lobby().FindByType<MfeSlotDownloadPopup>().Any()));
+            Assert.Empty(_server.RequestsTo(StatusPath));
             Assert.Equal(0, _flowsCompleted);
         }
 
