@@ -132,6 +132,15 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AMachineLaunchedByItsAdventuresRoomIdIsLoadedAsItsNumbersMachineAndSpun()
+        {
+            // Machine 40 in the adventures room (11000 + 40), with 40's package: the tables give it 40's set.
+            Machine15.Load(_app, _server, _session, id: 11040,
+                game: new GameModel(new MachineModel(new MachineDto { id = 11040, name = "m40", resourceId = 40, isV3 = true }), "regular"));
+            SpinOnce();
+        }
+
+        [Fact]
         public void MachinesWhoseCompositionThrewAreComposedByTheirNumbers()
         {
             using (var machine = _session.BeginLifetimeScope(b =>
