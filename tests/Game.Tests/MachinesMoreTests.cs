@@ -141,6 +141,16 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AMachineWhosePackageIsAZipIsLoadedFromIt()
+        {
+            // Machine 17's content as its package game17.zip (not a V3 game): its folder is only in the zip.
+            System.IO.Compression.ZipFile.CreateFromDirectory(Path.Combine(_root, "game17"), Path.Combine(_root, "game17.zip"));
+            Directory.Delete(Path.Combine(_root, "game17"), true);
+            Machine15.Load(_app, _server, _session, id: 17,
+                game: new GameModel(new MachineModel(new MachineDto { id = 17, name = "m17", resourceId = 17 }), "regular"));
+        }
+
+        [Fact]
         public void MachinesWhoseCompositionThrewAreComposedByTheirNumbers()
         {
             using (var machine = _session.BeginLifetimeScope(b =>

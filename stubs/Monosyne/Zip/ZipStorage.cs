@@ -35,7 +35,7 @@ namespace Monosyne.Zip
 
         public IFileStorage CreateSubStorage(string path) => new ZipStorage(_archive, _prefix + path.Replace('\\', '/').Trim('/') + "/");
 
-        public bool Exists(string name) => _archive.Exists(_prefix + name);
+        public bool Exists(string name) => _archive != null && _archive.Exists(_prefix + name);
 
         public Stream OpenRead(string name) => _archive.OpenRead(_prefix + name);
 
