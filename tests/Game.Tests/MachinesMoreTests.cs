@@ -151,6 +151,15 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void A125sOwnTableMachineIsLoadedFromTheLobbyAndSpun()
+        {
+            // Machine 1, of 125's shared table (the default set with its own bottom panel and wild action plan).
+            Machine15.WriteContent(_root, 1, "\nreels_free_spin");
+            Machine15.Load(_app, _server, _session, id: 1);
+            SpinOnce();
+        }
+
+        [Fact]
         public void MachinesWhoseCompositionThrewAreComposedByTheirNumbers()
         {
             using (var machine = _session.BeginLifetimeScope(b =>
