@@ -350,6 +350,40 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void MfeMachine13522sLastFreeSpinReportsNoEndOfItsSpinSession()
+        {
+            // 13522 (the SlotoHeroes reward slot) has no end-session component: a spin that grants one free spin, then
+            // that free spin, the last, and no end of its spin session is told.
+            WriteFeatureManagerMachineContent(13522);
+            foreach (var popup in new[] { "start_freespins/scene", "freespins/scene", "freespins/win_0", "freespins/win_1" })
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(_root, "game13522/slot/popups", popup)));
+                File.WriteAllText(Path.Combine(_root, "game13522/slot/popups", popup + ".object"), "");
+            }
+            Machine15.Load(_app, _server, _session, id: 13522);
+            foreach (var result in new[] { "\"scatter\":true,\"scatterType\":\"FREE_SPINS\",\"freeSpins\":1", "\"freeSpins\":0" })
+                _server.Enqueue("slots/spin", 200, "{\"spinResult\":{\"viewReels\":[[5,1,5],[6,2,6],[7,3,7],[8,4,8],[9,5,9]],\"totalBet\":100,\"winAmount\":0,\"linesCount\":20," +
+                    "\"winLines\":[],\"features\":[],\"featureStates\":[],\"totalFreeSpins\":1," + result + "},\"features\":{\"jackpot\":{}}," +
+                    "\"GameResponseDto\":{\"BetInfoDto\":{\"TotalBet\":100}},\"userStatus\":{\"balanceInCoins\":900}}");
+            var bus = _app.Resolve<IEventBusService>();
+            var screen = ((SF.Common.View.ViewContext)_session.Resolve<BRITEVEX.Orchestrator.Registration.IModulesOrchestrator>().RootViewContext).View;
+            var completed = 0;
+            using (bus.SubscribeSimple("BRITEVEX.MfeSlot", "MfeSpinSessionComplete", () => Interlocked.Increment(ref completed)))
+            {
+                _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:SlotActivities", "DoSpin", false));
+                // The free spin is played once its start popup (if any) is closed; then the machine settles.
+                FeatureLogin.WaitUntil(() => _app.Host.Run(() =>
+                {
+                    FeatureLogin.Find<BRITEVEX.Machines.UI.Popups.StartFreeSpinPopup>(screen)?.BackButton();
+                    return _server.RequestsTo("slots/spin").Count == 2;
+                }), 30000);
+                _app.Host.Idle(2000);
+            }
+            Assert.Equal(2, _server.RequestsTo("slots/spin").Count);
+            Assert.Equal(0, Volatile.Read(ref completed));
+        }
+
+        [Fact]
         public void Machine480IsLoadedFromTheLobby()
         {
             // Each of its twelve engines draws its icons in its own render object; its feature builder keeps both set-ups (its
