@@ -69,6 +69,12 @@ namespace Game.Tests
             var stopped = 0;
             var spins = 0;
             ILifetimeScope machine;
+            // What the slot tells its top panel and the slot root's listeners ("StartStopSlot").
+            var told = new System.Collections.Concurrent.ConcurrentQueue<string>();
+            var panel = new[] { "TopPanelLoad", "TopPanelUnload", "TopPanelStart", "TopPanelStop" }
+                .Select(n => _bus.SubscribeSimple("StartStopSlot", n, () => told.Enqueue(n)))
+                .Concat(new[] { "SlotRootControllerStarted", "SlotRootControllerStopped" }
+                .Select(n => _bus.Subscribe<int>("StartStopSlot", n, id => told.Enqueue(n + id)))).ToList();
             // The end of each start of the machine's slot (its jackpot announcement asked for).
             using (_bus.SubscribeSimple("BRITEVEX.Jackpots", "ShowJackpotAnnouncement", () => Interlocked.Increment(ref started)))
             using (_bus.SubscribeSimple("BRITEVEX.Machines:MachinesActivity", "Unloaded", () => Interlocked.Increment(ref unloaded)))
@@ -103,6 +109,8 @@ namespace Game.Tests
                 FeatureLogin.WaitUntil(() => Volatile.Read(ref disposed) == 1 && Volatile.Read(ref ended) == 1);
             }
             Assert.Equal((int)BRITEVEX.Contracts.Arena.ArenaDestination.ArenaRoom, lobby);
+            panel.ForEach(p => p.Dispose());
+            Assert.Equal(new[] { "SlotRootControllerStarted15", "TopPanelStop", "TopPanelUnload", "TopPanelLoad", "SlotRootControllerStopped15" }, told);
             // The lobby loads the next machine in a new scope.
             Assert.NotSame(machine, LoadMachine15());
         }
