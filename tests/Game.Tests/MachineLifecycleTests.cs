@@ -226,6 +226,34 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => _app.Game.TimeScale) == 1f);
         }
 
+        /// <summary>The game API's notices on "BRITEVEX.Machines" (the machine metrics hear them): the machine's start-game
+        /// request and answer, a spin's, and a spin the server fails.</summary>
+        [Fact]
+        public void TheGameApiTellsOfEachStartAndSpinRequestAndOfAFailedOne()
+        {
+            Start();
+            var told = new System.Collections.Concurrent.ConcurrentQueue<string>();
+            var notices = new[] { "StartGameRequestIsAboutToBeSent", "StartGameResponseReceived", "StartGameRequestFailed", "SpinRequestIsAboutToBeSent",
+                "SpinResponseReceived", "SpinRequestFailed" }.Select(n => _bus.SubscribeDeserializableData<EventStreamBridge.Contracts.SpinResponseReceivedParams>(
+                "BRITEVEX.Machines", n, d => told.Enqueue(n + d.MachineId))).ToList();
+            LoadMachine15();
+            var stopped = 0;
+            using (_bus.SubscribeSimple("BRITEVEX.Machines:MachinesActivity", "SpinStopped", () => Interlocked.Exchange(ref stopped, 1)))
+            {
+                _server.Enqueue("slots/spin", 200, "{\"spinResult\":{\"viewReels\":[[5,1,5],[6,1,6],[7,1,7],[8,1,8],[9,1,9]],\"totalBet\":100,\"winAmount\":0," +
+                    "\"linesCount\":20,\"winLines\":[],\"features\":[],\"featureStates\":[]},\"features\":{\"jackpot\":{}},\"GameResponseDto\":{\"BetInfoDto\":{\"TotalBet\":100}}," +
+                    "\"userStatus\":{\"balanceInCoins\":900}}");
+                _app.Host.Run(() => _bus.Publish("BRITEVEX.Machines:SlotActivities", "DoSpin", false));
+                FeatureLogin.WaitUntil(() => Volatile.Read(ref stopped) == 1, 30000);
+            }
+            _server.Enqueue("slots/spin", 500);
+            _app.Host.Run(() => _bus.Publish("BRITEVEX.Machines:SlotActivities", "DoSpin", false));
+            FeatureLogin.WaitUntil(() => told.Contains("SpinRequestFailed15"), 30000);
+            notices.ForEach(n => n.Dispose());
+            Assert.Equal(new[] { "StartGameRequestIsAboutToBeSent15", "StartGameResponseReceived15", "SpinRequestIsAboutToBeSent15", "SpinResponseReceived15",
+                "SpinRequestIsAboutToBeSent15", "SpinRequestFailed15" }, told);
+        }
+
         public void Dispose()
         {
             _app?.Dispose();
