@@ -254,6 +254,19 @@ namespace Game.Tests
                 "SpinRequestIsAboutToBeSent15", "SpinRequestFailed15" }, told);
         }
 
+        /// <summary>The bottom panel's pay table button opens the machine's pay table.</summary>
+        [Fact]
+        public void ThePayTableButtonShowsThePayTable()
+        {
+            // The machine's pay table scene: its pages and buttons.
+            Directory.CreateDirectory(Path.Combine(_root, "game15/slot/popups/paytable"));
+            File.WriteAllText(Path.Combine(_root, "game15/slot/popups/paytable/scene.object"), "back_to_game:ButtonNode\nnext:ButtonNode\nback:ButtonNode\npages:Monosyne.Scene.V3.ControlNode");
+            Start();
+            LoadMachine15();
+            _app.Host.Run(() => FeatureLogin.Find<Monosyne.Scene.V3.Widgets.ButtonNode>(_machineView, "PayTableBtn").Touch(new Monosyne.Events.UpEvent()));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Machines.UI.Popups.PaytablePopup>(_machineView)) != null, 30000);
+        }
+
         public void Dispose()
         {
             _app?.Dispose();
