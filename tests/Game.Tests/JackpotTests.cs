@@ -228,14 +228,27 @@ namespace Game.Tests
             var heard = new System.Collections.Concurrent.ConcurrentQueue<string>();
             using (bus.SubscribeSimple("BRITEVEX.Machines:MachinesActivity", "Unloaded", () => heard.Enqueue("Unloaded")))
             using (bus.SubscribeSimple("BRITEVEX.Machines:MachinesActivity", "Loaded", () => heard.Enqueue("Loaded")))
+            using (bus.SubscribeSimple("StartStopSlot", "TopPanelStart", () => heard.Enqueue("TopPanelStart")))
+            using (bus.SubscribeSimple(Topic, "ShowJackpotAnnouncement", () => heard.Enqueue("Started")))
             {
                 _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:SlotActivities", "DoSpin", false));
-                FeatureLogin.WaitUntil(() => heard.Contains("Loaded"), 30000);
+                FeatureLogin.WaitUntil(() => heard.Contains("Started"), 30000);
             }
-            // The mini-game is made with the win's token and played while the slot is unloaded; then the slot is loaded again.
+            // The mini-game is made with the win's token and played while the slot is unloaded; then the slot is loaded and
+            // started again ("Start"), and spins.
             Assert.Contains("token=t-1", _server.RequestsTo("minigames/create").Single().Body);
             Assert.Contains("miniGameId=9", _server.RequestsTo("minigames/play").Single().Body);
-            Assert.Equal(new[] { "Unloaded", "Loaded" }, heard);
+            Assert.Equal(new[] { "Unloaded", "Loaded", "TopPanelStart", "Started" }, heard);
+            _server.Enqueue("slots/spin", 200, "{\"spinResult\":{\"viewReels\":[[5,1,5],[6,1,6],[7,1,7],[8,1,8],[9,1,9]],\"totalBet\":100,\"winAmount\":0," +
+                "\"linesCount\":20,\"winLines\":[],\"features\":[],\"featureStates\":[]},\"features\":{\"jackpot\":{}}," +
+                "\"GameResponseDto\":{\"BetInfoDto\":{\"TotalBet\":100}},\"userStatus\":{\"balanceInCoins\":90800}}");
+            var stopped = 0;
+            using (bus.SubscribeSimple("BRITEVEX.Machines:MachinesActivity", "SpinStopped", () => Interlocked.Exchange(ref stopped, 1)))
+            {
+                _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:SlotActivities", "DoSpin", false));
+                FeatureLogin.WaitUntil(() => Volatile.Read(ref stopped) == 1, 30000);
+            }
+            Assert.Equal(2, _server.RequestsTo("slots/spin").Count);
         }
 
         [Fact]
