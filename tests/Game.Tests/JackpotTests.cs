@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Autofac;
-using BRITEVEX.AutofacExtensions.Factories;
 using BRITEVEX.Contracts.Balance;
 using BRITEVEX.Contracts.Slots;
 using BRITEVEX.EventBusExtensions.Commands;
@@ -13,7 +12,6 @@ using BRITEVEX.Games.API.Model;
 using BRITEVEX.Jackpot.API.Dto;
 using BRITEVEX.Jackpot.API.Model;
 using BRITEVEX.Jackpot.API.Parameters;
-using BRITEVEX.Jackpot.Command;
 using BRITEVEX.Jackpot.Extensions;
 using BRITEVEX.Jackpot.Model;
 using BRITEVEX.Jackpot.UI;
@@ -23,8 +21,6 @@ using DynamicConfig;
 using EventBus;
 using EventBus.Extensions;
 using Monosyne.Scene.V3;
-using SF.Common.Controllers.Infra;
-using SF.Common.UI;
 using SF.Common.View;
 using Server;
 using Xunit;
@@ -59,6 +55,14 @@ namespace Game.Tests
         private static string Jackpots(string progression = "null") =>
             "{\"enabled\":true,\"jackpots\":[{\"id\":5,\"kind\":\"SuperJackpot\",\"pools\":[{\"type\":\"Minor\",\"prize\":1000,\"min_bet_amount\":10}," +
             "{\"type\":\"Super\",\"prize\":90000,\"min_bet_amount\":500}]}],\"games\":[{\"machine_id\":15,\"jackpot_id\":5}],\"progression\":" + progression + "}";
+
+        /// <summary>Machine 15's super jackpot with its eligibility screen (the bets 100, 200 and 500 on it).</summary>
+        private static string EligibilityJackpots(string progression = "null") =>
+            "{\"enabled\":true,\"jackpots\":[{\"id\":5,\"kind\":\"SuperJackpot\",\"eligibility_screen\":true,\"pools\":[" +
+            "{\"type\":\"Eligibility\",\"prize\":0,\"min_bet_amount\":100},{\"type\":\"Minor\",\"prize\":1000,\"min_bet_amount\":100}," +
+            "{\"type\":\"Major\",\"prize\":5000,\"min_bet_amount\":200},{\"type\":\"Grand\",\"prize\":20000,\"min_bet_amount\":200}," +
+            "{\"type\":\"Super\",\"prize\":90000,\"min_bet_amount\":500}]}],\"games\":[{\"machine_id\":15,\"jackpot_id\":5,\"eligibility_screens\":[{\"bets\":[100,200,500]}]}]," +
+            "\"progression\":" + progression + "}";
 
         private static GameModel Machine(int id) =>
             new GameModel(new MachineModel(new MachineDto { id = id, name = "m" + id, resourceId = id, isV3 = true }), "regular");
@@ -128,15 +132,9 @@ namespace Game.Tests
             Assert.Equal((-1, EligibilityStatus.Excluded), ((int)answer.JackpotId, answer.Status));
         }
 
-        private sealed class PanelController : UIControllerBase
-        {
-            public PanelController(IUIFactory uiFactory, IOverlayFactory overlayFactory) : base(uiFactory, overlayFactory)
-            {
-            }
-        }
-
-        [Fact]
-        public void AJackpotLevelUpShowsItsRewardAndCreditsItWhenCollected()
+        /// <summary>Machine 15 entered with its super jackpot (its second bet picked on its eligibility screen) after the server
+        /// raised the player's jackpot level from 2 to 4: its panel shows the level-up popup (SuperJackpotPanelController.PreparePanel).</summary>
+        private SuperJackpotLevelUpPopup EnterWithALevelUp()
         {
             _server.Store("jackpots", Jackpots("{\"level\":2,\"levelReward\":5000,\"progress\":10}"));
             StartRequestor();
@@ -144,23 +142,23 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => progression.CurrentJakpotProgressionInfo.Level == 2);
             _server.Store("jackpots", Jackpots("{\"level\":4,\"levelReward\":8000,\"progress\":0}"));
             FeatureLogin.WaitUntil(() => progression.HasReward);
+            var loaded = LoadMachine15WithItsJackpot(EligibilityJackpots("{\"level\":4,\"levelReward\":8000,\"progress\":0}"));
+            var screen = Shown<SuperJackpotEligibilityScreenPopup>();
+            _app.Host.Run(() => screen._betButton2BetButton.Tap());
+            loaded.GetAwaiter().GetResult();
+            var popup = Shown<SuperJackpotLevelUpPopup>();
+            Assert.False(progression.HasReward);
+            return popup;
+        }
+
+        [Fact]
+        public void AJackpotLevelUpShowsItsRewardWhenItsMachineIsEnteredAndCreditsItWhenCollected()
+        {
+            var popup = EnterWithALevelUp();
             var balance = _session.Resolve<IBalanceProvider>().Balance;
             var coins = _app.Host.Run(() => balance.RealBalance);
 
-            var root = (ViewContext)_session.Resolve<IModulesOrchestrator>().RootViewContext;
-            var controller = _app.Host.Run(() =>
-            {
-                var panel = new PanelController(_session.Resolve<IUIFactory>(), _session.Resolve<IOverlayFactory>());
-                panel.SetViewContext(root);
-                _session.Resolve<IModulesOrchestrator>().AddController(panel);
-                return panel;
-            });
-            _app.Host.Run(() => { _session.Resolve<ICommandFactory>().Get<ShowJackpotLevelUpCommand>().Execute(controller, controller.OverlayFactory); });
-            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<SuperJackpotLevelUpPopup>(root.View)) != null);
-            var popup = _app.Host.Run(() => FeatureLogin.Find<SuperJackpotLevelUpPopup>(root.View));
-
             Assert.Equal("8,000", _app.Host.Run(() => popup._nextRewardTxt.TextLineRenderer.Text));
-            Assert.False(progression.HasReward);
             _app.Host.Run(() => popup._collectBtn.Tap());
 
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => balance.RealBalance) == coins + 5000);
@@ -199,10 +197,7 @@ namespace Game.Tests
             JackpotStartGameParams given = null;
             using var heard = _app.Resolve<IEventBusService>().Subscribe<JackpotStartGameParams>("StartStopSlot", "JackpotResponse", p => given = p);
             // Machine 15's super jackpot asks for its eligibility screen, with the bets 100, 200 and 500 on it.
-            var loaded = LoadMachine15WithItsJackpot("{\"enabled\":true,\"jackpots\":[{\"id\":5,\"kind\":\"SuperJackpot\",\"eligibility_screen\":true,\"pools\":[" +
-                "{\"type\":\"Eligibility\",\"prize\":0,\"min_bet_amount\":100},{\"type\":\"Minor\",\"prize\":1000,\"min_bet_amount\":100}," +
-                "{\"type\":\"Major\",\"prize\":5000,\"min_bet_amount\":200},{\"type\":\"Grand\",\"prize\":20000,\"min_bet_amount\":200}," +
-                "{\"type\":\"Super\",\"prize\":90000,\"min_bet_amount\":500}]}],\"games\":[{\"machine_id\":15,\"jackpot_id\":5,\"eligibility_screens\":[{\"bets\":[100,200,500]}]}]}");
+            var loaded = LoadMachine15WithItsJackpot(EligibilityJackpots());
 
             // The player picks the second bet.
             var screen = Shown<SuperJackpotEligibilityScreenPopup>();
