@@ -164,6 +164,25 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => balance.RealBalance) == coins + 5000);
         }
 
+        [Fact]
+        public void AJackpotLevelUpCollectedWithItsShareBoxTickedIsShared()
+        {
+            var shared = new System.Collections.Concurrent.ConcurrentQueue<BRITEVEX.Sharing.API.Command.ShareParams>();
+            using var subscription = _app.Resolve<IEventBusService>().Subscribe<EventBus.Extensions.RemoteApi.GuidableObject<EventBus.Extensions.RemoteApi.PayloadWithFactory>>(
+                "BRITEVEX.Sharing", "Share", r => shared.Enqueue((BRITEVEX.Sharing.API.Command.ShareParams)r.Payload.PayLoad));
+            var popup = EnterWithALevelUp();
+            _app.Host.Run(() =>
+            {
+                popup._checkBox.Tap();
+                popup._collectBtn.Tap();
+            });
+
+            // The level reached and its reward are shared.
+            FeatureLogin.WaitUntil(() => !shared.IsEmpty);
+            var sharing = Assert.IsAssignableFrom<BRITEVEX.Sharing.API.Model.Social.ISocialSharingContentProvider>(Assert.Single(shared).Sharing);
+            Assert.Equal("4", sharing.AsSocialSharing().UrlParameters["level"]);
+        }
+
         /// <summary>Loads machine 15 of the lobby's games, playing for the jackpot of the jackpots the server gives (known before, as
         /// the lobby leaves them); without waiting for the load when the test has to answer the machine's eligibility screen.</summary>
         private Task<ILifetimeScope> LoadMachine15WithItsJackpot(string jackpots = null)

@@ -203,8 +203,8 @@ namespace BRITEVEX.Jackpot.UI
 
         public void CloseWithResult()
         {
-            // A checked box reports SharingValueChanged and an unchecked box reports Default.
-            DoClose(_checkBox.Checked ? SharingPopupResult.SharingValueChanged : SharingPopupResult.Default);
+            // A checked box reports Share and an unchecked box reports Default.
+            DoClose(_checkBox.Checked ? SharingPopupResult.Share : SharingPopupResult.Default);
         }
 
         public BalanceIndicationConfiguration GetBalanceIndicationConfiguration()
