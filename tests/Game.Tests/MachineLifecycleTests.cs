@@ -69,6 +69,12 @@ namespace Game.Tests
             var stopped = 0;
             var spins = 0;
             ILifetimeScope machine;
+            // What the slot tells its top panel and the slot root's listeners ("StartStopSlot").
+            var told = new System.Collections.Concurrent.ConcurrentQueue<string>();
+            var panel = new[] { "TopPanelLoad", "TopPanelUnload", "TopPanelStart", "TopPanelStop" }
+                .Select(n => _bus.SubscribeSimple("StartStopSlot", n, () => told.Enqueue(n)))
+                .Concat(new[] { "SlotRootControllerStarted", "SlotRootControllerStopped" }
+                .Select(n => _bus.Subscribe<int>("StartStopSlot", n, id => told.Enqueue(n + id)))).ToList();
             // The end of each start of the machine's slot (its jackpot announcement asked for).
             using (_bus.SubscribeSimple("BRITEVEX.Jackpots", "ShowJackpotAnnouncement", () => Interlocked.Increment(ref started)))
             using (_bus.SubscribeSimple("BRITEVEX.Machines:MachinesActivity", "Unloaded", () => Interlocked.Increment(ref unloaded)))
@@ -103,6 +109,8 @@ namespace Game.Tests
                 FeatureLogin.WaitUntil(() => Volatile.Read(ref disposed) == 1 && Volatile.Read(ref ended) == 1);
             }
             Assert.Equal((int)BRITEVEX.Contracts.Arena.ArenaDestination.ArenaRoom, lobby);
+            panel.ForEach(p => p.Dispose());
+            Assert.Equal(new[] { "SlotRootControllerStarted15", "TopPanelStop", "TopPanelUnload", "TopPanelLoad", "SlotRootControllerStopped15" }, told);
             // The lobby loads the next machine in a new scope.
             Assert.NotSame(machine, LoadMachine15());
         }
@@ -216,6 +224,47 @@ namespace Game.Tests
             // Back in the lobby (the machine's scene gone), game time runs at its own speed again.
             _app.Host.Run(() => _bus.PublishSimple("BRITEVEX.Machines:MachinesActivity", "BackToLobby"));
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => _app.Game.TimeScale) == 1f);
+        }
+
+        /// <summary>The game API's notices on "BRITEVEX.Machines" (the machine metrics hear them): the machine's start-game
+        /// request and answer, a spin's, and a spin the server fails.</summary>
+        [Fact]
+        public void TheGameApiTellsOfEachStartAndSpinRequestAndOfAFailedOne()
+        {
+            Start();
+            var told = new System.Collections.Concurrent.ConcurrentQueue<string>();
+            var notices = new[] { "StartGameRequestIsAboutToBeSent", "StartGameResponseReceived", "StartGameRequestFailed", "SpinRequestIsAboutToBeSent",
+                "SpinResponseReceived", "SpinRequestFailed" }.Select(n => _bus.SubscribeDeserializableData<EventStreamBridge.Contracts.SpinResponseReceivedParams>(
+                "BRITEVEX.Machines", n, d => told.Enqueue(n + d.MachineId))).ToList();
+            LoadMachine15();
+            var stopped = 0;
+            using (_bus.SubscribeSimple("BRITEVEX.Machines:MachinesActivity", "SpinStopped", () => Interlocked.Exchange(ref stopped, 1)))
+            {
+                _server.Enqueue("slots/spin", 200, "{\"spinResult\":{\"viewReels\":[[5,1,5],[6,1,6],[7,1,7],[8,1,8],[9,1,9]],\"totalBet\":100,\"winAmount\":0," +
+                    "\"linesCount\":20,\"winLines\":[],\"features\":[],\"featureStates\":[]},\"features\":{\"jackpot\":{}},\"GameResponseDto\":{\"BetInfoDto\":{\"TotalBet\":100}}," +
+                    "\"userStatus\":{\"balanceInCoins\":900}}");
+                _app.Host.Run(() => _bus.Publish("BRITEVEX.Machines:SlotActivities", "DoSpin", false));
+                FeatureLogin.WaitUntil(() => Volatile.Read(ref stopped) == 1, 30000);
+            }
+            _server.Enqueue("slots/spin", 500);
+            _app.Host.Run(() => _bus.Publish("BRITEVEX.Machines:SlotActivities", "DoSpin", false));
+            FeatureLogin.WaitUntil(() => told.Contains("SpinRequestFailed15"), 30000);
+            notices.ForEach(n => n.Dispose());
+            Assert.Equal(new[] { "StartGameRequestIsAboutToBeSent15", "StartGameResponseReceived15", "SpinRequestIsAboutToBeSent15", "SpinResponseReceived15",
+                "SpinRequestIsAboutToBeSent15", "SpinRequestFailed15" }, told);
+        }
+
+        /// <summary>The bottom panel's pay table button opens the machine's pay table.</summary>
+        [Fact]
+        public void ThePayTableButtonShowsThePayTable()
+        {
+            // The machine's pay table scene: its pages and buttons.
+            Directory.CreateDirectory(Path.Combine(_root, "game15/slot/popups/paytable"));
+            File.WriteAllText(Path.Combine(_root, "game15/slot/popups/paytable/scene.object"), "back_to_game:ButtonNode\nnext:ButtonNode\nback:ButtonNode\npages:Monosyne.Scene.V3.ControlNode");
+            Start();
+            LoadMachine15();
+            _app.Host.Run(() => FeatureLogin.Find<Monosyne.Scene.V3.Widgets.ButtonNode>(_machineView, "PayTableBtn").Touch(new Monosyne.Events.UpEvent()));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Machines.UI.Popups.PaytablePopup>(_machineView)) != null, 30000);
         }
 
         public void Dispose()
