@@ -143,6 +143,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ADoorOfGemsShowsTheGemsWonAndItsCollectEndsTheGame()
+        {
+            _server.Store("pick-game/pick", "{\"item\":{\"position\":1,\"type\":\"GEMS\"},\"extraPicksAmount\":0,\"extraPickUsed\":false," +
+                "\"outcome\":\"SESSION_COMPLETE\",\"rewardInfoList\":[{\"skuId\":\"37\",\"skuData\":{\"amount\":2500}}]}");
+            PickTheFirstDoorOfTheGameOpenedFromTheWidget();
+
+            DoorsGameGemsWinView win = null;
+            FeatureLogin.WaitUntil(() => (win = _app.Host.Run(() => FeatureLogin.Find<DoorsGameGemsWinView>(Root()))) != null, 20000);
+            Assert.Equal("2,500", _app.Host.Run(() => win._amountTxt.TextRenderer.Text));
+            _app.Host.Run(() => win._btnCollectNow.Tap());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<DoorsGamePopupView>(Root())) == null, 20000);
+        }
+
+        [Fact]
         public void ADoorPickedWithTheLastExtraTicketOffersTicketsOnceItsLosePopupCloses()
         {
             _server.Store("payment_pages/Local_Doors", "{\"cardHolders\":[{\"positionId\":0,\"cards\":[{\"type\":\"Coins\",\"options\":[{\"optionId\":11," +
