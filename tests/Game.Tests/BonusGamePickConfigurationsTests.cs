@@ -321,6 +321,36 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void EiffelTowerWinAllPickOnTheLastRowWinsTheWholeRowAndPaysItsMultipliersWithTheRowsBefore()
+        {
+            // The tower above, saved on its last row; its first item wins the whole row, whose items (x2 to x5; 99 selects them all) the
+            // service completes beside the first row's x5.
+            string Combinations(bool won) => string.Join(",", Enumerable.Range(0, 7).Select(f => $"{{\"combinationId\":{f},\"complete\":{(f == 5 || won && f != 1 && f != 6).ToString().ToLowerInvariant()}," +
+                $"\"features\":[{{\"id\":{f}}}],\"rewards\":[{{\"type\":\"{(f == 0 ? "WIN_ALL" : f == 1 ? "END_GAME" : "COINS_MULTIPLIER")}\",\"value\":{(f < 2 ? 0 : f)}}}]}}"));
+            string Row(int row, int selected, bool active) => string.Join(",", Enumerable.Range(row * 7, 7).Select(i =>
+                $"{{\"itemId\":{i},\"info\":{{\"groupId\":{row},\"active\":{active.ToString().ToLowerInvariant()},\"selected\":{(i == selected || selected == 99).ToString().ToLowerInvariant()}," +
+                $"\"feature\":{(i == row * 7 ? 0 : i == 2 ? 5 : 2 + i % 4)}}}}}"));
+            Start("EiffelTower", "{\"info\":{\"seed\":100},\"items\":[" + Row(0, 2, false) + "," + Row(1, -1, false) + "," + Row(2, -1, false) + "," + Row(3, -1, true) +
+                "],\"combinations\":[" + Combinations(false) + "]}",
+                (21, "{\"gameOver\":true,\"info\":{},\"selectedItems\":[" + Row(3, 99, true) + "],\"combinations\":[" + Combinations(true) + "]}"));
+
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("btn_start")?.Tap());
+                _app.Host.Run(() => Lobby().BfSearch<ContainerNode>("main_mc")?.BfSearch<WidgetNode>("item_21")?.Tap());
+                return _server.RequestsTo("bonusgame/game/g-1/21").Count > 0;
+            }, 10000);
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("btn_backToGame")?.Tap());
+                return _ended.Count == 1;
+            }, 30000);
+            var prize = (BonusGameWinDataDto)_rewards.Single(r => r.Name == "BonusGameFinishedWithPrize").Data;
+            Assert.Equal(1400d, prize.WinAmount);
+            Assert.Contains((int)Monosyne.Device.VibrateType.Medium, _vibrations);
+        }
+
+        [Fact]
         public void GoingOutTowerShowsItsMultipliersSignFirstAndPaysTheRowsWonBefore()
         {
             // The Eiffel tower's game above in the Going Out configuration: the played first row's item 2 shows its x5 as "X5".
