@@ -330,6 +330,41 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void NotreDameSectorOfAnExtraSpinGivesASecondSpinWhoseMultiplierAddsToTheFirst()
+        {
+            // The wheel above; sector 2 (x3) also gives one extra spin. The first spin stops there, the second on sector 3 (x4).
+            var items = string.Join(",", Enumerable.Range(0, 8).Select(i => $"{{\"itemId\":{i},\"info\":{{\"feature\":{i + 1}}}}}"));
+            var combinations = string.Join(",", Enumerable.Range(1, 8).Select(f =>
+                $"{{\"combinationId\":{f},\"features\":[{{\"id\":{f}}}],\"info\":{{\"featureId\":{f}}},\"rewards\":[{{\"type\":\"COINS_MULTIPLIER\",\"value\":{f}}}" +
+                (f == 3 ? ",{\"type\":\"EXTRA_PICKS\",\"value\":1}" : "") + "]}"));
+            _server.Enqueue("bonusgame/game/g-1/0", 200, "{\"gameOver\":false,\"info\":{\"picksLeft\":1},\"selectedItems\":[{\"itemId\":2,\"info\":{\"selected\":true}}],\"combinations\":[]}");
+            Start("NotreDame", "{\"info\":{\"seed\":100,\"roundId\":0,\"picksLeft\":1},\"items\":[" + items + "],\"combinations\":[" + combinations + "]}",
+                (0, "{\"gameOver\":true,\"info\":{\"picksLeft\":0},\"selectedItems\":[{\"itemId\":3,\"info\":{\"selected\":true}}],\"combinations\":[]}"));
+
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("btn_start")?.Tap());
+                _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("item_0")?.Tap());
+                return _server.RequestsTo("bonusgame/game/g-1/0").Count > 0;
+            }, 10000);
+            // The extra spin is added to the spins left, which play their animation; the second spin follows.
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Lobby().BfSearch<AbstractNode>("spins_left")?.StateMachine.ActiveState?.Id == "play"), 30000);
+            Assert.Equal("1", _app.Host.Run(() => TextOf("txt_spinsLeft")));
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("item_0")?.Tap());
+                return _server.RequestsTo("bonusgame/game/g-1/0").Count == 2;
+            }, 30000);
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Lobby().BfSearch<ButtonNode>("btn_backToGame")?.Tap());
+                return _ended.Count == 1;
+            }, 30000);
+            var prize = (BonusGameWinDataDto)_rewards.Single(r => r.Name == "BonusGameFinishedWithPrize").Data;
+            Assert.Equal(700d, prize.WinAmount);
+        }
+
+        [Fact]
         public void MilestonePickTurnsThePickedItemsIconIntoAWild()
         {
             // Three items of the first milestone's step; the one picked (1) replaces icon 5 with the wild (0).
