@@ -156,6 +156,33 @@ namespace Game.Tests
             Assert.Equal(24, Convert.ToInt32(picked.Single()));
         }
 
+        [Fact]
+        public void TheBossOfferLeftByThePlayerShowsTheirLeaveItWonAndTheBossRightChoice()
+        {
+            var bus = _session.Resolve<IEventBusService>();
+            var me = _session.Resolve<IGameSession>().UserId;
+            var picked = new List<object>();
+            using var pick = bus.Subscribe<IDictionary<string, object>>("BRITEVEX.SocialLift", "UserSelectedItem", d => picked.Add(d["ItemId"]));
+            _server.Store("state/valuesByName", "{\"amount\":25000}");
+            _app.Host.Run(() =>
+            {
+                _app.Resolve<SF.Common.View.Communication.ObservableViewContext>().ViewContextApplicationState = SF.Common.GameState.ApplicationState.Slot;
+                bus.Publish("BRITEVEX.Machines:SlotActivities", "SlotReady", 515);
+            });
+
+            // The level's offer round: the player leaves the boss's x3 offer, and the next step tells of it.
+            Step(me, 0, Boss(me, 0, false, 1, offer: 3), false);
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Lobby().BfSearch<WidgetNode>("item_25")?.Tap());
+                return picked.Count > 0;
+            }, 30000);
+            Assert.Equal(25, Convert.ToInt32(picked.Single()));
+            Step(me, 1, Boss(me, 1, false, 1, offer: 3, item: 25), false);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Lobby().BfSearch<AbstractNode>("item_25")?.StateMachine.ActiveState?.Id == "win"), 30000);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Lobby().BfSearch<AbstractNode>("wolf_boss")?.StateMachine.ActiveState?.Id == "right_choice2"), 30000);
+        }
+
         /// <summary>
         /// A step of the last level (6): vault 3 picked first, the others closed, the keep (x9) and trade (x2) vaults' values,
         /// the player (with the item chosen and multiplier given, no offer taken) and one other player.
@@ -173,11 +200,11 @@ namespace Game.Tests
         }
 
         /// <summary>
-        /// A step of level 1: three multipliers, no vault opened yet, the player next to pick (with the given multiplier) and
+        /// A step of level 1: three multipliers, no vault opened yet, the player next to pick (with the given multiplier and item chosen) and
         /// one other player; with an offer, the level's offer round (no picks left).
         /// </summary>
         private static string Boss(string me, int round, bool gameOver, int multiplier, int offer = 0, string boosters = "[]",
-            string boosterApplied = "EMPTY", string modifiedMultipliers = "[]")
+            string boosterApplied = "EMPTY", string modifiedMultipliers = "[]", int? item = null)
         {
             var ts = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
             return $"{{\"roundId\":{round},\"levelStarted\":{(round == 0).ToString().ToLowerInvariant()},\"offerRound\":{(offer > 0).ToString().ToLowerInvariant()}," +
@@ -186,7 +213,7 @@ namespace Game.Tests
                 $"\"firstPickedId\":-1,\"offer\":{offer},\"gameOver\":{gameOver.ToString().ToLowerInvariant()},\"uid\":\"sb-1\",\"selectedItems\":[],\"wait\":10," +
                 $"\"autoClick\":false,\"offerHistory\":[],\"timerStartedTs\":{ts},\"eventTs\":{ts},\"boosters\":{boosters},\"boosterApplied\":\"{boosterApplied}\"," +
                 $"\"modifiedMultiplierInfos\":{modifiedMultipliers},\"players\":[" +
-                $"{{\"slotId\":0,\"userId\":\"{me}\",\"userName\":\"Me\",\"next\":true,\"multiplier\":{multiplier}}}," +
+                $"{{\"slotId\":0,\"userId\":\"{me}\",\"userName\":\"Me\",\"next\":true,\"multiplier\":{multiplier}" + (item == null ? "" : $",\"itemInfo\":{{\"id\":{item}}}") + "}," +
                 "{\"slotId\":1,\"userId\":\"u-2\",\"userName\":\"Ann\",\"multiplier\":1}]}";
         }
 
