@@ -115,6 +115,20 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void GrizzlyKingWheelStoppedOnTheRepeatWinSectorEndsWithoutAPrize()
+        {
+            // The wheel above; the spin stops on sector 5, which repeats a win: no coins are counted up nor collected.
+            var sectors = string.Join(",", Enumerable.Range(0, 6).Select(i => $"{{\"combinationId\":{i},\"features\":[],\"rewards\":[" +
+                (i < 5 ? $"{{\"type\":\"COINS_MULTIPLIER\",\"value\":{i + 1}}}" : "{\"type\":\"REPEAT_WIN\",\"info\":{\"extras\":{\"repeatWin\":2}}}") + "]}"));
+            Start("GrizzlyKingWheel_2", "{\"info\":{\"seed\":150},\"items\":[],\"combinations\":[" + sectors + "]}",
+                (0, "{\"gameOver\":true,\"info\":{},\"selectedItems\":[{\"itemId\":5}],\"combinations\":[" + sectors + "]}"));
+
+            Tap("spin_btn_0");
+            FeatureLogin.WaitUntil(() => _ended.Count == 1, 30000);
+            Assert.DoesNotContain(_rewards, r => r.Name == "BonusGameFinishedWithPrize");
+        }
+
+        [Fact]
         public void MoulinRougeWheelsSpinRoundByRoundAndPayTheAverageBetTimesTheCompletedSetsMultipliers()
         {
             // Five sets, set i paying i + 2 times the average bet (100); the first round goes on, the second completes set 1.
