@@ -4,9 +4,10 @@ using System.Net;
 namespace ApiCommunication.Network
 {
     /// <summary>
-    /// The server gave no usable answer: no connection, or an unsuccessful HTTP status (StatusCode).
+    /// The server gave no usable answer: no connection, or an unsuccessful HTTP status (StatusCode). The machines catch
+    /// it by their networking's name of it.
     /// </summary>
-    public class NoResponseException : Exception
+    public class NoResponseException : BRITEVEX.Machines.Networking.Model.NoResponseException
     {
         public NoResponseException(string message) : base(message)
         {

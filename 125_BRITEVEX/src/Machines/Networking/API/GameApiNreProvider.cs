@@ -95,7 +95,7 @@ namespace BRITEVEX.Machines.Networking.API
                 // see the original exception.
                 throw;
             }
-            catch (ApiCommunication.Network.NoResponseException)
+            catch (NoResponseException)
             {
                 _eventBusService.SerializeAndPublish("BRITEVEX.Machines",
                     "StartGameRequestFailed",
@@ -137,7 +137,7 @@ namespace BRITEVEX.Machines.Networking.API
             {
                 response = await _gameApi.Spin(gameSubTypeId, linesCount, totalBet, cheat, cheatLinesConfig, specialConfig).ConfigureAwait(false);
             }
-            catch (ApiCommunication.Network.NoResponseException)
+            catch (NoResponseException)
             {
                 _eventBusService.SerializeAndPublish("BRITEVEX.Machines",
                     "SpinRequestFailed",
