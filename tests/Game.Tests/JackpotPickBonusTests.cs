@@ -3,11 +3,13 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using Autofac;
 using BonusGame.Api.Model.Dto;
 using BRITEVEX.BonusGame.Common;
 using BRITEVEX.SlotEventDispatcher.EventData;
 using EventBus;
+using EventBus.Extensions;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using Server;
@@ -33,16 +35,21 @@ namespace Game.Tests
 
         public JackpotPickBonusTests()
         {
-            // The game's scene, a blank placeholder with its twelve items below "game".
-            var scene = Path.Combine(_root, "JackpotPickBonus/CatchTurkey/game/scene@.object");
-            Directory.CreateDirectory(Path.GetDirectoryName(scene));
-            File.WriteAllText(scene, string.Join("\n", Enumerable.Range(0, 12).Select(i => $"game/item_{i}")));
+            // The games' scenes, blank placeholders with their twelve items below "game".
+            foreach (var game in new[] { "CatchTurkey", "ChasingFireflies" })
+            {
+                var scene = Path.Combine(_root, $"JackpotPickBonus/{game}/game/scene@.object");
+                Directory.CreateDirectory(Path.GetDirectoryName(scene));
+                File.WriteAllText(scene, string.Join("\n", Enumerable.Range(0, 12).Select(i => $"game/item_{i}")));
+            }
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
             _session = FeatureLogin.LogIn(_app, _server).GetAwaiter().GetResult();
             var bus = _session.Resolve<IEventBusService>();
             _subscriptions.Add(_app.Host.Run(() => bus.Subscribe<object>("BRITEVEX.BonusGame", "BonusGameFinishedWithPrize", p => _prizes.Enqueue(p))));
+            // The machine host answers the games' vibrations (nothing in the tree does).
+            _subscriptions.Add(_app.Host.Run(() => bus.SubscribeSimpleRequest("Vibration", "Vibrate", _ => Task.CompletedTask)));
             // The machine that launched the game shows its jackpot popup; the player closes it.
             _subscriptions.Add(_app.Host.Run(() => bus.Subscribe<WaitActionAndData>("BRITEVEX.BonusGame", "ShowPopupExternalRequest", w =>
             {
@@ -76,6 +83,32 @@ namespace Game.Tests
             Assert.Equal(("GRAND_JACKPOT", "5,000"), ((string)popup["type"], (string)popup["text_0"]));
             var prize = Assert.IsType<BonusGameWinDataDto>(_prizes.Single());
             Assert.Equal(5000d, prize.WinAmount);
+        }
+
+        [Fact]
+        public void ChasingFirefliesPaysTheJackpotOfItsLastPickAfterItsVoiceOverAndPopup()
+        {
+            var items = string.Join(",", Enumerable.Range(0, 12).Select(i => $"{{\"itemId\":{i},\"info\":{{\"active\":true,\"selected\":false}}}}"));
+            _server.Store("bonusgame/games/ChasingFireflies", "{\"games\":[{\"gameId\":\"g-1\",\"type\":\"ChasingFireflies\",\"info\":{}}]}");
+            _server.Store("bonusgame/game/g-1", "{\"info\":{\"seed\":100,\"picksLeft\":2},\"items\":[" + items + "],\"combinations\":[]}");
+            _server.Store("bonusgame/game/g-1/2", "{\"gameOver\":false,\"info\":{\"picksLeft\":1,\"fireflies1\":300}," +
+                "\"selectedItems\":[{\"itemId\":2,\"info\":{\"feature\":2,\"selected\":true}}]," +
+                "\"combinations\":[" + Combination(2, "chasingfireflies_fireflies1") + "]}");
+            // The last pick reveals the grand jackpot, whose amount comes with the answer; the game pays that jackpot.
+            _server.Store("bonusgame/game/g-1/7", "{\"gameOver\":true,\"info\":{\"picksLeft\":0,\"totalWin\":7300,\"fireflies3\":7000}," +
+                "\"selectedItems\":[{\"itemId\":2,\"info\":{\"feature\":2,\"selected\":true}},{\"itemId\":7,\"info\":{\"feature\":4,\"selected\":true}}]," +
+                "\"combinations\":[" + Combination(2, "chasingfireflies_fireflies1") + "," + Combination(4, "chasingfireflies_fireflies3") + "]}");
+            var bus = _session.Resolve<IEventBusService>();
+
+            _app.Host.Run(() => bus.Publish("BRITEVEX.BonusGame", "StartBonusGame", new BonusGameData(string.Empty, 0, "ChasingFireflies", BonusLaunchModes.Mfe)));
+            TapItem(2);
+            Assert.Empty(_popups);
+            TapItem(7);
+
+            FeatureLogin.WaitUntil(() => !_prizes.IsEmpty);
+            var popup = _popups.Single();
+            Assert.Equal(("GRAND_JACKPOT", "7,000"), ((string)popup["type"], (string)popup["text_0"]));
+            Assert.Equal(7000d, Assert.IsType<BonusGameWinDataDto>(_prizes.Single()).WinAmount);
         }
 
         private static string Combination(int feature, string rewardId) =>
