@@ -12,7 +12,9 @@ using BRITEVEX.SlotEventDispatcher.EventData;
 using BRITEVEX.Contracts.Balance;
 using BRITEVEX.EventBusExtensions.Dto;
 using BRITEVEX.Recovery.Api.EventBusParams;
+using DynamicConfig;
 using EventBus;
+using EventBus.Extensions;
 using Monosyne.Scene.V3;
 using Monosyne.Scene.V3.Widgets;
 using ReelsEngine.BaseGame;
@@ -83,6 +85,26 @@ namespace Game.Tests
             _app.Host.Run(() => bus.Publish<object>("BRITEVEX.BonusGame", "BonusGameFinishedWithPrize",
                 new BonusGameWinDataDto(new BonusGameData("s-1", 0, "Macau", BonusLaunchModes.Slot), 70)));
             Assert.Equal(before + 500, balance.RealBalance);
+        }
+
+        [Fact]
+        public void AnUnfinishedBonusGameTheRecoveryListsIsStarted()
+        {
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:recovery_service_path", _server.BaseUrl + "recovery/");
+            _server.Store("recovery/recoverableTypes", "{\"types\":[\"SicBo\",\"Macau_mfe\"]}");
+            _server.Store("bonusgame/games/Macau_mfe", "{\"games\":[]}");
+            var bus = _session.Resolve<IEventBusService>();
+            FeatureLogin.WaitUntil(() => Volatile.Read(ref _recovered) == 1);
+
+            // A feature asks for the recovery (as the lobby's features do); the unfinished bonus game is started, the other type left.
+            _app.Host.Run(() =>
+            {
+                bus.Publish("BRITEVEX.Arena:TopPanel", "TopPanelViewContextUpdated", _app.Resolve<IObservableViewContext>().ViewContext);
+                bus.PublishSimple("BRITEVEX.Recovery", "RequestRecoveryFeaturesUpdate");
+            });
+            FeatureLogin.WaitUntil(() => _events.Count == 2);
+
+            Assert.Equal(new[] { "start  Macau_mfe SkuBonus", "none Macau_mfe" }, _events);
         }
 
         [Fact]
