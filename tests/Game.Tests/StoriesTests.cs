@@ -253,6 +253,22 @@ namespace Game.Tests
         }
 
         [Fact]
+        public async Task TheStoryMachinesSpinButtonIsOffWhileItsCutSceneRunsAndOnOnceTheAnswerIsDone()
+        {
+            await EnterAStoryMachine();
+            FeatureLogin.WaitUntil(() => Find<StoryCutScenePopup>() != null);
+            _server.Store("stories/story/choice", Status("step-2", "panel-2", "go").ToString());
+            Assert.StartsWith("dis", SpinButtonState);
+
+            var right = TapThroughTheCutScene().Single(a => a.ChoiceId == "right");
+            _app.Host.Run(() => right._btnAnswer.Tap());
+
+            FeatureLogin.WaitUntil(() => SpinButtonState.StartsWith("up"));
+        }
+
+        private string SpinButtonState => _app.Host.Run(() => FeatureLogin.Find<ContainerNode>(Screen, "SpinBtn").StateMachine.ActiveState.Id);
+
+        [Fact]
         public async Task AChapterTitleStepShowsItsChapterAndTitleAndATouchGoesOnWithItsChoice()
         {
             await EnterAStoryMachine(Status("title-1", "title-scene", "go"));
