@@ -117,6 +117,37 @@ namespace Game.Tests
             Assert.Equal(before + 1000, _app.Host.Run(() => balance.RealBalance));
         }
 
+        [Fact]
+        public void APickedNewSliceCardAddsTheServersSectorToTheWheel()
+        {
+            _server.Store("bonusgame/games/Macau", "{\"games\":[{\"gameId\":\"m-1\",\"type\":\"Macau\"}]}");
+            // A new game, two picks: the first card adds a slice; the server's answer opens a fifth sector (item 24) worth x10.
+            const string newSlice = "{\"combinationId\":3,\"features\":[{\"id\":3}],\"rewards\":[{\"type\":\"NEW_SLICE\"}],\"info\":{\"subType\":\"NEW_SLICE\",\"value\":1}}," +
+                "{\"combinationId\":21,\"features\":[{\"id\":21}],\"rewards\":[{\"type\":\"COINS_MULTIPLIER\",\"value\":10}]}";
+            _server.Store("bonusgame/game/m-1", "{\"info\":{\"roundId\":0,\"picksLeft\":2,\"gameRound\":0,\"seed\":200,\"simpleValues\":{\"winMultiplier\":0}}," +
+                "\"items\":[" + Item(0, 0, 2, false) + "," + Item(1, 0, 3, false) + "," + Sectors(-1) + ",{\"itemId\":24,\"info\":{\"groupId\":1,\"feature\":21,\"active\":false}}]," +
+                "\"combinations\":[" + newSlice + "," + SpinCard + "," + Combinations + "]}");
+            _server.Store("bonusgame/game/m-1/1", "{\"gameOver\":false,\"info\":{\"picksLeft\":1,\"gameRound\":0,\"simpleValues\":{\"winMultiplier\":0}}," +
+                "\"selectedItems\":[" + Item(0, 0, 2, false) + "," + Item(1, 0, 3, true) + "," + Sectors(-1) + "," + Item(24, 1, 21, false) + "]," +
+                "\"combinations\":[" + newSlice + "," + SpinCard + "," + Combinations + "]}");
+            var bus = _session.Resolve<IEventBusService>();
+
+            _app.Host.Run(() => bus.Publish("BRITEVEX.BonusGame", "StartBonusGame", new BonusGameData(string.Empty, 0, "Macau", BonusLaunchModes.SkuBonus)));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Lobby().BfSearch<ControlNode>("start_popup")?.StateMachine.ActiveState?.Id == "show"), 20000);
+            FeatureLogin.WaitUntil(() =>
+            {
+                _app.Host.Run(() => Lobby().BfSearch<ButtonNode>("btn_start")?.Tap());
+                _app.Host.Run(() => Lobby().BfSearch<ButtonNode>("item_1")?.Tap());
+                return _server.RequestsTo("bonusgame/game/m-1/1").Count == 1;
+            }, 20000);
+
+            // The fifth sector (the wheel's slot 12: slots are filled from 16 down) grows in as a new slice and shows x10.
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Lobby().BfSearch<AbstractNode>("sector_12_txt") != null && TextOf("sector_12_txt") == "X10"), 20000);
+            Assert.Equal("new_slice_wheel_anim", _app.Host.Run(() => Lobby().BfSearch<AbstractNode>("sector_12").StateMachine.ActiveState?.Id));
+            // The card goes back to the deck and the next pick is open (the game's logo plays again).
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Lobby().BfSearch<AbstractNode>("logo_anim").StateMachine.ActiveState?.Id == "play"), 20000);
+        }
+
         /// <summary>The deck's two cards (item ids 0 and 1), each a spin card; selected is the card picked.</summary>
         private static string Cards(int selectedCard) => string.Join(",", new[] { Item(0, 0, 2, selectedCard == 0), Item(1, 0, 2, selectedCard == 1) });
 
