@@ -122,6 +122,45 @@ namespace Game.Tests
             Assert.Null(_app.Host.Run(() => FeatureLogin.Find<GenericErrorPopup>(viewContext.View)));
         }
 
+        /// <summary>The ask screen shown, its parent controller stops: the screen closes with it.</summary>
+        [Fact]
+        public void TheAskScreenClosesWhenItsParentStops()
+        {
+            var (parent, run, viewContext) = OpenAskScreen();
+
+            _app.Host.Run(() => parent.Stop());
+
+            FeatureLogin.WaitUntil(() => run.IsCompleted && _app.Host.Run(() => FeatureLogin.Find<SlotoCardsWallTradeScreenPopup>(viewContext.View)) == null, 30000);
+        }
+
+        /// <summary>The wall answering the ask with nothing: the ask screen shows the error popup.</summary>
+        [Fact]
+        public void AnAskTheWallAnswersWithNothingShowsTheErrorPopup()
+        {
+            _server.Store("trade/ask", "");
+            var (_, _, viewContext) = OpenAskScreen();
+            _app.Host.Run(() => viewContext.View.FindByType<SlotoCardsTradeArenaCardView>().First(c => !c.Hidden)._cardTouch.Tap());
+
+            _app.Host.Run(() => FeatureLogin.Find<SlotoCardsWallTradeScreenPopup>(viewContext.View)._askBtn.Tap());
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Viper.Extensions.ErrorHandlingV2.View.ErrorPopup>(viewContext.View)) != null, 30000);
+            Assert.Single(_server.RequestsTo("trade/ask"));
+        }
+
+        private (ControllerBase, System.Threading.Tasks.Task, SF.Common.UI.IViewContext) OpenAskScreen()
+        {
+            var command = _session.Resolve<IEnumerable<IOpenWallFeatureAskScreenCommand>>().Single(c => c.Feature == GameFeature.TradeArena);
+            var viewContext = _app.Resolve<IObservableViewContext>().ViewContext;
+            var parent = new ControllerBase { ViewContext = (ViewContext)viewContext };
+            var run = _app.Host.Run(() =>
+            {
+                parent.Start();
+                return command.Execute(WallTradeFeatureAskInfoModel.Empty, parent, parent.ViewContext);
+            });
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => viewContext.View.FindByType<SlotoCardsTradeArenaCardView>().Any(c => !c.Hidden)), 30000);
+            return (parent, run, viewContext);
+        }
+
         /// <summary>The album's set (its one card, 701, lacking) opened in the gallery, the wall's trade on: the card's info's ask
         /// button asks the clan's wall for the card.</summary>
         [Fact]
