@@ -28,7 +28,7 @@ namespace Game.Tests
         public LeprechaunTests()
         {
             Directory.CreateDirectory(Path.Combine(_content, "Leprechaun/LeprechaunPopups"));
-            foreach (var scene in new[] { "sceneQueuePopup", "sceneStartPopup", "sceneFinishPopup" })
+            foreach (var scene in new[] { "sceneQueuePopup", "sceneStartPopup", "sceneFinishPopup", "sceneInfoPopup" })
                 File.WriteAllText(Path.Combine(_content, "Leprechaun/LeprechaunPopups/" + scene + "@.object"), "");
             Directory.CreateDirectory(Path.Combine(_content, "Leprechaun/LeprechaunWidget"));
             File.WriteAllText(Path.Combine(_content, "Leprechaun/LeprechaunWidget/sceneLeprechaunWidget@.object"), "");
@@ -58,6 +58,48 @@ namespace Game.Tests
                 Assert.Equal("+2", widget.BfSearch<BitmapTextNode>("queuePlus").TextRenderer.Text);
                 Assert.True(widget.BfSearch<BitmapTextNode>("timerTxt").Hidden);
             });
+        }
+
+        [Fact]
+        public void TheWidgetShowsTheCardPackTimerProgressAndTutorialTooltip()
+        {
+            var widget = _app.Host.Run(() => _session.Resolve<IUIFactory>().CreateAndInitialize<LeprechaunWidgetView>());
+            var animation = _app.Host.Run(() =>
+            {
+                widget.SetSlotoCardRewardText(new PackageInfoDto { count = 1, rareness = 3, totalCount = 3 });
+                widget.HideTimer();
+                widget.SetTimer("01:30");
+                widget.ShowTimer();
+                widget.SetPercentage("40%");
+                widget.SetProgress(0.4f);
+                widget.ShowTutorialTooltip();
+                return widget.ShowProgressUpdateAnimation(0.9f, 100);
+            });
+
+            FeatureLogin.WaitUntil(() => animation.IsCompleted);
+            _app.Host.Run(() =>
+            {
+                Assert.True(widget.BfSearch<ControlNode>("Icon").IsInState("slotoCards"));
+                Assert.Equal(("01:30", false), (widget.BfSearch<BitmapTextNode>("timerTxt").TextRenderer.Text, widget.BfSearch<BitmapTextNode>("timerTxt").Hidden));
+                Assert.Equal("40%", widget.BfSearch<BitmapTextNode>("PercentTxt").TextRenderer.Text);
+                Assert.Equal(0.9f, widget.BfSearch<ProgressBarNode>("ProgressBar").Numeric.Value);
+                Assert.True(widget.BfSearch<ControlNode>("LeprechaunWidget").IsInState("tutorialShow"));
+            });
+        }
+
+        [Fact]
+        public void TheInfoPopupDescribesAPrizeWithCards()
+        {
+            var popup = _app.Host.Run(() => _session.Resolve<IUIFactory>().CreateAndInitialize<LeprechaunInfoPopup>());
+            _app.Host.Run(() =>
+            {
+                // The scene's hidden template texts, as its art holds them.
+                foreach (var (id, value) in new[] { ("txt1WithSKUs", "cards and coins"), ("txt2WithSKUs", "cards and coins"), ("txt1NoSKUs", "coins"), ("txt2NoSKUs", "coins") })
+                    popup.BfSearch<MultilineBitmapTextNode>(id).TextRenderer.Text = value;
+                popup.SetRewardText(true);
+            });
+
+            Assert.Equal(("cards and coins", "cards and coins"), _app.Host.Run(() => (popup.BfSearch<MultilineBitmapTextNode>("txt1").TextRenderer.Text, popup.BfSearch<MultilineBitmapTextNode>("txt2").TextRenderer.Text)));
         }
 
         [Theory]
