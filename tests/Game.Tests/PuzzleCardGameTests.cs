@@ -195,6 +195,43 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>"ActivateAndStartPuzzleCardGame" for the shiny TV hero (8) while its feature is off: the hero is not activated
+        /// at the server and no game is shown.</summary>
+        [Fact]
+        public async Task A_hero_whose_feature_is_off_is_neither_activated_nor_played()
+        {
+            _server.Store("user", "{\"heroes\":[" + ShinyTvHero + "]}");
+            _server.Store("activateHero", "{\"heroes\":[" + ShinyTvHero + "]}");
+            using (var session = await FeatureLogin.LogIn(_app, _server))
+            {
+                var lobby = _app.Resolve<IObservableViewContext>().ViewContext;
+
+                await _app.Host.Run(() => session.Resolve<GenericCommandProxy>().Execute("BRITEVEX.PuzzleCardGame", "ActivateAndStartPuzzleCardGame",
+                    new PuzzleGameContext(lobby, 8, "Test", System.Threading.CancellationToken.None)));
+
+                Assert.Empty(_server.RequestsTo("activateHero"));
+                Assert.Null(_app.Host.Run(() => FeatureLogin.Find<PuzzleMinigameView>(((ViewContext)lobby).View)));
+            }
+        }
+
+        /// <summary>A card whose prize is goods, not coins (25 gems), picked: the card shows its gems.</summary>
+        [Fact]
+        public async Task A_card_whose_prize_is_gems_shows_the_gems_when_picked()
+        {
+            _server.Store("bonusgame/game/g-7/0", Play(0, 1, 0, 0));
+            _server.Store("bonusgame/game/g-7/3000", "{\"roundId\":1,\"gameOver\":true}");
+            using (var session = await FeatureLogin.LogIn(_app, _server))
+            {
+                var screen = PlayedScreen(session, "StartPuzzleCardGame", lobby => new PuzzleGameContext(lobby, "ShinyTvHero", "g-7"),
+                    round: Round(false, 0).Replace("{\"type\":\"COINS\",\"value\":500}", "{\"type\":\"GOODS\",\"info\":{\"rewardType\":\"GEMS\",\"amount\":25}}"));
+                _app.Host.Run(() => ((PuzzleMinigameIntroView)screen.Intro)._btn_start.Tap());
+
+                Pick(screen, 0, "1");
+
+                FeatureLogin.WaitUntil(() => _app.Host.Run(() => ((PuzzleMinigameCellView)screen.GetItemView(0).Node)._winAmount2_Gem.TextLineRenderer.Text) == "25");
+            }
+        }
+
         /// <summary>
         /// A shiny TV game's round of one pick and one purchase: the card picked shows its 500 coins; out of picks, the
         /// other card's prize is shown and shuffled and one more pick is offered at its page's price; bought with gems,
