@@ -138,9 +138,20 @@ namespace Game.Tests
             Assert.Equal("http://cdn/90/coins_big.png", _app.Host.Run(() => prize.Url));
         }
 
+        /// <summary>The milestone service refusing the call (400, not retried) as the milestone album opens: the album shows
+        /// its header, not the starter kit's strip.</summary>
+        [Fact]
+        public void A_milestone_album_whose_milestones_fail_to_load_shows_its_header_not_the_starter_kits_strip()
+        {
+            _server.Enqueue("milestones/COLLECTIBLES_SET_COMPLETION", 400);
+
+            Assert.Null(OpenMilestoneAlbum(shown: null));
+            Assert.Single(_server.RequestsTo("milestones/COLLECTIBLES_SET_COMPLETION"));
+        }
+
         /// <summary>Album 26 (the jungle skin, whose album shows the starter kit's milestone strip; restarted as many times as
         /// given, its first set completed) opened from the lobby; the strip once it shows the progress given (by default
-        /// the player's 350 of 500 points).</summary>
+        /// the player's 350 of 500 points; with none given, once the album shows its header).</summary>
         private AlbumStarterKitIndicationView OpenMilestoneAlbum(int restartCount = 0, string shown = "350/500")
         {
             // The current album, 26, has the jungle skin, whose album shows the starter kit's milestone strip.
@@ -167,8 +178,8 @@ namespace Game.Tests
                 new GalleryContext(viewContext, -1, -1, GalleryOpenSource.Lobby)));
 
             BitmapTextNode progress = null;
-            FeatureLogin.WaitUntil(() => _app.Host.Run(() => (progress = FeatureLogin.Find<BitmapTextNode>(viewContext.View, "statterKitProgressTxt")) != null
-                && progress.TextRenderer.Text == shown), 30000);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => shown == null ? FeatureLogin.Find<AlbumHeaderView>(viewContext.View)?.Hidden == false
+                : (progress = FeatureLogin.Find<BitmapTextNode>(viewContext.View, "statterKitProgressTxt")) != null && progress.TextRenderer.Text == shown), 30000);
             return _app.Host.Run(() => FeatureLogin.Find<AlbumStarterKitIndicationView>(viewContext.View));
         }
 
