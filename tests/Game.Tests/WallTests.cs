@@ -101,6 +101,30 @@ namespace Game.Tests
             Assert.Contains("channels", Assert.Single(_server.RequestsTo("wall/messages")).Query);
         }
 
+        /// <summary>A page with a trade status post (Anna sent the player the card 701 of album 7 he asked for) and Anna's
+        /// sticker: the status tells the requester's text and the card's name from the album on the server; the sticker, its image.</summary>
+        [Fact]
+        public async Task ATradeStatusPostNamesTheCardAndAStickerPostGivesItsImage()
+        {
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:collectibles_server_path", _server.BaseUrl + "collectibles/");
+            _server.Store("collectibles/album/7/config", "{\"id\":7,\"name\":\"Seven\",\"sets\":[{\"id\":70,\"name\":\"First\",\"cards\":[" +
+                "{\"id\":701,\"setId\":70,\"name\":\"b\",\"rareness\":2,\"type\":\"GOLD\"}]}]}");
+            _server.Store("assets", "[{\"id\":\"trade-art\",\"data\":[{\"name\":\"TradeAssetsSender\",\"type\":1,\"data\":\"You sent\"}," +
+                "{\"name\":\"TradeAssetsReceiver\",\"type\":1,\"data\":\"You got\"},{\"name\":\"TradeAssetsOthers\",\"type\":1,\"data\":\"They traded\"}]}," +
+                "{\"id\":\"sticker-3\",\"data\":[{\"name\":\"" + WallAssetsConst.StickerUrl + "\",\"type\":1,\"data\":\"http://cdn/sticker-3.png\"}]}]");
+            _server.Store("wall/messages", "{\"wallId\":\"clan-1\",\"serverTimestampMs\":1000,\"messages\":[{\"messageId\":\"m-t\",\"channel\":\"COMMON\"," +
+                "\"messageType\":\"TradeStatusChanged\",\"timestampMs\":100,\"senderUserId\":5,\"assetId\":\"trade-art\",\"payload\":{\"feature\":\"slotocards\"," +
+                "\"itemId\":701,\"itemGroupId\":7,\"requesterUserId\":7}},{\"messageId\":\"m-s\",\"channel\":\"COMMON\",\"messageType\":\"Sticker\"," +
+                "\"timestampMs\":200,\"senderUserId\":5,\"assetId\":\"sticker-3\"}]}");
+
+            var page = await _app.Host.Run(() => _session.Resolve<IGettingWallMessageService>().GetWallMessage("clan-1", new[] { "COMMON" }));
+
+            var status = Assert.IsType<BRITEVEX.Wall.WallTrade.Model.WallTradeStatusModel>(page.Messages[0]);
+            Assert.Equal(("You got", "b"), (status.MessageText, status.ItemName));
+            var sticker = Assert.IsType<BRITEVEX.Wall.Model.Stickers.WallReceivedStickerMessageModel>(page.Messages[1]);
+            Assert.Equal("http://cdn/sticker-3.png", sticker.StickerImageModel.ImageUrl);
+        }
+
         [Fact]
         public async Task AFailedPageLoadIsAnErrorNotAnEmptyWall()
         {
