@@ -1,0 +1,128 @@
+using System;
+using System.IO;
+using System.Linq;
+using Autofac;
+using BRITEVEX.Calendar.View;
+using BRITEVEX.PetBook.View;
+using EventBus;
+using EventBus.Extensions;
+using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Widgets;
+using Server;
+using SF.Common.UI;
+using SF.Common.View;
+using SF.Common.View.Communication;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The features a machine carries, started by the machine itself: a data-driven machine (23, of a cash slot's components, as
+    /// MatrixBonusKindsTests writes it) whose package names the feature's slot component, which hands the feature its setup.
+    /// </summary>
+    [Collection("App")]
+    public sealed class MachineFeatureComponentsTests : IDisposable
+    {
+        private const string BookScene = "PetBook/pet_book@.object";
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "machine-feature-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly GameServerStandIn _server = GameServerStandIn.Start();
+        private readonly TestApp _app;
+        private ILifetimeScope _session;
+
+        public MachineFeatureComponentsTests()
+        {
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.CommonViews.Popups");
+            // Machine 23 (a cash slot's, as PetBookTests has it); its slot scene has the calendar's button and its sound, the pet book's store button and its tooltip.
+            MatrixBonusKindsTests.WriteMachine23(_root, _server);
+            File.AppendAllText(Path.Combine(_root, "game23/slot/scene.object"), "\nbuttons/calendar_button:ButtonNode\nsound_calendar_button\nbuttons/open_store_btn:ButtonNode\ntooltip");
+            // The calendar's scenes (skin 0) and the pet book's.
+            foreach (var scene in new[] { typeof(CalendarPopup), typeof(CalendarGirlView) }
+                .Select(t => t.GetCustomAttributes(typeof(MultiSceneResourceAttribute), false).Cast<MultiSceneResourceAttribute>().Single().GetPath(0))
+                .Concat(new[] { BookScene, "PetBook/pet_book_info@.object" }))
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(_root, scene)));
+                File.WriteAllText(Path.Combine(_root, scene), "");
+            }
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
+            _app = TestApp.Start();
+            _session = FeatureLogin.LogIn(_app, _server).GetAwaiter().GetResult();
+            _app.Resolve<DynamicConfig.DynamicConfigStore>().Set("stage_data:video_slots_service_path", _server.BaseUrl + "slots/");
+            _server.Store("user_messages/trigger", "{\"messages\":[]}");
+        }
+
+        private ContainerNode Screen => _app.Resolve<IObservableViewContext>().ViewContext is ViewContext context ? context.View : null;
+
+        private T Find<T>(string id = null) where T : AbstractNode => _app.Host.Run(() => FeatureLogin.Find<T>(Screen, id));
+
+        private ContainerNode _machineView;
+
+        /// <summary>A node of the machine's own scene.</summary>
+        private T FindInSlot<T>(string id) where T : AbstractNode => _app.Host.Run(() => FeatureLogin.Find<T>(_machineView, id));
+
+        private void LoadMachine(params string[] components)
+        {
+            using (_session.Resolve<IEventBusService>().Subscribe<ViewContext>("BRITEVEX.Machines:MachinesActivity", "SceneInitialized", c => _machineView = c.View))
+                MatrixBonusKindsTests.LoadMachine(_app, _server, _session, _root, 23, 502, false, components);
+        }
+
+        [Fact]
+        public void TheMachinesCalendarComponentInitializesTheCalendarWhoseLoadEnablesItsButtonThatOpensIt()
+        {
+            _server.Store("client/calendar/year-1", "{\"pinDay\":34,\"pinMonth\":2,\"pinDayOfMonth\":3,\"dayFeatures\":[]}");
+            _server.Store("client/game/calendar-game", "{\"games\":[]}");
+            _server.Store("state/values", "{\"averageTotalBet_23\":25000}");
+            // The slot's top panel is up (the top panel is in no file; see the README).
+            var bus = _session.Resolve<IEventBusService>();
+            _app.Host.Run(() => bus.Publish("BRITEVEX.Arena:TopPanel", "TopPanelViewContextUpdated", _app.Resolve<IObservableViewContext>().ViewContext));
+
+            LoadMachine("{\"name\":\"CalendarComponent\",\"CalendarId\":\"year-1\",\"CalendarResourceTag\":\"calendar\",\"MonthResourceTag\":\"calendar_month\"," +
+                "\"MiniGameId\":\"calendar-game\",\"MiniGameSkinId\":5}");
+
+            // The calendar, set up with the machine's id, reads its state and the machine's average bet; once loaded, the slot's button opens it.
+            FeatureLogin.WaitUntil(() => FindInSlot<ButtonNode>("calendar_button")?.Disabled == false &&
+                _server.RequestsTo("state/values").Any(r => Uri.UnescapeDataString(r.Query + r.Body).Contains("averageTotalBet_23")));
+            _app.Host.Run(() => FindInSlot<ButtonNode>("calendar_button").Tap());
+            FeatureLogin.WaitUntil(() => Find<CalendarPopup>() != null);
+        }
+
+        [Fact]
+        public void TheMachinesPetBookComponentBuildsTheBookFromItsPackageAndItsStoreButtonOpensTheBookAndItsStore()
+        {
+            _server.Store("client/state", "[{\"name\":\"pets_1\",\"status\":\"IN_PROGRESS\",\"sessionUid\":\"page-1\",\"collections\":[" +
+                "{\"id\":0,\"name\":\"pet0\",\"count\":1}],\"rewards\":[],\"storedRewards\":[]}]");
+            _server.Store("state/valuesByName", "{}");
+            var bus = _session.Resolve<IEventBusService>();
+            var storeAsked = false;
+            using var storeSubscription = bus.SubscribeSimple("BRITEVEX.PetBook", "BRITEVEX.OpenPetStore", () => storeAsked = true);
+            // The machine is one of the lobby's (the component reads its room from the games repository).
+            _server.Store("lobby", "[{\"id\":23,\"name\":\"m23\",\"resourceId\":23,\"isV3\":true}]");
+            _app.Host.Run(() => bus.PublishRequest<EventBus.Events.Data.UnitSerializable>("BRITEVEX.Machines", "UpdateMachinesByGroupId",
+                new BRITEVEX.Games.Contracts.UpdateMachinesByTypeCommandParams { MachineType = "lobby", WithRetry = false })).Task.Wait();
+
+            // The machine is ready for a spin only once the book it set up has told it that it is built.
+            LoadMachine("{\"name\":\"PetBookComponent\",\"petBookResourceTag\":\"pet_book\",\"petBookResourcePath\":\"" + BookScene + "\"," +
+                "\"petBookInfoResourcePath\":\"PetBook/pet_book_info@.object\",\"averageTotalBetKey\":\"pet_avg_bet\",\"minPageCount\":1,\"maxPageCount\":1," +
+                "\"freeSpinCountKeyFormat\":\"pet_fs_{0}\",\"duplicateCountKeyFormat\":\"pet_dup_{0}\",\"secondCurrencyKey\":1,\"pageItemsKeyFormat\":\"pets_{0}\"," +
+                "\"serverPageIds\":[\"1\"],\"itemsPerPageCount\":1,\"linesCount\":20,\"bonusGameType\":\"PetBookFreeSpins\",\"bookComponentsSmartBet\":[]}",
+                "{\"name\":\"FaceliftBottomPanelComponent\"}");
+
+            _app.Host.Run(() => FindInSlot<ButtonNode>("open_store_btn").Tap());
+
+            FeatureLogin.WaitUntil(() => Find<PetBookPopup>() != null);
+            FeatureLogin.WaitUntil(() => storeAsked);
+            Assert.Equal("1", Find<BitmapTextNode>("pages_count").TextRenderer.Text);
+        }
+
+        public void Dispose()
+        {
+            if (_session != null)
+                _app.Host.Run(() => _session.Dispose());
+            _app.Dispose();
+            _server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            try { Directory.Delete(_root, true); } catch (IOException) { }
+        }
+    }
+}
