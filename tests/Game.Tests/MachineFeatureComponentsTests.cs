@@ -3,7 +3,10 @@ using System.IO;
 using System.Linq;
 using Autofac;
 using BRITEVEX.Calendar.View;
+using BRITEVEX.Cashback.CashbackInSlot.View;
+using BRITEVEX.Contracts.Session;
 using BRITEVEX.PetBook.View;
+using BRITEVEX.Segmentation.API;
 using EventBus;
 using EventBus.Extensions;
 using Monosyne.Scene.V3;
@@ -38,7 +41,7 @@ namespace Game.Tests
             // The calendar's scenes (skin 0) and the pet book's.
             foreach (var scene in new[] { typeof(CalendarPopup), typeof(CalendarGirlView) }
                 .Select(t => t.GetCustomAttributes(typeof(MultiSceneResourceAttribute), false).Cast<MultiSceneResourceAttribute>().Single().GetPath(0))
-                .Concat(new[] { BookScene, "PetBook/pet_book_info@.object" }))
+                .Concat(new[] { BookScene, "PetBook/pet_book_info@.object", "SlotoClub/Cashback/sceneCashback@.object" }))
             {
                 Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(_root, scene)));
                 File.WriteAllText(Path.Combine(_root, scene), "");
@@ -46,9 +49,15 @@ namespace Game.Tests
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
-            _session = FeatureLogin.LogIn(_app, _server).GetAwaiter().GetResult();
+        }
+
+        /// <summary>Signs in with the segments given.</summary>
+        private IEventBusService LogIn(params GameFeature[] segments)
+        {
+            _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, segments).GetAwaiter().GetResult();
             _app.Resolve<DynamicConfig.DynamicConfigStore>().Set("stage_data:video_slots_service_path", _server.BaseUrl + "slots/");
             _server.Store("user_messages/trigger", "{\"messages\":[]}");
+            return _session.Resolve<IEventBusService>();
         }
 
         private ContainerNode Screen => _app.Resolve<IObservableViewContext>().ViewContext is ViewContext context ? context.View : null;
@@ -73,7 +82,7 @@ namespace Game.Tests
             _server.Store("client/game/calendar-game", "{\"games\":[]}");
             _server.Store("state/values", "{\"averageTotalBet_23\":25000}");
             // The slot's top panel is up (the top panel is in no file; see the README).
-            var bus = _session.Resolve<IEventBusService>();
+            var bus = LogIn();
             _app.Host.Run(() => bus.Publish("BRITEVEX.Arena:TopPanel", "TopPanelViewContextUpdated", _app.Resolve<IObservableViewContext>().ViewContext));
 
             LoadMachine("{\"name\":\"CalendarComponent\",\"CalendarId\":\"year-1\",\"CalendarResourceTag\":\"calendar\",\"MonthResourceTag\":\"calendar_month\"," +
@@ -92,7 +101,7 @@ namespace Game.Tests
             _server.Store("client/state", "[{\"name\":\"pets_1\",\"status\":\"IN_PROGRESS\",\"sessionUid\":\"page-1\",\"collections\":[" +
                 "{\"id\":0,\"name\":\"pet0\",\"count\":1}],\"rewards\":[],\"storedRewards\":[]}]");
             _server.Store("state/valuesByName", "{}");
-            var bus = _session.Resolve<IEventBusService>();
+            var bus = LogIn();
             var storeAsked = false;
             using var storeSubscription = bus.SubscribeSimple("BRITEVEX.PetBook", "BRITEVEX.OpenPetStore", () => storeAsked = true);
             // The machine is one of the lobby's (the component reads its room from the games repository).
@@ -112,6 +121,21 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => Find<PetBookPopup>() != null);
             FeatureLogin.WaitUntil(() => storeAsked);
             Assert.Equal("1", Find<BitmapTextNode>("pages_count").TextRenderer.Text);
+        }
+
+        [Fact]
+        public void AMachineOpenedWithTheInGameCashbackSegmentShowsTheCashbackPanelWithTheServersStatus()
+        {
+            LogIn(GameFeature.InGameCashbackPopupSegment);
+            _server.Store("users/v2/balance", "{\"balances\":{\"regular\":2500,\"payback\":700,\"goldenBonus\":0}}");
+            _server.Store("users/v2/status", "{\"panelType\":\"Payback\",\"statuses\":[{\"type\":\"Payback\",\"expireIn\":3600000,\"balance\":700}]}");
+
+            LoadMachine();
+
+            // The slot asked for it: the panel is on the machine's overlay.
+            CashbackInSlotPanel panel = null;
+            FeatureLogin.WaitUntil(() => (panel = _app.Host.Run(() => FeatureLogin.Find<CashbackInSlotPanel>(_app.Resolve<IObservableMachineViewContext>().ViewContext.View))) != null);
+            Assert.True(_app.Host.Run(() => panel._paybackIconContainer.IsInState("ShowPaybackDeluxe")));
         }
 
         public void Dispose()
