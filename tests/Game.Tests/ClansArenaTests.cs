@@ -283,6 +283,60 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _server.RequestsTo("clans/public/v2/clans/quick-join").Count == 1);
         }
 
+        /// <summary>
+        /// A quick join the clans server fails (500) is taken as no clan to join: the arena ends, with no lobby shown and the
+        /// player's clans not read again.
+        /// </summary>
+        [Fact]
+        public void AQuickJoinTheServerFailsEndsTheArenaWithNoClanJoined()
+        {
+            _server.Enqueue("clans/public/v2/clans/quick-join", 500);
+            _server.Store("clans/public/v2/users/me/clans", "{\"requestedClanIds\":[]}");
+            var lobby = _session.Resolve<IModulesOrchestrator>();
+            _root = ((ViewContext)lobby.RootViewContext).View;
+
+            var quickJoin = _app.Host.Run(() =>
+            {
+                var parent = new ControllerBase { ViewContext = (ViewContext)lobby.RootViewContext };
+                parent.Start();
+                return _session.Resolve<IQuickJoinToClanCommand>().Execute(parent);
+            });
+
+            Assert.True(quickJoin.Wait(TimeSpan.FromSeconds(15)));
+            var join = Assert.Single(_server.RequestsTo("clans/public/v2/clans/quick-join"));
+            Assert.DoesNotContain(_server.RequestsTo("clans/public/v2/users/me/clans"), r => r.ReceivedAt > join.ReceivedAt);
+            Assert.Null(_app.Host.Run(() => FeatureLogin.Find<ClanLobbyContent>(_root)));
+        }
+
+        /// <summary>The join invite popup's find button opens the clan search with the clans the server finds; closing it ends the invite.</summary>
+        [Fact]
+        public void TheJoinInvitePopupsFindButtonShowsTheFoundClansUntilTheSearchIsClosed()
+        {
+            _server.Store("clans/public/v2/users/me/clans", "{\"requestedClanIds\":[]}");
+            _server.Store("clans", "{\"clansIds\":[\"clan-1\",\"clan-2\"],\"nextOffset\":0}");
+            _server.Store("clans/public/v2/clans", FoundClans);
+            var lobby = _session.Resolve<IModulesOrchestrator>();
+            _root = ((ViewContext)lobby.RootViewContext).View;
+            var shown = _app.Host.Run(() =>
+            {
+                var parent = new ControllerBase { ViewContext = (ViewContext)lobby.RootViewContext };
+                parent.Start();
+                return _session.Resolve<IShowClanJoinInviteCommand>().Execute(parent, true);
+            });
+            ClanJoinInvitePopup invite = null;
+            FeatureLogin.WaitUntil(() => (invite = _app.Host.Run(() => FeatureLogin.Find<ClanJoinInvitePopup>(_root))) != null);
+
+            Tap(invite, "findClanBtn");
+
+            SearchingClanPopup search = null;
+            FeatureLogin.WaitUntil(() => (search = _app.Host.Run(() => FeatureLogin.Find<SearchingClanPopup>(_root))) != null &&
+                _app.Host.Run(() => FindAll<ClanItemView>(search).Count) == 2);
+            Assert.False(shown.IsCompleted);
+            Tap(search, "closeBtn");
+            Assert.True(shown.Wait(TimeSpan.FromSeconds(15)));
+            Assert.Null(_app.Host.Run(() => FeatureLogin.Find<ClanJoinInvitePopup>(_root)));
+        }
+
         [Fact]
         public void FindingClansListsThoseTheServerFinds()
         {
@@ -301,6 +355,30 @@ namespace Game.Tests
                 FindAll<ClanItemView>(search).Select(v => FeatureLogin.Find<BitmapTextNode>(v, "name").TextLineRenderer.Text).ToArray()));
             var read = Assert.Single(_server.RequestsTo("clans/public/v2/clans"));
             Assert.Contains("clan-1,clan-2", Uri.UnescapeDataString(read.Body + read.Query));
+        }
+
+        /// <summary>
+        /// The clan search's refresh button asks the next page of clans from the offset the server gave and lists that page;
+        /// with no page after it, the button is hidden.
+        /// </summary>
+        [Fact]
+        public void TheClanSearchsRefreshButtonListsTheNextPageOfClans()
+        {
+            _server.Enqueue("clans", 200, "{\"clansIds\":[\"clan-1\",\"clan-2\"],\"nextOffset\":2}");
+            _server.Enqueue("clans/public/v2/clans", 200, FoundClans);
+            _server.Store("clans", "{\"clansIds\":[\"clan-3\"],\"nextOffset\":0}");
+            _server.Store("clans/public/v2/clans", "{\"clans\":[{\"clanId\":\"clan-3\",\"name\":\"Bears\",\"type\":\"PUBLIC\",\"memberCapacity\":50,\"memberCount\":3}]}");
+            var welcome = OpenArenaWelcome();
+            Tap(welcome, "findBtn");
+            SearchingClanPopup search = null;
+            FeatureLogin.WaitUntil(() => (search = _app.Host.Run(() => FeatureLogin.Find<SearchingClanPopup>(_root))) != null &&
+                _app.Host.Run(() => FindAll<ClanItemView>(search).Count) == 2);
+
+            Tap(search, "refreshBtn");
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => string.Join(",", FindAll<ClanItemView>(search).Select(v => v._name.TextLineRenderer.Text))) == "Bears");
+            Assert.Contains("offset=2", _server.RequestsTo("clans")[1].Query);
+            Assert.True(_app.Host.Run(() => search._refreshBtn.Hidden));
         }
 
         private const string FoundClans = "{\"clans\":[" +
@@ -489,6 +567,30 @@ namespace Game.Tests
             Assert.Contains("We always win", Assert.Single(_server.RequestsTo("content/moderate")).Body);
             // The flow goes on to the "great" screen of the clan made; the test ends once it shows.
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ClanCreatingGreatPopup>(_root)) != null);
+        }
+
+        /// <summary>
+        /// The create popup's Continue walks from the profile to the logo, the settings (where the minimum tier is raised) and
+        /// the overview, which shows the name and description given; the clan is created with the tier chosen.
+        /// </summary>
+        [Fact]
+        public void CreatingAClanWalksItsStepsToTheOverviewAndSendsTheTierChosen()
+        {
+            _server.Store("content/moderate", "{\"content\":{\"parts\":[]}}");
+            _server.Store("clans/public/v2/clans", "{\"clanId\":\"clan-9\",\"name\":\"Wolves\",\"type\":\"PUBLIC\",\"memberCapacity\":50,\"memberCount\":1}");
+            Tap(OpenArenaWelcome(), "createBtn");
+            ClanCreatingPopup popup = null;
+            FeatureLogin.WaitUntil(() => (popup = _app.Host.Run(() => FeatureLogin.Find<ClanCreatingPopup>(_root))) != null);
+            _app.Host.Run(() => (popup.NameText, popup.DescriptionText) = ("Wolves", "We always win"));
+
+            foreach (var button in new[] { "ContinueBtn", "ContinueBtn", "tierNextBtn", "ContinueBtn" })
+                Tap(popup, button);
+
+            Assert.Equal(("Wolves", "We always win"), _app.Host.Run(() => (popup._overViewNameTxt.TextLineRenderer.Text, popup._overViewDescriptionTxt.EditableText.Text)));
+            Tap(popup, "createCrewBtn");
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("clans/public/v2/clans").Count == 1);
+            var created = JObject.Parse(_server.RequestsTo("clans/public/v2/clans")[0].Body);
+            Assert.Equal(((int)BRITEVEX.Trs.API.Model.Loyalty.LoyaltyStatus.Silver, "OPEN"), ((int)created["joinRestrictions"]["minTierToJoin"], (string)created["type"]));
         }
 
         /// <summary>
