@@ -620,7 +620,7 @@ namespace Game.Tests
             _server.Store("clans/public/v2/clans/clan-1", "{\"clanId\":\"clan-1\",\"name\":\"Lions\",\"description\":\"Roar\",\"type\":\"PUBLIC\",\"memberCapacity\":50,\"memberCount\":2}");
             _server.Store("clans/public/v2/clans/clan-1/members", "{\"clanId\":\"clan-1\",\"members\":[" +
                 "{\"userId\":\"7\",\"userRole\":\"" + _myRole + "\",\"userInfo\":{\"userName\":\"Me\"}}," +
-                "{\"userId\":\"5\",\"userRole\":\"" + _annasRole + "\",\"userInfo\":{\"userName\":\"Anna\"}}]}");
+                "{\"userId\":\"5\",\"userRole\":\"" + _annasRole + "\",\"userInfo\":{\"userName\":\"Anna\",\"photoUrl\":\"http://social/5.png\"}}]}");
             _server.Store("user_messages/trigger", "{\"messages\":[]}");
             _server.Store("cycle/clan-1", _cycle);
             var bar = new JObject { ["items"] = new JArray(new[] {
@@ -740,6 +740,17 @@ namespace Game.Tests
 
             FeatureLogin.WaitUntil(() => left == "clan-1");
             Assert.Equal("POST", Assert.Single(_server.RequestsTo("clans/public/v2/clans/my/leave")).Method);
+        }
+
+        /// <summary>The clan lobby's members list shows the avatar the profile feature gives for each member (Anna's social photo).</summary>
+        [Fact]
+        public void TheClanLobbysMembersListShowsTheMembersAvatars()
+        {
+            OpenClanLobby();
+
+            ClanUserInfoView anna = null;
+            FeatureLogin.WaitUntil(() => (anna = _app.Host.Run(() => FindAll<ClanUserInfoView>(_root).FirstOrDefault(v => v._name.TextLineRenderer.Text == "Anna"))) != null);
+            Assert.Equal("http://social/5.png", _app.Host.Run(() => FeatureLogin.Find<SF.Common.UI.Controls.V3.WebImageNode>(anna._placeAvatarContainer).Url));
         }
 
         [Fact]
