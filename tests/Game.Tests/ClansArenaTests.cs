@@ -753,6 +753,25 @@ namespace Game.Tests
             Assert.Equal("http://social/5.png", _app.Host.Run(() => FeatureLogin.Find<SF.Common.UI.Controls.V3.WebImageNode>(anna._placeAvatarContainer).Url));
         }
 
+        /// <summary>
+        /// A join request posted on the clan wall is accepted from the post's accept button: the candidate is confirmed (POST
+        /// my/members/{id}/confirm) and the post shows the request answered, its buttons hidden.
+        /// </summary>
+        [Fact]
+        public void AJoinRequestPostOnTheWallIsAcceptedFromItsButton()
+        {
+            _server.Enqueue("clans/public/v2/clans/my/members/5/confirm", 204);
+            var post = OpenWallWith<WallRequestMessageItem>("{\"messageId\":\"m-j\",\"channel\":\"COMMON\",\"messageType\":\"ClanJoinRequest\"," +
+                "\"timestampMs\":500,\"senderUserId\":5,\"assetId\":\"join-art\"}",
+                TextPack("join-art", ("JoinRequestDescription", "Anna asks to join"), ("JoinRequestFailedDescription", "Failed")));
+
+            Tap(post, "acceptBtn");
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<WallRequestMessageItem>(_root)._declineBtn.Hidden));
+            Assert.Equal("POST", Assert.Single(_server.RequestsTo("clans/public/v2/clans/my/members/5/confirm")).Method);
+            Assert.Empty(_server.RequestsTo("clans/public/v2/clans/my/members/5/reject"));
+        }
+
         [Fact]
         public void TheClanLobbysOwnerKicksAMemberOutFromTheMembersList()
         {
