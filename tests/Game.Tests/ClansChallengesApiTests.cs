@@ -79,6 +79,20 @@ namespace Game.Tests
             Assert.Equal(("r-2", "b-2", true), (final.RewardId, final.BundleModel.Id, final.IsReadyToCollect));
         }
 
+        /// <summary>A challenge not started yet is got without its rewards, though the server lists them.</summary>
+        [Fact]
+        public async Task AChallengeNotStartedYetIsGotWithoutItsRewards()
+        {
+            _server.Store(ChallengesPath + "ch-1", "{\"challengeId\":\"ch-1\",\"feature\":\"Mascot\",\"position\":1,\"challengeStartsInMillis\":60000,\"goal\":50,\"rewards\":[" +
+                "{\"bundleId\":\"b-2\",\"progressPosition\":50,\"rewardId\":\"r-2\",\"milestoneId\":2}]}");
+
+            var challenge = await _session.Resolve<IClanChallengesService>().GetFullChallenge("clan-7", "ch-1");
+
+            Assert.Equal(("ch-1", true), (challenge.ChallengeId, challenge.IsNotStartedYet));
+            Assert.Same(ChallengeRewardModel.Empty, challenge.GetFinalReward());
+            Assert.Empty(challenge.GetMidRewards());
+        }
+
         [Fact]
         public async Task ACommunalChallengesRewardsShowTheirCustomImages()
         {
