@@ -81,6 +81,26 @@ namespace Game.Tests
             Assert.Equal("Off", AskStatus("token-3").ChallengeState);
         }
 
+        /// <summary>
+        /// With the mascot's intro on its bye step, a running challenge's mascot is offered to previewing clans, and once the
+        /// challenge is over the mascot is in its bye-bye state.
+        /// </summary>
+        [Fact]
+        public void ReportsTheByeByeStateAndThePreviewWhenTheIntroIsOnItsByeStep()
+        {
+            var step = "{\"position\":4,\"stepData\":{\"dataType\":\"unknown\"},\"rewards\":[]}";
+            _server.Store("tutorials", "{\"available\":[\"mascot_clanLobby\"]}");
+            _server.Store("tutorial/steps", "[" + step + "]");
+            _server.Store("tutorial/step", step);
+            StoreChallenge("\"challengeEndsInMillis\":3600000,\"goal\":50,\"progress\":20");
+            var running = AskStatus("token-12");
+            StoreChallenge("\"challengeEndsInMillis\":0,\"goal\":50,\"progress\":50");
+            var over = AskStatus("token-13");
+
+            Assert.Equal(("2_Progress", true), (running.ChallengeState, running.IsAvailableForPreviewClans));
+            Assert.Equal(("3_ByeBye", false), (over.ChallengeState, over.IsAvailableForPreviewClans));
+        }
+
         [Fact]
         public void ClanPointsPostedOnTheWallShowTheXpPopupWhoseButtonOpensTheMascotsItems()
         {
