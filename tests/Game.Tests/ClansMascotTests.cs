@@ -101,6 +101,28 @@ namespace Game.Tests
             Assert.Equal(("3_ByeBye", false), (over.ChallengeState, over.IsAvailableForPreviewClans));
         }
 
+        /// <summary>
+        /// A mascot run that fails (its items page gets no prices from the props payment page) shows the mascot's error popup,
+        /// and once it is closed tells "BRITEVEX.ClansMascot"/"MascotCompleted" with the error.
+        /// </summary>
+        [Fact]
+        public void AMascotRunThatFailsShowsTheErrorPopupThenTellsItCompletedWithTheError()
+        {
+            StoreWonHat();
+            _server.Store("payment_pages/v3/ClansMascotPropsBuyPageV2", "{\"options\":[]}");
+            var completed = new System.Collections.Concurrent.ConcurrentQueue<BRITEVEX.Clans.Arena.Contracts.MascotCompletedDto>();
+            using var subscription = _app.Resolve<IEventBusService>().SubscribeDeserializableData<BRITEVEX.Clans.Arena.Contracts.MascotCompletedDto>(
+                "BRITEVEX.ClansMascot", "MascotCompleted", completed.Enqueue);
+
+            var error = RunMascot<ClansMascotErrorPopup>("ItemsPage", "p-12");
+            Assert.Empty(completed);
+            _app.Host.Run(() => error._closeBtn.Tap());
+
+            FeatureLogin.WaitUntil(() => !completed.IsEmpty);
+            var told = Assert.Single(completed);
+            Assert.Equal(("ItemsPage", true), (told.ViewType, told.WithError));
+        }
+
         [Fact]
         public void ClanPointsPostedOnTheWallShowTheXpPopupWhoseButtonOpensTheMascotsItems()
         {
