@@ -312,6 +312,32 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(lobby.View, "collectBtn")) == null);
         }
 
+        /// <summary>A tournament win pushed while the machine's reels spin waits: its popup shows once the slot tells it is idle.</summary>
+        [Fact]
+        public void AWonTournamentPushedWhileTheMachineSpinsShowsItsPopupOnceTheSlotIsIdle()
+        {
+            var machine = _app.Host.Run(() =>
+            {
+                _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.InGame;
+                return _app.Resolve<IObservableViewContext>().ViewContext;
+            });
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => _app.Resolve<ModulesOrchestrator>().GetByTag("ClansTournamentsRootController")) != null);
+            _server.Enqueue("clans/public/v2/clans", 200, "{\"clans\":[{\"clanId\":\"clan-7\",\"name\":\"Wolves\",\"avatarId\":\"logo-clan-7\",\"type\":\"PUBLIC\"}]}");
+            // As the slot's activity component tells a spin, and then its reels stopped.
+            void SlotActivities(bool reelsStopped) => _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("BRITEVEX.Machines:SlotActivities",
+                "SlotActivitiesUpdated", new BRITEVEX.EventBusExtensions.Slots.SlotActivityContext(false, false, false, false, !reelsStopped, false, reelsStopped)));
+
+            SlotActivities(reelsStopped: false);
+            _server.Push("messaging", "{\"id\":\"w-3\",\"type\":\"clans.tournaments.win\",\"payload\":{\"rank\":1,\"bundleId\":\"b-1\"," +
+                "\"coinsAmount\":50000,\"assetId\":\"t-assets\",\"rewardId\":\"r-3\",\"tournamentId\":\"t-1\",\"clansGroupId\":\"g-1\",\"clanId\":\"clan-7\"}}");
+            System.Threading.Thread.Sleep(2000);
+            Assert.Null(_app.Host.Run(() => FeatureLogin.Find<ButtonNode>(machine.View, "collectBtn")));
+
+            SlotActivities(reelsStopped: true);
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<BitmapTextNode>(machine.View, "clanNameTxt")?.TextLineRenderer.Text) == "Wolves");
+        }
+
         [Fact]
         public void AWonTournamentsRewardWhoseCollectFailsShowsTheErrorPopupThenClosesTheWinPopup()
         {
