@@ -157,6 +157,36 @@ namespace Game.Tests
             }
         }
 
+        /// <summary>
+        /// Clan points posted on the wall while the clan lobby is open show no XP popup: the mascot's challenge is only read again
+        /// for the lobby.
+        /// </summary>
+        [Fact]
+        public void ClanPointsPostedOnTheWallWithTheClanLobbyOpenOnlyReadTheChallengeAgain()
+        {
+            StoreChallenge("\"challengeEndsInMillis\":3600000,\"goal\":50,\"progress\":20");
+            var bus = _app.Resolve<IEventBusService>();
+            var lobby = _app.Host.Run(() =>
+            {
+                _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Lobby;
+                return _app.Resolve<IObservableViewContext>().ViewContext;
+            });
+            // The clan lobby is open (its navigation popup, by the node id the clans feature looks for).
+            _app.Host.Run(() => ((Core.UI.IViewContext<ContainerNode>)lobby).View.AddChild(new ContainerNode(_app.Game) { Id = "ClanNavigationPopup" }));
+            // The clan's mascot read, as the lobby's mascot asks it.
+            AskStatus("token-14");
+            var reads = _server.RequestsTo("clans/v2/clan/clan-7/challenges/ch-9").Count;
+
+            _app.Host.Run(() => bus.SerializeAndPublish("BRITEVEX.Wall", "ClansMascotXpMessageInfo", new Request(new Dictionary<string, object>
+            {
+                ["Title"] = "daily spins", ["ClanId"] = "clan-7", ["Amount"] = 2500L
+            })));
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("clans/v2/clan/clan-7/challenges/ch-9").Count > reads);
+            System.Threading.Thread.Sleep(1000);
+            Assert.Null(_app.Host.Run(() => FeatureLogin.Find<BitmapTextNode>(lobby.View, "earnedXPTxt")));
+        }
+
         [Fact]
         public void AnItemPushedByTheServerShowsTheItemReceivedPopupWhoseRewardIsCollected()
         {
