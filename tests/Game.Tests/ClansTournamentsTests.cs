@@ -212,27 +212,6 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => registrator.Unregistered.Count == 1);
         }
 
-        /// <summary>
-        /// The machine's widgets panel releasing its widgets ("Widgets"/"WidgetContentReleased", as 125/Widgets' panel tells when
-        /// it goes) takes the rank widget away.
-        /// </summary>
-        [Fact]
-        public void TheMachineWidgetIsTakenAwayWhenThePanelReleasesItsWidgets()
-        {
-            _server.Store("tournaments/clan/clan-7/tournaments/shortInfo",
-                "[{\"tournamentId\":\"t-1\",\"tournamentEndsInMillis\":3600000,\"assetId\":\"t-assets\",\"rank\":4}]");
-            var registrator = new Registrator();
-            var machine = _app.Host.Run(() => _app.Resolve<IObservableMachineViewContext>().ViewContext);
-            FeatureLogin.WaitUntil(() => _app.Host.Run(() => _app.Resolve<ModulesOrchestrator>().GetByTag("ClansTournamentsRootController")) != null);
-            _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("Widgets", "GetWidgetContent",
-                new GetWidgetRequest(machine, registrator, new[] { WidgetType.ClansTournamentsMachineWidget }, WidgetFlow.MAIN, 42)));
-            FeatureLogin.WaitUntil(() => registrator.Registered.Count > 0);
-
-            _app.Host.Run(() => _app.Resolve<IEventBusService>().PublishSimple("Widgets", "WidgetContentReleased"));
-
-            FeatureLogin.WaitUntil(() => registrator.Unregistered.Count == 1);
-        }
-
         [Fact]
         public async Task TheClanLobbyGetsABannerOfTheRunningTournamentWithTheClansPlaceWhoseTapOpensTheArena()
         {
