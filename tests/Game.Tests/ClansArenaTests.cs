@@ -283,6 +283,60 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _server.RequestsTo("clans/public/v2/clans/quick-join").Count == 1);
         }
 
+        /// <summary>
+        /// A quick join the clans server fails (500) is taken as no clan to join: the arena ends, with no lobby shown and the
+        /// player's clans not read again.
+        /// </summary>
+        [Fact]
+        public void AQuickJoinTheServerFailsEndsTheArenaWithNoClanJoined()
+        {
+            _server.Enqueue("clans/public/v2/clans/quick-join", 500);
+            _server.Store("clans/public/v2/users/me/clans", "{\"requestedClanIds\":[]}");
+            var lobby = _session.Resolve<IModulesOrchestrator>();
+            _root = ((ViewContext)lobby.RootViewContext).View;
+
+            var quickJoin = _app.Host.Run(() =>
+            {
+                var parent = new ControllerBase { ViewContext = (ViewContext)lobby.RootViewContext };
+                parent.Start();
+                return _session.Resolve<IQuickJoinToClanCommand>().Execute(parent);
+            });
+
+            Assert.True(quickJoin.Wait(TimeSpan.FromSeconds(15)));
+            var join = Assert.Single(_server.RequestsTo("clans/public/v2/clans/quick-join"));
+            Assert.DoesNotContain(_server.RequestsTo("clans/public/v2/users/me/clans"), r => r.ReceivedAt > join.ReceivedAt);
+            Assert.Null(_app.Host.Run(() => FeatureLogin.Find<ClanLobbyContent>(_root)));
+        }
+
+        /// <summary>The join invite popup's find button opens the clan search with the clans the server finds; closing it ends the invite.</summary>
+        [Fact]
+        public void TheJoinInvitePopupsFindButtonShowsTheFoundClansUntilTheSearchIsClosed()
+        {
+            _server.Store("clans/public/v2/users/me/clans", "{\"requestedClanIds\":[]}");
+            _server.Store("clans", "{\"clansIds\":[\"clan-1\",\"clan-2\"],\"nextOffset\":0}");
+            _server.Store("clans/public/v2/clans", FoundClans);
+            var lobby = _session.Resolve<IModulesOrchestrator>();
+            _root = ((ViewContext)lobby.RootViewContext).View;
+            var shown = _app.Host.Run(() =>
+            {
+                var parent = new ControllerBase { ViewContext = (ViewContext)lobby.RootViewContext };
+                parent.Start();
+                return _session.Resolve<IShowClanJoinInviteCommand>().Execute(parent, true);
+            });
+            ClanJoinInvitePopup invite = null;
+            FeatureLogin.WaitUntil(() => (invite = _app.Host.Run(() => FeatureLogin.Find<ClanJoinInvitePopup>(_root))) != null);
+
+            Tap(invite, "findClanBtn");
+
+            SearchingClanPopup search = null;
+            FeatureLogin.WaitUntil(() => (search = _app.Host.Run(() => FeatureLogin.Find<SearchingClanPopup>(_root))) != null &&
+                _app.Host.Run(() => FindAll<ClanItemView>(search).Count) == 2);
+            Assert.False(shown.IsCompleted);
+            Tap(search, "closeBtn");
+            Assert.True(shown.Wait(TimeSpan.FromSeconds(15)));
+            Assert.Null(_app.Host.Run(() => FeatureLogin.Find<ClanJoinInvitePopup>(_root)));
+        }
+
         [Fact]
         public void FindingClansListsThoseTheServerFinds()
         {
@@ -301,6 +355,30 @@ namespace Game.Tests
                 FindAll<ClanItemView>(search).Select(v => FeatureLogin.Find<BitmapTextNode>(v, "name").TextLineRenderer.Text).ToArray()));
             var read = Assert.Single(_server.RequestsTo("clans/public/v2/clans"));
             Assert.Contains("clan-1,clan-2", Uri.UnescapeDataString(read.Body + read.Query));
+        }
+
+        /// <summary>
+        /// The clan search's refresh button asks the next page of clans from the offset the server gave and lists that page;
+        /// with no page after it, the button is hidden.
+        /// </summary>
+        [Fact]
+        public void TheClanSearchsRefreshButtonListsTheNextPageOfClans()
+        {
+            _server.Enqueue("clans", 200, "{\"clansIds\":[\"clan-1\",\"clan-2\"],\"nextOffset\":2}");
+            _server.Enqueue("clans/public/v2/clans", 200, FoundClans);
+            _server.Store("clans", "{\"clansIds\":[\"clan-3\"],\"nextOffset\":0}");
+            _server.Store("clans/public/v2/clans", "{\"clans\":[{\"clanId\":\"clan-3\",\"name\":\"Bears\",\"type\":\"PUBLIC\",\"memberCapacity\":50,\"memberCount\":3}]}");
+            var welcome = OpenArenaWelcome();
+            Tap(welcome, "findBtn");
+            SearchingClanPopup search = null;
+            FeatureLogin.WaitUntil(() => (search = _app.Host.Run(() => FeatureLogin.Find<SearchingClanPopup>(_root))) != null &&
+                _app.Host.Run(() => FindAll<ClanItemView>(search).Count) == 2);
+
+            Tap(search, "refreshBtn");
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => string.Join(",", FindAll<ClanItemView>(search).Select(v => v._name.TextLineRenderer.Text))) == "Bears");
+            Assert.Contains("offset=2", _server.RequestsTo("clans")[1].Query);
+            Assert.True(_app.Host.Run(() => search._refreshBtn.Hidden));
         }
 
         private const string FoundClans = "{\"clans\":[" +
@@ -492,6 +570,30 @@ namespace Game.Tests
         }
 
         /// <summary>
+        /// The create popup's Continue walks from the profile to the logo, the settings (where the minimum tier is raised) and
+        /// the overview, which shows the name and description given; the clan is created with the tier chosen.
+        /// </summary>
+        [Fact]
+        public void CreatingAClanWalksItsStepsToTheOverviewAndSendsTheTierChosen()
+        {
+            _server.Store("content/moderate", "{\"content\":{\"parts\":[]}}");
+            _server.Store("clans/public/v2/clans", "{\"clanId\":\"clan-9\",\"name\":\"Wolves\",\"type\":\"PUBLIC\",\"memberCapacity\":50,\"memberCount\":1}");
+            Tap(OpenArenaWelcome(), "createBtn");
+            ClanCreatingPopup popup = null;
+            FeatureLogin.WaitUntil(() => (popup = _app.Host.Run(() => FeatureLogin.Find<ClanCreatingPopup>(_root))) != null);
+            _app.Host.Run(() => (popup.NameText, popup.DescriptionText) = ("Wolves", "We always win"));
+
+            foreach (var button in new[] { "ContinueBtn", "ContinueBtn", "tierNextBtn", "ContinueBtn" })
+                Tap(popup, button);
+
+            Assert.Equal(("Wolves", "We always win"), _app.Host.Run(() => (popup._overViewNameTxt.TextLineRenderer.Text, popup._overViewDescriptionTxt.EditableText.Text)));
+            Tap(popup, "createCrewBtn");
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("clans/public/v2/clans").Count == 1);
+            var created = JObject.Parse(_server.RequestsTo("clans/public/v2/clans")[0].Body);
+            Assert.Equal(((int)BRITEVEX.Trs.API.Model.Loyalty.LoyaltyStatus.Silver, "OPEN"), ((int)created["joinRestrictions"]["minTierToJoin"], (string)created["type"]));
+        }
+
+        /// <summary>
         /// Opens the clan arena from the lobby for a player who is an officer (or the role the test gives) of the clan "Lions" (its page, members and
         /// chests from the clans servers, its navigation bar from the clans' assets), and gives the clan lobby shown.
         /// </summary>
@@ -518,7 +620,7 @@ namespace Game.Tests
             _server.Store("clans/public/v2/clans/clan-1", "{\"clanId\":\"clan-1\",\"name\":\"Lions\",\"description\":\"Roar\",\"type\":\"PUBLIC\",\"memberCapacity\":50,\"memberCount\":2}");
             _server.Store("clans/public/v2/clans/clan-1/members", "{\"clanId\":\"clan-1\",\"members\":[" +
                 "{\"userId\":\"7\",\"userRole\":\"" + _myRole + "\",\"userInfo\":{\"userName\":\"Me\"}}," +
-                "{\"userId\":\"5\",\"userRole\":\"" + _annasRole + "\",\"userInfo\":{\"userName\":\"Anna\"}}]}");
+                "{\"userId\":\"5\",\"userRole\":\"" + _annasRole + "\",\"userInfo\":{\"userName\":\"Anna\",\"photoUrl\":\"http://social/5.png\"}}]}");
             _server.Store("user_messages/trigger", "{\"messages\":[]}");
             _server.Store("cycle/clan-1", _cycle);
             var bar = new JObject { ["items"] = new JArray(new[] {
@@ -638,6 +740,36 @@ namespace Game.Tests
 
             FeatureLogin.WaitUntil(() => left == "clan-1");
             Assert.Equal("POST", Assert.Single(_server.RequestsTo("clans/public/v2/clans/my/leave")).Method);
+        }
+
+        /// <summary>The clan lobby's members list shows the avatar the profile feature gives for each member (Anna's social photo).</summary>
+        [Fact]
+        public void TheClanLobbysMembersListShowsTheMembersAvatars()
+        {
+            OpenClanLobby();
+
+            ClanUserInfoView anna = null;
+            FeatureLogin.WaitUntil(() => (anna = _app.Host.Run(() => FindAll<ClanUserInfoView>(_root).FirstOrDefault(v => v._name.TextLineRenderer.Text == "Anna"))) != null);
+            Assert.Equal("http://social/5.png", _app.Host.Run(() => FeatureLogin.Find<SF.Common.UI.Controls.V3.WebImageNode>(anna._placeAvatarContainer).Url));
+        }
+
+        /// <summary>
+        /// A join request posted on the clan wall is accepted from the post's accept button: the candidate is confirmed (POST
+        /// my/members/{id}/confirm) and the post shows the request answered, its buttons hidden.
+        /// </summary>
+        [Fact]
+        public void AJoinRequestPostOnTheWallIsAcceptedFromItsButton()
+        {
+            _server.Enqueue("clans/public/v2/clans/my/members/5/confirm", 204);
+            var post = OpenWallWith<WallRequestMessageItem>("{\"messageId\":\"m-j\",\"channel\":\"COMMON\",\"messageType\":\"ClanJoinRequest\"," +
+                "\"timestampMs\":500,\"senderUserId\":5,\"assetId\":\"join-art\"}",
+                TextPack("join-art", ("JoinRequestDescription", "Anna asks to join"), ("JoinRequestFailedDescription", "Failed")));
+
+            Tap(post, "acceptBtn");
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<WallRequestMessageItem>(_root)._declineBtn.Hidden));
+            Assert.Equal("POST", Assert.Single(_server.RequestsTo("clans/public/v2/clans/my/members/5/confirm")).Method);
+            Assert.Empty(_server.RequestsTo("clans/public/v2/clans/my/members/5/reject"));
         }
 
         [Fact]

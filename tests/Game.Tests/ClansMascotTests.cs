@@ -81,6 +81,48 @@ namespace Game.Tests
             Assert.Equal("Off", AskStatus("token-3").ChallengeState);
         }
 
+        /// <summary>
+        /// With the mascot's intro on its bye step, a running challenge's mascot is offered to previewing clans, and once the
+        /// challenge is over the mascot is in its bye-bye state.
+        /// </summary>
+        [Fact]
+        public void ReportsTheByeByeStateAndThePreviewWhenTheIntroIsOnItsByeStep()
+        {
+            var step = "{\"position\":4,\"stepData\":{\"dataType\":\"unknown\"},\"rewards\":[]}";
+            _server.Store("tutorials", "{\"available\":[\"mascot_clanLobby\"]}");
+            _server.Store("tutorial/steps", "[" + step + "]");
+            _server.Store("tutorial/step", step);
+            StoreChallenge("\"challengeEndsInMillis\":3600000,\"goal\":50,\"progress\":20");
+            var running = AskStatus("token-12");
+            StoreChallenge("\"challengeEndsInMillis\":0,\"goal\":50,\"progress\":50");
+            var over = AskStatus("token-13");
+
+            Assert.Equal(("2_Progress", true), (running.ChallengeState, running.IsAvailableForPreviewClans));
+            Assert.Equal(("3_ByeBye", false), (over.ChallengeState, over.IsAvailableForPreviewClans));
+        }
+
+        /// <summary>
+        /// A mascot run that fails (its items page gets no prices from the props payment page) shows the mascot's error popup,
+        /// and once it is closed tells "BRITEVEX.ClansMascot"/"MascotCompleted" with the error.
+        /// </summary>
+        [Fact]
+        public void AMascotRunThatFailsShowsTheErrorPopupThenTellsItCompletedWithTheError()
+        {
+            StoreWonHat();
+            _server.Store("payment_pages/v3/ClansMascotPropsBuyPageV2", "{\"options\":[]}");
+            var completed = new System.Collections.Concurrent.ConcurrentQueue<BRITEVEX.Clans.Arena.Contracts.MascotCompletedDto>();
+            using var subscription = _app.Resolve<IEventBusService>().SubscribeDeserializableData<BRITEVEX.Clans.Arena.Contracts.MascotCompletedDto>(
+                "BRITEVEX.ClansMascot", "MascotCompleted", completed.Enqueue);
+
+            var error = RunMascot<ClansMascotErrorPopup>("ItemsPage", "p-12");
+            Assert.Empty(completed);
+            _app.Host.Run(() => error._closeBtn.Tap());
+
+            FeatureLogin.WaitUntil(() => !completed.IsEmpty);
+            var told = Assert.Single(completed);
+            Assert.Equal(("ItemsPage", true), (told.ViewType, told.WithError));
+        }
+
         [Fact]
         public void ClanPointsPostedOnTheWallShowTheXpPopupWhoseButtonOpensTheMascotsItems()
         {
@@ -113,6 +155,36 @@ namespace Game.Tests
 
                 FeatureLogin.WaitUntil(() => opened && _app.Host.Run(() => FeatureLogin.Find<BitmapTextNode>(lobby.View, "earnedXPTxt")) == null);
             }
+        }
+
+        /// <summary>
+        /// Clan points posted on the wall while the clan lobby is open show no XP popup: the mascot's challenge is only read again
+        /// for the lobby.
+        /// </summary>
+        [Fact]
+        public void ClanPointsPostedOnTheWallWithTheClanLobbyOpenOnlyReadTheChallengeAgain()
+        {
+            StoreChallenge("\"challengeEndsInMillis\":3600000,\"goal\":50,\"progress\":20");
+            var bus = _app.Resolve<IEventBusService>();
+            var lobby = _app.Host.Run(() =>
+            {
+                _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Lobby;
+                return _app.Resolve<IObservableViewContext>().ViewContext;
+            });
+            // The clan lobby is open (its navigation popup, by the node id the clans feature looks for).
+            _app.Host.Run(() => ((Core.UI.IViewContext<ContainerNode>)lobby).View.AddChild(new ContainerNode(_app.Game) { Id = "ClanNavigationPopup" }));
+            // The clan's mascot read, as the lobby's mascot asks it.
+            AskStatus("token-14");
+            var reads = _server.RequestsTo("clans/v2/clan/clan-7/challenges/ch-9").Count;
+
+            _app.Host.Run(() => bus.SerializeAndPublish("BRITEVEX.Wall", "ClansMascotXpMessageInfo", new Request(new Dictionary<string, object>
+            {
+                ["Title"] = "daily spins", ["ClanId"] = "clan-7", ["Amount"] = 2500L
+            })));
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("clans/v2/clan/clan-7/challenges/ch-9").Count > reads);
+            System.Threading.Thread.Sleep(1000);
+            Assert.Null(_app.Host.Run(() => FeatureLogin.Find<BitmapTextNode>(lobby.View, "earnedXPTxt")));
         }
 
         [Fact]
