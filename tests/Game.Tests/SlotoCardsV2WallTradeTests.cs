@@ -119,7 +119,7 @@ namespace Game.Tests
             var ask = Assert.Single(_server.RequestsTo("trade/ask")).Query;
             Assert.Contains("itemId=701", ask);
             FeatureLogin.WaitUntil(() => run.IsCompleted, 30000);
-            Assert.Null(_app.Host.Run(() => FeatureLogin.Find<GenericErrorPopup>(viewContext.View)));
+            Assert.Null(_app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Viper.Extensions.ErrorHandlingV2.View.ErrorPopup>(viewContext.View)));
         }
 
         /// <summary>The ask screen shown, its parent controller stops: the screen closes with it.</summary>
