@@ -54,6 +54,8 @@ namespace Game.Tests
                 _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Lobby;
                 return _app.Resolve<IObservableViewContext>().ViewContext;
             });
+            // The feature's presentation starts on the frame queue: its bonus listener is up before the refresh.
+            FeatureLogin.WaitForFrame(_app);
             _server.Store("user_bonuses", Bonus);
             _app.Host.Run(() => _session.Resolve<IUserBonusService>().Refresh());
             return lobby;

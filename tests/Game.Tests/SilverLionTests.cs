@@ -48,6 +48,7 @@ namespace Game.Tests
         /// <summary>The bonuses refreshed bring a tap game bonus; its offer popup, once shown.</summary>
         private TriggerSilverLionGamePopup Offered()
         {
+            FeatureLogin.WaitForFrame(_app);
             _server.Store("user_bonuses", "{\"bonuses\":[{\"bonusId\":\"sl-1\",\"bonusType\":\"SilverLionTapGameV2\",\"bonusInfo\":{\"guid\":\"game-7\"}}]}");
             _app.Host.Run(() => _session.Resolve<IUserBonusService>().Refresh());
             var root = ((ViewContext)_app.Host.Run(() => _app.Resolve<IObservableViewContext>().ViewContext)).View;
