@@ -130,8 +130,89 @@ namespace Game.Tests
             _server.Store("bonusgame/game/m-1/1", "{\"gameOver\":false,\"info\":{\"picksLeft\":1,\"gameRound\":0,\"simpleValues\":{\"winMultiplier\":0}}," +
                 "\"selectedItems\":[" + Item(0, 0, 2, false) + "," + Item(1, 0, 3, true) + "," + Sectors(-1) + "," + Item(24, 1, 21, false) + "]," +
                 "\"combinations\":[" + newSlice + "," + SpinCard + "," + Combinations + "]}");
-            var bus = _session.Resolve<IEventBusService>();
+            StartAndPickACard();
 
+            // The fifth sector (the wheel's slot 12: slots are filled from 16 down) grows in as a new slice and shows x10.
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Lobby().BfSearch<AbstractNode>("sector_12_txt") != null && TextOf("sector_12_txt") == "X10"), 20000);
+            Assert.Equal("new_slice_wheel_anim", _app.Host.Run(() => Lobby().BfSearch<AbstractNode>("sector_12").StateMachine.ActiveState?.Id));
+            // The card goes back to the deck and the next pick is open (the game's logo plays again).
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Lobby().BfSearch<AbstractNode>("logo_anim").StateMachine.ActiveState?.Id == "play"), 20000);
+        }
+
+        [Fact]
+        public void APickedRemoveCardLightsUpAndHidesTheSectorTheServerRemoves()
+        {
+            _server.Store("bonusgame/games/Macau", "{\"games\":[{\"gameId\":\"m-1\",\"type\":\"Macau\"}]}");
+            const string removeBad = "{\"combinationId\":4,\"features\":[{\"id\":4}],\"rewards\":[{\"type\":\"REMOVE_BAD\"}],\"info\":{\"subType\":\"REMOVE_BAD\",\"value\":1}}";
+            _server.Store("bonusgame/game/m-1", "{\"info\":{\"roundId\":0,\"picksLeft\":2,\"gameRound\":0,\"seed\":200,\"simpleValues\":{\"winMultiplier\":0}}," +
+                "\"items\":[" + Item(0, 0, 2, false) + "," + Item(1, 0, 4, false) + "," + Sectors(-1) + "],\"combinations\":[" + removeBad + "," + SpinCard + "," + Combinations + "]}");
+            // The server's answer takes the fourth sector (item 23, the wheel's slot 13) off the wheel.
+            _server.Store("bonusgame/game/m-1/1", "{\"gameOver\":false,\"info\":{\"picksLeft\":1,\"gameRound\":0,\"simpleValues\":{\"winMultiplier\":0}}," +
+                "\"selectedItems\":[" + Item(1, 0, 4, true) + ",{\"itemId\":23,\"info\":{\"groupId\":1,\"feature\":20,\"active\":false}}],\"combinations\":[" + removeBad + "," + SpinCard + "," + Combinations + "]}");
+
+            StartAndPickACard();
+
+            // The removed sector lights up and its multiplier hides; the sectors that stay keep their look.
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Lobby().BfSearch<AbstractNode>("wheel_txt_13")?.StateMachine.ActiveState?.Id == "hide_multiplayer"), 20000);
+            Assert.Equal("remove_bad_slice_wheel_anim", _app.Host.Run(() => Lobby().BfSearch<AbstractNode>("sector_13").StateMachine.ActiveState?.Id));
+            Assert.Equal("worst_slice", _app.Host.Run(() => Lobby().BfSearch<AbstractNode>("sector_16").StateMachine.ActiveState?.Id));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Lobby().BfSearch<AbstractNode>("logo_anim").StateMachine.ActiveState?.Id == "play"), 20000);
+        }
+
+        [Fact]
+        public void APickedMultiplyCardRaisesTheServersBestSectorsMultiplierUnderItsGlow()
+        {
+            _server.Store("bonusgame/games/Macau", "{\"games\":[{\"gameId\":\"m-1\",\"type\":\"Macau\"}]}");
+            const string bestMultiplied = "{\"combinationId\":5,\"features\":[{\"id\":5}],\"rewards\":[{\"type\":\"BEST_SLICE_MULTIPLIED\"}],\"info\":{\"subType\":\"BEST_SLICE_MULTIPLIED\",\"value\":2}}";
+            _server.Store("bonusgame/game/m-1", "{\"info\":{\"roundId\":0,\"picksLeft\":2,\"gameRound\":0,\"seed\":200,\"simpleValues\":{\"winMultiplier\":0}}," +
+                "\"items\":[" + Item(0, 0, 2, false) + "," + Item(1, 0, 5, false) + "," + Sectors(-1) + "],\"combinations\":[" + bestMultiplied + "," + SpinCard + "," + Combinations + "]}");
+            // The server's answer doubles the first sector (item 20, the wheel's slot 16): x3 becomes x6.
+            _server.Store("bonusgame/game/m-1/1", "{\"gameOver\":false,\"info\":{\"picksLeft\":1,\"gameRound\":0,\"simpleValues\":{\"winMultiplier\":0}}," +
+                "\"selectedItems\":[" + Item(1, 0, 5, true) + ",{\"itemId\":20,\"info\":{\"groupId\":1,\"feature\":20,\"active\":true,\"multiplier\":6}}],\"combinations\":[" + bestMultiplied + "," + SpinCard + "," + Combinations + "]}");
+
+            StartAndPickACard();
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => TextOf("sector_16_txt") == "X6"), 20000);
+            Assert.Equal("best_slice_wheel_anim", _app.Host.Run(() => Lobby().BfSearch<AbstractNode>("sector_16").StateMachine.ActiveState?.Id));
+            Assert.Equal("play", _app.Host.Run(() => Lobby().BfSearch<AbstractNode>("multiplier_glow_16").StateMachine.ActiveState?.Id));
+            Assert.Equal("X3", _app.Host.Run(() => TextOf("sector_15_txt")));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Lobby().BfSearch<AbstractNode>("logo_anim").StateMachine.ActiveState?.Id == "play"), 20000);
+        }
+
+        [Fact]
+        public void AWheelSpinStoppedOnAPlusSpinsSectorCountsTwoMoreSpinsAndSpinsAgain()
+        {
+            _server.Store("bonusgame/games/Macau", "{\"games\":[{\"gameId\":\"m-1\",\"type\":\"Macau\"}]}");
+            // The wheel round resumed with a spins sector (item 24, +2) that a picked +2 spins card added.
+            const string plusSpins = ",{\"combinationId\":22,\"features\":[{\"id\":22}],\"rewards\":[{\"type\":\"EXTRA_PICKS\",\"value\":2}]}";
+            _server.Store("bonusgame/game/m-1", "{\"info\":{\"roundId\":3,\"picksLeft\":1,\"gameRound\":1,\"seed\":200,\"simpleValues\":{\"winMultiplier\":0}}," +
+                "\"items\":[" + Items(-1) + "," + Item(24, 1, 22, false) + "],\"combinations\":[" + Combinations + plusSpins + "]}");
+            _server.Enqueue("bonusgame/game/m-1/20", 200, "{\"gameOver\":false,\"info\":{\"picksLeft\":2,\"gameRound\":1,\"simpleValues\":{\"winMultiplier\":0}}," +
+                "\"selectedItems\":[" + Sectors(-1) + "," + Item(24, 1, 22, true) + "],\"combinations\":[" + Combinations + plusSpins + "]}");
+            _server.Store("bonusgame/game/m-1/20", "{\"gameOver\":true,\"info\":{\"picksLeft\":0,\"gameRound\":1,\"simpleValues\":{\"winMultiplier\":5}}," +
+                "\"selectedItems\":[" + Sectors(22) + "," + Item(24, 1, 22, false) + "],\"combinations\":[" + Combinations + plusSpins + "]}");
+            var bus = _session.Resolve<IEventBusService>();
+            var ended = 0;
+            using (bus.Subscribe<BonusGameData>("BRITEVEX.BonusGame", "BonusGameEnded", d => Interlocked.Exchange(ref ended, 1)))
+            {
+                _app.Host.Run(() => bus.Publish("BRITEVEX.BonusGame", "StartBonusGame", new BonusGameData(string.Empty, 0, "Macau", BonusLaunchModes.Mfe)));
+                // The spin button counts the two spins won, then the wheel spins again by itself.
+                FeatureLogin.WaitUntil(() => _app.Host.Run(() => Lobby().BfSearch<AbstractNode>("wheel_btn") != null && TextOf("wheel_btn") == "2"), 20000);
+                FeatureLogin.WaitUntil(() => _server.RequestsTo("bonusgame/game/m-1/20").Count == 2, 20000);
+                FeatureLogin.WaitUntil(() => _app.Host.Run(() => Lobby().BfSearch<ControlNode>("end_popup")?.StateMachine.ActiveState?.Id == "show"), 20000);
+                Assert.Equal("1,000", _app.Host.Run(() => TextOf("txt_totalWin")));
+                FeatureLogin.WaitUntil(() =>
+                {
+                    _app.Host.Run(() => Lobby().BfSearch<ButtonNode>("btn_backToGame")?.Tap());
+                    return Volatile.Read(ref ended) == 1;
+                }, 10000);
+            }
+        }
+
+        /// <summary>Starts a gifted new game from its popup and picks the second card once the cards are dealt.</summary>
+        private void StartAndPickACard()
+        {
+            var bus = _session.Resolve<IEventBusService>();
             _app.Host.Run(() => bus.Publish("BRITEVEX.BonusGame", "StartBonusGame", new BonusGameData(string.Empty, 0, "Macau", BonusLaunchModes.SkuBonus)));
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => Lobby().BfSearch<ControlNode>("start_popup")?.StateMachine.ActiveState?.Id == "show"), 20000);
             FeatureLogin.WaitUntil(() =>
@@ -140,12 +221,6 @@ namespace Game.Tests
                 _app.Host.Run(() => Lobby().BfSearch<ButtonNode>("item_1")?.Tap());
                 return _server.RequestsTo("bonusgame/game/m-1/1").Count == 1;
             }, 20000);
-
-            // The fifth sector (the wheel's slot 12: slots are filled from 16 down) grows in as a new slice and shows x10.
-            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Lobby().BfSearch<AbstractNode>("sector_12_txt") != null && TextOf("sector_12_txt") == "X10"), 20000);
-            Assert.Equal("new_slice_wheel_anim", _app.Host.Run(() => Lobby().BfSearch<AbstractNode>("sector_12").StateMachine.ActiveState?.Id));
-            // The card goes back to the deck and the next pick is open (the game's logo plays again).
-            FeatureLogin.WaitUntil(() => _app.Host.Run(() => Lobby().BfSearch<AbstractNode>("logo_anim").StateMachine.ActiveState?.Id == "play"), 20000);
         }
 
         /// <summary>The deck's two cards (item ids 0 and 1), each a spin card; selected is the card picked.</summary>
