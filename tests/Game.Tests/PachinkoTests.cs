@@ -34,8 +34,9 @@ namespace Game.Tests
     /// <summary>
     /// 125/Pachinko in the signed-in program: a pachinko board granted as a SKU while a slot is open is opened, its round
     /// asked for at the pachinko service with the board's id, as is a board the recovery lists after login or the level
-    /// rush's collected bonus holds or the elevator gave; a board's max win is its preview's possible coins; the heat board's tutorial is
-    /// shown over the screen that asks for it.
+    /// rush's collected bonus holds or the elevator gave; a ball dropped on the classic or the heat board lands in the
+    /// server's bucket; a board's max win is its preview's possible coins; the heat board's tutorial is shown over the
+    /// screen that asks for it.
     /// </summary>
     [Collection("App")]
     public sealed class PachinkoTests : IDisposable
@@ -112,7 +113,7 @@ namespace Game.Tests
         [Fact]
         public void ABallDroppedFromATappedSocketRunsDownTheClassicBoardIntoTheServersBucketAndTheRoundsWinIsShown()
         {
-            var root = DropABallOnTheClassicBoard();
+            var root = DropABallOnABoard();
 
             // The round's result popup, with the green ball's bucket and the round's total.
             (string Green, string Total)? shown = null;
@@ -121,6 +122,23 @@ namespace Game.Tests
             var drop = Assert.Single(_server.RequestsTo("pachinko/dropBall"));
             Assert.Contains("socketIndex=2", drop.Path + drop.Query);
             Assert.Equal(("400", "400"), shown);
+        }
+
+        [Fact]
+        public void ABallDroppedOnTheHeatBoardRunsDownTheBoardTheMediaFolderServesIntoTheServersBucketAndTheRoundsWinIsShown()
+        {
+            // A board other than the classic one is a web file of the media folder, as are its recorded paths: here the
+            // plainest heat board, one plain pin, and the fall from the third socket onto it into bucket 3 (no reward pin hit).
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:media_folder_path", _server.BaseUrl + "media/");
+            _server.Store("media/pachinko/board_pachinko-heat/board.json", "{\"gravity\":1000.0,\"simulationWidth\":1100.0,\"pins\":[{\"type\":0,\"id\":0,\"x\":400,\"y\":700,\"rotation\":0}]}");
+            _server.Store("media/pachinko/board_pachinko-heat/path2_3_.json", "{\"paths\":[{\"totalTime\":2.191,\"collisions\":[{\"x\":550,\"y\":100.0,\"time\":0,\"pinId\":-1,\"speedX\":0,\"speedY\":0}," +
+                "{\"x\":400,\"y\":700,\"time\":1.095,\"pinId\":0,\"speedX\":-45.644,\"speedY\":0}]}]}");
+            var root = DropABallOnABoard("pachinko-heat");
+
+            string total = null;
+            FeatureLogin.WaitUntil(() => (total = _app.Host.Run(() => FeatureLogin.Find<PachinkoGameResultPopup>(root)?._txtTotalWin.TextRenderer.Text)) != null, 20000);
+            Assert.Equal("400", total);
+            Assert.Single(_server.RequestsTo("media/pachinko/board_pachinko-heat/path2_3_.json"));
         }
 
         [Fact]
@@ -134,7 +152,7 @@ namespace Game.Tests
             _server.Store("pachinko/preview", "{\"boardId\":\"pachinko-classic\",\"balls\":[{\"type\":\"green\"}],\"buckets\":[],\"pins\":[],\"possibleRewards\":[{\"skuId\":0,\"data\":{\"amount\":9000}}]}");
             _server.Store("transaction/create", "{\"result\":\"OK\",\"transactionId\":\"tx-7\"}");
             _server.Store("purchase/verify", "{\"result\":\"OK\"}");
-            var root = DropABallOnTheClassicBoard();
+            var root = DropABallOnABoard();
             PachinkoGameResultPopup result = null;
             FeatureLogin.WaitUntil(() => (result = _app.Host.Run(() => FeatureLogin.Find<PachinkoGameResultPopup>(root))) != null, 20000);
 
@@ -183,13 +201,13 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<PachinkoHeatTutorialPopup>(((ViewContext)context).View)) != null);
         }
 
-        /// <summary>A classic board opened in a slot, a ball dropped from its third socket into bucket 3; the slot's screen.</summary>
-        private ContainerNode DropABallOnTheClassicBoard()
+        /// <summary>A board (the classic one unless named) opened in a slot, a ball dropped from its third socket into bucket 3; the slot's screen.</summary>
+        private ContainerNode DropABallOnABoard(string boardType = "pachinko-classic")
         {
-            // The classic board's round: one green ball; bucket i holds 100(i+1) coins.
+            // The board's round: one green ball; bucket i holds 100(i+1) coins.
             var buckets = string.Join(",", Enumerable.Range(0, 11).Select(i => $"{{\"index\":{i},\"rewards\":[{{\"skuId\":0,\"data\":{{\"amount\":{100 * (i + 1)}}}}}]}}"));
-            _server.Store("pachinko/start", "{\"boardId\":\"pachinko-classic\",\"gameId\":\"pg-1\",\"balls\":[{\"type\":\"green\"}],\"buckets\":[" + buckets + "],\"pins\":[],\"totalRewards\":[]}");
-            // The board's five sockets; the board layout and the recorded paths are the program's own content.
+            _server.Store("pachinko/start", "{\"boardId\":\"" + boardType + "\",\"gameId\":\"pg-1\",\"balls\":[{\"type\":\"green\"}],\"buckets\":[" + buckets + "],\"pins\":[],\"totalRewards\":[]}");
+            // The board's five sockets; the classic board's layout and recorded paths are the program's own content.
             File.WriteAllText(Path.Combine(_root, "Pachinko/scenePachinkoGame@.object"),
                 string.Join("\n", Enumerable.Range(0, 5).Select(i => "Pachinko/gameObject/basketsContainer/basket_" + i)));
             _server.Store("pachinko/dropBall", "{\"dropResult\":{\"dropped\":true,\"type\":\"green\",\"bucketIndex\":3},\"remainingBalls\":[],\"totalRewards\":[{\"skuId\":0,\"data\":{\"amount\":400}}],\"bucketRewards\":[],\"pinRewards\":[]}");
