@@ -215,6 +215,39 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(lobby.View, "claimBtn")) == null);
         }
 
+        /// <summary>
+        /// An item's push delivered twice under one message id is handled once: the mascot is read again and the reward
+        /// collected once.
+        /// </summary>
+        [Fact]
+        public void AnItemPushedTwiceUnderOneMessageIdIsHandledOnce()
+        {
+            StoreChallenge("\"challengeEndsInMillis\":3600000,\"goal\":50,\"progress\":20");
+            Directory.CreateDirectory(Path.Combine(_root, "ClansMascot/Things"));
+            File.WriteAllText(Path.Combine(_root, "ClansMascot/Things/scenehat-2.object"), "");
+            _server.Store("clans/v2/collect", "{\"id\":\"b-1\",\"name\":\"Hat\",\"skuUnits\":[{\"id\":\"u-1\",\"skuId\":\"0\",\"multiplier\":1,\"data\":{\"amount\":5000}}]}");
+            var lobby = _app.Host.Run(() =>
+            {
+                _app.Resolve<ObservableViewContext>().ViewContextApplicationState = ApplicationState.Lobby;
+                return _app.Resolve<IObservableViewContext>().ViewContext;
+            });
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => _app.Resolve<ModulesOrchestrator>().GetByTag("ClansMascotRootController")) != null);
+            var reads = _server.RequestsTo("mascot/clan/clan-7").Count;
+
+            for (var i = 0; i < 2; i++)
+                _server.Push("messaging", "{\"id\":\"i-1\",\"type\":\"clans.mascot.item\",\"payload\":{\"challengeId\":\"ch-9\",\"itemId\":\"hat-2\"," +
+                    "\"rewardId\":\"r-1\",\"bundleId\":\"b-1\",\"clanId\":\"clan-7\"}}");
+
+            ButtonNode claim = null;
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => (claim = FeatureLogin.Find<ButtonNode>(lobby.View, "claimBtn")) != null));
+            _app.Host.Run(() => claim.Tap());
+            _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(lobby.View, "collectBtn").Tap());
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("clans/v2/collect").Count == 1);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(lobby.View, "claimBtn")) == null);
+            Assert.Equal(reads + 1, _server.RequestsTo("mascot/clan/clan-7").Count);
+            Assert.Single(_server.RequestsTo("clans/v2/collect"));
+        }
+
         [Fact]
         public void TheClanLobbyRunsTheMascotInItsHolderWithTheChallengesProgress()
         {
