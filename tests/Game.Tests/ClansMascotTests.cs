@@ -248,6 +248,26 @@ namespace Game.Tests
             Assert.Single(_server.RequestsTo("clans/v2/collect"));
         }
 
+        /// <summary>
+        /// A reward of the mascot's challenge that the clan won (its reward id given) but never collected is restored when the
+        /// clan lobby runs the mascot: the item-received popup shows, and its reward is collected.
+        /// </summary>
+        [Fact]
+        public void TheClanLobbysMascotRestoresTheItemReceivedPopupOfARewardNotCollected()
+        {
+            StoreChallenge("\"challengeEndsInMillis\":3600000,\"goal\":50,\"progress\":20");
+            Directory.CreateDirectory(Path.Combine(_root, "ClansMascot/Things"));
+            File.WriteAllText(Path.Combine(_root, "ClansMascot/Things/scenehat-2.object"), "");
+            _server.Store("clans/v2/collect", "{\"id\":\"b-1\",\"name\":\"Hat\",\"skuUnits\":[{\"id\":\"u-1\",\"skuId\":\"0\",\"multiplier\":1,\"data\":{\"amount\":5000}}]}");
+
+            var popup = RunMascot<BRITEVEX.ClansMascot.ShowItemReceived.View.MascotShowItemReceivedPopupView>("Default", "p-13");
+            _app.Host.Run(() => popup._claimBtn.Tap());
+            _app.Host.Run(() => popup._collectBtn.Tap());
+
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("clans/v2/collect").Count == 1);
+            Assert.Contains("r-1", _server.RequestsTo("clans/v2/collect")[0].Body);
+        }
+
         [Fact]
         public void TheClanLobbyRunsTheMascotInItsHolderWithTheChallengesProgress()
         {
