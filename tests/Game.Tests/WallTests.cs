@@ -1,22 +1,32 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Autofac;
 using System.Threading;
 using BRITEVEX.Clans.API.Model;
 using BRITEVEX.Clans.API.Interfaces.Service;
+using BRITEVEX.Contracts.Session;
+using BRITEVEX.InApp.API.UserMessages;
+using BRITEVEX.Orchestrator.Registration;
+using BRITEVEX.Segmentation.API;
 using BRITEVEX.Wall;
+using BRITEVEX.Wall.API;
 using BRITEVEX.Wall.API.Models;
 using BRITEVEX.Wall.Main.Command;
+using BRITEVEX.Wall.Main.UI;
 using BRITEVEX.Wall.Model;
 using BRITEVEX.Wall.Service;
 using DynamicConfig;
 using EventBus;
 using EventBus.Events.Data;
 using EventBus.Request.Exceptions;
+using Monosyne.Events;
 using Server;
+using SF.Common.UI;
+using SF.Common.View;
 using SF.Common.View.Communication;
 using Xunit;
 
@@ -25,28 +35,61 @@ namespace Game.Tests
     /// <summary>
     /// 132's clan wall in the started program, for a signed-in player: the wall's posts go to and come from the wall
     /// server ("stage_data:wall_server_path"): chat text and stickers sent, other features' status posts sent over the bus,
-    /// a page of posts loaded with the wall's members as senders, and live posts of the messaging topic "wall.messages".
+    /// a page of posts loaded with the wall's members as senders, and live posts of the messaging topic "wall.messages";
+    /// the wall opened ("BRITEVEX.Wall"/"OpenWallClicked"): its in-app messages and its paste.
     /// </summary>
     [Collection("App")]
     public sealed class WallTests : IDisposable
     {
+        private readonly string _content = Path.Combine(Path.GetTempPath(), "wall-tests-" + Guid.NewGuid().ToString("N"));
         private readonly GameServerStandIn _server = GameServerStandIn.Start();
         private readonly TestApp _app;
         private ILifetimeScope _session;
 
         public WallTests()
         {
+            FeatureLogin.WritePlaceholderScenes(_content, "BRITEVEX.Wall", "BRITEVEX.CommonViews", "BRITEVEX.SkuHandler");
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _content);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
             _app.Resolve<DynamicConfigStore>().Set("stage_data:wall_server_path", _server.BaseUrl + "wall/");
             _server.Store("wall/messages/send", "{\"messageId\":\"m-new\"}");
-            _session = FeatureLogin.LogIn(_app, _server).GetAwaiter().GetResult();
+            // The wall feature on, so its root opens the wall on "OpenWallClicked".
+            _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.Wall }).GetAwaiter().GetResult();
             // The wall opened with its members, as the clans feature's "OpenWallClicked" gives them.
             _session.Resolve<IWallUsersInfoService>().SetUsers("clan-1", new[]
             {
                 new WallUserModel("Me", "7", WallUserRole.Member, true, ""),
                 new WallUserModel("Anna", "5", WallUserRole.Admin, false, ""),
             });
+        }
+
+        /// <summary>Opens the wall (no posts) in the lobby's view as the clans arena's wall button does, and gives its popup.</summary>
+        private WallMainPopup OpenWall(out IViewContext context)
+        {
+            _server.Store("wall/messages", "{\"wallId\":\"clan-1\",\"serverTimestampMs\":1000,\"messages\":[]}");
+            var root = _session.Resolve<IModulesOrchestrator>().RootViewContext;
+            var wallContext = context = root.CreateChild(CancellationToken.None);
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("BRITEVEX.Wall", "OpenWallClicked", new WallStartParameters("clan-1", "Lions",
+                new[] { new WallUserModel("Me", "7", WallUserRole.Member, true, "") }, new IWallChannelModel[] { new WallChannelModel("COMMON", WallTab.Common, true) },
+                wallContext, CancellationToken.None, ((ViewContext)root).View, null)));
+            WallMainPopup wall = null;
+            FeatureLogin.WaitUntil(() => (wall = _app.Host.Run(() => FeatureLogin.Find<WallMainPopup>(((ViewContext)root).View))) != null);
+            return wall;
+        }
+
+        /// <summary>The wall opened asks the server for the in-app messages of its trigger (WallOpened) and keeps them to show on the wall.</summary>
+        [Fact]
+        public void TheWallOpenedPullsItsInAppMessagesToShowOnTheWall()
+        {
+            _server.Store("user_messages/trigger", "{\"messages\":[{\"id\":9,\"placement\":0,\"expirationDate\":\"2100-01-01T00:00:00Z\"}]}");
+
+            OpenWall(out var wallContext);
+
+            var repository = _session.Resolve<IUserMessagesRepository>();
+            FeatureLogin.WaitUntil(() => repository.InApps.Length > 0);
+            Assert.Same(wallContext, Assert.Single(repository.InApps).ViewContext);
+            Assert.Contains("trigger=WallOpened", Assert.Single(_server.RequestsTo("user_messages/trigger")).Body);
         }
 
         private static string Post(string id, string type, long senderId, long timestampMs, string text) =>
@@ -224,6 +267,8 @@ namespace Game.Tests
             _app.Dispose();
             _server.Dispose();
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            Directory.Delete(_content, true);
         }
     }
 }
