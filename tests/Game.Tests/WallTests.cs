@@ -92,6 +92,21 @@ namespace Game.Tests
             Assert.Contains("trigger=WallOpened", Assert.Single(_server.RequestsTo("user_messages/trigger")).Body);
         }
 
+        /// <summary>A long press on the wall's input shows its paste button, which pastes the clipboard's text into the input and hides.</summary>
+        [Fact]
+        public void ALongPressOnTheInputShowsPasteWhichPastesTheClipboardsText()
+        {
+            var wall = OpenWall(out _);
+            _app.Game.Platform.ClipBoard.SetText("Hi clan");
+            _app.Host.Run(() => wall._pasteBtn.Hidden = true); // as the art starts it; the placeholder scene shows every node
+
+            _app.Host.Run(() => wall._inputMessege.Touch(new LongTouchEvent()));
+            Assert.True(_app.Host.Run(() => wall.IsPasteButtonOpened));
+            _app.Host.Run(() => wall._pasteBtn.Tap());
+
+            Assert.Equal(("Hi clan", false), _app.Host.Run(() => (wall.InputText, wall.IsPasteButtonOpened)));
+        }
+
         private static string Post(string id, string type, long senderId, long timestampMs, string text) =>
             $"{{\"messageId\":\"{id}\",\"channel\":\"COMMON\",\"messageType\":\"{type}\",\"timestampMs\":{timestampMs},\"senderUserId\":{senderId},\"textBody\":\"{text}\"}}";
 
