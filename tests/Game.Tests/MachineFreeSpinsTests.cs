@@ -34,6 +34,10 @@ namespace Game.Tests
         public MachineFreeSpinsTests()
         {
             Machine15.WriteContent(_root);
+            // Machine 40 (as MachinesMoreTests writes it), with its free spins' background sound and end popup.
+            Machine15.WriteContent(_root, 40, "\nscatter/scatter_0/btn:ButtonNode\nscatter/scatter_1/btn:ButtonNode\nscatter/scatter_2/btn:ButtonNode\nreels_free_spin/bg:Monosyne.Scene.V3.SoundPlayerNode");
+            Directory.CreateDirectory(Path.Combine(_root, "game40/slot/popups/freespins"));
+            File.WriteAllText(Path.Combine(_root, "game40/slot/popups/freespins/scene.object"), "");
             var files = new Dictionary<string, string>
             {
                 ["slot/popups/start_freespins/scene.object"] = "",
@@ -180,6 +184,32 @@ namespace Game.Tests
                 FeatureLogin.WaitUntil(() => Volatile.Read(ref idle) > 0 && _server.RequestsTo("slots/ignoreBonus").Count == 1, 30000);
             }
             Assert.Empty(_server.RequestsTo("slots/startBonusGame"));
+        }
+
+        [Fact]
+        public void Machine40sBackgroundSoundPlaysThroughItsFreeSpinsAndStopsAtTheirEnd()
+        {
+            Machine15.Load(_app, _server, _session, id: 40);
+            var root = ((ViewContext)_session.Resolve<IModulesOrchestrator>().RootViewContext).View;
+            // The free spins' looping background track (long enough to play on until stopped).
+            var sound = _app.Host.Run(() => FeatureLogin.Find<SoundPlayerNode>(root, "bg"));
+            _app.Host.Run(() => sound.DurationInMilliseconds = 600000);
+            // The spin that grants two free spins (a free-spins scatter), then the two free spins.
+            foreach (var result in new[] { "\"scatter\":true,\"scatterType\":\"FREE_SPINS\",\"freeSpins\":2", "\"freeSpins\":1", "\"freeSpins\":0" })
+                EnqueueSpin("\"winAmount\":0,\"winLines\":[],\"totalFreeSpins\":2," + result, 900);
+            var bus = _app.Resolve<IEventBusService>();
+            var heard = new List<bool>();
+            using (bus.SubscribeSimple("BRITEVEX.Machines:MachinesActivity", "FreeSpinStarted", () => { lock (heard) heard.Add(sound.IsPlaying); }))
+            {
+                Assert.False(_app.Host.Run(() => sound.IsPlaying));
+                _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:SlotActivities", "DoSpin", false));
+
+                // It plays through each free spin, and stops once they have ended.
+                var end = WaitForPopup<EndFreeSpinPopup>(root);
+                _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(end, "back_to_game").Tap());
+                FeatureLogin.WaitUntil(() => !_app.Host.Run(() => sound.IsPlaying), 30000);
+            }
+            lock (heard) Assert.Equal(new[] { true, true }, heard);
         }
 
         public void Dispose()
