@@ -16,7 +16,7 @@ namespace Game.Tests
 {
     /// <summary>
     /// Cash slot 502 (126/Game502) loaded from the lobby as MachinesMoreTests.CashSlot502IsLoadedFromTheLobbyAndSpun loads it:
-    /// the progress around its spins (the map, the mission panel, the power-up) and the start of its bonus games (a game the
+    /// its free spins, the progress around its spins (the map, the mission panel, the power-up) and the start of its bonus games (a game the
     /// server creates, launched postponed; the coin grab the prize wheel launches, queued on the map's channel).
     /// </summary>
     [Collection("App")]
@@ -228,6 +228,29 @@ namespace Game.Tests
                 body => body.Contains("sweetToothFactoryPowerUpSpinsCount") && body.Contains("\"gameId\": 502"));
         }
 
+        [Fact]
+        public void ASpinThatGrantsFreeSpinsShowsTheStartPopupPlaysThemAndEndsWithTheWinPopup()
+        {
+            Load502();
+            // The spin that grants one free spin (a free-spins scatter), then that free spin, the last, which wins.
+            foreach (var result in new[] { "\"winAmount\":0,\"scatter\":true,\"scatterType\":\"FREE_SPINS\",\"freeSpins\":1", "\"winAmount\":250,\"freeSpins\":0" })
+                _server.Enqueue("slots/spin", 200, "{\"spinResult\":{\"viewReels\":[[5,1,5],[6,2,6],[7,3,7],[8,4,8],[9,5,9]],\"totalBet\":100,\"linesCount\":20," +
+                    "\"winLines\":[],\"features\":[],\"featureStates\":[],\"totalFreeSpins\":1,\"freeSpinsAmount\":250," + result + "},\"features\":{\"jackpot\":{}}," +
+                    "\"GameResponseDto\":{\"BetInfoDto\":{\"TotalBet\":100}},\"userStatus\":{\"balanceInCoins\":900}}");
+            var screen = ((SF.Common.View.ViewContext)_session.Resolve<BRITEVEX.Orchestrator.Registration.IModulesOrchestrator>().RootViewContext).View;
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("BRITEVEX.Machines:SlotActivities", "DoSpin", false));
+
+            // 502's start popup tells its free spins (the six its builder always shows); the player closes it, the free spin is
+            // spun under the messenger's free-spins panel, and the win popup ends them.
+            BRITEVEX.Machines.Slots.Games.Common.FreeSpinsPopups.StartFreeSpinsPopup start = null;
+            FeatureLogin.WaitUntil(() => (start = _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Machines.Slots.Games.Common.FreeSpinsPopups.StartFreeSpinsPopup>(screen))) != null, 30000);
+            Assert.Equal("6", _app.Host.Run(() => FeatureLogin.Find<BitmapTextNode>(start, "txt_freeSpins").TextLineRenderer.Text));
+            _app.Host.Run(() => start.BackButton());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Machines.Slots.Games.Common.FreeSpinsPopups.EndFreespinsPopup>(screen)) != null, 30000);
+            Assert.Equal(2, _server.RequestsTo("slots/spin").Count);
+            Assert.Equal("showFS", _app.Host.Run(() => Node<ControlNode>("messenger").StateMachine.ActiveState?.Id));
+        }
+
         /// <summary>Signs in (unless signed in) and loads 502 from the lobby until it is ready for a spin (its last spin's and start's other fields given).</summary>
         private void Load502(bool signedIn = false, string lastSpin = "", string startGame = "")
         {
@@ -280,7 +303,8 @@ namespace Game.Tests
             Machine15.WriteContent(_root, 502, MachinesMoreTests.FieldNodes + MachinesMoreTests.SweetToothNodes + "\nmissionPanel/missionBG2" +
                 "\nmissionPanel/missionTXT/mission3:Monosyne.Scene.V3.MultilineBitmapTextNode\nmissionPanel/missionTXT/mission3s:Monosyne.Scene.V3.MultilineBitmapTextNode");
             foreach (var scene in new[] { "icons/icons", "sounds/sounds", "sounds/background/scene", "popups/LockProgressBar/scene:WidgetNode", "popups/tooltip/scene",
-                         "panels/jackpotpanel/scene", "popups/lastIconInRowAnticipation/scene",
+                         "panels/jackpotpanel/scene", "popups/lastIconInRowAnticipation/scene", "popups/freespins/win",
+                         "popups/freespins/start:Monosyne.Scene.V3.ControlNode\npop/txt_freeSpins:Monosyne.Scene.V3.BitmapTextNode\npop/txt_freeSpins_coins:Monosyne.Scene.V3.BitmapTextNode",
                          "popups/progressBar/scene:Monosyne.Scene.V3.ControlNode\nbar/progress_bar:ProgressBarNode\nbar/txt_collect:Monosyne.Scene.V3.BitmapTextNode\nitems\nsplash_after_fly\nstartAnim\ncollect" })
             {
                 var file = Path.Combine(_root, "game502/slot", scene.Split(':')[0] + ".object");
