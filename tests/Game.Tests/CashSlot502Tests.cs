@@ -251,8 +251,28 @@ namespace Game.Tests
             Assert.Equal("showFS", _app.Host.Run(() => Node<ControlNode>("messenger").StateMachine.ActiveState?.Id));
         }
 
+        [Fact]
+        public void AGameTheBonusGameServiceHasForOneOfTheSlotStartTypesIsStartedAtTheStart()
+        {
+            // The final wheel's state (as BonusGameWheelsTests gives it): the grab and sectors 1-8 pay 2 and 1-8 times the seed.
+            _server.Store("bonusgame/game/g-1", "{\"info\":{\"seed\":1000},\"items\":[],\"combinations\":[" + string.Join(",", Enumerable.Range(0, 9).Select(i =>
+                $"{{\"combinationId\":{i},\"features\":[],\"rewards\":[{{\"type\":\"COINS_MULTIPLIER\",\"value\":{(i == 0 ? 2 : i)}}}]}}")) + "]}");
+            _session = FeatureLogin.LogIn(_app, _server).GetAwaiter().GetResult();
+            BonusGameData started = null;
+            using (_app.Resolve<IEventBusService>().Subscribe<BonusGameData>("BRITEVEX.BonusGame", "BonusGameStarted", d => Volatile.Write(ref started, d)))
+            {
+                // The service has a final wheel for the player when 502 starts: its slot-start detector's type is started with it.
+                Load502(signedIn: true, withGame: "SweetToothFactoryFinalWheel");
+                // The wheel is shown from its state.
+                var view = _app.Resolve<SF.Common.View.Communication.IObservableViewContext>().ViewContext.View;
+                FeatureLogin.WaitUntil(() => Volatile.Read(ref started) != null && _server.RequestsTo("bonusgame/game/g-1").Count > 0 &&
+                    _app.Host.Run(() => FeatureLogin.Find<AbstractNode>(view, "btn_spin")) != null, 30000);
+            }
+            Assert.Equal(("g-1", "SweetToothFactoryFinalWheel", BonusLaunchModes.Event), (started.Guid, started.Type, started.LaunchMode));
+        }
+
         /// <summary>Signs in (unless signed in) and loads 502 from the lobby until it is ready for a spin (its last spin's and start's other fields given).</summary>
-        private void Load502(bool signedIn = false, string lastSpin = "", string startGame = "")
+        private void Load502(bool signedIn = false, string lastSpin = "", string startGame = "", string withGame = null)
         {
             if (!signedIn)
                 _session = FeatureLogin.LogIn(_app, _server).GetAwaiter().GetResult();
@@ -261,9 +281,9 @@ namespace Game.Tests
             // A machine of the lobby's (its slot-start bonus games are looked up by its game in the games repository).
             _server.Store("lobby", "[{\"id\":502,\"name\":\"m502\",\"resourceId\":502,\"isV3\":true}]");
             // The bonus game service has no game of the four types its slot-start detector asks at the start (a failing service
-            // would send the player back to the lobby).
+            // would send the player back to the lobby), but the one of the type given.
             foreach (var type in new[] { "SweetToothFactoryMissionSelectorWheel", "SweetToothFactoryFinalWheel", "SweetToothFactoryCoinGrab", "SweetToothFactoryLastCoinGrab" })
-                _server.Store("bonusgame/games/" + type, "{\"games\":[]}");
+                _server.Store("bonusgame/games/" + type, type == withGame ? "{\"games\":[{\"gameId\":\"g-1\",\"type\":\"" + type + "\",\"info\":{}}]}" : "{\"games\":[]}");
             _app.Host.Run(() => _app.Resolve<IEventBusService>().PublishRequest<EventBus.Events.Data.UnitSerializable>("BRITEVEX.Machines", "UpdateMachinesByGroupId",
                 new BRITEVEX.Games.Contracts.UpdateMachinesByTypeCommandParams { MachineType = "lobby", WithRetry = false }).Task).Wait(30000);
             Machine15.Load(_app, _server, _session, game: _app.Resolve<BRITEVEX.Games.API.Games.IGamesProvider>().GamesRepository.GetById(502), id: 502, lastSpin: lastSpin, startGame: startGame);
@@ -310,6 +330,12 @@ namespace Game.Tests
                 var file = Path.Combine(_root, "game502/slot", scene.Split(':')[0] + ".object");
                 Directory.CreateDirectory(Path.GetDirectoryName(file));
                 File.WriteAllText(file, scene.Contains(':') ? scene.Substring(scene.IndexOf(':')) : "");
+            }
+            // The final wheel's scenes (as BonusGameWheelsTests writes them).
+            foreach (var (path, nodes) in new[] { ("sceneEnd", ""), ("scene@", "main/btn_spin:ButtonNode\nmain/btn_grab:ButtonNode") })
+            {
+                Directory.CreateDirectory(Path.Combine(_root, "WheelGameModule/SweetToothPrizeWheel/game"));
+                File.WriteAllText(Path.Combine(_root, "WheelGameModule/SweetToothPrizeWheel/game", path + ".object"), nodes);
             }
             // Its coins show their value on a text of theirs (the respins write them).
             File.WriteAllText(Path.Combine(_root, "game502/slot/icons/icons.object"), string.Join("\n", MachinesMoreTests.SweetToothCoins.Select(i => $"icon_{i}/value:Monosyne.Scene.V3.BitmapTextNode")));
