@@ -16,7 +16,7 @@ namespace Game.Tests
 {
     /// <summary>
     /// Cash slot 502 (126/Game502) loaded from the lobby as MachinesMoreTests.CashSlot502IsLoadedFromTheLobbyAndSpun loads it:
-    /// the progress around its spins (the map, the mission panel, the power-up) and the start of its bonus games (a game the
+    /// its free spins, the progress around its spins (the map, the mission panel, the power-up) and the start of its bonus games (a game the
     /// server creates, launched postponed; the coin grab the prize wheel launches, queued on the map's channel).
     /// </summary>
     [Collection("App")]
@@ -228,8 +228,51 @@ namespace Game.Tests
                 body => body.Contains("sweetToothFactoryPowerUpSpinsCount") && body.Contains("\"gameId\": 502"));
         }
 
+        [Fact]
+        public void ASpinThatGrantsFreeSpinsShowsTheStartPopupPlaysThemAndEndsWithTheWinPopup()
+        {
+            Load502();
+            // The spin that grants one free spin (a free-spins scatter), then that free spin, the last, which wins.
+            foreach (var result in new[] { "\"winAmount\":0,\"scatter\":true,\"scatterType\":\"FREE_SPINS\",\"freeSpins\":1", "\"winAmount\":250,\"freeSpins\":0" })
+                _server.Enqueue("slots/spin", 200, "{\"spinResult\":{\"viewReels\":[[5,1,5],[6,2,6],[7,3,7],[8,4,8],[9,5,9]],\"totalBet\":100,\"linesCount\":20," +
+                    "\"winLines\":[],\"features\":[],\"featureStates\":[],\"totalFreeSpins\":1,\"freeSpinsAmount\":250," + result + "},\"features\":{\"jackpot\":{}}," +
+                    "\"GameResponseDto\":{\"BetInfoDto\":{\"TotalBet\":100}},\"userStatus\":{\"balanceInCoins\":900}}");
+            var screen = ((SF.Common.View.ViewContext)_session.Resolve<BRITEVEX.Orchestrator.Registration.IModulesOrchestrator>().RootViewContext).View;
+            _app.Host.Run(() => _app.Resolve<IEventBusService>().Publish("BRITEVEX.Machines:SlotActivities", "DoSpin", false));
+
+            // 502's start popup tells its free spins (the six its builder always shows); the player closes it, the free spin is
+            // spun under the messenger's free-spins panel, and the win popup ends them.
+            BRITEVEX.Machines.Slots.Games.Common.FreeSpinsPopups.StartFreeSpinsPopup start = null;
+            FeatureLogin.WaitUntil(() => (start = _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Machines.Slots.Games.Common.FreeSpinsPopups.StartFreeSpinsPopup>(screen))) != null, 30000);
+            Assert.Equal("6", _app.Host.Run(() => FeatureLogin.Find<BitmapTextNode>(start, "txt_freeSpins").TextLineRenderer.Text));
+            _app.Host.Run(() => start.BackButton());
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Machines.Slots.Games.Common.FreeSpinsPopups.EndFreespinsPopup>(screen)) != null, 30000);
+            Assert.Equal(2, _server.RequestsTo("slots/spin").Count);
+            Assert.Equal("showFS", _app.Host.Run(() => Node<ControlNode>("messenger").StateMachine.ActiveState?.Id));
+        }
+
+        [Fact]
+        public void AGameTheBonusGameServiceHasForOneOfTheSlotStartTypesIsStartedAtTheStart()
+        {
+            // The final wheel's state (as BonusGameWheelsTests gives it): the grab and sectors 1-8 pay 2 and 1-8 times the seed.
+            _server.Store("bonusgame/game/g-1", "{\"info\":{\"seed\":1000},\"items\":[],\"combinations\":[" + string.Join(",", Enumerable.Range(0, 9).Select(i =>
+                $"{{\"combinationId\":{i},\"features\":[],\"rewards\":[{{\"type\":\"COINS_MULTIPLIER\",\"value\":{(i == 0 ? 2 : i)}}}]}}")) + "]}");
+            _session = FeatureLogin.LogIn(_app, _server).GetAwaiter().GetResult();
+            BonusGameData started = null;
+            using (_app.Resolve<IEventBusService>().Subscribe<BonusGameData>("BRITEVEX.BonusGame", "BonusGameStarted", d => Volatile.Write(ref started, d)))
+            {
+                // The service has a final wheel for the player when 502 starts: its slot-start detector's type is started with it.
+                Load502(signedIn: true, withGame: "SweetToothFactoryFinalWheel");
+                // The wheel is shown from its state.
+                var view = _app.Resolve<SF.Common.View.Communication.IObservableViewContext>().ViewContext.View;
+                FeatureLogin.WaitUntil(() => Volatile.Read(ref started) != null && _server.RequestsTo("bonusgame/game/g-1").Count > 0 &&
+                    _app.Host.Run(() => FeatureLogin.Find<AbstractNode>(view, "btn_spin")) != null, 30000);
+            }
+            Assert.Equal(("g-1", "SweetToothFactoryFinalWheel", BonusLaunchModes.Event), (started.Guid, started.Type, started.LaunchMode));
+        }
+
         /// <summary>Signs in (unless signed in) and loads 502 from the lobby until it is ready for a spin (its last spin's and start's other fields given).</summary>
-        private void Load502(bool signedIn = false, string lastSpin = "", string startGame = "")
+        private void Load502(bool signedIn = false, string lastSpin = "", string startGame = "", string withGame = null)
         {
             if (!signedIn)
                 _session = FeatureLogin.LogIn(_app, _server).GetAwaiter().GetResult();
@@ -238,9 +281,9 @@ namespace Game.Tests
             // A machine of the lobby's (its slot-start bonus games are looked up by its game in the games repository).
             _server.Store("lobby", "[{\"id\":502,\"name\":\"m502\",\"resourceId\":502,\"isV3\":true}]");
             // The bonus game service has no game of the four types its slot-start detector asks at the start (a failing service
-            // would send the player back to the lobby).
+            // would send the player back to the lobby), but the one of the type given.
             foreach (var type in new[] { "SweetToothFactoryMissionSelectorWheel", "SweetToothFactoryFinalWheel", "SweetToothFactoryCoinGrab", "SweetToothFactoryLastCoinGrab" })
-                _server.Store("bonusgame/games/" + type, "{\"games\":[]}");
+                _server.Store("bonusgame/games/" + type, type == withGame ? "{\"games\":[{\"gameId\":\"g-1\",\"type\":\"" + type + "\",\"info\":{}}]}" : "{\"games\":[]}");
             _app.Host.Run(() => _app.Resolve<IEventBusService>().PublishRequest<EventBus.Events.Data.UnitSerializable>("BRITEVEX.Machines", "UpdateMachinesByGroupId",
                 new BRITEVEX.Games.Contracts.UpdateMachinesByTypeCommandParams { MachineType = "lobby", WithRetry = false }).Task).Wait(30000);
             Machine15.Load(_app, _server, _session, game: _app.Resolve<BRITEVEX.Games.API.Games.IGamesProvider>().GamesRepository.GetById(502), id: 502, lastSpin: lastSpin, startGame: startGame);
@@ -280,12 +323,19 @@ namespace Game.Tests
             Machine15.WriteContent(_root, 502, MachinesMoreTests.FieldNodes + MachinesMoreTests.SweetToothNodes + "\nmissionPanel/missionBG2" +
                 "\nmissionPanel/missionTXT/mission3:Monosyne.Scene.V3.MultilineBitmapTextNode\nmissionPanel/missionTXT/mission3s:Monosyne.Scene.V3.MultilineBitmapTextNode");
             foreach (var scene in new[] { "icons/icons", "sounds/sounds", "sounds/background/scene", "popups/LockProgressBar/scene:WidgetNode", "popups/tooltip/scene",
-                         "panels/jackpotpanel/scene", "popups/lastIconInRowAnticipation/scene",
+                         "panels/jackpotpanel/scene", "popups/lastIconInRowAnticipation/scene", "popups/freespins/win",
+                         "popups/freespins/start:Monosyne.Scene.V3.ControlNode\npop/txt_freeSpins:Monosyne.Scene.V3.BitmapTextNode\npop/txt_freeSpins_coins:Monosyne.Scene.V3.BitmapTextNode",
                          "popups/progressBar/scene:Monosyne.Scene.V3.ControlNode\nbar/progress_bar:ProgressBarNode\nbar/txt_collect:Monosyne.Scene.V3.BitmapTextNode\nitems\nsplash_after_fly\nstartAnim\ncollect" })
             {
                 var file = Path.Combine(_root, "game502/slot", scene.Split(':')[0] + ".object");
                 Directory.CreateDirectory(Path.GetDirectoryName(file));
                 File.WriteAllText(file, scene.Contains(':') ? scene.Substring(scene.IndexOf(':')) : "");
+            }
+            // The final wheel's scenes (as BonusGameWheelsTests writes them).
+            foreach (var (path, nodes) in new[] { ("sceneEnd", ""), ("scene@", "main/btn_spin:ButtonNode\nmain/btn_grab:ButtonNode") })
+            {
+                Directory.CreateDirectory(Path.Combine(_root, "WheelGameModule/SweetToothPrizeWheel/game"));
+                File.WriteAllText(Path.Combine(_root, "WheelGameModule/SweetToothPrizeWheel/game", path + ".object"), nodes);
             }
             // Its coins show their value on a text of theirs (the respins write them).
             File.WriteAllText(Path.Combine(_root, "game502/slot/icons/icons.object"), string.Join("\n", MachinesMoreTests.SweetToothCoins.Select(i => $"icon_{i}/value:Monosyne.Scene.V3.BitmapTextNode")));
