@@ -79,15 +79,9 @@ namespace Game.Tests
         /// win of 250 is shown and the answer's balance set; then the machine's scope is checked as given.</summary>
         private string LoadAndSpin(int id, string win = "\"winInfo\":{\"winAmount\":250}", string start = "", Action<ILifetimeScope> check = null)
         {
-            var field = "\"route\":{\"next\":\"spin\"},\"gameField\":{\"reels\":{" + string.Join(",", Enumerable.Range(0, 15).Select(i => $"\"p_{i / 3}_{i % 3}\":{3 + i % 5}")) +
-                "},\"linesCount\":50}";
-            _server.Store($"maas-router/{id}", "[{\"service\":\"smart-bets-service\",\"data\":{\"bets\":{\"100\":\"t-100\",\"200\":\"t-200\"},\"lastBet\":100,\"higherMaxBet\":false}}," +
-                $"{{\"service\":\"maas-{id}\",\"data\":{{{field},\"userStatus\":{{\"balanceInCoins\":1000}}{start}}}}}]");
-            var machine = Machine15.Load(_app, _server, _session, id: id,
-                game: new GameModel(new MachineModel(new MachineDto { id = id, name = "m" + id, resourceId = id, isV3 = true, isMaasMachine = true }), "regular"));
-
+            var machine = Load(id, start);
             var balance = _app.Host.Run(() => _session.Resolve<BRITEVEX.Contracts.Balance.IBalanceProvider>().Balance.RealBalance);
-            _server.Enqueue($"maas/{id}/spin", 200, "{" + field + "," + win + ",\"userBalance\":{\"balanceInCoins\":" + (balance + 150) + "}}");
+            _server.Enqueue($"maas/{id}/spin", 200, "{" + Field + "," + win + ",\"userBalance\":{\"balanceInCoins\":" + (balance + 150) + "}}");
             var bus = _app.Resolve<IEventBusService>();
             var stopped = 0;
             BRITEVEX.EventBusExtensions.Params.MachineActivity.SpinResponseCoinsData coins = null;
@@ -104,6 +98,19 @@ namespace Game.Tests
                 _app.Host.Run(() => check(machine));
             return _server.RequestsTo($"maas/{id}/spin").Single().Body;
         }
+
+        /// <summary>Loads the MAAS machine of the id from the lobby until it is ready for a spin (its start's more fields given).</summary>
+        private ILifetimeScope Load(int id, string start = "")
+        {
+            _server.Store($"maas-router/{id}", "[{\"service\":\"smart-bets-service\",\"data\":{\"bets\":{\"100\":\"t-100\",\"200\":\"t-200\"},\"lastBet\":100,\"higherMaxBet\":false}}," +
+                $"{{\"service\":\"maas-{id}\",\"data\":{{{Field},\"userStatus\":{{\"balanceInCoins\":1000}}{start}}}}}]");
+            return Machine15.Load(_app, _server, _session, id: id,
+                game: new GameModel(new MachineModel(new MachineDto { id = id, name = "m" + id, resourceId = id, isV3 = true, isMaasMachine = true }), "regular"));
+        }
+
+        /// <summary>The route to "spin" and the game field (the reels and lines) that the game's service answers.</summary>
+        private static readonly string Field = "\"route\":{\"next\":\"spin\"},\"gameField\":{\"reels\":{" +
+            string.Join(",", Enumerable.Range(0, 15).Select(i => $"\"p_{i / 3}_{i % 3}\":{3 + i % 5}")) + "},\"linesCount\":50}";
 
         /// <summary>Writes the package of the data-driven MAAS machine of the id (in no file): 526's components as the machine
         /// tables compose them, named by the feature matrix, the machine's own matrix's in place of those they stand for, and its
@@ -204,6 +211,26 @@ namespace Game.Tests
         public void Machine531IsLoadedFromTheLobbyAndSpun()
         {
             Assert.Contains("t-100", LoadAndSpin(531));
+        }
+
+        [Fact]
+        public void Machine528sSpinRoutedToAnAutomaticReSpinSendsItByItself()
+        {
+            // Its "reSpin" pipe runs by itself: a spin whose answer routes there sends it at once, with no bet token.
+            File.WriteAllText(Path.Combine(_root, "game528/config/routing_config.json"), "{\"ServiceInfo\":{\"ServiceName\":\"maas-528\"},\"Pipes\":{" +
+                "\"spin\":{\"RequestPlacement\":0,\"HttpMethod\":1,\"IsAuto\":false},\"reSpin\":{\"RequestPlacement\":0,\"HttpMethod\":1,\"IsAuto\":true}}}");
+            Load(528);
+            _server.Enqueue("maas/528/spin", 200, "{" + Field.Replace("\"spin\"", "\"reSpin\"") + ",\"winInfo\":{\"winAmount\":250}}");
+            _server.Enqueue("maas/528/reSpin", 200, "{" + Field + ",\"winInfo\":{\"winAmount\":80}}");
+            var bus = _app.Resolve<IEventBusService>();
+            var failed = 0;
+            using (bus.SubscribeSimple("BRITEVEX.Machines", "SpinFailed", () => Interlocked.Exchange(ref failed, 1)))
+            {
+                _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:SlotActivities", "DoSpin", false));
+                FeatureLogin.WaitUntil(() => Volatile.Read(ref failed) == 1, 30000);
+            }
+            Assert.Single(_server.RequestsTo("maas/528/spin"));
+            Assert.DoesNotContain("betToken", _server.RequestsTo("maas/528/reSpin").Single().Body);
         }
 
         public void Dispose()
