@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading;
 using ArtEngine.Base.ArtEngine.Loader;
 using Autofac;
+using BonusGame.Api.Model.Dto;
 using BRITEVEX.MAAS.Machines.DataBuilder;
 using BRITEVEX.MAAS.Machines.MatrixProviders;
 using BRITEVEX.Machines.Bind;
@@ -217,8 +218,7 @@ namespace Game.Tests
         public void Machine528sSpinRoutedToAnAutomaticReSpinSendsItByItself()
         {
             // Its "reSpin" pipe runs by itself: a spin whose answer routes there sends it at once, with no bet token.
-            File.WriteAllText(Path.Combine(_root, "game528/config/routing_config.json"), "{\"ServiceInfo\":{\"ServiceName\":\"maas-528\"},\"Pipes\":{" +
-                "\"spin\":{\"RequestPlacement\":0,\"HttpMethod\":1,\"IsAuto\":false},\"reSpin\":{\"RequestPlacement\":0,\"HttpMethod\":1,\"IsAuto\":true}}}");
+            AddPipe(528, "reSpin", true);
             Load(528);
             _server.Enqueue("maas/528/spin", 200, "{" + Field.Replace("\"spin\"", "\"reSpin\"") + ",\"winInfo\":{\"winAmount\":250}}");
             _server.Enqueue("maas/528/reSpin", 200, "{" + Field + ",\"winInfo\":{\"winAmount\":80}}");
@@ -232,6 +232,37 @@ namespace Game.Tests
             Assert.Single(_server.RequestsTo("maas/528/spin"));
             Assert.DoesNotContain("betToken", _server.RequestsTo("maas/528/reSpin").Single().Body);
         }
+
+        [Fact]
+        public void Machine531sBonusPipeIsSentOnceTheBonusGameItsSpinGaveEnds()
+        {
+            // A spin's answer gives an external bonus game and routes to the "bonusGame" pipe, which waits for that game's end.
+            AddPipe(531, "bonusGame", false);
+            Load(531);
+            _server.Enqueue("maas/531/spin", 200, "{" + Field.Replace("\"spin\"", "\"bonusGame\"") + ",\"winInfo\":{\"winAmount\":0},\"externalgame\":{\"gameType\":\"SuperBucksBonus\",\"gameUID\":\"u-1\"}}");
+            _server.Enqueue("maas/531/bonusGame", 200, "{" + Field + "}");
+            var bus = _app.Resolve<IEventBusService>();
+            BonusGameData started = null;
+            var idle = 0;
+            using (bus.Subscribe<BonusGameData>("BRITEVEX.BonusGame", "StartBonusGameByGuid", d => Volatile.Write(ref started, d)))
+            using (bus.SubscribeSimple("BRITEVEX.Machines:MachinesActivity", "OnEnteringIdle", () => Interlocked.Exchange(ref idle, 1)))
+            {
+                _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:SlotActivities", "DoSpin", false));
+                FeatureLogin.WaitUntil(() => Volatile.Read(ref started) != null, 30000);
+                Assert.Equal(("u-1", "SuperBucksBonus"), (started.Guid, started.Type));
+                Assert.Empty(_server.RequestsTo("maas/531/bonusGame"));
+                // The game's end (a type no part holds: its end told as the bonus game host tells it) sends the pipe, with no bet
+                // token, and the machine goes back to Idle.
+                _app.Host.Run(() => bus.Publish("BRITEVEX.BonusGame", "BonusGameEnded", started.Clone()));
+                FeatureLogin.WaitUntil(() => _server.RequestsTo("maas/531/bonusGame").Count() == 1 && Volatile.Read(ref idle) == 1, 30000);
+            }
+            Assert.DoesNotContain("betToken", _server.RequestsTo("maas/531/bonusGame").Single().Body);
+        }
+
+        /// <summary>Gives the machine's routing config the pipe of the name (automatic or not) beside its "spin" pipe.</summary>
+        private void AddPipe(int id, string pipe, bool auto) =>
+            File.WriteAllText(Path.Combine(_root, $"game{id}/config/routing_config.json"), $"{{\"ServiceInfo\":{{\"ServiceName\":\"maas-{id}\"}},\"Pipes\":{{" +
+                $"\"spin\":{{\"RequestPlacement\":0,\"HttpMethod\":1,\"IsAuto\":false}},\"{pipe}\":{{\"RequestPlacement\":0,\"HttpMethod\":1,\"IsAuto\":{auto.ToString().ToLower()}}}}}}}");
 
         public void Dispose()
         {

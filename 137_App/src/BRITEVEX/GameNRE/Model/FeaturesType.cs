@@ -120,7 +120,6 @@ namespace BRITEVEX.GameNRE.Model
         RespinSteps,
         RoamingWild,
         SET_ENABLED_PAY_LINES,
-        START_REMOTE_BONUS_GAME,
         SUPER_TOTAL_CASH_SPINS,
         ScatterCounter,
         SpecialSymbol,
@@ -142,5 +141,7 @@ namespace BRITEVEX.GameNRE.Model
         // The collecting item the start-game config gives ("collectingItem", an INT_PROGRESS sub-config), read by
         // GetCollectingItemValue: one win type under two names.
         CollectionItem = CollectingItem,
+        // The external game a MAAS spin gives (its converter's), which the bonus game detectors read: one win type under two names.
+        START_REMOTE_BONUS_GAME = ExternalGame,
     }
 }
