@@ -217,7 +217,8 @@ namespace Game.Tests
         [Fact]
         public void Machine528sSpinRoutedToAnAutomaticReSpinSendsItByItself()
         {
-            // Its "reSpin" pipe runs by itself: a spin whose answer routes there sends it at once, with no bet token.
+            // Its "reSpin" pipe runs by itself: a spin whose answer routes there sends it at once, with no bet token. The spin then
+            // fails: the MAAS proxy takes one answer a spin.
             AddPipe(528, "reSpin", true);
             Load(528);
             _server.Enqueue("maas/528/spin", 200, "{" + Field.Replace("\"spin\"", "\"reSpin\"") + ",\"winInfo\":{\"winAmount\":250}}");
@@ -245,12 +246,14 @@ namespace Game.Tests
             BonusGameData started = null;
             var idle = 0;
             using (bus.Subscribe<BonusGameData>("BRITEVEX.BonusGame", "StartBonusGameByGuid", d => Volatile.Write(ref started, d)))
-            using (bus.SubscribeSimple("BRITEVEX.Machines:MachinesActivity", "OnEnteringIdle", () => Interlocked.Exchange(ref idle, 1)))
             {
                 _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:SlotActivities", "DoSpin", false));
                 FeatureLogin.WaitUntil(() => Volatile.Read(ref started) != null, 30000);
-                Assert.Equal(("u-1", "SuperBucksBonus"), (started.Guid, started.Type));
-                Assert.Empty(_server.RequestsTo("maas/531/bonusGame"));
+            }
+            Assert.Equal(("u-1", "SuperBucksBonus"), (started.Guid, started.Type));
+            Assert.Empty(_server.RequestsTo("maas/531/bonusGame"));
+            using (bus.SubscribeSimple("BRITEVEX.Machines:MachinesActivity", "OnEnteringIdle", () => Interlocked.Exchange(ref idle, 1)))
+            {
                 // The game's end (a type no part holds: its end told as the bonus game host tells it) sends the pipe, with no bet
                 // token, and the machine goes back to Idle.
                 _app.Host.Run(() => bus.Publish("BRITEVEX.BonusGame", "BonusGameEnded", started.Clone()));
