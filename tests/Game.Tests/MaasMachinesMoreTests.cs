@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading;
 using ArtEngine.Base.ArtEngine.Loader;
 using Autofac;
+using BonusGame.Api.Model.Dto;
 using BRITEVEX.MAAS.Machines.DataBuilder;
 using BRITEVEX.MAAS.Machines.MatrixProviders;
 using BRITEVEX.Machines.Bind;
@@ -79,15 +80,9 @@ namespace Game.Tests
         /// win of 250 is shown and the answer's balance set; then the machine's scope is checked as given.</summary>
         private string LoadAndSpin(int id, string win = "\"winInfo\":{\"winAmount\":250}", string start = "", Action<ILifetimeScope> check = null)
         {
-            var field = "\"route\":{\"next\":\"spin\"},\"gameField\":{\"reels\":{" + string.Join(",", Enumerable.Range(0, 15).Select(i => $"\"p_{i / 3}_{i % 3}\":{3 + i % 5}")) +
-                "},\"linesCount\":50}";
-            _server.Store($"maas-router/{id}", "[{\"service\":\"smart-bets-service\",\"data\":{\"bets\":{\"100\":\"t-100\",\"200\":\"t-200\"},\"lastBet\":100,\"higherMaxBet\":false}}," +
-                $"{{\"service\":\"maas-{id}\",\"data\":{{{field},\"userStatus\":{{\"balanceInCoins\":1000}}{start}}}}}]");
-            var machine = Machine15.Load(_app, _server, _session, id: id,
-                game: new GameModel(new MachineModel(new MachineDto { id = id, name = "m" + id, resourceId = id, isV3 = true, isMaasMachine = true }), "regular"));
-
+            var machine = Load(id, start);
             var balance = _app.Host.Run(() => _session.Resolve<BRITEVEX.Contracts.Balance.IBalanceProvider>().Balance.RealBalance);
-            _server.Enqueue($"maas/{id}/spin", 200, "{" + field + "," + win + ",\"userBalance\":{\"balanceInCoins\":" + (balance + 150) + "}}");
+            _server.Enqueue($"maas/{id}/spin", 200, "{" + Field + "," + win + ",\"userBalance\":{\"balanceInCoins\":" + (balance + 150) + "}}");
             var bus = _app.Resolve<IEventBusService>();
             var stopped = 0;
             BRITEVEX.EventBusExtensions.Params.MachineActivity.SpinResponseCoinsData coins = null;
@@ -104,6 +99,19 @@ namespace Game.Tests
                 _app.Host.Run(() => check(machine));
             return _server.RequestsTo($"maas/{id}/spin").Single().Body;
         }
+
+        /// <summary>Loads the MAAS machine of the id from the lobby until it is ready for a spin (its start's more fields given).</summary>
+        private ILifetimeScope Load(int id, string start = "")
+        {
+            _server.Store($"maas-router/{id}", "[{\"service\":\"smart-bets-service\",\"data\":{\"bets\":{\"100\":\"t-100\",\"200\":\"t-200\"},\"lastBet\":100,\"higherMaxBet\":false}}," +
+                $"{{\"service\":\"maas-{id}\",\"data\":{{{Field},\"userStatus\":{{\"balanceInCoins\":1000}}{start}}}}}]");
+            return Machine15.Load(_app, _server, _session, id: id,
+                game: new GameModel(new MachineModel(new MachineDto { id = id, name = "m" + id, resourceId = id, isV3 = true, isMaasMachine = true }), "regular"));
+        }
+
+        /// <summary>The route to "spin" and the game field (the reels and lines) that the game's service answers.</summary>
+        private static readonly string Field = "\"route\":{\"next\":\"spin\"},\"gameField\":{\"reels\":{" +
+            string.Join(",", Enumerable.Range(0, 15).Select(i => $"\"p_{i / 3}_{i % 3}\":{3 + i % 5}")) + "},\"linesCount\":50}";
 
         /// <summary>Writes the package of the data-driven MAAS machine of the id (in no file): 526's components as the machine
         /// tables compose them, named by the feature matrix, the machine's own matrix's in place of those they stand for, and its
@@ -205,6 +213,59 @@ namespace Game.Tests
         {
             Assert.Contains("t-100", LoadAndSpin(531));
         }
+
+        [Fact]
+        public void Machine528sSpinRoutedToAnAutomaticReSpinSendsItByItself()
+        {
+            // Its "reSpin" pipe runs by itself: a spin whose answer routes there sends it at once, with no bet token. The spin then
+            // fails: the MAAS proxy takes one answer a spin.
+            AddPipe(528, "reSpin", true);
+            Load(528);
+            _server.Enqueue("maas/528/spin", 200, "{" + Field.Replace("\"spin\"", "\"reSpin\"") + ",\"winInfo\":{\"winAmount\":250}}");
+            _server.Enqueue("maas/528/reSpin", 200, "{" + Field + ",\"winInfo\":{\"winAmount\":80}}");
+            var bus = _app.Resolve<IEventBusService>();
+            var failed = 0;
+            using (bus.SubscribeSimple("BRITEVEX.Machines", "SpinFailed", () => Interlocked.Exchange(ref failed, 1)))
+            {
+                _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:SlotActivities", "DoSpin", false));
+                FeatureLogin.WaitUntil(() => Volatile.Read(ref failed) == 1, 30000);
+            }
+            Assert.Single(_server.RequestsTo("maas/528/spin"));
+            Assert.DoesNotContain("betToken", _server.RequestsTo("maas/528/reSpin").Single().Body);
+        }
+
+        [Fact]
+        public void Machine531sBonusPipeIsSentOnceTheBonusGameItsSpinGaveEnds()
+        {
+            // A spin's answer gives an external bonus game and routes to the "bonusGame" pipe, which waits for that game's end.
+            AddPipe(531, "bonusGame", false);
+            Load(531);
+            _server.Enqueue("maas/531/spin", 200, "{" + Field.Replace("\"spin\"", "\"bonusGame\"") + ",\"winInfo\":{\"winAmount\":0},\"externalgame\":{\"gameType\":\"SuperBucksBonus\",\"gameUID\":\"u-1\"}}");
+            _server.Enqueue("maas/531/bonusGame", 200, "{" + Field + "}");
+            var bus = _app.Resolve<IEventBusService>();
+            BonusGameData started = null;
+            var idle = 0;
+            using (bus.Subscribe<BonusGameData>("BRITEVEX.BonusGame", "StartBonusGameByGuid", d => Volatile.Write(ref started, d)))
+            {
+                _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:SlotActivities", "DoSpin", false));
+                FeatureLogin.WaitUntil(() => Volatile.Read(ref started) != null, 30000);
+            }
+            Assert.Equal(("u-1", "SuperBucksBonus"), (started.Guid, started.Type));
+            Assert.Empty(_server.RequestsTo("maas/531/bonusGame"));
+            using (bus.SubscribeSimple("BRITEVEX.Machines:MachinesActivity", "OnEnteringIdle", () => Interlocked.Exchange(ref idle, 1)))
+            {
+                // The game's end (a type no part holds: its end told as the bonus game host tells it) sends the pipe, with no bet
+                // token, and the machine goes back to Idle.
+                _app.Host.Run(() => bus.Publish("BRITEVEX.BonusGame", "BonusGameEnded", started.Clone()));
+                FeatureLogin.WaitUntil(() => _server.RequestsTo("maas/531/bonusGame").Count() == 1 && Volatile.Read(ref idle) == 1, 30000);
+            }
+            Assert.DoesNotContain("betToken", _server.RequestsTo("maas/531/bonusGame").Single().Body);
+        }
+
+        /// <summary>Gives the machine's routing config the pipe of the name (automatic or not) beside its "spin" pipe.</summary>
+        private void AddPipe(int id, string pipe, bool auto) =>
+            File.WriteAllText(Path.Combine(_root, $"game{id}/config/routing_config.json"), $"{{\"ServiceInfo\":{{\"ServiceName\":\"maas-{id}\"}},\"Pipes\":{{" +
+                $"\"spin\":{{\"RequestPlacement\":0,\"HttpMethod\":1,\"IsAuto\":false}},\"{pipe}\":{{\"RequestPlacement\":0,\"HttpMethod\":1,\"IsAuto\":{auto.ToString().ToLower()}}}}}}}");
 
         public void Dispose()
         {
