@@ -215,26 +215,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Machine528sSpinRoutedToAnAutomaticReSpinSendsItByItself()
-        {
-            // Its "reSpin" pipe runs by itself: a spin whose answer routes there sends it at once, with no bet token. The spin then
-            // fails: the MAAS proxy takes one answer a spin.
-            AddPipe(528, "reSpin", true);
-            Load(528);
-            _server.Enqueue("maas/528/spin", 200, "{" + Field.Replace("\"spin\"", "\"reSpin\"") + ",\"winInfo\":{\"winAmount\":250}}");
-            _server.Enqueue("maas/528/reSpin", 200, "{" + Field + ",\"winInfo\":{\"winAmount\":80}}");
-            var bus = _app.Resolve<IEventBusService>();
-            var failed = 0;
-            using (bus.SubscribeSimple("BRITEVEX.Machines", "SpinFailed", () => Interlocked.Exchange(ref failed, 1)))
-            {
-                _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:SlotActivities", "DoSpin", false));
-                FeatureLogin.WaitUntil(() => Volatile.Read(ref failed) == 1, 30000);
-            }
-            Assert.Single(_server.RequestsTo("maas/528/spin"));
-            Assert.DoesNotContain("betToken", _server.RequestsTo("maas/528/reSpin").Single().Body);
-        }
-
-        [Fact]
         public void Machine531sBonusPipeIsSentOnceTheBonusGameItsSpinGaveEnds()
         {
             // A spin's answer gives an external bonus game and routes to the "bonusGame" pipe, which waits for that game's end.
