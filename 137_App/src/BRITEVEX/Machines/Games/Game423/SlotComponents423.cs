@@ -16,6 +16,7 @@ namespace BRITEVEX.Machines.Games.Game423
         protected override void Register()
         {
             base.Register();
+            Replace(typeof(global::BRITEVEX.Machines.Slots.Components.BottomPanelComponents.DefaultBottomPanelComponent), typeof(global::BRITEVEX.Machines.Slots.Components.BottomPanelComponents.FaceliftBottomPanelComponentOld));
             Append(typeof(global::BRITEVEX.Machines.Slots.Games.Common.FortuneReelSlotComponents.ViewReels.FortuneReelModeViewReelProviderComponent));
             Replace(typeof(global::BRITEVEX.Machines.Slots.Components.LineModelComponent), typeof(global::BRITEVEX.Machines.Slots.Games.Common.FortuneReelSlotComponents.Components.FortuneReelLineModelComponent));
             Replace(typeof(global::BRITEVEX.Machines.Slots.Components.IconEnumeratorComponent), typeof(global::BRITEVEX.Machines.Slots.Components.FakeReels.RulesChain.Builders.FortuneReelFakeReelsIconEnumeratorComponent));
