@@ -2,7 +2,7 @@
 // its callers (Game381's RoundScenario, machines 398, 407, 457, 521): a round assembled from a start popup, a view, a data
 // builder, an action source and a finish popup. The round starts (or is restored) from the processor's start response, then
 // each pick on the view's items goes to the server through the processor until the data builder reports the finish; the
-// finish popup shows the win. The finish popup's flag is stored only; its delay (seconds) is waited before the popup.
+// finish popup shows the win. The view is built over its scene by the engine when the round is preloaded. The finish popup's flag is stored only; its delay (seconds) is waited before the popup.
 using System;
 using System.Linq;
 using System.Threading;
@@ -51,9 +51,9 @@ namespace NewMinigameEngine.Core
             _finishPopupDelay = delay;
         }
 
-        public override Task OnStartPreload() => Task.CompletedTask;
+        public override Task OnStartPreload() => Engine.BuildSceneAsync(() => View);
 
-        public override Task OnRestorePreload() => Task.CompletedTask;
+        public override Task OnRestorePreload() => Engine.BuildSceneAsync(() => View);
 
         public override async Task OnStart()
         {
