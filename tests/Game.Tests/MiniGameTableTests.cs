@@ -1,0 +1,91 @@
+using System;
+using System.IO;
+using System.Linq;
+using EventBus.Extensions;
+using Autofac;
+using DynamicConfig;
+using EventBus;
+using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Widgets;
+using Server;
+using SF.Common.View;
+using BRITEVEX.Orchestrator.Registration;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// 126's mini-game table in the running program: a machine of the machine tables loaded from the lobby (as
+    /// MachinesMoreTests loads them) whose spin starts the bonus game the table maps the machine to.
+    /// </summary>
+    [Collection("App")]
+    public sealed class MiniGameTableTests : IDisposable
+    {
+        private readonly string _root = Path.Combine(Path.GetTempPath(), "mini-game-table-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly GameServerStandIn _server = GameServerStandIn.Start();
+        private readonly TestApp _app;
+        private readonly ILifetimeScope _session;
+
+        public MiniGameTableTests()
+        {
+            // Machine 457's content (a feature-manager machine's, with its free-spins multiplier) and its bonus board: the
+            // regular and the super free spins to pick, each with its texts' patterns and its multiplier text.
+            MachinesMoreTests.WriteFeatureManagerMachineContent(_root, 457);
+            Machine15.WriteContent(_root, 457, MachinesMoreTests.FieldNodes + "\nmultiplier:Monosyne.Scene.V3.ControlNode\nmultiplier/fs_counter:Monosyne.Scene.V3.BitmapTextNode");
+            Directory.CreateDirectory(Path.Combine(_root, "game457/bonus/round0"));
+            File.WriteAllText(Path.Combine(_root, "game457/bonus/round0/scene.object"), string.Join("\n", new[] { 0, 1 }.SelectMany(i => new[]
+            {
+                $"items/item_{i}:ButtonNode", $"items/item_{i}/texts/txt_all_wins_are_1:Monosyne.Scene.V3.BitmapTextNode={{0}}/{{1}}/{{2}}",
+                $"items/item_{i}/texts/txt_all_wins_are_2:Monosyne.Scene.V3.BitmapTextNode=x{{0}}", $"items/item_{i}/txt_multiplier:Monosyne.Scene.V3.MultilineBitmapTextNode",
+            })));
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
+            _app = TestApp.Start();
+            _session = FeatureLogin.LogIn(_app, _server).GetAwaiter().GetResult();
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:video_slots_service_path", _server.BaseUrl + "slots/");
+            _server.Store("user_messages/trigger", "{\"messages\":[]}");
+        }
+
+        private const string Bet = "\"GameResponseDto\":{\"BetInfoDto\":{\"TotalBet\":100}}";
+
+        [Fact]
+        public void Machine457sSpinStartsItsOwnRobinHoodBonusWhoseBoardShowsTheServersPrizesAndSendsThePick()
+        {
+            Machine15.Load(_app, _server, _session, id: 457);
+
+            // The spin that triggers the bonus; its start gives the two prizes (10 spins at x2, 5 spins at x2, x3 or x5); the
+            // pick of the super spins closes it.
+            _server.Enqueue("slots/spin", 200, "{\"spinResult\":{\"viewReels\":[[5,1,5],[6,1,6],[7,1,7],[8,1,8],[9,1,9]],\"totalBet\":100,\"linesCount\":20," +
+                "\"features\":[],\"featureStates\":[],\"winAmount\":0,\"winLines\":[],\"bonus\":true,\"bonusChoosenRoom\":0},\"features\":{\"jackpot\":{}}," + Bet +
+                ",\"userStatus\":{\"balanceInCoins\":900}}");
+            _server.Enqueue("slots/startBonusGame", 200, "{\"bonusState\":\"OPEN\",\"bonusUniqueId\":7,\"totalbet\":100,\"bonusItemInfo\":{\"pickedItems\":[" +
+                "{\"PrizeWins\":[{\"WinType\":\"FREE_SPINS\",\"Value\":10},{\"WinType\":\"FREE_SPINS_BET_MULTIPLIER\",\"Value\":2}]},{\"PrizeWins\":[{\"WinType\":\"FREE_SPINS\",\"Value\":5}," +
+                string.Join(",", new[] { 2, 3, 5 }.Select(m => "{\"WinType\":\"RANDOM_FREE_SPINS_MULTIPLIER\",\"Value\":" + m + "}")) + "]}]}," + Bet + "}");
+            _server.Enqueue("slots/bonusChoose", 200, "{\"bonusState\":\"CLOSED\",\"bonusUniqueId\":7,\"userSelection\":1,\"totalbet\":100," + Bet + "}");
+            var bus = _app.Resolve<IEventBusService>();
+            var root = ((ViewContext)_session.Resolve<IModulesOrchestrator>().RootViewContext).View;
+            string Multiplier(string item) => _app.Host.Run(() => FeatureLogin.Find<MultilineBitmapTextNode>(FeatureLogin.Find<ButtonNode>(root, item), "txt_multiplier")?.TextRenderer.Text);
+            _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:SlotActivities", "DoSpin", false));
+
+            // The table's bonus of 457 is started on the server and shows the prizes on its board.
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(root, "item_1")) != null && Multiplier("item_1") == "2/3/5", 30000);
+            Assert.Contains("gameSubTypeId=457", _server.RequestsTo("slots/startBonusGame").Single().Body);
+            Assert.Equal("x2", Multiplier("item_0"));
+
+            // The super spins picked: the pick is sent with the bonus's id.
+            _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(root, "item_1").Tap());
+            FeatureLogin.WaitUntil(() => _server.RequestsTo("slots/bonusChoose").Count == 1, 30000);
+            var choose = _server.RequestsTo("slots/bonusChoose").Single().Body;
+            Assert.Contains("userChoice=1", choose);
+            Assert.Contains("bonusId=7", choose);
+        }
+
+        public void Dispose()
+        {
+            _app.Dispose();
+            _server.Dispose();
+            Environment.SetEnvironmentVariable("GAME_SETTING_content_root", null);
+            Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", null);
+        }
+    }
+}
