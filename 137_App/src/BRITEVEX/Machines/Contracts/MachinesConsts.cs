@@ -4,6 +4,7 @@ namespace BRITEVEX.Machines.Contracts
 {
     public partial class MachinesConsts
     {
-        public static dynamic VibrateTypes { get; set; }
+        // The vibration kinds the machines ask for over "Vibration"/"Vibrate" (as an int); the caller names only this one, its value is ours.
+        public enum VibrateTypes { ActivatePopup }
     }
 }
