@@ -41,6 +41,8 @@ namespace ReelsEngine.BaseGame.StateMachine
         private readonly HashSet<BaseState> _waitingStates = new HashSet<BaseState>();
         private bool _resumed;
         private bool _firing;
+        // A spin asked while the machine was entering a state (an autospin's next one, asked as Idle is entered).
+        private bool _spinAsked;
         private bool _disposed;
 
         public GameStateMachine() { }
@@ -247,16 +249,20 @@ namespace ReelsEngine.BaseGame.StateMachine
         /// <summary>A spin: from Idle (or a free or gift spin) to the request, whose response the machine goes on with.</summary>
         public virtual void DoSpin()
         {
-            if (_disposed || _current == null || _firing)
+            if (_disposed || _current == null)
                 return;
-            var spin = _current.Transitions().OfType<ResponseTransition<T>>()
-                .FirstOrDefault(t => _spinTransitions.Contains(t) && t.SourceState == _current);
-            if (spin == null)
+            if (_firing)
+            {
+                _spinAsked = true;
                 return;
+            }
             var e = new ResponseEvent<T>(ResponseHolder.CurrentResponse);
-            if (Fire(spin, e))
+            if (FireSpin(e))
                 Run(e);
         }
+
+        private bool FireSpin(ResponseEvent<T> e) => Fire(_current.Transitions().OfType<ResponseTransition<T>>()
+            .FirstOrDefault(t => _spinTransitions.Contains(t) && t.SourceState == _current), e);
 
         /// <summary>The reels are stopped at once when they spin (they stop as soon as the response is in, as nothing is rendered).</summary>
         public virtual void DoStop()
@@ -313,6 +319,13 @@ namespace ReelsEngine.BaseGame.StateMachine
         {
             while (!_disposed && _current != null)
             {
+                // A spin asked while the state was entered is made once it is (from Idle or a free spin).
+                if (_spinAsked)
+                {
+                    _spinAsked = false;
+                    if (FireSpin(e = new ResponseEvent<T>(ResponseHolder.CurrentResponse)))
+                        continue;
+                }
                 if (_current == BeginMakeRequest)
                 {
                     Request();
