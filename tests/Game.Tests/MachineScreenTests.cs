@@ -1,10 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Autofac;
 using BRITEVEX.Contracts.Session;
 using BRITEVEX.Segmentation.API;
 using DynamicConfig;
+using EventBus;
+using EventBus.Extensions;
+using Monosyne.Scene.V3;
+using Monosyne.Scene.V3.Widgets;
 using Server;
 using Xunit;
 
@@ -12,7 +17,7 @@ namespace Game.Tests
 {
     /// <summary>
     /// What a machine's screen does in the running program (machine 15 and others of Machine15's content, loaded from the lobby as
-    /// MachineSpinTests loads it): its package on a stand.
+    /// MachineSpinTests loads it): its bottom panel's autospin, its package on a stand.
     /// </summary>
     [Collection("App")]
     public sealed class MachineScreenTests : IDisposable
@@ -21,6 +26,7 @@ namespace Game.Tests
         private readonly GameServerStandIn _server = GameServerStandIn.Start();
         private TestApp _app;
         private ILifetimeScope _session;
+        private ContainerNode _machineView;
         private string _package;
 
         public MachineScreenTests()
@@ -37,6 +43,40 @@ namespace Game.Tests
             _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, segments ?? new GameFeature[0]).GetAwaiter().GetResult();
             _app.Resolve<DynamicConfigStore>().Set("stage_data:video_slots_service_path", _server.BaseUrl + "slots/");
             _server.Store("user_messages/trigger", "{\"messages\":[]}");
+        }
+
+        /// <summary>Loads the machine from the lobby, as in MachineSpinTests, keeping its scene.</summary>
+        private void LoadMachine()
+        {
+            using (_app.Resolve<IEventBusService>().Subscribe<SF.Common.View.ViewContext>("BRITEVEX.Machines:MachinesActivity", "SceneInitialized", c => _machineView = c.View))
+                Machine15.Load(_app, _server, _session);
+        }
+
+        [Fact]
+        public void AnAutospinChosenOnTheBottomPanelSpinsItsCountAndStops()
+        {
+            Start(segments: new[] { GameFeature.AutoSpin }, dynamicConfig: new Dictionary<string, object> { ["autospins:values"] = new[] { "2", "25", "50", "100", "200" } });
+            LoadMachine();
+            for (var i = 0; i < 3; i++)
+                _server.Enqueue("slots/spin", 200, "{\"spinResult\":{\"viewReels\":[[5,1,5],[6,2,6],[7,3,7],[8,4,8],[9,5,9]],\"totalBet\":100,\"winAmount\":0,\"linesCount\":20," +
+                    "\"winLines\":[],\"features\":[],\"featureStates\":[]},\"features\":{\"jackpot\":{}},\"GameResponseDto\":{\"BetInfoDto\":{\"TotalBet\":100}},\"userStatus\":{\"balanceInCoins\":900}}");
+            // The machine host answers the autospin's vibration (nothing in the tree does). The player holds the spin button,
+            // which opens the autospin panel, and taps its "2".
+            var bus = _app.Resolve<IEventBusService>();
+            using var vibration = _app.Host.Run(() => bus.SubscribeSimpleRequest("Vibration", "Vibrate", _ => System.Threading.Tasks.Task.CompletedTask));
+            _app.Host.Run(() =>
+            {
+                var spin = FeatureLogin.Find<ButtonNode>(FeatureLogin.Find<WidgetNode>(_machineView, "SpinBtn"), "landscape");
+                spin.Touch(new Monosyne.Events.LongTouchEvent());
+                spin.Touch(new Monosyne.Events.UpEvent());
+                FeatureLogin.Find<WidgetNode>(_machineView, "Panel").FindByType<ButtonNode>()
+                    .Single(b => FeatureLogin.Find<BitmapTextNode>(b, "BtnName").TextLineRenderer.Text == "2").Touch(new Monosyne.Events.UpEvent());
+            });
+            // Two spins are played, one after the other; then the autospin ends, as the event stream tells, and no more are played.
+            var ended = "AutoSpinEndedEvent{machineId=15, spinsSelected=2, filterEventType=BUSINESS_MONITORING, spinsDone=2, spinsFinishReason=AutoSpinEnded}";
+            FeatureLogin.WaitUntil(() => _app.Resolve<EventStreaming.EventStreamingService>().SentEvents.Any(e => e.ToString() == ended), 30000);
+            FeatureLogin.WaitForFrame(_app);
+            Assert.Equal(2, _server.RequestsTo("slots/spin").Count);
         }
 
         [Fact]
