@@ -34,7 +34,7 @@ namespace Game.Tests
 
         public MachineFeatureComponentsTests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.CommonViews.Popups");
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.CommonViews.Popups", "BRITEVEX.Machines.Slots.Components.SkuMania");
             // Machine 23 (a cash slot's, as PetBookTests has it); its slot scene has the calendar's button and its sound, the pet book's store button and its tooltip.
             MatrixBonusKindsTests.WriteMachine23(_root, _server);
             File.AppendAllText(Path.Combine(_root, "game23/slot/scene.object"), "\nbuttons/calendar_button:ButtonNode\nsound_calendar_button\nbuttons/open_store_btn:ButtonNode\ntooltip");
@@ -52,9 +52,12 @@ namespace Game.Tests
         }
 
         /// <summary>Signs in with the segments given.</summary>
-        private IEventBusService LogIn(params GameFeature[] segments)
+        private IEventBusService LogIn(params GameFeature[] segments) => LogIn(segments, new GameFeatureString[0]);
+
+        /// <summary>Signs in with the segments and features given.</summary>
+        private IEventBusService LogIn(GameFeature[] segments, params GameFeatureString[] features)
         {
-            _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, segments).GetAwaiter().GetResult();
+            _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, segments, features).GetAwaiter().GetResult();
             _app.Resolve<DynamicConfig.DynamicConfigStore>().Set("stage_data:video_slots_service_path", _server.BaseUrl + "slots/");
             _server.Store("user_messages/trigger", "{\"messages\":[]}");
             return _session.Resolve<IEventBusService>();
@@ -73,6 +76,14 @@ namespace Game.Tests
         {
             using (_session.Resolve<IEventBusService>().Subscribe<ViewContext>("BRITEVEX.Machines:MachinesActivity", "SceneInitialized", c => _machineView = c.View))
                 MatrixBonusKindsTests.LoadMachine(_app, _server, _session, _root, 23, 502, false, components);
+        }
+
+        /// <summary>Lists machine 23 in the lobby, with the flags given, in the games repository.</summary>
+        private void InLobby(IEventBusService bus, string flags = "")
+        {
+            _server.Store("lobby", "[{\"id\":23,\"name\":\"m23\",\"resourceId\":23,\"isV3\":true" + flags + "}]");
+            _app.Host.Run(() => bus.PublishRequest<EventBus.Events.Data.UnitSerializable>("BRITEVEX.Machines", "UpdateMachinesByGroupId",
+                new BRITEVEX.Games.Contracts.UpdateMachinesByTypeCommandParams { MachineType = "lobby", WithRetry = false })).Task.Wait();
         }
 
         [Fact]
@@ -105,9 +116,7 @@ namespace Game.Tests
             var storeAsked = false;
             using var storeSubscription = bus.SubscribeSimple("BRITEVEX.PetBook", "BRITEVEX.OpenPetStore", () => storeAsked = true);
             // The machine is one of the lobby's (the component reads its room from the games repository).
-            _server.Store("lobby", "[{\"id\":23,\"name\":\"m23\",\"resourceId\":23,\"isV3\":true}]");
-            _app.Host.Run(() => bus.PublishRequest<EventBus.Events.Data.UnitSerializable>("BRITEVEX.Machines", "UpdateMachinesByGroupId",
-                new BRITEVEX.Games.Contracts.UpdateMachinesByTypeCommandParams { MachineType = "lobby", WithRetry = false })).Task.Wait();
+            InLobby(bus);
 
             // The machine is ready for a spin only once the book it set up has told it that it is built.
             LoadMachine("{\"name\":\"PetBookComponent\",\"petBookResourceTag\":\"pet_book\",\"petBookResourcePath\":\"" + BookScene + "\"," +
@@ -136,6 +145,33 @@ namespace Game.Tests
             CashbackInSlotPanel panel = null;
             FeatureLogin.WaitUntil(() => (panel = _app.Host.Run(() => FeatureLogin.Find<CashbackInSlotPanel>(_app.Resolve<IObservableMachineViewContext>().ViewContext.View))) != null);
             Assert.True(_app.Host.Run(() => panel._paybackIconContainer.IsInState("ShowPaybackDeluxe")));
+        }
+
+        [Fact]
+        public void ASkuManiaMachineFetchesItsWatermarksAndItsAssetsAndShowsItsWelcomePopup()
+        {
+            _app.Resolve<DynamicConfig.DynamicConfigStore>().Set("stage_data:sku_mania_service_path", _server.BaseUrl + "skumania/");
+            var bus = LogIn(new GameFeature[0], GameFeatureString.SkuMania);
+            InLobby(bus, ",\"isSkuManiaSlot\":true");
+            _server.Store("skumania/userId/7/machineId/23/configuration", "{\"watermarks\":[{\"lowBet\":100,\"highBet\":5000,\"assetId\":\"wm-1\",\"probabilities\":[[50]]}]}");
+            // The watermarks' pack: their configuration and the welcome popup's two images.
+            _server.Store("cdn/wm.png", "PNG");
+            var image = _server.BaseUrl.TrimEnd('/') + "/cdn/wm.png";
+            _server.Store("assets", new Newtonsoft.Json.Linq.JArray(new Newtonsoft.Json.Linq.JObject
+            {
+                ["id"] = "wm-1",
+                ["data"] = Newtonsoft.Json.Linq.JArray.Parse("[{\"name\":\"icon_watermark_config\",\"type\":3,\"data\":\"{\\\"DetectorConfiguration\\\":{},\\\"SizeAspectRatio\\\":1," +
+                    "\\\"AnimationConfiguration\\\":{}}\"},{\"name\":\"welcome_screen_background\",\"type\":2,\"data\":\"" + image + "\"}," +
+                    "{\"name\":\"welcome_screen_text\",\"type\":2,\"data\":\"" + image + "\"}]")
+            }).ToString());
+
+            LoadMachine();
+
+            // The slot asked for its watermarks and their pack; its welcome popup is shown with the pack's images.
+            BRITEVEX.Machines.Slots.Components.SkuMania.UI.SkuManiaWelcomePopup popup = null;
+            FeatureLogin.WaitUntil(() => (popup = FindInSlot<BRITEVEX.Machines.Slots.Components.SkuMania.UI.SkuManiaWelcomePopup>(null)) != null &&
+                _app.Host.Run(() => FeatureLogin.Find<SF.Common.UI.Controls.V3.ImageStreamNode>(popup, null)) != null);
+            Assert.Contains("assetIds=wm-1", _server.RequestsTo("assets").Last().Query);
         }
 
         public void Dispose()
