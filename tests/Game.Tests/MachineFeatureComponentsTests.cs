@@ -35,9 +35,9 @@ namespace Game.Tests
         public MachineFeatureComponentsTests()
         {
             FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.CommonViews.Popups", "BRITEVEX.Machines.Slots.Components.SkuMania");
-            // Machine 23 (a cash slot's, as PetBookTests has it); its slot scene has the calendar's button and its sound, the pet book's store button and its tooltip.
+            // Machine 23 (a cash slot's, as PetBookTests has it); its slot scene has the calendar's button and its sound, the pet book's store button and its tooltip, the chips' pool text.
             MatrixBonusKindsTests.WriteMachine23(_root, _server);
-            File.AppendAllText(Path.Combine(_root, "game23/slot/scene.object"), "\nbuttons/calendar_button:ButtonNode\nsound_calendar_button\nbuttons/open_store_btn:ButtonNode\ntooltip");
+            File.AppendAllText(Path.Combine(_root, "game23/slot/scene.object"), "\nbuttons/calendar_button:ButtonNode\nsound_calendar_button\nbuttons/open_store_btn:ButtonNode\ntooltip\nchips/pool_value:Monosyne.Scene.V3.BitmapTextNode");
             // The calendar's scenes (skin 0) and the pet book's.
             foreach (var scene in new[] { typeof(CalendarPopup), typeof(CalendarGirlView) }
                 .Select(t => t.GetCustomAttributes(typeof(MultiSceneResourceAttribute), false).Cast<MultiSceneResourceAttribute>().Single().GetPath(0))
@@ -172,6 +172,23 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => (popup = FindInSlot<BRITEVEX.Machines.Slots.Components.SkuMania.UI.SkuManiaWelcomePopup>(null)) != null &&
                 _app.Host.Run(() => FeatureLogin.Find<SF.Common.UI.Controls.V3.ImageStreamNode>(popup, null)) != null);
             Assert.Contains("assetIds=wm-1", _server.RequestsTo("assets").Last().Query);
+        }
+
+        [Fact]
+        public void TheMachinesChipsBindingComponentShowsItsPrizePoolAndFollowsItsPushes()
+        {
+            _server.Store("state/valuesByName", "{\"id\":\"pool\",\"amount\":1500}");
+            LogIn();
+
+            LoadMachine("{\"name\":\"ChipsBindingComponent\",\"Configs\":[{\"MachineId\":0,\"Settings\":[{\"ResourceId\":\"pool_value\",\"RootScene\":\"ReelScene\"," +
+                "\"ControlType\":\"BitmapText\",\"ChipsSettings\":{\"StateKey\":\"pool\",\"GroupId\":\"pools\"},\"UpdateImmediately\":true}]}]}");
+
+            // The pool read for this machine is shown, then the pool the server pushes for its group.
+            string Pool() => FindInSlot<BitmapTextNode>("pool_value")?.TextRenderer.Text;
+            FeatureLogin.WaitUntil(() => Pool() == "1,500");
+            Assert.Contains("\"gameId\": 23", Uri.UnescapeDataString(_server.RequestsTo("state/valuesByName").Last().Body));
+            _server.Push("messaging", "{\"id\":\"p1\",\"type\":\"chips.collecting.update.pools\",\"payload\":{\"prizePools\":[{\"id\":\"pool\",\"amount\":2500}]}}");
+            FeatureLogin.WaitUntil(() => Pool() == "2,500");
         }
 
         public void Dispose()
