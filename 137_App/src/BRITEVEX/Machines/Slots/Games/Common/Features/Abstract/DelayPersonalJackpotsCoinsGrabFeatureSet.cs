@@ -4,6 +4,8 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Features.Abstract
 {
     public partial class DelayPersonalJackpotsCoinsGrabFeatureSet : global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureSetBase
     {
+        // The coin grab, under the id the cash slots' animations and bottom panels ask its sets by.
+        public override string Id => global::BRITEVEX.Machines.Slots.Games.Common.CashSlotComponents.CashSlotConstants.CoinsGrabFeatureId;
         public DelayPersonalJackpotsCoinsGrabFeatureSet() { }
         protected virtual global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureActionSourceBase CreateFeatureActionSource() => default;
         protected virtual global::BRITEVEX.Machines.Slots.Games.Common.Features.Abstract.FeatureDataBuilderBase CreateFeatureDataBuilder() => default;
