@@ -64,8 +64,8 @@ namespace Game.Tests
 
         /// <summary>The Grizzly King map's game is the machine's Grizzly King wheel, a bonus game (WheelGrizzlyKing's
         /// "GrizzlyKingWheel_i"): the map hands it to the machine as a postponed bonus game, which machine 493's
-        /// BonusGamePostponedDetectorComponent takes up (493 does not load in the build: the wheel's play and the map's
-        /// reopening on its end are not reached here).</summary>
+        /// BonusGamePostponedDetectorComponent takes up (the wheel's play and the map's reopening on its end, with 493
+        /// loaded: Machine493Tests).</summary>
         [Fact]
         public async Task TheMapTakesItsPathStepGivesTheMachineItsWheelAndItsNextStepClosesThatGameOut()
         {
