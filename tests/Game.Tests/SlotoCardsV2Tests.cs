@@ -682,6 +682,27 @@ namespace Game.Tests
             Assert.Equal(2, _app.Host.Run(() => cards.FindByType<AnimatedCard>().Count()));
         }
 
+        /// <summary>A set completion paid by a bonus and never shown (album 7's set 70, round 2, its bonus among the player's
+        /// bonuses): at the login trigger (15 s after the sign-in) the cards received flow restores it, its popup counting
+        /// up to the bonus's coins.</summary>
+        [Fact]
+        public void A_set_completion_left_unshown_is_restored_at_the_login_trigger()
+        {
+            StoreAlbum();
+            _app.Resolve<DynamicConfigStore>().Set("collectibles:minimum_supported_album_with_completion_bonus", 7);
+            _server.Store("user_bonuses", "{\"bonuses\":[{\"bonusId\":\"sb-1\",\"bonusType\":\"SlotoCardsSetCompletionBonus\"," +
+                "\"bonusInfo\":{\"collectiblesAlbumId\":7,\"collectiblesSetId\":70,\"collectiblesAlbumRunNumber\":2}," +
+                "\"skuUnits\":[{\"skuId\":\"Coins\",\"skuData\":{\"amount\":250000}}]}]}");
+            ReadFeatures(GameFeatureString.SlotoCardsSetAlbumCompletionViaBonus);
+            // The player's bonuses loaded, as the bonus screens load them (nothing at the start does).
+            _app.Host.Run(() => _session.Resolve<BRITEVEX.UserBonuses.API.IUserBonusService>().Refresh()).GetAwaiter().GetResult();
+            var viewContext = _app.Resolve<IObservableViewContext>().ViewContext;
+
+            SetCompletionView completion = null;
+            FeatureLogin.WaitUntil(() => (completion = _app.Host.Run(() => FeatureLogin.Find<SetCompletionView>(viewContext.View))) != null, 30000);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => completion._amountTxt.TextRenderer.Text) == "+250,000");
+        }
+
         /// <summary>A pushed card completes round 2 of album 7 (the current one); the album's completion popup, shown once
         /// the cards received popup is closed, when its collect shows.</summary>
         private BRITEVEX.SlotoCardsV2.AlbumCompleted.Regular.Single.View.AlbumCompletedPopupView AlbumCompletedPopup()

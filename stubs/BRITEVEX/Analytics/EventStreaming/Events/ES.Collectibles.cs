@@ -8,6 +8,10 @@ namespace BRITEVEX.Analytics.EventStreaming.Events
         public static EventStreamEvent CollectiblesAlbumOpenedEvent(string albumId, string iteration, string source) =>
             Event(nameof(CollectiblesAlbumOpenedEvent), ("albumId", albumId), ("iteration", iteration), ("source", source));
 
+        public static EventStreamEvent CollectiblesSetCompletionRestoredEvent(string count) => Event(nameof(CollectiblesSetCompletionRestoredEvent), ("count", count));
+
+        public static EventStreamEvent CollectiblesAlbumCompletionRestoredEvent(string count) => Event(nameof(CollectiblesAlbumCompletionRestoredEvent), ("count", count));
+
         public static EventStreamEvent CollectiblesSetClickedEvent(string albumId, string setId) =>
             Event(nameof(CollectiblesSetClickedEvent), ("albumId", albumId), ("setId", setId));
 
