@@ -27,6 +27,7 @@ using BRITEVEX.SlotoCardsV2.CardsReceived.View.Animation;
 using BRITEVEX.SlotoCardsV2.Clans.CardsReceived.CRS.View;
 using BRITEVEX.SlotoCardsV2.SetCompletion.RegularSetCompleted.Single.View;
 using BRITEVEX.SlotoCardsV2.StarterKit.View;
+using BRITEVEX.SlotoCardsV2.Album.Card.Common.View.Small;
 using BRITEVEX.SlotoCardsV2.Tutorial.Onboarding.Steps.Welcome.View;
 using DynamicConfig;
 using EventBus;
@@ -703,6 +704,27 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => completion._amountTxt.TextRenderer.Text) == "+250,000");
         }
 
+        /// <summary>Cards 700 and 701 pushed while the player's bingo board runs (700's cell not yet collected, 701's
+        /// collected): the cards received popup marks 700 as new on the board and 701 as collected.</summary>
+        [Fact]
+        public void Pushed_cards_of_the_running_bingo_board_are_marked_in_the_cards_received_popup()
+        {
+            StoreAlbum();
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:sloto_cards_bingo_service_path", _server.BaseUrl + "bingo/");
+            _server.Store("bingo/state", "{\"boards\":[{\"boardId\":\"b-1\",\"startAt\":\"" + DateTime.UtcNow.AddHours(-1).ToString("o") +
+                "\",\"endAt\":\"" + DateTime.UtcNow.AddDays(1).ToString("o") + "\",\"isNew\":false,\"rows\":[[" +
+                "{\"id\":0,\"cardId\":700,\"albumId\":7,\"status\":\"INACTIVE\"},{\"id\":1,\"cardId\":701,\"albumId\":7,\"status\":\"ACTIVE\"}]],\"combinations\":[]}]}");
+            ReadFeatures(new[] { GameFeature.SlotoCardsBingo });
+            var viewContext = _app.Resolve<IObservableViewContext>().ViewContext;
+
+            _server.Push("messaging", CardsMessage("n1", "SPIN", 700).Replace("[700]", "[700,701]"));
+
+            CardsReceivedPopupView cards = null;
+            FeatureLogin.WaitUntil(() => (cards = _app.Host.Run(() => FeatureLogin.Find<CardsReceivedPopupView>(viewContext.View))) != null, 30000);
+            Assert.Equal(new[] { "show", "showNew" }, _app.Host.Run(() => cards.FindByType<CardIndicationView>()
+                .Select(card => card._bingoBadge.StateMachine.ActiveState.Id).OrderBy(id => id).ToArray()));
+        }
+
         /// <summary>A pushed card completes round 2 of album 7 (the current one); the album's completion popup, shown once
         /// the cards received popup is closed, when its collect shows.</summary>
         private BRITEVEX.SlotoCardsV2.AlbumCompleted.Regular.Single.View.AlbumCompletedPopupView AlbumCompletedPopup()
@@ -722,11 +744,14 @@ namespace Game.Tests
         }
 
         /// <summary>The player's features read again, with the feature given on.</summary>
-        private void ReadFeatures(GameFeatureString feature)
+        private void ReadFeatures(GameFeatureString feature) => ReadFeatures(new GameFeature[0], feature);
+
+        /// <summary>The player's features read again, with the segments and features given on.</summary>
+        private void ReadFeatures(GameFeature[] segments, params GameFeatureString[] features)
         {
             _server.Store("game_features/v2", new JObject
             {
-                ["segmentIds"] = new JArray((int)GameFeature.FtrTutorial), ["featureIds"] = new JArray(Features.Append(feature).Select(f => f.Id))
+                ["segmentIds"] = new JArray(segments.Append(GameFeature.FtrTutorial).Select(s => (int)s)), ["featureIds"] = new JArray(Features.Concat(features).Select(f => f.Id))
             }.ToString());
             new TaskResultNodeChain(_session.Resolve<GetGameFeaturesExtender>(), _session.Resolve<SaveGameFeaturesExtender>()).Execute().GetAwaiter().GetResult();
         }
