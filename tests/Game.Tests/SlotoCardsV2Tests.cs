@@ -28,6 +28,7 @@ using BRITEVEX.SlotoCardsV2.Clans.CardsReceived.CRS.View;
 using BRITEVEX.SlotoCardsV2.SetCompletion.RegularSetCompleted.Single.View;
 using BRITEVEX.SlotoCardsV2.StarterKit.View;
 using BRITEVEX.SlotoCardsV2.Album.Card.Common.View.Small;
+using BRITEVEX.AlbumRecompletion.ConversionDuplicates.ConversionDuplicates.Popup.View;
 using BRITEVEX.SlotoCardsV2.Tutorial.Onboarding.Steps.Welcome.View;
 using DynamicConfig;
 using EventBus;
@@ -69,7 +70,8 @@ namespace Game.Tests
 
         public SlotoCardsV2Tests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.SlotoCardsV2", "BRITEVEX.CommonViews", "SF.Common", "Core.Utils", "BRITEVEX.DynamicFont");
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.SlotoCardsV2", "BRITEVEX.CommonViews", "SF.Common", "Core.Utils", "BRITEVEX.DynamicFont",
+                "BRITEVEX.AlbumRecompletion");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
@@ -723,6 +725,39 @@ namespace Game.Tests
             FeatureLogin.WaitUntil(() => (cards = _app.Host.Run(() => FeatureLogin.Find<CardsReceivedPopupView>(viewContext.View))) != null, 30000);
             Assert.Equal(new[] { "show", "showNew" }, _app.Host.Run(() => cards.FindByType<CardIndicationView>()
                 .Select(card => card._bingoBadge.StateMachine.ActiveState.Id).OrderBy(id => id).ToArray()));
+        }
+
+        /// <summary>Album 12 (the worldwide skin) in round 2 (from the storage service), its finished round 1 shown as the
+        /// gallery opens: the album's conversion indication (2 duplicates to convert on the server) tapped opens the
+        /// conversion's popup.</summary>
+        [Fact]
+        public void The_albums_conversion_indication_tapped_opens_the_duplicates_conversion()
+        {
+            _server.Store("assets", Assets);
+            _server.Store("mapping", "{\"Albums\":[]}");
+            _server.Store("tutorials", "{\"available\":[\"album_to_archive_12_1\"]}");
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:collectibles_storage_service_path", _server.BaseUrl + "collectibles/");
+            _server.Store("collectibles/common/brief", "{\"briefAlbums\":[{\"id\":12,\"iteration\":2,\"albumState\":\"OPENED\"," +
+                "\"remainingTimeMs\":86400000,\"iterationStrategy\":\"UNLIMITED\"}]}");
+            _server.Store("collectibles/album/12/config", "{\"id\":12,\"name\":\"Twelve\",\"sets\":[{\"id\":120,\"name\":\"First\"," +
+                "\"cards\":[{\"id\":1200,\"setId\":120,\"name\":\"a\",\"rareness\":1,\"type\":\"SIMPLE\"}]}]}");
+            _server.Store("collectibles/album/12/benefits", "{\"id\":12,\"reward\":100000,\"bundleRewards\":[],\"sets\":[{\"id\":120,\"reward\":1000,\"bundleRewards\":[]}]}");
+            _server.Store("collectibles/album/12", "{\"id\":12,\"albums\":[{\"iteration\":1,\"sets\":[{\"Id\":120,\"Cards\":[{\"Id\":1200,\"Count\":3}]}]}," +
+                "{\"iteration\":2,\"sets\":[{\"Id\":120,\"Cards\":[]}]}]}");
+            _server.Store("collectibles/convert/check/12", "{\"available\":true,\"duplicates\":2,\"remainingTime\":90000}");
+            _server.Store("collectibles/convert/preview/12", "{\"duplicates\":2,\"compensationAmount\":25000}");
+            ReadFeatures(new GameFeature[0], GameFeatureString.CollectiblesStorageService, GameFeatureString.AlbumRecompletionV2);
+            var view = _app.Resolve<IObservableViewContext>().ViewContext.View;
+            _app.Host.Run(() => _session.Resolve<GenericCommandProxy>().Execute(Topic, "OpenGallery",
+                new GalleryContext(_app.Resolve<IObservableViewContext>().ViewContext, 12, -1, GalleryOpenSource.Lobby)));
+            BRITEVEX.SlotoCardsV2.Album.Album.Indications.ConversionDuplicates.View.AlbumConversionDuplicatesIndicationView indication = null;
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => (indication = FeatureLogin.Find<
+                BRITEVEX.SlotoCardsV2.Album.Album.Indications.ConversionDuplicates.View.AlbumConversionDuplicatesIndicationView>(view)) != null
+                && indication._btn_ConversionDuplicates.Active), 30000);
+
+            _app.Host.Run(() => indication._btn_ConversionDuplicates.Tap());
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ConversionDuplicatesPopup>(view)) != null, 30000);
         }
 
         /// <summary>A pushed card completes round 2 of album 7 (the current one); the album's completion popup, shown once
