@@ -27,6 +27,8 @@ using BRITEVEX.SlotoCardsV2.CardsReceived.View.Animation;
 using BRITEVEX.SlotoCardsV2.Clans.CardsReceived.CRS.View;
 using BRITEVEX.SlotoCardsV2.SetCompletion.RegularSetCompleted.Single.View;
 using BRITEVEX.SlotoCardsV2.StarterKit.View;
+using BRITEVEX.SlotoCardsV2.Album.Card.Common.View.Small;
+using BRITEVEX.AlbumRecompletion.ConversionDuplicates.ConversionDuplicates.Popup.View;
 using BRITEVEX.SlotoCardsV2.Tutorial.Onboarding.Steps.Welcome.View;
 using DynamicConfig;
 using EventBus;
@@ -68,7 +70,8 @@ namespace Game.Tests
 
         public SlotoCardsV2Tests()
         {
-            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.SlotoCardsV2", "BRITEVEX.CommonViews", "SF.Common", "Core.Utils", "BRITEVEX.DynamicFont");
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.SlotoCardsV2", "BRITEVEX.CommonViews", "SF.Common", "Core.Utils", "BRITEVEX.DynamicFont",
+                "BRITEVEX.AlbumRecompletion");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start();
@@ -682,6 +685,81 @@ namespace Game.Tests
             Assert.Equal(2, _app.Host.Run(() => cards.FindByType<AnimatedCard>().Count()));
         }
 
+        /// <summary>A set completion paid by a bonus and never shown (album 7's set 70, round 2, its bonus among the player's
+        /// bonuses): at the login trigger (15 s after the sign-in) the cards received flow restores it, its popup counting
+        /// up to the bonus's coins.</summary>
+        [Fact]
+        public void A_set_completion_left_unshown_is_restored_at_the_login_trigger()
+        {
+            StoreAlbum();
+            _app.Resolve<DynamicConfigStore>().Set("collectibles:minimum_supported_album_with_completion_bonus", 7);
+            _server.Store("user_bonuses", "{\"bonuses\":[{\"bonusId\":\"sb-1\",\"bonusType\":\"SlotoCardsSetCompletionBonus\"," +
+                "\"bonusInfo\":{\"collectiblesAlbumId\":7,\"collectiblesSetId\":70,\"collectiblesAlbumRunNumber\":2}," +
+                "\"skuUnits\":[{\"skuId\":\"Coins\",\"skuData\":{\"amount\":250000}}]}]}");
+            ReadFeatures(GameFeatureString.SlotoCardsSetAlbumCompletionViaBonus);
+            // The player's bonuses loaded, as the bonus screens load them (nothing at the start does).
+            _app.Host.Run(() => _session.Resolve<BRITEVEX.UserBonuses.API.IUserBonusService>().Refresh()).GetAwaiter().GetResult();
+            var viewContext = _app.Resolve<IObservableViewContext>().ViewContext;
+
+            SetCompletionView completion = null;
+            FeatureLogin.WaitUntil(() => (completion = _app.Host.Run(() => FeatureLogin.Find<SetCompletionView>(viewContext.View))) != null, 30000);
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => completion._amountTxt.TextRenderer.Text) == "+250,000");
+        }
+
+        /// <summary>Cards 700 and 701 pushed while the player's bingo board runs (700's cell not yet collected, 701's
+        /// collected): the cards received popup marks 700 as new on the board and 701 as collected.</summary>
+        [Fact]
+        public void Pushed_cards_of_the_running_bingo_board_are_marked_in_the_cards_received_popup()
+        {
+            StoreAlbum();
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:sloto_cards_bingo_service_path", _server.BaseUrl + "bingo/");
+            _server.Store("bingo/state", "{\"boards\":[{\"boardId\":\"b-1\",\"startAt\":\"" + DateTime.UtcNow.AddHours(-1).ToString("o") +
+                "\",\"endAt\":\"" + DateTime.UtcNow.AddDays(1).ToString("o") + "\",\"isNew\":false,\"rows\":[[" +
+                "{\"id\":0,\"cardId\":700,\"albumId\":7,\"status\":\"INACTIVE\"},{\"id\":1,\"cardId\":701,\"albumId\":7,\"status\":\"ACTIVE\"}]],\"combinations\":[]}]}");
+            ReadFeatures(new[] { GameFeature.SlotoCardsBingo });
+            var viewContext = _app.Resolve<IObservableViewContext>().ViewContext;
+
+            _server.Push("messaging", CardsMessage("n1", "SPIN", 700).Replace("[700]", "[700,701]"));
+
+            CardsReceivedPopupView cards = null;
+            FeatureLogin.WaitUntil(() => (cards = _app.Host.Run(() => FeatureLogin.Find<CardsReceivedPopupView>(viewContext.View))) != null, 30000);
+            Assert.Equal(new[] { "show", "showNew" }, _app.Host.Run(() => cards.FindByType<CardIndicationView>()
+                .Select(card => card._bingoBadge.StateMachine.ActiveState.Id).OrderBy(id => id).ToArray()));
+        }
+
+        /// <summary>Album 12 (the worldwide skin) in round 2 (from the storage service), its finished round 1 shown as the
+        /// gallery opens: the album's conversion indication (2 duplicates to convert on the server) tapped opens the
+        /// conversion's popup.</summary>
+        [Fact]
+        public void The_albums_conversion_indication_tapped_opens_the_duplicates_conversion()
+        {
+            _server.Store("assets", Assets);
+            _server.Store("mapping", "{\"Albums\":[]}");
+            _server.Store("tutorials", "{\"available\":[\"album_to_archive_12_1\"]}");
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:collectibles_storage_service_path", _server.BaseUrl + "collectibles/");
+            _server.Store("collectibles/common/brief", "{\"briefAlbums\":[{\"id\":12,\"iteration\":2,\"albumState\":\"OPENED\"," +
+                "\"remainingTimeMs\":86400000,\"iterationStrategy\":\"UNLIMITED\"}]}");
+            _server.Store("collectibles/album/12/config", "{\"id\":12,\"name\":\"Twelve\",\"sets\":[{\"id\":120,\"name\":\"First\"," +
+                "\"cards\":[{\"id\":1200,\"setId\":120,\"name\":\"a\",\"rareness\":1,\"type\":\"SIMPLE\"}]}]}");
+            _server.Store("collectibles/album/12/benefits", "{\"id\":12,\"reward\":100000,\"bundleRewards\":[],\"sets\":[{\"id\":120,\"reward\":1000,\"bundleRewards\":[]}]}");
+            _server.Store("collectibles/album/12", "{\"id\":12,\"albums\":[{\"iteration\":1,\"sets\":[{\"Id\":120,\"Cards\":[{\"Id\":1200,\"Count\":3}]}]}," +
+                "{\"iteration\":2,\"sets\":[{\"Id\":120,\"Cards\":[]}]}]}");
+            _server.Store("collectibles/convert/check/12", "{\"available\":true,\"duplicates\":2,\"remainingTime\":90000}");
+            _server.Store("collectibles/convert/preview/12", "{\"duplicates\":2,\"compensationAmount\":25000}");
+            ReadFeatures(new GameFeature[0], GameFeatureString.CollectiblesStorageService, GameFeatureString.AlbumRecompletionV2);
+            var view = _app.Resolve<IObservableViewContext>().ViewContext.View;
+            _app.Host.Run(() => _session.Resolve<GenericCommandProxy>().Execute(Topic, "OpenGallery",
+                new GalleryContext(_app.Resolve<IObservableViewContext>().ViewContext, 12, -1, GalleryOpenSource.Lobby)));
+            BRITEVEX.SlotoCardsV2.Album.Album.Indications.ConversionDuplicates.View.AlbumConversionDuplicatesIndicationView indication = null;
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => (indication = FeatureLogin.Find<
+                BRITEVEX.SlotoCardsV2.Album.Album.Indications.ConversionDuplicates.View.AlbumConversionDuplicatesIndicationView>(view)) != null
+                && indication._btn_ConversionDuplicates.Active), 30000);
+
+            _app.Host.Run(() => indication._btn_ConversionDuplicates.Tap());
+
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ConversionDuplicatesPopup>(view)) != null, 30000);
+        }
+
         /// <summary>A pushed card completes round 2 of album 7 (the current one); the album's completion popup, shown once
         /// the cards received popup is closed, when its collect shows.</summary>
         private BRITEVEX.SlotoCardsV2.AlbumCompleted.Regular.Single.View.AlbumCompletedPopupView AlbumCompletedPopup()
@@ -701,11 +779,14 @@ namespace Game.Tests
         }
 
         /// <summary>The player's features read again, with the feature given on.</summary>
-        private void ReadFeatures(GameFeatureString feature)
+        private void ReadFeatures(GameFeatureString feature) => ReadFeatures(new GameFeature[0], feature);
+
+        /// <summary>The player's features read again, with the segments and features given on.</summary>
+        private void ReadFeatures(GameFeature[] segments, params GameFeatureString[] features)
         {
             _server.Store("game_features/v2", new JObject
             {
-                ["segmentIds"] = new JArray((int)GameFeature.FtrTutorial), ["featureIds"] = new JArray(Features.Append(feature).Select(f => f.Id))
+                ["segmentIds"] = new JArray(segments.Append(GameFeature.FtrTutorial).Select(s => (int)s)), ["featureIds"] = new JArray(Features.Concat(features).Select(f => f.Id))
             }.ToString());
             new TaskResultNodeChain(_session.Resolve<GetGameFeaturesExtender>(), _session.Resolve<SaveGameFeaturesExtender>()).Execute().GetAwaiter().GetResult();
         }
