@@ -718,6 +718,13 @@ namespace Game.Tests
                 "{\"id\":0,\"cardId\":700,\"albumId\":7,\"status\":\"INACTIVE\"},{\"id\":1,\"cardId\":701,\"albumId\":7,\"status\":\"ACTIVE\"}]],\"combinations\":[]}]}");
             ReadFeatures(new[] { GameFeature.SlotoCardsBingo });
             var viewContext = _app.Resolve<IObservableViewContext>().ViewContext;
+            // The popup asks the board for its cards: the board's feature starts in the background, so it is waited for.
+            var proxy = _session.Resolve<GenericCommandProxy>();
+            FeatureLogin.WaitUntil(() =>
+            {
+                try { return _app.Host.Run(() => proxy.Execute("BRITEVEX.SlotoCardsBingo", "GetBingoCards", Monosyne.Unit.Nothing)).Wait(5000); }
+                catch (Exception) { return false; }
+            });
 
             _server.Push("messaging", CardsMessage("n1", "SPIN", 700).Replace("[700]", "[700,701]"));
 

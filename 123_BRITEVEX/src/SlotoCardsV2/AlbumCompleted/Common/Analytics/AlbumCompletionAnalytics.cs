@@ -21,7 +21,7 @@ namespace BRITEVEX.SlotoCardsV2.AlbumCompleted.Common.Analytics
         /// </summary>
         public void SetCompletionRestored(int count)
         {
-            EventStreamEvent eventStreamEvent = BRITEVEX.Analytics.EventStreaming.Events.ES.CollectiblesAlbumCompletionRestoredEvent(count.ToString());
+            EventStreamEvent eventStreamEvent = Events.ES.CollectiblesAlbumCompletionRestoredEvent(count.ToString());
             _analytics.LogEvent(eventStreamEvent);
         }
     }

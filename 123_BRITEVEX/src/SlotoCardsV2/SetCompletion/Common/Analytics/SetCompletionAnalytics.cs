@@ -17,7 +17,7 @@ namespace BRITEVEX.SlotoCardsV2.SetCompletion.Common.Analytics
         /// </summary>
         public void SetCompletionRestored(int count)
         {
-            var evnt = BRITEVEX.Analytics.EventStreaming.Events.ES.CollectiblesSetCompletionRestoredEvent(count.ToString());
+            var evnt = Events.ES.CollectiblesSetCompletionRestoredEvent(count.ToString());
             _analytics.LogEvent(evnt);
         }
     }
