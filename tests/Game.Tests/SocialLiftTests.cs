@@ -57,6 +57,11 @@ namespace Game.Tests
             System.IO.Directory.CreateDirectory(System.IO.Path.Combine(_root, "Popups/GenericError"));
             System.IO.File.WriteAllText(System.IO.Path.Combine(_root, "Popups/GenericError/sceneGenericErrorPopup.object"), "");
             WriteRoomScenes();
+            // Machine 23 (MatrixBonusKindsTests'), its slot scene with the room's progress bar and avatar tooltip.
+            FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.CommonViews.Popups");
+            MatrixBonusKindsTests.WriteMachine23(_root, _server);
+            System.IO.File.AppendAllText(System.IO.Path.Combine(_root, "game23/slot/scene.object"), "\nprogress/progress_bar:ProgressBarNode\nprogress/image" +
+                "\nprogress/progress_item\nprogress/user_name\nprogress/user_name_txt:Monosyne.Scene.V3.BitmapTextNode");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start(dynamicConfig: new Dictionary<string, object>
@@ -516,6 +521,38 @@ namespace Game.Tests
             Assert.Equal((2, 477), (closed.Result.Result, closed.Result.MachineId));
             var state = await _app.Host.Run(() => _app.Resolve<IEventBusService>().PublishRequest<State>("BRITEVEX.SocialLift", "SocialLiftStateRequest", new UnitSerializable()).Task);
             Assert.False(state.IsActive);
+        }
+
+        [Fact]
+        public async Task AMachinePlayedFromTheRoomShowsTheRoomsProgressAndTheSeatedRoomMateWhoMadeIt()
+        {
+            await OpenRoom();
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:video_slots_service_path", _server.BaseUrl + "slots/");
+            _server.Store("user_messages/trigger", "{\"messages\":[]}");
+            var closed = EnterTheRoom();
+            SitAtTheFirstMachine();
+            Assert.True(closed.Wait(10000));
+            // A room mate sits at the room's machine too (once the room tells its seats with them).
+            var seated = false;
+            using (_app.Host.Run(() => _app.Resolve<IEventBusService>().SubscribeDeserializableData<BRITEVEX.Machines.Contracts.SocialLiftRoomStateDto>("BRITEVEX.SocialLift",
+                "SocialLiftRoomState", d => seated |= d.users.Any(u => u.userId == "8"))))
+            {
+                _server.Push(RoomPath, Frame("POSITION_HAS_CHANGED", new JObject { ["userId"] = "8", ["target"] = new JObject { ["type"] = "SLOT_MACHINES", ["id"] = 0 } }));
+                FeatureLogin.WaitUntil(() => seated, 10000);
+            }
+
+            // The machine asks the open room who sits at its machines (told before it loaded); a seated room mate's progress shows on its bar with their name.
+            ContainerNode slot = null;
+            using (_app.Resolve<IEventBusService>().Subscribe<ViewContext>("BRITEVEX.Machines:MachinesActivity", "SceneInitialized", c => slot = c.View))
+                MatrixBonusKindsTests.LoadMachine(_app, _server, _session, _root, 23, 502, false, "{\"name\":\"SocialRoomProgressComponent\"}");
+            _server.Push(RoomPath, Frame("ROOM_PROGRESS_CHANGED", new JObject
+            {
+                ["userId"] = "8", ["userName"] = "Ann", ["diff"] = 20, ["currentProgress"] = 60, ["size"] = 100
+            }));
+
+            var bar = _app.Host.Run(() => FeatureLogin.Find<ProgressBarNode>(slot, "progress_bar"));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => (FeatureLogin.Find<BitmapTextNode>(slot, "user_name_txt").TextRenderer.Text, bar.Numeric.Value)) == ("Ann", 60f), 10000);
+            Assert.Equal(100f, bar.Numeric.Max);
         }
 
         /// <summary>The room opened for machine 477 is up: its machines are shown. Gives the room's answer to come.</summary>
