@@ -387,12 +387,14 @@ namespace Game.Tests
             var (board, coin, badge, padlock) = _app.Host.Run(() =>
                 (Shown<ControlNode>("board"), Shown<WidgetNode>("coin"), Shown<WidgetNode>("badge"), Shown<WidgetNode>("lock")));
 
-            var clock = System.Diagnostics.Stopwatch.StartNew();
+            // Game time (the frames' time the steps run on), read before the script goes on.
+            var game = _app.Game;
+            var went = _app.Host.Run(() => game.GameTime.TotalMilliseconds);
             _app.Host.Run(() => _bus.Publish("Test.Art", "Go", true));
 
             // getValue: the board's width (a field of its bounds) saved as script data, once the move has run its duration.
             Assert.Equal("width 120", Heard());
-            Assert.True(clock.ElapsedMilliseconds >= 300, "the script went on before its move had run its duration");
+            Assert.True(_app.Host.Run(() => game.GameTime.TotalMilliseconds) - went >= 300, "the script went on before its move had run its duration");
             Await(played);
             _app.Host.Run(() =>
             {
