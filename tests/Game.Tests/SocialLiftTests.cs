@@ -555,6 +555,31 @@ namespace Game.Tests
             Assert.Equal(100f, bar.Numeric.Max);
         }
 
+        [Fact]
+        public async Task AMachinePlayedFromTheRoomShowsTheSeatedRoomMatesBubbleAndTheirMegaWinOnIt()
+        {
+            // The slot's seat holder and its bubble's scene (the avatar's place and the big or mega win tooltip).
+            System.IO.File.AppendAllText(System.IO.Path.Combine(_root, "game23/slot/scene.object"), "\nholder_item_0:Monosyne.Scene.V3.ControlNode");
+            System.IO.File.WriteAllText(System.IO.Path.Combine(_root, "SocialLiftModule/FloorFeature/Characters/Bubble/sceneSlotCharacterBubble.object"),
+                "image\ntooltip_bigMegaWin:Monosyne.Scene.V3.ControlNode");
+            await OpenRoom();
+            _app.Resolve<DynamicConfigStore>().Set("stage_data:video_slots_service_path", _server.BaseUrl + "slots/");
+            _server.Store("user_messages/trigger", "{\"messages\":[]}");
+            var closed = EnterTheRoom();
+            SitAtTheFirstMachine();
+            Assert.True(closed.Wait(10000));
+            _server.Push(RoomPath, Frame("POSITION_HAS_CHANGED", new JObject { ["userId"] = "8", ["target"] = new JObject { ["type"] = "SLOT_MACHINES", ["id"] = 0 } }));
+
+            // The machine asks the room who sits at its machines; the room mate's mega win shows on the bubble of their seat.
+            ContainerNode slot = null;
+            using (_app.Resolve<IEventBusService>().Subscribe<ViewContext>("BRITEVEX.Machines:MachinesActivity", "SceneInitialized", c => slot = c.View))
+                MatrixBonusKindsTests.LoadMachine(_app, _server, _session, _root, 23, 502, false, "{\"name\":\"SocialLiftUserPanelComponent\"}");
+            _server.Push(RoomPath, Frame("BIG_WIN_MEGA_WIN_OCCURRED", new JObject { ["userId"] = "8", ["type"] = "MegaWin" }));
+
+            var holder = _app.Host.Run(() => FeatureLogin.Find<ControlNode>(slot, "holder_item_0"));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ControlNode>(holder, "tooltip_bigMegaWin")?.IsInState("mega_win") == true), 10000);
+        }
+
         /// <summary>The room opened for machine 477 is up: its machines are shown. Gives the room's answer to come.</summary>
         private Task<RoomClosed> EnterTheRoom()
         {
