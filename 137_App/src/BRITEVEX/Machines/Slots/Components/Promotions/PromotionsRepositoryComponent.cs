@@ -1,6 +1,7 @@
 // Written from the program's callers: BRITEVEX.Machines.Slots.Components.Promotions.PromotionsRepositoryComponent is used here but not held by this program.
-// The slot's promotion repositories: each kind made once when first asked for and set up from the machine's start
-// response, then handed each spin's response as the reels stop; a promotion is enabled when its repository says so.
+// The slot's promotion repositories: each kind made once when first asked for (most by the components' constructors) and
+// set up from the machine's start response as the slot initializes, then handed each spin's response as the reels stop;
+// a promotion is enabled when its repository says so.
 using System;
 using System.Collections.Generic;
 using BRITEVEX.Machines.Networking.Model;
@@ -16,7 +17,7 @@ namespace BRITEVEX.Machines.Slots.Components.Promotions
             if (!_repositories.TryGetValue(typeof(T), out var repository))
             {
                 repository = (IPromotionRepository)Activator.CreateInstance(typeof(T), true);
-                if (StartGameResponse != null)
+                if (IsInitialized)
                     repository.Initialize(StartGameResponse);
                 _repositories[typeof(T)] = repository;
             }
@@ -25,6 +26,13 @@ namespace BRITEVEX.Machines.Slots.Components.Promotions
         }
 
         public bool IsPromotionEnabled<T>() where T : IPromotionRepository => GetRepository<T>().PromoEnabled;
+
+        protected override void OnInitialize()
+        {
+            base.OnInitialize();
+            foreach (var repository in _repositories.Values)
+                repository.Initialize(StartGameResponse);
+        }
 
         protected override void OnStart()
         {
