@@ -8,7 +8,8 @@
 // InScopeOf that type is one per child, and is the one its services resolve to there); the values given to it go to its constructor as their declared types (a
 // configuration given registers its values in the child's scope, for the children below it too); it is
 // initialized at once and disposed with the parent. Observe / ObserveWithResult give the task that ends with the
-// presenter (cancelled when it is disposed before it completes). Scheduler is the one the presentation was started on
+// presenter (cancelled when it is disposed before it completes; left running when its parent removed it with
+// RemoveChild / TryRemoveChild, so that a step awaiting it or chained on it is not run). Scheduler is the one the presentation was started on
 // (the game thread's); HasChild tells whether a child of a type is running. OnException ends it with a failure of its
 // work; a failure is logged.
 using System;
@@ -27,6 +28,7 @@ namespace BRITEVEX.Viper
         private readonly List<PresenterBase> _children = new List<PresenterBase>();
         private ILifetimeScope _scope;
         private PresenterBase _parent;
+        private bool _removed;
 
         /// <summary>Cancelled once the presenter is disposed (after it completes, or with its parent).</summary>
         protected CancellationToken DisposeToken => _dispose.Token;
@@ -140,8 +142,13 @@ namespace BRITEVEX.Viper
             }
         }
 
-        /// <summary>Ends the child (it is disposed).</summary>
-        protected void RemoveChild(PresenterBase child) => child?.Dispose();
+        /// <summary>Ends the child (it is disposed; its Observe does not end).</summary>
+        protected void RemoveChild(PresenterBase child)
+        {
+            if (child != null)
+                child._removed = true;
+            child?.Dispose();
+        }
 
         /// <summary>Ends the child if it is one of this presenter's running children; whether it was.</summary>
         protected bool TryRemoveChild(PresenterBase child)
@@ -150,7 +157,7 @@ namespace BRITEVEX.Viper
             lock (_children)
                 running = child != null && _children.Contains(child);
             if (running)
-                child.Dispose();
+                RemoveChild(child);
             return running;
         }
 
@@ -237,8 +244,9 @@ namespace BRITEVEX.Viper
             }
             finally
             {
-                // Disposed before it completed: whoever waits for it learns it ended without a result.
-                _completion.TrySetCanceled();
+                // Disposed before it completed (not removed by its parent): whoever waits for it learns it ended without a result.
+                if (!_removed)
+                    _completion.TrySetCanceled();
                 if (_scopeEndsAfterCompleting && _scope != null)
                     Task.Factory.StartNew(_scope.Dispose, CancellationToken.None, TaskCreationOptions.None, Scheduler);
                 else
