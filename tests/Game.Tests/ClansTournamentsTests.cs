@@ -213,6 +213,26 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AMachineWidgetReleasedByItsMachineLeavesItAndTheNextAskGetsANewOne()
+        {
+            _server.Store("tournaments/clan/clan-7/tournaments/shortInfo",
+                "[{\"tournamentId\":\"t-1\",\"tournamentEndsInMillis\":3600000,\"assetId\":\"t-assets\",\"rank\":4}]");
+            var registrator = new Registrator();
+            var bus = _app.Resolve<IEventBusService>();
+            var ask = _app.Host.Run(() => new GetWidgetRequest(_app.Resolve<IObservableMachineViewContext>().ViewContext, registrator,
+                new[] { WidgetType.ClansTournamentsMachineWidget }, WidgetFlow.MAIN, 42));
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => _app.Resolve<ModulesOrchestrator>().GetByTag("ClansTournamentsRootController")) != null);
+            _app.Host.Run(() => bus.Publish("Widgets", "GetWidgetContent", ask));
+            FeatureLogin.WaitUntil(() => registrator.Registered.Count == 1);
+
+            _app.Host.Run(() => bus.PublishSimple("Widgets", "WidgetContentReleased"));
+
+            FeatureLogin.WaitUntil(() => registrator.Unregistered.Count == 1);
+            _app.Host.Run(() => bus.Publish("Widgets", "GetWidgetContent", ask));
+            FeatureLogin.WaitUntil(() => registrator.Registered.Count == 2);
+        }
+
+        [Fact]
         public async Task TheClanLobbyGetsABannerOfTheRunningTournamentWithTheClansPlaceWhoseTapOpensTheArena()
         {
             _server.Store("tournaments/clan/clan-7/tournaments/shortInfo",
