@@ -30,7 +30,8 @@ namespace Game.Tests
         private readonly List<string> _ended = new List<string>();
         private readonly List<(string Name, object Data)> _rewards = new List<(string, object)>();
         private readonly List<IDisposable> _subscriptions = new List<IDisposable>();
-        private readonly List<int> _vibrations = new List<int>();
+        /// <summary>The device's vibrations, as the games asked for them.</summary>
+        private List<Monosyne.Device.VibrateType> Vibrations => ((Monosyne.Device.VibrationDevice)_app.Game.Platform.VibrationDevice).Vibrations;
 
         /// <summary>The configurations' scenes, written as blank placeholders before the program starts.</summary>
         private static readonly string[] ScenePaths =
@@ -98,9 +99,6 @@ namespace Game.Tests
             _session = FeatureLogin.LogIn(_app, _server).GetAwaiter().GetResult();
             var bus = _session.Resolve<IEventBusService>();
             _subscriptions.Add(bus.Subscribe<BonusGameData>("BRITEVEX.BonusGame", "BonusGameEnded", d => _ended.Add(d.Type)));
-            // The machine's host vibrates the device when a game asks it to.
-            _subscriptions.Add(bus.SubscribeRequest<VibrationAsked, UnitSerializable>("Vibration", "Vibrate",
-                (asked, cts) => { _vibrations.Add(asked.VibrateType); return Task.FromResult(new UnitSerializable()); }));
             foreach (var reward in new[] { "BonusGameFreeSpinsGiven", "BonusGameGameFieldPickGiven", "BonusGameRespinsGiven", "SecondCurrencyUpdated", "BonusGameFinishedWithPrize", "BonusGameInfo" })
                 _subscriptions.Add(bus.Subscribe<object>("BRITEVEX.BonusGame", reward, r => _rewards.Add((reward, r))));
         }
@@ -317,7 +315,7 @@ namespace Game.Tests
             }, 30000);
             var prize = (BonusGameWinDataDto)_rewards.Single(r => r.Name == "BonusGameFinishedWithPrize").Data;
             Assert.Equal(500d, prize.WinAmount);
-            Assert.NotEmpty(_vibrations);
+            Assert.NotEmpty(Vibrations);
         }
 
         [Fact]
@@ -347,7 +345,7 @@ namespace Game.Tests
             }, 30000);
             var prize = (BonusGameWinDataDto)_rewards.Single(r => r.Name == "BonusGameFinishedWithPrize").Data;
             Assert.Equal(1400d, prize.WinAmount);
-            Assert.Contains((int)Monosyne.Device.VibrateType.Medium, _vibrations);
+            Assert.Contains(Monosyne.Device.VibrateType.Medium, Vibrations);
         }
 
         [Fact]
@@ -651,14 +649,6 @@ namespace Game.Tests
             public string AssetKey;
 
             public void Deserialize(IDictionary<string, object> data) => AssetKey = (string)data["AssetKey"];
-        }
-
-        /// <summary>The vibration the game asks the machine's host for, as the host reads it.</summary>
-        private sealed class VibrationAsked : IFastDeserializable
-        {
-            public int VibrateType;
-
-            public void Deserialize(IDictionary<string, object> data) => VibrateType = Convert.ToInt32(data["VibrateType"]);
         }
 
         public void Dispose()

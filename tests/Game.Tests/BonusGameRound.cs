@@ -18,7 +18,7 @@ namespace Game.Tests
     /// The signed-in program with a bonus game's scenes (blank placeholders, or the ids below the root, one a line),
     /// started by its type through the bonus game host as a machine's feature starts it, and played by tapping its
     /// nodes, with the bonus game service's answers; the game's end and prize as the host hears them, and the device's
-    /// vibrations answered as the machine's host does.
+    /// vibrations.
     /// </summary>
     internal sealed class BonusGameRound : IDisposable
     {
@@ -30,7 +30,7 @@ namespace Game.Tests
         public readonly TestApp App;
         public readonly List<string> Ended = new List<string>();
         public readonly List<BonusGameWinDataDto> Prizes = new List<BonusGameWinDataDto>();
-        public readonly List<int> Vibrations = new List<int>();
+        public List<Monosyne.Device.VibrateType> Vibrations => ((Monosyne.Device.VibrationDevice)App.Game.Platform.VibrationDevice).Vibrations;
 
         public BonusGameRound(IDictionary<string, string> scenes)
         {
@@ -47,8 +47,6 @@ namespace Game.Tests
             var bus = _session.Resolve<IEventBusService>();
             _subscriptions.Add(bus.Subscribe<BonusGameData>("BRITEVEX.BonusGame", "BonusGameEnded", d => Ended.Add(d.Type)));
             _subscriptions.Add(bus.Subscribe<object>("BRITEVEX.BonusGame", "BonusGameFinishedWithPrize", p => Prizes.Add((BonusGameWinDataDto)p)));
-            _subscriptions.Add(bus.SubscribeRequest<VibrationAsked, UnitSerializable>("Vibration", "Vibrate",
-                (asked, cts) => { Vibrations.Add(asked.VibrateType); return Task.FromResult(new UnitSerializable()); }));
         }
 
         /// <summary>
@@ -90,14 +88,6 @@ namespace Game.Tests
         });
 
         private ContainerNode Screen() => App.Resolve<SF.Common.View.Communication.IObservableViewContext>().ViewContext.View;
-
-        /// <summary>The vibration the game asks the machine's host for, as the host reads it.</summary>
-        private sealed class VibrationAsked : IFastDeserializable
-        {
-            public int VibrateType;
-
-            public void Deserialize(IDictionary<string, object> data) => VibrateType = Convert.ToInt32(data["VibrateType"]);
-        }
 
         public void Dispose()
         {

@@ -48,8 +48,6 @@ namespace Game.Tests
             _session = FeatureLogin.LogIn(_app, _server).GetAwaiter().GetResult();
             var bus = _session.Resolve<IEventBusService>();
             _subscriptions.Add(_app.Host.Run(() => bus.Subscribe<object>("BRITEVEX.BonusGame", "BonusGameFinishedWithPrize", p => _prizes.Enqueue(p))));
-            // The machine host answers the games' vibrations (nothing in the tree does).
-            _subscriptions.Add(_app.Host.Run(() => bus.SubscribeSimpleRequest("Vibration", "Vibrate", _ => Task.CompletedTask)));
             // The machine that launched the game shows its jackpot popup; the player closes it.
             _subscriptions.Add(_app.Host.Run(() => bus.Subscribe<WaitActionAndData>("BRITEVEX.BonusGame", "ShowPopupExternalRequest", w =>
             {

@@ -60,10 +60,7 @@ namespace Game.Tests
             for (var i = 0; i < 3; i++)
                 _server.Enqueue("slots/spin", 200, "{\"spinResult\":{\"viewReels\":[[5,1,5],[6,2,6],[7,3,7],[8,4,8],[9,5,9]],\"totalBet\":100,\"winAmount\":0,\"linesCount\":20," +
                     "\"winLines\":[],\"features\":[],\"featureStates\":[]},\"features\":{\"jackpot\":{}},\"GameResponseDto\":{\"BetInfoDto\":{\"TotalBet\":100}},\"userStatus\":{\"balanceInCoins\":900}}");
-            // The machine host answers the autospin's vibration (nothing in the tree does). The player holds the spin button,
-            // which opens the autospin panel, and taps its "2".
-            var bus = _app.Resolve<IEventBusService>();
-            using var vibration = _app.Host.Run(() => bus.SubscribeSimpleRequest("Vibration", "Vibrate", _ => System.Threading.Tasks.Task.CompletedTask));
+            // The player holds the spin button, which opens the autospin panel, and taps its "2".
             _app.Host.Run(() =>
             {
                 var spin = FeatureLogin.Find<ButtonNode>(FeatureLogin.Find<WidgetNode>(_machineView, "SpinBtn"), "landscape");
