@@ -261,6 +261,14 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Machine48OfTheXmlMiniGamesIsLoadedFromTheLobbyAndSpun()
+        {
+            Machine15.WriteContent(_root, 48, "\nreels_free_spin");
+            Machine15.Load(_app, _server, _session, id: 48);
+            SpinOnce();
+        }
+
+        [Fact]
         public void Machine514ReskinnedFrom486sSetIsLoadedAndSpun()
         {
             // It configures the fortune reel's fake-reels enumerator (with 457's rules), which 486's set lacked (it threw while composed).
