@@ -261,11 +261,18 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Machine48OfTheXmlMiniGamesIsLoadedFromTheLobbyAndSpun()
+        public void Machine48sSpinBlinksItsBonusIconOnAnAnticipatingReelVibratingTheDeviceAndIsCredited()
         {
+            // 48 (an XML mini-game machine) anticipates its bonus icon (0, a node per reel) after the first reel that shows it.
             Machine15.WriteContent(_root, 48, "\nreels_free_spin");
+            File.WriteAllText(Path.Combine(_root, "game48/slot/icons.object"), string.Join("\n", Enumerable.Range(0, 5).Select(r => $"bonus_{r}/icon:Monosyne.Scene.V3.ControlNode")));
+            var config = Path.Combine(_root, "game48/default_config.json");
+            File.WriteAllText(config, File.ReadAllText(config).Replace("\"regularSpin\":{", "\"regularSpin\":{\"useAnticipation\":true,").Replace(
+                "\"anticipationIcons\":[],\"anticipationReels\":[],\"anticipationMinIconsForWin\":[],\"additionalAnticipationIcons\":[]",
+                "\"anticipationIcons\":[0],\"anticipationReels\":[[1,2,3,4]],\"anticipationMinIconsForWin\":[3],\"additionalAnticipationIcons\":[[]]"));
             Machine15.Load(_app, _server, _session, id: 48);
-            SpinOnce();
+            SpinOnce(viewReels: "[[0,0,7,8,9],[1,1,1,1,1],[5,6,7,8,9]]"); // rows: icon 0 on reels 0 and 1
+            Assert.Contains(Monosyne.Device.VibrateType.LargeBump, ((Monosyne.Device.VibrationDevice)_app.Game.Platform.VibrationDevice).Vibrations);
         }
 
         [Fact]
