@@ -1,7 +1,7 @@
 // Stand-in written from the program's callers: BRITEVEX.Machines.Slots.Components.DataDrivenDefaultSlotComponents is used here but not held by this program.
 // The data-driven set is the default set with the data-driven parts its callers (the multi-engine and feature-bet sets, the
 // machines) replace, remove and configure in the places of the default ones: the game state machine, the divided icon model,
-// the feature builder as the response analyzer (with the start-game config it reads), the end-of-bonus handler that reads the response, the data-driven spin, free-spin,
+// the feature builder as the response analyzer (after the start-game config it reads: components get the start response in order), the end-of-bonus handler that reads the response, the data-driven spin, free-spin,
 // bonus and scatter animations, the reel actions (their data, sources and animations) in the action plan builder's place, and
 // the stub bet range as the IBetRange that the machines with bet ranges replace (as 265 and 519 append it themselves), the
 // postponed emotion sounds in the emotions' place (the data-driven machines replace them: 370, 398, 400, 429, ...), and the
@@ -21,8 +21,8 @@ namespace BRITEVEX.Machines.Slots.Components
 
             Replace(typeof(GameStateMachineComponent), typeof(global::BRITEVEX.Machines.Slots.Games.Common.DataDrivenGameStateMachineComponent));
             Replace(typeof(IconModelComponent), typeof(DividedIconModelComponent));
-            AppendAs(typeof(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureBuilderComponent), typeof(global::BRITEVEX.Machines.Slots.Games.Common.Features.IAnalyzeResponse));
             AppendAs(typeof(global::BRITEVEX.Machines.Slots.Games.Common.StartGameConfigComponent), typeof(global::BRITEVEX.Machines.Slots.Games.Common.IStartGameConfig));
+            AppendAs(typeof(global::BRITEVEX.Machines.Slots.Games.Common.Features.FeatureBuilderComponent), typeof(global::BRITEVEX.Machines.Slots.Games.Common.Features.IAnalyzeResponse));
             Replace(typeof(Composite.EndBonusCompositeEventHandler), typeof(Composite.EndBonusCompositeResponseEventHandler));
             InsertInsteadOf(typeof(Animations.RegularSpinAnimationComponent), typeof(global::BRITEVEX.Machines.Slots.Games.Common.DataDrivenAnimationComponents.DataDrivenRegularSpinAnimationComponentOld));
             InsertInsteadOf(typeof(Animations.FreespinAnimationComponent), typeof(global::BRITEVEX.Machines.Slots.Games.Common.DataDrivenAnimationComponents.DataDrivenFreeSpinsAnimationComponent));
