@@ -276,6 +276,7 @@ namespace Game.Tests
         [InlineData(429)]
         [InlineData(464)]
         [InlineData(452)] // its feature sets carry ids (its end of spin waits on "WinBingoTicket"), its win-line set its engine's lines
+        [InlineData(398)] // its feature builder reads the start-game config, its spin plays the jackpot indicators' pools
         public void FeatureManagerMachinesAreLoadedFromTheLobbyAndSpun(int id)
         {
             WriteFeatureManagerMachineContent(id);
@@ -552,14 +553,15 @@ namespace Game.Tests
 
         internal static void WriteFeatureManagerMachineContent(string root, int id)
         {
-            // Their nodes; the progress bar's scenes (its lock is a widget), the jackpot panel's, the icons' and sounds' scenes. Their data-driven
+            // Their nodes (398's jackpot indicators); the progress bar's scenes (its lock is a widget), the jackpot panel's, the icons' and sounds' scenes. Their data-driven
             // spin animations start and stop each field's reels from the reels' data the spin sends. (458, on the same path,
             // appends the progressive bar and the map-close wait as features.)
             Machine15.WriteContent(root, id, FieldNodes + (id == 480 ? "\nrespin\nexplosion/numm_fs" : "") + (id == 502 ? SweetToothNodes : "") +
-                (id == 13487 ? "\nexplosion/numm_total_fs\ninfo/btn_info:ButtonNode" : ""));
-            // The bar's nodes its actions play on, and 458's fly icon's scene (its collecting item's icon 5 lands in SpinOnce's reels).
+                (id == 13487 ? "\nexplosion/numm_total_fs\ninfo/btn_info:ButtonNode" : "") +
+                (id == 398 ? string.Concat(Enumerable.Range(0, 4).Select(i => $"\ntxt_jackpot_{i}:Monosyne.Scene.V3.BitmapTextNode")) : ""));
+            // The bar's nodes its actions play on, 458's fly icon's scene (its collecting item's icon 5 lands in SpinOnce's reels) and 398's.
             foreach (var scene in new[] { "icons/icons", "sounds/sounds", "sounds/background/scene", "popups/LockProgressBar/scene:WidgetNode", "popups/tooltip/scene",
-                         "panels/jackpotpanel/scene", "popups/FlyIcon/scene_5",
+                         "panels/jackpotpanel/scene", "popups/FlyIcon/scene_5", "popups/FlyIcon/scene",
                          "popups/progressBar/scene:Monosyne.Scene.V3.ControlNode\nbar/progress_bar:ProgressBarNode\nbar/txt_collect:Monosyne.Scene.V3.BitmapTextNode\nitems\nsplash_after_fly\nstartAnim\ncollect" })
             {
                 var file = Path.Combine(root, $"game{id}/slot", scene.Split(':')[0] + ".object");
