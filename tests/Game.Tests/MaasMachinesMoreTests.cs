@@ -161,6 +161,30 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void FarmInvaders524sSpinWithAnAnticipationShowsTheUfos()
+        {
+            // Its feature builder's anticipation by its UFO presenter: icon 3 (the answer's, on reels 0, 1 and 3), two of it start
+            // the anticipation and three win.
+            Package(524, MaasFarmInvadersMatrixProvider.Matrix, MaasDataBuilderRegistry.MaasFarmInvadersDataBuilder.Keys, "\nufo_holder\ncover_reels\nanticipators_holder",
+                new Dictionary<string, string> { ["FarmInvadersMultiEngineFeatureBuilderComponent"] = ",\"isMultiWinLines\":true,\"DDFeature\":[{\"name\":\"anticipation\"," +
+                    "\"presenters\":[{\"name\":\"twinkAllPreviousWithUfo\"}],\"config\":[{\"TargetIconIds\":[3],\"PossibleIconsAmountPerReels\":[1,1,1,1,1]," +
+                    "\"GameFieldId\":0,\"AnticipatorId\":0,\"Priority\":0,\"IconsNumForWin\":3,\"IconsMinNumForAnticipation\":2,\"SpinSpeed\":0," +
+                    "\"AdditionalTimeInContinuous\":0,\"AnticipationAccelerateTime\":0}],\"GameFieldGeometryModel\":[{\"GameFieldIndex\":0,\"ReelsAmount\":5}]}]" },
+                null, "MultiEngineAnticipationComponent", "DataDrivenRegularSpinAnimationComponent");
+            var seen = new List<string>();
+            var bus = _app.Resolve<IEventBusService>();
+            var subscriptions = new[] { "AnticipationStarted", "UfoAnticipationWithLightning", "UfoAnticipationWithoutLightning", "AnticipationFinished" }
+                .Select(e => bus.Subscribe<int>("AlienFarmers", e, reel => { lock (seen) seen.Add(e + " " + reel); })).ToList();
+            LoadAndSpin(524);
+            // (once the reels' anticipation plays, after they stopped)
+            FeatureLogin.WaitUntil(() => seen.Count == 4);
+            subscriptions.ForEach(s => s.Dispose());
+            // The UFOs come in on the second icon's reel and fly over the rest, with lightning where the icon lands.
+            Assert.Equal(new[] { "AnticipationStarted 1", "UfoAnticipationWithoutLightning 2", "UfoAnticipationWithLightning 3",
+                "UfoAnticipationWithoutLightning 4" }, seen);
+        }
+
+        [Fact]
         public void ZeusCash527IsLoadedFromTheLobbyAndSpun()
         {
             Package(527, new MaasZeusCashMatrixProvider().Matrix, MaasDataBuilderRegistry.ZeusCashDataBuilder.Keys, "\nzeus_holder/zeus",
