@@ -165,7 +165,7 @@ namespace Game.Tests
         {
             // Its feature builder's anticipation by its UFO presenter: icon 3 (the answer's, on reels 0, 1 and 3), two of it start
             // the anticipation and three win.
-            Package(524, MaasFarmInvadersMatrixProvider.Matrix, MaasDataBuilderRegistry.MaasFarmInvadersDataBuilder.Keys, "\nufo_holder\ncover_reels\nanticipators_holder",
+            Package(524, MaasFarmInvadersMatrixProvider.Matrix, MaasDataBuilderRegistry.MaasFarmInvadersDataBuilder.Keys, "\nufo_holder\ncover_reels",
                 new Dictionary<string, string> { ["FarmInvadersMultiEngineFeatureBuilderComponent"] = ",\"isMultiWinLines\":true,\"DDFeature\":[{\"name\":\"anticipation\"," +
                     "\"presenters\":[{\"name\":\"twinkAllPreviousWithUfo\"}],\"config\":[{\"TargetIconIds\":[3],\"PossibleIconsAmountPerReels\":[1,1,1,1,1]," +
                     "\"GameFieldId\":0,\"AnticipatorId\":0,\"Priority\":0,\"IconsNumForWin\":3,\"IconsMinNumForAnticipation\":2,\"SpinSpeed\":0," +

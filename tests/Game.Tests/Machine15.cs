@@ -40,7 +40,8 @@ namespace Game.Tests
             var scenes = new Dictionary<string, string>
             {
                 ["loading/scene.object"] = "",
-                ["slot/scene.object"] = "icons_holder/slot_start\nicons_holder/slot_end\nanim_icons_holder\nlines_holder\nanticipators\nanticipators_bg\nslot_bg\nreel_bg" + slotNodes,
+                ["slot/scene.object"] = "icons_holder/slot_start\nicons_holder/slot_end\nanim_icons_holder\nlines_holder\nanticipators\nanticipators_holder\nanticipators_background_holder\nanticipators_bg\nslot_bg\nreel_bg" + slotNodes,
+                ["slot/anticipators/scene.object"] = "",
                 ["slot/emotions.object"] = "",
                 ["slot/icons.object"] = "",
                 ["slot/sounds.object"] = "",

@@ -1,6 +1,6 @@
 // Written from the program's callers: BRITEVEX.Machines.Slots.Games.Common.Anticipation.AnticipationFeatureSet is used here but not held by this program.
 // The anticipation feature of a machine's feature builder ("AnticipationFeature"): on every response (its detector is the
-// default one; a game's set gives its own) each config's anticipation events are worked out reel by reel from the
+// default one, none with no game field; a game's set gives its own) each config's anticipation events are worked out reel by reel from the
 // predicates aggregator (AnticipationDataBuilderAlgoritm; event r's state i: reel i as it stands once reel r stopped) and put
 // together by the collision builder. The anticipation components ask its animation sets: "Prepare animation" inits the
 // presenters, "Start Set" and "End Set" run their start and end, and each engine's reel's bounce, stop and appear run their
@@ -8,6 +8,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using ApiCommunication.Utils;
+using BRITEVEX.Machines.Slots.Components.ReferenceAnticipators;
 using BRITEVEX.Machines.Slots.Games.Common.Anticipation.Component;
 using BRITEVEX.Machines.Slots.Games.Common.Anticipation.Contract;
 using BRITEVEX.Machines.Slots.Games.Common.Anticipation.Data;
@@ -38,9 +39,12 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Anticipation
         public AnticipationFeatureSet(IReadOnlyList<AnticipationBaseTypeConfig> anticipationBaseTypeConfigList, List<GameFieldGeometryModel> gameFieldGeometryModelList)
         {
             _configs = anticipationBaseTypeConfigList;
-            _geometry = gameFieldGeometryModelList;
+            // A caller that gives no game fields (452's constants) gets no reel's sets.
+            _geometry = gameFieldGeometryModelList ?? new List<GameFieldGeometryModel>();
         }
-        protected override FeatureDetectorBase CreateFeatureDetector() => new DefaultFeatureDetector();
+        // With no game field there is no reel to anticipate on: no detector (the base's detects nothing), so the builder answers
+        // the anticipation components' asks as not available.
+        protected override FeatureDetectorBase CreateFeatureDetector() => _geometry.Count > 0 ? new DefaultFeatureDetector() : null;
         protected override FeatureDataBuilderBase CreateFeatureDataBuilder() => new DataBuilder(this);
         protected override FeatureActionSourceBase CreateFeatureActionSource() => new ActionSource(this);
         protected override FeatureResourceMonitorBase CreateFeatureResourceMonitor() => new SimpleResourceMonitor(ResourcePath);
@@ -114,6 +118,8 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Anticipation
         {
             private readonly AnticipationFeatureSet _set;
             private IFeatureInitializeContext _context;
+            private ReferenceAnticipatorsRenderObject _render;
+            private ReferenceAnticipatorsRenderObject _backgroundRender;
 
             public ActionSource(AnticipationFeatureSet set)
             {
@@ -123,6 +129,11 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Anticipation
             protected override void OnInitialize(IFeatureInitializeContext featureInitializeContext)
             {
                 _context = featureInitializeContext;
+                // What the presenters show on the reels is drawn in the anticipators' holder, their backgrounds in the background holder.
+                _render = new ReferenceAnticipatorsRenderObject(_context.RootScene.Game);
+                _backgroundRender = new ReferenceAnticipatorsRenderObject(_context.RootScene.Game);
+                _context.RootScene.BfSearch<ContainerNode>(CommonConstants.AnticipatorsHolderId).AddChild(_render);
+                _context.RootScene.BfSearch<ContainerNode>(CommonConstants.AnticipatorsBackgroundHolderId).AddChild(_backgroundRender);
             }
 
             protected override Dictionary<string, System.Func<IFeatureBuilderViewInfo, IActionFeatureContext, AbstractIntervalAction>> FillAnimationSets()
@@ -150,12 +161,12 @@ namespace BRITEVEX.Machines.Slots.Games.Common.Anticipation
                 return sets;
             }
 
-            /// <summary>Inits the presenters with where they show: the reels' positions, the anticipators' holder and scene.</summary>
+            /// <summary>Inits the presenters with where they show: the reels' positions, the render objects, the anticipators' holder and scene.</summary>
             private AbstractIntervalAction Prepare(IFeatureBuilderViewInfo info, IActionFeatureContext context)
             {
                 var resources = _set._configs.Select(c => new AnticipationResourceConfig(c.AnticipatorId, c.GameFieldId,
                     Enumerable.Range(0, c.PossibleIconsAmountPerReels.Count).Where(r => c.PossibleIconsAmountPerReels[r] > 0).ToList())).ToList();
-                var initContext = new BaseAnticipatorInitContext(resources, null, null, _set._geometry, context.PositionOnReelsDto,
+                var initContext = new BaseAnticipatorInitContext(resources, _render, _backgroundRender, _set._geometry, context.PositionOnReelsDto,
                     _context.RootScene.BfSearch<ContainerNode>(CommonConstants.AnticipatorsHolderId), info.GetResourceReferenceByPath(ResourcePath)?.Instance,
                     _context.EventDispatcher);
                 // Now, as the start set that follows is built at once and its presenters read what Init gives.
