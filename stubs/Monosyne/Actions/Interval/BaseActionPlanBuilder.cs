@@ -79,7 +79,8 @@ namespace Monosyne.Actions.Interval
         public virtual global::Monosyne.Actions.Interval.AbstractIntervalAction StopAnimationOnIcon(global::ReelsEngine.ReelEngine engine, int reelId, int rowId, string arg3) => default;
         public virtual global::ReelsEngine.IWildEnumerator WildEnumerator { get; set; }
         public virtual global::System.Collections.Generic.List<int> WildIcons { get; set; }
-        public virtual global::System.Collections.Generic.List<int> _bonusIcons { get; set; }
+        /// <summary>The bonus icons (a subclass adds its own to them).</summary>
+        public virtual global::System.Collections.Generic.List<int> _bonusIcons { get; set; } = new global::System.Collections.Generic.List<int>();
         public virtual string animationName { get; set; }
         public virtual global::ReelsEngine.IReelAnimationActivator anticipatorActivator { get; set; }
         public virtual global::ReelsEngine.IReelAnimationActivator featureActivator { get; set; }
