@@ -276,6 +276,28 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Machine48sBonusSpinPreloadsItsXmlBonusFromItsConfigAndShowsItsScreen()
+        {
+            // 48's XML bonus: its config.xml's rounds (the first two are preloaded, the first being a bonus round).
+            Machine15.WriteContent(_root, 48, "\nreels_free_spin");
+            var rounds = new[] { "start", "level1", "level2", "finish" };
+            File.WriteAllText(Path.Combine(_root, "game48/config/config.xml"), "<MiniGameConfiguration><Rounds>" + string.Concat(rounds.Select(r =>
+                $"<RoundConfiguration><Type>Bonus</Type><Scene>{r}/scene.object</Scene></RoundConfiguration>")) + "</Rounds></MiniGameConfiguration>");
+            foreach (var r in rounds.Take(2))
+            {
+                Directory.CreateDirectory(Path.Combine(_root, "game48/bonus", r));
+                File.WriteAllText(Path.Combine(_root, "game48/bonus", r, "scene.object"), "");
+            }
+            Machine15.Load(_app, _server, _session, id: 48);
+            _server.Enqueue("slots/startBonusGame", 200, "{\"bonusState\":\"OPEN\",\"bonusUniqueId\":7,\"totalbet\":100}");
+            SpinOnce(result: ",\"bonus\":true,\"bonusChoosenRoom\":0");
+            // The bonus is started on the server and its screen (its bottom panel) shown; the engine stand-in plays no round.
+            var root = ((SF.Common.View.ViewContext)_session.Resolve<BRITEVEX.Orchestrator.Registration.IModulesOrchestrator>().RootViewContext).View;
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<BRITEVEX.Machines.UI.Panels.BonusBottomPanel>(root)) != null, 30000);
+            Assert.Contains("gameSubTypeId=48", _server.RequestsTo("slots/startBonusGame").Single().Body);
+        }
+
+        [Fact]
         public void Machine514ReskinnedFrom486sSetIsLoadedAndSpun()
         {
             // It configures the fortune reel's fake-reels enumerator (with 457's rules), which 486's set lacked (it threw while composed).
