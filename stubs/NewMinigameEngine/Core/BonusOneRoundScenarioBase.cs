@@ -2,7 +2,7 @@
 // its callers (Game381's RoundScenario, machines 398, 407, 457, 521): a round assembled from a start popup, a view, a data
 // builder, an action source and a finish popup. The round starts (or is restored) from the processor's start response, then
 // each pick on the view's items goes to the server through the processor until the data builder reports the finish; the
-// finish popup shows the win. The view is built over its scene by the engine when the round is preloaded. The finish popup's flag is stored only; its delay (seconds) is waited before the popup.
+// finish popup shows the win. The view is built over its scene by the engine when the round is preloaded, each popup when it is shown. The finish popup's flag is stored only; its delay (seconds) is waited before the popup.
 using System;
 using System.Linq;
 using System.Threading;
@@ -60,6 +60,7 @@ namespace NewMinigameEngine.Core
             if (StartPopupBuilder != null)
             {
                 StartPopupBuilder.CreatePopup(new BonusPopupContextBase("bonus/intro/scene.object"));
+                await Engine.BuildSceneAsync(() => StartPopupBuilder.Popup);
                 Engine.AddAsPopup(StartPopupBuilder.Popup.Scene);
                 await StartPopupBuilder.Popup.WaitForResult();
                 Engine.RemovePopup();
@@ -99,6 +100,7 @@ namespace NewMinigameEngine.Core
                 }
 
                 FinishPopupBuilder.CreatePopup(CreateBonusFinishPopupContext());
+                await Engine.BuildSceneAsync(() => FinishPopupBuilder.Popup);
                 Engine.AddAsPopup(FinishPopupBuilder.Popup.Scene);
                 var share = await FinishPopupBuilder.Popup.WaitForResult();
                 IsShare = share;
