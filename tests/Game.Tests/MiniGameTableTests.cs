@@ -80,6 +80,44 @@ namespace Game.Tests
             Assert.Contains("bonusId=7", choose);
         }
 
+        [Fact]
+        public void Machine398sSpinStartsItsPrinceBonusWhosePickIsSentAndWhoseWinIsCredited()
+        {
+            // Machine 398 (a feature-manager machine, its jackpot texts) and its bonus's scenes: the intro, the board (three picks), the win.
+            MachinesMoreTests.WriteFeatureManagerMachineContent(_root, 398);
+            foreach (var scene in new[] { "intro/scene:popup/btn_start:ButtonNode", "round0/scene:items/item_0:ButtonNode\nitems/item_1:ButtonNode\nitems/item_2:ButtonNode",
+                         "win/scene:popup/btn_backToGame:ButtonNode\npopup/ckx_share:SF.Common.UI.ModelView.CheckBoxNode\npopup/txt_totalWin:Monosyne.Scene.V3.BitmapTextNode" })
+            {
+                Directory.CreateDirectory(Path.Combine(_root, "game398/bonus", Path.GetDirectoryName(scene.Split(':')[0])));
+                File.WriteAllText(Path.Combine(_root, "game398/bonus", scene.Split(':')[0] + ".object"), scene.Substring(scene.IndexOf(':') + 1));
+            }
+            Machine15.Load(_app, _server, _session, id: 398);
+            double Balance() => _app.Host.Run(() => _session.Resolve<BRITEVEX.Contracts.Balance.IBalanceProvider>().Balance.RealBalance);
+            var balance = Balance();
+            _server.Enqueue("slots/spin", 200, "{\"spinResult\":{\"viewReels\":[[5,1,5],[6,1,6],[7,1,7],[8,1,8],[9,1,9]],\"totalBet\":100,\"linesCount\":20," +
+                "\"features\":[],\"featureStates\":[],\"winAmount\":0,\"winLines\":[],\"bonus\":true,\"bonusChoosenRoom\":0},\"features\":{\"jackpot\":{}}," + Bet +
+                ",\"userStatus\":{\"balanceInCoins\":" + (balance - 100) + "}}");
+            _server.Enqueue("slots/startBonusGame", 200, "{\"bonusState\":\"OPEN\",\"bonusUniqueId\":8,\"totalbet\":100,\"totalWin\":0," + Bet + "}");
+            _server.Enqueue("slots/bonusChoose", 200, "{\"bonusState\":\"CLOSED\",\"bonusUniqueId\":8,\"amount\":3,\"totalbet\":100,\"totalWin\":300," + Bet + "}");
+            var bus = _app.Resolve<IEventBusService>();
+            var root = ((ViewContext)_session.Resolve<IModulesOrchestrator>().RootViewContext).View;
+            // The player taps what is shown: the intro's start, the second pick, the win's back button.
+            void Tap(string id) => _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(root, id)?.Tap());
+            _app.Host.Run(() => bus.Publish("BRITEVEX.Machines:SlotActivities", "DoSpin", false));
+
+            FeatureLogin.WaitUntil(() => { Tap("btn_start"); Tap("item_1"); return _server.RequestsTo("slots/bonusChoose").Count == 1; }, 30000);
+            Assert.Contains("gameSubTypeId=398", _server.RequestsTo("slots/startBonusGame").Single().Body);
+            var choose = _server.RequestsTo("slots/bonusChoose").Single().Body;
+            Assert.Contains("userChoice=1", choose);
+            Assert.Contains("bonusId=8", choose);
+            // The closed answer ends it: its win credited and shown on the win popup; not shared (the share box unticked), back to the game.
+            FeatureLogin.WaitUntil(() => Balance() == balance - 100 + 300 &&
+                _app.Host.Run(() => FeatureLogin.Find<BitmapTextNode>(root, "txt_totalWin")?.TextRenderer.Text) == "300", 30000);
+            _app.Host.Run(() => FeatureLogin.Find<SF.Common.UI.ModelView.CheckBoxNode>(root, "ckx_share").Tap());
+            Tap("btn_backToGame");
+            FeatureLogin.WaitUntil(() => _app.Host.Run(() => FeatureLogin.Find<ButtonNode>(root, "item_1")) == null, 30000);
+        }
+
         public void Dispose()
         {
             _app.Dispose();
