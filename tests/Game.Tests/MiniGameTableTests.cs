@@ -48,6 +48,12 @@ namespace Game.Tests
 
         private const string Bet = "\"GameResponseDto\":{\"BetInfoDto\":{\"TotalBet\":100}}";
 
+        /// <summary>The spin that triggers the machine's bonus (no win), leaving the given balance.</summary>
+        private void EnqueueBonusSpin(double balance) =>
+            _server.Enqueue("slots/spin", 200, "{\"spinResult\":{\"viewReels\":[[5,1,5],[6,1,6],[7,1,7],[8,1,8],[9,1,9]],\"totalBet\":100,\"linesCount\":20," +
+                "\"features\":[],\"featureStates\":[],\"winAmount\":0,\"winLines\":[],\"bonus\":true,\"bonusChoosenRoom\":0},\"features\":{\"jackpot\":{}}," + Bet +
+                ",\"userStatus\":{\"balanceInCoins\":" + balance + "}}");
+
         [Fact]
         public void Machine457sSpinStartsItsOwnRobinHoodBonusWhoseBoardShowsTheServersPrizesAndSendsThePick()
         {
@@ -55,9 +61,7 @@ namespace Game.Tests
 
             // The spin that triggers the bonus; its start gives the two prizes (10 spins at x2, 5 spins at x2, x3 or x5); the
             // pick of the super spins closes it.
-            _server.Enqueue("slots/spin", 200, "{\"spinResult\":{\"viewReels\":[[5,1,5],[6,1,6],[7,1,7],[8,1,8],[9,1,9]],\"totalBet\":100,\"linesCount\":20," +
-                "\"features\":[],\"featureStates\":[],\"winAmount\":0,\"winLines\":[],\"bonus\":true,\"bonusChoosenRoom\":0},\"features\":{\"jackpot\":{}}," + Bet +
-                ",\"userStatus\":{\"balanceInCoins\":900}}");
+            EnqueueBonusSpin(900);
             _server.Enqueue("slots/startBonusGame", 200, "{\"bonusState\":\"OPEN\",\"bonusUniqueId\":7,\"totalbet\":100,\"bonusItemInfo\":{\"pickedItems\":[" +
                 "{\"PrizeWins\":[{\"WinType\":\"FREE_SPINS\",\"Value\":10},{\"WinType\":\"FREE_SPINS_BET_MULTIPLIER\",\"Value\":2}]},{\"PrizeWins\":[{\"WinType\":\"FREE_SPINS\",\"Value\":5}," +
                 string.Join(",", new[] { 2, 3, 5 }.Select(m => "{\"WinType\":\"RANDOM_FREE_SPINS_MULTIPLIER\",\"Value\":" + m + "}")) + "]}]}," + Bet + "}");
@@ -94,9 +98,7 @@ namespace Game.Tests
             Machine15.Load(_app, _server, _session, id: 398);
             double Balance() => _app.Host.Run(() => _session.Resolve<BRITEVEX.Contracts.Balance.IBalanceProvider>().Balance.RealBalance);
             var balance = Balance();
-            _server.Enqueue("slots/spin", 200, "{\"spinResult\":{\"viewReels\":[[5,1,5],[6,1,6],[7,1,7],[8,1,8],[9,1,9]],\"totalBet\":100,\"linesCount\":20," +
-                "\"features\":[],\"featureStates\":[],\"winAmount\":0,\"winLines\":[],\"bonus\":true,\"bonusChoosenRoom\":0},\"features\":{\"jackpot\":{}}," + Bet +
-                ",\"userStatus\":{\"balanceInCoins\":" + (balance - 100) + "}}");
+            EnqueueBonusSpin(balance - 100);
             _server.Enqueue("slots/startBonusGame", 200, "{\"bonusState\":\"OPEN\",\"bonusUniqueId\":8,\"totalbet\":100,\"totalWin\":0," + Bet + "}");
             _server.Enqueue("slots/bonusChoose", 200, "{\"bonusState\":\"CLOSED\",\"bonusUniqueId\":8,\"amount\":3,\"totalbet\":100,\"totalWin\":300," + Bet + "}");
             var bus = _app.Resolve<IEventBusService>();
