@@ -62,6 +62,15 @@ namespace EventBus
             }
         }
         
+        /// <summary>
+        /// The payload types that the event's subscriptions listen for, in the order they subscribed.
+        /// </summary>
+        public Type[] GetSubscriptionTypes(string eventName)
+        {
+            lock (_lockObject)
+                return _subscriptions.Where(subscription => subscription.Name == eventName).Select(subscription => subscription.Type).ToArray();
+        }
+
         private void PublishInternal(IBusEvent busEvent)
         {
             // Handlers run on the caller's thread against an array snapshot. A handler may

@@ -118,6 +118,15 @@ namespace EventBus
             return request;
         }
 
+        /// <summary>
+        /// The payload types that the topic's event is subscribed with (a request listener's, a command binder's, a
+        /// simple event's, a typed event's), in the order they subscribed.
+        /// </summary>
+        public Type[] GetSubscriptionTypes(string topic, string eventName)
+        {
+            return GetEventBusForTopic(topic).GetSubscriptionTypes(eventName);
+        }
+
         public IDisposable Subscribe<TData>(string topic, string eventName, Action<TData> handler, Predicate<TData> filter = null)
         {
             
