@@ -7,8 +7,10 @@ using BRITEVEX.Clans.Arena.Challenges.Arena.Command;
 using BRITEVEX.Clans.Arena.Lobby.View;
 using BRITEVEX.Dashes.View.Arena;
 using BRITEVEX.Contracts.Session;
+using BRITEVEX.FeatureOffer.API;
 using BRITEVEX.InApp.API.Model;
 using BRITEVEX.Orchestrator.Registration;
+using BRITEVEX.PlayerProfile.View;
 using BRITEVEX.Segmentation.API;
 using DynamicConfig;
 using Monosyne.Scene.V3;
@@ -18,6 +20,7 @@ using SF.Common.UI.ContentScroll;
 using SF.Common.GameState;
 using SF.Common.View;
 using SF.Common.View.Communication;
+using System.Linq;
 using Xunit;
 
 namespace Game.Tests
@@ -39,7 +42,7 @@ namespace Game.Tests
         private void Start(string link)
         {
             FeatureLogin.WritePlaceholderScenes(_content, "BRITEVEX.Clans", "BRITEVEX.CommonViews", "BRITEVEX.Wall", "BRITEVEX.SkuHandler", "BRITEVEX.Auctions",
-                "BRITEVEX.Saga", "BRITEVEX.Dashes");
+                "BRITEVEX.Saga", "BRITEVEX.Dashes", "BRITEVEX.PlayerProfile", "BRITEVEX.Common.Profile");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _content);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
             _app = TestApp.Start(link);
@@ -48,6 +51,7 @@ namespace Game.Tests
             config.Set("clans:logo_assets_id", "clans-art");
             config.Set("stage_data:wall_server_path", _server.BaseUrl + "wall/");
             config.Set("stage_data:auctions_service_path", _server.BaseUrl + "auctions/");
+            config.Set("stage_data:player_profile_service_path", _server.BaseUrl + "player_profile/");
             foreach (var service in new[] { "saga", "challenges", "dashes", "dashes_bank", "dashes_momentum" })
                 config.Set("stage_data:" + service + "_service_path", _server.BaseUrl + service + "/");
         }
@@ -164,6 +168,27 @@ namespace Game.Tests
                 () => FeatureLogin.Find<DashesArenaScreen>(root));
 
             FeatureLogin.WaitUntil(() => _app.Host.Run(() => arena.IsScreenStateRewards));
+        }
+
+        [Fact]
+        public void ALinkReachesWhatListensOnItsTopicAndEventInTheFormItListensIn()
+        {
+            Start(null);
+            _server.Store("player_profile/info", "{\"name\":\"Bob\",\"subFeatures\":[]}");
+            _server.Store("coupons/collect", "{\"token\":\"t1\",\"giftTypeId\":1,\"quantity\":5000}");
+            _session = FeatureLogin.LogIn(_app, _server, LoginMode.Standalone, new[] { GameFeature.PlayerProfile, GameFeature.RollingOffer,
+                GameFeature.RollingOfferFirstOption }, GameFeatureString.PlayerProfile).GetAwaiter().GetResult();
+            var offers = new FeatureOfferTriggers(_session.Resolve<IFeatureOfferService>());
+
+            // A typed event: the profile listens for a page type (Home, 0) and for a context; the page type is made.
+            GiveOnStandardInputUntilShown("game://open?topic=BRITEVEX.PlayerProfile&event=OpenPlayerProfile&PageType=0",
+                () => _app.Resolve<IObservableViewContext>().ViewContext.View.FindByType<PlayerProfileView>().FirstOrDefault());
+            // A command: the gift coupon's collect, with its token and its type by name.
+            GiveOnStandardInputUntilShown("game://open?topic=BRITEVEX.GiftCoupons&event=CollectUserGift&Token=t1&Type=Coins",
+                () => _server.RequestsTo("coupons/collect").FirstOrDefault(r => r.Body.Contains("token=t1")));
+            // A simple event: the rolling offer's.
+            GiveOnStandardInputUntilShown("game://open?topic=RollingOffer&event=ShowRollingOffer",
+                () => offers.Triggered.FirstOrDefault(o => o.Type == FeatureOfferType.RollingOffer));
         }
 
         public void Dispose()
