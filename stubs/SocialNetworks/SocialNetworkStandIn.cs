@@ -1,8 +1,9 @@
 // Stand-in for a social network's web services, the common part of the Mail.ru, Odnoklassniki and Vkontakte stand-ins:
 // an HTTP server on 127.0.0.1 (reached through SocialNetworks.StandInRoutes, the host as the first path segment) that
-// knows the player's account (registered by a test: the account the player would sign in with) and its friends,
-// issues the tokens, and records each request and what the player posted and invited. Nothing is granted without a
-// registered player: the sign-in page then waits for a login the player cannot give, and the player closes it.
+// knows the player's account (registered by a test, or put over HTTP: PUT /_standin/account with the account's JSON;
+// the account the player would sign in with) and its friends, issues the tokens, and records each request and what the
+// player posted and invited. Nothing is granted without a registered player: the sign-in page then waits for a login
+// the player cannot give, and the player closes it.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -12,11 +13,15 @@ using System.Net;
 using System.Text;
 using System.Threading.Tasks;
 using System.Web;
+using Newtonsoft.Json;
 
 namespace SocialNetworks
 {
     public abstract class SocialNetworkStandIn : IDisposable
     {
+        /// <summary>The header the device's browser (Browser.Ng.Android.AndroidBrowserDialog) reads the player's next step from.</summary>
+        private const string PlayerActionHeader = "X-Player-Action";
+        private const string AdminPrefix = "_standin/";
         protected readonly object Sync = new object();
         private readonly HttpListener _listener = new HttpListener();
         private readonly List<StandInRequest> _requests = new List<StandInRequest>();
@@ -162,7 +167,7 @@ namespace SocialNetworks
         {
             var page = new StandInResponse { Status = 200, Body = "<html><body>" + html + "</body></html>", ContentType = "text/html" };
             if (playerAction != null)
-                page.Headers[Browser.Ng.Android.AndroidBrowserDialog.PlayerActionHeader] = playerAction;
+                page.Headers[PlayerActionHeader] = playerAction;
             return page;
         }
 
@@ -171,6 +176,15 @@ namespace SocialNetworks
             Page($"<form><h1>{networkName}</h1><input name=\"login\"/><input name=\"password\" type=\"password\"/></form>", "close");
 
         protected static StandInResponse NotFound(string path) => Json("{\"error\":\"no such page: " + path + "\"}", 404);
+
+        /// <summary>PUT /_standin/account (body: the account's JSON, as SocialAccount) registers the player, as RegisterPlayer does.</summary>
+        private StandInResponse Administer(StandInRequest request)
+        {
+            if (request.Method != "PUT" || request.Path != AdminPrefix + "account")
+                return Json("{\"error\":\"unknown stand-in command\"}", 400);
+            RegisterPlayer(JsonConvert.DeserializeObject<SocialAccount>(request.Body));
+            return Json(request.Body);
+        }
 
         private async Task Listen()
         {
@@ -201,13 +215,15 @@ namespace SocialNetworks
             var rawPath = context.Request.Url.AbsolutePath.Trim('/');
             var request = new StandInRequest(context.Request.HttpMethod, Uri.UnescapeDataString(rawPath),
                 HttpUtility.ParseQueryString(context.Request.Url.Query), body, DateTime.UtcNow);
-            lock (Sync)
-                _requests.Add(request);
+            var administered = request.Path.StartsWith(AdminPrefix, StringComparison.Ordinal);
+            if (!administered)
+                lock (Sync)
+                    _requests.Add(request);
 
             StandInResponse answer;
             try
             {
-                answer = Answer(request);
+                answer = administered ? Administer(request) : Answer(request);
             }
             catch (Exception e)
             {

@@ -1,12 +1,15 @@
 // Stand-in for the framework's execution strategies (SF.Common.Utils.ExecutionStrategies): a recoverable failure is
-// a server call that got no usable answer (ApiCommunication's NoResponseException, InvalidResponseException); an
-// error code the server answered (ApiResponseException) and other exceptions are not recoverable.
+// a server call that got no usable answer (ApiCommunication's NoResponseException, InvalidResponseException), or a
+// social network's failure (SocialNetworkException: a network that cannot be reached, a browser failure), which the
+// social sign-ins hand last to ExecuteOnRecoverableException; an error code the server answered
+// (ApiResponseException) and other exceptions are not recoverable.
 using System;
 using System.Threading.Tasks;
 using ApiCommunication.Exceptions;
 using ApiCommunication.Network;
 using Autofac;
 using BRITEVEX.AutofacExtensions;
+using SF.Common.SocialNetwork;
 using XLog;
 
 namespace SF.Common.Utils
@@ -27,8 +30,8 @@ namespace SF.Common.Utils
             _uiFactory = uiFactory;
         }
 
-        /// <summary>A failure the app recovers from: no answer from the server, or an answer it cannot read.</summary>
-        private static bool IsRecoverable(Exception e) => e is NoResponseException || e is InvalidResponseException;
+        /// <summary>A failure the app recovers from: no answer from the server, an answer it cannot read, or a social network's failure.</summary>
+        private static bool IsRecoverable(Exception e) => e is NoResponseException || e is InvalidResponseException || e is SocialNetworkException;
 
         public Func<Task<T>> ReturnOnRecoverableException<T>(Func<Task<T>> func, T defaultValue = default(T))
         {
