@@ -58,7 +58,7 @@ namespace BRITEVEX.Arena
 
         public BootstrapperBase Bootstrapper { get; }
 
-        /// <summary>The game's root canvas: the screens the start shows (the login screen) are its children.</summary>
+        /// <summary>The game's root canvas: the screens the start shows (the login screen, then the signed-in screen's view) are its children.</summary>
         public ContainerNode RootCanvas { get; }
 
         protected override void OnLaunched()

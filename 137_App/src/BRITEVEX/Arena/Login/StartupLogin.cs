@@ -25,7 +25,7 @@ namespace BRITEVEX.Arena.Login
     /// a run that ends with the player's choice (RequiresSilentLoginToUserServiceLoginResult) is followed by a new run
     /// that takes the choice over; a signed-in run opens the "Authenticated" scope with the game session, loads the
     /// player's feature flags and has the modules orchestrator start the feature modules on the game thread, then tells
-    /// the bus the session is ready ("General"/"GameSessionReady", with the GameSession), shows the lobby (ArenaLobby)
+    /// the bus the session is ready ("General"/"GameSessionReady", with the GameSession), shows the lobby (the screen's view on the game's root canvas, ArenaLobby)
     /// and fetches the lobby's games list. The scope
     /// is kept until the app ends.
     /// </summary>
@@ -107,7 +107,8 @@ namespace BRITEVEX.Arena.Login
                     scope.Resolve<IModulesOrchestrator>().StartFeatureDependentModules(scope.Resolve<IFeatureProvider>());
                     // The session is ready: the feature controllers that wait for it (125's second currency) go on.
                     scope.Resolve<IEventBusService>().Publish("General", "GameSessionReady", session);
-                    // The lobby is shown: the screen's state, on which the features start their lobby parts, and its arena.
+                    // The lobby is shown: the screen's view on the game's root canvas, the screen's state, on which the features start their lobby parts, and its arena.
+                    _game.RootCanvas.AddChild(scope.Resolve<SF.Common.View.IObservableMachineViewContext>().ViewContext.View);
                     ArenaLobby.Show(scope.Resolve<IEventBusService>(), scope.Resolve<SF.Common.View.Communication.ObservableViewContext>(),
                         scope.Resolve<IModulesOrchestrator>().RootViewContext, scope.Resolve<BRITEVEX.Games.API.GameIcon.IGameIconViewModelBuilder>());
                     // The lobby's games list, fetched into the games repository (machines are switched to from it).
