@@ -14,44 +14,24 @@ using Server;
 namespace Game.Tests
 {
     /// <summary>
-    /// Machine 15 (the plain default set; another machine by its id) for the machine tests: its reels, game and lines configs and blank scenes under
-    /// a test's content root, and its load from the lobby's "BRITEVEX.Shared:Games"/"SwitchGame" to "MachineReadyForSpin",
+    /// Machine 15 (the plain default set; another machine by its id) for the machine tests: the program's shipped bundle of it (its reels, game and
+    /// lines configs and blank scenes) under a test's content root, and its load from the lobby's "BRITEVEX.Shared:Games"/"SwitchGame" to "MachineReadyForSpin",
     /// its start-game answer (total bets 100, 200, 500; bet 100) queued on the game server stand-in.
     /// </summary>
     internal static class Machine15
     {
         public static void WriteContent(string root, int id = 15, string slotNodes = "")
         {
-            Directory.CreateDirectory(Path.Combine(root, "Game/Common"));
-            File.WriteAllText(Path.Combine(root, "Game/Common/placeholder.txt"), "");
-            Directory.CreateDirectory(Path.Combine(root, $"game{id}/config"));
-            File.WriteAllText(Path.Combine(root, $"game{id}/config/conf.json"), "{}");
-            // The machine's reels config (five reels of three icons, spun as the server's strips say).
-            const string spin = "{\"spinSpeed\":10,\"nextSpinDelay\":0,\"directions\":[1,1,1,1,1],\"wins\":{\"linesBlink\":1,\"blinkTime\":10}," +
-                "\"spinDuration\":{\"spinStartDelay\":0,\"spinStopDelay\":0,\"startSwingDuration\":0,\"accelerationDuration\":0,\"continueDuration\":0,\"bounceDuration\":0}}";
-            File.WriteAllText(Path.Combine(root, $"game{id}/default_config.json"), "{\"staticConfig\":{\"reels\":[[1,2,3],[1,2,3],[1,2,3],[1,2,3],[1,2,3]]," +
-                "\"spinFramerate\":30,\"reelsHeight\":[3,3,3,3,3]},\"regularSpin\":" + spin + ",\"freeSpin\":" + spin + ",\"giftSpin\":" + spin + "," +
-                "\"anticipationParameters\":{\"anticipationIcons\":[],\"anticipationReels\":[],\"anticipationMinIconsForWin\":[],\"additionalAnticipationIcons\":[]}}");
-            File.WriteAllText(Path.Combine(root, $"game{id}/config/game_config_{id}.json"), "{}");
-            // Its lines: three across the rows.
-            File.WriteAllText(Path.Combine(root, $"game{id}/config/lines_game_field_0.json"), "{\"LinesHolderID\":\"lines_holder\",\"ReelsColumnsCount\":5," +
-                "\"ReelsRowsCount\":3,\"Lines\":[{\"Cells\":[1,1,1,1,1]},{\"Cells\":[0,0,0,0,0]},{\"Cells\":[2,2,2,2,2]}]}");
-            // The machine's scenes: blank placeholders (a line names a child the slot's components walk to).
-            var scenes = new Dictionary<string, string>
+            // The program's shipped bundle of machine 15 (Game/Content, copied beside the program), under the id given.
+            var shipped = Path.Combine(AppContext.BaseDirectory, "Content");
+            foreach (var file in Directory.GetFiles(Path.Combine(shipped, "game15"), "*", SearchOption.AllDirectories).Append(Path.Combine(shipped, "Game/Common/placeholder.txt")))
             {
-                ["loading/scene.object"] = "",
-                ["slot/scene.object"] = "icons_holder/slot_start\nicons_holder/slot_end\nanim_icons_holder\nlines_holder\nanticipators\nanticipators_holder\nanticipators_background_holder\nanticipators_bg\nslot_bg\nreel_bg" + slotNodes,
-                ["slot/anticipators/scene.object"] = "",
-                ["slot/emotions.object"] = "",
-                ["slot/icons.object"] = "",
-                ["slot/sounds.object"] = "",
-            };
-            foreach (var scene in scenes)
-            {
-                var file = Path.Combine(root, $"game{id}", scene.Key);
-                Directory.CreateDirectory(Path.GetDirectoryName(file));
-                File.WriteAllText(file, scene.Value);
+                var copy = Path.Combine(root, Path.GetRelativePath(shipped, file).Replace("15", id.ToString()));
+                Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                File.Copy(file, copy, true);
             }
+            // A line names a child the slot's components walk to.
+            File.AppendAllText(Path.Combine(root, $"game{id}/slot/scene.object"), slotNodes);
             FeatureLogin.WritePlaceholderScenes(root, "BRITEVEX.Machines");
         }
 

@@ -35,8 +35,6 @@ namespace Game.Tests
         public MachineLifecycleTests()
         {
             Machine15.WriteContent(_root);
-            // Its reactions to big wins: one sound.
-            File.WriteAllText(Path.Combine(_root, "game15/slot/emotions.object"), "emotion_1");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
         }

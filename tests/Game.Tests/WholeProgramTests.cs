@@ -10,10 +10,7 @@ using BRITEVEX.Games.API.Games;
 using BRITEVEX.Machines.UI.Popups.MegaWin;
 using BRITEVEX.Segmentation.API;
 using DynamicConfig;
-using EventBus;
 using Server;
-using SF.Common.View;
-using SF.Common.View.Communication;
 using Xunit;
 
 namespace Game.Tests
@@ -33,8 +30,6 @@ namespace Game.Tests
         {
             Machine15.WriteContent(_root);
             FeatureLogin.WritePlaceholderScenes(_root, "BRITEVEX.Dashes", "BRITEVEX.SkuHandler");
-            // Its reactions to big wins: one sound.
-            File.WriteAllText(Path.Combine(_root, "game15/slot/emotions.object"), "emotion_1");
             Environment.SetEnvironmentVariable("GAME_SETTING_content_root", _root);
             Environment.SetEnvironmentVariable("GAME_SETTING_server_base_url", _server.BaseUrl);
         }
@@ -61,19 +56,20 @@ namespace Game.Tests
                 var games = app.Resolve<IGamesProvider>().GamesRepository;
                 FeatureLogin.WaitUntil(() => games.GetById(15) != null);
 
-                Monosyne.Scene.V3.ContainerNode machineView = null;
-                var bus = app.Resolve<IEventBusService>();
-                using (bus.Subscribe<SF.Common.View.ViewContext>("BRITEVEX.Machines:MachinesActivity", "SceneInitialized", c => machineView = c.View))
-                    Machine15.Load(app, _server, session, 1000, games.GetById(15));
+                // What the player sees is on the game's root canvas, where `tap` and `screen` look.
+                var screen = app.Game.RootCanvas;
+                Machine15.Load(app, _server, session, 1000, games.GetById(15));
                 var balance = app.Host.Run(() => session.Resolve<IBalanceProvider>().Balance.RealBalance);
                 _server.Enqueue("slots/spin", 200, "{\"winType\":\"MEGA_WIN\",\"spinResult\":{\"viewReels\":[[5,1,5],[6,1,6],[7,1,7],[8,1,8],[9,1,9]],\"totalBet\":100," +
                     "\"winAmount\":5000,\"linesCount\":20,\"winLines\":[{\"lineId\":0,\"winAmount\":5000,\"icons\":[1,1,1,1,1]}],\"features\":[],\"featureStates\":[]}," +
                     "\"features\":{\"jackpot\":{}},\"GameResponseDto\":{\"BetInfoDto\":{\"TotalBet\":100}},\"userStatus\":{\"balanceInCoins\":" + (balance + 4900) + "}}");
-                app.Host.Run(() => bus.Publish("BRITEVEX.Machines:SlotActivities", "DoSpin", false));
+                // The player taps the bottom panel's spin button.
+                FeatureLogin.WaitUntil(() => app.Host.Run(() => FeatureLogin.Find<Monosyne.Scene.V3.Widgets.WidgetNode>(screen, "landscape")) != null);
+                app.Input("tap landscape");
 
                 // The win popup counts up to the server's win, and the balance is the server's.
                 FeatureLogin.WaitUntil(() => app.Host.Run(() =>
-                    FeatureLogin.Find<Monosyne.Scene.V3.BitmapTextNode>(FeatureLogin.Find<MegaWinPopup>(machineView), "WinAmountTxt")?.TextLineRenderer.Text) == "5,000", 30000);
+                    FeatureLogin.Find<Monosyne.Scene.V3.BitmapTextNode>(FeatureLogin.Find<MegaWinPopup>(screen), "WinAmountTxt")?.TextLineRenderer.Text) == "5,000", 30000);
                 FeatureLogin.WaitUntil(() => app.Host.Run(() => session.Resolve<IBalanceProvider>().Balance.RealBalance) == balance + 4900, 30000);
 
                 // The player taps the win popup away.
@@ -84,7 +80,6 @@ namespace Game.Tests
                 });
 
                 // The server tells of the spin's dash points: past the bar's milestone, the arena opens on its rewards.
-                var screen = ((ViewContext)app.Host.Run(() => app.Resolve<IObservableViewContext>().ViewContext)).View;
                 var arena = DashesTests.PushPointsPastTheMilestone(_server, () => app.Host.Run(() => FeatureLogin.Find<DashesArenaScreen>(screen)));
                 FeatureLogin.WaitUntil(() => app.Host.Run(() => arena.IsScreenStateRewards));
             }
