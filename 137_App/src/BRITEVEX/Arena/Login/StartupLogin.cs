@@ -108,7 +108,10 @@ namespace BRITEVEX.Arena.Login
                     // The session is ready: the feature controllers that wait for it (125's second currency) go on.
                     scope.Resolve<IEventBusService>().Publish("General", "GameSessionReady", session);
                     // The lobby is shown: the screen's view on the game's root canvas, the screen's state, on which the features start their lobby parts, and its arena.
-                    _game.RootCanvas.AddChild(scope.Resolve<SF.Common.View.IObservableMachineViewContext>().ViewContext.View);
+                    var view = scope.Resolve<SF.Common.View.IObservableMachineViewContext>().ViewContext.View;
+                    _game.RootCanvas.AddChild(view);
+                    // It leaves with the session (a restarted game's next session puts its own there).
+                    scope.CurrentScopeEnding += (sender, e) => _game.RootCanvas.RemoveChild(view);
                     ArenaLobby.Show(scope.Resolve<IEventBusService>(), scope.Resolve<SF.Common.View.Communication.ObservableViewContext>(),
                         scope.Resolve<IModulesOrchestrator>().RootViewContext, scope.Resolve<BRITEVEX.Games.API.GameIcon.IGameIconViewModelBuilder>());
                     // The lobby's games list, fetched into the games repository (machines are switched to from it).
