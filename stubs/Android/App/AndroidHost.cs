@@ -3,7 +3,7 @@
 // their lifecycle on the main looper, delivers the launch deep link and later links as VIEW intents, and
 // takes the app through OnPause, OnStop and OnDestroy when the player leaves (or the activity finishes). It keeps
 // the activities the app starts. On the console, standard input carries the player's touches on the screen, the back
-// button, switching apps, a look at the screen, and deep links (HandleLine).
+// button, typing on the device's keyboard, switching apps, a look at the screen, and deep links (HandleLine).
 using System;
 using System.IO;
 using System.Linq;
@@ -53,10 +53,12 @@ namespace Android.App
         }
 
         /// <summary>
-        /// One line of the console, as the player's hand on the device: "tap &lt;node id&gt;" touches the first visible,
-        /// enabled widget of that id on the screen; "back" presses the back button; "background" and "foreground"
-        /// switch to another app and back; "screen" prints what is shown; any other line is a deep link. False once
-        /// the activity has finished (the system then destroys it, and the app leaves).
+        /// One line of the console, as the player's hand on the device: "tap &lt;node id&gt;" touches the visible, enabled
+        /// widget of that id on top (the last drawn; a node that is no widget is touched through the widget holding it), and
+        /// "tap &lt;ancestor id&gt;/&lt;node id&gt;" the one under a node of the ancestor's id; "type &lt;text&gt;" types
+        /// into the text field that has the focus (or the one last tapped); "back" presses the back button; "background"
+        /// and "foreground" switch to another app and back; "screen" prints what is shown; any other line is a deep link.
+        /// False once the activity has finished (the system then destroys it, and the app leaves).
         /// </summary>
         public bool HandleLine(string line, TextWriter output)
         {
@@ -68,6 +70,11 @@ namespace Android.App
                 var id = line.Substring(4).Trim();
                 if (!Run(() => Tap(id)))
                     output.WriteLine($"Nothing shown holds a visible, enabled widget \"{id}\"");
+            }
+            else if (line.StartsWith("type ", StringComparison.Ordinal))
+            {
+                if (!Run(() => Type(line.Substring(5))))
+                    output.WriteLine("No text field has the focus");
             }
             else if (line == "back")
                 Run(() => Activity.OnBackPressed());
@@ -108,29 +115,58 @@ namespace Android.App
             return text.ToString();
         }
 
-        /// <summary>Taps the first visible, enabled widget of that id on the screen (depth first), as the tests do.</summary>
-        private bool Tap(string id)
+        /// <summary>The widget last tapped (a text field keeps the focus after its keyboard closes).</summary>
+        private WidgetNode _lastTapped;
+
+        /// <summary>
+        /// Taps the visible, enabled widget of that id on top (the last drawn), as a finger does: a node that is no widget
+        /// is touched through the widget holding it. "a/b" takes the one under a node of id a (the ids before the last are
+        /// its ancestors', outermost first).
+        /// </summary>
+        private bool Tap(string path)
         {
-            WidgetNode Find(AbstractNode node)
+            var ids = path.Split('/');
+            bool Under(AbstractNode node)
             {
-                if (!node.Visible)
-                    return null;
-                if (node is WidgetNode widget && widget.Id == id && !widget.Disabled && widget.AcceptTouch && widget.Active)
-                    return widget;
-                return (node as ContainerNode)?.Children.Select(Find).FirstOrDefault(found => found != null);
+                var i = ids.Length - 2;
+                for (var parent = node.Parent; parent != null && i >= 0; parent = parent.Parent)
+                    if (parent.Id == ids[i])
+                        i--;
+                return i < 0;
+            }
+            WidgetNode Holder(AbstractNode node)
+            {
+                while (node != null && !(node is WidgetNode))
+                    node = node.Parent;
+                return node as WidgetNode;
             }
             var root = RootCanvas();
-            var target = root == null ? null : Find(root);
+            var target = root == null ? null : Monosyne.Platform.Android.AndroidActivity.TopDown(root)
+                .Where(node => node.Id == ids[ids.Length - 1] && Under(node)).Select(Holder)
+                .FirstOrDefault(widget => widget != null && !widget.Disabled && widget.AcceptTouch && widget.Active);
             target?.Tap();
+            if (target != null)
+                _lastTapped = target;
             return target != null;
         }
 
-        /// <summary>The game's root canvas (the game's RootCanvas), once the engine's activity has made the game.</summary>
-        private ContainerNode RootCanvas()
+        /// <summary>Types on the device's keyboard: into the text field whose keyboard is open, else the one last tapped
+        /// (its keyboard opens again, as the field has the focus). False when neither is.</summary>
+        private bool Type(string text)
         {
-            var game = (Activity as Monosyne.Platform.Android.AndroidActivity)?.Game;
-            return game?.GetType().GetProperty("RootCanvas")?.GetValue(game) as ContainerNode;
+            var keyboard = (Activity as Monosyne.Platform.Android.AndroidActivity)?.Game?.Platform.SoftInput as Monosyne.Input.SoftInput;
+            if (keyboard == null)
+                return false;
+            if (!keyboard.IsOpened && _lastTapped is Monosyne.Input.TextLineEditorNode editor && !editor.IsDisposed)
+                editor.ShowKeyboard();
+            if (!keyboard.IsOpened)
+                return false;
+            keyboard.Type(text);
+            return true;
         }
+
+        /// <summary>The game's root canvas (the game's RootCanvas), once the engine's activity has made the game.</summary>
+        private ContainerNode RootCanvas() => (Activity as Monosyne.Platform.Android.AndroidActivity)?.RootCanvas;
 
         /// <summary>
         /// Starts the app as the launcher does; a deep link is the launch intent's data. An instrumentation callback, when

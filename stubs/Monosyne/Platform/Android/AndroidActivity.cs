@@ -2,7 +2,11 @@
 // subclass for the GL view context; once the view is up (after onCreate) it asks for the game and launches
 // it; while resumed it renders a frame every FrameIntervalMs on the main looper (the GL thread of a
 // device), processing queued game work first. Pausing the activity pauses the game; resuming it resumes the game.
+// The back key goes to the game first: the popup or screen shown on top takes it (BackButton, as the framework's popups
+// take it); the activity finishes only when nothing shown takes it.
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using Android.App;
 using Android.Content;
@@ -58,6 +62,28 @@ namespace Monosyne.Platform.Android
         public Game Game => _game;
 
         protected AndroidPlatform AndroidPlatform { get; private set; }
+
+        /// <summary>The game's root canvas (the game's RootCanvas), once the game is made.</summary>
+        public Scene.V3.ContainerNode RootCanvas => _game?.GetType().GetProperty("RootCanvas")?.GetValue(_game) as Scene.V3.ContainerNode;
+
+        /// <summary>The shown nodes under a node, the last drawn (on top) first: a node's children, last first, before it.</summary>
+        public static IEnumerable<Scene.V3.AbstractNode> TopDown(Scene.V3.AbstractNode node)
+        {
+            if (!node.Visible)
+                return Enumerable.Empty<Scene.V3.AbstractNode>();
+            var children = (node as Scene.V3.ContainerNode)?.Children.Reverse().SelectMany(TopDown) ?? Enumerable.Empty<Scene.V3.AbstractNode>();
+            return children.Append(node);
+        }
+
+        public override void OnBackPressed()
+        {
+            var root = RootCanvas;
+            var taker = root == null ? null : TopDown(root).FirstOrDefault(n => n.GetType().GetMethod("BackButton", Type.EmptyTypes) != null);
+            if (taker == null)
+                base.OnBackPressed();
+            else
+                taker.GetType().GetMethod("BackButton", Type.EmptyTypes).Invoke(taker, null);
+        }
 
         public abstract Game CreateGame(IPlatform platform);
 

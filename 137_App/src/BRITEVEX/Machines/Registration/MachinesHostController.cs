@@ -23,7 +23,9 @@ namespace BRITEVEX.Machines.Registration
     /// builds 064's slot root controller for the game, in the game's own scope, and runs it; a running machine answers
     /// "SwitchGame" itself (its result asks for the next game, which the host loads then). A machine that completes
     /// (back to the lobby, or switched) is removed. The machine's top panel (its art and indicators are in no file) is
-    /// answered here: on "StartStopSlot"/"InitTopPanel" the machine gets its top panel (MachinesTopPanelController), and
+    /// answered here: on "StartStopSlot"/"InitTopPanel" the machine gets its top panel (MachinesTopPanelController), whose
+    /// back action takes the player back to the lobby as the machines' own code does ("BRITEVEX.Machines:MachinesActivity"/
+    /// "BackToLobby", on which the slot completes), and
     /// "EndInitTopPanel" is published once the panel is set up, and its
     /// level-up animation start with its end. A machine whose slot controller is built ("BRITEVEX.Machines:MachinesActivity"/
     /// "CompositeSlotControllerInitialized") gets its left side bar (LeftSideBarController). The host sets the screen's
@@ -85,7 +87,11 @@ namespace BRITEVEX.Machines.Registration
         private void InitTopPanel()
         {
             if (_slot != null && !_slot.Controllers.OfType<MachinesTopPanelController>().Any())
-                _slot.AddController(_controllerFactory.CreateEx<MachinesTopPanelController>().Build());
+            {
+                var panel = _controllerFactory.CreateEx<MachinesTopPanelController>().Build();
+                panel.BackAction += () => _eventBusService.PublishSimple("BRITEVEX.Machines:MachinesActivity", "BackToLobby");
+                _slot.AddController(panel);
+            }
             _eventBusService.PublishSimple("StartStopSlot", "EndInitTopPanel");
         }
 

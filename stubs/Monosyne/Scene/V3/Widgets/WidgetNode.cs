@@ -1,5 +1,5 @@
 // Stand-in for the Monosyne engine's widget: a control that takes touches. A disabled widget takes none. Tap is a
-// player's press on it (down, up, tap), as the engine delivers it. A widget that does not accept touches takes none
+// player's press on it (down, touch, up, tap), as the engine delivers it. A widget that does not accept touches takes none
 // either, nor does an inactive one.
 using System;
 using Monosyne.Events;
@@ -89,6 +89,7 @@ namespace Monosyne.Scene.V3.Widgets
         public void Tap()
         {
             Touch(new DownEvent());
+            Touch(new TouchEvent());
             Touch(new UpEvent());
             Touch(new TapEvent());
         }
